@@ -1,0 +1,10 @@
+using UnityEngine;
+using LiteCommon;
+using RENLABEX.Data;
+
+/// <summary>
+/// Has no members.
+/// </summary>
+public class GameConfig
+{
+}

@@ -1,0 +1,9 @@
+namespace RENLABEX.AI
+{
+    /// <summary>
+    /// This class has no members.
+    /// </summary>
+    internal class AI
+    {
+    }
+}

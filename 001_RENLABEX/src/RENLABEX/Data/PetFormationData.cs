@@ -1,0 +1,34 @@
+using System.Collections.Generic;
+using LiteExtra;
+
+namespace RENLABEX.Data
+{
+    /// <summary>
+    /// Uses the three-level separator order ';' then ',' then ':' for property blocks, and ',' then
+    /// ':' for materials.
+    /// </summary>
+    [CSVData("pet_formation")]
+    public class PetFormationData : AData<PetFormationData>
+    {
+        // 等级
+        [ParamProperty("level")]
+        public int  level;
+        // 属性块
+        [ParamProperty("property_block")]
+        [ADataAttribute.ConvertListListIdAndValue(';', ',', ':')]
+        public List<List<IdAndIntValue>>  propertyBlock;
+        // 可进阶材料
+        [ParamProperty("property_material")]
+        [ADataAttribute.ConvertIntArrayArray(',', ':')]
+        public int[][] propertyMaterial;
+        // 等级提升属性
+        [ParamProperty("levelup_property")]
+        [ADataAttribute.ConvertIdAndIntValue]
+        public List<IdAndIntValue> levelUpProperty;
+        // 等级提升消耗
+        [ParamProperty("levelup_consume")]
+        [ADataAttribute.ConvertIdAndIntValue]
+        public List<IdAndIntValue> levelUpConsume;
+        
+    }
+}

@@ -1,0 +1,14 @@
+using LiteExtra;
+using globalPreference;
+
+namespace RENLABEX.Data
+{
+    public class UnionDunegonRank
+    {
+        public int Rank;
+        /// <summary>
+        /// The reward multiplier that applies to this dungeon rank.
+        /// </summary>
+        public float Multiple;
+    }
+}

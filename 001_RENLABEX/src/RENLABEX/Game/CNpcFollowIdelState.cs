@@ -1,0 +1,13 @@
+using RENLABEX.Data;
+using UnityEngine;
+
+namespace RENLABEX.Game
+{
+    /// <summary>
+    /// CNpcFollowIdelState
+    /// </summary>
+    public class CNpcFollowIdelState : StateBase
+    {
+
+    }
+}

@@ -1,0 +1,25 @@
+using UnityEngine;
+using RENLABEX.Data;
+using RENLABEX.Engine;
+using RENLABEX.Net;
+using RENLABEX.Logic.RoleCard;
+
+
+namespace RENLABEX.Game
+{
+    //掉落道具
+    public class COrganSpriteGroundItem : COrganSpriteSendMsgFunctionBase
+	{
+        /// <summary>
+        /// No behaviour of its own; all handling comes from the base class.
+        /// </summary>
+        public COrganSpriteGroundItem(CMoudlePlay iMoudlePlay)
+            : base(iMoudlePlay)
+        {
+        }
+
+        public override void OnUpdate(float fDeltaTime)
+        {
+        }
+	}
+}

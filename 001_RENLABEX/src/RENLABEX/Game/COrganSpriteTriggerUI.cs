@@ -1,0 +1,25 @@
+using UnityEngine;
+using RENLABEX.Data;
+using RENLABEX.Engine;
+using RENLABEX.Net;
+using RENLABEX.Logic.RoleCard;
+
+namespace RENLABEX.Game
+{
+    //触发UI入口
+    public class COrganSpriteTriggerUI : COrganSpriteSendMsgFunctionBase
+    {
+        /// <summary>
+        /// No behaviour of its own; all handling comes from the base class.
+        /// </summary>
+        public COrganSpriteTriggerUI(CMoudlePlay iMoudlePlay)
+            : base(iMoudlePlay)
+        {
+        }
+
+        public override void OnUpdate(float fDeltaTime)
+        {
+
+        }
+    }
+}

@@ -1,0 +1,15 @@
+namespace RENLABEX.Game
+{
+    /// <summary>
+    /// 装备鉴定特效
+    /// </summary>
+    public enum EEquipAppraisalEffectType
+    {
+        /// <summary>
+        /// SucceedFast and SucceedSlow split success on a two-second threshold.
+        /// </summary>
+        Fail = 0, //鉴定失败
+        SucceedFast = 1, //鉴定成功 < 两秒
+        SucceedSlow = 2, //鉴定成功 > 两秒
+    }
+}

@@ -1,0 +1,30 @@
+namespace RENLABEX.Game
+{
+    /// <summary>
+    /// Implicit numbering from 0; OpenUnChallenge is 4 even though it logically precedes
+    /// ChallengeFinsh.
+    /// </summary>
+    public enum ESamsaraLevelState
+    {
+        /// <summary>
+        /// Default, state unknown.
+        /// </summary>
+        None = 0,
+        /// <summary>
+        /// 未开通
+        /// </summary>
+        Lock,
+        /// <summary>
+        /// 已开通
+        /// </summary>
+        Open,
+        /// <summary>
+        /// 已经通过
+        /// </summary>
+        ChallengeFinsh,
+        /// <summary>
+        /// 未挑战过 未通关过 但可开启
+        /// </summary>
+        OpenUnChallenge,
+    }
+}

@@ -1,0 +1,21 @@
+namespace RENLABEX.Game
+{
+    /// <summary>
+    /// Implicit numbering None 0, FirstReward 1, DayReward 2.
+    /// </summary>
+    public enum ESamsaraRewardType
+    {
+        /// <summary>
+        /// No reward.
+        /// </summary>
+        None,
+        /// <summary>
+        /// 首通奖励
+        /// </summary>
+        FirstReward, 
+        /// <summary>
+        /// 每日奖励
+        /// </summary>
+        DayReward, 
+    }
+}

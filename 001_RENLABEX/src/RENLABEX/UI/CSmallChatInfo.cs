@@ -1,0 +1,20 @@
+using UnityEngine;
+using RENLABEX.Data;
+using RENLABEX.Res;
+using RENLABEX.Net;
+using RENLABEX.Game;
+using RENLABEX.Sound;
+
+
+
+namespace RENLABEX.Ui
+{
+    /// <summary>
+    /// A chat entry for the small chat view; bIsNew marks a message not yet shown.
+    /// </summary>
+    public class CSmallChatInfo
+    {
+        public bool bIsNew;
+        public CLogicSocial.CChatMsgInfo aInfo;
+    }
+}

@@ -1,0 +1,824 @@
+namespace RENLABEX.Ui
+{
+    /// <summary>
+    /// 0 means no error. The other codes are numbered 1 to 7, and RESTART (7) is listed with the
+    /// error codes.
+    /// </summary>
+    public enum AUTO_UPDATE_ERROR_TYPE
+    {
+        None = 0,                   
+        HTTP_REQUEST_ERROR = 1,         // http 请求错误
+        DISK_FULL_ERROR = 2,            //存储空间不足
+        DOWNLOAD_ERROR = 3,             //资源下载异常
+        UPGRADE_UNZIP_ERROR = 4,            //资源解压异常
+        REPAIR_UNZIP_ERROR = 5,             //修补解压出错
+        REPAIR_FAILED = 6,              //修补超过次数异常
+        RESTART = 7     // 重启更新
+    }
+    public enum AntiqueAllDoType
+    {
+        Appraisal = 0,//全部鉴定
+        Sell = 1,//全部出售
+    }
+    public enum AntiqueCollectType
+    {
+        Specify = 1,    // 定向收集
+        Dynasty = 2,    // 朝代
+        Age = 3,        // 年代
+        Types  = 4,     // 类别
+        Category = 5,   // 品类
+        Sets  = 6,      // 套装
+        Producer  = 7,  // 窑口
+        Texture  = 8,   // 材质
+        Style  = 9,     // 风格
+        Intact  = 10,   // 完整度
+        Accuracy  = 11, // 精密度
+    }
+    public enum AntiqueDealTraitType
+    {
+        None = 0,
+        Dynasty = 1,// 朝代
+        Type = 2,//年代
+        Category = 3,//品类
+        Texture = 4, //材质
+        Style = 5,//风格
+        NpcBack = 6,//随机npc
+    }
+    /// <summary>
+    /// Quality starts at 2, so 0 and 1 are unnamed. The colours 2 to 6 match
+    /// E_ActiveConditionBuriedTreasureQuailty.
+    /// </summary>
+    public enum AntiqueQuality
+    {
+        E_Quality_Green = 2,
+        E_Quality_Blue = 3,
+        E_Quality_Purple = 4,
+        E_Quality_Orange = 5,
+        E_Quality_Red = 6,
+        E_Quality_Collected = 7,//收藏
+    }
+    /// <summary>
+    /// Implicit values: None = 0, ShowMVP = 1, Advancement = 2.
+    /// </summary>
+    public enum BattlefielState
+    {
+        None ,                                                                    
+        ShowMVP,  //MVP结算
+        Advancement, //晋级赛
+    }
+    public enum DungeonState
+    {
+        None = 0,                                  // 未开始
+        On = 1,                                        // 进入阶段
+        Off = 2,                                       // 退出阶段
+        OnPlayDetails = 3,                          // 经验详情
+    }
+    /// <summary>
+    /// Only 3 and 4 are named. Other chat-channel numbers are not covered here.
+    /// </summary>
+    public enum EAtChatType
+    {
+        None = 0,
+        World = 3,//世界
+        Union = 4,//联盟
+    }
+    public enum EAtRoleType
+    {
+        Friend=1,//好友菜单
+        Union=2,//联盟成员
+        Near=3,//附近玩家
+    }
+    public enum EChangeNameType
+    {
+        None = 0,
+        RoleName = 1,
+        UnionName = 2
+    }
+    public enum ECombatResult
+    {
+        None,
+        DragonVein,
+        Ladder,
+        UnionWar,
+        Expedition,
+        SoloWar,
+        FlagCapture,
+        QuickExPedition,
+    }
+    /// <summary>
+    /// None is -1, so "no slot" and "all slots" (0) are different values. Real slots are 1 to 8.
+    /// </summary>
+    public enum EEquipType
+    {
+        None = -1,
+        All = 0,      // 全部
+        Weapon = 1,   // 武器
+        Jacket = 2,   // 衣服
+        Belt = 3,     // 腰带
+        Glove = 4,    // 手镯
+        Shoes = 5,    // 鞋子
+        Necklace = 6, // 项链
+        Ring = 7,     // 戒指
+        Amulet = 8,   // 护身符
+    }
+    /// <summary>
+    /// Default through SoloBoss take 0 to 8 implicitly. Parkout jumps to 20, leaving 9 to 19 free.
+    /// </summary>
+    public enum EInstanceMainWndType
+    {
+        Default,
+        ESamsara,    // 轮回副本
+        Trial,       // 飞升入场
+        WorldBoss,
+        UnionInvadeBossContend,
+        UnionInstance,//联盟副本
+        ETransmigration,
+        NewTrial,
+        SoloBoss,
+        Parkout=20,
+    }
+    /// <summary>
+    /// Same layout as EEquipType: -1 none, 0 all, colours 1 to 5.
+    /// </summary>
+    public enum EJewelType
+    {
+        None = -1,
+        All = 0,      // 全部
+        RedJewel = 1,   // 红
+        BlueJewel = 2,   // 蓝
+        GreenJewel = 3,     // 绿
+        YellowJewel = 4,    // 黄
+        PurpleJewel = 5,    // 紫
+    }
+    public enum EMyDragonTeamActivitys
+    {
+        None = 0,
+        DailyTask = 1,
+        Battleground = 2
+    }
+    public enum EMyDragonTeamDetails
+    {
+        None = 0,
+        TeamParam = 1,
+        TeamRoleList = 2,
+        Sworn = 3,
+        TeamPeculiarity = 4,
+    }
+    /// <summary>
+    /// Same members in the same order as EPosType, so both give Left = 0, Center = 1, Right = 2.
+    /// </summary>
+    public enum EPersonalPosType
+    {
+        Left,
+        Center,
+        Right,
+    }
+    public enum EPosType
+    {
+        Left,
+        Center,
+        Right,
+    }
+    public enum ERecordType
+    {
+        FirstSuc = 1,
+        FirstBoss = 2,
+        NewRecord = 3,
+    }
+    /// <summary>
+    /// Values jump from 2 to 10 for the transferred state.
+    /// </summary>
+    public enum ESecondJobState
+    {
+        ELock = 0,//已锁定
+        EUpgrade = 1,//升级结转
+        EFullLevel = 2,//培养已满级
+        EFullGrade = 10,//培养已转职
+    }
+    /// <summary>
+    /// Implicit values: None = 0, InvitemAll = 1 up to InviteUnionAndFriend = 4. PlatforamStart = 5
+    /// and PlatforamEnd = 10 bracket the platform members PlatformAll = 6 to PlatFormUnionAndFriend
+    /// = 9. PlatFormNameFind = 11 falls outside the bracket.
+    /// </summary>
+    public enum EShowType
+    {
+		None,
+		InvitemAll,
+		InviteFriend,
+		InviteUnion,
+		InviteUnionAndFriend,
+		PlatforamStart,
+		PlatformAll,
+		PlatformFriend,
+		PlatformUnion,
+		PlatFormUnionAndFriend,
+		PlatforamEnd,
+		PlatFormNameFind,
+    }
+    public enum ETeamListType
+    {
+        TeamPlatform = 1,
+        TeamNearby = 2,
+        MyTeam = 3,
+    }
+    public enum ETeamMatchingType
+    {
+        None = 0,
+        MatchingTeam = 1,//匹配队伍
+        CancleMatching = 2,//取消匹配
+    }
+    public enum ETeamTargetOpenType
+    {
+        ETeamPlatform = 0,
+        EMyTeam = 1,//我的队伍
+    }
+    public enum EUpType
+    {
+        LevelUp = 1,
+        OrderUp = 2,
+    }
+
+    /// <summary>
+    /// Numbered 2 to 6 like AntiqueQuality, so colour values compare directly.
+    /// </summary>
+    public enum E_ActiveConditionBuriedTreasureQuailty
+    {
+        E_Green = 2,
+        E_Blue = 3,
+        E_Purple = 4,
+        E_Orange = 5,
+        E_Red = 6
+    }
+    public enum E_AdvantureType
+    {
+        None = 0,       // 无
+        FindAcupoint = 1,//找穴位
+        Plunder = 2,//洗劫矿藏
+        Instance = 3,//副本
+        Dungeon = 4,//地宫
+
+        DragonVein = 5,//龙纹
+    }
+    public enum E_AntiqueAppraisalChnageType
+    {
+        None = 0,
+        Real = 1,//鉴真
+        Fail = 2,//鉴伪
+    }
+    public enum E_AtType
+    {
+        None,
+        Search,
+        SendConfessionTag,
+    }
+    public enum E_BlackMarketType
+    {
+        None,
+        Taobao,
+        Buy,
+        Sell,
+    }
+    public enum E_CheckSkillPlan
+    {
+        E_CheckPlan_None = 0,
+        E_CheckPlan_One = 1,//检查是否是阵容一
+        E_CheckPlan_Two = 2,//检查是否是阵容二
+    }
+    public enum E_CommonTipsType
+    {
+        None = 0,
+        Normal = 1,
+        Mount = 2,
+        Antique = 3,
+    }
+    public enum E_ConfessionWallTagType
+    {
+        None = 0,
+        Hot = 1,
+        Newest = 2,
+        RelatedToMe=3,
+    }
+    /// <summary>
+    /// Wave members are WaveNum1 = 8 up to WaveNum10 = 17, so wave n has the value n + 7. For
+    /// example, wave 3 gives 10.
+    /// </summary>
+    public enum E_CountDownType
+    {
+        None = 0,
+        StartBattle = 1,//开始战斗
+        Start = 2,//开始
+        BeAboutToStart = 3,//即将开始
+        BeAboutToEnd = 4,//即将结束
+        End = 5,//结束
+        CountDownToOne = 6,
+        TrialCarShow = 7,//战车播报
+        WaveNum1 = 8,//第一波
+        WaveNum2 = 9,//第二波
+        WaveNum3 = 10,//第三波
+        WaveNum4 = 11,//第四波
+        WaveNum5 = 12,//第五波
+        WaveNum6 = 13,//第六波
+        WaveNum7 = 14,//第七波
+        WaveNum8 = 15,//第八波
+        WaveNum9 = 16,//第九波
+        WaveNum10 = 17,//第十波
+        BeAboutToHalfTime = 18,//即将进入半场
+        BroadcastingNumber = 19,//战报
+        RaidersLostArk = 20,//10s倒计时
+    }
+    public enum E_CurFightState
+    {
+        None = 0,
+        UrgentNeedUpgrate = 1,//急需提升
+        RecommendUpgrate = 2,//建议提升
+        MakePersistentEfforts = 3,//再接再厉
+        ReachedTheExtreme = 4,//已经巅峰
+    }
+    public enum E_CurTrialState
+    {
+        None = 0,
+        Pass = 1,   // 通过
+        Current = 2,   // 当前进度
+        NotPass = 3,  // 未通过
+    }
+    public enum E_CurrencyTipShowType
+    {
+        None = 0,
+        DefaultPressShow = 1,
+        ClickShowTime = 2,
+    }
+    /// <summary>
+    /// Numbered from 1, so 0 is unnamed.
+    /// </summary>
+    public enum E_DecomposeType
+    {
+        E_Equip = 1,        // 装备
+        E_MountPart = 2,    // 坐骑部件
+        E_Refining = 3,     // 炼材
+        E_EightDiagramEquip = 4//八卦装备
+    }
+    public enum E_DragonVeinWarningCDType
+    {
+        None = 0,
+        Pre_Battle = 1,//战前 
+        Boss = 2,//boss 战
+        End_Battle = 3//战斗结束 
+    }
+    public enum E_DungeonRoomType
+    {
+        None = 0,
+        Dungeon = 1,//大
+        PersonalDungeon = 2,//小
+    }
+    public enum E_EDQianghuaStatus
+    {
+        ED_Qianghua,//强化
+        ED_Xilian,//洗练
+    }
+    public enum E_FashionRaisePart
+    {
+        Up,
+        Down,
+    }
+    public enum E_FightType
+    {
+        SlightlySmall = 0,
+        GettingBetterAndBetter = 1,
+        OutOfClass = 2,
+        TheCulminationOfThePeak = 3,
+        ZhenGuShuoToday = 4,
+    }
+    public enum E_GameRecordType
+    {
+        None = 0,
+        OneWeek = 1,//一周
+        TwoWeek = 2,//两周
+        ThreeWeek = 3,//三周
+        All = 4,//全部
+    }
+    public enum E_GiftMemberType
+    {
+        None = 0,
+        Friend = 1,
+        Union = 2,
+        DragonTeam = 3,
+    }
+    public enum E_HintType
+    {
+        None = 0,
+        NextOpenTime = 1,
+        NextOpenUnionLevel = 2,
+        ActivityOpenFunctionNotOpen = 3,
+
+        Open = 4,
+    }
+    public enum E_LoadType
+    {
+        None,
+        Transmit,
+    }
+    /// <summary>
+    /// None is -1, so the default 0 means Maintain.
+    /// </summary>
+    public enum E_LoginStateType
+    {
+        None = -1,
+        Maintain = 0,  // 维护
+        Smooth = 1,    // 畅通
+        Full = 2,      // 火爆
+    }
+    public enum E_LoginType
+    {
+        None = 0,
+        SelectLogin = 1,
+        SelectServer = 2,
+        LoginError = 3,
+    }
+    public enum E_MainOperaBtnType
+    {
+        None,
+        Npc,
+        Car,
+        Organ_Normal,
+        AcuPoint_Explore,                        //寻龙探穴
+        AcuPoint_Recover,
+        Digong_Open,
+        Digong_Enter,
+        Instance_Enter,
+        ResurgenceItem,
+        Mount,
+    }
+    public enum E_MainWndType
+    {
+        None,
+        Dungeon,//大
+        PersonalDungeon,//小
+    }
+    public enum E_MapUIType
+    {
+        None = 0,
+        Npc_List,
+        DragonVein,
+        DragonVein_ded,
+    }
+    public enum E_NewUnionWarBattleType
+    {
+        None = 0,
+        Round = 1,
+        Knockout = 2,
+        Final = 3,
+    }
+    public enum E_NewUnionWarRewardType
+    {
+        None = 0,
+        Participate = 1,
+        Week = 2,
+        Month = 3,
+    }
+    /// <summary>
+    /// Numbered from 1, so a default-initialised field (0) matches no status.
+    /// </summary>
+    public enum E_OneKeyStatus
+    {
+        E_Prepare = 1,//准备
+        E_Doing = 2,//进行中
+        E_Pause = 3//暂停
+    }
+    public enum E_OpenFunctionBtnType
+    {
+        None=0,
+        UpgradeType = 1,//开启强化
+        UpgradeAndDischargeType = 2,//开启强化和卸下
+        MosaicType=3,//开始镶嵌
+        UpgradeAndMosaicType=4,//开启强化镶嵌
+    }
+    public enum E_OpenTeamType
+    {
+        None = 0,
+        Nearby = 1,
+        Friend = 2,
+        Union = 3,
+        DragonTeam = 4,
+    }
+    public enum E_OpenType
+    {
+        None = 0,//未解锁
+        Circulation = 1,//循环赛购买次数入口
+        Elimination = 2,//淘汰赛购买次数入口
+        RecordRank=3//战绩排行榜按钮
+    }
+    public enum E_PetSoulBackPackType
+    {
+        AllType = 0,
+        GlobalType= 1,
+        SkillType=2
+    }
+    public enum E_PetSoulFieldGuideType
+    {
+        AllType = 0,
+        GlobalType = 1,
+        SkillType = 2
+    }
+    public enum E_PetSoulHoleOpenType
+    {
+        None = -1,
+        Unassembled = 0,//未组装
+        AlreadyAssembled = 1,//已组装
+    }
+    /// <summary>
+    /// Success and Faild are read from the attacker's side: 1 means the attacker won, 2 means the
+    /// defender won.
+    /// </summary>
+    public enum E_Result
+    {
+        None = 0,
+        Success = 1,//攻击方胜利
+        Faild = 2,//防守方胜利
+        Deuce = 3
+    }
+    public enum E_SceneBlack
+    {
+        None=0,
+        BlackIn,
+        BlackOut,
+        WhiteIn,
+        WhiteOut,
+    }
+    public enum E_SelectLeaderShowState
+    {
+        Selecting = 0,//选队长中
+        SelectDone = 1,//选队长完成
+    }
+    public enum E_SelectType
+    {
+        None = 0,
+        SelectTeamTarget = 1,
+        SelectMatchDifficulty = 2,
+        SelectQuickMatchDifficulty = 3,
+        SelectAdvantureType = 4,
+    }
+    /// <summary>
+    /// Only 2 and 4 are named. 1 and 3 have no member.
+    /// </summary>
+    public enum E_SpecialTaskType
+    {
+        None = 0,        // 无
+        CareerTask = 2,  //全职业
+        Hexagrams = 4,    // 卦象
+    }
+    public enum E_TipsType
+    {
+        Success = 0,//成功
+        Fail = 1,//失败
+        Tips = 2,//面板
+    }
+    public enum E_TitlePanelType
+    {
+        Title = 0,  //称号
+        HeadFrame = 1,  //头像框
+        ChatPop = 2,    //气泡卡
+    }
+    public enum E_TitleShowType
+    {
+        None = 0,
+        Label = 1,  //普通类型
+        Sprite = 2, //功能解锁方式展现(图片)
+        Custom = 3, //自定义
+        Mix = 4,    //混合方式(普通+图片) 称号应用
+    }
+    public enum E_TitleType
+    {
+        None = 0,
+        Equip = 1,  //装备
+        Release = 2,    //卸下
+    }
+    public enum E_UICopyFrameType
+    {
+        None = 0,
+
+        DragonVein=1,       // 龙纹
+        Instance=2,         // 副本
+        Dungeon=3,          // 地宫
+        Union=4,            // 联盟
+        Trial=5,            // 飞升
+        NewTrial=6          // 新的飞升
+    }
+    public enum E_UIUnionFrameType
+    {
+        None = 0,
+        Building,
+        Member,
+    }
+    public enum E_UnionListStateType
+    {
+        None = 0,
+        List_State = 1,
+        Search_State = 2,
+    }
+    public enum E_UnionListToggle
+    {
+        None = 0,
+        NormalState = 1,
+        InviteState = 2
+    }
+    public enum E_UnionRating
+    {
+        None = 0,
+        Rating_S = 1,
+        Rating_A = 2,
+        Rating_B = 3,
+        Rating_C = 4,
+        Rating_D = 5
+    }
+    /// <summary>
+    /// The number after the bar in each comment is kept as it stands.
+    /// </summary>
+    public enum E_UnionWarLeaderSkillType
+    {
+        None = 0,
+        LeaderSkillCallGather = 1,  // 怪物呼叫聚集数量增加｜3012274017
+        LeaderSkillAddAttack = 2,   // 怪物外攻魔攻提升｜3012274020
+        LeaderSkillAddBlood = 3,    // 怪物血量提升｜3012274023
+    }
+    public enum E_UnionWarScoreTipType
+    {
+        None = 0,//无
+        OwnerFirstBreak = 1,//联盟的九号坛被率先击破
+        EnemyFirstBreak = 2,//敌盟荣升为本次联盟战的攻方
+        OwnerAboutToFinish = 3,//联盟距离胜利仅差{N}点比分
+        EnemyAboutToFinish = 4,//敌盟距离胜利仅差{N}点比分
+    }
+    public enum E_UpdateTitleType
+    {
+        None,
+        Remove,  //卸下称号
+        Add,    //添加称号
+    }
+    public enum E_WarehouseType
+    {
+        E_Receive = 0,       // 待领取
+        E_Warehouse = 1         // 仓库
+    }
+    public enum EnumUseType
+    {
+        EOnce = 0,
+        EAll = 1,//当前页面这个类型的全部东西放到一个东西（合成）
+    }
+    /// <summary>
+    /// Implicit values 0 to 5 in declaration order.
+    /// </summary>
+    public enum EscortEffectType
+    {
+        None,
+        StartEscort,
+        DartCarBorken,
+        EscortOver,
+        TimeOut,
+        RobSuccess
+    }
+    /// <summary>
+    /// A struct, so assigning it or passing it copies all fields. In a default instance leaderName
+    /// is null and every int is 0.
+    /// </summary>
+    public struct EscortTeamInfo
+    {
+        public string leaderName;
+        public int teamId;
+        public int leaderId;
+        public int leaderSex;
+        public int leaderCareer;
+        public int teamMemberNum;
+        public int carModelId;
+    }
+    public enum FlagCaptureAwardType
+    {
+        None,
+        Battle,//战况
+        order,//战令
+    }
+    public enum FlagCaptureBattleSkillState
+    {
+        None,
+        UnLocking,
+        CanUse,
+        Locking
+    }
+   public enum HonorLevelPandectState
+    {
+        None = 0,
+        Satisfy = 1,//选中特效
+        InDeblocking = 2,//已解锁
+        Lock = 3,//锁定
+    }
+    public enum InstanceMatchType
+    {
+        Instance,   // 副本
+        Trial       // 飞升
+    }
+    public enum InstanceResultFinishType
+    {
+        None,
+        Acupuncture,  //通过
+        Other         //未通过
+    }
+    /// <summary>
+    /// None is 0 implicitly. The other values reuse the numbers of SignIn to FirstRecharge in
+    /// RedPointFunctionType, but as a different type. Compare them only as MarriageCopyState.
+    /// </summary>
+    public enum MarriageCopyState
+    {
+        None,//未开始
+        First=94000001,//进行时
+        Second=94000002,//进行时2
+        Third=94000003,//进行时3
+        Fourth=94000004,//结束
+    }
+    /// <summary>
+    /// Numbered -2 to 1, while MarriageSkillState uses 0 to 3 for similar names. A cast between the
+    /// two enums changes the meaning; e.g. CanUse is 0 here but 2 there.
+    /// </summary>
+    public enum MarriageSkillPoistionState
+    {
+        None = -2,
+        Locking = -1, //锁定
+        CanUse = 0,  //解锁
+        Used=1//已装备
+    }
+    public enum MarriageSkillState
+    {
+        None,
+        Locking,//锁定
+        CanUse,//可用
+        Used,//己装备
+    }
+    public enum MedalType
+    {
+        None = 0,
+        RoleMedal = 1,
+        UnionMedal = 2,
+    }
+    public enum MemberViewState
+    {
+        None = 0,
+        BaseInfo = 1,//基本信息
+        DetailInfo = 2,//详细信息
+        DragonTeam = 3
+    }
+    public enum MulitItemType
+    {
+        Default = 0,//文本
+        Button = 1,
+        Texture = 2,
+    }
+    /// <summary>
+    /// After ExpressMeNotify = 30 the members count on implicitly: BothFavorNotify = 31 up to
+    /// SoloWar = 37. RaidersLostArk is then set to 38, so a new member inserted before it would
+    /// also be 38.
+    /// </summary>
+    public enum NoticType
+    {
+        None = 0,
+        Team_ApplyJoin = 1,//入队邀请
+        Team_Invite = 2,
+        Transfer = 3,
+        Union_Invite = 4,
+        Friend_Apply = 5,
+        Mail_New =6,//新邮件
+        Union_Apply = 7,
+        Union_Welcome = 8,
+        Union_TeachApply = 9,//传送
+        Union_Party = 10,//宴会
+        Union_Answer = 11,//宴会答题
+        Union_Boss = 12,//联盟boss
+        DragonTeamUpLevel = 13,
+        Union_EscortRod = 14,//聚义杆
+        Union_TeachActive = 15,//传送
+        Union_WinsTheFlag = 16,//大旗传送
+        Union_ManualHelp = 17,//联盟安答
+        Ladder_10V10 = 18,
+        Ladder_5V5 = 19,
+        Dungeon = 20,//地宫
+        Questionnaires = 21,
+        GrabMaterial = 22,//哄抢原料
+        TransportDartCar = 23,//运镖车
+        Union_UnionWarTip = 24,
+        Union_UnionWarOpen = 25,
+        Team_Chat = 26,//队伍聊天
+        WorldBoss = 27,//世界boss
+        UnionInvade = 28,//联盟入侵
+        UnionInvadeBossContend = 29,//联盟入侵封印boss
+        ExpressMeNotify=30,//点我表白 Notify - 通知
+        BothFavorNotify,
+        HaveMate,
+        NewGift,
+        UnionDragonVein,//联盟龙纹
+        DragonVeinNotify,//龙纹
+        OperationActivityAward,//联盟运营活动奖励
+
+        SoloWar,//群英战
+        /// <summary>
+        /// Fixed at 38, which is also the next implicit value after SoloWar = 37.
+        /// </summary>
+        RaidersLostArk = 38,
+    }
+}

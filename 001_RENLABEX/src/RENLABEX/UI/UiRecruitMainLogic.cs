@@ -1,0 +1,101 @@
+using System.Collections.Generic;
+using RENLABEX.Game;
+using LiteUI;
+using UnityEngine;
+
+#region using
+#endregion
+
+/// <summary>
+/// UiRecruitMainLogic Logic
+/// </summary>
+namespace RENLABEX.Ui
+{
+    /// <summary>
+    /// Recruit window. It mirrors the recall window but reads the recruit lists and uses the
+    /// new-player reward request.
+    /// </summary>
+    public class UiRecruitMainLogic : BomberUiLogicBase
+    {
+        #region const define
+        /// <summary>
+        /// 骨架资源路径 Const
+        /// </summary>
+        private const string const_strMain = "Assets/Source_UI/UISource/Source_Prefab/package_ui_Promote/ui_RecruitWindow.prefab";
+        public const string const_Record = "Assets/Source_UI/UISource/Source_Prefab/package_ui_Promote/RecruitWindow_NameModel.prefab";
+        public const string const_Rewrad = "Assets/Source_UI/UISource/Source_Prefab/package_ui_Promote/RecruitWindow_RewardModel.prefab";
+        public const string const_CommonItem = "Assets/Source_UI/UISource/Source_Prefab/package_ui_commonItem/commonItem_CurrencySmallIcon.prefab";
+        #endregion
+
+        //逻辑相关
+        #region Logic define
+        private CMoudlePlay m_iMoudlePlay = null;
+        /// <summary>
+        /// Logic包装
+        /// </summary>
+        public CMoudlePlay MoudlePlay
+        {
+            get
+            {
+                return m_iMoudlePlay;
+            }
+        }
+        #endregion
+
+        //构造析构
+        #region constructed function
+        /// <summary>
+        /// 构造函数
+        /// </summary>
+        public UiRecruitMainLogic(CMoudlePlay _iMoudle)
+        {
+            m_iMoudlePlay = _iMoudle;
+        }
+
+        public List<string> RecordName { get { return MoudlePlay.LogicPopularize.lt_RecruitName; } }
+        public List<PopularRewardInfo> RewardInfo { get { return MoudlePlay.LogicPopularize.RecruitInfos; } }
+        #endregion
+
+        #region override function
+        public override void Open()
+        {
+            if (IsShowing)
+            {
+                Close();
+            }
+
+            //添加骨架资源
+            AddNeedResources(const_strMain, TUiResourceType.EUi);
+            AddNeedResources(const_Record, TUiResourceType.EPanel);
+            AddNeedResources(const_Rewrad, TUiResourceType.EPanel);
+            AddNeedResources(const_CommonItem, TUiResourceType.EPanel);
+            //调用Open函数
+            base.Open();
+        }
+
+        public override void Close()
+        {
+            //调用Close函数
+            base.Close();
+        }
+        #endregion
+
+        #region logical function
+        /// <summary>
+        /// Claims the recruit reward with the given id from the server.
+        /// </summary>
+        public void GetReward(int id)
+        {
+            MoudlePlay.LogicPopularize.CGetNewPlayerRecruitReward2753(id);
+        }
+
+        /// <summary>
+        /// Opens code redemption with type 1, which marks recruit codes.
+        /// </summary>
+        public void OnClickOpenReward()
+        {
+            MoudlePlay.LogicPopularize.UipopularGetRewardLogic.OpenType(1);
+       }
+        #endregion
+    }
+}

@@ -1,0 +1,42 @@
+using message;
+using RENLABEX.Game;
+using RENLABEX.Utils;
+
+namespace RENLABEX.Ui
+{
+    /// <summary>
+    /// Open(info) only stores the session end data and does not open anything; Close is empty and
+    /// Open does not call base.Open.
+    /// </summary>
+    public class UiUnionTeachFinishedLogic : UiFrameViewLogic
+    {
+        public SEndTranMsg809 m_oEndInfo;
+        private const string strPath = "Assets/Source_UI/UISource/Source_Prefab/package_ui_GuildTeachWindow/ui_UnionMainWindow.prefab";
+
+        public override void Close()
+        {
+        }
+
+        public void Open(SEndTranMsg809 _info)
+        {
+            this.m_oEndInfo = _info;
+        }
+
+        public override void Open()
+        {
+            if (base.IsShowing)
+            {
+                this.Close();
+            }
+            base.AddNeedResources("Assets/Source_UI/UISource/Source_Prefab/package_ui_GuildTeachWindow/ui_UnionMainWindow.prefab", TUiResourceType.EUi, false);
+        }
+
+        public CMoudlePlay MoudlePlay
+        {
+            get
+            {
+                return CGameMaster.Instance.MoudlePlay;
+            }
+        }
+    }
+}

@@ -1,0 +1,23 @@
+using System;
+using ProtoBuf;
+
+namespace message
+{
+[Serializable, ProtoContract(Name="SConfirmSwornOrderResult908")]
+public class SConfirmSwornOrderResult908 : IExtensible
+{
+	/// <summary>
+	/// Required, so this is always written, including when it is 0.
+	/// </summary>
+	private int _resultCode;
+	[ProtoMember(1, IsRequired=true, Name="resultCode", DataFormat=DataFormat.TwosComplement)]
+	public int resultCode
+	{
+		get { return this._resultCode; }
+		set { this._resultCode = value; }
+	}
+	private IExtension extensionObject;
+	IExtension IExtensible.GetExtensionObject(bool createIfMissing) 
+		{ return Extensible.GetExtensionObject(ref this.extensionObject, createIfMissing); }
+}
+}

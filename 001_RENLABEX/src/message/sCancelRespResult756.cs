@@ -1,0 +1,23 @@
+using System;
+using ProtoBuf;
+namespace message
+{
+    /// <summary>
+    /// Only a result code is carried; its values are defined by the server.
+    /// </summary>
+    [Serializable, ProtoContract(Name = @"SCancelRespResult756")]
+    public class SCancelRespResult756 : IExtensible
+    {
+        private int _resultCode;
+        [ProtoMember(1, IsRequired = true, Name = @"resultCode", DataFormat = DataFormat.TwosComplement)]
+        public int resultCode
+        {
+            get { return _resultCode; }
+            set { _resultCode = value; }
+        }
+        private IExtension extensionObject;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+    
+}

@@ -1,0 +1,18 @@
+/// <summary>
+/// Carries no data; only its presence on code matters.
+/// </summary>
+public class UnConfuse : System.Attribute
+{
+    public UnConfuse()
+    {
+
+    }
+}
+
+public class UnConfuseAll : System.Attribute
+{
+    public UnConfuseAll()
+    {
+
+    }
+}

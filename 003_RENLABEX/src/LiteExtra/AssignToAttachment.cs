@@ -1,0 +1,18 @@
+using UnityEngine;
+
+using RENLABEX.Engine;
+
+using UnConfuse;
+
+namespace LiteExtra
+{
+    /// <summary>
+    /// Marker subclass; its attachment settings come from the base type.
+    /// </summary>
+    [UnConfuseAll]
+    public class AssignToAttachment : AssignToAttachmentBase
+    {
+
+    }
+
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+using UnConfuse;
+
+namespace LiteExtra
+{
+    /// <summary>
+    /// Behaviour comes from the base type.
+    /// </summary>
+    public class CameraMoveAndAnimate : CameraMoveAndAnimateBase
+    {
+
+    }
+}

@@ -1,0 +1,127 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace RENLABEX.Ui
+{
+    /// <summary>
+    /// 游历地图头顶信息对象池管理
+    /// </summary>
+    public class MemoryPoolManager
+    {
+
+        private static MemoryPoolManager m_iInstance = null;
+        private MemoryPoolManager()
+        {
+        }
+        public static MemoryPoolManager Instance
+        {
+            get
+            {
+                if (m_iInstance == null)
+                {
+                    m_iInstance = new MemoryPoolManager();
+                    // The dictionary is made together with the instance; after Release nulls it,
+                    // Instance does not recreate it while the instance exists.
+                    m_dicMemPool = new Dictionary<string, object>();
+                }
+
+                return m_iInstance;
+            }
+        }
+
+        private static Dictionary<string, object> m_dicMemPool = null;
+
+        public MemoryPool<T> GetMemoryPool<T>(string strPath) where T : NGUIPanelBase
+        {
+            if (m_dicMemPool.ContainsKey(strPath))
+            {
+                return (MemoryPool<T>)m_dicMemPool[strPath];
+            }
+
+            // New pools use sizes 5 and 50 from MemoryPool; a path asked for with a different T
+            // throws on the cast.
+            MemoryPool<T> pMemoryPool = new MemoryPool<T>(5, 50);
+
+            pMemoryPool.OnActiveCallBack = new MemoryPool<T>.ActiveCallBack(OnActiveCallBack);
+
+            pMemoryPool.OnReleaseItem = new MemoryPool<T>.ReleaseItem(OnRoamHeadIniitializationRelease);
+
+            m_dicMemPool.Add(strPath, pMemoryPool);
+
+            return pMemoryPool;
+        }
+
+        private void OnActiveCallBack(NGUIPanelBase item, bool key)
+        {
+            if (item != null)
+            {
+                item.SetActive(key);
+            }
+        }
+
+        private void OnRoamHeadIniitializationRelease(NGUIPanelBase item)
+        {
+            if (item != null)
+            {
+                // Assumes every pooled item is a BomberUiPanel; other panel types throw on the
+                // cast.
+                if (((BomberUiPanel)item).UiLogic != null)
+                {
+                    ((BomberUiPanel)item).UiLogic.RemovePanel(item.gameObject);
+                    item.transform.parent = null;
+                }
+            }
+        }
+
+        public void ReleaseOne(string strPath, System.Action<NGUIPanelBase> ReleaseItem = null)
+        {
+            if (m_dicMemPool.ContainsKey(strPath))
+            {
+                // The cast succeeds only when the pool was created with NGUIPanelBase as T; the
+                // pool stays in the dictionary after release.
+                MemoryPool<NGUIPanelBase> pMemoryPool = (MemoryPool<NGUIPanelBase>)m_dicMemPool[strPath];
+
+                if (pMemoryPool != null)
+                {
+                    pMemoryPool.OnActiveCallBack = null;
+                    pMemoryPool.OnReleaseItem = null;
+                    pMemoryPool.Release(null);
+                }
+            }
+        }
+
+        public void Release(System.Action<NGUIPanelBase> ReleaseItem = null)
+        {
+            if (m_dicMemPool != null)
+            {
+                foreach (object item in m_dicMemPool.Values)
+                {
+                    MemoryPool<NGUIPanelBase> pMemoryPool = (MemoryPool<NGUIPanelBase>)item;
+                    if (pMemoryPool != null)
+                    {
+                        pMemoryPool.OnActiveCallBack = null;
+                        pMemoryPool.OnReleaseItem = null;
+                        pMemoryPool.Release(ReleaseItem);
+                    }
+                }
+
+                // After this the manager cannot be used until a new instance exists.
+                m_dicMemPool.Clear();
+                m_dicMemPool = null;
+            }
+        }
+    }
+
+    public abstract class UIRoamBase
+    {
+        public BomberUiLogicBase UiLogic;
+
+        public Transform m_Parent;
+
+        public string m_Name;
+
+        public abstract bool IsFull();
+
+        public abstract void Release();
+    }
+}

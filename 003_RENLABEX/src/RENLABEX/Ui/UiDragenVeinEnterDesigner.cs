@@ -1,0 +1,15 @@
+using UnityEngine;
+
+namespace RENLABEX.Ui
+{
+    [BomberUiPanelEditor]
+    public class UiDragenVeinEnterDesigner : NGUIDesignerBase
+    {
+        #region [  序列化  ]
+        #endregion
+        #region [  成员变量  ]
+        #endregion
+        #region [  成员方法  ]
+        #endregion
+    }
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+using UnityEngine.UI;
+using LiteExtra;
+using lite;
+using RENLABEX.Data;
+using RENLABEX.Resource;
+
+
+
+
+namespace RENLABEX.Ui
+{ 
+    /// <summary>
+    /// 龙脉战 战况通知条
+    /// </summary>
+	[BomberUiPanelEditor]
+    public class UiDragonVeinInfoPanel : NGUIPanelBase
+    {
+
+    }
+}

@@ -1,0 +1,15 @@
+using RENLABEX.Data;
+using RENLABEX.Logic;
+using UnityEngine;
+
+namespace RENLABEX.Ui
+{
+    /// <summary>
+    /// 龙脉战 战场主界面  
+    /// </summary>
+	[BomberUiPanelEditor]
+    public class UiDragonVeinListDesigner : NGUIDesignerBase
+    {
+
+    }
+}

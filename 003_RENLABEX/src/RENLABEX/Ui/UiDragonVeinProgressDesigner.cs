@@ -1,0 +1,15 @@
+using RENLABEX.DesignerPattern.StrategyPattern;
+using RENLABEX.Logic;
+using UnityEngine;
+
+namespace RENLABEX.Ui
+{
+    /// <summary>
+    /// 龙脉战 战況 进度
+    /// </summary>
+	[BomberUiPanelEditor]
+    public class UiDragonVeinProgressDesigner : NGUIDesignerBase
+    {
+
+    }
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+using Net_Share;
+using Net_Game;
+using RENLABEX.Game;
+using RENLABEX.Data;
+namespace RENLABEX.Ui
+{
+    /// <summary>
+    /// 选择出生点
+    /// </summary>
+    public class UiDragonVeinSelectBornPointDesigner : NGUIDesignerBase
+    {        
+    }
+}

@@ -1,0 +1,12 @@
+using Lite.Logic;
+using UnityEngine;
+
+namespace RENLABEX.Ui
+{
+    /// <summary>
+    /// 设计器
+    /// </summary>
+    public class UiFullSceneMsgDesigner : NGUIDesignerBase
+    {
+    }
+}

@@ -1,0 +1,14 @@
+namespace RENLABEX.Ui
+{
+    using RENLABEX.Data;
+    using RENLABEX.Game;
+    using RENLABEX.Game.Task;
+    using UnityEngine;
+
+    /// <summary>
+    /// 跑酷失败面板
+    /// </summary>
+    public class UiParkourResultLosePanel : UiInstanceResultLosePanelBase
+    {
+    }
+}

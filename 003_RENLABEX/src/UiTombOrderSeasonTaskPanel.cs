@@ -1,0 +1,9 @@
+using RENLABEX.Ui;
+using UnityEngine;
+
+/// <summary>
+/// Empty panel type; carries only what NGUIPanelBase provides.
+/// </summary>
+public class UiTombOrderSeasonTaskPanel : NGUIPanelBase
+{
+}
