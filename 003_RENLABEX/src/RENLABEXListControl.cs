@@ -615,7 +615,7 @@ public class RENLABEXListControl : MonoBehaviour
 
             bShowLoad = true;
             // The loader hides itself after 0.5 seconds through GetingMsgRefresh.
-            TimeCallBack.BeginForNormalCallBack(m_aUiLoadingObject, 0.5f, GetingMsgRefresh, TimeCallBack.E_Style.NONE);
+            TimeCallBack.BeginForNormalCallBack(m_aUiLoadingObject, 0.5f, GetingMsgRefresh, TimeCallBack.E_Style.E_Style_Once);
         }
     }
 

@@ -164,7 +164,7 @@ public class UiCommonNoticeBAreaPanel:NGUIPanelBase
         // All timers on aTimer are stopped before a new one is scheduled, so only one stage
         // (entry, stay poll or exit) is ever pending for this panel.
         TimeCallBack.StopAllSelf(this.aTimer);
-        TimeCallBack.BeginForNormalCallBack(this.aTimer, m_fPlayStartTweenerTime,this.StartTweenerFinsh, TimeCallBack.E_Style.ONCE);
+        TimeCallBack.BeginForNormalCallBack(this.aTimer, m_fPlayStartTweenerTime,this.StartTweenerFinsh, TimeCallBack.E_Style.E_Style_Once);
 
     }
 
@@ -184,7 +184,7 @@ public class UiCommonNoticeBAreaPanel:NGUIPanelBase
         // bEndPlay is cleared here so that a second poll cannot start the exit tweens again.
         this.bEndPlay = false;
         TimeCallBack.StopAllSelf(this.aTimer);
-        TimeCallBack.BeginForNormalCallBack(this.aTimer,m_fPlayEndTweenerTime, this.EndTweenerFinsh, TimeCallBack.E_Style.ONCE);
+        TimeCallBack.BeginForNormalCallBack(this.aTimer,m_fPlayEndTweenerTime, this.EndTweenerFinsh, TimeCallBack.E_Style.E_Style_Once);
 
     }
 
@@ -236,7 +236,7 @@ public class UiCommonNoticeBAreaPanel:NGUIPanelBase
         this.nTime = CTools.TickCount();
         TimeCallBack.StopAllSelf(this.aTimer);
         // This polls EndExecute(object) frame by frame until the exit conditions are met.
-        TimeCallBack.BeginForNormalCallBack(this.aTimer,0.1f, this.EndExecute, TimeCallBack.E_Style.BYFRAME);
+        TimeCallBack.BeginForNormalCallBack(this.aTimer,0.1f, this.EndExecute, TimeCallBack.E_Style.E_Style_Repeat);
         if (EventMoveFinsh != null)
         {
             EventMoveFinsh();
@@ -282,7 +282,7 @@ public class UiCommonNoticeBAreaPanel:NGUIPanelBase
         bMove = true;
         // The first step runs right away so the panel starts moving this frame.
         UpdateMove(null);
-        TimeCallBack.BeginForNormalCallBack(aMoveObject, nTime * fRefreshFrame, UpdateMove, TimeCallBack.E_Style.BYFRAME);
+        TimeCallBack.BeginForNormalCallBack(aMoveObject, nTime * fRefreshFrame, UpdateMove, TimeCallBack.E_Style.E_Style_Repeat);
     }
 
     private void UpdateMove(object iTarget)

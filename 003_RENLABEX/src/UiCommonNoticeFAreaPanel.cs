@@ -151,7 +151,7 @@ public class UiCommonNoticeFAreaPanel : RENLABEX.Ui.NGUIPanelBase
         // aTimer drives one phase at a time (start, stay polling, end), so each phase stops the
         // previous one before scheduling.
         TimeCallBack.StopAllSelf(aTimer);
-        TimeCallBack.BeginForNormalCallBack(aTimer, m_fPlayStartTweenerTime, StartTweenerFinsh, TimeCallBack.E_Style.OnlyForTime);
+        TimeCallBack.BeginForNormalCallBack(aTimer, m_fPlayStartTweenerTime, StartTweenerFinsh, TimeCallBack.E_Style.E_Style_Once);
     }
 
     private void EndExecute()
@@ -165,7 +165,7 @@ public class UiCommonNoticeFAreaPanel : RENLABEX.Ui.NGUIPanelBase
         }
         bEndPlay = false;
         TimeCallBack.StopAllSelf(aTimer);
-        TimeCallBack.BeginForNormalCallBack(aTimer, m_fPlayEndTweenerTime, EndTweenerFinsh, TimeCallBack.E_Style.OnlyForTime);
+        TimeCallBack.BeginForNormalCallBack(aTimer, m_fPlayEndTweenerTime, EndTweenerFinsh, TimeCallBack.E_Style.E_Style_Once);
     }
 
     /// <summary>
@@ -214,7 +214,7 @@ public class UiCommonNoticeFAreaPanel : RENLABEX.Ui.NGUIPanelBase
     {
         nTime = CTools.TickCount();
         TimeCallBack.StopAllSelf(aTimer);
-        TimeCallBack.BeginForNormalCallBack(aTimer, 0.1f, EndExecute, TimeCallBack.E_Style.ForCount);
+        TimeCallBack.BeginForNormalCallBack(aTimer, 0.1f, EndExecute, TimeCallBack.E_Style.E_Style_Repeat);
 
         if (EventMoveFinsh != null)
         {
@@ -271,7 +271,7 @@ public class UiCommonNoticeFAreaPanel : RENLABEX.Ui.NGUIPanelBase
         // The first step runs at once so the panel starts moving in the same frame.
         this.UpdateMove(null);
 
-        TimeCallBack.BeginForNormalCallBack(this.aMoveObject, nTime * this.fRefreshFrame , UpdateMove, TimeCallBack.E_Style.ForCount);
+        TimeCallBack.BeginForNormalCallBack(this.aMoveObject, nTime * this.fRefreshFrame , UpdateMove, TimeCallBack.E_Style.E_Style_Repeat);
     }
 
     private void UpdateMove(object iTarget)

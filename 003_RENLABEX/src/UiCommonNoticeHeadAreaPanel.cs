@@ -42,7 +42,7 @@ public class UiCommonNoticeHeadAreaPanel : RENLABEX.Ui.NGUIPanelBase
         // Restarting a reused bubble cancels both its stay timer and any pending fade-finish.
         TimeCallBack.StopAllSelf(this);
         TimeCallBack.StopAllSelf(m_objHideObject);
-        TimeCallBack.BeginForNormalCallBack(this, m_fResidenceTime, StartExecute, TimeCallBack.E_Style.OnlyForTime);
+        TimeCallBack.BeginForNormalCallBack(this, m_fResidenceTime, StartExecute, TimeCallBack.E_Style.E_Style_Once);
     }
 
 
@@ -81,7 +81,7 @@ public class UiCommonNoticeHeadAreaPanel : RENLABEX.Ui.NGUIPanelBase
         }
 
         TimeCallBack.StopAllSelf(m_objHideObject);
-        TimeCallBack.BeginForNormalCallBack(m_objHideObject, m_fOutTime, OnFinished, TimeCallBack.E_Style.OnlyForTime);
+        TimeCallBack.BeginForNormalCallBack(m_objHideObject, m_fOutTime, OnFinished, TimeCallBack.E_Style.E_Style_Once);
     }
 
     private void OnFinished(object iTarget)

@@ -352,7 +352,7 @@ public class UiMedalMainDesigner : NGUIDesignerBase
             TimeCallBack.BeginForNormalCallBack(gameObject, 0.2f, (object obj) =>
             {
                 PlayRankLevelUp(LogicMedal.LastLadderLevel);
-            }, TimeCallBack.E_Style.Scale);
+            }, TimeCallBack.E_Style.E_Style_Once);
 
         }
     }
@@ -429,7 +429,7 @@ public class UiMedalMainDesigner : NGUIDesignerBase
                     {
                         mChestUI.mNameEffectUI.SetActive(true);
                     }
-                }, TimeCallBack.E_Style.Scale);
+                }, TimeCallBack.E_Style.E_Style_Once);
 
                 TimeCallBack.BeginForNormalCallBack(effectpanel != null ? effectpanel.gameObject : gameObject
                 , 1.0f, (object nextobj) =>
@@ -463,8 +463,8 @@ public class UiMedalMainDesigner : NGUIDesignerBase
                         LogicMedal.bNeedPlayLadderUp = false;
                         LogicMedal.LastLadderLevel = LogicMedal.TopLadderLevel;
                     }
-                }, TimeCallBack.E_Style.Scale);
-            }, TimeCallBack.E_Style.Scale);
+                }, TimeCallBack.E_Style.E_Style_Once);
+            }, TimeCallBack.E_Style.E_Style_Once);
     }
 
     void SetShowMedalByRankLadder(int startrank, int endrank, bool bPlayeTween)
@@ -593,7 +593,7 @@ public class UiMedalMainDesigner : NGUIDesignerBase
             }
             PlayTweenShowMedal(++_start, _end);
             
-        }, TimeCallBack.E_Style.Scale);
+        }, TimeCallBack.E_Style.E_Style_Once);
     }
 
     void OnSelectMedalHole(int _index)
@@ -948,7 +948,7 @@ public class UiMedalMainDesigner : NGUIDesignerBase
             }
             ShowGetMulitWindow(_lt, _ltSold);
            
-        }, TimeCallBack.E_Style.Scale);
+        }, TimeCallBack.E_Style.E_Style_Once);
     }
     void ShowGetMulitWindow(List<int> _lt, List<int> _ltSold)
     {

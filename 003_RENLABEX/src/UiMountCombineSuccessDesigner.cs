@@ -256,7 +256,7 @@ public class UiMountCombineSuccessDesigner : NGUIDesignerBase
         ShowHighEffect(false);
         StartPlayAnim(null);
         TimeCallBack.StopAllSelf(m_uiTimer);
-        TimeCallBack.BeginForNormalCallBack(m_uiTimer, m_floContinueTime, StartPlayAnim, TimeCallBack.E_Style.Interval);
+        TimeCallBack.BeginForNormalCallBack(m_uiTimer, m_floContinueTime, StartPlayAnim, TimeCallBack.E_Style.E_Style_Repeat);
     }
 
     private void StartPlayAnim(object iTarget)

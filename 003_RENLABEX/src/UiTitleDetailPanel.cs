@@ -64,7 +64,7 @@ public class UiTitleDetailPanel : NGUIPanelBase {
                     // Stop any running ticker before starting a new one, so repeated SetTitleInfo
                     // calls never stack several RefreshTime callbacks on one label.
                     TimeCallBack.StopAllSelf(m_uiLastTimer);
-                    TimeCallBack.BeginForNormalCallBack(m_uiLastTimer,1,RefreshTime,TimeCallBack.E_Style.AUTOSELF);
+                    TimeCallBack.BeginForNormalCallBack(m_uiLastTimer,1,RefreshTime,TimeCallBack.E_Style.E_Style_Repeat);
                 }
             }
             RefreshTitleState(aTitleInfo.nTitleId);

@@ -483,7 +483,7 @@ namespace RENLABEX
 				};
 				// Called once at once so the label shows the full time before the first tick.
 				_callBack(null);
-				TimeCallBack.BeginForNormalCallBack(aTime, 1.0f, _callBack, TimeCallBack.E_Style.PRECISION_OF_NUMBER);
+				TimeCallBack.BeginForNormalCallBack(aTime, 1.0f, _callBack, TimeCallBack.E_Style.E_Style_Repeat);
 			}
 
 			void OnClickContinueInstanceBtn(GameObject go)

@@ -23,7 +23,7 @@ namespace RENLABEX.Game
             m_strId = itemInfo.id;
             // Converts the remaining seconds to milliseconds and adds the current tick, e.g. 60 s
             // at tick 5000 gives 65000.
-            m_nLimitedTime = itemInfo.litimedTime*1000 + LiteExtra.CTools.TickCount();
+            m_nLimitedTime = itemInfo.litimedTime*1000 + CTools.TickCount();
         }
 
         /// <summary>

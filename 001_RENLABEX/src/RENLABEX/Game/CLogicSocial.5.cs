@@ -479,7 +479,7 @@ namespace RENLABEX.Game
                 {
                     // This cancels the recording timer so it cannot fire after recording has
                     // stopped.
-                    RENLABEX.TimeCallBack.Stop(m_aRecordCallBackInfo);
+                    TimeCallBack.Stop(m_aRecordCallBackInfo);
                     m_aRecordCallBackInfo = null;
                 }
                 BLog.E("Voice:停止录音");
@@ -804,8 +804,8 @@ namespace RENLABEX.Game
             }
             // Any pending delayed play is cancelled, so only the latest request plays, after 0.5
             // s.
-            RENLABEX.TimeCallBack.StopAllSelf(delayPlayRecordFromLocal);
-            RENLABEX.TimeCallBack.BeginForNormalCallBack(delayPlayRecordFromLocal, 0.5f, delegate (object temp)
+            TimeCallBack.StopAllSelf(delayPlayRecordFromLocal);
+            TimeCallBack.BeginForNormalCallBack(delayPlayRecordFromLocal, 0.5f, delegate (object temp)
             {
                 // A non-zero return means playback failed, so it ends at once.
                 if (ITMGContext.GetInstance().GetPttCtrl().PlayRecordedFile(strRecordLocalPath) != 0)
@@ -816,13 +816,13 @@ namespace RENLABEX.Game
                 {
                     if (null != m_aPlayInfo)
                     {
-                        RENLABEX.TimeCallBack.Stop(m_aPlayInfo);
+                        TimeCallBack.Stop(m_aPlayInfo);
                         m_aPlayInfo = null;
                     }
 
-                    RENLABEX.TimeCallBack.DelegateNormalCallBack _normalCallBack = (a) =>
+                    TimeCallBack.DelegateNormalCallBack _normalCallBack = (a) =>
                     {
-                        RENLABEX.TimeCallBack.Stop(m_aPlayInfo);
+                        TimeCallBack.Stop(m_aPlayInfo);
 
                         m_aPlayInfo = null;
                         OnPlaySoundEnd();
@@ -833,7 +833,7 @@ namespace RENLABEX.Game
                     // immediately.
                     if (m_aCurrPlaySound != null && m_aCurrPlaySound.m_aDownloadInfo != null && m_aCurrPlaySound.m_aDownloadInfo.m_strPath == strRecordLocalPath)
                     {
-                        m_aPlayInfo = RENLABEX.TimeCallBack.BeginForNormalCallBack(this, m_aCurrPlaySound.m_nSoundSeconds + 1, _normalCallBack, RENLABEX.TimeCallBack.E_Style.E_Style_Once);
+                        m_aPlayInfo = TimeCallBack.BeginForNormalCallBack(this, m_aCurrPlaySound.m_nSoundSeconds + 1, _normalCallBack, TimeCallBack.E_Style.E_Style_Once);
                     }
                     else
                     {
@@ -842,7 +842,7 @@ namespace RENLABEX.Game
                     }
                 }
             }
-             , RENLABEX.TimeCallBack.E_Style.E_Style_Once);
+             , TimeCallBack.E_Style.E_Style_Once);
 
         }
         /// <summary>
@@ -855,7 +855,7 @@ namespace RENLABEX.Game
                 return;
             }
             // A delayed play that has not started yet is cancelled as well.
-            RENLABEX.TimeCallBack.StopAllSelf(delayPlayRecordFromLocal);
+            TimeCallBack.StopAllSelf(delayPlayRecordFromLocal);
             ITMGContext.GetInstance().GetPttCtrl().StopPlayFile();
             ResetRoomType();
         }

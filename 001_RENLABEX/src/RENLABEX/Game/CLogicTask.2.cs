@@ -12,7 +12,7 @@ using LiteExtra;
 using RENLABEX.Engine.Movie;
 using RENLABEX.Game.Mode;
 using RENLABEX.Ui;
-using TimeCallBack;
+using static TimeCallBack;
 
 namespace RENLABEX.Game
 {

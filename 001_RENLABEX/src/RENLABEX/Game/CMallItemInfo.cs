@@ -134,30 +134,30 @@ namespace RENLABEX.Game
             switch (eMallBuyType)
             {
                 case EMallBuyType.Honor:
-                    nCurrencyID = Common.CTools.GetCurrencyId(E_CoinType.Honor);
+                    nCurrencyID = CTools.GetCurrencyId(E_CoinType.Honor);
                     break;
 
                 case EMallBuyType.Prestige:
-                    nCurrencyID = Common.CTools.GetCurrencyId(E_CoinType.Prestige);
+                    nCurrencyID = CTools.GetCurrencyId(E_CoinType.Prestige);
                     break;
 
                 case EMallBuyType.Silver:
-                    nCurrencyID = Common.CTools.GetCurrencyId(E_CoinType.Silver);
+                    nCurrencyID = CTools.GetCurrencyId(E_CoinType.Silver);
                     break;
 
                 case EMallBuyType.Medal:
-                    nCurrencyID = Common.CTools.GetCurrencyId(E_CoinType.Medal);
+                    nCurrencyID = CTools.GetCurrencyId(E_CoinType.Medal);
                     break;
 
                 case EMallBuyType.Contribution:
-                    nCurrencyID = Common.CTools.GetCurrencyId(E_CoinType.Contribution);
+                    nCurrencyID = CTools.GetCurrencyId(E_CoinType.Contribution);
                     break;
 
                 case EMallBuyType.Coin:
-                    nCurrencyID = Common.CTools.GetCurrencyId(E_CoinType.NoBindGold);
+                    nCurrencyID = CTools.GetCurrencyId(E_CoinType.NoBindGold);
                     break;
                 case EMallBuyType.LuckWheelCurrency:
-                    nCurrencyID = Common.CTools.GetCurrencyId(E_CoinType.LuckWheelCurrency);
+                    nCurrencyID = CTools.GetCurrencyId(E_CoinType.LuckWheelCurrency);
                     break;
             }
 

@@ -122,7 +122,7 @@ namespace RENLABEX.Game
 
         object phonecdobject = new object();
 
-        RENLABEX.Util.TimeCallBack.Timer m_expressTimer = new TimeCallBack.Timer();
+        TimeCallBack.Timer m_expressTimer = new TimeCallBack.Timer();
 
         /// <summary>
         /// 阵营ID

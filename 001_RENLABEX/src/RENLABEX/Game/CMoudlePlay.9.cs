@@ -752,15 +752,15 @@ namespace RENLABEX.Game
                 // refresh at once.
                 if (msg.type == (int)SkillArmLightStarType.SINGLE_NORMAL || msg.type == (int)SkillArmLightStarType.SINGLE_MONTH_CARD)
                 {
-                    Game.TimeCallBack.BeginForNormalCallBack(this, 0.5f, PlayStarLightUpEffect, Game.TimeCallBack.E_Style.E_Style_Once);
+                    TimeCallBack.BeginForNormalCallBack(this, 0.5f, PlayStarLightUpEffect, TimeCallBack.E_Style.E_Style_Once);
                 }
                 else if (msg.type == (int)SkillArmLightStarType.SINGLE_FREE)
                 {
-                    Game.TimeCallBack.BeginForNormalCallBack(this, 0.1f, PlayStarLightUpEffect, Game.TimeCallBack.E_Style.E_Style_Once);
+                    TimeCallBack.BeginForNormalCallBack(this, 0.1f, PlayStarLightUpEffect, TimeCallBack.E_Style.E_Style_Once);
                 }
                 else if (msg.type == (int)SkillArmLightStarType.TEN_NORMAL || msg.type == (int)SkillArmLightStarType.TEN_MONTH_CARD)
                 {
-                    Game.TimeCallBack.BeginForNormalCallBack(this, 0.12f, PlayStarLightUpEffect, Game.TimeCallBack.E_Style.E_Style_Once);
+                    TimeCallBack.BeginForNormalCallBack(this, 0.12f, PlayStarLightUpEffect, TimeCallBack.E_Style.E_Style_Once);
                 }
                 else
                 {

@@ -66,7 +66,7 @@ public class CUnionLogInfo
         {
             // Each parameter is turned into display text here, so Infoparams holds ready strings
             // in slot order.
-            infoparams.Add(RENLABEX.Game.CTools.GetStringByTxtParamData(loginfo.mParams[i]));
+            infoparams.Add(CTools.GetStringByTxtParamData(loginfo.mParams[i]));
         }
 
 	}

@@ -61,7 +61,7 @@ namespace RENLABEX.Ui
             }
             AddNeedResources(strPath, TUiResourceType.EUi, false);
             // Starts the guard period that ClickConfirm measures against m_nIntervalTime.
-            m_nTimer = (int)Common.CTools.TickCount();
+            m_nTimer = (int)CTools.TickCount();
             if (m_bCanAdvancement)
             {
                 // The backing field is set directly so no change event fires while opening.
@@ -125,7 +125,7 @@ namespace RENLABEX.Ui
         public void ClickConfirm()
         {
             // Confirms within the guard period are ignored, including ones fired by the timers.
-            int currectTimer = (int)Common.CTools.TickCount() - m_nTimer;
+            int currectTimer = (int)CTools.TickCount() - m_nTimer;
             if (currectTimer < m_nIntervalTime)
             {
                 return;
@@ -135,7 +135,7 @@ namespace RENLABEX.Ui
                 TimeCallBack.StopAllSelf(m_objAdvancement);
                 // Restarting the guard means the MVP notice cannot be dismissed within
                 // m_nIntervalTime of appearing.
-                m_nTimer = (int)Common.CTools.TickCount();
+                m_nTimer = (int)CTools.TickCount();
                 if (m_bShowMvp)
                 {
                     CurrentShowState = BattlefielState.ShowMVP;

@@ -145,11 +145,11 @@ namespace RENLABEX.Ui
                 {
                     if (eTipsType == E_TipsType.Succ)
                     {
-                        return Common.CTools.GetTextByStrID(int.Parse(tipsArr[0]));
+                        return CTools.GetTextByStrID(int.Parse(tipsArr[0]));
                     }
                     else if (eTipsType == E_TipsType.Fail)
                     {
-                        return Common.CTools.GetTextByStrID(int.Parse(tipsArr[1]));
+                        return CTools.GetTextByStrID(int.Parse(tipsArr[1]));
                     }
                 }
             }

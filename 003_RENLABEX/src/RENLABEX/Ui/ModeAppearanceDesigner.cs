@@ -820,7 +820,7 @@ namespace RENLABEX.Ui
                 takeOnOffCD = false;
             };
             // SuspendInstantly with the shared owner key restarts the one second cooldown.
-            TimeCallBack.BeginForNormalCallBack(takeOnOffTimer, 1.0f, uCallBack, TimeCallBack.E_Style.SuspendInstantly);
+            TimeCallBack.BeginForNormalCallBack(takeOnOffTimer, 1.0f, uCallBack, TimeCallBack.E_Style.E_Style_Once);
         }
         /// <summary>
         /// 卸
@@ -839,7 +839,7 @@ namespace RENLABEX.Ui
             {
                 takeOnOffCD = false;
             };
-            TimeCallBack.BeginForNormalCallBack(takeOnOffTimer, 1.0f, uCallBack, TimeCallBack.E_Style.SuspendInstantly);
+            TimeCallBack.BeginForNormalCallBack(takeOnOffTimer, 1.0f, uCallBack, TimeCallBack.E_Style.E_Style_Once);
         }
         void OnClickSave(GameObject obj)
         {

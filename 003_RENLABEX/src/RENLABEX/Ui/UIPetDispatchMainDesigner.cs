@@ -449,7 +449,7 @@ namespace RENLABEX.Ui
                 m_resultEffect.SetActive(true);
                 // The effect hides itself after 2 seconds; a new result before that starts another
                 // timer.
-                TimeCallBack.BeginForNormalCallBack(this, 2.0f, OnShowResultComplete, TimeCallBack.E_Style.Once);
+                TimeCallBack.BeginForNormalCallBack(this, 2.0f, OnShowResultComplete, TimeCallBack.E_Style.E_Style_Once);
             }
         }
 

@@ -455,7 +455,7 @@ namespace RENLABEX.Ui
             // Divert damage gets a second, delayed fly word on top of the immediate one.
             if (aHurtTarget.eDamageType == CLogicFight.EDamageType.DAMAGE_DIVERT)
             {//潮汐转移伤害
-                TimeCallBack.BeginForParamCallBack(this, 0.1f, aHurtTarget, OnSpriteHurtCallBack, TimeCallBack.E_Style.Destroy);
+                TimeCallBack.BeginForParamCallBack(this, 0.1f, aHurtTarget, OnSpriteHurtCallBack, TimeCallBack.E_Style.E_Style_Once);
             }
         }
 

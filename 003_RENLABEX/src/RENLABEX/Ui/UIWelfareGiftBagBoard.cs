@@ -91,7 +91,7 @@ namespace RENLABEX.Ui
             {
                 // Ticks every second to refresh the online-time text; Release stops it through
                 // StopAllSelf. Each UpdateList on this tab starts another tick.
-                TimeCallBack.BeginForNormalCallBack(this, 1, UpdataTime, TimeCallBack.E_Style.negative_feedback);
+                TimeCallBack.BeginForNormalCallBack(this, 1, UpdataTime, TimeCallBack.E_Style.E_Style_Repeat);
 
                 if (m_uiDescLabel != null)
                 {

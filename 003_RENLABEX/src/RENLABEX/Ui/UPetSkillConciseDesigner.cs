@@ -631,7 +631,7 @@ namespace RENLABEX.Ui
 			// interval.
 			PlayEffectForLoop(null);
 
-			TimeCallBack.BeginForNormalCallBack(objPlayEffect, nPlayEffectTimer, PlayEffectForLoop, TimeCallBack.E_Style.TimeLoopForEver);
+			TimeCallBack.BeginForNormalCallBack(objPlayEffect, nPlayEffectTimer, PlayEffectForLoop, TimeCallBack.E_Style.E_Style_Repeat);
 		}
 
 		private void PlayEffectForLoop(object iTarget)

@@ -419,13 +419,13 @@ namespace RENLABEX.Ui {
                         TimeCallBack.DelegateNormalCallBack delegateNormal =
                             delegate(object obj) { this.m_uiMountRefitEffectPanel.SetRefitLabel(); };
                         TimeCallBack.BeginForNormalCallBack(this.m_uiRefitDelayTimer, 0.2f, delegateNormal,
-                            TimeCallBack.E_Style.VALUE_CALLBACK);
+                            TimeCallBack.E_Style.E_Style_Once);
                         this.m_uiMountRefitEffectPanel = panel;
                     }
 
                     TimeCallBack.StopAllSelf(this.m_uiRefitTimer);
                     TimeCallBack.BeginForNormalCallBack(this.m_uiRefitTimer, 2f, this.RemoveRefitEffect,
-                        TimeCallBack.E_Style.VALUE_CALLBACK);
+                        TimeCallBack.E_Style.E_Style_Once);
                 }
             }
         }
@@ -499,7 +499,7 @@ namespace RENLABEX.Ui {
             // OnClickUpgrateBtn drops ticks that arrive too early. The timer runs until
             // OnClickCancelAutoUpgrateBtn stops m_uiOneKey.
             TimeCallBack.BeginForNormalCallBack(this.m_uiOneKey, 0.2f, this.StartOneKeyReq,
-                TimeCallBack.E_Style.LIMITE_CALLBACK);
+                TimeCallBack.E_Style.E_Style_Repeat);
         }
 
         private void OnClickCancelAutoUpgrateBtn(GameObject go) {
@@ -1094,7 +1094,7 @@ namespace RENLABEX.Ui {
                 }
 
                 TimeCallBack.BeginForNormalCallBack(this.m_uiMaxStart, 1f, delegateCallBack,
-                    TimeCallBack.E_Style.VALUE_CALLBACK);
+                    TimeCallBack.E_Style.E_Style_Once);
             }
         }
 
@@ -1213,7 +1213,7 @@ namespace RENLABEX.Ui {
                             this.SetCurOrderTypeInfo();
                         };
                         TimeCallBack.BeginForNormalCallBack(this.m_uiOrderTimer, 1f, delegateCallBack,
-                            TimeCallBack.E_Style.VALUE_CALLBACK);
+                            TimeCallBack.E_Style.E_Style_Once);
                     }
                     else {
                         this.SetCurOrderTypeInfo();

@@ -75,7 +75,7 @@ namespace RENLABEX.Ui
                     }
                     // Opening waits 0.3 seconds so the effect is seen first; CallBack then waits 1
                     // more second before closing the picker.
-                    TimeCallBack.BeginForNormalCallBack(this, 0.3f, CallBack, TimeCallBack.E_Style.Normal_My_Seconds);
+                    TimeCallBack.BeginForNormalCallBack(this, 0.3f, CallBack, TimeCallBack.E_Style.E_Style_Once);
                 }
                 else
                 {
@@ -99,7 +99,7 @@ namespace RENLABEX.Ui
         void CallBack(object iTarget)
         {
             m_aLogic.MoudlePlay.OpenFunction(m_aAdventureSelect.m_aMeunButtonData.iId);
-            TimeCallBack.BeginForNormalCallBack(this, 1f, CallBackClose, TimeCallBack.E_Style.Normal_My_Seconds);
+            TimeCallBack.BeginForNormalCallBack(this, 1f, CallBackClose, TimeCallBack.E_Style.E_Style_Once);
         }
 
         void CallBackClose(object iTarget)

@@ -598,7 +598,7 @@ namespace RENLABEX.Ui
                             // the item's success effect show first. Any later
                             // SetupAntiqueThemeInfo call stops this timer, because it shares the
                             // same key.
-                            TimeCallBack.BeginForNormalCallBack(objPlayEffectTime, fPlayCollectSuccessEffect, _callBack, TimeCallBack.E_Style.RegardLess);
+                            TimeCallBack.BeginForNormalCallBack(objPlayEffectTime, fPlayCollectSuccessEffect, _callBack, TimeCallBack.E_Style.E_Style_Once);
                         }
                         return true;
                     }
@@ -655,17 +655,17 @@ namespace RENLABEX.Ui
                                 {
                                     m_uiCollectFinshEffect.SetUpEffectShowSwitch(false);
                                 }
-                            }, TimeCallBack.E_Style.RegardLess);
+                            }, TimeCallBack.E_Style.E_Style_Once);
 
                         TimeCallBack.BeginForNormalCallBack(objPlayEffectTime, fPlayAntiqueAchieveFinshEffectTime, (obj) =>
                             {
                                 PlayAntiqueAchieveFinsh();
-                            }, TimeCallBack.E_Style.RegardLess);
+                            }, TimeCallBack.E_Style.E_Style_Once);
 
                         TimeCallBack.BeginForNormalCallBack(objPlayEffectTime, fPlayAntiqueDynastyCollectFinshEffectTime, (obj) =>
                             {
                                 PlayAntiqueDynastyCollectFinsh(aInfo.nThemeId);
-                            }, TimeCallBack.E_Style.RegardLess);
+                            }, TimeCallBack.E_Style.E_Style_Once);
 
                         // The stage list is rebuilt right away, during the effect, so the tab
                         // whose effect fires later exists. SetUpDynasty is passed no theme info

@@ -121,7 +121,7 @@ namespace RENLABEX.Ui
                 m_aEffectLoader.SetActive(m_aProp.bNew);
 
                 // Plays the new-roll effect for one second, then HideEffect turns it off.
-                TimeCallBack.BeginForNormalCallBack(this, 1.0f, HideEffect, TimeCallBack.E_Style.Effective);
+                TimeCallBack.BeginForNormalCallBack(this, 1.0f, HideEffect, TimeCallBack.E_Style.E_Style_Once);
             }
 
             if (m_uiLockBtn != null)

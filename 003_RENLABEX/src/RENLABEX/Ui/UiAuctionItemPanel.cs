@@ -73,7 +73,7 @@ namespace RENLABEX.Ui
                 if (hasAuctioned != null)
                 {
                     hasAuctioned.gameObject.SetActive(auctionItem.isMaxOutPrice);
-                    hasAuctioned.text = RENLABEX.CTools.GetTextByStrID(90095684);
+                    hasAuctioned.text = CTools.GetTextByStrID(90095684);
                 }
             }
 
@@ -171,7 +171,7 @@ namespace RENLABEX.Ui
                             {
                                 OnRequestRefreshEvt(guid);
                             }
-                        }, TimeCallBack.E_Style.NORMAL);
+                        }, TimeCallBack.E_Style.E_Style_Once);
                     }
 
                     // Reports the truncated whole seconds, which may be negative after expiry.

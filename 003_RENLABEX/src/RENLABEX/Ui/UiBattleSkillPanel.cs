@@ -138,7 +138,7 @@ namespace RENLABEX.Ui
             TimeCallBack.StopAllSelf(this);
             if (flag3)
             {
-                TimeCallBack.BeginForTotalConsumeTimeCallBack(this, new TimeCallBack.DelegateTotalConsumeTimeCallBack(this.RefreshTime), TimeCallBack.E_Style.IndependentLoop);
+                TimeCallBack.BeginForTotalConsumeTimeCallBack(this, new TimeCallBack.DelegateTotalConsumeTimeCallBack(this.RefreshTime), TimeCallBack.E_Style.E_Style_EveryFrame);
             }
         }
     }

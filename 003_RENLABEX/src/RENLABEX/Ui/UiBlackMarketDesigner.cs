@@ -166,7 +166,7 @@ namespace RENLABEX.Ui
                     m_aSellMoudle.ChangeSelectItem(m_iLogic.OpenSceneSelectItemSpriteId);
                 }
 
-            }, TimeCallBack.E_Style.JustOnce);
+            }, TimeCallBack.E_Style.E_Style_Once);
         }
 
         private void SetRedPoint()

@@ -92,7 +92,7 @@ namespace RENLABEX.Ui
             // Pooled panels are initialised again; stopping old timers first keeps ticks from a
             // previous listing from running.
             TimeCallBack.StopAllSelf(this);
-            TimeCallBack.BeginForNormalCallBack(this, 1f, aCallBack, TimeCallBack.E_Style.UI);
+            TimeCallBack.BeginForNormalCallBack(this, 1f, aCallBack, TimeCallBack.E_Style.E_Style_Once);
 
             if (m_aCurrPrice)
             {

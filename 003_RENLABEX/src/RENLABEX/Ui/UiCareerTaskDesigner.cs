@@ -3,7 +3,7 @@ using RENLABEX.CommonStruct;
 using RENLABEX.Data;
 using RENLABEX.Game;
 using LiteExtra;
-using TimeCallBack;
+using static TimeCallBack;
 using UnityEngine;
 
 namespace RENLABEX.Ui
@@ -336,19 +336,19 @@ namespace RENLABEX.Ui
         {
             // Stops any pending timers first, so reopening the popup does not stack a second close
             // sequence.
-            Timer.StopAllSelf(m_uiBackTimer);
+            TimeCallBack.StopAllSelf(m_uiBackTimer);
 
-            Timer.StopAllSelf(m_uiCloseTimer);
+            TimeCallBack.StopAllSelf(m_uiCloseTimer);
 
             // Timeline: at 4.5 s the slide reverses (0.5 s long), and at 5.0 s the logic closes
             // the window.
-            Timer.DelegateNormalCallBack delegateNormalCallBack = delegate (object obj)
+            TimeCallBack.DelegateNormalCallBack delegateNormalCallBack = delegate (object obj)
             {
                 SetDefaultTween();
 
-                Timer.StopAllSelf(m_uiBackTimer);
+                TimeCallBack.StopAllSelf(m_uiBackTimer);
 
-                Timer.DelegateNormalCallBack delegateNormalCloseCallBack = delegate (object Closeobj)
+                TimeCallBack.DelegateNormalCallBack delegateNormalCloseCallBack = delegate (object Closeobj)
                 {
                     // Close runs only while the logic is still attached. Release nulls it, so a
                     // late callback does nothing.
@@ -356,15 +356,15 @@ namespace RENLABEX.Ui
                     {
                         m_iUiLogic.Close();
 
-                        Timer.StopAllSelf(m_uiCloseTimer);
+                        TimeCallBack.StopAllSelf(m_uiCloseTimer);
                     }
                     return;
                 };
-                Timer.BeginForNormalCallBack(m_uiCloseTimer, .5f, delegateNormalCloseCallBack, Timer.E_Style.FORCE);
+                TimeCallBack.BeginForNormalCallBack(m_uiCloseTimer, .5f, delegateNormalCloseCallBack, TimeCallBack.E_Style.E_Style_Once);
 
                 return;
             };
-            Timer.BeginForNormalCallBack(m_uiBackTimer, 4.5f, delegateNormalCallBack, Timer.E_Style.FORCE);
+            TimeCallBack.BeginForNormalCallBack(m_uiBackTimer, 4.5f, delegateNormalCallBack, TimeCallBack.E_Style.E_Style_Once);
 
         }
         
@@ -381,9 +381,9 @@ namespace RENLABEX.Ui
         {
             // Stops the timers before dropping the logic, so no callback fires against a released
             // window.
-            Timer.StopAllSelf(m_uiBackTimer);
+            TimeCallBack.StopAllSelf(m_uiBackTimer);
 
-            Timer.StopAllSelf(m_uiCloseTimer);
+            TimeCallBack.StopAllSelf(m_uiCloseTimer);
 
             m_iUiLogic = null;
 

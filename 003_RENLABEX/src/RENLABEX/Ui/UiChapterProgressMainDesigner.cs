@@ -129,7 +129,7 @@ namespace RENLABEX.Ui
                 // effectTime seconds it calls OnTapToContinue, just as a tap on tapContinueBtn
                 // would.
                 TimeCallBack.StopAllSelf(this);
-                TimeCallBack.BeginForNormalCallBack(this, effectTime, (obj) => OnTapToContinue(null), TimeCallBack.E_Style.Fixed);
+                TimeCallBack.BeginForNormalCallBack(this, effectTime, (obj) => OnTapToContinue(null), TimeCallBack.E_Style.E_Style_Once);
                 PlayGuideEffect();
             }
             else

@@ -106,7 +106,7 @@ namespace RENLABEX.Ui
         {
             SetHideSceneTween(false);
             // Close is delayed by 0.3 so the hide tween can play first.
-            TimeCallBack.BeginForNormalCallBack(this, 0.3f, Close, TimeCallBack.E_Style.ByFrame);
+            TimeCallBack.BeginForNormalCallBack(this, 0.3f, Close, TimeCallBack.E_Style.E_Style_Once);
         }
 
         public override void Release()

@@ -124,7 +124,7 @@ namespace RENLABEX.Ui
                 m_voiceObj.transform.localPosition = new Vector3(5, m_sprBg.height - m_voiceObj.height);
             }
             TimeCallBack.StopAllSelf(this);
-            TimeCallBack.BeginForNormalCallBack(this, m_fResidenceTime, StartExecute, TimeCallBack.E_Style.OnlyForTime);
+            TimeCallBack.BeginForNormalCallBack(this, m_fResidenceTime, StartExecute, TimeCallBack.E_Style.E_Style_Once);
         }
 
         private void OnOpenUrl(string strUrl)

@@ -559,7 +559,7 @@ namespace RENLABEX.Ui
                 InitSexToggle();
                 InitJobToggle();
             };
-            TimeCallBack.BeginForNormalCallBack(this, 0.0f, aDelegate, TimeCallBack.E_Style.Frame);
+            TimeCallBack.BeginForNormalCallBack(this, 0.0f, aDelegate, TimeCallBack.E_Style.E_Style_Once);
 
             // Each opening of the screen starts with no model, traits or step panels shown.
             ResetRoleInScene();

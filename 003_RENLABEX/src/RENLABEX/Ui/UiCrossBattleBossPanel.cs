@@ -69,7 +69,7 @@ namespace RENLABEX.Ui
             CommonDesigner.SetObjectVisable(this.m_uiBossLV, false);
             CommonDesigner.SetObjectVisable(this.m_uiBossTag, false);
             // Repeats every second until ReFreshTime stops it when the respawn time reaches zero.
-            TimeCallBack.BeginForNormalCallBack(this, 1f, new TimeCallBack.DelegateNormalCallBack(this.ReFreshTime), TimeCallBack.E_Style.CONTINUITY);
+            TimeCallBack.BeginForNormalCallBack(this, 1f, new TimeCallBack.DelegateNormalCallBack(this.ReFreshTime), TimeCallBack.E_Style.E_Style_Repeat);
         }
 
         public override void Release()

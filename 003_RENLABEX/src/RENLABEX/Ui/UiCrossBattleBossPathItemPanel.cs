@@ -80,7 +80,7 @@ namespace RENLABEX.Ui
                 if (flag)
                 {
                     this.RefreshTime(null);
-                    TimeCallBack.BeginForNormalCallBack(this, 1f, new TimeCallBack.DelegateNormalCallBack(this.RefreshTime), TimeCallBack.E_Style.CONTINUITY);
+                    TimeCallBack.BeginForNormalCallBack(this, 1f, new TimeCallBack.DelegateNormalCallBack(this.RefreshTime), TimeCallBack.E_Style.E_Style_Repeat);
                 }
                 else
                 {

@@ -64,7 +64,7 @@ namespace RENLABEX.Ui
                 if(nEnd > 0)
                 {
                     TimeCallBack.StopAllSelf(this);
-                    TimeCallBack.BeginForNormalCallBack(this, nEnd, RefreshState, TimeCallBack.E_Style.ONE_TIME);
+                    TimeCallBack.BeginForNormalCallBack(this, nEnd, RefreshState, TimeCallBack.E_Style.E_Style_Once);
                 }
             }
         }

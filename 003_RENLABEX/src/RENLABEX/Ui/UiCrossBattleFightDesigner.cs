@@ -253,7 +253,7 @@ namespace RENLABEX.Ui
             {
                 // Ticks every 0.2 s so the seconds change on time. RefreshTime stops the timer
                 // once it expires.
-                TimeCallBack.BeginForNormalCallBack(this, 0.2f, new TimeCallBack.DelegateNormalCallBack(this.RefreshTime), TimeCallBack.E_Style.CONTINUITY);
+                TimeCallBack.BeginForNormalCallBack(this, 0.2f, new TimeCallBack.DelegateNormalCallBack(this.RefreshTime), TimeCallBack.E_Style.E_Style_Repeat);
             }
         }
 

@@ -361,7 +361,7 @@ namespace RENLABEX.Ui
             m_aCurHieronInfo = aHieronInfo;
             // Run once immediately so the label is right before the first one-second tick.
             ReFreshTime (null);
-            TimeCallBack.BeginForNormalCallBack(this, 1f, new TimeCallBack.DelegateNormalCallBack(ReFreshTime), TimeCallBack.E_Style.Accumulative);
+            TimeCallBack.BeginForNormalCallBack(this, 1f, new TimeCallBack.DelegateNormalCallBack(ReFreshTime), TimeCallBack.E_Style.E_Style_Repeat);
             if (m_uiBossList != null && m_aCurHieronInfo != null)
 			{
 				if(m_iLogic.HieronInfo != aHieronInfo)

@@ -44,7 +44,7 @@ namespace RENLABEX.Ui
             // This draws the countdown at once instead of waiting for the first 0.5 s tick.
             RefreshRelive(null);
 
-            TimeCallBack.BeginForNormalCallBack(this, 0.5f, RefreshRelive, TimeCallBack.E_Style.Infinite);
+            TimeCallBack.BeginForNormalCallBack(this, 0.5f, RefreshRelive, TimeCallBack.E_Style.E_Style_Repeat);
             base.ShowFinished();
         }
         

@@ -223,7 +223,7 @@ namespace RENLABEX.Ui
                 // Times are tick milliseconds; the difference is turned into seconds for the timer
                 // length. Example: 90000 ms left gives 90 seconds.
                 float fEndTime = (iLA.DemonTowerOverTime-CTools.TickCount())/1000.0f;
-                TimeCallBack.BeginForNormalCallBack(this, fEndTime, OnOverTimeUpdate, TimeCallBack.E_Style.TIME);
+                TimeCallBack.BeginForNormalCallBack(this, fEndTime, OnOverTimeUpdate, TimeCallBack.E_Style.E_Style_Once);
             }
             else
             {
@@ -245,7 +245,7 @@ namespace RENLABEX.Ui
                         m_objCountDown.gameObject.SetActive(true);
                     }
                     float fEndTime = (iLA.DemonTowerOpenTime - CTools.TickCount()) / 1000.0f;
-                    TimeCallBack.BeginForNormalCallBack(this, fEndTime, OnTimeUpdate, TimeCallBack.E_Style.TIME);
+                    TimeCallBack.BeginForNormalCallBack(this, fEndTime, OnTimeUpdate, TimeCallBack.E_Style.E_Style_Once);
                 }
                 else
                 {

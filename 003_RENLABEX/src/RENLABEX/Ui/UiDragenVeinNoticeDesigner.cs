@@ -90,7 +90,7 @@ namespace RENLABEX.Ui
                     }
                 }
                 );
-                TimeCallBack.BeginForNormalCallBack(objRefreshNotice, 0.2f, normalCallBack, TimeCallBack.E_Style.SUBTRACTION);
+                TimeCallBack.BeginForNormalCallBack(objRefreshNotice, 0.2f, normalCallBack, TimeCallBack.E_Style.E_Style_Once);
             }
             else
             {

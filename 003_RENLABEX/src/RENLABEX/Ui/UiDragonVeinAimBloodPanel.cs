@@ -353,7 +353,7 @@ namespace RENLABEX.Ui
             // tick. Any running ticker is then restarted, so it never runs twice.
             RefreshOccupyTime(m_timer3);
             TimeCallBack.StopAllSelf(m_timer3);
-            TimeCallBack.BeginForNormalCallBack(m_timer3, 1f, RefreshOccupyTime, TimeCallBack.E_Style.Infinit);
+            TimeCallBack.BeginForNormalCallBack(m_timer3, 1f, RefreshOccupyTime, TimeCallBack.E_Style.E_Style_Repeat);
             SetPillarNotice();
         }
 
@@ -392,7 +392,7 @@ namespace RENLABEX.Ui
             TimeCallBack.StopAllSelf(m_timer);//伤害数值非持续性，1秒内无伤害自动停止被击打特效
             // Every hit restarts this one-shot timer, so the hit border stays on until 1 s passes
             // with no damage.
-            TimeCallBack.BeginForNormalCallBack(m_timer, 1f, RefreshAttach, TimeCallBack.E_Style.Limit1);
+            TimeCallBack.BeginForNormalCallBack(m_timer, 1f, RefreshAttach, TimeCallBack.E_Style.E_Style_Repeat);
             // The warning effect fires at most once per 5 s window. Hits during the window do not
             // extend it.
             if (!m_bIsNoticeCD)
@@ -400,7 +400,7 @@ namespace RENLABEX.Ui
                 m_bIsShowNotice = true;
                 m_bIsNoticeCD = true;
                 TimeCallBack.StopAllSelf(m_timer2);
-                TimeCallBack.BeginForNormalCallBack(m_timer2, 5f, RefreshNotice, TimeCallBack.E_Style.Limit1);
+                TimeCallBack.BeginForNormalCallBack(m_timer2, 5f, RefreshNotice, TimeCallBack.E_Style.E_Style_Repeat);
             }
             SetPillarNotice();
         }

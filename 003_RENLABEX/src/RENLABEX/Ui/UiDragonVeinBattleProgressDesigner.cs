@@ -176,7 +176,7 @@ namespace RENLABEX.Ui
             {
                 m_aCloseSpite.gameObject.SetActive(m_bIsExpand);
             }
-            TimeCallBack.BeginForTotalConsumeTimeCallBack(this, AniUpdate, TimeCallBack.E_Style.Repeat);
+            TimeCallBack.BeginForTotalConsumeTimeCallBack(this, AniUpdate, TimeCallBack.E_Style.E_Style_Repeat);
         }
         /// <summary>
         /// 召集行军按钮点击事件

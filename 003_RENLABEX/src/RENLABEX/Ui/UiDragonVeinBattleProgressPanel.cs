@@ -198,7 +198,7 @@ namespace RENLABEX.Ui
                                 m_bIsPlayEffect = false;
                                 m_pillarMixEffect.SetActive(false);
                                 RefreshBossPillar(); 
-                            }, TimeCallBack.E_Style.eForNormal);
+                            }, TimeCallBack.E_Style.E_Style_Once);
                         }
                     }
                     else

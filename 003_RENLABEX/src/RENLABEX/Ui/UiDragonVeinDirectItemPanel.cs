@@ -193,7 +193,7 @@ namespace RENLABEX.Ui
                 comeon_cd = m_uiLogic.MoudlePlay.LogicDragonVein.GetDragonVeinConfigData.comeon_cd/ 1000F;
                 // Restarting replaces any running countdown instead of adding a second one.
                 TimeCallBack.StopAllSelf(this);
-                TimeCallBack.BeginForTotalConsumeTimeCallBack(this, RefreshCd, TimeCallBack.E_Style.eForConsumeMode);
+                TimeCallBack.BeginForTotalConsumeTimeCallBack(this, RefreshCd, TimeCallBack.E_Style.E_Style_EveryFrame);
             }
         }
 		private void OnTargetChange(CDragonVeinSelectTargetInfo info, E_DragonVeinChangeTarget cdType)
@@ -224,7 +224,7 @@ namespace RENLABEX.Ui
 
                     comeon_cd = m_uiLogic.MoudlePlay.LogicDragonVein.GetDragonVeinConfigData.comeon_cd / 1000F;
                     TimeCallBack.StopAllSelf(this);
-                    TimeCallBack.BeginForTotalConsumeTimeCallBack(this, RefreshCd, TimeCallBack.E_Style.eForConsumeMode);
+                    TimeCallBack.BeginForTotalConsumeTimeCallBack(this, RefreshCd, TimeCallBack.E_Style.E_Style_EveryFrame);
                 }
             }
         }

@@ -192,7 +192,7 @@ namespace RENLABEX.Ui
                 // callbacks.
                 TimeCallBack.StopAllSelf(m_timer);
                 UpdateTime(m_timer);
-                TimeCallBack.BeginForNormalCallBack(m_timer, 1.0f, UpdateTime, TimeCallBack.E_Style.DISCONNECTION);
+                TimeCallBack.BeginForNormalCallBack(m_timer, 1.0f, UpdateTime, TimeCallBack.E_Style.E_Style_Repeat);
             }
         }
 

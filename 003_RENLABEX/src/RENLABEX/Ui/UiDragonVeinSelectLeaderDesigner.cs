@@ -154,7 +154,7 @@ namespace RENLABEX.Ui
                 // callback.
                 OnSelectingTimeUpdate(null);
                 TimeCallBack.StopAllSelf(m_timer);
-                TimeCallBack.BeginForNormalCallBack(m_timer, 1.0f, OnSelectingTimeUpdate, TimeCallBack.E_Style.DISCONNECTION);
+                TimeCallBack.BeginForNormalCallBack(m_timer, 1.0f, OnSelectingTimeUpdate, TimeCallBack.E_Style.E_Style_Repeat);
             }
         }
 
@@ -223,7 +223,7 @@ namespace RENLABEX.Ui
             }
             OnSelectDoneTimeUpdate(null);
             TimeCallBack.StopAllSelf(m_timer1);
-            TimeCallBack.BeginForNormalCallBack(m_timer1, 1.0f, OnSelectDoneTimeUpdate, TimeCallBack.E_Style.DISCONNECTION);
+            TimeCallBack.BeginForNormalCallBack(m_timer1, 1.0f, OnSelectDoneTimeUpdate, TimeCallBack.E_Style.E_Style_Repeat);
         }
 
         /// <summary> 点击关闭按钮 </summary>

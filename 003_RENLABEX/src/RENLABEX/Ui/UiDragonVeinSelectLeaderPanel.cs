@@ -216,7 +216,7 @@ namespace RENLABEX.Ui
             //出现5秒后移动
             TimeCallBack.StopAllSelf(m_timer);
             // SUBTRACTION style counts down and fires PlayAni once after 5 seconds.
-            TimeCallBack.BeginForNormalCallBack(m_timer, 5f, PlayAni, TimeCallBack.E_Style.SUBTRACTION);
+            TimeCallBack.BeginForNormalCallBack(m_timer, 5f, PlayAni, TimeCallBack.E_Style.E_Style_Once);
         }
 
         /// <summary>

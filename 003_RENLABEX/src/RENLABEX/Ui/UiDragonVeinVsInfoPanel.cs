@@ -87,7 +87,7 @@ namespace RENLABEX.Ui
             {
                 // Called once at once so the label is right before the first tick.
                 RefreshDragonCD(this);
-                TimeCallBack.BeginForNormalCallBack(this, 1f, RefreshDragonCD, TimeCallBack.E_Style.ADDITION);
+                TimeCallBack.BeginForNormalCallBack(this, 1f, RefreshDragonCD, TimeCallBack.E_Style.E_Style_Repeat);
             }
             else if (m_uiLabelCountDown != null)
             {

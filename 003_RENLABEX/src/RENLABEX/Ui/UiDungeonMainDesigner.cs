@@ -204,7 +204,7 @@ namespace RENLABEX.Ui
             m_aCNormalCallBackInfo = TimeCallBack.BeginForNormalCallBack(this,
                                                                         1.0f,
                                                                         OnNextTimeUpdate,
-                                                                        TimeCallBack.E_Style.DestroyWithGo);
+                                                                        TimeCallBack.E_Style.E_Style_Repeat);
 
             if (m_uiLabelNextTimeClose != null)
             {

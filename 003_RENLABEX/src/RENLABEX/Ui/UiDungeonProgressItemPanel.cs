@@ -2,7 +2,7 @@ using System;
 using RENLABEX.Game;
 using RENLABEX.Ui;
 using System.Collections.Generic;
-using TimeCallBack;
+using static TimeCallBack;
 using UnityEngine;
 
 namespace RENLABEX.Ui
@@ -144,7 +144,7 @@ namespace RENLABEX.Ui
                 m_aCNormalCallBackInfo.Stop();
                 m_aCNormalCallBackInfo = null;
             }
-            m_aCNormalCallBackInfo = Timer.BeginForNormalCallBack(this, 1f, new Timer.DelegateNormalCallBack(UpdateTaskData), Timer.E_Style.LOOP);
+            m_aCNormalCallBackInfo = TimeCallBack.BeginForNormalCallBack(this, 1f, new TimeCallBack.DelegateNormalCallBack(UpdateTaskData), TimeCallBack.E_Style.E_Style_Repeat);
         }
 
         /// <summary>

@@ -98,7 +98,7 @@ namespace RENLABEX.Ui
             {
                 // TIME_LOOP_RIGHTNOW ticks every second; each tick either refreshes the countdown
                 // or, once the dungeon closes, rebuilds the whole card.
-                TimeCallBack.BeginForNormalCallBack(this, 1f, TimeUpdate, TimeCallBack.E_Style.TIME_LOOP_RIGHTNOW);
+                TimeCallBack.BeginForNormalCallBack(this, 1f, TimeUpdate, TimeCallBack.E_Style.E_Style_Repeat);
             }
             // Fill the label right away, also for closed dungeons, where SetTime returns without
             // writing.

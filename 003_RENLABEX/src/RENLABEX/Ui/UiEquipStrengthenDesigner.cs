@@ -293,7 +293,7 @@ namespace RENLABEX.Ui
       // star slot that just lit up.
       ShowStarUpTailEffect(EquipStrengthData.GetStrengthenStars(m_iLogic.CurrEquip.strengthenLevel - 1));
       };
-      TimeCallBack.BeginForNormalCallBack(effectTimeObj, m_fStar1Time, aCallBack, TimeCallBack.E_Style.OnlyOnce);
+      TimeCallBack.BeginForNormalCallBack(effectTimeObj, m_fStar1Time, aCallBack, TimeCallBack.E_Style.E_Style_Once);
     }
 
     void ShowStarUpTailEffect(int index)
@@ -368,7 +368,7 @@ namespace RENLABEX.Ui
       { return;}
       StageUpEffect();
       };
-      TimeCallBack.BeginForNormalCallBack(effectTimeObj, m_fStar3Time, aCallBack, TimeCallBack.E_Style.OnlyOnce);
+      TimeCallBack.BeginForNormalCallBack(effectTimeObj, m_fStar3Time, aCallBack, TimeCallBack.E_Style.E_Style_Once);
     }
 
     void ShowStageUpEffect()
@@ -387,7 +387,7 @@ namespace RENLABEX.Ui
       RefreshEquipItems();
       RefreshEquipInfo();
   };
-      TimeCallBack.BeginForNormalCallBack(effectTimeObj, m_fStageTime, aCallBack, TimeCallBack.E_Style.OnlyOnce);
+      TimeCallBack.BeginForNormalCallBack(effectTimeObj, m_fStageTime, aCallBack, TimeCallBack.E_Style.E_Style_Once);
     }
 
     void StageUpEffect()

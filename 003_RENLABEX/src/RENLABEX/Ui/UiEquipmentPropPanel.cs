@@ -669,7 +669,7 @@ namespace RENLABEX.Ui
                                     delayShowTimeObj,
                                     fTimeInterval,
                                     aDelegateCallBack,
-                                    TimeCallBack.E_Style.Once
+                                    TimeCallBack.E_Style.E_Style_Once
                                     );
                 }
             }

@@ -126,7 +126,7 @@ namespace RENLABEX.Ui
 
             // Calls DoUpgrate every 0.3 seconds until StopAllSelf(m_OneKey). DoUpgrate stops the
             // loop itself on full level or too few items.
-            TimeCallBack.BeginForNormalCallBack(m_OneKey, 0.3f, DoUpgrate, TimeCallBack.E_Style.LoopForever);
+            TimeCallBack.BeginForNormalCallBack(m_OneKey, 0.3f, DoUpgrate, TimeCallBack.E_Style.E_Style_Repeat);
            
         }
 

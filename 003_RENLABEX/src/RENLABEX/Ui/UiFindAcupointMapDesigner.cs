@@ -481,7 +481,7 @@ namespace RENLABEX.Ui
             RefreshFindAcupointMapState(m_iUiLogic.CurrType);
             RefreshFengshuiInfo();
             RefreshShareInfo();
-            TimeCallBack.BeginForNormalCallBack(refreshLastTimeObj, 1.0f, RefreshFengshuiLastTime,TimeCallBack.E_Style.LoopForever);
+            TimeCallBack.BeginForNormalCallBack(refreshLastTimeObj, 1.0f, RefreshFengshuiLastTime,TimeCallBack.E_Style.E_Style_Repeat);
         }
         #endregion
 

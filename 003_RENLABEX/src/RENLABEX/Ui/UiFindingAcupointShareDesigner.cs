@@ -155,7 +155,7 @@ namespace RENLABEX.Ui
             RefreshLastTime(null);
             // NoStop keeps this ticking every second until Release stops it through
             // refreshLastTimeObj.
-            TimeCallBack.BeginForNormalCallBack(refreshLastTimeObj, 1f, RefreshLastTime, TimeCallBack.E_Style.NoStop); //按秒刷新
+            TimeCallBack.BeginForNormalCallBack(refreshLastTimeObj, 1f, RefreshLastTime, TimeCallBack.E_Style.E_Style_Repeat); //按秒刷新
 
             base.ShowFinished();
         }

@@ -87,7 +87,7 @@ namespace RENLABEX.Ui
                 RefreshLastTime(null);
                 // The per-second timer belongs to refreshLastTimeObj and keeps running until
                 // Release stops it.
-                TimeCallBack.BeginForNormalCallBack(refreshLastTimeObj, 1f, RefreshLastTime, TimeCallBack.E_Style.NoStop); //按秒刷新
+                TimeCallBack.BeginForNormalCallBack(refreshLastTimeObj, 1f, RefreshLastTime, TimeCallBack.E_Style.E_Style_Repeat); //按秒刷新
             }
             else
             {

@@ -54,7 +54,7 @@ namespace RENLABEX.Ui
             {
                 // Draw immediately so the label is not empty for the first second.
                 RefreshTime(null);
-                TimeCallBack.BeginForNormalCallBack(this, 1.0f, RefreshTime, TimeCallBack.E_Style.LOOP);
+                TimeCallBack.BeginForNormalCallBack(this, 1.0f, RefreshTime, TimeCallBack.E_Style.E_Style_Repeat);
             }
             else
             {

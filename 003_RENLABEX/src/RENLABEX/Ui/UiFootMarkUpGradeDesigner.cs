@@ -826,7 +826,7 @@ namespace RENLABEX.Ui
                             {
                                 m_uiMountRefitEffectPanel.SetRefitLabel();
                             };
-                        TimeCallBack.BeginForNormalCallBack(m_uiRefitDelayTimer, 0.2f, callback, TimeCallBack.E_Style.Delay);
+                        TimeCallBack.BeginForNormalCallBack(m_uiRefitDelayTimer, 0.2f, callback, TimeCallBack.E_Style.E_Style_Once);
 
 
                         m_uiMountRefitEffectPanel = refitWindowUiPanel;
@@ -834,7 +834,7 @@ namespace RENLABEX.Ui
                     TimeCallBack.StopAllSelf(m_uiRefitTimer);
                     // The popup is removed after 2 seconds. The timer starts even when the panel
                     // component is missing, and RemoveRefitEffect then does nothing.
-                    TimeCallBack.BeginForNormalCallBack(m_uiRefitTimer, 2f, RemoveRefitEffect, TimeCallBack.E_Style.Delay);
+                    TimeCallBack.BeginForNormalCallBack(m_uiRefitTimer, 2f, RemoveRefitEffect, TimeCallBack.E_Style.E_Style_Once);
                 }
             }
         }
@@ -1281,7 +1281,7 @@ namespace RENLABEX.Ui
 
                 // Starting the timer again without stopping it first relies on the callback itself
                 // stopping m_uiMaxStart.
-                TimeCallBack.BeginForNormalCallBack(m_uiMaxStart, 1, callback, TimeCallBack.E_Style.Delay);
+                TimeCallBack.BeginForNormalCallBack(m_uiMaxStart, 1, callback, TimeCallBack.E_Style.E_Style_Once);
             }
         }
 

@@ -479,7 +479,7 @@ namespace RENLABEX.Ui
                         }
                         if (!mlogic.aMulitItemModel.IsAppreciation())
                         {
-                            TimeCallBack.BeginForNormalCallBack(show_obj, fTheShowTime, ShowTheAni, TimeCallBack.E_Style.CYCLE_ONE);
+                            TimeCallBack.BeginForNormalCallBack(show_obj, fTheShowTime, ShowTheAni, TimeCallBack.E_Style.E_Style_Once);
                             return;
                         }
 
@@ -550,7 +550,7 @@ namespace RENLABEX.Ui
                 theCurTabel.Reposition();
                 // A CYCLE_ONE timer fires once, so the next reveal step is scheduled anew each
                 // time.
-                TimeCallBack.BeginForNormalCallBack(show_obj, fTheShowTime, ShowTheAni, TimeCallBack.E_Style.CYCLE_ONE);
+                TimeCallBack.BeginForNormalCallBack(show_obj, fTheShowTime, ShowTheAni, TimeCallBack.E_Style.E_Style_Once);
             }
 
 
@@ -584,7 +584,7 @@ namespace RENLABEX.Ui
                         }
 
                     }
-                }, TimeCallBack.E_Style.CYCLE_ONE);
+                }, TimeCallBack.E_Style.E_Style_Once);
             }
         }
 

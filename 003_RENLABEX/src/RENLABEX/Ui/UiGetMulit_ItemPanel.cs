@@ -124,7 +124,7 @@ namespace RENLABEX.Ui
             // Schedules AnimationFinish theSpace seconds after this item starts, so the caller can
             // start the next item and the items appear one after another. Real time means the gap
             // is unaffected by time scale.
-            TimeCallBack.BeginForNormalCallBack(show_obj, theSpace, ShowNext, TimeCallBack.E_Style.RealTime);
+            TimeCallBack.BeginForNormalCallBack(show_obj, theSpace, ShowNext, TimeCallBack.E_Style.E_Style_Once);
             // The label shows the standard weight value for this item and amount, not the raw num.
             int itemUseNum = CGameMaster.Instance.MoudlePlay.GetItemStandardValue(E_WeightOrLevel.weight, _info.ItemID, _info.num);
             SetUIlabel(theNum,(ToolsForUI.GetOverCount(itemUseNum)));

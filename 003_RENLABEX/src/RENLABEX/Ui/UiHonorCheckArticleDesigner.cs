@@ -333,7 +333,7 @@ namespace RENLABEX.Ui
                  if(m_iUiLogic != null)
                  {
                      m_iUiLogic.OpenPropertyChanggeLogic(ClosePropertyChanggeLogic);             //玩家可以自己点击关闭
-                     TimeCallBack.BeginForNormalCallBack(this, m_fShowPropertyChangge, ClosePropertyChanggeLogic, TimeCallBack.E_Style.TimeUp);    //属性面板自动关闭
+                     TimeCallBack.BeginForNormalCallBack(this, m_fShowPropertyChangge, ClosePropertyChanggeLogic, TimeCallBack.E_Style.E_Style_Once);    //属性面板自动关闭
                  }
                  else
                  {
@@ -344,7 +344,7 @@ namespace RENLABEX.Ui
             // After m_fplayEffectTime seconds (5 by default) the property change panel opens, and
             // a second timer closes it m_fShowPropertyChangge seconds later (3 by default). Both
             // timers are owned by this, so StopAllSelf cancels either one.
-            TimeCallBack.BeginForNormalCallBack(this, m_fplayEffectTime, aCallBack, TimeCallBack.E_Style.TimeUp);
+            TimeCallBack.BeginForNormalCallBack(this, m_fplayEffectTime, aCallBack, TimeCallBack.E_Style.E_Style_Once);
         }
 
         void ClosePropertyChanggeLogic()

@@ -502,7 +502,7 @@ namespace RENLABEX.Ui
                     // showing.
                     UpdateOpenArticle(null);
                 }
-            }, TimeCallBack.E_Style.REALTIME);
+            }, TimeCallBack.E_Style.E_Style_Once);
         }
 
         void OnClickArticle( UiHonorNeedArticlePanel panel)

@@ -545,7 +545,7 @@ namespace RENLABEX.Ui
 					}
 				}
 				TimeCallBack.StopAllSelf( this );
-				TimeCallBack.BeginForNormalCallBack( this , 1f , RefreshMatchingCDTime , TimeCallBack.E_Style.Now );
+				TimeCallBack.BeginForNormalCallBack( this , 1f , RefreshMatchingCDTime , TimeCallBack.E_Style.E_Style_Repeat );
 			}
 		}
 

@@ -63,7 +63,7 @@ namespace RENLABEX.Ui
             // Clears any earlier countdown first, so showing the panel again never runs two
             // timers.
             TimeCallBack.StopAllSelf(this);
-            TimeCallBack.BeginForNormalCallBack(this, 1f, new TimeCallBack.DelegateNormalCallBack(this.RefreshInstanceCDInfo), TimeCallBack.E_Style.REPEAT_COUNT);
+            TimeCallBack.BeginForNormalCallBack(this, 1f, new TimeCallBack.DelegateNormalCallBack(this.RefreshInstanceCDInfo), TimeCallBack.E_Style.E_Style_Repeat);
         }
 
         private void RefreshInstanceCDInfo(object iTarget)

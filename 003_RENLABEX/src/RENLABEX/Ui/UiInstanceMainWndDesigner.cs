@@ -213,7 +213,7 @@ namespace RENLABEX.Ui
             else
             {
                 TimeCallBack.StopAllSelf(this);
-                TimeCallBack.BeginForNormalCallBack(this, 0.2f, new TimeCallBack.DelegateNormalCallBack(this.RefreshInstanceCDInfo), TimeCallBack.E_Style.REPEAT_COUNT);
+                TimeCallBack.BeginForNormalCallBack(this, 0.2f, new TimeCallBack.DelegateNormalCallBack(this.RefreshInstanceCDInfo), TimeCallBack.E_Style.E_Style_Repeat);
             }
         }
 
@@ -413,7 +413,7 @@ namespace RENLABEX.Ui
                         this.m_nIsShowedInvadeNoticeObj = true;
                     }
                     TimeCallBack.StopAllSelf(this.InvadeNoticeObj);
-                    TimeCallBack.BeginForNormalCallBack(this.InvadeNoticeObj, (float) this.m_aInstanceInvadeNoticeTime, new TimeCallBack.DelegateNormalCallBack(this.StopInvadeNoticeObj), TimeCallBack.E_Style.NORMAL);
+                    TimeCallBack.BeginForNormalCallBack(this.InvadeNoticeObj, (float) this.m_aInstanceInvadeNoticeTime, new TimeCallBack.DelegateNormalCallBack(this.StopInvadeNoticeObj), TimeCallBack.E_Style.E_Style_Once);
                 }
                 this.m_nRemainInvadeTime = this.m_iUiLogic.MoudlePlay.InstanceLogic.RemainInvadeTime;
                 if (this.m_nRemainInvadeTime == 0)
@@ -429,7 +429,7 @@ namespace RENLABEX.Ui
                 {
                     this.RefreshRemainInvadeTime(this.m_aRemainInvadeTimer);
                     TimeCallBack.StopAllSelf(this.m_aRemainInvadeTimer);
-                    TimeCallBack.BeginForNormalCallBack(this.m_aRemainInvadeTimer, 0.2f, new TimeCallBack.DelegateNormalCallBack(this.RefreshRemainInvadeTime), TimeCallBack.E_Style.REPEAT_COUNT);
+                    TimeCallBack.BeginForNormalCallBack(this.m_aRemainInvadeTimer, 0.2f, new TimeCallBack.DelegateNormalCallBack(this.RefreshRemainInvadeTime), TimeCallBack.E_Style.E_Style_Repeat);
                 }
             }
         }

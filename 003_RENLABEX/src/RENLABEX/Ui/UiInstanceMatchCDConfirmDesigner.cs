@@ -99,7 +99,7 @@ namespace RENLABEX.Ui
 			// A refresh can arrive while a timer is running; without this stop two timers would
 			// each subtract 1000 per second.
 			TimeCallBack.StopAllSelf(this);  // 先摧毁已有的CD计时器
-			TimeCallBack.BeginForNormalCallBack(this, 1f, RefreshMatchingCDTime, TimeCallBack.E_Style.AN_ALWAYS_PLAY);
+			TimeCallBack.BeginForNormalCallBack(this, 1f, RefreshMatchingCDTime, TimeCallBack.E_Style.E_Style_Repeat);
 		}
 		
 		/// <summary>

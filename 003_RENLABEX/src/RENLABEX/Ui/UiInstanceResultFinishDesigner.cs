@@ -139,7 +139,7 @@ namespace RENLABEX.Ui
             // Runs once immediately so the label shows the full time before the first one-second
             // tick.
             aBack(null);
-            TimeCallBack.BeginForNormalCallBack(aTime, 1, aBack, TimeCallBack.E_Style.AN_ALWAYS_PLAY);
+            TimeCallBack.BeginForNormalCallBack(aTime, 1, aBack, TimeCallBack.E_Style.E_Style_Repeat);
         }
         /// <summary>
         /// 点击继续冒险事件

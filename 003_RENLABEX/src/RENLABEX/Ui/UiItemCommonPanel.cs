@@ -364,7 +364,7 @@ namespace RENLABEX.Ui
 							// Then restart the timer, ticking every 0.1 seconds.
 							callBack(m_aLimitedTimer);
 							TimeCallBack.StopAllSelf(m_aLimitedTimer);
-							TimeCallBack.BeginForNormalCallBack(m_aLimitedTimer, 0.1f, callBack, TimeCallBack.E_Style.IN_TIME);
+							TimeCallBack.BeginForNormalCallBack(m_aLimitedTimer, 0.1f, callBack, TimeCallBack.E_Style.E_Style_Once);
 						}
 						else
 						{
@@ -421,7 +421,7 @@ namespace RENLABEX.Ui
 						};
 						callBack(m_aLimitedTimer);
 						TimeCallBack.StopAllSelf(m_aLimitedTimer);
-						TimeCallBack.BeginForNormalCallBack(m_aLimitedTimer, 0.1f, callBack, TimeCallBack.E_Style.IN_TIME);
+						TimeCallBack.BeginForNormalCallBack(m_aLimitedTimer, 0.1f, callBack, TimeCallBack.E_Style.E_Style_Once);
 					}
 				}
 				else
@@ -1128,7 +1128,7 @@ namespace RENLABEX.Ui
 					TimeCallBack.BeginForTotalConsumeTimeCallBack(
 						this,
 						RefreshCD,
-						TimeCallBack.E_Style.COMPLETION
+						TimeCallBack.E_Style.E_Style_EveryFrame
 					);
 				}
 			}

@@ -321,7 +321,7 @@ namespace RENLABEX.Ui
         private void PlayAni()
         {
             TimeCallBack.StopAllSelf(this);
-            TimeCallBack.BeginForTotalConsumeTimeCallBack(this, RefreshProgress, TimeCallBack.E_Style.UnityFrame);
+            TimeCallBack.BeginForTotalConsumeTimeCallBack(this, RefreshProgress, TimeCallBack.E_Style.E_Style_EveryFrame);
         }
 
         private void RefreshProgress(TimeCallBack.CCallBackInfo aTime, object iTarget, float fTotalConsumeTime)

@@ -104,7 +104,7 @@ namespace RENLABEX.Ui
             refreshMatchingCDTime(m_timer);
 
             // After that it refreshes every 1 second.
-            TimeCallBack.BeginForNormalCallBack(m_timer, 1f, new TimeCallBack.DelegateNormalCallBack(refreshMatchingCDTime), TimeCallBack.E_Style.COUNT);
+            TimeCallBack.BeginForNormalCallBack(m_timer, 1f, new TimeCallBack.DelegateNormalCallBack(refreshMatchingCDTime), TimeCallBack.E_Style.E_Style_Repeat);
         }
 
         private void refreshMatchingCDTime(object iTarget)

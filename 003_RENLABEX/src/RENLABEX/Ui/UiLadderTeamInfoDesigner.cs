@@ -261,7 +261,7 @@ namespace RENLABEX.Ui
             if (bMatching)
             {
                 UpdateMatchingTime(null);
-                TimeCallBack.BeginForNormalCallBack(aMatchingTimer, 1, UpdateMatchingTime, TimeCallBack.E_Style.N_Loop_Self);
+                TimeCallBack.BeginForNormalCallBack(aMatchingTimer, 1, UpdateMatchingTime, TimeCallBack.E_Style.E_Style_Repeat);
             }
         }
 
@@ -390,7 +390,7 @@ namespace RENLABEX.Ui
                 m_aEndTime = m_iUiLogic.LadderOpenAndEndTime;
                 UpdateTime(null);
                 // This loop is keyed on this, so Release stops it through StopAllSelf(this).
-                TimeCallBack.BeginForNormalCallBack(this, 1, UpdateTime, TimeCallBack.E_Style.N_Loop_Self);
+                TimeCallBack.BeginForNormalCallBack(this, 1, UpdateTime, TimeCallBack.E_Style.E_Style_Repeat);
             }
 
             if (m_uiBtnSingleMatching != null)

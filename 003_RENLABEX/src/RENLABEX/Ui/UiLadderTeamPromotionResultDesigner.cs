@@ -82,7 +82,7 @@ namespace RENLABEX.Ui
                         SetHideUi(true);
                     }
                 };
-                TimeCallBack.BeginForNormalCallBack(this, m_nPlayEffectDelay, action, TimeCallBack.E_Style.TIMECALLBACK_UNSCALE_FRAME);
+                TimeCallBack.BeginForNormalCallBack(this, m_nPlayEffectDelay, action, TimeCallBack.E_Style.E_Style_Once);
             }
         }
         /// <summary>
@@ -97,7 +97,7 @@ namespace RENLABEX.Ui
                 {
                     SetHideUi(true);
                 };
-                TimeCallBack.BeginForNormalCallBack(this, aLadderPromote.nPlayTime, action, TimeCallBack.E_Style.TIMECALLBACK_UNSCALE_FRAME);
+                TimeCallBack.BeginForNormalCallBack(this, aLadderPromote.nPlayTime, action, TimeCallBack.E_Style.E_Style_Once);
                 if (aLadderPromote.uiSwitch != null)
                 {
                     switch (index)

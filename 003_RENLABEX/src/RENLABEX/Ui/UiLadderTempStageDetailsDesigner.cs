@@ -135,7 +135,7 @@ namespace RENLABEX.Ui
                                 PlayLevelEffect(m_uiLtEffectPoint[i_nIndex], i_nIndex);
                             }
                         };
-                        TimeCallBack.BeginForNormalCallBack(this, m_nPlayEffectDelay, action, TimeCallBack.E_Style.TIMECALLBACK_UNSCALE_FRAME);
+                        TimeCallBack.BeginForNormalCallBack(this, m_nPlayEffectDelay, action, TimeCallBack.E_Style.E_Style_Once);
                         return true;
                     }
                 }
@@ -157,7 +157,7 @@ namespace RENLABEX.Ui
                     PlayStarEffect(m_uiEffectStage, true);
 
                 };
-                TimeCallBack.BeginForNormalCallBack(this, aLadderPromote.nPlayTime, action, TimeCallBack.E_Style.TIMECALLBACK_UNSCALE_FRAME);
+                TimeCallBack.BeginForNormalCallBack(this, aLadderPromote.nPlayTime, action, TimeCallBack.E_Style.E_Style_Once);
                 if (aLadderPromote.uiSwitch != null)
                 {
                     switch (index)

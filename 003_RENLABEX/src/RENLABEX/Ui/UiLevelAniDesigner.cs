@@ -310,7 +310,7 @@ namespace RENLABEX.Ui
                         
                     });
                     // The handle is stored so the repeating callback can read the time left.
-                    m_aCallbackInfo = TimeCallBack.BeginForNormalCallBack(this, fAllTime, aNUm, TimeCallBack.E_Style.Multiple);
+                    m_aCallbackInfo = TimeCallBack.BeginForNormalCallBack(this, fAllTime, aNUm, TimeCallBack.E_Style.E_Style_Once);
                 });
 
                 TimeCallBack.BeginForNormalCallBack(this, 0.2f, aFX);   

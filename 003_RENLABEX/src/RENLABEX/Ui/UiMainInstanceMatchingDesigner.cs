@@ -224,7 +224,7 @@ namespace RENLABEX.Ui
             // Called once directly so the label is filled at once instead of after the first
             // second.
             refreshMatchingCDTime(m_timer);
-            TimeCallBack.BeginForNormalCallBack(m_timer, 1.0f, refreshMatchingCDTime, TimeCallBack.E_Style.E_Style_Update);
+            TimeCallBack.BeginForNormalCallBack(m_timer, 1.0f, refreshMatchingCDTime, TimeCallBack.E_Style.E_Style_Repeat);
         }
 
         /// <summary>

@@ -151,7 +151,7 @@ namespace RENLABEX.Ui
                     }
                 }
                 // Ticks once a second to update the countdown text.
-                TimeCallBack.BeginForNormalCallBack (this, 1.0f, ReFreshTime, TimeCallBack.E_Style.Count);
+                TimeCallBack.BeginForNormalCallBack (this, 1.0f, ReFreshTime, TimeCallBack.E_Style.E_Style_Repeat);
             }
             base.OnSelfEnterScene();
         }
@@ -238,7 +238,7 @@ namespace RENLABEX.Ui
                 
                 // Starting the one-second tick here as well as on scene entry can run two refresh
                 // ticks at once; both write the same text.
-                TimeCallBack.BeginForNormalCallBack (this, 1.0f, ReFreshTime, TimeCallBack.E_Style.Count);
+                TimeCallBack.BeginForNormalCallBack (this, 1.0f, ReFreshTime, TimeCallBack.E_Style.E_Style_Repeat);
             }
 
         }

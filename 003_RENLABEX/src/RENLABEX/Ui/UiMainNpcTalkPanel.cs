@@ -286,7 +286,7 @@ namespace RENLABEX.Ui
 
             // FrameAdd style repeats the delegate every timeindex seconds until timer2 is stopped
             // at the bottom.
-            TimeCallBack.BeginForNormalCallBack(timer2, timeindex, aDelegate, TimeCallBack.E_Style.FrameAdd);
+            TimeCallBack.BeginForNormalCallBack(timer2, timeindex, aDelegate, TimeCallBack.E_Style.E_Style_Once);
         }
 
         public void ShowNextTalk(TaskTemplate aTaskData, GuideTalkConfig[] ltGuideConfig)

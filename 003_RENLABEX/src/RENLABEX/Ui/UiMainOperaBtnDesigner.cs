@@ -240,7 +240,7 @@ namespace RENLABEX.Ui
 		
 			// Besides the immediate refresh, starts a looping 0.3 second callback on m_timer that
 			// keeps re-applying the list.
-			aInfo = TimeCallBack.BeginForNormalCallBack(m_timer, 0.3f, RefreshListEveryFrame, TimeCallBack.E_Style.TS_CallCore_Loop);
+			aInfo = TimeCallBack.BeginForNormalCallBack(m_timer, 0.3f, RefreshListEveryFrame, TimeCallBack.E_Style.E_Style_Repeat);
 			
 		}
         TimeCallBack.CNormalCallBackInfo aInfo;

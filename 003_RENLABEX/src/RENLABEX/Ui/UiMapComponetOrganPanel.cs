@@ -171,7 +171,7 @@ namespace RENLABEX.Ui
                 // Places the marker at once, then the frame callback keeps it on the moving sprite
                 // until ClearRoamSprite stops it.
                 OnMoveSync(this);
-                TimeCallBack.BeginForNormalCallBack(this, 0, OnMoveSync, TimeCallBack.E_Style.FrameUpdate);
+                TimeCallBack.BeginForNormalCallBack(this, 0, OnMoveSync, TimeCallBack.E_Style.E_Style_EveryFrame);
             }
         }
         /// <summary>

@@ -36,7 +36,7 @@ namespace RENLABEX.Ui
             }
 
             OnMoveSync(this);
-            TimeCallBack.BeginForNormalCallBack(this, 0, OnMoveSync, TimeCallBack.E_Style.FrameUpdate);
+            TimeCallBack.BeginForNormalCallBack(this, 0, OnMoveSync, TimeCallBack.E_Style.E_Style_EveryFrame);
         }
 
         public override void SetActive(bool _Active)

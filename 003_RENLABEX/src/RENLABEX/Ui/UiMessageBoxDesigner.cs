@@ -108,7 +108,7 @@ namespace RENLABEX.Ui
                 UpdateTime(null);
                 // Repeats every 1 second, keyed on this designer so StopAllSelf(this) in
                 // UpdateTime and Release can cancel it.
-                TimeCallBack.BeginForNormalCallBack(this, 1, new TimeCallBack.DelegateNormalCallBack(UpdateTime), TimeCallBack.E_Style.Repeat);
+                TimeCallBack.BeginForNormalCallBack(this, 1, new TimeCallBack.DelegateNormalCallBack(UpdateTime), TimeCallBack.E_Style.E_Style_Repeat);
             }
 
             if (m_objLeftBtn != null)
@@ -251,7 +251,7 @@ namespace RENLABEX.Ui
                 {
                     m_iUiMessageBoxLogic.LeftBtnClick();
                 }
-            }, TimeCallBack.E_Style.NormalAndOnece);
+            }, TimeCallBack.E_Style.E_Style_Once);
         }
     }
 }

@@ -1231,7 +1231,7 @@ namespace RENLABEX.Ui
                 SetSendBtnSecond();
 
 
-                m_aCoolTimeData = TimeCallBack.BeginForNormalCallBack(this, 0.50f, aNoramlDelegate, TimeCallBack.E_Style.RepeatByTime);
+                m_aCoolTimeData = TimeCallBack.BeginForNormalCallBack(this, 0.50f, aNoramlDelegate, TimeCallBack.E_Style.E_Style_Repeat);
             }
             else
             {

@@ -708,12 +708,12 @@ namespace RENLABEX.Ui
                                 {
                                     TimeCallBack.StopAllSelf(dragobj);
                                 }
-                            }, TimeCallBack.E_Style.FOR);
+                            }, TimeCallBack.E_Style.E_Style_Repeat);
 
                         }
                     }
 
-                }, TimeCallBack.E_Style.CALLONECE);
+                }, TimeCallBack.E_Style.E_Style_Repeat);
             }
 
             if (Leftwcd != null && Leftwcd.nLeftDays != 0 && !Leftwcd.bOldState && Leftwcd.bNewState)
@@ -738,7 +738,7 @@ namespace RENLABEX.Ui
                         {
                             FreeCard.CardEnableEffect.SetActive(true);
                         }
-                    }, TimeCallBack.E_Style.CALLONECE);
+                    }, TimeCallBack.E_Style.E_Style_Repeat);
                 }
             }
 
@@ -753,7 +753,7 @@ namespace RENLABEX.Ui
                     {
                         FreeCard.CardEnableEffect.SetActive(true);
                     }
-                }, TimeCallBack.E_Style.CALLONECE);
+                }, TimeCallBack.E_Style.E_Style_Repeat);
             }
 
             // The guide effects and arrows are cleared first, then re-shown only for the next card

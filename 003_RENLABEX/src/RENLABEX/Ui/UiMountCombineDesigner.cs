@@ -198,7 +198,7 @@ namespace RENLABEX.Ui
                 // Any earlier timer is stopped so repeated clicks restart the countdown rather
                 // than sending the request twice.
                 TimeCallBack.StopAllSelf(this.m_uiPlayEffectTimer);
-                TimeCallBack.BeginForNormalCallBack(this.m_uiPlayEffectTimer, this.m_floNeedTime, new TimeCallBack.DelegateNormalCallBack(this.PlayCombineEffect), TimeCallBack.E_Style.E_Once);
+                TimeCallBack.BeginForNormalCallBack(this.m_uiPlayEffectTimer, this.m_floNeedTime, new TimeCallBack.DelegateNormalCallBack(this.PlayCombineEffect), TimeCallBack.E_Style.E_Style_Once);
             }
         }
 

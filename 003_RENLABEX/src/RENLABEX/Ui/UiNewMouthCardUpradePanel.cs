@@ -162,7 +162,7 @@ namespace RENLABEX.UI
             SetUpgrateBtnActive(true, false, false);
             // Repeats DoUpgrate every 0.7 s until DoUpgrate stops itself at full level, with no
             // card, or when items run short, or until UnUpgrade is called.
-            global::TimeCallBack.BeginForNormalCallBack(m_OneKey, 0.7f, DoUpgrate, global::TimeCallBack.E_Style.Repeat);
+            global::TimeCallBack.BeginForNormalCallBack(m_OneKey, 0.7f, DoUpgrate, global::TimeCallBack.E_Style.E_Style_Repeat);
         }
 
         public void ShowPanel(NewMouthCardUpgradeData Updatedata)

@@ -87,7 +87,7 @@ namespace RENLABEX.Ui
                 RefreshTime(null);
                 // Ticks every second until the time left reaches zero. Those timers are stopped
                 // there.
-                TimeCallBack.BeginForNormalCallBack(this, 1.0f, RefreshTime, TimeCallBack.E_Style.TotalTime);
+                TimeCallBack.BeginForNormalCallBack(this, 1.0f, RefreshTime, TimeCallBack.E_Style.E_Style_Repeat);
             }
             else
             {

@@ -54,7 +54,7 @@ namespace RENLABEX.Ui
             TimeCallBack.StopAllSelf(this);
             // Fires 0.1 seconds after the 0.5-second tween ends, so the icon has arrived before
             // being handed back.
-            TimeCallBack.BeginForNormalCallBack(this, 0.6f, DestroyMe, TimeCallBack.E_Style.ONE_TIME);
+            TimeCallBack.BeginForNormalCallBack(this, 0.6f, DestroyMe, TimeCallBack.E_Style.E_Style_Once);
         }
 
         private void DestroyMe(object obj)

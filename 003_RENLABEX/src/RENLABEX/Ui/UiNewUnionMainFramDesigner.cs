@@ -189,7 +189,7 @@ namespace RENLABEX.Ui
 
             // Repeats every second for the life of the window. It is stopped by EndBattleGround or
             // Release.
-            TimeCallBack.BeginForNormalCallBack(this, 1, RefreshTime, TimeCallBack.E_Style.PlayForever);
+            TimeCallBack.BeginForNormalCallBack(this, 1, RefreshTime, TimeCallBack.E_Style.E_Style_Repeat);
             base.Init();
         }
 

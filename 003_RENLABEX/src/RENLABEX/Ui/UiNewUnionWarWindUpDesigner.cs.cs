@@ -72,7 +72,7 @@ namespace RENLABEX.Ui
             // The label is drawn once right away, so the first second does not show an empty leave
             // label before the first timer tick.
             RefreshLeftTime(null);
-            TimeCallBack.BeginForNormalCallBack(this, 1.0f,RefreshLeftTime , TimeCallBack.E_Style.LATER);
+            TimeCallBack.BeginForNormalCallBack(this, 1.0f,RefreshLeftTime , TimeCallBack.E_Style.E_Style_Repeat);
             base.Init();
         }
 

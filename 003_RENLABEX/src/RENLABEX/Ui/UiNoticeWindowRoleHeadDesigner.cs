@@ -201,7 +201,7 @@ namespace RENLABEX.Ui
             // Any fade already running is cancelled before the fade-in starts, so two fades never
             // write alpha at once.
             TimeCallBack.StopAllSelf(this);
-            TimeCallBack.BeginForTotalConsumeTimeCallBack(this, OpratingProgressRefresh, TimeCallBack.E_Style.Single);
+            TimeCallBack.BeginForTotalConsumeTimeCallBack(this, OpratingProgressRefresh, TimeCallBack.E_Style.E_Style_EveryFrame);
         }
 
         /// <summary>
@@ -215,7 +215,7 @@ namespace RENLABEX.Ui
             if (fTotalConsumeTime >= 0.5f)
             {
                 TimeCallBack.StopAllSelf(this);
-                TimeCallBack.BeginForNormalCallBack(this, 2, ForNormalCallBack, TimeCallBack.E_Style.Timelessness);
+                TimeCallBack.BeginForNormalCallBack(this, 2, ForNormalCallBack, TimeCallBack.E_Style.E_Style_Once);
             }
             else
             {
@@ -229,7 +229,7 @@ namespace RENLABEX.Ui
         private void ForNormalCallBack(object iTarget)
         {
             // Starts the fade-out once the hold ends.
-            TimeCallBack.BeginForTotalConsumeTimeCallBack(this, OpratingProgressRefresh2, TimeCallBack.E_Style.Single);
+            TimeCallBack.BeginForTotalConsumeTimeCallBack(this, OpratingProgressRefresh2, TimeCallBack.E_Style.E_Style_EveryFrame);
         }
         /// <summary>
         /// Fade-out: alpha = 1 − elapsed × 2, so 0.25 s gives 0.5; at 0.5 s both roots are hidden

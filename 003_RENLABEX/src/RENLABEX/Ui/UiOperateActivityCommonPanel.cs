@@ -559,7 +559,7 @@ namespace RENLABEX.Ui
                 // time.
                 if (theInfo.activityAutoRefreshTime > CGameMaster.Instance.CurServerTimeMS)
                 {
-                    TimeCallBack.BeginForNormalCallBack(m_timer, 1.0f, OnShopTimeRefresh, TimeCallBack.E_Style.Indefinite_Loop);
+                    TimeCallBack.BeginForNormalCallBack(m_timer, 1.0f, OnShopTimeRefresh, TimeCallBack.E_Style.E_Style_Repeat);
                 }
             }
         }

@@ -46,7 +46,7 @@ namespace RENLABEX.Ui
             TimeCallBack.BeginForNormalCallBack(this, 0.5f, delegate(object obj)
             {
                 ToolsForUI.FastSetActive(this.CloseBtn, true);
-            }, TimeCallBack.E_Style.TimeOut);
+            }, TimeCallBack.E_Style.E_Style_Once);
         }
 
         /// <summary>

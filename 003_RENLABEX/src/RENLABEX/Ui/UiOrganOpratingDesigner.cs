@@ -324,7 +324,7 @@ namespace RENLABEX.Ui
                         // id is used. A value that is not "0" but lacks exactly two parts shows
                         // nothing, and a non-numeric part makes int.Parse throw.
                         fEndTimeMs = int.Parse(str[0]) / 1000f;
-                        TimeCallBack.BeginForTotalConsumeTimeCallBack(this, new TimeCallBack.DelegateTotalConsumeTimeCallBack(OpratingProgressRefresh), TimeCallBack.E_Style.TotalConsumeTimeToEnd);
+                        TimeCallBack.BeginForTotalConsumeTimeCallBack(this, new TimeCallBack.DelegateTotalConsumeTimeCallBack(OpratingProgressRefresh), TimeCallBack.E_Style.E_Style_EveryFrame);
                         if (uiOpratButton != null)
                         {
                             uiOpratButton.gameObject.SetActive(true);
@@ -358,7 +358,7 @@ namespace RENLABEX.Ui
                 }
                 fEndTimeMs = (float)organData.operate_time / 1000;
 
-                TimeCallBack.BeginForTotalConsumeTimeCallBack(this, new TimeCallBack.DelegateTotalConsumeTimeCallBack(OpratingProgressRefresh), TimeCallBack.E_Style.TotalConsumeTimeToEnd);
+                TimeCallBack.BeginForTotalConsumeTimeCallBack(this, new TimeCallBack.DelegateTotalConsumeTimeCallBack(OpratingProgressRefresh), TimeCallBack.E_Style.E_Style_EveryFrame);
                 if (uiOpratButton != null)
                 {
                     CGameMaster.Instance.MoudlePlay.theCurShowState = CGameMaster.Instance.MoudlePlay.last_theCurShowState;
@@ -398,7 +398,7 @@ namespace RENLABEX.Ui
                 // Stops any timer already running for this panel before starting the load timer,
                 // so only one callback drives the shared bar and fEndTimeMs.
                 TimeCallBack.StopAllSelf(this);
-                TimeCallBack.BeginForTotalConsumeTimeCallBack(this, new TimeCallBack.DelegateTotalConsumeTimeCallBack(OpratingProgressRefresh), TimeCallBack.E_Style.TotalConsumeTimeToEnd);
+                TimeCallBack.BeginForTotalConsumeTimeCallBack(this, new TimeCallBack.DelegateTotalConsumeTimeCallBack(OpratingProgressRefresh), TimeCallBack.E_Style.E_Style_EveryFrame);
                 if (uiOpratButton != null)
                 {
                     uiOpratButton.SetActive(true);

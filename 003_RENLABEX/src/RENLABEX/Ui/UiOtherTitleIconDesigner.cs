@@ -674,7 +674,7 @@ namespace RENLABEX.Ui
                     int nTime = m_nCurSelectInfo.nLastTime - (int)CGameMaster.Instance.CurServerTime;
                     if (nTime > 0)
                     {
-                        TimeCallBack.BeginForNormalCallBack(m_uiLastTimer, 1f, RefreshTime, TimeCallBack.E_Style.Repeat);
+                        TimeCallBack.BeginForNormalCallBack(m_uiLastTimer, 1f, RefreshTime, TimeCallBack.E_Style.E_Style_Repeat);
                     }
                 }
 

@@ -115,7 +115,7 @@ namespace RENLABEX.Ui
             }
 
             UpdateTime(null);
-            TimeCallBack.BeginForNormalCallBack(this, 1, UpdateTime, TimeCallBack.E_Style.Forever);
+            TimeCallBack.BeginForNormalCallBack(this, 1, UpdateTime, TimeCallBack.E_Style.E_Style_Repeat);
         }
 
         void UpdateTime(object obj)

@@ -67,7 +67,7 @@ namespace RENLABEX.Ui
             if (!bStartTimeCount && info.BStartParkour)
             {
                 bStartTimeCount = true;
-                TimeCallBack.BeginForNormalCallBack(this, 1, UpdateTime, TimeCallBack.E_Style.Forever);
+                TimeCallBack.BeginForNormalCallBack(this, 1, UpdateTime, TimeCallBack.E_Style.E_Style_Repeat);
             }
         }
 

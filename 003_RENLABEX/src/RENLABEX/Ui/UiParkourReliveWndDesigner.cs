@@ -63,7 +63,7 @@ namespace RENLABEX.Ui
                 // Any timer already running is stopped first, so calling SetUp again does not
                 // count down twice.
                 TimeCallBack.StopAllSelf(this);
-                TimeCallBack.BeginForNormalCallBack(this, 1, UpdateRemainTime, TimeCallBack.E_Style.Forever);
+                TimeCallBack.BeginForNormalCallBack(this, 1, UpdateRemainTime, TimeCallBack.E_Style.E_Style_Repeat);
             }
         }
 

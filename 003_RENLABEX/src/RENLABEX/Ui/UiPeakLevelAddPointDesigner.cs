@@ -246,7 +246,7 @@ namespace RENLABEX.Ui
             arrPlayEffect.AddRange(ltProperty);
             // The timer runs PlayAddPointAnimator every m_uiEffectTime seconds; the direct call
             // below plays the first effect at once, not one interval later.
-            TimeCallBack.BeginForNormalCallBack(objEffectTime, m_uiEffectTime, PlayAddPointAnimator, TimeCallBack.E_Style.StyleForLoop);
+            TimeCallBack.BeginForNormalCallBack(objEffectTime, m_uiEffectTime, PlayAddPointAnimator, TimeCallBack.E_Style.E_Style_Repeat);
             PlayAddPointAnimator();
         }
 

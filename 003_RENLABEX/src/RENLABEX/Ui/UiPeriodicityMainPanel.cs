@@ -238,7 +238,7 @@ namespace RENLABEX.UI
                     EndTimePoint = LogicOperate.dic_Periodicity[curSelectIndex].endTime;
                     RENLABEX.Ui.CommonDesigner.SetObjectVisable(TimeCounting, true);
                     UpdateTime(null);
-                    TimeCallBack.BeginForNormalCallBack(objtime, 1f, UpdateTime, TimeCallBack.E_Style.TimeQuarter);
+                    TimeCallBack.BeginForNormalCallBack(objtime, 1f, UpdateTime, TimeCallBack.E_Style.E_Style_Repeat);
                 }
             }
             if (LeftToggle != null)

@@ -134,7 +134,7 @@ namespace RENLABEX.Ui
                 return;
             }
 
-            TimeCallBack.BeginForNormalCallBack(this, 1f, OnTimeUpdate, TimeCallBack.E_Style.Update);
+            TimeCallBack.BeginForNormalCallBack(this, 1f, OnTimeUpdate, TimeCallBack.E_Style.E_Style_Repeat);
             // Called once right away so the label is filled before the first timer tick.
             OnTimeUpdate(this);
         }

@@ -383,7 +383,7 @@ namespace RENLABEX.Ui
             CommonDesigner.SetObjectVisable(m_uiHighDrawCardTenRedPoint, m_aUiLogic.PetHighJqueryrotateParam.GetIsHadCount() >= 9);
             // It ticks every 0.2 seconds without end, and RefreshPetJqueryrotateTime stops it once
             // both countdowns are over.
-            if(bRefreshLow || bRefreshHigh) TimeCallBack.BeginForNormalCallBack(this, 0.2f, RefreshPetJqueryrotateTime, TimeCallBack.E_Style.eInfinite);
+            if(bRefreshLow || bRefreshHigh) TimeCallBack.BeginForNormalCallBack(this, 0.2f, RefreshPetJqueryrotateTime, TimeCallBack.E_Style.E_Style_Repeat);
         }
 
         /// 鬼宠抽卡刷新计时

@@ -917,7 +917,7 @@ namespace RENLABEX.Ui
                 // The first step runs at once, so the bar moves on the same frame as the press.
                 UpdatePetExpPro();
                 TimeCallBack.BeginForNormalCallBack(objEatItem, fUpLevelTimer / nUpLevelCount, UpdatePetExpPro,
-                    TimeCallBack.E_Style.FACTOR);
+                    TimeCallBack.E_Style.E_Style_Repeat);
             }
         }
 

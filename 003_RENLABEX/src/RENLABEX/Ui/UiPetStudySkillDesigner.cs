@@ -789,7 +789,7 @@ namespace RENLABEX.Ui
                 // The first step runs at once so the frame appears without waiting for the first
                 // 0.1s tick. All repeating steps belong to objStudy so StopAllSelf can cancel them
                 // together.
-                TimeCallBack.BeginForNormalCallBack(objStudy, 0.1f, PlayStudy, TimeCallBack.E_Style.RepeatAlways);
+                TimeCallBack.BeginForNormalCallBack(objStudy, 0.1f, PlayStudy, TimeCallBack.E_Style.E_Style_Repeat);
             }
             else
             {
@@ -808,7 +808,7 @@ namespace RENLABEX.Ui
             {
                 TimeCallBack.StopAllSelf(objStudy);
                 bStudyEnd = true;
-                TimeCallBack.BeginForNormalCallBack(objStudy, 0.4f, PlayStudy, TimeCallBack.E_Style.RepeatAlways);
+                TimeCallBack.BeginForNormalCallBack(objStudy, 0.4f, PlayStudy, TimeCallBack.E_Style.E_Style_Repeat);
                 return;
             }
             PlayStudy(bStudyEnd);

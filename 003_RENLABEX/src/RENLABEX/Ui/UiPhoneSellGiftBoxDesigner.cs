@@ -68,7 +68,7 @@ namespace RENLABEX.Ui
                 // Stops any earlier run of this timer first, so reopening the screen does not
                 // stack a second repeating clock update.
                 TimeCallBack.StopAllSelf(m_uiCurTimer);
-                TimeCallBack.BeginForNormalCallBack(m_uiCurTimer, 60f, UpdateTime, TimeCallBack.E_Style.Repeat_Forever);
+                TimeCallBack.BeginForNormalCallBack(m_uiCurTimer, 60f, UpdateTime, TimeCallBack.E_Style.E_Style_Repeat);
             }
             //显示与NPC聊天的界面
             if (m_uiTalkWithNpcPanel != null && BuyPanel != null)
@@ -139,7 +139,7 @@ namespace RENLABEX.Ui
             {
                 // Shows 00:01 at once instead of a blank label until the first one-second tick.
                 ShowPhoneCallTime(null);
-                TimeCallBack.BeginForNormalCallBack(m_uiCallTimer, 1f, ShowPhoneCallTime, TimeCallBack.E_Style.Repeat_Forever);
+                TimeCallBack.BeginForNormalCallBack(m_uiCallTimer, 1f, ShowPhoneCallTime, TimeCallBack.E_Style.E_Style_Repeat);
             }
             if (null != m_uiLabelNpcName)
             {

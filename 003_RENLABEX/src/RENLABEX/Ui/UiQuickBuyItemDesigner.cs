@@ -613,7 +613,7 @@ namespace RENLABEX.Ui
             {
                 m_bAddItem = true;
                 SetUpNum(null);
-                TimeCallBack.BeginForNormalCallBack(this, m_fDelayTime, SetUpNum, TimeCallBack.E_Style.Repeat);
+                TimeCallBack.BeginForNormalCallBack(this, m_fDelayTime, SetUpNum, TimeCallBack.E_Style.E_Style_Repeat);
             }
             else
             {
@@ -627,7 +627,7 @@ namespace RENLABEX.Ui
             {
                 m_bAddItem = false;
                 SetUpNum(null);
-                TimeCallBack.BeginForNormalCallBack(this, m_fDelayTime, SetUpNum, TimeCallBack.E_Style.Repeat);
+                TimeCallBack.BeginForNormalCallBack(this, m_fDelayTime, SetUpNum, TimeCallBack.E_Style.E_Style_Repeat);
             }
             else
             {
@@ -919,7 +919,7 @@ namespace RENLABEX.Ui
             {
                 m_bAddItem = false;
                 SetUpNum_Common(null);
-                TimeCallBack.BeginForNormalCallBack(this, m_fDelayTime, SetUpNum_Common, TimeCallBack.E_Style.Repeat);
+                TimeCallBack.BeginForNormalCallBack(this, m_fDelayTime, SetUpNum_Common, TimeCallBack.E_Style.E_Style_Repeat);
             }
             else
             {
@@ -933,7 +933,7 @@ namespace RENLABEX.Ui
             {
                 m_bAddItem = true;
                 SetUpNum_Common(null);
-                TimeCallBack.BeginForNormalCallBack(this, m_fDelayTime, SetUpNum_Common, TimeCallBack.E_Style.Repeat);
+                TimeCallBack.BeginForNormalCallBack(this, m_fDelayTime, SetUpNum_Common, TimeCallBack.E_Style.E_Style_Repeat);
             }
             else
             {

@@ -141,7 +141,7 @@ namespace RENLABEX.Ui
                     m_uiTimeDownLabel.text = CTools.GetTextByStrID(90176802, CTools.Get00_00TimeFormat((remain) * 1000));
                     // The one-second loop is tied to m_timeDownObj. When the time reaches zero,
                     // RefreshTimeDown stops it itself.
-                    TimeCallBack.BeginForNormalCallBack(m_timeDownObj, 1, RefreshTimeDown, TimeCallBack.E_Style.eForeverLoop);
+                    TimeCallBack.BeginForNormalCallBack(m_timeDownObj, 1, RefreshTimeDown, TimeCallBack.E_Style.E_Style_Repeat);
                 }
             } else {
                 // When no time is left, the label is hidden and no loop is started.
@@ -215,7 +215,7 @@ namespace RENLABEX.Ui
         private void ShowCampChange()
         {
             TimeCallBack.StopAllSelf(m_changeCampObj);
-            TimeCallBack.BeginForNormalCallBack(m_changeCampObj, 1, RefreshChangeCampTimeDown, TimeCallBack.E_Style.eForeverLoop);
+            TimeCallBack.BeginForNormalCallBack(m_changeCampObj, 1, RefreshChangeCampTimeDown, TimeCallBack.E_Style.E_Style_Repeat);
         }
 
         private void RefreshChangeCampTimeDown(System.Object iTarget)

@@ -239,7 +239,7 @@ namespace RENLABEX.Ui
 
         void UpdateSend()
         {
-            TimeCallBack.BeginForNormalCallBack(m_repeatSend2658Obj, relayTime, RepeatSend, TimeCallBack.E_Style.LoopForever);
+            TimeCallBack.BeginForNormalCallBack(m_repeatSend2658Obj, relayTime, RepeatSend, TimeCallBack.E_Style.E_Style_Repeat);
         }
 
         /// <summary>
@@ -273,7 +273,7 @@ namespace RENLABEX.Ui
                                     m_uiTipsLabel.text = CTools.GetTextByStrID(90176804);
                                 }
                                 m_uiCountDownLabel.text = CTools.GetTextByStrID(90176773, CTools.Get00_00TimeFormat(nOpenLeftTime * 1000));
-                                TimeCallBack.BeginForNormalCallBack(m_OpenActivityObj, 1f, RefreshOpenTimeDown, TimeCallBack.E_Style.LoopForever);
+                                TimeCallBack.BeginForNormalCallBack(m_OpenActivityObj, 1f, RefreshOpenTimeDown, TimeCallBack.E_Style.E_Style_Repeat);
                             }
                         }
                         else
@@ -306,7 +306,7 @@ namespace RENLABEX.Ui
                                 CommonDesigner.SetObjectVisable(m_uiCountDownLabel, true);
                                 CommonDesigner.SetObjectVisable(m_uiTipsLabel, false);
                                 m_uiCountDownLabel.text = CTools.GetTextByStrID(90176778, CTools.Get00_00TimeFormat(nLeftTime * 1000));
-                                TimeCallBack.BeginForNormalCallBack(m_CloseActivityObj, 1f, RefreshCloseTimeDown, TimeCallBack.E_Style.LoopForever);
+                                TimeCallBack.BeginForNormalCallBack(m_CloseActivityObj, 1f, RefreshCloseTimeDown, TimeCallBack.E_Style.E_Style_Repeat);
                             }
                         }
                         else

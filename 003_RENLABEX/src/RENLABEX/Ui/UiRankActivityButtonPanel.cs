@@ -70,7 +70,7 @@ namespace RENLABEX.Ui
             if (bIsNotExpired)                                  //活动还在继续
             {
                 RefreshTime(null);
-                TimeCallBack.BeginForNormalCallBack(this, 1.0f, RefreshTime, TimeCallBack.E_Style.TotalTime);
+                TimeCallBack.BeginForNormalCallBack(this, 1.0f, RefreshTime, TimeCallBack.E_Style.E_Style_Repeat);
             }
             else
             {

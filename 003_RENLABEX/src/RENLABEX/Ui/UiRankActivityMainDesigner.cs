@@ -270,7 +270,7 @@ namespace RENLABEX.Ui
                 RefreshTime();
                 // BeginForNormalCallBack is called every time the board changes. Only the shown
                 // code stops the loop, and only when time runs out or on Release.
-                TimeCallBack.BeginForNormalCallBack(m_timeDownObj, 1f, RefreshTime, TimeCallBack.E_Style.LoopInfinity);
+                TimeCallBack.BeginForNormalCallBack(m_timeDownObj, 1f, RefreshTime, TimeCallBack.E_Style.E_Style_Repeat);
             }
             
         }

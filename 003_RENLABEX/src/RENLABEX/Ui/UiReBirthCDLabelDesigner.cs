@@ -40,7 +40,7 @@ namespace RENLABEX.Ui
             }
 
             // This repeats every second until Close; the label serves as the timer's target.
-            TimeCallBack.BeginForNormalCallBack(m_aLabel, 1.0f, DelegateNormalCallBack, TimeCallBack.E_Style.LOOP);
+            TimeCallBack.BeginForNormalCallBack(m_aLabel, 1.0f, DelegateNormalCallBack, TimeCallBack.E_Style.E_Style_Repeat);
         }
 
         void DelegateNormalCallBack(System.Object iTarget)

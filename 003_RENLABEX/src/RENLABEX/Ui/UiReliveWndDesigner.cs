@@ -248,7 +248,7 @@ namespace RENLABEX.Ui
                 // stops it once server time reaches DragonLeaderCd.
                 if (m_iUiLogic.DragonLeaderCd >= (int)m_iUiLogic.MoudlePlay.Master.CurServerTime)
                 {
-                    TimeCallBack.BeginForNormalCallBack(DVTimer, 1, RefreshDragonVeinCd, TimeCallBack.E_Style.None);
+                    TimeCallBack.BeginForNormalCallBack(DVTimer, 1, RefreshDragonVeinCd, TimeCallBack.E_Style.E_Style_Repeat);
                 }
             }
             else
@@ -510,7 +510,7 @@ namespace RENLABEX.Ui
                             // new one. Without this, repeated SetUp calls would stack ticks and
                             // speed up the countdown.
                             TimeCallBack.StopAllSelf(this);
-                            TimeCallBack.BeginForNormalCallBack(this, 1f, NearByUpdate, TimeCallBack.E_Style.None);
+                            TimeCallBack.BeginForNormalCallBack(this, 1f, NearByUpdate, TimeCallBack.E_Style.E_Style_Repeat);
                         }
                     }
                     else

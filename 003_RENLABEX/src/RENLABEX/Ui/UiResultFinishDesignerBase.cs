@@ -122,7 +122,7 @@ namespace RENLABEX.Ui
             };
             // Called once now so the label is filled before the first one-second tick.
             endTimeAction(null);
-            TimeCallBack.BeginForNormalCallBack(aTime, 1, endTimeAction, TimeCallBack.E_Style.SecondSingle);
+            TimeCallBack.BeginForNormalCallBack(aTime, 1, endTimeAction, TimeCallBack.E_Style.E_Style_Repeat);
         }
         #endregion
 

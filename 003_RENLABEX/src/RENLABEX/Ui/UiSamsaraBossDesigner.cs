@@ -116,7 +116,7 @@ namespace RENLABEX.Ui
                 UpdateTime(null);
                 // Clears any earlier timer so that a second ShowFinished does not run two tickers.
                 TimeCallBack.StopAllSelf(m_timer);
-                TimeCallBack.BeginForNormalCallBack(m_timer, 1, UpdateTime, TimeCallBack.E_Style.SecondSingle);
+                TimeCallBack.BeginForNormalCallBack(m_timer, 1, UpdateTime, TimeCallBack.E_Style.E_Style_Repeat);
             }
 
             UpdateBossParam(m_iUiLogic.BossSprite);
@@ -151,7 +151,7 @@ namespace RENLABEX.Ui
                     };
                     // The root is hidden after the length of the first clip of layer 0. This timer
                     // is keyed on this object, not on m_timer, so Release does not stop it.
-                    TimeCallBack.BeginForNormalCallBack(this, m_uiBossEffectSwitch.GetCurrentAnimatorStateInfo(0).length, updateTime, TimeCallBack.E_Style.Frame);
+                    TimeCallBack.BeginForNormalCallBack(this, m_uiBossEffectSwitch.GetCurrentAnimatorStateInfo(0).length, updateTime, TimeCallBack.E_Style.E_Style_Once);
                 }
             }
         }

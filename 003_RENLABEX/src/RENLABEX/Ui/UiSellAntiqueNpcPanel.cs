@@ -99,7 +99,7 @@ namespace RENLABEX.Ui
                     m_uiResidueTime.text = CTools.Get00_00TimeFormat((m_aModel.liveEndTime - (int)CGameMaster.Instance.CurServerTime) * 1000);
                     // Ticks every second with no end count; it stops only when the time runs out
                     // in UpdateTime or when Release stops all callbacks owned by this panel.
-                    TimeCallBack.BeginForNormalCallBack(this, 1, this.UpdateTime, TimeCallBack.E_Style.E_INFINITY);
+                    TimeCallBack.BeginForNormalCallBack(this, 1, this.UpdateTime, TimeCallBack.E_Style.E_Style_Repeat);
                 }
 
                 if (m_uiObjBuy != null)

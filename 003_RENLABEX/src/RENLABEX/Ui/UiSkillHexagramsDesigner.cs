@@ -888,7 +888,7 @@ namespace RENLABEX.Ui
             }
 
             // The highlight objects are hidden again after 3.5 seconds.
-            TimeCallBack.BeginForNormalCallBack(this, 3.5f, SetBigTxFalse, TimeCallBack.E_Style.UntilRelease);
+            TimeCallBack.BeginForNormalCallBack(this, 3.5f, SetBigTxFalse, TimeCallBack.E_Style.E_Style_Once);
         }
 
         private void SetBigTxFalse(object iTarget)

@@ -202,7 +202,7 @@ namespace RENLABEX.Ui
             // Called once right away so the label is filled before the first one-second tick.
             RefreshTime(null);
 
-            TimeCallBack.BeginForNormalCallBack(this, 1, RefreshTime, TimeCallBack.E_Style.None);
+            TimeCallBack.BeginForNormalCallBack(this, 1, RefreshTime, TimeCallBack.E_Style.E_Style_Repeat);
         }
 
         void RefreshTime(System.Object iTarget)

@@ -119,7 +119,7 @@ namespace RENLABEX.Ui
                             {
                                 remainTime = bossInfo.lastRereshTime;
                                 RefreshTimeDown(null);
-                                TimeCallBack.BeginForNormalCallBack(m_refreshTimeObj, 1f, RefreshTimeDown, TimeCallBack.E_Style.BigInterval);
+                                TimeCallBack.BeginForNormalCallBack(m_refreshTimeObj, 1f, RefreshTimeDown, TimeCallBack.E_Style.E_Style_Repeat);
                             }
                             else if (m_uiMonsterCDLabel != null)
                             {

@@ -233,7 +233,7 @@ namespace RENLABEX.Ui
                 // Draws the time once right away, because the repeating callback fires only after
                 // its first 1-second interval.
                 UpdateTime(null);
-                TimeCallBack.BeginForNormalCallBack(obj, 1, UpdateTime, TimeCallBack.E_Style.E_Style_Count);
+                TimeCallBack.BeginForNormalCallBack(obj, 1, UpdateTime, TimeCallBack.E_Style.E_Style_Repeat);
             }
 
             if (m_uiMyRolePanel != null)
@@ -295,7 +295,7 @@ namespace RENLABEX.Ui
             if (LastTimePoint != 0)
             {
                 UpdateStateTipTime(LostTimeobj);
-                TimeCallBack.BeginForNormalCallBack(LostTimeobj, 1, UpdateStateTipTime, TimeCallBack.E_Style.E_Style_Count);
+                TimeCallBack.BeginForNormalCallBack(LostTimeobj, 1, UpdateStateTipTime, TimeCallBack.E_Style.E_Style_Repeat);
 
             }
         }

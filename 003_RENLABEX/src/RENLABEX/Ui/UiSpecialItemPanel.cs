@@ -340,7 +340,7 @@ namespace RENLABEX.Ui
             }
             // The timer callback drives RefreshCD each tick until ResetCD stops every callback
             // owned by this panel.
-            TimeCallBack.BeginForTotalConsumeTimeCallBack(this, RefreshCD, TimeCallBack.E_Style.E_Style_ConsumeTime);
+            TimeCallBack.BeginForTotalConsumeTimeCallBack(this, RefreshCD, TimeCallBack.E_Style.E_Style_EveryFrame);
         }
 
         //购买体力

@@ -33,7 +33,7 @@ namespace RENLABEX.Ui {
         {
             // Closes the screen after m_fMoviePlayTime seconds (10 by default) even if the close
             // button is never pressed.
-            TimeCallBack.BeginForNormalCallBack(this, m_fMoviePlayTime, CloseScene, TimeCallBack.E_Style.NONE);
+            TimeCallBack.BeginForNormalCallBack(this, m_fMoviePlayTime, CloseScene, TimeCallBack.E_Style.E_Style_Once);
             if (m_uiBtnClose != null)
             {
                 UIEventListener.Get(m_uiBtnClose).onClick = CloseScene;

@@ -450,7 +450,7 @@ namespace RENLABEX.Ui
                 if (m_aLogicTeam.SummonTeamMateTime >= CTools.TickCount())
                 {
                     UpdateSumonTeamMateTime(null);
-                    TimeCallBack.BeginForNormalCallBack(TeamSummonTeamMateobj, 0.5f, UpdateSumonTeamMateTime, TimeCallBack.E_Style.E_UntilEnd);
+                    TimeCallBack.BeginForNormalCallBack(TeamSummonTeamMateobj, 0.5f, UpdateSumonTeamMateTime, TimeCallBack.E_Style.E_Style_Repeat);
                 }
                 else
                 {

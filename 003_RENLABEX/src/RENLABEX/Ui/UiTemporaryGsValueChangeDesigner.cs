@@ -129,7 +129,7 @@ namespace RENLABEX.Ui
             {
                 // The close timer starts only when a tween exists. Without m_playTween, nothing
                 // here schedules a close.
-                TimeCallBack.BeginForNormalCallBack(m_GsTimer, 3.0f, CloseGs, TimeCallBack.E_Style.NONE);
+                TimeCallBack.BeginForNormalCallBack(m_GsTimer, 3.0f, CloseGs, TimeCallBack.E_Style.E_Style_Once);
                 // resetOnPlay restarts the tween from its start when a new change arrives while
                 // one is still playing.
                 m_playTween.resetOnPlay = true;

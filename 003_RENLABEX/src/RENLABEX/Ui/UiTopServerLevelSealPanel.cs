@@ -72,7 +72,7 @@ namespace RENLABEX.Ui
                     m_labelLevelMax.text = Model.SealLevel.ToString();
                 }
                 // The label refreshes every 0.1 s because the remaining time is in milliseconds.
-                TimeCallBack.BeginForNormalCallBack(this, 0.1f, _FreshTime, TimeCallBack.E_Style.TotalTime);
+                TimeCallBack.BeginForNormalCallBack(this, 0.1f, _FreshTime, TimeCallBack.E_Style.E_Style_Repeat);
             }
             else if (Model.ViewType == UiMainWndLogic.CServerLevelModel.E_SelfSeverLevelViewType.PeakLevelSeal)
             {

@@ -630,7 +630,7 @@ namespace RENLABEX.Ui
             TimeCallBack.BeginForNormalCallBack(aTime,
                 1f,
                 aUpdateHandler,
-                TimeCallBack.E_Style.Culling);
+                TimeCallBack.E_Style.E_Style_Repeat);
         }
 
         /// <summary>

@@ -135,9 +135,9 @@ namespace RENLABEX.Ui
                 TimeCallBack.StopAllSelf(delayTimeObj);
                 // With the defaults the UI root is shown after 3 seconds and the effect hidden
                 // after 4, so the effect overlaps the UI for about one second.
-                TimeCallBack.BeginForNormalCallBack(delayTimeObj, uiShowTime, DelayShowUI, TimeCallBack.E_Style.NONE);
+                TimeCallBack.BeginForNormalCallBack(delayTimeObj, uiShowTime, DelayShowUI, TimeCallBack.E_Style.E_Style_Once);
                 TimeCallBack.BeginForNormalCallBack(delayTimeObj, effectHideTime, DelayHideEffect,
-                    TimeCallBack.E_Style.NONE);
+                    TimeCallBack.E_Style.E_Style_Once);
             }
             
             // The root is already shown here, so the delayed show only acts again if something hid

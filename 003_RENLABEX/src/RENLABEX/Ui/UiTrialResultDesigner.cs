@@ -371,7 +371,7 @@ namespace RENLABEX.Ui
             // Called once at once so the label is filled before the first one-second tick.
             aCall(null);
 
-            TimeCallBack.BeginForNormalCallBack(this.aTimeObj, 1f, aCall, TimeCallBack.E_Style.CBS_LOOP);
+            TimeCallBack.BeginForNormalCallBack(this.aTimeObj, 1f, aCall, TimeCallBack.E_Style.E_Style_Repeat);
         }
 
         private void OnClickContinueInstanceBtn(GameObject go)

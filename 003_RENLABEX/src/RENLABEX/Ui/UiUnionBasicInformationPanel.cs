@@ -225,7 +225,7 @@ namespace RENLABEX.Ui
                     // Infinite repeat; RefreshTimeDown itself stops it once the end time has
                     // passed.
                     TimeCallBack.BeginForNormalCallBack(m_TimeDownObj, 1,
-                        RefreshTimeDown, TimeCallBack.E_Style.E_Style_Inifity);
+                        RefreshTimeDown, TimeCallBack.E_Style.E_Style_Repeat);
                 }
                 else
                 {

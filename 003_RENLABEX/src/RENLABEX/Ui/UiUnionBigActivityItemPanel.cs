@@ -181,7 +181,7 @@ namespace RENLABEX.Ui
                             // Runs once straight away so the label shows a value before the first
                             // one-second tick.
                             RefreshCountDown(null);
-                            TimeCallBack.BeginForNormalCallBack(this, 1f, RefreshCountDown, TimeCallBack.E_Style.Add);
+                            TimeCallBack.BeginForNormalCallBack(this, 1f, RefreshCountDown, TimeCallBack.E_Style.E_Style_Repeat);
                         }
                         else
                         {

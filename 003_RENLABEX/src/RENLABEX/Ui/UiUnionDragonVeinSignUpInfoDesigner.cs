@@ -77,7 +77,7 @@ namespace RENLABEX.Ui
         {
             // Runs once straight away so the label is filled before the first one-second tick.
             _FreshTime(null);
-            TimeCallBack.BeginForNormalCallBack(this, 1f, this._FreshTime, TimeCallBack.E_Style.loop);
+            TimeCallBack.BeginForNormalCallBack(this, 1f, this._FreshTime, TimeCallBack.E_Style.E_Style_Repeat);
 
             // With no matching territories the list control is never given a cell count.
             if (m_listUnionTerritoyInfo.Count > 0)

@@ -141,7 +141,7 @@ namespace RENLABEX.Ui
                 // Existing timers are stopped before a new one starts, so calling this again does
                 // not stack several one-second callbacks.
                 TimeCallBack.StopAllSelf(this);
-                TimeCallBack.BeginForNormalCallBack(this, 1f, RefreshTime, TimeCallBack.E_Style.Time);
+                TimeCallBack.BeginForNormalCallBack(this, 1f, RefreshTime, TimeCallBack.E_Style.E_Style_Repeat);
             }
         }
 

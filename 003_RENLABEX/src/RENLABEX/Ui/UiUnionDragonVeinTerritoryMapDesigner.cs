@@ -186,7 +186,7 @@ namespace RENLABEX.Ui
             m_uiShowColorArea.value = m_uiLogic.ShowColorArea;
             // Called once straight away so the label is filled before the first one-second tick.
             RefreshLeftTime(this);
-            TimeCallBack.BeginForNormalCallBack(this, 0.0f, RefreshLeftTime, TimeCallBack.E_Style.EverySecond);
+            TimeCallBack.BeginForNormalCallBack(this, 0.0f, RefreshLeftTime, TimeCallBack.E_Style.E_Style_EveryFrame);
 
             // LoadPanelItems indexes this dictionary directly, so it must hold an entry for every
             // neighbour id that the territory data refers to.

@@ -163,7 +163,7 @@ namespace RENLABEX.Ui
                     // The label is filled once right away so it is not blank for the first second
                     // before the repeating callback fires.
                     RefreshCountDownCallback(this);
-                    TimeCallBack.BeginForNormalCallBack(this, 1, RefreshCountDownCallback, TimeCallBack.E_Style.Ingore);
+                    TimeCallBack.BeginForNormalCallBack(this, 1, RefreshCountDownCallback, TimeCallBack.E_Style.E_Style_Repeat);
                 }
                 else
                 {

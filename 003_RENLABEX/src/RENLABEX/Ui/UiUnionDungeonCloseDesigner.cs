@@ -245,7 +245,7 @@ namespace RENLABEX.Ui {
                     aCNormalCallBackInfo = null;
                 }
                 // Ticks once per second; the first tick already shows 59.
-                aCNormalCallBackInfo = TimeCallBack.BeginForNormalCallBack(this, 1, TimeCallDown, TimeCallBack.E_Style.Interval);
+                aCNormalCallBackInfo = TimeCallBack.BeginForNormalCallBack(this, 1, TimeCallDown, TimeCallBack.E_Style.E_Style_Repeat);
             }
             base.Init();
         }

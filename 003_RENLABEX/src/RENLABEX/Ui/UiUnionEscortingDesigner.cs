@@ -159,7 +159,7 @@ namespace RENLABEX.Ui
             // Stops earlier timers first so repeated refreshes do not stack one-second callbacks;
             // then updates at once rather than waiting a second.
             TimeCallBack.StopAllSelf(this);
-            TimeCallBack.BeginForNormalCallBack(this, 1, UpdateRemainingTime, TimeCallBack.E_Style.TIME_INFINITE);
+            TimeCallBack.BeginForNormalCallBack(this, 1, UpdateRemainingTime, TimeCallBack.E_Style.E_Style_Repeat);
             UpdateRemainingTime(null);
         }
 

@@ -55,7 +55,7 @@ namespace RENLABEX.Ui
                 nTimer = m_nCountDownTime + CTools.TickCount();
                 TimeCallBack.StopAllSelf(this);
                 CountDown(null);
-                TimeCallBack.BeginForNormalCallBack(this, 1f, CountDown, TimeCallBack.E_Style.NORMAL);
+                TimeCallBack.BeginForNormalCallBack(this, 1f, CountDown, TimeCallBack.E_Style.E_Style_Once);
             }
         }
 

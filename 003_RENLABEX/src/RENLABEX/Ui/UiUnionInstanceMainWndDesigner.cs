@@ -101,7 +101,7 @@ namespace RENLABEX.Ui
             // tick.
             TimeCallBack.StopAllSelf(this);
             RefreshCountDown(this);
-            TimeCallBack.BeginForNormalCallBack(this, 1,RefreshCountDown,TimeCallBack.E_Style.FRAME_TIME);
+            TimeCallBack.BeginForNormalCallBack(this, 1,RefreshCountDown,TimeCallBack.E_Style.E_Style_Repeat);
 
 
             if (null != m_FightCountLabel)

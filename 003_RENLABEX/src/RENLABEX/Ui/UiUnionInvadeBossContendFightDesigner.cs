@@ -258,7 +258,7 @@ namespace RENLABEX.Ui
                 TimeCallBack.StopAllSelf(this);
                 // Drawn once immediately, then every 0.5 seconds.
                 UpdateTime(null);
-                TimeCallBack.BeginForNormalCallBack(this, 0.5f, UpdateTime, TimeCallBack.E_Style.Multi);
+                TimeCallBack.BeginForNormalCallBack(this, 0.5f, UpdateTime, TimeCallBack.E_Style.E_Style_Repeat);
             }
 
             RefreshHideTipsbutton(

@@ -308,7 +308,7 @@ namespace RENLABEX.Ui
                                 //技能可以使用
                                 DefendSkillCanUse();
                             }
-                        }, TimeCallBack.E_Style.Infinite_Begin);
+                        }, TimeCallBack.E_Style.E_Style_EveryFrame);
                     }
                     else
                     {
@@ -393,7 +393,7 @@ namespace RENLABEX.Ui
 					TimeCallBack.StopAllSelf(m_timer);
 					SetLabelText(theleftTime, "00:00");
 				}
-            }, TimeCallBack.E_Style.Infinite_One_Second);
+            }, TimeCallBack.E_Style.E_Style_Repeat);
         }
         #endregion
 

@@ -191,7 +191,7 @@ namespace RENLABEX.Ui
                     TimeCallBack.StopAllSelf(m_timer);
                     // Called once at once so the label is filled before the first 0.2-second tick.
                     TimeCounting(m_timer);
-                    TimeCallBack.BeginForNormalCallBack(m_timer, 0.2f, TimeCounting, TimeCallBack.E_Style.const_circle);
+                    TimeCallBack.BeginForNormalCallBack(m_timer, 0.2f, TimeCounting, TimeCallBack.E_Style.E_Style_Repeat);
                 }
             }
 

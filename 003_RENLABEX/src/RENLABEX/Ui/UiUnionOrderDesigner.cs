@@ -168,7 +168,7 @@ namespace RENLABEX.Ui
                     }
                 };
                 TimeCallBack.BeginForNormalCallBack(m_uiRefreshEffectTimer, 0.6f,
-                    aCallBack, TimeCallBack.E_Style.CALLBACK_ONCE);
+                    aCallBack, TimeCallBack.E_Style.E_Style_Once);
             }
         }
 
@@ -567,7 +567,7 @@ namespace RENLABEX.Ui
                         SetOrderDetailInfo();
                     };
                     TimeCallBack.BeginForNormalCallBack(m_uiEffectTimer, 1.5f,
-                        aCallBack, TimeCallBack.E_Style.CALLBACK_ONCE);
+                        aCallBack, TimeCallBack.E_Style.E_Style_Once);
                     
                 }
 
@@ -658,7 +658,7 @@ namespace RENLABEX.Ui
 
                 };
                 TimeCallBack.BeginForNormalCallBack(m_uiFaillEffectTimer, 1f,
-                    aCallBack, TimeCallBack.E_Style.CALLBACK_ONCE);
+                    aCallBack, TimeCallBack.E_Style.E_Style_Once);
             }
         }
 

@@ -119,7 +119,7 @@ namespace RENLABEX.Ui {
                 TimeCallBack.BeginForNormalCallBack(m_objQuesetionFxTimeCallback, m_fQuestionSuccessFxTime, (target) =>
                 {
                     this.HideSuccessFx();
-                }, TimeCallBack.E_Style.NormalCallBack);
+                }, TimeCallBack.E_Style.E_Style_Once);
             }
             else
             {
@@ -127,7 +127,7 @@ namespace RENLABEX.Ui {
                 TimeCallBack.BeginForNormalCallBack(m_objQuesetionFxTimeCallback, m_fQuestionFailFxTime, (target) =>
                 {
                     this.HideFailFx();
-                }, TimeCallBack.E_Style.NormalCallBack);
+                }, TimeCallBack.E_Style.E_Style_Once);
             }
         }
 

@@ -91,10 +91,10 @@ namespace RENLABEX.Ui
             SetProgressBar((UnionConfigData.GetData().teach_length * 1000 - iCurSurplusTime) / (UnionConfigData.GetData().teach_length * 1000));
             // Ticks once per second with the progress bar as owner, so StopAllSelf on the bar
             // cancels exactly this timer.
-            TimeCallBack.BeginForNormalCallBack(m_uiTeachProgressBar, 1f, UpdateProgressBar, TimeCallBack.E_Style.Update);
+            TimeCallBack.BeginForNormalCallBack(m_uiTeachProgressBar, 1f, UpdateProgressBar, TimeCallBack.E_Style.E_Style_Repeat);
             // Shows a tip at once, and the timer below repeats it every 13 seconds.
             this.ResetChatBubble(null);
-            TimeCallBack.BeginForNormalCallBack(this.StringLabel, 13, ResetChatBubble, TimeCallBack.E_Style.Update);
+            TimeCallBack.BeginForNormalCallBack(this.StringLabel, 13, ResetChatBubble, TimeCallBack.E_Style.E_Style_Repeat);
         }
 
         public override void Release()

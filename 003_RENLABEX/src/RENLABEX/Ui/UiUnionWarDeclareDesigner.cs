@@ -116,7 +116,7 @@ namespace RENLABEX.Ui
 
             base.Init();
 
-            TimeCallBack.BeginForNormalCallBack(this, 1, _FreshTime, TimeCallBack.E_Style.END_TIME);
+            TimeCallBack.BeginForNormalCallBack(this, 1, _FreshTime, TimeCallBack.E_Style.E_Style_Repeat);
         }
 
         public override void Release()

@@ -280,7 +280,7 @@ namespace RENLABEX.Ui
                         // starts.
                         RefreshBossBloodCountDown(m_timerBoss);
                         TimeCallBack.StopAllSelf(m_timerBoss);
-                        TimeCallBack.BeginForNormalCallBack(m_timerBoss, 1.0f, RefreshBossBloodCountDown, TimeCallBack.E_Style.ETime);
+                        TimeCallBack.BeginForNormalCallBack(m_timerBoss, 1.0f, RefreshBossBloodCountDown, TimeCallBack.E_Style.E_Style_Repeat);
                         m_bIsBossBloodShowing = true;
 
                         SetLabelText(m_uiBloodName, bossInfo.Name);
@@ -344,7 +344,7 @@ namespace RENLABEX.Ui
                         ClearOneEffectPanel(effectLoad);
                         timer = null;
 
-                    }, TimeCallBack.E_Style.Cur);
+                    }, TimeCallBack.E_Style.E_Style_Once);
 
                 });
 
@@ -549,7 +549,7 @@ namespace RENLABEX.Ui
             // then tick every second.
             RefreshUnionWarCountDown(m_timer);
             TimeCallBack.StopAllSelf(m_timer);
-            TimeCallBack.BeginForNormalCallBack(m_timer, 1.0f, RefreshUnionWarCountDown, TimeCallBack.E_Style.ETime);
+            TimeCallBack.BeginForNormalCallBack(m_timer, 1.0f, RefreshUnionWarCountDown, TimeCallBack.E_Style.E_Style_Repeat);
         }
 
         //刷新公会战倒计时
@@ -634,7 +634,7 @@ namespace RENLABEX.Ui
                             m_uiBoomEffect.SetActive(true);
                         }
                     },
-                    TimeCallBack.E_Style.Cur);  
+                    TimeCallBack.E_Style.E_Style_Once);  
             }
         }
 

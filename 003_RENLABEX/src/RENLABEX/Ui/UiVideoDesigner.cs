@@ -168,7 +168,7 @@ namespace RENLABEX.Ui
             // Uniform delay in [m_fMinTime, m_fMaxTime]; with the defaults 1 and 3, a random value
             // of 0.5 gives 2 s.
             float inTime = this.m_fMinTime + ((this.m_fMaxTime - this.m_fMinTime) * UnityEngine.Random.value);
-            TimeCallBack.BeginForNormalCallBack(this, inTime, _PlaySignalFX, TimeCallBack.E_Style.ONLY_ONE);
+            TimeCallBack.BeginForNormalCallBack(this, inTime, _PlaySignalFX, TimeCallBack.E_Style.E_Style_Once);
         }
 
         private void Play()
@@ -207,12 +207,12 @@ namespace RENLABEX.Ui
                 if (this.m_fCurPause == 0f)
                 {
                     this.CloseVideo();
-                    TimeCallBack.BeginForNormalCallBack(this, 0.5f, new TimeCallBack.DelegateNormalCallBack(this.OnClose), TimeCallBack.E_Style.ONLY_ONE);
+                    TimeCallBack.BeginForNormalCallBack(this, 0.5f, new TimeCallBack.DelegateNormalCallBack(this.OnClose), TimeCallBack.E_Style.E_Style_Once);
                 }
                 else
                 {
                     // Judging waits 1 s while the magnifier is shown.
-                    TimeCallBack.BeginForNormalCallBack(this, 1f, new TimeCallBack.DelegateNormalCallBack(this.FindClueSuccessOrFail), TimeCallBack.E_Style.ONLY_ONE);
+                    TimeCallBack.BeginForNormalCallBack(this, 1f, new TimeCallBack.DelegateNormalCallBack(this.FindClueSuccessOrFail), TimeCallBack.E_Style.E_Style_Once);
                     if (this.m_objFangDaJing != null)
                     {
                         this.m_objFangDaJing.SetActive(true);
@@ -265,7 +265,7 @@ namespace RENLABEX.Ui
             }
             // Timeline after confirm: 1 s magnifier, 1.5 s result tip, then SubmitClose, then 1.5
             // s more before submitting.
-            TimeCallBack.BeginForNormalCallBack(this, 1.5f, new TimeCallBack.DelegateNormalCallBack(this.SubmitClose), TimeCallBack.E_Style.ONLY_ONE);
+            TimeCallBack.BeginForNormalCallBack(this, 1.5f, new TimeCallBack.DelegateNormalCallBack(this.SubmitClose), TimeCallBack.E_Style.E_Style_Once);
         }
 
         private void StopVioce()
@@ -298,7 +298,7 @@ namespace RENLABEX.Ui
         private void SubmitClose(object iTarget)
         {
             this.CloseVideo();
-            TimeCallBack.BeginForNormalCallBack(this, 1.5f, new TimeCallBack.DelegateNormalCallBack(this.OnSubmitClose), TimeCallBack.E_Style.ONLY_ONE);
+            TimeCallBack.BeginForNormalCallBack(this, 1.5f, new TimeCallBack.DelegateNormalCallBack(this.OnSubmitClose), TimeCallBack.E_Style.E_Style_Once);
         }
 
         private void OnSubmitClose(object iTarget)
@@ -328,7 +328,7 @@ namespace RENLABEX.Ui
                 this.m_objXueHua.SetActive(false);
             }
             // Delays the real close by 0.5 s so the closing visual is shown first.
-            TimeCallBack.BeginForNormalCallBack(this, 0.5f, new TimeCallBack.DelegateNormalCallBack(this.OnRealClose), TimeCallBack.E_Style.ONLY_ONE);
+            TimeCallBack.BeginForNormalCallBack(this, 0.5f, new TimeCallBack.DelegateNormalCallBack(this.OnRealClose), TimeCallBack.E_Style.E_Style_Once);
         }
 
         private void OnRealClose(object iTarget)

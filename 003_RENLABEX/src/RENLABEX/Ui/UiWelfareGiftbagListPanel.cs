@@ -223,7 +223,7 @@ namespace RENLABEX.Ui
                             TimeCallBack.StopAllSelf(this);
                             // This ticks once a second with no end. Only UpdateButtonText, a later
                             // SetupItemInfo or Release stops it.
-                            TimeCallBack.BeginForNormalCallBack(this, 1.0f, UpdateButtonText, TimeCallBack.E_Style.Forever);
+                            TimeCallBack.BeginForNormalCallBack(this, 1.0f, UpdateButtonText, TimeCallBack.E_Style.E_Style_Repeat);
                         }
                     }
                     else if (giftBagInfo.SignType == E_SignEnum.Instance)

@@ -300,7 +300,7 @@ namespace RENLABEX.Ui
                         m_iLogic.OnActiveAniPlayFinished();
                     }
                 }, 
-                TimeCallBack.E_Style.IgnoreTimeScale);
+                TimeCallBack.E_Style.E_Style_Once);
         }
 
         private void OnRefreshLevelUp()

@@ -98,7 +98,7 @@ namespace RENLABEX.Ui
 
             // Hides both effects after m_fXilianEffectTime seconds, 1.5 by default.
             TimeCallBack.BeginForNormalCallBack(
-                this, m_fXilianEffectTime, OnHiddenEffect, TimeCallBack.E_Style.AfterUpdate);
+                this, m_fXilianEffectTime, OnHiddenEffect, TimeCallBack.E_Style.E_Style_Once);
         }
 
         private void OnHiddenEffect(object iTarget)

@@ -81,7 +81,7 @@ namespace RENLABEX.Ui
                 SetupProperty();
             }
             TimeCallBack.StopAllSelf(PropertyTimer);
-            TimeCallBack.BeginForNormalCallBack(finishTimer, m_aFinishTime, ClosePorpertyPanel, TimeCallBack.E_Style.Force);
+            TimeCallBack.BeginForNormalCallBack(finishTimer, m_aFinishTime, ClosePorpertyPanel, TimeCallBack.E_Style.E_Style_Once);
         }
 
         private void ClosePorpertyPanel(object iTarget)
@@ -185,7 +185,7 @@ namespace RENLABEX.Ui
                 // m_aOldPropAndName seconds.
                 SetPropertyAnim(null);
                 TimeCallBack.StopAllSelf(propertyTimer);
-                TimeCallBack.BeginForNormalCallBack(propertyTimer, m_aOldPropAndName, SetPropertyAnim, TimeCallBack.E_Style.Cycle);
+                TimeCallBack.BeginForNormalCallBack(propertyTimer, m_aOldPropAndName, SetPropertyAnim, TimeCallBack.E_Style.E_Style_Once);
             }
         }
         /// <summary>
@@ -206,7 +206,7 @@ namespace RENLABEX.Ui
                 nIndex++;
             } else {
                 TimeCallBack.StopAllSelf(propertyTimer);
-                TimeCallBack.BeginForNormalCallBack(propertyTimer, m_aCenterArrow, SetArrowAnim, TimeCallBack.E_Style.Cycle);
+                TimeCallBack.BeginForNormalCallBack(propertyTimer, m_aCenterArrow, SetArrowAnim, TimeCallBack.E_Style.E_Style_Once);
                 nIndex = 0;
                 SetArrowAnim(null);//执行箭头的显示
             }
@@ -229,7 +229,7 @@ namespace RENLABEX.Ui
                 nIndex++;
             } else {
                 TimeCallBack.StopAllSelf(propertyTimer);
-                TimeCallBack.BeginForNormalCallBack(propertyTimer, m_aNewProperty, SetNewPropertyAnim, TimeCallBack.E_Style.Cycle);
+                TimeCallBack.BeginForNormalCallBack(propertyTimer, m_aNewProperty, SetNewPropertyAnim, TimeCallBack.E_Style.E_Style_Once);
                 nIndex = 0;
                 SetNewPropertyAnim(null);
             }

@@ -185,7 +185,7 @@ namespace RENLABEX.Ui
                     {
                         // An empty list hides the root only after pvp_list_close_time, so a target
                         // briefly leaving range does not make the panel flicker.
-                        TimeCallBack.BeginForNormalCallBack(delayCloseTimeObj, GameConfigData.Get().pvp_list_close_time, DelayHideRoot, TimeCallBack.E_Style.Force);
+                        TimeCallBack.BeginForNormalCallBack(delayCloseTimeObj, GameConfigData.Get().pvp_list_close_time, DelayHideRoot, TimeCallBack.E_Style.E_Style_Once);
                     }
                 }
             }              
