@@ -58,7 +58,7 @@ public class LoginSceneHelperBase : MonoBehaviour
 
     }
 
-    public virtual CSpriteModel LoadSelectRoleModel(CAvatar avatar, CSpriteModel.DelegateOnModelFinish callback, bool isCreatRole, CTools.E_SpriteModelType type = CTools.E_SpriteModelType.SelectRole_High)
+    public virtual CSpriteModel LoadSelectRoleModel(CAvatar avatar, CSpriteModel.DelegateOnModelFinish callback, bool isCreatRole, CTools.E_SpriteModelType type = CTools.E_SpriteModelType.CreateRole)
     {
         return null;
     }

@@ -256,7 +256,7 @@ public class LoginSceneHelper : LoginSceneHelperBase
 	/// <param name="isCreatRole"></param>
 	/// <param name="type"></param>
 	/// <returns></returns>
-	public override CSpriteModel LoadSelectRoleModel(CAvatar avatar, CSpriteModel.DelegateOnModelFinish callback, bool isCreatRole, CTools.E_SpriteModelType type = CTools.E_SpriteModelType.FULL_MODEL)
+	public override CSpriteModel LoadSelectRoleModel(CAvatar avatar, CSpriteModel.DelegateOnModelFinish callback, bool isCreatRole, CTools.E_SpriteModelType type = CTools.E_SpriteModelType.UI)
 	{
 		ReleaseSelectRoleModel();
 
@@ -374,11 +374,11 @@ public class LoginSceneHelper : LoginSceneHelperBase
 				{
 					// High-end devices get the full model without shadow; all others get the
 					// CROSS_PLAY_2D variant.
-					roleItem.spriteModel = CTools.LoadPlayerSpriteHighestModel(roleItem.jobId, roleItem.sex, OnModelLoaded, CTools.E_SpriteModelType.FULL_MODEL_WITHOUT_SHADOW);
+					roleItem.spriteModel = CTools.LoadPlayerSpriteHighestModel(roleItem.jobId, roleItem.sex, OnModelLoaded, CTools.E_SpriteModelType.UI);
 				}
 				else// 其他配置加载低配模型
 				{
-					roleItem.spriteModel = CTools.LoadPlayerSpriteHighestModel(roleItem.jobId, roleItem.sex, OnModelLoaded, CTools.E_SpriteModelType.CROSS_PLAY_2D);
+					roleItem.spriteModel = CTools.LoadPlayerSpriteHighestModel(roleItem.jobId, roleItem.sex, OnModelLoaded, CTools.E_SpriteModelType.UI);
 				}
                 
             }

@@ -182,7 +182,7 @@ public class UiCheckInfoImageDesigner : NGUIDesignerBase
                     }
                 }
             }
-            m_OtherSpriteModel = CTools.LoadPlayerSpriteModel(CTools.E_SpriteModelType.CompleteModel, otherPlayerBasicInfo.cAvatar);
+            m_OtherSpriteModel = CTools.LoadPlayerSpriteModel(CTools.E_SpriteModelType.UI, otherPlayerBasicInfo.cAvatar);
             if (null != m_OtherSpriteModel && null != m_TransOtherModelPoint)
             {
                 BomberUiManager.Instance.Attach3DSpriteModel(UiLogic, m_OtherSpriteModel, m_TransOtherModelPoint);
@@ -236,7 +236,7 @@ public class UiCheckInfoImageDesigner : NGUIDesignerBase
     {
         if (m_uiLogic.MoudlePlay.World.Self != null && m_uiLogic.MoudlePlay.World.Self.DataRoleBase != null && m_uiLogic.MoudlePlay.World.Self.ModelComponent != null && m_uiLogic.MoudlePlay.World.Self.ModelComponent.Avatar != null)
         {
-            m_SelfSpriteModel = CTools.LoadPlayerSpriteModel(CTools.E_SpriteModelType.CompleteModel, m_uiLogic.MoudlePlay.World.Self.ModelComponent.Avatar);
+            m_SelfSpriteModel = CTools.LoadPlayerSpriteModel(CTools.E_SpriteModelType.UI, m_uiLogic.MoudlePlay.World.Self.ModelComponent.Avatar);
 
             if (null != m_SelfSpriteModel && null != m_TransSelfModelPoint)
             {

@@ -2020,7 +2020,7 @@ namespace RENLABEX.Ui
 
                     // Built from the local player's live avatar; the arguments fix girl sex and
                     // leave out a weapon override.
-                    m_aRoleModel = CTools.LoadPlayerSpriteModel(CTools.E_SpriteModelType.LocalPlayer, self.ModelComponent.Avatar,
+                    m_aRoleModel = CTools.LoadPlayerSpriteModel(CTools.E_SpriteModelType.Common, self.ModelComponent.Avatar,
                         null,
                         -1,
                         E_Sex.Girl,

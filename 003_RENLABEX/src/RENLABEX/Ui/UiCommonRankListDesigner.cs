@@ -843,7 +843,7 @@ namespace RENLABEX.Ui
             if (touchSpin != null) {
                 touchSpin.ResetQuaternion();
             }
-            RENLABEX.Engine.CSpriteModel model = CTools.LoadPlayerSpriteModel (CTools.E_SpriteModelType.E_SMT_AllPanel, avatar);
+            RENLABEX.Engine.CSpriteModel model = CTools.LoadPlayerSpriteModel (CTools.E_SpriteModelType.UI, avatar);
 
 			// The callback is set before the null check, so a null model would throw here.
 			model.EventOnModelFinish = () => {

@@ -163,7 +163,7 @@ namespace RENLABEX.Ui
             {
                 return;
             }
-            m_aSpriteModel = CTools.LoadPlayerSpriteModel(CTools.E_SpriteModelType.E_MVP, m_aDragonRoleInfo.Avatar, null);
+            m_aSpriteModel = CTools.LoadPlayerSpriteModel(CTools.E_SpriteModelType.UI, m_aDragonRoleInfo.Avatar, null);
             if (m_aSpriteModel != null)
             {
                 // The model is put on layer 12 before it is handed to the 3D-to-2D camera.

@@ -151,7 +151,7 @@ namespace RENLABEX.Ui
             if (m_DragonRoleInfo.Job == E_DragonVeinRoleJob.DVRJ_King || m_iUiLogic.ESelectState == E_SelectLeaderShowState.Leader_Notify
                 || m_iUiLogic.IsNeedShowAni)//龙王的模型直接显示出来
             {
-                m_SpriteModel = CTools.LoadPlayerSpriteModel(CTools.E_SpriteModelType.POSE, m_DragonRoleInfo.Avatar, OnModelLoadFinish);
+                m_SpriteModel = CTools.LoadPlayerSpriteModel(CTools.E_SpriteModelType.UI, m_DragonRoleInfo.Avatar, OnModelLoadFinish);
                 if (m_SpriteModel != null)
                 {
                     m_SpriteModel.ChangeLayer(m_aModelAttachment.gameObject.layer);

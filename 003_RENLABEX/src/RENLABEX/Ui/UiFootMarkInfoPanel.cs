@@ -209,7 +209,7 @@ namespace RENLABEX.Ui
                     }
 
                     avatar.aFootMarkId = m_aFootMarkInfo.FootMarkId;
-                    m_aRoleSpriteModel = CTools.LoadPlayerSpriteModel(CTools.E_SpriteModelType.PlayerDynamicLoad, avatar);
+                    m_aRoleSpriteModel = CTools.LoadPlayerSpriteModel(CTools.E_SpriteModelType.Common, avatar);
                     m_aRoleSpriteModel.EventOnModelFinish += SetAnimator;
 
                     BomberUiManager.Instance.Attach3DSpriteModel(UiLogic, m_aRoleSpriteModel, m_trsAttach);

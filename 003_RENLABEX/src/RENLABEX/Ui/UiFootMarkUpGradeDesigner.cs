@@ -1407,7 +1407,7 @@ namespace RENLABEX.Ui
                 avatar.aFootMarkId = nFootMarkId;
 
                 m_aRoleSpriteModel = CTools.LoadPlayerSpriteModel(
-                                                            CTools.E_SpriteModelType.Sprite,
+                                                            CTools.E_SpriteModelType.Common,
                                                             avatar, null);
                 // bhasRole stays false until this model finishes loading.
                 m_aRoleSpriteModel.EventOnModelFinish += SetAnimator;

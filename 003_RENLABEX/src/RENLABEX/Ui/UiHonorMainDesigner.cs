@@ -454,7 +454,7 @@ namespace RENLABEX.Ui {
 					// Any previous model is destroyed first so repeated setup never leaves two
 					// models attached.
 					m_aSpriteModel = CTools.LoadPlayerSpriteModel(
-						CTools.E_SpriteModelType.UI_Figure, 
+						CTools.E_SpriteModelType.UI, 
 						markTar.ModelComponent.Avatar, 
 						null, 						//OnModelFinish 
 						-1,	//规避 bodycoloringidx

@@ -92,7 +92,7 @@ namespace RENLABEX.Ui
                 {
                     m_uiUnionName.text = m_iUiLogic.LadderResult.aMvpInfo.strMvpCampName;
                 }
-                m_aSpriteModel = CTools.LoadPlayerSpriteModel(CTools.E_SpriteModelType.PormPlayer,
+                m_aSpriteModel = CTools.LoadPlayerSpriteModel(CTools.E_SpriteModelType.Common,
                 m_iUiLogic.LadderResult.aMvpAvatar, null);
 
                 if(null != m_aSpriteModel && null != m_info3dTo2dInfo)

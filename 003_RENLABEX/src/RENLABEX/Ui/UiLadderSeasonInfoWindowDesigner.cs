@@ -96,7 +96,7 @@ namespace RENLABEX.Ui
                             aAvatar = aSelfSprite.ModelComponent.Avatar;
                         }
 
-                        m_aSpriteModel = CTools.LoadPlayerSpriteModel(CTools.E_SpriteModelType.PormPlayer,
+                        m_aSpriteModel = CTools.LoadPlayerSpriteModel(CTools.E_SpriteModelType.Common,
                                                aAvatar, null);
                     }
                     else

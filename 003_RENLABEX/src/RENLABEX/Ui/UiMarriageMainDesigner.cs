@@ -642,7 +642,7 @@ public class LoveUI
             _sprite = new CSpriteModel(null);
             // The CSpriteModel made on the line above is replaced by the one LoadPlayerSpriteModel
             // returns. OnRoleLoad is the callback that feeds the paired-animation counter.
-            _sprite = CTools.LoadPlayerSpriteModel(CTools.E_SpriteModelType.SMT_Character, Avatar, OnRoleLoad, carrer, _sex, _ChangeAni);
+            _sprite = CTools.LoadPlayerSpriteModel(CTools.E_SpriteModelType.Common, Avatar, OnRoleLoad, carrer, _sex, _ChangeAni);
             _sprite.ResourcePersistType = ResourceManager.E_ResourcePersistType.Persist;
             BomberUiManager.Instance.Attach3DSpriteModel(UiLogic, _sprite, _ts, true);
 

@@ -137,7 +137,7 @@ namespace RENLABEX.Ui
             ReleaseSpriteModel();
             if (m_info != null && m_info.aLevelRoleInfo != null && m_info.aLevelRoleInfo.Avatar != null && m_uiModelHost != null)
             {
-                m_aRoleSpriteModel = CTools.LoadPlayerSpriteModel(CTools.E_SpriteModelType.eFullBody, m_info.aLevelRoleInfo.Avatar);
+                m_aRoleSpriteModel = CTools.LoadPlayerSpriteModel(CTools.E_SpriteModelType.UI, m_info.aLevelRoleInfo.Avatar);
                 // The model takes the host's layer so it renders with the camera that draws this
                 // UI.
                 m_aRoleSpriteModel.ChangeLayer(m_uiModelHost.gameObject.layer);

@@ -212,13 +212,13 @@ namespace RENLABEX.Ui
                 CSpriteModel aSpriteModel = null;
                 if (IsSelf)
                 {
-                    aSpriteModel = CTools.LoadPlayerSpriteModel(CTools.E_SpriteModelType.Player, CGameMaster.Instance.MoudlePlay.World.Self.ModelComponent.Avatar, null, -1, E_Sex.Max, false);
+                    aSpriteModel = CTools.LoadPlayerSpriteModel(CTools.E_SpriteModelType.Common, CGameMaster.Instance.MoudlePlay.World.Self.ModelComponent.Avatar, null, -1, E_Sex.Max, false);
                 }
                 else
                 {
                     if (CGameMaster.Instance.MoudlePlay.SocialLogic.OtherPlayerBasicInfo != null && CGameMaster.Instance.MoudlePlay.SocialLogic.OtherPlayerBasicInfo.cAvatar != null)
                     {
-                        aSpriteModel = CTools.LoadPlayerSpriteModel(CTools.E_SpriteModelType.Player, CGameMaster.Instance.MoudlePlay.SocialLogic.OtherPlayerBasicInfo.cAvatar, null, -1, E_Sex.Max, false);
+                        aSpriteModel = CTools.LoadPlayerSpriteModel(CTools.E_SpriteModelType.Common, CGameMaster.Instance.MoudlePlay.SocialLogic.OtherPlayerBasicInfo.cAvatar, null, -1, E_Sex.Max, false);
                     }
                 }
                 // Called even when the other player has no avatar and aSpriteModel is null.

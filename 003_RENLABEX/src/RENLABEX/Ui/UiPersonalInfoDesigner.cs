@@ -913,11 +913,11 @@ namespace RENLABEX.Ui
 				// Viewing oneself uses the live avatar instead of the one sent with the profile.
 				if (mlogic.IsSelf)
 				{
-					m_aSpriteModel = CTools.LoadPlayerSpriteModel(CTools.E_SpriteModelType.ESpriteModelType_OtherPlayerPetModel, CGameMaster.Instance.MoudlePlay.World.Self.ModelComponent.Avatar);
+					m_aSpriteModel = CTools.LoadPlayerSpriteModel(CTools.E_SpriteModelType.Common, CGameMaster.Instance.MoudlePlay.World.Self.ModelComponent.Avatar);
 				}
 				else if (CGameMaster.Instance.MoudlePlay.SocialLogic.OtherPlayerBasicInfo != null && CGameMaster.Instance.MoudlePlay.SocialLogic.OtherPlayerBasicInfo.cAvatar != null)
 				{
-					m_aSpriteModel = CTools.LoadPlayerSpriteModel(CTools.E_SpriteModelType.ESpriteModelType_OtherPlayerPetModel, CGameMaster.Instance.MoudlePlay.SocialLogic.OtherPlayerBasicInfo.cAvatar);
+					m_aSpriteModel = CTools.LoadPlayerSpriteModel(CTools.E_SpriteModelType.Common, CGameMaster.Instance.MoudlePlay.SocialLogic.OtherPlayerBasicInfo.cAvatar);
 				}
 				if (m_aSpriteModel != null)
 				{

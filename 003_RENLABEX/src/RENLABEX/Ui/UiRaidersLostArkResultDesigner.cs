@@ -260,7 +260,7 @@ namespace RENLABEX.Ui
 
         void ShowRoleInfo(CAvatar avatar, Transform parent, bool OnlyRole = false)
         {
-            m_aRoleSpriteModel = CTools.LoadPlayerSpriteModel(CTools.E_SpriteModelType.UIPanel
+            m_aRoleSpriteModel = CTools.LoadPlayerSpriteModel(CTools.E_SpriteModelType.UI
                       , avatar
                       , null);
 

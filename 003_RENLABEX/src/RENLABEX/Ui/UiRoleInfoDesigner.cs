@@ -800,7 +800,7 @@ namespace RENLABEX.Ui
                         m_aSpriteModel = null;
                     }
                     m_aSpriteModel = CTools.LoadPlayerSpriteModel(
-                        CTools.E_SpriteModelType.Main,
+                        CTools.E_SpriteModelType.Common,
                         sprite.ModelComponent.Avatar,
                         null,
                         -1,

@@ -394,7 +394,7 @@ namespace RENLABEX.Ui
                     ctmp.GetAvatarListByMessage(tRoleInfo.avatar);
                     if (m_iUiLogic.MoudleLogin.LoginSceneHelper != null)
                     {
-                        m_aSpriteModel = m_iUiLogic.MoudleLogin.LoginSceneHelper.LoadSelectRoleModel(ctmp, OnMoudleLoadFinish, true, CTools.E_SpriteModelType.UIRole);
+                        m_aSpriteModel = m_iUiLogic.MoudleLogin.LoginSceneHelper.LoadSelectRoleModel(ctmp, OnMoudleLoadFinish, true, CTools.E_SpriteModelType.UI);
                     }
 
                     //是否为预删除中的角色

@@ -140,7 +140,7 @@ namespace RENLABEX.Ui
                     // 95, rotated 180 degrees so it faces the screen.
                     m_trsRoleModel.localPosition = v_OtherModelPosition;
                     m_trsRoleModel.localEulerAngles = v_OtherModelRotation;
-                    m_aSpriteModel = CTools.LoadPlayerSpriteModel(CTools.E_SpriteModelType.FashionModel, m_aUiLogic.InitTheAvatarData());
+                    m_aSpriteModel = CTools.LoadPlayerSpriteModel(CTools.E_SpriteModelType.UI, m_aUiLogic.InitTheAvatarData());
                     BomberUiManager.Instance.Attach3DSpriteModel(UiLogic, m_aSpriteModel, m_trsRoleModel);
                 }
 			}

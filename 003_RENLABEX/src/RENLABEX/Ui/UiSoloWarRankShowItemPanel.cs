@@ -115,7 +115,7 @@ namespace RENLABEX.Ui
             if ((nInfo != null) && (m_TransModelHost != null))
             {
 
-                m_aRoleSpriteModel = (CSpriteModel)CTools.LoadPlayerSpriteModel(CTools.E_SpriteModelType.Spine, nInfo.m_Avatar, null);
+                m_aRoleSpriteModel = (CSpriteModel)CTools.LoadPlayerSpriteModel(CTools.E_SpriteModelType.Common, nInfo.m_Avatar, null);
                 // The model takes the host's layer so the UI camera that renders the host also
                 // renders the model.
                 m_aRoleSpriteModel.ChangeLayer(m_TransModelHost.gameObject.layer);

@@ -183,7 +183,7 @@ namespace RENLABEX.Ui
             if ((m_info != null) && (m_TransModelHost != null))
             {
                 
-                m_aRoleSpriteModel = (CSpriteModel)CTools.LoadPlayerSpriteModel(CTools.E_SpriteModelType.Spine, m_info.m_Avatar, null);
+                m_aRoleSpriteModel = (CSpriteModel)CTools.LoadPlayerSpriteModel(CTools.E_SpriteModelType.Common, m_info.m_Avatar, null);
                 // The model takes the host's layer so it renders with this UI.
                 m_aRoleSpriteModel.ChangeLayer(m_TransModelHost.gameObject.layer);             
                 m_aRoleSpriteModel.RootFitTo(m_TransModelHost, true);

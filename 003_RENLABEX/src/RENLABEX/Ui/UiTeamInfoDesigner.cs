@@ -724,7 +724,7 @@ namespace RENLABEX.Ui
                 aMemberUiInfo.aCompUiTouchSpinNew.ResetQuaternion();
             }
 
-            CSpriteModel sModel = CTools.LoadPlayerSpriteModel(CTools.E_SpriteModelType.eSMT_Lobby,
+            CSpriteModel sModel = CTools.LoadPlayerSpriteModel(CTools.E_SpriteModelType.UI,
                 aMember.aAvatar);
 
 

@@ -861,7 +861,7 @@ namespace RENLABEX.Ui
             {
                 return null;
             }
-            CSpriteModel cSpriteModel = CTools.LoadPlayerSpriteModel(CTools.E_SpriteModelType.E_PLAYER, aMember.aAvatar);
+            CSpriteModel cSpriteModel = CTools.LoadPlayerSpriteModel(CTools.E_SpriteModelType.Common, aMember.aAvatar);
             if (cSpriteModel != null)
             {
                 BomberUiManager.Instance.Attach3DSpriteModel(m_iUiLogic, cSpriteModel, aMemberUiInfo.transMemberModelAttachment, true);

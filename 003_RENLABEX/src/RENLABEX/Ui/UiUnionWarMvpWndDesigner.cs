@@ -342,7 +342,7 @@ namespace RENLABEX.Ui
         }
         public void ShowRoleInfo(CAvatar avatar, Transform parent, bool OnlyRole = false)
         {
-            this.m_aRoleSpriteModel = CTools.LoadPlayerSpriteModel(CTools.E_SpriteModelType.BodyAndWeapon, avatar, null);
+            this.m_aRoleSpriteModel = CTools.LoadPlayerSpriteModel(CTools.E_SpriteModelType.Common, avatar, null);
             if (this.m_aRoleSpriteModel != null)
             {
                 this.m_aRoleSpriteModel.EventOnModelFinish += this.OnRoleModelFinish;
