@@ -1,4 +1,3 @@
-using com.proto;
 using UnityEngine;
 public class CNoticeInfo
 {

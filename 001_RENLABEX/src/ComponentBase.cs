@@ -1,16 +1,5 @@
 using RENLABEX.Engine;
-using RENLABEX.Engine.Net;
 using RENLABEX.Game;
-using RENLABEX.Mobile.Memory;
-using RENLABEX.Physic;
-using RENLABEX.SoundWrapper;
-using RENLABEX.Structure;
-using RENLABEX.Structure.Map;
-using LiteCommon.Algorithms;
-using LiteCommon.BLog;
-using LiteMathematics;
-using LiteMathematics.Space;
-using LiteWrapper.AI;
 using UnityEngine;
 
 public enum ComponentType

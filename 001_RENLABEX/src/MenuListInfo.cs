@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using RENLABEX.Task;
 using RENLABEX.Ui;
 
 /// <summary>

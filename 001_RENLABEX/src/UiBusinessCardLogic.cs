@@ -1,15 +1,8 @@
 using RENLABEX.Game;
 using RENLABEX.Ui;
-using RENLABEX.Ui.Socket;
 using UnityEngine;
-using cGame;
 using message;
-using SGUIDrawer;
-using RENLABEX.Timer;
 using RENLABEX.Ui;
-using RENLABEX.Sound;
-using RENLABEX.Script;
-using RENLABEX.Res;
 
 /// <summary>
 /// Business-card window for the player profile: one main UI prefab plus two panel prefabs for the

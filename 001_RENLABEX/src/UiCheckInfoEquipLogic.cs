@@ -1,16 +1,9 @@
 using System.Collections.Generic;
 using RENLABEX.Game;
 using RENLABEX.Ui;
-using RENLABEX.Ui.Socket;
 using UnityEngine;
-using cGame;
 using message;
-using SGUIDrawer;
-using RENLABEX.Timer;
 using RENLABEX.Ui;
-using RENLABEX.Sound;
-using RENLABEX.Script;
-using RENLABEX.Res;
 using RENLABEX.Net;
 
 /// <summary>

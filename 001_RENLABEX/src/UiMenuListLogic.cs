@@ -5,8 +5,6 @@ using System;
 using RENLABEX.Net;
 using RENLABEX.Ui;
 using message;
-using RENLABEX.Sound;
-using RENLABEX.Task;
 using UnityEngine.EventSystems;
 
 /// <summary>

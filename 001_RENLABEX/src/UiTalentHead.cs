@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using RENLABEX;
 using RENLABEX.Game;
 using LiteCommon;
-using UnitySpine;
 
 public class TalentInfo
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using TT.Engine;
 using System.Collections.Generic;
 using RENLABEX.Engine;
 using System.Linq;

@@ -10,10 +10,7 @@ using LiteExtra;
 
 using CinemaDirector;
 using CinemaDirector.Helpers;
-using RENLABEX.Audio;
 using RENLABEX.Game;
-using RENLABEX.Log;
-using RENLABEX.Utils;
 
 [Serializable]
 [DisallowMultipleComponent]

@@ -3,7 +3,6 @@ using LiteCommon;
 using LiteExtra;
 
 using RENLABEX.Engine.Movie;
-using RENLABEX.System;
 using RENLABEX.Engine;
 using RENLABEX.Data;
 

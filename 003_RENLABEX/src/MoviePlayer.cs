@@ -5,10 +5,8 @@ using LiteCommon;
 using LiteExtra;
 
 using RENLABEX.Engine.Movie;
-using RENLABEX.System;
 using RENLABEX.Engine;
 using RENLABEX.Data;
-using RENLABEX.Core;
 
 /// <summary>
 /// Plays one cutscene animation for PlayTimeLength seconds, then destroys its own GameObject; the

@@ -3,7 +3,6 @@ using LiteCommon;
 
 using RENLABEX.Engine;
 using RENLABEX.Data;
-using RENLABEX.Core;
 
 public class MovieSpriteLoader : MovieSpriteLoaderBase
 {

@@ -4,7 +4,6 @@ using LiteCommon;
 
 using RENLABEX.Engine;
 using RENLABEX.Data;
-using RENLABEX.Core;
 
 public class MovieSpriteSelfLoader : MovieSpriteLoader
 {

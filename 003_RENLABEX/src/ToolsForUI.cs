@@ -6,7 +6,6 @@ using RENLABEX.Data;
 using RENLABEX.Game;
 using LiteCommon;
 using System.Linq;
-using C4Net;
 using LiteExtra;
 using System.Text.RegularExpressions;
 using Atlas = UnityEngine.Sprite;

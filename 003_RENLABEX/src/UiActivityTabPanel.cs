@@ -1,7 +1,4 @@
 using System.Collections.Generic;
-using Assets.Scripts.Common.Ui;
-using Assets.Scripts.Ui;
-using Game;
 using RENLABEX.Data;
 using RENLABEX.Game;
 using RENLABEX.Ui;

@@ -1,4 +1,3 @@
-using TT.Engine;
 using UnityEngine;
 
 /// <summary>

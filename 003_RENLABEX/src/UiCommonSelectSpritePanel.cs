@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using RENLABEX.Data;
 using RENLABEX.Ui;
-using NGUI.Expand.RenderingMode;
 using RENLABEX.Game;
 
 /// <summary>

@@ -6,7 +6,6 @@ using RENLABEX.Game;
 using RENLABEX;
 using RENLABEX.Engine;
 using LiteCommon;
-using RENLABEX.Logic;
 using LitJson;
 using LiteExtra;
 /// <summary>

@@ -2,7 +2,6 @@ using UnityEngine;
 using RENLABEX.Game;
 using RENLABEX.Ui;
 using RENLABEX.Data;
-using HighlightingSystem;
 
 public class UiFriendListItemPanel : NGUIPanelBase {
 

@@ -4,7 +4,6 @@ using RENLABEX.Game;
 using RENLABEX.Data;
 using LiteCommon;
 using LiteExtra;
-using RENLABEX.Message;
 
 public class UiMedalGetNewDesigner : NGUIDesignerBase 
 {

@@ -2,8 +2,6 @@ using UnityEngine;
 using RENLABEX.Ui;
 using LiteCommon;
 using RENLABEX.Engine;
-using RENLABEX.Godmother;
-using RENLABEX.Network;
 using RENLABEX.Data;
 using RENLABEX.Game;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using RENLABEX.Ui;using RENLABEX.Ui.Card;
 using RENLABEX.Game;
 using RENLABEX.Data;
-using CCSDK;
 
 /// <summary>
 /// Panel for arranging the equipped skills of the current loadout plan across the skill icons,

@@ -1,6 +1,5 @@
 using UnityEngine;
 using RENLABEX.Ui;
-using Lite;
 
 /// <summary>
 /// One slot of the talent tree. SetData must run before the other members, since it binds the

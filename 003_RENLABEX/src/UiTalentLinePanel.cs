@@ -1,6 +1,5 @@
 using UnityEngine;
 using RENLABEX.Ui;
-using Lite;
 
 /// <summary>
 /// Connecting line between talents in the tree; it starts hidden until SetContentActive(true).

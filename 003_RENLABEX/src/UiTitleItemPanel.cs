@@ -1,5 +1,4 @@
 using UnityEngine;
-using LC.Menu;
 using RENLABEX.Data;
 using RENLABEX.Game;
 using RENLABEX.Ui;

@@ -1,8 +1,6 @@
 using UnityEngine;
 using RENLABEX.Game;
 using RENLABEX.Ui;
-using LT.XmlUI;
-using LiteNGUI;
 using LiteExtra;
 using RENLABEX.Data;
 

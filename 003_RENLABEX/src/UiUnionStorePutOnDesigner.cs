@@ -4,7 +4,6 @@ using RENLABEX.Ui;
 using RENLABEX.Game;
 using RENLABEX.Data;
 using RENLABEX.Net;
-using RENLABEX.UiLogic;
 using message;
 using System.Collections.Generic;
 using System;

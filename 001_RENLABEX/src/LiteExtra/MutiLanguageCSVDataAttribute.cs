@@ -1,8 +1,6 @@
 using LiteExtra;
 using System;
 using UnityEngine;
-using CosmosTable.DataNode;
-using JsonFx.Json;
 
 
 namespace LiteExtra

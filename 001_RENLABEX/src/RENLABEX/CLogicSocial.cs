@@ -1,10 +1,8 @@
 using UnityEngine;
 using System.Collections.Generic;
-using LiteNetwork;
 using message;
 using System.Text.RegularExpressions;
 using LiteCommon;
-using Ui;
 using RENLABEX.Ui;
 using System.Text;
 using RENLABEX.Data;

@@ -3,10 +3,7 @@ using RENLABEX.Ui;
 using System.Collections.Generic;
 using RENLABEX.Engine;
 using System.Linq;
-using LiteNetwork.Protocol;
-using Cross;
 using RENLABEX.SDK;
-using UI;
 using RENLABEX.Game;
 //------------------------------------------------------------------
 

@@ -1,6 +1,5 @@
 namespace message
 {
-    using log4net;
     using ProtoBuf;
     using System;
     using System.Collections.Generic;

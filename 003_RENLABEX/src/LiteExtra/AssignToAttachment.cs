@@ -2,7 +2,6 @@ using UnityEngine;
 
 using RENLABEX.Engine;
 
-using UnConfuse;
 
 namespace LiteExtra
 {

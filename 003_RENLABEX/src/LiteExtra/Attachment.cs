@@ -5,7 +5,6 @@ using UnityEngine;
 
 using RENLABEX.Engine;
 
-using UnConfuse;
 
 namespace LiteExtra
 {

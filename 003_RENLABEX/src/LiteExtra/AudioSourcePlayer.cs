@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using UnConfuse;
 
 namespace LiteExtra
 {

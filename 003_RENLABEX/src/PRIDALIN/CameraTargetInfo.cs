@@ -1,9 +1,7 @@
 using UnityEngine;
 using System.Xml;
-using ExtentionMethod;
 using System;
 using SystemObject=System.Object;
-using PRIDALIN.tools;
 
 namespace PRIDALIN{
 public class CameraTargetInfo : TEffectBase {

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 
 using SystemObject=System.Object;
-using PRIDALIN.tools;
 namespace PRIDALIN{
 [UnConfuseAll]
 public class ChangeFace : MonoBehaviour {

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 
 using SystemObject=System.Object;
-using PRIDALIN.tools;
 namespace PRIDALIN{
 [UnConfuseAll]
 public class ChangeTexture : MonoBehaviour 

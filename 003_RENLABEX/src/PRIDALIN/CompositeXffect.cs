@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 
 using SystemCollectionsArrayList=System.Collections.ArrayList;
-using PRIDALIN.tools;
 namespace PRIDALIN{
 [UnConfuseAll]
 public class CompositeXffect : MonoBehaviour 

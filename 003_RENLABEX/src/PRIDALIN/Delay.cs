@@ -2,9 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 
-using IEvdevan.Core;
-using PRIDALIN.GameMap;
-using PRIDALIN.tools;
 using SystemObject=System.Object;
 namespace PRIDALIN{
     public class Delay : TransformHost

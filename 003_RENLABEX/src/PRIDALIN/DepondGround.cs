@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using PRIDALIN.tools;
 namespace PRIDALIN{
 [UnConfuseAll]
 public class DepondGround : MonoBehaviour 

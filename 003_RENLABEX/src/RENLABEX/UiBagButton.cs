@@ -1,5 +1,4 @@
 using System;
-using RENLABEXApi;
 using LiteExtra;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,5 +1,4 @@
 using RENLABEX.Data;
-using RENLABEX.Game.Item;
 using UnityEngine;
 namespace RENLABEX
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using RENLABEX.Game;
-using RENLABEX.Game.CommonData;
 
 namespace RENLABEX
 {

@@ -1,6 +1,5 @@
 using System.IO;
 using System.Collections;
-using propertyCamp.Encrypt;
 using UnityEngine;
 
 namespace TT {

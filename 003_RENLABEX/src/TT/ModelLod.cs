@@ -1,5 +1,4 @@
 using UnityEngine;
-using TT.tools;
 
 namespace TT
 {

@@ -1,5 +1,4 @@
 using System;
-using TT.tools;
 using UnityEngine;
 
 namespace TT {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using LiteExtra;
 using message;
-using Role;
 using RENLABEX.Data;
 
 namespace RENLABEX.Data

@@ -2,8 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using LiteExtra;
 using System;
-using TxtData;
-using SourceData;
 using message;
 using RENLABEX.Data;
 

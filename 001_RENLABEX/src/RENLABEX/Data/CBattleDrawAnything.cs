@@ -1,5 +1,4 @@
 using UnityEngine;
-using TxtData;
 
 using System.Collections.Generic;
 using message;

@@ -6,7 +6,6 @@ namespace RENLABEX.Data {
     using System.Runtime.ExceptionServices;
     using LiteCommon;
     using RENLABEX.Game;
-    using RENLABEX.Tools;
 
     public class IdAndIntValue {
         public int nID;

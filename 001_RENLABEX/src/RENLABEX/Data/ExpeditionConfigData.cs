@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using LiteExtra;
-using GameLogic;
 
 namespace RENLABEX.Data
 {

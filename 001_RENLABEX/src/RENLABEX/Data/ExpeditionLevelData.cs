@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using LiteExtra;
-using GameLogic;
 
 namespace RENLABEX.Data
 {

@@ -1,6 +1,5 @@
 using System;
 using LiteExtra;
-using GameLogic;
 using UnityEngine;
 
 namespace RENLABEX.Data

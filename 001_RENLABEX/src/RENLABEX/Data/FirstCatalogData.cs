@@ -1,7 +1,5 @@
 using LiteCommon;
 using LiteExtra;
-using LGUI;
-using RENLABEX.Resource;
 
 namespace RENLABEX.Data
 {

@@ -2,8 +2,6 @@ using System;
 using LiteExtra;
 using LiteCommon;
 using RENLABEX.Data;
-using EventSystem;
-using Engine;
 using UnityEngine;
 
 namespace RENLABEX.Data

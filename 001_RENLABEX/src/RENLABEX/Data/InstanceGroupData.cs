@@ -1,7 +1,6 @@
 using LiteExtra;
 using LiteCommon;
 using RENLABEX.Data;
-using Engine;
 
 namespace RENLABEX.Data
 {

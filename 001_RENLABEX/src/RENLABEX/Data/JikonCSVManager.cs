@@ -4,7 +4,6 @@ using LiteExtra;
 using System.Linq;
 using message;
 using System;
-using TxtData;
 using RENLABEX.Data;
 
 namespace RENLABEX.Data

@@ -1,7 +1,6 @@
 using UnityEngine;
 using LiteExtra;
 using LiteCommon;
-using GameCourse;
 using System;
 
 

@@ -1,6 +1,5 @@
 using System;
 using LiteExtra;
-using RENLABEX.Tools;
 
 
 namespace RENLABEX.Data

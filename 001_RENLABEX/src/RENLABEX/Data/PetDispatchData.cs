@@ -1,6 +1,4 @@
 using LiteExtra;
-using Pet;
-using RENLABEX.Tools;
 
 namespace RENLABEX.Data
 {

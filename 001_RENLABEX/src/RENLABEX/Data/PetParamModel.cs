@@ -1,4 +1,3 @@
-using Games.BaseLogic;
 using RENLABEX.Game;
 using System.Collections.Generic;
 using System;

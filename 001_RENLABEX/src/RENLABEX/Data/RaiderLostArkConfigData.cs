@@ -1,10 +1,7 @@
 using LiteExtra;
 using message;
 using System.Collections.Generic;
-using TxtData;
-using SourceData;
 using UnityEngine;
-using Role;
 
 namespace RENLABEX.Data
 {

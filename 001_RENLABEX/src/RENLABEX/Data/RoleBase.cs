@@ -1,7 +1,6 @@
 using System;
 using LiteExtra;
 using LiteCommon;
-using GameCourse;
 
 
 namespace RENLABEX.Data

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using LiteExtra;
-using globalPreference;
 
 
 namespace RENLABEX.Data

@@ -1,5 +1,4 @@
 using LiteExtra;
-using globalPreference;
 
 namespace RENLABEX.Data
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using LiteExtra;
 using message;
-using TxtData;
 
 namespace RENLABEX.Data
 {

@@ -7,7 +7,6 @@ using UnityEngine;
 using RENLABEX;
 using LiteCommon;
 using PathologicalGames;
-using LiteCommon.Cryptography;
 
 namespace RENLABEX.Engine
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using RENLABEX.Game.Dungeon;
 
 
 namespace RENLABEX.Engine

@@ -1,7 +1,6 @@
 using RENLABEX.Data;
 using System.Collections.Generic;
 using System;
-using RENLABEX.Message;
 using UnityEngine;
 using LiteCommon;
 using LiteExtra;

@@ -1,7 +1,6 @@
 namespace RENLABEX.Game
 {
     using RENLABEX.Data;
-    using RENLABEX.Message;
     using LiteExtra;
     using System.Collections.Generic;
 

@@ -1,7 +1,6 @@
 using RENLABEX.Data;
 using RENLABEX.Engine;
 using RENLABEX.Map;
-using RENLABEX.Middle;
 using RENLABEX.Net;
 using LiteExtra;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using RENLABEX.Engine;
-using RENLABEX.Net.ANetWork;
 using RENLABEX.Net;
 using message;
 using RENLABEX.Ui;

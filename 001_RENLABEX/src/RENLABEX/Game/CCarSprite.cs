@@ -5,8 +5,6 @@ using RENLABEX.Net;
 using message;
 using RENLABEX.UI;
 using UnityEngine;
-using RENLABEX.Game.Camera;
-using RENLABEX.Game.Animation;
 using LiteCommon;
 
 namespace RENLABEX.Game

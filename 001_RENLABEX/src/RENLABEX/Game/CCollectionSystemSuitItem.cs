@@ -1,9 +1,5 @@
 using System.Collections.Generic;
 using message;
-using BehaviorTask;
-using LuaInterface;
-using table;
-using RENLABEX.Using;
 using RENLABEX.Data;
 
 namespace RENLABEX.Game {

@@ -1,7 +1,4 @@
 using RENLABEX.Data;
-using RENLABEX.Game.CutScene;
-using DALTEVEL.Game.CutScene.Elements;
-using DALTEVEL.UI.GUI.MoreCharacterAction;
 
 namespace RENLABEX.Game
 {

@@ -1,10 +1,6 @@
 using UnityEngine;
 using RENLABEX.Data;
 using RENLABEX.Engine;
-using RENLABEX.Task;
-using RENLABEX.SoundWrapper;
-using RENLABEX.Structure;
-using LiteWrapper.AI;
 namespace RENLABEX.Game
 {
     /// <summary>

@@ -3,7 +3,6 @@ using LiteCommon;
 using System.Collections.Generic;
 using RENLABEX.Data;
 using RENLABEX.DataTemplate;
-using RENLABEX.Login;
 using RENLABEX.Ui;
 using UnityEngine;
 using message;

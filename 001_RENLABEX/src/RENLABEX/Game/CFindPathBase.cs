@@ -1,17 +1,9 @@
 using UnityEngine;
 
-using RENLABEX.CharacterController;
-using RENLABEX.Common;
-using RENLABEX.Tools;
-using RENLABEX.GameCommon;
 using RENLABEX.UI;
 using RENLABEX.Map;
 
 using stGameObject = RENLABEX.CharacterController.stGameObject;
-using RENLABEX.PlayerSet;
-using RENLABEX.GuideHelper;
-using RENLABEX.UI.DialogHelper;
-using RENLABEX.Warning;
 
 namespace RENLABEX.Game
 {

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using KeepAlive;
 using LiteCommon;
-using hy.operate.client;
 using message;
 using UnityEngine;
 using LitJson;

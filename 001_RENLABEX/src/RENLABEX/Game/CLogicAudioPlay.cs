@@ -5,7 +5,6 @@ using System.IO;
 using RENLABEX.Engine;
 using RENLABEX.Data;
 using LiteExtra;
-using LiteCommon.PoolFactory;
 
 namespace RENLABEX.Game
 {

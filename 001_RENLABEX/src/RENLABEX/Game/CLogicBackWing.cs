@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Framework.Common;
 using RENLABEX.Data;
 using RENLABEX.Net;
 using LiteCommon;

@@ -1,7 +1,6 @@
 using RENLABEX.Data;
 using RENLABEX.Net;
 using RENLABEX.Ui;
-using LuaInterface;
 using message;
 using System.Collections.Generic;
 namespace RENLABEX.Game

@@ -6,7 +6,6 @@ using RENLABEX.Net;
 using message;
 using RENLABEX.Ui;
 using LiteExtra;
-using RENLABEX.Game.World;
 namespace RENLABEX.Game
 {
     /// <summary>

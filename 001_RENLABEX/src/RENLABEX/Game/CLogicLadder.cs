@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using LiteExtra;
-using RENLABEX.Extern;
 using RENLABEX.Ui;
 using RENLABEX.Game;
 using RENLABEX.Data;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using RENLABEX.Core;
 using RENLABEX.Data;
 using RENLABEX.Ui;
 using LiteExtra;

@@ -1,14 +1,11 @@
 using UnityEngine;
 using System.Collections.Generic;
 using message;
-using RENLABEX.WorldContent;
 using LiteCommon;
 using LiteExtra;
 using System;
 using RENLABEX.Data;
 using RENLABEX.Ui;
-using RENLABEX.Common;
-using Spine.Unity;
 
 namespace RENLABEX.Game
 {

@@ -1,24 +1,14 @@
 using System;
 using System.Collections.Generic;
 using RENLABEX;
-using LT.ConfigBin;
-using LT.ConfigBin.Logic;
 using RENLABEX.Data;
-using RENLABEX.Ui.UiMenu;
 using RENLABEX.Net;
 using LiteCommon;
 using LiteExtra;
 using UnityEngine;
-using Com.Game.Module;
 using RENLABEX.Ui;
 using LiteNet;
 using ICSharpCode.SharpZipLib.Zip;
-using Com.Game.BinTable;
-using Com.Game.Data;
-using Com.Game.Utils;
-using Phantom;
-using Com.Game.CP;
-using RENLABEX.Data.Logic;
 
 namespace RENLABEX.Game
 {

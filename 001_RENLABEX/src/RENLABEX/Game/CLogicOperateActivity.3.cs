@@ -1,10 +1,8 @@
 using UnityEngine;
 using System.Collections.Generic;
 using RENLABEX.Data;
-using RENLABEX.Game.GUI;
 using RENLABEX.Net;
 using LiteExtra;
-using RENLABEX.Resource;
 using System;
 using message;
 using LiteCommon;

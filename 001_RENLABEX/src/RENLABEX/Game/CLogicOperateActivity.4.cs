@@ -2,7 +2,6 @@ namespace RENLABEX.Game
 {
     using RENLABEX.Net;
     using message;
-    using moudlePlay;
     using System;
     using System.Collections.Generic;
     using System.Linq;

@@ -2,19 +2,12 @@ using System;
 using System.Collections.Generic;
 using ProtoBuf;
 using UnityEngine;
-using server;
 using RENLABEX;
 using RENLABEX.Ui;
 using RENLABEX.Net;
 using RENLABEX.Data;
-using RENLABEX.Camera;
-using RENLABEX.Sound;
 using message;
-using RENLABEX.Console;
-using RENLABEX.Task;
-using RENLABEX.Network;
 using RENLABEX.Game;
-using Config;
 
 namespace RENLABEX.Game
 {

@@ -5,7 +5,6 @@ using UnityEngine;
 using LiteCommon;
 
 using RENLABEX.Ui;
-using RENLABEX.Chat;
 
 using message = RENLABEX.MessageCommon;
 

@@ -1,20 +1,13 @@
 #if !Robot
 using UnityEngine;
-using Module.Log;
-using Game.UI;
 using message;
 using System;
 using System.Collections.Generic;
-using RENLABEX.Common;
 using RENLABEX.Data;
 using RENLABEX.UI;
-using RENLABEX.GAudio;
-using RENLABEX.Resource;
-using RENLABEX.SceneObj;
 #endif
 
 using LiteCommon;
-using JMShared;
 using System.Linq;
 
 namespace RENLABEX.Game

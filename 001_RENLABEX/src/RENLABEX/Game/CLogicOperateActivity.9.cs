@@ -2,7 +2,6 @@ using System;
 using message;
 using System.Collections.Generic;
 using RENLABEX.Data;
-using RENLABEX.Common;
 using LiteCommon;
 
 namespace RENLABEX.Game

@@ -1,22 +1,11 @@
 using System;
 using System.Collections.Generic;
 using RENLABEX.Net;
-using UI.Controller;
-using helper;
 using message;
 using RENLABEX.Game;
-using script.game.logic.recharge;
-using script.game.logic.login;
 using RENLABEX.Data;
 using RENLABEX.Engine;
-using script.game.logic.inst;
-using UI;
-using script.toptip;
-using StoryEditor;
-using sdk;
 using LiteExtra;
-using script.game.logic.seven;
-using script.game.logic.FashionBuy;
 
 namespace RENLABEX.Game
 {

@@ -8,15 +8,10 @@ using LiteCommon;
 using UnityEngine;
 
 using RENLABEX.Data;
-using RENLABEX.Locale;
 using RENLABEX.Ui;
 using message;
 using RENLABEX.Net;
-using RENLABEX.Resource;
-using RENLABEX.Util;
 
-using SZCL;
-using litjson;
 
 
 namespace RENLABEX.Game

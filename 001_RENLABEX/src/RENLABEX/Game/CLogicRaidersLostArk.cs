@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using RENLABEX.Net;
 using RENLABEX.Ui;
-using RENLABEX.Audio;
 using RENLABEX.Data;
 using System.Collections.Generic;
 using message;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using RENLABEX.Ui;
 using RENLABEX.Data;
 using RENLABEX.Net;
-using RENLABEX.Manager;
 
 namespace RENLABEX.Game
 {

@@ -5,7 +5,6 @@ using LitJson;
 using message;
 using RENLABEX.Data;
 using LiteNet;
-using RENLABEX.Net.Client;
 
 namespace RENLABEX.Game
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using RENLABEX.Data;
-using RENLABEX.Debugger;
 using RENLABEX.Net;
 using RENLABEX.Ui;
 using message;

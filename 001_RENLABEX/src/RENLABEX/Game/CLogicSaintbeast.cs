@@ -1,5 +1,4 @@
 using UnityEngine;
-using LiteNetwork;
 using RENLABEX.Data;
 using message;
 using RENLABEX.Net;

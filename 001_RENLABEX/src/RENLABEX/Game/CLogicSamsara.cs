@@ -3,7 +3,6 @@ using message;
 using LiteCommon;
 using LiteExtra;
 using RENLABEX.Data;
-using RENLABEX.Language;
 using RENLABEX.Ui;
 using RENLABEX.Engine;
 using RENLABEX.Net;

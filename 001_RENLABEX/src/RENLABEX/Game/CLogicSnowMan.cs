@@ -1,7 +1,6 @@
 using RENLABEX.Data;
 using RENLABEX.Net;
 using RENLABEX.Ui;
-using LiteNetwork;
 using message;
 namespace RENLABEX.Game
 {

@@ -4,8 +4,6 @@ using System.Linq;
 using message;
 using RENLABEX.Ui;
 using System;
-using RENLABEX.Utilities;
-using LiteNetwork;
 using RENLABEX.Net;
 using TencentMobileGaming;
 using RENLABEX.Data;

@@ -3,17 +3,12 @@ using System;
 using System.Collections.Generic;
 using LiteNet;
 using RENLABEX.Data;
-using RENLABEX.Event;
 using RENLABEX.SDK;
 using RENLABEX.Ui;
 using RENLABEX.Net;
-using DataCenter;
 using RENLABEX.Engine;
 using UnityEngine;
-using game.main;
 using message;
-using Motion.General;
-using RENLABEX.Math;
 using LiteExtra;
 using LiteCommon;
 

@@ -7,8 +7,6 @@ namespace RENLABEX.Game
     using message;
     using System;
     using System.Collections.Generic;
-    using RENLABEX.Tool;
-    using DG.Tweening;
     using System.IO;
     using UnityEngine;
     using LiteCommon;

@@ -4,13 +4,10 @@ using System.IO;
 using UnityEngine;
 using LiteCommon;
 using LiteExtra;
-using LiteUI;
-using RENLABEX.Action;
 using RENLABEX.Data;
 using RENLABEX.Engine;
 using message;
 using RENLABEX.Net;
-using Message;
 using TencentMobileGaming;
 
 

@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using RENLABEX;
 using RENLABEX.Data;
 using RENLABEX.Ui;
-using HLBattle;
 using LiteExtra;
 using message;
 using UnityEngine;
-using RENLABEX.Util;
 
 namespace RENLABEX.Game
 {

@@ -10,9 +10,8 @@ using System.Linq;
 using RENLABEX.Game.Manager;
 using LiteExtra;
 using RENLABEX.Engine.Movie;
-using RENLABEX.Game.Mode;
 using RENLABEX.Ui;
-using TimeCallBack;
+using static TimeCallBack;
 
 namespace RENLABEX.Game
 {

@@ -1,5 +1,4 @@
 using RENLABEX.Data;
-using RENLABEX.Middle;
 using RENLABEX.Net;
 using LiteExtra;
 using System;

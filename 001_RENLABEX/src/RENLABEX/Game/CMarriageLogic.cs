@@ -5,7 +5,6 @@ using RENLABEX.Engine;
 using RENLABEX.Net;
 using LiteCommon;
 using RENLABEX.SDK;
-using RENLABEX.Sound;
 using RENLABEX.Ui;
 using LiteExtra;
 using RENLABEX.Data;

@@ -1,7 +1,3 @@
-using RENLABEX.Contracts;
-using RENLABEX.Contracts.Common;
-using RENLABEX.Contracts.Schema;
-using RENLABEX.Contracts.Utils;
 using RENLABEX.Data;
 using RENLABEX.Engine;
 using RENLABEX.Net;

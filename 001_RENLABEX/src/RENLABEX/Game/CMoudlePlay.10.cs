@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Bomber.Config.DungeonManager;
 using RENLABEX.Data;
 using RENLABEX.Ui;
 using message;

@@ -1,9 +1,6 @@
-using Engine;
-using Foundation;
 using RENLABEX.Data;
 using RENLABEX.Ui;
 using LiteCommon;
-using Master;
 using System.Collections.Concurrent;
 
 namespace RENLABEX.Game

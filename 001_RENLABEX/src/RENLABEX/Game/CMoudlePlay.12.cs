@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using LiteCommon;
 using UnityEngine;
 using RENLABEX.Ui;
-using platform;
 using RENLABEX.SDK;
 using RENLABEX.Engine;
 using RENLABEX.Data;

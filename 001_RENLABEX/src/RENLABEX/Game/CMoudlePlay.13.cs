@@ -3,13 +3,9 @@ namespace RENLABEX.Game
 	using RENLABEX;
 	using RENLABEX.Data;
 	using RENLABEX.Engine;
-	using RENLABEX.Engine.MessageCenter;
 	using RENLABEX.Net;
 	using RENLABEX.SDK;
 	using RENLABEX.Ui;
-	using RENLABEX.UModel;
-	using RENLABEX.Utility;
-	using RENLABEX.WorldLogic;
 	using LiteCommon;
 	using LiteExtra;
 	using LiteNet;

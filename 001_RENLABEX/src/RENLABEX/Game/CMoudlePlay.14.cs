@@ -5,17 +5,9 @@ using System.Collections.Generic;
 using RENLABEX.Data;
 using RENLABEX.Ui;
 using RENLABEX.Engine;
-using RENLABEX.Engine.ResourceManager;
-using RENLABEX.Pipelines;
-using RENLABEX.Task;
-using LiteCommon.BLog;
-using LiteCommon.System;
-using RENLABEX.UnityCross;
 using LiteCommon.Coroutine;
-using RENLABEX.Mall;
 using RENLABEX.Net;
 using RENLABEX.SDK;
-using RENLABEX.Data.Local;
 using LiteExtra;
 
 namespace RENLABEX.Game

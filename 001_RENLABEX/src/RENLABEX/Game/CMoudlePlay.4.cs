@@ -5,14 +5,9 @@ using System.Threading;
 using RENLABEX.Engine;
 using RENLABEX.Game;
 using RENLABEX.Ui;
-using RENLABEX.Util;
-using RENLABEX.Util.Extend;
-using LibCSharp;
 using message;
 using UnityEngine;
 using ErrorCode_fshare = message.ErrorCode;
-using liuxing_qitian;
-using RENLABEX.Util.Device;
 
 namespace RENLABEX.Game
 {

@@ -4,8 +4,6 @@ using RENLABEX.Engine;
 using re = message;
 using fastJSON;
 using RENLABEX;
-using SimNet;
-using GameTimer;
 
 namespace RENLABEX.Game
 {

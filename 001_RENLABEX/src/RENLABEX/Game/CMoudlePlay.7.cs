@@ -3,22 +3,8 @@ using RENLABEX.Net;
 using RENLABEX.Data;
 using RENLABEX.Ui;
 using RENLABEX.Game.Manager;
-using RENLABEX.Game.Battle;
-using RENLABEX.Game.Camera;
 using message;
-using RENLABEX.Utility;
 using RENLABEX.Engine;
-using RENLABEX.Logic;
-using RENLABEX.Ui.FlyTransfer;
-using RENLABEX.Ui.FindingPath;
-using RENLABEX.Ui.Common;
-using RENLABEX.Game.BinarySearch;
-using RENLABEX.Ui.Bulletin;
-using RENLABEX.Game.Dungeon;
-using RENLABEX.Game.Shop;
-using RENLABEX.Ui.Effect;
-using RENLABEX.Ui.PhoneSell;
-using RENLABEX.Ui.Activity;
 
 namespace RENLABEX.Game
 {

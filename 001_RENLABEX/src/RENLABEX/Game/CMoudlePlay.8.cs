@@ -14,7 +14,6 @@ using message;
 using WorldStateData = RENLABEX.Data.WorldStateData;
 using RENLABEX.Engine.Movie;
 using RENLABEX.SDK;
-using message.story;
 
 namespace RENLABEX.Game {
 

@@ -12,16 +12,11 @@
 
 using System.Collections.Generic;
 	
-using RENLABEX.Resource;
 
 using RENLABEX.Data;
-using RENLABEX.Game.GameEngine;
-using RENLABEX.Core.Common;
-using RENLABEX.NetToScene.message;
 using RENLABEX.SDK;
 using UnityEngine;
 using LiteExtra;
-using EventaManager;
 
 #endregion
 

@@ -1,19 +1,11 @@
 using System;
 using System.Collections.Generic;
 using RENLABEX.Game;
-using RENLABEX.Tools;
 using System.Diagnostics;
-using RENLABEX.Resoures;
-using RENLABEX.Time;
-using CFG;
 using RENLABEX.Net;
-using RENLABEX.UnityComponent;
-using RENLABEX.Config;
 using RENLABEX.Ui;
 using Debug = RENLABEX.Tools.Debug;
-using RENLABEX.SoundEffect;
 using UnityEngine;
-using RENLABEX.Logic;
 
 namespace RENLABEX.Game
 {

@@ -1,6 +1,5 @@
 using RENLABEX.Engine;
 using UnityEngine;
-using RENLABEX.CharacterAction;
 using RENLABEX.Data;
 using LiteExtra;
 

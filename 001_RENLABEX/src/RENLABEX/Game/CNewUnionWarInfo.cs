@@ -1,10 +1,8 @@
 using RENLABEX.Data;
-using LiteNetwork;
 using message;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using RENLABEX.Network;
 using LiteExtra;
 using RENLABEX.Ui;
 namespace RENLABEX.Game

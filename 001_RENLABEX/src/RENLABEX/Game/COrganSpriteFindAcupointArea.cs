@@ -2,11 +2,7 @@ using UnityEngine;
 using RENLABEX.Data;
 using RENLABEX.Engine;
 using RENLABEX.Net;
-using RENLABEX.Logic.RoleCard;
-using RENLABEX.Logic.DataStatistics;
-using RENLABEX.Logic.DataStatistics.Version;
 using LiteExtra;
-using RENLABEX.Logic.DataStatistics.Version.Setting;
 
 namespace RENLABEX.Game
 {

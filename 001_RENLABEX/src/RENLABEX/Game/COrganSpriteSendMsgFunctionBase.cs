@@ -1,7 +1,5 @@
 using UnityEngine;
 using RENLABEX.Engine;
-using ATP;
-using ATP.Game;
 using RENLABEX.Net;
 using ProtoBuf;
 using LiteExtra;

@@ -2,7 +2,6 @@ using UnityEngine;
 using RENLABEX.Data;
 using RENLABEX.Engine;
 using RENLABEX.Net;
-using RENLABEX.Logic.RoleCard;
 
 namespace RENLABEX.Game
 {

@@ -1,7 +1,6 @@
 using RENLABEX.Data;
 using RENLABEX.Engine;
 using RENLABEX.Ui;
-using Lite.Net.Code;
 using LiteExtra;
 using LiteNet;
 using UnityEngine;

@@ -6,7 +6,6 @@ using UnityEngine;
 using RENLABEX.Data;
 using LiteExtra;
 using RENLABEX.Ui;
-using TopoEdge;
 
 namespace RENLABEX.Game
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using RENLABEX.Engine.ResourceManager;
 
 namespace RENLABEX.Game
 {

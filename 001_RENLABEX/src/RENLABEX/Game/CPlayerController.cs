@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using RENLABEX.Engine;
 using UnityEngine;
-using RENLABEX.Render;
 using RENLABEX.Map;
 using RENLABEX.Net;
 using message;

@@ -1,13 +1,9 @@
 using RENLABEX.Data;
 using RENLABEX.Engine;
 using RENLABEX.Ui;
-using Lite.Net.Code;
 using LiteCommon;
 using LiteExtra;
 using LiteNet;
-using MessgeCommonData;
-using MobileCombatData;
-using MobileCombatDataStruct;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using RENLABEX.Net;
 using RENLABEX.Ui;
-using RENLABEX.Audio;
 using RENLABEX.Data;
 using message;
 

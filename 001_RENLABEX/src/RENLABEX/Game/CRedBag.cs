@@ -3,10 +3,8 @@ using System.Linq;
 using System.Collections.Generic;
 using UnityEngine;
 using RENLABEX.Data;
-using RENLABEX.Module;
 using message;
 using LiteExtra;
-using netio;
 
 namespace RENLABEX.Game
 {

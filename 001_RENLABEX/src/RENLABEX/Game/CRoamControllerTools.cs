@@ -1,13 +1,5 @@
 using UnityEngine;
-using RENLABEX.CharacterController;
 using RENLABEX.Map;
-using RENLABEX.Warning;
-using RENLABEX.VideoSystem;
-using RENLABEX.Pathfinding;
-using RENLABEX.GameCommon;
-using RENLABEX.Common;
-using RENLABEX.PlayerSet;
-using RENLABEX.Tools;
 
 
 namespace RENLABEX.Game

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using RENLABEX.Engine;
-using PublicConst;
 using RENLABEX.Data;
 
 namespace RENLABEX.Game

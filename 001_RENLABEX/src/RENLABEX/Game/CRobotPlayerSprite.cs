@@ -7,8 +7,6 @@ using RENLABEX.Data;
 
 using LiteExtra;
 using LiteNet;
-using MessgeCommonData;
-using Lite.Net.Code;
 
 
 namespace RENLABEX.Game

@@ -5,7 +5,6 @@ using RENLABEX.Game.Manager;
 using RENLABEX.Ui;
 using System.Collections.Generic;
 using UnityEngine;
-using RENLABEX.PBMsg;
 using LiteExtra;
 using LiteCommon;
 

@@ -1,18 +1,10 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using RENLABEX.ExternData;
 using RENLABEX.Data;
-using RENLABEX.RENLABEXConstants;
-using RENLABEX.GameProtocol;
-using RENLABEX.Utility;
-using RENLABEX.Common;
 using RENLABEX.Net;
-using RENLABEX.HandlerDispatcher;
 using RENLABEX.Engine;
 using RENLABEX.Map;
-using RENLABEX.GameData;
-using RENLABEX.ClientData;
 using message;
 
 namespace RENLABEX.Game

@@ -1,6 +1,4 @@
 using RENLABEX.Data;
-using RENLABEX.Module;
-using RENLABEX.Module.Main;
 using LiteCommon;
 using LiteExtra;
 using message;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using LiteCommon;
 using RENLABEX.Data;
-using RENLABEX.Data.Link;
 
 using System.Collections.Generic;
 using System;

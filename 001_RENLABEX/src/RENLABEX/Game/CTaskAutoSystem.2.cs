@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameNetSystem;
 using RENLABEX.Data;
 using RENLABEX.Game;
 using RENLABEX.Net;

@@ -1,7 +1,6 @@
 using LiteExtra;
 using RENLABEX.Data;
 using System.Collections.Generic;
-using LM;
 
 namespace RENLABEX.Game
 {

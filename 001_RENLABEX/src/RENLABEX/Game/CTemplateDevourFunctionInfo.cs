@@ -4,7 +4,6 @@ using RENLABEX.Data;
 using LiteCommon;
 using LiteExtra;
 using message;
-using scene;
 
 namespace RENLABEX.Game
 {

@@ -4,7 +4,6 @@ using LiteExtra;
 using message;
 using System;
 using System.Collections.Generic;
-using scene;
 
 namespace RENLABEX.Game
 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using PCMaker;
 using LiteExtra;
 using RENLABEX.Data;
 using UnityEngine;

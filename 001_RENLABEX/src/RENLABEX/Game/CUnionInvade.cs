@@ -1,4 +1,3 @@
-using RENLABEX.Game.DataCenter;
 using RENLABEX.Ui;
 using RENLABEX.Net;
 using System;

@@ -11,7 +11,6 @@ using message;
 using System.Linq;
 using LiteExtra;
 using LiteCommon;
-using tsSDK;
 using RENLABEX.SDK;
 using LiteCommon.Package;
 

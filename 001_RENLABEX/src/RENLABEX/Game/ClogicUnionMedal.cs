@@ -2,7 +2,6 @@ using message;
 using System;
 using System.Collections.Generic;
 using RENLABEX.Data;
-using RENLABEX.Logic;
 using RENLABEX.UI;
 using RENLABEX.Net;
 using LiteCommon;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using LiteExtra;
-using RENLABEX.DataDefine;
 using RENLABEX.Data;
 using System.Linq;
 using UnityEngine;

@@ -6,10 +6,7 @@ namespace RENLABEX.Game
 	using System.Collections.Generic;
 	using RENLABEX.Ui;
 	using RENLABEX.Net;
-	using RENLABEX.Audio;
 	using LiteExtra;
-	using RENLABEX.BL;
-	using RENLABEX.Config;
 	using message;
 
 	/// <summary>

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using RENLABEX.Data;
 using RENLABEX.Net;
 using RENLABEX.Ui;
-using LiteNetPublic.LitePathFrame;
 using LiteExtra;
 
 namespace RENLABEX.Game

@@ -2,9 +2,6 @@ using System.Collections.Generic;
 using message;
 using UnityEngine;
 using RENLABEX.Data;
-using RENLABEX.Message;
-using Utility;
-using Module.Log;
 
 namespace RENLABEX.Game
 {

@@ -5,8 +5,6 @@ using System.Collections.Generic;
 using LiteCommon;
 using LiteExtra;
 using RENLABEX.Game;
-using RENLABEX.Obj;
-using RENLABEX.NewMapSceneCtrl;
 
 namespace RENLABEX.Map {
 	[Serializable, DbTable("y_map")]

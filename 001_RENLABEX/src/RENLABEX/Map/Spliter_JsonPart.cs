@@ -3,7 +3,6 @@ namespace RENLABEX.Map
     using System;
     using System.Collections.Generic;
     using System.IO;
-    using RENLABEX.MsgCommon;
     using LiteCommon;
 
     using UnityEngine;

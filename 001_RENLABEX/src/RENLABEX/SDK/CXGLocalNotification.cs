@@ -5,7 +5,6 @@ namespace RENLABEX.SDK
     using System.Collections.Generic;
     using RENLABEX.Data;
     using RENLABEX.Game;
-    using RENLABEX.ParaDto;
 
     /// <summary>
     /// Time fields are plain strings for the Android call; NofityDateTime is filled separately by

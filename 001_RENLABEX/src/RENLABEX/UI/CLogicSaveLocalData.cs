@@ -3,7 +3,6 @@ using RENLABEX.Data;
 using RENLABEX.Engine;
 using RENLABEX.Game;
 using LiteCommon;
-using SDK.Lib;
 using System;
 using UnityEngine;
 

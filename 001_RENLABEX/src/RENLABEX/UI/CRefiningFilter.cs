@@ -6,8 +6,6 @@ using RENLABEX.Data;
 using RENLABEX.Game;
 using UnityEngine.EventSystems;
 using LiteExtra;
-using RENLABEX.Game.RefiningHandler;
-using Lite.Basic;
 
 namespace RENLABEX.Ui
 {

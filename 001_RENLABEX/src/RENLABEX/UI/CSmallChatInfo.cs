@@ -1,9 +1,7 @@
 using UnityEngine;
 using RENLABEX.Data;
-using RENLABEX.Res;
 using RENLABEX.Net;
 using RENLABEX.Game;
-using RENLABEX.Sound;
 
 
 

@@ -1,4 +1,3 @@
-using RENLABEX.Avatar;
 using RENLABEX.Game;
 
 namespace RENLABEX.Ui

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using LiteNetWork;
 using RENLABEX;
 using RENLABEX.Data;
 using RENLABEX.Net;

@@ -1,12 +1,8 @@
 using UnityEngine;
 using RENLABEX.Game;
-using RENLABEX.ExAssetManager;
 using RENLABEX.Data;
 using message;
 using LiteExtra;
-using RENLABEX.Network;
-using RENLABEX.ExTable;
-using RENLABEX.Scene;
 using RENLABEX.Net;
 
 namespace RENLABEX.Ui

@@ -1,8 +1,5 @@
 using RENLABEX.Data;
 using RENLABEX.Game;
-using RENLABEXEngine.Common;
-using RENLABEXEngine.MoveControl;
-using RENLABEXEngine.UI;
 using LiteExtra;
 using message;
 

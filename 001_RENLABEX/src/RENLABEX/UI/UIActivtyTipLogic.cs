@@ -4,7 +4,6 @@ using UnityEngine;
 using RENLABEX.Data;
 using LiteExtra;
 using RENLABEX.Game;
-using RENLABEX.Useless;
 
 namespace RENLABEX.Ui
 {

@@ -1,6 +1,5 @@
 using RENLABEX.Data;
 using RENLABEX.Game;
-using RENLABEX.Useless;
 using LiteExtra;
 using RENLABEX.Net;
 using message;

@@ -6,7 +6,6 @@ using RENLABEX.Data;
 using RENLABEX.Game;
 using RENLABEX.UI;
 using message;
-using RENLABEX.Global;
 using RENLABEX.Net;
 
 

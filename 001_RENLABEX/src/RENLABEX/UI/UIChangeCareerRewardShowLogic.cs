@@ -1,7 +1,6 @@
 using System;
 using LiteCommon;
 using RENLABEX.Data;
-using RENLABEX.Global;
 using RENLABEX.Game;
 using RENLABEX.UI;
 

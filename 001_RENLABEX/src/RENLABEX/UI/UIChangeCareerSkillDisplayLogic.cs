@@ -1,5 +1,4 @@
 using LiteCommon;
-using RENLABEX.Global;
 using RENLABEX.Game;
 using RENLABEX.UI;
 using RENLABEX.Net;

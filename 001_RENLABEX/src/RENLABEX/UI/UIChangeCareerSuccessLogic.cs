@@ -1,5 +1,4 @@
 using LiteCommon;
-using RENLABEX.Global;
 using RENLABEX.Data;
 using RENLABEX.UI;
 using RENLABEX.Game;

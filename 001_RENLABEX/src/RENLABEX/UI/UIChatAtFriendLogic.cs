@@ -1,7 +1,6 @@
 using LiteCommon;
 using System;
 using System.Collections.Generic;
-using RENLABEX.Global;
 using RENLABEX.Data;
 using RENLABEX.UI;
 using RENLABEX.Game;

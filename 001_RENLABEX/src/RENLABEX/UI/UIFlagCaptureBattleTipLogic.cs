@@ -4,7 +4,6 @@ using UnityEngine;
 using LiteExtra;
 using message;
 using LiteCommon;
-using RENLABEX.Game.CopyMode;
 using RENLABEX.Game;
 using RENLABEX.Data;
 

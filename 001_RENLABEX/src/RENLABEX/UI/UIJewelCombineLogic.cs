@@ -2,7 +2,6 @@ using message;
 using RENLABEX.Game;
 using RENLABEX.Net;
 using RENLABEX.Data;
-using RENLABEX.Component;
 using RENLABEX.Ui;
 using System.Collections.Generic;
 using UnityEngine;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using RENLABEX.Data;
 using RENLABEX.Engine;
 using RENLABEX.Game;
-using RENLABEX.Utils;
 using LiteExtra;
 
 namespace RENLABEX.Ui

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using RENLABEX.Game;
 using RENLABEX.Data;
-using RENLABEX.Module;
-using RENLABEX.Common;
 using Debug = RENLABEX.Lite.Debug;
 
 namespace RENLABEX.Ui

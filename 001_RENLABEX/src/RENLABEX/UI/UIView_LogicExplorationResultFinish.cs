@@ -1,10 +1,6 @@
 using System;
 using UnityEngine;
 using System.Collections.Generic;
-using JaldeLio.Table;
-using JaldeLio;
-using JaldeLio.Ui;
-using JaldeLio.OverrideExtension;
 using RENLABEX;
 using RENLABEX.Data;
 

@@ -1,6 +1,4 @@
-using RENLABEX.Resource;
 using UnityEngine;
-using RENLABEX.Message;
 using message;
 using LitJson;
 using RENLABEX.Game;

@@ -1,6 +1,5 @@
 using RENLABEX.Data;
 using RENLABEX.Game;
-using RENLABEX.Http;
 using UnityEngine;
 
 namespace RENLABEX.Ui

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using LiteExtra;
-using RENLABEX.Js;
 using RENLABEX.Data;
 using RENLABEX.Game;
-using RENLABEX.Useless;
 
 namespace RENLABEX.Ui
 {

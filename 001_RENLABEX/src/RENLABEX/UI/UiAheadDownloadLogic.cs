@@ -1,5 +1,4 @@
 using RENLABEX.Game;
-using RENLABEX.Http;
 using UnityEngine;
 
 namespace RENLABEX.Ui

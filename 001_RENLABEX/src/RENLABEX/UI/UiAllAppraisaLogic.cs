@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using RENLABEX.Core;
 using RENLABEX.Data;
 using RENLABEX.Engine;
 using RENLABEX.Game;

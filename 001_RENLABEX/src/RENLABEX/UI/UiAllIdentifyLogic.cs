@@ -1,6 +1,5 @@
 using RENLABEX.Data;
 using RENLABEX.Game;
-using RENLABEX.Js;
 using LiteExtra;
 using message;
 using UnityEngine;

@@ -1,8 +1,6 @@
-using UIExtension;
 using LiteExtra;
 using System;
 using System.Collections.Generic;
-using BomberUiLogic;
 using RENLABEX.Game;
 using LiteCommon;
 using RENLABEX.Data;

@@ -1,10 +1,8 @@
 using UnityEngine;
 using UnityEngine.UI;
-using BomberUiLogic;
 using RENLABEX.Game;
 using LiteCommon;
 using RENLABEX.Data;
-using UIExtension;
 
 namespace RENLABEX.Ui
 {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 
 using RENLABEX.Net;
 using RENLABEX.Game;
-using RENLABEX.Plugin;
 using RENLABEX.Data;
 using RENLABEX.Engine;
 using message;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using RENLABEX.Game;
 using UnityEngine.EventSystems;
-using LiteMMORPG;
 using LiteCommon;
 
 namespace RENLABEX.Ui

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using RENLABEX.Audio;
 using RENLABEX.Data;
 using RENLABEX.Game;
 

@@ -1,9 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using JaldeLio.Table;
-using JaldeLio;
-using JaldeLio.Ui;
-using JaldeLio.OverrideExtension;
 using RENLABEX;
 
 namespace RENLABEX.Ui

@@ -1,8 +1,4 @@
 using UnityEngine;
-using JaldeLio.Table;
-using JaldeLio;
-using JaldeLio.Ui;
-using JaldeLio.OverrideExtension;
 using RENLABEX;
 
 namespace RENLABEX.Ui

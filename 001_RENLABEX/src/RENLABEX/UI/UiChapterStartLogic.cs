@@ -6,7 +6,6 @@ using RENLABEX.Engine;
 using RENLABEX.Data;
 using RENLABEX.Game;
 using UnityEngine.Events;
-using RENLABEX.Tools;
 
 namespace RENLABEX.Ui
 {

@@ -1,12 +1,7 @@
-using SPacks;
 using RENLABEX.Engine;
 using RENLABEX.Game;
 using RENLABEX.Data;
-using RENLABEX.Resource;
-using RENLABEX.Engine.GUIInterface;
-using UIInterface;
 using UnityEngine;
-using UIInterface.UiGirlChild;
 
 
 namespace RENLABEX.Ui

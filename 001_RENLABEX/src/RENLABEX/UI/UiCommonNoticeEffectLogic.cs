@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using RENLABEX.Game;
-using RENLABEX.Util;
 using LiteExtra;
 using LiteCommon;
 using RENLABEX.Engine;

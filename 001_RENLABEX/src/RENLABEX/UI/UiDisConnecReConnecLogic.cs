@@ -1,7 +1,5 @@
-using ui_disconnectionreconnectionwindow;
 using RENLABEX.Game;
 using RENLABEX.Data;
-using Net.Share;
 using UnityEngine;
 
 namespace RENLABEX.Ui

@@ -1,6 +1,5 @@
 using RENLABEX.Data;
 using RENLABEX.Game;
-using ui_ResultUnscrambleWindow;
 
 namespace RENLABEX.Ui
 {

@@ -1,6 +1,4 @@
-using RENLABEX.Common;
 using RENLABEX.Game;
-using RENLABEX.Music;
 using UnityEngine;
 
 namespace RENLABEX.Ui

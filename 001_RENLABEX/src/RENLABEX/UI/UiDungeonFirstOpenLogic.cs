@@ -1,8 +1,6 @@
 using UnityEngine;
-using LT.Lite;
 using LiteCommon;
 using RENLABEX.Game;
-using LiteFramework;
 using LiteExtra;
 
 namespace RENLABEX.Ui

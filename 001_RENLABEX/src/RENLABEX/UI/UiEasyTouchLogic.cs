@@ -1,4 +1,3 @@
-using RENLABEX.Common;
 using UnityEngine;
 using RENLABEX.Game;
 using message;

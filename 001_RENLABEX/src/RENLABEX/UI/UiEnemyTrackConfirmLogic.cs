@@ -1,6 +1,5 @@
 using RENLABEX.Data;
 using RENLABEX.Game;
-using RENLABEX.Utility;
 
 namespace RENLABEX.Ui
 {

@@ -4,9 +4,6 @@ using RENLABEX.Data;
 using RENLABEX.Game;
 using LiteCommon;
 using LiteExtra;
-using LiteFramework;
-using LT.AStar;
-using LT.Lite;
 using message;
 namespace RENLABEX.Ui
 {

@@ -4,12 +4,9 @@ namespace RENLABEX.Ui
     using RENLABEX.Game;
     using RENLABEX.Net;
     using LiteCommon;
-    using LiteInterface;
     using message;
     using System;
     using System.Collections.Generic;
-    using AutoSerialize;
-    using LiteMessage;
 
     /// <summary>
     /// Equipment refining screen. Lists refinable equipment, lets the player lock stats, and

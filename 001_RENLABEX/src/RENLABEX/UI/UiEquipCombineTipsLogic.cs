@@ -4,7 +4,6 @@ using RENLABEX.Game;
 using RENLABEX.Net;
 using LiteCommon;
 using message;
-using RENLABEX.Models;
 using LiteExtra;
 
 namespace RENLABEX.Ui

@@ -2,8 +2,6 @@ using System;
 
 using RENLABEX.Game;
 using LiteCommon;
-using LiteFramework;
-using LT.Lite;
 using message;
 namespace RENLABEX.Ui
 {

@@ -1,8 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using JaldeLio.Table;
-using JaldeLio;
-using JaldeLio.Ui;
 using RENLABEX.Data;
 
 namespace RENLABEX.Ui

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using RENLABEX.Data;
 using RENLABEX.Game;
-using LiteFramework;
 using LiteExtra;
 using LiteCommon;
 using RENLABEX.Net;

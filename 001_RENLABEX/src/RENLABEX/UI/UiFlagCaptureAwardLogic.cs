@@ -4,7 +4,6 @@ using LiteExtra;
 using UnityEngine.EventSystems;
 using message;
 using RENLABEX.Net;
-using RENLABEX.Game.CopyMode;
 using RENLABEX.Data;
 
 namespace RENLABEX.Ui

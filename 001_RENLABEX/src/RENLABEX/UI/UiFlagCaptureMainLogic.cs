@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using LiteExtra;
-using RENLABEX.Game.TeamCopyMap;
 using message;
 using RENLABEX.Game;
 

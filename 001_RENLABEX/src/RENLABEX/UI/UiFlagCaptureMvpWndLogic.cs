@@ -2,7 +2,6 @@ using UnityEngine;
 using LiteExtra;
 using message;
 using LiteCommon;
-using RENLABEX.Game.TeamCopyMap;
 using RENLABEX.Game;
 
 namespace RENLABEX.Ui

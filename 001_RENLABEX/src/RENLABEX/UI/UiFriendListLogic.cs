@@ -4,7 +4,6 @@ using System;
 using RENLABEX.Game;
 using LiteCommon;
 using RENLABEX.Engine;
-using UI_FriendComponent;
 namespace RENLABEX.Ui
 {
     //好友申请界面类型区分

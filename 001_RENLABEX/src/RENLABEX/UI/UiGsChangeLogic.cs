@@ -1,7 +1,6 @@
 using RENLABEX.Net;
 using RENLABEX.Game;
 using RENLABEX.Data;
-using RENLABEX.EPartner;
 
 using message;
 

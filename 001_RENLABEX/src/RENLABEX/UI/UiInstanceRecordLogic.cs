@@ -6,9 +6,7 @@ using RENLABEX.Game;
 using LiteCommon;
 using RENLABEX.Net;
 using message;
-using LiteTools;
 using LiteNet;
-using LiteCommon.Collection;
 using UnityEngine;
 using RENLABEX.Data;
 

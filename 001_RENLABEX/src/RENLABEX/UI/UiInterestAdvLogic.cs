@@ -1,7 +1,6 @@
 using UnityEngine;
 using message;
 using RENLABEX.Data;
-using RENLABEX.Res;
 using RENLABEX.Net;
 using RENLABEX.Game;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using RENLABEX.Data;
-using RENLABEX.Res;
 using message;
 using RENLABEX.Net;
 using RENLABEX.Game;

@@ -1,4 +1,3 @@
-using LiteFramework;
 using LiteCommon;
 using LiteExtra;
 using RENLABEX.Game;

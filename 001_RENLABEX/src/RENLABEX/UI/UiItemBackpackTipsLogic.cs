@@ -5,7 +5,6 @@ using LiteCommon;
 using RENLABEX.Data;
 using LiteExtra;
 using UnityEngine;
-using LiteUI;
 
 namespace RENLABEX.Ui
 {

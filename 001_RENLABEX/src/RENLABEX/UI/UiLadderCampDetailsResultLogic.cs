@@ -1,6 +1,5 @@
 using RENLABEX.Data;
 using UnityEngine;
-using RENLABEX.Tutorial;
 using RENLABEX.Net;
 using RENLABEX.Game;
 

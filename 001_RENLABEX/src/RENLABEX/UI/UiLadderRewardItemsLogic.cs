@@ -1,6 +1,5 @@
 using RENLABEX.Data;
 using RENLABEX.Game;
-using RENLABEX.Game.TunedNum;
 
 namespace RENLABEX.Ui
 {

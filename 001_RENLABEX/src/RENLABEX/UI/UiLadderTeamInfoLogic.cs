@@ -1,9 +1,7 @@
 using System;
 using RENLABEX.Data;
 using RENLABEX.Game;
-using RENLABEX.Game.GuideAssistant;
 using message;
-using RENLABEX.Game.TunedNum;
 
 
 

@@ -1,10 +1,8 @@
 using RENLABEX.Data;
 using RENLABEX.Game;
-using RENLABEX.Utils;
 using LiteExtra;
 using message;
 using RENLABEX.Net;
-using RENLABEX.Game.GuideAssistant;
 
 namespace RENLABEX.Ui
 {

@@ -2,7 +2,6 @@ using RENLABEX.Data;
 using RENLABEX.Game;
 using LiteExtra;
 using message;
-using RENLABEX.Game.TunedNum;
 using UnityEngine;
 
 namespace RENLABEX.Ui

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using RENLABEX.Data;
-using RENLABEX.Res;
 using message;
 using RENLABEX.Net;
 using RENLABEX.Game;

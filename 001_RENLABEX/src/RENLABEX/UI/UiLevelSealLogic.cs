@@ -1,14 +1,7 @@
 using System;
-using Lite_Sky_Bomber;
-using ui;
 using RENLABEX.Data;
 using RENLABEX.Net;
-using RENLABEX.Net.Client;
-using RENLABEX.Class;
 using RENLABEX.Game;
-using ui.game.bag;
-using RENLABEX.Debug;
-using ui.shop;
 
 namespace RENLABEX.Ui
 {

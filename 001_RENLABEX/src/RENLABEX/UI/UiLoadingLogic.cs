@@ -8,7 +8,6 @@ using LiteExtra;
 using RENLABEX.Game;
 using RENLABEX.Engine;
 using RENLABEX.Data;
-using RENLABEX.Game.DramaModle;
 
 namespace RENLABEX.Ui
 {

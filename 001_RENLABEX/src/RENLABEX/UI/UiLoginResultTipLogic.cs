@@ -1,13 +1,6 @@
-using Lite_Sky_Bomber;
-using ui;
 using RENLABEX.Data;
 using RENLABEX.Net;
-using RENLABEX.Net.Client;
-using RENLABEX.Class;
 using RENLABEX.Game;
-using ui.game.bag;
-using RENLABEX.Debug;
-using ui.shop;
 using UnityEngine;
 
 namespace RENLABEX.Ui

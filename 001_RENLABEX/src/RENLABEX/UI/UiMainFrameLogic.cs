@@ -1,11 +1,8 @@
 using System.Collections.Generic;
-using LiteUI;
 using UnityEngine;
 using RENLABEX.Data;
-using RENLABEX.Net2Logic;
 using RENLABEX.Game;
 using LiteCommon;
-using LiteData;
 namespace RENLABEX.Ui
 {
     /// <summary>

@@ -2,9 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using RENLABEX.Game;
 using RENLABEX.Data;
-using UIInterface;
 using message;
-using RENLABEX.Engine.GUIInterface;
 using RENLABEX.Engine;
 using LiteExtra;
 

@@ -3,7 +3,6 @@ using RENLABEX.Game;
 using message;
 using UnityEngine;
 using RENLABEX.Data;
-using BomberDefine;
 
 
 namespace RENLABEX.Ui

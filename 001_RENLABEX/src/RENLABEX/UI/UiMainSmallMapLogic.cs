@@ -1,6 +1,5 @@
 using UnityEngine;
 using RENLABEX.Data;
-using RENLABEX.Res;
 using RENLABEX.Game;
 
 namespace RENLABEX.Ui

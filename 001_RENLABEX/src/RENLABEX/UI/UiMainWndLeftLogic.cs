@@ -1,11 +1,6 @@
-using RENLABEX.Xml;
 using UnityEngine;
 using RENLABEX.Game;
-using Games.GlobeDefine;
 using System.Collections.Generic;
-using TELSAFEN.ToolsForUnity.Tools;
-using Games.LogicObj;
-using Module.Log;
 
 
 namespace RENLABEX.Ui

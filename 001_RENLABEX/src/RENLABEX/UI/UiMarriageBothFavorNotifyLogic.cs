@@ -1,4 +1,3 @@
-using RENLABEX.Common;
 using RENLABEX.Data;
 using RENLABEX.Game;
 using RENLABEX.Net;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.Assertions;
 using RENLABEX.Game;
-using RENLABEX.XmlEx;
 
 namespace RENLABEX.Ui
 {

@@ -1,6 +1,4 @@
 using RENLABEX.Game;
-using TABLE;
-using SPELL;
 
 namespace RENLABEX.Ui
 {

@@ -4,10 +4,7 @@ using RENLABEX.Data;
 using RENLABEX.Ui;
 using RENLABEX.Net;
 using UnityEngine;
-using ui;
 using message;
-using table;
-using Vectrosity;
 using LitJson;
 
 namespace RENLABEX.Ui

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using RENLABEX.Game;
-using TABLE;
-using SPELL;
 
 namespace RENLABEX.Ui
 {

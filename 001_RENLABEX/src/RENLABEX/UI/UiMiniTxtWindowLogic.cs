@@ -1,6 +1,5 @@
 using UnityEngine;
 using LiteExtra;
-using EngineModules;
 
 namespace RENLABEX.Ui
 {

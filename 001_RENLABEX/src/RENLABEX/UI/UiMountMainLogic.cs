@@ -1,4 +1,3 @@
-using UIWidgets;
 using message;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using UIWidgets;
 using UnityEngine;
 using LiteExtra;
 using RENLABEX.Data;

@@ -1,6 +1,5 @@
 using RENLABEX.Data;
 using RENLABEX.Game;
-using RENLABEX.Tools;
 using LiteExtra;
 using System;
 using System.Collections.Generic;

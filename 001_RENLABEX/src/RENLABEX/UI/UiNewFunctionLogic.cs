@@ -2,7 +2,6 @@ using RENLABEX.Data;
 using RENLABEX.Game;
 using LiteCommon;
 using LiteExtra;
-using LiteFramework;
 
 
 namespace RENLABEX.Ui

@@ -1,6 +1,5 @@
 using RENLABEX.Data;
 using RENLABEX.Game;
-using LiteFramework;
 using LiteCommon;
 using LiteExtra;
 using message;

@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
 using LiteCommon;
-using LiteMsipcClient;
-using LiteBase;
 using UnityEngine;
-using RENLABEX.Common;
 using RENLABEX.Net;
 using RENLABEX.Data;
 using RENLABEX.Game;

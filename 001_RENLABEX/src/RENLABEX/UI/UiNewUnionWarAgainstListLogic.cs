@@ -1,8 +1,6 @@
-using RENLABEX.Pb;
 using LiteCommon;
 using System.Collections.Generic;
 using UnityEngine;
-using Bomber.Model;
 using RENLABEX.Game;
 using LiteExtra;
 using RENLABEX.Net;

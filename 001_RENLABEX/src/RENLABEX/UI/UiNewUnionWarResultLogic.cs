@@ -1,8 +1,5 @@
 using RENLABEX.Game;
-using RENLABEX.ExAssetManager;
-using RENLABEX.ExTable;
 using RENLABEX.Data;
-using RENLABEX.Scene;
 using message;
 
 namespace RENLABEX.Ui

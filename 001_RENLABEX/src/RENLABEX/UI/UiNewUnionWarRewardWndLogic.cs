@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using RENLABEX.Game;
-using RENLABEX.ExAssetManager;
 using RENLABEX.Data;
 using LiteExtra;
-using RENLABEX.Network;
 
 namespace RENLABEX.Ui
 {

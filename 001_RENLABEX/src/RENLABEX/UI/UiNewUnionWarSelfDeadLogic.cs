@@ -1,8 +1,5 @@
 using RENLABEX.Game;
-using RENLABEX.ExAssetManager;
 using RENLABEX.Data;
-using RENLABEX.Control;
-using RENLABEX.Network;
 using RENLABEX.Net;
 using message;
 using UnityEngine;

@@ -2,12 +2,9 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using RENLABEX.Game;
-using RENLABEX.ExAssetManager;
 using RENLABEX.Data;
 using message;
 using LiteExtra;
-using RENLABEX.Network;
-using RENLABEX.ExTable;
 
 namespace RENLABEX.Ui
 {

@@ -1,5 +1,4 @@
 using RENLABEX.Game;
-using RENLABEX.ExAssetManager;
 
 namespace RENLABEX.Ui
 {

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using RENLABEX.Game;
-using RENLABEX.ExAssetManager;
-using RENLABEX.User;
 using message;
 
 namespace RENLABEX.Ui

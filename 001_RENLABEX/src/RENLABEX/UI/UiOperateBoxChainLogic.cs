@@ -1,4 +1,3 @@
-using Games.GlobeDefine;
 using RENLABEX.Game;
 using UnityEngine;
 using UnityEngine.Assertions;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using LiteUI;
 using UnityEngine;
 using RENLABEX.Data;
 using LiteExtra;

@@ -1,14 +1,11 @@
 using System;
 using System.Linq;
 using LiteCommon;
-using LiteMsipcClient;
-using LiteBase;
 using UnityEngine;
-using RENLABEX.Common;
 using RENLABEX.Net;
 using RENLABEX.Data;
 using RENLABEX.Game;
-using RENLABEX.Game.CLogicOperateActivity;
+using static RENLABEX.Game.CLogicOperateActivity;
 
 
 namespace RENLABEX.Ui

@@ -3,7 +3,6 @@ using RENLABEX.Game;
 using RENLABEX.Data;
 using RENLABEX.Net;
 using message;
-using RENLABEX.Share;
 
 /// <summary>
 /// 机关物操作界面uilogic

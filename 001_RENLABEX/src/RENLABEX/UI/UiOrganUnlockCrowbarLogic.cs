@@ -3,7 +3,6 @@ using RENLABEX.Game;
 using LiteExtra;
 using RENLABEX.Net;
 using UnityEngine;
-using table;
 using message;
 using LitJson;
 using Object = UnityEngine.Object;

@@ -1,7 +1,6 @@
 using LiteExtra;
 using RENLABEX.Game;
 using RENLABEX.Data;
-using RENLABEX.Avatar;
 
 namespace RENLABEX.Ui
 {

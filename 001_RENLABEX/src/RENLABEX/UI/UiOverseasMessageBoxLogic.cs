@@ -1,6 +1,5 @@
 using System;
 using RENLABEX.Data;
-using Common;
 
 namespace RENLABEX.Ui
 {

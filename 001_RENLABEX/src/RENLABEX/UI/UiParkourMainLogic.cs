@@ -1,7 +1,6 @@
 using RENLABEX.Data;
 using message;
 using RENLABEX.Net;
-using Common;
 using Game = RENLABEX.Game;
 
 namespace RENLABEX.Ui

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using RENLABEX.Game;
-using LiteUI;
 using UnityEngine;
 
 #region using

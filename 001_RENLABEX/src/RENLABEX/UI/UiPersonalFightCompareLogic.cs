@@ -4,7 +4,6 @@ using message;
 using RENLABEX.Game;
 using RENLABEX.Net;
 using RENLABEX.Data;
-using RENLABEX.Component;
 using RENLABEX.Ui;
 using LiteExtra;
 

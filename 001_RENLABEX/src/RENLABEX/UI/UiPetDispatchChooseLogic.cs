@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using RENLABEX.Data;
-using RENLABEX.Extern.UI.ItemModel;
 using RENLABEX.Game;
 using UnityEngine.UI;
 

@@ -2,7 +2,6 @@ using System;
 using message;
 using RENLABEX.Net;
 using Game = RENLABEX.Game;
-using Common;
 
 namespace RENLABEX.Ui
 {

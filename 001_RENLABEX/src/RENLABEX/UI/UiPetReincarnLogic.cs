@@ -2,7 +2,6 @@ using LiteCommon;
 using System.Collections.Generic;
 using RENLABEX.Data;
 using RENLABEX.Game;
-using m2s;
 namespace RENLABEX.Ui
 {
     /// <summary>

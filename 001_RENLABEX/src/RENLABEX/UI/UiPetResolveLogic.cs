@@ -4,7 +4,6 @@ using LiteCommon;
 using LiteExtra;
 using RENLABEX.Data;
 using RENLABEX.Game;
-using m2s;
 using message;
 using Random = System.Random;
 

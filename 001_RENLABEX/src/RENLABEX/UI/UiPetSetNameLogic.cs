@@ -1,6 +1,5 @@
 using LiteCommon;
 using RENLABEX.Game;
-using m2s;
 namespace RENLABEX.Ui
 {
     /// <summary>

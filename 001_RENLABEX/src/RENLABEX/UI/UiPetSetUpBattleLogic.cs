@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using RENLABEX.Game;
-using m2s;
 namespace RENLABEX.Ui
 {
     /// <summary>

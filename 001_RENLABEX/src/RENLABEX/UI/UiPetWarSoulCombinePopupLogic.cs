@@ -1,8 +1,5 @@
 using message;
-using Engine;
-using Engine.Utility;
 using RENLABEX.Game;
-using config;
 using RENLABEX.Data;
 using RENLABEX.Net;
 

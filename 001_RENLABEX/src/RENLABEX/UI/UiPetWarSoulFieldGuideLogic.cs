@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using message;
-using Engine;
-using Engine.Utility;
 using RENLABEX.Game;
-using config;
 using RENLABEX.Data;
 using RENLABEX.Net;
 

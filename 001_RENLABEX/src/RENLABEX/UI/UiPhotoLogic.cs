@@ -1,12 +1,8 @@
 using RENLABEX.Data;
 using RENLABEX.Engine;
-using RENLABEX.Engine.GUIInterface;
 using RENLABEX.Game;
 using RENLABEX.Net;
 using message;
-using SPacks;
-using UIInterface;
-using UIInterface.UiGirlChild;
 using UnityEngine;
 
 namespace RENLABEX.Ui

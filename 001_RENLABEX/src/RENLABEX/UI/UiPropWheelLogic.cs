@@ -1,8 +1,5 @@
 using LiteCommon;
-using LiteMsipcClient;
-using LiteBase;
 using UnityEngine;
-using RENLABEX.Common;
 using RENLABEX.Net;
 using RENLABEX.Data;
 using RENLABEX.Game;

@@ -1,11 +1,5 @@
 using RENLABEX.Game;
-using RENLABEXEngine.MoveControl;
-using RENLABEXEngine.Common;
-using RENLABEX.Net.Message.Main;
-using RENLABEX.Networking;
 using RENLABEX.Data;
-using RENLABEX.Networking.Messsage;
-using LITJson;
 
 namespace RENLABEX.Ui
 {

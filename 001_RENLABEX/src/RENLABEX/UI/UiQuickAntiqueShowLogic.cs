@@ -2,11 +2,9 @@ using System.Collections.Generic;
 using RENLABEX.Game;
 using RENLABEX.Ui;
 using System.Xml.Serialization;
-using ConfigUI;
 using RENLABEX;
 using RENLABEX.Data;
 using UnityEngine;
-using Lite.ExtendClass;
 
 
 namespace RENLABEX.Ui

@@ -3,7 +3,6 @@ using UnityEngine;
 using RENLABEX.Data;
 using message;
 using RENLABEX.Game;
-using RENLABEX.Component;
 using RENLABEX.Net;
 using System;
 

@@ -1,7 +1,5 @@
-using SPELL;
 using RENLABEX.Game;
 using RENLABEX;
-using TABLE;
 
 namespace RENLABEX.Ui
 {

@@ -3,7 +3,6 @@ using System;
 using message;
 using RENLABEX.Game;
 using RENLABEX.Data;
-using RENLABEX.Game.ShopManager;
 
 namespace RENLABEX.Ui
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using RENLABEX.Game;
-using LiteUI;
 using UnityEngine;
 
 #region using

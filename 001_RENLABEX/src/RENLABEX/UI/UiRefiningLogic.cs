@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using LiteExtra;
 using RENLABEX.Game;
-using ui;
 
 using UnityEngine;
 

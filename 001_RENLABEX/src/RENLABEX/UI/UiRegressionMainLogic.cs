@@ -1,5 +1,4 @@
 using RENLABEX.Game;
-using LiteUI;
 using UnityEngine;
 
 #region using

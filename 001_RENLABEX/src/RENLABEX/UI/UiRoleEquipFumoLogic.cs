@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using RENLABEX.Net;
 using RENLABEX.Data;
-using config;
 using RENLABEX.Game;
 
 namespace RENLABEX.Ui

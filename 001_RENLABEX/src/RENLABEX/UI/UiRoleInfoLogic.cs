@@ -1,8 +1,6 @@
-using RENLABEX.Win3D;
 using RENLABEX.Game;
 using message;
 using RENLABEX.Net;
-using RENLABEX.Widget;
 
 namespace RENLABEX.Ui
 {

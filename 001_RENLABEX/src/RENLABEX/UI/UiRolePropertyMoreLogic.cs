@@ -3,8 +3,6 @@ using RENLABEX.Data;
 using RENLABEX.Game;
 using LiteExtra;
 using LiteNet;
-using LiteDebug;
-using Game.IO;
 
 namespace RENLABEX.Ui
 {

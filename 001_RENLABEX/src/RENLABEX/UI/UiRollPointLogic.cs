@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using RENLABEX.Game;
 using RENLABEX.Net;
-using RENLABEX.Widget;
 using RENLABEX.Data;
 using LiteExtra;
 using message;
-using UIExtra;
 
 namespace RENLABEX.Ui
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using RENLABEX.Game;
-using RENLABEX.Widget;
 using UnityEngine;
 using RENLABEX.Data;
 using RENLABEX.Net;

@@ -1,4 +1,3 @@
-using RENLABEX.Win3D;
 using RENLABEX.Game;
 
 namespace RENLABEX.Ui

@@ -1,5 +1,4 @@
 using System;
-using RENLABEX.Win3D;
 using RENLABEX.Game;
 using RENLABEX.Net;
 using message;

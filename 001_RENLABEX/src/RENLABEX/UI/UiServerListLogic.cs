@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using RENLABEX.Game;
-using RENLABEX.Win3D;
 
 namespace RENLABEX.Ui
 {

@@ -1,6 +1,5 @@
 using RENLABEX.Ui;
 using UnityEngine;
-using RENLABEX.Resource;
 using RENLABEX.Game;
 
 namespace RENLABEX.Ui

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using EngineModules;
 using RENLABEX;
 using LiteExtra;
 using RENLABEX.Data;

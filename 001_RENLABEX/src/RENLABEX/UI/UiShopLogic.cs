@@ -2,7 +2,6 @@ namespace RENLABEX.Ui
 {
 	using System.Collections.Generic;
 	using LiteExtra;
-	using RENLABEX.CData;
 	using RENLABEX.Data;
 	using RENLABEX.Game;
     using RENLABEX.Net;

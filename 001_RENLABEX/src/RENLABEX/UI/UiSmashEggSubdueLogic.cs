@@ -1,7 +1,6 @@
 namespace RENLABEX.Ui {
     using UnityEngine;
     using RENLABEX.Game;
-    using RENLABEX.Pb;
     using LiteCommon;
 
     /// <summary>

@@ -3,8 +3,6 @@ namespace RENLABEX.Ui {
     using System;
     using System.Collections.Generic;
     using RENLABEX.Game;
-    using RENLABEX.Pb;
-    using Bomber.Unity;
 
     //砸彩蛋窗口
 

@@ -1,6 +1,5 @@
 using RENLABEX.Game;
 using RENLABEX.Ui;
-using RENLABEX.Utility;
 using UnityEngine;
 
 namespace RENLABEX.UI

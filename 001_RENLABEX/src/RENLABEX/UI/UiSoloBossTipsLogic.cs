@@ -1,6 +1,5 @@
 using UnityEngine;
 using RENLABEX.Ui;
-using RENLABEX.Utility;
 using RENLABEX.Game;
 using RENLABEX.Data;
 

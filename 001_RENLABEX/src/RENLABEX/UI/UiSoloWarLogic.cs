@@ -1,6 +1,5 @@
 using System;
 using RENLABEX.Game;
-using LiteUI;
 using UnityEngine;
 using RENLABEX.Data;
 using message;

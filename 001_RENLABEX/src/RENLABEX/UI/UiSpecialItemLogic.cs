@@ -2,7 +2,6 @@ namespace RENLABEX.Ui
 {
     using UnityEngine;
     using System.Collections.Generic;
-	using RENLABEX.CData;
 	using RENLABEX.Data;
 	using RENLABEX.Game;
 	using LiteExtra;

@@ -1,9 +1,7 @@
 using System;
 using UnityEngine;
 using RENLABEX.Game;
-using RENLABEX.Loader;
 using RENLABEX.Engine;
-using RENLABEX.Command;
 
 namespace RENLABEX.Ui
 {

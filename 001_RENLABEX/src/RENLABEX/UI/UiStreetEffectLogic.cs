@@ -1,7 +1,6 @@
 namespace RENLABEX.Ui
 {
     using RENLABEX.Game;
-    using RENLABEX.Map.MapData.Info;
     using UnityEngine;
 
     /// <summary>

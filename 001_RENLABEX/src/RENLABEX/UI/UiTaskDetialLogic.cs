@@ -5,7 +5,6 @@ namespace RENLABEX.Ui
     using Game;
 
     using RENLABEX.Data;
-    using Proto;
 
     /// <summary>
     /// Confirmation screen for a task, checking team requirements before running the confirm

@@ -1,10 +1,8 @@
 using RENLABEX.Game;
-using ui_TaskWindow;
 using RENLABEX.Data;
 using LiteCommon;
 using LiteExtra;
 using UnityEngine;
-using RENLABEX.Common;
 
 namespace RENLABEX.Ui
 {

@@ -1,9 +1,5 @@
-using image_Deposit;
-using LiteClient;
 using RENLABEX.Data;
 using RENLABEX.Game;
-using RENLABEX.Sound;
-using ui_ItemPutWindow;
 
 namespace RENLABEX.Ui
 {

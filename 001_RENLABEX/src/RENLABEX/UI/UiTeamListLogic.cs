@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using LiteExtra;
 using RENLABEX.Game;
 using RENLABEX.Data;
-using RENLABEX.Chat;
 using RENLABEX.Net;
 
 namespace RENLABEX.Ui

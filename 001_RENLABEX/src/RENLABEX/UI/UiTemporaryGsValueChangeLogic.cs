@@ -1,4 +1,3 @@
-using RENLABEX.ExAssetManager;
 using RENLABEX.Game;
 
 namespace RENLABEX.Ui

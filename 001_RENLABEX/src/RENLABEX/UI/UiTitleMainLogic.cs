@@ -4,7 +4,6 @@ using UnityEngine;
 using RENLABEX.Data;
 using RENLABEX.Game;
 using RENLABEX.Net;
-using RENLABEX.Sound;
 using LiteExtra;
 using message;
 

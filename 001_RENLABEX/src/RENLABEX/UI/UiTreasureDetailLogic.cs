@@ -1,7 +1,6 @@
 using UnityEngine;
 using RENLABEX.Game;
 using RENLABEX.Data;
-using LiteNetwork.Protocol;
 
 namespace RENLABEX.Ui
 {

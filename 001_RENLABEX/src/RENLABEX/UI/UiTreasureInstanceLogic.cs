@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using RENLABEX.Game;
 using RENLABEX.Data;
-using LiteNetwork.Protocol;
 
 namespace RENLABEX.Ui
 {

@@ -1,12 +1,10 @@
 using RENLABEX.Data;
 using RENLABEX.Game;
 using RENLABEX.Net;
-using LiteAsset;
 using LiteCommon;
 using System.Collections.Generic;
 using UnityEngine;
 using LiteExtra;
-using LiteGame;
 using message;
 
 namespace RENLABEX.Ui

@@ -1,9 +1,7 @@
 using RENLABEX.Data;
 using RENLABEX.Game;
 using RENLABEX.Net;
-using LiteAsset;
 using LiteExtra;
-using LiteGame;
 using message;
 using UnityEngine;
 

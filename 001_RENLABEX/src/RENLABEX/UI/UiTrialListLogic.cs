@@ -1,8 +1,6 @@
 using RENLABEX.Data;
 using RENLABEX.Game;
-using LiteAsset;
 using LiteExtra;
-using LiteGame;
 using message;
 using UnityEngine;
 

@@ -1,7 +1,6 @@
 using RENLABEX.Data;
 using RENLABEX.Game;
 using RENLABEX.Net;
-using LiteAsset;
 using LiteCommon;
 using message;
 using System.Collections.Generic;

@@ -2,9 +2,7 @@ using System;
 using RENLABEX.Game;
 using RENLABEX.Ui;
 using RENLABEX.Data;
-using ConfigUI;
 using UnityEngine;
-using Lite.ExtendClass;
 
 namespace RENLABEX.Ui
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using RENLABEX.Game;
 using RENLABEX.Ui;
 using RENLABEX.Data;
-using ConfigUI;
 using System.Xml.Serialization;
 using RENLABEX;
 

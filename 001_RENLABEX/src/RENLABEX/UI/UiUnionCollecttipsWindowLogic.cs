@@ -1,6 +1,5 @@
 using RENLABEX.Game;
 using System.Xml.Serialization;
-using Lite.ExtendClass;
 
 namespace RENLABEX.Ui
 {

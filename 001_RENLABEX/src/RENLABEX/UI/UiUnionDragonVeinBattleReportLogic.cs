@@ -2,11 +2,8 @@ using System.Collections.Generic;
 using RENLABEX.Game;
 using RENLABEX.Ui;
 using System.Xml.Serialization;
-using ConfigUI;
 using RENLABEX;
 using RENLABEX.Data;
-using Lite.Logging;
-using Lite.ExtendClass;
 
 namespace RENLABEX.Ui
 {

@@ -1,7 +1,6 @@
 using RENLABEX.Game;
 using System.Xml.Serialization;
 using UnityEngine;
-using Lite.ExtendClass;
 
 namespace RENLABEX.Ui
 {

@@ -7,7 +7,6 @@ using RENLABEX.Net;
 using message;
 using LiteExtra;
 using UnityEngine;
-using AppDataPersistent;
 
 namespace RENLABEX.Ui
 {

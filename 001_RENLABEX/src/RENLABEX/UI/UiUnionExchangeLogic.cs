@@ -5,7 +5,6 @@ using UnityEngine;
 using message;
 using RENLABEX.Ui;
 using RENLABEX.Net;
-using LiteNetWork;
 using RENLABEX.Game;
 using RENLABEX.Data;
 using LiteCommon;

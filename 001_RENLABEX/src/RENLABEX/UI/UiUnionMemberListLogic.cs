@@ -1,16 +1,10 @@
 using System;
 using System.Collections.Generic;
-using MiniJSON;
 using RENLABEX;
 using RENLABEX.Data;
 using RENLABEX.Game;
 using ProtoBuf;
-using Net.Share;
-using ui_UnionMemberWindow;
 using LiteCommon;
-using LiteClient;
-using RENLABEX.Sound;
-using RENLABEX.Common;
 
 namespace RENLABEX.Ui
 {

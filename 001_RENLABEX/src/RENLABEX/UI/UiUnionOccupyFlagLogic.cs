@@ -2,9 +2,7 @@ namespace RENLABEX.Ui
 {
     using Data;
     using Game;
-    using Proto;
     using UnityEngine;
-    using Battle;
 
     /// <summary>
     /// Screen for guild territory flags (tower entries) with travel and unlock-level lookups.

@@ -2,13 +2,9 @@ using System.Collections.Generic;
 using LiteExtra;
 using RENLABEX.Data;
 using RENLABEX.Engine;
-using RENLABEX.Engine.GUIInterface;
 using RENLABEX.Game;
 using RENLABEX.Net;
 using message;
-using pack;
-using SPacks;
-using UIInterface;
 using UnityEngine;
 
 namespace RENLABEX.Ui

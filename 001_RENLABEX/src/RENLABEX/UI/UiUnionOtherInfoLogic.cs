@@ -1,5 +1,4 @@
 using RENLABEX.Game;
-using UIInterface;
 
 namespace RENLABEX.Ui
 {

@@ -1,6 +1,4 @@
 using RENLABEX.Game;
-using SPacks;
-using UIInterface;
 using UnityEngine;
 using RENLABEX.Data;
 

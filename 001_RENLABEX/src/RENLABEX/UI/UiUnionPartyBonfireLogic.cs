@@ -1,12 +1,8 @@
 using RENLABEX.Engine;
 using RENLABEX.Data;
 using message;
-using SPacks;
 using RENLABEX.Game;
 using RENLABEX.Net;
-using RENLABEX.Resource;
-using RENLABEX.Engine.GUIInterface;
-using UIInterface;
 using UnityEngine;
 
 namespace RENLABEX.Ui

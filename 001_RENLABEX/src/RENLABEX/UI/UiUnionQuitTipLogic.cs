@@ -1,10 +1,8 @@
 using RENLABEX.Game;
 using RENLABEX.Ui;
 using System.Xml.Serialization;
-using ConfigUI;
 using RENLABEX;
 using RENLABEX.Data;
-using Lite.ExtendClass;
 
 
 namespace RENLABEX.Ui

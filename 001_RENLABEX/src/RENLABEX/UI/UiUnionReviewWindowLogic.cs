@@ -1,6 +1,5 @@
 using message;
 using RENLABEX.Game;
-using RENLABEX.Utils;
 using System.Collections.Generic;
 
 namespace RENLABEX.Ui

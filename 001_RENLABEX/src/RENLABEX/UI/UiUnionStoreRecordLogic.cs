@@ -4,7 +4,6 @@ using RENLABEX.Game;
 using UnityEngine;
 using UnityEngine.UI;
 using RENLABEX.Net;
-using LiteNetWork;
 using message;
 
 namespace RENLABEX.Ui

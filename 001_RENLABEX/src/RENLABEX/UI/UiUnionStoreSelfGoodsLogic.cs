@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using RENLABEX.Game;
-using LiteNetWork;
 using message;
 
 namespace RENLABEX.Ui

@@ -1,6 +1,5 @@
 using message;
 using RENLABEX.Game;
-using RENLABEX.Utils;
 
 namespace RENLABEX.Ui
 {

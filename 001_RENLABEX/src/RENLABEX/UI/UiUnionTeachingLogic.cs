@@ -1,5 +1,4 @@
 using RENLABEX.Game;
-using RENLABEX.Utils;
 
 namespace RENLABEX.Ui
 {

@@ -1,7 +1,6 @@
 using message;
 using RENLABEX.Data;
 using RENLABEX.Game;
-using RENLABEX.Utils;
 using System;
 
 namespace RENLABEX.Ui

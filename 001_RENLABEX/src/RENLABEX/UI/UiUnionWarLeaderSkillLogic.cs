@@ -1,8 +1,6 @@
 using RENLABEX.Game;
-using RENLABEX.GUI;
 using RENLABEX.Data;
 using System.Collections.Generic;
-using RENLABEX.Core;
 using RENLABEX.Net;
 
 namespace RENLABEX.Ui

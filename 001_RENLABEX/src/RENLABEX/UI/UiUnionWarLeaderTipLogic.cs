@@ -1,7 +1,5 @@
 using RENLABEX.Game;
-using RENLABEX.GUI;
 using RENLABEX.Data;
-using RENLABEX.Core;
 using RENLABEX.Net;
 
 namespace RENLABEX.Ui

@@ -1,5 +1,4 @@
 using RENLABEX.Game;
-using RENLABEX.GUI;
 using System.Collections.Generic;
 using message;
 using RENLABEX.Net;

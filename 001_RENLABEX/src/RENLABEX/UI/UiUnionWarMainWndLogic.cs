@@ -1,8 +1,5 @@
 using RENLABEX.Game;
-using RENLABEX.GUI;
 using RENLABEX.Data;
-using RENLABEX.Core;
-using RENLABEX.Sound;
 
 namespace RENLABEX.Ui
 {

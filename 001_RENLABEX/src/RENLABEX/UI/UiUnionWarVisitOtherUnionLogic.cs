@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using RENLABEX.Game;
 using RENLABEX.Data;
-using RENLABEX.Module;
-using RENLABEX.Common;
 using Debug = RENLABEX.Lite.Debug;
 
 namespace RENLABEX.Ui

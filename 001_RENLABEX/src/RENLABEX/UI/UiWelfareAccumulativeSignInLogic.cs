@@ -1,11 +1,9 @@
 using RENLABEX;
 using RENLABEX.Ui;
 using UnityEngine;
-using RENLABEX.Resource;
 using RENLABEX.Game;
 using System.Collections.Generic;
 using message;
-using RENLABEX.Message;
 
 namespace RENLABEX.Ui
 {

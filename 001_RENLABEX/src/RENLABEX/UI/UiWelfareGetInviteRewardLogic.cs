@@ -1,9 +1,7 @@
 using RENLABEX.Ui;
 using UnityEngine;
-using RENLABEX.Resource;
 using RENLABEX.Game;
 using message;
-using RENLABEX.Message;
 using RENLABEX.Net;
 using LitJson;
 

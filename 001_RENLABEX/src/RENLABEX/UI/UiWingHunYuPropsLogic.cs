@@ -1,6 +1,5 @@
 using UnityEngine;
 using RENLABEX.Game;
-using Module.Log;
 
 namespace RENLABEX.Ui
 {

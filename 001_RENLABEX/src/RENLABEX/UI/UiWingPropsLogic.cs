@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using LiteExtra;
 using RENLABEX.Game;
 using RENLABEX.Data;
-using LITC.Component.View;
 
 namespace RENLABEX.Ui
 {

@@ -2,8 +2,6 @@ namespace RENLABEX.Ui {
     using System;
     using System.Collections.Generic;
     using UnityEngine;
-    using Bomber.Model;
-    using Bomber.Unity;
 
     public class UiYlylcdLogic : BomberUiLogicBase {
         public const string const_strDesignerPath = "Assets/Source_UI/UISource/Source_Prefab/package_ui_GGLWindow/ui_GGLwindow.prefab";

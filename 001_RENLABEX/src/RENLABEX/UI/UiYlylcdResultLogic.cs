@@ -1,7 +1,5 @@
 namespace RENLABEX.Ui {
     using UnityEngine;
-    using Bomber.Model;
-    using Bomber.Unity;
 
     public class UiYlylcdResultLogic : BomberUiLogicBase {
         public const string const_strDesignerPath = "Assets/Source_UI/UISource/Source_Prefab/package_ui_GGLWindow/ui_WinningResultsWindow.prefab";

@@ -2,14 +2,11 @@ namespace RENLABEX.Ui
 {
     using RENLABEX.Game;
     using RENLABEX.Net;
-    using LiteInterface;
     using message;
     using System;
     using System.Collections.Generic;
     using UnityEngine;
-    using AutoSerialize;
     using LiteCommon;
-    using LiteMessage;
 
     /// <summary>
     /// Entry for one invited member, filled from the server's member list; eState is cast straight

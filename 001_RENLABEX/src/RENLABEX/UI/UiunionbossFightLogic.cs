@@ -1,9 +1,7 @@
 using RENLABEX.Game;
 using RENLABEX.Ui;
 using RENLABEX.Data;
-using ConfigUI;
 using UnityEngine;
-using Lite.ExtendClass;
 
 namespace RENLABEX.Ui
 {

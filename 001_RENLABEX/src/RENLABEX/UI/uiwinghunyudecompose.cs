@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using RENLABEX.Game;
-using Module.Log;
 using message;
 
 namespace RENLABEX.Ui

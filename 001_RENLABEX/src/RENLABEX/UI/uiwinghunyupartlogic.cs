@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using RENLABEX.Game;
-using Module.Log;
 
 namespace RENLABEX.Ui
 {

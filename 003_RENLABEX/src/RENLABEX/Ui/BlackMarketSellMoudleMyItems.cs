@@ -1,6 +1,5 @@
 using RENLABEX.Data;
 using RENLABEX.Game;
-using RENLABEX.Role;
 using RENLABEX.Ui;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,5 @@
 using RENLABEX.Data;
 using RENLABEX.Game;
-using RENLABEX.Role;
 using LiteExtra;
 using System;
 using System.Collections.Generic;

@@ -5,7 +5,6 @@ namespace RENLABEX.Ui
     using Game;
     using UnityEngine;
     using UnityEngine.Events;
-    using CodeStage.AntiCheat.ObscuredTypes;
 
     #endregion using
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using RENLABEX.Ui;
 using RENLABEX.Data;
-using RENLABEX.Module;
 using LiteExtra;
 using UnityEngine;
 

@@ -2,12 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using RENLABEX.Data;
 using RENLABEX.Ui;
-using RENLABEX.Game.Mode;
 using RENLABEX.Game;
-using BomberEngine;
-using lite;
-using RENLABEX.Res;
-using RENLABEX.Game.CLogicWing;
 
 namespace RENLABEX.Ui
 {

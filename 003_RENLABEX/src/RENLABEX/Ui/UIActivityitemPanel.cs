@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using RENLABEX.Lite;
 
 namespace RENLABEX.Ui
 {

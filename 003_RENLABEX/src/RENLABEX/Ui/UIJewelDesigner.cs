@@ -1,9 +1,7 @@
 using System.Collections.Generic;
-using Games.GlobeDefine;
 using RENLABEX.Data;
 using UnityEngine;
 using RENLABEX.Game;
-using Games.LogicObj;
 using LiteExtra;
 
 namespace RENLABEX.Ui

@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using RENLABEX;
-using RENLABEX.CommonDefine;
 using RENLABEX.Data;
 using RENLABEX.Game;
 

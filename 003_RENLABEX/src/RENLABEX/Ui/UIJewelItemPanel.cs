@@ -3,7 +3,6 @@ using UnityEngine;
 using RENLABEX;
 using RENLABEX.Data;
 using RENLABEX.Game;
-using RENLABEX.CommonDefine;
 
 namespace RENLABEX.Ui
 {

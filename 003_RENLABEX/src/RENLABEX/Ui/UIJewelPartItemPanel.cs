@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 
 using RENLABEX;
-using RENLABEX.CommonDefine;
 using RENLABEX.Data;
 using RENLABEX.Game;
 using System;

@@ -1,13 +1,9 @@
-using M2Data;
-using M2Logic;
 using System.Collections.Generic;
 
-using ToolsSharp;
 
 using UnityEngine;
 //tolua.tolua_export
 #region Error
-using UnityEngine.Bomber;
 using UnityEngine.UI;
 using RENLABEX.Data;
 using RENLABEX.Game;

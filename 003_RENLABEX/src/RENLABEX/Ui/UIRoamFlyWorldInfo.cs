@@ -1,7 +1,4 @@
 using UnityEngine;
-using GCS.Util;
-using Spine;
-using Kit.GUI.Container;
 namespace RENLABEX.Ui
 {
     /// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using RENLABEX.Data;
 using RENLABEX.Game;
-using RENLABEX.Resource;
 using LiteExtra;
 using UnityEngine;
 

@@ -4,7 +4,6 @@ using System.Text;
 using RENLABEX.Data;
 using RENLABEX.Game;
 using LiteCommon;
-using Ui;
 
 namespace RENLABEX.Ui
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using US;
 
 namespace RENLABEX.Ui
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using RENLABEX.Game;
-using RENLABEX.Message;
 using UnityEngine;
 
 

@@ -1,5 +1,4 @@
 using RENLABEX.Game;
-using RENLABEX.Message;
 using RENLABEX.Data;
 using UnityEngine;
 

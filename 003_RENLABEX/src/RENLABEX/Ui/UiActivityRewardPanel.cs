@@ -1,11 +1,7 @@
 using System.Collections.Generic;
-using Assets.Scripts.Common.Ui;
-using Assets.Scripts.Ui;
-using Game;
 using RENLABEX.Data;
 using RENLABEX.Game;
 using LitJson;
-using LPM;
 using UnityEngine;
 using LiteCommon;
 

@@ -3,8 +3,6 @@ namespace RENLABEX.Ui
     using UnityEngine;
     using System;
     using System.Collections.Generic;
-    using LiteJson;
-    using Lite;
     using RENLABEX.Game;
     using RENLABEX.Data;
     using LiteExtra;

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using RENLABEX.Game;
 using RENLABEX.Data;
-using RENLABEX.Game.Notification;
 
 namespace RENLABEX.Ui
 {

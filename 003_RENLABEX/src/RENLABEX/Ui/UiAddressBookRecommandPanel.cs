@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using RENLABEX.Game;
-using RENLABEX.Game.Notification;
 
 
 namespace RENLABEX.Ui

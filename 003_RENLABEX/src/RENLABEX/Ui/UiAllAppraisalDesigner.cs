@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using RENLABEX.Data;
-using RENLABEX.TpData;
-using RENLABEX.Table;
-using RENLABEX.Main;
 
 using LiteExtra;
 #pragma warning disable 0649

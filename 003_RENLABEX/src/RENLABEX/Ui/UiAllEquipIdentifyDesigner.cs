@@ -1,8 +1,5 @@
 using System.Collections.Generic;
 using RENLABEX.Data;
-using RENLABEX.TpData;
-using RENLABEX.Table;
-using RENLABEX.Main;
 
 namespace RENLABEX.Ui
 {

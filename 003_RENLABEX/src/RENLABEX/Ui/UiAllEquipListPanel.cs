@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using RENLABEX.Game;
 using RENLABEX.Data;
-using RENLABEX.Net.Message;
 using RENLABEX.Ui;
 using LiteExtra;
 using System.Collections.Generic;

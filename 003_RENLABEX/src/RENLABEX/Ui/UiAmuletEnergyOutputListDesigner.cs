@@ -1,6 +1,5 @@
 #pragma warning disable
 using RENLABEX.Data;
-using CGGame;
 using System;
 using System.Collections.Generic;
 using RENLABEX.Game;

@@ -1,4 +1,3 @@
-using CGGame;
 using RENLABEX.Game;
 using UnityEngine;
 

@@ -1,7 +1,5 @@
 using System;
 using System.Linq;
-using Bomber.Proto;
-using com.nucleus.bomber.lib.seedwork.ui;
 using UnityEngine;
 
 namespace RENLABEX.Ui

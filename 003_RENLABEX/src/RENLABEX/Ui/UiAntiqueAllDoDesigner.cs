@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Bomber.Proto;
-using com.nucleus.bomber.lib.seedwork.ui;
 using RENLABEX.Game;
 using UnityEngine;
 

@@ -1,10 +1,5 @@
-using Bomber.Proto;
-using com.nucleus.bomber.lib.seedwork.ui;
 using RENLABEX.Data;
 using RENLABEX.Game;
-using RENLABEX.Global.Lua;
-using RENLABEX.Item;
-using RENLABEX.Player;
 using LiteCommon;
 using LiteExtra;
 using UnityEngine;

@@ -7,9 +7,6 @@ using LiteExtra;
 using message;
 using RENLABEX.Net;
 using RENLABEX.Data;
-using Entry.Data;
-using RENLABEX.Game.MenuItem;
-using LiteCommon.Package.PackageLoader;
 
 namespace RENLABEX.Ui
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using RENLABEX.Data;
 using RENLABEX.Game;
-using RENLABEX.Game.Message;
 
 namespace RENLABEX.Ui
 {

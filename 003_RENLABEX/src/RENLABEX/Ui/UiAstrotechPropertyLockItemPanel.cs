@@ -1,4 +1,3 @@
-using Data;
 using RENLABEX.Data;
 using LiteExtra;
 using System;

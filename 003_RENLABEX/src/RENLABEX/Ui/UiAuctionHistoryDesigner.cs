@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using RENLABEX.Data;
 using RENLABEX.Game;
-using RENLABEX.Table;
 using LiteExtra;
 
 

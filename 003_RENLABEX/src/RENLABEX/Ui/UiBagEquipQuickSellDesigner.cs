@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using lite;
 using UnityEngine;
 using RENLABEX;
 using RENLABEX.Data;

@@ -1,7 +1,6 @@
 using RENLABEX.Data;
 using RENLABEX.Game;
 using UnityEngine;
-using lite;
 namespace RENLABEX.Ui
 {
     public class UiBagHelper

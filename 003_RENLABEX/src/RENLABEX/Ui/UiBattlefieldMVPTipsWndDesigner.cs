@@ -1,5 +1,4 @@
 using UnityEngine;
-using RENLABEX.Sdk;
 
 namespace RENLABEX.Ui
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using RENLABEX.Game;
 using RENLABEX.Data;
 using RENLABEX.Engine;
-using RENLABEX.Engine.Mobile;
 
 /************************************************
 *功能说明 : 兵佣选择子面板

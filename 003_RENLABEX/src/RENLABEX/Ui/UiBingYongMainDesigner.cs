@@ -4,7 +4,6 @@ using LiteExtra;
 using RENLABEX.Data;
 using RENLABEX.Engine;
 using RENLABEX.Game;
-using RENLABEX.Engine.Mobile;
 
 /************************************************
 *功能说明 : 兵佣的主面板设定

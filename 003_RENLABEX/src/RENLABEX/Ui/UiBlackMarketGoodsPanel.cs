@@ -1,5 +1,4 @@
 using RENLABEX.Data;
-using RENLABEX.Role;
 
 namespace RENLABEX.Ui
 {

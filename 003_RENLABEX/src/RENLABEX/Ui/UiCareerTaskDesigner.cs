@@ -1,9 +1,8 @@
 using RENLABEX;
-using RENLABEX.CommonStruct;
 using RENLABEX.Data;
 using RENLABEX.Game;
 using LiteExtra;
-using TimeCallBack;
+using static TimeCallBack;
 using UnityEngine;
 
 namespace RENLABEX.Ui

@@ -1,9 +1,7 @@
 using RENLABEX.Data;
 using RENLABEX.Game;
-using RENLABEX.Game.Point;
 using LiteCommon;
 using UnityEngine;
-using litjson;
 using System;
 using message;
 

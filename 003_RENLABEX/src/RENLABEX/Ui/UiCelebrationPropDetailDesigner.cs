@@ -1,6 +1,5 @@
 using System;
 using RENLABEX.Game;
-using RENLABEX.Game.Point;
 using UnityEngine;
 
 namespace RENLABEX.Ui

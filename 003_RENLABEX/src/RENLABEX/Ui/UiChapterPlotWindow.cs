@@ -1,12 +1,9 @@
 using UnityEngine;
 using System.Collections;
 using System;
-using LiteCommon.Package.PackageLoader;
 using RENLABEX.Data;
 using RENLABEX.Engine;
 using RENLABEX.Game;
-using RENLABEX.Message;
-using RENLABEX.Message.Notify;
 using TypeCode = LiteCommon.Package.PackageLoader.TypeCode;
 
 namespace RENLABEX.Ui

@@ -4,7 +4,6 @@ using System.Globalization;
 using UnityEngine;
 using RENLABEX.Game;
 using RENLABEX.Data;
-using RENLABEXLib.CData;
 using CChatMsgInfo = RENLABEX.Game.CLogicSocial.CChatMsgInfo;
 
 namespace RENLABEX.Ui

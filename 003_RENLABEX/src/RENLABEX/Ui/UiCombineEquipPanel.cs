@@ -3,8 +3,6 @@ using UnityEngine;
 using LiteExtra;
 using RENLABEX;
 using RENLABEX.Data;
-using RENLABEX.UiEffect;
-using RENLABEX.Module;
 
 namespace RENLABEX.Ui
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using RENLABEX;
 using RENLABEX.Data;
 using RENLABEX.Ui;
-using LiteBase;
 using LiteExtra;
 using UnityEngine;
 

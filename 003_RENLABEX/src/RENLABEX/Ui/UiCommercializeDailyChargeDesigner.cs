@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using LiteCommon;
 using RENLABEX;
-using RENLABEX.Core;
 using RENLABEX.Game;
 
 namespace RENLABEX.Ui

@@ -1,7 +1,6 @@
 using RENLABEX.Data;
 using RENLABEX.Game;
 using LiteExtra;
-using LiteUi;
 using UnityEngine;
 
 namespace RENLABEX.Ui

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using BomberUiFramework;
 using RENLABEX.Game;
 using RENLABEX.Data;
 using RENLABEX.Net;

@@ -1,4 +1,3 @@
-using BomberUiFramework;
 
 
 namespace RENLABEX.Ui

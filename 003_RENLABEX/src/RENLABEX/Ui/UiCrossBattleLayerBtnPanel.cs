@@ -5,7 +5,6 @@ using RENLABEX.Data;
 using RENLABEX.Game;
 using LiteExtra;
 using LiteCommon;
-using BigNumberHelper;
 
 namespace RENLABEX.Ui
 {

@@ -6,7 +6,6 @@ using RENLABEX.Data;
 using RENLABEX.Game;
 using LiteExtra;
 using LiteCommon;
-using BigNumberHelper;
 using System.Collections.Generic;
 
 namespace RENLABEX.Ui

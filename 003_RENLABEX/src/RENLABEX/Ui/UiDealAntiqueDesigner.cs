@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using RENLABEX.Game.CNpcServiceWindowControl;
 using RENLABEX.Game;
 using RENLABEX.Data;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using RENLABEX.Game.CNpcServiceWindowControl;
 using RENLABEX.Game;
 using RENLABEX.Data;
 

@@ -2,11 +2,8 @@ using UnityEngine;
 using RENLABEX.Game;
 using RENLABEX.Net;
 using message;
-using RENLABEX.Engine.EventAction;
 using LiteExtra;
 using RENLABEX.Data;
-using StorySvr;
-using RENLABEX.Audio;
 
 namespace RENLABEX.Ui
 {

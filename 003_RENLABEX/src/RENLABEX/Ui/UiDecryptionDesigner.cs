@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 
 using RENLABEX.Ui;
-using lite;
 
 namespace RENLABEX.Ui{
     [BomberUiPanelEditor]

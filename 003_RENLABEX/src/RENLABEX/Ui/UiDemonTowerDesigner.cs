@@ -5,8 +5,6 @@ using RENLABEX.Data;
 using RENLABEX.Engine;
 using RENLABEX.Game;
 using message;
-using proto;
-using StorySvr;
 using RENLABEX.Net;
 
 using UnityEngine;

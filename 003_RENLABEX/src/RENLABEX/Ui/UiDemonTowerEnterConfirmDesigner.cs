@@ -1,7 +1,6 @@
 using LiteExtra;
 using RENLABEX.Data;
 using message;
-using RENLABEX.Logic;
 using RENLABEX.Game;
 using RENLABEX.Ui;
 using UnityEngine;

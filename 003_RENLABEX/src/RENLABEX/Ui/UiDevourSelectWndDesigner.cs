@@ -1,6 +1,5 @@
 using RENLABEX.Game;
 using LiteCommon;
-using TableTool;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using RENLABEX.Data;
-using renlabex;
 using RENLABEX.Game;
 using LiteExtra;
 

@@ -1,5 +1,4 @@
 using RENLABEX.Data;
-using RENLABEX.Message;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -2,13 +2,8 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using LiteExtra;
-using lite;
 using RENLABEX.Data;
-using RENLABEX.DesignerPattern.StrategyPattern;
 using RENLABEX.Game;
-using RENLABEX.Logic;
-using RENLABEX.Resource;
-using RenlabexRoot;
 using Object = UnityEngine.Object;
 
 namespace RENLABEX.Ui

@@ -1,9 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using LiteExtra;
-using lite;
 using RENLABEX.Data;
-using RENLABEX.Resource;
 
 
 

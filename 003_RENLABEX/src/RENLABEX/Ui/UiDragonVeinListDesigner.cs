@@ -1,5 +1,4 @@
 using RENLABEX.Data;
-using RENLABEX.Logic;
 using UnityEngine;
 
 namespace RENLABEX.Ui

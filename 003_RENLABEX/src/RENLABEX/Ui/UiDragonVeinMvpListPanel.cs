@@ -3,7 +3,6 @@ using RENLABEX;
 using RENLABEX.Game;
 using RENLABEX.DataTemplate;
 using LiteExtra;
-using Common;
 using RENLABEX.Data;
 using System.Collections.Generic;
 using System;

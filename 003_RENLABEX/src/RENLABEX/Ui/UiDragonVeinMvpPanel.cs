@@ -1,4 +1,3 @@
-using Common;
 using RENLABEX.Data;
 using RENLABEX.DataTemplate;
 using RENLABEX.Engine;

@@ -3,7 +3,6 @@ using RENLABEX.Data;
 using UnityEngine;
 using LiteExtra;
 using RENLABEX.DataTemplate;
-using Common;
 
 namespace RENLABEX.Ui
 {

@@ -2,10 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using LiteExtra;
-using lite;
 using RENLABEX.Data;
-using RENLABEX.Resource;
-using RenlabexRoot;
 using RENLABEX.Game;
 
 namespace RENLABEX.Ui

@@ -1,5 +1,4 @@
 using System;
-using Net_Game;
 using RENLABEX.Data;
 using UnityEngine;
 using RENLABEX.Game;

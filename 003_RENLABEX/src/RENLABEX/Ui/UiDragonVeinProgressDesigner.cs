@@ -1,5 +1,3 @@
-using RENLABEX.DesignerPattern.StrategyPattern;
-using RENLABEX.Logic;
 using UnityEngine;
 
 namespace RENLABEX.Ui

@@ -5,7 +5,6 @@ using RENLABEX.Game;
 using RENLABEX.Net;
 using message;
 using RENLABEX.Data;
-using RENLABEX.UI.Page;
 using RENLABEX.Engine;
 
 namespace RENLABEX.Ui

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Net_Game;
 namespace RENLABEX.Ui
 {
     /// <summary>

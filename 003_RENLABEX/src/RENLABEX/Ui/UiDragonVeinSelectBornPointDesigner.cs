@@ -1,6 +1,4 @@
 using UnityEngine;
-using Net_Share;
-using Net_Game;
 using RENLABEX.Game;
 using RENLABEX.Data;
 namespace RENLABEX.Ui

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Net_Game;
 using RENLABEX.Data;
 using UnityEngine;
 using RENLABEX.Game;

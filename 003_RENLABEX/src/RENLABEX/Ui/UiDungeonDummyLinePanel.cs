@@ -1,5 +1,4 @@
 using UnityEngine;
-using RENLABEX.Logic;
 
 
 namespace RENLABEX.Ui

@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using LiteCommon;
 using RENLABEX.Game;
-using RENLABEX.Logic;
-using RENLABEX.Config;
 using RENLABEX.Data;
 
 namespace RENLABEX.Ui

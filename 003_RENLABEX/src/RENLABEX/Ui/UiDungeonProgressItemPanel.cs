@@ -2,7 +2,7 @@ using System;
 using RENLABEX.Game;
 using RENLABEX.Ui;
 using System.Collections.Generic;
-using TimeCallBack;
+using static TimeCallBack;
 using UnityEngine;
 
 namespace RENLABEX.Ui

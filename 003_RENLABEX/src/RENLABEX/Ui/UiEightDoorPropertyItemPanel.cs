@@ -1,5 +1,3 @@
-using Data;
-using EngineCore;
 using RENLABEX.Data;
 using LiteExtra;
 using UnityEngine;

@@ -7,7 +7,6 @@ using LiteExtra;
 
 using RENLABEX.Data;
 using RENLABEX.Game;
-using RENLABEX.Protocol;
 
 namespace RENLABEX.Ui
 {

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using RENLABEX.Dialogs;
 using RENLABEX.Data;
 using RENLABEX.Game;
 

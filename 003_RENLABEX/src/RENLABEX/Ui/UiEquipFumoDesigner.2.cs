@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using UiDesigner;
 using LiteExtra;
 using System.Collections.Generic;
 using RENLABEX.Data;

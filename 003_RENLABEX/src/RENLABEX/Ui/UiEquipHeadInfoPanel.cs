@@ -3,9 +3,7 @@ using UnityEngine;
 using RENLABEX.Game;
 using RENLABEX.Data;
 using RENLABEX.Ui;
-using lite;
 using LiteExtra;
-using RENLABEX.Net.Message;
 
 namespace RENLABEX.Ui
 {

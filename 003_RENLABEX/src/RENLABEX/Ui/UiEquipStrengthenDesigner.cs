@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using RENLABEX.Game;
 using RENLABEX.Data;
 using RENLABEX.Ui;
-using RENLABEX.Tools;
 
 namespace RENLABEX.Ui
 {

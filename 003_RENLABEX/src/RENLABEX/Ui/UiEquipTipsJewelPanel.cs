@@ -2,7 +2,6 @@ using UnityEngine;
 using RENLABEX.Data;
 using RENLABEX.Game;
 using RENLABEX.Ui;
-using RENLABEX.Net.Message;
 using LiteExtra;
 
 namespace RENLABEX.Ui

@@ -2,8 +2,6 @@ using UnityEngine;
 using RENLABEX.Data;
 using RENLABEX.Game;
 using RENLABEX.Ui;
-using lite;
-using RENLABEX.Net.Message;
 
 namespace RENLABEX.Ui
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using LiteNetwork;
 using LitJson;
 using System.Collections.Generic;
 using RENLABEX;

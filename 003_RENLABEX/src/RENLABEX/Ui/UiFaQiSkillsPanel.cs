@@ -1,5 +1,4 @@
 using UnityEngine;
-using LiteNetwork;
 using LitJson;
 using System.Collections.Generic;
 using RENLABEX;

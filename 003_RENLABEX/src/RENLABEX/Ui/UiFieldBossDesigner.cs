@@ -1,12 +1,9 @@
 using System.Collections.Generic;
 using RENLABEX.Data;
 using RENLABEX.Engine;
-using RENLABEX.GameEngine;
 using RENLABEX.Game;
 using UnityEngine;
 using message;
-using RENLABEX.Rpc;
-using RENLABEX.Tools;
 
 namespace RENLABEX.Ui
 {

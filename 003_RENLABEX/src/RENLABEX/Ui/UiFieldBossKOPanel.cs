@@ -1,7 +1,5 @@
 using RENLABEX.Game;
 using RENLABEX.Data;
-using RENLABEX.Tools;
-using RENLABEX.GameEngine;
 using UnityEngine;
 using message;
 

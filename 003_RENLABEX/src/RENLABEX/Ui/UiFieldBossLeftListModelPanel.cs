@@ -1,7 +1,5 @@
 using RENLABEX.Data;
 using RENLABEX.Engine;
-using RENLABEX.Tools;
-using RENLABEX.GameEngine;
 using RENLABEX.Game;
 using UnityEngine;
 using message;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using RENLABEX.Data;
 using RENLABEX.Engine;
-using RENLABEX.Tools;
 using UnityEngine;
 using RENLABEX.Game;
 using message;

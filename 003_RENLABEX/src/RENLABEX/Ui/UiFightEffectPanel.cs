@@ -6,7 +6,6 @@ using RENLABEX.Engine;
 using RENLABEX.Data;
 using RENLABEX.Game;
 
-using RENLABEX.Logic;
 namespace RENLABEX.Ui
 {
 	//战斗特效

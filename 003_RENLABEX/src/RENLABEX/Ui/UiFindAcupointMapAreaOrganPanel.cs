@@ -1,6 +1,5 @@
 using UnityEngine;
 using LiteExtra;
-using ILRCode;
 using RENLABEX.Data;
 using RENLABEX.Game;
 

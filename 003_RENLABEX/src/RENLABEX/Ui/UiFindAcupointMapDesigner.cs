@@ -1,6 +1,5 @@
 using RENLABEX.Game;
 using RENLABEX.Data;
-using RENLABEX.Messenger;
 using System;
 using System.Collections.Generic;
 using System.Text;

@@ -1,4 +1,3 @@
-using Att;
 using RENLABEX;
 using RENLABEX.Data;
 using RENLABEX.Game;

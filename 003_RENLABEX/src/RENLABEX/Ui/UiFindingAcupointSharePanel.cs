@@ -1,5 +1,3 @@
-using Att;
-using Cfg;
 using RENLABEX;
 using RENLABEX.Data;
 using RENLABEX.Game;

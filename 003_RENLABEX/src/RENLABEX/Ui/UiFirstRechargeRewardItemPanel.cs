@@ -2,7 +2,6 @@ using UnityEngine;
 using LiteExtra;
 using RENLABEX.Data;
 using RENLABEX.Game;
-using BomberCore;
 
 namespace RENLABEX.Ui
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using LiteExtra;
 using LiteCommon;
 using RENLABEX.Game;
-using BomberCore;
 
 namespace RENLABEX.Ui
 {

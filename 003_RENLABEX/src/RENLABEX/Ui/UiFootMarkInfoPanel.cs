@@ -1,7 +1,7 @@
 using RENLABEX.Game;
 using UnityEngine;
 using RENLABEX.Data;
-using TimeCallBack;
+using static TimeCallBack;
 using System.Globalization;
 using RENLABEX;
 using RENLABEX.Engine;

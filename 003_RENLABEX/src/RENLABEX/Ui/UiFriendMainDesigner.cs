@@ -7,7 +7,6 @@ namespace RENLABEX.Ui
     using System.Collections.Generic;
     using System.Linq;
     using UnityEngine;
-    using ClientServiceProtocol;
     using LiteExtra;
 
     [BomberUiPanelEditor]

@@ -1,4 +1,3 @@
-using Lite.Logic;
 using UnityEngine;
 
 namespace RENLABEX.Ui

@@ -1,7 +1,6 @@
 using System.Linq;
 using UnityEngine;
 using RENLABEX.Game;
-using RENLABEX.Network;
 
 namespace RENLABEX.Ui
 {

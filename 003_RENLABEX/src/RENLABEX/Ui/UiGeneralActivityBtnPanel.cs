@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using RENLABEX.Game;
-using RENLABEX.Network;
 using RENLABEX.Data;
 
 namespace RENLABEX.Ui

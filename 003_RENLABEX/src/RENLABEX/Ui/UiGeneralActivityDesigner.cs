@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using UnityEngine;
 using RENLABEX.Game;
-using RENLABEX.Network;
 using RENLABEX.Data;
 
 namespace RENLABEX.Ui

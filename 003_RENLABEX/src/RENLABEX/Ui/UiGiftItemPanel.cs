@@ -4,7 +4,6 @@ using RENLABEX.Data;
 using UnityEngine;
 using LiteExtra;
 using RENLABEX.Game;
-using Lite.Logic;
 
 namespace RENLABEX.Ui
 {

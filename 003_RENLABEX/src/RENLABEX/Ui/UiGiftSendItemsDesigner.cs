@@ -5,13 +5,8 @@ using UnityEngine;
 using System.Collections.Generic;
 using RENLABEX.Data;
 using System;
-using RENLABEX.Game.Actor;
-using RENLABEX.Data.DataStruct;
 using LiteExtra;
-using RENLABEX.Network;
-using RENLABEX.Sensor;
 using System.Linq;
-using LiteUi;
 using RENLABEX.Game;
 
 namespace RENLABEX.Ui

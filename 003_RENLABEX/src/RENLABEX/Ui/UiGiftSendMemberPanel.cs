@@ -1,9 +1,6 @@
 using LiteExtra;
 using RENLABEX.Data;
 using RENLABEX.Game;
-using RENLABEX.Game.Actor;
-using RENLABEX.Sensor;
-using RENLABEX.Network;
 using System;
 
 using UnityEngine;

@@ -3,7 +3,6 @@ using RENLABEX.Data;
 using LiteExtra;
 using RENLABEX.Game;
 using System;
-using Lite.Logic;
 using UnityEngine;
 
 namespace RENLABEX.Ui

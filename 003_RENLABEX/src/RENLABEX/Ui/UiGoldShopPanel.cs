@@ -5,8 +5,6 @@ using LiteExtra;
 using RENLABEX;
 using RENLABEX.Game;
 using RENLABEX.Data;
-using RENLABEX.Data.TableTemplate;
-using RENLABEX.Framework;
 namespace RENLABEX.Ui
 {
   public class UiGoldShopPanel : NGUIPanelBase

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using RENLABEX.Data;
 using RENLABEX.Game;
 using RENLABEX.Net;
-using RENLABEX.Sound;
 using UnityEngine;
 using message;
 

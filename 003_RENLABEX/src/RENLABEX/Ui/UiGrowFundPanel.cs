@@ -3,8 +3,6 @@ using System.Linq;
 using RENLABEX.Data;
 using RENLABEX.Game;
 using RENLABEX.Net;
-using RENLABEX.Sound;
-using RENLABEX.Solarmax;
 using UnityEngine;
 using message;
 

@@ -9,7 +9,6 @@ using RENLABEX.Engine;
 using RENLABEX.Data;
 using RENLABEX.Game;
 
-using RENLABEX.Logic;
 using PathologicalGames;
 namespace RENLABEX.Ui
 {

@@ -7,7 +7,6 @@ using RENLABEX.Data;
 using RENLABEX.Ui;
 using System.Xml.Serialization;
 using Debug = UnityEngine.Debug;
-using RENLABEX.Modle;
 
 
 

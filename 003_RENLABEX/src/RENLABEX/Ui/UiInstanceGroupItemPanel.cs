@@ -1,8 +1,6 @@
 using RENLABEX.Game;
 using RENLABEX.Data;
-using RENLABEX.Sound;
 
-using RENLABEX.Design;
 
 using LiteExtra;
 using System.Collections.Generic;

@@ -5,8 +5,6 @@
 using RENLABEX.Game;
 using RENLABEX.Data;
 using RENLABEX.Net;
-using RENLABEX.Sound;
-using RENLABEX.Solarmax;
 using UnityEngine;
 using message;
 

@@ -5,7 +5,6 @@
 using RENLABEX.Game;
 using RENLABEX.Data;
 using RENLABEX.Net;
-using RENLABEX.Sound;
 using UnityEngine;
 using message;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using RENLABEX.Lobby;
 
 namespace RENLABEX.Ui
 {

@@ -1,7 +1,6 @@
 using RENLABEX.Ui;
 using UnityEngine;
 using RENLABEX.Data;
-using RENLABEX.Drama;
 using LiteCommon;
 using RENLABEX.Game;
 

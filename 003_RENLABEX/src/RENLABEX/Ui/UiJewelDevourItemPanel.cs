@@ -3,7 +3,6 @@ using UnityEngine;
 
 using RENLABEX;
 using RENLABEX.Data;
-using RENLABEX.CommonDefine;
 using RENLABEX.Game;
 using LiteCommon;
 

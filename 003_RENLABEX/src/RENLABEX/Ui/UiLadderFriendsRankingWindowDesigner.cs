@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using RENLABEX.Data;
 using RENLABEX.Game;
-using XmlConfig;
 
 namespace RENLABEX.Ui
 {

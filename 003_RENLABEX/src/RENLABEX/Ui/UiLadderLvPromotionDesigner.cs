@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using XmlConfig;
 
 namespace RENLABEX.Ui
 {

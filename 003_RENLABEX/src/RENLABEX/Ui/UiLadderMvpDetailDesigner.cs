@@ -3,7 +3,6 @@ using UnityEngine;
 using RENLABEX.Game;
 using LiteCommon;
 using RENLABEX.Data;
-using RENLABEX.Data.Messages;
 using RENLABEX.Engine;
 
 namespace RENLABEX.Ui

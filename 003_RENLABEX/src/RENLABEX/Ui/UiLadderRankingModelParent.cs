@@ -3,7 +3,6 @@ using UnityEngine;
 using RENLABEX.Game;
 using RENLABEX.Data;
 using LiteExtra;
-using XmlConfig;
 
 namespace RENLABEX.Ui
 {

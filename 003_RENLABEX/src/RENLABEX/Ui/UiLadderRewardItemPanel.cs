@@ -3,9 +3,7 @@ using UnityEngine;
 using RENLABEX.Game;
 using LiteCommon;
 using RENLABEX.Data;
-using RENLABEX.Data.Messages;
 using RENLABEX.Engine;
-using RENLABEX.Service.Common;
 
 namespace RENLABEX.Ui
 {

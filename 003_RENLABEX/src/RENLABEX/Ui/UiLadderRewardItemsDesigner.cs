@@ -3,8 +3,6 @@ using UnityEngine;
 using RENLABEX.Game;
 using System.Collections.Generic;
 using RENLABEX.Data;
-using RENLABEX.Data.Messages;
-using RENLABEX.Extra;
 
 namespace RENLABEX.Ui
 {

@@ -3,7 +3,6 @@ using UnityEngine;
 using RENLABEX.Game;
 using System.Collections.Generic;
 using RENLABEX.Data;
-using RENLABEX.Data.Messages;
 
 namespace RENLABEX.Ui
 {

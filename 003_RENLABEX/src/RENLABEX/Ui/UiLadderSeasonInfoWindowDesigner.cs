@@ -3,9 +3,7 @@ using UnityEngine;
 using RENLABEX.Game;
 using System.Collections.Generic;
 using RENLABEX.Data;
-using RENLABEX.Data.Messages;
 using RENLABEX.Engine;
-using RENLABEX.Service.Common;
 
 namespace RENLABEX.Ui
 {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using RENLABEX.Data;
 using RENLABEX.Game;
 using LiteExtra;
-using LiteUI;
 
 namespace  RENLABEX.Ui
 {

@@ -1,10 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using RENLABEX.Core;
-using RENLABEX.Tools;
-using gcconst;
 using RENLABEX.Game;
-using lx;
 
 namespace RENLABEX.Ui
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using RENLABEX.Data;
 using RENLABEX.Game;
-using RENLABEX.RankingBattle;
 using UnityEngine;
 
 namespace RENLABEX.Ui

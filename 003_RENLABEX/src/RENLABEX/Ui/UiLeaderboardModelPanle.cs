@@ -1,9 +1,6 @@
-using GC;
 using RENLABEX;
 using RENLABEX.Data;
 using RENLABEX.Game;
-using GCNetWork;
-using GGM;
 using UnityEngine;
 
 namespace RENLABEX.Ui

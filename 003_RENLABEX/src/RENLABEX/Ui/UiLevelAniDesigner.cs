@@ -1,4 +1,3 @@
-using CSRaceLibrary;
 using RENLABEX.Data;
 using RENLABEX.Game;
 using System.Collections.Generic;

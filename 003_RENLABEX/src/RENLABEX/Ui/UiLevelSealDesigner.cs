@@ -1,4 +1,3 @@
-using GC;
 using RENLABEX;
 using RENLABEX.Data;
 using RENLABEX.Game;

@@ -4,14 +4,8 @@ using LiteExtra;
 using RENLABEX.Engine;
 using RENLABEX.Game;
 using LiteCommon;
-using RENLABEX.Audio;
-using RENLABEX.CameraCS;
 using RENLABEX.Data;
-using RENLABEX.Debug;
-using RENLABEX.Movie;
 using RENLABEX.Ui;
-using RENLABEX.Triggers;
-using RENLABEX.Guide;
 
 namespace RENLABEX.Ui
 {

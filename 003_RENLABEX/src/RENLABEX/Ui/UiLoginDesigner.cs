@@ -2,14 +2,9 @@ using UnityEngine;
 using LiteCommon;
 using RENLABEX.Engine;
 using RENLABEX.Game;
-using RENLABEX.Resource;
 using RENLABEX.Data;
-using RENLABEX.Platform;
-using RENLABEX.Triggers;
 using RENLABEX.Ui;
-using RENLABEX.Sound;
 using UnityEngine.SceneManagement;
-using RENLABEX.Battles;
 
 namespace RENLABEX.Ui
 {

@@ -5,8 +5,6 @@ using RENLABEX.Data;
 using RENLABEX.Ui;
 using LiteExtra;
 using LiteCommon;
-using RENLABEX.Server;
-using RENLABEX.BlackMarket;
 using System;
 
 namespace RENLABEX.Ui

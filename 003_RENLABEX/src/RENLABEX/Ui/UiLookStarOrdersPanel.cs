@@ -1,5 +1,4 @@
 using UnityEngine;
-using US;
 using RENLABEX.Data;
 using RENLABEX.Game;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using US;
 using RENLABEX.Data;
 using RENLABEX.Game;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using US;
 using RENLABEX.Data;
 
 namespace RENLABEX.Ui

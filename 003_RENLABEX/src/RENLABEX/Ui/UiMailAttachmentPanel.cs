@@ -3,7 +3,6 @@ using LiteExtra;
 using RENLABEX.Ui;
 using RENLABEX.Data;
 using RENLABEX.Game;
-using RENLABEX.ProtocolCSharp;
 using message;
 
 namespace RENLABEX.Ui

@@ -1,7 +1,6 @@
 using RENLABEX.Game;
 using System;
 using System.Collections.Generic;
-using TNetSdk;
 using UnityEngine;
 
 namespace RENLABEX.Ui

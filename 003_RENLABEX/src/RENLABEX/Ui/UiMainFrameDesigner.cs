@@ -1,4 +1,3 @@
-using lite;
 using LiteExtra;
 using RENLABEX.Ui;
 using RENLABEX.Game;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using RENLABEX.Game;
 using System.Collections.Generic;
-using RENLABEX.Common;
 
 namespace RENLABEX.Ui
 {

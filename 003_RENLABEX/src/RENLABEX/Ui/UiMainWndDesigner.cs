@@ -1,16 +1,12 @@
 using UnityEngine;
 using System.Collections;
 using RENLABEX.Game;
-using RENLABEX.Data.Templates;
 using System.Collections.Generic;
-using RENLABEX.Utils;
 using System;
 using LiteCommon;
-using UiCommon;
 using RENLABEX.Data;
 using RENLABEX.Engine;
 using RENLABEX.Game.Manager;
-using RENLABEX.Game.CommonData;
 using RENLABEX.Net;
 using ProtoBuf;
 

@@ -5,7 +5,6 @@ using RENLABEX.Data;
 using RENLABEX.Engine;
 using RENLABEX.Game;
 using RENLABEX.Game.Manager;
-using RENLABEX.Module;
 using LiteCommon;
 using LiteExtra;
 using UnityEngine;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using RENLABEX.Game;
 using LiteCommon.Package;
-using TimeCallBack;
+using static TimeCallBack;
 using UnityEngine;
 
 namespace RENLABEX.Ui

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using RENLABEX.LogicDataBase;
-using Lite;
 using RENLABEX;
 using LiteExtra;
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using RENLABEX;
-using RENLABEX.LogicDataBase;
 using LiteExtra;
 using RENLABEX.Ui;
 

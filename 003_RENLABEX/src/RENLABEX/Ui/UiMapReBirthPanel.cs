@@ -1,10 +1,7 @@
 using UnityEngine;
 using LiteExtra;
 using RENLABEX.Data;
-using RENLABEX.Player;
-using RENLABEX.Scene;
 using RENLABEX.Game;
-using RENLABEX.Sound;
 
 namespace RENLABEX.Ui
 {

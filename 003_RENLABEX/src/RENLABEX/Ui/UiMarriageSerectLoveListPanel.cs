@@ -1,11 +1,8 @@
-using LiteNetwork;
 using UnityEngine;
 using System.Collections.Generic;
 using RENLABEX.Game;
 using RENLABEX;
-using RENLABEX.Game.Mail;
 using RENLABEX.Data;
-using RENLABEX.Game.Entity;
 
 namespace RENLABEX.Ui
 {

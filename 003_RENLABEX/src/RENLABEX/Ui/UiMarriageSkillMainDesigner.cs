@@ -1,10 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using RENLABEX.Data;
-using UniLinq;
 using RENLABEX.Game;
-using RENLABEX.Game.Player;
-using RENLABEX.Game.Entity;
 
 namespace RENLABEX.Ui
 {

@@ -4,11 +4,6 @@ using UnityEngine;
 using LiteCommon;
 using LiteExtra;
 using UnityEngine.UI;
-using RENLABEX.Game.Item;
-using RENLABEX.Game.Player;
-using RENLABEX.Game.PetEvolve;
-using RENLABEX.Proto;
-using RENLABEX.Game.Entity;
 namespace RENLABEX.Ui
 {
     /// <summary>

@@ -1,9 +1,6 @@
 using UnityEngine;
 using RENLABEX.Data;
 using RENLABEX.Game;
-using RENLABEX.Game.Entity;
-using RENLABEX.Game.Item;
-using RENLABEX.Game.Ui;
 
 namespace RENLABEX.Ui
 {

@@ -2,7 +2,6 @@ using System;
 using RENLABEX;
 using UnityEngine;
 using RENLABEX.Data;
-using RENLABEX.Tools;
 using RENLABEX.Game;
 using LiteExtra;
 

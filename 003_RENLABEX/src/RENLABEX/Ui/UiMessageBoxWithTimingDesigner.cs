@@ -1,7 +1,6 @@
 using RENLABEX;
 using UnityEngine;
 using RENLABEX.Data;
-using RENLABEX.Tools;
 
 namespace RENLABEX.Ui
 {

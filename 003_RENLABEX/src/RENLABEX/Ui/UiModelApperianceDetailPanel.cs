@@ -4,8 +4,6 @@ using System.Globalization;
 using LiteExtra;
 using RENLABEX.Data;
 using RENLABEX.Game;
-using RENLABEX.Game.CLogicBackWing;
-using RENLABEX.Game.CLogicWing;
 
 namespace RENLABEX.Ui {
     public class UiModelApperianceDetailPanel : UiItemCommonPanelBase {

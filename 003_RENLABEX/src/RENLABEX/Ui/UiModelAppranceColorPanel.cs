@@ -3,8 +3,6 @@ namespace RENLABEX.Ui
 {
     using RENLABEX.Data;
     using RENLABEX.Engine;
-    using RENLABEX.Game.CLogicBackWing;
-    using RENLABEX.Logic;
     using LitJson;
     using LiteCommon.Package;
     using System;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using RENLABEX.Common;
 using RENLABEX.Data;
 using RENLABEX.Game;
 namespace RENLABEX.Ui

@@ -4,7 +4,6 @@ namespace RENLABEX.Ui
 #region External Namespace
 using System.Collections.Generic;
 using UnityEngine;
-using BomberFramework;
 using RENLABEX.Data;
 using RENLABEX.Game;
 using LiteExtra;

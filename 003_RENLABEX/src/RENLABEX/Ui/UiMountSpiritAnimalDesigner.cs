@@ -1,9 +1,6 @@
-using BomberCommon;
 using RENLABEX.Data;
 using RENLABEX.Engine;
-using RENLABEX.Excel;
 using RENLABEX.Game;
-using RENLABEX.Res;
 using LiteCommon;
 using LiteExtra;
 using UnityEngine;

@@ -1,4 +1,3 @@
-using RENLABEX.Core;
 using RENLABEX.Data;
 using RENLABEX.Game;
 using UnityEngine;

@@ -1,4 +1,3 @@
-using RENLABEX.Core;
 using RENLABEX.Engine;
 using RENLABEX.Game;
 using LiteExtra;

@@ -1,11 +1,9 @@
 using UnityEngine;
-using Lite;
 using RENLABEX.Game;
 using LiteCommon;
 using LiteExtra;
 using RENLABEX.Data;
 using RENLABEX;
-using RENLABEX.GConExt;
 
 namespace RENLABEX.Ui
 {

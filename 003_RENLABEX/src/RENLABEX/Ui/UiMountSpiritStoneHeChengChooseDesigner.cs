@@ -1,5 +1,4 @@
 using UnityEngine;
-using Lite;
 using RENLABEX.Game;
 using System.Collections.Generic;
 using RENLABEX.Data;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Lite;
 using RENLABEX.Game;
 using RENLABEX.Data;
 using System.Collections.Generic;

@@ -3,7 +3,6 @@ using LiteExtra;
 using RENLABEX.Data;
 using RENLABEX.Game;
 using UnityEngine.UI;
-using BomberLogic;
 using UnityEngine;
 
 namespace RENLABEX.Ui 

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using RENLABEX.Data;
 using RENLABEX.Engine;
 using RENLABEX.Game;
-using RENLABEX.GameLogic;
 using LiteExtra;
 using UnityEngine;
 

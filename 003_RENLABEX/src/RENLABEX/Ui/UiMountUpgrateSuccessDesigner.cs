@@ -1,7 +1,7 @@
 using RENLABEX.Data;
 using RENLABEX.Engine;
 using RENLABEX.Game;
-using TimeCallBack;
+using static TimeCallBack;
 using UnityEngine;
 
 namespace RENLABEX.Ui

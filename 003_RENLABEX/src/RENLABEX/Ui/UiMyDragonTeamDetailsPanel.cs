@@ -4,7 +4,6 @@ using RENLABEX.Data;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using RENLABEX.Config;
 
 namespace RENLABEX.Ui
 {

@@ -1,5 +1,4 @@
 using LiteCommon;
-using RENLABEX.Config;
 using RENLABEX.Data;
 using RENLABEX.Game;
 using UnityEngine;

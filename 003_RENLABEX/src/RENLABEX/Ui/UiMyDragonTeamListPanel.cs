@@ -2,11 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using LiteCommon;
 using RENLABEX.Game;
-using RENLABEX.Common;
 using RENLABEX.Data;
-using RENLABEX.Base;
-using gcloud;
-using gcloud_external;
 
 namespace RENLABEX.Ui
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using LiteCommon;
 using RENLABEX.Game;
-using RENLABEX.Common;
 using RENLABEX.Data;
 
 namespace RENLABEX.Ui

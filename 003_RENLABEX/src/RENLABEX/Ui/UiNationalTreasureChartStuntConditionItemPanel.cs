@@ -1,13 +1,10 @@
 namespace RENLABEX.Ui
 {
-    using BomberAI;
     using RENLABEX;
     using RENLABEX.Data;
     using LiteExtra;
     using LitJson;
-    using LuaInterface;
     using message;
-    using Pathfinding;
     using System.Net.Mail;
     using UnityEngine;
     using UnityEngine.UI;

@@ -7,9 +7,7 @@ using RENLABEX.Engine;
 using LiteCommon;
 using LiteCommon.Package;
 using LiteExtra;
-using LiteExtra.LiteGUIString;
 using PathologicalGames;
-using Spine.Unity;
 
 namespace RENLABEX.Ui
 {

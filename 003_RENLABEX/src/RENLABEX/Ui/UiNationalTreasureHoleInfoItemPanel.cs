@@ -1,6 +1,5 @@
 using System;
 using RENLABEX.Data;
-using RENLABEX.Extentions;
 using UnityEngine;
 
 namespace RENLABEX.Ui

@@ -1,4 +1,3 @@
-using lite.extra;
 using System.Collections.Generic;
 using RENLABEX.Data;
 using UnityEngine;

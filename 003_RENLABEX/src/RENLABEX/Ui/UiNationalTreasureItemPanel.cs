@@ -1,6 +1,5 @@
 using RENLABEX.Data;
 using RENLABEX.Game;
-using lite.extra;
 using message;
 using UnityEngine;
 

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using RENLABEX.Game;
 using LiteCommon.Coroutine;
-using LiteCommon.Mathf;
 using LiteExtra;
 
 namespace RENLABEX.Ui

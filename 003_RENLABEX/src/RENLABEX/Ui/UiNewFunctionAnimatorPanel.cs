@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using RENLABEX.Common;
 
 namespace RENLABEX.Ui
 {

@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using RENLABEX.Game;
 using RENLABEX.Data;
-using RENLABEX.Model;
 using UnityEngine;
 using LiteExtra;
-using RENLABEX.Ui.Play;
 
 namespace RENLABEX.Ui
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using RENLABEX.Data;
 using RENLABEX.Game;
-using RENLABEX.Proto;
 using LiteExtra;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-using RENLABEX.UtilsEx;
 using System;
 using UnityEngine;
 using LiteExtra;

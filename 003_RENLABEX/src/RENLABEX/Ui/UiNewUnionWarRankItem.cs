@@ -3,7 +3,6 @@ using RENLABEX.Game;
 using LiteExtra;
 using RENLABEX.Data;
 using LitJson;
-using RENLABEX.Style;
 
 namespace RENLABEX.Ui
 {

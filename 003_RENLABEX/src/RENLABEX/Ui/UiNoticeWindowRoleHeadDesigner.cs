@@ -1,6 +1,5 @@
 using RENLABEX.Data;
 using RENLABEX.Game;
-using JetBrains.Annotations;
 using LiteExtra;
 using System;
 using UnityEngine;

@@ -1,12 +1,10 @@
 using System;
 using System.Collections;
-using CSharpCommon;
 using UnityEngine;
 using RENLABEX.Engine;
 using Object = UnityEngine.Object;
 using RENLABEX.Game;
 using RENLABEX.Data;
-using LiteFramework;
 
 namespace RENLABEX.Ui 
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using RENLABEX.Data;
-using Package;
 
 namespace RENLABEX.Ui
 {

@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using RENLABEX.Data;
 using RENLABEX.Game;
-using LiteFramework;
 
 namespace RENLABEX.Ui 
 {

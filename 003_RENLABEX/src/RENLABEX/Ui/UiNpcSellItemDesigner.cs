@@ -1,5 +1,4 @@
 using RENLABEX.Data;
-using Package;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

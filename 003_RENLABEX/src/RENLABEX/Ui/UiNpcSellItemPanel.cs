@@ -1,5 +1,4 @@
 using RENLABEX.Data;
-using LiteExtra.UI;
 using UnityEngine;
 
 namespace RENLABEX.Ui

@@ -1,10 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
-using LiteExtra.UI;
-using LiteExtra.EntityFramework;
 using RENLABEX.Game;
 using RENLABEX.Data;
-using RENLABEX.Type;
 using RENLABEX.Engine;
 
 namespace RENLABEX.Ui

@@ -1,7 +1,5 @@
 using RENLABEX.Data;
 using RENLABEX.Game;
-using RENLABEX.Type;
-using LiteExtra.UI;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,5 +1,4 @@
 using RENLABEX.Game;
-using LiteExtra.UI;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 

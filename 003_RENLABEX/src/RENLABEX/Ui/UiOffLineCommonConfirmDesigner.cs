@@ -3,8 +3,6 @@ using UnityEngine;
 using Object = UnityEngine.Object;
 using RENLABEX.Game;
 using RENLABEX.Data;
-using LiteFramework;
-using LiteTimer;
 using RENLABEX;
 
 namespace RENLABEX.Ui

@@ -3,7 +3,6 @@ using UnityEngine;
 using Object = UnityEngine.Object;
 using RENLABEX.Game;
 using RENLABEX.Data;
-using LiteFramework;
 
 namespace RENLABEX.Ui
 {

@@ -2,8 +2,6 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 
-using RENLABEX.AppLogic;
-using RENLABEX.Common;
 using RENLABEX.Game;
 using RENLABEX.Data;
 using LiteCommon;

@@ -3,14 +3,12 @@ using System.Collections.Generic;
 using RENLABEX;
 using LiteNet;
 using LiteExtra;
-using AssetPipeline;
 using RENLABEX.Game;
 using RENLABEX.Data;
 using RENLABEX.Engine;
 using RENLABEX.Net;
 using message;
 using ProtoBuf;
-using GameResource;
 
 
 namespace RENLABEX.Ui

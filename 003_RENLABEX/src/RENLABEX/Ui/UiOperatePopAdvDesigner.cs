@@ -1,5 +1,4 @@
 using System;
-using RENLABEX.Common;
 using RENLABEX.Data;
 using RENLABEX.Game;
 using LiteCommon;

@@ -1,9 +1,5 @@
 using LiteExtra;
 using UnityEngine;
-using Engine;
-using Data;
-using ConfigData;
-using ActionEngine;
 using RENLABEX.Engine;
 using RENLABEX.Data;
 

@@ -3,7 +3,6 @@ namespace RENLABEX.Ui
     using System;
     using RENLABEX.Data;
     using RENLABEX.Game;
-    using RENLABEX.Game.Task;
     using LiteExtra;
     using UnityEngine;
 

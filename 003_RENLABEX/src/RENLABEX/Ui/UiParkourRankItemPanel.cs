@@ -2,7 +2,6 @@ namespace RENLABEX.Ui
 {
     using RENLABEX.Data;
     using RENLABEX.Game;
-    using RENLABEX.Game.Task;
     using UnityEngine;
 
     /// <summary>

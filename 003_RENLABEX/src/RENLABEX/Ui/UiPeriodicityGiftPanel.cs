@@ -3,7 +3,6 @@ using RENLABEX.Ui;
 using RENLABEX.Game;
 using LiteCommon;
 using System.Collections.Generic;
-using RENLABEX.Game.Control;
 using RENLABEX.Net;
 using message;
 using ProtoBuf;

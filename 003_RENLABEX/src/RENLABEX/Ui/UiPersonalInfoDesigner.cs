@@ -5,9 +5,7 @@ using RENLABEX.Engine;
 using RENLABEX.Game;
 using RENLABEX.Data;
 using RENLABEX.Ui;
-using RENLABEX.Ui.UiPackage;
 using LiteExtra;
-using TDAPI;
 using RENLABEX;
 
 namespace RENLABEX.Ui

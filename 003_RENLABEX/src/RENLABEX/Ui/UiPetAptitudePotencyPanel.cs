@@ -2,9 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using RENLABEX;
 using LiteExtra;
-using RENLABEX.Utility;
 using RENLABEX.UI;
-using Lite.Helper;
 using RENLABEX.Data;
 using RENLABEX.Game;
 

@@ -1,7 +1,6 @@
 using RENLABEX.Data;
 using RENLABEX.Engine;
 using RENLABEX.Game;
-using Lite.Helper;
 using LiteExtra;
 using System.Collections.Generic;
 using UnityEngine;

@@ -3,11 +3,7 @@
  */
 using RENLABEX.Data;
 using RENLABEX.Game;
-using RENLABEX.Tools.Res;
-using RENLABEX.Tools.Text;
-using RENLABEX.Tools.UI;
 using RENLABEX.Ui;
-using Lite;
 using LiteCommon;
 using LiteExtra;
 using System.Collections.Generic;

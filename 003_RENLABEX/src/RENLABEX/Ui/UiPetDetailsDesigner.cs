@@ -1,4 +1,3 @@
-using Coding;
 using RENLABEX.Data;
 using RENLABEX.Game;
 using LiteExtra;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using RENLABEX.Data;
-using RENLABEX.Driver;
 using RENLABEX.Engine;
 using RENLABEX.Game;
 using UnityEngine;

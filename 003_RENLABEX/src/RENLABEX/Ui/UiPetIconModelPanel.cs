@@ -1,5 +1,4 @@
 using UnityEngine;
-using RENLABEX.Driver;
 using System;
 using RENLABEX.Data;
 using RENLABEX.Game;

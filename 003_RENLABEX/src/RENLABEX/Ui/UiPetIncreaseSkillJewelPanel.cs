@@ -1,4 +1,3 @@
-using RENLABEX.Driver;
 using UnityEngine;
 
 namespace RENLABEX.Ui {

@@ -1,8 +1,6 @@
 using RENLABEX;
 using RENLABEX.Data;
 using RENLABEX.Game;
-using RENLABEX.Res;
-using RENLABEX.Proto;
 using System;
 using UnityEngine;
 /// @ingroup GameUI

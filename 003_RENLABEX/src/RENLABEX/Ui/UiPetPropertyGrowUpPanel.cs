@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Coding;
 using RENLABEX.Data;
 using RENLABEX.Game;
 using LiteExtra;

@@ -1,4 +1,3 @@
-using Coding;
 using RENLABEX.Game;
 using UnityEngine;
 

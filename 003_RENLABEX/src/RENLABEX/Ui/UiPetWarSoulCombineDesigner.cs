@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using RENLABEX.Data;
 using UnityEngine;
-using Toolkits;
 
 namespace RENLABEX.Ui
 {

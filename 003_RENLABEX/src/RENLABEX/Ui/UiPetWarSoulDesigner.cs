@@ -5,7 +5,6 @@ using RENLABEX.Data;
 using RENLABEX.Game;
 using RENLABEX.Ui;
 using RENLABEX.Engine;
-using Engine;
 
 
 namespace RENLABEX.Ui

@@ -1,4 +1,3 @@
-using DataSecret;
 using RENLABEX.Data;
 using RENLABEX.Net;
 using LiteCommon;

@@ -1,6 +1,5 @@
 using RENLABEX.Data;
 using RENLABEX.Game;
-using RENLABEX.MoudlePlay;
 using UnityEngine;
 
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using RENLABEX.Game;
 using RENLABEX.Data;
-using RENLABEX.Game.Vo;
 using LiteExtra;
 using LiteCommon;
 

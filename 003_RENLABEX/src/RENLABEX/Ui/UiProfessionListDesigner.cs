@@ -1,8 +1,5 @@
 using RENLABEX.Data;
 using RENLABEX.Game;
-using RENLABEX.Message;
-using PCustomDataType;
-using PCustomDataType.Define;
 using System;
 using System.Collections.Generic;
 using System.Linq;

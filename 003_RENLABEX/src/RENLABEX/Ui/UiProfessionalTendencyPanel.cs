@@ -1,7 +1,5 @@
-using BomberUiFramework;
 using RENLABEX.Ui;
 using UnityEngine;
-using ToolsForRENLABEX;
 
 
 namespace RENLABEX.Ui

@@ -1,7 +1,6 @@
 using UnityEngine;
 using RENLABEX.Game;
 using System.Collections.Generic;
-using EnumLib;
 using RENLABEX.Data;
 
 namespace RENLABEX.Ui

@@ -3,8 +3,6 @@ using RENLABEX.Ui;
 using RENLABEX.Game;
 using RENLABEX.Data;
 using RENLABEX;
-using RENLABEX.Message;
-using Protocol;
 namespace RENLABEX.Ui
 {
     /// <summary>

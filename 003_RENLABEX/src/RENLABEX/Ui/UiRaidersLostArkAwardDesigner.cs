@@ -1,5 +1,3 @@
-using com.tencent.pandora;
-using deploy;
 using RENLABEX.Data;
 using RENLABEX.Game;
 using message;

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using com.tencent.pandora;
-using deploy;
 using RENLABEX.Data;
 using RENLABEX.Game;
 using message;

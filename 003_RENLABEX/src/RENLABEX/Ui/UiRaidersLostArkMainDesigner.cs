@@ -5,7 +5,6 @@ using message;
 using UnityEngine;
 using LiteExtra;
 using RENLABEX.Engine;
-using RENLABEX.Audio;
 
 namespace RENLABEX.Ui
 {

@@ -6,7 +6,6 @@ using UnityEngine;
 using message;
 using LiteExtra;
 using RENLABEX.Engine;
-using RENLABEX.Audio;
 
 namespace RENLABEX.Ui
 {

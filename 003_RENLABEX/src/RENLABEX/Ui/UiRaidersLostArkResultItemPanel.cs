@@ -4,7 +4,6 @@ using UnityEngine;
 using message;
 using LiteExtra;
 using RENLABEX.Engine;
-using RENLABEX.Audio;
 namespace RENLABEX.Ui
 {
     /// <summary>

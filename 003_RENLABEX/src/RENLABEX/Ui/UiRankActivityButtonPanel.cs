@@ -1,4 +1,3 @@
-using RENLABEX.Common;
 using RENLABEX.Game;
 using UnityEngine;
 

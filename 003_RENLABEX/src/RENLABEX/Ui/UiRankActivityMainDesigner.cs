@@ -3,8 +3,6 @@ using System;
 using System.Collections.Generic;
 using RENLABEX.Game;
 using LitJson;
-using RENLABEX.Network;
-using RENLABEX.Network.Packet;
 using RENLABEX.Data;
 
 namespace RENLABEX.Ui

@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using RENLABEX.Game;
 using LiteExtra;
 using LitJson;
-using RENLABEX.Network;
-using RENLABEX.Network.Packet;
 using RENLABEX.Data;
 
 namespace RENLABEX.Ui

@@ -2,8 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using RENLABEX.Game;
 using LitJson;
-using RENLABEX.Network;
-using RENLABEX.Network.Packet;
 using RENLABEX.Data;
 
 namespace RENLABEX.Ui

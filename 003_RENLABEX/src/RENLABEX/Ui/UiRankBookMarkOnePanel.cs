@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using RENLABEX.Data;
-using RENLABEX.ConstTable;
 
 namespace RENLABEX.Ui
 {

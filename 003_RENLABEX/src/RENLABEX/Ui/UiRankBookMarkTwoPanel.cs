@@ -1,7 +1,6 @@
 using UnityEngine;
 using LiteExtra;
 using RENLABEX.Data;
-using RENLABEX.ConstTable;
 
 namespace RENLABEX.Ui
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using RENLABEX.Data;
-using RENLABEX.ConstTable;
 
 namespace RENLABEX.Ui
 {

@@ -1,11 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 //tolua.tolua_export
-using M2Data;
-using M2Logic;
-using M2Mono;
-using ToolsSharp;
-using UnityEngine.Bomber;
 using UnityEngine.UI;
 using RENLABEX.Data;
 using RENLABEX.Game;

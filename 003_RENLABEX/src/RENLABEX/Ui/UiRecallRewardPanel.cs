@@ -1,11 +1,6 @@
 using System.Collections.Generic;
-using ToolsSharp;
 using UnityEngine;
 //tolua.tolua_export
-using M2Data;
-using M2Logic;
-using M2Mono;
-using UnityEngine.Bomber;
 using UnityEngine.UI;
 using RENLABEX.Data;
 using RENLABEX.Game;

@@ -1,4 +1,3 @@
-using RENLABEX.Core.Iterator;
 using RENLABEX.Data;
 using RENLABEX.Game;
 using UnityEngine;

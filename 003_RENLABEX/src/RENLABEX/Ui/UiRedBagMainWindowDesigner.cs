@@ -1,6 +1,5 @@
 using RENLABEX.Data;
 using RENLABEX.Game;
-using RENLABEX.Resource;
 using System;
 using System.Linq;
 using UnityEngine;

@@ -1,9 +1,7 @@
-using EventHander;
 using RENLABEX.Data;
 using RENLABEX.Game;
 using LiteExtra;
 using UnityEngine;
-using LiteREDDot;
 
 namespace RENLABEX.Ui
 {

@@ -1,11 +1,6 @@
-using ToolsSharp;
 
 using UnityEngine;
 //tolua.tolua_export
-using M2Data;
-using M2Logic;
-using M2Mono;
-using UnityEngine.Bomber;
 using UnityEngine.UI;
 using RENLABEX.Game;
 //tolua.tolua_end

@@ -4,7 +4,6 @@ using LiteExtra;
 using RENLABEX.Game;
 using RENLABEX.Data;
 using LiteCommon;
-using Logic;
 
 namespace RENLABEX.Ui
 {

@@ -3,7 +3,6 @@ using UnityEngine;
 using RENLABEX.Data;
 using RENLABEX.Game;
 using RENLABEX.Engine;
-using TT.Engine;
 
 namespace RENLABEX.Ui
 {

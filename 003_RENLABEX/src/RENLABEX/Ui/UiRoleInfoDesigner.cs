@@ -2,15 +2,11 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using RENLABEX.Data;
-using BomberDesigner;
 using RENLABEX;
 using RENLABEX.Game;
 using RENLABEX.Engine;
 using LiteExtra;
 using UnityEngine.UI;
-using UBB;
-using RenlabexChat;
-using DG.Tweening;
 
 namespace RENLABEX.Ui
 {

@@ -1,7 +1,6 @@
 namespace RENLABEX.Ui
 {
     using Data;
-    using EventSystemExtend;
     using RENLABEX.Game;
     using LiteExtra;
     using System.Collections.Generic;

@@ -5,7 +5,6 @@ using RENLABEX;
 using RENLABEX.Data;
 using RENLABEX.Engine;
 using RENLABEX.Game;
-using RENLABEX.Message;
 
 namespace RENLABEX.Ui
 {

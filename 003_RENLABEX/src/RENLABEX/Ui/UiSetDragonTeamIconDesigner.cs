@@ -1,10 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
-using gcloud;
-using RENLABEX.Common;
 using RENLABEX.Game;
 using RENLABEX.Data;
-using RENLABEX.Base;
 
 namespace RENLABEX.Ui
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using RENLABEX.Ui;
-using Protocol;
 using RENLABEX.Data;
 using RENLABEX.Game;
 namespace RENLABEX.Ui

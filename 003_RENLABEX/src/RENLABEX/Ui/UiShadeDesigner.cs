@@ -1,8 +1,6 @@
 using UnityEngine;
 using RENLABEX;
 using RENLABEX.Game;
-using RENLABEX.Res;
-using RENLABEX.Databox;
 
 namespace RENLABEX.Ui
 {

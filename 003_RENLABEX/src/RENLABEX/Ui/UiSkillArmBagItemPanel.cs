@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using RENLABEX.Ui;
 using RENLABEX.Game;
-using CCSDK;
 
 namespace RENLABEX.Ui
 {

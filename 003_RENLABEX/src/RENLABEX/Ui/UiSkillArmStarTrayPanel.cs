@@ -2,7 +2,6 @@ using LiteExtra;
 using UnityEngine;
 using RENLABEX.Game;
 using RENLABEX.Data;
-using RENLABEX.Utilitys;
 
 namespace RENLABEX.Ui
 {

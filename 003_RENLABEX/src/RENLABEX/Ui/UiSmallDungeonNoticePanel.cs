@@ -1,5 +1,4 @@
 using UnityEngine;
-using UIGestureRecognizers;
 using RENLABEX.Game;
 using RENLABEX.Data;
 

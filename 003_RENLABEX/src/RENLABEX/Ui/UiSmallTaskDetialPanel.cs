@@ -5,11 +5,9 @@ using System.Collections.Generic;
 using LiteNet;
 using RENLABEX.Net;
 using message;
-using bg;
 using RENLABEX;
 using RENLABEX.Game;
 using RENLABEX.Data;
-using LuaInterface;
 
 namespace RENLABEX.Ui
 {

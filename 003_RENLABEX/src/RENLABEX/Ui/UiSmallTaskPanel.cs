@@ -8,22 +8,9 @@ using LiteCommon;
 using Language = global::Language;
 using RENLABEX.Data;
 using RENLABEX.Game;
-using RENLABEX.Ai;
-using RENLABEX.Db;
 using RENLABEX.Net;
-using RENLABEX.Game.Team;
-using RENLABEX.Player;
-using RENLABEX.Game.Shop;
-using RENLABEX.Game.Rank;
-using RENLABEX.Chat;
-using RENLABEX.Game.Friend;
-using RENLABEX.Game.Mail;
-using RENLABEX.Global;
-using RENLABEX.Game.Spirit;
-using RENLABEX.Network;
 
 using UnityEngine;
-using RENLABEX.Common;
 
 namespace RENLABEX.Ui
 {

@@ -1,4 +1,3 @@
-using HLibrary;
 using RENLABEX.Data;
 using RENLABEX.Game;
 using RENLABEX.Ui;

@@ -1,4 +1,3 @@
-using RENLABEX.UiEffect;
 using RENLABEX.Data;
 using LiteExtra;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using renlabex.net;
 using RENLABEX.Data;
 using RENLABEX.Game;
 

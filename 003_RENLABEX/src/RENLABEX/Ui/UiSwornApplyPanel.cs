@@ -2,9 +2,7 @@ using System;
 
 namespace RENLABEX.Ui {
     using UnityEngine;
-    using RENLABEX.UiDesigner;
     using RENLABEX;
-    using Io.Protocol.Match;
 
     /// <summary>
     /// One candidate entry in the sworn-brotherhood list; apply and invite both report the same

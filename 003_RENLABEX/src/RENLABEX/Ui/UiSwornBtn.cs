@@ -7,7 +7,6 @@ namespace RENLABEX.Ui
 	using RENLABEX.Data;
 	using RENLABEX.Engine;
 	using RENLABEX.Game;
-	using RENLABEX.Network;
 	using LiteCommon;
 	using LiteExtra;
 

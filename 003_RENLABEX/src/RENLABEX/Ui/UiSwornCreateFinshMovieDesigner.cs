@@ -1,7 +1,5 @@
 using UnityEngine;
-using RENLABEX.UiDesigner;
 using RENLABEX;
-using Io.Protocol.Match;
 
 namespace RENLABEX.Ui {
     public class UiSwornCreateFinshMovieDesigner : NGUIDesignerBase {

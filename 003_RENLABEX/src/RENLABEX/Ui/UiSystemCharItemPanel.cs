@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using RENLABEX.Game.CLogicSocial;
 using UnityEngine;
 
 namespace RENLABEX.Ui

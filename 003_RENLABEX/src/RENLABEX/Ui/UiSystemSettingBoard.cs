@@ -4,10 +4,6 @@ using System.Collections.Generic;
 using RENLABEX;
 using RENLABEX.Game;
 using RENLABEX.Engine;
-using RENLABEX.Res;
-using RENLABEX.Message2;
-using RENLABEX.Databox;
-using Protocol2;
 
 namespace RENLABEX.Ui
 {

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using lite.triggerbox;
 using System;
-using lite;
 using RENLABEX.Data;
 using RENLABEX.Game;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using RENLABEX.Ui;
-using UIGestureRecognizers;
 using UnityEngine;
 
 namespace RENLABEX.Ui

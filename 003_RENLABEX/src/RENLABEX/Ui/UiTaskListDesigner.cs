@@ -1,7 +1,5 @@
 using UnityEngine;
-using lite.triggerbox;
 using System;
-using lite;
 using RENLABEX.Data;
 using RENLABEX.Game;
 using System.Collections.Generic;

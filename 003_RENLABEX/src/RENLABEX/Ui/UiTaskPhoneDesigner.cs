@@ -6,11 +6,8 @@ namespace RENLABEX.Ui
 
 	using RENLABEX.Game;
 	using RENLABEX.Data;
-	using RENLABEX.Cmd;
 	using RENLABEX.Engine;
-	using RENLABEX.Network;
 	using NetMessage = RENLABEX.Network.NetMessage;
-	using RENLABEX.NetState;
 	using LiteExtra;
 	public class UiTaskPhoneDesigner:NGUIDesignerBase {
     #region UIReference

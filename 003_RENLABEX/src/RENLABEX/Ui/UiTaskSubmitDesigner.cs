@@ -1,6 +1,4 @@
 using UnityEngine;
-using lite.triggerbox;
-using lite;
 using RENLABEX.Data;
 using RENLABEX.Game;
 using System.Collections.Generic;

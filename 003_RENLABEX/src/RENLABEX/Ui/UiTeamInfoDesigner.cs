@@ -1,12 +1,8 @@
 using System;
 using System.Collections.Generic;
-using BehaviorDesigner.Runtime;
-using UICORE;
 using UnityEngine;
-using RENLABEX.Common;
 using RENLABEX.Data;
 using RENLABEX.Engine;
-using RENLABEX.Engine.UTools;
 using RENLABEX.Game;
 using RENLABEX.Net;
 using LiteCommon;

@@ -3,15 +3,9 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using RENLABEX;
-using RENLABEX.Se;
 using RENLABEX.Game;
 using RENLABEX.Net;
-using STransform;
 using RENLABEX.Data;
-using RENLABEX.Common.Tools;
-using RENLABEX.Logic;
-using LiteRpc;
-using LiteAttribute;
 using LiteExtra;
 
 namespace RENLABEX.Ui

@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using RENLABEX.Data;
 using RENLABEX.Game;
-using RENLABEX.Model;
-using RENLABEX.MsgStruct;
 
 namespace RENLABEX.Ui
 {

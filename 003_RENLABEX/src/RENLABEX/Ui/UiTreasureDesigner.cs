@@ -3,7 +3,6 @@ using RENLABEX.Game;
 using RENLABEX.Data;
 using LiteExtra;
 using System.Collections.Generic;
-using AssetBundles;
 
 namespace RENLABEX.Ui
 {

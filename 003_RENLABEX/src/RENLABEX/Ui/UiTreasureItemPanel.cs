@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using LiteExtra;
 using RENLABEX.Data;
 using RENLABEX.Game;
-using RENLABEX.Proto;
 using UnityEngine;
 
 namespace RENLABEX.Ui

@@ -1,4 +1,3 @@
-using GameCmd;
 using RENLABEX.Data;
 using RENLABEX.Game;
 using UnityEngine;

@@ -1,8 +1,6 @@
 using System;
 using RENLABEX.Data;
 using RENLABEX.Game;
-using RENLABEX.Proto;
-using GameCmd;
 using UnityEngine;
 
 namespace RENLABEX.Ui

@@ -1,7 +1,6 @@
 using System;
 using RENLABEX.Data;
 using RENLABEX.Game;
-using RENLABEX.Proto;
 using UnityEngine;
 
 namespace RENLABEX.Ui

@@ -1,23 +1,9 @@
 using System.Collections.Generic;
-using Corelib.Utils;
-using com.u3d.bases.display.controler;
-using com.u3d.bases.loader;
 using UnityEngine;
-using com.game.module.core;
-using com.game.module.test;
-using com.game.module.fight;
-using com.game.Public.Confirm;
-using com.game.module.PVP;
-using com.u3d.bases.debug;
-using com.game;
-using com.game.manager;
-using RENLABEX.Manager;
-using com.game.sound;
 using RENLABEX.Data;
 using RENLABEX.Ui;
 using RENLABEX;
 using RENLABEX.Game;
-using RENLABEX.Game.UseItem;
 
 namespace RENLABEX.Ui
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using RENLABEX.Common;
 
 namespace RENLABEX.Ui
 {

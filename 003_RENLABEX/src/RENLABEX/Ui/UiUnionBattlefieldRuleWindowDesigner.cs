@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using RENLABEX.Sdk;
 using RENLABEX.Game;
 
 namespace RENLABEX.Ui

@@ -1,15 +1,9 @@
 using System;
 using System.Collections.Generic;
-using BomberNetwork;
-using BomberNetwork.Client;
 using UnityEngine;
 using LiteExtra;
 using RENLABEX.Data;
-using RENLABEX.Logic;
 using RENLABEX.Game;
-using BomberNetwork.Client.Network.Udp;
-using BomberNetwork.Client.Network.http;
-using BomberNetwork.Client.Network.tcp;
 using RENLABEX;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using cc;
 using RENLABEX.Data;
 using RENLABEX.Game;
 using LiteExtra;

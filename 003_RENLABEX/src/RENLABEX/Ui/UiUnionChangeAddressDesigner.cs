@@ -1,4 +1,3 @@
-using cc;
 using RENLABEX.Data;
 using LiteExtra;
 using UnityEngine;

@@ -1,4 +1,3 @@
-using cc;
 using RENLABEX.DataTemplate;
 using UnityEngine;
 

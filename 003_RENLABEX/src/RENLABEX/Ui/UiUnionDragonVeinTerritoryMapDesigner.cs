@@ -5,7 +5,6 @@ using UnityEngine;
 using LiteCommon;
 using RENLABEX.Game;
 using RENLABEX.Data;
-using CSharpPool;
 
 namespace RENLABEX.Ui
 {

@@ -1,7 +1,6 @@
 using RENLABEX.Data;
 using RENLABEX.Game;
 using LiteExtra;
-using LiteNetLib.Utils;
 using UnityEngine;
 
 namespace RENLABEX.Ui

@@ -1,6 +1,5 @@
 using System;
 using RENLABEX.Game;
-using LiteNetLib.Utils;
 using UnityEngine;
 
 namespace RENLABEX.Ui

@@ -4,7 +4,6 @@ namespace RENLABEX.Ui
     using RENLABEX.Data;
     using RENLABEX.Game;
     using LiteExtra;
-    using LiteExtra.AsyncLoad;
     using System;
     using UnityEngine;
     using Object = UnityEngine.Object;

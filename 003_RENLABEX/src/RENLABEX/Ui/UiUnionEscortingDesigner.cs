@@ -1,12 +1,8 @@
 using UnityEngine;
-using LT.XmlUI;
 using RENLABEX.Game;
-using LT.GameUnit;
 using LiteExtra;
 using RENLABEX.Data;
-using LT.AssetBundles;
 using RENLABEX.DataTemplate;
-using RENLABEX.Sound;
 
 namespace RENLABEX.Ui
 {

@@ -1,13 +1,9 @@
 using UnityEngine;
-using LT.XmlUI;
 using RENLABEX.Game;
-using LT.GameUnit;
 using System;
 using LiteExtra;
 using RENLABEX.Data;
-using LT.AssetBundles;
 using RENLABEX.DataTemplate;
-using RENLABEX.Sound;
 using System.Collections.Generic;
 
 namespace RENLABEX.Ui

@@ -5,7 +5,6 @@ using RENLABEX;
 using RENLABEX.Engine;
 using RENLABEX.Ui;
 using RENLABEX.Game;
-using RENLABEX.Log;
 using RENLABEX.Data;
 
 namespace RENLABEX.Ui

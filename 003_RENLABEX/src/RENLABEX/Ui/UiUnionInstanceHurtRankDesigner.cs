@@ -6,7 +6,6 @@ using RENLABEX.Engine;
 using RENLABEX.Ui;
 using RENLABEX.Game;
 using RENLABEX.Data;
-using RENLABEX.Log;
 
 namespace RENLABEX.Ui
 {

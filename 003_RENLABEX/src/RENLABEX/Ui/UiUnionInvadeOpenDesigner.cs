@@ -2,7 +2,6 @@ using Bomber;
 using RENLABEX.Data;
 using RENLABEX.Engine;
 using RENLABEX.Game;
-using RenlabexUinty;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

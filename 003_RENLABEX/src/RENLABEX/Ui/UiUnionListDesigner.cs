@@ -5,7 +5,6 @@ using UnityEngine;
 using System;
 using Random = UnityEngine.Random;
 using System.Collections.Generic;
-using RENLABEX.MiniLanguage;
 using RENLABEX;
 
 namespace RENLABEX.Ui

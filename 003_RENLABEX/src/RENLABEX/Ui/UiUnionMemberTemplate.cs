@@ -1,9 +1,7 @@
 using UnityEngine;
 using RENLABEX.Game;
 using RENLABEX.Data;
-using LiteViewTable;
 using LiteExtra;
-using LiteTools;
 
 namespace RENLABEX.Ui
 {

@@ -1,9 +1,7 @@
 using LiteCommon;
 using LiteExtra;
-using Game;
 using RENLABEX.Data;
 using RENLABEX.Game;
-using Designer;
 using System.Collections.Generic;
 using UnityEngine;
 namespace RENLABEX.Ui

@@ -5,7 +5,6 @@ using RENLABEX.Data;
 using LiteExtra;
 using RENLABEX;
 using LiteCommon;
-using BomberExtention;
 namespace RENLABEX.Ui
 {
     /// <summary>

@@ -4,7 +4,6 @@ using RENLABEX.Data;
 using LiteExtra;
 using LiteCommon;
 using RENLABEX;
-using BomberExtention;
 
 namespace RENLABEX.Ui
 {

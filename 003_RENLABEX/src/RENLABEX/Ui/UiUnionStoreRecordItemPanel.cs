@@ -1,7 +1,6 @@
 using UnityEngine;
 using RENLABEX.Data;
 using RENLABEX.Net;
-using RENLABEX.UiLogic;
 using RENLABEX.Game;
 namespace RENLABEX.Ui
 {

@@ -2,10 +2,7 @@ using LiteExtra;
 using RENLABEX.UI;
 using RENLABEX.Game;
 using RENLABEX.Data;
-using RENLABEX.UI.Explain;
-using Exchange;
 using message;
-using RENLABEX.Process;
 using UnityEngine;
 
 namespace RENLABEX.Ui

@@ -4,10 +4,7 @@ using LiteExtra;
 using RENLABEX.UI;
 using RENLABEX.Game;
 using RENLABEX.Data;
-using RENLABEX.UI.Explain;
-using Exchange;
 using message;
-using RENLABEX.Process;
 using UnityEngine;
 
 namespace RENLABEX.Ui

@@ -3,12 +3,10 @@ using System.Collections.Generic;
 
 using UnityEngine;
 
-using GcUi;
 using RENLABEX;
 using RENLABEX.Data;
 using RENLABEX.Game;
 using LiteExtra;
-using RENLABEX.Config;
 
 namespace RENLABEX.Ui
 {

@@ -1,5 +1,4 @@
 using RENLABEX.Game;
-using RENLABEX.Game.UI;
 using UnityEngine;
 using LiteExtra;
 

@@ -1,7 +1,5 @@
 using UnityEngine;
 using LiteNet;
-using proto_ids;
-using pbc;
 using ProtoBuf;
 using RENLABEX.Game;
 using RENLABEX.Net;

@@ -2,8 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using LiteNet;
 using System;
-using proto_ids;
-using pbc;
 using ProtoBuf;
 using RENLABEX.Game;
 using RENLABEX.Net;

@@ -3,7 +3,6 @@ using RENLABEX;
 using RENLABEX.Engine;
 using RENLABEX.Ui;
 using RENLABEX.Game;
-using RENLABEX.Log;
 using RENLABEX.Data;
 using RENLABEX.Net;
 

@@ -1,9 +1,8 @@
 using RENLABEX.Data;
 using RENLABEX.Game;
-using RENLABEX.Game.UnionBossManager;
+using static RENLABEX.Game.UnionBossManager;
 using System.Collections.Generic;
 using UnityEngine;
-using RENLABEX.Message;
 
 namespace RENLABEX.Ui
 {

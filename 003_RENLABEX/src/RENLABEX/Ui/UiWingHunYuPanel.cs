@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using ME;
 using UnityEngine;
 using RENLABEX.Game;
 using RENLABEX.Data;

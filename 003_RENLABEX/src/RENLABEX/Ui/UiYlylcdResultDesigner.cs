@@ -1,6 +1,4 @@
 //tolua.tolua_export
-using M2Data;
-using M2Logic;
 using LitJson;
 using System;
 using System.Collections.Generic;
@@ -8,7 +6,6 @@ using System.Collections.Generic;
 
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.Bomber;
 using RENLABEX.Game;
 //tolua.tolua_end
 

@@ -1,8 +1,4 @@
-using M2Data;
-using M2Logic;
-using M2Mono;
 using UnityEngine;
-using UnityEngine.Bomber;
 using UnityEngine.UI;
 
 using RENLABEX.Game;

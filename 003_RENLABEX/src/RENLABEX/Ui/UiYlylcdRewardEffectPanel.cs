@@ -1,9 +1,4 @@
-using M2Data;
-using M2Logic;
-using M2Mono;
-using ToolsSharp;
 using UnityEngine;
-using UnityEngine.Bomber;
 using UnityEngine.UI;
 #region Error
 //tolua.tolua_export

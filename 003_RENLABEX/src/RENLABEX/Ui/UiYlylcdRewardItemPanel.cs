@@ -1,9 +1,5 @@
 using LiteCommon;
-using M2Data;
-using M2Logic;
-using M2Mono;
 using UnityEngine;
-using UnityEngine.Bomber;
 using UnityEngine.UI;
 
 using RENLABEX.Game;

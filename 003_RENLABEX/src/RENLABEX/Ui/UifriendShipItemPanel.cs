@@ -1,6 +1,5 @@
 using RENLABEX.Game;
 using RENLABEX.Data;
-using Lite.Logic;
 using LiteExtra;
 using UnityEngine;
 

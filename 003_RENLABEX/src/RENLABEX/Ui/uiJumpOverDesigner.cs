@@ -1,8 +1,6 @@
 using UnityEngine;
 using RENLABEX.Game;
-using RENLABEX.Param;
 using RENLABEX.Data;
-using RENLABEX.Battle;
 using RENLABEX.Net;
 
 namespace RENLABEX.Ui

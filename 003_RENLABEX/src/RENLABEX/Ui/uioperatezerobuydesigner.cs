@@ -1,12 +1,9 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using RENLABEX.Common;
 using RENLABEX.Data;
 using RENLABEX.Game;
 using RENLABEX.Engine;
-using RENLABEX.Logic;
-using RENLABEX.Engine.Network.Protocol;
 using LiteExtra;
 using LiteCommon;
 

@@ -1,10 +1,8 @@
-using LiteCommon.Resource;
 using UnityEngine;
 using RENLABEX.Data;
 using RENLABEX.Game;
 using RENLABEX.Ui;
 using LiteExtra;
-using LiteFramework.Call;
 
 namespace RENLABEX.Engine.Movie
 {

@@ -4,11 +4,7 @@ using RENLABEX.Data;
 using RENLABEX.Game;
 using RENLABEX.Ui;
 using LiteCommon.Package;
-using LiteCommon.Resource;
 using UnityEngine;
-using LiteFramework.Engine;
-using LiteFramework.Call;
-using LiteFramework.Call.Base;
 
 namespace RENLABEX.Engine.Movie
 {

@@ -2,8 +2,6 @@ using UnityEngine;
 using RENLABEX.Game;
 using RENLABEX.Ui;
 using LiteExtra;
-using ATP;
-using ATP.Game;
 
 namespace RENLABEX.Game.Manager
 {

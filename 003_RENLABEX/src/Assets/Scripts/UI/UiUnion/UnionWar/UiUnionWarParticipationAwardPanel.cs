@@ -1,4 +1,3 @@
-using L2FU.Script.UI.UiDragon;
 using RENLABEX;
 using RENLABEX.Data;
 using RENLABEX.Engine;
@@ -6,7 +5,6 @@ using RENLABEX.Game;
 using RENLABEX.Ui;
 using UnityEngine;
 using System.Collections.Generic;
-using CFClientAI;
 using LiteExtra;
 
 namespace Assets.Scripts.UI.UiUnion.UnionWar
