@@ -5,6 +5,7 @@ using System.IO;
 using RENLABEX.Engine;
 using RENLABEX.Data;
 using LiteExtra;
+using static LiteCommon.PoolFactory;
 
 namespace RENLABEX.Game
 {

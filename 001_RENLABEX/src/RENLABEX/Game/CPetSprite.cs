@@ -1,4 +1,5 @@
 using UnityEngine;
+using static RENLABEX.Engine.ResourceManager;
 
 namespace RENLABEX.Game
 {

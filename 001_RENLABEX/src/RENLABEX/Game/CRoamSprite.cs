@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using RENLABEX.Engine;
+using static PublicConst;
 using RENLABEX.Data;
 
 namespace RENLABEX.Game

@@ -1,6 +1,7 @@
 namespace RENLABEX.Ui
 {
     using RENLABEX.Game;
+    using static RENLABEX.Map.MapData.Info;
     using UnityEngine;
 
     /// <summary>

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using RENLABEX.Data;
 using RENLABEX.Ui;
 using RENLABEX.Game;
+using static RENLABEX.Game.CLogicWing;
 
 namespace RENLABEX.Ui
 {

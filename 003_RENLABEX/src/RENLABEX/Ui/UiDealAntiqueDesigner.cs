@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using static RENLABEX.Game.CNpcServiceWindowControl;
 using RENLABEX.Game;
 using RENLABEX.Data;
 

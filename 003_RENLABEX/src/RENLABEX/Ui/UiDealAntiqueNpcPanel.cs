@@ -3,6 +3,7 @@ using UnityEngine;
 using RENLABEX.Game;
 using RENLABEX.Data;
 using LiteExtra;
+using static RENLABEX.Game.CNpcServiceWindowControl;
 
 namespace RENLABEX.Ui
 {

@@ -1,4 +1,5 @@
 using UnityEngine;
+using static RENLABEX.Game.CNpcServiceWindowControl;
 using RENLABEX.Game;
 using RENLABEX.Data;
 

@@ -3,6 +3,7 @@ namespace RENLABEX.Ui
 {
     using RENLABEX.Data;
     using RENLABEX.Engine;
+    using static RENLABEX.Game.CLogicBackWing;
     using LitJson;
     using LiteCommon.Package;
     using System;

@@ -1,5 +1,6 @@
 using RENLABEX.Data;
 using RENLABEX.Engine;
+using static RENLABEX.Engine.ResourceManager;
 using RENLABEX.Game;
 using LiteCommon;
 using LiteExtra;

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 
+using static RENLABEX.Game.CLogicSocial;
 using UnityEngine;
 
 namespace RENLABEX.Ui
