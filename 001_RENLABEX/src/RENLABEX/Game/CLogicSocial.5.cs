@@ -1074,10 +1074,7 @@ namespace RENLABEX.Game
 
             ITMGContext.GetInstance().ExitRoom();
         }
-        public delegate void DelegateVoiceUpload(bool bVoiceMessage);
-        public delegate void DelegateOnChangeMicAndSpeakerState();
 
-        public delegate void DelegateOnMemberVoice(int memberId);
     }
 
 }

@@ -62,7 +62,6 @@ namespace RENLABEX.Game
         public OtherPlayerBasicInfo OtherPlayerBasicInfo { get { return m_OtherPlayerBasicInfo; } }
 
         private CMoudlePlay m_iMoudlePlay;
-        public CMoudlePlay MoudlePlay { get { return m_iMoudlePlay; } }
         /// <summary>
         /// Maps a voice file id to an index; the static counter is shared across all instances of
         /// this class.
@@ -535,10 +534,6 @@ namespace RENLABEX.Game
         public DelegateTrackEnemy OnTrackEnemyNotify;
         public DelegateBeginTransferToEnemy OnBeginTransferToEnemyNotify;
 
-        public E_FriendType CurrentFriendType
-        {
-            get { return m_CurrentFriendType; }
-        }
         private List<int> ltSelectRoleId = new List<int>();
 
         private List<FriendInfo> m_ltEnemyList = new List<FriendInfo>();

@@ -8,7 +8,6 @@ namespace RENLABEX.Game
         /// <summary>
         /// 主界面
         /// </summary>
-		private RENLABEX.Ui.UiPanoramaMapLogic m_aUiPanoramaMapLogic;
 		/// <summary>
 		/// Each screen handler here is created on the first read of its getter and kept for the
 		/// module's lifetime. Later reads return the same object. The check and the assignment are
@@ -29,7 +28,6 @@ namespace RENLABEX.Game
         /// <summary>
         /// 运镖处理类
         /// </summary>
-        private RENLABEX.Ui.UiMainOperaBtnLogic m_aUiMainOperaBtnLogic;
         public RENLABEX.Ui.UiMainOperaBtnLogic UiMainOperaBtnLogic
 		{
 			get
@@ -45,7 +43,6 @@ namespace RENLABEX.Game
         /// <summary>
         /// 古玩鉴宝处理类
         /// </summary>
-        private RENLABEX.Ui.UiAntiqueCollectLogic m_aAntiqueCollectLogic;
         public RENLABEX.Ui.UiAntiqueCollectLogic UiAntiqueCollectLogic
         {
             get
@@ -61,7 +58,6 @@ namespace RENLABEX.Game
         /// <summary>
         /// 古玩鉴宝 - 鉴定选择界面 处理类
         /// </summary>
-        private RENLABEX.Ui.UiAuthenticateSelectLogic m_aAuthenticateSelectLogic;
         public RENLABEX.Ui.UiAuthenticateSelectLogic UiAuthenticateSelectLogic
         {
             get
@@ -77,7 +73,6 @@ namespace RENLABEX.Game
         /// <summary>
         /// 照片
         /// </summary>
-        RENLABEX.Ui.UiPhotoLogic m_aUiPhotoLogic;
         public RENLABEX.Ui.UiPhotoLogic UiPhoto
         {
             get
@@ -93,7 +88,6 @@ namespace RENLABEX.Game
         /// <summary>
         /// 视频
         /// </summary>
-        RENLABEX.Ui.UiVideoLogic m_aUiVideoLogic;
         public RENLABEX.Ui.UiVideoLogic UiVideo
         {
             get
@@ -111,7 +105,6 @@ namespace RENLABEX.Game
         /// <summary>
         /// 通用Tips 业务逻辑处理
         /// </summary>
-        private RENLABEX.Ui.UiCommonTalkNoticeLogic m_aUiCommonTalkNoticeLogic;
         public RENLABEX.Ui.UiCommonTalkNoticeLogic UiCommonTalkNoticeLogic
         {
             get
@@ -128,7 +121,6 @@ namespace RENLABEX.Game
         /// <summary>
         /// 按钮
         /// </summary>
-        RENLABEX.Ui.UiOrganOpratingLogic m_uiMainWndButton;
         /// <summary>
         /// This instance is separate from UIMainWndTransmitButton, although both are
         /// UiOrganOpratingLogic.
@@ -147,7 +139,6 @@ namespace RENLABEX.Game
         /// <summary>
         /// 传送按钮
         /// </summary>
-        RENLABEX.Ui.UiOrganOpratingLogic m_uiMainWndTransmitButton;
         /// <summary>
         /// This property has the same type as UIMainWndButton but its own instance. Each button set
         /// keeps its own state.
@@ -167,7 +158,6 @@ namespace RENLABEX.Game
         /// <summary>
         /// Npc对话窗口
         /// </summary>
-        RENLABEX.Ui.UiNpcArchiveLogic m_uiNpcArchiveLogic;
         public RENLABEX.Ui.UiNpcArchiveLogic UiNpcArchiveLogic
         {
             get
@@ -184,7 +174,6 @@ namespace RENLABEX.Game
         /// <summary>
         /// 福利界面
         /// </summary>
-        RENLABEX.Ui.UiWelfareLogic m_uiUiWelfareLogic;
         public RENLABEX.Ui.UiWelfareLogic UiWelfareWndLogic        
         {
             get
@@ -200,7 +189,6 @@ namespace RENLABEX.Game
         /// <summary>
         /// 系统活动
         /// </summary>
-        RENLABEX.Ui.UiActivityLogic m_uiActivityLogic;
         public RENLABEX.Ui.UiActivityLogic UIActivityLogic
         {
             get
@@ -216,7 +204,6 @@ namespace RENLABEX.Game
         /// <summary>
         /// 功能通知处理类
         /// </summary>
-        UiFunctionNoticeLogic m_UiFunctionNoticeLogic;
         public UiFunctionNoticeLogic FunctionNoticeLogic
         {
             get
@@ -234,7 +221,6 @@ namespace RENLABEX.Game
         /// <summary>
         /// 装备对比视觉差预处理界面，背景
         /// </summary>
-        RENLABEX.Ui.UiItemCompareDiffBackgroundLogic m_UiItemCompareDiffBackgroundLogic;
         public RENLABEX.Ui.UiItemCompareDiffBackgroundLogic ItemCompareDiffBackgroundLogic
         {
             get
@@ -254,7 +240,6 @@ namespace RENLABEX.Game
         /// <summary>
         /// 好友主界面
         /// </summary>
-        RENLABEX.Ui.UiFriendMainLogic m_UiFriendMainLogic;
         public RENLABEX.Ui.UiFriendMainLogic FriendMainLogic
         {
             get
@@ -271,7 +256,6 @@ namespace RENLABEX.Game
         /// <summary>
         /// 好友列表
         /// </summary>
-        RENLABEX.Ui.UiFriendListLogic m_FriendListLogic;
         public RENLABEX.Ui.UiFriendListLogic FriendListLogic
         {
             get
@@ -289,7 +273,6 @@ namespace RENLABEX.Game
         /// <summary>
         /// 个人信息
         /// </summary>
-        RENLABEX.Ui.UiPersonalInfoLogic m_PersonalInfoLogic;
         public RENLABEX.Ui.UiPersonalInfoLogic PersonalInfoLogic
         {
             get
@@ -306,7 +289,6 @@ namespace RENLABEX.Game
         /// <summary>
         /// 33贺礼领取详情界面
         /// </summary>
-        RENLABEX.Ui.UiPlayerObtainGiftDetailsLogic m_PlayerObtainGiftDetailsLogic;
         public RENLABEX.Ui.UiPlayerObtainGiftDetailsLogic PlayerObtainGiftDetailsLogic
         {
             get
@@ -322,7 +304,6 @@ namespace RENLABEX.Game
         /// <summary>
         /// 出售古玩界面
         /// </summary>
-        RENLABEX.Ui.UiSellAntiqueLogic m_UiSellAntiqueLogic;
         public RENLABEX.Ui.UiSellAntiqueLogic SellAntiqueLogic
         {
             get
@@ -338,7 +319,6 @@ namespace RENLABEX.Game
         /// <summary>
         /// 潜能评分界面
         /// </summary>
-        UiSelfLevelUpLogic m_UiSelfLevelUpLogic;
         public UiSelfLevelUpLogic SelfLevelUpLogic
         {
             get
@@ -351,7 +331,6 @@ namespace RENLABEX.Game
             }
         }
 
-        RENLABEX.Ui.UiTopGradeTipsLogic m_UiTopGradeTipsLogic;
         public RENLABEX.Ui.UiTopGradeTipsLogic TopGradeTipsLogic
         {
             get
@@ -363,7 +342,6 @@ namespace RENLABEX.Game
                 return m_UiTopGradeTipsLogic;
             }
         }
-        RENLABEX.Ui.UiHornChatLogic m_uiHornChatLogic;
         public RENLABEX.Ui.UiHornChatLogic UIHornChatLogic
         {
             get
@@ -376,7 +354,6 @@ namespace RENLABEX.Game
             }
         }
 
-        RENLABEX.Ui.UiHornChatNoticeLogic m_uiHornChatNoticeLogic;
         public RENLABEX.Ui.UiHornChatNoticeLogic UIHornChatNoticeLogic
         {
             get
@@ -392,7 +369,6 @@ namespace RENLABEX.Game
         /// <summary>
         /// 赠送礼物界面
         /// </summary>
-        RENLABEX.Ui.UiGiveGiftLogic m_UiGiveGiftLogic;
         public RENLABEX.Ui.UiGiveGiftLogic GiveGiftLogic
         {
             get
@@ -405,7 +381,6 @@ namespace RENLABEX.Game
             }
         }
 
-        RENLABEX.Ui.UiFriendShipLogic m_UiFriendShipLogic;
         public RENLABEX.Ui.UiFriendShipLogic FriendShipLogic
         {
             get
@@ -421,7 +396,6 @@ namespace RENLABEX.Game
         /// <summary>
         /// 低血量预警
         /// </summary>
-        RENLABEX.Ui.UiLowHPWarningLogic _LowHPWarningLogic;
         /// <summary>
         /// The public property has the m_ prefix, and the backing field is _LowHPWarningLogic.
         /// </summary>
@@ -439,7 +413,6 @@ namespace RENLABEX.Game
         /// <summary>
         /// 创角界面——选择阵营
         /// </summary>
-        private UiCreateRoleSelectCampLogic m_UiCreateRoleSelectCampLogic;
         public UiCreateRoleSelectCampLogic CreateRoleSelectCampLogic
         {
             get
@@ -457,7 +430,6 @@ namespace RENLABEX.Game
         /// <summary>
         /// 帮派建筑介绍界面
         /// </summary>
-        private RENLABEX.Ui.UiUnionBuildingIntroduceLogic m_UiUnionBuildingIntroduceLogic;
         public RENLABEX.Ui.UiUnionBuildingIntroduceLogic UnionBuildingIntroduceLogic
         {
             get
@@ -473,7 +445,6 @@ namespace RENLABEX.Game
        /// <summary>
         /// 帮派科技界面
         /// </summary>
-        private RENLABEX.Ui.UiUnionTechnologyLogic m_UiUnionTechnologyLogic;
         public RENLABEX.Ui.UiUnionTechnologyLogic UnionTechnologyLogic
         {
             get
@@ -489,7 +460,6 @@ namespace RENLABEX.Game
 	    /// <summary>
 	    /// 章节进度界面逻辑
 	    /// </summary>
-        private RENLABEX.Ui.UiChapterProgressMainLogic m_UiChapterProgressMainLogic;
         public RENLABEX.Ui.UiChapterProgressMainLogic ChapterProgressMainLogic
         {
             get
@@ -505,7 +475,6 @@ namespace RENLABEX.Game
         /// <summary>
         /// 向附近玩家组队界面
         /// </summary>
-        private RENLABEX.Ui.UiInviteTeamLogic m_UiInviteTeamLogic;
         public RENLABEX.Ui.UiInviteTeamLogic InviteTeamLogic
         {
             get
@@ -521,7 +490,6 @@ namespace RENLABEX.Game
         /// <summary>
         /// 帮派宴会
         /// </summary>
-        RENLABEX.Ui.UiUnionPartyInfoLogic m_UnionPartyMainInfoLogic;
         public RENLABEX.Ui.UiUnionPartyInfoLogic UnionPartyMainInfoLogic
         {
             get
@@ -537,7 +505,6 @@ namespace RENLABEX.Game
         /// <summary>
         /// 帮派工资界面
         /// </summary>
-        RENLABEX.Ui.UiUnionSalaryLogic m_UnionSalaryLogic;
         public RENLABEX.Ui.UiUnionSalaryLogic UnionSalaryLogic
         {
             get
@@ -553,7 +520,6 @@ namespace RENLABEX.Game
         /// <summary>
         /// 帮派Boss详细信息
         /// </summary>
-        RENLABEX.Ui.UiUnionBossDetilInfoLogic m_UnionBossDetilInfoLogic;
 
         public RENLABEX.Ui.UiUnionBossDetilInfoLogic UnionBossDetilInfoLogic
         {
@@ -568,7 +534,6 @@ namespace RENLABEX.Game
         }
 
 
-        RENLABEX.Ui.UiunionbossFightLogic m_unionbossFightLogic;
 
         public RENLABEX.Ui.UiunionbossFightLogic UnionbossFightLogic
         {
@@ -585,7 +550,6 @@ namespace RENLABEX.Game
         /// <summary>
         /// 帮派副本战斗结算界面
         /// </summary>
-        RENLABEX.Ui.UiUnionbossResultLogic m_UnionbossResultLogic;
         public RENLABEX.Ui.UiUnionbossResultLogic UnionbossResultLogic
         {
             get
@@ -601,7 +565,6 @@ namespace RENLABEX.Game
         /// <summary>
         /// 帮派BOSS 总伤害榜
         /// </summary>
-        RENLABEX.Ui.UiUnionBossRewardLogic m_UnionBossRewardLogic;
         public RENLABEX.Ui.UiUnionBossRewardLogic UnionBossRewardLogic
         {
             get
@@ -615,7 +578,6 @@ namespace RENLABEX.Game
         }
 
         //帮派Boss击杀排行榜
-        RENLABEX.Ui.UiUnionBossRankListLogic m_UnionBossRankListLogic;
         public RENLABEX.Ui.UiUnionBossRankListLogic UnionBossRankListLogic
         {
             get
@@ -631,7 +593,6 @@ namespace RENLABEX.Game
         /// <summary>
         /// 帮派Boss山贼窝积分榜
         /// </summary>
-        RENLABEX.Ui.UiUnionHurtListRankLogic m_UnionHurtListRankLogic;
 
         public RENLABEX.Ui.UiUnionHurtListRankLogic UnionHurtListRankLogic
         {
@@ -648,7 +609,6 @@ namespace RENLABEX.Game
         /// <summary>
         /// 帮派BOss奖励预告界面
         /// </summary>
-        RENLABEX.Ui.UiUnionNoticeBossStarLogic m_UiUnionNoticeBossStarLogic;
         public RENLABEX.Ui.UiUnionNoticeBossStarLogic UnionNoticeBossStarLogic
         {
             get
@@ -664,7 +624,6 @@ namespace RENLABEX.Game
         /// <summary>
         /// 帮派护送奖励面板
         /// </summary>
-        RENLABEX.Ui.UiUnionEscortEffectLogic m_UiUnionEscortEffectLogic;
         public RENLABEX.Ui.UiUnionEscortEffectLogic UnionEscortEffectLogic
         {
             get
@@ -681,7 +640,6 @@ namespace RENLABEX.Game
         /// <summary>
         /// 获取获得多个物品的处理类
         /// </summary>
-        RENLABEX.Ui.UiGetMulit_ItemLogic m_GetMulit_ItemLogic;
         public RENLABEX.Ui.UiGetMulit_ItemLogic GetMulit_ItemLogic
         {
             get
@@ -696,7 +654,6 @@ namespace RENLABEX.Game
         /// <summary>
         /// 背包 快速分解处理类
         /// </summary>
-        RENLABEX.Ui.UiBagQuickDecomposeLogic m_UiQuickDecomposeLogic;
         public RENLABEX.Ui.UiBagQuickDecomposeLogic UiQuickDecomposeLogic
         {
             get
@@ -709,7 +666,6 @@ namespace RENLABEX.Game
             }
         }
 
-        RENLABEX.Ui.UiAntiqueAllDoLogic m_uiAntiqueAllDoAppraisalLogic;
         /// <summary>
         /// This instance is separate from UiAntiqueAllDoSellLogic, although both are
         /// UiAntiqueAllDoLogic.
@@ -725,7 +681,6 @@ namespace RENLABEX.Game
                 return m_uiAntiqueAllDoAppraisalLogic;
             }
         }
-        RENLABEX.Ui.UiAntiqueAllDoLogic m_uiAntiqueAllDoSellLogic;
         /// <summary>
         /// This property has the same type as UiAntiqueAllDoAppraisalLogic but its own field and
         /// instance. Sell state and appraisal state therefore never share one object.
@@ -741,7 +696,6 @@ namespace RENLABEX.Game
                 return m_uiAntiqueAllDoSellLogic;
             }
         }
-        RENLABEX.Ui.UiAntiqueAllDoAppraisalResultLogic m_uiAntiqueAllDoAppraisalResultLogic;
         public RENLABEX.Ui.UiAntiqueAllDoAppraisalResultLogic UiAntiqueAllDoAppraisalResultLogic
         {
             get
@@ -754,7 +708,6 @@ namespace RENLABEX.Game
             }
         }
 
-        RENLABEX.Ui.UiTitleMainLogic m_uiTitleMainLogic;//称号系统
         public RENLABEX.Ui.UiTitleMainLogic UITitleMainLogic
         {
             get
@@ -767,7 +720,6 @@ namespace RENLABEX.Game
             }
         }
 
-        RENLABEX.Ui.UIDoubleExpLogic m_uiDoubleExpLogic;//双倍经验活动
         public RENLABEX.Ui.UIDoubleExpLogic UiDoubleExpLogic
         {
             get
@@ -780,7 +732,6 @@ namespace RENLABEX.Game
             }
         }
         ///炼化
-        private RENLABEX.Ui.UiMountsRefitComponentWindowLogic m_uiMountsRefitComponentWindowLogic;
         public RENLABEX.Ui.UiMountsRefitComponentWindowLogic MountsRefitComponentWindowLogic
         {
             get
@@ -794,7 +745,6 @@ namespace RENLABEX.Game
             }
         }
         ///天梯组队匹配loading界面
-        private RENLABEX.Ui.UiLadderTeamMatchLoadingLogic m_uiLadderTeamMatchLoadingLogic;
         public RENLABEX.Ui.UiLadderTeamMatchLoadingLogic LadderTeamMatchLoadingLogic
         {
             get
@@ -811,7 +761,6 @@ namespace RENLABEX.Game
         /// <summary>
         /// GS切换界面
         /// </summary>
-        private RENLABEX.Ui.UiGsChangeLogic m_uiGsChangeLogic;
 
         public RENLABEX.Ui.UiGsChangeLogic UiGsChangeLogic
         {
@@ -828,7 +777,6 @@ namespace RENLABEX.Game
         /// <summary>
         /// 拼图系统
         /// </summary>
-        RENLABEX.Ui.UiJigsawLogic m_uiJigsaw;//拼图逻辑
         public RENLABEX.Ui.UiJigsawLogic UIJigsaw
         {
             get
@@ -842,7 +790,6 @@ namespace RENLABEX.Game
         }
 
 
-        RENLABEX.Ui.UiQuestionnaireLogic m_UiQuestionnaire;
 
         public RENLABEX.Ui.UiQuestionnaireLogic UIQuestionnaire
         {
@@ -858,7 +805,6 @@ namespace RENLABEX.Game
         /// <summary>
         /// 传功界面
         /// </summary>
-        RENLABEX.Ui.UiUnionTeachMemberListLogic m_uiUnionTeachMemberListLogic;
         public RENLABEX.Ui.UiUnionTeachMemberListLogic UiUnionTeachMemberLogic
         {
             get
@@ -874,7 +820,6 @@ namespace RENLABEX.Game
         /// <summary>
         /// 帮派关系详情
         /// </summary>
-        RENLABEX.Ui.UiUnionRelationshipDetailLogic m_uiUiUnionRelationshipDetailLogic;
         public RENLABEX.Ui.UiUnionRelationshipDetailLogic UiUnionRelationshipDetailsLogic
         {
             get
@@ -890,7 +835,6 @@ namespace RENLABEX.Game
         /// <summary>
         /// 帮派关系列表
         /// </summary>
-        RENLABEX.Ui.UiUnionRelationshipListLogic m_uiUnionRelationshipListLogic;
         public RENLABEX.Ui.UiUnionRelationshipListLogic UiUnionRelationshipListViewLogic
         {
             get
@@ -906,7 +850,6 @@ namespace RENLABEX.Game
         /// <summary>
         /// 搜索直购商品界面
         /// </summary>
-        RENLABEX.Ui.UiPayMoneyLogic m_UiPayMoneyLogic;
         public RENLABEX.Ui.UiPayMoneyLogic PayMoneyLogic
         {
             get
@@ -922,7 +865,6 @@ namespace RENLABEX.Game
         /// <summary>
         /// 帮派活动
         /// </summary>
-        RENLABEX.Ui.UiUnionOperationActivityLogic m_UiUnionOperationActivityLogic;
         public RENLABEX.Ui.UiUnionOperationActivityLogic UnionOperationActivityLogic
         {
             get
@@ -938,7 +880,6 @@ namespace RENLABEX.Game
         /// <summary>
         /// 运营活动_周运营活动
         /// </summary>
-        RENLABEX.Ui.UiOperateActivityLogic m_UiOperateActivityLogic;
         public RENLABEX.Ui.UiOperateActivityLogic OperateActivityLogic
         {
             get
@@ -954,7 +895,6 @@ namespace RENLABEX.Game
         /// <summary>
         /// 帮战MVP界面
         /// </summary>
-        RENLABEX.Ui.UiUnionWarMVPWndLogic m_UiUnionWarMvpWndLogic;
         public RENLABEX.Ui.UiUnionWarMVPWndLogic UnionWarMVPWndLogic
         {
             get
@@ -970,7 +910,6 @@ namespace RENLABEX.Game
         /// <summary>
         /// 战场MVP界面
         /// </summary>
-        RENLABEX.Ui.UiBattlefieldMVPTipsWindowLogic m_UiBattlefieldMVPTipsWindowLogic;
         public RENLABEX.Ui.UiBattlefieldMVPTipsWindowLogic UnionBattlefieldMVPTipsWindowLogic
         {
             get
@@ -986,7 +925,6 @@ namespace RENLABEX.Game
         /// <summary>
         /// 帮战进入其他帮派界面
         /// </summary>
-        RENLABEX.Ui.UiUnionWarVisitOtherUnionLogic m_UiUnionWarVisitOtherUnionLogic;
         public RENLABEX.Ui.UiUnionWarVisitOtherUnionLogic UnionWarVisitOtherUnionLogic
         {
             get
@@ -1002,7 +940,6 @@ namespace RENLABEX.Game
         /// <summary>
         /// 转盘活动界面
         /// </summary>
-        RENLABEX.Ui.UiOperateLuckWheelLogic m_LuckWheelLogic;
         public RENLABEX.Ui.UiOperateLuckWheelLogic LuckWheelLogic
         {
             get
@@ -1018,7 +955,6 @@ namespace RENLABEX.Game
         /// <summary>
         /// 角色改名界面
         /// </summary>
-        RENLABEX.Ui.UiChangeNameLogic m_ChangeNameLogic;
         public RENLABEX.Ui.UiChangeNameLogic ChangeNameLogic
         {
             get
@@ -1034,7 +970,6 @@ namespace RENLABEX.Game
         /// <summary>
         /// 帮派新职位界面
         /// </summary>
-        RENLABEX.Ui.UiUnionJobDescriptionLogic m_UiUnionJobDescriptionLogic;
         public RENLABEX.Ui.UiUnionJobDescriptionLogic UnionJobDescriptionLogic
         {
             get
@@ -1049,7 +984,6 @@ namespace RENLABEX.Game
         /// <summary>
         /// 帮派界面
         /// </summary>
-        RENLABEX.Ui.UiUnionMainLogic m_UiUnionMainLogic;
         public RENLABEX.Ui.UiUnionMainLogic UnionMainLogic
         {
             get
@@ -1065,7 +999,6 @@ namespace RENLABEX.Game
         /// <summary>
         /// 显示帮派大活动列表和时间Logic
         /// </summary>
-        RENLABEX.Ui.UiUnionBigActiviteLogic m_UiUnionBigActiviteLogic;
         public RENLABEX.Ui.UiUnionBigActiviteLogic UnionBigActiviteLogic
         {
             get
@@ -1081,7 +1014,6 @@ namespace RENLABEX.Game
         /// <summary>
         /// 颠峰新功能资讯
         /// </summary>
-        RENLABEX.Ui.UiPeakNewFuncWndLogic m_UiPeakNewFuncWndLogic;
         public RENLABEX.Ui.UiPeakNewFuncWndLogic PeakNewFuncWndLogic
         {
             get
@@ -1096,7 +1028,6 @@ namespace RENLABEX.Game
         /// <summary>
         /// 临时系统入口容器界面
         /// </summary>
-        RENLABEX.Ui.UiTempSystemEnterLogic m_UiTempSystemEnterLogic;
         public RENLABEX.Ui.UiTempSystemEnterLogic TempSystemEnterLogic
         {
             get
@@ -1112,7 +1043,6 @@ namespace RENLABEX.Game
         /// <summary>
         /// GM派对界面
         /// </summary>
-        RENLABEX.Ui.UiGMPartyMainLogic m_uiGMPartyMainLogic;
         public RENLABEX.Ui.UiGMPartyMainLogic UiGMPartyMainLogic
         {
             get
@@ -1128,7 +1058,6 @@ namespace RENLABEX.Game
         /// <summary>
         /// 埋藏宝藏界面
         /// </summary>
-        RENLABEX.Ui.UiBuriedTreasureLogic m_UiBuriedTreasureLogic;
         public RENLABEX.Ui.UiBuriedTreasureLogic BuriedTreasureLogic
         {
             get
@@ -1144,7 +1073,6 @@ namespace RENLABEX.Game
         /// <summary>
         /// 宝藏选道具界面
         /// </summary>
-        RENLABEX.Ui.UiBuriedTreasureChooseAntiqueLogic m_uiBuriedTreasureChooseAntiqueLogic;
         public RENLABEX.Ui.UiBuriedTreasureChooseAntiqueLogic UiBuriedTreasureChooseAntiqueLogic
         {
             get
@@ -1160,7 +1088,6 @@ namespace RENLABEX.Game
         /// <summary>
         /// VIP每日赠礼界面
         /// </summary>
-        RENLABEX.Ui.UiVipDayGiftLogic m_UiVipDayGiftLogic;
         public RENLABEX.Ui.UiVipDayGiftLogic UiVipDayGiftLogic
         {
             get
@@ -1722,7 +1649,6 @@ namespace RENLABEX.Game
             get { return m_LogicUnionMedal; }
         }
         /// 角色首充逻辑
-        RENLABEX.Ui.UiFirstRechargeLogic m_FirstRechargeLogic;
         /// <summary>
         /// Like the screen handlers above, this handler is created on the first read and then
         /// reused.
