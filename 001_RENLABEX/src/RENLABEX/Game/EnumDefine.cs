@@ -527,17 +527,6 @@ namespace RENLABEX.Game
     }
 
     /// <summary>
-    /// None is -1, so a default zero means the cost is paid in HP.
-    /// </summary>
-    public enum E_CastCostType
-    {
-        /// <summary>
-        /// Item costs are 1.
-        /// </summary>
-        None = -1, Hp = 0, Item = 1
-    }
-
-    /// <summary>
     /// Implicit numbering from 0 in load order: none, wait, loading, finish.
     /// </summary>
     public enum E_DelayLoadState

@@ -20,20 +20,6 @@ namespace RENLABEX.Ui
         Appraisal = 0,//全部鉴定
         Sell = 1,//全部出售
     }
-    public enum AntiqueCollectType
-    {
-        Specify = 1,    // 定向收集
-        Dynasty = 2,    // 朝代
-        Age = 3,        // 年代
-        Types  = 4,     // 类别
-        Category = 5,   // 品类
-        Sets  = 6,      // 套装
-        Producer  = 7,  // 窑口
-        Texture  = 8,   // 材质
-        Style  = 9,     // 风格
-        Intact  = 10,   // 完整度
-        Accuracy  = 11, // 精密度
-    }
     public enum AntiqueDealTraitType
     {
         None = 0,

@@ -7,12 +7,6 @@ using RENLABEX.Data;
 
 namespace RENLABEX.Ui
 {
-    public enum  MedalType
-    {
-        None,
-        VipMedal,           //vip勋章
-    }
-
     // 获得物品时的特殊展示
     public abstract class GetMulit_ItemModel
     {

@@ -7,17 +7,6 @@ using RENLABEX.Net;
 namespace RENLABEX.Ui
 {
     /// <summary>
-    /// Filter for the soul catalogue; GlobalType and SkillType match template nSoulType values 1
-    /// and 2.
-    /// </summary>
-    public enum E_PetSoulFieldGuideType
-    {
-        AllType = 0,
-        GlobalType = 1,
-        SkillType = 2,
-    }
-
-    /// <summary>
     /// Catalogue window for pet soul items; it asks the server for the full history list once the
     /// layout has loaded.
     /// </summary>

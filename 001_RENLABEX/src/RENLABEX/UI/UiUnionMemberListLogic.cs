@@ -9,18 +9,6 @@ using LiteCommon;
 namespace RENLABEX.Ui
 {
     /// <summary>
-    /// Which list the member window shows. BaseInfo and DetailInfo sort members; DragonTeam sorts
-    /// teams.
-    /// </summary>
-    public enum MemberViewState
-    {
-        None = 0,
-        BaseInfo = 1,
-        DetailInfo = 2,
-        DragonTeam = 3
-    }
-
-    /// <summary>
     /// Values 1 to 10 sort members, 11 to 13 sort dragon teams. A key from the wrong group is
     /// ignored by SortMemberListBySortType.
     /// </summary>

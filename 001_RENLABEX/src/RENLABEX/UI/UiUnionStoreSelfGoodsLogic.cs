@@ -5,21 +5,6 @@ using message;
 
 namespace RENLABEX.Ui
 {
-    /// <summary>
-    /// One listing the local player sees in the storage; sHashId is the server id used to find it
-    /// again.
-    /// </summary>
-    public class CUnionStoreItemInfo
-    {
-        public int nID;
-        public string sHashId;
-        public int nCount;
-        public int nPrice;
-        public long createMS;//创建的时间MS
-        public long disapearMS;//物品有效期MS
-        public bool bSelfOwner;//是否自己上架的物品
-    }
-
     public class UiUnionStoreSelfGoodsLogic : UiFrameViewLogic
     {
         public const string const_strDesignerPath = "Assets/Source_UI/UISource/Source_Prefab/package_ui_UnionTreasuryWindow/ui_Union_MyDepositWindow.prefab";

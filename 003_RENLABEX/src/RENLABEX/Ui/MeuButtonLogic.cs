@@ -72,18 +72,6 @@ namespace RENLABEX.Ui
         CanCollect,
     }
 
-    /// <summary>
-    /// How many ends of a line get an arrow.
-    /// </summary>
-    public enum ArrowheadType
-    {
-        None,
-
-        OneWay,
-
-        BothWay,
-    }
-
     public enum BingYongAnimEnum
     {
         None,

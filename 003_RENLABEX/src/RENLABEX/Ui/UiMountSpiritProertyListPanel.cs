@@ -497,13 +497,4 @@ namespace RENLABEX.Ui
 
     }
 
-
-    /// <summary>
-    /// One cost row: the item shown and the count or money amount needed.
-    /// </summary>
-    public class MountBaseLevelDataList
-    {
-        public ItemBaseData itemData;
-        public int itemCount;
-    }
 }

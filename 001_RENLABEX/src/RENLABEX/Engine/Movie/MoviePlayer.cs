@@ -6,19 +6,6 @@ using LiteExtra;
 
 namespace RENLABEX.Engine.Movie
 {
-    /// <summary>
-    /// The contract MoviePlayerManager drives. Pause returns a float, and the manager returns 0
-    /// when no player is active.
-    /// </summary>
-    public interface IMoviePlayer
-    {
-        bool Play(E_PlayType eType, RenderTexture rt);
-        bool Stop();
-        float Pause();
-        void Resume();
-        float Time();
-        float PassTime();
-    }
     [UnConfuseAll]
     public abstract class AMoviePlayer : MonoBehaviour, IMoviePlayer
     {
