@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using RENLABEX.Ui;using RENLABEX.Ui.Card;
+using RENLABEX.Ui;
 using RENLABEX.Game;
 using RENLABEX.Data;
 

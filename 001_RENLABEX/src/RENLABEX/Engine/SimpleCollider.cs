@@ -4,8 +4,6 @@ using System.Security.Cryptography;
 using UnityEngine.Events;
 using UnityEngine;
 
-using FSM = LiteCommon.FSM.FSM;
-using vp = LiteCommon.FSM.vp;
 
 namespace RENLABEX.Engine
 {

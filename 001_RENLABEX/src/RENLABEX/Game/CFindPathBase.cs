@@ -3,7 +3,6 @@ using UnityEngine;
 using RENLABEX.UI;
 using RENLABEX.Map;
 
-using stGameObject = RENLABEX.CharacterController.stGameObject;
 
 namespace RENLABEX.Game
 {

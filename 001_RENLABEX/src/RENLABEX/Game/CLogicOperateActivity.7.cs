@@ -6,7 +6,6 @@ using LiteCommon;
 
 using RENLABEX.Ui;
 
-using message = RENLABEX.MessageCommon;
 
 namespace RENLABEX.Game
 {

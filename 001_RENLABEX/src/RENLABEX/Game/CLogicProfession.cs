@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using RENLABEX.Net;
 using RENLABEX.Data;
-using BitStream = CBitStream;
 using message;
 using RENLABEX.Ui;
 using System.Linq;

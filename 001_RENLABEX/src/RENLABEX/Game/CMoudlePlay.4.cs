@@ -7,7 +7,6 @@ using RENLABEX.Game;
 using RENLABEX.Ui;
 using message;
 using UnityEngine;
-using ErrorCode_fshare = message.ErrorCode;
 
 namespace RENLABEX.Game
 {

@@ -6,7 +6,6 @@ using RENLABEX.Data;
 using LiteExtra;
 using message;
 using UnityEngine;
-using Random = Oversea.Core.Random;
 namespace RENLABEX.Game
 {
     /// <summary>

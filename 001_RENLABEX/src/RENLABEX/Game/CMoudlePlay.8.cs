@@ -11,7 +11,6 @@ using RENLABEX.Data;
 using RENLABEX.Ui;
 using RENLABEX.Net;
 using message;
-using WorldStateData = RENLABEX.Data.WorldStateData;
 using RENLABEX.Engine.Movie;
 using RENLABEX.SDK;
 

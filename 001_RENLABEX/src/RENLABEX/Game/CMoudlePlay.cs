@@ -4,7 +4,6 @@ using RENLABEX.Game;
 using System.Diagnostics;
 using RENLABEX.Net;
 using RENLABEX.Ui;
-using Debug = RENLABEX.Tools.Debug;
 using UnityEngine;
 
 namespace RENLABEX.Game

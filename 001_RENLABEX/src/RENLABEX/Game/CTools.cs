@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using LiteExtra;
 using RENLABEX.Data;
 using UnityEngine;
-using Vector3 = RENLABEX.Data.Vector3;
 using RENLABEX.Engine;
 
 namespace RENLABEX.Game

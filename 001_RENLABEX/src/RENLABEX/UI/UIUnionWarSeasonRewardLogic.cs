@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using RENLABEX.Game;
 using RENLABEX.Data;
-using Debug = RENLABEX.Lite.Debug;
 
 namespace RENLABEX.Ui
 {

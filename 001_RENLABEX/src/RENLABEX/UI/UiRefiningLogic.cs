@@ -9,7 +9,6 @@ using UnityEngine.UI;
 using message;
 using RENLABEX.Net;
 using RENLABEX.Data;
-using EventId = RENLABEX.Net.UmengEventReportConfig.EventId;
 namespace RENLABEX.Ui
 {
     /// <summary>

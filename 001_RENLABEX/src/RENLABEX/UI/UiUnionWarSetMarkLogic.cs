@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using RENLABEX.Game;
 using RENLABEX.Data;
 using System.Data;
-using Debug = RENLABEX.Lite.Debug;
 
 namespace RENLABEX.Ui
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using RENLABEX.Game;
 using RENLABEX.Data;
-using Debug = RENLABEX.Lite.Debug;
 
 namespace RENLABEX.Ui
 {

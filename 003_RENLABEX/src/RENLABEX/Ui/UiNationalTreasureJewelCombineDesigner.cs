@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using RENLABEX.Data;
-using EComList = RENLABEX.Data.EComponentType;
 using RENLABEX.Game;
 
 namespace RENLABEX.Ui

@@ -1,6 +1,5 @@
 using UnityEngine;
 using RENLABEX.Data;
-using EComList = RENLABEX.Data.EComponentType;
 
 namespace RENLABEX.Ui
 {

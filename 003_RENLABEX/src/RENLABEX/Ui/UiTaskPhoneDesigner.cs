@@ -7,7 +7,6 @@ namespace RENLABEX.Ui
 	using RENLABEX.Game;
 	using RENLABEX.Data;
 	using RENLABEX.Engine;
-	using NetMessage = RENLABEX.Network.NetMessage;
 	using LiteExtra;
 	public class UiTaskPhoneDesigner:NGUIDesignerBase {
     #region UIReference
