@@ -74,8 +74,19 @@ namespace UnityEngine
 		internal float m_Progress;
 		internal Action m_OnDone;
 
-		public bool isDone { get { return m_IsDone; } }
-		public float progress { get { return m_IsDone ? 1f : m_Progress; } }
+		public bool isDone
+		{
+			get
+			{
+				if (!m_IsDone && Poll()) Finish();
+				return m_IsDone;
+			}
+		}
+
+		public float progress { get { return isDone ? 1f : m_Progress; } }
+
+		// An operation that waits on outside work says here whether that work is over.
+		internal virtual bool Poll() { return false; }
 		public int priority { get; set; }
 		public bool allowSceneActivation { get; set; } = true;
 

@@ -120,7 +120,7 @@ namespace UnityEngine
 			angle %= 360f;
 			if (angle < 0f) angle += 360f;
 			if (angle >= 360f) angle -= 360f;
-			return angle;
+			return angle == 0f ? 0f : angle;
 		}
 
 		public static Quaternion AngleAxis(float angle, Vector3 axis)
