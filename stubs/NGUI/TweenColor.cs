@@ -1,0 +1,26 @@
+// Stand-in of NGUI's TweenColor: tweens the colour of the widget on the same object.
+using UnityEngine;
+
+public class TweenColor : UITweener
+{
+	public Color from = Color.white;
+	public Color to = Color.white;
+
+	UIWidget mWidget;
+
+	public Color value
+	{
+		get
+		{
+			if (mWidget == null) mWidget = GetComponent<UIWidget>();
+			return mWidget != null ? mWidget.color : Color.white;
+		}
+		set
+		{
+			if (mWidget == null) mWidget = GetComponent<UIWidget>();
+			if (mWidget != null) mWidget.color = value;
+		}
+	}
+
+	protected override void OnUpdate (float factor, bool isFinished) { value = Color.Lerp(from, to, factor); }
+}

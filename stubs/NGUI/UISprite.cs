@@ -1,0 +1,27 @@
+// Stand-in of NGUI's UISprite: keeps its atlas and sprite name; draws nothing.
+using UnityEngine;
+
+public class UISprite : UIBasicSprite
+{
+	[SerializeField] UIAtlas mAtlas;
+	[SerializeField] string mSpriteName;
+	[SerializeField] Vector4 mBorder = Vector4.zero;
+
+	public UIAtlas atlas
+	{
+		get { return mAtlas; }
+		set { mAtlas = value; }
+	}
+
+	public string spriteName
+	{
+		get { return mSpriteName; }
+		set { mSpriteName = value; }
+	}
+
+	public override Vector4 border
+	{
+		get { return mBorder; }
+		set { mBorder = value; }
+	}
+}
