@@ -16,6 +16,9 @@ public class EventDelegate
 
 	public bool isValid { get { return mCallback != null; } }
 
+	/// <summary>Forgets the callback.</summary>
+	public void Clear () { mCallback = null; }
+
 	public bool Execute ()
 	{
 		if (mCallback == null) return false;

@@ -1,5 +1,5 @@
 // Stand-in of NGUI's UIEventListener: holds the delegates of one object and calls them when UICamera
-// sends it OnClick, OnPress, OnSelect, OnDragStart or OnDrag.
+// sends it OnClick, OnPress, OnSelect, OnDragStart, OnDrag or OnDragEnd.
 using UnityEngine;
 
 public class UIEventListener : MonoBehaviour
@@ -13,6 +13,7 @@ public class UIEventListener : MonoBehaviour
 	public BoolDelegate onSelect;
 	public VoidDelegate onDragStart;
 	public VectorDelegate onDrag;
+	public VoidDelegate onDragEnd;
 
 	void OnClick () { if (onClick != null) onClick(gameObject); }
 
@@ -23,6 +24,8 @@ public class UIEventListener : MonoBehaviour
 	void OnDragStart () { if (onDragStart != null) onDragStart(gameObject); }
 
 	void OnDrag (Vector2 delta) { if (onDrag != null) onDrag(gameObject, delta); }
+
+	void OnDragEnd () { if (onDragEnd != null) onDragEnd(gameObject); }
 
 	/// <summary>The listener of the object, added when it has none yet.</summary>
 	public static UIEventListener Get (GameObject go)
