@@ -1,6 +1,5 @@
 using System;
 using ProtoBuf;
-using SerializeType = ProtoBuf.ProtoBufType;
 
 namespace message
 {

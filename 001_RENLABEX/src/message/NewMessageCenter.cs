@@ -11,9 +11,6 @@
 #region Designer generated code
 
 using pbd = global::ProtoBuf.DataFormat;
-using pbc = global::ProtoBuf.Context;
-using pblc = global::ProtoBuf.ListContext;
-using pbr = global::ProtoBuf.Reflection;
 using pb = global::ProtoBuf;
 using System;
 using System.Collections.Generic;

@@ -1,7 +1,6 @@
 using System;
 using ProtoBuf;
 using System.Collections.Generic;
-using SerializeType = ProtoBuf.ProtoBufType;
 
 namespace message
 {

@@ -11,6 +11,7 @@
 #region using
 
 using System.Collections.Generic;
+using message;
 	
 using RENLABEX.Resource;
 
