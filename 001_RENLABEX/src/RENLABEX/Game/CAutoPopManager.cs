@@ -27,7 +27,7 @@ namespace RENLABEX.Game
 			// The server answers the pop request with a list of login pop ids, handled by
 			// _HandleResponsePopUI.
 			ATPackage.Instance.RegistResponseCallback<SResponsePopUIMsg1297>(
-			 (int)RENLABEX.Net.message_id.MsgID.RESPONSE_POP_UI,
+			 (int)ProtocolId.Server.SResponsePopUIMsg1297,
 			 new System.Action<SResponsePopUIMsg1297>(_HandleResponsePopUI)
 			 );
 		}

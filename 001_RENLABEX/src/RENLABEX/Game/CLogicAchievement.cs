@@ -67,24 +67,24 @@ namespace RENLABEX.Game
             m_ltAchivement = new List<AchievementModel>();
             m_iMainAchievement = new CAchievementInfo.CMainAchievement(this);
             //监听
-            ATPackage.Instance.RegistResponseCallback<SPushAchievementInfoMsg518>(ATPackage.MesssageID.SPushAchievementInfoMsg518, HandelSPushAchievementInfo);
-            ATPackage.Instance.RegistResponseCallback<SPushAchievementAccomplishMsg519>(ATPackage.MesssageID.SPushAchievementAccomplish519, HandelSPushAchievementAccomplish);
-            ATPackage.Instance.RegistResponseCallback<SStartersResultMsg545>(ATPackage.MesssageID.SStartersResult_545, HandSStartersResultMsg);
-            ATPackage.Instance.RegistResponseCallback<SAchievementIdListResultMsg553>(ATPackage.MesssageID.SAchievementIdListResult_553, HandSAchievementIdListResultMsg);
-            ATPackage.Instance.RegistResponseCallback<SGetAchievementAwardResult1194>(ATPackage.MesssageID.SGetAchievementAwardResult_1194, HandSGetAchievementAwardResult);
-            ATPackage.Instance.RegistResponseCallback<SUpdateAchievementRedPointMsg1208>(ATPackage.MesssageID.S_UPDATEACHIEVEMENTREDPOINT_1208, HandUpdateAchievementRedPoint);
+            ATPackage.Instance.RegistResponseCallback<SPushAchievementInfoMsg518>((int)ProtocolId.Server.SPushAchievementInfoMsg518, HandelSPushAchievementInfo);
+            ATPackage.Instance.RegistResponseCallback<SPushAchievementAccomplishMsg519>((int)ProtocolId.Server.SPushAchievementAccomplishMsg519, HandelSPushAchievementAccomplish);
+            ATPackage.Instance.RegistResponseCallback<SStartersResultMsg545>((int)ProtocolId.Server.SStartersResultMsg545, HandSStartersResultMsg);
+            ATPackage.Instance.RegistResponseCallback<SAchievementIdListResultMsg553>((int)ProtocolId.Server.SAchievementIdListResultMsg553, HandSAchievementIdListResultMsg);
+            ATPackage.Instance.RegistResponseCallback<SGetAchievementAwardResult1194>((int)ProtocolId.Server.SGetAchievementAwardResult1194, HandSGetAchievementAwardResult);
+            ATPackage.Instance.RegistResponseCallback<SUpdateAchievementRedPointMsg1208>((int)ProtocolId.Server.SUpdateAchievementRedPointMsg1208, HandUpdateAchievementRedPoint);
             base.Create();
         }
 
         public override void Release()
         {
             m_ltAchivement.Clear();
-            ATPackage.Instance.UnregistResponseCallBack<SPushAchievementInfoMsg518>(ATPackage.MesssageID.SPushAchievementInfoMsg518, HandelSPushAchievementInfo);
-            ATPackage.Instance.UnregistResponseCallBack<SPushAchievementAccomplishMsg519>(ATPackage.MesssageID.SPushAchievementAccomplish519, HandelSPushAchievementAccomplish);
-            ATPackage.Instance.UnregistResponseCallBack<SStartersResultMsg545>(ATPackage.MesssageID.SStartersResult_545, HandSStartersResultMsg);
-            ATPackage.Instance.UnregistResponseCallBack<SAchievementIdListResultMsg553>(ATPackage.MesssageID.SAchievementIdListResult_553, HandSAchievementIdListResultMsg);
-            ATPackage.Instance.UnregistResponseCallBack<SGetAchievementAwardResult1194>(ATPackage.MesssageID.SGetAchievementAwardResult_1194, HandSGetAchievementAwardResult);
-            ATPackage.Instance.UnregistResponseCallBack<SUpdateAchievementRedPointMsg1208>(ATPackage.MesssageID.S_UPDATEACHIEVEMENTREDPOINT_1208, HandUpdateAchievementRedPoint);
+            ATPackage.Instance.UnregistResponseCallBack<SPushAchievementInfoMsg518>((int)ProtocolId.Server.SPushAchievementInfoMsg518, HandelSPushAchievementInfo);
+            ATPackage.Instance.UnregistResponseCallBack<SPushAchievementAccomplishMsg519>((int)ProtocolId.Server.SPushAchievementAccomplishMsg519, HandelSPushAchievementAccomplish);
+            ATPackage.Instance.UnregistResponseCallBack<SStartersResultMsg545>((int)ProtocolId.Server.SStartersResultMsg545, HandSStartersResultMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SAchievementIdListResultMsg553>((int)ProtocolId.Server.SAchievementIdListResultMsg553, HandSAchievementIdListResultMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SGetAchievementAwardResult1194>((int)ProtocolId.Server.SGetAchievementAwardResult1194, HandSGetAchievementAwardResult);
+            ATPackage.Instance.UnregistResponseCallBack<SUpdateAchievementRedPointMsg1208>((int)ProtocolId.Server.SUpdateAchievementRedPointMsg1208, HandUpdateAchievementRedPoint);
 
             if (m_dirAchievementParam != null)
                 m_dirAchievementParam.Clear();

@@ -370,54 +370,54 @@ namespace RENLABEX.Game
         /// </summary>
         private void InitDragonTeamLogic()
         {
-            ATPackage.Instance.RegistResponseCallback<message.SSomeOneResponseGragonGroup748>(message.SSomeOneResponseGragonGroup748.MsgID, ResponseRoleInfoDownMsg);
-            ATPackage.Instance.RegistResponseCallback<message.SleaderAcceptUrge761>(message.SleaderAcceptUrge761.MsgID, UrgeLeaderCreateDownMsg);
-            ATPackage.Instance.RegistResponseCallback<message.SCancelRespResult756>(message.SCancelRespResult756.MsgID, CancleResponseDownMsg);
-            ATPackage.Instance.RegistResponseCallback<message.SCancelCreateResult758>(message.SCancelCreateResult758.MsgID, CancleCreateDownMsg);
-            ATPackage.Instance.RegistResponseCallback<message.SSendDragonGroupState742>(message.SSendDragonGroupState742.MsgID, DragonStateDownMsg);
-            ATPackage.Instance.RegistResponseCallback<message.SRedPointInfo745>(message.SRedPointInfo745.MsgID, RedPointPrompt);
-            ATPackage.Instance.RegistResponseCallback<message.SDragonGroupInfo744>(message.SDragonGroupInfo744.MsgID, OpenDragonTeamDownMsg);
-            ATPackage.Instance.RegistResponseCallback<message.SSomeCanCelDragonGroupResponse784>(message.SSomeCanCelDragonGroupResponse784.MsgID, DeleteCancleResponseDownMsg);
-            ATPackage.Instance.RegistResponseCallback<message.SConfirmCreateDragonGroupResult763>(message.SConfirmCreateDragonGroupResult763.MsgID, ConfirmCreateDownMsg);
-            ATPackage.Instance.RegistResponseCallback<message.SModifyDragonGroupInfoResult794>(message.SModifyDragonGroupInfoResult794.MsgID, HandleSModifyDragonGroupInfoResult794);
-            ATPackage.Instance.RegistResponseCallback<message.SDragonGroupSortInfo827>(message.SDragonGroupSortInfo827.MsgID, HandleDragonGroupSortInfo827);
-            ATPackage.Instance.RegistResponseCallback<message.SApplyJoinDragonGroupResult832>(message.SApplyJoinDragonGroupResult832.MsgID, HandleApplyJoinDragonGroupResult);
-            ATPackage.Instance.RegistResponseCallback<message.SDragonGroupLevelUp792>(message.SDragonGroupLevelUp792.MsgID, HandleDragonGroupLevelUp);
-            ATPackage.Instance.RegistResponseCallback<message.SExitDrgonGroupResult835>(message.SExitDrgonGroupResult835.MsgID, HandleExitDrgonGroupResult);
-            ATPackage.Instance.RegistResponseCallback<message.SSendDragonGroupApplyList802>(message.SSendDragonGroupApplyList802.MsgID, HandleDragonGroupApplyList);
-            ATPackage.Instance.RegistResponseCallback<message.SAgreeSomeJoinGroupResult842>(message.SAgreeSomeJoinGroupResult842.MsgID, HandleAgreeSomeJoinGroupResult);
-            ATPackage.Instance.RegistResponseCallback<message.STransferDragonGroupLeaderResult800>(message.STransferDragonGroupLeaderResult800.MsgID, HandleTransferDragonGroupLeaderResult);
-            ATPackage.Instance.RegistResponseCallback<message.SDragonGroupLeaderChangeInfo847>(message.SDragonGroupLeaderChangeInfo847.MsgID, HandleDragonGroupLeaderChangeInfo);
-            ATPackage.Instance.RegistResponseCallback<message.SJoinDragonGroupSuccess843>(message.SJoinDragonGroupSuccess843.MsgID, HandleJoinDragonGroupSuccess);
-            ATPackage.Instance.RegistResponseCallback<message.SDragongroupLadderMemberMsg1440>(message.SDragongroupLadderMemberMsg1440.MsgID, HandleSDragongroupLadderMemberMsg1440);
-            ATPackage.Instance.RegistResponseCallback<message.SDragonGroupMatchCancleMsg1407>(message.SDragonGroupMatchCancleMsg1407.MsgID, HandleSDragonGroupMatchCancleMsg1407);
+            ATPackage.Instance.RegistResponseCallback<message.SSomeOneResponseGragonGroup748>((int)ProtocolId.Server.SSomeOneResponseGragonGroup748, ResponseRoleInfoDownMsg);
+            ATPackage.Instance.RegistResponseCallback<message.SleaderAcceptUrge761>((int)ProtocolId.Server.SleaderAcceptUrge761, UrgeLeaderCreateDownMsg);
+            ATPackage.Instance.RegistResponseCallback<message.SCancelRespResult756>((int)ProtocolId.Server.SCancelRespResult756, CancleResponseDownMsg);
+            ATPackage.Instance.RegistResponseCallback<message.SCancelCreateResult758>((int)ProtocolId.Server.SCancelCreateResult758, CancleCreateDownMsg);
+            ATPackage.Instance.RegistResponseCallback<message.SSendDragonGroupState742>((int)ProtocolId.Server.SSendDragonGroupState742, DragonStateDownMsg);
+            ATPackage.Instance.RegistResponseCallback<message.SRedPointInfo745>((int)ProtocolId.Server.SRedPointInfo745, RedPointPrompt);
+            ATPackage.Instance.RegistResponseCallback<message.SDragonGroupInfo744>((int)ProtocolId.Server.SDragonGroupInfo744, OpenDragonTeamDownMsg);
+            ATPackage.Instance.RegistResponseCallback<message.SSomeCanCelDragonGroupResponse784>((int)ProtocolId.Server.SSomeCanCelDragonGroupResponse784, DeleteCancleResponseDownMsg);
+            ATPackage.Instance.RegistResponseCallback<message.SConfirmCreateDragonGroupResult763>((int)ProtocolId.Server.SConfirmCreateDragonGroupResult763, ConfirmCreateDownMsg);
+            ATPackage.Instance.RegistResponseCallback<message.SModifyDragonGroupInfoResult794>((int)ProtocolId.Server.SModifyDragonGroupInfoResult794, HandleSModifyDragonGroupInfoResult794);
+            ATPackage.Instance.RegistResponseCallback<message.SDragonGroupSortInfo827>((int)ProtocolId.Server.SDragonGroupSortInfo827, HandleDragonGroupSortInfo827);
+            ATPackage.Instance.RegistResponseCallback<message.SApplyJoinDragonGroupResult832>((int)ProtocolId.Server.SApplyJoinDragonGroupResult832, HandleApplyJoinDragonGroupResult);
+            ATPackage.Instance.RegistResponseCallback<message.SDragonGroupLevelUp792>((int)ProtocolId.Server.SDragonGroupLevelUp792, HandleDragonGroupLevelUp);
+            ATPackage.Instance.RegistResponseCallback<message.SExitDrgonGroupResult835>((int)ProtocolId.Server.SExitDrgonGroupResult835, HandleExitDrgonGroupResult);
+            ATPackage.Instance.RegistResponseCallback<message.SSendDragonGroupApplyList802>((int)ProtocolId.Server.SSendDragonGroupApplyList802, HandleDragonGroupApplyList);
+            ATPackage.Instance.RegistResponseCallback<message.SAgreeSomeJoinGroupResult842>((int)ProtocolId.Server.SAgreeSomeJoinGroupResult842, HandleAgreeSomeJoinGroupResult);
+            ATPackage.Instance.RegistResponseCallback<message.STransferDragonGroupLeaderResult800>((int)ProtocolId.Server.STransferDragonGroupLeaderResult800, HandleTransferDragonGroupLeaderResult);
+            ATPackage.Instance.RegistResponseCallback<message.SDragonGroupLeaderChangeInfo847>((int)ProtocolId.Server.SDragonGroupLeaderChangeInfo847, HandleDragonGroupLeaderChangeInfo);
+            ATPackage.Instance.RegistResponseCallback<message.SJoinDragonGroupSuccess843>((int)ProtocolId.Server.SJoinDragonGroupSuccess843, HandleJoinDragonGroupSuccess);
+            ATPackage.Instance.RegistResponseCallback<message.SDragongroupLadderMemberMsg1440>((int)ProtocolId.Server.SDragongroupLadderMemberMsg1440, HandleSDragongroupLadderMemberMsg1440);
+            ATPackage.Instance.RegistResponseCallback<message.SDragonGroupMatchCancleMsg1407>((int)ProtocolId.Server.SDragonGroupMatchCancleMsg1407, HandleSDragonGroupMatchCancleMsg1407);
         }
         /// <summary>
         /// 释放寻龙团逻辑
         /// </summary>
         private void ReleaseDragonTeam()
         {
-            ATPackage.Instance.UnregistResponseCallBack<message.SSomeOneResponseGragonGroup748>(message.SSomeOneResponseGragonGroup748.MsgID, ResponseRoleInfoDownMsg);
-            ATPackage.Instance.UnregistResponseCallBack<message.SleaderAcceptUrge761>(message.SleaderAcceptUrge761.MsgID, UrgeLeaderCreateDownMsg);
-            ATPackage.Instance.UnregistResponseCallBack<message.SCancelRespResult756>(message.SCancelRespResult756.MsgID, CancleResponseDownMsg);
-            ATPackage.Instance.UnregistResponseCallBack<message.SCancelCreateResult758>(message.SCancelCreateResult758.MsgID, CancleCreateDownMsg);
-            ATPackage.Instance.UnregistResponseCallBack<message.SSendDragonGroupState742>(message.SSendDragonGroupState742.MsgID, DragonStateDownMsg);
-            ATPackage.Instance.UnregistResponseCallBack<message.SRedPointInfo745>(message.SRedPointInfo745.MsgID, RedPointPrompt);
-            ATPackage.Instance.UnregistResponseCallBack<message.SDragonGroupInfo744>(message.SDragonGroupInfo744.MsgID, OpenDragonTeamDownMsg);
-            ATPackage.Instance.UnregistResponseCallBack<message.SSomeCanCelDragonGroupResponse784>(message.SSomeCanCelDragonGroupResponse784.MsgID, DeleteCancleResponseDownMsg);
-            ATPackage.Instance.UnregistResponseCallBack<message.SConfirmCreateDragonGroupResult763>(message.SConfirmCreateDragonGroupResult763.MsgID, ConfirmCreateDownMsg);
-            ATPackage.Instance.UnregistResponseCallBack<message.SModifyDragonGroupInfoResult794>(message.SModifyDragonGroupInfoResult794.MsgID, HandleSModifyDragonGroupInfoResult794);
-            ATPackage.Instance.UnregistResponseCallBack<message.SDragonGroupSortInfo827>(message.SDragonGroupSortInfo827.MsgID, HandleDragonGroupSortInfo827);
-            ATPackage.Instance.UnregistResponseCallBack<message.SApplyJoinDragonGroupResult832>(message.SApplyJoinDragonGroupResult832.MsgID, HandleApplyJoinDragonGroupResult);
-            ATPackage.Instance.UnregistResponseCallBack<message.SDragonGroupLevelUp792>(message.SDragonGroupLevelUp792.MsgID, HandleDragonGroupLevelUp);
-            ATPackage.Instance.UnregistResponseCallBack<message.SExitDrgonGroupResult835>(message.SExitDrgonGroupResult835.MsgID, HandleExitDrgonGroupResult);
-            ATPackage.Instance.UnregistResponseCallBack<message.SSendDragonGroupApplyList802>(message.SSendDragonGroupApplyList802.MsgID, HandleDragonGroupApplyList);
-            ATPackage.Instance.UnregistResponseCallBack<message.SAgreeSomeJoinGroupResult842>(message.SAgreeSomeJoinGroupResult842.MsgID, HandleAgreeSomeJoinGroupResult);
-            ATPackage.Instance.UnregistResponseCallBack<message.STransferDragonGroupLeaderResult800>(message.STransferDragonGroupLeaderResult800.MsgID, HandleTransferDragonGroupLeaderResult);
-            ATPackage.Instance.UnregistResponseCallBack<message.SDragonGroupLeaderChangeInfo847>(message.SDragonGroupLeaderChangeInfo847.MsgID, HandleDragonGroupLeaderChangeInfo);
-            ATPackage.Instance.UnregistResponseCallBack<message.SJoinDragonGroupSuccess843>(message.SJoinDragonGroupSuccess843.MsgID, HandleJoinDragonGroupSuccess);
-            ATPackage.Instance.UnregistResponseCallBack<message.SDragongroupLadderMemberMsg1440>(message.SDragongroupLadderMemberMsg1440.MsgID, HandleSDragongroupLadderMemberMsg1440);
-            ATPackage.Instance.UnregistResponseCallBack<message.SDragonGroupMatchCancleMsg1407>(message.SDragonGroupMatchCancleMsg1407.MsgID, HandleSDragonGroupMatchCancleMsg1407);
+            ATPackage.Instance.UnregistResponseCallBack<message.SSomeOneResponseGragonGroup748>((int)ProtocolId.Server.SSomeOneResponseGragonGroup748, ResponseRoleInfoDownMsg);
+            ATPackage.Instance.UnregistResponseCallBack<message.SleaderAcceptUrge761>((int)ProtocolId.Server.SleaderAcceptUrge761, UrgeLeaderCreateDownMsg);
+            ATPackage.Instance.UnregistResponseCallBack<message.SCancelRespResult756>((int)ProtocolId.Server.SCancelRespResult756, CancleResponseDownMsg);
+            ATPackage.Instance.UnregistResponseCallBack<message.SCancelCreateResult758>((int)ProtocolId.Server.SCancelCreateResult758, CancleCreateDownMsg);
+            ATPackage.Instance.UnregistResponseCallBack<message.SSendDragonGroupState742>((int)ProtocolId.Server.SSendDragonGroupState742, DragonStateDownMsg);
+            ATPackage.Instance.UnregistResponseCallBack<message.SRedPointInfo745>((int)ProtocolId.Server.SRedPointInfo745, RedPointPrompt);
+            ATPackage.Instance.UnregistResponseCallBack<message.SDragonGroupInfo744>((int)ProtocolId.Server.SDragonGroupInfo744, OpenDragonTeamDownMsg);
+            ATPackage.Instance.UnregistResponseCallBack<message.SSomeCanCelDragonGroupResponse784>((int)ProtocolId.Server.SSomeCanCelDragonGroupResponse784, DeleteCancleResponseDownMsg);
+            ATPackage.Instance.UnregistResponseCallBack<message.SConfirmCreateDragonGroupResult763>((int)ProtocolId.Server.SConfirmCreateDragonGroupResult763, ConfirmCreateDownMsg);
+            ATPackage.Instance.UnregistResponseCallBack<message.SModifyDragonGroupInfoResult794>((int)ProtocolId.Server.SModifyDragonGroupInfoResult794, HandleSModifyDragonGroupInfoResult794);
+            ATPackage.Instance.UnregistResponseCallBack<message.SDragonGroupSortInfo827>((int)ProtocolId.Server.SDragonGroupSortInfo827, HandleDragonGroupSortInfo827);
+            ATPackage.Instance.UnregistResponseCallBack<message.SApplyJoinDragonGroupResult832>((int)ProtocolId.Server.SApplyJoinDragonGroupResult832, HandleApplyJoinDragonGroupResult);
+            ATPackage.Instance.UnregistResponseCallBack<message.SDragonGroupLevelUp792>((int)ProtocolId.Server.SDragonGroupLevelUp792, HandleDragonGroupLevelUp);
+            ATPackage.Instance.UnregistResponseCallBack<message.SExitDrgonGroupResult835>((int)ProtocolId.Server.SExitDrgonGroupResult835, HandleExitDrgonGroupResult);
+            ATPackage.Instance.UnregistResponseCallBack<message.SSendDragonGroupApplyList802>((int)ProtocolId.Server.SSendDragonGroupApplyList802, HandleDragonGroupApplyList);
+            ATPackage.Instance.UnregistResponseCallBack<message.SAgreeSomeJoinGroupResult842>((int)ProtocolId.Server.SAgreeSomeJoinGroupResult842, HandleAgreeSomeJoinGroupResult);
+            ATPackage.Instance.UnregistResponseCallBack<message.STransferDragonGroupLeaderResult800>((int)ProtocolId.Server.STransferDragonGroupLeaderResult800, HandleTransferDragonGroupLeaderResult);
+            ATPackage.Instance.UnregistResponseCallBack<message.SDragonGroupLeaderChangeInfo847>((int)ProtocolId.Server.SDragonGroupLeaderChangeInfo847, HandleDragonGroupLeaderChangeInfo);
+            ATPackage.Instance.UnregistResponseCallBack<message.SJoinDragonGroupSuccess843>((int)ProtocolId.Server.SJoinDragonGroupSuccess843, HandleJoinDragonGroupSuccess);
+            ATPackage.Instance.UnregistResponseCallBack<message.SDragongroupLadderMemberMsg1440>((int)ProtocolId.Server.SDragongroupLadderMemberMsg1440, HandleSDragongroupLadderMemberMsg1440);
+            ATPackage.Instance.UnregistResponseCallBack<message.SDragonGroupMatchCancleMsg1407>((int)ProtocolId.Server.SDragonGroupMatchCancleMsg1407, HandleSDragonGroupMatchCancleMsg1407);
         }
         /// <summary>
         /// 号角申请寻龙团开门
@@ -1174,42 +1174,42 @@ namespace RENLABEX.Game
         public void  InitSworn()
         {
             //被邀请加入
-            ATPackage.Instance.RegistResponseCallback<message.SBeInviteJoinSworn896>(message.SBeInviteJoinSworn896.MsgID, HandleBeInviteJoinSworn896);
+            ATPackage.Instance.RegistResponseCallback<message.SBeInviteJoinSworn896>((int)ProtocolId.Server.SBeInviteJoinSworn896, HandleBeInviteJoinSworn896);
             //结义询问信息
-            ATPackage.Instance.RegistResponseCallback<message.SDoSwornInviteUiInfo899>(message.SDoSwornInviteUiInfo899.MsgID, HandleSwornAgreeCreatePlayer);
+            ATPackage.Instance.RegistResponseCallback<message.SDoSwornInviteUiInfo899>((int)ProtocolId.Server.SDoSwornInviteUiInfo899, HandleSwornAgreeCreatePlayer);
             //倒计时结束，所有玩家点击同意
-            ATPackage.Instance.RegistResponseCallback<message.SAddSomeOneToInviteUi900>(message.SAddSomeOneToInviteUi900.MsgID, HandleSwornOneAgreeCreatePlayer);
+            ATPackage.Instance.RegistResponseCallback<message.SAddSomeOneToInviteUi900>((int)ProtocolId.Server.SAddSomeOneToInviteUi900, HandleSwornOneAgreeCreatePlayer);
             //开始排序
-            ATPackage.Instance.RegistResponseCallback<message.SStartSwornResult903>(message.SStartSwornResult903.MsgID, HandleStartSwornResult);
+            ATPackage.Instance.RegistResponseCallback<message.SStartSwornResult903>((int)ProtocolId.Server.SStartSwornResult903, HandleStartSwornResult);
             //排序结束
-            ATPackage.Instance.RegistResponseCallback<message.SConfirmSwornOrderResult908>(message.SConfirmSwornOrderResult908.MsgID, HandleSwornSortFinshResult);
+            ATPackage.Instance.RegistResponseCallback<message.SConfirmSwornOrderResult908>((int)ProtocolId.Server.SConfirmSwornOrderResult908, HandleSwornSortFinshResult);
             //广播排序完毕
-            ATPackage.Instance.RegistResponseCallback<message.SBroadCastSwornOrder906>(message.SBroadCastSwornOrder906.MsgID, HandleBroadCastSwornOrderResult);
+            ATPackage.Instance.RegistResponseCallback<message.SBroadCastSwornOrder906>((int)ProtocolId.Server.SBroadCastSwornOrder906, HandleBroadCastSwornOrderResult);
             //命名完毕
-            ATPackage.Instance.RegistResponseCallback<message.SConfirmSwornTitleResult910>(message.SConfirmSwornTitleResult910.MsgID, HandleConfirmSwornTitleResult);
+            ATPackage.Instance.RegistResponseCallback<message.SConfirmSwornTitleResult910>((int)ProtocolId.Server.SConfirmSwornTitleResult910, HandleConfirmSwornTitleResult);
             //广播命名完毕
-            ATPackage.Instance.RegistResponseCallback<message.SBroadCastSwornTitle911>(message.SBroadCastSwornTitle911.MsgID, HandleBroadCastSwornTitle);
+            ATPackage.Instance.RegistResponseCallback<message.SBroadCastSwornTitle911>((int)ProtocolId.Server.SBroadCastSwornTitle911, HandleBroadCastSwornTitle);
             //有玩家离开结义
-            ATPackage.Instance.RegistResponseCallback<message.SSomeLeaveSworn912>(message.SSomeLeaveSworn912.MsgID, HandleSomeLeaveSworn);
+            ATPackage.Instance.RegistResponseCallback<message.SSomeLeaveSworn912>((int)ProtocolId.Server.SSomeLeaveSworn912, HandleSomeLeaveSworn);
 
             //结义失败
-            ATPackage.Instance.RegistResponseCallback<message.SSwornFail913>(message.SSwornFail913.MsgID, HandleSwornFailure);
+            ATPackage.Instance.RegistResponseCallback<message.SSwornFail913>((int)ProtocolId.Server.SSwornFail913, HandleSwornFailure);
             //申请加入结义
-            ATPackage.Instance.RegistResponseCallback<message.SApplyJoinSwornResult918>(message.SApplyJoinSwornResult918.MsgID, HandleApplyJsinSwornResult);
+            ATPackage.Instance.RegistResponseCallback<message.SApplyJoinSwornResult918>((int)ProtocolId.Server.SApplyJoinSwornResult918, HandleApplyJsinSwornResult);
             //结义步骤
-            ATPackage.Instance.RegistResponseCallback<message.SBroadCastSwornStep927>(message.SBroadCastSwornStep927.MsgID, HandleBroadCastSwornStep);
+            ATPackage.Instance.RegistResponseCallback<message.SBroadCastSwornStep927>((int)ProtocolId.Server.SBroadCastSwornStep927, HandleBroadCastSwornStep);
 
             //广播添加队员或踢出队员
-            ATPackage.Instance.RegistResponseCallback<message.SAgreeJoinSwornResult930>(message.SAgreeJoinSwornResult930.MsgID, HandleAgreeJoinSwornResult );
+            ATPackage.Instance.RegistResponseCallback<message.SAgreeJoinSwornResult930>((int)ProtocolId.Server.SAgreeJoinSwornResult930, HandleAgreeJoinSwornResult );
             //广播添加队员或踢出队员
-            ATPackage.Instance.RegistResponseCallback<message.SKickSomeInSwornResult932>(message.SKickSomeInSwornResult932.MsgID, HandleKickSomeInSwornResult);
+            ATPackage.Instance.RegistResponseCallback<message.SKickSomeInSwornResult932>((int)ProtocolId.Server.SKickSomeInSwornResult932, HandleKickSomeInSwornResult);
 
             //点击结义返回
-            ATPackage.Instance.RegistResponseCallback<message.SClickSwornUiButtonResult898>(message.SClickSwornUiButtonResult898.MsgID, HandleClickSwornUiButtonResult);
+            ATPackage.Instance.RegistResponseCallback<message.SClickSwornUiButtonResult898>((int)ProtocolId.Server.SClickSwornUiButtonResult898, HandleClickSwornUiButtonResult);
             //结义称谓返回
-            ATPackage.Instance.RegistResponseCallback<message.SModifySwornTitleResult916>(message.SModifySwornTitleResult916.MsgID, HandleSetSwornTitleNameResult);
+            ATPackage.Instance.RegistResponseCallback<message.SModifySwornTitleResult916>((int)ProtocolId.Server.SModifySwornTitleResult916, HandleSetSwornTitleNameResult);
             //断线重连
-            ATPackage.Instance.RegistResponseCallback<message.SReconnSwornInfo934>(message.SReconnSwornInfo934.MsgID, HandleReconnSwornInfo);
+            ATPackage.Instance.RegistResponseCallback<message.SReconnSwornInfo934>((int)ProtocolId.Server.SReconnSwornInfo934, HandleReconnSwornInfo);
 
         }
 
@@ -1219,42 +1219,42 @@ namespace RENLABEX.Game
         public void ReleaseSworn()
         {
             //被邀请加入
-            ATPackage.Instance.UnregistResponseCallBack<message.SBeInviteJoinSworn896>(message.SBeInviteJoinSworn896.MsgID, HandleBeInviteJoinSworn896);
+            ATPackage.Instance.UnregistResponseCallBack<message.SBeInviteJoinSworn896>((int)ProtocolId.Server.SBeInviteJoinSworn896, HandleBeInviteJoinSworn896);
             //结义询问信息
-            ATPackage.Instance.UnregistResponseCallBack<message.SDoSwornInviteUiInfo899>(message.SDoSwornInviteUiInfo899.MsgID, HandleSwornAgreeCreatePlayer);
+            ATPackage.Instance.UnregistResponseCallBack<message.SDoSwornInviteUiInfo899>((int)ProtocolId.Server.SDoSwornInviteUiInfo899, HandleSwornAgreeCreatePlayer);
             //倒计时结束，所有玩家点击同意
-            ATPackage.Instance.UnregistResponseCallBack<message.SAddSomeOneToInviteUi900>(message.SAddSomeOneToInviteUi900.MsgID, HandleSwornOneAgreeCreatePlayer);
+            ATPackage.Instance.UnregistResponseCallBack<message.SAddSomeOneToInviteUi900>((int)ProtocolId.Server.SAddSomeOneToInviteUi900, HandleSwornOneAgreeCreatePlayer);
 
             //开始排序
-            ATPackage.Instance.UnregistResponseCallBack<message.SStartSwornResult903>(message.SStartSwornResult903.MsgID, HandleStartSwornResult);
+            ATPackage.Instance.UnregistResponseCallBack<message.SStartSwornResult903>((int)ProtocolId.Server.SStartSwornResult903, HandleStartSwornResult);
             //排序结束
-            ATPackage.Instance.UnregistResponseCallBack<message.SConfirmSwornOrderResult908>(message.SConfirmSwornOrderResult908.MsgID, HandleSwornSortFinshResult);
+            ATPackage.Instance.UnregistResponseCallBack<message.SConfirmSwornOrderResult908>((int)ProtocolId.Server.SConfirmSwornOrderResult908, HandleSwornSortFinshResult);
             //广播排序完毕
-            ATPackage.Instance.UnregistResponseCallBack<message.SBroadCastSwornOrder906>(message.SBroadCastSwornOrder906.MsgID, HandleBroadCastSwornOrderResult);
+            ATPackage.Instance.UnregistResponseCallBack<message.SBroadCastSwornOrder906>((int)ProtocolId.Server.SBroadCastSwornOrder906, HandleBroadCastSwornOrderResult);
             //命名玩家返回
-            ATPackage.Instance.UnregistResponseCallBack<message.SConfirmSwornTitleResult910>(message.SConfirmSwornTitleResult910.MsgID, HandleConfirmSwornTitleResult);
+            ATPackage.Instance.UnregistResponseCallBack<message.SConfirmSwornTitleResult910>((int)ProtocolId.Server.SConfirmSwornTitleResult910, HandleConfirmSwornTitleResult);
             //广播命名完毕
-            ATPackage.Instance.UnregistResponseCallBack<message.SBroadCastSwornTitle911>(message.SBroadCastSwornTitle911.MsgID, HandleBroadCastSwornTitle);
+            ATPackage.Instance.UnregistResponseCallBack<message.SBroadCastSwornTitle911>((int)ProtocolId.Server.SBroadCastSwornTitle911, HandleBroadCastSwornTitle);
             //有玩家离开结义
-            ATPackage.Instance.UnregistResponseCallBack<message.SSomeLeaveSworn912>(message.SSomeLeaveSworn912.MsgID, HandleSomeLeaveSworn);
+            ATPackage.Instance.UnregistResponseCallBack<message.SSomeLeaveSworn912>((int)ProtocolId.Server.SSomeLeaveSworn912, HandleSomeLeaveSworn);
             //结义失败
-            ATPackage.Instance.UnregistResponseCallBack<message.SSwornFail913>(message.SSwornFail913.MsgID, HandleSwornFailure);
+            ATPackage.Instance.UnregistResponseCallBack<message.SSwornFail913>((int)ProtocolId.Server.SSwornFail913, HandleSwornFailure);
             //申请加入结义
-            ATPackage.Instance.UnregistResponseCallBack<message.SApplyJoinSwornResult918>(message.SApplyJoinSwornResult918.MsgID, HandleApplyJsinSwornResult);
+            ATPackage.Instance.UnregistResponseCallBack<message.SApplyJoinSwornResult918>((int)ProtocolId.Server.SApplyJoinSwornResult918, HandleApplyJsinSwornResult);
             //结义步骤
-            ATPackage.Instance.UnregistResponseCallBack<message.SBroadCastSwornStep927>(message.SBroadCastSwornStep927.MsgID, HandleBroadCastSwornStep);
+            ATPackage.Instance.UnregistResponseCallBack<message.SBroadCastSwornStep927>((int)ProtocolId.Server.SBroadCastSwornStep927, HandleBroadCastSwornStep);
 
             //广播添加队员或踢出队员
-            ATPackage.Instance.UnregistResponseCallBack<message.SAgreeJoinSwornResult930>(message.SAgreeJoinSwornResult930.MsgID, HandleAgreeJoinSwornResult);
+            ATPackage.Instance.UnregistResponseCallBack<message.SAgreeJoinSwornResult930>((int)ProtocolId.Server.SAgreeJoinSwornResult930, HandleAgreeJoinSwornResult);
             //广播添加队员或踢出队员
-            ATPackage.Instance.UnregistResponseCallBack<message.SKickSomeInSwornResult932>(message.SKickSomeInSwornResult932.MsgID, HandleKickSomeInSwornResult);
+            ATPackage.Instance.UnregistResponseCallBack<message.SKickSomeInSwornResult932>((int)ProtocolId.Server.SKickSomeInSwornResult932, HandleKickSomeInSwornResult);
 
             //点击结义返回
-            ATPackage.Instance.UnregistResponseCallBack<message.SClickSwornUiButtonResult898>(message.SClickSwornUiButtonResult898.MsgID, HandleClickSwornUiButtonResult);
+            ATPackage.Instance.UnregistResponseCallBack<message.SClickSwornUiButtonResult898>((int)ProtocolId.Server.SClickSwornUiButtonResult898, HandleClickSwornUiButtonResult);
             //结义称谓返回
-            ATPackage.Instance.UnregistResponseCallBack<message.SModifySwornTitleResult916>(message.SModifySwornTitleResult916.MsgID, HandleSetSwornTitleNameResult);
+            ATPackage.Instance.UnregistResponseCallBack<message.SModifySwornTitleResult916>((int)ProtocolId.Server.SModifySwornTitleResult916, HandleSetSwornTitleNameResult);
             //断线重连
-            ATPackage.Instance.UnregistResponseCallBack<message.SReconnSwornInfo934>(message.SReconnSwornInfo934.MsgID, HandleReconnSwornInfo);
+            ATPackage.Instance.UnregistResponseCallBack<message.SReconnSwornInfo934>((int)ProtocolId.Server.SReconnSwornInfo934, HandleReconnSwornInfo);
         }
         /// <summary>
         /// 退出结义

@@ -147,22 +147,22 @@ namespace RENLABEX.Game
             m_aMoudlePlay = CGameMaster.Instance.CurMoudle as CMoudlePlay;
             base.Create();
            
-            ATPackage.Instance.RegistResponseCallback<SDungeonInfoMsg157>((ushort)SDungeonInfoMsg157.GUID, HandleDungeonUpdate);
-            ATPackage.Instance.RegistResponseCallback<SDungeonNoteUpdateMsg460>((ushort)SDungeonNoteUpdateMsg460.GUID, HandleDungeonNodeUpdate);
-            ATPackage.Instance.RegistResponseCallback<SDungeonProgressUpdateMsg461>((ushort)SDungeonProgressUpdateMsg461.GUID, HandleDungeonProgressUpdate);
-            ATPackage.Instance.RegistResponseCallback<SDungeonEventUpdateMsg464>((ushort)SDungeonEventUpdateMsg464.GUID, HandleDungeonEventUpdate);
-            ATPackage.Instance.RegistResponseCallback<SDungeonCDSecondsMsg476>((ushort)SDungeonCDSecondsMsg476.GUID, HandleDungeonNextTime);
-            ATPackage.Instance.RegistResponseCallback<SDGOpenMsg734>((ushort)SDGOpenMsg734.GUID, HandleDungeonSTitleOpenMsg);
+            ATPackage.Instance.RegistResponseCallback<SDungeonInfoMsg157>((ushort)ProtocolId.Server.SDungeonInfoMsg157, HandleDungeonUpdate);
+            ATPackage.Instance.RegistResponseCallback<SDungeonNoteUpdateMsg460>((ushort)ProtocolId.Server.SDungeonNoteUpdateMsg460, HandleDungeonNodeUpdate);
+            ATPackage.Instance.RegistResponseCallback<SDungeonProgressUpdateMsg461>((ushort)ProtocolId.Server.SDungeonProgressUpdateMsg461, HandleDungeonProgressUpdate);
+            ATPackage.Instance.RegistResponseCallback<SDungeonEventUpdateMsg464>((ushort)ProtocolId.Server.SDungeonEventUpdateMsg464, HandleDungeonEventUpdate);
+            ATPackage.Instance.RegistResponseCallback<SDungeonCDSecondsMsg476>((ushort)ProtocolId.Server.SDungeonCDSecondsMsg476, HandleDungeonNextTime);
+            ATPackage.Instance.RegistResponseCallback<SDGOpenMsg734>((ushort)ProtocolId.Server.SDGOpenMsg734, HandleDungeonSTitleOpenMsg);
             
-            ATPackage.Instance.RegistResponseCallback<BUpdateDungeonFoundInfoMsg1391>((ushort)BUpdateDungeonFoundInfoMsg1391.GUID, UpdateDungeonFoundInfoMsg1391);
-            ATPackage.Instance.RegistResponseCallback<SUnionDungeonEndMsg1392>((ushort)SUnionDungeonEndMsg1392.GUID, UnionDungeonEndMsg1392);
-            ATPackage.Instance.RegistResponseCallback<SUnionDungeonEndMsg1393>((ushort)SUnionDungeonEndMsg1393.GUID, UnionDungeonEndMsg1393);
+            ATPackage.Instance.RegistResponseCallback<BUpdateDungeonFoundInfoMsg1391>((ushort)ProtocolId.Server.BUpdateDungeonFoundInfoMsg1391, UpdateDungeonFoundInfoMsg1391);
+            ATPackage.Instance.RegistResponseCallback<SUnionDungeonEndMsg1392>((ushort)ProtocolId.Server.SUnionDungeonEndMsg1392, UnionDungeonEndMsg1392);
+            ATPackage.Instance.RegistResponseCallback<SUnionDungeonEndMsg1393>((ushort)ProtocolId.Server.SUnionDungeonEndMsg1393, UnionDungeonEndMsg1393);
             //获取副本简介
-            ATPackage.Instance.RegistResponseCallback<SDungeonInfoResultMsg1485>((ushort)SDungeonInfoResultMsg1485.GUID, DungeonInfoResultMsg1485);
+            ATPackage.Instance.RegistResponseCallback<SDungeonInfoResultMsg1485>((ushort)ProtocolId.Server.SDungeonInfoResultMsg1485, DungeonInfoResultMsg1485);
             //领取难度模式
-            ATPackage.Instance.RegistResponseCallback<SGetDungeonFitsetRewardResultMsg1480>((ushort)SGetDungeonFitsetRewardResultMsg1480.GUID, DungeonFitsetRewardResultMsg1480);
-            ATPackage.Instance.RegistResponseCallback<SChangeDungeonGardeModelResultMsg1482>((ushort)SChangeDungeonGardeModelResultMsg1482.GUID, DungeonGardeModelResultMsg1482);
-            ATPackage.Instance.RegistResponseCallback<SDungeonRewardRedPointMsg1483>((ushort)SDungeonRewardRedPointMsg1483.GUID, DungeonRewardRedPointMsg1483);
+            ATPackage.Instance.RegistResponseCallback<SGetDungeonFitsetRewardResultMsg1480>((ushort)ProtocolId.Server.SGetDungeonFitsetRewardResultMsg1480, DungeonFitsetRewardResultMsg1480);
+            ATPackage.Instance.RegistResponseCallback<SChangeDungeonGardeModelResultMsg1482>((ushort)ProtocolId.Server.SChangeDungeonGardeModelResultMsg1482, DungeonGardeModelResultMsg1482);
+            ATPackage.Instance.RegistResponseCallback<SDungeonRewardRedPointMsg1483>((ushort)ProtocolId.Server.SDungeonRewardRedPointMsg1483, DungeonRewardRedPointMsg1483);
            
             m_aMoudlePlay.World.EventSelfEnterScene += OnSelfEnterScene;
 
@@ -194,20 +194,20 @@ namespace RENLABEX.Game
              {
                  DCloseDelayTipsLogic.Close();
              }
-             ATPackage.Instance.UnregistResponseCallBack<SDungeonInfoMsg157>((ushort)SDungeonInfoMsg157.GUID, HandleDungeonUpdate);
-             ATPackage.Instance.UnregistResponseCallBack<SDungeonNoteUpdateMsg460>((ushort)SDungeonNoteUpdateMsg460.GUID, HandleDungeonNodeUpdate);
-             ATPackage.Instance.UnregistResponseCallBack<SDungeonProgressUpdateMsg461>((ushort)SDungeonProgressUpdateMsg461.GUID, HandleDungeonProgressUpdate);
-             ATPackage.Instance.UnregistResponseCallBack<SDungeonEventUpdateMsg464>((ushort)SDungeonEventUpdateMsg464.GUID, HandleDungeonEventUpdate);
-             ATPackage.Instance.UnregistResponseCallBack<SDungeonCDSecondsMsg476>((ushort)SDungeonCDSecondsMsg476.GUID, HandleDungeonNextTime);
-             ATPackage.Instance.UnregistResponseCallBack<SDGOpenMsg734>((ushort)SDGOpenMsg734.GUID, HandleDungeonSTitleOpenMsg);
+             ATPackage.Instance.UnregistResponseCallBack<SDungeonInfoMsg157>((ushort)ProtocolId.Server.SDungeonInfoMsg157, HandleDungeonUpdate);
+             ATPackage.Instance.UnregistResponseCallBack<SDungeonNoteUpdateMsg460>((ushort)ProtocolId.Server.SDungeonNoteUpdateMsg460, HandleDungeonNodeUpdate);
+             ATPackage.Instance.UnregistResponseCallBack<SDungeonProgressUpdateMsg461>((ushort)ProtocolId.Server.SDungeonProgressUpdateMsg461, HandleDungeonProgressUpdate);
+             ATPackage.Instance.UnregistResponseCallBack<SDungeonEventUpdateMsg464>((ushort)ProtocolId.Server.SDungeonEventUpdateMsg464, HandleDungeonEventUpdate);
+             ATPackage.Instance.UnregistResponseCallBack<SDungeonCDSecondsMsg476>((ushort)ProtocolId.Server.SDungeonCDSecondsMsg476, HandleDungeonNextTime);
+             ATPackage.Instance.UnregistResponseCallBack<SDGOpenMsg734>((ushort)ProtocolId.Server.SDGOpenMsg734, HandleDungeonSTitleOpenMsg);
              
-             ATPackage.Instance.UnregistResponseCallBack<BUpdateDungeonFoundInfoMsg1391>((ushort)BUpdateDungeonFoundInfoMsg1391.GUID, UpdateDungeonFoundInfoMsg1391);
-             ATPackage.Instance.UnregistResponseCallBack<SUnionDungeonEndMsg1392>((ushort)SUnionDungeonEndMsg1392.GUID, UnionDungeonEndMsg1392);
-             ATPackage.Instance.UnregistResponseCallBack<SUnionDungeonEndMsg1393>((ushort)SUnionDungeonEndMsg1393.GUID, UnionDungeonEndMsg1393);
-             ATPackage.Instance.UnregistResponseCallBack<SDungeonInfoResultMsg1485>((ushort)SDungeonInfoResultMsg1485.GUID, DungeonInfoResultMsg1485);
-             ATPackage.Instance.UnregistResponseCallBack<SGetDungeonFitsetRewardResultMsg1480>((ushort)SGetDungeonFitsetRewardResultMsg1480.GUID, DungeonFitsetRewardResultMsg1480);
-             ATPackage.Instance.UnregistResponseCallBack<SChangeDungeonGardeModelResultMsg1482>((ushort)SChangeDungeonGardeModelResultMsg1482.GUID, DungeonGardeModelResultMsg1482);
-             ATPackage.Instance.UnregistResponseCallBack<SDungeonRewardRedPointMsg1483>((ushort)SDungeonRewardRedPointMsg1483.GUID, DungeonRewardRedPointMsg1483);
+             ATPackage.Instance.UnregistResponseCallBack<BUpdateDungeonFoundInfoMsg1391>((ushort)ProtocolId.Server.BUpdateDungeonFoundInfoMsg1391, UpdateDungeonFoundInfoMsg1391);
+             ATPackage.Instance.UnregistResponseCallBack<SUnionDungeonEndMsg1392>((ushort)ProtocolId.Server.SUnionDungeonEndMsg1392, UnionDungeonEndMsg1392);
+             ATPackage.Instance.UnregistResponseCallBack<SUnionDungeonEndMsg1393>((ushort)ProtocolId.Server.SUnionDungeonEndMsg1393, UnionDungeonEndMsg1393);
+             ATPackage.Instance.UnregistResponseCallBack<SDungeonInfoResultMsg1485>((ushort)ProtocolId.Server.SDungeonInfoResultMsg1485, DungeonInfoResultMsg1485);
+             ATPackage.Instance.UnregistResponseCallBack<SGetDungeonFitsetRewardResultMsg1480>((ushort)ProtocolId.Server.SGetDungeonFitsetRewardResultMsg1480, DungeonFitsetRewardResultMsg1480);
+             ATPackage.Instance.UnregistResponseCallBack<SChangeDungeonGardeModelResultMsg1482>((ushort)ProtocolId.Server.SChangeDungeonGardeModelResultMsg1482, DungeonGardeModelResultMsg1482);
+             ATPackage.Instance.UnregistResponseCallBack<SDungeonRewardRedPointMsg1483>((ushort)ProtocolId.Server.SDungeonRewardRedPointMsg1483, DungeonRewardRedPointMsg1483);
              
              m_aMoudlePlay.World.EventSelfEnterScene -= OnSelfEnterScene;
 

@@ -66,10 +66,10 @@ namespace RENLABEX.Game
         /// </summary>
         public override void Create()
         {
-            ATPackage.Instance.RegistResponseCallback<SResponseEightDiagramInfoMsg2491>(EPackageSCallbackId.SResponseEightDiagramInfoMsg2491, HandleSResponseEightDiagramInfoMsg2491);
-            ATPackage.Instance.RegistResponseCallback<SPutOnOffEightDiagramEquipResultMsg2489>(EPackageSCallbackId.SPutOnOffEightDiagramEquipResultMsg2489, HandleSPutOnOffEightDiagramEquipResultMsg2489);
-            ATPackage.Instance.RegistResponseCallback<SStrengthenEightDiagramEquipResultMsg2493>(EPackageSCallbackId.SStrengthenEightDiagramEquipResultMsg2493, HandleSStrengthenEightDiagramEquipResultMsg2493);
-            ATPackage.Instance.RegistResponseCallback<SRebuildEightDiagramEquipResultMsg2495>(EPackageSCallbackId.SRebuildEightDiagramEquipResultMsg2495, HandleSRebuildEightDiagramEquipResultMsg2495);
+            ATPackage.Instance.RegistResponseCallback<SResponseEightDiagramInfoMsg2491>((int)ProtocolId.Server.SResponseEightDiagramInfoMsg2491, HandleSResponseEightDiagramInfoMsg2491);
+            ATPackage.Instance.RegistResponseCallback<SPutOnOffEightDiagramEquipResultMsg2489>((int)ProtocolId.Server.SPutOnOffEightDiagramEquipResultMsg2489, HandleSPutOnOffEightDiagramEquipResultMsg2489);
+            ATPackage.Instance.RegistResponseCallback<SStrengthenEightDiagramEquipResultMsg2493>((int)ProtocolId.Server.SStrengthenEightDiagramEquipResultMsg2493, HandleSStrengthenEightDiagramEquipResultMsg2493);
+            ATPackage.Instance.RegistResponseCallback<SRebuildEightDiagramEquipResultMsg2495>((int)ProtocolId.Server.SRebuildEightDiagramEquipResultMsg2495, HandleSRebuildEightDiagramEquipResultMsg2495);
 
             base.Create();
         }
@@ -79,10 +79,10 @@ namespace RENLABEX.Game
         /// </summary>
         public override void Release()
         {
-            ATPackage.Instance.UnregistResponseCallBack<SResponseEightDiagramInfoMsg2491>(EPackageSCallbackId.SResponseEightDiagramInfoMsg2491, HandleSResponseEightDiagramInfoMsg2491);
-            ATPackage.Instance.UnregistResponseCallBack<SPutOnOffEightDiagramEquipResultMsg2489>(EPackageSCallbackId.SPutOnOffEightDiagramEquipResultMsg2489, HandleSPutOnOffEightDiagramEquipResultMsg2489);
-            ATPackage.Instance.UnregistResponseCallBack<SStrengthenEightDiagramEquipResultMsg2493>(EPackageSCallbackId.SStrengthenEightDiagramEquipResultMsg2493, HandleSStrengthenEightDiagramEquipResultMsg2493);
-            ATPackage.Instance.UnregistResponseCallBack<SRebuildEightDiagramEquipResultMsg2495>(EPackageSCallbackId.SRebuildEightDiagramEquipResultMsg2495, HandleSRebuildEightDiagramEquipResultMsg2495);
+            ATPackage.Instance.UnregistResponseCallBack<SResponseEightDiagramInfoMsg2491>((int)ProtocolId.Server.SResponseEightDiagramInfoMsg2491, HandleSResponseEightDiagramInfoMsg2491);
+            ATPackage.Instance.UnregistResponseCallBack<SPutOnOffEightDiagramEquipResultMsg2489>((int)ProtocolId.Server.SPutOnOffEightDiagramEquipResultMsg2489, HandleSPutOnOffEightDiagramEquipResultMsg2489);
+            ATPackage.Instance.UnregistResponseCallBack<SStrengthenEightDiagramEquipResultMsg2493>((int)ProtocolId.Server.SStrengthenEightDiagramEquipResultMsg2493, HandleSStrengthenEightDiagramEquipResultMsg2493);
+            ATPackage.Instance.UnregistResponseCallBack<SRebuildEightDiagramEquipResultMsg2495>((int)ProtocolId.Server.SRebuildEightDiagramEquipResultMsg2495, HandleSRebuildEightDiagramEquipResultMsg2495);
 
             ReleaseAllSystemInfo();
 

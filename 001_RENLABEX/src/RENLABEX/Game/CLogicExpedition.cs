@@ -154,39 +154,39 @@ namespace RENLABEX.Game
         {
             //进入远征返回
             RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<message.SExpeditionInstanceBeforeMsg1463>(
-                (ushort)RENLABEX.Net.ATPackage.NETWORK_COMMAND.GAME_EXPEDITION_INSTANCE_BEFORE,
+                (ushort)RENLABEX.Net.ProtocolId.Server.SExpeditionInstanceBeforeMsg1463,
             HandleEnterExpeditionInstanceMsg);
             //远征结束返回
             RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<message.SExpeditionInstanceEndMsg1462>(
-                (ushort)RENLABEX.Net.ATPackage.NETWORK_COMMAND.GAME_EXPEDITION_INSTANCE_END,
+                (ushort)RENLABEX.Net.ProtocolId.Server.SExpeditionInstanceEndMsg1462,
             HandleExpeditionInstanceEndMsg);
 
             RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<message.SExpedition2ResultInfoMsg2401>(
-               (ushort)RENLABEX.Net.ATPackage.NETWORK_COMMAND.GAME_EXPEDITION2_RESULT_INFO,
+               (ushort)RENLABEX.Net.ProtocolId.Server.SExpedition2ResultInfoMsg2401,
             HandleSExpedition2ResultInfoMsg2401);
 
             RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<message.SRespExpedition2RankListMsg2403>(
-               (ushort)RENLABEX.Net.ATPackage.NETWORK_COMMAND.GAME_EXPEDITION2_RESULT_RANK_LST,
+               (ushort)RENLABEX.Net.ProtocolId.Server.SRespExpedition2RankListMsg2403,
             HandleSRespExpedition2RankListMsg2403);
 
             RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<message.SRespExpedition2RecordListMsg2405>(
-               (ushort)RENLABEX.Net.ATPackage.NETWORK_COMMAND.GAME_EXPEDITION2_RESULT_RECORD_LST,
+               (ushort)RENLABEX.Net.ProtocolId.Server.SRespExpedition2RecordListMsg2405,
             HandleSRespExpedition2RecordListMsg2405);
 
             RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<message.SBuyNumExpedition2ResultMsg2407>(
-               (ushort)RENLABEX.Net.ATPackage.NETWORK_COMMAND.GAME_EXPEDITION2_BUY_NUM,
+               (ushort)RENLABEX.Net.ProtocolId.Server.SBuyNumExpedition2ResultMsg2407,
             HandleSBuyNumExpedition2ResultMsg2407);
 
             RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<message.SGetWinExpedition2RewardResultMsg2409>(
-               (ushort)RENLABEX.Net.ATPackage.NETWORK_COMMAND.GAME_EXPEDITION2_GET_REWARD,
+               (ushort)RENLABEX.Net.ProtocolId.Server.SGetWinExpedition2RewardResultMsg2409,
             HandleSGetWinExpedition2RewardResultMsg2409);
 
             RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<message.SStartExpedition2ResultMsg2411>(
-               (ushort)RENLABEX.Net.ATPackage.NETWORK_COMMAND.GAME_EXPEDITION2_START,
+               (ushort)RENLABEX.Net.ProtocolId.Server.SStartExpedition2ResultMsg2411,
             HandleSStartExpedition2ResultMsg2411);
 
             RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<message.SExpeditionQuickResultMsg2809>(
-               (ushort)RENLABEX.Net.ATPackage.NETWORK_COMMAND.GAME_EXPEDITION_QUICK,
+               (ushort)RENLABEX.Net.ProtocolId.Server.SExpeditionQuickResultMsg2809,
             HandleSSExpeditionQuickResultMsg2809);
             base.Create();
         }
@@ -194,36 +194,36 @@ namespace RENLABEX.Game
         public override void Release()
         {
             RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<message.SExpeditionInstanceBeforeMsg1463>(
-                (ushort)RENLABEX.Net.ATPackage.NETWORK_COMMAND.GAME_EXPEDITION_INSTANCE_BEFORE,
+                (ushort)RENLABEX.Net.ProtocolId.Server.SExpeditionInstanceBeforeMsg1463,
             HandleEnterExpeditionInstanceMsg);
             RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<message.SExpeditionInstanceEndMsg1462>(
-                (ushort)RENLABEX.Net.ATPackage.NETWORK_COMMAND.GAME_EXPEDITION_INSTANCE_END,
+                (ushort)RENLABEX.Net.ProtocolId.Server.SExpeditionInstanceEndMsg1462,
             HandleExpeditionInstanceEndMsg);
             RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<message.SExpedition2ResultInfoMsg2401>(
-               (ushort)RENLABEX.Net.ATPackage.NETWORK_COMMAND.GAME_EXPEDITION2_RESULT_INFO,
+               (ushort)RENLABEX.Net.ProtocolId.Server.SExpedition2ResultInfoMsg2401,
             HandleSExpedition2ResultInfoMsg2401);
 
             RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<message.SRespExpedition2RankListMsg2403>(
-               (ushort)RENLABEX.Net.ATPackage.NETWORK_COMMAND.GAME_EXPEDITION2_RESULT_RANK_LST,
+               (ushort)RENLABEX.Net.ProtocolId.Server.SRespExpedition2RankListMsg2403,
             HandleSRespExpedition2RankListMsg2403);
 
             RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<message.SRespExpedition2RecordListMsg2405>(
-              (ushort)RENLABEX.Net.ATPackage.NETWORK_COMMAND.GAME_EXPEDITION2_RESULT_RECORD_LST,
+              (ushort)RENLABEX.Net.ProtocolId.Server.SRespExpedition2RecordListMsg2405,
             HandleSRespExpedition2RecordListMsg2405);
 
             RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<message.SBuyNumExpedition2ResultMsg2407>(
-               (ushort)RENLABEX.Net.ATPackage.NETWORK_COMMAND.GAME_EXPEDITION2_BUY_NUM,
+               (ushort)RENLABEX.Net.ProtocolId.Server.SBuyNumExpedition2ResultMsg2407,
             HandleSBuyNumExpedition2ResultMsg2407);
 
             RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<message.SGetWinExpedition2RewardResultMsg2409>(
-               (ushort)RENLABEX.Net.ATPackage.NETWORK_COMMAND.GAME_EXPEDITION2_GET_REWARD,
+               (ushort)RENLABEX.Net.ProtocolId.Server.SGetWinExpedition2RewardResultMsg2409,
             HandleSGetWinExpedition2RewardResultMsg2409);
 
             RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<message.SStartExpedition2ResultMsg2411>(
-               (ushort)RENLABEX.Net.ATPackage.NETWORK_COMMAND.GAME_EXPEDITION2_START,
+               (ushort)RENLABEX.Net.ProtocolId.Server.SStartExpedition2ResultMsg2411,
             HandleSStartExpedition2ResultMsg2411);
             RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<message.SExpeditionQuickResultMsg2809>(
-              (ushort)RENLABEX.Net.ATPackage.NETWORK_COMMAND.GAME_EXPEDITION_QUICK,
+              (ushort)RENLABEX.Net.ProtocolId.Server.SExpeditionQuickResultMsg2809,
            HandleSSExpeditionQuickResultMsg2809);
             if (m_uiNewExpeditionLogic != null)
             {

@@ -75,10 +75,10 @@ namespace RENLABEX.Game
 
         public override void Create()
         {
-            ATPackage.Instance.RegistResponseCallback<message.SStartExplorationInstanceMsg10041>((int)CMessageDefine.SStartExplorationInstanceMsg10041, HandleSStartExplorationInstanceMsg10041);
-            ATPackage.Instance.RegistResponseCallback<message.SUpdateInstanceProgressMsg10042>((int)CMessageDefine.SUpdateInstanceProgressMsg10042, HandleSUpdateInstanceProgressMsg10042);
-            ATPackage.Instance.RegistResponseCallback<message.SInstanceBossBornMsg10043>((int)CMessageDefine.SInstanceBossBornMsg10043, HandleSInstanceBossBornMsg10043);
-            ATPackage.Instance.RegistResponseCallback<message.SBossInstanceEndMsg10044>((int)CMessageDefine.SBossInstanceEndMsg10044, HandleSBossInstanceEndMsg10044);
+            ATPackage.Instance.RegistResponseCallback<message.SStartExplorationInstanceMsg10041>((int)ProtocolId.Server.SStartExplorationInstanceMsg10041, HandleSStartExplorationInstanceMsg10041);
+            ATPackage.Instance.RegistResponseCallback<message.SUpdateInstanceProgressMsg10042>((int)ProtocolId.Server.SUpdateInstanceProgressMsg10042, HandleSUpdateInstanceProgressMsg10042);
+            ATPackage.Instance.RegistResponseCallback<message.SInstanceBossBornMsg10043>((int)ProtocolId.Server.SInstanceBossBornMsg10043, HandleSInstanceBossBornMsg10043);
+            ATPackage.Instance.RegistResponseCallback<message.SBossInstanceEndMsg10044>((int)ProtocolId.Server.SBossInstanceEndMsg10044, HandleSBossInstanceEndMsg10044);
 
             base.Create();
         }
@@ -89,10 +89,10 @@ namespace RENLABEX.Game
             TimeCallBack.StopAllSelf(exitTimer);
             bFindChangeTargetPoint = false;
             m_eSamsaraInChallengeState = ESamsaraInChallengeState.None;
-            ATPackage.Instance.UnregistResponseCallBack<message.SStartExplorationInstanceMsg10041>((int)CMessageDefine.SStartExplorationInstanceMsg10041, HandleSStartExplorationInstanceMsg10041);
-            ATPackage.Instance.UnregistResponseCallBack<message.SUpdateInstanceProgressMsg10042>((int)CMessageDefine.SUpdateInstanceProgressMsg10042, HandleSUpdateInstanceProgressMsg10042);
-            ATPackage.Instance.UnregistResponseCallBack<message.SInstanceBossBornMsg10043>((int)CMessageDefine.SInstanceBossBornMsg10043, HandleSInstanceBossBornMsg10043);
-            ATPackage.Instance.UnregistResponseCallBack<message.SBossInstanceEndMsg10044>((int)CMessageDefine.SBossInstanceEndMsg10044, HandleSBossInstanceEndMsg10044);
+            ATPackage.Instance.UnregistResponseCallBack<message.SStartExplorationInstanceMsg10041>((int)ProtocolId.Server.SStartExplorationInstanceMsg10041, HandleSStartExplorationInstanceMsg10041);
+            ATPackage.Instance.UnregistResponseCallBack<message.SUpdateInstanceProgressMsg10042>((int)ProtocolId.Server.SUpdateInstanceProgressMsg10042, HandleSUpdateInstanceProgressMsg10042);
+            ATPackage.Instance.UnregistResponseCallBack<message.SInstanceBossBornMsg10043>((int)ProtocolId.Server.SInstanceBossBornMsg10043, HandleSInstanceBossBornMsg10043);
+            ATPackage.Instance.UnregistResponseCallBack<message.SBossInstanceEndMsg10044>((int)ProtocolId.Server.SBossInstanceEndMsg10044, HandleSBossInstanceEndMsg10044);
             base.Release();
         }
 

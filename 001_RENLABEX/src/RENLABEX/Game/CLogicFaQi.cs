@@ -129,18 +129,18 @@ namespace RENLABEX.Game
 
         public override void Create()
         {
-            ATPackage.Instance.RegistResponseCallback<message.SSacrificeInstrumentInfoMsg2637>((int)CMessageDefine.SSacrificeInstrumentInfoMsg2637, HandleSSacrificeInstrumentInfoMsg2637);//进入界面法器信息
-            ATPackage.Instance.RegistResponseCallback<message.SStrengthenSacrificeResultMsg2639>((int)CMessageDefine.SStrengthenSacrificeResultMsg2639, HandleSStrengthenSacrificeResultMsg2639);//法器升级结果
-            ATPackage.Instance.RegistResponseCallback<message.SSkillLeveUpResultMsg2641>((int)CMessageDefine.SSkillLeveUpResultMsg2641, HandleSSkillLeveUpResultMsg2641);
+            ATPackage.Instance.RegistResponseCallback<message.SSacrificeInstrumentInfoMsg2637>((int)ProtocolId.Server.SSacrificeInstrumentInfoMsg2637, HandleSSacrificeInstrumentInfoMsg2637);//进入界面法器信息
+            ATPackage.Instance.RegistResponseCallback<message.SStrengthenSacrificeResultMsg2639>((int)ProtocolId.Server.SStrengthenSacrificeResultMsg2639, HandleSStrengthenSacrificeResultMsg2639);//法器升级结果
+            ATPackage.Instance.RegistResponseCallback<message.SSkillLeveUpResultMsg2641>((int)ProtocolId.Server.SSkillLeveUpResultMsg2641, HandleSSkillLeveUpResultMsg2641);
 
             base.Create();
         }
 
         public override void Release()
         {
-            ATPackage.Instance.UnregistResponseCallBack<message.SSacrificeInstrumentInfoMsg2637>((int)CMessageDefine.SSacrificeInstrumentInfoMsg2637, HandleSSacrificeInstrumentInfoMsg2637);
-            ATPackage.Instance.UnregistResponseCallBack<message.SStrengthenSacrificeResultMsg2639>((int)CMessageDefine.SStrengthenSacrificeResultMsg2639, HandleSStrengthenSacrificeResultMsg2639);
-            ATPackage.Instance.UnregistResponseCallBack<message.SSkillLeveUpResultMsg2641>((int)CMessageDefine.SSkillLeveUpResultMsg2641, HandleSSkillLeveUpResultMsg2641);
+            ATPackage.Instance.UnregistResponseCallBack<message.SSacrificeInstrumentInfoMsg2637>((int)ProtocolId.Server.SSacrificeInstrumentInfoMsg2637, HandleSSacrificeInstrumentInfoMsg2637);
+            ATPackage.Instance.UnregistResponseCallBack<message.SStrengthenSacrificeResultMsg2639>((int)ProtocolId.Server.SStrengthenSacrificeResultMsg2639, HandleSStrengthenSacrificeResultMsg2639);
+            ATPackage.Instance.UnregistResponseCallBack<message.SSkillLeveUpResultMsg2641>((int)ProtocolId.Server.SSkillLeveUpResultMsg2641, HandleSSkillLeveUpResultMsg2641);
 
             base.Release();
 

@@ -28,9 +28,9 @@ namespace RENLABEX.Game
         /// </summary>
         public override void Create()
         {
-            ATPackage.Instance.RegistResponseCallback<message.SFollowBabyMsg2711>((int)CMessageDefine.SFollowBabyMsg2711, HandleFollowBabyMsg);
-            ATPackage.Instance.RegistResponseCallback<message.SRemoveFollowBabyMsg2712>((int)CMessageDefine.SRemoveFollowBabyMsg2712, HandleRemoveFollowBabyMsg);
-            ATPackage.Instance.RegistResponseCallback<message.BUpdateFollowBabyMsg2713>((int)CMessageDefine.BUpdateFollowBabyMsg2713, HandleUpdateFollowBabyMsg2713);
+            ATPackage.Instance.RegistResponseCallback<message.SFollowBabyMsg2711>((int)ProtocolId.Server.SFollowBabyMsg2711, HandleFollowBabyMsg);
+            ATPackage.Instance.RegistResponseCallback<message.SRemoveFollowBabyMsg2712>((int)ProtocolId.Server.SRemoveFollowBabyMsg2712, HandleRemoveFollowBabyMsg);
+            ATPackage.Instance.RegistResponseCallback<message.BUpdateFollowBabyMsg2713>((int)ProtocolId.Server.BUpdateFollowBabyMsg2713, HandleUpdateFollowBabyMsg2713);
             base.Create();
         }
 
@@ -39,9 +39,9 @@ namespace RENLABEX.Game
         /// </summary>
         public override void Release()
         {
-            ATPackage.Instance.UnregistResponseCallBack<message.SFollowBabyMsg2711>((int)CMessageDefine.SFollowBabyMsg2711, HandleFollowBabyMsg);
-            ATPackage.Instance.UnregistResponseCallBack<message.SRemoveFollowBabyMsg2712>((int)CMessageDefine.SRemoveFollowBabyMsg2712, HandleRemoveFollowBabyMsg);
-            ATPackage.Instance.UnregistResponseCallBack<message.BUpdateFollowBabyMsg2713>((int)CMessageDefine.BUpdateFollowBabyMsg2713, HandleUpdateFollowBabyMsg2713);
+            ATPackage.Instance.UnregistResponseCallBack<message.SFollowBabyMsg2711>((int)ProtocolId.Server.SFollowBabyMsg2711, HandleFollowBabyMsg);
+            ATPackage.Instance.UnregistResponseCallBack<message.SRemoveFollowBabyMsg2712>((int)ProtocolId.Server.SRemoveFollowBabyMsg2712, HandleRemoveFollowBabyMsg);
+            ATPackage.Instance.UnregistResponseCallBack<message.BUpdateFollowBabyMsg2713>((int)ProtocolId.Server.BUpdateFollowBabyMsg2713, HandleUpdateFollowBabyMsg2713);
             base.Release();
         }
 

@@ -59,16 +59,16 @@ namespace RENLABEX.Game
 
         public override void Create()
         {
-            ATPackage.Instance.RegistResponseCallback<message.SGainGiftMsg1629>((int)message.MessageId.SGainGiftMsg1629, HandleSGainGiftMsg);
-            ATPackage.Instance.RegistResponseCallback<message.SGiveAsPresentPanelInfoMsg1631>((int)message.MessageId.SGiveAsPresentPanelInfoMsg1631, HandleSGiveAsPresentPanelInfoMsg);
+            ATPackage.Instance.RegistResponseCallback<message.SGainGiftMsg1629>((int)ProtocolId.Server.SGainGiftMsg1629, HandleSGainGiftMsg);
+            ATPackage.Instance.RegistResponseCallback<message.SGiveAsPresentPanelInfoMsg1631>((int)ProtocolId.Server.SGiveAsPresentPanelInfoMsg1631, HandleSGiveAsPresentPanelInfoMsg);
 
             base.Create();
         }
 
         public override void Release()
         {
-            ATPackage.Instance.UnregistResponseCallBack<message.SGainGiftMsg1629>((int)message.MessageId.SGainGiftMsg1629, HandleSGainGiftMsg);
-            ATPackage.Instance.UnregistResponseCallBack<message.SGiveAsPresentPanelInfoMsg1631>((int)message.MessageId.SGiveAsPresentPanelInfoMsg1631, HandleSGiveAsPresentPanelInfoMsg);
+            ATPackage.Instance.UnregistResponseCallBack<message.SGainGiftMsg1629>((int)ProtocolId.Server.SGainGiftMsg1629, HandleSGainGiftMsg);
+            ATPackage.Instance.UnregistResponseCallBack<message.SGiveAsPresentPanelInfoMsg1631>((int)ProtocolId.Server.SGiveAsPresentPanelInfoMsg1631, HandleSGiveAsPresentPanelInfoMsg);
 
             base.Release();
         }

@@ -87,34 +87,34 @@ namespace RENLABEX.Game
             base.Create();
             // Every callback registered here must be removed in Release with the same message
             // index and handler.
-            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<SStartMatchConditionResultMsg413>((int)ATIndex.EMsgIndexS.SStartMatchConditionResultMsg413, HandleStartMatchConditionResultMsg);//响应开始匹配副本
-            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<SMatchInstanceResultMsg414>((int)ATIndex.EMsgIndexS.SMatchInstanceResultMsg414, HandleMatchInstanceResultMsg);
-            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<BCancelMatchMsg417>((int)ATIndex.EMsgIndexS.BCancelMatchMsg417, HandleBCancelMatchMsg);
-            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<BEnterInstanceMsg421>((int)ATIndex.EMsgIndexS.BEnterInstanceMsg421, HandleBEnterInstanceMsg);
-            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<BEnemyTeamInfoMsg420>((int)ATIndex.EMsgIndexS.BEnemyTeamInfoMsg420, HandleBEnemyTeamInfoMsg);
-            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<BUpdateInstanceStateMsg423>((int)ATIndex.EMsgIndexS.BUpdateInstanceStateMsg423, HandleBUpdateInstanceStateMsg);
-            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<BInstanceResultMsg422>((int)ATIndex.EMsgIndexS.BInstanceResultMsg422, HandleBInstanceResultMsg);
-            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<SQuitInstanceResultMsg425>((int)ATIndex.EMsgIndexS.SQuitInstanceResultMsg425, HandleSQuitInstanceResultMsg);
-            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<SOpenedInstanceGroupListMsg427>((int)ATIndex.EMsgIndexS.SOpenedInstanceGroupListMsg427, HandleSOpenedInstanceGroupListMsg);
-            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<BAllMatcherAgreeMsg432>((int)ATIndex.EMsgIndexS.BAllMatcherAgreeMsg432, HandleBAllMatcherAgreeMsg);
-            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<SInstanceProgessStateUpdateMsg480>((int)ATIndex.EMsgIndexS.SInstanceProgessStateUpdateMsg480, HandleSInstanceProgessStateUpdateMsg);
-            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<SOpenNewInstanceGroupMsg649>((int)ATIndex.EMsgIndexS.SOpenNewInstanceGroupMsg649, HandleAddInstanceGroupMsg);
-            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<SInstanceCheckStateMsg682>((int)ATIndex.EMsgIndexS.SInstanceCheckStateMsg682, HandleSInstanceGroupMatchDifficultyMsg);
+            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<SStartMatchConditionResultMsg413>((int)ProtocolId.Server.SStartMatchConditionResultMsg413, HandleStartMatchConditionResultMsg);//响应开始匹配副本
+            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<SMatchInstanceResultMsg414>((int)ProtocolId.Server.SMatchInstanceResultMsg414, HandleMatchInstanceResultMsg);
+            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<BCancelMatchMsg417>((int)ProtocolId.Server.BCancelMatchMsg417, HandleBCancelMatchMsg);
+            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<BEnterInstanceMsg421>((int)ProtocolId.Server.BEnterInstanceMsg421, HandleBEnterInstanceMsg);
+            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<BEnemyTeamInfoMsg420>((int)ProtocolId.Server.BEnemyTeamInfoMsg420, HandleBEnemyTeamInfoMsg);
+            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<BUpdateInstanceStateMsg423>((int)ProtocolId.Server.BUpdateInstanceStateMsg423, HandleBUpdateInstanceStateMsg);
+            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<BInstanceResultMsg422>((int)ProtocolId.Server.BInstanceResultMsg422, HandleBInstanceResultMsg);
+            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<SQuitInstanceResultMsg425>((int)ProtocolId.Server.SQuitInstanceResultMsg425, HandleSQuitInstanceResultMsg);
+            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<SOpenedInstanceGroupListMsg427>((int)ProtocolId.Server.SOpenedInstanceGroupListMsg427, HandleSOpenedInstanceGroupListMsg);
+            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<BAllMatcherAgreeMsg432>((int)ProtocolId.Server.BAllMatcherAgreeMsg432, HandleBAllMatcherAgreeMsg);
+            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<SInstanceProgessStateUpdateMsg480>((int)ProtocolId.Server.SInstanceProgessStateUpdateMsg480, HandleSInstanceProgessStateUpdateMsg);
+            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<SOpenNewInstanceGroupMsg649>((int)ProtocolId.Server.SOpenNewInstanceGroupMsg649, HandleAddInstanceGroupMsg);
+            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<SInstanceCheckStateMsg682>((int)ProtocolId.Server.SInstanceCheckStateMsg682, HandleSInstanceGroupMatchDifficultyMsg);
 
-            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<SInstanceOpenNewMsg1093>((int)ATIndex.EMsgIndexS.SInstanceOpenNewMsg1093, InstanceOpenNewMsg1093);
+            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<SInstanceOpenNewMsg1093>((int)ProtocolId.Server.SInstanceOpenNewMsg1093, InstanceOpenNewMsg1093);
 
-            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<BInstanceRefRecordMsg945>((int)ATIndex.EMsgIndexS.BInstanceRefRecordMsg945, HandleBInstanceRefRecordMsg);
-            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<BInstanceDropItemsResultMsg950>((int)ATIndex.EMsgIndexS.BInstanceDropItemsResultMsg950, HandleInstanceResultFinishParamMsg);
-            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<SHeadRankLoginPushInfoMsg1040>((int)ATIndex.EMsgIndexS.SHeadRankLoginPushInfoMsg1040, HandleInstancePassTime);
-            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<BMatchArgeeAddMsg1074>((int)ATIndex.EMsgIndexS.BMatchArgeeAddMsg1074, HandleMatchAgreeNumMsg);
-            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<SInstanceTokenInfoMsg1334>((int)ATIndex.EMsgIndexS.SInstanceTokenInfoMsg1334, ReceiveSInstanceTokenInfoMsg1334);
-            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<SInstanceBoxRedPointMsg1632>((int)ATIndex.EMsgIndexS.SInstanceBoxRedPointMsg1632, HandleInstanceBoxRedPointMsg);//副本宝箱红点
-            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<SInstanceBoxResultMsg1634>((int)ATIndex.EMsgIndexS.SInstanceBoxResultMsg1634, HandleInstanceBoxResultMsg);//副本宝箱领取结果
+            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<BInstanceRefRecordMsg945>((int)ProtocolId.Server.BInstanceRefRecordMsg945, HandleBInstanceRefRecordMsg);
+            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<BInstanceDropItemsResultMsg950>((int)ProtocolId.Server.BInstanceDropItemsResultMsg950, HandleInstanceResultFinishParamMsg);
+            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<SHeadRankLoginPushInfoMsg1040>((int)ProtocolId.Server.SHeadRankLoginPushInfoMsg1040, HandleInstancePassTime);
+            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<BMatchArgeeAddMsg1074>((int)ProtocolId.Server.BMatchArgeeAddMsg1074, HandleMatchAgreeNumMsg);
+            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<SInstanceTokenInfoMsg1334>((int)ProtocolId.Server.SInstanceTokenInfoMsg1334, ReceiveSInstanceTokenInfoMsg1334);
+            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<SInstanceBoxRedPointMsg1632>((int)ProtocolId.Server.SInstanceBoxRedPointMsg1632, HandleInstanceBoxRedPointMsg);//副本宝箱红点
+            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<SInstanceBoxResultMsg1634>((int)ProtocolId.Server.SInstanceBoxResultMsg1634, HandleInstanceBoxResultMsg);//副本宝箱领取结果
 
             // A network disconnect goes through the same reset as a server cancel, so the local
             // match and instance state never outlives the connection.
             m_iMoudlePlay.Master.LogicReConnect.EventDelegateDisConnect += HandleBCancelMatch;
-            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<SFirstPassReward2466>((int)ATIndex.EMsgIndexS.SFirstPassReward2466, HandleInstanceFirstRewardMsg);
+            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<SFirstPassReward2466>((int)ProtocolId.Server.SFirstPassReward2466, HandleInstanceFirstRewardMsg);
         }
 
         public override void RequestBaseInfo()
@@ -126,32 +126,32 @@ namespace RENLABEX.Game
 
         public override void Release()
         {
-            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<SStartMatchConditionResultMsg413>((int)ATIndex.EMsgIndexS.SStartMatchConditionResultMsg413, HandleStartMatchConditionResultMsg);
-            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<SMatchInstanceResultMsg414>((int)ATIndex.EMsgIndexS.SMatchInstanceResultMsg414, HandleMatchInstanceResultMsg);
-            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<BCancelMatchMsg417>((int)ATIndex.EMsgIndexS.BCancelMatchMsg417, HandleBCancelMatchMsg);
-            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<BEnterInstanceMsg421>((int)ATIndex.EMsgIndexS.BEnterInstanceMsg421, HandleBEnterInstanceMsg);
-            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<BEnemyTeamInfoMsg420>((int)ATIndex.EMsgIndexS.BEnemyTeamInfoMsg420, HandleBEnemyTeamInfoMsg);
-            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<BUpdateInstanceStateMsg423>((int)ATIndex.EMsgIndexS.BUpdateInstanceStateMsg423, HandleBUpdateInstanceStateMsg);
-            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<BInstanceResultMsg422>((int)ATIndex.EMsgIndexS.BInstanceResultMsg422, HandleBInstanceResultMsg);
-            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<SQuitInstanceResultMsg425>((int)ATIndex.EMsgIndexS.SQuitInstanceResultMsg425, HandleSQuitInstanceResultMsg);
-            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<SOpenedInstanceGroupListMsg427>((int)ATIndex.EMsgIndexS.SOpenedInstanceGroupListMsg427, HandleSOpenedInstanceGroupListMsg);
-            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<BAllMatcherAgreeMsg432>((int)ATIndex.EMsgIndexS.BAllMatcherAgreeMsg432, HandleBAllMatcherAgreeMsg);
-            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<SInstanceProgessStateUpdateMsg480>((int)ATIndex.EMsgIndexS.SInstanceProgessStateUpdateMsg480, HandleSInstanceProgessStateUpdateMsg);
-            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<SOpenNewInstanceGroupMsg649>((int)ATIndex.EMsgIndexS.SOpenNewInstanceGroupMsg649, HandleAddInstanceGroupMsg);
-            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<SInstanceCheckStateMsg682>((int)ATIndex.EMsgIndexS.SInstanceCheckStateMsg682, HandleSInstanceGroupMatchDifficultyMsg);
-            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<BInstanceRefRecordMsg945>((int)ATIndex.EMsgIndexS.BInstanceRefRecordMsg945, HandleBInstanceRefRecordMsg);
-            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<SInstanceOpenNewMsg1093>((int)ATIndex.EMsgIndexS.SInstanceOpenNewMsg1093, InstanceOpenNewMsg1093);
-            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<BInstanceDropItemsResultMsg950>((int)ATIndex.EMsgIndexS.BInstanceDropItemsResultMsg950, HandleInstanceResultFinishParamMsg);
-            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<SHeadRankLoginPushInfoMsg1040>((int)ATIndex.EMsgIndexS.SHeadRankLoginPushInfoMsg1040, HandleInstancePassTime);
-            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<BMatchArgeeAddMsg1074>((int)ATIndex.EMsgIndexS.BMatchArgeeAddMsg1074, HandleMatchAgreeNumMsg);
-            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<SInstanceTokenInfoMsg1334>((int)ATIndex.EMsgIndexS.SInstanceTokenInfoMsg1334, ReceiveSInstanceTokenInfoMsg1334);
+            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<SStartMatchConditionResultMsg413>((int)ProtocolId.Server.SStartMatchConditionResultMsg413, HandleStartMatchConditionResultMsg);
+            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<SMatchInstanceResultMsg414>((int)ProtocolId.Server.SMatchInstanceResultMsg414, HandleMatchInstanceResultMsg);
+            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<BCancelMatchMsg417>((int)ProtocolId.Server.BCancelMatchMsg417, HandleBCancelMatchMsg);
+            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<BEnterInstanceMsg421>((int)ProtocolId.Server.BEnterInstanceMsg421, HandleBEnterInstanceMsg);
+            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<BEnemyTeamInfoMsg420>((int)ProtocolId.Server.BEnemyTeamInfoMsg420, HandleBEnemyTeamInfoMsg);
+            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<BUpdateInstanceStateMsg423>((int)ProtocolId.Server.BUpdateInstanceStateMsg423, HandleBUpdateInstanceStateMsg);
+            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<BInstanceResultMsg422>((int)ProtocolId.Server.BInstanceResultMsg422, HandleBInstanceResultMsg);
+            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<SQuitInstanceResultMsg425>((int)ProtocolId.Server.SQuitInstanceResultMsg425, HandleSQuitInstanceResultMsg);
+            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<SOpenedInstanceGroupListMsg427>((int)ProtocolId.Server.SOpenedInstanceGroupListMsg427, HandleSOpenedInstanceGroupListMsg);
+            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<BAllMatcherAgreeMsg432>((int)ProtocolId.Server.BAllMatcherAgreeMsg432, HandleBAllMatcherAgreeMsg);
+            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<SInstanceProgessStateUpdateMsg480>((int)ProtocolId.Server.SInstanceProgessStateUpdateMsg480, HandleSInstanceProgessStateUpdateMsg);
+            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<SOpenNewInstanceGroupMsg649>((int)ProtocolId.Server.SOpenNewInstanceGroupMsg649, HandleAddInstanceGroupMsg);
+            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<SInstanceCheckStateMsg682>((int)ProtocolId.Server.SInstanceCheckStateMsg682, HandleSInstanceGroupMatchDifficultyMsg);
+            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<BInstanceRefRecordMsg945>((int)ProtocolId.Server.BInstanceRefRecordMsg945, HandleBInstanceRefRecordMsg);
+            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<SInstanceOpenNewMsg1093>((int)ProtocolId.Server.SInstanceOpenNewMsg1093, InstanceOpenNewMsg1093);
+            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<BInstanceDropItemsResultMsg950>((int)ProtocolId.Server.BInstanceDropItemsResultMsg950, HandleInstanceResultFinishParamMsg);
+            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<SHeadRankLoginPushInfoMsg1040>((int)ProtocolId.Server.SHeadRankLoginPushInfoMsg1040, HandleInstancePassTime);
+            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<BMatchArgeeAddMsg1074>((int)ProtocolId.Server.BMatchArgeeAddMsg1074, HandleMatchAgreeNumMsg);
+            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<SInstanceTokenInfoMsg1334>((int)ProtocolId.Server.SInstanceTokenInfoMsg1334, ReceiveSInstanceTokenInfoMsg1334);
 
-            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<SInstanceBoxRedPointMsg1632>((int)ATIndex.EMsgIndexS.SInstanceBoxRedPointMsg1632, HandleInstanceBoxRedPointMsg);//副本宝箱红点
-            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<SInstanceBoxResultMsg1634>((int)ATIndex.EMsgIndexS.SInstanceBoxResultMsg1634, HandleInstanceBoxResultMsg);//副本宝箱领取结果
+            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<SInstanceBoxRedPointMsg1632>((int)ProtocolId.Server.SInstanceBoxRedPointMsg1632, HandleInstanceBoxRedPointMsg);//副本宝箱红点
+            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<SInstanceBoxResultMsg1634>((int)ProtocolId.Server.SInstanceBoxResultMsg1634, HandleInstanceBoxResultMsg);//副本宝箱领取结果
 
             // Unsubscribes the disconnect handler that was added in Create.
             m_iMoudlePlay.Master.LogicReConnect.EventDelegateDisConnect -= HandleBCancelMatch;
-            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<SFirstPassReward2466>((int)ATIndex.EMsgIndexS.SFirstPassReward2466, HandleInstanceFirstRewardMsg);
+            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<SFirstPassReward2466>((int)ProtocolId.Server.SFirstPassReward2466, HandleInstanceFirstRewardMsg);
 
             // Closes and drops the windows owned here on release. The acupuncture and record
             // windows are not handled here.

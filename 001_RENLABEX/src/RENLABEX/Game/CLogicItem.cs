@@ -524,56 +524,56 @@ namespace RENLABEX.Game
         {
             base.Create();
             //register events
-            ATPackage.Instance.RegistResponseCallback<message.SBagItemList112>((int)MessageID.ID_SBagItemList, HandleBagItemList);
-            ATPackage.Instance.RegistResponseCallback<message.SAddNormalItemResult116>((int)MessageID.ID_SAddNormalItemResult, HandleAddNormalItem);
-            ATPackage.Instance.RegistResponseCallback<message.SAddEquipResult118>((int)MessageID.ID_SAddEquipResult, HandleAddEquipItem);
+            ATPackage.Instance.RegistResponseCallback<message.SBagItemList112>((int)ProtocolId.Server.SBagItemList112, HandleBagItemList);
+            ATPackage.Instance.RegistResponseCallback<message.SAddNormalItemResult116>((int)ProtocolId.Server.SAddNormalItemResult116, HandleAddNormalItem);
+            ATPackage.Instance.RegistResponseCallback<message.SAddEquipResult118>((int)ProtocolId.Server.SAddEquipResult118, HandleAddEquipItem);
 
-            ATPackage.Instance.RegistResponseCallback<message.SDelNormalItemResult121>((int)MessageID.ID_SDelNormalItemResult, HandleDelNormalItem);
-            ATPackage.Instance.RegistResponseCallback<message.SDelEquipResult123>((int)MessageID.ID_SDelEquipResult, HandleDelEquipItem);
-            ATPackage.Instance.RegistResponseCallback<message.SRemoveEquipsMsg676>((int)MessageID.ID_SExchangeEquipResutlMsg, HandleBatchDelEquipItem);
+            ATPackage.Instance.RegistResponseCallback<message.SDelNormalItemResult121>((int)ProtocolId.Server.SDelNormalItemResult121, HandleDelNormalItem);
+            ATPackage.Instance.RegistResponseCallback<message.SDelEquipResult123>((int)ProtocolId.Server.SDelEquipResult123, HandleDelEquipItem);
+            ATPackage.Instance.RegistResponseCallback<message.SRemoveEquipsMsg676>((int)ProtocolId.Server.SRemoveEquipsMsg676, HandleBatchDelEquipItem);
 
-            ATPackage.Instance.RegistResponseCallback<message.SAuthenticateEquipProMsg129>((int)MessageID.ID_SAuthenticateEquipProMsg, HandleEquipPropUpdate);
-            ATPackage.Instance.RegistResponseCallback<message.SRoleUseItemResult143>((int)MessageID.ID_SRoleUseItemResult, HandleUseItemResult);
-            ATPackage.Instance.RegistResponseCallback<message.SRoleEquipItemList141>((int)MessageID.ID_SRoleEquipItemList, HandleEquipItemList);
-            ATPackage.Instance.RegistResponseCallback<message.SPutOffEquipResultMsg128>((int)MessageID.ID_SPutOffEquipResultMsg, HandlePutOffEquipResultMsg);
-            ATPackage.Instance.RegistResponseCallback<message.SPutOnEquipResultMsg126>((int)MessageID.ID_SPutOnEquipResultMsg, HandlePutOnEquipResultMsg);
-            ATPackage.Instance.RegistResponseCallback<message.BRollDropMsg130>((int)MessageID.ID_BRollDropMsg, HandleRollDropMsg);
-            ATPackage.Instance.RegistResponseCallback<message.SResponseMallSellItemMsg238>((int)MessageID.ID_SResponseMallSellItemMsg, HandleItemInfoUpdate);
+            ATPackage.Instance.RegistResponseCallback<message.SAuthenticateEquipProMsg129>((int)ProtocolId.Server.SAuthenticateEquipProMsg129, HandleEquipPropUpdate);
+            ATPackage.Instance.RegistResponseCallback<message.SRoleUseItemResult143>((int)ProtocolId.Server.SRoleUseItemResult143, HandleUseItemResult);
+            ATPackage.Instance.RegistResponseCallback<message.SRoleEquipItemList141>((int)ProtocolId.Server.SRoleEquipItemList141, HandleEquipItemList);
+            ATPackage.Instance.RegistResponseCallback<message.SPutOffEquipResultMsg128>((int)ProtocolId.Server.SPutOffEquipResultMsg128, HandlePutOffEquipResultMsg);
+            ATPackage.Instance.RegistResponseCallback<message.SPutOnEquipResultMsg126>((int)ProtocolId.Server.SPutOnEquipResultMsg126, HandlePutOnEquipResultMsg);
+            ATPackage.Instance.RegistResponseCallback<message.BRollDropMsg130>((int)ProtocolId.Server.BRollDropMsg130, HandleRollDropMsg);
+            ATPackage.Instance.RegistResponseCallback<message.SResponseMallSellItemMsg238>((int)ProtocolId.Server.SResponseMallSellItemMsg238, HandleItemInfoUpdate);
 
-            ATPackage.Instance.RegistResponseCallback<message.SAddNormalItemResult116>((int)MessageID.ID_SAddNormalItemResult, GetNormalItemFromServer);
-            ATPackage.Instance.RegistResponseCallback<message.SAddEquipResult118>((int)MessageID.ID_SAddEquipResult, GetEquipItemFromToServer);
+            ATPackage.Instance.RegistResponseCallback<message.SAddNormalItemResult116>((int)ProtocolId.Server.SAddNormalItemResult116, GetNormalItemFromServer);
+            ATPackage.Instance.RegistResponseCallback<message.SAddEquipResult118>((int)ProtocolId.Server.SAddEquipResult118, GetEquipItemFromToServer);
 
-            ATPackage.Instance.RegistResponseCallback<message.SAddAntiqueItemMsg465>((int)MessageID.ID_SAddAntiqueItemMsg, HandleSAddAntiqueItemMsg);
-            ATPackage.Instance.RegistResponseCallback<message.SDelAntiqueItemMsg466>((int)MessageID.ID_SDelAntiqueItemMsg, HandleSDelAntiqueItemMsg);
-            ATPackage.Instance.RegistResponseCallback<message.SAuthenticateAntiqueMsg468>((int)MessageID.ID_SAuthenticateAntiqueMsg, HandleSAuthenticateAntiqueMsg);
-            ATPackage.Instance.RegistResponseCallback<message.SrepairAntiqueResultMsg619>((int)MessageID.ID_SrepairAntiqueResultMsg, HandleRepairAntiqueResultMsg);
-            ATPackage.Instance.RegistResponseCallback<message.SAuthenticateAntiqueListMsg20050>((int)MessageID.ID_SAuthenticateAntiqueListMsg, HandleSAuthenticateAntiqueListMsg20050);
-            ATPackage.Instance.RegistResponseCallback<message.BPickResultMsg134>((int)MessageID.ID_BPickResultMsg, HandlePickItemResultMsg);
-            ATPackage.Instance.RegistResponseCallback<message.SAddLitimedTimeItemMsg500>((int)MessageID.ID_SAddLitimedTimeItemMsg, HandleAddLimitedTimeItem);
-            ATPackage.Instance.RegistResponseCallback<message.SRemoveLitimedTimeItemMsg501>((int)MessageID.ID_SRemoveLitimedTimeItemMsg, HandleRemoveLimitedTimeItem);
-            ATPackage.Instance.RegistResponseCallback<message.SAddAmuletMsg538>((int)MessageID.ID_SAddAmuletMsg, HandleAddAmuletItemMsg);
-            ATPackage.Instance.RegistResponseCallback<message.SRemoveAmuletMsg539>((int)MessageID.ID_SRemoveAmuletMsg, HandleRemoveAmuletItemMsg);
-            ATPackage.Instance.RegistResponseCallback<message.SAddMountEquipMsg537>((int)MessageID.ID_SAddMountEquipMsg, HandleAddMountEquipMsg);
-            ATPackage.Instance.RegistResponseCallback<message.SDelMountEquipMsg542>((int)MessageID.ID_SDelMountEquipMsg, HandleRemoveMountEquip);
-            ATPackage.Instance.RegistResponseCallback<message.SReplaceEquipIdMsg617>((int)MessageID.ID_SReplaceEquipIdMsg, OnRefreshRoleProperty);
-            ATPackage.Instance.RegistResponseCallback<message.SSendEquipPosLevelMsg729>((int)MessageID.ID_SSendEquipPosLevelMsg, HandleEquipPosLevel);
-            ATPackage.Instance.RegistResponseCallback<message.SSendItemCDMsg730>((int)MessageID.ID_SSendItemCDMsg, HandleNormalUseCDList);
-            ATPackage.Instance.RegistResponseCallback<message.SAllPosInlayInfoResultMsg710>((int)MessageID.ID_SAllPosInlayInfoResultMsg, RequestAllPartInfoDownMsg);//装备宝石镶嵌信息
-            ATPackage.Instance.RegistResponseCallback<message.SSpiritualEquipStarUpResultMsg1574>((int)MessageID.ID_SSpiritualEquipStarUpResultMsg, HandleEquipStarupResult);
-            ATPackage.Instance.RegistResponseCallback<message.SRspLevelUpEquipSoulResultMsg1623>((int)MessageID.ID_SRspLevelUpEquipSoulResultMsg, HandleRspLevelUpEquipSoulResultMsg);
-            ATPackage.Instance.RegistResponseCallback<message.SSpiritualEquipRebuildResultMsg1576>((int)MessageID.ID_SSpiritualEquipRebuildResultMsg, HandleEquipRebuildResult);
-            ATPackage.Instance.RegistResponseCallback<message.SUseCDKMsg1268>((int)MessageID.ID_SUseCDKMsg, HandleSUseCDKResult);
-            ATPackage.Instance.RegistResponseCallback<message.SGMGiftInfo2070>((int)MessageID.ID_SGMGiftInfo, HandleSGiftInfo);
-            ATPackage.Instance.RegistResponseCallback<message.SExtraGradeNumRst2451>((int)MessageID.ID_SExtraGradeNumRst, HandleSExtraGradeNumRst2451);
-            ATPackage.Instance.RegistResponseCallback<message.SEquipAutoStrengthPartResultMsg2444>((int)MessageID.ID_SEquipAutoStrengthPartResultMsg, HandleSEquipAutoStrengthPartResultMsg2444);
-            ATPackage.Instance.RegistResponseCallback<message.SStrengthenEquipPosResultMsg728>((int)MessageID.ID_SStrengthenEquipPosResultMsg, OnReceiveStrengthenPosSuccess);
-            ATPackage.Instance.RegistResponseCallback<message.SAddEightDiagramEquipMsg2486>((int)MessageID.ID_SAddEightDiagramEquipMsg, HandleAddEightDiagramEquipMsg2486);
-            ATPackage.Instance.RegistResponseCallback<message.SDelEightDiagramEquipMsg2487>((int)MessageID.ID_SDelEightDiagramEquipMsg, HandleAddEightDiagramEquipMsg2487);
-            ATPackage.Instance.RegistResponseCallback<message.SItemUseCount2534>((int)MessageID.ID_SItemUseCount, HandleSItemUseCount2534);
-            ATPackage.Instance.RegistResponseCallback<message.SResponseBoxPreviewMsg2800>((int)MessageID.ID_SResponseBoxPreviewMsg, HandleSResponseBoxPreviewMsg2800);
+            ATPackage.Instance.RegistResponseCallback<message.SAddAntiqueItemMsg465>((int)ProtocolId.Server.SAddAntiqueItemMsg465, HandleSAddAntiqueItemMsg);
+            ATPackage.Instance.RegistResponseCallback<message.SDelAntiqueItemMsg466>((int)ProtocolId.Server.SDelAntiqueItemMsg466, HandleSDelAntiqueItemMsg);
+            ATPackage.Instance.RegistResponseCallback<message.SAuthenticateAntiqueMsg468>((int)ProtocolId.Server.SAuthenticateAntiqueMsg468, HandleSAuthenticateAntiqueMsg);
+            ATPackage.Instance.RegistResponseCallback<message.SrepairAntiqueResultMsg619>((int)ProtocolId.Server.SrepairAntiqueResultMsg619, HandleRepairAntiqueResultMsg);
+            ATPackage.Instance.RegistResponseCallback<message.SAuthenticateAntiqueListMsg20050>((int)ProtocolId.Server.SAuthenticateAntiqueListMsg20050, HandleSAuthenticateAntiqueListMsg20050);
+            ATPackage.Instance.RegistResponseCallback<message.BPickResultMsg134>((int)ProtocolId.Server.BPickResultMsg134, HandlePickItemResultMsg);
+            ATPackage.Instance.RegistResponseCallback<message.SAddLitimedTimeItemMsg500>((int)ProtocolId.Server.SAddLitimedTimeItemMsg500, HandleAddLimitedTimeItem);
+            ATPackage.Instance.RegistResponseCallback<message.SRemoveLitimedTimeItemMsg501>((int)ProtocolId.Server.SRemoveLitimedTimeItemMsg501, HandleRemoveLimitedTimeItem);
+            ATPackage.Instance.RegistResponseCallback<message.SAddAmuletMsg538>((int)ProtocolId.Server.SAddAmuletMsg538, HandleAddAmuletItemMsg);
+            ATPackage.Instance.RegistResponseCallback<message.SRemoveAmuletMsg539>((int)ProtocolId.Server.SRemoveAmuletMsg539, HandleRemoveAmuletItemMsg);
+            ATPackage.Instance.RegistResponseCallback<message.SAddMountEquipMsg537>((int)ProtocolId.Server.SAddMountEquipMsg537, HandleAddMountEquipMsg);
+            ATPackage.Instance.RegistResponseCallback<message.SDelMountEquipMsg542>((int)ProtocolId.Server.SDelMountEquipMsg542, HandleRemoveMountEquip);
+            ATPackage.Instance.RegistResponseCallback<message.SReplaceEquipIdMsg617>((int)ProtocolId.Server.SReplaceEquipIdMsg617, OnRefreshRoleProperty);
+            ATPackage.Instance.RegistResponseCallback<message.SSendEquipPosLevelMsg729>((int)ProtocolId.Server.SSendEquipPosLevelMsg729, HandleEquipPosLevel);
+            ATPackage.Instance.RegistResponseCallback<message.SSendItemCDMsg730>((int)ProtocolId.Server.SSendItemCDMsg730, HandleNormalUseCDList);
+            ATPackage.Instance.RegistResponseCallback<message.SAllPosInlayInfoResultMsg710>((int)ProtocolId.Server.SAllPosInlayInfoResultMsg710, RequestAllPartInfoDownMsg);//装备宝石镶嵌信息
+            ATPackage.Instance.RegistResponseCallback<message.SSpiritualEquipStarUpResultMsg1574>((int)ProtocolId.Server.SSpiritualEquipStarUpResultMsg1574, HandleEquipStarupResult);
+            ATPackage.Instance.RegistResponseCallback<message.SRspLevelUpEquipSoulResultMsg1623>((int)ProtocolId.Server.SRspLevelUpEquipSoulResultMsg1623, HandleRspLevelUpEquipSoulResultMsg);
+            ATPackage.Instance.RegistResponseCallback<message.SSpiritualEquipRebuildResultMsg1576>((int)ProtocolId.Server.SSpiritualEquipRebuildResultMsg1576, HandleEquipRebuildResult);
+            ATPackage.Instance.RegistResponseCallback<message.SUseCDKMsg1268>((int)ProtocolId.Server.SUseCDKMsg1268, HandleSUseCDKResult);
+            ATPackage.Instance.RegistResponseCallback<message.SGMGiftInfo2070>((int)ProtocolId.Server.SGMGiftInfo2070, HandleSGiftInfo);
+            ATPackage.Instance.RegistResponseCallback<message.SExtraGradeNumRst2451>((int)ProtocolId.Server.SExtraGradeNumRst2451, HandleSExtraGradeNumRst2451);
+            ATPackage.Instance.RegistResponseCallback<message.SEquipAutoStrengthPartResultMsg2444>((int)ProtocolId.Server.SEquipAutoStrengthPartResultMsg2444, HandleSEquipAutoStrengthPartResultMsg2444);
+            ATPackage.Instance.RegistResponseCallback<message.SStrengthenEquipPosResultMsg728>((int)ProtocolId.Server.SStrengthenEquipPosResultMsg728, OnReceiveStrengthenPosSuccess);
+            ATPackage.Instance.RegistResponseCallback<message.SAddEightDiagramEquipMsg2486>((int)ProtocolId.Server.SAddEightDiagramEquipMsg2486, HandleAddEightDiagramEquipMsg2486);
+            ATPackage.Instance.RegistResponseCallback<message.SDelEightDiagramEquipMsg2487>((int)ProtocolId.Server.SDelEightDiagramEquipMsg2487, HandleAddEightDiagramEquipMsg2487);
+            ATPackage.Instance.RegistResponseCallback<message.SItemUseCount2534>((int)ProtocolId.Server.SItemUseCount2534, HandleSItemUseCount2534);
+            ATPackage.Instance.RegistResponseCallback<message.SResponseBoxPreviewMsg2800>((int)ProtocolId.Server.SResponseBoxPreviewMsg2800, HandleSResponseBoxPreviewMsg2800);
             //法宝背包
-            ATPackage.Instance.RegistResponseCallback<message.SAddSpiritStoneEquipMsg20120>((int)MessageID.ID_SAddSpiritStoneEquipMsg, HandleAddMountSpiritStoneMsg);
-            ATPackage.Instance.RegistResponseCallback<message.SDelSpiritStoneEquipMsg20121>((int)MessageID.ID_SDelSpiritStoneEquipMsg, HandleDelMountSpiritStoneMsg);
+            ATPackage.Instance.RegistResponseCallback<message.SAddSpiritStoneEquipMsg20120>((int)ProtocolId.Server.SAddSpiritStoneEquipMsg20120, HandleAddMountSpiritStoneMsg);
+            ATPackage.Instance.RegistResponseCallback<message.SDelSpiritStoneEquipMsg20121>((int)ProtocolId.Server.SDelSpiritStoneEquipMsg20121, HandleDelMountSpiritStoneMsg);
 
             m_iMoudlePlay.EventCoinNumChanged += RefreshCoinNumChanged;
 
@@ -732,54 +732,54 @@ namespace RENLABEX.Game
         public override void Release()
         {
             //unregister events 
-            ATPackage.Instance.UnregistResponseCallBack<message.SBagItemList112>((int)MessageID.ID_SBagItemList, HandleBagItemList);
-            ATPackage.Instance.UnregistResponseCallBack<message.SAddNormalItemResult116>((int)MessageID.ID_SAddNormalItemResult, HandleAddNormalItem);
-            ATPackage.Instance.UnregistResponseCallBack<message.SAddEquipResult118>((int)MessageID.ID_SAddEquipResult, HandleAddEquipItem);
+            ATPackage.Instance.UnregistResponseCallBack<message.SBagItemList112>((int)ProtocolId.Server.SBagItemList112, HandleBagItemList);
+            ATPackage.Instance.UnregistResponseCallBack<message.SAddNormalItemResult116>((int)ProtocolId.Server.SAddNormalItemResult116, HandleAddNormalItem);
+            ATPackage.Instance.UnregistResponseCallBack<message.SAddEquipResult118>((int)ProtocolId.Server.SAddEquipResult118, HandleAddEquipItem);
 
-            ATPackage.Instance.UnregistResponseCallBack<message.SDelNormalItemResult121>((int)MessageID.ID_SDelNormalItemResult, HandleDelNormalItem);
-            ATPackage.Instance.UnregistResponseCallBack<message.SDelEquipResult123>((int)MessageID.ID_SDelEquipResult, HandleDelEquipItem);
-            ATPackage.Instance.UnregistResponseCallBack<message.SRemoveEquipsMsg676>((int)MessageID.ID_SExchangeEquipResutlMsg, HandleBatchDelEquipItem);
+            ATPackage.Instance.UnregistResponseCallBack<message.SDelNormalItemResult121>((int)ProtocolId.Server.SDelNormalItemResult121, HandleDelNormalItem);
+            ATPackage.Instance.UnregistResponseCallBack<message.SDelEquipResult123>((int)ProtocolId.Server.SDelEquipResult123, HandleDelEquipItem);
+            ATPackage.Instance.UnregistResponseCallBack<message.SRemoveEquipsMsg676>((int)ProtocolId.Server.SRemoveEquipsMsg676, HandleBatchDelEquipItem);
     
-            ATPackage.Instance.UnregistResponseCallBack<message.SAuthenticateEquipProMsg129>((int)MessageID.ID_SAuthenticateEquipProMsg, HandleEquipPropUpdate);
-            ATPackage.Instance.UnregistResponseCallBack<message.SRoleUseItemResult143>((int)MessageID.ID_SRoleUseItemResult, HandleUseItemResult);
-            ATPackage.Instance.UnregistResponseCallBack<message.SRoleEquipItemList141>((int)MessageID.ID_SRoleEquipItemList, HandleEquipItemList);
-            ATPackage.Instance.UnregistResponseCallBack<message.SPutOffEquipResultMsg128>((int)MessageID.ID_SPutOffEquipResultMsg, HandlePutOffEquipResultMsg);
-            ATPackage.Instance.UnregistResponseCallBack<message.SPutOnEquipResultMsg126>((int)MessageID.ID_SPutOnEquipResultMsg, HandlePutOnEquipResultMsg);
-            ATPackage.Instance.UnregistResponseCallBack<message.BRollDropMsg130>((int)MessageID.ID_BRollDropMsg, HandleRollDropMsg);
-            ATPackage.Instance.UnregistResponseCallBack<message.SResponseMallSellItemMsg238>((int)MessageID.ID_SResponseMallSellItemMsg, HandleItemInfoUpdate);
-            ATPackage.Instance.UnregistResponseCallBack<message.SAddNormalItemResult116>((int)MessageID.ID_SAddNormalItemResult, GetNormalItemFromServer);
-            ATPackage.Instance.UnregistResponseCallBack<message.SAddEquipResult118>((int)MessageID.ID_SAddEquipResult, GetEquipItemFromToServer);
-            ATPackage.Instance.UnregistResponseCallBack<message.SAddAntiqueItemMsg465>((int)MessageID.ID_SAddAntiqueItemMsg, HandleSAddAntiqueItemMsg);
-            ATPackage.Instance.UnregistResponseCallBack<message.SDelAntiqueItemMsg466>((int)MessageID.ID_SDelAntiqueItemMsg, HandleSDelAntiqueItemMsg);
-            ATPackage.Instance.UnregistResponseCallBack<message.SAuthenticateAntiqueListMsg20050>((int)MessageID.ID_SAuthenticateAntiqueListMsg, HandleSAuthenticateAntiqueListMsg20050);
-            ATPackage.Instance.UnregistResponseCallBack<message.SAuthenticateAntiqueMsg468>((int)MessageID.ID_SAuthenticateAntiqueMsg, HandleSAuthenticateAntiqueMsg);
-            ATPackage.Instance.UnregistResponseCallBack<message.SrepairAntiqueResultMsg619>((int)MessageID.ID_SrepairAntiqueResultMsg, HandleRepairAntiqueResultMsg);
-            ATPackage.Instance.UnregistResponseCallBack<message.BPickResultMsg134>((int)MessageID.ID_BPickResultMsg, HandlePickItemResultMsg);
-            ATPackage.Instance.UnregistResponseCallBack<message.SAddLitimedTimeItemMsg500>((int)MessageID.ID_SAddLitimedTimeItemMsg, HandleAddLimitedTimeItem);
-            ATPackage.Instance.UnregistResponseCallBack<message.SRemoveLitimedTimeItemMsg501>((int)MessageID.ID_SRemoveLitimedTimeItemMsg, HandleRemoveLimitedTimeItem);
-            ATPackage.Instance.UnregistResponseCallBack<message.SAddAmuletMsg538>((int)MessageID.ID_SAddAmuletMsg, HandleAddAmuletItemMsg);
-            ATPackage.Instance.UnregistResponseCallBack<message.SRemoveAmuletMsg539>((int)MessageID.ID_SRemoveAmuletMsg, HandleRemoveAmuletItemMsg);
-            ATPackage.Instance.UnregistResponseCallBack<message.SAddMountEquipMsg537>((int)MessageID.ID_SAddMountEquipMsg, HandleAddMountEquipMsg);
-            ATPackage.Instance.UnregistResponseCallBack<message.SDelMountEquipMsg542>((int)MessageID.ID_SDelMountEquipMsg, HandleRemoveMountEquip);
-            ATPackage.Instance.UnregistResponseCallBack<message.SReplaceEquipIdMsg617>((int)MessageID.ID_SReplaceEquipIdMsg, OnRefreshRoleProperty);
-            ATPackage.Instance.UnregistResponseCallBack<message.SSendEquipPosLevelMsg729>((int)MessageID.ID_SSendEquipPosLevelMsg, HandleEquipPosLevel);
-            ATPackage.Instance.UnregistResponseCallBack<message.SSendItemCDMsg730>((int)MessageID.ID_SSendItemCDMsg, HandleNormalUseCDList);
-            ATPackage.Instance.UnregistResponseCallBack<message.SAllPosInlayInfoResultMsg710>((int)MessageID.ID_SAllPosInlayInfoResultMsg, RequestAllPartInfoDownMsg);//装备宝石镶嵌信息
-            ATPackage.Instance.UnregistResponseCallBack<message.SSpiritualEquipStarUpResultMsg1574>((int)MessageID.ID_SSpiritualEquipStarUpResultMsg, HandleEquipStarupResult);
-            ATPackage.Instance.UnregistResponseCallBack<message.SRspLevelUpEquipSoulResultMsg1623>((int)MessageID.ID_SRspLevelUpEquipSoulResultMsg, HandleRspLevelUpEquipSoulResultMsg);
-            ATPackage.Instance.UnregistResponseCallBack<message.SSpiritualEquipRebuildResultMsg1576>((int)MessageID.ID_SSpiritualEquipRebuildResultMsg, HandleEquipRebuildResult);
-            ATPackage.Instance.UnregistResponseCallBack<message.SUseCDKMsg1268>((int)MessageID.ID_SUseCDKMsg, HandleSUseCDKResult);
-            ATPackage.Instance.UnregistResponseCallBack<message.SGMGiftInfo2070>((int)MessageID.ID_SGMGiftInfo, HandleSGiftInfo);
-            ATPackage.Instance.UnregistResponseCallBack<message.SExtraGradeNumRst2451>((int)MessageID.ID_SExtraGradeNumRst, HandleSExtraGradeNumRst2451);
-            ATPackage.Instance.UnregistResponseCallBack<message.SEquipAutoStrengthPartResultMsg2444>((int)MessageID.ID_SEquipAutoStrengthPartResultMsg, HandleSEquipAutoStrengthPartResultMsg2444);
-            ATPackage.Instance.UnregistResponseCallBack<message.SStrengthenEquipPosResultMsg728>((int)MessageID.ID_SStrengthenEquipPosResultMsg, OnReceiveStrengthenPosSuccess);
-            ATPackage.Instance.UnregistResponseCallBack<message.SAddEightDiagramEquipMsg2486>((int)MessageID.ID_SAddEightDiagramEquipMsg, HandleAddEightDiagramEquipMsg2486);
-            ATPackage.Instance.UnregistResponseCallBack<message.SDelEightDiagramEquipMsg2487>((int)MessageID.ID_SDelEightDiagramEquipMsg, HandleAddEightDiagramEquipMsg2487);
-            ATPackage.Instance.UnregistResponseCallBack<message.SItemUseCount2534>((int)MessageID.ID_SItemUseCount, HandleSItemUseCount2534);
-            ATPackage.Instance.UnregistResponseCallBack<message.SResponseBoxPreviewMsg2800>((int)MessageID.ID_SResponseBoxPreviewMsg, HandleSResponseBoxPreviewMsg2800);
+            ATPackage.Instance.UnregistResponseCallBack<message.SAuthenticateEquipProMsg129>((int)ProtocolId.Server.SAuthenticateEquipProMsg129, HandleEquipPropUpdate);
+            ATPackage.Instance.UnregistResponseCallBack<message.SRoleUseItemResult143>((int)ProtocolId.Server.SRoleUseItemResult143, HandleUseItemResult);
+            ATPackage.Instance.UnregistResponseCallBack<message.SRoleEquipItemList141>((int)ProtocolId.Server.SRoleEquipItemList141, HandleEquipItemList);
+            ATPackage.Instance.UnregistResponseCallBack<message.SPutOffEquipResultMsg128>((int)ProtocolId.Server.SPutOffEquipResultMsg128, HandlePutOffEquipResultMsg);
+            ATPackage.Instance.UnregistResponseCallBack<message.SPutOnEquipResultMsg126>((int)ProtocolId.Server.SPutOnEquipResultMsg126, HandlePutOnEquipResultMsg);
+            ATPackage.Instance.UnregistResponseCallBack<message.BRollDropMsg130>((int)ProtocolId.Server.BRollDropMsg130, HandleRollDropMsg);
+            ATPackage.Instance.UnregistResponseCallBack<message.SResponseMallSellItemMsg238>((int)ProtocolId.Server.SResponseMallSellItemMsg238, HandleItemInfoUpdate);
+            ATPackage.Instance.UnregistResponseCallBack<message.SAddNormalItemResult116>((int)ProtocolId.Server.SAddNormalItemResult116, GetNormalItemFromServer);
+            ATPackage.Instance.UnregistResponseCallBack<message.SAddEquipResult118>((int)ProtocolId.Server.SAddEquipResult118, GetEquipItemFromToServer);
+            ATPackage.Instance.UnregistResponseCallBack<message.SAddAntiqueItemMsg465>((int)ProtocolId.Server.SAddAntiqueItemMsg465, HandleSAddAntiqueItemMsg);
+            ATPackage.Instance.UnregistResponseCallBack<message.SDelAntiqueItemMsg466>((int)ProtocolId.Server.SDelAntiqueItemMsg466, HandleSDelAntiqueItemMsg);
+            ATPackage.Instance.UnregistResponseCallBack<message.SAuthenticateAntiqueListMsg20050>((int)ProtocolId.Server.SAuthenticateAntiqueListMsg20050, HandleSAuthenticateAntiqueListMsg20050);
+            ATPackage.Instance.UnregistResponseCallBack<message.SAuthenticateAntiqueMsg468>((int)ProtocolId.Server.SAuthenticateAntiqueMsg468, HandleSAuthenticateAntiqueMsg);
+            ATPackage.Instance.UnregistResponseCallBack<message.SrepairAntiqueResultMsg619>((int)ProtocolId.Server.SrepairAntiqueResultMsg619, HandleRepairAntiqueResultMsg);
+            ATPackage.Instance.UnregistResponseCallBack<message.BPickResultMsg134>((int)ProtocolId.Server.BPickResultMsg134, HandlePickItemResultMsg);
+            ATPackage.Instance.UnregistResponseCallBack<message.SAddLitimedTimeItemMsg500>((int)ProtocolId.Server.SAddLitimedTimeItemMsg500, HandleAddLimitedTimeItem);
+            ATPackage.Instance.UnregistResponseCallBack<message.SRemoveLitimedTimeItemMsg501>((int)ProtocolId.Server.SRemoveLitimedTimeItemMsg501, HandleRemoveLimitedTimeItem);
+            ATPackage.Instance.UnregistResponseCallBack<message.SAddAmuletMsg538>((int)ProtocolId.Server.SAddAmuletMsg538, HandleAddAmuletItemMsg);
+            ATPackage.Instance.UnregistResponseCallBack<message.SRemoveAmuletMsg539>((int)ProtocolId.Server.SRemoveAmuletMsg539, HandleRemoveAmuletItemMsg);
+            ATPackage.Instance.UnregistResponseCallBack<message.SAddMountEquipMsg537>((int)ProtocolId.Server.SAddMountEquipMsg537, HandleAddMountEquipMsg);
+            ATPackage.Instance.UnregistResponseCallBack<message.SDelMountEquipMsg542>((int)ProtocolId.Server.SDelMountEquipMsg542, HandleRemoveMountEquip);
+            ATPackage.Instance.UnregistResponseCallBack<message.SReplaceEquipIdMsg617>((int)ProtocolId.Server.SReplaceEquipIdMsg617, OnRefreshRoleProperty);
+            ATPackage.Instance.UnregistResponseCallBack<message.SSendEquipPosLevelMsg729>((int)ProtocolId.Server.SSendEquipPosLevelMsg729, HandleEquipPosLevel);
+            ATPackage.Instance.UnregistResponseCallBack<message.SSendItemCDMsg730>((int)ProtocolId.Server.SSendItemCDMsg730, HandleNormalUseCDList);
+            ATPackage.Instance.UnregistResponseCallBack<message.SAllPosInlayInfoResultMsg710>((int)ProtocolId.Server.SAllPosInlayInfoResultMsg710, RequestAllPartInfoDownMsg);//装备宝石镶嵌信息
+            ATPackage.Instance.UnregistResponseCallBack<message.SSpiritualEquipStarUpResultMsg1574>((int)ProtocolId.Server.SSpiritualEquipStarUpResultMsg1574, HandleEquipStarupResult);
+            ATPackage.Instance.UnregistResponseCallBack<message.SRspLevelUpEquipSoulResultMsg1623>((int)ProtocolId.Server.SRspLevelUpEquipSoulResultMsg1623, HandleRspLevelUpEquipSoulResultMsg);
+            ATPackage.Instance.UnregistResponseCallBack<message.SSpiritualEquipRebuildResultMsg1576>((int)ProtocolId.Server.SSpiritualEquipRebuildResultMsg1576, HandleEquipRebuildResult);
+            ATPackage.Instance.UnregistResponseCallBack<message.SUseCDKMsg1268>((int)ProtocolId.Server.SUseCDKMsg1268, HandleSUseCDKResult);
+            ATPackage.Instance.UnregistResponseCallBack<message.SGMGiftInfo2070>((int)ProtocolId.Server.SGMGiftInfo2070, HandleSGiftInfo);
+            ATPackage.Instance.UnregistResponseCallBack<message.SExtraGradeNumRst2451>((int)ProtocolId.Server.SExtraGradeNumRst2451, HandleSExtraGradeNumRst2451);
+            ATPackage.Instance.UnregistResponseCallBack<message.SEquipAutoStrengthPartResultMsg2444>((int)ProtocolId.Server.SEquipAutoStrengthPartResultMsg2444, HandleSEquipAutoStrengthPartResultMsg2444);
+            ATPackage.Instance.UnregistResponseCallBack<message.SStrengthenEquipPosResultMsg728>((int)ProtocolId.Server.SStrengthenEquipPosResultMsg728, OnReceiveStrengthenPosSuccess);
+            ATPackage.Instance.UnregistResponseCallBack<message.SAddEightDiagramEquipMsg2486>((int)ProtocolId.Server.SAddEightDiagramEquipMsg2486, HandleAddEightDiagramEquipMsg2486);
+            ATPackage.Instance.UnregistResponseCallBack<message.SDelEightDiagramEquipMsg2487>((int)ProtocolId.Server.SDelEightDiagramEquipMsg2487, HandleAddEightDiagramEquipMsg2487);
+            ATPackage.Instance.UnregistResponseCallBack<message.SItemUseCount2534>((int)ProtocolId.Server.SItemUseCount2534, HandleSItemUseCount2534);
+            ATPackage.Instance.UnregistResponseCallBack<message.SResponseBoxPreviewMsg2800>((int)ProtocolId.Server.SResponseBoxPreviewMsg2800, HandleSResponseBoxPreviewMsg2800);
             //法宝背包
-            ATPackage.Instance.UnregistResponseCallBack<message.SAddSpiritStoneEquipMsg20120>((int)MessageID.ID_SAddSpiritStoneEquipMsg, HandleAddMountSpiritStoneMsg);
-            ATPackage.Instance.UnregistResponseCallBack<message.SDelSpiritStoneEquipMsg20121>((int)MessageID.ID_SDelSpiritStoneEquipMsg, HandleDelMountSpiritStoneMsg);
+            ATPackage.Instance.UnregistResponseCallBack<message.SAddSpiritStoneEquipMsg20120>((int)ProtocolId.Server.SAddSpiritStoneEquipMsg20120, HandleAddMountSpiritStoneMsg);
+            ATPackage.Instance.UnregistResponseCallBack<message.SDelSpiritStoneEquipMsg20121>((int)ProtocolId.Server.SDelSpiritStoneEquipMsg20121, HandleDelMountSpiritStoneMsg);
 
             //release events & uis 
             if (m_iUiRollPointLogic != null && m_iUiRollPointLogic.IsShowing)

@@ -44,10 +44,10 @@ namespace RENLABEX.Game
 
         public override void Create()
         {
-            ATPackage.Instance.RegistResponseCallback<SResponsePlutusCatMsg2432>((ushort)MessageID.SRESPONSE_PLUTUS_CAT_MSG_2432, OnReciveSResponsePlutusCatMsg2432);
-            ATPackage.Instance.RegistResponseCallback<SResponseDoClickPlutusCatMsg2434>((ushort)MessageID.SRESPONSE_DO_CLICK_PLUTUS_CAT_MSG_2434, OnReciveSResponseDoClickPlutusCatMsg2434);
-            ATPackage.Instance.RegistResponseCallback<SRewardPlutusCatResultMsg2436>((ushort)MessageID.SREWARD_PLUTUS_CAT_RESULT_MSG_2436, OnReciveSRewardPlutusCatResultMsg2436);
-            ATPackage.Instance.RegistResponseCallback<SRefreshPlutusCatRewardListMsg2437>((ushort)MessageID.SREFRESH_PLUTUS_CAT_REWARD_LIST_MSG_2437, OnReciveSRefreshPlutusCatRewardListMsg2437);
+            ATPackage.Instance.RegistResponseCallback<SResponsePlutusCatMsg2432>((ushort)ProtocolId.Server.SResponsePlutusCatMsg2432, OnReciveSResponsePlutusCatMsg2432);
+            ATPackage.Instance.RegistResponseCallback<SResponseDoClickPlutusCatMsg2434>((ushort)ProtocolId.Server.SResponseDoClickPlutusCatMsg2434, OnReciveSResponseDoClickPlutusCatMsg2434);
+            ATPackage.Instance.RegistResponseCallback<SRewardPlutusCatResultMsg2436>((ushort)ProtocolId.Server.SRewardPlutusCatResultMsg2436, OnReciveSRewardPlutusCatResultMsg2436);
+            ATPackage.Instance.RegistResponseCallback<SRefreshPlutusCatRewardListMsg2437>((ushort)ProtocolId.Server.SRefreshPlutusCatRewardListMsg2437, OnReciveSRefreshPlutusCatRewardListMsg2437);
             if (MoudlePlay.ItemLogic != null)
             {
                 MoudlePlay.ItemLogic.EventUpdateMaterial += OnItemUpdated;
@@ -58,10 +58,10 @@ namespace RENLABEX.Game
 
         public override void Release()
         {
-            ATPackage.Instance.UnregistResponseCallBack<SResponsePlutusCatMsg2432>((ushort)MessageID.SRESPONSE_PLUTUS_CAT_MSG_2432, OnReciveSResponsePlutusCatMsg2432);
-            ATPackage.Instance.UnregistResponseCallBack<SResponseDoClickPlutusCatMsg2434>((ushort)MessageID.SRESPONSE_DO_CLICK_PLUTUS_CAT_MSG_2434, OnReciveSResponseDoClickPlutusCatMsg2434);
-            ATPackage.Instance.UnregistResponseCallBack<SRewardPlutusCatResultMsg2436>((ushort)MessageID.SREWARD_PLUTUS_CAT_RESULT_MSG_2436, OnReciveSRewardPlutusCatResultMsg2436);
-            ATPackage.Instance.UnregistResponseCallBack<SRefreshPlutusCatRewardListMsg2437>((ushort)MessageID.SREFRESH_PLUTUS_CAT_REWARD_LIST_MSG_2437, OnReciveSRefreshPlutusCatRewardListMsg2437);
+            ATPackage.Instance.UnregistResponseCallBack<SResponsePlutusCatMsg2432>((ushort)ProtocolId.Server.SResponsePlutusCatMsg2432, OnReciveSResponsePlutusCatMsg2432);
+            ATPackage.Instance.UnregistResponseCallBack<SResponseDoClickPlutusCatMsg2434>((ushort)ProtocolId.Server.SResponseDoClickPlutusCatMsg2434, OnReciveSResponseDoClickPlutusCatMsg2434);
+            ATPackage.Instance.UnregistResponseCallBack<SRewardPlutusCatResultMsg2436>((ushort)ProtocolId.Server.SRewardPlutusCatResultMsg2436, OnReciveSRewardPlutusCatResultMsg2436);
+            ATPackage.Instance.UnregistResponseCallBack<SRefreshPlutusCatRewardListMsg2437>((ushort)ProtocolId.Server.SRefreshPlutusCatRewardListMsg2437, OnReciveSRefreshPlutusCatRewardListMsg2437);
             OnLuckCallResultNotify = null;
             OnRefreshRechargeAwarNotify = null;
             OnOpenWindowNotify = null;

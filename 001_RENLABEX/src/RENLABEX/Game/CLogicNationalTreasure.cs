@@ -272,30 +272,30 @@ namespace RENLABEX.Game
 
         public override void Create()
         {
-            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<STreasureListMsg1700>((int) EGameMsgType.STreasureListMsg1700, HandleSNationalTreasureListMsg1700);
-            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<SUnlockTreasureResultMsg1702>((int)EGameMsgType.SUnlockTreasureResultMsg1702, HandleSUnlockTreasureResultMsg1702);
-            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<STreasureLevelUpResultMsg1704>((int)EGameMsgType.STreasureLevelUpResultMsg1704, HandleSTreasureLevelUpResultMsg1704);
-            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<STreasureGradeUpResultMsg1706>((int)EGameMsgType.STreasureGradeUpResultMsg1706, HandleSTreasureGradeUpResultMsg1706);
-            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<STreasureInlayResultMsg1708>((int)EGameMsgType.STreasureInlayResultMsg1708, HandleSTreasureInlayResultMsg1708);
-            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<STreasurePutoffResultMsg1710>((int)EGameMsgType.STreasurePutoffResultMsg1710, HandleSTreasurePutoffResultMsg1710);
-            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<SCombineElementStoneResultMsg1712>((int)EGameMsgType.SCombineElementStoneResultMsg1712, HandleSCombineElementStoneResultMsg1712);
-            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<SUnlockChartHoleResultMsg1714>((int)EGameMsgType.SUnlockChartHoleResultMsg1714, HandleSUnlockChartHoleResultMsg1714);
-            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<SChangeChartHoleTypeResultMsg1716>((int)EGameMsgType.SChangeChartHoleTypeResultMsg1716, HandleSChangeChartHoleTypeResultMsg1716);
-            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<STreasureChartLevelUpResultMsg1718>((int)EGameMsgType.STreasureChartLevelUpResultMsg1718, HandleSTreasureChartLevelUpResultMsg1718);
-            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<STreasureChartHoleLevelUpResultMsg1720>((int)EGameMsgType.STreasureChartHoleLevelUpResultMsg1720, HandleSTreasureChartHoleLevelUpResultMsg1720);
-            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<SRandomTreasureChartStuntStockResultMsg1741>((int)EGameMsgType.SRandomTreasureChartStuntStockResultMsg1741, HandleSRandomTreasureChartStuntStockResultMsg1741);
-            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<SUseTreasureResultMsg1743>((int)EGameMsgType.SUseTreasureResultMsg1743, HandleSUseTreasureResultMsg1743);
-            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<SResponseAmuletInfoMsg1909>((int)EGameMsgType.SResponseAmuletInfoMsg1909, HandleSResponseAmuletInfoMsg1909);
-            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<SUpgradeOrLevelAmuletResultMsg1911>((int)EGameMsgType.SUpgradeOrLevelAmuletResultMsg1911, HandleSUpgradeOrLevelAmuletResultMsg1911);
-            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<SRewardAmuletTaskResultMsg1913>((int)EGameMsgType.SRewardAmuletTaskResultMsg1913, HandleSRewardAmuletTaskResultMsg1913);
-            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<SRspAmuletEquipList2050>((int) EGameMsgType.SRspAmuletEquipList2050, HandleSResponseAmuletInfoMsg2050);
-            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<SRspAmuletEquipDetail2052>((int) EGameMsgType.SRspAmuletEquipDetail2052, HandleSRspAmuletEquipDetail2052);
-            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<SUpdateAmuletEquipUnlockInfo2048>((int)EGameMsgType.SUpdateAmuletEquipUnlockInfo2048, HandleSUpdateAmuletEquipUnlockInfo2048);
-            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<SRspAmuletEquipSkill2056>((int) EGameMsgType.SRspAmuletEquipSkill2056, HandleSRspAmuletEquipSkill2056);
-            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<SRspAmuletEquipLevelUp2054>((int) EGameMsgType.SRspAmuletEquipLevelUp2054, HandleSRspAmuletEquipLevelUp2054);
-            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<SRspAmuletEquipInfo2065>((int) EGameMsgType.SRspAmuletEquipInfo2065, HandleSRspAmuletEquipInfo2065);
-            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<SSendAllAmuletEquipInfo2066>((int) EGameMsgType.SSendAllAmuletEquipInfo2066, HandleSSendAllAmuletEquipInfo2066);
-            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<SUpdateAmuletSkillProgress2067>((int) EGameMsgType.SUpdateAmuletSkillProgress2067, HandleSUpdateAmuletSkillProgress2067);
+            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<STreasureListMsg1700>((int) ProtocolId.Server.STreasureListMsg1700, HandleSNationalTreasureListMsg1700);
+            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<SUnlockTreasureResultMsg1702>((int)ProtocolId.Server.SUnlockTreasureResultMsg1702, HandleSUnlockTreasureResultMsg1702);
+            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<STreasureLevelUpResultMsg1704>((int)ProtocolId.Server.STreasureLevelUpResultMsg1704, HandleSTreasureLevelUpResultMsg1704);
+            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<STreasureGradeUpResultMsg1706>((int)ProtocolId.Server.STreasureGradeUpResultMsg1706, HandleSTreasureGradeUpResultMsg1706);
+            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<STreasureInlayResultMsg1708>((int)ProtocolId.Server.STreasureInlayResultMsg1708, HandleSTreasureInlayResultMsg1708);
+            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<STreasurePutoffResultMsg1710>((int)ProtocolId.Server.STreasurePutoffResultMsg1710, HandleSTreasurePutoffResultMsg1710);
+            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<SCombineElementStoneResultMsg1712>((int)ProtocolId.Server.SCombineElementStoneResultMsg1712, HandleSCombineElementStoneResultMsg1712);
+            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<SUnlockChartHoleResultMsg1714>((int)ProtocolId.Server.SUnlockChartHoleResultMsg1714, HandleSUnlockChartHoleResultMsg1714);
+            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<SChangeChartHoleTypeResultMsg1716>((int)ProtocolId.Server.SChangeChartHoleTypeResultMsg1716, HandleSChangeChartHoleTypeResultMsg1716);
+            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<STreasureChartLevelUpResultMsg1718>((int)ProtocolId.Server.STreasureChartLevelUpResultMsg1718, HandleSTreasureChartLevelUpResultMsg1718);
+            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<STreasureChartHoleLevelUpResultMsg1720>((int)ProtocolId.Server.STreasureChartHoleLevelUpResultMsg1720, HandleSTreasureChartHoleLevelUpResultMsg1720);
+            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<SRandomTreasureChartStuntStockResultMsg1741>((int)ProtocolId.Server.SRandomTreasureChartStuntStockResultMsg1741, HandleSRandomTreasureChartStuntStockResultMsg1741);
+            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<SUseTreasureResultMsg1743>((int)ProtocolId.Server.SUseTreasureResultMsg1743, HandleSUseTreasureResultMsg1743);
+            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<SResponseAmuletInfoMsg1909>((int)ProtocolId.Server.SResponseAmuletInfoMsg1909, HandleSResponseAmuletInfoMsg1909);
+            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<SUpgradeOrLevelAmuletResultMsg1911>((int)ProtocolId.Server.SUpgradeOrLevelAmuletResultMsg1911, HandleSUpgradeOrLevelAmuletResultMsg1911);
+            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<SRewardAmuletTaskResultMsg1913>((int)ProtocolId.Server.SRewardAmuletTaskResultMsg1913, HandleSRewardAmuletTaskResultMsg1913);
+            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<SRspAmuletEquipList2050>((int) ProtocolId.Server.SRspAmuletEquipList2050, HandleSResponseAmuletInfoMsg2050);
+            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<SRspAmuletEquipDetail2052>((int) ProtocolId.Server.SRspAmuletEquipDetail2052, HandleSRspAmuletEquipDetail2052);
+            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<SUpdateAmuletEquipUnlockInfo2048>((int)ProtocolId.Server.SUpdateAmuletEquipUnlockInfo2048, HandleSUpdateAmuletEquipUnlockInfo2048);
+            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<SRspAmuletEquipSkill2056>((int) ProtocolId.Server.SRspAmuletEquipSkill2056, HandleSRspAmuletEquipSkill2056);
+            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<SRspAmuletEquipLevelUp2054>((int) ProtocolId.Server.SRspAmuletEquipLevelUp2054, HandleSRspAmuletEquipLevelUp2054);
+            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<SRspAmuletEquipInfo2065>((int) ProtocolId.Server.SRspAmuletEquipInfo2065, HandleSRspAmuletEquipInfo2065);
+            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<SSendAllAmuletEquipInfo2066>((int) ProtocolId.Server.SSendAllAmuletEquipInfo2066, HandleSSendAllAmuletEquipInfo2066);
+            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<SUpdateAmuletSkillProgress2067>((int) ProtocolId.Server.SUpdateAmuletSkillProgress2067, HandleSUpdateAmuletSkillProgress2067);
 
             // Item and coin changes can enable or disable a cost check, so both feed the red-dot
             // refresh. They are removed again in Release.
@@ -309,30 +309,30 @@ namespace RENLABEX.Game
 
         public override void Release()
         {
-            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<STreasureListMsg1700>((int)EGameMsgType.STreasureListMsg1700, HandleSNationalTreasureListMsg1700);
-            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<SUnlockTreasureResultMsg1702>((int)EGameMsgType.SUnlockTreasureResultMsg1702, HandleSUnlockTreasureResultMsg1702);
-            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<STreasureLevelUpResultMsg1704>((int)EGameMsgType.STreasureLevelUpResultMsg1704, HandleSTreasureLevelUpResultMsg1704);
-            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<STreasureGradeUpResultMsg1706>((int)EGameMsgType.STreasureGradeUpResultMsg1706, HandleSTreasureGradeUpResultMsg1706);
-            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<STreasureInlayResultMsg1708>((int)EGameMsgType.STreasureInlayResultMsg1708, HandleSTreasureInlayResultMsg1708);
-            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<STreasurePutoffResultMsg1710>((int)EGameMsgType.STreasurePutoffResultMsg1710, HandleSTreasurePutoffResultMsg1710);
-            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<SCombineElementStoneResultMsg1712>((int)EGameMsgType.SCombineElementStoneResultMsg1712, HandleSCombineElementStoneResultMsg1712);
-            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<SUnlockChartHoleResultMsg1714>((int)EGameMsgType.SUnlockChartHoleResultMsg1714, HandleSUnlockChartHoleResultMsg1714);
-            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<SChangeChartHoleTypeResultMsg1716>((int)EGameMsgType.SChangeChartHoleTypeResultMsg1716, HandleSChangeChartHoleTypeResultMsg1716);
-            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<STreasureChartLevelUpResultMsg1718>((int)EGameMsgType.STreasureChartLevelUpResultMsg1718, HandleSTreasureChartLevelUpResultMsg1718);
-            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<STreasureChartHoleLevelUpResultMsg1720>((int)EGameMsgType.STreasureChartHoleLevelUpResultMsg1720, HandleSTreasureChartHoleLevelUpResultMsg1720);
-            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<SRandomTreasureChartStuntStockResultMsg1741>((int)EGameMsgType.SRandomTreasureChartStuntStockResultMsg1741, HandleSRandomTreasureChartStuntStockResultMsg1741);
-            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<SUseTreasureResultMsg1743>((int)EGameMsgType.SUseTreasureResultMsg1743, HandleSUseTreasureResultMsg1743);
-            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<SResponseAmuletInfoMsg1909>((int)EGameMsgType.SResponseAmuletInfoMsg1909, HandleSResponseAmuletInfoMsg1909);
-            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<SUpgradeOrLevelAmuletResultMsg1911>((int)EGameMsgType.SUpgradeOrLevelAmuletResultMsg1911, HandleSUpgradeOrLevelAmuletResultMsg1911);
-            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<SRewardAmuletTaskResultMsg1913>((int)EGameMsgType.SRewardAmuletTaskResultMsg1913, HandleSRewardAmuletTaskResultMsg1913);
-            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<SRspAmuletEquipList2050>((int) EGameMsgType.SRspAmuletEquipList2050, HandleSResponseAmuletInfoMsg2050);
-            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<SRspAmuletEquipDetail2052>((int) EGameMsgType.SRspAmuletEquipDetail2052, HandleSRspAmuletEquipDetail2052);
-            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<SUpdateAmuletEquipUnlockInfo2048>((int)EGameMsgType.SUpdateAmuletEquipUnlockInfo2048, HandleSUpdateAmuletEquipUnlockInfo2048);
-            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<SRspAmuletEquipSkill2056>((int) EGameMsgType.SRspAmuletEquipSkill2056, HandleSRspAmuletEquipSkill2056);
-            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<SRspAmuletEquipLevelUp2054>((int) EGameMsgType.SRspAmuletEquipLevelUp2054, HandleSRspAmuletEquipLevelUp2054);
-            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<SRspAmuletEquipInfo2065>((int) EGameMsgType.SRspAmuletEquipInfo2065, HandleSRspAmuletEquipInfo2065);
-            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<SSendAllAmuletEquipInfo2066>((int) EGameMsgType.SSendAllAmuletEquipInfo2066, HandleSSendAllAmuletEquipInfo2066);
-            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<SUpdateAmuletSkillProgress2067>((int) EGameMsgType.SUpdateAmuletSkillProgress2067, HandleSUpdateAmuletSkillProgress2067);
+            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<STreasureListMsg1700>((int)ProtocolId.Server.STreasureListMsg1700, HandleSNationalTreasureListMsg1700);
+            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<SUnlockTreasureResultMsg1702>((int)ProtocolId.Server.SUnlockTreasureResultMsg1702, HandleSUnlockTreasureResultMsg1702);
+            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<STreasureLevelUpResultMsg1704>((int)ProtocolId.Server.STreasureLevelUpResultMsg1704, HandleSTreasureLevelUpResultMsg1704);
+            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<STreasureGradeUpResultMsg1706>((int)ProtocolId.Server.STreasureGradeUpResultMsg1706, HandleSTreasureGradeUpResultMsg1706);
+            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<STreasureInlayResultMsg1708>((int)ProtocolId.Server.STreasureInlayResultMsg1708, HandleSTreasureInlayResultMsg1708);
+            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<STreasurePutoffResultMsg1710>((int)ProtocolId.Server.STreasurePutoffResultMsg1710, HandleSTreasurePutoffResultMsg1710);
+            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<SCombineElementStoneResultMsg1712>((int)ProtocolId.Server.SCombineElementStoneResultMsg1712, HandleSCombineElementStoneResultMsg1712);
+            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<SUnlockChartHoleResultMsg1714>((int)ProtocolId.Server.SUnlockChartHoleResultMsg1714, HandleSUnlockChartHoleResultMsg1714);
+            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<SChangeChartHoleTypeResultMsg1716>((int)ProtocolId.Server.SChangeChartHoleTypeResultMsg1716, HandleSChangeChartHoleTypeResultMsg1716);
+            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<STreasureChartLevelUpResultMsg1718>((int)ProtocolId.Server.STreasureChartLevelUpResultMsg1718, HandleSTreasureChartLevelUpResultMsg1718);
+            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<STreasureChartHoleLevelUpResultMsg1720>((int)ProtocolId.Server.STreasureChartHoleLevelUpResultMsg1720, HandleSTreasureChartHoleLevelUpResultMsg1720);
+            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<SRandomTreasureChartStuntStockResultMsg1741>((int)ProtocolId.Server.SRandomTreasureChartStuntStockResultMsg1741, HandleSRandomTreasureChartStuntStockResultMsg1741);
+            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<SUseTreasureResultMsg1743>((int)ProtocolId.Server.SUseTreasureResultMsg1743, HandleSUseTreasureResultMsg1743);
+            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<SResponseAmuletInfoMsg1909>((int)ProtocolId.Server.SResponseAmuletInfoMsg1909, HandleSResponseAmuletInfoMsg1909);
+            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<SUpgradeOrLevelAmuletResultMsg1911>((int)ProtocolId.Server.SUpgradeOrLevelAmuletResultMsg1911, HandleSUpgradeOrLevelAmuletResultMsg1911);
+            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<SRewardAmuletTaskResultMsg1913>((int)ProtocolId.Server.SRewardAmuletTaskResultMsg1913, HandleSRewardAmuletTaskResultMsg1913);
+            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<SRspAmuletEquipList2050>((int) ProtocolId.Server.SRspAmuletEquipList2050, HandleSResponseAmuletInfoMsg2050);
+            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<SRspAmuletEquipDetail2052>((int) ProtocolId.Server.SRspAmuletEquipDetail2052, HandleSRspAmuletEquipDetail2052);
+            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<SUpdateAmuletEquipUnlockInfo2048>((int)ProtocolId.Server.SUpdateAmuletEquipUnlockInfo2048, HandleSUpdateAmuletEquipUnlockInfo2048);
+            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<SRspAmuletEquipSkill2056>((int) ProtocolId.Server.SRspAmuletEquipSkill2056, HandleSRspAmuletEquipSkill2056);
+            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<SRspAmuletEquipLevelUp2054>((int) ProtocolId.Server.SRspAmuletEquipLevelUp2054, HandleSRspAmuletEquipLevelUp2054);
+            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<SRspAmuletEquipInfo2065>((int) ProtocolId.Server.SRspAmuletEquipInfo2065, HandleSRspAmuletEquipInfo2065);
+            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<SSendAllAmuletEquipInfo2066>((int) ProtocolId.Server.SSendAllAmuletEquipInfo2066, HandleSSendAllAmuletEquipInfo2066);
+            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<SUpdateAmuletSkillProgress2067>((int) ProtocolId.Server.SUpdateAmuletSkillProgress2067, HandleSUpdateAmuletSkillProgress2067);
 
             m_iMoudlePlay.EventCoinNumChanged -= UpdateItemMaterial;
             m_iMoudlePlay.ItemLogic.EventUpdateMaterial -= OnUpdateMaterial;

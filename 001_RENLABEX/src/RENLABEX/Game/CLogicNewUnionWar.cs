@@ -397,36 +397,36 @@ namespace RENLABEX.Game
         {
             // Each server message id maps to one handler here. Release must unregister the same
             // pairs with the same delegates, or handlers stay attached to ATPackage.
-            ATPackage.Instance.RegistResponseCallback<SSendUnionBattleTowerRankMsg2241>(ProtoMsgID.S_REQUEST_UNIONBATTLE_TOWER_INFO_2241, HandleSendUnionBattleTowerRankMsg);
-            ATPackage.Instance.RegistResponseCallback<SUpdateUnionBattleTowerPointMsg2242>(ProtoMsgID.S_UPDATE_UNIONBATTLE_TOWER_POINT_2242, HandleSUpdateUnionBattleTowerPointMsg);
-            ATPackage.Instance.RegistResponseCallback<SUpdateRoleUnionBattleTowerPointMsg2243>(ProtoMsgID.S_UPDATE_ROLE_UNIONBATTLE_TOWER_POINT_2243, HandleSUpdateRoleUnionBattleTowerPointMsg);
-            ATPackage.Instance.RegistResponseCallback<SEnterUnionBattleTowerMsg2244>(ProtoMsgID.S_ENTER_UNIONBATTLE_TOWER_2244, HandleSEnterUnionBattleTowerMsg);
-            ATPackage.Instance.RegistResponseCallback<SEndUnionBattleTowerRewardMsg2245>(ProtoMsgID.S_END_UNIONBATTLE_TOWER_REWARD_2245, HandleSEndUnionBattleTowerRewardMsg);
-            ATPackage.Instance.RegistResponseCallback<SReqContributionBattleMoneyMsg2247>(ProtoMsgID.S_REQ_CONTRIBUTION_BATTLE_MONEY_2247, HandleSReqContributionBattleMoneyMsg);
-            ATPackage.Instance.RegistResponseCallback<SResponseUnionBattleTowerInfoResultMsg2249>(ProtoMsgID.S_RESPONSE_UNION_BATTLE_TOWER_INFO_RESULT_MSG_2249, HandleSResponseUnionBattleTowerInfoResultMsg);
-            ATPackage.Instance.RegistResponseCallback<SReponseUnionBattleTowerCreateResultMsg2252>(ProtoMsgID.S_RESPONSE_UNION_BATTLE_TOWER_CREATE_RESULT_MSG_2252, HandleSReponseUnionBattleTowerCreateResultMsg);
-            ATPackage.Instance.RegistResponseCallback<SReqBuyContributionBattleItemResultMsg2254>(ProtoMsgID.S_RESPONSE_UNION_OPEN_OR_BUY_ITEM_RESULT_MSG_2254, HandleSReponseUnionOpenOrBuyItemResultMsg);
-            ATPackage.Instance.RegistResponseCallback<SRequestUnionBattleTowerVoicerRstMsg2271>(ProtoMsgID.S_REQUEST_UNIONBATTLE_TOWER_VOICE_2271, SRequestUnionBattleTowerVoicerRstMsg);
-            ATPackage.Instance.RegistResponseCallback<SUnionBattleTowerBossBornMsg2272>(ProtoMsgID.S_UNIONBATTLE_TOWER_BOSS_BORN_2272, SUnionBattleTowerBossBornMsg);
-            ATPackage.Instance.RegistResponseCallback<SUnionBattleTowerOrganOrBuffRemoveMsg2273>(ProtoMsgID.S_UNIONBATTLE_TOWER_ORGAN_OR_BUFF_REME_2273, SUnionBattleTowerOrganOrBuffRemoveMsg);
+            ATPackage.Instance.RegistResponseCallback<SSendUnionBattleTowerRankMsg2241>((int)ProtocolId.Server.SSendUnionBattleTowerRankMsg2241, HandleSendUnionBattleTowerRankMsg);
+            ATPackage.Instance.RegistResponseCallback<SUpdateUnionBattleTowerPointMsg2242>((int)ProtocolId.Server.SUpdateUnionBattleTowerPointMsg2242, HandleSUpdateUnionBattleTowerPointMsg);
+            ATPackage.Instance.RegistResponseCallback<SUpdateRoleUnionBattleTowerPointMsg2243>((int)ProtocolId.Server.SUpdateRoleUnionBattleTowerPointMsg2243, HandleSUpdateRoleUnionBattleTowerPointMsg);
+            ATPackage.Instance.RegistResponseCallback<SEnterUnionBattleTowerMsg2244>((int)ProtocolId.Server.SEnterUnionBattleTowerMsg2244, HandleSEnterUnionBattleTowerMsg);
+            ATPackage.Instance.RegistResponseCallback<SEndUnionBattleTowerRewardMsg2245>((int)ProtocolId.Server.SEndUnionBattleTowerRewardMsg2245, HandleSEndUnionBattleTowerRewardMsg);
+            ATPackage.Instance.RegistResponseCallback<SReqContributionBattleMoneyMsg2247>((int)ProtocolId.Server.SReqContributionBattleMoneyMsg2247, HandleSReqContributionBattleMoneyMsg);
+            ATPackage.Instance.RegistResponseCallback<SResponseUnionBattleTowerInfoResultMsg2249>((int)ProtocolId.Server.SResponseUnionBattleTowerInfoResultMsg2249, HandleSResponseUnionBattleTowerInfoResultMsg);
+            ATPackage.Instance.RegistResponseCallback<SReponseUnionBattleTowerCreateResultMsg2252>((int)ProtocolId.Server.SReponseUnionBattleTowerCreateResultMsg2252, HandleSReponseUnionBattleTowerCreateResultMsg);
+            ATPackage.Instance.RegistResponseCallback<SReqBuyContributionBattleItemResultMsg2254>((int)ProtocolId.Server.SReqBuyContributionBattleItemResultMsg2254, HandleSReponseUnionOpenOrBuyItemResultMsg);
+            ATPackage.Instance.RegistResponseCallback<SRequestUnionBattleTowerVoicerRstMsg2271>((int)ProtocolId.Server.SRequestUnionBattleTowerVoicerRstMsg2271, SRequestUnionBattleTowerVoicerRstMsg);
+            ATPackage.Instance.RegistResponseCallback<SUnionBattleTowerBossBornMsg2272>((int)ProtocolId.Server.SUnionBattleTowerBossBornMsg2272, SUnionBattleTowerBossBornMsg);
+            ATPackage.Instance.RegistResponseCallback<SUnionBattleTowerOrganOrBuffRemoveMsg2273>((int)ProtocolId.Server.SUnionBattleTowerOrganOrBuffRemoveMsg2273, SUnionBattleTowerOrganOrBuffRemoveMsg);
             base.Create();
         }
 
         // 释放
         public override void Release()
         {
-            ATPackage.Instance.UnregistResponseCallBack<SSendUnionBattleTowerRankMsg2241>(ProtoMsgID.S_REQUEST_UNIONBATTLE_TOWER_INFO_2241, HandleSendUnionBattleTowerRankMsg);
-            ATPackage.Instance.UnregistResponseCallBack<SUpdateUnionBattleTowerPointMsg2242>(ProtoMsgID.S_UPDATE_UNIONBATTLE_TOWER_POINT_2242, HandleSUpdateUnionBattleTowerPointMsg);
-            ATPackage.Instance.UnregistResponseCallBack<SUpdateRoleUnionBattleTowerPointMsg2243>(ProtoMsgID.S_UPDATE_ROLE_UNIONBATTLE_TOWER_POINT_2243, HandleSUpdateRoleUnionBattleTowerPointMsg);
-            ATPackage.Instance.UnregistResponseCallBack<SEnterUnionBattleTowerMsg2244>(ProtoMsgID.S_ENTER_UNIONBATTLE_TOWER_2244, HandleSEnterUnionBattleTowerMsg);
-            ATPackage.Instance.UnregistResponseCallBack<SEndUnionBattleTowerRewardMsg2245>(ProtoMsgID.S_END_UNIONBATTLE_TOWER_REWARD_2245, HandleSEndUnionBattleTowerRewardMsg);
-            ATPackage.Instance.UnregistResponseCallBack<SReqContributionBattleMoneyMsg2247>(ProtoMsgID.S_REQ_CONTRIBUTION_BATTLE_MONEY_2247, HandleSReqContributionBattleMoneyMsg);
-            ATPackage.Instance.UnregistResponseCallBack<SResponseUnionBattleTowerInfoResultMsg2249>(ProtoMsgID.S_RESPONSE_UNION_BATTLE_TOWER_INFO_RESULT_MSG_2249, HandleSResponseUnionBattleTowerInfoResultMsg);
-            ATPackage.Instance.UnregistResponseCallBack<SReponseUnionBattleTowerCreateResultMsg2252>(ProtoMsgID.S_RESPONSE_UNION_BATTLE_TOWER_CREATE_RESULT_MSG_2252, HandleSReponseUnionBattleTowerCreateResultMsg);
-            ATPackage.Instance.UnregistResponseCallBack<SReqBuyContributionBattleItemResultMsg2254>(ProtoMsgID.S_RESPONSE_UNION_OPEN_OR_BUY_ITEM_RESULT_MSG_2254, HandleSReponseUnionOpenOrBuyItemResultMsg);
-            ATPackage.Instance.UnregistResponseCallBack<SRequestUnionBattleTowerVoicerRstMsg2271>(ProtoMsgID.S_REQUEST_UNIONBATTLE_TOWER_VOICE_2271, SRequestUnionBattleTowerVoicerRstMsg);
-            ATPackage.Instance.UnregistResponseCallBack<SUnionBattleTowerBossBornMsg2272>(ProtoMsgID.S_UNIONBATTLE_TOWER_BOSS_BORN_2272, SUnionBattleTowerBossBornMsg);
-            ATPackage.Instance.UnregistResponseCallBack<SUnionBattleTowerOrganOrBuffRemoveMsg2273>(ProtoMsgID.S_UNIONBATTLE_TOWER_ORGAN_OR_BUFF_REME_2273, SUnionBattleTowerOrganOrBuffRemoveMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SSendUnionBattleTowerRankMsg2241>((int)ProtocolId.Server.SSendUnionBattleTowerRankMsg2241, HandleSendUnionBattleTowerRankMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SUpdateUnionBattleTowerPointMsg2242>((int)ProtocolId.Server.SUpdateUnionBattleTowerPointMsg2242, HandleSUpdateUnionBattleTowerPointMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SUpdateRoleUnionBattleTowerPointMsg2243>((int)ProtocolId.Server.SUpdateRoleUnionBattleTowerPointMsg2243, HandleSUpdateRoleUnionBattleTowerPointMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SEnterUnionBattleTowerMsg2244>((int)ProtocolId.Server.SEnterUnionBattleTowerMsg2244, HandleSEnterUnionBattleTowerMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SEndUnionBattleTowerRewardMsg2245>((int)ProtocolId.Server.SEndUnionBattleTowerRewardMsg2245, HandleSEndUnionBattleTowerRewardMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SReqContributionBattleMoneyMsg2247>((int)ProtocolId.Server.SReqContributionBattleMoneyMsg2247, HandleSReqContributionBattleMoneyMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SResponseUnionBattleTowerInfoResultMsg2249>((int)ProtocolId.Server.SResponseUnionBattleTowerInfoResultMsg2249, HandleSResponseUnionBattleTowerInfoResultMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SReponseUnionBattleTowerCreateResultMsg2252>((int)ProtocolId.Server.SReponseUnionBattleTowerCreateResultMsg2252, HandleSReponseUnionBattleTowerCreateResultMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SReqBuyContributionBattleItemResultMsg2254>((int)ProtocolId.Server.SReqBuyContributionBattleItemResultMsg2254, HandleSReponseUnionOpenOrBuyItemResultMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SRequestUnionBattleTowerVoicerRstMsg2271>((int)ProtocolId.Server.SRequestUnionBattleTowerVoicerRstMsg2271, SRequestUnionBattleTowerVoicerRstMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SUnionBattleTowerBossBornMsg2272>((int)ProtocolId.Server.SUnionBattleTowerBossBornMsg2272, SUnionBattleTowerBossBornMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SUnionBattleTowerOrganOrBuffRemoveMsg2273>((int)ProtocolId.Server.SUnionBattleTowerOrganOrBuffRemoveMsg2273, SUnionBattleTowerOrganOrBuffRemoveMsg);
             // Data is released before the windows close. The shop and ranking windows read these
             // lists, and they are all discarded together.
             ReleaseAllNewUnionWarInfo();

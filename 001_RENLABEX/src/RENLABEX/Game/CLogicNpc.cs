@@ -66,9 +66,9 @@ namespace RENLABEX.Game
 			
 			m_dicNpcServiceControl = new Dictionary<int, CNpcServiceControl>();
 
-            ATPackage.Instance.RegistResponseCallback<message.SNpcServiceInfoResultMsg572>(message.SNpcServiceInfoResultMsg572.MsgID, HandleSNpcServiceInfoResultMsg);
-            ATPackage.Instance.RegistResponseCallback<message.SResponseAntiqueSellMsg576>(message.SResponseAntiqueSellMsg576.MsgID, HandleSResponseAntiqueSellMsg);
-            ATPackage.Instance.RegistResponseCallback<message.SSendNPCPosMsg664>(message.SSendNPCPosMsg664.MsgID, HandleCurrentWorldNpcPos);
+            ATPackage.Instance.RegistResponseCallback<message.SNpcServiceInfoResultMsg572>((int)ProtocolId.Server.SNpcServiceInfoResultMsg572, HandleSNpcServiceInfoResultMsg);
+            ATPackage.Instance.RegistResponseCallback<message.SResponseAntiqueSellMsg576>((int)ProtocolId.Server.SResponseAntiqueSellMsg576, HandleSResponseAntiqueSellMsg);
+            ATPackage.Instance.RegistResponseCallback<message.SSendNPCPosMsg664>((int)ProtocolId.Server.SSendNPCPosMsg664, HandleCurrentWorldNpcPos);
 
         }
 
@@ -142,9 +142,9 @@ namespace RENLABEX.Game
 				m_aCurServiceNpc = null;
 			}
 
-            ATPackage.Instance.UnregistResponseCallBack<message.SNpcServiceInfoResultMsg572>(message.SNpcServiceInfoResultMsg572.MsgID, HandleSNpcServiceInfoResultMsg);
-            ATPackage.Instance.UnregistResponseCallBack<message.SResponseAntiqueSellMsg576>(message.SResponseAntiqueSellMsg576.MsgID, HandleSResponseAntiqueSellMsg);
-            ATPackage.Instance.UnregistResponseCallBack<message.SSendNPCPosMsg664>(message.SSendNPCPosMsg664.MsgID, HandleCurrentWorldNpcPos);
+            ATPackage.Instance.UnregistResponseCallBack<message.SNpcServiceInfoResultMsg572>((int)ProtocolId.Server.SNpcServiceInfoResultMsg572, HandleSNpcServiceInfoResultMsg);
+            ATPackage.Instance.UnregistResponseCallBack<message.SResponseAntiqueSellMsg576>((int)ProtocolId.Server.SResponseAntiqueSellMsg576, HandleSResponseAntiqueSellMsg);
+            ATPackage.Instance.UnregistResponseCallBack<message.SSendNPCPosMsg664>((int)ProtocolId.Server.SSendNPCPosMsg664, HandleCurrentWorldNpcPos);
 			
 			base.Release ();
 		}
@@ -194,7 +194,7 @@ namespace RENLABEX.Game
             // HandleSNpcServiceInfoResultMsg, which ignores the reply unless a control for
             // npcSpriteId exists. A second call before the reply arrives overwrites
             // aNpcSellAntiqueService and registers the handler again.
-            ATPackage.Instance.RegistResponseCallback<message.SNpcServiceInfoResultMsg572>(message.SNpcServiceInfoResultMsg572.MsgID, HandleTempSNpcServiceInfoResultMsg);
+            ATPackage.Instance.RegistResponseCallback<message.SNpcServiceInfoResultMsg572>((int)ProtocolId.Server.SNpcServiceInfoResultMsg572, HandleTempSNpcServiceInfoResultMsg);
             aNpcSellAntiqueService.SendNpcServiceMsg(m_aMoudlePlay.Master.NetGame);          
         }
 
@@ -205,7 +205,7 @@ namespace RENLABEX.Game
         /// </summary>
         private void HandleTempSNpcServiceInfoResultMsg(message.SNpcServiceInfoResultMsg572 obj) {
             if (aNpcSellAntiqueService == null) return;
-            ATPackage.Instance.UnregistResponseCallBack<message.SNpcServiceInfoResultMsg572>(message.SNpcServiceInfoResultMsg572.MsgID, HandleTempSNpcServiceInfoResultMsg);
+            ATPackage.Instance.UnregistResponseCallBack<message.SNpcServiceInfoResultMsg572>((int)ProtocolId.Server.SNpcServiceInfoResultMsg572, HandleTempSNpcServiceInfoResultMsg);
             this.aNpcSellAntiqueService.UpdateService(obj);
             // Both HandleNpcService overloads are called, first without and then with the reply
             // message, after UpdateService has applied it.

@@ -34,54 +34,54 @@ namespace RENLABEX.Game
             // Every handler registered here has a matching unregister call in ReleaseOverseasMsg,
             // with the same message type, id and method. A handler added here without its
             // counterpart there stays subscribed after release.
-            ATPackage.Instance.RegistResponseCallback<message.SCeleInfoResultMsg10006>((int)message.MsgID.eCeleInfoResult, HandleSServerCelebrationMsg);
+            ATPackage.Instance.RegistResponseCallback<message.SCeleInfoResultMsg10006>((int)ProtocolId.Server.SCeleInfoResultMsg10006, HandleSServerCelebrationMsg);
             //某一件庆典的信息
-            ATPackage.Instance.RegistResponseCallback<message.SUpdateCele1Msg10008>((int)message.MsgID.eUpdateCele1, HandlerSUpdateCele1Msg10008);
+            ATPackage.Instance.RegistResponseCallback<message.SUpdateCele1Msg10008>((int)ProtocolId.Server.SUpdateCele1Msg10008, HandlerSUpdateCele1Msg10008);
             //充值回馈领取结果
-            ATPackage.Instance.RegistResponseCallback<message.SRechargeRewardResultMsg10012>((int)message.MsgID.eRechargeRewardResult, HandlerSRechargeRewardResultMsg10012);
+            ATPackage.Instance.RegistResponseCallback<message.SRechargeRewardResultMsg10012>((int)ProtocolId.Server.SRechargeRewardResultMsg10012, HandlerSRechargeRewardResultMsg10012);
             //烟花积分领取结果
-            ATPackage.Instance.RegistResponseCallback<message.SReqIntegralRewardResultMsg10019>((int)message.MsgID.eIntegralRewardResult, HandlerSReqIntegralRewardResultMsg10019);
+            ATPackage.Instance.RegistResponseCallback<message.SReqIntegralRewardResultMsg10019>((int)ProtocolId.Server.SReqIntegralRewardResultMsg10019, HandlerSReqIntegralRewardResultMsg10019);
             //鸿运翻牌返回
-            ATPackage.Instance.RegistResponseCallback<message.SUpdateCele3Msg10014>((int)message.MsgID.eUpdateCele3, HandlerSUpdateCele3Msg10014);
+            ATPackage.Instance.RegistResponseCallback<message.SUpdateCele3Msg10014>((int)ProtocolId.Server.SUpdateCele3Msg10014, HandlerSUpdateCele3Msg10014);
             //鸿运翻牌领取
-            ATPackage.Instance.RegistResponseCallback<message.SUpdateCele4Msg10015>((int)message.MsgID.eUpdateCele4, HandlerSUpdateCele4Msg10015);
+            ATPackage.Instance.RegistResponseCallback<message.SUpdateCele4Msg10015>((int)ProtocolId.Server.SUpdateCele4Msg10015, HandlerSUpdateCele4Msg10015);
             //验证码返回
-            ATPackage.Instance.RegistResponseCallback<message.SUpdateCele5Msg10016>((int)message.MsgID.eUpdateCele5, HandlerSUpdateCele5Msg10016);
+            ATPackage.Instance.RegistResponseCallback<message.SUpdateCele5Msg10016>((int)ProtocolId.Server.SUpdateCele5Msg10016, HandlerSUpdateCele5Msg10016);
             //庆典活动关闭
-            ATPackage.Instance.RegistResponseCallback<message.SCloseCeleActMsg10017>((int)message.MsgID.eCloseCeleAct, HandlerSCloseCeleActMsg10017);
+            ATPackage.Instance.RegistResponseCallback<message.SCloseCeleActMsg10017>((int)ProtocolId.Server.SCloseCeleActMsg10017, HandlerSCloseCeleActMsg10017);
             //烟花旅店奖励列表
-            ATPackage.Instance.RegistResponseCallback<message.SFireWorksRewardListMsg10018>((int)message.MsgID.eFireWorksRewardList, HandlerSFireWorksRewardListMsg10018);
+            ATPackage.Instance.RegistResponseCallback<message.SFireWorksRewardListMsg10018>((int)ProtocolId.Server.SFireWorksRewardListMsg10018, HandlerSFireWorksRewardListMsg10018);
             //积分抽奖返回
-            ATPackage.Instance.RegistResponseCallback<message.SupdateCele2Msg10020>((int)message.MsgID.eupdateCele2, HandlerSupdateCele2Msg10020);
+            ATPackage.Instance.RegistResponseCallback<message.SupdateCele2Msg10020>((int)ProtocolId.Server.SupdateCele2Msg10020, HandlerSupdateCele2Msg10020);
 
             //幸运邮卡
-            ATPackage.Instance.RegistResponseCallback<message.SAllLuckCarInfoToCMsg10029>((int)message.MsgID.eAllLuckCarInfoToC, HandlerSAllLuckCarInfoToCMsg10029);
+            ATPackage.Instance.RegistResponseCallback<message.SAllLuckCarInfoToCMsg10029>((int)ProtocolId.Server.SAllLuckCarInfoToCMsg10029, HandlerSAllLuckCarInfoToCMsg10029);
             //使用幸运卡返回
-            ATPackage.Instance.RegistResponseCallback<message.SUseLCardResultMsg10031>((int)message.MsgID.eUseLCardResult, HandlerSUseLCardResultMsg10031);
+            ATPackage.Instance.RegistResponseCallback<message.SUseLCardResultMsg10031>((int)ProtocolId.Server.SUseLCardResultMsg10031, HandlerSUseLCardResultMsg10031);
             //请求幸运车任务奖励返回
-            ATPackage.Instance.RegistResponseCallback<message.SGetLuckCarRewardResultMsg10033>((int)message.MsgID.eGetLuckCarRewardResult, HandlerSGetLuckCarRewardResultMsg10033);
+            ATPackage.Instance.RegistResponseCallback<message.SGetLuckCarRewardResultMsg10033>((int)ProtocolId.Server.SGetLuckCarRewardResultMsg10033, HandlerSGetLuckCarRewardResultMsg10033);
 
             //寻宝活动
-            ATPackage.Instance.RegistResponseCallback<message.STreasureInfoResultMsg20002>((int)message.MsgID.eTreasureInfoResult, HandlerSTreasureInfoResultMsg20002);
+            ATPackage.Instance.RegistResponseCallback<message.STreasureInfoResultMsg20002>((int)ProtocolId.Server.STreasureInfoResultMsg20002, HandlerSTreasureInfoResultMsg20002);
             //使用碎片返回
-            ATPackage.Instance.RegistResponseCallback<message.SUsePuzzleDebrisResultMsg20004>((int)message.MsgID.eUsePuzzleDebrisResult, HandlerSUsePuzzleDebrisResultMsg20004);
+            ATPackage.Instance.RegistResponseCallback<message.SUsePuzzleDebrisResultMsg20004>((int)ProtocolId.Server.SUsePuzzleDebrisResultMsg20004, HandlerSUsePuzzleDebrisResultMsg20004);
             //寻宝图关闭
-            ATPackage.Instance.RegistResponseCallback<message.SCloseTreasureMapMsg20007>((int)message.MsgID.eCloseTreasureMap, HandlerSCloseTreasureMapMsg20007);
+            ATPackage.Instance.RegistResponseCallback<message.SCloseTreasureMapMsg20007>((int)ProtocolId.Server.SCloseTreasureMapMsg20007, HandlerSCloseTreasureMapMsg20007);
 
             //砸蛋活动
-            ATPackage.Instance.RegistResponseCallback<message.SSmashEggAllInfoMsg20009>((int)message.MsgID.eSmashEggAllInfo, HandlerSmashEggAllInfoMsg20009);
+            ATPackage.Instance.RegistResponseCallback<message.SSmashEggAllInfoMsg20009>((int)ProtocolId.Server.SSmashEggAllInfoMsg20009, HandlerSmashEggAllInfoMsg20009);
             //砸蛋活动静态表
-            ATPackage.Instance.RegistResponseCallback<message.SEmashEggStaticInfoMsg20015>((int)message.MsgID.eEmashEggStaticInfo, HandlerSEmashEggStaticInfoMsg20015);
+            ATPackage.Instance.RegistResponseCallback<message.SEmashEggStaticInfoMsg20015>((int)ProtocolId.Server.SEmashEggStaticInfoMsg20015, HandlerSEmashEggStaticInfoMsg20015);
             //砸蛋更新
-            ATPackage.Instance.RegistResponseCallback<message.SUpdateEggInfoMsg20011>((int)message.MsgID.eUpdateEggInfo, HandlerSUpdateEggInfoMsg20011);
+            ATPackage.Instance.RegistResponseCallback<message.SUpdateEggInfoMsg20011>((int)ProtocolId.Server.SUpdateEggInfoMsg20011, HandlerSUpdateEggInfoMsg20011);
             //使用改点卡返回
-            ATPackage.Instance.RegistResponseCallback<message.SUseUpdateCardResultMsg20016>((int)message.MsgID.eUseUpdateCardResult, HandlerSUseUpdateCardResultMsg20016);
+            ATPackage.Instance.RegistResponseCallback<message.SUseUpdateCardResultMsg20016>((int)ProtocolId.Server.SUseUpdateCardResultMsg20016, HandlerSUseUpdateCardResultMsg20016);
             //返回领取砸蛋点数奖励
-            ATPackage.Instance.RegistResponseCallback<message.SReceiveEggPointReward20010>((int)message.MsgID.eReceiveEggPointReward, HandlerSReceiveEggPointReward20010);
+            ATPackage.Instance.RegistResponseCallback<message.SReceiveEggPointReward20010>((int)ProtocolId.Server.SReceiveEggPointReward20010, HandlerSReceiveEggPointReward20010);
             //砸蛋活动关闭
-            ATPackage.Instance.RegistResponseCallback<message.SCloseSmashEggMsg20014>((int)message.MsgID.eCloseSmashEgg, HandlerSCloseSmashEggMsg20014);
+            ATPackage.Instance.RegistResponseCallback<message.SCloseSmashEggMsg20014>((int)ProtocolId.Server.SCloseSmashEggMsg20014, HandlerSCloseSmashEggMsg20014);
             //返回砸蛋广播
-            ATPackage.Instance.RegistResponseCallback<message.SGetSmashEggLogListResultMsg20024>((int)message.MsgID.eGetSmashEggLogListResult, HandlerSGetSmashEggLogListResultMsg20024);
+            ATPackage.Instance.RegistResponseCallback<message.SGetSmashEggLogListResultMsg20024>((int)ProtocolId.Server.SGetSmashEggLogListResultMsg20024, HandlerSGetSmashEggLogListResultMsg20024);
 
             // The sub-registration sits between the egg-smash and return-player blocks.
             // ReleaseOverseasNewScriptsMsg is called at the same point in ReleaseOverseasMsg, so
@@ -90,15 +90,15 @@ namespace RENLABEX.Game
 
 
             //回归返回基础信息
-            ATPackage.Instance.RegistResponseCallback<message.SReturnRewardInfoMsg20041>((int)message.MsgID.eReturnRewardInfo, HandlerSReturnRewardInfoMsg20041);
+            ATPackage.Instance.RegistResponseCallback<message.SReturnRewardInfoMsg20041>((int)ProtocolId.Server.SReturnRewardInfoMsg20041, HandlerSReturnRewardInfoMsg20041);
             //回归任务返回任务
-            ATPackage.Instance.RegistResponseCallback<message.SReturnTaskInfoMsg20042>((int)message.MsgID.eReturnTaskInfo, HandlerSReturnTaskInfoMsg20042);
+            ATPackage.Instance.RegistResponseCallback<message.SReturnTaskInfoMsg20042>((int)ProtocolId.Server.SReturnTaskInfoMsg20042, HandlerSReturnTaskInfoMsg20042);
             //领取回归奖励结果
-            ATPackage.Instance.RegistResponseCallback<message.SReceiveReturnRewardResultMsg20044>((int)message.MsgID.eReceiveReturnRewardResult, HandlerSReceiveReturnRewardResultMsg20044);
+            ATPackage.Instance.RegistResponseCallback<message.SReceiveReturnRewardResultMsg20044>((int)ProtocolId.Server.SReceiveReturnRewardResultMsg20044, HandlerSReceiveReturnRewardResultMsg20044);
             //使用回归码结果
-            ATPackage.Instance.RegistResponseCallback<message.SUseOtherReturnCodeResultMsg20048>((int)message.MsgID.eUseOtherReturnCodeResult, HandlerSUseOtherReturnCodeResultMsg20048);
+            ATPackage.Instance.RegistResponseCallback<message.SUseOtherReturnCodeResultMsg20048>((int)ProtocolId.Server.SUseOtherReturnCodeResultMsg20048, HandlerSUseOtherReturnCodeResultMsg20048);
             //领取回归任务奖励结果
-            ATPackage.Instance.RegistResponseCallback<message.SReceiveRTaskRewardResultMsg20046>((int)message.MsgID.eReceiveRTaskRewardResult, HandlerSReceiveRTaskRewardResultMsg20046);
+            ATPackage.Instance.RegistResponseCallback<message.SReceiveRTaskRewardResultMsg20046>((int)ProtocolId.Server.SReceiveRTaskRewardResultMsg20046, HandlerSReceiveRTaskRewardResultMsg20046);
         }
 
         /// <summary>
@@ -109,69 +109,69 @@ namespace RENLABEX.Game
             // Unregistering needs the same generic message type, message id and handler method
             // that were used in RegisterOverseasMsg. If any of the three differs, the callback
             // registered earlier may not be the one removed.
-            ATPackage.Instance.UnregistResponseCallBack<message.SCeleInfoResultMsg10006>((int)message.MsgID.eCeleInfoResult, HandleSServerCelebrationMsg);
+            ATPackage.Instance.UnregistResponseCallBack<message.SCeleInfoResultMsg10006>((int)ProtocolId.Server.SCeleInfoResultMsg10006, HandleSServerCelebrationMsg);
             //某一件庆典的信息
-            ATPackage.Instance.UnregistResponseCallBack<message.SUpdateCele1Msg10008>((int)message.MsgID.eUpdateCele1, HandlerSUpdateCele1Msg10008);
+            ATPackage.Instance.UnregistResponseCallBack<message.SUpdateCele1Msg10008>((int)ProtocolId.Server.SUpdateCele1Msg10008, HandlerSUpdateCele1Msg10008);
             //充值回馈领取结果
-            ATPackage.Instance.UnregistResponseCallBack<message.SRechargeRewardResultMsg10012>((int)message.MsgID.eRechargeRewardResult, HandlerSRechargeRewardResultMsg10012);
+            ATPackage.Instance.UnregistResponseCallBack<message.SRechargeRewardResultMsg10012>((int)ProtocolId.Server.SRechargeRewardResultMsg10012, HandlerSRechargeRewardResultMsg10012);
             //烟花积分领取结果
-            ATPackage.Instance.UnregistResponseCallBack<message.SReqIntegralRewardResultMsg10019>((int)message.MsgID.eIntegralRewardResult, HandlerSReqIntegralRewardResultMsg10019);
+            ATPackage.Instance.UnregistResponseCallBack<message.SReqIntegralRewardResultMsg10019>((int)ProtocolId.Server.SReqIntegralRewardResultMsg10019, HandlerSReqIntegralRewardResultMsg10019);
             //鸿运翻牌返回
-            ATPackage.Instance.UnregistResponseCallBack<message.SUpdateCele3Msg10014>((int)message.MsgID.eUpdateCele3, HandlerSUpdateCele3Msg10014);
+            ATPackage.Instance.UnregistResponseCallBack<message.SUpdateCele3Msg10014>((int)ProtocolId.Server.SUpdateCele3Msg10014, HandlerSUpdateCele3Msg10014);
             //鸿运翻牌领取
-            ATPackage.Instance.UnregistResponseCallBack<message.SUpdateCele4Msg10015>((int)message.MsgID.eUpdateCele4, HandlerSUpdateCele4Msg10015);
+            ATPackage.Instance.UnregistResponseCallBack<message.SUpdateCele4Msg10015>((int)ProtocolId.Server.SUpdateCele4Msg10015, HandlerSUpdateCele4Msg10015);
             //验证码返回
-            ATPackage.Instance.UnregistResponseCallBack<message.SUpdateCele5Msg10016>((int)message.MsgID.eUpdateCele5, HandlerSUpdateCele5Msg10016);
+            ATPackage.Instance.UnregistResponseCallBack<message.SUpdateCele5Msg10016>((int)ProtocolId.Server.SUpdateCele5Msg10016, HandlerSUpdateCele5Msg10016);
             //庆典活动关闭
-            ATPackage.Instance.UnregistResponseCallBack<message.SCloseCeleActMsg10017>((int)message.MsgID.eCloseCeleAct, HandlerSCloseCeleActMsg10017);
+            ATPackage.Instance.UnregistResponseCallBack<message.SCloseCeleActMsg10017>((int)ProtocolId.Server.SCloseCeleActMsg10017, HandlerSCloseCeleActMsg10017);
             //烟花旅店奖励列表
-            ATPackage.Instance.UnregistResponseCallBack<message.SFireWorksRewardListMsg10018>((int)message.MsgID.eFireWorksRewardList, HandlerSFireWorksRewardListMsg10018);
+            ATPackage.Instance.UnregistResponseCallBack<message.SFireWorksRewardListMsg10018>((int)ProtocolId.Server.SFireWorksRewardListMsg10018, HandlerSFireWorksRewardListMsg10018);
             //积分抽奖返回
-            ATPackage.Instance.UnregistResponseCallBack<message.SupdateCele2Msg10020>((int)message.MsgID.eupdateCele2, HandlerSupdateCele2Msg10020);
+            ATPackage.Instance.UnregistResponseCallBack<message.SupdateCele2Msg10020>((int)ProtocolId.Server.SupdateCele2Msg10020, HandlerSupdateCele2Msg10020);
 
             //幸运邮卡
-            ATPackage.Instance.UnregistResponseCallBack<message.SAllLuckCarInfoToCMsg10029>((int)message.MsgID.eAllLuckCarInfoToC, HandlerSAllLuckCarInfoToCMsg10029);
+            ATPackage.Instance.UnregistResponseCallBack<message.SAllLuckCarInfoToCMsg10029>((int)ProtocolId.Server.SAllLuckCarInfoToCMsg10029, HandlerSAllLuckCarInfoToCMsg10029);
             //使用幸运卡返回
-            ATPackage.Instance.UnregistResponseCallBack<message.SUseLCardResultMsg10031>((int)message.MsgID.eUseLCardResult, HandlerSUseLCardResultMsg10031);
+            ATPackage.Instance.UnregistResponseCallBack<message.SUseLCardResultMsg10031>((int)ProtocolId.Server.SUseLCardResultMsg10031, HandlerSUseLCardResultMsg10031);
             //请求幸运车任务奖励返回
-            ATPackage.Instance.UnregistResponseCallBack<message.SGetLuckCarRewardResultMsg10033>((int)message.MsgID.eGetLuckCarRewardResult, HandlerSGetLuckCarRewardResultMsg10033);
+            ATPackage.Instance.UnregistResponseCallBack<message.SGetLuckCarRewardResultMsg10033>((int)ProtocolId.Server.SGetLuckCarRewardResultMsg10033, HandlerSGetLuckCarRewardResultMsg10033);
 
             //寻宝活动
-            ATPackage.Instance.UnregistResponseCallBack<message.STreasureInfoResultMsg20002>((int)message.MsgID.eTreasureInfoResult, HandlerSTreasureInfoResultMsg20002);
+            ATPackage.Instance.UnregistResponseCallBack<message.STreasureInfoResultMsg20002>((int)ProtocolId.Server.STreasureInfoResultMsg20002, HandlerSTreasureInfoResultMsg20002);
             //使用碎片返回
-            ATPackage.Instance.UnregistResponseCallBack<message.SUsePuzzleDebrisResultMsg20004>((int)message.MsgID.eUsePuzzleDebrisResult, HandlerSUsePuzzleDebrisResultMsg20004);
+            ATPackage.Instance.UnregistResponseCallBack<message.SUsePuzzleDebrisResultMsg20004>((int)ProtocolId.Server.SUsePuzzleDebrisResultMsg20004, HandlerSUsePuzzleDebrisResultMsg20004);
             //寻宝图关闭
-            ATPackage.Instance.UnregistResponseCallBack<message.SCloseTreasureMapMsg20007>((int)message.MsgID.eCloseTreasureMap, HandlerSCloseTreasureMapMsg20007);
+            ATPackage.Instance.UnregistResponseCallBack<message.SCloseTreasureMapMsg20007>((int)ProtocolId.Server.SCloseTreasureMapMsg20007, HandlerSCloseTreasureMapMsg20007);
 
             //砸蛋活动
-            ATPackage.Instance.UnregistResponseCallBack<message.SSmashEggAllInfoMsg20009>((int)message.MsgID.eSmashEggAllInfo, HandlerSmashEggAllInfoMsg20009);
+            ATPackage.Instance.UnregistResponseCallBack<message.SSmashEggAllInfoMsg20009>((int)ProtocolId.Server.SSmashEggAllInfoMsg20009, HandlerSmashEggAllInfoMsg20009);
             //砸蛋活动静态表
-            ATPackage.Instance.UnregistResponseCallBack<message.SEmashEggStaticInfoMsg20015>((int)message.MsgID.eEmashEggStaticInfo, HandlerSEmashEggStaticInfoMsg20015);
+            ATPackage.Instance.UnregistResponseCallBack<message.SEmashEggStaticInfoMsg20015>((int)ProtocolId.Server.SEmashEggStaticInfoMsg20015, HandlerSEmashEggStaticInfoMsg20015);
             //砸蛋更新
-            ATPackage.Instance.UnregistResponseCallBack<message.SUpdateEggInfoMsg20011>((int)message.MsgID.eUpdateEggInfo, HandlerSUpdateEggInfoMsg20011);
+            ATPackage.Instance.UnregistResponseCallBack<message.SUpdateEggInfoMsg20011>((int)ProtocolId.Server.SUpdateEggInfoMsg20011, HandlerSUpdateEggInfoMsg20011);
             //使用改点卡返回
-            ATPackage.Instance.UnregistResponseCallBack<message.SUseUpdateCardResultMsg20016>((int)message.MsgID.eUseUpdateCardResult, HandlerSUseUpdateCardResultMsg20016);
+            ATPackage.Instance.UnregistResponseCallBack<message.SUseUpdateCardResultMsg20016>((int)ProtocolId.Server.SUseUpdateCardResultMsg20016, HandlerSUseUpdateCardResultMsg20016);
             //返回领取砸蛋点数奖励
-            ATPackage.Instance.UnregistResponseCallBack<message.SReceiveEggPointReward20010>((int)message.MsgID.eReceiveEggPointReward, HandlerSReceiveEggPointReward20010);
+            ATPackage.Instance.UnregistResponseCallBack<message.SReceiveEggPointReward20010>((int)ProtocolId.Server.SReceiveEggPointReward20010, HandlerSReceiveEggPointReward20010);
             //砸蛋活动关闭
-            ATPackage.Instance.UnregistResponseCallBack<message.SCloseSmashEggMsg20014>((int)message.MsgID.eCloseSmashEgg, HandlerSCloseSmashEggMsg20014);
+            ATPackage.Instance.UnregistResponseCallBack<message.SCloseSmashEggMsg20014>((int)ProtocolId.Server.SCloseSmashEggMsg20014, HandlerSCloseSmashEggMsg20014);
             //返回砸蛋广播
-            ATPackage.Instance.UnregistResponseCallBack<message.SGetSmashEggLogListResultMsg20024>((int)message.MsgID.eGetSmashEggLogListResult, HandlerSGetSmashEggLogListResultMsg20024);
+            ATPackage.Instance.UnregistResponseCallBack<message.SGetSmashEggLogListResultMsg20024>((int)ProtocolId.Server.SGetSmashEggLogListResultMsg20024, HandlerSGetSmashEggLogListResultMsg20024);
 
             // This mirrors the RegisterOverseasNewScriptsMsg call in RegisterOverseasMsg, so every
             // message registered there is released here too.
             ReleaseOverseasNewScriptsMsg();
 
             //回归返回基础信息
-            ATPackage.Instance.UnregistResponseCallBack<message.SReturnRewardInfoMsg20041>((int)message.MsgID.eReturnRewardInfo, HandlerSReturnRewardInfoMsg20041);
+            ATPackage.Instance.UnregistResponseCallBack<message.SReturnRewardInfoMsg20041>((int)ProtocolId.Server.SReturnRewardInfoMsg20041, HandlerSReturnRewardInfoMsg20041);
             //回归任务返回任务
-            ATPackage.Instance.UnregistResponseCallBack<message.SReturnTaskInfoMsg20042>((int)message.MsgID.eReturnTaskInfo, HandlerSReturnTaskInfoMsg20042);
+            ATPackage.Instance.UnregistResponseCallBack<message.SReturnTaskInfoMsg20042>((int)ProtocolId.Server.SReturnTaskInfoMsg20042, HandlerSReturnTaskInfoMsg20042);
             //领取回归奖励结果
-            ATPackage.Instance.UnregistResponseCallBack<message.SReceiveReturnRewardResultMsg20044>((int)message.MsgID.eReceiveReturnRewardResult, HandlerSReceiveReturnRewardResultMsg20044);
+            ATPackage.Instance.UnregistResponseCallBack<message.SReceiveReturnRewardResultMsg20044>((int)ProtocolId.Server.SReceiveReturnRewardResultMsg20044, HandlerSReceiveReturnRewardResultMsg20044);
             //使用回归码结果
-            ATPackage.Instance.UnregistResponseCallBack<message.SUseOtherReturnCodeResultMsg20048>((int)message.MsgID.eUseOtherReturnCodeResult, HandlerSUseOtherReturnCodeResultMsg20048);
+            ATPackage.Instance.UnregistResponseCallBack<message.SUseOtherReturnCodeResultMsg20048>((int)ProtocolId.Server.SUseOtherReturnCodeResultMsg20048, HandlerSUseOtherReturnCodeResultMsg20048);
             //领取回归任务奖励结果
-            ATPackage.Instance.UnregistResponseCallBack<message.SReceiveRTaskRewardResultMsg20046>((int)message.MsgID.eReceiveRTaskRewardResult, HandlerSReceiveRTaskRewardResultMsg20046);
+            ATPackage.Instance.UnregistResponseCallBack<message.SReceiveRTaskRewardResultMsg20046>((int)ProtocolId.Server.SReceiveRTaskRewardResultMsg20046, HandlerSReceiveRTaskRewardResultMsg20046);
 
         }
         /// <summary>

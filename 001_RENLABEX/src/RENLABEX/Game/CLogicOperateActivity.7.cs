@@ -7,7 +7,6 @@ using LiteCommon;
 using RENLABEX.Ui;
 using RENLABEX.Chat;
 
-using message = RENLABEX.MessageCommon;
 
 namespace RENLABEX.Game
 {

@@ -96,11 +96,11 @@ namespace RENLABEX.Game
         public override void Create()
         {
             //注册协议
-            ATPackage.Instance.RegistResponseCallback<SSecondProfessionListMsg1259>((int)MessageType.SSecondProfessionListMsg, HandleSSecondProfessionListMsg);
-            ATPackage.Instance.RegistResponseCallback<SSecondProfessionInfoMsg1252>((int)MessageType.SSecondProfessionInfoMsg, HandleSSecondProfessionInfoMsg);
-            ATPackage.Instance.RegistResponseCallback<SSecondProfessionForgetNumMsg1254>((int)MessageType.SSecondProfessionForgetNumMsg, HandleSSecondProfessionForgetNumMsg);
-            ATPackage.Instance.RegistResponseCallback<SSecondProfessionManufactureMsg1256>((int)MessageType.SSecondProfessionManufactureMsg, HandleSSecondProfessionManufactureMsg);
-            ATPackage.Instance.RegistResponseCallback<SSecondProfessionUpLevelMsg1258>((int)MessageType.SSecondProfessionUpLevelMsg, HandleSSecondProfessionUpLevelMsg);
+            ATPackage.Instance.RegistResponseCallback<SSecondProfessionListMsg1259>((int)ProtocolId.Server.SSecondProfessionListMsg1259, HandleSSecondProfessionListMsg);
+            ATPackage.Instance.RegistResponseCallback<SSecondProfessionInfoMsg1252>((int)ProtocolId.Server.SSecondProfessionInfoMsg1252, HandleSSecondProfessionInfoMsg);
+            ATPackage.Instance.RegistResponseCallback<SSecondProfessionForgetNumMsg1254>((int)ProtocolId.Server.SSecondProfessionForgetNumMsg1254, HandleSSecondProfessionForgetNumMsg);
+            ATPackage.Instance.RegistResponseCallback<SSecondProfessionManufactureMsg1256>((int)ProtocolId.Server.SSecondProfessionManufactureMsg1256, HandleSSecondProfessionManufactureMsg);
+            ATPackage.Instance.RegistResponseCallback<SSecondProfessionUpLevelMsg1258>((int)ProtocolId.Server.SSecondProfessionUpLevelMsg1258, HandleSSecondProfessionUpLevelMsg);
 
             // The list is seeded from every configured profession before any server data arrives,
             // so lookups by id succeed with level 0 until updated.
@@ -120,11 +120,11 @@ namespace RENLABEX.Game
 
         public override void Release()
         {
-            ATPackage.Instance.UnregistResponseCallBack<SSecondProfessionListMsg1259>((int)MessageType.SSecondProfessionListMsg, HandleSSecondProfessionListMsg);
-            ATPackage.Instance.UnregistResponseCallBack<SSecondProfessionInfoMsg1252>((int)MessageType.SSecondProfessionInfoMsg, HandleSSecondProfessionInfoMsg);
-            ATPackage.Instance.UnregistResponseCallBack<SSecondProfessionForgetNumMsg1254>((int)MessageType.SSecondProfessionForgetNumMsg, HandleSSecondProfessionForgetNumMsg);
-            ATPackage.Instance.UnregistResponseCallBack<SSecondProfessionManufactureMsg1256>((int)MessageType.SSecondProfessionManufactureMsg, HandleSSecondProfessionManufactureMsg);
-            ATPackage.Instance.UnregistResponseCallBack<SSecondProfessionUpLevelMsg1258>((int)MessageType.SSecondProfessionUpLevelMsg, HandleSSecondProfessionUpLevelMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SSecondProfessionListMsg1259>((int)ProtocolId.Server.SSecondProfessionListMsg1259, HandleSSecondProfessionListMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SSecondProfessionInfoMsg1252>((int)ProtocolId.Server.SSecondProfessionInfoMsg1252, HandleSSecondProfessionInfoMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SSecondProfessionForgetNumMsg1254>((int)ProtocolId.Server.SSecondProfessionForgetNumMsg1254, HandleSSecondProfessionForgetNumMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SSecondProfessionManufactureMsg1256>((int)ProtocolId.Server.SSecondProfessionManufactureMsg1256, HandleSSecondProfessionManufactureMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SSecondProfessionUpLevelMsg1258>((int)ProtocolId.Server.SSecondProfessionUpLevelMsg1258, HandleSSecondProfessionUpLevelMsg);
 
             // Unsubscribes even if RegisterRoleInfoEvents was never called, which has no effect
             // for delegates.

@@ -151,14 +151,14 @@ namespace RENLABEX.Game
 		/// </summary>
 		public override void Create()
 		{
-			ATPackage.Instance.RegistResponseCallback<SStartSignRaidersLostArkResultMsg2630>((int)EActionTypeID._eSTC_StartSignRaidersLostArkResult, HandleStartSignRaidersLostArkResultMsg2630);
-			ATPackage.Instance.RegistResponseCallback<SRaidersLostArkBattleMsg2631>((int)EActionTypeID._eSTC_RaidersLostArkBattle, HandleRaidersLostArkBattleMsg2631);
-			ATPackage.Instance.RegistResponseCallback<SBattleStateChangeMsg2632>((int)EActionTypeID._eSTC_BattleStateChange, HandleBattleStateChangeMsg2632);
-			ATPackage.Instance.RegistResponseCallback<SRaidersLostArkRankTopMsg2633>((int)EActionTypeID._eSTC_RaidersLostArkRankTop, HandleRaidersLostArkRankTopMsg2633);
-			ATPackage.Instance.RegistResponseCallback<SRaidersLostArkRewardMsg2635>((int)EActionTypeID._eSTC_RaidersLostArkRewardMsg, HandleRaidersLostArkRewardMsg2635);
-			ATPackage.Instance.RegistResponseCallback<SResponseRaidersLostArkActMsg2659>((int)EActionTypeID._eSTC_ResponseRaidersLostArkAct, HandleResponseRaidersLostArkActMsg2659);
-			ATPackage.Instance.RegistResponseCallback<SSendRaidersLostArkBattleMsg2660>((int)EActionTypeID._eSTC_SendRaidersLostArkBattle, HandleSendRaidersLostArkBattleMsg2660);
-			ATPackage.Instance.RegistResponseCallback<SGetAutoRaidersBattleStateResult2743>((int)EActionTypeID._eSTC_GetAutoRaidersBattleStateResult, HandleSendGetAutoRaidersBattleStateResult2743);
+			ATPackage.Instance.RegistResponseCallback<SStartSignRaidersLostArkResultMsg2630>((int)ProtocolId.Server.SStartSignRaidersLostArkResultMsg2630, HandleStartSignRaidersLostArkResultMsg2630);
+			ATPackage.Instance.RegistResponseCallback<SRaidersLostArkBattleMsg2631>((int)ProtocolId.Server.SRaidersLostArkBattleMsg2631, HandleRaidersLostArkBattleMsg2631);
+			ATPackage.Instance.RegistResponseCallback<SBattleStateChangeMsg2632>((int)ProtocolId.Server.SBattleStateChangeMsg2632, HandleBattleStateChangeMsg2632);
+			ATPackage.Instance.RegistResponseCallback<SRaidersLostArkRankTopMsg2633>((int)ProtocolId.Server.SRaidersLostArkRankTopMsg2633, HandleRaidersLostArkRankTopMsg2633);
+			ATPackage.Instance.RegistResponseCallback<SRaidersLostArkRewardMsg2635>((int)ProtocolId.Server.SRaidersLostArkRewardMsg2635, HandleRaidersLostArkRewardMsg2635);
+			ATPackage.Instance.RegistResponseCallback<SResponseRaidersLostArkActMsg2659>((int)ProtocolId.Server.SResponseRaidersLostArkActMsg2659, HandleResponseRaidersLostArkActMsg2659);
+			ATPackage.Instance.RegistResponseCallback<SSendRaidersLostArkBattleMsg2660>((int)ProtocolId.Server.SSendRaidersLostArkBattleMsg2660, HandleSendRaidersLostArkBattleMsg2660);
+			ATPackage.Instance.RegistResponseCallback<SGetAutoRaidersBattleStateResult2743>((int)ProtocolId.Server.SGetAutoRaidersBattleStateResult2743, HandleSendGetAutoRaidersBattleStateResult2743);
 			base.Create();
 		}
 		
@@ -168,14 +168,14 @@ namespace RENLABEX.Game
 		/// </summary>
 		public override void Release()
 		{
-			ATPackage.Instance.UnregistResponseCallBack<SStartSignRaidersLostArkResultMsg2630>((int)EActionTypeID._eSTC_StartSignRaidersLostArkResult, HandleStartSignRaidersLostArkResultMsg2630);
-			ATPackage.Instance.UnregistResponseCallBack<SRaidersLostArkBattleMsg2631>((int)EActionTypeID._eSTC_RaidersLostArkBattle, HandleRaidersLostArkBattleMsg2631);
-			ATPackage.Instance.UnregistResponseCallBack<SBattleStateChangeMsg2632>((int)EActionTypeID._eSTC_BattleStateChange, HandleBattleStateChangeMsg2632);
-			ATPackage.Instance.UnregistResponseCallBack<SRaidersLostArkRankTopMsg2633>((int)EActionTypeID._eSTC_RaidersLostArkRankTop, HandleRaidersLostArkRankTopMsg2633);
-			ATPackage.Instance.UnregistResponseCallBack<SRaidersLostArkRewardMsg2635>((int)EActionTypeID._eSTC_RaidersLostArkRewardMsg, HandleRaidersLostArkRewardMsg2635);
-			ATPackage.Instance.UnregistResponseCallBack<SResponseRaidersLostArkActMsg2659>((int)EActionTypeID._eSTC_ResponseRaidersLostArkAct, HandleResponseRaidersLostArkActMsg2659);
-			ATPackage.Instance.UnregistResponseCallBack<SSendRaidersLostArkBattleMsg2660>((int)EActionTypeID._eSTC_SendRaidersLostArkBattle, HandleSendRaidersLostArkBattleMsg2660);
-			ATPackage.Instance.UnregistResponseCallBack<SGetAutoRaidersBattleStateResult2743>((int)EActionTypeID._eSTC_GetAutoRaidersBattleStateResult, HandleSendGetAutoRaidersBattleStateResult2743);
+			ATPackage.Instance.UnregistResponseCallBack<SStartSignRaidersLostArkResultMsg2630>((int)ProtocolId.Server.SStartSignRaidersLostArkResultMsg2630, HandleStartSignRaidersLostArkResultMsg2630);
+			ATPackage.Instance.UnregistResponseCallBack<SRaidersLostArkBattleMsg2631>((int)ProtocolId.Server.SRaidersLostArkBattleMsg2631, HandleRaidersLostArkBattleMsg2631);
+			ATPackage.Instance.UnregistResponseCallBack<SBattleStateChangeMsg2632>((int)ProtocolId.Server.SBattleStateChangeMsg2632, HandleBattleStateChangeMsg2632);
+			ATPackage.Instance.UnregistResponseCallBack<SRaidersLostArkRankTopMsg2633>((int)ProtocolId.Server.SRaidersLostArkRankTopMsg2633, HandleRaidersLostArkRankTopMsg2633);
+			ATPackage.Instance.UnregistResponseCallBack<SRaidersLostArkRewardMsg2635>((int)ProtocolId.Server.SRaidersLostArkRewardMsg2635, HandleRaidersLostArkRewardMsg2635);
+			ATPackage.Instance.UnregistResponseCallBack<SResponseRaidersLostArkActMsg2659>((int)ProtocolId.Server.SResponseRaidersLostArkActMsg2659, HandleResponseRaidersLostArkActMsg2659);
+			ATPackage.Instance.UnregistResponseCallBack<SSendRaidersLostArkBattleMsg2660>((int)ProtocolId.Server.SSendRaidersLostArkBattleMsg2660, HandleSendRaidersLostArkBattleMsg2660);
+			ATPackage.Instance.UnregistResponseCallBack<SGetAutoRaidersBattleStateResult2743>((int)ProtocolId.Server.SGetAutoRaidersBattleStateResult2743, HandleSendGetAutoRaidersBattleStateResult2743);
 			IsDataInit = false;
 			IsFirstTips = false;
 			m_IsApplied = false;

@@ -124,9 +124,9 @@ namespace RENLABEX.Game
 
         public override void Create()
         {
-            ATPackage.Instance.RegistResponseCallback<SReponseSaintbeastBaseInfoMsg2572>((int)S2C.SREPONSE_SAINTBEAST_BASE_INFO_CODE_2572, HandleSReponseSaintbeastBaseInfoMsg2572);
-            ATPackage.Instance.RegistResponseCallback<SUpLevelSaintbeastResultMsg2569>((int)S2C.SUPLEVEL_SAINTBEAST_RESULT_CODE_2569, HandleSUpLevelSaintbeastResultMsg2569);
-            ATPackage.Instance.RegistResponseCallback<SSetSaintbeastSkillStateResultMsg2571>((int)S2C.SSET_SAINTBEAST_SKILL_STATE_RESULT_CODE_2571, HandleSSetSaintbeastSkillStateResultMsg2571);
+            ATPackage.Instance.RegistResponseCallback<SReponseSaintbeastBaseInfoMsg2572>((int)ProtocolId.Server.SReponseSaintbeastBaseInfoMsg2572, HandleSReponseSaintbeastBaseInfoMsg2572);
+            ATPackage.Instance.RegistResponseCallback<SUpLevelSaintbeastResultMsg2569>((int)ProtocolId.Server.SUpLevelSaintbeastResultMsg2569, HandleSUpLevelSaintbeastResultMsg2569);
+            ATPackage.Instance.RegistResponseCallback<SSetSaintbeastSkillStateResultMsg2571>((int)ProtocolId.Server.SSetSaintbeastSkillStateResultMsg2571, HandleSSetSaintbeastSkillStateResultMsg2571);
 
             // Removing before adding keeps one subscription if Create runs again, so the badge is
             // not recalculated twice per bag or coin change.
@@ -140,9 +140,9 @@ namespace RENLABEX.Game
         }
         public override void Release()
         {
-            ATPackage.Instance.UnregistResponseCallBack<SReponseSaintbeastBaseInfoMsg2572>((int)S2C.SREPONSE_SAINTBEAST_BASE_INFO_CODE_2572, HandleSReponseSaintbeastBaseInfoMsg2572);
-            ATPackage.Instance.UnregistResponseCallBack<SUpLevelSaintbeastResultMsg2569>((int)S2C.SUPLEVEL_SAINTBEAST_RESULT_CODE_2569, HandleSUpLevelSaintbeastResultMsg2569);
-            ATPackage.Instance.UnregistResponseCallBack<SSetSaintbeastSkillStateResultMsg2571>((int)S2C.SSET_SAINTBEAST_SKILL_STATE_RESULT_CODE_2571, HandleSSetSaintbeastSkillStateResultMsg2571);
+            ATPackage.Instance.UnregistResponseCallBack<SReponseSaintbeastBaseInfoMsg2572>((int)ProtocolId.Server.SReponseSaintbeastBaseInfoMsg2572, HandleSReponseSaintbeastBaseInfoMsg2572);
+            ATPackage.Instance.UnregistResponseCallBack<SUpLevelSaintbeastResultMsg2569>((int)ProtocolId.Server.SUpLevelSaintbeastResultMsg2569, HandleSUpLevelSaintbeastResultMsg2569);
+            ATPackage.Instance.UnregistResponseCallBack<SSetSaintbeastSkillStateResultMsg2571>((int)ProtocolId.Server.SSetSaintbeastSkillStateResultMsg2571, HandleSSetSaintbeastSkillStateResultMsg2571);
 
             MoudlePlay.ItemLogic.EventOnBagUpdate -= OnBagUpdate;
             MoudlePlay.EventCoinNumChanged -= OnCoinChange;

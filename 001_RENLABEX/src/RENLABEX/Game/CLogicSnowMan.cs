@@ -116,15 +116,15 @@ namespace RENLABEX.Game
 
         public override void Create()
         {
-            ATPackage.Instance.RegistResponseCallback<SSubmitSnowResultMsg2707>((int)S2C.SSUBMITSNOW_RESULT_CODE_2707, HandleSubmitSnowManResultMsg2707);
-            ATPackage.Instance.RegistResponseCallback<SResponseSnowmanMsg2709>((int)S2C.SRESPONSE_SNOWMAN_CODE_2709, HandleSResponseSnowManMsg2709);
+            ATPackage.Instance.RegistResponseCallback<SSubmitSnowResultMsg2707>((int)ProtocolId.Server.SSubmitSnowResultMsg2707, HandleSubmitSnowManResultMsg2707);
+            ATPackage.Instance.RegistResponseCallback<SResponseSnowmanMsg2709>((int)ProtocolId.Server.SResponseSnowmanMsg2709, HandleSResponseSnowManMsg2709);
             base.Create();
         }
 
         public override void Release()
         {
-            ATPackage.Instance.UnregistResponseCallBack<SSubmitSnowResultMsg2707>((int)S2C.SSUBMITSNOW_RESULT_CODE_2707, HandleSubmitSnowManResultMsg2707);
-            ATPackage.Instance.UnregistResponseCallBack<SResponseSnowmanMsg2709>((int)S2C.SRESPONSE_SNOWMAN_CODE_2709, HandleSResponseSnowManMsg2709);
+            ATPackage.Instance.UnregistResponseCallBack<SSubmitSnowResultMsg2707>((int)ProtocolId.Server.SSubmitSnowResultMsg2707, HandleSubmitSnowManResultMsg2707);
+            ATPackage.Instance.UnregistResponseCallBack<SResponseSnowmanMsg2709>((int)ProtocolId.Server.SResponseSnowmanMsg2709, HandleSResponseSnowManMsg2709);
 
             // Dropping the cached status and the pending-open flag stops a reply that arrives late
             // from opening the window after release.

@@ -105,19 +105,19 @@ namespace RENLABEX.Game
         public override void Create()
         {
             m_bInit = true;
-            ATPackage.Instance.RegistResponseCallback<SReqRoleBossInterface2745>((ushort)ENetCmd.NetCmd_SReqRoleBossInterface2745, HandleReqRoleBossInterface2745);
-            ATPackage.Instance.RegistResponseCallback<SEnterRoleBossMsg2747>((ushort)ENetCmd.NetCmd_SEnterRoleBossMsg2747, HandleEnterRoleBossMsg2747);
-            ATPackage.Instance.RegistResponseCallback<SRoleBossHpMsg2748>((ushort)ENetCmd.NetCmd_SRoleBossHpMsg2748, HandleRoleBossHpMsg2748);
-            ATPackage.Instance.RegistResponseCallback<SBuyRoleBossKeyMsg2750>((ushort)ENetCmd.NetCmd_SBuyRoleBossKeySMsg2750, HandleBuyRoleBossKeyMsg2750);
+            ATPackage.Instance.RegistResponseCallback<SReqRoleBossInterface2745>((ushort)ProtocolId.Server.SReqRoleBossInterface2745, HandleReqRoleBossInterface2745);
+            ATPackage.Instance.RegistResponseCallback<SEnterRoleBossMsg2747>((ushort)ProtocolId.Server.SEnterRoleBossMsg2747, HandleEnterRoleBossMsg2747);
+            ATPackage.Instance.RegistResponseCallback<SRoleBossHpMsg2748>((ushort)ProtocolId.Server.SRoleBossHpMsg2748, HandleRoleBossHpMsg2748);
+            ATPackage.Instance.RegistResponseCallback<SBuyRoleBossKeyMsg2750>((ushort)ProtocolId.Server.SBuyRoleBossKeyMsg2750, HandleBuyRoleBossKeyMsg2750);
             base.Create();
         }
 
         public override void Release()
         {
-            ATPackage.Instance.UnregistResponseCallBack<SReqRoleBossInterface2745>((ushort)ENetCmd.NetCmd_SReqRoleBossInterface2745, HandleReqRoleBossInterface2745);
-            ATPackage.Instance.UnregistResponseCallBack<SEnterRoleBossMsg2747>((ushort)ENetCmd.NetCmd_SEnterRoleBossMsg2747, HandleEnterRoleBossMsg2747);
-            ATPackage.Instance.UnregistResponseCallBack<SRoleBossHpMsg2748>((ushort)ENetCmd.NetCmd_SRoleBossHpMsg2748, HandleRoleBossHpMsg2748);
-            ATPackage.Instance.UnregistResponseCallBack<SBuyRoleBossKeyMsg2750>((ushort)ENetCmd.NetCmd_SBuyRoleBossKeySMsg2750, HandleBuyRoleBossKeyMsg2750);
+            ATPackage.Instance.UnregistResponseCallBack<SReqRoleBossInterface2745>((ushort)ProtocolId.Server.SReqRoleBossInterface2745, HandleReqRoleBossInterface2745);
+            ATPackage.Instance.UnregistResponseCallBack<SEnterRoleBossMsg2747>((ushort)ProtocolId.Server.SEnterRoleBossMsg2747, HandleEnterRoleBossMsg2747);
+            ATPackage.Instance.UnregistResponseCallBack<SRoleBossHpMsg2748>((ushort)ProtocolId.Server.SRoleBossHpMsg2748, HandleRoleBossHpMsg2748);
+            ATPackage.Instance.UnregistResponseCallBack<SBuyRoleBossKeyMsg2750>((ushort)ProtocolId.Server.SBuyRoleBossKeyMsg2750, HandleBuyRoleBossKeyMsg2750);
 
             m_nCurSelectBossId = 0;
             m_nRemainCount = 0;

@@ -470,37 +470,37 @@ namespace RENLABEX.Game
         {
             base.Create();
 
-            ATPackage.Instance.RegistResponseCallback<BVoiceChanne1338>((int)ID.BVoiceChanne1338, HandleRefreshMemberId);
+            ATPackage.Instance.RegistResponseCallback<BVoiceChanne1338>((int)ProtocolId.Server.BVoiceChanne1338, HandleRefreshMemberId);
 
-            ATPackage.Instance.RegistResponseCallback<SCreateTeamResultMsg53>((int)ID.SCreateTeamResultMsg53, HandleCreateTeamResultMsg);
-            ATPackage.Instance.RegistResponseCallback<SJoinTeamMsg62>((int)ID.SJoinTeamMsg62, HandleJoinTeamMsg);
-            ATPackage.Instance.RegistResponseCallback<BQuitTeamMsg64>((int)ID.BQuitTeamMsg64, HandleQuitTeamMsg);
-            ATPackage.Instance.RegistResponseCallback<BChangeTeamLeaderMsg72>((int)ID.BChangeTeamLeaderMsg72, HandleChangeTeamLeader);
-            ATPackage.Instance.RegistResponseCallback<BAddTeamMemberMsg63>((int)ID.BAddTeamMemberMsg63, HandleAddTeamMember);
-            ATPackage.Instance.RegistResponseCallback<SBeApplyJoinTeamMsg60>((int)ID.SBeApplyJoinTeamMsg60, HandleBeApplyJoinTeamMsg);
-            ATPackage.Instance.RegistResponseCallback<SApplyJoinResult96>((int)ID.SApplyJoinResult96, HandleApplyJoinResult);
-            ATPackage.Instance.RegistResponseCallback<SRoleBeInviteMsg57>((int)ID.SRoleBeInviteMsg57, HandleBeInviteTeamMsg);
-            ATPackage.Instance.RegistResponseCallback<SApplyInviteResult98>((int)ID.SApplyInviteResult98, HandleApplyInviteResult);
-            ATPackage.Instance.RegistResponseCallback<SSendApplyJoinTeamResultMsg168>((int)ID.SSendApplyJoinTeamResultMsg168, HandleSendApplyJoinTeamResultMsg);
-            ATPackage.Instance.RegistResponseCallback<SSendInviteJoinTeamResultMsg169>((int)ID.SSendInviteJoinTeamResultMsg169, HandleSendInviteJoinTeamResultMsg);
-            ATPackage.Instance.RegistResponseCallback<STeamInviteMsg431>((int)ID.STeamInviteMsg431, HandleTeamInviteResult);
-            ATPackage.Instance.RegistResponseCallback<BUpdateTeamBaseInfoMsg70>((int)ID.BUpdateTeamBaseInfoMsg70, HandleTeamBaseInfoUpdate);
-            ATPackage.Instance.RegistResponseCallback<BUpdateTeamTargetInfoMsg418>((int)ID.BUpdateTeamTargetInfoMsg418, HandleTeamTargetUpdate);
-            ATPackage.Instance.RegistResponseCallback<BChangeTeamStatusMsg78>((int)ID.BChangeTeamStatusMsg78, HandleTeamTargetStatusUpdate);
-            ATPackage.Instance.RegistResponseCallback<BRoleOnlineMsg102>((int)ID.BRoleOnlineMsg102, HandleRoleOnline);
-            ATPackage.Instance.RegistResponseCallback<BRoleDownlineMsg101>((int)ID.BRoleDownlineMsg101, HandleRoleOffline);
-            ATPackage.Instance.RegistResponseCallback<BUpdateTeamMemHPMsg172>((int)ID.BUpdateTeamMemHPMsg172, HandleTeamMemberHpUpdate);
-            ATPackage.Instance.RegistResponseCallback<BTeamMemberChangeWorldMsg185>((int)ID.BTeamMemberChangeWorldMsg185, HandleTeamMemberInWorldChange);
-            ATPackage.Instance.RegistResponseCallback<SBeCallForTransmitToMsg233>((int)ID.SBeCallForTransmitToMsg233, HandleInvitationTransmit);
-            ATPackage.Instance.RegistResponseCallback<BMoveToTeamLeaderMsg433>((int)ID.BMoveToTeamLeaderMsg433, HandleMoveToTeamLeader);
-            ATPackage.Instance.RegistResponseCallback<BPrepareExploreMsg75>((int)ID.BPrepareExploreMsg75, HandlePrepareExplorMsg);
-            ATPackage.Instance.RegistResponseCallback<SFollowInfoMsg646>((int)ID.SFollowInfoMsg646, HandleTeamLeaderPosMsg);
-            ATPackage.Instance.RegistResponseCallback<STeamLeaderEnterMapMsg696>((int)ID.STeamLeaderEnterMapMsg696, HandleTeamLeaderEnterMap);
-            ATPackage.Instance.RegistResponseCallback<SUpdateTeamDartStateMsg1453>((int)ID.SUpdateTeamDartStateMsg1453, HandleSUpdateTeamDartStateMsg);
-            ATPackage.Instance.RegistResponseCallback<BTeamLeaderDownlineMsg1466>((int)ID.BTeamLeaderDownlineMsg1466, HandleBTeamLeaderDownlineMsg);
-            ATPackage.Instance.RegistResponseCallback<BCloseChangeLeaderUIMsg1514>((int)ID.BCloseChangeLeaderUIMsg1514, HandleBCloseChangeLeaderUIMsg);
+            ATPackage.Instance.RegistResponseCallback<SCreateTeamResultMsg53>((int)ProtocolId.Server.SCreateTeamResultMsg53, HandleCreateTeamResultMsg);
+            ATPackage.Instance.RegistResponseCallback<SJoinTeamMsg62>((int)ProtocolId.Server.SJoinTeamMsg62, HandleJoinTeamMsg);
+            ATPackage.Instance.RegistResponseCallback<BQuitTeamMsg64>((int)ProtocolId.Server.BQuitTeamMsg64, HandleQuitTeamMsg);
+            ATPackage.Instance.RegistResponseCallback<BChangeTeamLeaderMsg72>((int)ProtocolId.Server.BChangeTeamLeaderMsg72, HandleChangeTeamLeader);
+            ATPackage.Instance.RegistResponseCallback<BAddTeamMemberMsg63>((int)ProtocolId.Server.BAddTeamMemberMsg63, HandleAddTeamMember);
+            ATPackage.Instance.RegistResponseCallback<SBeApplyJoinTeamMsg60>((int)ProtocolId.Server.SBeApplyJoinTeamMsg60, HandleBeApplyJoinTeamMsg);
+            ATPackage.Instance.RegistResponseCallback<SApplyJoinResult96>((int)ProtocolId.Server.SApplyJoinResult96, HandleApplyJoinResult);
+            ATPackage.Instance.RegistResponseCallback<SRoleBeInviteMsg57>((int)ProtocolId.Server.SRoleBeInviteMsg57, HandleBeInviteTeamMsg);
+            ATPackage.Instance.RegistResponseCallback<SApplyInviteResult98>((int)ProtocolId.Server.SApplyInviteResult98, HandleApplyInviteResult);
+            ATPackage.Instance.RegistResponseCallback<SSendApplyJoinTeamResultMsg168>((int)ProtocolId.Server.SSendApplyJoinTeamResultMsg168, HandleSendApplyJoinTeamResultMsg);
+            ATPackage.Instance.RegistResponseCallback<SSendInviteJoinTeamResultMsg169>((int)ProtocolId.Server.SSendInviteJoinTeamResultMsg169, HandleSendInviteJoinTeamResultMsg);
+            ATPackage.Instance.RegistResponseCallback<STeamInviteMsg431>((int)ProtocolId.Server.STeamInviteMsg431, HandleTeamInviteResult);
+            ATPackage.Instance.RegistResponseCallback<BUpdateTeamBaseInfoMsg70>((int)ProtocolId.Server.BUpdateTeamBaseInfoMsg70, HandleTeamBaseInfoUpdate);
+            ATPackage.Instance.RegistResponseCallback<BUpdateTeamTargetInfoMsg418>((int)ProtocolId.Server.BUpdateTeamTargetInfoMsg418, HandleTeamTargetUpdate);
+            ATPackage.Instance.RegistResponseCallback<BChangeTeamStatusMsg78>((int)ProtocolId.Server.BChangeTeamStatusMsg78, HandleTeamTargetStatusUpdate);
+            ATPackage.Instance.RegistResponseCallback<BRoleOnlineMsg102>((int)ProtocolId.Server.BRoleOnlineMsg102, HandleRoleOnline);
+            ATPackage.Instance.RegistResponseCallback<BRoleDownlineMsg101>((int)ProtocolId.Server.BRoleDownlineMsg101, HandleRoleOffline);
+            ATPackage.Instance.RegistResponseCallback<BUpdateTeamMemHPMsg172>((int)ProtocolId.Server.BUpdateTeamMemHPMsg172, HandleTeamMemberHpUpdate);
+            ATPackage.Instance.RegistResponseCallback<BTeamMemberChangeWorldMsg185>((int)ProtocolId.Server.BTeamMemberChangeWorldMsg185, HandleTeamMemberInWorldChange);
+            ATPackage.Instance.RegistResponseCallback<SBeCallForTransmitToMsg233>((int)ProtocolId.Server.SBeCallForTransmitToMsg233, HandleInvitationTransmit);
+            ATPackage.Instance.RegistResponseCallback<BMoveToTeamLeaderMsg433>((int)ProtocolId.Server.BMoveToTeamLeaderMsg433, HandleMoveToTeamLeader);
+            ATPackage.Instance.RegistResponseCallback<BPrepareExploreMsg75>((int)ProtocolId.Server.BPrepareExploreMsg75, HandlePrepareExplorMsg);
+            ATPackage.Instance.RegistResponseCallback<SFollowInfoMsg646>((int)ProtocolId.Server.SFollowInfoMsg646, HandleTeamLeaderPosMsg);
+            ATPackage.Instance.RegistResponseCallback<STeamLeaderEnterMapMsg696>((int)ProtocolId.Server.STeamLeaderEnterMapMsg696, HandleTeamLeaderEnterMap);
+            ATPackage.Instance.RegistResponseCallback<SUpdateTeamDartStateMsg1453>((int)ProtocolId.Server.SUpdateTeamDartStateMsg1453, HandleSUpdateTeamDartStateMsg);
+            ATPackage.Instance.RegistResponseCallback<BTeamLeaderDownlineMsg1466>((int)ProtocolId.Server.BTeamLeaderDownlineMsg1466, HandleBTeamLeaderDownlineMsg);
+            ATPackage.Instance.RegistResponseCallback<BCloseChangeLeaderUIMsg1514>((int)ProtocolId.Server.BCloseChangeLeaderUIMsg1514, HandleBCloseChangeLeaderUIMsg);
 
-            ATPackage.Instance.RegistResponseCallback<SAlertMergeTeamMsg1538>((int)ID.SAlertMergeTeamMsg1538, HandleSAlertMergeTeamMsg);
+            ATPackage.Instance.RegistResponseCallback<SAlertMergeTeamMsg1538>((int)ProtocolId.Server.SAlertMergeTeamMsg1538, HandleSAlertMergeTeamMsg);
 
             // Default team target. ClearTeamInfo and HandleQuitTeamMsg reset to the same id, and
             // HandleChangeTeamLeader does too when the current target cannot be used.
@@ -512,9 +512,9 @@ namespace RENLABEX.Game
             m_iMoudlePlay.World.EventRefreshChangePet += RefreshChangePet;
 
             //匹配
-            ATPackage.Instance.RegistResponseCallback<SSendTeamsByTargetMsg672>((int)ID.SSendTeamsByTargetMsg672, this.MatchingTeamDownMsg);
+            ATPackage.Instance.RegistResponseCallback<SSendTeamsByTargetMsg672>((int)ProtocolId.Server.SSendTeamsByTargetMsg672, this.MatchingTeamDownMsg);
             //匹配结果
-            ATPackage.Instance.RegistResponseCallback<SMatchSuccessMsg675>((int)ID.SMatchSuccessMsg675, MatchingResultDownMsg);
+            ATPackage.Instance.RegistResponseCallback<SMatchSuccessMsg675>((int)ProtocolId.Server.SMatchSuccessMsg675, MatchingResultDownMsg);
 
             // A disconnect or logout wipes all local team state, because the server state is gone
             // or will be resent.
@@ -522,11 +522,11 @@ namespace RENLABEX.Game
             m_iMoudlePlay.Master.EventLoginOut += ClearTeamInfo;
 
             //刷新队伍成员信息
-            ATPackage.Instance.RegistResponseCallback<SUpdateTeamMemberInfoMsg951>((int)ID.SUpdateTeamMemberInfoMsg951, UpdateTeamMemInfo);
+            ATPackage.Instance.RegistResponseCallback<SUpdateTeamMemberInfoMsg951>((int)ProtocolId.Server.SUpdateTeamMemberInfoMsg951, UpdateTeamMemInfo);
 
-            ATPackage.Instance.RegistResponseCallback<SRspConveningResultMsg1068>((int)ID.SRspConveningResultMsg1068, HandelSummonTeammateResult);
-            ATPackage.Instance.RegistResponseCallback<SNotifyPositionMsg1069>((int)ID.SNotifyPositionMsg1069, HandelSummonFollowUseResult);
-            ATPackage.Instance.RegistResponseCallback<SSendLadderConveningResultMsg1071>((int)ID.SSendLadderConveningResultMsg1071, HandelTellTeamLeaderSummonResult);
+            ATPackage.Instance.RegistResponseCallback<SRspConveningResultMsg1068>((int)ProtocolId.Server.SRspConveningResultMsg1068, HandelSummonTeammateResult);
+            ATPackage.Instance.RegistResponseCallback<SNotifyPositionMsg1069>((int)ProtocolId.Server.SNotifyPositionMsg1069, HandelSummonFollowUseResult);
+            ATPackage.Instance.RegistResponseCallback<SSendLadderConveningResultMsg1071>((int)ProtocolId.Server.SSendLadderConveningResultMsg1071, HandelTellTeamLeaderSummonResult);
 
             if (m_arrRecruitmentHistoryInformation == null)
             {
@@ -733,40 +733,40 @@ namespace RENLABEX.Game
         /// </summary>
         public override void Release()
         {
-            ATPackage.Instance.UnregistResponseCallBack<BVoiceChanne1338>((int)ID.BVoiceChanne1338, HandleRefreshMemberId);
+            ATPackage.Instance.UnregistResponseCallBack<BVoiceChanne1338>((int)ProtocolId.Server.BVoiceChanne1338, HandleRefreshMemberId);
 
-            ATPackage.Instance.UnregistResponseCallBack<SCreateTeamResultMsg53>((int)ID.SCreateTeamResultMsg53, HandleCreateTeamResultMsg);
-            ATPackage.Instance.UnregistResponseCallBack<SJoinTeamMsg62>((int)ID.SJoinTeamMsg62, HandleJoinTeamMsg);
-            ATPackage.Instance.UnregistResponseCallBack<BQuitTeamMsg64>((int)ID.BQuitTeamMsg64, HandleQuitTeamMsg);
-            ATPackage.Instance.UnregistResponseCallBack<BChangeTeamLeaderMsg72>((int)ID.BChangeTeamLeaderMsg72, HandleChangeTeamLeader);
-            ATPackage.Instance.UnregistResponseCallBack<BAddTeamMemberMsg63>((int)ID.BAddTeamMemberMsg63, HandleAddTeamMember);
-            ATPackage.Instance.UnregistResponseCallBack<SBeApplyJoinTeamMsg60>((int)ID.SBeApplyJoinTeamMsg60, HandleBeApplyJoinTeamMsg);
-            ATPackage.Instance.UnregistResponseCallBack<SApplyJoinResult96>((int)ID.SApplyJoinResult96, HandleApplyJoinResult);
-            ATPackage.Instance.UnregistResponseCallBack<SRoleBeInviteMsg57>((int)ID.SRoleBeInviteMsg57, HandleBeInviteTeamMsg);
-            ATPackage.Instance.UnregistResponseCallBack<SApplyInviteResult98>((int)ID.SApplyInviteResult98, HandleApplyInviteResult);
-            ATPackage.Instance.UnregistResponseCallBack<SSendApplyJoinTeamResultMsg168>((int)ID.SSendApplyJoinTeamResultMsg168, HandleSendApplyJoinTeamResultMsg);
-            ATPackage.Instance.UnregistResponseCallBack<SSendInviteJoinTeamResultMsg169>((int)ID.SSendInviteJoinTeamResultMsg169, HandleSendInviteJoinTeamResultMsg);
-            ATPackage.Instance.UnregistResponseCallBack<STeamInviteMsg431>((int)ID.STeamInviteMsg431, HandleTeamInviteResult);
-            ATPackage.Instance.UnregistResponseCallBack<BUpdateTeamBaseInfoMsg70>((int)ID.BUpdateTeamBaseInfoMsg70, HandleTeamBaseInfoUpdate);
-            ATPackage.Instance.UnregistResponseCallBack<BUpdateTeamTargetInfoMsg418>((int)ID.BUpdateTeamTargetInfoMsg418, HandleTeamTargetUpdate);
-            ATPackage.Instance.UnregistResponseCallBack<BChangeTeamStatusMsg78>((int)ID.BChangeTeamStatusMsg78, HandleTeamTargetStatusUpdate);
-            ATPackage.Instance.UnregistResponseCallBack<BRoleOnlineMsg102>((int)ID.BRoleOnlineMsg102, HandleRoleOnline);
-            ATPackage.Instance.UnregistResponseCallBack<BRoleDownlineMsg101>((int)ID.BRoleDownlineMsg101, HandleRoleOffline);
-            ATPackage.Instance.UnregistResponseCallBack<BUpdateTeamMemHPMsg172>((int)ID.BUpdateTeamMemHPMsg172, HandleTeamMemberHpUpdate);
-            ATPackage.Instance.UnregistResponseCallBack<BTeamMemberChangeWorldMsg185>((int)ID.BTeamMemberChangeWorldMsg185, HandleTeamMemberInWorldChange);
-            ATPackage.Instance.UnregistResponseCallBack<SBeCallForTransmitToMsg233>((int)ID.SBeCallForTransmitToMsg233, HandleInvitationTransmit);
-            ATPackage.Instance.UnregistResponseCallBack<BMoveToTeamLeaderMsg433>((int)ID.BMoveToTeamLeaderMsg433, HandleMoveToTeamLeader);
-            ATPackage.Instance.UnregistResponseCallBack<BPrepareExploreMsg75>((int)ID.BPrepareExploreMsg75, HandlePrepareExplorMsg);
-            ATPackage.Instance.UnregistResponseCallBack<SFollowInfoMsg646>((int)ID.SFollowInfoMsg646, HandleTeamLeaderPosMsg);
-            ATPackage.Instance.UnregistResponseCallBack<STeamLeaderEnterMapMsg696>((int)ID.STeamLeaderEnterMapMsg696, HandleTeamLeaderEnterMap);
-            ATPackage.Instance.UnregistResponseCallBack<SUpdateTeamDartStateMsg1453>((int)ID.SUpdateTeamDartStateMsg1453, HandleSUpdateTeamDartStateMsg);
-            ATPackage.Instance.UnregistResponseCallBack<BTeamLeaderDownlineMsg1466>((int)ID.BTeamLeaderDownlineMsg1466, HandleBTeamLeaderDownlineMsg);
-            ATPackage.Instance.UnregistResponseCallBack<BCloseChangeLeaderUIMsg1514>((int)ID.BCloseChangeLeaderUIMsg1514, HandleBCloseChangeLeaderUIMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SCreateTeamResultMsg53>((int)ProtocolId.Server.SCreateTeamResultMsg53, HandleCreateTeamResultMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SJoinTeamMsg62>((int)ProtocolId.Server.SJoinTeamMsg62, HandleJoinTeamMsg);
+            ATPackage.Instance.UnregistResponseCallBack<BQuitTeamMsg64>((int)ProtocolId.Server.BQuitTeamMsg64, HandleQuitTeamMsg);
+            ATPackage.Instance.UnregistResponseCallBack<BChangeTeamLeaderMsg72>((int)ProtocolId.Server.BChangeTeamLeaderMsg72, HandleChangeTeamLeader);
+            ATPackage.Instance.UnregistResponseCallBack<BAddTeamMemberMsg63>((int)ProtocolId.Server.BAddTeamMemberMsg63, HandleAddTeamMember);
+            ATPackage.Instance.UnregistResponseCallBack<SBeApplyJoinTeamMsg60>((int)ProtocolId.Server.SBeApplyJoinTeamMsg60, HandleBeApplyJoinTeamMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SApplyJoinResult96>((int)ProtocolId.Server.SApplyJoinResult96, HandleApplyJoinResult);
+            ATPackage.Instance.UnregistResponseCallBack<SRoleBeInviteMsg57>((int)ProtocolId.Server.SRoleBeInviteMsg57, HandleBeInviteTeamMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SApplyInviteResult98>((int)ProtocolId.Server.SApplyInviteResult98, HandleApplyInviteResult);
+            ATPackage.Instance.UnregistResponseCallBack<SSendApplyJoinTeamResultMsg168>((int)ProtocolId.Server.SSendApplyJoinTeamResultMsg168, HandleSendApplyJoinTeamResultMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SSendInviteJoinTeamResultMsg169>((int)ProtocolId.Server.SSendInviteJoinTeamResultMsg169, HandleSendInviteJoinTeamResultMsg);
+            ATPackage.Instance.UnregistResponseCallBack<STeamInviteMsg431>((int)ProtocolId.Server.STeamInviteMsg431, HandleTeamInviteResult);
+            ATPackage.Instance.UnregistResponseCallBack<BUpdateTeamBaseInfoMsg70>((int)ProtocolId.Server.BUpdateTeamBaseInfoMsg70, HandleTeamBaseInfoUpdate);
+            ATPackage.Instance.UnregistResponseCallBack<BUpdateTeamTargetInfoMsg418>((int)ProtocolId.Server.BUpdateTeamTargetInfoMsg418, HandleTeamTargetUpdate);
+            ATPackage.Instance.UnregistResponseCallBack<BChangeTeamStatusMsg78>((int)ProtocolId.Server.BChangeTeamStatusMsg78, HandleTeamTargetStatusUpdate);
+            ATPackage.Instance.UnregistResponseCallBack<BRoleOnlineMsg102>((int)ProtocolId.Server.BRoleOnlineMsg102, HandleRoleOnline);
+            ATPackage.Instance.UnregistResponseCallBack<BRoleDownlineMsg101>((int)ProtocolId.Server.BRoleDownlineMsg101, HandleRoleOffline);
+            ATPackage.Instance.UnregistResponseCallBack<BUpdateTeamMemHPMsg172>((int)ProtocolId.Server.BUpdateTeamMemHPMsg172, HandleTeamMemberHpUpdate);
+            ATPackage.Instance.UnregistResponseCallBack<BTeamMemberChangeWorldMsg185>((int)ProtocolId.Server.BTeamMemberChangeWorldMsg185, HandleTeamMemberInWorldChange);
+            ATPackage.Instance.UnregistResponseCallBack<SBeCallForTransmitToMsg233>((int)ProtocolId.Server.SBeCallForTransmitToMsg233, HandleInvitationTransmit);
+            ATPackage.Instance.UnregistResponseCallBack<BMoveToTeamLeaderMsg433>((int)ProtocolId.Server.BMoveToTeamLeaderMsg433, HandleMoveToTeamLeader);
+            ATPackage.Instance.UnregistResponseCallBack<BPrepareExploreMsg75>((int)ProtocolId.Server.BPrepareExploreMsg75, HandlePrepareExplorMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SFollowInfoMsg646>((int)ProtocolId.Server.SFollowInfoMsg646, HandleTeamLeaderPosMsg);
+            ATPackage.Instance.UnregistResponseCallBack<STeamLeaderEnterMapMsg696>((int)ProtocolId.Server.STeamLeaderEnterMapMsg696, HandleTeamLeaderEnterMap);
+            ATPackage.Instance.UnregistResponseCallBack<SUpdateTeamDartStateMsg1453>((int)ProtocolId.Server.SUpdateTeamDartStateMsg1453, HandleSUpdateTeamDartStateMsg);
+            ATPackage.Instance.UnregistResponseCallBack<BTeamLeaderDownlineMsg1466>((int)ProtocolId.Server.BTeamLeaderDownlineMsg1466, HandleBTeamLeaderDownlineMsg);
+            ATPackage.Instance.UnregistResponseCallBack<BCloseChangeLeaderUIMsg1514>((int)ProtocolId.Server.BCloseChangeLeaderUIMsg1514, HandleBCloseChangeLeaderUIMsg);
 
             //匹配
-            ATPackage.Instance.UnregistResponseCallBack<SSendTeamsByTargetMsg672>((int)ID.SSendTeamsByTargetMsg672, MatchingTeamDownMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SSendTeamsByTargetMsg672>((int)ProtocolId.Server.SSendTeamsByTargetMsg672, MatchingTeamDownMsg);
             //匹配结果
-            ATPackage.Instance.UnregistResponseCallBack<SMatchSuccessMsg675>((int)ID.SMatchSuccessMsg675, MatchingResultDownMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SMatchSuccessMsg675>((int)ProtocolId.Server.SMatchSuccessMsg675, MatchingResultDownMsg);
 
             m_iMoudlePlay.Master.EventOnNetGameDisconnect -= ClearTeamInfo;
             m_iMoudlePlay.Master.EventLoginOut -= ClearTeamInfo;
@@ -777,13 +777,13 @@ namespace RENLABEX.Game
             m_iMoudlePlay.World.EventRefreshChangePet -= RefreshChangePet;
 
             //刷新队伍成员信息
-            ATPackage.Instance.UnregistResponseCallBack<SUpdateTeamMemberInfoMsg951>((int)ID.SUpdateTeamMemberInfoMsg951, this.UpdateTeamMemInfo);
+            ATPackage.Instance.UnregistResponseCallBack<SUpdateTeamMemberInfoMsg951>((int)ProtocolId.Server.SUpdateTeamMemberInfoMsg951, this.UpdateTeamMemInfo);
             // SAlertMergeTeamMsg1538 is registered apart from the main block in Create, and it is
             // unregistered here, also apart from that block.
-            ATPackage.Instance.UnregistResponseCallBack<SAlertMergeTeamMsg1538>((int)ID.SAlertMergeTeamMsg1538, this.HandleSAlertMergeTeamMsg);
-            ATPackage.Instance.UnregistResponseCallBack<SRspConveningResultMsg1068>((int)ID.SRspConveningResultMsg1068, HandelSummonTeammateResult);
-            ATPackage.Instance.UnregistResponseCallBack<SNotifyPositionMsg1069>((int)ID.SNotifyPositionMsg1069, HandelSummonFollowUseResult);
-            ATPackage.Instance.UnregistResponseCallBack<SSendLadderConveningResultMsg1071>((int)ID.SSendLadderConveningResultMsg1071, HandelTellTeamLeaderSummonResult);
+            ATPackage.Instance.UnregistResponseCallBack<SAlertMergeTeamMsg1538>((int)ProtocolId.Server.SAlertMergeTeamMsg1538, this.HandleSAlertMergeTeamMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SRspConveningResultMsg1068>((int)ProtocolId.Server.SRspConveningResultMsg1068, HandelSummonTeammateResult);
+            ATPackage.Instance.UnregistResponseCallBack<SNotifyPositionMsg1069>((int)ProtocolId.Server.SNotifyPositionMsg1069, HandelSummonFollowUseResult);
+            ATPackage.Instance.UnregistResponseCallBack<SSendLadderConveningResultMsg1071>((int)ProtocolId.Server.SSendLadderConveningResultMsg1071, HandelTellTeamLeaderSummonResult);
 
             if (m_aUiApplyTeamLogic != null)
             {

@@ -80,11 +80,11 @@ namespace RENLABEX.Game
 
         public override void Create()
         {
-            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<message.SResponseMirrorBossInstanceMsg2035>((ushort)message.MessageID.SRESPONSE_MIRROR_BOSS_INSTANCE_MSG_2035, HandleResponseMirrorInstanceMsg);
-            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<message.SStartMirrorBossInstanceResultMsg2039>((ushort)message.MessageID.SSTART_MIRROR_BOSS_INSTANCE_RESULT_MSG_2039, HandleStartChallengeTransmigrationResult);
-            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<message.SUpdateMirrorBossInstanceProgressMsg2062>((ushort)message.MessageID.SUPDATE_MIRROR_BOSS_INSTANCE_PROGRESS_MSG_2062, HandleUpdateSamsaraProgress);
-            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<message.SMirrorInstanceBossBornMsg2063>((ushort)message.MessageID.SMIRROR_INSTANCE_BOSS_BORN_MSG_2063, HandleSamsaraBossBorn);
-            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<message.SMirrorBossInstanceEndMsg2040>((ushort)message.MessageID.SMIRROR_BOSS_INSTANCE_END_MSG_2040, HandleTransmigrationEnd);
+            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<message.SResponseMirrorBossInstanceMsg2035>((ushort)RENLABEX.Net.ProtocolId.Server.SResponseMirrorBossInstanceMsg2035, HandleResponseMirrorInstanceMsg);
+            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<message.SStartMirrorBossInstanceResultMsg2039>((ushort)RENLABEX.Net.ProtocolId.Server.SStartMirrorBossInstanceResultMsg2039, HandleStartChallengeTransmigrationResult);
+            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<message.SUpdateMirrorBossInstanceProgressMsg2062>((ushort)RENLABEX.Net.ProtocolId.Server.SUpdateMirrorBossInstanceProgressMsg2062, HandleUpdateSamsaraProgress);
+            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<message.SMirrorInstanceBossBornMsg2063>((ushort)RENLABEX.Net.ProtocolId.Server.SMirrorInstanceBossBornMsg2063, HandleSamsaraBossBorn);
+            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<message.SMirrorBossInstanceEndMsg2040>((ushort)RENLABEX.Net.ProtocolId.Server.SMirrorBossInstanceEndMsg2040, HandleTransmigrationEnd);
             base.Create();
         }
 
@@ -98,11 +98,11 @@ namespace RENLABEX.Game
             bFindChangeTargetPoint = false;
             m_eSamsaraInChallengeState = ESamsaraInChallengeState.None;
             ltData.Clear();
-            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<message.SResponseMirrorBossInstanceMsg2035>((ushort)message.MessageID.SRESPONSE_MIRROR_BOSS_INSTANCE_MSG_2035, HandleResponseMirrorInstanceMsg);
-            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<message.SStartMirrorBossInstanceResultMsg2039>((ushort)message.MessageID.SSTART_MIRROR_BOSS_INSTANCE_RESULT_MSG_2039, HandleStartChallengeTransmigrationResult);
-            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<message.SUpdateMirrorBossInstanceProgressMsg2062>((ushort)message.MessageID.SUPDATE_MIRROR_BOSS_INSTANCE_PROGRESS_MSG_2062, HandleUpdateSamsaraProgress);
-            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<message.SMirrorInstanceBossBornMsg2063>((ushort)message.MessageID.SMIRROR_INSTANCE_BOSS_BORN_MSG_2063, HandleSamsaraBossBorn);
-            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<message.SMirrorBossInstanceEndMsg2040>((ushort)message.MessageID.SMIRROR_BOSS_INSTANCE_END_MSG_2040, HandleTransmigrationEnd);
+            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<message.SResponseMirrorBossInstanceMsg2035>((ushort)RENLABEX.Net.ProtocolId.Server.SResponseMirrorBossInstanceMsg2035, HandleResponseMirrorInstanceMsg);
+            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<message.SStartMirrorBossInstanceResultMsg2039>((ushort)RENLABEX.Net.ProtocolId.Server.SStartMirrorBossInstanceResultMsg2039, HandleStartChallengeTransmigrationResult);
+            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<message.SUpdateMirrorBossInstanceProgressMsg2062>((ushort)RENLABEX.Net.ProtocolId.Server.SUpdateMirrorBossInstanceProgressMsg2062, HandleUpdateSamsaraProgress);
+            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<message.SMirrorInstanceBossBornMsg2063>((ushort)RENLABEX.Net.ProtocolId.Server.SMirrorInstanceBossBornMsg2063, HandleSamsaraBossBorn);
+            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<message.SMirrorBossInstanceEndMsg2040>((ushort)RENLABEX.Net.ProtocolId.Server.SMirrorBossInstanceEndMsg2040, HandleTransmigrationEnd);
             base.Release();
         }
 

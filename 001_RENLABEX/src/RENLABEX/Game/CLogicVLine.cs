@@ -35,19 +35,19 @@ namespace RENLABEX.Game
         /// </summary>
         public override void Create()
         {
-            ATPackage.Instance.RegistResponseCallback<message.SEnterVLineMsg1318>((int)RetInfo.SEnterVLineMsg1318, EnterVLineMsg1318);
-            ATPackage.Instance.RegistResponseCallback<message.SVLineInfoMsg1317>((int)RetInfo.SVLineInfoMsg1317, VLineInfoMsg1317);
-            ATPackage.Instance.RegistResponseCallback<message.BUpdateCurrVLineStateMsg1339>((int)RetInfo.BUpdateCurrVLineStateMsg1339, UpdateCurrVLineStateMsg1339);
-            ATPackage.Instance.RegistResponseCallback<message.SStartSwitchVLineMsg1354>((int)RetInfo.SStartSwitchVLineMsg1354, StartSwitchVLineMsg1354);
+            ATPackage.Instance.RegistResponseCallback<message.SEnterVLineMsg1318>((int)ProtocolId.Server.SEnterVLineMsg1318, EnterVLineMsg1318);
+            ATPackage.Instance.RegistResponseCallback<message.SVLineInfoMsg1317>((int)ProtocolId.Server.SVLineInfoMsg1317, VLineInfoMsg1317);
+            ATPackage.Instance.RegistResponseCallback<message.BUpdateCurrVLineStateMsg1339>((int)ProtocolId.Server.BUpdateCurrVLineStateMsg1339, UpdateCurrVLineStateMsg1339);
+            ATPackage.Instance.RegistResponseCallback<message.SStartSwitchVLineMsg1354>((int)ProtocolId.Server.SStartSwitchVLineMsg1354, StartSwitchVLineMsg1354);
             base.Create();
         }
 
         public override void Release()
         {
-            ATPackage.Instance.UnregistResponseCallBack<message.SEnterVLineMsg1318>((int)RetInfo.SEnterVLineMsg1318, EnterVLineMsg1318);
-            ATPackage.Instance.UnregistResponseCallBack<message.SVLineInfoMsg1317>((int)RetInfo.SVLineInfoMsg1317, VLineInfoMsg1317);
-            ATPackage.Instance.UnregistResponseCallBack<message.BUpdateCurrVLineStateMsg1339>((int)RetInfo.BUpdateCurrVLineStateMsg1339, UpdateCurrVLineStateMsg1339);
-            ATPackage.Instance.UnregistResponseCallBack<message.SStartSwitchVLineMsg1354>((int)RetInfo.SStartSwitchVLineMsg1354, StartSwitchVLineMsg1354);
+            ATPackage.Instance.UnregistResponseCallBack<message.SEnterVLineMsg1318>((int)ProtocolId.Server.SEnterVLineMsg1318, EnterVLineMsg1318);
+            ATPackage.Instance.UnregistResponseCallBack<message.SVLineInfoMsg1317>((int)ProtocolId.Server.SVLineInfoMsg1317, VLineInfoMsg1317);
+            ATPackage.Instance.UnregistResponseCallBack<message.BUpdateCurrVLineStateMsg1339>((int)ProtocolId.Server.BUpdateCurrVLineStateMsg1339, UpdateCurrVLineStateMsg1339);
+            ATPackage.Instance.UnregistResponseCallBack<message.SStartSwitchVLineMsg1354>((int)ProtocolId.Server.SStartSwitchVLineMsg1354, StartSwitchVLineMsg1354);
             base.Release();
         }
 

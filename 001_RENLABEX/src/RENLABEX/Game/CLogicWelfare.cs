@@ -73,50 +73,50 @@ namespace RENLABEX.Game
         public override void Create()
         {
             base.Create();
-            ATPackage.Instance.RegistResponseCallback<message.SAwardReceivedStateMsg631>((int)message.MsgID.SAWARDRECEIVEDSTATEMSG_ID, HandleWelfareStateInfoDelegate);  // 福利信息返回
-            ATPackage.Instance.RegistResponseCallback<message.SCTakeAwardResultMsg632>((int)message.MsgID.SCTAKEAWARDRESULTMSG_ID, HandleWelfareResultDelegate);       // 领取尽心结果信息
+            ATPackage.Instance.RegistResponseCallback<message.SAwardReceivedStateMsg631>((int)ProtocolId.Server.SAwardReceivedStateMsg631, HandleWelfareStateInfoDelegate);  // 福利信息返回
+            ATPackage.Instance.RegistResponseCallback<message.SCTakeAwardResultMsg632>((int)ProtocolId.Server.SCTakeAwardResultMsg632, HandleWelfareResultDelegate);       // 领取尽心结果信息
 
             //------------ 找回被删除的信息---------------
-            ATPackage.Instance.RegistResponseCallback<message.SRewardRecoveryResultMsg1078>((int)message.MsgID.SREWARDRECOVERYRESULTMSG_ID, OnReciveSRewardRecoveryResultMsg1078);
+            ATPackage.Instance.RegistResponseCallback<message.SRewardRecoveryResultMsg1078>((int)ProtocolId.Server.SRewardRecoveryResultMsg1078, OnReciveSRewardRecoveryResultMsg1078);
             //------------ 找回被删除的信息---------------
 
 
             //------------ 月卡---------------
-            ATPackage.Instance.RegistResponseCallback<message.STakeMonthCardAwardResultMsg1210>((int)message.MsgID.STAKEMONTHCARDAWARDRESULTMSG_ID, OnReciveSTakeMonthCardAwardResultMsg1210);
+            ATPackage.Instance.RegistResponseCallback<message.STakeMonthCardAwardResultMsg1210>((int)ProtocolId.Server.STakeMonthCardAwardResultMsg1210, OnReciveSTakeMonthCardAwardResultMsg1210);
             //------------ 月卡---------------
 
 
             //------------ 成长基金---------------
-            ATPackage.Instance.RegistResponseCallback<message.STakeFundAwardResultMsg1234>((int)message.MsgID.STAKEFUNDAWARDRESULTMSG_ID, OnReceiveGetAward);
+            ATPackage.Instance.RegistResponseCallback<message.STakeFundAwardResultMsg1234>((int)ProtocolId.Server.STakeFundAwardResultMsg1234, OnReceiveGetAward);
             //------------ 成长基金---------------
 
 
             //------------ 每日特卖---------------
-            ATPackage.Instance.RegistResponseCallback<message.SEveryDayTakeResultMsg1266>((int)message.MsgID.SEVERYDAYTAKERESULTMSG_ID, OnReciveGetDailyBuyAward);
+            ATPackage.Instance.RegistResponseCallback<message.SEveryDayTakeResultMsg1266>((int)ProtocolId.Server.SEveryDayTakeResultMsg1266, OnReciveGetDailyBuyAward);
             //------------ 每日特卖---------------
 
 
 			//成长基金
-            ATPackage.Instance.RegistResponseCallback<message.SRspGrowthCardMainMsg2059>((int)message.MsgID.SRSPGROWTHCARDMAINMSG_ID, Received_SRspGrowthCardMainMsg2059);
+            ATPackage.Instance.RegistResponseCallback<message.SRspGrowthCardMainMsg2059>((int)ProtocolId.Server.SRspGrowthCardMainMsg2059, Received_SRspGrowthCardMainMsg2059);
 
 
             //------------ 邀请好友---------------
-            ATPackage.Instance.RegistResponseCallback<message.SBeInvitationResultMsg10027>((int)message.MsgID.SBEINVITATIONRESULTMSG_ID, HandleSBeInvitationResultMsg10027);
-            ATPackage.Instance.RegistResponseCallback<message.SUpdateInvitationStateMsg10024>((int)message.MsgID.SUPDATEINVITATIONSTATEMSG_ID, HandleSUpdateInvitationStateMsg10024);
-            ATPackage.Instance.RegistResponseCallback<message.SOpenInviteBoxRewardResultMsg10026>((int)message.MsgID.SOPENINVITEBOXREWARDRESULTMSG_ID, HandleSOpenInviteBoxRewardResultMsg10026);
+            ATPackage.Instance.RegistResponseCallback<message.SBeInvitationResultMsg10027>((int)ProtocolId.Server.SBeInvitationResultMsg10027, HandleSBeInvitationResultMsg10027);
+            ATPackage.Instance.RegistResponseCallback<message.SUpdateInvitationStateMsg10024>((int)ProtocolId.Server.SUpdateInvitationStateMsg10024, HandleSUpdateInvitationStateMsg10024);
+            ATPackage.Instance.RegistResponseCallback<message.SOpenInviteBoxRewardResultMsg10026>((int)ProtocolId.Server.SOpenInviteBoxRewardResultMsg10026, HandleSOpenInviteBoxRewardResultMsg10026);
             //------------ 邀请好友---------------
 
             //------------ 青龙元神---------------
-            ATPackage.Instance.RegistResponseCallback<message.SGodAmuletInfoMsg20020>((int)message.MsgID.SGODAMULETINFOMSG_ID, HandleSGodAmuletInfoMsg20020);
-            ATPackage.Instance.RegistResponseCallback<message.SRewardBoxResult20022>((int)message.MsgID.SREWARDBOXRESULT_ID, HandleSRewardBoxResult20022);
+            ATPackage.Instance.RegistResponseCallback<message.SGodAmuletInfoMsg20020>((int)ProtocolId.Server.SGodAmuletInfoMsg20020, HandleSGodAmuletInfoMsg20020);
+            ATPackage.Instance.RegistResponseCallback<message.SRewardBoxResult20022>((int)ProtocolId.Server.SRewardBoxResult20022, HandleSRewardBoxResult20022);
             //------------ 青龙元神---------------
 
             isFristClick = false;
-            ATPackage.Instance.RegistResponseCallback<message.STombOrderDataMsg20060>((int)message.MsgID.STOMBORDERDATAMSG_ID,HandleSTombOrderDataMsg20060);
-            ATPackage.Instance.RegistResponseCallback<message.STombOrderBuyLevelResultMsg2780>((int)message.MsgID.STOMBORDERBUYLEVELRESULTMSG, HandleSTombOrderBuyLevelResultMsg2780);
-            ATPackage.Instance.RegistResponseCallback<message.BOpenBuyTombOrderMsg2813>((int)message.MsgID.BOPENBUYTOMBORDERMSG_ID, HandleBOpenBuyTombOrderMsg2813);
-            ATPackage.Instance.RegistResponseCallback<message.SResponseTombOrderRewardMsg2815>((int)message.MsgID.SRESPONSETOMBORDERREWARDMSG_ID, HandleSResponseTombOrderRewardMsg2815);
-            ATPackage.Instance.RegistResponseCallback<message.STombDailyReward2842>((int)message.MsgID.STOMBDAILYREWARD_ID, HandleSTombDailyReward2842);
+            ATPackage.Instance.RegistResponseCallback<message.STombOrderDataMsg20060>((int)ProtocolId.Server.STombOrderDataMsg20060,HandleSTombOrderDataMsg20060);
+            ATPackage.Instance.RegistResponseCallback<message.STombOrderBuyLevelResultMsg2780>((int)ProtocolId.Server.STombOrderBuyLevelResultMsg2780, HandleSTombOrderBuyLevelResultMsg2780);
+            ATPackage.Instance.RegistResponseCallback<message.BOpenBuyTombOrderMsg2813>((int)ProtocolId.Server.BOpenBuyTombOrderMsg2813, HandleBOpenBuyTombOrderMsg2813);
+            ATPackage.Instance.RegistResponseCallback<message.SResponseTombOrderRewardMsg2815>((int)ProtocolId.Server.SResponseTombOrderRewardMsg2815, HandleSResponseTombOrderRewardMsg2815);
+            ATPackage.Instance.RegistResponseCallback<message.STombDailyReward2842>((int)ProtocolId.Server.STombDailyReward2842, HandleSTombDailyReward2842);
             
             // Both level events go to one handler, which rechecks level-based dots only when the
             // level changes.
@@ -158,48 +158,48 @@ namespace RENLABEX.Game
 
         public override void Release()
         {
-            ATPackage.Instance.UnregistResponseCallBack<message.SAwardReceivedStateMsg631>((int)message.MsgID.SAWARDRECEIVEDSTATEMSG_ID, HandleWelfareStateInfoDelegate);  // 福利信息返回	
-            ATPackage.Instance.UnregistResponseCallBack<message.SCTakeAwardResultMsg632>((int)message.MsgID.SCTAKEAWARDRESULTMSG_ID, HandleWelfareResultDelegate);       // 领取尽心结果信息
+            ATPackage.Instance.UnregistResponseCallBack<message.SAwardReceivedStateMsg631>((int)ProtocolId.Server.SAwardReceivedStateMsg631, HandleWelfareStateInfoDelegate);  // 福利信息返回	
+            ATPackage.Instance.UnregistResponseCallBack<message.SCTakeAwardResultMsg632>((int)ProtocolId.Server.SCTakeAwardResultMsg632, HandleWelfareResultDelegate);       // 领取尽心结果信息
 
             //------------ 找回被删除的信息---------------
-            ATPackage.Instance.UnregistResponseCallBack<message.SRewardRecoveryResultMsg1078>((int)message.MsgID.SREWARDRECOVERYRESULTMSG_ID, OnReciveSRewardRecoveryResultMsg1078);
+            ATPackage.Instance.UnregistResponseCallBack<message.SRewardRecoveryResultMsg1078>((int)ProtocolId.Server.SRewardRecoveryResultMsg1078, OnReciveSRewardRecoveryResultMsg1078);
             //------------ 找回被删除的信息---------------
 
 
             //------------ 月卡---------------
-            ATPackage.Instance.UnregistResponseCallBack<message.STakeMonthCardAwardResultMsg1210>((int)message.MsgID.STAKEMONTHCARDAWARDRESULTMSG_ID, OnReciveSTakeMonthCardAwardResultMsg1210);
+            ATPackage.Instance.UnregistResponseCallBack<message.STakeMonthCardAwardResultMsg1210>((int)ProtocolId.Server.STakeMonthCardAwardResultMsg1210, OnReciveSTakeMonthCardAwardResultMsg1210);
             //------------ 月卡---------------
             
 
             //------------ 成长基金---------------
-            ATPackage.Instance.UnregistResponseCallBack<message.STakeFundAwardResultMsg1234>((int)message.MsgID.STAKEFUNDAWARDRESULTMSG_ID, OnReceiveGetAward);
+            ATPackage.Instance.UnregistResponseCallBack<message.STakeFundAwardResultMsg1234>((int)ProtocolId.Server.STakeFundAwardResultMsg1234, OnReceiveGetAward);
             //------------ 成长基金---------------
 
 
             //------------ 每日特卖---------------
-            ATPackage.Instance.UnregistResponseCallBack<message.SEveryDayTakeResultMsg1266>((int)message.MsgID.SEVERYDAYTAKERESULTMSG_ID, OnReciveGetDailyBuyAward);
+            ATPackage.Instance.UnregistResponseCallBack<message.SEveryDayTakeResultMsg1266>((int)ProtocolId.Server.SEveryDayTakeResultMsg1266, OnReciveGetDailyBuyAward);
             //------------ 每日特卖---------------
 
             //成长基金
-            ATPackage.Instance.UnregistResponseCallBack<message.SRspGrowthCardMainMsg2059>((int)message.MsgID.SRSPGROWTHCARDMAINMSG_ID, Received_SRspGrowthCardMainMsg2059);
+            ATPackage.Instance.UnregistResponseCallBack<message.SRspGrowthCardMainMsg2059>((int)ProtocolId.Server.SRspGrowthCardMainMsg2059, Received_SRspGrowthCardMainMsg2059);
 
             //------------ 邀请好友---------------
-            ATPackage.Instance.UnregistResponseCallBack<message.SBeInvitationResultMsg10027>((int)message.MsgID.SBEINVITATIONRESULTMSG_ID, HandleSBeInvitationResultMsg10027);
-            ATPackage.Instance.UnregistResponseCallBack<message.SUpdateInvitationStateMsg10024>((int)message.MsgID.SUPDATEINVITATIONSTATEMSG_ID, HandleSUpdateInvitationStateMsg10024);
-            ATPackage.Instance.UnregistResponseCallBack<message.SOpenInviteBoxRewardResultMsg10026>((int)message.MsgID.SOPENINVITEBOXREWARDRESULTMSG_ID, HandleSOpenInviteBoxRewardResultMsg10026);
+            ATPackage.Instance.UnregistResponseCallBack<message.SBeInvitationResultMsg10027>((int)ProtocolId.Server.SBeInvitationResultMsg10027, HandleSBeInvitationResultMsg10027);
+            ATPackage.Instance.UnregistResponseCallBack<message.SUpdateInvitationStateMsg10024>((int)ProtocolId.Server.SUpdateInvitationStateMsg10024, HandleSUpdateInvitationStateMsg10024);
+            ATPackage.Instance.UnregistResponseCallBack<message.SOpenInviteBoxRewardResultMsg10026>((int)ProtocolId.Server.SOpenInviteBoxRewardResultMsg10026, HandleSOpenInviteBoxRewardResultMsg10026);
             //------------ 邀请好友---------------
 
             //------------ 青龙元神---------------
-            ATPackage.Instance.UnregistResponseCallBack<message.SGodAmuletInfoMsg20020>((int)message.MsgID.SGODAMULETINFOMSG_ID, HandleSGodAmuletInfoMsg20020);
-            ATPackage.Instance.UnregistResponseCallBack<message.SRewardBoxResult20022>((int)message.MsgID.SREWARDBOXRESULT_ID, HandleSRewardBoxResult20022);
+            ATPackage.Instance.UnregistResponseCallBack<message.SGodAmuletInfoMsg20020>((int)ProtocolId.Server.SGodAmuletInfoMsg20020, HandleSGodAmuletInfoMsg20020);
+            ATPackage.Instance.UnregistResponseCallBack<message.SRewardBoxResult20022>((int)ProtocolId.Server.SRewardBoxResult20022, HandleSRewardBoxResult20022);
             //------------ 青龙元神---------------
 
             isFristClick = false;
-            ATPackage.Instance.UnregistResponseCallBack<message.STombOrderDataMsg20060>((int)message.MsgID.STOMBORDERDATAMSG_ID, HandleSTombOrderDataMsg20060);
-            ATPackage.Instance.UnregistResponseCallBack<message.STombOrderBuyLevelResultMsg2780>((int)message.MsgID.STOMBORDERBUYLEVELRESULTMSG, HandleSTombOrderBuyLevelResultMsg2780);
-            ATPackage.Instance.UnregistResponseCallBack<message.BOpenBuyTombOrderMsg2813>((int)message.MsgID.BOPENBUYTOMBORDERMSG_ID, HandleBOpenBuyTombOrderMsg2813);
-            ATPackage.Instance.UnregistResponseCallBack<message.SResponseTombOrderRewardMsg2815>((int)message.MsgID.SRESPONSETOMBORDERREWARDMSG_ID, HandleSResponseTombOrderRewardMsg2815);
-            ATPackage.Instance.UnregistResponseCallBack<message.STombDailyReward2842>((int)message.MsgID.STOMBDAILYREWARD_ID, HandleSTombDailyReward2842);
+            ATPackage.Instance.UnregistResponseCallBack<message.STombOrderDataMsg20060>((int)ProtocolId.Server.STombOrderDataMsg20060, HandleSTombOrderDataMsg20060);
+            ATPackage.Instance.UnregistResponseCallBack<message.STombOrderBuyLevelResultMsg2780>((int)ProtocolId.Server.STombOrderBuyLevelResultMsg2780, HandleSTombOrderBuyLevelResultMsg2780);
+            ATPackage.Instance.UnregistResponseCallBack<message.BOpenBuyTombOrderMsg2813>((int)ProtocolId.Server.BOpenBuyTombOrderMsg2813, HandleBOpenBuyTombOrderMsg2813);
+            ATPackage.Instance.UnregistResponseCallBack<message.SResponseTombOrderRewardMsg2815>((int)ProtocolId.Server.SResponseTombOrderRewardMsg2815, HandleSResponseTombOrderRewardMsg2815);
+            ATPackage.Instance.UnregistResponseCallBack<message.STombDailyReward2842>((int)ProtocolId.Server.STombDailyReward2842, HandleSTombDailyReward2842);
 
             // The cached month data and reward lists are cleared so a later session loads them
             // again.

@@ -641,123 +641,123 @@ namespace RENLABEX.Game
             // 活动倒计时
             ATPackage.Instance.RegistResponseCallback<re.SCountdown1148>(1148, HandleShowCountdown);
             //魔塔
-            ATPackage.Instance.RegistResponseCallback<re.BDemonTowerOccupyWarFlag1141>((int)re.OperateResponseMessageID_1141.MSG1141, HandleBDemonTowerOccupyWarFlag);
+            ATPackage.Instance.RegistResponseCallback<re.BDemonTowerOccupyWarFlag1141>((int)ProtocolId.Server.BDemonTowerOccupyWarFlag1141, HandleBDemonTowerOccupyWarFlag);
             // The handler registrations come after every subsystem is built, so a message
             // delivered through them finds the subsystem fields already set.
-            ATPackage.Instance.RegistResponseCallback<re.SDemonTowerSettlement1147>((int)re.OperateResponseMessageID_1147.MSG1147, HandleDemonTowerResult);
-            ATPackage.Instance.RegistResponseCallback<re.BChangeSceneMsg93>((int)re.OperateResponseMessageID_93.MSG93, HandleChangeScene);
-            ATPackage.Instance.RegistResponseCallback<re.SAlertMsg41>((int)re.OperateResponseMessageID_41.MSG41, HandleAlertMsg);
-            ATPackage.Instance.RegistResponseCallback<re.BPlayInterfaceEffectMsg441>((int)re.OperateResponseMessageID_441.MSG441, HandlePlayInterfaceEffectMsg);
-            ATPackage.Instance.RegistResponseCallback<re.SRoleCoinInfoInitMsg151>((int)re.OperateResponseMessageID_151.MSG151, HandleRoleCoinInfoInit);
-            ATPackage.Instance.RegistResponseCallback<re.SCoinNumUpdateMsg189>((int)re.OperateResponseMessageID_189.MSG189, HandleRoleCoinInfoUpdate);
-            ATPackage.Instance.RegistResponseCallback<re.SSendCombatPowerInfoUpdate148>((int)re.OperateResponseMessageID_148.MSG148, HandleGSUpdate);
-            ATPackage.Instance.RegistResponseCallback<re.BSysSpriteSayTextMsg211>((int)re.OperateResponseMessageID_211.MSG211, HandleNMHeadChatDialog);
-            ATPackage.Instance.RegistResponseCallback<re.SSendInterestListMsg240>((int)re.OperateResponseMessageID_240.MSG240, HandleInterestListMsg);
-            ATPackage.Instance.RegistResponseCallback<re.SUpdateInterestMsg244>((int)re.OperateResponseMessageID_244.MSG244, HandleInterestUpdate);
-            ATPackage.Instance.RegistResponseCallback<re.SAddNewInterestMsg245>((int)re.OperateResponseMessageID_245.MSG245, HandleInterestAdd);
-            ATPackage.Instance.RegistResponseCallback<re.BPlayInterfaceAnimMsg497>((int)re.OperateResponseMessageID_497.MSG497, HandlePlayAnimationEffectMsg);
-            ATPackage.Instance.RegistResponseCallback<re.SModifyCurrSkillCdMsg543>((int)re.OperateResponseMessageID_543.MSG543, HandleModifyCurrSkillCdMsg);
-            ATPackage.Instance.RegistResponseCallback<re.SRoleSkillUpdateMsg310>((int)re.OperateResponseMessageID_310.MSG310, HandleUpdateSkillInfo);
-            ATPackage.Instance.RegistResponseCallback<re.SAddSkillResultMsg514>((int)re.OperateResponseMessageID_514.MSG514, HandleSAddSkillResult);
-            ATPackage.Instance.RegistResponseCallback<re.SChangeToMonsterResultMsg1320>((int)re.OperateResponseMessageID_1320.MSG1320, HandleSChangeToMonsterResultMsg);
-            ATPackage.Instance.RegistResponseCallback<re.SRemoveSkillResultMsg512>((int)re.OperateResponseMessageID_512.MSG512, HandleSRemoveSkillResultMsg);
-            ATPackage.Instance.RegistResponseCallback<re.SChangeSkillPositionResultMsg510>((int)re.OperateResponseMessageID_510.MSG510, HandleChangeSkillPositionResult);
-            ATPackage.Instance.RegistResponseCallback<re.SSkillArmsOpenMsg377>((int)re.OperateResponseMessageID_377.MSG377, HandleUpdateSkillArm);
-            ATPackage.Instance.RegistResponseCallback<re.SSkillUpLevelResultMsg376>((int)re.OperateResponseMessageID_376.MSG376, HandleUpdateOneSkillInfo);
-            ATPackage.Instance.RegistResponseCallback<re.SSkillHexagramOpenMsg382>((int)re.OperateResponseMessageID_382.MSG382, HandleOpenSkillHexa);
-            ATPackage.Instance.RegistResponseCallback<re.SSkillHexagramsUseResultMsg387>((int)re.OperateResponseMessageID_387.MSG387, HandleHexaActive);
-            ATPackage.Instance.RegistResponseCallback<re.SSkillUseArmResultMsg379>((int)re.OperateResponseMessageID_379.MSG379, HandleUseArmResult);
-            ATPackage.Instance.RegistResponseCallback<re.SCleanGuidMapSkill694>((int)re.OperateResponseMessageID_694.MSG694, HandleSCleanGuidMapSkill694);
+            ATPackage.Instance.RegistResponseCallback<re.SDemonTowerSettlement1147>((int)ProtocolId.Server.SDemonTowerSettlement1147, HandleDemonTowerResult);
+            ATPackage.Instance.RegistResponseCallback<re.BChangeSceneMsg93>((int)ProtocolId.Server.BChangeSceneMsg93, HandleChangeScene);
+            ATPackage.Instance.RegistResponseCallback<re.SAlertMsg41>((int)ProtocolId.Server.SAlertMsg41, HandleAlertMsg);
+            ATPackage.Instance.RegistResponseCallback<re.BPlayInterfaceEffectMsg441>((int)ProtocolId.Server.BPlayInterfaceEffectMsg441, HandlePlayInterfaceEffectMsg);
+            ATPackage.Instance.RegistResponseCallback<re.SRoleCoinInfoInitMsg151>((int)ProtocolId.Server.SRoleCoinInfoInitMsg151, HandleRoleCoinInfoInit);
+            ATPackage.Instance.RegistResponseCallback<re.SCoinNumUpdateMsg189>((int)ProtocolId.Server.SCoinNumUpdateMsg189, HandleRoleCoinInfoUpdate);
+            ATPackage.Instance.RegistResponseCallback<re.SSendCombatPowerInfoUpdate148>((int)ProtocolId.Server.SSendCombatPowerInfoUpdate148, HandleGSUpdate);
+            ATPackage.Instance.RegistResponseCallback<re.BSysSpriteSayTextMsg211>((int)ProtocolId.Server.BSysSpriteSayTextMsg211, HandleNMHeadChatDialog);
+            ATPackage.Instance.RegistResponseCallback<re.SSendInterestListMsg240>((int)ProtocolId.Server.SSendInterestListMsg240, HandleInterestListMsg);
+            ATPackage.Instance.RegistResponseCallback<re.SUpdateInterestMsg244>((int)ProtocolId.Server.SUpdateInterestMsg244, HandleInterestUpdate);
+            ATPackage.Instance.RegistResponseCallback<re.SAddNewInterestMsg245>((int)ProtocolId.Server.SAddNewInterestMsg245, HandleInterestAdd);
+            ATPackage.Instance.RegistResponseCallback<re.BPlayInterfaceAnimMsg497>((int)ProtocolId.Server.BPlayInterfaceAnimMsg497, HandlePlayAnimationEffectMsg);
+            ATPackage.Instance.RegistResponseCallback<re.SModifyCurrSkillCdMsg543>((int)ProtocolId.Server.SModifyCurrSkillCdMsg543, HandleModifyCurrSkillCdMsg);
+            ATPackage.Instance.RegistResponseCallback<re.SRoleSkillUpdateMsg310>((int)ProtocolId.Server.SRoleSkillUpdateMsg310, HandleUpdateSkillInfo);
+            ATPackage.Instance.RegistResponseCallback<re.SAddSkillResultMsg514>((int)ProtocolId.Server.SAddSkillResultMsg514, HandleSAddSkillResult);
+            ATPackage.Instance.RegistResponseCallback<re.SChangeToMonsterResultMsg1320>((int)ProtocolId.Server.SChangeToMonsterResultMsg1320, HandleSChangeToMonsterResultMsg);
+            ATPackage.Instance.RegistResponseCallback<re.SRemoveSkillResultMsg512>((int)ProtocolId.Server.SRemoveSkillResultMsg512, HandleSRemoveSkillResultMsg);
+            ATPackage.Instance.RegistResponseCallback<re.SChangeSkillPositionResultMsg510>((int)ProtocolId.Server.SChangeSkillPositionResultMsg510, HandleChangeSkillPositionResult);
+            ATPackage.Instance.RegistResponseCallback<re.SSkillArmsOpenMsg377>((int)ProtocolId.Server.SSkillArmsOpenMsg377, HandleUpdateSkillArm);
+            ATPackage.Instance.RegistResponseCallback<re.SSkillUpLevelResultMsg376>((int)ProtocolId.Server.SSkillUpLevelResultMsg376, HandleUpdateOneSkillInfo);
+            ATPackage.Instance.RegistResponseCallback<re.SSkillHexagramOpenMsg382>((int)ProtocolId.Server.SSkillHexagramOpenMsg382, HandleOpenSkillHexa);
+            ATPackage.Instance.RegistResponseCallback<re.SSkillHexagramsUseResultMsg387>((int)ProtocolId.Server.SSkillHexagramsUseResultMsg387, HandleHexaActive);
+            ATPackage.Instance.RegistResponseCallback<re.SSkillUseArmResultMsg379>((int)ProtocolId.Server.SSkillUseArmResultMsg379, HandleUseArmResult);
+            ATPackage.Instance.RegistResponseCallback<re.SCleanGuidMapSkill694>((int)ProtocolId.Server.SCleanGuidMapSkill694, HandleSCleanGuidMapSkill694);
             // Login to the battle server, leaving it, and the game server login that follows a
             // leave form one sequence. The switch-to-battle-server message further down belongs to
             // the same sequence.
-            ATPackage.Instance.RegistResponseCallback<re.SBattleServerLogin503>((int)re.OperateResponseMessageID_503.MSG503, HandleBattleServerLoginResult);
+            ATPackage.Instance.RegistResponseCallback<re.SBattleServerLogin503>((int)ProtocolId.Server.SBattleServerLogin503, HandleBattleServerLoginResult);
 
-            ATPackage.Instance.RegistResponseCallback<re.SBattleServerLeaveMsg504>((int)re.OperateResponseMessageID_504.MSG504, HandleLeaveBattleServer);
-            ATPackage.Instance.RegistResponseCallback<re.SLoginAfterLeaveBattleResult508>((int)re.OperateResponseMessageID_508.MSG508, HandleLoginGameServerResult);
+            ATPackage.Instance.RegistResponseCallback<re.SBattleServerLeaveMsg504>((int)ProtocolId.Server.SBattleServerLeaveMsg504, HandleLeaveBattleServer);
+            ATPackage.Instance.RegistResponseCallback<re.SLoginAfterLeaveBattleResult508>((int)ProtocolId.Server.SLoginAfterLeaveBattleResult508, HandleLoginGameServerResult);
 
             // The scene-entry reply is registered together with the change-scene broadcast and the
             // change-scene-finished result. All three feed the same scene flow, so these
             // subscriptions need to stay together.
-            ATPackage.Instance.RegistResponseCallback<re.SResponseRoleEnterSceneMsg15>((int)re.OperateResponseMessageID_15.MSG15, HandleMsgEnterSceneReturn);
-            ATPackage.Instance.RegistResponseCallback<re.SUpdateRolePropByTypeMsg540>((int)re.OperateResponseMessageID_540.MSG540, HandleRolePropAccumulate);
+            ATPackage.Instance.RegistResponseCallback<re.SResponseRoleEnterSceneMsg15>((int)ProtocolId.Server.SResponseRoleEnterSceneMsg15, HandleMsgEnterSceneReturn);
+            ATPackage.Instance.RegistResponseCallback<re.SUpdateRolePropByTypeMsg540>((int)ProtocolId.Server.SUpdateRolePropByTypeMsg540, HandleRolePropAccumulate);
 
-            ATPackage.Instance.RegistResponseCallback<re.SSwitchToBattleServerMsg616>((int)re.OperateResponseMessageID_616.MSG616, HandleSwitchToBattleServer);
+            ATPackage.Instance.RegistResponseCallback<re.SSwitchToBattleServerMsg616>((int)ProtocolId.Server.SSwitchToBattleServerMsg616, HandleSwitchToBattleServer);
 
-            ATPackage.Instance.RegistResponseCallback<re.SSendGameAutoStateMsg637>((int)re.OperateResponseMessageID_637.MSG637, HandleGameSettingState);
-            ATPackage.Instance.RegistResponseCallback<re.SRedPointMsg665>((int)re.OperateResponseMessageID_665.MSG665, HandleInitRedPoint);
-            ATPackage.Instance.RegistResponseCallback<re.SUpdateFengShuiLevelExpMsg1384>((int)re.OperateResponseMessageID_1384.MSG1384,HandleSUpdateFengShuiLevelExpMsg);
-            ATPackage.Instance.RegistResponseCallback<re.SSendLoginNoticeMsg678>((int)re.OperateResponseMessageID_678.MSG678, HandleLoginNotice);
-            ATPackage.Instance.RegistResponseCallback<re.SUseAllDoubleExpResultMsg704>((int)re.OperateResponseMessageID_704.MSG704, UseDoubleExpItemDownMsg);
+            ATPackage.Instance.RegistResponseCallback<re.SSendGameAutoStateMsg637>((int)ProtocolId.Server.SSendGameAutoStateMsg637, HandleGameSettingState);
+            ATPackage.Instance.RegistResponseCallback<re.SRedPointMsg665>((int)ProtocolId.Server.SRedPointMsg665, HandleInitRedPoint);
+            ATPackage.Instance.RegistResponseCallback<re.SUpdateFengShuiLevelExpMsg1384>((int)ProtocolId.Server.SUpdateFengShuiLevelExpMsg1384,HandleSUpdateFengShuiLevelExpMsg);
+            ATPackage.Instance.RegistResponseCallback<re.SSendLoginNoticeMsg678>((int)ProtocolId.Server.SSendLoginNoticeMsg678, HandleLoginNotice);
+            ATPackage.Instance.RegistResponseCallback<re.SUseAllDoubleExpResultMsg704>((int)ProtocolId.Server.SUseAllDoubleExpResultMsg704, UseDoubleExpItemDownMsg);
 
-            ATPackage.Instance.RegistResponseCallback<re.STitleListMsg722>((int)re.OperateResponseMessageID_722.MSG722, HandleTitleListInfo);
-            ATPackage.Instance.RegistResponseCallback<re.STitleEquipMsgResult724>((int)re.OperateResponseMessageID_724.MSG724, HandleTitleStateChange);
-            ATPackage.Instance.RegistResponseCallback<re.STitleOverTimeOrAddMsgResult726>((int)re.OperateResponseMessageID_726.MSG726, HandleTitleInfoChange);
-            ATPackage.Instance.RegistResponseCallback<re.STitleRedInfoMsg736>((int)re.OperateResponseMessageID_736.MSG736, HandleTitleInfoRedPointChange);
-            ATPackage.Instance.RegistResponseCallback<re.SUpdateSwornTitle933>((int)re.OperateResponseMessageID_933.MSG933, HandleUpdateSwornTitleInfo);
-            ATPackage.Instance.RegistResponseCallback<re.SUpTitleLvResultMsg2421>((int)re.OperateResponseMessageID_2421.MSG2421, HandleTittleUpLevelResult);
-			ATPackage.Instance.RegistResponseCallback<re.SRoleSelectCampResult445>((int)re.OperateResponseMessageID_445.MSG445, HandleMsgSelectCampResult);
-            ATPackage.Instance.RegistResponseCallback<re.SUpdateHealthPoolMsg764>((int)re.OperateResponseMessageID_764.MSG764, HandleSUpdateHealthPoolMsg764);
-            ATPackage.Instance.RegistResponseCallback<re.SShowBoxItemMsg940>((int)re.OperateResponseMessageID_940.MSG940, HandleSShowBoxItemMsg940);
-            ATPackage.Instance.RegistResponseCallback<re.SChangeSceneOkResultMsg954>((int)re.OperateResponseMessageID_954.MSG954, HandleChangeSceneFinish);
+            ATPackage.Instance.RegistResponseCallback<re.STitleListMsg722>((int)ProtocolId.Server.STitleListMsg722, HandleTitleListInfo);
+            ATPackage.Instance.RegistResponseCallback<re.STitleEquipMsgResult724>((int)ProtocolId.Server.STitleEquipMsgResult724, HandleTitleStateChange);
+            ATPackage.Instance.RegistResponseCallback<re.STitleOverTimeOrAddMsgResult726>((int)ProtocolId.Server.STitleOverTimeOrAddMsgResult726, HandleTitleInfoChange);
+            ATPackage.Instance.RegistResponseCallback<re.STitleRedInfoMsg736>((int)ProtocolId.Server.STitleRedInfoMsg736, HandleTitleInfoRedPointChange);
+            ATPackage.Instance.RegistResponseCallback<re.SUpdateSwornTitle933>((int)ProtocolId.Server.SUpdateSwornTitle933, HandleUpdateSwornTitleInfo);
+            ATPackage.Instance.RegistResponseCallback<re.SUpTitleLvResultMsg2421>((int)ProtocolId.Server.SUpTitleLvResultMsg2421, HandleTittleUpLevelResult);
+			ATPackage.Instance.RegistResponseCallback<re.SRoleSelectCampResult445>((int)ProtocolId.Server.SRoleSelectCampResult445, HandleMsgSelectCampResult);
+            ATPackage.Instance.RegistResponseCallback<re.SUpdateHealthPoolMsg764>((int)ProtocolId.Server.SUpdateHealthPoolMsg764, HandleSUpdateHealthPoolMsg764);
+            ATPackage.Instance.RegistResponseCallback<re.SShowBoxItemMsg940>((int)ProtocolId.Server.SShowBoxItemMsg940, HandleSShowBoxItemMsg940);
+            ATPackage.Instance.RegistResponseCallback<re.SChangeSceneOkResultMsg954>((int)ProtocolId.Server.SChangeSceneOkResultMsg954, HandleChangeSceneFinish);
             // This is a C# event, not a message registration. Because it sits outside any guard,
             // every call of Create adds another OnDeviceLevelChange entry to the event.
             PerformanceDeviceManager.GetInstance().EventLevelChange += OnDeviceLevelChange;
             // The charge reply, the VIP exp refresh, the recharge info and the recharge success
             // handlers all follow here. Each one is bound to its own message id.
-            ATPackage.Instance.RegistResponseCallback<re.SRoleRechargeResultMsg1076>((int)re.OperateResponseMessageID_1076.MSG1076, HandleReqChargeInfo);
-            ATPackage.Instance.RegistResponseCallback<re.SVIPExpRefreshMsg1181>((int)re.OperateResponseMessageID_1181.MSG1181, HandleChangeRoleVIPinfo);
-            ATPackage.Instance.RegistResponseCallback<re.SRechargeInfoMsg1178>((int)re.OperateResponseMessageID_1178.MSG1178, ReciveTheMsg1178);
-            ATPackage.Instance.RegistResponseCallback<re.SRechargeSuccessMsg1197>((int)re.OperateResponseMessageID_1197.MSG1197, ReciveTheSRechargeSuccessMsg1197);
-            ATPackage.Instance.RegistResponseCallback<re.SUpdateFirstRechargeInfoMsg1306>((int)re.OperateResponseMessageID_1306.MSG1306, OnUpdateFirstRechargeState);
-            ATPackage.Instance.RegistResponseCallback<re.BRoleChangeAvatarToOtherSpriteMsg1386>((int)re.OperateResponseMessageID_1386.MSG1386, HandleRoleChangeAvatarToOtherSpriteMsg);
-            ATPackage.Instance.RegistResponseCallback<re.SMyDragonGroupMajorInfoMsg1406>((int)re.OperateResponseMessageID_1406.MSG1406, HandleSMyDragonGroupMajorInfoMsg1406);
-            ATPackage.Instance.RegistResponseCallback<re.SUpdateDragonGroupExpMsg1540>((int)re.OperateResponseMessageID_1540.MSG1540, HandleSUpdateDragonGroupExpMsg1540);
-            ATPackage.Instance.RegistResponseCallback<re.SSendPhoneSellGiftMsg1522>((int)re.OperateResponseMessageID_1522.MSG1522, OnRecievePhoneSellMsg);
-            ATPackage.Instance.RegistResponseCallback<re.SBuyPhoneSellGift1524>((int)re.OperateResponseMessageID_1524.MSG1524, OnRecieveBuyPhoneSellResult);
-            ATPackage.Instance.RegistResponseCallback<re.SSendPeakProintInfoMsg1504>((int)re.OperateResponseMessageID_1504.MSG1504, HandlePeakPointInfo);
-            ATPackage.Instance.RegistResponseCallback<re.SRoleChangeNameResultMsg1556>((int)re.OperateResponseMessageID_1556.MSG1556, HandleChangeRoleName);
-            ATPackage.Instance.RegistResponseCallback<re.SRspUpdateGuideInfo1778>((int)re.OperateResponseMessageID_1778.MSG1778, HandleUpdateAppInfo);
-            ATPackage.Instance.RegistResponseCallback<re.SMakePeakLight1779>((int)re.OperateResponseMessageID_1779.MSG1779, HandleUpdateAppState);
+            ATPackage.Instance.RegistResponseCallback<re.SRoleRechargeResultMsg1076>((int)ProtocolId.Server.SRoleRechargeResultMsg1076, HandleReqChargeInfo);
+            ATPackage.Instance.RegistResponseCallback<re.SVIPExpRefreshMsg1181>((int)ProtocolId.Server.SVIPExpRefreshMsg1181, HandleChangeRoleVIPinfo);
+            ATPackage.Instance.RegistResponseCallback<re.SRechargeInfoMsg1178>((int)ProtocolId.Server.SRechargeInfoMsg1178, ReciveTheMsg1178);
+            ATPackage.Instance.RegistResponseCallback<re.SRechargeSuccessMsg1197>((int)ProtocolId.Server.SRechargeSuccessMsg1197, ReciveTheSRechargeSuccessMsg1197);
+            ATPackage.Instance.RegistResponseCallback<re.SUpdateFirstRechargeInfoMsg1306>((int)ProtocolId.Server.SUpdateFirstRechargeInfoMsg1306, OnUpdateFirstRechargeState);
+            ATPackage.Instance.RegistResponseCallback<re.BRoleChangeAvatarToOtherSpriteMsg1386>((int)ProtocolId.Server.BRoleChangeAvatarToOtherSpriteMsg1386, HandleRoleChangeAvatarToOtherSpriteMsg);
+            ATPackage.Instance.RegistResponseCallback<re.SMyDragonGroupMajorInfoMsg1406>((int)ProtocolId.Server.SMyDragonGroupMajorInfoMsg1406, HandleSMyDragonGroupMajorInfoMsg1406);
+            ATPackage.Instance.RegistResponseCallback<re.SUpdateDragonGroupExpMsg1540>((int)ProtocolId.Server.SUpdateDragonGroupExpMsg1540, HandleSUpdateDragonGroupExpMsg1540);
+            ATPackage.Instance.RegistResponseCallback<re.SSendPhoneSellGiftMsg1522>((int)ProtocolId.Server.SSendPhoneSellGiftMsg1522, OnRecievePhoneSellMsg);
+            ATPackage.Instance.RegistResponseCallback<re.SBuyPhoneSellGift1524>((int)ProtocolId.Server.SBuyPhoneSellGift1524, OnRecieveBuyPhoneSellResult);
+            ATPackage.Instance.RegistResponseCallback<re.SSendPeakProintInfoMsg1504>((int)ProtocolId.Server.SSendPeakProintInfoMsg1504, HandlePeakPointInfo);
+            ATPackage.Instance.RegistResponseCallback<re.SRoleChangeNameResultMsg1556>((int)ProtocolId.Server.SRoleChangeNameResultMsg1556, HandleChangeRoleName);
+            ATPackage.Instance.RegistResponseCallback<re.SRspUpdateGuideInfo1778>((int)ProtocolId.Server.SRspUpdateGuideInfo1778, HandleUpdateAppInfo);
+            ATPackage.Instance.RegistResponseCallback<re.SMakePeakLight1779>((int)ProtocolId.Server.SMakePeakLight1779, HandleUpdateAppState);
 
             // The skill-arm slot, upgrade, fuse, light-up and decompose results are registered as
             // one block. The slot-info and skill-bag-info messages after them complete the same
             // feature.
-            ATPackage.Instance.RegistResponseCallback<re.SRequestAddSlotPositionItemIdResultMsg1791>((int)re.OperateResponseMessageID_1791.MSG1791, HandelAddSlotPositionItemIdResultMsg);
-            ATPackage.Instance.RegistResponseCallback<re.SRequestUpLevelArmResultMsg1793>((int)re.OperateResponseMessageID_1793.MSG1793, HandleUpLevelArmResultMsg);
-            ATPackage.Instance.RegistResponseCallback<re.SRequestFuseArmResultMsg1795>((int)re.OperateResponseMessageID_1795.MSG1795, HandleFuseArmResultMsg);
-            ATPackage.Instance.RegistResponseCallback<re.SRequestLightUpByTypeResultMsg1797>((int)re.OperateResponseMessageID_1797.MSG1797, HandleLightUpByTypeResultMsg);
-            ATPackage.Instance.RegistResponseCallback<re.SRequestEecomposeArmResultMsg1801>((int)re.OperateResponseMessageID_1801.MSG1801, HandleEecomposeArmResultMsg);
+            ATPackage.Instance.RegistResponseCallback<re.SRequestAddSlotPositionItemIdResultMsg1791>((int)ProtocolId.Server.SRequestAddSlotPositionItemIdResultMsg1791, HandelAddSlotPositionItemIdResultMsg);
+            ATPackage.Instance.RegistResponseCallback<re.SRequestUpLevelArmResultMsg1793>((int)ProtocolId.Server.SRequestUpLevelArmResultMsg1793, HandleUpLevelArmResultMsg);
+            ATPackage.Instance.RegistResponseCallback<re.SRequestFuseArmResultMsg1795>((int)ProtocolId.Server.SRequestFuseArmResultMsg1795, HandleFuseArmResultMsg);
+            ATPackage.Instance.RegistResponseCallback<re.SRequestLightUpByTypeResultMsg1797>((int)ProtocolId.Server.SRequestLightUpByTypeResultMsg1797, HandleLightUpByTypeResultMsg);
+            ATPackage.Instance.RegistResponseCallback<re.SRequestEecomposeArmResultMsg1801>((int)ProtocolId.Server.SRequestEecomposeArmResultMsg1801, HandleEecomposeArmResultMsg);
             
-            ATPackage.Instance.RegistResponseCallback<re.SSkillArmSlotInfoMsg1802>((int)re.OperateResponseMessageID_1802.MSG1802, HandleSkillArmSlotInfoMsg);
-            ATPackage.Instance.RegistResponseCallback<re.SSkillBagInfoMsg1803>((int)re.OperateResponseMessageID_1803.MSG1803, HandleSkillBagInfoMsg);
+            ATPackage.Instance.RegistResponseCallback<re.SSkillArmSlotInfoMsg1802>((int)ProtocolId.Server.SSkillArmSlotInfoMsg1802, HandleSkillArmSlotInfoMsg);
+            ATPackage.Instance.RegistResponseCallback<re.SSkillBagInfoMsg1803>((int)ProtocolId.Server.SSkillBagInfoMsg1803, HandleSkillBagInfoMsg);
 
-            ATPackage.Instance.RegistResponseCallback<re.STurnJobConditionInfoMsg1984>((int)re.OperateResponseMessageID_1984.MSG1984, HandleTurnJobInfo);
-            ATPackage.Instance.RegistResponseCallback<re.STurnJobResultMsg1899>((int)re.OperateResponseMessageID_1899.MSG1899, HandleTurnJobResult);
+            ATPackage.Instance.RegistResponseCallback<re.STurnJobConditionInfoMsg1984>((int)ProtocolId.Server.STurnJobConditionInfoMsg1984, HandleTurnJobInfo);
+            ATPackage.Instance.RegistResponseCallback<re.STurnJobResultMsg1899>((int)ProtocolId.Server.STurnJobResultMsg1899, HandleTurnJobResult);
 
-            ATPackage.Instance.RegistResponseCallback<re.SOneKeySweepMsg2043>((int)re.OperateResponseMessageID_2043.MSG2043, HandleOneKeySweepInfo);
+            ATPackage.Instance.RegistResponseCallback<re.SOneKeySweepMsg2043>((int)ProtocolId.Server.SOneKeySweepMsg2043, HandleOneKeySweepInfo);
             
-            ATPackage.Instance.RegistResponseCallback<re.SGetNormalTranscriptResultMsg2329>((int)re.OperateResponseMessageID_2329.MSG2329, HandleNormalTranscriptResult);
+            ATPackage.Instance.RegistResponseCallback<re.SGetNormalTranscriptResultMsg2329>((int)ProtocolId.Server.SGetNormalTranscriptResultMsg2329, HandleNormalTranscriptResult);
             
-            ATPackage.Instance.RegistResponseCallback<re.SFirstRechargeCountdown2532>((int)re.OperateResponseMessageID_2532.MSG2532, HandleSFirstRechargeCountdown2532);
+            ATPackage.Instance.RegistResponseCallback<re.SFirstRechargeCountdown2532>((int)ProtocolId.Server.SFirstRechargeCountdown2532, HandleSFirstRechargeCountdown2532);
 
             //头像框和聊天气泡
-            ATPackage.Instance.RegistResponseCallback<re.SHeadFrameOverTimeOrAddMsgResult2714>((int)re.OperateResponseMessageID_2714.MSG2714, HandleSHeadFrameOverTimeOrAddMsgResult2714);	// 头像框获取 增加消失
-            ATPackage.Instance.RegistResponseCallback<re.SResponeHeadFrameList2716>((int)re.OperateResponseMessageID_2716.MSG2716, HandleSResponeHeadFrameList2716);	// 头像框列表
-            ATPackage.Instance.RegistResponseCallback<re.SChatPopOverTimeOrAddMsgResult2718>((int)re.OperateResponseMessageID_2718.MSG2718, HandleSChatPopOverTimeOrAddMsgResult2718);	// 气泡获取 增加消失
-            ATPackage.Instance.RegistResponseCallback<re.SResponeChatPopList2720>((int)re.OperateResponseMessageID_2720.MSG2720, HandleSResponeChatPopList2720);					// 气泡列表
-            ATPackage.Instance.RegistResponseCallback<re.SHeadFrameEquipMsgResult2723>((int)re.OperateResponseMessageID_2723.MSG2723, HandleSHeadFrameEquipMsgResult2723);		// 头像框装备
-            ATPackage.Instance.RegistResponseCallback<re.SChatPopEquipMsgResult2725>((int)re.OperateResponseMessageID_2725.MSG2725, HandleSChatPopEquipMsgResult2725);			// 聊天气泡装备
+            ATPackage.Instance.RegistResponseCallback<re.SHeadFrameOverTimeOrAddMsgResult2714>((int)ProtocolId.Server.SHeadFrameOverTimeOrAddMsgResult2714, HandleSHeadFrameOverTimeOrAddMsgResult2714);	// 头像框获取 增加消失
+            ATPackage.Instance.RegistResponseCallback<re.SResponeHeadFrameList2716>((int)ProtocolId.Server.SResponeHeadFrameList2716, HandleSResponeHeadFrameList2716);	// 头像框列表
+            ATPackage.Instance.RegistResponseCallback<re.SChatPopOverTimeOrAddMsgResult2718>((int)ProtocolId.Server.SChatPopOverTimeOrAddMsgResult2718, HandleSChatPopOverTimeOrAddMsgResult2718);	// 气泡获取 增加消失
+            ATPackage.Instance.RegistResponseCallback<re.SResponeChatPopList2720>((int)ProtocolId.Server.SResponeChatPopList2720, HandleSResponeChatPopList2720);					// 气泡列表
+            ATPackage.Instance.RegistResponseCallback<re.SHeadFrameEquipMsgResult2723>((int)ProtocolId.Server.SHeadFrameEquipMsgResult2723, HandleSHeadFrameEquipMsgResult2723);		// 头像框装备
+            ATPackage.Instance.RegistResponseCallback<re.SChatPopEquipMsgResult2725>((int)ProtocolId.Server.SChatPopEquipMsgResult2725, HandleSChatPopEquipMsgResult2725);			// 聊天气泡装备
 
             // The skill plan messages are registered as a group: plan update, position change,
             // hexagram plan use and the full plan list.
-            ATPackage.Instance.RegistResponseCallback<re.SUpdateSkillPlanMsg2729>((int)re.OperateResponseMessageID_2729.MSG2729, HandleSUpdateSkillPlanMsg2729);
-            ATPackage.Instance.RegistResponseCallback<re.SChangeSkillPlanPositionResultMsg2731>((int)re.OperateResponseMessageID_2731.MSG2731, HandleSChangeSkillPlanPositionResultMsg2731);
-            ATPackage.Instance.RegistResponseCallback<re.SSkillHexagramsPlanUseResultMsg2733>((int)re.OperateResponseMessageID_2733.MSG2733, HandleSSkillHexagramsPlanUseResultMsg2733);
-            ATPackage.Instance.RegistResponseCallback<re.SRoleSkillPlanMsg2734>((int)re.OperateResponseMessageID_2734.MSG2734, HandleSRoleSkillPlanMsg2734);
+            ATPackage.Instance.RegistResponseCallback<re.SUpdateSkillPlanMsg2729>((int)ProtocolId.Server.SUpdateSkillPlanMsg2729, HandleSUpdateSkillPlanMsg2729);
+            ATPackage.Instance.RegistResponseCallback<re.SChangeSkillPlanPositionResultMsg2731>((int)ProtocolId.Server.SChangeSkillPlanPositionResultMsg2731, HandleSChangeSkillPlanPositionResultMsg2731);
+            ATPackage.Instance.RegistResponseCallback<re.SSkillHexagramsPlanUseResultMsg2733>((int)ProtocolId.Server.SSkillHexagramsPlanUseResultMsg2733, HandleSSkillHexagramsPlanUseResultMsg2733);
+            ATPackage.Instance.RegistResponseCallback<re.SRoleSkillPlanMsg2734>((int)ProtocolId.Server.SRoleSkillPlanMsg2734, HandleSRoleSkillPlanMsg2734);
 
             //新版VIP 领取VIP日常礼包
-            ATPackage.Instance.RegistResponseCallback<re.SVIPDailyReward1184>((int)re.OperateResponseMessageID_1184.MSG1184, HandleSVIPDailyReward1184);
+            ATPackage.Instance.RegistResponseCallback<re.SVIPDailyReward1184>((int)ProtocolId.Server.SVIPDailyReward1184, HandleSVIPDailyReward1184);
             
             //### 网络消息注册结束
 

@@ -29,16 +29,16 @@ namespace RENLABEX.Game
         {
             m_aUnionLogic = aLogic;
             m_iMoudlePlay = aLogic.MoudlePlay;
-            ATPackage.Instance.RegistResponseCallback<message.SRspUnionInstanceList1915>((ushort)RENLABEX.Net.MSG.NetCode.SRspUnionInstanceList1915, HandleUnionInstanceList);
-            ATPackage.Instance.RegistResponseCallback<message.SRspUnionInstanceDetail1917>((ushort)RENLABEX.Net.MSG.NetCode.SRspUnionInstanceDetail1917, HandleUnionInstanceDetail);
-            ATPackage.Instance.RegistResponseCallback<message.SReceiveUnionInstanceReward1919>((ushort)RENLABEX.Net.MSG.NetCode.SReceiveUnionInstanceReward1919, HandleReceiveUnionInstanceRewardResult);
-            ATPackage.Instance.RegistResponseCallback<message.SUnionInstanceEmbolden1921>((ushort)RENLABEX.Net.MSG.NetCode.SUnionInstanceEmbolden1921, HandleUnionInstanceEmbolden);
-            ATPackage.Instance.RegistResponseCallback<message.SUnionInstanceBossHpMsg1922>((ushort)RENLABEX.Net.MSG.NetCode.SUnionInstanceBossHpMsg1922, HandleUnionInstanceBossHpMsg);
-            ATPackage.Instance.RegistResponseCallback<message.SRspUnionInstanceProcessList1924>((ushort)RENLABEX.Net.MSG.NetCode.SRspUnionInstanceProcessList1924, HandleUnionInstanceProcessList);
-            ATPackage.Instance.RegistResponseCallback<message.SRspUnionInstanceHurtList1926>((ushort)RENLABEX.Net.MSG.NetCode.SRspUnionInstanceHurtList1926, HandleUnionInstanceHurtList);
-            ATPackage.Instance.RegistResponseCallback<message.SUnionInstanceEndMsg1927>((ushort)RENLABEX.Net.MSG.NetCode.SUnionInstanceEndMsg1927, HandleSUnionInstanceEndMsg);
-            ATPackage.Instance.RegistResponseCallback<message.SEnterUnionInstance1928>((ushort)RENLABEX.Net.MSG.NetCode.SEnterUnionInstance1928, HandleSEnterUnionInstanceMsg);
-            ATPackage.Instance.RegistResponseCallback<message.SKillUnionInstanceBossMsg1964>((ushort)RENLABEX.Net.MSG.NetCode.SKillUnionInstanceBossMsg1964, HandleKillUnionInstanceBossMsg);
+            ATPackage.Instance.RegistResponseCallback<message.SRspUnionInstanceList1915>((ushort)ProtocolId.Server.SRspUnionInstanceList1915, HandleUnionInstanceList);
+            ATPackage.Instance.RegistResponseCallback<message.SRspUnionInstanceDetail1917>((ushort)ProtocolId.Server.SRspUnionInstanceDetail1917, HandleUnionInstanceDetail);
+            ATPackage.Instance.RegistResponseCallback<message.SReceiveUnionInstanceReward1919>((ushort)ProtocolId.Server.SReceiveUnionInstanceReward1919, HandleReceiveUnionInstanceRewardResult);
+            ATPackage.Instance.RegistResponseCallback<message.SUnionInstanceEmbolden1921>((ushort)ProtocolId.Server.SUnionInstanceEmbolden1921, HandleUnionInstanceEmbolden);
+            ATPackage.Instance.RegistResponseCallback<message.SUnionInstanceBossHpMsg1922>((ushort)ProtocolId.Server.SUnionInstanceBossHpMsg1922, HandleUnionInstanceBossHpMsg);
+            ATPackage.Instance.RegistResponseCallback<message.SRspUnionInstanceProcessList1924>((ushort)ProtocolId.Server.SRspUnionInstanceProcessList1924, HandleUnionInstanceProcessList);
+            ATPackage.Instance.RegistResponseCallback<message.SRspUnionInstanceHurtList1926>((ushort)ProtocolId.Server.SRspUnionInstanceHurtList1926, HandleUnionInstanceHurtList);
+            ATPackage.Instance.RegistResponseCallback<message.SUnionInstanceEndMsg1927>((ushort)ProtocolId.Server.SUnionInstanceEndMsg1927, HandleSUnionInstanceEndMsg);
+            ATPackage.Instance.RegistResponseCallback<message.SEnterUnionInstance1928>((ushort)ProtocolId.Server.SEnterUnionInstance1928, HandleSEnterUnionInstanceMsg);
+            ATPackage.Instance.RegistResponseCallback<message.SKillUnionInstanceBossMsg1964>((ushort)ProtocolId.Server.SKillUnionInstanceBossMsg1964, HandleKillUnionInstanceBossMsg);
         }
 
         /// <summary>
@@ -47,16 +47,16 @@ namespace RENLABEX.Game
         /// </summary>
         public void Release()
         {
-            ATPackage.Instance.UnregistResponseCallBack<message.SRspUnionInstanceList1915>((ushort)RENLABEX.Net.MSG.NetCode.SRspUnionInstanceList1915, HandleUnionInstanceList);
-            ATPackage.Instance.UnregistResponseCallBack<message.SRspUnionInstanceDetail1917>((ushort)RENLABEX.Net.MSG.NetCode.SRspUnionInstanceDetail1917, HandleUnionInstanceDetail);
-            ATPackage.Instance.UnregistResponseCallBack<message.SReceiveUnionInstanceReward1919>((ushort)RENLABEX.Net.MSG.NetCode.SReceiveUnionInstanceReward1919, HandleReceiveUnionInstanceRewardResult);
-            ATPackage.Instance.UnregistResponseCallBack<message.SUnionInstanceEmbolden1921>((ushort)RENLABEX.Net.MSG.NetCode.SUnionInstanceEmbolden1921, HandleUnionInstanceEmbolden);
-            ATPackage.Instance.UnregistResponseCallBack<message.SUnionInstanceBossHpMsg1922>((ushort)RENLABEX.Net.MSG.NetCode.SUnionInstanceBossHpMsg1922, HandleUnionInstanceBossHpMsg);
-            ATPackage.Instance.UnregistResponseCallBack<message.SRspUnionInstanceProcessList1924>((ushort)RENLABEX.Net.MSG.NetCode.SRspUnionInstanceProcessList1924, HandleUnionInstanceProcessList);
-            ATPackage.Instance.UnregistResponseCallBack<message.SRspUnionInstanceHurtList1926>((ushort)RENLABEX.Net.MSG.NetCode.SRspUnionInstanceHurtList1926, HandleUnionInstanceHurtList);
-            ATPackage.Instance.UnregistResponseCallBack<message.SUnionInstanceEndMsg1927>((ushort)RENLABEX.Net.MSG.NetCode.SUnionInstanceEndMsg1927, HandleSUnionInstanceEndMsg);
-            ATPackage.Instance.UnregistResponseCallBack<message.SEnterUnionInstance1928>((ushort)RENLABEX.Net.MSG.NetCode.SEnterUnionInstance1928, HandleSEnterUnionInstanceMsg);
-            ATPackage.Instance.UnregistResponseCallBack<message.SKillUnionInstanceBossMsg1964>((ushort)RENLABEX.Net.MSG.NetCode.SKillUnionInstanceBossMsg1964, HandleKillUnionInstanceBossMsg);
+            ATPackage.Instance.UnregistResponseCallBack<message.SRspUnionInstanceList1915>((ushort)ProtocolId.Server.SRspUnionInstanceList1915, HandleUnionInstanceList);
+            ATPackage.Instance.UnregistResponseCallBack<message.SRspUnionInstanceDetail1917>((ushort)ProtocolId.Server.SRspUnionInstanceDetail1917, HandleUnionInstanceDetail);
+            ATPackage.Instance.UnregistResponseCallBack<message.SReceiveUnionInstanceReward1919>((ushort)ProtocolId.Server.SReceiveUnionInstanceReward1919, HandleReceiveUnionInstanceRewardResult);
+            ATPackage.Instance.UnregistResponseCallBack<message.SUnionInstanceEmbolden1921>((ushort)ProtocolId.Server.SUnionInstanceEmbolden1921, HandleUnionInstanceEmbolden);
+            ATPackage.Instance.UnregistResponseCallBack<message.SUnionInstanceBossHpMsg1922>((ushort)ProtocolId.Server.SUnionInstanceBossHpMsg1922, HandleUnionInstanceBossHpMsg);
+            ATPackage.Instance.UnregistResponseCallBack<message.SRspUnionInstanceProcessList1924>((ushort)ProtocolId.Server.SRspUnionInstanceProcessList1924, HandleUnionInstanceProcessList);
+            ATPackage.Instance.UnregistResponseCallBack<message.SRspUnionInstanceHurtList1926>((ushort)ProtocolId.Server.SRspUnionInstanceHurtList1926, HandleUnionInstanceHurtList);
+            ATPackage.Instance.UnregistResponseCallBack<message.SUnionInstanceEndMsg1927>((ushort)ProtocolId.Server.SUnionInstanceEndMsg1927, HandleSUnionInstanceEndMsg);
+            ATPackage.Instance.UnregistResponseCallBack<message.SEnterUnionInstance1928>((ushort)ProtocolId.Server.SEnterUnionInstance1928, HandleSEnterUnionInstanceMsg);
+            ATPackage.Instance.UnregistResponseCallBack<message.SKillUnionInstanceBossMsg1964>((ushort)ProtocolId.Server.SKillUnionInstanceBossMsg1964, HandleKillUnionInstanceBossMsg);
 
             // Only the hurt rank and detail windows are closed here; the other window logic
             // objects are kept.

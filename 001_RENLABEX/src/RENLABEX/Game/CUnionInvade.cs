@@ -293,22 +293,22 @@ namespace RENLABEX.Game{
         /// </summary>
         public CUnionInvade(CLogicUnion alogic) {
             m_aUnionLogic = alogic;
-            ATPackage.Instance.RegistResponseCallback<SJoinInvadeResultMsg1418>((int)MsgID.Smsg_JoinInvade_Result, HandleJoinInvadeResultMsg);
-            ATPackage.Instance.RegistResponseCallback<SUpdateInvadeInfoMsg1419>((int)MsgID.SMsg_UpdateInvadeInfo, HandleUpdateInvadeInfoMsg);
-            ATPackage.Instance.RegistResponseCallback<SInvadeEndMsg1420>((int)MsgID.SMsg_InvadeEnd, HandleInvadeEndMsg);
-            ATPackage.Instance.RegistResponseCallback<SInvadeSkillResultMsg1422>((int)MsgID.SMsg_InvadeSkillResult, HandleInvadeSkillResultMsg);
-            ATPackage.Instance.RegistResponseCallback<SEnterInvadeWorldMsg1423>((int)MsgID.SMsg_EnterInvadeWorld, HandleEnterInvadeWorldMsg);
-            ATPackage.Instance.RegistResponseCallback<BGuardSkillResultMsg1425>((int)MsgID.SMsg_GuardSkillResult, HandleGuardSkillResultMsg);
-            ATPackage.Instance.RegistResponseCallback<SBeInvadeUnionResultMsg1427>((int)MsgID.SMsg_BeInvadeUnionResult, HandleInvadeUnionInfoMsg);
-            ATPackage.Instance.RegistResponseCallback<BUpdateInvadeBossInfoMsg1428>((int)MsgID.SMsg_UpdateInvadeBossInfo, HandleUpdateInvadeBossInfoMsg);
-            ATPackage.Instance.RegistResponseCallback<SAboutOpenUnionInvadeMsg1429>((int)MsgID.SMsg_AboutOpenUnionInvade, HandleAboutOpenUnionInvadeMsg);
-            ATPackage.Instance.RegistResponseCallback<SEnterBossFightMsg1434>((int)MsgID.SMsg_EnterBossFight, HandleEnterBossFightMsg);
+            ATPackage.Instance.RegistResponseCallback<SJoinInvadeResultMsg1418>((int)ProtocolId.Server.SJoinInvadeResultMsg1418, HandleJoinInvadeResultMsg);
+            ATPackage.Instance.RegistResponseCallback<SUpdateInvadeInfoMsg1419>((int)ProtocolId.Server.SUpdateInvadeInfoMsg1419, HandleUpdateInvadeInfoMsg);
+            ATPackage.Instance.RegistResponseCallback<SInvadeEndMsg1420>((int)ProtocolId.Server.SInvadeEndMsg1420, HandleInvadeEndMsg);
+            ATPackage.Instance.RegistResponseCallback<SInvadeSkillResultMsg1422>((int)ProtocolId.Server.SInvadeSkillResultMsg1422, HandleInvadeSkillResultMsg);
+            ATPackage.Instance.RegistResponseCallback<SEnterInvadeWorldMsg1423>((int)ProtocolId.Server.SEnterInvadeWorldMsg1423, HandleEnterInvadeWorldMsg);
+            ATPackage.Instance.RegistResponseCallback<BGuardSkillResultMsg1425>((int)ProtocolId.Server.BGuardSkillResultMsg1425, HandleGuardSkillResultMsg);
+            ATPackage.Instance.RegistResponseCallback<SBeInvadeUnionResultMsg1427>((int)ProtocolId.Server.SBeInvadeUnionResultMsg1427, HandleInvadeUnionInfoMsg);
+            ATPackage.Instance.RegistResponseCallback<BUpdateInvadeBossInfoMsg1428>((int)ProtocolId.Server.BUpdateInvadeBossInfoMsg1428, HandleUpdateInvadeBossInfoMsg);
+            ATPackage.Instance.RegistResponseCallback<SAboutOpenUnionInvadeMsg1429>((int)ProtocolId.Server.SAboutOpenUnionInvadeMsg1429, HandleAboutOpenUnionInvadeMsg);
+            ATPackage.Instance.RegistResponseCallback<SEnterBossFightMsg1434>((int)ProtocolId.Server.SEnterBossFightMsg1434, HandleEnterBossFightMsg);
             // Both skill-result types share the name HandleInvadeSkillResultMsg, and overloading
             // picks the boss-contend version for message 1436.
-            ATPackage.Instance.RegistResponseCallback<SInvadeSkillResultMsg1436>((int)MsgID.SMsg_BossFightSkillResult, HandleInvadeSkillResultMsg);
-            ATPackage.Instance.RegistResponseCallback<BUpdateFightBossInfoMsg1437>((int)MsgID.SMsg_UpdateFightBossInfo, HandleUpdateFightBossInfoMsg);
-            ATPackage.Instance.RegistResponseCallback<SUpdateFightRankInfoMsg1438>((int)MsgID.SMsg_UpdateFightRankInfo, HandleUpdateFightRankInfoMsg);
-            ATPackage.Instance.RegistResponseCallback<SInvadeEndMsg1439>((int)MsgID.SMsg_BossFightEnd, HandleInvadeEndMsg1439);
+            ATPackage.Instance.RegistResponseCallback<SInvadeSkillResultMsg1436>((int)ProtocolId.Server.SInvadeSkillResultMsg1436, HandleInvadeSkillResultMsg);
+            ATPackage.Instance.RegistResponseCallback<BUpdateFightBossInfoMsg1437>((int)ProtocolId.Server.BUpdateFightBossInfoMsg1437, HandleUpdateFightBossInfoMsg);
+            ATPackage.Instance.RegistResponseCallback<SUpdateFightRankInfoMsg1438>((int)ProtocolId.Server.SUpdateFightRankInfoMsg1438, HandleUpdateFightRankInfoMsg);
+            ATPackage.Instance.RegistResponseCallback<SInvadeEndMsg1439>((int)ProtocolId.Server.SInvadeEndMsg1439, HandleInvadeEndMsg1439);
             m_iMoudlePlay.EventChangingMap += EventChangeMap;
             m_iMoudlePlay.World.EventRefreshInMirrorState += EventEnterMirror;
         }
@@ -318,20 +318,20 @@ namespace RENLABEX.Game{
         /// hidden keeps its instance. The boss-logic window is never closed here.
         /// </summary>
         public void Release() {
-            ATPackage.Instance.UnregistResponseCallBack<SJoinInvadeResultMsg1418>((int)MsgID.Smsg_JoinInvade_Result, HandleJoinInvadeResultMsg);
-            ATPackage.Instance.UnregistResponseCallBack<SUpdateInvadeInfoMsg1419>((int)MsgID.SMsg_UpdateInvadeInfo, HandleUpdateInvadeInfoMsg);
-            ATPackage.Instance.UnregistResponseCallBack<SInvadeEndMsg1420>((int)MsgID.SMsg_InvadeEnd, HandleInvadeEndMsg);
-            ATPackage.Instance.UnregistResponseCallBack<SInvadeSkillResultMsg1422>((int)MsgID.SMsg_InvadeSkillResult, HandleInvadeSkillResultMsg);
-            ATPackage.Instance.UnregistResponseCallBack<SEnterInvadeWorldMsg1423>((int)MsgID.SMsg_EnterInvadeWorld, HandleEnterInvadeWorldMsg);
-            ATPackage.Instance.UnregistResponseCallBack<BGuardSkillResultMsg1425>((int)MsgID.SMsg_GuardSkillResult, HandleGuardSkillResultMsg);
-            ATPackage.Instance.UnregistResponseCallBack<SBeInvadeUnionResultMsg1427>((int)MsgID.SMsg_BeInvadeUnionResult, HandleInvadeUnionInfoMsg);
-            ATPackage.Instance.UnregistResponseCallBack<BUpdateInvadeBossInfoMsg1428>((int)MsgID.SMsg_UpdateInvadeBossInfo, HandleUpdateInvadeBossInfoMsg);
-            ATPackage.Instance.UnregistResponseCallBack<SAboutOpenUnionInvadeMsg1429>((int)MsgID.SMsg_AboutOpenUnionInvade, HandleAboutOpenUnionInvadeMsg);
-            ATPackage.Instance.UnregistResponseCallBack<SEnterBossFightMsg1434>((int)MsgID.SMsg_EnterBossFight, HandleEnterBossFightMsg);
-            ATPackage.Instance.UnregistResponseCallBack<SInvadeSkillResultMsg1436>((int)MsgID.SMsg_BossFightSkillResult, HandleInvadeSkillResultMsg);
-            ATPackage.Instance.UnregistResponseCallBack<BUpdateFightBossInfoMsg1437>((int)MsgID.SMsg_UpdateFightBossInfo, HandleUpdateFightBossInfoMsg);
-            ATPackage.Instance.UnregistResponseCallBack<SUpdateFightRankInfoMsg1438>((int)MsgID.SMsg_UpdateFightRankInfo, HandleUpdateFightRankInfoMsg);
-            ATPackage.Instance.UnregistResponseCallBack<SInvadeEndMsg1439>((int)MsgID.SMsg_BossFightEnd, HandleInvadeEndMsg1439);
+            ATPackage.Instance.UnregistResponseCallBack<SJoinInvadeResultMsg1418>((int)ProtocolId.Server.SJoinInvadeResultMsg1418, HandleJoinInvadeResultMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SUpdateInvadeInfoMsg1419>((int)ProtocolId.Server.SUpdateInvadeInfoMsg1419, HandleUpdateInvadeInfoMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SInvadeEndMsg1420>((int)ProtocolId.Server.SInvadeEndMsg1420, HandleInvadeEndMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SInvadeSkillResultMsg1422>((int)ProtocolId.Server.SInvadeSkillResultMsg1422, HandleInvadeSkillResultMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SEnterInvadeWorldMsg1423>((int)ProtocolId.Server.SEnterInvadeWorldMsg1423, HandleEnterInvadeWorldMsg);
+            ATPackage.Instance.UnregistResponseCallBack<BGuardSkillResultMsg1425>((int)ProtocolId.Server.BGuardSkillResultMsg1425, HandleGuardSkillResultMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SBeInvadeUnionResultMsg1427>((int)ProtocolId.Server.SBeInvadeUnionResultMsg1427, HandleInvadeUnionInfoMsg);
+            ATPackage.Instance.UnregistResponseCallBack<BUpdateInvadeBossInfoMsg1428>((int)ProtocolId.Server.BUpdateInvadeBossInfoMsg1428, HandleUpdateInvadeBossInfoMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SAboutOpenUnionInvadeMsg1429>((int)ProtocolId.Server.SAboutOpenUnionInvadeMsg1429, HandleAboutOpenUnionInvadeMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SEnterBossFightMsg1434>((int)ProtocolId.Server.SEnterBossFightMsg1434, HandleEnterBossFightMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SInvadeSkillResultMsg1436>((int)ProtocolId.Server.SInvadeSkillResultMsg1436, HandleInvadeSkillResultMsg);
+            ATPackage.Instance.UnregistResponseCallBack<BUpdateFightBossInfoMsg1437>((int)ProtocolId.Server.BUpdateFightBossInfoMsg1437, HandleUpdateFightBossInfoMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SUpdateFightRankInfoMsg1438>((int)ProtocolId.Server.SUpdateFightRankInfoMsg1438, HandleUpdateFightRankInfoMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SInvadeEndMsg1439>((int)ProtocolId.Server.SInvadeEndMsg1439, HandleInvadeEndMsg1439);
             if(m_uiUnionInvadeFightLogic != null && m_uiUnionInvadeFightLogic.IsShowing) {
 				m_uiUnionInvadeFightLogic.Close();
 				m_uiUnionInvadeFightLogic = null;

@@ -58,68 +58,68 @@ namespace RENLABEX.Game
         {
             m_aUnionLogic = alogic;
             RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<message.SAdventureSupportRedirectUiInfo997>
-                (message.SAdventureSupportRedirectUiInfo997.ID, HandleUnionAdventureInfo);
+                ((int)RENLABEX.Net.ProtocolId.Server.SAdventureSupportRedirectUiInfo997, HandleUnionAdventureInfo);
             RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<message.SAdventureSupportOrderInfo998>
-                (message.SAdventureSupportOrderInfo998.ID, HandleUnionSupportOrderInfo);
+                ((int)RENLABEX.Net.ProtocolId.Server.SAdventureSupportOrderInfo998, HandleUnionSupportOrderInfo);
             RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<message.SSendNewAdventureSupportOrder1000>
-                (message.SSendNewAdventureSupportOrder1000.ID, HandleUnionNewOrderInfo);
+                ((int)RENLABEX.Net.ProtocolId.Server.SSendNewAdventureSupportOrder1000, HandleUnionNewOrderInfo);
             RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<message.SAcceptAdvenTureSupportResult1002>
-                (message.SAcceptAdvenTureSupportResult1002.ID, HandleAcceptUnionOrderResultInfo);
+                ((int)RENLABEX.Net.ProtocolId.Server.SAcceptAdvenTureSupportResult1002, HandleAcceptUnionOrderResultInfo);
             RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<message.SGiveUpAdventureSupportOrderResult1004>
-                (message.SGiveUpAdventureSupportOrderResult1004.ID, HandleGiveUpUnionOrderResultInfo);
+                ((int)RENLABEX.Net.ProtocolId.Server.SGiveUpAdventureSupportOrderResult1004, HandleGiveUpUnionOrderResultInfo);
             RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<message.SImmediatelySupportResult1006>
-                (message.SImmediatelySupportResult1006.ID, HandleUnionUseResultInfo);
+                ((int)RENLABEX.Net.ProtocolId.Server.SImmediatelySupportResult1006, HandleUnionUseResultInfo);
             RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<message.SCompleteSupportOrderResult1008>
-                (message.SCompleteSupportOrderResult1008.ID, HandleUnionFinishUseResultInfo);
+                ((int)RENLABEX.Net.ProtocolId.Server.SCompleteSupportOrderResult1008, HandleUnionFinishUseResultInfo);
             RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<message.SQuickCompleteOrder1010>
-                (message.SQuickCompleteOrder1010.ID, HandleUnionQuickCompleteOrder);
+                ((int)RENLABEX.Net.ProtocolId.Server.SQuickCompleteOrder1010, HandleUnionQuickCompleteOrder);
             RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<message.SReveiveOrderFinalRewardResult1012>
-                (message.SReveiveOrderFinalRewardResult1012.ID, HandleUnionFinishOrderResultInfo);
+                ((int)RENLABEX.Net.ProtocolId.Server.SReveiveOrderFinalRewardResult1012, HandleUnionFinishOrderResultInfo);
             RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<message.SReqAdvenTureSupportForHelpList1014>
-                (message.SReqAdvenTureSupportForHelpList1014.ID, HandleUnionOrderHelpListInfo);
+                ((int)RENLABEX.Net.ProtocolId.Server.SReqAdvenTureSupportForHelpList1014, HandleUnionOrderHelpListInfo);
             RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<message.SHelpSomeOneOrderResult1016>
-                (message.SHelpSomeOneOrderResult1016.ID, HandleHelpOtherFinishOrderInfo);
+                ((int)RENLABEX.Net.ProtocolId.Server.SHelpSomeOneOrderResult1016, HandleHelpOtherFinishOrderInfo);
             RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<message.SAdvenTureSupportRedPoint1017>
-                (message.SAdvenTureSupportRedPoint1017.ID, HandleUnionOrderRedPointInfo);
+                ((int)RENLABEX.Net.ProtocolId.Server.SAdvenTureSupportRedPoint1017, HandleUnionOrderRedPointInfo);
             RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<message.SAdvenTureForHelp1020>
-                (message.SAdvenTureForHelp1020.ID, HandleSelfHelpCargoInfo);
+                ((int)RENLABEX.Net.ProtocolId.Server.SAdvenTureForHelp1020, HandleSelfHelpCargoInfo);
             RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<message.SSomeHelpAdvenTureOrder1021>
-                (message.SSomeHelpAdvenTureOrder1021.ID, HandleSomeOneHelpOwnerOrderInfo);
+                ((int)RENLABEX.Net.ProtocolId.Server.SSomeHelpAdvenTureOrder1021, HandleSomeOneHelpOwnerOrderInfo);
             RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<message.SOnlineAdvenTureOrderInfo1059>
-                (message.SOnlineAdvenTureOrderInfo1059.ID, HandleUnionOrderCurInfo);
+                ((int)RENLABEX.Net.ProtocolId.Server.SOnlineAdvenTureOrderInfo1059, HandleUnionOrderCurInfo);
         }
         public void Release()
         {
             RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<message.SAdventureSupportRedirectUiInfo997>
-                (message.SAdventureSupportRedirectUiInfo997.ID, HandleUnionAdventureInfo);
+                ((int)RENLABEX.Net.ProtocolId.Server.SAdventureSupportRedirectUiInfo997, HandleUnionAdventureInfo);
             RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<message.SAdventureSupportOrderInfo998>
-                (message.SAdventureSupportOrderInfo998.ID, HandleUnionSupportOrderInfo);
+                ((int)RENLABEX.Net.ProtocolId.Server.SAdventureSupportOrderInfo998, HandleUnionSupportOrderInfo);
             RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<message.SSendNewAdventureSupportOrder1000>
-                (message.SSendNewAdventureSupportOrder1000.ID, HandleUnionNewOrderInfo);
+                ((int)RENLABEX.Net.ProtocolId.Server.SSendNewAdventureSupportOrder1000, HandleUnionNewOrderInfo);
             RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<message.SAcceptAdvenTureSupportResult1002>
-                (message.SAcceptAdvenTureSupportResult1002.ID, HandleAcceptUnionOrderResultInfo);
+                ((int)RENLABEX.Net.ProtocolId.Server.SAcceptAdvenTureSupportResult1002, HandleAcceptUnionOrderResultInfo);
             RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<message.SGiveUpAdventureSupportOrderResult1004>
-                (message.SGiveUpAdventureSupportOrderResult1004.ID, HandleGiveUpUnionOrderResultInfo);
+                ((int)RENLABEX.Net.ProtocolId.Server.SGiveUpAdventureSupportOrderResult1004, HandleGiveUpUnionOrderResultInfo);
             RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<message.SImmediatelySupportResult1006>
-                (message.SImmediatelySupportResult1006.ID, HandleUnionUseResultInfo);
+                ((int)RENLABEX.Net.ProtocolId.Server.SImmediatelySupportResult1006, HandleUnionUseResultInfo);
             RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<message.SCompleteSupportOrderResult1008>
-                (message.SCompleteSupportOrderResult1008.ID, HandleUnionFinishUseResultInfo);
+                ((int)RENLABEX.Net.ProtocolId.Server.SCompleteSupportOrderResult1008, HandleUnionFinishUseResultInfo);
             RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<message.SQuickCompleteOrder1010>
-                (message.SQuickCompleteOrder1010.ID, HandleUnionQuickCompleteOrder);
+                ((int)RENLABEX.Net.ProtocolId.Server.SQuickCompleteOrder1010, HandleUnionQuickCompleteOrder);
             RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<message.SReveiveOrderFinalRewardResult1012>
-                (message.SReveiveOrderFinalRewardResult1012.ID, HandleUnionFinishOrderResultInfo);
+                ((int)RENLABEX.Net.ProtocolId.Server.SReveiveOrderFinalRewardResult1012, HandleUnionFinishOrderResultInfo);
             RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<message.SReqAdvenTureSupportForHelpList1014>
-                (message.SReqAdvenTureSupportForHelpList1014.ID, HandleUnionOrderHelpListInfo);
+                ((int)RENLABEX.Net.ProtocolId.Server.SReqAdvenTureSupportForHelpList1014, HandleUnionOrderHelpListInfo);
             RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<message.SHelpSomeOneOrderResult1016>
-                (message.SHelpSomeOneOrderResult1016.ID, HandleHelpOtherFinishOrderInfo);
+                ((int)RENLABEX.Net.ProtocolId.Server.SHelpSomeOneOrderResult1016, HandleHelpOtherFinishOrderInfo);
             RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<message.SAdvenTureSupportRedPoint1017>
-                (message.SAdvenTureSupportRedPoint1017.ID, HandleUnionOrderRedPointInfo);
+                ((int)RENLABEX.Net.ProtocolId.Server.SAdvenTureSupportRedPoint1017, HandleUnionOrderRedPointInfo);
             RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<message.SAdvenTureForHelp1020>
-                (message.SAdvenTureForHelp1020.ID, HandleSelfHelpCargoInfo);
+                ((int)RENLABEX.Net.ProtocolId.Server.SAdvenTureForHelp1020, HandleSelfHelpCargoInfo);
             RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<message.SSomeHelpAdvenTureOrder1021>
-                (message.SSomeHelpAdvenTureOrder1021.ID, HandleSomeOneHelpOwnerOrderInfo);
+                ((int)RENLABEX.Net.ProtocolId.Server.SSomeHelpAdvenTureOrder1021, HandleSomeOneHelpOwnerOrderInfo);
             RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<message.SOnlineAdvenTureOrderInfo1059>
-                (message.SOnlineAdvenTureOrderInfo1059.ID, HandleUnionOrderCurInfo);
+                ((int)RENLABEX.Net.ProtocolId.Server.SOnlineAdvenTureOrderInfo1059, HandleUnionOrderCurInfo);
         }
 
         /// <summary>

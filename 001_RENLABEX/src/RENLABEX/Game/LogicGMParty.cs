@@ -80,12 +80,12 @@ namespace RENLABEX.Game
 			//------------事件
 			MoudlePlay.EventBattleServer += BattleServer;
 			//网路消息
-			RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<message.BOpenGmWorldQuestionMsg2455>((int)message.MessageId.BOpenGmWorldQuestionMsg2455, HandleGMPartyOpen);
+			RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<message.BOpenGmWorldQuestionMsg2455>((int)RENLABEX.Net.ProtocolId.Server.BOpenGmWorldQuestionMsg2455, HandleGMPartyOpen);
 			// Server messages that drive the quiz: open, close, a new question, and a question
 			// result. Release unregisters the same four.
-			RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<message.SGMWorldQuestionCloseMsg2458>((int)message.MessageId.SGMWorldQuestionCloseMsg2458, HandleGMPartyEnd);
-			RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<message.SGMWorldQuestionContentMsg2456>((int)message.MessageId.SGMWorldQuestionContentMsg2456, HandleGMQuesetionUpdate);
-			RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<message.SGMWorldQuestionResultMsg2457>((int)message.MessageId.SGMWorldQuestionResultMsg2457, HandleGMQuesetionResult);
+			RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<message.SGMWorldQuestionCloseMsg2458>((int)RENLABEX.Net.ProtocolId.Server.SGMWorldQuestionCloseMsg2458, HandleGMPartyEnd);
+			RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<message.SGMWorldQuestionContentMsg2456>((int)RENLABEX.Net.ProtocolId.Server.SGMWorldQuestionContentMsg2456, HandleGMQuesetionUpdate);
+			RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<message.SGMWorldQuestionResultMsg2457>((int)RENLABEX.Net.ProtocolId.Server.SGMWorldQuestionResultMsg2457, HandleGMQuesetionResult);
 
 		}
 
@@ -98,10 +98,10 @@ namespace RENLABEX.Game
 			//------------事件
 			MoudlePlay.EventBattleServer -= BattleServer;
 			//网路消息
-			RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<message.BOpenGmWorldQuestionMsg2455>((int)message.MessageId.BOpenGmWorldQuestionMsg2455, HandleGMPartyOpen);
-			RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<message.SGMWorldQuestionCloseMsg2458>((int)message.MessageId.SGMWorldQuestionCloseMsg2458, HandleGMPartyEnd);
-			RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<message.SGMWorldQuestionContentMsg2456>((int)message.MessageId.SGMWorldQuestionContentMsg2456, HandleGMQuesetionUpdate);
-			RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<message.SGMWorldQuestionResultMsg2457>((int)message.MessageId.SGMWorldQuestionResultMsg2457, HandleGMQuesetionResult);
+			RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<message.BOpenGmWorldQuestionMsg2455>((int)RENLABEX.Net.ProtocolId.Server.BOpenGmWorldQuestionMsg2455, HandleGMPartyOpen);
+			RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<message.SGMWorldQuestionCloseMsg2458>((int)RENLABEX.Net.ProtocolId.Server.SGMWorldQuestionCloseMsg2458, HandleGMPartyEnd);
+			RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<message.SGMWorldQuestionContentMsg2456>((int)RENLABEX.Net.ProtocolId.Server.SGMWorldQuestionContentMsg2456, HandleGMQuesetionUpdate);
+			RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<message.SGMWorldQuestionResultMsg2457>((int)RENLABEX.Net.ProtocolId.Server.SGMWorldQuestionResultMsg2457, HandleGMQuesetionResult);
 
 			// Dropping the data object means the next read of GMPartyInfo creates a fresh,
 			// inactive instance.

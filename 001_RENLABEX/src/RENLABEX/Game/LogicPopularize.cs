@@ -110,10 +110,10 @@ namespace RENLABEX.Game
 
         public override void Create()
         {
-            ATPackage.Instance.RegistResponseCallback<message.SResponseNewPlayerRecruit2752>((int)message.MessageID.ID_SResponseNewPlayerRecruit2752, OnSResponseNewPlayerRecruit2752);
-            ATPackage.Instance.RegistResponseCallback<message.SUsePopularizeCode2755>((int)message.MessageID.ID_SUsePopularizeCode2755, OnSUsePopularizeCode2755);
-            ATPackage.Instance.RegistResponseCallback<message.SResponseOldPlayerRecruit2757>((int)message.MessageID.ID_SResponseOldPlayerRecruit2757, OnSResponseOldPlayerRecruit2757);
-            ATPackage.Instance.RegistResponseCallback<message.SResponseBackRewardResult2760>((int)message.MessageID.ID_SResponseBackRewardResult2760, OnSResponseBackRewardResult2760);
+            ATPackage.Instance.RegistResponseCallback<message.SResponseNewPlayerRecruit2752>((int)ProtocolId.Server.SResponseNewPlayerRecruit2752, OnSResponseNewPlayerRecruit2752);
+            ATPackage.Instance.RegistResponseCallback<message.SUsePopularizeCode2755>((int)ProtocolId.Server.SUsePopularizeCode2755, OnSUsePopularizeCode2755);
+            ATPackage.Instance.RegistResponseCallback<message.SResponseOldPlayerRecruit2757>((int)ProtocolId.Server.SResponseOldPlayerRecruit2757, OnSResponseOldPlayerRecruit2757);
+            ATPackage.Instance.RegistResponseCallback<message.SResponseBackRewardResult2760>((int)ProtocolId.Server.SResponseBackRewardResult2760, OnSResponseBackRewardResult2760);
             base.Create();
         }
 
@@ -121,10 +121,10 @@ namespace RENLABEX.Game
         {
             // Each handler is removed with the same message id and delegate it was registered with
             // in Create.
-            ATPackage.Instance.UnregistResponseCallBack<message.SResponseNewPlayerRecruit2752>((int)message.MessageID.ID_SResponseNewPlayerRecruit2752, OnSResponseNewPlayerRecruit2752);
-            ATPackage.Instance.UnregistResponseCallBack<message.SUsePopularizeCode2755>((int)message.MessageID.ID_SUsePopularizeCode2755, OnSUsePopularizeCode2755);
-            ATPackage.Instance.UnregistResponseCallBack<message.SResponseOldPlayerRecruit2757>((int)message.MessageID.ID_SResponseOldPlayerRecruit2757, OnSResponseOldPlayerRecruit2757);
-            ATPackage.Instance.UnregistResponseCallBack<message.SResponseBackRewardResult2760>((int)message.MessageID.ID_SResponseBackRewardResult2760, OnSResponseBackRewardResult2760);
+            ATPackage.Instance.UnregistResponseCallBack<message.SResponseNewPlayerRecruit2752>((int)ProtocolId.Server.SResponseNewPlayerRecruit2752, OnSResponseNewPlayerRecruit2752);
+            ATPackage.Instance.UnregistResponseCallBack<message.SUsePopularizeCode2755>((int)ProtocolId.Server.SUsePopularizeCode2755, OnSUsePopularizeCode2755);
+            ATPackage.Instance.UnregistResponseCallBack<message.SResponseOldPlayerRecruit2757>((int)ProtocolId.Server.SResponseOldPlayerRecruit2757, OnSResponseOldPlayerRecruit2757);
+            ATPackage.Instance.UnregistResponseCallBack<message.SResponseBackRewardResult2760>((int)ProtocolId.Server.SResponseBackRewardResult2760, OnSResponseBackRewardResult2760);
             ReleaseInfo();
             base.Release();
         }

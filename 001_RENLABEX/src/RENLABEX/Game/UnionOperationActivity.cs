@@ -24,16 +24,16 @@ namespace RENLABEX.Game
         {
             m_aUnionLogic = alogic;
             
-            ATPackage.Instance.RegistResponseCallback<SUnionActiveStateInfoMsg1412>(SUnionActiveStateInfoMsg1412.MSG_ID, HandleUnionActiveStateInfoMsg);
-            ATPackage.Instance.RegistResponseCallback<SUpdateRewardStateMsg1414>(SUpdateRewardStateMsg1414.MSG_ID, HandleUpdateRewardStateMsg);
-            ATPackage.Instance.RegistResponseCallback<SUpdateBeforeJoinMsg1416>(SUpdateBeforeJoinMsg1416.MSG_ID, HandleUpdateBeforeJoinMsg);
+            ATPackage.Instance.RegistResponseCallback<SUnionActiveStateInfoMsg1412>((int)ProtocolId.Server.SUnionActiveStateInfoMsg1412, HandleUnionActiveStateInfoMsg);
+            ATPackage.Instance.RegistResponseCallback<SUpdateRewardStateMsg1414>((int)ProtocolId.Server.SUpdateRewardStateMsg1414, HandleUpdateRewardStateMsg);
+            ATPackage.Instance.RegistResponseCallback<SUpdateBeforeJoinMsg1416>((int)ProtocolId.Server.SUpdateBeforeJoinMsg1416, HandleUpdateBeforeJoinMsg);
         }
 
         public void Release()
         {
-            ATPackage.Instance.UnregistResponseCallBack<SUnionActiveStateInfoMsg1412>(SUnionActiveStateInfoMsg1412.MSG_ID, HandleUnionActiveStateInfoMsg);
-            ATPackage.Instance.UnregistResponseCallBack<SUpdateRewardStateMsg1414>(SUpdateRewardStateMsg1414.MSG_ID, HandleUpdateRewardStateMsg);
-            ATPackage.Instance.UnregistResponseCallBack<SUpdateBeforeJoinMsg1416>(SUpdateBeforeJoinMsg1416.MSG_ID, HandleUpdateBeforeJoinMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SUnionActiveStateInfoMsg1412>((int)ProtocolId.Server.SUnionActiveStateInfoMsg1412, HandleUnionActiveStateInfoMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SUpdateRewardStateMsg1414>((int)ProtocolId.Server.SUpdateRewardStateMsg1414, HandleUpdateRewardStateMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SUpdateBeforeJoinMsg1416>((int)ProtocolId.Server.SUpdateBeforeJoinMsg1416, HandleUpdateBeforeJoinMsg);
 
             // The info object is dropped after the callbacks are removed, so a late message cannot
             // rebuild it.

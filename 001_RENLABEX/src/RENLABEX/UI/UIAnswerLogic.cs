@@ -62,7 +62,7 @@ namespace RENLABEX.Ui
         {
             // The list callback is registered before the request is sent so the reply cannot be
             // missed. The reply then opens the window.
-            ATPackage.Instance.RegistResponseCallback<SSendAllQuestionMsg667>((int)message.EMSG_TYPE.EMSGT_SEND_ALLQUESTION667, AnswerListDownMsg);
+            ATPackage.Instance.RegistResponseCallback<SSendAllQuestionMsg667>((int)ProtocolId.Server.SSendAllQuestionMsg667, AnswerListDownMsg);
             ATPackage.Instance.SendToServer(new CRequestAllQuestionMsg670() {type = 1},m_aMoudlePlay.Master.NetGame);
         }
 
@@ -70,7 +70,7 @@ namespace RENLABEX.Ui
         {
            // The result callback is registered once here, but Close unregisters it. After a first
            // close, results are only handled if something registers it again.
-           ATPackage.Instance.RegistResponseCallback<SSendAnswerResultMsg669>((int)message.EMSG_TYPE.EMSGT_SEND_ANSWERRESULT669, AnswerDownMsg);
+           ATPackage.Instance.RegistResponseCallback<SSendAnswerResultMsg669>((int)ProtocolId.Server.SSendAnswerResultMsg669, AnswerDownMsg);
             base.InitLogic();
         }
 
@@ -80,8 +80,8 @@ namespace RENLABEX.Ui
 
             // Clearing the data also makes any late answer result that still arrives get ignored.
             ServerAnswerData = null;
-            ATPackage.Instance.UnregistResponseCallBack<SSendAllQuestionMsg667>((int)message.EMSG_TYPE.EMSGT_SEND_ALLQUESTION667, AnswerListDownMsg);
-            ATPackage.Instance.UnregistResponseCallBack<SSendAnswerResultMsg669>((int)message.EMSG_TYPE.EMSGT_SEND_ANSWERRESULT669, AnswerDownMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SSendAllQuestionMsg667>((int)ProtocolId.Server.SSendAllQuestionMsg667, AnswerListDownMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SSendAnswerResultMsg669>((int)ProtocolId.Server.SSendAnswerResultMsg669, AnswerDownMsg);
             m_IsOpening = false;
             MoudlePlay.LogicUi.QuestionnaireManager.EventRefreshDailyAnswer -= RefreshAnswerPanel;
         }

@@ -83,7 +83,7 @@ namespace RENLABEX.Ui
         {
             // Registered here and removed in Close; the two must stay paired or results will be
             // handled twice.
-            ATPackage.Instance.RegistResponseCallback<SCombineJewelResultMsg716>((int)EServerToClientMsgType.SCombineJewelResultMsg, CombinedJewelDownMsg);
+            ATPackage.Instance.RegistResponseCallback<SCombineJewelResultMsg716>((int)ProtocolId.Server.SCombineJewelResultMsg716, CombinedJewelDownMsg);
             GetCanCombineJewel();
             GetShowJewel(EJewelType.All, false);
             base.InitLogic();
@@ -91,7 +91,7 @@ namespace RENLABEX.Ui
 
         public override void Close()
         {
-            ATPackage.Instance.UnregistResponseCallBack<SCombineJewelResultMsg716>((int)EServerToClientMsgType.SCombineJewelResultMsg, CombinedJewelDownMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SCombineJewelResultMsg716>((int)ProtocolId.Server.SCombineJewelResultMsg716, CombinedJewelDownMsg);
 
             base.Close();
         }

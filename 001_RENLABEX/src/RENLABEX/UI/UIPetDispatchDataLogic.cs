@@ -33,8 +33,8 @@ namespace RENLABEX.Ui
             m_logicPet = logic;
             // Handlers are registered before the request is sent, so the reply cannot arrive
             // before it can be handled.
-            ATPackage.Instance.RegistResponseCallback<SGhostPetDispatchUI2020>((short)MessageID.Smsg_GhostPetDispatchUI, Received_SGhostPetDispatchUI2020);
-            ATPackage.Instance.RegistResponseCallback<SDispatchTaskInfo2022>((short)MessageID.Smsg_DispatchTaskInfo, Received_SDispatchTaskInfo2022);
+            ATPackage.Instance.RegistResponseCallback<SGhostPetDispatchUI2020>((short)ProtocolId.Server.SGhostPetDispatchUI2020, Received_SGhostPetDispatchUI2020);
+            ATPackage.Instance.RegistResponseCallback<SDispatchTaskInfo2022>((short)ProtocolId.Server.SDispatchTaskInfo2022, Received_SDispatchTaskInfo2022);
 
             logic.UIPetDispatchMainLogic.Send_CGhostPetDispatchUI2019();
         }
@@ -202,8 +202,8 @@ namespace RENLABEX.Ui
             OnDataListUpdate = null;
             OnDataListItemUpdate = null;
 
-            ATPackage.Instance.UnregistResponseCallBack<SGhostPetDispatchUI2020>((short)MessageID.Smsg_GhostPetDispatchUI, Received_SGhostPetDispatchUI2020);
-            ATPackage.Instance.UnregistResponseCallBack<SDispatchTaskInfo2022>((short)MessageID.Smsg_DispatchTaskInfo, Received_SDispatchTaskInfo2022);
+            ATPackage.Instance.UnregistResponseCallBack<SGhostPetDispatchUI2020>((short)ProtocolId.Server.SGhostPetDispatchUI2020, Received_SGhostPetDispatchUI2020);
+            ATPackage.Instance.UnregistResponseCallBack<SDispatchTaskInfo2022>((short)ProtocolId.Server.SDispatchTaskInfo2022, Received_SDispatchTaskInfo2022);
         }
     }
 }

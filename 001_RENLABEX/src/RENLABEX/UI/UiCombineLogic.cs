@@ -96,8 +96,8 @@ namespace RENLABEX.Ui
             AddNeedResources("Assets/Source_UI/UISource/Source_Prefab/package_ui_CommonItemTipsWindow/Attribute_List_Model.prefab",TUiResourceType.EPanel,false);
             // Runs while Paras are already available, before base.Open.
             GetCombineOrForgeList();
-            ATPackage.Instance.RegistResponseCallback<SResponseCombineListMsg247>((int)EMsgID.SRESPONSE_COMBINELIST, HandlerCombineList);
-            ATPackage.Instance.RegistResponseCallback<SItemCombineResultMsg249>((int)EMsgID.SITEM_COMBINE_RESULT, HandlerCombineResult);
+            ATPackage.Instance.RegistResponseCallback<SResponseCombineListMsg247>((int)ProtocolId.Server.SResponseCombineListMsg247, HandlerCombineList);
+            ATPackage.Instance.RegistResponseCallback<SItemCombineResultMsg249>((int)ProtocolId.Server.SItemCombineResultMsg249, HandlerCombineResult);
             m_iMoudlePlay.ItemLogic.EventUpdateMaterial += UpdateCombineMaterial;
             base.Open();
         }
@@ -149,8 +149,8 @@ namespace RENLABEX.Ui
 
         public override void Close()
         {
-            ATPackage.Instance.UnregistResponseCallBack<SResponseCombineListMsg247>((int)EMsgID.SRESPONSE_COMBINELIST, HandlerCombineList);
-            ATPackage.Instance.UnregistResponseCallBack<SItemCombineResultMsg249>((int)EMsgID.SITEM_COMBINE_RESULT, HandlerCombineResult);
+            ATPackage.Instance.UnregistResponseCallBack<SResponseCombineListMsg247>((int)ProtocolId.Server.SResponseCombineListMsg247, HandlerCombineList);
+            ATPackage.Instance.UnregistResponseCallBack<SItemCombineResultMsg249>((int)ProtocolId.Server.SItemCombineResultMsg249, HandlerCombineResult);
             // Unsubscribing here keeps the item logic from calling into a closed window.
             m_iMoudlePlay.ItemLogic.EventUpdateMaterial -= UpdateCombineMaterial;
             if (m_ltCombineItemInfo != null)

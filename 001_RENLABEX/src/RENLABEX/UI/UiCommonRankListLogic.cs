@@ -411,7 +411,7 @@ namespace RENLABEX.Ui
                 AddNeedResources(strPlayertop3, TUiResourceType.EPanel);
                 AddNeedResources(strUnionTop3, TUiResourceType.EPanel);
                 //添加需要的资源
-                ATPackage.Instance.RegistResponseCallback<SResponseRankListMsg648>(SResponseRankListMsg648.MsgID, HandleSResponseRankListMsg);
+                ATPackage.Instance.RegistResponseCallback<SResponseRankListMsg648>((int)ProtocolId.Server.SResponseRankListMsg648, HandleSResponseRankListMsg);
                 base.Open();
             }
         }
@@ -420,7 +420,7 @@ namespace RENLABEX.Ui
         {
             // Unregisters the callback so responses that arrive while the window is closed are not
             // handled.
-            ATPackage.Instance.UnregistResponseCallBack<SResponseRankListMsg648>(SResponseRankListMsg648.MsgID, HandleSResponseRankListMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SResponseRankListMsg648>((int)ProtocolId.Server.SResponseRankListMsg648, HandleSResponseRankListMsg);
             base.Close();
         }
 

@@ -138,13 +138,13 @@ namespace RENLABEX.Ui
             AddNeedResources(m_strPath, TUiResourceType.EUi);
             AddNeedResources(m_strItemPanelPath, TUiResourceType.EPanel);
             // Registered before the request can be sent, so the reply is not missed.
-            ATPackage.Instance.RegistResponseCallback<SResponsePointListMsg305>((int)PtcM2C_MessageDefine.SResponsePointListMsg305, ReceiveMesOfDragonVeinRankList);
+            ATPackage.Instance.RegistResponseCallback<SResponsePointListMsg305>((int)ProtocolId.Server.SResponsePointListMsg305, ReceiveMesOfDragonVeinRankList);
             OpenOrCloseRankList(true);
             base.Open();
         }
         public override void Close()
         {//注销钢印排行榜的消息回调委托
-            ATPackage.Instance.UnregistResponseCallBack<SResponsePointListMsg305>((int)PtcM2C_MessageDefine.SResponsePointListMsg305, ReceiveMesOfDragonVeinRankList);
+            ATPackage.Instance.UnregistResponseCallBack<SResponsePointListMsg305>((int)ProtocolId.Server.SResponsePointListMsg305, ReceiveMesOfDragonVeinRankList);
             OpenOrCloseRankList(false);
             // Ranking data is dropped on close, so the next open starts from an empty list.
             m_mydragonVeinRankRoleInfo = null;

@@ -67,7 +67,7 @@ namespace RENLABEX.Ui
 
             // Registered on each open and removed in Close, so a window that stays open keeps one
             // handler for the upgrade result.
-            ATPackage.Instance.RegistResponseCallback<SInterestUpgradeResultMsg242>((int)TMessageProtocol.SMSG_INTEREST_UPGRADE_RESULT_242, HandleInterestUpgrade);
+            ATPackage.Instance.RegistResponseCallback<SInterestUpgradeResultMsg242>((int)ProtocolId.Server.SInterestUpgradeResultMsg242, HandleInterestUpgrade);
 
             base.Open();
         }
@@ -92,7 +92,7 @@ namespace RENLABEX.Ui
         public override void Close()
         {
             m_aInterestInfo = null;
-            ATPackage.Instance.UnregistResponseCallBack<SInterestUpgradeResultMsg242>((int)TMessageProtocol.SMSG_INTEREST_UPGRADE_RESULT_242, HandleInterestUpgrade);
+            ATPackage.Instance.UnregistResponseCallBack<SInterestUpgradeResultMsg242>((int)ProtocolId.Server.SInterestUpgradeResultMsg242, HandleInterestUpgrade);
 
             base.Close();
         }

@@ -67,7 +67,7 @@ namespace RENLABEX.Ui
 
             // Each detail window registers its own handler; Close must unregister it or the
             // handler outlives the window.
-            ATPackage.Instance.RegistResponseCallback<SInterestUpgradeResultMsg242>((int)TMessageProtocol.SMSG_INTEREST_UPGRADE_RESULT_242, HandleInterestUpgrade);
+            ATPackage.Instance.RegistResponseCallback<SInterestUpgradeResultMsg242>((int)ProtocolId.Server.SInterestUpgradeResultMsg242, HandleInterestUpgrade);
 
             base.Open();
         }
@@ -97,7 +97,7 @@ namespace RENLABEX.Ui
             // Resetting the id means a later plain Open call logs and returns until a new id is
             // set.
             m_nIntersetId = 0;
-            ATPackage.Instance.UnregistResponseCallBack<SInterestUpgradeResultMsg242>((int)TMessageProtocol.SMSG_INTEREST_UPGRADE_RESULT_242, HandleInterestUpgrade);
+            ATPackage.Instance.UnregistResponseCallBack<SInterestUpgradeResultMsg242>((int)ProtocolId.Server.SInterestUpgradeResultMsg242, HandleInterestUpgrade);
 
             base.Close();
         }

@@ -39,7 +39,7 @@ namespace RENLABEX.Ui
 
             // Registered on open and removed on close, so upgrade results reach the list only
             // while it is open.
-            ATPackage.Instance.RegistResponseCallback<SInterestUpgradeResultMsg242>((int)TMessageProtocol.SMSG_INTEREST_UPGRADE_RESULT_242, HandleInterestUpgrade);
+            ATPackage.Instance.RegistResponseCallback<SInterestUpgradeResultMsg242>((int)ProtocolId.Server.SInterestUpgradeResultMsg242, HandleInterestUpgrade);
 
             base.Open();
         }
@@ -47,7 +47,7 @@ namespace RENLABEX.Ui
         
         public override void Close()
         {
-            ATPackage.Instance.UnregistResponseCallBack<SInterestUpgradeResultMsg242>((int)TMessageProtocol.SMSG_INTEREST_UPGRADE_RESULT_242, HandleInterestUpgrade);
+            ATPackage.Instance.UnregistResponseCallBack<SInterestUpgradeResultMsg242>((int)ProtocolId.Server.SInterestUpgradeResultMsg242, HandleInterestUpgrade);
 
             base.Close();
         }

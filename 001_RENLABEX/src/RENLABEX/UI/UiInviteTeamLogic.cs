@@ -88,8 +88,8 @@ namespace RENLABEX.Ui
             {
                 return;
             }
-             ATPackage.Instance.UnregistResponseCallBack<SNearRoleListMsg66>((int)IDMSG.SNearRoleListMsg66, HandleRecvNearRoleInfoList);
-            ATPackage.Instance.UnregistResponseCallBack<SResponseDragonGroupMemberListMsg1502>((int)IDMSG.SResponseDragonGroupMemberListMsg1502, HandleSResponseDragonGroupMemberListMsg);
+             ATPackage.Instance.UnregistResponseCallBack<SNearRoleListMsg66>((int)ProtocolId.Server.SNearRoleListMsg66, HandleRecvNearRoleInfoList);
+            ATPackage.Instance.UnregistResponseCallBack<SResponseDragonGroupMemberListMsg1502>((int)ProtocolId.Server.SResponseDragonGroupMemberListMsg1502, HandleSResponseDragonGroupMemberListMsg);
             m_iMoudlePlay.SocialLogic.EventWhenFriendUpdateList -= new CLogicSocial.DelegateUpdateList(OnFriendUpdateList);
             m_iMoudlePlay.TeamLogic.EventSendInviteTeamResult -= new CLogicTeam.DelegateSendInviteJoinTeamResult(OnInviteResult);
             MoudlePlay.LogicUnion.EventReceiveUnionMemberInfoList -= new CLogicUnion.DelegateReceiveUnionMemberInfoList(UpdateUnionMembers);
@@ -312,8 +312,8 @@ namespace RENLABEX.Ui
         public override void InitLogic()
         {
             m_iMoudlePlay.SocialLogic.EventWhenFriendUpdateList += new CLogicSocial.DelegateUpdateList(OnFriendUpdateList);
-            ATPackage.Instance.RegistResponseCallback<SNearRoleListMsg66>((int)IDMSG.SNearRoleListMsg66, HandleRecvNearRoleInfoList);
-            ATPackage.Instance.RegistResponseCallback<SResponseDragonGroupMemberListMsg1502>((int)IDMSG.SResponseDragonGroupMemberListMsg1502, HandleSResponseDragonGroupMemberListMsg);
+            ATPackage.Instance.RegistResponseCallback<SNearRoleListMsg66>((int)ProtocolId.Server.SNearRoleListMsg66, HandleRecvNearRoleInfoList);
+            ATPackage.Instance.RegistResponseCallback<SResponseDragonGroupMemberListMsg1502>((int)ProtocolId.Server.SResponseDragonGroupMemberListMsg1502, HandleSResponseDragonGroupMemberListMsg);
             m_iMoudlePlay.TeamLogic.EventSendInviteTeamResult += new CLogicTeam.DelegateSendInviteJoinTeamResult(OnInviteResult);
             MoudlePlay.LogicUnion.EventReceiveUnionMemberInfoList += new CLogicUnion.DelegateReceiveUnionMemberInfoList(UpdateUnionMembers);
             MoudlePlay.TeamLogic.EventAddTeamMember += AddTeamMem;

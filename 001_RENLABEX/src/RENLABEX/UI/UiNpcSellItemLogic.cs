@@ -172,14 +172,14 @@ namespace RENLABEX.Ui
 
             // Purchase replies are handled only while the window is open and are unregistered in
             // Close.
-            ATPackage.Instance.RegistResponseCallback<SNPCSellGoodsMsg589>((int)message.MsgID.SNPCSellGoodsMsg,
+            ATPackage.Instance.RegistResponseCallback<SNPCSellGoodsMsg589>((int)ProtocolId.Server.SNPCSellGoodsMsg589,
                        HandleSNPCSellGoodsMsg);
             base.Open();
         }
 
         public override void Close()
         {
-            ATPackage.Instance.UnregistResponseCallBack<SNPCSellGoodsMsg589>((int)message.MsgID.SNPCSellGoodsMsg,
+            ATPackage.Instance.UnregistResponseCallBack<SNPCSellGoodsMsg589>((int)ProtocolId.Server.SNPCSellGoodsMsg589,
                        HandleSNPCSellGoodsMsg);
             base.Close();
 

@@ -85,8 +85,8 @@ namespace RENLABEX.Ui
 
             // The result handlers are registered only while the window is open. Close removes
             // them.
-            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<message.SAddPeakPointResultMsg1506>((short)message.MessageID.Smsg_AddPeakPointResultMsg, HandleAddPeakPointResult);
-            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<message.SResetPeakPointResultMsg1508>((short)message.MessageID.Smsg_ResetPeakPointResultMsg, HandleResetPeakPointResult);
+            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<message.SAddPeakPointResultMsg1506>((short)RENLABEX.Net.ProtocolId.Server.SAddPeakPointResultMsg1506, HandleAddPeakPointResult);
+            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<message.SResetPeakPointResultMsg1508>((short)RENLABEX.Net.ProtocolId.Server.SResetPeakPointResultMsg1508, HandleResetPeakPointResult);
             
             base.Open();
         }
@@ -374,8 +374,8 @@ namespace RENLABEX.Ui
         {
             // The data is marked stale so the next Open requests fresh data from the server.
             PeakLevelInfo.BSendMessage = true;
-            Net.ATPackage.Instance.UnregistResponseCallBack<message.SAddPeakPointResultMsg1506>((short)message.MessageID.Smsg_AddPeakPointResultMsg, HandleAddPeakPointResult);
-            Net.ATPackage.Instance.UnregistResponseCallBack<message.SResetPeakPointResultMsg1508>((short)message.MessageID.Smsg_ResetPeakPointResultMsg, HandleResetPeakPointResult);
+            Net.ATPackage.Instance.UnregistResponseCallBack<message.SAddPeakPointResultMsg1506>((short)RENLABEX.Net.ProtocolId.Server.SAddPeakPointResultMsg1506, HandleAddPeakPointResult);
+            Net.ATPackage.Instance.UnregistResponseCallBack<message.SResetPeakPointResultMsg1508>((short)RENLABEX.Net.ProtocolId.Server.SResetPeakPointResultMsg1508, HandleResetPeakPointResult);
             base.Close();
         }
 

@@ -47,7 +47,7 @@ namespace RENLABEX.Ui
             // SellInfo is cleared before the callback is unregistered, so a reply that arrives
             // after closing fails the SellInfo null check instead of reopening the window.
             SellInfo = null;
-            ATPackage.Instance.UnregistResponseCallBack<SOpenPhoneSellMsg1685>((int)ECommand.SCommand_OpenPhoneSellMsg, OnRecievePhoneSellData);
+            ATPackage.Instance.UnregistResponseCallBack<SOpenPhoneSellMsg1685>((int)ProtocolId.Server.SOpenPhoneSellMsg1685, OnRecievePhoneSellData);
             base.Close();
         }
 
@@ -92,8 +92,8 @@ namespace RENLABEX.Ui
             SellInfo = sellInfo;
             // Unregistering first keeps the callback registered once, so repeated opens do not run
             // the handler twice for one reply.
-            ATPackage.Instance.UnregistResponseCallBack<SOpenPhoneSellMsg1685>((int)ECommand.SCommand_OpenPhoneSellMsg, OnRecievePhoneSellData);
-            ATPackage.Instance.RegistResponseCallback<SOpenPhoneSellMsg1685>((int)ECommand.SCommand_OpenPhoneSellMsg, OnRecievePhoneSellData);
+            ATPackage.Instance.UnregistResponseCallBack<SOpenPhoneSellMsg1685>((int)ProtocolId.Server.SOpenPhoneSellMsg1685, OnRecievePhoneSellData);
+            ATPackage.Instance.RegistResponseCallback<SOpenPhoneSellMsg1685>((int)ProtocolId.Server.SOpenPhoneSellMsg1685, OnRecievePhoneSellData);
             COpenPhoneSellMsg1684 tHangintMsg = new COpenPhoneSellMsg1684();
             tHangintMsg.phoneSellGiftId = SellInfo.nPhoneSellGiftBoxId;
             ATPackage.Instance.SendToServer(tHangintMsg, MoudlePlay.Master.NetGame);
@@ -105,7 +105,7 @@ namespace RENLABEX.Ui
         /// </summary>
         public void Open(int nTemplateId)
         {
-            ATPackage.Instance.RegistResponseCallback<SOpenPhoneSellMsg1685>((int)ECommand.SCommand_OpenPhoneSellMsg, OnRecievePhoneSellData);
+            ATPackage.Instance.RegistResponseCallback<SOpenPhoneSellMsg1685>((int)ProtocolId.Server.SOpenPhoneSellMsg1685, OnRecievePhoneSellData);
             if (MoudlePlay.PhoneSellInfo != null)
             {
                 COpenPhoneSellMsg1684 tHangintMsg = new COpenPhoneSellMsg1684();

@@ -131,7 +131,7 @@ namespace RENLABEX.Ui
             AddNeedResources(strCellPath, BomberUiLogicBase.TUiResourceType.EPanel);
 
             m_aMoudlePlay.ItemLogic.EventDelAntiqueList += UpdateDelAntiqueList;
-            ATPackage.Instance.RegistResponseCallback<message.SSellNpcAntiqueResult574>(ENetCommand.SSellNpcAntiqueResult574, HandleSSellNpcAntiqueResult);
+            ATPackage.Instance.RegistResponseCallback<message.SSellNpcAntiqueResult574>((int)ProtocolId.Server.SSellNpcAntiqueResult574, HandleSSellNpcAntiqueResult);
             base.Open();
         }
 
@@ -804,7 +804,7 @@ namespace RENLABEX.Ui
                 m_ltSelectAntiqueList.Clear();
                 m_ltSelectAntiqueList = null;
             }
-            ATPackage.Instance.UnregistResponseCallBack<message.SSellNpcAntiqueResult574>(ENetCommand.SSellNpcAntiqueResult574, HandleSSellNpcAntiqueResult);
+            ATPackage.Instance.UnregistResponseCallBack<message.SSellNpcAntiqueResult574>((int)ProtocolId.Server.SSellNpcAntiqueResult574, HandleSSellNpcAntiqueResult);
             m_aMoudlePlay.ItemLogic.EventDelAntiqueList -= UpdateDelAntiqueList;
             base.Close();
         }

@@ -40,14 +40,14 @@ namespace RENLABEX.Ui
         {
             // The callback is registered in InitLogic but removed in every Close, so after the
             // first close the hide message is no longer handled.
-            ATPackage.Instance.RegistResponseCallback<SHideSuperVipIcon1551>((int)ECommand.SCommand_HideSuperVipIcon, HandleSHideSuperVipIcon);
+            ATPackage.Instance.RegistResponseCallback<SHideSuperVipIcon1551>((int)ProtocolId.Server.SHideSuperVipIcon1551, HandleSHideSuperVipIcon);
 
             base.InitLogic();
         }
 
         public override void Close()
         {
-            ATPackage.Instance.UnregistResponseCallBack<SHideSuperVipIcon1551>((int)ECommand.SCommand_HideSuperVipIcon, HandleSHideSuperVipIcon);
+            ATPackage.Instance.UnregistResponseCallBack<SHideSuperVipIcon1551>((int)ProtocolId.Server.SHideSuperVipIcon1551, HandleSHideSuperVipIcon);
             base.Close();
         }
 

@@ -73,8 +73,8 @@ namespace RENLABEX.Ui
             AddNeedResources(const_strItemPanelPath, TUiResourceType.EPanel);
             // Result callbacks are registered on each Open and removed in Close. The IsShowing
             // guard above keeps them from being registered twice.
-            ATPackage.Instance.RegistResponseCallback<SAcceptTaskResultMsg323>((int)ECommand.SCommand_AcceptTaskResult, OnAcceptTaskResult);
-            ATPackage.Instance.RegistResponseCallback<SGiveUpTaskResultMsg326>((int)ECommand.SCommand_GiveUpTaskResult, OnGiveUpTaskResult);
+            ATPackage.Instance.RegistResponseCallback<SAcceptTaskResultMsg323>((int)ProtocolId.Server.SAcceptTaskResultMsg323, OnAcceptTaskResult);
+            ATPackage.Instance.RegistResponseCallback<SGiveUpTaskResultMsg326>((int)ProtocolId.Server.SGiveUpTaskResultMsg326, OnGiveUpTaskResult);
             // The list is rebuilt from the module's current tasks on every open, so it never shows
             // tasks left over from a previous session.
             TaskDeputeList(m_iMoudlePlay.LogicTask.ltTaskInfoList);
@@ -128,8 +128,8 @@ namespace RENLABEX.Ui
             // The back action runs after base.Close(), so a caller can reopen another window
             // without this one still showing.
             RemoveTaskDepust();
-            ATPackage.Instance.UnregistResponseCallBack<SAcceptTaskResultMsg323>((int)ECommand.SCommand_AcceptTaskResult, OnAcceptTaskResult);
-            ATPackage.Instance.UnregistResponseCallBack<SGiveUpTaskResultMsg326>((int)ECommand.SCommand_GiveUpTaskResult, OnGiveUpTaskResult);
+            ATPackage.Instance.UnregistResponseCallBack<SAcceptTaskResultMsg323>((int)ProtocolId.Server.SAcceptTaskResultMsg323, OnAcceptTaskResult);
+            ATPackage.Instance.UnregistResponseCallBack<SGiveUpTaskResultMsg326>((int)ProtocolId.Server.SGiveUpTaskResultMsg326, OnGiveUpTaskResult);
             base.Close();
             if (m_BackAction != null)
             {

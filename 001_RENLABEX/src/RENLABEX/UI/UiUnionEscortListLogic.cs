@@ -41,7 +41,7 @@ namespace RENLABEX.Ui
         {
             // The reply handler is registered before the list request is sent, so a fast reply is
             // not lost.
-            ATPackage.Instance.RegistResponseCallback<message.SDartTeamListResultMsg1447>((ushort)ATProNo.EPNoS2C.SDartTeamListResultMsg, HandleSDartTeamListResultMsg);
+            ATPackage.Instance.RegistResponseCallback<message.SDartTeamListResultMsg1447>((ushort)ProtocolId.Server.SDartTeamListResultMsg1447, HandleSDartTeamListResultMsg);
             // The request goes out when the logic initialises, before Open loads the window.
             m_iMoudlePlay.LogicUnion.UnionEscort.RequireEscortList();
             base.InitLogic();
@@ -57,7 +57,7 @@ namespace RENLABEX.Ui
         {
             // Only Close unregisters the handler, while InitLogic registers it, so the pairing
             // depends on how often each of them runs.
-            ATPackage.Instance.UnregistResponseCallBack<message.SDartTeamListResultMsg1447>((ushort)ATProNo.EPNoS2C.SDartTeamListResultMsg, HandleSDartTeamListResultMsg);
+            ATPackage.Instance.UnregistResponseCallBack<message.SDartTeamListResultMsg1447>((ushort)ProtocolId.Server.SDartTeamListResultMsg1447, HandleSDartTeamListResultMsg);
             base.Close();
         }
 

@@ -120,9 +120,9 @@ namespace RENLABEX.Ui
             m_iMoudlePlay.TeamLogic.EventFollowStatesChange += OnFollowStatesChange;
             m_iMoudlePlay.World.EventSelfSpriteAvatarChange += this.OnAvatarChange;
 
-            ATPackage.Instance.RegistResponseCallback<SDartTeamListResultMsg1447>(SDartTeamListResultMsg1447.MSG_ID, HandleSDartTeamListResultMsg);
+            ATPackage.Instance.RegistResponseCallback<SDartTeamListResultMsg1447>((int)ProtocolId.Server.SDartTeamListResultMsg1447, HandleSDartTeamListResultMsg);
 
-            ATPackage.Instance.RegistResponseCallback<SCheckTeamInfoMsg55>(SCheckTeamInfoMsg55.MSG_ID, HandleCheckTeamResult);
+            ATPackage.Instance.RegistResponseCallback<SCheckTeamInfoMsg55>((int)ProtocolId.Server.SCheckTeamInfoMsg55, HandleCheckTeamResult);
 
             Singleton<MessageDispatcher>.Instance.RegisterMsgCallback((Int32)TagClientMessageDisGramType.TYPE_UPDATE_DART_CAR_PAGE, OnDartCarPageInfoUpdate);
             Singleton<MessageDispatcher>.Instance.RegisterMsgCallback((Int32)TagClientMessageDisGramType.TYPE_START_DART_CAR, UpdateDoingEscortState);
@@ -306,8 +306,8 @@ namespace RENLABEX.Ui
             m_iMoudlePlay.TeamLogic.EventFollowStatesChange -= OnFollowStatesChange;
             m_iMoudlePlay.World.EventSelfSpriteAvatarChange -= this.OnAvatarChange;
                         
-            ATPackage.Instance.UnregistResponseCallBack<SDartTeamListResultMsg1447>(SDartTeamListResultMsg1447.MSG_ID, HandleSDartTeamListResultMsg);
-            ATPackage.Instance.UnregistResponseCallBack<SCheckTeamInfoMsg55>(SCheckTeamInfoMsg55.MSG_ID, HandleCheckTeamResult);
+            ATPackage.Instance.UnregistResponseCallBack<SDartTeamListResultMsg1447>((int)ProtocolId.Server.SDartTeamListResultMsg1447, HandleSDartTeamListResultMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SCheckTeamInfoMsg55>((int)ProtocolId.Server.SCheckTeamInfoMsg55, HandleCheckTeamResult);
 
 
             Singleton<MessageDispatcher>.Instance.UnRegisterMsgCallback((Int32)TagClientMessageDisGramType.TYPE_UPDATE_DART_CAR_PAGE, OnDartCarPageInfoUpdate);

@@ -232,13 +232,13 @@ namespace RENLABEX.Ui
         {
             if (IsListen)
             {
-                ATPackage.Instance.RegistResponseCallback<SUnionExchangeLog2208>((int)ResponseAckId.SUnionExchangeLog2208, HandleUpdateItem);
+                ATPackage.Instance.RegistResponseCallback<SUnionExchangeLog2208>((int)ProtocolId.Server.SUnionExchangeLog2208, HandleUpdateItem);
                 UnionExchange.EventPageRefresh += OnStoragePageRefresh;
                 UnionExchange.EventExchangeRefresh += OnExchangeRefresh;
             }
             else
             {
-                ATPackage.Instance.UnregistResponseCallBack<SUnionExchangeLog2208>((int)ResponseAckId.SUnionExchangeLog2208, HandleUpdateItem);
+                ATPackage.Instance.UnregistResponseCallBack<SUnionExchangeLog2208>((int)ProtocolId.Server.SUnionExchangeLog2208, HandleUpdateItem);
                 UnionExchange.EventPageRefresh -= OnStoragePageRefresh;
                 UnionExchange.EventExchangeRefresh -= OnExchangeRefresh;
                 EventStorageRefresh = null;

@@ -49,12 +49,12 @@ namespace RENLABEX.Ui
             base.InitLogic();
             // Registered in InitLogic but removed in Close, so the reply only reaches this logic
             // while it is open.
-            ATPackage.Instance.RegistResponseCallback<SUnionTreasuryLog1940>((int)ResponseAckId.SUnionTreasuryLog1940, HandleUpdateItem);
+            ATPackage.Instance.RegistResponseCallback<SUnionTreasuryLog1940>((int)ProtocolId.Server.SUnionTreasuryLog1940, HandleUpdateItem);
         }
 
         public override void Close()
         {
-            ATPackage.Instance.UnregistResponseCallBack<SUnionTreasuryLog1940>((int)ResponseAckId.SUnionTreasuryLog1940, HandleUpdateItem);
+            ATPackage.Instance.UnregistResponseCallBack<SUnionTreasuryLog1940>((int)ProtocolId.Server.SUnionTreasuryLog1940, HandleUpdateItem);
             RefreshItemNotify = null;
             if (null != ltItem)
             {

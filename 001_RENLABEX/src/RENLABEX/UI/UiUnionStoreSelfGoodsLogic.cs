@@ -50,15 +50,15 @@ namespace RENLABEX.Ui
 
         public override void InitLogic()
         {
-            ATPackage.Instance.RegistResponseCallback<SMyselfRecord1938>((int)ResponseAckId.SMyselfRecord1938, HandleUpdateItem);
-            ATPackage.Instance.RegistResponseCallback<SUpdateGoodsParameter1946>((int)ResponseAckId.SUpdateGoodsParameter1946, HandleExchangeResult);   
+            ATPackage.Instance.RegistResponseCallback<SMyselfRecord1938>((int)RENLABEX.Net.ProtocolId.Server.SMyselfRecord1938, HandleUpdateItem);
+            ATPackage.Instance.RegistResponseCallback<SUpdateGoodsParameter1946>((int)RENLABEX.Net.ProtocolId.Server.SUpdateGoodsParameter1946, HandleExchangeResult);   
             base.InitLogic();
         }
 
         public override void Close()
         {
-            ATPackage.Instance.UnregistResponseCallBack<SMyselfRecord1938>((int)ResponseAckId.SMyselfRecord1938, HandleUpdateItem);
-            ATPackage.Instance.UnregistResponseCallBack<SUpdateGoodsParameter1946>((int)ResponseAckId.SUpdateGoodsParameter1946, HandleExchangeResult);
+            ATPackage.Instance.UnregistResponseCallBack<SMyselfRecord1938>((int)RENLABEX.Net.ProtocolId.Server.SMyselfRecord1938, HandleUpdateItem);
+            ATPackage.Instance.UnregistResponseCallBack<SUpdateGoodsParameter1946>((int)RENLABEX.Net.ProtocolId.Server.SUpdateGoodsParameter1946, HandleExchangeResult);
             RefreshItemNotify = null;
             UpdateSingleItem = null;
             if (null != ltItem)

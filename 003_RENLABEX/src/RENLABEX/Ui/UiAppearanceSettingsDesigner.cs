@@ -138,7 +138,7 @@ namespace RENLABEX.Ui
             theLookClothesItemList.Clear();
             theCurClothesItemList.Clear();
             CGameMaster.Instance.MoudleLogin.EventCreateRoleComplete += OnCreateRoleComplete;
-            ATPackage.Instance.RegistResponseCallback<SRandomName17>((int)ResponseId.S_RANDOM_NAME, OnRecvRandNameMsg);
+            ATPackage.Instance.RegistResponseCallback<SRandomName17>((int)ProtocolId.Server.SRandomName17, OnRecvRandNameMsg);
             isClick = false;
             if (thePlayerName != null)
             {
@@ -236,7 +236,7 @@ namespace RENLABEX.Ui
             ReleaseTheColorItem();
 
             CGameMaster.Instance.MoudleLogin.EventCreateRoleComplete -= OnCreateRoleComplete;
-            ATPackage.Instance.UnregistResponseCallBack<SRandomName17>((int)ResponseId.S_RANDOM_NAME, OnRecvRandNameMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SRandomName17>((int)ProtocolId.Server.SRandomName17, OnRecvRandNameMsg);
             // Both timer owners are stopped, this object and the model timer, so no delayed
             // callback touches the model after it has been destroyed.
             TimeCallBack.StopAllSelf(this);

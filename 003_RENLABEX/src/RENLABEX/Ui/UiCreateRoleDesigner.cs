@@ -518,7 +518,7 @@ namespace RENLABEX.Ui
             }
             m_uiCreateRoleLogic.Master.MoudleLogin.EventCreateRoleComplete += OnCreateRoleComplete;
             // Every subscription here is removed in Release; keep the two lists matched.
-            ATPackage.Instance.RegistResponseCallback<SRandomName17>((int)eMsgOperate.SC_Response_Random_Name, OnRecvRandNameMsg);
+            ATPackage.Instance.RegistResponseCallback<SRandomName17>((int)ProtocolId.Server.SRandomName17, OnRecvRandNameMsg);
             if (m_uiToggleSexGril != null)
                 UIEventListener.Get(m_uiToggleSexGril.gameObject).onClick += OnClickSexGril;
             if (m_uiToggleSexBoy != null)
@@ -586,7 +586,7 @@ namespace RENLABEX.Ui
                 UIEventListener.Get(m_uiToggleSexBoy.gameObject).onClick -= OnClickSexBoy;
             StopRoleVoice();
             TimeCallBack.StopAllSelf(this);
-            ATPackage.Instance.UnregistResponseCallBack<SRandomName17>((int)eMsgOperate.SC_Response_Random_Name, OnRecvRandNameMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SRandomName17>((int)ProtocolId.Server.SRandomName17, OnRecvRandNameMsg);
             m_uiCreateRoleLogic.Master.MoudleLogin.EventCreateRoleComplete -= OnCreateRoleComplete;
             if (m_uiCreateRoleLogic.Master.MoudleLogin.LoginSceneHelper != null)
             {

@@ -46,10 +46,10 @@ namespace RENLABEX.Ui
 
             // These unregistrations must pair with the registrations in ShowFinished, or a closed
             // window would still receive enchant replies.
-            ATPackage.Instance.UnregistResponseCallBack<RENLABEX.message.SEnchantResult2045>((int)RENLABEX.message.MessageID.ENCHANTRESULT, HandleFumoResult);
-            ATPackage.Instance.UnregistResponseCallBack<RENLABEX.message.SAgreeEnchant2047>((int)RENLABEX.message.MessageID.AGREEENCHANT, HandleConfirmFumoResult);
-            ATPackage.Instance.UnregistResponseCallBack<RENLABEX.message.SIsConfirmedEnchant2061>((int)RENLABEX.message.MessageID.ISCONFIRMENCHANT, HandleLastFumoCmpResult);
-            ATPackage.Instance.UnregistResponseCallBack<RENLABEX.message.SAuthenticateEquipProMsg129>((int)RENLABEX.message.MessageID.CHANGEPROP, HandleUpdateFumoPropResult);
+            ATPackage.Instance.UnregistResponseCallBack<RENLABEX.message.SEnchantResult2045>((int)ProtocolId.Server.SEnchantResult2045, HandleFumoResult);
+            ATPackage.Instance.UnregistResponseCallBack<RENLABEX.message.SAgreeEnchant2047>((int)ProtocolId.Server.SAgreeEnchant2047, HandleConfirmFumoResult);
+            ATPackage.Instance.UnregistResponseCallBack<RENLABEX.message.SIsConfirmedEnchant2061>((int)ProtocolId.Server.SIsConfirmedEnchant2061, HandleLastFumoCmpResult);
+            ATPackage.Instance.UnregistResponseCallBack<RENLABEX.message.SAuthenticateEquipProMsg129>((int)ProtocolId.Server.SAuthenticateEquipProMsg129, HandleUpdateFumoPropResult);
 
             CostItem = null;
             allEquips = null;
@@ -105,10 +105,10 @@ namespace RENLABEX.Ui
             m_logic = UiLogic as UiRoleEquipFumoLogic;
             m_logic.MoudlePlay.ItemLogic.EventUpdateMaterial += UpdateCostItem;
             m_logic.MoudlePlay.EventCoinNumChanged += UpdateMoney;
-            ATPackage.Instance.RegistResponseCallback<RENLABEX.message.SEnchantResult2045>((int)RENLABEX.message.MessageID.ENCHANTRESULT, HandleFumoResult);
-            ATPackage.Instance.RegistResponseCallback<RENLABEX.message.SAgreeEnchant2047>((int)RENLABEX.message.MessageID.AGREEENCHANT, HandleConfirmFumoResult);
-            ATPackage.Instance.RegistResponseCallback<RENLABEX.message.SIsConfirmedEnchant2061>((int)RENLABEX.message.MessageID.ISCONFIRMENCHANT, HandleLastFumoCmpResult);
-            ATPackage.Instance.RegistResponseCallback<RENLABEX.message.SAuthenticateEquipProMsg129>((int)RENLABEX.message.MessageID.CHANGEPROP, HandleUpdateFumoPropResult);
+            ATPackage.Instance.RegistResponseCallback<RENLABEX.message.SEnchantResult2045>((int)ProtocolId.Server.SEnchantResult2045, HandleFumoResult);
+            ATPackage.Instance.RegistResponseCallback<RENLABEX.message.SAgreeEnchant2047>((int)ProtocolId.Server.SAgreeEnchant2047, HandleConfirmFumoResult);
+            ATPackage.Instance.RegistResponseCallback<RENLABEX.message.SIsConfirmedEnchant2061>((int)ProtocolId.Server.SIsConfirmedEnchant2061, HandleLastFumoCmpResult);
+            ATPackage.Instance.RegistResponseCallback<RENLABEX.message.SAuthenticateEquipProMsg129>((int)ProtocolId.Server.SAuthenticateEquipProMsg129, HandleUpdateFumoPropResult);
 
             //刷新道具红点
             List<CItemBaseCell> ltItemV2 = m_logic.MoudlePlay.ItemLogic.GetAllNormalItem();

@@ -394,11 +394,11 @@ namespace RENLABEX.Ui
             }
 
             ATPackage.Instance.UnregistResponseCallBack<SWorldSpriteInfoMsg319>(
-                message.MsgID.SWorldSpriteInfoMsg319_CID,
+                (int)ProtocolId.Server.SWorldSpriteInfoMsg319,
                 HandleWorldSpriteInfo);
 
             ATPackage.Instance.UnregistResponseCallBack<STeamMembersPosMsg315>(
-                message.MsgID.STeamMembersPosMsg315_CID,
+                (int)ProtocolId.Server.STeamMembersPosMsg315,
                 HandleTeamMemberInfo);
 
             if (MoudlePlay.LogicUnionWar.EventRefreshMapEffect != null) 
@@ -851,7 +851,7 @@ namespace RENLABEX.Ui
             }
 
             ATPackage.Instance.RegistResponseCallback<SWorldSpriteInfoMsg319>(
-                message.MsgID.SWorldSpriteInfoMsg319_CID,
+                (int)ProtocolId.Server.SWorldSpriteInfoMsg319,
                 HandleWorldSpriteInfo);
             this.RefreshOnMapInfo(this);
             // Polls every 3 seconds until TimeCallBack.StopAllSelf runs in Release or
@@ -979,7 +979,7 @@ namespace RENLABEX.Ui
         private void StartRefreshMapTeamMemberInfo()
         {
             ATPackage.Instance.RegistResponseCallback<STeamMembersPosMsg315>(
-                message.MsgID.STeamMembersPosMsg315_CID, HandleTeamMemberInfo);
+                (int)ProtocolId.Server.STeamMembersPosMsg315, HandleTeamMemberInfo);
 
             OnMapTeamMemberInfoRefresh(this);
             TimeCallBack.BeginForNormalCallBack(this, 3.0f, OnMapTeamMemberInfoRefresh);

@@ -124,8 +124,8 @@ namespace RENLABEX.Ui
 
             // The handler passed here must be the same method group as the one registered in Init,
             // or it will not be removed.
-            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<SRspActivityRankRewardTab1688>((int)MSGID.S_RSP_ACTIVITY_TAB1688, OnRecieveBtnData);
-            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<SReqActivityRankDetail1690>((int)MSGID.S_RSP_ACTIVITY1690, OnRecieveRankInfoRefreshUI);
+            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<SRspActivityRankRewardTab1688>((int)RENLABEX.Net.ProtocolId.Server.SRspActivityRankRewardTab1688, OnRecieveBtnData);
+            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<SReqActivityRankDetail1690>((int)RENLABEX.Net.ProtocolId.Server.SReqActivityRankDetail1690, OnRecieveRankInfoRefreshUI);
         }
 
         public override void SetWindowDepth(int nDepth)
@@ -201,8 +201,8 @@ namespace RENLABEX.Ui
 
             // The callbacks must be registered before AskBottomBtnInfo sends the request, so the
             // reply cannot arrive unhandled.
-            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<SRspActivityRankRewardTab1688>((int)MSGID.S_RSP_ACTIVITY_TAB1688, OnRecieveBtnData);
-            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<SReqActivityRankDetail1690>((int)MSGID.S_RSP_ACTIVITY1690, OnRecieveRankInfoRefreshUI);
+            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<SRspActivityRankRewardTab1688>((int)RENLABEX.Net.ProtocolId.Server.SRspActivityRankRewardTab1688, OnRecieveBtnData);
+            RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<SReqActivityRankDetail1690>((int)RENLABEX.Net.ProtocolId.Server.SReqActivityRankDetail1690, OnRecieveRankInfoRefreshUI);
             AskBottomBtnInfo();
         }
         #region 底部按钮

@@ -44,7 +44,7 @@ namespace RENLABEX.Ui
             m_logic.MoudlePlay.TrialLogic.OnTrialUpdate += UpdateTrialData;
             m_logic.MoudlePlay.TrialLogic.OnTrialWaveUpdate += UpdateTrialData;
 
-            ATPackage.Instance.RegistResponseCallback<STrialBossAriseMsg1195>((int)RESPONSE.STRIALBOSSARISEMSG, HandleSTrialBossAriseMsg);
+            ATPackage.Instance.RegistResponseCallback<STrialBossAriseMsg1195>((int)ProtocolId.Server.STrialBossAriseMsg1195, HandleSTrialBossAriseMsg);
 
             OnTrialInit();
             UpdateTrialData();
@@ -58,7 +58,7 @@ namespace RENLABEX.Ui
             m_logic.MoudlePlay.TrialLogic.OnTrialUpdate -= UpdateTrialData;
             m_logic.MoudlePlay.TrialLogic.OnTrialWaveUpdate -= UpdateTrialData;
 
-            ATPackage.Instance.UnregistResponseCallBack<STrialBossAriseMsg1195>((int)RESPONSE.STRIALBOSSARISEMSG, HandleSTrialBossAriseMsg);
+            ATPackage.Instance.UnregistResponseCallBack<STrialBossAriseMsg1195>((int)ProtocolId.Server.STrialBossAriseMsg1195, HandleSTrialBossAriseMsg);
 
             base.Release();
         }

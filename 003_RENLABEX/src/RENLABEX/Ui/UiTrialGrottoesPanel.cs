@@ -61,8 +61,8 @@ namespace RENLABEX.Ui
             m_logic.MoudlePlay.TrialLogic.OnTrialUpdate += UpdateTrialData;
             m_logic.MoudlePlay.TrialLogic.OnTrialWaveUpdate += UpdateTrialData;
 
-            ATPackage.Instance.RegistResponseCallback<STrialOneOrganUpdateMsg1159>((int)RESPONSE.STRIALONEORGANUPDATEMSG, HandleSTrialOneOrganUpdateMsg);
-            ATPackage.Instance.RegistResponseCallback<STrialBossAriseMsg1195>((int)RESPONSE.STRIALBOSSARISEMSG, HandleSTrialBossAriseMsg);
+            ATPackage.Instance.RegistResponseCallback<STrialOneOrganUpdateMsg1159>((int)ProtocolId.Server.STrialOneOrganUpdateMsg1159, HandleSTrialOneOrganUpdateMsg);
+            ATPackage.Instance.RegistResponseCallback<STrialBossAriseMsg1195>((int)ProtocolId.Server.STrialBossAriseMsg1195, HandleSTrialBossAriseMsg);
 
             OnTrialInit();
             UpdateTrialData();
@@ -76,8 +76,8 @@ namespace RENLABEX.Ui
             m_logic.MoudlePlay.TrialLogic.OnTrialUpdate -= UpdateTrialData;
             m_logic.MoudlePlay.TrialLogic.OnTrialWaveUpdate -= UpdateTrialData;
 
-            ATPackage.Instance.UnregistResponseCallBack<STrialOneOrganUpdateMsg1159>((int)RESPONSE.STRIALONEORGANUPDATEMSG, HandleSTrialOneOrganUpdateMsg);
-            ATPackage.Instance.UnregistResponseCallBack<STrialBossAriseMsg1195>((int)RESPONSE.STRIALBOSSARISEMSG, HandleSTrialBossAriseMsg);
+            ATPackage.Instance.UnregistResponseCallBack<STrialOneOrganUpdateMsg1159>((int)ProtocolId.Server.STrialOneOrganUpdateMsg1159, HandleSTrialOneOrganUpdateMsg);
+            ATPackage.Instance.UnregistResponseCallBack<STrialBossAriseMsg1195>((int)ProtocolId.Server.STrialBossAriseMsg1195, HandleSTrialBossAriseMsg);
 
             // Cleared here as well as in OnTrialInit, so a panel that is initialised again starts
             // without the boss text.

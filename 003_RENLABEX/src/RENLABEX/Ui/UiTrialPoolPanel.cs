@@ -42,8 +42,8 @@ namespace RENLABEX.Ui
             m_logic.MoudlePlay.TrialLogic.OnTrialUpdate += UpdateTrialData;
             m_logic.MoudlePlay.TrialLogic.OnTrialWaveUpdate += UpdateTrialData;
 
-            ATPackage.Instance.RegistResponseCallback<STrialAwardBoxAriseMsg1196>((int)RESPONSE.STRIALAWARDBOXARISEMSG, HandleSTrialAwardBoxAriseMsg);
-            ATPackage.Instance.RegistResponseCallback<STrialBossAriseMsg1195>((int)RESPONSE.STRIALBOSSARISEMSG, HandleSTrialBossAriseMsg);
+            ATPackage.Instance.RegistResponseCallback<STrialAwardBoxAriseMsg1196>((int)ProtocolId.Server.STrialAwardBoxAriseMsg1196, HandleSTrialAwardBoxAriseMsg);
+            ATPackage.Instance.RegistResponseCallback<STrialBossAriseMsg1195>((int)ProtocolId.Server.STrialBossAriseMsg1195, HandleSTrialBossAriseMsg);
 
             // OnTrialInit is not called here, so the flags keep their field defaults until the
             // first init event.
@@ -58,8 +58,8 @@ namespace RENLABEX.Ui
             m_logic.MoudlePlay.TrialLogic.OnTrialUpdate -= UpdateTrialData;
             m_logic.MoudlePlay.TrialLogic.OnTrialWaveUpdate -= UpdateTrialData;
 
-            ATPackage.Instance.UnregistResponseCallBack<STrialAwardBoxAriseMsg1196>((int)RESPONSE.STRIALAWARDBOXARISEMSG, HandleSTrialAwardBoxAriseMsg);
-            ATPackage.Instance.UnregistResponseCallBack<STrialBossAriseMsg1195>((int)RESPONSE.STRIALBOSSARISEMSG, HandleSTrialBossAriseMsg);
+            ATPackage.Instance.UnregistResponseCallBack<STrialAwardBoxAriseMsg1196>((int)ProtocolId.Server.STrialAwardBoxAriseMsg1196, HandleSTrialAwardBoxAriseMsg);
+            ATPackage.Instance.UnregistResponseCallBack<STrialBossAriseMsg1195>((int)ProtocolId.Server.STrialBossAriseMsg1195, HandleSTrialBossAriseMsg);
 
             isBossShow = false;
             isChestShow = false;
