@@ -7,7 +7,7 @@ using RENLABEX.SoundWrapper;
 using RENLABEX.Structure;
 using RENLABEX.Structure.Map;
 using LiteCommon.Algorithms;
-using LiteCommon.BLog;
+using static LiteCommon.BLog;
 using LiteMathematics;
 using LiteMathematics.Space;
 using LiteWrapper.AI;

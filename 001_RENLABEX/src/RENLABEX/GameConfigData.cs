@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using LiteCommon;
 using LiteExtra;
+using static LiteExtra.ADataAttribute;
 using RENLABEX.Game;
 
 namespace RENLABEX

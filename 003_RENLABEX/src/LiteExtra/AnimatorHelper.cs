@@ -2,7 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 
-using UnConfuse;
+using static UnConfuse;
 
 namespace LiteExtra
 {

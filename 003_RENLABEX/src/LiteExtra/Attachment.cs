@@ -5,7 +5,7 @@ using UnityEngine;
 
 using RENLABEX.Engine;
 
-using UnConfuse;
+using static UnConfuse;
 
 namespace LiteExtra
 {

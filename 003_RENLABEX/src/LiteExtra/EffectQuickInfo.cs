@@ -1,6 +1,6 @@
 using UnityEngine;
 
-using UnConfuse;
+using static UnConfuse;
 
 namespace LiteExtra
 {

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using LiteExtra;
+using static LiteExtra.ADataAttribute;
 using System;
 using RENLABEX.Game;
 using LiteCommon;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using LiteExtra;
+using static LiteExtra.ADataAttribute;
 using LiteCommon;
 
 namespace RENLABEX.Data

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using LiteCommon;
 using LiteExtra;
+using static LiteExtra.ADataAttribute;
 using UnityEngine;
 
 namespace RENLABEX.Data

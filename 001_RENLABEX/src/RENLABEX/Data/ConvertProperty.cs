@@ -591,6 +591,8 @@ namespace RENLABEX.Data {
             this.split1 = split1;
             this.split2 = split2;
         }
+        public ConvertIntArrayArray(char[] splits) : this(splits[0], splits[1]) {
+        }
 
         /// <summary>
         /// Two-level split into int[][], e.g. with ';' and ',' the cell "1,2;3" gives [[1,2],[3]].

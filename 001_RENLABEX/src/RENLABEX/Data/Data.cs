@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 
 using LiteExtra;
+using static LiteExtra.ADataAttribute;
 using LiteCommon;
 
 using UnityEngine;

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using LiteExtra;
+using static LiteExtra.ADataAttribute;
 
 namespace RENLABEX.Data
 {
@@ -16,7 +17,7 @@ namespace RENLABEX.Data
         public string JumpParams = "";
         
         [ParamProperty("gad_dial_level")]
-        [ADataAttribute.ConvertIdAndIntValue]
+        [ConvertIdAndIntValue]
         public List<IdAndIntValue> gad_dial_level;
         
         [ParamProperty("gad_dial_reward_num")]
@@ -31,19 +32,19 @@ namespace RENLABEX.Data
         private List<FloatIdAndIntArrayValue> m_ltMultipleIdAndIconValue;
         
         [ParamProperty("add_num")]
-        [ADataAttribute.ConvertIntIntDic]
+        [ConvertIntIntDic]
         public Dictionary<int, int> add_num;
         
         [ParamProperty("reward_num")]
-        [ADataAttribute.ConvertDicIntAndIntArray]
+        [ConvertDicIntAndIntArray]
         public Dictionary<int, int[]> reward_num;
         
         [ParamProperty("recharge_id")]
-        [ADataAttribute.ConvertIdAndIntValue]
+        [ConvertIdAndIntValue]
         public List<IdAndIntValue> recharge_id;
         
         [ParamProperty("recharge_behavior")]
-        [ADataAttribute.ConvertIdAndIntValue]
+        [ConvertIdAndIntValue]
         public List<IdAndIntValue> recharge_behavior_icon;
         
         [ParamProperty("explain")]

@@ -2,6 +2,7 @@ namespace RENLABEX.Data
 {
     using LiteCommon;
     using LiteExtra;
+    using static LiteExtra.ADataAttribute;
     using System;
 
     /// <summary>

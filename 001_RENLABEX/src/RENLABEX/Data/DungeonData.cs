@@ -1,6 +1,7 @@
 namespace RENLABEX.Data
 {
     using LiteExtra;
+    using static LiteExtra.ADataAttribute;
     using System;
     using System.Collections.Generic;
     using System.Linq;

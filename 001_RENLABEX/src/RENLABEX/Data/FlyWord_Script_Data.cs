@@ -2,6 +2,7 @@ using System;
 using UnityEngine;
 using System.Text;
 using LiteExtra;
+using static LiteExtra.ADataAttribute;
 using LiteCommon;
 
 namespace RENLABEX.Data

@@ -1,5 +1,6 @@
 namespace RENLABEX.Data {
     using LiteExtra;
+    using static LiteExtra.ADataAttribute;
     using RENLABEX.Game;
     /// <summary>
     /// Each row is one gift-shop entry read from the "gift" CSV; the attributes map CSV column

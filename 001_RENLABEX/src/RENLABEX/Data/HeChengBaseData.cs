@@ -1,5 +1,6 @@
 namespace RENLABEX.Data {
     using LiteExtra;
+    using static LiteExtra.ADataAttribute;
 
     [CSVData("item_hecheng", true)]
     public class HeChengBaseData : AData<HeChengBaseData> {

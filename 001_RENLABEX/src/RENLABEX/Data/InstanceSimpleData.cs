@@ -1,4 +1,5 @@
 using LiteExtra;
+using static LiteExtra.ADataAttribute;
 using UnityEngine;
 
 namespace RENLABEX.Data

@@ -1,5 +1,6 @@
 using LiteCommon;
 using LiteExtra;
+using static LiteExtra.ADataAttribute;
 using System.Collections.Generic;
 
 namespace RENLABEX.Data

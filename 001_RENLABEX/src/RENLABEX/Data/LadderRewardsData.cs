@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using LitJson;
 using UnityEngine;
-using LiteExtra.ADataAttribute;
+using static LiteExtra.ADataAttribute;
 
 namespace RENLABEX.Data
 {

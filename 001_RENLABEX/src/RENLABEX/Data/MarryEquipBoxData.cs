@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using LiteExtra;
+using static LiteExtra.ADataAttribute;
 using LiteCommon;
 
 namespace RENLABEX.Data

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using LiteExtra.ADataAttribute;
+using static LiteExtra.ADataAttribute;
 
 namespace RENLABEX.Data
 {

@@ -1,5 +1,6 @@
 using UnityEngine;
 using LiteExtra;
+using static LiteExtra.ADataAttribute;
 using LiteCommon;
 
 namespace RENLABEX.Data

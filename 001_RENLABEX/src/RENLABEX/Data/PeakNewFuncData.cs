@@ -1,5 +1,6 @@
 using System;
 using LiteExtra;
+using static LiteExtra.ADataAttribute;
 using RENLABEX.Ui;
 
 namespace RENLABEX.Data

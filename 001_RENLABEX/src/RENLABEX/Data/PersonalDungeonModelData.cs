@@ -1,5 +1,6 @@
 using System;
 using LiteExtra;
+using static LiteExtra.ADataAttribute;
 using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using LiteExtra;
+using static LiteExtra.ADataAttribute;
 
 namespace RENLABEX.Data
 {
@@ -15,19 +16,19 @@ namespace RENLABEX.Data
         public int  level;
         // 属性块
         [ParamProperty("property_block")]
-        [ADataAttribute.ConvertListListIdAndValue(';', ',', ':')]
+        [ConvertListListIdAndValue(';', ',', ':')]
         public List<List<IdAndIntValue>>  propertyBlock;
         // 可进阶材料
         [ParamProperty("property_material")]
-        [ADataAttribute.ConvertIntArrayArray(',', ':')]
+        [ConvertIntArrayArray(',', ':')]
         public int[][] propertyMaterial;
         // 等级提升属性
         [ParamProperty("levelup_property")]
-        [ADataAttribute.ConvertIdAndIntValue]
+        [ConvertIdAndIntValue]
         public List<IdAndIntValue> levelUpProperty;
         // 等级提升消耗
         [ParamProperty("levelup_consume")]
-        [ADataAttribute.ConvertIdAndIntValue]
+        [ConvertIdAndIntValue]
         public List<IdAndIntValue> levelUpConsume;
         
     }

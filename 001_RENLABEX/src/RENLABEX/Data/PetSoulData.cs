@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using LiteExtra;
+using static LiteExtra.ADataAttribute;
 using UnityEngine;
 
 
@@ -33,7 +34,7 @@ namespace RENLABEX.Data
         public int               nSoulPetId;
 
         [ParamProperty("soul_expend")]
-        [ADataAttribute.ConvertIdAndIntValue]
+        [ConvertIdAndIntValue]
         public List<IdAndIntValue> arrSoulCompoundExpend;
 
         [ParamProperty("soul_type")]
@@ -43,7 +44,7 @@ namespace RENLABEX.Data
         public int               nSoulTypeIcon;
         
         [ParamProperty("fortified_attribute")]
-        [ADataAttribute.ConvertIdAndIntValue]
+        [ConvertIdAndIntValue]
         public List<IdAndIntValue> arrFortifiedAttribute;
 
         [ParamProperty("resolve")]

@@ -1,4 +1,5 @@
 using LiteExtra;
+using static LiteExtra.ADataAttribute;
 using System.Collections.Generic;
 
 namespace RENLABEX.Data
@@ -15,11 +16,11 @@ namespace RENLABEX.Data
         [ParamProperty(@"fortified_lv")]
         public int               nSoulLevel;
 
-        [ADataAttribute.ConvertIdAndIntValue]
+        [ConvertIdAndIntValue]
         [ParamProperty(@"fortified_attribute")]
         public List<IdAndIntValue> arrFortifiedAttribute;
 
-        [ADataAttribute.ConvertIdAndIntValue]
+        [ConvertIdAndIntValue]
         [ParamProperty(@"fortified_consume")]
         public List<IdAndIntValue> arrSoulUpgradeNeed; 
 

@@ -3,6 +3,7 @@
 
 
 using LiteExtra;
+using static LiteExtra.ADataAttribute;
 
 namespace RENLABEX.Data
 {

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using LiteExtra;
+using static LiteExtra.ADataAttribute;
 
 namespace RENLABEX.Data{
 	/// <summary>
@@ -42,7 +43,7 @@ namespace RENLABEX.Data{
 		/// Each reward is an item id paired with a count.
 		/// </summary>
 		[ParamProperty("reward")]
-		[ADataAttribute.ConvertIntKeyAndIntValueArray]
+		[ConvertIntKeyAndIntValueArray]
 		public KeyValuePair<int, int>[] reward;
 	}
 }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using LiteExtra;
+using static LiteExtra.ADataAttribute;
 using UnityEngine;
 
 namespace RENLABEX.Data
@@ -47,7 +48,7 @@ namespace RENLABEX.Data
 		public int skillStrengthenText;
 
 		[ParamProperty("prop_addition")]
-		[ADataAttribute.ConvertIdAndIntValue]
+		[ConvertIdAndIntValue]
 		public List<IdAndIntValue> propAddition;
 
 		[ParamProperty("role_strengthen")]

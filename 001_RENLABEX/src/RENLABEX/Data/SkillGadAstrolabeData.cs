@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using LiteExtra;
+using static LiteExtra.ADataAttribute;
 
 namespace RENLABEX.Data
 {
@@ -24,21 +25,21 @@ namespace RENLABEX.Data
         /// <summary>
         /// 分解返还
         /// </summary>
-        [ADataAttribute.ConvertIdAndIntValue]
+        [ConvertIdAndIntValue]
         [ParamProperty("item_refund_essence")]
         public List<IdAndIntValue> itemRefundEssence;
 
         /// <summary>
         /// 开启所需
         /// </summary>
-        [ADataAttribute.ConvertIdAndIntValue]
+        [ConvertIdAndIntValue]
         [ParamProperty("item_cost")]
         public List<IdAndIntValue> itemCost;
 
         /// <summary>
         /// 单次点亮消耗
         /// </summary>
-        [ADataAttribute.ConvertIdAndIntValue]
+        [ConvertIdAndIntValue]
         [ParamProperty("single_light_cost")]
         public List<IdAndIntValue> singleLightCost;
 

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using LiteExtra;
+using static LiteExtra.ADataAttribute;
 
 namespace RENLABEX.Data
 {
@@ -61,14 +62,14 @@ namespace RENLABEX.Data
         /// <summary>
         /// 单抽消耗
         /// </summary>
-        [ADataAttribute.ConvertIdAndIntValue]
+        [ConvertIdAndIntValue]
         [ParamProperty("single_light_cost")]
         public List<IdAndIntValue> singleLightCost;
 
         /// <summary>
         /// 50连抽消耗
         /// </summary>
-        [ADataAttribute.ConvertIdAndIntValue]
+        [ConvertIdAndIntValue]
         [ParamProperty("fifty_light_cost")]
         public List<IdAndIntValue> fiftyLightCost;
     }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using LiteExtra;
+using static LiteExtra.ADataAttribute;
 using UnityEngine;
 
 namespace RENLABEX.Data
@@ -43,14 +44,14 @@ namespace RENLABEX.Data
         /// <summary>
         /// 属性
         /// </summary>
-        [ADataAttribute.ConvertIdAndIntValue]
+        [ConvertIdAndIntValue]
         [ParamProperty("property")]
         public List<IdAndIntValue> property;
 
         /// <summary>
         /// 升级消耗
         /// </summary>
-        [ADataAttribute.ConvertIdAndIntValue]
+        [ConvertIdAndIntValue]
         [ParamProperty("levelup_cost")]
         public List<IdAndIntValue> levelupCost;
 
@@ -63,7 +64,7 @@ namespace RENLABEX.Data
         /// <summary>
         /// 分解
         /// </summary>
-        [ADataAttribute.ConvertIdAndIntValue]
+        [ConvertIdAndIntValue]
         [ParamProperty("decompose")]
         public List<IdAndIntValue> decompose;
 

@@ -1,4 +1,5 @@
 using LiteExtra;
+using static LiteExtra.ADataAttribute;
 
 namespace RENLABEX.Data
 {
@@ -24,7 +25,7 @@ namespace RENLABEX.Data
         public int bossDes;
         
         [ParamProperty("drop_show")]
-        [ADataAttribute.ConvertIntArry]
+        [ConvertIntArry]
         public int[] arrDropShow;
         
         [ParamProperty("unlock_level")]

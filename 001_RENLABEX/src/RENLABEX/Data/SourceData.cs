@@ -2,6 +2,7 @@ using System;
 using LiteCommon;
 using LiteCommon.Package;
 using LiteExtra;
+using static LiteExtra.ADataAttribute;
 using UnityEngine;
 using RENLABEX.Engine;
 

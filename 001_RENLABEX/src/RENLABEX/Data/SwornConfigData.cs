@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using RENLABEX.Game;
 using LiteCommon;
 using LiteExtra;
+using static LiteExtra.ADataAttribute;
 using System;
 using UnityEngine;
 

@@ -4,6 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 
 using LiteExtra;
+using static LiteExtra.ADataAttribute;
 
 namespace RENLABEX.Data
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 
 using LiteCommon;
 using LiteExtra;
+using static LiteExtra.ADataAttribute;
 using UnityEngine;
 namespace RENLABEX.Data
 {

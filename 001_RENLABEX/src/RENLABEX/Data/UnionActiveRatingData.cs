@@ -1,6 +1,7 @@
 using System;
 using LiteCommon;
 using LiteExtra;
+using static LiteExtra.ADataAttribute;
 
 namespace RENLABEX.Data
 {

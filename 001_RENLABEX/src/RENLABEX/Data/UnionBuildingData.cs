@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using LiteExtra;
+using static LiteExtra.ADataAttribute;
 using UnityEngine;
 
 namespace RENLABEX.Data

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using LiteExtra;
+using static LiteExtra.ADataAttribute;
 
 namespace RENLABEX.Data
 {

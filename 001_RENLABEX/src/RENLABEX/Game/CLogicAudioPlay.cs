@@ -5,7 +5,7 @@ using System.IO;
 using RENLABEX.Engine;
 using RENLABEX.Data;
 using LiteExtra;
-using LiteCommon.PoolFactory;
+using static LiteCommon.PoolFactory;
 
 namespace RENLABEX.Game
 {

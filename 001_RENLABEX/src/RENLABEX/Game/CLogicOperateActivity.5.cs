@@ -14,7 +14,7 @@ using RENLABEX.Console;
 using RENLABEX.Task;
 using RENLABEX.Network;
 using RENLABEX.Game;
-using Config;
+using static Config;
 
 namespace RENLABEX.Game
 {

@@ -5,7 +5,7 @@ using LitJson;
 using message;
 using RENLABEX.Data;
 using LiteNet;
-using RENLABEX.Net.Client;
+using static RENLABEX.Net.Client;
 
 namespace RENLABEX.Game
 {

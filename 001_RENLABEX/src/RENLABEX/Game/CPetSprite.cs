@@ -1,5 +1,5 @@
 using UnityEngine;
-using RENLABEX.Engine.ResourceManager;
+using static RENLABEX.Engine.ResourceManager;
 
 namespace RENLABEX.Game
 {

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using RENLABEX.Engine;
-using PublicConst;
+using static PublicConst;
 using RENLABEX.Data;
 
 namespace RENLABEX.Game

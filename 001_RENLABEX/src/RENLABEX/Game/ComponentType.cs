@@ -35,26 +35,26 @@ namespace RENLABEX.Game
         /// Each member carries its component class through TYPE; the optional number and level
         /// arguments appear only on some entries.
         /// </summary>
-        [TYPE(typeof(MoveComponent))]
+        [TYPE(typeof(MoveBaseComponent))]
         MoveComponent,
-        [TYPE(typeof(SpriteLOD))]
+        [TYPE(typeof(SpriteLODComponent))]
         SpriteLOD,
-        [TYPE(typeof(SpriteAnimator), 2)]
+        [TYPE(typeof(SpriteAnimatorComponent), 2)]
         SpriteAnimator,
         /// <summary>
         /// SpriteModel is the only entry that names a ComponentLevel, and it uses Base.
         /// </summary>
-        [TYPE(typeof(SpriteModel), 1, ComponentLevel.Base)]
+        [TYPE(typeof(SpriteModelComponent), 1, ComponentLevel.Base)]
         SpriteModel,
         [TYPE(typeof(VehicleComponent))]
         Vehicle,
-        [TYPE(typeof(StateMech))]
+        [TYPE(typeof(StateMechComponent))]
         StateMech,
-        [TYPE(typeof(MountAppear))]
+        [TYPE(typeof(MountAppearComponent))]
         MountAppear,
-        [TYPE(typeof(PetMoveComponent))]
+        [TYPE(typeof(PetComponent))]
         PetMoveModel,
-        [TYPE(typeof(FollowPetMoveComponent))]
+        [TYPE(typeof(FollowPetComponent))]
         FollowPetMoveModel,
     }
 }

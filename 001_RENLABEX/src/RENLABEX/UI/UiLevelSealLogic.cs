@@ -3,7 +3,7 @@ using Lite_Sky_Bomber;
 using ui;
 using RENLABEX.Data;
 using RENLABEX.Net;
-using RENLABEX.Net.Client;
+using static RENLABEX.Net.Client;
 using RENLABEX.Class;
 using RENLABEX.Game;
 using ui.game.bag;

@@ -8,7 +8,7 @@ using RENLABEX.Common;
 using RENLABEX.Net;
 using RENLABEX.Data;
 using RENLABEX.Game;
-using RENLABEX.Game.CLogicOperateActivity;
+using static RENLABEX.Game.CLogicOperateActivity;
 
 
 namespace RENLABEX.Ui

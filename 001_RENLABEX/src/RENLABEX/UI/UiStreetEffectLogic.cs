@@ -1,7 +1,7 @@
 namespace RENLABEX.Ui
 {
     using RENLABEX.Game;
-    using RENLABEX.Map.MapData.Info;
+    using static RENLABEX.Map.MapData.Info;
     using UnityEngine;
 
     /// <summary>

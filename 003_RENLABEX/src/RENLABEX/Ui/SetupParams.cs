@@ -7,7 +7,7 @@ using RENLABEX.Game;
 using BomberEngine;
 using lite;
 using RENLABEX.Res;
-using RENLABEX.Game.CLogicWing;
+using static RENLABEX.Game.CLogicWing;
 
 namespace RENLABEX.Ui
 {

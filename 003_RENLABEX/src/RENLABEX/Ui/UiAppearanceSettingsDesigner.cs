@@ -9,7 +9,7 @@ using RENLABEX.Net;
 using RENLABEX.Data;
 using Entry.Data;
 using RENLABEX.Game.MenuItem;
-using LiteCommon.Package.PackageLoader;
+using static LiteCommon.Package.PackageLoader;
 
 namespace RENLABEX.Ui
 {

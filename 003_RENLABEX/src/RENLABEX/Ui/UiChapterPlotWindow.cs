@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System;
-using LiteCommon.Package.PackageLoader;
+using static LiteCommon.Package.PackageLoader;
 using RENLABEX.Data;
 using RENLABEX.Engine;
 using RENLABEX.Game;

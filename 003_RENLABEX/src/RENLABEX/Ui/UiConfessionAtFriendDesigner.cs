@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using RENLABEX.Data;
-using RENLABEX.Game.CLogicOperateActivity;
+using static RENLABEX.Game.CLogicOperateActivity;
 using LiteExtra;
 
 namespace RENLABEX.Ui

@@ -1,6 +1,6 @@
 using UnityEngine;
 using RENLABEX.Data;
-using RENLABEX.Game.CLogicOperateActivity;
+using static RENLABEX.Game.CLogicOperateActivity;
 using LiteExtra;
 
 namespace RENLABEX.Ui

@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using LiteExtra;
 using RENLABEX.Data;
-using RENLABEX.Game.CLogicOperateActivity;
+using static RENLABEX.Game.CLogicOperateActivity;
 
 namespace RENLABEX.Ui
 {

@@ -1,5 +1,5 @@
 using UnityEngine;
-using RENLABEX.Game.CLogicOperateActivity;
+using static RENLABEX.Game.CLogicOperateActivity;
 
 namespace RENLABEX.Ui
 {

@@ -1,6 +1,6 @@
 using System;
 using UnityEngine;
-using RENLABEX.Game.CLogicOperateActivity;
+using static RENLABEX.Game.CLogicOperateActivity;
 
 namespace RENLABEX.Ui
 {

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using RENLABEX.Game.CNpcServiceWindowControl;
+using static RENLABEX.Game.CNpcServiceWindowControl;
 using RENLABEX.Game;
 using RENLABEX.Data;
 

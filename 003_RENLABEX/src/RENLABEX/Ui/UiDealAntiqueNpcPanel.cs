@@ -3,7 +3,7 @@ using UnityEngine;
 using RENLABEX.Game;
 using RENLABEX.Data;
 using LiteExtra;
-using RENLABEX.Game.CNpcServiceWindowControl;
+using static RENLABEX.Game.CNpcServiceWindowControl;
 
 namespace RENLABEX.Ui
 {

@@ -1,5 +1,5 @@
 using UnityEngine;
-using RENLABEX.Game.CNpcServiceWindowControl;
+using static RENLABEX.Game.CNpcServiceWindowControl;
 using RENLABEX.Game;
 using RENLABEX.Data;
 

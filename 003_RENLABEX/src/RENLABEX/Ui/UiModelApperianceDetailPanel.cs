@@ -4,8 +4,8 @@ using System.Globalization;
 using LiteExtra;
 using RENLABEX.Data;
 using RENLABEX.Game;
-using RENLABEX.Game.CLogicBackWing;
-using RENLABEX.Game.CLogicWing;
+using static RENLABEX.Game.CLogicBackWing;
+using static RENLABEX.Game.CLogicWing;
 
 namespace RENLABEX.Ui {
     public class UiModelApperianceDetailPanel : UiItemCommonPanelBase {

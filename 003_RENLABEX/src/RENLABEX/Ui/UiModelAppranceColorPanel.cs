@@ -3,7 +3,7 @@ namespace RENLABEX.Ui
 {
     using RENLABEX.Data;
     using RENLABEX.Engine;
-    using RENLABEX.Game.CLogicBackWing;
+    using static RENLABEX.Game.CLogicBackWing;
     using RENLABEX.Logic;
     using LitJson;
     using LiteCommon.Package;

@@ -1,6 +1,6 @@
 using RENLABEX.Data;
 using RENLABEX.Engine;
-using RENLABEX.Engine.ResourceManager;
+using static RENLABEX.Engine.ResourceManager;
 using RENLABEX.Game;
 using LiteCommon;
 using LiteExtra;

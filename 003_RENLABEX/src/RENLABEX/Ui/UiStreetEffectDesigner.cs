@@ -1,6 +1,6 @@
 using RENLABEX.Data;
 using RENLABEX.Engine;
-using RENLABEX.Map.MapData.Info;
+using static RENLABEX.Map.MapData.Info;
 using RENLABEX.Ui;
 using LiteCommon.Package;
 using LiteExtra;

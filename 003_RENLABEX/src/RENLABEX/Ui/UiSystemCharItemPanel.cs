@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-using RENLABEX.Game.CLogicSocial;
+using static RENLABEX.Game.CLogicSocial;
 using UnityEngine;
 
 namespace RENLABEX.Ui

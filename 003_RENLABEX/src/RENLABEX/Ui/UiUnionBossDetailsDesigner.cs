@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using RENLABEX.Game.UnionBossManager;
+using static RENLABEX.Game.UnionBossManager;
 using RENLABEX.Game;
 using RENLABEX.Data;
 

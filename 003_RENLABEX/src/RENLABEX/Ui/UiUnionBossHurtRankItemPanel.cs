@@ -1,7 +1,7 @@
 using UnityEngine;
 using RENLABEX.Data;
 using RENLABEX.Game;
-using RENLABEX.Game.UnionBossManager;
+using static RENLABEX.Game.UnionBossManager;
 
 namespace RENLABEX.Ui
 {

@@ -1,5 +1,5 @@
 using RENLABEX.Game;
-using RENLABEX.Game.UnionBossManager;
+using static RENLABEX.Game.UnionBossManager;
 using RENLABEX.Data;
 using UnityEngine;
 using System.Collections.Generic;

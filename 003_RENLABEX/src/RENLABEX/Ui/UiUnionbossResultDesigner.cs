@@ -1,6 +1,6 @@
 using RENLABEX.Data;
 using RENLABEX.Game;
-using RENLABEX.Game.UnionBossManager;
+using static RENLABEX.Game.UnionBossManager;
 using System.Collections.Generic;
 using UnityEngine;
 using RENLABEX.Message;
