@@ -429,6 +429,7 @@ public enum E_GameNameType
     IOSGuiYu = 1001,
     IOSJiuCengYaoTa = 1002,
     IOSTianXiaBaoZang = 1003,
+    IOSTalvaVel = 1004,
 }
 
 public enum E_GraphicsType
@@ -438,6 +439,7 @@ public enum E_GraphicsType
     Middle = 2,
     Best = 3,
     Fastest = 4,
+    Least = 5,
 }
 
 public enum E_HelpExplain
@@ -900,6 +902,7 @@ public enum E_SelectBaleType
     Debug = 3,
     DebugSDK = 4,
     IOS_ZX_XLCS = 5,
+    GameCloud = 6,
 }
 
 public enum E_Sex

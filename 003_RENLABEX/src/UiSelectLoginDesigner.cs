@@ -67,17 +67,17 @@ public class UiSelectLoginDesigner : NGUIDesignerBase
             CommonDesigner.SetObjectVisable(m_uiLogoGuiyu, false);
             CommonDesigner.SetObjectVisable(m_uiLogoYoulong, false);
             CommonDesigner.SetObjectVisable(m_uiOnlyPlateNumber, false);
-            CommonDesigner.SetObjectVisable(m_uiYNLogo, CGameMaster.Instance.CurLanguage == E_Language.Lang_Viet);
+            CommonDesigner.SetObjectVisable(m_uiYNLogo, CGameMaster.Instance.CurLanguage == E_Language.E_Vietnamese);
             ToolsForUI.FastSetActive(m_uiIOSGuiYu, false);
             switch (Main.Instance.GameNameType)
             {
-                case E_GameNameType.E_GuiYu:
+                case E_GameNameType.GuiYu:
                     CommonDesigner.SetObjectVisable(m_uiLogoGuiyu, true);
                     break;
-                case E_GameNameType.E_WangZhe:
+                case E_GameNameType.Youlong:
                     CommonDesigner.SetObjectVisable(m_uiLogoYoulong, true);
                     break;
-                case E_GameNameType.E_OnlyPlateNumber:
+                case E_GameNameType.OnlyPlateNumber:
                     CommonDesigner.SetObjectVisable(m_uiOnlyPlateNumber, true);
                     break;
                 default:
@@ -213,7 +213,7 @@ public class UiSelectLoginDesigner : NGUIDesignerBase
 
             CGameMaster.Instance.bChangeAccount = false;
 
-            OpenPanelByType(E_LoginType.E_LoginOrServer_Server);
+            OpenPanelByType(E_LoginType.SelectServer);
         }
         else
         {
@@ -224,12 +224,12 @@ public class UiSelectLoginDesigner : NGUIDesignerBase
         }
     }
 
-    void OnRefreshLoginOrServer(E_LoginType eType, E_LoginErrorType eErrorType = E_LoginErrorType.Num)
+    void OnRefreshLoginOrServer(E_LoginType eType, E_LoginErrorType eErrorType = E_LoginErrorType.None)
     {
         OpenPanelByType(eType, eErrorType);
     }
 
-    void OpenPanelByType(E_LoginType eType, E_LoginErrorType eErrorType = E_LoginErrorType.Num)
+    void OpenPanelByType(E_LoginType eType, E_LoginErrorType eErrorType = E_LoginErrorType.None)
     {
         if (m_uiLabelError != null)
         {
@@ -238,13 +238,13 @@ public class UiSelectLoginDesigner : NGUIDesignerBase
 
         switch (eType)
         {
-            case E_LoginType.E_LoginOrServer_Login:
+            case E_LoginType.SelectLogin:
                 OpenLogin();
                 break;
-            case E_LoginType.E_LoginOrServer_Server:
+            case E_LoginType.SelectServer:
                 OpenServer();
                 break;
-            case E_LoginType.E_LoginOrServer_LoginError:
+            case E_LoginType.LoginError:
                 {
                     if (m_uiLabelError != null)
                     {
@@ -351,7 +351,7 @@ public class UiSelectLoginDesigner : NGUIDesignerBase
             {
                 if (!CGameMaster.Instance.bChangeAccount)
                 {
-			    CGameMaster.Instance.LogReport.SendLoginLocalKeyPoint(ELOCAL_KEYPOINT.LOCAL_BUTTON_RELOGIN_START, "ONCLICK_RELOGININ");
+			    CGameMaster.Instance.LogReport.SendLoginLocalKeyPoint(ELOCAL_KEYPOINT.ONCLICK_RELOGININ, "ONCLICK_RELOGININ");
                     AndroidFunctionLinker.Instance.LoginIn();
                 }
                 else
@@ -360,7 +360,7 @@ public class UiSelectLoginDesigner : NGUIDesignerBase
         }
         else
         {
-            OnRefreshLoginOrServer(E_LoginType.E_LoginOrServer_Server);
+            OnRefreshLoginOrServer(E_LoginType.SelectServer);
         }
     }
 

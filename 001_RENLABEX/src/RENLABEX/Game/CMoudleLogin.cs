@@ -1423,22 +1423,22 @@ namespace RENLABEX.Game
                 // The body comes from the first clothes entry of the sex-specific list.
                 // outlook_param index 0 is the male look and index 1 the female one. A sex-neutral
                 // fashion picks the index by the role's sex.
-                if (thESex == E_Sex.E_Sex_Male)
+                if (thESex == E_Sex.E_Sex_Boy)
                 {
                     FashionData theCompData;
                     if (AData<FashionData>.Dict.TryGetValue(mRoleInfo.guise_clothes[0].theClothesID, out theCompData))
                     {
-                        if (theCompData.sex == (int)E_Sex.E_Sex_Male)
+                        if (theCompData.sex == (int)E_Sex.E_Sex_Boy)
                         {
                             RoleBody.m_nAcatarID = theCompData.outlook_param[0];
                         }
-                        else if (theCompData.sex == (int)E_Sex.E_Sex_Female)
+                        else if (theCompData.sex == (int)E_Sex.E_Sex_Girl)
                         {
                             RoleBody.m_nAcatarID = theCompData.outlook_param[1];
                         }
                         else
                         {
-                            if (thESex == E_Sex.E_Sex_Male)
+                            if (thESex == E_Sex.E_Sex_Boy)
                             {
                                 RoleBody.m_nAcatarID = theCompData.outlook_param[0];
                             }
@@ -1454,17 +1454,17 @@ namespace RENLABEX.Game
                     FashionData theCompData;
                     if (AData<FashionData>.Dict.TryGetValue(mRoleInfo.guise_clothes_w[0].theClothesID, out theCompData))
                     {
-                        if (theCompData.sex == (int)E_Sex.E_Sex_Male)
+                        if (theCompData.sex == (int)E_Sex.E_Sex_Boy)
                         {
                             RoleBody.m_nAcatarID = theCompData.outlook_param[0];
                         }
-                        else if (theCompData.sex == (int)E_Sex.E_Sex_Female)
+                        else if (theCompData.sex == (int)E_Sex.E_Sex_Girl)
                         {
                             RoleBody.m_nAcatarID = theCompData.outlook_param[1];
                         }
                         else
                         {
-                            if (thESex == E_Sex.E_Sex_Male)
+                            if (thESex == E_Sex.E_Sex_Boy)
                             {
                                 RoleBody.m_nAcatarID = theCompData.outlook_param[0];
                             }
@@ -1483,19 +1483,19 @@ namespace RENLABEX.Game
                 WeaponData theCompDataWeapon;
                 if (AData<WeaponData>.Dict.TryGetValue(mRoleInfo.guise_clothes[0].theClothesID, out theCompDataWeapon))
                 {
-                    if (theCompDataWeapon.sex == (int)E_Sex.E_Sex_Male)
+                    if (theCompDataWeapon.sex == (int)E_Sex.E_Sex_Boy)
                     {
                         RoleBody.m_nAcatarID = theCompDataWeapon.outlook_param[0];
 
                     }
-                    else if (theCompDataWeapon.sex == (int)E_Sex.E_Sex_Female)
+                    else if (theCompDataWeapon.sex == (int)E_Sex.E_Sex_Girl)
                     {
                         RoleBody.m_nAcatarID = theCompDataWeapon.outlook_param[0];
 
                     }
                     else
                     {
-                        if (thESex == E_Sex.E_Sex_Male)
+                        if (thESex == E_Sex.E_Sex_Boy)
                         {
                             RoleBody.m_nAcatarID = theCompDataWeapon.outlook_param[0];
 
@@ -1526,7 +1526,7 @@ namespace RENLABEX.Game
                 RoleBase.TheClothesInfo[] theOldResourceClothes = new RoleBase.TheClothesInfo[0];
                 RoleBase.TheClothesInfo[] theOldResourceLookClothes = new RoleBase.TheClothesInfo[0];
 
-                if (theLoginCacheInfo.theCurSex == E_Sex.E_Sex_Male)
+                if (theLoginCacheInfo.theCurSex == E_Sex.E_Sex_Boy)
                 {
                     theOldResourceClothes = mRoleInfo.guise_clothes;
                     theOldResourceLookClothes = mRoleInfo.guise_clothes_look;

@@ -517,18 +517,18 @@ namespace RENLABEX.Game
 					ChangeCampSucceed();
 				}
 				/// 显示提示：logtit:"你已加入{0}，发现{0}队伍，加入可以参与更多活动呦~"
-				if (LastCamp == (int)E_Camp.NonCamp)//之前没阵营
+				if (LastCamp == (int)E_Camp.None)//之前没阵营
 				{
 					TxtData textData;
 					if (AData<TxtData>.Dict.TryGetValue(90095367, out textData))
 					{
-						// The text stays empty if the selected camp is neither Order nor Chaos.
+						// The text stays empty if the selected camp is neither South nor North.
 						string text = "";
-						if (SelectedCampID == (int)E_Camp.Order)
+						if (SelectedCampID == (int)E_Camp.South)
 						{
 							text = string.Format(textData.Txt, CTools.GetTextByStrID(90191256));
 						}
-						if (SelectedCampID == (int)E_Camp.Chaos)
+						if (SelectedCampID == (int)E_Camp.North)
 						{
 							text = string.Format(textData.Txt, CTools.GetTextByStrID(90191257));
 						}
@@ -541,11 +541,11 @@ namespace RENLABEX.Game
 					if (AData<TxtData>.Dict.TryGetValue(90095271, out textData))
 					{
 						string text = "";
-						if (SelectedCampID == (int)E_Camp.Order)
+						if (SelectedCampID == (int)E_Camp.South)
 						{
 							text = string.Format(textData.Txt, CTools.GetTextByStrID(90191256));
 						}
-						if (SelectedCampID == (int)E_Camp.Chaos)
+						if (SelectedCampID == (int)E_Camp.North)
 						{
 							text = string.Format(textData.Txt, CTools.GetTextByStrID(90191257));
 						}

@@ -1354,7 +1354,17 @@ namespace RENLABEX.Game
         /// <summary>
         /// 用户名或密码不对.
         /// </summary>
-        UserOrPwdError = 3
+        UserOrPwdError = 3,
+
+        /// <summary>
+        /// 用户名不对.
+        /// </summary>
+        E_Error_UserName = 4,
+
+        /// <summary>
+        /// 密码不对.
+        /// </summary>
+        E_Error_Pwd = 5
     }
 
     /// <summary>

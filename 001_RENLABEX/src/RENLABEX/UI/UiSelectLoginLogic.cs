@@ -41,7 +41,7 @@ namespace RENLABEX.Ui {
         }
         Coroutine m_aServerCoroutine;
 
-        RENLABEX.Game.CServerInfo m_aServerInfo = new RENLABEX.Game.CServerInfo();
+        RENLABEX.Ui.CServerInfo m_aServerInfo = new RENLABEX.Ui.CServerInfo();
 
 
         public E_LoginType eLoginType {
@@ -55,7 +55,7 @@ namespace RENLABEX.Ui {
             public string ServerName;
         }
 
-        public RENLABEX.Game.CServerInfo ServerInfo {
+        public RENLABEX.Ui.CServerInfo ServerInfo {
             get {
                 return m_aServerInfo;
             }
@@ -272,7 +272,7 @@ namespace RENLABEX.Ui {
                 else {
                     CGameMaster.Instance.LogReport.SendLoginLocalKeyPoint(ELOCAL_KEYPOINT.ONRECIEVE_RECOMMENDSERVER, "serverid=" + nServerId + "_ok");
                 }
-                RENLABEX.Game.CServerInfo aServerInfo = new RENLABEX.Game.CServerInfo();
+                RENLABEX.Ui.CServerInfo aServerInfo = new RENLABEX.Ui.CServerInfo();
                 aServerInfo.ServerId = (int)data["serverId"];
                 aServerInfo.strServerName = (string)data["name"];
                 aServerInfo.StateId = (int)data["stateId"];
@@ -323,7 +323,7 @@ namespace RENLABEX.Ui {
         /// <summary>
         /// 刷新选择登陆的服务器信息
         /// </summary>
-        public void SetupSelectServer(RENLABEX.Game.CServerInfo aServerInfo) {
+        public void SetupSelectServer(RENLABEX.Ui.CServerInfo aServerInfo) {
             if (aServerInfo != null) {
                 m_aServerInfo = aServerInfo;
                 if (EventRefreshServerInfo != null) {

@@ -69,7 +69,7 @@ namespace RENLABEX.Ui {
         /// <summary>
         /// 刷新选择登陆的服务器信息
         /// </summary>
-        public void SetupSelectServer(RENLABEX.Game.CServerInfo aServerInfo) {
+        public void SetupSelectServer(RENLABEX.Ui.CServerInfo aServerInfo) {
             if (aServerInfo != null) {
                 m_aGameMaster.ServerInfo = aServerInfo;
                 if (EventRefreshServerInfo != null) {
@@ -168,7 +168,7 @@ namespace RENLABEX.Ui {
                 // entries.
                 aServerViewInfo.strName = CTools.GetTextByStrID(90041731);
                 SetRecommServerList(aServerViewInfo);
-                RENLABEX.Game.CServerInfo aServerInfo = new RENLABEX.Game.CServerInfo();
+                RENLABEX.Ui.CServerInfo aServerInfo = new RENLABEX.Ui.CServerInfo();
                 aServerInfo.ServerId = (int)data["serverId"];
                 aServerInfo.strServerName = (string)data["name"];
                 aServerInfo.StateId = (int)data["stateId"];

@@ -159,24 +159,24 @@ namespace RENLABEX.Ui
             {
                 // Picking the faction the role already belongs to shows a notice and starts no
                 // animation.
-                if (CGameMaster.Instance.MoudlePlay.RoleInfo.Camp == (int)E_Camp.NORTH)
+                if (CGameMaster.Instance.MoudlePlay.RoleInfo.Camp == (int)E_Camp.North)
                 {
                     CGameMaster.Instance.MoudlePlay.ShowNotice(90095181);
                     return;
                 }
-                StartCoroutine(CampCtrip(E_Camp.NORTH));
+                StartCoroutine(CampCtrip(E_Camp.North));
             }
         }
         private void OnClickSouthToggle(GameObject go)
         {
             if (m_ButtonKey)
             {
-                if (CGameMaster.Instance.MoudlePlay.RoleInfo.Camp == (int)E_Camp.SOUTH)
+                if (CGameMaster.Instance.MoudlePlay.RoleInfo.Camp == (int)E_Camp.South)
                 {
                     CGameMaster.Instance.MoudlePlay.ShowNotice(90095181);
                     return;
                 }
-                StartCoroutine(CampCtrip(E_Camp.SOUTH));
+                StartCoroutine(CampCtrip(E_Camp.South));
 
             }
         }
@@ -197,16 +197,16 @@ namespace RENLABEX.Ui
             yield return null;
             switch (Camp)
             {
-                case E_Camp.NONE:
+                case E_Camp.None:
                     break;
-                case E_Camp.SOUTH:
+                case E_Camp.South:
 
                     if (m_Nan_shanguang != null)
                     {
                         m_Nan_shanguang.SetActive(true);
                     }
                     break;
-                case E_Camp.NORTH:
+                case E_Camp.North:
 
                     if (m_Bei_shanguang != null)
                     {
@@ -235,16 +235,16 @@ namespace RENLABEX.Ui
             StopVoice();
             switch (Camp)
             {
-                case E_Camp.NONE:
+                case E_Camp.None:
                     break;
-                case E_Camp.SOUTH:
+                case E_Camp.South:
                     if (m_S_select != null)
                     {
                         m_S_select.SetActive(true);
                     }
                     m_uiSelectCampHelper = m_uiSelectCampLogic.Master.AudioPlay.Play(91900341, CLogicAudioPlay.AudioType.Voice, null);
                     break;
-                case E_Camp.NORTH:
+                case E_Camp.North:
                     if (m_N_select != null)
                     {
                         m_N_select.SetActive(true);
@@ -374,11 +374,11 @@ namespace RENLABEX.Ui
             // in turn.
             if (m_uiSouthToggle.value)
             {
-                m_uiSelectCampLogic.SendRoleCampToSever(E_Camp.SOUTH);
+                m_uiSelectCampLogic.SendRoleCampToSever(E_Camp.South);
             }
             if (m_uiNorthToggle.value)
             {
-                m_uiSelectCampLogic.SendRoleCampToSever(E_Camp.NORTH);
+                m_uiSelectCampLogic.SendRoleCampToSever(E_Camp.North);
             }
 
             // The panel closes right after sending, without waiting for any server response.

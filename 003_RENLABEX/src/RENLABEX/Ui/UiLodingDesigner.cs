@@ -281,7 +281,7 @@ namespace RENLABEX.Ui
 
                 switch (eGameName)
                 {
-                    case E_GameNameType.Guiyu:
+                    case E_GameNameType.GuiYu:
                         {
                             if (m_uiTextureLogoGuiYu != null)
                             {
@@ -289,7 +289,7 @@ namespace RENLABEX.Ui
                             }
                         }
                         break;
-                    case E_GameNameType.Xiaozhi:
+                    case E_GameNameType.Youlong:
                         {
                             if (m_uiTextureLogo != null)
                             {
