@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using LiteExtra;
 using System;
 using TxtData;
-using SourceData;
 using message;
 using RENLABEX.Data;
 

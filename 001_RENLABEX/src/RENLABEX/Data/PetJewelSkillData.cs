@@ -1,7 +1,6 @@
 using LiteExtra;
 using message;
 using TxtData;
-using SourceData;
 using UnityEngine;
 using Ret;
 using RENLABEX.Data;

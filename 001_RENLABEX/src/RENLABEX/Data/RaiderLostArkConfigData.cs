@@ -2,7 +2,6 @@ using LiteExtra;
 using message;
 using System.Collections.Generic;
 using TxtData;
-using SourceData;
 using UnityEngine;
 using Role;
 

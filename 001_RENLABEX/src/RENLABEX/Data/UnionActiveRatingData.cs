@@ -17,7 +17,7 @@ namespace RENLABEX.Data
         public int guild_level;                             // 公会等级
 
         [ParamProperty("gain_activity")]
-        [ConvertIntArrayPropertyAttribute]
+        [ConvertIntArrayProperty]
         public int[] gain_activity;                         // 每周公会活跃度信息数组
 
         /// <summary>

@@ -4,6 +4,7 @@ using JaldeLio.Table;
 using JaldeLio;
 using JaldeLio.Ui;
 using RENLABEX.Data;
+using RENLABEX.Game;
 
 namespace RENLABEX.Ui
 {

@@ -118,9 +118,9 @@ namespace RENLABEX.Ui
             }
         }
 
-        public override RENLABEX.Ui.E_UIForType UIType()
+        public override E_UIForType UIType()
         {
-            return RENLABEX.Ui.E_UIForType.UI_FunctionList;
+            return E_UIForType.UI_FunctionList;
         }
 
         public delegate void DelegateWndInteractive(bool key);

@@ -86,9 +86,9 @@ namespace RENLABEX.Ui
             return BomberUiLogicBase.E_UIWindow_Level.E_UIWindow_Level_PopUI;
         }
 
-        public override RENLABEX.Ui.E_UIForType UIType()
+        public override E_UIForType UIType()
         {
-            return RENLABEX.Ui.E_UIForType.Ui_RecordNotice;
+            return E_UIForType.Ui_RecordNotice;
         }
 
         public override bool AutoPop()

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using RENLABEX.Game;
+using RENLABEX.Data;
 
 namespace RENLABEX.Ui
 {

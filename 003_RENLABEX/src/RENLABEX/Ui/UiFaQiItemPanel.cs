@@ -3,6 +3,7 @@ using RENLABEX;
 using RENLABEX.Data;
 using UnityEngine;
 using LiteExtra;
+using RENLABEX.Game;
 
 namespace RENLABEX.Ui
 {

@@ -1,4 +1,5 @@
 using UnityEngine;
+using RENLABEX.Game;
 
 namespace RENLABEX.Ui
 {
