@@ -145,7 +145,7 @@ namespace RENLABEX
                 msg.reliveType = (int)eType;
                 // The auto-buy flag is only sent for on-the-spot revival. Other revival types
                 // leave it at the message default.
-                if (eType == T_ReliveType.E_CurPos)
+                if (eType == T_ReliveType.RELIVE_TYPE_CURPOS)
                 {
                     msg.autoBuyRelive = m_bAutoCostMoney;
                 }

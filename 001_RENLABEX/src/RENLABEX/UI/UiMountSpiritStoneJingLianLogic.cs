@@ -219,7 +219,7 @@ namespace RENLABEX.Ui
 
                 resultLogic.resultInfos = new List<CMountSpiritStonePartItemInfo>();
                 resultLogic.resultInfos.Add(newItem);
-                resultLogic.Open(SpiritStoneResultType.JingLianSuccess);
+                resultLogic.Open(SpiritStoneResultType.JinglianSucess);
             }
             else
             {

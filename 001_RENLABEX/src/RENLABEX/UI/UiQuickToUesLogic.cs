@@ -39,7 +39,7 @@ namespace RENLABEX.Ui
 		/// </summary>
 		public List<QuickToUseModel> QuickToUseItemList { get { if (m_ltQuickToUseItem == null) { SetUpQuickToUseItemList(); } return m_ltQuickToUseItem; } }
 
-		QuickToUesRoleType m_eRoleType = QuickToUesRoleType.Energy;
+		QuickToUesRoleType m_eRoleType = QuickToUesRoleType.Enargy;
 		public QuickToUesRoleType RoleType { get { return m_eRoleType; } }
 
 		List<QuickToUseModel> m_ltQuickToUseRoleItem;
@@ -374,7 +374,7 @@ namespace RENLABEX.Ui
                 case QuickToUesRoleType.Spirit:
                     specialItemList = GameConfigData.Get().spirit_list;
                     break;
-                case QuickToUesRoleType.Energy:
+                case QuickToUesRoleType.Enargy:
                     specialItemList = GameConfigData.Get().energy_list;
                     break;
 

@@ -287,17 +287,17 @@ namespace RENLABEX.Ui
             {
                 // Dye and property toggles show only on the fashion tab; the property mount point
                 // is shown in their place on the other tabs.
-                CommonDesigner.SetObjectVisable(m_uiToggleDyeing.gameObject, m_UILogic.CurSelectedType == eModelAppearanceType.eModelApperanceFashion);
+                CommonDesigner.SetObjectVisable(m_uiToggleDyeing.gameObject, m_UILogic.CurSelectedType == eModelAppearanceType.E_FASHION);
             }
 
             if (m_uiToggleProp != null)
             {
-                CommonDesigner.SetObjectVisable(m_uiToggleProp.gameObject, m_UILogic.CurSelectedType == eModelAppearanceType.eModelApperanceFashion);
+                CommonDesigner.SetObjectVisable(m_uiToggleProp.gameObject, m_UILogic.CurSelectedType == eModelAppearanceType.E_FASHION);
             }
 
             if (m_traPropGua != null)
             {
-                CommonDesigner.SetObjectVisable(m_traPropGua.gameObject, m_UILogic.CurSelectedType != eModelAppearanceType.eModelApperanceFashion);
+                CommonDesigner.SetObjectVisable(m_traPropGua.gameObject, m_UILogic.CurSelectedType != eModelAppearanceType.E_FASHION);
             }
 
             SetupAppearanceList();
@@ -427,7 +427,7 @@ namespace RENLABEX.Ui
                     {
                         switch (m_UILogic.CurSelectedType)
                         {
-                            case eModelAppearanceType.eModelApperanceWing:
+                            case eModelAppearanceType.E_BACKEQUIP:
                                 if (m_ltItemCommonPanel[i].aWingInfo.wing.iId == arg0.id)
                                 {
                                     if (m_ltItemCommonPanel[i].aWingInfo.info != null)
@@ -469,7 +469,7 @@ namespace RENLABEX.Ui
                                 }
                                 break;
 
-                            case eModelAppearanceType.eModelApperanceFashion:
+                            case eModelAppearanceType.E_FASHION:
                                 if (m_ltItemCommonPanel[i].aFashionInfo.fashion.iId == arg0.id)
                                 {
                                     if (m_ltItemCommonPanel[i].aFashionInfo.info != null)
@@ -513,7 +513,7 @@ namespace RENLABEX.Ui
 
                                 break;
 
-                            case eModelAppearanceType.eModelApperanceWeapon:
+                            case eModelAppearanceType.E_WEAPON:
                                 if (m_ltItemCommonPanel[i].aWeaponInfo.weapon.iId == arg0.id)
                                 {
                                     if (m_ltItemCommonPanel[i].aWeaponInfo.info != null)
@@ -623,28 +623,28 @@ namespace RENLABEX.Ui
             {
                 switch (eType)
                 {
-                    case eModelAppearanceType.eModelApperanceWing:
+                    case eModelAppearanceType.E_BACKEQUIP:
                         if (m_uiLastItemCommonPanel.aWingInfo != null && m_uiLastItemCommonPanel.aWingInfo.wing.iId == nId)
                         {
                             m_uiModelApprianceColorPanel.UpdateColorInfo(nIndex, m_aModelAppranceColorInfo);
                         }
                         break;
 
-                    case eModelAppearanceType.eModelApperanceFashion:
+                    case eModelAppearanceType.E_FASHION:
                         if (m_uiLastItemCommonPanel.aFashionInfo != null && m_uiLastItemCommonPanel.aFashionInfo.fashion.iId == nId)
                         {
                             m_uiModelApprianceColorPanel.UpdateColorInfo(nIndex, m_aModelAppranceColorInfo);
                         }
                         break;
 
-                    case eModelAppearanceType.eModelApperanceWeapon:
+                    case eModelAppearanceType.E_WEAPON:
                         if (m_uiLastItemCommonPanel.aWeaponInfo != null && m_uiLastItemCommonPanel.aWeaponInfo.weapon.iId == nId)
                         {
                             m_uiModelApprianceColorPanel.UpdateColorInfo(nIndex, m_aModelAppranceColorInfo);
                         }
                         break;
 
-                    case eModelAppearanceType.eModelApperanceRealwing:
+                    case eModelAppearanceType.E_REALBACKWING:
                         if (m_uiLastItemCommonPanel.aRealWingInfo != null && m_uiLastItemCommonPanel.aRealWingInfo.Id == nId)
                         {
                             m_uiModelApprianceColorPanel.UpdateColorInfo(nIndex, m_aModelAppranceColorInfo);
@@ -683,7 +683,7 @@ namespace RENLABEX.Ui
 
             // The back ornament tab and the real wing tab (while the fashion wing feature is
             // closed) cannot be entered: show a notice and restore the toggles to the current tab.
-            if (_Type == eModelAppearanceType.eModelApperanceNULL || _Type == eModelAppearanceType.eModelApperanceWing || (_Type == eModelAppearanceType.eModelApperanceRealwing && !m_UILogic.MoudlePlay.LogicBackWing.bIsFashionWingOpen))
+            if (_Type == eModelAppearanceType.E_None || _Type == eModelAppearanceType.E_BACKEQUIP || (_Type == eModelAppearanceType.E_REALBACKWING && !m_UILogic.MoudlePlay.LogicBackWing.bIsFashionWingOpen))
             {
                 m_UILogic.MoudlePlay.UICommonNotice.ShowNotice(90091002, 0, true, false);
                 SetTypeSelected();
@@ -702,15 +702,15 @@ namespace RENLABEX.Ui
 
             if (m_uiToggleDyeing != null)
             {
-                CommonDesigner.SetObjectVisable(m_uiToggleDyeing.gameObject, _Type == eModelAppearanceType.eModelApperanceFashion);
+                CommonDesigner.SetObjectVisable(m_uiToggleDyeing.gameObject, _Type == eModelAppearanceType.E_FASHION);
             }
             if (m_uiToggleProp != null)
             {
-                CommonDesigner.SetObjectVisable(m_uiToggleProp.gameObject, _Type == eModelAppearanceType.eModelApperanceFashion);
+                CommonDesigner.SetObjectVisable(m_uiToggleProp.gameObject, _Type == eModelAppearanceType.E_FASHION);
             }
             if (m_traPropGua != null)
             {
-                CommonDesigner.SetObjectVisable(m_traPropGua.gameObject, _Type != eModelAppearanceType.eModelApperanceFashion);
+                CommonDesigner.SetObjectVisable(m_traPropGua.gameObject, _Type != eModelAppearanceType.E_FASHION);
             }
 
             // The type must be set before SetupAppearanceList, which picks the list builder from
@@ -851,7 +851,7 @@ namespace RENLABEX.Ui
 
                 bool IsEnough = true;
 
-                if (m_UILogic.CurSelectedType == eModelAppearanceType.eModelApperanceFashion && m_uiModelApprianceColorPanel != null)
+                if (m_UILogic.CurSelectedType == eModelAppearanceType.E_FASHION && m_uiModelApprianceColorPanel != null)
                 {
                     nSelectIndex = m_uiModelApprianceColorPanel.nIndex;
                     IsEnough = m_uiModelApprianceColorPanel.Enough;
@@ -901,26 +901,26 @@ namespace RENLABEX.Ui
                     bool bPickUp = false;
                     switch (m_UILogic.CurSelectedType)
                     {
-                        case eModelAppearanceType.eModelApperanceWing:
+                        case eModelAppearanceType.E_BACKEQUIP:
                             {
                                 bPickUp = ItemCommonPanel.aWingInfo.info != null ? ItemCommonPanel.aWingInfo.info.IsCurUse : false;
                             }
                             break;
 
-                        case eModelAppearanceType.eModelApperanceFashion:
+                        case eModelAppearanceType.E_FASHION:
                             {
                                 bPickUp = ItemCommonPanel.aFashionInfo.info != null ? ItemCommonPanel.aFashionInfo.info.IsCurUse : false;
                             }
                             break;
 
-                        case eModelAppearanceType.eModelApperanceWeapon:
+                        case eModelAppearanceType.E_WEAPON:
                             {
                                 bPickUp = ItemCommonPanel.aWeaponInfo.info != null ? ItemCommonPanel.aWeaponInfo.info.IsCurUse : false;
                             }
                             break;
 
 
-                        case eModelAppearanceType.eModelApperanceRealwing:
+                        case eModelAppearanceType.E_REALBACKWING:
                             {
                                 // Real wings count as worn when their id matches the wing in use,
                                 // not through an IsCurUse flag.
@@ -1044,18 +1044,18 @@ namespace RENLABEX.Ui
 
             switch (m_UILogic.CurSelectedType)
             {
-                case eModelAppearanceType.eModelApperanceWing:
+                case eModelAppearanceType.E_BACKEQUIP:
                     ShowBackEquipList();
                     break;
 
-                case eModelAppearanceType.eModelApperanceFashion:
+                case eModelAppearanceType.E_FASHION:
                     ShowFashionList();
                     break;
 
-                case eModelAppearanceType.eModelApperanceWeapon:
+                case eModelAppearanceType.E_WEAPON:
                     ShowWeaponList();
                     break;
-                case eModelAppearanceType.eModelApperanceRealwing:
+                case eModelAppearanceType.E_REALBACKWING:
                     ShowWingList();
                     break;
             }
@@ -1139,24 +1139,24 @@ namespace RENLABEX.Ui
                 int nCurItemId = 0;
                 switch (m_UILogic.CurSelectedType)
                 {
-                    case eModelAppearanceType.eModelApperanceWing:
+                    case eModelAppearanceType.E_BACKEQUIP:
                         nCurItemId = panel.aWingInfo.wing.iId;
                         nLastItemId = m_uiLastItemCommonPanel.aWingInfo.wing.iId;
                         break;
 
-                    case eModelAppearanceType.eModelApperanceFashion:
+                    case eModelAppearanceType.E_FASHION:
                         nCurItemId = panel.aFashionInfo.fashion.iId;
                         nLastItemId = m_uiLastItemCommonPanel.aFashionInfo.fashion.iId;
                         break;
 
-                    case eModelAppearanceType.eModelApperanceWeapon:
+                    case eModelAppearanceType.E_WEAPON:
                         if (panel.aWeaponInfo != null)
                         {
                             nCurItemId = panel.aWeaponInfo.weapon.iId;
                             nLastItemId = m_uiLastItemCommonPanel.aWeaponInfo.weapon.iId;
                         }
                         break;
-                    case eModelAppearanceType.eModelApperanceRealwing:
+                    case eModelAppearanceType.E_REALBACKWING:
                         if (panel.aRealWingInfo != null)
                         {
                             nCurItemId = panel.aRealWingInfo.Id;
@@ -1200,7 +1200,7 @@ namespace RENLABEX.Ui
                 int nTryItemId = 0;
                 switch (panel.eModelApperanceType)
                 {
-                    case eModelAppearanceType.eModelApperanceWing:
+                    case eModelAppearanceType.E_BACKEQUIP:
                         SetUpPreviewBtns(null, panel.eModelApperanceType);
                         nTryItemId = panel.aWingInfo.wing.iId;
                         m_UILogic.SetTryItemId(nTryItemId);
@@ -1211,7 +1211,7 @@ namespace RENLABEX.Ui
                         SetUseBtn(panel.aWingInfo.info != null, bIsCurBackEquipIdUse);
                         break;
 
-                    case eModelAppearanceType.eModelApperanceFashion:
+                    case eModelAppearanceType.E_FASHION:
                         nTryItemId = panel.aFashionInfo.fashion.iId;
                         SetUpPreviewBtns(panel.aFashionInfo.fashion.ltAvatarChangeData, panel.eModelApperanceType);
                         // A new fashion item resets the variant; the same item keeps the chosen
@@ -1252,7 +1252,7 @@ namespace RENLABEX.Ui
 
                         break;
 
-                    case eModelAppearanceType.eModelApperanceWeapon:
+                    case eModelAppearanceType.E_WEAPON:
 
                         nTryItemId = panel.aWeaponInfo.weapon.iId;
                         SetUpPreviewBtns(panel.aWeaponInfo.weapon.ltAvatarChangeData, panel.eModelApperanceType);
@@ -1285,7 +1285,7 @@ namespace RENLABEX.Ui
                         }
 
                         break;
-                    case eModelAppearanceType.eModelApperanceRealwing:
+                    case eModelAppearanceType.E_REALBACKWING:
                         if (panel.aRealWingInfo != null)
                         {
                             SetUpPreviewBtns(null, panel.eModelApperanceType);
@@ -1346,24 +1346,24 @@ namespace RENLABEX.Ui
                 int nCurItemId = 0;
                 switch (m_UILogic.CurSelectedType)
                 {
-                    case eModelAppearanceType.eModelApperanceWing:
+                    case eModelAppearanceType.E_BACKEQUIP:
                         nCurItemId = panel.aWingInfo.wing.iId;
                         nLastItemId = m_uiLastItemCommonPanel.aWingInfo.wing.iId;
                         break;
 
-                    case eModelAppearanceType.eModelApperanceFashion:
+                    case eModelAppearanceType.E_FASHION:
                         nCurItemId = panel.aFashionInfo.fashion.iId;
                         nLastItemId = m_uiLastItemCommonPanel.aFashionInfo.fashion.iId;
                         break;
 
-                    case eModelAppearanceType.eModelApperanceWeapon:
+                    case eModelAppearanceType.E_WEAPON:
                         if (panel.aWeaponInfo != null)
                         {
                             nCurItemId = panel.aWeaponInfo.weapon.iId;
                             nLastItemId = m_uiLastItemCommonPanel.aWeaponInfo.weapon.iId;
                         }
                         break;
-                    case eModelAppearanceType.eModelApperanceRealwing:
+                    case eModelAppearanceType.E_REALBACKWING:
                         if (panel.aRealWingInfo != null)
                         {
                             nCurItemId = panel.aRealWingInfo.Id;
@@ -1402,7 +1402,7 @@ namespace RENLABEX.Ui
                 int nTryItemId = 0;
                 switch (panel.eModelApperanceType)
                 {
-                    case eModelAppearanceType.eModelApperanceWing:
+                    case eModelAppearanceType.E_BACKEQUIP:
                         nTryItemId = panel.aWingInfo.wing.iId;
                         m_UILogic.SetTryItemId(nTryItemId);
                         SetUpPreviewBtns(null, panel.eModelApperanceType);
@@ -1413,7 +1413,7 @@ namespace RENLABEX.Ui
                         SetUseBtn(panel.aWingInfo.info != null, bIsCurBackEquipIdUse);
                         break;
 
-                    case eModelAppearanceType.eModelApperanceFashion:
+                    case eModelAppearanceType.E_FASHION:
                         nTryItemId = panel.aFashionInfo.fashion.iId;
                         m_UILogic.SetTryItemId(nTryItemId);
                         SetUpPreviewBtns(panel.aFashionInfo.fashion.ltAvatarChangeData, panel.eModelApperanceType);
@@ -1446,7 +1446,7 @@ namespace RENLABEX.Ui
 
                         break;
 
-                    case eModelAppearanceType.eModelApperanceWeapon:
+                    case eModelAppearanceType.E_WEAPON:
 
                         nTryItemId = panel.aWeaponInfo.weapon.iId;
                         m_UILogic.SetTryItemId(nTryItemId);
@@ -1473,7 +1473,7 @@ namespace RENLABEX.Ui
                         }
 
                         break;
-                    case eModelAppearanceType.eModelApperanceRealwing:
+                    case eModelAppearanceType.E_REALBACKWING:
                         if (panel.aRealWingInfo != null)
                         {
                             SetUpPreviewBtns(null, panel.eModelApperanceType);
@@ -1506,16 +1506,16 @@ namespace RENLABEX.Ui
                 E_AvatarType eChangeType = E_AvatarType.None;
                 switch (panel.eModelApperanceType)
                 {
-                    case eModelAppearanceType.eModelApperanceWing:
+                    case eModelAppearanceType.E_BACKEQUIP:
                         eChangeType = E_AvatarType.BackEquip;
                         break;
-                    case eModelAppearanceType.eModelApperanceFashion:
+                    case eModelAppearanceType.E_FASHION:
                         eChangeType = E_AvatarType.Fashion;
                         break;
-                    case eModelAppearanceType.eModelApperanceWeapon:
+                    case eModelAppearanceType.E_WEAPON:
                         eChangeType = E_AvatarType.Weapon;
                         break;
-                    case eModelAppearanceType.eModelApperanceRealwing:
+                    case eModelAppearanceType.E_REALBACKWING:
                         eChangeType = E_AvatarType.BackEquip;
                         break;
 
@@ -1536,7 +1536,7 @@ namespace RENLABEX.Ui
         /// <param name="nId"></param>
         void RefreshFashionColor(int nId)
         {
-            CLogicBackWing.ModelAppearanceInfo Info = m_UILogic.MoudlePlay.LogicBackWing.GetCurModelAppranceInfo(eModelAppearanceType.eModelApperanceFashion, nId);
+            CLogicBackWing.ModelAppearanceInfo Info = m_UILogic.MoudlePlay.LogicBackWing.GetCurModelAppranceInfo(eModelAppearanceType.E_FASHION, nId);
             FashionData Fashion = null;
             AData<FashionData>.Dict.TryGetValue(nId, out Fashion);
             // Not owned: the dye panel shows state 0 and colours come from tone_initial, or 0 and
@@ -1630,27 +1630,27 @@ namespace RENLABEX.Ui
                 {
                     switch (m_UILogic.CurSelectedType)
                     {
-                        case eModelAppearanceType.eModelApperanceWing:
+                        case eModelAppearanceType.E_BACKEQUIP:
                             if (m_ltItemCommonPanel[i] != null && m_ltItemCommonPanel[i].aWingInfo.wing.iId == m_UILogic.GetSelectItemId())
                             {
                                 ItemCommonPanel = m_ltItemCommonPanel[i];
                             }
                             break;
 
-                        case eModelAppearanceType.eModelApperanceFashion:
+                        case eModelAppearanceType.E_FASHION:
                             if (m_ltItemCommonPanel[i] != null && m_ltItemCommonPanel[i].aFashionInfo.fashion.iId == m_UILogic.GetSelectItemId())
                             {
                                 ItemCommonPanel = m_ltItemCommonPanel[i];
                             }
                             break;
 
-                        case eModelAppearanceType.eModelApperanceWeapon:
+                        case eModelAppearanceType.E_WEAPON:
                             if (m_ltItemCommonPanel[i] != null && m_ltItemCommonPanel[i].aWeaponInfo.weapon.iId == m_UILogic.GetSelectItemId())
                             {
                                 ItemCommonPanel = m_ltItemCommonPanel[i];
                             }
                             break;
-                        case eModelAppearanceType.eModelApperanceRealwing:
+                        case eModelAppearanceType.E_REALBACKWING:
                             if (m_ltItemCommonPanel[i] != null && m_ltItemCommonPanel[i].aRealWingInfo != null && m_ltItemCommonPanel[i].aRealWingInfo.Id == m_UILogic.GetSelectItemId())
                             {
                                 ItemCommonPanel = m_ltItemCommonPanel[i];
@@ -1673,7 +1673,7 @@ namespace RENLABEX.Ui
 
             // Fashion colours must be loaded before the caller saves or rebuilds the model, which
             // reads m_nCurUpColorId and m_nCurDowmColorId.
-            if (m_UILogic.CurSelectedType == eModelAppearanceType.eModelApperanceFashion && ItemCommonPanel != null)
+            if (m_UILogic.CurSelectedType == eModelAppearanceType.E_FASHION && ItemCommonPanel != null)
             {
                 //(color)刷新颜色
                 RefreshFashionColor(ItemCommonPanel.aFashionInfo.fashion.iId);
@@ -1693,7 +1693,7 @@ namespace RENLABEX.Ui
                 // the use/save action. Owned: use. Not owned: acquire.
                 if (IsUsing)
                 {
-                    if (m_UILogic.CurSelectedType == eModelAppearanceType.eModelApperanceWing)
+                    if (m_UILogic.CurSelectedType == eModelAppearanceType.E_BACKEQUIP)
                     {
                         m_uiLabelUse.text = CTools.GetTextByStrID(90094418);
                         ToolsForUI.AddClickEvent(m_uiBuyBtn.gameObject, OnClickTakeOff);
@@ -1760,18 +1760,18 @@ namespace RENLABEX.Ui
             {
                 switch (m_UILogic.CurSelectedType)
                 {
-                    case eModelAppearanceType.eModelApperanceWing:
+                    case eModelAppearanceType.E_BACKEQUIP:
                         m_uiModelApprianceDetailPanel.Setup(m_uiLastItemCommonPanel.aWingInfo);
                         break;
 
-                    case eModelAppearanceType.eModelApperanceFashion:
+                    case eModelAppearanceType.E_FASHION:
                         m_uiModelApprianceDetailPanel.Setup(m_uiLastItemCommonPanel.aFashionInfo);
                         break;
 
-                    case eModelAppearanceType.eModelApperanceWeapon:
+                    case eModelAppearanceType.E_WEAPON:
                         m_uiModelApprianceDetailPanel.Setup(m_uiLastItemCommonPanel.aWeaponInfo);
                         break;
-                    case eModelAppearanceType.eModelApperanceRealwing:
+                    case eModelAppearanceType.E_REALBACKWING:
                         m_uiModelApprianceDetailPanel.Setup(m_uiLastItemCommonPanel.aRealWingInfo);
                         break;
 
@@ -1801,7 +1801,7 @@ namespace RENLABEX.Ui
                         m_uiModelApprianceColorPanel.EventSetPartColor += SetModelAppranceColorInfo;
 
                         //更新染色界面的信息
-                        if (m_uiLastItemCommonPanel != null && m_UILogic.CurSelectedType == eModelAppearanceType.eModelApperanceFashion)
+                        if (m_uiLastItemCommonPanel != null && m_UILogic.CurSelectedType == eModelAppearanceType.E_FASHION)
                         {
                             m_uiModelApprianceColorPanel.SetColorInfo(m_uiLastItemCommonPanel.aFashionInfo);
                         }
@@ -1840,7 +1840,7 @@ namespace RENLABEX.Ui
                 CommonDesigner.SetObjectVisable(m_uiModelApprianceColorPanel.gameObject, true);
 
                 //更新染色界面的信息
-                if (m_uiLastItemCommonPanel != null && m_UILogic.CurSelectedType == eModelAppearanceType.eModelApperanceFashion)
+                if (m_uiLastItemCommonPanel != null && m_UILogic.CurSelectedType == eModelAppearanceType.E_FASHION)
                 {
                     m_uiModelApprianceColorPanel.SetColorInfo(m_uiLastItemCommonPanel.aFashionInfo);
                 }
@@ -2065,18 +2065,18 @@ namespace RENLABEX.Ui
                 RENLABEX.Data.E_AvatarChangeType eShowType = RENLABEX.Data.E_AvatarChangeType.UnLoad;
                 switch (type)
                 {
-                    case eModelAppearanceType.eModelApperanceWing:
+                    case eModelAppearanceType.E_BACKEQUIP:
                         eChangeType = E_AvatarType.BackEquip;
                         break;
-                    case eModelAppearanceType.eModelApperanceFashion:
+                    case eModelAppearanceType.E_FASHION:
                         eChangeType = E_AvatarType.Fashion;
                         eShowType = m_eFashionShowType;
                         break;
-                    case eModelAppearanceType.eModelApperanceWeapon:
+                    case eModelAppearanceType.E_WEAPON:
                         eChangeType = E_AvatarType.Weapon;
                         eShowType = m_eWeaponShowType;
                         break;
-                    case eModelAppearanceType.eModelApperanceRealwing:
+                    case eModelAppearanceType.E_REALBACKWING:
                         eChangeType = E_AvatarType.BackEquip;
                         break;
 
@@ -2125,7 +2125,7 @@ namespace RENLABEX.Ui
 
             // Body effect and dye are applied only after loading, because the new parts do not
             // exist until then.
-            if (m_UILogic.CurSelectedType == eModelAppearanceType.eModelApperanceFashion)
+            if (m_UILogic.CurSelectedType == eModelAppearanceType.E_FASHION)
             {
                 if (theBodyEffertPath != null)
                 {
@@ -2156,12 +2156,12 @@ namespace RENLABEX.Ui
 
         void SetRotation(eModelAppearanceType _Type)
         {
-            if (_Type == eModelAppearanceType.eModelApperanceWing)
+            if (_Type == eModelAppearanceType.E_BACKEQUIP)
             {
                 StartRot(BACKEQUIP_DEGREE);
             }
-            else if (_Type == eModelAppearanceType.eModelApperanceFashion || _Type == eModelAppearanceType.eModelApperanceWeapon
-                ||_Type== eModelAppearanceType.eModelApperanceRealwing)
+            else if (_Type == eModelAppearanceType.E_FASHION || _Type == eModelAppearanceType.E_WEAPON
+                ||_Type== eModelAppearanceType.E_REALBACKWING)
             {
                 StartRot(FASHION_DEGREE);
             }
@@ -2252,25 +2252,25 @@ namespace RENLABEX.Ui
                 {
                     switch (m_UILogic.CurSelectedType)
                     {
-                        case eModelAppearanceType.eModelApperanceWing:
+                        case eModelAppearanceType.E_BACKEQUIP:
                             {
                                 m_ltItemCommonPanel[i].SetRedPoint(SetRedPoint(m_ltItemCommonPanel[i].aWingInfo.wing.iId, m_ltItemCommonPanel[i].aWingInfo.info));
                             }
                             break;
 
-                        case eModelAppearanceType.eModelApperanceFashion:
+                        case eModelAppearanceType.E_FASHION:
                             {
                                 m_ltItemCommonPanel[i].SetRedPoint(SetRedPoint(m_ltItemCommonPanel[i].aFashionInfo.fashion.iId, m_ltItemCommonPanel[i].aFashionInfo.info));
                             }
                             break;
-                        case eModelAppearanceType.eModelApperanceNULL:
+                        case eModelAppearanceType.E_None:
                             break;
-                        case eModelAppearanceType.eModelApperanceWeapon:
+                        case eModelAppearanceType.E_WEAPON:
                             {
                                 m_ltItemCommonPanel[i].SetRedPoint(SetRedPoint(m_ltItemCommonPanel[i].aWeaponInfo.weapon.iId, m_ltItemCommonPanel[i].aWeaponInfo.info));
                             }
                             break;
-                        case eModelAppearanceType.eModelApperanceRealwing:
+                        case eModelAppearanceType.E_REALBACKWING:
                             {
                                 m_ltItemCommonPanel[i].SetRedPoint(CanActiveItem(m_ltItemCommonPanel[i].aRealWingInfo));
                             }
@@ -2415,7 +2415,7 @@ namespace RENLABEX.Ui
         {
             // Only level and pile-count updates on the real wing tab are handled.
             if ((type != CLogicWing.E_WingInfoUpdateType.eUpdateLevel && type != CLogicWing.E_WingInfoUpdateType.eUpdatePileNum)
-                || m_UILogic.CurSelectedType != eModelAppearanceType.eModelApperanceRealwing)
+                || m_UILogic.CurSelectedType != eModelAppearanceType.E_REALBACKWING)
             {
                 return;
             }
@@ -2480,7 +2480,7 @@ namespace RENLABEX.Ui
         /// </summary>
         void OnEventRealWingReplace()
         {
-            if (m_UILogic.CurSelectedType != eModelAppearanceType.eModelApperanceRealwing)
+            if (m_UILogic.CurSelectedType != eModelAppearanceType.E_REALBACKWING)
             {
                 return;
             }
@@ -2569,7 +2569,7 @@ namespace RENLABEX.Ui
                 return;
             }
 
-            if (eModelAppearanceType == eModelAppearanceType.eModelApperanceFashion)
+            if (eModelAppearanceType == eModelAppearanceType.E_FASHION)
             {
                 // Clicking the variant already chosen does nothing; a new one reloads the model
                 // and moves the highlight.
@@ -2584,7 +2584,7 @@ namespace RENLABEX.Ui
                     SetPreviewItemSelectType(m_eFashionShowType);
                 }
             }
-            else if (eModelAppearanceType == eModelAppearanceType.eModelApperanceWeapon)
+            else if (eModelAppearanceType == eModelAppearanceType.E_WEAPON)
             {
                 if (m_eWeaponShowType != changeData.nChangeType)
                 {
@@ -2601,12 +2601,12 @@ namespace RENLABEX.Ui
 
         void RefreshAvatarShow(eModelAppearanceType eModelAppearanceType)
         {
-            if (eModelAppearanceType == eModelAppearanceType.eModelApperanceFashion ||
-                eModelAppearanceType == eModelAppearanceType.eModelApperanceWeapon)
+            if (eModelAppearanceType == eModelAppearanceType.E_FASHION ||
+                eModelAppearanceType == eModelAppearanceType.E_WEAPON)
             {
                 // Uses the logic's tried id for the category, which only follows SetTryItemId
                 // calls.
-                int id = eModelAppearanceType == eModelAppearanceType.eModelApperanceFashion ? m_UILogic.nTryFashionItemId : m_UILogic.nTryWeaponItemId;
+                int id = eModelAppearanceType == eModelAppearanceType.E_FASHION ? m_UILogic.nTryFashionItemId : m_UILogic.nTryWeaponItemId;
                 ChangeAppearance(eModelAppearanceType, id);
             }
         }

@@ -58,7 +58,7 @@ namespace RENLABEX.Ui
             bIsSelected = false;
             m_aChangeData = null;
             EnventOnClickPreviewItem = null;
-            m_eAppearanceType = eModelAppearanceType.eMAT_0;
+            m_eAppearanceType = eModelAppearanceType.E_None;
             base.Release();
         }
 

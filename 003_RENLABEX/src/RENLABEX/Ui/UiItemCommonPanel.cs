@@ -710,7 +710,7 @@ namespace RENLABEX.Ui
 
 			RemoveEffect();
 			// ERR marks that no skin is assigned after release.
-			m_eModelApperanceType = eModelAppearanceType.ERR;
+			m_eModelApperanceType = eModelAppearanceType.E_None;
 
 			if (m_uiLabelRank != null)
 			{
@@ -768,7 +768,7 @@ namespace RENLABEX.Ui
 			if (aWinginfo != null && aWinginfo.wing != null)
 			{
 				m_aWingInfo = aWinginfo;
-				m_eModelApperanceType = eModelAppearanceType.WING;
+				m_eModelApperanceType = eModelAppearanceType.E_BACKEQUIP;
 				//icon
 				if (uiSpriteItemIcon != null)
 				{
@@ -817,7 +817,7 @@ namespace RENLABEX.Ui
 			if (aWeaponInfo != null && aWeaponInfo.weapon != null)
 			{
 				m_aWeaponInfo = aWeaponInfo;
-				m_eModelApperanceType = eModelAppearanceType.WEAPON;
+				m_eModelApperanceType = eModelAppearanceType.E_WEAPON;
 				//icon
 				if (uiSpriteItemIcon != null)
 				{
@@ -866,7 +866,7 @@ namespace RENLABEX.Ui
 			if (aRealWingInfo != null)
 			{
 				m_realWingInfo = aRealWingInfo;
-				m_eModelApperanceType = eModelAppearanceType.REAL_WING;
+				m_eModelApperanceType = eModelAppearanceType.E_REALBACKWING;
 				//icon
 				if (uiSpriteItemIcon != null)
 				{
@@ -902,7 +902,7 @@ namespace RENLABEX.Ui
 			if (aFashionInfo != null && aFashionInfo.fashion != null)
 			{
 				m_aFashionInfo = aFashionInfo;
-				m_eModelApperanceType = eModelAppearanceType.FASHION;
+				m_eModelApperanceType = eModelAppearanceType.E_FASHION;
 				//icon
 				if (uiSpriteItemIcon != null)
 				{

@@ -411,7 +411,7 @@ namespace RENLABEX.Ui
 
 				mLogic.MarriageLogic.m_iMoudlePlay.M_uiQuickBuyItemLogic.Open(
 					selectitem.good_id, 1,
-					UiQuickBuyItemLogic.EQuickBuyItemType.eShoppingMall,
+					UiQuickBuyItemLogic.EQuickBuyItemType.LoveRing,
 					delegateBuyFinsh);
 			}
 			else

@@ -142,7 +142,7 @@ namespace RENLABEX.Ui {
                 m_uiAppearanceStarLevelCom.RefreshOpenEffect(false);
             switch (m_UILogic.CurSelectedType)
             {
-                case eModelAppearanceType.BackEquip:
+                case eModelAppearanceType.E_BACKEQUIP:
                     if (m_aWingInfo != null)
                     {
                         long deadline = 0;
@@ -153,7 +153,7 @@ namespace RENLABEX.Ui {
                         SetAppearanceState(ModeAppearanceDesigner.GetAppearanceState(m_aWingInfo.info), deadline);
                     }
                     break;
-                case eModelAppearanceType.Fashion:
+                case eModelAppearanceType.E_FASHION:
                     if (m_aFashionInfo != null)
                     {
                         long deadline = 0;
@@ -164,7 +164,7 @@ namespace RENLABEX.Ui {
                         SetAppearanceState(ModeAppearanceDesigner.GetAppearanceState(m_aFashionInfo.info), deadline);
                     }
                     break;
-                case eModelAppearanceType.Weapon:
+                case eModelAppearanceType.E_WEAPON:
                     if (m_aWeaponInfo != null)
                     {
                         long deadline = 0;
@@ -175,7 +175,7 @@ namespace RENLABEX.Ui {
                         SetAppearanceState(ModeAppearanceDesigner.GetAppearanceState(m_aWeaponInfo.info), deadline);
                     }
                     break;
-                case eModelAppearanceType.RealWing://解耦的翅膀类型
+                case eModelAppearanceType.E_REALBACKWING://解耦的翅膀类型
                     if (m_realWingInfo != null)
                     {
                         SetAppearanceState(GetAppearanceState(m_realWingInfo), m_realWingInfo.LimitTime);
@@ -193,7 +193,7 @@ namespace RENLABEX.Ui {
             // For CWingInfo wings, the rank label and the current and next properties come from
             // the wing itself. The base properties set by Setup(CWingInfo) are rebuilt here with
             // the same data.
-            if (m_UILogic.CurSelectedType == eModelAppearanceType.RealWing && objPs.aRealWingInfo != null)
+            if (m_UILogic.CurSelectedType == eModelAppearanceType.E_REALBACKWING && objPs.aRealWingInfo != null)
             {
                 int iLevel = objPs.aRealWingInfo.GetCurLevelRank();
                 // A rank of 0 or less leaves the rank label blank.
@@ -514,19 +514,19 @@ namespace RENLABEX.Ui {
                 }
                 switch (m_UILogic.CurSelectedType)
                 {
-                    case eModelAppearanceType.BackEquip:    //翅膀是可以激活的
+                    case eModelAppearanceType.E_BACKEQUIP:    //翅膀是可以激活的
                         // These branches read info from the cached list item for the selected
                         // type. They assume the matching Setup ran before this, otherwise the
                         // cached item is null.
                         m_uiModelAppreancePanel.SetActiveBtn(m_aWingInfo.info == null);
                         break;
-                    case eModelAppearanceType.Fashion:
+                    case eModelAppearanceType.E_FASHION:
                         m_uiModelAppreancePanel.SetActiveBtn(m_aFashionInfo.info == null);
                         break;
-                    case eModelAppearanceType.Weapon:
+                    case eModelAppearanceType.E_WEAPON:
                         m_uiModelAppreancePanel.SetActiveBtn(m_aWeaponInfo.info == null);
                         break;
-                    case eModelAppearanceType.RealWing:
+                    case eModelAppearanceType.E_REALBACKWING:
                         // A CWingInfo wing keeps its activate button while it is closed or only
                         // time-limited, so a time-limited wing can be activated again.
                         m_uiModelAppreancePanel.SetActiveBtn(m_realWingInfo.IsOpen == false || m_realWingInfo.IsLimitTimeUse);//解耦外观，聊天增加一个扩展条件
@@ -599,7 +599,7 @@ namespace RENLABEX.Ui {
         public SetupParams MakeSetupParsms(int id)
         {
             SetupParams param = new SetupParams();
-            if (m_UILogic.CurSelectedType == eModelAppearanceType.BackEquip)
+            if (m_UILogic.CurSelectedType == eModelAppearanceType.E_BACKEQUIP)
             {
                 ModelAppearanceLogic.BackEquipListItem item = m_UILogic.BackEquipList.Find(i => i.wing.iId == m_UILogic.GetSelectItemId());
                 if (item != null)
@@ -632,7 +632,7 @@ namespace RENLABEX.Ui {
                     param.selectedItemState = GetAppearanceState(item.info);
                 }
             }
-            else if (m_UILogic.CurSelectedType == eModelAppearanceType.Fashion)
+            else if (m_UILogic.CurSelectedType == eModelAppearanceType.E_FASHION)
             {
                 ModelAppearanceLogic.FashionListItem item = m_UILogic.FashionList.Find(i => i.fashion.iId == m_UILogic.GetSelectItemId());
                 if (item != null)
@@ -660,7 +660,7 @@ namespace RENLABEX.Ui {
                     param.selectedItemState = GetAppearanceState(item.info);
                 }
             }
-            else if (m_UILogic.CurSelectedType == eModelAppearanceType.Weapon)
+            else if (m_UILogic.CurSelectedType == eModelAppearanceType.E_WEAPON)
             {
                 ModelAppearanceLogic.WeaponListItem item = m_UILogic.WeaponList.Find(i => i.weapon.iId == m_UILogic.GetSelectItemId());
                 if (item != null)
@@ -685,7 +685,7 @@ namespace RENLABEX.Ui {
                     param.selectedItemState = GetAppearanceState(item.info);
                 }
             }
-            else if (m_UILogic.CurSelectedType == eModelAppearanceType.RealWing)
+            else if (m_UILogic.CurSelectedType == eModelAppearanceType.E_REALBACKWING)
             {
                 // CWingInfo wings are looked up in the wing logic's appearance list rather than
                 // the fashion lists.

@@ -768,7 +768,7 @@ namespace RENLABEX.Ui
                             ToolsForUI.FastSetActive(EmptyClickObj, true);
                             mLogic.ClickPlayLuckWheel((int)EPLAYLUCKDRAWTYPE.Once);
                         };
-                        mLogic.LogicOperate.moudlePlay.M_uiQuickBuyItemLogic.Open(50001329, mLogic.WheelData.OnceCost.Value - iItemCount, UiQuickBuyItemLogic.EQuickBuyItemType.ExchangeAndRandom, aBuyFinishDelegate);
+                        mLogic.LogicOperate.moudlePlay.M_uiQuickBuyItemLogic.Open(50001329, mLogic.WheelData.OnceCost.Value - iItemCount, UiQuickBuyItemLogic.EQuickBuyItemType.LuckWheelPlay, aBuyFinishDelegate);
                     }
                     else
                     {
@@ -826,7 +826,7 @@ namespace RENLABEX.Ui
                         ToolsForUI.FastSetActive(EmptyClickObj, true);
                         mLogic.ClickPlayLuckWheel((int)EPLAYLUCKDRAWTYPE.Mulity);
                     };
-                    mLogic.LogicOperate.moudlePlay.M_uiQuickBuyItemLogic.Open(50001329, mLogic.WheelData.MoreCost.Value - iItemCount, UiQuickBuyItemLogic.EQuickBuyItemType.ExchangeAndRandom, aBuyFinishDelegate);
+                    mLogic.LogicOperate.moudlePlay.M_uiQuickBuyItemLogic.Open(50001329, mLogic.WheelData.MoreCost.Value - iItemCount, UiQuickBuyItemLogic.EQuickBuyItemType.LuckWheelPlay, aBuyFinishDelegate);
                 }
                 else
                 {

@@ -74,7 +74,7 @@ namespace RENLABEX.Ui
             m_ReliveTime -= 1000;
             if (m_ReliveTime < 1000)
             {
-                m_uiLogic.SendReliveMsg(T_ReliveType.NearbyMapRevive);
+                m_uiLogic.SendReliveMsg(T_ReliveType.RELIVE_TYPE_NEARBY);
                 TimeCallBack.StopAllSelf(this);
                 return;
             }

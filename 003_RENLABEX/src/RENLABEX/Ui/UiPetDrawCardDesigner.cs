@@ -523,7 +523,7 @@ namespace RENLABEX.Ui
         {
             if (null != m_aUiLogic)
             {
-                this.m_aUiLogic.MoudlePlay.M_uiQuickBuyItemLogic.Open(CTools.GetCurrencyId(E_CoinType.LowDrawCard), 0, UiQuickBuyItemLogic.EQuickBuyItemType.eNoraml);
+                this.m_aUiLogic.MoudlePlay.M_uiQuickBuyItemLogic.Open(CTools.GetCurrencyId(E_CoinType.LowDrawCard), 0, UiQuickBuyItemLogic.EQuickBuyItemType.Default);
             }
         }
 
@@ -619,7 +619,7 @@ namespace RENLABEX.Ui
         {
             if (null != m_aUiLogic)
             {
-                this.m_aUiLogic.MoudlePlay.M_uiQuickBuyItemLogic.Open(CTools.GetCurrencyId(E_CoinType.HighDrawCard), 0, UiQuickBuyItemLogic.EQuickBuyItemType.eNoraml);
+                this.m_aUiLogic.MoudlePlay.M_uiQuickBuyItemLogic.Open(CTools.GetCurrencyId(E_CoinType.HighDrawCard), 0, UiQuickBuyItemLogic.EQuickBuyItemType.Default);
             }
         }
 

@@ -1,0 +1,11 @@
+namespace RENLABEX.Game
+{
+    /// <summary>
+    /// Reasons for the top-grade tip.
+    /// </summary>
+    public enum TopGradeTipsType
+    {
+        FirstFullLevel = 0,
+        FunctionOpened = 1,
+    }
+}

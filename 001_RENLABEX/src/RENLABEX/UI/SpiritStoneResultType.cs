@@ -1,0 +1,16 @@
+namespace RENLABEX.Ui
+{
+    /// <summary>
+    /// Results and tips of spirit stone combining and refining.
+    /// </summary>
+    public enum SpiritStoneResultType
+    {
+        HeCheng = 0,
+        HeChengTip = 1,
+        TipHeChengResult = 2,
+        HechengSuccess = 3,
+        CombineFail = 4,
+        JinglianSucess = 5,
+        JingLianFailed = 6,
+    }
+}
