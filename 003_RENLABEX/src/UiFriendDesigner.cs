@@ -142,7 +142,7 @@ public class UiFriendDesigner : RENLABEX.Ui.NGUIDesignerBase
 
         switch (type)
         {
-            case CLogicSocial.E_FriendType.Friend:
+            case CLogicSocial.E_FriendType.FriendList:
                 ltMenuButtonList.Add(E_MenuButtonListItemType.Chat);
                 ltMenuButtonList.Add(E_MenuButtonListItemType.Invite);
                 ltMenuButtonList.Add(E_MenuButtonListItemType.ApplyJoinTeam);
@@ -285,7 +285,7 @@ public class UiFriendDesigner : RENLABEX.Ui.NGUIDesignerBase
                 {
                     case 0:
                         m_uiLogic.LogicSocial.SendRequestFriendListMsg();
-                        m_uiLogic.LogicSocial.CurrentFriendType = CLogicSocial.E_FriendType.Friend;
+                        m_uiLogic.LogicSocial.CurrentFriendType = CLogicSocial.E_FriendType.FriendList;
                         break;
                     case 1:
                         m_uiLogic.LogicSocial.SendRequestBlackListMsg();
@@ -323,12 +323,12 @@ public class UiFriendDesigner : RENLABEX.Ui.NGUIDesignerBase
 
     //--------------------------- 列表 --------------------------------
 
-    private void ReturnSeverInfo(CLogicSocial.E_FriendType type = CLogicSocial.E_FriendType.Friend, bool bIsResetScrollViewPosition = true)
+    private void ReturnSeverInfo(CLogicSocial.E_FriendType type = CLogicSocial.E_FriendType.FriendList, bool bIsResetScrollViewPosition = true)
     {
         UpdateList(type, null, true, bIsResetScrollViewPosition);
     }
 
-    private void UpdateList(CLogicSocial.E_FriendType type = CLogicSocial.E_FriendType.Friend, List<FriendInfo> ltFriendInfo = null, bool bIsResetUi = true, bool bIsResetScrollViewPosition = true)
+    private void UpdateList(CLogicSocial.E_FriendType type = CLogicSocial.E_FriendType.FriendList, List<FriendInfo> ltFriendInfo = null, bool bIsResetUi = true, bool bIsResetScrollViewPosition = true)
     {
         // The type is stored first because ResetUi and the list builders read the stored field,
         // not the argument.
@@ -364,7 +364,7 @@ public class UiFriendDesigner : RENLABEX.Ui.NGUIDesignerBase
                 case CLogicSocial.E_FriendType.Blacklist:
                     m_ltCurrentFriendInfo = m_uiLogic.LogicSocial.Blacklist;
                     break;
-                case CLogicSocial.E_FriendType.Friend:
+                case CLogicSocial.E_FriendType.FriendList:
                     m_ltCurrentFriendInfo = m_uiLogic.LogicSocial.FriendList;
                     break;
                 case CLogicSocial.E_FriendType.Recommend:
@@ -520,12 +520,12 @@ public class UiFriendDesigner : RENLABEX.Ui.NGUIDesignerBase
 
             switch (m_eCurrentFriendType)
             {
-                case CLogicSocial.E_FriendType.Friend:
+                case CLogicSocial.E_FriendType.FriendList:
                 case CLogicSocial.E_FriendType.Blacklist:
                     if (m_uiLabelCount != null)
                     {
                         m_uiLabelCount.transform.parent.gameObject.SetActive(true);
-                        if (m_eCurrentFriendType == CLogicSocial.E_FriendType.Friend)
+                        if (m_eCurrentFriendType == CLogicSocial.E_FriendType.FriendList)
                         {
                             m_uiLabelCount.text = string.Format(CTools.GetTextByStrID(90090443), m_uiLogic.LogicSocial.FriendListCount, m_uiLogic.LogicSocial.MaxFriendListCount);
                         }
@@ -556,7 +556,7 @@ public class UiFriendDesigner : RENLABEX.Ui.NGUIDesignerBase
             }
 
             // The online filter only exists on the friend tab.
-            if (m_eCurrentFriendType == CLogicSocial.E_FriendType.Friend && m_objOnlineClick != null)
+            if (m_eCurrentFriendType == CLogicSocial.E_FriendType.FriendList && m_objOnlineClick != null)
             {
                 if (m_objOnlineClick.transform.parent != null)
                 {
@@ -764,7 +764,7 @@ public class UiFriendDesigner : RENLABEX.Ui.NGUIDesignerBase
             ltFriendList.Sort(m_uiLogic.LogicSocial.PowerSort);
             // Not resetting the UI keeps the online button bound and its background visible while
             // the items are rebuilt.
-            UpdateList(CLogicSocial.E_FriendType.Friend, ltFriendList, false);
+            UpdateList(CLogicSocial.E_FriendType.FriendList, ltFriendList, false);
         }
     }
 

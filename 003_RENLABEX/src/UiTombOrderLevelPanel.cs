@@ -46,7 +46,7 @@ public class UiTombOrderLevelPanel : NGUIPanelBase
     public RENLABEX.Game.TombOrderType type = RENLABEX.Game.TombOrderType.None;
     public Action EventClickLevelPanel;
 
-    public void Init(RENLABEX.Game.TombOrderInfo.TombOrderLevel info, RENLABEX.Game.TombOrderType _type = RENLABEX.Game.TombOrderType.Normal)
+    public void Init(RENLABEX.Game.TombOrderInfo.TombOrderLevel info, RENLABEX.Game.TombOrderType _type = RENLABEX.Game.TombOrderType.TombOrder)
     {
         m_iLogic = (UiWelfareLogic)UiLogic;
         levelInfo = info;
@@ -57,7 +57,7 @@ public class UiTombOrderLevelPanel : NGUIPanelBase
 
         switch (_type)
         {
-            case RENLABEX.Game.TombOrderType.Normal:
+            case RENLABEX.Game.TombOrderType.TombOrder:
                 // Removing before adding keeps one subscription when Init runs again on the same
                 // panel, so RefreshData is not called twice per event. A type other than Normal or
                 // Super subscribes to nothing and refreshes only once here.
@@ -78,7 +78,7 @@ public class UiTombOrderLevelPanel : NGUIPanelBase
     {
         // Replaces the held level with the matching entry from current state by id, so statuses
         // reflect the latest data. If no id matches, the old copy is kept.
-        if (type == RENLABEX.Game.TombOrderType.Normal)
+        if (type == RENLABEX.Game.TombOrderType.TombOrder)
         {
             for (int i = 0; i < m_iLogic.MoudlePlay.LogicWelfare.WelfareState.mTombOrderInfo.infos.Count; i++)
             {
@@ -222,7 +222,7 @@ public class UiTombOrderLevelPanel : NGUIPanelBase
         // Without premium, only the normal button shows, until the free reward is claimed.
         if (levelInfo.isUnLock)//已解锁
         {
-            if (type == RENLABEX.Game.TombOrderType.Normal)
+            if (type == RENLABEX.Game.TombOrderType.TombOrder)
             {
                 if (m_iLogic.MoudlePlay.LogicWelfare.WelfareState.mTombOrderInfo.isMaster)//高级解锁
                 {
@@ -266,7 +266,7 @@ public class UiTombOrderLevelPanel : NGUIPanelBase
 
         //背景
         var isMaster = false;
-        if (type == RENLABEX.Game.TombOrderType.Normal)
+        if (type == RENLABEX.Game.TombOrderType.TombOrder)
         {
             isMaster = m_iLogic.MoudlePlay.LogicWelfare.WelfareState.mTombOrderInfo.isMaster;
         }

@@ -43,7 +43,7 @@ public class UiTombOrderTaskPanel : NGUIPanelBase
     /// </summary>
     public TombOrderType type = (TombOrderType)(-1);
 
-    public void Init(TombOrderInfo.TombOrderTask info, TombOrderType _type = TombOrderType.普通)
+    public void Init(TombOrderInfo.TombOrderTask info, TombOrderType _type = TombOrderType.TombOrder)
     {
         m_iLogic = UiLogic as UiWelfareLogic;
         taskInfo = info;
@@ -51,7 +51,7 @@ public class UiTombOrderTaskPanel : NGUIPanelBase
 
         switch (_type)
         {
-            case TombOrderType.普通:
+            case TombOrderType.TombOrder:
                 // Unlike the super branch, this adds without removing first, so calling Init twice
                 // on a normal row subscribes RefreshTaskData twice.
                 m_iLogic.MoudlePlay.LogicWelfare.EventRefreshTombOrderData += RefreshTaskData;
@@ -78,7 +78,7 @@ public class UiTombOrderTaskPanel : NGUIPanelBase
     /// </summary>
     private void RefreshTaskData()
     {
-        if (type == TombOrderType.普通)
+        if (type == TombOrderType.TombOrder)
         {
             for (int i = 0; i < m_iLogic.MoudlePlay.LogicWelfare.WelfareState.mTombOrderInfo.taskInfos.Count; i++)
             {

@@ -43,10 +43,10 @@ namespace RENLABEX.Ui
         private List<UiBlackMarketBackPackItemPanel> m_ltItemPanelList = null;
 
 
-        public override void Init(UiBlackMarketLogic iLogic, E_BlackMarketType eMarketType = E_BlackMarketType.AuctionType)
+        public override void Init(UiBlackMarketLogic iLogic, E_BlackMarketType eMarketType = E_BlackMarketType.Taobao)
         {
             // As with the sell list, the market type is always auction here.
-            base.Init(iLogic, E_BlackMarketType.AuctionType);
+            base.Init(iLogic, E_BlackMarketType.Taobao);
 
             if (m_aEquipToggle)
             {

@@ -27,11 +27,11 @@ namespace RENLABEX.Ui
 
         private UiBlackMarketLogic.CBlackMarketItemInfo m_aItemInfo;
 
-        public override void Init(UiBlackMarketLogic iLogic, E_BlackMarketType eMarketType = E_BlackMarketType.AuctionType)
+        public override void Init(UiBlackMarketLogic iLogic, E_BlackMarketType eMarketType = E_BlackMarketType.Taobao)
         {
             // The market type is forced to auction whatever the caller passes, so this module
             // always runs as the auction view.
-            base.Init(iLogic, E_BlackMarketType.AuctionType);
+            base.Init(iLogic, E_BlackMarketType.Taobao);
             if (iLogic != null)
             {
                 m_aItemInfo = null;

@@ -56,7 +56,7 @@ namespace RENLABEX.Ui
 
         }
         //-------------------------------------------------------------
-        public void SetUp(UiSamsaraMainLogic _iUiLogic, SamsaraLevelData aTeampData,int nNum = -1,EDayRewardState eType = EDayRewardState.ERewardState_HasAward)
+        public void SetUp(UiSamsaraMainLogic _iUiLogic, SamsaraLevelData aTeampData,int nNum = -1,EDayRewardState eType = EDayRewardState.HasAward)
         {
             m_iUiLogic = _iUiLogic;
 

@@ -61,7 +61,7 @@ namespace RENLABEX.Ui
         public void Init(UiBlackMarketLogic.CBlackMarketItemInfo aInfo, UiBlackMarketLogic iLogic, 
             DelegateOnSelectMe eventSelectMe, bool bFavoriteMode, 
             DelegateOnTimeToFresh eventTimeToFresh = null, DelegateOnDisplayTimeToEnd eventDisplayTimeToEnd = null,
-            E_BlackMarketType eMarketType = E_BlackMarketType.AuctionType)
+            E_BlackMarketType eMarketType = E_BlackMarketType.Taobao)
         {
             if (aInfo == null || iLogic == null)
             {
@@ -198,7 +198,7 @@ namespace RENLABEX.Ui
         /// Redraws the time labels each tick and raises the refresh and display-end events when
         /// their times run out.
         /// </summary>
-        private void UpdateRemainTime(E_BlackMarketType eMarketType = E_BlackMarketType.AuctionType, 
+        private void UpdateRemainTime(E_BlackMarketType eMarketType = E_BlackMarketType.Taobao, 
             bool bFavoriteMode = false)
         {
             if (m_aItemInfo != null)

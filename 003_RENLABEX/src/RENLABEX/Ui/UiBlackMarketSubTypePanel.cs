@@ -44,7 +44,7 @@ namespace RENLABEX.Ui
         /// The click sends back the type and subtype this cell was built with. eMarketType is not
         /// used here.
         /// </summary>
-        public void InitUi(int nType,int nSubType,Action<int,int> evtCallBack,E_BlackMarketType eMarketType = E_BlackMarketType.Normal)
+        public void InitUi(int nType,int nSubType,Action<int,int> evtCallBack,E_BlackMarketType eMarketType = E_BlackMarketType.None)
         {
             if(m_aItemTypeName)
             {

@@ -59,7 +59,7 @@ namespace RENLABEX.Ui
         }
 
         public void AddClickEvent(CMoudlePlay iMoudlePlay, BomberUiLogicBase iLogic,
-            Transform transRoot, BomberUiLogicBase.E_UIWindow_Level eLevel = BomberUiLogicBase.E_UIWindow_Level.Tips)
+            Transform transRoot, BomberUiLogicBase.E_UIWindow_Level eLevel = BomberUiLogicBase.E_UIWindow_Level.E_UIWindow_Level_PopUI)
         {
             m_iLogic = iLogic;
             m_iMoudlePlay = iMoudlePlay;

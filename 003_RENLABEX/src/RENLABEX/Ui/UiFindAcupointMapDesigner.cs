@@ -707,7 +707,7 @@ namespace RENLABEX.Ui
         /// <summary>
         /// 点击道具后刷新界面状态
         /// </summary>
-        private void RefreshFindAcupointMapState(UiFindAcupointMapLogic.EFindAcupointShowType eStateType, FindAcupointAreaOperateState oState = FindAcupointAreaOperateState.normal)
+        private void RefreshFindAcupointMapState(UiFindAcupointMapLogic.EFindAcupointShowType eStateType, FindAcupointAreaOperateState oState = FindAcupointAreaOperateState.ShowDefault)
         {
             InitUIShow();
             RefreshFengShui();

@@ -228,7 +228,7 @@ namespace RENLABEX.Ui
         /// Buttons placed in the table are removed from btnList as they are created, and the index
         /// steps back by one. Entries that went to the popup stay in btnList.
         /// </summary>
-        public void SetBtnObj(bool IsContainUse, List<bool> RedPoint, RENLABEX.Game.ItemType eItemType = RENLABEX.Game.ItemType.Null, params BtnDesc[] ltBtn)
+        public void SetBtnObj(bool IsContainUse, List<bool> RedPoint, RENLABEX.Game.ItemType eItemType = RENLABEX.Game.ItemType.None, params BtnDesc[] ltBtn)
         {
             string path = "Assets/Source_UI/UISource/Source_Prefab/package_ui_CommonItemTipsWindow/ItemTips_Detail_buttonModel.prefab";
             List<BtnDesc> btnList = ltBtn.ToList();
@@ -387,7 +387,7 @@ namespace RENLABEX.Ui
         /// <summary>
         /// Rebuilds all buttons. type, Event and RedPoint are matched by index.
         /// </summary>
-        public void SetUp(List<E_BtnType> type, List<bool> RedPoint, List<UiCommonalityBtnPanel.DelegateOnClick> Event, RENLABEX.Game.ItemType eType = RENLABEX.Game.ItemType.Null, bool bIsShowBreakDown = false)
+        public void SetUp(List<E_BtnType> type, List<bool> RedPoint, List<UiCommonalityBtnPanel.DelegateOnClick> Event, RENLABEX.Game.ItemType eType = RENLABEX.Game.ItemType.None, bool bIsShowBreakDown = false)
         {
             // ClearBtn resets the breakdown flag, so the new value must be set after this call.
             ClearBtn();

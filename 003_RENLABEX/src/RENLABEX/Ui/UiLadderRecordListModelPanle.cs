@@ -43,7 +43,7 @@ namespace RENLABEX.Ui
         /// With no ladder type given, the score is shown as a scaled value rather than the raw TCL
         /// figure.
         /// </summary>
-        public void SetData(LadderHistoryInfoModel LadderHistoryInfo, ELadderType eLadderType = ELadderType.EndSolo)
+        public void SetData(LadderHistoryInfoModel LadderHistoryInfo, ELadderType eLadderType = ELadderType.None)
         {
             m_aLadderHistoryInfoModel = LadderHistoryInfo;
 

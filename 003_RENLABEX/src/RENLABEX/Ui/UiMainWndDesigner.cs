@@ -2936,7 +2936,7 @@ namespace RENLABEX.Ui
             {
                 return;
             }
-            RefreshHonor(EHonorArticleType.Invaild);
+            RefreshHonor(EHonorArticleType.None);
 
             // The arguments are ignored. Each handler reads the live values.
             OnSelfHpChange(0, 0);
@@ -2968,9 +2968,9 @@ namespace RENLABEX.Ui
         /// <summary>
         /// Only the default type triggers a refresh. Other honor events are ignored.
         /// </summary>
-        void RefreshHonor(EHonorArticleType eType = EHonorArticleType.Invaild)
+        void RefreshHonor(EHonorArticleType eType = EHonorArticleType.None)
         {
-            if (eType == EHonorArticleType.Invaild && m_iUiLogic != null && m_iUiLogic.RoleInfo != null)
+            if (eType == EHonorArticleType.None && m_iUiLogic != null && m_iUiLogic.RoleInfo != null)
             {
                 SetHonorIconByID(m_atitle, m_iUiLogic.RoleInfo.HonorLevel,m_iUiLogic.RoleInfo.JobID);
             }

@@ -576,7 +576,7 @@ public class LoveUI
                         // whatever the actual sexes are. When both partners share a sex, the
                         // player goes on the left and the mate on the right.
                         LoadRoleModel(ref m_aLeftRoleModel, mLoveUI.LeftRoleHook, leftavatar, leftcarrer, E_Sex.Sex_Male, true);
-						LoadRoleModel(ref m_aMateRoleModel, mLoveUI.RightRoleHook, rightavatar, rightcarrer, E_Sex.Sex_Famale, true);
+						LoadRoleModel(ref m_aMateRoleModel, mLoveUI.RightRoleHook, rightavatar, rightcarrer, E_Sex.E_Sex_Girl, true);
                         LoadMountModel(ref m_aSelfMountModel, mLoveUI.LeftMountHook, leftmountpath);
                         LoadMountModel(ref m_aMateMountModel, mLoveUI.RightMountHook, rightmountpath);
 					}
@@ -633,7 +633,7 @@ public class LoveUI
             }
         }
 
-        void LoadRoleModel(ref CSpriteModel _sprite, Transform _ts, CAvatar Avatar, int carrer = 0, E_Sex _sex = E_Sex.Sex_Famale, bool _ChangeAni = false)
+        void LoadRoleModel(ref CSpriteModel _sprite, Transform _ts, CAvatar Avatar, int carrer = 0, E_Sex _sex = E_Sex.E_Sex_Girl, bool _ChangeAni = false)
         {
             if (_ts == null)
                 return;

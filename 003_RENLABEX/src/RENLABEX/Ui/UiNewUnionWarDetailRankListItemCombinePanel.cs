@@ -53,7 +53,7 @@ namespace RENLABEX.Ui
         /// </summary>
         /// <param name="infoLeft"></param>
         /// <param name="infoRight"></param>
-        public void SetUp(CNewUnionWarPlayerRankInfo infoLeft, CNewUnionWarPlayerRankInfo infoRight,bool windUp = false,E_Result leftResult = E_Result.ER_None,E_Result rightResult = E_Result.ER_None)
+        public void SetUp(CNewUnionWarPlayerRankInfo infoLeft, CNewUnionWarPlayerRankInfo infoRight,bool windUp = false,E_Result leftResult = E_Result.None,E_Result rightResult = E_Result.None)
         {
             if (m_uiLeftItem != null)
             {

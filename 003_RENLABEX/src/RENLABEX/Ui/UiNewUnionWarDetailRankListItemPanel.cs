@@ -80,7 +80,7 @@ namespace RENLABEX.Ui
         /// <param name="info"></param>
         /// <param name="windUp">是否清算中</param>
         /// <param name="result"></param>
-        public void SetUp(CNewUnionWarPlayerRankInfo info,bool windUp = false,E_Result result = E_Result.ER_None)
+        public void SetUp(CNewUnionWarPlayerRankInfo info,bool windUp = false,E_Result result = E_Result.None)
         {
             // A null info hides the whole row content. The detail screen relies on this for the
             // side that has fewer players.

@@ -57,7 +57,7 @@ namespace RENLABEX.Ui
         /// Fills one ranking row. Ranks 1 to 3 show a podium icon and hide the number. Higher ranks
         /// show the number. A rank of 0 or below shows neither.
         /// </summary>
-        public void SetUpInfo(CNewUnionBattlePointRank aRankInfo,E_GameRecordType type = E_GameRecordType.Normal)
+        public void SetUpInfo(CNewUnionBattlePointRank aRankInfo,E_GameRecordType type = E_GameRecordType.None)
         {
             //判断是否时月赛页签
             if(type==E_GameRecordType.Month)

@@ -148,7 +148,7 @@ namespace RENLABEX.Ui
         //全部类型按钮点击响应
         void OnClickAllType(GameObject go)
         {
-            RefreshUi(E_PetSoulBackPackType.All, true);
+            RefreshUi(E_PetSoulBackPackType.AllType, true);
         }
 
         //全局类型按钮点击响应
@@ -263,14 +263,14 @@ namespace RENLABEX.Ui
         /// <summary>
         /// 全局刷新
         /// </summary>
-        private void RefreshUi(E_PetSoulBackPackType fgType = E_PetSoulBackPackType.All, bool manuallyOnClick = false)
+        private void RefreshUi(E_PetSoulBackPackType fgType = E_PetSoulBackPackType.AllType, bool manuallyOnClick = false)
         {
             // The chosen category is stored on the logic first, so it is already set when the list
             // for this category is fetched below.
             m_aUiLogic.CurSelectSoulBackPackType = fgType;
             switch (fgType)
             {
-                case E_PetSoulBackPackType.All:
+                case E_PetSoulBackPackType.AllType:
                     if (m_uiBtnAllType != null)
                     {
                         m_uiBtnAllType.Set(true);
@@ -698,7 +698,7 @@ namespace RENLABEX.Ui
                 m_curStlectRowIndex = 0;
                 m_aSelectSoulSpriteInfo = null;
                 m_curSelectBtnType = E_OpenFunctionBtnType.None;
-                m_aUiLogic.CurSelectSoulBackPackType = E_PetSoulBackPackType.All;
+                m_aUiLogic.CurSelectSoulBackPackType = E_PetSoulBackPackType.AllType;
                 m_aUiLogic.EventOpenBackPackUi -= RefreshUi;
                 m_aUiLogic.MoudlePlay.PetLogic.EventPetSoulLevelUp -= PetSoulLevelUp;
                 ToolsForUI.ClearPanelList(ref ltLevelUpConsumeItemPanel, m_aUiLogic);

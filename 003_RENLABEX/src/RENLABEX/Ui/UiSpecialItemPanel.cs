@@ -31,7 +31,7 @@ namespace RENLABEX.Ui
 
         private CNormalItemCDTime m_cdTime = null;
         private COrganSpriteBase.E_SpecialItemUseType m_eSpecialItemUseType =
-            COrganSpriteBase.E_SpecialItemUseType.E_SpecialItemUseType_Normal;
+            COrganSpriteBase.E_SpecialItemUseType.Normal_Use;
         private Data.ItemBaseData m_ItemBaseData = null;
         public UiSpecialItemLogic m_uiLogic;
 
@@ -88,7 +88,7 @@ namespace RENLABEX.Ui
             int nDefaultIconId, 
             Action<int, COrganSpriteBase.E_SpecialItemUseType> onClick, 
             COrganSpriteBase.E_SpecialItemUseType eType = 
-            COrganSpriteBase.E_SpecialItemUseType.E_SpecialItemUseType_Normal)
+            COrganSpriteBase.E_SpecialItemUseType.Normal_Use)
         {
             // An id missing from the item table leaves the slot empty with the default icon, and
             // the earlier item, delegate and use type stay as they were.
@@ -113,7 +113,7 @@ namespace RENLABEX.Ui
             m_dOnClickDelegate = onClick;
             // A Normal argument never overwrites the stored use type, so a type set by an earlier
             // call carries over.
-            if (eType != COrganSpriteBase.E_SpecialItemUseType.E_SpecialItemUseType_Normal)
+            if (eType != COrganSpriteBase.E_SpecialItemUseType.Normal_Use)
             {
                 m_eSpecialItemUseType = eType;
             }
@@ -170,7 +170,7 @@ namespace RENLABEX.Ui
             int nDefaultIconId, Action<int, COrganSpriteBase.E_SpecialItemUseType> 
             onClick, 
             COrganSpriteBase.E_SpecialItemUseType eType = 
-            COrganSpriteBase.E_SpecialItemUseType.E_SpecialItemUseType_Normal)
+            COrganSpriteBase.E_SpecialItemUseType.Normal_Use)
         {
             // Selection effect and item data are reset first so an early return below leaves no
             // stale item behind.
@@ -201,7 +201,7 @@ namespace RENLABEX.Ui
             ResetCD();
             m_ItemBaseData = aItemModel.Meta.aModelData;
             m_dOnClickDelegate = onClick;
-            if (eType != COrganSpriteBase.E_SpecialItemUseType.E_SpecialItemUseType_Normal)
+            if (eType != COrganSpriteBase.E_SpecialItemUseType.Normal_Use)
             {
                 m_eSpecialItemUseType = eType;
             }

@@ -51,7 +51,7 @@ namespace RENLABEX.Ui
         /// Detail panel for one exchange-shop item: remaining stock, level gate, quantity and total
         /// price.
         /// </summary>
-        public void Init(TombOrderInfo.TombOrderItem info, TombOrderType _type = TombOrderType.Tomb)
+        public void Init(TombOrderInfo.TombOrderItem info, TombOrderType _type = TombOrderType.TombOrder)
         {
             m_iLogic = UiLogic as UiWelfareLogic;
             itemInfo = info;
@@ -103,7 +103,7 @@ namespace RENLABEX.Ui
                     case TombOrderType.Supper_tomb:
                         currLevel = m_iLogic.MoudlePlay.LogicWelfare.WelfareState.mSuperTombOrderInfo.curLv;
                         break;
-                    case TombOrderType.Tomb:
+                    case TombOrderType.TombOrder:
                         currLevel = m_iLogic.MoudlePlay.LogicWelfare.WelfareState.mTombOrderInfo.curLv;
                         break;
                 }

@@ -45,7 +45,7 @@ namespace RENLABEX.Ui
         private TombOrderInfo.TombOrderItem itemInfo;
 
         public TombOrderType type = TombOrderType.None;
-        public void Init(TombOrderInfo.TombOrderItem info, TombOrderType _type = TombOrderType.Tomb)
+        public void Init(TombOrderInfo.TombOrderItem info, TombOrderType _type = TombOrderType.TombOrder)
         {
             m_iLogic = UiLogic as UiWelfareLogic;
             itemInfo = info;
@@ -57,7 +57,7 @@ namespace RENLABEX.Ui
             }
             switch (_type)
             {
-                case TombOrderType.Tomb:
+                case TombOrderType.TombOrder:
                     // For the normal track the handler is added without removing first, so
                     // repeated Init calls stack handlers; the super track removes before adding.
                     m_iLogic.MoudlePlay.LogicWelfare.EventRefreshTombOrderData += RefreshShopItem;
@@ -73,7 +73,7 @@ namespace RENLABEX.Ui
 
         private void RefreshShopItem()
         {
-            if (type == TombOrderType.Tomb)
+            if (type == TombOrderType.TombOrder)
             {
                 // Refetches the entry with the same shop id so stock counts reflect the latest
                 // server data; the previous info is kept if none matches.
@@ -146,7 +146,7 @@ namespace RENLABEX.Ui
 
                 switch (type)
                 {
-                    case TombOrderType.Tomb:
+                    case TombOrderType.TombOrder:
                         // The level gate replaces the stock text when the player's track level is
                         // below the requirement; -1 means no requirement.
                         if (m_iLogic.MoudlePlay.LogicWelfare.WelfareState.mTombOrderInfo != null && itemInfo.Data.Need_level != -1 && itemInfo.Data.Need_level > m_iLogic.MoudlePlay.LogicWelfare.WelfareState.mTombOrderInfo.curLv)
@@ -174,7 +174,7 @@ namespace RENLABEX.Ui
                 case TombOrderType.Supper_tomb:
                     Set(m_iLogic.MoudlePlay.LogicWelfare.curSuperSelectShopItem == itemInfo.Data.iId);
                     break;
-                case TombOrderType.Tomb:
+                case TombOrderType.TombOrder:
                     Set(m_iLogic.MoudlePlay.LogicWelfare.currectSelectShopItem == itemInfo.Data.iId);
                     break;
             }
@@ -200,7 +200,7 @@ namespace RENLABEX.Ui
                     case TombOrderType.Supper_tomb:
                         m_iLogic.MoudlePlay.LogicWelfare.curSuperSelectShopItem = itemInfo.Data.iId;
                         break;
-                    case TombOrderType.Tomb:
+                    case TombOrderType.TombOrder:
                         m_iLogic.MoudlePlay.LogicWelfare.currectSelectShopItem = itemInfo.Data.iId;
                         break;
                 }

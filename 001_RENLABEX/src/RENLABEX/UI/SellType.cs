@@ -1,4 +1,4 @@
-namespace RENLABEX.Game
+namespace RENLABEX.Ui
 {
     /// <summary>
     /// Ways an antique is sold.

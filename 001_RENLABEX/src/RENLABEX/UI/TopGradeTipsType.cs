@@ -1,4 +1,4 @@
-namespace RENLABEX.Game
+namespace RENLABEX.Ui
 {
     /// <summary>
     /// Reasons for the top-grade tip.
