@@ -328,7 +328,7 @@ namespace RENLABEX
 				{
 					if (null != EventClickToUi)
 					{
-						EventClickToUi(E_UIForType.Equip);
+						EventClickToUi(E_UIForType.UI_Equip);
 					}
 				}
 
@@ -336,7 +336,7 @@ namespace RENLABEX
 				{
 					if (null != EventClickToUi)
 					{
-						EventClickToUi(E_UIForType.Skill);
+						EventClickToUi(E_UIForType.UI_Skill);
 					}
 				}
 

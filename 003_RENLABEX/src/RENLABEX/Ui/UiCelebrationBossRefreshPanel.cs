@@ -96,7 +96,7 @@ namespace RENLABEX.Ui
 
         private void OnClickGotoBtn(GameObject go)
         {
-            CGameMaster.Instance.MoudlePlay.OpenUiForType(E_UIForType.WorldBoss);
+            CGameMaster.Instance.MoudlePlay.OpenUiForType(E_UIForType.UI_WorldBoss);
         }
 
         public override void Release()

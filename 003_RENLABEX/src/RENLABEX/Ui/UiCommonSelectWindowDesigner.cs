@@ -166,7 +166,7 @@ namespace RENLABEX.Ui
                 uiButtonTarget.EventCommonTeamTarget += OnClickAdventureGoCallback;
 
                 bool btemp = false;
-                E_UIForType eUIType = E_UIForType.Null;
+                E_UIForType eUIType = E_UIForType.UI_Null;
                 switch ((E_AdvantureType)uiButtonTarget.SelectId)
                 {
                     case E_AdvantureType.AcupointOpen:

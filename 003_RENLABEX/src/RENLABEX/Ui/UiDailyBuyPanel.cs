@@ -407,7 +407,7 @@ namespace RENLABEX.Ui
         {
             if (mlogic != null)
             {
-                mlogic.MoudlePlay.OpenUiForType(E_UIForType.UiPropWheel);
+                mlogic.MoudlePlay.OpenUiForType(E_UIForType.UI_PropWheel);
             }
         }
 

@@ -140,7 +140,7 @@ namespace RENLABEX.Ui
                 default:
                     SetComRedPointType(RedPointFunctionType.NULL);
                     break;
-                case E_UIForType.Activity:
+                case E_UIForType.Ui_Activity:
                     SetComRedPointType(RedPointFunctionType.kEvent_License_Activity);
                     break;
                 case E_UIForType.PVP_Paradise:
@@ -161,7 +161,7 @@ namespace RENLABEX.Ui
                 case E_UIForType.Activity_TreasureHuntNormal:
                     SetComRedPointType(RedPointFunctionType.kEvent_Activity_TreasureHuntNormal);
                     break;
-                case E_UIForType.Welfare:
+                case E_UIForType.Ui_Welfare:
                     SetComRedPointType(RedPointFunctionType.kEvent_Signin);
                     break;
                 case E_UIForType.MailSystem:

@@ -256,7 +256,7 @@ namespace RENLABEX.Ui {
 					{
 						m_iUiLogic.Close();
 					}
-					CGameMaster.Instance.MoudlePlay.OpenUiForType(E_UIForType.Camp, 0, 0, string.Empty);
+					CGameMaster.Instance.MoudlePlay.OpenUiForType(E_UIForType.UI_Camp, 0, 0, string.Empty);
 				}, 0);
 				
 			}

@@ -495,7 +495,7 @@ namespace RENLABEX.Ui
             {
                 if (EventClickToUi != null)
                 {
-                    EventClickToUi(E_UIForType.UiMount);
+                    EventClickToUi(E_UIForType.Ui_Mount);
                 }
             }
             /// <summary>
@@ -506,7 +506,7 @@ namespace RENLABEX.Ui
             {
                 if (EventClickToUi != null)
                 {
-                    EventClickToUi(E_UIForType.UiEquip);
+                    EventClickToUi(E_UIForType.UI_Equip);
                 }
             }
             /// <summary>

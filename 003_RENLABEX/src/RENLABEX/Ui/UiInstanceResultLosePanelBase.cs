@@ -132,7 +132,7 @@ namespace RENLABEX.Ui
         {
             if (EventClickToUi != null)
             {
-                EventClickToUi(E_UIForType.Equip);
+                EventClickToUi(E_UIForType.UI_Equip);
             }
         }
         //点击了技能

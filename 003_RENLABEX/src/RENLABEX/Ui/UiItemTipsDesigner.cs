@@ -1507,7 +1507,7 @@ namespace RENLABEX.Ui
             }
             if (m_iLogic != null && m_iLogic.ItemInfo != null)
             {
-                m_iLogic.MoudlePlay.OpenUiForType(E_UIForType.EUIForType_NationalTreasure);
+                m_iLogic.MoudlePlay.OpenUiForType(E_UIForType.UI_NationalTreasure);
             }
         }
 

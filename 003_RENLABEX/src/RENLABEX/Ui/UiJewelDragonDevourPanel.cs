@@ -240,7 +240,7 @@ namespace RENLABEX.Ui
             CTools.SetActive(m_objDevourJewelRed, bIsDevourRed);
 
             bool bIsComBineRed = false;
-            bool bIsOpenCombine = JewelLogic.MoudlePlay.IsOpenFunction(E_UIForType.eUIFor_JewelCombine);
+            bool bIsOpenCombine = JewelLogic.MoudlePlay.IsOpenFunction(E_UIForType.UI_JewelCombine);
             if (bIsOpenCombine)
             {
                 for (int i = 0; i < JewelLogic.BagAllJewel.Count; i++)

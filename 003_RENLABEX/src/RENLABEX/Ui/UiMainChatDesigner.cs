@@ -1053,7 +1053,7 @@ namespace RENLABEX.Ui
             //没工会
             if (!m_iLogic.m_iMoudlePlay.LogicUnion.InUnion())
             {
-                m_iLogic.m_iMoudlePlay.OpenFunction(E_UIForType.Union);
+                m_iLogic.m_iMoudlePlay.OpenFunction(E_UIForType.UI_Union);
                 m_iLogic.m_iMoudlePlay.ShowNotice(90161169);
                 return;
             }

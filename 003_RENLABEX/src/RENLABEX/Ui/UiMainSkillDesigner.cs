@@ -129,7 +129,7 @@ namespace RENLABEX.Ui
 
         private void UpdateAutoFightButton()
         {
-            bool bCanAutoFight = m_iUiLogic.MoudlePlay.CheckUiOpenState( E_UIForType.E_UIFor_Skill, 2 );
+            bool bCanAutoFight = m_iUiLogic.MoudlePlay.CheckUiOpenState( E_UIForType.UI_Skill, 2 );
             if( m_objAutoFightButton != null )
             {
                 m_objAutoFightButton.SetActive( bCanAutoFight );

@@ -125,7 +125,7 @@ namespace RENLABEX.Ui
                         SetCommonRedPointType(RedPointFunctionType.Menu_Zhou_Ka);
                     break;//客户端专用,周卡
                 case E_UIForType.LabaLucky: SetCommonRedPointType(RedPointFunctionType.LabaLucky); break;
-                case E_UIForType.Mail: SetCommonRedPointType(RedPointFunctionType.Menu_Mail); break;
+                case E_UIForType.UI_Mail: SetCommonRedPointType(RedPointFunctionType.Menu_Mail); break;
                 case E_UIForType.ShangHaiBossWindow: SetCommonRedPointType(RedPointFunctionType.NewUnionBoss); break;
                 case E_UIForType.OpenServerLadderSyntheticMain: SetCommonRedPointType(RedPointFunctionType.LadderSynthetic); break;
                 case E_UIForType.Fighting: SetCommonRedPointType(RedPointFunctionType.Menu_Zhan_Dou); break;

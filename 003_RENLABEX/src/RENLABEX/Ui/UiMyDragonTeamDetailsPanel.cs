@@ -156,7 +156,7 @@ namespace RENLABEX.Ui
         //打开商店
         private void OnClickShop(GameObject aSender)
         {
-            m_iUiLogic.MoudlePlay.OpenUiForType(E_UIForType.Shop, (int)E_MallShopType.EMST_License);
+            m_iUiLogic.MoudlePlay.OpenUiForType(E_UIForType.UI_Shop, (int)E_MallShopType.EMST_License);
         }
 
         public override void UpdateRedPoint()

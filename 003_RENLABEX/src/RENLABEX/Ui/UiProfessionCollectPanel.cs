@@ -66,7 +66,7 @@ namespace RENLABEX.Ui
 
         void OnClickGotoSell(GameObject go)
         {
-            m_logic.MoudlePlay.OpenUiForType(E_UIForType.MainUi, (int)E_PackageUI_Menu.OtherPanel, (int)E_PlayerExtraClickType.ShopSuperMarket);
+            m_logic.MoudlePlay.OpenUiForType(E_UIForType.UI_MainUI, (int)E_PackageUI_Menu.OtherPanel, (int)E_PlayerExtraClickType.ShopSuperMarket);
         }
 
         public void Show()

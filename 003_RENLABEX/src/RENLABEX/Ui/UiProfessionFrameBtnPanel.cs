@@ -102,10 +102,10 @@ namespace RENLABEX.Ui{
 			case E_UIForType.TEAM://组队
 				SetComRedPointType(RedPointFunctionType.PROFESSION_MAIN_FRAME_7);
 				break;
-			case E_UIForType.MAIL://邮件
+			case E_UIForType.UI_Mail://邮件
 				SetComRedPointType(RedPointFunctionType.MAIL_ENTRY);
 				break;
-			case E_UIForType.MALL://商店
+			case E_UIForType.UI_Mall://商店
 				SetComRedPointType(RedPointFunctionType.Mall);
 				break;
 			case E_UIForType.CampWar:

@@ -153,7 +153,7 @@ namespace RENLABEX.Ui
 
                 if (null != m_aUpSkillBtn)
                 {
-                    bIsFuncOpen = m_iUiLogic.MoudlePlay.CheckUiOpenState(E_UIForType.Skill, -1, -1);
+                    bIsFuncOpen = m_iUiLogic.MoudlePlay.CheckUiOpenState(E_UIForType.UI_Skill, -1, -1);
                     ToolsForUI.FastSetActive(m_aUpSkillBtn, bIsFuncOpen);
                     UIEventListener.Get(m_aUpSkillBtn.gameObject).onClick += UpSillBtn;
                 }

@@ -297,7 +297,7 @@ namespace RENLABEX.Ui
                     SetShowTitleRedPoint();
                     // The honor feature flag is read once. Both the honor icons and the jump
                     // button follow it.
-                    var honorOpen = m_aUiLogic.MoudlePlay.IsOpenFunction(E_UIForType.Honor);
+                    var honorOpen = m_aUiLogic.MoudlePlay.IsOpenFunction(E_UIForType.UI_Honor);
                     if (honorOpen)
                     {
                         IninHonorParam();
@@ -548,7 +548,7 @@ namespace RENLABEX.Ui
                     {
                         m_aUiLogic.Close();
                     }
-                    var honorLogic = m_aUiLogic.MoudlePlay.OpenUiForType(E_UIForType.Honor);
+                    var honorLogic = m_aUiLogic.MoudlePlay.OpenUiForType(E_UIForType.UI_Honor);
                     honorLogic.EventOpenFinish = () => { SceneFadeInOut.Instance.FadeIn(null); };
                 }, 0f);
             }

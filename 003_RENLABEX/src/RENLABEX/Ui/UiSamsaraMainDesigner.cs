@@ -1049,7 +1049,7 @@ namespace RENLABEX.Ui
         /// <param name="go"></param>
         void OnClickGetMonthCard(GameObject go)
         {
-            m_iUiLogic.MoudlePlay.OpenUiForType(E_UIForType.Setting, 8, 0, string.Empty);
+            m_iUiLogic.MoudlePlay.OpenUiForType(E_UIForType.UI_Setting, 8, 0, string.Empty);
         }
     }
 }

@@ -259,7 +259,7 @@ namespace RENLABEX.Ui
         {
             if (m_aItemParam == null)
                 return;
-            m_iUiLogic.MoudlePlay.OpenUiForType(E_UIForType.QuickBuy, m_aItemParam.nItemDataID, 0, string.Empty);
+            m_iUiLogic.MoudlePlay.OpenUiForType(E_UIForType.UI_QuickBuy, m_aItemParam.nItemDataID, 0, string.Empty);
         }
 
         void UpdateUseItemNum(CBagInfo bagInfo, E_BagUpdateType eType)

@@ -753,7 +753,7 @@ namespace RENLABEX.Ui
         {
             if (m_uiMainWndLogic != null)
             {
-                this.m_uiMainWndLogic.MoudlePlay.OpenUiForType(E_UIForType.E_UIForType_TeamInfo, 0, 3);
+                this.m_uiMainWndLogic.MoudlePlay.OpenUiForType(E_UIForType.UI_TeamInfo, 0, 3);
             }
         }
 

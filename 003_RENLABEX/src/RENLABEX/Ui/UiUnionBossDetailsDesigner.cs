@@ -364,7 +364,7 @@ namespace RENLABEX.Ui
         /// </summary>
         private void OnClickUnionAuction(GameObject go)
         {
-            CGameMaster.Instance.MoudlePlay.OpenUiForType(E_UIForType.UnionAuction, 0, 0, String.Empty); // 拍卖行
+            CGameMaster.Instance.MoudlePlay.OpenUiForType(E_UIForType.UI_UnionAuction, 0, 0, String.Empty); // 拍卖行
             // The auction window is opened before this screen closes, so the player is moved
             // straight across to it.
             mlogic.Close();

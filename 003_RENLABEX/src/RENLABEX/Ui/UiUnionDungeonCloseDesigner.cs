@@ -293,7 +293,7 @@ namespace RENLABEX.Ui {
 
         void GotoAuctionButton(GameObject go)
         {
-            m_uiLogic.MoudlePlay.OpenUiForType(E_UIForType.DragonVein, 0, 0, string.Empty);
+            m_uiLogic.MoudlePlay.OpenUiForType(E_UIForType.UI_DragonVein, 0, 0, string.Empty);
         }
 
         void GotoCloseButton(GameObject go) {

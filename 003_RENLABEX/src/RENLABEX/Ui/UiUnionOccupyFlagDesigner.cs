@@ -151,7 +151,7 @@ namespace RENLABEX.Ui
             // Order matters: start the battle, close this window, then close the union main frame.
             m_uiLogic.GotoBattle(obj);
             m_uiLogic.Close();
-            m_uiLogic.MoudlePlay.CloseUiMainFrameLogic(E_UIForType.Union);
+            m_uiLogic.MoudlePlay.CloseUiMainFrameLogic(E_UIForType.UI_Union);
         }
 
         public override void Release()

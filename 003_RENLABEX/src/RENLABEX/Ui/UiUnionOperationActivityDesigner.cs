@@ -135,7 +135,7 @@ namespace RENLABEX.Ui
         /// </summary>
         private void OnClickJoinUnion(GameObject go)
         { 
-            m_iUiLogic.m_iMoudlePlay.OpenFunction(E_UIForType.Union);
+            m_iUiLogic.m_iMoudlePlay.OpenFunction(E_UIForType.UI_Union);
             m_iUiLogic.Close();
         }
 

@@ -586,7 +586,7 @@ namespace RENLABEX.Ui
         [BomberUiMethodEditor]
         void OnClickSell()
         {
-            CGameMaster.Instance.MoudlePlay.OpenUiForType(E_UIForType.E_UNION_AUCTION);
+            CGameMaster.Instance.MoudlePlay.OpenUiForType(E_UIForType.UI_UnionAuction);
         }
 
         //查看详情
