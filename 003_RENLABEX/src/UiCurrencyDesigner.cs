@@ -137,7 +137,7 @@ internal class UiCurrencyDesigner : NGUIPanelBase
                 }
                 break;
 
-            case E_CoinType.E_CoinType_Jade:
+            case E_CoinType.Jade:
 
                 if (m_aJadeNum != null)
                 {
@@ -145,7 +145,7 @@ internal class UiCurrencyDesigner : NGUIPanelBase
                 }
                 break;
 
-            case E_CoinType.E_CoinType_Silver:
+            case E_CoinType.Silver:
 
                 if (m_aSilverNum != null)
                 {

@@ -911,10 +911,10 @@ public class UiUnionMedalMainDesigner : NGUIDesignerBase
                     }
                 }
 				
-				int money = m_iUiLogic.mPlayMoudle.RoleInfo.GetCurrencyNum(E_CoinType.MedalScore, true);
+				int money = m_iUiLogic.mPlayMoudle.RoleInfo.GetCurrencyNum(E_CoinType.Medal, true);
 				// The cost label is drawn once here using the current balance. Later changes come
 				// through EventCoinNumChanged.
-				OnRefreshCost(E_CoinType.MedalScore, 0,money);
+				OnRefreshCost(E_CoinType.Medal, 0,money);
 
 				ToolsForUI.AddClickEvent(mChestUI.mBagBtn, OnClickOpenBag);
 				ToolsForUI.AddClickEvent(mChestUI.mOpenBtn, OnClickOpenChest);
@@ -934,7 +934,7 @@ public class UiUnionMedalMainDesigner : NGUIDesignerBase
 
     private void OnRefreshCost(E_CoinType _type, int _old, int _new)
     {
-        if (_type == E_CoinType.MedalScore)
+        if (_type == E_CoinType.Medal)
         {
             // Only the first cost entry is used. This assumes oChestData is non-null and opencost
             // is non-empty when the medal score changes.
@@ -981,7 +981,7 @@ public class UiUnionMedalMainDesigner : NGUIDesignerBase
             }
 
             int cost = LogicUnionMedal.oChestData.opencost[0].nValue;
-            if (m_iUiLogic.mPlayMoudle.RoleInfo.GetCurrencyNum(E_CoinType.MedalScore,true) >= cost)
+            if (m_iUiLogic.mPlayMoudle.RoleInfo.GetCurrencyNum(E_CoinType.Medal,true) >= cost)
             {
                 // If the union reward limit check fails, the request is not sent and the flag
                 // stays true.
@@ -1079,7 +1079,7 @@ public class UiUnionMedalMainDesigner : NGUIDesignerBase
             theitem.isLock = false;
             theitem.num = 1;
             // Medals sold on receipt are listed along with the currency they turned into.
-            theitem.ChangeToID = CTools.GetCurrencyId(E_CoinType.MoneySliver);
+            theitem.ChangeToID = CTools.GetCurrencyId(E_CoinType.Silver);
             ltItem.Add(theitem);
         }
 

@@ -198,7 +198,7 @@ public class UiUnionStoreExchangeDesigner : NGUIDesignerBase
     /// </summary>
     private void UpdateDKP(E_CoinType arg1, int arg2, int arg3)
     {
-        if (arg1 == E_CoinType.E_COIN_DKP)
+        if (arg1 == E_CoinType.UNION_DKP)
         {
             ShowScore(arg3);
             if (ltItemPanel!=null)

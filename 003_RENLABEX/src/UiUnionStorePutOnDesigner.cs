@@ -186,7 +186,7 @@ public class UiUnionStorePutOnDesigner : NGUIDesignerBase
 
     void UpdateDKP(E_CoinType arg1, int arg2, int arg3)
     {
-        if (arg1 == E_CoinType.Union_DKP)
+        if (arg1 == E_CoinType.UNION_DKP)
         {
             ShowScore(arg3);
         }

@@ -91,7 +91,7 @@ namespace RENLABEX.Ui
                 for (int i = 0; i < aMeunButtonData.ltCurrency.Length; i++)
                 {
                     E_CoinType type = CTools.GetCurrencyType(aMeunButtonData.ltCurrency[i]);
-                    if (type != E_CoinType.E_None)
+                    if (type != E_CoinType.None)
                     {
                         m_UiShowCurrency.Add(type);
                     }

@@ -91,7 +91,7 @@ namespace RENLABEX.Ui
                 // short currency opens the pay window, while a short item opens the recharge tip
                 // instead.
                 E_CoinType e_CoinType = CTools.GetCurrencyType(nItemId);
-                if (e_CoinType != E_CoinType.Unknown)
+                if (e_CoinType != E_CoinType.None)
                 {
                     nCurNum = m_iMoudlePlay.RoleInfo.GetCurrencyNum(e_CoinType,true);
                     if (nNeedNum > nCurNum)

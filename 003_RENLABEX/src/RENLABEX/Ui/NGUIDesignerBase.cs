@@ -685,17 +685,17 @@ namespace RENLABEX.Ui
                         panel.EventOnClickCurrency = this.OnClickBindGoldBase;
                     }
                     break;
-                case E_CoinType.E_COIN_HONOUR:
+                case E_CoinType.Honor:
                     {
                         panel.EventOnClickCurrency = this.OnClickHonorBase;
                     }
                     break;
-                case E_CoinType.E_COIN_UNION_MONEY:
+                case E_CoinType.UnionMoney:
                     {
                         panel.EventOnClickCurrency = this.OnClickContributionBase;
                     }
                     break;
-                case E_CoinType.E_COIN_JADE:
+                case E_CoinType.Jade:
                     {
                         panel.EventOnClickCurrency = this.OnClickJadeBase;
                     }

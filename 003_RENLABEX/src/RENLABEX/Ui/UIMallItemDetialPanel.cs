@@ -178,7 +178,7 @@ namespace RENLABEX.Ui
                         maxCount = aMoudlePlay.ItemLogic.GetItemCountIgnoreBind(CTools.GetCurrencyId(E_CoinType.BindDiamond), true);
                         break;
                     case EMallBuyType.MallList_Currey:
-                        maxCount = aMoudlePlay.ItemLogic.GetItemCountIgnoreBind(CTools.GetCurrencyId(E_CoinType.Diamond), true);
+                        maxCount = aMoudlePlay.ItemLogic.GetItemCountIgnoreBind(CTools.GetCurrencyId(E_CoinType.Jade), true);
                         break;
                     case EMallBuyType.MallList_Gold:
                         maxCount = aMoudlePlay.ItemLogic.GetItemCountIgnoreBind(CTools.GetCurrencyId(E_CoinType.Gold), true);
@@ -318,7 +318,7 @@ namespace RENLABEX.Ui
                         UpdatePriceInfoIconPath(itemCoinInfo, AData<SourceData>.Dict[91202097].SourcePath);
                         break;
                     case EMallBuyType.MallList_Currey:
-                        itemCoinInfo = GetPriceCoinItem(E_CoinType.Diamond);
+                        itemCoinInfo = GetPriceCoinItem(E_CoinType.Jade);
                         UpdatePriceInfoIconPath(itemCoinInfo, AData<SourceData>.Dict[91202096].SourcePath);
                         break;
                     case EMallBuyType.MallList_Gold:
@@ -1111,7 +1111,7 @@ namespace RENLABEX.Ui
                                 itemCoinInfo = GetPriceCoinItem(E_CoinType.BindDiamond);
                                 break;
                             case EMallBuyType.MallList_Currey:
-                                itemCoinInfo = GetPriceCoinItem(E_CoinType.Diamond);
+                                itemCoinInfo = GetPriceCoinItem(E_CoinType.Jade);
                                 break;
                             case EMallBuyType.MallList_Gold:
                                 itemCoinInfo = GetPriceCoinItem(E_CoinType.Gold);

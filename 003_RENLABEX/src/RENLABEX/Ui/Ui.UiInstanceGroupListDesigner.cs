@@ -627,22 +627,22 @@ namespace RENLABEX.Ui
                 case E_CoinType.E_CoinType_Gold:
                     panel.EventOnClickCurrency = OnClickGold;
                     break;
-                case E_CoinType.E_CoinType_Honor:
+                case E_CoinType.Honor:
                     panel.EventOnClickCurrency = OnClickHonor;
                     break;
-                case E_CoinType.E_CoinType_Contribution:
+                case E_CoinType.Contribution:
                     panel.EventOnClickCurrency = OnClickContribution;
                     break;
-                case E_CoinType.E_CoinType_RMB://钻石
+                case E_CoinType.Jade://钻石
                     panel.EventOnClickCurrency = OnClickJade;
                     break;
                 case E_CoinType.E_CoinType_Bonus://积分
                     break;
-                case E_CoinType.E_CoinType_Physical://体力
+                case E_CoinType.Physical://体力
                     break;
                 case E_CoinType.E_CoinType_BindRmb://绑定钻石
                     break;
-                case E_CoinType.E_CoinType_Silver://绑定
+                case E_CoinType.Silver://绑定
                     panel.EventOnClickCurrency = OnClickSilver;
                     break;
                 case E_CoinType.E_CoinType_UltraLiquid://超级活力

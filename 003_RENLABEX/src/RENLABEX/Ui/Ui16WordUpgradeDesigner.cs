@@ -622,7 +622,7 @@ namespace RENLABEX.Ui {
                     // guyutogold_ratio.
                     if (!bEnough) {
                         int num = nNeedValue;
-                        if (eCoinType == E_CoinType.Guyu) {
+                        if (eCoinType == E_CoinType.Jade) {
                             num = nNeedValue * GameConfigData.Get().guyutogold_ratio;
                         }
 
@@ -633,14 +633,14 @@ namespace RENLABEX.Ui {
                         this.m_nLastTickCount = CTools.TickCount();
                         this.Logic16Word.RequestUpgradeOrAdvance();
                         m_aMessageBoxLogic.Close();
-                        if (eCoinType == E_CoinType.Guyu) {
+                        if (eCoinType == E_CoinType.Jade) {
                             this.Logic16Word.AutoBuyOnceTipKey = true;
                         }
                     }
                 };
                 // Spending Guyu asks for confirmation only until the first confirmed spend sets
                 // AutoBuyOnceTipKey. Spending Gold never asks.
-                if (eCoinType == E_CoinType.Guyu && !this.Logic16Word.AutoBuyOnceTipKey) {
+                if (eCoinType == E_CoinType.Jade && !this.Logic16Word.AutoBuyOnceTipKey) {
                     if (m_aMessageBoxLogic != null) {
                         // Declining the Guyu prompt also stops a running one-key loop, so it will
                         // not prompt again on the next tick.
@@ -679,7 +679,7 @@ namespace RENLABEX.Ui {
                                             this.OnClickCancelAutoUpgrateBtn(null);
                                         }
                                         else if (starData.arrLevelMoneyCost[i].nItemId == 50000001) {
-                                            this.m_iUiLogic.MoudlePlay.OpenExchangeOrRecharge(E_CoinType.Diamond,
+                                            this.m_iUiLogic.MoudlePlay.OpenExchangeOrRecharge(E_CoinType.Jade,
                                                 starData.arrLevelMoneyCost[i].nMoneyNum, false);
                                         }
 
@@ -792,7 +792,7 @@ namespace RENLABEX.Ui {
                                 }
 
                                 break;
-                            case E_CoinType.Guyu:
+                            case E_CoinType.Jade:
                                 if (this.m_uiSpriteJade != null) {
                                     this.SetIcon(this.m_uiSpriteJade, 91201283);
                                 }

@@ -222,7 +222,7 @@ namespace RENLABEX.Ui
                 case E_CoinType.Moneypoint:
                     panel.EventOnClickCurrency = OnClickJade;
                     break;
-                case E_CoinType.Chengjiu:
+                case E_CoinType.Achievement:
                     break;
                 case E_CoinType.SkyCoin:
                     break;

@@ -1126,34 +1126,34 @@ namespace RENLABEX.Ui
                         {
                             if (antiqueInfo.AntiqueBaseData.sail_type == 1)// 银两
                             {
-                                itemId = CTools.GetCurrencyId(E_CoinType.ect_silver);
+                                itemId = CTools.GetCurrencyId(E_CoinType.Silver);
                                 antiquePriceValue *= AntiqueConfigCltData.Get().vlaue_to_silver;
 
                             }
 
                             else if (antiqueInfo.AntiqueBaseData.sail_type == 2)// 金钱
                             {
-                                itemId = CTools.GetCurrencyId(E_CoinType.ect_bindgold);
+                                itemId = CTools.GetCurrencyId(E_CoinType.Gold);
                                 antiquePriceValue *= AntiqueConfigCltData.Get().vlaue_to_gold;
 
                             }
                             else if (antiqueInfo.AntiqueBaseData.sail_type == 3)// 元宝
                             {
-                                itemId = CTools.GetCurrencyId(E_CoinType.ect_rmb);
+                                itemId = CTools.GetCurrencyId(E_CoinType.Jade);
                                 antiquePriceValue *= AntiqueConfigCltData.Get().vlaue_to_jade;
 
                             }
                         }
                         else
                         {
-                            itemId = CTools.GetCurrencyId(E_CoinType.ect_silver);
+                            itemId = CTools.GetCurrencyId(E_CoinType.Silver);
                             antiquePriceValue *= AntiqueConfigCltData.Get().vlaue_to_silver;
                         }
 
                     }
                     else
                     {
-                            itemId = CTools.GetCurrencyId(E_CoinType.ect_silver);
+                            itemId = CTools.GetCurrencyId(E_CoinType.Silver);
                             antiquePriceValue *= AntiqueConfigCltData.Get().vlaue_to_silver;
                     }
                     // The price text and icon are set only when the icon widget exists.
@@ -2903,7 +2903,7 @@ namespace RENLABEX.Ui
                                 m_nNewPrice *= AntiqueConfigCltData.Get().vlaue_to_silver;
                                 m_nOldPrice *= AntiqueConfigCltData.Get().vlaue_to_silver;
                                 oldDisplayPrice *= AntiqueConfigCltData.Get().vlaue_to_silver;
-                                itemId = CTools.GetCurrencyId(E_CoinType.ect_silver);
+                                itemId = CTools.GetCurrencyId(E_CoinType.Silver);
                             }
 
                             else if (m_aUiLogic.CurrAntiqueItemInfo.AntiqueBaseData.sail_type == 2)//金钱
@@ -2911,7 +2911,7 @@ namespace RENLABEX.Ui
                                 m_nNewPrice *= AntiqueConfigCltData.Get().vlaue_to_gold;
                                 m_nOldPrice *= AntiqueConfigCltData.Get().vlaue_to_gold;
                                 oldDisplayPrice *= AntiqueConfigCltData.Get().vlaue_to_gold;
-                                itemId = CTools.GetCurrencyId(E_CoinType.ect_bindgold);
+                                itemId = CTools.GetCurrencyId(E_CoinType.Gold);
                             }
 
                             else if (m_aUiLogic.CurrAntiqueItemInfo.AntiqueBaseData.sail_type == 3)//元宝
@@ -2919,7 +2919,7 @@ namespace RENLABEX.Ui
                                 m_nNewPrice *= AntiqueConfigCltData.Get().vlaue_to_jade;
                                 m_nOldPrice *= AntiqueConfigCltData.Get().vlaue_to_jade;
                                 oldDisplayPrice *= AntiqueConfigCltData.Get().vlaue_to_jade;
-                                itemId = CTools.GetCurrencyId(E_CoinType.ect_rmb);
+                                itemId = CTools.GetCurrencyId(E_CoinType.Jade);
                             }
                         }
                         else
@@ -2927,7 +2927,7 @@ namespace RENLABEX.Ui
                             m_nNewPrice *= AntiqueConfigCltData.Get().vlaue_to_silver;
                             m_nOldPrice *= AntiqueConfigCltData.Get().vlaue_to_silver;
                             oldDisplayPrice *= AntiqueConfigCltData.Get().vlaue_to_silver;
-                            itemId = CTools.GetCurrencyId(E_CoinType.ect_silver);
+                            itemId = CTools.GetCurrencyId(E_CoinType.Silver);
 
                         }
 
@@ -2942,7 +2942,7 @@ namespace RENLABEX.Ui
                     {
                         m_nNewPrice *= AntiqueConfigCltData.Get().vlaue_to_silver;
                         m_nOldPrice *= AntiqueConfigCltData.Get().vlaue_to_silver;
-                        itemId = CTools.GetCurrencyId(E_CoinType.ect_silver);
+                        itemId = CTools.GetCurrencyId(E_CoinType.Silver);
                     }
 
                     if (m_uiAntiMayPriceIcon != null)

@@ -157,7 +157,7 @@ namespace RENLABEX.Ui
                 // spending in between is counted.
                 UiMessageBoxLogic.DelegateBtnCallBack call = () =>
                 {
-                    int nHuangJinNum = m_iLogic.MoudlePlay.RoleInfo.GetCurrencyNum(E_CoinType.HUANGJIN);
+                    int nHuangJinNum = m_iLogic.MoudlePlay.RoleInfo.GetCurrencyNum(E_CoinType.Gold);
                     int nCount = 1;
                     if (m_aValueSetter != null)
                     {
@@ -167,7 +167,7 @@ namespace RENLABEX.Ui
                     // total and no request is sent, e.g. price 50 and quantity 4 need 200.
                     if (nHuangJinNum < m_aBlackItem.m_nCurrPrice * nCount)
                     {
-                        m_iLogic.MoudlePlay.OpenExchangeOrRecharge(E_CoinType.HUANGJIN, m_aBlackItem.m_nCurrPrice * nCount, false);
+                        m_iLogic.MoudlePlay.OpenExchangeOrRecharge(E_CoinType.Gold, m_aBlackItem.m_nCurrPrice * nCount, false);
                         return;
                     }
                     else

@@ -168,7 +168,7 @@ namespace RENLABEX.Ui
                 m_uiModelNameL.text = theCurInfo.ModelName;      //模型名称
 
             //------数字设定器的初始化
-            ValueSetterInit(m_aUiLogic.m_iMoudlePlay.RoleInfo.GetCurrencyNum(E_CoinType.jade,true));
+            ValueSetterInit(m_aUiLogic.m_iMoudlePlay.RoleInfo.GetCurrencyNum(E_CoinType.Jade,true));
 
            
             //--------模型
@@ -237,7 +237,7 @@ namespace RENLABEX.Ui
         /// </summary>
         public string GetConsumeMoneyName()
         {
-            int itemid = CTools.GetCurrencyId(E_CoinType.jade);
+            int itemid = CTools.GetCurrencyId(E_CoinType.Jade);
             ItemBaseData _itembase = null;
             if ( AData< ItemBaseData>.Dict.TryGetValue(itemid,out _itembase) && _itembase!=null )
             {
@@ -355,7 +355,7 @@ namespace RENLABEX.Ui
         {
             if (theCurInfo==null || m_aValueSetter == null)
                 return;
-            int jadeValue = m_aUiLogic.m_iMoudlePlay.RoleInfo.GetCurrencyNum(E_CoinType.jade, true);
+            int jadeValue = m_aUiLogic.m_iMoudlePlay.RoleInfo.GetCurrencyNum(E_CoinType.Jade, true);
             // The maximum is clamped to at least 1. For example, with a price of 100, a maximum of
             // 1 and 50 jade, this warns that jade is short.
             if (jadeValue < m_aValueSetter.MaxValue*theCurInfo.Price)
@@ -368,7 +368,7 @@ namespace RENLABEX.Ui
         //刷新鬼钻数
         private void  RefreshCoinChanged(E_CoinType eCoinType, int nOldNum, int nNowNum)
         {
-            if (eCoinType != E_CoinType.jade) return;
+            if (eCoinType != E_CoinType.Jade) return;
 
             ValueSetterInit(nNowNum);
         }

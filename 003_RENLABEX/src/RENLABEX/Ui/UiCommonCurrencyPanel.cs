@@ -179,15 +179,15 @@ namespace RENLABEX.Ui
 
                     panel.EventOnClickCurrency = OnClickBindGold;
                     break;
-                case E_CoinType.E_CoinType_Honor:
+                case E_CoinType.Honor:
 
                     panel.EventOnClickCurrency = OnClickHonor;
                     break;
-                case E_CoinType.E_CoinType_Contribution:
+                case E_CoinType.Contribution:
 
                     panel.EventOnClickCurrency = OnClickContribution;
                     break;
-                case E_CoinType.E_CoinType_Jade:
+                case E_CoinType.Jade:
                     panel.EventOnClickCurrency = OnClickJade;
                     break;
                 // These types deliberately get no click handler.
@@ -195,21 +195,21 @@ namespace RENLABEX.Ui
                     break;
                 case E_CoinType.E_CoinType_ChangeableCurrency:
                     break;
-                case E_CoinType.E_CoinType_Prestige:
+                case E_CoinType.Prestige:
                     break;
-                case E_CoinType.E_CoinType_Silver:
+                case E_CoinType.Silver:
 
                     panel.EventOnClickCurrency = OnClickSilver;
                     break;
                 case E_CoinType.E_CoinType_StarCurrency:
                     break;
-                case E_CoinType.E_CoinType_HighPet:
+                case E_CoinType.PetHighDrawACardItem:
                     panel.EventOnClickCurrency = OnClickPetHighDrawACardItem;
                     break;
-                case E_CoinType.E_CoinType_LowPet:
+                case E_CoinType.PetLowDrawACardItem:
                     panel.EventOnClickCurrency = OnClickPetLowDrawACardItem;
                     break;
-                case E_CoinType.E_CoinType_LuckCurrency:
+                case E_CoinType.LuckWheelCurrency:
                     panel.EventOnClickCurrency = OnClickLuckWheelCurrency;
                     break;
                 default:
@@ -294,16 +294,16 @@ namespace RENLABEX.Ui
         /// </summary>
         private void OnClickPetHighDrawACardItem(GameObject obj)
         {
-            CGameMaster.Instance.MoudlePlay.M_uiQuickBuyItemLogic.Open(CTools.GetCurrencyId(E_CoinType.E_CoinType_HighPet));
+            CGameMaster.Instance.MoudlePlay.M_uiQuickBuyItemLogic.Open(CTools.GetCurrencyId(E_CoinType.PetHighDrawACardItem));
         }
 
         private void OnClickPetLowDrawACardItem(GameObject obj)
         {
-            CGameMaster.Instance.MoudlePlay.M_uiQuickBuyItemLogic.Open(CTools.GetCurrencyId(E_CoinType.E_CoinType_LowPet));
+            CGameMaster.Instance.MoudlePlay.M_uiQuickBuyItemLogic.Open(CTools.GetCurrencyId(E_CoinType.PetLowDrawACardItem));
         }
         private void OnClickLuckWheelCurrency(GameObject obj)
         {
-            int nitemId = CTools.GetCurrencyId(E_CoinType.E_CoinType_LuckCurrency);
+            int nitemId = CTools.GetCurrencyId(E_CoinType.LuckWheelCurrency);
             if (AData<ItemBaseData>.Dict.ContainsKey(nitemId))
             {
                 ItemBaseData itemBaseData = AData<ItemBaseData>.Dict[nitemId];

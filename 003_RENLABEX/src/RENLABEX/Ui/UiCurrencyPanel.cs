@@ -116,11 +116,11 @@ namespace RENLABEX.Ui
                 ||  nId == 50000003             //点券
                 ||  nId == 50000008             //咒钢铱
                 ||  nId == 50000006             //绿晶
-                ||  nId == CTools.GetCurrencyId(E_CoinType.Vit)             //vit体力
+                ||  nId == CTools.GetCurrencyId(E_CoinType.Vitality)             //vit体力
                 ||  nId == CTools.GetCurrencyId(E_CoinType.Deb)             //偿还点
                 ||  nId == CTools.GetCurrencyId(E_CoinType.SingleContribution)         //单人副本个人贡献值
                 ||  nId == 50001329             //冒险值
-                ||  nId == CTools.GetCurrencyId(E_CoinType.RMoney)          //r钱
+                ||  nId == CTools.GetCurrencyId(E_CoinType.Jade)          //r钱
                 ||  nId == 50002103             //吸能X型
                 ||  nId == 50002102)            //吸能N型
                     m_traAddRoot.gameObject.SetActive(true);

@@ -236,7 +236,7 @@ namespace RENLABEX.Ui
             if (GoodNumLabel != null)
                 GoodNumLabel.text = ToolsForUI.GetOverCount(_good);
             if (GoldLabel != null)
-                GoldLabel.text = ToolsForUI.GetOverCount(RENLABEX.Game.CGameMaster.Instance.MoudlePlay.RoleInfo.GetCurrencyNum(E_CoinType.GoldCoin, true));
+                GoldLabel.text = ToolsForUI.GetOverCount(RENLABEX.Game.CGameMaster.Instance.MoudlePlay.RoleInfo.GetCurrencyNum(E_CoinType.Gold, true));
             if (BindGoldLabel != null)
                 BindGoldLabel.text = ToolsForUI.GetOverCount(RENLABEX.Game.CGameMaster.Instance.MoudlePlay.RoleInfo.GetCurrencyNum(E_CoinType.Gold, false));
         }
@@ -481,7 +481,7 @@ namespace RENLABEX.Ui
         void RefreshCoin(E_CoinType arg1, int arg2,int arg3)
         {
             if (GoldLabel != null)
-                GoldLabel.text = ToolsForUI.GetOverCount(RENLABEX.Game.CGameMaster.Instance.MoudlePlay.RoleInfo.GetCurrencyNum(E_CoinType.GoldCoin, true));
+                GoldLabel.text = ToolsForUI.GetOverCount(RENLABEX.Game.CGameMaster.Instance.MoudlePlay.RoleInfo.GetCurrencyNum(E_CoinType.Gold, true));
             if (BindGoldLabel != null)
                 BindGoldLabel.text = ToolsForUI.GetOverCount(RENLABEX.Game.CGameMaster.Instance.MoudlePlay.RoleInfo.GetCurrencyNum(E_CoinType.Gold,false));
         }

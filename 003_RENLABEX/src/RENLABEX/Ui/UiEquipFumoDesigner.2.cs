@@ -168,7 +168,7 @@ namespace RENLABEX.Ui
                 {
                     int num = 0;
                     E_CoinType item_type = CTools.GetCurrencyType(CostItem.Cost.Key);
-                    if (item_type != E_CoinType.NONE)
+                    if (item_type != E_CoinType.None)
                     {
                         num = m_logic.MoudlePlay.RoleInfo.GetCurrencyNum(item_type);
                     }
@@ -436,7 +436,7 @@ namespace RENLABEX.Ui
                 {
                     int curNum = 0;
                     E_CoinType item_type = CTools.GetCurrencyType(CostItem.Cost.Key);
-                    if (item_type != E_CoinType.NONE)
+                    if (item_type != E_CoinType.None)
                     {
                         curNum = m_logic.MoudlePlay.RoleInfo.GetCurrencyNum(item_type);
                     }
@@ -525,7 +525,7 @@ namespace RENLABEX.Ui
             //检查是否够钱
             E_CoinType item_type = CTools.GetCurrencyType(CostItem.Cost.Key);
             int num = 0;
-            if (item_type != E_CoinType.NONE)
+            if (item_type != E_CoinType.None)
             {
                 num = m_logic.MoudlePlay.RoleInfo.GetCurrencyNum(item_type);
                 if (num < CostItem.Cost.Value)

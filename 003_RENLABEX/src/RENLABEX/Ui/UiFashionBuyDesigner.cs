@@ -259,7 +259,7 @@ namespace RENLABEX.Ui
 
         private void RefreshRedPoint()
         {
-            var jadenum = mLogic.MoudlePlay.RoleInfo.GetCurrencyNum(E_CoinType.E_JADE, true);
+            var jadenum = mLogic.MoudlePlay.RoleInfo.GetCurrencyNum(E_CoinType.Jade, true);
             bool RedState = false;
             for (int i = 0; i < mLogic.FashionBuyData.fashionBuyList.Count; ++i)
             {
@@ -567,7 +567,7 @@ namespace RENLABEX.Ui
         /// </summary>
         private void OnCoinChanged(E_CoinType e_CoinType, int old , int now)
         {
-            if (e_CoinType == E_CoinType.E_JADE)
+            if (e_CoinType == E_CoinType.Jade)
                 RefreshRedPoint();
         }
 
@@ -593,7 +593,7 @@ namespace RENLABEX.Ui
                     int curCharge = 0;
                     // Costs that are not a currency are counted from the item bag.
                     var type = CTools.GetCurrencyType(_TempInfo.itemModelId);
-                    if (type != E_CoinType.E_UNKOWN)
+                    if (type != E_CoinType.None)
                     {
                         curCharge = mLogic.MoudlePlay.RoleInfo.GetCurrencyNum(type, false);
                     }

@@ -1534,7 +1534,7 @@ namespace RENLABEX.Ui
                         if (!bEnough2)
                         {
                             int newNeedValue = nNeedValue;
-                            if (eCoinType == E_CoinType.GuYu)
+                            if (eCoinType == E_CoinType.Jade)
                             {
                                 newNeedValue = nNeedValue * GameConfigData.Get().guyutogold_ratio;
                             }
@@ -1547,7 +1547,7 @@ namespace RENLABEX.Ui
                             m_iUiLogic.SendUpgardeMsg();
                             m_aMessageBoxLogic.Close();
 
-                            if (eCoinType == E_CoinType.GuYu)
+                            if (eCoinType == E_CoinType.Jade)
                             {
                                 // Once the player confirms paying in GuYu, TheIsSelectedKey skips
                                 // the confirmation box from then on.
@@ -1558,7 +1558,7 @@ namespace RENLABEX.Ui
 
                     // The box appears only when paying in GuYu for the first time. A gold cost, or
                     // GuYu already confirmed, runs the callback directly.
-                    if (eCoinType == E_CoinType.GuYu && !m_iUiLogic.MoudlePlay.LogicFootMark.TheIsSelectedKey)
+                    if (eCoinType == E_CoinType.Jade && !m_iUiLogic.MoudlePlay.LogicFootMark.TheIsSelectedKey)
                     {
 
                         if (m_aMessageBoxLogic != null)
@@ -1599,7 +1599,7 @@ namespace RENLABEX.Ui
                                     {
                                         if (itemData.iId == 50000001)
                                         {
-                                            m_iUiLogic.MoudlePlay.OpenExchangeOrRecharge(E_CoinType.Diamond, upgrateData.ltLevelMoneyCost[index].nValue, false);
+                                            m_iUiLogic.MoudlePlay.OpenExchangeOrRecharge(E_CoinType.Jade, upgrateData.ltLevelMoneyCost[index].nValue, false);
                                         }
                                         return;
                                     }
@@ -1749,7 +1749,7 @@ namespace RENLABEX.Ui
 
                     // First GuYu use pauses auto until the player answers. OnCancle ends auto, and
                     // OnGo continues it.
-                    if (eCoinType == E_CoinType.GuYu && !m_iUiLogic.MoudlePlay.LogicFootMark.TheIsSelectedKey)
+                    if (eCoinType == E_CoinType.Jade && !m_iUiLogic.MoudlePlay.LogicFootMark.TheIsSelectedKey)
                     {
                         m_iUiLogic.MoudlePlay.UiMessageBoxLogic.OpenAskBox(CTools.GetTextByStrID((int)ErrorCode.GoldConsumeUsingGuyu),
                                     OnGo, OnCancle);
@@ -1782,7 +1782,7 @@ namespace RENLABEX.Ui
                                         if (itemData.iId == 50000001)
                                         {
                                             m_iUiLogic.MoudlePlay.
-                                                         OpenExchangeOrRecharge(E_CoinType.Diamond, 
+                                                         OpenExchangeOrRecharge(E_CoinType.Jade, 
                                                                                 upgrateData.ltLevelMoneyCost[index].nValue, 
                                                                                 false);
                                             // Auto stops only when the diamond recharge opens. A
@@ -1820,7 +1820,7 @@ namespace RENLABEX.Ui
             if (!bItemEnough)
             {
                 int newNeedValue = nGoldNum;
-                if (eCoinType == E_CoinType.GuYu)
+                if (eCoinType == E_CoinType.Jade)
                 {
                     newNeedValue = nGoldNum * GameConfigData.Get().guyutogold_ratio;
                 }
@@ -1839,7 +1839,7 @@ namespace RENLABEX.Ui
                 // Closes the shared ask box, which is also open when OnGo comes from its confirm
                 // button.
                 m_iUiLogic.MoudlePlay.UiMessageBoxLogic.Close();
-                if (eCoinType == E_CoinType.GuYu)
+                if (eCoinType == E_CoinType.Jade)
                 {
                     m_iUiLogic.MoudlePlay.LogicFootMark.TheIsSelectedKey = true;
                 }
@@ -1921,7 +1921,7 @@ namespace RENLABEX.Ui
 
                     switch (eCoinType)
                     {
-                        case E_CoinType.GuYu:
+                        case E_CoinType.Jade:
                             // 古玉
                             if (m_uiSpriteJade != null)
                             {

@@ -236,7 +236,7 @@ namespace RENLABEX.Ui
 
         void SetHaveJadeNum()
         {
-            SetLabelText(haveJadeNum, mLogic.m_iMoudlePlay.RoleInfo.GetCurrencyNum(E_CoinType.JADE).GetOverCount());
+            SetLabelText(haveJadeNum, mLogic.m_iMoudlePlay.RoleInfo.GetCurrencyNum(E_CoinType.Jade).GetOverCount());
             // The cost colour depends on the jade balance, so it is recomputed whenever the
             // balance is shown.
             SetCost();
@@ -294,7 +294,7 @@ namespace RENLABEX.Ui
                     cost1.AddClickEvent(mLogic.m_iMoudlePlay, UiLogic);
                     cost1.SetData(item);
                     this.SetLabelText(costNum1, cost.itemNum.GetOverCount());
-                    costNum1.color = cost.itemNum > mLogic.m_iMoudlePlay.RoleInfo.GetCurrencyNum(E_CoinType.JADE) ? Color.red : costColor;
+                    costNum1.color = cost.itemNum > mLogic.m_iMoudlePlay.RoleInfo.GetCurrencyNum(E_CoinType.Jade) ? Color.red : costColor;
                 }
             }
 

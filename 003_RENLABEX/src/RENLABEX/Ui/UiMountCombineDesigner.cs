@@ -178,7 +178,7 @@ namespace RENLABEX.Ui
                 if (this.nMoney > (this.m_iUiLogic.MoudlePlay.RoleInfo.Gold + this.m_iUiLogic.MoudlePlay.RoleInfo.NoBindGold))
                 {
                     this.m_iUiLogic.MoudlePlay.ShowNotice(90090214, 0);
-                    this.m_iUiLogic.MoudlePlay.OpenExchangeOrRecharge(E_CoinType.E_Gold, this.nMoney, false);
+                    this.m_iUiLogic.MoudlePlay.OpenExchangeOrRecharge(E_CoinType.Gold, this.nMoney, false);
                     return;
                 }
                 // Both slots must be filled before the effect starts.

@@ -1232,7 +1232,7 @@ namespace RENLABEX.Ui
                             {
                                 if (item.iId == 50000001)
                                 {
-                                    m_uiMountSpiritAnimalLogic.MoudlePlay.OpenExchangeOrRecharge(E_CoinType.Coin_Diamond, aMountSpiritLevel.arrLevelMoneyCost[i].nMoneyNum);
+                                    m_uiMountSpiritAnimalLogic.MoudlePlay.OpenExchangeOrRecharge(E_CoinType.Jade, aMountSpiritLevel.arrLevelMoneyCost[i].nMoneyNum);
                                 }
                                 return;
                             }
@@ -1381,7 +1381,7 @@ namespace RENLABEX.Ui
                             {
                                 if (item.iId == 50000001)
                                 {
-                                    m_uiMountSpiritAnimalLogic.MoudlePlay.OpenExchangeOrRecharge(E_CoinType.Coin_Diamond, aMountSpiritLevel.arrLevelMoneyCost[i].nMoneyNum);
+                                    m_uiMountSpiritAnimalLogic.MoudlePlay.OpenExchangeOrRecharge(E_CoinType.Jade, aMountSpiritLevel.arrLevelMoneyCost[i].nMoneyNum);
                                 }
                                 return;
                             }

@@ -499,7 +499,7 @@ namespace RENLABEX.Ui
             else if (m_iUiLogic.MoudlePlay.LogicMount.IsSelected)
             {
                 int nCount = m_iUiLogic.MoudlePlay.ItemLogic.GetItemCountIgnoreBind(50000002, true);
-                E_CoinType eCoinType = E_CoinType.COIN_GOLD;
+                E_CoinType eCoinType = E_CoinType.Gold;
                 int nNeedValue = 0;
                 bool bEnough = false;
                 if (m_iUiLogic.MoudlePlay.LogicMount.aMountInfo.curType != EMountUpgrateType.eMountUpgrateType_Orders)
@@ -522,14 +522,14 @@ namespace RENLABEX.Ui
                     if (!bEnough)
                     {
                         int nGuYuNum = nNeedValue;
-                        if (eCoinType == E_CoinType.COIN_GUYU)
+                        if (eCoinType == E_CoinType.Jade)
                         {
                             // The amount passed on is always in gold. A cost in COIN_GUYU is
                             // multiplied by guyutogold_ratio, so 5 at ratio 10 becomes 50.
                             nGuYuNum = nNeedValue * GameConfigData.Get().guyutogold_ratio;
                         }
 
-                        m_iUiLogic.MoudlePlay.OpenExchangeOrRecharge(E_CoinType.COIN_GOLD, nGuYuNum);
+                        m_iUiLogic.MoudlePlay.OpenExchangeOrRecharge(E_CoinType.Gold, nGuYuNum);
                     }
                     else
 
@@ -542,7 +542,7 @@ namespace RENLABEX.Ui
                         SetUpgrateBtnActive(true);
                         m_bIsAutoUpgrate = true;
                         m_aMessageBoxLogic.Close();
-                        if (eCoinType == E_CoinType.COIN_GUYU)
+                        if (eCoinType == E_CoinType.Jade)
                         {
                             // After one confirmed payment in COIN_GUYU, TheIsSelectedKey skips the
                             // confirmation box on later automatic and manual upgrades.
@@ -553,7 +553,7 @@ namespace RENLABEX.Ui
                 // The confirmation box only appears for COIN_GUYU costs not yet confirmed. Every
                 // other case goes straight to confirmBtnCallBack, which either opens exchange or
                 // sends.
-                if (eCoinType == E_CoinType.COIN_GUYU && !m_iUiLogic.MoudlePlay.LogicMount.TheIsSelectedKey)
+                if (eCoinType == E_CoinType.Jade && !m_iUiLogic.MoudlePlay.LogicMount.TheIsSelectedKey)
                 {
                     if (m_aMessageBoxLogic != null)
                     {
@@ -664,7 +664,7 @@ namespace RENLABEX.Ui
             else if (m_iUiLogic.MoudlePlay.LogicMount.IsSelected)
             {
                 int nCount = m_iUiLogic.MoudlePlay.ItemLogic.GetItemCountIgnoreBind(50000002, true);
-                E_CoinType eCoinType = E_CoinType.COIN_GOLD;
+                E_CoinType eCoinType = E_CoinType.Gold;
                 int nNeedValue = 0;
                 bool bEnough = false;
                 if (m_iUiLogic.MoudlePlay.LogicMount.aMountInfo.curType != EMountUpgrateType.eMountUpgrateType_Orders)
@@ -686,27 +686,27 @@ namespace RENLABEX.Ui
                     if (!bEnough)
                     {
                         int nGuYuNum = nNeedValue;
-                        if (eCoinType == E_CoinType.COIN_GUYU)
+                        if (eCoinType == E_CoinType.Jade)
                         {
                             // Converts to gold units exactly as in DoUpgrate: need times
                             // guyutogold_ratio.
                             nGuYuNum = nNeedValue * GameConfigData.Get().guyutogold_ratio;
                         }
 
-                        m_iUiLogic.MoudlePlay.OpenExchangeOrRecharge(E_CoinType.COIN_GOLD, nGuYuNum);
+                        m_iUiLogic.MoudlePlay.OpenExchangeOrRecharge(E_CoinType.Gold, nGuYuNum);
                     }
                     else
                     {
                         m_nLastTickCount = CTools.TickCount();
                         m_iUiLogic.SendUpgrateMsg();
                         m_aMessageBoxLogic.Close();
-                        if (eCoinType == E_CoinType.COIN_GUYU)
+                        if (eCoinType == E_CoinType.Jade)
                         {
                             m_iUiLogic.MoudlePlay.LogicMount.TheIsSelectedKey = true;
                         }
                     }
                 };
-                if (eCoinType == E_CoinType.COIN_GUYU && !m_iUiLogic.MoudlePlay.LogicMount.TheIsSelectedKey)
+                if (eCoinType == E_CoinType.Jade && !m_iUiLogic.MoudlePlay.LogicMount.TheIsSelectedKey)
                 {
                     if (m_aMessageBoxLogic != null)
                     {
@@ -838,7 +838,7 @@ namespace RENLABEX.Ui
 
                     if (!m_iUiLogic.MoudlePlay.LogicMount.CheckMountUpgrate())
                     {
-                        E_CoinType eCoinType = E_CoinType.COIN_GOLD;
+                        E_CoinType eCoinType = E_CoinType.Gold;
 
                         int nNeedValue = 0;
                         bool bEnough = false;
@@ -860,7 +860,7 @@ namespace RENLABEX.Ui
 
                         switch (eCoinType)
                         {
-                            case E_CoinType.COIN_GUYU:
+                            case E_CoinType.Jade:
                             {
                                 if (null != m_uiSpriteJade)
                                 {
@@ -868,7 +868,7 @@ namespace RENLABEX.Ui
                                 }
                             }
                                 break;
-                            case E_CoinType.COIN_GOLD:
+                            case E_CoinType.Gold:
                             {
                                 if (null != m_uiSpriteJade)
                                 {

@@ -340,7 +340,7 @@ namespace RENLABEX.Ui
                     int.TryParse(SplitOtherd[1], out nums);
 
                     E_CoinType type = CTools.GetCurrencyType(_itemID);
-                    if (type != E_CoinType.Invalid)
+                    if (type != E_CoinType.None)
                     {
                         int ownmoney = CGameMaster.Instance.MoudlePlay.RoleInfo.GetCurrencyNum(type);
 

@@ -245,7 +245,7 @@ namespace RENLABEX.Ui
                     int.TryParse(AStr[0], out id);
                     int.TryParse(AStr[1], out nums);
                     E_CoinType coinType = CTools.GetCurrencyType(id);
-                    if (coinType != E_CoinType.TheNull)
+                    if (coinType != E_CoinType.None)
                     {
                         int curNum = CGameMaster.Instance.MoudlePlay.RoleInfo.GetCurrencyNum(coinType, false);
                         if (curNum < nums)

@@ -845,7 +845,7 @@ namespace RENLABEX.Ui
             if (mLogic.LogicOperate.BoxChainInfo != null)
             {
                 E_CoinType type = CTools.GetCurrencyType(CostItem.Key);
-                if (type == E_CoinType.Diamond)
+                if (type == E_CoinType.Jade)
                 {
                     mLogic.LogicOperate.moudlePlay.OpenUiForType(E_UIForType.UiRecharge, 0);
                 }

@@ -484,7 +484,7 @@ namespace RENLABEX.Ui
                     for (int j = 0; j < aMeunButtonData.ltCurrency.Length; j++)
                     {
                         E_CoinType coinType = CTools.GetCurrencyType(aMeunButtonData.ltCurrency[j]);
-                        if (coinType != E_CoinType.eCoinType_NULL)//钱
+                        if (coinType != E_CoinType.None)//钱
                         {
                             GameObject aCurrency = UiLogic.AddPanelWithPathAndLoacalData("Assets/Source_UI/UISource/Source_Prefab/package_ui_CommonBigBGWindow/CommonBigBG_moneyModel.prefab", m_uiTableCurrency.transform);
                             if (aCurrency != null)
@@ -511,7 +511,7 @@ namespace RENLABEX.Ui
                         {
                             aCurrencyPanel.SetUp(50001329, mLogic.LogicOperate.moudlePlay.ItemLogic.GetItemCountIgnoreBind(50001329));
                             m_ltCurrency.Add(aCurrencyPanel);
-                            SetUpPanelBtnClick(aCurrencyPanel, E_CoinType.eCoinType_NULL);
+                            SetUpPanelBtnClick(aCurrencyPanel, E_CoinType.None);
                         }
                     }
                 }
@@ -664,7 +664,7 @@ namespace RENLABEX.Ui
         private void OnClickLuckWheelCurrency(GameObject obj)
         {
             // 这里单击幸运值图片，弹出来显示幸运值货币的说明
-            int iId = CTools.GetCurrencyId(E_CoinType.eCoinType_LuckWheelScore);
+            int iId = CTools.GetCurrencyId(E_CoinType.LuckWheelCurrency);
             if (AData<ItemBaseData>.Dict.ContainsKey(iId))
             {
                 ItemBaseData aItemData = (AData<ItemBaseData>.Dict[iId]);
@@ -690,25 +690,25 @@ namespace RENLABEX.Ui
             panel.EventOnClickCurrency = null;
             switch (eCoinType)
             {
-                case E_CoinType.eCoinType_Binding_Money://铜币
+                case E_CoinType.Gold://铜币
                     panel.EventOnClickCurrency = OnClickGold;
                     break;
                 case E_CoinType.eCoinType_Credits://礼金
                     panel.EventOnClickCurrency = OnClickBindGold;
                     break;
-                case E_CoinType.eCoinType_Medal://军功
+                case E_CoinType.Medal://军功
                     panel.EventOnClickCurrency = OnClickHonor;
                     break;
-                case E_CoinType.eCoinType_FactionContribution://帮贡
+                case E_CoinType.Contribution://帮贡
                     panel.EventOnClickCurrency = OnClickContribution;
                     break;
-                case E_CoinType.eCoinType_LuckWheelScore:// 幸运币
+                case E_CoinType.LuckWheelCurrency:// 幸运币
                     panel.EventOnClickCurrency = OnClickLuckWheelCurrency;
                     break;
                 case E_CoinType.eCoinType_Current://充值
                     panel.EventOnClickCurrency = OnClickJade;
                     break;
-                case E_CoinType.eCoinType_NULL:// 指定需要消耗的物品ID
+                case E_CoinType.None:// 指定需要消耗的物品ID
                     if (panel.CurrencyID == 50001329)
                     {
                         panel.EventOnClickCurrency = OnClickLuckWheelCostItem;
@@ -779,7 +779,7 @@ namespace RENLABEX.Ui
                 else
                 {
                     E_CoinType aCoinType = CTools.GetCurrencyType(mLogic.WheelData.OnceCost.Key);
-                    if (aCoinType != E_CoinType.eCoinType_NULL)
+                    if (aCoinType != E_CoinType.None)
                     {
                         int valueNum = mLogic.LogicOperate.moudlePlay.RoleInfo.GetCurrencyNum(aCoinType);
                         // A shortfall in money opens exchange or recharge, and no draw is sent.
@@ -837,7 +837,7 @@ namespace RENLABEX.Ui
             else
             {
                 E_CoinType aCoinType = CTools.GetCurrencyType(mLogic.WheelData.MoreCost.Key);
-                if (aCoinType != E_CoinType.eCoinType_NULL)
+                if (aCoinType != E_CoinType.None)
                 {
                     int valueNum = mLogic.LogicOperate.moudlePlay.RoleInfo.GetCurrencyNum(aCoinType);
                     if (valueNum < mLogic.WheelData.MoreCost.Value)

@@ -535,7 +535,7 @@ namespace RENLABEX.Ui
                 case E_CoinType.Jade:
                     panel.EventOnClickCurrency = OnClickJade;
                     break;
-                case E_CoinType.Stamina:
+                case E_CoinType.Physical:
                     break;
                 case E_CoinType.Souls:
                     break;
@@ -544,7 +544,7 @@ namespace RENLABEX.Ui
                 case E_CoinType.Tael:
                     panel.EventOnClickCurrency = OnClickSilver;
                     break;
-                case E_CoinType.PrestigePts:
+                case E_CoinType.Prestige:
                     break;
                 default:
                     break;

@@ -228,14 +228,14 @@ namespace RENLABEX.Ui
         /// </summary>
         private void RefreshCoinChanged(E_CoinType eCoinType, int nOldNum, int nNowNum)
         {
-            if (eCoinType == E_CoinType.LowDrawCard)
+            if (eCoinType == E_CoinType.PetLowDrawACardItem)
             {
                 if (null != m_uiLowDrawCardHasItemNum)
                 {
                     m_uiLowDrawCardHasItemNum.UpdateCurrency(nNowNum);
                 }
             }
-            else if (eCoinType == E_CoinType.HighDrawCard)
+            else if (eCoinType == E_CoinType.PetHighDrawACardItem)
             {
                 if (null != m_uiHighDrawCardHasItemNum)
                 {
@@ -475,7 +475,7 @@ namespace RENLABEX.Ui
                 m_uiLowDrawCardHasItemNum.Init();
                 // The owned-count panel starts from the role's current currency. Later changes
                 // arrive through RefreshCoinChanged.
-                m_uiLowDrawCardHasItemNum.SetUp(CTools.GetCurrencyId(E_CoinType.LowDrawCard), this.m_aUiLogic.MoudlePlay.RoleInfo.GetCurrencyNum(E_CoinType.LowDrawCard));
+                m_uiLowDrawCardHasItemNum.SetUp(CTools.GetCurrencyId(E_CoinType.PetLowDrawACardItem), this.m_aUiLogic.MoudlePlay.RoleInfo.GetCurrencyNum(E_CoinType.PetLowDrawACardItem));
                 m_uiLowDrawCardHasItemNum.EventOnClickCurrency = OnClickPetLowDrawACardItem;
             }
             if (null != oneLow)
@@ -523,7 +523,7 @@ namespace RENLABEX.Ui
         {
             if (null != m_aUiLogic)
             {
-                this.m_aUiLogic.MoudlePlay.M_uiQuickBuyItemLogic.Open(CTools.GetCurrencyId(E_CoinType.LowDrawCard), 0, UiQuickBuyItemLogic.EQuickBuyItemType.Default);
+                this.m_aUiLogic.MoudlePlay.M_uiQuickBuyItemLogic.Open(CTools.GetCurrencyId(E_CoinType.PetLowDrawACardItem), 0, UiQuickBuyItemLogic.EQuickBuyItemType.Default);
             }
         }
 
@@ -578,7 +578,7 @@ namespace RENLABEX.Ui
             {
                 m_uiHighDrawCardHasItemNum.UiLogic = UiLogic;
                 m_uiHighDrawCardHasItemNum.Init();
-                m_uiHighDrawCardHasItemNum.SetUp(CTools.GetCurrencyId(E_CoinType.HighDrawCard), this.m_aUiLogic.MoudlePlay.RoleInfo.GetCurrencyNum(E_CoinType.HighDrawCard));
+                m_uiHighDrawCardHasItemNum.SetUp(CTools.GetCurrencyId(E_CoinType.PetHighDrawACardItem), this.m_aUiLogic.MoudlePlay.RoleInfo.GetCurrencyNum(E_CoinType.PetHighDrawACardItem));
                 m_uiHighDrawCardHasItemNum.EventOnClickCurrency = OnClickPetHighDrawACardItem;
             }
             if (null != oneHigh)
@@ -619,7 +619,7 @@ namespace RENLABEX.Ui
         {
             if (null != m_aUiLogic)
             {
-                this.m_aUiLogic.MoudlePlay.M_uiQuickBuyItemLogic.Open(CTools.GetCurrencyId(E_CoinType.HighDrawCard), 0, UiQuickBuyItemLogic.EQuickBuyItemType.Default);
+                this.m_aUiLogic.MoudlePlay.M_uiQuickBuyItemLogic.Open(CTools.GetCurrencyId(E_CoinType.PetHighDrawACardItem), 0, UiQuickBuyItemLogic.EQuickBuyItemType.Default);
             }
         }
 

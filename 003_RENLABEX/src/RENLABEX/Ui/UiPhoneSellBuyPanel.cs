@@ -276,7 +276,7 @@ namespace RENLABEX.Ui
             else if (mPhoneSellLogic.SellInfo.PhoneSellStaticData.buytype == 2)
             {
                 E_CoinType currency_type = CTools.GetCurrencyType(CurBuyCurrenyType);
-                if (currency_type != E_CoinType.Non)
+                if (currency_type != E_CoinType.None)
                 {
                     int _self_monye = mPhoneSellLogic.MoudlePlay.RoleInfo.GetCurrencyNum(currency_type, true);
                     if (_self_monye < CurBuyPrice)

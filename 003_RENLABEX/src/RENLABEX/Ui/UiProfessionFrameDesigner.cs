@@ -293,13 +293,13 @@ namespace RENLABEX.Ui
                 case E_CoinType.star:// 仙魂
                     panel.EventOnClickCurrency = new UiCurrencyPanel.DelegataOnClcikCurrency(this.OnClickHonor);
                     break;
-                case E_CoinType.genius:// 贡献
+                case E_CoinType.Talent:// 贡献
                     panel.EventOnClickCurrency = new UiCurrencyPanel.DelegataOnClcikCurrency(this.OnClickContribution);
                     break;
                 case E_CoinType.vip_point:// 元宝
                     panel.EventOnClickCurrency = new UiCurrencyPanel.DelegataOnClcikCurrency(this.OnClickJade);
                     break;
-                case E_CoinType.char_exp://  invalid
+                case E_CoinType.Experience://  invalid
                     break;
                 case E_CoinType.bp_charge:// invalid
                     break;
@@ -310,10 +310,10 @@ namespace RENLABEX.Ui
                     break;
                 case E_CoinType.ia_xiufen: //invalid
                     break;
-                case E_CoinType.pet_high_drawcard_item:
+                case E_CoinType.PetHighDrawACardItem:
                     panel.EventOnClickCurrency = new UiCurrencyPanel.DelegataOnClcikCurrency(this.OnClickPetHighDrawACardItem);
                     break;
-                case E_CoinType.pet_low_drawcard_item:
+                case E_CoinType.PetLowDrawACardItem:
                     panel.EventOnClickCurrency = new UiCurrencyPanel.DelegataOnClcikCurrency(this.OnClickPetLowDrawACardItem);
                     break;
                 default:
@@ -328,7 +328,7 @@ namespace RENLABEX.Ui
         private void OnClickPetLowDrawACardItem(GameObject obj)
         {
             ItemBaseData tempInfo = null;
-            if (AData<ItemBaseData>.Dict.TryGetValue(CTools.GetCurrencyId(E_CoinType.pet_low_drawcard_item), out tempInfo))
+            if (AData<ItemBaseData>.Dict.TryGetValue(CTools.GetCurrencyId(E_CoinType.PetLowDrawACardItem), out tempInfo))
             {
                 if (tempInfo != null)
                 {
@@ -345,7 +345,7 @@ namespace RENLABEX.Ui
         private void OnClickPetHighDrawACardItem(GameObject obj)
         {
             ItemBaseData tempInfo = null;
-            if (AData<ItemBaseData>.Dict.TryGetValue(CTools.GetCurrencyId(E_CoinType.pet_high_drawcard_item), out tempInfo))
+            if (AData<ItemBaseData>.Dict.TryGetValue(CTools.GetCurrencyId(E_CoinType.PetHighDrawACardItem), out tempInfo))
             {
                 if (tempInfo != null)
                 {

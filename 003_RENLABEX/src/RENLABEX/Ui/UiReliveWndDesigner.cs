@@ -319,7 +319,7 @@ namespace RENLABEX.Ui
                         this.nCurPosReliveCostMoney = m_iUiLogic.GetAutoCostMoneyNum(model.itemId, ref _eType) * model.itemCount;
                         // A Diamond amount is shown as it is. Other coin types go through
                         // GetAutoReviveNeedMoney, which may change both the amount and _eType.
-                        if (_eType == E_CoinType.Diamond)
+                        if (_eType == E_CoinType.Jade)
                         {
                             _iGold = this.nCurPosReliveCostMoney;
                         }

@@ -369,7 +369,7 @@ namespace RENLABEX.Ui
             //寻宝扣除体力逻辑
             if (m_nDefaultIconId == 91201979)
             {
-                if (CGameMaster.Instance.MoudlePlay.RoleInfo.GetCurrencyNum(E_CoinType.E_CoinType_Tili, true) < RENLABEX.Data.GameConfigData.Get().wabao_tili)
+                if (CGameMaster.Instance.MoudlePlay.RoleInfo.GetCurrencyNum(E_CoinType.Physical, true) < RENLABEX.Data.GameConfigData.Get().wabao_tili)
                 {
                     int m_nItemid = 0;
                     bool isHas = CTools.GetHasFastUseItem(RENLABEX.Data.GameConfigData.Get().arrFastUseItemPhysicalStrength, ref m_nItemid);

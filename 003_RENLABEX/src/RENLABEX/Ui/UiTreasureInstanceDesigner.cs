@@ -609,7 +609,7 @@ namespace RENLABEX.Ui
                 case E_CoinType.BindGold:
                     panel.EventOnClickCurrency += OnClickBindGold;
                     break;
-                case E_CoinType.Hornor:
+                case E_CoinType.Honor:
                     panel.EventOnClickCurrency += OnClickHonor;
                     break;
                 case E_CoinType.Contribution:

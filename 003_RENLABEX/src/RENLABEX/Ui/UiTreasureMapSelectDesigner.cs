@@ -150,7 +150,7 @@ namespace RENLABEX.Ui
             {
                 TreasureDataType type = (TreasureDataType)m_logic.Param;
                 //读条和消耗文字赋值
-                int remainCount = m_logic.MoudlePlay.RoleInfo.GetCurrencyNum(E_CoinType.ECT_Physical);	//剩余体力
+                int remainCount = m_logic.MoudlePlay.RoleInfo.GetCurrencyNum(E_CoinType.Physical);	//剩余体力
                 // Both modes read the same stamina cost, wabao_tili, but only the shovel label
                 // shows it next to the remaining amount.
                 int expendCount = GameConfigData.Get().wabao_tili;//挖宝消耗

@@ -146,7 +146,7 @@ namespace RENLABEX.Ui
         /// </summary>
         bool CheckConsumeIsEnough()
         {
-            var remainCount = this.m_logic.MoudlePlay.RoleInfo.GetCurrencyNum(E_CoinType.ECT_Physical);	//剩余体力
+            var remainCount = this.m_logic.MoudlePlay.RoleInfo.GetCurrencyNum(E_CoinType.Physical);	//剩余体力
             var expendCount = GameConfigData.Get().wabao_tili;//消耗体力
 
             // With too little stamina, it offers a stamina item from the bag first, otherwise a

@@ -275,7 +275,7 @@ namespace RENLABEX.Ui
                 if (haveCount < item.nNumber)
                 {
                     m_iUiLogic.MoudlePlay.ShowNotice(90090214);
-                    m_iUiLogic.MoudlePlay.OpenExchangeOrRecharge(E_CoinType.DIAMOND, item.nNumber);
+                    m_iUiLogic.MoudlePlay.OpenExchangeOrRecharge(E_CoinType.Jade, item.nNumber);
                     return;
                 }
             }

@@ -67,7 +67,7 @@ namespace RENLABEX.Ui
                 if (null != m_uiLabelBonfirCost)
                 {
                     m_uiLabelBonfirCost.Init();
-                    m_uiLabelBonfirCost.SetCurrencyType(E_CoinType.E_CT_Gold);
+                    m_uiLabelBonfirCost.SetCurrencyType(E_CoinType.Gold);
                     m_uiLabelBonfirCost.Setup(m_aLogic.AddFireCost);
                 }
 

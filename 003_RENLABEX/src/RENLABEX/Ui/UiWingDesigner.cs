@@ -179,7 +179,7 @@ namespace RENLABEX.Ui
 				panel.EventOnClickCurrency = OnClickJade;
 				break;
 			case E_CoinType.WadFile:
-			case E_CoinType.Shengwang:
+			case E_CoinType.Prestige:
 			case E_CoinType.WordExploit:
 				break;
 			case E_CoinType.Coin:
