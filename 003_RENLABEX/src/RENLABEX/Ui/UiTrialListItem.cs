@@ -6,7 +6,7 @@ using RENLABEX.Game;
 namespace RENLABEX.Ui
 {
     [BomberUiPanelEditor(PanelName = "UiTrialListItem", ForTag = Tag.Designable, UiRoot = UiRootType.Designable,
-                         Group = 0, IsClose = true, BGType = BackgroundType.No,
+                         Group = 0, IsClose = true, BGType = BomberUiLogicBase.E_BackGroundType.None,
                          ArrAloneWithUis = new string[] { },
                          ArrMutexUis = new string[] { },
                          OpenAID = "", CloseAID = "",
