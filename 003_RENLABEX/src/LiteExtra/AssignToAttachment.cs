@@ -2,6 +2,7 @@ using UnityEngine;
 
 using RENLABEX.Engine;
 
+using static UnConfuse;
 
 namespace LiteExtra
 {

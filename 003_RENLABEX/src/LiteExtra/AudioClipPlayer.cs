@@ -1,5 +1,6 @@
 using UnityEngine;
 
+using static UnConfuse;
 
 namespace LiteExtra
 {

@@ -5,6 +5,7 @@ using LitJson;
 using message;
 using RENLABEX.Data;
 using LiteNet;
+using static RENLABEX.Net.Client;
 
 namespace RENLABEX.Game
 {

@@ -5,6 +5,8 @@ using System.Collections.Generic;
 using RENLABEX.Data;
 using RENLABEX.Ui;
 using RENLABEX.Engine;
+using static RENLABEX.Engine.ResourceManager;
+using static LiteCommon.BLog;
 using LiteCommon.Coroutine;
 using RENLABEX.Net;
 using RENLABEX.SDK;

@@ -1,6 +1,7 @@
 using System;
 using RENLABEX.Data;
 using RENLABEX.Net;
+using static RENLABEX.Net.Client;
 using RENLABEX.Game;
 
 namespace RENLABEX.Ui

@@ -7,6 +7,7 @@ using LiteExtra;
 using message;
 using RENLABEX.Net;
 using RENLABEX.Data;
+using static LiteCommon.Package.PackageLoader;
 
 namespace RENLABEX.Ui
 {
