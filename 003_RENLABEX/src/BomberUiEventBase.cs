@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
+using RENLABEX.Ui;
 
 /// <summary>
 /// Calls a method on a panel by type and method names stored in the inspector. Parameters are taken

@@ -15,7 +15,7 @@ using RENLABEX;
 /// <summary>
 /// UI使用工具
 /// </summary>
-public class ToolsForUI
+public static class ToolsForUI
 {
     const string const_AtlasRootPath = "Assets/Source_UI/UISource/Source_Atlas/";
 
@@ -34,7 +34,7 @@ public class ToolsForUI
     /// <param name="eObject"></param>
     /// <param name="ClickFunction"></param>
     /// <returns></returns>
-    static public bool AddClickEvent(GameObject eObject, UIEventListener.VoidDelegate ClickFunction)
+    static public bool AddClickEvent(this GameObject eObject, UIEventListener.VoidDelegate ClickFunction)
     {
         if (eObject == null)
         {
@@ -54,7 +54,7 @@ public class ToolsForUI
     /// <param name="comp"></param>
     /// <param name="ClickFunction"></param>
     /// <returns></returns>
-    static public bool AddClickEvent(Component comp, UIEventListener.VoidDelegate ClickFunction)
+    static public bool AddClickEvent(this Component comp, UIEventListener.VoidDelegate ClickFunction)
     {
         if (comp == null)
         {
@@ -123,7 +123,7 @@ public class ToolsForUI
     /// <param name="strReplace"></param>
     /// <param name="bAddReplace"></param>
     /// <returns></returns>
-    public static string GetTxtByWordMaxNum(string strWord, int nLength, string strReplace = "…", bool bAddReplace = true)
+    public static string GetTxtByWordMaxNum(this string strWord, int nLength, string strReplace = "…", bool bAddReplace = true)
     {
         // The length budget is widened for some languages before measuring; for example, English
         // with nLength=20 gives a budget of 38.
@@ -1332,7 +1332,7 @@ public class ToolsForUI
     /// <typeparam name="T"></typeparam>
     /// <param name="go"></param>
     /// <returns></returns>
-    public static T GetComponentOrAdd<T>(GameObject go) where T : Component
+    public static T GetComponentOrAdd<T>(this GameObject go) where T : Component
     {
         if (!go)
         {
@@ -1457,7 +1457,7 @@ public class ToolsForUI
         GL.PopMatrix();
     }
 
-    public static string GetOverCount(int nCount)
+    public static string GetOverCount(this int nCount)
     {
         // Counts of 100000 or more are shown in units of 10000 with integer division; for example,
         // 123456 passes 12 to the format text.
@@ -1473,7 +1473,7 @@ public class ToolsForUI
             return nCount.ToString();
         }
     }
-    public static string GetOverCount(long nCount)
+    public static string GetOverCount(this long nCount)
     {
         if (nCount >= 10 * 10000)
         {
@@ -1866,7 +1866,7 @@ public class ToolsForUI
         return aMoudlePlay.GetStandardTypeInfo(eType, nWeightOrLevel, (E_StandardType)nStandardType) * nNum;
     }
 
-    public static void FastSetActive(UISlider _UISlider, bool _Active)
+    public static void FastSetActive(this UISlider _UISlider, bool _Active)
     {
         if (_UISlider != null)
         {
@@ -1886,7 +1886,7 @@ public class ToolsForUI
             }
         }
     }
-    public static void FastSetActive(UISprite _UISprite, bool _Active)
+    public static void FastSetActive(this UISprite _UISprite, bool _Active)
     {
         if (_UISprite != null)
         {
@@ -1904,35 +1904,35 @@ public class ToolsForUI
             }
         }
     }
-    public static void FastSetActive(UIWidget _UIWidget, bool _Active)
+    public static void FastSetActive(this UIWidget _UIWidget, bool _Active)
     {
         if (_UIWidget != null)
         {
             _UIWidget.gameObject.SetActive(_Active);
         }
     }
-    public static void FastSetActive(UIButton _UIButton, bool _Active)
+    public static void FastSetActive(this UIButton _UIButton, bool _Active)
     {
         if (_UIButton != null)
         {
             _UIButton.gameObject.SetActive(_Active);
         }
     }
-    public static void FastSetActive(UITexture _UITexture, bool _Active)
+    public static void FastSetActive(this UITexture _UITexture, bool _Active)
     {
         if (_UITexture != null)
         {
             _UITexture.gameObject.SetActive(_Active);
         }
     }
-    public static void FastSetActive(UIToggle _UIToggle, bool _Active)
+    public static void FastSetActive(this UIToggle _UIToggle, bool _Active)
     {
         if (_UIToggle != null)
         {
             _UIToggle.gameObject.SetActive(_Active);
         }
     }
-    public static void FastSetActive(UILabel _UILabel, bool _Active)
+    public static void FastSetActive(this UILabel _UILabel, bool _Active)
     {
         if (_UILabel != null)
         {
@@ -1943,21 +1943,21 @@ public class ToolsForUI
             }
         }
     }
-    public static void FastSetActive(GameObject _GO, bool _Active)
+    public static void FastSetActive(this GameObject _GO, bool _Active)
     {
         if (_GO != null)
         {
             _GO.SetActive(_Active);
         }
     }
-    public static void FastSetActive(UITable _UITable, bool _Active)
+    public static void FastSetActive(this UITable _UITable, bool _Active)
     {
         if (_UITable != null)
         {
             _UITable.gameObject.SetActive(_Active);
         }
     }
-    public static void FastSetActive(Transform _trans, bool _Active)
+    public static void FastSetActive(this Transform _trans, bool _Active)
     {
         if (_trans != null)
         {
@@ -2058,7 +2058,7 @@ public class ToolsForUI
     /// <param name="uiBtn"></param>
     /// <param name="IsGray"></param>
     /// <param name="uiSpriteBg">如果按钮没有写 默认子节点</param>
-    public static void SetBtnGray(GameObject uiBtn, bool IsGray, RenlabexUISprite uiSpriteBg = null)
+    public static void SetBtnGray(this GameObject uiBtn, bool IsGray, RenlabexUISprite uiSpriteBg = null)
     {
         if (uiBtn != null)
         {

@@ -1,4 +1,5 @@
 using UnityEngine;
+using RENLABEX.Ui;
 
 /// <summary>
 /// 通用lab

@@ -1,4 +1,5 @@
 using UnityEngine;
+using RENLABEX.Ui;
 using RENLABEX.Game;
 using RENLABEX.Data;
 

@@ -1,4 +1,5 @@
 using UnityEngine;
+using RENLABEX.Ui;
 
 /// <summary>
 /// 设置数据的基本类

@@ -1,4 +1,5 @@
 using UnityEngine;
+using RENLABEX.Ui;
 using RENLABEX.Data;
 
 public class UiItemCommonPanelBase : NGUIPanelBase 

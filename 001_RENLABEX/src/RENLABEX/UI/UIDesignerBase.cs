@@ -4,10 +4,24 @@ namespace RENLABEX.Ui
     using UnityEngine;
 
     /// <summary>
-    /// Marker attributes with no members; they carry no data.
+    /// Marks a panel class; the named properties describe the panel for the editor.
     /// </summary>
     public class BomberUiPanelEditor : System.Attribute
     {
+        public string PanelName { get; set; }
+        public Tag ForTag { get; set; }
+        public UiRootType UiRoot { get; set; }
+        public int Group { get; set; }
+        public bool IsClose { get; set; }
+        public BackgroundType BGType { get; set; }
+        public int Level { get; set; }
+        public string Class { get; set; }
+        public string[] Depend { get; set; }
+        public string OpenAID { get; set; }
+        public string CloseAID { get; set; }
+        public UiOpenType OpenType { get; set; }
+        public string[] ArrAloneWithUis { get; set; }
+        public string[] ArrMutexUis { get; set; }
     }
 
     public class BomberUiMethodEditor : System.Attribute

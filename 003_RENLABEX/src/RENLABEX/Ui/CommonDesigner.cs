@@ -2,9 +2,9 @@ using UnityEngine;
 
 namespace RENLABEX.Ui
 {
-    public class CommonDesigner
+    public static class CommonDesigner
     {
-        public static void SetObjectVisable(GameObject pObj, bool bVisable)
+        public static void SetObjectVisable(this GameObject pObj, bool bVisable)
         {
             if (pObj == null)
             {
@@ -22,7 +22,7 @@ namespace RENLABEX.Ui
         /// Same as the GameObject overload but for any attached component; a null or destroyed
         /// component is ignored.
         /// </summary>
-        public static void SetObjectVisable(Component pObj, bool bVisable)
+        public static void SetObjectVisable(this Component pObj, bool bVisable)
         {
             if (pObj == null)
             {

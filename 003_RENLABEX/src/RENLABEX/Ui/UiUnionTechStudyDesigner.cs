@@ -31,7 +31,7 @@ namespace RENLABEX.Ui
     /// Guild technology screen: the tech list on the left, plus the selected tech's current and
     /// next level, library requirement, item costs and upgrade button.
     /// </summary>
-    [BomberUiPanelEditorAttribute]
+    [BomberUiPanelEditor]
     public class UiUnionTechStudyDesigner : NGUIDesignerBase 
     {
         #region UI数据

@@ -4,7 +4,7 @@ using RENLABEX.Game;
 
 namespace RENLABEX.Ui
 {
-    [BomberUiPanelEditorAttribute]
+    [BomberUiPanelEditor]
     public class UiUnionVoiceSettingDesigner : NGUIDesignerBase
     {
         public RENLABEXListControl renlabexListControl;

@@ -7,7 +7,7 @@ namespace RENLABEX.Ui
     /// <summary>
     /// 详细排行榜界面
     /// </summary>
-    [BomberUiPanel.BomberUiPanelEditor]
+    [BomberUiPanelEditor]
     public class UiUnionWarDetailRankListDesigner : NGUIDesignerBase
     {
         [SerializeField]

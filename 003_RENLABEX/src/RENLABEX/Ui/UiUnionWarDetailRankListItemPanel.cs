@@ -8,7 +8,7 @@ namespace RENLABEX.Ui
     /// <summary>
     /// 详细排行榜单元
     /// </summary>
-    [BomberUiPanel.BomberUiPanelEditor]
+    [BomberUiPanelEditor]
     public class UiUnionWarDetailRankListItemPanel : NGUIPanelBase
     {
         [SerializeField]

@@ -1,0 +1,10 @@
+namespace RENLABEX.Ui
+{
+    /// <summary>
+    /// Value of BomberUiPanelEditor.BGType.
+    /// </summary>
+    public enum BackgroundType
+    {
+        No,
+    }
+}

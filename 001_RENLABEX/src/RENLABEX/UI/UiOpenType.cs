@@ -1,0 +1,10 @@
+namespace RENLABEX.Ui
+{
+    /// <summary>
+    /// Value of BomberUiPanelEditor.OpenType.
+    /// </summary>
+    public enum UiOpenType
+    {
+        LoadSourceNoClose,
+    }
+}
