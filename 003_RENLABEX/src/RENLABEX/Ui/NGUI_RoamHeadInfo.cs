@@ -13,8 +13,8 @@ namespace RENLABEX.Ui
         public const int MAX_ROAMHEAD = 10;
         public const int INIT_ROAMHEAD = 5;
 
-        public abstract Kit.GUI.Container.NGUIPanelBase Spawn();
-        public abstract void Despawn(Kit.GUI.Container.NGUIPanelBase item);
+        public abstract NGUIPanelBase Spawn();
+        public abstract void Despawn(NGUIPanelBase item);
         public abstract string StrTypeName { get; }
         public abstract string StrFilePath { get; }
         public abstract int max_size();
@@ -37,7 +37,7 @@ namespace RENLABEX.Ui
     /// Pool of head-info panels of type T, keyed by prefab path. Both the pool and the panels it
     /// builds come from that path.
     /// </summary>
-    public class UIRoamHeadInfo<T> : UiRoamIndirect where T : Kit.GUI.Container.NGUIPanelBase
+    public class UIRoamHeadInfo<T> : UiRoamIndirect where T : NGUIPanelBase
     {
 
         private string m_strTypeName;
