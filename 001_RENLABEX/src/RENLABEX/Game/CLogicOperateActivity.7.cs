@@ -5,9 +5,7 @@ using UnityEngine;
 using LiteCommon;
 
 using RENLABEX.Ui;
-using RENLABEX.Chat;
 
-using message = RENLABEX.MessageCommon;
 
 namespace RENLABEX.Game
 {

@@ -7,8 +7,6 @@ namespace RENLABEX.Game
     using message;
     using System;
     using System.Collections.Generic;
-    using RENLABEX.Tool;
-    using DG.Tweening;
     using System.IO;
     using UnityEngine;
     using LiteCommon;
@@ -1076,10 +1074,7 @@ namespace RENLABEX.Game
 
             ITMGContext.GetInstance().ExitRoom();
         }
-        public delegate void DelegateVoiceUpload(bool bVoiceMessage);
-        public delegate void DelegateOnChangeMicAndSpeakerState();
 
-        public delegate void DelegateOnMemberVoice(int memberId);
     }
 
 }

@@ -10,7 +10,6 @@ using System.Linq;
 using RENLABEX.Game.Manager;
 using LiteExtra;
 using RENLABEX.Engine.Movie;
-using RENLABEX.Game.Mode;
 using RENLABEX.Ui;
 using static TimeCallBack;
 

@@ -3,25 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Security.Cryptography;
 using RENLABEX.Data;
-using RENLABEX.Game.Buff;
-using RENLABEX.Game.Event;
-using RENLABEX.Game.Fight;
-using RENLABEX.Game.Inspiration;
-using RENLABEX.Game.Monster;
-using RENLABEX.Game.MoonWell;
-using RENLABEX.Game.Riddle;
-using RENLABEX.Game.Seat;
-using RENLABEX.Game.ShuiJin;
-using RENLABEX.Game.Skill;
-using RENLABEX.Game.TopFight;
-using RENLABEX.Game.Unit;
-using RENLABEX.Game.Zone;
-using hbgame;
 using LiteExtra;
-using litjson;
 using message;
 using UnityEngine;
-using Random = Oversea.Core.Random;
 namespace RENLABEX.Game
 {
     /// <summary>

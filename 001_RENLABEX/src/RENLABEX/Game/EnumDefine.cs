@@ -527,17 +527,6 @@ namespace RENLABEX.Game
     }
 
     /// <summary>
-    /// None is -1, so a default zero means the cost is paid in HP.
-    /// </summary>
-    public enum E_CastCostType
-    {
-        /// <summary>
-        /// Item costs are 1.
-        /// </summary>
-        None = -1, Hp = 0, Item = 1
-    }
-
-    /// <summary>
     /// Implicit numbering from 0 in load order: none, wait, loading, finish.
     /// </summary>
     public enum E_DelayLoadState
@@ -1354,7 +1343,17 @@ namespace RENLABEX.Game
         /// <summary>
         /// 用户名或密码不对.
         /// </summary>
-        UserOrPwdError = 3
+        UserOrPwdError = 3,
+
+        /// <summary>
+        /// 用户名不对.
+        /// </summary>
+        E_Error_UserName = 4,
+
+        /// <summary>
+        /// 密码不对.
+        /// </summary>
+        E_Error_Pwd = 5
     }
 
     /// <summary>

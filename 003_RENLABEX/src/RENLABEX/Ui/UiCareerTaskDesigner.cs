@@ -1,5 +1,4 @@
 using RENLABEX;
-using RENLABEX.CommonStruct;
 using RENLABEX.Data;
 using RENLABEX.Game;
 using LiteExtra;

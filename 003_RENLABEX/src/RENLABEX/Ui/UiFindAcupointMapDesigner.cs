@@ -1,6 +1,5 @@
 using RENLABEX.Game;
 using RENLABEX.Data;
-using RENLABEX.Messenger;
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -707,7 +706,7 @@ namespace RENLABEX.Ui
         /// <summary>
         /// 点击道具后刷新界面状态
         /// </summary>
-        private void RefreshFindAcupointMapState(UiFindAcupointMapLogic.EFindAcupointShowType eStateType, FindAcupointAreaOperateState oState = FindAcupointAreaOperateState.normal)
+        private void RefreshFindAcupointMapState(UiFindAcupointMapLogic.EFindAcupointShowType eStateType, FindAcupointAreaOperateState oState = FindAcupointAreaOperateState.ShowDefault)
         {
             InitUIShow();
             RefreshFengShui();

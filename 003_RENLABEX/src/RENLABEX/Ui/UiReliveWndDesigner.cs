@@ -4,7 +4,6 @@ using LiteExtra;
 using RENLABEX.Game;
 using RENLABEX.Data;
 using LiteCommon;
-using Logic;
 
 namespace RENLABEX.Ui
 {
@@ -153,7 +152,7 @@ namespace RENLABEX.Ui
 
                 if (null != m_aUpSkillBtn)
                 {
-                    bIsFuncOpen = m_iUiLogic.MoudlePlay.CheckUiOpenState(E_UIForType.Skill, -1, -1);
+                    bIsFuncOpen = m_iUiLogic.MoudlePlay.CheckUiOpenState(E_UIForType.UI_Skill, -1, -1);
                     ToolsForUI.FastSetActive(m_aUpSkillBtn, bIsFuncOpen);
                     UIEventListener.Get(m_aUpSkillBtn.gameObject).onClick += UpSillBtn;
                 }
@@ -319,7 +318,7 @@ namespace RENLABEX.Ui
                         this.nCurPosReliveCostMoney = m_iUiLogic.GetAutoCostMoneyNum(model.itemId, ref _eType) * model.itemCount;
                         // A Diamond amount is shown as it is. Other coin types go through
                         // GetAutoReviveNeedMoney, which may change both the amount and _eType.
-                        if (_eType == E_CoinType.Diamond)
+                        if (_eType == E_CoinType.Jade)
                         {
                             _iGold = this.nCurPosReliveCostMoney;
                         }

@@ -6,7 +6,6 @@ namespace RENLABEX.Ui
 	using RENLABEX.Data;
 	using RENLABEX.Engine;
 	using RENLABEX.Game;
-	using RENLABEX.Network;
 	using LiteCommon;
 	using LiteExtra;
 
@@ -259,7 +258,7 @@ namespace RENLABEX.Ui
         {
             if (m_aItemParam == null)
                 return;
-            m_iUiLogic.MoudlePlay.OpenUiForType(E_UIForType.QuickBuy, m_aItemParam.nItemDataID, 0, string.Empty);
+            m_iUiLogic.MoudlePlay.OpenUiForType(E_UIForType.UI_QuickBuy, m_aItemParam.nItemDataID, 0, string.Empty);
         }
 
         void UpdateUseItemNum(CBagInfo bagInfo, E_BagUpdateType eType)
