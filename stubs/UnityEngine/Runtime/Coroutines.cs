@@ -24,7 +24,7 @@ namespace UnityEngine
 		internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine, string methodName)
 		{
 			if (!owner) return null;
-			if (!owner.gameObject.activeInHierarchy)
+			if ((object)owner.gameObject == null || !owner.gameObject.activeInHierarchy)
 			{
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
 				return null;

@@ -1,5 +1,6 @@
-// Stand-in of the Unity engine (UnityEngine): Resources, loads from Assets/Resources (a text file gives a
-// TextAsset; art and prefabs that are missing give a blank placeholder of the asked type).
+// Stand-in of the Unity engine (UnityEngine): Resources, loads from Assets/Resources: a text file gives a TextAsset,
+// an image a Texture2D, a .prefab file a blank GameObject to instantiate; art asked by type that is missing gives a
+// blank placeholder of that type.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -30,17 +31,39 @@ namespace UnityEngine
 			return asset;
 		}
 
+		// The folder of a Resources path, its names matched without regard to case as the engine does.
+		static string FindFolder(string folder, string[] parts, int count)
+		{
+			string dir = folder;
+			for (int i = 0; i < count; i++)
+			{
+				if (parts[i].Length == 0) continue;
+				string found = null;
+				if (!Directory.Exists(dir)) return null;
+				foreach (string d in Directory.GetDirectories(dir))
+				{
+					if (string.Equals(Path.GetFileName(d), parts[i], StringComparison.OrdinalIgnoreCase))
+					{
+						found = d;
+						break;
+					}
+				}
+				if (found == null) return null;
+				dir = found;
+			}
+			return Directory.Exists(dir) ? dir : null;
+		}
+
 		static Object LoadFromFile(string path, Type type)
 		{
-			string folder = ResourcesFolder;
-			string basePath = Path.Combine(folder, path.Replace('\\', '/'));
-			string dir = Path.GetDirectoryName(basePath);
-			if (dir == null || !Directory.Exists(dir)) return null;
-			string fileName = Path.GetFileName(basePath);
-			foreach (string file in Directory.GetFiles(dir, fileName + ".*"))
+			string[] parts = path.Replace('\\', '/').Split('/');
+			string dir = FindFolder(ResourcesFolder, parts, parts.Length - 1);
+			if (dir == null) return null;
+			string fileName = parts[parts.Length - 1];
+			foreach (string file in Directory.GetFiles(dir))
 			{
 				if (file.EndsWith(".meta", StringComparison.OrdinalIgnoreCase)) continue;
-				if (Path.GetFileNameWithoutExtension(file) != fileName) continue;
+				if (!string.Equals(Path.GetFileNameWithoutExtension(file), fileName, StringComparison.OrdinalIgnoreCase)) continue;
 				string ext = Path.GetExtension(file).ToLowerInvariant();
 				Object asset = null;
 				if (Array.IndexOf(s_TextExtensions, ext) >= 0)
@@ -59,7 +82,7 @@ namespace UnityEngine
 				}
 				else
 				{
-					asset = Placeholder(path, type == typeof(Object) ? typeof(TextAsset) : type);
+					asset = Placeholder(path, type == typeof(Object) ? TypeOfExtension(ext) : type);
 				}
 				if ((object)asset == null) continue;
 				asset.name = fileName;
@@ -68,13 +91,34 @@ namespace UnityEngine
 			return null;
 		}
 
-		// Missing art and prefabs: a blank object of the asked type (a GameObject when no type is asked);
-		// missing text and data: null.
+		static Type TypeOfExtension(string ext)
+		{
+			switch (ext)
+			{
+				case ".mat": return typeof(Material);
+				case ".shader": return typeof(Shader);
+				case ".controller": return typeof(RuntimeAnimatorController);
+				case ".overridecontroller": return typeof(AnimatorOverrideController);
+				case ".anim": return typeof(AnimationClip);
+				case ".ttf":
+				case ".otf":
+				case ".fontsettings": return typeof(Font);
+				case ".wav":
+				case ".mp3":
+				case ".ogg": return typeof(AudioClip);
+				case ".shadervariants": return typeof(ShaderVariantCollection);
+				default: return typeof(Object);
+			}
+		}
+
+		// What is not there: null when no type or a GameObject or TextAsset is asked (the callers test for null);
+		// a blank object of the asked art type (Shader, Texture, ShaderVariantCollection...) otherwise.
 		static Object Placeholder(string path, Type type)
 		{
 			string name = Path.GetFileName(path.Replace('\\', '/'));
-			if (type == typeof(Object) || type == typeof(GameObject)) return new GameObject(name, true);
-			if (type == typeof(TextAsset) || type.IsAbstract || typeof(Component).IsAssignableFrom(type)) return null;
+			if (type == typeof(Object) || type == typeof(GameObject) || type == typeof(TextAsset)) return null;
+			if (type.IsAbstract || typeof(Component).IsAssignableFrom(type)) return null;
+			if (type == typeof(Material)) return new Material((Shader)null) { name = name };
 			if (!typeof(Object).IsAssignableFrom(type) || type.GetConstructor(Type.EmptyTypes) == null) return null;
 			Object o = (Object)Activator.CreateInstance(type);
 			o.name = name;
@@ -86,8 +130,9 @@ namespace UnityEngine
 		public static Object[] LoadAll(string path, Type systemTypeInstance)
 		{
 			List<Object> list = new List<Object>();
-			string dir = Path.Combine(ResourcesFolder, path ?? string.Empty);
-			if (!Directory.Exists(dir)) return list.ToArray();
+			string[] parts = (path ?? string.Empty).Replace('\\', '/').Split('/');
+			string dir = FindFolder(ResourcesFolder, parts, parts.Length);
+			if (dir == null) return list.ToArray();
 			HashSet<string> names = new HashSet<string>();
 			foreach (string file in Directory.GetFiles(dir))
 			{
