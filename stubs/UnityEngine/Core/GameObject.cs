@@ -76,6 +76,19 @@ namespace UnityEngine
 		public Component AddComponent(Type componentType)
 		{
 			if (componentType == typeof(Transform)) return m_Transform;
+			if (componentType != null && componentType.IsDefined(typeof(DisallowMultipleComponent), true) && (object)GetComponent(componentType) != null)
+			{
+				Debug.LogWarning("Can't add component '" + componentType.Name + "' to " + name + " because such a component is already added to the game object!");
+				return null;
+			}
+			if (componentType != null)
+			{
+				foreach (RequireComponent r in componentType.GetCustomAttributes(typeof(RequireComponent), true))
+				{
+					foreach (Type required in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
+						if (required != null && required != componentType && (object)GetComponent(required) == null) AddComponent(required);
+				}
+			}
 			Component c = SceneState.CreateComponent(this, componentType);
 			m_Components.Add(c);
 			SceneState.OnComponentAdded(c);
