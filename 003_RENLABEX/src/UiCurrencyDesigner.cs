@@ -1,4 +1,5 @@
 using UnityEngine;
+using RENLABEX.Ui;
 using RENLABEX.Game;
 using RENLABEX.Data;
 
@@ -137,7 +138,7 @@ internal class UiCurrencyDesigner : NGUIPanelBase
                 }
                 break;
 
-            case E_CoinType.E_CoinType_Jade:
+            case E_CoinType.Jade:
 
                 if (m_aJadeNum != null)
                 {
@@ -145,7 +146,7 @@ internal class UiCurrencyDesigner : NGUIPanelBase
                 }
                 break;
 
-            case E_CoinType.E_CoinType_Silver:
+            case E_CoinType.Silver:
 
                 if (m_aSilverNum != null)
                 {

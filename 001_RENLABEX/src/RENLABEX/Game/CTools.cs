@@ -1,9 +1,7 @@
 using System.Collections.Generic;
-using PCMaker;
 using LiteExtra;
 using RENLABEX.Data;
 using UnityEngine;
-using Vector3 = RENLABEX.Data.Vector3;
 using RENLABEX.Engine;
 
 namespace RENLABEX.Game

@@ -1,9 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
-using JaldeLio.Table;
-using JaldeLio;
-using JaldeLio.Ui;
 using RENLABEX.Data;
+using RENLABEX.Game;
 
 namespace RENLABEX.Ui
 {

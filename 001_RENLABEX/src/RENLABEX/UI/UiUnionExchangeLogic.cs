@@ -5,7 +5,6 @@ using UnityEngine;
 using message;
 using RENLABEX.Ui;
 using RENLABEX.Net;
-using LiteNetWork;
 using RENLABEX.Game;
 using RENLABEX.Data;
 using LiteCommon;
@@ -232,13 +231,13 @@ namespace RENLABEX.Ui
         {
             if (IsListen)
             {
-                ATPackage.Instance.RegistResponseCallback<SUnionExchangeLog2208>((int)ResponseAckId.SUnionExchangeLog2208, HandleUpdateItem);
+                ATPackage.Instance.RegistResponseCallback<SUnionExchangeLog2208>((int)ProtocolId.Server.SUnionExchangeLog2208, HandleUpdateItem);
                 UnionExchange.EventPageRefresh += OnStoragePageRefresh;
                 UnionExchange.EventExchangeRefresh += OnExchangeRefresh;
             }
             else
             {
-                ATPackage.Instance.UnregistResponseCallBack<SUnionExchangeLog2208>((int)ResponseAckId.SUnionExchangeLog2208, HandleUpdateItem);
+                ATPackage.Instance.UnregistResponseCallBack<SUnionExchangeLog2208>((int)ProtocolId.Server.SUnionExchangeLog2208, HandleUpdateItem);
                 UnionExchange.EventPageRefresh -= OnStoragePageRefresh;
                 UnionExchange.EventExchangeRefresh -= OnExchangeRefresh;
                 EventStorageRefresh = null;

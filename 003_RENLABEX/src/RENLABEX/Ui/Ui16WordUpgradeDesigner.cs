@@ -419,13 +419,13 @@ namespace RENLABEX.Ui {
                         TimeCallBack.DelegateNormalCallBack delegateNormal =
                             delegate(object obj) { this.m_uiMountRefitEffectPanel.SetRefitLabel(); };
                         TimeCallBack.BeginForNormalCallBack(this.m_uiRefitDelayTimer, 0.2f, delegateNormal,
-                            TimeCallBack.E_Style.VALUE_CALLBACK);
+                            TimeCallBack.E_Style.E_Style_Once);
                         this.m_uiMountRefitEffectPanel = panel;
                     }
 
                     TimeCallBack.StopAllSelf(this.m_uiRefitTimer);
                     TimeCallBack.BeginForNormalCallBack(this.m_uiRefitTimer, 2f, this.RemoveRefitEffect,
-                        TimeCallBack.E_Style.VALUE_CALLBACK);
+                        TimeCallBack.E_Style.E_Style_Once);
                 }
             }
         }
@@ -499,7 +499,7 @@ namespace RENLABEX.Ui {
             // OnClickUpgrateBtn drops ticks that arrive too early. The timer runs until
             // OnClickCancelAutoUpgrateBtn stops m_uiOneKey.
             TimeCallBack.BeginForNormalCallBack(this.m_uiOneKey, 0.2f, this.StartOneKeyReq,
-                TimeCallBack.E_Style.LIMITE_CALLBACK);
+                TimeCallBack.E_Style.E_Style_Repeat);
         }
 
         private void OnClickCancelAutoUpgrateBtn(GameObject go) {
@@ -622,7 +622,7 @@ namespace RENLABEX.Ui {
                     // guyutogold_ratio.
                     if (!bEnough) {
                         int num = nNeedValue;
-                        if (eCoinType == E_CoinType.Guyu) {
+                        if (eCoinType == E_CoinType.Jade) {
                             num = nNeedValue * GameConfigData.Get().guyutogold_ratio;
                         }
 
@@ -633,14 +633,14 @@ namespace RENLABEX.Ui {
                         this.m_nLastTickCount = CTools.TickCount();
                         this.Logic16Word.RequestUpgradeOrAdvance();
                         m_aMessageBoxLogic.Close();
-                        if (eCoinType == E_CoinType.Guyu) {
+                        if (eCoinType == E_CoinType.Jade) {
                             this.Logic16Word.AutoBuyOnceTipKey = true;
                         }
                     }
                 };
                 // Spending Guyu asks for confirmation only until the first confirmed spend sets
                 // AutoBuyOnceTipKey. Spending Gold never asks.
-                if (eCoinType == E_CoinType.Guyu && !this.Logic16Word.AutoBuyOnceTipKey) {
+                if (eCoinType == E_CoinType.Jade && !this.Logic16Word.AutoBuyOnceTipKey) {
                     if (m_aMessageBoxLogic != null) {
                         // Declining the Guyu prompt also stops a running one-key loop, so it will
                         // not prompt again on the next tick.
@@ -679,7 +679,7 @@ namespace RENLABEX.Ui {
                                             this.OnClickCancelAutoUpgrateBtn(null);
                                         }
                                         else if (starData.arrLevelMoneyCost[i].nItemId == 50000001) {
-                                            this.m_iUiLogic.MoudlePlay.OpenExchangeOrRecharge(E_CoinType.Diamond,
+                                            this.m_iUiLogic.MoudlePlay.OpenExchangeOrRecharge(E_CoinType.Jade,
                                                 starData.arrLevelMoneyCost[i].nMoneyNum, false);
                                         }
 
@@ -792,7 +792,7 @@ namespace RENLABEX.Ui {
                                 }
 
                                 break;
-                            case E_CoinType.Guyu:
+                            case E_CoinType.Jade:
                                 if (this.m_uiSpriteJade != null) {
                                     this.SetIcon(this.m_uiSpriteJade, 91201283);
                                 }
@@ -1094,7 +1094,7 @@ namespace RENLABEX.Ui {
                 }
 
                 TimeCallBack.BeginForNormalCallBack(this.m_uiMaxStart, 1f, delegateCallBack,
-                    TimeCallBack.E_Style.VALUE_CALLBACK);
+                    TimeCallBack.E_Style.E_Style_Once);
             }
         }
 
@@ -1213,7 +1213,7 @@ namespace RENLABEX.Ui {
                             this.SetCurOrderTypeInfo();
                         };
                         TimeCallBack.BeginForNormalCallBack(this.m_uiOrderTimer, 1f, delegateCallBack,
-                            TimeCallBack.E_Style.VALUE_CALLBACK);
+                            TimeCallBack.E_Style.E_Style_Once);
                     }
                     else {
                         this.SetCurOrderTypeInfo();

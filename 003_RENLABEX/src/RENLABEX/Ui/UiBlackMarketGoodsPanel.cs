@@ -1,5 +1,4 @@
 using RENLABEX.Data;
-using RENLABEX.Role;
 
 namespace RENLABEX.Ui
 {
@@ -61,7 +60,7 @@ namespace RENLABEX.Ui
         public void Init(UiBlackMarketLogic.CBlackMarketItemInfo aInfo, UiBlackMarketLogic iLogic, 
             DelegateOnSelectMe eventSelectMe, bool bFavoriteMode, 
             DelegateOnTimeToFresh eventTimeToFresh = null, DelegateOnDisplayTimeToEnd eventDisplayTimeToEnd = null,
-            E_BlackMarketType eMarketType = E_BlackMarketType.AuctionType)
+            E_BlackMarketType eMarketType = E_BlackMarketType.Taobao)
         {
             if (aInfo == null || iLogic == null)
             {
@@ -92,7 +91,7 @@ namespace RENLABEX.Ui
             // Pooled panels are initialised again; stopping old timers first keeps ticks from a
             // previous listing from running.
             TimeCallBack.StopAllSelf(this);
-            TimeCallBack.BeginForNormalCallBack(this, 1f, aCallBack, TimeCallBack.E_Style.UI);
+            TimeCallBack.BeginForNormalCallBack(this, 1f, aCallBack, TimeCallBack.E_Style.E_Style_Once);
 
             if (m_aCurrPrice)
             {
@@ -198,7 +197,7 @@ namespace RENLABEX.Ui
         /// Redraws the time labels each tick and raises the refresh and display-end events when
         /// their times run out.
         /// </summary>
-        private void UpdateRemainTime(E_BlackMarketType eMarketType = E_BlackMarketType.AuctionType, 
+        private void UpdateRemainTime(E_BlackMarketType eMarketType = E_BlackMarketType.Taobao, 
             bool bFavoriteMode = false)
         {
             if (m_aItemInfo != null)

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Net_Game;
 using RENLABEX.Data;
 using UnityEngine;
 using RENLABEX.Game;
@@ -154,7 +153,7 @@ namespace RENLABEX.Ui
                 // callback.
                 OnSelectingTimeUpdate(null);
                 TimeCallBack.StopAllSelf(m_timer);
-                TimeCallBack.BeginForNormalCallBack(m_timer, 1.0f, OnSelectingTimeUpdate, TimeCallBack.E_Style.DISCONNECTION);
+                TimeCallBack.BeginForNormalCallBack(m_timer, 1.0f, OnSelectingTimeUpdate, TimeCallBack.E_Style.E_Style_Repeat);
             }
         }
 
@@ -223,7 +222,7 @@ namespace RENLABEX.Ui
             }
             OnSelectDoneTimeUpdate(null);
             TimeCallBack.StopAllSelf(m_timer1);
-            TimeCallBack.BeginForNormalCallBack(m_timer1, 1.0f, OnSelectDoneTimeUpdate, TimeCallBack.E_Style.DISCONNECTION);
+            TimeCallBack.BeginForNormalCallBack(m_timer1, 1.0f, OnSelectDoneTimeUpdate, TimeCallBack.E_Style.E_Style_Repeat);
         }
 
         /// <summary> 点击关闭按钮 </summary>

@@ -1,6 +1,5 @@
 using RENLABEX.Game;
 using RENLABEX.Data;
-using RENLABEX.Messenger;
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -481,7 +480,7 @@ namespace RENLABEX.Ui
             RefreshFindAcupointMapState(m_iUiLogic.CurrType);
             RefreshFengshuiInfo();
             RefreshShareInfo();
-            TimeCallBack.BeginForNormalCallBack(refreshLastTimeObj, 1.0f, RefreshFengshuiLastTime,TimeCallBack.E_Style.LoopForever);
+            TimeCallBack.BeginForNormalCallBack(refreshLastTimeObj, 1.0f, RefreshFengshuiLastTime,TimeCallBack.E_Style.E_Style_Repeat);
         }
         #endregion
 
@@ -707,7 +706,7 @@ namespace RENLABEX.Ui
         /// <summary>
         /// 点击道具后刷新界面状态
         /// </summary>
-        private void RefreshFindAcupointMapState(UiFindAcupointMapLogic.EFindAcupointShowType eStateType, FindAcupointAreaOperateState oState = FindAcupointAreaOperateState.normal)
+        private void RefreshFindAcupointMapState(UiFindAcupointMapLogic.EFindAcupointShowType eStateType, FindAcupointAreaOperateState oState = FindAcupointAreaOperateState.ShowDefault)
         {
             InitUIShow();
             RefreshFengShui();

@@ -178,7 +178,7 @@ namespace RENLABEX.Ui
                 if (this.nMoney > (this.m_iUiLogic.MoudlePlay.RoleInfo.Gold + this.m_iUiLogic.MoudlePlay.RoleInfo.NoBindGold))
                 {
                     this.m_iUiLogic.MoudlePlay.ShowNotice(90090214, 0);
-                    this.m_iUiLogic.MoudlePlay.OpenExchangeOrRecharge(E_CoinType.E_Gold, this.nMoney, false);
+                    this.m_iUiLogic.MoudlePlay.OpenExchangeOrRecharge(E_CoinType.Gold, this.nMoney, false);
                     return;
                 }
                 // Both slots must be filled before the effect starts.
@@ -198,7 +198,7 @@ namespace RENLABEX.Ui
                 // Any earlier timer is stopped so repeated clicks restart the countdown rather
                 // than sending the request twice.
                 TimeCallBack.StopAllSelf(this.m_uiPlayEffectTimer);
-                TimeCallBack.BeginForNormalCallBack(this.m_uiPlayEffectTimer, this.m_floNeedTime, new TimeCallBack.DelegateNormalCallBack(this.PlayCombineEffect), TimeCallBack.E_Style.E_Once);
+                TimeCallBack.BeginForNormalCallBack(this.m_uiPlayEffectTimer, this.m_floNeedTime, new TimeCallBack.DelegateNormalCallBack(this.PlayCombineEffect), TimeCallBack.E_Style.E_Style_Once);
             }
         }
 

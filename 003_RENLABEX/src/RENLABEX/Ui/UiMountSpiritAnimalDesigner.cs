@@ -1,9 +1,6 @@
-using BomberCommon;
 using RENLABEX.Data;
 using RENLABEX.Engine;
-using RENLABEX.Excel;
 using RENLABEX.Game;
-using RENLABEX.Res;
 using LiteCommon;
 using LiteExtra;
 using UnityEngine;
@@ -1232,7 +1229,7 @@ namespace RENLABEX.Ui
                             {
                                 if (item.iId == 50000001)
                                 {
-                                    m_uiMountSpiritAnimalLogic.MoudlePlay.OpenExchangeOrRecharge(E_CoinType.Coin_Diamond, aMountSpiritLevel.arrLevelMoneyCost[i].nMoneyNum);
+                                    m_uiMountSpiritAnimalLogic.MoudlePlay.OpenExchangeOrRecharge(E_CoinType.Jade, aMountSpiritLevel.arrLevelMoneyCost[i].nMoneyNum);
                                 }
                                 return;
                             }
@@ -1381,7 +1378,7 @@ namespace RENLABEX.Ui
                             {
                                 if (item.iId == 50000001)
                                 {
-                                    m_uiMountSpiritAnimalLogic.MoudlePlay.OpenExchangeOrRecharge(E_CoinType.Coin_Diamond, aMountSpiritLevel.arrLevelMoneyCost[i].nMoneyNum);
+                                    m_uiMountSpiritAnimalLogic.MoudlePlay.OpenExchangeOrRecharge(E_CoinType.Jade, aMountSpiritLevel.arrLevelMoneyCost[i].nMoneyNum);
                                 }
                                 return;
                             }

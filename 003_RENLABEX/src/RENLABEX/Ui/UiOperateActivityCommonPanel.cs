@@ -2,8 +2,6 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 
-using RENLABEX.AppLogic;
-using RENLABEX.Common;
 using RENLABEX.Game;
 using RENLABEX.Data;
 using LiteCommon;
@@ -559,7 +557,7 @@ namespace RENLABEX.Ui
                 // time.
                 if (theInfo.activityAutoRefreshTime > CGameMaster.Instance.CurServerTimeMS)
                 {
-                    TimeCallBack.BeginForNormalCallBack(m_timer, 1.0f, OnShopTimeRefresh, TimeCallBack.E_Style.Indefinite_Loop);
+                    TimeCallBack.BeginForNormalCallBack(m_timer, 1.0f, OnShopTimeRefresh, TimeCallBack.E_Style.E_Style_Repeat);
                 }
             }
         }

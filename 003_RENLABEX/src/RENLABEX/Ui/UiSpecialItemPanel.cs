@@ -31,7 +31,7 @@ namespace RENLABEX.Ui
 
         private CNormalItemCDTime m_cdTime = null;
         private COrganSpriteBase.E_SpecialItemUseType m_eSpecialItemUseType =
-            COrganSpriteBase.E_SpecialItemUseType.E_SpecialItemUseType_Normal;
+            COrganSpriteBase.E_SpecialItemUseType.Normal_Use;
         private Data.ItemBaseData m_ItemBaseData = null;
         public UiSpecialItemLogic m_uiLogic;
 
@@ -88,7 +88,7 @@ namespace RENLABEX.Ui
             int nDefaultIconId, 
             Action<int, COrganSpriteBase.E_SpecialItemUseType> onClick, 
             COrganSpriteBase.E_SpecialItemUseType eType = 
-            COrganSpriteBase.E_SpecialItemUseType.E_SpecialItemUseType_Normal)
+            COrganSpriteBase.E_SpecialItemUseType.Normal_Use)
         {
             // An id missing from the item table leaves the slot empty with the default icon, and
             // the earlier item, delegate and use type stay as they were.
@@ -113,7 +113,7 @@ namespace RENLABEX.Ui
             m_dOnClickDelegate = onClick;
             // A Normal argument never overwrites the stored use type, so a type set by an earlier
             // call carries over.
-            if (eType != COrganSpriteBase.E_SpecialItemUseType.E_SpecialItemUseType_Normal)
+            if (eType != COrganSpriteBase.E_SpecialItemUseType.Normal_Use)
             {
                 m_eSpecialItemUseType = eType;
             }
@@ -170,7 +170,7 @@ namespace RENLABEX.Ui
             int nDefaultIconId, Action<int, COrganSpriteBase.E_SpecialItemUseType> 
             onClick, 
             COrganSpriteBase.E_SpecialItemUseType eType = 
-            COrganSpriteBase.E_SpecialItemUseType.E_SpecialItemUseType_Normal)
+            COrganSpriteBase.E_SpecialItemUseType.Normal_Use)
         {
             // Selection effect and item data are reset first so an early return below leaves no
             // stale item behind.
@@ -201,7 +201,7 @@ namespace RENLABEX.Ui
             ResetCD();
             m_ItemBaseData = aItemModel.Meta.aModelData;
             m_dOnClickDelegate = onClick;
-            if (eType != COrganSpriteBase.E_SpecialItemUseType.E_SpecialItemUseType_Normal)
+            if (eType != COrganSpriteBase.E_SpecialItemUseType.Normal_Use)
             {
                 m_eSpecialItemUseType = eType;
             }
@@ -340,7 +340,7 @@ namespace RENLABEX.Ui
             }
             // The timer callback drives RefreshCD each tick until ResetCD stops every callback
             // owned by this panel.
-            TimeCallBack.BeginForTotalConsumeTimeCallBack(this, RefreshCD, TimeCallBack.E_Style.E_Style_ConsumeTime);
+            TimeCallBack.BeginForTotalConsumeTimeCallBack(this, RefreshCD, TimeCallBack.E_Style.E_Style_EveryFrame);
         }
 
         //购买体力
@@ -369,7 +369,7 @@ namespace RENLABEX.Ui
             //寻宝扣除体力逻辑
             if (m_nDefaultIconId == 91201979)
             {
-                if (CGameMaster.Instance.MoudlePlay.RoleInfo.GetCurrencyNum(E_CoinType.E_CoinType_Tili, true) < RENLABEX.Data.GameConfigData.Get().wabao_tili)
+                if (CGameMaster.Instance.MoudlePlay.RoleInfo.GetCurrencyNum(E_CoinType.Physical, true) < RENLABEX.Data.GameConfigData.Get().wabao_tili)
                 {
                     int m_nItemid = 0;
                     bool isHas = CTools.GetHasFastUseItem(RENLABEX.Data.GameConfigData.Get().arrFastUseItemPhysicalStrength, ref m_nItemid);
