@@ -1421,7 +1421,7 @@ namespace RENLABEX.Game
             }
 
             RENLABEX.Ui.RecordNoticeClass recordNoticeClass = new RENLABEX.Ui.RecordNoticeClass();
-            recordNoticeClass.m_RecordNotice = RENLABEX.Ui.RecordNotice.World;
+            recordNoticeClass.m_RecordNotice = RENLABEX.Ui.RecordNotice.Record_World;
             recordNoticeClass.m_strContent = allContent;
             m_iMoudlePlay.InstanceRecordNoticeLogic.Open(recordNoticeClass);
         }

@@ -8,7 +8,7 @@ namespace RENLABEX.Ui
 {
     public class RecordNoticeClass
     {
-        public RecordNotice m_RecordNotice = null;
+        public RecordNotice m_RecordNotice = RecordNotice.None;
         public string m_strContent = "";
     }
 
