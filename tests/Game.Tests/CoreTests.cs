@@ -71,7 +71,7 @@ namespace Game.Tests
             TimeCallBack.StopAllSelf(badOwner);
             TimeCallBack.StopAllSelf(null);
         }
-    
+
         /// <summary>
         /// A server on 127.0.0.1 sends the parts with a pause between them; returns the frames the
         /// client put together.
