@@ -1,4 +1,5 @@
 using UnityEngine;
+using TT.Engine;
 using System.Collections.Generic;
 using RENLABEX.Engine;
 using System.Linq;

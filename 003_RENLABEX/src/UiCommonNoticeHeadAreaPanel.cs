@@ -1,4 +1,5 @@
 using UnityEngine;
+using TT.Engine;
 
 /// <summary>
 /// Bubble over a head that stays for m_fResidenceTime, fades out over m_fOutTime, then reports

@@ -1,4 +1,5 @@
 using UnityEngine;
+using TT.Engine;
 
 namespace RENLABEX.Ui
 {

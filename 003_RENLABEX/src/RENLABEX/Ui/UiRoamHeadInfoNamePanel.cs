@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using TT.Engine;
 using RENLABEX.Data;
 using RENLABEX.Game;
 using RENLABEX.Engine;
