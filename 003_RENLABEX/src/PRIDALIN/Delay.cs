@@ -1,4 +1,5 @@
 using UnityEngine;
+using TT;
 using System.Collections;
 using System.Collections.Generic;
 

@@ -1,4 +1,5 @@
 using UnityEngine;
+using PRIDALIN;
 
 namespace TT {
     /// <summary>

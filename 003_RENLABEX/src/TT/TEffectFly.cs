@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using PRIDALIN;
 
 namespace TT {
     /// <summary>
