@@ -93,7 +93,7 @@ namespace RENLABEX.Ui
         //所有的奖励
         void SetAllData()
         {
-            ResultInfoLogic info = m_uiLogic.ResultInfo;
+            MarriageCopyResultInfo info = m_uiLogic.ResultInfo;
 
             bWin = info.bWin;
             nTime = info.EndTime;
