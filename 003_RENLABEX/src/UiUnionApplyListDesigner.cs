@@ -5,6 +5,7 @@ using UnityEngine;
 using LiteExtra;
 using RENLABEX.Game;
 using RENLABEX.Ui;
+using RENLABEX;
 
 /// <summary>
 /// Join request list for officers, with a recycled cell list, an empty-state label and a reject-all

@@ -4,6 +4,7 @@ using LiteExtra;
 using RENLABEX.Game;
 using RENLABEX.Data;
 using RENLABEX.Ui;
+using RENLABEX;
 
 /// <summary>
 /// One join request row: icon, camp, VIP, level, name, power and accept, reject and menu actions.
