@@ -332,7 +332,7 @@ namespace RENLABEX.Ui
         public void StartMatch(TrialData data)
         {
 
-            if (m_iMoudlePlay.InstanceLogic.InstanceStateType != CInstanceLogic.EInstanceStateType.None)
+            if (m_iMoudlePlay.InstanceLogic.InstanceStateType != E_InstanceStateType.None)
             {
                 m_iMoudlePlay.ShowNotice(90098340);
                 return;
