@@ -4,7 +4,6 @@ using RENLABEX.Ui;
 using RENLABEX.Game;
 using RENLABEX.Data;
 using RENLABEX.Net;
-using RENLABEX.UiLogic;
 using message;
 using System.Collections.Generic;
 using System;
@@ -186,7 +185,7 @@ public class UiUnionStorePutOnDesigner : NGUIDesignerBase
 
     void UpdateDKP(E_CoinType arg1, int arg2, int arg3)
     {
-        if (arg1 == E_CoinType.Union_DKP)
+        if (arg1 == E_CoinType.UNION_DKP)
         {
             ShowScore(arg3);
         }

@@ -1,6 +1,6 @@
 using System;
 using LiteExtra;
-using RENLABEX.Tools;
+using static LiteExtra.ADataAttribute;
 
 
 namespace RENLABEX.Data

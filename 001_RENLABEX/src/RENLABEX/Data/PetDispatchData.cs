@@ -1,6 +1,5 @@
 using LiteExtra;
-using Pet;
-using RENLABEX.Tools;
+using static LiteExtra.ADataAttribute;
 
 namespace RENLABEX.Data
 {

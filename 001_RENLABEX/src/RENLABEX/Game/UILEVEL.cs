@@ -1,21 +1,22 @@
+using System;
+
 namespace RENLABEX.Game
 {
-    using System;
-
     /// <summary>
-    /// Marks a ComponentLevel member with its queue level.
+    /// Marks a ComponentLevel member with its queue level value.
     /// </summary>
-    public class UILEVEL : System.Attribute
+    [AttributeUsage(AttributeTargets.Field, AllowMultiple = false)]
+    public class UILEVEL : Attribute
     {
-        public const ComponentLevel LOW = ComponentLevel.Low;
-        public const ComponentLevel BASE = ComponentLevel.Base;
-        public const ComponentLevel TOP = ComponentLevel.Top;
+        public const int LOW = -1;
+        public const int BASE = 0;
+        public const int TOP = 100;
 
-        public ComponentLevel Level { get; private set; }
+        public int nLevel;
 
-        public UILEVEL(ComponentLevel eLevel)
+        public UILEVEL(int _Level)
         {
-            Level = eLevel;
+            nLevel = _Level;
         }
     }
 }

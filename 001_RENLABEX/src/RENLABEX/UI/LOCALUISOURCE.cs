@@ -1,17 +1,18 @@
+using System;
+
 namespace RENLABEX.Ui
 {
-    using System;
-
     /// <summary>
-    /// Ties a prefab path constant to its UI resource key.
+    /// Names the UI resource entry that a prefab path constant belongs to.
     /// </summary>
-    public class LOCALUISOURCE : System.Attribute
+    [AttributeUsage(AttributeTargets.Field, AllowMultiple = false)]
+    public class LOCALUISOURCE : Attribute
     {
-        public string Key { get; private set; }
+        public string strKey;
 
-        public LOCALUISOURCE(string strKey)
+        public LOCALUISOURCE(string _Key)
         {
-            Key = strKey;
+            strKey = _Key;
         }
     }
 }

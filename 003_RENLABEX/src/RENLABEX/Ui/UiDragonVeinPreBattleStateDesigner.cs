@@ -1,5 +1,4 @@
 using System;
-using Net_Game;
 using RENLABEX.Data;
 using UnityEngine;
 using RENLABEX.Game;
@@ -192,7 +191,7 @@ namespace RENLABEX.Ui
                 // callbacks.
                 TimeCallBack.StopAllSelf(m_timer);
                 UpdateTime(m_timer);
-                TimeCallBack.BeginForNormalCallBack(m_timer, 1.0f, UpdateTime, TimeCallBack.E_Style.DISCONNECTION);
+                TimeCallBack.BeginForNormalCallBack(m_timer, 1.0f, UpdateTime, TimeCallBack.E_Style.E_Style_Repeat);
             }
         }
 

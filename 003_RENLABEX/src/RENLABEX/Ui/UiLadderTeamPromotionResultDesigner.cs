@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using RENLABEX.Data;
 using RENLABEX.Game;
-using RENLABEX.RankingBattle;
 using UnityEngine;
 
 namespace RENLABEX.Ui
@@ -82,7 +81,7 @@ namespace RENLABEX.Ui
                         SetHideUi(true);
                     }
                 };
-                TimeCallBack.BeginForNormalCallBack(this, m_nPlayEffectDelay, action, TimeCallBack.E_Style.TIMECALLBACK_UNSCALE_FRAME);
+                TimeCallBack.BeginForNormalCallBack(this, m_nPlayEffectDelay, action, TimeCallBack.E_Style.E_Style_Once);
             }
         }
         /// <summary>
@@ -97,7 +96,7 @@ namespace RENLABEX.Ui
                 {
                     SetHideUi(true);
                 };
-                TimeCallBack.BeginForNormalCallBack(this, aLadderPromote.nPlayTime, action, TimeCallBack.E_Style.TIMECALLBACK_UNSCALE_FRAME);
+                TimeCallBack.BeginForNormalCallBack(this, aLadderPromote.nPlayTime, action, TimeCallBack.E_Style.E_Style_Once);
                 if (aLadderPromote.uiSwitch != null)
                 {
                     switch (index)

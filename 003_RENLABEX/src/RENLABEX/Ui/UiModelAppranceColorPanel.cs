@@ -3,8 +3,7 @@ namespace RENLABEX.Ui
 {
     using RENLABEX.Data;
     using RENLABEX.Engine;
-    using RENLABEX.Game.CLogicBackWing;
-    using RENLABEX.Logic;
+    using static RENLABEX.Game.CLogicBackWing;
     using LitJson;
     using LiteCommon.Package;
     using System;

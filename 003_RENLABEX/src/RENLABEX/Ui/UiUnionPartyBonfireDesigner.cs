@@ -4,7 +4,6 @@ using RENLABEX.Data;
 using LiteExtra;
 using LiteCommon;
 using RENLABEX;
-using BomberExtention;
 namespace RENLABEX.Ui
 {
     /// <summary>
@@ -67,7 +66,7 @@ namespace RENLABEX.Ui
                 if (null != m_uiLabelBonfirCost)
                 {
                     m_uiLabelBonfirCost.Init();
-                    m_uiLabelBonfirCost.SetCurrencyType(E_CoinType.E_CT_Gold);
+                    m_uiLabelBonfirCost.SetCurrencyType(E_CoinType.Gold);
                     m_uiLabelBonfirCost.Setup(m_aLogic.AddFireCost);
                 }
 
