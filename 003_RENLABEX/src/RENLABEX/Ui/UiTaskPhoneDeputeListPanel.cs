@@ -57,7 +57,7 @@ namespace RENLABEX.Ui
                 if (aTaskInfo.aTaskData.triggerCondData != null && aTaskInfo.aTaskData.triggerCondData.triggerTypeData != null
                     && NpcData.Dict.TryGetValue(aTaskInfo.aTaskData.triggerCondData.triggerTypeData.npcId, out aNpcData) && aNpcData != null)
                 {
-                    m_uiLabelNpcName.text = aNpcData.strName;
+                    m_uiLabelNpcName.text = aNpcData.name;
                 }
                 else
                 {

@@ -26,7 +26,7 @@ namespace RENLABEX.Ui
                 NpcData aNpcData = null;
                 if (NpcData.Dict.TryGetValue(nKey, out aNpcData) && aNpcData != null)
                 {
-                    strName = aNpcData.strName;
+                    strName = aNpcData.name;
                 }
             }
             else if (eTaskType == E_TaskType.eBranchTask || eTaskType == E_TaskType.ePeriodTask)
