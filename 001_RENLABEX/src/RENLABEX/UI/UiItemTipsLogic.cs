@@ -268,7 +268,7 @@ namespace RENLABEX.Ui
                     Open();
             }
         }
-        public void OpenWithItemData(ItemBaseData aItemData, BomberUiLogicBase parentLogic, Transform trsParent, bool bIsCompare, bool bHiddenButton = true, bool bShowObtain = false, bool bIsSell = false,int _QuickBuyNum=1)
+        public void OpenWithItemData(ItemBaseData aItemData, BomberUiLogicBase parentLogic = null, Transform trsParent = null, bool bIsCompare = false, bool bHiddenButton = true, bool bShowObtain = false, bool bIsSell = false,int _QuickBuyNum=1)
         {
             if (aItemData != null)
             {
@@ -298,7 +298,7 @@ namespace RENLABEX.Ui
         /// <summary>
         /// An unknown id opens nothing.
         /// </summary>
-        public void OpenWithItemData(int aItemDataID, BomberUiLogicBase parentLogic, Transform trsParent, bool bIsCompare, bool bHiddenButton = true, bool bShowObtain = false, bool bIsSell = false,int _QuickBuyNum=1)
+        public void OpenWithItemData(int aItemDataID, BomberUiLogicBase parentLogic = null, Transform trsParent = null, bool bIsCompare = false, bool bHiddenButton = true, bool bShowObtain = false, bool bIsSell = false,int _QuickBuyNum=1)
         {
             ItemBaseData aItemData = null;
             if (AData<ItemBaseData>.Dict.TryGetValue(aItemDataID, out aItemData))

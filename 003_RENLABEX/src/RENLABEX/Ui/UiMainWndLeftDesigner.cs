@@ -316,7 +316,7 @@ namespace RENLABEX.Ui
 			// hidden.
 			if (CGameMaster.Instance.BeIosReviewSvr)
 			{
-				CommonDesigner.SetObjectVisable(((Component)m_uiPhoneTweenPos.transform.parent).gameObject, _visable: false);
+				CommonDesigner.SetObjectVisable(((Component)m_uiPhoneTweenPos.transform.parent).gameObject, false);
 			}
 			m_iUiLogic = (UiMainWndLeftLogic)base.UiLogic;
 			mainLogic = m_iUiLogic.Mainlogic;
@@ -1207,7 +1207,7 @@ namespace RENLABEX.Ui
 			{
 				if (m_iUiLogic.MoudlePlay.TeamLogic.HaveTeam)
 				{
-					ToolsForUI.FastSetActive(m_uiTeamRoleNum, _isActive: true);
+					ToolsForUI.FastSetActive(m_uiTeamRoleNum, true);
 					nHasTeamRoleNum = m_iUiLogic.MoudlePlay.TeamLogic.MyTeamInfo.GetTeamRoleNum();
 					m_uiTeamRoleNum.text = nHasTeamRoleNum.ToString();
 				}
@@ -1216,7 +1216,7 @@ namespace RENLABEX.Ui
 					// Resetting the count to 0 makes the next team count as growth. Joining a
 					// 2-member team gives 0 < 2 and opens the team tab.
 					m_uiTeamRoleNum.text = " ";
-					ToolsForUI.FastSetActive(m_uiTeamRoleNum, _isActive: false);
+					ToolsForUI.FastSetActive(m_uiTeamRoleNum, false);
 					nHasTeamRoleNum = 0;
 				}
 			}
@@ -1824,7 +1824,7 @@ namespace RENLABEX.Ui
 				// evaluated again.
 				OnRefreshTaskDepute(bSortChange: true);
 			}
-			ToolsForUI.FastSetActive(m_uiExpressSellCD, _isActive: false);
+			ToolsForUI.FastSetActive(m_uiExpressSellCD, false);
 		}
 
 		private void StartPlayExpressCalling(object iTarget)
@@ -1852,8 +1852,8 @@ namespace RENLABEX.Ui
 		{
 			// The express object is hidden in worlds where bIsInHideSellWorld holds.
 			CommonDesigner.SetObjectVisable(m_objExpress, !bIsInHideSellWorld);
-			CommonDesigner.SetObjectVisable(m_uiExpressTime, _visable: false);
-			CommonDesigner.SetObjectVisable(m_uiExpressWeekTime, _visable: false);
+			CommonDesigner.SetObjectVisable(m_uiExpressTime, false);
+			CommonDesigner.SetObjectVisable(m_uiExpressWeekTime, false);
 			if (m_uiExpressSellEffect != null)
 			{
 				m_uiExpressSellEffect.SetActive(true);
@@ -1881,8 +1881,8 @@ namespace RENLABEX.Ui
 			}
 			CTools.SetActive(m_objExpress, !bIsInHideSellWorld);
 			PlayExpressTweener(m_uiExpressTweens, bIsStopTween: true);
-			CommonDesigner.SetObjectVisable(m_uiExpressWeekTime, _visable: true);
-			CommonDesigner.SetObjectVisable(m_uiExpressTime, _visable: true);
+			CommonDesigner.SetObjectVisable(m_uiExpressWeekTime, true);
+			CommonDesigner.SetObjectVisable(m_uiExpressTime, true);
 			if (m_uiExpressSellEffect != null)
 			{
 				m_uiExpressSellEffect.SetActive(false);
