@@ -34,7 +34,7 @@ namespace RENLABEX.Ui
         public UIToggle m_uiToggle;
 
         UiConfessionWallAtFriendLogic m_uiLogic;
-        CAtRoleInfo m_RoleInfo;
+        RENLABEX.Game.CLogicOperateActivity.CAtRoleInfo m_RoleInfo;
 
         public override void Init()
         {
@@ -61,7 +61,7 @@ namespace RENLABEX.Ui
             base.Release();
         }
 
-        public void SetData(CAtRoleInfo roleInfo)
+        public void SetData(RENLABEX.Game.CLogicOperateActivity.CAtRoleInfo roleInfo)
         {
             if (roleInfo == null)
             {

@@ -1797,13 +1797,13 @@ namespace RENLABEX.Ui
         /// <param name="nNowGsValue"></param>
         public void RefreshGsValue(int nOldValue, int nNowGsValue)
         {
-            m_uiLabelGFsValue.StopAllSelf();
+            TimeCallBack.StopAllSelf(m_uiLabelGFsValue);
             TimeCallBack.DelegateFactorCallBack aCallback = (pObj, fFactor) =>
                 {
                     if (m_uiLabelGFsValue != null)
                         m_uiLabelGFsValue.text = ((int)Mathf.Lerp(nOldValue, nNowGsValue, fFactor)).ToString();
                 };
-            m_uiLabelGFsValue.BeginForFactorCallBack(1.0f, aCallback);
+            TimeCallBack.BeginForFactorCallBack(m_uiLabelGFsValue, 1.0f, aCallback);
         }
           
         private void NotifyCloseSpiritOrderPanel()

@@ -51,7 +51,7 @@ namespace RENLABEX.Ui
                 this.SetIcon(this.m_aSprite, aInfo.aModelData.icon);
                 this.m_aSprite.gray = !bCanUse;
             }
-            this.CommonDesigner.SetObjectVisable(m_uiAdd, false);
+            CommonDesigner.SetObjectVisable(m_uiAdd, false);
             this.SetSelect(bChoose);
             if (this.m_objBtn)
             {
@@ -88,7 +88,7 @@ namespace RENLABEX.Ui
                 this.SetIcon(this.m_aSprite, aInfo.icon);
                 this.m_aSprite.gray = !bCanUse;
             }
-            this.CommonDesigner.SetObjectVisable(m_uiAdd, true);
+            CommonDesigner.SetObjectVisable(m_uiAdd, true);
             this.SetSelect(bChoose);
             if (this.m_objBtn)
             {
