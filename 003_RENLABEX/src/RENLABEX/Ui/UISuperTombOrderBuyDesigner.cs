@@ -2,7 +2,6 @@ using RENLABEX.Game;
 using UnityEngine;
 using CTools = global::CTools;
 using System.Collections.Generic;
-using ToolsForUI = global::ToolsForUI;
 
 namespace RENLABEX.Ui
 {

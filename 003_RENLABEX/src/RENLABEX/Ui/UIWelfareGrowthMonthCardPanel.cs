@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using RENLABEX.Game;
-using ToolsForUI = global::ToolsForUI;
 
 namespace RENLABEX.Ui
 {
