@@ -122,7 +122,7 @@ namespace RENLABEX.Ui
         }
 
         /// <summary>
-        /// 数量为0时不显示数量
+        /// 数量为0时不显示数量；bSelect 设置选中，bClick 为 false 时选中框不响应点击
         /// </summary>
         public void SetData(ItemBaseData aItemData, int nNum, bool bSelect = false, bool bClick = true)
         {
@@ -131,11 +131,7 @@ namespace RENLABEX.Ui
             if (m_uiToggleSelect != null)
             {
                 m_uiToggleSelect.value = bSelect;
-            }
-            if (bClick && m_iMoudlePlay == null)
-            {
-                m_iMoudlePlay = CGameMaster.Instance.MoudlePlay;
-                m_iLogic = UiLogic;
+                m_uiToggleSelect.enabled = bClick;
             }
         }
 
