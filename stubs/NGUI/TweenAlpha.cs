@@ -1,4 +1,4 @@
-// Stand-in of NGUI's TweenAlpha: tweens the alpha of the widget or panel on the same object.
+// Stand-in of NGUI's TweenAlpha: tweens the alpha of the widget or panel on the same object (else the first one below it).
 using UnityEngine;
 
 public class TweenAlpha : UITweener
@@ -12,14 +12,20 @@ public class TweenAlpha : UITweener
 	{
 		get
 		{
-			if (mRect == null) mRect = GetComponent<UIRect>();
+			if (mRect == null) mRect = Find();
 			return mRect != null ? mRect.alpha : 1f;
 		}
 		set
 		{
-			if (mRect == null) mRect = GetComponent<UIRect>();
+			if (mRect == null) mRect = Find();
 			if (mRect != null) mRect.alpha = value;
 		}
+	}
+
+	UIRect Find ()
+	{
+		UIRect r = GetComponent<UIRect>();
+		return r != null ? r : GetComponentInChildren<UIRect>();
 	}
 
 	protected override void OnUpdate (float factor, bool isFinished) { value = Mathf.Lerp(from, to, factor); }

@@ -1,4 +1,4 @@
-// Stand-in of NGUI's TweenColor: tweens the colour of the widget on the same object.
+// Stand-in of NGUI's TweenColor: tweens the colour of the widget on the same object (else the first one below it).
 using UnityEngine;
 
 public class TweenColor : UITweener
@@ -12,14 +12,20 @@ public class TweenColor : UITweener
 	{
 		get
 		{
-			if (mWidget == null) mWidget = GetComponent<UIWidget>();
+			if (mWidget == null) mWidget = Find();
 			return mWidget != null ? mWidget.color : Color.white;
 		}
 		set
 		{
-			if (mWidget == null) mWidget = GetComponent<UIWidget>();
+			if (mWidget == null) mWidget = Find();
 			if (mWidget != null) mWidget.color = value;
 		}
+	}
+
+	UIWidget Find ()
+	{
+		UIWidget r = GetComponent<UIWidget>();
+		return r != null ? r : GetComponentInChildren<UIWidget>();
 	}
 
 	protected override void OnUpdate (float factor, bool isFinished) { value = Color.Lerp(from, to, factor); }
