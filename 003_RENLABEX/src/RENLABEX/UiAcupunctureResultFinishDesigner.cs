@@ -328,7 +328,7 @@ namespace RENLABEX
 				{
 					if (null != EventClickToUi)
 					{
-						EventClickToUi(E_UIForType.Equip);
+						EventClickToUi(E_UIForType.UI_Equip);
 					}
 				}
 
@@ -336,7 +336,7 @@ namespace RENLABEX
 				{
 					if (null != EventClickToUi)
 					{
-						EventClickToUi(E_UIForType.Skill);
+						EventClickToUi(E_UIForType.UI_Skill);
 					}
 				}
 
@@ -483,7 +483,7 @@ namespace RENLABEX
 				};
 				// Called once at once so the label shows the full time before the first tick.
 				_callBack(null);
-				TimeCallBack.BeginForNormalCallBack(aTime, 1.0f, _callBack, TimeCallBack.E_Style.PRECISION_OF_NUMBER);
+				TimeCallBack.BeginForNormalCallBack(aTime, 1.0f, _callBack, TimeCallBack.E_Style.E_Style_Repeat);
 			}
 
 			void OnClickContinueInstanceBtn(GameObject go)

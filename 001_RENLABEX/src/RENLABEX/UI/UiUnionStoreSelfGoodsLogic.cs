@@ -1,26 +1,10 @@
 using System;
 using System.Collections.Generic;
 using RENLABEX.Game;
-using LiteNetWork;
 using message;
 
 namespace RENLABEX.Ui
 {
-    /// <summary>
-    /// One listing the local player sees in the storage; sHashId is the server id used to find it
-    /// again.
-    /// </summary>
-    public class CUnionStoreItemInfo
-    {
-        public int nID;
-        public string sHashId;
-        public int nCount;
-        public int nPrice;
-        public long createMS;//创建的时间MS
-        public long disapearMS;//物品有效期MS
-        public bool bSelfOwner;//是否自己上架的物品
-    }
-
     public class UiUnionStoreSelfGoodsLogic : UiFrameViewLogic
     {
         public const string const_strDesignerPath = "Assets/Source_UI/UISource/Source_Prefab/package_ui_UnionTreasuryWindow/ui_Union_MyDepositWindow.prefab";
@@ -50,15 +34,15 @@ namespace RENLABEX.Ui
 
         public override void InitLogic()
         {
-            ATPackage.Instance.RegistResponseCallback<SMyselfRecord1938>((int)ResponseAckId.SMyselfRecord1938, HandleUpdateItem);
-            ATPackage.Instance.RegistResponseCallback<SUpdateGoodsParameter1946>((int)ResponseAckId.SUpdateGoodsParameter1946, HandleExchangeResult);   
+            ATPackage.Instance.RegistResponseCallback<SMyselfRecord1938>((int)RENLABEX.Net.ProtocolId.Server.SMyselfRecord1938, HandleUpdateItem);
+            ATPackage.Instance.RegistResponseCallback<SUpdateGoodsParameter1946>((int)RENLABEX.Net.ProtocolId.Server.SUpdateGoodsParameter1946, HandleExchangeResult);   
             base.InitLogic();
         }
 
         public override void Close()
         {
-            ATPackage.Instance.UnregistResponseCallBack<SMyselfRecord1938>((int)ResponseAckId.SMyselfRecord1938, HandleUpdateItem);
-            ATPackage.Instance.UnregistResponseCallBack<SUpdateGoodsParameter1946>((int)ResponseAckId.SUpdateGoodsParameter1946, HandleExchangeResult);
+            ATPackage.Instance.UnregistResponseCallBack<SMyselfRecord1938>((int)RENLABEX.Net.ProtocolId.Server.SMyselfRecord1938, HandleUpdateItem);
+            ATPackage.Instance.UnregistResponseCallBack<SUpdateGoodsParameter1946>((int)RENLABEX.Net.ProtocolId.Server.SUpdateGoodsParameter1946, HandleExchangeResult);
             RefreshItemNotify = null;
             UpdateSingleItem = null;
             if (null != ltItem)

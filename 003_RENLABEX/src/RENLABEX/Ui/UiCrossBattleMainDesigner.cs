@@ -6,7 +6,6 @@ using RENLABEX.Data;
 using RENLABEX.Game;
 using LiteExtra;
 using LiteCommon;
-using BigNumberHelper;
 using System.Collections.Generic;
 
 namespace RENLABEX.Ui
@@ -361,7 +360,7 @@ namespace RENLABEX.Ui
             m_aCurHieronInfo = aHieronInfo;
             // Run once immediately so the label is right before the first one-second tick.
             ReFreshTime (null);
-            TimeCallBack.BeginForNormalCallBack(this, 1f, new TimeCallBack.DelegateNormalCallBack(ReFreshTime), TimeCallBack.E_Style.Accumulative);
+            TimeCallBack.BeginForNormalCallBack(this, 1f, new TimeCallBack.DelegateNormalCallBack(ReFreshTime), TimeCallBack.E_Style.E_Style_Repeat);
             if (m_uiBossList != null && m_aCurHieronInfo != null)
 			{
 				if(m_iLogic.HieronInfo != aHieronInfo)

@@ -2,11 +2,8 @@ using UnityEngine;
 using RENLABEX.Game;
 using RENLABEX.Net;
 using message;
-using RENLABEX.Engine.EventAction;
 using LiteExtra;
 using RENLABEX.Data;
-using StorySvr;
-using RENLABEX.Audio;
 
 namespace RENLABEX.Ui
 {
@@ -44,7 +41,7 @@ namespace RENLABEX.Ui
             // This draws the countdown at once instead of waiting for the first 0.5 s tick.
             RefreshRelive(null);
 
-            TimeCallBack.BeginForNormalCallBack(this, 0.5f, RefreshRelive, TimeCallBack.E_Style.Infinite);
+            TimeCallBack.BeginForNormalCallBack(this, 0.5f, RefreshRelive, TimeCallBack.E_Style.E_Style_Repeat);
             base.ShowFinished();
         }
         

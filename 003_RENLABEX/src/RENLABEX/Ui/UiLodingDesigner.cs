@@ -4,14 +4,8 @@ using LiteExtra;
 using RENLABEX.Engine;
 using RENLABEX.Game;
 using LiteCommon;
-using RENLABEX.Audio;
-using RENLABEX.CameraCS;
 using RENLABEX.Data;
-using RENLABEX.Debug;
-using RENLABEX.Movie;
 using RENLABEX.Ui;
-using RENLABEX.Triggers;
-using RENLABEX.Guide;
 
 namespace RENLABEX.Ui
 {
@@ -281,7 +275,7 @@ namespace RENLABEX.Ui
 
                 switch (eGameName)
                 {
-                    case E_GameNameType.Guiyu:
+                    case E_GameNameType.GuiYu:
                         {
                             if (m_uiTextureLogoGuiYu != null)
                             {
@@ -289,7 +283,7 @@ namespace RENLABEX.Ui
                             }
                         }
                         break;
-                    case E_GameNameType.Xiaozhi:
+                    case E_GameNameType.Youlong:
                         {
                             if (m_uiTextureLogo != null)
                             {

@@ -3,14 +3,12 @@ using System.Collections.Generic;
 using RENLABEX;
 using LiteNet;
 using LiteExtra;
-using AssetPipeline;
 using RENLABEX.Game;
 using RENLABEX.Data;
 using RENLABEX.Engine;
 using RENLABEX.Net;
 using message;
 using ProtoBuf;
-using GameResource;
 
 
 namespace RENLABEX.Ui
@@ -845,7 +843,7 @@ namespace RENLABEX.Ui
             if (mLogic.LogicOperate.BoxChainInfo != null)
             {
                 E_CoinType type = CTools.GetCurrencyType(CostItem.Key);
-                if (type == E_CoinType.Diamond)
+                if (type == E_CoinType.Jade)
                 {
                     mLogic.LogicOperate.moudlePlay.OpenUiForType(E_UIForType.UiRecharge, 0);
                 }
