@@ -12,6 +12,7 @@ namespace UnityEngine
 
 		static string s_ProjectRoot;
 		static string s_PersistentDataPath;
+		static string s_PersistentDataPathSource;
 
 		public delegate void LogCallback(string condition, string stackTrace, LogType type);
 
@@ -106,21 +107,24 @@ namespace UnityEngine
 		public static string dataPath { get { return ToUnityPath(Path.Combine(ProjectRoot, "Assets")); } }
 		public static string streamingAssetsPath { get { return dataPath + "/StreamingAssets"; } }
 
+		// The folder named by UNITY_PERSISTENT_DATA_PATH when it is set (read at each use, so a test can move it),
+		// else the engine's usual folder for the company and product under the user's local data.
 		public static string persistentDataPath
 		{
 			get
 			{
-				if (s_PersistentDataPath == null)
+				string path = Environment.GetEnvironmentVariable(PersistentDataPathVariable);
+				if (string.IsNullOrEmpty(path))
 				{
-					string path = Environment.GetEnvironmentVariable(PersistentDataPathVariable);
-					if (string.IsNullOrEmpty(path))
-					{
-						string baseDir = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
-						if (string.IsNullOrEmpty(baseDir)) baseDir = Path.GetTempPath();
-						path = Path.Combine(baseDir, "unity3d", companyName, productName);
-					}
+					string baseDir = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
+					if (string.IsNullOrEmpty(baseDir)) baseDir = Path.GetTempPath();
+					path = Path.Combine(baseDir, "unity3d", companyName, productName);
+				}
+				if (path != s_PersistentDataPathSource)
+				{
 					Directory.CreateDirectory(path);
 					s_PersistentDataPath = ToUnityPath(Path.GetFullPath(path));
+					s_PersistentDataPathSource = path;
 				}
 				return s_PersistentDataPath;
 			}
@@ -137,12 +141,6 @@ namespace UnityEngine
 		}
 
 		static string ToUnityPath(string path) { return path.Replace('\\', '/').TrimEnd('/'); }
-
-		internal static void ResetPaths()
-		{
-			s_PersistentDataPath = null;
-			s_ProjectRoot = null;
-		}
 
 		public static void Quit() { s_QuitRequested = true; }
 
