@@ -46,7 +46,7 @@ namespace UnityEngine
 		public static string identifier { get; set; } = "com.DefaultCompany.Game";
 		public static string bundleIdentifier { get { return identifier; } }
 		public static string companyName { get; set; } = "DefaultCompany";
-		public static string productName { get { return Path.GetFileName(ProjectRoot.TrimEnd(Path.DirectorySeparatorChar)); } }
+		public static string productName { get; set; } = "Game";
 		public static string unityVersion { get { return "2017.4.0f1"; } }
 		public static string absoluteURL { get { return string.Empty; } }
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
