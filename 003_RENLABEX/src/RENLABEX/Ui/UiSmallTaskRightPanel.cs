@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using TimeCallBack = global::TimeCallBack;
-using NGUIMath = global::NGUIMath;
 using LiteCommon;
 
 using Language = global::Language;
