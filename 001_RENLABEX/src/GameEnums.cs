@@ -78,6 +78,63 @@ public enum EItemType
     /// </summary>
     E_CurrencyNum = 100,
     E_BingYongEquip = 111,
+    RideItem = 112,
+    Radar = 113,
+    CallBoss = 114,
+    Video = 115,
+    SkipTimes = 116,
+    EnchantingReel = 117,
+    BackWingCashbackTicket = 118,
+    BackWingChangeReel = 119,
+    MountCashbackTicket = 120,
+    FootmarkCashbackTicket = 121,
+    UseSkill = 122,
+    ConfirmUseItem = 123,
+    ChangeModel = 124,
+    JiYuan = 125,
+    ADD_FACADE_TYPE = 126,
+    ADD_CHAT_FACADE_TYPE = 127,
+    CyclicCombination = 128,
+    CyberdemonHorse = 129,
+    OFF_LINE_ITEM_TYPE = 130,
+    E_Sepcial = 131,
+    E_WaistAppearance = 132,
+    ePetWarSoulBag = 133,
+    eItem_Jewel = 134,
+    EIT_pet_Material = 135,
+    ITEMTYPE_SYSTEM_BOX = 136,
+    ITEMTYPE_SYSTEM_ANTIQUE = 137,
+    ITEMTYPE_EXPCARD = 138,
+    ITEMTYPE_CARDDEBRIS_PET = 139,
+    EItemType_WING = 140,
+    EItemType_WEAPON = 141,
+    EItemType_FASHION = 142,
+    EItemType_MOUNT = 143,
+    EItemType_PET = 144,
+    EItemType_FOOTMARK = 145,
+    EIT_Food = 146,
+    Goods = 147,
+    QuickAttribute = 148,
+    HorseBuff = 149,
+    Compose = 150,
+    OpenBox = 151,
+    Mapi = 152,
+    EquipmentMatrix = 153,
+    RotaryPart = 154,
+    HorseSkin = 155,
+    HouseSkin = 156,
+    ExpBook = 157,
+    NewGift = 158,
+    RechargeGuidance = 159,
+    Required = 160,
+    Advanced = 161,
+    Certificate = 162,
+    Mysterious = 163,
+    Shaft = 164,
+    Close = 165,
+    WeaponStone = 166,
+    SecondaryWeapon = 167,
+    CostumesMinute = 168,
 }
 
 public enum EItemUsageType
@@ -100,6 +157,8 @@ public enum EItemUsageType
     E_Antique = 12,
     E_Equip = 99,
     E_SpiritStone = 101,
+    weapon = 102,
+    loadout = 103,
 }
 
 public enum ELadderType
@@ -111,6 +170,32 @@ public enum ELadderType
     Instance = 4,
     Trial = 5,
     MarriageCopy = 6,
+    Ladder_StarLink5V5 = 7,
+    ELT_PVP_3V3 = 8,
+    ELT_PVP_5V5 = 9,
+    NORMAL = 10,
+    ELadderCamp = 11,
+    ELadder5v5 = 12,
+    ELadder3v3 = 13,
+    ELadderNULL = 14,
+    yeGroup = 15,
+    yeSingle = 16,
+    Team = 17,
+    TCL = 18,
+    ELadderType_DemonInvade = 19,
+    ELadderType_InvadeDarkNest = 20,
+    Ladder_LanderCamp = 21,
+    Ladder_PVE = 22,
+    Ladder_SayWar = 23,
+    Ladder_6V6 = 24,
+    Ladder_10V10 = 25,
+    NewLadder = 26,
+    OldLadder = 27,
+    LadderIsArena = 28,
+    ELadderType_10V10 = 29,
+    ELadderType_3V3 = 30,
+    ELadderType_5V5 = 31,
+    ELadderType_Match = 32,
 }
 
 public enum EMallBuyType
@@ -125,6 +210,34 @@ public enum EMallBuyType
     Coin = 7,
     LuckWheelCurrency = 8,
     Exchange = 9,
+    EMBT_Material = 10,
+    EMBT_Vsb = 11,
+    EMBT_Spar = 12,
+    EMBT_Sale = 13,
+    EMBT_Scroll = 14,
+    EMBT_Gold = 15,
+    EMBT_Crazyclick = 16,
+    EMBT_RoleScore = 17,
+    MallList_BindCurreny = 18,
+    MallList_Currey = 19,
+    MallList_Gold = 20,
+    MallList_Jifen = 21,
+    MallList_Underway_Huobi = 22,
+    Challenger_Currency = 23,
+    MallList_MountTreasureBowl = 24,
+    MallList_MetalExchange = 25,
+    Gold_Currency = 26,
+    EMBT_Award = 27,
+    EMBT_Trophy = 28,
+    EMBT_CahpsLegend = 29,
+    EMBT_MONEY = 30,
+    EMBT_DIAMOND = 31,
+    EMBT_HOMELAND_GOLD = 32,
+    EMBT_LADDER_GOLD = 33,
+    EMBT_GOLD_TEAM_GLORY_SCORE = 34,
+    EMBT_RUNNING_MAN_SCORE = 35,
+    EMBT_MULTI = 36,
+    Default = 37,
 }
 
 public enum ESkillSpriteMoveType
@@ -194,6 +307,10 @@ public enum E_AvatarType
     E_AvatarType_Body = 1,
     E_AvatarType_Weapon = 2,
     E_AvatarType_Wing = 3,
+    AT_Cloth = 4,
+    AT_Weapon = 5,
+    BackEquip = 6,
+    Fashion = 7,
 }
 
 public enum E_BagType
@@ -206,6 +323,15 @@ public enum E_BagType
     Currency = 5,
     SpiritStone = 7,
     MaxBagType = 8,
+    E_Bag = 9,
+    Jewel = 10,
+    NormalItems = 11,
+    Equip = 12,
+    Material = 13,
+    Antique = 14,
+    Tujian = 15,
+    Weapon = 16,
+    Mat = 17,
 }
 
 public enum E_BuffUpdateType
@@ -213,6 +339,14 @@ public enum E_BuffUpdateType
     AddBuff = 0,
     DelBuff = 1,
     UpdateBuff = 2,
+    Add = 3,
+    Del = 4,
+    Update = 5,
+    BeforeHandle = 6,
+    Refresh = 7,
+    Display = 8,
+    Remove = 9,
+    Append = 10,
 }
 
 public enum E_Camp
@@ -221,6 +355,15 @@ public enum E_Camp
     South = 1,
     North = 2,
     InitState = 3,
+    SouthReBirth = 4,
+    E_Cam_Forces_Hero = 5,
+    E_Cam_Forces_Rebel = 6,
+    Build = 7,
+    Card = 8,
+    my = 9,
+    enemy = 10,
+    neutral = 11,
+    Man = 12,
 }
 
 public enum E_Career
@@ -230,6 +373,9 @@ public enum E_Career
     XieLing = 10000002,
     BanShan = 10000003,
     FaQiu = 10000004,
+    Eleven_top = 10000005,
+    Twelve_baiarrow = 10000006,
+    Thirteen_father = 10000007,
 }
 
 public enum E_ChannelShowType
@@ -244,6 +390,12 @@ public enum E_ChannelShowType
     PrivateList = 7,
     Battle = 8,
     Mate = 9,
+    PrivateWaitChoose = 10,
+    PrivateChat = 11,
+    DragonTeam = 12,
+    Tips = 13,
+    Near = 14,
+    E_ChannelShowType_Union = 15,
 }
 
 public enum E_ChannelType
@@ -259,6 +411,31 @@ public enum E_ChannelType
     Battle = 8,
     Recruit = 9,
     Mate = 10,
+    Npc = 11,
+    Territory = 12,
+    Community = 13,
+    Personal = 14,
+    Live = 15,
+    Activity = 16,
+    End = 17,
+    E_Channel_Team = 18,
+    ECT_ByWorld = 19,
+    ECT_ByGuild = 20,
+    ECT_ByDirect = 21,
+    CHANNEL_PRIVATE = 22,
+    COUNT = 23,
+    Guild = 24,
+    Marry = 25,
+    OneToOne = 26,
+    Couple = 27,
+    Laba = 28,
+    BANGHUI = 29,
+    SHIJIE = 30,
+    SILIAO = 31,
+    FUJIN = 32,
+    KUFU = 33,
+    FRIEND = 34,
+    UNION = 35,
 }
 
 public enum E_ChatNoticeType
@@ -266,6 +443,10 @@ public enum E_ChatNoticeType
     None = 0,
     Normal = 1,
     RedPacket = 2,
+    RedBag = 3,
+    RedBagNotice = 4,
+    Instruction = 5,
+    SystemNotice = 6,
 }
 
 public enum E_ChatShowType
@@ -276,6 +457,7 @@ public enum E_ChatShowType
     None = -1,
     Normal = 0,
     PrivateSystem = 1,
+    Gift = 2,
 }
 
 public enum E_CoinType
@@ -402,6 +584,8 @@ public enum E_CombineType
     None = 0,
     Combine = 1,
     Forge = 2,
+    Mingke = 3,
+    Shengzhang = 4,
 }
 
 public enum E_EffectMoveType
@@ -446,6 +630,23 @@ public enum E_EquipType
     HonorHandguard = 16,
     HonorKneecap = 17,
     HonorLeggings = 18,
+    Glove = 19,
+    EE_EquipType_Weapon = 20,
+    EE_EquipType_Armor = 21,
+    EE_EquipType_Waist = 22,
+    EE_EquipType_Shoulder = 23,
+    EE_EquipType_Wrist = 24,
+    EE_EquipType_Pendant = 25,
+    EE_EquipType_Adornment = 26,
+    EE_EquipType_AdornmentStage2 = 27,
+    ET_WEAPON = 28,
+    ET_CLOTH = 29,
+    ET_SHOE = 30,
+    ET_BELT = 31,
+    ET_HELMET = 32,
+    ET_NECKLACE = 33,
+    ET_BRACELET = 34,
+    ET_RING = 35,
 }
 
 public enum E_FlyWordFontColor
@@ -460,6 +661,13 @@ public enum E_FlyWordFontColor
     Blue = 8,
     DamageBlock = 9,
     DamageSmash = 10,
+    E_FlyWordFontColor_BrightRed = 11,
+    E_FlyWordFontColor_Gray = 12,
+    E_FlyWordFontColor_Green = 13,
+    E_FlyWordFontColor_Yellow = 14,
+    E_FlyWordFontColor_DamageSmash = 15,
+    E_FlyWordFontColor_DamageBlock = 16,
+    E_FlyWordFontColor_Blue = 17,
 }
 
 public enum E_FlyWordType
@@ -487,6 +695,25 @@ public enum E_FlyWordType
     RebondSelf = 21,
     DamageBash = 22,
     DamageBlockSelf = 23,
+    WORD_EXP_ADD_ADVANCE = 24,
+    WORD_EPX_ADD = 25,
+    WORD_FLOATING_HURT = 26,
+    WORD_FLOATING_RECOVER = 27,
+    WORD_HURT_SELF_BLOCK = 28,
+    WORD_CRIT_SELF_DMG = 29,
+    WORD_CRIT_SELF_DIVERT_DMG = 30,
+    WORD_MISS_SELF_DMG = 31,
+    WORD_SUPER_CRIT_SELF_DDL = 32,
+    WORD_HURT_SELF_MINATTACK = 33,
+    WORD_HURT_SELF = 34,
+    WORD_CRIT_ENEMY_HP = 35,
+    WORD_TOXIC_ENEMY_HP = 36,
+    WORD_CRIT_ENEMY_DIVERT_DMG = 37,
+    WORD_MISS_ENEMY_DMG = 38,
+    WORD_SUPER_CRIT_ENEMY_DDL = 39,
+    WORD_HURT_ENEMY_MINATTACK = 40,
+    WORD_FLOAT_SHOW_HURT = 41,
+    WORD_KILL = 42,
 }
 
 public enum E_GameNameType
@@ -514,6 +741,13 @@ public enum E_GraphicsType
     Best = 3,
     Fastest = 4,
     Least = 5,
+    eGT_Low = 6,
+    eGT_Medium = 7,
+    eGT_High = 8,
+    GT_General = 9,
+    GT_HighUser = 10,
+    ET_LowUser = 11,
+    GT_HIGH = 12,
 }
 
 public enum E_HelpExplain
@@ -616,6 +850,58 @@ public enum E_HelpExplain
     NewMouthCard = 95,
     FlagCapture = 96,
     ShieldBoard = 97,
+    UnionIcon = 98,
+    EID_HELP_PERSONAL_DUNGEON = 99,
+    _34_openTierGrowth = 100,
+    Pet = 101,
+    e_HelpExplain_91 = 102,
+    BODY_REBORN = 103,
+    E_Rule_DragonVeinFight = 104,
+    PeakNewFunc = 105,
+    MountsTrialCount = 106,
+    PetTrialCount = 107,
+    NewBingYongTrialCount = 108,
+    NewMountPetTrialRule = 109,
+    E_HelpEquipBreakThrough = 110,
+    Fumo = 111,
+    VIEW_UNION_TAKEOUT = 112,
+    UNION_TRANSPORT = 113,
+    Help_CrossServerChallenge = 114,
+    ePetStudySkill = 115,
+    TopGradeExplain = 116,
+    Peak_Help = 117,
+    E_HelpSpirit = 118,
+    Profession = 119,
+    Silene = 120,
+    FieldBoss = 121,
+    III_7 = 122,
+    enum_GetPet = 123,
+    Astrotech_TwoDegree = 124,
+    Union_tranExplain = 125,
+    consignment_traning = 126,
+    E_HelpExplain_NanDu = 127,
+    E91_16 = 128,
+    E_HelpExplain_EquipCombine = 129,
+    E_HelpExplain_UnionMainHudRentMoney = 130,
+    UnionBattleDesc = 131,
+    E_22 = 132,
+    PeakServerOpened = 133,
+    PeakLevelOpenedFunc1 = 134,
+    PeakLevelOpenedFunc2 = 135,
+    PeakLevelOpenedFunc3 = 136,
+    PeakLevelOpenedFunc4 = 137,
+    PeakLevelOpenedFunc5 = 138,
+    EHE_RandomMazeMap = 139,
+    EHE_RandomMinefield = 140,
+    Pet_AIComputer = 141,
+    TreasureFindAcupointOnekey = 142,
+    TreasureFindTreasuresOnekey = 143,
+    UNIONESCORT_TEAM_PANEL = 144,
+    PetDecompose = 145,
+    EP_NewMouthCardSpwcialExplain = 146,
+    Union_Deposit_Withdraw = 147,
+    VIEW_GOLD_EXCAHNGE = 148,
+    Union_Deposit = 149,
 }
 
 public enum E_LadderPlayType
@@ -626,6 +912,9 @@ public enum E_LadderPlayType
     PlayStart = 3,
     Over = 4,
     End = 5,
+    eLPT_Fighting = 6,
+    eLPT_LadderAward = 7,
+    eLPT_LadderOver = 8,
 }
 
 public enum E_Language
@@ -640,6 +929,21 @@ public enum E_Language
     E_ThaiLanguage = 3,
     E_Vietnamese = 4,
     Max = 100,
+    ChineseLanguage_Traditions = 101,
+    English = 102,
+    Russian = 103,
+    LANGUAGE_VIE = 104,
+    VI = 105,
+    ZH = 106,
+    TW = 107,
+    TH = 108,
+    OutText_2623 = 109,
+    OutText_2622 = 110,
+    OutText_2621 = 111,
+    E_Language_SimplifiedChinese = 112,
+    E_Language_English = 113,
+    E_Language_Thai = 114,
+    E_Language_TraditionalChinese = 115,
 }
 
 public enum E_LevelType
@@ -647,6 +951,10 @@ public enum E_LevelType
     None = 0,
     Normal = 1,
     Peak = 2,
+    PeakLevel = 3,
+    Level = 4,
+    Common = 5,
+    TopLevel = 6,
 }
 
 public enum E_MainCenterBtnState
@@ -655,6 +963,9 @@ public enum E_MainCenterBtnState
     The_Compass = 1,
     Talk_Handel_show = 2,
     Loading_show = 3,
+    ForbiddenAll = 4,
+    UiMapInfo = 5,
+    Common = 6,
 }
 
 public enum E_MenuButtonListItemType
@@ -690,6 +1001,33 @@ public enum E_MenuButtonListItemType
     SendGift = 24,
     GetMaster = 25,
     GetPupil = 26,
+    InfoDetail = 27,
+    Chat = 28,
+    Invite = 29,
+    ApplyJoinTeam = 30,
+    Delete = 31,
+    Black = 32,
+    UnionInvite = 33,
+    Profile = 34,
+    Chat_1v1 = 35,
+    KickOut = 36,
+    ChangeCaptain = 37,
+    ViewPlayer = 38,
+    InviteToTeam = 39,
+    InviteToGuild = 40,
+    Block = 41,
+    DEPART = 42,
+    DEPART_SENIOR = 43,
+    SHARE_YES = 44,
+    OFFICIAL_SHARE = 45,
+    SHARE_YES_MALE = 46,
+    OFFICIAL = 47,
+    KICK = 48,
+    InspectTeammates = 49,
+    TeamKick = 50,
+    TeamTransferLeader = 51,
+    EMLIT_ = 52,
+    Max = 53,
 }
 
 public enum E_Monster_Camp
@@ -725,6 +1063,10 @@ public enum E_MountStatusType
 {
     UpgradeMount = 0,
     GetTheMount = 1,
+    UnCommonMount = 2,
+    UnMount = 3,
+    Mount_Success = 4,
+    Mount_Advance = 5,
 }
 
 public enum E_Operate_Acivity_Function_Type
@@ -756,12 +1098,36 @@ public enum E_Operate_Activity_Type
     ActivityShop = 101,
     ServerBuy = 102,
     PeriodicityTargetActivity = 107,
+    CommonShop = 108,
+    CommemorateF = 109,
+    EnjoyDiscounts = 110,
+    RechargePointsStage = 111,
+    CumulativeRecharge = 112,
+    CumulativeBetDiamond = 113,
+    OAT_DRAW = 114,
+    ONLY_7DAY_TARGET = 115,
+    OAT_QIXIANG_RANK_REWARDS = 116,
+    OAT_6Days_RebateDiamond = 117,
+    OAT_PERIODICITY_TARGET = 118,
+    CHANGE_SKIN = 119,
+    GIFT_BAG = 120,
+    OAT_TITLE = 121,
+    OAT_ACTIVTY_RANK_REWARDS = 122,
+    OT_MERGESERVER_PVPRANK = 123,
+    OAT_HAPPY_5_GROUP_BUY = 124,
+    OAT_QIXIANG_RANK_REWARDS_2 = 125,
+    OAT_CARD_SHOP = 126,
+    OAT_QIXIANG_RANK_FLAG = 127,
+    OAT_QIXIANG_RANK_POINTS = 128,
+    OAT_QIXIANG_RANK_BLUEPRINT = 129,
+    TheSmallType = 130,
 }
 
 public enum E_Operate_ChannelType
 {
     The_Default = 0,
     AllChannel = 1,
+    inspect = 2,
 }
 
 public enum E_OrganOprateType
@@ -827,6 +1193,7 @@ public enum E_Popup
     TaskPhone = 4,
     Movie = 5,
     BossDialogue = 6,
+    DeferrablePopup = 7,
 }
 
 public enum E_PropertyType
@@ -874,6 +1241,27 @@ public enum E_Quality
     E_Quality_Platinum = 8,
     E_Quality_Max = 9,
     E_Quality_Gold = 100,
+    E_Quality_Amount = 101,
+    Chromatic = 102,
+    Pink = 103,
+    FAKESET = 104,
+    E_PERFECT = 105,
+    E_SPLENDID = 106,
+    E_MELLOW = 107,
+    E_UNPARALLELED = 108,
+    E_TREASURE = 109,
+    EQ_0 = 110,
+    COLOR = 111,
+    GODRED01 = 112,
+    GODRED02 = 113,
+    GRAY = 114,
+    Diamond = 115,
+    Bian = 116,
+    Spec = 117,
+    Golden = 118,
+    Common = 119,
+    E_RAINBOW = 120,
+    E_IRON = 121,
 }
 
 public enum E_Rank
@@ -933,6 +1321,57 @@ public enum E_Rank
     RANK_503_EXPEDITION_POINT = 503,
     RANK_601_DRAGON_TEAM = 601,
     RANK_701_PERSONALDUNGEON = 701,
+    RANK_208_InviteInfo = 702,
+    E_DHMD17 = 703,
+    E_UNION_ACTIVITY = 704,
+    E_UNION_CRUSADE = 705,
+    E_LEVEL = 706,
+    E_SamsaraLevel = 707,
+    E_TRANSMIGRATION_LEVEL = 708,
+    Rank_Phase = 709,
+    Rank_Transmigration = 710,
+    RT_Boss = 711,
+    RT_MonthBoss = 712,
+    RT_MyUnion2 = 713,
+    RT_Skill = 714,
+    RT_FormUnion = 715,
+    RT_Level = 716,
+    RT_Equip = 717,
+    RT_MyUnion = 718,
+    RT_TopModel = 719,
+    RT_SignTheDayCount = 720,
+    RT_OverallGradeSouth = 721,
+    RT_SatisfactionRateSouth = 722,
+    RT_FashionSkin = 723,
+    RT_GraduateSouth = 724,
+    RT_Fighting = 725,
+    RT_RoadSouth = 726,
+    RT_TheDivineTree = 727,
+    RT_VIP = 728,
+    RT_Samsara = 729,
+    RT_Trans = 730,
+    RT_EvilProtect = 731,
+    RT_Radio = 732,
+    RT_BasicUnion = 733,
+    RT_EndUnion = 734,
+    RT_SkillUnion = 735,
+    RT_OverallGrade = 736,
+    RT_SatisfactionRate = 737,
+    RT_Graduate = 738,
+    RT_FashionSkinSouth = 739,
+    RT_Road = 740,
+    RT_NeighborDamage = 741,
+    RT_FriendDamage = 742,
+    RT_BattleDamage = 743,
+    RT_YesterdayBoss = 744,
+    RT_SupportYesterdayBoss = 745,
+    RT_DestroyManorDamage = 746,
+    RT_SupportDestroyManorDamage = 747,
+    RT_OutDamage = 748,
+    RT_StorageDamage = 749,
+    RT_InnerDefence = 750,
+    RT_UnionBossDamage = 751,
+    RT_RoomComplete = 752,
 }
 
 public enum E_RankType
@@ -948,6 +1387,12 @@ public enum E_RechargeType
     None = 0,
     RechargeOne = 1,
     RechargeTwo = 2,
+    OrderDirect = 3,
+    Diamond = 4,
+    ThirdpartyCharge = 5,
+    GOODS = 6,
+    Normal = 7,
+    MONTHCARD = 8,
 }
 
 public enum E_RefiningType
@@ -959,6 +1404,8 @@ public enum E_RefiningType
     E_Appearance = 4,
     E_Other = 5,
     E_Max = 6,
+    GEM = 7,
+    common = 8,
 }
 
 public enum E_ResourceType
@@ -977,6 +1424,12 @@ public enum E_SelectBaleType
     DebugSDK = 4,
     IOS_ZX_XLCS = 5,
     GameCloud = 6,
+    eBT_Debug = 7,
+    eBT_DCOKER_Debug = 8,
+    eBT_Publick = 9,
+    eBT_Publick_Review = 10,
+    eBT_Infient = 11,
+    BaleOpMm = 12,
 }
 
 public enum E_Sex
@@ -986,6 +1439,13 @@ public enum E_Sex
     /// </summary>
     E_Sex_Boy = 0,
     E_Sex_Girl = 1,
+    Undefine = 2,
+    E_sex_non = 3,
+    Max = 4,
+    START = 5,
+    E_SEX_HUMAN = 6,
+    InvalidSex = 7,
+    H = 8,
 }
 
 public enum E_ShadowType
@@ -999,6 +1459,7 @@ public enum E_SoftLightType
 {
     None = 0,
     Soft = 1,
+    SoftLightEn = 2,
 }
 
 public enum E_SpecialChatMsgType
@@ -1016,4 +1477,5 @@ public enum E_Sprite_BelongOrUseType
     Team = 4,
     Personal = 5,
     ServerControl = 6,
+    None = 7,
 }

@@ -15,7 +15,11 @@ public class LoginSceneHelperBase : MonoBehaviour
     {
         SCENE_SELECTROLE = 0,
         SCENE_CREATEROLE,
-        SCENE_SELECTCLOTHES
+        SCENE_SELECTCLOTHES,
+        Type_CHARACTER = 3,
+        CreateRole = 4,
+        SelectRole = 5,
+        ColorSelect = 6,
     }
     /// <summary>
     /// 表示进入场景时要执行淡入功能（仅在选角场景已经作为3D背景时可能用到）

@@ -53,4 +53,23 @@ public enum TAttachmentType
     Passenger_Four = 2006,  //第4个乘客
 
     SlideMount = 3001,      //滑板车的挂点
+    HeadBack = 3002,
+    Hand_Right = 3003,
+    Hand_Left = 3004,
+    BackRide = 3005,
+    ChestRideBack = 3006,
+    Top = 3007,
+    TAT_OVERHEAD_HP = 3008,
+    AT_HeadInfo = 3009,
+    AT_Chest = 3010,
+    AT_Foot = 3011,
+    PlayerOnMount = 3012,
+    TAM_SOLO = 3013,
+    Foot = 3014,
+    const_mount_0 = 3015,
+    ATTACHMENT_DRIVE = 3016,
+    TAT_RIDER = 3017,
+    TAT_sitpose = 3018,
+    TAttachmentType_WING_ATTACHMENT = 3019,
+    GoBeAscribe = 3020,
 }

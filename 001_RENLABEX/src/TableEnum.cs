@@ -24,6 +24,11 @@ public enum E_TeamTarget
     E_Invade = 6,
     E_Dungeon = 7,
     E_Trial = 8,
+    E_Friends = 9,
+    E_TradeWar = 10,
+    E_ChangeTarget = 11,
+    E_List = 12,
+    Hfh = 13,
 }
 
 /// <summary>
@@ -69,6 +74,7 @@ public enum E_TeamTargetSmall
     //地宫
     Dungeon_1 = 59000040,//地宫1队伍
     Dungeon_2 = 59000041,//地宫2队伍
+    ETeamTargetSmall_Normal = 59000042,
 }
 
 /// <summary>
@@ -146,6 +152,10 @@ public enum E_SubLangChannelType
     E_English = 2,
     E_ThaiLanguage = 3,
     E_Vietnamese = 4,
+    E_SubLangChannelType_Chi = 5,
+    E_SubLangChannelType_Eng = 6,
+    E_SubLangChannelType_Thai = 7,
+    E_SubLangChannelType_Vie = 8,
 }
 
 /// <summary>
@@ -772,6 +782,15 @@ public enum E_UnionPositionType
     /// 帮众
     /// </summary>
     Normal = 13,       
+    Executive_Director = 14,
+    Honorary_Member = 15,
+    Hundred_Distance_Run = 16,
+    CHAIRMAN = 17,
+    VICE_CHAIRMAN = 18,
+    SENIOR = 19,
+    DRAGON_TEAM_LEADER = 20,
+    MEMBER = 21,
+    DRAGON_TEAM_GUARDER = 22,
 }
 
 /// <summary>
@@ -808,6 +827,38 @@ public enum MainWndLeftPageType
     Parkour,  //跑酷
     PersonalDungeon, //个人副本
     End,
+    UnionStart = 28,
+    UnionEnd = 29,
+    Mt_DemonTower = 30,
+    Mt_BrokenArrayGrottoes = 31,
+    Mt_BrokenArrayArmory = 32,
+    Mt_BrokenArrayPool = 33,
+    Mt_BrokenArrayHiddenRat = 34,
+    Mt_DragonVein = 35,
+    Mt_GuMuXiongXie = 36,
+    Mt_UnionFight = 37,
+    Mt_Arena = 38,
+    Mt_Ladder = 39,
+    Mt_WorldBoss = 40,
+    Mt_UnionIntrusion = 41,
+    Mt_ServiceBattlefield = 42,
+    Mt_UnionBattlefield = 43,
+    Mt_BrokenArrayNew = 44,
+    Mt_Relics = 45,
+    Mt_MarryCopy = 46,
+    Mt_CallBoss = 47,
+    Mt_RaidersLostArk = 48,
+    Mt_Parkour = 49,
+    Mt_UnionIntrustionBossContend = 50,
+    Mt_LadderSingle = 51,
+    Mt_SmallTask = 52,
+    Mt_Team = 53,
+    Mt_UnionEscorting = 54,
+    Mt_MainCitiesTask = 55,
+    UnionAllHurt = 56,
+    UNION_INVADE_RANK = 57,
+    ShowTianti = 58,
+    ShowBossHurtRank = 59,
 }
 
 /// <summary>
@@ -818,6 +869,10 @@ public enum TheSmallOperate_Activity_Type
     CanNotGet = 0,
     CanGet,
     HaveGet,
+    TypeCanGetTheBean = 3,
+    TypeCmplete = 4,
+    typeInDoing = 5,
+    GetYes = 6,
 }
 
 /// <summary>
@@ -830,4 +885,8 @@ public enum E_TIME_INTERVAL_TYPE
     CLICK_UNION_VOICE_SETTING,  //语音设置
     CLICK_UNION_VOICE_Invitation, //公会组队
     CLICK_UNION_ANCHOR_SAVE,//公会存档点
+    E_TIME_U_VOICE_CONVENE = 4,
+    E_TIME_U_VOICE_SAVE = 5,
+    E_TIME_INTERVAL_BUTTON = 6,
+    E_TIME_INTERVAL_TYPE_OnSetting = 7,
 }

@@ -329,7 +329,7 @@ public class AniEventProxy : AniEventProxyBase
 
                 EffectConfig iEffectCfg = iEffect.GetComponent<EffectConfig>();
 
-                TAttachmentType eAttachType = TAttachmentType.Null;  // 容错处理;
+                TAttachmentType eAttachType = TAttachmentType.None;  // 容错处理;
                 bool bBeBindAttachment      = true;     // 容错处理
                 // -1 means the effect is never auto-despawned here; 0 or more schedules a despawn.
                 float fEffectStayTime       = -1;
@@ -369,7 +369,7 @@ public class AniEventProxy : AniEventProxyBase
                     #endregion
                 }
 
-                if (eAttachType == TAttachmentType.Null)  // 容错处理
+                if (eAttachType == TAttachmentType.None)  // 容错处理
                 {
                     return;
                 }

@@ -1529,28 +1529,28 @@ public class ToolsForUI
         string strFormat = null;
         switch ((E_Quality)nQuality)
         {
-            case E_Quality.White:
+            case E_Quality.E_Quality_White:
                 strFormat = "[ededed]";
                 break;
-            case E_Quality.Green:
+            case E_Quality.E_Quality_Green:
                 strFormat = "[53dd78]";
                 break;
-            case E_Quality.Blue:
+            case E_Quality.E_Quality_Blue:
                 strFormat = "[54a3ed]";
                 break;
-            case E_Quality.Purple:
+            case E_Quality.E_Quality_Purple:
                 strFormat = "[e184ff]";
                 break;
-            case E_Quality.Gold:
+            case E_Quality.E_Quality_Gold:
                 strFormat = "[f5d693]";
                 break;
             case E_Quality.Chromatic:
                 strFormat = "[ff8827]";
                 break;
-            case E_Quality.Red:
+            case E_Quality.E_Quality_Red:
                 strFormat = "[ff000e]";
                 break;
-            case E_Quality.Orange:
+            case E_Quality.E_Quality_Orange:
                 strFormat = "[ffae22]";
                 break;
             case E_Quality.Pink:

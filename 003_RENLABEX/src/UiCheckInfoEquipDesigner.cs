@@ -203,8 +203,8 @@ public class UiCheckInfoEquipDesigner : NGUIDesignerBase {
             (int)playerPropertyFightMechanisms[CPropertyFightMechanism.TPropertyType.PhysicalDefense]);
         propertyList.Add(CPropertyFightMechanism.TPropertyType.MagicalDefense,
             (int)playerPropertyFightMechanisms[CPropertyFightMechanism.TPropertyType.MagicalDefense]);
-        propertyList.Add(CPropertyFightMechanism.TPropertyType.MaxHP,
-            (int)playerPropertyFightMechanisms[CPropertyFightMechanism.TPropertyType.MaxHP]);
+        propertyList.Add(CPropertyFightMechanism.TPropertyType.E_MAXHP,
+            (int)playerPropertyFightMechanisms[CPropertyFightMechanism.TPropertyType.E_MAXHP]);
         propertyList.Add(CPropertyFightMechanism.TPropertyType.MaxMagicalAttack,
             (int)playerPropertyFightMechanisms[CPropertyFightMechanism.TPropertyType.MaxMagicalAttack]);
 

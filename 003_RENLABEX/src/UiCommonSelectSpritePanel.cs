@@ -565,7 +565,7 @@ public class UiCommonSelectSpritePanel : NGUIPanelBase {
         if (m_bIsPanelSelected)
         {
             CTools.SetActive(m_uiRedDotClose, false);
-            CTools.SetActive(m_uiRewardObj, state != E_InstanceRewardState.Null);
+            CTools.SetActive(m_uiRewardObj, state != E_InstanceRewardState.None);
             CTools.SetActive(m_uiRedDotOpen, state == E_InstanceRewardState.Normal);
             if (uiRewardCdLabel != null)
             {

@@ -184,7 +184,7 @@ public class UiFriendDesigner : RENLABEX.Ui.NGUIDesignerBase
                 // Only id, name and power come from the friend info here; team, online state and
                 // VIP level are set just after, and the other constructor fields stay zero or
                 // null.
-                MenuListInfo tempMenuInfo = new MenuListInfo(info.RoleId, info.Name, info.Power, 0, null, 0, 0, 0, E_Sex.person_male, 0, 0);
+                MenuListInfo tempMenuInfo = new MenuListInfo(info.RoleId, info.Name, info.Power, 0, null, 0, 0, 0, E_Sex.E_Sex_Boy, 0, 0);
                 tempMenuInfo.AddMenuItemType(ltMenuButtonList);
                 tempMenuInfo.nTeamId = info.TeamId;
                 tempMenuInfo.bIsOnLine = info.IsOnline;

@@ -157,7 +157,7 @@ public class UiSelectLoginDesigner : NGUIDesignerBase
     void SetLoginAudio()
     {
         DestoryLoginAudio();
-        CGameMaster.Instance.AudioPlay.Play(91900873, CLogicAudioPlay.AudioType.AudioType_BGM, null);
+        CGameMaster.Instance.AudioPlay.Play(91900873, CLogicAudioPlay.AudioType.BGM, null);
     }
 
     void DestoryLoginAudio()

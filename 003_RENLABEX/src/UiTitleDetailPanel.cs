@@ -837,7 +837,7 @@ public class UiTitleDetailPanel : NGUIPanelBase {
 
     private void ReleaseTitle(GameObject go) {
         if(m_aTitleData != null && EventTitleState != null) {
-            EventTitleState(E_TitleType.RELEASE, m_aTitleData.iId);
+            EventTitleState(E_TitleType.Release, m_aTitleData.iId);
         }
     }
 
@@ -885,7 +885,7 @@ public class UiTitleDetailPanel : NGUIPanelBase {
 
     private void SendReleaseTittleMsg(GameObject go) {
         if(m_iUiLogic != null && m_aRoleTitleInfo != null) {
-            m_iUiLogic.SendTitleEquipMsg(E_TitleType.RELEASE, m_aRoleTitleInfo.nTitleId);
+            m_iUiLogic.SendTitleEquipMsg(E_TitleType.Release, m_aRoleTitleInfo.nTitleId);
         }
     }
 

@@ -407,8 +407,8 @@ namespace RENLABEX
                 }
                 // Quality toggles are indexed by quality minus one, so white and green must map to
                 // indices 0 and 1 for these defaults to tick the right boxes.
-                SetDefaultToggle(E_Quality.white);
-                SetDefaultToggle(E_Quality.green);
+                SetDefaultToggle(E_Quality.E_Quality_White);
+                SetDefaultToggle(E_Quality.E_Quality_Green);
             }
             /// <summary>
             /// 卸载物品品质Toggles

@@ -75,7 +75,7 @@ namespace RENLABEX
             {
                 if (todayServerLevel != null)
                 {
-                    WeightToLevelData mData = m_iLogic.MoudlePlay.GetWeightToLevelData(E_WeightOrLevel.E_LEVEL, m_iLogic.MoudlePlay.TopGradeLogic.serverLevel);
+                    WeightToLevelData mData = m_iLogic.MoudlePlay.GetWeightToLevelData(E_WeightOrLevel.Level, m_iLogic.MoudlePlay.TopGradeLogic.serverLevel);
                     if (mData != null)
                     {
                         // A zero DisplayPeakLevel means the plain level is shown; otherwise the

@@ -688,7 +688,7 @@ namespace RENLABEX
                     {
                         strPath = aData.SourcePath;
                     }
-                    _spriteModel.ChangeAvatar(E_AvatarType.Body, strPath);
+                    _spriteModel.ChangeAvatar(E_AvatarType.E_AvatarType_Body, strPath);
                 }
             }
 

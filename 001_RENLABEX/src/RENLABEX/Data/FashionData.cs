@@ -406,7 +406,7 @@ namespace RENLABEX.Data
             int result = 0;
             if (outlook_param != null && outlook_param.Length >= 2)
             {
-                result = ((eSex == E_Sex.Male) ? outlook_param[0] : outlook_param[1]);
+                result = ((eSex == E_Sex.E_Sex_Boy) ? outlook_param[0] : outlook_param[1]);
             }
             if (_avatarChangeType != 0 && ltAvatarChangeData != null)
             {
@@ -420,7 +420,7 @@ namespace RENLABEX.Data
                         AvatarChangeData _Target = ltAvatarChangeData[num];
                         if (_Target.nChangeLevel <= nUpgradeLevel)
                         {
-                            result = ((eSex == E_Sex.Male) ? _Target.nMaleAvatarId : _Target.nFemaleAvatarId);
+                            result = ((eSex == E_Sex.E_Sex_Boy) ? _Target.nMaleAvatarId : _Target.nFemaleAvatarId);
                             break;
                         }
                     }
@@ -432,7 +432,7 @@ namespace RENLABEX.Data
                     AvatarChangeData avatarChangeData = ltAvatarChangeData.Find((AvatarChangeData p) => { return p.nChangeType == _avatarChangeType; });
                     if (avatarChangeData != null)
                     {
-                        result = ((eSex == E_Sex.Male) ? avatarChangeData.nMaleAvatarId : avatarChangeData.nFemaleAvatarId);
+                        result = ((eSex == E_Sex.E_Sex_Boy) ? avatarChangeData.nMaleAvatarId : avatarChangeData.nFemaleAvatarId);
                     }
                 }
             }

@@ -20,6 +20,8 @@ namespace RENLABEX.Data
         /// 权重等级
         /// </summary>
         WeightLevel = 1,
+        E_Person_Level = 2,
+        WEIGHT = 3,
     }
 
     /// <summary>
@@ -154,6 +156,8 @@ namespace RENLABEX.Data
         /// 使用物品范围(距离目标点)
         /// </summary>
         UseItemRange = 92,
+        SingleModel = 93,
+        SurvivalModel = 94,
     }
 
     /// <summary>
@@ -211,6 +215,11 @@ namespace RENLABEX.Data
         /// 镖师
         /// </summary>
         UnionEscort = 11,
+        BuyGoWhereNpc = 12,
+        FindWhichNpc = 13,
+        FindWhichNpcAfterBattle = 14,
+        MakeFriend = 15,
+        DragonPioneer = 16,
     }
 
     /// <summary>
@@ -242,6 +251,15 @@ namespace RENLABEX.Data
         /// 界面
         /// </summary>
         WINDOW = 4,
+        Next = 5,
+        SubmitTask = 6,
+        Show = 7,
+        AnswerOption = 8,
+        Normal = 9,
+        Service = 10,
+        Yes = 11,
+        NO = 12,
+        Answer = 13,
     }
 
     /// <summary>
@@ -253,6 +271,11 @@ namespace RENLABEX.Data
         Accept = 1,
         GiveUp = 2,
         Story = 3,
+        Show = 4,
+        AcceptTask = 5,
+        Answer = 6,
+        Progress = 7,
+        Close = 8,
     }
 
     /// <summary>
@@ -266,6 +289,8 @@ namespace RENLABEX.Data
         AND = 0,
         OR = 1,
         NOT = 2,
+        SELECT = 3,
+        NORMAL = 4,
     }
 
     /// <summary>
@@ -280,6 +305,7 @@ namespace RENLABEX.Data
         UI_RECEIVE = 1,
         NPC_RECEIVE = 2,
         OTHER_GIVE = 3,
+        Message = 4,
     }
 
     /// <summary>
@@ -334,6 +360,26 @@ namespace RENLABEX.Data
         /// 之类型,请勿操作
         /// </summary>
         CANACCEPT=1000,
+        ParallelAchieve = 1001,
+        MainTask = 1002,
+        DailyTask = 1003,
+        Achievement = 1004,
+        MemberGift = 1005,
+        E_Towntask = 1006,
+        eMainTask = 1007,
+        eBranchTask = 1008,
+        EventTask = 1009,
+        eEventTask = 1010,
+        ePeriodTask = 1011,
+        E_TaskType_Dail = 1012,
+        CommonFinishCountTask = 1013,
+        E_TaskType_Social = 1014,
+        E_TaskType_KillMonsterCheefux = 1015,
+        GUARDIAN = 1016,
+        InteractWithNpc = 1017,
+        Teaching = 1018,
+        SpeedCounter = 1019,
+        TreasureBox = 1020,
     }
 
     /// <summary>
@@ -354,6 +400,7 @@ namespace RENLABEX.Data
         /// 活动功能
         /// </summary>
         ActivityFunctionType,
+        PAGEFUNCTION = 4,
     }
 
     /// <summary>
@@ -370,6 +417,7 @@ namespace RENLABEX.Data
         /// 其他
         /// </summary>
         Other,
+        E_Single = 3,
     }
 
 
@@ -401,6 +449,19 @@ namespace RENLABEX.Data
         E_WorldMapComp = 2000,//世界地图
 
         E_Normal = 3000, //普通地图提示
+        ET_TaskDoorIcon = 3001,
+        ET_BCUnionWarRoamSprite = 3002,
+        ET_Organ = 3003,
+        ET_Npc = 3004,
+        ET_TeamMember = 3005,
+        ET_CrossBattleBossPanel = 3006,
+        ET_CrossBattleCountDownPanel = 3007,
+        ET_Common = 3008,
+        ET_Link = 3009,
+        ET_RoamSprite = 3010,
+        ET_NavTargetPanel = 3011,
+        ET_WorldMapPanel = 3012,
+        ET_RoamSpriteHigher = 3013,
     }
 
     /// <summary>
@@ -412,6 +473,8 @@ namespace RENLABEX.Data
         E_None = 0,
         E_Raw = 1,//原始坐标
         E_Mapped = 2,//映射坐标
+        ABSOLUTE = 3,
+        ET_World = 4,
     }
 
     /// <summary>
@@ -453,7 +516,19 @@ namespace RENLABEX.Data
         /// </summary>
         None,
         Weight,
-        Level
+        Level,
+        E_Weight_Empty = 3,
+        eOCom_Weight = 4,
+        WeightLimit = 5,
+        E_WeightOrLevel_CertainLevel = 6,
+        E_WeightLevel_Hierarchy = 7,
+        E_EquipRingLevel = 8,
+        RealWeight = 9,
+        E_Weight_Level = 10,
+        WeightValue = 11,
+        Item = 12,
+        LT_BaseLevel = 13,
+        TARGET_PLAYERLEVEL = 14,
     }
 
     /// <summary>
@@ -501,6 +576,11 @@ namespace RENLABEX.Data
         StageOne=1,
         StageTwo=2,
         StageThree=3,
+        None = 4,
+        UnLoad = 5,
+        Buff = 6,
+        Shield = 7,
+        IsMutation = 8,
 
     }
 
@@ -518,6 +598,7 @@ namespace RENLABEX.Data
         TAOIST = 3,
         HEAVEN = 4,
         GESTAPO = 5,
+        Carrer_None = 6,
     }
 
     /// <summary>
@@ -531,6 +612,9 @@ namespace RENLABEX.Data
         MIDDLE,
         //末
         END,
+        CHAPTER_NAME = 3,
+        CHAPTER_DIC = 4,
+        CHAPTER_TAST_NAME = 5,
     }
 
 
@@ -635,6 +719,19 @@ namespace RENLABEX.Data
         /// 元神培养资源
         /// </summary>
         Pet_grow =12,
+        TodayFreeIt = 13,
+        MannaLv87 = 14,
+        MannaLv86 = 15,
+        MannaLv84 = 16,
+        MannaLv83 = 17,
+        MannaLv88 = 18,
+        MannaLv85 = 19,
+        ProsperityLv88 = 20,
+        New = 21,
+        ProsperityLv87 = 22,
+        DoubleProFuRong = 23,
+        DoubleProFuHun = 24,
+        DoubleProFuWei = 25,
     }
 
     /// <summary>
@@ -652,6 +749,14 @@ namespace RENLABEX.Data
         Week=2,
         //终生限购
         Life=3,
+        NOT_LIMIT = 4,
+        PLAYER = 5,
+        VIP = 6,
+        Daily = 7,
+        Limited = 8,
+        ByDay = 9,
+        DayLimit = 10,
+        TotalLimit = 11,
     }
 
     /// <summary>
@@ -667,6 +772,12 @@ namespace RENLABEX.Data
         Grading = 2,//评分
         Level = 3,           //角色等级
         VIP=4,           //VIP
+        TeamGlory = 5,
+        Ladder = 6,
+        MainRoleLevel = 7,
+        VipLevel = 8,
+        EBLT_GoldTeamLevel = 9,
+        EBLT_LadderLevel = 10,
     }
 
     /// <summary>
@@ -706,6 +817,7 @@ namespace RENLABEX.Data
         /// 双向连线
         /// </summary>
         TwoWay = 2,
+        doubleWay = 3,
     }
 
     /// <summary>
@@ -882,7 +994,10 @@ namespace RENLABEX.Data
         SkillLevel, //法相修炼等级
         Task, //主线任务
         Interest, //兴趣阶级
-        Instance //已通关副本
+        Instance, //已通关副本
+        Level = 6,
+        Sociaty = 7,
+        CampaignInstance = 8,
     }
 
     public enum FinishEffectType
@@ -899,6 +1014,8 @@ namespace RENLABEX.Data
         /// 子任务成功，且屏蔽了大部分常规效果
         /// </summary>
         MISSION_SUCCESS = 2,
+        eSuccessType = 3,
+        eFailType = 4,
     }
 
     public enum SubTaskFinishEffectType
@@ -923,6 +1040,11 @@ namespace RENLABEX.Data
         /// 法卷
         /// </summary>
         DOCUMENT = 4,
+        eDefaultType = 5,
+        eProfitType = 6,
+        ePrestigeType = 7,
+        eTreasureBoxType = 8,
+        eGiftBagType = 9,
     }
 
     /// <summary>
@@ -986,6 +1108,10 @@ namespace RENLABEX.Data
         /// 限时挑战副本(保活UI需要对应副本名称)
         /// </summary>
         TIMEDCHALLENGE,
+        Type_0 = 4,
+        Type_1 = 5,
+        Type_2 = 6,
+        Type_3 = 7,
     }
 
     /// <summary>
@@ -1093,7 +1219,8 @@ namespace RENLABEX.Data
         /// <summary>
         /// 帮派等级
         /// </summary>
-        UnionLevel=6
+        UnionLevel=6,
+        VipLevel = 7,
     }
 
 
@@ -1107,6 +1234,9 @@ namespace RENLABEX.Data
         /// 红包
         /// </summary>
          RedBag=1,
+         RedPacket = 2,
+         RedBage = 3,
+         Cpl_Red = 4,
 
     }
 
@@ -1118,6 +1248,7 @@ namespace RENLABEX.Data
         ChildCount = 0,
         FinishCount = 1,
         Hide = 2,
+        CustomizeEx = 3,
     }
 
     /// <summary>
@@ -1145,6 +1276,13 @@ namespace RENLABEX.Data
         /// 铲子
         /// </summary>
         Shovel,
+        INSTANCE_GROUP = 6,
+        FIND_ACUPOINTS = 7,
+        WorldBoss = 8,
+        FindCollarBone = 9,
+        DIG_TREASURE = 10,
+        Treasure = 11,
+        Consume = 12,
     }
 
 

@@ -218,7 +218,7 @@ namespace RENLABEX.Data
 						
 						if( curItem.nChangeLevel <= nUpgradeLevel )
 						{
-							nAvatarId = E_Sex.Male == eSex ? curItem.nMaleAvatarId : curItem.nFemaleAvatarId;							
+							nAvatarId = E_Sex.E_Sex_Boy == eSex ? curItem.nMaleAvatarId : curItem.nFemaleAvatarId;							
 							break;
 						}
 					}
@@ -231,7 +231,7 @@ namespace RENLABEX.Data
 						
 					if( null != _AvatarChangeData )
 					{
-						nAvatarId = E_Sex.Male == eSex ? _AvatarChangeData.nMaleAvatarId : _AvatarChangeData.nFemaleAvatarId;
+						nAvatarId = E_Sex.E_Sex_Boy == eSex ? _AvatarChangeData.nMaleAvatarId : _AvatarChangeData.nFemaleAvatarId;
 					}
 				}
 			}

@@ -26,6 +26,7 @@ namespace RENLABEX.Engine
         Loading,
         //加载完毕
         Loaded,
+        Ptr = 3,
     }
 
     /// <summary>

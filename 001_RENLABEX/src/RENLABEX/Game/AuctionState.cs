@@ -9,5 +9,8 @@ namespace RENLABEX.Game
         NotBid, //没在竞拍
         BidAtAcction, // 已竞拍
         AcctionLose, // 竞拍失败
+        OnAuction = 4,
+        OnCleanUp = 5,
+        Complete = 6,
     }
 }

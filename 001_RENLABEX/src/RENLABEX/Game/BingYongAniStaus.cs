@@ -8,6 +8,7 @@ namespace RENLABEX.Game
         None = 0,
         Unawake = 1,
         Awake = 2,
-        Stand = 3
+        Stand = 3,
+        Weapon = 4,
     }
 }

@@ -7,6 +7,11 @@ namespace RENLABEX.Game
         /// </summary>
         UnActive = 0,
         Active = 1,
-        Use = 2
+        Use = 2,
+        Expedition = 3,
+        Lock = 4,
+        Unuse = 5,
+        EN_UnLock_Equiped = 6,
+        EN_Lock = 7,
     }
 }

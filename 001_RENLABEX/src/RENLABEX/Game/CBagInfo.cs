@@ -646,7 +646,7 @@ namespace RENLABEX.Game
             }
 
             info.nGSValue = msg.GSValue;
-            if (info.eAuthenticateType == AuthenticateType.AuthenticateType_none || info.eAuthenticateType == AuthenticateType.None)
+            if (info.eAuthenticateType == AuthenticateType.None || info.eAuthenticateType == AuthenticateType.None)
             {
                 if (msg.authenticateType == (int)AuthenticateType.AuthenticateType_ok)
                 {

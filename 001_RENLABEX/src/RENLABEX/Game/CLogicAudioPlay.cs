@@ -19,7 +19,18 @@ namespace RENLABEX.Game
             None = -1,
             Effect,             //音效类型     
             Background,         //背景类型    
-            LoopEffect           //短音效循环
+            LoopEffect,           //短音效循环
+            BGM = 3,
+            SmartAudio = 4,
+            UI = 5,
+            AUDIO_3D = 6,
+            Voice = 7,
+            eAT_Bg = 8,
+            OneShot_V = 9,
+            NORMAL = 10,
+            LOOP = 11,
+            AudioTypeSourceTable = 12,
+            EAT_Voice = 13,
 
         }
 

@@ -367,7 +367,7 @@ namespace RENLABEX.Game
                     CNormalItemInfo normalInfo = aItems[i] as CNormalItemInfo;
                     if (normalInfo != null)
                     {
-                        if (normalInfo.nType == (int)EItemType.FootmarkItem)
+                        if (normalInfo.nType == (int)EItemType.E_FootMarkItem)
                         {
                             m_FootMarkList.Add(normalInfo);
                         }
@@ -1310,7 +1310,7 @@ namespace RENLABEX.Game
                     {
                         m_iMoudlePlay.LogicMount.ExistMountById(aItemData.para4);
                     }
-                    if (aItemData.type == (int)EItemType.FootmarkItem)
+                    if (aItemData.type == (int)EItemType.E_FootMarkItem)
                     {
                         m_iMoudlePlay.LogicFootMark.ExistFootMarkById(aItemData.para4);
                     }
@@ -1656,7 +1656,7 @@ namespace RENLABEX.Game
                           CSpriteStatusMechanism.T_SpriteSecondaryStatus.E_CantControlOprateOrgan);
                         m_iMoudlePlay.World.Self.PlayEffect(91100733);
                     }
-                    else if (item.type == (int)EItemType.LuckyBag && item.ItemExtendData != null)
+                    else if (item.type == (int)EItemType.E_LuckyBag && item.ItemExtendData != null)
                     {
                         //神秘宝箱
                         if (DicLuckyBagItems.ContainsKey(result.itemId))
@@ -1694,7 +1694,7 @@ namespace RENLABEX.Game
 
                 // The failure notice for photo and video items is shown regardless of the SUCCESS
                 // branch above.
-                if (item.type == (int)EItemType.Photo || item.type == (int)EItemType.Video)
+                if (item.type == (int)EItemType.E_Photo || item.type == (int)EItemType.Video)
                 {
                     if (result.result == (int)MessageUseItemResult.FAILED)
                     {
@@ -2196,7 +2196,7 @@ namespace RENLABEX.Game
             if (CheckItemUse(itemData))
             {
                 bool bIsWorldItem = itemData.CheckWorldCanUse(m_iMoudlePlay.World.DatWorldTemplate.iId);
-                if (itemData.type == (int)EItemType.Photo || itemData.type == (int)EItemType.Video)
+                if (itemData.type == (int)EItemType.E_Photo || itemData.type == (int)EItemType.Video)
                 {
                     if (!bIsWorldItem)
                     {
@@ -2212,7 +2212,7 @@ namespace RENLABEX.Game
                     }
                     else
                     {
-                        if (itemData.type == (int)EItemType.Photo)
+                        if (itemData.type == (int)EItemType.E_Photo)
                         {
                             m_iMoudlePlay.OpenUiForType(E_UIForType.UI_Photo, itemData.iId, nBind);
                         }
@@ -2222,7 +2222,7 @@ namespace RENLABEX.Game
                         }
                     }
                 }
-                else if (itemData.type == (int)EItemType.Combine)
+                else if (itemData.type == (int)EItemType.E_Combine)
                 {
                     // Only combine items with a negative para5 are checked and sent from here.
                     // Others fall through without a request.
@@ -2409,7 +2409,7 @@ namespace RENLABEX.Game
                         }
                     }
                 }
-                else if (itemData.type == (int)EItemType.FootmarkItem)
+                else if (itemData.type == (int)EItemType.E_FootMarkItem)
                 {
                     // When used from the bag while the footmark window is closed, this only opens
                     // the configured UI and sends nothing.
@@ -2519,7 +2519,7 @@ namespace RENLABEX.Game
                         SendUseItemToServer(itemData, nCount, nBind, param);
                     }
                 }
-                else if (itemData.type == (int)EItemType.LuckyBag && itemData.ItemExtendData != null)
+                else if (itemData.type == (int)EItemType.E_LuckyBag && itemData.ItemExtendData != null)
                 {
                     if (GetIsCanUseLuckyBag(itemData))
                     {
@@ -3306,7 +3306,7 @@ namespace RENLABEX.Game
         public List<CItemBaseCell> GetPetSkillBook()
         {
             List<CItemBaseCell> result = new List<CItemBaseCell>();
-            int nType = (int)EItemType.PetSkillBook;
+            int nType = (int)EItemType.E_PetSkillBook;
             for (int i = 0; i < m_ltBags.Count; i++)
             {
                 CBagInfo bagInfo = m_ltBags[i];

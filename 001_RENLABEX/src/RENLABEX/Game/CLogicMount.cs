@@ -48,7 +48,7 @@ namespace RENLABEX.Game
         /// <summary>
         /// 升阶类型（升阶成功后主界面奖励显示用）升阶升星
         /// </summary>
-        public EMountUpgrateType MountUpgrateType = EMountUpgrateType.Invalid;
+        public EMountUpgrateType MountUpgrateType = EMountUpgrateType.None;
         /// <summary>
         /// 能否触发强化过场动画
         /// </summary>
@@ -58,7 +58,7 @@ namespace RENLABEX.Game
         /// <summary>
         /// 坐骑魂珠升阶类型（升阶成功后主界面奖励显示用）升阶升星
         /// </summary>
-        public EMountSpiritUpgrateType MountSpiritUpgrateType = EMountSpiritUpgrateType.Invalid;
+        public EMountSpiritUpgrateType MountSpiritUpgrateType = EMountSpiritUpgrateType.None;
 
         private CMountSystemInfo m_aMountInfo = new CMountSystemInfo();
         public CMountSystemInfo aMountInfo { get { return m_aMountInfo; } }
@@ -467,7 +467,7 @@ namespace RENLABEX.Game
         public void SendPutOrOffMountEquipMsg(E_MountEquptPutType eType, int nHoleId, CMountPartItemInfo equipInfo)
         {
             // Invalid put types are dropped and never sent.
-            if (eType == E_MountEquptPutType.Invalid) return;
+            if (eType == E_MountEquptPutType.None) return;
             CPutOnOffMountEquipMsg533 _CPutOnOffMountEquipMsg = new CPutOnOffMountEquipMsg533();
             _CPutOnOffMountEquipMsg.putType = (int)eType;
             _CPutOnOffMountEquipMsg.holeId = nHoleId;
@@ -479,7 +479,7 @@ namespace RENLABEX.Game
         //发送坐骑魂珠穿脱装备消息
         public void SendCPutOnOffSpiritStoneEquipMsg(E_MountEquptPutType eType, int nHoleId, CMountSpiritStonePartItemInfo equipInfo)
         {
-            if (eType == E_MountEquptPutType.Invalid) return;
+            if (eType == E_MountEquptPutType.None) return;
             CPutOnOffSpiritStoneEquipMsg20122 _CPutOnOffMountEquipMsg = new CPutOnOffSpiritStoneEquipMsg20122();
             _CPutOnOffMountEquipMsg.putType = (int)eType;
             _CPutOnOffMountEquipMsg.posId = nHoleId;
@@ -491,7 +491,7 @@ namespace RENLABEX.Game
         //发送消器消息
         public void SendReformMountEquipMsg(EReformMountType type, string equipInfo, int nHoleId, int nPlanItemId)
         {
-            if (type == EReformMountType.Invalid) return;
+            if (type == EReformMountType.None) return;
             CReformMountEquipMsg535 _CReformMountEquipMsg = new CReformMountEquipMsg535();
             _CReformMountEquipMsg.reformType = (int)type;
             _CReformMountEquipMsg.equipItemId = equipInfo;

@@ -814,6 +814,21 @@ namespace RENLABEX.Game
             Brother,
             Mail,
             Enemy,
+            Base = 11,
+            Friend = 12,
+            Apply = 13,
+            Recommend = 14,
+            Solitude = 15,
+            Manipulator = 16,
+            E_FriendType_Mandator = 17,
+            E_FriendType_Blacklist = 18,
+            E_Trustee = 19,
+            E_Stanger = 20,
+            E_Shield = 21,
+            friend = 22,
+            E_FriendType_Recommend = 23,
+            E_FriendType_Apply = 24,
+            E_FriendType_Friend = 25,
         }
         public enum E_ReceiveGiftType
         {

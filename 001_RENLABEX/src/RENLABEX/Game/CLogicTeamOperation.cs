@@ -80,7 +80,7 @@ namespace RENLABEX.Game
         /// </summary>
         private void EnsureExitTeam()
         {
-            if (iMoudlePlay.InstanceLogic.InstanceStateType != E_InstanceStateType.Null)
+            if (iMoudlePlay.InstanceLogic.InstanceStateType != E_InstanceStateType.None)
             {
                 iMoudlePlay.ShowNotice(90098340, 0);
                 return;
@@ -344,13 +344,13 @@ namespace RENLABEX.Game
             switch (MatchingType)
             {
                 case E_TeamTarget.E_Instance:
-                    if (iMoudlePlay.InstanceLogic.CurMatchStateType == E_MatchStateType.Null)
+                    if (iMoudlePlay.InstanceLogic.CurMatchStateType == E_MatchStateType.None)
                         iMoudlePlay.InstanceLogic.SendStartMatchInstanceMsg(E_MatchTargetType.Fam, TeamTargetLogic.TargetInstanceId, 0);
                     else if (iMoudlePlay.InstanceLogic.CurMatchStateType == E_MatchStateType.Matching)
                         iMoudlePlay.InstanceLogic.SendCancelMatchMsg();
                     break;
                 case E_TeamTarget.E_Invade:
-                    if (iMoudlePlay.InstanceLogic.CurMatchStateType == E_MatchStateType.Null)
+                    if (iMoudlePlay.InstanceLogic.CurMatchStateType == E_MatchStateType.None)
                     {
                         E_InvadeType _type = E_InvadeType.None;
                         if (TeamTargetLogic.TargetTemplateData.iId == 59000038)//潜伏

@@ -1319,7 +1319,10 @@ namespace RENLABEX.Game
         {
             Cannot_dye = -1,
             Have_one = 1,
-            Have_two = 2
+            Have_two = 2,
+            Error = 3,
+            OnePart = 4,
+            TwoPart = 5,
         }
 
         public class ApparenceSettingInfo

@@ -336,7 +336,7 @@ namespace RENLABEX.Game
             bIsWin = info.isWin;
             spriteId = info.roleId;
             // Any roleSex other than 0 is treated as female.
-            eSex = info.roleSex == 0 ? E_Sex.male : E_Sex.female;
+            eSex = info.roleSex == 0 ? E_Sex.E_Sex_Boy : E_Sex.E_Sex_Girl;
             bPlayerRobot = info.isRobot;
             HonorLevel = info.powerRankLevel;
             bInleft = info.isInleft;

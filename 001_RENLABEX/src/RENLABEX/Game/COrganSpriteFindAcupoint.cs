@@ -37,7 +37,7 @@ namespace RENLABEX.Game
                     if (playerRoleBase != null)
                     {
                         int[] arrayVoice = null;
-                        if (player.Sex == E_Sex.Boy)
+                        if (player.Sex == E_Sex.E_Sex_Boy)
                         {
                             arrayVoice = playerRoleBase.arryEndExploreVoiceMenSourceID;
                         }

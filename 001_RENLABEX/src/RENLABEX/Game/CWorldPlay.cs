@@ -37,6 +37,12 @@ namespace RENLABEX.Game
         public  enum WorldType{
             Normal      = 1,
             Instance    = 3, 
+            FamilyInstance = 4,
+            WishingRoomWorldType = 5,
+            WarmupWorldType = 6,
+            BattleWorldType = 7,
+            ExceedLegendWorldType = 8,
+            MainScreenWorldType = 9,
         }
 		// Server Side Key point (300, 200)
 		message.Vector2Msg m_v3EnterScenePos;
@@ -803,7 +809,7 @@ namespace RENLABEX.Game
                     return;
                 }
 
-                E_Sex eSex = (msg.sex == 1 ? E_Sex.Female : E_Sex.Male);
+                E_Sex eSex = (msg.sex == 1 ? E_Sex.E_Sex_Girl : E_Sex.E_Sex_Boy);
 
                 CPlayerSpriteBase pPlayerSprite;
                 if (msg.id == m_iMoudlePlay.RoleInfo.RoleId)
@@ -958,7 +964,7 @@ namespace RENLABEX.Game
                     newSprite.mGSValue = msg.battlePower;
                     newSprite.Create(msg.id);
                     newSprite.SetRoleBase(pRoleBase);
-                    newSprite.Sex = (msg.sex == 1 ? E_Sex.Female : E_Sex.Male);
+                    newSprite.Sex = (msg.sex == 1 ? E_Sex.E_Sex_Girl : E_Sex.E_Sex_Boy);
                     newSprite.Level = msg.level;
                     newSprite.HonorLevel = msg.powerRankLevel;
                     newSprite.PeakLevel = msg.peakLevel;
@@ -1352,13 +1358,13 @@ namespace RENLABEX.Game
 			
 			newSprite.Name 				= msg.name;
 			newSprite.Level 			= msg.level;
-			newSprite.Sex 				= (msg.sex == 1 ? E_Sex.Female : E_Sex.Male);
+			newSprite.Sex 				= (msg.sex == 1 ? E_Sex.E_Sex_Girl : E_Sex.E_Sex_Boy);
             newSprite.BattleRelation = (E_BattleRelation)msg.battleRelation;
 			RoleBase pRoleBase	 		= null;
             if (AData<RoleBase>.Dict.TryGetValue(msg.careerId,out pRoleBase))
             {
                 string aActorHead = "";
-                if (newSprite.Sex == E_Sex.Male)
+                if (newSprite.Sex == E_Sex.E_Sex_Boy)
                 {
                     aActorHead = pRoleBase.aHeadIcon1;
                 }
@@ -3371,7 +3377,7 @@ namespace RENLABEX.Game
                 {
                     return;
                 }
-                E_Sex eSex = (msg.sex == 1 ? E_Sex.Female : E_Sex.Male);
+                E_Sex eSex = (msg.sex == 1 ? E_Sex.E_Sex_Girl : E_Sex.E_Sex_Boy);
 
                 var newSprite = new CRobotPlayerSprite(m_iMoudlePlay);
                 newSprite.Create(msg.id);
@@ -4408,7 +4414,7 @@ namespace RENLABEX.Game
 							if (pRoleBase != null)
 							{
 								int[] arrAudioID = null;
-								if (pPlayerSprite.Sex == E_Sex.Male)
+								if (pPlayerSprite.Sex == E_Sex.E_Sex_Boy)
 								{
 									arrAudioID = pRoleBase.arryEndExploreVoiceMenSourceID;	
 								}

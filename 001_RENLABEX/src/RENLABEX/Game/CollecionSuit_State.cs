@@ -17,5 +17,11 @@ namespace RENLABEX.Game
         CanDevour_None, // 可吞噬 但是没有 被吞噬的物品
         CanDevour, // 可吞噬
         FullLevel, // 满级
+        CompleteLv = 11,
+        MaxLv = 12,
+        COLLECTION_NOT_ACTIVATED = 13,
+        COLLECTION_WAIT_RECAST = 14,
+        COLLECTION_CAN_RONGLIAN = 15,
+        COLLECTION_CAN_UPLEVEL = 16,
     }
 }

@@ -16,6 +16,16 @@ namespace RENLABEX.Game
         Mark_H = 8,
         KillMost = 100,//击杀王
         KillBoss = 101,//boss杀手
+        E_TeamType_1 = 102,
+        E_TeamType_2 = 103,
+        E_TeamType_3 = 104,
+        E_TeamType_4 = 105,
+        E_TeamType_5 = 106,
+        E_TeamType_6 = 107,
+        E_TeamType_7 = 108,
+        E_TeamType_8 = 109,
+        E_TeamType_101 = 110,
+        E_TeamType_100 = 111,
     }
     /// <summary>
     /// 联盟战奖励
@@ -28,7 +38,14 @@ namespace RENLABEX.Game
         /// </summary>
         CannotGet = 0,
         CanGet = 1,
-        Got = 2
+        Got = 2,
+        Cant = 3,
+        Can = 4,
+        Cannot = 5,
+        Already = 6,
+        UnGet = 7,
+        IsCanGet = 8,
+        IsGet = 9,
     }
     /// <summary>
     /// 联盟战奖励类型
@@ -38,6 +55,8 @@ namespace RENLABEX.Game
         None = 0,
         WeekReward = 1,
         SeasonReward = 2,
+        Zone = 3,
+        Season = 4,
     }
     /// <summary>
     /// 联盟战盟战生成物类型
@@ -53,6 +72,8 @@ namespace RENLABEX.Game
         None = 0,
         CurrentRecord = 1,
         HistoryRecord = 2,
+        PLAYBACK = 3,
+        SEASON_RECORD = 4,
     }
     /// <summary>
     /// Members are numbered 0 to 17 in declaration order. Code that stores or compares these as
@@ -82,6 +103,8 @@ namespace RENLABEX.Game
         E_UpdateState_RequeryHttp = 15,         // 请求 http
         E_UpdateState_Finish = 16,              // 完成更新
         E_UpdateState_Restart = 17,             // 重启游戏更新
+        E_UpdateState_ConfirmingUpgrade = 18,
+        CheckManifest = 19,
     }
 
     public enum E_UseWingType
@@ -114,12 +137,31 @@ namespace RENLABEX.Game
         GodAmulet, // 神符
         TombOrder, //鬼王墓令
         SuperTombOrder, //鬼王至尊墓令
+        UW_OnceDaymonthCard = 18,
+        UW_GrowthFund = 19,
+        UW_DailyGift = 20,
+        UW_ExChange = 21,
+        UW_Download_jiaocheng = 22,
+        UW_GrowthMonthCard = 23,
+        UW_InvitationCode = 24,
+        UW_Box = 25,
+        UW_InvertedBucket = 26,
+        UW_SuperInvertedBucket = 27,
+        UW_Count = 28,
+        UW_SignIn = 29,
+        UW_DaymonthCard = 30,
+        UW_GiftForFeedback = 31,
+        TheWelfareToggle_Gift = 32,
+        UW_EightDay = 33,
+        TheWelfareToggle_BuyBack = 34,
     }
     public enum E_WorldBossRankType
     {
         None = 0,
         Player = 1,
-        Union = 2
+        Union = 2,
+        E_Player = 3,
+        E_Union = 4,
     }
 
     /// <summary>
@@ -130,19 +172,28 @@ namespace RENLABEX.Game
     {
         None, //空闲
         FollowCar,//跟随镖车
-        Payment//缴费中
+        Payment,//缴费中
+        State_Escort = 3,
+        eStateRoleWithGold = 4,
+        AccompanyPlayer = 5,
+        EscortPlayer = 6,
+        EscortWhoEscortSuccessful = 7,
     }
     public enum EscortState
     {
         None,
         Escorting,
+        PROCESSING = 2,
     }
     public enum FindAcupointAreaOperateState
 {
     ShowAll,
     ShowDefault,
     ShowPassive,
-    ShowActive
+    ShowActive,
+    ShowUncompleted = 4,
+    find = 5,
+    activeFail = 6,
 }
     /// <summary>
     /// Hide is -1, so DefautShow is 0 and is the default value, not Hide.
@@ -152,7 +203,9 @@ namespace RENLABEX.Game
         Hide = -1,
         DefautShow,
         Passive,
-        Active
+        Active,
+        LockNotShow = 3,
+        normal = 4,
     }
 
     /// <summary>
@@ -213,18 +266,57 @@ namespace RENLABEX.Game
         EightDiagramEquip = 6,//八卦装备
         Antique = 12,//古董
         MountSpiritStone = 122,
+        TASK_ITEM = 123,
+        ALL_SIGLE_EQUITMENT_TYPE = 124,
+        ALL_SINGLE_GEM_TYPE = 125,
+        EHeroEquip = 126,
+        EItemType_ArT = 127,
+        MOUNT_EQUIP = 128,
+        ITEM = 129,
+        VIP_RIGHT = 130,
+        Mounts = 131,
+        kEquipment = 132,
+        kMountPart = 133,
+        kMountSpiritStonePart = 134,
+        kEightDiagram = 135,
+        LimitedtimeNormalItem = 136,
+        ConstItem = 137,
+        Jewel = 138,
+        CollectionItem = 139,
+        EquipRefit = 140,
+        EquipMountSpiritStone = 141,
+        EightDiagram = 142,
+        Fabao = 143,
+        PWing = 144,
+        General = 145,
+        Gem = 146,
+        CommonEquip = 147,
+        Hole = 148,
+        EEquip = 149,
+        ENormal = 150,
+        EMountEquip = 151,
+        EMountSpiritStoneEquip = 152,
+        LIMITE_TIME_NORAMAL = 153,
+        ANTIQUE_COMPLETE = 154,
+        RIDING_PART = 155,
+        Item_Type_Antique = 156,
+        ITEM_TYPE_EQUIP = 157,
     }
     public enum MarriageMemorialGiftType
     {
         None = 0,
         GiftType_Week = 1,
         GiftType_Month = 2,
+        MonthGift = 3,
+        DayGift = 4,
     }
 
     public enum MarryEquipUpType
     {
         LevelUp = 0,
         Grade = 1,
+        GradeUp = 2,
+        UPLEVEL = 3,
     }
 
     public enum MarrySouvenirDayGiftType
@@ -258,6 +350,10 @@ namespace RENLABEX.Game
         None = -1,
         TombOrder = 0,//普通
         SuperTombOrder = 1,//至尊
+        Super = 2,
+        SupperType = 3,
+        Supper_tomb = 4,
+        PanelDouDi = 5,
     }
     /// <summary>
     /// 有状态的外形
@@ -269,6 +365,8 @@ namespace RENLABEX.Game
         Weapon = 2, // 武器
         Wing = 3, // 翅膀
         FootMark = 6, // 足迹
+        TheAvatar_1_Body = 7,
+        TheAvatar_2_Weapon = 8,
     }
 
     /// <summary>
@@ -280,6 +378,12 @@ namespace RENLABEX.Game
         HasBeenReceived,        // 已抢完
         NotReceived,        // 领取
         HasBeenPolisheds,       // 已领取
+        Can_View_Owner = 4,
+        Not_Grab = 5,
+        empty = 6,
+        Unseal = 7,
+        Unknow = 8,
+        Close = 9,
     }
 
 
@@ -289,6 +393,19 @@ namespace RENLABEX.Game
         Guild,        // 帮派红包
         World,        // 世界红包
         Dragon,        // 七龙珠红包
+        TEAM = 4,
+        PRIVATECHAT = 5,
+        RedBag_Wait = 6,
+        RedBag_Voice = 7,
+        RedBag_Word = 8,
+        RedBag_Expression = 9,
+        Mail = 10,
+        WorldRedBag = 11,
+        UnionRedBag = 12,
+        TeamRedBag = 13,
+        MarriageRedBag = 14,
+        Union = 15,
+        Private = 16,
     }
 
     /// <summary>
@@ -615,6 +732,128 @@ namespace RENLABEX.Game
         SuperTombOrderLevel = 94000309,//鬼王至尊墓令等级礼包红点
         SuperTombOrderTask = 94000310, //鬼王至尊墓令每日任务红点
         SuperTombOrderWeek = 94000311, //鬼王至尊墓令每周礼包红点
+        TheGoldenLeagueSystemExist = 94000312,
+        TheBronzeLeagueSystemExist = 94000313,
+        MultiFlopTabSystemExist = 94000314,
+        ArenaTabSystemExist = 94000315,
+        FUNCTION_BACKPACKS_FOOTMARK = 94000316,
+        ActivityLuckyEgg = 94000317,
+        HONOR_ARTICLE_STRENGTHEN_WEAPON = 94000318,
+        HONOR_ARTICLE_STRENGTHEN_HOUSEHOLD = 94000319,
+        HONOR_ARTICLE_STRENGTHEN_COSTUME = 94000320,
+        TeamApply = 94000321,
+        Welfare = 94000322,
+        Mount_Upgrate = 94000323,
+        MOUNT2 = 94000324,
+        RF_HONOR_UP_WINDOW = 94000325,
+        Relation_Fun = 94000326,
+        REPORT_COMMISSION_TEAM = 94000327,
+        RPFT_MainMenu = 94000328,
+        ROLE_EQUIP_HONOR_1 = 94000329,
+        MenuUnion_GetReward = 94000330,
+        RPFuncT_Appearance = 94000331,
+        _iOSOpService_Activities = 94000332,
+        _OpenService_Activities = 94000333,
+        _Binding_Activities = 94000334,
+        Equip = 94000335,
+        kEvent_Robot_Page = 94000336,
+        kEvent_Office_Restaurant = 94000337,
+        kEvent_Office_TwistEgg = 94000338,
+        kEvent_Store_FreeCommend = 94000339,
+        kEvent_Office_GoldEgg = 94000340,
+        kEvent_Store_ArenaCommend = 94000341,
+        kEvent_Arena_Open = 94000342,
+        kEvent_Arena_Peak = 94000343,
+        kEvent_Arena_Love = 94000344,
+        Bind_Card_Canteen_Red_Point = 94000345,
+        kEvent_Guild_River = 94000346,
+        kEvent_Guild_GroupWar = 94000347,
+        kEvent_Guild_Skill = 94000348,
+        kEvent_Guild_Paradise = 94000349,
+        kEvent_Guild_Science = 94000350,
+        kEvent_Instance_Scenario = 94000351,
+        kEvent_Instance_Novice = 94000352,
+        kEvent_License_Activity = 94000353,
+        kEvent_Arena_Paradise = 94000354,
+        kEvent_Activity_Treasure = 94000355,
+        kEvent_Activity_Exchange = 94000356,
+        kEvent_Activity_OpenServer = 94000357,
+        kEvent_Activity_TreasureHunt = 94000358,
+        kEvent_Activity_TreasureHuntNormal = 94000359,
+        kEvent_Signin = 94000360,
+        kEvent_Post = 94000361,
+        kEvent_Vip = 94000362,
+        kEvent_Activity_TreasureHuntSuper = 94000363,
+        kEvent_Activity_DemonTower = 94000364,
+        kEvent_Activity_GuildGroupWar = 94000365,
+        kSpaceship_BuildBtn = 94000366,
+        kEvent_Guild_Panel = 94000367,
+        kEvent_SevenCompetition = 94000368,
+        kEvent_Activity_SevenLogin = 94000369,
+        kEvent_Activity_NewConsume = 94000370,
+        kEvent_Activity_7007 = 94000371,
+        kSpaceship_Moon = 94000372,
+        kEvent_Activity_Gift = 94000373,
+        kEvent_VipPower = 94000374,
+        kEvent_Activity_Carnival = 94000375,
+        Activity_Number_Comparison = 94000376,
+        kEvent_Person = 94000377,
+        GUILD_APPLY = 94000378,
+        AUDIT_APPLY = 94000379,
+        eBlackMarketSell = 94000380,
+        PROFESSION_MAIN = 94000381,
+        PROFESSION_MAIN_1 = 94000382,
+        PROFESSION_MAIN_2 = 94000383,
+        PROFESSION_MAIN_3 = 94000384,
+        PROFESSION_MAIN_FRAME_4 = 94000385,
+        PROFESSION_MAIN_FRAME_5 = 94000386,
+        PROFESSION_MAIN_FRAME_6 = 94000387,
+        PROFESSION_MAIN_FRAME_7 = 94000388,
+        MAIL_ENTRY = 94000389,
+        CampWar_Level = 94000390,
+        FrontierGuard = 94000391,
+        CarerRidePanel_Ride = 94000392,
+        CarerRidePanel_Shape = 94000393,
+        CarerView_LifeSkill = 94000394,
+        PackageMain_Entry = 94000395,
+        ReceivingCat_Entry = 94000396,
+        CommonShortcutBtn = 94000397,
+        IP_HOME_EXPPOOL = 94000398,
+        MOUNT_FASHION = 94000399,
+        PeakAtlasUpdate = 94000400,
+        TopGrade = 94000401,
+        UiFriendMain_Mail = 94000402,
+        UiFriend_Enemy = 94000403,
+        New_Server_Rank = 94000404,
+        TEAM_APPLY_LIST = 94000405,
+        fashionBuyFunction = 94000406,
+        Rebate_Gift = 94000407,
+        MainFunc = 94000408,
+        Menu_Zhou_Ka = 94000409,
+        LabaLucky = 94000410,
+        Menu_Mail = 94000411,
+        NewUnionBoss = 94000412,
+        LadderSynthetic = 94000413,
+        Menu_Zhan_Dou = 94000414,
+        Friend_ToZan = 94000415,
+        DragonBall = 94000416,
+        GuildExtremityWar = 94000417,
+        OpenServerLadder = 94000418,
+        Forge = 94000419,
+        ShenQi = 94000420,
+        Life = 94000421,
+        Memorabilia = 94000422,
+        BeastSystem = 94000423,
+        EnterpriseQuest = 94000424,
+        RankActivity = 94000425,
+        LimitActivity = 94000426,
+        MainViewLeftDown = 94000427,
+        KingTower = 94000428,
+        No = 94000429,
+        UnionCollect = 94000430,
+        WeekSignWelfare = 94000431,
+        LimitTimeTarget = 94000432,
+        SKILL_BTN_HEXAGRES = 94000433,
 
 
     }
@@ -626,6 +865,7 @@ namespace RENLABEX.Game
         NoGet = 0, //不可领取
         CanGet = 1, //可以领取
         HasGot = 2,//已领取
+        None = 3,
     }
     public enum TrialType
     {
@@ -647,6 +887,17 @@ namespace RENLABEX.Game
         Killed,     //Boss击杀奖励
         Sell,       //出售奖励
         Max,
+        PVE = 7,
+        UnionNormal = 8,
+        UnionPart = 9,
+        UnionManager = 10,
+        UnionHarm = 11,
+        UnionPersonalDamage = 12,
+        FUNION_CNTBUT_REWARD_PUN = 13,
+        FUNION_KILL_BOSS_PUN = 14,
+        FUNION_KILL_REWARD_PUN = 15,
+        FUNION_ACT_REWARD_PUN = 16,
+        FUNION_NEW_PUN = 17,
     }
 
     public enum UnionOperationActivityState
@@ -659,6 +910,9 @@ namespace RENLABEX.Game
         Atc_reward = 5,          // 奖励可领取
         Atc_rewarded = 6,       // 奖励已领取
         Atc_NoBattle= 7,      //无日程
+        InProgress = 8,
+        NextRound = 9,
+        WaitForReward = 10,
     }
 
     public enum UnionOperationActivityTimeState

@@ -9,6 +9,9 @@ namespace RENLABEX.Game
         /// Starts at 1; zero is not a valid operation.
         /// </summary>
         RisingStar = 1,
-        Advance = 2
+        Advance = 2,
+        Upgrade = 3,
+        lookstar_advance = 4,
+        lookstar_levelup = 5,
     }
 }

@@ -14,5 +14,7 @@ namespace RENLABEX.Game
         /// 消费榜.
         /// </summary>
         EActivityRankType_Cost = 211,
+        EART_HighestReCharge = 212,
+        EART_HighestConsumeCoin = 213,
     }
 }

@@ -9,5 +9,9 @@ namespace RENLABEX.Game
         HasAward = 0,
         CanReceive,
         AlreadyReceived,
+        NoReceive = 3,
+        ERewardState_AlreadyAward = 4,
+        ERewardState_UnCanAward = 5,
+        EDRS_CAN_GET = 6,
     }
 }

@@ -57,5 +57,12 @@ namespace RENLABEX.Game
         /// c#里面随便指定的任何的一个.
         /// </summary>
         EitherOne = 10,
+        Sworn = 11,
+        NewApply = 12,
+        EDragonTeamRedPointType_ApplyList = 13,
+        EDTRPT_TeamApplyer = 14,
+        TypeSwornBossRedPoint = 15,
+        TypeSwornRedPoint = 16,
+        TaskIsCanTracking = 17,
     }
 }

@@ -11,5 +11,10 @@ namespace RENLABEX.Game
         Fail = 0, //鉴定失败
         SucceedFast = 1, //鉴定成功 < 两秒
         SucceedSlow = 2, //鉴定成功 > 两秒
+        EEquipAppraisalEffectType_NULL = 3,
+        EEquipAppraisalEffectType_Perfect = 4,
+        EEquipAppraisalEffectType_Success = 5,
+        kEuqipWhite = 6,
+        kEquipGreen = 7,
     }
 }

@@ -47,5 +47,19 @@ namespace RENLABEX.Game
         /// 神像装备-普通属性，如基础属性、强化属性
         /// </summary>
         AmuletEquipNormal,
+        Float = 11,
+        EEquipItemPropType_New = 12,
+        EEquipItemPropType_AmuletEquip = 13,
+        EEquipItemPropType_AmuletEquipSpecial = 14,
+        EEquipItemPropType_EquipSmelt = 15,
+        kBase = 16,
+        kAmuletAdd = 17,
+        kAmuletBase = 18,
+        kAppraisalPropMagic = 19,
+        kJewelProp = 20,
+        kEquipExclusive = 21,
+        kSpecialNormal = 22,
+        EE_ItemProp_AtkInfo = 23,
+        eTPT_None = 24,
     }
 }

@@ -8,6 +8,10 @@ namespace RENLABEX.Game
         None=0,
         RisingStar = 1,
         Orders = 2,
-        UpgradeExp = 3
+        UpgradeExp = 3,
+        FootMarkUpgrate = 4,
+        FootMarkOrders = 5,
+        FootSocialClassUp = 6,
+        OrdersJinjie = 7,
     }
 }

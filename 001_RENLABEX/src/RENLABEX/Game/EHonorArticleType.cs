@@ -25,6 +25,9 @@ namespace RENLABEX.Game
         /// <summary>
         /// 体系物品-风水.
         /// </summary>
-        Geomantic = 3
+        Geomantic = 3,
+        Weapon = 4,
+        householdGoods = 5,
+        Cloth = 6,
     }
 }

@@ -18,6 +18,9 @@ namespace RENLABEX.Game
         /// <summary>
         /// 风水等级不能跳过.
         /// </summary>
-        Fengshui = 2
+        Fengshui = 2,
+        COMPLETE_ACHIEVEMENT = 3,
+        COMPLETE_TARGET = 4,
+        RoleSkillLvUp = 5,
     }
 }

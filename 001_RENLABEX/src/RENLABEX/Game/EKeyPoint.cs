@@ -33,5 +33,12 @@ namespace RENLABEX.Game
         /// Far outside the 50 to 61 step range, so it cannot collide with a creation step.
         /// </summary>
         ChangeMapSuccess = 10000000,//切换地图成功
+        Info56 = 10000001,
+        Info57 = 10000002,
+        Info58 = 10000003,
+        Info55 = 10000004,
+        Info59 = 10000005,
+        Info60 = 10000006,
+        RoleId_Submit = 10000007,
     }
 }

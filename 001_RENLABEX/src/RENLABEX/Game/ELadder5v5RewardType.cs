@@ -18,6 +18,9 @@ namespace RENLABEX.Game
         /// <summary>
         /// 已领取.
         /// </summary>
-        Got = 2
+        Got = 2,
+        CanReceive = 3,
+        Received = 4,
+        InComplete = 5,
     }
 }

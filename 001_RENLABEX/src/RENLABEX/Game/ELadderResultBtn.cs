@@ -18,6 +18,7 @@ namespace RENLABEX.Game
         /// <summary>
         /// 上阵.
         /// </summary>
-        ToAGame = 2
+        ToAGame = 2,
+        StillWantExit = 3,
     }
 }

@@ -33,6 +33,9 @@ namespace RENLABEX.Game
         /// <summary>
         /// Max is one past BruiseNum, usable as a count or loop bound, not a category.
         /// </summary>
-        Max = 5
+        Max = 5,
+        BeKill = 6,
+        Hurt = 7,
+        BeHurt = 8,
     }
 }

@@ -49,5 +49,18 @@ namespace RENLABEX.Game
         /// 取消匹配
         /// </summary>
         CancelMatch = 8,
+        elander_cancelTeamMatching = 9,
+        elander_matchDetails = 10,
+        elander_idvmatching = 11,
+        elander_teamMatching = 12,
+        elander_rule = 13,
+        elander_shop = 14,
+        elander_record = 15,
+        elander_rank = 16,
+        QuickTeam = 17,
+        AwardDetails = 18,
+        SingleMatching = 19,
+        TeamMatching = 20,
+        Rule = 21,
     }
 }

@@ -28,6 +28,9 @@ namespace RENLABEX.Game
         /// <summary>
         /// Not a cancel reason; the player chose to match later.
         /// </summary>
-        LaterMatch = 4
+        LaterMatch = 4,
+        StopBattle = 5,
+        OutTime = 6,
+        GiveUpMatch = 7,
     }
 }

@@ -18,6 +18,7 @@ namespace RENLABEX.Game
         /// <summary>
         /// None sits at 2, after the real modes, so Single remains the zero value.
         /// </summary>
-        None = 2
+        None = 2,
+        Recently = 3,
     }
 }

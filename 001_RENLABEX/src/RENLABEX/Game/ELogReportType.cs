@@ -21,5 +21,7 @@ namespace RENLABEX.Game
 
         //操作日志
         OprateLog = 71,
+        TaskOrDungeon = 72,
+        IdChoose_Role_OnSelectRole = 73,
     }
 }

@@ -21,6 +21,8 @@ namespace RENLABEX.Game
         /// Added later; used only for divine beasts and mounts.
         /// </summary>
         ENotEmptyLock = 2, // 没有开启 有部件未锁定//新加 仅是神兽和坐骑
+        Forbidden = 3,
+        Opened = 4,
 
     }
 }

@@ -20,6 +20,11 @@ namespace RENLABEX.Game
         /// <summary>
         /// Experience gain, 3.
         /// </summary>
-        UpgrateExp = 3
+        UpgrateExp = 3,
+        Undefine = 4,
+        Order = 5,
+        Star = 6,
+        Refit = 7,
+        EMountSpiritUpgrateTypeSpirit = 8,
     }
 }

@@ -20,6 +20,12 @@ namespace RENLABEX.Game
         /// <summary>
         /// Experience gain, 3.
         /// </summary>
-        UpgrateExp = 3
+        UpgrateExp = 3,
+        Undefine = 4,
+        Inter = 5,
+        eMountUpgrateType_Orders = 6,
+        eMountUpgrateType_Upgrade = 7,
+        eMountUpgrateType_Refit = 8,
+        Grate = 9,
     }
 }

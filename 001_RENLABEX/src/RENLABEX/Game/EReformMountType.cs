@@ -17,5 +17,6 @@ namespace RENLABEX.Game
         /// Drawing is 2.
         /// </summary>
         drawing, // 图纸
+        ReformMountType_BluePrint = 3,
     }
 }

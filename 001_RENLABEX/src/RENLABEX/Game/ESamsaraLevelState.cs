@@ -26,5 +26,12 @@ namespace RENLABEX.Game
         /// 未挑战过 未通关过 但可开启
         /// </summary>
         OpenUnChallenge,
+        ESLS_FINISH = 5,
+        ESLS_MAX = 6,
+        Finished = 7,
+        CanChallenge = 8,
+        CurrentChallenge = 9,
+        Locking = 10,
+        LightOn = 11,
     }
 }

@@ -17,5 +17,8 @@ namespace RENLABEX.Game
         /// 每日奖励
         /// </summary>
         DayReward, 
+        ESamsaraRewardType_RANK = 3,
+        ESRT_DAILY_REWARD = 4,
+        ESRT_REWARD = 5,
     }
 }

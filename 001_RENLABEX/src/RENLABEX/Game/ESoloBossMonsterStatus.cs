@@ -23,6 +23,8 @@ namespace RENLABEX.Game
         /// <summary>
         /// 已击杀.
         /// </summary>
-        Kill = 3
+        Kill = 3,
+        Waitting = 4,
+        Die = 5,
     }
 }

@@ -24,5 +24,8 @@ namespace RENLABEX.Game
         /// 已经匹配.
         /// </summary>
         Matched = 3,
+        eSoloWarState_OutTheMatch = 4,
+        eSoloWarState_InTheMatch = 5,
+        eSoloWarState_InTheBattle = 6,
     }
 }

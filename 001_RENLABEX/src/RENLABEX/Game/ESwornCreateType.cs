@@ -28,6 +28,9 @@ namespace RENLABEX.Game
         /// <summary>
         /// 结拜完成.
         /// </summary>
-        SwornFinsh = 4
+        SwornFinsh = 4,
+        Apply = 5,
+        EnsureSort = 6,
+        SetCustomtizedTitle = 7,
     }
 }

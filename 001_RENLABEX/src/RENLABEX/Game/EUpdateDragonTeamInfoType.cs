@@ -28,6 +28,13 @@ namespace RENLABEX.Game
         /// <summary>
         /// 战队还是帮派可见.
         /// </summary>
-        ShowTeam = 4
+        ShowTeam = 4,
+        BShowTeam = 5,
+        Icon = 6,
+        Details = 7,
+        Name = 8,
+        Emblems = 9,
+        GroupHookupAndIcon = 10,
+        Leader = 11,
     }
 }

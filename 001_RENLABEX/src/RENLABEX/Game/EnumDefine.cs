@@ -121,6 +121,12 @@ namespace RENLABEX.Game
         /// Personal dungeon tag.
         /// </summary>
         PersonalDungeon = 7,
+        Complete = 8,
+        UnPass = 9,
+        Lessthreestars = 10,
+        ThreeStars = 11,
+        NoThreeStars = 12,
+        CompleteDragon = 13,
     }
 
     /// <summary>
@@ -152,6 +158,7 @@ namespace RENLABEX.Game
         /// 已结束.
         /// </summary>
         End = 4,
+        E_Over = 5,
     }
 
     /// <summary>
@@ -198,6 +205,13 @@ namespace RENLABEX.Game
         /// 功能预告2.
         /// </summary>
         UpdatePreheat2,
+        E_At_World_Teamplay = 8,
+        Rankings = 9,
+        WeekSign = 10,
+        WeekTask = 11,
+        FirstCharge = 12,
+        WeekEvent = 13,
+        UpdatePreheat = 14,
     }
 
     /// <summary>
@@ -243,7 +257,9 @@ namespace RENLABEX.Game
         /// <summary>
         /// 帮派.
         /// </summary>
-        Union = 6
+        Union = 6,
+        CanJoin = 7,
+        NeedTask = 8,
     }
 
     /// <summary>
@@ -335,6 +351,8 @@ namespace RENLABEX.Game
         /// 时装外观，可进行外观替代或还原.
         /// </summary>
         UniversalExchange = 2,
+        E_None = 3,
+        E_NotSelect = 4,
     }
     
     /// <summary>
@@ -350,6 +368,8 @@ namespace RENLABEX.Game
         /// 阳属性.
         /// </summary>
         E_YangProp = 2,
+        Yin = 3,
+        Yang = 4,
     }
 
     /// <summary>
@@ -369,6 +389,8 @@ namespace RENLABEX.Game
         /// 满级状态.
         /// </summary>
         E_FullLevel = 3,
+        CanLevelUp = 4,
+        MaxLevel = 5,
     }
 
     /// <summary>
@@ -402,7 +424,10 @@ namespace RENLABEX.Game
         /// <summary>
         /// Already received.
         /// </summary>
-        AlreadyReceivedAward = 1
+        AlreadyReceivedAward = 1,
+        CanReceiveAward = 2,
+        UnReceive = 3,
+        CAN_GOT = 4,
     }
 
     /// <summary>
@@ -430,6 +455,19 @@ namespace RENLABEX.Game
         /// Clear a cell.
         /// </summary>
         CellDel = 4,// 背包格子清空
+        Empty = 5,
+        Inited = 6,
+        EBUT_UseItem = 7,
+        EBUT_NewItem = 8,
+        ChangeCount = 9,
+        BUT_AddItem = 10,
+        Config = 11,
+        Delete = 12,
+        Remove = 13,
+        Add = 14,
+        update = 15,
+        ItemInChange = 16,
+        ItemOutChange = 17,
     }
 
     /// <summary>
@@ -448,7 +486,13 @@ namespace RENLABEX.Game
         /// <summary>
         /// Enemy is 2.
         /// </summary>
-        Enemy
+        Enemy,
+        Neutrality = 3,
+        Me = 4,
+        None = 5,
+        Own = 6,
+        ATTACK = 7,
+        Player = 8,
     }
     
     /// <summary>
@@ -472,6 +516,11 @@ namespace RENLABEX.Game
         /// Equipment strengthening page.
         /// </summary>
         E_BingYongEquip,          //兵勇装备强化
+        EN_Loop = 4,
+        EN_Idle = 5,
+        None = 6,
+        Details = 7,
+        List = 8,
     }
     
     
@@ -503,7 +552,12 @@ namespace RENLABEX.Game
         /// <summary>
         /// Max level.
         /// </summary>
-        MaxLevel =5//满级
+        MaxLevel =5,//满级
+        BuriedTreasureLock = 6,
+        Locked = 7,
+        CanRefine = 8,
+        CanUpgrade = 9,
+        Max = 10,
     }
 
     /// <summary>
@@ -524,6 +578,12 @@ namespace RENLABEX.Game
         /// 红方.
         /// </summary>
         E_Red = 1,
+        E_Attack = 2,
+        E_Defense = 3,
+        Green = 4,
+        Enemy = 5,
+        CAMP_BLUE = 6,
+        CAMP_RED = 7,
     }
 
     /// <summary>
@@ -581,6 +641,8 @@ namespace RENLABEX.Game
         /// Has a team.
         /// </summary>
         HasDragonTeam = 3,
+        Register = 4,
+        Create = 5,
     }
 
     /// <summary>
@@ -621,7 +683,29 @@ namespace RENLABEX.Game
         /// <summary>
         /// 休息.
         /// </summary>
-        Rest = 6
+        Rest = 6,
+        E_DragonVeinActivityStage_EndToEnd = 7,
+        E_DragonVeinActivityStage_Clear = 8,
+        E_DragonVeinActivityStage_TruceTogether = 9,
+        E_STAGE_SELECTION = 10,
+        E_STAGE_COUNTDOWN = 11,
+        E_STAGE_FIGHT = 12,
+        DragonStayTime = 13,
+        DragonFightTime = 14,
+        E_STAGE_SIGN = 15,
+        E_STAGE_FINISH = 16,
+        E_STAGE_REST = 17,
+        Open = 18,
+        AllianceVote = 19,
+        Declaration = 20,
+        Fight = 21,
+        Result = 22,
+        Max = 23,
+        Deploy = 24,
+        Enlist = 25,
+        Excitation = 26,
+        E_DVAS_DECLARE_WAR = 27,
+        E_DVAS_AUCTION = 28,
     }
 
     /// <summary>
@@ -704,6 +788,15 @@ namespace RENLABEX.Game
         /// 战斗结束-复活-】【结算-【结束.
         /// </summary>
         BattleEnd = 9,
+        APREPAREDONE = 10,
+        Racing_Preparing = 11,
+        Fighting = 12,
+        MatchEndingAnim = 13,
+        final = 14,
+        firstbattle = 15,
+        secondbattle = 16,
+        over = 17,
+        Force2 = 18,
     }
 
     /// <summary>
@@ -755,7 +848,15 @@ namespace RENLABEX.Game
         /// <summary>
         /// Call is 101.
         /// </summary>
-        Call = 101
+        Call = 101,
+        ComeOn = 102,
+        ThirdPillar = 103,
+        HeroicSmallPillar = 104,
+        BigPillar = 105,
+        CallGather = 106,
+        Candy = 107,
+        Speed = 108,
+        LuckMenbers = 109,
     }
     
     /// <summary>
@@ -796,7 +897,10 @@ namespace RENLABEX.Game
         /// <summary>
         /// 最后一击.
         /// </summary>
-        FinalKill = 6
+        FinalKill = 6,
+        E_Kill = 7,
+        E_ConKill = 8,
+        E_AssistKill = 9,
     }
 
     /// <summary>
@@ -822,7 +926,11 @@ namespace RENLABEX.Game
         /// <summary>
         /// 队员.
         /// </summary>
-        Soldier = 3
+        Soldier = 3,
+        Member = 4,
+        E_DRJ_KING = 5,
+        E_DRJ_GUARD = 6,
+        DVRJ_King = 7,
     }
 
     /// <summary>
@@ -843,7 +951,11 @@ namespace RENLABEX.Game
         /// <summary>
         /// 自动报名 通常情况下以战队为单位 战队长选择为当前战队自动报名战场，不限制战队人数，直接将在线战队成员发布到战场内，可生成10人、15人、20人、25人的战场。若战队人数少于10人，最少生成一场战场，玩家需要手动加入同意战队.
         /// </summary>
-        Auto = 2
+        Auto = 2,
+        E_signAttack = 3,
+        UnSignUp = 4,
+        SignUp = 5,
+        TrustSignUp = 6,
     }
 
     /// <summary>
@@ -874,7 +986,10 @@ namespace RENLABEX.Game
         /// <summary>
         /// 结算中.
         /// </summary>
-        SettleAccounts = 5
+        SettleAccounts = 5,
+        UnionSign = 6,
+        BattleOngoing = 7,
+        BattleSettle = 8,
     }
 
     /// <summary>
@@ -900,7 +1015,25 @@ namespace RENLABEX.Game
         /// <summary>
         /// 已占领.
         /// </summary>
-        Captured = 3
+        Captured = 3,
+        e_DragonVeinTerritoryCaptureStatus_PlayerNoFull = 4,
+        e_DragonVeinTerritoryCaptureStatus_PlayerFullButLeader = 5,
+        E_ENEMY = 6,
+        E_ENEMY_die = 7,
+        E_OURSELF = 8,
+        Occupation = 9,
+        War = 10,
+        Attacking = 11,
+        Normal = 12,
+        AttackableFightForIt = 13,
+        Owner = 14,
+        Attack = 15,
+        Defence = 16,
+        Declare = 17,
+        E_DVTCS_WAIT_CAPTURE = 18,
+        E_DVTCS_OWN = 19,
+        E_DVTCS_CURRENT_UNION = 20,
+        E_DVTCS_OTHER_CAPTURE = 21,
     }
 
     /// <summary>
@@ -973,7 +1106,8 @@ namespace RENLABEX.Game
         /// <summary>
         /// 小世界.
         /// </summary>
-        Small = 68000003
+        Small = 68000003,
+        eAKSR_World1 = 68000004,
     }
 
     /// <summary>
@@ -989,6 +1123,8 @@ namespace RENLABEX.Game
         /// Strengthen page.
         /// </summary>
         EightDiagram_QH = 1,
+        Modif = 2,
+        Check = 3,
     }
 
     /// <summary>
@@ -1004,7 +1140,10 @@ namespace RENLABEX.Game
         /// <summary>
         /// 鉴定.
         /// </summary>
-        Authenticate = 1
+        Authenticate = 1,
+        UN_CHANGE = 2,
+        E_OnlyRefreshDataAndArt = 3,
+        E_HaveEffect = 4,
     }
 
     /// <summary>
@@ -1025,7 +1164,10 @@ namespace RENLABEX.Game
         /// <summary>
         /// Already claimed.
         /// </summary>
-        Got = 2
+        Got = 2,
+        NoEnough = 3,
+        CanNotGet = 4,
+        Receved = 5,
     }
 
     /// <summary>
@@ -1056,7 +1198,10 @@ namespace RENLABEX.Game
         /// <summary>
         /// 进入副本中 副本中
         /// </summary>
-        E_InInstance = 4
+        E_InInstance = 4,
+        Compass = 5,
+        FindOrgan = 6,
+        Done = 7,
     }
 
     /// <summary>
@@ -1078,6 +1223,10 @@ namespace RENLABEX.Game
         /// 玩家.
         /// </summary>
         User = 2,
+        CrossScene = 3,
+        WORLD = 4,
+        eFPL_Level2 = 5,
+        E_FindPath_Auto = 6,
     }
 
     /// <summary>
@@ -1202,7 +1351,11 @@ namespace RENLABEX.Game
         /// <summary>
         /// 已领取.
         /// </summary>
-        HadGet = 2
+        HadGet = 2,
+        CanNotGet = 3,
+        NoPass = 4,
+        AlreadyGet = 5,
+        First = 6,
     }
 
     /// <summary>
@@ -1234,7 +1387,8 @@ namespace RENLABEX.Game
         /// <summary>
         /// 关闭.
         /// </summary>
-        Close = 1
+        Close = 1,
+        Opening = 2,
     }
 
     /// <summary>
@@ -1260,7 +1414,10 @@ namespace RENLABEX.Game
         /// <summary>
         /// 冷却中.
         /// </summary>
-        GotCd = 3
+        GotCd = 3,
+        Normal = 4,
+        Cool = 5,
+        Open = 6,
     }
 
     /// <summary>
@@ -1286,7 +1443,14 @@ namespace RENLABEX.Game
         /// <summary>
         /// 已结束.
         /// </summary>
-        End = 3
+        End = 3,
+        Normal = 4,
+        RankingBattle = 5,
+        Training = 6,
+        Opened = 7,
+        pk = 8,
+        MINING = 9,
+        EInstanceInvade = 10,
     }
 
     /// <summary>
@@ -1302,7 +1466,11 @@ namespace RENLABEX.Game
         /// <summary>
         /// 正常组队练功房.
         /// </summary>
-        Instance_Simple = 1
+        Instance_Simple = 1,
+        Acupuncture = 2,
+        Instance = 3,
+        ESingle = 4,
+        ETeam = 5,
     }
 
     /// <summary>
@@ -1323,7 +1491,9 @@ namespace RENLABEX.Game
         /// <summary>
         /// Invading.
         /// </summary>
-        Invade
+        Invade,
+        E_InvadeType_Passive = 3,
+        E_InvadeType_Active = 4,
     }
 
     /// <summary>
@@ -1390,7 +1560,10 @@ namespace RENLABEX.Game
         /// <summary>
         /// 匹配到，等待队友确认.
         /// </summary>
-        Matched_Waiting_Team_Confirm = 3
+        Matched_Waiting_Team_Confirm = 3,
+        MatchOver = 4,
+        TEAM_INSTANCE_UN = 5,
+        TEAM_INSTANCE_MATCHING = 6,
     }
 
     /// <summary>
@@ -1422,6 +1595,12 @@ namespace RENLABEX.Game
         /// 回到地图和副本.
         /// </summary>
         Enter_Instance = 8,
+        Instance = 9,
+        Defend = 10,
+        TEAM_INSTANCE = 11,
+        TEAM_INVACE_INSTANCE = 12,
+        WORLD_BOSS = 13,
+        OneSelf = 14,
     }
 
     /// <summary>
@@ -1484,7 +1663,8 @@ namespace RENLABEX.Game
         /// <summary>
         /// 正在交互.
         /// </summary>
-        Interactiving = 2
+        Interactiving = 2,
+        NotInteractiving = 3,
     }
 
     /// <summary>
@@ -1521,6 +1701,15 @@ namespace RENLABEX.Game
         /// 宝图
         /// </summary>
         E_NationalTreasureChart = 5,
+        NationalTreasureTrainSub05 = 6,
+        NationalTreasureEmbedSub06 = 7,
+        NationalTreasureChartSub07 = 8,
+        NationalTreasureUIStage_List = 9,
+        NationalTreasureUIStage_Check = 10,
+        NationalTreasureUIStage_Train = 11,
+        NationalTreasureUIStage_Inlay = 12,
+        NationalTreasureUIStage_Chart = 13,
+        National_Treasure_UIStage_Comprehensive = 14,
     }
 
     /// <summary>
@@ -1551,7 +1740,8 @@ namespace RENLABEX.Game
         /// <summary>
         /// 任务配送.
         /// </summary>
-        New_DelegateTask = 4
+        New_DelegateTask = 4,
+        FriendBtn = 5,
     }
 
     /// <summary>
@@ -1577,7 +1767,13 @@ namespace RENLABEX.Game
         /// <summary>
         /// 兵勇体验.
         /// </summary>
-        BingYongTrial = 4
+        BingYongTrial = 4,
+        Exp = 5,
+        Mounts = 6,
+        Pet = 7,
+        BingYong = 8,
+        EM_PET_TRIAL = 9,
+        EM_MONUTS_TRIAL = 10,
     }
 
     /// <summary>
@@ -1643,7 +1839,16 @@ namespace RENLABEX.Game
         /// <summary>
         /// 亚军.
         /// </summary>
-        Second = 13
+        Second = 13,
+        Fighting = 14,
+        WaitForBattleBegin = 15,
+        HaveNoBattle = 16,
+        BattleEnd_Rank1 = 17,
+        BattleEnd_Rank2 = 18,
+        BattleEnd_Rank3 = 19,
+        BattleEnd_Rank4 = 20,
+        BattleEnd = 21,
+        DetailComming = 22,
     }
 
     /// <summary>
@@ -1669,7 +1874,11 @@ namespace RENLABEX.Game
         /// <summary>
         /// 合服活动.
         /// </summary>
-        SERVERMERGE = 3
+        SERVERMERGE = 3,
+        OT_OpenServer = 4,
+        OT_MergeServer = 5,
+        OT_IOS = 6,
+        eAll = 7,
     }
 
     /// <summary>
@@ -1956,7 +2165,12 @@ namespace RENLABEX.Game
         /// <summary>
         /// Finished.
         /// </summary>
-        Finished = 5
+        Finished = 5,
+        E_Order_Received = 6,
+        E_Order_AdventureSeek = 7,
+        E_Order_Finished = 8,
+        E_Order_AdventureComplend = 9,
+        E_Order_Voild = 10,
     }
     
     /// <summary>
@@ -2003,6 +2217,12 @@ namespace RENLABEX.Game
         /// Lineup leader.
         /// </summary>
         BattleLeader = 3,
+        Lead = 4,
+        Upbattle = 5,
+        EPetBattleType_LingZhu = 6,
+        EPBT_Hire = 7,
+        EPBT_Captain = 8,
+        EPBT_Calc = 9,
     }
     
     /// <summary>
@@ -2029,7 +2249,12 @@ namespace RENLABEX.Game
         /// <summary>
         /// Formation, 4.
         /// </summary>
-        PetFormation = 4 // 宠物阵法
+        PetFormation = 4, // 宠物阵法
+        ksld = 5,
+        kpyd = 6,
+        kjh = 7,
+        kjn = 8,
+        kzf = 9,
     }
 
     /// <summary>
@@ -2051,6 +2276,8 @@ namespace RENLABEX.Game
         /// 高速阶段.
         /// </summary>
         HighJqueryrotateType = 2,
+        eLow = 3,
+        eHigh = 4,
     }
 
     /// <summary>
@@ -2081,7 +2308,13 @@ namespace RENLABEX.Game
         /// <summary>
         /// Formation.
         /// </summary>
-        PetFormation=5
+        PetFormation=5,
+        Reincarn = 6,
+        UpLevel = 7,
+        Upstar = 8,
+        BreakThrough = 9,
+        Fusion = 10,
+        Formation = 11,
     }
 
     /// <summary>
@@ -2104,7 +2337,11 @@ namespace RENLABEX.Game
         /// <summary>
         /// Sets the leader, 3, after up and down battle.
         /// </summary>
-        SetUpLeader=3
+        SetUpLeader=3,
+        Leader = 4,
+        Cancel = 5,
+        CancelFight = 6,
+        NotBattle = 7,
     };
 
     /// <summary>
@@ -2172,6 +2409,30 @@ namespace RENLABEX.Game
         /// Advancement red point refresh.
         /// </summary>
         PetRedPoint=14,//进阶红点 刷新
+        CU_AddPet = 15,
+        CU_BattleTeamTagChange = 16,
+        CU_Indoctrinate = 17,
+        CU_Exp = 18,
+        CU_ReincarnRedPoint = 19,
+        CU_Reincarn = 20,
+        CU_Attri = 21,
+        CU_BattleTeam = 22,
+        CU_WishRefresh = 23,
+        CU_IndoctrinateStatus = 24,
+        CU_Name = 25,
+        CU_Skill = 26,
+        CU_TalentSkill = 27,
+        TypeFormationLvl = 28,
+        ePUPT_ssList = 29,
+        PetOutParam = 30,
+        PetSkillLevel = 31,
+        Breaks = 32,
+        Grow = 33,
+        Exp = 34,
+        PetSkillConciseLockOn = 35,
+        PetSkillConciseStart = 36,
+        PetSkillChange = 37,
+        AddPet = 38,
     };
     
     /// <summary>
@@ -2190,7 +2451,10 @@ namespace RENLABEX.Game
         /// <summary>
         /// Own union only.
         /// </summary>
-        E_SelfUnion = 1 // 我的帮派
+        E_SelfUnion = 1, // 我的帮派
+        E_REQUESTLIST_TYPE_ELIMINATE = 2,
+        E_RLT_SELF_UNION = 3,
+        E_RLT_EVERY_ONE = 4,
     }
 
     /// <summary>
@@ -2211,7 +2475,13 @@ namespace RENLABEX.Game
         /// <summary>
         /// 物品可以领取.
         /// </summary>
-        CanReceive
+        CanReceive,
+        NotReceive = 3,
+        Finish = 4,
+        Received = 5,
+        CannotReceive = 6,
+        COMPLETE = 7,
+        Receive = 8,
     }
 
     /// <summary>
@@ -2274,7 +2544,9 @@ namespace RENLABEX.Game
         /// <summary>
         /// 鉴定符套装.
         /// </summary>
-        Multi = 2
+        Multi = 2,
+        eOneTime = 3,
+        eMultiTime = 4,
     }
 
     /// <summary>
@@ -2290,7 +2562,12 @@ namespace RENLABEX.Game
         /// <summary>
         /// 使用中.
         /// </summary>
-        InUseing = 1
+        InUseing = 1,
+        Start = 2,
+        Stop = 3,
+        NotUse = 4,
+        Use = 5,
+        In_Use = 6,
     }
 
     /// <summary>
@@ -2336,7 +2613,11 @@ namespace RENLABEX.Game
         /// <summary>
         /// 找回福利.
         /// </summary>
-        BuyBackAward = 8
+        BuyBackAward = 8,
+        AttackTime = 9,
+        OnlineTime = 10,
+        Instance = 11,
+        eight = 12,
     }
 
     /// <summary>
@@ -2363,6 +2644,9 @@ namespace RENLABEX.Game
         /// 补签.
         /// </summary>
         Retroactive = 3,
+        REAPING = 4,
+        CAN_REAP = 5,
+        BU_SIGN = 6,
     }
 
     /// <summary>
@@ -2388,7 +2672,10 @@ namespace RENLABEX.Game
         /// <summary>
         /// 任务失败.
         /// </summary>
-        Fail
+        Fail,
+        RandomStoryTask = 4,
+        RandomFindTask = 5,
+        RandomTuoShouTask = 6,
     }
 
     /// <summary>
@@ -2424,7 +2711,25 @@ namespace RENLABEX.Game
         /// <summary>
         /// 失败.
         /// </summary>
-        Fail = 5
+        Fail = 5,
+        E_Accepting = 6,
+        E_Failed = 7,
+        eActive = 8,
+        OPENED = 9,
+        Can = 10,
+        Accept = 11,
+        E_TaskStatus_Canget = 12,
+        E_TaskStatus_Complete = 13,
+        Enable = 14,
+        Incomplete = 15,
+        Finished = 16,
+        Progress = 17,
+        Finish = 18,
+        Awarded = 19,
+        Available = 20,
+        Accepted = 21,
+        ETS_CanTake = 22,
+        Done = 23,
     }
 
     /// <summary>
@@ -2509,7 +2814,12 @@ namespace RENLABEX.Game
         /// <summary>
         /// 占领中.
         /// </summary>
-        Stay = 5
+        Stay = 5,
+        TypeTwo = 6,
+        TypeThree = 7,
+        TypeFive = 8,
+        TypeSix = 9,
+        TypeSeven = 10,
     }
 
     /// <summary>
@@ -2530,7 +2840,10 @@ namespace RENLABEX.Game
         /// <summary>
         /// 已领取.
         /// </summary>
-        Got = 2
+        Got = 2,
+        NotComplete = 3,
+        RewardGoted = 4,
+        CanGetAward = 5,
     }
 
     /// <summary>
@@ -2557,7 +2870,19 @@ namespace RENLABEX.Game
         /// <summary>
         /// Ended.
         /// </summary>
-        End = 4
+        End = 4,
+        Opened = 5,
+        NotOpen = 6,
+        FunctionNotOpen = 7,
+        StateOpen = 8,
+        StateClosed = 9,
+        eCompleted = 10,
+        eUnOpened = 11,
+        eOpened = 12,
+        eNotRefresh = 13,
+        Start = 14,
+        NoOpen = 15,
+        InTime = 16,
     }
 
     /// <summary>
@@ -2634,7 +2959,29 @@ namespace RENLABEX.Game
         UnionCopy = 21,
 
         // 跨服帮派战
-        NewUnionWar = 23
+        NewUnionWar = 23,
+        CONSUMPTIONACT = 24,
+        UNION_BATTLE = 25,
+        LEGEND = 26,
+        GUARD_WOLRD_BOSS = 27,
+        PRINCESS_BANQUET = 28,
+        FLAGBATTLE = 29,
+        OPEN_CORNUCOPIA = 30,
+        MERGERACE = 31,
+        HelpOrder = 32,
+        E_UAT_None = 33,
+        E_UAT_UnionTask = 34,
+        E_UAT_UnionFighting = 35,
+        E_UAT_UnionTechnology = 36,
+        E_UAT_PersonalRanking = 37,
+        E_UAT_UnionRanking = 38,
+        E_UAT_Warehouse = 39,
+        E_UAT_UnionOdrer = 40,
+        UnionActivityContribute = 41,
+        Commander = 42,
+        Boss = 43,
+        Guwu = 44,
+        Type_6 = 45,
     }
 
     /// <summary>
@@ -2710,6 +3057,21 @@ namespace RENLABEX.Game
         /// Removed by the system.
         /// </summary>
         AutoKickOut = 16,           //发给未接受申请的成员，提示自己已被系统请出帮派
+        CreateLoc = 17,
+        KickMember = 18,
+        ChangeUnionLeader = 19,
+        ChangeUnionJob = 20,
+        Agree = 21,
+        SetUnionPwd = 22,
+        ClearUnionPwd = 23,
+        DismissUnion = 24,
+        ReceiveGift = 25,
+        CreateSkill = 26,
+        LearnSkill = 27,
+        BuyExperience = 28,
+        BuyResource = 29,
+        UnionRename = 30,
+        UnionTeach = 31,
     }
 
     /// <summary>
@@ -2744,7 +3106,12 @@ namespace RENLABEX.Game
         /// <summary>
         /// Boss killed.
         /// </summary>
-        Killed = 2
+        Killed = 2,
+        NotOpened = 3,
+        Opened = 4,
+        Passed = 5,
+        E_NOT_OPEN = 6,
+        E_CURR_OPENED = 7,
     };
 
     /// <summary>
@@ -2765,7 +3132,10 @@ namespace RENLABEX.Game
         /// <summary>
         /// Invading.
         /// </summary>
-        Invader
+        Invader,
+        E_DEFENCE_UNION_SIDE = 3,
+        E_ATTACK_UNION_SIDE = 4,
+        E_ATTACKER = 5,
     }
 
     /// <summary>
@@ -2801,7 +3171,11 @@ namespace RENLABEX.Game
         /// <summary>
         /// Visit list.
         /// </summary>
-        Visit
+        Visit,
+        ShowAllUnionList = 3,
+        E_InvitationList = 4,
+        E_MemberList = 5,
+        type_other = 6,
     }
 
     /// <summary>
@@ -2868,7 +3242,14 @@ namespace RENLABEX.Game
         /// <summary>
         /// 战争
         /// </summary>
-        Battle
+        Battle,
+        Normal = 7,
+        WarCounterattack = 8,
+        GloryCounterattack = 9,
+        Eventmining = 10,
+        Gift = 11,
+        HighlyParticipate = 12,
+        Congratulation = 13,
     }
     
     /// <summary>
@@ -2929,7 +3310,10 @@ namespace RENLABEX.Game
         /// <summary>
         /// 战斗结果.
         /// </summary>
-        BattleReward = 10
+        BattleReward = 10,
+        BattleState01 = 11,
+        BattleState02 = 12,
+        BattleState03 = 13,
     }
 
     /// <summary>
@@ -2970,6 +3354,12 @@ namespace RENLABEX.Game
         /// <summary>
         /// 不满足战力或等级，准入条件不符.
         /// </summary>
-        ConditionDissatisfy = 8
+        ConditionDissatisfy = 8,
+        WaitEnter = 9,
+        InChampion = 10,
+        Finish = 11,
+        DrawFinish = 12,
+        NoInBattle = 13,
+        CompetitionEnd = 14,
     }
 }

@@ -753,7 +753,11 @@ namespace RENLABEX.Game
             Not_Open_Level,
             Not_Open_Time,
             Not_Open_NoBoss,
-            Have_Open
+            Have_Open,
+            BATTLE_ING = 5,
+            REST_ING = 6,
+            BATTLE_FINISH = 7,
+            BATTLE_WAIT = 8,
         }
 
         public class TheHurtRankInfo

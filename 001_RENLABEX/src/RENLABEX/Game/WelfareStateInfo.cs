@@ -211,11 +211,11 @@ namespace RENLABEX.Game
         public void SetTombOrderData(message.STombOrderDataMsg20060 msg20060)
         {
             // Types other than the two known ones leave both passes unchanged.
-            if (msg20060.type == (int) TombOrderType.SUPER_TOMB_ORDER)
+            if (msg20060.type == (int) TombOrderType.SuperTombOrder)
             {
                 mSuperTombOrderInfo = new TombOrderInfo(msg20060);
             }
-            else if(msg20060.type == (int)TombOrderType.TOMB_ORDER)
+            else if(msg20060.type == (int)TombOrderType.TombOrder)
             {
                 mTombOrderInfo = new TombOrderInfo(msg20060);
             }

@@ -13,6 +13,11 @@ namespace RENLABEX.Map
     public enum PathGridNearby
     {
         XP = 0, XN = 1, ZP = 2, ZN = 3, XPZP = 4, XNZP = 5, XPZN = 6, XNZN = 7,
-        Max = 10
+        Max = 10,
+        Top = 11,
+        RightTop = 12,
+        Up = 13,
+        Right_Down = 14,
+        Left_Up = 15,
     }
 }

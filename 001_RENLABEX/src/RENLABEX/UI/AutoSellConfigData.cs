@@ -84,7 +84,7 @@ namespace RENLABEX.Ui
             // Init.
             foreach (E_Quality quality in Enum.GetValues(typeof(E_Quality)))
             {
-                if (quality == E_Quality.E_Quality_Nothing || quality == E_Quality.E_Quality_Max)
+                if (quality == E_Quality.E_Quality_None || quality == E_Quality.E_Quality_Max)
                    continue;
                 m_PickupItemChannel.Add(quality, true);
             }

@@ -1238,6 +1238,10 @@ namespace RENLABEX.Ui
             FullScene = 29,//替换了原来的VEffect组
             Movie = 30,//过场动画
             Loading = 31,//Loading界面
+            E_UIGroup_00001 = 32,
+            NotCross = 33,
+            E_UIGROUP_RANK3 = 34,
+            HeadInfo = 35,
 
         }
 
@@ -1246,6 +1250,17 @@ namespace RENLABEX.Ui
             None,               //没有任何遮罩，好像暂时没有使用到了
             OnlyShieldClick,    //屏蔽点击，背景发黑
             ShieldAndClickClose,//屏蔽点击，触摸屏蔽层关闭自己
+            eBGT_Normal = 3,
+            MainWindow = 4,
+            R_Style_3 = 5,
+            ClickClose = 6,
+            BLACK_CLICK_TRANS = 7,
+            BLACK_CLICK_CLOSE = 8,
+            CloseMode = 9,
+            Color = 10,
+            ClickOffView = 11,
+            Opaque = 12,
+            EXIT = 13,
         }
 
         /// <summary>

@@ -29,7 +29,7 @@ namespace RENLABEX.Ui
             //装备类型 
             if (iItemBaseInfo.aModelData.nRefiningID != 0)
             {
-                if (eRefiningType > E_RefiningType.NONE && eRefiningType < E_RefiningType.GEM)
+                if (eRefiningType > E_RefiningType.E_None && eRefiningType < E_RefiningType.GEM)
                 {
                     RefiningData nRefiningData;
                     if (AData<RefiningData>.Dict.TryGetValue(iItemBaseInfo.aModelData.nRefiningID, out nRefiningData))

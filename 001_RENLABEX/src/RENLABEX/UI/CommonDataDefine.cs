@@ -13,12 +13,20 @@ namespace RENLABEX.Ui
         UPGRADE_UNZIP_ERROR = 4,            //资源解压异常
         REPAIR_UNZIP_ERROR = 5,             //修补解压出错
         REPAIR_FAILED = 6,              //修补超过次数异常
-        RESTART = 7     // 重启更新
+        RESTART = 7,     // 重启更新
+        WRITE_DISK_ERROR = 8,
+        NOT_ENOUGH_SPACE = 9,
+        NETWORK = 10,
+        GET_VERSION_ERROR = 11,
+        UPDATE_ERROR_CODE = 12,
+        MD5_ERROR = 13,
+        UNZIP_ERROR = 14,
     }
     public enum AntiqueAllDoType
     {
         Appraisal = 0,//全部鉴定
         Sell = 1,//全部出售
+        institute = 2,
     }
     public enum AntiqueCollectType
     {
@@ -43,6 +51,11 @@ namespace RENLABEX.Ui
         Texture = 4, //材质
         Style = 5,//风格
         NpcBack = 6,//随机npc
+        ANTIQUE_DEAL_DYNASTY = 7,
+        ANTIQUE_DEAL_TYPE = 8,
+        ANTIQUE_DEAL_CATEGORY = 9,
+        ANTIQUE_DEAL_TEXTURE = 10,
+        ANTIQUE_DEAL_STYLE = 11,
     }
     /// <summary>
     /// Quality starts at 2, so 0 and 1 are unnamed. The colours 2 to 6 match
@@ -65,6 +78,7 @@ namespace RENLABEX.Ui
         None ,                                                                    
         ShowMVP,  //MVP结算
         Advancement, //晋级赛
+        Mvp = 3,
     }
     public enum DungeonState
     {
@@ -72,6 +86,9 @@ namespace RENLABEX.Ui
         On = 1,                                        // 进入阶段
         Off = 2,                                       // 退出阶段
         OnPlayDetails = 3,                          // 经验详情
+        OpenOff = 4,
+        OpenOn = 5,
+        Tips = 6,
     }
     /// <summary>
     /// Only 3 and 4 are named. Other chat-channel numbers are not covered here.
@@ -81,12 +98,16 @@ namespace RENLABEX.Ui
         None = 0,
         World = 3,//世界
         Union = 4,//联盟
+        NoAt = 5,
     }
     public enum EAtRoleType
     {
         Friend=1,//好友菜单
         Union=2,//联盟成员
         Near=3,//附近玩家
+        EFriendRole = 4,
+        EPartnerManRole = 5,
+        EGuildRole = 6,
     }
     public enum EChangeNameType
     {
@@ -120,6 +141,7 @@ namespace RENLABEX.Ui
         Necklace = 6, // 项链
         Ring = 7,     // 戒指
         Amulet = 8,   // 护身符
+        EET_Gloves = 9,
     }
     /// <summary>
     /// Default through SoloBoss take 0 to 8 implicitly. Parkout jumps to 20, leaving 9 to 19 free.
@@ -136,6 +158,15 @@ namespace RENLABEX.Ui
         NewTrial,
         SoloBoss,
         Parkout=20,
+        SINGLE_COIN = 21,
+        Team_COIN = 22,
+        SINGLE_PRACTICE = 23,
+        TEAM_PRACTICE = 24,
+        SINGLE_BOSS = 25,
+        TEAM_BOSS = 26,
+        HFH_BOSS = 27,
+        HFH = 28,
+        EXPLORE_CAVE = 29,
     }
     /// <summary>
     /// Same layout as EEquipType: -1 none, 0 all, colours 1 to 5.
@@ -149,6 +180,25 @@ namespace RENLABEX.Ui
         GreenJewel = 3,     // 绿
         YellowJewel = 4,    // 黄
         PurpleJewel = 5,    // 紫
+        E_Attack = 6,
+        E_Defence = 7,
+        E_Life = 8,
+        E_LifeExtract = 9,
+        E_SolAttack = 10,
+        E_SolDefence = 11,
+        EJT_Gem = 12,
+        EJT_ATK = 13,
+        EJT_HP = 14,
+        EJT_AD = 15,
+        EJT_Speed = 16,
+        EJT_Magic = 17,
+        EJT_MagicDef = 18,
+        Blue = 19,
+        Green = 20,
+        Orange = 21,
+        Purple = 22,
+        Red = 23,
+        Yellow = 24,
     }
     public enum EMyDragonTeamActivitys
     {
@@ -163,6 +213,9 @@ namespace RENLABEX.Ui
         TeamRoleList = 2,
         Sworn = 3,
         TeamPeculiarity = 4,
+        Main = 5,
+        EList = 6,
+        Peculiarity = 7,
     }
     /// <summary>
     /// Same members in the same order as EPosType, so both give Left = 0, Center = 1, Right = 2.
@@ -184,6 +237,10 @@ namespace RENLABEX.Ui
         FirstSuc = 1,
         FirstBoss = 2,
         NewRecord = 3,
+        FirstClearance = 4,
+        eBoss = 5,
+        eFirst = 6,
+        eSpeedTime = 7,
     }
     /// <summary>
     /// Values jump from 2 to 10 for the transferred state.
@@ -194,6 +251,9 @@ namespace RENLABEX.Ui
         EUpgrade = 1,//升级结转
         EFullLevel = 2,//培养已满级
         EFullGrade = 10,//培养已转职
+        UpgradeState = 11,
+        LevelUpState = 12,
+        NotLearned = 13,
     }
     /// <summary>
     /// Implicit values: None = 0, InvitemAll = 1 up to InviteUnionAndFriend = 4. PlatforamStart = 5
@@ -214,28 +274,52 @@ namespace RENLABEX.Ui
 		PlatFormUnionAndFriend,
 		PlatforamEnd,
 		PlatFormNameFind,
+		CHUANTOU = 12,
+		EShowType_TSearch = 13,
+		EShowType_Display = 14,
+		EShowType_TCommon = 15,
+		EShowType_TFriend = 16,
+		EShowType_TUnion = 17,
+		EShowType_YCommon = 18,
+		EShowType_YAll = 19,
+		EShowType_YFriend = 20,
+		EShowType_YUnion = 21,
     }
     public enum ETeamListType
     {
         TeamPlatform = 1,
         TeamNearby = 2,
         MyTeam = 3,
+        ETeamListType_HasTeam = 4,
+        ETeamListType_NotJoin = 5,
+        ThreeState = 6,
+        NormalState = 7,
+        ETeamType = 8,
+        ENear = 9,
+        EMyTeam = 10,
+        E_TeamListType_Near = 11,
+        E_TeamListType_Platform = 12,
     }
     public enum ETeamMatchingType
     {
         None = 0,
         MatchingTeam = 1,//匹配队伍
         CancleMatching = 2,//取消匹配
+        eTMT_Matching = 3,
+        ETMT_CONDITION = 4,
+        ETMT_BROADCAST = 5,
     }
     public enum ETeamTargetOpenType
     {
         ETeamPlatform = 0,
         EMyTeam = 1,//我的队伍
+        EMistchingTeam = 2,
     }
     public enum EUpType
     {
         LevelUp = 1,
         OrderUp = 2,
+        eUpType_Level = 3,
     }
 
     /// <summary>
@@ -258,6 +342,11 @@ namespace RENLABEX.Ui
         Dungeon = 4,//地宫
 
         DragonVein = 5,//龙纹
+        EquipmentRefining = 6,
+        AcupointOpen = 7,
+        Worldrank = 8,
+        Publicchat = 9,
+        VipLevelOpen = 10,
     }
     public enum E_AntiqueAppraisalChnageType
     {
@@ -277,12 +366,24 @@ namespace RENLABEX.Ui
         Taobao,
         Buy,
         Sell,
+        DisplayType = 4,
+        Hot = 5,
+        OrginChangeMarket = 6,
+        BlackMarket = 7,
     }
     public enum E_CheckSkillPlan
     {
         E_CheckPlan_None = 0,
         E_CheckPlan_One = 1,//检查是否是阵容一
         E_CheckPlan_Two = 2,//检查是否是阵容二
+        None = 3,
+        One = 4,
+        Two = 5,
+        E_OriginalityPlan = 6,
+        E_ProgramA = 7,
+        SkillPlanNull = 8,
+        SkillPlanOne = 9,
+        SkillPlanTwo = 10,
     }
     public enum E_CommonTipsType
     {
@@ -290,6 +391,9 @@ namespace RENLABEX.Ui
         Normal = 1,
         Mount = 2,
         Antique = 3,
+        MountPutOn = 4,
+        MaterialAndRecommend = 5,
+        AntiqueCollect = 6,
     }
     public enum E_ConfessionWallTagType
     {
@@ -325,6 +429,32 @@ namespace RENLABEX.Ui
         BeAboutToHalfTime = 18,//即将进入半场
         BroadcastingNumber = 19,//战报
         RaidersLostArk = 20,//10s倒计时
+        NewUnionWarEndBattle = 21,
+        NewUnionWarBeginBattle = 22,
+        eTypeRaidersLostArkCampChange = 23,
+        GuildBoss = 24,
+        Activity = 25,
+        BreachCountDown = 26,
+        TrialCountDown = 27,
+        TeamFBStartCountDown = 28,
+        GetHangCountDown = 29,
+        PkCountDown = 30,
+        TeamFBForceCountDown = 31,
+        GetDestinyCountDown = 32,
+        StroyCountDown = 33,
+        UnionWarShortPrepare = 34,
+        UnionWarShortAssult = 35,
+        UnionWarShortClash = 36,
+        UnionWarShortSenjou = 37,
+        UnionWarShortExtremitySenjou = 38,
+        UnionWarAnimation = 39,
+        UnionWarAnimationAssult = 40,
+        UnionWarAnimationClash = 41,
+        UnionWarAnimationSenjou = 42,
+        UnionWarAnimationExtremitySenjou = 43,
+        MaxContinueTimeCountDown = 44,
+        TrialEffectCountDown = 45,
+        E_AREAPRISON = 46,
     }
     public enum E_CurFightState
     {
@@ -333,6 +463,10 @@ namespace RENLABEX.Ui
         RecommendUpgrate = 2,//建议提升
         MakePersistentEfforts = 3,//再接再厉
         ReachedTheExtreme = 4,//已经巅峰
+        UnHave = 5,
+        HalfHave = 6,
+        LittleHave = 7,
+        Have = 8,
     }
     public enum E_CurTrialState
     {
@@ -340,12 +474,19 @@ namespace RENLABEX.Ui
         Pass = 1,   // 通过
         Current = 2,   // 当前进度
         NotPass = 3,  // 未通过
+        Start = 4,
+        Done = 5,
+        EM_KingDomState_Pass = 6,
+        EM_KingDomState_Enable = 7,
+        EM_KingDomState_NotEnable = 8,
     }
     public enum E_CurrencyTipShowType
     {
         None = 0,
         DefaultPressShow = 1,
         ClickShowTime = 2,
+        Up = 3,
+        E_BubbleType_Block = 4,
     }
     /// <summary>
     /// Numbered from 1, so 0 is unnamed.
@@ -355,25 +496,36 @@ namespace RENLABEX.Ui
         E_Equip = 1,        // 装备
         E_MountPart = 2,    // 坐骑部件
         E_Refining = 3,     // 炼材
-        E_EightDiagramEquip = 4//八卦装备
+        E_EightDiagramEquip = 4,//八卦装备
+        equip = 5,
+        mountPart = 6,
+        refining = 7,
+        EQUIP_AUTO_BAG = 8,
     }
     public enum E_DragonVeinWarningCDType
     {
         None = 0,
         Pre_Battle = 1,//战前 
         Boss = 2,//boss 战
-        End_Battle = 3//战斗结束 
+        End_Battle = 3,//战斗结束 
+        E_DragonVeinWarningCDType_CDDown = 4,
+        DVWCT_BorderEnded = 5,
     }
     public enum E_DungeonRoomType
     {
         None = 0,
         Dungeon = 1,//大
         PersonalDungeon = 2,//小
+        ErrorType = 3,
+        PublicType = 4,
+        PersonType = 5,
     }
     public enum E_EDQianghuaStatus
     {
         ED_Qianghua,//强化
         ED_Xilian,//洗练
+        QiangHua = 2,
+        XiLian = 3,
     }
     public enum E_FashionRaisePart
     {
@@ -395,6 +547,8 @@ namespace RENLABEX.Ui
         TwoWeek = 2,//两周
         ThreeWeek = 3,//三周
         All = 4,//全部
+        Month = 5,
+        AllWeek = 6,
     }
     public enum E_GiftMemberType
     {
@@ -426,6 +580,9 @@ namespace RENLABEX.Ui
         Maintain = 0,  // 维护
         Smooth = 1,    // 畅通
         Full = 2,      // 火爆
+        LoginSuccess = 3,
+        NoConnection = 4,
+        WaitForLogin = 5,
     }
     public enum E_LoginType
     {
@@ -447,12 +604,23 @@ namespace RENLABEX.Ui
         Instance_Enter,
         ResurgenceItem,
         Mount,
+        INSTANCE_FUNC = 11,
+        INSTANCE_TOUCHSCRREN = 12,
+        TAN_SUO_DI_YU = 13,
+        TAN_SUO_NV_WU = 14,
+        TAN_SUO_CHOU_NV = 15,
+        CLICK_INTERACTIVE = 16,
+        EAT_SALT = 17,
+        LPCJ = 18,
+        INSTANCE_PICK_GOOD = 19,
+        SERE_RIVE = 20,
     }
     public enum E_MainWndType
     {
         None,
         Dungeon,//大
         PersonalDungeon,//小
+        Union = 3,
     }
     public enum E_MapUIType
     {
@@ -460,6 +628,9 @@ namespace RENLABEX.Ui
         Npc_List,
         DragonVein,
         DragonVein_ded,
+        E_REBIRTH = 4,
+        E_NPC = 5,
+        E_DRAGON = 6,
     }
     public enum E_NewUnionWarBattleType
     {
@@ -467,6 +638,9 @@ namespace RENLABEX.Ui
         Round = 1,
         Knockout = 2,
         Final = 3,
+        PreBattle = 4,
+        TheBattle = 5,
+        BattleResult = 6,
     }
     public enum E_NewUnionWarRewardType
     {
@@ -474,6 +648,9 @@ namespace RENLABEX.Ui
         Participate = 1,
         Week = 2,
         Month = 3,
+        UnionUpgrade = 4,
+        UnionWar = 5,
+        UnionWeek = 6,
     }
     /// <summary>
     /// Numbered from 1, so a default-initialised field (0) matches no status.
@@ -482,7 +659,11 @@ namespace RENLABEX.Ui
     {
         E_Prepare = 1,//准备
         E_Doing = 2,//进行中
-        E_Pause = 3//暂停
+        E_Pause = 3,//暂停
+        EOK_Start = 4,
+        Idle = 5,
+        OneKeyExploring = 6,
+        OneKeyFinished = 7,
     }
     public enum E_OpenFunctionBtnType
     {
@@ -491,6 +672,10 @@ namespace RENLABEX.Ui
         UpgradeAndDischargeType = 2,//开启强化和卸下
         MosaicType=3,//开始镶嵌
         UpgradeAndMosaicType=4,//开启强化镶嵌
+        BagSoulItem = 5,
+        FightingSoulPosItem = 6,
+        BagSoulWaitWearItem = 7,
+        FightingSoulPosEmptyItem = 8,
     }
     public enum E_OpenTeamType
     {
@@ -499,19 +684,30 @@ namespace RENLABEX.Ui
         Friend = 2,
         Union = 3,
         DragonTeam = 4,
+        E_OpenTeamType_TaskTarget = 5,
+        E_OpenTeamType_InviteFriend = 6,
+        Type_Nearby = 7,
+        Type_Union = 8,
+        Type_DragonTeam = 9,
+        Type_Friend = 10,
+        TeamType_AddFriend = 11,
+        E_STARNEDTEAM_OTHER = 12,
     }
     public enum E_OpenType
     {
         None = 0,//未解锁
         Circulation = 1,//循环赛购买次数入口
         Elimination = 2,//淘汰赛购买次数入口
-        RecordRank=3//战绩排行榜按钮
+        RecordRank=3,//战绩排行榜按钮
+        Rank = 4,
     }
     public enum E_PetSoulBackPackType
     {
         AllType = 0,
         GlobalType= 1,
-        SkillType=2
+        SkillType=2,
+        Global = 3,
+        Skill = 4,
     }
     public enum E_PetSoulFieldGuideType
     {
@@ -524,6 +720,13 @@ namespace RENLABEX.Ui
         None = -1,
         Unassembled = 0,//未组装
         AlreadyAssembled = 1,//已组装
+        ePetSoulHoleOpenType_Open_Lock = 2,
+        ePetSoulHoleOpenType_Install_Wait = 3,
+        ePetSoulHoleOpenType_Error = 4,
+        lockHole = 5,
+        canInlay = 6,
+        sameCamp = 7,
+        LevelOpen = 8,
     }
     /// <summary>
     /// Success and Faild are read from the attacker's side: 1 means the attacker won, 2 means the
@@ -534,7 +737,21 @@ namespace RENLABEX.Ui
         None = 0,
         Success = 1,//攻击方胜利
         Faild = 2,//防守方胜利
-        Deuce = 3
+        Deuce = 3,
+        Win = 4,
+        Lose = 5,
+        Fail = 6,
+        LEFT_WIN = 7,
+        LEFT_LOST = 8,
+        DROW = 9,
+        ER_WinReward = 10,
+        ER_FailReward = 11,
+        Failed = 12,
+        A_WIN = 13,
+        B_WIN = 14,
+        DRAW = 15,
+        Victory = 16,
+        FALSE = 17,
     }
     public enum E_SceneBlack
     {
@@ -543,11 +760,19 @@ namespace RENLABEX.Ui
         BlackOut,
         WhiteIn,
         WhiteOut,
+        E_From0Color = 5,
+        E_To0Color = 6,
+        E_From0White = 7,
+        E_To0White = 8,
     }
     public enum E_SelectLeaderShowState
     {
         Selecting = 0,//选队长中
         SelectDone = 1,//选队长完成
+        SelectCompile = 2,
+        E_Selected = 3,
+        Leader_Notify = 4,
+        Dragon_Battle = 5,
     }
     public enum E_SelectType
     {
@@ -556,6 +781,11 @@ namespace RENLABEX.Ui
         SelectMatchDifficulty = 2,
         SelectQuickMatchDifficulty = 3,
         SelectAdvantureType = 4,
+        Adventure = 5,
+        MatchDifficulty = 6,
+        TeamTarget = 7,
+        GainDifficultyData = 8,
+        AdventureList = 9,
     }
     /// <summary>
     /// Only 2 and 4 are named. 1 and 3 have no member.
@@ -565,18 +795,33 @@ namespace RENLABEX.Ui
         None = 0,        // 无
         CareerTask = 2,  //全职业
         Hexagrams = 4,    // 卦象
+        E_SpecialTaskLead = 5,
+        Essential = 6,
+        GrandTotalTaskA = 7,
+        GrandTotalTaskB = 8,
     }
     public enum E_TipsType
     {
         Success = 0,//成功
         Fail = 1,//失败
         Tips = 2,//面板
+        Description = 3,
+        Succ = 4,
+        SUCCESS_TIPS = 5,
+        FAIL_TIPS = 6,
+        GET_COMMON_TIPS = 7,
     }
     public enum E_TitlePanelType
     {
         Title = 0,  //称号
         HeadFrame = 1,  //头像框
         ChatPop = 2,    //气泡卡
+        AttributeExplain = 3,
+        Equip = 4,
+        Power = 5,
+        eTitlePart = 6,
+        eChatPopPart = 7,
+        eHeadFramePart = 8,
     }
     public enum E_TitleShowType
     {
@@ -591,6 +836,13 @@ namespace RENLABEX.Ui
         None = 0,
         Equip = 1,  //装备
         Release = 2,    //卸下
+        Get = 3,
+        Lose = 4,
+        TITLE_TYPE_DATA = 5,
+        TITLE_TYPE_RANK = 6,
+        TypeNormal = 7,
+        TypeNameNone = 8,
+        USE = 9,
     }
     public enum E_UICopyFrameType
     {
@@ -601,7 +853,11 @@ namespace RENLABEX.Ui
         Dungeon=3,          // 地宫
         Union=4,            // 联盟
         Trial=5,            // 飞升
-        NewTrial=6          // 新的飞升
+        NewTrial=6,          // 新的飞升
+        Instacne = 7,
+        Challenge = 8,
+        Story = 9,
+        ExpFate = 10,
     }
     public enum E_UIUnionFrameType
     {
@@ -614,12 +870,17 @@ namespace RENLABEX.Ui
         None = 0,
         List_State = 1,
         Search_State = 2,
+        E_MemberList = 3,
+        E_SearchList = 4,
     }
     public enum E_UnionListToggle
     {
         None = 0,
         NormalState = 1,
-        InviteState = 2
+        InviteState = 2,
+        Union = 3,
+        Invitation = 4,
+        Mine = 5,
     }
     public enum E_UnionRating
     {
@@ -628,7 +889,12 @@ namespace RENLABEX.Ui
         Rating_A = 2,
         Rating_B = 3,
         Rating_C = 4,
-        Rating_D = 5
+        Rating_D = 5,
+        S = 6,
+        A = 7,
+        B = 8,
+        C = 9,
+        D = 10,
     }
     /// <summary>
     /// The number after the bar in each comment is kept as it stands.
@@ -639,6 +905,9 @@ namespace RENLABEX.Ui
         LeaderSkillCallGather = 1,  // 怪物呼叫聚集数量增加｜3012274017
         LeaderSkillAddAttack = 2,   // 怪物外攻魔攻提升｜3012274020
         LeaderSkillAddBlood = 3,    // 怪物血量提升｜3012274023
+        AttackAdd = 4,
+        AddBlood = 5,
+        CallGather = 6,
     }
     public enum E_UnionWarScoreTipType
     {
@@ -657,12 +926,17 @@ namespace RENLABEX.Ui
     public enum E_WarehouseType
     {
         E_Receive = 0,       // 待领取
-        E_Warehouse = 1         // 仓库
+        E_Warehouse = 1,         // 仓库
+        ReceiveRedBag = 2,
+        StorageRedBag = 3,
     }
     public enum EnumUseType
     {
         EOnce = 0,
         EAll = 1,//当前页面这个类型的全部东西放到一个东西（合成）
+        EOne = 2,
+        Once = 3,
+        All = 4,
     }
     /// <summary>
     /// Implicit values 0 to 5 in declaration order.
@@ -709,11 +983,16 @@ namespace RENLABEX.Ui
         Satisfy = 1,//选中特效
         InDeblocking = 2,//已解锁
         Lock = 3,//锁定
+        Award = 4,
+        Locked = 5,
+        Available = 6,
+        NotReached = 7,
     }
     public enum InstanceMatchType
     {
         Instance,   // 副本
-        Trial       // 飞升
+        Trial,       // 飞升
+        LargeMatch = 2,
     }
     public enum InstanceResultFinishType
     {
@@ -742,7 +1021,10 @@ namespace RENLABEX.Ui
         None = -2,
         Locking = -1, //锁定
         CanUse = 0,  //解锁
-        Used=1//已装备
+        Used=1,//已装备
+        NotUse = 2,
+        Use = 3,
+        HAve = 4,
     }
     public enum MarriageSkillState
     {
@@ -750,6 +1032,8 @@ namespace RENLABEX.Ui
         Locking,//锁定
         CanUse,//可用
         Used,//己装备
+        Have = 4,
+        NotUnLock = 5,
     }
     public enum MedalType
     {
@@ -769,6 +1053,9 @@ namespace RENLABEX.Ui
         Default = 0,//文本
         Button = 1,
         Texture = 2,
+        OPEN_WITH_ITEM_CARD = 3,
+        NORMAL = 4,
+        OPEN_WITH_MONEY_ITEM = 5,
     }
     /// <summary>
     /// After ExpressMeNotify = 30 the members count on implicitly: BothFavorNotify = 31 up to
@@ -820,5 +1107,76 @@ namespace RENLABEX.Ui
         /// Fixed at 38, which is also the next implicit value after SoloWar = 37.
         /// </summary>
         RaidersLostArk = 38,
+        LevelGift = 39,
+        LevelGift1 = 40,
+        LevelGift2 = 41,
+        LevelGift3 = 42,
+        Purchase = 43,
+        Torture = 44,
+        RedDot = 45,
+        Energy = 46,
+        EnergyBuy = 47,
+        ReCharge = 48,
+        ReChargeIdle = 49,
+        PackageMax = 50,
+        CallHelp = 51,
+        ChessRunAround = 52,
+        BrithGift = 53,
+        UnionWarNotice = 54,
+        Union_OccupationWar = 55,
+        RollBroadcast = 56,
+        QuickEnter = 57,
+        Fundation = 58,
+        ChatPop = 59,
+        FateBanish = 60,
+        MAIL = 61,
+        GROUP_JOIN_APPLY = 62,
+        GROUP_JOIN_REQ = 63,
+        FRIEND_ADD = 64,
+        UNION_INV = 65,
+        PET_MARRY = 66,
+        PET_INVITE = 67,
+        ANNOUNCE = 68,
+        FORE_PROPERTY_ZZ = 69,
+        PRODUCTION_GET = 70,
+        HOLIDAY_ALERT = 71,
+        SPRING_ALERT = 72,
+        PPTY_DUN_UPLEVEL = 73,
+        BANQUET_ALERT = 74,
+        GAME_SIGN_ALERT = 75,
+        FORE_PROPERTY_ADVANCE_AGAIN = 76,
+        UNIONST_CAB_INFLUENCE_REDUCE = 77,
+        SAIL_JOB_ADVANCE = 78,
+        TASK_SUMBIT = 79,
+        MYSTICAL = 80,
+        TAKE_AWARD = 81,
+        SHOP_SELL = 82,
+        PRODUCTION_CHANGE = 83,
+        ACTIVITY = 84,
+        LIGHT = 85,
+        READ_NEWS = 86,
+        BUY = 87,
+        TEAM_DECORATION = 88,
+        UNION_DECORATION_FINISH = 89,
+        UNION_DECORATION_STEAL = 90,
+        SELECT_PPT = 91,
+        SECRET_FOND_ALERT = 92,
+        GROUP_DECORATION = 93,
+        PUB_DECORATION = 94,
+        MOMOCARD = 95,
+        APPEARANCE = 96,
+        SAIL_FUNSTATE_LOCK = 97,
+        NEW_NEED = 98,
+        Message = 99,
+        Recover = 100,
+        Email = 101,
+        SocX = 102,
+        Group = 103,
+        Friend = 104,
+        MidAutumnGift = 105,
+        ChessCrossDesert = 106,
+        ChessFameEdifice = 107,
+        RsShop = 108,
+        TaskPunish = 109,
     }
 }

@@ -631,6 +631,7 @@ namespace RENLABEX.Ui
                 Strengthen,
                 Upgrade,
                 WaitTasks,
+                AD = 4,
             }
 
             public enum MSG_CODE

@@ -184,6 +184,7 @@ namespace RENLABEX.Ui
                 Buff,       //buff
                 CallCar,    //坐骑
                 CallMonster,//召唤
+                Use = 4,
             }
             BattleSkillInfo m_aSkillInfo;
             BattleSkillData m_aSkillData;

@@ -31,7 +31,9 @@ namespace RENLABEX.Ui
 			None,
 			Close,
 			Preparation,
-			Open
+			Open,
+			Opened = 4,
+			DEMONTOWERSTATE_PLAYING = 5,
 		}
 
 		public delegate void DelegateRefreshPanel();

@@ -12,6 +12,10 @@ namespace RENLABEX.Ui
     {
         MyApplyList = 0, //我的关注
         PersonAdd,//添加好友
+        ApplpForFriend = 2,
+        AddFriend = 3,
+        Type_AddFriend = 4,
+        Type_ApplyForFriend = 5,
     }
 
     public class UiFriendListLogic : BomberUiLogicBase

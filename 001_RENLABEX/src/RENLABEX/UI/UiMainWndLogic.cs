@@ -1428,6 +1428,7 @@ namespace RENLABEX.Ui{
 				NoDisplay = 0,
 				LevelSeal = 1,
 				PeakSeal = 2,
+				PeakLevelSeal = 3,
 			}
 			public E_SelfSeverLevelViewType ViewType 
 			{
@@ -1578,6 +1579,9 @@ namespace RENLABEX.Ui{
 		public enum E_NoticeType
 		{
 			None = 0,
+			System = 1,
+			Tips = 2,
+			Notice_1 = 3,
 		}
 		
 		struct NoticeHelper

@@ -399,7 +399,7 @@ namespace RENLABEX.Ui
             }
             // Qualities missing from the pickup map default to picked up from Gold upward. This
             // relies on how E_Quality is ordered.
-            return eType >= E_Quality.Gold;//默认值，未配置进的都是红色亮色品级的
+            return eType >= E_Quality.E_Quality_Gold;//默认值，未配置进的都是红色亮色品级的
         }
         #endregion
 

@@ -944,7 +944,9 @@ namespace RENLABEX.Ui
                 None = 0,
                 CannotUse = 1,
                 CanUse = 2,
-                Using = 3
+                Using = 3,
+                Default = 4,
+                BeingUsed = 5,
             }
             public enum E_CustumNotifyType
             {
@@ -958,6 +960,9 @@ namespace RENLABEX.Ui
                 Detials = 1,//详细信息
                 Try = 2,//试戴
                 Polyspirit = 3,//聚灵试戴
+                SoulEquip = 4,
+                CanSee = 5,
+                TryIn = 6,
             }
             PreviewType _previewType = PreviewType.Detials;
             RENLABEX.Game.CAvatar _avatar = new RENLABEX.Game.CAvatar();
@@ -1583,7 +1588,8 @@ namespace RENLABEX.Ui
 
             public enum E_CustomNotify
             {
-                Effect
+                Effect,
+                XilianResult = 1,
             }
 
             CLogicWing.CWingInfo m_aWing = null;
@@ -1744,7 +1750,9 @@ namespace RENLABEX.Ui
             {
                 UnEffect,
                 UnActive,
-                Active
+                Active,
+                UnActived = 3,
+                UpActived = 4,
             }
 
             E_WingActiveState _curActiveState = E_WingActiveState.UnEffect;
@@ -1899,7 +1907,9 @@ namespace RENLABEX.Ui
                 Lianhua,//练化
                 Polyspirit,//聚灵
                 SoulFeather,//魂羽
-                SoulFeatherPart//魂羽部位
+                SoulFeatherPart,//魂羽部位
+                none = 7,
+                soulfeatherpartselect = 8,
             }
             /// <summary>
             /// 翅膀功能状态

@@ -92,7 +92,7 @@ namespace GARDETOR.UI
                 // An item id missing from the item table throws here.
                 var tempItemInfo = AData<ItemBaseData>.Dict[nItemDataId];
 
-                m_allTheRewardInfo[i].SetNomalItemNums(E_WeightOrLevel.E_Weight, CGameMaster.Instance.MoudlePlay.RoleInfo.nWeight, tempItemInfo, nItemPileCount);
+                m_allTheRewardInfo[i].SetNomalItemNums(E_WeightOrLevel.Weight, CGameMaster.Instance.MoudlePlay.RoleInfo.nWeight, tempItemInfo, nItemPileCount);
                 m_allTheRewardInfo[i].AddClickEvent(CGameMaster.Instance.MoudlePlay, UiLogic, null, false);
             }
         }

@@ -104,9 +104,9 @@ namespace RENLABEX.Ui
             switch (eSex)
             { 
             	// Any other sex value yields 0, which callers get as "no icon".
-            	case E_Sex.E_Male:
+            	case E_Sex.E_Sex_Boy:
                     return PublicConstant.theBoyIconSourceID;
-                case E_Sex.E_Female:
+                case E_Sex.E_Sex_Girl:
                     return PublicConstant.theGrilIconSourceID;
                 default:
                     break;
@@ -277,28 +277,28 @@ namespace RENLABEX.Ui
             int nTmpTXT = 0;
             switch (eType)
             {
-                case EEquipType.EET_Weapon:
+                case EEquipType.Weapon:
                     nTmpTXT = PublicConstant.EquipWeapon;
                     break;
-                case EEquipType.EET_Jacket:
+                case EEquipType.Jacket:
                     nTmpTXT = PublicConstant.EquipJacket;
                     break;
-                case EEquipType.EET_Belt:
+                case EEquipType.Belt:
                     nTmpTXT = PublicConstant.EquipBelt;
                     break;
                 case EEquipType.EET_Gloves:
                     nTmpTXT = PublicConstant.EquipGlove;
                     break;
-                case EEquipType.EET_Shoes:
+                case EEquipType.Shoes:
                     nTmpTXT = PublicConstant.EquipShoes;
                     break;
-                case EEquipType.EET_Necklace:
+                case EEquipType.Necklace:
                     nTmpTXT = PublicConstant.EquipNecklace;
                     break;                   
-                case EEquipType.EET_Ring:
+                case EEquipType.Ring:
                     nTmpTXT = PublicConstant.EquipRing;
                     break;
-                case EEquipType.EET_Amulet:
+                case EEquipType.Amulet:
                     nTmpTXT = PublicConstant.EquipAmulet;
                     break;                    
                 // Any type not listed, including a combined or none value, shows the "all

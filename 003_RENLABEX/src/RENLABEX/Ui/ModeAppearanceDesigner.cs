@@ -1503,7 +1503,7 @@ namespace RENLABEX.Ui
                     CommonDesigner.SetObjectVisable(m_objSelectState, true);
                 }
 
-                E_AvatarType eChangeType = E_AvatarType.None;
+                E_AvatarType eChangeType = E_AvatarType.E_AvatarType_None;
                 switch (panel.eModelApperanceType)
                 {
                     case eModelAppearanceType.E_BACKEQUIP:
@@ -1513,7 +1513,7 @@ namespace RENLABEX.Ui
                         eChangeType = E_AvatarType.Fashion;
                         break;
                     case eModelAppearanceType.E_WEAPON:
-                        eChangeType = E_AvatarType.Weapon;
+                        eChangeType = E_AvatarType.E_AvatarType_Weapon;
                         break;
                     case eModelAppearanceType.E_REALBACKWING:
                         eChangeType = E_AvatarType.BackEquip;
@@ -1523,7 +1523,7 @@ namespace RENLABEX.Ui
                         break;
                 }
 
-                if (eChangeType == E_AvatarType.Weapon)
+                if (eChangeType == E_AvatarType.E_AvatarType_Weapon)
                 {
                     PlayAnimator();
                 }
@@ -2023,7 +2023,7 @@ namespace RENLABEX.Ui
                     m_aRoleModel = CTools.LoadPlayerSpriteModel(CTools.E_SpriteModelType.LocalPlayer, self.ModelComponent.Avatar,
                         null,
                         -1,
-                        E_Sex.Girl,
+                        E_Sex.E_Sex_Girl,
                         false);
 
 
@@ -2061,7 +2061,7 @@ namespace RENLABEX.Ui
         {
             if (m_aRoleModel != null)
             {
-                E_AvatarType eChangeType = E_AvatarType.None;
+                E_AvatarType eChangeType = E_AvatarType.E_AvatarType_None;
                 RENLABEX.Data.E_AvatarChangeType eShowType = RENLABEX.Data.E_AvatarChangeType.UnLoad;
                 switch (type)
                 {
@@ -2073,7 +2073,7 @@ namespace RENLABEX.Ui
                         eShowType = m_eFashionShowType;
                         break;
                     case eModelAppearanceType.E_WEAPON:
-                        eChangeType = E_AvatarType.Weapon;
+                        eChangeType = E_AvatarType.E_AvatarType_Weapon;
                         eShowType = m_eWeaponShowType;
                         break;
                     case eModelAppearanceType.E_REALBACKWING:
@@ -2112,7 +2112,7 @@ namespace RENLABEX.Ui
                 }
 
                 // The weapon pose plays at once and again when loading finishes.
-                if (eChangeType == E_AvatarType.Weapon)
+                if (eChangeType == E_AvatarType.E_AvatarType_Weapon)
                 {
                     PlayAnimator();
                 }

@@ -288,10 +288,10 @@ namespace RENLABEX.Ui
             int nIconId = 0;
             switch (eSex)
             {
-                case E_Sex.Man:
+                case E_Sex.E_Sex_Boy:
                     nIconId = 91202386;
                     break;
-                case E_Sex.Woman:
+                case E_Sex.E_Sex_Girl:
                     nIconId = 91202387;
                     break;
                 default:
@@ -334,7 +334,7 @@ namespace RENLABEX.Ui
                     // clamp happens before the offset is computed.
                     if ((int)eQuality >= (int)E_Quality.Bian)
                     {
-                        eQuality = E_Quality.Red;
+                        eQuality = E_Quality.E_Quality_Red;
                     }
                     action.Invoke(91203383);
                     break;
@@ -344,31 +344,31 @@ namespace RENLABEX.Ui
                     float gb_r = 0, gb_g = 0, gb_b = 0;
                     switch (eQuality)
                     {
-                        case E_Quality.Green:
+                        case E_Quality.E_Quality_Green:
                             SetIcon(icon, 91203387);
                             gb_r = 92;
                             gb_g = 160;
                             gb_b = 80;
                             break;
-                        case E_Quality.Blue:
+                        case E_Quality.E_Quality_Blue:
                             SetIcon(icon, 91203387);
                             gb_r = 75;
                             gb_g = 132;
                             gb_b = 209;
                             break;
-                        case E_Quality.Purple:
+                        case E_Quality.E_Quality_Purple:
                             SetIcon(icon, 91203387);
                             gb_r = 163;
                             gb_g = 75;
                             gb_b = 209;
                             break;
-                        case E_Quality.Orange:
+                        case E_Quality.E_Quality_Orange:
                             SetIcon(icon, 91203387);
                             gb_r = 244;
                             gb_g = 134;
                             gb_b = 45;
                             break;
-                        case E_Quality.Red:
+                        case E_Quality.E_Quality_Red:
                             SetIcon(icon, 91203387);
                             gb_r = 255;
                             gb_g = 27;
@@ -532,7 +532,7 @@ namespace RENLABEX.Ui
                     break;
                 case EItemType.Close:
                     break;
-                case EItemType.Weapon:
+                case EItemType.EItemType_WEAPON:
                     break;
                 case EItemType.WeaponStone:
                     break;

@@ -353,7 +353,7 @@ namespace RENLABEX.Ui
                                         }
                                         else
                                         {
-                                            if (aActivityInfo.ButtonJumpType.ActivityState == RENLABEX.Game.E_ActivityState.E_End)
+                                            if (aActivityInfo.ButtonJumpType.ActivityState == RENLABEX.Game.E_ActivityState.End)
                                             {
                                                 if (m_traFinishRoot != null)
                                                     m_traFinishRoot.gameObject.SetActive(true);
@@ -455,7 +455,7 @@ namespace RENLABEX.Ui
                                     }
                                 }
                             }
-                            else if (aActivityInfo.ButtonJumpType.ActivityState == RENLABEX.Game.E_ActivityState.E_End)
+                            else if (aActivityInfo.ButtonJumpType.ActivityState == RENLABEX.Game.E_ActivityState.End)
                             {
                                 if (m_traFinishRoot != null)
                                     m_traFinishRoot.gameObject.SetActive(true);
@@ -563,7 +563,7 @@ namespace RENLABEX.Ui
         {
             if (m_aActivity.ButtonJumpType != null)
             {
-                if (m_aActivity.ButtonJumpType.ActivityState == RENLABEX.Game.E_ActivityState.E_End)
+                if (m_aActivity.ButtonJumpType.ActivityState == RENLABEX.Game.E_ActivityState.End)
                 {
                     return;
                 }

@@ -1556,7 +1556,7 @@ namespace RENLABEX.Ui
             switch (aItemInfo.GetItemType())
             {
                 case ItemType.Equip:
-                case ItemType.MountEquip:
+                case ItemType.MOUNT_EQUIP:
                     nTxt = 90091179;
                     break;
                 case ItemType.Fabao:
@@ -1567,13 +1567,13 @@ namespace RENLABEX.Ui
 
             switch ((E_Quality)aItemInfo.aModelData.quality)
             {
-                case E_Quality.GOLD:
+                case E_Quality.E_Quality_Gold:
                     nLanguageTxt = 90090396;
                     break;
                 case E_Quality.COLOR:
                     nLanguageTxt = 90090397;
                     break;
-                case E_Quality.RED:
+                case E_Quality.E_Quality_Red:
                     nLanguageTxt = 90090398;
                     break;
                 case E_Quality.GODRED01:

@@ -207,7 +207,7 @@ namespace RENLABEX.Ui
         {
             int probability = UIPetDispatchUtils.GetProbability(m_UILogic.CurrentDispatchVO, m_UILogic.MainLogic.CurrentChoosedPetArr);
             // Exactly 100 or more shows green, anything below shows orange.
-            E_Quality quality = (probability >= 100) ? E_Quality.Green : E_Quality.Orange;
+            E_Quality quality = (probability >= 100) ? E_Quality.E_Quality_Green : E_Quality.E_Quality_Orange;
             this.m_successRateLabel.text = TxtData.GetItemNameFormatedByQuality((int)quality, CTools.GetTextByStrID(90171472, probability));
         }
 

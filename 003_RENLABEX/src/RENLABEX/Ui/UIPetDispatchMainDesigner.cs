@@ -241,7 +241,7 @@ namespace RENLABEX.Ui
         void UpdateProbability()
         {
             int probability = UIPetDispatchUtils.GetProbability(m_UILogic.CurrentDispatchVO, m_UILogic.CurrentChoosedPetArr);
-            E_Quality quality = (probability >= 100) ? E_Quality.Green : E_Quality.Orange;
+            E_Quality quality = (probability >= 100) ? E_Quality.E_Quality_Green : E_Quality.E_Quality_Orange;
             // Above 100 the text also shows the surplus, e.g. 130 shows 130 with an extra 30.
             string strProbability = probability > 100 ? CTools.GetTextByStrID(90172883,
                 probability, probability - 100) : CTools.GetTextByStrID(90171472, probability);

@@ -159,7 +159,7 @@ namespace RENLABEX.Ui
                 if (drop != null && !drop.SelfCouldSee)
                     return false;
             }
-            else if (sprite.SpriteType == CSprite.ESpriteType.NPC)
+            else if (sprite.SpriteType == CSprite.ESpriteType.Npc)
             {
                 CNpcSprite nps = sprite as CNpcSprite;
                 if (nps != null && nps.TemplateData != null)
@@ -189,7 +189,7 @@ namespace RENLABEX.Ui
                 if (drop != null && !drop.SelfCouldSee)
                     return false;
             }
-            else if (m_aTargetSprite.SpriteType == CSprite.ESpriteType.NPC)
+            else if (m_aTargetSprite.SpriteType == CSprite.ESpriteType.Npc)
             {
                 CNpcSprite nps = m_aTargetSprite as CNpcSprite;
                 if (nps != null && nps.TemplateData != null)

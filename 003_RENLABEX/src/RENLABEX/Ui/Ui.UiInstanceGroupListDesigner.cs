@@ -392,7 +392,7 @@ namespace RENLABEX.Ui
         /* 刷开始匹配状态 */
         private void RefreshInstanceMatchState() {
             // The label shows the role's Physical value over the fight property value read here.
-            int nCurPhysical = (int)m_iUiLogic.MoudlePlay.World.Self.MechPropertyFight[CPropertyFightMechanism.TPropertyType.TPropertyType_Physical];
+            int nCurPhysical = (int)m_iUiLogic.MoudlePlay.World.Self.MechPropertyFight[CPropertyFightMechanism.TPropertyType.E_Physical];
             if (null != m_aPlayerPhysical) {
                 m_aPlayerPhysical.text = m_iUiLogic.MoudlePlay.RoleInfo.Physical + "/" + nCurPhysical;
             }

@@ -214,7 +214,7 @@ namespace RENLABEX.Ui
 
             // The cost of a star level is used outside the advance operation. During advance, a
             // positive grade on the star level overrides the current advance data.
-            if (Logic16Word.Cur16WordFengshuiInfo.OpType != E16WordOPType.advance)
+            if (Logic16Word.Cur16WordFengshuiInfo.OpType != E16WordOPType.Advance)
             {
                 Logic16Word.GetCostMoneyValue(Logic16Word.Cur16WordFengshuiInfo.StarLevel, ref coinType, ref theNeedMoneyValue, ref isEnough);
             }

@@ -229,7 +229,7 @@ public class UiActivityTipDesigner : NGUIDesignerBase
                 CTaskInfo aInfo = m_iUiLogic.MoudlePlay.LogicTask.GetTaskInfoById(m_aActivity.aActiveData.join_close_jump);
                 if (aInfo != null)
                 {
-                    if (aInfo.eStatus == E_TaskStatus.Available || aInfo.eStatus == E_TaskStatus.Complete)
+                    if (aInfo.eStatus == E_TaskStatus.Available || aInfo.eStatus == E_TaskStatus.E_TaskStatus_Complete)
                     {
                         m_iUiLogic.MoudlePlay.LogicTask.DoTask(aInfo);
                         m_iUiLogic.CloseTipAndParent();

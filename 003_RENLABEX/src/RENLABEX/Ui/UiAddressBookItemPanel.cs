@@ -204,7 +204,7 @@ namespace RENLABEX.Ui
 
         public System.Action<CConsignerInfo, CLogicSocial.E_FriendType, Vector3> EventConsignerPopupMenuList;
 
-        private CLogicSocial.E_FriendType m_eFriendType = CLogicSocial.E_FriendType.E_None;
+        private CLogicSocial.E_FriendType m_eFriendType = CLogicSocial.E_FriendType.None;
 
         /// <summary>
         /// Decides which of FriendInfo or ConsignerInfo is current; the other may still hold an
@@ -382,7 +382,7 @@ namespace RENLABEX.Ui
                 }
 
                 // 普通好友关系相关。
-                if (this.m_eFriendType == CLogicSocial.E_FriendType.E_FriendList)
+                if (this.m_eFriendType == CLogicSocial.E_FriendType.FriendList)
                 {
                     // When favor is at the top level the current and next relationships have the
                     // same level, and the bar is shown full instead of dividing by their zero gap.
@@ -627,7 +627,7 @@ namespace RENLABEX.Ui
                     bIsMaxLevel = npcData.aRelationshipGroup.IsMaxLevel(this.m_aConsignerInfo.nFriendPoint);
                 }
             }
-            else if (this.m_eFriendType == CLogicSocial.E_FriendType.E_FriendList)
+            else if (this.m_eFriendType == CLogicSocial.E_FriendType.FriendList)
             {
                 bIsMaxLevel = Data.GameConfigData.Get().aRelationshipGroup.IsMaxLevel(this.m_aFriendInfo.nFavor);
             }
@@ -645,7 +645,7 @@ namespace RENLABEX.Ui
             }
 
             if (this.m_eFriendType == CLogicSocial.E_FriendType.E_Trustee
-                || this.m_eFriendType == CLogicSocial.E_FriendType.E_FriendList)
+                || this.m_eFriendType == CLogicSocial.E_FriendType.FriendList)
             {
                 if (this.m_objAmityFriend != null)
                 {
@@ -673,7 +673,7 @@ namespace RENLABEX.Ui
             if (this.m_uiButtonClose != null)
             {
                 // The close button is shown only for friend requests.
-                if (this.m_eFriendType == CLogicSocial.E_FriendType.E_Apply)
+                if (this.m_eFriendType == CLogicSocial.E_FriendType.Apply)
                 {
                     this.m_uiButtonClose.gameObject.SetActive(true);
                 }
@@ -776,7 +776,7 @@ namespace RENLABEX.Ui
                     }
                 }
             }
-            else if (this.m_eFriendType == CLogicSocial.E_FriendType.E_FriendList)
+            else if (this.m_eFriendType == CLogicSocial.E_FriendType.FriendList)
             {
                 currentRelationship = Data.GameConfigData.Get().aRelationshipGroup.GetCurrentRelationship(
                     this.m_aFriendInfo.nFavor);
@@ -808,7 +808,7 @@ namespace RENLABEX.Ui
                     strButtonText = CTools.GetTextByStrID(90091200);
                     break;
                 }
-                case CLogicSocial.E_FriendType.E_FriendList:
+                case CLogicSocial.E_FriendType.FriendList:
                 {
                     strButtonText = CTools.GetTextByStrID(90090560);
                     break;
@@ -818,7 +818,7 @@ namespace RENLABEX.Ui
                     strButtonText = CTools.GetTextByStrID(90091202);
                     break;
                 }
-                case CLogicSocial.E_FriendType.E_Apply:
+                case CLogicSocial.E_FriendType.Apply:
                 {
                     strButtonText = CTools.GetTextByStrID(90091203);
                     break;

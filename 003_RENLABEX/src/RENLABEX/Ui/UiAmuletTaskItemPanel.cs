@@ -91,7 +91,7 @@ namespace RENLABEX.Ui
         /// The id and state from the last Setup, kept to spot a claim between two updates.
         /// </summary>
         private int m_nTasjId = 0;
-        private AmuletTaskState m_eTaskState = AmuletTaskState.none;
+        private AmuletTaskState m_eTaskState = AmuletTaskState.None;
 
         #endregion
 
@@ -110,7 +110,7 @@ namespace RENLABEX.Ui
         {
             // Cleared so a reused row never plays the claim effect by matching the previous task.
             m_nTasjId = 0;
-            m_eTaskState = AmuletTaskState.none;
+            m_eTaskState = AmuletTaskState.None;
             // Stops any pending delayed Setup so it cannot run on a released row.
             TimeCallBack.StopAllSelf(this);
 

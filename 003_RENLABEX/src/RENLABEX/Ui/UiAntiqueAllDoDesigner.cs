@@ -234,7 +234,7 @@ namespace RENLABEX.Ui
                     SetDefaultToggle(E_Quality.E_UNPARALLELED);
                     SetDefaultToggle(E_Quality.E_TREASURE);
                     break;
-                case AntiqueAllDoType.sell:
+                case AntiqueAllDoType.Sell:
                     SetDefaultToggle(E_Quality.E_PERFECT);
                     SetDefaultToggle(E_Quality.E_SPLENDID);
                     break;
@@ -245,7 +245,7 @@ namespace RENLABEX.Ui
         {
             // Appraisal-state filters apply only to selling; each starts on only when its
             // parameter equals IsIdentify.
-            if (m_aUiLogic.AllDoType == AntiqueAllDoType.sell && m_uiToggleAndPara != null)
+            if (m_aUiLogic.AllDoType == AntiqueAllDoType.Sell && m_uiToggleAndPara != null)
             {
                 var toggleCount = m_uiToggleAndPara.Count;
                 for (int i = 0; i < toggleCount; i++)
@@ -307,7 +307,7 @@ namespace RENLABEX.Ui
             // operations stays null when not selling, which tells the logic not to filter by
             // appraisal state.
             List<int> operations = null;
-            if (m_aUiLogic.AllDoType == AntiqueAllDoType.sell && m_uiToggleAndPara != null)
+            if (m_aUiLogic.AllDoType == AntiqueAllDoType.Sell && m_uiToggleAndPara != null)
             {
                 operations = new List<int>();
                 for (int i = 0; i < m_uiToggleAndPara.Count; i++)

@@ -225,7 +225,7 @@ namespace RENLABEX.Ui
                     CommonDesigner.SetObjectVisable(m_uiDissatisfyUseSwitch, false);
                     return;
                 }
-                else if (aItemInfo.GetItemType() == ItemType.ITEM_TYPE_ANTIQUE)
+                else if (aItemInfo.GetItemType() == ItemType.Item_Type_Antique)
                 {
                     CAntiqueItemInfo aaitem = aItemInfo as CAntiqueItemInfo;
 

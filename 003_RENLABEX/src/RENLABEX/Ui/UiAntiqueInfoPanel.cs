@@ -268,7 +268,7 @@ namespace RENLABEX.Ui
 					    // languages put it in front of both ends.
 					    if (visibleInfo.m_nFakeMinYears.year_int < 0)
 					    {
-                            if (CGameMaster.Instance.CurLanguage == E_Language.EL_English)
+                            if (CGameMaster.Instance.CurLanguage == E_Language.E_English)
                             {
                                 strBegin = Mathf.Abs(visibleInfo.m_nFakeMinYears.year_int).ToString();
                             }
@@ -285,7 +285,7 @@ namespace RENLABEX.Ui
 
 					    if (visibleInfo.m_nFakeMaxYears.year_int < 0)
 					    {
-                            if (CGameMaster.Instance.CurLanguage == E_Language.EL_English)
+                            if (CGameMaster.Instance.CurLanguage == E_Language.E_English)
                             {
                                 strEnd = Mathf.Abs(visibleInfo.m_nFakeMaxYears.year_int) + " " + CTools.GetTextByStrID(90091355);
                             }
@@ -318,7 +318,7 @@ namespace RENLABEX.Ui
 				    {
 					    if (visibleInfo.m_nMinYears.year_int < 0)
 					    {
-                            if (CGameMaster.Instance.CurLanguage == E_Language.EL_English)
+                            if (CGameMaster.Instance.CurLanguage == E_Language.E_English)
                             {
                                 strBegin = Mathf.Abs(visibleInfo.m_nMinYears.year_int).ToString();
                             }
@@ -334,7 +334,7 @@ namespace RENLABEX.Ui
 
 					    if (visibleInfo.m_nMaxYears.year_int < 0)
 					    {
-                            if (CGameMaster.Instance.CurLanguage == E_Language.EL_English)
+                            if (CGameMaster.Instance.CurLanguage == E_Language.E_English)
                             {
                                 strEnd = Mathf.Abs(visibleInfo.m_nMaxYears.year_int) + " " + CTools.GetTextByStrID(90091355);
                             }

@@ -723,7 +723,7 @@ namespace RENLABEX.Ui
                     if (AData<FashionData>.Dict.TryGetValue(LoginMoudle.theCurSelectcAvatar.aBody.m_nAcatarID, out theFdata))
                     {
                         int Outlookid = 0;
-                        if (CGameMaster.Instance.MoudleLogin.theLoginCacheInfo.theCurSex == E_Sex.Male)
+                        if (CGameMaster.Instance.MoudleLogin.theLoginCacheInfo.theCurSex == E_Sex.E_Sex_Boy)
                         {
                             Outlookid = theFdata.outlook_param[0];
                         }
@@ -842,7 +842,7 @@ namespace RENLABEX.Ui
                     int Outlookid = 0;
                     // outlook_param holds the male appearance at index 0 and the female one at
                     // index 1; the same rule is used in InitTheModel.
-                    if (CGameMaster.Instance.MoudleLogin.theLoginCacheInfo.theCurSex == E_Sex.Male)
+                    if (CGameMaster.Instance.MoudleLogin.theLoginCacheInfo.theCurSex == E_Sex.E_Sex_Boy)
                     {
                         Outlookid = (theCurFashionData.outlook_param[0]);
                     }

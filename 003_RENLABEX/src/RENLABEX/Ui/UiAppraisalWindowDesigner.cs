@@ -1337,7 +1337,7 @@ namespace RENLABEX.Ui
                         // separator text, then "200 " and the text.
                         if (visibleInfo.m_nFakeMinYears.year_int < 0)
                         {
-                            if (CGameMaster.Instance.CurLanguage == E_Language.english)
+                            if (CGameMaster.Instance.CurLanguage == E_Language.E_English)
                             {
                                 StrMinYear = System.Math.Abs(visibleInfo.m_nFakeMinYears.year_int).ToString();
                             }
@@ -1352,7 +1352,7 @@ namespace RENLABEX.Ui
                         }
                         if (visibleInfo.m_nFakeMaxYears.year_int < 0)
                         {
-                            if (CGameMaster.Instance.CurLanguage == E_Language.english)
+                            if (CGameMaster.Instance.CurLanguage == E_Language.E_English)
                             {
                                 StrMaxYear = System.Math.Abs(visibleInfo.m_nFakeMaxYears.year_int) + " " + CTools.GetTextByStrID(90091355);
                             }
@@ -1375,7 +1375,7 @@ namespace RENLABEX.Ui
                     {
                         if (visibleInfo.m_nMinYears.year_int < 0)
                         {
-                            if (CGameMaster.Instance.CurLanguage == E_Language.english)
+                            if (CGameMaster.Instance.CurLanguage == E_Language.E_English)
                             {
                                 StrMinYear = System.Math.Abs(visibleInfo.m_nMinYears.year_int).ToString();
                             }
@@ -1391,7 +1391,7 @@ namespace RENLABEX.Ui
                         }
                         if (visibleInfo.m_nMaxYears.year_int < 0)
                         {
-                            if(CGameMaster.Instance.CurLanguage == E_Language.english)
+                            if(CGameMaster.Instance.CurLanguage == E_Language.E_English)
                             {
                                 StrMaxYear = System.Math.Abs(visibleInfo.m_nMaxYears.year_int) + " " + CTools.GetTextByStrID(90091355);
                             }
@@ -2099,7 +2099,7 @@ namespace RENLABEX.Ui
                                     {
                                         if (visibleInfo.m_nFakeMinYears.year_int < 0)
                                         {
-                                            if (CGameMaster.Instance.CurLanguage == E_Language.english)
+                                            if (CGameMaster.Instance.CurLanguage == E_Language.E_English)
                                             {
                                                 StrMinYear = System.Math.Abs(visibleInfo.m_nFakeMinYears.year_int).ToString();
                                             }
@@ -2119,7 +2119,7 @@ namespace RENLABEX.Ui
                                     {
                                         if (visibleInfo.m_nFakeMaxYears.year_int < 0)
                                         {
-                                            if (CGameMaster.Instance.CurLanguage == E_Language.english)
+                                            if (CGameMaster.Instance.CurLanguage == E_Language.E_English)
                                             {
                                                 StrMaxYear = System.Math.Abs(visibleInfo.m_nFakeMaxYears.year_int) + " " + CTools.GetTextByStrID(90091355);
                                             }
@@ -2150,7 +2150,7 @@ namespace RENLABEX.Ui
                                     {
                                         if (visibleInfo.m_nMinYears.year_int < 0)
                                         {
-                                            if (CGameMaster.Instance.CurLanguage == E_Language.english)
+                                            if (CGameMaster.Instance.CurLanguage == E_Language.E_English)
                                             {
                                                 StrMinYear = System.Math.Abs(visibleInfo.m_nMinYears.year_int).ToString();
                                             }
@@ -2167,7 +2167,7 @@ namespace RENLABEX.Ui
 
                                         if (visibleInfo.m_nMaxYears.year_int < 0)
                                         {
-                                            if (CGameMaster.Instance.CurLanguage == E_Language.english)
+                                            if (CGameMaster.Instance.CurLanguage == E_Language.E_English)
                                             {
                                                 StrMaxYear = System.Math.Abs(visibleInfo.m_nMaxYears.year_int) + " " + CTools.GetTextByStrID(90091355);
                                             }

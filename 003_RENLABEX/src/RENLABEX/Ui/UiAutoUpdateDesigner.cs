@@ -423,7 +423,7 @@ namespace RENLABEX.Ui
                 // The stored type is passed on first and reset to NONE afterwards; swapping these
                 // two lines would always send NONE.
                 m_iUiLogic.Retry(m_eErrorType);
-                m_eErrorType = AUTO_UPDATE_ERROR_TYPE.NONE;
+                m_eErrorType = AUTO_UPDATE_ERROR_TYPE.None;
                 if (m_objErrorWindow != null)
                 {
                     CTools.SetActive(m_objErrorWindow, false);

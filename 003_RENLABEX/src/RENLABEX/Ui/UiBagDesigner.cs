@@ -1136,7 +1136,7 @@ namespace RENLABEX.Ui
                             m_bagLogic.MoudlePlay.ShowNotice(90091162);
                             return;
                         }
-                        if(aInfo.eAuthenticateType != AuthenticateType.Authenticated)
+                        if(aInfo.eAuthenticateType != AuthenticateType.EAuthenticateType_Authenticated)
                         {
                             m_bagLogic.MoudlePlay.ShowNotice(90091239);
                             return;

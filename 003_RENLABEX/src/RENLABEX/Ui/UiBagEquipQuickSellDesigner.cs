@@ -96,7 +96,7 @@ namespace RENLABEX.Ui
             {
                 // On every show, gray and green start checked and all other qualities unchecked,
                 // so earlier picks are not kept between openings.
-                if (m_arrQualityToggle[i].m_uiQuality == E_Quality.GRAY || m_arrQualityToggle[i].m_uiQuality == E_Quality.GREEN)
+                if (m_arrQualityToggle[i].m_uiQuality == E_Quality.GRAY || m_arrQualityToggle[i].m_uiQuality == E_Quality.E_Quality_Green)
                 {
                     m_arrQualityToggle[i].m_aQualityToggle.Set(true);
                 }

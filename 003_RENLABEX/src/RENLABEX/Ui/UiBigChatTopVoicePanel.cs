@@ -136,7 +136,7 @@ namespace RENLABEX.Ui
                     CGameMaster.Instance.MoudlePlay.SocialLogic.JoinCurrUnionRoom();
                 }
             }
-            else if (eCurrChatType == E_ChannelShowType.E_ChannelShowType_Team)
+            else if (eCurrChatType == E_ChannelShowType.Team)
             {
                 if (roomType != CLogicSocial.E_RoomType.E_RoomType_Team)
                 {
@@ -247,7 +247,7 @@ namespace RENLABEX.Ui
             
             // && binds tighter than ||, so this reads as (team channel and team room) or (guild
             // channel and guild room).
-            if (eCurrChatType == E_ChannelShowType.E_ChannelShowType_Team
+            if (eCurrChatType == E_ChannelShowType.Team
                 && roomType == CLogicSocial.E_RoomType.E_RoomType_Team
                 || eCurrChatType == E_ChannelShowType.E_ChannelShowType_Union
                 && roomType == CLogicSocial.E_RoomType.E_RoomType_Union)
@@ -282,7 +282,7 @@ namespace RENLABEX.Ui
         {
             eCurrChatType = eChannelType;
 
-            if (eCurrChatType == E_ChannelShowType.E_ChannelShowType_World)
+            if (eCurrChatType == E_ChannelShowType.World)
             {
                 //显示一段防沉迷
                 m_logic = UiLogic as UiChatMainLogic;
@@ -340,7 +340,7 @@ namespace RENLABEX.Ui
         {
             eCurrChatType = eChannelType;
             if (eCurrChatType != E_ChannelShowType.E_ChannelShowType_Union
-                && eCurrChatType != E_ChannelShowType.E_ChannelShowType_Team)
+                && eCurrChatType != E_ChannelShowType.Team)
             {
                 Deactive(gameObject);
                 return;
@@ -441,7 +441,7 @@ namespace RENLABEX.Ui
                     }
                 }
             }
-            else if (eCurrChatType == E_ChannelShowType.E_ChannelShowType_Team)
+            else if (eCurrChatType == E_ChannelShowType.Team)
             {
                 Active(micBtn.gameObject);
                 if (roomType == CLogicSocial.E_RoomType.E_RoomType_Team)

@@ -187,7 +187,7 @@ namespace RENLABEX.Ui
 
             if (UiLogic != null)
             {
-                m_iLogic.ChangeUiStage(E_BingYongUIStage.BingYongList);
+                m_iLogic.ChangeUiStage(E_BingYongUIStage.E_BingYongList);
             }
 
             ShowPanel();
@@ -214,7 +214,7 @@ namespace RENLABEX.Ui
             {
                 if (null != m_UiBingYongTrainPanel && m_iLogic != null)
                 {
-                    m_iLogic.ChangeUiStage(E_BingYongUIStage.BingYongTrain);
+                    m_iLogic.ChangeUiStage(E_BingYongUIStage.E_BingYongTrain);
                 }
 
                 if (null != m_uiUiBingYongGSPanel)
@@ -239,7 +239,7 @@ namespace RENLABEX.Ui
 
                 if (null != m_UiBingYongTrainPanel && m_iLogic != null)
                 {
-                    m_iLogic.ChangeUiStage(E_BingYongUIStage.BingYongList);
+                    m_iLogic.ChangeUiStage(E_BingYongUIStage.E_BingYongList);
                 }
 
                 if (null != m_uiUiBingYongGSPanel)
@@ -280,13 +280,13 @@ namespace RENLABEX.Ui
                 case E_BingYongUIStage.None:
                     return null;
 
-                case E_BingYongUIStage.BingYongList:
+                case E_BingYongUIStage.E_BingYongList:
                     return m_iBingYongListPanel;
 
-                case E_BingYongUIStage.BingYongTrain:
+                case E_BingYongUIStage.E_BingYongTrain:
                     return m_UiBingYongTrainPanel;
 
-                case E_BingYongUIStage.BingYongEquip:
+                case E_BingYongUIStage.E_BingYongEquip:
                     return m_iBingYongEquipPanel;
             }
 
@@ -309,31 +309,31 @@ namespace RENLABEX.Ui
             }
 
             // Equip replaces the list, so the list panel also leaves alongside the previous panel.
-            if (E_BingYongUIStage.BingYongEquip == eUiStage)
+            if (E_BingYongUIStage.E_BingYongEquip == eUiStage)
             {
-                var listPanel = GetPanelByUiStage(E_BingYongUIStage.BingYongList);
+                var listPanel = GetPanelByUiStage(E_BingYongUIStage.E_BingYongList);
                 if (null != listPanel)
                 {
                     listPanel.OnChangedUiStageLeave(eUiStage);
                 }
             }
-            else if (E_BingYongUIStage.BingYongTrain == eUiStage)
+            else if (E_BingYongUIStage.E_BingYongTrain == eUiStage)
             {
-                var listPanel = GetPanelByUiStage(E_BingYongUIStage.BingYongList);
+                var listPanel = GetPanelByUiStage(E_BingYongUIStage.E_BingYongList);
                 if (null != listPanel)
                 {
                     listPanel.OnChangedUiStageEnter(eUiStage);
                 }
 
-                var equipPanel = GetPanelByUiStage(E_BingYongUIStage.BingYongEquip);
+                var equipPanel = GetPanelByUiStage(E_BingYongUIStage.E_BingYongEquip);
                 if (previewPanel == equipPanel && equipPanel != null)
                 {
                     equipPanel.OnChangedUiStageLeave(eUiStage);
                 }
             }
-            else if (E_BingYongUIStage.BingYongList == eUiStage)
+            else if (E_BingYongUIStage.E_BingYongList == eUiStage)
             {
-                var trainPanel = GetPanelByUiStage(E_BingYongUIStage.BingYongTrain);
+                var trainPanel = GetPanelByUiStage(E_BingYongUIStage.E_BingYongTrain);
                 // Going back to the list closes the train panel only when train was the previous
                 // stage.
                 if (previewPanel == trainPanel)

@@ -141,7 +141,7 @@ namespace RENLABEX.Ui
                 CommonDesigner.SetObjectVisable(m_uiEquipBreakThroughLevel, false);
                 // Hidden first for every item, so only equipment with a level above zero shows it,
                 // e.g. level 3 shows "+3".
-                if (aItem.GetItemType() == ItemType.EItemType_Equip)
+                if (aItem.GetItemType() == ItemType.Equip)
                 {
                     CEquipItemInfo iEquip = aItem as CEquipItemInfo;
 

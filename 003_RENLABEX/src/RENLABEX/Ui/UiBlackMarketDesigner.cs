@@ -74,7 +74,7 @@ namespace RENLABEX.Ui
 
             if (m_aBuyModle != null)
             {
-                m_aBuyModle.Init(m_iLogic, E_BlackMarketType.BlackMarketType_Buy);
+                m_aBuyModle.Init(m_iLogic, E_BlackMarketType.Buy);
             }
 
             if (m_aSellMoudle != null)
@@ -85,7 +85,7 @@ namespace RENLABEX.Ui
 
             if (m_aTaobaoModle != null)
             {
-                m_aTaobaoModle.Init(m_iLogic, E_BlackMarketType.BlackMarketType_Taobao);
+                m_aTaobaoModle.Init(m_iLogic, E_BlackMarketType.Taobao);
             }
 
             if (m_aSellToggle != null)
@@ -115,11 +115,11 @@ namespace RENLABEX.Ui
 
             UIToggle tog = null;
 
-            if (m_iLogic.m_eBlackMarketType == E_BlackMarketType.BlackMarketType_Sell)
+            if (m_iLogic.m_eBlackMarketType == E_BlackMarketType.Sell)
             {
                 tog = m_aSellToggle;
             }
-            else if (m_iLogic.m_eBlackMarketType == E_BlackMarketType.BlackMarketType_Taobao)
+            else if (m_iLogic.m_eBlackMarketType == E_BlackMarketType.Taobao)
             {
                 tog = m_aTaoBaoToggle;
             }
@@ -149,17 +149,17 @@ namespace RENLABEX.Ui
                 }
 
                 // 做点击某个物品的操作
-                if (m_iLogic.m_eBlackMarketType == E_BlackMarketType.BlackMarketType_Buy &&
+                if (m_iLogic.m_eBlackMarketType == E_BlackMarketType.Buy &&
                      m_aBuyModle != null)
                 {
                     m_aBuyModle.ChangeSelectItem(m_iLogic.OpenSceneSelectItemID);
                 }
-                else if (m_iLogic.m_eBlackMarketType == E_BlackMarketType.BlackMarketType_Taobao &&
+                else if (m_iLogic.m_eBlackMarketType == E_BlackMarketType.Taobao &&
                         m_aTaobaoModle != null)
                 {
                     m_aTaobaoModle.ChangeSelectItem(m_iLogic.OpenSceneSelectItemID);
                 }
-                else if (m_iLogic.m_eBlackMarketType == E_BlackMarketType.BlackMarketType_Sell &&
+                else if (m_iLogic.m_eBlackMarketType == E_BlackMarketType.Sell &&
                         m_aSellMoudle != null &&
                         string.IsNullOrEmpty(m_iLogic.OpenSceneSelectItemSpriteId) == false)
                 {
@@ -227,7 +227,7 @@ namespace RENLABEX.Ui
 
                 if (bActive)
                 {
-                    m_iLogic.m_eBlackMarketType = E_BlackMarketType.BlackMarketType_Buy;
+                    m_iLogic.m_eBlackMarketType = E_BlackMarketType.Buy;
                 }
 
                 m_aBuyModle.SetActive(bActive);
@@ -239,7 +239,7 @@ namespace RENLABEX.Ui
 
                 if (bActive)
                 {
-                    m_iLogic.m_eBlackMarketType = E_BlackMarketType.BlackMarketType_Sell;
+                    m_iLogic.m_eBlackMarketType = E_BlackMarketType.Sell;
                 }
 
                 m_aSellMoudle.SetActive(m_aSellToggle == null || m_aSellToggle.value);
@@ -251,7 +251,7 @@ namespace RENLABEX.Ui
 
                 if (bActive)
                 {
-                    m_iLogic.m_eBlackMarketType = E_BlackMarketType.BlackMarketType_Taobao;
+                    m_iLogic.m_eBlackMarketType = E_BlackMarketType.Taobao;
                 }
 
                 m_aTaobaoModle.SetActive(m_aTaoBaoToggle == null || m_aTaoBaoToggle.value);

@@ -139,7 +139,7 @@ namespace RENLABEX.Ui
             {
                 switch (m_iUiLogic.eSpecialTaskType)
                 {
-                    case E_SpecialTaskType.E_Career_Task:
+                    case E_SpecialTaskType.CareerTask:
 
                         m_uiLabelDes.text = CTools.GetTextByStrID(90100432);
 
@@ -165,7 +165,7 @@ namespace RENLABEX.Ui
                             m_uiLabelCareerTime.text = string.Format(CTools.GetTextByStrID(90100433), m_iUiLogic.nFinishCount);
                         }
                         break;
-                    case E_SpecialTaskType.E_Hexagrams:
+                    case E_SpecialTaskType.Hexagrams:
                         m_uiLabelDes.text = CTools.GetTextByStrID(90100431);
 
                         if (m_traHexagramsRoot != null)

@@ -161,7 +161,7 @@ namespace RENLABEX.Ui
         {
             // Resetting the type to Null makes later clicks do nothing until SetData runs again.
             m_itemData = null;
-            m_cType = Collection_Type.Null;
+            m_cType = Collection_Type.None;
             ReleaseEffect();
             base.Release();
         }

@@ -94,7 +94,7 @@ namespace RENLABEX.Ui
                         int nWeight = this.m_iMoudlePlay.RoleInfo.nWeight;
                         // int.Parse throws when para2 is not a whole number.
                         int nstandType = int.Parse(aItemDada.para2);
-                        int nAddValue = m_iMoudlePlay.GetStandardTypeInfo(E_WeightOrLevel.E_weight, nWeight, (E_StandardType)nstandType);
+                        int nAddValue = m_iMoudlePlay.GetStandardTypeInfo(E_WeightOrLevel.Weight, nWeight, (E_StandardType)nstandType);
                         if (nAddValue != 0)
                         {
                             m_uiItemCount.text = (nAddValue * nItemCount).ToString();

@@ -59,7 +59,7 @@ namespace RENLABEX.Ui
         {
             m_iMoudlePlay = moudlePlay;
             if(m_iMoudlePlay == null || MoudlePlay.LogicRedPoint == null)return;
-            if (aType != RedPointFunctionType.Null)
+            if (aType != RedPointFunctionType.None)
             {
                 m_aRedPointFunctionType = aType;
             }
@@ -82,7 +82,7 @@ namespace RENLABEX.Ui
             }
             if (clearType)
             {
-                m_aRedPointFunctionType = RedPointFunctionType.Null;
+                m_aRedPointFunctionType = RedPointFunctionType.None;
             }
         }
 

@@ -30,7 +30,7 @@ namespace RENLABEX.Ui
       
         private List<UiCommonSelectSpritePanel> ltCommonSelectSpritePanel;
 
-        private E_TeamTarget eTarget = E_TeamTarget.NULL;
+        private E_TeamTarget eTarget = E_TeamTarget.E_None;
 
         private TeamTarget m_aTeamTarget;
        
@@ -61,7 +61,7 @@ namespace RENLABEX.Ui
                 {
                     if( m_ltRedPointPanels[i] != null )
                     {
-                        m_ltRedPointPanels[i].Init(m_uiCommonSelectWindowLogic.MoudlePlay, RedPointFunctionType.Null);
+                        m_ltRedPointPanels[i].Init(m_uiCommonSelectWindowLogic.MoudlePlay, RedPointFunctionType.None);
                     }
                 }
             }

@@ -422,7 +422,7 @@ namespace RENLABEX.Ui
         {
             if (LiteExtra.AData<RoleBase>.Dict.ContainsKey(m_nSelectedJobId) && LiteExtra.AData<RoleBase>.Dict[m_nSelectedJobId] != null)
             {
-                if (nSex == E_Sex.Girl)
+                if (nSex == E_Sex.E_Sex_Girl)
                 {
                     return LiteExtra.AData<RoleBase>.Dict[m_nSelectedJobId].open_girl;
                 }

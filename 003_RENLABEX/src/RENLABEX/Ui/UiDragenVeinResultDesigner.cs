@@ -39,11 +39,11 @@ namespace RENLABEX.Ui
         {
             switch (m_iUiLogic.Result)
             {
-                case E_Result.NULL:
+                case E_Result.None:
                     {
                         break;
                     }
-                case E_Result.WIN:
+                case E_Result.Win:
                     {
                         CommonDesigner.SetObjectVisable(m_aWinObj, true);
                         CommonDesigner.SetObjectVisable(m_aFailObj, false);
@@ -57,7 +57,7 @@ namespace RENLABEX.Ui
                         CommonDesigner.SetObjectVisable(m_aDeuceObj, false);
                         break;
                     }
-                case E_Result.DEUCE:
+                case E_Result.Deuce:
                     {
                         CommonDesigner.SetObjectVisable(m_aWinObj, false);
                         CommonDesigner.SetObjectVisable(m_aFailObj, false);

@@ -198,8 +198,8 @@ namespace RENLABEX.Ui
                 {
                     // The ratio is left unclamped. For example, Hp 450 over HpMax 1500 gives 0.3,
                     // which shows as 30%.
-                    pro = m_aSprite.MechPropertyFight[CPropertyFightMechanism.TPropertyType.Hp]
-                        / m_aSprite.MechPropertyFight[CPropertyFightMechanism.TPropertyType.HpMax];
+                    pro = m_aSprite.MechPropertyFight[CPropertyFightMechanism.TPropertyType.HP]
+                        / m_aSprite.MechPropertyFight[CPropertyFightMechanism.TPropertyType.hpMax];
                 }
                 if (m_uiLabelPillarBloodPercent != null)
                 {
@@ -318,14 +318,14 @@ namespace RENLABEX.Ui
             if (isListening)
             {
                 m_aSprite.MechStatus.AddFirstStateEnterDelegate(CSpriteStatusMechanism.T_SpriteStatus.Dead, OnDead);
-                m_aSprite.MechPropertyFight.AddPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.Hp, OnHpChange);
-                m_aSprite.MechPropertyFight.AddPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.HpMax, OnHpChange);
+                m_aSprite.MechPropertyFight.AddPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.HP, OnHpChange);
+                m_aSprite.MechPropertyFight.AddPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.hpMax, OnHpChange);
             }
             else
             {
                 m_aSprite.MechStatus.DelFirstStateEnterDelegate(CSpriteStatusMechanism.T_SpriteStatus.Dead, OnDead);
-                m_aSprite.MechPropertyFight.DelPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.Hp, OnHpChange);
-                m_aSprite.MechPropertyFight.DelPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.HpMax, OnHpChange);
+                m_aSprite.MechPropertyFight.DelPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.HP, OnHpChange);
+                m_aSprite.MechPropertyFight.DelPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.hpMax, OnHpChange);
             }
         }
 

@@ -129,7 +129,7 @@ namespace RENLABEX.Ui
 
             // Resetting the shown stage means the merge effect is never replayed after a re-show;
             // it only plays on a live first-to-second battle step.
-            m_eShowingStage = E_DragonVeinBattleStage.ready;
+            m_eShowingStage = E_DragonVeinBattleStage.Ready;
             base.Hide();
         }
 

@@ -22,7 +22,7 @@ namespace RENLABEX.Ui
 		[SerializeField, Tooltip("点击Collider")]
 		public UnityEngine.GameObject m_objCollider;
 
-		private E_DragonVeinChangeTarget m_nDefaultTagetId = E_DragonVeinChangeTarget.NONE;
+		private E_DragonVeinChangeTarget m_nDefaultTagetId = E_DragonVeinChangeTarget.None;
 		public UiDragonVeinProgressLogic m_uiLogic;
 		private float cdTime;
         private float comeon_cd;
@@ -53,7 +53,7 @@ namespace RENLABEX.Ui
                 {
                     m_uiLogic.MoudlePlay.LogicDragonVein.EventDragonVeinLeaderCallResulte += CDCounting;
                 }
-                if (m_nDefaultTagetId > E_DragonVeinChangeTarget.EMPTY && m_nDefaultTagetId <= E_DragonVeinChangeTarget.ThirdPillar)
+                if (m_nDefaultTagetId > E_DragonVeinChangeTarget.None && m_nDefaultTagetId <= E_DragonVeinChangeTarget.ThirdPillar)
                 {
                     m_uiLogic.MoudlePlay.LogicDragonVein.EventDragonVeinChangeTarget += OnTargetChange;
                 }
@@ -73,13 +73,13 @@ namespace RENLABEX.Ui
 				m_uiLogic.EventDragonVeinDestroyPillar -= OnPillarDestroyed;
                 if (m_nDefaultTagetId == E_DragonVeinChangeTarget.ComeOn && m_uiLogic.MoudlePlay.LogicDragonVein.EventDragonVeinLeaderCallResulte != null)
                     m_uiLogic.MoudlePlay.LogicDragonVein.EventDragonVeinLeaderCallResulte -= CDCounting;
-                if (m_nDefaultTagetId > E_DragonVeinChangeTarget.EMPTY && m_nDefaultTagetId <= E_DragonVeinChangeTarget.ThirdPillar)
+                if (m_nDefaultTagetId > E_DragonVeinChangeTarget.None && m_nDefaultTagetId <= E_DragonVeinChangeTarget.ThirdPillar)
                 {
                     m_uiLogic.MoudlePlay.LogicDragonVein.EventDragonVeinChangeTarget -= OnTargetChange;
                 }
             }
 
-			m_nDefaultTagetId = E_DragonVeinChangeTarget.NONE;
+			m_nDefaultTagetId = E_DragonVeinChangeTarget.None;
 
 			base.Release();
         }
@@ -131,7 +131,7 @@ namespace RENLABEX.Ui
 
         void OnPillarDestroyed(E_DragonVeinChangeTarget destroyTargetType)
         {
-            if (destroyTargetType != E_DragonVeinChangeTarget.NONE  && m_nDefaultTagetId == destroyTargetType)
+            if (destroyTargetType != E_DragonVeinChangeTarget.None  && m_nDefaultTagetId == destroyTargetType)
             {
                 SetAliveOrDead(true);
             }

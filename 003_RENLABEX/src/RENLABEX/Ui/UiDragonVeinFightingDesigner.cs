@@ -117,22 +117,22 @@ namespace RENLABEX.Ui
                     // up with the active button.
                     m_uiCurrentState.transform.position = new Vector3(m_uiCurrentState.transform.position.x, m_uiTruceBtn.transform.position.y, m_uiCurrentState.transform.position.z);
                     break;
-                case Game.E_DragonVeinActivityStage.E_DragonVeinActivityStage_DeclareWar:
+                case Game.E_DragonVeinActivityStage.DeclareWar:
                     m_uiWarClareBtn.value = true;
                     OnWarClareBtnClick(m_uiWarClareBtn.gameObject);
                     m_uiCurrentState.transform.position = new Vector3(m_uiCurrentState.transform.position.x, m_uiWarClareBtn.transform.position.y, m_uiCurrentState.transform.position.z);
                     break;
-                case Game.E_DragonVeinActivityStage.E_DragonVeinActivityStage_Auction:
+                case Game.E_DragonVeinActivityStage.Auction:
                     m_uiAuctionBtn.value = true;
                     OnAuctionBtnClick(m_uiAuctionBtn.gameObject);
                     m_uiCurrentState.transform.position = new Vector3(m_uiCurrentState.transform.position.x, m_uiAuctionBtn.transform.position.y, m_uiCurrentState.transform.position.z);
                     break;
-                case Game.E_DragonVeinActivityStage.E_DragonVeinActivityStage_SignUp:
+                case Game.E_DragonVeinActivityStage.SignUp:
                     m_uiSignUpBtn.value = true;
                     OnSignUpBtnClick(m_uiSignUpBtn.gameObject);
                     m_uiCurrentState.transform.position = new Vector3(m_uiCurrentState.transform.position.x, m_uiSignUpBtn.transform.position.y, m_uiCurrentState.transform.position.z);
                     break;
-                case Game.E_DragonVeinActivityStage.E_DragonVeinActivityStage_Battle:
+                case Game.E_DragonVeinActivityStage.Battle:
                     m_uiFightBtn.value = true;
                     OnFightBtnClick(m_uiFightBtn.gameObject);
                     m_uiCurrentState.transform.position = new Vector3(m_uiCurrentState.transform.position.x, m_uiFightBtn.transform.position.y, m_uiCurrentState.transform.position.z);

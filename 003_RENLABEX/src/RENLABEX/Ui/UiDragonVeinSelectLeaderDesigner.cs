@@ -111,7 +111,7 @@ namespace RENLABEX.Ui
             List<CDragonRoleInfo> leaderList = m_iUiLogic.DragonVeinBattleInfo.DragonVeinLeaderList;
             // While the reveal animation is pending, the voting background stays up even in the
             // selected state; the done background waits for the move-finished callback.
-            CTools.SetActive(m_uiSelectingObj, m_iUiLogic.ESelectState == E_SelectLeaderShowState.E_Selecting || m_iUiLogic.IsNeedShowAni);
+            CTools.SetActive(m_uiSelectingObj, m_iUiLogic.ESelectState == E_SelectLeaderShowState.Selecting || m_iUiLogic.IsNeedShowAni);
             CTools.SetActive(m_uiSelectDoneObj, m_iUiLogic.ESelectState == E_SelectLeaderShowState.E_Selected && !m_iUiLogic.IsNeedShowAni);
             for (int i = 0,count = m_lDragonVeinSelectLeaderPanelList.Count; i < count; ++i)
             {

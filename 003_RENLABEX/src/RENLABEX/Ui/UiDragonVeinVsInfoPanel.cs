@@ -37,7 +37,7 @@ namespace RENLABEX.Ui
                 return m_iUiLogic.MoudlePlay.LogicDragonVein.DragonVeinBattleInfo;
             }
         }
-        bool IsSelfAttack { get { return null == DragonVeinBattleInfo ? false : DragonVeinBattleInfo.AttackState == E_AttackStateType.ATTACK; } }//是否为进攻方
+        bool IsSelfAttack { get { return null == DragonVeinBattleInfo ? false : DragonVeinBattleInfo.AttackState == E_AttackStateType.Attack; } }//是否为进攻方
         #endregion
 
         #region [  成员方法  ]

@@ -1342,7 +1342,7 @@ namespace RENLABEX.Ui
 
                     if (isBigShow)
                     {
-                        if (dng_road.line[nLineId].Type == E_DungeonLineType.oneWay)
+                        if (dng_road.line[nLineId].Type == E_DungeonLineType.OneWay)
                         {
                             // With only two points the one-way line is a single segment from start
                             // to end. Longer lines get a start piece, an end piece (k = count-2)
@@ -1384,7 +1384,7 @@ namespace RENLABEX.Ui
                     }
                     else
                     {
-                        if (dng_road.line[nLineId].Type == E_DungeonLineType.oneWay)
+                        if (dng_road.line[nLineId].Type == E_DungeonLineType.OneWay)
                         {
                             if (ltVev2s.Count == 2)
                             {
@@ -1543,7 +1543,7 @@ namespace RENLABEX.Ui
                     // Dotted lines always use the thumbnail line types, whatever isBigShow is;
                     // only the length changes with it.
                     UiDungeonLinePanel.E_LineType _LineType = UiDungeonLinePanel.E_LineType.OneWayStartToEnd_Small;
-                    if (dng_road.line[oDummyLineInfo.LineIndex].Type == E_DungeonLineType.oneWay)
+                    if (dng_road.line[oDummyLineInfo.LineIndex].Type == E_DungeonLineType.OneWay)
                     {
                         _LineType = UiDungeonLinePanel.E_LineType.OneWayStartToEnd_Small;
                     }

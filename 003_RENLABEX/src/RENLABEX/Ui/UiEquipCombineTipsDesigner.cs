@@ -68,7 +68,7 @@ namespace RENLABEX.Ui
         private void OnClickOkBtn(GameObject go)
         {
             // Choosing White closes the dialog without running the confirm action.
-            if (m_iLogic.CurSelectEQuality != E_Quality.White)
+            if (m_iLogic.CurSelectEQuality != E_Quality.E_Quality_White)
             {
                 m_iLogic.OnClickOkBtn();
             }

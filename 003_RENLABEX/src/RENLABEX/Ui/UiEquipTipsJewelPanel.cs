@@ -180,48 +180,48 @@ namespace RENLABEX.Ui
             switch (quality)
             {
                 //白
-                case E_Quality.WHITE:
+                case E_Quality.E_Quality_White:
                     {
                         nIconId = 91202688;
                     }
                     break;
 
                 //绿
-                case E_Quality.GREEN:
+                case E_Quality.E_Quality_Green:
                     {
                         nIconId = 91202687;
                     }
                     break;
 
                 //紫
-                case E_Quality.PURPLE:
+                case E_Quality.E_Quality_Purple:
                     {
                         nIconId = 91202690;
                     }
                     break;
 
                 //蓝
-                case E_Quality.BLUE:
+                case E_Quality.E_Quality_Blue:
                     {
                         nIconId = 91202689;
                     }
                     break;
 
                 //桔
-                case E_Quality.ORANGE:
+                case E_Quality.E_Quality_Orange:
                     {
                         nIconId = 91202691;
                     }
                     break;
                 /////粉
-                case E_Quality.PINK:
+                case E_Quality.Pink:
                     {
                         nIconId = 91204323;
                     }
                     break;
 
                 ///金
-                case E_Quality.GOLD:
+                case E_Quality.E_Quality_Gold:
                     {
                         nIconId = 91204324;
                     }

@@ -62,7 +62,7 @@ namespace RENLABEX.Ui
                     {
                         uiLabelName.gameObject.SetActive(false);
                     }
-                    else if (info.eAuthenticateType == AuthenticateType.Normal || info.eAuthenticateType == AuthenticateType.Invalid)
+                    else if (info.eAuthenticateType == AuthenticateType.Normal || info.eAuthenticateType == AuthenticateType.None)
                     {
                         uiLabelName.gameObject.SetActive(true);
                         uiLabelName.text = CTools.GetTextByStrID(90096038);

@@ -106,7 +106,7 @@ namespace RENLABEX.Ui
                 // the list instead of adding to it.
                 this.ClearAllBasePropPanrl();
                 //属性类型
-                if (ePropType == EEquipItemPropType.EEquipItemPropType_Base)
+                if (ePropType == EEquipItemPropType.Base)
                 {
                     arrPropInfo = info.ltPropBase;
                     strTitle = CTools.GetTextByStrID(90090156);
@@ -189,7 +189,7 @@ namespace RENLABEX.Ui
                 List<CEquipItemPropInfo> arrPropInfo = null;
                 this.ClearAllBasePropPanrl();
                 //属性类型
-                if (ePropType == EEquipItemPropType.EEquipItemPropType_Base)
+                if (ePropType == EEquipItemPropType.Base)
                 {
                     arrPropInfo = info.ltPropBase;
                     strTitle = CTools.GetTextByStrID(90090156);
@@ -264,7 +264,7 @@ namespace RENLABEX.Ui
                 List<CEquipItemPropInfo> arrPropInfo = null;
                 this.ClearAllBasePropPanrl();
                 //属性类型
-                if (ePropType == EEquipItemPropType.EEquipItemPropType_Base)
+                if (ePropType == EEquipItemPropType.Base)
                 {
                     arrPropInfo = info.ltPropBase;
                     strTitle = CTools.GetTextByStrID(90090156);
@@ -341,7 +341,7 @@ namespace RENLABEX.Ui
                 List<CEquipItemPropInfo> arrPropStrengthAddInfo = null;
                 this.ClearAllBasePropPanrl();
                 //属性类型
-                if (ePropType == EEquipItemPropType.EEquipItemPropType_Base)
+                if (ePropType == EEquipItemPropType.Base)
                 {
                     arrPropInfo = info.ltPropBase;
                     arrPropStrengthAddInfo = info.ltPropStrengthenAddBase;
@@ -355,22 +355,22 @@ namespace RENLABEX.Ui
                     // holds derived stats must have gone through this branch first.
                     m_ePropType = ePropType;
                 }
-                else if (ePropType == EEquipItemPropType.EEquipItemPropType_Special)
+                else if (ePropType == EEquipItemPropType.Special)
                 {
                     arrPropInfo = info.ltPropSpecial;
                     strTitle = CTools.GetTextByStrID(90090163);
                 }
-                else if (ePropType == EEquipItemPropType.EEquipItemPropType_Exclusive)
+                else if (ePropType == EEquipItemPropType.Exclusive)
                 {
                     arrPropInfo = info.ltPropExclusive;
                     strTitle = CTools.GetTextByStrID(90090164);
                 }
-                else if (ePropType == EEquipItemPropType.EEquipItemPropType_Suit)
+                else if (ePropType == EEquipItemPropType.Suit)
                 {
                     arrPropInfo = info.ltPropSuit;
                     strTitle = CTools.GetTextByStrID(90090161);
                 }
-                else if (ePropType == EEquipItemPropType.EEquipItemPropType_Strengthen)
+                else if (ePropType == EEquipItemPropType.Strengthen)
                 {
                     arrPropInfo = info.ltPropStrengthen;
                     strTitle = CTools.GetTextByStrID(90090165);
@@ -385,7 +385,7 @@ namespace RENLABEX.Ui
                     arrPropInfo = info.ltPropAmuletEquipSpecial;
                     strTitle = CTools.GetTextByStrID(90172251);
                 }
-                if (ePropType == EEquipItemPropType.EEquipItemPropType_Base)
+                if (ePropType == EEquipItemPropType.Base)
                 {
                     if (uiLabelStrenthLevel != null)
                     {
@@ -471,7 +471,7 @@ namespace RENLABEX.Ui
                 {
                     // Suit lists return before any rows are built, so the panel keeps only its
                     // title and the table stays empty for set stats.
-                    if (ePropType == EEquipItemPropType.EEquipItemPropType_Suit || ePropType == EEquipItemPropType.EEquipItemPropType_EquipSmelt)
+                    if (ePropType == EEquipItemPropType.Suit || ePropType == EEquipItemPropType.EEquipItemPropType_EquipSmelt)
                     {
                         return;
                     }
@@ -500,7 +500,7 @@ namespace RENLABEX.Ui
                             UiEquipmentPropItemPanel aEquipPopInfo = m_ltPropItems[i];
                             // Only Strengthen rows get the caller's callback; every other type
                             // passes null, so a callback given for another type is never called.
-                            if (ePropType == EEquipItemPropType.EEquipItemPropType_Strengthen) // 强化
+                            if (ePropType == EEquipItemPropType.Strengthen) // 强化
                             {
                                 // i % 2 == 0 is true on rows 0, 2, 4 and so on, so it alternates a
                                 // per-row flag starting with the first row.

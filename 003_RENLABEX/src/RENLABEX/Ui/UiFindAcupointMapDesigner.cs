@@ -694,7 +694,7 @@ namespace RENLABEX.Ui
         {
             if (bagInfo.BagType == 1)
             {
-                if (eType == E_BagUpdateType.update || eType == E_BagUpdateType.add || eType == E_BagUpdateType.remove)
+                if (eType == E_BagUpdateType.update || eType == E_BagUpdateType.Add || eType == E_BagUpdateType.Remove)
                 {
                     if (lastStateType != UiFindAcupointMapLogic.EFindAcupointShowType.eResultShow)
                     {
@@ -964,7 +964,7 @@ namespace RENLABEX.Ui
             passiveList.Clear();
             for (int i = 0; i < m_iUiLogic.AreaInfoList.Count; i++)
             {
-                if (m_iUiLogic.AreaInfoList[i].state == FindAcupointAreaState.passive)
+                if (m_iUiLogic.AreaInfoList[i].state == FindAcupointAreaState.Passive)
                 {
                     passiveList.Add(m_iUiLogic.AreaInfoList[i]);
                 }
@@ -979,7 +979,7 @@ namespace RENLABEX.Ui
                 TimeCallBack.BeginForNormalCallBack(this, 0.0f, b, TimeCallBack.E_Style.Normal);
                 TimeCallBack.DelegateNormalCallBack c = (proxy) =>
                 {
-                    PlayShowOrganList(m_iUiLogic.AreaInfoList, FindAcupointAreaState.passive);
+                    PlayShowOrganList(m_iUiLogic.AreaInfoList, FindAcupointAreaState.Passive);
                 };
                 TimeCallBack.BeginForNormalCallBack(this, 1.0f, c, TimeCallBack.E_Style.Normal);
                 TimeCallBack.DelegateNormalCallBack d = (proxy) =>
@@ -1010,7 +1010,7 @@ namespace RENLABEX.Ui
                 TimeCallBack.BeginForNormalCallBack(this, 0.0f, b, TimeCallBack.E_Style.Normal);
                 TimeCallBack.DelegateNormalCallBack c = (proxy) =>
                 {
-                    PlayShowOrganList(m_iUiLogic.AreaInfoList, FindAcupointAreaState.active);
+                    PlayShowOrganList(m_iUiLogic.AreaInfoList, FindAcupointAreaState.Active);
                 };
                 TimeCallBack.BeginForNormalCallBack(this, 1.0f, c, TimeCallBack.E_Style.Normal);
 
@@ -1313,7 +1313,7 @@ namespace RENLABEX.Ui
                 {
                     panel.transform.localPosition = m_MapHelper.ConvertSceneToMapped(info.m_v2Pos);
                     panel.transform.localRotation = Quaternion.Euler(0, 0, 45);
-                    panel.SetInfo(info, FindAcupointAreaState.active);
+                    panel.SetInfo(info, FindAcupointAreaState.Active);
                 }
             }
         }
@@ -1602,7 +1602,7 @@ namespace RENLABEX.Ui
         {
             if (m_iUiLogic != null)
             {
-                m_iUiLogic.MoudlPlay.ChapterProgressMainLogic.ChapterProgressLogic.OneKeyFindAcupointShovelLogic.SetDataInfo(m_iUiLogic.aSelectMapInfo.TempLate, TreasureDataType.FINDACUPOINT);
+                m_iUiLogic.MoudlPlay.ChapterProgressMainLogic.ChapterProgressLogic.OneKeyFindAcupointShovelLogic.SetDataInfo(m_iUiLogic.aSelectMapInfo.TempLate, TreasureDataType.FindAcupoint);
                 m_iUiLogic.MoudlPlay.ChapterProgressMainLogic.ChapterProgressLogic.OneKeyFindAcupointShovelLogic.Open();
                 m_iUiLogic.Close();
             }

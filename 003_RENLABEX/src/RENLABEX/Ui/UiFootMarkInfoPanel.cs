@@ -165,7 +165,7 @@ namespace RENLABEX.Ui
         {
             if (m_aFootMarkInfo != null)
             {
-                CGameMaster.Instance.MoudlePlay.LogicBackWing.UseUniversalItem(m_aFootMarkInfo.FootMarkId, E_ApperanceType.E_FootMark);
+                CGameMaster.Instance.MoudlePlay.LogicBackWing.UseUniversalItem(m_aFootMarkInfo.FootMarkId, E_ApperanceType.FootMark);
             }
         }
 
@@ -438,7 +438,7 @@ namespace RENLABEX.Ui
             E_ApperanceUniversalState eUniversalState = 0;
             if (m_aFootMarkInfo != null)
             {
-                eUniversalState = eUniversalState = m_aLogic.MoudlePlay.LogicBackWing.GetApperanceUniversalState(m_aFootMarkInfo.FootMarkId, E_ApperanceType.E_FootMark);
+                eUniversalState = eUniversalState = m_aLogic.MoudlePlay.LogicBackWing.GetApperanceUniversalState(m_aFootMarkInfo.FootMarkId, E_ApperanceType.FootMark);
                 // The universal button appears only when universal activation applies (state other
                 // than E_None) and the footprint is not already in use.
                 CommonDesigner.SetObjectVisable(m_uiUniversalBtn, eUniversalState != E_ApperanceUniversalState.E_None && !m_aLogic.IsFootMarkUse(m_aFootMarkInfo.FootMarkId));

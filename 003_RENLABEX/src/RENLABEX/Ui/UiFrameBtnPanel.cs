@@ -138,7 +138,7 @@ namespace RENLABEX.Ui
                     SetComRedPointType(RedPointFunctionType.kEvent_Instance_Novice);
                     break;
                 default:
-                    SetComRedPointType(RedPointFunctionType.NULL);
+                    SetComRedPointType(RedPointFunctionType.None);
                     break;
                 case E_UIForType.Ui_Activity:
                     SetComRedPointType(RedPointFunctionType.kEvent_License_Activity);
@@ -229,7 +229,7 @@ namespace RENLABEX.Ui
                 m_aRedPointPanel = m_uiToggle.GetComponent<UiCommonRedPointPanel>();
                 if (m_aRedPointPanel != null)
                 {
-                    if (aType == RedPointFunctionType.NULL)
+                    if (aType == RedPointFunctionType.None)
                         m_aRedPointPanel.RedPointStateChange(false);
                     else
                         m_aRedPointPanel.Init(m_iMoudlePlay, aType);

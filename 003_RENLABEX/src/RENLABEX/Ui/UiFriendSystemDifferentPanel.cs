@@ -52,7 +52,7 @@ namespace RENLABEX.Ui
 			
 			switch(CGameMaster.Instance.MoudlePlay.SocialLogic.CurrentFriendType)
 			{
-			case CLogicSocial.E_FriendType.EFT_Brother:
+			case CLogicSocial.E_FriendType.Brother:
 				SetThePointObjShow(theBrotherPic);
 				
 				theTitleIDs.Add(90094528);
@@ -63,7 +63,7 @@ namespace RENLABEX.Ui
 				theContentIDs.Add(90094532);
 				theContentIDs.Add(90094533);
 				break;
-			case CLogicSocial.E_FriendType.EFT_Marry:
+			case CLogicSocial.E_FriendType.Marry:
 				SetThePointObjShow(theMarryPic);
 
 				theTitleIDs.Add(90094522);
@@ -74,7 +74,7 @@ namespace RENLABEX.Ui
 				theContentIDs.Add(90094526);
 				theContentIDs.Add(90094527);
 				break;
-			case CLogicSocial.E_FriendType.EFT_Master:
+			case CLogicSocial.E_FriendType.Master:
 				SetThePointObjShow(theMasterPic);
 				
 				theTitleIDs.Add(90094534);

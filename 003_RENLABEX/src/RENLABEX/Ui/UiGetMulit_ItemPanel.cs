@@ -126,7 +126,7 @@ namespace RENLABEX.Ui
             // is unaffected by time scale.
             TimeCallBack.BeginForNormalCallBack(show_obj, theSpace, ShowNext, TimeCallBack.E_Style.RealTime);
             // The label shows the standard weight value for this item and amount, not the raw num.
-            int itemUseNum = CGameMaster.Instance.MoudlePlay.GetItemStandardValue(E_WeightOrLevel.weight, _info.ItemID, _info.num);
+            int itemUseNum = CGameMaster.Instance.MoudlePlay.GetItemStandardValue(E_WeightOrLevel.Weight, _info.ItemID, _info.num);
             SetUIlabel(theNum,(ToolsForUI.GetOverCount(itemUseNum)));
             ItemID = _info.ItemID;
             ItemBaseData aItemBaseData;

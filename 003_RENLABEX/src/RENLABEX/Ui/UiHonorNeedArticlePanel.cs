@@ -39,7 +39,7 @@ namespace RENLABEX.Ui {
 		private GameObject m_uiNameSwitch = null;			// 名字的开关
 		
 		int nCareerType = 0;							// 职业类型
-		public EHonorArticleType m_eType = EHonorArticleType.Invalid;	// 物件的类型
+		public EHonorArticleType m_eType = EHonorArticleType.None;	// 物件的类型
 		bool bCanOnClick = false;						// 是否可以点击
 		
 		string m_strName;

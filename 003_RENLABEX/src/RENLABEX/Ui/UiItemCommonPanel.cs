@@ -322,7 +322,7 @@ namespace RENLABEX.Ui
 				ShowNoIdentity(aItemCell.Meta, true);
 
 				CommonDesigner.SetObjectVisable(m_uiCurrEquipBreakThroughLevelLabel, false);
-				if (aItemCell.Meta.GetItemType() == ItemType.EQUIP)
+				if (aItemCell.Meta.GetItemType() == ItemType.Equip)
 				{
 					CEquipItemInfo aEquipInfo = (CEquipItemInfo)aItemCell.Meta;
 					// For equips the count comes from nCount. The antique and limited-time
@@ -374,7 +374,7 @@ namespace RENLABEX.Ui
 
 					CommonDesigner.SetObjectVisable(uiObjIsRefined, aEquipInfo.IsRefined()); //显示或隐藏是否已炼化
 				}
-				else if (aItemCell.Meta.GetItemType() == ItemType.ANTIQUE)
+				else if (aItemCell.Meta.GetItemType() == ItemType.Antique)
 				{
 					CItemBaseCell aItemCellTemp = aItemCell;
 					CAntiqueItemInfo aAntiInfo = aItemCell.Meta as CAntiqueItemInfo;
@@ -595,7 +595,7 @@ namespace RENLABEX.Ui
 		/// </summary>
 		public bool GetItemUpState(CItemBaseInfo aItemInfo)
 		{
-			if (aItemInfo.GetItemType() == ItemType.EQUIP)
+			if (aItemInfo.GetItemType() == ItemType.Equip)
 			{
 				CEquipItemInfo aEquipItemInfo = aItemInfo as CEquipItemInfo;
 				if (aEquipItemInfo != null)
@@ -629,7 +629,7 @@ namespace RENLABEX.Ui
 			if (bIsShow)
 			{
 				// For equips, the question mark shows until authentication has succeeded.
-				if (aItemInfo.GetItemType() == ItemType.EQUIP)
+				if (aItemInfo.GetItemType() == ItemType.Equip)
 				{
 					CEquipItemInfo aEquipInfo = (CEquipItemInfo)aItemInfo;
 					if (m_uiSpriteNoIdentify != null)
@@ -638,7 +638,7 @@ namespace RENLABEX.Ui
 					}
 					CommonDesigner.SetObjectVisable(m_uiDissatisfyUseSwitch, false);
 				}
-				else if (aItemInfo.GetItemType() == ItemType.ANTIQUE)
+				else if (aItemInfo.GetItemType() == ItemType.Antique)
 				{
 					CAntiqueItemInfo aAntipInfo = aItemInfo as CAntiqueItemInfo;
 					bool bIsUnknowDiffLV = false;

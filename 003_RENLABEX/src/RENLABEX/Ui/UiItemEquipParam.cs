@@ -100,7 +100,7 @@ namespace RENLABEX.Ui
                         m_ltPanel.Add(_uiPanel);
                     }
                 }
-                else if (m_equipInfo.eAuthenticateType == RENLABEX.Game.AuthenticateType.unknown || m_equipInfo.eAuthenticateType == RENLABEX.Game.AuthenticateType.unknown2)
+                else if (m_equipInfo.eAuthenticateType == RENLABEX.Game.AuthenticateType.None || m_equipInfo.eAuthenticateType == RENLABEX.Game.AuthenticateType.unknown2)
                 {
                     //鉴定装备基础属性
                     this.SetIntervalItem();

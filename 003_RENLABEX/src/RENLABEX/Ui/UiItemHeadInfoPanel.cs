@@ -158,14 +158,14 @@ namespace RENLABEX.Ui
             if (null != m_uiLabelNomalItemText)
             {
                 // Antique items get a different caption for the count row than every other type.
-                m_uiLabelNomalItemText.text = CTools.GetTextByStrID(aItemInfo.GetItemType() == ItemType.ANTIQUE ? 90099271 : 90099270);
+                m_uiLabelNomalItemText.text = CTools.GetTextByStrID(aItemInfo.GetItemType() == ItemType.Antique ? 90099271 : 90099270);
             }
             // Hidden by default; only authenticated equipment with a devour level above 0 shows it
             // again.
             CommonDesigner.SetObjectVisable(m_uiEquipBreakThroughLevel, false);
             if (null != aItemInfo)
             {
-                if (aItemInfo.GetItemType() == ItemType.EQUIP)
+                if (aItemInfo.GetItemType() == ItemType.Equip)
                 {
                     CEquipItemInfo equipItem = aItemInfo as CEquipItemInfo;
                     // Power, devour level and arrows are shown only for authenticated equipment;
@@ -221,7 +221,7 @@ namespace RENLABEX.Ui
                         }
                     }
                 }
-                else if (aItemInfo.GetItemType() == ItemType.ANTIQUE)
+                else if (aItemInfo.GetItemType() == ItemType.Antique)
                 {
                     CAntiqueItemInfo obj = aItemInfo as CAntiqueItemInfo;
                     if (null != obj)
@@ -257,7 +257,7 @@ namespace RENLABEX.Ui
                         }
                     }
                 }
-                else if (aItemInfo.GetItemType() == ItemType.EIGHT_DIAGRAM_EQUIP)
+                else if (aItemInfo.GetItemType() == ItemType.EightDiagramEquip)
                 {
                     CEightDiagramEquipInfo equipItem = aItemInfo as CEightDiagramEquipInfo;
                     if (null != equipItem)
@@ -387,7 +387,7 @@ namespace RENLABEX.Ui
             if (null != m_uiLabelNomalItemText)
             {
                 // This caption is set before SetItemDefalut, and that method does not touch it.
-                m_uiLabelNomalItemText.text = CTools.GetTextByStrID(aModelData.type == (ushort) ItemType.ANTIQUE ? 90099271 : 90099270);
+                m_uiLabelNomalItemText.text = CTools.GetTextByStrID(aModelData.type == (ushort) ItemType.Antique ? 90099271 : 90099270);
             }
             SetItemDefalut(); //设置默认的元素关闭
             if (null != m_uiLabelName)
@@ -395,7 +395,7 @@ namespace RENLABEX.Ui
                 string strName1 = null;
                 // Only antiques use the override name. The fallback goes from the name argument to
                 // the model name to the antique table through para4.
-                if (aModelData.type == (ushort)ItemType.ANTIQUE)
+                if (aModelData.type == (ushort)ItemType.Antique)
                 {
                     if (!string.IsNullOrEmpty(strName))
                         strName1 = strName;
@@ -448,14 +448,14 @@ namespace RENLABEX.Ui
             }
 
             // Invalid types show the "attributes not generated" root.
-            if (aModelData.type == (ushort)ItemType.INVALID)
+            if (aModelData.type == (ushort)ItemType.None)
             {
                 if (null != m_traIncompleteRoot)
                 {
                     SetGameObjState(m_traIncompleteRoot.gameObject, true);
                 }
             }
-            else if (aModelData.type == (ushort)ItemType.ANTIQUE)
+            else if (aModelData.type == (ushort)ItemType.Antique)
             {
                 if (null != m_traAntiqueItemPriceRoot)
                 {
@@ -503,7 +503,7 @@ namespace RENLABEX.Ui
             // always hidden.
             if (bIsShow)
             {
-                if (aItemInfo.GetItemType() == ItemType.EQUIP)
+                if (aItemInfo.GetItemType() == ItemType.Equip)
                 {
                     // This is a hard cast: an EQUIP-typed item that is not a CEquipItemInfo throws
                     // here.
@@ -514,7 +514,7 @@ namespace RENLABEX.Ui
                     }
                     CommonDesigner.SetObjectVisable(m_uiDissatisfyUseSwitch, false);
                 }
-                else if (aItemInfo.GetItemType() == ItemType.ANTIQUE)
+                else if (aItemInfo.GetItemType() == ItemType.Antique)
                 {
                     var equipItem = aItemInfo as CAntiqueItemInfo;
                     bool unCollect = false;

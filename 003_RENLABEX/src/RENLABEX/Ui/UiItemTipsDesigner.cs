@@ -236,7 +236,7 @@ namespace RENLABEX.Ui
                 m_bShowBlackBackgroundRcord = m_bShowBlackBackground;
                 if (this.m_iLogic != null && null == m_iLogic.TrsParent)
                 {
-                    m_eBackgroundType = BomberUiLogicBase.E_BackGroundType.Normal;
+                    m_eBackgroundType = BomberUiLogicBase.E_BackGroundType.eBGT_Normal;
                     m_bShowBlackBackground = true;
                 }
 
@@ -459,7 +459,7 @@ namespace RENLABEX.Ui
                         this.m_uiSussessEffects.gameObject.SetActive(false);
                     }
                 }
-                else if (aModelData.type == (int)EItemType.ITEMTYPE_EIGHTDIAGRAM)
+                else if (aModelData.type == (int)EItemType.E_EightDiagram)
                 {
                     if (this.m_uiItemTipsPanel != null)
                     {
@@ -716,7 +716,7 @@ namespace RENLABEX.Ui
                         this.m_objEquipedGroup.SetActive(this.m_iLogic.IsEquip(mountPartItem));
                     }
                 }
-                else if (info.GetItemType() == ItemType.ANTIQUE)
+                else if (info.GetItemType() == ItemType.Antique)
                 {
                     if (this.m_uiItemTipsPanel != null)
                     {
@@ -882,7 +882,7 @@ namespace RENLABEX.Ui
                                 }
                             }
                         }
-                        else if (info.GetItemType() == ItemType.ANTIQUE)
+                        else if (info.GetItemType() == ItemType.Antique)
                         {
                             CAntiqueItemInfo _info = info as CAntiqueItemInfo;
                             if (null != _info)
@@ -2025,7 +2025,7 @@ namespace RENLABEX.Ui
                             // the player's sex. This reads index 0, so each outfit list must have
                             // at least one entry.
                             theAvatar.aBody.m_nAcatarID
-                                = (eSex == E_Sex.E_Man)
+                                = (eSex == E_Sex.E_Sex_Boy)
                                 ? _roleData.guise_clothes[0].theClothesID
                                 : _roleData.guise_clothes_w[0].theClothesID;
                         }

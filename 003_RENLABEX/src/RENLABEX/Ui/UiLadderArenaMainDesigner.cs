@@ -320,19 +320,19 @@ namespace RENLABEX.Ui
                     m_strPlayStartText = "{0}";
                 }
             }
-            if(m_uiLadderStartCountDown != null && m_uiLogic.m_aLadderPvPingData.m_ePlayType != E_LadderPlayType.eLPT_CountDown)
+            if(m_uiLadderStartCountDown != null && m_uiLogic.m_aLadderPvPingData.m_ePlayType != E_LadderPlayType.Countdown)
             {
                 m_uiLadderStartCountDown.gameObject.SetObjectVisable(false);
             }
             if (m_uiOpenStartLadderSwitch != null && m_uiOpenStartLadderSwitch.activeSelf)
             {
-                m_uiOpenStartLadderSwitch.SetObjectVisable(m_uiLogic.m_aLadderPvPingData.m_ePlayType == E_LadderPlayType.eLPT_CountDown);
+                m_uiOpenStartLadderSwitch.SetObjectVisable(m_uiLogic.m_aLadderPvPingData.m_ePlayType == E_LadderPlayType.Countdown);
             }
             switch (m_uiLogic.m_aLadderPvPingData.m_ePlayType)
             {
-                case E_LadderPlayType.eLPT_Ready:
+                case E_LadderPlayType.Ready:
                     break;
-                case E_LadderPlayType.eLPT_CountDown:
+                case E_LadderPlayType.Countdown:
                     if (m_uiTimeLable != null)
                     {
                         m_uiTimeLable.gameObject.SetActive(true);

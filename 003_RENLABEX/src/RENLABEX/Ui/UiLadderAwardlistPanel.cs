@@ -155,7 +155,7 @@ namespace RENLABEX.Ui
             aPanel.Init();
             // The item value comes from the logic's module, so this row needs m_Logic set before
             // items are added.
-            aPanel.SetData(aItemBaseData, m_Logic.iMoudlePlay.GetItemStandardValue(E_WeightOrLevel.level, ltReward[nIndex].nItemId, ltReward[nIndex].nItemNum), false, false);
+            aPanel.SetData(aItemBaseData, m_Logic.iMoudlePlay.GetItemStandardValue(E_WeightOrLevel.Level, ltReward[nIndex].nItemId, ltReward[nIndex].nItemNum), false, false);
         }
 
         /// <summary>

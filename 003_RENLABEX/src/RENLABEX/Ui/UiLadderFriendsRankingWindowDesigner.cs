@@ -126,7 +126,7 @@ namespace RENLABEX.Ui
                         SetIcon(m_UnTitle, 91203359);
                     }
                     break;
-                case ELadderType.ELadderType_NONE:
+                case ELadderType.None:
                     break;
                 default:
 

@@ -128,7 +128,7 @@ namespace RENLABEX.Ui
             // Reads straight from the player's fight properties each call, so the bar always
             // reflects the current values rather than a cached copy.
             float value = m_uiMainWndLogic.SelfSprite.MechPropertyFight[CPropertyFightMechanism.TPropertyType.CurrHP];
-            float valueMax = m_uiMainWndLogic.SelfSprite.MechPropertyFight[CPropertyFightMechanism.TPropertyType.MaxHp];
+            float valueMax = m_uiMainWndLogic.SelfSprite.MechPropertyFight[CPropertyFightMechanism.TPropertyType.E_MAXHP];
             // A max of zero or less leaves the bar unchanged instead of dividing by zero.
             if (m_uiSpriteRoleHpValue != null && valueMax > 0)
             {
@@ -161,7 +161,7 @@ namespace RENLABEX.Ui
             }
 
             float value = carSprite.MechPropertyFight[CPropertyFightMechanism.TPropertyType.CurrHP];
-            float valueMax = carSprite.MechPropertyFight[CPropertyFightMechanism.TPropertyType.MaxHp];
+            float valueMax = carSprite.MechPropertyFight[CPropertyFightMechanism.TPropertyType.E_MAXHP];
             if (m_uiSpriteHpValue != null && valueMax > 0)
             {
                 float percent = value / valueMax;

@@ -588,7 +588,7 @@ namespace RENLABEX.Ui
 
         private void OnChangeAllBtnClick(GameObject go)
         {
-            m_iLogic.m_iMoudlePlay.SocialLogic.ChangeSubLangChannelType(E_SubLangChannelType.E_SubLangChannelType_All);
+            m_iLogic.m_iMoudlePlay.SocialLogic.ChangeSubLangChannelType(E_SubLangChannelType.All);
             InitChatList();
             SetSubChannelByType(m_iLogic.m_iMoudlePlay.SocialLogic.CurSubLangChannel);
             CTools.SetActive(m_rootLangChangePanel, false);
@@ -599,7 +599,7 @@ namespace RENLABEX.Ui
             int strid = -1;
             switch(subType)
             {
-                case E_SubLangChannelType.E_SubLangChannelType_All:
+                case E_SubLangChannelType.All:
                     strid = 90192248;
                     break;
                 case E_SubLangChannelType.E_SubLangChannelType_Chi:

@@ -118,7 +118,7 @@ namespace RENLABEX.Ui
         private void RefreshMatchState()
         {
             // No match target left means matching has ended, so the panel closes itself.
-            if (m_iUiLogic.MoudlePlay.InstanceLogic.CurMatchTargetType == E_MatchTargetType.E_MatchTargetType_None)
+            if (m_iUiLogic.MoudlePlay.InstanceLogic.CurMatchTargetType == E_MatchTargetType.None)
             {
                 m_iUiLogic.Close();
                 return;
@@ -126,7 +126,7 @@ namespace RENLABEX.Ui
 
             switch (m_iUiLogic.MoudlePlay.InstanceLogic.CurMatchTargetType)
             {
-                case E_MatchTargetType.E_MatchTargetType_Instance:
+                case E_MatchTargetType.Instance:
                     {
                         if (null != m_aMatchingTargetLabel && TxtData.Dict.ContainsKey(90091149))
                         {
@@ -195,7 +195,7 @@ namespace RENLABEX.Ui
                         }
                     }
                     break;
-                case E_MatchTargetType.E_MatchTargetType_Invade:
+                case E_MatchTargetType.Invade:
                     {
                         if (null != m_aMatchingTargetLabel && TxtData.Dict.ContainsKey(90091150))
                         {
@@ -256,11 +256,11 @@ namespace RENLABEX.Ui
         {
             if (null != m_iUiLogic)
             {
-                if (m_iUiLogic.MoudlePlay.InstanceLogic.CurMatchTargetType == E_MatchTargetType.E_MatchTargetType_Instance)
+                if (m_iUiLogic.MoudlePlay.InstanceLogic.CurMatchTargetType == E_MatchTargetType.Instance)
                 {
                     m_iUiLogic.MoudlePlay.UiMessageBoxLogic.OpenAskBox(90090729, CancelMatch, string.Empty);
                 }
-                else if (m_iUiLogic.MoudlePlay.InstanceLogic.CurMatchTargetType == E_MatchTargetType.E_MatchTargetType_Invade)
+                else if (m_iUiLogic.MoudlePlay.InstanceLogic.CurMatchTargetType == E_MatchTargetType.Invade)
                 {
                    m_iUiLogic.MoudlePlay.UiMessageBoxLogic.OpenAskBox(90090724, CancelMatch, string.Empty);
                 }      

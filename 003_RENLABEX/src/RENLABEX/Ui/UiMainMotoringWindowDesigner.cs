@@ -194,8 +194,8 @@ namespace RENLABEX.Ui
                 // Attack changes also refresh the HP display, as in the binding.
                 m_Logic.CarSprite.MechPropertyFight.DelPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.PHYATK, OnCarHpChange);
 
-                m_Logic.CarSprite.MechPropertyFight.DelPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.CurEnergy, OnCarEnereyChange);
-                m_Logic.CarSprite.MechPropertyFight.DelPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.MaxEnergy, OnCarEnereyChange);
+                m_Logic.CarSprite.MechPropertyFight.DelPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.E_CurEnergy, OnCarEnereyChange);
+                m_Logic.CarSprite.MechPropertyFight.DelPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.E_MaxEnergy, OnCarEnereyChange);
 
             }
 	    }
@@ -209,8 +209,8 @@ namespace RENLABEX.Ui
                 m_Logic.CarSprite.MechPropertyFight.AddPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.CurEndure, OnCarHpChange);
                 m_Logic.CarSprite.MechPropertyFight.AddPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.PHYATK, OnCarHpChange);
 
-                m_Logic.CarSprite.MechPropertyFight.AddPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.CurEnergy, OnCarEnereyChange);
-                m_Logic.CarSprite.MechPropertyFight.AddPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.MaxEnergy, OnCarEnereyChange);
+                m_Logic.CarSprite.MechPropertyFight.AddPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.E_CurEnergy, OnCarEnereyChange);
+                m_Logic.CarSprite.MechPropertyFight.AddPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.E_MaxEnergy, OnCarEnereyChange);
             }
 	    }
 

@@ -99,7 +99,7 @@ namespace RENLABEX.Ui
                 CGameMaster.Instance.MoudlePlay.World.EventUpdateOrganName -= this.OnUpdateOrganName;
 
                 m_aAim.MechPropertyFight.DelPropertyFightChangeCB( CPropertyFightMechanism.TPropertyType.HpCur, OnAimHpChange );
-                m_aAim.MechPropertyFight.DelPropertyFightChangeCB( CPropertyFightMechanism.TPropertyType.HpMax, OnAimHpChange );
+                m_aAim.MechPropertyFight.DelPropertyFightChangeCB( CPropertyFightMechanism.TPropertyType.hpMax, OnAimHpChange );
                 m_aAim.MechPropertyFight.DelPropertyFightChangeCB( CPropertyFightMechanism.TPropertyType.eMax, OnAimEnergyChange );
                 m_aAim.MechPropertyFight.DelPropertyFightChangeCB( CPropertyFightMechanism.TPropertyType.ePer, OnAimEnergyChange );
 
@@ -213,12 +213,12 @@ namespace RENLABEX.Ui
                 m_aAim = aAim;
 				// Organs can be renamed while targeted. This is the only subscription, and Release
 				// removes it whatever the type.
-				if (m_aAim != null && m_aAim.SpriteType==CSprite.ESpriteType.ORGAN)
+				if (m_aAim != null && m_aAim.SpriteType==CSprite.ESpriteType.Organ)
                 {
                     CGameMaster.Instance.MoudlePlay.World.EventUpdateOrganName += OnUpdateOrganName;
                 }
                 m_aAim.MechPropertyFight.AddPropertyFightChangeCB( CPropertyFightMechanism.TPropertyType.HpCur, OnAimHpChange );
-                m_aAim.MechPropertyFight.AddPropertyFightChangeCB( CPropertyFightMechanism.TPropertyType.HpMax, OnAimHpChange );
+                m_aAim.MechPropertyFight.AddPropertyFightChangeCB( CPropertyFightMechanism.TPropertyType.hpMax, OnAimHpChange );
                 m_aAim.MechPropertyFight.AddPropertyFightChangeCB( CPropertyFightMechanism.TPropertyType.eMax, OnAimEnergyChange );
                 m_aAim.MechPropertyFight.AddPropertyFightChangeCB( CPropertyFightMechanism.TPropertyType.ePer, OnAimEnergyChange );
 
@@ -228,7 +228,7 @@ namespace RENLABEX.Ui
             else if(m_aAim != aAim)
             {
                 m_aAim.MechPropertyFight.DelPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.HpCur, OnAimHpChange);
-                m_aAim.MechPropertyFight.DelPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.HpMax, OnAimHpChange);
+                m_aAim.MechPropertyFight.DelPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.hpMax, OnAimHpChange);
                 m_aAim.MechPropertyFight.DelPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.eMax, OnAimEnergyChange);
                 m_aAim.MechPropertyFight.DelPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.ePer, OnAimEnergyChange);
 
@@ -236,7 +236,7 @@ namespace RENLABEX.Ui
                 m_aAim.MechPropertyFight.DelPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.MaxiGuard, OnAimShieldChange);
                 m_aAim = aAim;
                 m_aAim.MechPropertyFight.AddPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.HpCur, OnAimHpChange);
-                m_aAim.MechPropertyFight.AddPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.HpMax, OnAimHpChange);
+                m_aAim.MechPropertyFight.AddPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.hpMax, OnAimHpChange);
                 m_aAim.MechPropertyFight.AddPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.eMax, OnAimEnergyChange);
                 m_aAim.MechPropertyFight.AddPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.ePer, OnAimEnergyChange);
 
@@ -252,7 +252,7 @@ namespace RENLABEX.Ui
             ToolsForUI.ClearPanelListPools<UiMonsterPassivePanel>(m_MonsterPassivePools, m_ltPassivePanel);
             ToolsForUI.ClearPanelListPools<UiMonsterPassivePanel>(m_MonsterPassivePools, m_ltSkillPanel);
 
-            if (m_aAim.SpriteType == CSprite.ESpriteType.MONSTER || m_aAim.SpriteType == CSprite.ESpriteType.NPC || m_aAim.SpriteType==CSprite.ESpriteType.ORGAN)
+            if (m_aAim.SpriteType == CSprite.ESpriteType.Monster || m_aAim.SpriteType == CSprite.ESpriteType.Npc || m_aAim.SpriteType==CSprite.ESpriteType.Organ)
             {
                 CMonsterSprite aMonster = m_aAim as CMonsterSprite;
                 if (aMonster == null)
@@ -376,7 +376,7 @@ namespace RENLABEX.Ui
                 }
 
             }
-            else if (m_aAim.SpriteType == CSprite.ESpriteType.OTHERPLAYER || m_aAim.SpriteType == CSprite.ESpriteType.ROBOT)
+            else if (m_aAim.SpriteType == CSprite.ESpriteType.OtherPlayer || m_aAim.SpriteType == CSprite.ESpriteType.Robot)
             {
                 COtherPlayerSprite other = (COtherPlayerSprite)m_aAim;
                 if (other.DataRoleBase != null)
@@ -403,7 +403,7 @@ namespace RENLABEX.Ui
                 int nLevel = 0;
                 bool bPeakLevel = false;
 
-                if (m_aAim.SpriteType == CSprite.ESpriteType.ROBOT)
+                if (m_aAim.SpriteType == CSprite.ESpriteType.Robot)
                 {
                     //远征中的机器人需要独立出来
                     if (CGameMaster.Instance.MoudlePlay.LogicExpedition.IsInExpedition)
@@ -432,7 +432,7 @@ namespace RENLABEX.Ui
                 }
                 
             }
-            else if (m_aAim.SpriteType == CSprite.ESpriteType.NPC)
+            else if (m_aAim.SpriteType == CSprite.ESpriteType.Npc)
             {
                 int nLevel = 0;
                 bool bPeakLevel = false;
@@ -453,7 +453,7 @@ namespace RENLABEX.Ui
                     }
                 }
             }
-            else if (m_aAim.SpriteType == CSprite.ESpriteType.DART_CAR)
+            else if (m_aAim.SpriteType == CSprite.ESpriteType.DartCar)
             {
                 int nLevel = 0;
                 bool bPeakLevel = false;
@@ -485,7 +485,7 @@ namespace RENLABEX.Ui
                 // Ladder mode hides player and robot levels.
                 if (CGameMaster.Instance.MoudlePlay.LogicLadder.IsInLadder)
                 {
-                    if (m_aAim.SpriteType == CSprite.ESpriteType.OTHERPLAYER || m_aAim.SpriteType == CSprite.ESpriteType.ROBOT)
+                    if (m_aAim.SpriteType == CSprite.ESpriteType.OtherPlayer || m_aAim.SpriteType == CSprite.ESpriteType.Robot)
                     {
                         m_aAimLabelLevel.text = "[FF0000]?[-]";
                     }
@@ -503,7 +503,7 @@ namespace RENLABEX.Ui
             if (m_aAimLabelName != null)
             {
                 string  aimName = m_aAim.GetHeadInfoName();
-                if (m_aAim.SpriteType == CSprite.ESpriteType.OTHERPLAYER || m_aAim.SpriteType == CSprite.ESpriteType.ROBOT)
+                if (m_aAim.SpriteType == CSprite.ESpriteType.OtherPlayer || m_aAim.SpriteType == CSprite.ESpriteType.Robot)
                 {
                     COtherPlayerSprite other = (COtherPlayerSprite)m_aAim;
 
@@ -516,7 +516,7 @@ namespace RENLABEX.Ui
                     }
 
                 }
-                else if (m_aAim.SpriteType == CSprite.ESpriteType.NPC)
+                else if (m_aAim.SpriteType == CSprite.ESpriteType.Npc)
                 {
                     // NPCs show their plain Name instead of the head-info name.
                     aimName = m_aAim.Name;
@@ -537,7 +537,7 @@ namespace RENLABEX.Ui
             if (player != null && player.DataRoleBase != null)
             {
                 SetHonorIconByID(m_aSpriteHonor, player.HonorLevel, player.DataRoleBase.iId);
-                if (m_aAim.SpriteType == CSprite.ESpriteType.OTHERPLAYER || m_aAim.SpriteType == CSprite.ESpriteType.ROBOT)
+                if (m_aAim.SpriteType == CSprite.ESpriteType.OtherPlayer || m_aAim.SpriteType == CSprite.ESpriteType.Robot)
                 {
                     ToolsForUI.FastSetActive(m_aSpriteHonor, !CGameMaster.Instance.MoudlePlay.LogicLadder.IsChangeUIInLadder);
                 }
@@ -575,7 +575,7 @@ namespace RENLABEX.Ui
             }
 
             float hp = m_aAim.MechPropertyFight[CPropertyFightMechanism.TPropertyType.HpCur];
-            float hpMax = m_aAim.MechPropertyFight[CPropertyFightMechanism.TPropertyType.HpMax];
+            float hpMax = m_aAim.MechPropertyFight[CPropertyFightMechanism.TPropertyType.hpMax];
 
             //跳到第二段时将上面一段的血量计数清0
             if (CTools.GetEquals(fOld,0f))
@@ -586,7 +586,7 @@ namespace RENLABEX.Ui
 
             // Only MONSTER sprites with Boss rank use the segmented bar. A Boss that is an NPC or
             // ORGAN gets the plain bar.
-            if (m_aAim.SpriteType == CSprite.ESpriteType.MONSTER)
+            if (m_aAim.SpriteType == CSprite.ESpriteType.Monster)
             {
                 CMonsterSprite TargetMonster = m_aAim as CMonsterSprite;
                 // The cast is unchecked, so a MONSTER-typed sprite that is not a CMonsterSprite,
@@ -691,7 +691,7 @@ namespace RENLABEX.Ui
 
             hpBarValue = m_aAim.MechPropertyFight[CPropertyFightMechanism.TPropertyType.iGuard];
             nShieldMaxValue = m_aAim.MechPropertyFight[CPropertyFightMechanism.TPropertyType.MaxiGuard];
-            maxBarValue = m_aAim.MechPropertyFight[CPropertyFightMechanism.TPropertyType.HpMax];
+            maxBarValue = m_aAim.MechPropertyFight[CPropertyFightMechanism.TPropertyType.hpMax];
             
             //显示血蓝盾条值最大值判断
             if ( hpBarValue > nShieldMaxValue )
@@ -715,7 +715,7 @@ namespace RENLABEX.Ui
             //如果显示自己 敌方目标不弹出操作窗口
             if (m_aAim != null)
             {
-                if (m_aAim.SpriteType == CSprite.ESpriteType.OTHERPLAYER)
+                if (m_aAim.SpriteType == CSprite.ESpriteType.OtherPlayer)
                 {
                     UiMainWndLogic mWndLogic = this.UiLogic as UiMainWndLogic;
                     if (mWndLogic != null)
@@ -748,8 +748,8 @@ namespace RENLABEX.Ui
                 ToolsForUI.FastSetActive(m_aAimHpRedBar, false);
             }
 
-            if (m_aAim.SpriteType == CSprite.ESpriteType.OTHERPLAYER ||
-                m_aAim.SpriteType == CSprite.ESpriteType.ROBOT)
+            if (m_aAim.SpriteType == CSprite.ESpriteType.OtherPlayer ||
+                m_aAim.SpriteType == CSprite.ESpriteType.Robot)
             {
                 // Refreshes the bar and name colour when hostility changes. mUiLogic is not
                 // null-checked here.
@@ -836,7 +836,7 @@ namespace RENLABEX.Ui
         void BossHpChange(float fCur, float fMax)//混沌海血条UI改变时
         {
             //初始化血条颜色
-            if (m_aAim.SpriteType == CSprite.ESpriteType.MONSTER)
+            if (m_aAim.SpriteType == CSprite.ESpriteType.Monster)
             {
                 if (colors == null)
                 {

@@ -803,7 +803,7 @@ namespace RENLABEX.Ui
 
                 if (BackPackRedPoint != null)
                 {
-                    BackPackRedPoint.Init(m_iUiLogic.MoudlePlay, RedPointFunctionType.RPFT_Backpack);
+                    BackPackRedPoint.Init(m_iUiLogic.MoudlePlay, RedPointFunctionType.BackPack);
                 }
 
                 m_iUiLogic.EventLittleMapTypeChange += OnLittleMapTypeChange;
@@ -1898,14 +1898,14 @@ namespace RENLABEX.Ui
 
                 //根据属性id增加标签
                 m_iUiLogic.SelfSprite.MechPropertyFight.DelPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.HpValue, OnSelfHpChange);
-                m_iUiLogic.SelfSprite.MechPropertyFight.DelPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.HpMax, OnSelfHpChange);
+                m_iUiLogic.SelfSprite.MechPropertyFight.DelPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.hpMax, OnSelfHpChange);
                 m_iUiLogic.SelfSprite.MechPropertyFight.DelPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.EnergyValue, OnSelfEnergyChange);
                 m_iUiLogic.SelfSprite.MechPropertyFight.DelPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.EnergyMax, OnSelfEnergyChange);
                 m_iUiLogic.SelfSprite.MechPropertyFight.DelPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.ShieldValue, OnSelfShieldChange);
                 m_iUiLogic.SelfSprite.MechPropertyFight.DelPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.TempAttack, OnSelfTempAttackChange);
 
                 m_iUiLogic.SelfSprite.MechPropertyFight.AddPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.HpValue, OnSelfHpChange);
-                m_iUiLogic.SelfSprite.MechPropertyFight.AddPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.HpMax, OnSelfHpChange);
+                m_iUiLogic.SelfSprite.MechPropertyFight.AddPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.hpMax, OnSelfHpChange);
                 m_iUiLogic.SelfSprite.MechPropertyFight.AddPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.EnergyValue, OnSelfEnergyChange);
                 m_iUiLogic.SelfSprite.MechPropertyFight.AddPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.EnergyMax, OnSelfEnergyChange);
                 m_iUiLogic.SelfSprite.MechPropertyFight.AddPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.ShieldValue, OnSelfShieldChange);
@@ -2317,7 +2317,7 @@ namespace RENLABEX.Ui
                     aSprite.EventUpdateBuff -= OnBuffUpdate;
 
                     m_iUiLogic.SelfSprite.MechPropertyFight.DelPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.HpValue, OnSelfHpChange);
-                    m_iUiLogic.SelfSprite.MechPropertyFight.DelPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.HpMax, OnSelfHpChange);
+                    m_iUiLogic.SelfSprite.MechPropertyFight.DelPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.hpMax, OnSelfHpChange);
                     m_iUiLogic.SelfSprite.MechPropertyFight.DelPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.EnergyValue, OnSelfEnergyChange);
                     m_iUiLogic.SelfSprite.MechPropertyFight.DelPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.EnergyMax, OnSelfEnergyChange);
                     m_iUiLogic.SelfSprite.MechPropertyFight.DelPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.ShieldValue, OnSelfShieldChange);
@@ -3277,7 +3277,7 @@ namespace RENLABEX.Ui
         void OnSelfHpChange(float fOld, float fNew)
         {
             float fValue = m_iUiLogic.SelfSprite.MechPropertyFight[CPropertyFightMechanism.TPropertyType.HpValue];
-            float fValueMax = m_iUiLogic.SelfSprite.MechPropertyFight[CPropertyFightMechanism.TPropertyType.HpMax];
+            float fValueMax = m_iUiLogic.SelfSprite.MechPropertyFight[CPropertyFightMechanism.TPropertyType.hpMax];
 
             if (m_aHpBar != null && fValueMax > 0)
             {
@@ -3295,8 +3295,8 @@ namespace RENLABEX.Ui
         void OnSelfShieldChange(float fOld, float fNew)
         {
             float fValue = m_iUiLogic.SelfSprite.MechPropertyFight[CPropertyFightMechanism.TPropertyType.ShieldValue];
-            float fValueMax = m_iUiLogic.SelfSprite.MechPropertyFight[CPropertyFightMechanism.TPropertyType.ShieldMax];
-            float fValueHpMax = m_iUiLogic.SelfSprite.MechPropertyFight[CPropertyFightMechanism.TPropertyType.HpMax];
+            float fValueMax = m_iUiLogic.SelfSprite.MechPropertyFight[CPropertyFightMechanism.TPropertyType.E_ShieldMax];
+            float fValueHpMax = m_iUiLogic.SelfSprite.MechPropertyFight[CPropertyFightMechanism.TPropertyType.hpMax];
 
             float fValueMaxTotal = Math.Max(fValueHpMax, fValueMax);
 

@@ -43,7 +43,7 @@ namespace RENLABEX.Ui
         /// Starts as Null so the first SetUpTag call from Init is never swallowed by the same-type
         /// check.
         /// </summary>
-        E_WorldBossRankType m_eSelectRankType = E_WorldBossRankType.Null;
+        E_WorldBossRankType m_eSelectRankType = E_WorldBossRankType.None;
         List<WorldBossRankInfo> ltSelectRankInfo;
         /// <summary>
         /// Falls back to the global play module when Init has not yet captured one.
@@ -265,7 +265,7 @@ namespace RENLABEX.Ui
         public override void Release()
         {
             // Reset so the next Init treats the player tab as a change and refreshes it.
-            m_eSelectRankType = E_WorldBossRankType.Null;
+            m_eSelectRankType = E_WorldBossRankType.None;
 
             if (aMoudlePlay != null)
             {

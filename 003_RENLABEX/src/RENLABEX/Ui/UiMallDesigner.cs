@@ -80,7 +80,7 @@ namespace RENLABEX.Ui
 			{
 				// Vsb and Spar share the coin tab. Prestige and unlisted types open no tab and
 				// request nothing.
-				case EMallBuyType.EMBT_Honor:
+				case EMallBuyType.Honor:
 				{
 					OnClickHonor();
 				}
@@ -90,7 +90,7 @@ namespace RENLABEX.Ui
 					OnClickMedal();
 				}
 				break;
-				case EMallBuyType.EMBT_Prestige:
+				case EMallBuyType.Prestige:
 				{
 
 				}
@@ -141,7 +141,7 @@ namespace RENLABEX.Ui
 		/// </summary>
 		private void RefreshMyDragonGroupMajorInfo()
 		{
-			if(m_aUiMallBuyPanel != null && m_aUiMallBuyPanel.ELastType == EMallBuyType.EMBT_Honor)
+			if(m_aUiMallBuyPanel != null && m_aUiMallBuyPanel.ELastType == EMallBuyType.Honor)
 			{
 				m_aUiMallBuyPanel.RefreshBuyLimitText();
 			}
@@ -292,7 +292,7 @@ namespace RENLABEX.Ui
 
 			if(m_aUiMallBuyPanel != null)
 			{
-				m_aUiMallBuyPanel.SetupBuyType(EMallBuyType.EMBT_Honor);
+				m_aUiMallBuyPanel.SetupBuyType(EMallBuyType.Honor);
 			}
 
 			m_aUiMallLogic.RequestMallMenuList(2);
@@ -331,7 +331,7 @@ namespace RENLABEX.Ui
 
 			if(m_aUiMallBuyPanel != null)
 			{
-				m_aUiMallBuyPanel.SetupBuyType(EMallBuyType.EMBT_Prestige);
+				m_aUiMallBuyPanel.SetupBuyType(EMallBuyType.Prestige);
 			}
 
 			m_aUiMallLogic.RequestMallMenuList(3);

@@ -259,7 +259,7 @@ namespace RENLABEX.Ui
                         UpdatePriceInfoIconPath(aMallItemInfo.aItemData, SourceData.Dict[91202097].SourcePath);
                     }
                     break;
-                case EMallBuyType.EMBT_GOLD:
+                case EMallBuyType.EMBT_Gold:
                     {
                         UpdatePriceInfoIconPath(aMallItemInfo.aItemData, SourceData.Dict[91202096].SourcePath);
                     }

@@ -68,13 +68,13 @@ namespace RENLABEX.Ui
                 int nIndex = 0;
                 switch (type)
                 {
-                    case E_GraphicsType.Low:
+                    case E_GraphicsType.eGT_Low:
                         nIndex = 0;
                         break;
                     case E_GraphicsType.Middle:
                         nIndex = 1;
                         break;
-                    case E_GraphicsType.High:
+                    case E_GraphicsType.eGT_High:
                         nIndex = 2;
                         break;
                 }

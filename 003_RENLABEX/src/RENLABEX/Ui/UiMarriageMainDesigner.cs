@@ -497,7 +497,7 @@ public class LoveUI
                             // The male partner always goes on the left. If the player is female,
                             // the player's avatar and mount move to the right and the mate's move
                             // to the left.
-                            if (mLogic.MarriageLogic.m_iMoudlePlay.RoleInfo.Sex == E_Sex.Sex_Male)
+                            if (mLogic.MarriageLogic.m_iMoudlePlay.RoleInfo.Sex == E_Sex.E_Sex_Boy)
                             {
                                 // 旁边的是男性
                                 leftavatar = mLogic.MarriageLogic.m_iMoudlePlay.World.Self.ModelComponent.Avatar;
@@ -550,7 +550,7 @@ public class LoveUI
                                     }
                                 }
                             }
-                            if (mLogic.MarriageLogic.m_iMoudlePlay.RoleInfo.Sex == E_Sex.Sex_Male)
+                            if (mLogic.MarriageLogic.m_iMoudlePlay.RoleInfo.Sex == E_Sex.E_Sex_Boy)
                             {
                                 leftcarrer = mLogic.MarriageLogic.m_iMoudlePlay.RoleInfo.JobID;
                                 rightcarrer = _mate.Career;
@@ -575,7 +575,7 @@ public class LoveUI
                         // The left hook is always loaded as male and the right hook as female,
                         // whatever the actual sexes are. When both partners share a sex, the
                         // player goes on the left and the mate on the right.
-                        LoadRoleModel(ref m_aLeftRoleModel, mLoveUI.LeftRoleHook, leftavatar, leftcarrer, E_Sex.Sex_Male, true);
+                        LoadRoleModel(ref m_aLeftRoleModel, mLoveUI.LeftRoleHook, leftavatar, leftcarrer, E_Sex.E_Sex_Boy, true);
 						LoadRoleModel(ref m_aMateRoleModel, mLoveUI.RightRoleHook, rightavatar, rightcarrer, E_Sex.E_Sex_Girl, true);
                         LoadMountModel(ref m_aSelfMountModel, mLoveUI.LeftMountHook, leftmountpath);
                         LoadMountModel(ref m_aMateMountModel, mLoveUI.RightMountHook, rightmountpath);

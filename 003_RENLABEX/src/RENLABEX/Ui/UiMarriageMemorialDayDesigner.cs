@@ -97,7 +97,7 @@ namespace RENLABEX.Ui
                 int cnt = 0;
                 switch (m_iLogic.MarriageMemorialDayInfo.MarriageMemorialGiftType)
                 {
-                    case MarriageMemorialGiftType.Unknow:
+                    case MarriageMemorialGiftType.None:
                         CTools.SetActive(m_uiMonthRoot, false);
                         break;
                     case MarriageMemorialGiftType.DayGift:

@@ -140,7 +140,7 @@ namespace RENLABEX.Ui
                     }
                     break;
                 //未转色
-                case E_SceneBlack.E_None:
+                case E_SceneBlack.None:
                     if (null != m_aSpBlack) { m_aSpBlack.gameObject.SetActive(false); }
                     if (null != m_aSpWhite) { m_aSpWhite.gameObject.SetActive(false); }
                     break;

@@ -97,7 +97,7 @@ namespace RENLABEX.Ui
                     {
                         if (obj != null)
                             ResourceManager.Instance.GetPooled(theVoicePath, ResourceManager.E_ResourceTag.Voice);
-                    }), null, false, ResourceManager.E_LoadPRI.Normal, false);
+                    }), null, false, ResourceManager.E_LoadPRI.NORMAL, false);
             }
         }
         private void SetCurDowmColorInfo(int obj)
@@ -114,7 +114,7 @@ namespace RENLABEX.Ui
                 int nColorId = this.m_aFashionInfo.fashion.pallette2_ID_n[obj];
                 this.m_iUiLogic.m_nCurDowmColorId = nColorId;
                 TheColorData aColorData = AData<TheColorData>.Dict[nColorId];
-                this.SetCostMatrial(this.m_uiCommonCost2, aColorData, E_FashionRaisePart.DOWN);
+                this.SetCostMatrial(this.m_uiCommonCost2, aColorData, E_FashionRaisePart.Down);
                 // The up cost is recomputed from the stored current up id. This needs
                 // m_nCurUpColorId to be a valid key in TheColorData.
                 this.SetCostColorInfo(AData<TheColorData>.Dict[this.m_iUiLogic.m_nCurUpColorId], aColorData);
@@ -137,7 +137,7 @@ namespace RENLABEX.Ui
                 int nColorId = this.m_aFashionInfo.fashion.pallette1_ID_n[obj];
                 this.m_iUiLogic.m_nCurUpColorId = nColorId;
                 TheColorData aColorData = AData<TheColorData>.Dict[nColorId];
-                this.SetCostMatrial(this.m_uiCommonCost1, aColorData, E_FashionRaisePart.UP);
+                this.SetCostMatrial(this.m_uiCommonCost1, aColorData, E_FashionRaisePart.Up);
                 this.SetCostColorInfo(aColorData, AData<TheColorData>.Dict[this.m_iUiLogic.m_nCurDowmColorId]);
                 // Unlike the down handler, the part-colour event fires only when m_uiCommonCost1
                 // is assigned.
@@ -194,13 +194,13 @@ namespace RENLABEX.Ui
                                m_aColorEffectLoader.localPosition = Vector3.zero;
                                m_aColorEffectLoader.localScale = Vector3.one;
                                CEngineTools.ChangeLayer(m_aColorEffectLoader, m_ltColorMatct[nIndex - 1].m_objEffectRoot.gameObject.layer);
-                           }), null, false, ResourceManager.E_LoadPRI.Normal, false);
+                           }), null, false, ResourceManager.E_LoadPRI.NORMAL, false);
                     }
                 }
                 TheColorData aindex1 = AData<TheColorData>.Dict[m_aModelAppranceColorInfo.nUpColorId];
                 TheColorData aindex2 = AData<TheColorData>.Dict[m_aModelAppranceColorInfo.nDownColorId];
-                this.SetCostMatrial(this.m_uiCommonCost1, aindex1, E_FashionRaisePart.UP);
-                this.SetCostMatrial(this.m_uiCommonCost2, aindex2, E_FashionRaisePart.DOWN);
+                this.SetCostMatrial(this.m_uiCommonCost1, aindex1, E_FashionRaisePart.Up);
+                this.SetCostMatrial(this.m_uiCommonCost2, aindex2, E_FashionRaisePart.Down);
                 this.SetCostColorInfo(aindex1, aindex2);
                 if (this.m_uiModelAppreancePanel != null)
                 {
@@ -300,12 +300,12 @@ namespace RENLABEX.Ui
                 int nUpCount = 0;
                 int nDownCount = 0;
                 bool bIsSame = false;
-                bIsSame = this.m_iUiLogic.IsPartSame(m_aFashionInfo.fashion.iId, m_nIndex, aUpColorInfo.iId, E_FashionRaisePart.UP);
+                bIsSame = this.m_iUiLogic.IsPartSame(m_aFashionInfo.fashion.iId, m_nIndex, aUpColorInfo.iId, E_FashionRaisePart.Up);
                 if (!bIsSame)
                 {
                     nUpCount = aUpColorInfo.tone_price[0].count;
                 }
-                bIsSame = this.m_iUiLogic.IsPartSame(m_aFashionInfo.fashion.iId, m_nIndex, aDownColorInfo.iId, E_FashionRaisePart.DOWN);
+                bIsSame = this.m_iUiLogic.IsPartSame(m_aFashionInfo.fashion.iId, m_nIndex, aDownColorInfo.iId, E_FashionRaisePart.Down);
                 if (!bIsSame)
                 {
                     nDownCount = aDownColorInfo.tone_price[0].count;
@@ -369,11 +369,11 @@ namespace RENLABEX.Ui
         public void RefreshTheCostMatrials()
         {
             TheColorData aindex1 = AData<TheColorData>.Dict[m_iUiLogic.m_nCurUpColorId];
-            SetCostMatrial(m_uiCommonCost1, aindex1, E_FashionRaisePart.UP);
+            SetCostMatrial(m_uiCommonCost1, aindex1, E_FashionRaisePart.Up);
             SetCostColorInfo(aindex1, AData<TheColorData>.Dict[m_iUiLogic.m_nCurDowmColorId]);
 
             TheColorData aindex2 = AData<TheColorData>.Dict[m_iUiLogic.m_nCurDowmColorId];
-            SetCostMatrial(m_uiCommonCost2, aindex2, E_FashionRaisePart.DOWN);
+            SetCostMatrial(m_uiCommonCost2, aindex2, E_FashionRaisePart.Down);
             SetCostColorInfo(aindex1, aindex2);
         }
         /// <summary>
@@ -387,8 +387,8 @@ namespace RENLABEX.Ui
         {
             TheColorData aindex1 = AData<TheColorData>.Dict[nUpColorId];
             TheColorData aindex2 = AData<TheColorData>.Dict[nDownColorId];
-            this.SetCostMatrial(this.m_uiCommonCost1, aindex1, E_FashionRaisePart.UP);
-            this.SetCostMatrial(this.m_uiCommonCost2, aindex2, E_FashionRaisePart.DOWN);
+            this.SetCostMatrial(this.m_uiCommonCost1, aindex1, E_FashionRaisePart.Up);
+            this.SetCostMatrial(this.m_uiCommonCost2, aindex2, E_FashionRaisePart.Down);
             this.SetCostColorInfo(aindex1, aindex2);
         }
         private void SetColorInfo()

@@ -267,7 +267,7 @@ namespace RENLABEX.Ui
             {
                 // Only items of type MOUNT_PART rebuild the lists, but the scroll view is reset in
                 // every case.
-                if (aItem.GetItemType() == ItemType.MOUNT_PART)
+                if (aItem.GetItemType() == ItemType.MountPart)
                 {
                     //当前属性
                     RemovePropertyList();

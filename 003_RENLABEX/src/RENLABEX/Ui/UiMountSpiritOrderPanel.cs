@@ -280,7 +280,7 @@ namespace RENLABEX.Ui
                 E_CoinType moneytype = E_CoinType.CoinType_Coin;
                 int cost = 0;
                 bool is_over = false;
-                if (CGameMaster.Instance.MoudlePlay.LogicMount.aMountInfo.curUpSpiritType != EMountSpiritUpgrateType.EMountSpiritUpgrateTypeOrders)
+                if (CGameMaster.Instance.MoudlePlay.LogicMount.aMountInfo.curUpSpiritType != EMountSpiritUpgrateType.Orders)
                 {
 
                     CGameMaster.Instance.MoudlePlay.LogicMount.GetCostMoneyValue_Spirit(

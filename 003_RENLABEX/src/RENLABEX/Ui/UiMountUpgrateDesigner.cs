@@ -1492,7 +1492,7 @@ namespace RENLABEX.Ui
 
             if (m_iUiLogic != null)
             {
-                m_iUiLogic.MoudlePlay.LogicRedPoint.ChangeRedPointState(RedPointFunctionType.MOUNT_UPGRATE, bIsEnough, false);
+                m_iUiLogic.MoudlePlay.LogicRedPoint.ChangeRedPointState(RedPointFunctionType.Mount_Upgrate, bIsEnough, false);
             }
         }
 

@@ -237,7 +237,7 @@ namespace RENLABEX.Ui
                 // second refit.
                 Removebutton();
             }else{
-                m_Logic.MoudlePlay.LogicMount.SendReformMountEquipMsg(EReformMountType.ReformMountType_Normal, m_Logic.m_aMountHoleInfo.PartItem.strUid, (int)m_Logic.m_aMountHoleInfo.HoleId);
+                m_Logic.MoudlePlay.LogicMount.SendReformMountEquipMsg(EReformMountType.Normal, m_Logic.m_aMountHoleInfo.PartItem.strUid, (int)m_Logic.m_aMountHoleInfo.HoleId);
             }
 
         }
@@ -342,7 +342,7 @@ namespace RENLABEX.Ui
                 return null;
             }
 
-            CItemBaseInfo[] aItemBaseInfos = m_Logic.MoudlePlay.ItemLogic.GetNormalItemsByType(EItemType.Drawing);
+            CItemBaseInfo[] aItemBaseInfos = m_Logic.MoudlePlay.ItemLogic.GetNormalItemsByType(EItemType.E_Drawing);
 
             List<CItemBaseInfo> aItemBaseInfoList = new List<CItemBaseInfo>();
             if (aItemBaseInfos != null)

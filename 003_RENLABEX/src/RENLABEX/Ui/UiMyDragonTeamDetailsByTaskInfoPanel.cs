@@ -264,7 +264,7 @@ namespace RENLABEX.Ui
                             // shown amount changes with how often the task has been tracked.
                             int nTrackCount = aMoudlePlay.LogicTask.GetTaskTrackCount(aTaskData.iId);
                             int nItemCount = aReward[i].numArray[aTaskData.GetItemIndexByFinishCount(nTrackCount)];
-                            aTaskAwardItem.SetNomalItemNums(RENLABEX.Data.E_WeightOrLevel.WEIGHT, nTaskLevel, aItemBaseData, nItemCount);
+                            aTaskAwardItem.SetNomalItemNums(RENLABEX.Data.E_WeightOrLevel.Weight, nTaskLevel, aItemBaseData, nItemCount);
                             aTaskAwardItem.AddClickEvent(m_iUiLogic.MoudlePlay, m_iUiLogic);
                             aTaskAwardItem.transform.localPosition = Vector3.zero;
                             m_ltRewards.Add(aTaskAwardItem);

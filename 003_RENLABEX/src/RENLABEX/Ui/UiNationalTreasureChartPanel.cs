@@ -623,7 +623,7 @@ namespace RENLABEX.Ui
         {
             if (null != m_iLogic)
             {
-                m_iLogic.ChangeUiStage(E_NationalTreasureUIStage.Chart);
+                m_iLogic.ChangeUiStage(E_NationalTreasureUIStage.NationalTreasureUIStage_Chart);
             }
             ReleaseChartStuntPreviewToggleState();
         }

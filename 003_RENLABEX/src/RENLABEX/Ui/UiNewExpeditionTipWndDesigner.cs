@@ -116,17 +116,17 @@ namespace RENLABEX.Ui
                     case E_Career.Eleven_top:
                         {
                             // Sex values other than Male fall to the second icon.
-                            icon = sex == E_Sex.Male ? 91205052 : 91205053;
+                            icon = sex == E_Sex.E_Sex_Boy ? 91205052 : 91205053;
                         }
                         break;
                     case E_Career.Twelve_baiarrow:
                         {
-                            icon = sex == E_Sex.Male ? 91205050 : 91205051;
+                            icon = sex == E_Sex.E_Sex_Boy ? 91205050 : 91205051;
                         }
                         break;
                     case E_Career.Thirteen_father:
                         {
-                            icon = sex == E_Sex.Male ? 91205048 : 91205049;
+                            icon = sex == E_Sex.E_Sex_Boy ? 91205048 : 91205049;
                         }
                         break;
                 }

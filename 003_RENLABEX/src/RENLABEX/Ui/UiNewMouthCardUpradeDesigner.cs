@@ -143,7 +143,7 @@ namespace RENLABEX.UI
         {
             if (this.m_Logic != null)
             {
-                this.m_Logic.MoudlePlay.UICommonExplainLogic.Open(E_HelpExplain.NewMouThCard);
+                this.m_Logic.MoudlePlay.UICommonExplainLogic.Open(E_HelpExplain.NewMouthCard);
             }
         }
 

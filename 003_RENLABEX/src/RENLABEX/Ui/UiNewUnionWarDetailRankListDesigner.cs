@@ -149,7 +149,7 @@ namespace RENLABEX.Ui
                 return;
             }
             //是否自己为蓝色防御方，影响玩家排位上下
-            bool isMyForceBlue = NewUnionWarDBattleInfo.ECampType == E_Camp_Type.ECT_Blue;
+            bool isMyForceBlue = NewUnionWarDBattleInfo.ECampType == E_Camp_Type.E_Blue;
             CTools.SetActive(m_aRefreshToTop, m_bIsShowRefreshToTop);
             CTools.SetActive(m_aGotoSelf, !m_bIsShowRefreshToTop);
             //排行列表

@@ -384,7 +384,7 @@ namespace RENLABEX.Ui
 																	aSelf.ModelComponent.Avatar, null);
 						m_aSpriteModel.ChangeLayer(12);
 						Melratra3dTo2dModelCullCamera.Instance.Show3dTo2dModel(m_info3dTo2dInfo.f2dModelPosY,m_info3dTo2dInfo.f2dModelScale,m_aSpriteModel.ObjRoot, m_info3dTo2dInfo.transform.position);
-						if(aSelf.Sex == E_Sex.Male)
+						if(aSelf.Sex == E_Sex.E_Sex_Boy)
 						{
 							// Male player models are shrunk by 5 percent in the talk view.
 							m_aSpriteModel.TransRoot.localScale*=0.95f;
@@ -458,7 +458,7 @@ namespace RENLABEX.Ui
 
 
 						BomberUiManager.Instance.Attach3DSpriteModel(UiLogic, m_aSpriteModel, m_trsPlayerHook, true);
-						if(aSelf.Sex == E_Sex.Male)
+						if(aSelf.Sex == E_Sex.E_Sex_Boy)
 						{
 							m_aSpriteModel.TransRoot.localScale*=0.95f;
 						}
@@ -738,7 +738,7 @@ namespace RENLABEX.Ui
 					aTalkData.modelId = aAnswer.modelId;
 					aTalkData.speakerTxt = aAnswer.speakerTxt;
 					aTalkData.contentTxt = aAnswer.speakContentTxt;
-					aTalkData.eFuncType = E_TalkFunc.Accept;
+					aTalkData.eFuncType = E_TalkFunc.ACCEPT;
 					SetupTalkData(aTalkData);
 				}
 			}
@@ -879,7 +879,7 @@ namespace RENLABEX.Ui
 						SetupTalkData(arrTalkData[nPos+1]);
 					}
 					break;
-				case E_TalkFunc.Accept:
+				case E_TalkFunc.ACCEPT:
 					m_aUiLogic.Accept(const_nDefaultAnswerTaskIndex);
 					break;
 				case E_TalkFunc.SubmitTask:

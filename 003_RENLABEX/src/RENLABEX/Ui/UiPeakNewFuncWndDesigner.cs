@@ -122,7 +122,7 @@ namespace RENLABEX.Ui
             //世界等级
             if (todayServerLevel != null)
             {
-                var weightData = m_uiLogic.MoudlePlay.GetWeightToLevelData(E_WeightOrLevel.level, m_uiLogic.MoudlePlay.TopGradeLogic.serverLevel);
+                var weightData = m_uiLogic.MoudlePlay.GetWeightToLevelData(E_WeightOrLevel.Level, m_uiLogic.MoudlePlay.TopGradeLogic.serverLevel);
                 if (weightData != null)
                 {
                     // A DisplayPeakLevel of 0 shows the plain level number. Otherwise the

@@ -175,22 +175,22 @@ namespace RENLABEX.Ui
             // icon.
             switch((E_Quality)nQuality)
             {
-                case global::E_Quality.E_WHITE:
+                case global::E_Quality.E_Quality_White:
                     return 0;
 
-                case global::E_Quality.E_GREEN:
+                case global::E_Quality.E_Quality_Green:
                     return 91203776;
 
-                case global::E_Quality.E_BLUE:
+                case global::E_Quality.E_Quality_Blue:
                     return 91203501;
 
-                case global::E_Quality.E_PURPLE:
+                case global::E_Quality.E_Quality_Purple:
                     return 91203500;
 
-                case global::E_Quality.E_ORANGE:
+                case global::E_Quality.E_Quality_Orange:
                     return 91203499;
 
-                case global::E_Quality.E_GOLD:
+                case global::E_Quality.E_Quality_Gold:
                     return 91203498;
 
                 case global::E_Quality.E_RAINBOW:
@@ -199,10 +199,10 @@ namespace RENLABEX.Ui
                 case global::E_Quality.E_IRON:
                     return 91203498;
 
-                case global::E_Quality.E_RED:
+                case global::E_Quality.E_Quality_Red:
                     return 0;
 
-                case global::E_Quality.E_MAX:
+                case global::E_Quality.E_Quality_Max:
                     return 0;
             }
 

@@ -337,7 +337,7 @@ namespace RENLABEX.Ui
                 {
                     if (m_uiPetDetails != null)
                     {
-                        m_uiPetDetails.SetUp(m_aUiLogic.aSelectPetModel, E_HelpExplain.E_None, false, false);
+                        m_uiPetDetails.SetUp(m_aUiLogic.aSelectPetModel, E_HelpExplain.None, false, false);
                     }
                 }
             }
@@ -442,7 +442,7 @@ namespace RENLABEX.Ui
             // The light references are borrowed from the details panel and cleared in Release.
             m_arrLights = m_uiPetDetails.m_arrLights;
 
-            m_uiPetDetails.SetUp(m_aUiLogic.aSelectPetModel, E_HelpExplain.E_None, false, false);
+            m_uiPetDetails.SetUp(m_aUiLogic.aSelectPetModel, E_HelpExplain.None, false, false);
         }
 
         private void SetUpPet()

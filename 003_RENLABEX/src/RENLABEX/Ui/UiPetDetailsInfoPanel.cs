@@ -164,9 +164,9 @@ namespace RENLABEX.Ui
                 // Clearing this makes the next SetUp rebuild fully, even for the same SpriteID.
                 m_aPetParamModel = null;
 
-                SetPetQuality(m_uiPetQualityIcon, E_Quality.QualityNone, NGUIPanelBase.E_PetQualityState.QualityIcon);
-                SetPetQuality(m_uiPetQualityBg, E_Quality.QualityNone, NGUIPanelBase.E_PetQualityState.Bg);
-                SetPetQuality(m_uiPetQualityNameBg, E_Quality.QualityNone, NGUIPanelBase.E_PetQualityState.NameBg);
+                SetPetQuality(m_uiPetQualityIcon, E_Quality.E_Quality_None, NGUIPanelBase.E_PetQualityState.QualityIcon);
+                SetPetQuality(m_uiPetQualityBg, E_Quality.E_Quality_None, NGUIPanelBase.E_PetQualityState.Bg);
+                SetPetQuality(m_uiPetQualityNameBg, E_Quality.E_Quality_None, NGUIPanelBase.E_PetQualityState.NameBg);
 
                 if (m_uiPetLeaderSkillIcon != null)
                 {

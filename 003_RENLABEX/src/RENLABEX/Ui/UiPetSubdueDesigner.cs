@@ -52,7 +52,7 @@ namespace RENLABEX.Ui
                 int nEffectID = 0;
                 if (m_aUiLogic.aSelectPetModel.PetTempLate != null)
                 {
-                    nEffectID = m_aUiLogic.aSelectPetModel.GetPetSubdueEffectIDByQuality(E_Quality.white);
+                    nEffectID = m_aUiLogic.aSelectPetModel.GetPetSubdueEffectIDByQuality(E_Quality.E_Quality_White);
                 }
 
 

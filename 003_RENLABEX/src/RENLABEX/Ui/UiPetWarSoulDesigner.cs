@@ -355,7 +355,7 @@ namespace RENLABEX.Ui
             bool bEmpty = (aSoulPetModel == null) || (aSoulPetModel.PetTempLate == null);
             if (bEmpty)
             {
-                this.SetPetQuality(m_uiPetQualityIcon, E_Quality.White);
+                this.SetPetQuality(m_uiPetQualityIcon, E_Quality.E_Quality_White);
                 return;
             }
             this.SetPetQuality(m_uiPetQualityIcon, (E_Quality)aSoulPetModel.PetTempLate.nPetQuality);

@@ -118,7 +118,7 @@ namespace RENLABEX.Ui
         /// Kept apart from m_shInfo so the marker and click logic use the state captured at SetUp,
         /// not a later change to the config object.
         /// </summary>
-        private E_PetSoulHoleOpenType m_soulHoleOpenType = E_PetSoulHoleOpenType.unKnown;
+        private E_PetSoulHoleOpenType m_soulHoleOpenType = E_PetSoulHoleOpenType.None;
 
         public UiPetWarSoulXiangQianListModePanel() { }
         public void SetUp(CPetWarSoulHoleInfo shInfo)
@@ -163,7 +163,7 @@ namespace RENLABEX.Ui
                 {
                     // This returns early for every known slot type. A material change therefore
                     // refreshes the marker only while the slot type is unKnown.
-                    if (E_PetSoulHoleOpenType.unKnown != m_shInfo.PetSoulHoleOpenType)
+                    if (E_PetSoulHoleOpenType.None != m_shInfo.PetSoulHoleOpenType)
                     {
                         return;
                     }
@@ -381,7 +381,7 @@ namespace RENLABEX.Ui
             base.Release();
             m_shInfo = null;
             // Resets to unKnown so a released panel reuses no stale state before its next SetUp.
-            m_soulHoleOpenType = E_PetSoulHoleOpenType.unKnown;
+            m_soulHoleOpenType = E_PetSoulHoleOpenType.None;
             //解锁材料监听
             m_UiLogic.MoudlePlay.ItemLogic.EventUpdateMaterial -= UpdateItemMaterial;
             //收回战魂监听

@@ -87,7 +87,7 @@ namespace RENLABEX.Ui
                                 string[] _jobsplit = job_split[2].Split(":".ToCharArray(), System.StringSplitOptions.RemoveEmptyEntries);
                                 if (_jobtype == 2 && _jobsplit.Length == 2)
                                 {
-                                    string _sex_id = mPhoneSellLogic.MoudlePlay.RoleInfo.Sex == E_Sex.Male ? _jobsplit[0] : _jobsplit[1];
+                                    string _sex_id = mPhoneSellLogic.MoudlePlay.RoleInfo.Sex == E_Sex.E_Sex_Boy ? _jobsplit[0] : _jobsplit[1];
                                     if (!int.TryParse(_sex_id, out _resultId))
                                     {
                                         continue;

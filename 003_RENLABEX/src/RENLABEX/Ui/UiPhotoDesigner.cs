@@ -62,7 +62,7 @@ namespace RENLABEX.Ui
             // asynchronously, so it can still be null when the first confirm finishes.
             if (null == this.m_trsSuccess && LiteExtra.AData<Data.SourceData>.Dict.ContainsKey(this.m_iRightPosEffectId))
             {
-                Engine.ResourceManager.Instance.LoadResource(LiteExtra.AData<Data.SourceData>.Dict[this.m_iRightPosEffectId].SourcePath, Engine.ResourceManager.E_ResourcePersistType.SCENE, new Engine.ResourceManager.DelegateResourceLoaded(this.OnLoaded), null, false, Engine.ResourceManager.E_LoadPRI.PRI_13, false);
+                Engine.ResourceManager.Instance.LoadResource(LiteExtra.AData<Data.SourceData>.Dict[this.m_iRightPosEffectId].SourcePath, Engine.ResourceManager.E_ResourcePersistType.Scene, new Engine.ResourceManager.DelegateResourceLoaded(this.OnLoaded), null, false, Engine.ResourceManager.E_LoadPRI.PRI_13, false);
             }
             // Cleared before playback starts so the previous frame is not shown before the first
             // new frame arrives.

@@ -121,7 +121,7 @@ namespace RENLABEX.Ui{
 				SetComRedPointType(RedPointFunctionType.CarerRidePanel_Shape);
 				break;
 			default:
-				SetComRedPointType(RedPointFunctionType.NULL);
+				SetComRedPointType(RedPointFunctionType.None);
 				break;
 
 			case E_UIForType.LIVINGSKILL:   //生活技能
@@ -155,7 +155,7 @@ namespace RENLABEX.Ui{
 
 				if(m_aRedPointPanel != null)
 				{
-					if(aType == RedPointFunctionType.NULL)
+					if(aType == RedPointFunctionType.None)
 					{
 						m_aRedPointPanel.RedPointStateChange(false);
 

@@ -209,27 +209,27 @@ namespace RENLABEX.Ui {
                     // effect of the previous item, or id 0 before any item, is loaded again.
                     switch ((E_Quality)aAntiqueItemInfo.nQuality)
                     {
-                        case E_Quality.EQ_Blue:
+                        case E_Quality.E_Quality_Blue:
                             {
                                 m_nEffectId = 91101075;//蓝色
                             }
                             break;
-                        case E_Quality.EQ_Green:
+                        case E_Quality.E_Quality_Green:
                             {
                                 m_nEffectId = 91101076;//绿色
                             }
                             break;
-                        case E_Quality.EQ_Orange:
+                        case E_Quality.E_Quality_Orange:
                             {
                                 m_nEffectId = 91101073;//橙色
                             }
                             break;
-                        case E_Quality.EQ_Purple:
+                        case E_Quality.E_Quality_Purple:
                             {
                                 m_nEffectId = 91101077;//紫色
                             }
                             break;
-                        case E_Quality.EQ_Red:
+                        case E_Quality.E_Quality_Red:
                             {
                                 m_nEffectId = 91101074;//红色
                             }

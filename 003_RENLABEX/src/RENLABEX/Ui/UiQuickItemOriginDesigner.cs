@@ -95,7 +95,7 @@ namespace RENLABEX.Ui
                     // Attached to a parent, the popup acts as an inline tip, so no dimming
                     // background.
                     m_bShowBlackBackground = false;
-                    m_eBackgroundType = BomberUiLogicBase.E_BackGroundType.eBGT_None;
+                    m_eBackgroundType = BomberUiLogicBase.E_BackGroundType.None;
                     transform.parent = tranParent;
                     transform.localPosition = Vector3.zero;
                 }

@@ -164,12 +164,12 @@ namespace RENLABEX.Ui
                 case ItemType.ANTIQUE_COMPLETE:
                     return 91203104;
 
-                case ItemType.EQUIP:
+                case ItemType.Equip:
                     // The incomplete flag is set only for unauthenticated equipment, and it
                     // selects a separate background for that case.
                     return (!IsInComplete ? 91203106 : 91203107);
 
-                case ItemType.ANTIQUE:
+                case ItemType.Antique:
                     return 91203105;
             }
             return num;
@@ -270,7 +270,7 @@ namespace RENLABEX.Ui
         /// </summary>
         public void OnClickItemIcon(GameObject go)
         {
-            if (this.m_aItemInfo.GetItemType() == RENLABEX.Game.ItemType.EQUIP)
+            if (this.m_aItemInfo.GetItemType() == RENLABEX.Game.ItemType.Equip)
             {
                 if (this.m_uiQuickUseLogic.MoudlePlay.UIBagLogic != null)
                 {
@@ -281,7 +281,7 @@ namespace RENLABEX.Ui
                     this.m_uiQuickUseLogic.MoudlePlay.UIBagLogic.OpenDetialDialog(this.m_aItemInfo);
                 }
             }
-            else if (this.m_aItemInfo.GetItemType() == RENLABEX.Game.ItemType.ANTIQUE)
+            else if (this.m_aItemInfo.GetItemType() == RENLABEX.Game.ItemType.Antique)
             {
                 if (this.m_uiQuickUseLogic.MoudlePlay.UIBagLogic != null)
                 {

@@ -187,7 +187,7 @@ namespace RENLABEX.Ui
                 {
                     // The level rank shows either a text built from the resolved level or the raw
                     // level followed by a suffix, depending on what GetOtherPlayerLevel returns.
-                    if (m_Logic.rank == E_Rank.Rank_Level)
+                    if (m_Logic.rank == E_Rank.E_LEVEL)
                     {
 
                         int level = 0;

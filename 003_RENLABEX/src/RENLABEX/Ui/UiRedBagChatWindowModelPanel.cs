@@ -216,7 +216,7 @@ namespace RENLABEX.Ui
                     case RedBagType.Union:
                         ToolsForUI.SetChannelSpr(m_uiChannelName, E_ChannelType.Guild, this);
                         break;
-                    case RedBagType.Team:
+                    case RedBagType.TEAM:
                         ToolsForUI.SetChannelSpr(m_uiChannelName, E_ChannelType.Team, this);
                         break;
                     case RedBagType.Private:

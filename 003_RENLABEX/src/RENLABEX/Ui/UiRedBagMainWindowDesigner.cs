@@ -183,7 +183,7 @@ namespace RENLABEX.Ui
         private void RedEnvelopesButton(GameObject go)
         {
             //发送红包
-            m_iLogic.MoudlePlay.LogicRedBag.IssueRedBag(RedBagType.guild);
+            m_iLogic.MoudlePlay.LogicRedBag.IssueRedBag(RedBagType.Guild);
         }
         //查看红包历史记录按钮
         private void HistoryRedBag(GameObject go)

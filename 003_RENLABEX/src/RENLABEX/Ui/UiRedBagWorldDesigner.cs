@@ -198,10 +198,10 @@ namespace RENLABEX.Ui
                 }
                 switch (m_aRedBag.RedBagOutInfo.Type)
                 {
-                    case RedBagType.WORLD:
+                    case RedBagType.World:
                         m_uiLogic.MoudlePlay.SocialLogic.SendMessage(E_ChannelType.ECT_ByWorld, m_aRedBag.RedBagOutInfo.OwnerName + CTools.GetTextByStrID(id), 0, string.Empty);
                         break;
-                    case RedBagType.GUILD:
+                    case RedBagType.Guild:
                         m_uiLogic.MoudlePlay.SocialLogic.SendMessage(E_ChannelType.ECT_ByGuild, m_aRedBag.RedBagOutInfo.OwnerName + CTools.GetTextByStrID(id), 0, string.Empty);
                         break;
                     // Team bags post to the world channel, not a team channel.

@@ -111,12 +111,12 @@ namespace RENLABEX.Ui
             if (m_aTargetSprite != null)
             {
                 //增加血量变化回调
-                m_aTargetSprite.MechPropertyFight.AddPropertyFightChangeCB(Game.CPropertyFightMechanism.TPropertyType.E_HP, RefreshBar);
+                m_aTargetSprite.MechPropertyFight.AddPropertyFightChangeCB(Game.CPropertyFightMechanism.TPropertyType.HP, RefreshBar);
                 m_aTargetSprite.MechPropertyFight.AddPropertyFightChangeCB(Game.CPropertyFightMechanism.TPropertyType.E_MAXHP, RefreshBar);
 
                 //头顶护盾
                 m_aTargetSprite.MechPropertyFight.AddPropertyFightChangeCB(Game.CPropertyFightMechanism.TPropertyType.E_SHIELD, RefreshShieldBar);
-                m_aTargetSprite.MechPropertyFight.AddPropertyFightChangeCB(Game.CPropertyFightMechanism.TPropertyType.E_SHIELDMAX, RefreshShieldBar);
+                m_aTargetSprite.MechPropertyFight.AddPropertyFightChangeCB(Game.CPropertyFightMechanism.TPropertyType.E_ShieldMax, RefreshShieldBar);
                 
             }
 
@@ -147,7 +147,7 @@ namespace RENLABEX.Ui
 
             if (  m_aTargetSprite is Game.CPlayerSpriteBase )
             {
-                if( m_aTargetSprite.SpriteType == Game.CSprite.ESpriteType.PLAYER  || m_aTargetSprite.SpriteType == Game.CSprite.ESpriteType.ROLE )
+                if( m_aTargetSprite.SpriteType == Game.CSprite.ESpriteType.Player  || m_aTargetSprite.SpriteType == Game.CSprite.ESpriteType.EST_Role )
                 {
                     nOutLineScriptIconId = BLOOD_BAR_ENEMY;
                         
@@ -176,18 +176,18 @@ namespace RENLABEX.Ui
                             {
 
                                 if ( ( m_uiLogic.MoudlePlay.World.DatWorldTemplate.world_type == 12 || m_uiLogic.MoudlePlay.LogicExpedition.IsInExpedition || m_uiLogic.MoudlePlay.LogicCrossBattle.IsInCrossBattle || (m_uiLogic.MoudlePlay.LogicNewUnionWar.IsInNewUnionWarBattle || m_uiLogic.MoudlePlay.LogicSoloWar.IsInSoloWar ||m_uiLogic.MoudlePlay.LogicFlagCapture.IsInFlagCaptrueType) )
-                                    && _tartetSelf.BattleRelation == Game.E_BattleRelation.ENEMY )
+                                    && _tartetSelf.BattleRelation == Game.E_BattleRelation.Enemy )
                                 {
                                     nOutLineScriptIconId = BLOOD_BAR_SELF;
                                 }
                                 else
                                 if (m_uiLogic.MoudlePlay.LogicRaidersLostArk.IsInRaidersLostArk())
                                 {
-                                    if (_tartetSelf.BattleRelation == Game.E_BattleRelation.FRIEND)
+                                    if (_tartetSelf.BattleRelation == Game.E_BattleRelation.Friend)
                                     {
                                         nOutLineScriptIconId = BLOOD_BAR_ENEMY;
                                     }
-                                    else if (_tartetSelf.BattleRelation == Game.E_BattleRelation.ENEMY)
+                                    else if (_tartetSelf.BattleRelation == Game.E_BattleRelation.Enemy)
                                     {
                                         nOutLineScriptIconId = BLOOD_BAR_SELF;
                                     }
@@ -215,11 +215,11 @@ namespace RENLABEX.Ui
                         }
                         else if (m_uiLogic.MoudlePlay.LogicRaidersLostArk.IsInRaidersLostArk())
                         {
-                            if (_tartetSelf.BattleRelation == Game.E_BattleRelation.FRIEND)
+                            if (_tartetSelf.BattleRelation == Game.E_BattleRelation.Friend)
                             {
                                 nOutLineScriptIconId = BLOOD_BAR_ENEMY;
                             }
-                            else if (_tartetSelf.BattleRelation == Game.E_BattleRelation.ENEMY)
+                            else if (_tartetSelf.BattleRelation == Game.E_BattleRelation.Enemy)
                             {
                                 nOutLineScriptIconId = BLOOD_BAR_SELF;
                             }
@@ -232,7 +232,7 @@ namespace RENLABEX.Ui
                     }
                 }
             }
-            else if (m_aTargetSprite.SpriteType == Game.CSprite.ESpriteType.NPC)
+            else if (m_aTargetSprite.SpriteType == Game.CSprite.ESpriteType.Npc)
             {                
                 if (m_aTargetSprite is Game.COrganSpriteWarflag)
                 {
@@ -297,10 +297,10 @@ namespace RENLABEX.Ui
             if (m_uiLogic != null)
             {
                 //移除血量变化回调
-                m_aTargetSprite.MechPropertyFight.DelPropertyFightChangeCB(Game.CPropertyFightMechanism.TPropertyType.E_HP, RefreshBar);
+                m_aTargetSprite.MechPropertyFight.DelPropertyFightChangeCB(Game.CPropertyFightMechanism.TPropertyType.HP, RefreshBar);
                 m_aTargetSprite.MechPropertyFight.DelPropertyFightChangeCB(Game.CPropertyFightMechanism.TPropertyType.E_MAXHP, RefreshBar);
                 m_aTargetSprite.MechPropertyFight.DelPropertyFightChangeCB(Game.CPropertyFightMechanism.TPropertyType.E_SHIELD, RefreshShieldBar);
-                m_aTargetSprite.MechPropertyFight.DelPropertyFightChangeCB(Game.CPropertyFightMechanism.TPropertyType.E_SHIELDMAX, RefreshShieldBar);
+                m_aTargetSprite.MechPropertyFight.DelPropertyFightChangeCB(Game.CPropertyFightMechanism.TPropertyType.E_ShieldMax, RefreshShieldBar);
 
                 m_aTargetSprite = null;
                 m_LastHpBarAlpha = null;
@@ -341,7 +341,7 @@ namespace RENLABEX.Ui
         {
             if (m_aTargetSprite != null)
             {
-                float fCur = m_aTargetSprite.MechPropertyFight[Game.CPropertyFightMechanism.TPropertyType.E_HP];
+                float fCur = m_aTargetSprite.MechPropertyFight[Game.CPropertyFightMechanism.TPropertyType.HP];
                 float fMax = m_aTargetSprite.MechPropertyFight[Game.CPropertyFightMechanism.TPropertyType.E_MAXHP];
 
                 // HP above max is clamped so the fill never goes past 1.
@@ -382,7 +382,7 @@ namespace RENLABEX.Ui
         private void RefreshShieldBar(float fOldValue, float fNewValue)
         {
             float shield = m_aTargetSprite.MechPropertyFight[Game.CPropertyFightMechanism.TPropertyType.E_SHIELD];
-            float shieldMax = m_aTargetSprite.MechPropertyFight[Game.CPropertyFightMechanism.TPropertyType.E_SHIELDMAX];
+            float shieldMax = m_aTargetSprite.MechPropertyFight[Game.CPropertyFightMechanism.TPropertyType.E_ShieldMax];
             float hpMax = m_aTargetSprite.MechPropertyFight[Game.CPropertyFightMechanism.TPropertyType.E_MAXHP];
             // Shield is measured against the larger of shield max and HP max, so a shield of 200
             // with HP max 1000 fills 0.2 of the bar.

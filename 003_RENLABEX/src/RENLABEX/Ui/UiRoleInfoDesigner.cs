@@ -49,7 +49,7 @@ namespace RENLABEX.Ui
                     return string.Empty;
                 }
 
-                if (!aPropertyFightMechanism.IsHaveProperty(CPropertyFightMechanism.TPropertyType.ATTACK))
+                if (!aPropertyFightMechanism.IsHaveProperty(CPropertyFightMechanism.TPropertyType.E_Attack))
                 {
                     return string.Empty;
                 }
@@ -57,7 +57,7 @@ namespace RENLABEX.Ui
                 string sValue = string.Empty;
                 float fMin = 0;
                 float fMax = 0;
-                float baseAtk = aPropertyFightMechanism[CPropertyFightMechanism.TPropertyType.ATTACK];//攻击力属性
+                float baseAtk = aPropertyFightMechanism[CPropertyFightMechanism.TPropertyType.E_Attack];//攻击力属性
                 if (aPropertyFightMechanism.IsHaveProperty(CPropertyFightMechanism.TPropertyType.MIN_ATTACK))//最小攻击力属性
                 {
                     fMin = baseAtk + aPropertyFightMechanism[CPropertyFightMechanism.TPropertyType.MIN_ATTACK];
@@ -109,7 +109,7 @@ namespace RENLABEX.Ui
                     // The attack label combines three properties, so a change to MIN_ATTACK or
                     // MAX_ATTACK must also redraw it. Release removes these same extra callbacks,
                     // and the two lists must stay in step.
-                    if (m_eType == CPropertyFightMechanism.TPropertyType.ATTACK)
+                    if (m_eType == CPropertyFightMechanism.TPropertyType.E_Attack)
                     {
                         m_aPropertyMechanism.AddPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.MIN_ATTACK, OnPropertyChange);
                         m_aPropertyMechanism.AddPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.MAX_ATTACK, OnPropertyChange);
@@ -133,7 +133,7 @@ namespace RENLABEX.Ui
                 if (null != m_aPropertyMechanism)
                 {
                     m_aPropertyMechanism.DelPropertyFightChangeCB(m_eType, OnPropertyChange);
-                    if (m_eType == CPropertyFightMechanism.TPropertyType.ATTACK)
+                    if (m_eType == CPropertyFightMechanism.TPropertyType.E_Attack)
                     {
                         m_aPropertyMechanism.DelPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.MAX_ATTACK, OnPropertyChange);
                         m_aPropertyMechanism.DelPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.MIN_ATTACK, OnPropertyChange);
@@ -148,7 +148,7 @@ namespace RENLABEX.Ui
                 if (null != m_uiLabelValue && null != m_aPropertyMechanism)
                 {
                     // Attack shows the combined range. Every other property shows its raw value.
-                    if (m_eType == CPropertyFightMechanism.TPropertyType.ATTACK)
+                    if (m_eType == CPropertyFightMechanism.TPropertyType.E_Attack)
                     {
                         m_uiLabelValue.text = GetMinAndMaxAttack(m_aPropertyMechanism);
                     }
@@ -902,7 +902,7 @@ namespace RENLABEX.Ui
                 return string.Empty;
             }
 
-            if (!aPropertyFightMechanism.IsHaveProperty(CPropertyFightMechanism.TPropertyType.ATTACK))
+            if (!aPropertyFightMechanism.IsHaveProperty(CPropertyFightMechanism.TPropertyType.E_Attack))
             {
                 return string.Empty;
             }
@@ -910,7 +910,7 @@ namespace RENLABEX.Ui
             string sValue = string.Empty;
             float fMin = 0;
             float fMax = 0;
-            float baseAtk = aPropertyFightMechanism[CPropertyFightMechanism.TPropertyType.ATTACK];
+            float baseAtk = aPropertyFightMechanism[CPropertyFightMechanism.TPropertyType.E_Attack];
             if (aPropertyFightMechanism.IsHaveProperty(CPropertyFightMechanism.TPropertyType.MIN_ATTACK))
             {
                 fMin = aPropertyFightMechanism[CPropertyFightMechanism.TPropertyType.MIN_ATTACK];

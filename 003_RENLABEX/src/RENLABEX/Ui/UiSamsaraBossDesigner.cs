@@ -66,8 +66,8 @@ namespace RENLABEX.Ui
         private void UpdateBossParam(CSprite csp)
         {
             // A null sprite shows a full bar (1). MaxHp of 0 gives a non-finite value.
-            float fProgress = csp != null ? csp.MechPropertyFight[CPropertyFightMechanism.TPropertyType.Hp] /
-                csp.MechPropertyFight[CPropertyFightMechanism.TPropertyType.MaxHp] : 1;
+            float fProgress = csp != null ? csp.MechPropertyFight[CPropertyFightMechanism.TPropertyType.HP] /
+                csp.MechPropertyFight[CPropertyFightMechanism.TPropertyType.E_MAXHP] : 1;
             if (m_uiBossHp != null)
             {
                 m_uiBossHp.fillAmount = fProgress;

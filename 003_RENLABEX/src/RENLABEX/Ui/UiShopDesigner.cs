@@ -181,9 +181,9 @@ namespace RENLABEX.Ui
 				// purchase count.
 				String strLimit = String.Empty;
 				int nLimit = 0;
-				E_ShopLimitType eBuyLimit = E_ShopLimitType.Invalid;
+				E_ShopLimitType eBuyLimit = E_ShopLimitType.None;
 				aShopItemInfo.GetShopLimit(ref eBuyLimit, ref nLimit);
-				if (eBuyLimit == E_ShopLimitType.Invalid)
+				if (eBuyLimit == E_ShopLimitType.None)
 				{
                     strLimit = CTools.GetTextByStrID(90090286);
 				}
@@ -300,7 +300,7 @@ namespace RENLABEX.Ui
 					// Without a purchase limit the quantity is capped only by this number and by
 					// the store stock below.
 					int nMax = 999999;
-					if (eBuyLimit != E_ShopLimitType.Invalid)
+					if (eBuyLimit != E_ShopLimitType.None)
 					{
 						// With a purchase limit the minimum is at most 1, so a used-up limit of 0
 						// gives a range of 0 to 0 and the quantity cannot be raised.
@@ -409,7 +409,7 @@ namespace RENLABEX.Ui
 				int nHasMoney = m_iUiLogic.MoudlePlay.ItemLogic.GetItemCountIgnoreBind(50000003, true);
 
 				int nLimit = 0;
-				E_ShopLimitType eShopLimit = E_ShopLimitType.Invalid;
+				E_ShopLimitType eShopLimit = E_ShopLimitType.None;
 				m_aShopItemInfo.GetShopLimit(ref eShopLimit, ref nLimit);//可购买的数量
 				// A stock of -1 means unlimited, so the item's own num_limited is the starting
 				// maximum; the limit read above is replaced either way.

@@ -296,11 +296,11 @@ namespace RENLABEX.Ui
 			int nLeftCount = 0;
 			RENLABEX.Data.E_ShopLimitType eBuyLimit = 0;
 			aShopItemInfo.GetShopLimit(ref eBuyLimit, ref nLeftCount);
-			if(eBuyLimit == RENLABEX.Data.E_ShopLimitType.NONE)
+			if(eBuyLimit == RENLABEX.Data.E_ShopLimitType.None)
 			{
 				strLimitString = CTools.GetTextByStrID(90090286);
 			}
-			else if(eBuyLimit == RENLABEX.Data.E_ShopLimitType.WEEK)
+			else if(eBuyLimit == RENLABEX.Data.E_ShopLimitType.Week)
 			{
 				strLimitString = CTools.GetTextByStrID(90090282);
 			}
@@ -443,11 +443,11 @@ namespace RENLABEX.Ui
 					{
 						if(!bOverTotal)
 						{
-							if (eBuyLimit == RENLABEX.Data.E_ShopLimitType.WEEK)
+							if (eBuyLimit == RENLABEX.Data.E_ShopLimitType.Week)
 							{
 								aMoudlePlay.ShowNotice(90090222);
 							}
-							else if (eBuyLimit == RENLABEX.Data.E_ShopLimitType.DAY)
+							else if (eBuyLimit == RENLABEX.Data.E_ShopLimitType.Day)
 							{
 								aMoudlePlay.ShowNotice(90090223);
 							}
@@ -555,7 +555,7 @@ namespace RENLABEX.Ui
 			}
 
 			// 最大允许购买多少
-			RENLABEX.Data.E_ShopLimitType eDataType = RENLABEX.Data.E_ShopLimitType.NONE;
+			RENLABEX.Data.E_ShopLimitType eDataType = RENLABEX.Data.E_ShopLimitType.None;
 			int nMaxCount = 0;
 
 			// 从DATA中，提取 最大值

@@ -429,7 +429,7 @@ namespace RENLABEX.Ui
                     case EMallBuyType.EMBT_Trophy:
                         SetIcon(m_uiSpriteShopMontyIcon, LiteExtra.AData<SourceData>.Dict[91201282].SourcePath);
                         break;
-                    case EMallBuyType.EMBT_Honor:
+                    case EMallBuyType.Honor:
                         SetIcon(m_uiSpriteShopMontyIcon, LiteExtra.AData<SourceData>.Dict[91202098].SourcePath);
                         break;
                     case EMallBuyType.EMBT_CahpsLegend:

@@ -522,7 +522,7 @@ namespace RENLABEX.Ui
             }
             else if (null != aTaskInfo.aTaskData && null != aTaskInfo.aTaskData.propData)
             {
-                if (aTaskInfo.aTaskData.propData.eType != E_TaskType.E_TaskType_World)
+                if (aTaskInfo.aTaskData.propData.eType != E_TaskType.WORLD)
                 {
                     aPanel = m_uiListControl.Dequeue(1);
                     if (null == aPanel)

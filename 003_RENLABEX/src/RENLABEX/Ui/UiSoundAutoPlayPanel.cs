@@ -78,7 +78,7 @@ namespace RENLABEX.Ui
                     eChannelType = E_ChannelType.KUFU;
                     break;
                 case E_ChannelShowType.系统:
-                    eChannelType = E_ChannelType.SYSTEM;
+                    eChannelType = E_ChannelType.System;
                     break;
                 case E_ChannelShowType.好友:
                     eChannelType = E_ChannelType.FRIEND;

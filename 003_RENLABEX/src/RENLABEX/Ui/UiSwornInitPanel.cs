@@ -266,7 +266,7 @@ namespace RENLABEX.Ui
         {
             // Removals are ignored, so the count is refreshed only when items are added or
             // updated.
-            if (eType != E_BagUpdateType.Add && eType != E_BagUpdateType.Update)
+            if (eType != E_BagUpdateType.Add && eType != E_BagUpdateType.update)
                 return;
             UpdateUseItemNum();
         }

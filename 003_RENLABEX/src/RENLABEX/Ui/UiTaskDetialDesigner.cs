@@ -127,7 +127,7 @@ namespace RENLABEX.Ui
                         m_uiCarryOutButton.SetActive(true);
                     }
                 }
-                else if (aTaskInfo.eStatus == E_TaskStatus.E_TaskStatus_Submited)
+                else if (aTaskInfo.eStatus == E_TaskStatus.Submited)
                 {
                     m_uiLabelButton.text = CTools.GetTextByStrID(90096452);
 
@@ -204,10 +204,10 @@ namespace RENLABEX.Ui
                             {
                                 nLevel = aTaskInfo.aTaskData.propData.taskLevel;
                             }
-                            else if (aTaskInfo.aTaskData.propData.TaskLevelType == LevelType.E_Weight_Level)
+                            else if (aTaskInfo.aTaskData.propData.TaskLevelType == LevelType.WeightLevel)
                             {
                                 //这是奖励的话  肯定是生成之后的奖励  所以会是邮寄中的物品会带一个重量的星星 现在的重量等级
-                                WeightToLevelData weightToLevelData = m_iLogic.MoudlePlay.GetWeightToLevelData(E_WeightOrLevel.E_WeightOrLevel_Weight, m_iLogic.MoudlePlay.RoleInfo.nWeight);
+                                WeightToLevelData weightToLevelData = m_iLogic.MoudlePlay.GetWeightToLevelData(E_WeightOrLevel.Weight, m_iLogic.MoudlePlay.RoleInfo.nWeight);
                                 if (weightToLevelData != null)
                                 {
                                     nLevel = weightToLevelData.GetStandardLevel;

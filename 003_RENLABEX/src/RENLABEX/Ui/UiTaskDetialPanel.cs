@@ -207,7 +207,7 @@ namespace RENLABEX.Ui
                                     // A task still to be accepted scales its rewards by the
                                     // player's current weight; any other status uses the level
                                     // stored on the task.
-                                    uiPanel.SetData(aItem, m_iMoudlePlay, m_iMoudlePlay.RoleInfo.nWeight, E_WeightOrLevel.E_WeightOrLevel_Weight, true);
+                                    uiPanel.SetData(aItem, m_iMoudlePlay, m_iMoudlePlay.RoleInfo.nWeight, E_WeightOrLevel.Weight, true);
                                 }
                                 else
                                 {

@@ -146,7 +146,7 @@ namespace RENLABEX.Ui
                         m_uiCarryOutButton.SetActive(false);
                     }
 				}
-				else if(aTaskInfo.eStatus == E_TaskStatus.E_CanSubmit)
+				else if(aTaskInfo.eStatus == E_TaskStatus.CanSubmit)
 				{
 					m_uiLabelButton.text =  CTools.GetTextByStrID (90096452);
 
@@ -158,7 +158,7 @@ namespace RENLABEX.Ui
                         m_uiCarryOutButton.SetActive(true);
                     }
 				}
-				else if(aTaskInfo.eStatus == E_TaskStatus.E_Finish)
+				else if(aTaskInfo.eStatus == E_TaskStatus.Finish)
 				{
 					m_uiLabelButton.text = CTools.GetTextByStrID (90096452);
 
@@ -218,11 +218,11 @@ namespace RENLABEX.Ui
 						{
 							switch(aTaskInfo.aTaskData.propData.TaskLevelType)
 							{
-							case LevelType.NULL:
+							case LevelType.None:
 								nLevel = aTaskInfo.aTaskData.propData.taskLevel;
 								break;
 							case LevelType.WEIGHT:
-								WeightToLevelData aWeightData = m_iLogic.MoudlePlay.GetWeightToLevelData(E_WeightOrLevel.WEIGHT,m_iLogic.MoudlePlay.RoleInfo.nWeight);
+								WeightToLevelData aWeightData = m_iLogic.MoudlePlay.GetWeightToLevelData(E_WeightOrLevel.Weight,m_iLogic.MoudlePlay.RoleInfo.nWeight);
 								if(aWeightData != null)
 								{
 									nLevel = aWeightData.GetStandardLevel;
@@ -238,7 +238,7 @@ namespace RENLABEX.Ui
 						aConfig.bCanSelect = false;
 
 
-						aPanel.SetData(aConfig,m_iLogic.MoudlePlay,nLevel,E_WeightOrLevel.LEVEL, IsShowBottomDescObj:false);
+						aPanel.SetData(aConfig,m_iLogic.MoudlePlay,nLevel,E_WeightOrLevel.Level, IsShowBottomDescObj:false);
 						aPanel.transform.localPosition = Vector3.zero;
 					};
 

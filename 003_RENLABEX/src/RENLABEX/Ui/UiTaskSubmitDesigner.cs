@@ -104,7 +104,7 @@ namespace RENLABEX.Ui
 					aConfig.eShowType = EItemShowType.E_ShowType_OnlyUseNum;
 					aConfig.nUseNum = m_aConfig[nIndex].num;
 					
-					aPanel.SetData(aConfig,m_iLogic.MoudlePlay,0,E_WeightOrLevel.WEIGHT,true);
+					aPanel.SetData(aConfig,m_iLogic.MoudlePlay,0,E_WeightOrLevel.Weight,true);
 					aPanel.AddClickEvent(m_iLogic.MoudlePlay,m_iLogic);
 				}
 				else
@@ -121,7 +121,7 @@ namespace RENLABEX.Ui
 						aConfig.EventSelect = OnSelect;
 					}
 					
-					aPanel.SetData(aConfig,m_iLogic.MoudlePlay,0,E_WeightOrLevel.WEIGHT,true);
+					aPanel.SetData(aConfig,m_iLogic.MoudlePlay,0,E_WeightOrLevel.Weight,true);
 					if(m_aItemCheckBean.eSubmitType == E_TaskSumitType.NORMAL)
 					{
 						aPanel.AddClickEvent(m_iLogic.MoudlePlay,m_iLogic);

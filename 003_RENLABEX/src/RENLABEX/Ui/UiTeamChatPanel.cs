@@ -132,7 +132,7 @@ public class UiTeamChatPanel : BomberUiPanel
             aChatItem.IsSmallAudioIcon = true;
             string strAccountName = string.Empty;
             aChatItem.UiLogic = UiLogic;
-            aChatItem.SetContent(UiLogic, str, strAccountName, E_ChannelType.NONE,true);
+            aChatItem.SetContent(UiLogic, str, strAccountName, E_ChannelType.None,true);
             aChatItem.SetContentDepth();
             aChatItem.EventOpenUrl += new ChatItem.DelegateOpenUrl(OnOpenUrl);
         }

@@ -272,7 +272,7 @@ namespace RENLABEX.Ui
 
         void OnClickButtonTalk(GameObject go)
         {
-            this.m_uiMainWndLogic.MoudlePlay.SocialLogic.ChatMain.CurrShowType = E_ChannelShowType.E_Team;
+            this.m_uiMainWndLogic.MoudlePlay.SocialLogic.ChatMain.CurrShowType = E_ChannelShowType.Team;
             this.m_uiMainWndLogic.MoudlePlay.SocialLogic.ChatMain.Open();
         }
 

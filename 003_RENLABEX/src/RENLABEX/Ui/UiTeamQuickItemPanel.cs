@@ -202,7 +202,7 @@ namespace RENLABEX.Ui
                 }
                 else
                 {
-                    m_aMemberNameLabel.color = (m_aMemberInfo.eSex == E_Sex.Male) ? new Color(0.19f, 0.69f, 1f) : new Color(0.98f, 0.63f, 0.85f);
+                    m_aMemberNameLabel.color = (m_aMemberInfo.eSex == E_Sex.E_Sex_Boy) ? new Color(0.19f, 0.69f, 1f) : new Color(0.98f, 0.63f, 0.85f);
                 }
             }
             
@@ -365,7 +365,7 @@ namespace RENLABEX.Ui
         private void OnOtherEnergyChange(COtherPlayerSprite OtherSprite)
         {
             float fCurEnergy = OtherSprite.MechPropertyFight[CPropertyFightMechanism.TPropertyType.currentEnergy];
-            float fMaxEnergy = OtherSprite.MechPropertyFight[CPropertyFightMechanism.TPropertyType.maxEnergy];
+            float fMaxEnergy = OtherSprite.MechPropertyFight[CPropertyFightMechanism.TPropertyType.E_MaxEnergy];
             if (null != m_uiCarPassengerHpBar && fMaxEnergy > 0.0f)
             {
                 float fCalculateHp = fCurEnergy / fMaxEnergy;

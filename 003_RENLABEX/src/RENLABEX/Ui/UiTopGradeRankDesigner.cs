@@ -220,7 +220,7 @@ namespace RENLABEX.Ui
                     if (panel != null)
                     {
                         panel.SetLogic(UiLogic);
-                        panel.Setup(rewards[i].nItemDataID, m_logic.MoudlePlay.GetItemStandardValue(E_WeightOrLevel.level, rewards[i].nItemDataID, rewards[i].nNumber), false, true);
+                        panel.Setup(rewards[i].nItemDataID, m_logic.MoudlePlay.GetItemStandardValue(E_WeightOrLevel.Level, rewards[i].nItemDataID, rewards[i].nNumber), false, true);
                         panel.transform.localScale = Vector3.one;
                         panel.EventOnSelected += OnClickSelectedItem;
                         rankRewardPanels.Add(panel);
@@ -250,7 +250,7 @@ namespace RENLABEX.Ui
                     if (panel != null)
                     {
                         panel.SetLogic(UiLogic);
-                        panel.Setup(rewards[i].nItemDataID, m_logic.MoudlePlay.GetItemStandardValue(E_WeightOrLevel.level, rewards[i].nItemDataID, rewards[i].nNumber), false, true);
+                        panel.Setup(rewards[i].nItemDataID, m_logic.MoudlePlay.GetItemStandardValue(E_WeightOrLevel.Level, rewards[i].nItemDataID, rewards[i].nNumber), false, true);
                         panel.transform.localScale = Vector3.one;
                         panel.EventOnSelected += OnClickSelectedItem;
                         levelRewardPanels.Add(panel);
@@ -390,7 +390,7 @@ namespace RENLABEX.Ui
 		[BomberUiMethodEditor]
 		private void OnClickTips()
 		{
-		    m_logic.MoudlePlay.UICommonExplainLogic.Open(E_HelpExplain.TopGradeRank);
+		    m_logic.MoudlePlay.UICommonExplainLogic.Open(E_HelpExplain.TopGrade_Rank);
 		}
         #endregion
 

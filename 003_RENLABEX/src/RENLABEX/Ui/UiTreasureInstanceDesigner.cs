@@ -232,7 +232,7 @@ namespace RENLABEX.Ui
                         // The count includes bound and unbound copies of the token.
                         int nowAmount = CGameMaster.Instance.MoudlePlay.ItemLogic.GetItemCountIgnoreBind(50000033, true);
                         ItemBaseData itemData = AData<ItemBaseData>.Dict[theID];
-                        thePassword.SetNomalItemNums(E_WeightOrLevel.LEVEL, CGameMaster.Instance.MoudlePlay.RoleInfo.nWeight, itemData, nowAmount);
+                        thePassword.SetNomalItemNums(E_WeightOrLevel.Level, CGameMaster.Instance.MoudlePlay.RoleInfo.nWeight, itemData, nowAmount);
                     }
                 }
                 else
@@ -244,7 +244,7 @@ namespace RENLABEX.Ui
                     int theID = 50000033;
                     int nowAmount = CGameMaster.Instance.MoudlePlay.ItemLogic.GetItemCountIgnoreBind(50000033, true);
                     ItemBaseData itemData = AData<ItemBaseData>.Dict[theID];
-                    thePassword.SetNomalItemNums(E_WeightOrLevel.LEVEL, CGameMaster.Instance.MoudlePlay.RoleInfo.nWeight, itemData, nowAmount);
+                    thePassword.SetNomalItemNums(E_WeightOrLevel.Level, CGameMaster.Instance.MoudlePlay.RoleInfo.nWeight, itemData, nowAmount);
                 }
             }
         }

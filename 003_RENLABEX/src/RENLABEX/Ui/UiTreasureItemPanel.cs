@@ -110,7 +110,7 @@ namespace RENLABEX.Ui
                     }
                 }
             }
-            else if (this.type == TreasureDataType.FIELD_BOSS)
+            else if (this.type == TreasureDataType.FieldBoss)
             {
                 //野外区域
                 if (this.awardLabel != null)
@@ -155,7 +155,7 @@ namespace RENLABEX.Ui
                     lockObj.SetActive(!isOpen);
                 }
             }
-            else if (this.type == TreasureDataType.SHOVEL)
+            else if (this.type == TreasureDataType.Shovel)
             {
                 bool isOpen = false;
                 CMainFuncinfo _info = m_logic.MoudlePlay.LogicUi.GetMainFuncinfo(E_MainFuncOpen.EMF_ShovelEntTreasure);
@@ -218,7 +218,7 @@ namespace RENLABEX.Ui
                     return;
                 }
             }
-            else if (this.type == TreasureDataType.SHOVEL)
+            else if (this.type == TreasureDataType.Shovel)
             {
                 bool isOpen = false;
                 CMainFuncinfo _info = m_logic.MoudlePlay.LogicUi.GetMainFuncinfo(E_MainFuncOpen.EMF_ShovelEntTreasure);

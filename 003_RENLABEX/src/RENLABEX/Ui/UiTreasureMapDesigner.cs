@@ -295,7 +295,7 @@ namespace RENLABEX.Ui
                     // TryGetValue lookups used elsewhere.
                     ItemBaseData aItemData = AData<ItemBaseData>.Dict[itemIndex];
 
-                    m_allTheRewardInfo[i].SetNomalItemNums(E_WeightOrLevel.WEIGHT,
+                    m_allTheRewardInfo[i].SetNomalItemNums(E_WeightOrLevel.Weight,
                         CGameMaster.Instance.MoudlePlay.RoleInfo.nWeight, aItemData, itemNum);
                     m_allTheRewardInfo[i].AddClickEvent(CGameMaster.Instance.MoudlePlay, UiLogic);
                 }

@@ -58,7 +58,7 @@ namespace RENLABEX.Ui
                 // leaves the requirement at 0, which always counts as met.
                 fengshui = worldData.fjdx_fengshui;
             }
-            else if (m_uiLogic.GetTreasureDataType == TreasureDataType.SHOVEL)
+            else if (m_uiLogic.GetTreasureDataType == TreasureDataType.Shovel)
             {
                 fengshui = worldData.wb_fengshui;
             }

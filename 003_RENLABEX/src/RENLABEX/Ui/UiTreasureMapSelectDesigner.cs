@@ -172,7 +172,7 @@ namespace RENLABEX.Ui
                         }
 
                         break;
-                    case TreasureDataType.SHOVEL:
+                    case TreasureDataType.Shovel:
                         if (this.titleLabel != null)
                         {
                             this.titleLabel.text = CTools.GetTextByStrID(90099591);//"本次挖宝将消耗%d点体力：";
@@ -240,7 +240,7 @@ namespace RENLABEX.Ui
                     // Other types have no help page and do nothing here.
                     m_logic.MoudlePlay.UICommonExplainLogic.Open(E_HelpExplain.EHE_RandomMazeMap);
                 }
-                else if (type == TreasureDataType.SHOVEL)
+                else if (type == TreasureDataType.Shovel)
                 {
                     m_logic.MoudlePlay.UICommonExplainLogic.Open(E_HelpExplain.EHE_RandomMinefield);
                 }

@@ -77,7 +77,7 @@ namespace RENLABEX.Ui
             }
             else
             {
-                bool isCanOnekey = type == TreasureDataType.FIND_ACUPOINTS || type == TreasureDataType.SHOVEL;
+                bool isCanOnekey = type == TreasureDataType.FIND_ACUPOINTS || type == TreasureDataType.Shovel;
                 bool viplevel = false;    //vip等级是否达成
                 bool roleLevel = false;    //角色等级是否达成
                 if (type == TreasureDataType.FIND_ACUPOINTS)
@@ -85,7 +85,7 @@ namespace RENLABEX.Ui
                     viplevel = m_logic.MoudlePlay.RoleInfo.VipLevel >= GameConfigData.Get().SweepExploreOpen;
                     roleLevel = m_logic.MoudlePlay.RoleInfo.ComparisonLevel(GameConfigData.Get().nSweepExploreLevelOpen);
                 }
-                else if (type == TreasureDataType.SHOVEL)
+                else if (type == TreasureDataType.Shovel)
                 {
                     viplevel = m_logic.MoudlePlay.RoleInfo.VipLevel >= GameConfigData.Get().SweepTreasureOpenLevel;
                     roleLevel = m_logic.MoudlePlay.RoleInfo.ComparisonLevel(GameConfigData.Get().nSweepTreasureLevelOpen);
@@ -101,7 +101,7 @@ namespace RENLABEX.Ui
                     {
                         lblOneKeyName.text = CTools.GetTextByStrID(90171870); //"一键点穴"
                     }
-                    else if (type == TreasureDataType.SHOVEL)
+                    else if (type == TreasureDataType.Shovel)
                     {
                         lblOneKeyName.text = CTools.GetTextByStrID(90171871); //"一键挖宝"
                     }

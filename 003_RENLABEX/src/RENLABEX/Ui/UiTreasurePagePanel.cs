@@ -94,7 +94,7 @@ namespace RENLABEX.Ui
                     instances[i].UiLogic = UiLogic;
                     // Only instance items get their slot index as the parameter; the other groups
                     // pass -1.
-                    instances[i].Init(TreasureDataType.INSTANCE, i);
+                    instances[i].Init(TreasureDataType.Instance, i);
                     instances[i].OnClickItem = OnClickTreasureItem;
                 }
             }
@@ -103,7 +103,7 @@ namespace RENLABEX.Ui
                 if (bosses[i] != null)
                 {
                     bosses[i].UiLogic = UiLogic;
-                    bosses[i].Init(TreasureDataType.WORLD_BOSS, -1);
+                    bosses[i].Init(TreasureDataType.WorldBoss, -1);
                     bosses[i].OnClickItem = OnClickTreasureItem;
                 }
             }
@@ -112,7 +112,7 @@ namespace RENLABEX.Ui
                 if (findAcupoints[i] != null)
                 {
                     findAcupoints[i].UiLogic = UiLogic;
-                    findAcupoints[i].Init(TreasureDataType.FIND_ACUPOINT, -1);
+                    findAcupoints[i].Init(TreasureDataType.FindAcupoint, -1);
                     findAcupoints[i].OnClickItem = OnClickTreasureItem;
                 }
             }

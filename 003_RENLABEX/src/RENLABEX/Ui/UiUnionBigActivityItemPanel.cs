@@ -263,7 +263,7 @@ namespace RENLABEX.Ui
                 E_UnionActivityType type = (E_UnionActivityType)m_nUnionActiveInfo.ActivityData.iId;
                 switch (type)
                 {
-                    case E_UnionActivityType.UNION_BOSS:
+                    case E_UnionActivityType.UnionBoss:
                         break;
                     case E_UnionActivityType.UNION_BATTLE:
                         break;

@@ -163,7 +163,7 @@ namespace RENLABEX.Ui
                     // Each icon shows the item's standard weight value for its reward amount, not
                     // the raw count.
                     int standValue =
-                        m_uiLogic.MoudlePlay.GetItemStandardValue(E_WeightOrLevel.WEIGHT, _data.escort_success_reward[i].nItemDataID, _data.escort_success_reward[i].nNumber);
+                        m_uiLogic.MoudlePlay.GetItemStandardValue(E_WeightOrLevel.Weight, _data.escort_success_reward[i].nItemDataID, _data.escort_success_reward[i].nNumber);
 
 
                     itemPanel.SetData(_data.escort_success_reward[i].aItemData, standValue);

@@ -47,7 +47,7 @@ namespace RENLABEX.Ui
                 // Unknow and unlisted states leave the label text as it was.
                 switch (m_aDragonVeinStateInfo.m_AuctionInfo.m_eAuctionState)
                 {
-                    case AuctionState.Unknow:
+                    case AuctionState.None:
                         break;
                     case AuctionState.OnAuction:
                         m_uiAuctionStateLabel.text = CTools.GetTextByStrID(90190191);

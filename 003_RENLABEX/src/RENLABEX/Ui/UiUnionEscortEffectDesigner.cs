@@ -52,37 +52,37 @@ namespace RENLABEX.Ui
 				// NONE shows nothing; the overlay still closes when the timer runs out.
 				switch (m_iUiLogic.EffectType )
 				{
-				   	case EscortEffectType.NONE:
+				   	case EscortEffectType.None:
                     break;
-                    case EscortEffectType.START_ESCORT:
+                    case EscortEffectType.StartEscort:
                     if (m_objStartEscort != null)
                     {
                         LoadUiEffect(91101101, m_objStartEscort.transform, ref StartEscortKey);
                     }
                     CommonDesigner.SetObjectVisable(m_objStartEscort, true);
                     break;
-                    case EscortEffectType.DARTCAR_BORKEN:
+                    case EscortEffectType.DartCarBorken:
                     if (m_objDartCarBorken != null)
                     {
                         LoadUiEffect(91101100, m_objDartCarBorken.transform, ref DartCarBorkenKey);
                     }
                     CommonDesigner.SetObjectVisable(m_objDartCarBorken, true);
                     break;
-                    case EscortEffectType.ESCORT_OVER:
+                    case EscortEffectType.EscortOver:
                     if (m_objEscortOver != null)
                     {
                         LoadUiEffect(91101104, m_objEscortOver.transform, ref EscortOverKey);
                     }
                     CommonDesigner.SetObjectVisable(m_objEscortOver, true);
                     break;
-                    case EscortEffectType.TIME_OUT:
+                    case EscortEffectType.TimeOut:
                     if (m_objTimeOut != null)
                     {
                         LoadUiEffect(91101103, m_objTimeOut.transform, ref TimeOutKey);
                     }
                     CommonDesigner.SetObjectVisable(m_objTimeOut, true);
                     break;
-                    case EscortEffectType.ROB_SUCCESS:
+                    case EscortEffectType.RobSuccess:
                     if (m_objRobSuccess != null)
                     {
                         LoadUiEffect(91101102, m_objRobSuccess.transform, ref RobSuccessKey);

@@ -414,7 +414,7 @@ namespace RENLABEX.Ui
             }
             // While the stage is OPEN a notice is shown and nothing is sent.
             if (m_uiLogic.MoudlePlay.LogicUnion.UnionInstance.UnionInstanceDetailInfo.m_nStage == 
-                E_InstanceOpenState.OPEN)
+                E_InstanceOpenState.Open)
             {
                 m_uiLogic.MoudlePlay.ShowNotice(90171282);
                 return;

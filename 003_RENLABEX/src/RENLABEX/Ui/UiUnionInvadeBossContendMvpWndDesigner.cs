@@ -291,7 +291,7 @@ namespace RENLABEX.Ui
         public void ShowRoleInfo(CAvatar avatar, Transform parent, bool OnlyRole)
         {
 
-            if ((m_aRoleSpriteModel = CTools.LoadPlayerSpriteModel(CTools.E_SpriteModelType.eSMT_Player, avatar, null, -1, E_Sex.E_Sex_Main, false)) != null)
+            if ((m_aRoleSpriteModel = CTools.LoadPlayerSpriteModel(CTools.E_SpriteModelType.eSMT_Player, avatar, null, -1, E_Sex.E_Sex_Boy, false)) != null)
             {
                 m_aRoleSpriteModel.EventOnModelFinish += OnRoleModelFinish;
                 // The role takes the parent's layer so that it renders with the same UI camera.

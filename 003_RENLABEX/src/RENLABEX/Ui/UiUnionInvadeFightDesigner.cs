@@ -216,7 +216,7 @@ namespace RENLABEX.Ui
                 costID = global::RENLABEX.Data.UnionInvadeConfigData.Get().attack_skill_cost_type;
                 skillNameID = 90161492;
             }
-            else if (m_eUnionInvadeSide == E_UnionInvadeSide.E_DEFENDER)
+            else if (m_eUnionInvadeSide == E_UnionInvadeSide.Defender)
             {
                 nIconID = 91204203;
                 costID = global::RENLABEX.Data.UnionInvadeConfigData.Get().defence_skill_cost_type;
@@ -260,7 +260,7 @@ namespace RENLABEX.Ui
                     //技能效果描述
                     SetLabelText(thePersonAddValue, CTools.GetTextByStrID(90161392, GetBattleInfo().aInvadeSkillInfo.nCurrTime * global::RENLABEX.Data.UnionInvadeConfigData.Get().attack_skill_ratio));
                 }
-                else if (GetBattleInfo().eUnionInvadeSide == E_UnionInvadeSide.E_DEFENDER)
+                else if (GetBattleInfo().eUnionInvadeSide == E_UnionInvadeSide.Defender)
                 {   //防守方
                     // nSkillCd is an absolute tick in milliseconds, compared against
                     // CTools.TickCount; a value in the past means the skill is ready.

@@ -462,7 +462,7 @@ namespace RENLABEX.Ui
         public void ShowRoleInfo(CAvatar avatar, Transform parent, bool OnlyRole)
         {
             // The role always loads with the same fixed sex value passed here.
-            m_aRoleSpriteModel = CTools.LoadPlayerSpriteModel(CTools.E_SpriteModelType.const_player, avatar, null, -1, E_Sex.E_SEX_FU_NVREN);
+            m_aRoleSpriteModel = CTools.LoadPlayerSpriteModel(CTools.E_SpriteModelType.const_player, avatar, null, -1, E_Sex.E_Sex_Girl);
             if (m_aRoleSpriteModel != null)
             {
                 m_aRoleSpriteModel.EventOnModelFinish += OnRoleModelFinish;

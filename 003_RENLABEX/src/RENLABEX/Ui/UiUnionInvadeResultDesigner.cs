@@ -39,17 +39,17 @@ namespace RENLABEX.Ui
             // Any result value other than these three leaves all three objects as they were.
             switch (m_iUiLogic.Result)
             {
-                case E_Result.Result_Win:
+                case E_Result.Win:
                     CommonDesigner.SetObjectVisable(m_aWinObj, true);
                     CommonDesigner.SetObjectVisable(m_aFailObj, false);
                     CommonDesigner.SetObjectVisable(m_aDeuceObj, false);
                     break;
-                case E_Result.Result_Fail:
+                case E_Result.Fail:
                     CommonDesigner.SetObjectVisable(m_aWinObj, false);
                     CommonDesigner.SetObjectVisable(m_aFailObj, true);
                     CommonDesigner.SetObjectVisable(m_aDeuceObj, false);
                     break;
-                case E_Result.Result_Deuce:
+                case E_Result.Deuce:
                     CommonDesigner.SetObjectVisable(m_aWinObj, false);
                     CommonDesigner.SetObjectVisable(m_aFailObj, false);
                     CommonDesigner.SetObjectVisable(m_aDeuceObj, true);

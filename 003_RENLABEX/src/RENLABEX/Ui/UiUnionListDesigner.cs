@@ -409,7 +409,7 @@ namespace RENLABEX.Ui
             }
             // Re-initialised on each show so the marker reflects the current pending-invitation
             // state of the union feature.
-            UiInviteListRedPoint.Init(m_iUiLogic.MoudlePlay, RedPointFunctionType.E_UNION);
+            UiInviteListRedPoint.Init(m_iUiLogic.MoudlePlay, RedPointFunctionType.Union);
         }
         /// <summary>
         /// 按钮点击事件：成员列表

@@ -70,7 +70,7 @@ namespace RENLABEX.Ui
         private UiUnionMemberListLogic m_uiLogic = null;
         private CUnionMemberInfo m_otherCUnionMemberInfo = null;
         private UiMessageBoxLogic m_aMessageBoxLogic = null;
-        private E_MenuButtonListItemType m_eClickMenuItemType = E_MenuButtonListItemType.NONE;
+        private E_MenuButtonListItemType m_eClickMenuItemType = E_MenuButtonListItemType.None;
 
         public override void Init()
         {
@@ -328,7 +328,7 @@ namespace RENLABEX.Ui
             // released screen.
             OnCloseMessageBox();
 
-            m_eClickMenuItemType = E_MenuButtonListItemType.NONE;
+            m_eClickMenuItemType = E_MenuButtonListItemType.None;
 
             if (null != m_uiLogic
                 && null != m_uiLogic.MoudlePlay)
@@ -341,7 +341,7 @@ namespace RENLABEX.Ui
                 // A member menu opened from this screen is closed with it.
                 if (m_uiLogic.MoudlePlay.UiMenuListLogic.IsShowing)
                 {
-                    m_uiLogic.MoudlePlay.UiMenuListLogic.CloseMenuList(E_MenuButtonListItemType.NONE);
+                    m_uiLogic.MoudlePlay.UiMenuListLogic.CloseMenuList(E_MenuButtonListItemType.None);
                 }
 
                 if (null != m_uiBaseInfoListControl)
@@ -405,7 +405,7 @@ namespace RENLABEX.Ui
                 // The remaining constructor values are placeholders; the fields below fill in the
                 // real role data.
                 MenuListInfo menuListInfo = new MenuListInfo(m_otherCUnionMemberInfo.RoleId, m_otherCUnionMemberInfo.RoleName
-                    , m_otherCUnionMemberInfo.RolePower, 0, null, 0, 0, 0, E_Sex.UNKNOW, 0);
+                    , m_otherCUnionMemberInfo.RolePower, 0, null, 0, 0, 0, E_Sex.E_sex_non, 0);
                 menuListInfo.nTeamId = m_otherCUnionMemberInfo.RoleTeamId;
                 menuListInfo.bIsOnLine = m_otherCUnionMemberInfo.RoleIsOnLine;
                 menuListInfo.nCarrer = m_otherCUnionMemberInfo.RoleCareer;
@@ -448,11 +448,11 @@ namespace RENLABEX.Ui
                 {
                     list.Add(E_MenuButtonListItemType.SHARE_YES);
 
-                    if (otherSex == E_Sex.MALE)
+                    if (otherSex == E_Sex.E_Sex_Boy)
                     {                
                         list.Add(E_MenuButtonListItemType.OFFICIAL_SHARE);
                     }
-                    else if (otherSex == E_Sex.FEMALE)
+                    else if (otherSex == E_Sex.E_Sex_Girl)
                     {
                         list.Add(E_MenuButtonListItemType.SHARE_YES_MALE);
                     }
@@ -491,11 +491,11 @@ namespace RENLABEX.Ui
                     {
                         // Only MALE and FEMALE add a sex-specific item; any other sex value adds
                         // neither.
-                        if (sex == E_Sex.MALE)
+                        if (sex == E_Sex.E_Sex_Boy)
                         {
                             menuList.Add(E_MenuButtonListItemType.OFFICIAL_SHARE);
                         }
-                        else if (sex == E_Sex.FEMALE)
+                        else if (sex == E_Sex.E_Sex_Girl)
                         {
                             menuList.Add(E_MenuButtonListItemType.SHARE_YES_MALE);
                         }
@@ -513,11 +513,11 @@ namespace RENLABEX.Ui
                     {
                         menuList.Add(E_MenuButtonListItemType.SHARE_YES);
 
-                        if (sex == E_Sex.MALE)
+                        if (sex == E_Sex.E_Sex_Boy)
                         {
                             menuList.Add(E_MenuButtonListItemType.OFFICIAL_SHARE);
                         }
-                        else if (sex == E_Sex.FEMALE)
+                        else if (sex == E_Sex.E_Sex_Girl)
                         {
                             menuList.Add(E_MenuButtonListItemType.SHARE_YES_MALE);
                         }
@@ -805,7 +805,7 @@ namespace RENLABEX.Ui
             OnCloseMessageBox();
             if (m_uiLogic.MoudlePlay.UiMenuListLogic.IsShowing)
             {
-                m_uiLogic.MoudlePlay.UiMenuListLogic.CloseMenuList(E_MenuButtonListItemType.NONE);
+                m_uiLogic.MoudlePlay.UiMenuListLogic.CloseMenuList(E_MenuButtonListItemType.None);
             }
         }
 

@@ -287,25 +287,25 @@ namespace RENLABEX.Ui
                         int[] arrIntColor = null;
                         switch (aQuality)
                         {
-                            case E_Quality.Blue:
+                            case E_Quality.E_Quality_Blue:
                                 {
                                     arrIntColor = UnionConfigData.GetData().m_arrIntermediateContractValue;
                                 }
                                 break;
 
-                            case E_Quality.White:
+                            case E_Quality.E_Quality_White:
                                 {
                                     arrIntColor = UnionConfigData.GetData().m_arrLowerContractValue;
                                 }
                                 break;
 
-                            case E_Quality.Gold:
+                            case E_Quality.E_Quality_Gold:
                                 {
                                     arrIntColor = UnionConfigData.GetData().m_arrNonsuchContractValue;
                                 }
                                 break;
 
-                            case E_Quality.Purple:
+                            case E_Quality.E_Quality_Purple:
                                 {
                                     arrIntColor = UnionConfigData.GetData().m_arrSeniorContractValue;
                                 }
@@ -719,7 +719,7 @@ namespace RENLABEX.Ui
                     // Only top-quality (Gold) contracts ask for confirmation before refreshing, so
                     // a good offer is not thrown away by one tap; every other quality sends the
                     // refresh straight away.
-                    if (m_aUnionOrderInfo.UnionOrderTempData.order_quality == (int)E_Quality.Gold)
+                    if (m_aUnionOrderInfo.UnionOrderTempData.order_quality == (int)E_Quality.E_Quality_Gold)
                     {
                         // The confirm callback sends the refresh and then closes the box itself,
                         // so the dialog is dropped and can be recreated on the next Gold refresh.

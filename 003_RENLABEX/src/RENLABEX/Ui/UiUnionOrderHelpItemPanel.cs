@@ -389,16 +389,16 @@ namespace RENLABEX.Ui
 
             switch (eQuality)
             {
-                case E_Quality.Orange:
+                case E_Quality.E_Quality_Orange:
                     strTxt = CTools.GetTextByStrID(90097412);
                     break;
-                case E_Quality.Purple:
+                case E_Quality.E_Quality_Purple:
                     strTxt = CTools.GetTextByStrID(90097411);
                     break;
-                case E_Quality.Red:
+                case E_Quality.E_Quality_Red:
                     strTxt = CTools.GetTextByStrID(90097414);
                     break;
-                case E_Quality.White:
+                case E_Quality.E_Quality_White:
                     strTxt = CTools.GetTextByStrID(90097413);
                     break;
                 default:

@@ -56,13 +56,13 @@ namespace RENLABEX.Ui
                 // name empty and that empty name is still passed to Play.
                 switch ((E_Quality)nQuality)
                 {
-                    case E_Quality.Blue:
+                    case E_Quality.E_Quality_Blue:
                         sAnimName = "zhongji";
                         break;
-                    case E_Quality.Green:
+                    case E_Quality.E_Quality_Green:
                         sAnimName = "chuji";
                         break;
-                    case E_Quality.Purple:
+                    case E_Quality.E_Quality_Purple:
                         sAnimName = "jipin";
                         break;
                     case E_Quality.Golden:

@@ -162,7 +162,7 @@ namespace RENLABEX.Ui
                 // values are written into the fields just below, before the general buttons are
                 // chosen from them.
                 MenuListInfo aInfo = new MenuListInfo(m_otherCUnionMemberInfo.RoleId,
-                    m_otherCUnionMemberInfo.RoleName, m_otherCUnionMemberInfo.RolePower, 0, null, 0, 0, 0, E_Sex.Sex_Man, 0, 0);
+                    m_otherCUnionMemberInfo.RoleName, m_otherCUnionMemberInfo.RolePower, 0, null, 0, 0, 0, E_Sex.E_Sex_Boy, 0, 0);
 
                 aInfo.bIsOnLine = m_otherCUnionMemberInfo.RoleIsOnLine;
                 aInfo.nCarrer = m_otherCUnionMemberInfo.RoleCareer;

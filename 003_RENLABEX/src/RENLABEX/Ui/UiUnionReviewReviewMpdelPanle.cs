@@ -80,7 +80,7 @@ namespace RENLABEX.Ui
                 case E_UnionEventMsg.BuyResource:
                     id = 90090681;
                     break;
-                case E_UnionEventMsg.UnionLevelUp:
+                case E_UnionEventMsg.Union_LevelUp:
                     id = 90096473;
                     break;
                 case E_UnionEventMsg.UnionRename:

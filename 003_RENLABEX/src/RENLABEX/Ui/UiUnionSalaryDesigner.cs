@@ -202,7 +202,7 @@ namespace RENLABEX.Ui
         {
             switch (curRating)
             {
-                case E_UnionRating.Invaild:
+                case E_UnionRating.None:
                     break;
                 case E_UnionRating.S:
                     return "S";

@@ -121,7 +121,7 @@ namespace RENLABEX.Ui
         /// </summary>
         private void OnJionUnion(GameObject go)
         {
-            m_iUiLogic.SendUnionPublicity(E_ChannelType.WORLD,
+            m_iUiLogic.SendUnionPublicity(E_ChannelType.World,
                 RandomPro(UnionConfigData.GetData().player_new_txts));
             m_iUiLogic.Close();
         }

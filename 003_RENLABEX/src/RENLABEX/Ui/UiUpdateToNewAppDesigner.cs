@@ -64,7 +64,7 @@ namespace RENLABEX.Ui
         {
             if (todayServerLevel!= null)
             {
-                WeightToLevelData weightdata = CGameMaster.Instance.MoudlePlay.GetWeightToLevelData(E_WeightOrLevel.E_Level, CGameMaster.Instance.MoudlePlay.TopGradeLogic.serverLevel);
+                WeightToLevelData weightdata = CGameMaster.Instance.MoudlePlay.GetWeightToLevelData(E_WeightOrLevel.Level, CGameMaster.Instance.MoudlePlay.TopGradeLogic.serverLevel);
                 if (weightdata != null)
                 {
                     if (weightdata.DisplayPeakLevel == 0)

@@ -116,7 +116,7 @@ namespace RENLABEX.Ui
                 CommonDesigner.SetObjectVisable(m_aCanReceiveObg, true);
                 CommonDesigner.SetObjectVisable(m_aPointLightBg, true);
             }
-            else if (info.ReceiveState == E_ReceiveState.FINISH)
+            else if (info.ReceiveState == E_ReceiveState.Finish)
             {
                 CommonDesigner.SetObjectVisable(m_aReceiveFinish, true);
                 CommonDesigner.SetObjectVisable(m_aPointLightBg, true);
@@ -138,7 +138,7 @@ namespace RENLABEX.Ui
         {
             if (_cumulativeSign.id == id)
             {
-                _cumulativeSign.ReceiveState = E_ReceiveState.FINISH;
+                _cumulativeSign.ReceiveState = E_ReceiveState.Finish;
             }
             SetupData(_cumulativeSign);
         }

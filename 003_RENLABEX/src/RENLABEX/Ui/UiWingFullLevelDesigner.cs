@@ -54,7 +54,7 @@ namespace RENLABEX.Ui
 			{
 				aBody = new CAvatarPart()
 				{
-					thePart_Type = TheAvatarType.TheAvatarType_Body,
+					thePart_Type = TheAvatarType.Body,
 					m_nAcatarID = wingsData.nFullLevelSourceIntermMaxspeId
 				}
 			};

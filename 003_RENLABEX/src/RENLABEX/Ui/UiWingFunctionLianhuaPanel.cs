@@ -110,7 +110,7 @@ namespace RENLABEX.Ui
 					{
 						bool bSpecialEffect = false;
 						WingsLianhuaData wingsLianhuaData = null;
-						if (AData<WingsLianhuaData>.Dict.TryGetValue(Model.Propertys[i].LianhuaPropertyId, out wingsLianhuaData) && (E_Quality)wingsLianhuaData.rebuild_attribute_quality >= E_Quality.Purple)
+						if (AData<WingsLianhuaData>.Dict.TryGetValue(Model.Propertys[i].LianhuaPropertyId, out wingsLianhuaData) && (E_Quality)wingsLianhuaData.rebuild_attribute_quality >= E_Quality.E_Quality_Purple)
 						{
 							bSpecialEffect = true;
 						}

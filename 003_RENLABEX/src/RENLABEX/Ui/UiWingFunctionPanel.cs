@@ -240,12 +240,12 @@ namespace RENLABEX.Ui
         /// </summary>
         void OnClickLian(GameObject go)
         {
-            (UiLogic as UiWingLogic).ChangeFunctionType(UiWingLogic.WingFunctionModel.E_WingFunctionSelect.lianhua);
+            (UiLogic as UiWingLogic).ChangeFunctionType(UiWingLogic.WingFunctionModel.E_WingFunctionSelect.Lianhua);
         }
 
         void OnClickQiang(GameObject go)
         {
-            (UiLogic as UiWingLogic).ChangeFunctionType(UiWingLogic.WingFunctionModel.E_WingFunctionSelect.qianghua);
+            (UiLogic as UiWingLogic).ChangeFunctionType(UiWingLogic.WingFunctionModel.E_WingFunctionSelect.Qianghua);
 
         }
 
@@ -362,7 +362,7 @@ namespace RENLABEX.Ui
                         }
                     }
                     break;
-                case UiWingLogic.WingFunctionModel.E_WingFunctionSelect.qianghua:
+                case UiWingLogic.WingFunctionModel.E_WingFunctionSelect.Qianghua:
                     {
                         if (_curPanel != QianghuaPanel)
                         {
@@ -389,7 +389,7 @@ namespace RENLABEX.Ui
                         }
                     }
                     break;
-                case UiWingLogic.WingFunctionModel.E_WingFunctionSelect.lianhua:
+                case UiWingLogic.WingFunctionModel.E_WingFunctionSelect.Lianhua:
                     {
                         if (_curPanel != LianhuaPanel)
                         {
@@ -412,7 +412,7 @@ namespace RENLABEX.Ui
                         }
                     }
                     break;
-                case UiWingLogic.WingFunctionModel.E_WingFunctionSelect.surface:
+                case UiWingLogic.WingFunctionModel.E_WingFunctionSelect.Surface:
                     {
                         if (_curPanel != SurfacePanel)
                         {
@@ -430,7 +430,7 @@ namespace RENLABEX.Ui
                         }
                     }
                     break;
-                case UiWingLogic.WingFunctionModel.E_WingFunctionSelect.polyspirit:
+                case UiWingLogic.WingFunctionModel.E_WingFunctionSelect.Polyspirit:
                     {
                         if (_curPanel != PolyspiritPanel)
                         {
@@ -448,7 +448,7 @@ namespace RENLABEX.Ui
                         }
                     }
                     break;
-                case UiWingLogic.WingFunctionModel.E_WingFunctionSelect.soulfeather:
+                case UiWingLogic.WingFunctionModel.E_WingFunctionSelect.SoulFeather:
                     {
 
                         if (_curPanel != HunYuPanel)

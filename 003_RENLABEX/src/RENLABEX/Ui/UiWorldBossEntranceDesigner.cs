@@ -48,7 +48,7 @@ namespace RENLABEX.Ui
         GameObject m_uiBtnCheckAwark;
 
         UiWorldBossEntranceLogic m_aUiLogic;
-        E_WorldBossRankType eSelectWorldBossRankType = E_WorldBossRankType.Null;
+        E_WorldBossRankType eSelectWorldBossRankType = E_WorldBossRankType.None;
         /// <summary>
         /// Acts as the key for the countdown timer, so it can be stopped without touching other
         /// timers.

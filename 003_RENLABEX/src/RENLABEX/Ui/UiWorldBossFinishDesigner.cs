@@ -359,7 +359,7 @@ namespace RENLABEX.Ui
                 avatar,
                 null,
                 -1,
-                E_Sex.male,
+                E_Sex.E_Sex_Boy,
                 false);
 
             if (null != m_aRoleSpriteModel)

@@ -149,7 +149,7 @@ namespace RENLABEX.Ui
                 }
 
                 // 更改血条
-                float curHpPercent = item.sprite.MechPropertyFight[CPropertyFightMechanism.TPropertyType.HP_CUR] / item.sprite.MechPropertyFight[CPropertyFightMechanism.TPropertyType.HP_MAX];
+                float curHpPercent = item.sprite.MechPropertyFight[CPropertyFightMechanism.TPropertyType.HpCur] / item.sprite.MechPropertyFight[CPropertyFightMechanism.TPropertyType.hpMax];
                 // The bar is only touched when the ratio changes; it is shown as soon as any value
                 // is written.
                 if(curHpPercent != cacheHpPercent)

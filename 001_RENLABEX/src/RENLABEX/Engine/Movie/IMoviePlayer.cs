@@ -19,6 +19,14 @@ namespace RENLABEX.Engine.Movie
         OverlayUnUi = 4,
 		//视频播放覆盖显示不带UI 有跳过允许按ESC
 		OverlayUnUiBtn = 5,
+		MOVIE = 6,
+		E_Type_Render = 7,
+		E_Type_Photo = 8,
+		SINGLE = 9,
+		LOOP = 10,
+		E_BattleResult = 11,
+		PHOTO_AND_CAMERA = 12,
+		PHOTO_AND_RT_CACHE = 13,
 
     }
 

@@ -93,7 +93,7 @@ namespace Assets.Scripts.UI.UIAnswerDesigner
             
             AnswerLogic = UiLogic as UIAnswerLogic;
             AnswerLogic.AnserResult += UpdateAnswerResult;
-            WeightTemplateData = AnswerLogic.MoudlePlay.GetWeightToLevelData(E_WeightOrLevel.E_Weight,
+            WeightTemplateData = AnswerLogic.MoudlePlay.GetWeightToLevelData(E_WeightOrLevel.Weight,
                         AnswerLogic.MoudlePlay.RoleInfo.nWeight);
             base.Init();
         }
