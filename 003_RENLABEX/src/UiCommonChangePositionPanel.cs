@@ -5,7 +5,7 @@ using LiteCommon;
 /// <summary>
 /// Resizes a scroll area's clip region together with its drag region, background and anchors.
 /// </summary>
-public class UiCommonChangePositionPanel : RENLABEX.Ui.UiItemCommonPanelBase
+public class UiCommonChangePositionPanel : UiItemCommonPanelBase
 {
     public UIScrollView m_uiMallItemScrollView; 	//滑动的区域
     public UISprite    m_uiSpriteBg;

@@ -7,7 +7,7 @@ using RENLABEX;
 /// <summary>
 /// 资源UI 信息管理
 /// </summary>
-public class UiRoleInfoCurrencyPanel : Ui.UiItemCommonPanelBase
+public class UiRoleInfoCurrencyPanel : UiItemCommonPanelBase
 {
     /// <summary>
     /// 界面自身 Script 
