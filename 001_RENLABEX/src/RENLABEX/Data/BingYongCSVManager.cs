@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using LiteExtra;
 using System;
-using TxtData;
 using message;
 using RENLABEX.Data;
 

@@ -1,7 +1,6 @@
 using System;
 using LiteExtra;
 using static LiteExtra.ADataAttribute;
-using RENLABEX.Tools;
 
 
 namespace RENLABEX.Data

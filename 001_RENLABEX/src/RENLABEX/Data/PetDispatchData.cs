@@ -1,7 +1,5 @@
 using LiteExtra;
 using static LiteExtra.ADataAttribute;
-using Pet;
-using RENLABEX.Tools;
 
 namespace RENLABEX.Data
 {

@@ -1,8 +1,6 @@
 using LiteExtra;
 using message;
-using TxtData;
 using UnityEngine;
-using Ret;
 using RENLABEX.Data;
 
 

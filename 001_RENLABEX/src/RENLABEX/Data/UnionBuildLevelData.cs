@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using LiteExtra;
 using static LiteExtra.ADataAttribute;
-using globalPreference;
 
 namespace RENLABEX.Data
 {

@@ -6,16 +6,10 @@ using RENLABEX.Data;
 using RENLABEX.Ui;
 using RENLABEX.Engine;
 using static RENLABEX.Engine.ResourceManager;
-using RENLABEX.Pipelines;
-using RENLABEX.Task;
 using static LiteCommon.BLog;
-using LiteCommon.System;
-using RENLABEX.UnityCross;
 using LiteCommon.Coroutine;
-using RENLABEX.Mall;
 using RENLABEX.Net;
 using RENLABEX.SDK;
-using RENLABEX.Data.Local;
 using LiteExtra;
 
 namespace RENLABEX.Game

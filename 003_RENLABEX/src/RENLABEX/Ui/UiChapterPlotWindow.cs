@@ -5,8 +5,6 @@ using static LiteCommon.Package.PackageLoader;
 using RENLABEX.Data;
 using RENLABEX.Engine;
 using RENLABEX.Game;
-using RENLABEX.Message;
-using RENLABEX.Message.Notify;
 using TypeCode = LiteCommon.Package.PackageLoader.TypeCode;
 
 namespace RENLABEX.Ui

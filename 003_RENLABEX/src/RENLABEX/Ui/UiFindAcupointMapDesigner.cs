@@ -1,6 +1,5 @@
 using RENLABEX.Game;
 using RENLABEX.Data;
-using RENLABEX.Messenger;
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -481,7 +480,7 @@ namespace RENLABEX.Ui
             RefreshFindAcupointMapState(m_iUiLogic.CurrType);
             RefreshFengshuiInfo();
             RefreshShareInfo();
-            TimeCallBack.BeginForNormalCallBack(refreshLastTimeObj, 1.0f, RefreshFengshuiLastTime,TimeCallBack.E_Style.LoopForever);
+            TimeCallBack.BeginForNormalCallBack(refreshLastTimeObj, 1.0f, RefreshFengshuiLastTime,TimeCallBack.E_Style.E_Style_Repeat);
         }
         #endregion
 

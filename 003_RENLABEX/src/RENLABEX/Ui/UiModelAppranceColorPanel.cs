@@ -4,7 +4,6 @@ namespace RENLABEX.Ui
     using RENLABEX.Data;
     using RENLABEX.Engine;
     using static RENLABEX.Game.CLogicBackWing;
-    using RENLABEX.Logic;
     using LitJson;
     using LiteCommon.Package;
     using System;

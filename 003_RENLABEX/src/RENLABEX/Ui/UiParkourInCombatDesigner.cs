@@ -3,7 +3,6 @@ namespace RENLABEX.Ui
     using System;
     using RENLABEX.Data;
     using RENLABEX.Game;
-    using RENLABEX.Game.Task;
     using UnityEngine;
 
     /// <summary>
@@ -115,7 +114,7 @@ namespace RENLABEX.Ui
             }
 
             UpdateTime(null);
-            TimeCallBack.BeginForNormalCallBack(this, 1, UpdateTime, TimeCallBack.E_Style.Forever);
+            TimeCallBack.BeginForNormalCallBack(this, 1, UpdateTime, TimeCallBack.E_Style.E_Style_Repeat);
         }
 
         void UpdateTime(object obj)

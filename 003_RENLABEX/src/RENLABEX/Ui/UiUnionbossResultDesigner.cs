@@ -3,7 +3,6 @@ using RENLABEX.Game;
 using static RENLABEX.Game.UnionBossManager;
 using System.Collections.Generic;
 using UnityEngine;
-using RENLABEX.Message;
 
 namespace RENLABEX.Ui
 {
