@@ -66,12 +66,12 @@ namespace RENLABEX.Ui
             {
                 switch (aSeasonOrWeek)
                 {
-                    case SeasonOrWeek.Season:
+                    case SeasonOrWeek.eSeason:
                         // Which reward list shows is picked by season or week; any other value
                         // keeps the list from the previous call.
                         ltReward = aLanderCampRewardInfo.TempData.ltSeasonReward;
                         break;
-                    case SeasonOrWeek.Week:
+                    case SeasonOrWeek.eWeek:
                         ltReward = aLanderCampRewardInfo.TempData.ltWeekReward;
                         break;
                     default:

@@ -48,7 +48,7 @@ namespace RENLABEX.Ui
 		private int m_nSeasonReward;
 		private int m_nWeekReward;
 		private List<UiLadderAwardlistPanel> m_LadderAwardlist = new List<UiLadderAwardlistPanel>();
-		private SeasonOrWeek m_SeasonOrWeek = SeasonOrWeek.SeasonAward;
+		private SeasonOrWeek m_SeasonOrWeek = SeasonOrWeek.eSeason;
 
 		public UiLadderCampArenaAwardWindowDesigner()
 		{
@@ -90,10 +90,10 @@ namespace RENLABEX.Ui
 			// Winnings has no tab of its own, so it opens on the season tab.
 			switch (m_Logic.RewardType) {
 			case SeasonOrWeek.Winnings:
-			case SeasonOrWeek.SeasonAward:
+			case SeasonOrWeek.eSeason:
 				SeasongoalBtn (null);
 				break;
-			case SeasonOrWeek.WeekAward:
+			case SeasonOrWeek.eWeek:
 				WeekgoalBtn (null);
 				break;
 			default:
@@ -120,7 +120,7 @@ namespace RENLABEX.Ui
 			if (m_uiWeekgoalBtn != null) {
 				m_uiWeekgoalBtn.Set (true);
 			}
-			m_SeasonOrWeek = SeasonOrWeek.WeekAward;
+			m_SeasonOrWeek = SeasonOrWeek.eWeek;
 			SetUpSeasonState (false);
 			SetData ();
 		}
@@ -130,7 +130,7 @@ namespace RENLABEX.Ui
 			if (m_uiSeasongoalBtn != null) {
 				m_uiSeasongoalBtn.Set (true);
 			}
-			m_SeasonOrWeek = SeasonOrWeek.SeasonAward;
+			m_SeasonOrWeek = SeasonOrWeek.eSeason;
 			SetUpSeasonState (true);
 			SetData ();
 		}
@@ -175,13 +175,13 @@ namespace RENLABEX.Ui
 				m_ltWeekReward = pLanderCamp.WeekReward;
 			}
 			switch (m_SeasonOrWeek) {
-			case SeasonOrWeek.SeasonAward:
+			case SeasonOrWeek.eSeason:
 				// An empty or missing list leaves the table empty and the score label unchanged.
 				if (m_ltSeasonReward != null && m_ltSeasonReward.Count > 0) {
 					SetSeason ();
 				}
 				break;
-			case SeasonOrWeek.WeekAward:
+			case SeasonOrWeek.eWeek:
 				if (m_ltWeekReward != null && m_ltWeekReward.Count > 0) {
 					SetWeek ();
 				}

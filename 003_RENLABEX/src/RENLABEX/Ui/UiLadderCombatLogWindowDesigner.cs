@@ -408,7 +408,7 @@ namespace RENLABEX.Ui
         {
             if(m_Logic != null)
             {
-                m_Logic.GoToCampLadderAward(SeasonOrWeek.ESeason);
+                m_Logic.GoToCampLadderAward(SeasonOrWeek.eSeason);
             }
         }
 
@@ -416,7 +416,7 @@ namespace RENLABEX.Ui
         {
             if (m_Logic != null)
             {
-                m_Logic.GoToCampLadderAward(SeasonOrWeek.EWeek);
+                m_Logic.GoToCampLadderAward(SeasonOrWeek.eWeek);
             }
         }
 
