@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using RENLABEX.Game;
+using static RENLABEX.Ui.UiMainWndLogic;
 
 public class UiFriendDesigner : RENLABEX.Ui.NGUIDesignerBase
 {

@@ -3,6 +3,7 @@ using RENLABEX.Net;
 using RENLABEX.Data;
 using RENLABEX.Ui;
 using LiteExtra;
+using static RENLABEX.Ui.UiMainWndLogic;
 using RENLABEX.Map;
 using System;
 using System.Collections.Generic;

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using LiteExtra;
+using static RENLABEX.Game.CWorldPlay;
 using LiteCommon;
 using LiteCommon.Coroutine;
 using LiteCommon.Package;

@@ -528,7 +528,7 @@ namespace RENLABEX.Game
             get
             {
                 // True only while the current world template is of the family instance type.
-                return (m_iMoudlePlay.World.DatWorldTemplate.world_type == (int)WorldDef.WorldType.FamilyInstance);
+                return (m_iMoudlePlay.World.DatWorldTemplate.world_type == (int)CWorldPlay.WorldType.FamilyInstance);
             }
         }
 

@@ -6,6 +6,7 @@ using RENLABEX.Data;
 using RENLABEX.Net;
 using message;
 using LiteExtra;
+using static RENLABEX.Ui.UiMainWndLogic;
 using UnityEngine;
 
 namespace RENLABEX.Ui

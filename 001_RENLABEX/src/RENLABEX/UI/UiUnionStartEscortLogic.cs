@@ -7,6 +7,7 @@ using RENLABEX.Data;
 using RENLABEX.Net;
 using message;
 using LiteExtra;
+using static RENLABEX.Ui.UiMainWndLogic;
 
 namespace RENLABEX.Ui
 {

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using RENLABEX.Game;
 using RENLABEX.Engine;
 using LiteExtra;
+using static RENLABEX.Game.CMoudleLogin;
 using message;
 using RENLABEX.Net;
 using RENLABEX.Data;

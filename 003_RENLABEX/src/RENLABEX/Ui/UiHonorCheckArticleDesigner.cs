@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using RENLABEX.Game;
 using RENLABEX.Data;
+using static RENLABEX.Ui.BomberUiLogicBase;
 namespace RENLABEX.Ui
 {
     /// <summary>
