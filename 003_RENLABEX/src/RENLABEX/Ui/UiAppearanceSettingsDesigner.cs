@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using RENLABEX.Game;
 using RENLABEX.Engine;
 using LiteExtra;
+using static RENLABEX.Game.CMoudleLogin;
 using message;
 using RENLABEX.Net;
 using RENLABEX.Data;
@@ -721,7 +722,7 @@ namespace RENLABEX.Ui
                     if (AData<FashionData>.Dict.TryGetValue(LoginMoudle.theCurSelectcAvatar.aBody.m_nAcatarID, out theFdata))
                     {
                         int Outlookid = 0;
-                        if (CGameMaster.Instance.MoudleLogin.theLoginCacheInfo.theCurSex == E_Sex.Male)
+                        if (CGameMaster.Instance.MoudleLogin.theLoginCacheInfo.theCurSex == E_Sex.E_Sex_Boy)
                         {
                             Outlookid = theFdata.outlook_param[0];
                         }
@@ -840,7 +841,7 @@ namespace RENLABEX.Ui
                     int Outlookid = 0;
                     // outlook_param holds the male appearance at index 0 and the female one at
                     // index 1; the same rule is used in InitTheModel.
-                    if (CGameMaster.Instance.MoudleLogin.theLoginCacheInfo.theCurSex == E_Sex.Male)
+                    if (CGameMaster.Instance.MoudleLogin.theLoginCacheInfo.theCurSex == E_Sex.E_Sex_Boy)
                     {
                         Outlookid = (theCurFashionData.outlook_param[0]);
                     }
