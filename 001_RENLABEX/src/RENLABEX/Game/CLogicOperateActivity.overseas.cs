@@ -8,15 +8,10 @@ using LiteCommon;
 using UnityEngine;
 
 using RENLABEX.Data;
-using RENLABEX.Locale;
 using RENLABEX.Ui;
 using message;
 using RENLABEX.Net;
-using RENLABEX.Resource;
-using RENLABEX.Util;
 
-using SZCL;
-using litjson;
 
 
 namespace RENLABEX.Game
@@ -809,10 +804,6 @@ namespace RENLABEX.Game
         private List<DirectPurchasingData> m_ltDirectPurchasingData;
         public System.Action<bool, int> EventRecieveDirectPurchasingResultNotify;
         public System.Action<bool> EventRecieveUpdateDirectPurchasing;
-        private UiFireworkCelebrationLogic m_celebrationLogic;
-        private UiCelebrationRankLogic m_celebrationRankLogic;
-        private UiCelebrationGetMulitItemLogic m_celebrationGetMutiItemLogic;
-        private UiCelebrationShowPropListLogic m_celebrationShowPropListLogic;
         public System.Action EventCelebrationInfoRefresh;
         public System.Action EventCele1InfoRefresh;
         public System.Action EventCele2InfoRefresh;
@@ -822,30 +813,15 @@ namespace RENLABEX.Game
         public System.Action<CeleRechargeInfo> EventAccumRechargeSuccess;
         public System.Action<Cele5ConfigInfo> EventGetGradeRewardSuccess;
         public System.Action EventCloseCelebration;
-        private bool m_bIsCelebrationOpen;
-        private Dictionary<int, bool> m_dicCeleToggleActive;
-        private CFireworkCelebrationInfo m_fireworkCelebrationInfo;
-        private UiYlylcdLogic m_YlylcdLogic;
-        private UiYlylcdResultLogic m_YlylcdResultLogic;
-        private CYlylcdInfo m_YlylcdInfo;
         public System.Action EventYlylcdInfoRefresh;
         public System.Action EventUseDrawCardCallBack;
         public System.Action EventGetRewardCallBack;
-        private UiTreasureMapLogic m_treasureMapLogic;
-        private CTreasureMapInfo m_treasureMapInfo;
         public System.Action EventTreasureInfoRefresh;
-        private UiSmashEggsLogic m_smashEggsLogic;
-        private UiSmashEggSubdueLogic m_smashEggSubdueLogic;
-        private CSmashEggsInfo m_smashEggsInfo;
         public System.Action EventSmashEggInfoRefresh;
         public System.Action<List<IdAndIntValue>, List<int>> EventSmashEggCallBack;
         public System.Action EventRefershEggsCallBack;
         public System.Action EventUpdateScore;
         public System.Action EventUpdateLog;
-        private UiBackflowActivityLogic m_uiBackflowActivityLogic;
-        private UiPlayerReturnLogic m_uiPlayerReturnLogic;
-        private UiRecallFriendLogic m_uiRecallFriendLogic;
-        private CBackflowReturnInfo m_backflowReturnInfo;
         public System.Action EventRefreshReturnUI;
         public System.Action EventBindCallBack;
         public System.Action EventRefreshBackflowRedPoint;

@@ -11,10 +11,8 @@ using RENLABEX.Data;
 using RENLABEX.Ui;
 using RENLABEX.Net;
 using message;
-using WorldStateData = RENLABEX.Data.WorldStateData;
 using RENLABEX.Engine.Movie;
 using RENLABEX.SDK;
-using message.story;
 
 namespace RENLABEX.Game {
 

@@ -11,17 +11,13 @@
 #region using
 
 using System.Collections.Generic;
+using message;
 	
-using RENLABEX.Resource;
 
 using RENLABEX.Data;
-using RENLABEX.Game.GameEngine;
-using RENLABEX.Core.Common;
-using RENLABEX.NetToScene.message;
 using RENLABEX.SDK;
 using UnityEngine;
 using LiteExtra;
-using EventaManager;
 
 #endregion
 

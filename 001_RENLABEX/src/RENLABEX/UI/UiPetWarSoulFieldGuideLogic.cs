@@ -1,25 +1,11 @@
 using System.Collections.Generic;
 using message;
-using Engine;
-using Engine.Utility;
 using RENLABEX.Game;
-using config;
 using RENLABEX.Data;
 using RENLABEX.Net;
 
 namespace RENLABEX.Ui
 {
-    /// <summary>
-    /// Filter for the soul catalogue; GlobalType and SkillType match template nSoulType values 1
-    /// and 2.
-    /// </summary>
-    public enum E_PetSoulFieldGuideType
-    {
-        AllType = 0,
-        GlobalType = 1,
-        SkillType = 2,
-    }
-
     /// <summary>
     /// Catalogue window for pet soul items; it asks the server for the full history list once the
     /// layout has loaded.

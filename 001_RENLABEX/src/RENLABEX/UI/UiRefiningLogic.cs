@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using LiteExtra;
 using RENLABEX.Game;
-using ui;
 
 using UnityEngine;
 
@@ -10,7 +9,6 @@ using UnityEngine.UI;
 using message;
 using RENLABEX.Net;
 using RENLABEX.Data;
-using EventId = RENLABEX.Net.UmengEventReportConfig.EventId;
 namespace RENLABEX.Ui
 {
     /// <summary>
