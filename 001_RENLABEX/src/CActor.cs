@@ -1,5 +1,6 @@
 using RENLABEX.Engine;
 using RENLABEX.Game;
+using static LiteCommon.BLog;
 using System.Collections.Generic;
 using UnityEngine;
 

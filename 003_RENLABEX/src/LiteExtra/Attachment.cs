@@ -5,6 +5,7 @@ using UnityEngine;
 
 using RENLABEX.Engine;
 
+using static UnConfuse;
 
 namespace LiteExtra
 {

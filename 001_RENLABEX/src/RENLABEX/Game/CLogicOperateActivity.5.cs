@@ -8,6 +8,7 @@ using RENLABEX.Net;
 using RENLABEX.Data;
 using message;
 using RENLABEX.Game;
+using static Config;
 
 namespace RENLABEX.Game
 {

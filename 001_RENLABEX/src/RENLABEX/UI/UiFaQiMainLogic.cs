@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using RENLABEX.Data;
+using RENLABEX.Game;
 
 namespace RENLABEX.Ui
 {

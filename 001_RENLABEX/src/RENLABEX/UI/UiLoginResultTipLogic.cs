@@ -1,5 +1,6 @@
 using RENLABEX.Data;
 using RENLABEX.Net;
+using static RENLABEX.Net.Client;
 using RENLABEX.Game;
 using UnityEngine;
 

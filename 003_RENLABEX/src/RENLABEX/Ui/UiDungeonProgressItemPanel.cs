@@ -144,7 +144,7 @@ namespace RENLABEX.Ui
                 m_aCNormalCallBackInfo.Stop();
                 m_aCNormalCallBackInfo = null;
             }
-            m_aCNormalCallBackInfo = Timer.BeginForNormalCallBack(this, 1f, new Timer.DelegateNormalCallBack(UpdateTaskData), Timer.E_Style.LOOP);
+            m_aCNormalCallBackInfo = TimeCallBack.BeginForNormalCallBack(this, 1f, new TimeCallBack.DelegateNormalCallBack(UpdateTaskData), TimeCallBack.E_Style.E_Style_Repeat);
         }
 
         /// <summary>

@@ -480,7 +480,7 @@ namespace RENLABEX.Ui
             RefreshFindAcupointMapState(m_iUiLogic.CurrType);
             RefreshFengshuiInfo();
             RefreshShareInfo();
-            TimeCallBack.BeginForNormalCallBack(refreshLastTimeObj, 1.0f, RefreshFengshuiLastTime,TimeCallBack.E_Style.LoopForever);
+            TimeCallBack.BeginForNormalCallBack(refreshLastTimeObj, 1.0f, RefreshFengshuiLastTime,TimeCallBack.E_Style.E_Style_Repeat);
         }
         #endregion
 
@@ -706,7 +706,7 @@ namespace RENLABEX.Ui
         /// <summary>
         /// 点击道具后刷新界面状态
         /// </summary>
-        private void RefreshFindAcupointMapState(UiFindAcupointMapLogic.EFindAcupointShowType eStateType, FindAcupointAreaOperateState oState = FindAcupointAreaOperateState.normal)
+        private void RefreshFindAcupointMapState(UiFindAcupointMapLogic.EFindAcupointShowType eStateType, FindAcupointAreaOperateState oState = FindAcupointAreaOperateState.ShowDefault)
         {
             InitUIShow();
             RefreshFengShui();

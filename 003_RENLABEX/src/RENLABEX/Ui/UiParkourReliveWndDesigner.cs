@@ -62,7 +62,7 @@ namespace RENLABEX.Ui
                 // Any timer already running is stopped first, so calling SetUp again does not
                 // count down twice.
                 TimeCallBack.StopAllSelf(this);
-                TimeCallBack.BeginForNormalCallBack(this, 1, UpdateRemainTime, TimeCallBack.E_Style.Forever);
+                TimeCallBack.BeginForNormalCallBack(this, 1, UpdateRemainTime, TimeCallBack.E_Style.E_Style_Repeat);
             }
         }
 
@@ -73,7 +73,7 @@ namespace RENLABEX.Ui
             m_ReliveTime -= 1000;
             if (m_ReliveTime < 1000)
             {
-                m_uiLogic.SendReliveMsg(T_ReliveType.NearbyMapRevive);
+                m_uiLogic.SendReliveMsg(T_ReliveType.RELIVE_TYPE_NEARBY);
                 TimeCallBack.StopAllSelf(this);
                 return;
             }

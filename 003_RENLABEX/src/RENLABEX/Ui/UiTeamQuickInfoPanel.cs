@@ -444,7 +444,7 @@ namespace RENLABEX.Ui
                 if (m_aLogicTeam.SummonTeamMateTime >= CTools.TickCount())
                 {
                     UpdateSumonTeamMateTime(null);
-                    TimeCallBack.BeginForNormalCallBack(TeamSummonTeamMateobj, 0.5f, UpdateSumonTeamMateTime, TimeCallBack.E_Style.E_UntilEnd);
+                    TimeCallBack.BeginForNormalCallBack(TeamSummonTeamMateobj, 0.5f, UpdateSumonTeamMateTime, TimeCallBack.E_Style.E_Style_Repeat);
                 }
                 else
                 {
@@ -747,7 +747,7 @@ namespace RENLABEX.Ui
         {
             if (m_uiMainWndLogic != null)
             {
-                this.m_uiMainWndLogic.MoudlePlay.OpenUiForType(E_UIForType.E_UIForType_TeamInfo, 0, 3);
+                this.m_uiMainWndLogic.MoudlePlay.OpenUiForType(E_UIForType.UI_TeamInfo, 0, 3);
             }
         }
 
