@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using TimeCallBack = global::TimeCallBack;
-using NGUIMath = global::NGUIMath;
 using LiteCommon;
 
 using Language = global::Language;
@@ -509,7 +508,7 @@ namespace RENLABEX.Ui
             }
             else if (null != aTaskInfo.aTaskData && null != aTaskInfo.aTaskData.propData)
             {
-                if (aTaskInfo.aTaskData.propData.eType != E_TaskType.E_TaskType_World)
+                if (aTaskInfo.aTaskData.propData.eType != E_TaskType.WORLD)
                 {
                     aPanel = m_uiListControl.Dequeue(1);
                     if (null == aPanel)
