@@ -13,7 +13,7 @@ namespace RENLABEX.Ui
         public UiRootType UiRoot { get; set; }
         public int Group { get; set; }
         public bool IsClose { get; set; }
-        public BackgroundType BGType { get; set; }
+        public BomberUiLogicBase.E_BackGroundType BGType { get; set; }
         public int Level { get; set; }
         public string Class { get; set; }
         public string[] Depend { get; set; }
