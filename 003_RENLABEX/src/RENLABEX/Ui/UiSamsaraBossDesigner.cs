@@ -2,7 +2,6 @@ using RENLABEX.Data;
 using RENLABEX.Engine;
 using LiteExtra;
 using UnityEngine;
-using TimeCallBack = global::TimeCallBack;
 using RENLABEX.Game;
 
 namespace RENLABEX.Ui
