@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using RENLABEX.Game;
+using static RENLABEX.Ui.CommonDesigner;
 
 namespace RENLABEX.Ui
 {

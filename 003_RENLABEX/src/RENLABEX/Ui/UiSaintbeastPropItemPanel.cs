@@ -1,6 +1,7 @@
 using RENLABEX.Data;
 using RENLABEX.Game;
 using UnityEngine;
+using static RENLABEX.Ui.CommonDesigner;
 
 namespace RENLABEX.Ui
 {

@@ -1,6 +1,7 @@
 using UnityEngine;
 using RENLABEX.Data;
 using RENLABEX.Game;
+using static RENLABEX.Ui.CommonDesigner;
 
 namespace RENLABEX.Ui
 {

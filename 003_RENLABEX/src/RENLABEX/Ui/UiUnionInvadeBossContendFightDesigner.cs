@@ -3,6 +3,7 @@ using RENLABEX.Game;
 using RENLABEX.Data;
 using UnityEngine;
 using System.Collections.Generic;
+using static RENLABEX.Ui.CommonDesigner;
 
 namespace RENLABEX.Ui
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 
 using RENLABEX.Game;
 using RENLABEX.Data;
+using static RENLABEX.Ui.CommonDesigner;
 namespace RENLABEX.Ui
 {
     //公会副本奖励预览面板
