@@ -41,13 +41,13 @@ namespace RENLABEX.Ui
         public void SetUp(CPetModel aPetModel, UiPetSetUpBattleLogic aUiLogic, int _nIndex, bool bLeader = false)
         {
 
-            SSetObjectVisble(m_uiPetLeaderSwitch, bLeader);
-            SSetObjectVisble(m_uiPetSetUpLeader, !bLeader);
+            CommonDesigner.SetObjectVisable(m_uiPetLeaderSwitch, bLeader);
+            CommonDesigner.SetObjectVisable(m_uiPetSetUpLeader, !bLeader);
 
             bool bHasPet = aPetModel != null;
             nIndex = _nIndex;
-            SSetObjectVisble(m_uiNoHasPetSwitch, !bHasPet);
-            SSetObjectVisble(m_uiHasPetSwitch, bHasPet);
+            CommonDesigner.SetObjectVisable(m_uiNoHasPetSwitch, !bHasPet);
+            CommonDesigner.SetObjectVisable(m_uiHasPetSwitch, bHasPet);
 
             //宠物的队伍信息
             m_aUiLogic = aUiLogic;
@@ -56,7 +56,7 @@ namespace RENLABEX.Ui
             string strText = null;
             // bOpenPos fills strText with the text for a locked slot; the label keeps its old text
             // when strText comes back null or empty.
-            SSetObjectVisble(m_uiUnOpenPetPosSwitch, !m_aUiLogic.PetBattleTeam.bOpenPos(nIndex, ref strText));
+            CommonDesigner.SetObjectVisable(m_uiUnOpenPetPosSwitch, !m_aUiLogic.PetBattleTeam.bOpenPos(nIndex, ref strText));
             if (m_uiUnOpenPetPosText != null && !string.IsNullOrEmpty(strText))
             {
                 m_uiUnOpenPetPosText.text = (strText);
@@ -81,7 +81,7 @@ namespace RENLABEX.Ui
             {
                 int IconId = 0;
                 bool hasLeader = aPetModel.IsLeaderFetter(ref IconId);
-                SSetObjectVisble(m_uiPetFetterSwithc, hasLeader);
+                CommonDesigner.SetObjectVisable(m_uiPetFetterSwithc, hasLeader);
                 if (hasLeader)
                 {
                     SetIcon(m_uiPetFetterIcon, IconId);
@@ -129,7 +129,7 @@ namespace RENLABEX.Ui
             int lefetterPetId = 0;
             bool defaultFetter = aPetModel.IsLeaderFetter(ref lefetterPetId);
           
-            SSetObjectVisble(m_uiPetFetterSwithc, defaultFetter);
+            CommonDesigner.SetObjectVisable(m_uiPetFetterSwithc, defaultFetter);
             if (defaultFetter)
             {
                 SetIcon(m_uiPetFetterIcon, lefetterPetId);
