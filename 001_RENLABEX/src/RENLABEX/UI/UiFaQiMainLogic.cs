@@ -45,6 +45,14 @@ namespace RENLABEX.Ui
         }
 
         /// <summary>
+        /// 按文本ID取文本
+        /// </summary>
+        public string GetText(int nTxtId)
+        {
+            return CTools.GetTextByStrID(nTxtId);
+        }
+
+        /// <summary>
         /// Drops the skill list and the cached selection and upgrade data, so a reopen starts
         /// fresh.
         /// </summary>
