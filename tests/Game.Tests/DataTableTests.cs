@@ -1,0 +1,107 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using LiteExtra;
+using Xunit;
+using static LiteExtra.ADataAttribute;
+
+namespace Game.Tests
+{
+    [CSVData("datatabletest")]
+    public class DataTableTestRow : AData<DataTableTestRow>
+    {
+        [ParamProperty("name")]
+        public string strName;
+
+        [ParamProperty("level")]
+        public int nLevel;
+
+        [ParamProperty("items")]
+        [ConvertIntArrayProperty]
+        public int[] arrItems;
+
+        [ParamProperty("rate")]
+        [ConvertFloatProperty(0.01f)]
+        public float fRate;
+
+        [ParamProperty("missing")]
+        public int nMissing = -7;
+    }
+
+    public class DataTableTests
+    {
+        // Layout of Data/Data/<n>.data: int32 N, N x (int32 id, int32 start, int32 end) with the
+        // row's byte range in the text (end inclusive), then the UTF-8 tab-separated text: column
+        // names, a skipped line, one line per row.
+        private static string WriteTable(string strHeader, params string[] rows)
+        {
+            StringBuilder text = new StringBuilder();
+            text.Append(strHeader).Append('\n').Append("desc\n");
+            List<int[]> sets = new List<int[]>();
+            foreach (string row in rows)
+            {
+                int nStart = Encoding.UTF8.GetByteCount(text.ToString());
+                text.Append(row).Append('\n');
+                int nId = int.Parse(row.Split('\t')[0]);
+                sets.Add(new int[] { nId, nStart, nStart + Encoding.UTF8.GetByteCount(row) - 1 });
+            }
+
+            string strPath = Path.Combine(Path.GetTempPath(), "datatabletest_" + Guid.NewGuid().ToString("N") + ".data");
+            using (BinaryWriter bw = new BinaryWriter(File.Create(strPath)))
+            {
+                bw.Write(sets.Count);
+                foreach (int[] set in sets)
+                {
+                    bw.Write(set[0]);
+                    bw.Write(set[1]);
+                    bw.Write(set[2]);
+                }
+                bw.Write(Encoding.UTF8.GetBytes(text.ToString()));
+            }
+            return strPath;
+        }
+
+        [Fact]
+        public void RowsAreReadByColumnNameWithConverters()
+        {
+            string strPath = WriteTable("id\tname\tunused\tlevel\titems\trate",
+                "101\tSword\tx\t5\t1,2,3\t150",
+                "102\tShield\ty\t7\t4\t20");
+            ADataConfig.UseDataFileCache = false;
+            AData<DataTableTestRow>.UnLoad();
+            AData<DataTableTestRow>.LoadByFullPath(strPath);
+
+            Assert.Equal(2, AData<DataTableTestRow>.Dict.Count);
+            DataTableTestRow row;
+            Assert.True(AData<DataTableTestRow>.Dict.TryGetValue(101, out row));
+            Assert.Equal(101, row.iId);
+            Assert.Equal("Sword", row.strName);
+            Assert.Equal(5, row.nLevel);
+            Assert.Equal(new[] { 1, 2, 3 }, row.arrItems);
+            Assert.Equal(1.5f, row.fRate, 3);
+            // A field whose column the file lacks keeps its own value.
+            Assert.Equal(-7, row.nMissing);
+
+            row = AData<DataTableTestRow>.Dict[102];
+            Assert.Equal("Shield", row.strName);
+            Assert.Equal(7, row.nLevel);
+            Assert.Equal(new[] { 4 }, row.arrItems);
+            Assert.Equal(0.2f, row.fRate, 3);
+            Assert.False(AData<DataTableTestRow>.Dict.ContainsKey(103));
+
+            AData<DataTableTestRow>.UnLoad();
+            File.Delete(strPath);
+        }
+
+        [Fact]
+        public void MissingFileIsReported()
+        {
+            string strPath = Path.Combine(Path.GetTempPath(), "datatabletest_none_" + Guid.NewGuid().ToString("N") + ".data");
+            ADataConfig.UseDataFileCache = false;
+            AData<DataTableTestRow>.UnLoad();
+            Assert.Throws<FileNotFoundException>(() => AData<DataTableTestRow>.LoadByFullPath(strPath));
+            AData<DataTableTestRow>.UnLoad();
+        }
+    }
+}
