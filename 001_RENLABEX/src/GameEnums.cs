@@ -396,6 +396,14 @@ public enum E_ChannelShowType
     Tips = 13,
     Near = 14,
     E_ChannelShowType_Union = 15,
+    帮会 = 16,
+    世界 = 17,
+    私聊 = 18,
+    组队 = 19,
+    附近 = 20,
+    跨服 = 21,
+    系统 = 22,
+    好友 = 23,
 }
 
 public enum E_ChannelType
@@ -1028,6 +1036,15 @@ public enum E_MenuButtonListItemType
     TeamTransferLeader = 51,
     EMLIT_ = 52,
     Max = 53,
+    EMLIT_通告 = 54,
+    EMLIT_查看 = 55,
+    EMLIT_私聊 = 56,
+    EMLIT_组队 = 57,
+    EMLIT_入队 = 58,
+    EMLIT_删除好友 = 59,
+    EMLIT_加入黑名单 = 60,
+    EMLIT_移出公会 = 61,
+    EMLIT_加好友 = 62,
 }
 
 public enum E_Monster_Camp

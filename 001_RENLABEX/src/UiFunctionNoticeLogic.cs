@@ -564,6 +564,9 @@ public class UiFunctionNoticeLogic : RENLABEX.Ui.BomberUiLogicBase
         theNormal,
         theBigShow,
         theBtnShow,
+        info = 3,
+        titleInfo = 4,
+        gift = 5,
     }
 
     /// <summary>
@@ -574,5 +577,7 @@ public class UiFunctionNoticeLogic : RENLABEX.Ui.BomberUiLogicBase
         Level_small,
         Level_equal,
         level_big,
+        haveget = 3,
+        isShopEnough = 4,
     }
 }

@@ -15,6 +15,9 @@ public class UiTalentLogic : UiFrameViewLogic
         SelfCareerTalent,
         FightSkillTalent,
         E_TalentTypeCount,
+        LeftTalent = 3,
+        RightTalent = 4,
+        Attack = 5,
     }
 
     public enum E_TalentDesType
@@ -23,7 +26,10 @@ public class UiTalentLogic : UiFrameViewLogic
         NextLevelDes,                           // 下一等级描述
         UnLockConditionsDes,                    // 解锁条件描述
 
-        TalentDesCount
+        TalentDesCount,
+        CheckDistributionPoint = 4,
+        CurLevelDes = 5,
+        LevelUnlockConditions = 6,
     }
 
     public delegate void DelegateReturnTalentInfoUpdate();

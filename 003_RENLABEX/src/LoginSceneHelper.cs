@@ -39,7 +39,7 @@ public class LoginSceneHelper : LoginSceneHelperBase
 	public GameObject Obj_SelectFanshion;
 
 	// 角色所在层
-	private PublicConst.E_Layer m_roleLayerMask = PublicConst.E_Layer.player;
+	private PublicConst.E_Layer m_roleLayerMask = PublicConst.E_Layer.Layer_Player;
 
 	public enum eQualityType
 	{

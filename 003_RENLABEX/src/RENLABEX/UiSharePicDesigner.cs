@@ -91,7 +91,7 @@ namespace RENLABEX
                                 m_iLogic.MoudlePlay.LogicWelfare.WelfareState.mInviteFriendsInfo.InviteCode);
                         }
                         break;
-                    case UiSharePicLogic.E_SharePicUI.E_Backflow:
+                    case UiSharePicLogic.E_SharePicUI.Backflow:
                         if (m_InviteCode != null)
                         {
                             m_InviteCode.text = String.Format(CTools.GetTextByStrID(90192907),
@@ -141,7 +141,7 @@ namespace RENLABEX
             private void OnShareLineBtnClick(GameObject go)
             {
                 HideInfo(true);
-                m_iLogic.MoudlePlay.ScreenCapture(CMoudlePlay.E_ShareChannel.LINE);
+                m_iLogic.MoudlePlay.ScreenCapture(CMoudlePlay.E_ShareChannel.Line);
             }
 
             //截图完成

@@ -48,7 +48,9 @@ namespace RENLABEX.Data
             /// <summary>
             /// 不限制
             /// </summary>
-            NoLimit = 3
+            NoLimit = 3,
+            Daily = 4,
+            Lazda = 5,
         }
 
         public class ParkourLimitInfo

@@ -469,7 +469,9 @@ namespace RENLABEX.Data
             Fashion,
             Horse,
             Pet,
-            Backacc
+            Backacc,
+            Role = 6,
+            Back = 7,
         }
 
         public class CShowModelInfo

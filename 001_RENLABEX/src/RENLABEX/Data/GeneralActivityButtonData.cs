@@ -91,6 +91,7 @@ namespace RENLABEX.Data
 			Function = 1,                         //跳转功能ID
 			UiJump = 2,                             //跳转UI界面
 			WayFinding = 3,                        //跳转寻路功能
+			ServerRedPoint = 4,
 		}
 
         public class ActivityJumpTypeInfo

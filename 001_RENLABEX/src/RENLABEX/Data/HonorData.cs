@@ -271,6 +271,22 @@ namespace RENLABEX.Data
             IconLeft = 2,
             IconRight = 3,
             TitleIcon = 4,
+            Stage = 5,
+            EHUPT_Level = 6,
+            LeftIcon = 7,
+            RightIcon = 8,
+            RoleLevel = 9,
+            ICON_ID = 10,
+            Title = 11,
+            TimeLeft = 12,
+            TimeRight = 13,
+            EHonorParamType_Left = 14,
+            EHonorParamType_Right = 15,
+            Side = 16,
+            SideBack = 17,
+            EHutPicture = 18,
+            Honor_ImageId = 19,
+            eHPT_Des = 20,
         }
     }
 

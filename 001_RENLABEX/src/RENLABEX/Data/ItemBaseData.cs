@@ -18,6 +18,7 @@ namespace RENLABEX.Data
         {
             Direct      =0,     // 直接写go的值（项目中没有参数的意思）
             UI          =1,     // go中配置了go
+            Server = 2,
         }
         #endregion
 

@@ -122,6 +122,7 @@ namespace RENLABEX.Data
         {
             HPSHOWTYPE_NO = 0,
             HPSHOWTYPE_YES = 1,
+            eHPSHOW_SHOW = 2,
         };
 
         public class DefaultFavorValue

@@ -31,6 +31,11 @@ namespace RENLABEX.Data
             /// 聚魂等级
             /// </summary>
             GatherGhostLevel = 7,
+            HID_TYPE_PET_FORMAT = 8,
+            HID_TYPE_REBIRTH = 9,
+            HID_TYPE_PET_BATTLE_FORMATION = 10,
+            HID_TYPE_PET_BREAK_LEVEL = 11,
+            HID_TYPE_PET_FUSE = 12,
         }
 
         public class Condition

@@ -22,6 +22,10 @@ namespace RENLABEX.Data
             Surface,        //表象
             Polyspirit,     //百灵
             SoulFeather,    //魂羽
+            Full = 5,
+            CYSY = 6,
+            Xingwei = 7,
+            SKILL = 8,
         }
 
         [ADataAttribute.ParamProperty("back_decoration_type")]

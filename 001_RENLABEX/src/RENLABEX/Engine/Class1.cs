@@ -325,6 +325,23 @@ namespace RENLABEX.Engine
             Npc = 5,
             Organ = 6,
             UI = 7,
+            Effects = 8,
+            UISCENE_EFFECT = 9,
+            Temporary = 10,
+            NeverAutoClean = 11,
+            OnOpenDestory = 12,
+            Effect_UI = 13,
+            Voice = 14,
+            TowerDefend = 15,
+            FlashEffect = 16,
+            TAG_EFFECT = 17,
+            UILocal = 18,
+            Battle_Battle = 19,
+            BattleScene = 20,
+            PreciousResource = 21,
+            UiModel = 22,
+            Engine = 23,
+            EM_PVPResource = 24,
         }
 
         private Dictionary<String, ResourceInfo> m_dictResources = new Dictionary<string, ResourceInfo>();

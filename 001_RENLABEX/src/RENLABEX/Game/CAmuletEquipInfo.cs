@@ -421,7 +421,17 @@ namespace RENLABEX.Game
             Lock = 0,
             UnActive = 1,
             CanActive = 2,
-            Active = 3
+            Active = 3,
+            Locked = 4,
+            CanUnlock = 5,
+            Actived = 6,
+            E_NoActive = 7,
+            E_Unlock = 8,
+            E_Activation = 9,
+            none = 10,
+            lockState = 11,
+            canLevelUp = 12,
+            hasLevelUp = 13,
         }
     }
 }

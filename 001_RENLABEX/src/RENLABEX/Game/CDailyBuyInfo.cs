@@ -38,7 +38,10 @@ namespace RENLABEX.Game
         {
             CanNotAllBuy = 0,
             CanAllBuy = 1,
-            AlreadyAllBuy = 2
+            AlreadyAllBuy = 2,
+            canBuy = 3,
+            Bought = 4,
+            CantBuy = 5,
         }
 
 

@@ -542,7 +542,9 @@ namespace RENLABEX.Game {
         public enum E_LEBIAN_AWARD_STATE {
             None,
             Underway,
-            Complate
+            Complate,
+            KLQ = 3,
+            E_LEBIAN_AWARD_NO_OBTAIN = 4,
         }
 
 

@@ -25,6 +25,7 @@ namespace RENLABEX.Game
         {
             Today = 1,
             Total = 2,
+            Accumutate = 3,
         }
         /// <summary>
         /// Get marks a tier that is ready to claim and is the only state that raises the red dot.

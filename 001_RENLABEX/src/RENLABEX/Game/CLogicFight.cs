@@ -80,6 +80,16 @@ namespace RENLABEX.Game
             E_Miss = 5,
             E_Rebond = 6,
             E_DamageBash = 7, //冲撞伤害
+            EDT_Dodge = 8,
+            EDT_Block = 9,
+            EDT_Immunity = 10,
+            EDT_Crit = 11,
+            EDT_Heal = 12,
+            DAMAGE_CRIT = 13,
+            DAMAGE_DIVERT = 14,
+            DAMAGE_MISS = 15,
+            DAMAGE_SUPER_NODEL = 16,
+            DAMAGE_TOXIC = 17,
         }
 
         public enum ERecoveryType

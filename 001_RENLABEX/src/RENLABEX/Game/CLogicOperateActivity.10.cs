@@ -22,6 +22,9 @@ namespace RENLABEX.Game
 
             // 已经领取
             AlreadyGet = 3,
+            GOT = 4,
+            COMPLETE = 5,
+            NOT_COMPLETE = 6,
         }
 
         public enum E_QuestionType
@@ -30,6 +33,8 @@ namespace RENLABEX.Game
             SingleChoice = 1,
             MutipleChoice = 2,
             Narrate = 3,
+            Single = 4,
+            Multi = 5,
         }
 
         public enum E_RANKBATTLESTATE

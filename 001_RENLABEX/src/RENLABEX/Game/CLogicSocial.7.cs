@@ -834,6 +834,9 @@ namespace RENLABEX.Game
             BigGift,
             SmallGift,
             All,
+            Both = 4,
+            Big = 5,
+            Small = 6,
         }
         public class TMGVoiceRoomData
         {

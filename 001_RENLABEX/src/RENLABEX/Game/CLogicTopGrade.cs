@@ -56,6 +56,10 @@ namespace RENLABEX.Game
             CanTrigger,
             Succeed,
             Failure,
+            NotActive = 4,
+            NONE = 5,
+            PROCEED = 6,
+            FINISH = 7,
         }
         public enum OrganTriggerState
         {
@@ -63,6 +67,10 @@ namespace RENLABEX.Game
             Actived,
             Triggered,
             AllFinished,
+            SUCCESS = 4,
+            FAIL = 5,
+            TRIGGER = 6,
+            PROCEED = 7,
         }
 
         public bool bIsSimpleTrial;
@@ -128,20 +136,26 @@ namespace RENLABEX.Game
         public enum RankListReqType
         {
             rankList = 1,
-            detailRankList
+            detailRankList,
+            DefaultTop10 = 3,
+            Top5 = 4,
         }
 
         public enum RewardReqType
         {
             rankReward = 1,
-            fullLevelReward
+            fullLevelReward,
+            getTopRankReward = 3,
+            getFullLevelReward = 4,
         }
 
         public enum TopGradeRewardState
         {
             Unmet = 0,
             CanGet,
-            Got
+            Got,
+            unmetCondition = 3,
+            alreadyGot = 4,
         }
 
         private CMoudlePlay m_iMoudlePlay;

@@ -35,7 +35,9 @@ namespace RENLABEX.Game {
                 NormalLevel = 1,
                 LevelSeal = 2,
                 PeakSeal = 3,
-                PeakLevel = 4
+                PeakLevel = 4,
+                PeakServerOpen = 5,
+                PeakLevelOpen = 6,
             }
 
             private E_ServerLevelType _levelType;

@@ -23,6 +23,10 @@ namespace RENLABEX.Game
             JoinDragonTeam = 5,      // 加入巨兽战队
             BuyUnionAuction = 6,
             BuyUnionWarehouse = 7,
+            JOIN_DRAGON_NEST = 8,
+            DgFinish = 9,
+            TeamUpLimit = 10,
+            Medal = 11,
 
 
         }
@@ -3142,7 +3146,13 @@ namespace RENLABEX.Game
         {
             E_None,
             E_Teacher,
-            E_Student
+            E_Student,
+            MemberGive = 3,
+            MemberGet = 4,
+            Default = 5,
+            eNull = 6,
+            eToTeacherReq = 7,
+            eToTrainEenrgyReq = 8,
         }
         /// <summary>
         /// Returns a role only for another member who is online. A teacher or student result also

@@ -1886,6 +1886,8 @@ namespace RENLABEX.Game
         {
             Silver,  //--银币
             RMB,     //--人民币
+            theSlivers = 2,
+            theRMB = 3,
         }
 
 

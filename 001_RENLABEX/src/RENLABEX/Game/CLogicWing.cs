@@ -376,7 +376,9 @@ namespace RENLABEX.Game
             Init,
             Lianhua,
             Qianghua,
-            ActiveStateChange
+            ActiveStateChange,
+            eUpdateLevel = 4,
+            eUpdatePileNum = 5,
         }
 
 

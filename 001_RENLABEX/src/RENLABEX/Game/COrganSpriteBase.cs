@@ -22,14 +22,20 @@ namespace RENLABEX.Game
             ToWork,
             Work,
             ToStand,
-            Max
+            Max,
+            OrganOpening = 6,
+            Closed = 7,
         }
 
         public enum E_SpecialItemUseType
         {
             None,
             Normal_Use,
-            Organ_Use
+            Organ_Use,
+            Interact = 3,
+            Cost = 4,
+            Common = 5,
+            Immediately = 6,
         }
 
         public delegate void DelegateCancelOprating(COrganSpriteBase aOrgan);

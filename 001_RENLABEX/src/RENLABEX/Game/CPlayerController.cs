@@ -57,6 +57,7 @@ namespace RENLABEX.Game
             None = 0,
             Carry = 1,
             Ride = 2,
+            Gunner = 3,
         }
 
         private CPlayerSpriteBase m_aPlayer = null;

@@ -46,6 +46,12 @@ namespace RENLABEX.Game
             EightDiagram = 24,      // 周天八卦图
             Saintbeast = 26,    // 神兽
             OtherType = 99,
+            RGST_EIGHT_DIAGRA = 100,
+            HP8 = 101,
+            Saint = 102,
+            _collection = 103,
+            ArenaPlayers = 104,
+            FightValueAll = 105,
         }
         public class CLevelUpgradeParamater
         {

@@ -31,6 +31,13 @@ namespace RENLABEX.Game
             E_Activing, // 活跃进行中，可用于被选中目标的瞬间
             E_Active, // 已经活跃
             E_Dead, // 死亡
+            E_Slumber = 5,
+            E_BORN = 6,
+            E_DeadEnd = 7,
+            Died = 8,
+            HP0 = 9,
+            eSpriteStatus_Deading = 10,
+            SPRITE_STATUS_DEAD = 11,
 
 
         }
@@ -112,6 +119,14 @@ namespace RENLABEX.Game
             E_TeamFollowLeaderAction,   //队长动作状态
             // 最大值
             E_Max,
+            SSS_AutoMove = 29,
+            Loudspeaker = 30,
+            AUTO_TEAMING = 31,
+            FOLLOW_DART_CAR = 32,
+            FIND_PATH = 33,
+            INIT = 34,
+            FIREROOM = 35,
+            BIRTHCMD = 36,
         };
 
         // 第一级状态切换事件处理

@@ -453,6 +453,8 @@ namespace RENLABEX.Game
             GameScene,//改形象仅考虑游戏中的情况
             CreateRole,
             UI,//系统菜单，商城等
+            Model = 3,
+            AvatarApplyType_Wing = 4,
         };
 
         public CAvatar()

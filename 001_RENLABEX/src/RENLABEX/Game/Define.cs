@@ -154,6 +154,9 @@ namespace RENLABEX.Game
         TheWelfareToggle_Gift = 32,
         UW_EightDay = 33,
         TheWelfareToggle_BuyBack = 34,
+        等级礼包 = 35,
+        在线礼包 = 36,
+        副本礼包 = 37,
     }
     public enum E_WorldBossRankType
     {
@@ -354,6 +357,7 @@ namespace RENLABEX.Game
         SupperType = 3,
         Supper_tomb = 4,
         PanelDouDi = 5,
+        超级 = 6,
     }
     /// <summary>
     /// 有状态的外形
@@ -898,6 +902,11 @@ namespace RENLABEX.Game
         FUNION_KILL_REWARD_PUN = 15,
         FUNION_ACT_REWARD_PUN = 16,
         FUNION_NEW_PUN = 17,
+        PVE再次挑战 = 18,
+        分数1 = 19,
+        分数2 = 20,
+        分数3 = 21,
+        参与奖励 = 22,
     }
 
     public enum UnionOperationActivityState

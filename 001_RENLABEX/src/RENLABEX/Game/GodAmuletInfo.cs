@@ -41,6 +41,8 @@ namespace RENLABEX.Game
         {
             Unachieve = 0,
             Achieve = 1,
+            NotFinish = 2,
+            Finish = 3,
         }
 
         /// <summary>

@@ -59,6 +59,7 @@ namespace RENLABEX.Game
             None,
             SelfCreate,
             SelfRelated,
+            NotSelfRelated = 3,
         }
 
         //事件

@@ -292,7 +292,9 @@ namespace RENLABEX.Game
         public enum RoleTitleShowType
         {
             Vertex,
-            TitleScene
+            TitleScene,
+            Small = 2,
+            LABEL = 3,
         }
         private int m_nTitleId;
         public int nTitleId { get { return m_nTitleId; } }

@@ -11,6 +11,7 @@ public class UIAimConfig
         Monster,
         Player,
         Npc,
+        OtherPlayer = 4,
     }
     public AimType eType{ get;    set;}
     public object aPara{ get;    set;}

@@ -29,6 +29,8 @@ namespace RENLABEX.Game
             None = 0,
             Team = 1,
             Union = 2,
+            E_Union_Room = 3,
+            E_RoomType_World = 4,
         }
         
 

@@ -39,7 +39,12 @@ namespace RENLABEX.Ui
         {
             None,
             AutoFight,
-            AutoInstance
+            AutoInstance,
+            Auto = 3,
+            Paralyze = 4,
+            Disable = 5,
+            AutoBattle = 6,
+            AutoUpExp = 7,
         }
     }
 }

@@ -1281,6 +1281,29 @@ namespace RENLABEX.Ui
             E_UIWindow_Level_DisConnect = 1300,//断线界面
             E_UIWindow_Level_Loading = 1400,//Loading界面
             E_UIWindow_Level_AheadDownload = 2000,//更新预下载界面
+            E_UIWindow_Level_MainChick = 2001,
+            _300 = 2002,
+            TOP = 2003,
+            Level_6 = 2004,
+            E_UIWINDOW_LEVEL_3 = 2005,
+            eUI_Window_Level_SiJi = 2006,
+            WinTop = 2007,
+            Level_300 = 2008,
+            Level4 = 2009,
+            Tips = 2010,
+            WINDOW_LEVEL_1 = 2011,
+            E_UIWindow_Level_Temp = 2012,
+            eUWL_Main = 2013,
+            LevelIsTip = 2014,
+            E_UIWindow_Level_up = 2015,
+            E_1 = 2016,
+            Windows_Layer_HighLevel = 2017,
+            EF = 2018,
+            ui_Window_Common = 2019,
+            WindowLevelTip03 = 2020,
+            UIWindow_Level_4 = 2021,
+            eUIWindow_Level3 = 2022,
+            UIWIND_LEVEL_POPUP_1 = 2023,
         }
         public enum TUiResourceType
         {

@@ -38,7 +38,10 @@ namespace RENLABEX.Ui
             Hight2D,
             Top2D,
             Normal3D,
-            Hight3D
+            Hight3D,
+            Default = 5,
+            E_UiCan3DHigh = 6,
+            E_UiCan3D2TopCamera = 7,
         }
 
         public Camera Camera2D

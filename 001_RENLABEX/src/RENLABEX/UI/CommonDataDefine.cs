@@ -699,7 +699,10 @@ namespace RENLABEX.Ui
     {
         AllType = 0,
         GlobalType = 1,
-        SkillType = 2
+        SkillType = 2,
+        ePetSoulFieldGuideType_All = 3,
+        ePetSoulFieldGuideType_global = 4,
+        ePetSoulFieldGuideType_skill = 5,
     }
     public enum E_PetSoulHoleOpenType
     {
@@ -1026,13 +1029,21 @@ namespace RENLABEX.Ui
         None = 0,
         RoleMedal = 1,
         UnionMedal = 2,
+        Medal = 3,
+        HERO = 4,
+        JOIN = 5,
+        E_Personal = 6,
+        E_Union = 7,
     }
     public enum MemberViewState
     {
         None = 0,
         BaseInfo = 1,//基本信息
         DetailInfo = 2,//详细信息
-        DragonTeam = 3
+        DragonTeam = 3,
+        BaseInfoView = 4,
+        DetailInfoView = 5,
+        DragonTeamInfoView = 6,
     }
     public enum MulitItemType
     {

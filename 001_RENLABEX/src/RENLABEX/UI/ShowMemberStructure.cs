@@ -159,6 +159,10 @@ namespace RENLABEX.Ui
             Teaming, //组队中
             Ranking, //排名中
             Instance, //副本中
+            idle = 4,
+            HasTeam = 5,
+            InTeam = 6,
+            Invited = 7,
         }
     }
 }

@@ -154,6 +154,9 @@ namespace RENLABEX.Ui
             SelectAmuletEquip = 1,
             Upgrade = 2,
             ActiveSkill = 3,
+            AmuletEquipClick = 4,
+            LevelupClick = 5,
+            ShowSkillLevelupEffect = 6,
         }
 
         public class AmuletEquipPropertyModel : DataModel
@@ -204,6 +207,9 @@ namespace RENLABEX.Ui
         {
             Init = 0,
             Upgrade = 1,
+            E_Default = 2,
+            E_UpdateAll = 3,
+            None = 4,
         }
 
         public class AmuletEquipSkillPropertyModel : DataModel

@@ -37,6 +37,10 @@ namespace RENLABEX.Ui
         {
             AUCTION_UNION = 1,
             AUCTION_WORLD = 2,
+            UnionAuction = 3,
+            WorldAuction = 4,
+            ACTIVITY = 5,
+            PROP = 6,
         }
 
         public enum eAuctionType
@@ -45,6 +49,8 @@ namespace RENLABEX.Ui
             AUCTION_BID = 1,
             AUCTION_FIX = 2,
             AUCTION_PASS = 3,
+            FixPrice = 4,
+            UpPrice = 5,
         }
         public eAuctionTradeType AuctionTradeType { get; set; }
 

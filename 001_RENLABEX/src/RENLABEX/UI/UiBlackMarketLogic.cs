@@ -50,7 +50,9 @@ namespace RENLABEX.Ui
         {
             Favorite,
             Hot,
-            Types
+            Types,
+            Normal = 3,
+            Immortal = 4,
         }
 
         /// <summary>
@@ -65,6 +67,7 @@ namespace RENLABEX.Ui
             GoldLack,
             CountChanged,
             PriceChanged,
+            EPriceReasonType_None = 7,
         }
 
         /// <summary>

@@ -172,6 +172,8 @@ namespace RENLABEX.Ui
             None,
             Win,
             Off,
+            Defeat = 3,
+            Victory = 4,
         }
 
         public float GetShowIntervaltime()

@@ -304,7 +304,30 @@ namespace RENLABEX.Ui
         public enum E_ExchangeType
         {
             GoldExchange,
-            SilverExchange
+            SilverExchange,
+            E_ExchangeType_Silver = 2,
+            E_ExchangeType_Arrears = 3,
+            SilverToGold_Bag = 4,
+            BindGoldToGold = 5,
+            gold = 6,
+            ET_BIND_GOLD = 7,
+            eExchangeType_Sliver = 8,
+            eExchangeType_BindGold = 9,
+            SilverToGift = 10,
+            SilverCoin = 11,
+            GoldIngot = 12,
+            eSilverExchange = 13,
+            eGoldExchange = 14,
+            Coin = 15,
+            Money = 16,
+            Bind2Coin = 17,
+            Gold2BindGold = 18,
+            Exchange_Silver = 19,
+            Exchange_Bind = 20,
+            BindCoinExchange = 21,
+            GoldItemExchange = 22,
+            Buy_Silver = 23,
+            Buy_Gold = 24,
         }
     }
 }

@@ -78,6 +78,12 @@ namespace RENLABEX.Ui
             ChooseMaterial,
             EnsureMaterial,
             ChooseOrgan,
+            eUnUse = 4,
+            eResultShow = 5,
+            eInit = 6,
+            eUserUI = 7,
+            FindAcupointBaseBegin = 8,
+            FindAcupointChest = 9,
         }
         /// <summary>
         /// Also the value restored on Close.

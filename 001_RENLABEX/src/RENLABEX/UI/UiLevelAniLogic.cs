@@ -40,6 +40,8 @@ namespace RENLABEX.Ui
             None,
             Level,
             Task,
+            eLevel = 3,
+            eTask = 4,
         }
 
         public interface IAniInfo

@@ -42,6 +42,7 @@ namespace RENLABEX.Ui
             YuHuoJewel = 8,
             QingYanJewel = 9,
             ShaWenJewel = 10,
+            Metal = 11,
         }
 
         public List<FiveElementsGemData> m_ltShowJewel = new List<FiveElementsGemData>();

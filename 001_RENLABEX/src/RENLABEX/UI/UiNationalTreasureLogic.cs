@@ -19,6 +19,16 @@ namespace RENLABEX.Ui
             State_Strength = 3,          //增幅
             State_Inlay = 4,             //镶嵌
             State_ChartIdle = 5,         //角色待机
+            eTreasureIdle = 6,
+            eTreasureChecking = 7,
+            eTreasureInlay = 8,
+            eTreasureCloseToContainer = 9,
+            eTreasureKeyEngrave = 10,
+            eTreasureChart = 11,
+            TreasureSummonEnterState = 12,
+            TreasureTrainState = 13,
+            TreasureInlayState = 14,
+            TreasureChartState = 15,
         }
 
         /// <summary>

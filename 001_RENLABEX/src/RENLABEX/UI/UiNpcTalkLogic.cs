@@ -37,12 +37,17 @@ namespace RENLABEX.Ui
             EventTrigger,       //事件前
             EventSuccess,       //事件成功
             EventFail,          //事件失败
+            Normal = 6,
+            ValidTask = 7,
+            SubmitValidTask = 8,
         }
         public enum E_BigSmallPanel
         {
             BigPanel = 0,   //大容器
             SmallPanel,     //小容器
             BigPanelTwo,    //第二个大窗口
+            Big = 3,
+            Small = 4,
         }
 		
 		protected int m_nTaskId;

@@ -16,7 +16,10 @@ namespace RENLABEX.Ui
             None,
             CenterBtn,
             TwoBtn,
-            TwoBtnAndToggle
+            TwoBtnAndToggle,
+            One = 4,
+            Two = 5,
+            Two_Toggle = 6,
         }
 
         public delegate void DelegateBtnCallBack();

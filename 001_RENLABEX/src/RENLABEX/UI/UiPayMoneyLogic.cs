@@ -20,6 +20,8 @@ namespace RENLABEX.Ui
             CanGet,
             NeedLevel,
             HaveGet,
+            CanNotVIPLeve = 3,
+            NoGet = 4,
         }
 
         public class TheVipInfo
@@ -45,6 +47,11 @@ namespace RENLABEX.Ui
             VipDetails,
             Jade,
             Gold,
+            CHARGE_TYPE = 5,
+            CHARGE_PROMOTION_TYPE = 6,
+            VIP_TYPE = 7,
+            JADESHOP_TYPE = 8,
+            GOLDSHOP_TYPE = 9,
         }
 
         public int nShowVIPLevel

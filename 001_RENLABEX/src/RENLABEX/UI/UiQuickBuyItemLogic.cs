@@ -721,7 +721,10 @@ namespace RENLABEX.Ui
         public enum theOpenType
         {
             QuickBuyItem,
-            AcitveBugBack
+            AcitveBugBack,
+            QuickBuy = 2,
+            BuyBackGo = 3,
+            buyback = 4,
         }
     }
 }

@@ -112,6 +112,12 @@ namespace RENLABEX.Ui
             Video,
             Socializing,
             Other,
+            ChatSetting = 6,
+            FightSetting = 7,
+            VideoSetting = 8,
+            SocializingSetting = 9,
+            SystemSetting = 10,
+            Type_AutoSell = 11,
         }
 
         public E_SettingType CurrType { get { return m_eCurrType; } set { m_eCurrType = value; } }

@@ -13,7 +13,9 @@ namespace RENLABEX.Ui {
         public enum E_SmashPattern {
             None = 0,
             Normal = 1,
-            Advanced = 2
+            Advanced = 2,
+            Ordinary = 3,
+            Advance = 4,
         }
 
         public System.Collections.Generic.List<int> alreadyShowBigRewardList = new System.Collections.Generic.List<int>();

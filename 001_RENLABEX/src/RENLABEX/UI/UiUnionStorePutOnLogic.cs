@@ -113,6 +113,10 @@ namespace RENLABEX.Ui
             TakeBack = 3,
             UnionExchangePawn = 4,  //当铺
             UnionExchangeGet = 5,  //领取
+            take_off = 6,
+            return_buy = 7,
+            Take = 8,
+            Save = 9,
         }
         public CMoudlePlay mMoudlePlay { get; private set; }
         public EOperateType CurType { get { return _CurType; } }

@@ -952,7 +952,13 @@ namespace RENLABEX.Ui
             {
                 QianghuaEffect,
                 QianghuaFullEffect,
-                JiesuoEffect
+                JiesuoEffect,
+                Effect = 3,
+                ResetRedPoint = 4,
+                UpQualityBack = 5,
+                ChangedSoulFeather = 6,
+                PlayEffect = 7,
+                PlayStrongEffect = 8,
             }
             public enum PreviewType
             {//预览类型

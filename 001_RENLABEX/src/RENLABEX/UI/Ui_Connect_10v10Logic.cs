@@ -29,7 +29,11 @@ namespace RENLABEX.Ui
             Waiting,
             OffLine,
             Yes,
-            No
+            No,
+            ACCEPT = 4,
+            REJECT = 5,
+            WAIT = 6,
+            START = 7,
         }
     }
 

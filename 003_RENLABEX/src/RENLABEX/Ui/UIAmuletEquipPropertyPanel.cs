@@ -184,7 +184,7 @@ namespace RENLABEX.Ui
             skillInfo = null;
             for (int i = 0; i < Model.AmuletEquipInfo.ltSkillInfo.Count; i++)
             {
-                if (Model.AmuletEquipInfo.ltSkillInfo[i].eSkillState == CAmuletEquipInfo.E_SkillState.E_Lock)
+                if (Model.AmuletEquipInfo.ltSkillInfo[i].eSkillState == CAmuletEquipInfo.E_SkillState.Lock)
                 {
                     skillInfo = Model.AmuletEquipInfo.ltSkillInfo[i];
                     break;

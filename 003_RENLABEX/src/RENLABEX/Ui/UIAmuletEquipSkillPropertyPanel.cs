@@ -80,7 +80,7 @@ namespace RENLABEX.Ui
             }
             switch (this.Model.SkillInfo.eSkillState)
             {
-                case CAmuletEquipInfo.E_SkillState.E_Lock:
+                case CAmuletEquipInfo.E_SkillState.Lock:
                     if (m_objTitle != null)
                     {
                         m_objTitle.text = CTools.GetTextByStrID(90171926);

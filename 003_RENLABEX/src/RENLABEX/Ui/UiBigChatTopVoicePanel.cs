@@ -131,14 +131,14 @@ namespace RENLABEX.Ui
 
             if (eCurrChatType == E_ChannelShowType.E_ChannelShowType_Union)
             {
-                if (roomType != CLogicSocial.E_RoomType.E_RoomType_Union)
+                if (roomType != CLogicSocial.E_RoomType.Union)
                 {
                     CGameMaster.Instance.MoudlePlay.SocialLogic.JoinCurrUnionRoom();
                 }
             }
             else if (eCurrChatType == E_ChannelShowType.Team)
             {
-                if (roomType != CLogicSocial.E_RoomType.E_RoomType_Team)
+                if (roomType != CLogicSocial.E_RoomType.Team)
                 {
                     CGameMaster.Instance.MoudlePlay.SocialLogic.JoinCurrTeamRoom();
                 }
@@ -248,9 +248,9 @@ namespace RENLABEX.Ui
             // && binds tighter than ||, so this reads as (team channel and team room) or (guild
             // channel and guild room).
             if (eCurrChatType == E_ChannelShowType.Team
-                && roomType == CLogicSocial.E_RoomType.E_RoomType_Team
+                && roomType == CLogicSocial.E_RoomType.Team
                 || eCurrChatType == E_ChannelShowType.E_ChannelShowType_Union
-                && roomType == CLogicSocial.E_RoomType.E_RoomType_Union)
+                && roomType == CLogicSocial.E_RoomType.Union)
             {
                 if (CGameMaster.Instance.MoudlePlay.SocialLogic.GetMicState())
                 {
@@ -353,7 +353,7 @@ namespace RENLABEX.Ui
             {
                 CUnionInfo info = CGameMaster.Instance.MoudlePlay.LogicUnion.playerUnionInfo;
                 Active(micBtn.gameObject);
-                if (roomType == CLogicSocial.E_RoomType.E_RoomType_Union)
+                if (roomType == CLogicSocial.E_RoomType.Union)
                 {
                     // Inside the guild room, a missing guild info leaves the widgets in their
                     // previous state.
@@ -444,7 +444,7 @@ namespace RENLABEX.Ui
             else if (eCurrChatType == E_ChannelShowType.Team)
             {
                 Active(micBtn.gameObject);
-                if (roomType == CLogicSocial.E_RoomType.E_RoomType_Team)
+                if (roomType == CLogicSocial.E_RoomType.Team)
                 {
                     GrayBtn(false);
                     Active(spakerBtn.gameObject);

@@ -93,12 +93,12 @@ namespace RENLABEX.Ui
             // it is.
             switch (m_iLogic.BackpackShowType)
             {
-                case UiItemBackpackTipsLogic.E_ItemBackpackUseType.AddItem:
+                case UiItemBackpackTipsLogic.E_ItemBackpackUseType.E_AddItem:
                 {
                     InitAddItemUi();
                 }
                     break;
-                case UiItemBackpackTipsLogic.E_ItemBackpackUseType.CustomChooseItem:
+                case UiItemBackpackTipsLogic.E_ItemBackpackUseType.E_CustomChooseItem:
                 {
                     InitCustomChooseItem();
                 }
@@ -130,7 +130,7 @@ namespace RENLABEX.Ui
             {
                 // The first condition always holds inside this method, so visibility depends only
                 // on the notice text being non-empty.
-                m_aNoticeLabel.gameObject.SetActive(m_iLogic.BackpackShowType == UiItemBackpackTipsLogic.E_ItemBackpackUseType.CustomChooseItem
+                m_aNoticeLabel.gameObject.SetActive(m_iLogic.BackpackShowType == UiItemBackpackTipsLogic.E_ItemBackpackUseType.E_CustomChooseItem
                     && !string.IsNullOrEmpty(m_iLogic.ShowNotice));
                 m_aNoticeLabel.text = m_iLogic.ShowNotice;
             }

@@ -492,7 +492,7 @@ namespace RENLABEX.Ui
                     m_aMAreaPanel.UiLogic = UiLogic;
                     m_aMAreaPanel.Init(strNotice);
                     break;
-                case UiCommonNoticeLogic.E_NoticePosition.A_Area:
+                case UiCommonNoticeLogic.E_NoticePosition.AArea:
                     if (m_aAAreaPanel == null)
                     {
                         newObj = UiLogic.AddPanelWithPathAndLoacalData(UiCommonNoticeLogic.const_StrNoticeAAreaPath, m_trsAAreaParent);
@@ -516,7 +516,7 @@ namespace RENLABEX.Ui
                     // expected to raise EventEAreaNoticeChange and reach OnShowEAreaNotice.
                     m_uiNoticeLogic.ShowEAreaNotice();
                     break;
-                case UiCommonNoticeLogic.E_NoticePosition.F_Area:
+                case UiCommonNoticeLogic.E_NoticePosition.FArea:
                     ShowFAreaNoticeItem(strNotice);
                     break;
                 // Any position not listed, including B, goes to the queued B area.

@@ -135,7 +135,7 @@ namespace RENLABEX.Ui
                         if (isValid)
                         {
                             // In range but dead: nothing happens, and no notice is shown.
-                            if (monsterMirror.MechStatus.Status != CSpriteStatusMechanism.T_SpriteStatus.DEAD)
+                            if (monsterMirror.MechStatus.Status != CSpriteStatusMechanism.T_SpriteStatus.E_Dead)
                             {
                                 // Locks the aim so automatic targeting does not replace the chosen
                                 // boss.

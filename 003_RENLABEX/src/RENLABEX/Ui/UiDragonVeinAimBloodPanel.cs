@@ -163,7 +163,7 @@ namespace RENLABEX.Ui
                 if (null != m_aSprite)
                 {
                     // A null sprite counts as dead, so the panel then shows only the broken icon.
-                    isAlive = m_aSprite.MechStatus.Status != CSpriteStatusMechanism.T_SpriteStatus.Dead;
+                    isAlive = m_aSprite.MechStatus.Status != CSpriteStatusMechanism.T_SpriteStatus.E_Dead;
                 }
                 CommonDesigner.SetObjectVisable(m_uiLabelPillarBloodPercent, isAlive);
                 CommonDesigner.SetObjectVisable(m_uiSpritePillarIcon, isAlive);
@@ -223,7 +223,7 @@ namespace RENLABEX.Ui
             }
             if (m_uiTargetObj != null)
             {
-                bool aveAlive = m_aSprite.MechStatus.Status != CSpriteStatusMechanism.T_SpriteStatus.Dead;
+                bool aveAlive = m_aSprite.MechStatus.Status != CSpriteStatusMechanism.T_SpriteStatus.E_Dead;
                 CDragonVeinSelectTargetInfo targetInfo = LogicDragonVein.DragonVeinBattleInfo.DragonVeinSelectTargetInfo;
                 if (null != targetInfo)
                 {
@@ -312,13 +312,13 @@ namespace RENLABEX.Ui
             }
             if (isListening)
             {
-                m_aSprite.MechStatus.AddFirstStateEnterDelegate(CSpriteStatusMechanism.T_SpriteStatus.Dead, OnDead);
+                m_aSprite.MechStatus.AddFirstStateEnterDelegate(CSpriteStatusMechanism.T_SpriteStatus.E_Dead, OnDead);
                 m_aSprite.MechPropertyFight.AddPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.HP, OnHpChange);
                 m_aSprite.MechPropertyFight.AddPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.hpMax, OnHpChange);
             }
             else
             {
-                m_aSprite.MechStatus.DelFirstStateEnterDelegate(CSpriteStatusMechanism.T_SpriteStatus.Dead, OnDead);
+                m_aSprite.MechStatus.DelFirstStateEnterDelegate(CSpriteStatusMechanism.T_SpriteStatus.E_Dead, OnDead);
                 m_aSprite.MechPropertyFight.DelPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.HP, OnHpChange);
                 m_aSprite.MechPropertyFight.DelPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.hpMax, OnHpChange);
             }

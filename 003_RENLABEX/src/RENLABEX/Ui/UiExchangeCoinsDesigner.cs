@@ -89,7 +89,7 @@ namespace RENLABEX.Ui
 							m_aGoldPanel.Init();
 				    }
 				        break;
-				    case UiExchangeCoinsLogic.E_ExchangeType.silver:
+				    case UiExchangeCoinsLogic.E_ExchangeType.E_ExchangeType_Silver:
 				    {
 							
 							GameObject tempPrefabClone = m_iLogic.AddPanelWithPathAndLoacalData("Assets/Source_UI/UISource/Source_Prefab/package_ui_DuiHuanWindow/silvercoin_module.prefab", m_trsExSilverPanel);

@@ -129,7 +129,7 @@ namespace RENLABEX.Ui
                                                             E_FindPathLevel.eFPL_Level2,
                                                             tempVector3);
                 m_aFieldBossLogic.MoudlePlay.m_nVLineID =1;
-                m_aFieldBossLogic.MoudlePlay.World.SelfController.ApplyControl(CControllerBase.E_ControlType.eCT_FindPath, cspFindPath);
+                m_aFieldBossLogic.MoudlePlay.World.SelfController.ApplyControl(CControllerBase.E_ControlType.FindPath, cspFindPath);
                 m_aFieldBossLogic.Close();
             }
         }

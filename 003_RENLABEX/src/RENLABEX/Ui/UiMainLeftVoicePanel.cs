@@ -45,8 +45,8 @@ namespace RENLABEX.Ui
         private RoomType[] voiceTypeNames = new[]
         {
             new RoomType {eRoomType = CLogicSocial.E_RoomType.E_RoomType_World},
-            new RoomType {eRoomType = CLogicSocial.E_RoomType.E_RoomType_Team},
-            new RoomType {eRoomType = CLogicSocial.E_RoomType.E_RoomType_Union}
+            new RoomType {eRoomType = CLogicSocial.E_RoomType.Team},
+            new RoomType {eRoomType = CLogicSocial.E_RoomType.Union}
         };
 
         public UILabel currUnionVoiceNumber; //当前语音房间人员数
@@ -104,7 +104,7 @@ namespace RENLABEX.Ui
                     // 23. The key is written before the hint shows, so it never shows again, even
                     // if the panel closes early.
                     if (CGameMaster.Instance.MoudlePlay.RoleInfo != null &&
-                        roomType == CLogicSocial.E_RoomType.E_RoomType_Team &&
+                        roomType == CLogicSocial.E_RoomType.Team &&
                         (CGameMaster.Instance.MoudlePlay.RoleInfo.RoleLevel > 23))
                     {
                         string strCacheKey = string.Format(STR_FIRST_JOIN_VOICEROOM,
@@ -209,11 +209,11 @@ namespace RENLABEX.Ui
                 // The choice is matched by display name, so the three room names must be distinct.
                 if (selectRoomTypePopupList.value.Equals(voiceTypeNames[i].strRoomName))
                 {
-                    if (voiceTypeNames[i].eRoomType == CLogicSocial.E_RoomType.E_RoomType_Team)
+                    if (voiceTypeNames[i].eRoomType == CLogicSocial.E_RoomType.Team)
                     {
                         CGameMaster.Instance.MoudlePlay.SocialLogic.JoinCurrTeamRoom();
                     }
-                    else if (voiceTypeNames[i].eRoomType == CLogicSocial.E_RoomType.E_RoomType_Union)
+                    else if (voiceTypeNames[i].eRoomType == CLogicSocial.E_RoomType.Union)
                     {
                         CGameMaster.Instance.MoudlePlay.SocialLogic.JoinCurrUnionRoom();
                     }

@@ -165,8 +165,8 @@ namespace RENLABEX.Ui
 
                     // Delete then add keeps a single death handler when the same organ is set up
                     // again.
-                    aOrgan.MechStatus.DelFirstStateEnterDelegate(CSpriteStatusMechanism.T_SpriteStatus.DEAD, SpriteSdad);
-                    aOrgan.MechStatus.AddFirstStateEnterDelegate(CSpriteStatusMechanism.T_SpriteStatus.DEAD, SpriteSdad);
+                    aOrgan.MechStatus.DelFirstStateEnterDelegate(CSpriteStatusMechanism.T_SpriteStatus.E_Dead, SpriteSdad);
+                    aOrgan.MechStatus.AddFirstStateEnterDelegate(CSpriteStatusMechanism.T_SpriteStatus.E_Dead, SpriteSdad);
                 }
                 // Places the marker at once, then the frame callback keeps it on the moving sprite
                 // until ClearRoamSprite stops it.
@@ -179,7 +179,7 @@ namespace RENLABEX.Ui
         /// </summary>
         void SpriteSdad(CSpriteStatusMechanism.T_SpriteStatus eOldState, CSpriteStatusMechanism.T_SpriteStatus eCurState, object[] param)
         {
-            if (eCurState == CSpriteStatusMechanism.T_SpriteStatus.DEAD)
+            if (eCurState == CSpriteStatusMechanism.T_SpriteStatus.E_Dead)
             {
                 SetupShow(m_aRoamSprite);
             }
@@ -270,7 +270,7 @@ namespace RENLABEX.Ui
                     m_aRoamSprite.EventOrganBelongChange -= OnBelongChange;
                     m_aRoamSprite.EventSecondaryStatusChange -= OnSecStatusChange;
 
-                    m_aRoamSprite.MechStatus.DelFirstStateEnterDelegate(CSpriteStatusMechanism.T_SpriteStatus.DEAD, SpriteSdad);
+                    m_aRoamSprite.MechStatus.DelFirstStateEnterDelegate(CSpriteStatusMechanism.T_SpriteStatus.E_Dead, SpriteSdad);
                   
                 }
                 m_aRoamSprite = null;
@@ -474,7 +474,7 @@ namespace RENLABEX.Ui
                 return;
             
             //当前是临时进来的，但是早已经死亡
-            if (aOrgan.MechStatus.Status == CSpriteStatusMechanism.T_SpriteStatus.DEAD)
+            if (aOrgan.MechStatus.Status == CSpriteStatusMechanism.T_SpriteStatus.E_Dead)
             {
                 SetActive(false);
                 return;

@@ -28,7 +28,7 @@ namespace RENLABEX.Ui
             base.Setup(aConfig,true);
 
             // Reads aRoamSpriteSprite before the null check below, so a null sprite fails here.
-            SetupIconState((aRoamSpriteSprite.MechStatus.Status == CSpriteStatusMechanism.T_SpriteStatus.DEAD));
+            SetupIconState((aRoamSpriteSprite.MechStatus.Status == CSpriteStatusMechanism.T_SpriteStatus.E_Dead));
             m_aRoamSprite = aRoamSpriteSprite;
             if (m_aRoamSprite != null)
             {

@@ -276,10 +276,10 @@ namespace RENLABEX.Ui
             // the model id is unchanged.
             switch (m_aUiLogic.BigSmallType)
             {
-                case UiNpcTalkLogic.E_BigSmallPanel.BIG_PANEL:
+                case UiNpcTalkLogic.E_BigSmallPanel.BigPanel:
                     SetupSpriteModel(aTalkData.modelId.ToString()); 
                     break;
-                case UiNpcTalkLogic.E_BigSmallPanel.SMALL_PANEL:
+                case UiNpcTalkLogic.E_BigSmallPanel.SmallPanel:
                     SetSmallModel(aTalkData.modelId.ToString());
                     break;
                 default:
@@ -822,7 +822,7 @@ namespace RENLABEX.Ui
             }
             else
             {
-                if (m_aUiLogic.BigSmallType == UiNpcTalkLogic.E_BigSmallPanel.SMALL_PANEL)
+                if (m_aUiLogic.BigSmallType == UiNpcTalkLogic.E_BigSmallPanel.SmallPanel)
                 {
                     m_nNextTime = 8000;
                 }
@@ -1001,7 +1001,7 @@ namespace RENLABEX.Ui
         private void OnVisibleChanged(bool _bVisible)
         {
             // Only the small panel's portrait follows the window's visibility.
-            if (m_aUiLogic.BigSmallType == UiNpcTalkLogic.E_BigSmallPanel.SMALL_PANEL && m_aSpriteModel != null)
+            if (m_aUiLogic.BigSmallType == UiNpcTalkLogic.E_BigSmallPanel.SmallPanel && m_aSpriteModel != null)
             {
                 m_aSpriteModel.HostModel.SetActive(_bVisible);
             }

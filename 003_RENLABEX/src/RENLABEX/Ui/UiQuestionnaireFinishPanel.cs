@@ -115,7 +115,7 @@ namespace RENLABEX.Ui
                 // Finish share the same button text.
                 switch (aData.JoinStage)
                 {
-                    case AnswerServerData.E_JoinStage.None:
+                    case AnswerServerData.E_JoinStage.Unknown:
                         if (mObjQun != null)
                         {
                             mObjQun.SetActive(false);

@@ -430,7 +430,7 @@ namespace RENLABEX.Ui
                         }
                     }
                     this.m_uiQuickItemPanel.SetupData(aItemInfo.aModelData, dressUpName);
-                    this.m_uiQuickItemPanel.AddClickEvent(this.m_uiQuickUseLogic.MoudlePlay, this.m_uiQuickUseLogic, null, false, BomberUiLogicBase.E_UIWindow_Level.UIWINDOW_LEVEL_TIPS);
+                    this.m_uiQuickItemPanel.AddClickEvent(this.m_uiQuickUseLogic.MoudlePlay, this.m_uiQuickUseLogic, null, false, BomberUiLogicBase.E_UIWindow_Level.Tips);
                 }
                 if (this.m_uiItemButton != null)
                 {

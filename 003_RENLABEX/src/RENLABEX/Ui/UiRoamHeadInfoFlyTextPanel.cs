@@ -244,7 +244,7 @@ namespace RENLABEX.Ui
                 // The effect goes back to the effect pool rather than being destroyed, and the
                 // field is cleared so it is not returned twice.
                 ResourceManager.Instance.ReleasePooled(
-                    ResourceManager.E_ResourceTag.ERT_Effect,
+                    ResourceManager.E_ResourceTag.Effect,
                     m_trsEffect);
                 m_trsEffect = null;
             }
@@ -449,7 +449,7 @@ namespace RENLABEX.Ui
             // taken, so the pool owns it until ReleaseLastEffect.
             m_trsEffect = ResourceManager.Instance.GetPooled(
                 strPath,
-                ResourceManager.E_ResourceTag.ERT_Effect,
+                ResourceManager.E_ResourceTag.Effect,
                 Vector3.zero,
                 Quaternion.identity,
                 m_trsEffectRoot);

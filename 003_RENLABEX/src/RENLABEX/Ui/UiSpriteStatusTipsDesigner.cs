@@ -106,15 +106,15 @@ namespace RENLABEX.Ui
                                 SetState(CSpriteStatusMechanism.T_SpriteSecondaryStatus.FOLLOW_DART_CAR);
                             }
                             else if (aSelf.MechStatus.CheckSecondaryStateActivated(
-								CSpriteStatusMechanism.T_SpriteSecondaryStatus.TEAM_FOLLOW) 
+								CSpriteStatusMechanism.T_SpriteSecondaryStatus.E_TeamFollow) 
 								&& m_aUiLogic.MoudlePlay.TeamLogic.IsFollowed )
                             {
-                                SetState(CSpriteStatusMechanism.T_SpriteSecondaryStatus.TEAM_FOLLOW);
+                                SetState(CSpriteStatusMechanism.T_SpriteSecondaryStatus.E_TeamFollow);
                             }
                             else if (aSelf.MechStatus.CheckSecondaryStateActivated(
-								CSpriteStatusMechanism.T_SpriteSecondaryStatus.AUTO_FIGHT))
+								CSpriteStatusMechanism.T_SpriteSecondaryStatus.E_AutoFight))
                             {
-                                SetState(CSpriteStatusMechanism.T_SpriteSecondaryStatus.AUTO_FIGHT);
+                                SetState(CSpriteStatusMechanism.T_SpriteSecondaryStatus.E_AutoFight);
                             }
                             else
                             {
@@ -157,22 +157,22 @@ namespace RENLABEX.Ui
             // 自动战斗
             if (m_objAutoFight != null)
             {
-                if (_type == CSpriteStatusMechanism.T_SpriteSecondaryStatus.AUTO_FIGHT)
+                if (_type == CSpriteStatusMechanism.T_SpriteSecondaryStatus.E_AutoFight)
                 {
                     LoadUiEffect(91101108, m_objAutoFight.transform, ref AutoFightKey);
                 }
 
-                m_objAutoFight.SetActive(_type == CSpriteStatusMechanism.T_SpriteSecondaryStatus.AUTO_FIGHT);
+                m_objAutoFight.SetActive(_type == CSpriteStatusMechanism.T_SpriteSecondaryStatus.E_AutoFight);
             }
             // 队伍跟随
             if (m_objTeamFollow != null)
             {
-                if (_type == CSpriteStatusMechanism.T_SpriteSecondaryStatus.TEAM_FOLLOW)
+                if (_type == CSpriteStatusMechanism.T_SpriteSecondaryStatus.E_TeamFollow)
                 {
                     LoadUiEffect(91101106, m_objTeamFollow.transform, ref TeamFollowKey);
                 }
 
-                m_objTeamFollow.SetActive(_type == CSpriteStatusMechanism.T_SpriteSecondaryStatus.TEAM_FOLLOW);
+                m_objTeamFollow.SetActive(_type == CSpriteStatusMechanism.T_SpriteSecondaryStatus.E_TeamFollow);
             }
             // 寻路中
             if (m_objFindingPath != null)

@@ -199,7 +199,7 @@ namespace RENLABEX.Ui
                                 aItem.nUseNum = arrRewards[i].numArray[aTaskInfo.aTaskData.GetItemIndexByFinishCount(nCount)];
 
                                 aItem.bCanSelect = false;
-                                uiPanel.AddClickEvent(m_iMoudlePlay, UiLogic, null, false, BomberUiLogicBase.E_UIWindow_Level.E_UIWindow_Level_4);
+                                uiPanel.AddClickEvent(m_iMoudlePlay, UiLogic, null, false, BomberUiLogicBase.E_UIWindow_Level.UIWindow_Level_4);
                                 //如果是领取任务奖励的时候
                            
                                 if (m_aTaskInfo.eStatus == E_TaskStatus.E_TaskStatus_Canget)

@@ -277,7 +277,7 @@ namespace RENLABEX.Ui
             }
             if (topRankRewardsCanGet != null)
             {
-                topRankRewardsCanGet.SetActive(m_logic.MoudlePlay.TopGradeLogic.RankRewardState == CLogicTopGrade.TopGradeRewardState.canGet);
+                topRankRewardsCanGet.SetActive(m_logic.MoudlePlay.TopGradeLogic.RankRewardState == CLogicTopGrade.TopGradeRewardState.CanGet);
             }
             if (topRankRewardsGot != null)
             {
@@ -289,7 +289,7 @@ namespace RENLABEX.Ui
             }
             if (topLevelRewardsCanGet != null)
             {
-                topLevelRewardsCanGet.SetActive(m_logic.MoudlePlay.TopGradeLogic.TopLevelRewardState == CLogicTopGrade.TopGradeRewardState.canGet);
+                topLevelRewardsCanGet.SetActive(m_logic.MoudlePlay.TopGradeLogic.TopLevelRewardState == CLogicTopGrade.TopGradeRewardState.CanGet);
             }
             if (topLevelRewardsGot != null)
             {

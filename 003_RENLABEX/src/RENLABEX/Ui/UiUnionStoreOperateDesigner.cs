@@ -132,7 +132,7 @@ namespace RENLABEX.Ui
             ToolsForUI.AddClickEvent(m_maxnumbtn, OnClickMaxNumBtn);
 
             // The expected earnings row appears only when listing items (put_on).
-            ToolsForUI.FastSetActive(m_LastLineRoot, m_iLogic.CurType == UiUnionStoreOperateLogic.EOperateType.put_on);
+            ToolsForUI.FastSetActive(m_LastLineRoot, m_iLogic.CurType == UiUnionStoreOperateLogic.EOperateType.PUTON);
 
             int titleStrID = 0;
             int RigthBthStrID = 0;
@@ -143,7 +143,7 @@ namespace RENLABEX.Ui
                 titleStrID = 90171247;
                 RigthBthStrID = 90171248;
             }
-            else if (m_iLogic.CurType == UiUnionStoreOperateLogic.EOperateType.put_on)//上架
+            else if (m_iLogic.CurType == UiUnionStoreOperateLogic.EOperateType.PUTON)//上架
             {
                 titleStrID = 90171240;
                 RigthBthStrID = 90171241;
@@ -197,7 +197,7 @@ namespace RENLABEX.Ui
         {
             if (m_aNumSetter != null)
             {
-                if (m_iLogic.CurType == UiUnionStoreOperateLogic.EOperateType.put_on)//上架
+                if (m_iLogic.CurType == UiUnionStoreOperateLogic.EOperateType.PUTON)//上架
                 {
                     // For listing, the maximum is capped by both the owned count and the per-item
                     // store limit uniontreasuryNum; with 12 owned and a limit of 5, it is set to
@@ -219,7 +219,7 @@ namespace RENLABEX.Ui
             if (m_aNumSetter && ItemInfo != null)
             {
                 int maxnum = 0;
-                if (m_iLogic.CurType == UiUnionStoreOperateLogic.EOperateType.put_on)//上架
+                if (m_iLogic.CurType == UiUnionStoreOperateLogic.EOperateType.PUTON)//上架
                 {
                     // Same cap as the max button, so the setter's range and the button agree; e.g.
                     // min(12, 5) = 5.
