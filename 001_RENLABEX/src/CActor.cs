@@ -3,6 +3,7 @@ using RENLABEX.Game;
 using static LiteCommon.BLog;
 using System.Collections.Generic;
 using UnityEngine;
+using LiteCommon;
 
 public class CActor
 {

@@ -4,6 +4,7 @@ using LiteCommon.Coroutine;
 using RENLABEX.Game;
 using RENLABEX.Data;
 using RENLABEX.Ui;
+using LiteExtra;
 
 /// <summary>
 /// Binds a UISprite to a SourceData id. Awake fills it at once, and each enable fills it again

@@ -3,6 +3,7 @@ using UnityEngine;
 using LiteCommon.Coroutine;
 using RENLABEX.Data;
 using RENLABEX.Ui;
+using LiteExtra;
 
 /// <summary>
 /// Binds a UITexture to a SourceData id through the parent panel's SetTexture; without a panel

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using RENLABEX.Data;
 using RENLABEX.Ui;
 using RENLABEX.Game;
+using LiteExtra;
 
 /// <summary>
 /// 副本选择状态16个（精英本，首领本，十六宫格）--组队目标选择

@@ -2,6 +2,7 @@ using UnityEngine;
 using RENLABEX.Game;
 using RENLABEX.Ui;
 using RENLABEX.Data;
+using LiteExtra;
 
 public class UiFriendListItemPanel : NGUIPanelBase {
 

@@ -1,4 +1,5 @@
 using System;
+using LiteExtra;
 
 namespace RENLABEX.Data
 {

@@ -3,6 +3,7 @@ using RENLABEX.Data;
 using LiteCommon;
 using RENLABEX.UI;
 using LiteNet;
+using LiteExtra;
 
 namespace RENLABEX.Game
 {

@@ -6,6 +6,7 @@ using RENLABEX.Net;
 using LiteCommon;
 using message;
 using RENLABEX.Ui;
+using LiteExtra;
 
 namespace RENLABEX.Game
 {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using RENLABEX.Data;
 using LiteExtra;
+using RENLABEX.Ui;
 using message;
 
 namespace RENLABEX.Game

@@ -4,6 +4,7 @@ using RENLABEX.Ui;
 using RENLABEX.Data;
 using RENLABEX.Game;
 using System;
+using LiteExtra;
 
 namespace RENLABEX.Ui
 {

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using RENLABEX.Game;
 using RENLABEX.Data;
+using LiteExtra;
 namespace RENLABEX.Ui
 {
     [BomberUiPanelEditor()]

@@ -2,6 +2,7 @@ using UnityEngine;
 using RENLABEX;
 using RENLABEX.Game;
 using RENLABEX.Data;
+using LiteExtra;
 
 namespace RENLABEX.Ui
 {

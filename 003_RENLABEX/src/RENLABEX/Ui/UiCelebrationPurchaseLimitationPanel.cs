@@ -1,6 +1,7 @@
 using RENLABEX.Data;
 using RENLABEX.Game;
 using UnityEngine;
+using LiteCommon;
 
 namespace RENLABEX.Ui
 {

@@ -1,6 +1,7 @@
 using UnityEngine;
 using message;
 using LiteExtra;
+using LiteCommon;
 
 namespace RENLABEX.Ui
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using RENLABEX.Game;
 using RENLABEX.Data;
+using LiteExtra;
 
 namespace RENLABEX.Ui
 {

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using RENLABEX.Data;
 using RENLABEX.Game;
+using LiteExtra;
 
 namespace RENLABEX.Ui
 {

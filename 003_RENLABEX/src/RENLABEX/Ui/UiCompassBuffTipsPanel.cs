@@ -2,6 +2,7 @@ using UnityEngine;
 using RENLABEX.Ui;
 using RENLABEX.Data;
 using RENLABEX.Game;
+using LiteExtra;
 
 namespace RENLABEX.Ui
 {

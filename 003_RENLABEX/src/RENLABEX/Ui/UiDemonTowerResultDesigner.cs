@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 using LiteCommon;
+using LiteExtra;
 
 namespace RENLABEX.Ui
 {

@@ -3,6 +3,7 @@ using RENLABEX.Game;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using LiteExtra;
 
 namespace RENLABEX.Ui
 {

@@ -2,6 +2,7 @@ using RENLABEX.Data;
 using RENLABEX.Game;
 using System;
 using UnityEngine;
+using LiteExtra;
 
 namespace RENLABEX.Ui
 {

@@ -3,6 +3,7 @@ using RENLABEX.Data;
 
 using System.Linq;
 using UnityEngine;
+using LiteExtra;
 
 namespace RENLABEX.Ui
 {

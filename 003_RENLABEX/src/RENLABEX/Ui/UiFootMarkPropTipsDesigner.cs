@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine.Serialization; 
 using RENLABEX.Data;
 using RENLABEX.Game;
+using LiteExtra;
 namespace RENLABEX.Ui
 {
     /// <summary>

@@ -4,6 +4,7 @@ using RENLABEX.Game;
 using LiteNet;
 using message;
 using RENLABEX.Data;
+using LiteExtra;
 
 namespace RENLABEX.Ui
 {

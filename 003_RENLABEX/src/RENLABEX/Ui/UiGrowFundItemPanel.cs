@@ -5,6 +5,7 @@ using RENLABEX.Game;
 using RENLABEX.Net;
 using UnityEngine;
 using message;
+using LiteExtra;
 
 namespace RENLABEX.Ui
 {

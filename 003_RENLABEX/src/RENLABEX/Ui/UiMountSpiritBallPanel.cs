@@ -1,6 +1,7 @@
 using RENLABEX.Data;
 using RENLABEX.Game;
 using UnityEngine;
+using LiteExtra;
 
 namespace RENLABEX.Ui
 {

@@ -2,6 +2,7 @@ using System;
 using RENLABEX.Data;
 using RENLABEX.Game;
 using UnityEngine;
+using LiteExtra;
 
 namespace RENLABEX.Ui
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using RENLABEX.Data;
 using RENLABEX.Game;
 using UnityEngine;
+using LiteExtra;
 
 namespace RENLABEX.Ui
 {

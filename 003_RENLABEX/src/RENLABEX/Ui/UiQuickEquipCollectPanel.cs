@@ -1,6 +1,7 @@
 using UnityEngine;
 using RENLABEX.Data;
 using RENLABEX.Game;
+using LiteExtra;
 
 namespace RENLABEX.Ui
 {

@@ -1,5 +1,6 @@
 using UnityEngine;
 using RENLABEX.Data;
+using LiteExtra;
 
 namespace RENLABEX.Ui
 {

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using RENLABEX.Data;
 using RENLABEX.Game;
+using LiteExtra;
 
 namespace RENLABEX.Ui
 {

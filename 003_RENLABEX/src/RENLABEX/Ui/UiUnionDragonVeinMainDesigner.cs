@@ -1,5 +1,6 @@
 using RENLABEX.Game;
 using UnityEngine;
+using LiteCommon;
 
 namespace RENLABEX.Ui
 {

@@ -1,6 +1,7 @@
 using UnityEngine;
 using RENLABEX.Data;
 using RENLABEX.DataTemplate;
+using LiteExtra;
 
 namespace RENLABEX.Ui
 {

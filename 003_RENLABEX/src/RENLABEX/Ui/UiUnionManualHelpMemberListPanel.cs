@@ -3,6 +3,7 @@ using RENLABEX;
 using RENLABEX.Game;
 using RENLABEX.Ui;
 using RENLABEX.Data;
+using LiteExtra;
 
 namespace RENLABEX.Ui
 {

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using RENLABEX.Game;
 using RENLABEX.Data;
+using LiteExtra;
 
 namespace RENLABEX.Ui
 {

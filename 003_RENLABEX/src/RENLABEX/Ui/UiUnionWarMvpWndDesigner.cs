@@ -5,6 +5,7 @@ namespace RENLABEX.Ui
     using RENLABEX.Game;
     using UnityEngine;
     using ResourceManager = RENLABEX.Engine.ResourceManager;
+    using LiteExtra;
 
     /// <summary>
     /// Battle result window. It shows both guilds' scores, the MVP's model (mount plus rider, or
