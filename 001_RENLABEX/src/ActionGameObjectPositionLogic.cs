@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Moves an object's local position from 'from' to 'to'.
+/// Tween the GameObject's local position.
 /// </summary>
 public class ActionGameObjectPositionLogic : ActionEngine
 {
@@ -14,14 +14,16 @@ public class ActionGameObjectPositionLogic : ActionEngine
     }
 
     /// <summary>
-    /// Starts from where the object is now.
+    /// Start the tweening operation from the current position.
     /// </summary>
-    public static ActionGameObjectPositionLogic Begin(GameObject go, float duration, Vector3 pos)
+    public static ActionGameObjectPositionLogic Begin(GameObject go, float fDuration, Vector3 pos)
     {
-        ActionGameObjectPositionLogic comp = ActionEngine.Begin<ActionGameObjectPositionLogic>(go, duration);
+        ActionGameObjectPositionLogic comp = ActionEngine.Begin<ActionGameObjectPositionLogic>(go, fDuration);
         comp.from = go.transform.localPosition;
         comp.to = pos;
-        if (duration <= 0f)
+
+        // A non-positive duration jumps straight to the final state.
+        if (fDuration <= 0f)
         {
             comp.Sample(1f, true);
             comp.enabled = false;

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Turns an object's local rotation from where it is to the given Euler angles.
+/// Tween the GameObject's local rotation.
 /// </summary>
 public class ActionRotateToLogic : ActionEngine
 {
@@ -10,16 +10,24 @@ public class ActionRotateToLogic : ActionEngine
 
     protected override void OnUpdate(float factor, bool isFinished)
     {
-        transform.localRotation = Quaternion.Slerp(Quaternion.Euler(from), Quaternion.Euler(to), factor);
+        transform.localRotation = Quaternion.Euler(new Vector3(
+            Mathf.Lerp(from.x, to.x, factor),
+            Mathf.Lerp(from.y, to.y, factor),
+            Mathf.Lerp(from.z, to.z, factor)));
     }
 
-    public static ActionRotateToLogic Begin(GameObject go, float duration, Vector3 eulerAngles, Style eStyle = Style.Once)
+    /// <summary>
+    /// Start the tweening operation from the current rotation.
+    /// </summary>
+    public static ActionRotateToLogic Begin(GameObject go, float fDuration, Vector3 eulerAngles, Style eStyle = Style.Once)
     {
-        ActionRotateToLogic comp = ActionEngine.Begin<ActionRotateToLogic>(go, duration);
+        ActionRotateToLogic comp = ActionEngine.Begin<ActionRotateToLogic>(go, fDuration);
         comp.from = go.transform.localEulerAngles;
         comp.to = eulerAngles;
         comp.style = eStyle;
-        if (duration <= 0f)
+
+        // A non-positive duration jumps straight to the final state.
+        if (fDuration <= 0f)
         {
             comp.Sample(1f, true);
             comp.enabled = false;

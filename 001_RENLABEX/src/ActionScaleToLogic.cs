@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Scales an object from its current local scale to the given one.
+/// Tween the GameObject's local scale.
 /// </summary>
 public class ActionScaleToLogic : ActionEngine
 {
@@ -13,12 +13,17 @@ public class ActionScaleToLogic : ActionEngine
         transform.localScale = from * (1f - factor) + to * factor;
     }
 
-    public static ActionScaleToLogic Begin(GameObject go, float duration, Vector3 scale)
+    /// <summary>
+    /// Start the tweening operation from the current scale.
+    /// </summary>
+    public static ActionScaleToLogic Begin(GameObject go, float fDuration, Vector3 scale)
     {
-        ActionScaleToLogic comp = ActionEngine.Begin<ActionScaleToLogic>(go, duration);
+        ActionScaleToLogic comp = ActionEngine.Begin<ActionScaleToLogic>(go, fDuration);
         comp.from = go.transform.localScale;
         comp.to = scale;
-        if (duration <= 0f)
+
+        // A non-positive duration jumps straight to the final state.
+        if (fDuration <= 0f)
         {
             comp.Sample(1f, true);
             comp.enabled = false;

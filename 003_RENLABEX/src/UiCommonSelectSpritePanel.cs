@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using RENLABEX.Data;
 using RENLABEX.Ui;
 using RENLABEX.Game;
+using LiteExtra;
 
 /// <summary>
 /// 副本选择状态16个（精英本，首领本，十六宫格）--组队目标选择
@@ -564,7 +565,7 @@ public class UiCommonSelectSpritePanel : NGUIPanelBase {
         if (m_bIsPanelSelected)
         {
             CTools.SetActive(m_uiRedDotClose, false);
-            CTools.SetActive(m_uiRewardObj, state != E_InstanceRewardState.Null);
+            CTools.SetActive(m_uiRewardObj, state != E_InstanceRewardState.None);
             CTools.SetActive(m_uiRedDotOpen, state == E_InstanceRewardState.Normal);
             if (uiRewardCdLabel != null)
             {

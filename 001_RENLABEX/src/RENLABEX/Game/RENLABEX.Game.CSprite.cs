@@ -32,6 +32,26 @@ namespace RENLABEX.Game
             DartCar = 13,
             RoadPoint = 1000,
             Road = 1001,
+            Robot = 1002,
+            Player = 1003,
+            Emitter = 1004,
+            Self = 1005,
+            OtherPlayer = 1006,
+            AncientPlayer = 1007,
+            EST_Role = 1008,
+            COrganCar = 1009,
+            MyPlayer = 1010,
+            OhterPlayer = 1011,
+            Partner = 1012,
+            Item = 1013,
+            MainPlayer = 1014,
+            Boss = 1015,
+            eTypeOrgan = 1016,
+            eTypeNPC = 1017,
+            eTypeMonster = 1018,
+            eTypeRoamSprite = 1019,
+            eTypePlayer = 1020,
+            eTypeOtherPlayer = 1021,
         }
 
         public enum SkillRelatedType
@@ -39,6 +59,7 @@ namespace RENLABEX.Game
             None,
             SelfCreate,
             SelfRelated,
+            NotSelfRelated = 3,
         }
 
         //事件

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using RENLABEX.Data;
 using RENLABEX.Game;
 using message;
+using LiteExtra;
 
 namespace RENLABEX.Ui
 {
@@ -184,6 +185,7 @@ namespace RENLABEX.Ui
                 Buff,       //buff
                 CallCar,    //坐骑
                 CallMonster,//召唤
+                Use = 4,
             }
             BattleSkillInfo m_aSkillInfo;
             BattleSkillData m_aSkillData;

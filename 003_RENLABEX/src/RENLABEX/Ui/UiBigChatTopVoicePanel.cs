@@ -131,14 +131,14 @@ namespace RENLABEX.Ui
 
             if (eCurrChatType == E_ChannelShowType.E_ChannelShowType_Union)
             {
-                if (roomType != CLogicSocial.E_RoomType.E_RoomType_Union)
+                if (roomType != CLogicSocial.E_RoomType.Union)
                 {
                     CGameMaster.Instance.MoudlePlay.SocialLogic.JoinCurrUnionRoom();
                 }
             }
-            else if (eCurrChatType == E_ChannelShowType.E_ChannelShowType_Team)
+            else if (eCurrChatType == E_ChannelShowType.Team)
             {
-                if (roomType != CLogicSocial.E_RoomType.E_RoomType_Team)
+                if (roomType != CLogicSocial.E_RoomType.Team)
                 {
                     CGameMaster.Instance.MoudlePlay.SocialLogic.JoinCurrTeamRoom();
                 }
@@ -247,10 +247,10 @@ namespace RENLABEX.Ui
             
             // && binds tighter than ||, so this reads as (team channel and team room) or (guild
             // channel and guild room).
-            if (eCurrChatType == E_ChannelShowType.E_ChannelShowType_Team
-                && roomType == CLogicSocial.E_RoomType.E_RoomType_Team
+            if (eCurrChatType == E_ChannelShowType.Team
+                && roomType == CLogicSocial.E_RoomType.Team
                 || eCurrChatType == E_ChannelShowType.E_ChannelShowType_Union
-                && roomType == CLogicSocial.E_RoomType.E_RoomType_Union)
+                && roomType == CLogicSocial.E_RoomType.Union)
             {
                 if (CGameMaster.Instance.MoudlePlay.SocialLogic.GetMicState())
                 {
@@ -282,7 +282,7 @@ namespace RENLABEX.Ui
         {
             eCurrChatType = eChannelType;
 
-            if (eCurrChatType == E_ChannelShowType.E_ChannelShowType_World)
+            if (eCurrChatType == E_ChannelShowType.World)
             {
                 //显示一段防沉迷
                 m_logic = UiLogic as UiChatMainLogic;
@@ -340,7 +340,7 @@ namespace RENLABEX.Ui
         {
             eCurrChatType = eChannelType;
             if (eCurrChatType != E_ChannelShowType.E_ChannelShowType_Union
-                && eCurrChatType != E_ChannelShowType.E_ChannelShowType_Team)
+                && eCurrChatType != E_ChannelShowType.Team)
             {
                 Deactive(gameObject);
                 return;
@@ -353,7 +353,7 @@ namespace RENLABEX.Ui
             {
                 CUnionInfo info = CGameMaster.Instance.MoudlePlay.LogicUnion.playerUnionInfo;
                 Active(micBtn.gameObject);
-                if (roomType == CLogicSocial.E_RoomType.E_RoomType_Union)
+                if (roomType == CLogicSocial.E_RoomType.Union)
                 {
                     // Inside the guild room, a missing guild info leaves the widgets in their
                     // previous state.
@@ -441,10 +441,10 @@ namespace RENLABEX.Ui
                     }
                 }
             }
-            else if (eCurrChatType == E_ChannelShowType.E_ChannelShowType_Team)
+            else if (eCurrChatType == E_ChannelShowType.Team)
             {
                 Active(micBtn.gameObject);
-                if (roomType == CLogicSocial.E_RoomType.E_RoomType_Team)
+                if (roomType == CLogicSocial.E_RoomType.Team)
                 {
                     GrayBtn(false);
                     Active(spakerBtn.gameObject);

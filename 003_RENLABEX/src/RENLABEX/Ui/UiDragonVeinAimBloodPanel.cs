@@ -163,7 +163,7 @@ namespace RENLABEX.Ui
                 if (null != m_aSprite)
                 {
                     // A null sprite counts as dead, so the panel then shows only the broken icon.
-                    isAlive = m_aSprite.MechStatus.Status != CSpriteStatusMechanism.T_SpriteStatus.Dead;
+                    isAlive = m_aSprite.MechStatus.Status != CSpriteStatusMechanism.T_SpriteStatus.E_Dead;
                 }
                 CommonDesigner.SetObjectVisable(m_uiLabelPillarBloodPercent, isAlive);
                 CommonDesigner.SetObjectVisable(m_uiSpritePillarIcon, isAlive);
@@ -193,8 +193,8 @@ namespace RENLABEX.Ui
                 {
                     // The ratio is left unclamped. For example, Hp 450 over HpMax 1500 gives 0.3,
                     // which shows as 30%.
-                    pro = m_aSprite.MechPropertyFight[CPropertyFightMechanism.TPropertyType.Hp]
-                        / m_aSprite.MechPropertyFight[CPropertyFightMechanism.TPropertyType.HpMax];
+                    pro = m_aSprite.MechPropertyFight[CPropertyFightMechanism.TPropertyType.HP]
+                        / m_aSprite.MechPropertyFight[CPropertyFightMechanism.TPropertyType.hpMax];
                 }
                 if (m_uiLabelPillarBloodPercent != null)
                 {
@@ -223,7 +223,7 @@ namespace RENLABEX.Ui
             }
             if (m_uiTargetObj != null)
             {
-                bool aveAlive = m_aSprite.MechStatus.Status != CSpriteStatusMechanism.T_SpriteStatus.Dead;
+                bool aveAlive = m_aSprite.MechStatus.Status != CSpriteStatusMechanism.T_SpriteStatus.E_Dead;
                 CDragonVeinSelectTargetInfo targetInfo = LogicDragonVein.DragonVeinBattleInfo.DragonVeinSelectTargetInfo;
                 if (null != targetInfo)
                 {
@@ -312,15 +312,15 @@ namespace RENLABEX.Ui
             }
             if (isListening)
             {
-                m_aSprite.MechStatus.AddFirstStateEnterDelegate(CSpriteStatusMechanism.T_SpriteStatus.Dead, OnDead);
-                m_aSprite.MechPropertyFight.AddPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.Hp, OnHpChange);
-                m_aSprite.MechPropertyFight.AddPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.HpMax, OnHpChange);
+                m_aSprite.MechStatus.AddFirstStateEnterDelegate(CSpriteStatusMechanism.T_SpriteStatus.E_Dead, OnDead);
+                m_aSprite.MechPropertyFight.AddPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.HP, OnHpChange);
+                m_aSprite.MechPropertyFight.AddPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.hpMax, OnHpChange);
             }
             else
             {
-                m_aSprite.MechStatus.DelFirstStateEnterDelegate(CSpriteStatusMechanism.T_SpriteStatus.Dead, OnDead);
-                m_aSprite.MechPropertyFight.DelPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.Hp, OnHpChange);
-                m_aSprite.MechPropertyFight.DelPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.HpMax, OnHpChange);
+                m_aSprite.MechStatus.DelFirstStateEnterDelegate(CSpriteStatusMechanism.T_SpriteStatus.E_Dead, OnDead);
+                m_aSprite.MechPropertyFight.DelPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.HP, OnHpChange);
+                m_aSprite.MechPropertyFight.DelPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.hpMax, OnHpChange);
             }
         }
 
