@@ -175,7 +175,7 @@ namespace GARDETOR.UI
                 else
                 {
                     ToolsForUI.FastSetActive(m_uiTimeL, true);
-                    m_uiTimeL.text = CTools.GetTextByStrID(90190136, CTools.GetTheTimeLeftBetweenTwoPoint(aNow, aEnd, out isFinish));
+                    m_uiTimeL.text = CTools.GetTextByStrID(90190136, CTools.GetTheTimeLeftBetweenTwoPoint(aNow, aEnd, ref isFinish));
                     // If the time has already run out, the end text replaces the countdown and the
                     // ticker is never started.
                     if (isFinish)
@@ -228,7 +228,7 @@ namespace GARDETOR.UI
 
                 if (m_uiTimeL != null)
                 {
-                    m_uiTimeL.text = CTools.GetTextByStrID(90190136, CTools.GetTheTimeLeftBetweenTwoPoint(aNow, aEnd, out isFinish));
+                    m_uiTimeL.text = CTools.GetTextByStrID(90190136, CTools.GetTheTimeLeftBetweenTwoPoint(aNow, aEnd, ref isFinish));
                 }
 
                 if(isFinish)

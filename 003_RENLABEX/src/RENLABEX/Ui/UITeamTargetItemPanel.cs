@@ -222,7 +222,7 @@ namespace RENLABEX.Ui
                             if (iData.level_enter_need > 0)
                             {
                                 int _peaklevel = 0;
-                                bool bIsPeakLevelEnough = CTools.GetPlayerLevel(iData.level_enter_need, out _peaklevel);
+                                bool bIsPeakLevelEnough = CTools.GetPlayerLevel(iData.level_enter_need, ref _peaklevel);
                                 if (!GetIfSelfLevelEnough(_peaklevel, bIsPeakLevelEnough))
                                 {
                                     bRes = true;

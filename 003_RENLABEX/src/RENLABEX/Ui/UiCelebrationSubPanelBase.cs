@@ -46,7 +46,7 @@ namespace RENLABEX.Ui
                     ToolsForUI.FastSetActive(m_uiTimeL, false);
                 }else {
                     ToolsForUI.FastSetActive(m_uiTimeL, true);                        
-                    m_uiTimeL.text = CTools.GetTextByStrID(90190136, CTools.GetTheTimeLeftBetweenTwoPoint(aNow, aEnd, out isFinish));
+                    m_uiTimeL.text = CTools.GetTextByStrID(90190136, CTools.GetTheTimeLeftBetweenTwoPoint(aNow, aEnd, ref isFinish));
                     if (isFinish)
                         m_uiTimeL.text = CTools.GetTextByStrID(90161349);
                     else
@@ -104,7 +104,7 @@ namespace RENLABEX.Ui
                 aNow = CTools.ConvertIntMsDateTime(CGameMaster.Instance.CurServerTimeMS);
                 if (m_uiTimeL != null)
                 {
-                    m_uiTimeL.text = CTools.GetTextByStrID(90190136, CTools.GetTheTimeLeftBetweenTwoPoint(aNow, aEnd, out isFinish));
+                    m_uiTimeL.text = CTools.GetTextByStrID(90190136, CTools.GetTheTimeLeftBetweenTwoPoint(aNow, aEnd, ref isFinish));
                 }
 
                 // When time is up, the label shows the finished text and ticking stops until the

@@ -557,7 +557,7 @@ namespace RENLABEX.Ui
                         if(costId == 50000010)
                         {
                             int m_nItemid = 0;
-                            bool bHave = CTools.GetHasFastUseItem(GameConfigData.Get().arrFastUseItemVitality, ref m_nItemid);
+                            bool bHave = CTools.GetHasFastUseItem(GameConfigData.Get().arrFastUseItemVitality, out m_nItemid);
                             // GetHasFastUseItem writes the found id through ref, so a zero id is
                             // treated like having none.
                             if (bHave && m_nItemid != 0)

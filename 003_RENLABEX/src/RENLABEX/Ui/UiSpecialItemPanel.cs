@@ -372,7 +372,7 @@ namespace RENLABEX.Ui
                 if (CGameMaster.Instance.MoudlePlay.RoleInfo.GetCurrencyNum(E_CoinType.Physical, true) < RENLABEX.Data.GameConfigData.Get().wabao_tili)
                 {
                     int m_nItemid = 0;
-                    bool isHas = CTools.GetHasFastUseItem(RENLABEX.Data.GameConfigData.Get().arrFastUseItemPhysicalStrength, ref m_nItemid);
+                    bool isHas = CTools.GetHasFastUseItem(RENLABEX.Data.GameConfigData.Get().arrFastUseItemPhysicalStrength, out m_nItemid);
                     if (isHas && m_nItemid != 0)
                     {
                         CGameMaster.Instance.MoudlePlay.UiMessageBoxLogic.OpenAskBox(90200024, () =>

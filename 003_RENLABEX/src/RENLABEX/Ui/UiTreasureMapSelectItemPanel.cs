@@ -152,7 +152,7 @@ namespace RENLABEX.Ui
             if (remainCount < expendCount)
             {
                 int m_nItemid = 0;
-                var hasUseItem = CTools.GetHasFastUseItem(GameConfigData.Get().arrFastUseItemPhysicalStrength, ref m_nItemid);
+                var hasUseItem = CTools.GetHasFastUseItem(GameConfigData.Get().arrFastUseItemPhysicalStrength, out m_nItemid);
                 // An item id of 0 means no usable item, even if the call returned true.
                 if (hasUseItem && m_nItemid != 0)
                 {

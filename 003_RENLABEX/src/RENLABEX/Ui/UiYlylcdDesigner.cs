@@ -338,10 +338,10 @@ namespace RENLABEX.Ui
                     switch (m_Logic.YlylcdInfo.YlylcdState)
                     {
                         case RENLABEX.Game.CLogicOperateActivity.CYlylcdInfo.E_YlylcdState.Notice:
-                            m_uiTimeL.text = CTools.GetTextByStrID(90174125, CTools.GetTheTimeLeftBetweenTwoPoint(aNow, aEnd, out isFinish));
+                            m_uiTimeL.text = CTools.GetTextByStrID(90174125, CTools.GetTheTimeLeftBetweenTwoPoint(aNow, aEnd, ref isFinish));
                             break;
                         case RENLABEX.Game.CLogicOperateActivity.CYlylcdInfo.E_YlylcdState.Acting:
-                            m_uiTimeL.text = CTools.GetTextByStrID(90174126, CTools.GetTheTimeLeftBetweenTwoPoint(aNow, aEnd, out isFinish));
+                            m_uiTimeL.text = CTools.GetTextByStrID(90174126, CTools.GetTheTimeLeftBetweenTwoPoint(aNow, aEnd, ref isFinish));
                             break;
                     }
                     // Already past the end on opening: the finished text is shown and the tick is
@@ -651,10 +651,10 @@ namespace RENLABEX.Ui
                     switch (m_Logic.YlylcdInfo.YlylcdState)
                     {
                         case RENLABEX.Game.CLogicOperateActivity.CYlylcdInfo.E_YlylcdState.Notice:
-                            m_uiTimeL.text = CTools.GetTextByStrID(90174125, CTools.GetTheTimeLeftBetweenTwoPoint(aNow, aEnd, out isFinish));
+                            m_uiTimeL.text = CTools.GetTextByStrID(90174125, CTools.GetTheTimeLeftBetweenTwoPoint(aNow, aEnd, ref isFinish));
                             break;
                         case RENLABEX.Game.CLogicOperateActivity.CYlylcdInfo.E_YlylcdState.Acting:
-                            m_uiTimeL.text = CTools.GetTextByStrID(90174126, CTools.GetTheTimeLeftBetweenTwoPoint(aNow, aEnd, out isFinish));
+                            m_uiTimeL.text = CTools.GetTextByStrID(90174126, CTools.GetTheTimeLeftBetweenTwoPoint(aNow, aEnd, ref isFinish));
                             break;
                     }
                 }
