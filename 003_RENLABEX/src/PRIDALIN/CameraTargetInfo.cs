@@ -1,4 +1,5 @@
 using UnityEngine;
+using TT;
 using System.Xml;
 using System;
 using SystemObject=System.Object;

@@ -1,4 +1,5 @@
 using UnityEngine;
+using RENLABEX.Game;
 using LiteCommon;
 using LiteExtra;
 using UnityEngine.EventSystems;
