@@ -3,6 +3,7 @@ using RENLABEX.Ui;
 using LiteCommon;
 using RENLABEX.Engine;
 using RENLABEX.Game;
+using RENLABEX.Data;
 
 /// <summary>
 /// Shows the current server's name and state icon and sends the player into the game on that

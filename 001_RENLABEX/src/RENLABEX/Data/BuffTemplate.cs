@@ -84,13 +84,13 @@ namespace RENLABEX.Data
                 var curLan = RENLABEX.Game.CGameMaster.Instance.CurLanguage;
                 switch (curLan)
                 {
-                    case LiteCommon.E_Language.E_Chinese:
+                    case E_Language.E_Chinese:
                         return namei18n;
-                    case LiteCommon.E_Language.E_English:
+                    case E_Language.E_English:
                         return namei18n_en;
-                    case LiteCommon.E_Language.E_ThaiLanguage:
+                    case E_Language.E_ThaiLanguage:
                         return namei18n_th;
-                    case LiteCommon.E_Language.E_Vietnamese:
+                    case E_Language.E_Vietnamese:
                         return namei18n_vn;
                     default:
                         return "";
@@ -112,13 +112,13 @@ namespace RENLABEX.Data
                 var curLan = RENLABEX.Game.CGameMaster.Instance.CurLanguage;
                 switch (curLan)
                 {
-                    case LiteCommon.E_Language.E_Chinese:
+                    case E_Language.E_Chinese:
                         return rpdesci18n_zh;
-                    case LiteCommon.E_Language.E_English:
+                    case E_Language.E_English:
                         return rpdesci18n_en;
-                    case LiteCommon.E_Language.E_ThaiLanguage:
+                    case E_Language.E_ThaiLanguage:
                         return rpdesci18n_th;
-                    case LiteCommon.E_Language.E_Vietnamese:
+                    case E_Language.E_Vietnamese:
                         return rpdesci18n_vn;
                     default:
                         return "";
@@ -146,19 +146,19 @@ namespace RENLABEX.Data
                 var curLan = RENLABEX.Game.CGameMaster.Instance.CurLanguage;
                 switch (curLan)
                 {
-                    case LiteCommon.E_Language.E_Chinese:
+                    case E_Language.E_Chinese:
                         if (desci18n_zh != null && desci18n_zh.value != null)
                             return desci18n_zh.value;
                         break;
-                    case LiteCommon.E_Language.E_English:
+                    case E_Language.E_English:
                         if (desci18n_en != null && desci18n_en.value != null)
                             return desci18n_en.value;
                         break;
-                    case LiteCommon.E_Language.E_ThaiLanguage:
+                    case E_Language.E_ThaiLanguage:
                         if (desci18n_th != null && desci18n_th.value != null)
                             return desci18n_th.value;
                         break;
-                    case LiteCommon.E_Language.E_Vietnamese:
+                    case E_Language.E_Vietnamese:
                         if (desci18n_vn != null && desci18n_vn.value != null)
                             return desci18n_vn.value;
                         break;

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using RENLABEX.Game;
 using RENLABEX.Game.Manager;
+using RENLABEX.Data;
 
 namespace RENLABEX.Game
 {

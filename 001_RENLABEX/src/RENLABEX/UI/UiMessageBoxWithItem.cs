@@ -1,4 +1,5 @@
 using LiteExtra;
+using AData_Item = LiteExtra.AData<RENLABEX.Data.ItemBaseData>;
 using RENLABEX.Game;
 using RENLABEX.Data;
 using RENLABEX.Ui;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using LiteExtra;
+using AData_Item = LiteExtra.AData<RENLABEX.Data.ItemBaseData>;
 using RENLABEX.Game;
 
 using UnityEngine;

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using RENLABEX.Data;
 
 namespace RENLABEX.Ui
 {

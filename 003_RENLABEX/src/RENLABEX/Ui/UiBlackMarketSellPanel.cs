@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using RENLABEX.Game;
+using RENLABEX.Data;
 
 namespace RENLABEX.Ui
 {

@@ -4,6 +4,7 @@ using UnityEngine;
 
 using LiteCommon;
 using LiteExtra;
+using RENLABEX.Data;
 
 namespace RENLABEX.Ui
 {

@@ -1,4 +1,5 @@
 using LiteExtra;
+using RENLABEX.Data;
 using UnityEngine;
 using RENLABEX.Game;
 using System.Collections.Generic;

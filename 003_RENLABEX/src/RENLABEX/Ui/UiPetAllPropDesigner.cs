@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using message;
+using RENLABEX.Data;
 /// <summary>
 /// 龙魂聚魂属性
 /// </summary>

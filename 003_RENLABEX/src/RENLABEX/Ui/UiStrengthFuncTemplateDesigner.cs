@@ -4,6 +4,7 @@ using RENLABEX.Engine;
 using RENLABEX.Game;
 using LiteCommon;
 using LiteExtra;
+using DFuncTemplateStrengthenData = LiteExtra.AData<RENLABEX.Data.FuncTemplateStrengthenData>;
 using UnityEngine;
 
 namespace RENLABEX.Ui

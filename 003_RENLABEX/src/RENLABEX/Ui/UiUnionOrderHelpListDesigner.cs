@@ -5,6 +5,7 @@ using LiteCommon;
 
 using System.Collections.Generic;
 using UnityEngine;
+using RENLABEX.Data;
 
 namespace RENLABEX.Ui
 {
