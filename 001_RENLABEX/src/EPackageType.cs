@@ -1,0 +1,7 @@
+/// <summary>
+/// Values of EPackageType as its callers use them.
+/// </summary>
+public enum EPackageType
+{
+    DebugRelease = 0,
+}

@@ -1,0 +1,10 @@
+namespace RENLABEX.Ui
+{
+    /// <summary>
+    /// Values of ECheckType as its callers use them.
+    /// </summary>
+    public enum ECheckType
+    {
+        ECheckTypeOnlyPopInformation = 0,
+    }
+}

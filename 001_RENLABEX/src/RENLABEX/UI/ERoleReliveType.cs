@@ -1,0 +1,10 @@
+namespace RENLABEX.Ui
+{
+    /// <summary>
+    /// Values of ERoleReliveType as its callers use them.
+    /// </summary>
+    public enum ERoleReliveType
+    {
+        RELIVE_BY_BTL = 0,
+    }
+}

@@ -1,0 +1,26 @@
+namespace RENLABEX.Ui
+{
+    /// <summary>
+    /// Values of E_TextId as its callers use them.
+    /// </summary>
+    public enum E_TextId
+    {
+        TEXTID_ESCORT_WINDOW_START_68 = 0,
+        TEXTID_ESCORT_WINDOW_START_1 = 1,
+        TEXTID_ESCORT_WINDOW_START_0 = 2,
+        TEXTID_90090047 = 90090047,
+        TEXTID_90090046 = 90090046,
+        TEXTID_ESCORT_WINDOW_START_2 = 3,
+        TEXTID_90090090 = 90090090,
+        TEXTID_90090089 = 90090089,
+        TEXTID_90090079 = 90090079,
+        TEXTID_90090091 = 90090091,
+        TEXTID_CANNOT_USE_KICK = 4,
+        TEXTID_TRIALTOWER_TRIALING_CANT_DO_OTHRE = 5,
+        TEXTID_UNION_ESCORT_CHANGE_DART_CAR_0 = 6,
+        TEXTID_90097320 = 90097320,
+        TEXTID_90097318 = 90097318,
+        TEXTID_90097319 = 90097319,
+        TEXTID_90097322 = 90097322,
+    }
+}

@@ -1,0 +1,10 @@
+namespace RENLABEX.Ui
+{
+    /// <summary>
+    /// Values of TUIGROUPTYPE as its callers use them.
+    /// </summary>
+    public enum TUIGROUPTYPE
+    {
+        TUIGROUPTYPE_NPCTASK = 0,
+    }
+}

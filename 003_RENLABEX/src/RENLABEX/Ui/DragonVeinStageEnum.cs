@@ -1,0 +1,10 @@
+namespace RENLABEX.Ui
+{
+    /// <summary>
+    /// Values of DragonVeinStageEnum as its callers use them.
+    /// </summary>
+    public enum DragonVeinStageEnum
+    {
+        DragonStart = 0,
+    }
+}

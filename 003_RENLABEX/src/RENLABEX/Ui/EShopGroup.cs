@@ -1,0 +1,10 @@
+namespace RENLABEX.Ui
+{
+    /// <summary>
+    /// Values of EShopGroup as its callers use them.
+    /// </summary>
+    public enum EShopGroup
+    {
+        Material = 0,
+    }
+}

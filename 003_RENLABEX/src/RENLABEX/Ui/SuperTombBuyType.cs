@@ -1,0 +1,10 @@
+namespace RENLABEX.Ui
+{
+    /// <summary>
+    /// Values of SuperTombBuyType as its callers use them.
+    /// </summary>
+    public enum SuperTombBuyType
+    {
+        Master = 0,
+    }
+}

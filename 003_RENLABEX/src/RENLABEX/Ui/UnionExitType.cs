@@ -1,0 +1,10 @@
+namespace RENLABEX.Ui
+{
+    /// <summary>
+    /// Values of UnionExitType as its callers use them.
+    /// </summary>
+    public enum UnionExitType
+    {
+        UNION_KICKED = 0,
+    }
+}
