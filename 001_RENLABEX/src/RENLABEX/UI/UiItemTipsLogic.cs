@@ -246,7 +246,7 @@ namespace RENLABEX.Ui
         /// </summary>
         /// <param name="parentLogic"></param>
         /// <param name="trsParent"></param>
-        public void OpenWithItemInfo(CItemBaseInfo itemInfo, BomberUiLogicBase parentLogic, Transform trsParent, bool bIsCompare, bool bHiddenButton = false, bool bShowArrolw = false, bool bIsSell = false, bool _bUseMore = true)
+        public void OpenWithItemInfo(CItemBaseInfo itemInfo, BomberUiLogicBase parentLogic = null, Transform trsParent = null, bool bIsCompare = false, bool bHiddenButton = false, bool bShowArrolw = false, bool bIsSell = false, bool _bUseMore = true)
         {
             // A null item does nothing: the window stays as it was and is not opened.
             if (itemInfo != null)
@@ -268,7 +268,7 @@ namespace RENLABEX.Ui
                     Open();
             }
         }
-        public void OpenWithItemData(ItemBaseData aItemData, BomberUiLogicBase parentLogic, Transform trsParent, bool bIsCompare, bool bHiddenButton = true, bool bShowObtain = false, bool bIsSell = false,int _QuickBuyNum=1)
+        public void OpenWithItemData(ItemBaseData aItemData, BomberUiLogicBase parentLogic = null, Transform trsParent = null, bool bIsCompare = false, bool bHiddenButton = true, bool bShowObtain = false, bool bIsSell = false,int _QuickBuyNum=1)
         {
             if (aItemData != null)
             {
@@ -298,7 +298,7 @@ namespace RENLABEX.Ui
         /// <summary>
         /// An unknown id opens nothing.
         /// </summary>
-        public void OpenWithItemData(int aItemDataID, BomberUiLogicBase parentLogic, Transform trsParent, bool bIsCompare, bool bHiddenButton = true, bool bShowObtain = false, bool bIsSell = false,int _QuickBuyNum=1)
+        public void OpenWithItemData(int aItemDataID, BomberUiLogicBase parentLogic = null, Transform trsParent = null, bool bIsCompare = false, bool bHiddenButton = true, bool bShowObtain = false, bool bIsSell = false,int _QuickBuyNum=1)
         {
             ItemBaseData aItemData = null;
             if (AData<ItemBaseData>.Dict.TryGetValue(aItemDataID, out aItemData))
