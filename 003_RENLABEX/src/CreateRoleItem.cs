@@ -14,6 +14,7 @@ public class CreateRoleItem
 	public Transform transform;
 	public Animator RoleAnimator;
 	public string activeAnimName;
+	public string deactiveAnimName;
 	public string activeCamAnim;
 	public float animtionTime;
 	public Vector3 animScale = Vector3.one;

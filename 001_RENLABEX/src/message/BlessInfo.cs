@@ -31,9 +31,9 @@ namespace message
             get { return _type; }
             set { _type = value; }
         }
-        private long _blessTime;
+        private int _blessTime;
         [ProtoMember(4, IsRequired = true, Name = @"blessTime", DataFormat = DataFormat.TwosComplement)]
-        public long blessTime
+        public int blessTime
         {
             get { return _blessTime; }
             set { _blessTime = value; }

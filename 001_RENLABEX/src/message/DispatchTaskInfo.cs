@@ -17,9 +17,9 @@ namespace message
             get { return _taskId; }
             set { _taskId = value; }
         }
-        private int _status;
+        private RENLABEX.Ui.DispatchStatus _status;
         [ProtoMember(2, IsRequired = true, Name = @"status", DataFormat = DataFormat.TwosComplement)]
-        public int status
+        public RENLABEX.Ui.DispatchStatus status
         {
             get { return _status; }
             set { _status = value; }

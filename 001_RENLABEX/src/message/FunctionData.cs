@@ -17,9 +17,9 @@ namespace message
             get { return _functionId; }
             set { _functionId = value; }
         }
-        private int _flag;
-        [ProtoMember(2, IsRequired = true, Name = @"flag", DataFormat = DataFormat.TwosComplement)]
-        public int flag
+        private bool _flag;
+        [ProtoMember(2, IsRequired = true, Name = @"flag", DataFormat = DataFormat.Default)]
+        public bool flag
         {
             get { return _flag; }
             set { _flag = value; }
@@ -31,23 +31,23 @@ namespace message
             get { return _gotoId; }
             set { _gotoId = value; }
         }
-        private int _interestFlag;
-        [ProtoMember(4, IsRequired = true, Name = @"interestFlag", DataFormat = DataFormat.TwosComplement)]
-        public int interestFlag
+        private bool _interestFlag;
+        [ProtoMember(4, IsRequired = true, Name = @"interestFlag", DataFormat = DataFormat.Default)]
+        public bool interestFlag
         {
             get { return _interestFlag; }
             set { _interestFlag = value; }
         }
-        private int _levelFlag;
-        [ProtoMember(5, IsRequired = true, Name = @"levelFlag", DataFormat = DataFormat.TwosComplement)]
-        public int levelFlag
+        private bool _levelFlag;
+        [ProtoMember(5, IsRequired = true, Name = @"levelFlag", DataFormat = DataFormat.Default)]
+        public bool levelFlag
         {
             get { return _levelFlag; }
             set { _levelFlag = value; }
         }
-        private int _taskFlag;
-        [ProtoMember(6, IsRequired = true, Name = @"taskFlag", DataFormat = DataFormat.TwosComplement)]
-        public int taskFlag
+        private bool _taskFlag;
+        [ProtoMember(6, IsRequired = true, Name = @"taskFlag", DataFormat = DataFormat.Default)]
+        public bool taskFlag
         {
             get { return _taskFlag; }
             set { _taskFlag = value; }

@@ -24,9 +24,9 @@ namespace message
             get { return _num; }
             set { _num = value; }
         }
-        private string _reward = "";
-        [ProtoMember(3, IsRequired = true, Name = @"reward", DataFormat = DataFormat.Default)]
-        public string reward
+        private int _reward;
+        [ProtoMember(3, IsRequired = true, Name = @"reward", DataFormat = DataFormat.TwosComplement)]
+        public int reward
         {
             get { return _reward; }
             set { _reward = value; }

@@ -24,9 +24,9 @@ namespace message
             get { return _rewardList; }
             set { _rewardList = value; }
         }
-        private int _showModel;
-        [ProtoMember(3, IsRequired = true, Name = @"showModel", DataFormat = DataFormat.TwosComplement)]
-        public int showModel
+        private string _showModel = "";
+        [ProtoMember(3, IsRequired = true, Name = @"showModel", DataFormat = DataFormat.Default)]
+        public string showModel
         {
             get { return _showModel; }
             set { _showModel = value; }

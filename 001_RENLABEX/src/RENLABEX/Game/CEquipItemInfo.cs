@@ -21,6 +21,14 @@ namespace RENLABEX.Game
         public List<int> ltRefineIndexs = new List<int>();
 
         /// <summary>
+        /// The item's base part (template data, count, uid, binding).
+        /// </summary>
+        public CItemBaseInfo GetItemBaseInfo()
+        {
+            return this;
+        }
+
+        /// <summary>
         /// Number of refined property indexes; a null list counts as zero.
         /// </summary>
         public int RefinedCount
