@@ -1,0 +1,237 @@
+// Stand-in of the game server's side of one client connection: LiteNet frames carrying the project's own messages.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net.Sockets;
+using LiteNet;
+using message;
+
+namespace GameServer
+{
+    public class GameSession
+    {
+        static readonly string[] s_names = { "Ash", "Brook", "Cedar", "Dune", "Ember", "Fern", "Gale", "Heath" };
+
+        readonly StandInServer m_server;
+        readonly TcpClient m_client;
+        readonly NetworkStream m_stream;
+        readonly Dictionary<int, Action<byte[]>> m_dicHandlers = new Dictionary<int, Action<byte[]>>();
+        readonly Random m_random = new Random();
+        StandInServer.Account m_account;
+        string m_strUser;
+        string m_strLoginKey;
+        int m_nRoleId;
+
+        public GameSession(StandInServer server, TcpClient client)
+        {
+            m_server = server;
+            m_client = client;
+            m_stream = client.GetStream();
+            On<CTimeSyncMsg515>(515, OnTimeSync);
+            On<CPreLogin1>(1, OnPreLogin);
+            On<CLoginMsg10>(10, OnLogin);
+            On<CRandomName16>(16, OnRandomName);
+            On<CCreateRoleMsg12>(12, OnCreateRole);
+            On<CRequestEnterSceneMsg14>(14, OnEnterScene);
+            On<CFirstEnterOk22>(22, OnFirstEnter);
+            On<CRoleSelectCampMsg444>(444, OnSelectCamp);
+            On<CReqDeleteRoleMsg740>(740, OnDeleteRole);
+            On<CHeartBeatMsg400>(400, msg => Send(401, new SHeartBeatResultMsg401()));
+            On<CReconnectServerMsg329>(329, OnReconnect);
+        }
+
+        void On<T>(int id, Action<T> handler)
+        {
+            m_dicHandlers[id] = body => handler(ProtoBuf.Serializer.Deserialize<T>(new MemoryStream(body)));
+        }
+
+        public void Run()
+        {
+            try
+            {
+                var head = new byte[8];
+                while (ReadAll(head, 0, 8))
+                {
+                    uint size = (uint)(head[2] << 24 | head[3] << 16 | head[4] << 8 | head[5]);
+                    var frame = new byte[6 + size];
+                    Buffer.BlockCopy(head, 0, frame, 0, 8);
+                    if (!ReadAll(frame, 8, (int)size - 2))
+                    {
+                        break;
+                    }
+                    var data = new LiteData();
+                    data.Data = frame;
+                    Action<byte[]> handler;
+                    if (m_dicHandlers.TryGetValue(data.Id, out handler))
+                    {
+                        Console.WriteLine("tcp <- " + data.Id);
+                        handler(data.Context);
+                    }
+                    else
+                    {
+                        Console.WriteLine("tcp <- " + data.Id + " (not answered)");
+                    }
+                }
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine("session closed: " + e.Message);
+            }
+            m_client.Close();
+        }
+
+        bool ReadAll(byte[] buffer, int offset, int count)
+        {
+            while (count > 0)
+            {
+                int n = m_stream.Read(buffer, offset, count);
+                if (n <= 0)
+                {
+                    return false;
+                }
+                offset += n;
+                count -= n;
+            }
+            return true;
+        }
+
+        void Send(int id, object msg)
+        {
+            var body = new MemoryStream();
+            ProtoBuf.Serializer.NonGeneric.Serialize(body, msg);
+            var data = new LiteData();
+            data.Id = (ushort)id;
+            data.Context = body.ToArray();
+            byte[] frame = data.Data;
+            lock (m_stream)
+            {
+                m_stream.Write(frame, 0, frame.Length);
+            }
+            Console.WriteLine("tcp -> " + id);
+        }
+
+        void OnTimeSync(CTimeSyncMsg515 msg)
+        {
+            var ret = new STimeSyncMsg516();
+            ret.time = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+            ret.utcTime = ret.time;
+            Send(516, ret);
+        }
+
+        void OnPreLogin(CPreLogin1 msg)
+        {
+            m_strUser = msg.usr;
+            var ret = new SPreLoginResult2();
+            ret.preResult = 0;
+            ret.usr = msg.usr;
+            ret.gameToken = "token-" + msg.usr;
+            Send(2, ret);
+        }
+
+        void OnLogin(CLoginMsg10 msg)
+        {
+            var ret = new SLoginMsg11();
+            m_account = m_server.Login(msg.usr, msg.pwd);
+            if (m_account == null)
+            {
+                ret.succ = false;
+                ret.errMsg = "Wrong password";
+                Send(11, ret);
+                return;
+            }
+            m_strUser = msg.usr;
+            m_strLoginKey = Guid.NewGuid().ToString("N");
+            ret.succ = true;
+            ret.accid = m_account.AccId;
+            ret.vid = "";
+            ret.loginKey = m_strLoginKey;
+            ret.roles.AddRange(m_account.Roles);
+            Send(11, ret);
+        }
+
+        void OnRandomName(CRandomName16 msg)
+        {
+            var ret = new SRandomName17();
+            ret.name = s_names[m_random.Next(s_names.Length)] + m_random.Next(100, 1000);
+            Send(17, ret);
+        }
+
+        void OnCreateRole(CCreateRoleMsg12 msg)
+        {
+            var ret = new SCreateRoleResultMsg13();
+            var role = m_account != null ? m_server.CreateRole(m_account, msg.name, msg.sex, msg.careerId) : null;
+            ret.success = role != null;
+            ret.info = role;
+            if (role == null)
+            {
+                // The text of a name that is taken or empty.
+                ret.errorTxtId = 90190001;
+            }
+            Send(13, ret);
+        }
+
+        void OnEnterScene(CRequestEnterSceneMsg14 msg)
+        {
+            var ret = new SResponseRoleEnterSceneMsg15();
+            var role = m_account != null ? m_account.Roles.Find(r => r.roleId == msg.roleId) : null;
+            ret.success = role != null;
+            ret.roleId = msg.roleId;
+            if (role != null)
+            {
+                m_nRoleId = role.roleId;
+                ret.mapId = m_server.FirstMapId;
+                ret.position = new Vector2Msg();
+                ret.position.x = m_server.FirstX;
+                ret.position.y = m_server.FirstY;
+            }
+            Send(15, ret);
+            if (role != null)
+            {
+                var init = new SRoleInitInfoMsg1533();
+                init.roleId = role.roleId;
+                Send(1533, init);
+            }
+        }
+
+        void OnFirstEnter(CFirstEnterOk22 msg)
+        {
+            Send(23, new SFirstEnterEndMsg23());
+        }
+
+        void OnSelectCamp(CRoleSelectCampMsg444 msg)
+        {
+            var role = m_account != null ? m_account.Roles.Find(r => r.roleId == msg.roleId) : null;
+            if (role != null)
+            {
+                role.camp = msg.camp;
+            }
+            var ret = new SRoleSelectCampResult445();
+            ret.result = role != null;
+            Send(445, ret);
+        }
+
+        void OnDeleteRole(CReqDeleteRoleMsg740 msg)
+        {
+            var ret = new SRespDeleteRoleResultMsg741();
+            ret.roleId = msg.roleId;
+            // Removed at once (state 2); a role the account does not hold is code 1.
+            bool removed = m_account != null && m_account.Roles.RemoveAll(r => r.roleId == msg.roleId) > 0;
+            ret.resultCode = removed ? 0 : 1;
+            ret.state = removed ? 2 : 0;
+            Send(741, ret);
+        }
+
+        void OnReconnect(CReconnectServerMsg329 msg)
+        {
+            var account = m_server.Find(msg.userName);
+            var ret = new SReconnectResultMsg330();
+            if (account != null && account.Roles.Exists(r => r.roleId == msg.roleId))
+            {
+                m_account = account;
+                m_nRoleId = msg.roleId;
+                ret.result = 1;
+            }
+            Send(330, ret);
+        }
+    }
+}

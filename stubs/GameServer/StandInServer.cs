@@ -1,0 +1,145 @@
+// Stand-in of the game's servers: what one run keeps in memory (accounts and their roles) and its two fronts.
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using message;
+
+namespace GameServer
+{
+    public class StandInServer : IDisposable
+    {
+        public class Account
+        {
+            public string User;
+            public string Password;
+            public string AccId;
+            public readonly List<LoginRoleInfo> Roles = new List<LoginRoleInfo>();
+        }
+
+        /// <summary>The server id and name the list gives.</summary>
+        public const int ServerId = 1;
+        public const string ServerName = "Local";
+        /// <summary>The map a new role enters, and where.</summary>
+        public int FirstMapId = 1001;
+        public int FirstX = 50;
+        public int FirstY = 50;
+
+        readonly Dictionary<string, Account> m_dicAccounts = new Dictionary<string, Account>();
+        readonly object m_lock = new object();
+        int m_nNextRoleId = 100001;
+
+        HttpFront m_http;
+        TcpListener m_tcp;
+        Thread m_acceptThread;
+        volatile bool m_bRunning;
+
+        public int HttpPort { get; private set; }
+        public int TcpPort { get; private set; }
+
+        public StandInServer(int httpPort, int tcpPort)
+        {
+            HttpPort = httpPort;
+            TcpPort = tcpPort;
+        }
+
+        public void Start()
+        {
+            m_tcp = new TcpListener(IPAddress.Loopback, TcpPort);
+            m_tcp.Start();
+            TcpPort = ((IPEndPoint)m_tcp.LocalEndpoint).Port;
+            m_http = new HttpFront(this, HttpPort);
+            m_http.Start();
+            m_bRunning = true;
+            m_acceptThread = new Thread(AcceptLoop) { IsBackground = true, Name = "GameServer accept" };
+            m_acceptThread.Start();
+        }
+
+        void AcceptLoop()
+        {
+            while (m_bRunning)
+            {
+                TcpClient client;
+                try
+                {
+                    client = m_tcp.AcceptTcpClient();
+                }
+                catch (Exception)
+                {
+                    return;
+                }
+                var session = new GameSession(this, client);
+                new Thread(session.Run) { IsBackground = true, Name = "GameServer session" }.Start();
+            }
+        }
+
+        /// <summary>
+        /// A new user gets an account with the password given; a known user must give its password.
+        /// Returns null when the password differs.
+        /// </summary>
+        public Account Login(string user, string password)
+        {
+            lock (m_lock)
+            {
+                Account account;
+                if (!m_dicAccounts.TryGetValue(user, out account))
+                {
+                    account = new Account { User = user, Password = password ?? "", AccId = "acc" + (m_dicAccounts.Count + 1) };
+                    m_dicAccounts.Add(user, account);
+                }
+                return account.Password == (password ?? "") ? account : null;
+            }
+        }
+
+        public Account Find(string user)
+        {
+            lock (m_lock)
+            {
+                Account account;
+                return user != null && m_dicAccounts.TryGetValue(user, out account) ? account : null;
+            }
+        }
+
+        /// <summary>A role name is taken once on the whole server.</summary>
+        public LoginRoleInfo CreateRole(Account account, string name, int sex, int careerId)
+        {
+            lock (m_lock)
+            {
+                if (string.IsNullOrEmpty(name))
+                {
+                    return null;
+                }
+                foreach (var other in m_dicAccounts.Values)
+                {
+                    if (other.Roles.Exists(r => r.roleName == name))
+                    {
+                        return null;
+                    }
+                }
+                var role = new LoginRoleInfo();
+                role.roleId = m_nNextRoleId++;
+                role.roleName = name;
+                role.sex = sex;
+                role.careerId = careerId;
+                role.level = 1;
+                role.roleCTime = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+                account.Roles.Add(role);
+                return role;
+            }
+        }
+
+        public void Dispose()
+        {
+            m_bRunning = false;
+            if (m_tcp != null)
+            {
+                m_tcp.Stop();
+            }
+            if (m_http != null)
+            {
+                m_http.Stop();
+            }
+        }
+    }
+}
