@@ -83,7 +83,11 @@ namespace UnityEngine
 			Object asset;
 			if (m_Assets.TryGetValue(key, out asset) && asset) return asset;
 			string shortName = Path.GetFileNameWithoutExtension(name);
-			if (type == typeof(Object) || type == typeof(GameObject)) asset = new GameObject(shortName, true);
+			if (type == typeof(Object) || type == typeof(GameObject))
+			{
+				asset = new GameObject(shortName, true);
+				PrefabContent.Fill((GameObject)asset, name);
+			}
 			else if (typeof(Component).IsAssignableFrom(type) || type.IsAbstract || type.GetConstructor(Type.EmptyTypes) == null) asset = null;
 			else
 			{

@@ -79,6 +79,7 @@ namespace UnityEngine
 				else if (ext == ".prefab")
 				{
 					asset = new GameObject(fileName, true);
+					PrefabContent.Fill((GameObject)asset, path);
 				}
 				else
 				{

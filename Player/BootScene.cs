@@ -1,0 +1,29 @@
+// The player's part: what Unity's boot scene holds and the code looks up without creating it.
+using UnityEngine;
+
+namespace Player
+{
+    public static class BootScene
+    {
+        /// <summary>The cameras BomberUiManager finds by name.</summary>
+        public static readonly string[] UiCameras = { "2dUI Camera", "3dUI Camera", "2dUI High Camera", "3dUI High Camera", "2dUI Top Camera" };
+
+        /// <summary>
+        /// Creates the UI cameras, then the Main object with its default settings. The scene file names
+        /// its scripts, so they are reached by name, as Unity does.
+        /// </summary>
+        public static GameObject Load()
+        {
+            foreach (string name in UiCameras)
+            {
+                var camera = new GameObject(name);
+                camera.AddComponent<Camera>();
+                camera.AddComponent<UICamera>();
+                Object.DontDestroyOnLoad(camera);
+            }
+            var main = new GameObject("Main");
+            main.AddComponent(Scripts.Find("Main"));
+            return main;
+        }
+    }
+}

@@ -1,0 +1,98 @@
+// The player's part: the views the start path's panels load, in the plainest form the engine stand-in reads.
+// A view prefab is its view script on the root and, for each widget the script keeps, a blank child object
+// with that widget (missing art), named as the script's field.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+
+namespace Player
+{
+    public static class ViewPrefabs
+    {
+        /// <summary>Prefab file name (as the logic names it) to the view script on its root.</summary>
+        public static readonly Dictionary<string, string> Views = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
+        {
+            { "ui_loadingwindow", "UiLodingDesigner" },
+            { "ui_ShadeWindow", "UiShadeDesigner" },
+            { "ui_commonNoticeWindow", "UiCommonNoticeDesigner" },
+            { "ui_QQlogingwindow", "UiSelectLoginDesigner" },
+            { "ui_selectseverwindow", "UiServerListDesigner" },
+            { "ui_NewCreatRoleWindow", "UiCreateRoleDesigner" },
+            { "ui_AdjustFacedWindow", "UiAppearanceSettingsDesigner" },
+            { "ui_selectrolewindow_new", "UiSelectRoleDesigner" },
+            { "ui_SelectCampWindow", "UiCreateRoleSelectCampDesigner" },
+        };
+
+        const int MaxDepth = 3;
+
+        public static void Register()
+        {
+            PrefabContent.fill = Fill;
+        }
+
+        static void Fill(GameObject prefab, string path)
+        {
+            string view;
+            if (!Views.TryGetValue(System.IO.Path.GetFileNameWithoutExtension(path), out view))
+            {
+                return;
+            }
+            Type type = FindView(view);
+            if (type != null)
+            {
+                AddWidgets(prefab, prefab.AddComponent(type), 0);
+            }
+        }
+
+        static Type FindView(string name)
+        {
+            foreach (Type type in Scripts.Game.GetTypes())
+            {
+                if (type.Name == name)
+                {
+                    return type;
+                }
+            }
+            Debug.LogError("no view script " + name);
+            return null;
+        }
+
+        /// <summary>Each GameObject or widget field the script keeps gets a blank child holding it.</summary>
+        static void AddWidgets(GameObject owner, Component script, int depth)
+        {
+            for (Type type = script.GetType(); type != null && type != typeof(MonoBehaviour); type = type.BaseType)
+            {
+                foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (!field.IsPublic && !field.IsDefined(typeof(SerializeField), true))
+                    {
+                        continue;
+                    }
+                    if (field.GetValue(script) as UnityEngine.Object != null)
+                    {
+                        continue;
+                    }
+                    if (field.FieldType == typeof(GameObject))
+                    {
+                        field.SetValue(script, PrefabContent.NewChild(owner, field.Name));
+                    }
+                    else if (typeof(Transform).IsAssignableFrom(field.FieldType))
+                    {
+                        field.SetValue(script, PrefabContent.NewChild(owner, field.Name).transform);
+                    }
+                    else if (typeof(Component).IsAssignableFrom(field.FieldType) && !field.FieldType.IsAbstract && depth < MaxDepth)
+                    {
+                        GameObject child = PrefabContent.NewChild(owner, field.Name);
+                        Component widget = child.AddComponent(field.FieldType);
+                        field.SetValue(script, widget);
+                        if (field.FieldType.Assembly == Scripts.Game)
+                        {
+                            AddWidgets(child, widget, depth + 1);
+                        }
+                    }
+                }
+            }
+        }
+    }
+}
