@@ -1046,9 +1046,11 @@ namespace RENLABEX.Game
 			case E_UIForType.UI_PopularizeRegression:
 				this.LogicPopularize.UiRegressionMainLogic.Open();
 				return null;
-			// These types are recognized on purpose and do nothing, so they are not passed to the
-			// overseas handler.
 			case E_UIForType.UI_Camp:
+				this.CreateRoleSelectCampLogic.Open();
+				return null;
+			// This type is recognized on purpose and does nothing, so it is not passed to the
+			// overseas handler.
 			case E_UIForType.UI_GetMulit_Item:
 				return null;
 			// Every type not listed above goes to the overseas dispatcher with all the original

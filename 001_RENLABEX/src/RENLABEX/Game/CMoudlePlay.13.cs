@@ -492,7 +492,7 @@ namespace RENLABEX.Game
 		public void SendRoleToSever(E_Camp eCamp)
 		{
 			CRoleSelectCampMsg444 msg = new CRoleSelectCampMsg444();
-			msg.roleId = CGameMaster.Instance.MoudlePlay.RoleInfo.JobID;
+			msg.roleId = CGameMaster.Instance.MoudlePlay.RoleInfo.RoleId;
 			msg.camp = (int)eCamp;
 			// The chosen camp and the previous camp are stored at send time, because the result
 			// message only carries a success flag.
