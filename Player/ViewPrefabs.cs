@@ -1,6 +1,7 @@
 // The player's part: the views the start path's panels load, in the plainest form the engine stand-in reads.
 // A view prefab is its view script on the root and, for each widget the script keeps, a blank child object
-// with that widget (missing art), named as the script's field.
+// with that widget (missing art), named as the script's field; each method the script offers to the prefab's
+// events ([BomberUiMethodEditor], no parameters) gets a child named as the method whose click calls it.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -41,7 +42,9 @@ namespace Player
             Type type = FindView(view);
             if (type != null)
             {
-                AddWidgets(prefab, prefab.AddComponent(type), 0);
+                Component script = prefab.AddComponent(type);
+                AddWidgets(prefab, script, 0);
+                AddClickEvents(prefab, script);
             }
         }
 
@@ -56,6 +59,31 @@ namespace Player
             }
             Debug.LogError("no view script " + name);
             return null;
+        }
+
+        /// <summary>A BomberUiClickEvent child for each parameterless method marked for the prefab's events.</summary>
+        static void AddClickEvents(GameObject prefab, Component script)
+        {
+            Type clickEvent = Scripts.Find("BomberUiClickEvent");
+            for (Type type = script.GetType(); type != null && type != typeof(MonoBehaviour); type = type.BaseType)
+            {
+                foreach (MethodInfo method in type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    bool marked = false;
+                    foreach (object attribute in method.GetCustomAttributes(true))
+                    {
+                        marked |= attribute.GetType().Name == "BomberUiMethodEditor";
+                    }
+                    if (!marked || method.GetParameters().Length > 0 || prefab.transform.Find(method.Name) != null)
+                    {
+                        continue;
+                    }
+                    Component click = PrefabContent.NewChild(prefab, method.Name).AddComponent(clickEvent);
+                    clickEvent.GetField("strTypeName").SetValue(click, script.GetType().FullName);
+                    clickEvent.GetField("strFuncName").SetValue(click, method.Name);
+                    clickEvent.GetField("prePanelHost").SetValue(click, script);
+                }
+            }
         }
 
         /// <summary>Each GameObject or widget field the script keeps gets a blank child holding it.</summary>
