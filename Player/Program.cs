@@ -29,6 +29,7 @@ namespace Player
             }) { IsBackground = true };
 
             ViewPrefabs.Register();
+            Scenes.Register();
             BootScene.Load();
             reader.Start();
 

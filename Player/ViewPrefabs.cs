@@ -43,7 +43,7 @@ namespace Player
             if (type != null)
             {
                 Component script = prefab.AddComponent(type);
-                AddWidgets(prefab, script, 0);
+                AddWidgets(prefab, script, 0, PrefabContent.NewChild);
                 AddClickEvents(prefab, script);
             }
         }
@@ -87,7 +87,7 @@ namespace Player
         }
 
         /// <summary>Each GameObject or widget field the script keeps gets a blank child holding it.</summary>
-        static void AddWidgets(GameObject owner, Component script, int depth)
+        public static void AddWidgets(GameObject owner, Component script, int depth, Func<GameObject, string, GameObject> newChild)
         {
             for (Type type = script.GetType(); type != null && type != typeof(MonoBehaviour); type = type.BaseType)
             {
@@ -103,20 +103,20 @@ namespace Player
                     }
                     if (field.FieldType == typeof(GameObject))
                     {
-                        field.SetValue(script, PrefabContent.NewChild(owner, field.Name));
+                        field.SetValue(script, newChild(owner, field.Name));
                     }
                     else if (typeof(Transform).IsAssignableFrom(field.FieldType))
                     {
-                        field.SetValue(script, PrefabContent.NewChild(owner, field.Name).transform);
+                        field.SetValue(script, newChild(owner, field.Name).transform);
                     }
                     else if (typeof(Component).IsAssignableFrom(field.FieldType) && !field.FieldType.IsAbstract && depth < MaxDepth)
                     {
-                        GameObject child = PrefabContent.NewChild(owner, field.Name);
+                        GameObject child = newChild(owner, field.Name);
                         Component widget = child.AddComponent(field.FieldType);
                         field.SetValue(script, widget);
                         if (field.FieldType.Assembly == Scripts.Game)
                         {
-                            AddWidgets(child, widget, depth + 1);
+                            AddWidgets(child, widget, depth + 1, newChild);
                         }
                     }
                 }
