@@ -9,17 +9,21 @@ namespace Player
         public static readonly string[] UiCameras = { "2dUI Camera", "3dUI Camera", "2dUI High Camera", "3dUI High Camera", "2dUI Top Camera" };
 
         /// <summary>
-        /// Creates the UI cameras, then the Main object with its default settings. The scene file names
-        /// its scripts, so they are reached by name, as Unity does.
+        /// Creates the UI roots, each with its camera as first child (BomberUiManager shows the views
+        /// under the camera's parent), then the Main object with its default settings. The scene file
+        /// names its scripts, so they are reached by name, as Unity does.
         /// </summary>
         public static GameObject Load()
         {
             foreach (string name in UiCameras)
             {
+                var root = new GameObject("UI Root " + name.Substring(0, name.Length - " Camera".Length));
+                root.AddComponent<UIRoot>();
                 var camera = new GameObject(name);
+                camera.transform.SetParent(root.transform, false);
                 camera.AddComponent<Camera>();
                 camera.AddComponent<UICamera>();
-                Object.DontDestroyOnLoad(camera);
+                Object.DontDestroyOnLoad(root);
             }
             var main = new GameObject("Main");
             main.AddComponent(Scripts.Find("Main"));

@@ -87,16 +87,19 @@ namespace Player
                     }
                     return 0;
                 case "type":
-                    // The path has no spaces; the text is the rest of the line.
-                    string[] pathAndText = rest.Split(new[] { ' ' }, 2);
-                    GameObject field = Find(pathAndText[0]);
-                    UIInput input = field != null ? field.GetComponent<UIInput>() : null;
-                    if (input == null)
+                    // Paths hold spaces ("2dUI Camera"): the path is the longest start of the line
+                    // that names an active object, the text is what follows it.
+                    for (int end = rest.Length; end > 0; end = rest.LastIndexOf(' ', end - 1))
                     {
-                        Console.WriteLine("no input at " + pathAndText[0]);
-                        return 0;
+                        GameObject field = GameObject.Find(rest.Substring(0, end));
+                        UIInput input = field != null ? field.GetComponent<UIInput>() : null;
+                        if (input != null)
+                        {
+                            input.value = rest.Substring(end).Trim();
+                            return 0;
+                        }
                     }
-                    input.value = pathAndText.Length > 1 ? pathAndText[1] : "";
+                    Console.WriteLine("no input at " + rest);
                     return 0;
                 default:
                     Console.WriteLine("commands: click <path> | type <path> <text> | frames <n> | show | quit");
