@@ -94,14 +94,14 @@ namespace RENLABEX.Map
         [DbTable("y_map_safe_area")]
         public class MapDataSafe
         {
-            [DbColumn(isPrimary:true)]
+            [DbColumn(true)]
             public int id;
 
-            [DbColumn(autoDatabase:false)]
+            [DbColumn(false)]
             [DbColumnAttribute.DbJsonConvert(typeof(MapDataMetaSafe))]
             public MapDataMetaSafe info;
             
-            [DbColumn(autoDatabase: false)]
+            [DbColumn(false)]
             public byte[] safe_area;
             
             public bool[] data;
@@ -401,14 +401,14 @@ namespace RENLABEX.Map
         [DbTable("y_map_block")]
         public class MapDataBlock
         {
-            [DbColumn(isPrimary:true)]
+            [DbColumn(true)]
             public int id;
 
-            [DbColumn(autoDatabase:false)]
+            [DbColumn(false)]
             [DbColumnAttribute.DbJsonConvert(typeof(MapDataMetaBlock))]
             public MapDataMetaBlock info;
             
-            [DbColumn(autoDatabase: false)]
+            [DbColumn(false)]
             public byte[] blocks;
 
             public static MapDataMetaBlock GetMeta(int id)
@@ -599,10 +599,10 @@ namespace RENLABEX.Map
         [DbTable("y_map_data")]
         public class MapDataCombine
         {
-            [DbColumn(isPrimary:true)]
+            [DbColumn(true)]
             public int id;
             
-            [DbColumn(autoDatabase:false)]
+            [DbColumn(false)]
             [DbColumnAttribute.DbJsonConvert(typeof(MapDataMeta))]
             public MapDataMeta info;
 
