@@ -15,6 +15,7 @@ namespace LiteExtra
         public class ParamProperty : Attribute
         {
             public string Key;
+            public string ParamName { get { return Key; } set { Key = value; } }
             public ParamProperty() { }
             public ParamProperty(string _Key) { Key = _Key; }
         }

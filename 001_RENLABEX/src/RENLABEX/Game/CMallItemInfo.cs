@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using RENLABEX.Data;
 using LiteExtra;
 using message;
+using RENLABEX.Ui;
 
 namespace RENLABEX.Game
 {

@@ -215,7 +215,7 @@ namespace RENLABEX.Map
 		/// 100, cell (3, 2) maps to 203. m_v3Size is only set in Init, and out-of-grid x values
 		/// wrap into the neighbouring row.
 		/// </summary>
-		public int GetIndex( Game.Grid.Position aPos )
+		public int GetIndex( Grid.Position aPos )
 		{
 			return (int)(aPos.x + aPos.z * m_v3Size.x);
 		}
@@ -267,7 +267,7 @@ namespace RENLABEX.Map
 				return true;
 			return MapData.Get( DataHandler.data[nIndex], MapData.EAreaType.Block );
 		}
-		public bool GetBlock(Game.Grid.Position _Pos)
+		public bool GetBlock(Grid.Position _Pos)
 		{
 			int nIndex = GetIndex(_Pos);
 			if (nIndex <= 0 || nIndex >= DataHandler.data.Length)
@@ -316,7 +316,7 @@ namespace RENLABEX.Map
 		/// Converts a client position to a grid cell relative to the client axis. GPosToV3 goes the
 		/// other way.
 		/// </summary>
-		public Game.Grid.Position V3ToGPos( Vector3 _Pos )
+		public Grid.Position V3ToGPos( Vector3 _Pos )
 		{
 			return Game.Grid.GetGridPos( _Pos - m_Axis );
 		}
@@ -325,7 +325,7 @@ namespace RENLABEX.Map
 		/// One grid cell is half a client unit. m_v3Offset moves the result to the centre of the
 		/// cell, so cell (4, 6) maps to axis + (2.25, 0, 3.25).
 		/// </summary>
-		public Vector3 GPosToV3( Game.Grid.Position _Pos )
+		public Vector3 GPosToV3( Grid.Position _Pos )
 		{
 			return ((Vector3)_Pos) * 0.5f + m_Axis + m_v3Offset;
 		}
