@@ -883,7 +883,7 @@ namespace RENLABEX.Data
                     case ETargetType.NormalMonster:
                         if (spMaybeAim is CMonsterSprite) {
                             CMonsterSprite spMonster = spMaybeAim as CMonsterSprite;
-                            if (spMonster.DataMonster != null && spMonster.DataMonster.eLevel == MonsterData.EType.Noraml) {
+                            if (spMonster.DataMonster != null && spMonster.DataMonster.eLevel == MonsterData.EType.Normal) {
                                 return true;
                             }
                         }

@@ -117,6 +117,14 @@ namespace RENLABEX.Engine
         }
 
         /// <summary>
+        /// Layer masks for TestIn; sprites take taps through their Layer_Touch colliders.
+        /// </summary>
+        public enum EFilter
+        {
+            Sprite = 1 << (int)PublicConst.E_Layer.Layer_Touch,
+        }
+
+        /// <summary>
         /// Keys are layer bits (1 &lt;&lt; layer); each value is the list of enabled colliders on
         /// that layer.
         /// </summary>

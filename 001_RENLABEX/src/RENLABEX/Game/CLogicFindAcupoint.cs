@@ -1023,7 +1023,7 @@ namespace RENLABEX.Game
             {
                 for (int i = 0; i < allBag.Length; i++)
                 {
-                    if (allBag[i] != null && allBag[i].Meta != null && allBag[i].Meta.aModelData != null && allBag[i].Meta.aModelData.type == (int)CItemBaseInfo.E_Type.Compass && !aCompassList.Contains(allBag[i].Meta))
+                    if (allBag[i] != null && allBag[i].Meta != null && allBag[i].Meta.aModelData != null && allBag[i].Meta.aModelData.type == (int)EItemType.E_FindAcupoint && !aCompassList.Contains(allBag[i].Meta))
                     {
                         int compassState = IsCompassCanUse(allBag[i].Meta, nWorldId);
 

@@ -2269,7 +2269,7 @@ namespace RENLABEX.Game
                 {
                     if (itemData.aUseConfig != null)
                     {
-                        if (itemData.aUseConfig.eUseType == ItemBaseData.E_ItemUseType.Server)
+                        if (itemData.aUseConfig.eUseType == ItemBaseData.E_ItemUseType.Direct)
                         {
                             SendUseItemToServer(itemData, nCount, nBind);
                         }

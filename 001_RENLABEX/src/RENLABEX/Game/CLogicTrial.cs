@@ -625,7 +625,7 @@ namespace RENLABEX.Game
                             grottoesData.organLastTime = 0;
                         }
                     }
-                    if (grottoesData.organStates[i] == TrialGrottoesData.OrganState.CanTrigger || grottoesData.organStates[i] == TrialGrottoesData.OrganState.NotActive)
+                    if (grottoesData.organStates[i] == TrialGrottoesData.OrganState.CanTrigger || grottoesData.organStates[i] == TrialGrottoesData.OrganState.Inactive)
                     {
                         organAllFinished = false;
                     }

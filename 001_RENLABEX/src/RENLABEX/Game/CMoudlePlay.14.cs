@@ -91,7 +91,7 @@ namespace RENLABEX.Game
                 //对角色等级进行判断
                 if (RoleInfo.RoleLevel > 60)
                 {
-                    LiteCommon.BLog.BLog.E(this, "当时定好是60级为满级的，怎么会超出来了！！！");
+                    LiteCommon.BLog.E(this, "当时定好是60级为满级的，怎么会超出来了！！！");
                 }
 
                 // The reported level adds the peak level to the role level unless peak is
@@ -120,7 +120,7 @@ namespace RENLABEX.Game
             }
             else
             {
-                LiteCommon.BLog.BLog.E(this, "KLP:不在配置里");
+                LiteCommon.BLog.E(this, "KLP:不在配置里");
             }
         }
 

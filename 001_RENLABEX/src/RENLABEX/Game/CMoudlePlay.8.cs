@@ -159,7 +159,7 @@ namespace RENLABEX.Game {
         }
 
         private IEnumerator InitSceneCoro() {
-            yield return new WaitForEvent((int)CWeatherManager.E_EventType.E_Weather_Init, null, false, () =>
+            yield return new WaitForEvent((int)E_DISPATCHMSG.System_WeatherInited, null, false, () =>
             {
                 Singleton<CWeatherManager>.Instance.StartRunWeather();
             });

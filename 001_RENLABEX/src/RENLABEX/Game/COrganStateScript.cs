@@ -12,7 +12,7 @@ namespace RENLABEX.Game
     private bool ReturnKey;
     private int ID;
     private COrganSpriteBase temp;
-    private COrganSpriteBase.E_Organ_SecondaryStatus aOrganSecondaryStatus = COrganSpriteBase.E_Organ_SecondaryStatus.Null;
+    private COrganSpriteBase.E_Organ_SecondaryStatus aOrganSecondaryStatus = COrganSpriteBase.E_Organ_SecondaryStatus.None;
     public COrganStateScript(CMoudlePlay aMoudlePlay)
       : base(aMoudlePlay)
     {
@@ -55,7 +55,7 @@ namespace RENLABEX.Game
         return true;
       }
       // With no target status set, nothing can be waited for.
-      if (this.aOrganSecondaryStatus == COrganSpriteBase.E_Organ_SecondaryStatus.Null)
+      if (this.aOrganSecondaryStatus == COrganSpriteBase.E_Organ_SecondaryStatus.None)
       {
         return true;
       }

@@ -668,7 +668,7 @@ namespace RENLABEX.Game
                 if (m_spOwner is CPlayerSpriteBase)
                     JobStep = (m_spOwner as CPlayerSpriteBase).TurnJobCount;
 
-                if (m_spOwner.SelfRelated() != CSprite.SkillRelatedType.NotSelfRelated ||
+                if (m_spOwner.SelfRelated() != CSprite.SkillRelatedType.None ||
                     (spSelectedAim != null && spSelectedAim.BeSelf()))
                 {
                     // After a job turn, normal attacks use the alternate release effect.

@@ -31,6 +31,7 @@ namespace RENLABEX.Game
             E_Activing, // 活跃进行中，可用于被选中目标的瞬间
             E_Active, // 已经活跃
             E_Dead, // 死亡
+            E_Slumber, // 睡眠
 
 
         }

@@ -219,8 +219,8 @@ namespace RENLABEX.Game
                     ItemBaseData item;
                     if (ItemBaseData.Dict.TryGetValue(aGotoUi.nPara1, out item))
                     {
-                        if (item.type == (int)ItemBaseData.ItemType.ALL_SIGLE_EQUITMENT_TYPE
-                            || item.type == (int)ItemBaseData.ItemType.ALL_SINGLE_GEM_TYPE)
+                        if (item.type == (int)ItemType.ALL_SIGLE_EQUITMENT_TYPE
+                            || item.type == (int)ItemType.ALL_SINGLE_GEM_TYPE)
                         {
                             if (!item.CheckWorldCanUse(m_aMoudlePlay.World.DatWorldTemplate.iId))
                             {

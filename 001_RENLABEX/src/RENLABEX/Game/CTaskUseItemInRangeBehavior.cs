@@ -65,7 +65,7 @@ namespace RENLABEX.Game
             RENLABEX.Data.ItemBaseData aItemimgData;
             if (RENLABEX.Data.ItemBaseData.Dict.TryGetValue(m_nItemId, out aItemimgData))
             {
-                if (aItemimgData.type == (int)RENLABEX.Data.ItemBaseData.ItemType.TASK_ITEM)
+                if (aItemimgData.type == (int)ItemType.TASK_ITEM)
                 {
                     //分支1：生产物机关，要带上目标机关的参数
                     List<CSprite> lstOrgan = CGameMaster.Instance.MoudlePlay.World.GetSpritesByType(CSprite.ESpriteType.Organ);

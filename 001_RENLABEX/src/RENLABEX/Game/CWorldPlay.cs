@@ -1312,7 +1312,7 @@ namespace RENLABEX.Game
         /// </summary>
         private void BornResolve(CSprite aTarget,ESpriteBornType eBornType,Vector2Msg vec2Start,Vector2Msg vec2End,float fTime,ActionBase.ActionFinishGameObjectCallBackDelegate OnDropEnd = null, float _fGravity = 0)
 		{
-            if (null == aTarget || aTarget.MechStatus.Status != (int)CSpriteStatusMechanism.T_SpriteStatus.E_BORN)
+            if (null == aTarget || aTarget.MechStatus.Status != (int)CSpriteStatusMechanism.T_SpriteStatus.E_Birth)
             {
                 if (null != OnDropEnd)
                     OnDropEnd(null);
@@ -1326,7 +1326,7 @@ namespace RENLABEX.Game
 		
 		private void BornResolve(CSprite aTarget,ESpriteBornType eBornType,Vector2Msg vec2Start,Vector3Msg vec3End,float fTime)
         {
-            if (null == aTarget || aTarget.MechStatus.Status != (int)CSpriteStatusMechanism.T_SpriteStatus.E_BORN)
+            if (null == aTarget || aTarget.MechStatus.Status != (int)CSpriteStatusMechanism.T_SpriteStatus.E_Birth)
                 return;
 
             Vector3 v2Start = CEngineTools.GetScenePos(GetUnityPosByServer(new Vector3(vec2Start.x, 0, vec2Start.y)), false);
@@ -3634,7 +3634,7 @@ namespace RENLABEX.Game
                 }
             }
 
-            if (nSpriteState == (int)CSpriteStatusMechanism.T_SpriteStatus.E_DeadEnd)
+            if (nSpriteState == (int)CSpriteStatusMechanism.T_SpriteStatus.E_Dead)
             {
                 if (aOrganData.arrMidMap.Length <= 10)
                     return 0;
