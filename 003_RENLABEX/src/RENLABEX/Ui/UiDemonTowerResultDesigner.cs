@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 using LiteCommon;
+using LiteExtra;
+using RENLABEX.Data;
 
 namespace RENLABEX.Ui
 {
