@@ -4,6 +4,7 @@ using RENLABEX.Data;
 using LiteExtra;
 using RENLABEX.Ui;
 using message;
+using RENLABEX.Ui;
 
 namespace RENLABEX.Game
 {
