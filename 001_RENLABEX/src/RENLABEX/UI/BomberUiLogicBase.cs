@@ -986,7 +986,7 @@ namespace RENLABEX.Ui
 
         BomberUiLogicBase m_childLogic = null;
         BomberUiLogicBase m_parentLogic = null;
-        public BomberUiManager.E_AttactCamera AttactCameraType = BomberUiManager.E_AttactCamera.Default;
+        public BomberUiManager.E_AttactCamera AttactCameraType = BomberUiManager.E_AttactCamera.Normal2D;
         private GameObject m_aBlurObj;
         private GameObject m_aSetBlurObj;
 
@@ -1273,6 +1273,7 @@ namespace RENLABEX.Ui
             E_UIWindow_Level_Roam = 0,//任意界面可访问界面
             E_UIWindow_Level_MainUI = 1,//主UI界面
             E_UIWindow_Level_MainUIVirtual = 290,  //虚拟的主UI界面
+            E_UIWindow_Level_MainChick = E_UIWindow_Level_MainUIVirtual,//guide mode hides the windows above it
             E_UIWindow_Level_PopUI = 300,//弹出式界面
             E_UIWindow_Level_Guide = 900,//引导界面
             E_UIWindow_Level_Death = 1000,//死亡界面

@@ -6,6 +6,7 @@ using message;
 using LiteCommon;
 using RENLABEX.Game;
 using RENLABEX.Data;
+using RENLABEX.Net;
 
 namespace RENLABEX.Ui
 {

@@ -2,6 +2,8 @@ using System.Collections.Generic;
 using RENLABEX.Data;
 using RENLABEX.Game;
 using message;
+using BattleSkillInfo = RENLABEX.Game.BattleSkillInfo;
+using LiteExtra;
 
 namespace RENLABEX.Ui
 {

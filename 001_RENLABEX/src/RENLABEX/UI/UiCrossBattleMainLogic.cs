@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using RENLABEX.Data;
 using RENLABEX.Game;
+using LiteExtra;
 
 namespace RENLABEX.Ui
 {

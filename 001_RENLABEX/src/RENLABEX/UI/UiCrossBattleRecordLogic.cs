@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using RENLABEX.Data;
 using RENLABEX.Game;
 using message;
+using LiteExtra;
 
 namespace RENLABEX.Ui
 {

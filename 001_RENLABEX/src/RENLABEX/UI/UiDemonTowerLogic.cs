@@ -169,8 +169,8 @@ namespace RENLABEX.Ui
 		/// </summary>
 		public override void Open()
 		{
-			AddNeedResources("Assets/Source_UI/UISource/Source_Prefab/package_ui_DemonTowerWindow/ui_DemonTowerWindow.prefab", TUiResourceType.EUi, bPreload: false);
-			AddNeedResources("Assets/Source_UI/UISource/Source_Prefab/package_ui_DemonTowerWindow/DemonTowerWindow_FloorModel.prefab", TUiResourceType.EPanel, bPreload: false);
+			AddNeedResources("Assets/Source_UI/UISource/Source_Prefab/package_ui_DemonTowerWindow/ui_DemonTowerWindow.prefab", TUiResourceType.EUi);
+			AddNeedResources("Assets/Source_UI/UISource/Source_Prefab/package_ui_DemonTowerWindow/DemonTowerWindow_FloorModel.prefab", TUiResourceType.EPanel);
 			ATPackage.Instance.RegistResponseCallback<SDemonTowerList1114>(1114, DemonTowerData);
 			RequestDemonTower();
 			// Either activity message triggers a fresh list request, so progress follows the event

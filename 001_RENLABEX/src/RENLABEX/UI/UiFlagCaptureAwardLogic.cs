@@ -5,6 +5,7 @@ using UnityEngine.EventSystems;
 using message;
 using RENLABEX.Net;
 using RENLABEX.Data;
+using RENLABEX.Game;
 
 namespace RENLABEX.Ui
 {

@@ -77,10 +77,10 @@ namespace RENLABEX.Ui
 			{
 				return;
 			}
-			AddNeedResources("Assets/Source_UI/UISource/Source_Prefab/package_ui_HonorTitleWindow/ui_HonorTitle_SkilllWindow.prefab", TUiResourceType.EUi, bPreload: false);
-			AddNeedResources("Assets/Source_UI/UISource/Source_Prefab/package_ui_HonorTitleWindow/HonorTitle_DetailWindow_PropertyModel.prefab", TUiResourceType.EPanel, bPreload: false);
-			AddNeedResources("Assets/Source_UI/UISource/Source_Prefab/package_ui_HonorTitleWindow/HonorTitle_DetailWindow_ConditionModel.prefab", TUiResourceType.EPanel, bPreload: false);
-			AddNeedResources("Assets/Source_UI/UISource/Source_Prefab/package_ui_commonItem/commonItem_CurrencySmallModel.prefab", TUiResourceType.EPanel, bPreload: false);
+			AddNeedResources("Assets/Source_UI/UISource/Source_Prefab/package_ui_HonorTitleWindow/ui_HonorTitle_SkilllWindow.prefab", TUiResourceType.EUi);
+			AddNeedResources("Assets/Source_UI/UISource/Source_Prefab/package_ui_HonorTitleWindow/HonorTitle_DetailWindow_PropertyModel.prefab", TUiResourceType.EPanel);
+			AddNeedResources("Assets/Source_UI/UISource/Source_Prefab/package_ui_HonorTitleWindow/HonorTitle_DetailWindow_ConditionModel.prefab", TUiResourceType.EPanel);
+			AddNeedResources("Assets/Source_UI/UISource/Source_Prefab/package_ui_commonItem/commonItem_CurrencySmallModel.prefab", TUiResourceType.EPanel);
 			MoudlePlay.HonorLogic.EventUpdateHonorLevel += UpdateHonorLevel;
 			base.Open();
 		}

@@ -64,10 +64,10 @@ namespace RENLABEX.Ui
 		public void Open(bool bCur)
 		{
 			bPassAll = false;
-			AddNeedResources("Assets/Source_UI/UISource/Source_Prefab/package_ui_HonorTitleWindow/ui_HonorTitle_DetailWindow.prefab", TUiResourceType.EUi, bPreload: false);
-			AddNeedResources("Assets/Source_UI/UISource/Source_Prefab/package_ui_HonorTitleWindow/HonorTitle_DetailWindow_PropertyModel.prefab", TUiResourceType.EPanel, bPreload: false);
-			AddNeedResources("Assets/Source_UI/UISource/Source_Prefab/package_ui_HonorTitleWindow/HonorTitle_DetailWindow_StationModel.prefab", TUiResourceType.EPanel, bPreload: false);
-			AddNeedResources("Assets/Source_UI/UISource/Source_Prefab/package_ui_HonorTitleWindow/HonorTitle_DetailWindow_Model.prefab", TUiResourceType.EPanel, bPreload: false);
+			AddNeedResources("Assets/Source_UI/UISource/Source_Prefab/package_ui_HonorTitleWindow/ui_HonorTitle_DetailWindow.prefab", TUiResourceType.EUi);
+			AddNeedResources("Assets/Source_UI/UISource/Source_Prefab/package_ui_HonorTitleWindow/HonorTitle_DetailWindow_PropertyModel.prefab", TUiResourceType.EPanel);
+			AddNeedResources("Assets/Source_UI/UISource/Source_Prefab/package_ui_HonorTitleWindow/HonorTitle_DetailWindow_StationModel.prefab", TUiResourceType.EPanel);
+			AddNeedResources("Assets/Source_UI/UISource/Source_Prefab/package_ui_HonorTitleWindow/HonorTitle_DetailWindow_Model.prefab", TUiResourceType.EPanel);
 			nNowNextHonorId = HonorParamModel.nHonorId + (bCur ? 0 : 1);
 			// Honor ids are taken as consecutive from 45000001, so with 30 entries the last id is
 			// 45000030.

@@ -350,7 +350,7 @@ namespace RENLABEX.Ui
             // Counts as a new showing, so any index a caller kept from an earlier Open no longer
             // matches.
             m_nOpenIndex++;
-            AddNeedResources(const_StrUiPath);
+            AddNeedResources(const_StrUiPath, TUiResourceType.EUi);
             base.Open();
         }
 

@@ -30,7 +30,7 @@ namespace RENLABEX.Ui
             {
                 Close();
             }
-            AddNeedResources(strMiniTxtPath);
+            AddNeedResources(strMiniTxtPath, TUiResourceType.EUi);
             base.Open();
         }
 

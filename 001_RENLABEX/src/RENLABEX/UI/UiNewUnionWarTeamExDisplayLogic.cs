@@ -1,5 +1,6 @@
 using RENLABEX.Game;
 using RENLABEX.Data;
+using LiteExtra;
 
 namespace RENLABEX.Ui
 {

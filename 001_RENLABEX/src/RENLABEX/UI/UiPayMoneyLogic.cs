@@ -481,7 +481,7 @@ namespace RENLABEX.Ui
                 {
                     for (int i = 0; i < msg.keyValuePair.Count; i++)
                     {
-                        KeyValuePair keyIV = msg.keyValuePair[i];
+                        message.KeyValuePair keyIV = msg.keyValuePair[i];
                         if (keyIV.key == atheGoodsInfo.thePayID)
                         {
                             atheGoodsInfo.nFirstGiveNum = keyIV.value;

@@ -4,6 +4,7 @@ using RENLABEX.Game;
 using RENLABEX.Net;
 using message;
 using UnityEngine;
+using LiteExtra;
 
 namespace RENLABEX.Ui
 {

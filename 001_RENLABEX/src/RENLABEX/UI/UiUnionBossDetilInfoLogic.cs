@@ -3,6 +3,7 @@ using RENLABEX.Game;
 using RENLABEX.Ui;
 using RENLABEX.Data;
 using UnityEngine;
+using LiteExtra;
 
 namespace RENLABEX.Ui
 {

@@ -4,6 +4,7 @@ using RENLABEX.Ui;
 using RENLABEX.Data;
 using System.Xml.Serialization;
 using RENLABEX;
+using LiteExtra;
 
 namespace RENLABEX.Ui
 {

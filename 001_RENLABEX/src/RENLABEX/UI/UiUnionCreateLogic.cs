@@ -4,6 +4,7 @@ using RENLABEX.Ui;
 using System.Xml.Serialization;
 using RENLABEX;
 using RENLABEX.Data;
+using LiteExtra;
 
 namespace RENLABEX.Ui
 {

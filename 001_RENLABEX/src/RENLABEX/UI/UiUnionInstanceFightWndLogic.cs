@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using RENLABEX.Game;
 using RENLABEX.Data;
 using UnityEngine;
+using LiteExtra;
 
 namespace RENLABEX.Ui
 {

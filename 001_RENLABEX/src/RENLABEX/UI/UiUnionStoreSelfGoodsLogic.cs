@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using RENLABEX.Game;
 using message;
+using RENLABEX.Net;
 
 namespace RENLABEX.Ui
 {
