@@ -260,9 +260,12 @@ public static class CTools
         return (int)(dtTime.ToUniversalTime() - sm_dtUnixStart).TotalSeconds;
     }
 
-    public static DateTime GetUTCTime(DateTime dtTime)
+    /// <summary>
+    /// A local time as unix milliseconds, the scale of CurServerTimeMS.
+    /// </summary>
+    public static long GetUTCTime(DateTime dtTime)
     {
-        return dtTime.ToUniversalTime();
+        return (long)(dtTime.ToUniversalTime() - sm_dtUnixStart).TotalMilliseconds;
     }
 
     /// <summary>

@@ -17,5 +17,13 @@ namespace RENLABEX.Data
 		[ParamProperty("buy_confirm")]public int nGoods_Confirm;
 		[ParamProperty("repetition_ornot")]public int nGoods_Repetition;
 		[ParamProperty("weight")]public int nGoods_Weight;
+
+		/// <summary>
+		/// Values of buy_confirm: 1 asks for confirmation before buying.
+		/// </summary>
+		public enum E_GoodsConfirm
+		{
+			IsGoods_Confirm = 1,
+		}
 	}
 }

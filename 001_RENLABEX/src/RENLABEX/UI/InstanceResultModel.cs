@@ -225,11 +225,11 @@ namespace RENLABEX.Ui
             }
 
             //货币放在最前面
-            if (x.aItemData.type == (int)ItemBaseData.E_Item_Type.Money)
+            if (x.aItemData.type == (int)EItemType.E_Coin)
             {
                 return -1;
             }
-            if (y.aItemData.type == (int)ItemBaseData.E_Item_Type.Money)
+            if (y.aItemData.type == (int)EItemType.E_Coin)
             {
                 return 1;
             }

@@ -43,7 +43,7 @@ namespace RENLABEX.Ui
         internal void UpdateMsgInfo(DispatchTaskInfo dispatchTaskInfo)
         {
             this.id = dispatchTaskInfo.taskId;
-            this.status = dispatchTaskInfo.status;
+            this.status = (DispatchStatus)dispatchTaskInfo.status;
             this.surplusTime = dispatchTaskInfo.surplusTime;
             // The remaining time is measured from this moment, so the countdown starts when the
             // message is handled, not when the server sent it.

@@ -258,7 +258,7 @@ namespace RENLABEX.Ui
             for(int i =0;i<m_iMoudlePlay.LogicBingYong.LtBingYongInfos.Count;i++)
             {
                 BingYongMainInfo Info = m_iMoudlePlay.LogicBingYong.LtBingYongInfos[i];
-                if (Info != null&&Info.CurBingYongStaus!=E_BingYongStatus.Status_BingYongLocked)
+                if (Info != null&&Info.CurBingYongStaus!=BingYongStaus.Lock)
                 {
                     if (Info.BingYongLevelId > 0)
                     {

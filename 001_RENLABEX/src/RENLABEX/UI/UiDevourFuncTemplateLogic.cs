@@ -93,7 +93,7 @@ namespace RENLABEX.Ui
                 item.value = 1;
                 msg.itemIds.Add(item);
             }
-            m_iMoudlePlay.LogicTemplateSys.RequestCTempletDevourMsg(SystemTemplateID, FuncTemplateID, msg);
+            m_iMoudlePlay.LogicTemplateSys.RequestCTempletDevourMsg(SystemTemplateID, FuncTemplateID, msg, 0);
         }
 
         /// <summary>

@@ -213,7 +213,7 @@ namespace RENLABEX.Ui
 			RENLABEX.Ui.UiItemCompareDiffBackgroundLogic vBackgroundLogic = RENLABEX.Game.CGameMaster.Instance.MoudlePlay.ItemCompareDiffBackgroundLogic;
 			RENLABEX.Game.CNormalItemInfo nLookItem = RENLABEX.Game.CGameMaster.Instance.MoudlePlay.ItemLogic.GetNormalItemByModelId(itemid);
 			// The sell button follows whether the item model can be sold; use is always offered.
-			vBackgroundLogic.OpenWithItemInfo(nLookItem, bShowLeft: true, bIsSell: false, bIsDel: false, bShowSell: nLookItem.aModelData.CanSell, bShowUse: true, bIsReward: true);
+			vBackgroundLogic.OpenWithItemInfo(nLookItem, true, false, false, nLookItem.aModelData.CanSell, true, true);
 		}
 
         private void EnSureToBuyPhysical()

@@ -246,7 +246,7 @@ namespace RENLABEX.Ui
         /// </summary>
         /// <param name="parentLogic"></param>
         /// <param name="trsParent"></param>
-        public void OpenWithItemInfo(CItemBaseInfo itemInfo, BomberUiLogicBase parentLogic, Transform trsParent, bool bIsCompare, bool bHiddenButton = false, bool bShowArrolw = false, bool bIsSell = false, bool _bUseMore = true)
+        public void OpenWithItemInfo(CItemBaseInfo itemInfo, BomberUiLogicBase parentLogic = null, Transform trsParent = null, bool bIsCompare = false, bool bHiddenButton = false, bool bShowArrolw = false, bool bIsSell = false, bool _bUseMore = true)
         {
             // A null item does nothing: the window stays as it was and is not opened.
             if (itemInfo != null)

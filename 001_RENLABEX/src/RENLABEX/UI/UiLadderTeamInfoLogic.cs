@@ -159,7 +159,7 @@ namespace RENLABEX.Ui
         /// </summary>
         public bool IsLadderMatching()
         {
-            return m_iMoudlePlay.LogicLadder.IsLadderMatching(m_eLadderType, out m_nLadderMatchingStartTime);
+            return m_iMoudlePlay.LogicLadder.IsLadderMatching(m_eLadderType, ref m_nLadderMatchingStartTime);
         }
 
         /// <summary>

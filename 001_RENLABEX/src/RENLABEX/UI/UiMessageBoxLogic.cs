@@ -313,7 +313,7 @@ namespace RENLABEX.Ui
         /// <summary>
         /// 单按钮带回调提示框
         /// </summary>
-        public void OpenSingleBtnBox(int nTitleTxtId, string strContent, int nLeftBtnTextId, DelegateBtnCallBack eventLeftBtn, bool isShowEffect = false ,bool bClickBackCanClose = true)
+        public void OpenSingleBtnBox(int nTitleTxtId, string strContent, int nLeftBtnTextId, DelegateBtnCallBack eventLeftBtn = null, bool isShowEffect = false ,bool bClickBackCanClose = true)
         {
             if (IsShowing)
             {

@@ -196,7 +196,7 @@ namespace RENLABEX.Ui
                                 // passes.
                                 if (m_aMoudlePlay.TeamLogic.MyTeamInfo.ltMemberList == null || (m_aMoudlePlay.TeamLogic.MyTeamInfo.ltMemberList.Count < aTaskInfo.aTaskData.propData.acceptShareNum))
                                 {
-                                    m_aMoudlePlay.ShowNotice(string.Format(CTools.GetTextByStrID(90094605), aTaskInfo.aTaskData.propData.acceptShareNum), 0f, true, false);
+                                    m_aMoudlePlay.ShowNotice(string.Format(CTools.GetTextByStrID(90094605), aTaskInfo.aTaskData.propData.acceptShareNum), 0, true, false);
                                     m_aMoudlePlay.OpenUiForType(E_UIForType.UI_TeamList, 0);
                                     return;
                                 }

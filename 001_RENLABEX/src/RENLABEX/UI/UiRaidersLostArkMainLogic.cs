@@ -48,7 +48,7 @@ namespace RENLABEX.Ui
         /// </summary>
         public override void Close()
         {
-            m_iMoudlePlay.LogicRaidersLostArk.SetDataInit();
+            m_iMoudlePlay.LogicRaidersLostArk.SetDataInit(false);
             m_nActState = 0;
             m_nLastTime = 0;
             base.Close();

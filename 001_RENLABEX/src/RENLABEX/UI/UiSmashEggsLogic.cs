@@ -113,11 +113,11 @@ namespace RENLABEX.Ui {
             // An unmatched smash type leaves this at 0, so the difference is never positive and no
             // purchase is offered.
             int stillNeedCount = 0;
-            if (smashType == (int)CLogicOperateActivity.E_SmashType.NormalEgg) {
+            if (smashType == (int)UiSmashEggsDesigner.E_SmashType.Single) {
                 stillNeedCount = SmashEggsInfo.GetEggStaticInfo(eggType).ConsumeNum;
-            } else if (smashType == (int)CLogicOperateActivity.E_SmashType.NormalAll) {
+            } else if (smashType == (int)UiSmashEggsDesigner.E_SmashType.All) {
                 stillNeedCount = SmashEggsInfo.SmashAllEggConsume.nItemNum;
-            } else if (smashType == (int)CLogicOperateActivity.E_SmashType.AdvancedAll) {
+            } else if (smashType == (int)UiSmashEggsDesigner.E_SmashType.AdvancedAll) {
                 stillNeedCount = SmashEggsInfo.SmashAdvanceEggConsume.nItemNum;
             }
             int differenceCount = stillNeedCount - ownCount;
@@ -138,12 +138,12 @@ namespace RENLABEX.Ui {
                     }, delegate(bool bValue) {
                         if (null != MoudlePlay) {
                             SmashEggsInfo.BAutoBuyHammer = bValue;
-                            MoudlePlay.LogicOperateActivity.RequestSmashEggMsg(smashType, index);
+                            MoudlePlay.LogicOperateActivity.RequestSmashEggMsg(smashType, index, SmashEggsInfo.BAutoBuyHammer);
                         }
                     });
             }
             else {
-                MoudlePlay.LogicOperateActivity.RequestSmashEggMsg(smashType, index);
+                MoudlePlay.LogicOperateActivity.RequestSmashEggMsg(smashType, index, SmashEggsInfo.BAutoBuyHammer);
             }
         }
         public List<QuickBuyItemInfoModel> LtBuyItemShop {

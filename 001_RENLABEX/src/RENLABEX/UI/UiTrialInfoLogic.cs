@@ -141,7 +141,7 @@ namespace RENLABEX.Ui
         {
             // Entry is refused while any instance state is active, while a trial runs, or while in
             // a mirrored world, each with its own notice.
-            if (m_aMoudlePlay.InstanceLogic.InstanceStateType != instance.InstanceStateType.NONE)
+            if (m_aMoudlePlay.InstanceLogic.InstanceStateType != E_InstanceStateType.None)
             {
                 m_aMoudlePlay.ShowNotice(90098340);
                 return;

@@ -548,7 +548,7 @@ namespace RENLABEX.Ui
         /// </summary>
         private void SendKickedOutTeam()
         {
-            if (MoudlePlay.InstanceLogic.InstanceStateType != EmInstanceStateType.emInstanceStateEnd)
+            if (MoudlePlay.InstanceLogic.InstanceStateType != E_InstanceStateType.End)
             {
                 MoudlePlay.ShowNotice((int)E_TextId.TEXTID_CANNOT_USE_KICK, E_NoticeType.Tips);
                 return;
