@@ -617,6 +617,14 @@ namespace RENLABEX.Ui
             m_dictAssetLoadTask.Clear();
         }
 
+        /// <summary>
+        /// Puts a 3D sprite model under a point of this window, through BomberUiManager.
+        /// </summary>
+        public void Attach3DSpriteModel(CSpriteModel aModel, Transform _ParentTs, bool bBind = false)
+        {
+            BomberUiManager.Instance.Attach3DSpriteModel(this, aModel, _ParentTs, bBind);
+        }
+
         //增加面板接口
         public GameObject AddPanelWithPathAndLoacalData(string strPanelPath, Transform transParent)
         {
@@ -1282,7 +1290,6 @@ namespace RENLABEX.Ui
             E_UIWindow_Level_DisConnect = 1300,//断线界面
             E_UIWindow_Level_Loading = 1400,//Loading界面
             E_UIWindow_Level_AheadDownload = 2000,//更新预下载界面
-            E_UIWindow_Level_MainChick = 2001,
             _300 = 2002,
             TOP = 2003,
             Level_6 = 2004,

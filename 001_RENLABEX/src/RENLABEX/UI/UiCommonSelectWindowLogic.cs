@@ -58,7 +58,7 @@ namespace RENLABEX.Ui
             base.Close();
         }
 
-        public void OpenCommonSelectWindow(int nId, E_SelectType eSelectType, DelegateOnClick click)
+        public void OpenCommonSelectWindow(int nId, E_SelectType eSelectType, DelegateOnClick click = null)
         {
             EventOnClickItem = click;
             SelectType = eSelectType;

@@ -132,7 +132,7 @@ namespace RENLABEX.Ui
             MoudlePlay.HonorLogic.SendRankUpLevel(EHonorArticleType.Honor);
         }
 
-        public void OnClickHonorDetails(bool bCur)
+        public void OnClickHonorDetails(bool bCur = true)
         {
             // Only here is the article logic opened before the callbacks are assigned.
             MoudlePlay.HonorLogic.aUiHonorLevelPandectLogic.Open(bCur);

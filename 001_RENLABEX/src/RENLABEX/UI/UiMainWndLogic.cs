@@ -33,7 +33,7 @@ namespace RENLABEX.Ui{
 		public delegate void DelegateReconnectRefresh();
 		public delegate void DelegateLadderHideTheInterface(bool key);  // 竞技场界面关闭或者退
 
-		public delegate void DelegateHideTipsbutton(bool key,bool direct);		
+		public delegate void DelegateHideTipsbutton(bool key,bool direct = false);		
 		public delegate void DelegateNpcTalkHideTheTeam(bool key);//判断npc对话时是否隐藏队伍界面
 		public delegate void DelegateTipsbuttonTween();
 

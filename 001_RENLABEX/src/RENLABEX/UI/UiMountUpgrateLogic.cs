@@ -19,6 +19,10 @@ namespace RENLABEX.Ui
         public const string str_constMountRefitSuccessPath = "Assets/Source_UI/UISource/Source_Prefab/package_ui_Mounts_MainWindow/MountsCrit_tips.prefab";
         public const string str_constMountRefitUpgrateSuccessPath = "Assets/Source_UI/UISource/Source_Prefab/package_ui_Mounts_StrengthenWindow/zuojiashengji_FX.prefab";
         public const string str_Mounts_Strengthen_ComponentModel = "Assets/Source_UI/UISource/Source_Prefab/package_ui_Mounts_StrengthenWindow/Mounts_Strengthen_ComponentModel.prefab";
+        /// <summary>
+        /// Stars in one row of the strengthen view; a level lights level % CONST_MAX_STAR of them.
+        /// </summary>
+        public const int CONST_MAX_STAR = 10;
 
         private CMoudlePlay m_iMoudlePlay;
         private int m_nMountId;

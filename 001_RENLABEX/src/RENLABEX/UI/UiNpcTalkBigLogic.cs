@@ -31,7 +31,7 @@ namespace RENLABEX.Ui
 		/// Opens a boss conversation from a raw dialogue array instead of a task. A window still
 		/// showing is closed first and the error is logged.
 		/// </summary>
-		public void BossOpen(TalkData[] nTalkData,Action aAction)
+		public void BossOpen(TalkData[] nTalkData,Action aAction = null)
 		{
 			if(IsShowing)
 			{

@@ -126,7 +126,7 @@ namespace RENLABEX.Ui
         /// cover, with an optional notice. If the skill, rune or level data cannot be found, it
         /// returns true, leaving the server to decide.
         /// </summary>
-        public bool CheckHexaCondition(int nSkillId, int nHexaId, bool showNotice)
+        public bool CheckHexaCondition(int nSkillId, int nHexaId, bool showNotice = false)
         {
             CSkillInfo aSkillInfo = m_aMoudlePlay.RoleInfo.SkillInfo;
             if (null != aSkillInfo)

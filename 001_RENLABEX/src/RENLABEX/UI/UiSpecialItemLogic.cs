@@ -260,7 +260,7 @@ namespace RENLABEX.Ui
                 //打开自动补满
                 if (info != null)
                 {
-                    MoudlePlay.ChapterProgressMainLogic.ChapterProgressLogic.OneKeyFindAcupointShovelLogic.SetDataInfo(info, TreasureDataType.Shovel, null);
+                    MoudlePlay.ChapterProgressMainLogic.ChapterProgressLogic.OneKeyFindAcupointShovelLogic.SetDataInfo(info, TreasureDataType.Shovel);
                     MoudlePlay.ChapterProgressMainLogic.ChapterProgressLogic.OneKeyFindAcupointShovelLogic.Open();
                     return;
                 }

@@ -161,7 +161,7 @@ namespace RENLABEX.Ui
         /// </summary>
         /// <param name="worldData"></param>
         /// <param name="treasureDataType"></param>
-        public void SetDataInfo (Data.WorldData worldData, Data.TreasureDataType treasureDataType,int[] mapIDs)
+        public void SetDataInfo (Data.WorldData worldData, Data.TreasureDataType treasureDataType,int[] mapIDs = null)
         {
             m_iWorldData = worldData;
             m_iTreasureDataType = treasureDataType;

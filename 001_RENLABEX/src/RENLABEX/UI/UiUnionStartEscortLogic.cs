@@ -127,7 +127,7 @@ namespace RENLABEX.Ui
         /// Rerolling with items first shows the item cost and amounts owned; the actual reroll
         /// happens in OnClickConsumeItem. Rerolling with money sends the request directly.
         /// </summary>
-        public void RandomDartCar(bool useItem)
+        public void RandomDartCar(bool useItem = false)
         {
             if (useItem)
             {
