@@ -325,7 +325,7 @@ namespace RENLABEX.Ui{
 
 
         # region 功能开启信息管理
-        public enum FunctionState { NotOpen = 0, NotGet, HaveGet };
+        public enum FunctionState { NotOpen = 0, NotGet, HaveGet, nostart = NotOpen, canlook = NotGet, CanGet = NotGet, RedButton = NotGet, Finish = HaveGet };
         public class TheFunctionInfo
         {
             public int functionID;

@@ -1494,7 +1494,8 @@ namespace RENLABEX.Ui
         {//翅膀功能-强化模型
             public enum E_CustumNotifyType
             {
-                Effect
+                Effect,
+                PlayEffect = Effect
             }
 
             int _curLevel = 0;
@@ -1749,7 +1750,8 @@ namespace RENLABEX.Ui
         {//翅膀功能-外观模型
             public enum E_CustumNotifyType
             {
-                Effect
+                Effect,
+                PlayStrongEffect = Effect
             }
 
             public enum E_WingActiveState
@@ -1821,7 +1823,8 @@ namespace RENLABEX.Ui
             public enum E_CustumNotifyType
             {
                 Effect,
-                ResetRedPoint
+                ResetRedPoint,
+                PlayEffect = Effect
             }
 
             int _curLevel = 0;
