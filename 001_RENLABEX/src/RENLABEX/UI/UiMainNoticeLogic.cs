@@ -34,6 +34,14 @@ namespace RENLABEX.Ui
 
     public partial class UiMainNoticeLogic : BomberUiLogicBase
     {
+        /// <summary>
+        /// The sprite id a notice is shown with; Normal is the plain notice.
+        /// </summary>
+        public enum ENoticeType
+        {
+            Normal = 0,
+        }
+
         #region 成员变量
 
         /// <summary>
