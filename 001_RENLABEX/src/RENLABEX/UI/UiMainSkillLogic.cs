@@ -22,7 +22,10 @@ namespace RENLABEX.Ui
         {
             enFunctiontableWindowLogic,
             enOperaBtnLogic,
-            enTeaching
+            enTeaching,
+            IN_PLAY_OR_REBORN,
+            DIALOG_ING,
+            Hide_Deadth,
         }
 
         // 车上发生变化
