@@ -835,7 +835,7 @@ namespace RENLABEX.Game
 
         public DelegateOpenLoginOrServer EventOpenLoginOrServer = null;
         public Action<bool> EventCreateRoleComplete = null;
-        public Action<UiLoginQueueWaitLogic.QueueWaitType, int> EventOpenQueue = null;
+        public Action<UiLoginQueueLogic.QueueWaitType, int> EventOpenQueue = null;
 
         #region Login
         public bool isCanClickAgain;

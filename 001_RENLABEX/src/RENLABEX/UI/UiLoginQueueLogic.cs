@@ -5,6 +5,12 @@ namespace RENLABEX.Ui {
     /// </summary>
     public class UiLoginQueueLogic : BomberUiLogicBase {
         const string const_StrLoginListPath = "Assets/Source_UI/UISource/Source_Prefab/package_ui_loginwindow/ui_LoginQueueWindow.prefab";
+        /// <summary>
+        /// Kind of queue wait that the login module's EventOpenQueue reports, with the queue position.
+        /// </summary>
+        public enum QueueWaitType
+        {
+        }
         private RENLABEX.Game.CGameMaster m_iMaster;
         public RENLABEX.Game.CGameMaster Master {
             get {
