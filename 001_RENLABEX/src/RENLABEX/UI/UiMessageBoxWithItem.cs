@@ -203,7 +203,7 @@ namespace RENLABEX.Ui
         /// steps matters. Each int ID, bottomId included, is resolved to text through
         /// CTools.GetTextByStrID.
         /// </summary>
-        public void OpenWithContentAndBtn(int nTitleStrId, int nContentStrId, int nItemsTitleStrId, ItemNeed[] ltItems, BtnDesc leftBtn, BtnDesc rightBtn, BomberUiLogicBase.E_UIWindow_Level eLevel = BomberUiLogicBase.E_UIWindow_Level.E_UIWindow_Level_PopUI,float DownTime = -1,bool isBlackClose = true,int bottomId =0)
+        public void OpenWithContentAndBtn(int nTitleStrId, int nContentStrId, int nItemsTitleStrId, ItemNeed[] ltItems, BtnDesc leftBtn, BtnDesc rightBtn = null, BomberUiLogicBase.E_UIWindow_Level eLevel = BomberUiLogicBase.E_UIWindow_Level.E_UIWindow_Level_PopUI,float DownTime = -1,bool isBlackClose = true,int bottomId =0)
         {
             m_DownTime = DownTime;
             SetupData(CTools.GetTextByStrID(nTitleStrId), CTools.GetTextByStrID(nContentStrId), CTools.GetTextByStrID(nItemsTitleStrId), ltItems, leftBtn, rightBtn, true, CTools.GetTextByStrID(bottomId));
@@ -216,7 +216,7 @@ namespace RENLABEX.Ui
         /// String variant. The texts are passed through as given, and bottomId defaults to an empty
         /// string.
         /// </summary>
-        public void OpenWithContentAndBtn(string nTitleStrId, string nContentStrId, string nItemsTitleStrId, ItemNeed[] ltItems, BtnDesc leftBtn, BtnDesc rightBtn, BomberUiLogicBase.E_UIWindow_Level eLevel = BomberUiLogicBase.E_UIWindow_Level.E_UIWindow_Level_PopUI, float DownTime = -1, bool isBlackClose = true, string bottomId = "")
+        public void OpenWithContentAndBtn(string nTitleStrId, string nContentStrId, string nItemsTitleStrId, ItemNeed[] ltItems, BtnDesc leftBtn, BtnDesc rightBtn = null, BomberUiLogicBase.E_UIWindow_Level eLevel = BomberUiLogicBase.E_UIWindow_Level.E_UIWindow_Level_PopUI, float DownTime = -1, bool isBlackClose = true, string bottomId = "")
         {
             m_DownTime = DownTime;
             SetupData(nTitleStrId, nContentStrId, nItemsTitleStrId, ltItems, leftBtn, rightBtn, true, bottomId);
