@@ -6,6 +6,7 @@ using UnityEngine.EventSystems;
 using message;
 using RENLABEX.Net;
 using RENLABEX.Data;
+using RENLABEX.Game;
 
 namespace RENLABEX.Ui
 {

@@ -313,7 +313,7 @@ namespace RENLABEX.Ui
         /// <summary>
         /// 单按钮带回调提示框
         /// </summary>
-        public void OpenSingleBtnBox(int nTitleTxtId, string strContent, int nLeftBtnTextId, DelegateBtnCallBack eventLeftBtn, bool isShowEffect = false ,bool bClickBackCanClose = true)
+        public void OpenSingleBtnBox(int nTitleTxtId, string strContent, int nLeftBtnTextId, DelegateBtnCallBack eventLeftBtn = null, bool isShowEffect = false ,bool bClickBackCanClose = true)
         {
             if (IsShowing)
             {
@@ -350,7 +350,7 @@ namespace RENLABEX.Ui
             // Counts as a new showing, so any index a caller kept from an earlier Open no longer
             // matches.
             m_nOpenIndex++;
-            AddNeedResources(const_StrUiPath);
+            AddNeedResources(const_StrUiPath, TUiResourceType.EUi);
             base.Open();
         }
 
