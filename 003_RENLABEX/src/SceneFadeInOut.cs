@@ -30,8 +30,20 @@ public class SceneFadeInOut
         get { return m_fAlpha; }
     }
 
-    public void FadeOut(Action onFinish = null)
+    /// <summary>
+    /// fDelay: seconds before the fade begins.
+    /// </summary>
+    public void FadeOut(Action onFinish = null, float fDelay = 0f)
     {
+        if (fDelay > 0f)
+        {
+            TimeCallBack.StopAllSelf(this);
+            TimeCallBack.BeginForNormalCallBack(this, fDelay, (object iTarget) =>
+            {
+                Fade(m_fAlpha, 1f, onFinish);
+            });
+            return;
+        }
         Fade(m_fAlpha, 1f, onFinish);
     }
 

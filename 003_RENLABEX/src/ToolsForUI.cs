@@ -1657,7 +1657,7 @@ public static class ToolsForUI
             return null;
         }
 
-        RENLABEX.Data.AData<RENLABEX.Data.SourceData>.Dict.TryGetValue(nId, out data);
+        AData<RENLABEX.Data.SourceData>.Dict.TryGetValue(nId, out data);
 
         return data;
     }
@@ -1687,7 +1687,7 @@ public static class ToolsForUI
                 break;
         }
 
-        RENLABEX.Data.AData<RENLABEX.Data.SourceData>.Dict.TryGetValue(nId, out data);
+        AData<RENLABEX.Data.SourceData>.Dict.TryGetValue(nId, out data);
 
         return data;
     }

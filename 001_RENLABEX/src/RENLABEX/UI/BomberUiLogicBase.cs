@@ -986,7 +986,7 @@ namespace RENLABEX.Ui
 
         BomberUiLogicBase m_childLogic = null;
         BomberUiLogicBase m_parentLogic = null;
-        public BomberUiManager.E_AttactCamera AttactCameraType = BomberUiManager.E_AttactCamera.Default;
+        public BomberUiManager.E_AttactCamera AttactCameraType = BomberUiManager.E_AttactCamera.Normal2D;
         private GameObject m_aBlurObj;
         private GameObject m_aSetBlurObj;
 

@@ -101,7 +101,7 @@ namespace RENLABEX.Ui
                 // two matching results are handled.
                 var type = UiLogic.AttactCameraType + 1;
 
-                if (type == BomberUiManager.E_AttactCamera.E_UiCan3DHigh)
+                if (type == BomberUiManager.E_AttactCamera.Hight2D)
                 {
                     // 高清镜头存在
                     if (BomberUiManager.Instance.Camera2DHigh != null)
@@ -121,7 +121,7 @@ namespace RENLABEX.Ui
                         return;
                     }
                 }
-                else if (type == BomberUiManager.E_AttactCamera.E_UiCan3D2TopCamera)
+                else if (type == BomberUiManager.E_AttactCamera.Top2D)
                 {
                     if (BomberUiManager.Instance.Camera2DTop == null)
                     {
@@ -741,7 +741,7 @@ namespace RENLABEX.Ui
             }
             else
             {
-                CGameMaster.Instance.MoudlePlay.ItemLogic.ExchangeCoidLogic.OpenWithExchangeType(UiExchangeCoinsLogic.E_ExchangeType.ET_BIND_GOLD);
+                CGameMaster.Instance.MoudlePlay.ItemLogic.ExchangeCoidLogic.OpenWithExchangeType(UiExchangeCoinsLogic.E_ExchangeType.GoldExchange);
             }
         }
 

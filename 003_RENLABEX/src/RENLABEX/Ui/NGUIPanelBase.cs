@@ -445,7 +445,7 @@ namespace RENLABEX.Ui
             {
                 if (null != aData)
                 {
-                    return SetIcon(aUiSprite, aData.GetParamByCareerID(nCareerID, RENLABEX.Data.HonorData.EHonorParamType.ICONID));
+                    return SetIcon(aUiSprite, aData.GetParamByCareerID(nCareerID, RENLABEX.Data.HonorData.EHonorParamType.TitleIcon));
                 }
             }
 
@@ -470,7 +470,7 @@ namespace RENLABEX.Ui
             {
                 if (null != aData)
                 {
-                    return SetIcon(aUiSprite, aData.GetParamByCareerType(nCareerType, RENLABEX.Data.HonorData.EHonorParamType.ICONID));
+                    return SetIcon(aUiSprite, aData.GetParamByCareerType(nCareerType, RENLABEX.Data.HonorData.EHonorParamType.TitleIcon));
                 }
             }
 

@@ -733,7 +733,7 @@ namespace RENLABEX.Ui
                         LoginMoudle.theCurSelectcAvatar.aBody.m_nAcatarID = Outlookid;
                     }
                 }
-                m_aSpriteModel = CGameMaster.Instance.MoudleLogin.LoginSceneHelper.LoadSelectRoleModel(CGameMaster.Instance.MoudleLogin.theCurSelectcAvatar, OnMoudleLoadFinish);
+                m_aSpriteModel = CGameMaster.Instance.MoudleLogin.LoginSceneHelper.LoadSelectRoleModel(CGameMaster.Instance.MoudleLogin.theCurSelectcAvatar, OnMoudleLoadFinish, true);
 
                 // The subscription happens after LoadSelectRoleModel returns, so it relies on the
                 // finished event being raised later, not inside that call.
@@ -939,7 +939,7 @@ namespace RENLABEX.Ui
                 {
                     if (obj != null)
                     {
-                        ResourceManager.Instance.GetPooled(theVoicePath, ResourceManager.E_ResourceTag.FlashEffect, new Vector3(), new Quaternion(), null, null);
+                        ResourceManager.Instance.GetPooled(theVoicePath, ResourceManager.E_ResourceTag.Effect, new Vector3(), new Quaternion(), null, null);
                     }
                 });
             }

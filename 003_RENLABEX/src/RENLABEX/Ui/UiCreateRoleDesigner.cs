@@ -43,7 +43,7 @@ namespace RENLABEX.Ui
                     return;
                 }
 
-                m_uiCreateRoleLogic.OpenTheApparenceSetting(m_nSelectedJobId, m_eSelectedSex);
+                m_uiCreateRoleLogic.OpenTheApparenceSetting(m_nSelectedJobId, (E_Sex)m_eSelectedSex);
             }
         }
 
@@ -170,7 +170,7 @@ namespace RENLABEX.Ui
                 // With no gender the model is not switched, but the tendency panels still refresh.
                 if (m_eSelectedSex != eSelectedSex.Sex_None)
                 {
-                    m_uiCreateRoleLogic.Master.MoudleLogin.LoginSceneHelper.SelectRole(m_nSelectedJobId, m_eSelectedSex);
+                    m_uiCreateRoleLogic.Master.MoudleLogin.LoginSceneHelper.SelectRole(m_nSelectedJobId, (E_Sex)m_eSelectedSex);
                 }
                 SetProfessionType(m_nSelectedJobId, (int)m_eSelectedSex);
             }
@@ -316,10 +316,10 @@ namespace RENLABEX.Ui
             {
                 // The previous voice is stopped first so two class voices never overlap.
                 StopRoleVoice();
-                SourceData voice = aData.GetAppearVoiceBySex(m_eSelectedSex);
+                SourceData voice = aData.GetAppearVoiceBySex((E_Sex)m_eSelectedSex);
                 if (voice != null)
                 {
-                    m_aAudioHelper = m_uiCreateRoleLogic.Master.AudioPlay.Play(voice.iId);
+                    m_aAudioHelper = m_uiCreateRoleLogic.Master.AudioPlay.Play(voice.iId, CLogicAudioPlay.AudioType.Effect);
                 }
             }
         }

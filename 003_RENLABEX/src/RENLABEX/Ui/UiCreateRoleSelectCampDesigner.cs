@@ -324,7 +324,7 @@ namespace RENLABEX.Ui
                         // GetTheChangeCostTxt also fills costItemID and costNum, which the confirm
                         // callback uses; if text 90095247 is missing they stay 0 and the item
                         // check always passes.
-                        msgLast = string.Format(_msgDATA.Txt, GameConfigData.GetTheChangeCostTxt(out costItemID, out costNum));
+                        msgLast = string.Format(_msgDATA.Txt, GameConfigData.GetTheChangeCostTxt(ref costItemID, ref costNum));
                     }
 
                     string OkBtn = CTools.GetTextByStrID(90094091);
