@@ -1,0 +1,34 @@
+namespace message
+{
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"CActivityRewardRecoveryMsg1077")]
+  public partial class CActivityRewardRecoveryMsg1077 : global::ProtoBuf.IExtensible
+  {
+    public CActivityRewardRecoveryMsg1077() {}
+    
+    private int _activityId;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"activityId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int activityId
+    {
+      get { return _activityId; }
+      set { _activityId = value; }
+    }
+    private int _times;
+    [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"times", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int times
+    {
+      get { return _times; }
+      set { _times = value; }
+    }
+    private int _type;
+    [global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"type", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int type
+    {
+      get { return _type; }
+      set { _type = value; }
+    }
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+  
+}

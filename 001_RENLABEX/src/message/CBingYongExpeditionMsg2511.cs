@@ -1,0 +1,20 @@
+namespace message
+{
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"CBingYongExpeditionMsg2511")]
+  public partial class CBingYongExpeditionMsg2511 : global::ProtoBuf.IExtensible
+  {
+    public CBingYongExpeditionMsg2511() {}
+    
+    private int _id;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int id
+    {
+      get { return _id; }
+      set { _id = value; }
+    }
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+  
+}

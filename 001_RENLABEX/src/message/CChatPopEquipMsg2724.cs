@@ -1,0 +1,27 @@
+namespace message
+{
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"CChatPopEquipMsg2724")]
+  public partial class CChatPopEquipMsg2724 : global::ProtoBuf.IExtensible
+  {
+    public CChatPopEquipMsg2724() {}
+    
+    private int _chatPopId;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"chatPopId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int chatPopId
+    {
+      get { return _chatPopId; }
+      set { _chatPopId = value; }
+    }
+    private int _type;
+    [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"type", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int type
+    {
+      get { return _type; }
+      set { _type = value; }
+    }
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+  
+}

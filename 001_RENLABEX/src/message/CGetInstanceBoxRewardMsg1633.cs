@@ -1,0 +1,20 @@
+namespace message
+{
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"CGetInstanceBoxRewardMsg1633")]
+  public partial class CGetInstanceBoxRewardMsg1633 : global::ProtoBuf.IExtensible
+  {
+    public CGetInstanceBoxRewardMsg1633() {}
+    
+    private int _instanceId;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"instanceId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int instanceId
+    {
+      get { return _instanceId; }
+      set { _instanceId = value; }
+    }
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+  
+}

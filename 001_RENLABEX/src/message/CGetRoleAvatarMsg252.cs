@@ -1,0 +1,20 @@
+namespace message
+{
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"CGetRoleAvatarMsg252")]
+  public partial class CGetRoleAvatarMsg252 : global::ProtoBuf.IExtensible
+  {
+    public CGetRoleAvatarMsg252() {}
+    
+    private int _spriteId;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"spriteId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int spriteId
+    {
+      get { return _spriteId; }
+      set { _spriteId = value; }
+    }
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+  
+}

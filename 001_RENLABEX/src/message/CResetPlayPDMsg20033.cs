@@ -1,0 +1,20 @@
+namespace message
+{
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"CResetPlayPDMsg20033")]
+  public partial class CResetPlayPDMsg20033 : global::ProtoBuf.IExtensible
+  {
+    public CResetPlayPDMsg20033() {}
+    
+    private int _gradeId;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"gradeId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int gradeId
+    {
+      get { return _gradeId; }
+      set { _gradeId = value; }
+    }
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+  
+}

@@ -1,0 +1,28 @@
+namespace message
+{
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"CStrengthenEightDiagramEquipMsg2492")]
+  public partial class CStrengthenEightDiagramEquipMsg2492 : global::ProtoBuf.IExtensible
+  {
+    public CStrengthenEightDiagramEquipMsg2492() {}
+    
+    private int _diagramId;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"diagramId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int diagramId
+    {
+      get { return _diagramId; }
+      set { _diagramId = value; }
+    }
+    private string _equipId = "";
+    [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"equipId", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue("")]
+    public string equipId
+    {
+      get { return _equipId; }
+      set { _equipId = value; }
+    }
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+  
+}

@@ -1,0 +1,41 @@
+namespace message
+{
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"CTakeSvenGoalAwardMsg1387")]
+  public partial class CTakeSvenGoalAwardMsg1387 : global::ProtoBuf.IExtensible
+  {
+    public CTakeSvenGoalAwardMsg1387() {}
+    
+    private int _day;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"day", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int day
+    {
+      get { return _day; }
+      set { _day = value; }
+    }
+    private int _goalsType;
+    [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"goalsType", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int goalsType
+    {
+      get { return _goalsType; }
+      set { _goalsType = value; }
+    }
+    private int _id;
+    [global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int id
+    {
+      get { return _id; }
+      set { _id = value; }
+    }
+    private int _type;
+    [global::ProtoBuf.ProtoMember(4, IsRequired = true, Name=@"type", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int type
+    {
+      get { return _type; }
+      set { _type = value; }
+    }
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+  
+}

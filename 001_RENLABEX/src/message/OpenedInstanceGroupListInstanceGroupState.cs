@@ -1,0 +1,34 @@
+namespace message
+{
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"OpenedInstanceGroupListInstanceGroupState")]
+  public partial class OpenedInstanceGroupListInstanceGroupState : global::ProtoBuf.IExtensible
+  {
+    public OpenedInstanceGroupListInstanceGroupState() {}
+    
+    private readonly global::System.Collections.Generic.List<int> _canIntoInstanceId = new global::System.Collections.Generic.List<int>();
+    [global::ProtoBuf.ProtoMember(1, Name=@"canIntoInstanceId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public global::System.Collections.Generic.List<int> canIntoInstanceId
+    {
+      get { return _canIntoInstanceId; }
+    }
+  
+    private int _instanceGroupId;
+    [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"instanceGroupId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int instanceGroupId
+    {
+      get { return _instanceGroupId; }
+      set { _instanceGroupId = value; }
+    }
+    private bool _isOpen;
+    [global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"isOpen", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public bool isOpen
+    {
+      get { return _isOpen; }
+      set { _isOpen = value; }
+    }
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+  
+}

@@ -1,0 +1,20 @@
+namespace message
+{
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"SBlackMarketItemListMsg193")]
+  public partial class SBlackMarketItemListMsg193 : global::ProtoBuf.IExtensible
+  {
+    public SBlackMarketItemListMsg193() {}
+    
+    private readonly global::System.Collections.Generic.List<BlackMarketItemInfo> _itemInfos = new global::System.Collections.Generic.List<BlackMarketItemInfo>();
+    [global::ProtoBuf.ProtoMember(1, Name=@"itemInfos", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public global::System.Collections.Generic.List<BlackMarketItemInfo> itemInfos
+    {
+      get { return _itemInfos; }
+    }
+  
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+  
+}

@@ -1,0 +1,34 @@
+namespace message
+{
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"SChangeSkillPlanPositionResultMsg2731")]
+  public partial class SChangeSkillPlanPositionResultMsg2731 : global::ProtoBuf.IExtensible
+  {
+    public SChangeSkillPlanPositionResultMsg2731() {}
+    
+    private int _planId;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"planId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int planId
+    {
+      get { return _planId; }
+      set { _planId = value; }
+    }
+    private readonly global::System.Collections.Generic.List<SkillPositionInfo> _skillPositionInfos = new global::System.Collections.Generic.List<SkillPositionInfo>();
+    [global::ProtoBuf.ProtoMember(2, Name=@"skillPositionInfos", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public global::System.Collections.Generic.List<SkillPositionInfo> skillPositionInfos
+    {
+      get { return _skillPositionInfos; }
+    }
+  
+    private int _type;
+    [global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"type", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int type
+    {
+      get { return _type; }
+      set { _type = value; }
+    }
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+  
+}

@@ -1,0 +1,20 @@
+namespace message
+{
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"SChangeSkillPositionResultMsg510")]
+  public partial class SChangeSkillPositionResultMsg510 : global::ProtoBuf.IExtensible
+  {
+    public SChangeSkillPositionResultMsg510() {}
+    
+    private readonly global::System.Collections.Generic.List<int> _skillPositionInfos = new global::System.Collections.Generic.List<int>();
+    [global::ProtoBuf.ProtoMember(1, Name=@"skillPositionInfos", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public global::System.Collections.Generic.List<int> skillPositionInfos
+    {
+      get { return _skillPositionInfos; }
+    }
+  
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+  
+}

@@ -1,0 +1,27 @@
+namespace message
+{
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"SCheckTeamInfoMsg55")]
+  public partial class SCheckTeamInfoMsg55 : global::ProtoBuf.IExtensible
+  {
+    public SCheckTeamInfoMsg55() {}
+    
+    private int _MSG_ID;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"MSG_ID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int MSG_ID
+    {
+      get { return _MSG_ID; }
+      set { _MSG_ID = value; }
+    }
+    private TeamInfo _info = null;
+    [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"info", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public TeamInfo info
+    {
+      get { return _info; }
+      set { _info = value; }
+    }
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+  
+}

@@ -1,0 +1,27 @@
+namespace message
+{
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"SDungeonNoteUpdateMsg460")]
+  public partial class SDungeonNoteUpdateMsg460 : global::ProtoBuf.IExtensible
+  {
+    public SDungeonNoteUpdateMsg460() {}
+    
+    private int _GUID;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"GUID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int GUID
+    {
+      get { return _GUID; }
+      set { _GUID = value; }
+    }
+    private DungeonNoteInfo _notes = null;
+    [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"notes", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public DungeonNoteInfo notes
+    {
+      get { return _notes; }
+      set { _notes = value; }
+    }
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+  
+}

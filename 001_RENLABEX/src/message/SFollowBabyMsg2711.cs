@@ -1,0 +1,34 @@
+namespace message
+{
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"SFollowBabyMsg2711")]
+  public partial class SFollowBabyMsg2711 : global::ProtoBuf.IExtensible
+  {
+    public SFollowBabyMsg2711() {}
+    
+    private int _babyId;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"babyId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int babyId
+    {
+      get { return _babyId; }
+      set { _babyId = value; }
+    }
+    private bool _isSuccess;
+    [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"isSuccess", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public bool isSuccess
+    {
+      get { return _isSuccess; }
+      set { _isSuccess = value; }
+    }
+    private int _roleId;
+    [global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"roleId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int roleId
+    {
+      get { return _roleId; }
+      set { _roleId = value; }
+    }
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+  
+}

@@ -1,0 +1,20 @@
+namespace message
+{
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"SLoveWallLikeMsg20129")]
+  public partial class SLoveWallLikeMsg20129 : global::ProtoBuf.IExtensible
+  {
+    public SLoveWallLikeMsg20129() {}
+    
+    private int _uuid;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"uuid", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int uuid
+    {
+      get { return _uuid; }
+      set { _uuid = value; }
+    }
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+  
+}

@@ -1,0 +1,34 @@
+namespace message
+{
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"SOpenPetSoulHoleResultMsg2340")]
+  public partial class SOpenPetSoulHoleResultMsg2340 : global::ProtoBuf.IExtensible
+  {
+    public SOpenPetSoulHoleResultMsg2340() {}
+    
+    private int _petId;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"petId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int petId
+    {
+      get { return _petId; }
+      set { _petId = value; }
+    }
+    private int _posId;
+    [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"posId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int posId
+    {
+      get { return _posId; }
+      set { _posId = value; }
+    }
+    private bool _result;
+    [global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"result", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public bool result
+    {
+      get { return _result; }
+      set { _result = value; }
+    }
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+  
+}

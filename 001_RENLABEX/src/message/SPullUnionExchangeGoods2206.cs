@@ -1,0 +1,34 @@
+namespace message
+{
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"SPullUnionExchangeGoods2206")]
+  public partial class SPullUnionExchangeGoods2206 : global::ProtoBuf.IExtensible
+  {
+    public SPullUnionExchangeGoods2206() {}
+    
+    private int _currPage;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"currPage", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int currPage
+    {
+      get { return _currPage; }
+      set { _currPage = value; }
+    }
+    private readonly global::System.Collections.Generic.List<int> _goodsParameter = new global::System.Collections.Generic.List<int>();
+    [global::ProtoBuf.ProtoMember(2, Name=@"goodsParameter", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public global::System.Collections.Generic.List<int> goodsParameter
+    {
+      get { return _goodsParameter; }
+    }
+  
+    private int _totalPage;
+    [global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"totalPage", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int totalPage
+    {
+      get { return _totalPage; }
+      set { _totalPage = value; }
+    }
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+  
+}

@@ -1,0 +1,27 @@
+namespace message
+{
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"SSendDragonGroupApplyList802")]
+  public partial class SSendDragonGroupApplyList802 : global::ProtoBuf.IExtensible
+  {
+    public SSendDragonGroupApplyList802() {}
+    
+    private int _MsgID;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"MsgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int MsgID
+    {
+      get { return _MsgID; }
+      set { _MsgID = value; }
+    }
+    private readonly global::System.Collections.Generic.List<DragonGrouApplyRoleInfo> _applylist = new global::System.Collections.Generic.List<DragonGrouApplyRoleInfo>();
+    [global::ProtoBuf.ProtoMember(2, Name=@"applylist", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public global::System.Collections.Generic.List<DragonGrouApplyRoleInfo> applylist
+    {
+      get { return _applylist; }
+    }
+  
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+  
+}

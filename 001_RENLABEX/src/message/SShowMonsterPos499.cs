@@ -1,0 +1,27 @@
+namespace message
+{
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"SShowMonsterPos499")]
+  public partial class SShowMonsterPos499 : global::ProtoBuf.IExtensible
+  {
+    public SShowMonsterPos499() {}
+    
+    private Vector2Msg _pos = null;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"pos", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public Vector2Msg pos
+    {
+      get { return _pos; }
+      set { _pos = value; }
+    }
+    private int _spriteId;
+    [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"spriteId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int spriteId
+    {
+      get { return _spriteId; }
+      set { _spriteId = value; }
+    }
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+  
+}

@@ -1,0 +1,20 @@
+namespace message
+{
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"SUpdateNewFunctionMsg438")]
+  public partial class SUpdateNewFunctionMsg438 : global::ProtoBuf.IExtensible
+  {
+    public SUpdateNewFunctionMsg438() {}
+    
+    private readonly global::System.Collections.Generic.List<TempletStrengthenFunctionInfo> _functionData = new global::System.Collections.Generic.List<TempletStrengthenFunctionInfo>();
+    [global::ProtoBuf.ProtoMember(1, Name=@"functionData", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public global::System.Collections.Generic.List<TempletStrengthenFunctionInfo> functionData
+    {
+      get { return _functionData; }
+    }
+  
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+  
+}
