@@ -1,32 +1,27 @@
-using System;
-using System.Collections.Generic;
-using System.ComponentModel;
-using ProtoBuf;
-
 namespace message
 {
-    [Serializable, ProtoContract(Name = @"EightDiagramInfo")]
-    public partial class EightDiagramInfo : IExtensible
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"EightDiagramInfo")]
+  public partial class EightDiagramInfo : global::ProtoBuf.IExtensible
+  {
+    public EightDiagramInfo() {}
+    
+    private readonly global::System.Collections.Generic.List<EightDiagramPosInfo> _posInfo = new global::System.Collections.Generic.List<EightDiagramPosInfo>();
+    [global::ProtoBuf.ProtoMember(1, Name=@"posInfo", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public global::System.Collections.Generic.List<EightDiagramPosInfo> posInfo
     {
-        public EightDiagramInfo() { }
-
-        private int _eightDiagramModelId;
-        [ProtoMember(1, IsRequired = true, Name = @"eightDiagramModelId", DataFormat = DataFormat.TwosComplement)]
-        public int eightDiagramModelId
-        {
-            get { return _eightDiagramModelId; }
-            set { _eightDiagramModelId = value; }
-        }
-        private readonly List<EightDiagramPosInfo> _posInfo = new List<EightDiagramPosInfo>();
-        [ProtoMember(2, Name = @"posInfo", DataFormat = DataFormat.Default)]
-        public List<EightDiagramPosInfo> posInfo
-        {
-            get { return _posInfo; }
-        }
-
-        private IExtension extensionObject;
-
-        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
-        { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+      get { return _posInfo; }
     }
+  
+    private int _eightDiagramModelId;
+    [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"eightDiagramModelId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int eightDiagramModelId
+    {
+      get { return _eightDiagramModelId; }
+      set { _eightDiagramModelId = value; }
+    }
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+  
 }

@@ -1,62 +1,55 @@
-using System;
-using System.Collections.Generic;
-using System.ComponentModel;
-using ProtoBuf;
-
 namespace message
 {
-    [Serializable, ProtoContract(Name = @"MarryApplyInfo")]
-    public partial class MarryApplyInfo : IExtensible
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"MarryApplyInfo")]
+  public partial class MarryApplyInfo : global::ProtoBuf.IExtensible
+  {
+    public MarryApplyInfo() {}
+    
+    private MarryRoleBasicInfo _basicInfo = null;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"basicInfo", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public MarryRoleBasicInfo basicInfo
     {
-        public MarryApplyInfo() { }
-
-        private MarryRoleBasicInfo _basicInfo = null;
-        [ProtoMember(1, IsRequired = false, Name = @"basicInfo", DataFormat = DataFormat.Default)]
-        [DefaultValue(null)]
-        public MarryRoleBasicInfo basicInfo
-        {
-            get { return _basicInfo; }
-            set { _basicInfo = value; }
-        }
-        private string _contactWord = "";
-        [ProtoMember(2, IsRequired = true, Name = @"contactWord", DataFormat = DataFormat.Default)]
-        public string contactWord
-        {
-            get { return _contactWord; }
-            set { _contactWord = value; }
-        }
-        private int _ring;
-        [ProtoMember(3, IsRequired = true, Name = @"ring", DataFormat = DataFormat.TwosComplement)]
-        public int ring
-        {
-            get { return _ring; }
-            set { _ring = value; }
-        }
-        private long _whenApply;
-        [ProtoMember(4, IsRequired = true, Name = @"whenApply", DataFormat = DataFormat.TwosComplement)]
-        public long whenApply
-        {
-            get { return _whenApply; }
-            set { _whenApply = value; }
-        }
-        private long _whenSecretLove;
-        [ProtoMember(5, IsRequired = true, Name = @"whenSecretLove", DataFormat = DataFormat.TwosComplement)]
-        public long whenSecretLove
-        {
-            get { return _whenSecretLove; }
-            set { _whenSecretLove = value; }
-        }
-        private int _readState;
-        [ProtoMember(6, IsRequired = true, Name = @"readState", DataFormat = DataFormat.TwosComplement)]
-        public int readState
-        {
-            get { return _readState; }
-            set { _readState = value; }
-        }
-
-        private IExtension extensionObject;
-
-        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
-        { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+      get { return _basicInfo; }
+      set { _basicInfo = value; }
     }
+    private int _ring;
+    [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"ring", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int ring
+    {
+      get { return _ring; }
+      set { _ring = value; }
+    }
+    private int _readState;
+    [global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"readState", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int readState
+    {
+      get { return _readState; }
+      set { _readState = value; }
+    }
+    private long _whenApply;
+    [global::ProtoBuf.ProtoMember(4, IsRequired = true, Name=@"whenApply", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public long whenApply
+    {
+      get { return _whenApply; }
+      set { _whenApply = value; }
+    }
+    private int _contactWord;
+    [global::ProtoBuf.ProtoMember(5, IsRequired = true, Name=@"contactWord", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int contactWord
+    {
+      get { return _contactWord; }
+      set { _contactWord = value; }
+    }
+    private int _whenSecretLove;
+    [global::ProtoBuf.ProtoMember(6, IsRequired = true, Name=@"whenSecretLove", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int whenSecretLove
+    {
+      get { return _whenSecretLove; }
+      set { _whenSecretLove = value; }
+    }
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+  
 }

@@ -1,33 +1,27 @@
-using System;
-using System.Collections.Generic;
-using System.ComponentModel;
-using ProtoBuf;
-
 namespace message
 {
-    [Serializable, ProtoContract(Name = @"SkillHexagramsInfo")]
-    public partial class SkillHexagramsInfo : IExtensible
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"SkillHexagramsInfo")]
+  public partial class SkillHexagramsInfo : global::ProtoBuf.IExtensible
+  {
+    public SkillHexagramsInfo() {}
+    
+    private int _hexagramsId;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"hexagramsId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int hexagramsId
     {
-        public SkillHexagramsInfo() { }
-
-        private int _skillId;
-        [ProtoMember(1, IsRequired = true, Name = @"skillId", DataFormat = DataFormat.TwosComplement)]
-        public int skillId
-        {
-            get { return _skillId; }
-            set { _skillId = value; }
-        }
-        private int _hexagramsId;
-        [ProtoMember(2, IsRequired = true, Name = @"hexagramsId", DataFormat = DataFormat.TwosComplement)]
-        public int hexagramsId
-        {
-            get { return _hexagramsId; }
-            set { _hexagramsId = value; }
-        }
-
-        private IExtension extensionObject;
-
-        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
-        { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+      get { return _hexagramsId; }
+      set { _hexagramsId = value; }
     }
+    private int _skillId;
+    [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"skillId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int skillId
+    {
+      get { return _skillId; }
+      set { _skillId = value; }
+    }
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+  
 }
