@@ -287,7 +287,7 @@ namespace RENLABEX.Ui
                 {
                     var env = new ExpressionEnv();
                     env.SetupVarible("caster.captainskilllevel", bingYongLevelData.by_grade);
-                    m_uiSkillDes.text = CTools.GetTxtPerfomExpressionWithRound(CTools.GetTextByStrID(info.CurBingYongBaseData.skill_description), 1, null, env);
+                    m_uiSkillDes.text = CTools.GetTxtPerfomExpressionWithRound(CTools.GetTextByStrID(info.CurBingYongBaseData.skill_description), 1, env);
                 }
             }
         }
