@@ -72,7 +72,7 @@ public abstract class ActionEngine : MonoBehaviour
             // Beyond an end the factor mirrors back and the direction of the next frames turns.
             if (mFactor > 1f)
             {
-                mFactor = 1f - (mFactor - Mathf.Floor(mFactor));
+                mFactor -= Mathf.Floor(mFactor);
                 mPingPongBack = !mPingPongBack;
             }
         }
