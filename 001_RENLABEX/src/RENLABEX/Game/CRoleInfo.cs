@@ -1505,7 +1505,7 @@ namespace RENLABEX.Game
 		/// The red dot follows the server's unspent points, and BSendMessage is cleared because
 		/// this reply answers the pending request.
 		/// </summary>
-		public void SetUpPeakLevelAddProperty(PBMsg.message.SSendPeakProintInfoMsg1504 msg)
+		public void SetUpPeakLevelAddProperty(message.SSendPeakProintInfoMsg1504 msg)
         {
             if (aPeakLevelAddProperty == null)
             {
@@ -1592,7 +1592,7 @@ namespace RENLABEX.Game
         private List<CRoleTitleInfo> m_ltRoleTitleInfo = new List<CRoleTitleInfo>();
        
         public List<CRoleTitleInfo> ltRoleTitleInfo { get { return m_ltRoleTitleInfo; } }
-        public void RoleTitleInfo(PBMsg.message.TitleInfo aTitleInfo)
+        public void RoleTitleInfo(message.TitleInfo aTitleInfo)
         {
             if (m_ltRoleTitleInfo != null)
             {
@@ -1600,7 +1600,7 @@ namespace RENLABEX.Game
             }
         }
 
-        public void UpdateRoleTitle(PBMsg.message.TitleInfo aTitleInfo)
+        public void UpdateRoleTitle(message.TitleInfo aTitleInfo)
         {
             if (m_ltRoleTitleInfo != null)
             {
@@ -1700,7 +1700,7 @@ namespace RENLABEX.Game
         /// <summary>
         /// Throws if titleId has no TitleData row, and requires title_name to be a numeric text id.
         /// </summary>
-        public void UpdateRoleTitleInfo(E_UpdateTitleType type,PBMsg.message.TitleInfo aTitleInfo)
+        public void UpdateRoleTitleInfo(E_UpdateTitleType type,message.TitleInfo aTitleInfo)
         {
             if (m_ltRoleTitleInfo != null)
             {
