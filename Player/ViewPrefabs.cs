@@ -45,6 +45,10 @@ namespace Player
                 Component script = prefab.AddComponent(type);
                 AddWidgets(prefab, script, 0, PrefabContent.NewChild);
                 AddClickEvents(prefab, script);
+                if (view == "UiCreateRoleDesigner")
+                {
+                    AddJobButtons(prefab, script);
+                }
             }
         }
 
@@ -84,6 +88,45 @@ namespace Player
                     clickEvent.GetField("prePanelHost").SetValue(click, script);
                 }
             }
+        }
+
+        /// <summary>The careers of the create-role window's job list (the rows of RoleBase).</summary>
+        public static readonly int[] Careers = { 10000001, 10000002, 10000003, 10000004 };
+
+        /// <summary>
+        /// The create-role window's job list: for each career a button "Job&lt;career&gt;" with its toggle and
+        /// job panel, whose click calls SelectJob with the panel's nJobSn, as the prefab's event does.
+        /// </summary>
+        static void AddJobButtons(GameObject prefab, Component script)
+        {
+            Type clickEvent = Scripts.Find("BomberUiClickEvent");
+            Type jobPanel = Scripts.Game.GetType("RENLABEX.Ui.UiCreateRoleJobPanel");
+            Type paramInfo = clickEvent.BaseType.GetNestedType("BomberUiParamInfo");
+            FieldInfo list = script.GetType().GetField("m_arrSelectJobList");
+            Type entryType = list.FieldType.GetElementType();
+            Array entries = Array.CreateInstance(entryType, Careers.Length);
+            for (int i = 0; i < Careers.Length; i++)
+            {
+                GameObject button = PrefabContent.NewChild(prefab, "Job" + Careers[i]);
+                Component panel = button.AddComponent(jobPanel);
+                jobPanel.GetField("nJobSn", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(panel, Careers[i]);
+                object entry = Activator.CreateInstance(entryType);
+                entryType.GetField("aSelectBtn").SetValue(entry, button.AddComponent<UIToggle>());
+                entryType.GetField("aJobPanel").SetValue(entry, panel);
+                entries.SetValue(entry, i);
+
+                Component click = button.AddComponent(clickEvent);
+                clickEvent.GetField("strTypeName").SetValue(click, script.GetType().FullName);
+                clickEvent.GetField("strFuncName").SetValue(click, "SelectJob");
+                clickEvent.GetField("prePanelHost").SetValue(click, panel);
+                Array param = Array.CreateInstance(paramInfo, 1);
+                object info = Activator.CreateInstance(paramInfo);
+                paramInfo.GetField("strTypeName").SetValue(info, jobPanel.FullName);
+                paramInfo.GetField("strFieldName").SetValue(info, "nJobSn");
+                param.SetValue(info, 0);
+                clickEvent.GetField("arrParam").SetValue(click, param);
+            }
+            list.SetValue(script, entries);
         }
 
         /// <summary>Each GameObject or widget field the script keeps gets a blank child holding it.</summary>
