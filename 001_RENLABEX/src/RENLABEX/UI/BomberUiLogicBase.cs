@@ -617,6 +617,14 @@ namespace RENLABEX.Ui
             m_dictAssetLoadTask.Clear();
         }
 
+        /// <summary>
+        /// Puts a 3D sprite model under a point of this window, through BomberUiManager.
+        /// </summary>
+        public void Attach3DSpriteModel(CSpriteModel aModel, Transform _ParentTs, bool bBind = false)
+        {
+            BomberUiManager.Instance.Attach3DSpriteModel(this, aModel, _ParentTs, bBind);
+        }
+
         //增加面板接口
         public GameObject AddPanelWithPathAndLoacalData(string strPanelPath, Transform transParent)
         {
@@ -986,7 +994,7 @@ namespace RENLABEX.Ui
 
         BomberUiLogicBase m_childLogic = null;
         BomberUiLogicBase m_parentLogic = null;
-        public BomberUiManager.E_AttactCamera AttactCameraType = BomberUiManager.E_AttactCamera.Default;
+        public BomberUiManager.E_AttactCamera AttactCameraType = BomberUiManager.E_AttactCamera.Normal2D;
         private GameObject m_aBlurObj;
         private GameObject m_aSetBlurObj;
 
@@ -1273,6 +1281,7 @@ namespace RENLABEX.Ui
             E_UIWindow_Level_Roam = 0,//任意界面可访问界面
             E_UIWindow_Level_MainUI = 1,//主UI界面
             E_UIWindow_Level_MainUIVirtual = 290,  //虚拟的主UI界面
+            E_UIWindow_Level_MainChick = E_UIWindow_Level_MainUIVirtual,//guide mode hides the windows above it
             E_UIWindow_Level_PopUI = 300,//弹出式界面
             E_UIWindow_Level_Guide = 900,//引导界面
             E_UIWindow_Level_Death = 1000,//死亡界面
@@ -1281,7 +1290,6 @@ namespace RENLABEX.Ui
             E_UIWindow_Level_DisConnect = 1300,//断线界面
             E_UIWindow_Level_Loading = 1400,//Loading界面
             E_UIWindow_Level_AheadDownload = 2000,//更新预下载界面
-            E_UIWindow_Level_MainChick = 2001,
             _300 = 2002,
             TOP = 2003,
             Level_6 = 2004,
