@@ -293,6 +293,13 @@ namespace RENLABEX.Data
             Boss = 2,
 
             Max,
+            TownBoss = 4,
+            Noraml = 5,
+            er_enum_const_monster_type_light = 6,
+            er_enum_const_monster_type_prime = 7,
+            er_enum_const_monster_type_dire = 8,
+            MonsterTypeBoss = 9,
+            MonsterTypeElite = 10,
         }
 
         #region other class

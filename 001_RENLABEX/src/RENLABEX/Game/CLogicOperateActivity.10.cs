@@ -332,7 +332,10 @@ namespace RENLABEX.Game
             {
                 Unachieve = 0,
                 Achieve,
-                AlreadyReceived
+                AlreadyReceived,
+                E_NO_START = 3,
+                E_READY = 4,
+                E_COMPLETE = 5,
             }
 
             public int taskId;

@@ -53,7 +53,8 @@ namespace RENLABEX.Ui
 		public enum E_RewardType
 		{
 			Season,
-			Rank
+			Rank,
+			Pass = 2,
 		}
 	}
 }

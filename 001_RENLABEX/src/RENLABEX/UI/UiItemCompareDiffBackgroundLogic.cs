@@ -395,6 +395,9 @@ namespace RENLABEX.Ui
             None,       //什么都不是（普通出售）
             Storage,    //工会仓库
             Bag,        //玩家背包
+            UnionExchangeBagItem = 3,
+            UnionExchangeWarehouseItem = 4,
+            Buy = 5,
         }
 
         /// <summary>

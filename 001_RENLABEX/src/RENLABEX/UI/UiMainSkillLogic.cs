@@ -22,7 +22,10 @@ namespace RENLABEX.Ui
         {
             enFunctiontableWindowLogic,
             enOperaBtnLogic,
-            enTeaching
+            enTeaching,
+            IN_PLAY_OR_REBORN = 3,
+            DIALOG_ING = 4,
+            Hide_Deadth = 5,
         }
 
         // 车上发生变化

@@ -325,7 +325,12 @@ namespace RENLABEX.Ui{
 
 
         # region 功能开启信息管理
-        public enum FunctionState { NotOpen = 0, NotGet, HaveGet };
+        public enum FunctionState { NotOpen = 0, NotGet, HaveGet, 
+ CanGet = 3,
+ Finish = 4,
+ canlook = 5,
+ nostart = 6,
+ RedButton = 7,};
         public class TheFunctionInfo
         {
             public int functionID;

@@ -368,7 +368,17 @@ namespace RENLABEX.Ui
             E_ShowType_None = 0,
             E_ShowType_OnlyUseNum = 1,
             E_ShowType_OnlyOwnNum = 2,
-            E_ShowType_BothUseOwn = 3
+            E_ShowType_BothUseOwn = 3,
+            Pet = 4,
+            EItem_CurrencySmallIcon = 5,
+            EIST_Preview = 6,
+            HaveNum_NoMax = 7,
+            NominalValueAndBagHaveAndMyItem = 8,
+            eHave = 9,
+            NotShowAll = 10,
+            Real_unlimeted = 11,
+            CAREER_HONOR = 12,
+            Desc = 13,
         }
 
         public class ItemDisplayInfo

@@ -624,6 +624,8 @@ namespace RENLABEX.Ui
             Lock,
             Empty,
             Filled,
+            PET = 3,
+            ADD = 4,
         }
         public CPetModel petModel;
         public State state;

@@ -173,7 +173,10 @@ namespace RENLABEX.Ui
             NextOpenTime,           //下次开始时间
             NextOpenUnionLevel,     //下次开放公会等级功能
             ActivityOpenFunctionNotOpen,//活动表现开放,功能为开放
-            Open                    //无 进入
+            Open,                    //无 进入
+            Table_Card = 5,
+            Table_FirstPage = 6,
+            Table_FourthPage = 7,
         }
 
         /// <summary>

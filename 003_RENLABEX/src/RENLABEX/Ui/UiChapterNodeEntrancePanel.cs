@@ -185,7 +185,8 @@ namespace RENLABEX.Ui
         {
             Closed,
             Opening,
-            Opened
+            Opened,
+            Open = 3,
         }
 
         /// <summary>

@@ -44,7 +44,7 @@ namespace RENLABEX.Ui
             ItemVO = itemVo;
 
             //状态显示
-            m_lockSp.gameObject.SetActive(itemVo.state == PetDispatchChooseVO.State.LOCK);
+            m_lockSp.gameObject.SetActive(itemVo.state == PetDispatchChooseVO.State.Lock);
             // Exactly one of the lock, icon and add markers is visible for each known state.
             m_icon.gameObject.SetActive(itemVo.state == PetDispatchChooseVO.State.PET);
             m_addSp.gameObject.SetActive(itemVo.state == PetDispatchChooseVO.State.ADD);
@@ -75,7 +75,7 @@ namespace RENLABEX.Ui
                 return;
             }
             // 非解锁状态
-            if (ItemVO == null || ItemVO.state == PetDispatchChooseVO.State.LOCK)
+            if (ItemVO == null || ItemVO.state == PetDispatchChooseVO.State.Lock)
             {
                 return;
             }
