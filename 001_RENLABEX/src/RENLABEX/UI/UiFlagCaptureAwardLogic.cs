@@ -1,10 +1,12 @@
 using UnityEngine;
+using RENLABEX.Game;
 using LiteCommon;
 using LiteExtra;
 using UnityEngine.EventSystems;
 using message;
 using RENLABEX.Net;
 using RENLABEX.Data;
+using RENLABEX.Game;
 
 namespace RENLABEX.Ui
 {

@@ -23,9 +23,9 @@ namespace RENLABEX.Ui
             enFunctiontableWindowLogic,
             enOperaBtnLogic,
             enTeaching,
-            IN_PLAY_OR_REBORN = 3,
-            DIALOG_ING = 4,
-            Hide_Deadth = 5,
+            IN_PLAY_OR_REBORN,
+            DIALOG_ING,
+            Hide_Deadth,
         }
 
         // 车上发生变化
