@@ -112,7 +112,7 @@ public class CActor
     } 
 
 
-    public virtual void Update(float fDeltaTime, int _UpdateType)
+    public virtual void Update(float fDeltaTime, int _UpdateType = ComponentBase.UPDATE_ALL)
     {
         for (int i = 0; i < m_ltComponents.Count; ++i)
         {

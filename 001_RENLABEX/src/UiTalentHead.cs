@@ -89,7 +89,7 @@ public class AStarNodeTransformOrganObject : AStarNodeObject
 	public COrganSpriteBase Organ { get { return m_aOrgan; } }
 
 
-	public AStarNodeTransformOrganObject( COrganSpriteBase aOrgan, Vector3 v3End, float fCost ) : base(E_AStarNodeObjectType.Transform)
+	public AStarNodeTransformOrganObject( COrganSpriteBase aOrgan, Vector3 v3End, float fCost = 0f ) : base(E_AStarNodeObjectType.Transform)
 	{
 		m_aOrgan	= aOrgan;
 		m_v3EndPos	= v3End;

@@ -54,7 +54,7 @@ namespace RENLABEX.Data
                 _Obj = null;
                 int nId = 0;
 
-                if (!TryParseDataString.To(_Val, ref nId))
+                if (!TryParseDataString.To(_Val, out nId))
                     return;
 
                 // Rows of this table must be loaded before any table that converts through this,

@@ -115,7 +115,7 @@ namespace RENLABEX.Data
             {
                 _Obj = null;
                 int iId = 0;
-                if (!TryParseDataString.To(_Val, ref iId))
+                if (!TryParseDataString.To(_Val, out iId))
                 {
                     return;
                 }

@@ -417,7 +417,7 @@ namespace RENLABEX.Data
 
                 // Resolves a parsed id to an already loaded row, so UiCombineItemInfo.Dict must be
                 // filled before this conversion runs. An unknown id leaves null.
-                if (!TryParseDataString.To(_Val, ref nTemp))
+                if (!TryParseDataString.To(_Val, out nTemp))
                     return;
 
                 if (!UiCombineItemInfo.Dict.ContainsKey(nTemp))

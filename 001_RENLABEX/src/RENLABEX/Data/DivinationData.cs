@@ -109,7 +109,7 @@ namespace RENLABEX.Data
 
                 int key = 0;
 
-                if (!LiteCommon.TryParseDataString.To(_Val, ref key))
+                if (!LiteCommon.TryParseDataString.To(_Val, out key))
                 {
                     return;
                 }

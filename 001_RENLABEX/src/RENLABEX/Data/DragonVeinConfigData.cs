@@ -68,7 +68,7 @@ namespace RENLABEX.Data
                 _Obj = null;
                 
                 int iId = 0;
-                if (!LiteCommon.TryParseDataString.To(_Val, ref iId))
+                if (!LiteCommon.TryParseDataString.To(_Val, out iId))
                 {
                     return;
                 }

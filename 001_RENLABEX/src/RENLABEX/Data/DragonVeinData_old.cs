@@ -110,7 +110,7 @@ namespace RENLABEX.Data
             {
                 _Obj = null;
                 int itemDataID = 0;
-                if (TryParseDataString.To(_Val, ref itemDataID))
+                if (TryParseDataString.To(_Val, out itemDataID))
                 {
                     if (AData<DragonVeinData_old>.Dict.ContainsKey(itemDataID))
                     {

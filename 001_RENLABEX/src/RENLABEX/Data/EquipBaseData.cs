@@ -670,7 +670,7 @@ namespace RENLABEX.Data
                 _Obj = null;
 
                 int equipid = 0;
-                if (TryParseDataString.To(_Val, ref equipid) == false)
+                if (TryParseDataString.To(_Val, out equipid) == false)
                 {
                     return;
                 }

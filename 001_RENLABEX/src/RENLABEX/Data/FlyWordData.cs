@@ -25,7 +25,7 @@ namespace RENLABEX.Data
 
                 int id = 0;
 
-                if (!TryParseDataString.To(_Val, ref id))
+                if (!TryParseDataString.To(_Val, out id))
                 {
                     return;
                 }

@@ -211,7 +211,7 @@ namespace RENLABEX.Data
             {
                 _Obj = null;
                 int nId = 0;
-                if (!TryParseDataString.To(_Val, ref nId))
+                if (!TryParseDataString.To(_Val, out nId))
                 {
                     return;
                 }

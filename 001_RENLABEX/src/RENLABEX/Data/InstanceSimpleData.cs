@@ -38,7 +38,7 @@ namespace RENLABEX.Data
             {
                 _Obj = null;
                 int nId = 0;
-                if (!LiteCommon.TryParseDataString.To(_Val, ref nId))
+                if (!LiteCommon.TryParseDataString.To(_Val, out nId))
                 {
                     return;
                 }

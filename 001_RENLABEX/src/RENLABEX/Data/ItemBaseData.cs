@@ -42,7 +42,7 @@ namespace RENLABEX.Data
                 _Obj = null;
 
                 int nModelId = 0;
-                if (!TryParseDataString.To(_Val, ref nModelId))
+                if (!TryParseDataString.To(_Val, out nModelId))
                 {
                     return;
                 }

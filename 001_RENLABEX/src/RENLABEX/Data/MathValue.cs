@@ -272,7 +272,7 @@ namespace RENLABEX.Data
                     {
                         // Text containing '.' is tried as a float first. "2.5" becomes Float; "3"
                         // becomes an id or an integer depending on flag.
-                        if (strValue.Contains(".") && LiteCommon.TryParseDataString.To(strValue, ref nValue, true))
+                        if (strValue.Contains(".") && LiteCommon.TryParseDataString.To(strValue, out nValue, true))
                         {
                             _MathValue.float_value = nValue;
                         }

@@ -188,7 +188,7 @@ namespace RENLABEX.Data
                     bool bTemp = false;
                     // Only text containing "." is tried as a float, so "3" stays an int while
                     // "3.0" becomes a float.
-                    if (value.Contains(".") && TryParseDataString.To(value, ref nTemp, true))
+                    if (value.Contains(".") && TryParseDataString.To(value, out nTemp, true))
                     {
                         math.float_value = nTemp;
                     }

@@ -172,7 +172,7 @@ namespace RENLABEX.Data
                 _Obj = null;
 
                 int nValue = 0;
-                if (!TryParseDataString.To(_Val, ref nValue))
+                if (!TryParseDataString.To(_Val, out nValue))
                 {
                     return;
                 }

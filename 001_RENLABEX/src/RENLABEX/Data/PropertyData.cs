@@ -22,7 +22,7 @@ namespace RENLABEX.Data
             {
                 _Obj = null;
                 int nRndId = 0;
-                if (!TryParseDataString.To(_Val, ref nRndId)) return;
+                if (!TryParseDataString.To(_Val, out nRndId)) return;
 
                 if (!Dict.ContainsKey(nRndId)) return;
 

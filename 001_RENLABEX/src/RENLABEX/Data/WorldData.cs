@@ -425,7 +425,7 @@ namespace RENLABEX.Data
                     if (s1 != null && s1.Length >= 5)
                     {
                         int iIconId = 0;
-                        TryParseDataString.To(s1[0], ref iIconId);
+                        TryParseDataString.To(s1[0], out iIconId);
                         SourceData icondata = null;
                         AData<SourceData>.Dict.TryGetValue(iIconId, out icondata);
                         string strIconPath = "";
@@ -435,13 +435,13 @@ namespace RENLABEX.Data
                         }
                         float fx = 0;
                         float fy = 0;
-                        TryParseDataString.To(s1[1], ref fx, true);
-                        TryParseDataString.To(s1[2], ref fy, true);
+                        TryParseDataString.To(s1[1], out fx, true);
+                        TryParseDataString.To(s1[2], out fy, true);
                         Vector2 v2 = new Vector2(fx, fy);
                         int type = 0;
-                        TryParseDataString.To(s1[3], ref type);
+                        TryParseDataString.To(s1[3], out type);
                         int iParam1 = 0;
-                        TryParseDataString.To(s1[4], ref iParam1);
+                        TryParseDataString.To(s1[4], out iParam1);
                         // The integer in the type field is cast straight to the enum without a
                         // range check.
                         MapComponetConfig item = new MapComponetConfig((E_MapComponetType)type, v2, E_MapComponetPositionType.E_Mapped, strIconPath, iParam1);

@@ -220,7 +220,7 @@ namespace RENLABEX.Data
             {
                 _Obj = null;
                 int result = 0;
-                if (!TryParseDataString.To(_Val, ref result))
+                if (!TryParseDataString.To(_Val, out result))
                 {
                     return;
                 }
@@ -262,7 +262,7 @@ namespace RENLABEX.Data
             {
                 _Obj = null;
                 int result = 0;
-                if (!TryParseDataString.To(_Val, ref result))
+                if (!TryParseDataString.To(_Val, out result))
                 {
                     return;
                 }
@@ -299,7 +299,7 @@ namespace RENLABEX.Data
             {
                 _Obj = null;
                 int result = 0;
-                if (!TryParseDataString.To(_Val, ref result))
+                if (!TryParseDataString.To(_Val, out result))
                 {
                     return;
                 }
@@ -341,7 +341,7 @@ namespace RENLABEX.Data
             {
                 _Obj = null;
                 int result = 0;
-                if (!TryParseDataString.To(_Val, ref result))
+                if (!TryParseDataString.To(_Val, out result))
                 {
                     return;
                 }
@@ -382,7 +382,7 @@ namespace RENLABEX.Data
             {
                 _Obj = null;
                 int result = 0;
-                if (!TryParseDataString.To(_Val, ref result))
+                if (!TryParseDataString.To(_Val, out result))
                 {
                     return;
                 }
@@ -428,7 +428,7 @@ namespace RENLABEX.Data
             {
                 _Obj = null;
                 int result = 0;
-                if (!TryParseDataString.To(_Val, ref result))
+                if (!TryParseDataString.To(_Val, out result))
                 {
                     return;
                 }

@@ -665,7 +665,7 @@ namespace RENLABEX.Engine
         /// ready; otherwise they are queued. A new path adds an entry before loading, so a
         /// synchronous completion finds it in OnResourceLoaded.
         /// </summary>
-        public void LoadResource(string strPath,E_ResourcePersistType ePersistType, DelegateResourceLoaded onLoaded, PackageLoader.LoadResourceTask.OnLoadResourceProgress onLoadProgress = null, bool bAsync = false,E_LoadPRI pri = E_LoadPRI.Default, bool bIsFromResources = false)
+        public void LoadResource(string strPath,E_ResourcePersistType ePersistType, DelegateResourceLoaded onLoaded = null, PackageLoader.LoadResourceTask.OnLoadResourceProgress onLoadProgress = null, bool bAsync = false,E_LoadPRI pri = E_LoadPRI.Default, bool bIsFromResources = false)
         {
             ResourceInfo _resource = null;
 

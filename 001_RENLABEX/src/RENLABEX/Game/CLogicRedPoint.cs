@@ -167,7 +167,7 @@ namespace RENLABEX.Game
         /// <summary>
         /// 切换红点显示状态
         /// </summary>
-        public void ChangeRedPointState(RedPointFunctionType aType, bool bstate, bool bCheck = false)
+        public void ChangeRedPointState(RedPointFunctionType aType, bool bstate = true, bool bCheck = false)
         {
             if (!IsInitComplete)
                 return;

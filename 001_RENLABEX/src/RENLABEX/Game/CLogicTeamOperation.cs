@@ -418,7 +418,7 @@ namespace RENLABEX.Game
         }
 
         // 保存当前的目标
-        public void SavaTargetData(TeamMatchingData _TargetData, int _DiffInstanceId)
+        public void SavaTargetData(TeamMatchingData _TargetData, int _DiffInstanceId = 0)
         {
             TeamTargetLogic.TargetTemplateData = _TargetData;
             TeamTargetLogic.TargetInstanceId = _DiffInstanceId;

@@ -237,7 +237,7 @@ namespace RENLABEX.Game
         /// only the protected search survives. A null helper means the current one, so the previous
         /// one is cancelled.
         /// </summary>
-        public void SetFinPathProtected(bool p, FindPathHelper helper)
+        public void SetFinPathProtected(bool p, FindPathHelper helper = null)
         {
             if (helper == null)
             {

@@ -811,7 +811,7 @@ namespace RENLABEX.Game
             EventSkillFinish -= eventSkillFinish;
         }
 
-        public bool BreakUpSkillAndSeries(DelegateSkillFinish eventSkillFinish)
+        public bool BreakUpSkillAndSeries(DelegateSkillFinish eventSkillFinish = null)
         {
             if (eventSkillFinish == null)
             {

@@ -421,7 +421,7 @@ namespace RENLABEX.Game
         /// 提供给精灵二级状态的添加功能
         /// 主要是给其他机制提供状态进入和结束的处理逻辑
         /// </summary>
-        public void AddSecondaryStateCB(T_SpriteSecondaryStatus _State, SecondaryStateEvt _OnActive, SecondaryStateEvt _OnEnd)
+        public void AddSecondaryStateCB(T_SpriteSecondaryStatus _State, SecondaryStateEvt _OnActive, SecondaryStateEvt _OnEnd = null)
         {
             if (m_SecondaryStateEvts == null)
             {
@@ -454,7 +454,7 @@ namespace RENLABEX.Game
         /// <summary>
         /// 提供给精灵二级状态的删除功能
         /// </summary>
-        public void DelSecondaryStateCB(T_SpriteSecondaryStatus _State, SecondaryStateEvt _OnActive, SecondaryStateEvt _OnEnd)
+        public void DelSecondaryStateCB(T_SpriteSecondaryStatus _State, SecondaryStateEvt _OnActive, SecondaryStateEvt _OnEnd = null)
         {
             if (m_SecondaryStateEvts == null)
             {

@@ -2205,7 +2205,7 @@ namespace RENLABEX.Game
             {
                 if (m_ltSprite[i].ModelComponent != null)
                 {
-                    if (m_ltSprite[i].ModelComponent.ELoadAwatarState == E_DelayLoadState.E_Loading)
+                    if (m_ltSprite[i].ModelComponent.ELoadAwatarState == SpriteModelComponent.E_DelayLoadState.E_Loading)
                     {
                         // NElapsed is in milliseconds, so 1000 * 5 gives a 5-second limit. A load
                         // that takes longer is marked as timed out and does not count as in
@@ -2252,7 +2252,7 @@ namespace RENLABEX.Game
                         break;
                     if (m_ltSprite[i].ModelComponent != null)
                     {
-                        if (m_ltSprite[i].ModelComponent.ELoadAwatarState == E_DelayLoadState.E_Wait)
+                        if (m_ltSprite[i].ModelComponent.ELoadAwatarState == SpriteModelComponent.E_DelayLoadState.E_Wait)
                         {
                             CSprite.ESpriteType eType = m_ltSprite[i].SpriteType;
 

@@ -15,7 +15,7 @@ namespace RENLABEX.Game
         private CSprite m_aSprite = null;
 
         private float m_fDis = 20.0f;
-        public SpriteLODComponent(CActor aActor, DelegateLODChange onLODChange, float fDis) :
+        public SpriteLODComponent(CActor aActor, DelegateLODChange onLODChange, float fDis = 20.0f) :
             base(aActor)
         {
             m_aSprite = aActor as CSprite;

@@ -63,7 +63,7 @@ namespace RENLABEX.Game
         /// The model is created inside the constructor. With bSupportCacheAnimator false,
         /// m_aAnimator stays null, and every Animator* forwarder and OnModelFinish will then throw.
         /// </summary>
-        public SpriteModelComponent(CActor aActor, string strName, bool bResident, int nLayer, ResourceManager.E_ResourceTag eTag, ResourceManager.E_LoadPRI pri, bool bSupportCacheAnimator = true)
+        public SpriteModelComponent(CActor aActor, string strName, bool bResident, int nLayer, ResourceManager.E_ResourceTag eTag, ResourceManager.E_LoadPRI pri = ResourceManager.E_LoadPRI.Default, bool bSupportCacheAnimator = true)
             : base(aActor)
         {
             m_iModel = new CSpriteModel(aActor as CSprite);
