@@ -184,7 +184,7 @@ public class UiCheckInfoImageLogic : RENLABEX.Ui.UiFrameViewLogic
         m_bIsOpenWindow = true;
         // The cast assumes the parent is a UiMainFrameLogic; any other parent type gives null and
         // the call throws.
-        if (ParentLogic != null) ((ParentLogic as RENLABEX.Ui.UiMainFrameLogic).ChangeToFrame((int)E_UIForType.UI_Image));// 执行打开逻辑      
+        if (ParentLogic != null) (ParentLogic as RENLABEX.Ui.UiMainFrameLogic).ChangeToFrame((int)E_UIForType.UI_Image);// 执行打开逻辑      
     }
 
     public RENLABEX.Game.CMoudlePlay MoudlePlay

@@ -165,7 +165,7 @@ public class UiCheckInfoPropertyLogic : RENLABEX.Ui.UiFrameViewLogic
 
         m_bIsOpenWindow = true;
         // Same parent cast as the avatar window; a non-UiMainFrameLogic parent throws here.
-        if (ParentLogic != null) ((ParentLogic as RENLABEX.Ui.UiMainFrameLogic).ChangeToFrame((int)E_UIForType.UI_Attribute));// 执行打开逻辑
+        if (ParentLogic != null) (ParentLogic as RENLABEX.Ui.UiMainFrameLogic).ChangeToFrame((int)E_UIForType.UI_Attribute);// 执行打开逻辑
     }
 
     #endregion

@@ -19,7 +19,7 @@ public class ADataDictFunc<TSelf> where TSelf : AData<TSelf>, new()
         m_aDataHandler = aDataHandler;
     }
 
-    public IEnumerator<KeyValuePair<int, TSelf>> GetEnumerator()
+    public Dictionary<int, TSelf>.Enumerator GetEnumerator()
     {
         return m_aDataHandler.GetEnumerator();
     }

@@ -521,7 +521,7 @@ namespace LiteExtra
             return null;
         }
 
-        public IEnumerator<KeyValuePair<int, T>> GetEnumerator()
+        public Dictionary<int, T>.Enumerator GetEnumerator()
         {
             return m_dictData.GetEnumerator();
         }

@@ -993,7 +993,7 @@ namespace RENLABEX.Game
                 // The server's x/y pair is read as x/z and converted to client coordinates before
                 // the distance is measured.
                 UnityEngine.Vector3 isCenterPos = new UnityEngine.Vector3(msg.targetPos.x, 0, msg.targetPos.y);
-                RENLABEX.Map.MapConfig.Instance.ToClient(isCenterPos, out isCenterPos);
+                RENLABEX.Map.MapConfig.Instance.ToClient(isCenterPos, ref isCenterPos);
 
                 UnityEngine.Vector3 oSelfPos = pSprite.Position;
                 oSelfPos.y = 0;

@@ -455,7 +455,7 @@ namespace RENLABEX.Game
         {
             this.moudlePlay.OperateActivityLogic.EventClose -= new RENLABEX.Ui.BomberUiLogicBase.DelegateClose(this.StartCheckAwardTimer);
             this.bNeedCheck = true;
-            this.fCheckTimerTime = this.fConstTimerTime;
+            this.fCheckTimerTime = fConstTimerTime;
         }
 
         private void UpdateCheckAwardTimer(float fDeltaTime)
@@ -468,7 +468,7 @@ namespace RENLABEX.Game
                     // The countdown is reset before checking, so a check that adds a notice does
                     // not change the next interval. Checks repeat every fConstTimerTime while
                     // bNeedCheck stays true.
-                    this.fCheckTimerTime = this.fConstTimerTime;
+                    this.fCheckTimerTime = fConstTimerTime;
                     this.CheckAwardNoticeState();
                 }
             }
@@ -592,7 +592,7 @@ namespace RENLABEX.Game
                 TimeCallBack.StopAllSelf(this.zerobuytcobj);
                 // The entry is locked and the main UI is asked to refresh, so the zero-buy button
                 // goes away when the server reports no data.
-                CMainFuncinfo mainFuncinfo = this.moudlePlay.LogicUi.GetMainFuncinfo(this.ZeroBuyFunctionID);
+                CMainFuncinfo mainFuncinfo = this.moudlePlay.LogicUi.GetMainFuncinfo(ZeroBuyFunctionID);
                 if (mainFuncinfo != null)
                 {
                     mainFuncinfo.SetLock();

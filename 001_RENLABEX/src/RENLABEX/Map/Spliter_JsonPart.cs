@@ -135,7 +135,7 @@ namespace RENLABEX.Map
 
             public void Load()
             {
-                safe_area = LiteExtra.File.GZip.Read("/" + "Data/Map/" + id + ".sadata", writePath: false);
+                safe_area = LiteExtra.File.GZip.Read("/" + "Data/Map/" + id + ".sadata", false);
                 info = GetMeta(id);
             }
 
@@ -430,7 +430,7 @@ namespace RENLABEX.Map
 
             public void Load()
             {
-                blocks = LiteExtra.File.GZip.Read("/" + "Data/Map/" + id + ".bdata", writePath: false);
+                blocks = LiteExtra.File.GZip.Read("/" + "Data/Map/" + id + ".bdata", false);
                 info = GetMeta(id);
             }
 
@@ -557,7 +557,7 @@ namespace RENLABEX.Map
                 }
 
 
-                byte[] array = LiteExtra.File.GZip.Read("/" + "Data/Map/" + id + ".sdata", writePath: false);
+                byte[] array = LiteExtra.File.GZip.Read("/" + "Data/Map/" + id + ".sdata", false);
                 // The street payload must be a whole number of 4-byte uints. Otherwise an error is
                 // logged and street_data keeps its previous value.
                 if (array != null && array.Length % 4 == 0)
