@@ -2807,7 +2807,7 @@ namespace RENLABEX.Engine
             ClearOverrideController();
         }
 
-        public void ChangeAvatar(E_AvatarType eType, string strPath, string strPath2, string strPath3)
+        public void ChangeAvatar(E_AvatarType eType, string strPath, string strPath2 = null, string strPath3 = null)
         {
             ChangeAvatar(eType, strPath, strPath2, strPath3, 0.0f, new Vector4(-1, -1, -1, -1), 0.0f, new Vector4(-1, -1, -1, -1));
         }

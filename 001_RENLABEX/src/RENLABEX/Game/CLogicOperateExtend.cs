@@ -246,7 +246,7 @@ namespace RENLABEX.Game
                     // The result must therefore index the layout the player was looking at. A slot
                     // matches on id plus float value equality via GetEquals.
                     nGotIndex = m_PropWheelInfo.ltWheelProps.FindIndex(
-                        p => p.nID == msg.propertyKeyValue.propId && p.fValue.GetEquals(msg.propertyKeyValue.propValue));
+                        p => p.nID == msg.propertyKeyValue.propId && CTools.GetEquals(p.fValue, msg.propertyKeyValue.propValue));
 
                     if (nGotIndex >= 0)
                     {

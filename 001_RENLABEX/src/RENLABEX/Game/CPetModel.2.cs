@@ -98,7 +98,7 @@ namespace RENLABEX.Game
                 {
                     if (SpriteID == petList[i].SpriteID && petList[i].PetFormationInfo != null)
                     {
-                        List<KeyValuePair> infoDict = petList[i].PetFormationInfo.positionInfo;
+                        List<message.KeyValuePair> infoDict = petList[i].PetFormationInfo.positionInfo;
                         if (infoDict != null && infoDict.Count > 0)
                         {
                             for (int j = 0; j < infoDict.Count; j++)
