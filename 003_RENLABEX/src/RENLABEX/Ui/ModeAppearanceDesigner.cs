@@ -2087,7 +2087,7 @@ namespace RENLABEX.Ui
 
                 // The logic returns up to three path parts for the item and variant, and writes
                 // the body effect path through ref. Missing parts stay empty.
-                List<string> outlookPar = m_UILogic.GetOutlookPath(id, ref theBodyEffertPath, eShowType);
+                List<string> outlookPar = m_UILogic.GetOutlookPath(id, out theBodyEffertPath, eShowType);
                 if (outlookPar != null)
                 {
                     string strPar1 = string.Empty;

@@ -430,6 +430,19 @@ namespace RENLABEX.Ui
             }
         }
 
+        /// <summary>
+        /// Panels call CommonDesigner's visibility helpers without the class name.
+        /// </summary>
+        protected static void SetObjectVisable(GameObject pObj, bool bVisable)
+        {
+            CommonDesigner.SetObjectVisable(pObj, bVisable);
+        }
+
+        protected static void SetObjectVisable(Component pObj, bool bVisable)
+        {
+            CommonDesigner.SetObjectVisable(pObj, bVisable);
+        }
+
         public bool SetHonorIconByID(UISprite aUiSprite, int nHonorLevel, int nCareerID)
         {
             if (null == aUiSprite)

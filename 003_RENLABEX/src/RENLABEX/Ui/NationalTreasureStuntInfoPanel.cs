@@ -62,7 +62,7 @@ namespace RENLABEX.Ui
             NationalTreasureChartStuntData iStuntData = null;
             // An unknown stunt id returns early, leaving this item's labels and condition list as
             // they were.
-            if (!m_iLogic.MoudlePlay.NationalTreasureLogic.GetNationalTreasureChartStuntData(ref iStuntData, nStuntID))
+            if (!m_iLogic.MoudlePlay.NationalTreasureLogic.GetNationalTreasureChartStuntData(out iStuntData, nStuntID))
             {
                 return;
             }

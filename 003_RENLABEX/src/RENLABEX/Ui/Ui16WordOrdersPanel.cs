@@ -128,7 +128,7 @@ namespace RENLABEX.Ui
             bool isEnough = false;
             // The cost label and icon are shown only while auto-buy is selected; the amount is
             // still written either way.
-            Logic16Word.GetCostMoneyValue_Advance(data.iId, ref coinType, ref theNeedMoneyValue, ref isEnough);
+            Logic16Word.GetCostMoneyValue_Advance(data.iId, out coinType, out theNeedMoneyValue, out isEnough);
 
             if (theNeedMoney != null)
             {
@@ -216,7 +216,7 @@ namespace RENLABEX.Ui
             // positive grade on the star level overrides the current advance data.
             if (Logic16Word.Cur16WordFengshuiInfo.OpType != E16WordOPType.Advance)
             {
-                Logic16Word.GetCostMoneyValue(Logic16Word.Cur16WordFengshuiInfo.StarLevel, ref coinType, ref theNeedMoneyValue, ref isEnough);
+                Logic16Word.GetCostMoneyValue(Logic16Word.Cur16WordFengshuiInfo.StarLevel, out coinType, out theNeedMoneyValue, out isEnough);
             }
             else
             {
@@ -225,7 +225,7 @@ namespace RENLABEX.Ui
                 {
                     data =C16WordAdvanceData.Dict[Logic16Word.Cur16WordFengshuiInfo.StarLevelData.grade];
                 }
-                Logic16Word.GetCostMoneyValue_Advance(data.iId, ref coinType, ref theNeedMoneyValue, ref isEnough);
+                Logic16Word.GetCostMoneyValue_Advance(data.iId, out coinType, out theNeedMoneyValue, out isEnough);
             }
 
             if (theNeedMoney != null)

@@ -599,8 +599,8 @@ namespace RENLABEX.Ui {
                 bool bEnough = false;
                 if (this.Logic16Word.Cur16WordFengshuiInfo.OpType != E16WordOPType.Advance) {
                     this.Logic16Word.GetCostMoneyValue(this.Logic16Word.Cur16WordFengshuiInfo.StarLevel,
-                        ref eCoinType, ref nNeedValue,
-                        ref bEnough);
+                        out eCoinType, out nNeedValue,
+                        out bEnough);
                 }
                 else {
                     C16WordAdvanceData data = this.Logic16Word.Cur16WordFengshuiInfo.AdvanceData;
@@ -612,7 +612,7 @@ namespace RENLABEX.Ui {
                             .grade];
                     }
 
-                    this.Logic16Word.GetCostMoneyValue_Advance(data.iId, ref eCoinType, ref nNeedValue, ref bEnough);
+                    this.Logic16Word.GetCostMoneyValue_Advance(data.iId, out eCoinType, out nNeedValue, out bEnough);
                 }
 
                 UiMessageBoxLogic m_aMessageBoxLogic = new UiMessageBoxLogic();
@@ -769,8 +769,8 @@ namespace RENLABEX.Ui {
                         int nNeedValue = 0;
                         bool bEnough = false;
                         if (this.Logic16Word.Cur16WordFengshuiInfo.OpType != E16WordOPType.Advance) {
-                            this.Logic16Word.GetCostMoneyValue(curLevel, ref eCoinType, ref nNeedValue,
-                                ref bEnough);
+                            this.Logic16Word.GetCostMoneyValue(curLevel, out eCoinType, out nNeedValue,
+                                out bEnough);
                         }
                         else {
                             C16WordAdvanceData data = this.Logic16Word.Cur16WordFengshuiInfo.AdvanceData;
@@ -780,8 +780,8 @@ namespace RENLABEX.Ui {
                                         .StarLevelData.grade];
                             }
 
-                            this.Logic16Word.GetCostMoneyValue_Advance(data.iId, ref eCoinType, ref nNeedValue,
-                                ref bEnough);
+                            this.Logic16Word.GetCostMoneyValue_Advance(data.iId, out eCoinType, out nNeedValue,
+                                out bEnough);
                         }
 
                         switch (eCoinType) {

@@ -114,7 +114,7 @@ namespace RENLABEX.Ui
                     }
                 }
                 int _PeakLevel = 0;
-                CommonDesigner.SetObjectVisable(this.m_PeakLevelIcon.gameObject, CommonLogicDesigner.GetOtherPlayerLevel(applyJoinTeamInfo.nLevel, applyJoinTeamInfo.PeakLevel, out _PeakLevel));
+                CommonDesigner.SetObjectVisable(this.m_PeakLevelIcon.gameObject, CommonLogicDesigner.GetOtherPlayerLevel(applyJoinTeamInfo.nLevel, applyJoinTeamInfo.PeakLevel, ref _PeakLevel));
                 if(m_UILabelLevel!=null)
                 {
                     m_UILabelLevel.text = _PeakLevel + "";

@@ -5,7 +5,6 @@ using static LiteCommon.Package.PackageLoader;
 using RENLABEX.Data;
 using RENLABEX.Engine;
 using RENLABEX.Game;
-using TypeCode = LiteCommon.Package.PackageLoader.TypeCode;
 
 namespace RENLABEX.Ui
 {

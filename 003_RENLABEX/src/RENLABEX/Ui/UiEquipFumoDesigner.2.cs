@@ -574,7 +574,7 @@ namespace RENLABEX.Ui
             }
         }
 
-        void HandleFumoResult(RENLABEX.message.SEnchantResult2045 _msg)
+        void HandleFumoResult(message.SEnchantResult2045 _msg)
         {
             if (!_msg.result)
             {
@@ -610,7 +610,7 @@ namespace RENLABEX.Ui
             CmpPropLogic.Open();
         }
 
-        public void HandleConfirmFumoResult(RENLABEX.message.SAgreeEnchant2047 _msg)
+        public void HandleConfirmFumoResult(message.SAgreeEnchant2047 _msg)
         {
             if (!_msg.result)
             {
@@ -675,7 +675,7 @@ namespace RENLABEX.Ui
             }
         }
 
-        void HandleLastFumoCmpResult(RENLABEX.message.SIsConfirmedEnchant2061 _msg)
+        void HandleLastFumoCmpResult(message.SIsConfirmedEnchant2061 _msg)
         {
             // This reply is the point where the equipment list is built. It runs on every open and
             // reconnect, before any other handler can use allEquips.
@@ -741,7 +741,7 @@ namespace RENLABEX.Ui
             SetUI();
         }
 
-        void HandleUpdateFumoPropResult(RENLABEX.message.SAuthenticateEquipProMsg129 _msg)
+        void HandleUpdateFumoPropResult(message.SAuthenticateEquipProMsg129 _msg)
         {
             //更改装备属性
             CEquipItemInfo equipInfo = allEquips.Find(p =>

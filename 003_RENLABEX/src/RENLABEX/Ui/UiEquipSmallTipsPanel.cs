@@ -207,7 +207,7 @@ namespace RENLABEX.Ui
 
 				// The returned flag chooses which of the two level text templates is used.
 				// nDisplayLevel is the value placed into that template.
-				bool bIs4Position = CommonLogicDesigner.GetPlayerLevel(aItemData.level_limited, out nDisplayLevel);
+				bool bIs4Position = CommonLogicDesigner.GetPlayerLevel(aItemData.level_limited, ref nDisplayLevel);
 
 				if (bIs4Position == true)
 				{

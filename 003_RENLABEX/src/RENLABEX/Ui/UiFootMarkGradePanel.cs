@@ -197,7 +197,7 @@ namespace RENLABEX.Ui
             // The displayed cost always uses the grade-advance pricing for CurGrade + 1 from the
             // system info, not the nGrateId argument. UpdateAutoSellState instead picks between
             // level and grade pricing.
-            CGameMaster.Instance.MoudlePlay.LogicFootMark.GetCostMoneyValue_orders(CGameMaster.Instance.MoudlePlay.LogicFootMark.aFootMarkSystemInfo.CurGrade + 1, ref eCoinType, ref nCostMoney, ref bNotEnough);
+            CGameMaster.Instance.MoudlePlay.LogicFootMark.GetCostMoneyValue_orders(CGameMaster.Instance.MoudlePlay.LogicFootMark.aFootMarkSystemInfo.CurGrade + 1, out eCoinType, out nCostMoney, out bNotEnough);
             if (theNeedMoney != null)
             {
                 // The cost label and icon are visible only while auto-purchase is selected.
@@ -276,11 +276,11 @@ namespace RENLABEX.Ui
             // During a grade advance, it comes from the next grade.
             if (CGameMaster.Instance.MoudlePlay.LogicFootMark.aFootMarkSystemInfo.CurGradeType != EFootMarkUpgradeType.OrdersJinjie)
             {
-                CGameMaster.Instance.MoudlePlay.LogicFootMark.GetCostMoneyValue(CGameMaster.Instance.MoudlePlay.LogicFootMark.aFootMarkSystemInfo.CurLevel, ref eCoinType, ref nCostMoney, ref bNotEnough);
+                CGameMaster.Instance.MoudlePlay.LogicFootMark.GetCostMoneyValue(CGameMaster.Instance.MoudlePlay.LogicFootMark.aFootMarkSystemInfo.CurLevel, out eCoinType, out nCostMoney, out bNotEnough);
             }
             else
             {
-                CGameMaster.Instance.MoudlePlay.LogicFootMark.GetCostMoneyValue_orders(CGameMaster.Instance.MoudlePlay.LogicFootMark.aFootMarkSystemInfo.CurGrade + 1, ref eCoinType, ref nCostMoney, ref bNotEnough);
+                CGameMaster.Instance.MoudlePlay.LogicFootMark.GetCostMoneyValue_orders(CGameMaster.Instance.MoudlePlay.LogicFootMark.aFootMarkSystemInfo.CurGrade + 1, out eCoinType, out nCostMoney, out bNotEnough);
             }
             if (theNeedMoney != null)
             {

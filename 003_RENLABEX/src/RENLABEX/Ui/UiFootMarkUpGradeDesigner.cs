@@ -1335,7 +1335,7 @@ namespace RENLABEX.Ui
                              GetCostMoneyValue_orders(CGameMaster.Instance.
                                                       MoudlePlay.LogicFootMark.
                                                       aFootMarkSystemInfo.CurGrade + 1,
-                                                      ref eCoinType, ref nGoldNum, ref bEnough);
+                                                      out eCoinType, out nGoldNum, out bEnough);
 
 
                 if (m_uiToggleAutoSelected != null)
@@ -1514,7 +1514,7 @@ namespace RENLABEX.Ui
                         m_iUiLogic.MoudlePlay.LogicFootMark.
                                      GetCostMoneyValue(m_iUiLogic.MoudlePlay.LogicFootMark.
                                                        aFootMarkSystemInfo.CurLevel,
-                                                       ref eCoinType, ref nNeedValue, ref bEnough2);
+                                                       out eCoinType, out nNeedValue, out bEnough2);
                     }
                     else
                     {
@@ -1522,7 +1522,7 @@ namespace RENLABEX.Ui
                              GetCostMoneyValue_orders(CGameMaster.Instance.
                                                       MoudlePlay.LogicFootMark.
                                                       aFootMarkSystemInfo.CurGrade + 1,
-                                                      ref eCoinType, ref nNeedValue, ref bEnough2);
+                                                      out eCoinType, out nNeedValue, out bEnough2);
 
                     }
 
@@ -1732,7 +1732,7 @@ namespace RENLABEX.Ui
                         m_iUiLogic.MoudlePlay.LogicFootMark.
                                      GetCostMoneyValue(m_iUiLogic.MoudlePlay.LogicFootMark.
                                                        aFootMarkSystemInfo.CurLevel,
-                                                       ref eCoinType, ref nNeedValue, ref bEnough2);
+                                                       out eCoinType, out nNeedValue, out bEnough2);
                     }
                     else
                     {
@@ -1740,7 +1740,7 @@ namespace RENLABEX.Ui
                              GetCostMoneyValue_orders(CGameMaster.Instance.
                                                       MoudlePlay.LogicFootMark.
                                                       aFootMarkSystemInfo.CurGrade + 1,
-                                                      ref eCoinType, ref nNeedValue, ref bEnough2);
+                                                      out eCoinType, out nNeedValue, out bEnough2);
                     }
                     // Cached for OnGo, which the ask box calls back without arguments.
                     bItemEnough = bEnough2;
@@ -1907,7 +1907,7 @@ namespace RENLABEX.Ui
                     {
                         m_iUiLogic.MoudlePlay.LogicFootMark.
                                      GetCostMoneyValue(nCurLevel,
-                                                       ref eCoinType, ref nGoldNum, ref bEnough);
+                                                       out eCoinType, out nGoldNum, out bEnough);
                     }
                     else
                     {
@@ -1915,7 +1915,7 @@ namespace RENLABEX.Ui
                              GetCostMoneyValue_orders(CGameMaster.Instance.
                                                       MoudlePlay.LogicFootMark.
                                                       aFootMarkSystemInfo.CurGrade + 1, 
-                                                      ref eCoinType, ref nGoldNum, ref bEnough);
+                                                      out eCoinType, out nGoldNum, out bEnough);
 
                     }
 

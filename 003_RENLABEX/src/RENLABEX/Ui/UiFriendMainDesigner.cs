@@ -858,7 +858,7 @@ namespace RENLABEX.Ui
 
             // Returns the progress value within the level and fills the current level name, the
             // next level name and the next threshold. An empty next name means the top level.
-            nfriendLvCurValue = FriendShipData.GetTheFriendShipInfo(_friendValue, out strfriendLv, out strfriendLvNext, out nfriendLvNextValue);
+            nfriendLvCurValue = FriendShipData.GetTheFriendShipInfo(_friendValue, ref strfriendLv, ref strfriendLvNext, ref nfriendLvNextValue);
             SetUIlabel(rightInfo_FriendLevel_left, strfriendLv);
             if (!string.IsNullOrEmpty(strfriendLvNext))
             {

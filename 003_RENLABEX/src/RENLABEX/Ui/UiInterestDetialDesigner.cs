@@ -69,7 +69,7 @@ namespace RENLABEX.Ui
                 bool haveNext = false;
                 // Starting visibility of the browse buttons comes from the logic; after that the
                 // click handlers keep it up to date.
-                m_aUiLogic.HavePreAndNext(ref havePre, ref haveNext);
+                m_aUiLogic.HavePreAndNext(out havePre, out haveNext);
                 if (m_uiButtonPre != null)
                 {
                     AddClickEvent(m_uiButtonPre.gameObject, OnClickPre);

@@ -73,7 +73,7 @@ namespace RENLABEX.Ui
                 int nDemand = 0;
                 if (m_uiLabelUnLockCondition != null)
                 {
-                    m_uiLabelUnLockCondition.text = aMoudlePlay.RoleInfo.GetFirstDisConditionByInterestId(aInterestData.iId, ref nNow, ref nDemand);
+                    m_uiLabelUnLockCondition.text = aMoudlePlay.RoleInfo.GetFirstDisConditionByInterestId(aInterestData.iId, out nNow, out nDemand);
                 }
 
                 if (m_uiSpriteFillAmount)

@@ -134,11 +134,11 @@ namespace RENLABEX.Ui
                 // background.
                 if (m_aLanderBattlePointList.BIsPlayerRobot())
                 {
-                    bPeak = CommonLogicDesigner.MathchingRobotLevel(m_aLanderBattlePointList.nLevel, out nLv);
+                    bPeak = CommonLogicDesigner.MathchingRobotLevel(m_aLanderBattlePointList.nLevel, ref nLv);
                 }
                 else
                 {
-                    bPeak = CommonLogicDesigner.GetOtherPlayerLevel(m_aLanderBattlePointList.nLevel, m_aLanderBattlePointList.nPeakLevel, out nLv);
+                    bPeak = CommonLogicDesigner.GetOtherPlayerLevel(m_aLanderBattlePointList.nLevel, m_aLanderBattlePointList.nPeakLevel, ref nLv);
                 }
                 
                 m_Lv.text = nLv.ToString();

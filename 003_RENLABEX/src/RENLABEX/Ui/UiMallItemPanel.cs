@@ -369,7 +369,7 @@ namespace RENLABEX.Ui
             int nCanBuyNum = 0;
             E_ShopLimitType eLimitType = E_ShopLimitType.None;
 
-            m_aMallItemInfo.GetShopLimit(ref eLimitType, ref nCanBuyNum);
+            m_aMallItemInfo.GetShopLimit(out eLimitType, out nCanBuyNum);
 
             if (eLimitType == E_ShopLimitType.None)
             {

@@ -422,7 +422,7 @@ namespace RENLABEX.Ui
 						int blockId =0;
 						int level=0;
 						int lovelValue = 0;
-						m_iLogic.GetLockEquipInfo(curSelectEquipId,ref blockId,ref level,ref lovelValue);
+						m_iLogic.GetLockEquipInfo(curSelectEquipId,out blockId,out level,out lovelValue);
 						
 						MarryEquipBoxData data = null;
 						if(AData<MarryEquipBoxData>.Dict.TryGetValue(blockId, out data))

@@ -168,7 +168,7 @@ namespace RENLABEX.Ui
             bool isnt = false;
             // The cost is asked for the grade after the mount's stored nGrade, which is the cost
             // of the advance this screen offers.
-            CGameMaster.Instance.MoudlePlay.LogicMount.GetCostMoneyValue_orders(CGameMaster.Instance.MoudlePlay.LogicMount.aMountInfo.nGrade+1,ref cointype,ref num,ref isnt);
+            CGameMaster.Instance.MoudlePlay.LogicMount.GetCostMoneyValue_orders(CGameMaster.Instance.MoudlePlay.LogicMount.aMountInfo.nGrade+1,out cointype,out num,out isnt);
             if (theNeedMoney != null)
             {
                 // The cost label and icon are shown only while auto-buy is selected, and they
@@ -243,11 +243,11 @@ namespace RENLABEX.Ui
             // 1); any other mode costs by nStrengthenLevel.
             if (CGameMaster.Instance.MoudlePlay.LogicMount.aMountInfo.curType!= EMountUpgrateType.Inter)
             {
-                CGameMaster.Instance.MoudlePlay.LogicMount.GetCostMoneyValue(CGameMaster.Instance.MoudlePlay.LogicMount.aMountInfo.nStrengthenLevel, ref cointype, ref num, ref isnt);
+                CGameMaster.Instance.MoudlePlay.LogicMount.GetCostMoneyValue(CGameMaster.Instance.MoudlePlay.LogicMount.aMountInfo.nStrengthenLevel, out cointype, out num, out isnt);
             }
             else
             {
-                CGameMaster.Instance.MoudlePlay.LogicMount.GetCostMoneyValue_orders(CGameMaster.Instance.MoudlePlay.LogicMount.aMountInfo.nGrade + 1, ref cointype, ref num, ref isnt);
+                CGameMaster.Instance.MoudlePlay.LogicMount.GetCostMoneyValue_orders(CGameMaster.Instance.MoudlePlay.LogicMount.aMountInfo.nGrade + 1, out cointype, out num, out isnt);
             }
             if (theNeedMoney != null)
             {

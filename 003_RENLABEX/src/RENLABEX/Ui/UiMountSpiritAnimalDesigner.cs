@@ -967,11 +967,11 @@ namespace RENLABEX.Ui
                         bool bEnough = false;
                         if (m_uiMountSpiritAnimalLogic.MoudlePlay.LogicMount.aMountInfo.curUpSpiritType != EMountSpiritUpgrateType.Order)
                         {
-                            m_uiMountSpiritAnimalLogic.MoudlePlay.LogicMount.GetCostMoneyValue_Spirit(nLevelID, ref eCoinType, ref nNeedValue, ref bEnough);
+                            m_uiMountSpiritAnimalLogic.MoudlePlay.LogicMount.GetCostMoneyValue_Spirit(nLevelID, out eCoinType, out nNeedValue, out bEnough);
                         }
                         else
                         {
-                            m_uiMountSpiritAnimalLogic.MoudlePlay.LogicMount.GetCostMoneyValue_orders_Spirit(CGameMaster.Instance.MoudlePlay.LogicMount.aMountInfo.MountSpiritGradeId + 1, ref eCoinType, ref nNeedValue, ref bEnough);
+                            m_uiMountSpiritAnimalLogic.MoudlePlay.LogicMount.GetCostMoneyValue_orders_Spirit(CGameMaster.Instance.MoudlePlay.LogicMount.aMountInfo.MountSpiritGradeId + 1, out eCoinType, out nNeedValue, out bEnough);
                         }
                         switch (eCoinType)
                         {
@@ -1144,11 +1144,11 @@ namespace RENLABEX.Ui
                     // priced by the next grade id.
                     if (m_uiMountSpiritAnimalLogic.MoudlePlay.LogicMount.aMountInfo.curUpSpiritType != EMountSpiritUpgrateType.Order)
                     {
-                        m_uiMountSpiritAnimalLogic.MoudlePlay.LogicMount.GetCostMoneyValue_Spirit(m_uiMountSpiritAnimalLogic.MoudlePlay.LogicMount.aMountInfo.MountSpiritStatrID, ref eCoinType, ref nNeedValue, ref bEnough);
+                        m_uiMountSpiritAnimalLogic.MoudlePlay.LogicMount.GetCostMoneyValue_Spirit(m_uiMountSpiritAnimalLogic.MoudlePlay.LogicMount.aMountInfo.MountSpiritStatrID, out eCoinType, out nNeedValue, out bEnough);
                     }
                     else
                     {
-                        m_uiMountSpiritAnimalLogic.MoudlePlay.LogicMount.GetCostMoneyValue_orders_Spirit(CGameMaster.Instance.MoudlePlay.LogicMount.aMountInfo.MountSpiritGradeId + 1, ref eCoinType, ref nNeedValue, ref bEnough);
+                        m_uiMountSpiritAnimalLogic.MoudlePlay.LogicMount.GetCostMoneyValue_orders_Spirit(CGameMaster.Instance.MoudlePlay.LogicMount.aMountInfo.MountSpiritGradeId + 1, out eCoinType, out nNeedValue, out bEnough);
                     }
                     UiMessageBoxLogic m_aMessageBoxLogic = new UiMessageBoxLogic();
                     // Confirm action. When the currency is not enough, the exchange screen opens
@@ -1298,11 +1298,11 @@ namespace RENLABEX.Ui
                     bool bEnough = false;
                     if (m_uiMountSpiritAnimalLogic.MoudlePlay.LogicMount.aMountInfo.curUpSpiritType != EMountSpiritUpgrateType.Order)
                     {
-                        m_uiMountSpiritAnimalLogic.MoudlePlay.LogicMount.GetCostMoneyValue_Spirit(m_uiMountSpiritAnimalLogic.MoudlePlay.LogicMount.aMountInfo.MountSpiritStatrID, ref eCoinType, ref nNeedValue, ref bEnough);
+                        m_uiMountSpiritAnimalLogic.MoudlePlay.LogicMount.GetCostMoneyValue_Spirit(m_uiMountSpiritAnimalLogic.MoudlePlay.LogicMount.aMountInfo.MountSpiritStatrID, out eCoinType, out nNeedValue, out bEnough);
                     }
                     else
                     {
-                        m_uiMountSpiritAnimalLogic.MoudlePlay.LogicMount.GetCostMoneyValue_orders_Spirit(CGameMaster.Instance.MoudlePlay.LogicMount.aMountInfo.MountSpiritGradeId + 1, ref eCoinType, ref nNeedValue, ref bEnough);
+                        m_uiMountSpiritAnimalLogic.MoudlePlay.LogicMount.GetCostMoneyValue_orders_Spirit(CGameMaster.Instance.MoudlePlay.LogicMount.aMountInfo.MountSpiritGradeId + 1, out eCoinType, out nNeedValue, out bEnough);
                     }
                     UiMessageBoxLogic m_aMessageBoxLogic = new UiMessageBoxLogic();
                     UiMessageBoxLogic.DelegateBtnCallBack aCallBack = () =>
@@ -1442,11 +1442,11 @@ namespace RENLABEX.Ui
                     bool bEnough = false;
                     if (m_uiMountSpiritAnimalLogic.MoudlePlay.LogicMount.aMountInfo.curUpSpiritType != EMountSpiritUpgrateType.Order)
                     {
-                        m_uiMountSpiritAnimalLogic.MoudlePlay.LogicMount.GetCostMoneyValue_Spirit(m_uiMountSpiritAnimalLogic.MoudlePlay.LogicMount.aMountInfo.MountSpiritStatrID, ref eCoinType, ref nNeedValue, ref bEnough);
+                        m_uiMountSpiritAnimalLogic.MoudlePlay.LogicMount.GetCostMoneyValue_Spirit(m_uiMountSpiritAnimalLogic.MoudlePlay.LogicMount.aMountInfo.MountSpiritStatrID, out eCoinType, out nNeedValue, out bEnough);
                     }
                     else
                     {
-                        m_uiMountSpiritAnimalLogic.MoudlePlay.LogicMount.GetCostMoneyValue_orders_Spirit(CGameMaster.Instance.MoudlePlay.LogicMount.aMountInfo.MountSpiritGradeId + 1, ref eCoinType, ref nNeedValue, ref bEnough);
+                        m_uiMountSpiritAnimalLogic.MoudlePlay.LogicMount.GetCostMoneyValue_orders_Spirit(CGameMaster.Instance.MoudlePlay.LogicMount.aMountInfo.MountSpiritGradeId + 1, out eCoinType, out nNeedValue, out bEnough);
                     }
                     UiMessageBoxLogic m_aMessageBoxLogic = new UiMessageBoxLogic();
                     UiMessageBoxLogic.DelegateBtnCallBack aCallBack = () =>

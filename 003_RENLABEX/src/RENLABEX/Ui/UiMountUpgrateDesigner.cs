@@ -504,15 +504,15 @@ namespace RENLABEX.Ui
                 if (m_iUiLogic.MoudlePlay.LogicMount.aMountInfo.curType != EMountUpgrateType.eMountUpgrateType_Orders)
                 {
                     m_iUiLogic.MoudlePlay.LogicMount.GetCostMoneyValue(
-                        m_iUiLogic.MoudlePlay.LogicMount.aMountInfo.nStrengthenLevel, ref eCoinType, ref nNeedValue,
-                        ref bEnough);
+                        m_iUiLogic.MoudlePlay.LogicMount.aMountInfo.nStrengthenLevel, out eCoinType, out nNeedValue,
+                        out bEnough);
                 }
                 else
                 {
                     // Grade-up is priced for the next grade, the same as in GetCostMoney.
                     m_iUiLogic.MoudlePlay.LogicMount.GetCostMoneyValue_orders(
-                        CGameMaster.Instance.MoudlePlay.LogicMount.aMountInfo.nGrade + 1, ref eCoinType, ref nNeedValue,
-                        ref bEnough);
+                        CGameMaster.Instance.MoudlePlay.LogicMount.aMountInfo.nGrade + 1, out eCoinType, out nNeedValue,
+                        out bEnough);
                 }
 
                 UiMessageBoxLogic m_aMessageBoxLogic = new UiMessageBoxLogic();
@@ -669,14 +669,14 @@ namespace RENLABEX.Ui
                 if (m_iUiLogic.MoudlePlay.LogicMount.aMountInfo.curType != EMountUpgrateType.eMountUpgrateType_Orders)
                 {
                     m_iUiLogic.MoudlePlay.LogicMount.GetCostMoneyValue(
-                        m_iUiLogic.MoudlePlay.LogicMount.aMountInfo.nStrengthenLevel, ref eCoinType, ref nNeedValue,
-                        ref bEnough);
+                        m_iUiLogic.MoudlePlay.LogicMount.aMountInfo.nStrengthenLevel, out eCoinType, out nNeedValue,
+                        out bEnough);
                 }
                 else
                 {
                     m_iUiLogic.MoudlePlay.LogicMount.GetCostMoneyValue_orders(
-                        CGameMaster.Instance.MoudlePlay.LogicMount.aMountInfo.nGrade + 1, ref eCoinType, ref nNeedValue,
-                        ref bEnough);
+                        CGameMaster.Instance.MoudlePlay.LogicMount.aMountInfo.nGrade + 1, out eCoinType, out nNeedValue,
+                        out bEnough);
                 }
 
                 UiMessageBoxLogic m_aMessageBoxLogic = new UiMessageBoxLogic();
@@ -847,14 +847,14 @@ namespace RENLABEX.Ui
                         if (m_iUiLogic.MoudlePlay.LogicMount.aMountInfo.curType !=
                             EMountUpgrateType.eMountUpgrateType_Orders)
                         {
-                            m_iUiLogic.MoudlePlay.LogicMount.GetCostMoneyValue(nIndex, ref eCoinType, ref nNeedValue,
-                                ref bEnough);
+                            m_iUiLogic.MoudlePlay.LogicMount.GetCostMoneyValue(nIndex, out eCoinType, out nNeedValue,
+                                out bEnough);
                         }
                         else
                         {
                             m_iUiLogic.MoudlePlay.LogicMount.GetCostMoneyValue_orders(
-                                CGameMaster.Instance.MoudlePlay.LogicMount.aMountInfo.nGrade + 1, ref eCoinType,
-                                ref nNeedValue, ref bEnough);
+                                CGameMaster.Instance.MoudlePlay.LogicMount.aMountInfo.nGrade + 1, out eCoinType,
+                                out nNeedValue, out bEnough);
                         }
 
                         switch (eCoinType)

@@ -178,7 +178,7 @@ namespace RENLABEX.Ui
             for(int i=0;i< this.m_ltActivationStuntID.Count; ++i)
             {
                 NationalTreasureChartStuntData iTempData = null;
-                if(this.m_iLogic.MoudlePlay.NationalTreasureLogic.GetNationalTreasureChartStuntData(ref iTempData, this.m_ltActivationStuntID[i]))
+                if(this.m_iLogic.MoudlePlay.NationalTreasureLogic.GetNationalTreasureChartStuntData(out iTempData, this.m_ltActivationStuntID[i]))
                 {
                     // Names are joined with "、" in the shared builder; a skill whose data lookup
                     // fails is skipped, so a separator may end the text.

@@ -179,7 +179,7 @@ namespace RENLABEX.Ui
             for (int i = 0; i < m_ltStuntID.Count; i++)
             {
                 NationalTreasureChartStuntData l_iStuntData = null;
-                if (m_iLogic.MoudlePlay.NationalTreasureLogic.GetNationalTreasureChartStuntData(ref l_iStuntData, m_ltStuntID[i]))
+                if (m_iLogic.MoudlePlay.NationalTreasureLogic.GetNationalTreasureChartStuntData(out l_iStuntData, m_ltStuntID[i]))
                 {
                     StringBuilderEx.Instance.Append(l_iStuntData.strActivationEffectName);
                     if (i < m_ltStuntID.Count - 1)

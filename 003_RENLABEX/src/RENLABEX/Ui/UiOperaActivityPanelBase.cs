@@ -40,7 +40,7 @@ namespace RENLABEX.Ui
             UiLogic = iLogic;
             m_ActivityID = _TheIndex;
             SetRootActive(true);
-            List<CLogicOperateActivity.OperationActivityInfo> list =CGameMaster.Instance.MoudlePlay.LogicOperateActivity.GetInfoListByDataId(m_ActivityID,ref _type);
+            List<CLogicOperateActivity.OperationActivityInfo> list =CGameMaster.Instance.MoudlePlay.LogicOperateActivity.GetInfoListByDataId(m_ActivityID,out _type);
             if (list != null)
             {
                 theInfo = list.Find(p => p.ActivityDataID == _TheIndex);

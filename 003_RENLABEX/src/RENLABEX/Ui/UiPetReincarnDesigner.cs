@@ -207,7 +207,7 @@ namespace RENLABEX.Ui
         {
             bool bHasLeft = false;
             bool bHasRight = false;
-            m_iUiLogic.UpdateArrows(out bHasLeft, out bHasRight);
+            m_iUiLogic.UpdateArrows(ref bHasLeft, ref bHasRight);
 
             CommonDesigner.SetObjectVisable(m_uiBtnLeft, bHasLeft);
             CommonDesigner.SetObjectVisable(m_uiBtnRight, bHasRight);

@@ -148,8 +148,8 @@ namespace RENLABEX.Ui
             // The checks short-circuit in order (function open, then level, then peak level), so
             // later checks only run once the earlier ones pass. While any check fails, the dot is
             // left as it was; ShowFinished has already hidden it.
-            bool isLevelOpen = isOpen && m_aUiLogic.SwitchFunctionIsOpenForLevel(ref mainFunc);
-            bool isPeakLevelOpen = isLevelOpen && m_aUiLogic.SwitchFunctionIsOpenForPeakLevel(ref mainFunc);
+            bool isLevelOpen = isOpen && m_aUiLogic.SwitchFunctionIsOpenForLevel(out mainFunc);
+            bool isPeakLevelOpen = isLevelOpen && m_aUiLogic.SwitchFunctionIsOpenForPeakLevel(out mainFunc);
             if (isPeakLevelOpen)
             {
                 if (synthesisBtnRedPoint != null)
@@ -625,14 +625,14 @@ namespace RENLABEX.Ui
                 m_aUiLogic.MoudlePlay.ShowNotice(CTools.GetTextByStrID(90097499));
                 return;
             }
-            bool isLevelOpen = m_aUiLogic.SwitchFunctionIsOpenForLevel(ref mainFunc);
+            bool isLevelOpen = m_aUiLogic.SwitchFunctionIsOpenForLevel(out mainFunc);
             if (!isLevelOpen)
             {
                 RefreshToggleState();
                 m_aUiLogic.MoudlePlay.ShowNotice(CTools.GetTextByStrID(90091044,CTools.GetTextByStrID(90094664, mainFunc.MainFuncData.open_level)));
                 return;
             }
-            bool isPeakLevelOpen = m_aUiLogic.SwitchFunctionIsOpenForPeakLevel(ref mainFunc);
+            bool isPeakLevelOpen = m_aUiLogic.SwitchFunctionIsOpenForPeakLevel(out mainFunc);
             if (!isPeakLevelOpen)
             {
                 RefreshToggleState();

@@ -92,7 +92,7 @@ namespace RENLABEX.Ui
                 // GetRankString splits rewardInfo.Rank into the first and last rank of the tier,
                 // and the two are equal for a single place.
                 CGameMaster.Instance.MoudlePlay.LogicRankActivity.CUiRankActivityMainLogic.GetRankString(
-                    rewardInfo.Rank, ref startRank, ref endRank);
+                    rewardInfo.Rank, out startRank, out endRank);
                 //首先判断达标奖励
                 if (rewardInfo.RewardType == -1)
                 {

@@ -98,7 +98,7 @@ namespace RENLABEX.Ui
                     if (m_lstRoleAttrItem[i] != null)
                     {
                         m_lstRoleAttrItem[i].Release();
-                        m_aUiLogic.RemovePanel(m_lstRoleAttrItem[i].gameObject);
+                        UiLogic.RemovePanel(m_lstRoleAttrItem[i].gameObject);
                     }
                 }               
             }
@@ -242,7 +242,7 @@ namespace RENLABEX.Ui
                 return;
             }
 
-            ToolsForUI.ClearPanelList(ref m_lstRoleAttrItem, m_aUiLogic);
+            ToolsForUI.ClearPanelList(ref m_lstRoleAttrItem, UiLogic);
             // Starts from an empty list, so the loop's starting index is always 0. Row indices
             // follow the items actually added, which keeps backgrounds alternating across skipped
             // entries.
@@ -256,13 +256,13 @@ namespace RENLABEX.Ui
                             continue;
 
 
-                GameObject objUiPanel = m_aUiLogic.AddPanelWithPathAndLoacalData(m_RoleAttrPanelInfo.StrSkillItem, m_trsAttrGroup);
+                GameObject objUiPanel = UiLogic.AddPanelWithPathAndLoacalData(m_RoleAttrPanelInfo.StrSkillItem, m_trsAttrGroup);
                 
                 if (objUiPanel != null)
                 {
                     objUiPanel.transform.localPosition = Vector3.zero;
                     aRoleAttrItem = objUiPanel.GetComponent<UiRoleAttrItem>();
-                    aRoleAttrItem.UiLogic = m_aUiLogic;
+                    aRoleAttrItem.UiLogic = UiLogic;
                     aRoleAttrItem.gameObject.SetActive(true);
                     aRoleAttrItem.Init(m_lstRoleAttrItem.Count, m_RoleAttrPanelInfo, m_lstProperty[i], null);
                     m_lstRoleAttrItem.Add(aRoleAttrItem);
@@ -272,7 +272,7 @@ namespace RENLABEX.Ui
 
         private void CreateNormalItemList()
         {
-            if (m_aUiLogic == null || m_aAttrGroup == null || m_trsAttrGroup == null)
+            if (UiLogic == null || m_aAttrGroup == null || m_trsAttrGroup == null)
             {
                 return;
             }
@@ -281,7 +281,7 @@ namespace RENLABEX.Ui
             // the last with one property.
             int nCount = (int)((m_lstProperty.Count + 1) / 2.0f);
 
-            ToolsForUI.ClearPanelList(ref m_lstRoleAttrItem, m_aUiLogic);
+            ToolsForUI.ClearPanelList(ref m_lstRoleAttrItem, UiLogic);
             m_lstRoleAttrItem = new List<UiRoleAttrItem>(nCount);
 
             // The list was just cleared, so this always creates exactly nCount fresh rows and the
@@ -290,9 +290,9 @@ namespace RENLABEX.Ui
             {
                 // A prefab that fails to load or has no UiRoleAttrItem makes this line throw,
                 // unlike the null check used in the skill path.
-                aRoleAttrItem = m_aUiLogic.AddPanelWithPathAndLoacalData(m_RoleAttrPanelInfo.StrAttrItem, m_trsAttrGroup).GetComponent<UiRoleAttrItem>();
+                aRoleAttrItem = UiLogic.AddPanelWithPathAndLoacalData(m_RoleAttrPanelInfo.StrAttrItem, m_trsAttrGroup).GetComponent<UiRoleAttrItem>();
                 aRoleAttrItem.transform.localPosition = Vector3.zero;
-                aRoleAttrItem.UiLogic = m_aUiLogic;
+                aRoleAttrItem.UiLogic = UiLogic;
                 m_lstRoleAttrItem.Add(aRoleAttrItem);
             }
 
@@ -304,7 +304,7 @@ namespace RENLABEX.Ui
                     if (m_lstRoleAttrItem[i] != null)
                     {
                         m_lstRoleAttrItem[i].gameObject.SetActive(true);
-                        m_lstRoleAttrItem[i].UiLogic = m_aUiLogic;
+                        m_lstRoleAttrItem[i].UiLogic = UiLogic;
 
                         if (i * 2 + 1 < m_lstProperty.Count)
                         {
@@ -334,7 +334,7 @@ namespace RENLABEX.Ui
         /// </summary>
         public void SetRoleTitleProp(EEquipItemPropType type, List<CTitlePropInfo> ltTitleProp)
         {
-            if (m_aUiLogic != null)
+            if (UiLogic != null)
             {                
 
                 if (m_aAttrGroupName != null)
@@ -358,13 +358,13 @@ namespace RENLABEX.Ui
                 {
                     for (int i = 0; i < ltTitleProp.Count; i++)
                     {
-                       GameObject obj = m_aUiLogic.AddPanelWithPathAndLoacalData("Assets/Source_UI/UISource/Source_Prefab/package_ui_DesignationWindow/DesignationPropertyWindow_Model2.prefab", m_aAttrGroup.transform);
+                       GameObject obj = UiLogic.AddPanelWithPathAndLoacalData("Assets/Source_UI/UISource/Source_Prefab/package_ui_DesignationWindow/DesignationPropertyWindow_Model2.prefab", m_aAttrGroup.transform);
                        if (obj != null)
                        {
                            itemProp = obj.GetComponent<UiEquipmentPropItemPanel>();
                            if (itemProp != null)
                            {
-                               itemProp.UiLogic = m_aUiLogic;
+                               itemProp.UiLogic = UiLogic;
                                itemProp.Init();
                                PropertyData aPropertyData = null;
                                PropertyData.Dict.TryGetValue(ltTitleProp[i].nPropId, out aPropertyData);
@@ -395,9 +395,9 @@ namespace RENLABEX.Ui
 
         private void RemoveEquipInfo()
         {
-            if (m_ltEquipmentProp != null && m_aUiLogic != null)
+            if (m_ltEquipmentProp != null && UiLogic != null)
             {
-                ToolsForUI.ClearPanelList(ref m_ltEquipmentProp, m_aUiLogic);
+                ToolsForUI.ClearPanelList(ref m_ltEquipmentProp, UiLogic);
             }
         }
     }

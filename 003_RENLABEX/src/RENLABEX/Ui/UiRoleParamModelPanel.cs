@@ -272,7 +272,7 @@ namespace RENLABEX.Ui
                 int nOtherPlayerLevel = 0;
                 // Decides from both levels whether the player counts as a peak player and which
                 // level number is shown; this is separate from the bar choice above.
-                bool bIsPeakPlayer = CommonLogicDesigner.GetOtherPlayerLevel(aMoudlePlay.RoleInfo.RoleLevel, aMoudlePlay.RoleInfo.RolePeakLevel, out nOtherPlayerLevel);
+                bool bIsPeakPlayer = CommonLogicDesigner.GetOtherPlayerLevel(aMoudlePlay.RoleInfo.RoleLevel, aMoudlePlay.RoleInfo.RolePeakLevel, ref nOtherPlayerLevel);
                 
                 // 等级
                 if (m_objPeakLevelTxt != null)

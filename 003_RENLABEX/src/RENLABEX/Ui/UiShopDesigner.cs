@@ -182,7 +182,7 @@ namespace RENLABEX.Ui
 				String strLimit = String.Empty;
 				int nLimit = 0;
 				E_ShopLimitType eBuyLimit = E_ShopLimitType.None;
-				aShopItemInfo.GetShopLimit(ref eBuyLimit, ref nLimit);
+				aShopItemInfo.GetShopLimit(out eBuyLimit, out nLimit);
 				if (eBuyLimit == E_ShopLimitType.None)
 				{
                     strLimit = CTools.GetTextByStrID(90090286);
@@ -294,7 +294,7 @@ namespace RENLABEX.Ui
 				{
 					// The limit is read again because the value setter needs the same type and
 					// count that chose the stock label text.
-					aShopItemInfo.GetShopLimit(ref eBuyLimit, ref nLimit);
+					aShopItemInfo.GetShopLimit(out eBuyLimit, out nLimit);
 
 					int nMin = 1;
 					// Without a purchase limit the quantity is capped only by this number and by
@@ -410,7 +410,7 @@ namespace RENLABEX.Ui
 
 				int nLimit = 0;
 				E_ShopLimitType eShopLimit = E_ShopLimitType.None;
-				m_aShopItemInfo.GetShopLimit(ref eShopLimit, ref nLimit);//可购买的数量
+				m_aShopItemInfo.GetShopLimit(out eShopLimit, out nLimit);//可购买的数量
 				// A stock of -1 means unlimited, so the item's own num_limited is the starting
 				// maximum; the limit read above is replaced either way.
 				if (m_aShopItemInfo.nTotalNumber == -1) //数量限制

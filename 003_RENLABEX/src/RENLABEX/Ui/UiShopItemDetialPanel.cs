@@ -295,7 +295,7 @@ namespace RENLABEX.Ui
 			string strLimitString = string.Empty;
 			int nLeftCount = 0;
 			RENLABEX.Data.E_ShopLimitType eBuyLimit = 0;
-			aShopItemInfo.GetShopLimit(ref eBuyLimit, ref nLeftCount);
+			aShopItemInfo.GetShopLimit(out eBuyLimit, out nLeftCount);
 			if(eBuyLimit == RENLABEX.Data.E_ShopLimitType.None)
 			{
 				strLimitString = CTools.GetTextByStrID(90090286);
@@ -393,7 +393,7 @@ namespace RENLABEX.Ui
 			}
 			if (m_aValueSetter != null)
 			{
-				aShopItemInfo.GetShopLimit(ref eBuyLimit, ref nLeftCount);
+				aShopItemInfo.GetShopLimit(out eBuyLimit, out nLeftCount);
 				int nMin = 1;
 				int nMax = 999999;
 				// A limit type of 0 means no buy limit, which leaves the range at 1 to 999999.
@@ -559,7 +559,7 @@ namespace RENLABEX.Ui
 			int nMaxCount = 0;
 
 			// 从DATA中，提取 最大值
-			m_aShopItemInfo.GetShopLimit(ref eDataType, ref nMaxCount);
+			m_aShopItemInfo.GetShopLimit(out eDataType, out nMaxCount);
 			// 如果有商店限制 取得的Value是限制次数
 			if (m_aShopItemInfo.nTotalNumber == -1)
 			{

@@ -282,7 +282,7 @@ namespace RENLABEX.Ui
             string strLimitTypeString = string.Empty;
             // GetShopLimit fills both outputs. A negative count hides the number, while zero is
             // still shown, so "0" means none left.
-            aShopItemInfo.GetShopLimit(ref eShopLimitType, ref nLimitNum);
+            aShopItemInfo.GetShopLimit(out eShopLimitType, out nLimitNum);
             switch (eShopLimitType)
             {
                 case E_ShopLimitType.None:
@@ -489,7 +489,7 @@ namespace RENLABEX.Ui
 
             E_ShopLimitType eShopLimitType = E_ShopLimitType.None;
             
-            aMallItemInfo.GetShopLimit(ref eShopLimitType, ref nLimitNum);
+            aMallItemInfo.GetShopLimit(out eShopLimitType, out nLimitNum);
 
             if (eShopLimitType == E_ShopLimitType.None)
             {

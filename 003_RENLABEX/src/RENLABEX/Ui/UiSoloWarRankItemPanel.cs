@@ -211,7 +211,7 @@ namespace RENLABEX.Ui
                 int nShowLevel = 0;
                 // Returns whether the peak level should be shown instead. nShowLevel receives the
                 // level to display, and the peak marker follows that result.
-                bool bIsPeakLevel = CommonLogicDesigner.GetOtherPlayerLevel(nInfo.nLevel, nInfo.nPeakLevel, out nShowLevel);
+                bool bIsPeakLevel = CommonLogicDesigner.GetOtherPlayerLevel(nInfo.nLevel, nInfo.nPeakLevel, ref nShowLevel);
                 m_RoleLv.text = nShowLevel.ToString();
                 CommonDesigner.SetObjectVisable(m_uiPeakLevelSwitch, bIsPeakLevel);
             }

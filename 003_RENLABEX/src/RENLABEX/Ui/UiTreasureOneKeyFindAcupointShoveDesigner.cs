@@ -106,9 +106,9 @@ namespace RENLABEX.Ui
         public override void Init()
         {
             base.Init();
-            if (m_UiLogic != null)
+            if (UiLogic != null)
             {
-                m_iLogic = m_UiLogic as UiTreasurOneKeyFindAcupointShovelLogic;
+                m_iLogic = UiLogic as UiTreasurOneKeyFindAcupointShovelLogic;
             }
             m_MapHelper = new MapHelper(m_iLogic.MoudlePlay);
 
@@ -215,7 +215,7 @@ namespace RENLABEX.Ui
             }
             else
             {
-                obj = m_UiLogic.AddPanelWithPathAndLoacalData("Assets/Source_UI/UISource/Source_Prefab/package_ui_DianxueMapWindow/DianxueOneKeyWindow_OneKeyModel.prefab", RewardListControl.transform);
+                obj = UiLogic.AddPanelWithPathAndLoacalData("Assets/Source_UI/UISource/Source_Prefab/package_ui_DianxueMapWindow/DianxueOneKeyWindow_OneKeyModel.prefab", RewardListControl.transform);
             }
 
             if (obj == null)
@@ -227,7 +227,7 @@ namespace RENLABEX.Ui
             {
                 // A loaded object without the reward component is removed here so it is not left
                 // in the list unmanaged.
-                m_UiLogic.RemovePanel(obj);
+                UiLogic.RemovePanel(obj);
                 return null;
             }
 
@@ -275,7 +275,7 @@ namespace RENLABEX.Ui
             {
                 comp.Release();
             }
-            m_UiLogic.RemovePanel(aObj);
+            UiLogic.RemovePanel(aObj);
         }
 
         //设置发掘结果
@@ -354,7 +354,7 @@ namespace RENLABEX.Ui
             int nCurrencyCount = m_iLogic.GetCurrencyConsume();
             if (m_iSmallItemPanelCurrency != null)
             {
-                m_iSmallItemPanelCurrency.UiLogic = m_UiLogic;
+                m_iSmallItemPanelCurrency.UiLogic = UiLogic;
                 m_iSmallItemPanelCurrency.Init();
                 m_iSmallItemPanelCurrency.AddClickEvent(m_iLogic.MoudlePlay, m_iLogic, null, true, 
                     BomberUiLogicBase.E_UIWindow_Level.UIWindow_Level_4);
@@ -376,7 +376,7 @@ namespace RENLABEX.Ui
             int nCount = m_iLogic.GetPhysicalConsume();
             if (m_iSmallItemPanelPhysical != null)
             {
-                m_iSmallItemPanelPhysical.UiLogic = m_UiLogic;
+                m_iSmallItemPanelPhysical.UiLogic = UiLogic;
                 m_iSmallItemPanelPhysical.Init();
                 m_iSmallItemPanelPhysical.AddClickEvent(m_iLogic.MoudlePlay, m_iLogic, null, true, 
                     BomberUiLogicBase.E_UIWindow_Level.UIWindow_Level_4);
@@ -397,7 +397,7 @@ namespace RENLABEX.Ui
         //关闭界面
         void OnClickClose(GameObject go)
         {
-            m_UiLogic.Close();
+            UiLogic.Close();
         }
 
         void OnClickHelp(GameObject go)
@@ -437,8 +437,8 @@ namespace RENLABEX.Ui
         /// </summary>
         public override void Release()
         {
-            RewardListControl.Release(m_UiLogic);
-            ToolsForUI.ClearPanelList(ref m_ltUiTreasureMapItemPanel, m_UiLogic);
+            RewardListControl.Release(UiLogic);
+            ToolsForUI.ClearPanelList(ref m_ltUiTreasureMapItemPanel, UiLogic);
             ToolsForUI.ClearPanelList(ref m_ltFindAcupointCompassList, m_iLogic);
             m_iLogic.MoudlePlay.ItemLogic.EventUpdateMaterial -= OnUpdateMaterial;
             m_iLogic.MoudlePlay.EventCoinNumChanged -= RefreshCoinChanged;

@@ -168,7 +168,7 @@ namespace RENLABEX.Ui
             if (m_aUiLogic.GetActivityInfo() != null)
             {
                 //设置活动时间
-                m_aUiLogic.GetActivityInfo().GetLadderTime(out time);
+                m_aUiLogic.GetActivityInfo().GetLadderTime(ref time);
                 SetLabelText(this.m_uiTimeLabel, CTools.GetTextByStrID(90161477, CTools.GetTime00_00byStr(time)));
             }
         }

@@ -191,7 +191,7 @@ namespace RENLABEX.Ui
                 }
                 int showtype = 0;
                 int albumtype = 0;
-                int showresourceid = _data.GetShowResourceIDByCareerSex(_careerid,_sex,out albumtype, out showtype);
+                int showresourceid = _data.GetShowResourceIDByCareerSex(_careerid,_sex,ref albumtype, ref showtype);
                 // Album type 6 shows a rotatable model on the hook for its show type; type 5 shows
                 // a downloaded picture instead. Other album types leave both as they were.
                 if (albumtype == 6)
