@@ -945,7 +945,7 @@ namespace RENLABEX.Engine
             return strCareer;
         }
 
-        public void Create(string strName, string strPath, bool bResident, int nLayer)
+        public void Create(string strName, string strPath, bool bResident = false, int nLayer = 0)
         {
             Create(strName, bResident, nLayer);
             ChangeAvatar(E_AvatarType.E_AvatarType_Body, strPath, "", "");
@@ -3637,7 +3637,7 @@ namespace RENLABEX.Engine
         /// <param name="nTag"></param>
         /// <param name="v3Angle"></param>
         /// <param name="bUnNeedLoadRes"></param>
-        public void AddArtEffect(string strEffectPath, int nTag, Vector3 v3Angle = default(Vector3),bool bUnNeedLoadRes =false)
+        public void AddArtEffect(string strEffectPath, int nTag = 0, Vector3 v3Angle = default(Vector3),bool bUnNeedLoadRes =false)
         {
             // Effects wait until a body is present or known to be unneeded.
             if (!HaveBody)

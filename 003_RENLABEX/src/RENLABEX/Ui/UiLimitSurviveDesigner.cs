@@ -35,19 +35,19 @@ namespace RENLABEX.Ui
                 switch (m_iUiLogic.m_eTaskWaitShowType)
                 {
                     case E_TaskWaitShowType.Type_0:
-                        m_uiLabelName.text = CTools.GetTextByStrID(StringIdCommonData.id_90098551);
+                        m_uiLabelName.text = CTools.GetTextByStrID((int)StringIdCommonData.id_90098551);
                         break;
                     case E_TaskWaitShowType.Type_1:
-                        m_uiLabelName.text = CTools.GetTextByStrID(StringIdCommonData.id_90098551);
+                        m_uiLabelName.text = CTools.GetTextByStrID((int)StringIdCommonData.id_90098551);
                         break;
                     case E_TaskWaitShowType.Type_2:
-                        m_uiLabelName.text = CTools.GetTextByStrID(StringIdCommonData.id_90098552);
+                        m_uiLabelName.text = CTools.GetTextByStrID((int)StringIdCommonData.id_90098552);
                         break;
                     case E_TaskWaitShowType.Type_3:
-                        m_uiLabelName.text = CTools.GetTextByStrID(StringIdCommonData.id_90098553);
+                        m_uiLabelName.text = CTools.GetTextByStrID((int)StringIdCommonData.id_90098553);
                         break;
                     default:
-                        m_uiLabelName.text = CTools.GetTextByStrID(StringIdCommonData.id_90098551);
+                        m_uiLabelName.text = CTools.GetTextByStrID((int)StringIdCommonData.id_90098551);
                         break;
                 }
             }

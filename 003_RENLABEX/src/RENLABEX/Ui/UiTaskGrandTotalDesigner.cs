@@ -92,7 +92,7 @@ namespace RENLABEX.Ui
             if (m_uiLabelFinishCount != null)
             {
                 // 设置相对初始化任务结束数量
-                m_uiLabelFinishCount.text = CTools.GetTextByStrID(StringIdCommonData.id_90097974, m_iUiLogic.nProgressStep - m_iUiLogic.nInitTaskFinishCount);
+                m_uiLabelFinishCount.text = CTools.GetTextByStrID((int)StringIdCommonData.id_90097974, m_iUiLogic.nProgressStep - m_iUiLogic.nInitTaskFinishCount);
             }
 
             if (m_iUiLogic.aTaskData != null && m_iUiLogic.aTaskData.propData != null)
@@ -112,7 +112,7 @@ namespace RENLABEX.Ui
                     if (nProgressStep >= nMaxTimes)
                     {
                         ToolsForUI.AddClickEvent(m_uiBtnSure.gameObject, OnClickSure);
-                        m_uiLabelBtn.text = CTools.GetTextByStrID(StringIdCommonData.id_90090046);
+                        m_uiLabelBtn.text = CTools.GetTextByStrID((int)StringIdCommonData.id_90090046);
                         SetIcon(m_uiBtnBg, 91203067);
                     }
                     // 还没完成
@@ -127,20 +127,20 @@ namespace RENLABEX.Ui
                             if (bTeamLeader == true)
                             {
                                 ToolsForUI.AddClickEvent(m_uiBtnSure.gameObject, OnClickGo);
-                                m_uiLabelBtn.text = CTools.GetTextByStrID(StringIdCommonData.id_90094781);
+                                m_uiLabelBtn.text = CTools.GetTextByStrID((int)StringIdCommonData.id_90094781);
                                 SetIcon(m_uiBtnBg, 91203068);
                             }
                             else
                             {
                                 ToolsForUI.AddClickEvent(m_uiBtnSure.gameObject, OnClickSure);
-                                m_uiLabelBtn.text = CTools.GetTextByStrID(StringIdCommonData.id_90090046);
+                                m_uiLabelBtn.text = CTools.GetTextByStrID((int)StringIdCommonData.id_90090046);
                                 SetIcon(m_uiBtnBg, 91203067);
                             }
                         }
                         else
                         {
                             ToolsForUI.AddClickEvent(m_uiBtnSure.gameObject, OnClickGo);
-                            m_uiLabelBtn.text = CTools.GetTextByStrID(StringIdCommonData.id_90094781);
+                            m_uiLabelBtn.text = CTools.GetTextByStrID((int)StringIdCommonData.id_90094781);
                             SetIcon(m_uiBtnBg, 91203068);
                         }
                     }
@@ -153,12 +153,12 @@ namespace RENLABEX.Ui
                     {
                         // A类大总账
                         case E_SpecialTaskType.GrandTotalTaskA:
-                            strFinishedCount = CTools.GetTextByStrID(StringIdCommonData.id_90097975, m_iUiLogic.nProgressStep, nMaxTimes);
+                            strFinishedCount = CTools.GetTextByStrID((int)StringIdCommonData.id_90097975, m_iUiLogic.nProgressStep, nMaxTimes);
                             break;
 
                         // B类大总账
                         case E_SpecialTaskType.GrandTotalTaskB:
-                            strFinishedCount = CTools.GetTextByStrID(StringIdCommonData.id_90161231, m_iUiLogic.nProgressStep, nMaxTimes);
+                            strFinishedCount = CTools.GetTextByStrID((int)StringIdCommonData.id_90161231, m_iUiLogic.nProgressStep, nMaxTimes);
                             break;
                     }
                     m_uiLabelFinshedCount.text = strFinishedCount;

@@ -24,7 +24,7 @@ namespace RENLABEX.Ui
             if (eTaskStatus == E_TaskStatus.Finished)
             {
                 sb.Append("[c][50ff47]");
-                sb.Append(CTools.GetTextByStrID(StringIdCommonData.id_90090476));
+                sb.Append(CTools.GetTextByStrID((int)StringIdCommonData.id_90090476));
                 sb.Append("[-][/c]");
             }
             return sb.ToString();
