@@ -124,9 +124,9 @@ namespace RENLABEX.Ui
 
             ATPackage.Instance.RegistResponseCallback<SCheckTeamInfoMsg55>((int)ProtocolId.Server.SCheckTeamInfoMsg55, HandleCheckTeamResult);
 
-            Singleton<MessageDispatcher>.Instance.RegisterMsgCallback((Int32)TagClientMessageDisGramType.TYPE_UPDATE_DART_CAR_PAGE, OnDartCarPageInfoUpdate);
-            Singleton<MessageDispatcher>.Instance.RegisterMsgCallback((Int32)TagClientMessageDisGramType.TYPE_START_DART_CAR, UpdateDoingEscortState);
-            Singleton<MessageDispatcher>.Instance.RegisterMsgCallback((Int32)TagClientMessageDisGramType.TYPE_ENROL_EVENT_SUCCESS, UpdateDoingEscortState);
+            Singleton<MessageDispatcher>.Instance.RegisterMsgCallback((Int32)E_DISPATCHMSG.Function_Union_Escort_CurDartCarServiceInfoUpdate, OnDartCarPageInfoUpdate);
+            Singleton<MessageDispatcher>.Instance.RegisterMsgCallback((Int32)E_DISPATCHMSG.Function_Union_Escort_Start, UpdateDoingEscortState);
+            Singleton<MessageDispatcher>.Instance.RegisterMsgCallback((Int32)E_DISPATCHMSG.Function_Union_Escort_UpdateState, UpdateDoingEscortState);
 
             // The list request goes out after the 1447 callback is registered, so a fast reply is
             // not lost.
@@ -310,9 +310,9 @@ namespace RENLABEX.Ui
             ATPackage.Instance.UnregistResponseCallBack<SCheckTeamInfoMsg55>((int)ProtocolId.Server.SCheckTeamInfoMsg55, HandleCheckTeamResult);
 
 
-            Singleton<MessageDispatcher>.Instance.UnRegisterMsgCallback((Int32)TagClientMessageDisGramType.TYPE_UPDATE_DART_CAR_PAGE, OnDartCarPageInfoUpdate);
-            Singleton<MessageDispatcher>.Instance.UnRegisterMsgCallback((Int32)TagClientMessageDisGramType.TYPE_START_DART_CAR, UpdateDoingEscortState);
-            Singleton<MessageDispatcher>.Instance.UnRegisterMsgCallback((Int32)TagClientMessageDisGramType.TYPE_ENROL_EVENT_SUCCESS, UpdateDoingEscortState);
+            Singleton<MessageDispatcher>.Instance.UnRegisterMsgCallback((Int32)E_DISPATCHMSG.Function_Union_Escort_CurDartCarServiceInfoUpdate, OnDartCarPageInfoUpdate);
+            Singleton<MessageDispatcher>.Instance.UnRegisterMsgCallback((Int32)E_DISPATCHMSG.Function_Union_Escort_Start, UpdateDoingEscortState);
+            Singleton<MessageDispatcher>.Instance.UnRegisterMsgCallback((Int32)E_DISPATCHMSG.Function_Union_Escort_UpdateState, UpdateDoingEscortState);
             
             base.Close();
         }

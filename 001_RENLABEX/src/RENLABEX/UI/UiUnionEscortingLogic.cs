@@ -61,8 +61,8 @@ namespace RENLABEX.Ui
             AddNeedResources(const_strDesignerPanel, TUiResourceType.EUi);
             // Both escort start and ownership notices refresh the car state through the same
             // handler; Close removes them.
-            Singleton<MessageDispatcher>.Instance.RegisterMsgCallback((int)E_Msg.StartEscortMsg, UpdateDoingEscortState);
-            Singleton<MessageDispatcher>.Instance.RegisterMsgCallback((int)E_Msg.EscortBelongNoticeMsg, UpdateDoingEscortState);
+            Singleton<MessageDispatcher>.Instance.RegisterMsgCallback((int)E_DISPATCHMSG.Function_Union_Escort_Start, UpdateDoingEscortState);
+            Singleton<MessageDispatcher>.Instance.RegisterMsgCallback((int)E_DISPATCHMSG.Function_Union_Escort_UpdateState, UpdateDoingEscortState);
 
             base.Open();
         }
@@ -168,8 +168,8 @@ namespace RENLABEX.Ui
         {
             // These must match the registrations in Open, or the dispatcher keeps calling this
             // logic after the window closes.
-            Singleton<MessageDispatcher>.Instance.UnRegisterMsgCallback((int)E_Msg.StartEscortMsg, UpdateDoingEscortState);
-            Singleton<MessageDispatcher>.Instance.UnRegisterMsgCallback((int)E_Msg.EscortBelongNoticeMsg, UpdateDoingEscortState);
+            Singleton<MessageDispatcher>.Instance.UnRegisterMsgCallback((int)E_DISPATCHMSG.Function_Union_Escort_Start, UpdateDoingEscortState);
+            Singleton<MessageDispatcher>.Instance.UnRegisterMsgCallback((int)E_DISPATCHMSG.Function_Union_Escort_UpdateState, UpdateDoingEscortState);
 
             base.Close();
         }

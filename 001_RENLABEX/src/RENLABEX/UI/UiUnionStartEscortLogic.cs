@@ -53,16 +53,16 @@ namespace RENLABEX.Ui
             AddNeedResources(const_strDesignerPanel, TUiResourceType.EUi);
             AddNeedResources(const_strCommonItemPathUi, TUiResourceType.EPanel);
             
-            Singleton<MessageDispatcher>.Instance.RegisterMsgCallback((Int32)TagClientMessageDisGramType.TYPE_UPDATE_DART_CAR_PAGE, OnDartCarPageInfoUpdate);
-            Singleton<MessageDispatcher>.Instance.RegisterMsgCallback((Int32)TagClientMessageDisGramType.TYPE_START_DART_CAR, ResponseStartEscort);
+            Singleton<MessageDispatcher>.Instance.RegisterMsgCallback((Int32)E_DISPATCHMSG.Function_Union_Escort_CurDartCarServiceInfoUpdate, OnDartCarPageInfoUpdate);
+            Singleton<MessageDispatcher>.Instance.RegisterMsgCallback((Int32)E_DISPATCHMSG.Function_Union_Escort_Start, ResponseStartEscort);
 
             base.Open();
         }
 
         public override void Close()
         {
-            Singleton<MessageDispatcher>.Instance.UnRegisterMsgCallback((Int32)TagClientMessageDisGramType.TYPE_UPDATE_DART_CAR_PAGE, OnDartCarPageInfoUpdate);
-            Singleton<MessageDispatcher>.Instance.UnRegisterMsgCallback((Int32)TagClientMessageDisGramType.TYPE_START_DART_CAR, ResponseStartEscort);
+            Singleton<MessageDispatcher>.Instance.UnRegisterMsgCallback((Int32)E_DISPATCHMSG.Function_Union_Escort_CurDartCarServiceInfoUpdate, OnDartCarPageInfoUpdate);
+            Singleton<MessageDispatcher>.Instance.UnRegisterMsgCallback((Int32)E_DISPATCHMSG.Function_Union_Escort_Start, ResponseStartEscort);
             base.Close();
         }
 
