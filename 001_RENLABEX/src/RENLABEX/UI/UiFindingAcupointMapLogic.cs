@@ -291,7 +291,7 @@ namespace RENLABEX.Ui
                 // No open chapter at all: tell the player and refuse to open.
                 if ( nLastOpenedMapIndex == 0 )
                 {
-                    m_iMoudlePlay.ShowNotice( 90099707, ENoticeShowType.TOP_TIPS );
+                    m_iMoudlePlay.ShowNotice( 90099707, (int)ENoticeShowType.TOP_TIPS );
                     return false;
                 }
                 WorldData aData = null;
@@ -367,7 +367,7 @@ namespace RENLABEX.Ui
                 // Maps of closed chapters block the step with a notice and keep the selection.
                 if ( !m_ltAcupointMapList[index].bOpenAccupoint )
                 {
-                    MoudlPlay.ShowNotice( 90099606, ENoticeShowType.TOP_TIPS );
+                    MoudlPlay.ShowNotice( 90099606, (int)ENoticeShowType.TOP_TIPS );
                     return false;
                 }
                 m_nSelectMapIndex = index;
@@ -541,7 +541,7 @@ namespace RENLABEX.Ui
                         // Tells the player when no usable compass exists for the selected map.
                         if ( m_aCurrChooseCompass == null && (list == null|| list.Count <= 0))
                         {
-                            m_iMoudlePlay.ShowNotice( 90090916, ENoticeShowType.TOP_TIPS );
+                            m_iMoudlePlay.ShowNotice( 90090916, (int)ENoticeShowType.TOP_TIPS );
                         }
                     }
                 }
@@ -655,7 +655,7 @@ namespace RENLABEX.Ui
                 }
                 if ( aSelectMapInfo.TempLate != null && MoudlPlay.RoleInfo.FengShuiLevel < aSelectMapInfo.TempLate.fjdx_fengshui )
                 {
-                    MoudlPlay.ShowNotice( CTools.GetTextByStrID( 90099300 ), ENoticeShowType.TOP_TIPS, true, false );
+                    MoudlPlay.ShowNotice( CTools.GetTextByStrID( 90099300 ), (int)ENoticeShowType.TOP_TIPS, true, false );
                     return;
                 }
                 // In a team the player must first confirm leaving for a solo copy; the callback

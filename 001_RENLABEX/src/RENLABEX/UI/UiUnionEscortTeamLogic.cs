@@ -550,12 +550,12 @@ namespace RENLABEX.Ui
         {
             if (MoudlePlay.InstanceLogic.InstanceStateType != E_InstanceStateType.End)
             {
-                MoudlePlay.ShowNotice((int)E_TextId.TEXTID_CANNOT_USE_KICK, E_NoticeType.Tips);
+                MoudlePlay.ShowNotice((int)E_TextId.TEXTID_CANNOT_USE_KICK, (int)E_NoticeType.Tips);
                 return;
             }
             if (MoudlePlay.TrialLogic.IsTrialing())
             {
-                MoudlePlay.ShowNotice((int)E_TextId.TEXTID_TRIALTOWER_TRIALING_CANT_DO_OTHRE, E_NoticeType.Tips);
+                MoudlePlay.ShowNotice((int)E_TextId.TEXTID_TRIALTOWER_TRIALING_CANT_DO_OTHRE, (int)E_NoticeType.Tips);
                 return;
             }
 

@@ -73,7 +73,7 @@ namespace RENLABEX.Ui
             // would pass or fail wrongly.
             if (!MoudlePlay.ItemLogic.IsConsumeItemEnough((int)UnionInvadeConfigData.Get().boss_skill_cost_type, aInvadeSkillInfo.cCurrPrice))
             {
-                MoudlePlay.ShowNotice(90161490, E_PromptType.E_PromptType_Confirm);
+                MoudlePlay.ShowNotice(90161490, (int)E_PromptType.E_PromptType_Confirm);
                 return;
             }
             MoudlePlay.LogicUnion.UnionInvade.SendBossContendFightSkillMsg();

@@ -115,7 +115,7 @@ namespace RENLABEX.Ui
             // IsConsumeItemEnough.
             if (MoudlePlay.ItemLogic.GetItemCountIgnoreBind(cost_type, true) < aInvadeSkillInfo.cCurrPrice)
             {
-                MoudlePlay.ShowNotice(90161490, E_PromptType.E_PromptType_Confirm);
+                MoudlePlay.ShowNotice(90161490, (int)E_PromptType.E_PromptType_Confirm);
                 return;
             }
             if (mIsAttacker)

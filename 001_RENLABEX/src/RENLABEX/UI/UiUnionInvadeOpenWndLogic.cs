@@ -72,7 +72,7 @@ namespace RENLABEX.Ui
                 int span = (int)timeDiff.TotalMinutes;
                 if (span < 0)
                 {
-                    m_iMoudlePlay.ShowNotice(90100174, E_PromptType.E_PromptType_Confirm);
+                    m_iMoudlePlay.ShowNotice(90100174, (int)E_PromptType.E_PromptType_Confirm);
                     Close();
                     return;
                 }
@@ -80,7 +80,7 @@ namespace RENLABEX.Ui
                 {
                     // Zero is raised to 1 so the notice never reads as zero minutes left.
                     span = span == 0 ? 1 : span;
-                    m_iMoudlePlay.ShowNotice(CTools.GetTextByStrID(90161565, span.ToString()), E_PromptType.E_PromptType_Confirm, true, false);
+                    m_iMoudlePlay.ShowNotice(CTools.GetTextByStrID(90161565, span.ToString()), (int)E_PromptType.E_PromptType_Confirm, true, false);
                 }
                 return;
             }

@@ -102,7 +102,7 @@ namespace RENLABEX.Ui
         public RefreshChangeDartCar RefreshChangeDartCarPage;
         private void OnDartCarPageInfoUpdate(Delegram delegram)
         {
-            m_iMoudlePlay.ShowNotice((Int32)(E_TextId.TEXTID_UNION_ESCORT_CHANGE_DART_CAR_0), E_NoticeType.Tips);
+            m_iMoudlePlay.ShowNotice((Int32)(E_TextId.TEXTID_UNION_ESCORT_CHANGE_DART_CAR_0), (int)E_NoticeType.Tips);
 
             if (RefreshChangeDartCarPage != null)
             {
