@@ -300,9 +300,9 @@ namespace RENLABEX.Ui
                             {
                                 return false;
                             }
-                            if (objUi.layer != (int)E_Layer.Layer_2DUiHigh)
+                            if (objUi.layer != (int)PublicConst.E_Layer.Layer_2DUiHigh)
                             {
-                                CEngineTools.ChangeLayer(objUi.transform, (int)E_Layer.Layer_2DUiHigh);
+                                CEngineTools.ChangeLayer(objUi.transform, (int)PublicConst.E_Layer.Layer_2DUiHigh);
                             }
                             // The local position is saved before reparenting and restored after
                             // it. The window keeps its prefab offset relative to the new camera,
@@ -318,9 +318,9 @@ namespace RENLABEX.Ui
                             {
                                 return false;
                             }
-                            if (objUi.layer != (int)E_Layer.Layer_2DUiTop)
+                            if (objUi.layer != (int)PublicConst.E_Layer.Layer_2DUiTop)
                             {
-                                CEngineTools.ChangeLayer(objUi.transform, (int)E_Layer.Layer_2DUiTop);
+                                CEngineTools.ChangeLayer(objUi.transform, (int)PublicConst.E_Layer.Layer_2DUiTop);
                             }
                             Vector3 v3Pos = objUi.transform.localPosition;                            
                             objUi.transform.parent = Camera2DTop.transform;
@@ -333,9 +333,9 @@ namespace RENLABEX.Ui
                             {
                                 return false;
                             }
-                            if (objUi.layer != (int)E_Layer.Layer_UI)
+                            if (objUi.layer != (int)PublicConst.E_Layer.Layer_UI)
                             {
-                                CEngineTools.ChangeLayer(objUi.transform, (int)E_Layer.Layer_UI);
+                                CEngineTools.ChangeLayer(objUi.transform, (int)PublicConst.E_Layer.Layer_UI);
                             }
                             Vector3 v3Pos = objUi.transform.localPosition;
                             objUi.transform.parent = Camera2D.transform;
@@ -504,18 +504,18 @@ namespace RENLABEX.Ui
                     {
                         aModel.RootFitTo(Camera3D.transform, false);
                         aModel.Position = _ParentTs.position;
-                        if ((int)E_Layer.Layer_3DUI != aModel.ObjRoot.layer)
+                        if ((int)PublicConst.E_Layer.Layer_3DUI != aModel.ObjRoot.layer)
                         {
-                            CEngineTools.ChangeLayer(aModel.TransRoot, (int)E_Layer.Layer_3DUI);
+                            CEngineTools.ChangeLayer(aModel.TransRoot, (int)PublicConst.E_Layer.Layer_3DUI);
                         }
                     }
                     else if (_UiLogic.AttactCameraType == E_AttactCamera.Hight2D)
                     {
                         aModel.RootFitTo(Camera3DHigh.transform, false);
                         aModel.Position = _ParentTs.position;
-                        if ((int)E_Layer.Layer_3DUiHigh != aModel.ObjRoot.layer)
+                        if ((int)PublicConst.E_Layer.Layer_3DUiHigh != aModel.ObjRoot.layer)
                         {
-                            CEngineTools.ChangeLayer(aModel.TransRoot, (int)E_Layer.Layer_3DUiHigh);
+                            CEngineTools.ChangeLayer(aModel.TransRoot, (int)PublicConst.E_Layer.Layer_3DUiHigh);
                         }
                     }
                 }
@@ -547,18 +547,18 @@ namespace RENLABEX.Ui
                         {
                             aModel.RootFitTo(Camera3D.transform, false);
                             attach.cameraTarget = Camera3D;
-                            if ((int)E_Layer.Layer_3DUI != aModel.ObjRoot.layer)
+                            if ((int)PublicConst.E_Layer.Layer_3DUI != aModel.ObjRoot.layer)
                             {
-                                CEngineTools.ChangeLayer(aModel.TransRoot, (int)E_Layer.Layer_3DUI);
+                                CEngineTools.ChangeLayer(aModel.TransRoot, (int)PublicConst.E_Layer.Layer_3DUI);
                             }
                         }
                         else if (_UiLogic.AttactCameraType == E_AttactCamera.Hight2D)
                         {
                             aModel.RootFitTo(Camera3DHigh.transform, false);
                             attach.cameraTarget = Camera3DHigh;
-                            if ((int)E_Layer.Layer_3DUiHigh != aModel.ObjRoot.layer)
+                            if ((int)PublicConst.E_Layer.Layer_3DUiHigh != aModel.ObjRoot.layer)
                             {
-                                CEngineTools.ChangeLayer(aModel.TransRoot, (int)E_Layer.Layer_3DUiHigh);
+                                CEngineTools.ChangeLayer(aModel.TransRoot, (int)PublicConst.E_Layer.Layer_3DUiHigh);
                             }
                         }
 
