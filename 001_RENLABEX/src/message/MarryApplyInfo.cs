@@ -26,9 +26,9 @@ namespace message
       get { return _readState; }
       set { _readState = value; }
     }
-    private long _whenApply;
+    private int _whenApply;
     [global::ProtoBuf.ProtoMember(4, IsRequired = true, Name=@"whenApply", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public long whenApply
+    public int whenApply
     {
       get { return _whenApply; }
       set { _whenApply = value; }

@@ -264,12 +264,11 @@ namespace message
 			set { _result = value; }
 		}
 		/// <summary>
-		/// openBoxItem is referenced from the global namespace, outside message; the list is
-		/// get-only and empty when no items arrive.
+		/// The list is get-only and empty when no items arrive.
 		/// </summary>
-		private readonly List<global::openBoxItem> _itemList = new List<global::openBoxItem>();
+		private readonly List<global::message.openBoxItem> _itemList = new List<global::message.openBoxItem>();
 		[ProtoMember(5, Name=@"itemList", DataFormat = global::ProtoBuf.DataFormat.Default)]
-		public List<global::openBoxItem> itemList
+		public List<global::message.openBoxItem> itemList
 		{
 			get { return _itemList; }
 		}

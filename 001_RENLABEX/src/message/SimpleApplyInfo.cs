@@ -12,9 +12,9 @@ namespace message
       get { return _whenSecretLove; }
       set { _whenSecretLove = value; }
     }
-    private int _whenApply;
+    private long _whenApply;
     [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"whenApply", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public int whenApply
+    public long whenApply
     {
       get { return _whenApply; }
       set { _whenApply = value; }
