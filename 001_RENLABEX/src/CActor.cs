@@ -1,18 +1,9 @@
 using RENLABEX.Engine;
-using RENLABEX.Engine.Net;
 using RENLABEX.Game;
-using RENLABEX.Mobile.Memory;
-using RENLABEX.Physic;
-using RENLABEX.SoundWrapper;
-using RENLABEX.Structure;
-using RENLABEX.Structure.Map;
-using LiteCommon.Algorithms;
-using LiteCommon.BLog;
-using LiteMathematics;
-using LiteMathematics.Space;
-using LiteWrapper.AI;
+using static LiteCommon.BLog;
 using System.Collections.Generic;
 using UnityEngine;
+using LiteCommon;
 
 public class CActor
 {
@@ -121,7 +112,7 @@ public class CActor
     } 
 
 
-    public virtual void Update(float fDeltaTime, int _UpdateType)
+    public virtual void Update(float fDeltaTime, int _UpdateType = ComponentBase.UPDATE_ALL)
     {
         for (int i = 0; i < m_ltComponents.Count; ++i)
         {

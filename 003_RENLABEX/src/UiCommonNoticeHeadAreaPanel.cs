@@ -1,5 +1,5 @@
-using TT.Engine;
 using UnityEngine;
+using TT.Engine;
 
 /// <summary>
 /// Bubble over a head that stays for m_fResidenceTime, fades out over m_fOutTime, then reports
@@ -42,7 +42,7 @@ public class UiCommonNoticeHeadAreaPanel : RENLABEX.Ui.NGUIPanelBase
         // Restarting a reused bubble cancels both its stay timer and any pending fade-finish.
         TimeCallBack.StopAllSelf(this);
         TimeCallBack.StopAllSelf(m_objHideObject);
-        TimeCallBack.BeginForNormalCallBack(this, m_fResidenceTime, StartExecute, TimeCallBack.E_Style.OnlyForTime);
+        TimeCallBack.BeginForNormalCallBack(this, m_fResidenceTime, StartExecute, TimeCallBack.E_Style.E_Style_Once);
     }
 
 
@@ -81,7 +81,7 @@ public class UiCommonNoticeHeadAreaPanel : RENLABEX.Ui.NGUIPanelBase
         }
 
         TimeCallBack.StopAllSelf(m_objHideObject);
-        TimeCallBack.BeginForNormalCallBack(m_objHideObject, m_fOutTime, OnFinished, TimeCallBack.E_Style.OnlyForTime);
+        TimeCallBack.BeginForNormalCallBack(m_objHideObject, m_fOutTime, OnFinished, TimeCallBack.E_Style.E_Style_Once);
     }
 
     private void OnFinished(object iTarget)

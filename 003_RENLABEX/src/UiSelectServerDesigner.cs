@@ -2,9 +2,8 @@ using UnityEngine;
 using RENLABEX.Ui;
 using LiteCommon;
 using RENLABEX.Engine;
-using RENLABEX.Godmother;
-using RENLABEX.Network;
 using RENLABEX.Game;
+using RENLABEX.Data;
 
 /// <summary>
 /// Shows the current server's name and state icon and sends the player into the game on that

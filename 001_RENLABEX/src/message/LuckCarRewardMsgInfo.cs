@@ -1,41 +1,46 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using ProtoBuf;
+
 namespace message
 {
-  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"LuckCarRewardMsgInfo")]
-  public partial class LuckCarRewardMsgInfo : global::ProtoBuf.IExtensible
-  {
-    public LuckCarRewardMsgInfo() {}
-    
-    private readonly global::System.Collections.Generic.List<RewarderMsgInfo> _infos = new global::System.Collections.Generic.List<RewarderMsgInfo>();
-    [global::ProtoBuf.ProtoMember(1, Name=@"infos", DataFormat = global::ProtoBuf.DataFormat.Default)]
-    public global::System.Collections.Generic.List<RewarderMsgInfo> infos
+    [Serializable, ProtoContract(Name = @"LuckCarRewardMsgInfo")]
+    public partial class LuckCarRewardMsgInfo : IExtensible
     {
-      get { return _infos; }
+        public LuckCarRewardMsgInfo() { }
+
+        private int _index;
+        [ProtoMember(1, IsRequired = true, Name = @"index", DataFormat = DataFormat.TwosComplement)]
+        public int index
+        {
+            get { return _index; }
+            set { _index = value; }
+        }
+        private int _num;
+        [ProtoMember(2, IsRequired = true, Name = @"num", DataFormat = DataFormat.TwosComplement)]
+        public int num
+        {
+            get { return _num; }
+            set { _num = value; }
+        }
+        private int _reward;
+        [ProtoMember(3, IsRequired = true, Name = @"reward", DataFormat = DataFormat.TwosComplement)]
+        public int reward
+        {
+            get { return _reward; }
+            set { _reward = value; }
+        }
+        private readonly List<RewarderMsgInfo> _infos = new List<RewarderMsgInfo>();
+        [ProtoMember(4, Name = @"infos", DataFormat = DataFormat.Default)]
+        public List<RewarderMsgInfo> infos
+        {
+            get { return _infos; }
+        }
+
+        private IExtension extensionObject;
+
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
     }
-  
-    private int _reward;
-    [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"reward", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public int reward
-    {
-      get { return _reward; }
-      set { _reward = value; }
-    }
-    private int _num;
-    [global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"num", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public int num
-    {
-      get { return _num; }
-      set { _num = value; }
-    }
-    private int _index;
-    [global::ProtoBuf.ProtoMember(4, IsRequired = true, Name=@"index", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public int index
-    {
-      get { return _index; }
-      set { _index = value; }
-    }
-    private global::ProtoBuf.IExtension extensionObject;
-    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
-      { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
-  }
-  
 }

@@ -1,27 +1,33 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using ProtoBuf;
+
 namespace message
 {
-  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"MountRideItemUseInfo")]
-  public partial class MountRideItemUseInfo : global::ProtoBuf.IExtensible
-  {
-    public MountRideItemUseInfo() {}
-    
-    private int _itemId;
-    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"itemId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public int itemId
+    [Serializable, ProtoContract(Name = @"MountRideItemUseInfo")]
+    public partial class MountRideItemUseInfo : IExtensible
     {
-      get { return _itemId; }
-      set { _itemId = value; }
+        public MountRideItemUseInfo() { }
+
+        private int _itemId;
+        [ProtoMember(1, IsRequired = true, Name = @"itemId", DataFormat = DataFormat.TwosComplement)]
+        public int itemId
+        {
+            get { return _itemId; }
+            set { _itemId = value; }
+        }
+        private int _currUseNum;
+        [ProtoMember(2, IsRequired = true, Name = @"currUseNum", DataFormat = DataFormat.TwosComplement)]
+        public int currUseNum
+        {
+            get { return _currUseNum; }
+            set { _currUseNum = value; }
+        }
+
+        private IExtension extensionObject;
+
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
     }
-    private int _currUseNum;
-    [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"currUseNum", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public int currUseNum
-    {
-      get { return _currUseNum; }
-      set { _currUseNum = value; }
-    }
-    private global::ProtoBuf.IExtension extensionObject;
-    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
-      { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
-  }
-  
 }

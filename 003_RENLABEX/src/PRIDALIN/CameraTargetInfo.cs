@@ -1,9 +1,8 @@
 using UnityEngine;
+using TT;
 using System.Xml;
-using ExtentionMethod;
 using System;
 using SystemObject=System.Object;
-using PRIDALIN.tools;
 
 namespace PRIDALIN{
 public class CameraTargetInfo : TEffectBase {

@@ -1,10 +1,8 @@
 using UnityEngine;
+using TT;
 using System.Collections;
 using System.Collections.Generic;
 
-using IEvdevan.Core;
-using PRIDALIN.GameMap;
-using PRIDALIN.tools;
 using SystemObject=System.Object;
 namespace PRIDALIN{
     public class Delay : TransformHost

@@ -1,6 +1,6 @@
 using System;
-using TT.tools;
 using UnityEngine;
+using PRIDALIN;
 
 namespace TT {
     /// <summary>

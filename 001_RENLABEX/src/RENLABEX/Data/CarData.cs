@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using LiteCommon;
 using LiteExtra;
+using static LiteExtra.ADataAttribute;
 using UnityEngine;
 
 namespace RENLABEX.Data
@@ -114,7 +115,7 @@ namespace RENLABEX.Data
             {
                 _Obj = null;
                 int iId = 0;
-                if (!TryParseDataString.To(_Val, ref iId))
+                if (!TryParseDataString.To(_Val, out iId))
                 {
                     return;
                 }

@@ -6,7 +6,6 @@ namespace RENLABEX.Data {
     using System.Runtime.ExceptionServices;
     using LiteCommon;
     using RENLABEX.Game;
-    using RENLABEX.Tools;
 
     public class IdAndIntValue {
         public int nID;
@@ -590,6 +589,8 @@ namespace RENLABEX.Data {
         public ConvertIntArrayArray(char split1, char split2) {
             this.split1 = split1;
             this.split2 = split2;
+        }
+        public ConvertIntArrayArray(char[] splits) : this(splits[0], splits[1]) {
         }
 
         /// <summary>

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using LiteExtra;
+using static LiteExtra.ADataAttribute;
 using Object = System.Object;
 
 namespace RENLABEX.Data
@@ -67,7 +68,7 @@ namespace RENLABEX.Data
                 _Obj = null;
                 
                 int iId = 0;
-                if (!LiteCommon.TryParseDataString.To(_Val, ref iId))
+                if (!LiteCommon.TryParseDataString.To(_Val, out iId))
                 {
                     return;
                 }

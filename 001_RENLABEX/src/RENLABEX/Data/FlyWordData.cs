@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using LiteExtra;
+using static LiteExtra.ADataAttribute;
 using LiteCommon;
 
 namespace RENLABEX.Data
@@ -24,7 +25,7 @@ namespace RENLABEX.Data
 
                 int id = 0;
 
-                if (!TryParseDataString.To(_Val, ref id))
+                if (!TryParseDataString.To(_Val, out id))
                 {
                     return;
                 }

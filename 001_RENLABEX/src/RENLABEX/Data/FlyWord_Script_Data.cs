@@ -2,6 +2,7 @@ using System;
 using UnityEngine;
 using System.Text;
 using LiteExtra;
+using static LiteExtra.ADataAttribute;
 using LiteCommon;
 
 namespace RENLABEX.Data
@@ -23,7 +24,7 @@ namespace RENLABEX.Data
 
                 int id = 0;
 
-                if (!TryParseDataString.To(_Val, ref id))
+                if (!TryParseDataString.To(_Val, out id))
                 {
                     return;
                 }

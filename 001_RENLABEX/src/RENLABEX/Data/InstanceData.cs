@@ -2,8 +2,6 @@ using System;
 using LiteExtra;
 using LiteCommon;
 using RENLABEX.Data;
-using EventSystem;
-using Engine;
 using UnityEngine;
 
 namespace RENLABEX.Data
@@ -213,7 +211,7 @@ namespace RENLABEX.Data
             {
                 _Obj = null;
                 int nId = 0;
-                if (!TryParseDataString.To(_Val, ref nId))
+                if (!TryParseDataString.To(_Val, out nId))
                 {
                     return;
                 }

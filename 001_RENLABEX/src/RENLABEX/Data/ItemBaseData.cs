@@ -18,6 +18,7 @@ namespace RENLABEX.Data
         {
             Direct      =0,     // 直接写go的值（项目中没有参数的意思）
             UI          =1,     // go中配置了go
+            Server = 2,
         }
         #endregion
 
@@ -41,7 +42,7 @@ namespace RENLABEX.Data
                 _Obj = null;
 
                 int nModelId = 0;
-                if (!TryParseDataString.To(_Val, ref nModelId))
+                if (!TryParseDataString.To(_Val, out nModelId))
                 {
                     return;
                 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using LiteExtra;
+using static LiteExtra.ADataAttribute;
 
 namespace RENLABEX.Data
 {
@@ -121,6 +122,7 @@ namespace RENLABEX.Data
         {
             HPSHOWTYPE_NO = 0,
             HPSHOWTYPE_YES = 1,
+            eHPSHOW_SHOW = 2,
         };
 
         public class DefaultFavorValue

@@ -2,6 +2,7 @@ using System;
 using LiteCommon;
 using LiteCommon.Package;
 using LiteExtra;
+using static LiteExtra.ADataAttribute;
 using UnityEngine;
 using RENLABEX.Engine;
 
@@ -205,7 +206,7 @@ namespace RENLABEX.Data
 			{
 				_Obj = null;
 				int nId = 0;
-                if (!TryParseDataString.To(_Val, ref nId))
+                if (!TryParseDataString.To(_Val, out nId))
 					return;
 
 				if (!Dict.ContainsKey(nId))

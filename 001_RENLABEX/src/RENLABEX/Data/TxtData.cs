@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using LiteCommon;
 using LiteExtra;
+using static LiteExtra.ADataAttribute;
 using RENLABEX.Game;
 
 namespace RENLABEX.Data
@@ -26,7 +27,7 @@ namespace RENLABEX.Data
                 _Obj = null;
                 int nId = 0;
 
-                if (!TryParseDataString.To(_Val, ref nId))
+                if (!TryParseDataString.To(_Val, out nId))
                 {
                     return;
                 }

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using LiteExtra;
-using globalPreference;
+using static LiteExtra.ADataAttribute;
 
 namespace RENLABEX.Data
 {

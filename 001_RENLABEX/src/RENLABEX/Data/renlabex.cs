@@ -1,5 +1,6 @@
 using LiteCommon;
 using LiteExtra;
+using static LiteExtra.ADataAttribute;
 using System;
 using System.Collections.Generic;
 
@@ -219,7 +220,7 @@ namespace RENLABEX.Data
             {
                 _Obj = null;
                 int result = 0;
-                if (!TryParseDataString.To(_Val, ref result))
+                if (!TryParseDataString.To(_Val, out result))
                 {
                     return;
                 }
@@ -261,7 +262,7 @@ namespace RENLABEX.Data
             {
                 _Obj = null;
                 int result = 0;
-                if (!TryParseDataString.To(_Val, ref result))
+                if (!TryParseDataString.To(_Val, out result))
                 {
                     return;
                 }
@@ -298,7 +299,7 @@ namespace RENLABEX.Data
             {
                 _Obj = null;
                 int result = 0;
-                if (!TryParseDataString.To(_Val, ref result))
+                if (!TryParseDataString.To(_Val, out result))
                 {
                     return;
                 }
@@ -340,7 +341,7 @@ namespace RENLABEX.Data
             {
                 _Obj = null;
                 int result = 0;
-                if (!TryParseDataString.To(_Val, ref result))
+                if (!TryParseDataString.To(_Val, out result))
                 {
                     return;
                 }
@@ -381,7 +382,7 @@ namespace RENLABEX.Data
             {
                 _Obj = null;
                 int result = 0;
-                if (!TryParseDataString.To(_Val, ref result))
+                if (!TryParseDataString.To(_Val, out result))
                 {
                     return;
                 }
@@ -427,7 +428,7 @@ namespace RENLABEX.Data
             {
                 _Obj = null;
                 int result = 0;
-                if (!TryParseDataString.To(_Val, ref result))
+                if (!TryParseDataString.To(_Val, out result))
                 {
                     return;
                 }

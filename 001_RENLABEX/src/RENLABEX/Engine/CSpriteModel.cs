@@ -945,7 +945,7 @@ namespace RENLABEX.Engine
             return strCareer;
         }
 
-        public void Create(string strName, string strPath, bool bResident, int nLayer)
+        public void Create(string strName, string strPath, bool bResident = false, int nLayer = 0)
         {
             Create(strName, bResident, nLayer);
             ChangeAvatar(E_AvatarType.E_AvatarType_Body, strPath, "", "");
@@ -2807,7 +2807,7 @@ namespace RENLABEX.Engine
             ClearOverrideController();
         }
 
-        public void ChangeAvatar(E_AvatarType eType, string strPath, string strPath2, string strPath3)
+        public void ChangeAvatar(E_AvatarType eType, string strPath, string strPath2 = null, string strPath3 = null)
         {
             ChangeAvatar(eType, strPath, strPath2, strPath3, 0.0f, new Vector4(-1, -1, -1, -1), 0.0f, new Vector4(-1, -1, -1, -1));
         }
@@ -3637,7 +3637,7 @@ namespace RENLABEX.Engine
         /// <param name="nTag"></param>
         /// <param name="v3Angle"></param>
         /// <param name="bUnNeedLoadRes"></param>
-        public void AddArtEffect(string strEffectPath, int nTag, Vector3 v3Angle = default(Vector3),bool bUnNeedLoadRes =false)
+        public void AddArtEffect(string strEffectPath, int nTag = 0, Vector3 v3Angle = default(Vector3),bool bUnNeedLoadRes =false)
         {
             // Effects wait until a body is present or known to be unneeded.
             if (!HaveBody)

@@ -7,7 +7,6 @@ using UnityEngine;
 using RENLABEX;
 using LiteCommon;
 using PathologicalGames;
-using LiteCommon.Cryptography;
 
 namespace RENLABEX.Engine
 {
@@ -240,7 +239,60 @@ namespace RENLABEX.Engine
             PersistOverSceneAutoRelease,
             PersistScene,
             PersistMoudle,
-            PersistGame
+            PersistGame,
+            Temp = 5,
+            Temporary = 6,
+            Scene = 7,
+            NPC = 8,
+            NotRetain = 9,
+            Use = 10,
+            Auto = 11,
+            RESIDENT = 12,
+            Finish = 13,
+            Persist = 14,
+            OnlyUse = 15,
+            Retain = 16,
+            Normal = 17,
+            Persistent = 18,
+            Permanent = 19,
+            SceneChangeNotRelease = 20,
+            Level = 21,
+            OnceForAll = 22,
+            PersistantLv2 = 23,
+            CurrentScene = 24,
+            FixedAndPooled = 25,
+            ePersist_Time = 26,
+            PersistNoCollect = 27,
+            Discard = 28,
+            Low = 29,
+            PERSIST_SCRIPT = 30,
+            FORCED = 31,
+            Steady = 32,
+            RemainMemory = 33,
+            Last = 34,
+            Perpetual = 35,
+            INSTANCE = 36,
+            Long = 37,
+            Forever = 38,
+            Never = 39,
+            ELongPersistPrefab = 40,
+            BoomUi = 41,
+            Battle = 42,
+            Session = 43,
+            Common = 44,
+            Pooled = 45,
+            AutoByRefCnt = 46,
+            UIPanel = 47,
+            NormalCache = 48,
+            LifeCycleBattle = 49,
+            Res = 50,
+            Role = 51,
+            NeverRelease = 52,
+            Default = 53,
+            PersistType_Persist = 54,
+            Dynamic = 55,
+            JustUseOneTimes = 56,
+            LEVEL_PERSIST = 57,
         }
 
         /// <summary>
@@ -254,6 +306,13 @@ namespace RENLABEX.Engine
             SceneItem = 2,
             SelfSceneItem = 3,
             UI= 4,
+            LOW = 5,
+            NORMAL = 6,
+            Mid = 7,
+            First = 8,
+            PRI_IMMEDIATE = 9,
+            PRI_13 = 10,
+            High_1 = 11,
         }
 
         public enum E_ResourceTag
@@ -266,6 +325,23 @@ namespace RENLABEX.Engine
             Npc = 5,
             Organ = 6,
             UI = 7,
+            Effects = 8,
+            UISCENE_EFFECT = 9,
+            Temporary = 10,
+            NeverAutoClean = 11,
+            OnOpenDestory = 12,
+            Effect_UI = 13,
+            Voice = 14,
+            TowerDefend = 15,
+            FlashEffect = 16,
+            TAG_EFFECT = 17,
+            UILocal = 18,
+            Battle_Battle = 19,
+            BattleScene = 20,
+            PreciousResource = 21,
+            UiModel = 22,
+            Engine = 23,
+            EM_PVPResource = 24,
         }
 
         private Dictionary<String, ResourceInfo> m_dictResources = new Dictionary<string, ResourceInfo>();
@@ -589,7 +665,7 @@ namespace RENLABEX.Engine
         /// ready; otherwise they are queued. A new path adds an entry before loading, so a
         /// synchronous completion finds it in OnResourceLoaded.
         /// </summary>
-        public void LoadResource(string strPath,E_ResourcePersistType ePersistType, DelegateResourceLoaded onLoaded, PackageLoader.LoadResourceTask.OnLoadResourceProgress onLoadProgress = null, bool bAsync = false,E_LoadPRI pri = E_LoadPRI.Default, bool bIsFromResources = false)
+        public void LoadResource(string strPath,E_ResourcePersistType ePersistType, DelegateResourceLoaded onLoaded = null, PackageLoader.LoadResourceTask.OnLoadResourceProgress onLoadProgress = null, bool bAsync = false,E_LoadPRI pri = E_LoadPRI.Default, bool bIsFromResources = false)
         {
             ResourceInfo _resource = null;
 

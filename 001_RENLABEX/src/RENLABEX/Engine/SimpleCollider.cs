@@ -3,32 +3,7 @@ using System.Security;
 using System.Security.Cryptography;
 using UnityEngine.Events;
 using UnityEngine;
-using LiteFramework.Util;
-using LiteCommon.Font;
-using LiteCommon.StaticResourceRoute;
-using LiteCommon.Sound;
-using LiteCommon.Localization;
-using LiteCommon.FSMKeyFrameEvent;
-using LiteCommon.Script;
-using LiteCommon.Resource;
-using LiteCommon.Sourcedata;
-using LiteCommon.Task;
-using LiteFramework;
-using LiteFramework.AssetTextEventCallBack;
-using LiteFramework.BettleTimer;
-using LiteFramework.Call;
-using LiteFramework.Call.Base;
-using LiteFramework.Data;
-using LiteFramework.Event;
-using LiteFramework.Extension;
-using LiteFramework.Framework;
-using LiteFramework.Graphics;
-using LiteFramework.Graphics.BackGroundEffects;
-using LiteFramework.Ui;
-using LiteFramework.UI;
 
-using FSM = LiteCommon.FSM.FSM;
-using vp = LiteCommon.FSM.vp;
 
 namespace RENLABEX.Engine
 {

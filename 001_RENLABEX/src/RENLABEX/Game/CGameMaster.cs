@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using KeepAlive;
 using LiteCommon;
-using hy.operate.client;
 using message;
 using UnityEngine;
 using LitJson;
@@ -544,7 +542,9 @@ namespace RENLABEX.Game {
         public enum E_LEBIAN_AWARD_STATE {
             None,
             Underway,
-            Complate
+            Complate,
+            KLQ = 3,
+            E_LEBIAN_AWARD_NO_OBTAIN = 4,
         }
 
 

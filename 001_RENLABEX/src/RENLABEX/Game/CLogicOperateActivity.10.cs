@@ -1,14 +1,11 @@
 using UnityEngine;
 using System.Collections.Generic;
 using message;
-using RENLABEX.WorldContent;
 using LiteCommon;
 using LiteExtra;
 using System;
 using RENLABEX.Data;
 using RENLABEX.Ui;
-using RENLABEX.Common;
-using Spine.Unity;
 
 namespace RENLABEX.Game
 {
@@ -25,6 +22,9 @@ namespace RENLABEX.Game
 
             // 已经领取
             AlreadyGet = 3,
+            GOT = 4,
+            COMPLETE = 5,
+            NOT_COMPLETE = 6,
         }
 
         public enum E_QuestionType
@@ -33,6 +33,8 @@ namespace RENLABEX.Game
             SingleChoice = 1,
             MutipleChoice = 2,
             Narrate = 3,
+            Single = 4,
+            Multi = 5,
         }
 
         public enum E_RANKBATTLESTATE
@@ -330,7 +332,10 @@ namespace RENLABEX.Game
             {
                 Unachieve = 0,
                 Achieve,
-                AlreadyReceived
+                AlreadyReceived,
+                E_NO_START = 3,
+                E_READY = 4,
+                E_COMPLETE = 5,
             }
 
             public int taskId;

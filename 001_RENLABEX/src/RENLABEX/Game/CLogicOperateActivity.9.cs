@@ -2,7 +2,6 @@ using System;
 using message;
 using System.Collections.Generic;
 using RENLABEX.Data;
-using RENLABEX.Common;
 using LiteCommon;
 
 namespace RENLABEX.Game
@@ -452,6 +451,10 @@ namespace RENLABEX.Game
             {
                 PurchaseState,//购买阶段
                 SettleState,//结算阶段
+                Acting = 2,
+                Notice = 3,
+                Running = 4,
+                Stop = 5,
             }
 
             public long CurId { get; private set; }

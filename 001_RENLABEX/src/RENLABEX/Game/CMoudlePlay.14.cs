@@ -5,17 +5,11 @@ using System.Collections.Generic;
 using RENLABEX.Data;
 using RENLABEX.Ui;
 using RENLABEX.Engine;
-using RENLABEX.Engine.ResourceManager;
-using RENLABEX.Pipelines;
-using RENLABEX.Task;
-using LiteCommon.BLog;
-using LiteCommon.System;
-using RENLABEX.UnityCross;
+using static RENLABEX.Engine.ResourceManager;
+using static LiteCommon.BLog;
 using LiteCommon.Coroutine;
-using RENLABEX.Mall;
 using RENLABEX.Net;
 using RENLABEX.SDK;
-using RENLABEX.Data.Local;
 using LiteExtra;
 
 namespace RENLABEX.Game
@@ -97,7 +91,7 @@ namespace RENLABEX.Game
                 //对角色等级进行判断
                 if (RoleInfo.RoleLevel > 60)
                 {
-                    LiteCommon.BLog.BLog.E(this, "当时定好是60级为满级的，怎么会超出来了！！！");
+                    LiteCommon.BLog.E(this, "当时定好是60级为满级的，怎么会超出来了！！！");
                 }
 
                 // The reported level adds the peak level to the role level unless peak is
@@ -126,7 +120,7 @@ namespace RENLABEX.Game
             }
             else
             {
-                LiteCommon.BLog.BLog.E(this, "KLP:不在配置里");
+                LiteCommon.BLog.E(this, "KLP:不在配置里");
             }
         }
 

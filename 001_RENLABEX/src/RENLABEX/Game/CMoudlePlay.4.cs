@@ -5,14 +5,8 @@ using System.Threading;
 using RENLABEX.Engine;
 using RENLABEX.Game;
 using RENLABEX.Ui;
-using RENLABEX.Util;
-using RENLABEX.Util.Extend;
-using LibCSharp;
 using message;
 using UnityEngine;
-using ErrorCode_fshare = message.ErrorCode;
-using liuxing_qitian;
-using RENLABEX.Util.Device;
 
 namespace RENLABEX.Game
 {
@@ -122,7 +116,7 @@ namespace RENLABEX.Game
 
         object phonecdobject = new object();
 
-        RENLABEX.Util.TimeCallBack.Timer m_expressTimer = new TimeCallBack.Timer();
+        TimeCallBack.Timer m_expressTimer = new TimeCallBack.Timer();
 
         /// <summary>
         /// 阵营ID

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using LiteExtra;
+using static RENLABEX.Game.CWorldPlay;
 using LiteCommon;
 using LiteCommon.Coroutine;
 using LiteCommon.Package;
@@ -11,10 +12,8 @@ using RENLABEX.Data;
 using RENLABEX.Ui;
 using RENLABEX.Net;
 using message;
-using WorldStateData = RENLABEX.Data.WorldStateData;
 using RENLABEX.Engine.Movie;
 using RENLABEX.SDK;
-using message.story;
 
 namespace RENLABEX.Game {
 
@@ -160,7 +159,7 @@ namespace RENLABEX.Game {
         }
 
         private IEnumerator InitSceneCoro() {
-            yield return new WaitForEvent((int)CWeatherManager.E_EventType.E_Weather_Init, null, false, () =>
+            yield return new WaitForEvent((int)E_DISPATCHMSG.System_WeatherInited, null, false, () =>
             {
                 Singleton<CWeatherManager>.Instance.StartRunWeather();
             });

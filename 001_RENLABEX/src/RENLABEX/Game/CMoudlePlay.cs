@@ -1,19 +1,10 @@
 using System;
 using System.Collections.Generic;
 using RENLABEX.Game;
-using RENLABEX.Tools;
 using System.Diagnostics;
-using RENLABEX.Resoures;
-using RENLABEX.Time;
-using CFG;
 using RENLABEX.Net;
-using RENLABEX.UnityComponent;
-using RENLABEX.Config;
 using RENLABEX.Ui;
-using Debug = RENLABEX.Tools.Debug;
-using RENLABEX.SoundEffect;
 using UnityEngine;
-using RENLABEX.Logic;
 
 namespace RENLABEX.Game
 {
@@ -373,7 +364,7 @@ namespace RENLABEX.Game
 
         private RENLABEX.Ui.UiOrganOpratingLogic m_uiMainWndTransmitButton;
 
-        private RENLABEX.Ui.UiFunctionNoticeLogic m_UiFunctionNoticeLogic;
+        private global::UiFunctionNoticeLogic m_UiFunctionNoticeLogic;
         private RENLABEX.Ui.UiItemCompareDiffBackgroundLogic m_UiItemCompareDiffBackgroundLogic;
 
 		private RENLABEX.Ui.UiFriendMainLogic m_UiFriendMainLogic;

@@ -2,7 +2,6 @@ using UnityEngine;
 using RENLABEX.Data;
 using RENLABEX.Engine;
 using RENLABEX.Net;
-using RENLABEX.Logic.RoleCard;
 using System;
 using LiteExtra;
 
@@ -37,7 +36,7 @@ namespace RENLABEX.Game
                     if (playerRoleBase != null)
                     {
                         int[] arrayVoice = null;
-                        if (player.Sex == E_Sex.Boy)
+                        if (player.Sex == E_Sex.E_Sex_Boy)
                         {
                             arrayVoice = playerRoleBase.arryEndExploreVoiceMenSourceID;
                         }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using RENLABEX.Engine;
 using UnityEngine;
-using RENLABEX.Render;
 using RENLABEX.Map;
 using RENLABEX.Net;
 using message;
@@ -58,6 +57,7 @@ namespace RENLABEX.Game
             None = 0,
             Carry = 1,
             Ride = 2,
+            Gunner = 3,
         }
 
         private CPlayerSpriteBase m_aPlayer = null;

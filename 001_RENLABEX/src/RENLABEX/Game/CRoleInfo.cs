@@ -5,7 +5,6 @@ using RENLABEX.Game.Manager;
 using RENLABEX.Ui;
 using System.Collections.Generic;
 using UnityEngine;
-using RENLABEX.PBMsg;
 using LiteExtra;
 using LiteCommon;
 
@@ -47,6 +46,12 @@ namespace RENLABEX.Game
             EightDiagram = 24,      // 周天八卦图
             Saintbeast = 26,    // 神兽
             OtherType = 99,
+            RGST_EIGHT_DIAGRA = 100,
+            HP8 = 101,
+            Saint = 102,
+            _collection = 103,
+            ArenaPlayers = 104,
+            FightValueAll = 105,
         }
         public class CLevelUpgradeParamater
         {
@@ -1500,7 +1505,7 @@ namespace RENLABEX.Game
 		/// The red dot follows the server's unspent points, and BSendMessage is cleared because
 		/// this reply answers the pending request.
 		/// </summary>
-		public void SetUpPeakLevelAddProperty(PBMsg.message.SSendPeakProintInfoMsg1504 msg)
+		public void SetUpPeakLevelAddProperty(message.SSendPeakProintInfoMsg1504 msg)
         {
             if (aPeakLevelAddProperty == null)
             {
@@ -1587,7 +1592,7 @@ namespace RENLABEX.Game
         private List<CRoleTitleInfo> m_ltRoleTitleInfo = new List<CRoleTitleInfo>();
        
         public List<CRoleTitleInfo> ltRoleTitleInfo { get { return m_ltRoleTitleInfo; } }
-        public void RoleTitleInfo(PBMsg.message.TitleInfo aTitleInfo)
+        public void RoleTitleInfo(message.TitleInfo aTitleInfo)
         {
             if (m_ltRoleTitleInfo != null)
             {
@@ -1595,7 +1600,7 @@ namespace RENLABEX.Game
             }
         }
 
-        public void UpdateRoleTitle(PBMsg.message.TitleInfo aTitleInfo)
+        public void UpdateRoleTitle(message.TitleInfo aTitleInfo)
         {
             if (m_ltRoleTitleInfo != null)
             {
@@ -1695,7 +1700,7 @@ namespace RENLABEX.Game
         /// <summary>
         /// Throws if titleId has no TitleData row, and requires title_name to be a numeric text id.
         /// </summary>
-        public void UpdateRoleTitleInfo(E_UpdateTitleType type,PBMsg.message.TitleInfo aTitleInfo)
+        public void UpdateRoleTitleInfo(E_UpdateTitleType type,message.TitleInfo aTitleInfo)
         {
             if (m_ltRoleTitleInfo != null)
             {

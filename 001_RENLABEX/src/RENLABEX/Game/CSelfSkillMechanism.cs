@@ -1,18 +1,10 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using RENLABEX.ExternData;
 using RENLABEX.Data;
-using RENLABEX.RENLABEXConstants;
-using RENLABEX.GameProtocol;
-using RENLABEX.Utility;
-using RENLABEX.Common;
 using RENLABEX.Net;
-using RENLABEX.HandlerDispatcher;
 using RENLABEX.Engine;
 using RENLABEX.Map;
-using RENLABEX.GameData;
-using RENLABEX.ClientData;
 using message;
 
 namespace RENLABEX.Game
@@ -819,7 +811,7 @@ namespace RENLABEX.Game
             EventSkillFinish -= eventSkillFinish;
         }
 
-        public bool BreakUpSkillAndSeries(DelegateSkillFinish eventSkillFinish)
+        public bool BreakUpSkillAndSeries(DelegateSkillFinish eventSkillFinish = null)
         {
             if (eventSkillFinish == null)
             {

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
-using PCMaker;
 using LiteExtra;
 using RENLABEX.Data;
 using UnityEngine;
-using Vector3 = RENLABEX.Data.Vector3;
 using RENLABEX.Engine;
 
 namespace RENLABEX.Game
@@ -455,6 +453,8 @@ namespace RENLABEX.Game
             GameScene,//改形象仅考虑游戏中的情况
             CreateRole,
             UI,//系统菜单，商城等
+            Model = 3,
+            AvatarApplyType_Wing = 4,
         };
 
         public CAvatar()

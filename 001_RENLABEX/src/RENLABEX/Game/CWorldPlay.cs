@@ -11,7 +11,6 @@ using message;
 using System.Linq;
 using LiteExtra;
 using LiteCommon;
-using tsSDK;
 using RENLABEX.SDK;
 using LiteCommon.Package;
 
@@ -37,6 +36,12 @@ namespace RENLABEX.Game
         public  enum WorldType{
             Normal      = 1,
             Instance    = 3, 
+            FamilyInstance = 4,
+            WishingRoomWorldType = 5,
+            WarmupWorldType = 6,
+            BattleWorldType = 7,
+            ExceedLegendWorldType = 8,
+            MainScreenWorldType = 9,
         }
 		// Server Side Key point (300, 200)
 		message.Vector2Msg m_v3EnterScenePos;
@@ -803,7 +808,7 @@ namespace RENLABEX.Game
                     return;
                 }
 
-                E_Sex eSex = (msg.sex == 1 ? E_Sex.Female : E_Sex.Male);
+                E_Sex eSex = (msg.sex == 1 ? E_Sex.E_Sex_Girl : E_Sex.E_Sex_Boy);
 
                 CPlayerSpriteBase pPlayerSprite;
                 if (msg.id == m_iMoudlePlay.RoleInfo.RoleId)
@@ -958,7 +963,7 @@ namespace RENLABEX.Game
                     newSprite.mGSValue = msg.battlePower;
                     newSprite.Create(msg.id);
                     newSprite.SetRoleBase(pRoleBase);
-                    newSprite.Sex = (msg.sex == 1 ? E_Sex.Female : E_Sex.Male);
+                    newSprite.Sex = (msg.sex == 1 ? E_Sex.E_Sex_Girl : E_Sex.E_Sex_Boy);
                     newSprite.Level = msg.level;
                     newSprite.HonorLevel = msg.powerRankLevel;
                     newSprite.PeakLevel = msg.peakLevel;
@@ -1307,7 +1312,7 @@ namespace RENLABEX.Game
         /// </summary>
         private void BornResolve(CSprite aTarget,ESpriteBornType eBornType,Vector2Msg vec2Start,Vector2Msg vec2End,float fTime,ActionBase.ActionFinishGameObjectCallBackDelegate OnDropEnd = null, float _fGravity = 0)
 		{
-            if (null == aTarget || aTarget.MechStatus.Status != (int)CSpriteStatusMechanism.T_SpriteStatus.E_BORN)
+            if (null == aTarget || aTarget.MechStatus.Status != (int)CSpriteStatusMechanism.T_SpriteStatus.E_Birth)
             {
                 if (null != OnDropEnd)
                     OnDropEnd(null);
@@ -1321,7 +1326,7 @@ namespace RENLABEX.Game
 		
 		private void BornResolve(CSprite aTarget,ESpriteBornType eBornType,Vector2Msg vec2Start,Vector3Msg vec3End,float fTime)
         {
-            if (null == aTarget || aTarget.MechStatus.Status != (int)CSpriteStatusMechanism.T_SpriteStatus.E_BORN)
+            if (null == aTarget || aTarget.MechStatus.Status != (int)CSpriteStatusMechanism.T_SpriteStatus.E_Birth)
                 return;
 
             Vector3 v2Start = CEngineTools.GetScenePos(GetUnityPosByServer(new Vector3(vec2Start.x, 0, vec2Start.y)), false);
@@ -1352,13 +1357,13 @@ namespace RENLABEX.Game
 			
 			newSprite.Name 				= msg.name;
 			newSprite.Level 			= msg.level;
-			newSprite.Sex 				= (msg.sex == 1 ? E_Sex.Female : E_Sex.Male);
+			newSprite.Sex 				= (msg.sex == 1 ? E_Sex.E_Sex_Girl : E_Sex.E_Sex_Boy);
             newSprite.BattleRelation = (E_BattleRelation)msg.battleRelation;
 			RoleBase pRoleBase	 		= null;
             if (AData<RoleBase>.Dict.TryGetValue(msg.careerId,out pRoleBase))
             {
                 string aActorHead = "";
-                if (newSprite.Sex == E_Sex.Male)
+                if (newSprite.Sex == E_Sex.E_Sex_Boy)
                 {
                     aActorHead = pRoleBase.aHeadIcon1;
                 }
@@ -2200,7 +2205,7 @@ namespace RENLABEX.Game
             {
                 if (m_ltSprite[i].ModelComponent != null)
                 {
-                    if (m_ltSprite[i].ModelComponent.ELoadAwatarState == E_DelayLoadState.E_Loading)
+                    if (m_ltSprite[i].ModelComponent.ELoadAwatarState == SpriteModelComponent.E_DelayLoadState.E_Loading)
                     {
                         // NElapsed is in milliseconds, so 1000 * 5 gives a 5-second limit. A load
                         // that takes longer is marked as timed out and does not count as in
@@ -2247,7 +2252,7 @@ namespace RENLABEX.Game
                         break;
                     if (m_ltSprite[i].ModelComponent != null)
                     {
-                        if (m_ltSprite[i].ModelComponent.ELoadAwatarState == E_DelayLoadState.E_Wait)
+                        if (m_ltSprite[i].ModelComponent.ELoadAwatarState == SpriteModelComponent.E_DelayLoadState.E_Wait)
                         {
                             CSprite.ESpriteType eType = m_ltSprite[i].SpriteType;
 
@@ -3371,7 +3376,7 @@ namespace RENLABEX.Game
                 {
                     return;
                 }
-                E_Sex eSex = (msg.sex == 1 ? E_Sex.Female : E_Sex.Male);
+                E_Sex eSex = (msg.sex == 1 ? E_Sex.E_Sex_Girl : E_Sex.E_Sex_Boy);
 
                 var newSprite = new CRobotPlayerSprite(m_iMoudlePlay);
                 newSprite.Create(msg.id);
@@ -3629,7 +3634,7 @@ namespace RENLABEX.Game
                 }
             }
 
-            if (nSpriteState == (int)CSpriteStatusMechanism.T_SpriteStatus.E_DeadEnd)
+            if (nSpriteState == (int)CSpriteStatusMechanism.T_SpriteStatus.E_Dead)
             {
                 if (aOrganData.arrMidMap.Length <= 10)
                     return 0;
@@ -4408,7 +4413,7 @@ namespace RENLABEX.Game
 							if (pRoleBase != null)
 							{
 								int[] arrAudioID = null;
-								if (pPlayerSprite.Sex == E_Sex.Male)
+								if (pPlayerSprite.Sex == E_Sex.E_Sex_Boy)
 								{
 									arrAudioID = pRoleBase.arryEndExploreVoiceMenSourceID;	
 								}

@@ -3,7 +3,6 @@ namespace RENLABEX.Map
     using System;
     using System.Collections.Generic;
     using System.IO;
-    using RENLABEX.MsgCommon;
     using LiteCommon;
 
     using UnityEngine;
@@ -95,14 +94,14 @@ namespace RENLABEX.Map
         [DbTable("y_map_safe_area")]
         public class MapDataSafe
         {
-            [DbColumn(isPrimary:true)]
+            [DbColumn(true)]
             public int id;
 
-            [DbColumn(autoDatabase:false)]
+            [DbColumn(false)]
             [DbColumnAttribute.DbJsonConvert(typeof(MapDataMetaSafe))]
             public MapDataMetaSafe info;
             
-            [DbColumn(autoDatabase: false)]
+            [DbColumn(false)]
             public byte[] safe_area;
             
             public bool[] data;
@@ -136,7 +135,7 @@ namespace RENLABEX.Map
 
             public void Load()
             {
-                safe_area = LiteExtra.File.GZip.Read("/" + "Data/Map/" + id + ".sadata", writePath: false);
+                safe_area = LiteExtra.File.GZip.Read("/" + "Data/Map/" + id + ".sadata", false);
                 info = GetMeta(id);
             }
 
@@ -402,14 +401,14 @@ namespace RENLABEX.Map
         [DbTable("y_map_block")]
         public class MapDataBlock
         {
-            [DbColumn(isPrimary:true)]
+            [DbColumn(true)]
             public int id;
 
-            [DbColumn(autoDatabase:false)]
+            [DbColumn(false)]
             [DbColumnAttribute.DbJsonConvert(typeof(MapDataMetaBlock))]
             public MapDataMetaBlock info;
             
-            [DbColumn(autoDatabase: false)]
+            [DbColumn(false)]
             public byte[] blocks;
 
             public static MapDataMetaBlock GetMeta(int id)
@@ -431,7 +430,7 @@ namespace RENLABEX.Map
 
             public void Load()
             {
-                blocks = LiteExtra.File.GZip.Read("/" + "Data/Map/" + id + ".bdata", writePath: false);
+                blocks = LiteExtra.File.GZip.Read("/" + "Data/Map/" + id + ".bdata", false);
                 info = GetMeta(id);
             }
 
@@ -558,7 +557,7 @@ namespace RENLABEX.Map
                 }
 
 
-                byte[] array = LiteExtra.File.GZip.Read("/" + "Data/Map/" + id + ".sdata", writePath: false);
+                byte[] array = LiteExtra.File.GZip.Read("/" + "Data/Map/" + id + ".sdata", false);
                 // The street payload must be a whole number of 4-byte uints. Otherwise an error is
                 // logged and street_data keeps its previous value.
                 if (array != null && array.Length % 4 == 0)
@@ -600,10 +599,10 @@ namespace RENLABEX.Map
         [DbTable("y_map_data")]
         public class MapDataCombine
         {
-            [DbColumn(isPrimary:true)]
+            [DbColumn(true)]
             public int id;
             
-            [DbColumn(autoDatabase:false)]
+            [DbColumn(false)]
             [DbColumnAttribute.DbJsonConvert(typeof(MapDataMeta))]
             public MapDataMeta info;
 

@@ -617,6 +617,14 @@ namespace RENLABEX.Ui
             m_dictAssetLoadTask.Clear();
         }
 
+        /// <summary>
+        /// Puts a 3D sprite model under a point of this window, through BomberUiManager.
+        /// </summary>
+        public void Attach3DSpriteModel(CSpriteModel aModel, Transform _ParentTs, bool bBind = false)
+        {
+            BomberUiManager.Instance.Attach3DSpriteModel(this, aModel, _ParentTs, bBind);
+        }
+
         //增加面板接口
         public GameObject AddPanelWithPathAndLoacalData(string strPanelPath, Transform transParent)
         {
@@ -986,7 +994,7 @@ namespace RENLABEX.Ui
 
         BomberUiLogicBase m_childLogic = null;
         BomberUiLogicBase m_parentLogic = null;
-        public BomberUiManager.E_AttactCamera AttactCameraType = BomberUiManager.E_AttactCamera.Default;
+        public BomberUiManager.E_AttactCamera AttactCameraType = BomberUiManager.E_AttactCamera.Normal2D;
         private GameObject m_aBlurObj;
         private GameObject m_aSetBlurObj;
 
@@ -1238,6 +1246,10 @@ namespace RENLABEX.Ui
             FullScene = 29,//替换了原来的VEffect组
             Movie = 30,//过场动画
             Loading = 31,//Loading界面
+            E_UIGroup_00001 = 32,
+            NotCross = 33,
+            E_UIGROUP_RANK3 = 34,
+            HeadInfo = 35,
 
         }
 
@@ -1246,6 +1258,17 @@ namespace RENLABEX.Ui
             None,               //没有任何遮罩，好像暂时没有使用到了
             OnlyShieldClick,    //屏蔽点击，背景发黑
             ShieldAndClickClose,//屏蔽点击，触摸屏蔽层关闭自己
+            eBGT_Normal = 3,
+            MainWindow = 4,
+            R_Style_3 = 5,
+            ClickClose = 6,
+            BLACK_CLICK_TRANS = 7,
+            BLACK_CLICK_CLOSE = 8,
+            CloseMode = 9,
+            Color = 10,
+            ClickOffView = 11,
+            Opaque = 12,
+            EXIT = 13,
         }
 
         /// <summary>
@@ -1258,6 +1281,7 @@ namespace RENLABEX.Ui
             E_UIWindow_Level_Roam = 0,//任意界面可访问界面
             E_UIWindow_Level_MainUI = 1,//主UI界面
             E_UIWindow_Level_MainUIVirtual = 290,  //虚拟的主UI界面
+            E_UIWindow_Level_MainChick = E_UIWindow_Level_MainUIVirtual,//guide mode hides the windows above it
             E_UIWindow_Level_PopUI = 300,//弹出式界面
             E_UIWindow_Level_Guide = 900,//引导界面
             E_UIWindow_Level_Death = 1000,//死亡界面
@@ -1266,6 +1290,28 @@ namespace RENLABEX.Ui
             E_UIWindow_Level_DisConnect = 1300,//断线界面
             E_UIWindow_Level_Loading = 1400,//Loading界面
             E_UIWindow_Level_AheadDownload = 2000,//更新预下载界面
+            _300 = 2002,
+            TOP = 2003,
+            Level_6 = 2004,
+            E_UIWINDOW_LEVEL_3 = 2005,
+            eUI_Window_Level_SiJi = 2006,
+            WinTop = 2007,
+            Level_300 = 2008,
+            Level4 = 2009,
+            Tips = 2010,
+            WINDOW_LEVEL_1 = 2011,
+            E_UIWindow_Level_Temp = 2012,
+            eUWL_Main = 2013,
+            LevelIsTip = 2014,
+            E_UIWindow_Level_up = 2015,
+            E_1 = 2016,
+            Windows_Layer_HighLevel = 2017,
+            EF = 2018,
+            ui_Window_Common = 2019,
+            WindowLevelTip03 = 2020,
+            UIWindow_Level_4 = 2021,
+            eUIWindow_Level3 = 2022,
+            UIWIND_LEVEL_POPUP_1 = 2023,
         }
         public enum TUiResourceType
         {

@@ -4,9 +4,9 @@ using UnityEngine;
 using LiteExtra;
 using message;
 using LiteCommon;
-using RENLABEX.Game.CopyMode;
 using RENLABEX.Game;
 using RENLABEX.Data;
+using RENLABEX.Net;
 
 namespace RENLABEX.Ui
 {

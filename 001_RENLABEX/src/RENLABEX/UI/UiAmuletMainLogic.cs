@@ -1,8 +1,6 @@
-using UIExtension;
 using LiteExtra;
 using System;
 using System.Collections.Generic;
-using BomberUiLogic;
 using RENLABEX.Game;
 using LiteCommon;
 using RENLABEX.Data;
@@ -631,6 +629,7 @@ namespace RENLABEX.Ui
                 Strengthen,
                 Upgrade,
                 WaitTasks,
+                AD = 4,
             }
 
             public enum MSG_CODE

@@ -2,6 +2,8 @@ using System.Collections.Generic;
 using RENLABEX.Data;
 using RENLABEX.Game;
 using message;
+using BattleSkillInfo = RENLABEX.Game.BattleSkillInfo;
+using LiteExtra;
 
 namespace RENLABEX.Ui
 {
@@ -184,6 +186,7 @@ namespace RENLABEX.Ui
                 Buff,       //buff
                 CallCar,    //坐骑
                 CallMonster,//召唤
+                Use = 4,
             }
             BattleSkillInfo m_aSkillInfo;
             BattleSkillData m_aSkillData;

@@ -1,9 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
-using JaldeLio.Table;
-using JaldeLio;
-using JaldeLio.Ui;
 using RENLABEX.Data;
+using RENLABEX.Game;
 
 namespace RENLABEX.Ui
 {
@@ -44,6 +42,14 @@ namespace RENLABEX.Ui
 		public UiFaQiMainLogic(RENLABEX.Game.CLogicFaQi _iMoudle)
         {
             m_LogicFaQi = _iMoudle;
+        }
+
+        /// <summary>
+        /// 按文本ID取文本
+        /// </summary>
+        public string GetText(int nTxtId)
+        {
+            return CTools.GetTextByStrID(nTxtId);
         }
 
         /// <summary>

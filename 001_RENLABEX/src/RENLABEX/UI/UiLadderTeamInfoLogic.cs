@@ -1,9 +1,7 @@
 using System;
 using RENLABEX.Data;
 using RENLABEX.Game;
-using RENLABEX.Game.GuideAssistant;
 using message;
-using RENLABEX.Game.TunedNum;
 
 
 
@@ -161,7 +159,7 @@ namespace RENLABEX.Ui
         /// </summary>
         public bool IsLadderMatching()
         {
-            return m_iMoudlePlay.LogicLadder.IsLadderMatching(m_eLadderType, out m_nLadderMatchingStartTime);
+            return m_iMoudlePlay.LogicLadder.IsLadderMatching(m_eLadderType, ref m_nLadderMatchingStartTime);
         }
 
         /// <summary>

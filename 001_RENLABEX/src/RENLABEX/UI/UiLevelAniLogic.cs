@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using RENLABEX.Data;
-using RENLABEX.Res;
 using message;
 using RENLABEX.Net;
 using RENLABEX.Game;
@@ -41,6 +40,8 @@ namespace RENLABEX.Ui
             None,
             Level,
             Task,
+            eLevel = 3,
+            eTask = 4,
         }
 
         public interface IAniInfo

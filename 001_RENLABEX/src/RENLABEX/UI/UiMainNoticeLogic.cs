@@ -2,9 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using RENLABEX.Game;
 using RENLABEX.Data;
-using UIInterface;
 using message;
-using RENLABEX.Engine.GUIInterface;
 using RENLABEX.Engine;
 using LiteExtra;
 
@@ -36,6 +34,14 @@ namespace RENLABEX.Ui
 
     public partial class UiMainNoticeLogic : BomberUiLogicBase
     {
+        /// <summary>
+        /// The sprite id a notice is shown with; Normal is the plain notice.
+        /// </summary>
+        public enum ENoticeType
+        {
+            Normal = 0,
+        }
+
         #region 成员变量
 
         /// <summary>

@@ -3,7 +3,6 @@ using RENLABEX.Game;
 using message;
 using UnityEngine;
 using RENLABEX.Data;
-using BomberDefine;
 
 
 namespace RENLABEX.Ui
@@ -23,7 +22,10 @@ namespace RENLABEX.Ui
         {
             enFunctiontableWindowLogic,
             enOperaBtnLogic,
-            enTeaching
+            enTeaching,
+            IN_PLAY_OR_REBORN,
+            DIALOG_ING,
+            Hide_Deadth,
         }
 
         // 车上发生变化

@@ -1,13 +1,11 @@
 using LiteExtra;
+using AData_Item = LiteExtra.AData<RENLABEX.Data.ItemBaseData>;
 using RENLABEX.Game;
 using RENLABEX.Data;
 using RENLABEX.Ui;
 using RENLABEX.Net;
 using UnityEngine;
-using ui;
 using message;
-using table;
-using Vectrosity;
 using LitJson;
 
 namespace RENLABEX.Ui
@@ -205,7 +203,7 @@ namespace RENLABEX.Ui
         /// steps matters. Each int ID, bottomId included, is resolved to text through
         /// CTools.GetTextByStrID.
         /// </summary>
-        public void OpenWithContentAndBtn(int nTitleStrId, int nContentStrId, int nItemsTitleStrId, ItemNeed[] ltItems, BtnDesc leftBtn, BtnDesc rightBtn, BomberUiLogicBase.E_UIWindow_Level eLevel = BomberUiLogicBase.E_UIWindow_Level.E_UIWindow_Level_PopUI,float DownTime = -1,bool isBlackClose = true,int bottomId =0)
+        public void OpenWithContentAndBtn(int nTitleStrId, int nContentStrId, int nItemsTitleStrId, ItemNeed[] ltItems, BtnDesc leftBtn, BtnDesc rightBtn = null, BomberUiLogicBase.E_UIWindow_Level eLevel = BomberUiLogicBase.E_UIWindow_Level.E_UIWindow_Level_PopUI,float DownTime = -1,bool isBlackClose = true,int bottomId =0)
         {
             m_DownTime = DownTime;
             SetupData(CTools.GetTextByStrID(nTitleStrId), CTools.GetTextByStrID(nContentStrId), CTools.GetTextByStrID(nItemsTitleStrId), ltItems, leftBtn, rightBtn, true, CTools.GetTextByStrID(bottomId));
@@ -218,7 +216,7 @@ namespace RENLABEX.Ui
         /// String variant. The texts are passed through as given, and bottomId defaults to an empty
         /// string.
         /// </summary>
-        public void OpenWithContentAndBtn(string nTitleStrId, string nContentStrId, string nItemsTitleStrId, ItemNeed[] ltItems, BtnDesc leftBtn, BtnDesc rightBtn, BomberUiLogicBase.E_UIWindow_Level eLevel = BomberUiLogicBase.E_UIWindow_Level.E_UIWindow_Level_PopUI, float DownTime = -1, bool isBlackClose = true, string bottomId = "")
+        public void OpenWithContentAndBtn(string nTitleStrId, string nContentStrId, string nItemsTitleStrId, ItemNeed[] ltItems, BtnDesc leftBtn, BtnDesc rightBtn = null, BomberUiLogicBase.E_UIWindow_Level eLevel = BomberUiLogicBase.E_UIWindow_Level.E_UIWindow_Level_PopUI, float DownTime = -1, bool isBlackClose = true, string bottomId = "")
         {
             m_DownTime = DownTime;
             SetupData(nTitleStrId, nContentStrId, nItemsTitleStrId, ltItems, leftBtn, rightBtn, true, bottomId);
@@ -370,7 +368,17 @@ namespace RENLABEX.Ui
             E_ShowType_None = 0,
             E_ShowType_OnlyUseNum = 1,
             E_ShowType_OnlyOwnNum = 2,
-            E_ShowType_BothUseOwn = 3
+            E_ShowType_BothUseOwn = 3,
+            Pet = 4,
+            EItem_CurrencySmallIcon = 5,
+            EIST_Preview = 6,
+            HaveNum_NoMax = 7,
+            NominalValueAndBagHaveAndMyItem = 8,
+            eHave = 9,
+            NotShowAll = 10,
+            Real_unlimeted = 11,
+            CAREER_HONOR = 12,
+            Desc = 13,
         }
 
         public class ItemDisplayInfo

@@ -1,6 +1,5 @@
 using UnityEngine;
 using LiteExtra;
-using EngineModules;
 
 namespace RENLABEX.Ui
 {
@@ -31,7 +30,7 @@ namespace RENLABEX.Ui
             {
                 Close();
             }
-            AddNeedResources(strMiniTxtPath);
+            AddNeedResources(strMiniTxtPath, TUiResourceType.EUi);
             base.Open();
         }
 

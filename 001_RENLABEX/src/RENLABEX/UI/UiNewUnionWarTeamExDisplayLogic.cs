@@ -1,6 +1,6 @@
 using RENLABEX.Game;
-using RENLABEX.ExAssetManager;
 using RENLABEX.Data;
+using LiteExtra;
 
 namespace RENLABEX.Ui
 {

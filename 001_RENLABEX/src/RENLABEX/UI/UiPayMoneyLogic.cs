@@ -20,6 +20,8 @@ namespace RENLABEX.Ui
             CanGet,
             NeedLevel,
             HaveGet,
+            CanNotVIPLeve = 3,
+            NoGet = 4,
         }
 
         public class TheVipInfo
@@ -45,6 +47,11 @@ namespace RENLABEX.Ui
             VipDetails,
             Jade,
             Gold,
+            CHARGE_TYPE = 5,
+            CHARGE_PROMOTION_TYPE = 6,
+            VIP_TYPE = 7,
+            JADESHOP_TYPE = 8,
+            GOLDSHOP_TYPE = 9,
         }
 
         public int nShowVIPLevel
@@ -481,7 +488,7 @@ namespace RENLABEX.Ui
                 {
                     for (int i = 0; i < msg.keyValuePair.Count; i++)
                     {
-                        KeyValuePair keyIV = msg.keyValuePair[i];
+                        message.KeyValuePair keyIV = msg.keyValuePair[i];
                         if (keyIV.key == atheGoodsInfo.thePayID)
                         {
                             atheGoodsInfo.nFirstGiveNum = keyIV.value;

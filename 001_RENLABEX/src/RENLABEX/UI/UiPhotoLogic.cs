@@ -1,13 +1,10 @@
 using RENLABEX.Data;
 using RENLABEX.Engine;
-using RENLABEX.Engine.GUIInterface;
 using RENLABEX.Game;
 using RENLABEX.Net;
 using message;
-using SPacks;
-using UIInterface;
-using UIInterface.UiGirlChild;
 using UnityEngine;
+using LiteExtra;
 
 namespace RENLABEX.Ui
 {

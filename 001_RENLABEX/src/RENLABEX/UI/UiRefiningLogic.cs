@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using LiteExtra;
+using AData_Item = LiteExtra.AData<RENLABEX.Data.ItemBaseData>;
 using RENLABEX.Game;
-using ui;
 
 using UnityEngine;
 
@@ -10,7 +10,6 @@ using UnityEngine.UI;
 using message;
 using RENLABEX.Net;
 using RENLABEX.Data;
-using EventId = RENLABEX.Net.UmengEventReportConfig.EventId;
 namespace RENLABEX.Ui
 {
     /// <summary>

@@ -112,6 +112,12 @@ namespace RENLABEX.Ui
             Video,
             Socializing,
             Other,
+            ChatSetting = 6,
+            FightSetting = 7,
+            VideoSetting = 8,
+            SocializingSetting = 9,
+            SystemSetting = 10,
+            Type_AutoSell = 11,
         }
 
         public E_SettingType CurrType { get { return m_eCurrType; } set { m_eCurrType = value; } }
@@ -399,7 +405,7 @@ namespace RENLABEX.Ui
             }
             // Qualities missing from the pickup map default to picked up from Gold upward. This
             // relies on how E_Quality is ordered.
-            return eType >= E_Quality.Gold;//默认值，未配置进的都是红色亮色品级的
+            return eType >= E_Quality.E_Quality_Gold;//默认值，未配置进的都是红色亮色品级的
         }
         #endregion
 

@@ -3,8 +3,6 @@ namespace RENLABEX.Ui {
     using System;
     using System.Collections.Generic;
     using RENLABEX.Game;
-    using RENLABEX.Pb;
-    using Bomber.Unity;
 
     //砸彩蛋窗口
 
@@ -15,7 +13,9 @@ namespace RENLABEX.Ui {
         public enum E_SmashPattern {
             None = 0,
             Normal = 1,
-            Advanced = 2
+            Advanced = 2,
+            Ordinary = 3,
+            Advance = 4,
         }
 
         public System.Collections.Generic.List<int> alreadyShowBigRewardList = new System.Collections.Generic.List<int>();
@@ -115,11 +115,11 @@ namespace RENLABEX.Ui {
             // An unmatched smash type leaves this at 0, so the difference is never positive and no
             // purchase is offered.
             int stillNeedCount = 0;
-            if (smashType == (int)CLogicOperateActivity.E_SmashType.NormalEgg) {
+            if (smashType == (int)UiSmashEggsDesigner.E_SmashType.Single) {
                 stillNeedCount = SmashEggsInfo.GetEggStaticInfo(eggType).ConsumeNum;
-            } else if (smashType == (int)CLogicOperateActivity.E_SmashType.NormalAll) {
+            } else if (smashType == (int)UiSmashEggsDesigner.E_SmashType.All) {
                 stillNeedCount = SmashEggsInfo.SmashAllEggConsume.nItemNum;
-            } else if (smashType == (int)CLogicOperateActivity.E_SmashType.AdvancedAll) {
+            } else if (smashType == (int)UiSmashEggsDesigner.E_SmashType.AdvancedAll) {
                 stillNeedCount = SmashEggsInfo.SmashAdvanceEggConsume.nItemNum;
             }
             int differenceCount = stillNeedCount - ownCount;
@@ -140,12 +140,12 @@ namespace RENLABEX.Ui {
                     }, delegate(bool bValue) {
                         if (null != MoudlePlay) {
                             SmashEggsInfo.BAutoBuyHammer = bValue;
-                            MoudlePlay.LogicOperateActivity.RequestSmashEggMsg(smashType, index);
+                            MoudlePlay.LogicOperateActivity.RequestSmashEggMsg(smashType, index, SmashEggsInfo.BAutoBuyHammer);
                         }
                     });
             }
             else {
-                MoudlePlay.LogicOperateActivity.RequestSmashEggMsg(smashType, index);
+                MoudlePlay.LogicOperateActivity.RequestSmashEggMsg(smashType, index, SmashEggsInfo.BAutoBuyHammer);
             }
         }
         public List<QuickBuyItemInfoModel> LtBuyItemShop {

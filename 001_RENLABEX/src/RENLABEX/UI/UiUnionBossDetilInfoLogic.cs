@@ -2,9 +2,8 @@ using System;
 using RENLABEX.Game;
 using RENLABEX.Ui;
 using RENLABEX.Data;
-using ConfigUI;
 using UnityEngine;
-using Lite.ExtendClass;
+using LiteExtra;
 
 namespace RENLABEX.Ui
 {

@@ -2,9 +2,9 @@ using System.Collections.Generic;
 using RENLABEX.Game;
 using RENLABEX.Ui;
 using RENLABEX.Data;
-using ConfigUI;
 using System.Xml.Serialization;
 using RENLABEX;
+using LiteExtra;
 
 namespace RENLABEX.Ui
 {

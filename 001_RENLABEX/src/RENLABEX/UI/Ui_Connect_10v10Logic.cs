@@ -2,14 +2,11 @@ namespace RENLABEX.Ui
 {
     using RENLABEX.Game;
     using RENLABEX.Net;
-    using LiteInterface;
     using message;
     using System;
     using System.Collections.Generic;
     using UnityEngine;
-    using AutoSerialize;
     using LiteCommon;
-    using LiteMessage;
 
     /// <summary>
     /// Entry for one invited member, filled from the server's member list; eState is cast straight
@@ -32,7 +29,11 @@ namespace RENLABEX.Ui
             Waiting,
             OffLine,
             Yes,
-            No
+            No,
+            ACCEPT = 4,
+            REJECT = 5,
+            WAIT = 6,
+            START = 7,
         }
     }
 

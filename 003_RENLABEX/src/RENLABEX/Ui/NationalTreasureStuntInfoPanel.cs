@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using RENLABEX.Ui;
 using RENLABEX.Data;
-using RENLABEX.Module;
 using LiteExtra;
 using UnityEngine;
 
@@ -63,7 +62,7 @@ namespace RENLABEX.Ui
             NationalTreasureChartStuntData iStuntData = null;
             // An unknown stunt id returns early, leaving this item's labels and condition list as
             // they were.
-            if (!m_iLogic.MoudlePlay.NationalTreasureLogic.GetNationalTreasureChartStuntData(ref iStuntData, nStuntID))
+            if (!m_iLogic.MoudlePlay.NationalTreasureLogic.GetNationalTreasureChartStuntData(out iStuntData, nStuntID))
             {
                 return;
             }

@@ -59,7 +59,7 @@ namespace RENLABEX.Ui
             base.SetData(sprite, logic);
             if (sprite != null)
             {
-                aLod = sprite.GetComponet(ComponentType.Lod) as SpriteLODComponent;
+                aLod = sprite.GetComponet(RENLABEX.Game.ComponentType.SpriteLOD) as SpriteLODComponent;
                 // Subscriptions are made only on the first logic assignment, while m_uiLogic is
                 // null. Release clears it so a rebind subscribes again, and every subscription
                 // here is mirrored in Release.
@@ -159,7 +159,7 @@ namespace RENLABEX.Ui
                 if (drop != null && !drop.SelfCouldSee)
                     return false;
             }
-            else if (sprite.SpriteType == CSprite.ESpriteType.NPC)
+            else if (sprite.SpriteType == CSprite.ESpriteType.Npc)
             {
                 CNpcSprite nps = sprite as CNpcSprite;
                 if (nps != null && nps.TemplateData != null)
@@ -189,7 +189,7 @@ namespace RENLABEX.Ui
                 if (drop != null && !drop.SelfCouldSee)
                     return false;
             }
-            else if (m_aTargetSprite.SpriteType == CSprite.ESpriteType.NPC)
+            else if (m_aTargetSprite.SpriteType == CSprite.ESpriteType.Npc)
             {
                 CNpcSprite nps = m_aTargetSprite as CNpcSprite;
                 if (nps != null && nps.TemplateData != null)

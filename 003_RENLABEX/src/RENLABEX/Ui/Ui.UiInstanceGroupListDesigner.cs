@@ -4,7 +4,6 @@ using System.Text;
 using RENLABEX.Data;
 using RENLABEX.Game;
 using LiteCommon;
-using Ui;
 
 namespace RENLABEX.Ui
 {
@@ -392,7 +391,7 @@ namespace RENLABEX.Ui
         /* 刷开始匹配状态 */
         private void RefreshInstanceMatchState() {
             // The label shows the role's Physical value over the fight property value read here.
-            int nCurPhysical = (int)m_iUiLogic.MoudlePlay.World.Self.MechPropertyFight[CPropertyFightMechanism.TPropertyType.TPropertyType_Physical];
+            int nCurPhysical = (int)m_iUiLogic.MoudlePlay.World.Self.MechPropertyFight[CPropertyFightMechanism.TPropertyType.E_Physical];
             if (null != m_aPlayerPhysical) {
                 m_aPlayerPhysical.text = m_iUiLogic.MoudlePlay.RoleInfo.Physical + "/" + nCurPhysical;
             }
@@ -627,22 +626,22 @@ namespace RENLABEX.Ui
                 case E_CoinType.E_CoinType_Gold:
                     panel.EventOnClickCurrency = OnClickGold;
                     break;
-                case E_CoinType.E_CoinType_Honor:
+                case E_CoinType.Honor:
                     panel.EventOnClickCurrency = OnClickHonor;
                     break;
-                case E_CoinType.E_CoinType_Contribution:
+                case E_CoinType.Contribution:
                     panel.EventOnClickCurrency = OnClickContribution;
                     break;
-                case E_CoinType.E_CoinType_RMB://钻石
+                case E_CoinType.Jade://钻石
                     panel.EventOnClickCurrency = OnClickJade;
                     break;
                 case E_CoinType.E_CoinType_Bonus://积分
                     break;
-                case E_CoinType.E_CoinType_Physical://体力
+                case E_CoinType.Physical://体力
                     break;
                 case E_CoinType.E_CoinType_BindRmb://绑定钻石
                     break;
-                case E_CoinType.E_CoinType_Silver://绑定
+                case E_CoinType.Silver://绑定
                     panel.EventOnClickCurrency = OnClickSilver;
                     break;
                 case E_CoinType.E_CoinType_UltraLiquid://超级活力

@@ -4,12 +4,11 @@ using System.Collections.Generic;
 using RENLABEX.Game;
 using RENLABEX.Engine;
 using LiteExtra;
+using static RENLABEX.Game.CMoudleLogin;
 using message;
 using RENLABEX.Net;
 using RENLABEX.Data;
-using Entry.Data;
-using RENLABEX.Game.MenuItem;
-using LiteCommon.Package.PackageLoader;
+using static LiteCommon.Package.PackageLoader;
 
 namespace RENLABEX.Ui
 {
@@ -723,7 +722,7 @@ namespace RENLABEX.Ui
                     if (AData<FashionData>.Dict.TryGetValue(LoginMoudle.theCurSelectcAvatar.aBody.m_nAcatarID, out theFdata))
                     {
                         int Outlookid = 0;
-                        if (CGameMaster.Instance.MoudleLogin.theLoginCacheInfo.theCurSex == E_Sex.Male)
+                        if (CGameMaster.Instance.MoudleLogin.theLoginCacheInfo.theCurSex == E_Sex.E_Sex_Boy)
                         {
                             Outlookid = theFdata.outlook_param[0];
                         }
@@ -734,7 +733,7 @@ namespace RENLABEX.Ui
                         LoginMoudle.theCurSelectcAvatar.aBody.m_nAcatarID = Outlookid;
                     }
                 }
-                m_aSpriteModel = CGameMaster.Instance.MoudleLogin.LoginSceneHelper.LoadSelectRoleModel(CGameMaster.Instance.MoudleLogin.theCurSelectcAvatar, OnMoudleLoadFinish);
+                m_aSpriteModel = CGameMaster.Instance.MoudleLogin.LoginSceneHelper.LoadSelectRoleModel(CGameMaster.Instance.MoudleLogin.theCurSelectcAvatar, OnMoudleLoadFinish, true);
 
                 // The subscription happens after LoadSelectRoleModel returns, so it relies on the
                 // finished event being raised later, not inside that call.
@@ -842,7 +841,7 @@ namespace RENLABEX.Ui
                     int Outlookid = 0;
                     // outlook_param holds the male appearance at index 0 and the female one at
                     // index 1; the same rule is used in InitTheModel.
-                    if (CGameMaster.Instance.MoudleLogin.theLoginCacheInfo.theCurSex == E_Sex.Male)
+                    if (CGameMaster.Instance.MoudleLogin.theLoginCacheInfo.theCurSex == E_Sex.E_Sex_Boy)
                     {
                         Outlookid = (theCurFashionData.outlook_param[0]);
                     }
@@ -940,7 +939,7 @@ namespace RENLABEX.Ui
                 {
                     if (obj != null)
                     {
-                        ResourceManager.Instance.GetPooled(theVoicePath, ResourceManager.E_ResourceTag.FlashEffect, new Vector3(), new Quaternion(), null, null);
+                        ResourceManager.Instance.GetPooled(theVoicePath, ResourceManager.E_ResourceTag.Effect, new Vector3(), new Quaternion(), null, null);
                     }
                 });
             }

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using BomberUiFramework;
 using RENLABEX.Game;
 using RENLABEX.Data;
 using RENLABEX.Net;
@@ -159,24 +158,24 @@ namespace RENLABEX.Ui
             {
                 // Picking the faction the role already belongs to shows a notice and starts no
                 // animation.
-                if (CGameMaster.Instance.MoudlePlay.RoleInfo.Camp == (int)E_Camp.NORTH)
+                if (CGameMaster.Instance.MoudlePlay.RoleInfo.Camp == (int)E_Camp.North)
                 {
                     CGameMaster.Instance.MoudlePlay.ShowNotice(90095181);
                     return;
                 }
-                StartCoroutine(CampCtrip(E_Camp.NORTH));
+                StartCoroutine(CampCtrip(E_Camp.North));
             }
         }
         private void OnClickSouthToggle(GameObject go)
         {
             if (m_ButtonKey)
             {
-                if (CGameMaster.Instance.MoudlePlay.RoleInfo.Camp == (int)E_Camp.SOUTH)
+                if (CGameMaster.Instance.MoudlePlay.RoleInfo.Camp == (int)E_Camp.South)
                 {
                     CGameMaster.Instance.MoudlePlay.ShowNotice(90095181);
                     return;
                 }
-                StartCoroutine(CampCtrip(E_Camp.SOUTH));
+                StartCoroutine(CampCtrip(E_Camp.South));
 
             }
         }
@@ -197,16 +196,16 @@ namespace RENLABEX.Ui
             yield return null;
             switch (Camp)
             {
-                case E_Camp.NONE:
+                case E_Camp.None:
                     break;
-                case E_Camp.SOUTH:
+                case E_Camp.South:
 
                     if (m_Nan_shanguang != null)
                     {
                         m_Nan_shanguang.SetActive(true);
                     }
                     break;
-                case E_Camp.NORTH:
+                case E_Camp.North:
 
                     if (m_Bei_shanguang != null)
                     {
@@ -235,16 +234,16 @@ namespace RENLABEX.Ui
             StopVoice();
             switch (Camp)
             {
-                case E_Camp.NONE:
+                case E_Camp.None:
                     break;
-                case E_Camp.SOUTH:
+                case E_Camp.South:
                     if (m_S_select != null)
                     {
                         m_S_select.SetActive(true);
                     }
                     m_uiSelectCampHelper = m_uiSelectCampLogic.Master.AudioPlay.Play(91900341, CLogicAudioPlay.AudioType.Voice, null);
                     break;
-                case E_Camp.NORTH:
+                case E_Camp.North:
                     if (m_N_select != null)
                     {
                         m_N_select.SetActive(true);
@@ -325,7 +324,7 @@ namespace RENLABEX.Ui
                         // GetTheChangeCostTxt also fills costItemID and costNum, which the confirm
                         // callback uses; if text 90095247 is missing they stay 0 and the item
                         // check always passes.
-                        msgLast = string.Format(_msgDATA.Txt, GameConfigData.GetTheChangeCostTxt(out costItemID, out costNum));
+                        msgLast = string.Format(_msgDATA.Txt, GameConfigData.GetTheChangeCostTxt(ref costItemID, ref costNum));
                     }
 
                     string OkBtn = CTools.GetTextByStrID(90094091);
@@ -374,11 +373,11 @@ namespace RENLABEX.Ui
             // in turn.
             if (m_uiSouthToggle.value)
             {
-                m_uiSelectCampLogic.SendRoleCampToSever(E_Camp.SOUTH);
+                m_uiSelectCampLogic.SendRoleCampToSever(E_Camp.South);
             }
             if (m_uiNorthToggle.value)
             {
-                m_uiSelectCampLogic.SendRoleCampToSever(E_Camp.NORTH);
+                m_uiSelectCampLogic.SendRoleCampToSever(E_Camp.North);
             }
 
             // The panel closes right after sending, without waiting for any server response.

@@ -135,7 +135,7 @@ namespace RENLABEX.Ui
                         if (isValid)
                         {
                             // In range but dead: nothing happens, and no notice is shown.
-                            if (monsterMirror.MechStatus.Status != CSpriteStatusMechanism.T_SpriteStatus.DEAD)
+                            if (monsterMirror.MechStatus.Status != CSpriteStatusMechanism.T_SpriteStatus.E_Dead)
                             {
                                 // Locks the aim so automatic targeting does not replace the chosen
                                 // boss.
@@ -253,7 +253,7 @@ namespace RENLABEX.Ui
             {
                 // Ticks every 0.2 s so the seconds change on time. RefreshTime stops the timer
                 // once it expires.
-                TimeCallBack.BeginForNormalCallBack(this, 0.2f, new TimeCallBack.DelegateNormalCallBack(this.RefreshTime), TimeCallBack.E_Style.CONTINUITY);
+                TimeCallBack.BeginForNormalCallBack(this, 0.2f, new TimeCallBack.DelegateNormalCallBack(this.RefreshTime), TimeCallBack.E_Style.E_Style_Repeat);
             }
         }
 

@@ -2,13 +2,8 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using LiteExtra;
-using lite;
 using RENLABEX.Data;
-using RENLABEX.DesignerPattern.StrategyPattern;
 using RENLABEX.Game;
-using RENLABEX.Logic;
-using RENLABEX.Resource;
-using RenlabexRoot;
 using Object = UnityEngine.Object;
 
 namespace RENLABEX.Ui
@@ -168,7 +163,7 @@ namespace RENLABEX.Ui
                 if (null != m_aSprite)
                 {
                     // A null sprite counts as dead, so the panel then shows only the broken icon.
-                    isAlive = m_aSprite.MechStatus.Status != CSpriteStatusMechanism.T_SpriteStatus.Dead;
+                    isAlive = m_aSprite.MechStatus.Status != CSpriteStatusMechanism.T_SpriteStatus.E_Dead;
                 }
                 CommonDesigner.SetObjectVisable(m_uiLabelPillarBloodPercent, isAlive);
                 CommonDesigner.SetObjectVisable(m_uiSpritePillarIcon, isAlive);
@@ -198,8 +193,8 @@ namespace RENLABEX.Ui
                 {
                     // The ratio is left unclamped. For example, Hp 450 over HpMax 1500 gives 0.3,
                     // which shows as 30%.
-                    pro = m_aSprite.MechPropertyFight[CPropertyFightMechanism.TPropertyType.Hp]
-                        / m_aSprite.MechPropertyFight[CPropertyFightMechanism.TPropertyType.HpMax];
+                    pro = m_aSprite.MechPropertyFight[CPropertyFightMechanism.TPropertyType.HP]
+                        / m_aSprite.MechPropertyFight[CPropertyFightMechanism.TPropertyType.hpMax];
                 }
                 if (m_uiLabelPillarBloodPercent != null)
                 {
@@ -228,7 +223,7 @@ namespace RENLABEX.Ui
             }
             if (m_uiTargetObj != null)
             {
-                bool aveAlive = m_aSprite.MechStatus.Status != CSpriteStatusMechanism.T_SpriteStatus.Dead;
+                bool aveAlive = m_aSprite.MechStatus.Status != CSpriteStatusMechanism.T_SpriteStatus.E_Dead;
                 CDragonVeinSelectTargetInfo targetInfo = LogicDragonVein.DragonVeinBattleInfo.DragonVeinSelectTargetInfo;
                 if (null != targetInfo)
                 {
@@ -317,15 +312,15 @@ namespace RENLABEX.Ui
             }
             if (isListening)
             {
-                m_aSprite.MechStatus.AddFirstStateEnterDelegate(CSpriteStatusMechanism.T_SpriteStatus.Dead, OnDead);
-                m_aSprite.MechPropertyFight.AddPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.Hp, OnHpChange);
-                m_aSprite.MechPropertyFight.AddPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.HpMax, OnHpChange);
+                m_aSprite.MechStatus.AddFirstStateEnterDelegate(CSpriteStatusMechanism.T_SpriteStatus.E_Dead, OnDead);
+                m_aSprite.MechPropertyFight.AddPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.HP, OnHpChange);
+                m_aSprite.MechPropertyFight.AddPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.hpMax, OnHpChange);
             }
             else
             {
-                m_aSprite.MechStatus.DelFirstStateEnterDelegate(CSpriteStatusMechanism.T_SpriteStatus.Dead, OnDead);
-                m_aSprite.MechPropertyFight.DelPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.Hp, OnHpChange);
-                m_aSprite.MechPropertyFight.DelPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.HpMax, OnHpChange);
+                m_aSprite.MechStatus.DelFirstStateEnterDelegate(CSpriteStatusMechanism.T_SpriteStatus.E_Dead, OnDead);
+                m_aSprite.MechPropertyFight.DelPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.HP, OnHpChange);
+                m_aSprite.MechPropertyFight.DelPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.hpMax, OnHpChange);
             }
         }
 
@@ -353,7 +348,7 @@ namespace RENLABEX.Ui
             // tick. Any running ticker is then restarted, so it never runs twice.
             RefreshOccupyTime(m_timer3);
             TimeCallBack.StopAllSelf(m_timer3);
-            TimeCallBack.BeginForNormalCallBack(m_timer3, 1f, RefreshOccupyTime, TimeCallBack.E_Style.Infinit);
+            TimeCallBack.BeginForNormalCallBack(m_timer3, 1f, RefreshOccupyTime, TimeCallBack.E_Style.E_Style_Repeat);
             SetPillarNotice();
         }
 
@@ -392,7 +387,7 @@ namespace RENLABEX.Ui
             TimeCallBack.StopAllSelf(m_timer);//伤害数值非持续性，1秒内无伤害自动停止被击打特效
             // Every hit restarts this one-shot timer, so the hit border stays on until 1 s passes
             // with no damage.
-            TimeCallBack.BeginForNormalCallBack(m_timer, 1f, RefreshAttach, TimeCallBack.E_Style.Limit1);
+            TimeCallBack.BeginForNormalCallBack(m_timer, 1f, RefreshAttach, TimeCallBack.E_Style.E_Style_Repeat);
             // The warning effect fires at most once per 5 s window. Hits during the window do not
             // extend it.
             if (!m_bIsNoticeCD)
@@ -400,7 +395,7 @@ namespace RENLABEX.Ui
                 m_bIsShowNotice = true;
                 m_bIsNoticeCD = true;
                 TimeCallBack.StopAllSelf(m_timer2);
-                TimeCallBack.BeginForNormalCallBack(m_timer2, 5f, RefreshNotice, TimeCallBack.E_Style.Limit1);
+                TimeCallBack.BeginForNormalCallBack(m_timer2, 5f, RefreshNotice, TimeCallBack.E_Style.E_Style_Repeat);
             }
             SetPillarNotice();
         }

@@ -129,7 +129,7 @@ namespace RENLABEX.Ui
 
             // Resetting the shown stage means the merge effect is never replayed after a re-show;
             // it only plays on a live first-to-second battle step.
-            m_eShowingStage = E_DragonVeinBattleStage.ready;
+            m_eShowingStage = E_DragonVeinBattleStage.Ready;
             base.Hide();
         }
 
@@ -198,7 +198,7 @@ namespace RENLABEX.Ui
                                 m_bIsPlayEffect = false;
                                 m_pillarMixEffect.SetActive(false);
                                 RefreshBossPillar(); 
-                            }, TimeCallBack.E_Style.eForNormal);
+                            }, TimeCallBack.E_Style.E_Style_Once);
                         }
                     }
                     else

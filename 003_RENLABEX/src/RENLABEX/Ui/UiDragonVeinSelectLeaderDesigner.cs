@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Net_Game;
 using RENLABEX.Data;
 using UnityEngine;
 using RENLABEX.Game;
@@ -111,7 +110,7 @@ namespace RENLABEX.Ui
             List<CDragonRoleInfo> leaderList = m_iUiLogic.DragonVeinBattleInfo.DragonVeinLeaderList;
             // While the reveal animation is pending, the voting background stays up even in the
             // selected state; the done background waits for the move-finished callback.
-            CTools.SetActive(m_uiSelectingObj, m_iUiLogic.ESelectState == E_SelectLeaderShowState.E_Selecting || m_iUiLogic.IsNeedShowAni);
+            CTools.SetActive(m_uiSelectingObj, m_iUiLogic.ESelectState == E_SelectLeaderShowState.Selecting || m_iUiLogic.IsNeedShowAni);
             CTools.SetActive(m_uiSelectDoneObj, m_iUiLogic.ESelectState == E_SelectLeaderShowState.E_Selected && !m_iUiLogic.IsNeedShowAni);
             for (int i = 0,count = m_lDragonVeinSelectLeaderPanelList.Count; i < count; ++i)
             {
@@ -154,7 +153,7 @@ namespace RENLABEX.Ui
                 // callback.
                 OnSelectingTimeUpdate(null);
                 TimeCallBack.StopAllSelf(m_timer);
-                TimeCallBack.BeginForNormalCallBack(m_timer, 1.0f, OnSelectingTimeUpdate, TimeCallBack.E_Style.DISCONNECTION);
+                TimeCallBack.BeginForNormalCallBack(m_timer, 1.0f, OnSelectingTimeUpdate, TimeCallBack.E_Style.E_Style_Repeat);
             }
         }
 
@@ -223,7 +222,7 @@ namespace RENLABEX.Ui
             }
             OnSelectDoneTimeUpdate(null);
             TimeCallBack.StopAllSelf(m_timer1);
-            TimeCallBack.BeginForNormalCallBack(m_timer1, 1.0f, OnSelectDoneTimeUpdate, TimeCallBack.E_Style.DISCONNECTION);
+            TimeCallBack.BeginForNormalCallBack(m_timer1, 1.0f, OnSelectDoneTimeUpdate, TimeCallBack.E_Style.E_Style_Repeat);
         }
 
         /// <summary> 点击关闭按钮 </summary>

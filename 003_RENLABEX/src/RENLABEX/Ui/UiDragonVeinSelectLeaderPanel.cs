@@ -151,7 +151,7 @@ namespace RENLABEX.Ui
             if (m_DragonRoleInfo.Job == E_DragonVeinRoleJob.DVRJ_King || m_iUiLogic.ESelectState == E_SelectLeaderShowState.Leader_Notify
                 || m_iUiLogic.IsNeedShowAni)//龙王的模型直接显示出来
             {
-                m_SpriteModel = CTools.LoadPlayerSpriteModel(CTools.E_SpriteModelType.POSE, m_DragonRoleInfo.Avatar, OnModelLoadFinish);
+                m_SpriteModel = CTools.LoadPlayerSpriteModel(CTools.E_SpriteModelType.UI, m_DragonRoleInfo.Avatar, OnModelLoadFinish);
                 if (m_SpriteModel != null)
                 {
                     m_SpriteModel.ChangeLayer(m_aModelAttachment.gameObject.layer);
@@ -216,7 +216,7 @@ namespace RENLABEX.Ui
             //出现5秒后移动
             TimeCallBack.StopAllSelf(m_timer);
             // SUBTRACTION style counts down and fires PlayAni once after 5 seconds.
-            TimeCallBack.BeginForNormalCallBack(m_timer, 5f, PlayAni, TimeCallBack.E_Style.SUBTRACTION);
+            TimeCallBack.BeginForNormalCallBack(m_timer, 5f, PlayAni, TimeCallBack.E_Style.E_Style_Once);
         }
 
         /// <summary>

@@ -37,7 +37,7 @@ namespace RENLABEX.Ui
                 return m_iUiLogic.MoudlePlay.LogicDragonVein.DragonVeinBattleInfo;
             }
         }
-        bool IsSelfAttack { get { return null == DragonVeinBattleInfo ? false : DragonVeinBattleInfo.AttackState == E_AttackStateType.ATTACK; } }//是否为进攻方
+        bool IsSelfAttack { get { return null == DragonVeinBattleInfo ? false : DragonVeinBattleInfo.AttackState == E_AttackStateType.Attack; } }//是否为进攻方
         #endregion
 
         #region [  成员方法  ]
@@ -87,7 +87,7 @@ namespace RENLABEX.Ui
             {
                 // Called once at once so the label is right before the first tick.
                 RefreshDragonCD(this);
-                TimeCallBack.BeginForNormalCallBack(this, 1f, RefreshDragonCD, TimeCallBack.E_Style.ADDITION);
+                TimeCallBack.BeginForNormalCallBack(this, 1f, RefreshDragonCD, TimeCallBack.E_Style.E_Style_Repeat);
             }
             else if (m_uiLabelCountDown != null)
             {

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using UiDesigner;
 using LiteExtra;
 using System.Collections.Generic;
 using RENLABEX.Data;
@@ -168,7 +167,7 @@ namespace RENLABEX.Ui
                 {
                     int num = 0;
                     E_CoinType item_type = CTools.GetCurrencyType(CostItem.Cost.Key);
-                    if (item_type != E_CoinType.NONE)
+                    if (item_type != E_CoinType.None)
                     {
                         num = m_logic.MoudlePlay.RoleInfo.GetCurrencyNum(item_type);
                     }
@@ -436,7 +435,7 @@ namespace RENLABEX.Ui
                 {
                     int curNum = 0;
                     E_CoinType item_type = CTools.GetCurrencyType(CostItem.Cost.Key);
-                    if (item_type != E_CoinType.NONE)
+                    if (item_type != E_CoinType.None)
                     {
                         curNum = m_logic.MoudlePlay.RoleInfo.GetCurrencyNum(item_type);
                     }
@@ -525,7 +524,7 @@ namespace RENLABEX.Ui
             //检查是否够钱
             E_CoinType item_type = CTools.GetCurrencyType(CostItem.Cost.Key);
             int num = 0;
-            if (item_type != E_CoinType.NONE)
+            if (item_type != E_CoinType.None)
             {
                 num = m_logic.MoudlePlay.RoleInfo.GetCurrencyNum(item_type);
                 if (num < CostItem.Cost.Value)
@@ -575,7 +574,7 @@ namespace RENLABEX.Ui
             }
         }
 
-        void HandleFumoResult(RENLABEX.message.SEnchantResult2045 _msg)
+        void HandleFumoResult(message.SEnchantResult2045 _msg)
         {
             if (!_msg.result)
             {
@@ -611,7 +610,7 @@ namespace RENLABEX.Ui
             CmpPropLogic.Open();
         }
 
-        public void HandleConfirmFumoResult(RENLABEX.message.SAgreeEnchant2047 _msg)
+        public void HandleConfirmFumoResult(message.SAgreeEnchant2047 _msg)
         {
             if (!_msg.result)
             {
@@ -676,7 +675,7 @@ namespace RENLABEX.Ui
             }
         }
 
-        void HandleLastFumoCmpResult(RENLABEX.message.SIsConfirmedEnchant2061 _msg)
+        void HandleLastFumoCmpResult(message.SIsConfirmedEnchant2061 _msg)
         {
             // This reply is the point where the equipment list is built. It runs on every open and
             // reconnect, before any other handler can use allEquips.
@@ -742,7 +741,7 @@ namespace RENLABEX.Ui
             SetUI();
         }
 
-        void HandleUpdateFumoPropResult(RENLABEX.message.SAuthenticateEquipProMsg129 _msg)
+        void HandleUpdateFumoPropResult(message.SAuthenticateEquipProMsg129 _msg)
         {
             //更改装备属性
             CEquipItemInfo equipInfo = allEquips.Find(p =>

@@ -138,9 +138,9 @@ namespace RENLABEX.Ui
                     SetComRedPointType(RedPointFunctionType.kEvent_Instance_Novice);
                     break;
                 default:
-                    SetComRedPointType(RedPointFunctionType.NULL);
+                    SetComRedPointType(RedPointFunctionType.None);
                     break;
-                case E_UIForType.Activity:
+                case E_UIForType.Ui_Activity:
                     SetComRedPointType(RedPointFunctionType.kEvent_License_Activity);
                     break;
                 case E_UIForType.PVP_Paradise:
@@ -161,7 +161,7 @@ namespace RENLABEX.Ui
                 case E_UIForType.Activity_TreasureHuntNormal:
                     SetComRedPointType(RedPointFunctionType.kEvent_Activity_TreasureHuntNormal);
                     break;
-                case E_UIForType.Welfare:
+                case E_UIForType.Ui_Welfare:
                     SetComRedPointType(RedPointFunctionType.kEvent_Signin);
                     break;
                 case E_UIForType.MailSystem:
@@ -229,7 +229,7 @@ namespace RENLABEX.Ui
                 m_aRedPointPanel = m_uiToggle.GetComponent<UiCommonRedPointPanel>();
                 if (m_aRedPointPanel != null)
                 {
-                    if (aType == RedPointFunctionType.NULL)
+                    if (aType == RedPointFunctionType.None)
                         m_aRedPointPanel.RedPointStateChange(false);
                     else
                         m_aRedPointPanel.Init(m_iMoudlePlay, aType);

@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using RENLABEX.Data;
 using RENLABEX.Game;
 using RENLABEX.Net;
-using RENLABEX.Sound;
 using UnityEngine;
 using message;
+using LiteExtra;
 
 namespace RENLABEX.Ui
 {

@@ -7,7 +7,6 @@ using RENLABEX.Data;
 using RENLABEX.Ui;
 using System.Xml.Serialization;
 using Debug = UnityEngine.Debug;
-using RENLABEX.Modle;
 
 
 
@@ -502,7 +501,7 @@ namespace RENLABEX.Ui
                     // showing.
                     UpdateOpenArticle(null);
                 }
-            }, TimeCallBack.E_Style.REALTIME);
+            }, TimeCallBack.E_Style.E_Style_Once);
         }
 
         void OnClickArticle( UiHonorNeedArticlePanel panel)

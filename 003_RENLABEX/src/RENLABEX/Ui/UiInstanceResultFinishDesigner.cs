@@ -139,7 +139,7 @@ namespace RENLABEX.Ui
             // Runs once immediately so the label shows the full time before the first one-second
             // tick.
             aBack(null);
-            TimeCallBack.BeginForNormalCallBack(aTime, 1, aBack, TimeCallBack.E_Style.AN_ALWAYS_PLAY);
+            TimeCallBack.BeginForNormalCallBack(aTime, 1, aBack, TimeCallBack.E_Style.E_Style_Repeat);
         }
         /// <summary>
         /// 点击继续冒险事件
@@ -495,7 +495,7 @@ namespace RENLABEX.Ui
             {
                 if (EventClickToUi != null)
                 {
-                    EventClickToUi(E_UIForType.UiMount);
+                    EventClickToUi(E_UIForType.Ui_Mount);
                 }
             }
             /// <summary>
@@ -506,7 +506,7 @@ namespace RENLABEX.Ui
             {
                 if (EventClickToUi != null)
                 {
-                    EventClickToUi(E_UIForType.UiEquip);
+                    EventClickToUi(E_UIForType.UI_Equip);
                 }
             }
             /// <summary>

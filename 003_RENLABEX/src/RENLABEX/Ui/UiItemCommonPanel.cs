@@ -322,7 +322,7 @@ namespace RENLABEX.Ui
 				ShowNoIdentity(aItemCell.Meta, true);
 
 				CommonDesigner.SetObjectVisable(m_uiCurrEquipBreakThroughLevelLabel, false);
-				if (aItemCell.Meta.GetItemType() == ItemType.EQUIP)
+				if (aItemCell.Meta.GetItemType() == ItemType.Equip)
 				{
 					CEquipItemInfo aEquipInfo = (CEquipItemInfo)aItemCell.Meta;
 					// For equips the count comes from nCount. The antique and limited-time
@@ -364,7 +364,7 @@ namespace RENLABEX.Ui
 							// Then restart the timer, ticking every 0.1 seconds.
 							callBack(m_aLimitedTimer);
 							TimeCallBack.StopAllSelf(m_aLimitedTimer);
-							TimeCallBack.BeginForNormalCallBack(m_aLimitedTimer, 0.1f, callBack, TimeCallBack.E_Style.IN_TIME);
+							TimeCallBack.BeginForNormalCallBack(m_aLimitedTimer, 0.1f, callBack, TimeCallBack.E_Style.E_Style_Once);
 						}
 						else
 						{
@@ -374,7 +374,7 @@ namespace RENLABEX.Ui
 
 					CommonDesigner.SetObjectVisable(uiObjIsRefined, aEquipInfo.IsRefined()); //显示或隐藏是否已炼化
 				}
-				else if (aItemCell.Meta.GetItemType() == ItemType.ANTIQUE)
+				else if (aItemCell.Meta.GetItemType() == ItemType.Antique)
 				{
 					CItemBaseCell aItemCellTemp = aItemCell;
 					CAntiqueItemInfo aAntiInfo = aItemCell.Meta as CAntiqueItemInfo;
@@ -421,7 +421,7 @@ namespace RENLABEX.Ui
 						};
 						callBack(m_aLimitedTimer);
 						TimeCallBack.StopAllSelf(m_aLimitedTimer);
-						TimeCallBack.BeginForNormalCallBack(m_aLimitedTimer, 0.1f, callBack, TimeCallBack.E_Style.IN_TIME);
+						TimeCallBack.BeginForNormalCallBack(m_aLimitedTimer, 0.1f, callBack, TimeCallBack.E_Style.E_Style_Once);
 					}
 				}
 				else
@@ -595,7 +595,7 @@ namespace RENLABEX.Ui
 		/// </summary>
 		public bool GetItemUpState(CItemBaseInfo aItemInfo)
 		{
-			if (aItemInfo.GetItemType() == ItemType.EQUIP)
+			if (aItemInfo.GetItemType() == ItemType.Equip)
 			{
 				CEquipItemInfo aEquipItemInfo = aItemInfo as CEquipItemInfo;
 				if (aEquipItemInfo != null)
@@ -629,7 +629,7 @@ namespace RENLABEX.Ui
 			if (bIsShow)
 			{
 				// For equips, the question mark shows until authentication has succeeded.
-				if (aItemInfo.GetItemType() == ItemType.EQUIP)
+				if (aItemInfo.GetItemType() == ItemType.Equip)
 				{
 					CEquipItemInfo aEquipInfo = (CEquipItemInfo)aItemInfo;
 					if (m_uiSpriteNoIdentify != null)
@@ -638,7 +638,7 @@ namespace RENLABEX.Ui
 					}
 					CommonDesigner.SetObjectVisable(m_uiDissatisfyUseSwitch, false);
 				}
-				else if (aItemInfo.GetItemType() == ItemType.ANTIQUE)
+				else if (aItemInfo.GetItemType() == ItemType.Antique)
 				{
 					CAntiqueItemInfo aAntipInfo = aItemInfo as CAntiqueItemInfo;
 					bool bIsUnknowDiffLV = false;
@@ -710,7 +710,7 @@ namespace RENLABEX.Ui
 
 			RemoveEffect();
 			// ERR marks that no skin is assigned after release.
-			m_eModelApperanceType = eModelAppearanceType.ERR;
+			m_eModelApperanceType = eModelAppearanceType.E_None;
 
 			if (m_uiLabelRank != null)
 			{
@@ -768,7 +768,7 @@ namespace RENLABEX.Ui
 			if (aWinginfo != null && aWinginfo.wing != null)
 			{
 				m_aWingInfo = aWinginfo;
-				m_eModelApperanceType = eModelAppearanceType.WING;
+				m_eModelApperanceType = eModelAppearanceType.E_BACKEQUIP;
 				//icon
 				if (uiSpriteItemIcon != null)
 				{
@@ -817,7 +817,7 @@ namespace RENLABEX.Ui
 			if (aWeaponInfo != null && aWeaponInfo.weapon != null)
 			{
 				m_aWeaponInfo = aWeaponInfo;
-				m_eModelApperanceType = eModelAppearanceType.WEAPON;
+				m_eModelApperanceType = eModelAppearanceType.E_WEAPON;
 				//icon
 				if (uiSpriteItemIcon != null)
 				{
@@ -866,7 +866,7 @@ namespace RENLABEX.Ui
 			if (aRealWingInfo != null)
 			{
 				m_realWingInfo = aRealWingInfo;
-				m_eModelApperanceType = eModelAppearanceType.REAL_WING;
+				m_eModelApperanceType = eModelAppearanceType.E_REALBACKWING;
 				//icon
 				if (uiSpriteItemIcon != null)
 				{
@@ -902,7 +902,7 @@ namespace RENLABEX.Ui
 			if (aFashionInfo != null && aFashionInfo.fashion != null)
 			{
 				m_aFashionInfo = aFashionInfo;
-				m_eModelApperanceType = eModelAppearanceType.FASHION;
+				m_eModelApperanceType = eModelAppearanceType.E_FASHION;
 				//icon
 				if (uiSpriteItemIcon != null)
 				{
@@ -1128,7 +1128,7 @@ namespace RENLABEX.Ui
 					TimeCallBack.BeginForTotalConsumeTimeCallBack(
 						this,
 						RefreshCD,
-						TimeCallBack.E_Style.COMPLETION
+						TimeCallBack.E_Style.E_Style_EveryFrame
 					);
 				}
 			}

@@ -320,19 +320,19 @@ namespace RENLABEX.Ui
                     m_strPlayStartText = "{0}";
                 }
             }
-            if(m_uiLadderStartCountDown != null && m_uiLogic.m_aLadderPvPingData.m_ePlayType != E_LadderPlayType.eLPT_CountDown)
+            if(m_uiLadderStartCountDown != null && m_uiLogic.m_aLadderPvPingData.m_ePlayType != E_LadderPlayType.Countdown)
             {
                 m_uiLadderStartCountDown.gameObject.SetObjectVisable(false);
             }
             if (m_uiOpenStartLadderSwitch != null && m_uiOpenStartLadderSwitch.activeSelf)
             {
-                m_uiOpenStartLadderSwitch.SetObjectVisable(m_uiLogic.m_aLadderPvPingData.m_ePlayType == E_LadderPlayType.eLPT_CountDown);
+                m_uiOpenStartLadderSwitch.SetObjectVisable(m_uiLogic.m_aLadderPvPingData.m_ePlayType == E_LadderPlayType.Countdown);
             }
             switch (m_uiLogic.m_aLadderPvPingData.m_ePlayType)
             {
-                case E_LadderPlayType.eLPT_Ready:
+                case E_LadderPlayType.Ready:
                     break;
-                case E_LadderPlayType.eLPT_CountDown:
+                case E_LadderPlayType.Countdown:
                     if (m_uiTimeLable != null)
                     {
                         m_uiTimeLable.gameObject.SetActive(true);
@@ -347,7 +347,7 @@ namespace RENLABEX.Ui
                     TimeCallBack.StopAllSelf(TimeCountdown);
                     TimeCallBack.StopAllSelf(TimePlayStart);
                     // Ticks once a second, each tick taking 1000 ms off m_nTime.
-                    TimeCallBack.BeginForNormalCallBack(TimePlayStart, 1f, TimePlayStartFunc, TimeCallBack.E_Style.Default);
+                    TimeCallBack.BeginForNormalCallBack(TimePlayStart, 1f, TimePlayStartFunc, TimeCallBack.E_Style.E_Style_Once);
                     break;
                 case E_LadderPlayType.eLPT_LadderAward:
                     break;

@@ -66,12 +66,12 @@ namespace RENLABEX.Ui
             {
                 switch (aSeasonOrWeek)
                 {
-                    case SeasonOrWeek.Season:
+                    case SeasonOrWeek.eSeason:
                         // Which reward list shows is picked by season or week; any other value
                         // keeps the list from the previous call.
                         ltReward = aLanderCampRewardInfo.TempData.ltSeasonReward;
                         break;
-                    case SeasonOrWeek.Week:
+                    case SeasonOrWeek.eWeek:
                         ltReward = aLanderCampRewardInfo.TempData.ltWeekReward;
                         break;
                     default:
@@ -155,7 +155,7 @@ namespace RENLABEX.Ui
             aPanel.Init();
             // The item value comes from the logic's module, so this row needs m_Logic set before
             // items are added.
-            aPanel.SetData(aItemBaseData, m_Logic.iMoudlePlay.GetItemStandardValue(E_WeightOrLevel.level, ltReward[nIndex].nItemId, ltReward[nIndex].nItemNum), false, false);
+            aPanel.SetData(aItemBaseData, m_Logic.iMoudlePlay.GetItemStandardValue(E_WeightOrLevel.Level, ltReward[nIndex].nItemId, ltReward[nIndex].nItemNum), false, false);
         }
 
         /// <summary>

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using RENLABEX.Data;
 using RENLABEX.Game;
-using XmlConfig;
 
 namespace RENLABEX.Ui
 {
@@ -126,7 +125,7 @@ namespace RENLABEX.Ui
                         SetIcon(m_UnTitle, 91203359);
                     }
                     break;
-                case ELadderType.ELadderType_NONE:
+                case ELadderType.None:
                     break;
                 default:
 

@@ -1,4 +1,5 @@
 using LiteExtra;
+using RENLABEX.Data;
 using UnityEngine;
 using RENLABEX.Game;
 using System.Collections.Generic;
@@ -43,7 +44,7 @@ namespace RENLABEX.Ui
         /// With no ladder type given, the score is shown as a scaled value rather than the raw TCL
         /// figure.
         /// </summary>
-        public void SetData(LadderHistoryInfoModel LadderHistoryInfo, ELadderType eLadderType = ELadderType.EndSolo)
+        public void SetData(LadderHistoryInfoModel LadderHistoryInfo, ELadderType eLadderType = ELadderType.None)
         {
             m_aLadderHistoryInfoModel = LadderHistoryInfo;
 

@@ -3,9 +3,7 @@ using UnityEngine;
 using RENLABEX.Game;
 using System.Collections.Generic;
 using RENLABEX.Data;
-using RENLABEX.Data.Messages;
 using RENLABEX.Engine;
-using RENLABEX.Service.Common;
 
 namespace RENLABEX.Ui
 {
@@ -96,7 +94,7 @@ namespace RENLABEX.Ui
                             aAvatar = aSelfSprite.ModelComponent.Avatar;
                         }
 
-                        m_aSpriteModel = CTools.LoadPlayerSpriteModel(CTools.E_SpriteModelType.PormPlayer,
+                        m_aSpriteModel = CTools.LoadPlayerSpriteModel(CTools.E_SpriteModelType.Common,
                                                aAvatar, null);
                     }
                     else

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using RENLABEX.Data;
 using RENLABEX.Game;
-using RENLABEX.RankingBattle;
 using UnityEngine;
 
 namespace RENLABEX.Ui
@@ -135,7 +134,7 @@ namespace RENLABEX.Ui
                                 PlayLevelEffect(m_uiLtEffectPoint[i_nIndex], i_nIndex);
                             }
                         };
-                        TimeCallBack.BeginForNormalCallBack(this, m_nPlayEffectDelay, action, TimeCallBack.E_Style.TIMECALLBACK_UNSCALE_FRAME);
+                        TimeCallBack.BeginForNormalCallBack(this, m_nPlayEffectDelay, action, TimeCallBack.E_Style.E_Style_Once);
                         return true;
                     }
                 }
@@ -157,7 +156,7 @@ namespace RENLABEX.Ui
                     PlayStarEffect(m_uiEffectStage, true);
 
                 };
-                TimeCallBack.BeginForNormalCallBack(this, aLadderPromote.nPlayTime, action, TimeCallBack.E_Style.TIMECALLBACK_UNSCALE_FRAME);
+                TimeCallBack.BeginForNormalCallBack(this, aLadderPromote.nPlayTime, action, TimeCallBack.E_Style.E_Style_Once);
                 if (aLadderPromote.uiSwitch != null)
                 {
                     switch (index)

@@ -1,9 +1,6 @@
-using GC;
 using RENLABEX;
 using RENLABEX.Data;
 using RENLABEX.Game;
-using GCNetWork;
-using GGM;
 using UnityEngine;
 
 namespace RENLABEX.Ui
@@ -137,11 +134,11 @@ namespace RENLABEX.Ui
                 // background.
                 if (m_aLanderBattlePointList.BIsPlayerRobot())
                 {
-                    bPeak = CommonLogicDesigner.MathchingRobotLevel(m_aLanderBattlePointList.nLevel, out nLv);
+                    bPeak = CommonLogicDesigner.MathchingRobotLevel(m_aLanderBattlePointList.nLevel, ref nLv);
                 }
                 else
                 {
-                    bPeak = CommonLogicDesigner.GetOtherPlayerLevel(m_aLanderBattlePointList.nLevel, m_aLanderBattlePointList.nPeakLevel, out nLv);
+                    bPeak = CommonLogicDesigner.GetOtherPlayerLevel(m_aLanderBattlePointList.nLevel, m_aLanderBattlePointList.nPeakLevel, ref nLv);
                 }
                 
                 m_Lv.text = nLv.ToString();

@@ -1,16 +1,12 @@
 using UnityEngine;
 using System.Collections;
 using RENLABEX.Game;
-using RENLABEX.Data.Templates;
 using System.Collections.Generic;
-using RENLABEX.Utils;
 using System;
 using LiteCommon;
-using UiCommon;
 using RENLABEX.Data;
 using RENLABEX.Engine;
 using RENLABEX.Game.Manager;
-using RENLABEX.Game.CommonData;
 using RENLABEX.Net;
 using ProtoBuf;
 
@@ -803,7 +799,7 @@ namespace RENLABEX.Ui
 
                 if (BackPackRedPoint != null)
                 {
-                    BackPackRedPoint.Init(m_iUiLogic.MoudlePlay, RedPointFunctionType.RPFT_Backpack);
+                    BackPackRedPoint.Init(m_iUiLogic.MoudlePlay, RedPointFunctionType.BackPack);
                 }
 
                 m_iUiLogic.EventLittleMapTypeChange += OnLittleMapTypeChange;
@@ -1898,14 +1894,14 @@ namespace RENLABEX.Ui
 
                 //根据属性id增加标签
                 m_iUiLogic.SelfSprite.MechPropertyFight.DelPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.HpValue, OnSelfHpChange);
-                m_iUiLogic.SelfSprite.MechPropertyFight.DelPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.HpMax, OnSelfHpChange);
+                m_iUiLogic.SelfSprite.MechPropertyFight.DelPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.hpMax, OnSelfHpChange);
                 m_iUiLogic.SelfSprite.MechPropertyFight.DelPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.EnergyValue, OnSelfEnergyChange);
                 m_iUiLogic.SelfSprite.MechPropertyFight.DelPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.EnergyMax, OnSelfEnergyChange);
                 m_iUiLogic.SelfSprite.MechPropertyFight.DelPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.ShieldValue, OnSelfShieldChange);
                 m_iUiLogic.SelfSprite.MechPropertyFight.DelPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.TempAttack, OnSelfTempAttackChange);
 
                 m_iUiLogic.SelfSprite.MechPropertyFight.AddPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.HpValue, OnSelfHpChange);
-                m_iUiLogic.SelfSprite.MechPropertyFight.AddPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.HpMax, OnSelfHpChange);
+                m_iUiLogic.SelfSprite.MechPropertyFight.AddPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.hpMax, OnSelfHpChange);
                 m_iUiLogic.SelfSprite.MechPropertyFight.AddPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.EnergyValue, OnSelfEnergyChange);
                 m_iUiLogic.SelfSprite.MechPropertyFight.AddPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.EnergyMax, OnSelfEnergyChange);
                 m_iUiLogic.SelfSprite.MechPropertyFight.AddPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.ShieldValue, OnSelfShieldChange);
@@ -2317,7 +2313,7 @@ namespace RENLABEX.Ui
                     aSprite.EventUpdateBuff -= OnBuffUpdate;
 
                     m_iUiLogic.SelfSprite.MechPropertyFight.DelPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.HpValue, OnSelfHpChange);
-                    m_iUiLogic.SelfSprite.MechPropertyFight.DelPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.HpMax, OnSelfHpChange);
+                    m_iUiLogic.SelfSprite.MechPropertyFight.DelPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.hpMax, OnSelfHpChange);
                     m_iUiLogic.SelfSprite.MechPropertyFight.DelPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.EnergyValue, OnSelfEnergyChange);
                     m_iUiLogic.SelfSprite.MechPropertyFight.DelPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.EnergyMax, OnSelfEnergyChange);
                     m_iUiLogic.SelfSprite.MechPropertyFight.DelPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.ShieldValue, OnSelfShieldChange);
@@ -2936,7 +2932,7 @@ namespace RENLABEX.Ui
             {
                 return;
             }
-            RefreshHonor(EHonorArticleType.Invaild);
+            RefreshHonor(EHonorArticleType.None);
 
             // The arguments are ignored. Each handler reads the live values.
             OnSelfHpChange(0, 0);
@@ -2968,9 +2964,9 @@ namespace RENLABEX.Ui
         /// <summary>
         /// Only the default type triggers a refresh. Other honor events are ignored.
         /// </summary>
-        void RefreshHonor(EHonorArticleType eType = EHonorArticleType.Invaild)
+        void RefreshHonor(EHonorArticleType eType = EHonorArticleType.None)
         {
-            if (eType == EHonorArticleType.Invaild && m_iUiLogic != null && m_iUiLogic.RoleInfo != null)
+            if (eType == EHonorArticleType.None && m_iUiLogic != null && m_iUiLogic.RoleInfo != null)
             {
                 SetHonorIconByID(m_atitle, m_iUiLogic.RoleInfo.HonorLevel,m_iUiLogic.RoleInfo.JobID);
             }
@@ -3277,7 +3273,7 @@ namespace RENLABEX.Ui
         void OnSelfHpChange(float fOld, float fNew)
         {
             float fValue = m_iUiLogic.SelfSprite.MechPropertyFight[CPropertyFightMechanism.TPropertyType.HpValue];
-            float fValueMax = m_iUiLogic.SelfSprite.MechPropertyFight[CPropertyFightMechanism.TPropertyType.HpMax];
+            float fValueMax = m_iUiLogic.SelfSprite.MechPropertyFight[CPropertyFightMechanism.TPropertyType.hpMax];
 
             if (m_aHpBar != null && fValueMax > 0)
             {
@@ -3295,8 +3291,8 @@ namespace RENLABEX.Ui
         void OnSelfShieldChange(float fOld, float fNew)
         {
             float fValue = m_iUiLogic.SelfSprite.MechPropertyFight[CPropertyFightMechanism.TPropertyType.ShieldValue];
-            float fValueMax = m_iUiLogic.SelfSprite.MechPropertyFight[CPropertyFightMechanism.TPropertyType.ShieldMax];
-            float fValueHpMax = m_iUiLogic.SelfSprite.MechPropertyFight[CPropertyFightMechanism.TPropertyType.HpMax];
+            float fValueMax = m_iUiLogic.SelfSprite.MechPropertyFight[CPropertyFightMechanism.TPropertyType.E_ShieldMax];
+            float fValueHpMax = m_iUiLogic.SelfSprite.MechPropertyFight[CPropertyFightMechanism.TPropertyType.hpMax];
 
             float fValueMaxTotal = Math.Max(fValueHpMax, fValueMax);
 

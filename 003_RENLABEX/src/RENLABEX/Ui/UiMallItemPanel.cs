@@ -259,7 +259,7 @@ namespace RENLABEX.Ui
                         UpdatePriceInfoIconPath(aMallItemInfo.aItemData, SourceData.Dict[91202097].SourcePath);
                     }
                     break;
-                case EMallBuyType.EMBT_GOLD:
+                case EMallBuyType.EMBT_Gold:
                     {
                         UpdatePriceInfoIconPath(aMallItemInfo.aItemData, SourceData.Dict[91202096].SourcePath);
                     }
@@ -369,7 +369,7 @@ namespace RENLABEX.Ui
             int nCanBuyNum = 0;
             E_ShopLimitType eLimitType = E_ShopLimitType.None;
 
-            m_aMallItemInfo.GetShopLimit(ref eLimitType, ref nCanBuyNum);
+            m_aMallItemInfo.GetShopLimit(out eLimitType, out nCanBuyNum);
 
             if (eLimitType == E_ShopLimitType.None)
             {

@@ -497,7 +497,7 @@ public class LoveUI
                             // The male partner always goes on the left. If the player is female,
                             // the player's avatar and mount move to the right and the mate's move
                             // to the left.
-                            if (mLogic.MarriageLogic.m_iMoudlePlay.RoleInfo.Sex == E_Sex.Sex_Male)
+                            if (mLogic.MarriageLogic.m_iMoudlePlay.RoleInfo.Sex == E_Sex.E_Sex_Boy)
                             {
                                 // 旁边的是男性
                                 leftavatar = mLogic.MarriageLogic.m_iMoudlePlay.World.Self.ModelComponent.Avatar;
@@ -550,7 +550,7 @@ public class LoveUI
                                     }
                                 }
                             }
-                            if (mLogic.MarriageLogic.m_iMoudlePlay.RoleInfo.Sex == E_Sex.Sex_Male)
+                            if (mLogic.MarriageLogic.m_iMoudlePlay.RoleInfo.Sex == E_Sex.E_Sex_Boy)
                             {
                                 leftcarrer = mLogic.MarriageLogic.m_iMoudlePlay.RoleInfo.JobID;
                                 rightcarrer = _mate.Career;
@@ -575,8 +575,8 @@ public class LoveUI
                         // The left hook is always loaded as male and the right hook as female,
                         // whatever the actual sexes are. When both partners share a sex, the
                         // player goes on the left and the mate on the right.
-                        LoadRoleModel(ref m_aLeftRoleModel, mLoveUI.LeftRoleHook, leftavatar, leftcarrer, E_Sex.Sex_Male, true);
-						LoadRoleModel(ref m_aMateRoleModel, mLoveUI.RightRoleHook, rightavatar, rightcarrer, E_Sex.Sex_Famale, true);
+                        LoadRoleModel(ref m_aLeftRoleModel, mLoveUI.LeftRoleHook, leftavatar, leftcarrer, E_Sex.E_Sex_Boy, true);
+						LoadRoleModel(ref m_aMateRoleModel, mLoveUI.RightRoleHook, rightavatar, rightcarrer, E_Sex.E_Sex_Girl, true);
                         LoadMountModel(ref m_aSelfMountModel, mLoveUI.LeftMountHook, leftmountpath);
                         LoadMountModel(ref m_aMateMountModel, mLoveUI.RightMountHook, rightmountpath);
 					}
@@ -633,7 +633,7 @@ public class LoveUI
             }
         }
 
-        void LoadRoleModel(ref CSpriteModel _sprite, Transform _ts, CAvatar Avatar, int carrer = 0, E_Sex _sex = E_Sex.Sex_Famale, bool _ChangeAni = false)
+        void LoadRoleModel(ref CSpriteModel _sprite, Transform _ts, CAvatar Avatar, int carrer = 0, E_Sex _sex = E_Sex.E_Sex_Girl, bool _ChangeAni = false)
         {
             if (_ts == null)
                 return;
@@ -642,7 +642,7 @@ public class LoveUI
             _sprite = new CSpriteModel(null);
             // The CSpriteModel made on the line above is replaced by the one LoadPlayerSpriteModel
             // returns. OnRoleLoad is the callback that feeds the paired-animation counter.
-            _sprite = CTools.LoadPlayerSpriteModel(CTools.E_SpriteModelType.SMT_Character, Avatar, OnRoleLoad, carrer, _sex, _ChangeAni);
+            _sprite = CTools.LoadPlayerSpriteModel(CTools.E_SpriteModelType.Common, Avatar, OnRoleLoad, carrer, _sex, _ChangeAni);
             _sprite.ResourcePersistType = ResourceManager.E_ResourcePersistType.Persist;
             BomberUiManager.Instance.Attach3DSpriteModel(UiLogic, _sprite, _ts, true);
 

@@ -1,9 +1,7 @@
 using UnityEngine;
 using RENLABEX.Data;
 using RENLABEX.Game;
-using RENLABEX.Game.Entity;
-using RENLABEX.Game.Item;
-using RENLABEX.Game.Ui;
+using LiteExtra;
 
 namespace RENLABEX.Ui
 {

@@ -1,9 +1,6 @@
-using BomberCommon;
 using RENLABEX.Data;
 using RENLABEX.Engine;
-using RENLABEX.Excel;
 using RENLABEX.Game;
-using RENLABEX.Res;
 using LiteCommon;
 using LiteExtra;
 using UnityEngine;
@@ -970,11 +967,11 @@ namespace RENLABEX.Ui
                         bool bEnough = false;
                         if (m_uiMountSpiritAnimalLogic.MoudlePlay.LogicMount.aMountInfo.curUpSpiritType != EMountSpiritUpgrateType.Order)
                         {
-                            m_uiMountSpiritAnimalLogic.MoudlePlay.LogicMount.GetCostMoneyValue_Spirit(nLevelID, ref eCoinType, ref nNeedValue, ref bEnough);
+                            m_uiMountSpiritAnimalLogic.MoudlePlay.LogicMount.GetCostMoneyValue_Spirit(nLevelID, out eCoinType, out nNeedValue, out bEnough);
                         }
                         else
                         {
-                            m_uiMountSpiritAnimalLogic.MoudlePlay.LogicMount.GetCostMoneyValue_orders_Spirit(CGameMaster.Instance.MoudlePlay.LogicMount.aMountInfo.MountSpiritGradeId + 1, ref eCoinType, ref nNeedValue, ref bEnough);
+                            m_uiMountSpiritAnimalLogic.MoudlePlay.LogicMount.GetCostMoneyValue_orders_Spirit(CGameMaster.Instance.MoudlePlay.LogicMount.aMountInfo.MountSpiritGradeId + 1, out eCoinType, out nNeedValue, out bEnough);
                         }
                         switch (eCoinType)
                         {
@@ -1147,11 +1144,11 @@ namespace RENLABEX.Ui
                     // priced by the next grade id.
                     if (m_uiMountSpiritAnimalLogic.MoudlePlay.LogicMount.aMountInfo.curUpSpiritType != EMountSpiritUpgrateType.Order)
                     {
-                        m_uiMountSpiritAnimalLogic.MoudlePlay.LogicMount.GetCostMoneyValue_Spirit(m_uiMountSpiritAnimalLogic.MoudlePlay.LogicMount.aMountInfo.MountSpiritStatrID, ref eCoinType, ref nNeedValue, ref bEnough);
+                        m_uiMountSpiritAnimalLogic.MoudlePlay.LogicMount.GetCostMoneyValue_Spirit(m_uiMountSpiritAnimalLogic.MoudlePlay.LogicMount.aMountInfo.MountSpiritStatrID, out eCoinType, out nNeedValue, out bEnough);
                     }
                     else
                     {
-                        m_uiMountSpiritAnimalLogic.MoudlePlay.LogicMount.GetCostMoneyValue_orders_Spirit(CGameMaster.Instance.MoudlePlay.LogicMount.aMountInfo.MountSpiritGradeId + 1, ref eCoinType, ref nNeedValue, ref bEnough);
+                        m_uiMountSpiritAnimalLogic.MoudlePlay.LogicMount.GetCostMoneyValue_orders_Spirit(CGameMaster.Instance.MoudlePlay.LogicMount.aMountInfo.MountSpiritGradeId + 1, out eCoinType, out nNeedValue, out bEnough);
                     }
                     UiMessageBoxLogic m_aMessageBoxLogic = new UiMessageBoxLogic();
                     // Confirm action. When the currency is not enough, the exchange screen opens
@@ -1232,7 +1229,7 @@ namespace RENLABEX.Ui
                             {
                                 if (item.iId == 50000001)
                                 {
-                                    m_uiMountSpiritAnimalLogic.MoudlePlay.OpenExchangeOrRecharge(E_CoinType.Coin_Diamond, aMountSpiritLevel.arrLevelMoneyCost[i].nMoneyNum);
+                                    m_uiMountSpiritAnimalLogic.MoudlePlay.OpenExchangeOrRecharge(E_CoinType.Jade, aMountSpiritLevel.arrLevelMoneyCost[i].nMoneyNum);
                                 }
                                 return;
                             }
@@ -1301,11 +1298,11 @@ namespace RENLABEX.Ui
                     bool bEnough = false;
                     if (m_uiMountSpiritAnimalLogic.MoudlePlay.LogicMount.aMountInfo.curUpSpiritType != EMountSpiritUpgrateType.Order)
                     {
-                        m_uiMountSpiritAnimalLogic.MoudlePlay.LogicMount.GetCostMoneyValue_Spirit(m_uiMountSpiritAnimalLogic.MoudlePlay.LogicMount.aMountInfo.MountSpiritStatrID, ref eCoinType, ref nNeedValue, ref bEnough);
+                        m_uiMountSpiritAnimalLogic.MoudlePlay.LogicMount.GetCostMoneyValue_Spirit(m_uiMountSpiritAnimalLogic.MoudlePlay.LogicMount.aMountInfo.MountSpiritStatrID, out eCoinType, out nNeedValue, out bEnough);
                     }
                     else
                     {
-                        m_uiMountSpiritAnimalLogic.MoudlePlay.LogicMount.GetCostMoneyValue_orders_Spirit(CGameMaster.Instance.MoudlePlay.LogicMount.aMountInfo.MountSpiritGradeId + 1, ref eCoinType, ref nNeedValue, ref bEnough);
+                        m_uiMountSpiritAnimalLogic.MoudlePlay.LogicMount.GetCostMoneyValue_orders_Spirit(CGameMaster.Instance.MoudlePlay.LogicMount.aMountInfo.MountSpiritGradeId + 1, out eCoinType, out nNeedValue, out bEnough);
                     }
                     UiMessageBoxLogic m_aMessageBoxLogic = new UiMessageBoxLogic();
                     UiMessageBoxLogic.DelegateBtnCallBack aCallBack = () =>
@@ -1381,7 +1378,7 @@ namespace RENLABEX.Ui
                             {
                                 if (item.iId == 50000001)
                                 {
-                                    m_uiMountSpiritAnimalLogic.MoudlePlay.OpenExchangeOrRecharge(E_CoinType.Coin_Diamond, aMountSpiritLevel.arrLevelMoneyCost[i].nMoneyNum);
+                                    m_uiMountSpiritAnimalLogic.MoudlePlay.OpenExchangeOrRecharge(E_CoinType.Jade, aMountSpiritLevel.arrLevelMoneyCost[i].nMoneyNum);
                                 }
                                 return;
                             }
@@ -1445,11 +1442,11 @@ namespace RENLABEX.Ui
                     bool bEnough = false;
                     if (m_uiMountSpiritAnimalLogic.MoudlePlay.LogicMount.aMountInfo.curUpSpiritType != EMountSpiritUpgrateType.Order)
                     {
-                        m_uiMountSpiritAnimalLogic.MoudlePlay.LogicMount.GetCostMoneyValue_Spirit(m_uiMountSpiritAnimalLogic.MoudlePlay.LogicMount.aMountInfo.MountSpiritStatrID, ref eCoinType, ref nNeedValue, ref bEnough);
+                        m_uiMountSpiritAnimalLogic.MoudlePlay.LogicMount.GetCostMoneyValue_Spirit(m_uiMountSpiritAnimalLogic.MoudlePlay.LogicMount.aMountInfo.MountSpiritStatrID, out eCoinType, out nNeedValue, out bEnough);
                     }
                     else
                     {
-                        m_uiMountSpiritAnimalLogic.MoudlePlay.LogicMount.GetCostMoneyValue_orders_Spirit(CGameMaster.Instance.MoudlePlay.LogicMount.aMountInfo.MountSpiritGradeId + 1, ref eCoinType, ref nNeedValue, ref bEnough);
+                        m_uiMountSpiritAnimalLogic.MoudlePlay.LogicMount.GetCostMoneyValue_orders_Spirit(CGameMaster.Instance.MoudlePlay.LogicMount.aMountInfo.MountSpiritGradeId + 1, out eCoinType, out nNeedValue, out bEnough);
                     }
                     UiMessageBoxLogic m_aMessageBoxLogic = new UiMessageBoxLogic();
                     UiMessageBoxLogic.DelegateBtnCallBack aCallBack = () =>
@@ -1800,13 +1797,13 @@ namespace RENLABEX.Ui
         /// <param name="nNowGsValue"></param>
         public void RefreshGsValue(int nOldValue, int nNowGsValue)
         {
-            m_uiLabelGFsValue.StopAllSelf();
+            TimeCallBack.StopAllSelf(m_uiLabelGFsValue);
             TimeCallBack.DelegateFactorCallBack aCallback = (pObj, fFactor) =>
                 {
                     if (m_uiLabelGFsValue != null)
                         m_uiLabelGFsValue.text = ((int)Mathf.Lerp(nOldValue, nNowGsValue, fFactor)).ToString();
                 };
-            m_uiLabelGFsValue.BeginForFactorCallBack(1.0f, aCallback);
+            TimeCallBack.BeginForFactorCallBack(m_uiLabelGFsValue, 1.0f, aCallback);
         }
           
         private void NotifyCloseSpiritOrderPanel()

@@ -1,7 +1,7 @@
-using RENLABEX.Core;
 using RENLABEX.Data;
 using RENLABEX.Game;
 using UnityEngine;
+using LiteExtra;
 
 namespace RENLABEX.Ui
 {

@@ -4,7 +4,6 @@ using RENLABEX.Data;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using RENLABEX.Config;
 
 namespace RENLABEX.Ui
 {
@@ -156,7 +155,7 @@ namespace RENLABEX.Ui
         //打开商店
         private void OnClickShop(GameObject aSender)
         {
-            m_iUiLogic.MoudlePlay.OpenUiForType(E_UIForType.Shop, (int)E_MallShopType.EMST_License);
+            m_iUiLogic.MoudlePlay.OpenUiForType(E_UIForType.UI_Shop, (int)E_MallShopType.EMST_License);
         }
 
         public override void UpdateRedPoint()

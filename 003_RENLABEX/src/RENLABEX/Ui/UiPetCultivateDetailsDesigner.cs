@@ -3,11 +3,7 @@
  */
 using RENLABEX.Data;
 using RENLABEX.Game;
-using RENLABEX.Tools.Res;
-using RENLABEX.Tools.Text;
-using RENLABEX.Tools.UI;
 using RENLABEX.Ui;
-using Lite;
 using LiteCommon;
 using LiteExtra;
 using System.Collections.Generic;
@@ -337,7 +333,7 @@ namespace RENLABEX.Ui
                 {
                     if (m_uiPetDetails != null)
                     {
-                        m_uiPetDetails.SetUp(m_aUiLogic.aSelectPetModel, E_HelpExplain.E_None, false, false);
+                        m_uiPetDetails.SetUp(m_aUiLogic.aSelectPetModel, E_HelpExplain.None, false, false);
                     }
                 }
             }
@@ -442,7 +438,7 @@ namespace RENLABEX.Ui
             // The light references are borrowed from the details panel and cleared in Release.
             m_arrLights = m_uiPetDetails.m_arrLights;
 
-            m_uiPetDetails.SetUp(m_aUiLogic.aSelectPetModel, E_HelpExplain.E_None, false, false);
+            m_uiPetDetails.SetUp(m_aUiLogic.aSelectPetModel, E_HelpExplain.None, false, false);
         }
 
         private void SetUpPet()

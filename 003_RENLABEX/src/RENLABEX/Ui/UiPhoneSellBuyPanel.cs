@@ -1,4 +1,3 @@
-using DataSecret;
 using RENLABEX.Data;
 using RENLABEX.Net;
 using LiteCommon;
@@ -87,7 +86,7 @@ namespace RENLABEX.Ui
                                 string[] _jobsplit = job_split[2].Split(":".ToCharArray(), System.StringSplitOptions.RemoveEmptyEntries);
                                 if (_jobtype == 2 && _jobsplit.Length == 2)
                                 {
-                                    string _sex_id = mPhoneSellLogic.MoudlePlay.RoleInfo.Sex == E_Sex.Male ? _jobsplit[0] : _jobsplit[1];
+                                    string _sex_id = mPhoneSellLogic.MoudlePlay.RoleInfo.Sex == E_Sex.E_Sex_Boy ? _jobsplit[0] : _jobsplit[1];
                                     if (!int.TryParse(_sex_id, out _resultId))
                                     {
                                         continue;
@@ -276,7 +275,7 @@ namespace RENLABEX.Ui
             else if (mPhoneSellLogic.SellInfo.PhoneSellStaticData.buytype == 2)
             {
                 E_CoinType currency_type = CTools.GetCurrencyType(CurBuyCurrenyType);
-                if (currency_type != E_CoinType.Non)
+                if (currency_type != E_CoinType.None)
                 {
                     int _self_monye = mPhoneSellLogic.MoudlePlay.RoleInfo.GetCurrencyNum(currency_type, true);
                     if (_self_monye < CurBuyPrice)

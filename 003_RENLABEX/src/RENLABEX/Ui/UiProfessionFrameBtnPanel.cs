@@ -102,10 +102,10 @@ namespace RENLABEX.Ui{
 			case E_UIForType.TEAM://组队
 				SetComRedPointType(RedPointFunctionType.PROFESSION_MAIN_FRAME_7);
 				break;
-			case E_UIForType.MAIL://邮件
+			case E_UIForType.UI_Mail://邮件
 				SetComRedPointType(RedPointFunctionType.MAIL_ENTRY);
 				break;
-			case E_UIForType.MALL://商店
+			case E_UIForType.UI_Mall://商店
 				SetComRedPointType(RedPointFunctionType.Mall);
 				break;
 			case E_UIForType.CampWar:
@@ -121,7 +121,7 @@ namespace RENLABEX.Ui{
 				SetComRedPointType(RedPointFunctionType.CarerRidePanel_Shape);
 				break;
 			default:
-				SetComRedPointType(RedPointFunctionType.NULL);
+				SetComRedPointType(RedPointFunctionType.None);
 				break;
 
 			case E_UIForType.LIVINGSKILL:   //生活技能
@@ -155,7 +155,7 @@ namespace RENLABEX.Ui{
 
 				if(m_aRedPointPanel != null)
 				{
-					if(aType == RedPointFunctionType.NULL)
+					if(aType == RedPointFunctionType.None)
 					{
 						m_aRedPointPanel.RedPointStateChange(false);
 

@@ -6,7 +6,6 @@ using UnityEngine;
 using message;
 using LiteExtra;
 using RENLABEX.Engine;
-using RENLABEX.Audio;
 
 namespace RENLABEX.Ui
 {
@@ -260,7 +259,7 @@ namespace RENLABEX.Ui
 
         void ShowRoleInfo(CAvatar avatar, Transform parent, bool OnlyRole = false)
         {
-            m_aRoleSpriteModel = CTools.LoadPlayerSpriteModel(CTools.E_SpriteModelType.UIPanel
+            m_aRoleSpriteModel = CTools.LoadPlayerSpriteModel(CTools.E_SpriteModelType.UI
                       , avatar
                       , null);
 

@@ -4,7 +4,6 @@ using LiteExtra;
 using RENLABEX.Game;
 using RENLABEX.Data;
 using LiteCommon;
-using Logic;
 
 namespace RENLABEX.Ui
 {
@@ -153,7 +152,7 @@ namespace RENLABEX.Ui
 
                 if (null != m_aUpSkillBtn)
                 {
-                    bIsFuncOpen = m_iUiLogic.MoudlePlay.CheckUiOpenState(E_UIForType.Skill, -1, -1);
+                    bIsFuncOpen = m_iUiLogic.MoudlePlay.CheckUiOpenState(E_UIForType.UI_Skill, -1, -1);
                     ToolsForUI.FastSetActive(m_aUpSkillBtn, bIsFuncOpen);
                     UIEventListener.Get(m_aUpSkillBtn.gameObject).onClick += UpSillBtn;
                 }
@@ -248,7 +247,7 @@ namespace RENLABEX.Ui
                 // stops it once server time reaches DragonLeaderCd.
                 if (m_iUiLogic.DragonLeaderCd >= (int)m_iUiLogic.MoudlePlay.Master.CurServerTime)
                 {
-                    TimeCallBack.BeginForNormalCallBack(DVTimer, 1, RefreshDragonVeinCd, TimeCallBack.E_Style.None);
+                    TimeCallBack.BeginForNormalCallBack(DVTimer, 1, RefreshDragonVeinCd, TimeCallBack.E_Style.E_Style_Repeat);
                 }
             }
             else
@@ -319,7 +318,7 @@ namespace RENLABEX.Ui
                         this.nCurPosReliveCostMoney = m_iUiLogic.GetAutoCostMoneyNum(model.itemId, ref _eType) * model.itemCount;
                         // A Diamond amount is shown as it is. Other coin types go through
                         // GetAutoReviveNeedMoney, which may change both the amount and _eType.
-                        if (_eType == E_CoinType.Diamond)
+                        if (_eType == E_CoinType.Jade)
                         {
                             _iGold = this.nCurPosReliveCostMoney;
                         }
@@ -510,7 +509,7 @@ namespace RENLABEX.Ui
                             // new one. Without this, repeated SetUp calls would stack ticks and
                             // speed up the countdown.
                             TimeCallBack.StopAllSelf(this);
-                            TimeCallBack.BeginForNormalCallBack(this, 1f, NearByUpdate, TimeCallBack.E_Style.None);
+                            TimeCallBack.BeginForNormalCallBack(this, 1f, NearByUpdate, TimeCallBack.E_Style.E_Style_Repeat);
                         }
                     }
                     else

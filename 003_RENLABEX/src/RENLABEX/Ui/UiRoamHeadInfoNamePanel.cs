@@ -1,9 +1,9 @@
 using System;
 using UnityEngine;
+using TT.Engine;
 using RENLABEX.Data;
 using RENLABEX.Game;
 using RENLABEX.Engine;
-using TT.Engine;
 
 namespace RENLABEX.Ui
 {

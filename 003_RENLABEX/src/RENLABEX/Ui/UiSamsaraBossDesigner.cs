@@ -2,7 +2,6 @@ using RENLABEX.Data;
 using RENLABEX.Engine;
 using LiteExtra;
 using UnityEngine;
-using TimeCallBack = global::TimeCallBack;
 using RENLABEX.Game;
 
 namespace RENLABEX.Ui
@@ -66,8 +65,8 @@ namespace RENLABEX.Ui
         private void UpdateBossParam(CSprite csp)
         {
             // A null sprite shows a full bar (1). MaxHp of 0 gives a non-finite value.
-            float fProgress = csp != null ? csp.MechPropertyFight[CPropertyFightMechanism.TPropertyType.Hp] /
-                csp.MechPropertyFight[CPropertyFightMechanism.TPropertyType.MaxHp] : 1;
+            float fProgress = csp != null ? csp.MechPropertyFight[CPropertyFightMechanism.TPropertyType.HP] /
+                csp.MechPropertyFight[CPropertyFightMechanism.TPropertyType.E_MAXHP] : 1;
             if (m_uiBossHp != null)
             {
                 m_uiBossHp.fillAmount = fProgress;
@@ -116,7 +115,7 @@ namespace RENLABEX.Ui
                 UpdateTime(null);
                 // Clears any earlier timer so that a second ShowFinished does not run two tickers.
                 TimeCallBack.StopAllSelf(m_timer);
-                TimeCallBack.BeginForNormalCallBack(m_timer, 1, UpdateTime, TimeCallBack.E_Style.SecondSingle);
+                TimeCallBack.BeginForNormalCallBack(m_timer, 1, UpdateTime, TimeCallBack.E_Style.E_Style_Repeat);
             }
 
             UpdateBossParam(m_iUiLogic.BossSprite);
@@ -151,7 +150,7 @@ namespace RENLABEX.Ui
                     };
                     // The root is hidden after the length of the first clip of layer 0. This timer
                     // is keyed on this object, not on m_timer, so Release does not stop it.
-                    TimeCallBack.BeginForNormalCallBack(this, m_uiBossEffectSwitch.GetCurrentAnimatorStateInfo(0).length, updateTime, TimeCallBack.E_Style.Frame);
+                    TimeCallBack.BeginForNormalCallBack(this, m_uiBossEffectSwitch.GetCurrentAnimatorStateInfo(0).length, updateTime, TimeCallBack.E_Style.E_Style_Once);
                 }
             }
         }

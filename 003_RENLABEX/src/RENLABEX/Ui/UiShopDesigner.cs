@@ -181,9 +181,9 @@ namespace RENLABEX.Ui
 				// purchase count.
 				String strLimit = String.Empty;
 				int nLimit = 0;
-				E_ShopLimitType eBuyLimit = E_ShopLimitType.Invalid;
-				aShopItemInfo.GetShopLimit(ref eBuyLimit, ref nLimit);
-				if (eBuyLimit == E_ShopLimitType.Invalid)
+				E_ShopLimitType eBuyLimit = E_ShopLimitType.None;
+				aShopItemInfo.GetShopLimit(out eBuyLimit, out nLimit);
+				if (eBuyLimit == E_ShopLimitType.None)
 				{
                     strLimit = CTools.GetTextByStrID(90090286);
 				}
@@ -294,13 +294,13 @@ namespace RENLABEX.Ui
 				{
 					// The limit is read again because the value setter needs the same type and
 					// count that chose the stock label text.
-					aShopItemInfo.GetShopLimit(ref eBuyLimit, ref nLimit);
+					aShopItemInfo.GetShopLimit(out eBuyLimit, out nLimit);
 
 					int nMin = 1;
 					// Without a purchase limit the quantity is capped only by this number and by
 					// the store stock below.
 					int nMax = 999999;
-					if (eBuyLimit != E_ShopLimitType.Invalid)
+					if (eBuyLimit != E_ShopLimitType.None)
 					{
 						// With a purchase limit the minimum is at most 1, so a used-up limit of 0
 						// gives a range of 0 to 0 and the quantity cannot be raised.
@@ -409,8 +409,8 @@ namespace RENLABEX.Ui
 				int nHasMoney = m_iUiLogic.MoudlePlay.ItemLogic.GetItemCountIgnoreBind(50000003, true);
 
 				int nLimit = 0;
-				E_ShopLimitType eShopLimit = E_ShopLimitType.Invalid;
-				m_aShopItemInfo.GetShopLimit(ref eShopLimit, ref nLimit);//可购买的数量
+				E_ShopLimitType eShopLimit = E_ShopLimitType.None;
+				m_aShopItemInfo.GetShopLimit(out eShopLimit, out nLimit);//可购买的数量
 				// A stock of -1 means unlimited, so the item's own num_limited is the starting
 				// maximum; the limit read above is replaced either way.
 				if (m_aShopItemInfo.nTotalNumber == -1) //数量限制

@@ -295,12 +295,12 @@ namespace RENLABEX.Ui
 			string strLimitString = string.Empty;
 			int nLeftCount = 0;
 			RENLABEX.Data.E_ShopLimitType eBuyLimit = 0;
-			aShopItemInfo.GetShopLimit(ref eBuyLimit, ref nLeftCount);
-			if(eBuyLimit == RENLABEX.Data.E_ShopLimitType.NONE)
+			aShopItemInfo.GetShopLimit(out eBuyLimit, out nLeftCount);
+			if(eBuyLimit == RENLABEX.Data.E_ShopLimitType.None)
 			{
 				strLimitString = CTools.GetTextByStrID(90090286);
 			}
-			else if(eBuyLimit == RENLABEX.Data.E_ShopLimitType.WEEK)
+			else if(eBuyLimit == RENLABEX.Data.E_ShopLimitType.Week)
 			{
 				strLimitString = CTools.GetTextByStrID(90090282);
 			}
@@ -393,7 +393,7 @@ namespace RENLABEX.Ui
 			}
 			if (m_aValueSetter != null)
 			{
-				aShopItemInfo.GetShopLimit(ref eBuyLimit, ref nLeftCount);
+				aShopItemInfo.GetShopLimit(out eBuyLimit, out nLeftCount);
 				int nMin = 1;
 				int nMax = 999999;
 				// A limit type of 0 means no buy limit, which leaves the range at 1 to 999999.
@@ -443,11 +443,11 @@ namespace RENLABEX.Ui
 					{
 						if(!bOverTotal)
 						{
-							if (eBuyLimit == RENLABEX.Data.E_ShopLimitType.WEEK)
+							if (eBuyLimit == RENLABEX.Data.E_ShopLimitType.Week)
 							{
 								aMoudlePlay.ShowNotice(90090222);
 							}
-							else if (eBuyLimit == RENLABEX.Data.E_ShopLimitType.DAY)
+							else if (eBuyLimit == RENLABEX.Data.E_ShopLimitType.Day)
 							{
 								aMoudlePlay.ShowNotice(90090223);
 							}
@@ -555,11 +555,11 @@ namespace RENLABEX.Ui
 			}
 
 			// 最大允许购买多少
-			RENLABEX.Data.E_ShopLimitType eDataType = RENLABEX.Data.E_ShopLimitType.NONE;
+			RENLABEX.Data.E_ShopLimitType eDataType = RENLABEX.Data.E_ShopLimitType.None;
 			int nMaxCount = 0;
 
 			// 从DATA中，提取 最大值
-			m_aShopItemInfo.GetShopLimit(ref eDataType, ref nMaxCount);
+			m_aShopItemInfo.GetShopLimit(out eDataType, out nMaxCount);
 			// 如果有商店限制 取得的Value是限制次数
 			if (m_aShopItemInfo.nTotalNumber == -1)
 			{

@@ -2,28 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using TimeCallBack = global::TimeCallBack;
-using NGUIMath = global::NGUIMath;
 using LiteCommon;
 
 using Language = global::Language;
 using RENLABEX.Data;
 using RENLABEX.Game;
-using RENLABEX.Ai;
-using RENLABEX.Db;
 using RENLABEX.Net;
-using RENLABEX.Game.Team;
-using RENLABEX.Player;
-using RENLABEX.Game.Shop;
-using RENLABEX.Game.Rank;
-using RENLABEX.Chat;
-using RENLABEX.Game.Friend;
-using RENLABEX.Game.Mail;
-using RENLABEX.Global;
-using RENLABEX.Game.Spirit;
-using RENLABEX.Network;
 
 using UnityEngine;
-using RENLABEX.Common;
 
 namespace RENLABEX.Ui
 {
@@ -522,7 +508,7 @@ namespace RENLABEX.Ui
             }
             else if (null != aTaskInfo.aTaskData && null != aTaskInfo.aTaskData.propData)
             {
-                if (aTaskInfo.aTaskData.propData.eType != E_TaskType.E_TaskType_World)
+                if (aTaskInfo.aTaskData.propData.eType != E_TaskType.WORLD)
                 {
                     aPanel = m_uiListControl.Dequeue(1);
                     if (null == aPanel)

@@ -2,28 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using TimeCallBack = global::TimeCallBack;
-using NGUIMath = global::NGUIMath;
 using LiteCommon;
 
 using Language = global::Language;
 using RENLABEX.Data;
 using RENLABEX.Game;
-using RENLABEX.Ai;
-using RENLABEX.Db;
 using RENLABEX.Net;
-using RENLABEX.Game.Team;
-using RENLABEX.Player;
-using RENLABEX.Game.Shop;
-using RENLABEX.Game.Rank;
-using RENLABEX.Chat;
-using RENLABEX.Game.Friend;
-using RENLABEX.Game.Mail;
-using RENLABEX.Global;
-using RENLABEX.Game.Spirit;
-using RENLABEX.Network;
 
 using UnityEngine;
-using RENLABEX.Common;
 
 namespace RENLABEX.Ui
 {

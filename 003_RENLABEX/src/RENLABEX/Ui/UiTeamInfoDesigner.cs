@@ -1,12 +1,8 @@
 using System;
 using System.Collections.Generic;
-using BehaviorDesigner.Runtime;
-using UICORE;
 using UnityEngine;
-using RENLABEX.Common;
 using RENLABEX.Data;
 using RENLABEX.Engine;
-using RENLABEX.Engine.UTools;
 using RENLABEX.Game;
 using RENLABEX.Net;
 using LiteCommon;
@@ -724,7 +720,7 @@ namespace RENLABEX.Ui
                 aMemberUiInfo.aCompUiTouchSpinNew.ResetQuaternion();
             }
 
-            CSpriteModel sModel = CTools.LoadPlayerSpriteModel(CTools.E_SpriteModelType.eSMT_Lobby,
+            CSpriteModel sModel = CTools.LoadPlayerSpriteModel(CTools.E_SpriteModelType.UI,
                 aMember.aAvatar);
 
 

@@ -3,15 +3,9 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using RENLABEX;
-using RENLABEX.Se;
 using RENLABEX.Game;
 using RENLABEX.Net;
-using STransform;
 using RENLABEX.Data;
-using RENLABEX.Common.Tools;
-using RENLABEX.Logic;
-using LiteRpc;
-using LiteAttribute;
 using LiteExtra;
 
 namespace RENLABEX.Ui
@@ -272,7 +266,7 @@ namespace RENLABEX.Ui
 
         void OnClickButtonTalk(GameObject go)
         {
-            this.m_uiMainWndLogic.MoudlePlay.SocialLogic.ChatMain.CurrShowType = E_ChannelShowType.E_Team;
+            this.m_uiMainWndLogic.MoudlePlay.SocialLogic.ChatMain.CurrShowType = E_ChannelShowType.Team;
             this.m_uiMainWndLogic.MoudlePlay.SocialLogic.ChatMain.Open();
         }
 
@@ -450,7 +444,7 @@ namespace RENLABEX.Ui
                 if (m_aLogicTeam.SummonTeamMateTime >= CTools.TickCount())
                 {
                     UpdateSumonTeamMateTime(null);
-                    TimeCallBack.BeginForNormalCallBack(TeamSummonTeamMateobj, 0.5f, UpdateSumonTeamMateTime, TimeCallBack.E_Style.E_UntilEnd);
+                    TimeCallBack.BeginForNormalCallBack(TeamSummonTeamMateobj, 0.5f, UpdateSumonTeamMateTime, TimeCallBack.E_Style.E_Style_Repeat);
                 }
                 else
                 {
@@ -753,7 +747,7 @@ namespace RENLABEX.Ui
         {
             if (m_uiMainWndLogic != null)
             {
-                this.m_uiMainWndLogic.MoudlePlay.OpenUiForType(E_UIForType.E_UIForType_TeamInfo, 0, 3);
+                this.m_uiMainWndLogic.MoudlePlay.OpenUiForType(E_UIForType.UI_TeamInfo, 0, 3);
             }
         }
 

@@ -150,7 +150,7 @@ namespace RENLABEX.Ui
             {
                 TreasureDataType type = (TreasureDataType)m_logic.Param;
                 //读条和消耗文字赋值
-                int remainCount = m_logic.MoudlePlay.RoleInfo.GetCurrencyNum(E_CoinType.ECT_Physical);	//剩余体力
+                int remainCount = m_logic.MoudlePlay.RoleInfo.GetCurrencyNum(E_CoinType.Physical);	//剩余体力
                 // Both modes read the same stamina cost, wabao_tili, but only the shovel label
                 // shows it next to the remaining amount.
                 int expendCount = GameConfigData.Get().wabao_tili;//挖宝消耗
@@ -172,7 +172,7 @@ namespace RENLABEX.Ui
                         }
 
                         break;
-                    case TreasureDataType.SHOVEL:
+                    case TreasureDataType.Shovel:
                         if (this.titleLabel != null)
                         {
                             this.titleLabel.text = CTools.GetTextByStrID(90099591);//"本次挖宝将消耗%d点体力：";
@@ -240,7 +240,7 @@ namespace RENLABEX.Ui
                     // Other types have no help page and do nothing here.
                     m_logic.MoudlePlay.UICommonExplainLogic.Open(E_HelpExplain.EHE_RandomMazeMap);
                 }
-                else if (type == TreasureDataType.SHOVEL)
+                else if (type == TreasureDataType.Shovel)
                 {
                     m_logic.MoudlePlay.UICommonExplainLogic.Open(E_HelpExplain.EHE_RandomMinefield);
                 }

@@ -1,8 +1,6 @@
 using System;
 using RENLABEX.Data;
 using RENLABEX.Game;
-using RENLABEX.Proto;
-using GameCmd;
 using UnityEngine;
 
 namespace RENLABEX.Ui
@@ -77,7 +75,7 @@ namespace RENLABEX.Ui
             }
             else
             {
-                bool isCanOnekey = type == TreasureDataType.FIND_ACUPOINTS || type == TreasureDataType.SHOVEL;
+                bool isCanOnekey = type == TreasureDataType.FIND_ACUPOINTS || type == TreasureDataType.Shovel;
                 bool viplevel = false;    //vip等级是否达成
                 bool roleLevel = false;    //角色等级是否达成
                 if (type == TreasureDataType.FIND_ACUPOINTS)
@@ -85,7 +83,7 @@ namespace RENLABEX.Ui
                     viplevel = m_logic.MoudlePlay.RoleInfo.VipLevel >= GameConfigData.Get().SweepExploreOpen;
                     roleLevel = m_logic.MoudlePlay.RoleInfo.ComparisonLevel(GameConfigData.Get().nSweepExploreLevelOpen);
                 }
-                else if (type == TreasureDataType.SHOVEL)
+                else if (type == TreasureDataType.Shovel)
                 {
                     viplevel = m_logic.MoudlePlay.RoleInfo.VipLevel >= GameConfigData.Get().SweepTreasureOpenLevel;
                     roleLevel = m_logic.MoudlePlay.RoleInfo.ComparisonLevel(GameConfigData.Get().nSweepTreasureLevelOpen);
@@ -101,7 +99,7 @@ namespace RENLABEX.Ui
                     {
                         lblOneKeyName.text = CTools.GetTextByStrID(90171870); //"一键点穴"
                     }
-                    else if (type == TreasureDataType.SHOVEL)
+                    else if (type == TreasureDataType.Shovel)
                     {
                         lblOneKeyName.text = CTools.GetTextByStrID(90171871); //"一键挖宝"
                     }
@@ -146,7 +144,7 @@ namespace RENLABEX.Ui
         /// </summary>
         bool CheckConsumeIsEnough()
         {
-            var remainCount = this.m_logic.MoudlePlay.RoleInfo.GetCurrencyNum(E_CoinType.ECT_Physical);	//剩余体力
+            var remainCount = this.m_logic.MoudlePlay.RoleInfo.GetCurrencyNum(E_CoinType.Physical);	//剩余体力
             var expendCount = GameConfigData.Get().wabao_tili;//消耗体力
 
             // With too little stamina, it offers a stamina item from the bag first, otherwise a
@@ -154,7 +152,7 @@ namespace RENLABEX.Ui
             if (remainCount < expendCount)
             {
                 int m_nItemid = 0;
-                var hasUseItem = CTools.GetHasFastUseItem(GameConfigData.Get().arrFastUseItemPhysicalStrength, ref m_nItemid);
+                var hasUseItem = CTools.GetHasFastUseItem(GameConfigData.Get().arrFastUseItemPhysicalStrength, out m_nItemid);
                 // An item id of 0 means no usable item, even if the call returned true.
                 if (hasUseItem && m_nItemid != 0)
                 {

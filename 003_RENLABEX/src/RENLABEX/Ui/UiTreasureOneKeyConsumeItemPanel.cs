@@ -1,7 +1,6 @@
 using System;
 using RENLABEX.Data;
 using RENLABEX.Game;
-using RENLABEX.Proto;
 using UnityEngine;
 
 namespace RENLABEX.Ui
@@ -52,7 +51,7 @@ namespace RENLABEX.Ui
                 this.SetIcon(this.m_aSprite, aInfo.aModelData.icon);
                 this.m_aSprite.gray = !bCanUse;
             }
-            this.CommonDesigner.SetObjectVisable(m_uiAdd, false);
+            CommonDesigner.SetObjectVisable(m_uiAdd, false);
             this.SetSelect(bChoose);
             if (this.m_objBtn)
             {
@@ -89,7 +88,7 @@ namespace RENLABEX.Ui
                 this.SetIcon(this.m_aSprite, aInfo.icon);
                 this.m_aSprite.gray = !bCanUse;
             }
-            this.CommonDesigner.SetObjectVisable(m_uiAdd, true);
+            CommonDesigner.SetObjectVisable(m_uiAdd, true);
             this.SetSelect(bChoose);
             if (this.m_objBtn)
             {

@@ -94,7 +94,7 @@ namespace RENLABEX.Ui
                     instances[i].UiLogic = UiLogic;
                     // Only instance items get their slot index as the parameter; the other groups
                     // pass -1.
-                    instances[i].Init(TreasureDataType.INSTANCE, i);
+                    instances[i].Init(TreasureDataType.Instance, i);
                     instances[i].OnClickItem = OnClickTreasureItem;
                 }
             }
@@ -103,7 +103,7 @@ namespace RENLABEX.Ui
                 if (bosses[i] != null)
                 {
                     bosses[i].UiLogic = UiLogic;
-                    bosses[i].Init(TreasureDataType.WORLD_BOSS, -1);
+                    bosses[i].Init(TreasureDataType.WorldBoss, -1);
                     bosses[i].OnClickItem = OnClickTreasureItem;
                 }
             }
@@ -112,7 +112,7 @@ namespace RENLABEX.Ui
                 if (findAcupoints[i] != null)
                 {
                     findAcupoints[i].UiLogic = UiLogic;
-                    findAcupoints[i].Init(TreasureDataType.FIND_ACUPOINT, -1);
+                    findAcupoints[i].Init(TreasureDataType.FindAcupoint, -1);
                     findAcupoints[i].OnClickItem = OnClickTreasureItem;
                 }
             }
@@ -135,9 +135,9 @@ namespace RENLABEX.Ui
                 TimeCallBack.StopAllSelf(delayTimeObj);
                 // With the defaults the UI root is shown after 3 seconds and the effect hidden
                 // after 4, so the effect overlaps the UI for about one second.
-                TimeCallBack.BeginForNormalCallBack(delayTimeObj, uiShowTime, DelayShowUI, TimeCallBack.E_Style.NONE);
+                TimeCallBack.BeginForNormalCallBack(delayTimeObj, uiShowTime, DelayShowUI, TimeCallBack.E_Style.E_Style_Once);
                 TimeCallBack.BeginForNormalCallBack(delayTimeObj, effectHideTime, DelayHideEffect,
-                    TimeCallBack.E_Style.NONE);
+                    TimeCallBack.E_Style.E_Style_Once);
             }
             
             // The root is already shown here, so the delayed show only acts again if something hid

@@ -245,7 +245,7 @@ namespace RENLABEX.Ui {
                     aCNormalCallBackInfo = null;
                 }
                 // Ticks once per second; the first tick already shows 59.
-                aCNormalCallBackInfo = TimeCallBack.BeginForNormalCallBack(this, 1, TimeCallDown, TimeCallBack.E_Style.Interval);
+                aCNormalCallBackInfo = TimeCallBack.BeginForNormalCallBack(this, 1, TimeCallDown, TimeCallBack.E_Style.E_Style_Repeat);
             }
             base.Init();
         }
@@ -293,7 +293,7 @@ namespace RENLABEX.Ui {
 
         void GotoAuctionButton(GameObject go)
         {
-            m_uiLogic.MoudlePlay.OpenUiForType(E_UIForType.DragonVein, 0, 0, string.Empty);
+            m_uiLogic.MoudlePlay.OpenUiForType(E_UIForType.UI_DragonVein, 0, 0, string.Empty);
         }
 
         void GotoCloseButton(GameObject go) {

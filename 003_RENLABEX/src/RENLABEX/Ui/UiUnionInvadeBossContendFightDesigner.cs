@@ -3,6 +3,7 @@ using RENLABEX.Game;
 using RENLABEX.Data;
 using UnityEngine;
 using System.Collections.Generic;
+using static RENLABEX.Ui.CommonDesigner;
 
 namespace RENLABEX.Ui
 {
@@ -258,7 +259,7 @@ namespace RENLABEX.Ui
                 TimeCallBack.StopAllSelf(this);
                 // Drawn once immediately, then every 0.5 seconds.
                 UpdateTime(null);
-                TimeCallBack.BeginForNormalCallBack(this, 0.5f, UpdateTime, TimeCallBack.E_Style.Multi);
+                TimeCallBack.BeginForNormalCallBack(this, 0.5f, UpdateTime, TimeCallBack.E_Style.E_Style_Repeat);
             }
 
             RefreshHideTipsbutton(

@@ -2,10 +2,7 @@ using LiteExtra;
 using RENLABEX.UI;
 using RENLABEX.Game;
 using RENLABEX.Data;
-using RENLABEX.UI.Explain;
-using Exchange;
 using message;
-using RENLABEX.Process;
 using UnityEngine;
 
 namespace RENLABEX.Ui
@@ -56,13 +53,13 @@ namespace RENLABEX.Ui
                 // name empty and that empty name is still passed to Play.
                 switch ((E_Quality)nQuality)
                 {
-                    case E_Quality.Blue:
+                    case E_Quality.E_Quality_Blue:
                         sAnimName = "zhongji";
                         break;
-                    case E_Quality.Green:
+                    case E_Quality.E_Quality_Green:
                         sAnimName = "chuji";
                         break;
-                    case E_Quality.Purple:
+                    case E_Quality.E_Quality_Purple:
                         sAnimName = "jipin";
                         break;
                     case E_Quality.Golden:

@@ -3,12 +3,10 @@ using System.Collections.Generic;
 
 using UnityEngine;
 
-using GcUi;
 using RENLABEX;
 using RENLABEX.Data;
 using RENLABEX.Game;
 using LiteExtra;
-using RENLABEX.Config;
 
 namespace RENLABEX.Ui
 {
@@ -31,7 +29,7 @@ namespace RENLABEX.Ui
     /// Guild technology screen: the tech list on the left, plus the selected tech's current and
     /// next level, library requirement, item costs and upgrade button.
     /// </summary>
-    [BomberUiPanelEditorAttribute]
+    [BomberUiPanelEditor]
     public class UiUnionTechStudyDesigner : NGUIDesignerBase 
     {
         #region UI数据

@@ -2,13 +2,14 @@ using System.Collections.Generic;
 using UnityEngine;
 using RENLABEX.Game;
 using RENLABEX.Data;
+using LiteExtra;
 
 namespace RENLABEX.Ui
 {
     /// <summary>
     /// 详细排行榜单元
     /// </summary>
-    [BomberUiPanel.BomberUiPanelEditor]
+    [BomberUiPanelEditor]
     public class UiUnionWarDetailRankListItemPanel : NGUIPanelBase
     {
         [SerializeField]

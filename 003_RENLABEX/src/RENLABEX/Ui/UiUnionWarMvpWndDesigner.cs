@@ -5,6 +5,7 @@ namespace RENLABEX.Ui
     using RENLABEX.Game;
     using UnityEngine;
     using ResourceManager = RENLABEX.Engine.ResourceManager;
+    using LiteExtra;
 
     /// <summary>
     /// Battle result window. It shows both guilds' scores, the MVP's model (mount plus rider, or
@@ -342,7 +343,7 @@ namespace RENLABEX.Ui
         }
         public void ShowRoleInfo(CAvatar avatar, Transform parent, bool OnlyRole = false)
         {
-            this.m_aRoleSpriteModel = CTools.LoadPlayerSpriteModel(CTools.E_SpriteModelType.BodyAndWeapon, avatar, null);
+            this.m_aRoleSpriteModel = CTools.LoadPlayerSpriteModel(CTools.E_SpriteModelType.Common, avatar, null);
             if (this.m_aRoleSpriteModel != null)
             {
                 this.m_aRoleSpriteModel.EventOnModelFinish += this.OnRoleModelFinish;

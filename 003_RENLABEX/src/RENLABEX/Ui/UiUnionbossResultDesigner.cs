@@ -1,9 +1,8 @@
 using RENLABEX.Data;
 using RENLABEX.Game;
-using RENLABEX.Game.UnionBossManager;
+using static RENLABEX.Game.UnionBossManager;
 using System.Collections.Generic;
 using UnityEngine;
-using RENLABEX.Message;
 
 namespace RENLABEX.Ui
 {
@@ -586,7 +585,7 @@ namespace RENLABEX.Ui
         [BomberUiMethodEditor]
         void OnClickSell()
         {
-            CGameMaster.Instance.MoudlePlay.OpenUiForType(E_UIForType.E_UNION_AUCTION);
+            CGameMaster.Instance.MoudlePlay.OpenUiForType(E_UIForType.UI_UnionAuction);
         }
 
         //查看详情

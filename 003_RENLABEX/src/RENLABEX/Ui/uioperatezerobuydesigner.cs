@@ -1,12 +1,9 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using RENLABEX.Common;
 using RENLABEX.Data;
 using RENLABEX.Game;
 using RENLABEX.Engine;
-using RENLABEX.Logic;
-using RENLABEX.Engine.Network.Protocol;
 using LiteExtra;
 using LiteCommon;
 
@@ -194,7 +191,7 @@ namespace RENLABEX.Ui
                 }
                 int showtype = 0;
                 int albumtype = 0;
-                int showresourceid = _data.GetShowResourceIDByCareerSex(_careerid,_sex,out albumtype, out showtype);
+                int showresourceid = _data.GetShowResourceIDByCareerSex(_careerid,_sex,ref albumtype, ref showtype);
                 // Album type 6 shows a rotatable model on the hook for its show type; type 5 shows
                 // a downloaded picture instead. Other album types leave both as they were.
                 if (albumtype == 6)
