@@ -227,7 +227,7 @@ namespace RENLABEX.Ui
             return m_iMoudlePlay.DragonLogic.BTeamLeader;
         }
         //寻龙团信息
-        public MyDragonGroupMajorInfo DragonGroupMajorInfo
+        public RENLABEX.Game.MyDragonGroupMajorInfo DragonGroupMajorInfo
         {
             get
             {
