@@ -5,15 +5,8 @@ namespace message
   {
     public BUpdateDungeonFoundInfoMsg1391() {}
     
-    private int _GUID;
-    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"GUID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public int GUID
-    {
-      get { return _GUID; }
-      set { _GUID = value; }
-    }
     private readonly global::System.Collections.Generic.List<InvadeRankInfo> _dungeonFoundInfo = new global::System.Collections.Generic.List<InvadeRankInfo>();
-    [global::ProtoBuf.ProtoMember(2, Name=@"dungeonFoundInfo", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::ProtoBuf.ProtoMember(1, Name=@"dungeonFoundInfo", DataFormat = global::ProtoBuf.DataFormat.Default)]
     public global::System.Collections.Generic.List<InvadeRankInfo> dungeonFoundInfo
     {
       get { return _dungeonFoundInfo; }

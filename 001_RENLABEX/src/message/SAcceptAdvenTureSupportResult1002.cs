@@ -5,22 +5,15 @@ namespace message
   {
     public SAcceptAdvenTureSupportResult1002() {}
     
-    private int _ID;
-    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"ID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public int ID
-    {
-      get { return _ID; }
-      set { _ID = value; }
-    }
     private AdvenTureSupportOrder _order = null;
-    [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"order", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"order", DataFormat = global::ProtoBuf.DataFormat.Default)]
     public AdvenTureSupportOrder order
     {
       get { return _order; }
       set { _order = value; }
     }
     private int _resultCode;
-    [global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"resultCode", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"resultCode", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public int resultCode
     {
       get { return _resultCode; }

@@ -5,22 +5,15 @@ namespace message
   {
     public SAdvenTureForHelp1020() {}
     
-    private int _ID;
-    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"ID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public int ID
-    {
-      get { return _ID; }
-      set { _ID = value; }
-    }
     private int _index;
-    [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"index", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"index", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public int index
     {
       get { return _index; }
       set { _index = value; }
     }
     private int _reultCode;
-    [global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"reultCode", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"reultCode", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public int reultCode
     {
       get { return _reultCode; }

@@ -5,15 +5,8 @@ namespace message
   {
     public SAdventureSupportOrderInfo998() {}
     
-    private int _ID;
-    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"ID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public int ID
-    {
-      get { return _ID; }
-      set { _ID = value; }
-    }
     private AdvenTureSupportOrder _order = null;
-    [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"order", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"order", DataFormat = global::ProtoBuf.DataFormat.Default)]
     public AdvenTureSupportOrder order
     {
       get { return _order; }

@@ -5,15 +5,8 @@ namespace message
   {
     public SAdventureSupportRedirectUiInfo997() {}
     
-    private int _ID;
-    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"ID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public int ID
-    {
-      get { return _ID; }
-      set { _ID = value; }
-    }
     private int _restTime;
-    [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"restTime", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"restTime", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public int restTime
     {
       get { return _restTime; }

@@ -5,22 +5,15 @@ namespace message
   {
     public SAgreeSomeJoinGroupResult842() {}
     
-    private int _MsgID;
-    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"MsgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public int MsgID
-    {
-      get { return _MsgID; }
-      set { _MsgID = value; }
-    }
     private int _resultCode;
-    [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"resultCode", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"resultCode", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public int resultCode
     {
       get { return _resultCode; }
       set { _resultCode = value; }
     }
     private int _roleId;
-    [global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"roleId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"roleId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public int roleId
     {
       get { return _roleId; }

@@ -5,15 +5,8 @@ namespace message
   {
     public SApplyJoinDragonGroupResult832() {}
     
-    private int _MsgID;
-    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"MsgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public int MsgID
-    {
-      get { return _MsgID; }
-      set { _MsgID = value; }
-    }
     private string _reqGroupId = "";
-    [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"reqGroupId", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"reqGroupId", DataFormat = global::ProtoBuf.DataFormat.Default)]
     [global::System.ComponentModel.DefaultValue("")]
     public string reqGroupId
     {
@@ -21,7 +14,7 @@ namespace message
       set { _reqGroupId = value; }
     }
     private int _resultCode;
-    [global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"resultCode", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"resultCode", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public int resultCode
     {
       get { return _resultCode; }

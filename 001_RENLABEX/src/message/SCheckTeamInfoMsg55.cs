@@ -5,15 +5,8 @@ namespace message
   {
     public SCheckTeamInfoMsg55() {}
     
-    private int _MSG_ID;
-    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"MSG_ID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public int MSG_ID
-    {
-      get { return _MSG_ID; }
-      set { _MSG_ID = value; }
-    }
     private TeamInfo _info = null;
-    [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"info", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"info", DataFormat = global::ProtoBuf.DataFormat.Default)]
     public TeamInfo info
     {
       get { return _info; }

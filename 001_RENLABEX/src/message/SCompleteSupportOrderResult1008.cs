@@ -5,29 +5,22 @@ namespace message
   {
     public SCompleteSupportOrderResult1008() {}
     
-    private int _ID;
-    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"ID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public int ID
-    {
-      get { return _ID; }
-      set { _ID = value; }
-    }
     private int _countDownTime;
-    [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"countDownTime", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"countDownTime", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public int countDownTime
     {
       get { return _countDownTime; }
       set { _countDownTime = value; }
     }
     private readonly global::System.Collections.Generic.List<ItemInfo> _randomReward = new global::System.Collections.Generic.List<ItemInfo>();
-    [global::ProtoBuf.ProtoMember(3, Name=@"randomReward", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::ProtoBuf.ProtoMember(2, Name=@"randomReward", DataFormat = global::ProtoBuf.DataFormat.Default)]
     public global::System.Collections.Generic.List<ItemInfo> randomReward
     {
       get { return _randomReward; }
     }
   
     private int _resultCode;
-    [global::ProtoBuf.ProtoMember(4, IsRequired = true, Name=@"resultCode", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"resultCode", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public int resultCode
     {
       get { return _resultCode; }

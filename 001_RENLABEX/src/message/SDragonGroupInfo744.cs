@@ -5,50 +5,43 @@ namespace message
   {
     public SDragonGroupInfo744() {}
     
-    private int _MsgID;
-    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"MsgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public int MsgID
-    {
-      get { return _MsgID; }
-      set { _MsgID = value; }
-    }
     private int _dragonGroupState;
-    [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"dragonGroupState", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"dragonGroupState", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public int dragonGroupState
     {
       get { return _dragonGroupState; }
       set { _dragonGroupState = value; }
     }
     private MyDragonGroupMajorInfo _myGroupMajorInfo = null;
-    [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"myGroupMajorInfo", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"myGroupMajorInfo", DataFormat = global::ProtoBuf.DataFormat.Default)]
     public MyDragonGroupMajorInfo myGroupMajorInfo
     {
       get { return _myGroupMajorInfo; }
       set { _myGroupMajorInfo = value; }
     }
     private DragonGroupPlatformInfo _platformInfo = null;
-    [global::ProtoBuf.ProtoMember(4, IsRequired = false, Name=@"platformInfo", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"platformInfo", DataFormat = global::ProtoBuf.DataFormat.Default)]
     public DragonGroupPlatformInfo platformInfo
     {
       get { return _platformInfo; }
       set { _platformInfo = value; }
     }
     private int _playTrailer;
-    [global::ProtoBuf.ProtoMember(5, IsRequired = true, Name=@"playTrailer", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::ProtoBuf.ProtoMember(4, IsRequired = true, Name=@"playTrailer", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public int playTrailer
     {
       get { return _playTrailer; }
       set { _playTrailer = value; }
     }
     private int _position;
-    [global::ProtoBuf.ProtoMember(6, IsRequired = true, Name=@"position", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::ProtoBuf.ProtoMember(5, IsRequired = true, Name=@"position", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public int position
     {
       get { return _position; }
       set { _position = value; }
     }
     private DragonGroupPreparationInfo _preparationInfo = null;
-    [global::ProtoBuf.ProtoMember(7, IsRequired = false, Name=@"preparationInfo", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::ProtoBuf.ProtoMember(6, IsRequired = false, Name=@"preparationInfo", DataFormat = global::ProtoBuf.DataFormat.Default)]
     public DragonGroupPreparationInfo preparationInfo
     {
       get { return _preparationInfo; }

@@ -5,22 +5,15 @@ namespace message
   {
     public SDragonGroupLeaderChangeInfo847() {}
     
-    private int _MsgID;
-    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"MsgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public int MsgID
-    {
-      get { return _MsgID; }
-      set { _MsgID = value; }
-    }
     private int _newLeader;
-    [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"newLeader", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"newLeader", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public int newLeader
     {
       get { return _newLeader; }
       set { _newLeader = value; }
     }
     private int _oldLeader;
-    [global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"oldLeader", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"oldLeader", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public int oldLeader
     {
       get { return _oldLeader; }

@@ -5,15 +5,8 @@ namespace message
   {
     public SDragonGroupLevelUp792() {}
     
-    private int _MsgID;
-    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"MsgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public int MsgID
-    {
-      get { return _MsgID; }
-      set { _MsgID = value; }
-    }
     private int _newlevel;
-    [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"newlevel", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"newlevel", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public int newlevel
     {
       get { return _newlevel; }

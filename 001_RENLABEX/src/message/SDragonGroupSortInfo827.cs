@@ -5,29 +5,22 @@ namespace message
   {
     public SDragonGroupSortInfo827() {}
     
-    private int _MsgID;
-    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"MsgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public int MsgID
-    {
-      get { return _MsgID; }
-      set { _MsgID = value; }
-    }
     private int _infoType;
-    [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"infoType", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"infoType", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public int infoType
     {
       get { return _infoType; }
       set { _infoType = value; }
     }
-    private int _memberInfo;
-    [global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"memberInfo", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public int memberInfo
+    private DragonGroupMemberInfoTab _memberInfo = null;
+    [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"memberInfo", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public DragonGroupMemberInfoTab memberInfo
     {
       get { return _memberInfo; }
       set { _memberInfo = value; }
     }
     private SwornTasbInfo _swornInfo = null;
-    [global::ProtoBuf.ProtoMember(4, IsRequired = false, Name=@"swornInfo", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"swornInfo", DataFormat = global::ProtoBuf.DataFormat.Default)]
     public SwornTasbInfo swornInfo
     {
       get { return _swornInfo; }

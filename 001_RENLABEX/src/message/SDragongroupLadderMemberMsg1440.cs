@@ -5,29 +5,22 @@ namespace message
   {
     public SDragongroupLadderMemberMsg1440() {}
     
-    private int _MsgID;
-    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"MsgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public int MsgID
-    {
-      get { return _MsgID; }
-      set { _MsgID = value; }
-    }
     private int _gloryPoint;
-    [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"gloryPoint", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"gloryPoint", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public int gloryPoint
     {
       get { return _gloryPoint; }
       set { _gloryPoint = value; }
     }
     private readonly global::System.Collections.Generic.List<DragongroupLadderMemberInfo> _info = new global::System.Collections.Generic.List<DragongroupLadderMemberInfo>();
-    [global::ProtoBuf.ProtoMember(3, Name=@"info", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::ProtoBuf.ProtoMember(2, Name=@"info", DataFormat = global::ProtoBuf.DataFormat.Default)]
     public global::System.Collections.Generic.List<DragongroupLadderMemberInfo> info
     {
       get { return _info; }
     }
   
     private int _isCreater;
-    [global::ProtoBuf.ProtoMember(4, IsRequired = true, Name=@"isCreater", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"isCreater", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public int isCreater
     {
       get { return _isCreater; }

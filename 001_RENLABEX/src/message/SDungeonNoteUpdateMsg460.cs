@@ -5,15 +5,8 @@ namespace message
   {
     public SDungeonNoteUpdateMsg460() {}
     
-    private int _GUID;
-    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"GUID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public int GUID
-    {
-      get { return _GUID; }
-      set { _GUID = value; }
-    }
     private DungeonNoteInfo _notes = null;
-    [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"notes", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"notes", DataFormat = global::ProtoBuf.DataFormat.Default)]
     public DungeonNoteInfo notes
     {
       get { return _notes; }

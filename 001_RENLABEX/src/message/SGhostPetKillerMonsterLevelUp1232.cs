@@ -5,9 +5,9 @@ namespace message
   {
     public SGhostPetKillerMonsterLevelUp1232() {}
     
-    private readonly global::System.Collections.Generic.List<GhostPetBattlePositionInfo> _ghostPetExpChange = new global::System.Collections.Generic.List<GhostPetBattlePositionInfo>();
+    private readonly global::System.Collections.Generic.List<GhostPetExpChange> _ghostPetExpChange = new global::System.Collections.Generic.List<GhostPetExpChange>();
     [global::ProtoBuf.ProtoMember(1, Name=@"ghostPetExpChange", DataFormat = global::ProtoBuf.DataFormat.Default)]
-    public global::System.Collections.Generic.List<GhostPetBattlePositionInfo> ghostPetExpChange
+    public global::System.Collections.Generic.List<GhostPetExpChange> ghostPetExpChange
     {
       get { return _ghostPetExpChange; }
     }

@@ -5,22 +5,15 @@ namespace message
   {
     public SModifyDragonGroupInfoResult794() {}
     
-    private int _MsgID;
-    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"MsgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public int MsgID
-    {
-      get { return _MsgID; }
-      set { _MsgID = value; }
-    }
     private int _modifyType;
-    [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"modifyType", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"modifyType", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public int modifyType
     {
       get { return _modifyType; }
       set { _modifyType = value; }
     }
     private string _newContent = "";
-    [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"newContent", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"newContent", DataFormat = global::ProtoBuf.DataFormat.Default)]
     [global::System.ComponentModel.DefaultValue("")]
     public string newContent
     {
@@ -28,7 +21,7 @@ namespace message
       set { _newContent = value; }
     }
     private string _newGroupName = "";
-    [global::ProtoBuf.ProtoMember(4, IsRequired = false, Name=@"newGroupName", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"newGroupName", DataFormat = global::ProtoBuf.DataFormat.Default)]
     [global::System.ComponentModel.DefaultValue("")]
     public string newGroupName
     {
@@ -36,28 +29,28 @@ namespace message
       set { _newGroupName = value; }
     }
     private int _newIcon;
-    [global::ProtoBuf.ProtoMember(5, IsRequired = true, Name=@"newIcon", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::ProtoBuf.ProtoMember(4, IsRequired = true, Name=@"newIcon", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public int newIcon
     {
       get { return _newIcon; }
       set { _newIcon = value; }
     }
     private int _newIconBackGround;
-    [global::ProtoBuf.ProtoMember(6, IsRequired = true, Name=@"newIconBackGround", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::ProtoBuf.ProtoMember(5, IsRequired = true, Name=@"newIconBackGround", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public int newIconBackGround
     {
       get { return _newIconBackGround; }
       set { _newIconBackGround = value; }
     }
     private int _resultCode;
-    [global::ProtoBuf.ProtoMember(7, IsRequired = true, Name=@"resultCode", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::ProtoBuf.ProtoMember(6, IsRequired = true, Name=@"resultCode", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public int resultCode
     {
       get { return _resultCode; }
       set { _resultCode = value; }
     }
     private bool _showInPlatform;
-    [global::ProtoBuf.ProtoMember(8, IsRequired = true, Name=@"showInPlatform", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::ProtoBuf.ProtoMember(7, IsRequired = true, Name=@"showInPlatform", DataFormat = global::ProtoBuf.DataFormat.Default)]
     public bool showInPlatform
     {
       get { return _showInPlatform; }

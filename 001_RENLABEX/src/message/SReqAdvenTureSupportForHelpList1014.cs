@@ -5,29 +5,22 @@ namespace message
   {
     public SReqAdvenTureSupportForHelpList1014() {}
     
-    private int _ID;
-    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"ID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public int ID
-    {
-      get { return _ID; }
-      set { _ID = value; }
-    }
     private readonly global::System.Collections.Generic.List<AdvenTureSupportForHelpInfo> _forHelpList = new global::System.Collections.Generic.List<AdvenTureSupportForHelpInfo>();
-    [global::ProtoBuf.ProtoMember(2, Name=@"forHelpList", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::ProtoBuf.ProtoMember(1, Name=@"forHelpList", DataFormat = global::ProtoBuf.DataFormat.Default)]
     public global::System.Collections.Generic.List<AdvenTureSupportForHelpInfo> forHelpList
     {
       get { return _forHelpList; }
     }
   
     private int _resultCode;
-    [global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"resultCode", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"resultCode", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public int resultCode
     {
       get { return _resultCode; }
       set { _resultCode = value; }
     }
     private int _todayHelpNum;
-    [global::ProtoBuf.ProtoMember(4, IsRequired = true, Name=@"todayHelpNum", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"todayHelpNum", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public int todayHelpNum
     {
       get { return _todayHelpNum; }

@@ -5,22 +5,15 @@ namespace message
   {
     public SReveiveOrderFinalRewardResult1012() {}
     
-    private int _ID;
-    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"ID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public int ID
-    {
-      get { return _ID; }
-      set { _ID = value; }
-    }
     private int _cdFinishTime;
-    [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"cdFinishTime", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"cdFinishTime", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public int cdFinishTime
     {
       get { return _cdFinishTime; }
       set { _cdFinishTime = value; }
     }
     private int _resultCode;
-    [global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"resultCode", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"resultCode", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public int resultCode
     {
       get { return _resultCode; }

@@ -5,15 +5,8 @@ namespace message
   {
     public SSendDragonGroupApplyList802() {}
     
-    private int _MsgID;
-    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"MsgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public int MsgID
-    {
-      get { return _MsgID; }
-      set { _MsgID = value; }
-    }
     private readonly global::System.Collections.Generic.List<DragonGrouApplyRoleInfo> _applylist = new global::System.Collections.Generic.List<DragonGrouApplyRoleInfo>();
-    [global::ProtoBuf.ProtoMember(2, Name=@"applylist", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::ProtoBuf.ProtoMember(1, Name=@"applylist", DataFormat = global::ProtoBuf.DataFormat.Default)]
     public global::System.Collections.Generic.List<DragonGrouApplyRoleInfo> applylist
     {
       get { return _applylist; }

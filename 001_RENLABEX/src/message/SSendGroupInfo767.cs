@@ -5,9 +5,9 @@ namespace message
   {
     public SSendGroupInfo767() {}
     
-    private readonly global::System.Collections.Generic.List<int> _groupMember = new global::System.Collections.Generic.List<int>();
-    [global::ProtoBuf.ProtoMember(1, Name=@"groupMember", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public global::System.Collections.Generic.List<int> groupMember
+    private readonly global::System.Collections.Generic.List<DragonGroupMember> _groupMember = new global::System.Collections.Generic.List<DragonGroupMember>();
+    [global::ProtoBuf.ProtoMember(1, Name=@"groupMember", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public global::System.Collections.Generic.List<DragonGroupMember> groupMember
     {
       get { return _groupMember; }
     }

@@ -5,15 +5,8 @@ namespace message
   {
     public SSomeCanCelDragonGroupResponse784() {}
     
-    private int _MsgID;
-    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"MsgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public int MsgID
-    {
-      get { return _MsgID; }
-      set { _MsgID = value; }
-    }
     private OperateSomeResult _cancelRole = null;
-    [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"cancelRole", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"cancelRole", DataFormat = global::ProtoBuf.DataFormat.Default)]
     public OperateSomeResult cancelRole
     {
       get { return _cancelRole; }

@@ -5,22 +5,15 @@ namespace message
   {
     public SSomeHelpAdvenTureOrder1021() {}
     
-    private int _ID;
-    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"ID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public int ID
-    {
-      get { return _ID; }
-      set { _ID = value; }
-    }
     private int _cargoIndex;
-    [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"cargoIndex", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"cargoIndex", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public int cargoIndex
     {
       get { return _cargoIndex; }
       set { _cargoIndex = value; }
     }
     private string _helpName = "";
-    [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"helpName", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"helpName", DataFormat = global::ProtoBuf.DataFormat.Default)]
     [global::System.ComponentModel.DefaultValue("")]
     public string helpName
     {

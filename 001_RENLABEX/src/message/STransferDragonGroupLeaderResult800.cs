@@ -5,22 +5,15 @@ namespace message
   {
     public STransferDragonGroupLeaderResult800() {}
     
-    private int _MsgID;
-    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"MsgID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public int MsgID
-    {
-      get { return _MsgID; }
-      set { _MsgID = value; }
-    }
     private int _beTransferId;
-    [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"beTransferId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"beTransferId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public int beTransferId
     {
       get { return _beTransferId; }
       set { _beTransferId = value; }
     }
     private int _transferResult;
-    [global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"transferResult", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"transferResult", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public int transferResult
     {
       get { return _transferResult; }

@@ -5,29 +5,22 @@ namespace message
   {
     public SUnionActiveStateInfoMsg1412() {}
     
-    private int _MSG_ID;
-    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"MSG_ID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public int MSG_ID
-    {
-      get { return _MSG_ID; }
-      set { _MSG_ID = value; }
-    }
     private readonly global::System.Collections.Generic.List<UnionActiveStateInfo> _info = new global::System.Collections.Generic.List<UnionActiveStateInfo>();
-    [global::ProtoBuf.ProtoMember(2, Name=@"info", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::ProtoBuf.ProtoMember(1, Name=@"info", DataFormat = global::ProtoBuf.DataFormat.Default)]
     public global::System.Collections.Generic.List<UnionActiveStateInfo> info
     {
       get { return _info; }
     }
   
     private bool _isJoin;
-    [global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"isJoin", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"isJoin", DataFormat = global::ProtoBuf.DataFormat.Default)]
     public bool isJoin
     {
       get { return _isJoin; }
       set { _isJoin = value; }
     }
     private int _joinNum;
-    [global::ProtoBuf.ProtoMember(4, IsRequired = true, Name=@"joinNum", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"joinNum", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public int joinNum
     {
       get { return _joinNum; }

@@ -5,29 +5,22 @@ namespace message
   {
     public SUnionDungeonEndMsg1392() {}
     
-    private int _GUID;
-    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"GUID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public int GUID
-    {
-      get { return _GUID; }
-      set { _GUID = value; }
-    }
     private readonly global::System.Collections.Generic.List<AtInstanceDropItems> _auctionAwards = new global::System.Collections.Generic.List<AtInstanceDropItems>();
-    [global::ProtoBuf.ProtoMember(2, Name=@"auctionAwards", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::ProtoBuf.ProtoMember(1, Name=@"auctionAwards", DataFormat = global::ProtoBuf.DataFormat.Default)]
     public global::System.Collections.Generic.List<AtInstanceDropItems> auctionAwards
     {
       get { return _auctionAwards; }
     }
   
     private readonly global::System.Collections.Generic.List<AtInstanceDropItems> _ownerAwards = new global::System.Collections.Generic.List<AtInstanceDropItems>();
-    [global::ProtoBuf.ProtoMember(3, Name=@"ownerAwards", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::ProtoBuf.ProtoMember(2, Name=@"ownerAwards", DataFormat = global::ProtoBuf.DataFormat.Default)]
     public global::System.Collections.Generic.List<AtInstanceDropItems> ownerAwards
     {
       get { return _ownerAwards; }
     }
   
     private float _rewardRatio;
-    [global::ProtoBuf.ProtoMember(4, IsRequired = true, Name=@"rewardRatio", DataFormat = global::ProtoBuf.DataFormat.FixedSize)]
+    [global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"rewardRatio", DataFormat = global::ProtoBuf.DataFormat.FixedSize)]
     public float rewardRatio
     {
       get { return _rewardRatio; }

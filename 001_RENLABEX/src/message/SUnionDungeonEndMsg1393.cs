@@ -5,15 +5,8 @@ namespace message
   {
     public SUnionDungeonEndMsg1393() {}
     
-    private int _GUID;
-    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"GUID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public int GUID
-    {
-      get { return _GUID; }
-      set { _GUID = value; }
-    }
     private float _joinDungeonTime;
-    [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"joinDungeonTime", DataFormat = global::ProtoBuf.DataFormat.FixedSize)]
+    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"joinDungeonTime", DataFormat = global::ProtoBuf.DataFormat.FixedSize)]
     public float joinDungeonTime
     {
       get { return _joinDungeonTime; }
