@@ -36,9 +36,9 @@ namespace message
       get { return _itemid; }
       set { _itemid = value; }
     }
-    private readonly global::System.Collections.Generic.List<int> _libData = new global::System.Collections.Generic.List<int>();
-    [global::ProtoBuf.ProtoMember(5, Name=@"libData", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public global::System.Collections.Generic.List<int> libData
+    private readonly global::System.Collections.Generic.List<ActivityRankLibData> _libData = new global::System.Collections.Generic.List<ActivityRankLibData>();
+    [global::ProtoBuf.ProtoMember(5, Name=@"libData", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public global::System.Collections.Generic.List<ActivityRankLibData> libData
     {
       get { return _libData; }
     }

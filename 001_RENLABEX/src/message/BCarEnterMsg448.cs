@@ -54,9 +54,9 @@ namespace message
       get { return _modelId; }
       set { _modelId = value; }
     }
-    private readonly global::System.Collections.Generic.List<int> _passInfo = new global::System.Collections.Generic.List<int>();
-    [global::ProtoBuf.ProtoMember(8, Name=@"passInfo", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public global::System.Collections.Generic.List<int> passInfo
+    private readonly global::System.Collections.Generic.List<CarPassengerInfo> _passInfo = new global::System.Collections.Generic.List<CarPassengerInfo>();
+    [global::ProtoBuf.ProtoMember(8, Name=@"passInfo", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public global::System.Collections.Generic.List<CarPassengerInfo> passInfo
     {
       get { return _passInfo; }
     }

@@ -5,9 +5,9 @@ namespace message
   {
     public BGetOnCarSpriteMsg450() {}
     
-    private readonly global::System.Collections.Generic.List<OperateSomeResult> _passInfo = new global::System.Collections.Generic.List<OperateSomeResult>();
+    private readonly global::System.Collections.Generic.List<CarPassengerInfo> _passInfo = new global::System.Collections.Generic.List<CarPassengerInfo>();
     [global::ProtoBuf.ProtoMember(1, Name=@"passInfo", DataFormat = global::ProtoBuf.DataFormat.Default)]
-    public global::System.Collections.Generic.List<OperateSomeResult> passInfo
+    public global::System.Collections.Generic.List<CarPassengerInfo> passInfo
     {
       get { return _passInfo; }
     }

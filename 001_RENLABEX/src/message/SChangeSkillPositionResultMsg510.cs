@@ -5,9 +5,9 @@ namespace message
   {
     public SChangeSkillPositionResultMsg510() {}
     
-    private readonly global::System.Collections.Generic.List<int> _skillPositionInfos = new global::System.Collections.Generic.List<int>();
-    [global::ProtoBuf.ProtoMember(1, Name=@"skillPositionInfos", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public global::System.Collections.Generic.List<int> skillPositionInfos
+    private readonly global::System.Collections.Generic.List<SkillPositionInfo> _skillPositionInfos = new global::System.Collections.Generic.List<SkillPositionInfo>();
+    [global::ProtoBuf.ProtoMember(1, Name=@"skillPositionInfos", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public global::System.Collections.Generic.List<SkillPositionInfo> skillPositionInfos
     {
       get { return _skillPositionInfos; }
     }

@@ -5,9 +5,9 @@ namespace message
   {
     public SFunctionOpenedMsg436() {}
     
-    private readonly global::System.Collections.Generic.List<int> _functionData = new global::System.Collections.Generic.List<int>();
-    [global::ProtoBuf.ProtoMember(1, Name=@"functionData", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public global::System.Collections.Generic.List<int> functionData
+    private readonly global::System.Collections.Generic.List<FunctionData> _functionData = new global::System.Collections.Generic.List<FunctionData>();
+    [global::ProtoBuf.ProtoMember(1, Name=@"functionData", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public global::System.Collections.Generic.List<FunctionData> functionData
     {
       get { return _functionData; }
     }

@@ -5,16 +5,16 @@ namespace message
   {
     public SResponseAntiqueSellMsg576() {}
     
-    private readonly global::System.Collections.Generic.List<int> _npcServiceInfo = new global::System.Collections.Generic.List<int>();
-    [global::ProtoBuf.ProtoMember(1, Name=@"npcServiceInfo", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public global::System.Collections.Generic.List<int> npcServiceInfo
+    private readonly global::System.Collections.Generic.List<NpcAntiqueServiceInfo> _npcServiceInfo = new global::System.Collections.Generic.List<NpcAntiqueServiceInfo>();
+    [global::ProtoBuf.ProtoMember(1, Name=@"npcServiceInfo", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public global::System.Collections.Generic.List<NpcAntiqueServiceInfo> npcServiceInfo
     {
       get { return _npcServiceInfo; }
     }
   
-    private readonly global::System.Collections.Generic.List<int> _sellRecord = new global::System.Collections.Generic.List<int>();
-    [global::ProtoBuf.ProtoMember(2, Name=@"sellRecord", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public global::System.Collections.Generic.List<int> sellRecord
+    private readonly global::System.Collections.Generic.List<NpcSellRecord> _sellRecord = new global::System.Collections.Generic.List<NpcSellRecord>();
+    [global::ProtoBuf.ProtoMember(2, Name=@"sellRecord", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public global::System.Collections.Generic.List<NpcSellRecord> sellRecord
     {
       get { return _sellRecord; }
     }

@@ -12,9 +12,9 @@ namespace message
       get { return _exist; }
       set { _exist = value; }
     }
-    private readonly global::System.Collections.Generic.List<int> _tabData = new global::System.Collections.Generic.List<int>();
-    [global::ProtoBuf.ProtoMember(2, Name=@"tabData", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public global::System.Collections.Generic.List<int> tabData
+    private readonly global::System.Collections.Generic.List<SimpleActivityRankRewardTab> _tabData = new global::System.Collections.Generic.List<SimpleActivityRankRewardTab>();
+    [global::ProtoBuf.ProtoMember(2, Name=@"tabData", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public global::System.Collections.Generic.List<SimpleActivityRankRewardTab> tabData
     {
       get { return _tabData; }
     }

@@ -5,9 +5,9 @@ namespace message
   {
     public SUpdateNewFunctionMsg438() {}
     
-    private readonly global::System.Collections.Generic.List<TempletStrengthenFunctionInfo> _functionData = new global::System.Collections.Generic.List<TempletStrengthenFunctionInfo>();
+    private readonly global::System.Collections.Generic.List<FunctionData> _functionData = new global::System.Collections.Generic.List<FunctionData>();
     [global::ProtoBuf.ProtoMember(1, Name=@"functionData", DataFormat = global::ProtoBuf.DataFormat.Default)]
-    public global::System.Collections.Generic.List<TempletStrengthenFunctionInfo> functionData
+    public global::System.Collections.Generic.List<FunctionData> functionData
     {
       get { return _functionData; }
     }
