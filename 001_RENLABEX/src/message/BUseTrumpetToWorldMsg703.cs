@@ -19,10 +19,9 @@ namespace message
       get { return _chatPopId; }
       set { _chatPopId = value; }
     }
-    private string _content = "";
+    private TxtDataMsg _content = null;
     [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"content", DataFormat = global::ProtoBuf.DataFormat.Default)]
-    [global::System.ComponentModel.DefaultValue("")]
-    public string content
+    public TxtDataMsg content
     {
       get { return _content; }
       set { _content = value; }

@@ -20,9 +20,9 @@ namespace message
       get { return _name; }
       set { _name = value; }
     }
-    private readonly global::System.Collections.Generic.List<int> _newColorInfo = new global::System.Collections.Generic.List<int>();
-    [global::ProtoBuf.ProtoMember(3, Name=@"newColorInfo", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public global::System.Collections.Generic.List<int> newColorInfo
+    private readonly global::System.Collections.Generic.List<NewColorInfo> _newColorInfo = new global::System.Collections.Generic.List<NewColorInfo>();
+    [global::ProtoBuf.ProtoMember(3, Name=@"newColorInfo", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public global::System.Collections.Generic.List<NewColorInfo> newColorInfo
     {
       get { return _newColorInfo; }
     }

@@ -5,9 +5,9 @@ namespace message
   {
     public SUpdateMountRideItemUseMsg587() {}
     
-    private readonly global::System.Collections.Generic.List<int> _itemUseInfo = new global::System.Collections.Generic.List<int>();
-    [global::ProtoBuf.ProtoMember(1, Name=@"itemUseInfo", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public global::System.Collections.Generic.List<int> itemUseInfo
+    private readonly global::System.Collections.Generic.List<MountRideItemUseInfo> _itemUseInfo = new global::System.Collections.Generic.List<MountRideItemUseInfo>();
+    [global::ProtoBuf.ProtoMember(1, Name=@"itemUseInfo", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public global::System.Collections.Generic.List<MountRideItemUseInfo> itemUseInfo
     {
       get { return _itemUseInfo; }
     }

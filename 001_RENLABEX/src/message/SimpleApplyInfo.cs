@@ -12,9 +12,9 @@ namespace message
       get { return _whenSecretLove; }
       set { _whenSecretLove = value; }
     }
-    private long _whenApply;
+    private int _whenApply;
     [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"whenApply", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public long whenApply
+    public int whenApply
     {
       get { return _whenApply; }
       set { _whenApply = value; }
