@@ -290,7 +290,7 @@ namespace RENLABEX.Game
 			}
 		}
 
-		public override void Update(float fDeltaTime, int _UpdateType)
+		public override void Update(float fDeltaTime, int _UpdateType = 0)
 		{
 			base.Update(fDeltaTime, _UpdateType);
 

@@ -835,7 +835,7 @@ namespace RENLABEX.Game
             return Vector3.one;
         }
 
-        public override void Update(float fDeltaTime, int _UpdateType)
+        public override void Update(float fDeltaTime, int _UpdateType = 0)
         {
            base.Update(fDeltaTime, _UpdateType);
         }
