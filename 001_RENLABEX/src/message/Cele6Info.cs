@@ -1,54 +1,51 @@
-using System;
-using System.Collections.Generic;
-using System.ComponentModel;
-using ProtoBuf;
-
 namespace message
 {
-    [Serializable, ProtoContract(Name = @"Cele6Info")]
-    public partial class Cele6Info : IExtensible
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"Cele6Info")]
+  public partial class Cele6Info : global::ProtoBuf.IExtensible
+  {
+    public Cele6Info() {}
+    
+    private readonly global::System.Collections.Generic.List<CeleRankRoleInfo> _roleRankInfo = new global::System.Collections.Generic.List<CeleRankRoleInfo>();
+    [global::ProtoBuf.ProtoMember(1, Name=@"roleRankInfo", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public global::System.Collections.Generic.List<CeleRankRoleInfo> roleRankInfo
     {
-        public Cele6Info() { }
-
-        private string _context = "";
-        [ProtoMember(1, IsRequired = true, Name = @"context", DataFormat = DataFormat.Default)]
-        public string context
-        {
-            get { return _context; }
-            set { _context = value; }
-        }
-        private string _rewardCont = "";
-        [ProtoMember(2, IsRequired = true, Name = @"rewardCont", DataFormat = DataFormat.Default)]
-        public string rewardCont
-        {
-            get { return _rewardCont; }
-            set { _rewardCont = value; }
-        }
-        private string _rewardRankInfo = "";
-        [ProtoMember(3, IsRequired = true, Name = @"rewardRankInfo", DataFormat = DataFormat.Default)]
-        public string rewardRankInfo
-        {
-            get { return _rewardRankInfo; }
-            set { _rewardRankInfo = value; }
-        }
-        private readonly List<CeleRankRoleInfo> _roleRankInfo = new List<CeleRankRoleInfo>();
-        [ProtoMember(4, Name = @"roleRankInfo", DataFormat = DataFormat.Default)]
-        public List<CeleRankRoleInfo> roleRankInfo
-        {
-            get { return _roleRankInfo; }
-        }
-        private CeleRankRoleInfo _ownerRankInfo = null;
-        [ProtoMember(5, IsRequired = false, Name = @"ownerRankInfo", DataFormat = DataFormat.Default)]
-        [DefaultValue(null)]
-        public CeleRankRoleInfo ownerRankInfo
-        {
-            get { return _ownerRankInfo; }
-            set { _ownerRankInfo = value; }
-        }
-
-        private IExtension extensionObject;
-
-        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
-        { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+      get { return _roleRankInfo; }
     }
+  
+    private string _rewardRankInfo = "";
+    [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"rewardRankInfo", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue("")]
+    public string rewardRankInfo
+    {
+      get { return _rewardRankInfo; }
+      set { _rewardRankInfo = value; }
+    }
+    private string _rewardCont = "";
+    [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"rewardCont", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue("")]
+    public string rewardCont
+    {
+      get { return _rewardCont; }
+      set { _rewardCont = value; }
+    }
+    private CeleRankRoleInfo _ownerRankInfo = null;
+    [global::ProtoBuf.ProtoMember(4, IsRequired = false, Name=@"ownerRankInfo", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public CeleRankRoleInfo ownerRankInfo
+    {
+      get { return _ownerRankInfo; }
+      set { _ownerRankInfo = value; }
+    }
+    private string _context = "";
+    [global::ProtoBuf.ProtoMember(5, IsRequired = false, Name=@"context", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue("")]
+    public string context
+    {
+      get { return _context; }
+      set { _context = value; }
+    }
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+  
 }

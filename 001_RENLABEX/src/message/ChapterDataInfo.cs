@@ -1,25 +1,27 @@
-using System;
-using System.Collections.Generic;
-using System.ComponentModel;
-using ProtoBuf;
-
 namespace message
 {
-    [Serializable, ProtoContract(Name = @"ChapterDataInfo")]
-    public partial class ChapterDataInfo : IExtensible
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"ChapterDataInfo")]
+  public partial class ChapterDataInfo : global::ProtoBuf.IExtensible
+  {
+    public ChapterDataInfo() {}
+    
+    private int _chapterId;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"chapterId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int chapterId
     {
-        public ChapterDataInfo() { }
-
-        private readonly List<ChapterRewardInfo> _rewardInfo = new List<ChapterRewardInfo>();
-        [ProtoMember(1, Name = @"rewardInfo", DataFormat = DataFormat.Default)]
-        public List<ChapterRewardInfo> rewardInfo
-        {
-            get { return _rewardInfo; }
-        }
-
-        private IExtension extensionObject;
-
-        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
-        { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+      get { return _chapterId; }
+      set { _chapterId = value; }
     }
+    private readonly global::System.Collections.Generic.List<ChapterRewardInfo> _rewardInfo = new global::System.Collections.Generic.List<ChapterRewardInfo>();
+    [global::ProtoBuf.ProtoMember(2, Name=@"rewardInfo", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public global::System.Collections.Generic.List<ChapterRewardInfo> rewardInfo
+    {
+      get { return _rewardInfo; }
+    }
+  
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+  
 }

@@ -1,34 +1,27 @@
-using System;
-using System.Collections.Generic;
-using System.ComponentModel;
-using ProtoBuf;
-
 namespace message
 {
-    [Serializable, ProtoContract(Name = @"EightDiagramPosInfo")]
-    public partial class EightDiagramPosInfo : IExtensible
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"EightDiagramPosInfo")]
+  public partial class EightDiagramPosInfo : global::ProtoBuf.IExtensible
+  {
+    public EightDiagramPosInfo() {}
+    
+    private EightDiagramEquipInfo _diagramEquip = null;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"diagramEquip", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public EightDiagramEquipInfo diagramEquip
     {
-        public EightDiagramPosInfo() { }
-
-        private int _posId;
-        [ProtoMember(1, IsRequired = true, Name = @"posId", DataFormat = DataFormat.TwosComplement)]
-        public int posId
-        {
-            get { return _posId; }
-            set { _posId = value; }
-        }
-        private EightDiagramEquipInfo _diagramEquip = null;
-        [ProtoMember(2, IsRequired = false, Name = @"diagramEquip", DataFormat = DataFormat.Default)]
-        [DefaultValue(null)]
-        public EightDiagramEquipInfo diagramEquip
-        {
-            get { return _diagramEquip; }
-            set { _diagramEquip = value; }
-        }
-
-        private IExtension extensionObject;
-
-        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
-        { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+      get { return _diagramEquip; }
+      set { _diagramEquip = value; }
     }
+    private int _posId;
+    [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"posId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int posId
+    {
+      get { return _posId; }
+      set { _posId = value; }
+    }
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+  
 }

@@ -1,54 +1,53 @@
-using System;
-using System.Collections.Generic;
-using System.ComponentModel;
-using ProtoBuf;
-
 namespace message
 {
-    [Serializable, ProtoContract(Name = @"SmashEggRewardInfo")]
-    public partial class SmashEggRewardInfo : IExtensible
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"SmashEggRewardInfo")]
+  public partial class SmashEggRewardInfo : global::ProtoBuf.IExtensible
+  {
+    public SmashEggRewardInfo() {}
+    
+    private string _smashEggEffectId = "";
+    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"smashEggEffectId", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue("")]
+    public string smashEggEffectId
     {
-        public SmashEggRewardInfo() { }
-
-        private string _eggDes = "";
-        [ProtoMember(1, IsRequired = true, Name = @"eggDes", DataFormat = DataFormat.Default)]
-        public string eggDes
-        {
-            get { return _eggDes; }
-            set { _eggDes = value; }
-        }
-        private string _rewardList = "";
-        [ProtoMember(2, IsRequired = true, Name = @"rewardList", DataFormat = DataFormat.Default)]
-        public string rewardList
-        {
-            get { return _rewardList; }
-            set { _rewardList = value; }
-        }
-        private string _showModel = "";
-        [ProtoMember(3, IsRequired = true, Name = @"showModel", DataFormat = DataFormat.Default)]
-        public string showModel
-        {
-            get { return _showModel; }
-            set { _showModel = value; }
-        }
-        private string _eggExplodeEffectId = "";
-        [ProtoMember(4, IsRequired = true, Name = @"eggExplodeEffectId", DataFormat = DataFormat.Default)]
-        public string eggExplodeEffectId
-        {
-            get { return _eggExplodeEffectId; }
-            set { _eggExplodeEffectId = value; }
-        }
-        private string _smashEggEffectId = "";
-        [ProtoMember(5, IsRequired = true, Name = @"smashEggEffectId", DataFormat = DataFormat.Default)]
-        public string smashEggEffectId
-        {
-            get { return _smashEggEffectId; }
-            set { _smashEggEffectId = value; }
-        }
-
-        private IExtension extensionObject;
-
-        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
-        { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+      get { return _smashEggEffectId; }
+      set { _smashEggEffectId = value; }
     }
+    private string _showModel = "";
+    [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"showModel", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue("")]
+    public string showModel
+    {
+      get { return _showModel; }
+      set { _showModel = value; }
+    }
+    private string _rewardList = "";
+    [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"rewardList", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue("")]
+    public string rewardList
+    {
+      get { return _rewardList; }
+      set { _rewardList = value; }
+    }
+    private string _eggExplodeEffectId = "";
+    [global::ProtoBuf.ProtoMember(4, IsRequired = false, Name=@"eggExplodeEffectId", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue("")]
+    public string eggExplodeEffectId
+    {
+      get { return _eggExplodeEffectId; }
+      set { _eggExplodeEffectId = value; }
+    }
+    private string _eggDes = "";
+    [global::ProtoBuf.ProtoMember(5, IsRequired = false, Name=@"eggDes", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue("")]
+    public string eggDes
+    {
+      get { return _eggDes; }
+      set { _eggDes = value; }
+    }
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+  
 }

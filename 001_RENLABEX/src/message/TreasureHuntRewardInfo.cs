@@ -1,39 +1,34 @@
-using System;
-using System.Collections.Generic;
-using System.ComponentModel;
-using ProtoBuf;
-
 namespace message
 {
-    [Serializable, ProtoContract(Name = @"TreasureHuntRewardInfo")]
-    public partial class TreasureHuntRewardInfo : IExtensible
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"TreasureHuntRewardInfo")]
+  public partial class TreasureHuntRewardInfo : global::ProtoBuf.IExtensible
+  {
+    public TreasureHuntRewardInfo() {}
+    
+    private readonly global::System.Collections.Generic.List<ItemInfo> _huntItems = new global::System.Collections.Generic.List<ItemInfo>();
+    [global::ProtoBuf.ProtoMember(1, Name=@"huntItems", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public global::System.Collections.Generic.List<ItemInfo> huntItems
     {
-        public TreasureHuntRewardInfo() { }
-
-        private int _type;
-        [ProtoMember(1, IsRequired = true, Name = @"type", DataFormat = DataFormat.TwosComplement)]
-        public int type
-        {
-            get { return _type; }
-            set { _type = value; }
-        }
-        private int _typeTxtId;
-        [ProtoMember(2, IsRequired = true, Name = @"typeTxtId", DataFormat = DataFormat.TwosComplement)]
-        public int typeTxtId
-        {
-            get { return _typeTxtId; }
-            set { _typeTxtId = value; }
-        }
-        private readonly List<ItemInfo> _huntItems = new List<ItemInfo>();
-        [ProtoMember(3, Name = @"huntItems", DataFormat = DataFormat.Default)]
-        public List<ItemInfo> huntItems
-        {
-            get { return _huntItems; }
-        }
-
-        private IExtension extensionObject;
-
-        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
-        { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+      get { return _huntItems; }
     }
+  
+    private int _typeTxtId;
+    [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"typeTxtId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int typeTxtId
+    {
+      get { return _typeTxtId; }
+      set { _typeTxtId = value; }
+    }
+    private int _type;
+    [global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"type", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int type
+    {
+      get { return _type; }
+      set { _type = value; }
+    }
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+  
 }
