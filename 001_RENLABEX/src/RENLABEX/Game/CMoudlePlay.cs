@@ -364,7 +364,7 @@ namespace RENLABEX.Game
 
         private RENLABEX.Ui.UiOrganOpratingLogic m_uiMainWndTransmitButton;
 
-        private RENLABEX.Ui.UiFunctionNoticeLogic m_UiFunctionNoticeLogic;
+        private UiFunctionNoticeLogic m_UiFunctionNoticeLogic;
         private RENLABEX.Ui.UiItemCompareDiffBackgroundLogic m_UiItemCompareDiffBackgroundLogic;
 
 		private RENLABEX.Ui.UiFriendMainLogic m_UiFriendMainLogic;
