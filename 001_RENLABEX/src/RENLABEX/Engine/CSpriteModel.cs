@@ -1448,7 +1448,7 @@ namespace RENLABEX.Engine
             }
         }
 
-        public void RootFitTo(Transform transParent, bool bResetData)
+        public void RootFitTo(Transform transParent, bool bResetData = true)
         {
             if (m_transjRoot != null)
             {

@@ -45,10 +45,10 @@ namespace RENLABEX.Ui
 
             // These unregistrations must pair with the registrations in ShowFinished, or a closed
             // window would still receive enchant replies.
-            ATPackage.Instance.UnregistResponseCallBack<RENLABEX.message.SEnchantResult2045>((int)ProtocolId.Server.SEnchantResult2045, HandleFumoResult);
-            ATPackage.Instance.UnregistResponseCallBack<RENLABEX.message.SAgreeEnchant2047>((int)ProtocolId.Server.SAgreeEnchant2047, HandleConfirmFumoResult);
-            ATPackage.Instance.UnregistResponseCallBack<RENLABEX.message.SIsConfirmedEnchant2061>((int)ProtocolId.Server.SIsConfirmedEnchant2061, HandleLastFumoCmpResult);
-            ATPackage.Instance.UnregistResponseCallBack<RENLABEX.message.SAuthenticateEquipProMsg129>((int)ProtocolId.Server.SAuthenticateEquipProMsg129, HandleUpdateFumoPropResult);
+            ATPackage.Instance.UnregistResponseCallBack<message.SEnchantResult2045>((int)ProtocolId.Server.SEnchantResult2045, HandleFumoResult);
+            ATPackage.Instance.UnregistResponseCallBack<message.SAgreeEnchant2047>((int)ProtocolId.Server.SAgreeEnchant2047, HandleConfirmFumoResult);
+            ATPackage.Instance.UnregistResponseCallBack<message.SIsConfirmedEnchant2061>((int)ProtocolId.Server.SIsConfirmedEnchant2061, HandleLastFumoCmpResult);
+            ATPackage.Instance.UnregistResponseCallBack<message.SAuthenticateEquipProMsg129>((int)ProtocolId.Server.SAuthenticateEquipProMsg129, HandleUpdateFumoPropResult);
 
             CostItem = null;
             allEquips = null;
@@ -104,10 +104,10 @@ namespace RENLABEX.Ui
             m_logic = UiLogic as UiRoleEquipFumoLogic;
             m_logic.MoudlePlay.ItemLogic.EventUpdateMaterial += UpdateCostItem;
             m_logic.MoudlePlay.EventCoinNumChanged += UpdateMoney;
-            ATPackage.Instance.RegistResponseCallback<RENLABEX.message.SEnchantResult2045>((int)ProtocolId.Server.SEnchantResult2045, HandleFumoResult);
-            ATPackage.Instance.RegistResponseCallback<RENLABEX.message.SAgreeEnchant2047>((int)ProtocolId.Server.SAgreeEnchant2047, HandleConfirmFumoResult);
-            ATPackage.Instance.RegistResponseCallback<RENLABEX.message.SIsConfirmedEnchant2061>((int)ProtocolId.Server.SIsConfirmedEnchant2061, HandleLastFumoCmpResult);
-            ATPackage.Instance.RegistResponseCallback<RENLABEX.message.SAuthenticateEquipProMsg129>((int)ProtocolId.Server.SAuthenticateEquipProMsg129, HandleUpdateFumoPropResult);
+            ATPackage.Instance.RegistResponseCallback<message.SEnchantResult2045>((int)ProtocolId.Server.SEnchantResult2045, HandleFumoResult);
+            ATPackage.Instance.RegistResponseCallback<message.SAgreeEnchant2047>((int)ProtocolId.Server.SAgreeEnchant2047, HandleConfirmFumoResult);
+            ATPackage.Instance.RegistResponseCallback<message.SIsConfirmedEnchant2061>((int)ProtocolId.Server.SIsConfirmedEnchant2061, HandleLastFumoCmpResult);
+            ATPackage.Instance.RegistResponseCallback<message.SAuthenticateEquipProMsg129>((int)ProtocolId.Server.SAuthenticateEquipProMsg129, HandleUpdateFumoPropResult);
 
             //刷新道具红点
             List<CItemBaseCell> ltItemV2 = m_logic.MoudlePlay.ItemLogic.GetAllNormalItem();
@@ -128,7 +128,7 @@ namespace RENLABEX.Ui
             ResetCostInfo();
             ResetEquipInfo();
             //检查是否有未确认的附魔结果
-            RENLABEX.message.CIsConfirmedEnchant2060 msg = new RENLABEX.message.CIsConfirmedEnchant2060();
+            message.CIsConfirmedEnchant2060 msg = new message.CIsConfirmedEnchant2060();
             ATPackage.Instance.SendToServer(msg, m_logic.MoudlePlay.Master.NetGame);
         }
 
@@ -559,7 +559,7 @@ namespace RENLABEX.Ui
                 UiMessageBoxLogic logic = new UiMessageBoxLogic();
                 logic.OpenAskBox(90172060, () =>
                 {
-                    RENLABEX.message.CEnchant2044 msg = new RENLABEX.message.CEnchant2044();
+                    message.CEnchant2044 msg = new message.CEnchant2044();
                     msg.equipId = curEquip.strUid;
                     msg.stoneId = CostItem.iId;
                     ATPackage.Instance.SendToServer(msg, m_logic.MoudlePlay.Master.NetGame);
@@ -567,7 +567,7 @@ namespace RENLABEX.Ui
             }
             else
             {
-                RENLABEX.message.CEnchant2044 msg = new RENLABEX.message.CEnchant2044();
+                message.CEnchant2044 msg = new message.CEnchant2044();
                 msg.equipId = curEquip.strUid;
                 msg.stoneId = CostItem.iId;
                 ATPackage.Instance.SendToServer(msg, m_logic.MoudlePlay.Master.NetGame);
@@ -699,14 +699,14 @@ namespace RENLABEX.Ui
                             CmpPropLogic = new UiEquipFumoCmpPropLogic(m_logic.MoudlePlay);
                         }
 
-                        RENLABEX.message.EnchantResult oldEnchantResult = new RENLABEX.message.EnchantResult();
+                        message.EnchantResult oldEnchantResult = new message.EnchantResult();
                         var caculatedEquip = m_logic.MoudlePlay.ItemLogic.GetCaculatedEquip(curEquip);
                         oldEnchantResult.battlepower = caculatedEquip.nGSValue;
                         if (curEquip.ltPropSpecial !=null)
                         {
                             for (int i = 0; i < curEquip.ltPropSpecial.Count; ++i)
                             {
-                                RENLABEX.message.EquipItemPropInfo info = new RENLABEX.message.EquipItemPropInfo();
+                                message.EquipItemPropInfo info = new message.EquipItemPropInfo();
                                 info.propId = curEquip.ltPropSpecial[i].nPropId;
                                 info.propQuility = curEquip.ltPropSpecial[i].nPropQuility;
                                 info.propType = (int)curEquip.ltPropSpecial[i].eType;
