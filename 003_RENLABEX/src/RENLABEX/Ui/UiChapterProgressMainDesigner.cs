@@ -360,7 +360,7 @@ namespace RENLABEX.Ui
                             // when the prefab was already active.
                             objEffect.SetActive(false);
                             objEffect.SetActive(true);
-                            RENLABEX.Game.CGameMaster.Instance.AudioPlay.Play(0);
+                            RENLABEX.Game.CGameMaster.Instance.AudioPlay.Play(0, RENLABEX.Game.CLogicAudioPlay.AudioType.Effect);
                         }
                     };
                 RENLABEX.Engine.ResourceManager.Instance.LoadResource(AData<RENLABEX.Data.SourceData>.Dict[91101178].SourcePath, RENLABEX.Engine.ResourceManager.E_ResourcePersistType.Res, callback);

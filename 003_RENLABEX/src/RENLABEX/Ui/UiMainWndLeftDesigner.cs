@@ -931,7 +931,7 @@ namespace RENLABEX.Ui
 			{
 				if (m_uiPhoneTweenPos != null)
 				{
-					CTools.SetActive(((Component)m_uiPhoneTweenPos).gameObject, isTrue: false);
+					CTools.SetActive(((Component)m_uiPhoneTweenPos).gameObject, bActive: false);
 				}
 			}
 			else
@@ -1270,7 +1270,7 @@ namespace RENLABEX.Ui
 					{
 						// The phone is hidden on the battle server, in union war and in worlds of
 						// type 2 or 100. Without world data, only the first two checks apply.
-						CTools.SetActive(((Component)m_uiPhoneTweenPos).gameObject, isTrue: !m_iUiLogic.MoudlePlay.bInBattleServer && !m_iUiLogic.MoudlePlay.LogicUnionWar.IsInUnionWar && m_iUiLogic.MoudlePlay.World.DatWorldTemplate.world_type != 2 && m_iUiLogic.MoudlePlay.World.DatWorldTemplate.world_type != 100);
+						CTools.SetActive(((Component)m_uiPhoneTweenPos).gameObject, bActive: !m_iUiLogic.MoudlePlay.bInBattleServer && !m_iUiLogic.MoudlePlay.LogicUnionWar.IsInUnionWar && m_iUiLogic.MoudlePlay.World.DatWorldTemplate.world_type != 2 && m_iUiLogic.MoudlePlay.World.DatWorldTemplate.world_type != 100);
 					}
 					else if (m_uiPhoneTweenPos != null)
 					{
@@ -1609,7 +1609,7 @@ namespace RENLABEX.Ui
 			{
 				if (m_iUiLogic.MoudlePlay != null && m_iUiLogic.MoudlePlay.World != null && m_iUiLogic.MoudlePlay.World.DatWorldTemplate != null)
 				{
-					CTools.SetActive(((Component)m_uiPhoneTweenPos).gameObject, isTrue: !m_iUiLogic.MoudlePlay.bInBattleServer && !m_iUiLogic.MoudlePlay.LogicUnionWar.IsInUnionWar && m_iUiLogic.MoudlePlay.World.DatWorldTemplate.world_type != 2 && m_iUiLogic.MoudlePlay.World.DatWorldTemplate.world_type != 100);
+					CTools.SetActive(((Component)m_uiPhoneTweenPos).gameObject, bActive: !m_iUiLogic.MoudlePlay.bInBattleServer && !m_iUiLogic.MoudlePlay.LogicUnionWar.IsInUnionWar && m_iUiLogic.MoudlePlay.World.DatWorldTemplate.world_type != 2 && m_iUiLogic.MoudlePlay.World.DatWorldTemplate.world_type != 100);
 				}
 				else if (m_iUiLogic.MoudlePlay != null)
 				{
@@ -1876,7 +1876,7 @@ namespace RENLABEX.Ui
 			// resting pose with the time labels visible.
 			if (!bShowExpressSell)
 			{
-				CTools.SetActive(m_objExpress, isTrue: false);
+				CTools.SetActive(m_objExpress, bActive: false);
 				return;
 			}
 			CTools.SetActive(m_objExpress, !bIsInHideSellWorld);
@@ -1982,11 +1982,11 @@ namespace RENLABEX.Ui
 			// on scene entry and when the operate activity raises its event.
 			if (m_iUiLogic.MoudlePlay.LogicOperateActivity.QuestionnaireInfo == null || bIsInHideSellWorld)
 			{
-				CTools.SetActive(m_uiOperateQuestionnaireRoot, isTrue: false);
+				CTools.SetActive(m_uiOperateQuestionnaireRoot, bActive: false);
 			}
 			else
 			{
-				CTools.SetActive(m_uiOperateQuestionnaireRoot, isTrue: true);
+				CTools.SetActive(m_uiOperateQuestionnaireRoot, bActive: true);
 			}
 		}
 

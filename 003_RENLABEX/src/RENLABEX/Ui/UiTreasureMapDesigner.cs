@@ -58,7 +58,7 @@ namespace RENLABEX.Ui
                     if (m_recoverDebrisEffect != null)
                     {
                         m_recoverDebrisEffect.SetActive(true);
-                        CGameMaster.Instance.AudioPlay.Play(91901632);
+                        CGameMaster.Instance.AudioPlay.Play(91901632, CLogicAudioPlay.AudioType.Effect);
                     }
                 }
                 ItemBaseData itemBaseData;
@@ -310,7 +310,7 @@ namespace RENLABEX.Ui
         {
             if (m_uiEffectRecover != null)
             {
-                CGameMaster.Instance.AudioPlay.Play(91901633);
+                CGameMaster.Instance.AudioPlay.Play(91901633, CLogicAudioPlay.AudioType.Effect);
                 m_uiEffectRecover.SetActive(true);
             }
 
