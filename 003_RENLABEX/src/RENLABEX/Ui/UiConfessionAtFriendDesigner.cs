@@ -52,7 +52,7 @@ namespace RENLABEX.Ui
         GameObject m_objTips;
 
         UiConfessionWallAtFriendLogic m_uiLogic;
-        List<CAtRoleInfo> ltAtRoleInfos;
+        List<Game.CLogicOperateActivity.CAtRoleInfo> ltAtRoleInfos;
         /// <summary>
         /// Remembers which toggle is active so the return button can restore the matching full list
         /// after a search.
@@ -176,9 +176,9 @@ namespace RENLABEX.Ui
         /// replaces ltAtRoleInfos, so a second search narrows the previous result rather than the
         /// full list.
         /// </summary>
-        public List<CAtRoleInfo> GetAtRoleInfosByStr(string inputStr)
+        public List<Game.CLogicOperateActivity.CAtRoleInfo> GetAtRoleInfosByStr(string inputStr)
         {
-            List<CAtRoleInfo> ltResult = new List<CAtRoleInfo>();
+            List<Game.CLogicOperateActivity.CAtRoleInfo> ltResult = new List<Game.CLogicOperateActivity.CAtRoleInfo>();
             for (int i = 0; i < ltAtRoleInfos.Count; i++)
             {
                 if (ltAtRoleInfos[i].RoleName.Contains(inputStr))

@@ -97,8 +97,8 @@ namespace RENLABEX.Ui
             [Header("取消按钮")]
             GameObject m_uiBtnCancel;
 
-            CAtRoleInfo m_RoleInfo;
-            Action<CAtRoleInfo> m_EventOnCancelClick;
+            Game.CLogicOperateActivity.CAtRoleInfo m_RoleInfo;
+            Action<Game.CLogicOperateActivity.CAtRoleInfo> m_EventOnCancelClick;
 
             public void Init()
             {
@@ -112,7 +112,7 @@ namespace RENLABEX.Ui
                 m_EventOnCancelClick = null;
             }
 
-            public void SetUp(CAtRoleInfo roleInfo, Action<CAtRoleInfo> eventOnCancelClick)
+            public void SetUp(Game.CLogicOperateActivity.CAtRoleInfo roleInfo, Action<Game.CLogicOperateActivity.CAtRoleInfo> eventOnCancelClick)
             {
                 if (roleInfo == null)
                 {
@@ -180,7 +180,7 @@ namespace RENLABEX.Ui
 
         UiConfessionLogic m_uiLogic;
         ConfessionWallTxtData m_CurSelectThemeData;
-        List<CAtRoleInfo> m_LtAtRoleInfo;
+        List<Game.CLogicOperateActivity.CAtRoleInfo> m_LtAtRoleInfo;
         int m_ContentTxtId;
         public override void Init()
         {
@@ -321,7 +321,7 @@ namespace RENLABEX.Ui
         /// Slots are filled in order from the returned list; players beyond the slot count are kept
         /// in the list but not shown.
         /// </summary>
-        void AtFriendCallBack(List<CAtRoleInfo> ltRoleInfo)
+        void AtFriendCallBack(List<Game.CLogicOperateActivity.CAtRoleInfo> ltRoleInfo)
         {
             m_LtAtRoleInfo = ltRoleInfo;
             for (int i = 0; i < m_uiArrAtPlayerInfo.Length; i++)
@@ -337,7 +337,7 @@ namespace RENLABEX.Ui
             }
         }
 
-        void OnCancelAtRoleClick(CAtRoleInfo roleInfo)
+        void OnCancelAtRoleClick(Game.CLogicOperateActivity.CAtRoleInfo roleInfo)
         {
             // Removing from the list and refilling all slots shifts later players up so no gap is
             // left.

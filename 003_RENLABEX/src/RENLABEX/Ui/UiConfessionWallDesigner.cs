@@ -451,7 +451,7 @@ namespace RENLABEX.Ui
         /// An entry is kept when it involves any selected role, and the inner break stops it being
         /// added twice. An empty selection yields an empty list.
         /// </summary>
-        private void AtFriendCallBack(List<CAtRoleInfo> ltRoleInfo)
+        private void AtFriendCallBack(List<Game.CLogicOperateActivity.CAtRoleInfo> ltRoleInfo)
         {
             var ltTagInfo = new List<CConfessionTagInfo>();
             for (var nIndex = 0; nIndex < m_LtConfessionTagInfo.Count; nIndex++)
