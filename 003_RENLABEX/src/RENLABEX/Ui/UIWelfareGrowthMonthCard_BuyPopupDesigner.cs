@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using RENLABEX.Data;
 using RENLABEX.Game;
 using LiteExtra;
-using CTools = global::CTools;
 
 namespace RENLABEX.Ui
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TimeCallBack = global::TimeCallBack;
 using LiteCommon;
 
 using Language = global::Language;

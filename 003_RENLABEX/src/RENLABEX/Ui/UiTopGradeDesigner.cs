@@ -7,7 +7,6 @@ using RENLABEX.Net;
 using LiteExtra;
 using message;
 using UnityEngine;
-using TimeCallBack = global::TimeCallBack;
 
 namespace RENLABEX.Ui
 {
