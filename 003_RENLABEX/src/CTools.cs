@@ -26,7 +26,7 @@ public static class CTools
     /// The text of a TxtData row; with arguments it is used as a format string. An unknown id
     /// gives an empty string.
     /// </summary>
-    public static string GetTextByStrID(int nId, params object[] args)
+    public static string GetTextByStrID(this int nId, params object[] args)
     {
         TxtData aTxtData = null;
         if (!AData<TxtData>.Dict.TryGetValue(nId, out aTxtData) || aTxtData == null)
@@ -48,6 +48,14 @@ public static class CTools
             BLog.E("TxtData format error: " + nId);
             return strTxt;
         }
+    }
+
+    /// <summary>
+    /// The text of a typed text id (StringId values are TxtData keys).
+    /// </summary>
+    public static string GetTextByStrID(this RENLABEX.Ui.StringId eId, params object[] args)
+    {
+        return GetTextByStrID((int)eId, args);
     }
 
     public static string GetTextByIdAndArrParam(int nId, int[] arrParam)
@@ -294,7 +302,7 @@ public static class CTools
     /// <summary>
     /// Milliseconds as "mm:ss" (minutes may pass 59).
     /// </summary>
-    public static string Get00_00TimeFormat(int nMilliseconds)
+    public static string Get00_00TimeFormat(this int nMilliseconds)
     {
         return Get00_00TimeFormatBySeconds(nMilliseconds / 1000);
     }
