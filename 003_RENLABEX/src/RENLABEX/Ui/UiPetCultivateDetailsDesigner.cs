@@ -420,7 +420,7 @@ namespace RENLABEX.Ui
 
                 // The details panel is loaded on first show only. If the prefab has no
                 // UiPetDetailsInfoPanel it is removed so no orphan stays under the mount.
-                GameObject goPetModel = UiLogic.AddPanelWithPathAndLoacalData(path: "Assets/Source_UI/UISource/Source_Prefab/package_ui_PetWindow/PetWindow_leftPetShow.prefab", traParent: m_uiPetDetailsTraPoint);
+                GameObject goPetModel = UiLogic.AddPanelWithPathAndLoacalData(strPanelPath: "Assets/Source_UI/UISource/Source_Prefab/package_ui_PetWindow/PetWindow_leftPetShow.prefab", transParent: m_uiPetDetailsTraPoint);
                 if (goPetModel == null)
                 {
                     return;
@@ -543,8 +543,8 @@ namespace RENLABEX.Ui
                 else
                 {
                     #region 设置培养需求的Item
-                    goItem = UiLogic.AddPanelWithPathAndLoacalData(path: "Assets/Source_UI/UISource/Source_Prefab/package_ui_commonItem/commonItem_CurrencySmallIcon.prefab",
-                        traParent: m_uiCultivateNeedItem.transform);
+                    goItem = UiLogic.AddPanelWithPathAndLoacalData(strPanelPath: "Assets/Source_UI/UISource/Source_Prefab/package_ui_commonItem/commonItem_CurrencySmallIcon.prefab",
+                        transParent: m_uiCultivateNeedItem.transform);
                     if (goItem == null)
                     {
                         continue;
@@ -1013,8 +1013,8 @@ namespace RENLABEX.Ui
             for (int i = 0; i < arrProperty.Count; i++)
             {
                 goPanel = UiLogic.AddPanelWithPathAndLoacalData(
-                    path: "Assets/Source_UI/UISource/Source_Prefab/package_ui_PetWindow/PetMainWindow_PropertyBasicsTitle_model.prefab",
-                    traParent: traPoint.transform);
+                    strPanelPath: "Assets/Source_UI/UISource/Source_Prefab/package_ui_PetWindow/PetMainWindow_PropertyBasicsTitle_model.prefab",
+                    transParent: traPoint.transform);
                 if (goPanel == null)
                 {
                     continue;
@@ -1076,8 +1076,8 @@ namespace RENLABEX.Ui
             for (int i = 0; i < arrProperty.Count; i++)
             {
                 goPanel = UiLogic.AddPanelWithPathAndLoacalData(
-                    path: "Assets/Source_UI/UISource/Source_Prefab/package_ui_PetWindow/PetMainWindow_PropertyBasicsTitle_model.prefab",
-                    traParent: traPoint.transform);
+                    strPanelPath: "Assets/Source_UI/UISource/Source_Prefab/package_ui_PetWindow/PetMainWindow_PropertyBasicsTitle_model.prefab",
+                    transParent: traPoint.transform);
                 if (goPanel == null)
                 {
                     continue;
