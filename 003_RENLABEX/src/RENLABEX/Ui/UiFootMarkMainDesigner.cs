@@ -101,7 +101,7 @@ namespace RENLABEX.Ui
             if (m_aLogic.MoudlePlay != null)
             {
                 // 红点部分
-                m_aLogic.MoudlePlay.LogicRedPoint.RegistRedPointEvt(RedPointFunctionType.FUNCTION_BACKPACKS_FOOTMARK, RedPointStateChange);
+                m_aLogic.MoudlePlay.LogicRedPoint.RegistRedPointEvt((int)RedPointFunctionType.FUNCTION_BACKPACKS_FOOTMARK, RedPointStateChange);
             }
             if(m_uiFashionRedPoint != null)
             {
@@ -120,7 +120,7 @@ namespace RENLABEX.Ui
                 // 红点部分
                 if (m_aLogic.MoudlePlay != null)
                 {
-                    m_aLogic.MoudlePlay.LogicRedPoint.UnRegistRedPointEvt(RedPointFunctionType.FUNCTION_BACKPACKS_FOOTMARK, RedPointStateChange);
+                    m_aLogic.MoudlePlay.LogicRedPoint.UnRegistRedPointEvt((int)RedPointFunctionType.FUNCTION_BACKPACKS_FOOTMARK, RedPointStateChange);
                 }
             }
             if (m_aUiFootMark != null)

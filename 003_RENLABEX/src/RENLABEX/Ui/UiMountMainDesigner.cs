@@ -156,7 +156,7 @@ using LiteExtra;
 			// 红点注册
 			if (null != m_aLogic.MoudlePlay)
 			{
-				m_aLogic.MoudlePlay.LogicRedPoint.RegistRedPointEvt(RedPointFunctionType.MOUNT_FASHION, RedPointStateChange);
+				m_aLogic.MoudlePlay.LogicRedPoint.RegistRedPointEvt((int)RedPointFunctionType.MOUNT_FASHION, RedPointStateChange);
 			}
 			// Both fashion dots start hidden until a red-point event or SetFashionRedPoint sets
 			// them.
@@ -593,7 +593,7 @@ using LiteExtra;
 				// 红点注销
 				if (null != m_aLogic.MoudlePlay)
 				{
-					m_aLogic.MoudlePlay.LogicRedPoint.UnRegistRedPointEvt(RedPointFunctionType.MOUNT_FASHION, RedPointStateChange);
+					m_aLogic.MoudlePlay.LogicRedPoint.UnRegistRedPointEvt((int)RedPointFunctionType.MOUNT_FASHION, RedPointStateChange);
 				}
 			}
 			
