@@ -821,6 +821,14 @@ public static class CTools
         return LoadPlayerSpriteModel(eType, aAvatar, onFinish, nCareer);
     }
 
+    /// <summary>
+    /// The role screens' model of a class and sex, wearing no avatar.
+    /// </summary>
+    public static CSpriteModel LoadPlayerSpriteHighestModel(int nJobId, E_Sex eSex, CSpriteModel.DelegateOnModelFinish onFinish, E_SpriteModelType eType)
+    {
+        return LoadPlayerSpriteModel(eType, null, onFinish, nJobId, eSex);
+    }
+
     public static void AddFootMarkEffect(CSpriteModel aModel, int nFootMarkId)
     {
         string strPath = GetFootMarkEffectPath(nFootMarkId);
