@@ -1,46 +1,48 @@
-using System;
-using System.Collections.Generic;
-using System.ComponentModel;
-using ProtoBuf;
-
 namespace message
 {
-    [Serializable, ProtoContract(Name = @"DispatchTaskInfo")]
-    public partial class DispatchTaskInfo : IExtensible
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"DispatchTaskInfo")]
+  public partial class DispatchTaskInfo : global::ProtoBuf.IExtensible
+  {
+    public DispatchTaskInfo() {}
+    
+    private int _taskId;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"taskId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int taskId
     {
-        public DispatchTaskInfo() { }
-
-        private int _taskId;
-        [ProtoMember(1, IsRequired = true, Name = @"taskId", DataFormat = DataFormat.TwosComplement)]
-        public int taskId
-        {
-            get { return _taskId; }
-            set { _taskId = value; }
-        }
-        private RENLABEX.Ui.DispatchStatus _status;
-        [ProtoMember(2, IsRequired = true, Name = @"status", DataFormat = DataFormat.TwosComplement)]
-        public RENLABEX.Ui.DispatchStatus status
-        {
-            get { return _status; }
-            set { _status = value; }
-        }
-        private int _surplusTime;
-        [ProtoMember(3, IsRequired = true, Name = @"surplusTime", DataFormat = DataFormat.TwosComplement)]
-        public int surplusTime
-        {
-            get { return _surplusTime; }
-            set { _surplusTime = value; }
-        }
-        private readonly List<string> _petIds = new List<string>();
-        [ProtoMember(4, Name = @"petIds", DataFormat = DataFormat.Default)]
-        public List<string> petIds
-        {
-            get { return _petIds; }
-        }
-
-        private IExtension extensionObject;
-
-        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
-        { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+      get { return _taskId; }
+      set { _taskId = value; }
     }
+    private readonly global::System.Collections.Generic.List<string> _petIds = new global::System.Collections.Generic.List<string>();
+    [global::ProtoBuf.ProtoMember(2, Name=@"petIds", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public global::System.Collections.Generic.List<string> petIds
+    {
+      get { return _petIds; }
+    }
+  
+    private long _surplusTime;
+    [global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"surplusTime", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public long surplusTime
+    {
+      get { return _surplusTime; }
+      set { _surplusTime = value; }
+    }
+    private int _status;
+    [global::ProtoBuf.ProtoMember(4, IsRequired = true, Name=@"status", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int status
+    {
+      get { return _status; }
+      set { _status = value; }
+    }
+    private int _dispatchResult;
+    [global::ProtoBuf.ProtoMember(5, IsRequired = true, Name=@"dispatchResult", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int dispatchResult
+    {
+      get { return _dispatchResult; }
+      set { _dispatchResult = value; }
+    }
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+  
 }

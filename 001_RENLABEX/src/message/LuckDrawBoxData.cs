@@ -1,40 +1,35 @@
-using System;
-using System.Collections.Generic;
-using System.ComponentModel;
-using ProtoBuf;
-
 namespace message
 {
-    [Serializable, ProtoContract(Name = @"LuckDrawBoxData")]
-    public partial class LuckDrawBoxData : IExtensible
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"LuckDrawBoxData")]
+  public partial class LuckDrawBoxData : global::ProtoBuf.IExtensible
+  {
+    public LuckDrawBoxData() {}
+    
+    private int _trigger;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"trigger", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int trigger
     {
-        public LuckDrawBoxData() { }
-
-        private int _box;
-        [ProtoMember(1, IsRequired = true, Name = @"box", DataFormat = DataFormat.TwosComplement)]
-        public int box
-        {
-            get { return _box; }
-            set { _box = value; }
-        }
-        private string _reward = "";
-        [ProtoMember(2, IsRequired = true, Name = @"reward", DataFormat = DataFormat.Default)]
-        public string reward
-        {
-            get { return _reward; }
-            set { _reward = value; }
-        }
-        private int _trigger;
-        [ProtoMember(3, IsRequired = true, Name = @"trigger", DataFormat = DataFormat.TwosComplement)]
-        public int trigger
-        {
-            get { return _trigger; }
-            set { _trigger = value; }
-        }
-
-        private IExtension extensionObject;
-
-        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
-        { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+      get { return _trigger; }
+      set { _trigger = value; }
     }
+    private string _reward = "";
+    [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"reward", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue("")]
+    public string reward
+    {
+      get { return _reward; }
+      set { _reward = value; }
+    }
+    private int _box;
+    [global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"box", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int box
+    {
+      get { return _box; }
+      set { _box = value; }
+    }
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+  
 }

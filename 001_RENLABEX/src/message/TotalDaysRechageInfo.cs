@@ -1,60 +1,55 @@
-using System;
-using System.Collections.Generic;
-using System.ComponentModel;
-using ProtoBuf;
-
 namespace message
 {
-    [Serializable, ProtoContract(Name = @"TotalDaysRechageInfo")]
-    public partial class TotalDaysRechageInfo : IExtensible
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"TotalDaysRechageInfo")]
+  public partial class TotalDaysRechageInfo : global::ProtoBuf.IExtensible
+  {
+    public TotalDaysRechageInfo() {}
+    
+    private ItemPair _items = null;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"items", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public ItemPair items
     {
-        public TotalDaysRechageInfo() { }
-
-        private int _index;
-        [ProtoMember(1, IsRequired = true, Name = @"index", DataFormat = DataFormat.TwosComplement)]
-        public int index
-        {
-            get { return _index; }
-            set { _index = value; }
-        }
-        private int _needRechageJadeNum;
-        [ProtoMember(2, IsRequired = true, Name = @"needRechageJadeNum", DataFormat = DataFormat.TwosComplement)]
-        public int needRechageJadeNum
-        {
-            get { return _needRechageJadeNum; }
-            set { _needRechageJadeNum = value; }
-        }
-        private int _currSatisfyDays;
-        [ProtoMember(3, IsRequired = true, Name = @"currSatisfyDays", DataFormat = DataFormat.TwosComplement)]
-        public int currSatisfyDays
-        {
-            get { return _currSatisfyDays; }
-            set { _currSatisfyDays = value; }
-        }
-        private int _maxDays;
-        [ProtoMember(4, IsRequired = true, Name = @"maxDays", DataFormat = DataFormat.TwosComplement)]
-        public int maxDays
-        {
-            get { return _maxDays; }
-            set { _maxDays = value; }
-        }
-        private int _state;
-        [ProtoMember(5, IsRequired = true, Name = @"state", DataFormat = DataFormat.TwosComplement)]
-        public int state
-        {
-            get { return _state; }
-            set { _state = value; }
-        }
-        private readonly List<ItemPair> _items = new List<ItemPair>();
-        [ProtoMember(6, Name = @"items", DataFormat = DataFormat.Default)]
-        public List<ItemPair> items
-        {
-            get { return _items; }
-        }
-
-        private IExtension extensionObject;
-
-        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
-        { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+      get { return _items; }
+      set { _items = value; }
     }
+    private int _state;
+    [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"state", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int state
+    {
+      get { return _state; }
+      set { _state = value; }
+    }
+    private int _needRechageJadeNum;
+    [global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"needRechageJadeNum", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int needRechageJadeNum
+    {
+      get { return _needRechageJadeNum; }
+      set { _needRechageJadeNum = value; }
+    }
+    private int _maxDays;
+    [global::ProtoBuf.ProtoMember(4, IsRequired = true, Name=@"maxDays", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int maxDays
+    {
+      get { return _maxDays; }
+      set { _maxDays = value; }
+    }
+    private int _index;
+    [global::ProtoBuf.ProtoMember(5, IsRequired = true, Name=@"index", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int index
+    {
+      get { return _index; }
+      set { _index = value; }
+    }
+    private int _currSatisfyDays;
+    [global::ProtoBuf.ProtoMember(6, IsRequired = true, Name=@"currSatisfyDays", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int currSatisfyDays
+    {
+      get { return _currSatisfyDays; }
+      set { _currSatisfyDays = value; }
+    }
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+  
 }

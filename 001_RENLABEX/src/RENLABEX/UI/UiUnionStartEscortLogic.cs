@@ -53,16 +53,16 @@ namespace RENLABEX.Ui
             AddNeedResources(const_strDesignerPanel, TUiResourceType.EUi);
             AddNeedResources(const_strCommonItemPathUi, TUiResourceType.EPanel);
             
-            Singleton<MessageDispatcher>.Instance.RegisterMsgCallback((Int32)TagClientMessageDisGramType.TYPE_UPDATE_DART_CAR_PAGE, OnDartCarPageInfoUpdate);
-            Singleton<MessageDispatcher>.Instance.RegisterMsgCallback((Int32)TagClientMessageDisGramType.TYPE_START_DART_CAR, ResponseStartEscort);
+            Singleton<MessageDispatcher>.Instance.RegisterMsgCallback((Int32)E_DISPATCHMSG.Function_Union_Escort_CurDartCarServiceInfoUpdate, OnDartCarPageInfoUpdate);
+            Singleton<MessageDispatcher>.Instance.RegisterMsgCallback((Int32)E_DISPATCHMSG.Function_Union_Escort_Start, ResponseStartEscort);
 
             base.Open();
         }
 
         public override void Close()
         {
-            Singleton<MessageDispatcher>.Instance.UnRegisterMsgCallback((Int32)TagClientMessageDisGramType.TYPE_UPDATE_DART_CAR_PAGE, OnDartCarPageInfoUpdate);
-            Singleton<MessageDispatcher>.Instance.UnRegisterMsgCallback((Int32)TagClientMessageDisGramType.TYPE_START_DART_CAR, ResponseStartEscort);
+            Singleton<MessageDispatcher>.Instance.UnRegisterMsgCallback((Int32)E_DISPATCHMSG.Function_Union_Escort_CurDartCarServiceInfoUpdate, OnDartCarPageInfoUpdate);
+            Singleton<MessageDispatcher>.Instance.UnRegisterMsgCallback((Int32)E_DISPATCHMSG.Function_Union_Escort_Start, ResponseStartEscort);
             base.Close();
         }
 
@@ -102,7 +102,7 @@ namespace RENLABEX.Ui
         public RefreshChangeDartCar RefreshChangeDartCarPage;
         private void OnDartCarPageInfoUpdate(Delegram delegram)
         {
-            m_iMoudlePlay.ShowNotice((Int32)(E_TextId.TEXTID_UNION_ESCORT_CHANGE_DART_CAR_0), E_NoticeType.Tips);
+            m_iMoudlePlay.ShowNotice((Int32)(E_TextId.TEXTID_UNION_ESCORT_CHANGE_DART_CAR_0), (int)E_NoticeType.Tips);
 
             if (RefreshChangeDartCarPage != null)
             {
@@ -127,7 +127,7 @@ namespace RENLABEX.Ui
         /// Rerolling with items first shows the item cost and amounts owned; the actual reroll
         /// happens in OnClickConsumeItem. Rerolling with money sends the request directly.
         /// </summary>
-        public void RandomDartCar(bool useItem)
+        public void RandomDartCar(bool useItem = false)
         {
             if (useItem)
             {

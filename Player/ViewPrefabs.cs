@@ -1,0 +1,169 @@
+// The player's part: the views the start path's panels load, in the plainest form the engine stand-in reads.
+// A view prefab is its view script on the root and, for each widget the script keeps, a blank child object
+// with that widget (missing art), named as the script's field; each method the script offers to the prefab's
+// events ([BomberUiMethodEditor], no parameters) gets a child named as the method whose click calls it.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+
+namespace Player
+{
+    public static class ViewPrefabs
+    {
+        /// <summary>Prefab file name (as the logic names it) to the view script on its root.</summary>
+        public static readonly Dictionary<string, string> Views = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
+        {
+            { "ui_loadingwindow", "UiLodingDesigner" },
+            { "ui_ShadeWindow", "UiShadeDesigner" },
+            { "ui_commonNoticeWindow", "UiCommonNoticeDesigner" },
+            { "ui_QQlogingwindow", "UiSelectLoginDesigner" },
+            { "ui_selectseverwindow", "UiServerListDesigner" },
+            { "ui_NewCreatRoleWindow", "UiCreateRoleDesigner" },
+            { "ui_AdjustFacedWindow", "UiAppearanceSettingsDesigner" },
+            { "ui_selectrolewindow_new", "UiSelectRoleDesigner" },
+            { "ui_SelectCampWindow", "UiCreateRoleSelectCampDesigner" },
+        };
+
+        const int MaxDepth = 3;
+
+        public static void Register()
+        {
+            PrefabContent.fill = Fill;
+        }
+
+        static void Fill(GameObject prefab, string path)
+        {
+            string view;
+            if (!Views.TryGetValue(System.IO.Path.GetFileNameWithoutExtension(path), out view))
+            {
+                return;
+            }
+            Type type = FindView(view);
+            if (type != null)
+            {
+                Component script = prefab.AddComponent(type);
+                AddWidgets(prefab, script, 0, PrefabContent.NewChild);
+                AddClickEvents(prefab, script);
+                if (view == "UiCreateRoleDesigner")
+                {
+                    AddJobButtons(prefab, script);
+                }
+            }
+        }
+
+        static Type FindView(string name)
+        {
+            foreach (Type type in Scripts.Game.GetTypes())
+            {
+                if (type.Name == name)
+                {
+                    return type;
+                }
+            }
+            Debug.LogError("no view script " + name);
+            return null;
+        }
+
+        /// <summary>A BomberUiClickEvent child for each parameterless method marked for the prefab's events.</summary>
+        static void AddClickEvents(GameObject prefab, Component script)
+        {
+            Type clickEvent = Scripts.Find("BomberUiClickEvent");
+            for (Type type = script.GetType(); type != null && type != typeof(MonoBehaviour); type = type.BaseType)
+            {
+                foreach (MethodInfo method in type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    bool marked = false;
+                    foreach (object attribute in method.GetCustomAttributes(true))
+                    {
+                        marked |= attribute.GetType().Name == "BomberUiMethodEditor";
+                    }
+                    if (!marked || method.GetParameters().Length > 0 || prefab.transform.Find(method.Name) != null)
+                    {
+                        continue;
+                    }
+                    Component click = PrefabContent.NewChild(prefab, method.Name).AddComponent(clickEvent);
+                    clickEvent.GetField("strTypeName").SetValue(click, script.GetType().FullName);
+                    clickEvent.GetField("strFuncName").SetValue(click, method.Name);
+                    clickEvent.GetField("prePanelHost").SetValue(click, script);
+                }
+            }
+        }
+
+        /// <summary>The careers of the create-role window's job list (the rows of RoleBase).</summary>
+        public static readonly int[] Careers = { 10000001, 10000002, 10000003, 10000004 };
+
+        /// <summary>
+        /// The create-role window's job list: for each career a button "Job&lt;career&gt;" with its toggle and
+        /// job panel, whose click calls SelectJob with the panel's nJobSn, as the prefab's event does.
+        /// </summary>
+        static void AddJobButtons(GameObject prefab, Component script)
+        {
+            Type clickEvent = Scripts.Find("BomberUiClickEvent");
+            Type jobPanel = Scripts.Game.GetType("RENLABEX.Ui.UiCreateRoleJobPanel");
+            Type paramInfo = clickEvent.BaseType.GetNestedType("BomberUiParamInfo");
+            FieldInfo list = script.GetType().GetField("m_arrSelectJobList");
+            Type entryType = list.FieldType.GetElementType();
+            Array entries = Array.CreateInstance(entryType, Careers.Length);
+            for (int i = 0; i < Careers.Length; i++)
+            {
+                GameObject button = PrefabContent.NewChild(prefab, "Job" + Careers[i]);
+                Component panel = button.AddComponent(jobPanel);
+                jobPanel.GetField("nJobSn", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(panel, Careers[i]);
+                object entry = Activator.CreateInstance(entryType);
+                entryType.GetField("aSelectBtn").SetValue(entry, button.AddComponent<UIToggle>());
+                entryType.GetField("aJobPanel").SetValue(entry, panel);
+                entries.SetValue(entry, i);
+
+                Component click = button.AddComponent(clickEvent);
+                clickEvent.GetField("strTypeName").SetValue(click, script.GetType().FullName);
+                clickEvent.GetField("strFuncName").SetValue(click, "SelectJob");
+                clickEvent.GetField("prePanelHost").SetValue(click, panel);
+                Array param = Array.CreateInstance(paramInfo, 1);
+                object info = Activator.CreateInstance(paramInfo);
+                paramInfo.GetField("strTypeName").SetValue(info, jobPanel.FullName);
+                paramInfo.GetField("strFieldName").SetValue(info, "nJobSn");
+                param.SetValue(info, 0);
+                clickEvent.GetField("arrParam").SetValue(click, param);
+            }
+            list.SetValue(script, entries);
+        }
+
+        /// <summary>Each GameObject or widget field the script keeps gets a blank child holding it.</summary>
+        public static void AddWidgets(GameObject owner, Component script, int depth, Func<GameObject, string, GameObject> newChild)
+        {
+            for (Type type = script.GetType(); type != null && type != typeof(MonoBehaviour); type = type.BaseType)
+            {
+                foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (!field.IsPublic && !field.IsDefined(typeof(SerializeField), true))
+                    {
+                        continue;
+                    }
+                    if (field.GetValue(script) as UnityEngine.Object != null)
+                    {
+                        continue;
+                    }
+                    if (field.FieldType == typeof(GameObject))
+                    {
+                        field.SetValue(script, newChild(owner, field.Name));
+                    }
+                    else if (typeof(Transform).IsAssignableFrom(field.FieldType))
+                    {
+                        field.SetValue(script, newChild(owner, field.Name).transform);
+                    }
+                    else if (typeof(Component).IsAssignableFrom(field.FieldType) && !field.FieldType.IsAbstract && depth < MaxDepth)
+                    {
+                        GameObject child = newChild(owner, field.Name);
+                        Component widget = child.AddComponent(field.FieldType);
+                        field.SetValue(script, widget);
+                        if (field.FieldType.Assembly == Scripts.Game)
+                        {
+                            AddWidgets(child, widget, depth + 1, newChild);
+                        }
+                    }
+                }
+            }
+        }
+    }
+}
