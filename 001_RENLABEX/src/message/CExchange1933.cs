@@ -12,9 +12,9 @@ namespace message
       get { return _count; }
       set { _count = value; }
     }
-    private int _serverId;
-    [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"serverId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public int serverId
+    private string _serverId;
+    [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"serverId", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public string serverId
     {
       get { return _serverId; }
       set { _serverId = value; }

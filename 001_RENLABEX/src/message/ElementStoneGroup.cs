@@ -5,9 +5,9 @@ namespace message
   {
     public ElementStoneGroup() {}
     
-    private readonly global::System.Collections.Generic.List<GMQuestionInfo> _stone = new global::System.Collections.Generic.List<GMQuestionInfo>();
+    private readonly global::System.Collections.Generic.List<ElementStone> _stone = new global::System.Collections.Generic.List<ElementStone>();
     [global::ProtoBuf.ProtoMember(1, Name=@"stone", DataFormat = global::ProtoBuf.DataFormat.Default)]
-    public global::System.Collections.Generic.List<GMQuestionInfo> stone
+    public global::System.Collections.Generic.List<ElementStone> stone
     {
       get { return _stone; }
     }

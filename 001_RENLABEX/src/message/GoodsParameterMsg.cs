@@ -54,9 +54,9 @@ namespace message
       get { return _price; }
       set { _price = value; }
     }
-    private int _serverId;
-    [global::ProtoBuf.ProtoMember(8, IsRequired = true, Name=@"serverId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public int serverId
+    private string _serverId;
+    [global::ProtoBuf.ProtoMember(8, IsRequired = true, Name=@"serverId", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public string serverId
     {
       get { return _serverId; }
       set { _serverId = value; }

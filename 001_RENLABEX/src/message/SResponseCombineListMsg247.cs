@@ -5,9 +5,9 @@ namespace message
   {
     public SResponseCombineListMsg247() {}
     
-    private readonly global::System.Collections.Generic.List<int> _combine = new global::System.Collections.Generic.List<int>();
-    [global::ProtoBuf.ProtoMember(1, Name=@"combine", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public global::System.Collections.Generic.List<int> combine
+    private readonly global::System.Collections.Generic.List<CombineInfo> _combine = new global::System.Collections.Generic.List<CombineInfo>();
+    [global::ProtoBuf.ProtoMember(1, Name=@"combine", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public global::System.Collections.Generic.List<CombineInfo> combine
     {
       get { return _combine; }
     }

@@ -267,9 +267,9 @@ namespace message
 		/// openBoxItem is referenced from the global namespace, outside message; the list is
 		/// get-only and empty when no items arrive.
 		/// </summary>
-		private readonly List<global::openBoxItem> _itemList = new List<global::openBoxItem>();
+		private readonly List<openBoxItem> _itemList = new List<openBoxItem>();
 		[ProtoMember(5, Name=@"itemList", DataFormat = global::ProtoBuf.DataFormat.Default)]
-		public List<global::openBoxItem> itemList
+		public List<openBoxItem> itemList
 		{
 			get { return _itemList; }
 		}
