@@ -5,9 +5,9 @@ namespace message
   {
     public CUseSeizeFlagSupplyMsg2785() {}
     
-    private int _dir;
-    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"dir", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public int dir
+    private float _dir;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"dir", DataFormat = global::ProtoBuf.DataFormat.FixedSize)]
+    public float dir
     {
       get { return _dir; }
       set { _dir = value; }

@@ -5,9 +5,9 @@ namespace message
   {
     public SAuthenticateMoreEquipResult446() {}
     
-    private readonly global::System.Collections.Generic.List<int> _equipId = new global::System.Collections.Generic.List<int>();
-    [global::ProtoBuf.ProtoMember(1, Name=@"equipId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public global::System.Collections.Generic.List<int> equipId
+    private readonly global::System.Collections.Generic.List<string> _equipId = new global::System.Collections.Generic.List<string>();
+    [global::ProtoBuf.ProtoMember(1, Name=@"equipId", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public global::System.Collections.Generic.List<string> equipId
     {
       get { return _equipId; }
     }

@@ -5,9 +5,9 @@ namespace message
   {
     public SMountEquipCombineResultMsg732() {}
     
-    private int _equipId;
-    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"equipId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public int equipId
+    private string _equipId;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"equipId", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public string equipId
     {
       get { return _equipId; }
       set { _equipId = value; }

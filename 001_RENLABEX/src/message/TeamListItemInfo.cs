@@ -19,9 +19,9 @@ namespace message
       get { return _difficultyId; }
       set { _difficultyId = value; }
     }
-    private readonly global::System.Collections.Generic.List<int> _dragongroup = new global::System.Collections.Generic.List<int>();
-    [global::ProtoBuf.ProtoMember(3, Name=@"dragongroup", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public global::System.Collections.Generic.List<int> dragongroup
+    private readonly global::System.Collections.Generic.List<string> _dragongroup = new global::System.Collections.Generic.List<string>();
+    [global::ProtoBuf.ProtoMember(3, Name=@"dragongroup", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public global::System.Collections.Generic.List<string> dragongroup
     {
       get { return _dragongroup; }
     }

@@ -227,7 +227,7 @@ namespace RENLABEX.Ui
             return m_iMoudlePlay.DragonLogic.BTeamLeader;
         }
         //寻龙团信息
-        public MyDragonGroupMajorInfo DragonGroupMajorInfo
+        public RENLABEX.Game.MyDragonGroupMajorInfo DragonGroupMajorInfo
         {
             get
             {
@@ -529,7 +529,7 @@ namespace RENLABEX.Ui
                 // group task model; any other status is ignored.
                 if (m_aTaskInfo.eStatus == E_TaskStatus.Handing || m_aTaskInfo.eStatus == E_TaskStatus.CanSubmit || m_aTaskInfo.eStatus == E_TaskStatus.Submited)
                 {
-                    MyDragonGroupMajorInfo aMyDragonGroupMajorInfo = DragonGroupMajorInfo;
+                    RENLABEX.Game.MyDragonGroupMajorInfo aMyDragonGroupMajorInfo = DragonGroupMajorInfo;
                     if (aMyDragonGroupMajorInfo != null && aMyDragonGroupMajorInfo.aTeamTaskModel != null)
                     {
                         aMyDragonGroupMajorInfo.aTeamTaskModel.eTaskState = m_aTaskInfo.eStatus;

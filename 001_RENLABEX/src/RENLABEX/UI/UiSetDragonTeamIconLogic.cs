@@ -70,7 +70,7 @@ namespace RENLABEX.Ui
         public CMoudlePlay MoudlePlay =>
             this.m_iMoudlePlay;
 
-        public MyDragonGroupMajorInfo DragonGroupMajorInfo
+        public RENLABEX.Game.MyDragonGroupMajorInfo DragonGroupMajorInfo
         {
             get
             {

@@ -82,7 +82,7 @@ namespace RENLABEX.Ui
         public ItemNeed UseItem =>
             GameConfigData.Get().DragonSetNameUseItem;
 
-        public MyDragonGroupMajorInfo DragonGroupMajorInfo
+        public RENLABEX.Game.MyDragonGroupMajorInfo DragonGroupMajorInfo
         {
             get
             {
