@@ -44,6 +44,13 @@ namespace message
       get { return _count; }
       set { _count = value; }
     }
+    private int _DKP;
+    [global::ProtoBuf.ProtoMember(6, IsRequired = true, Name=@"DKP", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int DKP
+    {
+      get { return _DKP; }
+      set { _DKP = value; }
+    }
     private global::ProtoBuf.IExtension extensionObject;
     global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
       { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

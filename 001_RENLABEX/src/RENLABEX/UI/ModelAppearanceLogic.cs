@@ -1135,7 +1135,7 @@ namespace RENLABEX.Ui
                 {
                     // Back items have a single path chosen by the character's sex; any value other
                     // than man uses the girl path.
-                    if (m_iMoudlePlay.RoleInfo.Sex == GSex.man)
+                    if (m_iMoudlePlay.RoleInfo.Sex == E_Sex.E_Sex_Boy)
                     {
                         paths.Add(AData<WingData>.Dict[_id].outlook_param.boyPath);
                     }

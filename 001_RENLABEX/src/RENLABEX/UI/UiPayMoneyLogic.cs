@@ -643,7 +643,7 @@ namespace RENLABEX.Ui
                         // A nRecommendSex of -1 and a nRecommendJobID of 0 both mean any player.
                         // The first child type matching the role's sex and job wins; when none
                         // matches, the menu's own type id is used.
-                        if (atmpShopTypeData.nRecommendSex == -1 || RENLABEX.Game.CGameMaster.Instance.MoudlePlay.RoleInfo.Sex == (GEntityMainPlayer.SexType)atmpShopTypeData.nRecommendSex)
+                        if (atmpShopTypeData.nRecommendSex == -1 || RENLABEX.Game.CGameMaster.Instance.MoudlePlay.RoleInfo.Sex == (E_Sex)atmpShopTypeData.nRecommendSex)
                         {
                             if (atmpShopTypeData.nRecommendJobID == 0 || RENLABEX.Game.CGameMaster.Instance.MoudlePlay.RoleInfo.JobID == atmpShopTypeData.nRecommendJobID)
                             {

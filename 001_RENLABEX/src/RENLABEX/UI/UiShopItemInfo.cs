@@ -293,7 +293,7 @@ namespace RENLABEX.Ui
 
             if (eType == EMallBuyType.Coin)
             {
-                CMallItemInfo aMallItemInfo = aShopItem as CMallItemInfo;
+                RENLABEX.Game.CMallItemInfo aMallItemInfo = aShopItem as RENLABEX.Game.CMallItemInfo;
                 if (aMallItemInfo != null && aMallItemInfo.aMallData != null && aMallItemInfo.aMallData.arrShopTypes != null && aMallItemInfo.aMallData.arrShopTypes.Length > 0)
                 {
                     int nArysLen = aMallItemInfo.aMallData.arrShopTypes.Length;

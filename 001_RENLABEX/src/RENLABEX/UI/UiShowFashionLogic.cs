@@ -318,11 +318,11 @@ namespace RENLABEX.Ui
 				// entry.
 				if (AData<WeaponData>.Dict.TryGetValue(nWeaponID, out aTempWeaponData2))
 				{
-					if (aTempWeaponData2.sex == (int)MArmArtSex.MAS_Boy) 
+					if (aTempWeaponData2.sex == (int)E_Sex.E_Sex_Boy) 
 					{
 						aWeaponPart.m_nAcatarID = aTempWeaponData2.outlook_param[0];
 					} 
-					else if (aTempWeaponData2.sex == (int)MArmArtSex.MAS_Girl)
+					else if (aTempWeaponData2.sex == (int)E_Sex.E_Sex_Girl)
 					{
 						aWeaponPart.m_nAcatarID = aTempWeaponData2.outlook_param[0];
 					}

@@ -413,7 +413,7 @@ namespace RENLABEX.Ui
             if (m_eOnekeyStatus == E_OneKeyStatus.E_Prepare)
             {
                 // 寻穴是否已经激活
-                if (GetTreasureDataType == Data.TreasureDataType.FindAcupoint && MoudlePlay.FindAcupointLogic.FindAcupointInfo.State != default(Game.FindAcupointFightState))
+                if (GetTreasureDataType == Data.TreasureDataType.FindAcupoint && MoudlePlay.FindAcupointLogic.FindAcupointInfo.State != default(Game.E_FindAcupointState))
                 {
                     MoudlePlay.ShowNotice(CTools.GetTextByStrID(90172094), 0, true, false);
                     return;
