@@ -62,11 +62,11 @@ public class UiFunctionNoticeLogic : RENLABEX.Ui.BomberUiLogicBase
 
     public override void Open()
     {
-        AddNeedResources(strPathUi, TUiResourceType.EUi, bAddTunnel: false);
-        AddNeedResources(strItem_Path, TUiResourceType.EPanel, bAddTunnel: false);
-        AddNeedResources(strItem_level_show_normal, TUiResourceType.EPanel, bAddTunnel: false);
-        AddNeedResources(strItem_level_show_btn, TUiResourceType.EPanel, bAddTunnel: false);
-        AddNeedResources(strItem_level_show_big, TUiResourceType.EPanel, bAddTunnel: false);
+        AddNeedResources(strPathUi, TUiResourceType.EUi, bIsFromResources: false);
+        AddNeedResources(strItem_Path, TUiResourceType.EPanel, bIsFromResources: false);
+        AddNeedResources(strItem_level_show_normal, TUiResourceType.EPanel, bIsFromResources: false);
+        AddNeedResources(strItem_level_show_btn, TUiResourceType.EPanel, bIsFromResources: false);
+        AddNeedResources(strItem_level_show_big, TUiResourceType.EPanel, bIsFromResources: false);
         base.Open();
     }
 

@@ -184,20 +184,20 @@ namespace RENLABEX
                         else if (enumerator.Current.Value.m_icon_path.Length >= 3)
                         {
                             int _Source_Id = 0;
-                            // For Harvester or any unlisted job the id stays 0, and the icon is
+                            // For NoJob or any unlisted job the id stays 0, and the icon is
                             // set only if SourceData holds key 0.
                             switch (CGameMaster.Instance.MoudlePlay.RoleInfo.JobID)
                             {
-                                case (int)enumJob.Warrior:
+                                case (int)E_Job.TianMoXiXue:
                                     _Source_Id = enumerator.Current.Value.m_icon_path[0];
                                     break;
-                                case (int)enumJob.Mage:
+                                case (int)E_Job.Assassin:
                                     _Source_Id = enumerator.Current.Value.m_icon_path[1];
                                     break;
-                                case (int)enumJob.Ranger:
+                                case (int)E_Job.SnowMask:
                                     _Source_Id = enumerator.Current.Value.m_icon_path[2];
                                     break;
-                                case (int)enumJob.Harvester:
+                                case (int)E_Job.NoJob:
                                     break;
                             }
                             
@@ -223,16 +223,16 @@ namespace RENLABEX
                             int _txt_Id = 0;
                             switch (CGameMaster.Instance.MoudlePlay.RoleInfo.JobID)
                             {
-                                case (int)enumJob.Warrior:
+                                case (int)E_Job.TianMoXiXue:
                                     _txt_Id = enumerator.Current.Value.m_des_id[0];
                                     break;
-                                case (int)enumJob.Mage:
+                                case (int)E_Job.Assassin:
                                     _txt_Id = enumerator.Current.Value.m_des_id[1];
                                     break;
-                                case (int)enumJob.Ranger:
+                                case (int)E_Job.SnowMask:
                                     _txt_Id = enumerator.Current.Value.m_des_id[2];
                                     break;
-                                case (int)enumJob.Harvester:
+                                case (int)E_Job.NoJob:
                                     break;
                             }
                             
@@ -272,16 +272,16 @@ namespace RENLABEX
                             int _Source_Id = 0;
                             switch (CGameMaster.Instance.MoudlePlay.RoleInfo.JobID)
                             {
-                                case (int)enumJob.Warrior:
+                                case (int)E_Job.TianMoXiXue:
                                     _Source_Id = enumerator.Current.Value.m_icon_path[0];
                                     break;
-                                case (int)enumJob.Mage:
+                                case (int)E_Job.Assassin:
                                     _Source_Id = enumerator.Current.Value.m_icon_path[1];
                                     break;
-                                case (int)enumJob.Ranger:
+                                case (int)E_Job.SnowMask:
                                     _Source_Id = enumerator.Current.Value.m_icon_path[2];
                                     break;
-                                case (int)enumJob.Harvester:
+                                case (int)E_Job.NoJob:
                                     break;
                             }
                             
@@ -306,16 +306,16 @@ namespace RENLABEX
                             int _txt_Id = 0;
                             switch (CGameMaster.Instance.MoudlePlay.RoleInfo.JobID)
                             {
-                                case (int)enumJob.Warrior:
+                                case (int)E_Job.TianMoXiXue:
                                     _txt_Id = enumerator.Current.Value.m_des_id[0];
                                     break;
-                                case (int)enumJob.Mage:
+                                case (int)E_Job.Assassin:
                                     _txt_Id = enumerator.Current.Value.m_des_id[1];
                                     break;
-                                case (int)enumJob.Ranger:
+                                case (int)E_Job.SnowMask:
                                     _txt_Id = enumerator.Current.Value.m_des_id[2];
                                     break;
-                                case (int)enumJob.Harvester:
+                                case (int)E_Job.NoJob:
                                     break;
                             }
                             
