@@ -526,7 +526,7 @@ namespace RENLABEX.Ui
                 }
             }
 
-            var bag = this.MoudlePlay.ItemLogic.GetBagByType((int)CItemInfoBase.ItemType.EHeroEquip);
+            var bag = this.MoudlePlay.ItemLogic.GetBagByType((int)RENLABEX.Game.ItemType.EHeroEquip);
             for (int i = 0; i < bag.Cells.Count; ++i)
             {
                 if (bag.Cells[i] != null && bag.Cells[i].Meta.nModelId == iAmuletEquipModelId)

@@ -319,7 +319,7 @@ namespace RENLABEX.Ui
                         if (aItemNeeds[i].nNumber > nCount)
                         {
                             //字表
-                            MoudlePlay.ShowNotice(CTools.GetTextByStrID(90162077, aItemNeeds[i].aItemData.name), CHelpTableManagerment.WariningType.NotEnoughKind,true,false);
+                            MoudlePlay.ShowNotice(CTools.GetTextByStrID(90162077, aItemNeeds[i].aItemData.name), (int)UiMainNoticeLogic.ENoticeType.Normal,true,false);
                             return;
                         }
                     }
@@ -350,7 +350,7 @@ namespace RENLABEX.Ui
                         if (aItemNeeds[i].nNumber > nCount)
                         {
                             //字表
-                            MoudlePlay.ShowNotice(CTools.GetTextByStrID(90162077, aItemNeeds[i].aItemData.name), CHelpTableManagerment.WariningType.NotEnoughKind,true,false);
+                            MoudlePlay.ShowNotice(CTools.GetTextByStrID(90162077, aItemNeeds[i].aItemData.name), (int)UiMainNoticeLogic.ENoticeType.Normal,true,false);
                             return;
                         }
                     }

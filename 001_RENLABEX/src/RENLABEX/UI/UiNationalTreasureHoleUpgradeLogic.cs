@@ -160,7 +160,7 @@ namespace RENLABEX.Ui
             // Equality only: a hole already past nLevelUpLimit would not be blocked here.
             if (CurHole.level == aTreasureChartLvData.nLevelUpLimit)
             {
-                MoudlePlay.ShowNotice(CTools.GetTextByStrID(90162148), CNoticeType.Alert, true, false);
+                MoudlePlay.ShowNotice(CTools.GetTextByStrID(90162148), (int)UiMainNoticeLogic.ENoticeType.Normal, true, false);
                 return;
             }
 
@@ -189,7 +189,7 @@ namespace RENLABEX.Ui
             // Nothing selected: warn and send no request.
             if (m_ltTempSelect.Count == 0)
             {
-                MoudlePlay.ShowNotice(CTools.GetTextByStrID(90162149), CNoticeType.Alert, true, false);
+                MoudlePlay.ShowNotice(CTools.GetTextByStrID(90162149), (int)UiMainNoticeLogic.ENoticeType.Normal, true, false);
                 return;
             }
 

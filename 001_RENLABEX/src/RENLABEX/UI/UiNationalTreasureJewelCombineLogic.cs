@@ -242,7 +242,7 @@ namespace RENLABEX.Ui
                 }
                 else
                 {
-                    MoudlePlay.ShowNotice(CTools.GetTextByStrID(90162136), CNoticeType.Alert, true, false);
+                    MoudlePlay.ShowNotice(CTools.GetTextByStrID(90162136), (int)UiMainNoticeLogic.ENoticeType.Normal, true, false);
                 }
             }
             else
@@ -253,7 +253,7 @@ namespace RENLABEX.Ui
                 }
                 else
                 {
-                    MoudlePlay.ShowNotice(CTools.GetTextByStrID(90162136), CNoticeType.Alert, true, false);
+                    MoudlePlay.ShowNotice(CTools.GetTextByStrID(90162136), (int)UiMainNoticeLogic.ENoticeType.Normal, true, false);
                 }
             }
         }
@@ -286,7 +286,7 @@ namespace RENLABEX.Ui
                 }
                 else
                 {
-                    MoudlePlay.ShowNotice(CTools.GetTextByStrID(90162136), CNoticeType.Alert, true, false);
+                    MoudlePlay.ShowNotice(CTools.GetTextByStrID(90162136), (int)UiMainNoticeLogic.ENoticeType.Normal, true, false);
                 }
             }
             else
@@ -297,7 +297,7 @@ namespace RENLABEX.Ui
                 }
                 else
                 {
-                    MoudlePlay.ShowNotice(CTools.GetTextByStrID(90162136), CNoticeType.Alert, true, false);
+                    MoudlePlay.ShowNotice(CTools.GetTextByStrID(90162136), (int)UiMainNoticeLogic.ENoticeType.Normal, true, false);
                 }
             }
         }
@@ -427,7 +427,7 @@ namespace RENLABEX.Ui
             {
                 // Each failed group is shown as a loss of twice its count, e.g. 5 cost with 3
                 // success shows 4.
-                MoudlePlay.ShowNotice(CTools.GetTextByStrID(90162135, (nCostGroupCount - nSuccGroupCount)*2), CNoticeType.Alert, true, false);
+                MoudlePlay.ShowNotice(CTools.GetTextByStrID(90162135, (nCostGroupCount - nSuccGroupCount)*2), (int)UiMainNoticeLogic.ENoticeType.Normal, true, false);
             }
         }
 
