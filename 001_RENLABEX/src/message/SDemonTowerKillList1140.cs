@@ -19,9 +19,9 @@ namespace message
       get { return _listType; }
       set { _listType = value; }
     }
-    private DemonTowerKillListMyself _myself = null;
+    private KillInfo _myself = null;
     [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"myself", DataFormat = global::ProtoBuf.DataFormat.Default)]
-    public DemonTowerKillListMyself myself
+    public KillInfo myself
     {
       get { return _myself; }
       set { _myself = value; }
