@@ -19,9 +19,9 @@ namespace message
       get { return _lastBuyTime; }
       set { _lastBuyTime = value; }
     }
-    private long _num;
+    private int _num;
     [global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"num", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public long num
+    public int num
     {
       get { return _num; }
       set { _num = value; }
