@@ -39,6 +39,7 @@ public abstract class ActionEngine : MonoBehaviour
     public float tweenFactor
     {
         get { return mFactor; }
+        set { mFactor = Mathf.Clamp01(value); }
     }
 
     protected virtual void Start()

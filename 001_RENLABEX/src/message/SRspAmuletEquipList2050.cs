@@ -5,9 +5,9 @@ namespace message
   {
     public SRspAmuletEquipList2050() {}
     
-    private readonly global::System.Collections.Generic.List<AmuletEquipDetailInfo> _tab = new global::System.Collections.Generic.List<AmuletEquipDetailInfo>();
+    private readonly global::System.Collections.Generic.List<AmuletEquipTabInfo> _tab = new global::System.Collections.Generic.List<AmuletEquipTabInfo>();
     [global::ProtoBuf.ProtoMember(1, Name=@"tab", DataFormat = global::ProtoBuf.DataFormat.Default)]
-    public global::System.Collections.Generic.List<AmuletEquipDetailInfo> tab
+    public global::System.Collections.Generic.List<AmuletEquipTabInfo> tab
     {
       get { return _tab; }
     }

@@ -68,9 +68,9 @@ namespace RENLABEX.Data
                         if (arrSubStr.Length >= 3)
                         {
                             HonorOpenConditionInfoModel _openConditionInfo = new HonorOpenConditionInfoModel();
-                            _openConditionInfo.eToUiType = (EHonorArticleConditionType)int.Parse(arrSubStr[EHonorArticleParaType.Type]);
-                            _openConditionInfo.nPara1 = int.Parse(arrSubStr[EHonorArticleParaType.Param1]);
-                            _openConditionInfo.nPara2 = int.Parse(arrSubStr[EHonorArticleParaType.Param2]);
+                            _openConditionInfo.eToUiType = (EHonorArticleConditionType)int.Parse(arrSubStr[(int)EHonorArticleParaType.Type]);
+                            _openConditionInfo.nPara1 = int.Parse(arrSubStr[(int)EHonorArticleParaType.Param1]);
+                            _openConditionInfo.nPara2 = int.Parse(arrSubStr[(int)EHonorArticleParaType.Param2]);
                             arrOpenConditionInfo.Add(_openConditionInfo);
                         }
                     }

@@ -251,9 +251,9 @@ namespace RENLABEX.Data
                     string[] arrSub = arrOneInfo[i].Split(":".ToCharArray(), System.StringSplitOptions.RemoveEmptyEntries);
                     if (arrSub.Length >= 3)
                     {
-                        pOpenUIItem.nCareer = TryParseDataString.ToInt(arrSub[EHonorIconType.Career]);
-                        pOpenUIItem.nTitleLeft = TryParseDataString.ToInt(arrSub[EHonorIconType.TitleLeft]);
-                        pOpenUIItem.nTitleRight = TryParseDataString.ToInt(arrSub[EHonorIconType.TitleRight]);
+                        pOpenUIItem.nCareer = TryParseDataString.ToInt(arrSub[(int)EHonorIconType.Career]);
+                        pOpenUIItem.nTitleLeft = TryParseDataString.ToInt(arrSub[(int)EHonorIconType.TitleLeft]);
+                        pOpenUIItem.nTitleRight = TryParseDataString.ToInt(arrSub[(int)EHonorIconType.TitleRight]);
                         pOpenUI.Add(pOpenUIItem);
                     }
                 }

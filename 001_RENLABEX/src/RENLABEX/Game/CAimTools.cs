@@ -31,7 +31,7 @@ namespace RENLABEX.Game
                     // The first ladder, dragon vein and invasion checks allow any hostile player.
                     // The mode checks after them also require BattleRelation to be Enemy.
                     if (CGameMaster.Instance.MoudlePlay.LogicLadder.m_aLadderPvPingData != null
-                        && CGameMaster.Instance.MoudlePlay.LogicLadder.m_aLadderPvPingData.m_eLadderType != E_LadderType.PVE)
+                        && CGameMaster.Instance.MoudlePlay.LogicLadder.m_aLadderPvPingData.m_eLadderType != ELadderType.Ladder_PVE)
                     {
                         return true;
                     }

@@ -837,7 +837,7 @@ namespace RENLABEX.Game
             // Moving to a dungeon node is blocked while a union escort is in progress.
             if (MoudlePlay.LogicUnion.UnionEscort.IsDoingEscort())
             {
-                MoudlePlay.ShowNotice(90161070, E_NoticeType.System);
+                MoudlePlay.ShowNotice(90161070, (int)E_NoticeType.System);
                 return;
             }
             message.CTranDungeonWolrdMsg1066 msg = new message.CTranDungeonWolrdMsg1066();

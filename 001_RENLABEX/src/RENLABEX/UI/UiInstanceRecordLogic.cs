@@ -19,6 +19,16 @@ namespace RENLABEX.Ui
     {
         #region static
 
+        /// <summary>
+        /// Kind of a dungeon run record (BInstanceRefRecordMsg945.recordType): died, passed, passed with a reference time.
+        /// </summary>
+        public enum VictoryType
+        {
+            Dead = 0,
+            Win_Pass = 1,
+            Win_Ref = 2,
+        }
+
         private const string const_StrRecordPath = "Assets/Source_UI/UISource/Source_Prefab/package_ui_CopyInfowindow/ui_copyInfo_RecordWindow.prefab";
 
         /// <summary>
