@@ -5,9 +5,10 @@ namespace message
   {
     public SLoveWallLikeMsg20129() {}
     
-    private int _uuid;
-    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"uuid", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public int uuid
+    private string _uuid = "";
+    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"uuid", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue("")]
+    public string uuid
     {
       get { return _uuid; }
       set { _uuid = value; }

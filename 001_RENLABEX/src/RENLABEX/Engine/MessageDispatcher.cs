@@ -108,7 +108,7 @@ namespace RENLABEX.Engine
             Dispatch(new Delegram(nContexId, nCode, aValuePara, fDelayTime));
         }
 
-        public void DispatchMessage(E_DISPATCHMSG eCode, object aObjPara, float fDelayTime = 0f, int nContexId = 0)
+        public void DispatchMessage(E_DISPATCHMSG eCode, object aObjPara = null, float fDelayTime = 0f, int nContexId = 0)
         {
             DispatchMessage((int)eCode, aObjPara, fDelayTime, nContexId);
         }

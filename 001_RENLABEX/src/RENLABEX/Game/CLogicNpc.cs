@@ -467,7 +467,7 @@ namespace RENLABEX.Game
 					break;
 				}
 
-				if (serviceData.service_week[i] == CTools.GetCurrentDayOfWeek((int)m_aMoudlePlay.Master.CurServerTime))
+				if (serviceData.service_week[i] == m_aMoudlePlay.LogicActivity.GetCurrentDayOfWeek())
 				{
 					bWeekOpen = true;
 					break;
@@ -538,7 +538,7 @@ namespace RENLABEX.Game
 		{
 			// The NPC id is passed as the last dispatch argument, so listeners can filter the
 			// position reply by NPC.
-			Singleton<MessageDispatcher>.Instance.DispatchMessage((int)MESSAGE_ID.MSG_ID_NPC_POS, msg, 0.0f, msg.npcId);
+			Singleton<MessageDispatcher>.Instance.DispatchMessage((int)E_DISPATCHMSG.Function_GetNpcPosition, msg, 0.0f, msg.npcId);
 		}
 		
 		private void HandleTapPlayer(CSprite aSprite)

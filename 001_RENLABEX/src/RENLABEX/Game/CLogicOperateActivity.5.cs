@@ -141,7 +141,7 @@ namespace RENLABEX.Game
         {
             if (bResult)
             {
-                CGameMaster.Instance.MoudlePlay.ChargePay(nRechargeId, 0, Config.E_RechargeType.RechargeOne, 0, 0);
+                CGameMaster.Instance.MoudlePlay.ChargePay(nRechargeId, 0, E_RechargeType.RechargeOne, 0, 0);
             }
         }
 
@@ -330,7 +330,7 @@ namespace RENLABEX.Game
         /// </summary>
         public void RequestOpenFireWorks99(int recharge)
         {
-            CGameMaster.Instance.MoudlePlay.ChargePay(recharge, 0, Config.E_RechargeType.RechargeOne, 0, 0);
+            CGameMaster.Instance.MoudlePlay.ChargePay(recharge, 0, E_RechargeType.RechargeOne, 0, 0);
         }
         public void RequestRechargeRewardMsg(int id)
         {

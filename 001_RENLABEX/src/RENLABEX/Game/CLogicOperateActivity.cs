@@ -35,7 +35,7 @@ namespace RENLABEX.Game
             // The previous count is only read while the fashion window is showing. Otherwise it
             // stays 0, and any non-empty list fires the open notification.
             int nOldFashionBuyCount = 0;
-            if (script.game.logic.FashionBuy.UiFashionBuy.IsShowing)
+            if (UiFashionBuy.IsShowing)
                 nOldFashionBuyCount = FashionBuyData != null ? FashionBuyData.fashionBuyList.Count : -1;
             FashionBuyData = msg;
             for (int idx = 0; idx < FashionBuyData.fashionBuyList.Count; idx++)
