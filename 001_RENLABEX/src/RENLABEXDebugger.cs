@@ -25,7 +25,7 @@ public class RENLABEXDebugger
             m_aFile = new System.IO.FileStream(Application.dataPath + "/WiUnityApplicationLog.log", System.IO.FileMode.Append);
             m_aFileWriter = new System.IO.StreamWriter(m_aFile);
         }
-        else if (PublicConst.PACKAGE_TYPE == EPackageType.DebugRelease)
+        else if (PublicConst.PACKAGE_TYPE == PublicConst.E_PACKAGE_TYPE.TEST)
         {
             if (Application.platform == RuntimePlatform.Android)
             {

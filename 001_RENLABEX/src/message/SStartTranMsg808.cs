@@ -12,9 +12,9 @@ namespace message
       get { return _isBeTran; }
       set { _isBeTran = value; }
     }
-    private int _isInit;
-    [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"isInit", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public int isInit
+    private bool _isInit;
+    [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"isInit", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public bool isInit
     {
       get { return _isInit; }
       set { _isInit = value; }

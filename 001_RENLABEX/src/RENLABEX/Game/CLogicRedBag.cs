@@ -564,7 +564,7 @@ namespace RENLABEX.Game
 				// The outer ContainsKey already guarantees the id, so this branch is never taken.
 				if (!m_arrAllRedBag.ContainsKey(RedPacketId))
 				{
-					RENLABEX.Debugger.RENLABEXDebug.LogError("没有这个红包");
+					RENLABEXDebug.LogError("没有这个红包");
 					return;
 				}
 			  

@@ -171,21 +171,21 @@ namespace RENLABEX.Game
                     {
                         switch(MyTeamInfo.aTeamTarget.Type)
                         {
-                            case RENLABEX.Game.E_TeamTarget.E_None:
+                            case E_TeamTarget.E_None:
                                 if (!MyTeamInfo.TeamActiveState)
                                 {
                                     MyTeamInfo.TeamActiveState = true;
                                 }
                                 break;
-                            case RENLABEX.Game.E_TeamTarget.E_Common:
-                            case RENLABEX.Game.E_TeamTarget.E_Ladder:
-                            case RENLABEX.Game.E_TeamTarget.E_FindingAcupoint:
+                            case E_TeamTarget.E_Common:
+                            case E_TeamTarget.E_Ladder:
+                            case E_TeamTarget.E_FindingAcupoint:
 
-                            case RENLABEX.Game.E_TeamTarget.E_BigInstance:
-                            case RENLABEX.Game.E_TeamTarget.E_Instance:
-                            case RENLABEX.Game.E_TeamTarget.E_Friends:
-                            case RENLABEX.Game.E_TeamTarget.E_Invade:
-                            case RENLABEX.Game.E_TeamTarget.E_TradeWar:
+                            case E_TeamTarget.E_BigInstance:
+                            case E_TeamTarget.E_Instance:
+                            case E_TeamTarget.E_Friends:
+                            case E_TeamTarget.E_Invade:
+                            case E_TeamTarget.E_TradeWar:
                                 CountdownTime(fDeltaTime);
                                 break;
                             default:

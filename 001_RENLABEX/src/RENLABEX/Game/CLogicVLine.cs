@@ -146,7 +146,7 @@ namespace RENLABEX.Game
         public void SenCSwitchVLine(int indexLine)
         {
             // 战队跟随状态不能切线
-            if(null !=  MoudlePlay.TeamLogic.MyTeamInfo && E_TeamFollowed.E_NoFollowed !=  MoudlePlay.TeamLogic.TeamFollowed)
+            if(null !=  MoudlePlay.TeamLogic.MyTeamInfo && CLogicTeam.E_FollowedState.None !=  MoudlePlay.TeamLogic.TeamFollowed)
             {
                 MoudlePlay.ShowNotice(90097597, 0);
                 return;

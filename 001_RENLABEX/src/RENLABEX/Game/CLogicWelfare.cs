@@ -518,7 +518,7 @@ namespace RENLABEX.Game
         private void CheckLevelGiftRedPointState()
         {
             m_iMoudlePlay.LogicRedPoint.ChangeRedPointState(RedPointFunctionType.LevelGift, false);
-            IEnumerator<KeyValuePair<int, WelfareLevelGiftBagData>> e = Data.AData<WelfareLevelGiftBagData>.Dict.GetEnumerator();
+            IEnumerator<KeyValuePair<int, WelfareLevelGiftBagData>> e = AData<WelfareLevelGiftBagData>.Dict.GetEnumerator();
             while (e.MoveNext())
             {
                 // Stops at the first unclaimed gift that is reachable; one is enough to light the
@@ -1716,8 +1716,8 @@ namespace RENLABEX.Game
                         // throws for an item id that has no row.
                         LtOrderReward.Sort((a, d) =>
                         {
-                            Data.ItemBaseData itemA = Data.AData<Data.ItemBaseData>.Dict[a.nID];
-                            Data.ItemBaseData itemB = Data.AData<Data.ItemBaseData>.Dict[d.nID];
+                            Data.ItemBaseData itemA = AData<Data.ItemBaseData>.Dict[a.nID];
+                            Data.ItemBaseData itemB = AData<Data.ItemBaseData>.Dict[d.nID];
                             if (itemA != null && itemB != null)
                             {
                                 return itemB.quality.CompareTo(itemA.quality);
@@ -1745,8 +1745,8 @@ namespace RENLABEX.Game
                         }
                         LtOrderRewardCanGet.Sort((a, d) =>
                         {
-                            Data.ItemBaseData itemA = Data.AData<Data.ItemBaseData>.Dict[a.nID];
-                            Data.ItemBaseData itemB = Data.AData<Data.ItemBaseData>.Dict[d.nID];
+                            Data.ItemBaseData itemA = AData<Data.ItemBaseData>.Dict[a.nID];
+                            Data.ItemBaseData itemB = AData<Data.ItemBaseData>.Dict[d.nID];
                             if (itemA != null && itemB != null)
                             {
                                 return itemB.quality.CompareTo(itemA.quality);
@@ -1787,8 +1787,8 @@ namespace RENLABEX.Game
                         }
                         LtSpuerOrderReward.Sort((a, d) =>
                         {
-                            Data.ItemBaseData itemA = Data.AData<Data.ItemBaseData>.Dict[a.nID];
-                            Data.ItemBaseData itemB = Data.AData<Data.ItemBaseData>.Dict[d.nID];
+                            Data.ItemBaseData itemA = AData<Data.ItemBaseData>.Dict[a.nID];
+                            Data.ItemBaseData itemB = AData<Data.ItemBaseData>.Dict[d.nID];
                             if (itemA != null && itemB != null)
                             {
                                 return itemB.quality.CompareTo(itemA.quality);
@@ -1816,8 +1816,8 @@ namespace RENLABEX.Game
                         }
                         LtSuperOrderRewardCanGet.Sort((a, d) =>
                         {
-                            Data.ItemBaseData itemA = Data.AData<Data.ItemBaseData>.Dict[a.nID];
-                            Data.ItemBaseData itemB = Data.AData<Data.ItemBaseData>.Dict[d.nID];
+                            Data.ItemBaseData itemA = AData<Data.ItemBaseData>.Dict[a.nID];
+                            Data.ItemBaseData itemB = AData<Data.ItemBaseData>.Dict[d.nID];
                             if (itemA != null && itemB != null)
                             {
                                 return itemB.quality.CompareTo(itemA.quality);

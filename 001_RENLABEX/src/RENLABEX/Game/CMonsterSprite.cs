@@ -315,9 +315,9 @@ namespace RENLABEX.Game
 
         public override bool IsAntagonismByOwn(CSprite aAimSprite)
         {
-            // Not hostile while the battle relation is uninitialised, or when no monster data is
+            // Not hostile while the battle relation is still neutral (its initial value), or when no monster data is
             // set.
-            if (aAimSprite == null || this.GetBattleRelation() == BATTLE_RELATION.BATTLE_RELATION_INIT)
+            if (aAimSprite == null || this.GetBattleRelation() == E_BattleRelation.Neutrality)
             {
                 return false;
             }

@@ -56,7 +56,7 @@ namespace RENLABEX.Ui
 		/// the trigger or success type is not NPC_RECEIVE, it returns without opening and without
 		/// calling aAction.
 		/// </summary>
-		public void Open(int nTaskId,E_TalkType eType,Action aAction, DelegateTalkEnd dlTalkEnd = null)
+		public void Open(int nTaskId,E_TalkType eType,Action aAction = null, DelegateTalkEnd dlTalkEnd = null)
 		{
 			if(IsShowing)
 			{

@@ -53,7 +53,7 @@ namespace RENLABEX.Ui
         /// Picks the dialogue group from the task according to the talk type. When the task data
         /// does not fit the type, it returns without opening and without calling aAction.
         /// </summary>
-        public void Open(int nTaskId, E_TalkType eType, Action aAction, DelegateTalkEnd dlTalkEnd = null)
+        public void Open(int nTaskId, E_TalkType eType, Action aAction = null, DelegateTalkEnd dlTalkEnd = null)
         {
             if (IsShowing)
             {

@@ -42,7 +42,7 @@ namespace RENLABEX.Ui
 		/// Same rules as the big window: the talk data guards return silently, and an unknown task
 		/// id still runs aAction.
 		/// </summary>
-		public void Open(int nTaskId,E_TalkType eType,Action aAction, DelegateTalkEnd dlTalkEnd = null)
+		public void Open(int nTaskId,E_TalkType eType,Action aAction = null, DelegateTalkEnd dlTalkEnd = null)
 		{
 			if(IsShowing)
 			{
