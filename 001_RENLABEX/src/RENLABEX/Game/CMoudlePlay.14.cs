@@ -7,6 +7,7 @@ using RENLABEX.Ui;
 using RENLABEX.Engine;
 using static RENLABEX.Engine.ResourceManager;
 using static LiteCommon.BLog;
+using LiteCommon;
 using LiteCommon.Coroutine;
 using RENLABEX.Net;
 using RENLABEX.SDK;

@@ -382,7 +382,7 @@ namespace RENLABEX.Ui
         /// </summary>
         private Dictionary<string, CEffectObject> m_dictEffectObjectList = new Dictionary<string, CEffectObject>();
 
-        public void PlayEffect(int nEffectDataId, float PlayTime, Vector3 localPosition)
+        public void PlayEffect(int nEffectDataId, float PlayTime, Vector3 localPosition = default(Vector3))
         {
             Data.SourceData aDataInfo = null;
             Data.SourceData.Dict.TryGetValue(nEffectDataId, out aDataInfo);
@@ -393,7 +393,7 @@ namespace RENLABEX.Ui
             }
         }
 
-        public void PlayEffect(string path, float PlayTime, Vector3 localPosition)
+        public void PlayEffect(string path, float PlayTime, Vector3 localPosition = default(Vector3))
         {
             AddEffectHelper(path, localPosition, PlayTime);
         }

@@ -34,7 +34,7 @@ namespace RENLABEX.Ui
 		/// <summary>
 		/// An id that is not in the source table is ignored.
 		/// </summary>
-		public void PlayEffect(int nEffectDataId, float PlayTime ,Vector3 localPosition)
+		public void PlayEffect(int nEffectDataId, float PlayTime ,Vector3 localPosition = default(Vector3))
 		{
 			SourceData effectSource = null;
 			if(AData<SourceData>.Dict.TryGetValue(nEffectDataId,out effectSource))
@@ -46,7 +46,7 @@ namespace RENLABEX.Ui
 			}
 		}
 		
-		public void PlayEffect(string path, float PlayTime ,Vector3 localPosition)
+		public void PlayEffect(string path, float PlayTime ,Vector3 localPosition = default(Vector3))
 		{
 			AddEffectHelper(path, localPosition, PlayTime);
 		}
