@@ -19,9 +19,9 @@ namespace message
       get { return _isFirstOpen; }
       set { _isFirstOpen = value; }
     }
-    private readonly global::System.Collections.Generic.List<TreasureHuntItemPosInfo> _logInfo = new global::System.Collections.Generic.List<TreasureHuntItemPosInfo>();
+    private readonly global::System.Collections.Generic.List<TreasureHuntLogInfo> _logInfo = new global::System.Collections.Generic.List<TreasureHuntLogInfo>();
     [global::ProtoBuf.ProtoMember(3, Name=@"logInfo", DataFormat = global::ProtoBuf.DataFormat.Default)]
-    public global::System.Collections.Generic.List<TreasureHuntItemPosInfo> logInfo
+    public global::System.Collections.Generic.List<TreasureHuntLogInfo> logInfo
     {
       get { return _logInfo; }
     }

@@ -1179,6 +1179,12 @@ namespace RENLABEX.Map
 			return true;
 		}
 		
+		public bool ToClient( float _AngleWithX, ref Quaternion _Rot )
+		{
+			_Rot.eulerAngles = new Vector3( 0, _AngleWithX, 0 );
+			return true;
+		}
+		
 		/// <summary>
 		/// Casts down from _Origin and classifies the topmost road or block hit. A block-layer hit
 		/// always marks the cell blocked. A road hit is blocked only if its normal is more than
