@@ -1327,7 +1327,7 @@ namespace RENLABEX.Game
                 {
                     return false;
                 }
-                return m_iMoudlePlay.World.DatWorldTemplate.world_type == (int)E_World_Type.E_World_Type_UnionBattleNewServer;
+                return m_iMoudlePlay.World.DatWorldTemplate.world_type == (int)E_WorldType.E_World_NewUnionWar;
             }
         }
 

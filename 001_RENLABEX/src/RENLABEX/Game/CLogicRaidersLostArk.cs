@@ -461,11 +461,11 @@ namespace RENLABEX.Game
 		{
 			if(m_iMoudlePlay.World != null && m_iMoudlePlay.World.DatWorldTemplate != null)
 			{
-				if (m_iMoudlePlay.World.DatWorldTemplate.world_type == (int)CMap.MapType._MAP_RAIDERLOSTARK1)
+				if (m_iMoudlePlay.World.DatWorldTemplate.world_type == (int)E_WorldType.E_World_RaidersLostArkFloor1)
 				{
 					return 1;
 				}
-				else if (m_iMoudlePlay.World.DatWorldTemplate.world_type == (int)CMap.MapType._MAP_RAIDERLOSTARK2)
+				else if (m_iMoudlePlay.World.DatWorldTemplate.world_type == (int)E_WorldType.E_World_RaidersLostArkFloor2)
 				{
 					return 2;
 				}
@@ -479,7 +479,7 @@ namespace RENLABEX.Game
 		/// </summary>
 		public bool IsInRaidersLostArk()
 		{
-			return m_iMoudlePlay.World.DatWorldTemplate.world_type == (int)CMap.MapType._MAP_RAIDERLOSTARK1 || m_iMoudlePlay.World.DatWorldTemplate.world_type == (int)CMap.MapType._MAP_RAIDERLOSTARK2;
+			return m_iMoudlePlay.World.DatWorldTemplate.world_type == (int)E_WorldType.E_World_RaidersLostArkFloor1 || m_iMoudlePlay.World.DatWorldTemplate.world_type == (int)E_WorldType.E_World_RaidersLostArkFloor2;
 		}
 		
 		public void OpenSmallMap()

@@ -507,7 +507,7 @@ namespace RENLABEX.Game
                     return false;
                 }
 
-                return m_iMoudlePlay.World.DatWorldTemplate.world_type == (int)EWorldType.SiglefightArean;
+                return m_iMoudlePlay.World.DatWorldTemplate.world_type == (int)E_WorldType.E_Wordl_IsInSoloWar;
             }
         }
 

@@ -844,9 +844,9 @@ namespace RENLABEX.Game
 			if (_msg.modelId == 96000201 || _msg.modelId == 96000202)
 			{
 				LogicWelfare.AddMonthCard(_msg.modelId);
-				if (RENLABEX.Game.LogicNewMouthCard.UiNewMouthCardSpecialLogic.EventRefreshState != null)
+				if (LogicNewMouthCard.UiNewMouthCardSpecialLogic.EventRefreshState != null)
 				{
-					RENLABEX.Game.LogicNewMouthCard.UiNewMouthCardSpecialLogic.EventRefreshState();
+					LogicNewMouthCard.UiNewMouthCardSpecialLogic.EventRefreshState();
 				}
 				// The analytics value is set only in the month-card and grow-fund branches. Other
 				// purchases send the event without one.

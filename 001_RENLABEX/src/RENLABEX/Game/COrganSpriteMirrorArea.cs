@@ -25,7 +25,7 @@ namespace RENLABEX.Game
         {
 		    base.Create(nSpriteId);
             // The mirror adds a blocking collider sized by the collision size.
-            nColliderId = ModelComponent.CreateDynamicCollider(4, RENLABEX.PublicConst.E_Layer.Layer_Block, new float[]{GetCollisionSize()});
+            nColliderId = ModelComponent.CreateDynamicCollider(4, PublicConst.E_Layer.Layer_Block, new float[]{GetCollisionSize()});
         }
 
         /// <summary>

@@ -206,7 +206,7 @@ namespace RENLABEX.Game
         {
             if (nFootMarkId == 0)
             {
-                LogicFootMark logicFootMark = CGameMaster.Instance.MoudlePlay.LogicFootMark;
+                CLogicFootMark logicFootMark = CGameMaster.Instance.MoudlePlay.LogicFootMark;
                 nFootMarkId = logicFootMark.GetGradeMinFootMarkId();
             }
             bool isHAve = false;

@@ -671,8 +671,8 @@ namespace RENLABEX.Game
 				{
 					return true;
 				}
-				// An invalid relation on this sprite means it counts as an enemy of nobody.
-				if (aAimSprite == null || this.GetBattleRelation() == RENLABEX.Engine.T_IMMEDIATEEFFECT_TYPE.E_INVALID)
+				// A neutral relation (the initial one) on this sprite means it counts as an enemy of nobody.
+				if (aAimSprite == null || this.GetBattleRelation() == E_BattleRelation.Neutrality)
 				{
 					return false;
 				}
@@ -680,7 +680,7 @@ namespace RENLABEX.Game
 			}
 			else
 			{
-				if (aAimSprite == null || this.GetBattleRelation() == RENLABEX.Engine.T_IMMEDIATEEFFECT_TYPE.E_INVALID)
+				if (aAimSprite == null || this.GetBattleRelation() == E_BattleRelation.Neutrality)
 				{
 					return false;
 				}

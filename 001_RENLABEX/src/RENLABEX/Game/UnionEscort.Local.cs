@@ -327,7 +327,7 @@ namespace RENLABEX.Game
 			// request.
 			if (m_iMoudlePlay.CurWorldId != 32000011)
 			{
-				CNpcFindPath findPath = new CNpcFindPath((E_MapAreaWorldID)32000011, E_FindPathLevel.User, UnionConfigData.GetData().escort_start_npc_id);
+				CNpcFindPath findPath = new CNpcFindPath(32000011, E_FindPathLevel.User, UnionConfigData.GetData().escort_start_npc_id);
 				CGameMaster.Instance.MoudlePlay.World.SelfController.ApplyControl(CControllerBase.E_ControlType.FindPath, new object[]{findPath});
 				CGameMaster.Instance.MoudlePlay.World.SelfController.EventFindPathEnd += new CRoamController.DelegateFindPathEnd(this.OnFindPathEnd);
 				return;
