@@ -908,7 +908,7 @@ namespace RENLABEX.Game
             if (fTime - fTestShowOrHideTime > 10.0f)
             {
                 fTestShowOrHideTime = fTime;
-                SpriteLODComponent aLODComponent = GetComponet(CSpriteComponentGroup.ComponentType.SpriteLOD) as SpriteLODComponent;
+                SpriteLODComponent aLODComponent = GetComponet(ComponentType.SpriteLOD) as SpriteLODComponent;
                 if (aLODComponent != null)
                 {
                     m_bSeeVisible = !m_bSeeVisible;
@@ -2412,7 +2412,7 @@ namespace RENLABEX.Game
         public void SetSeenVisible(bool _bool)
         {
             SeeVisible = _bool;
-            SpriteLODComponent aLODComponent = GetComponet(CSpriteComponentGroup.ComponentType.SpriteLOD) as SpriteLODComponent;
+            SpriteLODComponent aLODComponent = GetComponet(ComponentType.SpriteLOD) as SpriteLODComponent;
             if (aLODComponent != null)
             {
                 aLODComponent.LockHidden = !m_bSeeVisible;
