@@ -62,7 +62,7 @@ namespace RENLABEX.Ui
         }
 
         /// <summary>
-        /// Active mode means a PvP context: ladder, union war, flag capture, self not in Unpk
+        /// Active mode means a PvP context: ladder, union war, flag capture, self not in Peace
         /// state, or world type 3. Missing world, self or template counts as inactive.
         /// </summary>
         public bool IsActiveMode
@@ -79,7 +79,7 @@ namespace RENLABEX.Ui
                 if (MoudlePlay.LogicLadder.IsInLadder || MoudlePlay.LogicUnionWar.IsInUnionWar
                     || MoudlePlay.LogicNewUnionWar.IsInNewUnionWarBattle || MoudlePlay.LogicFlagCapture.IsInFlagCaptrueType)
                     return true;
-                return (MoudlePlay.World.Self.PkState != RENLABEX.Game.E_PlayerPkType.Unpk || MoudlePlay.World.DatWorldTemplate.world_type == 3);
+                return (MoudlePlay.World.Self.PkState != (int)UiMainWndDesigner.PkState.Peace || MoudlePlay.World.DatWorldTemplate.world_type == 3);
             }
         }
 
