@@ -14,8 +14,8 @@ namespace RENLABEX.Ui
             {
                 return false;
             }
-            // Only usable egg-type items pass this filter.
-            if (aItemBaseCell.Meta.nType == (int)bag_const.ITEM_TYPE_EGG)
+            // Only usable astrotech swallow items pass this filter.
+            if (aItemBaseCell.Meta.nType == (int)EItemType.E_AstrotechSwallow)
             {
                 return true;
             }

@@ -391,7 +391,7 @@ namespace RENLABEX.Ui
 
             if (AData<ItemBaseData>.Dict.TryGetValue(manualyItemId, out itemData))
             {
-                if (itemData.type == (int)eBagItemType.ExteriorFashion || itemData.type == (int)eBagItemType.ExteriorBackEquip || itemData.type == (int)eBagItemType.ExteriorWeapon)
+                if (itemData.type == (int)EItemType.E_ModelAppearance || itemData.type == (int)EItemType.E_BackWing || itemData.type == (int)EItemType.E_WeapFashtion)
                 {
                     manualyItemId = itemData.para4;
                 }
