@@ -384,9 +384,9 @@ namespace RENLABEX.Ui
         /// </summary>
         private void PutOnAmuletEquip()
         {
-            // Searches the item and partner bags together, taking the first cell whose model id
+            // Searches the hero-equip bag (the one the amulet equip screen reads), taking the first cell whose model id
             // matches the amulet equip.
-            CBagInfo aBagInfo = MoudlePlay.ItemLogic.GetBagByType((int)eBagKind.EITEM | (int)eBagKind.EPARTNER);
+            CBagInfo aBagInfo = MoudlePlay.ItemLogic.GetBagByType((int)RENLABEX.Game.ItemType.EHeroEquip);
             CEquipItemInfo aCEquipItemInfo = null;
             int nItemModelId = MoudlePlay.NationalTreasureLogic.AmuletMainInfo.amuletEquipInfo.EquipData.amuletequip;
             for (int i = 0; i < aBagInfo.Cells.Count; i++)
@@ -464,7 +464,7 @@ namespace RENLABEX.Ui
 
             }
 
-            CBagInfo aBagInfo = MoudlePlay.ItemLogic.GetBagByType((int)eBagKind.EITEM | (int)eBagKind.EPARTNER);
+            CBagInfo aBagInfo = MoudlePlay.ItemLogic.GetBagByType((int)RENLABEX.Game.ItemType.EHeroEquip);
             for (int i = 0; i < aBagInfo.Cells.Count; i++)
             {
                 if (aBagInfo.Cells[i] != null && aBagInfo.Cells[i].Meta.nModelId == nItemModelId)
