@@ -384,8 +384,8 @@ namespace RENLABEX.Ui
         /// </summary>
         private void PutOnAmuletEquip()
         {
-            // Searches the hero-equip bag (the one the amulet equip screen reads), taking the first cell whose model id
-            // matches the amulet equip.
+            // Searches the hero-equip bag, as the amulet equip screen does, taking the first cell
+            // whose model id matches the amulet equip.
             CBagInfo aBagInfo = MoudlePlay.ItemLogic.GetBagByType((int)RENLABEX.Game.ItemType.EHeroEquip);
             CEquipItemInfo aCEquipItemInfo = null;
             int nItemModelId = MoudlePlay.NationalTreasureLogic.AmuletMainInfo.amuletEquipInfo.EquipData.amuletequip;
