@@ -63,6 +63,20 @@ namespace message
       get { return _unionName; }
       set { _unionName = value; }
     }
+    private int _camp;
+    [global::ProtoBuf.ProtoMember(9, IsRequired = true, Name=@"camp", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int camp
+    {
+      get { return _camp; }
+      set { _camp = value; }
+    }
+    private int _roleId;
+    [global::ProtoBuf.ProtoMember(10, IsRequired = true, Name=@"roleId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int roleId
+    {
+      get { return _roleId; }
+      set { _roleId = value; }
+    }
     private global::ProtoBuf.IExtension extensionObject;
     global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
       { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

@@ -5,9 +5,9 @@ namespace message
   {
     public GhostPetExpChange() {}
     
-    private int _petId;
-    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"petId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public int petId
+    private string _petId;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"petId", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public string petId
     {
       get { return _petId; }
       set { _petId = value; }

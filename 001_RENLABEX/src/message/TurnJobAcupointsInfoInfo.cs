@@ -5,9 +5,9 @@ namespace message
   {
     public TurnJobAcupointsInfoInfo() {}
     
-    private STurnJobAcupointsInfoMsg1982 _lineId = null;
-    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"lineId", DataFormat = global::ProtoBuf.DataFormat.Default)]
-    public STurnJobAcupointsInfoMsg1982 lineId
+    private int _lineId;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"lineId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int lineId
     {
       get { return _lineId; }
       set { _lineId = value; }
