@@ -5,9 +5,9 @@ namespace message
   {
     public STreasureListMsg1700() {}
     
-    private readonly global::System.Collections.Generic.List<int> _treasures = new global::System.Collections.Generic.List<int>();
-    [global::ProtoBuf.ProtoMember(1, Name=@"treasures", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public global::System.Collections.Generic.List<int> treasures
+    private readonly global::System.Collections.Generic.List<Treasure> _treasures = new global::System.Collections.Generic.List<Treasure>();
+    [global::ProtoBuf.ProtoMember(1, Name=@"treasures", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public global::System.Collections.Generic.List<Treasure> treasures
     {
       get { return _treasures; }
     }
