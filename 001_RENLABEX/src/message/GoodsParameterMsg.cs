@@ -69,6 +69,46 @@ namespace message
       get { return _source; }
       set { _source = value; }
     }
+    private AmuletInfo _amuletInfo = null;
+    [global::ProtoBuf.ProtoMember(10, IsRequired = false, Name=@"amuletInfo", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue(null)]
+    public AmuletInfo amuletInfo
+    {
+      get { return _amuletInfo; }
+      set { _amuletInfo = value; }
+    }
+    private AntiqueItemInfo _antiqueItemInfo = null;
+    [global::ProtoBuf.ProtoMember(11, IsRequired = false, Name=@"antiqueItemInfo", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue(null)]
+    public AntiqueItemInfo antiqueItemInfo
+    {
+      get { return _antiqueItemInfo; }
+      set { _antiqueItemInfo = value; }
+    }
+    private EquipItemInfo _equipItemInfos = null;
+    [global::ProtoBuf.ProtoMember(12, IsRequired = false, Name=@"equipItemInfos", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue(null)]
+    public EquipItemInfo equipItemInfos
+    {
+      get { return _equipItemInfos; }
+      set { _equipItemInfos = value; }
+    }
+    private NormalItemInfo _itemInfos = null;
+    [global::ProtoBuf.ProtoMember(13, IsRequired = false, Name=@"itemInfos", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue(null)]
+    public NormalItemInfo itemInfos
+    {
+      get { return _itemInfos; }
+      set { _itemInfos = value; }
+    }
+    private MountEquipInfo _mountEquip = null;
+    [global::ProtoBuf.ProtoMember(14, IsRequired = false, Name=@"mountEquip", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue(null)]
+    public MountEquipInfo mountEquip
+    {
+      get { return _mountEquip; }
+      set { _mountEquip = value; }
+    }
     private global::ProtoBuf.IExtension extensionObject;
     global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
       { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

@@ -12,9 +12,9 @@ namespace message
       get { return _currPage; }
       set { _currPage = value; }
     }
-    private readonly global::System.Collections.Generic.List<int> _goodsParameter = new global::System.Collections.Generic.List<int>();
-    [global::ProtoBuf.ProtoMember(2, Name=@"goodsParameter", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public global::System.Collections.Generic.List<int> goodsParameter
+    private readonly global::System.Collections.Generic.List<GoodsParameterMsg> _goodsParameter = new global::System.Collections.Generic.List<GoodsParameterMsg>();
+    [global::ProtoBuf.ProtoMember(2, Name=@"goodsParameter", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public global::System.Collections.Generic.List<GoodsParameterMsg> goodsParameter
     {
       get { return _goodsParameter; }
     }
