@@ -5,7 +5,7 @@ namespace message
   {
     public GhostPetExpChange() {}
     
-    private string _petId = "";
+    private string _petId;
     [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"petId", DataFormat = global::ProtoBuf.DataFormat.Default)]
     public string petId
     {
