@@ -160,6 +160,15 @@ namespace RENLABEX.Data
             }
         }
 
+        /// <summary>
+        /// Condition type names of open_condition; a pair's type is matched by the member's name.
+        /// </summary>
+        public enum eConditionType
+        {
+            UnionLevel,
+            PlayerLevel,
+        }
+
         private OpenLimitCondition m_aLimitCondition;
         public OpenLimitCondition OpenCondition
         {
