@@ -177,7 +177,7 @@ namespace RENLABEX.Game
                     string strName = RENLABEX.Data.TxtData.GetItemNameFormatedByQuality(TargetItemTemplateData.quality, TargetItemTemplateData.name);
                     m_iMoudlePlay.ShowNotice(string.Format(CTools.GetTextByStrID(90090229), strName, Count));
                 }
-                else if (TargetItemTemplateData.type == (int)Data_Pb.ItemBigType.antique)
+                else if (TargetItemTemplateData.type == (int)ItemType.Antique)
                 {
                     string strName = null;
                     CAntiqueItemInfo info = TargetItemTempInfo as CAntiqueItemInfo;

@@ -461,7 +461,7 @@ namespace RENLABEX.Game
         public bool InPartyArea()
         {
             CWorldPlay aWorld = MoudlePlay.World;
-            CCharacterController aControl = aWorld.SelfController;
+            CPlayerController aControl = aWorld.SelfController;
             // The party area is a single world template id. The controller fetched above is not
             // used.
             return (aWorld.DatWorldTemplate.iId == 32000011);

@@ -73,7 +73,7 @@ namespace RENLABEX.Game
         {
             get
             {
-                return (int)enInstanceType.Expedition == m_iMoudlePlay.World.DatWorldTemplate.world_type;
+                return (int)E_WorldType.E_World_Expedition == m_iMoudlePlay.World.DatWorldTemplate.world_type;
             }
         }
         public CExpeditionLevelResultInfo ExpeditionLevelResultInfo
