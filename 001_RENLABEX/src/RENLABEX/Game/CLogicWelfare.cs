@@ -573,7 +573,7 @@ namespace RENLABEX.Game
             {
                 return;
             }
-            IEnumerator<KeyValuePair<int, WelfareOnlineGiftBagData>> e = Data.AData<WelfareOnlineGiftBagData>.Dict.GetEnumerator();
+            IEnumerator<KeyValuePair<int, WelfareOnlineGiftBagData>> e = AData<WelfareOnlineGiftBagData>.Dict.GetEnumerator();
             while (e.MoveNext())
             {
                 if ((e.Current.Value != null))
@@ -640,7 +640,7 @@ namespace RENLABEX.Game
             }
             // Every eight-day row already claimed means nothing is left, even if the registered
             // days exceed eight.
-            if (_welfareState.ReceivedEightDayAwardIds.Count == Data.AData<WelfareEightDayData>.Dict.Count)
+            if (_welfareState.ReceivedEightDayAwardIds.Count == AData<WelfareEightDayData>.Dict.Count)
             {
                 return;
             }
