@@ -62,7 +62,7 @@ public class CActor
         m_ltComponents.Add(aComponent);
     }
 
-    public void RemoveComponet(ComponentType eType)
+    public void RemoveComponet(RENLABEX.Game.ComponentType eType)
     {
         for (int i = 0; i < m_ltComponents.Count; ++i)
         {
@@ -76,7 +76,7 @@ public class CActor
         }
     }
 
-    public ComponentBase GetComponet(ComponentType eType)
+    public ComponentBase GetComponet(RENLABEX.Game.ComponentType eType)
     {
         for (int i = 0; i < m_ltComponents.Count; ++i)
         {
@@ -99,11 +99,11 @@ public class CActor
         {
             if (m_ltComponents[i] != null&&m_ltComponents[i].TickUpdate)
             {
-                if (m_ltComponents[i].GetComponentType() == ComponentType.MoveComponent
-                    || m_ltComponents[i].GetComponentType() == ComponentType.SpriteAnimator
-                    || m_ltComponents[i].GetComponentType() == ComponentType.SpriteLOD
-                    || m_ltComponents[i].GetComponentType() == ComponentType.PetMoveModel
-                    || m_ltComponents[i].GetComponentType() == ComponentType.FollowPetMoveModel)
+                if (m_ltComponents[i].GetComponentType() == RENLABEX.Game.ComponentType.MoveComponent
+                    || m_ltComponents[i].GetComponentType() == RENLABEX.Game.ComponentType.SpriteAnimator
+                    || m_ltComponents[i].GetComponentType() == RENLABEX.Game.ComponentType.SpriteLOD
+                    || m_ltComponents[i].GetComponentType() == RENLABEX.Game.ComponentType.PetMoveModel
+                    || m_ltComponents[i].GetComponentType() == RENLABEX.Game.ComponentType.FollowPetMoveModel)
                 {
                     m_ltComponents[i].Update(_DeltaTime);
                 }
@@ -126,10 +126,10 @@ public class CActor
                 }
                 else if (_UpdateType == ComponentBase.UPDATE_OTHER)
                 {
-                    if (m_ltComponents[i].GetComponentType() == ComponentType.MountAppear
-                        || m_ltComponents[i].GetComponentType() == ComponentType.SpriteModel
-                        || m_ltComponents[i].GetComponentType() == ComponentType.StateMech
-                        || m_ltComponents[i].GetComponentType() == ComponentType.Vehicle)
+                    if (m_ltComponents[i].GetComponentType() == RENLABEX.Game.ComponentType.MountAppear
+                        || m_ltComponents[i].GetComponentType() == RENLABEX.Game.ComponentType.SpriteModel
+                        || m_ltComponents[i].GetComponentType() == RENLABEX.Game.ComponentType.StateMech
+                        || m_ltComponents[i].GetComponentType() == RENLABEX.Game.ComponentType.Vehicle)
                     {
                         m_ltComponents[i].Update(fDeltaTime);
                     }

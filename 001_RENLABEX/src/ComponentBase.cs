@@ -33,7 +33,7 @@ public abstract class ComponentBase
     /// Components with a higher level are updated first; see CActor.AddComponent.
     /// </summary>
     public abstract int GetLevel();
-    public abstract ComponentType GetComponentType();
+    public abstract RENLABEX.Game.ComponentType GetComponentType();
 
     private CActor m_aActor;
     private bool m_bUpdate = true;
