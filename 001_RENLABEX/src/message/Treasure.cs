@@ -40,6 +40,13 @@ namespace message
       get { return _level; }
       set { _level = value; }
     }
+    private bool _used;
+    [global::ProtoBuf.ProtoMember(6, IsRequired = true, Name=@"used", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public bool used
+    {
+      get { return _used; }
+      set { _used = value; }
+    }
     private global::ProtoBuf.IExtension extensionObject;
     global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
       { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
