@@ -12,9 +12,9 @@ namespace message
       get { return _battleRelation; }
       set { _battleRelation = value; }
     }
-    private readonly global::System.Collections.Generic.List<int> _buffs = new global::System.Collections.Generic.List<int>();
-    [global::ProtoBuf.ProtoMember(2, Name=@"buffs", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public global::System.Collections.Generic.List<int> buffs
+    private readonly global::System.Collections.Generic.List<BuffInfo> _buffs = new global::System.Collections.Generic.List<BuffInfo>();
+    [global::ProtoBuf.ProtoMember(2, Name=@"buffs", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public global::System.Collections.Generic.List<BuffInfo> buffs
     {
       get { return _buffs; }
     }

@@ -5,13 +5,13 @@ namespace message
   {
     public SResponseDoClickPlutusCatMsg2434() {}
     
-    private int _PlutusRecord;
-    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"PlutusRecord", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public int PlutusRecord
+    private readonly global::System.Collections.Generic.List<PlutusCatRecord> _PlutusRecord = new global::System.Collections.Generic.List<PlutusCatRecord>();
+    [global::ProtoBuf.ProtoMember(1, Name=@"PlutusRecord", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public global::System.Collections.Generic.List<PlutusCatRecord> PlutusRecord
     {
       get { return _PlutusRecord; }
-      set { _PlutusRecord = value; }
     }
+  
     private readonly global::System.Collections.Generic.List<ItemInfo> _costItem = new global::System.Collections.Generic.List<ItemInfo>();
     [global::ProtoBuf.ProtoMember(2, Name=@"costItem", DataFormat = global::ProtoBuf.DataFormat.Default)]
     public global::System.Collections.Generic.List<ItemInfo> costItem

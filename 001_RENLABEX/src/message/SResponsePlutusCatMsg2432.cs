@@ -5,9 +5,9 @@ namespace message
   {
     public SResponsePlutusCatMsg2432() {}
     
-    private readonly global::System.Collections.Generic.List<int> _PlutusRecord = new global::System.Collections.Generic.List<int>();
-    [global::ProtoBuf.ProtoMember(1, Name=@"PlutusRecord", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public global::System.Collections.Generic.List<int> PlutusRecord
+    private readonly global::System.Collections.Generic.List<PlutusCatRecord> _PlutusRecord = new global::System.Collections.Generic.List<PlutusCatRecord>();
+    [global::ProtoBuf.ProtoMember(1, Name=@"PlutusRecord", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public global::System.Collections.Generic.List<PlutusCatRecord> PlutusRecord
     {
       get { return _PlutusRecord; }
     }
