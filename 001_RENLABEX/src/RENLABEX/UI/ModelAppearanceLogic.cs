@@ -391,7 +391,7 @@ namespace RENLABEX.Ui
 
             if (AData<ItemBaseData>.Dict.TryGetValue(manualyItemId, out itemData))
             {
-                if (itemData.type == (int)eBagItemType.ExteriorFashion || itemData.type == (int)eBagItemType.ExteriorBackEquip || itemData.type == (int)eBagItemType.ExteriorWeapon)
+                if (itemData.type == (int)EItemType.E_ModelAppearance || itemData.type == (int)EItemType.E_BackWing || itemData.type == (int)EItemType.E_WeapFashtion)
                 {
                     manualyItemId = itemData.para4;
                 }
@@ -1135,7 +1135,7 @@ namespace RENLABEX.Ui
                 {
                     // Back items have a single path chosen by the character's sex; any value other
                     // than man uses the girl path.
-                    if (m_iMoudlePlay.RoleInfo.Sex == GSex.man)
+                    if (m_iMoudlePlay.RoleInfo.Sex == E_Sex.E_Sex_Boy)
                     {
                         paths.Add(AData<WingData>.Dict[_id].outlook_param.boyPath);
                     }

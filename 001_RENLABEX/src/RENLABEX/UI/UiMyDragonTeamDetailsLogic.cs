@@ -529,7 +529,7 @@ namespace RENLABEX.Ui
                 // group task model; any other status is ignored.
                 if (m_aTaskInfo.eStatus == E_TaskStatus.Handing || m_aTaskInfo.eStatus == E_TaskStatus.CanSubmit || m_aTaskInfo.eStatus == E_TaskStatus.Submited)
                 {
-                    MyDragonGroupMajorInfo aMyDragonGroupMajorInfo = DragonGroupMajorInfo;
+                    RENLABEX.Game.MyDragonGroupMajorInfo aMyDragonGroupMajorInfo = DragonGroupMajorInfo;
                     if (aMyDragonGroupMajorInfo != null && aMyDragonGroupMajorInfo.aTeamTaskModel != null)
                     {
                         aMyDragonGroupMajorInfo.aTeamTaskModel.eTaskState = m_aTaskInfo.eStatus;
