@@ -3,6 +3,22 @@ using RENLABEX.Game;
 using static LiteCommon.BLog;
 using UnityEngine;
 
+public enum ComponentType
+{
+    PropertyControl = 0,   // 属性控制器
+    MoveComponent,         // 移动组件
+    StateMech,             // 状态机
+    CombatState,           // 战斗状态组件
+    Attacker,              // 战斗组件,
+    MountAppear,           // 坐骑出现组件
+    SpriteModel,           // 显示组件
+    SpriteAnimator,        // 动作组件
+    SpriteLOD,             // Lod组件
+    Vehicle,               // 交通工具组件
+    PetMoveModel,          // 宠物移动组件
+    FollowPetMoveModel,      // 特殊宠物移动组件
+}
+
 public abstract class ComponentBase
 {
     /// <summary>
