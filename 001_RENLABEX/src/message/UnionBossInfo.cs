@@ -19,9 +19,9 @@ namespace message
       get { return _maxBoold; }
       set { _maxBoold = value; }
     }
-    private float _residueBoold;
-    [global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"residueBoold", DataFormat = global::ProtoBuf.DataFormat.FixedSize)]
-    public float residueBoold
+    private int _residueBoold;
+    [global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"residueBoold", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int residueBoold
     {
       get { return _residueBoold; }
       set { _residueBoold = value; }
