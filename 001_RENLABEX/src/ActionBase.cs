@@ -64,7 +64,7 @@ public abstract class ActionBase
     /// <summary>
     /// 停止特效
     /// </summary>
-	public static void Stop( GameObject aObj, System.Type iAction )
+	public static void Stop( GameObject aObj, System.Type iAction = null )
 	{
         if (null == aObj)
         {

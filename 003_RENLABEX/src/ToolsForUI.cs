@@ -1956,6 +1956,13 @@ public static class ToolsForUI
             _UITable.gameObject.SetActive(_Active);
         }
     }
+    public static void FastSetActive(this Component _Component, bool _Active)
+    {
+        if (_Component != null)
+        {
+            _Component.gameObject.SetActive(_Active);
+        }
+    }
     public static void FastSetActive(this Transform _trans, bool _Active)
     {
         if (_trans != null)

@@ -481,7 +481,7 @@ public class UiFriendDesigner : RENLABEX.Ui.NGUIDesignerBase
             // sent.
             if (string.IsNullOrEmpty(m_uiInputRecommend.value) || m_uiInputRecommend.value.CompareTo(m_uiInputRecommend.defaultText) == 0)
             {
-                m_uiLogic.MoudlePlay.ShowNotice(90090438, E_NoticeType.Notice_1); // 搜索文本为空
+                m_uiLogic.MoudlePlay.ShowNotice(90090438, (int)E_NoticeType.Notice_1); // 搜索文本为空
                 return;
             }
 
@@ -685,7 +685,7 @@ public class UiFriendDesigner : RENLABEX.Ui.NGUIDesignerBase
             // applied to; each case shows its own notice.
             if (m_uiLogic.LogicSocial.RecommendList.Count <= 0)
             {
-                m_uiLogic.MoudlePlay.ShowNotice(90090522, E_NoticeType.Notice_1);
+                m_uiLogic.MoudlePlay.ShowNotice(90090522, (int)E_NoticeType.Notice_1);
                 return;
             }
 
@@ -702,7 +702,7 @@ public class UiFriendDesigner : RENLABEX.Ui.NGUIDesignerBase
 
             if (bIsAllApply)
             {
-                m_uiLogic.MoudlePlay.ShowNotice(90090437, E_NoticeType.Notice_1); // 已全部申请过
+                m_uiLogic.MoudlePlay.ShowNotice(90090437, (int)E_NoticeType.Notice_1); // 已全部申请过
                 return;
             }
 
@@ -719,7 +719,7 @@ public class UiFriendDesigner : RENLABEX.Ui.NGUIDesignerBase
             {
                 if (m_uiLogic.MoudlePlay != null)
                 {
-                    m_uiLogic.MoudlePlay.ShowNotice(90090441, E_NoticeType.Notice_1); // 没有申请列表
+                    m_uiLogic.MoudlePlay.ShowNotice(90090441, (int)E_NoticeType.Notice_1); // 没有申请列表
                 }
                 return;
             }

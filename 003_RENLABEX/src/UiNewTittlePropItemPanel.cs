@@ -18,7 +18,7 @@ public class UiNewTittlePropItemPanel : NGUIPanelBase
     /// <param name="propId"> 属性id</param>
     /// <param name="currPropValue"> 当前属性值</param>
     /// <param name="nAddPropValue"> 增加的属性值</param>
-    public void SetUpInfo(int propId, float currPropValue, float nAddPropValue)
+    public void SetUpInfo(int propId, float currPropValue, float nAddPropValue = 0)
     {
         PropertyData pd = null;
         if (AData<PropertyData>.Dict.TryGetValue(propId, out pd))

@@ -362,7 +362,7 @@ public class UiSetSkill : RENLABEX.Ui.NGUIPanelBase
 			{
 				lev = GameConfigData.Get().second_skill;
 			}
-			m_iLogic.MoudelPlay.ShowNotice(CTools.GetTextByStrID(90178419,lev),0.0f,true,false);
+			m_iLogic.MoudelPlay.ShowNotice(CTools.GetTextByStrID(90178419,lev),(int)0.0f,true,false);
 			// The click already flipped the toggles, so they are reset to match the plan that
 			// stays selected.
 			m_TogSkillPlanOne.value = CurSelectPlan == E_CheckSkillPlan.SkillPlanOne;

@@ -46,7 +46,7 @@ namespace RENLABEX
             /// <param name="nValue">属性数值</param>
             /// <param name="showUp">是否显示+属性的显示</param>
             /// <param name="nOldValue">如果显示增长节点是的原有属性值</param>
-            public void Setup(int nId, int nValue, bool showUp,int nOldValue)
+            public void Setup(int nId, int nValue, bool showUp = false,int nOldValue = 0)
             {
                 // Cancels any pending reset from an earlier Setup. Without this, an old timer
                 // could hide the increase or overwrite the label during a new display.

@@ -1305,7 +1305,7 @@ namespace RENLABEX.Game
 
         }
 
-        public void SubmitTask(int nTaskId, int nSubmitItemId, int nAnswer)
+        public void SubmitTask(int nTaskId, int nSubmitItemId = 0, int nAnswer = -1)
         {
             CCommitTaskMsg327 aTaskMsg = new CCommitTaskMsg327();
             aTaskMsg.taskId = nTaskId;

@@ -247,7 +247,7 @@ namespace RENLABEX.Ui
                     CheckHadSelect();
             }
 		}
-        public void SetUpSkillHexaRedPoint(int nSkillId, int nHxagramId)
+        public void SetUpSkillHexaRedPoint(int nSkillId = 0, int nHxagramId = 0)
         {
             if (m_iMoudlePlay != null)
             {

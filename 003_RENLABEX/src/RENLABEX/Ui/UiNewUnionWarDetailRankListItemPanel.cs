@@ -104,7 +104,7 @@ namespace RENLABEX.Ui
                 m_uiRank.text = info.Rank.ToString();
             }
             //头像
-            SetIcon(m_uiHeadIcon, CommonLogicDesigner.GetHeadIcon((E_Career)info.Career, (E_Sex)info.Sex));
+            SetIcon(m_uiHeadIcon, CommonLogicDesigner.GetHeadIcon((int)(E_Career)info.Career, (E_Sex)info.Sex));
             //双数显示行背景
             CommonDesigner.SetObjectVisable(m_aItemBG, info.Rank % 2 == 0);
             //自己

@@ -446,7 +446,7 @@ namespace RENLABEX.Ui
             if (aPanel != null)
             {
                 aPanel.Init();
-                EPosType eType = EPosType.Mid;
+                EPosType eType = EPosType.Center;
                 if (index == 0)
                 {
                     eType = EPosType.Left;
@@ -457,7 +457,7 @@ namespace RENLABEX.Ui
                 }
                 else
                 {
-                    eType = EPosType.Mid;
+                    eType = EPosType.Center;
                 }
 
                 // Only the default sub-page loads its products and hooks up the list's cell
@@ -486,7 +486,7 @@ namespace RENLABEX.Ui
             nChildPageID = nId;
             m_ltShopList = m_logic.GetProductInfoList(nMainPageID, nChildPageID);
             if (m_uiProductListControl != null)
-                m_uiProductListControl.RefreshCellCount(m_ltShopList.Count, true,bResetPosition:true);
+                m_uiProductListControl.RefreshCellCount(m_ltShopList.Count, bResetPosition:true);
         }
 
       
@@ -495,7 +495,7 @@ namespace RENLABEX.Ui
             if (m_uiProductListControl != null)
             {               
                 m_uiProductListControl.EventSetupObj = SetupProductListObjs;
-                m_uiProductListControl.RefreshCellCount(m_ltShopList.Count, true,bResetPosition:true);
+                m_uiProductListControl.RefreshCellCount(m_ltShopList.Count, bResetPosition:true);
             }
         }
 

@@ -501,7 +501,7 @@ namespace RENLABEX.Ui
                 }
                 else
                 {
-                    ePostData = EPosType.Middle;
+                    ePostData = EPosType.Center;
                 }
 
                 if (m_ltChildPageList[index].nID == m_logic.DefaultSelectChildPage(nMainPageID).sub_page)

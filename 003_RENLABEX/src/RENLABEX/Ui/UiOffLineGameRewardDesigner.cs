@@ -142,7 +142,7 @@ namespace RENLABEX.Ui
                         int itemId = config.offline_profit[i];
                         // A fresh ItemNeed per configured id keeps the top slot shown even with no
                         // reward; only the number is copied from a match.
-                        ItemNeed item = new ItemNeed(itemId);
+                        ItemNeed item = new ItemNeed(itemId, 0);
                         ItemNeed result = OffLineRewardInfo.ltRewards.Find((p) =>
                         {
                             return p.nItemDataID == itemId;

@@ -354,10 +354,10 @@ namespace RENLABEX.Ui
             bool bEmpty = (aSoulPetModel == null) || (aSoulPetModel.PetTempLate == null);
             if (bEmpty)
             {
-                this.SetPetQuality(m_uiPetQualityIcon, E_Quality.E_Quality_White);
+                this.SetPetQuality(m_uiPetQualityIcon, E_Quality.E_Quality_White, E_PetQualityState.QualityIcon);
                 return;
             }
-            this.SetPetQuality(m_uiPetQualityIcon, (E_Quality)aSoulPetModel.PetTempLate.nPetQuality);
+            this.SetPetQuality(m_uiPetQualityIcon, (E_Quality)aSoulPetModel.PetTempLate.nPetQuality, E_PetQualityState.QualityIcon);
             UpdateName();
             AddPetModel(aSoulPetModel);
             SetLabelText(m_uiPetPower, aSoulPetModel.petSoulPower.ToString());

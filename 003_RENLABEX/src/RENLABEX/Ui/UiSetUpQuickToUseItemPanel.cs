@@ -110,7 +110,7 @@ namespace RENLABEX.Ui
 
             if (m_uiItemBg != null)
             {
-                UiItemCommonPanelBase.SetQualityIcon(m_uiItemBg, m_aModel.aItemData.quality);
+                SetQualityIcon(m_uiItemBg, m_aModel.aItemData.quality);
             }
 
             if (m_uiItemName != null)

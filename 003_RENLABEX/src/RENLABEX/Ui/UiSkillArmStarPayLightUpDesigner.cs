@@ -142,7 +142,7 @@ namespace RENLABEX.Ui
             {
                 //点亮星盘
                 m_iUiLogic.MoudlePlay.UiSkillArmFuseLogic.LightUp(m_iUiLogic.StarTrayInfo.starTrayId,
-                    EResonanceType.EK_RESONANCE_TYPE_ONCE);
+                    (int)EResonanceType.EK_RESONANCE_TYPE_ONCE);
             }
             else
             {
@@ -172,7 +172,7 @@ namespace RENLABEX.Ui
                 // Currency is checked before the box opens, not again on confirm.
                 m_iUiLogic.MoudlePlay.UiMessageBoxLogic.OpenAskBox(CTools.GetTextByStrID(90170885, totalCost), () =>
                 {
-                    m_iUiLogic.MoudlePlay.UiSkillArmFuseLogic.LightUp(m_iUiLogic.StarTrayInfo.starTrayId, EResonanceType.EK_RESONANCE_TYPE_TOTAL);
+                    m_iUiLogic.MoudlePlay.UiSkillArmFuseLogic.LightUp(m_iUiLogic.StarTrayInfo.starTrayId, (int)EResonanceType.EK_RESONANCE_TYPE_TOTAL);
                 });
             }
             else

@@ -153,7 +153,7 @@ namespace RENLABEX.Ui
 
             //红字提示复制成功
             uint strID = 90160997;//复制成功
-            CGameMaster.Instance.MoudlePlay.ShowNotice(strID);
+            CGameMaster.Instance.MoudlePlay.ShowNotice((int)strID);
         }
 
         public override void Release()

@@ -108,7 +108,7 @@ namespace RENLABEX.Ui
 			{
 				if(m_uiLabelName!=null)
 				{
-					this.m_uiLabelName.text = UiTaskTools.GetName(aTaskInfo.aTaskData);
+					this.m_uiLabelName.text = UiTaskTools.GetName(aTaskInfo.aTaskData, false);
 				}
 
 				// The background is sized after the name text is set, so it is 30 wider than the

@@ -129,7 +129,7 @@ namespace RENLABEX.Ui
                 // A missing function entry counts as locked, because isOpen keeps its false
                 // default.
                 bool isOpen = false;
-                CMainFuncinfo _info = m_logic.MoudlePlay.LogicUi.GetMainFuncinfo(E_MainFuncOpen.EMF_WuDao5);
+                CMainFuncinfo _info = m_logic.MoudlePlay.LogicUi.GetMainFuncinfo((int)E_MainFuncOpen.EMF_WuDao5);
                 if (_info != null)
                     isOpen = _info.MainFuncState;
                 //找穴区域
@@ -157,7 +157,7 @@ namespace RENLABEX.Ui
             else if (this.type == TreasureDataType.Shovel)
             {
                 bool isOpen = false;
-                CMainFuncinfo _info = m_logic.MoudlePlay.LogicUi.GetMainFuncinfo(E_MainFuncOpen.EMF_ShovelEntTreasure);
+                CMainFuncinfo _info = m_logic.MoudlePlay.LogicUi.GetMainFuncinfo((int)E_MainFuncOpen.EMF_ShovelEntTreasure);
                 if (_info != null)
                     isOpen = _info.MainFuncState;
                 //锹探区域
@@ -198,7 +198,7 @@ namespace RENLABEX.Ui
             if (this.type == TreasureDataType.FIND_ACUPOINTS)
             {
                 bool isOpen = false;
-                CMainFuncinfo _info = m_logic.MoudlePlay.LogicUi.GetMainFuncinfo(E_MainFuncOpen.EMF_WuDao5);
+                CMainFuncinfo _info = m_logic.MoudlePlay.LogicUi.GetMainFuncinfo((int)E_MainFuncOpen.EMF_WuDao5);
                 if (_info != null)
                     isOpen = _info.MainFuncState;
                 //找穴区域
@@ -220,7 +220,7 @@ namespace RENLABEX.Ui
             else if (this.type == TreasureDataType.Shovel)
             {
                 bool isOpen = false;
-                CMainFuncinfo _info = m_logic.MoudlePlay.LogicUi.GetMainFuncinfo(E_MainFuncOpen.EMF_ShovelEntTreasure);
+                CMainFuncinfo _info = m_logic.MoudlePlay.LogicUi.GetMainFuncinfo((int)E_MainFuncOpen.EMF_ShovelEntTreasure);
                 if (_info != null)
                     isOpen = _info.MainFuncState;
                 //锹探区域
