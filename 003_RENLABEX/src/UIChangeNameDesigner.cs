@@ -130,11 +130,11 @@ public class UIChangeNameDesigner : NGUIDesignerBase
         int hasnum = CGameMaster.Instance.MoudlePlay.ItemLogic.GetItemCountIgnoreBind(mLogic.ChangeNameNeedCardId);
         if (hasnum <= 0)
         {
-            if (mLogic.eChangeNameType == EChangeNameType.EChangeName_Player)
+            if ((EChangeNameType)mLogic.eChangeNameType == EChangeNameType.EChangeName_Player)
             {
                 CGameMaster.Instance.MoudlePlay.ShowNotice(90162378, 0);
             }
-            else if (mLogic.eChangeNameType == EChangeNameType.EChangeName_Group)
+            else if ((EChangeNameType)mLogic.eChangeNameType == EChangeNameType.EChangeName_Group)
             {
                 CGameMaster.Instance.MoudlePlay.ShowNotice(90162379, 0);
             }
@@ -168,13 +168,13 @@ public class UIChangeNameDesigner : NGUIDesignerBase
         // is sent.
         UiMessageBoxLogic.DelegateBtnCallBack cb = delegate()
         {
-            if (mLogic.eChangeNameType == EChangeNameType.EChangeName_Player)
+            if ((EChangeNameType)mLogic.eChangeNameType == EChangeNameType.EChangeName_Player)
             {
                 message.CRoleChangeNameMsg1555 msg = new message.CRoleChangeNameMsg1555();
                 msg.newName = newname;
                 ATPackage.Instance.SendToServer(msg, CGameMaster.Instance.NetGame);
             }
-            else if (mLogic.eChangeNameType == EChangeNameType.EChangeName_Group)
+            else if ((EChangeNameType)mLogic.eChangeNameType == EChangeNameType.EChangeName_Group)
             {
                 message.CChangeUnionName1754 msg = new message.CChangeUnionName1754();
                 msg.name = newname;
@@ -182,11 +182,11 @@ public class UIChangeNameDesigner : NGUIDesignerBase
             }
         };
 
-        if (mLogic.eChangeNameType == EChangeNameType.EChangeName_Player)
+        if ((EChangeNameType)mLogic.eChangeNameType == EChangeNameType.EChangeName_Player)
         {
             aLogic.OpenAskBox(CTools.GetTextByStrID(90020728, newname), cb);
         }
-        else if (mLogic.eChangeNameType == EChangeNameType.EChangeName_Group)
+        else if ((EChangeNameType)mLogic.eChangeNameType == EChangeNameType.EChangeName_Group)
         {
             aLogic.OpenAskBox(CTools.GetTextByStrID(90012618, newname), cb);
         }
@@ -205,25 +205,25 @@ public class UIChangeNameDesigner : NGUIDesignerBase
 
         if (string.IsNullOrEmpty(_newname))
         {
-            if (mLogic.eChangeNameType == EChangeNameType.EChangeName_Player)
+            if ((EChangeNameType)mLogic.eChangeNameType == EChangeNameType.EChangeName_Player)
             {
                 msgId = 90091076;
             }
-            else if (mLogic.eChangeNameType == EChangeNameType.EChangeName_Group)
+            else if ((EChangeNameType)mLogic.eChangeNameType == EChangeNameType.EChangeName_Group)
             {
                 msgId = 90162377;
             }
             flag = false;
         }
         // player
-        else if (mLogic.eChangeNameType == EChangeNameType.EChangeName_Player 
+        else if ((EChangeNameType)mLogic.eChangeNameType == EChangeNameType.EChangeName_Player 
             && _newname.CompareTo(CGameMaster.Instance.MoudlePlay.RoleInfo.RoleName) == 0)
         {
             msgId = 90020729;
             flag = false;
         }
         //group
-        else if (mLogic.eChangeNameType == EChangeNameType.EChangeName_Group
+        else if ((EChangeNameType)mLogic.eChangeNameType == EChangeNameType.EChangeName_Group
             && _newname.CompareTo(CGameMaster.Instance.MoudlePlay.LogicUnion.playerUnionInfo.UnionName) == 0)
         {
             msgId = 90012619;

@@ -538,7 +538,7 @@ public class UiMedalMainDesigner : NGUIDesignerBase
                 for (int i = startindex; i < endindex; ++i)
                 {
                     CMedalHoleInfo holeinfo = LogicMedal.ltShowMedals[i];
-                    if (holeinfo != null && holeinfo.mHoleState != E_MedalState.Locked)
+                    if (holeinfo != null && holeinfo.mHoleState != EMedaHoleState.ELOCK)
                     {
                         UiMedalItemPanel PutOnItem = ToolsForUI.LoadPanel<UiMedalItemPanel>
                             (UiLogic, "Assets/Source_UI/UISource/Source_Prefab/package_ui_RoleInfoWindow/XunZhangWindow_LeftTrans.prefab"

@@ -599,7 +599,7 @@ public class UiUnionMedalMainDesigner : NGUIDesignerBase
                 for (int i = start; i < end; i ++)
                 {
                     CMedalHoleInfo holdinfo = LogicUnionMedal.ltShowMedals[i];
-                    if (holdinfo != null && holdinfo.mHoleState != E_UnionMedalHoleState.Lock)
+                    if (holdinfo != null && holdinfo.mHoleState != EMedaHoleState.ELOCK)
                     {
                         Transform ts = marrHook[i];
                         UiMedalItemPanel uipanel = ToolsForUI.LoadPanel<UiMedalItemPanel>(UiLogic,"Assets/Source_UI/UISource/Source_Prefab/package_ui_RoleInfoWindow/HuiZhangWindow_LeftTrans.prefab",ts);

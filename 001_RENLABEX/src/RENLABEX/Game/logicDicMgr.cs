@@ -6,6 +6,14 @@ namespace RENLABEX.Game
     //活动任务 显示 点亮
     public class StampCover
     {
+        /// <summary>
+        /// Stamp cover types as StampCoverData.nType holds them; each picks its own stamp prefab.
+        /// </summary>
+        public enum E_StampCoverType
+        {
+            IS_1 = 1,
+            IS_2 = 2,
+        }
         public  RENLABEX.Data.StampCoverData TemplateData { get { return m_data; } }
         private Data.StampCoverData m_data;
         private int m_stampCoverId;

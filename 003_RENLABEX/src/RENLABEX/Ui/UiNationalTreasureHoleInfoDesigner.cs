@@ -118,7 +118,7 @@ namespace RENLABEX.Ui
             {
                 m_iCurveListPanel.UiLogic = UiLogic;
                 m_iCurveListPanel.Init();
-                m_iCurveListPanel.RegisterEvent<UiNationalTreasureHoleInfoTreasureItemPanel>(OnSetupNationalTreasurePanel,OnUnsetupNationalTreasurePanel);
+                m_iCurveListPanel.RegisterEvent(OnSetupNationalTreasurePanel,OnUnsetupNationalTreasurePanel);
             }
 
             if (m_sprTreasureIcon != null)

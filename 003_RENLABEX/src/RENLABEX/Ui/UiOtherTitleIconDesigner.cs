@@ -543,7 +543,7 @@ namespace RENLABEX.Ui
             //类型列表和Toggle
             if (m_uiTableType != null)
             {
-                DelegateNGUIDesignerUpdatePanel<UiTitleChatPopTypePanel> tUpdatePanel = (aPanel, nIndex) =>
+                NGUIDesignerBase.DelegateNGUIDesignerUpdatePanel<UiTitleChatPopTypePanel> tUpdatePanel = (aPanel, nIndex) =>
                 {
                     aPanel.UiLogic = UiLogic; aPanel.Init();
                     aPanel.EventOnClick = OnClickTypePanel;
@@ -636,7 +636,7 @@ namespace RENLABEX.Ui
                 if (m_uiTableAddProperty != null && m_nCurSelectInfo.TempData.lt_addProperty != null)
                 {
                     //清空下面数据
-                    DelegateNGUIDesignerUpdatePanel<UiNewTittlePropItemPanel> tUpdate = (aPanel, nIndex) =>
+                    NGUIDesignerBase.DelegateNGUIDesignerUpdatePanel<UiNewTittlePropItemPanel> tUpdate = (aPanel, nIndex) =>
                     {
                         aPanel.UiLogic = UiLogic; aPanel.Init();
                         IdAndIntValue itemValue = m_nCurSelectInfo.TempData.lt_addProperty[nIndex];

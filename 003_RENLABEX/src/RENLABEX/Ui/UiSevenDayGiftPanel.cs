@@ -99,7 +99,7 @@ namespace RENLABEX.Ui
 
 				// The item list is built from gift_bag, so _index stays below gift_bag.Length; the
 				// description array may be shorter or null, in which case 0 is passed.
-				DelegateNGUIDesignerUpdatePanel<UiSevenDayGiftItemPanel> callBack = (_panel, _index) =>
+				NGUIDesignerBase.DelegateNGUIDesignerUpdatePanel<UiSevenDayGiftItemPanel> callBack = (_panel, _index) =>
 				{
 					if (_panel != null)
 					{

@@ -115,7 +115,7 @@ namespace RENLABEX.Ui
 					m_aSpriteModel.Create("wingmodel", aModelURL, true);
 					BomberUiManager.Instance.Attach3DSpriteModel(UiLogic, m_aSpriteModel, m_trsRoleModel);
 				}
-                else if (m_aUiLogic.ItemTempLate != null && (ItemType)m_aUiLogic.ItemTempLate.type == ItemType.Mounts)
+                else if (m_aUiLogic.ItemTempLate != null && (RENLABEX.Game.ItemType)m_aUiLogic.ItemTempLate.type == RENLABEX.Game.ItemType.Mounts)
                 {
                     m_aSpriteModel = new CSpriteModel(null);
                     m_trsRoleModel.localScale = v_MountModelSize;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using LiteCommon;
 
-using Language = global::Language;
 using RENLABEX.Data;
 using RENLABEX.Game;
 using RENLABEX.Net;

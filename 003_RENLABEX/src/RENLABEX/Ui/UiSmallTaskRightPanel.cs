@@ -4,7 +4,6 @@ using System.Linq;
 using TimeCallBack = global::TimeCallBack;
 using LiteCommon;
 
-using Language = global::Language;
 using RENLABEX.Data;
 using RENLABEX.Game;
 using RENLABEX.Net;

@@ -220,7 +220,7 @@ namespace RENLABEX.Ui
         {
             if (theBossStartTime != null)
             {
-                CUnionBossManager manager = CGameMaster.Instance.MoudlePlay.LogicUnion.M_UnionBossManager;
+                UnionBossManager manager = CGameMaster.Instance.MoudlePlay.LogicUnion.M_UnionBossManager;
                 switch (manager.BossState)
                 {
                     case UnionBossState.BATTLE_ING:
