@@ -414,6 +414,11 @@ public class UiMedalChangeDesigner : NGUIDesignerBase
         return mPanel;
     }
 
+    void ClickClose(GameObject go)
+    {
+        UiLogic.Close();
+    }
+
     /// <summary>
     /// 镶嵌勋章.
     /// </summary>

@@ -138,33 +138,33 @@ namespace RENLABEX.Ui
         /// <summary>
         /// 按显示类型设置数量：使用数、拥有数或 拥有/使用
         /// </summary>
-        public void SetData(UiMessageBoxWithItemLogic.ItemDisplayInfo aInfo)
+        public void SetData(UiMessageBoxWithItemLogic.ItemDisplayInfo itemInfo)
         {
-            if (aInfo == null)
+            if (itemInfo == null)
             {
                 SetupDefault();
                 return;
             }
-            SetItem(aInfo.aItem);
-            switch (aInfo.eShowType)
+            SetItem(itemInfo.aItem);
+            switch (itemInfo.eShowType)
             {
                 case UiMessageBoxWithItemLogic.EItemShowType.E_ShowType_None:
                     SetNumText(string.Empty);
                     break;
                 case UiMessageBoxWithItemLogic.EItemShowType.E_ShowType_OnlyOwnNum:
-                    SetNumText(ToolsForUI.GetOverCount(aInfo.nOwn));
+                    SetNumText(ToolsForUI.GetOverCount(itemInfo.nOwn));
                     break;
                 case UiMessageBoxWithItemLogic.EItemShowType.E_ShowType_BothUseOwn:
-                    SetNumText(ToolsForUI.GetItemCount(aInfo.nNeed, aInfo.nOwn));
+                    SetNumText(ToolsForUI.GetItemCount(itemInfo.nNeed, itemInfo.nOwn));
                     break;
                 default:
-                    SetNumText(ToolsForUI.GetOverCount(aInfo.nNeed));
+                    SetNumText(ToolsForUI.GetOverCount(itemInfo.nNeed));
                     break;
             }
-            m_bShowRedPoint = aInfo.nOwn >= aInfo.nNeed;
+            m_bShowRedPoint = itemInfo.nOwn >= itemInfo.nNeed;
             if (m_aSpriteIcon != null)
             {
-                m_aSpriteIcon.gray = aInfo.bGray && !m_bShowRedPoint;
+                m_aSpriteIcon.gray = itemInfo.bGray && !m_bShowRedPoint;
             }
         }
 

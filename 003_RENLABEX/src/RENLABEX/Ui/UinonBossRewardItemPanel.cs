@@ -144,7 +144,7 @@ namespace RENLABEX.Ui
         /// Here isShowNum is the count itself; 0 hides the label and any other value is printed
         /// unchanged.
         /// </summary>
-        public void SetData(ItemBaseData _theInfo, int theType, int isShowNum)
+        public void SetData(ItemBaseData _theInfo, int theType, int isShowNum = 0)
         {
             theItemBaseData = _theInfo;
             // A null item leaves the tile unchanged, including its previous badge and icon.
