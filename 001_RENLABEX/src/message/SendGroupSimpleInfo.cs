@@ -20,15 +20,8 @@ namespace message
       get { return _groupIcon; }
       set { _groupIcon = value; }
     }
-    private int _grouplevel;
-    [global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"grouplevel", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public int grouplevel
-    {
-      get { return _grouplevel; }
-      set { _grouplevel = value; }
-    }
     private string _groupName = "";
-    [global::ProtoBuf.ProtoMember(4, IsRequired = false, Name=@"groupName", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"groupName", DataFormat = global::ProtoBuf.DataFormat.Default)]
     [global::System.ComponentModel.DefaultValue("")]
     public string groupName
     {
@@ -36,18 +29,26 @@ namespace message
       set { _groupName = value; }
     }
     private int _groupSate;
-    [global::ProtoBuf.ProtoMember(5, IsRequired = true, Name=@"groupSate", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::ProtoBuf.ProtoMember(4, IsRequired = true, Name=@"groupSate", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     public int groupSate
     {
       get { return _groupSate; }
       set { _groupSate = value; }
     }
-    private int _groupSize;
-    [global::ProtoBuf.ProtoMember(6, IsRequired = true, Name=@"groupSize", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public int groupSize
+    private string _groupSize = "";
+    [global::ProtoBuf.ProtoMember(5, IsRequired = false, Name=@"groupSize", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue("")]
+    public string groupSize
     {
       get { return _groupSize; }
       set { _groupSize = value; }
+    }
+    private int _grouplevel;
+    [global::ProtoBuf.ProtoMember(6, IsRequired = true, Name=@"grouplevel", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int grouplevel
+    {
+      get { return _grouplevel; }
+      set { _grouplevel = value; }
     }
     private int _iconBackGround;
     [global::ProtoBuf.ProtoMember(7, IsRequired = true, Name=@"iconBackGround", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]

@@ -19,9 +19,9 @@ namespace message
       get { return _maxBoold; }
       set { _maxBoold = value; }
     }
-    private int _residueBoold;
-    [global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"residueBoold", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public int residueBoold
+    private float _residueBoold;
+    [global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"residueBoold", DataFormat = global::ProtoBuf.DataFormat.FixedSize)]
+    public float residueBoold
     {
       get { return _residueBoold; }
       set { _residueBoold = value; }
