@@ -12,6 +12,7 @@ namespace UnityEngine
 		readonly Dictionary<string, Object> m_Assets = new Dictionary<string, Object>();
 
 		public bool isStreamedSceneAssetBundle { get { return false; } }
+		public Object mainAsset { get { return null; } }
 
 		static AssetBundle Open(string name)
 		{

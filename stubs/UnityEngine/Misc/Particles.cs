@@ -58,6 +58,7 @@ namespace UnityEngine
 			public float rotation { get; set; }
 			public Color32 color { get; set; }
 			public Color32 startColor { get; set; }
+			public uint randomSeed { get; set; }
 		}
 	}
 

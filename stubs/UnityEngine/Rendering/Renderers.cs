@@ -19,6 +19,7 @@ namespace UnityEngine
 		public bool castShadows { get; set; } = true;
 		public int lightmapIndex { get; set; } = -1;
 		public Vector4 lightmapScaleOffset { get; set; }
+		public bool isPartOfStaticBatch { get { return false; } }
 
 		public Material sharedMaterial
 		{
