@@ -130,7 +130,7 @@ namespace RENLABEX.Ui
         {
             if (m_info != null)
             {
-                COffLineGameMoudle mol = CGameMaster.Instance.MoudlePlay.LogicOffLineGame;
+                CLogicOffLineGame mol = CGameMaster.Instance.MoudlePlay.LogicOffLineGame;
                 mol.SendBlessMsgCheckOpenConfirmWnd(m_info.roleId);
             }
         }

@@ -182,7 +182,7 @@ namespace RENLABEX.Ui
                     }
                     else if (info.theType == E_Operate_Activity_Type.OAT_QIXIANG_RANK_REWARDS)
                     {
-                        ChaseDragonState state = theMoudlePlay.LogicOperateActivity.GetChaseDragonInfoByType(theMoudlePlay.LogicOperateActivity.CurOperationalType);
+                        CLogicOperateActivity.CChaseDragonActivityInfo state = theMoudlePlay.LogicOperateActivity.GetChaseDragonInfoByType(theMoudlePlay.LogicOperateActivity.CurOperationalType);
                         // state is dereferenced without a null check, so GetChaseDragonInfoByType
                         // must return an object for the current type.
                         if (state.IsHaveGetAward())

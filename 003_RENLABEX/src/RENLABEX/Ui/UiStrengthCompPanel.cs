@@ -120,7 +120,7 @@ namespace RENLABEX.Ui
             {
                 m_lbLv.gameObject.SetActive(true);
 
-                FuncComponentInfo componentInfo = null;
+                RENLABEX.Game.CTemplateStrengthenComponent componentInfo = null;
                 if (m_iMainDesigner.StrengthenFunctionInfo.DicComponentInfo.ContainsKey(_nCompId))
                     componentInfo = m_iMainDesigner.StrengthenFunctionInfo.DicComponentInfo[_nCompId];
 
