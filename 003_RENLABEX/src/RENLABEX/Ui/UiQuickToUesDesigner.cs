@@ -450,8 +450,8 @@ namespace RENLABEX.Ui
         private void OnClickSort(int nType)
         {
             // The int from the toggle is cast straight to the category enum, so the toggle index
-            // order must match EnumLib.QuickToUseItemType.
-            m_iUiLogic.SetQuickToUse((EnumLib.QuickToUseItemType)nType);
+            // order must match QuickToUseItemType.
+            m_iUiLogic.SetQuickToUse((QuickToUseItemType)nType);
             InitQuickToUseItem();
         }
         #endregion 左侧栏目相关 
