@@ -1312,7 +1312,7 @@ namespace RENLABEX.Game
         /// </summary>
         public bool isTranscend;
 
-        public PetCompoundStruct(int _petId, PetCompoundData.Condition _condition, bool _isTranscend)
+        public PetCompoundStruct(int _petId, PetCompoundData.Condition _condition, bool _isTranscend = false)
         {
             this.petId = _petId;
             this.condition = _condition;

@@ -233,7 +233,7 @@ namespace RENLABEX.Ui
         private void ShowCampChangeEff()
         {
             // Opens a 12-second countdown, slightly longer than the 11-second trigger threshold.
-            CGameMaster.Instance.MoudlePlay.UICountDownLogic.Open(12, E_CountDownType.eTypeRaidersLostArkCampChange, loopCount: 100, citeDelay: 0.7f, isImpt: false);
+            CGameMaster.Instance.MoudlePlay.UICountDownLogic.Open(12, E_CountDownType.eTypeRaidersLostArkCampChange, _nMaxContinueTime: 100, lastEffectTime: 0.7f, _IsUnionWarCountDown: false);
         }
 
         #region 事件监听
