@@ -48,13 +48,13 @@ public class MovementScript : MonoBehaviour
         movement = this.transform.position + movement;
         // A move into a blocked cell is dropped for this step, so the player and camera both stay
         // put.
-        if (RenlabexMove.IsContainByBlock(movement))
+        if (RENLABEX.Engine.CEngineTools.IsContainByBlock(movement))
         {
             return;
         }
         // Snaps the target onto the walkable scene surface, so height follows the ground rather
         // than the input.
-        Vector3 sceneTarget = RenlabexMove.GetScenePos(movement);
+        Vector3 sceneTarget = RENLABEX.Engine.CEngineTools.GetScenePos(movement);
         transform.position = sceneTarget;
         ApplyCamera();
     }

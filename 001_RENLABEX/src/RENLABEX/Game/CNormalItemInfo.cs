@@ -15,7 +15,7 @@ namespace RENLABEX.Game
         /// <summary>
         /// Type, subtype and quality are left at 0 for locally built items.
         /// </summary>
-        public CNormalItemInfo(int nItemId, bool bIsBind, long exlimitTime = 0) : base(nItemId, bIsBind, 0, 0, 0, exlimitTime)
+        public CNormalItemInfo(int nItemId, bool bIsBind = false, long exlimitTime = 0) : base(nItemId, bIsBind, 0, 0, 0, exlimitTime)
         {
             
         }

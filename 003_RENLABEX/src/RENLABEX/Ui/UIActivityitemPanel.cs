@@ -345,7 +345,7 @@ namespace RENLABEX.Ui
                                     {
                                         // A NULL button event means the activity has nowhere to
                                         // jump, so the button stays hidden whatever the state is.
-                                        if (aActivityInfo.ButtonJumpType.ActivityBtnEvent == RENLABEX.Data.E_Activity_BtnEvent.NULL)
+                                        if (aActivityInfo.ButtonJumpType.ActivityBtnEvent == RENLABEX.Game.E_ActivityBtnType.NoButton)
                                         {
                                             if (m_uiButtonActivity != null)
                                                 m_uiButtonActivity.gameObject.SetActive(false);
@@ -419,7 +419,7 @@ namespace RENLABEX.Ui
                                     {
                                         // This branch reads ButtonJumpType without a null check,
                                         // unlike the branch above.
-                                        if (aActivityInfo.ButtonJumpType.ActivityBtnEvent == RENLABEX.Data.E_Activity_BtnEvent.NULL)
+                                        if (aActivityInfo.ButtonJumpType.ActivityBtnEvent == RENLABEX.Game.E_ActivityBtnType.NoButton)
                                         {
                                             m_uiButtonActivity.gameObject.SetActive(false);
                                         }

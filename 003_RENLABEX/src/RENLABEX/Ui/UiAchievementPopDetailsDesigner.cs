@@ -614,7 +614,7 @@ namespace RENLABEX.Ui
                     && AchievementDetailInfo != null 
                     && AchievementDetailInfo.Data != null
                     && AchievementDetailInfo.Data.achievementUIForType != null
-                    && AchievementDetailInfo.Data.achievementUIForType.eToUiType != E_AchievementToUiType.E_To_Ui_Empty)
+                    && AchievementDetailInfo.Data.achievementUIForType.eToUiType != E_UIForType.UI_Null)
                 {
                     m_uiBtnGoWindow.gameObject.SetActive(true);
                 }
