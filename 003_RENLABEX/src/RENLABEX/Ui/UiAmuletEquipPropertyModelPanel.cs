@@ -24,7 +24,7 @@ namespace RENLABEX.Ui
         /// <summary>
         /// nextNumber is not shown; only the current value is written, prefixed with a plus sign.
         /// </summary>
-        public void Setup(PropertyData propertyData, int number, int nextNumber, bool playEffect)
+        public void Setup(PropertyData propertyData, int number, int nextNumber, bool playEffect = false)
         {
             m_labelPropertyName.text = propertyData.clt_show;
             m_labelPropertyNum.text = "+" + number;

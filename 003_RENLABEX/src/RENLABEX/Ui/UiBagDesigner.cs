@@ -600,6 +600,21 @@ namespace RENLABEX.Ui
             return go;
         }
 
+        //选中一格物品: 记下选中位置, 刷新格子的选中状态, 打开道具详情
+        private void OnSelectedlItem(UiItemCommonPanel panel)
+        {
+            m_nLastIdx = panel.nIndex;
+            if (m_aListControl != null)
+            {
+                m_aListControl.Refresh(false);
+            }
+            CItemBaseInfo aInfo = GetLastSelectItem();
+            if (aInfo != null)
+            {
+                OpenItemDetial(aInfo);
+            }
+        }
+
         //设置每格物品
         private void OnUpdateOneCell(UiItemCommonPanel panel)
         {

@@ -136,6 +136,19 @@ namespace RENLABEX.Ui
         }
 
         /// <summary>
+        /// 黑市商品：显示商品的道具和数量
+        /// </summary>
+        public void SetData(UiBlackMarketLogic.CBlackMarketItemInfo aInfo)
+        {
+            if (aInfo == null || aInfo.m_aNormalItemInfo == null)
+            {
+                SetupDefault();
+                return;
+            }
+            SetData(aInfo.m_aNormalItemInfo.aModelData, aInfo.m_aNormalItemInfo.nCount);
+        }
+
+        /// <summary>
         /// 按显示类型设置数量：使用数、拥有数或 拥有/使用
         /// </summary>
         public void SetData(UiMessageBoxWithItemLogic.ItemDisplayInfo aInfo)
