@@ -84,7 +84,7 @@ namespace RENLABEX.Ui
 					if( TombOrderInfo.upgradeRechargeInfos != null && TombOrderInfo.upgradeRechargeInfos.Count > i)
 					{
 						payMasterItems[i].UiLogic = m_iLogic;
-						payMasterItems[i].Init (TombOrderInfo.upgradeRechargeInfos [i],SuperTombBuyType.Master);
+						payMasterItems[i].Init (TombOrderInfo.upgradeRechargeInfos [i],(int)SuperTombBuyType.Master);
 					}
 				}
 			}

@@ -835,7 +835,7 @@ namespace RENLABEX.Ui
             // NGUI has already flipped the toggle group on click.
             if (m_eCurrentFriendPanelType == FriendPanelShowType.Delete)
             {
-                m_logic.MoudlePlay.ShowNotice(90162995, ShowNoticeType.ChatInfo);
+                m_logic.MoudlePlay.ShowNotice(90162995, (int)ShowNoticeType.ChatInfo);
                 if (Recent != null)
                     Recent.Set(true);
                 return;
@@ -879,7 +879,7 @@ namespace RENLABEX.Ui
             // Same Delete-mode guard as MyFriendButton; here the MyFriend toggle is set back.
             if (m_eCurrentFriendPanelType == FriendPanelShowType.Delete)
             {
-                m_logic.MoudlePlay.ShowNotice(90162995, ShowNoticeType.ChatInfo);
+                m_logic.MoudlePlay.ShowNotice(90162995, (int)ShowNoticeType.ChatInfo);
                 if (MyFriend != null)
                     MyFriend.Set(true);
                 return;

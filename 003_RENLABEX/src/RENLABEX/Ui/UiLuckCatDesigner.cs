@@ -231,7 +231,7 @@ namespace RENLABEX.Ui
 
         void OnClickPlusBtn(GameObject go)
         {
-            mLogic.m_iMoudlePlay.OpenUiForType((int)E_UIForType.E_PANNEL_SHOP_NEW);
+            mLogic.m_iMoudlePlay.OpenUiForType(E_UIForType.E_PANNEL_SHOP_NEW);
         }
 
         void SetHaveJadeNum()

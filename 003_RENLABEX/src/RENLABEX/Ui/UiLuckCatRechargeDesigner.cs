@@ -93,7 +93,7 @@ namespace RENLABEX.Ui
 
         private void OnClickGoChargeBtn(GameObject go)
         {
-            mLogic.m_iMoudlePlay.OpenUiForType((int)E_UIForType.E_PANNEL_SHOP_NEW);
+            mLogic.m_iMoudlePlay.OpenUiForType(E_UIForType.E_PANNEL_SHOP_NEW);
         }
 
         private void RefreshTotalMoney()

@@ -113,7 +113,7 @@ namespace RENLABEX.Ui
         {
             if (itemInfo.rewardState == (int)E_LUCK_CAT_REWARD_SATAE.NOT_REACH)
             {
-                mLogic.m_iMoudlePlay.OpenUiForType((int)E_UIForType.E_PANNEL_SHOP_NEW);
+                mLogic.m_iMoudlePlay.OpenUiForType(E_UIForType.E_PANNEL_SHOP_NEW);
                 return;
             }
 

@@ -798,7 +798,7 @@ namespace RENLABEX.Ui
             // conditions is then enough.
             if (_other.IsAntagonismByOwn(_self))
             {
-                if (mUiLogic.MoudlePlay.LogicDragonVein.DragonVeinBattleInfo.Stage >= (int)E_DragonVeinBattleStage.Force2 &&
+                if (mUiLogic.MoudlePlay.LogicDragonVein.DragonVeinBattleInfo.Stage >= E_DragonVeinBattleStage.Force2 &&
                 mUiLogic.MoudlePlay.CurWorldId == 32000021
                 )
                 {

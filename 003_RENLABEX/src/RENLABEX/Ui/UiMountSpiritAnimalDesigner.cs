@@ -1117,7 +1117,7 @@ namespace RENLABEX.Ui
             // At full level nothing is sent. A notice is shown instead.
             if (m_uiMountSpiritAnimalLogic.MoudlePlay.LogicMount.IsFullLevel(true))
             {
-                m_uiMountSpiritAnimalLogic.MoudlePlay.ShowNotice(StringId.StringId_90092164, 0);
+                m_uiMountSpiritAnimalLogic.MoudlePlay.ShowNotice((int)StringId.StringId_90092164, 0);
                 return;
             }
             bool bCanUpGrade = m_uiMountSpiritAnimalLogic.MoudlePlay.LogicMount.CheckMountSpiritUpgrate();
@@ -1273,7 +1273,7 @@ namespace RENLABEX.Ui
             if (m_uiMountSpiritAnimalLogic.MoudlePlay.LogicMount.IsFullLevel(true))
             {
                 SetSpiritActionBtnActive(false);
-                m_uiMountSpiritAnimalLogic.MoudlePlay.ShowNotice(StringId.StringId_90092164, 0);
+                m_uiMountSpiritAnimalLogic.MoudlePlay.ShowNotice((int)StringId.StringId_90092164, 0);
                 return;
             }
 
