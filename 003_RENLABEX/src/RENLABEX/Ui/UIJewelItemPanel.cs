@@ -125,7 +125,7 @@ namespace RENLABEX.Ui
         /// 配置表Data
         /// </summary>
         /// <param name="vData"></param>
-        public void InitData(JewelData vData, bool vInlay, bool redKey)
+        public void InitData(JewelData vData, bool vInlay, bool redKey = false)
         {
             // The inlay hint and red dot are set before the null check, so a null vData still
             // updates them.

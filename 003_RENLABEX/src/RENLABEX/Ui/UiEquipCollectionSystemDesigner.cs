@@ -259,7 +259,7 @@ namespace RENLABEX.Ui
         /// <param name="go"></param>
         public void OnClickQuestionBtn(GameObject go)
         {
-            m_iLogic.MoudlePlay.LogicCollectionSystem.UiSuitPropTipsLogic.Open(m_iLogic.SystemInfo.SystemType);
+            m_iLogic.MoudlePlay.LogicCollectionSystem.UiSuitPropTipsLogic.Open(m_iLogic.SystemInfo.SystemType, false);
         }
         /// <summary>
         /// 点击帮助按钮
@@ -438,7 +438,7 @@ namespace RENLABEX.Ui
                             item.UiLogic = (BomberUiLogicBase)m_iLogic;
                             // 初始化模型
                             item.Init();
-                            item.SetData(0, tempCurProp[idx].nID, tempCurProp[idx].nValue, Property_Type.Level);
+                            item.SetData(0, tempCurProp[idx].nID, tempCurProp[idx].nValue, Property_Type.Level, true);
                         });
                         // The table is repositioned after the rows are added so they lay out
                         // without overlapping.
@@ -454,7 +454,7 @@ namespace RENLABEX.Ui
                             item.UiLogic = (BomberUiLogicBase)m_iLogic;
                             // 初始化模型
                             item.Init();                            
-                            item.SetData(0, tempNextProp[idx].nID, tempNextProp[idx].nValue, Property_Type.Level);
+                            item.SetData(0, tempNextProp[idx].nID, tempNextProp[idx].nValue, Property_Type.Level, false);
                         });
                         objectPropTable.Reposition();
                     }
