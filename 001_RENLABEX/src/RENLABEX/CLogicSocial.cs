@@ -575,7 +575,7 @@ namespace Game
 		/// </summary>
 		/// <param name="eType"></param>
 		/// <param name="nRoleId"></param>
-		public void RecordSound(E_ChannelType eType, int nRoleId)
+		public void RecordSound(E_ChannelType eType, int nRoleId = 0)
 		{
 			if (m_aCurrUploadInfo == null && m_bIsRecording == false)
 			{

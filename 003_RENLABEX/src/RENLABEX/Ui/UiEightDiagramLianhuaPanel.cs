@@ -126,7 +126,7 @@ namespace RENLABEX.Ui
                 else
                 {
                     m_iLogic.MoudlePlay.LogicEightDiagram
-                        .SendCRebuildEightDiagramEquipMsg2494(m_aCurXilianEquipInfo.strUid, lockPropId);
+                        .SendCRebuildEightDiagramEquipMsg2494(m_aCurXilianEquipInfo.strUid, lockPropId, 0);
                 }
             }
         }

@@ -85,7 +85,7 @@ namespace RENLABEX.Ui
         }
 
 
-        public void Setup(CEquipItemPropInfo info,CEquipItemPropInfo info2, Action<bool,CEquipItemPropInfo> callBack = null, bool bIsHide = false, bool IsSameCareer = false, bool bIsValuePecent = false)
+        public void Setup(CEquipItemPropInfo info,CEquipItemPropInfo info2 = null, Action<bool,CEquipItemPropInfo> callBack = null, bool bIsHide = false, bool IsSameCareer = false, bool bIsValuePecent = false)
         {
             if (uiAnimator != null)
             {

@@ -313,7 +313,7 @@ namespace RENLABEX.Ui
             {
                 // Grayed out whenever the model says an upgrade is not possible. SetUp must have
                 // set m_aHonorParamModel before this runs.
-                m_btnPromotion.SetGray(!m_aHonorParamModel.IsCanUpgrade());
+                m_btnPromotion.SetGray(!m_aHonorParamModel.IsCanUpgrade(EHonorArticleType.Honor));
             }
         }
 
