@@ -67,7 +67,7 @@ namespace RENLABEX.Data
         /// arrParas keeps the caller's params array as passed, so the converter below stores a
         /// single id or parameter here.
         /// </summary>
-        public MapComponetConfig(E_MapComponetType eMapComponetType, Vector2 v2Pos, E_MapComponetPositionType ePosType, string strIconPath, params int[] arrParas)
+        public MapComponetConfig(E_MapComponetType eMapComponetType, Vector2 v2Pos, E_MapComponetPositionType ePosType, string strIconPath = null, params int[] arrParas)
         {
             m_eMapComponetType = eMapComponetType;
             m_v2Pos = v2Pos;

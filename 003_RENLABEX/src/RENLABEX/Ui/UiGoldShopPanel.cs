@@ -294,7 +294,7 @@ namespace RENLABEX.Ui
       if (m_aUiLogic != null && aShopItemInfo.aItemData != null)
       {
         // Only items of type PWing open the fashion preview.
-        if (aShopItemInfo.aItemData.iType == (int)ItemBaseData.ItemType.PWing)
+        if (aShopItemInfo.aItemData.type == (int)ItemType.PWing)
         {
           m_aUiLogic.OpenShowFashionLogic(aShopItemInfo.aItemData.iId, true);
         }

@@ -2579,13 +2579,13 @@ namespace RENLABEX.Ui
                 SetupNavTargetIcon(v3END, m_aMoudlePlay.World.SelfController.InFindPathEndMap);
             }
             else if (m_aMoudlePlay.World.SelfController.FindPathPara != null && m_aMoudlePlay.World.SelfController.FindPathPara.DstWorldId == m_nCurMapWorldId  
-                  && m_aMoudlePlay.World.SelfController.FindPathPara.Type != E_FindPathType.NPC) {
+                  && m_aMoudlePlay.World.SelfController.FindPathPara.Type != E_FindPathType.Npc) {
                     Vector3 waypoint = Vector3.zero;
                     CFindPathParaBase param = m_aMoudlePlay.World.SelfController.FindPathPara;
-                    if (param.Type == E_FindPathType.CP) {
+                    if (param.Type == E_FindPathType.UnityPosition) {
                         CCPFindPath path = param as CCPFindPath;
                         waypoint = path.V3CP;
-                    }else if (param.Type == E_FindPathType.SP) {
+                    }else if (param.Type == E_FindPathType.ServerPosition) {
                         CSPFindPath spath = param as CSPFindPath;
                         waypoint = spath.GetClientPosition();
                     }

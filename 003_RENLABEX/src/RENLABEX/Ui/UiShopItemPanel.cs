@@ -164,7 +164,7 @@ namespace RENLABEX.Ui
         /// Clicking the tile always selects it. It never toggles off, so deselection has to come
         /// from outside through Set(false).
         /// </summary>
-        public void OnClickToggle(GameObject go)
+        public void OnClickToggle(GameObject go = null)
         {
             Set(true);
         }
