@@ -1878,7 +1878,7 @@ namespace RENLABEX.Ui
                 return;
             }
             bool bIsBuy = m_iLogic.m_aUiItemCompareDiffBackgroundLogic.UnionExchangeType == UiItemCompareDiffBackgroundLogic.E_UnionExchangeType.Buy;//买，取
-            E_UnionExchangeType eType = bIsBuy ? E_UnionExchangeType.Buy : E_UnionExchangeType.Sale;
+            E_UnionExchangeType eType = bIsBuy ? E_UnionExchangeType.Get : E_UnionExchangeType.Pawn;
             if (bIsBuy)
             {
                 UnionExchangeItemData exchangeData = UnionExchangeItemData.GetDataByItemId(m_iLogic.SrcItemInfo.nModelId);

@@ -135,7 +135,7 @@ namespace RENLABEX.Ui
         //全服排行榜
         private void AllToggle(GameObject go)
         {
-            SetToggle(E_RankType.ERT_ALL, m_AllToggle);
+            SetToggle(E_RankType.All, m_AllToggle);
         }
 
         //设置 toggle 状态
@@ -166,13 +166,13 @@ namespace RENLABEX.Ui
         //家族排行榜
         private void FamilyToggle(GameObject go)
         {
-            SetToggle(E_RankType.ERT_FAMILY, m_FamilyToggle);
+            SetToggle(E_RankType.Family, m_FamilyToggle);
         }
 
         //好友排行榜
         private void FriendsToggle(GameObject go)
         {
-            SetToggle(E_RankType.ERT_FRIEND, m_FriendsToggle);
+            SetToggle(E_RankType.Friends, m_FriendsToggle);
         }
 
         /// <summary>
@@ -186,13 +186,13 @@ namespace RENLABEX.Ui
             UIToggle nowToggle = null;
             switch (RankType)
             {
-                case E_RankType.ERT_FRIEND:
+                case E_RankType.Friends:
                     nowToggle = m_FriendsToggle;
                     break;
-                case E_RankType.ERT_FAMILY:
+                case E_RankType.Family:
                     nowToggle = m_FamilyToggle;
                     break;
-                case E_RankType.ERT_ALL:
+                case E_RankType.All:
                     nowToggle = m_AllToggle;
                     break;
                 default:

@@ -237,7 +237,7 @@ namespace RENLABEX.Ui
                 // second refit.
                 Removebutton();
             }else{
-                m_Logic.MoudlePlay.LogicMount.SendReformMountEquipMsg(EReformMountType.Normal, m_Logic.m_aMountHoleInfo.PartItem.strUid, (int)m_Logic.m_aMountHoleInfo.HoleId);
+                m_Logic.MoudlePlay.LogicMount.SendReformMountEquipMsg(EReformMountType.Normal, m_Logic.m_aMountHoleInfo.PartItem.strUid, (int)m_Logic.m_aMountHoleInfo.HoleId, 0);
             }
 
         }
