@@ -142,7 +142,7 @@ namespace RENLABEX.Ui
 
         void OnClickUpgrade(GameObject go)
         {
-            Model.Dispatch((int)UiLingzhuangStrengthenLogic.UpgradeLingzhuangModel.EventId.Upgrade);
+            Model.Dispatch((int)UiLingzhuangStrengthenLogic.UpgradeLingzhuangModel.MSG_CODE.Upgrade);
         }
 
         protected override void AfterModelSetup()
@@ -202,7 +202,7 @@ namespace RENLABEX.Ui
         protected override void OnCustomNotify(int notifyId, params object[] pars)
         {
             base.OnCustomNotify(notifyId, pars);
-            if (notifyId == (int)UiLingzhuangStrengthenLogic.UpgradeLingzhuangModel.NotifyId.UpgradeSuccess)
+            if (notifyId == (int)UiLingzhuangStrengthenLogic.UpgradeLingzhuangModel.MSG_CODE.UpgradeSuccess)
             {
                 if (_materials != null)
                 {
@@ -226,7 +226,7 @@ namespace RENLABEX.Ui
                     SetupCoin();
                 }
             }
-            else if (notifyId == (int)UiLingzhuangStrengthenLogic.UpgradeLingzhuangModel.NotifyId.UpgradeSuccessIsNotice)
+            else if (notifyId == (int)UiLingzhuangStrengthenLogic.UpgradeLingzhuangModel.MSG_CODE.GuiLingEffect)
             {
                 // The payload must be exactly one int, the number of sub-levels gained. Values 1
                 // and 2 pick different effects, and any other value plays none but still flashes
@@ -257,7 +257,7 @@ namespace RENLABEX.Ui
                     );
                 }
             }
-            else if(notifyId == (int)UiLingzhuangStrengthenLogic.UpgradeLingzhuangModel.NotifyId.UpdateCurrency)
+            else if(notifyId == (int)UiLingzhuangStrengthenLogic.UpgradeLingzhuangModel.MSG_CODE.UpdateCoin)
             {
                 SetupCoin();
             }

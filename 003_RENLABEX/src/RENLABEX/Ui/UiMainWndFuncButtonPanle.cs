@@ -235,7 +235,7 @@ namespace RENLABEX.Ui
             
             if (m_iMoudlePlay != null)
             {
-                m_iMoudlePlay.OpenFunction(m_Data._iId);
+                m_iMoudlePlay.OpenFunction(m_Data.iId);
                 return;
             }
         }
