@@ -9,7 +9,7 @@ namespace RENLABEX.Game
     {
         public string GMName;
         public string GMChat;
-        public string GMQQ;
+        public long GMQQ;
         public int ItemId;
         public List<CItemPair> LtRewardItems = new List<CItemPair>();
     }

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Linq;
 using RENLABEX.Data;
 using RENLABEX.Game;
 

@@ -238,7 +238,7 @@ namespace RENLABEX.Ui
             RENLABEX.Game.CMoudlePlay aMoudlePlay = m_iUiLogic.MoudlePlay;
             if (null != aMoudlePlay.World.Self && null != aMoudlePlay.World.Self.DataRoleBase && null != m_uiTaskAwarkPoint)
             {
-                RENLABEX.Data.TaskReward[] aReward = aTaskData.GetRewardsByCarrer(aMoudlePlay.World.Self.DataRoleBase.carrer);
+                RENLABEX.Data.TaskReward[] aReward = aTaskData.GetRewardsByCarrer((RENLABEX.Data.E_Carrer)aMoudlePlay.World.Self.DataRoleBase.career);
                 // Old reward items are cleared before loading new ones so repeated SetUp calls do
                 // not accumulate entries under the table.
                 ToolsForUI.ClearPanelList(ref m_ltRewards, m_iUiLogic);
