@@ -284,7 +284,7 @@ namespace RENLABEX.Ui
 
         public void SetContent(CChatMsgInfo aInfo,
             BomberUiLogicBase iLogic,
-            Action<CChatMsgInfo> voiceCallBack,
+            Action<CChatMsgInfo> voiceCallBack = null,
             bool bHorn = false)
         {
             m_bAddCollider = true;

@@ -425,7 +425,7 @@ namespace RENLABEX.Ui
                 }
                 else if (CGameMaster.Instance.MoudlePlay.SocialLogic.CurrentFriendType == CLogicSocial.E_FriendType.Solitude)
                 {
-                    CGameMaster.Instance.MoudlePlay.ShowNotice(CTools.GetTextByStrID(90190104), str_strID_jumpToType: 0);
+                    CGameMaster.Instance.MoudlePlay.ShowNotice(CTools.GetTextByStrID(90190104), spriteId: 0);
                 }
             }
             if (RemoveChatAttachment != null)
