@@ -1,5 +1,6 @@
 using UnityEngine;
 using TT;
+using TT.tools;
 using System.Xml;
 using System;
 using SystemObject=System.Object;

@@ -1,4 +1,5 @@
 using UnityEngine;
+using TT.tools;
 
 namespace PRIDALIN{
 [UnConfuseAll]

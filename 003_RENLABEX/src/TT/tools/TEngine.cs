@@ -1,3 +1,5 @@
+using UnityEngine;
+using RENLABEX.Engine;
 
 namespace TT.tools {
     /// <summary>
@@ -13,6 +15,29 @@ namespace TT.tools {
                 int.TryParse(str.Trim(), out n);
             }
             return n;
+        }
+
+        /// <summary>
+        /// Height of the scene ground under the point (x, z).
+        /// </summary>
+        public static float GetAbsoluteTerrHei(float x, float z) {
+            return CEngineTools.GetScenePos(new Vector3(x, 0f, z)).y;
+        }
+
+        /// <summary>
+        /// Sets the named texture on every material of the renderers under the transform.
+        /// </summary>
+        public static void SetShaderTexture(Transform trans, string strName, Texture tex) {
+            if (trans == null) {
+                return;
+            }
+            foreach (Renderer r in trans.GetComponentsInChildren<Renderer>(true)) {
+                foreach (Material mt in r.materials) {
+                    if (mt != null) {
+                        mt.SetTexture(strName, tex);
+                    }
+                }
+            }
         }
     }
 }
