@@ -222,7 +222,7 @@ namespace RENLABEX.Ui
             }
             if(m_uiLogic!=null)
             {
-                RENLABEX.CSelectItemBasePack dd=  m_uiLogic.DoSelectOrCancelByIndex(iItemPanel.Index);
+                RENLABEX.Ui.CSelectItemBasePack dd=  m_uiLogic.DoSelectOrCancelByIndex(iItemPanel.Index);
                 if (dd != null)
                 {
                     // The panel mirrors the pack's state after the toggle, not a local flip.

@@ -729,11 +729,11 @@ namespace RENLABEX.Ui
                     m_aNoticeObjList[0].SetActive(true);
                 }
 
-                WorldExplorWord[] arrWords = GameConfigData.Get().arrWorldExplorWord;
+                GameConfigData.WorldExplorWord[] arrWords = GameConfigData.Get().arrWorldExplorWord;
                 if (arrWords != null)
                 {
                     int nWeightTotal = 0;
-                    WorldExplorWord wordData = arrWords[0];
+                    GameConfigData.WorldExplorWord wordData = arrWords[0];
                     for (int i = 0; i < arrWords.Length; i++)
                     {
                         nWeightTotal += arrWords[i].weight;
