@@ -182,6 +182,14 @@ namespace RENLABEX.Ui
         }
 
         /// <summary>
+        /// 按显示信息设置，同 SetData(ItemDisplayInfo)
+        /// </summary>
+        public void SetData(UiMessageBoxWithItemLogic.ItemDisplayInfo aInfo, CMoudlePlay iMoudlePlay)
+        {
+            SetData(aInfo);
+        }
+
+        /// <summary>
         /// 按配置设置：数量来自配置的使用数和背包拥有数；标准值物品按重量或等级换算
         /// </summary>
         public void SetData(UiItemConfig aConfig, CMoudlePlay iMoudlePlay, int nLevelOrWeight = 0, E_WeightOrLevel curShowState = E_WeightOrLevel.None, bool IsShowBottomDescObj = true)
