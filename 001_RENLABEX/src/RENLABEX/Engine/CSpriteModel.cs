@@ -961,7 +961,7 @@ namespace RENLABEX.Engine
             Create(strName, bResident, nLayer, bForceSync);
         }
 
-        public void Create(string strName, bool bResident, int nLayer, bool bForceSync = false, bool bRevertAniControl = false)
+        public void Create(string strName, bool bResident = false, int nLayer = 0, bool bForceSync = false, bool bRevertAniControl = false)
         {
             // The own player, and callers passing bForceSync, load synchronously. Once cleared,
             // m_bLoadAsync stays false for this object.
