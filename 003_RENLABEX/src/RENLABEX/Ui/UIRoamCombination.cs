@@ -59,7 +59,7 @@ namespace RENLABEX.Ui
             base.SetData(sprite, logic);
             if (sprite != null)
             {
-                aLod = sprite.GetComponet(global::ComponentType.SpriteLOD) as SpriteLODComponent;
+                aLod = sprite.GetComponet(RENLABEX.Game.ComponentType.SpriteLOD) as SpriteLODComponent;
                 // Subscriptions are made only on the first logic assignment, while m_uiLogic is
                 // null. Release clears it so a rebind subscribes again, and every subscription
                 // here is mirrored in Release.
