@@ -4,6 +4,9 @@ using LiteCommon.Coroutine;
 using UnityEngine;
 using Xunit;
 
+// The engine stand-in's scene and frame loop are global: tests that touch them run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Game.Tests
 {
     [Collection("EngineLoop")]
