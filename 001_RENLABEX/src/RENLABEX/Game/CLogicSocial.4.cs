@@ -149,17 +149,17 @@ namespace RENLABEX.Game
             // adding an existing friend never reaches the server.
             if (m_ltFriendList.Count >= MaxFriendListCount)
             {
-                m_iMoudlePlay.ShowNotice(90090431, Ui.UiNoticeTextLogic.NoticeType.Tip);
+                m_iMoudlePlay.ShowNotice(90090431, (int)Ui.UiMainNoticeLogic.ENoticeType.Normal);
                 return;
             }
             if (nSpriteId == m_iMoudlePlay.World.Self.SpriteId)
             {
-                m_iMoudlePlay.ShowNotice(90090567, Ui.UiNoticeTextLogic.NoticeType.Tip);
+                m_iMoudlePlay.ShowNotice(90090567, (int)Ui.UiMainNoticeLogic.ENoticeType.Normal);
                 return;
             }
             if (CGameMaster.Instance.MoudlePlay.SocialLogic.IsMyFriend(nSpriteId))
             {
-                CGameMaster.Instance.MoudlePlay.ShowNotice(90090538, Ui.UiNoticeTextLogic.NoticeType.Tip);
+                CGameMaster.Instance.MoudlePlay.ShowNotice(90090538, (int)Ui.UiMainNoticeLogic.ENoticeType.Normal);
                 return;
             }
             message.CSendApplyFriendMsg269 request = new message.CSendApplyFriendMsg269();
@@ -172,7 +172,7 @@ namespace RENLABEX.Game
         {
              if (m_ltFriendList.Count >= MaxFriendListCount)
             {
-                m_iMoudlePlay.ShowNotice(90090431, Ui.UiNoticeTextLogic.NoticeType.Tip);
+                m_iMoudlePlay.ShowNotice(90090431, (int)Ui.UiMainNoticeLogic.ENoticeType.Normal);
                 return;
             }
             message.CSendAllApplayMsg270 request = new message.CSendAllApplayMsg270();
@@ -191,7 +191,7 @@ namespace RENLABEX.Game
             // The capacity check only applies when accepting (1); a rejection (-1) is always sent.
             if (nHandleType == 1 && FriendList.Count >= MaxFriendListCount)
             {
-                m_iMoudlePlay.ShowNotice(90090431, Ui.UiNoticeTextLogic.NoticeType.Tip);
+                m_iMoudlePlay.ShowNotice(90090431, (int)Ui.UiMainNoticeLogic.ENoticeType.Normal);
                 return;
             }
             message.CHandleApplyMsg272 request = new message.CHandleApplyMsg272();
@@ -206,7 +206,7 @@ namespace RENLABEX.Game
         {
             if (FriendList.Count >= MaxFriendListCount)
             {
-                m_iMoudlePlay.ShowNotice(90090431, Ui.UiNoticeTextLogic.NoticeType.Tip);
+                m_iMoudlePlay.ShowNotice(90090431, (int)Ui.UiMainNoticeLogic.ENoticeType.Normal);
                 return;
             }
             message.CAgreeAllFriendMsg273 request = new message.CAgreeAllFriendMsg273();
@@ -263,7 +263,7 @@ namespace RENLABEX.Game
             // unlocks it, so a second press inside that window only shows a notice.
             if (!m_bIsCanRefreshRecommandList)
             {
-                m_iMoudlePlay.ShowNotice(90090440, Ui.UiNoticeTextLogic.NoticeType.Tip);
+                m_iMoudlePlay.ShowNotice(90090440, (int)Ui.UiMainNoticeLogic.ENoticeType.Normal);
                 return;
             }
             m_bIsCanRefreshRecommandList = false;
@@ -298,12 +298,12 @@ namespace RENLABEX.Game
             // player confirms.
             if (m_ltBlacklist.Count >= GameConfigData.Get().black_limit)
             {
-                MoudlePlay.ShowNotice(90090568, Ui.UiNoticeTextLogic.NoticeType.Tip);
+                MoudlePlay.ShowNotice(90090568, (int)Ui.UiMainNoticeLogic.ENoticeType.Normal);
                 return;
             }
             if (nSpriteId == m_iMoudlePlay.World.Self.SpriteId)
             {
-                MoudlePlay.ShowNotice(90090569, Ui.UiNoticeTextLogic.NoticeType.Tip);
+                MoudlePlay.ShowNotice(90090569, (int)Ui.UiMainNoticeLogic.ENoticeType.Normal);
                 return;
             }
             UiMessageBoxLogic.DelegateBtnCallBack EventBtnCallBack = delegate()
@@ -374,7 +374,7 @@ namespace RENLABEX.Game
         {
             if (_GameData.roleId.Count > 0 && m_iMoudlePlay != null)
             {
-                m_iMoudlePlay.ShowNotice(90090436, Ui.UiNoticeTextLogic.NoticeType.Tip);
+                m_iMoudlePlay.ShowNotice(90090436, (int)Ui.UiMainNoticeLogic.ENoticeType.Normal);
             }
             for (int i = 0; i < _GameData.roleId.Count; i++)
             {
@@ -440,7 +440,7 @@ namespace RENLABEX.Game
             // An empty search result keeps the current recommend list and only shows a notice.
             if (_GameData.roleData.Count <= 0)
             {
-                m_iMoudlePlay.ShowNotice(90090439, Ui.UiNoticeTextLogic.NoticeType.Tip);
+                m_iMoudlePlay.ShowNotice(90090439, (int)Ui.UiMainNoticeLogic.ENoticeType.Normal);
                 return;
             }
             m_ltRecommendList.Clear();
@@ -496,7 +496,7 @@ namespace RENLABEX.Game
                 {
                     if (m_ltBlacklist[i].RoleId == _GameData.roleId)
                     {
-                        m_iMoudlePlay.ShowNotice(string.Format(CTools.GetTextByStrID(90090432), m_ltBlacklist[i].Name), Ui.UiNoticeTextLogic.NoticeType.Tip);
+                        m_iMoudlePlay.ShowNotice(string.Format(CTools.GetTextByStrID(90090432), m_ltBlacklist[i].Name), (int)Ui.UiMainNoticeLogic.ENoticeType.Normal);
                         m_ltBlacklist.Remove(m_ltBlacklist[i]);
                         ExecuteUpdateListCallBack(E_FriendType.Blacklist);
                         break;
@@ -568,7 +568,7 @@ namespace RENLABEX.Game
                     }
                 }
                 ExecuteUpdateListCallBack(E_FriendType.FriendList);
-                m_iMoudlePlay.ShowNotice(string.Format(CTools.GetTextByStrID(90090435), _GameData.applyData.name), Ui.UiNoticeTextLogic.NoticeType.Tip);
+                m_iMoudlePlay.ShowNotice(string.Format(CTools.GetTextByStrID(90090435), _GameData.applyData.name), (int)Ui.UiMainNoticeLogic.ENoticeType.Normal);
 
                 if (CGameMaster.Instance.MoudlePlay.FriendMainLogic.theFriendNumChange != null)
                 {
@@ -667,7 +667,7 @@ namespace RENLABEX.Game
 
             IsNeedAddFriendApplyDisplay = true;
             UpdateFriendButtonDisplay(true);
-            m_iMoudlePlay.ShowNotice(90091135, Ui.UiNoticeTextLogic.NoticeType.Tip);
+            m_iMoudlePlay.ShowNotice(90091135, (int)Ui.UiMainNoticeLogic.ENoticeType.Normal);
             m_iMoudlePlay.UiMainNoticeLogic.AddNotice(NoticType.Friend_Apply, m_ltApplyFriendList.Count);
         }
 

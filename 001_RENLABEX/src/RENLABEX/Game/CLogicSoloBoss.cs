@@ -273,7 +273,7 @@ namespace RENLABEX.Game
                             if (LtCurSoloBossInfo[i].bossId == msg.bossId)
                             {
                                 LtCurSoloBossInfo[i].eSoloBossMonsterStatus = ESoloBossMonsterStatus.Alive;
-								MoudlePlay.ShowNotice(90201210,ENoticeType.Def);
+								MoudlePlay.ShowNotice(90201210,(int)UiMainNoticeLogic.ENoticeType.Normal);
                                 if (EventUnSealSuccess != null)
                                 {
                                     EventUnSealSuccess(msg.bossId);
@@ -285,22 +285,22 @@ namespace RENLABEX.Game
 
             else if (msg.result == Ret_UnsealFailed)
             {
-				MoudlePlay.ShowNotice(90201211, ENoticeType.Def);
+				MoudlePlay.ShowNotice(90201211, (int)UiMainNoticeLogic.ENoticeType.Normal);
             }
 
             else if (msg.result == Ret_Sealing)
             {
-				MoudlePlay.ShowNotice(90201162, ENoticeType.Def);
+				MoudlePlay.ShowNotice(90201162, (int)UiMainNoticeLogic.ENoticeType.Normal);
             }
 
             else if (msg.result == Ret_NotEnoughCount)
             {
-				MoudlePlay.ShowNotice(90201174, ENoticeType.Def);
+				MoudlePlay.ShowNotice(90201174, (int)UiMainNoticeLogic.ENoticeType.Normal);
             }
 
 			else if (msg.result == Ret_HasKilled)
 			{
-				MoudlePlay.ShowNotice(90201212, ENoticeType.Def);
+				MoudlePlay.ShowNotice(90201212, (int)UiMainNoticeLogic.ENoticeType.Normal);
 			}
         }
 

@@ -528,7 +528,7 @@ namespace RENLABEX.Game
 						{
 							text = string.Format(textData.Txt, CTools.GetTextByStrID(90191257));
 						}
-						CGameMaster.Instance.MoudlePlay.ShowNotice(text, bInsert: true, isSimpleInfo: false);
+						CGameMaster.Instance.MoudlePlay.ShowNotice(text, boverlapping: true, IsMiniChatKey: false);
 					}
 				}
 				else
@@ -545,7 +545,7 @@ namespace RENLABEX.Game
 						{
 							text = string.Format(textData.Txt, CTools.GetTextByStrID(90191257));
 						}
-						CGameMaster.Instance.MoudlePlay.ShowNotice(text, bInsert: true, isSimpleInfo: false);
+						CGameMaster.Instance.MoudlePlay.ShowNotice(text, boverlapping: true, IsMiniChatKey: false);
 					}
 				}
 

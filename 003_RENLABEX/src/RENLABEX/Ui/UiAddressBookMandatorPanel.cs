@@ -157,7 +157,7 @@ namespace RENLABEX.Ui
                 //没有输入东西,给出提示
                 if (string.IsNullOrEmpty(m_uiInputSearch.value) || m_uiInputSearch.value.CompareTo(m_uiInputSearch.defaultText) == 0)
                 {
-                    m_aUiLogic.ModulePlay.ShowNotice((int)CGameNoticeData.ENUM_GAME_MESSAGE_DATA_ID.ID_token_word, (int)GameNoticeData.enumNOTICE_TYPE.NOTICE_TYPE_1);
+                    m_aUiLogic.ModulePlay.ShowNotice((int)CGameNoticeData.ENUM_GAME_MESSAGE_DATA_ID.ID_token_word, (int)UiMainNoticeLogic.ENoticeType.Normal);
                 }
                 else
                 {

@@ -92,7 +92,7 @@ namespace RENLABEX.Ui
                 //没有输入东西,给出提示
                 if ( string.IsNullOrEmpty(m_uiInputSearch.value) || m_uiInputSearch.value.CompareTo(m_uiInputSearch.defaultText) == 0)
                 {
-                    m_aUiLogic.ModulePlay.ShowNotice((int)CGameNoticeData.ENUM_GAME_MESSAGE_DATA_ID.ID_token_word, (int)GameNoticeData.enumNOTICE_TYPE.NOTICE_TYPE_1);
+                    m_aUiLogic.ModulePlay.ShowNotice((int)CGameNoticeData.ENUM_GAME_MESSAGE_DATA_ID.ID_token_word, (int)UiMainNoticeLogic.ENoticeType.Normal);
                 }
                 else
                 {
@@ -129,7 +129,7 @@ namespace RENLABEX.Ui
                 ///> 推荐列表为空
                 if ( m_aUiLogic.LogicSocial.RecommendList.Count <= 0)
                 {
-                    m_aUiLogic.ModulePlay.ShowNotice((int)CGameNoticeData.ENUM_GAME_MESSAGE_DATA_ID.ID_NULL_RECOMMAND_LIST, (int)GameNoticeData.enumNOTICE_TYPE.NOTICE_TYPE_1);
+                    m_aUiLogic.ModulePlay.ShowNotice((int)CGameNoticeData.ENUM_GAME_MESSAGE_DATA_ID.ID_NULL_RECOMMAND_LIST, (int)UiMainNoticeLogic.ENoticeType.Normal);
                 }
                 else
                 {
@@ -148,7 +148,7 @@ namespace RENLABEX.Ui
                     ///> 如果都申请过了
                     if (bIsAllApplayed)
                     {
-                        m_aUiLogic.ModulePlay.ShowNotice((int)CGameNoticeData.ENUM_GAME_MESSAGE_DATA_ID.ID_apply_word, (int)GameNoticeData.enumNOTICE_TYPE.NOTICE_TYPE_1);
+                        m_aUiLogic.ModulePlay.ShowNotice((int)CGameNoticeData.ENUM_GAME_MESSAGE_DATA_ID.ID_apply_word, (int)UiMainNoticeLogic.ENoticeType.Normal);
                     }
                     //封装消息包
                     else

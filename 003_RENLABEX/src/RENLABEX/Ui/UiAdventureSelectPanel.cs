@@ -80,14 +80,14 @@ namespace RENLABEX.Ui
                 else
                 {
                     m_aLogic.MoudlePlay.ShowNotice(
-                    m_CurFunctionNoticeMsg,NoticeType.Att,true);
+                    m_CurFunctionNoticeMsg,(int)UiMainNoticeLogic.ENoticeType.Normal,true);
                 }
             }
 
             else
             {
                 m_aLogic.MoudlePlay.ShowNotice(
-                m_CurFunctionNoticeMsg, NoticeType.Att, true);
+                m_CurFunctionNoticeMsg, (int)UiMainNoticeLogic.ENoticeType.Normal, true);
             }
         }
 

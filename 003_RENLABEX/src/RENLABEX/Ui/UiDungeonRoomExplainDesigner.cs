@@ -64,7 +64,7 @@ namespace RENLABEX.Ui
                 if (LiteExtra.AData<RENLABEX.Data.WorldDungeonData>.Dict.ContainsKey(m_oLogic.WorldId)
                     && LiteExtra.AData<RENLABEX.Data.WorldDungeonData>.Dict[m_oLogic.WorldId].nWorldId == CGameMaster.Instance.MoudlePlay.CurWorldId)
                 {
-                    CGameMaster.Instance.MoudlePlay.ShowNotice(90099462, ENoticeType.ET_Common);
+                    CGameMaster.Instance.MoudlePlay.ShowNotice(90099462, (int)UiMainNoticeLogic.ENoticeType.Normal);
                     return;                
                 }
 
@@ -75,7 +75,7 @@ namespace RENLABEX.Ui
                         // stays open.
                         if (CGameMaster.Instance.MoudlePlay.TrialLogic.IsTrialing())
                         {
-                            CGameMaster.Instance.MoudlePlay.ShowNotice(90100552, ENoticeType.ET_Common);
+                            CGameMaster.Instance.MoudlePlay.ShowNotice(90100552, (int)UiMainNoticeLogic.ENoticeType.Normal);
                             return;
                         }
 

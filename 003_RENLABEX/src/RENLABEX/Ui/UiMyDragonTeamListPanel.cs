@@ -360,7 +360,7 @@ namespace RENLABEX.Ui
         /// <param name="go"></param>
         private void OnClickRoleNumBtn(GameObject go)
         {
-            m_iUiLogic.MoudlePlay.ShowNotice(CTools.GetTextByStrID(90095298), ECampEffectNoticeMgr.EShowType.CHUANTOU, true, false);
+            m_iUiLogic.MoudlePlay.ShowNotice(CTools.GetTextByStrID(90095298), (int)UiMainNoticeLogic.ENoticeType.Normal, true, false);
         }
 
         public override EMyDragonTeamDetails GetEMyDragonTeamDetailsType()

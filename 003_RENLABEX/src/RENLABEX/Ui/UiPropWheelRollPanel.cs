@@ -215,7 +215,7 @@ namespace RENLABEX.Ui
             if (!this.isShowRotate)
                 this.m_logic.OnClickRoll();
             else
-                this.m_logic.MoudlePlay.ShowNotice(90176221, NoticeClickDelegate.None);
+                this.m_logic.MoudlePlay.ShowNotice(90176221, (int)UiMainNoticeLogic.ENoticeType.Normal);
         }
 
         public bool IsShowRotate { get { return this.isShowRotate; } }  //是否正在旋转中

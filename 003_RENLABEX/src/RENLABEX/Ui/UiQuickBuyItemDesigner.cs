@@ -478,19 +478,19 @@ namespace RENLABEX.Ui
                         if (nNum >= 9999)
                         {
                             nNum   = 9999;
-                            m_iUiLogic.MoudlePlay.ShowNotice(CTools.GetTextByStrID(90094430),icon:E_ResourceIconType.Coin);
+                            m_iUiLogic.MoudlePlay.ShowNotice(CTools.GetTextByStrID(90094430));
                         }
                     }   
                     else if (nNum > 999)
                     {
-                        m_iUiLogic.MoudlePlay.ShowNotice(CTools.GetTextByStrID(90094430),icon:E_ResourceIconType.Coin);
+                        m_iUiLogic.MoudlePlay.ShowNotice(CTools.GetTextByStrID(90094430));
                         nNum = 999;
                     }
 
                 }
                 else if (nNum > m_iUiLogic.LtBuyItemShop[m_nBuyShopIndex].nMaxBuyNum)
                 {
-                    m_iUiLogic.MoudlePlay.ShowNotice(CTools.GetTextByStrID(90094430),icon:E_ResourceIconType.Coin);
+                    m_iUiLogic.MoudlePlay.ShowNotice(CTools.GetTextByStrID(90094430));
                     nNum = m_iUiLogic.LtBuyItemShop[m_nBuyShopIndex].nMaxBuyNum;
                 }
 
@@ -655,19 +655,19 @@ namespace RENLABEX.Ui
                         if (m_nBuyNum >= 9999)
                         {
                             m_nBuyNum = 9999;
-                            m_iUiLogic.MoudlePlay.ShowNotice(CTools.GetTextByStrID(90094430),icon:E_ResourceIconType.Coin);
+                            m_iUiLogic.MoudlePlay.ShowNotice(CTools.GetTextByStrID(90094430));
                         }
                     }
                     else if(m_nBuyNum > 99)
                     {
                         m_nBuyNum = 99;
-                        m_iUiLogic.MoudlePlay.ShowNotice(CTools.GetTextByStrID(90094430),icon:E_ResourceIconType.Coin);
+                        m_iUiLogic.MoudlePlay.ShowNotice(CTools.GetTextByStrID(90094430));
                     }
                 }
                 else if (m_nBuyNum > m_iUiLogic.LtBuyItemShop[m_nBuyShopIndex].nMaxBuyNum)
                 {
                     m_nBuyNum = m_iUiLogic.LtBuyItemShop[m_nBuyShopIndex].nMaxBuyNum;
-                    m_iUiLogic.MoudlePlay.ShowNotice(CTools.GetTextByStrID(90094430),icon:E_ResourceIconType.Coin);
+                    m_iUiLogic.MoudlePlay.ShowNotice(CTools.GetTextByStrID(90094430));
                     return;
                 }
 
@@ -908,7 +908,7 @@ namespace RENLABEX.Ui
                 }
                 else
                 {
-                    m_iUiLogic.MoudlePlay.ShowNotice(CTools.GetTextByStrID(90190110),icon:E_ResourceIconType.Coin);
+                    m_iUiLogic.MoudlePlay.ShowNotice(CTools.GetTextByStrID(90190110));
                 }
             }
         }
@@ -1008,7 +1008,7 @@ namespace RENLABEX.Ui
                     {
                         nNum                        = m_iUiLogic.M_allInfo.theMaxCount;
                         m_uiBuyItemNumInput.value   = nNum.ToString();
-                        m_iUiLogic.MoudlePlay.ShowNotice(CTools.GetTextByStrID(90097931, m_iUiLogic.M_allInfo.theMaxCount),icon:E_ResourceIconType.Coin);  //背包格子已经达到最大值
+                        m_iUiLogic.MoudlePlay.ShowNotice(CTools.GetTextByStrID(90097931, m_iUiLogic.M_allInfo.theMaxCount));  //背包格子已经达到最大值
                     }
                     // Counts above theMaxCount are clamped with a notice. This negative check is
                     // never reached by digit-only text, but a negative theMaxCount would pass
@@ -1017,7 +1017,7 @@ namespace RENLABEX.Ui
                     {
                         nNum                        = 0;
                         m_uiBuyItemNumInput.value   = nNum.ToString();
-                        m_iUiLogic.MoudlePlay.ShowNotice(CTools.GetTextByStrID(90097930),icon:E_ResourceIconType.Coin);  //格子已售完
+                        m_iUiLogic.MoudlePlay.ShowNotice(CTools.GetTextByStrID(90097930));  //格子已售完
                     }
 
 
@@ -1039,7 +1039,7 @@ namespace RENLABEX.Ui
                 if (m_iUiLogic.M_allInfo.theCurCount > m_iUiLogic.M_allInfo.theMaxCount)
                 {
                     m_iUiLogic.M_allInfo.theCurCount = m_iUiLogic.M_allInfo.theMaxCount;
-                    m_iUiLogic.MoudlePlay.ShowNotice(CTools.GetTextByStrID(90097931, m_iUiLogic.M_allInfo.theMaxCount),icon:E_ResourceIconType.Coin);
+                    m_iUiLogic.MoudlePlay.ShowNotice(CTools.GetTextByStrID(90097931, m_iUiLogic.M_allInfo.theMaxCount));
 
                     return;
                 }
@@ -1054,7 +1054,7 @@ namespace RENLABEX.Ui
                 if (m_iUiLogic.M_allInfo.theCurCount < 1)
                 {
                     m_iUiLogic.M_allInfo.theCurCount     = 0;
-                    m_iUiLogic.MoudlePlay.ShowNotice(CTools.GetTextByStrID(90097930),icon:E_ResourceIconType.Coin);
+                    m_iUiLogic.MoudlePlay.ShowNotice(CTools.GetTextByStrID(90097930));
                     return;
                 }
 

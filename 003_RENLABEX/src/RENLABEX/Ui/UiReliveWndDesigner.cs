@@ -694,7 +694,7 @@ namespace RENLABEX.Ui
                     // than needed. Bound items count too.
                     if (m_iUiLogic.MoudlePlay.ItemLogic.GetItemCountIgnoreBind(model.itemId, true) < model.itemCount)
                     {
-                        m_iUiLogic.MoudlePlay.ShowNotice(90091063, NoticeManager.NOTICE_TYPE.NONE);
+                        m_iUiLogic.MoudlePlay.ShowNotice(90091063, (int)UiMainNoticeLogic.ENoticeType.Normal);
                         return;
                     }
                 }
@@ -712,7 +712,7 @@ namespace RENLABEX.Ui
 
                 if (model == null)
                 {
-                    m_iUiLogic.MoudlePlay.ShowNotice(90173338, NoticeManager.NOTICE_TYPE.NONE);
+                    m_iUiLogic.MoudlePlay.ShowNotice(90173338, (int)UiMainNoticeLogic.ENoticeType.Normal);
                     return;
                 }
 
@@ -723,13 +723,13 @@ namespace RENLABEX.Ui
                         bool bIsEnough = CTools.GetCurrencyType(world.arrCurPosReliveCost[0].itemId) != E_CoinType.Gold;
                         if (bIsEnough)
                         {
-                            m_iUiLogic.MoudlePlay.ShowNotice(90173255, NoticeManager.NOTICE_TYPE.NONE);
+                            m_iUiLogic.MoudlePlay.ShowNotice(90173255, (int)UiMainNoticeLogic.ENoticeType.Normal);
                             return;
                         }
 
                         if (!m_iUiLogic.bAutoCostMoney)
                         {
-                            m_iUiLogic.MoudlePlay.ShowNotice(90091063, NoticeManager.NOTICE_TYPE.NONE);
+                            m_iUiLogic.MoudlePlay.ShowNotice(90091063, (int)UiMainNoticeLogic.ENoticeType.Normal);
                             return;
                         }
                     }
@@ -768,7 +768,7 @@ namespace RENLABEX.Ui
             // and including the cooldown second.
             if (m_iUiLogic.DragonLeaderCd >= (int)m_iUiLogic.MoudlePlay.Master.CurServerTime)
             {
-                m_iUiLogic.MoudlePlay.ShowNotice(CTools.GetTextByStrID(90098476), NoticeManager.NOTICE_TYPE.NONE, true, false);
+                m_iUiLogic.MoudlePlay.ShowNotice(CTools.GetTextByStrID(90098476), (int)UiMainNoticeLogic.ENoticeType.Normal, true, false);
                 return;
             }
 

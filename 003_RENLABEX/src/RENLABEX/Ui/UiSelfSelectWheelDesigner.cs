@@ -461,7 +461,7 @@ namespace RENLABEX.Ui
             // match the server.
             if (bIsSelecting)
             {
-                m_logic.MoudlePlay.ShowNotice(90176440, NoticeClickDelegate.None);
+                m_logic.MoudlePlay.ShowNotice(90176440, (int)UiMainNoticeLogic.ENoticeType.Normal);
             }
             else
             {
@@ -473,7 +473,7 @@ namespace RENLABEX.Ui
         {
             if (bIsSelecting)
             {
-                m_logic.MoudlePlay.ShowNotice(90176440, NoticeClickDelegate.None);
+                m_logic.MoudlePlay.ShowNotice(90176440, (int)UiMainNoticeLogic.ENoticeType.Normal);
             }
             else
             {

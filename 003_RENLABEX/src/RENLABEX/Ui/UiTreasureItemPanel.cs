@@ -211,7 +211,7 @@ namespace RENLABEX.Ui
                         // The notice shows the minimum level from the unlock task's trigger
                         // condition; if that task is not in the table, the click is swallowed with
                         // no message.
-                        m_logic.MoudlePlay.ShowNotice(CTools.GetTextByStrID(90098138, AData<TaskTemplate>.Dict[_info.MainFuncData.open_taskid].triggerCondData.levelCheckData.levelMin), Notice.visible, true, false);
+                        m_logic.MoudlePlay.ShowNotice(CTools.GetTextByStrID(90098138, AData<TaskTemplate>.Dict[_info.MainFuncData.open_taskid].triggerCondData.levelCheckData.levelMin), (int)UiMainNoticeLogic.ENoticeType.Normal, true, false);
                     }
                     // A locked area returns here, so OnClickItem never fires for it.
                     return;
@@ -228,7 +228,7 @@ namespace RENLABEX.Ui
                 {
                     // The shovel notice uses the function's own open_level, not a task lookup, and
                     // also dereferences _info when it is null.
-                    m_logic.MoudlePlay.ShowNotice(CTools.GetTextByStrID(90160003, _info.MainFuncData.open_level), Notice.visible, true, false);
+                    m_logic.MoudlePlay.ShowNotice(CTools.GetTextByStrID(90160003, _info.MainFuncData.open_level), (int)UiMainNoticeLogic.ENoticeType.Normal, true, false);
                     return;
                 }
             }

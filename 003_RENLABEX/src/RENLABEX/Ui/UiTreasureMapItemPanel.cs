@@ -104,7 +104,7 @@ namespace RENLABEX.Ui
             // cannot change mid-run.
             if(m_uiLogic.OneKeyStatus == E_OneKeyStatus.EOK_Start)
             {
-                m_uiLogic.MoudlePlay.ShowNotice(CTools.GetTextByStrID(90171832), Notice.visible, true, false); //"一键操作中，无法更换地图"
+                m_uiLogic.MoudlePlay.ShowNotice(CTools.GetTextByStrID(90171832), (int)UiMainNoticeLogic.ENoticeType.Normal, true, false); //"一键操作中，无法更换地图"
                 return;
             }
             // The toggle is set before notifying the logic, so the highlight updates even if the

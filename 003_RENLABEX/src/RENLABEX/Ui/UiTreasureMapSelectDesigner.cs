@@ -98,7 +98,7 @@ namespace RENLABEX.Ui
                     // 等级未达成验证
                     if (m_logic.MoudlePlay.RoleInfo.RoleLevel < data.event_level)
                     {
-                        m_logic.MoudlePlay.ShowNotice(CTools.GetTextByStrID(90095925, data.event_level), Notice.visible, true, false);
+                        m_logic.MoudlePlay.ShowNotice(CTools.GetTextByStrID(90095925, data.event_level), (int)UiMainNoticeLogic.ENoticeType.Normal, true, false);
                         return;
                     }
                 }
@@ -107,7 +107,7 @@ namespace RENLABEX.Ui
                     // 巅峰
                     if (m_logic.MoudlePlay.RoleInfo.RolePeakLevel < data.event_level - 1000000)
                     {
-                        m_logic.MoudlePlay.ShowNotice(CTools.GetTextByStrID(90095929, data.event_level - 1000000), Notice.visible, true, false);
+                        m_logic.MoudlePlay.ShowNotice(CTools.GetTextByStrID(90095929, data.event_level - 1000000), (int)UiMainNoticeLogic.ENoticeType.Normal, true, false);
                         return;
                     }
                 }
@@ -124,7 +124,7 @@ namespace RENLABEX.Ui
                     // 等级未达成验证
                     if (m_logic.MoudlePlay.RoleInfo.RoleLevel < data.event_level)
                     {
-                        m_logic.MoudlePlay.ShowNotice(CTools.GetTextByStrID(90095925, data.event_level), Notice.visible, true, false);
+                        m_logic.MoudlePlay.ShowNotice(CTools.GetTextByStrID(90095925, data.event_level), (int)UiMainNoticeLogic.ENoticeType.Normal, true, false);
                         return;
                     }
                 }
@@ -133,7 +133,7 @@ namespace RENLABEX.Ui
                     // 巅峰
                     if (m_logic.MoudlePlay.RoleInfo.RolePeakLevel < data.event_level - 1000000)
                     {
-                        m_logic.MoudlePlay.ShowNotice(CTools.GetTextByStrID(90095929, data.event_level - 1000000), Notice.visible, true, false);
+                        m_logic.MoudlePlay.ShowNotice(CTools.GetTextByStrID(90095929, data.event_level - 1000000), (int)UiMainNoticeLogic.ENoticeType.Normal, true, false);
                         return;
                     }
                 }

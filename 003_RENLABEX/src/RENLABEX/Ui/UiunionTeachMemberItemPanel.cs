@@ -171,7 +171,7 @@ namespace RENLABEX.Ui
             // instead of sending when it is closed.
             if (!m_uiLogic.MoudlePlay.LogicUnion.CheckUnionActivityOpenState(UnionConfigData.GetData().teach_action_id))
             {
-                m_uiLogic.MoudlePlay.ShowNotice(90098010, NoticeType.MiddleCenter);
+                m_uiLogic.MoudlePlay.ShowNotice(90098010, (int)UiMainNoticeLogic.ENoticeType.Normal);
                 return;
             }
             // 0 requests the member to teach; the receive button sends 1, the same codes as the
@@ -182,7 +182,7 @@ namespace RENLABEX.Ui
         {
             if (!m_uiLogic.MoudlePlay.LogicUnion.CheckUnionActivityOpenState(UnionConfigData.GetData().teach_action_id))
             {
-                m_uiLogic.MoudlePlay.ShowNotice(90098010, NoticeType.MiddleCenter);
+                m_uiLogic.MoudlePlay.ShowNotice(90098010, (int)UiMainNoticeLogic.ENoticeType.Normal);
                 return;
             }
             m_uiLogic.MoudlePlay.LogicUnion.SendCInviteIsBeTranMsg824(m_aMemberInfo.roleId, 1);
