@@ -319,7 +319,7 @@ namespace RENLABEX.Game
 
             if (MoudlePlay.LogicUnion.UnionEscort.IsDoingEscort())
             {
-                MoudlePlay.ShowNotice((int)ConstStringTable.EnumDefine.strEnum90161095, 0);//Notice {表格：字典表}90161095【正在护送马车，无法远征。】
+                MoudlePlay.ShowNotice((int)E_TextId.TEXTID_90161095, 0);//Notice {表格：字典表}90161095【正在护送马车，无法远征。】
                 return true;
             }
 
@@ -386,7 +386,7 @@ namespace RENLABEX.Game
                     RENLABEX.Net.ATPackage.Instance.SendToServer(newMsg, MoudlePlay.Master.NetGame);
                 };
 
-                m_iMoudlePlay.TeamLogic.EnterSingleCopy(func, (int)ConstStringTable.EnumDefine.strEnum90175730);
+                m_iMoudlePlay.TeamLogic.EnterSingleCopy(func, (int)E_TextId.TEXTID_90175730);
                 return;
             }
             message.CExpeditionQuickMsg2808 msg = new  message.CExpeditionQuickMsg2808();
@@ -459,7 +459,7 @@ namespace RENLABEX.Game
             {
                 if (buyType == E_CoinType.Gold)
                 {
-                    MoudlePlay.ShowNotice((int)ConstStringTable.EnumDefine.strEnum90090214, 0);//Notice {表格：字典表}90090214【元宝不足。】
+                    MoudlePlay.ShowNotice((int)E_TextId.TEXTID_90090214, 0);//Notice {表格：字典表}90090214【元宝不足。】
                 }
                 MoudlePlay.OpenExchangeOrRecharge(buyType, iNeedNum);
             }
@@ -478,7 +478,7 @@ namespace RENLABEX.Game
         {
             if (msg.result)
             {
-                MoudlePlay.ShowNotice((int)ConstStringTable.EnumDefine.strEnum90160799, 0);//Notice {表格：字典表}90160799【购买成功。】
+                MoudlePlay.ShowNotice((int)E_TextId.TEXTID_90160799, 0);//Notice {表格：字典表}90160799【购买成功。】
                 // Progress info and listeners update only when the purchase succeeds. A failed
                 // result is ignored without any notice.
                 NewExpeditionProgressInfo.RefreshBuyChallenge(msg);
@@ -556,7 +556,7 @@ namespace RENLABEX.Game
                     RENLABEX.Net.ATPackage.Instance.SendToServer(newMsg, MoudlePlay.Master.NetGame);
                 };
 
-                m_iMoudlePlay.TeamLogic.EnterSingleCopy(func, (int)ConstStringTable.EnumDefine.strEnum90175730);
+                m_iMoudlePlay.TeamLogic.EnterSingleCopy(func, (int)E_TextId.TEXTID_90175730);
                 return;
             }
             message.CStartExpedition2Msg2410 msg = new message.CStartExpedition2Msg2410();      
@@ -596,10 +596,10 @@ namespace RENLABEX.Game
                 // role from the reply.
                 if (NewExpeditionLogic.IsShowing)
                 {
-                    MoudlePlay.UiMessageBoxLogic.OpenForLeftAndRightBtn(CTools.GetTextByStrID((int)ConstStringTable.EnumDefine.strEnum90096008),
-                        CTools.GetTextByStrID((int)ConstStringTable.EnumDefine.strEnum90200321),
-                        CTools.GetTextByStrID((int)ConstStringTable.EnumDefine.strEnum90090047),
-                        CTools.GetTextByStrID((int)ConstStringTable.EnumDefine.strEnum90090046),
+                    MoudlePlay.UiMessageBoxLogic.OpenForLeftAndRightBtn(CTools.GetTextByStrID((int)E_TextId.TEXTID_90096008),
+                        CTools.GetTextByStrID((int)E_TextId.TEXTID_90200321),
+                        CTools.GetTextByStrID((int)E_TextId.TEXTID_90090047),
+                        CTools.GetTextByStrID((int)E_TextId.TEXTID_90090046),
                         () =>
                         {
                              //取消按钮
@@ -634,7 +634,7 @@ namespace RENLABEX.Game
                         aTheItemList.Add(aTheItemInfo);
                     }
                     MoudlePlay.GetMulit_ItemLogic.Open(
-                        CTools.GetTextByStrID((int)ConstStringTable.EnumDefine.strEnum90200581),
+                        CTools.GetTextByStrID((int)E_TextId.TEXTID_90200581),
                         aTheItemList);
                 }
                 rewardItems = null;

@@ -149,7 +149,7 @@ namespace RENLABEX.Ui
                 m_uiEquipSmallTips.SetupItemByData(m_iCombineLogic.MoudlePlay, aItemInfo);//装备的头部的引用
             }
             
-            if (aItemInfo.type == constGlobal.ITEM_EQUIP_TYPE)
+            if (aItemInfo.type == (int)Game.ItemType.Equip)
             {
                 if (m_uiFigntLabel != null && m_iItemCount != null&&m_iItemGSValue!=null)
                 {

@@ -269,11 +269,11 @@ namespace RENLABEX.Ui
                 if (m_aLvObjNormal != null)
                 {
                     // Exactly one level background shows, switching at the peak level threshold.
-                    m_aLvObjNormal.SetActive(aMonster.Level < CConfigGlobalNumericalDesigner.GetPeakLevel());
+                    m_aLvObjNormal.SetActive(aMonster.Level < GameConfigData.Get().player_max_level);
                 }
                 if (m_aLvObjPeak != null)
                 {
-                    m_aLvObjPeak.SetActive(aMonster.Level >= CConfigGlobalNumericalDesigner.GetPeakLevel());
+                    m_aLvObjPeak.SetActive(aMonster.Level >= GameConfigData.Get().player_max_level);
                 }
 
                 UiMainWndLogic mWndLogic = this.UiLogic as UiMainWndLogic;

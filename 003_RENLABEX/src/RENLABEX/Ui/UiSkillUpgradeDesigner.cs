@@ -183,7 +183,7 @@ namespace RENLABEX.Ui
                     m_arrNormalSkills = new UiSkillIcon[3];
                     for (int i = 0; i < 3; ++i)
                     {
-                        GameObject aNormalSkills = m_iLogic.AddPanelWithPath(P.n(PathUiPackage.ui_SkillWindow).AppendVerticalLine("ui_SkillWindow_NormalSkillModel.prefab"), m_uiNormalSkillTable.transform);
+                        GameObject aNormalSkills = m_iLogic.AddPanelWithPath(UiSkillUpgradeLogic.const_strNormalSkillModel, m_uiNormalSkillTable.transform);
                         if (aNormalSkills != null)
                         {
                             aNormalSkills.transform.localScale = Vector3.one;
@@ -264,7 +264,7 @@ namespace RENLABEX.Ui
                     // level data, the last skills in the sorted list get no icon.
                     for (int i = 0; i < jobNum; ++i)
                     {
-                        GameObject aJobSkill = m_iLogic.AddPanelWithPath(P.n(PathUiPackage.ui_SkillWindow).AppendVerticalLine("ui_SkillWindow_JobSkillModel.prefab"), m_uiJobSkillTable.transform);
+                        GameObject aJobSkill = m_iLogic.AddPanelWithPath(UiSkillUpgradeLogic.const_strJobSkillModel, m_uiJobSkillTable.transform);
                         if (aJobSkill != null)
                         {
                             aJobSkill.transform.localScale = Vector3.one;

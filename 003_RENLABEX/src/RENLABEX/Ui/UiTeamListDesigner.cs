@@ -532,7 +532,7 @@ namespace RENLABEX.Ui
             // open.
             if (m_iUiLogic.iMoudlePlay.LogicUnion.UnionEscort.IsDoingEscort())
             {
-                m_iUiLogic.iMoudlePlay.ShowNotice(GameText.GetTextFromServerTable(520015));
+                m_iUiLogic.iMoudlePlay.ShowNotice(CTools.GetTextByStrID(520015));
                 return;
             }
             // The new team uses the currently selected target template, and then the screen

@@ -113,7 +113,7 @@ namespace RENLABEX.Ui
                     if (isVisble && m_uiLabelRealOrFakeText != null)
                     {
                         // REAL picks string _0; any other nRealOrFake value falls to string _1.
-                        m_uiLabelRealOrFakeText.text = CTools.GetTextByStrID(mAntiqueItemInfo.nRealOrFake == (int)ANTIQUE_QUALITY_TYPE.REAL ? (int)TableStringLetters.Model_package_ui_CommonNEW_SmallItemGridModelXL_RealOrFake_0 : (int)TableStringLetters.Model_package_ui_CommonNEW_SmallItemGridModelXL_RealOrFake_1);
+                        m_uiLabelRealOrFakeText.text = CTools.GetTextByStrID(mAntiqueItemInfo.nRealOrFake == (int)ANTIQUE_QUALITY_TYPE.REAL ? PublicConst.AntiqueRealText : PublicConst.AntiqueFakeText);
                     }
                 }
             }
