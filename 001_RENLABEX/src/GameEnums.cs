@@ -135,6 +135,14 @@ public enum EItemType
     WeaponStone = 166,
     SecondaryWeapon = 167,
     CostumesMinute = 168,
+    /// <summary>
+    /// A drop that shows its own name on the ground (UiRoamHeadInfoNamePanel).
+    /// </summary>
+    Monster = 169,
+    /// <summary>
+    /// Stands for another item whose id is in para1 (UiUnionOrderHelpItemPanel).
+    /// </summary>
+    Quality = 170,
 }
 
 public enum EItemUsageType

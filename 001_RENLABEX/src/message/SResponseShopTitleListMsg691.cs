@@ -5,9 +5,9 @@ namespace message
   {
     public SResponseShopTitleListMsg691() {}
     
-    private readonly global::System.Collections.Generic.List<int> _menuInfo = new global::System.Collections.Generic.List<int>();
-    [global::ProtoBuf.ProtoMember(1, Name=@"menuInfo", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public global::System.Collections.Generic.List<int> menuInfo
+    private readonly global::System.Collections.Generic.List<TwoLevelMenu> _menuInfo = new global::System.Collections.Generic.List<TwoLevelMenu>();
+    [global::ProtoBuf.ProtoMember(1, Name=@"menuInfo", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public global::System.Collections.Generic.List<TwoLevelMenu> menuInfo
     {
       get { return _menuInfo; }
     }

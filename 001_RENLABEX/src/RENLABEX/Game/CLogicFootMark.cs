@@ -200,7 +200,7 @@ namespace RENLABEX.Game
             if (m_footMarkSystemInfo.ExistFootMarkById(msg.footMarkId))
             {
                 CFootMarkInfo footMarkInfo = m_footMarkSystemInfo.GetFootMarkInfo(msg.footMarkId);
-                ESyncRoleDataType syncType = msg.source;
+                int syncType = msg.source;
                 if (footMarkInfo != null) 
                 {
                     // A limitRemoveTime of zero or less is stored as it is and opens the

@@ -1394,19 +1394,19 @@ namespace RENLABEX.Game
                             if (m_iMoudlePlay.TeamLogic.IsHaveTeam())
                             {
                                 m_iMoudlePlay.TeamLogic.SavaTargetData(TeamMatchingData.GetTargetById((int)eID));
-                                m_iMoudlePlay.OpenUiForType(E_UIForType.UI_TeamList, Ui.E_UiTab.UiTab_Battle, Ui.E_TabChildType.TeamList, "");
+                                m_iMoudlePlay.OpenUiForType(E_UIForType.UI_TeamList, 0, (int)Ui.ETeamListType.MyTeam, "");
                             }
                             else
                             {
                                 m_iMoudlePlay.TeamLogic.SavaTargetData(TeamMatchingData.GetTargetById((int)eID));
-                                m_iMoudlePlay.OpenUiForType(E_UIForType.UI_TeamList, Ui.E_UiTab.UiTab_Battle, Ui.E_TabChildType.TeamList_NoTeam, "");
+                                m_iMoudlePlay.OpenUiForType(E_UIForType.UI_TeamList, 0, (int)Ui.ETeamListType.TeamPlatform, "");
                             }
                         }
                     }
                     break;
                 case ELanderBtnType.Shop://商店
                     {
-                        m_iMoudlePlay.OpenUiForType(E_UIForType.UI_Mall, Ui.E_UiTab.UiTab_Mall, Ui.E_TabChildType.Mall_Null, "");
+                        m_iMoudlePlay.OpenUiForType(E_UIForType.UI_Mall, (int)EMallBuyType.None, 0, "");
                     }
                     break;
                 case ELanderBtnType.CancelMatch://取消匹配

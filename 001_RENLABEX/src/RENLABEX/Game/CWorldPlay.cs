@@ -2367,7 +2367,7 @@ namespace RENLABEX.Game
 
                                 // The buff object is built on every pass, but it is only applied
                                 // when Self is in range and the buff is not already present.
-                                CBuffData buff = new CBuffData(pMonster.SpriteId, buffId, 1, 0, 2, CBuffData.EBuffEffectType.BET_SelfEnemy, 0, 0, 0, 0);
+                                CBuffData buff = new CBuffData(pMonster.SpriteId, buffId, 1, 0, 2, 1, 0, 0, 0, 0);
                                 if (Vector3.Distance(Self.Position,pMonster.Position) <= pMonster.DataMonster.fviewLength && !bHaveBuff)
                                 {
                                     pMonster.AddOrUpdateBuff(buff);

@@ -2510,6 +2510,11 @@ namespace RENLABEX.Game
         Day = 1,
 
         /// <summary>
+        /// Union instance kill reward: the type CUnionInstance reads as the kill reward taken.
+        /// </summary>
+        KILL = 2,
+
+        /// <summary>
         /// Weekly reward.
         /// </summary>
         Week = 2
@@ -3191,6 +3196,11 @@ namespace RENLABEX.Game
         /// 可以接受新的委托.
         /// </summary>
         CanAcceptNewOrder = 3,
+
+        /// <summary>
+        /// 已下单.
+        /// </summary>
+        Applied = 4,
     }
 
     /// <summary>

@@ -174,7 +174,7 @@ namespace RENLABEX.Game
             // time; the entry is then locked, an open panel is closed, and no day state is stored.
             if (obj.endTime <= MoudlePlay.Master.CurServerTime)
             {
-                CMainFuncinfo info = MoudlePlay.LogicUi.GetMainFuncinfo((int)UiFunctionType.ERecallNew);
+                CMainFuncinfo info = MoudlePlay.LogicUi.GetMainFuncinfo(E_UIForType.UI_PopularizeRegression);
                 if (info != null)
                 {
                     info.SetLock();
@@ -193,10 +193,10 @@ namespace RENLABEX.Game
                 return;
             }
 
-            CMainFuncinfo _info = MoudlePlay.LogicUi.GetMainFuncinfo((int)UiFunctionType.ERecallNew);
+            CMainFuncinfo _info = MoudlePlay.LogicUi.GetMainFuncinfo(E_UIForType.UI_PopularizeRegression);
             if (_info != null)
             {
-                _info.SetUnLock((int)UiFunctionType.ERecallNew);
+                _info.SetUnLock(_info.MainFuncId);
             }
 
             // The main-menu refresh is raised even when the entry info is missing, unlike the
@@ -235,7 +235,7 @@ namespace RENLABEX.Game
             // and names keep their earlier values when the event has ended.
             if (obj.endTime <= MoudlePlay.Master.CurServerTime)
             {
-                CMainFuncinfo info = MoudlePlay.LogicUi.GetMainFuncinfo((int)UiFunctionType.ERecall);
+                CMainFuncinfo info = MoudlePlay.LogicUi.GetMainFuncinfo(E_UIForType.UI_PopularizeRecall);
                 if (info != null)
                 {
                     info.SetLock();
@@ -254,10 +254,10 @@ namespace RENLABEX.Game
                 return;
             }
             
-            CMainFuncinfo _info = MoudlePlay.LogicUi.GetMainFuncinfo((int)UiFunctionType.ERecall);
+            CMainFuncinfo _info = MoudlePlay.LogicUi.GetMainFuncinfo(E_UIForType.UI_PopularizeRecall);
             if (_info != null)
             {
-                _info.SetUnLock((int)UiFunctionType.ERecall);
+                _info.SetUnLock(_info.MainFuncId);
             }
 
             if (MoudlePlay.LogicUi.EventUpdateMainFunction != null)
@@ -294,7 +294,7 @@ namespace RENLABEX.Game
             // locked and no code, count or names are stored.
             if (msg.rewardDatas == null)
             {
-                CMainFuncinfo info = MoudlePlay.LogicUi.GetMainFuncinfo((int)UiFunctionType.ERecruit);
+                CMainFuncinfo info = MoudlePlay.LogicUi.GetMainFuncinfo(E_UIForType.UI_PopularizeRecruit);
                 if (info != null)
                 {
                     info.SetLock();
@@ -308,10 +308,10 @@ namespace RENLABEX.Game
             }
             else
             {
-                CMainFuncinfo _info = MoudlePlay.LogicUi.GetMainFuncinfo((int)UiFunctionType.ERecruit);
+                CMainFuncinfo _info = MoudlePlay.LogicUi.GetMainFuncinfo(E_UIForType.UI_PopularizeRecruit);
                 if (_info != null)
                 {
-                    _info.SetUnLock((int)UiFunctionType.ERecruit);
+                    _info.SetUnLock(_info.MainFuncId);
                 }
 
                 if (MoudlePlay.LogicUi.EventUpdateMainFunction != null)

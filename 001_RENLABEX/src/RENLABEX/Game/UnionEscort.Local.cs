@@ -384,11 +384,11 @@ namespace RENLABEX.Game
 		{
 			if (open)
 			{
-				CGameMaster.Instance.MoudlePlay.LogicUnion.OpenActiveState|=CEnumerator.Union_SitMenuType.UST_Escort;
+				CGameMaster.Instance.MoudlePlay.LogicUnion.OpenActiveState|=1 << (int)MainWndLeftPageType.UnionEscort;
 			}
 			else
 			{
-				CGameMaster.Instance.MoudlePlay.LogicUnion.OpenActiveState&= ~CEnumerator.Union_SitMenuType.UST_Escort;
+				CGameMaster.Instance.MoudlePlay.LogicUnion.OpenActiveState&= ~(1 << (int)MainWndLeftPageType.UnionEscort);
 			}
 			CGameMaster.Instance.MoudlePlay.LogicUnion.RefreshUnionMainLeftWnd();
 		}

@@ -440,11 +440,11 @@ namespace RENLABEX.Ui
             {
                 if (isSuccess)
                 {
-                    m_resultEffect.SetEffectIdAndParent((int)UIEffectId.DispatchSuccess);
+                    m_resultEffect.SetEffectIdAndParent(UiEffect.UiEffect_91100947);
                 }
                 else
                 {
-                    m_resultEffect.SetEffectIdAndParent((int)UIEffectId.DispatchFail);
+                    m_resultEffect.SetEffectIdAndParent(UiEffect.UiEffect_91101169);
                 }
                 m_resultEffect.SetActive(true);
                 // The effect hides itself after 2 seconds; a new result before that starts another

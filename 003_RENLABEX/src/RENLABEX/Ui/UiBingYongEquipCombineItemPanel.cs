@@ -225,28 +225,28 @@ namespace RENLABEX.Ui
             }
             switch (quality)
             {
-                case (int)RENLABEX.EItemQuality.Green:
+                case (int)E_Quality.E_Quality_Green:
                     SetIcon(background, 91202757);
                     break;
-                case (int)RENLABEX.EItemQuality.Blue:
+                case (int)E_Quality.E_Quality_Blue:
                     SetIcon(background, 91202758);
                     break;
-                case (int)RENLABEX.EItemQuality.Purple:
+                case (int)E_Quality.E_Quality_Purple:
                     SetIcon(background, 91202759);
                     break;
-                case (int)RENLABEX.EItemQuality.Prestige:
+                case (int)E_Quality.E_Quality_Orange:
                     SetIcon(background, 91202760);
                     break;
-                case (int)RENLABEX.EItemQuality.Excellent:
+                case (int)E_Quality.E_Quality_Gold:
                     SetIcon(background, 91202761);
                     break;
-                case (int)RENLABEX.EItemQuality.XPGreen:
+                case (int)E_Quality.E_Quality_BlackGold:
                     SetIcon(background, 91204320);
                     break;
-                case (int)RENLABEX.EItemQuality.XPBlue:
+                case (int)E_Quality.E_Quality_Platinum:
                     SetIcon(background, 91204321);
                     break;
-                case (int)RENLABEX.EItemQuality.White:
+                case (int)E_Quality.E_Quality_White:
                 // White and any quality not listed share the default background.
                 default:
                     SetIcon(background, 91202756);

@@ -124,7 +124,7 @@ namespace RENLABEX.Ui
                     // The authenticity label is shown only once the appraisal is complete; with no
                     // appraisal info the root stays hidden.
                     bool isRealOrFake = iAntique.VislbleDegressInfo != null
-                        && iAntique.VislbleDegressInfo.nComplateState == (int)AntiqueDegressState.EDegressState.ComPlate;
+                        && iAntique.VislbleDegressInfo.nComplateState == (int)AntiqueAppraisalState.Complate;
 
                     if (m_uiSpriteRealOrFakeRoot != null)
                     {
@@ -132,7 +132,7 @@ namespace RENLABEX.Ui
                     }
                     if (isRealOrFake && m_uiLabelRealOrFakeText != null)
                     {
-                        m_uiLabelRealOrFakeText.text = CTools.GetTextByStrID(iAntique.nRealOrFake == (int)AntiqueRealOrFake.EAntiqueRealOrFake_realReal ?
+                        m_uiLabelRealOrFakeText.text = CTools.GetTextByStrID(iAntique.nRealOrFake == (int)E_AntiqueIdentify.Real ?
                                                                             90098352 : 90098353);
                     }
                 }

@@ -81,11 +81,11 @@ namespace RENLABEX.Ui
         {
             string[] str1 = link.Split(",".ToCharArray(),StringSplitOptions.RemoveEmptyEntries);
             string[] str2 = str1[0].Split(":".ToCharArray(),StringSplitOptions.RemoveEmptyEntries);
-            int type =CInt.Parse(str2[0]);
+            int type =int.Parse(str2[0]);
             int value = 0;
             if (str2.Length>1)
             {
-                value = CInt.Parse(str2[1]);
+                value = int.Parse(str2[1]);
             }
             if (type > 0)
             {

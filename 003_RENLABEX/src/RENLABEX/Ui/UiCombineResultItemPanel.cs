@@ -88,7 +88,7 @@ namespace RENLABEX.Ui
                     // For gold transition items para2 holds a standard type; the shown count
                     // becomes the looked-up value per unit times the count, e.g. 50 × 3 shows 150.
                     // A lookup of 0 falls back to the raw count.
-                    if (aItemDada.type == (int)E_ItemType.GoldTransitionItem)
+                    if (aItemDada.type == (int)EItemType.E_CurrencyNum)
                     {
                         // Needs AddClickEvent to have run first, since m_iMoudlePlay is read here.
                         int nWeight = this.m_iMoudlePlay.RoleInfo.nWeight;

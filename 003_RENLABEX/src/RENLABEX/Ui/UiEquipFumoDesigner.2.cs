@@ -115,7 +115,7 @@ namespace RENLABEX.Ui
             // whenever a stone count changes, so panels always see the current set.
             ltFumoItem = ltItemV2.FindAll(p =>
             {
-                return p.Meta.aModelData.type == (int)E_ItemType.Fumo;
+                return p.Meta.aModelData.type == (int)EItemType.E_EquipFumoItem;
             });
 
             // The server is asked whether an earlier enchant is still unconfirmed; the equipment
@@ -198,7 +198,7 @@ namespace RENLABEX.Ui
                     List<CItemBaseCell> ltItemV2 = m_logic.MoudlePlay.ItemLogic.GetAllNormalItem();
                     ltFumoItem = ltItemV2.FindAll(p =>
                     {
-                        return p.Meta.aModelData.type == (int)E_ItemType.Fumo;
+                        return p.Meta.aModelData.type == (int)EItemType.E_EquipFumoItem;
                     });
 
                     if (UpdateItemNotify != null)

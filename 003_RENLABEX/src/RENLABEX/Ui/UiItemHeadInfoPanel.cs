@@ -317,8 +317,8 @@ namespace RENLABEX.Ui
             // The self-exclusion in the return never fires.
             bool bIsSelf = false;
             //由于戒指和手镯的特殊性，做特殊处理
-            if (aAEquipItemInfo.EquipPart == (byte)RENLABEX.Game.EquipPart.RING ||
-                aAEquipItemInfo.EquipPart == (byte)RENLABEX.Game.EquipPart.BANGLE)
+            if (aAEquipItemInfo.EquipPart == (byte)RENLABEX.Game.CLogicItem.ERolePartType.Ring ||
+                aAEquipItemInfo.EquipPart == (byte)RENLABEX.Game.CLogicItem.ERolePartType.Talisman)
             {
                 // Rings and bangles have two slots: with fewer than two worn, a free slot counts
                 // as an upgrade.

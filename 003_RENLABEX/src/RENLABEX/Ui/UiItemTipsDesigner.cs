@@ -902,7 +902,7 @@ namespace RENLABEX.Ui
 
                                 // Trading an antique requires that it is real and not yet checked,
                                 // and that the trading function is open.
-                                _bIsOpen = _info.nRealOrFake == (int)AntiqueRealOrFake.Real && _info.VislbleDegressInfo.nComplateState == (int)AntiqueAppraisalState.NotCheckup;
+                                _bIsOpen = _info.nRealOrFake == (int)E_AntiqueIdentify.Real && _info.VislbleDegressInfo.nComplateState == (int)AntiqueAppraisalState.NotCheckup;
                                 if (_bIsOpen && m_iLogic.MoudlePlay.IsOpenFunction(E_UIForType.EActiveId_TreasureBowl, false))
                                 {
                                     ltBtnType_Out.Add(E_BtnType.AntiqueDeal);

@@ -816,7 +816,7 @@ namespace RENLABEX.Ui
             {
                 return false;
             }
-            if (aItemData.type != (int)CNewBeeItemStruct.E_Item_Type.PetExpItem)
+            if (aItemData.type != (int)EItemType.E_PetExp)
             {
                 return false;
             }

@@ -298,7 +298,7 @@ namespace RENLABEX.Ui
                     var aDropItem = (CDropItemSprite)m_aTargetSprite;
                     if (aDropItem != null)
                     {
-                        if (aDropItem.TemplateData.type == (int)E_ItemType.Monster &&
+                        if (aDropItem.TemplateData.type == (int)EItemType.Monster &&
                             !string.IsNullOrEmpty(aDropItem.TemplateData.name))
                         {
                             text = aDropItem.TemplateData.name;

@@ -201,7 +201,7 @@ namespace RENLABEX.Ui
                         {
                             //判断今日公会战下单 剩余时间 小于3小时 且为改变
                             if (m_iUiLogic.MoudlePlay.LogicUnion.UnionOrder.aUnionOrderInfo != null && m_iUiLogic.MoudlePlay.LogicUnion.UnionOrder.aUnionOrderInfo.CountDownEndTime > m_iUiLogic.MoudlePlay.Master.CurServerTime
-                                && m_iUiLogic.MoudlePlay.LogicUnion.UnionOrder.aUnionOrderInfo.eUnionOrderRedPointType != CUnionOrderInfo.E_UnionOrderRedPointType.Applied)
+                                && m_iUiLogic.MoudlePlay.LogicUnion.UnionOrder.aUnionOrderInfo.eUnionOrderRedPointType != E_UnionOrderRedPointType.Applied)
                             {
                                 m_uiOpenDesc.text = CTools.GetTextByStrID(90094268); 
                             }

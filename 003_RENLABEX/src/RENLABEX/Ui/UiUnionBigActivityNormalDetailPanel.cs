@@ -91,7 +91,7 @@ namespace RENLABEX.Ui
 				// used hints let them through, and any other hint shows a notice.
 				if( m_iUiLogic.MoudlePlay.LogicUnion.IsPresident() ||  m_iUiLogic.MoudlePlay.LogicUnion.IsSubpresident() )
 				{
-					if( m_aHintType == E_HintType.PartyActivityIsUnuseOutDue )
+					if( m_aHintType == E_HintType.ActivityOpenFunctionNotOpen )
 					{
 						m_iUiLogic.GotoPage(m_aUnionActivityData);
 						return;
@@ -99,7 +99,7 @@ namespace RENLABEX.Ui
 				} 
 				
 			}
-			if( m_aHintType != E_HintType.UnionActivityIsOpen && m_aHintType != E_HintType.PartyActivityIsUsed )
+			if( m_aHintType != E_HintType.Open )
 			{ 
 				RENLABEX.Game.CGameMaster.Instance.MoudlePlay.ShowNotice( 90095337 );
 				return;

@@ -275,7 +275,7 @@ namespace RENLABEX.Ui
                 ItemBaseData aItemBaseData = aItemData;
                 // Quality-type items stand for another item whose id is in para1. Icon, stock and
                 // quality come from that item, but the reward count still uses the original item.
-                if (aItemData.type == (int)E_ItemType.Quality)
+                if (aItemData.type == (int)EItemType.Quality)
                 {
                     int temp = int.Parse(aItemData.para1);
                     aItemBaseData = AData<ItemBaseData>.Dict[temp];
