@@ -21,18 +21,16 @@ namespace message
       get { return _link; }
       set { _link = value; }
     }
-    private string _maxPoint = "";
-    [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"maxPoint", DataFormat = global::ProtoBuf.DataFormat.Default)]
-    [global::System.ComponentModel.DefaultValue("")]
-    public string maxPoint
+    private int _maxPoint;
+    [global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"maxPoint", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int maxPoint
     {
       get { return _maxPoint; }
       set { _maxPoint = value; }
     }
-    private string _oncePoint = "";
-    [global::ProtoBuf.ProtoMember(4, IsRequired = false, Name=@"oncePoint", DataFormat = global::ProtoBuf.DataFormat.Default)]
-    [global::System.ComponentModel.DefaultValue("")]
-    public string oncePoint
+    private int _oncePoint;
+    [global::ProtoBuf.ProtoMember(4, IsRequired = true, Name=@"oncePoint", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int oncePoint
     {
       get { return _oncePoint; }
       set { _oncePoint = value; }

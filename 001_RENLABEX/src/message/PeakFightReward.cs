@@ -19,9 +19,9 @@ namespace message
       get { return _infoId; }
       set { _infoId = value; }
     }
-    private readonly global::System.Collections.Generic.List<int> _showItems = new global::System.Collections.Generic.List<int>();
-    [global::ProtoBuf.ProtoMember(3, Name=@"showItems", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public global::System.Collections.Generic.List<int> showItems
+    private readonly global::System.Collections.Generic.List<AtInstanceDropItems> _showItems = new global::System.Collections.Generic.List<AtInstanceDropItems>();
+    [global::ProtoBuf.ProtoMember(3, Name=@"showItems", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public global::System.Collections.Generic.List<AtInstanceDropItems> showItems
     {
       get { return _showItems; }
     }

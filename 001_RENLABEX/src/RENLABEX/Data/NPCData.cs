@@ -228,6 +228,9 @@ namespace RENLABEX.Data
         [ParamProperty("is_name_show")]
         public int is_name_show;
 
+        [ParamProperty("UIAvatar")]
+        public short UIAvatar;
+
         
 
         [ParamProperty("action_time")]

@@ -97,6 +97,8 @@ namespace RENLABEX.Data
         public int tower_buff1;
         [ParamProperty("tower_buff2")]
         public int tower_buff2;
+        [ParamProperty("personal_buy_skill")]
+        public int personal_buy_skill;
 
         private static NewUnionWarConfigData _configData;
         /// <summary>

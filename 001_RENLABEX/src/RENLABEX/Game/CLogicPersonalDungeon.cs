@@ -97,6 +97,8 @@ namespace RENLABEX.Game
         public Action<CPersonalDungeonInfo> EventDungeonInfoUpdate;
         public Action EventGetDungeonInfoCallBack;
         public Action EventFirestRewardCallBack;
+        public Action EventBossPropertyUpdate;
+        private CNpcSprite m_aBossSprite;
 
         public override void Create()
         {
@@ -114,6 +116,8 @@ namespace RENLABEX.Game
             // twice.
             m_aMoudlePlay.World.EventSelfEnterScene -= OnSelfEnterScene;
             m_aMoudlePlay.World.EventSelfEnterScene += OnSelfEnterScene;
+            m_aMoudlePlay.World.EventOnAddSprite += OnAddSprite;
+            m_aMoudlePlay.World.EventOnRemoveSprite += OnRemoveSprite;
         }
 
         /// <summary>
@@ -129,6 +133,9 @@ namespace RENLABEX.Game
             ATPackage.Instance.UnregistResponseCallBack<SUpdatePDInfoMsg20032>(20032, HandleUpdatePDInfo);
             ATPackage.Instance.UnregistResponseCallBack<SResetPlayPDResultMsg20034>(20034, HandleSResetPlayPDResultMsg20034);
             m_aMoudlePlay.World.EventSelfEnterScene -= OnSelfEnterScene;
+            m_aMoudlePlay.World.EventOnAddSprite -= OnAddSprite;
+            m_aMoudlePlay.World.EventOnRemoveSprite -= OnRemoveSprite;
+            SetBossSprite(null);
             m_arrPersonalDungeonGradeInfo = null;
             m_aPersonalDungeonInfo = null;
             m_curDungeonGradeData = null;
@@ -570,6 +577,80 @@ namespace RENLABEX.Game
         }
     
     
+        /// <summary>
+        /// The boss of a personal dungeon is the boss-level NPC sprite that enters its world; its HP
+        /// changes are passed on through EventBossPropertyUpdate.
+        /// </summary>
+        private void OnAddSprite(CSprite aSprite)
+        {
+            CNpcSprite aNpc = aSprite as CNpcSprite;
+            if (aNpc != null && aNpc.DataMonster != null && aNpc.DataMonster.eLevel == MonsterData.EType.Boss && IsInPersonalDungeon)
+            {
+                SetBossSprite(aNpc);
+            }
+        }
+
+        private void OnRemoveSprite(CSprite aSprite)
+        {
+            if (aSprite != null && aSprite == m_aBossSprite)
+            {
+                SetBossSprite(null);
+            }
+        }
+
+        private void SetBossSprite(CNpcSprite aBoss)
+        {
+            if (m_aBossSprite != null)
+            {
+                m_aBossSprite.MechPropertyFight.DelPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.HpCur, OnBossHpChange);
+                m_aBossSprite.MechPropertyFight.DelPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.hpMax, OnBossHpChange);
+            }
+            m_aBossSprite = aBoss;
+            if (m_aBossSprite != null)
+            {
+                m_aBossSprite.MechPropertyFight.AddPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.HpCur, OnBossHpChange);
+                m_aBossSprite.MechPropertyFight.AddPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.hpMax, OnBossHpChange);
+            }
+            if (EventBossPropertyUpdate != null)
+            {
+                EventBossPropertyUpdate.Invoke();
+            }
+        }
+
+        private void OnBossHpChange(float fOld, float fNew)
+        {
+            if (EventBossPropertyUpdate != null)
+            {
+                EventBossPropertyUpdate.Invoke();
+            }
+        }
+
+        /// <summary>
+        /// 是否有BOSS属性.
+        /// </summary>
+        public bool GetBossPropertyState()
+        {
+            return m_aBossSprite != null && m_aBossSprite.TemplateData != null;
+        }
+
+        /// <summary>
+        /// BOSS的Npc表Id.
+        /// </summary>
+        public int GetBossId()
+        {
+            return GetBossPropertyState() ? m_aBossSprite.TemplateData.iId : 0;
+        }
+
+        public int GetBossCurHp()
+        {
+            return m_aBossSprite != null ? (int)m_aBossSprite.MechPropertyFight[CPropertyFightMechanism.TPropertyType.HpCur] : 0;
+        }
+
+        public int GetBossAllHp()
+        {
+            return m_aBossSprite != null ? (int)m_aBossSprite.MechPropertyFight[CPropertyFightMechanism.TPropertyType.hpMax] : 0;
+        }
+
         /// <summary>
         /// 是否在个人秘境中
         /// </summary>

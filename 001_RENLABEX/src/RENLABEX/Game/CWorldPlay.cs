@@ -4023,7 +4023,7 @@ namespace RENLABEX.Game
             var rSprite = GetSprite(msg.roleId) as CPlayerSpriteBase;
             if (rSprite != null && rSprite.PetModel != null)
             {
-                rSprite.PetUseSkill();
+                rSprite.PetUseSkill(0);
             }
         }
         #endregion

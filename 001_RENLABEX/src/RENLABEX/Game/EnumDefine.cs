@@ -786,6 +786,12 @@ namespace RENLABEX.Game
         secondbattle = 16,
         over = 17,
         Force2 = 18,
+        Caiji = 19,
+        KaiKuang = 20,
+        DragonStart = 21,
+        TransitionToBattle = 22,
+        KING = 23,
+        STAGE_BATTLE_EXTRA2 = 24,
     }
 
     /// <summary>

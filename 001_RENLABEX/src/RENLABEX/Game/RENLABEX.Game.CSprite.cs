@@ -422,7 +422,7 @@ namespace RENLABEX.Game
                 // overrides.
                 if(!m_dictBuffAnimatorControl.ContainsKey(aBuffData.nBuffID))
                 {
-                    m_dictBuffAnimatorControl.Add(aBuffData.nBuffID, ModelComponent.AnimatorSpeed(0f));
+                    m_dictBuffAnimatorControl.Add(aBuffData.nBuffID, ModelComponent.AnimatorSpeed(0f, 1000));
                 }
             }
         }

@@ -116,6 +116,22 @@ namespace RENLABEX.Ui
             SetData(aItemData, nNum);
         }
 
+        /// <summary>
+        /// bShowEffect 为 true 时在图标上加载特效 nEffectId
+        /// </summary>
+        public void SetData(int nItemId, int nNum, bool bShowEffect, int nEffectId)
+        {
+            SetData(nItemId, nNum);
+            if (m_aEffectLoad != null)
+            {
+                if (bShowEffect)
+                {
+                    m_aEffectLoad.SetEffectIdAndParent(nEffectId);
+                }
+                m_aEffectLoad.SetUpEffectShowSwitch(bShowEffect);
+            }
+        }
+
         public void SetData(ItemBaseData aItemData)
         {
             SetData(aItemData, 0);
@@ -179,6 +195,34 @@ namespace RENLABEX.Ui
             {
                 m_aSpriteIcon.gray = itemInfo.bGray && !m_bShowRedPoint;
             }
+        }
+
+        /// <summary>
+        /// 图鉴条目：图标、品质、置灰和红点取自条目，点击调用条目的 OnClickMe
+        /// </summary>
+        public void SetData(ArchiveModel aArchive)
+        {
+            if (aArchive == null)
+            {
+                SetupDefault();
+                return;
+            }
+            m_aItemData = null;
+            CommonDesigner.SetObjectVisable(m_objDefault, false);
+            if (m_aSpriteIcon != null)
+            {
+                CommonDesigner.SetObjectVisable(m_aSpriteIcon, true);
+                SetIcon(m_aSpriteIcon, aArchive.GetIconID());
+                m_aSpriteIcon.gray = aArchive.IsGray();
+            }
+            if (m_aSpriteQuality != null)
+            {
+                CommonDesigner.SetObjectVisable(m_aSpriteQuality, true);
+                SetQualityIcon(m_aSpriteQuality, aArchive.GetQuality());
+            }
+            SetNumText(string.Empty);
+            SetRedPoint(aArchive.IsRedPoint());
+            m_dlOnClickGo = delegate (GameObject go) { aArchive.OnClickMe(); };
         }
 
         /// <summary>

@@ -221,7 +221,7 @@ namespace RENLABEX.Ui
                         // Up to Caiji, outside dragon vein 68000003, each button takes its target
                         // and icon from the small_dragonpost config by index. Otherwise, the first
                         // three slots get fixed targets.
-                        if ((int)m_aBattleInfo.Stage <= (int)Game.E_DragonVeinBattleState.Caiji && m_iUiLogic.MoudlePlay.LogicDragonVein.curDragonVeinId != 68000003)
+                        if ((int)m_aBattleInfo.Stage <= (int)Game.E_DragonVeinBattleStage.Caiji && m_iUiLogic.MoudlePlay.LogicDragonVein.curDragonVeinId != 68000003)
                         {
                             // Slots beyond the config array length are left shown but not set up.
                             if (i < m_iUiLogic.MoudlePlay.LogicDragonVein.GetDragonVeinConfigData.small_dragonpost.Length)
@@ -325,7 +325,7 @@ namespace RENLABEX.Ui
             
             // Only the alliance leader sees these buttons, and only from the KaiKuang stage on.
             // Everyone else, and earlier stages, get the root hidden and no panels built.
-            if (m_aBattleInfo.IsSelfPresident == false || m_aBattleInfo.Stage < Game.E_DragonVeinBattleState.KaiKuang)
+            if (m_aBattleInfo.IsSelfPresident == false || m_aBattleInfo.Stage < Game.E_DragonVeinBattleStage.KaiKuang)
             {
                 CTools.SetActive(m_uiButtonsRoot, false);
                 return;
@@ -346,7 +346,7 @@ namespace RENLABEX.Ui
             m_ltSpecialItemPanelList = new List<UiDragonVeinDirectItemPanel>();
             // Two extra buttons are built for dragon vein 68000002 up to the Caiji stage, and
             // three in every other case.
-            int nCount = m_iUiLogic.MoudlePlay.LogicDragonVein.curDragonVeinId == 68000002 && (int)m_aBattleInfo.Stage <= (int)Game.E_DragonVeinBattleState.Caiji ? 2 : 3;
+            int nCount = m_iUiLogic.MoudlePlay.LogicDragonVein.curDragonVeinId == 68000002 && (int)m_aBattleInfo.Stage <= (int)Game.E_DragonVeinBattleStage.Caiji ? 2 : 3;
             for (int i = 0; i < nCount; i++)
             {
                 GameObject childPanel = UiLogic.AddPanelWithPath("Assets/Source_UI/UISource/Source_Prefab/package_ui_DragonVein_CourseWindow/DragonVeinCourseWindow_ButtonModel.prefab", trsListParent);

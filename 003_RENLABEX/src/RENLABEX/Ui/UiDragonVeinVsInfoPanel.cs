@@ -83,7 +83,7 @@ namespace RENLABEX.Ui
 
             // From the extra stage on, a live countdown is shown; before it, a fixed end time is
             // shown.
-            if (DragonVeinBattleInfo.Stage >= E_DragonVeinStageType.STAGE_BATTLE_EXTRA2)
+            if (DragonVeinBattleInfo.Stage >= E_DragonVeinBattleStage.STAGE_BATTLE_EXTRA2)
             {
                 // Called once at once so the label is right before the first tick.
                 RefreshDragonCD(this);

@@ -296,7 +296,7 @@ namespace RENLABEX.Ui
         // Only items of type PWing open the fashion preview.
         if (aShopItemInfo.aItemData.type == (int)ItemType.PWing)
         {
-          m_aUiLogic.OpenShowFashionLogic(aShopItemInfo.aItemData.iId, true);
+          m_aUiLogic.OpenShowFashionLogic(aShopItemInfo.aItemData.iId);
         }
       }
     }

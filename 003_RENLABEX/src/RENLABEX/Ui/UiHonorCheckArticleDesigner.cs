@@ -214,7 +214,7 @@ namespace RENLABEX.Ui
                 if (compPanel == null)
                     break;
                 compPanel.UiLogic = UiLogic;
-                compPanel.SetData(new UiMessageBoxWithItemLogic.ItemDisplayInfo(items[i].nItemDataID, items[i].nNumber, m_iUiLogic.MoudlePlay.ItemLogic.GetItemCountIgnoreBind(items[i].nItemDataID, true), UiMessageBoxWithItemLogic.EItemShowType.HaveNum_NoMax, true), null, false);
+                compPanel.SetData(new UiMessageBoxWithItemLogic.ItemDisplayInfo(items[i].nItemDataID, items[i].nNumber, m_iUiLogic.MoudlePlay.ItemLogic.GetItemCountIgnoreBind(items[i].nItemDataID, true), UiMessageBoxWithItemLogic.EItemShowType.HaveNum_NoMax, true));
                 compPanel.AddClickEvent(m_iUiLogic.MoudlePlay, m_iUiLogic);
                 m_arrNeedItem.Add(compPanel);
             }

@@ -1959,7 +1959,7 @@ namespace RENLABEX.Ui
         void SetUpModel()
         {
             // Preloaded instances on the preload UI layer never build a preview model.
-            if (null == m_itemdata || gameObject.layer == DefinePlayer.LAYER_PRELOADUI)
+            if (null == m_itemdata || gameObject.layer == (int)DefinePlayer.LAYER_PRELOADUI)
             {
                 return;
             }

@@ -466,7 +466,7 @@ namespace RENLABEX.Ui
                             {
                                 itemCommonPanel.gameObject.SetActive(true);
                                 itemCommonPanel.UiLogic = m_iUiLogic as BomberUiLogicBase;
-                                itemCommonPanel.Setup(arrItem[i]);
+                                itemCommonPanel.Setup(arrItem[i], 0);
                                 itemCommonPanel.EventOnSelected = OnClickSelectedItem;
                             }
                             m_ltGameAwardPanel.Add(go);

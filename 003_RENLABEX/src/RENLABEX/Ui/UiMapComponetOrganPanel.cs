@@ -401,7 +401,7 @@ namespace RENLABEX.Ui
                         }
                     }
                 }
-                else if (CGameMaster.Instance.MoudlePlay.World.DatWorldTemplate.world_type == (int)EWorldType.WT_FIGHT_TITLE)
+                else if (CGameMaster.Instance.MoudlePlay.World.DatWorldTemplate.world_type == (int)E_WorldType.E_World_UnionWar)
                 {
                     // On title-fight worlds, listed organs show their point value in bold, and a
                     // value of 0 greys out the icon.

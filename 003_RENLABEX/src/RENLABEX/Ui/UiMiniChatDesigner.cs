@@ -289,7 +289,7 @@ namespace RENLABEX.Ui
             ///新增@提示
             m_iLogic.MoudlePlay.SocialLogic.EventNewAtInfos += OnNewAtInfos;
 
-            ToolsForUI.RegistWordNumberLimitCallBack(m_uiInputChat);
+            ToolsForUI.RegistWordNumberLimitCallBack(m_uiInputChat, 50);
 
             InitJoyPng();
 

@@ -589,7 +589,7 @@ namespace RENLABEX.Ui
                     {
                         // Only a request is sent here. The limit and balance shown are updated
                         // later through EventRefreshBuyLimit and EventRefreshWarCurrency.
-                        m_logic.OnClickOpenOrBuyItem(0, (int)PC.C2FN_TP_ACTION_TYPE.BUY, aShopData.ShopData.iId,nCount);
+                        m_logic.OnClickOpenOrBuyItem(0, (int)ReqBuyContributionBattleItemType.BUY_CHOOSE_ITEM_WITH_CONTRIBUTION, aShopData.ShopData.iId,nCount);
                     }
                 }
             }         

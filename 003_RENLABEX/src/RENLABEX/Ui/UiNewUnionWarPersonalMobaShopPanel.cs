@@ -627,7 +627,7 @@ namespace RENLABEX.Ui
                 }
                 // The purchase goes through the configured skill. Without its data, no request is
                 // sent.
-                CSkillData skillData = CSkillData.DataGet(aMoudlePlay.CfgCmd_lgcNewUnionWar.NewUnionWarConfig.personal_buy_skill);
+                SkillTemplate skillData = SkillTemplate.Dict[NewUnionWarConfigData.GetData().personal_buy_skill];
                 if (skillData == null)
                 {
                     aMoudlePlay.ShowNotice(90174030);

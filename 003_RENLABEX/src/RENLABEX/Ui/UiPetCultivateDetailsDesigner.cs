@@ -988,7 +988,7 @@ namespace RENLABEX.Ui
                         if (aComparisonProperty == null)
                         {
                             aPanel.SetUpProperty(arrProperty[i].TempLate, arrProperty[i].PropertyNowPotency,
-                                   arrProperty[i].PropertyMaxPotency, nAddRate: 0, nAddParam: nAddRate);
+                                   arrProperty[i].PropertyMaxPotency, nEndValue: 0, nBasicsValue: nAddRate);
                         }
                         else
                         {
@@ -1046,7 +1046,7 @@ namespace RENLABEX.Ui
                         if (aComparisonProperty == null)
                         {
                             aPanel.SetUpProperty(arrProperty[i].TempLate, arrProperty[i].PropertyNowPotency,
-                                   arrProperty[i].PropertyMaxPotency, nAddRate: 0, nAddParam: nAddRate);
+                                   arrProperty[i].PropertyMaxPotency, nEndValue: 0, nBasicsValue: nAddRate);
                         }
                         else
                         {

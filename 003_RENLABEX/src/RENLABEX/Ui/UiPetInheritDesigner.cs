@@ -250,7 +250,7 @@ namespace RENLABEX.Ui {
             uiModelPanel.UiLogic = m_iLogic;
             uiModelPanel.Init();
             // nIndex must be within PetModelList, which LoadPetList sized the list from.
-            uiModelPanel.SetUp(m_iLogic.PetModelList[nIndex], OnClickPetModel, bFixed: true);
+            uiModelPanel.SetUp(m_iLogic.PetModelList[nIndex], OnClickPetModel, bSelect: true);
             // Every cell shares group nToggleGroup, so NGUI keeps only one pet toggled at a time.
             uiModelPanel.SetUpToggleGroup(nToggleGroup);
 

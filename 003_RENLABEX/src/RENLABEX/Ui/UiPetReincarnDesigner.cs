@@ -289,7 +289,7 @@ namespace RENLABEX.Ui
                         m_uiPetReincarnNeedItem.UiLogic = UiLogic;
                         // Owned count ignores binding, so bound and unbound copies both count
                         // toward the requirement.
-                        m_uiPetReincarnNeedItem.SetData(new UiMessageBoxWithItemLogic.ItemDisplayInfo(aNeedItem[i].nItemDataID, aNeedItem[i].nNumber, m_iUiLogic.MoudlePlay.ItemLogic.GetItemCountIgnoreBind(aNeedItem[i].nItemDataID), UiMessageBoxWithItemLogic.EItemShowType.NotShowAll, true), null, false);
+                        m_uiPetReincarnNeedItem.SetData(new UiMessageBoxWithItemLogic.ItemDisplayInfo(aNeedItem[i].nItemDataID, aNeedItem[i].nNumber, m_iUiLogic.MoudlePlay.ItemLogic.GetItemCountIgnoreBind(aNeedItem[i].nItemDataID), UiMessageBoxWithItemLogic.EItemShowType.NotShowAll, true));
                         m_uiPetReincarnNeedItem.AddClickEvent(m_iUiLogic.MoudlePlay, m_iUiLogic, null, true, BomberUiLogicBase.E_UIWindow_Level.Level_300);
                     }
                     bItem = true;

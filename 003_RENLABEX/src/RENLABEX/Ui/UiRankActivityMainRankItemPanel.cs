@@ -279,8 +279,8 @@ namespace RENLABEX.Ui
                                     effId = activityRankType == (int)EActivityRankType.EART_HighestReCharge
                                         ? CGameMaster.Instance.MoudlePlay.LogicRankActivity.GetRechargeEffId(tempId)
                                         : CGameMaster.Instance.MoudlePlay.LogicRankActivity.GetCostEffId(tempId);
-                                    item.SetData(itemBaseData,
-                                        rewardInfo.LtRewardItems[idx].nValue, effId, effId > 0);
+                                    item.SetData(tempId,
+                                        rewardInfo.LtRewardItems[idx].nValue, effId > 0, effId);
                                 }
                                 
                             });

@@ -230,7 +230,7 @@ namespace RENLABEX.Ui
             // Leader revive is offered only in world_type 4 once the stage has reached
             // DragonStart. The player must not be president and must not be in a mirror. In that
             // case back-to-town is hidden.
-            if (this.m_iUiLogic.MoudlePlay.World.DatWorldTemplate.world_type == 4 && this.m_iUiLogic.MoudlePlay.LogicDragonVein.DragonVeinBattleInfo.Stage >= DragonVeinStageEnum.DragonStart && !this.m_iUiLogic.MoudlePlay.LogicDragonVein.DragonVeinBattleInfo.IsSelfPresident && !isInMirroring)
+            if (this.m_iUiLogic.MoudlePlay.World.DatWorldTemplate.world_type == 4 && this.m_iUiLogic.MoudlePlay.LogicDragonVein.DragonVeinBattleInfo.Stage >= E_DragonVeinBattleStage.DragonStart && !this.m_iUiLogic.MoudlePlay.LogicDragonVein.DragonVeinBattleInfo.IsSelfPresident && !isInMirroring)
             {
                 this.m_aLeaderReliveObj.SetActive(true);
                 this.m_aBackCityReliveBtn.gameObject.SetActive(false);
@@ -742,7 +742,7 @@ namespace RENLABEX.Ui
         {
             // In world 32000021, once the stage has reached DragonStart, nearby revive is sent as
             // HERE.
-            if (m_iUiLogic.MoudlePlay.CurWorldId == 32000021 && this.m_iUiLogic.MoudlePlay.LogicDragonVein.DragonVeinBattleInfo.Stage >= DragonVeinStageEnum.DragonStart)
+            if (m_iUiLogic.MoudlePlay.CurWorldId == 32000021 && this.m_iUiLogic.MoudlePlay.LogicDragonVein.DragonVeinBattleInfo.Stage >= E_DragonVeinBattleStage.DragonStart)
             {
                 Relive(T_ReliveType.RELIVE_TYPE_HERE);
             }

@@ -168,7 +168,7 @@ namespace RENLABEX.Ui
                             {
                                 nOutLineScriptIconId = BLOOD_BAR_ENEMY;
                             }
-                            else if ( m_uiLogic.MoudlePlay.LogicDragonVein.DragonVeinBattleInfo.Stage >= Game.EDragonVeinStage.KING && m_uiLogic.MoudlePlay.World.DatWorldTemplate.world_type == 4 )
+                            else if ( m_uiLogic.MoudlePlay.LogicDragonVein.DragonVeinBattleInfo.Stage >= Game.E_DragonVeinBattleStage.KING && m_uiLogic.MoudlePlay.World.DatWorldTemplate.world_type == 4 )
                             {
                                 nOutLineScriptIconId = BLOOD_BAR_SELF;
                             }

@@ -339,11 +339,11 @@ namespace RENLABEX.Ui
                                         // Order matters here: the first matching rule sets the
                                         // colour, so dragon vein battle and war modes override the
                                         // safe-zone-free fallbacks below.
-                                        if (m_iLogic.MoudlePlay.LogicDragonVein.DragonVeinBattleInfo.Stage >= DragonVein.DragonVeinProgress.TransitionToBattle && m_iLogic.MoudlePlay.World.DatWorldTemplate.world_type == (int)EWorldType.DragonVeinScene)
+                                        if (m_iLogic.MoudlePlay.LogicDragonVein.DragonVeinBattleInfo.Stage >= E_DragonVeinBattleStage.TransitionToBattle && m_iLogic.MoudlePlay.World.DatWorldTemplate.world_type == (int)E_WorldType.E_World_BattleGround)
                                         {
                                             text = TTools.GetAttachColorText("[ff000e]", text);
                                         }
-                                        else if ((m_iLogic.MoudlePlay.World.DatWorldTemplate.world_type == (int)EWorldType.UnionWarScene
+                                        else if ((m_iLogic.MoudlePlay.World.DatWorldTemplate.world_type == (int)E_WorldType.E_World_UnionWar
                                             || m_iLogic.MoudlePlay.LogicExpedition.IsInExpedition
                                             || m_iLogic.MoudlePlay.LogicCrossBattle.IsInCrossBattle
                                             || m_iLogic.MoudlePlay.LogicNewUnionWar.IsInNewUnionWarBattle

@@ -58,7 +58,7 @@ namespace RENLABEX.Ui
             }
             else
             {
-                gameObject = this.UiLogic.AddPanelWithPathAndLoacalData("Assets/Source_UI/UISource/Source_Prefab/package_ui_CustomizeWheelWindow/CustomizeWheelWindow_DateListModel.prefab", this.m_ListControl.transform, false, 0f);
+                gameObject = this.UiLogic.AddPanelWithPathAndLoacalData("Assets/Source_UI/UISource/Source_Prefab/package_ui_CustomizeWheelWindow/CustomizeWheelWindow_DateListModel.prefab", this.m_ListControl.transform);
             }
             if (gameObject == null)
             {

@@ -533,7 +533,7 @@ namespace RENLABEX.Ui
 		/// <param name="go">按钮对象</param>
 		private void OnClickGift(GameObject go)
 		{
-			aMoudlePlay.GiftLogic.OpenGiftSendLogic(ShopItemInfo.aItemData.iId,(int)EGiftTipsType.EGiftTips_Direct);
+			aMoudlePlay.GiftLogic.OpenGiftSendLogic(ShopItemInfo.aItemData.iId);
 		}
 
 		/// <summary>

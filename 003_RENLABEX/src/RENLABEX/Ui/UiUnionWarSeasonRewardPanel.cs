@@ -147,7 +147,7 @@ namespace RENLABEX.Ui
                     // Old icons are cleared first, so calling SetData again on the same row does
                     // not stack icons.
                     ToolsForUI.ClearPanelList<UiCommonSmallItemPanel>(ref this.m_SmallItemPanel, this.m_Logic);
-                    ToolsForUI.AddPanelList<UiCommonSmallItemPanel>(ref this.m_SmallItemPanel, this.m_Logic, aModel.ltItem.Count, "Assets/Source_UI/UISource/Source_Prefab/package_ui_commonItem/commonItem_CurrencySmallIcon.prefab", this.m_uiAward.transform, new NGUIDesignerBase.DelegateNGUIDesignerUpdatePanel<UiCommonSmallItemPanel>(this.AddSmallNeedItem), true);
+                    ToolsForUI.AddPanelList<UiCommonSmallItemPanel>(ref this.m_SmallItemPanel, this.m_Logic, aModel.ltItem.Count, "Assets/Source_UI/UISource/Source_Prefab/package_ui_commonItem/commonItem_CurrencySmallIcon.prefab", this.m_uiAward.transform, new NGUIDesignerBase.DelegateNGUIDesignerUpdatePanel<UiCommonSmallItemPanel>(this.AddSmallNeedItem));
                     this.m_uiAward.Reposition();
                 }
                 this.UpdateAwardState();
