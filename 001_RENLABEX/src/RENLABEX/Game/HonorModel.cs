@@ -284,6 +284,27 @@ namespace RENLABEX.Game
         }
 
 
+        /// <summary>
+        /// The name of an upgrade condition and the player's current value for it as text; false
+        /// when the condition has no name, so the caller skips it.
+        /// </summary>
+        public bool GetHonorUpgradeConditionDetails(EHonorUpgradeCondition eType, out string strDetails, out string strNowJobContent)
+        {
+            strDetails = GetConditionName(eType);
+            strNowJobContent = string.Empty;
+            switch (eType)
+            {
+                case EHonorUpgradeCondition.Gs:
+                    strNowJobContent = aMoudlePlay.RoleInfo.GsValue.ToString();
+                    break;
+                case EHonorUpgradeCondition.Fengshui:
+                    strNowJobContent = aMoudlePlay.RoleInfo.FengShuiLevel.ToString();
+                    break;
+            }
+            return !string.IsNullOrEmpty(strDetails);
+        }
+
+
         public string GetHonorArticeleTypeName(EHonorArticleType eType)
         {
             switch (eType)

@@ -151,7 +151,7 @@ namespace RENLABEX.Ui {
                         {
                             // Conditions with a null entry, or with no detail text from the param
                             // model, are skipped instead of shown empty.
-                            if (aItemNeed[i] == null || !m_iUiLogic.HonorParamModel.GetHonorUpgradeConditionDetails((EHonorUpgradeCondition)aItemNeed[i].nSingleId, out strDetails, out strNowJobContent))
+                            if (aItemNeed[i] == null || !m_iUiLogic.HonorParamModel.GetHonorUpgradeConditionDetails((EHonorUpgradeCondition)aItemNeed[i].nItemDataID, out strDetails, out strNowJobContent))
                                 continue;
 
                             aGameObject = m_iUiLogic.AddPanelWithPathAndLoacalData("Assets/Source_UI/UISource/Source_Prefab/package_ui_HonorTitleWindow/HonorTitle_DetailWindow_PropertyModel.prefab", m_uiHonorDeblockingTable.transform);
@@ -169,7 +169,7 @@ namespace RENLABEX.Ui {
                             aPanel.Init();
                             // A skill-level condition shows the job-specific text. Every other
                             // condition shows two item counts joined by a slash.
-                            aPanel.SetUpConditionDetails(strDetails, (int)EHonorUpgradeCondition.RoleSkillLvUp == aItemNeed[i].nSingleId ? strNowJobContent : string.Format("{0}/{1}", aItemNeed[i].nMaxItemNum, aItemNeed[i].nItemCount));
+                            aPanel.SetUpConditionDetails(strDetails, (int)EHonorUpgradeCondition.RoleSkillLvUp == aItemNeed[i].nItemDataID ? strNowJobContent : string.Format("{0}/{1}", strNowJobContent, aItemNeed[i].nNumber));
                             aPanel.transform.localPosition = Vector3.zero;
                             m_arrConditionDetailsPanel.Add(aPanel);
                         }
