@@ -15,6 +15,8 @@ namespace Player
         /// </summary>
         public static GameObject Load()
         {
+            // The player settings' version, in the five parts RENLABEXGameVersion reads (big.apk.dll.res.sqyx).
+            Application.version = "1.0.0.0.0";
             foreach (string name in UiCameras)
             {
                 var root = new GameObject("UI Root " + name.Substring(0, name.Length - " Camera".Length));

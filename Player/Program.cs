@@ -59,6 +59,8 @@ namespace Player
             }
             Application.Quit();
             EngineLoop.Run(1);
+            // The player's end ends the game's threads too (ATPackage's send thread never returns).
+            Environment.Exit(0);
             return 0;
         }
 

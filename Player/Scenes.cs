@@ -26,8 +26,25 @@ namespace Player
             camera.SetActive(false);
             camera.tag = "MainCamera";
             camera.AddComponent<Camera>();
-            ViewPrefabs.AddWidgets(camera, camera.AddComponent(Scripts.Find("LoginSceneHelper")), 0, NewChild);
+            Component helper = camera.AddComponent(Scripts.Find("LoginSceneHelper"));
+            ViewPrefabs.AddWidgets(camera, helper, 0, NewChild);
+            AddRoleItems(camera, helper);
             camera.SetActive(true);
+        }
+
+        /// <summary>The scene's stand for each career of the create-role window: its job id and place.</summary>
+        static void AddRoleItems(GameObject camera, Component helper)
+        {
+            Type itemType = Scripts.Find("CreateRoleItem");
+            Array items = Array.CreateInstance(itemType, ViewPrefabs.Careers.Length);
+            for (int i = 0; i < items.Length; i++)
+            {
+                object item = Activator.CreateInstance(itemType);
+                itemType.GetField("jobId").SetValue(item, ViewPrefabs.Careers[i]);
+                itemType.GetField("transform").SetValue(item, NewChild(camera, "Role" + ViewPrefabs.Careers[i]).transform);
+                items.SetValue(item, i);
+            }
+            helper.GetType().GetField("roleItems").SetValue(helper, items);
         }
 
         static GameObject NewChild(GameObject parent, string name)

@@ -35,6 +35,12 @@ namespace Player
         static void Fill(GameObject prefab, string path)
         {
             string view;
+            if (System.IO.Path.GetFileNameWithoutExtension(path) == "ShadowCamera")
+            {
+                // The shadow camera prefab holds the camera ShadowManager takes.
+                prefab.AddComponent<Camera>();
+                return;
+            }
             if (!Views.TryGetValue(System.IO.Path.GetFileNameWithoutExtension(path), out view))
             {
                 return;
@@ -143,6 +149,15 @@ namespace Player
                     if (field.GetValue(script) as UnityEngine.Object != null)
                     {
                         continue;
+                    }
+                    // Unity's serializer never leaves a kept array or list null: the prefab holds an empty one.
+                    if (field.GetValue(script) == null && field.FieldType.IsArray)
+                    {
+                        field.SetValue(script, Array.CreateInstance(field.FieldType.GetElementType(), 0));
+                    }
+                    else if (field.GetValue(script) == null && field.FieldType.IsGenericType && field.FieldType.GetGenericTypeDefinition() == typeof(List<>))
+                    {
+                        field.SetValue(script, Activator.CreateInstance(field.FieldType));
                     }
                     if (field.FieldType == typeof(GameObject))
                     {

@@ -84,6 +84,8 @@ namespace UnityEngine
 			Object asset;
 			if (m_Assets.TryGetValue(key, out asset) && asset) return asset;
 			string shortName = Path.GetFileNameWithoutExtension(name);
+			// A manifest bundle holds its manifest under this name.
+			if (type == typeof(Object) && shortName == "AssetBundleManifest") type = typeof(AssetBundleManifest);
 			if (type == typeof(Object) || type == typeof(GameObject))
 			{
 				asset = new GameObject(shortName, true);
