@@ -65,6 +65,8 @@ namespace PathologicalGames
 			if (actionBefore != null)
 				actionBefore(instance);
 			instance.gameObject.SetActive(true);
+			// The instance and its children hear that they are in use (OnSpawned) or back in the pool (OnDespawned).
+			instance.gameObject.BroadcastMessage("OnSpawned", this, SendMessageOptions.DontRequireReceiver);
 			return instance;
 		}
 
@@ -97,6 +99,7 @@ namespace PathologicalGames
 			{
 				if (m_PrefabPools[i].DespawnInstance(instance))
 				{
+					instance.gameObject.BroadcastMessage("OnDespawned", this, SendMessageOptions.DontRequireReceiver);
 					instance.gameObject.SetActive(false);
 					instance.parent = parent != null ? parent : transform;
 					return;
