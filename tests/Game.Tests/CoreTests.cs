@@ -1,9 +1,14 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Text;
 using System.Threading;
+using LiteExtra;
 using LiteNet;
+using RENLABEX.Data;
+using RENLABEX.Engine;
 using UnityEngine;
 using Xunit;
 
@@ -137,6 +142,132 @@ namespace Game.Tests
             frame[1] = 0x10;
 
             Assert.Empty(ReceiveThroughLiteClient(frame));
+        }
+
+        [Fact]
+        public void MessageReachesItsHandlerNowOrOnTheFirstDelayPassAfterItsTime()
+        {
+            const int nCode = 900001;
+            MessageDispatcher dispatcher = Singleton<MessageDispatcher>.Instance;
+            List<Delegram> ltGot = new List<Delegram>();
+            MessageDispatcher.DelegateRecevieMsg onMsg = (Delegram aDelegram) => { ltGot.Add(aDelegram); };
+            dispatcher.RegisterMsgCallback(nCode, onMsg);
+
+            object para = new object();
+            dispatcher.DispatchMessage(nCode, para);
+            Assert.Single(ltGot);
+            Assert.Same(para, ltGot[0].ObjPara);
+
+            // The delay runs on the real clock; a frame of 20 ms calls the delay pass as CGameMaster.Update does.
+            float fSent = Time.realtimeSinceStartup;
+            dispatcher.DispatchMessage(nCode, 42, 0.3f);
+            float fSentEnd = Time.realtimeSinceStartup;
+            Assert.Single(ltGot);
+            EngineLoop.frameDuration = 0.02f;
+            EngineLoop.simulatedDeltaTime = 0f;
+            for (int i = 0; i < 100 && ltGot.Count == 1; i++)
+            {
+                EngineLoop.RunFrame();
+                float fBefore = Time.realtimeSinceStartup;
+                dispatcher.DispatchDelayMessage();
+                float fAfter = Time.realtimeSinceStartup;
+                if (ltGot.Count == 1)
+                {
+                    Assert.True(fBefore < fSentEnd + 0.3f, "not handed over on the first pass after its time");
+                }
+                else
+                {
+                    Assert.True(fAfter >= fSent + 0.3f, "handed over before its time");
+                }
+            }
+            Assert.Equal(2, ltGot.Count);
+            Assert.Equal(42, ltGot[1].ValuePara);
+            dispatcher.DispatchDelayMessage();
+            Assert.Equal(2, ltGot.Count);
+            dispatcher.UnRegisterMsgCallback(nCode, onMsg);
+        }
+
+        [Fact]
+        public void AHandlerOfAContextGetsOnlyThatContextAndNothingOnceUnregistered()
+        {
+            const int nCode = 900002;
+            MessageDispatcher dispatcher = Singleton<MessageDispatcher>.Instance;
+            List<string> ltGot = new List<string>();
+            MessageDispatcher.DelegateRecevieMsg onAny = (Delegram aDelegram) => { ltGot.Add("any" + aDelegram.ContexId); };
+            MessageDispatcher.DelegateRecevieMsg onSeven = (Delegram aDelegram) => { ltGot.Add("seven" + aDelegram.ContexId); };
+            dispatcher.RegisterMsgCallback(nCode, onAny);
+            dispatcher.RegisterMsgCallback(nCode, onSeven, 7);
+
+            dispatcher.DispatchMessage(nCode, "x", 0f, 3);
+            dispatcher.DispatchMessage(nCode, "x", 0f, 7);
+            Assert.Equal(new[] { "any3", "any7", "seven7" }, ltGot);
+
+            dispatcher.UnRegisterMsgCallback(nCode, onAny);
+            dispatcher.UnRegisterMsgCallback(nCode, onSeven, 7);
+            dispatcher.DispatchMessage(nCode, "x", 0f, 7);
+            Assert.Equal(3, ltGot.Count);
+        }
+
+        /// <summary>
+        /// Points the TxtData table at a small .data file with the given rows (id, txt, txt_type).
+        /// </summary>
+        static string LoadTxtData(params string[] rows)
+        {
+            StringBuilder text = new StringBuilder("id\ttxt\ttxt_type\nint\t-\t-\n");
+            string strPath = Path.Combine(Path.GetTempPath(), "txtdata_" + Guid.NewGuid().ToString("N") + ".data");
+            using (BinaryWriter bw = new BinaryWriter(File.Create(strPath)))
+            {
+                bw.Write(rows.Length);
+                foreach (string row in rows)
+                {
+                    int nStart = Encoding.UTF8.GetByteCount(text.ToString());
+                    bw.Write(int.Parse(row.Split('\t')[0]));
+                    bw.Write(nStart);
+                    bw.Write(nStart + Encoding.UTF8.GetByteCount(row) - 1);
+                    text.Append(row).Append('\n');
+                }
+                bw.Write(Encoding.UTF8.GetBytes(text.ToString()));
+            }
+            ADataConfig.UseDataFileCache = false;
+            AData<TxtData>.UnLoad();
+            AData<TxtData>.LoadByFullPath(strPath);
+            return strPath;
+        }
+
+        [Fact]
+        public void TextByStrIdIsTheRowsTextWithItsArgumentsFilledIn()
+        {
+            string strPath = LoadTxtData("90000001\tHello\t0", "90000002\tLevel {0} of {1}\t0");
+            try
+            {
+                Assert.Equal("Hello", CTools.GetTextByStrID(90000001));
+                Assert.Equal("Level 3 of 9", 90000002.GetTextByStrID(3, 9));
+            }
+            finally
+            {
+                AData<TxtData>.UnLoad();
+                File.Delete(strPath);
+            }
+        }
+
+        [Fact]
+        public void TextByAMissingStrIdIsEmptyAndLogged()
+        {
+            string strPath = LoadTxtData("90000001\tHello\t0");
+            List<string> ltLog = new List<string>();
+            Application.LogCallback onLog = (string condition, string stackTrace, LogType type) => { ltLog.Add(condition); };
+            Application.logMessageReceived += onLog;
+            try
+            {
+                Assert.Equal("", CTools.GetTextByStrID(90000009, 1));
+                Assert.Contains(ltLog, (string strLog) => strLog.Contains("TxtData not found: 90000009"));
+            }
+            finally
+            {
+                Application.logMessageReceived -= onLog;
+                AData<TxtData>.UnLoad();
+                File.Delete(strPath);
+            }
         }
     }
 }
