@@ -143,7 +143,10 @@ namespace RENLABEX.Ui
         public void SetData(ItemBaseData aItemData, int nNum, bool bSelect = false, bool bClick = true)
         {
             SetItem(aItemData);
-            SetItemNum(nNum);
+            if (aItemData != null)
+            {
+                SetItemNum(nNum);
+            }
             if (m_uiToggleSelect != null)
             {
                 m_uiToggleSelect.value = bSelect;

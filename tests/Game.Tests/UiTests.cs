@@ -1,0 +1,178 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Text;
+using LiteExtra;
+using RENLABEX.Data;
+using RENLABEX.Ui;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    [Collection("EngineLoop")]
+    public class UiTests : IDisposable
+    {
+        // The window that owns the panels: opening it is what lets its asset loads call back.
+        class RewardWindowLogic : BomberUiLogicBase
+        {
+        }
+
+        const int IconId = 91300001;
+        const int EffectId = 91300002;
+        const int ItemId = 20000001;
+        const int Quality = 4;
+        // An effect prefab of a bundle Assets/StreamingAssets/Art holds.
+        const string EffectPath = "Assets/Source_UI/UISource/Source_Prefab/package_ui_commonNoticeWindow/ui_commonNoticeEffectWindow.prefab";
+
+        readonly List<string> m_ltFile = new List<string>();
+        readonly RewardWindowLogic m_aLogic = new RewardWindowLogic();
+
+        public UiTests()
+        {
+            EngineLoop.Reset();
+            EngineLoop.frameDuration = 0f;
+            EngineLoop.simulatedDeltaTime = 0.1f;
+            ADataConfig.UseDataFileCache = false;
+            Load<SourceData>("id\tsource_type\tsource_path",
+                IconId + "\t0\tpackage_atlas_item/atlas_item.prefab#item_sword",
+                (91200600 + Quality) + "\t0\tpackage_atlas_common/atlas_common.prefab#quality_purple",
+                EffectId + "\t0\t" + EffectPath);
+            Load<ItemBaseData>("id\tname_id\ticon_id\tquality\ttype\tcorner_icon_id",
+                ItemId + "\t0\t" + IconId + "\t" + Quality + "\t1\t0");
+            // The window manager reads the game's Main (HideAllOnFullscreen); it is kept asleep here.
+            GameObject main = new GameObject("Main");
+            main.SetActive(false);
+            Main.Instance = main.AddComponent<Main>();
+            m_aLogic.Open();
+        }
+
+        public void Dispose()
+        {
+            m_aLogic.Close();
+            Main.Instance = null;
+            AData<ItemBaseData>.UnLoad();
+            AData<SourceData>.UnLoad();
+            foreach (string strPath in m_ltFile)
+            {
+                File.Delete(strPath);
+            }
+            EngineLoop.Reset();
+        }
+
+        /// <summary>A Data/Data table file (layout in DataTableTests) loaded as T's rows.</summary>
+        void Load<T>(string strHeader, params string[] rows) where T : AData<T>, new()
+        {
+            StringBuilder text = new StringBuilder(strHeader + "\ndesc\n");
+            string strPath = Path.Combine(Path.GetTempPath(), "uitest_" + Guid.NewGuid().ToString("N") + ".data");
+            using (BinaryWriter bw = new BinaryWriter(File.Create(strPath)))
+            {
+                bw.Write(rows.Length);
+                foreach (string row in rows)
+                {
+                    int nStart = Encoding.UTF8.GetByteCount(text.ToString());
+                    text.Append(row).Append('\n');
+                    bw.Write(int.Parse(row.Split('\t')[0]));
+                    bw.Write(nStart);
+                    bw.Write(nStart + Encoding.UTF8.GetByteCount(row) - 1);
+                }
+                bw.Write(Encoding.UTF8.GetBytes(text.ToString()));
+            }
+            m_ltFile.Add(strPath);
+            AData<T>.UnLoad();
+            AData<T>.LoadByFullPath(strPath);
+        }
+
+        /// <summary>The panel as its prefab holds it: each widget field set to a child with that widget.</summary>
+        static T NewPanel<T>(string strName) where T : Component
+        {
+            GameObject root = new GameObject(strName);
+            T panel = root.AddComponent<T>();
+            for (Type type = typeof(T); type != typeof(MonoBehaviour); type = type.BaseType)
+            {
+                foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    bool bKept = field.IsPublic || field.IsDefined(typeof(SerializeField), true);
+                    if (!bKept || (!typeof(Component).IsAssignableFrom(field.FieldType) && field.FieldType != typeof(GameObject)) || field.FieldType.IsAbstract)
+                    {
+                        continue;
+                    }
+                    GameObject child = new GameObject(field.Name);
+                    child.transform.SetParent(root.transform, false);
+                    field.SetValue(panel, field.FieldType == typeof(GameObject) ? (object)child
+                        : field.FieldType == typeof(Transform) ? child.transform : child.AddComponent(field.FieldType));
+                }
+            }
+            return panel;
+        }
+
+        [Fact]
+        public void SmallItemPanelShowsARewardItemsIconQualityAndCount()
+        {
+            UiCommonSmallItemPanel panel = NewPanel<UiCommonSmallItemPanel>("RewardItem");
+            // As a reward list fills its cells (UITreasureRewardPanel.SetRewardItem).
+            panel.UiLogic = m_aLogic;
+            panel.Init();
+            panel.SetData(ItemId, 25);
+
+            Assert.Same(AData<ItemBaseData>.Dict[ItemId], panel.ItemData);
+            Assert.True(panel.m_aSpriteIcon.gameObject.activeSelf);
+            Assert.Equal("item_sword", panel.m_aSpriteIcon.spriteName);
+            Assert.True(panel.m_aSpriteQuality.gameObject.activeSelf);
+            Assert.Equal("quality_purple", panel.m_aSpriteQuality.spriteName);
+            Assert.True(panel.m_LabelNumber.gameObject.activeSelf);
+            Assert.Equal("25", panel.m_LabelNumber.text);
+        }
+
+        [Fact]
+        public void SmallItemPanelShowsTheEmptyFrameForAnUnknownItem()
+        {
+            UiCommonSmallItemPanel panel = NewPanel<UiCommonSmallItemPanel>("RewardItem");
+            panel.UiLogic = m_aLogic;
+            panel.Init();
+            panel.SetData(ItemId, 25);
+            panel.SetData(ItemId + 1, 25);
+
+            Assert.Null(panel.ItemData);
+            Assert.False(panel.m_aSpriteIcon.gameObject.activeSelf);
+            Assert.False(panel.m_aSpriteQuality.gameObject.activeSelf);
+            Assert.False(panel.m_LabelNumber.gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void EffectLoadPanelHangsTheEffectUnderItsParentAndRaisesLoaded()
+        {
+            UiEffectLoadPanel panel = NewPanel<UiEffectLoadPanel>("EffectLoad");
+            GameObject parent = new GameObject("EffectHook");
+            panel.UiLogic = m_aLogic;
+            panel.Init();
+            Transform loaded = null;
+            panel.EventOnEffectLoadedNotifyPara += (Transform trans) => { loaded = trans; };
+            panel.SetEffectIdAndParent(EffectId, parent, true);
+
+            Assert.True(EngineLoop.RunUntil(() => loaded != null, 20));
+            Assert.StartsWith("ui_commonnoticeeffectwindow", loaded.name);
+            Assert.Same(parent.transform, loaded.parent);
+            Assert.Same(loaded, panel.EffecTransform);
+            Assert.True(loaded.gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void EffectLoadPanelLoadsNothingForAnEffectIdWithoutARow()
+        {
+            UiEffectLoadPanel panel = NewPanel<UiEffectLoadPanel>("EffectLoad");
+            GameObject parent = new GameObject("EffectHook");
+            panel.UiLogic = m_aLogic;
+            panel.Init();
+            int nLoaded = 0;
+            panel.EventOnEffectLoadedNotify += () => { nLoaded++; };
+            panel.SetEffectIdAndParent(EffectId + 100, parent, true);
+
+            EngineLoop.Run(20);
+            Assert.Equal(0, nLoaded);
+            Assert.Null(panel.EffecTransform);
+            Assert.Equal(0, parent.transform.childCount);
+        }
+    }
+}
