@@ -14,10 +14,15 @@ namespace Player
 
         /// <summary>
         /// The login scene holds the main camera with the login scene's helper on it, which the login
-        /// module takes from Camera.main.
+        /// module takes from Camera.main; a world scene holds the main camera under its moving root.
         /// </summary>
         static void OnSceneLoaded(Scene scene, LoadSceneMode mode)
         {
+            if (scene.name.StartsWith("World", StringComparison.OrdinalIgnoreCase))
+            {
+                AddWorldCamera();
+                return;
+            }
             if (!string.Equals(scene.name, "MT_CreatRole", StringComparison.OrdinalIgnoreCase))
             {
                 return;
@@ -29,6 +34,20 @@ namespace Player
             Component helper = camera.AddComponent(Scripts.Find("LoginSceneHelper"));
             ViewPrefabs.AddWidgets(camera, helper, 0, NewChild);
             AddRoleItems(camera, helper);
+            camera.SetActive(true);
+        }
+
+        /// <summary>The world camera: CWorldPlay moves its root (transMove) and takes the camera from Camera.main.</summary>
+        static void AddWorldCamera()
+        {
+            var root = new GameObject("CameraRoot");
+            var camera = NewChild(root, "Main Camera");
+            camera.SetActive(false);
+            camera.tag = "MainCamera";
+            camera.AddComponent<Camera>();
+            Component animate = camera.AddComponent(Scripts.Game.GetType("LiteExtra.CameraMoveAndAnimate"));
+            animate.GetType().GetField("transMove").SetValue(animate, root.transform);
+            ViewPrefabs.AddWidgets(camera, animate, 0, NewChild);
             camera.SetActive(true);
         }
 

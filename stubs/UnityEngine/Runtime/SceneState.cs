@@ -365,8 +365,9 @@ namespace UnityEngine
 			}
 			LoadedIndex = IndexOfName(name);
 			Time.LevelLoaded();
-			Messages.Broadcast("OnLevelWasLoaded", LoadedIndex, true);
+			// sceneLoaded first: what hooks it stands for the scene's own objects, there before its scripts hear of the load.
 			SceneManagement.SceneManager.OnLoaded(name, LoadedIndex, additive);
+			Messages.Broadcast("OnLevelWasLoaded", LoadedIndex, true);
 			if (op != null) op.Finish();
 		}
 
