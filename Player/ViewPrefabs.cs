@@ -23,6 +23,9 @@ namespace Player
             { "ui_AdjustFacedWindow", "UiAppearanceSettingsDesigner" },
             { "ui_selectrolewindow_new", "UiSelectRoleDesigner" },
             { "ui_SelectCampWindow", "UiCreateRoleSelectCampDesigner" },
+            { "commonNoticeWindow_SMAear_systyeNoticeMode", "UiCommonNoticeSMAreaPanel" },
+            { "commonNoticeWindow_AArea_normalModel", "UiCommonNoticeAAreaPanel" },
+            { "commonNoticeWindow_BArea_itemtips", "UiCommonNoticeFAreaPanel" },
         };
 
         const int MaxDepth = 3;
@@ -136,9 +139,9 @@ namespace Player
         }
 
         /// <summary>Each GameObject or widget field the script keeps gets a blank child holding it.</summary>
-        public static void AddWidgets(GameObject owner, Component script, int depth, Func<GameObject, string, GameObject> newChild)
+        public static void AddWidgets(GameObject owner, object script, int depth, Func<GameObject, string, GameObject> newChild)
         {
-            for (Type type = script.GetType(); type != null && type != typeof(MonoBehaviour); type = type.BaseType)
+            for (Type type = script.GetType(); type != null && type != typeof(MonoBehaviour) && type != typeof(object); type = type.BaseType)
             {
                 foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
@@ -177,8 +180,24 @@ namespace Player
                             AddWidgets(child, widget, depth + 1, newChild);
                         }
                     }
+                    else if (field.FieldType.IsArray && IsSerializable(field.FieldType.GetElementType()) && depth < MaxDepth)
+                    {
+                        // The elements of a kept array of the game's [Serializable] classes are kept too.
+                        Array elements = (Array)field.GetValue(script);
+                        for (int i = 0; i < elements.Length; i++)
+                        {
+                            object element = elements.GetValue(i) ?? Activator.CreateInstance(field.FieldType.GetElementType());
+                            AddWidgets(newChild(owner, field.Name + i), element, depth + 1, newChild);
+                            elements.SetValue(element, i);
+                        }
+                    }
                 }
             }
+        }
+
+        static bool IsSerializable(Type type)
+        {
+            return type.Assembly == Scripts.Game && type.IsClass && type.IsSerializable && !typeof(UnityEngine.Object).IsAssignableFrom(type) && type.GetConstructor(Type.EmptyTypes) != null;
         }
     }
 }
