@@ -45,10 +45,14 @@ namespace Game.Tests
 
         public void Dispose()
         {
-            if (m_player != null && !m_player.HasExited)
+            if (m_player != null)
             {
-                m_player.Kill(true);
-                m_player.WaitForExit(10000);
+                if (!m_player.HasExited)
+                {
+                    m_player.Kill(true);
+                    m_player.WaitForExit(10000);
+                }
+                m_player.Dispose();
             }
             m_server.Dispose();
             if (m_strPersistent != null)
