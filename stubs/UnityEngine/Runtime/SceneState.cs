@@ -353,7 +353,8 @@ namespace UnityEngine
 		internal static void RunPendingLoad()
 		{
 			if (s_PendingLoad == null) return;
-			string name = s_PendingLoad;
+			// A scene loaded by its path is named by its file, as in the engine.
+			string name = System.IO.Path.GetFileNameWithoutExtension(s_PendingLoad);
 			bool additive = s_PendingLoadAdditive;
 			AsyncOperation op = s_PendingLoadOperation;
 			s_PendingLoad = null;

@@ -39,8 +39,7 @@ namespace UnityEngine.SceneManagement
 		internal static void OnLoaded(string name, int index, bool additive)
 		{
 			UnityAction<Scene, LoadSceneMode> h = sceneLoaded;
-			// A scene loaded by its path is named by its file, as in the engine.
-			if (h != null) h(new Scene(System.IO.Path.GetFileNameWithoutExtension(name), index), additive ? LoadSceneMode.Additive : LoadSceneMode.Single);
+			if (h != null) h(new Scene(name, index), additive ? LoadSceneMode.Additive : LoadSceneMode.Single);
 		}
 	}
 
