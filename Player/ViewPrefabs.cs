@@ -41,13 +41,14 @@ namespace Player
         static void Fill(GameObject prefab, string path)
         {
             string view;
-            if (System.IO.Path.GetFileNameWithoutExtension(path) == "ShadowCamera")
+            string name = System.IO.Path.GetFileNameWithoutExtension(path);
+            if (name == "ShadowCamera")
             {
                 // The shadow camera prefab holds the camera ShadowManager takes.
                 prefab.AddComponent<Camera>();
                 return;
             }
-            if (!Views.TryGetValue(System.IO.Path.GetFileNameWithoutExtension(path), out view))
+            if (!Views.TryGetValue(name, out view))
             {
                 return;
             }
@@ -152,16 +153,18 @@ namespace Player
                     {
                         continue;
                     }
-                    if (field.GetValue(script) as UnityEngine.Object != null)
+                    object value = field.GetValue(script);
+                    if (value as UnityEngine.Object != null)
                     {
                         continue;
                     }
                     // Unity's serializer never leaves a kept array or list null: the prefab holds an empty one.
-                    if (field.GetValue(script) == null && field.FieldType.IsArray)
+                    if (value == null && field.FieldType.IsArray)
                     {
-                        field.SetValue(script, Array.CreateInstance(field.FieldType.GetElementType(), 0));
+                        value = Array.CreateInstance(field.FieldType.GetElementType(), 0);
+                        field.SetValue(script, value);
                     }
-                    else if (field.GetValue(script) == null && field.FieldType.IsGenericType && field.FieldType.GetGenericTypeDefinition() == typeof(List<>))
+                    else if (value == null && field.FieldType.IsGenericType && field.FieldType.GetGenericTypeDefinition() == typeof(List<>))
                     {
                         field.SetValue(script, Activator.CreateInstance(field.FieldType));
                     }
@@ -186,7 +189,7 @@ namespace Player
                     else if (field.FieldType.IsArray && IsSerializable(field.FieldType.GetElementType()) && depth < MaxDepth)
                     {
                         // The elements of a kept array of the game's [Serializable] classes are kept too.
-                        Array elements = (Array)field.GetValue(script);
+                        Array elements = (Array)value;
                         for (int i = 0; i < elements.Length; i++)
                         {
                             object element = elements.GetValue(i) ?? Activator.CreateInstance(field.FieldType.GetElementType());
