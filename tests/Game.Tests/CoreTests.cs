@@ -213,21 +213,7 @@ namespace Game.Tests
         /// </summary>
         static string LoadTxtData(params string[] rows)
         {
-            StringBuilder text = new StringBuilder("id\ttxt\ttxt_type\nint\t-\t-\n");
-            string strPath = Path.Combine(Path.GetTempPath(), "txtdata_" + Guid.NewGuid().ToString("N") + ".data");
-            using (BinaryWriter bw = new BinaryWriter(File.Create(strPath)))
-            {
-                bw.Write(rows.Length);
-                foreach (string row in rows)
-                {
-                    int nStart = Encoding.UTF8.GetByteCount(text.ToString());
-                    bw.Write(int.Parse(row.Split('\t')[0]));
-                    bw.Write(nStart);
-                    bw.Write(nStart + Encoding.UTF8.GetByteCount(row) - 1);
-                    text.Append(row).Append('\n');
-                }
-                bw.Write(Encoding.UTF8.GetBytes(text.ToString()));
-            }
+            string strPath = DataTableTests.WriteTable("id\ttxt\ttxt_type", rows);
             ADataConfig.UseDataFileCache = false;
             AData<TxtData>.UnLoad();
             AData<TxtData>.LoadByFullPath(strPath);

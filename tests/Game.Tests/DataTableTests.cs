@@ -34,7 +34,7 @@ namespace Game.Tests
         // Layout of Data/Data/<n>.data: int32 N, N x (int32 id, int32 start, int32 end) with the
         // row's byte range in the text (end inclusive), then the UTF-8 tab-separated text: column
         // names, a skipped line, one line per row.
-        private static string WriteTable(string strHeader, params string[] rows)
+        internal static string WriteTable(string strHeader, params string[] rows)
         {
             StringBuilder text = new StringBuilder();
             text.Append(strHeader).Append('\n').Append("desc\n");

@@ -61,24 +61,10 @@ namespace Game.Tests
             EngineLoop.Reset();
         }
 
-        /// <summary>A Data/Data table file (layout in DataTableTests) loaded as T's rows.</summary>
+        /// <summary>A Data/Data table file (DataTableTests.WriteTable) loaded as T's rows.</summary>
         void Load<T>(string strHeader, params string[] rows) where T : AData<T>, new()
         {
-            StringBuilder text = new StringBuilder(strHeader + "\ndesc\n");
-            string strPath = Path.Combine(Path.GetTempPath(), "uitest_" + Guid.NewGuid().ToString("N") + ".data");
-            using (BinaryWriter bw = new BinaryWriter(File.Create(strPath)))
-            {
-                bw.Write(rows.Length);
-                foreach (string row in rows)
-                {
-                    int nStart = Encoding.UTF8.GetByteCount(text.ToString());
-                    text.Append(row).Append('\n');
-                    bw.Write(int.Parse(row.Split('\t')[0]));
-                    bw.Write(nStart);
-                    bw.Write(nStart + Encoding.UTF8.GetByteCount(row) - 1);
-                }
-                bw.Write(Encoding.UTF8.GetBytes(text.ToString()));
-            }
+            string strPath = DataTableTests.WriteTable(strHeader, rows);
             m_ltFile.Add(strPath);
             AData<T>.UnLoad();
             AData<T>.LoadByFullPath(strPath);
