@@ -1,4 +1,5 @@
-// The player's part: the views the start path's panels load, in the plainest form the engine stand-in reads.
+// The player's part: the views the panels load, in the plainest form the engine stand-in reads (ViewRules names them;
+// Views lists what no rule finds).
 // A view prefab is its view script on the root and, for each widget the script keeps, a blank child object
 // with that widget (missing art), named as the script's field; each method the script offers to the prefab's
 // events ([BomberUiMethodEditor], no parameters) gets a child named as the method whose click calls it.
@@ -11,20 +12,11 @@ namespace Player
 {
     public static class ViewPrefabs
     {
-        /// <summary>Prefab file name (as the logic names it) to the view script on its root.</summary>
+        /// <summary>Prefab file name (as the logic names it) to the view script on its root, where no rule names it.</summary>
         public static readonly Dictionary<string, string> Views = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
         {
             { "ui_loadingwindow", "UiLodingDesigner" },
-            { "ui_ShadeWindow", "UiShadeDesigner" },
             { "ui_commonNoticeWindow", "UiCommonNoticeDesigner" },
-            { "ui_QQlogingwindow", "UiSelectLoginDesigner" },
-            { "ui_selectseverwindow", "UiServerListDesigner" },
-            { "ui_NewCreatRoleWindow", "UiCreateRoleDesigner" },
-            { "ui_AdjustFacedWindow", "UiAppearanceSettingsDesigner" },
-            { "ui_selectrolewindow_new", "UiSelectRoleDesigner" },
-            { "ui_SelectCampWindow", "UiCreateRoleSelectCampDesigner" },
-            { "ui_SystemAnnouncementWindow", "UiLoginNoticeDesigner" },
-            { "SystemAnnouncement_notice", "UiLoginNoticePanel" },
             { "ui_commonNoticeEffectWindow", "NGUIDesignerBase" },
             { "commonNoticeWindow_SMAear_systyeNoticeMode", "UiCommonNoticeSMAreaPanel" },
             { "commonNoticeWindow_AArea_normalModel", "UiCommonNoticeAAreaPanel" },
@@ -48,17 +40,13 @@ namespace Player
                 prefab.AddComponent<Camera>();
                 return;
             }
-            if (!Views.TryGetValue(name, out view))
-            {
-                return;
-            }
-            Type type = FindView(view);
+            Type type = Views.TryGetValue(name, out view) ? FindView(view) : ViewRules.Find(name);
             if (type != null)
             {
                 Component script = prefab.AddComponent(type);
                 AddWidgets(prefab, script, 0, PrefabContent.NewChild);
                 AddClickEvents(prefab, script);
-                if (view == "UiCreateRoleDesigner")
+                if (type.Name == "UiCreateRoleDesigner")
                 {
                     AddJobButtons(prefab, script);
                 }
@@ -185,6 +173,13 @@ namespace Player
                         {
                             AddWidgets(child, widget, depth + 1, newChild);
                         }
+                    }
+                    else if (IsSerializable(field.FieldType) && depth < MaxDepth)
+                    {
+                        // A kept field of a [Serializable] class holds an object, whose own fields are kept too.
+                        object element = value ?? Activator.CreateInstance(field.FieldType);
+                        AddWidgets(newChild(owner, field.Name), element, depth + 1, newChild);
+                        field.SetValue(script, element);
                     }
                     else if (field.FieldType.IsArray && IsSerializable(field.FieldType.GetElementType()) && depth < MaxDepth)
                     {

@@ -3,6 +3,7 @@
 // no pointer, so nothing is ever dragged.
 using UnityEngine;
 
+[RequireComponent(typeof(UIPanel))]
 public class UIScrollView : MonoBehaviour
 {
 	public enum Movement
