@@ -3,6 +3,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net.Sockets;
+using System.Reflection;
+using System.Text.RegularExpressions;
 using LiteNet;
 using message;
 
@@ -27,23 +29,21 @@ namespace GameServer
             m_server = server;
             m_client = client;
             m_stream = client.GetStream();
-            On<CTimeSyncMsg515>(515, OnTimeSync);
-            On<CPreLogin1>(1, OnPreLogin);
-            On<CLoginMsg10>(10, OnLogin);
-            On<CRandomName16>(16, OnRandomName);
-            On<CCreateRoleMsg12>(12, OnCreateRole);
-            On<CRequestEnterSceneMsg14>(14, OnEnterScene);
-            On<CFirstEnterOk22>(22, OnFirstEnter);
-            On<CRoleSelectCampMsg444>(444, OnSelectCamp);
-            On<CReqDeleteRoleMsg740>(740, OnDeleteRole);
-            On<CHeartBeatMsg400>(400, msg => Send(401, new SHeartBeatResultMsg401()));
-            On<CReconnectServerMsg329>(329, OnReconnect);
+            // Each method "On…(X msg)" of this class (one file a job) answers message X, whose id ends its name.
+            foreach (MethodInfo method in typeof(GameSession).GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly))
+            {
+                ParameterInfo[] parameters = method.GetParameters();
+                Match id = parameters.Length == 1 ? Regex.Match(parameters[0].ParameterType.Name, "[0-9]+$") : Match.Empty;
+                if (method.Name.StartsWith("On") && id.Success && parameters[0].ParameterType.Namespace == "message")
+                {
+                    Type type = parameters[0].ParameterType;
+                    m_dicHandlers[int.Parse(id.Value)] = body => method.Invoke(this, new[] { ProtoBuf.Serializer.NonGeneric.Deserialize(type, new MemoryStream(body)) });
+                }
+            }
         }
 
-        void On<T>(int id, Action<T> handler)
-        {
-            m_dicHandlers[id] = body => handler(ProtoBuf.Serializer.Deserialize<T>(new MemoryStream(body)));
-        }
+        /// <summary>The role this session plays in the world, once it entered; null before.</summary>
+        public RoleState Role { get; private set; }
 
         public void Run()
         {
@@ -65,7 +65,14 @@ namespace GameServer
                     if (m_dicHandlers.TryGetValue(data.Id, out handler))
                     {
                         Console.WriteLine("tcp <- " + data.Id);
-                        handler(data.Context);
+                        try
+                        {
+                            handler(data.Context);
+                        }
+                        catch (TargetInvocationException e)
+                        {
+                            throw e.InnerException;
+                        }
                     }
                     else
                     {
@@ -77,6 +84,7 @@ namespace GameServer
             {
                 Console.WriteLine("session closed: " + e.Message);
             }
+            m_server.Leave(this);
             m_client.Close();
         }
 
@@ -95,7 +103,7 @@ namespace GameServer
             return true;
         }
 
-        void Send(int id, object msg)
+        public void Send(int id, object msg)
         {
             var body = new MemoryStream();
             ProtoBuf.Serializer.NonGeneric.Serialize(body, msg);
@@ -187,10 +195,16 @@ namespace GameServer
             Send(15, ret);
             if (role != null)
             {
+                Role = m_server.Enter(this, role);
                 var init = new SRoleInitInfoMsg1533();
                 init.roleId = role.roleId;
                 Send(1533, init);
             }
+        }
+
+        void OnHeartBeat(CHeartBeatMsg400 msg)
+        {
+            Send(401, new SHeartBeatResultMsg401());
         }
 
         void OnFirstEnter(CFirstEnterOk22 msg)
@@ -229,6 +243,7 @@ namespace GameServer
             {
                 m_account = account;
                 m_nRoleId = msg.roleId;
+                Role = m_server.Enter(this, account.Roles.Find(r => r.roleId == msg.roleId));
                 ret.result = 1;
             }
             Send(330, ret);

@@ -27,6 +27,8 @@ namespace GameServer
         public int FirstY = 50;
 
         readonly Dictionary<string, Account> m_dicAccounts = new Dictionary<string, Account>();
+        readonly Dictionary<int, RoleState> m_dicRoles = new Dictionary<int, RoleState>();
+        readonly List<GameSession> m_ltSessions = new List<GameSession>();
         readonly object m_lock = new object();
         int m_nNextRoleId = 100001;
 
@@ -89,6 +91,66 @@ namespace GameServer
                     m_dicAccounts.Add(user, account);
                 }
                 return account.Password == (password ?? "") ? account : null;
+            }
+        }
+
+        /// <summary>The session now plays the role: its state, kept for the role as long as the server runs.</summary>
+        public RoleState Enter(GameSession session, LoginRoleInfo info)
+        {
+            lock (m_lock)
+            {
+                RoleState role;
+                if (!m_dicRoles.TryGetValue(info.roleId, out role))
+                {
+                    role = new RoleState(info, FirstMapId, FirstX, FirstY);
+                    m_dicRoles.Add(info.roleId, role);
+                }
+                role.Session = session;
+                if (!m_ltSessions.Contains(session))
+                {
+                    m_ltSessions.Add(session);
+                }
+                return role;
+            }
+        }
+
+        /// <summary>The session is gone: its role is offline.</summary>
+        public void Leave(GameSession session)
+        {
+            lock (m_lock)
+            {
+                m_ltSessions.Remove(session);
+                if (session.Role != null && session.Role.Session == session)
+                {
+                    session.Role.Session = null;
+                }
+            }
+        }
+
+        /// <summary>The roles that a session plays now.</summary>
+        public List<RoleState> Online()
+        {
+            lock (m_lock)
+            {
+                var roles = new List<RoleState>();
+                foreach (GameSession session in m_ltSessions)
+                {
+                    if (session.Role != null)
+                    {
+                        roles.Add(session.Role);
+                    }
+                }
+                return roles;
+            }
+        }
+
+        /// <summary>A role by its id, online or not; null for none.</summary>
+        public RoleState FindRole(int roleId)
+        {
+            lock (m_lock)
+            {
+                RoleState role;
+                return m_dicRoles.TryGetValue(roleId, out role) ? role : null;
             }
         }
 
