@@ -1,113 +1,40 @@
 using System;
-using System.Diagnostics;
-using System.IO;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
 using GameServer;
 using Xunit;
 
 namespace Game.Tests
 {
-    // The start path as the player runs it: Player.dll in its own process (the game's singletons are process-wide),
-    // against the stand-in server on free ports, found through a gameinfo.txt in a fresh persistentDataPath.
+    // The start path as the player runs it: Player in its own process against the stand-in server (Players).
     public class StartPathTests : IDisposable
     {
-        const string Ui = "UI Root 2dUI/2dUI Camera/";
-        const string Login = Ui + "ui_qqlogingwindow(Clone)";
-        const string UserName = Login + "/m_uiSelectPcLoginPanel/m_uiInputUserName";
-        const string CreateWindow = Ui + "ui_newcreatrolewindow(Clone)";
-        const string FaceWindow = Ui + "ui_adjustfacedwindow(Clone)";
-        const string SelectWindow = Ui + "ui_selectrolewindow_new(Clone)";
-        const string Job = "10000001";
-        // Each `show` lists the roots from this one on.
-        const string ShowStart = "UI Root 2dUI\n";
+        const string Login = Players.Login;
+        const string UserName = Players.UserName;
+        const string CreateWindow = Players.CreateWindow;
+        const string FaceWindow = Players.FaceWindow;
+        const string SelectWindow = Players.SelectWindow;
+        const string Job = Players.Job;
 
+        readonly Players m_players = new Players();
         readonly StandInServer m_server;
-        readonly string m_strRoot;
-        Process m_player;
-        string m_strPersistent;
 
         public StartPathTests()
         {
-            m_strRoot = AppContext.BaseDirectory;
-            while (!File.Exists(Path.Combine(m_strRoot, "Assembly-CSharp.csproj")))
-            {
-                m_strRoot = Path.GetDirectoryName(m_strRoot.TrimEnd(Path.DirectorySeparatorChar));
-            }
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int httpPort = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            m_server = new StandInServer(httpPort, 0);
-            m_server.Start();
+            m_server = m_players.Server;
         }
 
         public void Dispose()
         {
-            if (m_player != null)
-            {
-                if (!m_player.HasExited)
-                {
-                    m_player.Kill(true);
-                    m_player.WaitForExit(10000);
-                }
-                m_player.Dispose();
-            }
-            m_server.Dispose();
-            if (m_strPersistent != null)
-            {
-                Directory.Delete(m_strPersistent, true);
-            }
+            m_players.Dispose();
         }
 
         static string LoginAs(string user, string password)
         {
-            return "frames 300\nshow\n"
-                + "type " + UserName + " " + user + "\n"
-                + "type " + Login + "/m_uiSelectPcLoginPanel/m_uiInputPsd " + password + "\n"
-                + "click " + Login + "/m_uiSelectPcLoginPanel/m_uiButtonStartGame\n";
+            return Players.LoginAs(user, password);
         }
 
-        /// <summary>Runs the player on the commands with a fresh persistentDataPath; gives what each `show` printed.</summary>
         string[] Play(string commands)
         {
-            m_strPersistent = Path.Combine(Path.GetTempPath(), "StartPath" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(Path.Combine(m_strPersistent, "GameInfo"));
-            string gameInfo = File.ReadAllText(Path.Combine(m_strRoot, "Assets", "StreamingAssets", "GameInfo", "gameinfo.txt"));
-            File.WriteAllText(Path.Combine(m_strPersistent, "GameInfo", "gameinfo.txt"),
-                gameInfo.Replace("127.0.0.1:27100", "127.0.0.1:" + m_server.HttpPort));
-
-            // The player is built beside this assembly's project, in the same configuration and framework folders.
-            string output = Path.GetRelativePath(Path.Combine(m_strRoot, "tests", "Game.Tests"), AppContext.BaseDirectory);
-            string playerDll = Path.Combine(m_strRoot, "Player", output, "Player.dll");
-            Assert.True(File.Exists(playerDll), playerDll);
-
-            var start = new ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet");
-            start.ArgumentList.Add(playerDll);
-            start.WorkingDirectory = m_strRoot;
-            start.Environment["UNITY_PERSISTENT_DATA_PATH"] = m_strPersistent;
-            start.RedirectStandardInput = true;
-            start.RedirectStandardOutput = true;
-            start.RedirectStandardError = true;
-            start.UseShellExecute = false;
-            var stdout = new StringBuilder();
-            m_player = new Process { StartInfo = start };
-            m_player.OutputDataReceived += (s, e) => { if (e.Data != null) lock (stdout) stdout.Append(e.Data).Append('\n'); };
-            m_player.ErrorDataReceived += (s, e) => { };
-            m_player.Start();
-            m_player.BeginOutputReadLine();
-            m_player.BeginErrorReadLine();
-            m_player.StandardInput.Write(commands + "quit\n");
-            m_player.StandardInput.Close();
-            Assert.True(m_player.WaitForExit(180000), "the player did not quit");
-            m_player.WaitForExit();
-            lock (stdout)
-            {
-                string text = stdout.ToString();
-                int first = text.IndexOf(ShowStart, StringComparison.Ordinal);
-                return first < 0 ? new string[0] : text.Substring(first).Split(ShowStart, StringSplitOptions.RemoveEmptyEntries);
-            }
+            return m_players.Play(commands);
         }
 
         [Fact]
@@ -134,6 +61,17 @@ namespace Game.Tests
             Assert.Contains("\n" + m_server.FirstMapId + "\n", screens[3]);
             Assert.Contains("\nCameraRoot/Main Camera\n", screens[3]);
             Assert.DoesNotContain(FaceWindow, screens[3]);
+            AssertWorldScreen(screens[3]);
+        }
+
+        /// <summary>The main window with the role's level, and the HUD windows that open with it.</summary>
+        static void AssertWorldScreen(string screen)
+        {
+            Assert.Contains(Players.Ui + "ui_mainwindow(Clone)/m_aLabelLevel  \"1\"\n", screen);
+            foreach (string window in new[] { "ui_rockerwindow", "ui_littlemapwindow", "ui_littlechatwindow", "ui_mainskillwindow", "ui_mainleftlistwindow" })
+            {
+                Assert.Contains(Players.Ui + window + "(Clone)\n", screen);
+            }
         }
 
         [Fact]
@@ -166,6 +104,7 @@ namespace Game.Tests
             Assert.DoesNotContain(CreateWindow, screens[1]);
             Assert.Contains("\n" + m_server.FirstMapId + "\n", screens[2]);
             Assert.Contains("\nCameraRoot/Main Camera\n", screens[2]);
+            AssertWorldScreen(screens[2]);
         }
     }
 }
