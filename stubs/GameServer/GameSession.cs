@@ -10,7 +10,7 @@ using message;
 
 namespace GameServer
 {
-    public class GameSession
+    public partial class GameSession
     {
         static readonly string[] s_names = { "Ash", "Brook", "Cedar", "Dune", "Ember", "Fern", "Gale", "Heath" };
 
