@@ -18,6 +18,8 @@ namespace Player
             { "ui_loadingwindow", "UiLodingDesigner" },
             { "ui_commonNoticeWindow", "UiCommonNoticeDesigner" },
             { "ui_commonNoticeEffectWindow", "NGUIDesignerBase" },
+            // The combo window's own view is not in the source: the plain designer base.
+            { "ui_multiHitWindow", "NGUIDesignerBase" },
             { "commonNoticeWindow_SMAear_systyeNoticeMode", "UiCommonNoticeSMAreaPanel" },
             { "commonNoticeWindow_AArea_normalModel", "UiCommonNoticeAAreaPanel" },
             { "commonNoticeWindow_BArea_itemtips", "UiCommonNoticeFAreaPanel" },

@@ -84,6 +84,7 @@ namespace GameServer
             {
                 Console.WriteLine("session closed: " + e.Message);
             }
+            LeaveMap();
             m_server.Leave(this);
             m_client.Close();
         }
@@ -209,6 +210,7 @@ namespace GameServer
 
         void OnFirstEnter(CFirstEnterOk22 msg)
         {
+            ShowInMap();
             Send(23, new SFirstEnterEndMsg23());
         }
 

@@ -119,12 +119,12 @@ namespace RENLABEX.Game
             E_TeamFollowLeaderAction,   //队长动作状态
             // 最大值
             E_Max,
-            SSS_AutoMove = 29,
+            SSS_AutoMove = E_AutoFight,
             Loudspeaker = 30,
-            AUTO_TEAMING = 31,
-            FOLLOW_DART_CAR = 32,
-            FIND_PATH = 33,
-            INIT = 34,
+            AUTO_TEAMING = E_AutoInstance,
+            FOLLOW_DART_CAR = E_DartCarFollow,
+            FIND_PATH = E_FindingPath,
+            INIT = E_None,
             FIREROOM = 35,
             BIRTHCMD = 36,
         };

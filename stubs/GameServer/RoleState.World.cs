@@ -1,0 +1,31 @@
+// Stand-in of the game's servers: what the world's part keeps of a role (its heading) and how the others see it.
+using message;
+
+namespace GameServer
+{
+    public partial class RoleState
+    {
+        public float Dir;
+
+        /// <summary>The role as it appears in its map, from its login record and its place.</summary>
+        public BRoleEnterMsg25 EnterMsg()
+        {
+            var msg = new BRoleEnterMsg25();
+            msg.id = Info.roleId;
+            msg.name = Info.roleName;
+            msg.careerId = Info.careerId;
+            msg.level = Info.level;
+            msg.sex = Info.sex;
+            msg.campId = Info.camp;
+            msg.battlePower = Info.battlePower;
+            msg.peakLevel = Info.peakLevel;
+            msg.avatar = Info.avatar ?? new Avatar();
+            msg.curPos = new Vector2Msg();
+            msg.curPos.x = X;
+            msg.curPos.y = Y;
+            msg.dir = Dir;
+            msg.serverID = StandInServer.ServerId;
+            return msg;
+        }
+    }
+}
