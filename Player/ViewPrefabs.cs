@@ -21,6 +21,7 @@ namespace Player
             { "commonNoticeWindow_SMAear_systyeNoticeMode", "UiCommonNoticeSMAreaPanel" },
             { "commonNoticeWindow_AArea_normalModel", "UiCommonNoticeAAreaPanel" },
             { "commonNoticeWindow_BArea_itemtips", "UiCommonNoticeFAreaPanel" },
+            { "ui_Welfare_WelfareMainWindow", "UiWelfareMianWindowDesigner" },
         };
 
         const int MaxDepth = 3;
@@ -49,6 +50,10 @@ namespace Player
                 if (type.Name == "UiCreateRoleDesigner")
                 {
                     AddJobButtons(prefab, script);
+                }
+                if (type.Name == "UiFunctiontableWindowDesigner")
+                {
+                    FunctionButtons.Add(prefab, (RENLABEX.Ui.UiFunctiontableWindowDesigner)script);
                 }
             }
         }

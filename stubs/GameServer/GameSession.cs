@@ -210,6 +210,14 @@ namespace GameServer
         void OnFirstEnter(CFirstEnterOk22 msg)
         {
             Send(23, new SFirstEnterEndMsg23());
+            // What the server sends a role that entered the world: each method "Entered…()" (one file a job).
+            foreach (MethodInfo method in typeof(GameSession).GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+            {
+                if (method.Name.StartsWith("Entered") && method.GetParameters().Length == 0 && Role != null)
+                {
+                    method.Invoke(this, null);
+                }
+            }
         }
 
         void OnSelectCamp(CRoleSelectCampMsg444 msg)

@@ -1,0 +1,28 @@
+// The player's part: the function menu's prefab (ui_main_FunctiontableWindow) holds a button for each function of the
+// game's function table (construction, MeunButtonData), as the real prefab holds one for each of its functions: a child
+// "Func<id>" with the button panel of that id, whose widgets are blank children (its button: "Func<id>/m_uiBoxButton").
+using System.Collections.Generic;
+using RENLABEX.Data;
+using RENLABEX.Ui;
+using UnityEngine;
+
+namespace Player
+{
+    public static class FunctionButtons
+    {
+        public static void Add(GameObject prefab, UiFunctiontableWindowDesigner script)
+        {
+            var buttons = (List<UiMainWndFuncButtonPanle>)typeof(UiFunctiontableWindowDesigner)
+                .GetField("m_MainWndFuncButton", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .GetValue(script);
+            foreach (MeunButtonData row in MeunButtonData.Dict.Values)
+            {
+                GameObject child = PrefabContent.NewChild(prefab, "Func" + row.iId);
+                UiMainWndFuncButtonPanle button = child.AddComponent<UiMainWndFuncButtonPanle>();
+                button.m_nID = row.iId;
+                ViewPrefabs.AddWidgets(child, button, 1, PrefabContent.NewChild);
+                buttons.Add(button);
+            }
+        }
+    }
+}

@@ -1,0 +1,56 @@
+using System;
+using GameServer;
+using message;
+using Xunit;
+
+namespace Game.Tests
+{
+    // The function menu, activities and welfare, ranks, pets, mounts, wings and achievements, played from the world
+    // (Players: Player processes against one stand-in server).
+    public class GrowthTests : IDisposable
+    {
+        const string Main = Players.Ui + "ui_mainwindow(Clone)";
+        const string Menu = Players.Ui + "ui_main_functiontablewindow(Clone)";
+
+        readonly Players m_players = new Players();
+        readonly StandInServer m_server;
+
+        public GrowthTests()
+        {
+            m_server = m_players.Server;
+        }
+
+        public void Dispose()
+        {
+            m_players.Dispose();
+        }
+
+        static string OpenFunction(int id)
+        {
+            return "click " + Main + "/OnClickMenu\nframes 30\nclick " + Menu + "/Func" + id + "/m_uiBoxButton\nframes 60\n";
+        }
+
+        [Fact]
+        public void FunctionMenuListsWhatTheRolesLevelOpensAndOpensItsWindow()
+        {
+            // A second role of level 30 enters beside the new one: the skill function (open_level 30) is its alone.
+            LoginRoleInfo elder = m_server.CreateRole(m_server.Login("elder", "secret"), "Elder", 1, int.Parse(Players.Job));
+            elder.level = 30;
+            var elderPlayer = m_players.Start(Players.LoginAs("elder", "secret") + "frames 600\n"
+                + "click " + Players.SelectWindow + "/SelectRole1\nclick " + Players.SelectWindow + "/EnterGame\nframes 600\n"
+                + "click " + Main + "/OnClickMenu\nframes 30\nshow\n");
+
+            string[] screens = m_players.Play(Players.EnterAsNewRole("alice")
+                + "click " + Main + "/OnClickMenu\nframes 30\nshow\n"
+                + "click " + Menu + "/Func79000030/m_uiBoxButton\nframes 60\nshow\n");
+
+            Assert.Equal(3, screens.Length);
+            Assert.Contains(Menu + "/Func79000030/m_uiBoxButton\n", screens[1]);
+            Assert.Contains(Menu + "/Func79000060/m_uiBoxButton\n", screens[1]);
+            Assert.DoesNotContain(Menu + "/Func79000040", screens[1]);
+            Assert.Contains(Players.Ui + "ui_event_eventmainwindow(Clone)\n", screens[2]);
+            string[] elderScreens = m_players.Screens(elderPlayer);
+            Assert.Contains(Menu + "/Func79000040/m_uiBoxButton\n", elderScreens[elderScreens.Length - 1]);
+        }
+    }
+}
