@@ -212,6 +212,14 @@ namespace GameServer
         {
             ShowInMap();
             Send(23, new SFirstEnterEndMsg23());
+            // What the server sends a role that entered the world: each method "Entered…()" (one file a job).
+            foreach (MethodInfo method in typeof(GameSession).GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+            {
+                if (method.Name.StartsWith("Entered") && method.GetParameters().Length == 0 && Role != null)
+                {
+                    method.Invoke(this, null);
+                }
+            }
         }
 
         void OnSelectCamp(CRoleSelectCampMsg444 msg)
