@@ -1,6 +1,6 @@
 // The player's part: does what the Unity player does for this game and no more: loads the boot scene, runs frames,
 // and between frames passes typed lines to the scene:
-//   click <object path>         a click on the object, as NGUI's UICamera sends it
+//   click <object path>         a click on the object, as NGUI's UICamera sends it (name#n: the n-th of that name)
 //   type <object path> <text>   sets the text of the input on the object
 //   frames <n>                  lets n frames run before the next line is read
 //   show                        prints the active objects with their labels' text (the blank renderer's screen)
@@ -111,12 +111,52 @@ namespace Player
 
         static GameObject Find(string path)
         {
-            GameObject go = GameObject.Find(path);
+            GameObject go = path.Contains("#") ? FindNth(path) : GameObject.Find(path);
             if (go == null)
             {
                 Console.WriteLine("no active object " + path);
             }
             return go;
+        }
+
+        /// <summary>
+        /// A path whose names may end in "#n": the n-th active object of that name there (a list's cells, a window's
+        /// buttons are siblings of one name); a name without it is the first.
+        /// </summary>
+        static GameObject FindNth(string path)
+        {
+            Transform at = null;
+            foreach (string part in path.Split('/'))
+            {
+                int hash = part.LastIndexOf('#');
+                int nth;
+                string name = part;
+                if (hash < 0 || !int.TryParse(part.Substring(hash + 1), out nth))
+                {
+                    nth = 1;
+                }
+                else
+                {
+                    name = part.Substring(0, hash);
+                }
+                Transform next = null;
+                int count = at == null ? 0 : at.childCount;
+                Transform[] candidates = at == null ? UnityEngine.Object.FindObjectsOfType<Transform>() : null;
+                for (int i = 0; next == null && i < (at == null ? candidates.Length : count); i++)
+                {
+                    Transform t = at == null ? candidates[i] : at.GetChild(i);
+                    if ((at != null || t.parent == null) && t.name == name && t.gameObject.activeInHierarchy && --nth == 0)
+                    {
+                        next = t;
+                    }
+                }
+                if (next == null)
+                {
+                    return null;
+                }
+                at = next;
+            }
+            return at == null ? null : at.gameObject;
         }
 
         /// <summary>Every active object by its path, with the text of its label or input.</summary>
