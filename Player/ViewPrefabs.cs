@@ -24,6 +24,8 @@ namespace Player
             { "commonNoticeWindow_AArea_normalModel", "UiCommonNoticeAAreaPanel" },
             { "commonNoticeWindow_BArea_itemtips", "UiCommonNoticeFAreaPanel" },
             { "ui_Welfare_WelfareMainWindow", "UiWelfareMianWindowDesigner" },
+            // UiMainFrameLogic loads its window by a field that Open sets (m_strUiBg).
+            { "ui_CommonBigBGWindow", "UiMainFrameDesigner" },
         };
 
         const int MaxDepth = 3;
@@ -56,6 +58,10 @@ namespace Player
                 if (type.Name == "UiFunctiontableWindowDesigner")
                 {
                     FunctionButtons.Add(prefab, (RENLABEX.Ui.UiFunctiontableWindowDesigner)script);
+                }
+                if (type.Name == "UiRoleInfoDesigner")
+                {
+                    EquipSlots.Add(prefab, (RENLABEX.Ui.UiRoleInfoDesigner)script);
                 }
             }
         }

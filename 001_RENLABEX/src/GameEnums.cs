@@ -333,7 +333,7 @@ public enum E_BagType
     MaxBagType = 8,
     E_Bag = 9,
     Jewel = 10,
-    NormalItems = 11,
+    NormalItems = Normal,
     Equip = 12,
     Material = 13,
     Antique = 14,

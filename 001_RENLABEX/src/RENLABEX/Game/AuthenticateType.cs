@@ -31,7 +31,7 @@ namespace RENLABEX.Game
         identification = 11,
         unknown2 = 12,
         Already = 13,
-        AppraisaRoyalExistence = 14,
+        AppraisaRoyalExistence = Complete,
         AT_SUCCEED = 15,
         ENUM_AUTHENTICATE_AUTHENTIC = 16,
         NO_AUTH = 17,

@@ -1,0 +1,141 @@
+// Stand-in of the game's servers: the role's bag, equipment and coins, sent on entering the world; using an item,
+// putting on and taking off an equipment, answered from the role's state.
+using message;
+
+namespace GameServer
+{
+    public partial class GameSession
+    {
+        /// <summary>The bags, the worn equipment, the slots' strengthen levels and the coins, as the client takes them on entering.</summary>
+        void EnteredBag()
+        {
+            Role.GiveNewRoleBag();
+            var bags = new SBagItemList112();
+            var worn = new SRoleEquipItemList141();
+            foreach (int type in RoleState.BagTypes)
+            {
+                var bag = new BagItemDataInfo();
+                bag.bagType = type;
+                bag.bagSize = RoleState.BagSize;
+                bags.bagItemInfos.Add(bag);
+            }
+            foreach (var item in Role.Items)
+            {
+                var info = new NormalItemInfo();
+                info.itemModelId = item.Key;
+                info.itemCount = item.Value;
+                bags.bagItemInfos[0].itemInfos.Add(info);
+            }
+            foreach (EquipItemInfo equip in Role.Equips)
+            {
+                (equip.postion > 0 ? worn.equipItemInfos : bags.bagItemInfos[1].equipItemInfos).Add(equip);
+            }
+            Send(112, bags);
+            Send(141, worn);
+            var levels = new SSendEquipPosLevelMsg729();
+            for (int i = 0; i < Role.StrengthenLevels.Length; i++)
+            {
+                var level = new PosLevel();
+                level.pos = i + 1;
+                level.level = Role.StrengthenLevels[i];
+                levels.posLevels.Add(level);
+            }
+            Send(729, levels);
+            var coins = new SRoleCoinInfoInitMsg151();
+            coins.gold = Role.Gold;
+            coins.silver = Role.Silver;
+            Send(151, coins);
+        }
+
+        void SendCoin(int type, int num)
+        {
+            var coin = new SCoinNumUpdateMsg189();
+            coin.coinType = type;
+            coin.coinNum = num;
+            Send(189, coin);
+        }
+
+        /// <summary>The count used leaves the bag; a silver pouch gives its silver. More than the bag holds fails.</summary>
+        void OnUseItem(CRoleUseItem142 msg)
+        {
+            int count;
+            var ret = new SRoleUseItemResult143();
+            ret.itemId = msg.itemId;
+            ret.isBind = msg.isBind;
+            ret.bagType = msg.bagType;
+            ret.usenum = msg.itemNum;
+            ret.result = Role.Items.TryGetValue(msg.itemId, out count) && msg.itemNum > 0 && msg.itemNum <= count ? 0 : 1;
+            if (ret.result == 0)
+            {
+                Role.Items[msg.itemId] = count - msg.itemNum;
+                if (count == msg.itemNum)
+                {
+                    Role.Items.Remove(msg.itemId);
+                }
+                var del = new SDelNormalItemResult121();
+                del.itemModelId = msg.itemId;
+                del.itemCount = msg.itemNum;
+                del.bagType = RoleState.NormalBag;
+                Send(121, del);
+                if (msg.itemId == RoleState.SilverPouch)
+                {
+                    Role.Silver += RoleState.PouchSilver * msg.itemNum;
+                    SendCoin(2, Role.Silver);
+                }
+            }
+            Send(143, ret);
+        }
+
+        /// <summary>The equipment goes to the slot of its part; what was worn there goes back to the bag.</summary>
+        void OnPutOnEquip(CPutOnEquipMsg125 msg)
+        {
+            EquipItemInfo equip = Role.FindEquip(msg.equipId);
+            if (equip == null || equip.postion > 0)
+            {
+                return;
+            }
+            EquipItemInfo worn = Role.Equips.Find(e => e.postion == equip.equipPart);
+            if (worn != null)
+            {
+                PutOff(worn);
+            }
+            equip.postion = equip.equipPart;
+            var ret = new SPutOnEquipResultMsg126();
+            ret.itemModelId = equip.itemModelId;
+            ret.equipId = equip.equipId;
+            ret.postion = equip.postion;
+            ret.bagType = RoleState.EquipBag;
+            Send(126, ret);
+            var del = new SDelEquipResult123();
+            del.itemModelId = equip.itemModelId;
+            del.equipId = equip.equipId;
+            del.bagType = RoleState.EquipBag;
+            Send(123, del);
+        }
+
+        void OnPutOffEquip(CPutOffEquipMsg127 msg)
+        {
+            EquipItemInfo equip = Role.FindEquip(msg.equipId);
+            if (equip != null && equip.postion > 0)
+            {
+                PutOff(equip);
+            }
+        }
+
+        /// <summary>Out of its slot and back into the bag (added as taken off, addType 2).</summary>
+        void PutOff(EquipItemInfo equip)
+        {
+            equip.postion = 0;
+            var ret = new SPutOffEquipResultMsg128();
+            ret.itemModelId = equip.itemModelId;
+            ret.equipId = equip.equipId;
+            ret.bagType = RoleState.EquipBag;
+            Send(128, ret);
+            var add = new SAddEquipResult118();
+            add.equipInfo = equip;
+            add.addType = 2;
+            add.bagType = RoleState.EquipBag;
+            Send(118, add);
+        }
+    }
+}

@@ -1,0 +1,80 @@
+// Stand-in of the game's servers: what it keeps of a role's bag: the items, the equipment (in the bag or worn) and the
+// coins. A new role gets a few rows of itembase/equipbase.
+using System.Collections.Generic;
+using message;
+
+namespace GameServer
+{
+    public partial class RoleState
+    {
+        /// <summary>The bag types of the bag list (the client's E_BagType): items, weapons, armours, ornaments.</summary>
+        public const int NormalBag = 1;
+        public const int EquipBag = 2;
+        public static readonly int[] BagTypes = { NormalBag, EquipBag, 3, 4 };
+        public const int BagSize = 50;
+
+        /// <summary>Item ids of the itembase rows a new role gets.</summary>
+        public const int SilverPouch = 51000001;
+        public const int StrengthenStone = 51000002;
+        public const int IronSword = 52000001;
+        public const int JadeNecklace = 52000002;
+        public const int ClothRobe = 52000003;
+        /// <summary>The silver a pouch gives when used.</summary>
+        public const int PouchSilver = 100;
+
+        /// <summary>Normal items in the bag: model id to count.</summary>
+        public readonly Dictionary<int, int> Items = new Dictionary<int, int>();
+        /// <summary>Every equipment of the role; postion 0 in the bag, else the slot it is worn in.</summary>
+        public readonly List<EquipItemInfo> Equips = new List<EquipItemInfo>();
+        /// <summary>The strengthen level of each slot (positions 1 to 10 at 0 to 9): it stays with the slot.</summary>
+        public readonly int[] StrengthenLevels = new int[10];
+        public int Gold;
+        public int Silver;
+        bool m_bBagGiven;
+        int m_nNextEquip;
+
+        /// <summary>A new role's bag: three silver pouches, five strengthen stones, a worn sword, a robe and a necklace of level 10.</summary>
+        public void GiveNewRoleBag()
+        {
+            if (m_bBagGiven)
+            {
+                return;
+            }
+            m_bBagGiven = true;
+            Items[SilverPouch] = 3;
+            Items[StrengthenStone] = 5;
+            Silver = 500;
+            EquipItemInfo sword = NewEquip(IronSword, 1);
+            sword.postion = sword.equipPart;
+            Equips.Add(sword);
+            Equips.Add(NewEquip(ClothRobe, 2));
+            Equips.Add(NewEquip(JadeNecklace, 6));
+        }
+
+        /// <summary>An appraised equipment of the part (its slot when worn) with one base and one added property.</summary>
+        EquipItemInfo NewEquip(int modelId, int part)
+        {
+            var equip = new EquipItemInfo();
+            equip.itemModelId = modelId;
+            equip.equipId = Info.roleId + "-" + (++m_nNextEquip);
+            equip.equipPart = part;
+            // Appraised (AuthenticateType.Complete): worn, taken off and strengthened as it is.
+            equip.authenticateType = 1;
+            foreach (int propType in new[] { 1, 3 })
+            {
+                var prop = new EquipItemPropInfo();
+                prop.propType = propType;
+                prop.propId = 1;
+                prop.propValue = 10;
+                prop.propQuility = 1;
+                equip.propInfo.Add(prop);
+            }
+            return equip;
+        }
+
+        public EquipItemInfo FindEquip(string equipId)
+        {
+            return Equips.Find(e => e.equipId == equipId);
+        }
+    }
+}

@@ -1,0 +1,78 @@
+using System;
+using GameServer;
+using Xunit;
+
+namespace Game.Tests
+{
+    // Role and bag, forging and skills from the world, as the player runs them (Players).
+    public class RoleBagForgeSkillTests : IDisposable
+    {
+        const string Main = Players.Ui + "ui_mainwindow(Clone)";
+        const string Bag = Players.Ui + "ui_backpack_mainwindow(Clone)";
+        const string Cell = Bag + "/m_aListControl/backpackwindow_itemmodel(Clone)";
+        const string RoleWindow = Players.Ui + "ui_roleinfowindow(Clone)";
+        const string Silver = Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiTableCurrency/commonbigbg_moneymodel(Clone)/m_uiCurrencyNum";
+        const string Tips = "UI Root 2dUI High/2dUI High Camera/ui_comparewindow(Clone)/trsTips/ui_commonitemtipswindow(Clone)";
+        const string Button = Tips + "/m_uiTableMidRightBtnGroup/itemtips_detail_buttonmodel(Clone)";
+        const string Notice = "UI Root 2dUI High/2dUI High Camera/ui_commonnoticewindow(Clone)/m_trsFAreaParent/commonnoticewindow_barea_itemtips(Clone)/m_ulableTxt";
+
+        readonly Players m_players = new Players();
+
+        public void Dispose()
+        {
+            m_players.Dispose();
+        }
+
+        static string Click(string path, int frames)
+        {
+            return "click " + path + "\nframes " + frames + "\n";
+        }
+
+        /// <summary>The role window and the bag; the first item of the bag's equipment tab and its second button.</summary>
+        static string OpenRoleAndEquipFirst()
+        {
+            return Click(Main + "/OnClickHead", 100) + Click(Cell + "/OnSelected", 60) + Click(Button + "#2/m_uiClickToggle", 60);
+        }
+
+        [Fact]
+        public void RoleWindowAndBagShowTheRolesItemsAndPutOnTakeOffAndUseChangeThem()
+        {
+            string[] screens = m_players.Play(Players.EnterAsNewRole("bob")
+                + Click(Main + "/OnClickHead", 100) + "show\n"
+                + Click(Cell + "/OnSelected", 60) + Click(Button + "#2/m_uiClickToggle", 60)
+                + Click(RoleWindow + "/Equip2", 60) + "show\n"
+                + Click(Button + "/m_uiClickToggle", 60) + "show\n"
+                + Click(Bag + "/OnClickNormalItems", 30) + Click(Cell + "#2/OnSelected", 60) + Click(Button + "/m_uiClickToggle", 60)
+                + "show\n");
+
+            Assert.Equal(5, screens.Length);
+            // The equipment tab holds the robe and the necklace; the silver the server keeps.
+            Assert.Contains(Bag + "/m_uiLabelNumberAndCount  \"[2/40]\"\n", screens[1]);
+            Assert.Contains(Silver + "  \"500\"\n", screens[1]);
+            // The robe put on leaves the bag; its slot in the role window shows it, to be taken off.
+            Assert.Contains(Bag + "/m_uiLabelNumberAndCount  \"[1/40]\"\n", screens[2]);
+            Assert.Contains(Tips + "/m_aUiItemHeadInfo/m_uiLabelName  \"[c][ededed]Cloth robe[-][/c]\"\n", screens[2]);
+            Assert.Contains(Button + "/m_uiBtnName  \"Take off\"\n", screens[2]);
+            Assert.Contains(Bag + "/m_uiLabelNumberAndCount  \"[2/40]\"\n", screens[3]);
+            // A silver pouch used: one fewer, its silver added.
+            Assert.Contains(Cell + "/uiLabelNumber  \"2\"\n", screens[4]);
+            Assert.Contains(Silver + "  \"600\"\n", screens[4]);
+            RoleState role = m_players.Server.FindRole(m_players.Server.Find("bob").Roles[0].roleId);
+            Assert.Equal(2, role.Items[RoleState.SilverPouch]);
+            Assert.Equal(600, role.Silver);
+            Assert.Equal(0, role.Equips.Find(e => e.itemModelId == RoleState.ClothRobe).postion);
+        }
+
+        [Fact]
+        public void AnEquipmentAboveTheRolesLevelGivesTheNoticeAndIsNotPutOn()
+        {
+            string[] screens = m_players.Play(Players.EnterAsNewRole("bob")
+                + OpenRoleAndEquipFirst()
+                + Click(Cell + "#2/OnSelected", 60) + Click(Button + "#2/m_uiClickToggle", 10) + "show\n");
+
+            Assert.Contains(Notice + "  \"Your level is too low to equip this.\"\n", screens[1]);
+            RoleState role = m_players.Server.FindRole(m_players.Server.Find("bob").Roles[0].roleId);
+            Assert.Equal(0, role.Equips.Find(e => e.itemModelId == RoleState.JadeNecklace).postion);
+        }
+    }
+}
