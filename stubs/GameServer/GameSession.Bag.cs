@@ -67,16 +67,7 @@ namespace GameServer
             ret.result = Role.Items.TryGetValue(msg.itemId, out count) && msg.itemNum > 0 && msg.itemNum <= count ? 0 : 1;
             if (ret.result == 0)
             {
-                Role.Items[msg.itemId] = count - msg.itemNum;
-                if (count == msg.itemNum)
-                {
-                    Role.Items.Remove(msg.itemId);
-                }
-                var del = new SDelNormalItemResult121();
-                del.itemModelId = msg.itemId;
-                del.itemCount = msg.itemNum;
-                del.bagType = RoleState.NormalBag;
-                Send(121, del);
+                TakeItem(msg.itemId, msg.itemNum);
                 if (msg.itemId == RoleState.SilverPouch)
                 {
                     Role.Silver += RoleState.PouchSilver * msg.itemNum;
@@ -84,6 +75,21 @@ namespace GameServer
                 }
             }
             Send(143, ret);
+        }
+
+        /// <summary>The count of the item leaves the bag (the role holds as many).</summary>
+        void TakeItem(int itemId, int count)
+        {
+            Role.Items[itemId] -= count;
+            if (Role.Items[itemId] == 0)
+            {
+                Role.Items.Remove(itemId);
+            }
+            var del = new SDelNormalItemResult121();
+            del.itemModelId = itemId;
+            del.itemCount = count;
+            del.bagType = RoleState.NormalBag;
+            Send(121, del);
         }
 
         /// <summary>The equipment goes to the slot of its part; what was worn there goes back to the bag.</summary>

@@ -28,6 +28,8 @@ namespace GameServer
         public readonly List<EquipItemInfo> Equips = new List<EquipItemInfo>();
         /// <summary>The strengthen level of each slot (positions 1 to 10 at 0 to 9): it stays with the slot.</summary>
         public readonly int[] StrengthenLevels = new int[10];
+        /// <summary>The materials of the last strengthening.</summary>
+        public readonly List<int> LastMaterials = new List<int>();
         public int Gold;
         public int Silver;
         bool m_bBagGiven;

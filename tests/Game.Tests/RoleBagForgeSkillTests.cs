@@ -14,6 +14,8 @@ namespace Game.Tests
         const string Silver = Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiTableCurrency/commonbigbg_moneymodel(Clone)/m_uiCurrencyNum";
         const string Tips = "UI Root 2dUI High/2dUI High Camera/ui_comparewindow(Clone)/trsTips/ui_commonitemtipswindow(Clone)";
         const string Button = Tips + "/m_uiTableMidRightBtnGroup/itemtips_detail_buttonmodel(Clone)";
+        const string Menu = Players.Ui + "ui_main_functiontablewindow(Clone)";
+        const string Forge = Players.Ui + "ui_equipment_strengthenwindow(Clone)";
         const string Notice = "UI Root 2dUI High/2dUI High Camera/ui_commonnoticewindow(Clone)/m_trsFAreaParent/commonnoticewindow_barea_itemtips(Clone)/m_ulableTxt";
 
         readonly Players m_players = new Players();
@@ -63,16 +65,47 @@ namespace Game.Tests
             Assert.Equal(0, role.Equips.Find(e => e.itemModelId == RoleState.ClothRobe).postion);
         }
 
+        static string OpenForge()
+        {
+            return Click(Main + "/OnClickMenu", 30) + Click(Menu + "/Func79000045/m_uiBoxButton", 100);
+        }
+
         [Fact]
-        public void AnEquipmentAboveTheRolesLevelGivesTheNoticeAndIsNotPutOn()
+        public void ForgeFrameStrengthensTheWornSwordWithTheBagsStones()
+        {
+            string[] screens = m_players.Play(Players.EnterAsNewRole("bob")
+                + OpenForge() + "show\n"
+                + Click(Forge + "/OnClickStrengthen", 60) + "show\n");
+
+            Assert.Equal(3, screens.Length);
+            Assert.Contains(Forge + "/equipCellLevel  \"Level 0\"\n", screens[1]);
+            Assert.Contains(Forge + "/consumeItemsTable/equipmentstrengthenmaterial_model(Clone)/itemNum  \"5/2\"\n", screens[1]);
+            // Level 1 took two stones; level 2 wants four.
+            Assert.Contains(Forge + "/equipCellLevel  \"Level 1\"\n", screens[2]);
+            Assert.Contains(Forge + "/consumeItemsTable/equipmentstrengthenmaterial_model(Clone)/itemNum  \"3/4 (not enough)\"\n", screens[2]);
+            RoleState role = m_players.Server.FindRole(m_players.Server.Find("bob").Roles[0].roleId);
+            Assert.Equal(1, role.StrengthenLevels[0]);
+            Assert.Equal(3, role.Items[RoleState.StrengthenStone]);
+        }
+
+        [Fact]
+        public void MistakesGiveTheCodesNoticesAndChangeNothing()
         {
             string[] screens = m_players.Play(Players.EnterAsNewRole("bob")
                 + OpenRoleAndEquipFirst()
-                + Click(Cell + "#2/OnSelected", 60) + Click(Button + "#2/m_uiClickToggle", 10) + "show\n");
+                + Click(Cell + "#2/OnSelected", 60) + Click(Button + "#2/m_uiClickToggle", 10) + "show\n"
+                + Click(Players.Ui + "ui_commonbigbgwindow(Clone)/CloseWindow", 30)
+                + OpenForge() + Click(Forge + "/OnClickStrengthen", 60) + Click(Forge + "/OnClickStrengthen", 60) + "show\n");
 
+            Assert.Equal(3, screens.Length);
+            // A necklace of level 10 for a role of level 1.
             Assert.Contains(Notice + "  \"Your level is too low to equip this.\"\n", screens[1]);
+            // Too few stones for level 2: the stone's tips (where to get it) instead of the request.
+            Assert.Contains(Players.Ui + "ui_commonitemtipswindow(Clone)/m_aUiItemHeadInfo/m_uiLabelName  \"[c][ededed]Strengthening stone[-][/c]\"\n", screens[2]);
             RoleState role = m_players.Server.FindRole(m_players.Server.Find("bob").Roles[0].roleId);
             Assert.Equal(0, role.Equips.Find(e => e.itemModelId == RoleState.JadeNecklace).postion);
+            Assert.Equal(1, role.StrengthenLevels[0]);
+            Assert.Equal(3, role.Items[RoleState.StrengthenStone]);
         }
     }
 }
