@@ -25,6 +25,13 @@ namespace Player
             { "commonNoticeWindow_BArea_itemtips", "UiCommonNoticeFAreaPanel" },
         };
 
+        /// <summary>A kept widget ("View.field") that its view's code reaches as a child of another kept object (the field named).</summary>
+        static readonly Dictionary<string, string> Parents = new Dictionary<string, string>
+        {
+            // UiMapPanel takes the map under its host as the host's first child.
+            { "UiMapPanel.m_uiTextureMap", "m_objHost" },
+        };
+
         const int MaxDepth = 3;
 
         public static void Register()
@@ -168,7 +175,9 @@ namespace Player
                     }
                     else if (typeof(Component).IsAssignableFrom(field.FieldType) && !field.FieldType.IsAbstract && depth < MaxDepth)
                     {
-                        GameObject child = newChild(owner, field.Name);
+                        string parent;
+                        GameObject host = Parents.TryGetValue(type.Name + "." + field.Name, out parent) ? type.GetField(parent).GetValue(script) as GameObject : null;
+                        GameObject child = newChild(host ?? owner, field.Name);
                         Component widget = child.AddComponent(field.FieldType);
                         field.SetValue(script, widget);
                         if (field.FieldType.Assembly == Scripts.Game)

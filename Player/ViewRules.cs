@@ -1,7 +1,7 @@
 // The player's part: which view script a prefab carries, by the rules the game's code itself follows, read from its
 // compiled calls (each prefab path is a string literal there):
 //   a logic XLogic that loads a path as its window (AddNeedResources with EUi, E3DUi or EEasyTouch) carries XDesigner,
-//   or the designer it casts its view to where no XDesigner stands;
+//   or the designer it casts its view to where no XDesigner stands, or else the one designer that casts its logic to XLogic;
 //   a path loaded as a panel and taken as T (LoadPanel<T>(…, path, …), AddPanelWithPath(path, …).GetComponent<T>(),
 //   new DynamicTable<T>(…, path, …), or cast to T) carries T.
 using System;
@@ -23,6 +23,8 @@ namespace Player
         static Dictionary<string, Type> s_views;
         /// <summary>Logic to the designers its code casts its view to.</summary>
         static Dictionary<Type, Type> s_casts;
+        /// <summary>Logic to the designer whose code casts its logic to it (null where two do).</summary>
+        static Dictionary<Type, Type> s_logicCasts;
 
         /// <summary>The view a prefab (by its file name) carries, or null where no rule names one.</summary>
         public static Type Find(string name)
@@ -47,6 +49,7 @@ namespace Player
             s_logic = Scripts.Find("RENLABEX.Ui.BomberUiLogicBase");
             s_views = new Dictionary<string, Type>(StringComparer.OrdinalIgnoreCase);
             s_casts = new Dictionary<Type, Type>();
+            s_logicCasts = new Dictionary<Type, Type>();
             var windows = new List<KeyValuePair<string, Type>>();
             Type[] types;
             try
@@ -95,7 +98,11 @@ namespace Player
                 }
             }
             Type cast;
-            return s_casts.TryGetValue(logic, out cast) ? cast : null;
+            if (s_casts.TryGetValue(logic, out cast))
+            {
+                return cast;
+            }
+            return s_logicCasts.TryGetValue(logic, out cast) ? cast : null;
         }
 
         static void Scan(MethodBase method, Type owner, List<KeyValuePair<string, Type>> windows)
@@ -176,6 +183,11 @@ namespace Player
                     if (type != null && s_designer.IsAssignableFrom(type) && s_logic.IsAssignableFrom(owner) && !s_casts.ContainsKey(owner))
                     {
                         s_casts.Add(owner, type);
+                    }
+                    if (type != null && s_logic.IsAssignableFrom(type) && s_designer.IsAssignableFrom(owner))
+                    {
+                        Type designer;
+                        s_logicCasts[type] = s_logicCasts.TryGetValue(type, out designer) && designer != owner ? null : owner;
                     }
                     if (type != null)
                     {

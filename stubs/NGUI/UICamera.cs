@@ -127,6 +127,8 @@ public class UICamera : MonoBehaviour
 			Vector3 sp = currentCamera.WorldToScreenPoint(lastWorldPosition);
 			currentTouch.pos = new Vector2(sp.x, sp.y);
 			lastTouchPosition = currentTouch.pos;
+			// The mouse clicked where the object is.
+			Input.mousePosition = new Vector3(sp.x, sp.y, 0f);
 		}
 	}
 
