@@ -23,6 +23,7 @@ namespace Player
             { "commonNoticeWindow_SMAear_systyeNoticeMode", "UiCommonNoticeSMAreaPanel" },
             { "commonNoticeWindow_AArea_normalModel", "UiCommonNoticeAAreaPanel" },
             { "commonNoticeWindow_BArea_itemtips", "UiCommonNoticeFAreaPanel" },
+            { "ui_Welfare_WelfareMainWindow", "UiWelfareMianWindowDesigner" },
         };
 
         /// <summary>A kept widget ("View.field") that its view's code reaches as a child of another kept object (the field named).</summary>
@@ -58,6 +59,10 @@ namespace Player
                 if (type.Name == "UiCreateRoleDesigner")
                 {
                     AddJobButtons(prefab, script);
+                }
+                if (type.Name == "UiFunctiontableWindowDesigner")
+                {
+                    FunctionButtons.Add(prefab, (RENLABEX.Ui.UiFunctiontableWindowDesigner)script);
                 }
             }
         }
