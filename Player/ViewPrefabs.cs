@@ -21,6 +21,8 @@ namespace Player
             { "commonNoticeWindow_SMAear_systyeNoticeMode", "UiCommonNoticeSMAreaPanel" },
             { "commonNoticeWindow_AArea_normalModel", "UiCommonNoticeAAreaPanel" },
             { "commonNoticeWindow_BArea_itemtips", "UiCommonNoticeFAreaPanel" },
+            // UiMainFrameLogic opens its window through a field that holds the path.
+            { "ui_CommonBigBGWindow", "UiMainFrameDesigner" },
         };
 
         const int MaxDepth = 3;

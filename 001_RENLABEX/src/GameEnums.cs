@@ -219,7 +219,7 @@ public enum EMallBuyType
     LuckWheelCurrency = 8,
     Exchange = 9,
     EMBT_Material = 10,
-    EMBT_Vsb = 11,
+    EMBT_Vsb = Silver,
     EMBT_Spar = 12,
     EMBT_Sale = 13,
     EMBT_Scroll = 14,

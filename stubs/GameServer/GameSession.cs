@@ -210,6 +210,7 @@ namespace GameServer
         void OnFirstEnter(CFirstEnterOk22 msg)
         {
             Send(23, new SFirstEnterEndMsg23());
+            SendShopState();
         }
 
         void OnSelectCamp(CRoleSelectCampMsg444 msg)

@@ -749,7 +749,7 @@ namespace RENLABEX.Data
         Week=2,
         //终生限购
         Life=3,
-        NOT_LIMIT = 4,
+        NOT_LIMIT = None,
         PLAYER = 5,
         VIP = 6,
         Daily = 7,

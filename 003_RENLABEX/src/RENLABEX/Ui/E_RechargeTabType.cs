@@ -5,6 +5,6 @@ namespace RENLABEX.Ui
     /// </summary>
     public enum E_RechargeTabType
     {
-        Recharge = 0,
+        Recharge = 1,
     }
 }

@@ -1,0 +1,170 @@
+// Stand-in of the game's servers: the shop (Jade) and the mall (Silver) of the shop frame, sold from a few goods of
+// the item table; a purchase takes its price from the role's coins and puts the goods in its bag.
+using System.Collections.Generic;
+using message;
+
+namespace GameServer
+{
+    public partial class GameSession
+    {
+        /// <summary>A good on sale: its shop or mall row, its item and the item's sort and subtype, its price.</summary>
+        class Good
+        {
+            public int DataId;
+            public int ItemId;
+            public int Sort;
+            public int SubType;
+            public int Price;
+        }
+
+        const int Silver = 2;
+        const int Jade = 3;
+        const int NormalBag = 1;
+        /// <summary>The mall's buy type that costs Silver (EMallBuyType.Silver).</summary>
+        const int MallSilver = 1;
+
+        static readonly Good[] s_shopGoods =
+        {
+            new Good { DataId = 71000001, ItemId = 30100001, Sort = 1, SubType = 1, Price = 20 },
+            new Good { DataId = 71000002, ItemId = 30100002, Sort = 1, SubType = 1, Price = 50 },
+        };
+
+        static readonly Good[] s_mallGoods =
+        {
+            new Good { DataId = 72000001, ItemId = 30100001, Sort = 1, SubType = 1, Price = 300 },
+            new Good { DataId = 72000002, ItemId = 30100002, Sort = 1, SubType = 1, Price = 800 },
+        };
+
+        /// <summary>The shop frame's functions (mall, shop, market) open, with the window each goes to.</summary>
+        static readonly int[][] s_shopFunctions = { new[] { 79000027, 8 }, new[] { 79000026, 9 }, new[] { 79000029, 6 } };
+
+        /// <summary>What the world's shop windows read of the role on entering: the open functions and the coins.</summary>
+        void SendShopState()
+        {
+            var functions = new SFunctionOpenedMsg436();
+            foreach (int[] function in s_shopFunctions)
+            {
+                functions.functionData.Add(new FunctionData { functionId = function[0], flag = true, gotoId = function[1] });
+            }
+            Send(436, functions);
+            var coins = new SRoleCoinInfoInitMsg151();
+            coins.gold = Role.Coin(1);
+            coins.silver = Role.Coin(Silver);
+            coins.jade = Role.Coin(Jade);
+            Send(151, coins);
+        }
+
+        static List<TwoLevelMenu> Menu(Good[] goods)
+        {
+            var menu = new List<TwoLevelMenu>();
+            foreach (Good good in goods)
+            {
+                TwoLevelMenu sort = menu.Find(m => m.patentType == good.Sort);
+                if (sort == null)
+                {
+                    sort = new TwoLevelMenu { patentType = good.Sort };
+                    menu.Add(sort);
+                }
+                if (!sort.subType.Contains(good.SubType))
+                {
+                    sort.subType.Add(good.SubType);
+                }
+            }
+            return menu;
+        }
+
+        static Good Find(Good[] goods, int dataId, int itemId)
+        {
+            return System.Array.Find(goods, g => g.DataId == dataId && g.ItemId == itemId);
+        }
+
+        /// <summary>Takes the price of count goods in the coin, puts them in the bag; false when the coins are too few.</summary>
+        bool Pay(Good good, int count, int coinType)
+        {
+            if (good == null || count <= 0 || Role.Coin(coinType) < good.Price * count)
+            {
+                return false;
+            }
+            Role.Coins[coinType] -= good.Price * count;
+            Role.AddGoods(good.ItemId, count);
+            Send(189, new SCoinNumUpdateMsg189 { coinType = coinType, coinNum = Role.Coin(coinType) });
+            var add = new SAddNormalItemResult116 { bagType = NormalBag };
+            add.itemInfo = new NormalItemInfo { itemModelId = good.ItemId, itemCount = count };
+            Send(116, add);
+            return true;
+        }
+
+        void OnShopTitleList(CRequestShopTitleListMsg690 msg)
+        {
+            var ret = new SResponseShopTitleListMsg691();
+            ret.menuInfo.AddRange(Menu(s_shopGoods));
+            Send(691, ret);
+        }
+
+        void OnShopList(CRequestShopListMsg207 msg)
+        {
+            var ret = new SSendShopListMsg208();
+            foreach (Good good in s_shopGoods)
+            {
+                if (good.Sort == msg.sort && good.SubType == msg.subType)
+                {
+                    ret.item.Add(ShopItem(good));
+                }
+            }
+            Send(208, ret);
+        }
+
+        static ShopItemData ShopItem(Good good)
+        {
+            // -1: no day, week or stock limit.
+            return new ShopItemData { dataId = good.DataId, itemId = good.ItemId, baseValue = good.Price, discountValue = good.Price, daySellNum = -1, weekSellNum = -1, totalNum = -1 };
+        }
+
+        void OnBuyShopItem(CBuyShopItemSMsg209 msg)
+        {
+            Good good = Find(s_shopGoods, msg.dataId, msg.itemId);
+            if (Role != null && Pay(good, msg.itemBuyNum, Jade))
+            {
+                Send(210, new SShopItemBuyResultMsg210 { item = ShopItem(good), shopType = msg.shopType });
+            }
+        }
+
+        void OnMallTitleList(CRequestMallTitleListMsg692 msg)
+        {
+            var ret = new SResponseMallTitleListMsg693();
+            if (msg.itemBuyType == MallSilver)
+            {
+                ret.menuInfo.AddRange(Menu(s_mallGoods));
+            }
+            Send(693, ret);
+        }
+
+        void OnMallList(CRequestMallListMsg217 msg)
+        {
+            var ret = new SSendMallListMsg218();
+            foreach (Good good in s_mallGoods)
+            {
+                if (msg.itemBuyType == MallSilver && good.Sort == msg.sort && good.SubType == msg.subType)
+                {
+                    ret.item.Add(MallItem(good));
+                }
+            }
+            Send(218, ret);
+        }
+
+        static MallItemData MallItem(Good good)
+        {
+            // The client's price is baseValue * floatValue * interestDiscount / 10000.
+            return new MallItemData { dataId = good.DataId, itemId = good.ItemId, itemBuyType = MallSilver, baseValue = good.Price, floatValue = 100, interestDiscount = 100, daySellNum = -1, weekSellNum = -1, totalNum = -1, lifeNum = -1 };
+        }
+
+        void OnBuyMallItem(CBuyMallItemMsg219 msg)
+        {
+            Good good = msg.itemBuyType == MallSilver ? Find(s_mallGoods, msg.dataId, msg.itemId) : null;
+            if (Role != null && Pay(good, msg.itemBuyNum, Silver))
+            {
+                Send(220, new SMallItemBuyResultMsg220 { result = 0, item = MallItem(good) });
+            }
+        }
+    }
+}

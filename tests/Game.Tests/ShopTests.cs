@@ -1,0 +1,55 @@
+using System;
+using GameServer;
+using Xunit;
+
+namespace Game.Tests
+{
+    // The shop frame, the market and the recharge window played from the world (Player against the stand-in server).
+    public class ShopTests : IDisposable
+    {
+        const string Main = Players.Ui + "ui_mainwindow(Clone)/";
+        const string Frame = Players.Ui + "ui_commonbigbgwindow(Clone)/";
+        const string Shop = Players.Ui + "ui_shopwindow(Clone)/";
+        const string MallDetail = Players.Ui + "ui_cofcwindow(Clone)/m_aUiMallBuyPanel/m_traMallInfoPosition/cofcwindow_itemdetailmodel(Clone)/";
+        const string AskBox = Players.Ui + "ui_commontooltipwindow(Clone)/";
+
+        readonly Players m_players = new Players();
+
+        public void Dispose()
+        {
+            m_players.Dispose();
+        }
+
+        RoleState Role(string user)
+        {
+            return m_players.Server.FindRole(Assert.Single(m_players.Server.Find(user).Roles).roleId);
+        }
+
+        [Fact]
+        public void ShopAndMallSellTheirGoodsForTheRolesCoinsAndTooFewJadeAsksToRecharge()
+        {
+            string[] screens = m_players.Play(Players.EnterAsNewRole("alice")
+                + "click " + Main + "OnClickActivity\nframes 100\n"
+                + "click " + Shop + "OnBuyBtnClick\nframes 60\nshow\n"
+                + "type " + Shop + "m_aShopItemDetial/m_aValueSetter/m_aInputNum 5\n"
+                + "click " + Shop + "OnBuyBtnClick\nframes 60\nshow\n"
+                + "click " + AskBox + "m_objLeftBtn\n"
+                + "click " + Frame + "m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)/m_uiToggle\nframes 100\n"
+                + "click " + MallDetail + "m_uiBuyOrSaleButton\nframes 60\nshow\n");
+
+            Assert.Equal(4, screens.Length);
+            // The shop lists its goods with their Jade prices; one potion (20) is bought of the role's 100 Jade.
+            Assert.Contains(Shop + "m_uiTableItems/shopwindow_itemselectmodel(Clone)/m_uiLabelName  \"Healing Potion\"\n", screens[1]);
+            Assert.Contains(Shop + "m_uiTableItems/shopwindow_itemselectmodel(Clone)/m_uiLabelPrice  \"50\"\n", screens[1]);
+            Assert.DoesNotContain(AskBox, screens[1]);
+            // Five more (100) are more than the 80 left: the code asks to recharge and nothing is sent.
+            Assert.Contains(AskBox + "m_UILabelMsgContent  \"Not enough Jade. Go to recharge?\"\n", screens[2]);
+            // The mall's potion costs 300 of the role's 5000 Silver, as the frame's currency shows.
+            Assert.Contains(Frame + "m_uiTableCurrency/commonbigbg_moneymodel(Clone)/m_uiCurrencyNum  \"4700\"\n", screens[3]);
+            RoleState role = Role("alice");
+            Assert.Equal(80, role.Coin(3));
+            Assert.Equal(4700, role.Coin(2));
+            Assert.Equal(2, role.Goods[30100001]);
+        }
+    }
+}
