@@ -18,11 +18,14 @@ namespace Player
             { "ui_loadingwindow", "UiLodingDesigner" },
             { "ui_commonNoticeWindow", "UiCommonNoticeDesigner" },
             { "ui_commonNoticeEffectWindow", "NGUIDesignerBase" },
+            // The combo window's own view is not in the source: the plain designer base.
+            { "ui_multiHitWindow", "NGUIDesignerBase" },
             { "commonNoticeWindow_SMAear_systyeNoticeMode", "UiCommonNoticeSMAreaPanel" },
             { "commonNoticeWindow_AArea_normalModel", "UiCommonNoticeAAreaPanel" },
             { "commonNoticeWindow_BArea_itemtips", "UiCommonNoticeFAreaPanel" },
             // UiMainFrameLogic opens its window through a field that holds the path.
             { "ui_CommonBigBGWindow", "UiMainFrameDesigner" },
+            { "ui_Welfare_WelfareMainWindow", "UiWelfareMianWindowDesigner" },
         };
 
         const int MaxDepth = 3;
@@ -51,6 +54,10 @@ namespace Player
                 if (type.Name == "UiCreateRoleDesigner")
                 {
                     AddJobButtons(prefab, script);
+                }
+                if (type.Name == "UiFunctiontableWindowDesigner")
+                {
+                    FunctionButtons.Add(prefab, (RENLABEX.Ui.UiFunctiontableWindowDesigner)script);
                 }
             }
         }

@@ -35,18 +35,9 @@ namespace GameServer
             new Good { DataId = 72000002, ItemId = 30100002, Sort = 1, SubType = 1, Price = 800 },
         };
 
-        /// <summary>The shop frame's functions (mall, shop, market) open, with the window each goes to.</summary>
-        static readonly int[][] s_shopFunctions = { new[] { 79000027, 8 }, new[] { 79000026, 9 }, new[] { 79000029, 6 } };
-
-        /// <summary>What the world's shop windows read of the role on entering: the open functions and the coins.</summary>
-        void SendShopState()
+        /// <summary>The role's coins, which the shop windows read, on entering the world.</summary>
+        void EnteredShopCoins()
         {
-            var functions = new SFunctionOpenedMsg436();
-            foreach (int[] function in s_shopFunctions)
-            {
-                functions.functionData.Add(new FunctionData { functionId = function[0], flag = true, gotoId = function[1] });
-            }
-            Send(436, functions);
             var coins = new SRoleCoinInfoInitMsg151();
             coins.gold = Role.Coin(1);
             coins.silver = Role.Coin(Silver);
