@@ -23,6 +23,8 @@ namespace Player
             { "commonNoticeWindow_SMAear_systyeNoticeMode", "UiCommonNoticeSMAreaPanel" },
             { "commonNoticeWindow_AArea_normalModel", "UiCommonNoticeAAreaPanel" },
             { "commonNoticeWindow_BArea_itemtips", "UiCommonNoticeFAreaPanel" },
+            // UiMainFrameLogic opens its window through a field that holds the path.
+            { "ui_CommonBigBGWindow", "UiMainFrameDesigner" },
             { "ui_Welfare_WelfareMainWindow", "UiWelfareMianWindowDesigner" },
         };
 
