@@ -21,9 +21,17 @@ namespace Player
             { "commonNoticeWindow_SMAear_systyeNoticeMode", "UiCommonNoticeSMAreaPanel" },
             { "commonNoticeWindow_AArea_normalModel", "UiCommonNoticeAAreaPanel" },
             { "commonNoticeWindow_BArea_itemtips", "UiCommonNoticeFAreaPanel" },
+            { "EmailWindow_itemModel", "UiMailAttachmentPanel" },
+        };
+
+        /// <summary>View script to the methods its prefab's buttons call that no [BomberUiMethodEditor] marks.</summary>
+        public static readonly Dictionary<string, string[]> Clicks = new Dictionary<string, string[]>
+        {
+            { "UiMailPanel", new[] { "RemoveMail" } },
         };
 
         const int MaxDepth = 3;
+        const float CellSize = 100f;
 
         public static void Register()
         {
@@ -50,6 +58,10 @@ namespace Player
                 {
                     AddJobButtons(prefab, script);
                 }
+                if (type.Name == "UiFunctiontableWindowDesigner")
+                {
+                    AddFunctionButtons(prefab, script);
+                }
             }
         }
 
@@ -66,10 +78,12 @@ namespace Player
             return null;
         }
 
-        /// <summary>A BomberUiClickEvent child for each parameterless method marked for the prefab's events.</summary>
+        /// <summary>A BomberUiClickEvent child for each parameterless method marked for the prefab's events, or listed in Clicks.</summary>
         static void AddClickEvents(GameObject prefab, Component script)
         {
             Type clickEvent = Scripts.Find("BomberUiClickEvent");
+            string[] listed;
+            Clicks.TryGetValue(script.GetType().Name, out listed);
             for (Type type = script.GetType(); type != null && type != typeof(MonoBehaviour); type = type.BaseType)
             {
                 foreach (MethodInfo method in type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
@@ -79,6 +93,7 @@ namespace Player
                     {
                         marked |= attribute.GetType().Name == "BomberUiMethodEditor";
                     }
+                    marked |= listed != null && Array.IndexOf(listed, method.Name) >= 0;
                     if (!marked || method.GetParameters().Length > 0 || prefab.transform.Find(method.Name) != null)
                     {
                         continue;
@@ -130,6 +145,27 @@ namespace Player
             list.SetValue(script, entries);
         }
 
+        /// <summary>
+        /// The function menu's buttons: for each menu function (a row of MeunButtonData) a button "Func&lt;id&gt;" with
+        /// that m_nID, its widgets, and the red point panel on its box button that the button looks up.
+        /// </summary>
+        static void AddFunctionButtons(GameObject prefab, Component script)
+        {
+            Type button = Scripts.Find("RENLABEX.Ui.UiMainWndFuncButtonPanle");
+            Type redPoint = Scripts.Find("RENLABEX.Ui.UiCommonRedPointPanel");
+            var list = (System.Collections.IList)script.GetType().GetField("m_MainWndFuncButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(script);
+            foreach (int id in LiteExtra.AData<RENLABEX.Data.MeunButtonData>.Dict.Keys)
+            {
+                GameObject child = PrefabContent.NewChild(prefab, "Func" + id);
+                Component panel = child.AddComponent(button);
+                button.GetField("m_nID").SetValue(panel, id);
+                AddWidgets(child, panel, 1, PrefabContent.NewChild);
+                var box = (Component)button.GetField("m_uiBoxButton").GetValue(panel);
+                AddWidgets(box.gameObject, box.gameObject.AddComponent(redPoint), 2, PrefabContent.NewChild);
+                list.Add(panel);
+            }
+        }
+
         /// <summary>Each GameObject or widget field the script keeps gets a blank child holding it.</summary>
         public static void AddWidgets(GameObject owner, object script, int depth, Func<GameObject, string, GameObject> newChild)
         {
@@ -169,9 +205,19 @@ namespace Player
                         GameObject child = newChild(owner, field.Name);
                         Component widget = child.AddComponent(field.FieldType);
                         field.SetValue(script, widget);
+                        if (field.FieldType.Name == "RENLABEXListControl")
+                        {
+                            // The prefab's layout values of a list: its cell's size (the blank renderer draws nothing).
+                            field.FieldType.GetField("m_fCellHeight").SetValue(widget, CellSize);
+                            field.FieldType.GetField("m_fCellWidth").SetValue(widget, CellSize);
+                        }
                         if (field.FieldType.Assembly == Scripts.Game)
                         {
                             AddWidgets(child, widget, depth + 1, newChild);
+                            if (Clicks.ContainsKey(field.FieldType.Name))
+                            {
+                                AddClickEvents(child, widget);
+                            }
                         }
                     }
                     else if (IsSerializable(field.FieldType) && depth < MaxDepth)

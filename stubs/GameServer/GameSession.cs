@@ -209,6 +209,11 @@ namespace GameServer
 
         void OnFirstEnter(CFirstEnterOk22 msg)
         {
+            if (Role != null)
+            {
+                SendFunctions();
+                SendWelcomeMail();
+            }
             Send(23, new SFirstEnterEndMsg23());
         }
 

@@ -1,0 +1,140 @@
+// Stand-in of the game's servers: the mailbox. A new role gets one system mail with an item attached; the client
+// asks for the list, reads, takes the attachment into the bag and deletes, one mail at a time.
+using System;
+using System.Collections.Generic;
+using message;
+
+namespace GameServer
+{
+    public partial class GameSession
+    {
+        /// <summary>The welcome mail's texts (txtdata ids): the sender, its title and its content.</summary>
+        const int MailSenderTxt = 90218001;
+        const int WelcomeTitleTxt = 90218002;
+        const int WelcomeContentTxt = 90218003;
+        /// <summary>The item attached to the welcome mail, and how many.</summary>
+        const int WelcomeItemId = 50001001;
+        const int WelcomeItemCount = 5;
+        /// <summary>The days a mail is kept.</summary>
+        const int MailDays = 7;
+        /// <summary>The notice of an attachment taken before.</summary>
+        const int AttachmentTakenTxt = 90218005;
+
+        /// <summary>A role new to the world finds the welcome mail: it arrives as a new mail.</summary>
+        void SendWelcomeMail()
+        {
+            MailInfo mail;
+            lock (Role.Mails)
+            {
+                if (Role.WelcomeMailSent)
+                {
+                    return;
+                }
+                Role.WelcomeMailSent = true;
+                mail = new MailInfo();
+                mail.mailId = Guid.NewGuid().ToString("N");
+                mail.sender = MailSenderTxt;
+                mail.mailTitleId = WelcomeTitleTxt;
+                mail.mailContentId = WelcomeContentTxt;
+                mail.mailCreateTime = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+                mail.mailDeadTime = MailDays;
+                mail.hasAttachment = 1;
+                var item = new NormalItemInfo();
+                item.itemModelId = WelcomeItemId;
+                item.itemCount = WelcomeItemCount;
+                mail.itemInfo.Add(item);
+                Role.Mails.Add(mail);
+            }
+            var ret = new SAddMailMsg256();
+            ret.mailinfo = mail;
+            Send(256, ret);
+        }
+
+        MailInfo FindMail(string mailId)
+        {
+            return Role.Mails.Find(m => m.mailId == mailId);
+        }
+
+        void OnRequestMailList(CRequestMailListMsg254 msg)
+        {
+            var ret = new SSendMailListMsg255();
+            if (Role != null)
+            {
+                lock (Role.Mails)
+                {
+                    ret.mailinfo.AddRange(Role.Mails);
+                }
+            }
+            Send(255, ret);
+        }
+
+        void OnReadOneMail(CReadOneMailMsg257 msg)
+        {
+            if (Role == null)
+            {
+                return;
+            }
+            lock (Role.Mails)
+            {
+                MailInfo mail = FindMail(msg.mailId);
+                if (mail != null)
+                {
+                    mail.mailReadState = 1;
+                }
+            }
+        }
+
+        /// <summary>The attachment goes into the bag; taken once, a second try gets the notice of a taken attachment.</summary>
+        void OnPickOneMail(CPickOneMailMsg258 msg)
+        {
+            if (Role == null)
+            {
+                return;
+            }
+            MailInfo mail;
+            lock (Role.Mails)
+            {
+                mail = FindMail(msg.mailId);
+                if (mail == null || mail.hasAttachment == 0)
+                {
+                    return;
+                }
+                if (mail.mailPickState != 0)
+                {
+                    var alert = new SAlertMsg41();
+                    alert.txtData = new TxtDataMsg();
+                    alert.txtData.txtId = AttachmentTakenTxt;
+                    Send(41, alert);
+                    return;
+                }
+                mail.mailPickState = 1;
+            }
+            foreach (NormalItemInfo item in mail.itemInfo)
+            {
+                var add = new SAddNormalItemResult116();
+                add.itemInfo = item;
+                Send(116, add);
+            }
+            var ret = new SPickMailResultMsg259();
+            ret.info = new MailPickInfo();
+            ret.info.mailId = mail.mailId;
+            ret.info.mailPickState = mail.mailPickState;
+            ret.info.itemInfo.AddRange(mail.itemInfo);
+            Send(259, ret);
+        }
+
+        void OnRemoveOneMail(CRemoveOneMailMsg260 msg)
+        {
+            var ret = new SRemoveMailResultMsg261();
+            ret.mailId = msg.mailId;
+            if (Role != null)
+            {
+                lock (Role.Mails)
+                {
+                    ret.result = Role.Mails.RemoveAll(m => m.mailId == msg.mailId) > 0 ? 1 : 0;
+                }
+            }
+            Send(261, ret);
+        }
+    }
+}
