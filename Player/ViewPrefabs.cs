@@ -18,9 +18,12 @@ namespace Player
             { "ui_loadingwindow", "UiLodingDesigner" },
             { "ui_commonNoticeWindow", "UiCommonNoticeDesigner" },
             { "ui_commonNoticeEffectWindow", "NGUIDesignerBase" },
+            // The combo window's own view is not in the source: the plain designer base.
+            { "ui_multiHitWindow", "NGUIDesignerBase" },
             { "commonNoticeWindow_SMAear_systyeNoticeMode", "UiCommonNoticeSMAreaPanel" },
             { "commonNoticeWindow_AArea_normalModel", "UiCommonNoticeAAreaPanel" },
             { "commonNoticeWindow_BArea_itemtips", "UiCommonNoticeFAreaPanel" },
+            { "ui_Welfare_WelfareMainWindow", "UiWelfareMianWindowDesigner" },
             { "EmailWindow_itemModel", "UiMailAttachmentPanel" },
         };
 
@@ -60,7 +63,7 @@ namespace Player
                 }
                 if (type.Name == "UiFunctiontableWindowDesigner")
                 {
-                    AddFunctionButtons(prefab, script);
+                    FunctionButtons.Add(prefab, (RENLABEX.Ui.UiFunctiontableWindowDesigner)script);
                 }
             }
         }
@@ -143,27 +146,6 @@ namespace Player
                 clickEvent.GetField("arrParam").SetValue(click, param);
             }
             list.SetValue(script, entries);
-        }
-
-        /// <summary>
-        /// The function menu's buttons: for each menu function (a row of MeunButtonData) a button "Func&lt;id&gt;" with
-        /// that m_nID, its widgets, and the red point panel on its box button that the button looks up.
-        /// </summary>
-        static void AddFunctionButtons(GameObject prefab, Component script)
-        {
-            Type button = Scripts.Find("RENLABEX.Ui.UiMainWndFuncButtonPanle");
-            Type redPoint = Scripts.Find("RENLABEX.Ui.UiCommonRedPointPanel");
-            var list = (System.Collections.IList)script.GetType().GetField("m_MainWndFuncButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(script);
-            foreach (int id in LiteExtra.AData<RENLABEX.Data.MeunButtonData>.Dict.Keys)
-            {
-                GameObject child = PrefabContent.NewChild(prefab, "Func" + id);
-                Component panel = child.AddComponent(button);
-                button.GetField("m_nID").SetValue(panel, id);
-                AddWidgets(child, panel, 1, PrefabContent.NewChild);
-                var box = (Component)button.GetField("m_uiBoxButton").GetValue(panel);
-                AddWidgets(box.gameObject, box.gameObject.AddComponent(redPoint), 2, PrefabContent.NewChild);
-                list.Add(panel);
-            }
         }
 
         /// <summary>Each GameObject or widget field the script keeps gets a blank child holding it.</summary>

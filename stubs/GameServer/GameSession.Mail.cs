@@ -21,7 +21,7 @@ namespace GameServer
         const int AttachmentTakenTxt = 90218005;
 
         /// <summary>A role new to the world finds the welcome mail: it arrives as a new mail.</summary>
-        void SendWelcomeMail()
+        void EnteredMail()
         {
             MailInfo mail;
             lock (Role.Mails)
