@@ -26,6 +26,13 @@ namespace Player
             // UiMainFrameLogic opens its window through a field that holds the path.
             { "ui_CommonBigBGWindow", "UiMainFrameDesigner" },
             { "ui_Welfare_WelfareMainWindow", "UiWelfareMianWindowDesigner" },
+            { "EmailWindow_itemModel", "UiMailAttachmentPanel" },
+        };
+
+        /// <summary>View script to the methods its prefab's buttons call that no [BomberUiMethodEditor] marks.</summary>
+        public static readonly Dictionary<string, string[]> Clicks = new Dictionary<string, string[]>
+        {
+            { "UiMailPanel", new[] { "RemoveMail" } },
         };
 
         /// <summary>A kept widget ("View.field") that its view's code reaches as a child of another kept object (the field named).</summary>
@@ -36,6 +43,7 @@ namespace Player
         };
 
         const int MaxDepth = 3;
+        const float CellSize = 100f;
 
         public static void Register()
         {
@@ -82,10 +90,12 @@ namespace Player
             return null;
         }
 
-        /// <summary>A BomberUiClickEvent child for each parameterless method marked for the prefab's events.</summary>
+        /// <summary>A BomberUiClickEvent child for each parameterless method marked for the prefab's events, or listed in Clicks.</summary>
         static void AddClickEvents(GameObject prefab, Component script)
         {
             Type clickEvent = Scripts.Find("BomberUiClickEvent");
+            string[] listed;
+            Clicks.TryGetValue(script.GetType().Name, out listed);
             for (Type type = script.GetType(); type != null && type != typeof(MonoBehaviour); type = type.BaseType)
             {
                 foreach (MethodInfo method in type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
@@ -95,6 +105,7 @@ namespace Player
                     {
                         marked |= attribute.GetType().Name == "BomberUiMethodEditor";
                     }
+                    marked |= listed != null && Array.IndexOf(listed, method.Name) >= 0;
                     if (!marked || method.GetParameters().Length > 0 || prefab.transform.Find(method.Name) != null)
                     {
                         continue;
@@ -187,9 +198,19 @@ namespace Player
                         GameObject child = newChild(host ?? owner, field.Name);
                         Component widget = child.AddComponent(field.FieldType);
                         field.SetValue(script, widget);
+                        if (field.FieldType.Name == "RENLABEXListControl")
+                        {
+                            // The prefab's layout values of a list: its cell's size (the blank renderer draws nothing).
+                            field.FieldType.GetField("m_fCellHeight").SetValue(widget, CellSize);
+                            field.FieldType.GetField("m_fCellWidth").SetValue(widget, CellSize);
+                        }
                         if (field.FieldType.Assembly == Scripts.Game)
                         {
                             AddWidgets(child, widget, depth + 1, newChild);
+                            if (Clicks.ContainsKey(field.FieldType.Name))
+                            {
+                                AddClickEvents(child, widget);
+                            }
                         }
                     }
                     else if (IsSerializable(field.FieldType) && depth < MaxDepth)
