@@ -154,6 +154,22 @@ namespace GameServer
             }
         }
 
+        /// <summary>A role that entered the world, by its name; null for none.</summary>
+        public RoleState FindRole(string name)
+        {
+            lock (m_lock)
+            {
+                foreach (RoleState role in m_dicRoles.Values)
+                {
+                    if (role.Info.roleName == name)
+                    {
+                        return role;
+                    }
+                }
+                return null;
+            }
+        }
+
         public Account Find(string user)
         {
             lock (m_lock)

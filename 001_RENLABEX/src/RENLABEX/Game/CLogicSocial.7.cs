@@ -823,7 +823,7 @@ namespace RENLABEX.Game
             E_Trustee = 19,
             E_Stanger = 20,
             E_Shield = 21,
-            friend = 22,
+            friend = FriendList,
             E_FriendType_Recommend = 23,
             E_FriendType_Apply = 24,
             E_FriendType_Friend = 25,

@@ -13,8 +13,8 @@ namespace RENLABEX.Ui
         PersonAdd,//添加好友
         ApplpForFriend = 2,
         AddFriend = 3,
-        Type_AddFriend = 4,
-        Type_ApplyForFriend = 5,
+        Type_AddFriend = AddFriend,
+        Type_ApplyForFriend = ApplpForFriend,
     }
 
     public class UiFriendListLogic : BomberUiLogicBase

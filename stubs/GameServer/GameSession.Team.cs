@@ -1,0 +1,181 @@
+// Stand-in of the game's servers: teams. A team created, an invitation passed on to the role invited, its answer (the
+// role joins and every member hears of it), and a member leaving.
+using System.Collections.Generic;
+using message;
+
+namespace GameServer
+{
+    public partial class GameSession
+    {
+        /// <summary>The answer to an invitation of a role that is in a team already (SSendInviteJoinTeamResultMsg169.reason).</summary>
+        const int InvitedInTeam = 1;
+
+        static int s_nNextTeamId = 1;
+        static readonly Dictionary<int, TeamState> s_dicTeams = new Dictionary<int, TeamState>();
+
+        static TeamMemberInfo MemberInfoOf(RoleState role, TeamState team)
+        {
+            var member = new TeamMemberInfo();
+            member.spriteId = role.Info.roleId;
+            member.roleName = role.Info.roleName;
+            member.careerId = role.Info.careerId;
+            member.sex = role.Info.sex;
+            member.level = role.Info.level;
+            member.peakLevel = role.Info.peakLevel;
+            member.battlePower = role.Info.battlePower;
+            member.avatar = role.Info.avatar;
+            member.isLeader = team.Members[0] == role;
+            member.isOnLine = role.Session != null;
+            member.isRole = true;
+            member.currWorldId = role.MapId;
+            member.unionNmae = "";
+            member.dragongroup = "";
+            return member;
+        }
+
+        static TeamInfo TeamInfoOf(TeamState team)
+        {
+            var info = new TeamInfo();
+            info.baseInfo = new TeamBaseInfo();
+            info.baseInfo.nTeamId = team.Id;
+            info.baseInfo.name = team.Members[0].Info.roleName;
+            info.targetInfo = new TeamTargetInfo();
+            info.targetInfo.targetSubType = team.Target;
+            info.vid = "";
+            foreach (RoleState member in team.Members)
+            {
+                info.teamMembers.Add(MemberInfoOf(member, team));
+            }
+            return info;
+        }
+
+        void OnCreateTeam(CCreateTeamMsg52 msg)
+        {
+            var ret = new SCreateTeamResultMsg53();
+            lock (s_socialLock)
+            {
+                if (Role.Team == null)
+                {
+                    var team = new TeamState();
+                    team.Id = s_nNextTeamId++;
+                    team.Target = msg.teamType;
+                    team.Members.Add(Role);
+                    s_dicTeams.Add(team.Id, team);
+                    Role.Team = team;
+                    Role.TeamInvites.Clear();
+                    ret.result = true;
+                    ret.teamInfo = TeamInfoOf(team);
+                }
+            }
+            Send(53, ret);
+        }
+
+        void OnInviteToTeam(CTeamInviteRoleMsg56 msg)
+        {
+            RoleState other = m_server.FindRole(msg.beInvitedId);
+            var ret = new SSendInviteJoinTeamResultMsg169();
+            ret.roleId = msg.beInvitedId;
+            var invite = new SRoleBeInviteMsg57();
+            lock (s_socialLock)
+            {
+                TeamState team = Role.Team;
+                if (team == null || other == null || other.Session == null || other == Role)
+                {
+                    Send(169, ret);
+                    return;
+                }
+                if (other.Team != null)
+                {
+                    ret.reason = InvitedInTeam;
+                    Send(169, ret);
+                    return;
+                }
+                if (!other.TeamInvites.Contains(team.Id))
+                {
+                    other.TeamInvites.Add(team.Id);
+                }
+                invite.nTeamID = team.Id;
+                invite.teamName = team.Members[0].Info.roleName;
+                invite.memberNum = team.Members.Count;
+                invite.targetType = team.Target;
+                invite.unionName = "";
+            }
+            ret.success = true;
+            Send(169, ret);
+            invite.spriteId = Role.Info.roleId;
+            invite.spriteName = Role.Info.roleName;
+            invite.carrer = Role.Info.careerId;
+            invite.sex = Role.Info.sex;
+            invite.level = Role.Info.level;
+            invite.peakLevel = Role.Info.peakLevel;
+            other.Session.Send(57, invite);
+        }
+
+        void OnAnswerTeamInvite(CInviteResultMsg58 msg)
+        {
+            var ret = new SApplyInviteResult98();
+            ret.teamId = msg.nTeamID;
+            ret.spriteId = msg.spriteId;
+            TeamState team;
+            List<RoleState> others;
+            lock (s_socialLock)
+            {
+                bool invited = Role.TeamInvites.Remove(msg.nTeamID);
+                if (!msg.result || !invited || Role.Team != null || !s_dicTeams.TryGetValue(msg.nTeamID, out team))
+                {
+                    Send(98, ret);
+                    return;
+                }
+                others = new List<RoleState>(team.Members);
+                team.Members.Add(Role);
+                Role.Team = team;
+                Role.TeamInvites.Clear();
+            }
+            ret.success = true;
+            Send(98, ret);
+            var join = new SJoinTeamMsg62();
+            join.info = TeamInfoOf(team);
+            join.isFirestEnterTeam = true;
+            Send(62, join);
+            var added = new BAddTeamMemberMsg63();
+            added.memberInfo = MemberInfoOf(Role, team);
+            foreach (RoleState member in others)
+            {
+                if (member.Session != null)
+                {
+                    member.Session.Send(63, added);
+                }
+            }
+        }
+
+        void OnQuitTeam(CQuitTeamMsg63 msg)
+        {
+            // Every member hears of the leave (quitType 0), the leaver too; the first member left leads.
+            var quit = new BQuitTeamMsg64();
+            quit.spriteId = Role.Info.roleId;
+            var members = new List<RoleState>();
+            lock (s_socialLock)
+            {
+                TeamState team = Role.Team;
+                if (team == null)
+                {
+                    return;
+                }
+                members.AddRange(team.Members);
+                team.Members.Remove(Role);
+                Role.Team = null;
+                if (team.Members.Count == 0)
+                {
+                    s_dicTeams.Remove(team.Id);
+                }
+            }
+            foreach (RoleState member in members)
+            {
+                if (member.Session != null)
+                {
+                    member.Session.Send(64, quit);
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,282 @@
+// Stand-in of the game's servers: unions. The list of unions, a union created (a name no union has), its info and
+// members, an application passed on to the chairman, its answer (the role joins), and a member leaving.
+using System;
+using System.Collections.Generic;
+using message;
+
+namespace GameServer
+{
+    public partial class GameSession
+    {
+        /// <summary>The union jobs the client knows (E_UnionPositionType): chairman and member.</summary>
+        const int UnionChairman = 1;
+        const int UnionMember = 13;
+        /// <summary>The text of a name that is taken or empty (as for a role's name).</summary>
+        const int NameTakenTxt = 90190001;
+
+        static int s_nNextUnionId = 1;
+        static readonly List<UnionState> s_ltUnions = new List<UnionState>();
+
+        static UnionInfo UnionInfoOf(UnionState union)
+        {
+            var info = new UnionInfo();
+            info.unionId = union.Id;
+            info.name = union.Name;
+            info.level = 1;
+            info.currentNum = union.Members.Count;
+            info.uninoNotice = union.Notice;
+            info.chairmanName = union.Members[0].Info.roleName;
+            info.chairmanId = union.Members[0].Info.roleId;
+            info.headInfo = new UnionHeadInfo();
+            return info;
+        }
+
+        static UnionMemberInfo UnionMemberOf(RoleState role, UnionState union)
+        {
+            var member = new UnionMemberInfo();
+            member.roleId = role.Info.roleId;
+            member.sex = role.Info.sex;
+            member.career = role.Info.careerId;
+            member.level = role.Info.level;
+            member.peakLevel = role.Info.peakLevel;
+            member.name = role.Info.roleName;
+            member.job = union.Members[0] == role ? UnionChairman : UnionMember;
+            member.battlePower = role.Info.battlePower;
+            member.isOnLine = role.Session != null;
+            member.dragonGroupName = "";
+            return member;
+        }
+
+        /// <summary>The union's info as its member sees it.</summary>
+        static SResponseUnionInfoMsg347 UnionDetailOf(RoleState role)
+        {
+            UnionState union = role.Union;
+            var detail = new UnionDetailInfo();
+            detail.unionId = union.Id;
+            detail.unionName = union.Name;
+            detail.unionLevel = 1;
+            detail.myJob = union.Members[0] == role ? UnionChairman : UnionMember;
+            detail.chairmanRoleId = union.Members[0].Info.roleId;
+            detail.chairmanName = union.Members[0].Info.roleName;
+            detail.headInfo = new UnionHeadInfo();
+            detail.unionCreateTime = union.CreateTime;
+            detail.vid = "";
+            detail.dynamicInfo = new UnionDynamicInfo();
+            detail.dynamicInfo.uninoNotice = union.Notice;
+            detail.dynamicInfo.memberNum = union.Members.Count;
+            detail.dynamicInfo.curMemberNum = union.Members.FindAll(r => r.Session != null).Count;
+            detail.dynamicInfo.level = 1;
+            detail.dynamicInfo.impeachmentName = "";
+            var ret = new SResponseUnionInfoMsg347();
+            ret.unionDetailInfo = detail;
+            return ret;
+        }
+
+        void OnRequestUnionList(CRequestUnionListMsg364 msg)
+        {
+            // The unions from startIndex on, up to endIndex.
+            var ret = new SResponseUnionListMsg365();
+            lock (s_socialLock)
+            {
+                for (int i = Math.Max(msg.startIndex, 0); i < s_ltUnions.Count && i <= msg.endIndex; i++)
+                {
+                    ret.unionInfo.Add(UnionInfoOf(s_ltUnions[i]));
+                }
+            }
+            Send(365, ret);
+        }
+
+        void OnCreateUnion(CCreateUnionMsg346 msg)
+        {
+            lock (s_socialLock)
+            {
+                if (Role.Union != null)
+                {
+                    return;
+                }
+                if (string.IsNullOrEmpty(msg.uninoName) || s_ltUnions.Exists(u => u.Name == msg.uninoName))
+                {
+                    var alert = new SAlertMsg41();
+                    alert.txtData = new TxtDataMsg();
+                    alert.txtData.txtId = NameTakenTxt;
+                    Send(41, alert);
+                    return;
+                }
+                var union = new UnionState();
+                union.Id = s_nNextUnionId++;
+                union.Name = msg.uninoName;
+                union.Notice = msg.note;
+                union.CreateTime = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+                union.Members.Add(Role);
+                s_ltUnions.Add(union);
+                Role.Union = union;
+                foreach (UnionState other in s_ltUnions)
+                {
+                    other.Applies.Remove(Role);
+                }
+            }
+            Send(347, UnionDetailOf(Role));
+            Send(434, new SCreateUnionSuccessMsg434());
+        }
+
+        void OnRequestUnionMembers(CRequestUnionMemberListMsg352 msg)
+        {
+            var ret = new SResponseUnionMemberListMsg353();
+            ret.unionId = msg.unionId;
+            lock (s_socialLock)
+            {
+                UnionState union = s_ltUnions.Find(u => u.Id == msg.unionId);
+                if (union != null)
+                {
+                    foreach (RoleState member in union.Members)
+                    {
+                        ret.memberInfo.Add(UnionMemberOf(member, union));
+                    }
+                }
+            }
+            Send(353, ret);
+        }
+
+        static ApplyMemberInfo ApplyInfoOf(RoleState role)
+        {
+            var apply = new ApplyMemberInfo();
+            apply.roleId = role.Info.roleId;
+            apply.career = role.Info.careerId;
+            apply.level = role.Info.level;
+            apply.peakLevel = role.Info.peakLevel;
+            apply.name = role.Info.roleName;
+            apply.battlePower = role.Info.battlePower;
+            apply.sex = role.Info.sex;
+            apply.createTime = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            return apply;
+        }
+
+        void OnApplyUnion(CApplyAddUnionMsg359 msg)
+        {
+            var ret = new SAddUnionResultMsg593();
+            ret.unionId = msg.unionId;
+            RoleState chairman = null;
+            lock (s_socialLock)
+            {
+                UnionState union = s_ltUnions.Find(u => u.Id == msg.unionId);
+                if (union != null && Role.Union == null && !union.Applies.Contains(Role))
+                {
+                    union.Applies.Add(Role);
+                    chairman = union.Members[0];
+                    ret.flag = true;
+                }
+            }
+            Send(593, ret);
+            if (chairman != null && chairman.Session != null)
+            {
+                var apply = new BApplyUnionMsg358();
+                apply.applyInfo.Add(ApplyInfoOf(Role));
+                chairman.Session.Send(358, apply);
+            }
+        }
+
+        void OnRequestUnionApplies(CApplyUnionMsg870 msg)
+        {
+            var ret = new SApplyUnionMsg871();
+            lock (s_socialLock)
+            {
+                if (Role.Union != null)
+                {
+                    foreach (RoleState role in Role.Union.Applies)
+                    {
+                        ret.applyInfo.Add(ApplyInfoOf(role));
+                    }
+                }
+            }
+            Send(871, ret);
+        }
+    
+        void OnHandleUnionApply(CHandleUnionApplyMsg360 msg)
+        {
+            // handleType 1 takes the role in, 2 refuses it, 3 refuses every role of ids.
+            var refused = new List<int>(msg.handleType == 3 ? msg.ids : new List<int> { msg.roleId });
+            RoleState joined = null;
+            List<RoleState> members;
+            lock (s_socialLock)
+            {
+                UnionState union = Role.Union;
+                if (union == null || union.Members[0] != Role)
+                {
+                    return;
+                }
+                RoleState applicant = union.Applies.Find(r => r.Info.roleId == msg.roleId);
+                if (msg.handleType == 1 && applicant != null && applicant.Union == null)
+                {
+                    union.Members.Add(applicant);
+                    applicant.Union = union;
+                    foreach (UnionState other in s_ltUnions)
+                    {
+                        other.Applies.Remove(applicant);
+                    }
+                    joined = applicant;
+                    refused.Clear();
+                }
+                union.Applies.RemoveAll(r => refused.Contains(r.Info.roleId));
+                members = new List<RoleState>(union.Members);
+            }
+            foreach (int id in refused)
+            {
+                var fail = new SHandleApplyFailMsg361();
+                fail.failType = msg.handleType;
+                fail.roleId = id;
+                Send(361, fail);
+            }
+            if (joined == null)
+            {
+                return;
+            }
+            var added = new SAddUnionMemberMsg362();
+            added.memberInfo = UnionMemberOf(joined, joined.Union);
+            foreach (RoleState member in members)
+            {
+                if (member != joined && member.Session != null)
+                {
+                    member.Session.Send(362, added);
+                }
+            }
+            if (joined.Session != null)
+            {
+                joined.Session.Send(347, UnionDetailOf(joined));
+                joined.Session.Send(592, new SJoinUnionMsg592());
+            }
+        }
+
+        void OnExitUnion(CExitUnionMsg354 msg)
+        {
+            // Every member hears of the leave (quitType 1), the leaver too; the union ends with its last member.
+            var quit = new BQuitUnionMsg357();
+            quit.quitType = 1;
+            quit.roleId = Role.Info.roleId;
+            quit.roleName = Role.Info.roleName;
+            List<RoleState> members;
+            lock (s_socialLock)
+            {
+                UnionState union = Role.Union;
+                if (union == null)
+                {
+                    return;
+                }
+                members = new List<RoleState>(union.Members);
+                union.Members.Remove(Role);
+                Role.Union = null;
+                if (union.Members.Count == 0)
+                {
+                    s_ltUnions.Remove(union);
+                }
+            }
+            foreach (RoleState member in members)
+            {
+                if (member.Session != null)
+                {
+                    member.Session.Send(357, quit);
+                }
+            }
+            Send(355, new SResponseExitUnionMsg355());
+        }
+    }
+}

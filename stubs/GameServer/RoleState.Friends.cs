@@ -1,0 +1,12 @@
+// Stand-in of the game's servers: a role's friends and the friend requests it has not answered yet.
+using System.Collections.Generic;
+
+namespace GameServer
+{
+    public partial class RoleState
+    {
+        public readonly List<int> Friends = new List<int>();
+        /// <summary>The roles that asked to be friends, the first asker first.</summary>
+        public readonly List<int> FriendApplies = new List<int>();
+    }
+}

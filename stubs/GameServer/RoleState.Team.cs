@@ -1,0 +1,20 @@
+// Stand-in of the game's servers: the team a role is in (null for none) and the invitations it has not answered.
+using System.Collections.Generic;
+
+namespace GameServer
+{
+    public partial class RoleState
+    {
+        public TeamState Team;
+        /// <summary>The teams that invited the role, by team id.</summary>
+        public readonly List<int> TeamInvites = new List<int>();
+    }
+
+    /// <summary>A team: its id, its target (the team type it was made with) and its members, the leader first.</summary>
+    public class TeamState
+    {
+        public int Id;
+        public int Target;
+        public readonly List<RoleState> Members = new List<RoleState>();
+    }
+}
