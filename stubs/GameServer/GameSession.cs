@@ -209,6 +209,8 @@ namespace GameServer
 
         void OnFirstEnter(CFirstEnterOk22 msg)
         {
+            SendNpcs();
+            SendTasks();
             Send(23, new SFirstEnterEndMsg23());
         }
 

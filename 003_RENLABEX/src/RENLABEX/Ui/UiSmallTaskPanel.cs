@@ -88,6 +88,21 @@ namespace RENLABEX.Ui
             return ;
         }
 
+        public override void Init()
+        {
+            m_uiListControl.SetUp(this);
+            m_uiMainWndLogic.MoudlePlay.LogicTask.EventTaskUpdate += Setup;
+            m_uiMainWndLogic.MoudlePlay.LogicTask.EventTaskDoingRefresh += TaskDoingRefresh;
+            base.Init();
+        }
+
+        public override void Release()
+        {
+            m_uiMainWndLogic.MoudlePlay.LogicTask.EventTaskUpdate -= Setup;
+            m_uiMainWndLogic.MoudlePlay.LogicTask.EventTaskDoingRefresh -= TaskDoingRefresh;
+            base.Release();
+        }
+
         private void OnSelfEnterScene()
         {
             base.OnSelfEnterScene();

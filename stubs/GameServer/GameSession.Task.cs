@@ -1,0 +1,116 @@
+// Stand-in of the game's servers: tasks and NPC talk. A role holds the main chain's tasks (z_taskmodel 10001, then 10002);
+// the chain's NPC (npcdata 30000001) stands in map 1001 near the entry. Talking to it (CStopNPCMsg337) is granted,
+// accepting (CAcceptTaskMsg322) turns a task the role can accept into one it is handing in, and handing it in
+// (CCommitTaskMsg327) submits it, gives its experience (BRoleLevelExpUpMsg183) and the next task of the chain (SAddNewTaskMsg411).
+using message;
+
+namespace GameServer
+{
+    public partial class GameSession
+    {
+        /// <summary>The main chain: each task, the next one and the experience it gives.</summary>
+        static readonly int[,] s_mainChain = { { 10001, 10002, 100 }, { 10002, 0, 200 } };
+        public const int TaskNpc = 30000001;
+        public const int TaskNpcSprite = 500001;
+        public const int TaskNpcMap = 1001;
+        public const float TaskNpcX = 56;
+        public const float TaskNpcY = 50;
+
+        /// <summary>The role's tasks when it enters the world; a new role gets the chain's first task.</summary>
+        void SendTasks()
+        {
+            if (Role == null)
+            {
+                return;
+            }
+            Role.GiveFirstTask(s_mainChain[0, 0]);
+            var ret = new SUpdateTaskListMsg324();
+            ret.allRefresh = true;
+            ret.tasks.AddRange(Role.Tasks.Values);
+            Send(324, ret);
+        }
+
+        /// <summary>The NPCs of the role's map, as it enters it.</summary>
+        void SendNpcs()
+        {
+            if (Role == null || Role.MapId != TaskNpcMap)
+            {
+                return;
+            }
+            var npc = new BNPCEnterMsg321();
+            npc.id = TaskNpcSprite;
+            npc.modelId = TaskNpc;
+            npc.curPos = new Vector2Msg();
+            npc.curPos.x = TaskNpcX;
+            npc.curPos.y = TaskNpcY;
+            // E_Active, CanInteractive, Friend
+            npc.currState = 3;
+            npc.interactiveState = 1;
+            npc.battleRelation = 1;
+            Send(321, npc);
+        }
+
+        /// <summary>The role asks the NPC for its service (type 0); the keep-alive (type 1) needs no answer.</summary>
+        void OnStopNpc(CStopNPCMsg337 msg)
+        {
+            if (msg.type != 0)
+            {
+                return;
+            }
+            var ret = new SStopNPCResultMsg338();
+            ret.spriteId = msg.spriteId;
+            ret.result = Role != null && msg.spriteId == TaskNpcSprite && Role.MapId == TaskNpcMap;
+            Send(338, ret);
+        }
+
+        void OnAcceptTask(CAcceptTaskMsg322 msg)
+        {
+            TaskInfo task;
+            if (Role == null || !Role.Tasks.TryGetValue(msg.taskId, out task) || task.state != 1)
+            {
+                return;
+            }
+            task.state = 2;
+            SendTaskUpdate(task);
+        }
+
+        void OnCommitTask(CCommitTaskMsg327 msg)
+        {
+            TaskInfo task;
+            if (Role == null || !Role.Tasks.TryGetValue(msg.taskId, out task) || (task.state != 2 && task.state != 3))
+            {
+                return;
+            }
+            task.state = 4;
+            SendTaskUpdate(task);
+            for (int i = 0; i < s_mainChain.GetLength(0); i++)
+            {
+                if (s_mainChain[i, 0] != task.id)
+                {
+                    continue;
+                }
+                Role.Exp += s_mainChain[i, 2];
+                var exp = new BRoleLevelExpUpMsg183();
+                exp.spriteId = Role.Info.roleId;
+                exp.level = Role.Info.level;
+                exp.exp = Role.Exp;
+                Send(183, exp);
+                if (s_mainChain[i, 1] != 0 && !Role.Tasks.ContainsKey(s_mainChain[i, 1]))
+                {
+                    TaskInfo next = RoleState.NewTask(s_mainChain[i, 1], 1);
+                    Role.Tasks[next.id] = next;
+                    var add = new SAddNewTaskMsg411();
+                    add.taskInfos.Add(next);
+                    Send(411, add);
+                }
+            }
+        }
+
+        void SendTaskUpdate(TaskInfo task)
+        {
+            var ret = new SUpdateTaskListMsg324();
+            ret.tasks.Add(task);
+            Send(324, ret);
+        }
+    }
+}
