@@ -17,7 +17,7 @@ namespace GameServer
         public const float TaskNpcY = 50;
 
         /// <summary>The role's tasks when it enters the world; a new role gets the chain's first task.</summary>
-        void SendTasks()
+        void EnteredTasks()
         {
             if (Role == null)
             {
@@ -31,7 +31,7 @@ namespace GameServer
         }
 
         /// <summary>The NPCs of the role's map, as it enters it.</summary>
-        void SendNpcs()
+        void EnteredNpcs()
         {
             if (Role == null || Role.MapId != TaskNpcMap)
             {

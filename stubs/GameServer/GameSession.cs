@@ -84,6 +84,7 @@ namespace GameServer
             {
                 Console.WriteLine("session closed: " + e.Message);
             }
+            LeaveMap();
             m_server.Leave(this);
             m_client.Close();
         }
@@ -209,9 +210,16 @@ namespace GameServer
 
         void OnFirstEnter(CFirstEnterOk22 msg)
         {
-            SendNpcs();
-            SendTasks();
+            ShowInMap();
             Send(23, new SFirstEnterEndMsg23());
+            // What the server sends a role that entered the world: each method "Entered…()" (one file a job).
+            foreach (MethodInfo method in typeof(GameSession).GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+            {
+                if (method.Name.StartsWith("Entered") && method.GetParameters().Length == 0 && Role != null)
+                {
+                    method.Invoke(this, null);
+                }
+            }
         }
 
         void OnSelectCamp(CRoleSelectCampMsg444 msg)
