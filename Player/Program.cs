@@ -3,7 +3,8 @@
 //   click <object path>         a click on the object, as NGUI's UICamera sends it
 //   type <object path> <text>   sets the text of the input on the object
 //   frames <n>                  lets n frames run before the next line is read
-//   show                        prints the active objects with their labels' text (the blank renderer's screen)
+//   show                        prints the active objects with their labels' text and the toggles that are on
+//                               (the blank renderer's screen)
 //   quit
 using System;
 using System.Collections.Concurrent;
@@ -149,6 +150,11 @@ namespace Player
             if (input != null)
             {
                 text.Append("  [").Append(input.value).Append(']');
+            }
+            UIToggle toggle = t.GetComponent<UIToggle>();
+            if (toggle != null && toggle.value)
+            {
+                text.Append("  (on)");
             }
             text.Append('\n');
             for (int i = 0; i < t.childCount; i++)

@@ -50,6 +50,10 @@ namespace Player
                 {
                     AddJobButtons(prefab, script);
                 }
+                if (type.Name == "UiSettingDesigner")
+                {
+                    AddSettingTabs(prefab, script);
+                }
             }
         }
 
@@ -128,6 +132,53 @@ namespace Player
                 clickEvent.GetField("arrParam").SetValue(click, param);
             }
             list.SetValue(script, entries);
+        }
+
+        /// <summary>The settings window's boards, one tab a board ChooseType shows (a child named after its type).</summary>
+        public static readonly string[] SettingTabs = { "ChatSetting", "FightSetting", "VideoSetting", "SocializingSetting", "SystemSetting" };
+
+        /// <summary>
+        /// The settings window's tab list (each tab's toggle, clicked to show its board), each board's root (the object
+        /// that holds its widgets, shown with its tab), and the video board's three picture qualities, which its Init
+        /// tells apart by place (high, general, low): one toggle group.
+        /// </summary>
+        static void AddSettingTabs(GameObject prefab, Component script)
+        {
+            foreach (FieldInfo board in script.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic))
+            {
+                if (board.FieldType.BaseType.Name == "UiSettingBoardBase")
+                {
+                    board.FieldType.GetField("m_trsRoot").SetValue(board.GetValue(script), prefab.transform.Find(board.Name));
+                }
+            }
+            Array tabs = AddElements(prefab, script, "m_arrToggleList", SettingTabs);
+            for (int i = 0; i < SettingTabs.Length; i++)
+            {
+                FieldInfo type = tabs.GetValue(i).GetType().GetField("m_eSettingType");
+                type.SetValue(tabs.GetValue(i), Enum.Parse(type.FieldType, SettingTabs[i]));
+            }
+            object video = script.GetType().GetField("m_aVideoSetting", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(script);
+            Array qualities = AddElements(prefab.transform.Find("m_aVideoSetting").gameObject, video, "m_arrGraphicsItem",
+                new[] { "m_arrGraphicsItem0", "m_arrGraphicsItem1", "m_arrGraphicsItem2" });
+            foreach (object quality in qualities)
+            {
+                ((UIToggle)quality.GetType().GetField("m_uiToggleCheck").GetValue(quality)).group = 1;
+            }
+        }
+
+        /// <summary>A kept array of [Serializable] elements, one a name, each with its widgets under a child of that name.</summary>
+        static Array AddElements(GameObject owner, object script, string name, string[] names)
+        {
+            FieldInfo field = script.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            Array elements = Array.CreateInstance(field.FieldType.GetElementType(), names.Length);
+            for (int i = 0; i < names.Length; i++)
+            {
+                object element = Activator.CreateInstance(field.FieldType.GetElementType());
+                AddWidgets(PrefabContent.NewChild(owner, names[i]), element, 1, PrefabContent.NewChild);
+                elements.SetValue(element, i);
+            }
+            field.SetValue(script, elements);
+            return elements;
         }
 
         /// <summary>Each GameObject or widget field the script keeps gets a blank child holding it.</summary>

@@ -542,7 +542,7 @@ public enum E_UIForType
     MainPack = 100042,
     VIP = 100043,
     Market = 100044,
-    QuickSetting = 100045,
+    QuickSetting = UI_QuickUse,
     EUI_AY_BG_UIFORM_DUI = 100046,
     Play_DungeonMain = 100047,
     AntiqueAllDoAppraisal = 100048,

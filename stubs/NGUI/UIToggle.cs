@@ -28,7 +28,8 @@ public class UIToggle : MonoBehaviour
 	public bool value
 	{
 		get { return mStarted ? mIsActive : startsActive; }
-		set { Set(value); }
+		// A toggle of a group is not switched off through its value (a click) unless the group may be left empty.
+		set { if (!mStarted || group == 0 || value || optionCanBeNone) Set(value); }
 	}
 
 	void OnEnable () { list.Add(this); }
@@ -67,18 +68,6 @@ public class UIToggle : MonoBehaviour
 			return;
 		}
 		if (mIsActive == value) return;
-
-		// The last toggle of a group stays on unless the group may be left empty.
-		if (group != 0 && !value && !optionCanBeNone)
-		{
-			bool otherOn = false;
-			for (int i = 0; i < list.Count; ++i)
-			{
-				UIToggle t = list[i];
-				if (t != this && t.group == group && t.mIsActive) otherOn = true;
-			}
-			if (!otherOn) return;
-		}
 
 		mIsActive = value;
 		if (activeSprite != null) activeSprite.alpha = value ? 1f : 0f;

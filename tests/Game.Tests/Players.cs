@@ -86,13 +86,24 @@ namespace Game.Tests
         /// <summary>Starts a player on the commands with a fresh persistentDataPath; Screens gives its output.</summary>
         public Process Start(string commands)
         {
+            return Start(commands, NewPersistentDataPath());
+        }
+
+        /// <summary>A fresh persistentDataPath that points the game at the server; removed at the end.</summary>
+        public string NewPersistentDataPath()
+        {
             string persistent = Path.Combine(Path.GetTempPath(), "Player" + Guid.NewGuid().ToString("N"));
             m_ltPersistent.Add(persistent);
             Directory.CreateDirectory(Path.Combine(persistent, "GameInfo"));
             string gameInfo = File.ReadAllText(Path.Combine(m_strRoot, "Assets", "StreamingAssets", "GameInfo", "gameinfo.txt"));
             File.WriteAllText(Path.Combine(persistent, "GameInfo", "gameinfo.txt"),
                 gameInfo.Replace("127.0.0.1:27100", "127.0.0.1:" + Server.HttpPort));
+            return persistent;
+        }
 
+        /// <summary>Starts a player on the commands with the persistentDataPath given (a later start keeps what it saved).</summary>
+        public Process Start(string commands, string persistent)
+        {
             // The player is built beside this assembly's project, in the same configuration and framework folders.
             string output = Path.GetRelativePath(Path.Combine(m_strRoot, "tests", "Game.Tests"), AppContext.BaseDirectory);
             string playerDll = Path.Combine(m_strRoot, "Player", output, "Player.dll");

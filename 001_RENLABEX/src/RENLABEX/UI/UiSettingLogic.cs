@@ -112,12 +112,12 @@ namespace RENLABEX.Ui
             Video,
             Socializing,
             Other,
-            ChatSetting = 6,
-            FightSetting = 7,
-            VideoSetting = 8,
-            SocializingSetting = 9,
-            SystemSetting = 10,
-            Type_AutoSell = 11,
+            ChatSetting = Chat,
+            FightSetting = AutoFight,
+            VideoSetting = Video,
+            SocializingSetting = Socializing,
+            SystemSetting = Other,
+            Type_AutoSell = AutoFight,
         }
 
         public E_SettingType CurrType { get { return m_eCurrType; } set { m_eCurrType = value; } }
