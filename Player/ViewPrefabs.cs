@@ -18,9 +18,12 @@ namespace Player
             { "ui_loadingwindow", "UiLodingDesigner" },
             { "ui_commonNoticeWindow", "UiCommonNoticeDesigner" },
             { "ui_commonNoticeEffectWindow", "NGUIDesignerBase" },
+            // The combo window's own view is not in the source: the plain designer base.
+            { "ui_multiHitWindow", "NGUIDesignerBase" },
             { "commonNoticeWindow_SMAear_systyeNoticeMode", "UiCommonNoticeSMAreaPanel" },
             { "commonNoticeWindow_AArea_normalModel", "UiCommonNoticeAAreaPanel" },
             { "commonNoticeWindow_BArea_itemtips", "UiCommonNoticeFAreaPanel" },
+            { "ui_Welfare_WelfareMainWindow", "UiWelfareMianWindowDesigner" },
         };
 
         const int MaxDepth = 3;
@@ -53,6 +56,10 @@ namespace Player
                 if (type.Name == "UiSettingDesigner")
                 {
                     AddSettingTabs(prefab, script);
+                }
+                if (type.Name == "UiFunctiontableWindowDesigner")
+                {
+                    FunctionButtons.Add(prefab, (RENLABEX.Ui.UiFunctiontableWindowDesigner)script);
                 }
             }
         }
