@@ -1,4 +1,4 @@
-// Stand-in of the game's servers: the role's bag, equipment and coins, sent on entering the world; using an item,
+// Stand-in of the game's servers: the role's bag and equipment, sent on entering the world; using an item,
 // putting on and taking off an equipment, answered from the role's state.
 using message;
 
@@ -6,7 +6,7 @@ namespace GameServer
 {
     public partial class GameSession
     {
-        /// <summary>The bags, the worn equipment, the slots' strengthen levels and the coins, as the client takes them on entering.</summary>
+        /// <summary>The bags, the worn equipment and the slots' strengthen levels, as the client takes them on entering.</summary>
         void EnteredBag()
         {
             Role.GiveNewRoleBag();
@@ -19,7 +19,7 @@ namespace GameServer
                 bag.bagSize = RoleState.BagSize;
                 bags.bagItemInfos.Add(bag);
             }
-            foreach (var item in Role.Items)
+            foreach (var item in Role.Goods)
             {
                 var info = new NormalItemInfo();
                 info.itemModelId = item.Key;
@@ -41,10 +41,6 @@ namespace GameServer
                 levels.posLevels.Add(level);
             }
             Send(729, levels);
-            var coins = new SRoleCoinInfoInitMsg151();
-            coins.gold = Role.Gold;
-            coins.silver = Role.Silver;
-            Send(151, coins);
         }
 
         void SendCoin(int type, int num)
@@ -64,14 +60,14 @@ namespace GameServer
             ret.isBind = msg.isBind;
             ret.bagType = msg.bagType;
             ret.usenum = msg.itemNum;
-            ret.result = Role.Items.TryGetValue(msg.itemId, out count) && msg.itemNum > 0 && msg.itemNum <= count ? 0 : 1;
+            ret.result = Role.Goods.TryGetValue(msg.itemId, out count) && msg.itemNum > 0 && msg.itemNum <= count ? 0 : 1;
             if (ret.result == 0)
             {
                 TakeItem(msg.itemId, msg.itemNum);
                 if (msg.itemId == RoleState.SilverPouch)
                 {
-                    Role.Silver += RoleState.PouchSilver * msg.itemNum;
-                    SendCoin(2, Role.Silver);
+                    Role.Coins[2] = Role.Coin(2) + RoleState.PouchSilver * msg.itemNum;
+                    SendCoin(2, Role.Coin(2));
                 }
             }
             Send(143, ret);
@@ -80,10 +76,10 @@ namespace GameServer
         /// <summary>The count of the item leaves the bag (the role holds as many).</summary>
         void TakeItem(int itemId, int count)
         {
-            Role.Items[itemId] -= count;
-            if (Role.Items[itemId] == 0)
+            Role.Goods[itemId] -= count;
+            if (Role.Goods[itemId] == 0)
             {
-                Role.Items.Remove(itemId);
+                Role.Goods.Remove(itemId);
             }
             var del = new SDelNormalItemResult121();
             del.itemModelId = itemId;

@@ -26,7 +26,7 @@ namespace GameServer
                 }
             }
             int held;
-            ret.result = row != null && costs.TrueForAll(c => Role.Items.TryGetValue(c[0], out held) && held >= c[1]);
+            ret.result = row != null && costs.TrueForAll(c => Role.Goods.TryGetValue(c[0], out held) && held >= c[1]);
             if (ret.result)
             {
                 Role.LastMaterials.Clear();

@@ -1,5 +1,5 @@
-// Stand-in of the game's servers: what it keeps of a role's bag: the items, the equipment (in the bag or worn) and the
-// coins. A new role gets a few rows of itembase/equipbase.
+// Stand-in of the game's servers: what it keeps of a role's equipment (in the bag or worn) and its slots' strengthen
+// levels, beside the goods of its bag (Goods). A new role gets a few rows of itembase/equipbase.
 using System.Collections.Generic;
 using message;
 
@@ -22,16 +22,12 @@ namespace GameServer
         /// <summary>The silver a pouch gives when used.</summary>
         public const int PouchSilver = 100;
 
-        /// <summary>Normal items in the bag: model id to count.</summary>
-        public readonly Dictionary<int, int> Items = new Dictionary<int, int>();
         /// <summary>Every equipment of the role; postion 0 in the bag, else the slot it is worn in.</summary>
         public readonly List<EquipItemInfo> Equips = new List<EquipItemInfo>();
         /// <summary>The strengthen level of each slot (positions 1 to 10 at 0 to 9): it stays with the slot.</summary>
         public readonly int[] StrengthenLevels = new int[10];
         /// <summary>The materials of the last strengthening.</summary>
         public readonly List<int> LastMaterials = new List<int>();
-        public int Gold;
-        public int Silver;
         bool m_bBagGiven;
         int m_nNextEquip;
 
@@ -43,9 +39,8 @@ namespace GameServer
                 return;
             }
             m_bBagGiven = true;
-            Items[SilverPouch] = 3;
-            Items[StrengthenStone] = 5;
-            Silver = 500;
+            AddGoods(SilverPouch, 3);
+            AddGoods(StrengthenStone, 5);
             EquipItemInfo sword = NewEquip(IronSword, 1);
             sword.postion = sword.equipPart;
             Equips.Add(sword);
