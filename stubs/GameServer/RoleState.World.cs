@@ -6,6 +6,8 @@ namespace GameServer
     public partial class RoleState
     {
         public float Dir;
+        /// <summary>The role's move speed (property 101, E_Speed: hundredths of a unit a second).</summary>
+        public int Speed = 600;
 
         /// <summary>The role as it appears in its map, from its login record and its place.</summary>
         public BRoleEnterMsg25 EnterMsg()
@@ -25,6 +27,12 @@ namespace GameServer
             msg.curPos.y = Y;
             msg.dir = Dir;
             msg.serverID = StandInServer.ServerId;
+            var speed = new PropPairMsg();
+            speed.propId = 101;
+            speed.propVal = Speed;
+            msg.props.Add(speed);
+            // Standing (T_SpriteStatus.E_Static): a role in the world can be steered.
+            msg.currState = 1;
             return msg;
         }
     }

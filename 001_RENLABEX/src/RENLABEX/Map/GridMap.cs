@@ -14,10 +14,11 @@ namespace RENLABEX.Map
     {
         XP = 0, XN = 1, ZP = 2, ZN = 3, XPZP = 4, XNZP = 5, XPZN = 6, XNZN = 7,
         Max = 10,
-        Top = 11,
-        RightTop = 12,
-        Up = 13,
-        Right_Down = 14,
-        Left_Up = 15,
+        // The first and last of the eight directions, and the first diagonal, as the loops over them name them.
+        Top = XP,
+        RightTop = XNZN,
+        Up = XP,
+        Right_Down = XNZN,
+        Left_Up = XPZP,
     }
 }
