@@ -2,6 +2,7 @@
 // compiled calls (each prefab path is a string literal there):
 //   a logic XLogic that loads a path as its window (AddNeedResources with EUi, E3DUi or EEasyTouch) carries XDesigner,
 //   or the designer it casts its view to where no XDesigner stands, or else the one designer that casts its logic to XLogic;
+//   a path kept in a field first counts where the field is read;
 //   a path loaded as a panel and taken as T (LoadPanel<T>(…, path, …), AddPanelWithPath(path, …).GetComponent<T>(),
 //   new DynamicTable<T>(…, path, …), or cast to T) carries T.
 using System;
@@ -25,6 +26,8 @@ namespace Player
         static Dictionary<Type, Type> s_casts;
         /// <summary>Logic to the designer whose code casts its logic to it (null where two do).</summary>
         static Dictionary<Type, Type> s_logicCasts;
+        /// <summary>A field to the UI prefab path the code stores in it.</summary>
+        static readonly Dictionary<FieldInfo, string> s_fieldPaths = new Dictionary<FieldInfo, string>();
 
         /// <summary>The view a prefab (by its file name) carries, or null where no rule names one.</summary>
         public static Type Find(string name)
@@ -47,9 +50,6 @@ namespace Player
             s_panel = Scripts.Find("RENLABEX.Ui.BomberUiPanel");
             s_designer = Scripts.Find("RENLABEX.Ui.BomberUIDesignerBase");
             s_logic = Scripts.Find("RENLABEX.Ui.BomberUiLogicBase");
-            s_views = new Dictionary<string, Type>(StringComparer.OrdinalIgnoreCase);
-            s_casts = new Dictionary<Type, Type>();
-            s_logicCasts = new Dictionary<Type, Type>();
             var windows = new List<KeyValuePair<string, Type>>();
             Type[] types;
             try
@@ -60,20 +60,28 @@ namespace Player
             {
                 types = Array.FindAll(e.Types, t => t != null);
             }
-            foreach (Type type in types)
+            // Twice: the first reading finds the fields that keep paths, wherever they are stored.
+            for (int pass = 0; pass < 2; pass++)
             {
-                Type owner = type;
-                while (owner.DeclaringType != null)
+                s_views = new Dictionary<string, Type>(StringComparer.OrdinalIgnoreCase);
+                s_casts = new Dictionary<Type, Type>();
+                s_logicCasts = new Dictionary<Type, Type>();
+                windows.Clear();
+                foreach (Type type in types)
                 {
-                    owner = owner.DeclaringType;
-                }
-                foreach (MethodBase method in type.GetMethods(All))
-                {
-                    Scan(method, owner, windows);
-                }
-                foreach (MethodBase method in type.GetConstructors(All))
-                {
-                    Scan(method, owner, windows);
+                    Type owner = type;
+                    while (owner.DeclaringType != null)
+                    {
+                        owner = owner.DeclaringType;
+                    }
+                    foreach (MethodBase method in type.GetMethods(All))
+                    {
+                        Scan(method, owner, windows);
+                    }
+                    foreach (MethodBase method in type.GetConstructors(All))
+                    {
+                        Scan(method, owner, windows);
+                    }
                 }
             }
             foreach (KeyValuePair<string, Type> window in windows)
@@ -147,6 +155,21 @@ namespace Player
                         resourceType = -1;
                     }
                 }
+                else if (op == OpCodes.Stfld || op == OpCodes.Stsfld || op == OpCodes.Ldfld || op == OpCodes.Ldsfld)
+                {
+                    FieldInfo field = Resolve(() => module.ResolveField(token, typeArgs, methodArgs));
+                    string kept;
+                    if (field != null && (op == OpCodes.Stfld || op == OpCodes.Stsfld) && paths.Count > 0)
+                    {
+                        s_fieldPaths[field] = paths[paths.Count - 1];
+                        paths.RemoveAt(paths.Count - 1);
+                    }
+                    else if (field != null && s_fieldPaths.TryGetValue(field, out kept) && !paths.Contains(kept))
+                    {
+                        paths.Add(kept);
+                        resourceType = -1;
+                    }
+                }
                 else if (paths.Count > 0 && resourceType < 0 && op.Value >= OpCodes.Ldc_I4_0.Value && op.Value <= OpCodes.Ldc_I4_8.Value)
                 {
                     resourceType = op.Value - OpCodes.Ldc_I4_0.Value;
@@ -166,6 +189,7 @@ namespace Player
                             windows.Add(new KeyValuePair<string, Type>(paths[paths.Count - 1], owner));
                         }
                         paths.RemoveAt(paths.Count - 1);
+                        resourceType = -1;
                     }
                     else if (called.IsGenericMethod && called.GetGenericArguments().Length == 1)
                     {
