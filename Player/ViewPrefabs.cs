@@ -23,7 +23,16 @@ namespace Player
             { "commonNoticeWindow_SMAear_systyeNoticeMode", "UiCommonNoticeSMAreaPanel" },
             { "commonNoticeWindow_AArea_normalModel", "UiCommonNoticeAAreaPanel" },
             { "commonNoticeWindow_BArea_itemtips", "UiCommonNoticeFAreaPanel" },
+            // UiMainFrameLogic opens its window through a field that holds the path.
+            { "ui_CommonBigBGWindow", "UiMainFrameDesigner" },
             { "ui_Welfare_WelfareMainWindow", "UiWelfareMianWindowDesigner" },
+            { "EmailWindow_itemModel", "UiMailAttachmentPanel" },
+        };
+
+        /// <summary>View script to the methods its prefab's buttons call that no [BomberUiMethodEditor] marks.</summary>
+        public static readonly Dictionary<string, string[]> Clicks = new Dictionary<string, string[]>
+        {
+            { "UiMailPanel", new[] { "RemoveMail" } },
         };
 
         /// <summary>A kept widget ("View.field") that its view's code reaches as a child of another kept object (the field named).</summary>
@@ -34,6 +43,7 @@ namespace Player
         };
 
         const int MaxDepth = 3;
+        const float CellSize = 100f;
 
         public static void Register()
         {
@@ -60,6 +70,10 @@ namespace Player
                 {
                     AddJobButtons(prefab, script);
                 }
+                if (type.Name == "UiSettingDesigner")
+                {
+                    AddSettingTabs(prefab, script);
+                }
                 if (type.Name == "UiFunctiontableWindowDesigner")
                 {
                     FunctionButtons.Add(prefab, (RENLABEX.Ui.UiFunctiontableWindowDesigner)script);
@@ -80,10 +94,12 @@ namespace Player
             return null;
         }
 
-        /// <summary>A BomberUiClickEvent child for each parameterless method marked for the prefab's events.</summary>
+        /// <summary>A BomberUiClickEvent child for each parameterless method marked for the prefab's events, or listed in Clicks.</summary>
         static void AddClickEvents(GameObject prefab, Component script)
         {
             Type clickEvent = Scripts.Find("BomberUiClickEvent");
+            string[] listed;
+            Clicks.TryGetValue(script.GetType().Name, out listed);
             for (Type type = script.GetType(); type != null && type != typeof(MonoBehaviour); type = type.BaseType)
             {
                 foreach (MethodInfo method in type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
@@ -93,6 +109,7 @@ namespace Player
                     {
                         marked |= attribute.GetType().Name == "BomberUiMethodEditor";
                     }
+                    marked |= listed != null && Array.IndexOf(listed, method.Name) >= 0;
                     if (!marked || method.GetParameters().Length > 0 || prefab.transform.Find(method.Name) != null)
                     {
                         continue;
@@ -144,6 +161,53 @@ namespace Player
             list.SetValue(script, entries);
         }
 
+        /// <summary>The settings window's boards, one tab a board ChooseType shows (a child named after its type).</summary>
+        public static readonly string[] SettingTabs = { "ChatSetting", "FightSetting", "VideoSetting", "SocializingSetting", "SystemSetting" };
+
+        /// <summary>
+        /// The settings window's tab list (each tab's toggle, clicked to show its board), each board's root (the object
+        /// that holds its widgets, shown with its tab), and the video board's three picture qualities, which its Init
+        /// tells apart by place (high, general, low): one toggle group.
+        /// </summary>
+        static void AddSettingTabs(GameObject prefab, Component script)
+        {
+            foreach (FieldInfo board in script.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic))
+            {
+                if (board.FieldType.BaseType.Name == "UiSettingBoardBase")
+                {
+                    board.FieldType.GetField("m_trsRoot").SetValue(board.GetValue(script), prefab.transform.Find(board.Name));
+                }
+            }
+            Array tabs = AddElements(prefab, script, "m_arrToggleList", SettingTabs);
+            for (int i = 0; i < SettingTabs.Length; i++)
+            {
+                FieldInfo type = tabs.GetValue(i).GetType().GetField("m_eSettingType");
+                type.SetValue(tabs.GetValue(i), Enum.Parse(type.FieldType, SettingTabs[i]));
+            }
+            object video = script.GetType().GetField("m_aVideoSetting", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(script);
+            Array qualities = AddElements(prefab.transform.Find("m_aVideoSetting").gameObject, video, "m_arrGraphicsItem",
+                new[] { "m_arrGraphicsItem0", "m_arrGraphicsItem1", "m_arrGraphicsItem2" });
+            foreach (object quality in qualities)
+            {
+                ((UIToggle)quality.GetType().GetField("m_uiToggleCheck").GetValue(quality)).group = 1;
+            }
+        }
+
+        /// <summary>A kept array of [Serializable] elements, one a name, each with its widgets under a child of that name.</summary>
+        static Array AddElements(GameObject owner, object script, string name, string[] names)
+        {
+            FieldInfo field = script.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            Array elements = Array.CreateInstance(field.FieldType.GetElementType(), names.Length);
+            for (int i = 0; i < names.Length; i++)
+            {
+                object element = Activator.CreateInstance(field.FieldType.GetElementType());
+                AddWidgets(PrefabContent.NewChild(owner, names[i]), element, 1, PrefabContent.NewChild);
+                elements.SetValue(element, i);
+            }
+            field.SetValue(script, elements);
+            return elements;
+        }
+
         /// <summary>Each GameObject or widget field the script keeps gets a blank child holding it.</summary>
         public static void AddWidgets(GameObject owner, object script, int depth, Func<GameObject, string, GameObject> newChild)
         {
@@ -185,9 +249,19 @@ namespace Player
                         GameObject child = newChild(host ?? owner, field.Name);
                         Component widget = child.AddComponent(field.FieldType);
                         field.SetValue(script, widget);
+                        if (field.FieldType.Name == "RENLABEXListControl")
+                        {
+                            // The prefab's layout values of a list: its cell's size (the blank renderer draws nothing).
+                            field.FieldType.GetField("m_fCellHeight").SetValue(widget, CellSize);
+                            field.FieldType.GetField("m_fCellWidth").SetValue(widget, CellSize);
+                        }
                         if (field.FieldType.Assembly == Scripts.Game)
                         {
                             AddWidgets(child, widget, depth + 1, newChild);
+                            if (Clicks.ContainsKey(field.FieldType.Name))
+                            {
+                                AddClickEvents(child, widget);
+                            }
                         }
                     }
                     else if (IsSerializable(field.FieldType) && depth < MaxDepth)
