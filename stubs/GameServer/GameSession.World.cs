@@ -1,6 +1,8 @@
 // Stand-in of the game's servers: the world's part. A role that entered a map is seen by the other roles in that map
 // (BRoleEnterMsg25), its moves reach them (BDirMoveSynMsg581, BDirMoveStopMsg583, BMoveStopMsg21) and so does its
-// leave (BSpriteLeaveMsg26); a transfer to another world sends the role there (BChangeSceneMsg93).
+// leave (BSpriteLeaveMsg26); a transfer to another world, asked for or by the map's transfer point, sends the role there
+// (BChangeSceneMsg93).
+using System;
 using System.Collections.Generic;
 using message;
 
@@ -8,6 +10,24 @@ namespace GameServer
 {
     public partial class GameSession
     {
+        /// <summary>A map's transfer point: an organ (its sprite id and organ model) at a place, to another world.</summary>
+        public class TransferPoint
+        {
+            public int MapId;
+            public int SpriteId;
+            public int ModelId;
+            public int X;
+            public int Y;
+            public int ToMapId;
+        }
+
+        /// <summary>The transfer points of the maps (organ model 93000001, the portal of the organ table).</summary>
+        public static readonly TransferPoint[] TransferPoints =
+        {
+            new TransferPoint { MapId = 1001, SpriteId = 900001, ModelId = 93000001, X = 100, Y = 100, ToMapId = 1002 },
+            new TransferPoint { MapId = 1002, SpriteId = 900002, ModelId = 93000002, X = 100, Y = 100, ToMapId = 1001 },
+        };
+
         /// <summary>The other roles played now in the role's map.</summary>
         List<RoleState> OthersInMap()
         {
@@ -33,6 +53,24 @@ namespace GameServer
             }
             BRoleEnterMsg25 enter = Role.EnterMsg();
             Send(25, enter);
+            foreach (TransferPoint point in TransferPoints)
+            {
+                if (point.MapId == Role.MapId)
+                {
+                    var organ = new BOrganEnterMsg90();
+                    organ.id = point.SpriteId;
+                    organ.modelId = point.ModelId;
+                    organ.curPos = new Vector3Msg();
+                    organ.curPos.x = point.X;
+                    organ.curPos.y = point.Y;
+                    // No height: the client puts it on the ground.
+                    organ.curPos.z = -10000;
+                    // Active (T_SpriteStatus.E_Active) and no one's own (E_Sprite_BelongOrUseType.NoOne): anyone triggers it.
+                    organ.currState = 3;
+                    organ.useType = 1;
+                    Send(90, organ);
+                }
+            }
             foreach (RoleState other in OthersInMap())
             {
                 Send(25, other.EnterMsg());
@@ -101,15 +139,29 @@ namespace GameServer
             SendToOthers(21, ret);
         }
 
-        /// <summary>A transfer to a world: the role leaves its map and goes to the new one's entry.</summary>
         void OnTransmitToWorld(CTransmitToWorldMsg447 msg)
         {
-            if (Role == null || msg.worldId <= 0)
+            if (Role != null && msg.worldId > 0)
             {
-                return;
+                Transfer(msg.worldId);
             }
+        }
+
+        /// <summary>A transfer point of the role's map, triggered: it sends the role to its world.</summary>
+        void OnTriggerOrgan(CTriggerOrganMsg145 msg)
+        {
+            TransferPoint point = Role == null ? null : Array.Find(TransferPoints, p => p.SpriteId == msg.organId && p.MapId == Role.MapId);
+            if (point != null)
+            {
+                Transfer(point.ToMapId);
+            }
+        }
+
+        /// <summary>The role leaves its map and goes to the new one's entry.</summary>
+        void Transfer(int mapId)
+        {
             LeaveMap();
-            Role.MapId = msg.worldId;
+            Role.MapId = mapId;
             Role.X = m_server.FirstX;
             Role.Y = m_server.FirstY;
             var ret = new BChangeSceneMsg93();
