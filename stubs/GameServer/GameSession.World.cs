@@ -32,7 +32,7 @@ namespace GameServer
         List<RoleState> OthersInMap()
         {
             List<RoleState> others = m_server.Online();
-            others.RemoveAll(r => r == Role || r.MapId != Role.MapId);
+            others.RemoveAll(r => r == Role || !r.InMap || r.MapId != Role.MapId);
             return others;
         }
 
@@ -53,6 +53,7 @@ namespace GameServer
             }
             BRoleEnterMsg25 enter = Role.EnterMsg();
             Send(25, enter);
+            Role.InMap = true;
             foreach (TransferPoint point in TransferPoints)
             {
                 if (point.MapId == Role.MapId)
@@ -89,6 +90,7 @@ namespace GameServer
             var leave = new BSpriteLeaveMsg26();
             leave.spriteId = Role.Info.roleId;
             SendToOthers(26, leave);
+            Role.InMap = false;
         }
 
         void OnDirMove(CDirMoveSynMsg580 msg)

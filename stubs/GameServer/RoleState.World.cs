@@ -6,6 +6,8 @@ namespace GameServer
     public partial class RoleState
     {
         public float Dir;
+        /// <summary>The role's client has shown it in its map (its scene is loaded): the others there see it.</summary>
+        public bool InMap;
         /// <summary>The role's move speed (property 101, E_Speed: hundredths of a unit a second).</summary>
         public int Speed = 600;
 
