@@ -78,6 +78,10 @@ namespace Player
                 {
                     FunctionButtons.Add(prefab, (RENLABEX.Ui.UiFunctiontableWindowDesigner)script);
                 }
+                if (type.Name == "UiRoleInfoDesigner")
+                {
+                    EquipSlots.Add(prefab, (RENLABEX.Ui.UiRoleInfoDesigner)script);
+                }
             }
         }
 
