@@ -25,6 +25,8 @@ namespace GameServer
         public int FirstMapId = 1001;
         public int FirstX = 50;
         public int FirstY = 50;
+        /// <summary>The payment service the recharges go to (a stand-in that answers unpaid).</summary>
+        public readonly PaymentStandIn Payments = new PaymentStandIn();
 
         readonly Dictionary<string, Account> m_dicAccounts = new Dictionary<string, Account>();
         readonly Dictionary<int, RoleState> m_dicRoles = new Dictionary<int, RoleState>();

@@ -12,6 +12,8 @@ namespace Game.Tests
         const string Shop = Players.Ui + "ui_shopwindow(Clone)/";
         const string MallDetail = Players.Ui + "ui_cofcwindow(Clone)/m_aUiMallBuyPanel/m_traMallInfoPosition/cofcwindow_itemdetailmodel(Clone)/";
         const string AskBox = Players.Ui + "ui_commontooltipwindow(Clone)/";
+        const string Recharge = Players.Ui + "ui_rechargewindow(Clone)/";
+        const string FirstGoods = Recharge + "thePayMoney_Pos/theUitable/rechargepage_model(Clone)";
 
         readonly Players m_players = new Players();
 
@@ -50,6 +52,44 @@ namespace Game.Tests
             Assert.Equal(80, role.Coin(3));
             Assert.Equal(4700, role.Coin(2));
             Assert.Equal(2, role.Goods[30100001]);
+        }
+
+        static string ChooseTheFirstRecharge()
+        {
+            return "click " + Main + "OnClickVIP\nframes 100\nshow\n"
+                + "click " + FirstGoods + "\nframes 60\nshow\n";
+        }
+
+        [Fact]
+        public void RechargeWindowListsItsGoodsAndAnOrderStaysUnpaid()
+        {
+            string[] screens = m_players.Play(Players.EnterAsNewRole("alice") + ChooseTheFirstRecharge()
+                + "click " + Recharge + "theToggle_VIP\nframes 60\nshow\n");
+
+            Assert.Equal(4, screens.Length);
+            Assert.Contains(FirstGoods + "/theGetCoins  \"60\"\n", screens[1]);
+            Assert.Contains(FirstGoods + "/theRmb  \"6\"\n", screens[1]);
+            Assert.Contains(Recharge + "theCurVIPLevel  \"VIP0\"\n", screens[1]);
+            Assert.Contains(Recharge + "m_uiJadePanel/m_uiCurrencyNum  \"100\"\n", screens[1]);
+            // The order goes to the payment service, which answers unpaid: no Jade, no VIP experience.
+            Assert.Contains(Recharge + "m_uiJadePanel/m_uiCurrencyNum  \"100\"\n", screens[2]);
+            Assert.Contains(Recharge + "theSlider_value  \"0 / 60\"\n", screens[2]);
+            Assert.Equal(100, Role("alice").Coin(3));
+            // The VIP tab shows the levels' gifts.
+            Assert.Contains(Recharge + "theVIP_Pos/theVIPdes_pos/privilege_labelmoddel(Clone)/theVipLabel  \"VIP 1 gift: a Healing Potion\"\n", screens[3]);
+        }
+
+        [Fact]
+        public void APaidOrderGivesItsJadeAndVipExperience()
+        {
+            m_players.Server.Payments.SetPaid();
+
+            string[] screens = m_players.Play(Players.EnterAsNewRole("alice") + ChooseTheFirstRecharge());
+
+            Assert.Equal(3, screens.Length);
+            Assert.Contains(Recharge + "m_uiJadePanel/m_uiCurrencyNum  \"160\"\n", screens[2]);
+            Assert.Contains(Recharge + "theCurVIPLevel  \"VIP1\"\n", screens[2]);
+            Assert.Equal(160, Role("alice").Coin(3));
         }
     }
 }

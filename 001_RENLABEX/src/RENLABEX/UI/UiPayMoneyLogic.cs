@@ -47,11 +47,11 @@ namespace RENLABEX.Ui
             VipDetails,
             Jade,
             Gold,
-            CHARGE_TYPE = 5,
+            CHARGE_TYPE = Pay,
             CHARGE_PROMOTION_TYPE = 6,
-            VIP_TYPE = 7,
-            JADESHOP_TYPE = 8,
-            GOLDSHOP_TYPE = 9,
+            VIP_TYPE = VipDetails,
+            JADESHOP_TYPE = Jade,
+            GOLDSHOP_TYPE = Gold,
         }
 
         public int nShowVIPLevel
