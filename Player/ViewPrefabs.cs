@@ -25,12 +25,20 @@ namespace Player
             { "commonNoticeWindow_BArea_itemtips", "UiCommonNoticeFAreaPanel" },
             { "ui_Welfare_WelfareMainWindow", "UiWelfareMianWindowDesigner" },
             { "EmailWindow_itemModel", "UiMailAttachmentPanel" },
+            // The chat window's view is named apart from its logic UiChatMainLogic.
+            { "ui_BigChatWindow", "UiMainChatDesigner" },
         };
 
         /// <summary>View script to the methods its prefab's buttons call that no [BomberUiMethodEditor] marks.</summary>
         public static readonly Dictionary<string, string[]> Clicks = new Dictionary<string, string[]>
         {
             { "UiMailPanel", new[] { "RemoveMail" } },
+        };
+
+        /// <summary>A view's kept object that the code copies as a template of a widget ("Type.field"), and that widget.</summary>
+        public static readonly Dictionary<string, Type> Templates = new Dictionary<string, Type>
+        {
+            { "ChatItem.Label", typeof(UILabel) },
         };
 
         const int MaxDepth = 3;
@@ -64,6 +72,10 @@ namespace Player
                 if (type.Name == "UiFunctiontableWindowDesigner")
                 {
                     FunctionButtons.Add(prefab, (RENLABEX.Ui.UiFunctiontableWindowDesigner)script);
+                }
+                if (type.Name == "UiMainChatDesigner")
+                {
+                    ChatChannels.Add(prefab, (RENLABEX.Ui.UiMainChatDesigner)script);
                 }
             }
         }
@@ -176,7 +188,13 @@ namespace Player
                     }
                     if (field.FieldType == typeof(GameObject))
                     {
-                        field.SetValue(script, newChild(owner, field.Name));
+                        GameObject child = newChild(owner, field.Name);
+                        Type widget;
+                        if (Templates.TryGetValue(type.Name + "." + field.Name, out widget))
+                        {
+                            child.AddComponent(widget);
+                        }
+                        field.SetValue(script, child);
                     }
                     else if (typeof(Transform).IsAssignableFrom(field.FieldType))
                     {

@@ -185,6 +185,8 @@ namespace GameServer
                 role.sex = sex;
                 role.careerId = careerId;
                 role.level = 1;
+                // E_Camp.InitState: a new role has joined no camp yet (it joins one without cost later).
+                role.camp = 3;
                 role.roleCTime = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
                 account.Roles.Add(role);
                 return role;

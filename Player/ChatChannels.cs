@@ -1,0 +1,27 @@
+// The player's part: the chat window's prefab (ui_BigChatWindow) holds a tab for each channel it shows
+// (UiMainChatDesigner.m_arrChooseList), as the real prefab does: a child "Channel<type>" with the tab's toggle, the
+// channel's root, its table of lines and its scroll view (a tab is clicked at "Channel<type>/m_uiToggleChoose").
+using System.Reflection;
+using RENLABEX.Ui;
+using UnityEngine;
+
+namespace Player
+{
+    public static class ChatChannels
+    {
+        /// <summary>The channels of the tabs: the world, the list of private chats and the private chat with one role.</summary>
+        static readonly E_ChannelShowType[] s_channels = { E_ChannelShowType.World, E_ChannelShowType.PrivateWaitChoose, E_ChannelShowType.PrivateChat };
+
+        public static void Add(GameObject prefab, UiMainChatDesigner script)
+        {
+            var channels = new UiMainChatDesigner.ChannelChooseItem[s_channels.Length];
+            for (int i = 0; i < s_channels.Length; i++)
+            {
+                channels[i] = new UiMainChatDesigner.ChannelChooseItem();
+                channels[i].m_eShowType = s_channels[i];
+                ViewPrefabs.AddWidgets(PrefabContent.NewChild(prefab, "Channel" + s_channels[i]), channels[i], 1, PrefabContent.NewChild);
+            }
+            typeof(UiMainChatDesigner).GetField("m_arrChooseList", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(script, channels);
+        }
+    }
+}

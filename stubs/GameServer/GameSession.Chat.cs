@@ -1,0 +1,61 @@
+// Stand-in of the game's servers: chat. A world line reaches every role played now, a private line its sender and the
+// role it is sent to; each as the line from its sender (name, career, level).
+using System;
+using System.Collections.Generic;
+using message;
+
+namespace GameServer
+{
+    public partial class GameSession
+    {
+        /// <summary>The client's channels (E_ChannelType) that the stand-in passes on.</summary>
+        const int WorldChannel = 3;
+        const int PrivateChannel = 6;
+
+        void OnChatAdd(CChatAddMsg287 msg)
+        {
+            if (Role == null)
+            {
+                return;
+            }
+            var line = new BChatAddMsg288();
+            line.ctype = msg.ctype;
+            line.subType = msg.subType;
+            line.lang = msg.lang;
+            line.content = msg.content;
+            line.url = msg.url;
+            line.second = msg.second;
+            line.sendTime = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            line.fromRoleId = Role.Info.roleId;
+            line.fromName = Role.Info.roleName;
+            line.fromSex = Role.Info.sex;
+            line.fromCareer = Role.Info.careerId;
+            line.fromCampId = Role.Info.camp;
+            line.level = Role.Info.level;
+            line.receiveRoleId = msg.toRoleId;
+            line.assignIds.AddRange(msg.assignRoles);
+            var to = new List<RoleState>();
+            if (msg.ctype == WorldChannel)
+            {
+                to.AddRange(m_server.Online());
+            }
+            else if (msg.ctype == PrivateChannel)
+            {
+                RoleState other = m_server.FindRole(msg.toRoleId);
+                to.Add(Role);
+                if (other != null && other != Role)
+                {
+                    to.Add(other);
+                }
+            }
+            foreach (RoleState role in to)
+            {
+                GameSession session = role.Session;
+                if (session != null)
+                {
+                    session.Send(288, line);
+                }
+            }
+        }
+    }
+}
