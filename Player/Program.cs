@@ -1,6 +1,7 @@
 // The player's part: does what the Unity player does for this game and no more: loads the boot scene, runs frames,
 // and between frames passes typed lines to the scene:
-//   click <object path>         a click on the object, as NGUI's UICamera sends it
+//   click <object path>         a click on the object, as NGUI's UICamera sends it ("name#n" in the path: the n-th
+//                               active child of that name, where a list holds copies of one prefab)
 //   type <object path> <text>   sets the text of the input on the object
 //   frames <n>                  lets n frames run before the next line is read
 //   show                        prints the active objects with their labels' text and the toggles that are on
@@ -112,10 +113,34 @@ namespace Player
 
         static GameObject Find(string path)
         {
-            GameObject go = GameObject.Find(path);
+            GameObject go = path.Contains("#") ? FindNth(path) : GameObject.Find(path);
             if (go == null)
             {
                 Console.WriteLine("no active object " + path);
+            }
+            return go;
+        }
+
+        /// <summary>The object of a path whose parts may be "name#n": the n-th (from 1) active child of that name.</summary>
+        static GameObject FindNth(string path)
+        {
+            string[] parts = path.Split('/');
+            int first = Array.FindIndex(parts, p => p.Contains("#"));
+            GameObject go = first == 0 ? null : GameObject.Find(string.Join("/", parts, 0, first));
+            for (int i = first; i < parts.Length && go != null; i++)
+            {
+                string[] name = parts[i].Split('#');
+                int n = name.Length > 1 ? int.Parse(name[1]) : 1;
+                GameObject next = null;
+                foreach (Transform child in go.transform)
+                {
+                    if (child.name == name[0] && child.gameObject.activeInHierarchy && --n == 0)
+                    {
+                        next = child.gameObject;
+                        break;
+                    }
+                }
+                go = next;
             }
             return go;
         }

@@ -37,6 +37,9 @@ namespace Player
             { "UiMailPanel", new[] { "RemoveMail" } },
         };
 
+        /// <summary>Views whose code takes the UIPanel on their prefab's root.</summary>
+        static readonly string[] RootPanels = { "UiFriendMainDesigner" };
+
         /// <summary>A view's kept object that the code copies as a template of a widget ("Type.field"), and that widget.</summary>
         public static readonly Dictionary<string, Type> Templates = new Dictionary<string, Type>
         {
@@ -71,6 +74,10 @@ namespace Player
             Type type = Views.TryGetValue(name, out view) ? FindView(view) : ViewRules.Find(name);
             if (type != null)
             {
+                if (Array.IndexOf(RootPanels, type.Name) >= 0)
+                {
+                    prefab.AddComponent<UIPanel>();
+                }
                 Component script = prefab.AddComponent(type);
                 AddWidgets(prefab, script, 0, PrefabContent.NewChild);
                 AddClickEvents(prefab, script);
@@ -267,6 +274,18 @@ namespace Player
                         GameObject child = newChild(host ?? owner, field.Name);
                         Component widget = child.AddComponent(field.FieldType);
                         field.SetValue(script, widget);
+                        // A kept scroll view has its scroll bar and a toggle its check mark, which the views' code sets
+                        // (verticalScrollBar.value, activeSprite.alpha).
+                        UIScrollView scroll = widget as UIScrollView;
+                        if (scroll != null)
+                        {
+                            scroll.verticalScrollBar = newChild(child, "verticalScrollBar").AddComponent<UIScrollBar>();
+                        }
+                        UIToggle toggle = widget as UIToggle;
+                        if (toggle != null)
+                        {
+                            toggle.activeSprite = newChild(child, "activeSprite").AddComponent<UISprite>();
+                        }
                         if (field.FieldType.Name == "RENLABEXListControl")
                         {
                             // The prefab's layout values of a list: its cell's size (the blank renderer draws nothing).

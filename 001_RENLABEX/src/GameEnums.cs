@@ -438,7 +438,7 @@ public enum E_ChannelType
     ECT_ByWorld = 19,
     ECT_ByGuild = 20,
     ECT_ByDirect = 21,
-    CHANNEL_PRIVATE = 22,
+    CHANNEL_PRIVATE = Private,
     COUNT = 23,
     Guild = 24,
     Marry = 25,

@@ -11,6 +11,11 @@ namespace Game.Tests
         const string MailButton = Menu + "/Func79000016/m_uiBoxButton";
         const string Mail = Players.Ui + "ui_friend_mainwindow(Clone)/theMail";
         const string Notice = Players.Ui + "ui_commonnoticewindow(Clone)/m_trsFAreaParent/commonnoticewindow_barea_itemtips(Clone)/m_ulableTxt";
+        const string MiniChat = Players.Ui + "ui_littlechatwindow(Clone)";
+        const string MiniChatLine = MiniChat + "/m_uiTableContent/littlechatwindow_chatlistmodel(Clone)/m_trsChatRoot/Label(Clone)";
+        const string Chat = Players.Ui + "ui_bigchatwindow(Clone)";
+        const string WorldLines = Chat + "/ChannelWorld/m_uiTableChat/";
+        const string FriendChat = Players.Ui + "ui_friend_mainwindow(Clone)/theFriendRoot/friendmainwindow_friendmodel(Clone)";
 
         readonly Players m_players = new Players();
         readonly StandInServer m_server;
@@ -58,6 +63,46 @@ namespace Game.Tests
             Assert.Contains(Mail + "/m_ObjNoMailTip\n", screens[6]);
             var role = m_server.FindRole(m_server.Find("alice").Roles[0].roleId);
             Assert.Empty(role.Mails);
+        }
+
+        [Fact]
+        public void WorldLineReachesEveryRoleAndAPrivateLineOnlyTheRoleItNames()
+        {
+            // alice answers bob's world line in private, from her chat window; carol only sees the world line.
+            var alice = m_players.Start(Players.EnterAsNewRole("alice")
+                + Click(MiniChat + "/m_objOpenBigChat") + "frames 1200\nshow\n"
+                + Click(WorldLines + "otherpeoplechat_model(Clone)/m_uiSprHeadIcon")
+                + Click(Players.Ui + "ui_interactioninfowindow(Clone)/m_uiTable/interactioninfo_button(Clone)#2/m_uiButton")
+                + "type " + FriendChat + "/Enter Psst\n" + Click(FriendChat + "/Send") + "show\n");
+            var carol = m_players.Start(Players.EnterAsNewRole("carol") + "frames 3000\nshow\n");
+            // bob's quick chat: an empty line, a world line, and a second one within the wait.
+            string[] bob = m_players.Play(Players.EnterAsNewRole("bob")
+                + Click(MiniChat + "/m_objOpenBigChat")
+                + Click(MiniChat + "/m_uiChatButton") + Click(MiniChat + "/m_uiBtnSendMessage")
+                + Click(MiniChat + "/m_uiChatButton") + "type " + MiniChat + "/m_uiInputChat Hi all\n" + Click(MiniChat + "/m_uiBtnSendMessage")
+                + Click(MiniChat + "/m_uiChatButton") + "type " + MiniChat + "/m_uiInputChat Again\n" + Click(MiniChat + "/m_uiBtnSendMessage")
+                + "show\nframes 2400\nshow\n");
+            string[] aliceScreens = m_players.Screens(alice);
+            string carolScreen = m_players.Screens(carol)[1];
+            string aliceName = m_server.Find("alice").Roles[0].roleName;
+            string bobName = m_server.Find("bob").Roles[0].roleName;
+
+            Assert.Equal(3, bob.Length);
+            Assert.Contains(Notice + "  \"You can speak again in ", bob[1]);
+            Assert.Contains(MiniChat + "/m_uiInputChat  [Again]\n", bob[1]);
+            Assert.Contains(WorldLines + "selfchat_model(Clone)/m_trsChatRoot/Label(Clone)  \"Hi all\"\n", bob[2]);
+            Assert.DoesNotContain("Again\"", bob[2]);
+            // Each line with its sender's name (its colour is the sender's sex's).
+            Assert.Contains(WorldLines + "otherpeoplechat_model(Clone)/m_uiLabelName  \"[", aliceScreens[1]);
+            Assert.Contains("]" + bobName + "[-]\"\n", aliceScreens[1]);
+            Assert.Contains(WorldLines + "otherpeoplechat_model(Clone)/m_trsChatRoot/Label(Clone)  \"Hi all\"\n", aliceScreens[1]);
+            Assert.Contains(MiniChatLine + "  \"[c][", carolScreen);
+            Assert.Contains("]" + bobName + "[-][/c]：Hi all\"\n", carolScreen);
+            // The private line: in alice's chat with bob, and in bob's mini chat as from alice; not at carol's.
+            Assert.Contains(FriendChat + "/ChatTable/friendmainwindow_friend_selfchatmodel(Clone)/m_trsChatRoot/Label(Clone)  \"Psst\"\n", aliceScreens[2]);
+            Assert.Contains("[-][/c]：Psst\"\n", bob[2]);
+            Assert.Contains(aliceName + " to Me", bob[2]);
+            Assert.DoesNotContain("Psst", carolScreen);
         }
     }
 }
