@@ -1,7 +1,6 @@
 // Stand-in of the game's servers: the mailbox. A new role gets one system mail with an item attached; the client
 // asks for the list, reads, takes the attachment into the bag and deletes, one mail at a time.
 using System;
-using System.Collections.Generic;
 using message;
 
 namespace GameServer
@@ -13,7 +12,7 @@ namespace GameServer
         const int WelcomeTitleTxt = 90218002;
         const int WelcomeContentTxt = 90218003;
         /// <summary>The item attached to the welcome mail, and how many.</summary>
-        const int WelcomeItemId = 50001001;
+        const int WelcomeItemId = 30100001;
         const int WelcomeItemCount = 5;
         /// <summary>The days a mail is kept.</summary>
         const int MailDays = 7;
@@ -111,7 +110,8 @@ namespace GameServer
             }
             foreach (NormalItemInfo item in mail.itemInfo)
             {
-                var add = new SAddNormalItemResult116();
+                Role.AddGoods(item.itemModelId, item.itemCount);
+                var add = new SAddNormalItemResult116 { bagType = NormalBag };
                 add.itemInfo = item;
                 Send(116, add);
             }
