@@ -1,6 +1,7 @@
 // The player's part: does what the Unity player does for this game and no more: loads the boot scene, runs frames,
 // and between frames passes typed lines to the scene:
-//   click <object path>         a click on the object, as NGUI's UICamera sends it (name#n: the n-th of that name)
+//   click <object path>         a click on the object, as NGUI's UICamera sends it ("name#n" in the path: the n-th
+//                               active child of that name, where a list holds copies of one prefab)
 //   type <object path> <text>   sets the text of the input on the object
 //   frames <n>                  lets n frames run before the next line is read
 //   show                        prints the active objects with their labels' text and the toggles that are on
@@ -120,44 +121,28 @@ namespace Player
             return go;
         }
 
-        /// <summary>
-        /// A path whose names may end in "#n": the n-th active object of that name there (a list's cells, a window's
-        /// buttons are siblings of one name); a name without it is the first.
-        /// </summary>
+        /// <summary>The object of a path whose parts may be "name#n": the n-th (from 1) active child of that name.</summary>
         static GameObject FindNth(string path)
         {
-            Transform at = null;
-            foreach (string part in path.Split('/'))
+            string[] parts = path.Split('/');
+            int first = Array.FindIndex(parts, p => p.Contains("#"));
+            GameObject go = first == 0 ? null : GameObject.Find(string.Join("/", parts, 0, first));
+            for (int i = first; i < parts.Length && go != null; i++)
             {
-                int hash = part.LastIndexOf('#');
-                int nth;
-                string name = part;
-                if (hash < 0 || !int.TryParse(part.Substring(hash + 1), out nth))
+                string[] name = parts[i].Split('#');
+                int n = name.Length > 1 ? int.Parse(name[1]) : 1;
+                GameObject next = null;
+                foreach (Transform child in go.transform)
                 {
-                    nth = 1;
-                }
-                else
-                {
-                    name = part.Substring(0, hash);
-                }
-                Transform next = null;
-                int count = at == null ? 0 : at.childCount;
-                Transform[] candidates = at == null ? UnityEngine.Object.FindObjectsOfType<Transform>() : null;
-                for (int i = 0; next == null && i < (at == null ? candidates.Length : count); i++)
-                {
-                    Transform t = at == null ? candidates[i] : at.GetChild(i);
-                    if ((at != null || t.parent == null) && t.name == name && t.gameObject.activeInHierarchy && --nth == 0)
+                    if (child.name == name[0] && child.gameObject.activeInHierarchy && --n == 0)
                     {
-                        next = t;
+                        next = child.gameObject;
+                        break;
                     }
                 }
-                if (next == null)
-                {
-                    return null;
-                }
-                at = next;
+                go = next;
             }
-            return at == null ? null : at.gameObject;
+            return go;
         }
 
         /// <summary>Every active object by its path, with the text of its label or input.</summary>

@@ -27,12 +27,23 @@ namespace Player
             { "ui_CommonBigBGWindow", "UiMainFrameDesigner" },
             { "ui_Welfare_WelfareMainWindow", "UiWelfareMianWindowDesigner" },
             { "EmailWindow_itemModel", "UiMailAttachmentPanel" },
+            // The chat window's view is named apart from its logic UiChatMainLogic.
+            { "ui_BigChatWindow", "UiMainChatDesigner" },
         };
 
         /// <summary>View script to the methods its prefab's buttons call that no [BomberUiMethodEditor] marks.</summary>
         public static readonly Dictionary<string, string[]> Clicks = new Dictionary<string, string[]>
         {
             { "UiMailPanel", new[] { "RemoveMail" } },
+        };
+
+        /// <summary>Views whose code takes the UIPanel on their prefab's root.</summary>
+        static readonly string[] RootPanels = { "UiFriendMainDesigner" };
+
+        /// <summary>A view's kept object that the code copies as a template of a widget ("Type.field"), and that widget.</summary>
+        public static readonly Dictionary<string, Type> Templates = new Dictionary<string, Type>
+        {
+            { "ChatItem.Label", typeof(UILabel) },
         };
 
         /// <summary>A kept widget ("View.field") that its view's code reaches as a child of another kept object (the field named).</summary>
@@ -63,6 +74,10 @@ namespace Player
             Type type = Views.TryGetValue(name, out view) ? FindView(view) : ViewRules.Find(name);
             if (type != null)
             {
+                if (Array.IndexOf(RootPanels, type.Name) >= 0)
+                {
+                    prefab.AddComponent<UIPanel>();
+                }
                 Component script = prefab.AddComponent(type);
                 AddWidgets(prefab, script, 0, PrefabContent.NewChild);
                 AddClickEvents(prefab, script);
@@ -81,6 +96,10 @@ namespace Player
                 if (type.Name == "UiRoleInfoDesigner")
                 {
                     EquipSlots.Add(prefab, (RENLABEX.Ui.UiRoleInfoDesigner)script);
+                }
+                if (type.Name == "UiMainChatDesigner")
+                {
+                    ChatChannels.Add(prefab, (RENLABEX.Ui.UiMainChatDesigner)script);
                 }
             }
         }
@@ -240,7 +259,13 @@ namespace Player
                     }
                     if (field.FieldType == typeof(GameObject))
                     {
-                        field.SetValue(script, newChild(owner, field.Name));
+                        GameObject child = newChild(owner, field.Name);
+                        Type widget;
+                        if (Templates.TryGetValue(type.Name + "." + field.Name, out widget))
+                        {
+                            child.AddComponent(widget);
+                        }
+                        field.SetValue(script, child);
                     }
                     else if (typeof(Transform).IsAssignableFrom(field.FieldType))
                     {
@@ -253,6 +278,18 @@ namespace Player
                         GameObject child = newChild(host ?? owner, field.Name);
                         Component widget = child.AddComponent(field.FieldType);
                         field.SetValue(script, widget);
+                        // A kept scroll view has its scroll bar and a toggle its check mark, which the views' code sets
+                        // (verticalScrollBar.value, activeSprite.alpha).
+                        UIScrollView scroll = widget as UIScrollView;
+                        if (scroll != null)
+                        {
+                            scroll.verticalScrollBar = newChild(child, "verticalScrollBar").AddComponent<UIScrollBar>();
+                        }
+                        UIToggle toggle = widget as UIToggle;
+                        if (toggle != null)
+                        {
+                            toggle.activeSprite = newChild(child, "activeSprite").AddComponent<UISprite>();
+                        }
                         if (field.FieldType.Name == "RENLABEXListControl")
                         {
                             // The prefab's layout values of a list: its cell's size (the blank renderer draws nothing).
