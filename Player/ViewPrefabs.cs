@@ -47,6 +47,11 @@ namespace Player
             if (type != null)
             {
                 Component script = prefab.AddComponent(type);
+                if (typeof(RENLABEX.Ui.NGUIDesignerBase).IsAssignableFrom(type) && prefab.GetComponent<UIPanel>() == null)
+                {
+                    // A window's root is its NGUI panel (NGUIDesignerBase takes its depth from it).
+                    prefab.AddComponent<UIPanel>();
+                }
                 AddWidgets(prefab, script, 0, PrefabContent.NewChild);
                 AddClickEvents(prefab, script);
                 if (type.Name == "UiCreateRoleDesigner")
@@ -176,6 +181,11 @@ namespace Player
                         GameObject child = newChild(owner, field.Name);
                         Component widget = child.AddComponent(field.FieldType);
                         field.SetValue(script, widget);
+                        if (widget is UIToggle)
+                        {
+                            // A toggle shows its state on its check sprite.
+                            ((UIToggle)widget).activeSprite = newChild(child, "activeSprite").AddComponent<UISprite>();
+                        }
                         if (field.FieldType.Assembly == Scripts.Game)
                         {
                             AddWidgets(child, widget, depth + 1, newChild);
