@@ -37,9 +37,6 @@ namespace Player
             { "UiMailPanel", new[] { "RemoveMail" } },
         };
 
-        /// <summary>Views whose code takes the UIPanel on their prefab's root.</summary>
-        static readonly string[] RootPanels = { "UiFriendMainDesigner" };
-
         /// <summary>A view's kept object that the code copies as a template of a widget ("Type.field"), and that widget.</summary>
         public static readonly Dictionary<string, Type> Templates = new Dictionary<string, Type>
         {
@@ -74,11 +71,12 @@ namespace Player
             Type type = Views.TryGetValue(name, out view) ? FindView(view) : ViewRules.Find(name);
             if (type != null)
             {
-                if (Array.IndexOf(RootPanels, type.Name) >= 0)
+                Component script = prefab.AddComponent(type);
+                if (typeof(RENLABEX.Ui.NGUIDesignerBase).IsAssignableFrom(type) && prefab.GetComponent<UIPanel>() == null)
                 {
+                    // A window's root is its NGUI panel (NGUIDesignerBase takes its depth from it).
                     prefab.AddComponent<UIPanel>();
                 }
-                Component script = prefab.AddComponent(type);
                 AddWidgets(prefab, script, 0, PrefabContent.NewChild);
                 AddClickEvents(prefab, script);
                 if (type.Name == "UiCreateRoleDesigner")
