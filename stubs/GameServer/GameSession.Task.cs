@@ -50,6 +50,21 @@ namespace GameServer
             Send(321, npc);
         }
 
+        /// <summary>Where an NPC of the role's map stands, for the auto path to it.</summary>
+        void OnRequestNpcPos(CRequestNPCPosMsg663 msg)
+        {
+            var ret = new SSendNPCPosMsg664();
+            ret.npcId = msg.npcModelId;
+            ret.isSuccess = Role != null && Role.MapId == TaskNpcMap && msg.npcModelId == TaskNpc;
+            if (ret.isSuccess)
+            {
+                ret.pos = new Vector2Msg();
+                ret.pos.x = TaskNpcX;
+                ret.pos.y = TaskNpcY;
+            }
+            Send(664, ret);
+        }
+
         /// <summary>The role asks the NPC for its service (type 0); the keep-alive (type 1) needs no answer.</summary>
         void OnStopNpc(CStopNPCMsg337 msg)
         {

@@ -24,7 +24,10 @@ namespace GameServer
             msg.curPos.x = X;
             msg.curPos.y = Y;
             msg.dir = Dir;
+            // E_Active: a role in its map can move and fight (0, the birth state, can't).
+            msg.currState = 3;
             msg.serverID = StandInServer.ServerId;
+            msg.props.AddRange(FightProps());
             return msg;
         }
     }

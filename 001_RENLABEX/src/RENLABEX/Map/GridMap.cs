@@ -16,8 +16,9 @@ namespace RENLABEX.Map
         Max = 10,
         Top = 11,
         RightTop = 12,
-        Up = 13,
-        Right_Down = 14,
-        Left_Up = 15,
+        // The path search's names: the first and last of the eight directions, and the first diagonal.
+        Up = XP,
+        Right_Down = XNZN,
+        Left_Up = XPZP,
     }
 }
