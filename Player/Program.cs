@@ -1,6 +1,6 @@
 // The player's part: does what the Unity player does for this game and no more: loads the boot scene, runs frames,
 // and between frames passes typed lines to the scene:
-//   click <object path>         a click on the object, as NGUI's UICamera sends it
+//   click <object path>         a click on the object, as NGUI's UICamera sends it ("name#n": the n-th of that name)
 //   type <object path> <text>   sets the text of the input on the object
 //   frames <n>                  lets n frames run before the next line is read
 //   show                        prints the active objects with their labels' text (the blank renderer's screen)
@@ -111,10 +111,37 @@ namespace Player
 
         static GameObject Find(string path)
         {
-            GameObject go = GameObject.Find(path);
+            GameObject go = GameObject.Find(path) ?? FindNth(path);
             if (go == null)
             {
                 Console.WriteLine("no active object " + path);
+            }
+            return go;
+        }
+
+        /// <summary>
+        /// The cells of a list share one name: a path part "name#n" is the n-th active child of that name (as `show`
+        /// lists them), e.g. ".../m_aListControl/welfarewindow_signlistmodel(Clone)#2/m_aObjCanReceive".
+        /// </summary>
+        static GameObject FindNth(string path)
+        {
+            string[] parts = path.Split('/');
+            int first = Array.FindIndex(parts, part => part.Contains('#'));
+            GameObject go = first > 0 ? GameObject.Find(string.Join("/", parts, 0, first)) : null;
+            for (int i = first; go != null && i < parts.Length; i++)
+            {
+                string[] name = parts[i].Split('#');
+                int n = name.Length > 1 ? int.Parse(name[1]) : 1;
+                Transform parent = go.transform;
+                go = null;
+                for (int c = 0; c < parent.childCount && go == null; c++)
+                {
+                    Transform child = parent.GetChild(c);
+                    if (child.name == name[0] && child.gameObject.activeInHierarchy && --n == 0)
+                    {
+                        go = child.gameObject;
+                    }
+                }
             }
             return go;
         }

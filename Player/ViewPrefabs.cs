@@ -51,10 +51,7 @@ namespace Player
                 {
                     AddJobButtons(prefab, script);
                 }
-                if (type.Name == "UiFunctiontableWindowDesigner")
-                {
-                    FunctionButtons.Add(prefab, (RENLABEX.Ui.UiFunctiontableWindowDesigner)script);
-                }
+                PrefabLists.Fill(prefab, script);
             }
         }
 

@@ -147,7 +147,7 @@ public class UiActivityDesigner : RENLABEX.Ui.NGUIDesignerBase
                 if (m_arrActivityToggle[i] != null)
                 {
                     // Toggle slot i stands for activity type i + 1, so the inspector order of
-                    // m_arrActivityToggle must match the E_ActivityType numbering, with Rankings
+                    // m_arrActivityToggle must match the E_ActivityType numbering, with Day
                     // at slot 0 and UpdatePreheat2 at slot 6.
                     if (i + 1 == (int)m_aActivityLogic.ActivityType)
                     {
@@ -160,26 +160,26 @@ public class UiActivityDesigner : RENLABEX.Ui.NGUIDesignerBase
                 }
 
                 List<CActivityInfo> list = new List<CActivityInfo>();
-                E_ActivityType eType = E_ActivityType.Rankings;
+                E_ActivityType eType = E_ActivityType.Day;
                 switch (i + 1)
                 {
                     case 1:
-                        eType = E_ActivityType.Rankings;
+                        eType = E_ActivityType.Day;
                         break;
                     case 2:
-                        eType = E_ActivityType.WeekSign;
+                        eType = E_ActivityType.LimitTime;
                         break;
                     case 3:
-                        eType = E_ActivityType.WeekTask;
+                        eType = E_ActivityType.Festival;
                         break;
                     case 4:
-                        eType = E_ActivityType.FirstCharge;
+                        eType = E_ActivityType.ComingOpen;
                         break;
                     case 5:
-                        eType = E_ActivityType.WeekEvent;
+                        eType = E_ActivityType.WeekCalendar;
                         break;
                     case 6:
-                        eType = E_ActivityType.UpdatePreheat;
+                        eType = E_ActivityType.UpdatePreheat1;
                         if (m_aActivityLogic.MoudlePlay.LogicActivity.LtUpdatePreheatInfo != null && m_aActivityLogic.MoudlePlay.LogicActivity.LtUpdatePreheatInfo.Count > 0)
                         {
                             CommonDesigner.SetObjectVisable(m_arrActivityToggle[i].gameObject, true);
@@ -235,7 +235,7 @@ public class UiActivityDesigner : RENLABEX.Ui.NGUIDesignerBase
 
                 // The weekly calendar tab stays visible even when GetActivityList returns nothing
                 // for WeekEvent, which overrides the hide just above.
-                if (eType == E_ActivityType.WeekEvent)
+                if (eType == E_ActivityType.WeekCalendar)
                 {
                     CommonDesigner.SetObjectVisable(m_arrActivityToggle[i].gameObject, true);
                 }
@@ -318,7 +318,7 @@ public class UiActivityDesigner : RENLABEX.Ui.NGUIDesignerBase
         {
             m_uiActivityCalenderPanel.gameObject.SetActive(false);
         }
-        if (eType == E_ActivityType.FirstCharge)
+        if (eType == E_ActivityType.ComingOpen)
         {
             if (m_uiActivityNoRewardPanel != null)
             {
@@ -326,7 +326,7 @@ public class UiActivityDesigner : RENLABEX.Ui.NGUIDesignerBase
                 m_uiActivityNoRewardPanel.Setup(eType, nActivityId);
             }
         }
-        else if (eType == E_ActivityType.Rankings || eType == E_ActivityType.WeekSign || eType == E_ActivityType.WeekTask)
+        else if (eType == E_ActivityType.Day || eType == E_ActivityType.LimitTime || eType == E_ActivityType.Festival)
         {
             if (m_uiActivityHasRewardPanel != null)
             {
@@ -336,7 +336,7 @@ public class UiActivityDesigner : RENLABEX.Ui.NGUIDesignerBase
 
             }
         }
-        else if (eType == E_ActivityType.WeekEvent)
+        else if (eType == E_ActivityType.WeekCalendar)
         {
             // The weekly calendar is not serialized; it is created from a prefab under
             // thePos_Center the first time its tab is picked, then reused.
@@ -353,7 +353,7 @@ public class UiActivityDesigner : RENLABEX.Ui.NGUIDesignerBase
             m_uiActivityCalenderPanel.gameObject.SetActive(true);
             m_uiActivityCalenderPanel.SetThePanelData(m_aActivityLogic);
         }
-        else if (eType == E_ActivityType.UpdatePreheat)
+        else if (eType == E_ActivityType.UpdatePreheat1)
         {
             // Both preheat tabs share one panel; the argument passed to SetUp picks entry 0 or 1
             // of the preheat info list.

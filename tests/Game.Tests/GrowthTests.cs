@@ -52,5 +52,32 @@ namespace Game.Tests
             string[] elderScreens = m_players.Screens(elderPlayer);
             Assert.Contains(Menu + "/Func79000040/m_uiBoxButton\n", elderScreens[elderScreens.Length - 1]);
         }
+
+        [Fact]
+        public void ActivitiesListTheDaysActivitiesAndTheDailySignInIsClaimedOnce()
+        {
+            const string Activity = Players.Ui + "ui_event_eventmainwindow(Clone)/m_uiActivityHasRewardPanel/m_uiTableActivityList/eventmainwindow_eventlistmodel(Clone)";
+            const string Day = Players.Ui + "ui_welfare_welfaremainwindow(Clone)/m_aSignInBoard/m_aListControl/welfarewindow_signlistmodel(Clone)";
+
+            string[] screens = m_players.Play(Players.EnterAsNewRole("alice")
+                + OpenFunction(79000030) + "show\n"
+                + "click " + Menu + "/Func79000031/m_uiBoxButton\nframes 60\n"
+                + "click " + Day + "/m_aObjCanReceive\nframes 30\nshow\n"
+                + "click " + Day + "#2/m_aObjCanReceive\nframes 30\nshow\n");
+
+            Assert.Equal(4, screens.Length);
+            Assert.Contains(Activity + "/m_uiLabelActivityName  \"Daily trial\"\n", screens[1]);
+            Assert.Contains(Activity + "/m_uiLabelActivityEnterCount  \"Joins: 0/3\"\n", screens[1]);
+            // The first day is signed (its reward is in the bag); the second is a make-up sign-in, which the role
+            // has none of. On the first of a month no day is behind today, so no make-up sign-in is offered.
+            Assert.Contains(Day + "/m_aSignFinish\n", screens[2]);
+            RoleState role = m_server.FindRole(Assert.Single(m_server.Find("alice").Roles).roleId);
+            Assert.Equal(1, role.Count(10100001));
+            Assert.Equal(1, role.SignDays);
+            if (DateTime.Now.Day > 1)
+            {
+                Assert.Contains("/m_ulableTxt  \"No make-up sign-ins are left.\"\n", screens[3]);
+            }
+        }
     }
 }

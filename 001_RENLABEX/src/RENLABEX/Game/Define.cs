@@ -148,7 +148,6 @@ namespace RENLABEX.Game
         UW_InvertedBucket = 26,
         UW_SuperInvertedBucket = 27,
         UW_Count = 28,
-        UW_SignIn = 29,
         UW_DaymonthCard = 30,
         UW_GiftForFeedback = 31,
         TheWelfareToggle_Gift = 32,

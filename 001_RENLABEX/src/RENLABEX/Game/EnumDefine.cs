@@ -206,12 +206,6 @@ namespace RENLABEX.Game
         /// </summary>
         UpdatePreheat2,
         E_At_World_Teamplay = 8,
-        Rankings = 9,
-        WeekSign = 10,
-        WeekTask = 11,
-        FirstCharge = 12,
-        WeekEvent = 13,
-        UpdatePreheat = 14,
     }
 
     /// <summary>
@@ -2644,9 +2638,6 @@ namespace RENLABEX.Game
         /// 补签.
         /// </summary>
         Retroactive = 3,
-        REAPING = 4,
-        CAN_REAP = 5,
-        BU_SIGN = 6,
     }
 
     /// <summary>

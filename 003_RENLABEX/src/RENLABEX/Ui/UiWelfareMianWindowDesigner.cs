@@ -141,7 +141,7 @@ namespace RENLABEX.Ui
                     case E_WelfareEnmu.UW_Count:
                         break;
 
-                    case E_WelfareEnmu.UW_SignIn:
+                    case E_WelfareEnmu.SignIn:
                         this.m_aCurrBoard = this.m_aSignInBoard;
                         break;
 
@@ -423,7 +423,7 @@ namespace RENLABEX.Ui
                         {
                             CommonDesigner.SetObjectVisable(this.m_arrWelfareToggleList[i].m_uiToggleChoose.gameObject, false);
                         }
-                        if ((this.m_arrWelfareToggleList[i].m_eWelfareType == E_WelfareEnmu.UW_SignIn) && CGameMaster.Instance.BeIosReviewSvr)
+                        if ((this.m_arrWelfareToggleList[i].m_eWelfareType == E_WelfareEnmu.SignIn) && CGameMaster.Instance.BeIosReviewSvr)
                         {
                             CommonDesigner.SetObjectVisable(this.m_arrWelfareToggleList[i].m_uiToggleChoose.gameObject, false);
                         }

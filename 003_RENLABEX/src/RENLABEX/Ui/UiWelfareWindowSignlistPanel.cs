@@ -196,7 +196,7 @@ namespace RENLABEX.Ui
 
                     m_aRoot.transform.localPosition = new Vector3(0, Pos[nPosIndex - 1], 0);
                     // The alpha is reset to full here because a reused item may still be dimmed
-                    // from an earlier REAPING state.
+                    // from an earlier IsReceive state.
                     m_aRootUIWidget.alpha = 1;
                     if (m_aNormalGrayBg != null)
                     {
@@ -218,7 +218,7 @@ namespace RENLABEX.Ui
                 {
                     m_aHighLightDayLabel.text = CTools.GetTextByStrID(90100189, info.DayOfMonth);
                 }
-                if (info.SignState == E_SignState.REAPING)
+                if (info.SignState == E_SignState.IsReceive)
                 {
                     CommonDesigner.SetObjectVisable(m_aCanNotReceiveObj, true);
                     // This uses m_aRootUIWidget directly, which is only set in Awake when m_aRoot
@@ -226,7 +226,7 @@ namespace RENLABEX.Ui
                     m_aRootUIWidget.alpha = 0.5f;
                     CommonDesigner.SetObjectVisable(m_aSignFinish, true);
                 }
-                else if (info.SignState == E_SignState.CAN_REAP)
+                else if (info.SignState == E_SignState.NormalSign)
                 {
                     CommonDesigner.SetObjectVisable(m_aCanReceiveObj, true);
                     CommonDesigner.SetObjectVisable(m_aSignEffect, true);
@@ -235,7 +235,7 @@ namespace RENLABEX.Ui
                         LoadUiEffect(91101116, m_aSignEffect.transform, ref m_bIsSignEffect1);
                     }
                 }
-                else if (info.SignState == E_SignState.BU_SIGN)
+                else if (info.SignState == E_SignState.Retroactive)
                 {
                     CommonDesigner.SetObjectVisable(m_aCanNotReceiveObj, true);
                     CommonDesigner.SetObjectVisable(m_aRetoractiveObj, true);

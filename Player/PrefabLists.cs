@@ -1,0 +1,69 @@
+// The player's part: the lists of panels and widgets that a view's prefab holds and no code makes, for the windows of the
+// function menu, activities, welfare, ranks, pets, mounts, wings and achievements. Each is a blank child named after what
+// it stands for, added to the view's kept list.
+using System.Collections.Generic;
+using System.Reflection;
+using RENLABEX.Data;
+using RENLABEX.Ui;
+using UnityEngine;
+
+namespace Player
+{
+    public static class PrefabLists
+    {
+        public static void Fill(GameObject prefab, Component script)
+        {
+            AddColliders(prefab);
+            if (script is UiFunctiontableWindowDesigner)
+            {
+                // A button for each function of the game's function table (construction): "Func<id>", its button
+                // "Func<id>/m_uiBoxButton".
+                foreach (MeunButtonData row in MeunButtonData.Dict.Values)
+                {
+                    GameObject child = PrefabContent.NewChild(prefab, "Func" + row.iId);
+                    UiMainWndFuncButtonPanle button = child.AddComponent<UiMainWndFuncButtonPanle>();
+                    button.m_nID = row.iId;
+                    ViewPrefabs.AddWidgets(child, button, 1, PrefabContent.NewChild);
+                    List<UiMainWndFuncButtonPanle>(script, "m_MainWndFuncButton").Add(button);
+                }
+            }
+            else if (script is UiWelfareMianWindowDesigner)
+            {
+                // The sign-in list: one cell a line, each day's cell at the height offset of its place (one place here); the
+                // progress bar of the days signed has its foreground.
+                foreach (UIWelfareSignInBoard board in prefab.GetComponentsInChildren<UIWelfareSignInBoard>(true))
+                {
+                    board.m_aListControl.m_nCellHorizonCount = 1;
+                    List<int>(board, "m_aNeedMovePositionY").Add(0);
+                    board.m_uiProgressBar.foregroundWidget = PrefabContent.NewChild(board.m_uiProgressBar.gameObject, "Foreground").AddComponent<UISprite>();
+                }
+            }
+            else if (script is UiActivityDesigner)
+            {
+                // A tab toggle for each activity type the window shows (slot i: type i + 1, Day … UpdatePreheat2).
+                for (int i = 1; i <= 7; i++)
+                {
+                    List<UIToggle>(script, "m_arrActivityToggle").Add(PrefabContent.NewChild(prefab, "Tab" + i).AddComponent<UIToggle>());
+                }
+            }
+        }
+
+        /// <summary>The reward slots of the activity window hold the collider their clicks come through.</summary>
+        public static void AddColliders(GameObject prefab)
+        {
+            foreach (UiActivityRewardPanel panel in prefab.GetComponentsInChildren<UiActivityRewardPanel>(true))
+            {
+                var collider = (Transform)typeof(UiActivityRewardPanel).GetField("m_traActivityRewardCollider", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(panel);
+                if (collider != null && collider.GetComponent<Collider>() == null)
+                {
+                    collider.gameObject.AddComponent<BoxCollider>();
+                }
+            }
+        }
+
+        static List<T> List<T>(Component script, string field)
+        {
+            return (List<T>)script.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(script);
+        }
+    }
+}

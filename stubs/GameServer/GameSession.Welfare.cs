@@ -1,0 +1,98 @@
+// Stand-in of the game's servers: the day's activities with the role's progress, and the welfare window's daily sign-in.
+using System;
+using System.Collections.Generic;
+using message;
+
+namespace GameServer
+{
+    public partial class GameSession
+    {
+        /// <summary>Every activity of the game's activity table (activebase), open, with the role's joins of today.</summary>
+        void EnteredActivities()
+        {
+            var ret = new SsendSysActivitysMsg639();
+            int dayExperience = 0;
+            foreach (Dictionary<string, string> row in Tables.Rows("activebase"))
+            {
+                var activity = new ActivityInfo();
+                activity.activityId = Tables.Int(row, "id");
+                int joins;
+                Role.ActivityCounts.TryGetValue(activity.activityId, out joins);
+                activity.enterCount = joins;
+                activity.getExperience = Math.Min(joins * Tables.Int(row, "every_vitality"), Tables.Int(row, "all_vitality"));
+                activity.isopen = true;
+                activity.activityType = Tables.Int(row, "activity_type");
+                dayExperience += activity.getExperience;
+                ret.activityInfo.Add(activity);
+            }
+            ret.dayExperience = dayExperience;
+            Send(639, ret);
+        }
+
+        static int Today()
+        {
+            DateTime now = DateTime.Now;
+            return now.Year * 10000 + now.Month * 100 + now.Day;
+        }
+
+        /// <summary>The role's welfare state: the days signed this month and whether today is signed.</summary>
+        void OnWelfareState(CGetAwardStateMsg638 msg)
+        {
+            if (Role.SignedOn / 100 != Today() / 100)
+            {
+                Role.SignDays = 0;
+            }
+            var ret = new SAwardReceivedStateMsg631();
+            ret.thisMonthSignDayCount = Role.SignDays;
+            ret.receiveInToday = Role.SignedOn == Today();
+            ret.createTime = Role.Info.roleCTime;
+            ret.lowestLevel = Role.Info.level;
+            ret.fundInfo = new FundInfo();
+            ret.everyDayRechargeInfo = new EveryDayRechargeInfo();
+            Send(631, ret);
+        }
+
+        /// <summary>
+        /// A welfare award taken: the daily sign-in (type 1) of the next day of this month's sign-in row (signday
+        /// award_1: "item:count,vip,multiple;…") puts its item in the bag, once a day; result 1 refuses it.
+        /// </summary>
+        void OnTakeAward(CTakeAwardMsg630 msg)
+        {
+            var ret = new SCTakeAwardResultMsg632();
+            ret.type = msg.type;
+            ret.id = msg.receivedID;
+            ret.result = 1;
+            DateTime now = DateTime.Now;
+            Dictionary<string, string> month = Tables.Row("signmonth", now.Year * 100 + now.Month);
+            Dictionary<string, string> day = month != null ? Tables.Row("signday", Tables.Int(month, "day_id")) : null;
+            string[] awards = day != null ? day["award_1"].Split(';', StringSplitOptions.RemoveEmptyEntries) : new string[0];
+            if (msg.type == 1 && Role.SignedOn != Today() && msg.receivedID == Role.SignDays + 1 && Role.SignDays < awards.Length)
+            {
+                string[] award = awards[Role.SignDays].Split(',')[0].Split(':');
+                Role.SignDays++;
+                Role.SignedOn = Today();
+                ret.result = 0;
+                GiveItem(int.Parse(award[0]), int.Parse(award[1]));
+            }
+            Send(632, ret);
+        }
+
+        /// <summary>The item is in the role's bag: kept here and sent as the client's own bag message.</summary>
+        void GiveItem(int itemId, int count)
+        {
+            Role.Items[itemId] = Role.Count(itemId) + count;
+            var add = new SAddNormalItemResult116();
+            add.itemInfo = new NormalItemInfo();
+            add.itemInfo.itemModelId = itemId;
+            add.itemInfo.itemCount = count;
+            Dictionary<string, string> item = Tables.Row("itembase", itemId);
+            if (item != null)
+            {
+                add.itemInfo.itemType = Tables.Int(item, "type");
+                add.itemInfo.subType = Tables.Int(item, "subtype");
+                add.itemInfo.quality = Tables.Int(item, "quality");
+            }
+            Send(116, add);
+        }
+    }
+}

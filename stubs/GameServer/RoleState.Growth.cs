@@ -1,0 +1,22 @@
+// Stand-in of the game's servers: what the server keeps of a role for its activities, welfare and growth systems.
+using System.Collections.Generic;
+
+namespace GameServer
+{
+    public partial class RoleState
+    {
+        /// <summary>The items the role got here (sign-in rewards) or uses here (feeding), by item id.</summary>
+        public readonly Dictionary<int, int> Items = new Dictionary<int, int>();
+        /// <summary>How often the role joined each activity today, by activity id.</summary>
+        public readonly Dictionary<int, int> ActivityCounts = new Dictionary<int, int>();
+        /// <summary>The days signed in this month, and the day (yyyymmdd) of the last sign-in.</summary>
+        public int SignDays;
+        public int SignedOn;
+
+        public int Count(int itemId)
+        {
+            int count;
+            return Items.TryGetValue(itemId, out count) ? count : 0;
+        }
+    }
+}
