@@ -17,13 +17,14 @@ namespace Player
             if (script is UiFunctiontableWindowDesigner)
             {
                 // A button for each function of the game's function table (construction): "Func<id>", its button
-                // "Func<id>/m_uiBoxButton".
+                // "Func<id>/m_uiBoxButton", which carries the red point panel that the button looks up.
                 foreach (MeunButtonData row in MeunButtonData.Dict.Values)
                 {
                     GameObject child = PrefabContent.NewChild(prefab, "Func" + row.iId);
                     UiMainWndFuncButtonPanle button = child.AddComponent<UiMainWndFuncButtonPanle>();
                     button.m_nID = row.iId;
                     ViewPrefabs.AddWidgets(child, button, 1, PrefabContent.NewChild);
+                    ViewPrefabs.AddWidgets(button.m_uiBoxButton.gameObject, button.m_uiBoxButton.gameObject.AddComponent<UiCommonRedPointPanel>(), 2, PrefabContent.NewChild);
                     List<UiMainWndFuncButtonPanle>(script, "m_MainWndFuncButton").Add(button);
                 }
             }
