@@ -39,6 +39,11 @@ namespace Player
                     board.m_uiProgressBar.foregroundWidget = PrefabContent.NewChild(board.m_uiProgressBar.gameObject, "Foreground").AddComponent<UISprite>();
                 }
             }
+            else if (script is UiCommonRankListDesigner)
+            {
+                // The rank list: one cell a line.
+                ((RENLABEXListControl)script.GetType().GetField("m_uiRankListViewTable", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(script)).m_nCellHorizonCount = 1;
+            }
             else if (script is UiActivityDesigner)
             {
                 // A tab toggle for each activity type the window shows (slot i: type i + 1, Day … UpdatePreheat2).

@@ -170,6 +170,20 @@ namespace GameServer
             }
         }
 
+        /// <summary>Every role of the server, online or not.</summary>
+        public List<LoginRoleInfo> Roles()
+        {
+            lock (m_lock)
+            {
+                var roles = new List<LoginRoleInfo>();
+                foreach (Account account in m_dicAccounts.Values)
+                {
+                    roles.AddRange(account.Roles);
+                }
+                return roles;
+            }
+        }
+
         public Account Find(string user)
         {
             lock (m_lock)

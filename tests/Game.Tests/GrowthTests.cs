@@ -79,5 +79,29 @@ namespace Game.Tests
                 Assert.Contains("/m_ulableTxt  \"No make-up sign-ins are left.\"\n", screens[3]);
             }
         }
+
+        [Fact]
+        public void RankWindowRanksTheServersRolesByLevelAndPowerWithTheOwnPlace()
+        {
+            const string Rank = Players.Ui + "ui_commonranklistwindow(Clone)";
+            const string Row = Rank + "/m_uiRankListViewTable/commonranklist_playermodel(Clone)";
+            LoginRoleInfo elder = m_server.CreateRole(m_server.Login("elder", "secret"), "Elder", 1, int.Parse(Players.Job));
+            elder.level = 30;
+            elder.battlePower = 500;
+
+            string[] screens = m_players.Play(Players.EnterAsNewRole("alice")
+                + OpenFunction(79000032) + "show\n"
+                + "click " + Rank + "/m_uiClassifyListTable/commonranklist_classifylist1(Clone)#4/m_uiBoxToggle\nframes 30\nshow\n");
+
+            Assert.Equal(3, screens.Length);
+            string alice = Assert.Single(m_server.Find("alice").Roles).roleName;
+            Assert.Contains(Row + "/m_uiRank  \"1\"\n" + Row + "/m_uiName  \"Elder\"\n" + Row + "/m_uiMvptimes  \"30\"\n", screens[1]);
+            Assert.Contains(Row + "/m_uiRank  \"2\"\n" + Row + "/m_uiName  \"" + alice + "\"\n" + Row + "/m_uiMvptimes  \"1\"\n", screens[1]);
+            Assert.Contains(Rank + "/m_uiMyrank  \"2\"\n", screens[1]);
+            Assert.Contains(Rank + "/m_uiMyinfo  \"Level: 1\"\n", screens[1]);
+            Assert.Contains(Rank + "/m_uiTitleTxt  \"Power ranking\"\n", screens[2]);
+            Assert.Contains(Row + "/m_uiName  \"Elder\"\n" + Row + "/m_uiMvptimes  \"500\"\n", screens[2]);
+            Assert.Contains(Rank + "/m_uiMyinfo  \"0\"\n", screens[2]);
+        }
     }
 }

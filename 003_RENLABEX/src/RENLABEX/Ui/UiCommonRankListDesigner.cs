@@ -114,9 +114,9 @@ namespace RENLABEX.Ui
 		public int m_nRankingInstructions=90095026;
 		List<List<E_Rank>> arrTipsRank = new List<List<E_Rank>> {
 			new List<E_Rank> { E_Rank.RT_Boss, E_Rank.RT_MonthBoss, E_Rank.RT_MyUnion2, E_Rank.RT_Skill, E_Rank.RT_FormUnion },
-			new List<E_Rank> { E_Rank.RT_Level, E_Rank.RT_Equip, E_Rank.RT_MyUnion, E_Rank.RT_TopModel },
+			new List<E_Rank> { E_Rank.RANK_101_LEVEL, E_Rank.RT_Equip, E_Rank.RT_MyUnion, E_Rank.RT_TopModel },
 			new List<E_Rank> { E_Rank.RT_SignTheDayCount, E_Rank.RT_OverallGradeSouth, E_Rank.RT_SatisfactionRateSouth, E_Rank.RT_FashionSkin, E_Rank.RT_GraduateSouth },
-			new List<E_Rank> { E_Rank.RT_Fighting, E_Rank.RT_RoadSouth, E_Rank.RT_TheDivineTree },
+			new List<E_Rank> { E_Rank.RANK_201_ALL_POWER, E_Rank.RT_RoadSouth, E_Rank.RT_TheDivineTree },
 			new List<E_Rank> { E_Rank.RT_VIP, E_Rank.RT_Samsara, E_Rank.RT_Trans, E_Rank.RT_EvilProtect },
 			new List<E_Rank> { E_Rank.RT_Radio },
 		};
@@ -480,9 +480,9 @@ namespace RENLABEX.Ui
 
                 //设置等级信息
                 if (m_uiMyinfo != null) {
-                    if (m_Logic.rank == E_Rank.RT_Level) {
+                    if (m_Logic.rank == E_Rank.RANK_101_LEVEL) {
 
-                        // For RT_Level, a positive m_nRankPara2 uses one text, zero passes the
+                        // For the level rank, a positive m_nRankPara2 uses one text, zero passes the
                         // literal "60" to the other text, and a negative value passes the viewer's
                         // own number instead.
                         if (m_Logic.m_nRankPara2 > 0) {
@@ -555,7 +555,7 @@ namespace RENLABEX.Ui
             // must follow that table's layout. Some ranks share an entry. Ranks with no case leave
             // the column labels and the viewer's row as they were.
             switch (m_Logic.rank) {
-			case E_Rank.RT_Level:
+			case E_Rank.RANK_101_LEVEL:
 				SetTipsTxt (arrTipsName [1] [0]);
                     break;
 			case E_Rank.RT_Equip:
@@ -613,7 +613,7 @@ namespace RENLABEX.Ui
             case E_Rank.RT_GraduateSouth:
 				SetTipsTxt (arrTipsName [2] [4], 90095070);
                     break;
-            case E_Rank.RT_Fighting:
+            case E_Rank.RANK_201_ALL_POWER:
 				SetTipsTxt (arrTipsName [3] [0]);
                     break;
             case E_Rank.RT_Road:
