@@ -16,10 +16,14 @@ namespace Player
             AddColliders(prefab);
             if (script is UiFunctiontableWindowDesigner)
             {
-                // A button for each function of the game's function table (construction): "Func<id>", its button
+                // A button for each function (c_type 2) of the game's function table (construction): "Func<id>", its button
                 // "Func<id>/m_uiBoxButton", which carries the red point panel that the button looks up.
                 foreach (MeunButtonData row in MeunButtonData.Dict.Values)
                 {
+                    if (row.c_type != 2)
+                    {
+                        continue;
+                    }
                     GameObject child = PrefabContent.NewChild(prefab, "Func" + row.iId);
                     UiMainWndFuncButtonPanle button = child.AddComponent<UiMainWndFuncButtonPanle>();
                     button.m_nID = row.iId;
@@ -42,7 +46,15 @@ namespace Player
             else if (script is UiCommonRankListDesigner)
             {
                 // The rank list: one cell a line.
-                ((RENLABEXListControl)script.GetType().GetField("m_uiRankListViewTable", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(script)).m_nCellHorizonCount = 1;
+                Field<RENLABEXListControl>(script, "m_uiRankListViewTable").m_nCellHorizonCount = 1;
+            }
+            else if (script is UiMountUpgrateDesigner)
+            {
+                // The grade-up panel's effect object carries the panel that loads its effect.
+                foreach (UiMountOrdersPanel panel in prefab.GetComponentsInChildren<UiMountOrdersPanel>(true))
+                {
+                    Field<GameObject>(panel, "theEffertGameObject").AddComponent<UiEffectLoadPanel>();
+                }
             }
             else if (script is UiActivityDesigner)
             {
@@ -59,7 +71,7 @@ namespace Player
         {
             foreach (UiActivityRewardPanel panel in prefab.GetComponentsInChildren<UiActivityRewardPanel>(true))
             {
-                var collider = (Transform)typeof(UiActivityRewardPanel).GetField("m_traActivityRewardCollider", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(panel);
+                var collider = Field<Transform>(panel, "m_traActivityRewardCollider");
                 if (collider != null && collider.GetComponent<Collider>() == null)
                 {
                     collider.gameObject.AddComponent<BoxCollider>();
@@ -69,7 +81,12 @@ namespace Player
 
         static List<T> List<T>(Component script, string field)
         {
-            return (List<T>)script.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(script);
+            return Field<List<T>>(script, field);
+        }
+
+        static T Field<T>(Component script, string field)
+        {
+            return (T)script.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(script);
         }
     }
 }

@@ -92,6 +92,7 @@ namespace GameServer
                 add.itemInfo.subType = Tables.Int(item, "subtype");
                 add.itemInfo.quality = Tables.Int(item, "quality");
             }
+            add.bagType = 1;
             Send(116, add);
         }
     }

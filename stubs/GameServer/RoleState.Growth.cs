@@ -12,6 +12,11 @@ namespace GameServer
         /// <summary>The days signed in this month, and the day (yyyymmdd) of the last sign-in.</summary>
         public int SignDays;
         public int SignedOn;
+        /// <summary>The mount's grade, its level (a mountbase_level id) and the experience in it, the mount ridden.</summary>
+        public int MountGrade = 1;
+        public int MountLevel = 1;
+        public int MountExp;
+        public bool Riding;
 
         public int Count(int itemId)
         {

@@ -103,5 +103,26 @@ namespace Game.Tests
             Assert.Contains(Row + "/m_uiName  \"Elder\"\n" + Row + "/m_uiMvptimes  \"500\"\n", screens[2]);
             Assert.Contains(Rank + "/m_uiMyinfo  \"0\"\n", screens[2]);
         }
+
+        [Fact]
+        public void MountWindowShowsTheRolesMountAndTheRoleRidesIt()
+        {
+            const string Strengthen = Players.Ui + "ui_mounts_strengthenwindow(Clone)";
+
+            string[] screens = m_players.Play(Players.EnterAsNewRole("alice")
+                + OpenFunction(79000060) + "show\n"
+                + "click " + Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)#2/m_uiToggle\nframes 60\n"
+                + "click " + Strengthen + "/m_ButtonMountUpgrate\nframes 30\nshow\n"
+                + "click " + Main + "/OnClickPutOnOrOff\nframes 60\nshow\n");
+
+            Assert.Equal(4, screens.Length);
+            Assert.Contains(Players.Ui + "ui_mounts_mainwindow(Clone)/m_aUiMount/m_uiLabelName  \"Brown horse\"\n", screens[1]);
+            // Upgrading without the feed its level costs: the code's notice, and nothing is sent.
+            Assert.Contains(Strengthen + "/m_uiLabelProgressBar  \"0/10\"\n", screens[2]);
+            Assert.Contains("/m_ulableTxt  \"Not enough materials.\"\n", screens[2]);
+            int role = Assert.Single(m_server.Find("alice").Roles).roleId;
+            Assert.True(m_server.FindRole(role).Riding);
+            Assert.Contains("\nspritehourse-80000001/sprite" + role + "\n", screens[3]);
+        }
     }
 }

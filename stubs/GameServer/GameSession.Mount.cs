@@ -1,0 +1,97 @@
+// Stand-in of the game's servers: the role's mount: its state, riding it (seen by the others in the map) and levelling
+// it up with the items its level costs.
+using System.Collections.Generic;
+using message;
+
+namespace GameServer
+{
+    public partial class GameSession
+    {
+        /// <summary>The mount the role's grade shows (mountbase_grade's dis_mountbase).</summary>
+        int CurrentMount()
+        {
+            Dictionary<string, string> grade = Tables.Row("mountbase_grade", Role.MountGrade);
+            return grade != null ? Tables.Int(grade, "dis_mountbase") : 0;
+        }
+
+        /// <summary>The role's mount system: grade, level, experience, the mounts of the table (open up to its grade).</summary>
+        void OnMountInfo(CGetMountInfoMsg1396 msg)
+        {
+            var ret = new SSendMountInfoMsg522();
+            ret.gradeId = Role.MountGrade;
+            ret.levelId = Role.MountLevel;
+            ret.levelVaue = Role.MountExp;
+            ret.currMountId = CurrentMount();
+            ret.isOnMount = Role.Riding;
+            foreach (Dictionary<string, string> row in Tables.Rows("mountbase"))
+            {
+                var mount = new MountInfo();
+                mount.mountId = Tables.Int(row, "id");
+                mount.isOpen = Tables.Int(row, "grade_id") <= Role.MountGrade;
+                ret.mountInfos.Add(mount);
+            }
+            Send(522, ret);
+        }
+
+        /// <summary>The role gets on or off its mount: to itself, and its mount state to itself and the others in its map.</summary>
+        void OnRideOrNoMount(CRideOrNoMountMsg528 msg)
+        {
+            Role.Riding = !Role.Riding;
+            var ret = new SRideOrNoMountMsg529();
+            ret.isRide = Role.Riding ? 1 : 2;
+            Send(529, ret);
+            var state = new BUpdateMountStateMsg530();
+            state.spriteId = Role.Info.roleId;
+            state.mountState = new MountStateInfo();
+            state.mountState.dirverId = Role.Info.roleId;
+            state.mountState.mountId = Role.Riding ? CurrentMount() : 0;
+            Send(530, state);
+            SendToOthers(530, state);
+        }
+
+        /// <summary>
+        /// A level-up of the mount: the items of its level's levelup_cost ("item:count,…") leave the bag and the level's
+        /// get_exp is added; at need_exp the mount reaches the next level row. Without the items it is refused.
+        /// </summary>
+        void OnUpgradeMount(CUpgradeMountLevelMsg531 msg)
+        {
+            var ret = new SUpgradeMountResultMsg532();
+            Dictionary<string, string> level = Tables.Row("mountbase_level", Role.MountLevel);
+            var costs = new List<int[]>();
+            foreach (string cost in level != null ? level["levelup_cost"].Split(',') : new string[0])
+            {
+                string[] part = cost.Split(':');
+                costs.Add(new[] { int.Parse(part[0]), int.Parse(part[1]) });
+            }
+            ret.result = level != null && Tables.Row("mountbase_level", Role.MountLevel + 1) != null && costs.TrueForAll(c => Role.Count(c[0]) >= c[1]);
+            if (ret.result)
+            {
+                foreach (int[] cost in costs)
+                {
+                    TakeItem(cost[0], cost[1]);
+                }
+                Role.MountExp += Tables.Int(level, "get_exp");
+                if (Role.MountExp >= Tables.Int(level, "need_exp"))
+                {
+                    Role.MountExp -= Tables.Int(level, "need_exp");
+                    Role.MountLevel++;
+                }
+            }
+            ret.currStarId = Role.MountLevel;
+            ret.currlevelExp = Role.MountExp;
+            ret.currGradeId = Role.MountGrade;
+            Send(532, ret);
+        }
+
+        /// <summary>The items leave the role's bag: kept here and sent as the client's own bag message.</summary>
+        void TakeItem(int itemId, int count)
+        {
+            Role.Items[itemId] = Role.Count(itemId) - count;
+            var del = new SDelNormalItemResult121();
+            del.itemModelId = itemId;
+            del.itemCount = count;
+            del.bagType = 1;
+            Send(121, del);
+        }
+    }
+}
