@@ -87,10 +87,6 @@ namespace Player
                 {
                     AddSettingTabs(prefab, script);
                 }
-                if (type.Name == "UiFunctiontableWindowDesigner")
-                {
-                    FunctionButtons.Add(prefab, (RENLABEX.Ui.UiFunctiontableWindowDesigner)script);
-                }
                 if (type.Name == "UiRoleInfoDesigner")
                 {
                     EquipSlots.Add(prefab, (RENLABEX.Ui.UiRoleInfoDesigner)script);
@@ -99,6 +95,7 @@ namespace Player
                 {
                     ChatChannels.Add(prefab, (RENLABEX.Ui.UiMainChatDesigner)script);
                 }
+                PrefabLists.Fill(prefab, script);
             }
         }
 
