@@ -23,6 +23,7 @@ namespace Player
             { "commonNoticeWindow_SMAear_systyeNoticeMode", "UiCommonNoticeSMAreaPanel" },
             { "commonNoticeWindow_AArea_normalModel", "UiCommonNoticeAAreaPanel" },
             { "commonNoticeWindow_BArea_itemtips", "UiCommonNoticeFAreaPanel" },
+            { "ui_DisconnectionReconnectionWindow", "UiDisConnectReConnectDesigner" },
             { "ui_Welfare_WelfareMainWindow", "UiWelfareMianWindowDesigner" },
         };
 
@@ -52,6 +53,14 @@ namespace Player
                 if (type.Name == "UiCreateRoleDesigner")
                 {
                     AddJobButtons(prefab, script);
+                }
+                if (type.Name == "UiDisConnectReConnectDesigner")
+                {
+                    // The countdown's text, and the confirm's text and button, are inside the two parts that the window
+                    // shows in turn.
+                    prefab.transform.Find("m_aReConnectTxt").SetParent(prefab.transform.Find("m_aReConnectCDObj"));
+                    prefab.transform.Find("m_aReConnectConfirmTxt").SetParent(prefab.transform.Find("m_aReConnectConfirmObj"));
+                    prefab.transform.Find("ClickReConnect").SetParent(prefab.transform.Find("m_aReConnectConfirmObj"));
                 }
                 if (type.Name == "UiSettingDesigner")
                 {

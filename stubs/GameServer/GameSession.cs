@@ -62,7 +62,7 @@ namespace GameServer
                     var data = new LiteData();
                     data.Data = frame;
                     Action<byte[]> handler;
-                    if (m_dicHandlers.TryGetValue(data.Id, out handler))
+                    if (!Hung && m_dicHandlers.TryGetValue(data.Id, out handler))
                     {
                         Console.WriteLine("tcp <- " + data.Id);
                         try
@@ -252,6 +252,7 @@ namespace GameServer
             if (account != null && account.Roles.Exists(r => r.roleId == msg.roleId))
             {
                 m_account = account;
+                m_strUser = msg.userName;
                 m_nRoleId = msg.roleId;
                 Role = m_server.Enter(this, account.Roles.Find(r => r.roleId == msg.roleId));
                 ret.result = 1;

@@ -23,9 +23,43 @@ namespace GameServer
                 Console.WriteLine("GameServer stand-in: http://127.0.0.1:" + server.HttpPort + "/  tcp 127.0.0.1:" + server.TcpPort);
                 var quit = new ManualResetEvent(false);
                 Console.CancelKeyPress += (s, e) => { e.Cancel = true; quit.Set(); };
+                new Thread(() => ReadConsole(server, quit)) { IsBackground = true }.Start();
                 quit.WaitOne();
             }
             return 0;
+        }
+
+        /// <summary>
+        /// Typed lines: "close USER" drops the connection of the user's role in the world (the client sees it lost),
+        /// "hang USER" keeps it but answers nothing more on it (the client's heartbeat sees that), "quit" ends the server
+        /// and every connection with it. Without a console (end of input) the server runs on.
+        /// </summary>
+        static void ReadConsole(StandInServer server, ManualResetEvent quit)
+        {
+            string line;
+            while ((line = Console.ReadLine()) != null)
+            {
+                string[] parts = line.Trim().Split(' ');
+                GameSession session = parts.Length == 2 ? server.SessionOf(parts[1]) : null;
+                if (parts[0] == "quit")
+                {
+                    quit.Set();
+                }
+                else if (session != null && parts[0] == "close")
+                {
+                    session.Close();
+                    Console.WriteLine("closed the session of " + parts[1]);
+                }
+                else if (session != null && parts[0] == "hang")
+                {
+                    session.Hung = true;
+                    Console.WriteLine("the session of " + parts[1] + " answers nothing more");
+                }
+                else if (parts[0].Length > 0)
+                {
+                    Console.WriteLine("commands: close USER | hang USER (a user whose role is in the world) | quit");
+                }
+            }
         }
 
         static int Setting(string[] args, string name, string env, int fallback)

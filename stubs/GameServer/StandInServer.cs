@@ -154,6 +154,13 @@ namespace GameServer
             }
         }
 
+        /// <summary>The session of the user's role in the world; null when it plays none.</summary>
+        public GameSession SessionOf(string user)
+        {
+            RoleState role = Online().Find(r => r.Session.User == user);
+            return role != null ? role.Session : null;
+        }
+
         public Account Find(string user)
         {
             lock (m_lock)
@@ -197,6 +204,11 @@ namespace GameServer
             if (m_tcp != null)
             {
                 m_tcp.Stop();
+            }
+            // A server that is gone drops its connections.
+            foreach (RoleState role in Online())
+            {
+                role.Session.Close();
             }
             if (m_http != null)
             {

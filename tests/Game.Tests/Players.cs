@@ -133,6 +133,31 @@ namespace Game.Tests
 
         readonly Dictionary<Process, StringBuilder> m_dicOutput = new Dictionary<Process, StringBuilder>();
 
+        /// <summary>Waits (while the player runs its lines) until it printed this many `show`s.</summary>
+        public void WaitForScreens(Process player, int count)
+        {
+            StringBuilder stdout = m_dicOutput[player];
+            for (int i = 0; i < 6000; i++)
+            {
+                lock (stdout)
+                {
+                    string text = stdout.ToString();
+                    int shown = 0;
+                    for (int at = text.IndexOf(ShowStart, StringComparison.Ordinal); at >= 0; at = text.IndexOf(ShowStart, at + 1, StringComparison.Ordinal))
+                    {
+                        shown++;
+                    }
+                    if (shown >= count)
+                    {
+                        return;
+                    }
+                }
+                Assert.False(player.HasExited, "the player quit before show " + count);
+                System.Threading.Thread.Sleep(50);
+            }
+            Assert.Fail("no show " + count);
+        }
+
         /// <summary>Waits for the player's end; gives what each `show` printed.</summary>
         public string[] Screens(Process player)
         {

@@ -11,6 +11,8 @@ namespace Game.Tests
     {
         const string Settings = Players.Ui + "ui_systemsetwindow(Clone)";
         const string MiniChat = Players.Ui + "ui_littlechatwindow(Clone)";
+        const string Reconnect = Players.Ui + "ui_disconnectionreconnectionwindow(Clone)";
+        const string Level = Players.Ui + "ui_mainwindow(Clone)/m_aLabelLevel  \"1\"\n";
 
         readonly Players m_players = new Players();
         readonly StandInServer m_server;
@@ -63,6 +65,54 @@ namespace Game.Tests
             Assert.DoesNotContain(Settings + "/m_aVideoSetting/m_uiMusicItem/m_uiToggleCheck  (on)\n", screens[0]);
             Assert.Contains(Settings + "/m_aVideoSetting/m_uiSoundEffect/m_uiToggleCheck  (on)\n", screens[0]);
             Assert.Contains(Settings + "/m_aVideoSetting/m_arrGraphicsItem2/m_uiToggleCheck  (on)\n", screens[0]);
+        }
+
+        [Fact]
+        public void ALostConnectionIsNoticedAndTheRoleIsBackInTheWorld()
+        {
+            // After the heartbeats stop, a screen a second while the notice may show (between 13 and 20 s).
+            var player = m_players.Start(Players.EnterAsNewRole("alice") + "show\n"
+                + "frames 60\nshow\nframes 400\nshow\n"
+                + "frames 780\nshow\nframes 60\nshow\nframes 60\nshow\nframes 60\nshow\nframes 60\nshow\nframes 60\nshow\n"
+                + "frames 720\nshow\n");
+            // The server drops the connection; later it stops answering on the new one.
+            m_players.WaitForScreens(player, 2);
+            GameSession first = m_server.SessionOf("alice");
+            first.Close();
+            m_players.WaitForScreens(player, 4);
+            GameSession second = m_server.SessionOf("alice");
+            second.Hung = true;
+            string[] screens = m_players.Screens(player);
+
+            Assert.Equal(11, screens.Length);
+            Assert.Contains(Reconnect + "/m_aReConnectCDObj/m_aReConnectTxt  \"The connection to the server is lost. Connecting again in", screens[2]);
+            Assert.DoesNotContain(Reconnect, screens[3]);
+            Assert.Contains(Level, screens[3]);
+            Assert.NotSame(first, second);
+            Assert.Equal(second.Role, m_server.FindRole(m_server.Find("alice").Roles[0].roleId));
+            // Unanswered heartbeats: the notice, then the client drops the connection itself and comes back.
+            Assert.Contains(screens[4..10], screen => screen.Contains("  \"The server is not answering.\"\n"));
+            Assert.DoesNotContain(Reconnect, screens[10]);
+            Assert.Contains(Level, screens[10]);
+            Assert.NotSame(second, m_server.SessionOf("alice"));
+        }
+
+        [Fact]
+        public void WithTheServerGoneTheClientGivesUpAndShowsTheLoginWindow()
+        {
+            var player = m_players.Start(Players.EnterAsNewRole("alice") + "show\n"
+                + "frames 1800\nshow\n"
+                + "click " + Reconnect + "/m_aReConnectConfirmObj/ClickReConnect\n"
+                + "frames 1900\nshow\n");
+            m_players.WaitForScreens(player, 2);
+            m_server.Dispose();
+            string[] screens = m_players.Screens(player);
+
+            Assert.Equal(4, screens.Length);
+            Assert.Contains(Reconnect + "/m_aReConnectConfirmObj/m_aReConnectConfirmTxt  \"The server cannot be reached. Try again?\"\n", screens[2]);
+            Assert.DoesNotContain(Reconnect + "/m_aReConnectCDObj", screens[2]);
+            Assert.DoesNotContain(Reconnect, screens[3]);
+            Assert.Contains(Players.UserName + "  [alice]\n", screens[3]);
         }
     }
 }
