@@ -24,10 +24,30 @@ namespace Player
             { "commonNoticeWindow_AArea_normalModel", "UiCommonNoticeAAreaPanel" },
             { "commonNoticeWindow_BArea_itemtips", "UiCommonNoticeFAreaPanel" },
             { "ui_DisconnectionReconnectionWindow", "UiDisConnectReConnectDesigner" },
+            // UiMainFrameLogic opens its window through a field that holds the path.
+            { "ui_CommonBigBGWindow", "UiMainFrameDesigner" },
             { "ui_Welfare_WelfareMainWindow", "UiWelfareMianWindowDesigner" },
+            { "EmailWindow_itemModel", "UiMailAttachmentPanel" },
+        };
+
+        /// <summary>View script to the methods its prefab's buttons call that no [BomberUiMethodEditor] marks.</summary>
+        public static readonly Dictionary<string, string[]> Clicks = new Dictionary<string, string[]>
+        {
+            { "UiMailPanel", new[] { "RemoveMail" } },
+        };
+
+        /// <summary>A kept widget ("View.field") that its view's code reaches as a child of another kept object (the field named).</summary>
+        static readonly Dictionary<string, string> Parents = new Dictionary<string, string>
+        {
+            // UiMapPanel takes the map under its host as the host's first child.
+            { "UiMapPanel.m_uiTextureMap", "m_objHost" },
+            // The reconnect window shows its countdown or its confirm, each text inside its part.
+            { "UiDisConnectReConnectDesigner.m_aReConnectTxt", "m_aReConnectCDObj" },
+            { "UiDisConnectReConnectDesigner.m_aReConnectConfirmTxt", "m_aReConnectConfirmObj" },
         };
 
         const int MaxDepth = 3;
+        const float CellSize = 100f;
 
         public static void Register()
         {
@@ -54,14 +74,6 @@ namespace Player
                 {
                     AddJobButtons(prefab, script);
                 }
-                if (type.Name == "UiDisConnectReConnectDesigner")
-                {
-                    // The countdown's text, and the confirm's text and button, are inside the two parts that the window
-                    // shows in turn.
-                    prefab.transform.Find("m_aReConnectTxt").SetParent(prefab.transform.Find("m_aReConnectCDObj"));
-                    prefab.transform.Find("m_aReConnectConfirmTxt").SetParent(prefab.transform.Find("m_aReConnectConfirmObj"));
-                    prefab.transform.Find("ClickReConnect").SetParent(prefab.transform.Find("m_aReConnectConfirmObj"));
-                }
                 if (type.Name == "UiSettingDesigner")
                 {
                     AddSettingTabs(prefab, script);
@@ -86,10 +98,12 @@ namespace Player
             return null;
         }
 
-        /// <summary>A BomberUiClickEvent child for each parameterless method marked for the prefab's events.</summary>
+        /// <summary>A BomberUiClickEvent child for each parameterless method marked for the prefab's events, or listed in Clicks.</summary>
         static void AddClickEvents(GameObject prefab, Component script)
         {
             Type clickEvent = Scripts.Find("BomberUiClickEvent");
+            string[] listed;
+            Clicks.TryGetValue(script.GetType().Name, out listed);
             for (Type type = script.GetType(); type != null && type != typeof(MonoBehaviour); type = type.BaseType)
             {
                 foreach (MethodInfo method in type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
@@ -99,6 +113,7 @@ namespace Player
                     {
                         marked |= attribute.GetType().Name == "BomberUiMethodEditor";
                     }
+                    marked |= listed != null && Array.IndexOf(listed, method.Name) >= 0;
                     if (!marked || method.GetParameters().Length > 0 || prefab.transform.Find(method.Name) != null)
                     {
                         continue;
@@ -233,12 +248,24 @@ namespace Player
                     }
                     else if (typeof(Component).IsAssignableFrom(field.FieldType) && !field.FieldType.IsAbstract && depth < MaxDepth)
                     {
-                        GameObject child = newChild(owner, field.Name);
+                        string parent;
+                        GameObject host = Parents.TryGetValue(type.Name + "." + field.Name, out parent) ? type.GetField(parent, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(script) as GameObject : null;
+                        GameObject child = newChild(host ?? owner, field.Name);
                         Component widget = child.AddComponent(field.FieldType);
                         field.SetValue(script, widget);
+                        if (field.FieldType.Name == "RENLABEXListControl")
+                        {
+                            // The prefab's layout values of a list: its cell's size (the blank renderer draws nothing).
+                            field.FieldType.GetField("m_fCellHeight").SetValue(widget, CellSize);
+                            field.FieldType.GetField("m_fCellWidth").SetValue(widget, CellSize);
+                        }
                         if (field.FieldType.Assembly == Scripts.Game)
                         {
                             AddWidgets(child, widget, depth + 1, newChild);
+                            if (Clicks.ContainsKey(field.FieldType.Name))
+                            {
+                                AddClickEvents(child, widget);
+                            }
                         }
                     }
                     else if (IsSerializable(field.FieldType) && depth < MaxDepth)

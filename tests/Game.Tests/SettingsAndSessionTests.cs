@@ -102,7 +102,7 @@ namespace Game.Tests
         {
             var player = m_players.Start(Players.EnterAsNewRole("alice") + "show\n"
                 + "frames 1800\nshow\n"
-                + "click " + Reconnect + "/m_aReConnectConfirmObj/ClickReConnect\n"
+                + "click " + Reconnect + "/ClickReConnect\n"
                 + "frames 1900\nshow\n");
             m_players.WaitForScreens(player, 2);
             m_server.Dispose();
