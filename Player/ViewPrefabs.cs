@@ -23,6 +23,7 @@ namespace Player
             { "commonNoticeWindow_SMAear_systyeNoticeMode", "UiCommonNoticeSMAreaPanel" },
             { "commonNoticeWindow_AArea_normalModel", "UiCommonNoticeAAreaPanel" },
             { "commonNoticeWindow_BArea_itemtips", "UiCommonNoticeFAreaPanel" },
+            { "ui_DisconnectionReconnectionWindow", "UiDisConnectReConnectDesigner" },
             // UiMainFrameLogic opens its window through a field that holds the path.
             { "ui_CommonBigBGWindow", "UiMainFrameDesigner" },
             { "ui_Welfare_WelfareMainWindow", "UiWelfareMianWindowDesigner" },
@@ -48,6 +49,9 @@ namespace Player
         {
             // UiMapPanel takes the map under its host as the host's first child.
             { "UiMapPanel.m_uiTextureMap", "m_objHost" },
+            // The reconnect window shows its countdown or its confirm, each text inside its part.
+            { "UiDisConnectReConnectDesigner.m_aReConnectTxt", "m_aReConnectCDObj" },
+            { "UiDisConnectReConnectDesigner.m_aReConnectConfirmTxt", "m_aReConnectConfirmObj" },
         };
 
         const int MaxDepth = 3;
@@ -269,7 +273,7 @@ namespace Player
                     else if (typeof(Component).IsAssignableFrom(field.FieldType) && !field.FieldType.IsAbstract && depth < MaxDepth)
                     {
                         string parent;
-                        GameObject host = Parents.TryGetValue(type.Name + "." + field.Name, out parent) ? type.GetField(parent).GetValue(script) as GameObject : null;
+                        GameObject host = Parents.TryGetValue(type.Name + "." + field.Name, out parent) ? type.GetField(parent, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(script) as GameObject : null;
                         GameObject child = newChild(host ?? owner, field.Name);
                         Component widget = child.AddComponent(field.FieldType);
                         field.SetValue(script, widget);
