@@ -80,7 +80,7 @@ namespace GameServer
         /// <summary>The item is in the role's bag: kept here and sent as the client's own bag message.</summary>
         void GiveItem(int itemId, int count)
         {
-            Role.Items[itemId] = Role.Count(itemId) + count;
+            Role.AddGoods(itemId, count);
             var add = new SAddNormalItemResult116();
             add.itemInfo = new NormalItemInfo();
             add.itemInfo.itemModelId = itemId;

@@ -5,8 +5,6 @@ namespace GameServer
 {
     public partial class RoleState
     {
-        /// <summary>The items the role got here (sign-in rewards) or uses here (feeding), by item id.</summary>
-        public readonly Dictionary<int, int> Items = new Dictionary<int, int>();
         /// <summary>How often the role joined each activity today, by activity id.</summary>
         public readonly Dictionary<int, int> ActivityCounts = new Dictionary<int, int>();
         /// <summary>The days signed in this month, and the day (yyyymmdd) of the last sign-in.</summary>
@@ -18,10 +16,11 @@ namespace GameServer
         public int MountExp;
         public bool Riding;
 
+        /// <summary>The count of the item in the role's bag (Goods): the sign-in rewards and what feeding uses.</summary>
         public int Count(int itemId)
         {
             int count;
-            return Items.TryGetValue(itemId, out count) ? count : 0;
+            return Goods.TryGetValue(itemId, out count) ? count : 0;
         }
     }
 }
