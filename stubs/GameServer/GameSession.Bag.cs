@@ -1,5 +1,6 @@
 // Stand-in of the game's servers: the role's bag, equipment and coins, sent on entering the world; using an item,
 // putting on and taking off an equipment, answered from the role's state.
+using System.Collections.Generic;
 using message;
 
 namespace GameServer
@@ -42,8 +43,9 @@ namespace GameServer
             }
             Send(729, levels);
             var coins = new SRoleCoinInfoInitMsg151();
-            coins.gold = Role.Gold;
-            coins.silver = Role.Silver;
+            coins.gold = Role.Coin(1);
+            coins.silver = Role.Coin(2);
+            coins.jade = Role.Coin(3);
             Send(151, coins);
         }
 
@@ -70,8 +72,8 @@ namespace GameServer
                 TakeItem(msg.itemId, msg.itemNum);
                 if (msg.itemId == RoleState.SilverPouch)
                 {
-                    Role.Silver += RoleState.PouchSilver * msg.itemNum;
-                    SendCoin(2, Role.Silver);
+                    Role.Coins[2] = Role.Coin(2) + RoleState.PouchSilver * msg.itemNum;
+                    SendCoin(2, Role.Coin(2));
                 }
             }
             Send(143, ret);
@@ -90,6 +92,25 @@ namespace GameServer
             del.itemCount = count;
             del.bagType = RoleState.NormalBag;
             Send(121, del);
+        }
+
+        /// <summary>The item is in the role's bag: kept here and sent as the client's own bag message.</summary>
+        void GiveItem(int itemId, int count)
+        {
+            Role.Items[itemId] = Role.Count(itemId) + count;
+            var add = new SAddNormalItemResult116();
+            add.itemInfo = new NormalItemInfo();
+            add.itemInfo.itemModelId = itemId;
+            add.itemInfo.itemCount = count;
+            Dictionary<string, string> item = Tables.Row("itembase", itemId);
+            if (item != null)
+            {
+                add.itemInfo.itemType = Tables.Int(item, "type");
+                add.itemInfo.subType = Tables.Int(item, "subtype");
+                add.itemInfo.quality = Tables.Int(item, "quality");
+            }
+            add.bagType = RoleState.NormalBag;
+            Send(116, add);
         }
 
         /// <summary>The equipment goes to the slot of its part; what was worn there goes back to the bag.</summary>

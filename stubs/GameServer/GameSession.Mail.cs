@@ -110,10 +110,7 @@ namespace GameServer
             }
             foreach (NormalItemInfo item in mail.itemInfo)
             {
-                Role.AddGoods(item.itemModelId, item.itemCount);
-                var add = new SAddNormalItemResult116 { bagType = NormalBag };
-                add.itemInfo = item;
-                Send(116, add);
+                GiveItem(item.itemModelId, item.itemCount);
             }
             var ret = new SPickMailResultMsg259();
             ret.info = new MailPickInfo();

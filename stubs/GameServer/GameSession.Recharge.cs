@@ -29,7 +29,7 @@ namespace GameServer
                 return;
             }
             Role.Coins[Jade] = Role.Coin(Jade) + jade;
-            Send(189, new SCoinNumUpdateMsg189 { coinType = Jade, coinNum = Role.Coin(Jade) });
+            SendCoin(Jade, Role.Coin(Jade));
             Role.VipExp += Tables.Int(row, "gain_vipexp");
             int level = 0;
             foreach (Dictionary<string, string> vip in Tables.Rows("vip"))

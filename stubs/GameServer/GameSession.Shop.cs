@@ -19,7 +19,6 @@ namespace GameServer
 
         const int Silver = 2;
         const int Jade = 3;
-        const int NormalBag = 1;
         /// <summary>The mall's buy type that costs Silver (EMallBuyType.Silver).</summary>
         const int MallSilver = 1;
 
@@ -34,16 +33,6 @@ namespace GameServer
             new Good { DataId = 72000001, ItemId = 30100001, Sort = 1, SubType = 1, Price = 300 },
             new Good { DataId = 72000002, ItemId = 30100002, Sort = 1, SubType = 1, Price = 800 },
         };
-
-        /// <summary>The role's coins, which the shop windows read, on entering the world.</summary>
-        void EnteredShopCoins()
-        {
-            var coins = new SRoleCoinInfoInitMsg151();
-            coins.gold = Role.Coin(1);
-            coins.silver = Role.Coin(Silver);
-            coins.jade = Role.Coin(Jade);
-            Send(151, coins);
-        }
 
         static List<TwoLevelMenu> Menu(Good[] goods)
         {
@@ -77,11 +66,8 @@ namespace GameServer
                 return false;
             }
             Role.Coins[coinType] -= good.Price * count;
-            Role.AddGoods(good.ItemId, count);
-            Send(189, new SCoinNumUpdateMsg189 { coinType = coinType, coinNum = Role.Coin(coinType) });
-            var add = new SAddNormalItemResult116 { bagType = NormalBag };
-            add.itemInfo = new NormalItemInfo { itemModelId = good.ItemId, itemCount = count };
-            Send(116, add);
+            SendCoin(coinType, Role.Coin(coinType));
+            GiveItem(good.ItemId, count);
             return true;
         }
 

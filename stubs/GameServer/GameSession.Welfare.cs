@@ -76,24 +76,5 @@ namespace GameServer
             }
             Send(632, ret);
         }
-
-        /// <summary>The item is in the role's bag: kept here and sent as the client's own bag message.</summary>
-        void GiveItem(int itemId, int count)
-        {
-            Role.Items[itemId] = Role.Count(itemId) + count;
-            var add = new SAddNormalItemResult116();
-            add.itemInfo = new NormalItemInfo();
-            add.itemInfo.itemModelId = itemId;
-            add.itemInfo.itemCount = count;
-            Dictionary<string, string> item = Tables.Row("itembase", itemId);
-            if (item != null)
-            {
-                add.itemInfo.itemType = Tables.Int(item, "type");
-                add.itemInfo.subType = Tables.Int(item, "subtype");
-                add.itemInfo.quality = Tables.Int(item, "quality");
-            }
-            add.bagType = 1;
-            Send(116, add);
-        }
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in of the game's servers: what it keeps of a role's bag: the items, the equipment (in the bag or worn) and the
-// coins. A new role gets a few rows of itembase/equipbase.
+// coins (RoleState.Shop.cs). A new role gets a few rows of itembase/equipbase.
 using System.Collections.Generic;
 using message;
 
@@ -30,8 +30,6 @@ namespace GameServer
         public readonly int[] StrengthenLevels = new int[10];
         /// <summary>The materials of the last strengthening.</summary>
         public readonly List<int> LastMaterials = new List<int>();
-        public int Gold;
-        public int Silver;
         bool m_bBagGiven;
         int m_nNextEquip;
 
@@ -45,7 +43,6 @@ namespace GameServer
             m_bBagGiven = true;
             Items[SilverPouch] = 3;
             Items[StrengthenStone] = 5;
-            Silver = 500;
             EquipItemInfo sword = NewEquip(IronSword, 1);
             sword.postion = sword.equipPart;
             Equips.Add(sword);
@@ -72,6 +69,12 @@ namespace GameServer
                 equip.propInfo.Add(prop);
             }
             return equip;
+        }
+
+        public int Count(int itemId)
+        {
+            int count;
+            return Items.TryGetValue(itemId, out count) ? count : 0;
         }
 
         public EquipItemInfo FindEquip(string equipId)

@@ -5,8 +5,6 @@ namespace GameServer
 {
     public partial class RoleState
     {
-        /// <summary>The items the role got here (sign-in rewards) or uses here (feeding), by item id.</summary>
-        public readonly Dictionary<int, int> Items = new Dictionary<int, int>();
         /// <summary>How often the role joined each activity today, by activity id.</summary>
         public readonly Dictionary<int, int> ActivityCounts = new Dictionary<int, int>();
         /// <summary>The days signed in this month, and the day (yyyymmdd) of the last sign-in.</summary>
@@ -17,11 +15,5 @@ namespace GameServer
         public int MountLevel = 1;
         public int MountExp;
         public bool Riding;
-
-        public int Count(int itemId)
-        {
-            int count;
-            return Items.TryGetValue(itemId, out count) ? count : 0;
-        }
     }
 }

@@ -63,7 +63,7 @@ namespace Game.Tests
             Assert.Contains(Mail + "/m_ObjNoMailTip\n", screens[6]);
             var role = m_server.FindRole(m_server.Find("alice").Roles[0].roleId);
             Assert.Empty(role.Mails);
-            Assert.Equal(5, role.Goods[30100001]);
+            Assert.Equal(5, role.Items[30100001]);
         }
 
         [Fact]

@@ -50,7 +50,7 @@ namespace Game.Tests
             Assert.Equal(5, screens.Length);
             // The equipment tab holds the robe and the necklace; the silver the server keeps.
             Assert.Contains(Bag + "/m_uiLabelNumberAndCount  \"[2/40]\"\n", screens[1]);
-            Assert.Contains(Silver + "  \"500\"\n", screens[1]);
+            Assert.Contains(Silver + "  \"5000\"\n", screens[1]);
             // The robe put on leaves the bag; its slot in the role window shows it, to be taken off.
             Assert.Contains(Bag + "/m_uiLabelNumberAndCount  \"[1/40]\"\n", screens[2]);
             Assert.Contains(Tips + "/m_aUiItemHeadInfo/m_uiLabelName  \"[c][ededed]Cloth robe[-][/c]\"\n", screens[2]);
@@ -58,10 +58,10 @@ namespace Game.Tests
             Assert.Contains(Bag + "/m_uiLabelNumberAndCount  \"[2/40]\"\n", screens[3]);
             // A silver pouch used: one fewer, its silver added.
             Assert.Contains(Cell + "/uiLabelNumber  \"2\"\n", screens[4]);
-            Assert.Contains(Silver + "  \"600\"\n", screens[4]);
+            Assert.Contains(Silver + "  \"5100\"\n", screens[4]);
             RoleState role = m_players.Server.FindRole(m_players.Server.Find("bob").Roles[0].roleId);
             Assert.Equal(2, role.Items[RoleState.SilverPouch]);
-            Assert.Equal(600, role.Silver);
+            Assert.Equal(5100, role.Coin(2));
             Assert.Equal(0, role.Equips.Find(e => e.itemModelId == RoleState.ClothRobe).postion);
         }
 

@@ -51,7 +51,7 @@ namespace Game.Tests
             RoleState role = Role("alice");
             Assert.Equal(80, role.Coin(3));
             Assert.Equal(4700, role.Coin(2));
-            Assert.Equal(2, role.Goods[30100001]);
+            Assert.Equal(2, role.Items[30100001]);
         }
 
         static string ChooseTheFirstRecharge()
