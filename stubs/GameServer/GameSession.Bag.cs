@@ -1,12 +1,13 @@
-// Stand-in of the game's servers: the role's bag and equipment, sent on entering the world; using an item,
+// Stand-in of the game's servers: the role's bag, equipment and coins, sent on entering the world; using an item,
 // putting on and taking off an equipment, answered from the role's state.
+using System.Collections.Generic;
 using message;
 
 namespace GameServer
 {
     public partial class GameSession
     {
-        /// <summary>The bags, the worn equipment and the slots' strengthen levels, as the client takes them on entering.</summary>
+        /// <summary>The bags, the worn equipment, the slots' strengthen levels and the coins, as the client takes them on entering.</summary>
         void EnteredBag()
         {
             Role.GiveNewRoleBag();
@@ -19,7 +20,7 @@ namespace GameServer
                 bag.bagSize = RoleState.BagSize;
                 bags.bagItemInfos.Add(bag);
             }
-            foreach (var item in Role.Goods)
+            foreach (var item in Role.Items)
             {
                 var info = new NormalItemInfo();
                 info.itemModelId = item.Key;
@@ -41,6 +42,11 @@ namespace GameServer
                 levels.posLevels.Add(level);
             }
             Send(729, levels);
+            var coins = new SRoleCoinInfoInitMsg151();
+            coins.gold = Role.Coin(1);
+            coins.silver = Role.Coin(2);
+            coins.jade = Role.Coin(3);
+            Send(151, coins);
         }
 
         void SendCoin(int type, int num)
@@ -60,7 +66,7 @@ namespace GameServer
             ret.isBind = msg.isBind;
             ret.bagType = msg.bagType;
             ret.usenum = msg.itemNum;
-            ret.result = Role.Goods.TryGetValue(msg.itemId, out count) && msg.itemNum > 0 && msg.itemNum <= count ? 0 : 1;
+            ret.result = Role.Items.TryGetValue(msg.itemId, out count) && msg.itemNum > 0 && msg.itemNum <= count ? 0 : 1;
             if (ret.result == 0)
             {
                 TakeItem(msg.itemId, msg.itemNum);
@@ -76,16 +82,35 @@ namespace GameServer
         /// <summary>The count of the item leaves the bag (the role holds as many).</summary>
         void TakeItem(int itemId, int count)
         {
-            Role.Goods[itemId] -= count;
-            if (Role.Goods[itemId] == 0)
+            Role.Items[itemId] -= count;
+            if (Role.Items[itemId] == 0)
             {
-                Role.Goods.Remove(itemId);
+                Role.Items.Remove(itemId);
             }
             var del = new SDelNormalItemResult121();
             del.itemModelId = itemId;
             del.itemCount = count;
             del.bagType = RoleState.NormalBag;
             Send(121, del);
+        }
+
+        /// <summary>The item is in the role's bag: kept here and sent as the client's own bag message.</summary>
+        void GiveItem(int itemId, int count)
+        {
+            Role.Items[itemId] = Role.Count(itemId) + count;
+            var add = new SAddNormalItemResult116();
+            add.itemInfo = new NormalItemInfo();
+            add.itemInfo.itemModelId = itemId;
+            add.itemInfo.itemCount = count;
+            Dictionary<string, string> item = Tables.Row("itembase", itemId);
+            if (item != null)
+            {
+                add.itemInfo.itemType = Tables.Int(item, "type");
+                add.itemInfo.subType = Tables.Int(item, "subtype");
+                add.itemInfo.quality = Tables.Int(item, "quality");
+            }
+            add.bagType = RoleState.NormalBag;
+            Send(116, add);
         }
 
         /// <summary>The equipment goes to the slot of its part; what was worn there goes back to the bag.</summary>

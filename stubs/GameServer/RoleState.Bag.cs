@@ -1,5 +1,5 @@
-// Stand-in of the game's servers: what it keeps of a role's equipment (in the bag or worn) and its slots' strengthen
-// levels, beside the goods of its bag (Goods). A new role gets a few rows of itembase/equipbase.
+// Stand-in of the game's servers: what it keeps of a role's bag: the items, the equipment (in the bag or worn) and the
+// coins (RoleState.Shop.cs). A new role gets a few rows of itembase/equipbase.
 using System.Collections.Generic;
 using message;
 
@@ -22,6 +22,8 @@ namespace GameServer
         /// <summary>The silver a pouch gives when used.</summary>
         public const int PouchSilver = 100;
 
+        /// <summary>Normal items in the bag: model id to count.</summary>
+        public readonly Dictionary<int, int> Items = new Dictionary<int, int>();
         /// <summary>Every equipment of the role; postion 0 in the bag, else the slot it is worn in.</summary>
         public readonly List<EquipItemInfo> Equips = new List<EquipItemInfo>();
         /// <summary>The strengthen level of each slot (positions 1 to 10 at 0 to 9): it stays with the slot.</summary>
@@ -39,8 +41,8 @@ namespace GameServer
                 return;
             }
             m_bBagGiven = true;
-            AddGoods(SilverPouch, 3);
-            AddGoods(StrengthenStone, 5);
+            Items[SilverPouch] = 3;
+            Items[StrengthenStone] = 5;
             EquipItemInfo sword = NewEquip(IronSword, 1);
             sword.postion = sword.equipPart;
             Equips.Add(sword);
@@ -67,6 +69,12 @@ namespace GameServer
                 equip.propInfo.Add(prop);
             }
             return equip;
+        }
+
+        public int Count(int itemId)
+        {
+            int count;
+            return Items.TryGetValue(itemId, out count) ? count : 0;
         }
 
         public EquipItemInfo FindEquip(string equipId)

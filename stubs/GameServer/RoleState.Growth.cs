@@ -15,12 +15,5 @@ namespace GameServer
         public int MountLevel = 1;
         public int MountExp;
         public bool Riding;
-
-        /// <summary>The count of the item in the role's bag (Goods): the sign-in rewards and what feeding uses.</summary>
-        public int Count(int itemId)
-        {
-            int count;
-            return Goods.TryGetValue(itemId, out count) ? count : 0;
-        }
     }
 }

@@ -60,7 +60,7 @@ namespace Game.Tests
             Assert.Contains(Cell + "/uiLabelNumber  \"2\"\n", screens[4]);
             Assert.Contains(Silver + "  \"5100\"\n", screens[4]);
             RoleState role = m_players.Server.FindRole(m_players.Server.Find("bob").Roles[0].roleId);
-            Assert.Equal(2, role.Goods[RoleState.SilverPouch]);
+            Assert.Equal(2, role.Items[RoleState.SilverPouch]);
             Assert.Equal(5100, role.Coin(2));
             Assert.Equal(0, role.Equips.Find(e => e.itemModelId == RoleState.ClothRobe).postion);
         }
@@ -85,7 +85,7 @@ namespace Game.Tests
             Assert.Contains(Forge + "/consumeItemsTable/equipmentstrengthenmaterial_model(Clone)/itemNum  \"3/4 (not enough)\"\n", screens[2]);
             RoleState role = m_players.Server.FindRole(m_players.Server.Find("bob").Roles[0].roleId);
             Assert.Equal(1, role.StrengthenLevels[0]);
-            Assert.Equal(3, role.Goods[RoleState.StrengthenStone]);
+            Assert.Equal(3, role.Items[RoleState.StrengthenStone]);
         }
 
         [Fact]
@@ -105,7 +105,7 @@ namespace Game.Tests
             RoleState role = m_players.Server.FindRole(m_players.Server.Find("bob").Roles[0].roleId);
             Assert.Equal(0, role.Equips.Find(e => e.itemModelId == RoleState.JadeNecklace).postion);
             Assert.Equal(1, role.StrengthenLevels[0]);
-            Assert.Equal(3, role.Goods[RoleState.StrengthenStone]);
+            Assert.Equal(3, role.Items[RoleState.StrengthenStone]);
         }
     }
 }
