@@ -100,6 +100,7 @@ namespace Player
                     ChatChannels.Add(prefab, (RENLABEX.Ui.UiMainChatDesigner)script);
                 }
                 PrefabLists.Fill(prefab, script);
+                SkillViews.Add(prefab, script);
             }
         }
 

@@ -33,7 +33,7 @@ namespace Game.Tests
         [Fact]
         public void FunctionMenuListsWhatTheRolesLevelOpensAndOpensItsWindow()
         {
-            // A second role of level 30 enters beside the new one: the skill function (open_level 30) is its alone.
+            // A second role of level 30 enters beside the new one: the hexagram function (open_level 30) is its alone.
             LoginRoleInfo elder = m_server.CreateRole(m_server.Login("elder", "secret"), "Elder", 1, int.Parse(Players.Job));
             elder.level = 30;
             var elderPlayer = m_players.Start(Players.LoginAs("elder", "secret") + "frames 600\n"
@@ -47,10 +47,10 @@ namespace Game.Tests
             Assert.Equal(3, screens.Length);
             Assert.Contains(Menu + "/Func79000030/m_uiBoxButton\n", screens[1]);
             Assert.Contains(Menu + "/Func79000060/m_uiBoxButton\n", screens[1]);
-            Assert.DoesNotContain(Menu + "/Func79000040", screens[1]);
+            Assert.DoesNotContain(Menu + "/Func79000043", screens[1]);
             Assert.Contains(Players.Ui + "ui_event_eventmainwindow(Clone)\n", screens[2]);
             string[] elderScreens = m_players.Screens(elderPlayer);
-            Assert.Contains(Menu + "/Func79000040/m_uiBoxButton\n", elderScreens[elderScreens.Length - 1]);
+            Assert.Contains(Menu + "/Func79000043/m_uiBoxButton\n", elderScreens[elderScreens.Length - 1]);
         }
 
         [Fact]

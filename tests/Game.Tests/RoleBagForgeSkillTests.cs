@@ -17,6 +17,8 @@ namespace Game.Tests
         const string Menu = Players.Ui + "ui_main_functiontablewindow(Clone)";
         const string Forge = Players.Ui + "ui_equipment_strengthenwindow(Clone)";
         const string Notice = "UI Root 2dUI High/2dUI High Camera/ui_commonnoticewindow(Clone)/m_trsFAreaParent/commonnoticewindow_barea_itemtips(Clone)/m_ulableTxt";
+        const string Skills = Players.Ui + "ui_skillwindow_new(Clone)";
+        const string SkillBar = Players.Ui + "ui_mainskillwindow(Clone)";
 
         readonly Players m_players = new Players();
 
@@ -86,6 +88,32 @@ namespace Game.Tests
             RoleState role = m_players.Server.FindRole(m_players.Server.Find("bob").Roles[0].roleId);
             Assert.Equal(1, role.StrengthenLevels[0]);
             Assert.Equal(3, role.Items[RoleState.StrengthenStone]);
+        }
+
+        [Fact]
+        public void SkillFrameListsTheCareersSkillAndAnUpgradeRaisesItsLevelUpToWhatTheRolesLevelAllows()
+        {
+            string[] screens = m_players.Play(Players.EnterAsNewRole("bob")
+                + Click(Main + "/OnClickMenu", 30) + Click(Menu + "/Func79000040/m_uiBoxButton", 100) + "show\n"
+                + Click(Skills + "/m_objUpgrade", 60) + "show\n"
+                + Click(Skills + "/m_objUpgrade", 10) + "show\n");
+
+            Assert.Equal(4, screens.Length);
+            // The career's skill (rolebase professional_skill_ids) at level 1, on the skill bar's first slot too.
+            Assert.Contains(Skills + "/m_uiLabelName  \"Tomb Breaker\"\n", screens[1]);
+            Assert.Contains(Skills + "/m_uiJobSkillTable/ui_skillwindow_jobskillmodel(Clone)/m_uiLabelLevelOrCondition  \"Level 1\"\n", screens[1]);
+            Assert.Contains(Skills + "/m_uiLabelCoinNeed  \"500\"\n", screens[1]);
+            Assert.Contains(Silver + "  \"5000\"\n", screens[1]);
+            Assert.Contains(SkillBar + "/Skill1/aBtn\n", screens[1]);
+            Assert.DoesNotContain(SkillBar + "/Skill2/aBtn\n", screens[1]);
+            // Level 2 for 500 silver; level 3 wants role level 10: the code's notice, and nothing is sent.
+            Assert.Contains(Skills + "/m_uiJobSkillTable/ui_skillwindow_jobskillmodel(Clone)/m_uiLabelLevelOrCondition  \"Level 2\"\n", screens[2]);
+            Assert.Contains(Silver + "  \"4500\"\n", screens[2]);
+            Assert.Contains(Skills + "/m_uiLabelNextNeed  \"Next level: [c][fe4366]role level 10[-][/c]\"\n", screens[2]);
+            Assert.Contains("/m_ulableTxt  \"Your level is too low to upgrade this skill.\"\n", screens[3]);
+            RoleState role = m_players.Server.FindRole(m_players.Server.Find("bob").Roles[0].roleId);
+            Assert.Equal(2, role.Skills[11001]);
+            Assert.Equal(4500, role.Coin(2));
         }
 
         [Fact]

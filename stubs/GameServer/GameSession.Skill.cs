@@ -1,0 +1,132 @@
+// Stand-in of the game's servers: the role's skills, sent on entering the world (the first four career skills in the
+// skill bar's positions 10001-10004); a skill's level-up, answered from the game's skill level table (skilllv: row skill id * 1000 +
+// level, the role level its next level needs and what it costs, "item:count,…", a coin's item counting its coins); a
+// cast, answered to the role and shown to the others in its map.
+using System.Collections.Generic;
+using message;
+
+namespace GameServer
+{
+    public partial class GameSession
+    {
+        const int FirstSkillPosition = 10001;
+        const int SkillPositions = 4;
+        /// <summary>The itembase type of a coin's item (its subtype is the coin type).</summary>
+        const int CoinItemType = 100;
+
+        void EnteredSkills()
+        {
+            Role.GiveCareerSkills();
+            var ret = new SRoleSkillUpdateMsg310();
+            foreach (int skillId in Role.Skills.Keys)
+            {
+                ret.skills.Add(SkillInfo(skillId));
+            }
+            foreach (int skillId in Role.CareerSkills("professional_skill_ids"))
+            {
+                if (ret.skillPositionInfos.Count < SkillPositions)
+                {
+                    var position = new SkillPositionInfo();
+                    position.position = FirstSkillPosition + ret.skillPositionInfos.Count;
+                    position.skillId = skillId;
+                    ret.skillPositionInfos.Add(position);
+                }
+            }
+            Send(310, ret);
+        }
+
+        SkillUpdateInfo SkillInfo(int skillId)
+        {
+            var info = new SkillUpdateInfo();
+            info.id = skillId;
+            info.level = Role.Skills[skillId];
+            return info;
+        }
+
+        /// <summary>
+        /// The skill's next level (every skill of the role's that can, for isAuto): the role's level reaches the level
+        /// row's levelup_req, the role holds its levelup_cost (taken) and the table has the next level.
+        /// </summary>
+        void OnSkillUpLevel(CRoleSkillUpLevelMsg375 msg)
+        {
+            var ret = new SSkillUpLevelResultMsg376();
+            foreach (int skillId in msg.isAuto ? new List<int>(Role.Skills.Keys) : new List<int> { msg.skillId })
+            {
+                if (Role.Skills.ContainsKey(skillId) && UpLevel(skillId))
+                {
+                    if (msg.isAuto)
+                    {
+                        ret.skillAutoUp.Add(SkillInfo(skillId));
+                    }
+                    else
+                    {
+                        ret.skilllevelUp = SkillInfo(skillId);
+                    }
+                }
+            }
+            ret.result = ret.skilllevelUp != null || ret.skillAutoUp.Count > 0;
+            Send(376, ret);
+        }
+
+        bool UpLevel(int skillId)
+        {
+            int level = Role.Skills[skillId];
+            Dictionary<string, string> row = Tables.Row("skilllv", skillId * 1000 + level);
+            if (row == null || Tables.Row("skilllv", skillId * 1000 + level + 1) == null || Role.Info.level < Tables.Int(row, "levelup_req"))
+            {
+                return false;
+            }
+            var costs = new List<int[]>();
+            foreach (string cost in row["levelup_cost"].Split(new[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries))
+            {
+                string[] pair = cost.Split(':');
+                Dictionary<string, string> item = Tables.Row("itembase", int.Parse(pair[0]));
+                // Coins by their coin type, items by their id.
+                int coin = item != null && Tables.Int(item, "type") == CoinItemType ? Tables.Int(item, "subtype") : 0;
+                costs.Add(new[] { int.Parse(pair[0]), int.Parse(pair[1]), coin });
+            }
+            if (!costs.TrueForAll(c => (c[2] > 0 ? Role.Coin(c[2]) : Role.Count(c[0])) >= c[1]))
+            {
+                return false;
+            }
+            foreach (int[] cost in costs)
+            {
+                if (cost[2] > 0)
+                {
+                    Role.Coins[cost[2]] -= cost[1];
+                    SendCoin(cost[2], Role.Coin(cost[2]));
+                }
+                else
+                {
+                    TakeItem(cost[0], cost[1]);
+                }
+            }
+            Role.Skills[skillId] = level + 1;
+            return true;
+        }
+
+        /// <summary>A cast of one of the role's skills: its result to the role, the cast to the others in its map.</summary>
+        void OnUseSkill(CUseSkillMsg29 msg)
+        {
+            int level = 0;
+            var ret = new SUseSkillResultMsg30();
+            ret.skillId = msg.skillId;
+            ret.result = Role != null && Role.Skills.TryGetValue(msg.skillId, out level) ? 1 : 0;
+            Send(30, ret);
+            if (ret.result == 0)
+            {
+                return;
+            }
+            var cast = new BUseSkillMsg31();
+            cast.useId = Role.Info.roleId;
+            cast.skillId = msg.skillId;
+            cast.targetId = msg.targetId;
+            cast.targetPos = msg.targetPos;
+            cast.dir = msg.dir;
+            cast.microFollow = msg.microFollow;
+            cast.shiftPos = msg.shiftPos;
+            cast.level = level;
+            SendToOthers(31, cast);
+        }
+    }
+}

@@ -1,0 +1,44 @@
+// Stand-in of the game's servers: the role's skills and their levels. A role has the skills of its career's rolebase row
+// (its normal attacks skill_ids, its career skills professional_skill_ids) from level 1.
+using System.Collections.Generic;
+
+namespace GameServer
+{
+    public partial class RoleState
+    {
+        /// <summary>The role's skills: skill id to level.</summary>
+        public readonly Dictionary<int, int> Skills = new Dictionary<int, int>();
+
+        public void GiveCareerSkills()
+        {
+            if (Skills.Count > 0)
+            {
+                return;
+            }
+            foreach (int id in CareerSkills("skill_ids"))
+            {
+                Skills[id] = 1;
+            }
+            foreach (int id in CareerSkills("professional_skill_ids"))
+            {
+                Skills[id] = 1;
+            }
+        }
+
+        /// <summary>The skill ids of a column of the role's career row.</summary>
+        public List<int> CareerSkills(string column)
+        {
+            var ids = new List<int>();
+            Dictionary<string, string> career = Tables.Row("rolebase", Info.careerId);
+            string text;
+            if (career != null && career.TryGetValue(column, out text))
+            {
+                foreach (string id in text.Split(new[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries))
+                {
+                    ids.Add(int.Parse(id));
+                }
+            }
+            return ids;
+        }
+    }
+}
