@@ -174,6 +174,32 @@ namespace GameServer
             Send(93, ret);
         }
 
+        /// <summary>The map window's list of a world's sprites (0: the role's own world): its transfer points.</summary>
+        void OnWorldSpriteInfo(CRequestWorldSpriteInfoMsg318 msg)
+        {
+            if (Role == null)
+            {
+                return;
+            }
+            var ret = new SWorldSpriteInfoMsg319();
+            ret.worldId = msg.worldId == 0 ? Role.MapId : msg.worldId;
+            foreach (TransferPoint point in TransferPoints)
+            {
+                if (point.MapId == ret.worldId)
+                {
+                    var organ = new WorldOrganPosInfoMsg();
+                    organ.organModelId = point.ModelId;
+                    organ.spriteId = point.SpriteId;
+                    organ.pos = new Vector2Msg();
+                    organ.pos.x = point.X;
+                    organ.pos.y = point.Y;
+                    organ.state = 3;
+                    ret.organs.Add(organ);
+                }
+            }
+            Send(319, ret);
+        }
+
         /// <summary>The client loaded the new map's scene: the role appears there.</summary>
         void OnChangeSceneOk(CChangeSceneOkMsg94 msg)
         {

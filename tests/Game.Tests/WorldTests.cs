@@ -68,6 +68,7 @@ namespace Game.Tests
             Assert.Equal(3, walker.Length);
             Assert.Contains(BigMap + "m_uilabelName  \"Stone Town\"\n", walker[1]);
             Assert.Contains("\nsprite900001\n", walker[1]);
+            Assert.Contains(BigMap + "m_aUiMap/m_trsComponets/mainwindow_markmodel_organ(Clone)/m_objBtn\n", walker[1]);
             // The map's middle is the scene's (100, 100), where map 1001's transfer point stands: the role walked
             // there, the point sent it to map 1002, whose scene, map and transfer point back are there now.
             Assert.Contains("\nMapConfig1002\n", walker[2]);
