@@ -2,7 +2,7 @@
 // compiled calls (each prefab path is a string literal there):
 //   a logic XLogic that loads a path as its window (AddNeedResources with EUi, E3DUi or EEasyTouch) carries XDesigner,
 //   or the designer it casts its view to where no XDesigner stands, or else the one designer that casts its logic to XLogic;
-//   a path kept in a field first counts where the field is read;
+//   a window's path kept in a field first counts where the field is read;
 //   a path loaded as a panel and taken as T (LoadPanel<T>(…, path, …), AddPanelWithPath(path, …).GetComponent<T>(),
 //   new DynamicTable<T>(…, path, …), or cast to T) carries T.
 using System;
@@ -134,6 +134,8 @@ namespace Player
             Type[] methodArgs = method.IsGenericMethod ? method.GetGenericArguments() : null;
             // The UI prefab paths named since the last was taken; the newest last.
             var paths = new List<string>();
+            // A path read from a field, newer than the paths above; only a window's load takes it.
+            string fieldPath = null;
             int resourceType = -1;
             for (int i = 0; i < il.Length;)
             {
@@ -152,6 +154,7 @@ namespace Player
                     if (text.StartsWith("Assets/Source_UI/", StringComparison.OrdinalIgnoreCase) && text.EndsWith(".prefab", StringComparison.OrdinalIgnoreCase))
                     {
                         paths.Add(System.IO.Path.GetFileNameWithoutExtension(text));
+                        fieldPath = null;
                         resourceType = -1;
                     }
                 }
@@ -162,19 +165,18 @@ namespace Player
                     if (field != null && (op == OpCodes.Stfld || op == OpCodes.Stsfld) && paths.Count > 0)
                     {
                         s_fieldPaths[field] = paths[paths.Count - 1];
-                        paths.RemoveAt(paths.Count - 1);
                     }
-                    else if (field != null && s_fieldPaths.TryGetValue(field, out kept) && !paths.Contains(kept))
+                    else if (field != null && s_fieldPaths.TryGetValue(field, out kept))
                     {
-                        paths.Add(kept);
+                        fieldPath = kept;
                         resourceType = -1;
                     }
                 }
-                else if (paths.Count > 0 && resourceType < 0 && op.Value >= OpCodes.Ldc_I4_0.Value && op.Value <= OpCodes.Ldc_I4_8.Value)
+                else if ((paths.Count > 0 || fieldPath != null) && resourceType < 0 && op.Value >= OpCodes.Ldc_I4_0.Value && op.Value <= OpCodes.Ldc_I4_8.Value)
                 {
                     resourceType = op.Value - OpCodes.Ldc_I4_0.Value;
                 }
-                else if (paths.Count > 0 && (op == OpCodes.Call || op == OpCodes.Callvirt || op == OpCodes.Newobj))
+                else if ((paths.Count > 0 || fieldPath != null) && (op == OpCodes.Call || op == OpCodes.Callvirt || op == OpCodes.Newobj))
                 {
                     MethodBase called = Resolve(() => module.ResolveMethod(token, typeArgs, methodArgs));
                     if (called == null)
@@ -184,11 +186,23 @@ namespace Player
                     if (called.Name == "AddNeedResources")
                     {
                         // EUi, E3DUi and EEasyTouch load the window itself; its logic's view.
-                        if (resourceType >= 0 && resourceType <= 2 && s_logic.IsAssignableFrom(owner))
+                        bool window = resourceType >= 0 && resourceType <= 2 && s_logic.IsAssignableFrom(owner);
+                        if (fieldPath != null)
                         {
-                            windows.Add(new KeyValuePair<string, Type>(paths[paths.Count - 1], owner));
+                            if (window)
+                            {
+                                windows.Add(new KeyValuePair<string, Type>(fieldPath, owner));
+                            }
+                            fieldPath = null;
                         }
-                        paths.RemoveAt(paths.Count - 1);
+                        else if (paths.Count > 0)
+                        {
+                            if (window)
+                            {
+                                windows.Add(new KeyValuePair<string, Type>(paths[paths.Count - 1], owner));
+                            }
+                            paths.RemoveAt(paths.Count - 1);
+                        }
                         resourceType = -1;
                     }
                     else if (called.IsGenericMethod && called.GetGenericArguments().Length == 1)
