@@ -23,10 +23,13 @@ namespace Player
             { "commonNoticeWindow_SMAear_systyeNoticeMode", "UiCommonNoticeSMAreaPanel" },
             { "commonNoticeWindow_AArea_normalModel", "UiCommonNoticeAAreaPanel" },
             { "commonNoticeWindow_BArea_itemtips", "UiCommonNoticeFAreaPanel" },
+            { "ui_DisconnectionReconnectionWindow", "UiDisConnectReConnectDesigner" },
             // UiMainFrameLogic opens its window through a field that holds the path.
             { "ui_CommonBigBGWindow", "UiMainFrameDesigner" },
             { "ui_Welfare_WelfareMainWindow", "UiWelfareMianWindowDesigner" },
             { "EmailWindow_itemModel", "UiMailAttachmentPanel" },
+            // The chat window's view is named apart from its logic UiChatMainLogic.
+            { "ui_BigChatWindow", "UiMainChatDesigner" },
         };
 
         /// <summary>View script to the methods its prefab's buttons call that no [BomberUiMethodEditor] marks.</summary>
@@ -35,11 +38,20 @@ namespace Player
             { "UiMailPanel", new[] { "RemoveMail" } },
         };
 
+        /// <summary>A view's kept object that the code copies as a template of a widget ("Type.field"), and that widget.</summary>
+        public static readonly Dictionary<string, Type> Templates = new Dictionary<string, Type>
+        {
+            { "ChatItem.Label", typeof(UILabel) },
+        };
+
         /// <summary>A kept widget ("View.field") that its view's code reaches as a child of another kept object (the field named).</summary>
         static readonly Dictionary<string, string> Parents = new Dictionary<string, string>
         {
             // UiMapPanel takes the map under its host as the host's first child.
             { "UiMapPanel.m_uiTextureMap", "m_objHost" },
+            // The reconnect window shows its countdown or its confirm, each text inside its part.
+            { "UiDisConnectReConnectDesigner.m_aReConnectTxt", "m_aReConnectCDObj" },
+            { "UiDisConnectReConnectDesigner.m_aReConnectConfirmTxt", "m_aReConnectConfirmObj" },
         };
 
         const int MaxDepth = 3;
@@ -64,6 +76,11 @@ namespace Player
             if (type != null)
             {
                 Component script = prefab.AddComponent(type);
+                if (typeof(RENLABEX.Ui.NGUIDesignerBase).IsAssignableFrom(type) && prefab.GetComponent<UIPanel>() == null)
+                {
+                    // A window's root is its NGUI panel (NGUIDesignerBase takes its depth from it).
+                    prefab.AddComponent<UIPanel>();
+                }
                 AddWidgets(prefab, script, 0, PrefabContent.NewChild);
                 AddClickEvents(prefab, script);
                 if (type.Name == "UiCreateRoleDesigner")
@@ -74,10 +91,15 @@ namespace Player
                 {
                     AddSettingTabs(prefab, script);
                 }
-                if (type.Name == "UiFunctiontableWindowDesigner")
+                if (type.Name == "UiRoleInfoDesigner")
                 {
-                    FunctionButtons.Add(prefab, (RENLABEX.Ui.UiFunctiontableWindowDesigner)script);
+                    EquipSlots.Add(prefab, (RENLABEX.Ui.UiRoleInfoDesigner)script);
                 }
+                if (type.Name == "UiMainChatDesigner")
+                {
+                    ChatChannels.Add(prefab, (RENLABEX.Ui.UiMainChatDesigner)script);
+                }
+                PrefabLists.Fill(prefab, script);
             }
         }
 
@@ -236,7 +258,13 @@ namespace Player
                     }
                     if (field.FieldType == typeof(GameObject))
                     {
-                        field.SetValue(script, newChild(owner, field.Name));
+                        GameObject child = newChild(owner, field.Name);
+                        Type widget;
+                        if (Templates.TryGetValue(type.Name + "." + field.Name, out widget))
+                        {
+                            child.AddComponent(widget);
+                        }
+                        field.SetValue(script, child);
                     }
                     else if (typeof(Transform).IsAssignableFrom(field.FieldType))
                     {
@@ -245,10 +273,22 @@ namespace Player
                     else if (typeof(Component).IsAssignableFrom(field.FieldType) && !field.FieldType.IsAbstract && depth < MaxDepth)
                     {
                         string parent;
-                        GameObject host = Parents.TryGetValue(type.Name + "." + field.Name, out parent) ? type.GetField(parent).GetValue(script) as GameObject : null;
+                        GameObject host = Parents.TryGetValue(type.Name + "." + field.Name, out parent) ? type.GetField(parent, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(script) as GameObject : null;
                         GameObject child = newChild(host ?? owner, field.Name);
                         Component widget = child.AddComponent(field.FieldType);
                         field.SetValue(script, widget);
+                        // A kept scroll view has its scroll bar and a toggle its check mark, which the views' code sets
+                        // (verticalScrollBar.value, activeSprite.alpha).
+                        UIScrollView scroll = widget as UIScrollView;
+                        if (scroll != null)
+                        {
+                            scroll.verticalScrollBar = newChild(child, "verticalScrollBar").AddComponent<UIScrollBar>();
+                        }
+                        UIToggle toggle = widget as UIToggle;
+                        if (toggle != null)
+                        {
+                            toggle.activeSprite = newChild(child, "activeSprite").AddComponent<UISprite>();
+                        }
                         if (field.FieldType.Name == "RENLABEXListControl")
                         {
                             // The prefab's layout values of a list: its cell's size (the blank renderer draws nothing).

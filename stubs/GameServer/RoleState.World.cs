@@ -28,13 +28,10 @@ namespace GameServer
             msg.curPos.x = X;
             msg.curPos.y = Y;
             msg.dir = Dir;
+            // E_Active: a role in its map can move and fight (0, the birth state, can't).
+            msg.currState = 3;
             msg.serverID = StandInServer.ServerId;
-            var speed = new PropPairMsg();
-            speed.propId = 101;
-            speed.propVal = Speed;
-            msg.props.Add(speed);
-            // Standing (T_SpriteStatus.E_Static): a role in the world can be steered.
-            msg.currState = 1;
+            msg.props.AddRange(FightProps());
             return msg;
         }
     }
