@@ -35,9 +35,20 @@ namespace GameServer
             new Good { DataId = 72000002, ItemId = 30100002, Sort = 1, SubType = 1, Price = 800 },
         };
 
-        /// <summary>The role's coins, which the shop windows read, on entering the world.</summary>
+        /// <summary>The role's coins and bag goods, which the shop and market windows read, on entering the world.</summary>
         void EnteredShopCoins()
         {
+            var bag = new BagItemDataInfo { bagType = NormalBag, bagSize = 40 };
+            foreach (KeyValuePair<int, int> goods in Role.Goods)
+            {
+                if (goods.Value > 0)
+                {
+                    bag.itemInfos.Add(new NormalItemInfo { itemModelId = goods.Key, itemCount = goods.Value });
+                }
+            }
+            var bags = new SBagItemList112();
+            bags.bagItemInfos.Add(bag);
+            Send(112, bags);
             var coins = new SRoleCoinInfoInitMsg151();
             coins.gold = Role.Coin(1);
             coins.silver = Role.Coin(Silver);

@@ -19,6 +19,18 @@ namespace GameServer
             return Coins.TryGetValue(coinType, out num) ? num : 0;
         }
 
+        /// <summary>Takes count of the goods from the bag; false when the bag has fewer.</summary>
+        public bool TakeGoods(int itemId, int count)
+        {
+            int num;
+            if (count <= 0 || !Goods.TryGetValue(itemId, out num) || num < count)
+            {
+                return false;
+            }
+            Goods[itemId] = num - count;
+            return true;
+        }
+
         public void AddGoods(int itemId, int count)
         {
             int num;

@@ -27,6 +27,8 @@ namespace GameServer
         public int FirstY = 50;
         /// <summary>The payment service the recharges go to (a stand-in that answers unpaid).</summary>
         public readonly PaymentStandIn Payments = new PaymentStandIn();
+        /// <summary>The black market's listings.</summary>
+        public readonly Market Market = new Market();
 
         readonly Dictionary<string, Account> m_dicAccounts = new Dictionary<string, Account>();
         readonly Dictionary<int, RoleState> m_dicRoles = new Dictionary<int, RoleState>();

@@ -5,6 +5,6 @@ namespace RENLABEX.Game
     /// </summary>
     public enum EAuction_Type
     {
-        AllowAucSell = 0,
+        AllowAucSell = 1,
     }
 }

@@ -51,7 +51,7 @@ namespace RENLABEX.Ui
             Favorite,
             Hot,
             Types,
-            Normal = 3,
+            Normal = Types,
             Immortal = 4,
         }
 
