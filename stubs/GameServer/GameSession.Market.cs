@@ -7,7 +7,6 @@ namespace GameServer
 {
     public partial class GameSession
     {
-        const int Gold = 1;
         /// <summary>A listing stays on sale a day (seconds).</summary>
         const int SaleTime = 86400;
 
@@ -68,7 +67,7 @@ namespace GameServer
                 // EBlackSellItemReasonType.PriceNotEnough
                 ret.reasonType = 4;
             }
-            else if (!Role.TakeGoods(msg.itemModelId, msg.num))
+            else if (!Role.TakeItems(msg.itemModelId, msg.num))
             {
                 // EBlackSellItemReasonType.CantSell
                 ret.reasonType = 2;
@@ -91,7 +90,7 @@ namespace GameServer
                 // EPriceReasonType.SellOut
                 ret.reasonType = 2;
             }
-            else if (Role.Coin(Gold) < listing.Price * msg.num)
+            else if (Role.Gold < listing.Price * msg.num)
             {
                 // EPriceReasonType.GoldLack
                 ret.reasonType = 4;
@@ -105,19 +104,19 @@ namespace GameServer
             else
             {
                 int price = listing.Price * msg.num;
-                Role.Coins[Gold] -= price;
+                Role.Gold -= price;
                 Role.AddGoods(listing.ItemId, msg.num);
-                Send(189, new SCoinNumUpdateMsg189 { coinType = Gold, coinNum = Role.Coin(Gold) });
+                SendCoin(Gold, Role.Gold);
                 var add = new SAddNormalItemResult116 { bagType = NormalBag };
                 add.itemInfo = new NormalItemInfo { itemModelId = listing.ItemId, itemCount = msg.num };
                 Send(116, add);
                 RoleState seller = m_server.FindRole(listing.SellerId);
                 if (seller != null)
                 {
-                    seller.Coins[Gold] = seller.Coin(Gold) + price;
+                    seller.Gold += price;
                     if (seller.Session != null)
                     {
-                        seller.Session.Send(189, new SCoinNumUpdateMsg189 { coinType = Gold, coinNum = seller.Coin(Gold) });
+                        seller.Session.SendCoin(Gold, seller.Gold);
                     }
                 }
                 ret.success = true;

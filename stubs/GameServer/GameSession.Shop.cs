@@ -17,9 +17,10 @@ namespace GameServer
             public int Price;
         }
 
+        const int Gold = 1;
         const int Silver = 2;
         const int Jade = 3;
-        const int NormalBag = 1;
+        const int NormalBag = RoleState.NormalBag;
         /// <summary>The mall's buy type that costs Silver (EMallBuyType.Silver).</summary>
         const int MallSilver = 1;
 
@@ -35,25 +36,12 @@ namespace GameServer
             new Good { DataId = 72000002, ItemId = 30100002, Sort = 1, SubType = 1, Price = 800 },
         };
 
-        /// <summary>The role's coins and bag goods, which the shop and market windows read, on entering the world.</summary>
+        /// <summary>A new role's Gold (the coins go with the bag); the Gold and Jade as they are now.</summary>
         void EnteredShopCoins()
         {
-            var bag = new BagItemDataInfo { bagType = NormalBag, bagSize = 40 };
-            foreach (KeyValuePair<int, int> goods in Role.Goods)
-            {
-                if (goods.Value > 0)
-                {
-                    bag.itemInfos.Add(new NormalItemInfo { itemModelId = goods.Key, itemCount = goods.Value });
-                }
-            }
-            var bags = new SBagItemList112();
-            bags.bagItemInfos.Add(bag);
-            Send(112, bags);
-            var coins = new SRoleCoinInfoInitMsg151();
-            coins.gold = Role.Coin(1);
-            coins.silver = Role.Coin(Silver);
-            coins.jade = Role.Coin(Jade);
-            Send(151, coins);
+            Role.GiveNewRoleGold();
+            SendCoin(Gold, Role.Gold);
+            SendCoin(Jade, Role.Jade);
         }
 
         static List<TwoLevelMenu> Menu(Good[] goods)
@@ -83,13 +71,22 @@ namespace GameServer
         /// <summary>Takes the price of count goods in the coin, puts them in the bag; false when the coins are too few.</summary>
         bool Pay(Good good, int count, int coinType)
         {
-            if (good == null || count <= 0 || Role.Coin(coinType) < good.Price * count)
+            int coins = coinType == Jade ? Role.Jade : Role.Silver;
+            if (good == null || count <= 0 || coins < good.Price * count)
             {
                 return false;
             }
-            Role.Coins[coinType] -= good.Price * count;
+            coins -= good.Price * count;
+            if (coinType == Jade)
+            {
+                Role.Jade = coins;
+            }
+            else
+            {
+                Role.Silver = coins;
+            }
             Role.AddGoods(good.ItemId, count);
-            Send(189, new SCoinNumUpdateMsg189 { coinType = coinType, coinNum = Role.Coin(coinType) });
+            SendCoin(coinType, coins);
             var add = new SAddNormalItemResult116 { bagType = NormalBag };
             add.itemInfo = new NormalItemInfo { itemModelId = good.ItemId, itemCount = count };
             Send(116, add);

@@ -1,41 +1,50 @@
-// Stand-in of the game's servers: the coins, VIP experience and bag goods of a role as the shop, mall, market and
-// recharge answers need them.
-using System.Collections.Generic;
-
+// Stand-in of the game's servers: what the shop, mall, market and recharge answers keep of a role beyond its bag and
+// coins (RoleState.Bag): its Jade, the Gold a new role gets for the market, the VIP experience of paid recharges.
 namespace GameServer
 {
     public partial class RoleState
     {
-        /// <summary>Coins by E_CoinType value (Gold 1, Silver 2, Jade 3); a new role starts with these.</summary>
-        public readonly Dictionary<int, int> Coins = new Dictionary<int, int> { { 1, 1000 }, { 2, 5000 }, { 3, 100 } };
+        public int Jade = 100;
         /// <summary>The VIP experience that paid recharges gave.</summary>
         public int VipExp;
-        /// <summary>The goods in the role's normal bag (bag type 1): item model id to count.</summary>
-        public readonly Dictionary<int, int> Goods = new Dictionary<int, int>();
+        bool m_bShopGoldGiven;
 
-        public int Coin(int coinType)
+        /// <summary>A new role's Gold, once: what the market is paid in.</summary>
+        public bool GiveNewRoleGold()
         {
-            int num;
-            return Coins.TryGetValue(coinType, out num) ? num : 0;
-        }
-
-        /// <summary>Takes count of the goods from the bag; false when the bag has fewer.</summary>
-        public bool TakeGoods(int itemId, int count)
-        {
-            int num;
-            if (count <= 0 || !Goods.TryGetValue(itemId, out num) || num < count)
+            if (m_bShopGoldGiven)
             {
                 return false;
             }
-            Goods[itemId] = num - count;
+            m_bShopGoldGiven = true;
+            Gold += 1000;
+            return true;
+        }
+
+        /// <summary>Takes count of the item from the bag; false when the bag has fewer.</summary>
+        public bool TakeItems(int itemId, int count)
+        {
+            int num;
+            if (count <= 0 || !Items.TryGetValue(itemId, out num) || num < count)
+            {
+                return false;
+            }
+            if (num == count)
+            {
+                Items.Remove(itemId);
+            }
+            else
+            {
+                Items[itemId] = num - count;
+            }
             return true;
         }
 
         public void AddGoods(int itemId, int count)
         {
             int num;
-            Goods.TryGetValue(itemId, out num);
-            Goods[itemId] = num + count;
+            Items.TryGetValue(itemId, out num);
+            Items[itemId] = num + count;
         }
     }
 }

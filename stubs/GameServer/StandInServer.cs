@@ -158,6 +158,13 @@ namespace GameServer
             }
         }
 
+        /// <summary>The session of the user's role in the world; null when it plays none.</summary>
+        public GameSession SessionOf(string user)
+        {
+            RoleState role = Online().Find(r => r.Session.User == user);
+            return role != null ? role.Session : null;
+        }
+
         /// <summary>A role that entered the world, by its name; null for none.</summary>
         public RoleState FindRole(string name)
         {
@@ -171,6 +178,20 @@ namespace GameServer
                     }
                 }
                 return null;
+            }
+        }
+
+        /// <summary>Every role of the server, online or not.</summary>
+        public List<LoginRoleInfo> Roles()
+        {
+            lock (m_lock)
+            {
+                var roles = new List<LoginRoleInfo>();
+                foreach (Account account in m_dicAccounts.Values)
+                {
+                    roles.AddRange(account.Roles);
+                }
+                return roles;
             }
         }
 
@@ -205,6 +226,8 @@ namespace GameServer
                 role.sex = sex;
                 role.careerId = careerId;
                 role.level = 1;
+                // E_Camp.InitState: a new role has joined no camp yet (it joins one without cost later).
+                role.camp = 3;
                 role.roleCTime = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
                 account.Roles.Add(role);
                 return role;
@@ -217,6 +240,11 @@ namespace GameServer
             if (m_tcp != null)
             {
                 m_tcp.Stop();
+            }
+            // A server that is gone drops its connections.
+            foreach (RoleState role in Online())
+            {
+                role.Session.Close();
             }
             if (m_http != null)
             {

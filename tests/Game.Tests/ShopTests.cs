@@ -46,12 +46,12 @@ namespace Game.Tests
             Assert.DoesNotContain(AskBox, screens[1]);
             // Five more (100) are more than the 80 left: the code asks to recharge and nothing is sent.
             Assert.Contains(AskBox + "m_UILabelMsgContent  \"Not enough Jade. Go to recharge?\"\n", screens[2]);
-            // The mall's potion costs 300 of the role's 5000 Silver, as the frame's currency shows.
-            Assert.Contains(Frame + "m_uiTableCurrency/commonbigbg_moneymodel(Clone)/m_uiCurrencyNum  \"4700\"\n", screens[3]);
+            // The mall's potion costs 300 of the role's 500 Silver, as the frame's currency shows.
+            Assert.Contains(Frame + "m_uiTableCurrency/commonbigbg_moneymodel(Clone)/m_uiCurrencyNum  \"200\"\n", screens[3]);
             RoleState role = Role("alice");
-            Assert.Equal(80, role.Coin(3));
-            Assert.Equal(4700, role.Coin(2));
-            Assert.Equal(2, role.Goods[30100001]);
+            Assert.Equal(80, role.Jade);
+            Assert.Equal(200, role.Silver);
+            Assert.Equal(2, role.Items[30100001]);
         }
 
         static string ChooseTheFirstRecharge()
@@ -74,7 +74,7 @@ namespace Game.Tests
             // The order goes to the payment service, which answers unpaid: no Jade, no VIP experience.
             Assert.Contains(Recharge + "m_uiJadePanel/m_uiCurrencyNum  \"100\"\n", screens[2]);
             Assert.Contains(Recharge + "theSlider_value  \"0 / 60\"\n", screens[2]);
-            Assert.Equal(100, Role("alice").Coin(3));
+            Assert.Equal(100, Role("alice").Jade);
             // The VIP tab shows the levels' gifts.
             Assert.Contains(Recharge + "theVIP_Pos/theVIPdes_pos/privilege_labelmoddel(Clone)/theVipLabel  \"VIP 1 gift: a Healing Potion\"\n", screens[3]);
         }
@@ -89,7 +89,7 @@ namespace Game.Tests
             Assert.Equal(3, screens.Length);
             Assert.Contains(Recharge + "m_uiJadePanel/m_uiCurrencyNum  \"160\"\n", screens[2]);
             Assert.Contains(Recharge + "theCurVIPLevel  \"VIP1\"\n", screens[2]);
-            Assert.Equal(160, Role("alice").Coin(3));
+            Assert.Equal(160, Role("alice").Jade);
         }
     }
 }

@@ -1,0 +1,25 @@
+// Stand-in of the game's servers: what the server keeps of a role for its activities, welfare and growth systems.
+using System.Collections.Generic;
+
+namespace GameServer
+{
+    public partial class RoleState
+    {
+        /// <summary>How often the role joined each activity today, by activity id.</summary>
+        public readonly Dictionary<int, int> ActivityCounts = new Dictionary<int, int>();
+        /// <summary>The days signed in this month, and the day (yyyymmdd) of the last sign-in.</summary>
+        public int SignDays;
+        public int SignedOn;
+        /// <summary>The mount's grade, its level (a mountbase_level id) and the experience in it, the mount ridden.</summary>
+        public int MountGrade = 1;
+        public int MountLevel = 1;
+        public int MountExp;
+        public bool Riding;
+
+        public int Count(int itemId)
+        {
+            int count;
+            return Items.TryGetValue(itemId, out count) ? count : 0;
+        }
+    }
+}
