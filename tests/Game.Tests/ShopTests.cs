@@ -12,6 +12,10 @@ namespace Game.Tests
         const string Shop = Players.Ui + "ui_shopwindow(Clone)/";
         const string MallDetail = Players.Ui + "ui_cofcwindow(Clone)/m_aUiMallBuyPanel/m_traMallInfoPosition/cofcwindow_itemdetailmodel(Clone)/";
         const string AskBox = Players.Ui + "ui_commontooltipwindow(Clone)/";
+        const string Market = Players.Ui + "ui_blackmarketwindow(Clone)/";
+        const string SellPanel = Players.Ui + "ui_comparewindow(Clone)/trsTips/blackmarketwindow_sellprice_molde(Clone)/";
+        const string BuyPanel = Players.Ui + "ui_comparewindow(Clone)/trsTips/blackmarketwindow_buyprice_molde(Clone)/";
+        const string Notice = Players.Ui + "ui_commonnoticewindow(Clone)/m_trsFAreaParent/commonnoticewindow_barea_itemtips(Clone)/m_ulableTxt";
         const string Recharge = Players.Ui + "ui_rechargewindow(Clone)/";
         const string FirstGoods = Recharge + "thePayMoney_Pos/theUitable/rechargepage_model(Clone)";
 
@@ -90,6 +94,42 @@ namespace Game.Tests
             Assert.Contains(Recharge + "m_uiJadePanel/m_uiCurrencyNum  \"160\"\n", screens[2]);
             Assert.Contains(Recharge + "theCurVIPLevel  \"VIP1\"\n", screens[2]);
             Assert.Equal(160, Role("alice").Jade);
+        }
+    
+        [Fact]
+        public void ARoleSellsAPotionOnTheMarketAndAnotherBuysItAtItsPrice()
+        {
+            // The seller buys a potion in the shop and puts it on the market: a price of 0 is refused, 120 is taken.
+            string[] seller = m_players.Play(Players.EnterAsNewRole("alice")
+                + "click " + Main + "OnClickActivity\nframes 100\nclick " + Shop + "OnBuyBtnClick\nframes 60\n"
+                + "click " + Main + "OnClickOpenMall\nframes 40\nclick " + Market + "m_aSellToggle\nframes 10\n"
+                + "click " + Market + "m_aSellMoudle/m_aMyItem/m_aItemTable/blackmarketwindow_myitom_molde(Clone)/m_aClickBtn\nframes 40\n"
+                + "type " + SellPanel + "m_aStartPriceSetter/m_aInputNum 0\nframes 10\nshow\n"
+                + "type " + SellPanel + "m_aStartPriceSetter/m_aInputNum 120\nclick " + SellPanel + "m_uiBtnPutOn\nframes 10\n"
+                + "click " + AskBox + "m_objRightBtn\nframes 40\nshow\n");
+            // The buyer finds it under its item type and buys it.
+            string[] buyer = m_players.Play(Players.EnterAsNewRole("bob")
+                + "click " + Main + "OnClickOpenMall\nframes 40\n"
+                + "click " + Market + "m_aBuyModle/m_aLeftList/m_aTypeTabel/blackmarketwindow_categorylist_model(Clone)#2/m_objClick\nframes 40\n"
+                + "click " + Market + "m_aBuyModle/m_aSubTypeSelect/m_aPanelTabel/blackmarketwindow_classifylist_model(Clone)/m_aClickBtn\nframes 40\nshow\n"
+                + "click " + Market + "m_aBuyModle/m_aBottomFunc/m_aBuyBtn\nframes 20\n"
+                + "click " + BuyPanel + "m_uiBtnBuy\nframes 10\nclick " + AskBox + "m_objRightBtn\nframes 40\nshow\n");
+
+            Assert.Equal(3, seller.Length);
+            Assert.Contains(Notice + "  \"The price is below the lowest price allowed.\"\n", seller[1]);
+            Assert.Contains(SellPanel + "m_aStartPriceSetter/m_aInputNum  [50]\n", seller[1]);
+            Assert.Contains(Market + "m_aSellMoudle/m_aMySell/m_aGoods/blackmarketwindow_itomlistmodel(Clone)/m_aCurrPrice  \"120\"\n", seller[2]);
+            Assert.Contains(Market + "m_aSellMoudle/m_aMyItem/m_aItemCount  \"[0/", seller[2]);
+            string goods = Market + "m_aBuyModle/m_aItemList/m_aGoodsTable/blackmarketwindow_itomlistmodel(Clone)/";
+            Assert.Equal(3, buyer.Length);
+            Assert.Contains(goods + "m_aItemPanel/m_LabelName  \"Healing Potion\"\n", buyer[1]);
+            Assert.Contains(goods + "m_aCurrPrice  \"120\"\n", buyer[1]);
+            Assert.Contains(Notice + "  \"Bought for 120 Gold.\"\n", buyer[2]);
+            Assert.DoesNotContain(goods, buyer[2]);
+            Assert.Equal(1120, Role("alice").Gold);
+            Assert.Equal(880, Role("bob").Gold);
+            Assert.False(Role("alice").Items.ContainsKey(30100001));
+            Assert.Equal(1, Role("bob").Items[30100001]);
         }
     }
 }

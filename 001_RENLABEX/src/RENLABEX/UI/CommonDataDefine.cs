@@ -353,9 +353,9 @@ namespace RENLABEX.Ui
         Buy,
         Sell,
         DisplayType = 4,
-        Hot = 5,
-        OrginChangeMarket = 6,
-        BlackMarket = 7,
+        Hot = Buy,
+        OrginChangeMarket = Buy,
+        BlackMarket = Taobao,
     }
     public enum E_CheckSkillPlan
     {
