@@ -7,6 +7,7 @@ namespace GameServer
 {
     public partial class GameSession
     {
+        const int Gold = 1;
         /// <summary>A listing stays on sale a day (seconds).</summary>
         const int SaleTime = 86400;
 
@@ -67,14 +68,14 @@ namespace GameServer
                 // EBlackSellItemReasonType.PriceNotEnough
                 ret.reasonType = 4;
             }
-            else if (!Role.TakeItems(msg.itemModelId, msg.num))
+            else if (msg.num <= 0 || Role.Count(msg.itemModelId) < msg.num)
             {
                 // EBlackSellItemReasonType.CantSell
                 ret.reasonType = 2;
             }
             else
             {
-                Send(121, new SDelNormalItemResult121 { itemModelId = msg.itemModelId, itemCount = msg.num, bagType = NormalBag });
+                TakeItem(msg.itemModelId, msg.num);
                 ret.success = true;
                 ret.item = MarketItem(m_server.Market.Add(Role.Info.roleId, msg.itemModelId, msg.num, msg.currPrice, 0));
             }
@@ -90,7 +91,7 @@ namespace GameServer
                 // EPriceReasonType.SellOut
                 ret.reasonType = 2;
             }
-            else if (Role.Gold < listing.Price * msg.num)
+            else if (Role.Coin(Gold) < listing.Price * msg.num)
             {
                 // EPriceReasonType.GoldLack
                 ret.reasonType = 4;
@@ -104,19 +105,16 @@ namespace GameServer
             else
             {
                 int price = listing.Price * msg.num;
-                Role.Gold -= price;
-                Role.AddGoods(listing.ItemId, msg.num);
-                SendCoin(Gold, Role.Gold);
-                var add = new SAddNormalItemResult116 { bagType = NormalBag };
-                add.itemInfo = new NormalItemInfo { itemModelId = listing.ItemId, itemCount = msg.num };
-                Send(116, add);
+                Role.Coins[Gold] -= price;
+                SendCoin(Gold, Role.Coin(Gold));
+                GiveItem(listing.ItemId, msg.num);
                 RoleState seller = m_server.FindRole(listing.SellerId);
                 if (seller != null)
                 {
-                    seller.Gold += price;
+                    seller.Coins[Gold] = seller.Coin(Gold) + price;
                     if (seller.Session != null)
                     {
-                        seller.Session.SendCoin(Gold, seller.Gold);
+                        seller.Session.SendCoin(Gold, seller.Coin(Gold));
                     }
                 }
                 ret.success = true;

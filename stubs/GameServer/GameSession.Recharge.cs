@@ -28,8 +28,8 @@ namespace GameServer
             {
                 return;
             }
-            Role.Jade += jade;
-            SendCoin(Jade, Role.Jade);
+            Role.Coins[Jade] = Role.Coin(Jade) + jade;
+            SendCoin(Jade, Role.Coin(Jade));
             Role.VipExp += Tables.Int(row, "gain_vipexp");
             int level = 0;
             foreach (Dictionary<string, string> vip in Tables.Rows("vip"))

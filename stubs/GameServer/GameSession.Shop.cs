@@ -17,10 +17,8 @@ namespace GameServer
             public int Price;
         }
 
-        const int Gold = 1;
         const int Silver = 2;
         const int Jade = 3;
-        const int NormalBag = RoleState.NormalBag;
         /// <summary>The mall's buy type that costs Silver (EMallBuyType.Silver).</summary>
         const int MallSilver = 1;
 
@@ -35,14 +33,6 @@ namespace GameServer
             new Good { DataId = 72000001, ItemId = 30100001, Sort = 1, SubType = 1, Price = 300 },
             new Good { DataId = 72000002, ItemId = 30100002, Sort = 1, SubType = 1, Price = 800 },
         };
-
-        /// <summary>A new role's Gold (the coins go with the bag); the Gold and Jade as they are now.</summary>
-        void EnteredShopCoins()
-        {
-            Role.GiveNewRoleGold();
-            SendCoin(Gold, Role.Gold);
-            SendCoin(Jade, Role.Jade);
-        }
 
         static List<TwoLevelMenu> Menu(Good[] goods)
         {
@@ -71,25 +61,13 @@ namespace GameServer
         /// <summary>Takes the price of count goods in the coin, puts them in the bag; false when the coins are too few.</summary>
         bool Pay(Good good, int count, int coinType)
         {
-            int coins = coinType == Jade ? Role.Jade : Role.Silver;
-            if (good == null || count <= 0 || coins < good.Price * count)
+            if (good == null || count <= 0 || Role.Coin(coinType) < good.Price * count)
             {
                 return false;
             }
-            coins -= good.Price * count;
-            if (coinType == Jade)
-            {
-                Role.Jade = coins;
-            }
-            else
-            {
-                Role.Silver = coins;
-            }
-            Role.AddGoods(good.ItemId, count);
-            SendCoin(coinType, coins);
-            var add = new SAddNormalItemResult116 { bagType = NormalBag };
-            add.itemInfo = new NormalItemInfo { itemModelId = good.ItemId, itemCount = count };
-            Send(116, add);
+            Role.Coins[coinType] -= good.Price * count;
+            SendCoin(coinType, Role.Coin(coinType));
+            GiveItem(good.ItemId, count);
             return true;
         }
 

@@ -15,11 +15,5 @@ namespace GameServer
         public int MountLevel = 1;
         public int MountExp;
         public bool Riding;
-
-        public int Count(int itemId)
-        {
-            int count;
-            return Items.TryGetValue(itemId, out count) ? count : 0;
-        }
     }
 }

@@ -50,11 +50,11 @@ namespace Game.Tests
             Assert.DoesNotContain(AskBox, screens[1]);
             // Five more (100) are more than the 80 left: the code asks to recharge and nothing is sent.
             Assert.Contains(AskBox + "m_UILabelMsgContent  \"Not enough Jade. Go to recharge?\"\n", screens[2]);
-            // The mall's potion costs 300 of the role's 500 Silver, as the frame's currency shows.
-            Assert.Contains(Frame + "m_uiTableCurrency/commonbigbg_moneymodel(Clone)/m_uiCurrencyNum  \"200\"\n", screens[3]);
+            // The mall's potion costs 300 of the role's 5000 Silver, as the frame's currency shows.
+            Assert.Contains(Frame + "m_uiTableCurrency/commonbigbg_moneymodel(Clone)/m_uiCurrencyNum  \"4700\"\n", screens[3]);
             RoleState role = Role("alice");
-            Assert.Equal(80, role.Jade);
-            Assert.Equal(200, role.Silver);
+            Assert.Equal(80, role.Coin(3));
+            Assert.Equal(4700, role.Coin(2));
             Assert.Equal(2, role.Items[30100001]);
         }
 
@@ -78,7 +78,7 @@ namespace Game.Tests
             // The order goes to the payment service, which answers unpaid: no Jade, no VIP experience.
             Assert.Contains(Recharge + "m_uiJadePanel/m_uiCurrencyNum  \"100\"\n", screens[2]);
             Assert.Contains(Recharge + "theSlider_value  \"0 / 60\"\n", screens[2]);
-            Assert.Equal(100, Role("alice").Jade);
+            Assert.Equal(100, Role("alice").Coin(3));
             // The VIP tab shows the levels' gifts.
             Assert.Contains(Recharge + "theVIP_Pos/theVIPdes_pos/privilege_labelmoddel(Clone)/theVipLabel  \"VIP 1 gift: a Healing Potion\"\n", screens[3]);
         }
@@ -93,7 +93,7 @@ namespace Game.Tests
             Assert.Equal(3, screens.Length);
             Assert.Contains(Recharge + "m_uiJadePanel/m_uiCurrencyNum  \"160\"\n", screens[2]);
             Assert.Contains(Recharge + "theCurVIPLevel  \"VIP1\"\n", screens[2]);
-            Assert.Equal(160, Role("alice").Jade);
+            Assert.Equal(160, Role("alice").Coin(3));
         }
     
         [Fact]
@@ -126,8 +126,8 @@ namespace Game.Tests
             Assert.Contains(goods + "m_aCurrPrice  \"120\"\n", buyer[1]);
             Assert.Contains(Notice + "  \"Bought for 120 Gold.\"\n", buyer[2]);
             Assert.DoesNotContain(goods, buyer[2]);
-            Assert.Equal(1120, Role("alice").Gold);
-            Assert.Equal(880, Role("bob").Gold);
+            Assert.Equal(1120, Role("alice").Coin(1));
+            Assert.Equal(880, Role("bob").Coin(1));
             Assert.False(Role("alice").Items.ContainsKey(30100001));
             Assert.Equal(1, Role("bob").Items[30100001]);
         }
