@@ -23,6 +23,7 @@ namespace Player
             { "commonNoticeWindow_SMAear_systyeNoticeMode", "UiCommonNoticeSMAreaPanel" },
             { "commonNoticeWindow_AArea_normalModel", "UiCommonNoticeAAreaPanel" },
             { "commonNoticeWindow_BArea_itemtips", "UiCommonNoticeFAreaPanel" },
+            { "ui_DisconnectionReconnectionWindow", "UiDisConnectReConnectDesigner" },
             // UiMainFrameLogic opens its window through a field that holds the path.
             { "ui_CommonBigBGWindow", "UiMainFrameDesigner" },
             { "ui_Welfare_WelfareMainWindow", "UiWelfareMianWindowDesigner" },
@@ -37,9 +38,6 @@ namespace Player
             { "UiMailPanel", new[] { "RemoveMail" } },
         };
 
-        /// <summary>Views whose code takes the UIPanel on their prefab's root.</summary>
-        static readonly string[] RootPanels = { "UiFriendMainDesigner" };
-
         /// <summary>A view's kept object that the code copies as a template of a widget ("Type.field"), and that widget.</summary>
         public static readonly Dictionary<string, Type> Templates = new Dictionary<string, Type>
         {
@@ -51,6 +49,9 @@ namespace Player
         {
             // UiMapPanel takes the map under its host as the host's first child.
             { "UiMapPanel.m_uiTextureMap", "m_objHost" },
+            // The reconnect window shows its countdown or its confirm, each text inside its part.
+            { "UiDisConnectReConnectDesigner.m_aReConnectTxt", "m_aReConnectCDObj" },
+            { "UiDisConnectReConnectDesigner.m_aReConnectConfirmTxt", "m_aReConnectConfirmObj" },
         };
 
         const int MaxDepth = 3;
@@ -74,11 +75,12 @@ namespace Player
             Type type = Views.TryGetValue(name, out view) ? FindView(view) : ViewRules.Find(name);
             if (type != null)
             {
-                if (Array.IndexOf(RootPanels, type.Name) >= 0)
+                Component script = prefab.AddComponent(type);
+                if (typeof(RENLABEX.Ui.NGUIDesignerBase).IsAssignableFrom(type) && prefab.GetComponent<UIPanel>() == null)
                 {
+                    // A window's root is its NGUI panel (NGUIDesignerBase takes its depth from it).
                     prefab.AddComponent<UIPanel>();
                 }
-                Component script = prefab.AddComponent(type);
                 AddWidgets(prefab, script, 0, PrefabContent.NewChild);
                 AddClickEvents(prefab, script);
                 if (type.Name == "UiCreateRoleDesigner")
@@ -89,14 +91,15 @@ namespace Player
                 {
                     AddSettingTabs(prefab, script);
                 }
-                if (type.Name == "UiFunctiontableWindowDesigner")
+                if (type.Name == "UiRoleInfoDesigner")
                 {
-                    FunctionButtons.Add(prefab, (RENLABEX.Ui.UiFunctiontableWindowDesigner)script);
+                    EquipSlots.Add(prefab, (RENLABEX.Ui.UiRoleInfoDesigner)script);
                 }
                 if (type.Name == "UiMainChatDesigner")
                 {
                     ChatChannels.Add(prefab, (RENLABEX.Ui.UiMainChatDesigner)script);
                 }
+                PrefabLists.Fill(prefab, script);
             }
         }
 
@@ -270,7 +273,7 @@ namespace Player
                     else if (typeof(Component).IsAssignableFrom(field.FieldType) && !field.FieldType.IsAbstract && depth < MaxDepth)
                     {
                         string parent;
-                        GameObject host = Parents.TryGetValue(type.Name + "." + field.Name, out parent) ? type.GetField(parent).GetValue(script) as GameObject : null;
+                        GameObject host = Parents.TryGetValue(type.Name + "." + field.Name, out parent) ? type.GetField(parent, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(script) as GameObject : null;
                         GameObject child = newChild(host ?? owner, field.Name);
                         Component widget = child.AddComponent(field.FieldType);
                         field.SetValue(script, widget);
