@@ -16,8 +16,9 @@ namespace GameServer
         const int WelcomeItemCount = 5;
         /// <summary>The days a mail is kept.</summary>
         const int MailDays = 7;
-        /// <summary>The notice of an attachment taken before.</summary>
+        /// <summary>The notices of an attachment taken before and of a bag with no room for it (the code's own bag-full text).</summary>
         const int AttachmentTakenTxt = 90218005;
+        const int BagFullTxt = 90090796;
 
         /// <summary>A role new to the world finds the welcome mail: it arrives as a new mail.</summary>
         void EnteredMail()
@@ -83,7 +84,10 @@ namespace GameServer
             }
         }
 
-        /// <summary>The attachment goes into the bag; taken once, a second try gets the notice of a taken attachment.</summary>
+        /// <summary>
+        /// The attachment goes into the bag; taken once, a second try gets the notice of a taken attachment, and one that
+        /// the bag has no room for gets the bag-full notice.
+        /// </summary>
         void OnPickOneMail(CPickOneMailMsg258 msg)
         {
             if (Role == null)
@@ -98,20 +102,21 @@ namespace GameServer
                 {
                     return;
                 }
-                if (mail.mailPickState != 0)
+                int alert = mail.mailPickState != 0 ? AttachmentTakenTxt : (BagRoomFor(mail) ? 0 : BagFullTxt);
+                if (alert != 0)
                 {
-                    var alert = new SAlertMsg41();
-                    alert.txtData = new TxtDataMsg();
-                    alert.txtData.txtId = AttachmentTakenTxt;
-                    Send(41, alert);
+                    var notice = new SAlertMsg41();
+                    notice.txtData = new TxtDataMsg();
+                    notice.txtData.txtId = alert;
+                    Send(41, notice);
                     return;
                 }
                 mail.mailPickState = 1;
             }
             foreach (NormalItemInfo item in mail.itemInfo)
             {
-                Role.AddGoods(item.itemModelId, item.itemCount);
-                var add = new SAddNormalItemResult116 { bagType = NormalBag };
+                Role.Items[item.itemModelId] = Role.Count(item.itemModelId) + item.itemCount;
+                var add = new SAddNormalItemResult116 { bagType = RoleState.NormalBag };
                 add.itemInfo = item;
                 Send(116, add);
             }
@@ -121,6 +126,17 @@ namespace GameServer
             ret.info.mailPickState = mail.mailPickState;
             ret.info.itemInfo.AddRange(mail.itemInfo);
             Send(259, ret);
+        }
+
+        /// <summary>The bag holds BagSize kinds of items: a kind it lacks needs a free cell.</summary>
+        bool BagRoomFor(MailInfo mail)
+        {
+            int kinds = Role.Items.Count;
+            foreach (NormalItemInfo item in mail.itemInfo)
+            {
+                kinds += Role.Items.ContainsKey(item.itemModelId) ? 0 : 1;
+            }
+            return kinds <= RoleState.BagSize;
         }
 
         void OnRemoveOneMail(CRemoveOneMailMsg260 msg)

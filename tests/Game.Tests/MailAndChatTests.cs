@@ -44,9 +44,12 @@ namespace Game.Tests
                 + Click(Mail + "/RemoveMail") + "show\n"
                 + Click(Mail + "/m_objPickOneMail") + "show\n"
                 + Click(Mail + "/m_objPickOneMail") + "show\n"
-                + Click(Mail + "/RemoveMail") + "show\n");
+                + Click(Mail + "/RemoveMail") + "show\n"
+                + Click(Players.Ui + "ui_friend_mainwindow(Clone)/OnClickClose")
+                + Click(Players.Ui + "ui_mainwindow(Clone)/OnClickHead")
+                + Click(Players.Ui + "ui_backpack_mainwindow(Clone)/OnClickNormalItems") + "show\n");
 
-            Assert.Equal(7, screens.Length);
+            Assert.Equal(8, screens.Length);
             // The new mail lights the mail button's red point; the mail read, it goes out.
             Assert.Contains(MailButton + "/m_uiRedPoint\n", screens[1]);
             Assert.DoesNotContain(MailButton + "/m_uiRedPoint\n", screens[2]);
@@ -61,9 +64,36 @@ namespace Game.Tests
             Assert.Contains(Notice + "  \"You have already taken this attachment.\"\n", screens[5]);
             Assert.Contains(Mail + "/m_aMailCount  \"0\"\n", screens[6]);
             Assert.Contains(Mail + "/m_ObjNoMailTip\n", screens[6]);
+            // The bag's items: the new role's pouches and stones, and the five potions taken.
+            Assert.Contains(Players.Ui + "ui_backpack_mainwindow(Clone)/m_uiLabelNumberAndCount  \"[3/40]\"\n", screens[7]);
             var role = m_server.FindRole(m_server.Find("alice").Roles[0].roleId);
             Assert.Empty(role.Mails);
-            Assert.Equal(5, role.Goods[30100001]);
+            Assert.Equal(5, role.Items[30100001]);
+        }
+
+        [Fact]
+        public void AnAttachmentTheFullBagHasNoRoomForStaysInTheMail()
+        {
+            var alice = m_players.Start(Players.EnterAsNewRole("alice") + "frames 600\n"
+                + Click(Players.Ui + "ui_mainwindow(Clone)/OnClickMenu")
+                + Click(MailButton) + Click(Mail + "/m_objPickOneMail") + "show\n");
+            // Once alice is in the world her bag fills up with other kinds of items.
+            RoleState role = null;
+            while (role == null || role.Items.Count == 0)
+            {
+                System.Threading.Thread.Sleep(200);
+                role = m_server.Online().Find(r => r.Info.roleName != null);
+            }
+            for (int i = 1; role.Items.Count < RoleState.BagSize; i++)
+            {
+                role.Items[i] = 1;
+            }
+            string screen = m_players.Screens(alice)[1];
+
+            Assert.Contains(Notice + "  \"Your bag is full.\"\n", screen);
+            Assert.Contains(Mail + "/m_aPickOneMailLabel  \"Take\"\n", screen);
+            Assert.False(role.Items.ContainsKey(30100001));
+            Assert.Equal(0, Assert.Single(role.Mails).mailPickState);
         }
 
         [Fact]
