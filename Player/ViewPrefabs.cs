@@ -27,6 +27,8 @@ namespace Player
             { "ui_CommonBigBGWindow", "UiMainFrameDesigner" },
             { "ui_Welfare_WelfareMainWindow", "UiWelfareMianWindowDesigner" },
             { "EmailWindow_itemModel", "UiMailAttachmentPanel" },
+            // UiUnionMainLogic's window: the view that takes it as its logic (UiUnionMainDesigner is empty).
+            { "ui_Union_MainWindow", "UiUnionMainWindowDesigner" },
         };
 
         /// <summary>View script to the methods its prefab's buttons call that no [BomberUiMethodEditor] marks.</summary>
@@ -40,6 +42,12 @@ namespace Player
         {
             // UiMapPanel takes the map under its host as the host's first child.
             { "UiMapPanel.m_uiTextureMap", "m_objHost" },
+        };
+
+        /// <summary>View script to the label its code finds under the prefab's root by path.</summary>
+        static readonly Dictionary<string, string> Labels = new Dictionary<string, string>
+        {
+            { "UiUnionCreateDesigner", "Anchor/Offset/windowBG/notice" },
         };
 
         const int MaxDepth = 3;
@@ -71,6 +79,16 @@ namespace Player
                 }
                 AddWidgets(prefab, script, 0, PrefabContent.NewChild);
                 AddClickEvents(prefab, script);
+                string label;
+                if (Labels.TryGetValue(type.Name, out label))
+                {
+                    GameObject node = prefab;
+                    foreach (string part in label.Split('/'))
+                    {
+                        node = PrefabContent.NewChild(node, part);
+                    }
+                    node.AddComponent<UILabel>();
+                }
                 if (type.Name == "UiCreateRoleDesigner")
                 {
                     AddJobButtons(prefab, script);
@@ -258,6 +276,11 @@ namespace Player
                         {
                             // A toggle shows its state on its check sprite.
                             ((UIToggle)widget).activeSprite = newChild(child, "activeSprite").AddComponent<UISprite>();
+                        }
+                        if (widget is UIInput)
+                        {
+                            // An input takes its clicks on its collider.
+                            child.AddComponent<BoxCollider>();
                         }
                         if (field.FieldType.Name == "RENLABEXListControl")
                         {

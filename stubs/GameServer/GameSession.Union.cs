@@ -13,6 +13,8 @@ namespace GameServer
         const int UnionMember = 13;
         /// <summary>The text of a name that is taken or empty (as for a role's name).</summary>
         const int NameTakenTxt = 90190001;
+        /// <summary>The row of unionconfig the client reads (UnionConfigData.GetData).</summary>
+        const int UnionConfigId = 75000123;
 
         static int s_nNextUnionId = 1;
         static readonly List<UnionState> s_ltUnions = new List<UnionState>();
@@ -24,6 +26,9 @@ namespace GameServer
             info.name = union.Name;
             info.level = 1;
             info.currentNum = union.Members.Count;
+            info.maxNum = Tables.Int(Tables.Row("unionlevel", info.level), "unionmember_limit");
+            // The state the union list offers its apply button for.
+            info.applyType = (int)RENLABEX.Ui.E_UnionApplyState.E_Full;
             info.uninoNotice = union.Notice;
             info.chairmanName = union.Members[0].Info.roleName;
             info.chairmanId = union.Members[0].Info.roleId;
@@ -102,6 +107,16 @@ namespace GameServer
                     Send(41, alert);
                     return;
                 }
+                // The creation's price (unionconfig's createunion_gold "item:count", the item a coin of itembase's subtype).
+                string[] price = Tables.Row("unionconfig", UnionConfigId)["createunion_gold"].Split(':');
+                int coinType = Tables.Int(Tables.Row("itembase", int.Parse(price[0])), "subtype");
+                int cost = int.Parse(price[1]);
+                if (Role.Coin(coinType) < cost)
+                {
+                    return;
+                }
+                Role.Coins[coinType] -= cost;
+                Send(189, new SCoinNumUpdateMsg189 { coinType = coinType, coinNum = Role.Coin(coinType) });
                 var union = new UnionState();
                 union.Id = s_nNextUnionId++;
                 union.Name = msg.uninoName;
@@ -117,6 +132,16 @@ namespace GameServer
             }
             Send(347, UnionDetailOf(Role));
             Send(434, new SCreateUnionSuccessMsg434());
+        }
+
+        void OnRequestUnionDynamicInfo(CRequestUnionDynamicInfoMsg348 msg)
+        {
+            if (Role.Union != null)
+            {
+                var ret = new SResponseUnionDynamicInfoMsg349();
+                ret.dynamicInfo = UnionDetailOf(Role).unionDetailInfo.dynamicInfo;
+                Send(349, ret);
+            }
         }
 
         void OnRequestUnionMembers(CRequestUnionMemberListMsg352 msg)

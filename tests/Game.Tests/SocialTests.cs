@@ -45,12 +45,12 @@ namespace Game.Tests
         [Fact]
         public void FriendsFoundByNameAskAcceptSeeEachOtherOnlineAndRemove()
         {
-            var bob = m_players.Start(EnterAs("bob", "Bob") + "frames 900\n"
+            var bob = m_players.Start(EnterAs("bob", "Bob") + "frames 1500\n"
                 + "click " + Ui + "ui_littlechatwindow(Clone)/OnClickFriend\nframes 100\n"
                 + "click " + FriendWindow + "/OnClickApplyForBtn\nframes 100\nshow\n"
                 + "click " + ApplyRow + "/OnClickAgree\nframes 100\n"
                 + "click " + ApplyWindow + "/OnClickClose\nframes 100\nshow\n"
-                + "frames 1200\nshow\n");
+                + "frames 1500\nshow\n");
 
             string[] screens = m_players.Play(EnterAs("ann", "Ann") + "frames 300\n"
                 + "click " + Ui + "ui_littlechatwindow(Clone)/OnClickFriend\nframes 100\n"
@@ -58,7 +58,7 @@ namespace Game.Tests
                 + Search("Nobody") + "show\n"
                 + Search("Ann") + "click " + ApplyRow + "/OnClickAdd\nframes 30\nshow\n"
                 + Search("Bob") + "click " + ApplyRow + "/OnClickAdd\nframes 30\nshow\n"
-                + "click " + ApplyWindow + "/OnClickClose\nframes 1200\nshow\n"
+                + "click " + ApplyWindow + "/OnClickClose\nframes 1800\nshow\n"
                 + "click " + FriendList + "/DeleteFriend\nframes 30\n"
                 + "click " + Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn\nframes 60\nshow\n");
             string[] bobScreens = m_players.Screens(bob);
@@ -84,6 +84,62 @@ namespace Game.Tests
             Assert.DoesNotContain(FriendRow, bobScreens[3]);
             Assert.Empty(m_server.FindRole("Ann").Friends);
             Assert.Empty(m_server.FindRole("Bob").Friends);
+        }
+
+        [Fact]
+        public void UnionCreatedShowsItsInfoTakesTheApplicantAndSeesItLeave()
+        {
+            const string Menu = Ui + "ui_main_functiontablewindow(Clone)";
+            const string List = Ui + "ui_union_listwindow(Clone)";
+            const string Create = Ui + "ui_union_creatwindow(Clone)";
+            const string Members = Ui + "ui_union_memberwindow(Clone)";
+            const string Member = Members + "/m_uiBaseInfoListControl/unionmember_baseinfolistmodel(Clone)/m_uiLabelName  ";
+            const string Confirm = "click " + Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn\nframes 60\n";
+            string openUnion = "click " + Ui + "ui_mainwindow(Clone)/OnClickMenu\nframes 30\nclick " + Menu + "/Func79000055/m_uiBoxButton\nframes 100\n";
+            string openMembers = "click " + Menu + "/Func79000056/m_uiBoxButton\nframes 100\n";
+            var bob = m_players.Start(EnterAs("bob", "Bob") + "frames 900\n" + openUnion + "show\n"
+                + "click " + List + "/m_aCreateUnion\nframes 60\n"
+                + "type " + Create + "/m_uiUnionNameInput Knights\nclick " + Create + "/m_uiCreateBtn\nframes 30\n" + Confirm + "show\n"
+                + "click " + Create + "/m_uiUnionCloseBtn\nframes 30\n"
+                + "click " + List + "/m_aApplyUnionBtn\nframes 30\n" + Confirm + "show\n"
+                + "frames 1600\n" + openMembers + "show\n"
+                + "click " + Members + "/m_uiExitUnion\nframes 60\n"
+                + "click " + Ui + "ui_union_tipwindow(Clone)/m_uiSureBtn\nframes 60\nshow\n");
+
+            string[] screens = m_players.Play(EnterAs("ann", "Ann") + openUnion
+                + "click " + List + "/m_aCreateUnion\nframes 60\n"
+                + "click " + Create + "/m_uiCreateBtn\nframes 30\nshow\n"
+                + "type " + Create + "/m_uiUnionNameInput Knights\nclick " + Create + "/m_uiCreateBtn\nframes 30\n" + Confirm + "frames 40\nshow\n"
+                + "click " + Ui + "ui_commonbigbgwindow(Clone)/m_uiCloseBtn\nframes 1600\n" + openMembers
+                + "click " + Members + "/m_uiDisposeApply\nframes 100\n"
+                + "click " + Ui + "ui_union_disposeapplywindow(Clone)/m_uiListControl/uniondisposeapply_applylistmodel(Clone)/m_uiButtonOK\nframes 60\n"
+                + "click " + Ui + "ui_union_disposeapplywindow(Clone)/m_uiCloseBtn\nframes 60\nshow\nframes 1500\nshow\n");
+            string[] bobScreens = m_players.Screens(bob);
+
+            Assert.Equal(5, screens.Length);
+            Assert.Equal(6, bobScreens.Length);
+            // An empty name: the code's notice, nothing sent. Knights is made, its info shows its chairman.
+            Assert.Contains(Notice + "\"Enter a union name.\"", screens[1]);
+            Assert.Contains(Ui + "ui_union_mainwindow(Clone)/m_uiBasicInfoPanel/m_uiLabelUnionName  \"Knights\"", screens[2]);
+            Assert.Contains(Ui + "ui_union_mainwindow(Clone)/m_uiBasicInfoPanel/m_uiLabelUnionPresidentName  \"Ann\"", screens[2]);
+            Assert.Contains(Ui + "ui_union_mainwindow(Clone)/m_uiBasicInfoPanel/m_uiLabelMember  \"1/50\"", screens[2]);
+            // Bob sees it in the list; its name is taken (the server's notice, no second union); Bob applies.
+            Assert.Contains(List + "/m_aListControl/unionlist_listmodel(Clone)/m_unionName  \"Knights\"", bobScreens[1]);
+            Assert.Contains(Notice + "\"That name cannot be used.\"", bobScreens[2]);
+            Assert.Contains(Notice + "\"Application sent.\"", bobScreens[3]);
+            // Ann takes him in: both member lists hold the two.
+            Assert.Contains(Notice + "\"Bob joined the union.\"", screens[3]);
+            Assert.Contains(Member + "\"Bob\"", screens[3]);
+            Assert.Contains(Members + "/m_uiOnlineNum  \"2/2\"", screens[3]);
+            Assert.Contains(Member + "\"Ann\"", bobScreens[4]);
+            Assert.Contains(Member + "\"Bob\"", bobScreens[4]);
+            // Bob leaves: Ann's list holds her alone.
+            Assert.Contains(Notice + "\"Bob left the union.\"", bobScreens[5]);
+            Assert.DoesNotContain(Members + "\n", bobScreens[5]);
+            Assert.DoesNotContain(Member + "\"Bob\"", screens[4]);
+            Assert.Contains(Members + "/m_uiOnlineNum  \"1/1\"", screens[4]);
+            Assert.Null(m_server.FindRole("Bob").Union);
+            Assert.Single(m_server.FindRole("Ann").Union.Members);
         }
     }
 }

@@ -813,7 +813,7 @@ namespace RENLABEX.Game
             Mail,
             Enemy,
             Base = 11,
-            Friend = 12,
+            Friend = FriendList,
             Apply = 13,
             Recommend = 14,
             Solitude = 15,

@@ -3174,7 +3174,7 @@ namespace RENLABEX.Game
         Visit,
         ShowAllUnionList = 3,
         E_InvitationList = 4,
-        E_MemberList = 5,
+        E_MemberList = Apply,
         type_other = 6,
     }
 

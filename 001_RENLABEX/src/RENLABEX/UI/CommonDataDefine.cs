@@ -672,10 +672,10 @@ namespace RENLABEX.Ui
         DragonTeam = 4,
         E_OpenTeamType_TaskTarget = 5,
         E_OpenTeamType_InviteFriend = 6,
-        Type_Nearby = 7,
-        Type_Union = 8,
-        Type_DragonTeam = 9,
-        Type_Friend = 10,
+        Type_Nearby = Nearby,
+        Type_Union = Union,
+        Type_DragonTeam = DragonTeam,
+        Type_Friend = Friend,
         TeamType_AddFriend = 11,
         E_STARNEDTEAM_OTHER = 12,
     }
@@ -1041,9 +1041,9 @@ namespace RENLABEX.Ui
         BaseInfo = 1,//基本信息
         DetailInfo = 2,//详细信息
         DragonTeam = 3,
-        BaseInfoView = 4,
-        DetailInfoView = 5,
-        DragonTeamInfoView = 6,
+        BaseInfoView = BaseInfo,
+        DetailInfoView = DetailInfo,
+        DragonTeamInfoView = DragonTeam,
     }
     public enum MulitItemType
     {
