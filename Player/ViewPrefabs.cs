@@ -50,6 +50,15 @@ namespace Player
             { "UiUnionCreateDesigner", "Anchor/Offset/windowBG/notice" },
         };
 
+        /// <summary>
+        /// A view's button ("View.field") whose prefab event calls a method of the window's view with fields of this view
+        /// as its parameters: the window's view, the method, the fields.
+        /// </summary>
+        static readonly Dictionary<string, string[]> ParamClicks = new Dictionary<string, string[]>
+        {
+            { "UiInviteTeamItemPanel.m_inviteBtn", new[] { "RENLABEX.Ui.UiInviteTeamDesigner", "Invite", "m_nSpriteId" } },
+        };
+
         const int MaxDepth = 3;
         const float CellSize = 100f;
 
@@ -79,6 +88,13 @@ namespace Player
                 }
                 AddWidgets(prefab, script, 0, PrefabContent.NewChild);
                 AddClickEvents(prefab, script);
+                foreach (KeyValuePair<string, string[]> click in ParamClicks)
+                {
+                    if (click.Key.StartsWith(type.Name + "."))
+                    {
+                        AddParamClick((GameObject)type.GetField(click.Key.Substring(type.Name.Length + 1), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(script), script, click.Value);
+                    }
+                }
                 string label;
                 if (Labels.TryGetValue(type.Name, out label))
                 {
@@ -102,6 +118,26 @@ namespace Player
                     FunctionButtons.Add(prefab, (RENLABEX.Ui.UiFunctiontableWindowDesigner)script);
                 }
             }
+        }
+
+        /// <summary>The button's event: the method of the view named, with the host's fields as its parameters.</summary>
+        static void AddParamClick(GameObject button, Component host, string[] call)
+        {
+            Type clickEvent = Scripts.Find("BomberUiClickEvent");
+            Type paramInfo = clickEvent.BaseType.GetNestedType("BomberUiParamInfo");
+            Component click = button.AddComponent(clickEvent);
+            clickEvent.GetField("strTypeName").SetValue(click, call[0]);
+            clickEvent.GetField("strFuncName").SetValue(click, call[1]);
+            clickEvent.GetField("prePanelHost").SetValue(click, host);
+            Array param = Array.CreateInstance(paramInfo, call.Length - 2);
+            for (int i = 2; i < call.Length; i++)
+            {
+                object info = Activator.CreateInstance(paramInfo);
+                paramInfo.GetField("strTypeName").SetValue(info, host.GetType().FullName);
+                paramInfo.GetField("strFieldName").SetValue(info, call[i]);
+                param.SetValue(info, i - 2);
+            }
+            clickEvent.GetField("arrParam").SetValue(click, param);
         }
 
         static Type FindView(string name)

@@ -49,6 +49,30 @@ namespace GameServer
             return info;
         }
 
+        void OnNearRoles(CReferenceNearRoleMsg65 msg)
+        {
+            // The invite window's nearby roles: the others played now in the role's map.
+            var ret = new SNearRoleListMsg66();
+            foreach (RoleState other in m_server.Online())
+            {
+                if (other != Role && other.MapId == Role.MapId)
+                {
+                    var near = new NearRoleInfo();
+                    near.spriteId = other.Info.roleId;
+                    near.roleName = other.Info.roleName;
+                    near.careerId = other.Info.careerId;
+                    near.level = other.Info.level;
+                    near.peakLevel = other.Info.peakLevel;
+                    near.sex = other.Info.sex;
+                    near.camp = other.Info.camp;
+                    near.battlePower = other.Info.battlePower;
+                    near.unionName = "";
+                    ret.nearRoles.Add(near);
+                }
+            }
+            Send(66, ret);
+        }
+
         void OnCreateTeam(CCreateTeamMsg52 msg)
         {
             var ret = new SCreateTeamResultMsg53();

@@ -87,6 +87,51 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TeamCreatedInvitesANearbyRoleBothHudListsHoldTheOtherAndOneLeaves()
+        {
+            const string Platform = Ui + "ui_teamplatform_mainwindow(Clone)";
+            const string Hud = Ui + "ui_mainleftlistwindow(Clone)";
+            const string TeamList = Hud + "/subPanelHook/mainleftlistwindow_teamlist(Clone)";
+            const string HudMember = TeamList + "/m_aTeamListTable/mainleftlistwindow_teamlist_itemmodel(Clone)/m_aMemberNameLabel  ";
+            const string Invite = Ui + "ui_teamplatform_invitewindow(Clone)";
+            const string InviteButton = Invite + "/m_tabelInfoList/teamplatforminvite_invitemodel(Clone)/m_inviteBtn";
+            var bob = m_players.Start(EnterAs("bob", "Bob") + "frames 1600\n"
+                + "click " + Ui + "ui_neweventnoticewindow(Clone)/m_uiTanleIntermediate/neweventnoticewindow_model(Clone)\nframes 100\n"
+                + "click " + Ui + "ui_inviteteamwindow(Clone)/m_UITableInviteList/inviteteamwindow_invitemodel(Clone)/OnClickAgree\nframes 100\nshow\n"
+                + "frames 1200\nclick " + TeamList + "/m_aButtonQuit\nframes 30\n"
+                + "click " + Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn\nframes 100\nshow\n");
+
+            string[] screens = m_players.Play(EnterAs("ann", "Ann") + "frames 300\n"
+                + "click " + Hud + "/m_uiToggleTeam\nframes 100\n"
+                + "click " + Platform + "/m_CreateTeamBtn\nframes 100\nclick " + Platform + "/m_closeBtn\nframes 30\n"
+                + "click " + TeamList + "/OnClickShowTeamListBtn\nframes 100\n"
+                + "click " + Invite + "/m_toggleInviteNearby\nframes 100\nshow\n"
+                + "click " + InviteButton + "\nframes 1500\nshow\n"
+                + "click " + Invite + "/Refresh\nframes 100\nclick " + InviteButton + "\nframes 60\nshow\n"
+                + "click " + Invite + "/CloseWnd\nframes 1500\nshow\n");
+            string[] bobScreens = m_players.Screens(bob);
+
+            Assert.Equal(5, screens.Length);
+            Assert.Equal(3, bobScreens.Length);
+            // Ann's team; the invite window lists Bob nearby; he accepts: each HUD list holds the other.
+            Assert.Contains(Invite + "/m_tabelInfoList/teamplatforminvite_invitemodel(Clone)/m_labelName  \"Bob\"", screens[1]);
+            Assert.Contains(Notice + "\"You joined the team Ann.\"", bobScreens[1]);
+            Assert.Contains(HudMember + "\"Ann\"", bobScreens[1]);
+            Assert.Contains(Hud + "/m_uiTeamRoleNum  \"2\"", bobScreens[1]);
+            Assert.Contains(HudMember + "\"Bob\"", screens[2]);
+            Assert.Contains(Hud + "/m_uiTeamRoleNum  \"2\"", screens[2]);
+            // Bob is in a team now: inviting him again gives the code's notice.
+            Assert.Contains(Notice + "\"That role is already in a team.\"", screens[3]);
+            // Bob leaves: neither HUD list holds the other.
+            Assert.Contains(Notice + "\"You left the team.\"", bobScreens[2]);
+            Assert.DoesNotContain(HudMember, bobScreens[2]);
+            Assert.DoesNotContain(HudMember, screens[4]);
+            Assert.Contains(Hud + "/m_uiTeamRoleNum  \"1\"", screens[4]);
+            Assert.Null(m_server.FindRole("Bob").Team);
+            Assert.Single(m_server.FindRole("Ann").Team.Members);
+        }
+
+        [Fact]
         public void UnionCreatedShowsItsInfoTakesTheApplicantAndSeesItLeave()
         {
             const string Menu = Ui + "ui_main_functiontablewindow(Clone)";

@@ -159,7 +159,7 @@ namespace RENLABEX.Ui
             Teaming, //组队中
             Ranking, //排名中
             Instance, //副本中
-            idle = 4,
+            idle = NoTeam,
             HasTeam = 5,
             InTeam = 6,
             Invited = 7,
