@@ -23,12 +23,15 @@ namespace Player
             { "commonNoticeWindow_SMAear_systyeNoticeMode", "UiCommonNoticeSMAreaPanel" },
             { "commonNoticeWindow_AArea_normalModel", "UiCommonNoticeAAreaPanel" },
             { "commonNoticeWindow_BArea_itemtips", "UiCommonNoticeFAreaPanel" },
+            { "ui_DisconnectionReconnectionWindow", "UiDisConnectReConnectDesigner" },
             // UiMainFrameLogic opens its window through a field that holds the path.
             { "ui_CommonBigBGWindow", "UiMainFrameDesigner" },
             { "ui_Welfare_WelfareMainWindow", "UiWelfareMianWindowDesigner" },
             { "EmailWindow_itemModel", "UiMailAttachmentPanel" },
             // UiUnionMainLogic's window: the view that takes it as its logic (UiUnionMainDesigner is empty).
             { "ui_Union_MainWindow", "UiUnionMainWindowDesigner" },
+            // The chat window's view is named apart from its logic UiChatMainLogic.
+            { "ui_BigChatWindow", "UiMainChatDesigner" },
         };
 
         /// <summary>View script to the methods its prefab's buttons call that no [BomberUiMethodEditor] marks.</summary>
@@ -37,11 +40,20 @@ namespace Player
             { "UiMailPanel", new[] { "RemoveMail" } },
         };
 
+        /// <summary>A view's kept object that the code copies as a template of a widget ("Type.field"), and that widget.</summary>
+        public static readonly Dictionary<string, Type> Templates = new Dictionary<string, Type>
+        {
+            { "ChatItem.Label", typeof(UILabel) },
+        };
+
         /// <summary>A kept widget ("View.field") that its view's code reaches as a child of another kept object (the field named).</summary>
         static readonly Dictionary<string, string> Parents = new Dictionary<string, string>
         {
             // UiMapPanel takes the map under its host as the host's first child.
             { "UiMapPanel.m_uiTextureMap", "m_objHost" },
+            // The reconnect window shows its countdown or its confirm, each text inside its part.
+            { "UiDisConnectReConnectDesigner.m_aReConnectTxt", "m_aReConnectCDObj" },
+            { "UiDisConnectReConnectDesigner.m_aReConnectConfirmTxt", "m_aReConnectConfirmObj" },
         };
 
         /// <summary>View script to the label its code finds under the prefab's root by path.</summary>
@@ -113,10 +125,15 @@ namespace Player
                 {
                     AddSettingTabs(prefab, script);
                 }
-                if (type.Name == "UiFunctiontableWindowDesigner")
+                if (type.Name == "UiRoleInfoDesigner")
                 {
-                    FunctionButtons.Add(prefab, (RENLABEX.Ui.UiFunctiontableWindowDesigner)script);
+                    EquipSlots.Add(prefab, (RENLABEX.Ui.UiRoleInfoDesigner)script);
                 }
+                if (type.Name == "UiMainChatDesigner")
+                {
+                    ChatChannels.Add(prefab, (RENLABEX.Ui.UiMainChatDesigner)script);
+                }
+                PrefabLists.Fill(prefab, script);
             }
         }
 
@@ -295,7 +312,13 @@ namespace Player
                     }
                     if (field.FieldType == typeof(GameObject))
                     {
-                        field.SetValue(script, newChild(owner, field.Name));
+                        GameObject child = newChild(owner, field.Name);
+                        Type widget;
+                        if (Templates.TryGetValue(type.Name + "." + field.Name, out widget))
+                        {
+                            child.AddComponent(widget);
+                        }
+                        field.SetValue(script, child);
                     }
                     else if (typeof(Transform).IsAssignableFrom(field.FieldType))
                     {
@@ -304,14 +327,21 @@ namespace Player
                     else if (typeof(Component).IsAssignableFrom(field.FieldType) && !field.FieldType.IsAbstract && depth < MaxDepth)
                     {
                         string parent;
-                        GameObject host = Parents.TryGetValue(type.Name + "." + field.Name, out parent) ? type.GetField(parent).GetValue(script) as GameObject : null;
+                        GameObject host = Parents.TryGetValue(type.Name + "." + field.Name, out parent) ? type.GetField(parent, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(script) as GameObject : null;
                         GameObject child = newChild(host ?? owner, field.Name);
                         Component widget = child.AddComponent(field.FieldType);
                         field.SetValue(script, widget);
-                        if (widget is UIToggle)
+                        // A kept scroll view has its scroll bar and a toggle its check mark, which the views' code sets
+                        // (verticalScrollBar.value, activeSprite.alpha).
+                        UIScrollView scroll = widget as UIScrollView;
+                        if (scroll != null)
                         {
-                            // A toggle shows its state on its check sprite.
-                            ((UIToggle)widget).activeSprite = newChild(child, "activeSprite").AddComponent<UISprite>();
+                            scroll.verticalScrollBar = newChild(child, "verticalScrollBar").AddComponent<UIScrollBar>();
+                        }
+                        UIToggle toggle = widget as UIToggle;
+                        if (toggle != null)
+                        {
+                            toggle.activeSprite = newChild(child, "activeSprite").AddComponent<UISprite>();
                         }
                         if (widget is UIInput)
                         {
