@@ -28,6 +28,8 @@ namespace Player
             { "ui_CommonBigBGWindow", "UiMainFrameDesigner" },
             { "ui_Welfare_WelfareMainWindow", "UiWelfareMianWindowDesigner" },
             { "EmailWindow_itemModel", "UiMailAttachmentPanel" },
+            // UiUnionMainLogic's window: the view that takes it as its logic (UiUnionMainDesigner is empty).
+            { "ui_Union_MainWindow", "UiUnionMainWindowDesigner" },
             // The chat window's view is named apart from its logic UiChatMainLogic.
             { "ui_BigChatWindow", "UiMainChatDesigner" },
         };
@@ -52,6 +54,21 @@ namespace Player
             // The reconnect window shows its countdown or its confirm, each text inside its part.
             { "UiDisConnectReConnectDesigner.m_aReConnectTxt", "m_aReConnectCDObj" },
             { "UiDisConnectReConnectDesigner.m_aReConnectConfirmTxt", "m_aReConnectConfirmObj" },
+        };
+
+        /// <summary>View script to the label its code finds under the prefab's root by path.</summary>
+        static readonly Dictionary<string, string> Labels = new Dictionary<string, string>
+        {
+            { "UiUnionCreateDesigner", "Anchor/Offset/windowBG/notice" },
+        };
+
+        /// <summary>
+        /// A view's button ("View.field") whose prefab event calls a method of the window's view with fields of this view
+        /// as its parameters: the window's view, the method, the fields.
+        /// </summary>
+        static readonly Dictionary<string, string[]> ParamClicks = new Dictionary<string, string[]>
+        {
+            { "UiInviteTeamItemPanel.m_inviteBtn", new[] { "RENLABEX.Ui.UiInviteTeamDesigner", "Invite", "m_nSpriteId" } },
         };
 
         const int MaxDepth = 3;
@@ -83,6 +100,23 @@ namespace Player
                 }
                 AddWidgets(prefab, script, 0, PrefabContent.NewChild);
                 AddClickEvents(prefab, script);
+                foreach (KeyValuePair<string, string[]> click in ParamClicks)
+                {
+                    if (click.Key.StartsWith(type.Name + "."))
+                    {
+                        AddParamClick((GameObject)type.GetField(click.Key.Substring(type.Name.Length + 1), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(script), script, click.Value);
+                    }
+                }
+                string label;
+                if (Labels.TryGetValue(type.Name, out label))
+                {
+                    GameObject node = prefab;
+                    foreach (string part in label.Split('/'))
+                    {
+                        node = PrefabContent.NewChild(node, part);
+                    }
+                    node.AddComponent<UILabel>();
+                }
                 if (type.Name == "UiCreateRoleDesigner")
                 {
                     AddJobButtons(prefab, script);
@@ -101,6 +135,26 @@ namespace Player
                 }
                 PrefabLists.Fill(prefab, script);
             }
+        }
+
+        /// <summary>The button's event: the method of the view named, with the host's fields as its parameters.</summary>
+        static void AddParamClick(GameObject button, Component host, string[] call)
+        {
+            Type clickEvent = Scripts.Find("BomberUiClickEvent");
+            Type paramInfo = clickEvent.BaseType.GetNestedType("BomberUiParamInfo");
+            Component click = button.AddComponent(clickEvent);
+            clickEvent.GetField("strTypeName").SetValue(click, call[0]);
+            clickEvent.GetField("strFuncName").SetValue(click, call[1]);
+            clickEvent.GetField("prePanelHost").SetValue(click, host);
+            Array param = Array.CreateInstance(paramInfo, call.Length - 2);
+            for (int i = 2; i < call.Length; i++)
+            {
+                object info = Activator.CreateInstance(paramInfo);
+                paramInfo.GetField("strTypeName").SetValue(info, host.GetType().FullName);
+                paramInfo.GetField("strFieldName").SetValue(info, call[i]);
+                param.SetValue(info, i - 2);
+            }
+            clickEvent.GetField("arrParam").SetValue(click, param);
         }
 
         static Type FindView(string name)
@@ -288,6 +342,11 @@ namespace Player
                         if (toggle != null)
                         {
                             toggle.activeSprite = newChild(child, "activeSprite").AddComponent<UISprite>();
+                        }
+                        if (widget is UIInput)
+                        {
+                            // An input takes its clicks on its collider.
+                            child.AddComponent<BoxCollider>();
                         }
                         if (field.FieldType.Name == "RENLABEXListControl")
                         {
