@@ -27,6 +27,8 @@ namespace Player
             { "ui_CommonBigBGWindow", "UiMainFrameDesigner" },
             { "ui_Welfare_WelfareMainWindow", "UiWelfareMianWindowDesigner" },
             { "EmailWindow_itemModel", "UiMailAttachmentPanel" },
+            // The task talk windows' logics (UiNpcTalkBigLogic, UiNpcTalkSmallLogic) share the talk view.
+            { "ui_TaskDialogue_BelowWindow", "UiNpcTalkDesigner" },
         };
 
         /// <summary>View script to the methods its prefab's buttons call that no [BomberUiMethodEditor] marks.</summary>

@@ -366,8 +366,9 @@ namespace RENLABEX.Data
         Achievement = 1004,
         MemberGift = 1005,
         E_Towntask = 1006,
-        eMainTask = 1007,
-        eBranchTask = 1008,
+        // The task window's tabs: the main and the side (branch) tasks.
+        eMainTask = MAIN,
+        eBranchTask = SIDE,
         EventTask = 1009,
         eEventTask = 1010,
         ePeriodTask = 1011,

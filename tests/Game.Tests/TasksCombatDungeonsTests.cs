@@ -1,0 +1,77 @@
+using System;
+using GameServer;
+using Xunit;
+
+namespace Game.Tests
+{
+    // Tasks and NPC talk, combat and dungeons from the world, as the player runs them: Player processes against one
+    // stand-in server (Players).
+    public class TasksCombatDungeonsTests : IDisposable
+    {
+        const string Left = Players.Ui + "ui_mainleftlistwindow(Clone)";
+        const string TaskRow = Left + "/m_uiSmallTaskPanel/m_uiListControl/mainleftlistwindow_task_tasklistmodle(Clone)";
+        const string Talk = Players.Ui + "ui_taskdialogue_belowwindow(Clone)";
+        const string Sure = Talk + "/m_uiConfirmInterface/ui_taskdetailwindow_copy(Clone)/m_objSure";
+        const string TaskWindow = Players.Ui + "ui_notbookwindow(Clone)";
+        const string Notice = Players.Ui + "ui_commonnoticewindow(Clone)/m_trsFAreaParent/commonnoticewindow_barea_itemtips(Clone)/m_ulableTxt";
+
+        readonly Players m_players = new Players();
+        readonly StandInServer m_server;
+
+        public TasksCombatDungeonsTests()
+        {
+            m_server = m_players.Server;
+        }
+
+        public void Dispose()
+        {
+            m_players.Dispose();
+        }
+
+        static string Click(string path, int frames)
+        {
+            return "click " + path + "\nframes " + frames + "\n";
+        }
+
+        /// <summary>The task's talk: a tap on its page, then the hand-in's confirm.</summary>
+        static string HandIn()
+        {
+            return Click(Talk + "/m_objCollider", 30) + Click(Sure, 300);
+        }
+
+        [Fact]
+        public void MainTaskIsWalkedToItsNpcHandedInAndTheNextOneAcceptedThere()
+        {
+            string[] screens = m_players.Play(Players.EnterAsNewRole("tia") + "show\n"
+                + Click(Left + "/m_uiToggleTask", 100) + "show\n"
+                + Click(TaskWindow + "/m_aCloseObj", 30)
+                + Click(TaskRow + "/m_objCollider", 400) + "show\n"
+                + HandIn() + "show\n"
+                + Click(Talk + "/m_objCollider", 100) + "show\n"
+                + HandIn() + Click(Players.Ui + "ui_mainwindow(Clone)/m_DoubleBtn", 5)
+                + Click(Left + "/m_uiToggleTask", 100) + "show\n");
+
+            Assert.Equal(7, screens.Length);
+            // The server's task in the left list, and in the task window.
+            Assert.Contains(TaskRow + "/m_uiLabelNameNoTittleSprite  \"[ededed]Report to the Village Elder[-]\"\n", screens[1]);
+            Assert.Contains(TaskRow + "/m_uiTableTargets/mainleftlistwindow_task_target(Clone)/m_uiLabelTarget  \"Talk to the Village Elder\"\n", screens[1]);
+            Assert.Contains(TaskWindow + "/m_aTaskDetial/m_uiLabelName  \"Report to the Village Elder\"\n", screens[2]);
+            // The click walks the role to the NPC and its talk opens.
+            Assert.Contains(Talk + "/m_uiLabelName  \"Village Elder\"\n", screens[3]);
+            Assert.Contains(Talk + "/m_uiLabelContent  \"You made it. Welcome to the village.\"\n", screens[3]);
+            // Handed in: the chain's next task is offered at the NPC, accepted, then handed in too.
+            Assert.Contains(Talk + "/m_uiLabelContent  \"I have an errand for you. Will you take it?\"\n", screens[4]);
+            Assert.Contains(TaskRow + "/m_uiLabelNameNoTittleSprite  \"[ededed]The Elder's Errand[-]\"\n", screens[5]);
+            Assert.DoesNotContain(TaskRow + "/m_uiLabelNameNoTittleSprite  \"[ededed]Report to the Village Elder[-]\"\n", screens[5]);
+            // Both tasks' experience; no task is left, and the task window gives the code's notice instead.
+            Assert.Contains(Players.Ui + "ui_mainwindow(Clone)/m_ShowExpValue  \"300/1000\"\n", screens[6]);
+            Assert.Contains(Notice + "  \"You have no task to show.\"\n", screens[6]);
+            Assert.DoesNotContain(TaskWindow, screens[6]);
+            Assert.DoesNotContain(TaskRow + "/", screens[6]);
+            RoleState role = m_server.FindRole(m_server.Find("tia").Roles[0].roleId);
+            Assert.Equal(4, role.Tasks[10001].state);
+            Assert.Equal(4, role.Tasks[10002].state);
+            Assert.Equal(300, role.Exp);
+        }
+    }
+}
