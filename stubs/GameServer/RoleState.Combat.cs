@@ -10,14 +10,13 @@ namespace GameServer
         public const int PropSpeed = 101;
         public const int PropMaxHp = 2;
         public const int PropHp = 901;
-        public const int RoleSpeed = 500;
         public const int RoleMaxHp = 100;
         public int Hp = RoleMaxHp;
 
         /// <summary>The fight properties the role shows itself and others with.</summary>
         public List<PropPairMsg> FightProps()
         {
-            return new List<PropPairMsg> { Prop(PropSpeed, RoleSpeed), Prop(PropMaxHp, RoleMaxHp), Prop(PropHp, Hp) };
+            return new List<PropPairMsg> { Prop(PropSpeed, Speed), Prop(PropMaxHp, RoleMaxHp), Prop(PropHp, Hp) };
         }
 
         public static PropPairMsg Prop(int id, int value)

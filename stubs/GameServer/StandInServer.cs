@@ -25,6 +25,8 @@ namespace GameServer
         public int FirstMapId = 1001;
         public int FirstX = 50;
         public int FirstY = 50;
+        /// <summary>The payment service the recharges go to (a stand-in that answers unpaid).</summary>
+        public readonly PaymentStandIn Payments = new PaymentStandIn();
 
         readonly Dictionary<string, Account> m_dicAccounts = new Dictionary<string, Account>();
         readonly Dictionary<int, RoleState> m_dicRoles = new Dictionary<int, RoleState>();
@@ -154,6 +156,13 @@ namespace GameServer
             }
         }
 
+        /// <summary>The session of the user's role in the world; null when it plays none.</summary>
+        public GameSession SessionOf(string user)
+        {
+            RoleState role = Online().Find(r => r.Session.User == user);
+            return role != null ? role.Session : null;
+        }
+
         /// <summary>A role that entered the world, by its name; null for none.</summary>
         public RoleState FindRole(string name)
         {
@@ -167,6 +176,20 @@ namespace GameServer
                     }
                 }
                 return null;
+            }
+        }
+
+        /// <summary>Every role of the server, online or not.</summary>
+        public List<LoginRoleInfo> Roles()
+        {
+            lock (m_lock)
+            {
+                var roles = new List<LoginRoleInfo>();
+                foreach (Account account in m_dicAccounts.Values)
+                {
+                    roles.AddRange(account.Roles);
+                }
+                return roles;
             }
         }
 
@@ -201,6 +224,8 @@ namespace GameServer
                 role.sex = sex;
                 role.careerId = careerId;
                 role.level = 1;
+                // E_Camp.InitState: a new role has joined no camp yet (it joins one without cost later).
+                role.camp = 3;
                 role.roleCTime = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
                 account.Roles.Add(role);
                 return role;
@@ -213,6 +238,11 @@ namespace GameServer
             if (m_tcp != null)
             {
                 m_tcp.Stop();
+            }
+            // A server that is gone drops its connections.
+            foreach (RoleState role in Online())
+            {
+                role.Session.Close();
             }
             if (m_http != null)
             {
