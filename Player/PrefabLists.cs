@@ -1,6 +1,6 @@
 // The player's part: the lists of panels and widgets that a view's prefab holds and no code makes, for the windows of the
-// function menu, activities, welfare, ranks, pets, mounts, wings and achievements. Each is a blank child named after what
-// it stands for, added to the view's kept list.
+// function menu, activities, welfare, ranks, pets, mounts, wings, achievements and dungeons. Each is a blank child named
+// after what it stands for, added to the view's kept list.
 using System.Collections.Generic;
 using System.Reflection;
 using RENLABEX.Data;
@@ -54,6 +54,17 @@ namespace Player
                 foreach (UiMountOrdersPanel panel in prefab.GetComponentsInChildren<UiMountOrdersPanel>(true))
                 {
                     Field<GameObject>(panel, "theEffertGameObject").AddComponent<UiEffectLoadPanel>();
+                }
+            }
+            else if (script is UiInstanceInfoDesigner)
+            {
+                // The dungeon window's difficulty buttons: "Difficulty1" … "Difficulty4", one for each difficulty of a group.
+                for (int i = 1; i <= 4; i++)
+                {
+                    GameObject child = PrefabContent.NewChild(prefab, "Difficulty" + i);
+                    UiCommonSelectSpritePanel button = child.AddComponent<UiCommonSelectSpritePanel>();
+                    ViewPrefabs.AddWidgets(child, button, 1, PrefabContent.NewChild);
+                    List<UiCommonSelectSpritePanel>(script, "m_ltDifficultyButtonList").Add(button);
                 }
             }
             else if (script is UiActivityDesigner)

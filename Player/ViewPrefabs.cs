@@ -30,6 +30,8 @@ namespace Player
             { "EmailWindow_itemModel", "UiMailAttachmentPanel" },
             // The task talk windows' logics (UiNpcTalkBigLogic, UiNpcTalkSmallLogic) share the talk view.
             { "ui_TaskDialogue_BelowWindow", "UiNpcTalkDesigner" },
+            // The dungeon list takes its item's path through a property (StrInstanceItem).
+            { "CopySelectWindow_CopyModel", "UiInstanceGroupItemPanel" },
             // The chat window's view is named apart from its logic UiChatMainLogic.
             { "ui_BigChatWindow", "UiMainChatDesigner" },
         };

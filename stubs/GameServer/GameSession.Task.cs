@@ -30,10 +30,10 @@ namespace GameServer
             Send(324, ret);
         }
 
-        /// <summary>The NPCs of the role's map, as it enters it.</summary>
-        void EnteredNpcs()
+        /// <summary>The NPCs of the role's map, as it appears there.</summary>
+        void ShowNpcs()
         {
-            if (Role == null || Role.MapId != TaskNpcMap)
+            if (Role.MapId != TaskNpcMap)
             {
                 return;
             }

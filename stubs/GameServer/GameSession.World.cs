@@ -78,6 +78,7 @@ namespace GameServer
                 other.Session.Send(25, enter);
             }
             Send(954, new SChangeSceneOkResultMsg954());
+            InMap();
         }
 
         /// <summary>The role leaves its map: the others there see it go.</summary>

@@ -13,6 +13,9 @@ namespace Game.Tests
         const string Talk = Players.Ui + "ui_taskdialogue_belowwindow(Clone)";
         const string Sure = Talk + "/m_uiConfirmInterface/ui_taskdetailwindow_copy(Clone)/m_objSure";
         const string TaskWindow = Players.Ui + "ui_notbookwindow(Clone)";
+        const string Groups = Players.Ui + "ui_copyselectwindow(Clone)/m_aTableInstance/copyselectwindow_copymodel(Clone)";
+        const string Dungeon = Players.Ui + "ui_copyinfowindow(Clone)";
+        const string InDungeon = Players.Ui + "ui_copypictureinbreakwindow(Clone)";
         const string Notice = Players.Ui + "ui_commonnoticewindow(Clone)/m_trsFAreaParent/commonnoticewindow_barea_itemtips(Clone)/m_ulableTxt";
 
         readonly Players m_players = new Players();
@@ -72,6 +75,36 @@ namespace Game.Tests
             Assert.Equal(4, role.Tasks[10001].state);
             Assert.Equal(4, role.Tasks[10002].state);
             Assert.Equal(300, role.Exp);
+        }
+
+        [Fact]
+        public void DungeonIsEnteredAloneFromItsWindowAndLeftBackToTheWorld()
+        {
+            string[] screens = m_players.Play(Players.EnterAsNewRole("dara")
+                + Click(Players.Ui + "ui_mainwindow(Clone)/OnClickFindAcupoint", 100)
+                + Click(Groups + "/m_aBoxObj", 100) + "show\n"
+                + Click(Dungeon + "/Difficulty2", 20) + "show\n"
+                + Click(Dungeon + "/Difficulty1", 5)
+                + Click(Dungeon + "/uiOneSelfMatchBtn", 600) + "show\n"
+                + Click(InDungeon + "/m_aInstanceQuitBtn", 60)
+                + Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn", 2000) + "show\n");
+
+            Assert.Equal(5, screens.Length);
+            Assert.Contains(Dungeon + "/m_uiInstanceName  \"Wolf Den[Easy]\"\n", screens[1]);
+            // The hard difficulty is above the role's level: the code's notice, and nothing is sent.
+            Assert.Contains(Notice + "  \"Reach level 10 to enter.\"\n", screens[2]);
+            Assert.Contains(Dungeon + "/m_uiInstanceName  \"Wolf Den[Easy]\"\n", screens[2]);
+            // In the dungeon's world, with its state; then back in the world's map, where the task's NPC stands again.
+            Assert.Contains("\nMapConfig2001\n", screens[3]);
+            Assert.Contains(InDungeon + "/m_aInstanceNameLabel  \"Wolf Den\"\n", screens[3]);
+            Assert.Contains(InDungeon + "/m_aInstanceDifficultLabel  \"Easy\"\n", screens[3]);
+            Assert.Contains(InDungeon + "/m_aInstanceCDLabel  \"09:", screens[3]);
+            Assert.Contains("\nMapConfig1001\n", screens[4]);
+            Assert.Contains("\nsprite" + GameSession.TaskNpcSprite + "\n", screens[4]);
+            Assert.DoesNotContain(InDungeon, screens[4]);
+            RoleState role = m_server.FindRole(m_server.Find("dara").Roles[0].roleId);
+            Assert.Equal(0, role.InstanceId);
+            Assert.Equal(m_server.FirstMapId, role.MapId);
         }
     }
 }

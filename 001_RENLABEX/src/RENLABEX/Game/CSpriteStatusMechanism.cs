@@ -117,16 +117,17 @@ namespace RENLABEX.Game
             E_DartCarFollow,            //护送跟随状态
             E_AutoInstance,             //自动战斗状态
             E_TeamFollowLeaderAction,   //队长动作状态
+            // States the code sets or checks that have no counterpart here: below E_Max, which sizes the states' array.
+            Loudspeaker,
+            FIREROOM,
+            BIRTHCMD,
             // 最大值
             E_Max,
             SSS_AutoMove = E_AutoFight,
-            Loudspeaker = 30,
             AUTO_TEAMING = E_AutoInstance,
             FOLLOW_DART_CAR = E_DartCarFollow,
             FIND_PATH = E_FindingPath,
             INIT = E_None,
-            FIREROOM = 35,
-            BIRTHCMD = 36,
         };
 
         // 第一级状态切换事件处理
