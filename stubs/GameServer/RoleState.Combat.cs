@@ -6,17 +6,20 @@ namespace GameServer
 {
     public partial class RoleState
     {
-        /// <summary>E_Speed (a hundredth of a unit a second), E_Health (the most hit points), E_CurrHealth.</summary>
+        /// <summary>E_Speed and E_RideSpeed (a hundredth of a unit a second), E_Health (the most hit points), E_CurrHealth.</summary>
         public const int PropSpeed = 101;
+        public const int PropRideSpeed = 121;
         public const int PropMaxHp = 2;
         public const int PropHp = 901;
         public const int RoleMaxHp = 100;
         public int Hp = RoleMaxHp;
+        /// <summary>The role's speed on a mount (E_RideSpeed): the auto path mounts it in a map that allows mounts.</summary>
+        public int RideSpeed = 800;
 
         /// <summary>The fight properties the role shows itself and others with.</summary>
         public List<PropPairMsg> FightProps()
         {
-            return new List<PropPairMsg> { Prop(PropSpeed, Speed), Prop(PropMaxHp, RoleMaxHp), Prop(PropHp, Hp) };
+            return new List<PropPairMsg> { Prop(PropSpeed, Speed), Prop(PropRideSpeed, RideSpeed), Prop(PropMaxHp, RoleMaxHp), Prop(PropHp, Hp) };
         }
 
         public static PropPairMsg Prop(int id, int value)
