@@ -13,6 +13,7 @@ namespace GameServer
         void InMap()
         {
             ShowNpcs();
+            ShowMonsters();
             if (Role.InstanceId != 0)
             {
                 Dictionary<string, string> row = Tables.Row("worldcopy", Role.InstanceId);

@@ -16,6 +16,15 @@ namespace GameServer
         /// <summary>The role's speed on a mount (E_RideSpeed): the auto path mounts it in a map that allows mounts.</summary>
         public int RideSpeed = 800;
 
+        /// <summary>The hit points of the monsters the role fights, by sprite id; a monster not fought yet has all of its own.</summary>
+        public readonly Dictionary<int, int> Monsters = new Dictionary<int, int>();
+
+        public int MonsterHp(int spriteId, int maxHp)
+        {
+            int hp;
+            return Monsters.TryGetValue(spriteId, out hp) ? hp : maxHp;
+        }
+
         /// <summary>The fight properties the role shows itself and others with.</summary>
         public List<PropPairMsg> FightProps()
         {
