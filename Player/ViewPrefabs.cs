@@ -30,6 +30,10 @@ namespace Player
             { "EmailWindow_itemModel", "UiMailAttachmentPanel" },
             // UiUnionMainLogic's window: the view that takes it as its logic (UiUnionMainDesigner is empty).
             { "ui_Union_MainWindow", "UiUnionMainWindowDesigner" },
+            // The task talk windows' logics (UiNpcTalkBigLogic, UiNpcTalkSmallLogic) share the talk view.
+            { "ui_TaskDialogue_BelowWindow", "UiNpcTalkDesigner" },
+            // The dungeon list takes its item's path through a property (StrInstanceItem).
+            { "CopySelectWindow_CopyModel", "UiInstanceGroupItemPanel" },
             // The chat window's view is named apart from its logic UiChatMainLogic.
             { "ui_BigChatWindow", "UiMainChatDesigner" },
         };
