@@ -56,6 +56,27 @@ namespace Player
                     Field<GameObject>(panel, "theEffertGameObject").AddComponent<UiEffectLoadPanel>();
                 }
             }
+            else if (script is UiPetListModelPanel)
+            {
+                // The pet list's cell holds no synthesis condition label: SetUp reads the pet's synthesis condition
+                // for it, which only the synthesis screens set.
+                typeof(UiPetListModelPanel).GetField("synthesisConditionLabel", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(script, null);
+            }
+            else if (script is UiWingDesigner)
+            {
+                // The wing list's items sit under the object that centres the list on a child, along the curve of its
+                // four Bezier points.
+                foreach (UiWingListCurvePanel list in prefab.GetComponentsInChildren<UiWingListCurvePanel>(true))
+                {
+                    Field<Transform>(list, "m_BezierPointParent").gameObject.AddComponent<UICenterOnChild>();
+                    var points = new Transform[4];
+                    for (int i = 0; i < points.Length; i++)
+                    {
+                        points[i] = PrefabContent.NewChild(list.gameObject, "BezierPoint" + i).transform;
+                    }
+                    SetField(list, "BezierPoint", points);
+                }
+            }
             else if (script is UiActivityDesigner)
             {
                 // A tab toggle for each activity type the window shows (slot i: type i + 1, Day … UpdatePreheat2).
@@ -84,9 +105,30 @@ namespace Player
             return Field<List<T>>(script, field);
         }
 
+        static void SetField(Component script, string field, object value)
+        {
+            for (System.Type type = script.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo info = type.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+                if (info != null)
+                {
+                    info.SetValue(script, value);
+                    return;
+                }
+            }
+        }
+
         static T Field<T>(Component script, string field)
         {
-            return (T)script.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(script);
+            for (System.Type type = script.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo info = type.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+                if (info != null)
+                {
+                    return (T)info.GetValue(script);
+                }
+            }
+            return default(T);
         }
     }
 }

@@ -124,5 +124,24 @@ namespace Game.Tests
             Assert.True(m_server.FindRole(role).Riding);
             Assert.Contains("\nspritehourse-80000001/sprite" + role + "\n", screens[3]);
         }
+
+        [Fact]
+        public void PetWingAndAchievementWindowsOpenWithTheRolesState()
+        {
+            string[] screens = m_players.Play(Players.EnterAsNewRole("alice")
+                + OpenFunction(79000107) + "show\n"
+                + "click " + Menu + "/Func79000138/m_uiBoxButton\nframes 60\nshow\n"
+                + "click " + Menu + "/Func79000033/m_uiBoxButton\nframes 60\nshow\n");
+
+            Assert.Equal(4, screens.Length);
+            const string Pet = Players.Ui + "ui_pet_mainwindow(Clone)/m_uiPetList/petwindow_petlistmodel(Clone)";
+            Assert.Contains(Pet + "/m_uiPetName  \"[c][ededed]Spirit fox[-][/c]\"\n", screens[1]);
+            Assert.Contains(Pet + "/m_uiPetLevel  \"1\"\n", screens[1]);
+            Assert.Contains(Players.Ui + "ui_beishi_mainwindow(Clone)/m_aPreviewPanel/m_labelName  \"Feather wings\"\n", screens[2]);
+            // Over the wing window the frame opens on the higher UI root.
+            const string Achievement = "ui_achievement_pandectwindow(Clone)";
+            Assert.Contains(Achievement + "/m_uiLabelAchievementValue  \"0/10\"\n", screens[3]);
+            Assert.Contains(Achievement + "/m_uiTableBadgeContent/pandectwindow_badgelistmodel(Clone)/m_uiLabelBadgeName  \"Growth\"\n", screens[3]);
+        }
     }
 }

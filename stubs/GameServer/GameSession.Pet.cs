@@ -1,0 +1,78 @@
+// Stand-in of the game's servers: the role's pet, wings and achievements as their windows ask for them.
+using System.Collections.Generic;
+using message;
+
+namespace GameServer
+{
+    public partial class GameSession
+    {
+        /// <summary>The role's pets: the pet of the pet table's first row, with the role's level and experience of it.</summary>
+        void OnPetList(CReqGhostPetInfo1094 msg)
+        {
+            var ret = new SGhostPetInfoList1095();
+            List<Dictionary<string, string>> pets = Tables.Rows("pet");
+            if (pets.Count > 0)
+            {
+                var pet = new GhostPetSimpleInfo();
+                pet.id = Role.Info.roleId + "-pet";
+                pet.modelId = Tables.Int(pets[0], "id");
+                pet.level = Role.PetLevel;
+                pet.levelExp = Role.PetExp;
+                ret.petList.Add(pet);
+            }
+            Send(1095, ret);
+        }
+
+        /// <summary>The wings of the wing table (back_decoration_info), those the role opened with their level.</summary>
+        void OnWingList(CRequestCurrWingListMsg1476 msg)
+        {
+            var ret = new SSendWingsListMsg1467();
+            foreach (Dictionary<string, string> row in Tables.Rows("back_decoration_info"))
+            {
+                var wing = new WingDataInfo();
+                wing.wingId = Tables.Int(row, "id");
+                int level;
+                wing.isOpen = Role.Wings.TryGetValue(wing.wingId, out level) ? 1 : 0;
+                wing.currLevel = level;
+                ret.wingList.Add(wing);
+            }
+            Send(1467, ret);
+        }
+
+        /// <summary>The achievement menus (ach_firsttype): the points of their achievements, and those the role finished.</summary>
+        void OnAchievementMenus(CStartersListMsg544 msg)
+        {
+            var ret = new SStartersResultMsg545();
+            foreach (Dictionary<string, string> menu in Tables.Rows("ach_firsttype"))
+            {
+                var info = new StartersResultInfo();
+                info.startersId = Tables.Int(menu, "id");
+                foreach (Dictionary<string, string> row in Tables.Rows("achievement"))
+                {
+                    if (Tables.Int(row, "ach_type") == info.startersId)
+                    {
+                        info.topValue += Tables.Int(row, "ach_point");
+                        info.tempValue += Role.Achievements.Contains(Tables.Int(row, "id")) ? Tables.Int(row, "ach_point") : 0;
+                    }
+                }
+                ret.info.Add(info);
+            }
+            Send(545, ret);
+        }
+
+        /// <summary>The role's progress in each achievement of the table: finished or not.</summary>
+        void OnAchievementInfo(CFetchAchievementInfoMsg517 msg)
+        {
+            var ret = new SPushAchievementInfoMsg518();
+            foreach (Dictionary<string, string> row in Tables.Rows("achievement"))
+            {
+                var info = new AchievementUpdateInfo();
+                info.id = Tables.Int(row, "id");
+                bool done = Role.Achievements.Contains(info.id);
+                info.progressParam.Add(done ? 1 : 0);
+                ret.achievementUpdateInfo.Add(info);
+            }
+            Send(518, ret);
+        }
+    }
+}
