@@ -82,16 +82,5 @@ namespace GameServer
             ret.currGradeId = Role.MountGrade;
             Send(532, ret);
         }
-
-        /// <summary>The items leave the role's bag: kept here and sent as the client's own bag message.</summary>
-        void TakeItem(int itemId, int count)
-        {
-            Role.Items[itemId] = Role.Count(itemId) - count;
-            var del = new SDelNormalItemResult121();
-            del.itemModelId = itemId;
-            del.itemCount = count;
-            del.bagType = 1;
-            Send(121, del);
-        }
     }
 }

@@ -5,8 +5,6 @@ namespace GameServer
 {
     public partial class RoleState
     {
-        /// <summary>The items the role got here (sign-in rewards) or uses here (feeding), by item id.</summary>
-        public readonly Dictionary<int, int> Items = new Dictionary<int, int>();
         /// <summary>How often the role joined each activity today, by activity id.</summary>
         public readonly Dictionary<int, int> ActivityCounts = new Dictionary<int, int>();
         /// <summary>The days signed in this month, and the day (yyyymmdd) of the last sign-in.</summary>
@@ -24,6 +22,7 @@ namespace GameServer
         public readonly Dictionary<int, int> Wings = new Dictionary<int, int>();
         public readonly List<int> Achievements = new List<int>();
 
+        /// <summary>How many of the item the role's bag holds.</summary>
         public int Count(int itemId)
         {
             int count;
