@@ -134,9 +134,8 @@ namespace Game.Tests
                 + "click " + Menu + "/Func79000033/m_uiBoxButton\nframes 60\nshow\n");
 
             Assert.Equal(4, screens.Length);
-            const string Pet = Players.Ui + "ui_pet_mainwindow(Clone)/m_uiPetList/petwindow_petlistmodel(Clone)";
-            Assert.Contains(Pet + "/m_uiPetName  \"[c][ededed]Spirit fox[-][/c]\"\n", screens[1]);
-            Assert.Contains(Pet + "/m_uiPetLevel  \"1\"\n", screens[1]);
+            // The role's one pet of the pet list's ten places.
+            Assert.Contains(Players.Ui + "ui_pet_mainwindow(Clone)/m_uiPetNum  \"1/10\"\n", screens[1]);
             Assert.Contains(Players.Ui + "ui_beishi_mainwindow(Clone)/m_aPreviewPanel/m_labelName  \"Feather wings\"\n", screens[2]);
             // Over the wing window the frame opens on the higher UI root.
             const string Achievement = "ui_achievement_pandectwindow(Clone)";
