@@ -105,24 +105,35 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void MountWindowShowsTheRolesMountAndTheRoleRidesIt()
+        public void MountWindowShowsTheRolesMountLevelsItUpWithTheFeedAndTheRoleRidesIt()
         {
             const string Strengthen = Players.Ui + "ui_mounts_strengthenwindow(Clone)";
+            const string LevelUpTab = Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)#2/m_uiToggle";
 
             string[] screens = m_players.Play(Players.EnterAsNewRole("alice")
                 + OpenFunction(79000060) + "show\n"
-                + "click " + Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)#2/m_uiToggle\nframes 60\n"
+                + "click " + LevelUpTab + "\nframes 60\n"
                 + "click " + Strengthen + "/m_ButtonMountUpgrate\nframes 30\nshow\n"
-                + "click " + Main + "/OnClickPutOnOrOff\nframes 60\nshow\n");
+                + "click " + Main + "/OnClickPutOnOrOff\nframes 60\nshow\n"
+                // The day's sign-in gift is the mount's feed.
+                + "click " + Menu + "/Func79000031/m_uiBoxButton\nframes 60\n"
+                + "click " + Players.Ui + "ui_welfare_welfaremainwindow(Clone)/m_aSignInBoard/m_aListControl/welfarewindow_signlistmodel(Clone)/m_aObjCanReceive\nframes 30\n"
+                + "click " + Menu + "/Func79000060/m_uiBoxButton\nframes 60\n"
+                + "click " + LevelUpTab + "\nframes 60\n"
+                + "click " + Strengthen + "/m_ButtonMountUpgrate\nframes 60\nshow\n");
 
-            Assert.Equal(4, screens.Length);
+            Assert.Equal(5, screens.Length);
             Assert.Contains(Players.Ui + "ui_mounts_mainwindow(Clone)/m_aUiMount/m_uiLabelName  \"Brown horse\"\n", screens[1]);
-            // Upgrading without the feed its level costs: the code's notice, and nothing is sent.
-            Assert.Contains(Strengthen + "/m_uiLabelProgressBar  \"0/10\"\n", screens[2]);
+            // Levelling up without the feed its level costs: the code's notice, and nothing is sent.
+            Assert.Contains(Strengthen + "/m_uiLabelProgressBar  \"0/20\"\n", screens[2]);
             Assert.Contains("/m_ulableTxt  \"Not enough materials.\"\n", screens[2]);
-            int role = Assert.Single(m_server.Find("alice").Roles).roleId;
-            Assert.True(m_server.FindRole(role).Riding);
-            Assert.Contains("\nspritehourse-80000001/sprite" + role + "\n", screens[3]);
+            RoleState role = m_server.FindRole(Assert.Single(m_server.Find("alice").Roles).roleId);
+            Assert.Contains("\nspritehourse-80000001/sprite" + role.Info.roleId + "\n", screens[3]);
+            Assert.True(role.Riding);
+            // With the feed: it leaves the bag and the level's experience is added.
+            Assert.Contains(Strengthen + "/m_uiLabelProgressBar  \"10/20\"\n", screens[4]);
+            Assert.Equal(0, role.Count(10100001));
+            Assert.Equal(10, role.MountExp);
         }
 
         [Fact]
