@@ -153,5 +153,16 @@ namespace Game.Tests
             Assert.Contains(Achievement + "/m_uiLabelAchievementValue  \"0/10\"\n", screens[3]);
             Assert.Contains(Achievement + "/m_uiTableBadgeContent/pandectwindow_badgelistmodel(Clone)/m_uiLabelBadgeName  \"Growth\"\n", screens[3]);
         }
+
+        [Fact]
+        public void ARoleRidingItsMountIsSeenOnItByASecondPlayer()
+        {
+            var watcher = m_players.Start(Players.EnterAsNewRole("carl") + "frames 700\nshow\n");
+            m_players.Play(Players.EnterAsNewRole("bob") + "frames 200\nclick " + Main + "/OnClickPutOnOrOff\nframes 1500\n");
+
+            string[] watched = m_players.Screens(watcher);
+            int bob = Assert.Single(m_server.Find("bob").Roles).roleId;
+            Assert.Contains("\nspritehourse-80000001/sprite" + bob + "\n", watched[watched.Length - 1]);
+        }
     }
 }
