@@ -21,12 +21,5 @@ namespace GameServer
         /// <summary>The wings the role opened, by wing id, with their level; and the achievements it finished, by id.</summary>
         public readonly Dictionary<int, int> Wings = new Dictionary<int, int>();
         public readonly List<int> Achievements = new List<int>();
-
-        /// <summary>How many of the item the role's bag holds.</summary>
-        public int Count(int itemId)
-        {
-            int count;
-            return Items.TryGetValue(itemId, out count) ? count : 0;
-        }
     }
 }
