@@ -170,8 +170,8 @@ namespace Player
 
         /// <summary>
         /// The settings window's tab list (each tab's toggle, clicked to show its board), each board's root (the object
-        /// that holds its widgets, shown with its tab), and the video board's three picture qualities, which its Init
-        /// tells apart by place (high, general, low): one toggle group.
+        /// that holds its widgets, shown with its tab), the video board's three picture qualities, which its Init tells
+        /// apart by place (high, general, low), and the fight board's two skill plans: each list a toggle group.
         /// </summary>
         static void AddSettingTabs(GameObject prefab, Component script)
         {
@@ -182,34 +182,41 @@ namespace Player
                     board.FieldType.GetField("m_trsRoot").SetValue(board.GetValue(script), prefab.transform.Find(board.Name));
                 }
             }
-            Array tabs = AddElements(prefab, script, "m_arrToggleList", SettingTabs);
-            for (int i = 0; i < SettingTabs.Length; i++)
-            {
-                FieldInfo type = tabs.GetValue(i).GetType().GetField("m_eSettingType");
-                type.SetValue(tabs.GetValue(i), Enum.Parse(type.FieldType, SettingTabs[i]));
-            }
-            object video = script.GetType().GetField("m_aVideoSetting", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(script);
-            Array qualities = AddElements(prefab.transform.Find("m_aVideoSetting").gameObject, video, "m_arrGraphicsItem",
-                new[] { "m_arrGraphicsItem0", "m_arrGraphicsItem1", "m_arrGraphicsItem2" });
-            foreach (object quality in qualities)
-            {
-                ((UIToggle)quality.GetType().GetField("m_uiToggleCheck").GetValue(quality)).group = 1;
-            }
+            AddChoices(prefab, script, "m_arrToggleList", "m_uiToggleChoose", 0, SettingTabs, "m_eSettingType", SettingTabs);
+            AddBoardChoices(prefab, script, "m_aVideoSetting", "m_arrGraphicsItem", 1, new[] { "m_arrGraphicsItem0", "m_arrGraphicsItem1", "m_arrGraphicsItem2" }, null, null);
+            AddBoardChoices(prefab, script, "m_aFightSetting", "m_arrSetUseSkillPlan", 2, new[] { "m_arrSetUseSkillPlan0", "m_arrSetUseSkillPlan1" },
+                "m_ePlanCheckType", new[] { "E_CheckPlan_One", "E_CheckPlan_Two" });
         }
 
-        /// <summary>A kept array of [Serializable] elements, one a name, each with its widgets under a child of that name.</summary>
-        static Array AddElements(GameObject owner, object script, string name, string[] names)
+        /// <summary>A list of choices on one of the settings window's boards (see AddChoices below).</summary>
+        static void AddBoardChoices(GameObject prefab, Component script, string board, string name, int group, string[] names, string valueField, string[] values)
+        {
+            object boardScript = script.GetType().GetField(board, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(script);
+            AddChoices(prefab.transform.Find(board).gameObject, boardScript, name, "m_uiToggleCheck", group, names, valueField, values);
+        }
+
+        /// <summary>
+        /// A kept array of [Serializable] choices, one a name, each with its widgets under a child of that name, its
+        /// toggle in the group given (none for 0) and its enum field set to the value given.
+        /// </summary>
+        static void AddChoices(GameObject owner, object script, string name, string toggle, int group, string[] names, string valueField, string[] values)
         {
             FieldInfo field = script.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            Array elements = Array.CreateInstance(field.FieldType.GetElementType(), names.Length);
+            Type elementType = field.FieldType.GetElementType();
+            Array elements = Array.CreateInstance(elementType, names.Length);
             for (int i = 0; i < names.Length; i++)
             {
-                object element = Activator.CreateInstance(field.FieldType.GetElementType());
+                object element = Activator.CreateInstance(elementType);
                 AddWidgets(PrefabContent.NewChild(owner, names[i]), element, 1, PrefabContent.NewChild);
+                ((UIToggle)elementType.GetField(toggle).GetValue(element)).group = group;
+                if (valueField != null)
+                {
+                    FieldInfo value = elementType.GetField(valueField);
+                    value.SetValue(element, Enum.Parse(value.FieldType, values[i]));
+                }
                 elements.SetValue(element, i);
             }
             field.SetValue(script, elements);
-            return elements;
         }
 
         /// <summary>Each GameObject or widget field the script keeps gets a blank child holding it.</summary>

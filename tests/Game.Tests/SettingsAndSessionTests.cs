@@ -43,15 +43,20 @@ namespace Game.Tests
                 + "click " + Settings + "/m_aVideoSetting/m_uiMusicItem/m_uiToggleCheck\n"
                 + "click " + Settings + "/m_aVideoSetting/m_arrGraphicsItem2/m_uiToggleCheck\n"
                 + "click " + Settings + "/m_aConfirmBtn\nframes 30\n"
-                + "click " + Players.Ui + "ui_mainwindow(Clone)/OpenQuickUseWindou\nframes 60\nshow\n", persistent));
+                + "click " + Players.Ui + "ui_mainwindow(Clone)/OpenQuickUseWindou\nframes 60\nshow\n"
+                + "click " + Settings + "/FightSetting/m_uiToggleChoose\nframes 10\n"
+                + "click " + Settings + "/m_aFightSetting/m_arrSetUseSkillPlan1/m_uiToggleCheck\nframes 20\nshow\n", persistent));
 
-            Assert.Equal(3, screens.Length);
+            Assert.Equal(4, screens.Length);
             Assert.Contains(Settings + "/m_aVideoSetting/m_uiMusicItem/m_uiToggleCheck  (on)\n", screens[1]);
             Assert.DoesNotContain(Settings + "/m_aVideoSetting/m_arrGraphicsItem2/m_uiToggleCheck  (on)\n", screens[1]);
             Assert.Contains("\"Your settings have been saved.\"", screens[2]);
             // The main window's quick setting opens the quick-use window.
             Assert.Contains(Players.Ui + "ui_backpack_quickusewindow(Clone)\n", screens[2]);
             Assert.Contains("renlabex_local_setting_json_AudioConfigData_0", File.ReadAllText(Path.Combine(persistent, "PlayerPrefs.json")));
+            // A skill plan below the level that allows it: the notice, and the plan stays unchosen.
+            Assert.Contains("  \"Skill plans can be switched from level 30.\"\n", screens[3]);
+            Assert.Contains(Settings + "/m_aFightSetting/m_arrSetUseSkillPlan1/m_uiToggleCheck\n", screens[3]);
 
             // The account and server are kept too: the login click shows the server panel, then the role list.
             screens = m_players.Screens(m_players.Start("frames 300\n"
@@ -72,7 +77,7 @@ namespace Game.Tests
         {
             // After the heartbeats stop, a screen a second while the notice may show (between 13 and 20 s).
             var player = m_players.Start(Players.EnterAsNewRole("alice") + "show\n"
-                + "frames 60\nshow\nframes 400\nshow\n"
+                + "frames 150\nshow\nframes 400\nshow\n"
                 + "frames 780\nshow\nframes 60\nshow\nframes 60\nshow\nframes 60\nshow\nframes 60\nshow\nframes 60\nshow\n"
                 + "frames 720\nshow\n");
             // The server drops the connection; later it stops answering on the new one.
@@ -113,6 +118,29 @@ namespace Game.Tests
             Assert.DoesNotContain(Reconnect + "/m_aReConnectCDObj", screens[2]);
             Assert.DoesNotContain(Reconnect, screens[3]);
             Assert.Contains(Players.UserName + "  [alice]\n", screens[3]);
+        }
+
+        [Fact]
+        public void SwitchAccountGoesBackToTheLoginAndTheRoleListAndTheRoleEntersAgain()
+        {
+            string[] screens = m_players.Play(Players.EnterAsNewRole("alice")
+                + "click " + MiniChat + "/m_uiBtnSetting\nframes 60\n"
+                + "click " + Settings + "/SystemSetting/m_uiToggleChoose\nframes 10\nshow\n"
+                + "click " + Settings + "/m_aSystemSettingBoard/m_uiObjSwitchAccount\nframes 600\nshow\n"
+                + "click " + Players.Login + "/m_uiSelectPcLoginPanel/m_uiButtonStartGame\nframes 300\n"
+                + "click " + Players.Login + "/m_uiSelectServerPanel/m_uiButtonLogin\nframes 600\nshow\n"
+                + "click " + Players.SelectWindow + "/SelectRole1\n"
+                + "click " + Players.SelectWindow + "/EnterGame\nframes 600\nshow\n");
+
+            Assert.Equal(5, screens.Length);
+            var role = m_server.Find("alice").Roles[0];
+            Assert.Contains(Settings + "/m_aSystemSettingBoard/m_uiRoleName  \"" + role.roleName + "\"\n", screens[1]);
+            Assert.Contains(Players.UserName + "  [alice]\n", screens[2]);
+            Assert.DoesNotContain(Players.Ui + "ui_mainwindow(Clone)", screens[2]);
+            Assert.Contains(Players.SelectWindow + "/m_arrSelectContents0/aRoleBtn  (on)\n", screens[3]);
+            Assert.DoesNotContain(Players.SelectWindow + "/m_arrSelectContents1/aRoleBtn  (on)", screens[3]);
+            Assert.Contains(Level, screens[4]);
+            Assert.Contains("\nsprite" + role.roleId + "\n", screens[4]);
         }
     }
 }

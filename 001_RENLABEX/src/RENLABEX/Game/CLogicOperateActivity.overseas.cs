@@ -728,9 +728,9 @@ namespace RENLABEX.Game
         public System.Action<bool> RefreshTheRewardOrderFinish;
         public System.Action<bool, int, int, int> GetRewardNotice;
         public System.Action<OperationActivityInfo, bool> RefreshTheSmallAcitivities;
-        private List<OperationActivityInfo> LT_ServerOpenOperateInfo;
-        private List<OperationActivityInfo> LT_ServerMergeOperateInfo;
-        private List<OperationActivityInfo> LT_RegularOperateInfo;
+        private List<OperationActivityInfo> LT_ServerOpenOperateInfo = new List<OperationActivityInfo>();
+        private List<OperationActivityInfo> LT_ServerMergeOperateInfo = new List<OperationActivityInfo>();
+        private List<OperationActivityInfo> LT_RegularOperateInfo = new List<OperationActivityInfo>();
         private string theActiveVerion_cache;
         private List<string> theAllFile_NeedDownload;
         private const string theActivityCSVData = "activity.data";
@@ -760,8 +760,8 @@ namespace RENLABEX.Game
         public System.Action<int, int, int> RefreshPeriodicityGetAwardNotify;
         public System.Action<int> RefreshPeriodicityRedPoint;
         public System.Action<List<int>> RefreshPeriodicityTargetStateNotify;
-        public List<int> lt_Btnlists;
-        public Dictionary<int, CDailyTargetInfo> dic_Periodicity;
+        public List<int> lt_Btnlists = new List<int>();
+        public Dictionary<int, CDailyTargetInfo> dic_Periodicity = new Dictionary<int, CDailyTargetInfo>();
         public System.Action<int> EventClickPlay;
         public long FreePlayCountDownTime;
         private float fFreeTimeCDCounting;
