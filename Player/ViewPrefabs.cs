@@ -28,12 +28,20 @@ namespace Player
             { "ui_CommonBigBGWindow", "UiMainFrameDesigner" },
             { "ui_Welfare_WelfareMainWindow", "UiWelfareMianWindowDesigner" },
             { "EmailWindow_itemModel", "UiMailAttachmentPanel" },
+            // The chat window's view is named apart from its logic UiChatMainLogic.
+            { "ui_BigChatWindow", "UiMainChatDesigner" },
         };
 
         /// <summary>View script to the methods its prefab's buttons call that no [BomberUiMethodEditor] marks.</summary>
         public static readonly Dictionary<string, string[]> Clicks = new Dictionary<string, string[]>
         {
             { "UiMailPanel", new[] { "RemoveMail" } },
+        };
+
+        /// <summary>A view's kept object that the code copies as a template of a widget ("Type.field"), and that widget.</summary>
+        public static readonly Dictionary<string, Type> Templates = new Dictionary<string, Type>
+        {
+            { "ChatItem.Label", typeof(UILabel) },
         };
 
         /// <summary>A kept widget ("View.field") that its view's code reaches as a child of another kept object (the field named).</summary>
@@ -68,6 +76,11 @@ namespace Player
             if (type != null)
             {
                 Component script = prefab.AddComponent(type);
+                if (typeof(RENLABEX.Ui.NGUIDesignerBase).IsAssignableFrom(type) && prefab.GetComponent<UIPanel>() == null)
+                {
+                    // A window's root is its NGUI panel (NGUIDesignerBase takes its depth from it).
+                    prefab.AddComponent<UIPanel>();
+                }
                 AddWidgets(prefab, script, 0, PrefabContent.NewChild);
                 AddClickEvents(prefab, script);
                 if (type.Name == "UiCreateRoleDesigner")
@@ -78,10 +91,15 @@ namespace Player
                 {
                     AddSettingTabs(prefab, script);
                 }
-                if (type.Name == "UiFunctiontableWindowDesigner")
+                if (type.Name == "UiRoleInfoDesigner")
                 {
-                    FunctionButtons.Add(prefab, (RENLABEX.Ui.UiFunctiontableWindowDesigner)script);
+                    EquipSlots.Add(prefab, (RENLABEX.Ui.UiRoleInfoDesigner)script);
                 }
+                if (type.Name == "UiMainChatDesigner")
+                {
+                    ChatChannels.Add(prefab, (RENLABEX.Ui.UiMainChatDesigner)script);
+                }
+                PrefabLists.Fill(prefab, script);
             }
         }
 
@@ -247,7 +265,13 @@ namespace Player
                     }
                     if (field.FieldType == typeof(GameObject))
                     {
-                        field.SetValue(script, newChild(owner, field.Name));
+                        GameObject child = newChild(owner, field.Name);
+                        Type widget;
+                        if (Templates.TryGetValue(type.Name + "." + field.Name, out widget))
+                        {
+                            child.AddComponent(widget);
+                        }
+                        field.SetValue(script, child);
                     }
                     else if (typeof(Transform).IsAssignableFrom(field.FieldType))
                     {
@@ -260,6 +284,18 @@ namespace Player
                         GameObject child = newChild(host ?? owner, field.Name);
                         Component widget = child.AddComponent(field.FieldType);
                         field.SetValue(script, widget);
+                        // A kept scroll view has its scroll bar and a toggle its check mark, which the views' code sets
+                        // (verticalScrollBar.value, activeSprite.alpha).
+                        UIScrollView scroll = widget as UIScrollView;
+                        if (scroll != null)
+                        {
+                            scroll.verticalScrollBar = newChild(child, "verticalScrollBar").AddComponent<UIScrollBar>();
+                        }
+                        UIToggle toggle = widget as UIToggle;
+                        if (toggle != null)
+                        {
+                            toggle.activeSprite = newChild(child, "activeSprite").AddComponent<UISprite>();
+                        }
                         if (field.FieldType.Name == "RENLABEXListControl")
                         {
                             // The prefab's layout values of a list: its cell's size (the blank renderer draws nothing).

@@ -25,6 +25,8 @@ namespace GameServer
         public int FirstMapId = 1001;
         public int FirstX = 50;
         public int FirstY = 50;
+        /// <summary>The payment service the recharges go to (a stand-in that answers unpaid).</summary>
+        public readonly PaymentStandIn Payments = new PaymentStandIn();
 
         readonly Dictionary<string, Account> m_dicAccounts = new Dictionary<string, Account>();
         readonly Dictionary<int, RoleState> m_dicRoles = new Dictionary<int, RoleState>();
@@ -177,6 +179,20 @@ namespace GameServer
             }
         }
 
+        /// <summary>Every role of the server, online or not.</summary>
+        public List<LoginRoleInfo> Roles()
+        {
+            lock (m_lock)
+            {
+                var roles = new List<LoginRoleInfo>();
+                foreach (Account account in m_dicAccounts.Values)
+                {
+                    roles.AddRange(account.Roles);
+                }
+                return roles;
+            }
+        }
+
         public Account Find(string user)
         {
             lock (m_lock)
@@ -208,6 +224,8 @@ namespace GameServer
                 role.sex = sex;
                 role.careerId = careerId;
                 role.level = 1;
+                // E_Camp.InitState: a new role has joined no camp yet (it joins one without cost later).
+                role.camp = 3;
                 role.roleCTime = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
                 account.Roles.Add(role);
                 return role;

@@ -52,5 +52,77 @@ namespace Game.Tests
             string[] elderScreens = m_players.Screens(elderPlayer);
             Assert.Contains(Menu + "/Func79000040/m_uiBoxButton\n", elderScreens[elderScreens.Length - 1]);
         }
+
+        [Fact]
+        public void ActivitiesListTheDaysActivitiesAndTheDailySignInIsClaimedOnce()
+        {
+            const string Activity = Players.Ui + "ui_event_eventmainwindow(Clone)/m_uiActivityHasRewardPanel/m_uiTableActivityList/eventmainwindow_eventlistmodel(Clone)";
+            const string Day = Players.Ui + "ui_welfare_welfaremainwindow(Clone)/m_aSignInBoard/m_aListControl/welfarewindow_signlistmodel(Clone)";
+
+            string[] screens = m_players.Play(Players.EnterAsNewRole("alice")
+                + OpenFunction(79000030) + "show\n"
+                + "click " + Menu + "/Func79000031/m_uiBoxButton\nframes 60\n"
+                + "click " + Day + "/m_aObjCanReceive\nframes 30\nshow\n"
+                + "click " + Day + "#2/m_aObjCanReceive\nframes 30\nshow\n");
+
+            Assert.Equal(4, screens.Length);
+            Assert.Contains(Activity + "/m_uiLabelActivityName  \"Daily trial\"\n", screens[1]);
+            Assert.Contains(Activity + "/m_uiLabelActivityEnterCount  \"Joins: 0/3\"\n", screens[1]);
+            // The first day is signed (its reward is in the bag); the second is a make-up sign-in, which the role
+            // has none of. On the first of a month no day is behind today, so no make-up sign-in is offered.
+            Assert.Contains(Day + "/m_aSignFinish\n", screens[2]);
+            RoleState role = m_server.FindRole(Assert.Single(m_server.Find("alice").Roles).roleId);
+            Assert.Equal(1, role.Count(10100001));
+            Assert.Equal(1, role.SignDays);
+            if (DateTime.Now.Day > 1)
+            {
+                Assert.Contains("/m_ulableTxt  \"No make-up sign-ins are left.\"\n", screens[3]);
+            }
+        }
+
+        [Fact]
+        public void RankWindowRanksTheServersRolesByLevelAndPowerWithTheOwnPlace()
+        {
+            const string Rank = Players.Ui + "ui_commonranklistwindow(Clone)";
+            const string Row = Rank + "/m_uiRankListViewTable/commonranklist_playermodel(Clone)";
+            LoginRoleInfo elder = m_server.CreateRole(m_server.Login("elder", "secret"), "Elder", 1, int.Parse(Players.Job));
+            elder.level = 30;
+            elder.battlePower = 500;
+
+            string[] screens = m_players.Play(Players.EnterAsNewRole("alice")
+                + OpenFunction(79000032) + "show\n"
+                + "click " + Rank + "/m_uiClassifyListTable/commonranklist_classifylist1(Clone)#4/m_uiBoxToggle\nframes 30\nshow\n");
+
+            Assert.Equal(3, screens.Length);
+            string alice = Assert.Single(m_server.Find("alice").Roles).roleName;
+            Assert.Contains(Row + "/m_uiRank  \"1\"\n" + Row + "/m_uiName  \"Elder\"\n" + Row + "/m_uiMvptimes  \"30\"\n", screens[1]);
+            Assert.Contains(Row + "/m_uiRank  \"2\"\n" + Row + "/m_uiName  \"" + alice + "\"\n" + Row + "/m_uiMvptimes  \"1\"\n", screens[1]);
+            Assert.Contains(Rank + "/m_uiMyrank  \"2\"\n", screens[1]);
+            Assert.Contains(Rank + "/m_uiMyinfo  \"Level: 1\"\n", screens[1]);
+            Assert.Contains(Rank + "/m_uiTitleTxt  \"Power ranking\"\n", screens[2]);
+            Assert.Contains(Row + "/m_uiName  \"Elder\"\n" + Row + "/m_uiMvptimes  \"500\"\n", screens[2]);
+            Assert.Contains(Rank + "/m_uiMyinfo  \"0\"\n", screens[2]);
+        }
+
+        [Fact]
+        public void MountWindowShowsTheRolesMountAndTheRoleRidesIt()
+        {
+            const string Strengthen = Players.Ui + "ui_mounts_strengthenwindow(Clone)";
+
+            string[] screens = m_players.Play(Players.EnterAsNewRole("alice")
+                + OpenFunction(79000060) + "show\n"
+                + "click " + Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)#2/m_uiToggle\nframes 60\n"
+                + "click " + Strengthen + "/m_ButtonMountUpgrate\nframes 30\nshow\n"
+                + "click " + Main + "/OnClickPutOnOrOff\nframes 60\nshow\n");
+
+            Assert.Equal(4, screens.Length);
+            Assert.Contains(Players.Ui + "ui_mounts_mainwindow(Clone)/m_aUiMount/m_uiLabelName  \"Brown horse\"\n", screens[1]);
+            // Upgrading without the feed its level costs: the code's notice, and nothing is sent.
+            Assert.Contains(Strengthen + "/m_uiLabelProgressBar  \"0/10\"\n", screens[2]);
+            Assert.Contains("/m_ulableTxt  \"Not enough materials.\"\n", screens[2]);
+            int role = Assert.Single(m_server.Find("alice").Roles).roleId;
+            Assert.True(m_server.FindRole(role).Riding);
+            Assert.Contains("\nspritehourse-80000001/sprite" + role + "\n", screens[3]);
+        }
     }
 }
