@@ -105,7 +105,7 @@ namespace GameServer
             return true;
         }
 
-        /// <summary>A cast of one of the role's skills: its result to the role, the cast to the others in its map.</summary>
+        /// <summary>A cast of one of the role's skills: its result to the role, the cast to the others in its map, its hit (combat).</summary>
         void OnUseSkill(CUseSkillMsg29 msg)
         {
             int level = 0;
@@ -127,6 +127,7 @@ namespace GameServer
             cast.shiftPos = msg.shiftPos;
             cast.level = level;
             SendToOthers(31, cast);
+            HitTarget(msg);
         }
     }
 }
