@@ -77,7 +77,7 @@ namespace Game.Tests
         {
             // After the heartbeats stop, a screen a second while the notice may show (between 13 and 20 s).
             var player = m_players.Start(Players.EnterAsNewRole("alice") + "show\n"
-                + "frames 150\nshow\nframes 400\nshow\n"
+                + "frames 150\nshow\nframes 600\nshow\n"
                 + "frames 780\nshow\nframes 60\nshow\nframes 60\nshow\nframes 60\nshow\nframes 60\nshow\nframes 60\nshow\n"
                 + "frames 720\nshow\n");
             // The server drops the connection; later it stops answering on the new one.
@@ -105,10 +105,11 @@ namespace Game.Tests
         [Fact]
         public void WithTheServerGoneTheClientGivesUpAndShowsTheLoginWindow()
         {
+            // The confirm stays until the click, the login window after the second round (about 30 s each).
             var player = m_players.Start(Players.EnterAsNewRole("alice") + "show\n"
-                + "frames 1800\nshow\n"
+                + "frames 2400\nshow\n"
                 + "click " + Reconnect + "/ClickReConnect\n"
-                + "frames 1900\nshow\n");
+                + "frames 2400\nshow\n");
             m_players.WaitForScreens(player, 2);
             m_server.Dispose();
             string[] screens = m_players.Screens(player);
