@@ -1,6 +1,6 @@
 // The player's part: the lists of panels and widgets that a view's prefab holds and no code makes, for the windows of the
-// function menu, activities, welfare, ranks, pets, mounts, wings and achievements. Each is a blank child named after what
-// it stands for, added to the view's kept list.
+// function menu, activities, welfare, ranks, pets, mounts, wings, achievements and dungeons. Each is a blank child named
+// after what it stands for, added to the view's kept list.
 using System.Collections.Generic;
 using System.Reflection;
 using RENLABEX.Data;
@@ -56,6 +56,38 @@ namespace Player
                     Field<GameObject>(panel, "theEffertGameObject").AddComponent<UiEffectLoadPanel>();
                 }
             }
+            else if (script is UiInstanceInfoDesigner)
+            {
+                // The dungeon window's difficulty buttons: "Difficulty1" … "Difficulty4", one for each difficulty of a group.
+                for (int i = 1; i <= 4; i++)
+                {
+                    GameObject child = PrefabContent.NewChild(prefab, "Difficulty" + i);
+                    UiCommonSelectSpritePanel button = child.AddComponent<UiCommonSelectSpritePanel>();
+                    ViewPrefabs.AddWidgets(child, button, 1, PrefabContent.NewChild);
+                    List<UiCommonSelectSpritePanel>(script, "m_ltDifficultyButtonList").Add(button);
+                }
+            }
+            else if (script is UiPetListModelPanel)
+            {
+                // The pet list's cell holds no synthesis condition label: SetUp reads the pet's synthesis condition
+                // for it, which only the synthesis screens set.
+                typeof(UiPetListModelPanel).GetField("synthesisConditionLabel", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(script, null);
+            }
+            else if (script is UiWingDesigner)
+            {
+                // The wing list's items sit under the object that centres the list on a child, along the curve of its
+                // four Bezier points.
+                foreach (UiWingListCurvePanel list in prefab.GetComponentsInChildren<UiWingListCurvePanel>(true))
+                {
+                    Field<Transform>(list, "m_BezierPointParent").gameObject.AddComponent<UICenterOnChild>();
+                    var points = new Transform[4];
+                    for (int i = 0; i < points.Length; i++)
+                    {
+                        points[i] = PrefabContent.NewChild(list.gameObject, "BezierPoint" + i).transform;
+                    }
+                    SetField(list, "BezierPoint", points);
+                }
+            }
             else if (script is UiActivityDesigner)
             {
                 // A tab toggle for each activity type the window shows (slot i: type i + 1, Day … UpdatePreheat2).
@@ -84,9 +116,30 @@ namespace Player
             return Field<List<T>>(script, field);
         }
 
+        static void SetField(Component script, string field, object value)
+        {
+            for (System.Type type = script.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo info = type.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+                if (info != null)
+                {
+                    info.SetValue(script, value);
+                    return;
+                }
+            }
+        }
+
         static T Field<T>(Component script, string field)
         {
-            return (T)script.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(script);
+            for (System.Type type = script.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo info = type.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+                if (info != null)
+                {
+                    return (T)info.GetValue(script);
+                }
+            }
+            return default(T);
         }
     }
 }
