@@ -1,6 +1,6 @@
 // The player's part: the lists of panels and widgets that a view's prefab holds and no code makes, for the windows of the
-// function menu, activities, welfare, ranks, pets, mounts, wings, achievements and dungeons. Each is a blank child named
-// after what it stands for, added to the view's kept list.
+// function menu, activities, welfare, ranks, pets, mounts, wings, achievements, dungeons and quick use. Each is a blank
+// child named after what it stands for, added to the view's kept list.
 using System.Collections.Generic;
 using System.Reflection;
 using RENLABEX.Data;
@@ -86,6 +86,18 @@ namespace Player
                         points[i] = PrefabContent.NewChild(list.gameObject, "BezierPoint" + i).transform;
                     }
                     SetField(list, "BezierPoint", points);
+                }
+            }
+            else if (script is UiQuickToUesDesigner)
+            {
+                // The quick-use window's slot tabs: "Slot0" … "Slot3", one for each of the four quick-use slots
+                // (CLogicItem.SpecialItemsArray).
+                for (int i = 0; i < 4; i++)
+                {
+                    GameObject child = PrefabContent.NewChild(prefab, "Slot" + i);
+                    UiSetUpQuickToUseSortPanel slot = child.AddComponent<UiSetUpQuickToUseSortPanel>();
+                    ViewPrefabs.AddWidgets(child, slot, 1, PrefabContent.NewChild);
+                    List<UiSetUpQuickToUseSortPanel>(script, "m_uiItemSortList").Add(slot);
                 }
             }
             else if (script is UiActivityDesigner)

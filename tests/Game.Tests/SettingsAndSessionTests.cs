@@ -51,8 +51,8 @@ namespace Game.Tests
             Assert.Contains(Settings + "/m_aVideoSetting/m_uiMusicItem/m_uiToggleCheck  (on)\n", screens[1]);
             Assert.DoesNotContain(Settings + "/m_aVideoSetting/m_arrGraphicsItem2/m_uiToggleCheck  (on)\n", screens[1]);
             Assert.Contains("\"Your settings have been saved.\"", screens[2]);
-            // The main window's quick setting opens the quick-use window.
-            Assert.Contains(Players.Ui + "ui_backpack_quickusewindow(Clone)\n", screens[2]);
+            // The main window's quick setting opens the quick-use window on its first slot.
+            Assert.Contains(Players.Ui + "ui_backpack_quickusewindow(Clone)/Slot0/m_uiItemToggle  (on)\n", screens[2]);
             Assert.Contains("renlabex_local_setting_json_AudioConfigData_0", File.ReadAllText(Path.Combine(persistent, "PlayerPrefs.json")));
             // A skill plan below the level that allows it: the notice, and the plan stays unchosen.
             Assert.Contains("  \"Skill plans can be switched from level 30.\"\n", screens[3]);
