@@ -29,6 +29,7 @@ namespace Game.Tests
         public int nMissing = -7;
     }
 
+    [Collection("EngineLoop")]
     public class DataTableTests
     {
         // Layout of Data/Data/<n>.data: int32 N, N x (int32 id, int32 start, int32 end) with the

@@ -4,9 +4,8 @@ using LiteCommon.Coroutine;
 using UnityEngine;
 using Xunit;
 
-// The engine stand-in's scene and frame loop are global: tests that touch them run one at a time.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
+// The engine stand-in's scene and frame loop, and the game's tables, are global: the tests that run the game in this
+// process run one at a time (collection EngineLoop); the test classes that run Player processes run beside them.
 namespace Game.Tests
 {
     [Collection("EngineLoop")]

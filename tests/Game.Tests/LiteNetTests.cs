@@ -4,6 +4,7 @@ using Xunit;
 
 namespace Game.Tests
 {
+    [Collection("EngineLoop")]
     public class LiteNetTests
     {
         [Fact]

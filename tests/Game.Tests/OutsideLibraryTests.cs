@@ -11,6 +11,7 @@ using Xunit;
 
 namespace Game.Tests
 {
+    [Collection("EngineLoop")]
     public class OutsideLibraryTests
     {
         [Fact]
