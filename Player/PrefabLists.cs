@@ -1,9 +1,10 @@
 // The player's part: the lists of panels and widgets that a view's prefab holds and no code makes, for the windows of the
-// function menu, activities, welfare, ranks, pets, mounts, wings and achievements. Each is a blank child named after what
-// it stands for, added to the view's kept list.
+// function menu, activities, welfare (with its sign-in and month card tabs), ranks, pets, mounts, wings and achievements.
+// Each is a blank child named after what it stands for, added to the view's kept list.
 using System.Collections.Generic;
 using System.Reflection;
 using RENLABEX.Data;
+using RENLABEX.Game;
 using RENLABEX.Ui;
 using UnityEngine;
 
@@ -41,6 +42,24 @@ namespace Player
                     board.m_aListControl.m_nCellHorizonCount = 1;
                     List<int>(board, "m_aNeedMovePositionY").Add(0);
                     board.m_uiProgressBar.foregroundWidget = PrefabContent.NewChild(board.m_uiProgressBar.gameObject, "Foreground").AddComponent<UISprite>();
+                }
+                // The tabs of the sign-in and the month card: a toggle each, named after its type.
+                var tabs = new List<UiWelfareMianWindowDesigner.WelfareChooseItem>();
+                foreach (E_WelfareEnmu type in new[] { E_WelfareEnmu.SignIn, E_WelfareEnmu.UW_OnceDaymonthCard })
+                {
+                    tabs.Add(new UiWelfareMianWindowDesigner.WelfareChooseItem { m_eWelfareType = type, m_uiToggleChoose = PrefabContent.NewChild(prefab, type.ToString()).AddComponent<UIToggle>() });
+                }
+                script.GetType().GetField("m_arrWelfareToggleList", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(script, tabs.ToArray());
+            }
+            else if (script is UiMonthCardPanel)
+            {
+                // The free card has no buy button, price, buy bonus or expiry tip (its fields' headers say so).
+                object free = Field<object>(script, "FreeCard");
+                foreach (string name in new[] { "BuyBtn", "BuyMoneyNum", "ul_rewardNum", "ul_shixiaotip" })
+                {
+                    FieldInfo field = free.GetType().GetField(name);
+                    Object.DestroyImmediate(field.GetValue(free) is Component ? ((Component)field.GetValue(free)).gameObject : (GameObject)field.GetValue(free));
+                    field.SetValue(free, null);
                 }
             }
             else if (script is UiCommonRankListDesigner)

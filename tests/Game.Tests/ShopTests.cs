@@ -18,6 +18,8 @@ namespace Game.Tests
         const string Notice = Players.Ui + "ui_commonnoticewindow(Clone)/m_trsFAreaParent/commonnoticewindow_barea_itemtips(Clone)/m_ulableTxt";
         const string Recharge = Players.Ui + "ui_rechargewindow(Clone)/";
         const string FirstGoods = Recharge + "thePayMoney_Pos/theUitable/rechargepage_model(Clone)";
+        const string Welfare = Players.Ui + "ui_welfare_welfaremainwindow(Clone)/";
+        const string MonthCard = Welfare + "ChildPanelRoot/welfarewindow_monthcard(Clone)/";
 
         readonly Players m_players = new Players();
 
@@ -65,22 +67,36 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void RechargeWindowListsItsGoodsAndAnOrderStaysUnpaid()
+        public void MonthCardAndRechargeWindowsShowTheRolesStateAndAnOrderStaysUnpaid()
         {
-            string[] screens = m_players.Play(Players.EnterAsNewRole("alice") + ChooseTheFirstRecharge()
+            // The welfare window's month card tab (function menu), then the recharge window.
+            string[] screens = m_players.Play(Players.EnterAsNewRole("alice")
+                + "click " + Main + "OnClickMenu\nframes 30\n"
+                + "click " + Players.Ui + "ui_main_functiontablewindow(Clone)/Func79000031/m_uiBoxButton\nframes 60\n"
+                + "click " + Welfare + "UW_OnceDaymonthCard\nframes 60\nshow\n"
+                + "click " + MonthCard + "LeftCard/BuyBtn\nframes 60\nshow\n"
+                + "click " + Welfare + "m_aCloseBtn\nframes 30\n" + ChooseTheFirstRecharge()
                 + "click " + Recharge + "theToggle_VIP\nframes 60\nshow\n");
 
-            Assert.Equal(4, screens.Length);
-            Assert.Contains(FirstGoods + "/theGetCoins  \"60\"\n", screens[1]);
-            Assert.Contains(FirstGoods + "/theRmb  \"6\"\n", screens[1]);
-            Assert.Contains(Recharge + "theCurVIPLevel  \"VIP0\"\n", screens[1]);
-            Assert.Contains(Recharge + "m_uiJadePanel/m_uiCurrencyNum  \"100\"\n", screens[1]);
+            Assert.Equal(6, screens.Length);
+            // No card bought: each paid card offers its price and bonus, the free card is not active.
+            Assert.Contains(MonthCard + "m_uiTitleLabel  \"Each day the month cards give 410 Gold and 0 Spirit.\"\n", screens[1]);
+            Assert.Contains(MonthCard + "LeftCard/BuyMoneyNum  \"30 RMB\"\n", screens[1]);
+            Assert.Contains(MonthCard + "LeftCard/ul_shixiaotip  \"Returns 10 times its price\"\n", screens[1]);
+            Assert.Contains(MonthCard + "FreeCard/NotActive\n", screens[1]);
+            // Buying one goes to the payment service, which answers unpaid: no card, no Jade.
+            Assert.Contains(MonthCard + "LeftCard/BuyBtn\n", screens[2]);
+            Assert.DoesNotContain(MonthCard + "LeftCard/HaveGot\n", screens[2]);
+            Assert.Contains(FirstGoods + "/theGetCoins  \"60\"\n", screens[3]);
+            Assert.Contains(FirstGoods + "/theRmb  \"6\"\n", screens[3]);
+            Assert.Contains(Recharge + "theCurVIPLevel  \"VIP0\"\n", screens[3]);
+            Assert.Contains(Recharge + "m_uiJadePanel/m_uiCurrencyNum  \"100\"\n", screens[3]);
             // The order goes to the payment service, which answers unpaid: no Jade, no VIP experience.
-            Assert.Contains(Recharge + "m_uiJadePanel/m_uiCurrencyNum  \"100\"\n", screens[2]);
-            Assert.Contains(Recharge + "theSlider_value  \"0 / 60\"\n", screens[2]);
+            Assert.Contains(Recharge + "m_uiJadePanel/m_uiCurrencyNum  \"100\"\n", screens[4]);
+            Assert.Contains(Recharge + "theSlider_value  \"0 / 60\"\n", screens[4]);
             Assert.Equal(100, Role("alice").Coin(3));
             // The VIP tab shows the levels' gifts.
-            Assert.Contains(Recharge + "theVIP_Pos/theVIPdes_pos/privilege_labelmoddel(Clone)/theVipLabel  \"VIP 1 gift: a Healing Potion\"\n", screens[3]);
+            Assert.Contains(Recharge + "theVIP_Pos/theVIPdes_pos/privilege_labelmoddel(Clone)/theVipLabel  \"VIP 1 gift: a Healing Potion\"\n", screens[5]);
         }
 
         [Fact]
