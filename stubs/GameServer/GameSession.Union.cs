@@ -116,7 +116,7 @@ namespace GameServer
                     return;
                 }
                 Role.Coins[coinType] -= cost;
-                Send(189, new SCoinNumUpdateMsg189 { coinType = coinType, coinNum = Role.Coin(coinType) });
+                SendCoin(coinType, Role.Coin(coinType));
                 var union = new UnionState();
                 union.Id = s_nNextUnionId++;
                 union.Name = msg.uninoName;
