@@ -1,10 +1,11 @@
 // Stand-in of the game's servers: combat. A few monsters of the monster table stand in map 1001 near the entry
 // (BMonsterEnterMsg28), each role with its own; a skill cast at one (CUseSkillMsg29) takes its hit points
 // (SDamageMsg40, its hit points by BPropUpdateMsg33) and, at none left, kills it (BDieMsg36) and gives the role its
-// experience (BRoleLevelExpUpMsg183); a monster still standing hits back, and a role at no hit points dies too; its
-// revival (CRoleReliveMsg39) brings it back where it stands with its hit points (BSpriteReliveMsg38). The cast's own
-// result (SUseSkillResultMsg30, BUseSkillMsg31) is the skills' part.
+// experience (BRoleLevelExpUpMsg183); a monster still standing hits back every second, and a role at no hit points
+// dies too; its revival (CRoleReliveMsg39) brings it back where it stands with its hit points (BSpriteReliveMsg38).
+// The cast's own result (SUseSkillResultMsg30, BUseSkillMsg31) is the skills' part.
 using System.Collections.Generic;
+using System.Threading;
 using message;
 
 namespace GameServer
@@ -18,6 +19,10 @@ namespace GameServer
         public const int RoleHit = 30;
         public const int MonsterHit = 40;
         public const int MonsterExp = 50;
+        /// <summary>How often (ms) a monster fighting the role hits it.</summary>
+        public const int MonsterHitPeriod = 1000;
+        /// <summary>How far (in the server's units) a cast around the role reaches.</summary>
+        public const int MonsterReach = 8;
 
         void ShowMonsters()
         {
@@ -53,19 +58,31 @@ namespace GameServer
             HitTarget(msg);
         }
 
-        /// <summary>A cast of the role at one of its monsters in its map.</summary>
+        /// <summary>
+        /// A cast of the role at one of its monsters in its map: the monster aimed at, or for a cast around the role
+        /// (aimed at itself) the nearest live monster within reach of where it was cast.
+        /// </summary>
         void HitTarget(CUseSkillMsg29 msg)
         {
-            int row = MonsterRow(msg.targetId);
-            if (Role == null || Role.Hp <= 0 || Role.MapId != MonsterMap || row == 0 || Role.MonsterHp(msg.targetId, MonsterMaxHp) <= 0)
+            if (Role == null || Role.Hp <= 0 || Role.MapId != MonsterMap)
             {
                 return;
             }
-            int hp = Role.Monsters[msg.targetId] = Role.MonsterHp(msg.targetId, MonsterMaxHp) - RoleHit;
-            Damage(Role.Info.roleId, msg.targetId, RoleHit, hp);
+            int target = msg.targetId == Role.Info.roleId && msg.targetPos != null ? NearestMonster(msg.targetPos) : msg.targetId;
+            int row = MonsterRow(target);
+            if (row == 0 || Role.MonsterHp(target, MonsterMaxHp) <= 0)
+            {
+                return;
+            }
+            int hp;
+            lock (m_foeLock)
+            {
+                hp = Role.Monsters[target] = Role.MonsterHp(target, MonsterMaxHp) - RoleHit;
+            }
+            Damage(Role.Info.roleId, target, RoleHit, hp);
             if (hp <= 0)
             {
-                Send(36, Die(msg.targetId, Role.Info.roleId, Role.Info.roleName));
+                Send(36, Die(target, Role.Info.roleId, Role.Info.roleName));
                 Role.Exp += MonsterExp;
                 var exp = new BRoleLevelExpUpMsg183();
                 exp.spriteId = Role.Info.roleId;
@@ -74,14 +91,57 @@ namespace GameServer
                 Send(183, exp);
                 return;
             }
-            Role.Hp = System.Math.Max(0, Role.Hp - MonsterHit);
-            Damage(msg.targetId, Role.Info.roleId, MonsterHit, Role.Hp);
-            if (Role.Hp == 0)
+            // The monster fights back: it hits the role every second while both stand.
+            m_nFoe = target;
+            if (m_foeTimer == null)
             {
-                // The killer by the monster's name text.
-                Dictionary<string, string> name = Tables.Row("txtdata", Tables.Int(Tables.Row("monster", row), "name_id"));
-                Send(36, Die(Role.Info.roleId, msg.targetId, name == null ? "" : name["txt"]));
+                m_foeTimer = new Timer(FoeHits, null, MonsterHitPeriod, MonsterHitPeriod);
             }
+        }
+
+        /// <summary>The monster that fights the role back, and the clock of its hits.</summary>
+        int m_nFoe;
+        Timer m_foeTimer;
+
+        void FoeHits(object state)
+        {
+            lock (m_foeLock)
+            {
+                int foe = m_nFoe;
+                if (Role == null || Role.Session != this || Role.Hp <= 0 || Role.MapId != MonsterMap || Role.MonsterHp(foe, MonsterMaxHp) <= 0)
+                {
+                    m_foeTimer.Dispose();
+                    m_foeTimer = null;
+                    return;
+                }
+                Role.Hp = System.Math.Max(0, Role.Hp - MonsterHit);
+                Damage(foe, Role.Info.roleId, MonsterHit, Role.Hp);
+                if (Role.Hp == 0)
+                {
+                    // The killer by the monster's name text.
+                    Dictionary<string, string> name = Tables.Row("txtdata", Tables.Int(Tables.Row("monster", MonsterRow(foe)), "name_id"));
+                    Send(36, Die(Role.Info.roleId, foe, name == null ? "" : name["txt"]));
+                }
+            }
+        }
+
+        readonly object m_foeLock = new object();
+
+        /// <summary>The live monster of the role nearest to the place, within reach; 0 for none.</summary>
+        int NearestMonster(Vector2Msg place)
+        {
+            int nearest = 0;
+            double distance = MonsterReach;
+            for (int i = 0; i < s_monsters.GetLength(0); i++)
+            {
+                double d = System.Math.Sqrt(System.Math.Pow(s_monsters[i, 2] - place.x, 2) + System.Math.Pow(s_monsters[i, 3] - place.y, 2));
+                if (d <= distance && Role.MonsterHp(s_monsters[i, 0], MonsterMaxHp) > 0)
+                {
+                    nearest = s_monsters[i, 0];
+                    distance = d;
+                }
+            }
+            return nearest;
         }
 
         /// <summary>The monster row of one of map 1001's monsters, 0 for another sprite.</summary>
