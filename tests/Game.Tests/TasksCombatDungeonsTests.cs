@@ -58,6 +58,7 @@ namespace Game.Tests
             // The server's task in the left list, and in the task window.
             Assert.Contains(TaskRow + "/m_uiLabelNameNoTittleSprite  \"[ededed]Report to the Village Elder[-]\"\n", screens[1]);
             Assert.Contains(TaskRow + "/m_uiTableTargets/mainleftlistwindow_task_target(Clone)/m_uiLabelTarget  \"Talk to the Village Elder\"\n", screens[1]);
+            Assert.Contains(TaskRow + "/m_aItemPanel/m_LabelName  \"Silver pouch\"\n", screens[1]);
             Assert.Contains(TaskWindow + "/m_aTaskDetial/m_uiLabelName  \"Report to the Village Elder\"\n", screens[2]);
             // The click walks the role to the NPC and its talk opens.
             Assert.Contains(Talk + "/m_uiLabelName  \"Village Elder\"\n", screens[3]);
@@ -66,7 +67,7 @@ namespace Game.Tests
             Assert.Contains(Talk + "/m_uiLabelContent  \"I have an errand for you. Will you take it?\"\n", screens[4]);
             Assert.Contains(TaskRow + "/m_uiLabelNameNoTittleSprite  \"[ededed]The Elder's Errand[-]\"\n", screens[5]);
             Assert.DoesNotContain(TaskRow + "/m_uiLabelNameNoTittleSprite  \"[ededed]Report to the Village Elder[-]\"\n", screens[5]);
-            // Both tasks' experience; no task is left, and the task window gives the code's notice instead.
+            // Both tasks' experience and items; no task is left, and the task window gives the code's notice instead.
             Assert.Contains(Players.Ui + "ui_mainwindow(Clone)/m_ShowExpValue  \"300/1000\"\n", screens[6]);
             Assert.Contains(Notice + "  \"You have no task to show.\"\n", screens[6]);
             Assert.DoesNotContain(TaskWindow, screens[6]);
@@ -75,6 +76,8 @@ namespace Game.Tests
             Assert.Equal(4, role.Tasks[10001].state);
             Assert.Equal(4, role.Tasks[10002].state);
             Assert.Equal(300, role.Exp);
+            // The new role's three pouches and one from each task.
+            Assert.Equal(5, role.Count(RoleState.SilverPouch));
         }
 
         [Fact]
