@@ -615,7 +615,8 @@ public static class CTools
 
     public static string GetCarrerNameByType(MonsterData.EMonsterCareer eCareer)
     {
-        return eCareer.ToString();
+        // A monster of no career has no career before its name.
+        return eCareer == MonsterData.EMonsterCareer.None ? "" : eCareer.ToString();
     }
 
     /// <summary>

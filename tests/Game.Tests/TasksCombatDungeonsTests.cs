@@ -16,6 +16,7 @@ namespace Game.Tests
         const string Groups = Players.Ui + "ui_copyselectwindow(Clone)/m_aTableInstance/copyselectwindow_copymodel(Clone)";
         const string Dungeon = Players.Ui + "ui_copyinfowindow(Clone)";
         const string InDungeon = Players.Ui + "ui_copypictureinbreakwindow(Clone)";
+        const string AimName = Players.Ui + "ui_mainwindow(Clone)/m_objAimInfoFather/mainwindow_smallmonster_model(Clone)/m_aAimLabelName";
         const string Notice = Players.Ui + "ui_commonnoticewindow(Clone)/m_trsFAreaParent/commonnoticewindow_barea_itemtips(Clone)/m_ulableTxt";
 
         readonly Players m_players = new Players();
@@ -78,6 +79,21 @@ namespace Game.Tests
             Assert.Equal(300, role.Exp);
             // The new role's three pouches and one from each task.
             Assert.Equal(5, role.Count(RoleState.SilverPouch));
+        }
+
+        [Fact]
+        public void MonstersStandNearTheEntryAndTheAimLocksTheNearest()
+        {
+            string[] screens = m_players.Play(Players.EnterAsNewRole("cato") + "show\n"
+                + Click(Players.Ui + "ui_mainwindow(Clone)/ChangeAim", 30) + "show\n");
+
+            Assert.Equal(3, screens.Length);
+            foreach (int monster in new[] { 600001, 600002, 600003 })
+            {
+                Assert.Contains("\nsprite" + monster + "\n", screens[1]);
+            }
+            Assert.DoesNotContain(AimName, screens[1]);
+            Assert.Contains(AimName + "  \"Field Wolf\"\n", screens[2]);
         }
 
         [Fact]
