@@ -16,6 +16,7 @@ namespace Game.Tests
         const string Groups = Players.Ui + "ui_copyselectwindow(Clone)/m_aTableInstance/copyselectwindow_copymodel(Clone)";
         const string Dungeon = Players.Ui + "ui_copyinfowindow(Clone)";
         const string InDungeon = Players.Ui + "ui_copypictureinbreakwindow(Clone)";
+        const string AimName = Players.Ui + "ui_mainwindow(Clone)/m_objAimInfoFather/mainwindow_smallmonster_model(Clone)/m_aAimLabelName";
         const string Notice = Players.Ui + "ui_commonnoticewindow(Clone)/m_trsFAreaParent/commonnoticewindow_barea_itemtips(Clone)/m_ulableTxt";
 
         readonly Players m_players = new Players();
@@ -58,6 +59,7 @@ namespace Game.Tests
             // The server's task in the left list, and in the task window.
             Assert.Contains(TaskRow + "/m_uiLabelNameNoTittleSprite  \"[ededed]Report to the Village Elder[-]\"\n", screens[1]);
             Assert.Contains(TaskRow + "/m_uiTableTargets/mainleftlistwindow_task_target(Clone)/m_uiLabelTarget  \"Talk to the Village Elder\"\n", screens[1]);
+            Assert.Contains(TaskRow + "/m_aItemPanel/m_LabelName  \"Silver pouch\"\n", screens[1]);
             Assert.Contains(TaskWindow + "/m_aTaskDetial/m_uiLabelName  \"Report to the Village Elder\"\n", screens[2]);
             // The click walks the role to the NPC and its talk opens.
             Assert.Contains(Talk + "/m_uiLabelName  \"Village Elder\"\n", screens[3]);
@@ -66,7 +68,7 @@ namespace Game.Tests
             Assert.Contains(Talk + "/m_uiLabelContent  \"I have an errand for you. Will you take it?\"\n", screens[4]);
             Assert.Contains(TaskRow + "/m_uiLabelNameNoTittleSprite  \"[ededed]The Elder's Errand[-]\"\n", screens[5]);
             Assert.DoesNotContain(TaskRow + "/m_uiLabelNameNoTittleSprite  \"[ededed]Report to the Village Elder[-]\"\n", screens[5]);
-            // Both tasks' experience; no task is left, and the task window gives the code's notice instead.
+            // Both tasks' experience and items; no task is left, and the task window gives the code's notice instead.
             Assert.Contains(Players.Ui + "ui_mainwindow(Clone)/m_ShowExpValue  \"300/1000\"\n", screens[6]);
             Assert.Contains(Notice + "  \"You have no task to show.\"\n", screens[6]);
             Assert.DoesNotContain(TaskWindow, screens[6]);
@@ -75,6 +77,23 @@ namespace Game.Tests
             Assert.Equal(4, role.Tasks[10001].state);
             Assert.Equal(4, role.Tasks[10002].state);
             Assert.Equal(300, role.Exp);
+            // The new role's three pouches and one from each task.
+            Assert.Equal(5, role.Count(RoleState.SilverPouch));
+        }
+
+        [Fact]
+        public void MonstersStandNearTheEntryAndTheAimLocksTheNearest()
+        {
+            string[] screens = m_players.Play(Players.EnterAsNewRole("cato") + "show\n"
+                + Click(Players.Ui + "ui_mainwindow(Clone)/ChangeAim", 30) + "show\n");
+
+            Assert.Equal(3, screens.Length);
+            foreach (int monster in new[] { 600001, 600002, 600003 })
+            {
+                Assert.Contains("\nsprite" + monster + "\n", screens[1]);
+            }
+            Assert.DoesNotContain(AimName, screens[1]);
+            Assert.Contains(AimName + "  \"Field Wolf\"\n", screens[2]);
         }
 
         [Fact]
