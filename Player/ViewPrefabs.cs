@@ -28,6 +28,12 @@ namespace Player
             { "ui_CommonBigBGWindow", "UiMainFrameDesigner" },
             { "ui_Welfare_WelfareMainWindow", "UiWelfareMianWindowDesigner" },
             { "EmailWindow_itemModel", "UiMailAttachmentPanel" },
+            // UiUnionMainLogic's window: the view that takes it as its logic (UiUnionMainDesigner is empty).
+            { "ui_Union_MainWindow", "UiUnionMainWindowDesigner" },
+            // The task talk windows' logics (UiNpcTalkBigLogic, UiNpcTalkSmallLogic) share the talk view.
+            { "ui_TaskDialogue_BelowWindow", "UiNpcTalkDesigner" },
+            // The dungeon list takes its item's path through a property (StrInstanceItem).
+            { "CopySelectWindow_CopyModel", "UiInstanceGroupItemPanel" },
             // The chat window's view is named apart from its logic UiChatMainLogic.
             { "ui_BigChatWindow", "UiMainChatDesigner" },
         };
@@ -52,6 +58,21 @@ namespace Player
             // The reconnect window shows its countdown or its confirm, each text inside its part.
             { "UiDisConnectReConnectDesigner.m_aReConnectTxt", "m_aReConnectCDObj" },
             { "UiDisConnectReConnectDesigner.m_aReConnectConfirmTxt", "m_aReConnectConfirmObj" },
+        };
+
+        /// <summary>View script to the label its code finds under the prefab's root by path.</summary>
+        static readonly Dictionary<string, string> Labels = new Dictionary<string, string>
+        {
+            { "UiUnionCreateDesigner", "Anchor/Offset/windowBG/notice" },
+        };
+
+        /// <summary>
+        /// A view's button ("View.field") whose prefab event calls a method of the window's view with fields of this view
+        /// as its parameters: the window's view, the method, the fields.
+        /// </summary>
+        static readonly Dictionary<string, string[]> ParamClicks = new Dictionary<string, string[]>
+        {
+            { "UiInviteTeamItemPanel.m_inviteBtn", new[] { "RENLABEX.Ui.UiInviteTeamDesigner", "Invite", "m_nSpriteId" } },
         };
 
         const int MaxDepth = 3;
@@ -83,6 +104,23 @@ namespace Player
                 }
                 AddWidgets(prefab, script, 0, PrefabContent.NewChild);
                 AddClickEvents(prefab, script);
+                foreach (KeyValuePair<string, string[]> click in ParamClicks)
+                {
+                    if (click.Key.StartsWith(type.Name + "."))
+                    {
+                        AddParamClick((GameObject)type.GetField(click.Key.Substring(type.Name.Length + 1), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(script), script, click.Value);
+                    }
+                }
+                string label;
+                if (Labels.TryGetValue(type.Name, out label))
+                {
+                    GameObject node = prefab;
+                    foreach (string part in label.Split('/'))
+                    {
+                        node = PrefabContent.NewChild(node, part);
+                    }
+                    node.AddComponent<UILabel>();
+                }
                 if (type.Name == "UiCreateRoleDesigner")
                 {
                     AddJobButtons(prefab, script);
@@ -101,6 +139,26 @@ namespace Player
                 }
                 PrefabLists.Fill(prefab, script);
             }
+        }
+
+        /// <summary>The button's event: the method of the view named, with the host's fields as its parameters.</summary>
+        static void AddParamClick(GameObject button, Component host, string[] call)
+        {
+            Type clickEvent = Scripts.Find("BomberUiClickEvent");
+            Type paramInfo = clickEvent.BaseType.GetNestedType("BomberUiParamInfo");
+            Component click = button.AddComponent(clickEvent);
+            clickEvent.GetField("strTypeName").SetValue(click, call[0]);
+            clickEvent.GetField("strFuncName").SetValue(click, call[1]);
+            clickEvent.GetField("prePanelHost").SetValue(click, host);
+            Array param = Array.CreateInstance(paramInfo, call.Length - 2);
+            for (int i = 2; i < call.Length; i++)
+            {
+                object info = Activator.CreateInstance(paramInfo);
+                paramInfo.GetField("strTypeName").SetValue(info, host.GetType().FullName);
+                paramInfo.GetField("strFieldName").SetValue(info, call[i]);
+                param.SetValue(info, i - 2);
+            }
+            clickEvent.GetField("arrParam").SetValue(click, param);
         }
 
         static Type FindView(string name)
@@ -188,8 +246,8 @@ namespace Player
 
         /// <summary>
         /// The settings window's tab list (each tab's toggle, clicked to show its board), each board's root (the object
-        /// that holds its widgets, shown with its tab), and the video board's three picture qualities, which its Init
-        /// tells apart by place (high, general, low): one toggle group.
+        /// that holds its widgets, shown with its tab), the video board's three picture qualities, which its Init tells
+        /// apart by place (high, general, low), and the fight board's two skill plans: each list a toggle group.
         /// </summary>
         static void AddSettingTabs(GameObject prefab, Component script)
         {
@@ -200,34 +258,41 @@ namespace Player
                     board.FieldType.GetField("m_trsRoot").SetValue(board.GetValue(script), prefab.transform.Find(board.Name));
                 }
             }
-            Array tabs = AddElements(prefab, script, "m_arrToggleList", SettingTabs);
-            for (int i = 0; i < SettingTabs.Length; i++)
-            {
-                FieldInfo type = tabs.GetValue(i).GetType().GetField("m_eSettingType");
-                type.SetValue(tabs.GetValue(i), Enum.Parse(type.FieldType, SettingTabs[i]));
-            }
-            object video = script.GetType().GetField("m_aVideoSetting", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(script);
-            Array qualities = AddElements(prefab.transform.Find("m_aVideoSetting").gameObject, video, "m_arrGraphicsItem",
-                new[] { "m_arrGraphicsItem0", "m_arrGraphicsItem1", "m_arrGraphicsItem2" });
-            foreach (object quality in qualities)
-            {
-                ((UIToggle)quality.GetType().GetField("m_uiToggleCheck").GetValue(quality)).group = 1;
-            }
+            AddChoices(prefab, script, "m_arrToggleList", "m_uiToggleChoose", 0, SettingTabs, "m_eSettingType", SettingTabs);
+            AddBoardChoices(prefab, script, "m_aVideoSetting", "m_arrGraphicsItem", 1, new[] { "m_arrGraphicsItem0", "m_arrGraphicsItem1", "m_arrGraphicsItem2" }, null, null);
+            AddBoardChoices(prefab, script, "m_aFightSetting", "m_arrSetUseSkillPlan", 2, new[] { "m_arrSetUseSkillPlan0", "m_arrSetUseSkillPlan1" },
+                "m_ePlanCheckType", new[] { "E_CheckPlan_One", "E_CheckPlan_Two" });
         }
 
-        /// <summary>A kept array of [Serializable] elements, one a name, each with its widgets under a child of that name.</summary>
-        static Array AddElements(GameObject owner, object script, string name, string[] names)
+        /// <summary>A list of choices on one of the settings window's boards (see AddChoices below).</summary>
+        static void AddBoardChoices(GameObject prefab, Component script, string board, string name, int group, string[] names, string valueField, string[] values)
+        {
+            object boardScript = script.GetType().GetField(board, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(script);
+            AddChoices(prefab.transform.Find(board).gameObject, boardScript, name, "m_uiToggleCheck", group, names, valueField, values);
+        }
+
+        /// <summary>
+        /// A kept array of [Serializable] choices, one a name, each with its widgets under a child of that name, its
+        /// toggle in the group given (none for 0) and its enum field set to the value given.
+        /// </summary>
+        static void AddChoices(GameObject owner, object script, string name, string toggle, int group, string[] names, string valueField, string[] values)
         {
             FieldInfo field = script.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            Array elements = Array.CreateInstance(field.FieldType.GetElementType(), names.Length);
+            Type elementType = field.FieldType.GetElementType();
+            Array elements = Array.CreateInstance(elementType, names.Length);
             for (int i = 0; i < names.Length; i++)
             {
-                object element = Activator.CreateInstance(field.FieldType.GetElementType());
+                object element = Activator.CreateInstance(elementType);
                 AddWidgets(PrefabContent.NewChild(owner, names[i]), element, 1, PrefabContent.NewChild);
+                ((UIToggle)elementType.GetField(toggle).GetValue(element)).group = group;
+                if (valueField != null)
+                {
+                    FieldInfo value = elementType.GetField(valueField);
+                    value.SetValue(element, Enum.Parse(value.FieldType, values[i]));
+                }
                 elements.SetValue(element, i);
             }
             field.SetValue(script, elements);
-            return elements;
         }
 
         /// <summary>Each GameObject or widget field the script keeps gets a blank child holding it.</summary>
@@ -288,6 +353,11 @@ namespace Player
                         if (toggle != null)
                         {
                             toggle.activeSprite = newChild(child, "activeSprite").AddComponent<UISprite>();
+                        }
+                        if (widget is UIInput)
+                        {
+                            // An input takes its clicks on its collider.
+                            child.AddComponent<BoxCollider>();
                         }
                         if (field.FieldType.Name == "RENLABEXListControl")
                         {
