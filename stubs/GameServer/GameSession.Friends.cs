@@ -7,9 +7,6 @@ namespace GameServer
 {
     public partial class GameSession
     {
-        /// <summary>One lock for what two sessions change on each other's roles.</summary>
-        static readonly object s_socialLock = new object();
-
         static FriendData FriendDataOf(RoleState role)
         {
             var data = new FriendData();
@@ -28,7 +25,7 @@ namespace GameServer
         void OnRequestFriendList(CRequestFriendListMsg265 msg)
         {
             var ret = new SResponseFriendListMsg266();
-            lock (s_socialLock)
+            lock (m_server.SocialLock)
             {
                 foreach (int id in Role.Friends)
                 {
@@ -55,7 +52,7 @@ namespace GameServer
             RoleState other = m_server.FindRole(msg.roleId);
             var ret = new SResponseApplyResultMsg292();
             ret.indexType = msg.indexType;
-            lock (s_socialLock)
+            lock (m_server.SocialLock)
             {
                 if (other == null || other == Role || other.Friends.Contains(Role.Info.roleId))
                 {
@@ -80,7 +77,7 @@ namespace GameServer
         void OnRequestApplyList(CRequestApplyListMsg285 msg)
         {
             var ret = new SResponseApplyListMsg286();
-            lock (s_socialLock)
+            lock (m_server.SocialLock)
             {
                 foreach (int id in Role.FriendApplies)
                 {
@@ -96,7 +93,7 @@ namespace GameServer
             RoleState other = m_server.FindRole(msg.roleId);
             var ret = new SResponseHandleApplyMsg274();
             bool agreed;
-            lock (s_socialLock)
+            lock (m_server.SocialLock)
             {
                 if (other == null || !Role.FriendApplies.Remove(msg.roleId))
                 {
@@ -135,7 +132,7 @@ namespace GameServer
             ret.type = msg.type;
             ret.roleId = msg.roleId;
             var removed = new List<RoleState>();
-            lock (s_socialLock)
+            lock (m_server.SocialLock)
             {
                 foreach (int id in ids)
                 {

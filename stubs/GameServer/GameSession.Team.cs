@@ -10,9 +10,6 @@ namespace GameServer
         /// <summary>The answer to an invitation of a role that is in a team already (SSendInviteJoinTeamResultMsg169.reason).</summary>
         const int InvitedInTeam = 1;
 
-        static int s_nNextTeamId = 1;
-        static readonly Dictionary<int, TeamState> s_dicTeams = new Dictionary<int, TeamState>();
-
         static TeamMemberInfo MemberInfoOf(RoleState role, TeamState team)
         {
             var member = new TeamMemberInfo();
@@ -76,15 +73,15 @@ namespace GameServer
         void OnCreateTeam(CCreateTeamMsg52 msg)
         {
             var ret = new SCreateTeamResultMsg53();
-            lock (s_socialLock)
+            lock (m_server.SocialLock)
             {
                 if (Role.Team == null)
                 {
                     var team = new TeamState();
-                    team.Id = s_nNextTeamId++;
+                    team.Id = m_server.NextTeamId++;
                     team.Target = msg.teamType;
                     team.Members.Add(Role);
-                    s_dicTeams.Add(team.Id, team);
+                    m_server.Teams.Add(team.Id, team);
                     Role.Team = team;
                     Role.TeamInvites.Clear();
                     ret.result = true;
@@ -100,7 +97,7 @@ namespace GameServer
             var ret = new SSendInviteJoinTeamResultMsg169();
             ret.roleId = msg.beInvitedId;
             var invite = new SRoleBeInviteMsg57();
-            lock (s_socialLock)
+            lock (m_server.SocialLock)
             {
                 TeamState team = Role.Team;
                 if (team == null || other == null || other.Session == null || other == Role)
@@ -142,10 +139,10 @@ namespace GameServer
             ret.spriteId = msg.spriteId;
             TeamState team;
             List<RoleState> others;
-            lock (s_socialLock)
+            lock (m_server.SocialLock)
             {
                 bool invited = Role.TeamInvites.Remove(msg.nTeamID);
-                if (!msg.result || !invited || Role.Team != null || !s_dicTeams.TryGetValue(msg.nTeamID, out team))
+                if (!msg.result || !invited || Role.Team != null || !m_server.Teams.TryGetValue(msg.nTeamID, out team))
                 {
                     Send(98, ret);
                     return;
@@ -178,7 +175,7 @@ namespace GameServer
             var quit = new BQuitTeamMsg64();
             quit.spriteId = Role.Info.roleId;
             var members = new List<RoleState>();
-            lock (s_socialLock)
+            lock (m_server.SocialLock)
             {
                 TeamState team = Role.Team;
                 if (team == null)
@@ -190,7 +187,7 @@ namespace GameServer
                 Role.Team = null;
                 if (team.Members.Count == 0)
                 {
-                    s_dicTeams.Remove(team.Id);
+                    m_server.Teams.Remove(team.Id);
                 }
             }
             foreach (RoleState member in members)

@@ -16,9 +16,6 @@ namespace GameServer
         /// <summary>The row of unionconfig the client reads (UnionConfigData.GetData).</summary>
         const int UnionConfigId = 75000123;
 
-        static int s_nNextUnionId = 1;
-        static readonly List<UnionState> s_ltUnions = new List<UnionState>();
-
         static UnionInfo UnionInfoOf(UnionState union)
         {
             var info = new UnionInfo();
@@ -81,11 +78,11 @@ namespace GameServer
         {
             // The unions from startIndex on, up to endIndex.
             var ret = new SResponseUnionListMsg365();
-            lock (s_socialLock)
+            lock (m_server.SocialLock)
             {
-                for (int i = Math.Max(msg.startIndex, 0); i < s_ltUnions.Count && i <= msg.endIndex; i++)
+                for (int i = Math.Max(msg.startIndex, 0); i < m_server.Unions.Count && i <= msg.endIndex; i++)
                 {
-                    ret.unionInfo.Add(UnionInfoOf(s_ltUnions[i]));
+                    ret.unionInfo.Add(UnionInfoOf(m_server.Unions[i]));
                 }
             }
             Send(365, ret);
@@ -93,13 +90,13 @@ namespace GameServer
 
         void OnCreateUnion(CCreateUnionMsg346 msg)
         {
-            lock (s_socialLock)
+            lock (m_server.SocialLock)
             {
                 if (Role.Union != null)
                 {
                     return;
                 }
-                if (string.IsNullOrEmpty(msg.uninoName) || s_ltUnions.Exists(u => u.Name == msg.uninoName))
+                if (string.IsNullOrEmpty(msg.uninoName) || m_server.Unions.Exists(u => u.Name == msg.uninoName))
                 {
                     var alert = new SAlertMsg41();
                     alert.txtData = new TxtDataMsg();
@@ -118,14 +115,14 @@ namespace GameServer
                 Role.Coins[coinType] -= cost;
                 SendCoin(coinType, Role.Coin(coinType));
                 var union = new UnionState();
-                union.Id = s_nNextUnionId++;
+                union.Id = m_server.NextUnionId++;
                 union.Name = msg.uninoName;
                 union.Notice = msg.note;
                 union.CreateTime = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
                 union.Members.Add(Role);
-                s_ltUnions.Add(union);
+                m_server.Unions.Add(union);
                 Role.Union = union;
-                foreach (UnionState other in s_ltUnions)
+                foreach (UnionState other in m_server.Unions)
                 {
                     other.Applies.Remove(Role);
                 }
@@ -148,9 +145,9 @@ namespace GameServer
         {
             var ret = new SResponseUnionMemberListMsg353();
             ret.unionId = msg.unionId;
-            lock (s_socialLock)
+            lock (m_server.SocialLock)
             {
-                UnionState union = s_ltUnions.Find(u => u.Id == msg.unionId);
+                UnionState union = m_server.Unions.Find(u => u.Id == msg.unionId);
                 if (union != null)
                 {
                     foreach (RoleState member in union.Members)
@@ -181,9 +178,9 @@ namespace GameServer
             var ret = new SAddUnionResultMsg593();
             ret.unionId = msg.unionId;
             RoleState chairman = null;
-            lock (s_socialLock)
+            lock (m_server.SocialLock)
             {
-                UnionState union = s_ltUnions.Find(u => u.Id == msg.unionId);
+                UnionState union = m_server.Unions.Find(u => u.Id == msg.unionId);
                 if (union != null && Role.Union == null && !union.Applies.Contains(Role))
                 {
                     union.Applies.Add(Role);
@@ -203,7 +200,7 @@ namespace GameServer
         void OnRequestUnionApplies(CApplyUnionMsg870 msg)
         {
             var ret = new SApplyUnionMsg871();
-            lock (s_socialLock)
+            lock (m_server.SocialLock)
             {
                 if (Role.Union != null)
                 {
@@ -222,7 +219,7 @@ namespace GameServer
             var refused = new List<int>(msg.handleType == 3 ? msg.ids : new List<int> { msg.roleId });
             RoleState joined = null;
             List<RoleState> members;
-            lock (s_socialLock)
+            lock (m_server.SocialLock)
             {
                 UnionState union = Role.Union;
                 if (union == null || union.Members[0] != Role)
@@ -234,7 +231,7 @@ namespace GameServer
                 {
                     union.Members.Add(applicant);
                     applicant.Union = union;
-                    foreach (UnionState other in s_ltUnions)
+                    foreach (UnionState other in m_server.Unions)
                     {
                         other.Applies.Remove(applicant);
                     }
@@ -279,7 +276,7 @@ namespace GameServer
             quit.roleId = Role.Info.roleId;
             quit.roleName = Role.Info.roleName;
             List<RoleState> members;
-            lock (s_socialLock)
+            lock (m_server.SocialLock)
             {
                 UnionState union = Role.Union;
                 if (union == null)
@@ -291,7 +288,7 @@ namespace GameServer
                 Role.Union = null;
                 if (union.Members.Count == 0)
                 {
-                    s_ltUnions.Remove(union);
+                    m_server.Unions.Remove(union);
                 }
             }
             foreach (RoleState member in members)

@@ -29,6 +29,12 @@ namespace GameServer
         public readonly PaymentStandIn Payments = new PaymentStandIn();
         /// <summary>The black market's listings.</summary>
         public readonly Market Market = new Market();
+        /// <summary>The teams and unions, and one lock for what two sessions change on each other's roles.</summary>
+        public readonly Dictionary<int, TeamState> Teams = new Dictionary<int, TeamState>();
+        public readonly List<UnionState> Unions = new List<UnionState>();
+        public readonly object SocialLock = new object();
+        public int NextTeamId = 1;
+        public int NextUnionId = 1;
 
         readonly Dictionary<string, Account> m_dicAccounts = new Dictionary<string, Account>();
         readonly Dictionary<int, RoleState> m_dicRoles = new Dictionary<int, RoleState>();
