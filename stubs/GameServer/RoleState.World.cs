@@ -28,9 +28,8 @@ namespace GameServer
             msg.curPos.x = X;
             msg.curPos.y = Y;
             msg.dir = Dir;
-            // Standing (T_SpriteStatus.E_Static): a role in the world can be steered; 3 would show its own role dead
-            // (CWorldPlay's entry of the self), 0 (birth) can't move.
-            msg.currState = 1;
+            // E_Active: a role in its map can move and fight (1, standing, can't cast; 0, the birth state, can't move).
+            msg.currState = 3;
             msg.serverID = StandInServer.ServerId;
             msg.props.AddRange(FightProps());
             return msg;

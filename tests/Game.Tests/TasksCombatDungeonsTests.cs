@@ -17,6 +17,8 @@ namespace Game.Tests
         const string Dungeon = Players.Ui + "ui_copyinfowindow(Clone)";
         const string InDungeon = Players.Ui + "ui_copypictureinbreakwindow(Clone)";
         const string AimName = Players.Ui + "ui_mainwindow(Clone)/m_objAimInfoFather/mainwindow_smallmonster_model(Clone)/m_aAimLabelName";
+        const string Cast = Players.Ui + "ui_mainskillwindow(Clone)/Skill1/aBtn";
+        const string Relive = Players.Ui + "ui_resurrectionwindow(Clone)";
         const string Notice = Players.Ui + "ui_commonnoticewindow(Clone)/m_trsFAreaParent/commonnoticewindow_barea_itemtips(Clone)/m_ulableTxt";
 
         readonly Players m_players = new Players();
@@ -82,18 +84,32 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void MonstersStandNearTheEntryAndTheAimLocksTheNearest()
+        public void WolfIsLockedAndFoughtItsHitsKillTheRoleWhichRevivesAndKillsItForExperience()
         {
             string[] screens = m_players.Play(Players.EnterAsNewRole("cato") + "show\n"
-                + Click(Players.Ui + "ui_mainwindow(Clone)/ChangeAim", 30) + "show\n");
+                + Click(Players.Ui + "ui_mainwindow(Clone)/ChangeAim", 30) + "show\n"
+                + Click(Cast, 300) + "show\n"
+                + Click(Relive + "/m_aNearByReliveBtn", 60) + Click(Cast, 60)
+                + Click(Players.Ui + "ui_mainwindow(Clone)/m_DoubleBtn", 5) + "show\n");
 
-            Assert.Equal(3, screens.Length);
+            Assert.Equal(5, screens.Length);
             foreach (int monster in new[] { 600001, 600002, 600003 })
             {
                 Assert.Contains("\nsprite" + monster + "\n", screens[1]);
             }
             Assert.DoesNotContain(AimName, screens[1]);
             Assert.Contains(AimName + "  \"Field Wolf\"\n", screens[2]);
+            // The wolf hit back until the role died: the code's death window names it.
+            Assert.Contains(Relive + "/m_labelKillerInfo  \"You were defeated by Field Wolf.\"\n", screens[3]);
+            // Revived, the second cast killed the wolf (the aim is gone) for its experience.
+            Assert.DoesNotContain(Relive, screens[4]);
+            Assert.DoesNotContain(AimName, screens[4]);
+            Assert.Contains(Players.Ui + "ui_mainwindow(Clone)/m_ShowExpValue  \"50/1000\"\n", screens[4]);
+            RoleState role = m_server.FindRole(m_server.Find("cato").Roles[0].roleId);
+            // Both casts hit the one wolf.
+            Assert.Equal(GameSession.MonsterMaxHp - 2 * GameSession.RoleHit, Assert.Single(role.Monsters.Values));
+            Assert.Equal(RoleState.RoleMaxHp, role.Hp);
+            Assert.Equal(GameSession.MonsterExp, role.Exp);
         }
 
         [Fact]

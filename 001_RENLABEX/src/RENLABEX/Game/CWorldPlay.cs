@@ -902,8 +902,8 @@ namespace RENLABEX.Game
 					Self		= newSprite;
 					
 					// The state is changed after AddSprite so the new controller sees it.
-					// currState 3 additionally raises EventSelfDeadOrRelive with true, so the UI
-					// shows the dead state.
+					// currState 3 (E_Active) additionally raises EventSelfDeadOrRelive with true (alive),
+					// so the UI shows the live state.
 					newSprite.MechStatus.ChangeState((CSpriteStatusMechanism.T_SpriteStatus)msg.currState, true);
                     if (msg.currState == 3)
                     {
