@@ -10,7 +10,6 @@ namespace Game.Tests
         const string Menu = Players.Ui + "ui_main_functiontablewindow(Clone)";
         const string MailButton = Menu + "/Func79000016/m_uiBoxButton";
         const string Mail = Players.Ui + "ui_friend_mainwindow(Clone)/theMail";
-        const string Notice = Players.Ui + "ui_commonnoticewindow(Clone)/m_trsFAreaParent/commonnoticewindow_barea_itemtips(Clone)/m_ulableTxt";
         const string MiniChat = Players.Ui + "ui_littlechatwindow(Clone)";
         const string MiniChatLine = MiniChat + "/m_uiTableContent/littlechatwindow_chatlistmodel(Clone)/m_trsChatRoot/Label(Clone)";
         const string Chat = Players.Ui + "ui_bigchatwindow(Clone)";
@@ -58,15 +57,15 @@ namespace Game.Tests
             Assert.Contains("/emailwindow_itemmodel(Clone)/m_ItemCount  \"5\"\n", screens[2]);
             Assert.Contains(Mail + "/m_aPickOneMailLabel  \"Take\"\n", screens[2]);
             // A mail whose attachment is still there is not deleted.
-            Assert.Contains(Notice + "  \"Take the attachment before deleting this mail.\"\n", screens[3]);
+            Assert.Contains(Players.Notice + "  \"Take the attachment before deleting this mail.\"\n", screens[3]);
             Assert.Contains(Mail + "/m_aMailCount  \"1\"\n", screens[3]);
             Assert.Contains(Mail + "/m_aPickOneMailLabel  \"Taken\"\n", screens[4]);
-            Assert.Contains(Notice + "  \"You have already taken this attachment.\"\n", screens[5]);
+            Assert.Contains(Players.Notice + "  \"You have already taken this attachment.\"\n", screens[5]);
             Assert.Contains(Mail + "/m_aMailCount  \"0\"\n", screens[6]);
             Assert.Contains(Mail + "/m_ObjNoMailTip\n", screens[6]);
             // The bag's items: the new role's pouches and stones, and the five potions taken.
             Assert.Contains(Players.Ui + "ui_backpack_mainwindow(Clone)/m_uiLabelNumberAndCount  \"[3/40]\"\n", screens[7]);
-            var role = m_server.FindRole(m_server.Find("alice").Roles[0].roleId);
+            var role = m_players.Role("alice");
             Assert.Empty(role.Mails);
             Assert.Equal(5, role.Items[30100001]);
         }
@@ -90,7 +89,7 @@ namespace Game.Tests
             }
             string screen = m_players.Screens(alice)[1];
 
-            Assert.Contains(Notice + "  \"Your bag is full.\"\n", screen);
+            Assert.Contains(Players.Notice + "  \"Your bag is full.\"\n", screen);
             Assert.Contains(Mail + "/m_aPickOneMailLabel  \"Take\"\n", screen);
             Assert.False(role.Items.ContainsKey(30100001));
             Assert.Equal(0, Assert.Single(role.Mails).mailPickState);
@@ -119,7 +118,7 @@ namespace Game.Tests
             string bobName = m_server.Find("bob").Roles[0].roleName;
 
             Assert.Equal(3, bob.Length);
-            Assert.Contains(Notice + "  \"You can speak again in ", bob[1]);
+            Assert.Contains(Players.Notice + "  \"You can speak again in ", bob[1]);
             Assert.Contains(MiniChat + "/m_uiInputChat  [Again]\n", bob[1]);
             Assert.Contains(WorldLines + "selfchat_model(Clone)/m_trsChatRoot/Label(Clone)  \"Hi all\"\n", bob[2]);
             Assert.DoesNotContain("Again\"", bob[2]);

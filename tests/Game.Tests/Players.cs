@@ -21,6 +21,7 @@ namespace Game.Tests
         public const string FaceWindow = Ui + "ui_adjustfacedwindow(Clone)";
         public const string SelectWindow = Ui + "ui_selectrolewindow_new(Clone)";
         public const string Job = "10000001";
+        public const string Notice = Ui + "ui_commonnoticewindow(Clone)/m_trsFAreaParent/commonnoticewindow_barea_itemtips(Clone)/m_ulableTxt";
         // Each `show` lists the roots from this one on.
         const string ShowStart = "UI Root 2dUI\n";
 
@@ -42,6 +43,12 @@ namespace Game.Tests
             probe.Stop();
             Server = new StandInServer(httpPort, 0);
             Server.Start();
+        }
+
+        /// <summary>The server's state of the user's one role.</summary>
+        public RoleState Role(string user)
+        {
+            return Server.FindRole(Assert.Single(Server.Find(user).Roles).roleId);
         }
 
         public void Dispose()

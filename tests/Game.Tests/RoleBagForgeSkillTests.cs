@@ -61,7 +61,7 @@ namespace Game.Tests
             // A silver pouch used: one fewer, its silver added.
             Assert.Contains(Cell + "/uiLabelNumber  \"2\"\n", screens[4]);
             Assert.Contains(Silver + "  \"5100\"\n", screens[4]);
-            RoleState role = m_players.Server.FindRole(m_players.Server.Find("bob").Roles[0].roleId);
+            RoleState role = m_players.Role("bob");
             Assert.Equal(2, role.Items[RoleState.SilverPouch]);
             Assert.Equal(5100, role.Coin(2));
             Assert.Equal(0, role.Equips.Find(e => e.itemModelId == RoleState.ClothRobe).postion);
@@ -85,7 +85,7 @@ namespace Game.Tests
             // Level 1 took two stones; level 2 wants four.
             Assert.Contains(Forge + "/equipCellLevel  \"Level 1\"\n", screens[2]);
             Assert.Contains(Forge + "/consumeItemsTable/equipmentstrengthenmaterial_model(Clone)/itemNum  \"3/4 (not enough)\"\n", screens[2]);
-            RoleState role = m_players.Server.FindRole(m_players.Server.Find("bob").Roles[0].roleId);
+            RoleState role = m_players.Role("bob");
             Assert.Equal(1, role.StrengthenLevels[0]);
             Assert.Equal(3, role.Items[RoleState.StrengthenStone]);
         }
@@ -111,7 +111,7 @@ namespace Game.Tests
             Assert.Contains(Silver + "  \"4500\"\n", screens[2]);
             Assert.Contains(Skills + "/m_uiLabelNextNeed  \"Next level: [c][fe4366]role level 10[-][/c]\"\n", screens[2]);
             Assert.Contains("/m_ulableTxt  \"Your level is too low to upgrade this skill.\"\n", screens[3]);
-            RoleState role = m_players.Server.FindRole(m_players.Server.Find("bob").Roles[0].roleId);
+            RoleState role = m_players.Role("bob");
             Assert.Equal(2, role.Skills[11001]);
             Assert.Equal(4500, role.Coin(2));
         }
@@ -130,7 +130,7 @@ namespace Game.Tests
             Assert.Contains(Notice + "  \"Your level is too low to equip this.\"\n", screens[1]);
             // Too few stones for level 2: the stone's tips (where to get it) instead of the request.
             Assert.Contains(Players.Ui + "ui_commonitemtipswindow(Clone)/m_aUiItemHeadInfo/m_uiLabelName  \"[c][ededed]Strengthening stone[-][/c]\"\n", screens[2]);
-            RoleState role = m_players.Server.FindRole(m_players.Server.Find("bob").Roles[0].roleId);
+            RoleState role = m_players.Role("bob");
             Assert.Equal(0, role.Equips.Find(e => e.itemModelId == RoleState.JadeNecklace).postion);
             Assert.Equal(1, role.StrengthenLevels[0]);
             Assert.Equal(3, role.Items[RoleState.StrengthenStone]);

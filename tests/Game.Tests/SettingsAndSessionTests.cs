@@ -94,7 +94,7 @@ namespace Game.Tests
             Assert.DoesNotContain(Reconnect, screens[3]);
             Assert.Contains(Level, screens[3]);
             Assert.NotSame(first, second);
-            Assert.Equal(second.Role, m_server.FindRole(m_server.Find("alice").Roles[0].roleId));
+            Assert.Equal(second.Role, m_players.Role("alice"));
             // Unanswered heartbeats: the notice, then the client drops the connection itself and comes back.
             Assert.Contains(screens[4..10], screen => screen.Contains("  \"The server is not answering.\"\n"));
             Assert.DoesNotContain(Reconnect, screens[10]);

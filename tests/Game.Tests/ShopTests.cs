@@ -15,7 +15,6 @@ namespace Game.Tests
         const string Market = Players.Ui + "ui_blackmarketwindow(Clone)/";
         const string SellPanel = Players.Ui + "ui_comparewindow(Clone)/trsTips/blackmarketwindow_sellprice_molde(Clone)/";
         const string BuyPanel = Players.Ui + "ui_comparewindow(Clone)/trsTips/blackmarketwindow_buyprice_molde(Clone)/";
-        const string Notice = Players.Ui + "ui_commonnoticewindow(Clone)/m_trsFAreaParent/commonnoticewindow_barea_itemtips(Clone)/m_ulableTxt";
         const string Recharge = Players.Ui + "ui_rechargewindow(Clone)/";
         const string FirstGoods = Recharge + "thePayMoney_Pos/theUitable/rechargepage_model(Clone)";
         const string Welfare = Players.Ui + "ui_welfare_welfaremainwindow(Clone)/";
@@ -26,11 +25,6 @@ namespace Game.Tests
         public void Dispose()
         {
             m_players.Dispose();
-        }
-
-        RoleState Role(string user)
-        {
-            return m_players.Server.FindRole(Assert.Single(m_players.Server.Find(user).Roles).roleId);
         }
 
         [Fact]
@@ -54,7 +48,7 @@ namespace Game.Tests
             Assert.Contains(AskBox + "m_UILabelMsgContent  \"Not enough Jade. Go to recharge?\"\n", screens[2]);
             // The mall's potion costs 300 of the role's 5000 Silver, as the frame's currency shows.
             Assert.Contains(Frame + "m_uiTableCurrency/commonbigbg_moneymodel(Clone)/m_uiCurrencyNum  \"4700\"\n", screens[3]);
-            RoleState role = Role("alice");
+            RoleState role = m_players.Role("alice");
             Assert.Equal(80, role.Coin(3));
             Assert.Equal(4700, role.Coin(2));
             Assert.Equal(2, role.Items[30100001]);
@@ -94,7 +88,7 @@ namespace Game.Tests
             // The order goes to the payment service, which answers unpaid: no Jade, no VIP experience.
             Assert.Contains(Recharge + "m_uiJadePanel/m_uiCurrencyNum  \"100\"\n", screens[4]);
             Assert.Contains(Recharge + "theSlider_value  \"0 / 60\"\n", screens[4]);
-            Assert.Equal(100, Role("alice").Coin(3));
+            Assert.Equal(100, m_players.Role("alice").Coin(3));
             // The VIP tab shows the levels' gifts.
             Assert.Contains(Recharge + "theVIP_Pos/theVIPdes_pos/privilege_labelmoddel(Clone)/theVipLabel  \"VIP 1 gift: a Healing Potion\"\n", screens[5]);
         }
@@ -109,7 +103,7 @@ namespace Game.Tests
             Assert.Equal(3, screens.Length);
             Assert.Contains(Recharge + "m_uiJadePanel/m_uiCurrencyNum  \"160\"\n", screens[2]);
             Assert.Contains(Recharge + "theCurVIPLevel  \"VIP1\"\n", screens[2]);
-            Assert.Equal(160, Role("alice").Coin(3));
+            Assert.Equal(160, m_players.Role("alice").Coin(3));
         }
     
         [Fact]
@@ -132,7 +126,7 @@ namespace Game.Tests
                 + "click " + BuyPanel + "m_uiBtnBuy\nframes 10\nclick " + AskBox + "m_objRightBtn\nframes 40\nshow\n");
 
             Assert.Equal(3, seller.Length);
-            Assert.Contains(Notice + "  \"The price is below the lowest price allowed.\"\n", seller[1]);
+            Assert.Contains(Players.Notice + "  \"The price is below the lowest price allowed.\"\n", seller[1]);
             Assert.Contains(SellPanel + "m_aStartPriceSetter/m_aInputNum  [50]\n", seller[1]);
             Assert.Contains(Market + "m_aSellMoudle/m_aMySell/m_aGoods/blackmarketwindow_itomlistmodel(Clone)/m_aCurrPrice  \"120\"\n", seller[2]);
             Assert.Contains(Market + "m_aSellMoudle/m_aMyItem/m_aItemCount  \"[0/", seller[2]);
@@ -140,12 +134,12 @@ namespace Game.Tests
             Assert.Equal(3, buyer.Length);
             Assert.Contains(goods + "m_aItemPanel/m_LabelName  \"Healing Potion\"\n", buyer[1]);
             Assert.Contains(goods + "m_aCurrPrice  \"120\"\n", buyer[1]);
-            Assert.Contains(Notice + "  \"Bought for 120 Gold.\"\n", buyer[2]);
+            Assert.Contains(Players.Notice + "  \"Bought for 120 Gold.\"\n", buyer[2]);
             Assert.DoesNotContain(goods, buyer[2]);
-            Assert.Equal(1120, Role("alice").Coin(1));
-            Assert.Equal(880, Role("bob").Coin(1));
-            Assert.False(Role("alice").Items.ContainsKey(30100001));
-            Assert.Equal(1, Role("bob").Items[30100001]);
+            Assert.Equal(1120, m_players.Role("alice").Coin(1));
+            Assert.Equal(880, m_players.Role("bob").Coin(1));
+            Assert.False(m_players.Role("alice").Items.ContainsKey(30100001));
+            Assert.Equal(1, m_players.Role("bob").Items[30100001]);
         }
     }
 }

@@ -17,7 +17,6 @@ namespace Game.Tests
         const string Dungeon = Players.Ui + "ui_copyinfowindow(Clone)";
         const string InDungeon = Players.Ui + "ui_copypictureinbreakwindow(Clone)";
         const string AimName = Players.Ui + "ui_mainwindow(Clone)/m_objAimInfoFather/mainwindow_smallmonster_model(Clone)/m_aAimLabelName";
-        const string Notice = Players.Ui + "ui_commonnoticewindow(Clone)/m_trsFAreaParent/commonnoticewindow_barea_itemtips(Clone)/m_ulableTxt";
 
         readonly Players m_players = new Players();
         readonly StandInServer m_server;
@@ -70,7 +69,7 @@ namespace Game.Tests
             Assert.DoesNotContain(TaskRow + "/m_uiLabelNameNoTittleSprite  \"[ededed]Report to the Village Elder[-]\"\n", screens[5]);
             // Both tasks' experience and items; no task is left, and the task window gives the code's notice instead.
             Assert.Contains(Players.Ui + "ui_mainwindow(Clone)/m_ShowExpValue  \"300/1000\"\n", screens[6]);
-            Assert.Contains(Notice + "  \"You have no task to show.\"\n", screens[6]);
+            Assert.Contains(Players.Notice + "  \"You have no task to show.\"\n", screens[6]);
             Assert.DoesNotContain(TaskWindow, screens[6]);
             Assert.DoesNotContain(TaskRow + "/", screens[6]);
             RoleState role = m_server.FindRole(m_server.Find("tia").Roles[0].roleId);
@@ -111,7 +110,7 @@ namespace Game.Tests
             Assert.Equal(5, screens.Length);
             Assert.Contains(Dungeon + "/m_uiInstanceName  \"Wolf Den[Easy]\"\n", screens[1]);
             // The hard difficulty is above the role's level: the code's notice, and nothing is sent.
-            Assert.Contains(Notice + "  \"Reach level 10 to enter.\"\n", screens[2]);
+            Assert.Contains(Players.Notice + "  \"Reach level 10 to enter.\"\n", screens[2]);
             Assert.Contains(Dungeon + "/m_uiInstanceName  \"Wolf Den[Easy]\"\n", screens[2]);
             // In the dungeon's world, with its state; then back in the world's map, where the task's NPC stands again.
             Assert.Contains("\nMapConfig2001\n", screens[3]);

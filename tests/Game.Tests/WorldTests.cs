@@ -20,11 +20,6 @@ namespace Game.Tests
             m_players.Dispose();
         }
 
-        RoleState Role(string user)
-        {
-            return m_players.Server.FindRole(Assert.Single(m_players.Server.Find(user).Roles).roleId);
-        }
-
         [Fact]
         public void TheWorldShowsTheRoleAndEveryHudClickFindsItsView()
         {
@@ -43,7 +38,7 @@ namespace Game.Tests
             string[] screens = m_players.Play(clicks.ToString());
 
             string world = first[first.Length - 1];
-            Assert.Contains("\nsprite" + Role("alice").Info.roleId + "\n", world);
+            Assert.Contains("\nsprite" + m_players.Role("alice").Info.roleId + "\n", world);
             Assert.Contains(SmallMap + "m_aSceneName  \"Stone Town\"\n", world);
             Assert.Contains(Players.Ui + "ui_roamheadinfowindowex(Clone)\n", world);
             Assert.Contains(Main + "OnClickBag\n", world);
@@ -74,14 +69,14 @@ namespace Game.Tests
             Assert.Contains("\nMapConfig1002\n", walker[2]);
             Assert.Contains(SmallMap + "m_aSceneName  \"Willow Vale\"\n", walker[2]);
             Assert.Contains("\nsprite900002\n", walker[2]);
-            RoleState bob = Role("bob");
+            RoleState bob = m_players.Role("bob");
             Assert.Equal(1002, bob.MapId);
             // Carl saw bob in his map; by carl's last look bob had left it.
             Assert.Equal(3, watched.Length);
             string bobSprite = "\nsprite" + bob.Info.roleId + "\n";
             Assert.Contains(bobSprite, watched[1]);
             Assert.DoesNotContain(bobSprite, watched[2]);
-            Assert.Equal(1001, Role("carl").MapId);
+            Assert.Equal(1001, m_players.Role("carl").MapId);
         }
     }
 }
