@@ -19,7 +19,6 @@ namespace Game.Tests
         const string AimName = Players.Ui + "ui_mainwindow(Clone)/m_objAimInfoFather/mainwindow_smallmonster_model(Clone)/m_aAimLabelName";
         const string Cast = Players.Ui + "ui_mainskillwindow(Clone)/Skill1/aBtn";
         const string Relive = Players.Ui + "ui_resurrectionwindow(Clone)";
-        const string Notice = Players.Ui + "ui_commonnoticewindow(Clone)/m_trsFAreaParent/commonnoticewindow_barea_itemtips(Clone)/m_ulableTxt";
 
         readonly Players m_players = new Players();
         readonly StandInServer m_server;
@@ -72,7 +71,7 @@ namespace Game.Tests
             Assert.DoesNotContain(TaskRow + "/m_uiLabelNameNoTittleSprite  \"[ededed]Report to the Village Elder[-]\"\n", screens[5]);
             // Both tasks' experience and items; no task is left, and the task window gives the code's notice instead.
             Assert.Contains(Players.Ui + "ui_mainwindow(Clone)/m_ShowExpValue  \"300/1000\"\n", screens[6]);
-            Assert.Contains(Notice + "  \"You have no task to show.\"\n", screens[6]);
+            Assert.Contains(Players.Notice + "  \"You have no task to show.\"\n", screens[6]);
             Assert.DoesNotContain(TaskWindow, screens[6]);
             Assert.DoesNotContain(TaskRow + "/", screens[6]);
             RoleState role = m_server.FindRole(m_server.Find("tia").Roles[0].roleId);
@@ -105,7 +104,7 @@ namespace Game.Tests
             Assert.DoesNotContain(Relive, screens[4]);
             Assert.DoesNotContain(AimName, screens[4]);
             Assert.Contains(Players.Ui + "ui_mainwindow(Clone)/m_ShowExpValue  \"50/1000\"\n", screens[4]);
-            RoleState role = m_server.FindRole(m_server.Find("cato").Roles[0].roleId);
+            RoleState role = m_players.Role("cato");
             // Both casts hit the one wolf.
             Assert.Equal(GameSession.MonsterMaxHp - 2 * GameSession.RoleHit, Assert.Single(role.Monsters.Values));
             Assert.Equal(RoleState.RoleMaxHp, role.Hp);
@@ -127,7 +126,7 @@ namespace Game.Tests
             Assert.Equal(5, screens.Length);
             Assert.Contains(Dungeon + "/m_uiInstanceName  \"Wolf Den[Easy]\"\n", screens[1]);
             // The hard difficulty is above the role's level: the code's notice, and nothing is sent.
-            Assert.Contains(Notice + "  \"Reach level 10 to enter.\"\n", screens[2]);
+            Assert.Contains(Players.Notice + "  \"Reach level 10 to enter.\"\n", screens[2]);
             Assert.Contains(Dungeon + "/m_uiInstanceName  \"Wolf Den[Easy]\"\n", screens[2]);
             // In the dungeon's world, with its state; then back in the world's map, where the task's NPC stands again.
             Assert.Contains("\nMapConfig2001\n", screens[3]);
