@@ -23,6 +23,47 @@ namespace GameServer
             Send(1095, ret);
         }
 
+        /// <summary>
+        /// One-key feeding of the role's pet: the items of petconfig's pet_add_exp in the bag leave it and add their
+        /// experience (itembase's para4); at the need of its level (pet_levelup_exp, from level 1) the pet reaches the
+        /// next level, and the answer carries its details. Another pet, or none of the items, is refused.
+        /// </summary>
+        void OnPetAutoUpLevel(CGhostPetAutoUpLevelMsg1760 msg)
+        {
+            var ret = new SFeedGhostPetResult1101();
+            ret.petId = msg.gpId;
+            ret.resultCode = 1;
+            Dictionary<string, string> config = Tables.Rows("petconfig")[0];
+            int level = Role.PetLevel;
+            foreach (string item in msg.gpId == Role.Info.roleId + "-pet" ? config["pet_add_exp"].Split(',') : new string[0])
+            {
+                int itemId = int.Parse(item);
+                int count = Role.Count(itemId);
+                if (count > 0)
+                {
+                    TakeItem(itemId, count);
+                    Role.PetExp += count * Tables.Int(Tables.Row("itembase", itemId), "para4");
+                    ret.resultCode = 0;
+                }
+            }
+            string[] needs = config["pet_levelup_exp"].Split(',');
+            while (Role.PetLevel <= needs.Length && Role.PetExp >= int.Parse(needs[Role.PetLevel - 1]))
+            {
+                Role.PetExp -= int.Parse(needs[Role.PetLevel - 1]);
+                Role.PetLevel++;
+            }
+            ret.finalExpNum = Role.PetExp;
+            if (Role.PetLevel != level)
+            {
+                ret.specInfo = new GhostPetSpecificInfo();
+                ret.specInfo.id = msg.gpId;
+                ret.specInfo.modelId = Tables.Int(Tables.Rows("pet")[0], "id");
+                ret.specInfo.level = Role.PetLevel;
+                ret.specInfo.exp = Role.PetExp;
+            }
+            Send(1101, ret);
+        }
+
         /// <summary>The wings of the wing table (back_decoration_info), those the role opened with their level.</summary>
         void OnWingList(CRequestCurrWingListMsg1476 msg)
         {

@@ -137,21 +137,40 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void PetWingAndAchievementWindowsOpenWithTheRolesState()
+        public void PetWingAndAchievementWindowsOpenWithTheRolesStateAndThePetIsFed()
         {
+            const string Pet = Players.Ui + "ui_pet_mainwindow(Clone)";
+            const string Cell = Pet + "/m_uiPetList/petwindow_petlistmodel(Clone)";
+
             string[] screens = m_players.Play(Players.EnterAsNewRole("alice")
                 + OpenFunction(79000107) + "show\n"
+                + "click " + Pet + "/m_uiBtnOneKeyFeed\nframes 30\nshow\n"
+                // The day's sign-in gift is also the pet's feed.
+                + "click " + Menu + "/Func79000031/m_uiBoxButton\nframes 60\n"
+                + "click " + Players.Ui + "ui_welfare_welfaremainwindow(Clone)/m_aSignInBoard/m_aListControl/welfarewindow_signlistmodel(Clone)/m_aObjCanReceive\nframes 30\n"
+                + "click " + Menu + "/Func79000107/m_uiBoxButton\nframes 60\n"
+                + "click " + Pet + "/m_uiBtnOneKeyFeed\nframes 60\nshow\n"
                 + "click " + Menu + "/Func79000138/m_uiBoxButton\nframes 60\nshow\n"
                 + "click " + Menu + "/Func79000033/m_uiBoxButton\nframes 60\nshow\n");
 
-            Assert.Equal(4, screens.Length);
-            // The role's one pet of the pet list's ten places.
-            Assert.Contains(Players.Ui + "ui_pet_mainwindow(Clone)/m_uiPetNum  \"1/10\"\n", screens[1]);
-            Assert.Contains(Players.Ui + "ui_beishi_mainwindow(Clone)/m_aPreviewPanel/m_labelName  \"Feather wings\"\n", screens[2]);
+            Assert.Equal(6, screens.Length);
+            // The role's one pet of the pet list's ten places, in its list cell.
+            Assert.Contains(Pet + "/m_uiPetNum  \"1/10\"\n", screens[1]);
+            Assert.Contains(Cell + "/m_uiPetName  \"[c][ededed]Spirit fox[-][/c]\"\n", screens[1]);
+            Assert.Contains(Cell + "/m_uiPetLevel  \"1\"\n", screens[1]);
+            // Feeding without the items: the code's notice, and nothing is sent.
+            Assert.Contains("/m_ulableTxt  \"You have no items to feed the pet.\"\n", screens[2]);
+            // With the feed: it leaves the bag, its experience (10) fills level 1's need (10) and the pet is of level 2.
+            Assert.Contains(Cell + "/m_uiPetLevel  \"2\"\n", screens[3]);
+            RoleState role = m_server.FindRole(Assert.Single(m_server.Find("alice").Roles).roleId);
+            Assert.Equal(0, role.Count(10100001));
+            Assert.Equal(2, role.PetLevel);
+            Assert.Equal(0, role.PetExp);
+            Assert.Contains(Players.Ui + "ui_beishi_mainwindow(Clone)/m_aPreviewPanel/m_labelName  \"Feather wings\"\n", screens[4]);
             // Over the wing window the frame opens on the higher UI root.
             const string Achievement = "ui_achievement_pandectwindow(Clone)";
-            Assert.Contains(Achievement + "/m_uiLabelAchievementValue  \"0/10\"\n", screens[3]);
-            Assert.Contains(Achievement + "/m_uiTableBadgeContent/pandectwindow_badgelistmodel(Clone)/m_uiLabelBadgeName  \"Growth\"\n", screens[3]);
+            Assert.Contains(Achievement + "/m_uiLabelAchievementValue  \"0/10\"\n", screens[5]);
+            Assert.Contains(Achievement + "/m_uiTableBadgeContent/pandectwindow_badgelistmodel(Clone)/m_uiLabelBadgeName  \"Growth\"\n", screens[5]);
         }
 
         [Fact]
