@@ -159,10 +159,10 @@ namespace Game.Tests
             Assert.Contains(Cell + "/m_uiPetName  \"[c][ededed]Spirit fox[-][/c]\"\n", screens[1]);
             Assert.Contains(Cell + "/m_uiPetLevel  \"1\"\n", screens[1]);
             // Feeding without the items: the code's notice, and nothing is sent.
-            Assert.Contains("/m_ulableTxt  \"You have no items to feed the pet.\"\n", screens[2]);
+            Assert.Contains(Players.Notice + "  \"You have no items to feed the pet.\"\n", screens[2]);
             // With the feed: it leaves the bag, its experience (10) fills level 1's need (10) and the pet is of level 2.
             Assert.Contains(Cell + "/m_uiPetLevel  \"2\"\n", screens[3]);
-            RoleState role = m_server.FindRole(Assert.Single(m_server.Find("alice").Roles).roleId);
+            RoleState role = m_players.Role("alice");
             Assert.Equal(0, role.Count(10100001));
             Assert.Equal(2, role.PetLevel);
             Assert.Equal(0, role.PetExp);
