@@ -45,6 +45,12 @@ namespace Game.Tests
             Server.Start();
         }
 
+        /// <summary>The typed lines of a click and the frames run after it.</summary>
+        public static string Click(string path, int frames)
+        {
+            return "click " + path + "\nframes " + frames + "\n";
+        }
+
         /// <summary>The server's state of the user's one role.</summary>
         public RoleState Role(string user)
         {

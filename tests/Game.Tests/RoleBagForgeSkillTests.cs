@@ -1,6 +1,7 @@
 using System;
 using GameServer;
 using Xunit;
+using static Game.Tests.Players;
 
 namespace Game.Tests
 {
@@ -25,11 +26,6 @@ namespace Game.Tests
         public void Dispose()
         {
             m_players.Dispose();
-        }
-
-        static string Click(string path, int frames)
-        {
-            return "click " + path + "\nframes " + frames + "\n";
         }
 
         /// <summary>The role window and the bag; the first item of the bag's equipment tab and its second button.</summary>

@@ -1,6 +1,7 @@
 using System;
 using GameServer;
 using Xunit;
+using static Game.Tests.Players;
 
 namespace Game.Tests
 {
@@ -31,11 +32,6 @@ namespace Game.Tests
         public void Dispose()
         {
             m_players.Dispose();
-        }
-
-        static string Click(string path, int frames)
-        {
-            return "click " + path + "\nframes " + frames + "\n";
         }
 
         /// <summary>The task's talk: a tap on its page, then the hand-in's confirm.</summary>
