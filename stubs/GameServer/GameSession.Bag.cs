@@ -7,10 +7,14 @@ namespace GameServer
 {
     public partial class GameSession
     {
+        /// <summary>The coin types (E_CoinType).</summary>
+        const int Gold = 1;
+        const int Silver = 2;
+        const int Jade = 3;
+
         /// <summary>The bags, the worn equipment, the slots' strengthen levels and the coins, as the client takes them on entering.</summary>
         void EnteredBag()
         {
-            Role.GiveNewRoleBag();
             var bags = new SBagItemList112();
             var worn = new SRoleEquipItemList141();
             foreach (int type in RoleState.BagTypes)
@@ -43,9 +47,9 @@ namespace GameServer
             }
             Send(729, levels);
             var coins = new SRoleCoinInfoInitMsg151();
-            coins.gold = Role.Coin(1);
-            coins.silver = Role.Coin(2);
-            coins.jade = Role.Coin(3);
+            coins.gold = Role.Coin(Gold);
+            coins.silver = Role.Coin(Silver);
+            coins.jade = Role.Coin(Jade);
             Send(151, coins);
         }
 
@@ -55,6 +59,13 @@ namespace GameServer
             coin.coinType = type;
             coin.coinNum = num;
             Send(189, coin);
+        }
+
+        /// <summary>The role's coins of the type change by the amount; its client gets their new number.</summary>
+        void AddCoin(int type, int change)
+        {
+            Role.Coins[type] = Role.Coin(type) + change;
+            SendCoin(type, Role.Coin(type));
         }
 
         /// <summary>The count used leaves the bag; a silver pouch gives its silver. More than the bag holds fails.</summary>
@@ -72,8 +83,7 @@ namespace GameServer
                 TakeItem(msg.itemId, msg.itemNum);
                 if (msg.itemId == RoleState.SilverPouch)
                 {
-                    Role.Coins[2] = Role.Coin(2) + RoleState.PouchSilver * msg.itemNum;
-                    SendCoin(2, Role.Coin(2));
+                    AddCoin(Silver, RoleState.PouchSilver * msg.itemNum);
                 }
             }
             Send(143, ret);

@@ -79,12 +79,7 @@ namespace GameServer
             if (hp <= 0)
             {
                 Send(36, Die(target, Role.Info.roleId, Role.Info.roleName));
-                Role.Exp += MonsterExp;
-                var exp = new BRoleLevelExpUpMsg183();
-                exp.spriteId = Role.Info.roleId;
-                exp.level = Role.Info.level;
-                exp.exp = Role.Exp;
-                Send(183, exp);
+                AddExp(MonsterExp);
                 return;
             }
             // The monster fights back: it hits the role every second while both stand.
@@ -162,6 +157,11 @@ namespace GameServer
             info.value = value;
             damage.infos.Add(info);
             Send(40, damage);
+            SendHp(spriteId, hp);
+        }
+
+        void SendHp(int spriteId, int hp)
+        {
             var prop = new BPropUpdateMsg33();
             prop.spriteId = spriteId;
             prop.props.Add(RoleState.Prop(RoleState.PropHp, hp));
@@ -192,10 +192,7 @@ namespace GameServer
             relive.position.x = Role.X;
             relive.position.y = Role.Y;
             Send(38, relive);
-            var prop = new BPropUpdateMsg33();
-            prop.spriteId = Role.Info.roleId;
-            prop.props.Add(RoleState.Prop(RoleState.PropHp, Role.Hp));
-            Send(33, prop);
+            SendHp(Role.Info.roleId, Role.Hp);
         }
     }
 }

@@ -15,16 +15,8 @@ namespace GameServer
             int index = msg.pos - 1;
             bool worn = index >= 0 && index < Role.StrengthenLevels.Length && Role.Equips.Exists(e => e.postion == msg.pos);
             Dictionary<string, string> row = worn ? Tables.Row("equip_strengthen", Role.StrengthenLevels[index] + 1) : null;
-            var costs = new List<int[]>();
             string cost;
-            if (row != null && row.TryGetValue("cost", out cost))
-            {
-                foreach (string part in cost.Split(new[] { ',', ';' }, System.StringSplitOptions.RemoveEmptyEntries))
-                {
-                    string[] pair = part.Split(':');
-                    costs.Add(new[] { int.Parse(pair[0]), int.Parse(pair[1]) });
-                }
-            }
+            List<int[]> costs = row != null && row.TryGetValue("cost", out cost) ? Tables.Costs(cost) : new List<int[]>();
             int held;
             ret.result = row != null && costs.TrueForAll(c => Role.Items.TryGetValue(c[0], out held) && held >= c[1]);
             if (ret.result)

@@ -7,7 +7,6 @@ namespace GameServer
 {
     public partial class GameSession
     {
-        const int Gold = 1;
         /// <summary>A listing stays on sale a day (seconds).</summary>
         const int SaleTime = 86400;
 
@@ -105,8 +104,7 @@ namespace GameServer
             else
             {
                 int price = listing.Price * msg.num;
-                Role.Coins[Gold] -= price;
-                SendCoin(Gold, Role.Coin(Gold));
+                AddCoin(Gold, -price);
                 GiveItem(listing.ItemId, msg.num);
                 RoleState seller = m_server.FindRole(listing.SellerId);
                 if (seller != null)

@@ -57,12 +57,7 @@ namespace GameServer
         {
             var ret = new SUpgradeMountResultMsg532();
             Dictionary<string, string> level = Tables.Row("mountbase_level", Role.MountLevel);
-            var costs = new List<int[]>();
-            foreach (string cost in level != null ? level["levelup_cost"].Split(',') : new string[0])
-            {
-                string[] part = cost.Split(':');
-                costs.Add(new[] { int.Parse(part[0]), int.Parse(part[1]) });
-            }
+            List<int[]> costs = level != null ? Tables.Costs(level["levelup_cost"]) : new List<int[]>();
             ret.result = level != null && Tables.Row("mountbase_level", Role.MountLevel + 1) != null && costs.TrueForAll(c => Role.Count(c[0]) >= c[1]);
             if (ret.result)
             {

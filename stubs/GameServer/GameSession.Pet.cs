@@ -14,7 +14,7 @@ namespace GameServer
             if (pets.Count > 0)
             {
                 var pet = new GhostPetSimpleInfo();
-                pet.id = Role.Info.roleId + "-pet";
+                pet.id = Role.PetId;
                 pet.modelId = Tables.Int(pets[0], "id");
                 pet.level = Role.PetLevel;
                 pet.levelExp = Role.PetExp;
@@ -35,7 +35,7 @@ namespace GameServer
             ret.resultCode = 1;
             Dictionary<string, string> config = Tables.Rows("petconfig")[0];
             int level = Role.PetLevel;
-            foreach (string item in msg.gpId == Role.Info.roleId + "-pet" ? config["pet_add_exp"].Split(',') : new string[0])
+            foreach (string item in msg.gpId == Role.PetId ? config["pet_add_exp"].Split(',') : new string[0])
             {
                 int itemId = int.Parse(item);
                 int count = Role.Count(itemId);

@@ -28,8 +28,7 @@ namespace GameServer
             {
                 return;
             }
-            Role.Coins[Jade] = Role.Coin(Jade) + jade;
-            SendCoin(Jade, Role.Coin(Jade));
+            AddCoin(Jade, jade);
             Role.VipExp += Tables.Int(row, "gain_vipexp");
             int level = 0;
             foreach (Dictionary<string, string> vip in Tables.Rows("vip"))

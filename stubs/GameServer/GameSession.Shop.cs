@@ -17,8 +17,6 @@ namespace GameServer
             public int Price;
         }
 
-        const int Silver = 2;
-        const int Jade = 3;
         /// <summary>The mall's buy type that costs Silver (EMallBuyType.Silver).</summary>
         const int MallSilver = 1;
 
@@ -65,8 +63,7 @@ namespace GameServer
             {
                 return false;
             }
-            Role.Coins[coinType] -= good.Price * count;
-            SendCoin(coinType, Role.Coin(coinType));
+            AddCoin(coinType, -good.Price * count);
             GiveItem(good.ItemId, count);
             return true;
         }

@@ -16,7 +16,6 @@ namespace GameServer
 
         void EnteredSkills()
         {
-            Role.GiveCareerSkills();
             var ret = new SRoleSkillUpdateMsg310();
             foreach (int skillId in Role.Skills.Keys)
             {
@@ -77,13 +76,12 @@ namespace GameServer
                 return false;
             }
             var costs = new List<int[]>();
-            foreach (string cost in row["levelup_cost"].Split(new[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries))
+            foreach (int[] pair in Tables.Costs(row["levelup_cost"]))
             {
-                string[] pair = cost.Split(':');
-                Dictionary<string, string> item = Tables.Row("itembase", int.Parse(pair[0]));
+                Dictionary<string, string> item = Tables.Row("itembase", pair[0]);
                 // Coins by their coin type, items by their id.
                 int coin = item != null && Tables.Int(item, "type") == CoinItemType ? Tables.Int(item, "subtype") : 0;
-                costs.Add(new[] { int.Parse(pair[0]), int.Parse(pair[1]), coin });
+                costs.Add(new[] { pair[0], pair[1], coin });
             }
             if (!costs.TrueForAll(c => (c[2] > 0 ? Role.Coin(c[2]) : Role.Count(c[0])) >= c[1]))
             {
@@ -93,8 +91,7 @@ namespace GameServer
             {
                 if (cost[2] > 0)
                 {
-                    Role.Coins[cost[2]] -= cost[1];
-                    SendCoin(cost[2], Role.Coin(cost[2]));
+                    AddCoin(cost[2], -cost[1]);
                 }
                 else
                 {

@@ -9,26 +9,34 @@ namespace GameServer
 {
     public partial class GameSession
     {
+        /// <summary>The first task of the main chain, which a new role holds.</summary>
+        public const int FirstMainTask = 10001;
         /// <summary>The main chain: each task, the next one, the experience it gives and its reward (its rewardList: item, count).</summary>
-        static readonly int[,] s_mainChain = { { 10001, 10002, 100, 51000001, 1 }, { 10002, 0, 200, 51000001, 1 } };
+        static readonly int[,] s_mainChain = { { FirstMainTask, 10002, 100, 51000001, 1 }, { 10002, 0, 200, 51000001, 1 } };
         public const int TaskNpc = 30000001;
         public const int TaskNpcSprite = 500001;
         public const int TaskNpcMap = 1001;
         public const float TaskNpcX = 56;
         public const float TaskNpcY = 50;
 
-        /// <summary>The role's tasks when it enters the world; a new role gets the chain's first task.</summary>
+        /// <summary>The role's tasks when it enters the world.</summary>
         void EnteredTasks()
         {
-            if (Role == null)
-            {
-                return;
-            }
-            Role.GiveFirstTask(s_mainChain[0, 0]);
             var ret = new SUpdateTaskListMsg324();
             ret.allRefresh = true;
             ret.tasks.AddRange(Role.Tasks.Values);
             Send(324, ret);
+        }
+
+        /// <summary>The role gains the experience; its client gets its new experience.</summary>
+        void AddExp(int gain)
+        {
+            Role.Exp += gain;
+            var exp = new BRoleLevelExpUpMsg183();
+            exp.spriteId = Role.Info.roleId;
+            exp.level = Role.Info.level;
+            exp.exp = Role.Exp;
+            Send(183, exp);
         }
 
         /// <summary>The NPCs of the role's map, as it appears there.</summary>
@@ -105,12 +113,7 @@ namespace GameServer
                 {
                     continue;
                 }
-                Role.Exp += s_mainChain[i, 2];
-                var exp = new BRoleLevelExpUpMsg183();
-                exp.spriteId = Role.Info.roleId;
-                exp.level = Role.Info.level;
-                exp.exp = Role.Exp;
-                Send(183, exp);
+                AddExp(s_mainChain[i, 2]);
                 GiveItem(s_mainChain[i, 3], s_mainChain[i, 4]);
                 if (s_mainChain[i, 1] != 0 && !Role.Tasks.ContainsKey(s_mainChain[i, 1]))
                 {

@@ -160,13 +160,7 @@ namespace GameServer
             Send(62, join);
             var added = new BAddTeamMemberMsg63();
             added.memberInfo = MemberInfoOf(Role, team);
-            foreach (RoleState member in others)
-            {
-                if (member.Session != null)
-                {
-                    member.Session.Send(63, added);
-                }
-            }
+            SendToEach(others, 63, added);
         }
 
         void OnQuitTeam(CQuitTeamMsg63 msg)
@@ -190,13 +184,7 @@ namespace GameServer
                     m_server.Teams.Remove(team.Id);
                 }
             }
-            foreach (RoleState member in members)
-            {
-                if (member.Session != null)
-                {
-                    member.Session.Send(64, quit);
-                }
-            }
+            SendToEach(members, 64, quit);
         }
     }
 }

@@ -112,8 +112,7 @@ namespace GameServer
                 {
                     return;
                 }
-                Role.Coins[coinType] -= cost;
-                SendCoin(coinType, Role.Coin(coinType));
+                AddCoin(coinType, -cost);
                 var union = new UnionState();
                 union.Id = m_server.NextUnionId++;
                 union.Name = msg.uninoName;
@@ -254,13 +253,8 @@ namespace GameServer
             }
             var added = new SAddUnionMemberMsg362();
             added.memberInfo = UnionMemberOf(joined, joined.Union);
-            foreach (RoleState member in members)
-            {
-                if (member != joined && member.Session != null)
-                {
-                    member.Session.Send(362, added);
-                }
-            }
+            members.Remove(joined);
+            SendToEach(members, 362, added);
             if (joined.Session != null)
             {
                 joined.Session.Send(347, UnionDetailOf(joined));
@@ -291,13 +285,7 @@ namespace GameServer
                     m_server.Unions.Remove(union);
                 }
             }
-            foreach (RoleState member in members)
-            {
-                if (member.Session != null)
-                {
-                    member.Session.Send(357, quit);
-                }
-            }
+            SendToEach(members, 357, quit);
             Send(355, new SResponseExitUnionMsg355());
         }
     }

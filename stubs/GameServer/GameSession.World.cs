@@ -38,9 +38,18 @@ namespace GameServer
 
         void SendToOthers(int id, object msg)
         {
-            foreach (RoleState other in OthersInMap())
+            SendToEach(OthersInMap(), id, msg);
+        }
+
+        /// <summary>Sends to each of the roles that is played now.</summary>
+        static void SendToEach(IEnumerable<RoleState> roles, int id, object msg)
+        {
+            foreach (RoleState role in roles)
             {
-                other.Session.Send(id, msg);
+                if (role.Session != null)
+                {
+                    role.Session.Send(id, msg);
+                }
             }
         }
 

@@ -30,17 +30,11 @@ namespace GameServer
         public readonly int[] StrengthenLevels = new int[10];
         /// <summary>The materials of the last strengthening.</summary>
         public readonly List<int> LastMaterials = new List<int>();
-        bool m_bBagGiven;
         int m_nNextEquip;
 
         /// <summary>A new role's bag: three silver pouches, five strengthen stones, a worn sword, a robe and a necklace of level 10.</summary>
-        public void GiveNewRoleBag()
+        void GiveNewRoleBag()
         {
-            if (m_bBagGiven)
-            {
-                return;
-            }
-            m_bBagGiven = true;
             Items[SilverPouch] = 3;
             Items[StrengthenStone] = 5;
             EquipItemInfo sword = NewEquip(IronSword, 1);

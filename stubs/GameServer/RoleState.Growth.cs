@@ -18,6 +18,7 @@ namespace GameServer
         /// <summary>The role's pet (the first row of the pet table, given to every role): its level and experience.</summary>
         public int PetLevel = 1;
         public int PetExp;
+        public string PetId { get { return Info.roleId + "-pet"; } }
         /// <summary>The wings the role opened, by wing id, with their level; and the achievements it finished, by id.</summary>
         public readonly Dictionary<int, int> Wings = new Dictionary<int, int>();
         public readonly List<int> Achievements = new List<int>();

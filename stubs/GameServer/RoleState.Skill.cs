@@ -9,12 +9,8 @@ namespace GameServer
         /// <summary>The role's skills: skill id to level.</summary>
         public readonly Dictionary<int, int> Skills = new Dictionary<int, int>();
 
-        public void GiveCareerSkills()
+        void GiveCareerSkills()
         {
-            if (Skills.Count > 0)
-            {
-                return;
-            }
             foreach (int id in CareerSkills("skill_ids"))
             {
                 Skills[id] = 1;

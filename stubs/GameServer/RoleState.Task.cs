@@ -9,16 +9,10 @@ namespace GameServer
         /// <summary>The role's tasks by id, in the states the client knows (E_TaskStatus: 1 can accept, 2 handing, 3 can submit, 4 submitted).</summary>
         public readonly Dictionary<int, TaskInfo> Tasks = new Dictionary<int, TaskInfo>();
         public int Exp;
-        bool m_bTasksGiven;
 
         /// <summary>A new role holds the first task of the main chain, already taken.</summary>
-        public void GiveFirstTask(int taskId)
+        void GiveFirstTask(int taskId)
         {
-            if (m_bTasksGiven)
-            {
-                return;
-            }
-            m_bTasksGiven = true;
             Tasks[taskId] = NewTask(taskId, 2);
         }
 

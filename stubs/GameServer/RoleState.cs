@@ -19,6 +19,10 @@ namespace GameServer
             MapId = mapId;
             X = x;
             Y = y;
+            // A new role: its bag, its career's skills and the first task of the main chain.
+            GiveNewRoleBag();
+            GiveCareerSkills();
+            GiveFirstTask(GameSession.FirstMainTask);
         }
     }
 }

@@ -39,6 +39,18 @@ namespace GameServer
             return row.TryGetValue(column, out text) && int.TryParse(text, out value) ? value : 0;
         }
 
+        /// <summary>The "itemId:count" pairs of a cost cell ("itemId:count,…", or ";" between them).</summary>
+        public static List<int[]> Costs(string text)
+        {
+            var costs = new List<int[]>();
+            foreach (string part in text.Split(new[] { ',', ';' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                string[] pair = part.Split(':');
+                costs.Add(new[] { int.Parse(pair[0]), int.Parse(pair[1]) });
+            }
+            return costs;
+        }
+
         static List<Dictionary<string, string>> Read(string path)
         {
             byte[] data = File.ReadAllBytes(path);
