@@ -1,7 +1,6 @@
 // The player's part: the chat window's prefab (ui_BigChatWindow) holds a tab for each channel it shows
 // (UiMainChatDesigner.m_arrChooseList), as the real prefab does: a child "Channel<type>" with the tab's toggle, the
 // channel's root, its table of lines and its scroll view (a tab is clicked at "Channel<type>/m_uiToggleChoose").
-using System.Reflection;
 using RENLABEX.Ui;
 using UnityEngine;
 
@@ -21,7 +20,7 @@ namespace Player
                 channels[i].m_eShowType = s_channels[i];
                 ViewPrefabs.AddWidgets(PrefabContent.NewChild(prefab, "Channel" + s_channels[i]), channels[i], 1, PrefabContent.NewChild);
             }
-            typeof(UiMainChatDesigner).GetField("m_arrChooseList", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(script, channels);
+            PrefabLists.SetField(script, "m_arrChooseList", channels);
         }
     }
 }

@@ -49,7 +49,7 @@ namespace Player
                 {
                     tabs.Add(new UiWelfareMianWindowDesigner.WelfareChooseItem { m_eWelfareType = type, m_uiToggleChoose = PrefabContent.NewChild(prefab, type.ToString()).AddComponent<UIToggle>() });
                 }
-                script.GetType().GetField("m_arrWelfareToggleList", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(script, tabs.ToArray());
+                SetField(script, "m_arrWelfareToggleList", tabs.ToArray());
             }
             else if (script is UiMonthCardPanel)
             {
@@ -90,7 +90,7 @@ namespace Player
             {
                 // The pet list's cell holds no synthesis condition label: SetUp reads the pet's synthesis condition
                 // for it, which only the synthesis screens set.
-                typeof(UiPetListModelPanel).GetField("synthesisConditionLabel", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(script, null);
+                SetField(script, "synthesisConditionLabel", null);
             }
             else if (script is UiWingDesigner)
             {
@@ -147,30 +147,34 @@ namespace Player
             return Field<List<T>>(script, field);
         }
 
-        static void SetField(Component script, string field, object value)
+        /// <summary>Sets a field the script's type or a base type declares.</summary>
+        public static void SetField(Component script, string field, object value)
         {
-            for (System.Type type = script.GetType(); type != null; type = type.BaseType)
+            FieldInfo info = FieldOf(script, field);
+            if (info != null)
             {
-                FieldInfo info = type.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
-                if (info != null)
-                {
-                    info.SetValue(script, value);
-                    return;
-                }
+                info.SetValue(script, value);
             }
         }
 
-        static T Field<T>(Component script, string field)
+        /// <summary>A field the script's type or a base type declares.</summary>
+        public static T Field<T>(Component script, string field)
+        {
+            FieldInfo info = FieldOf(script, field);
+            return info != null ? (T)info.GetValue(script) : default(T);
+        }
+
+        static FieldInfo FieldOf(Component script, string field)
         {
             for (System.Type type = script.GetType(); type != null; type = type.BaseType)
             {
                 FieldInfo info = type.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
                 if (info != null)
                 {
-                    return (T)info.GetValue(script);
+                    return info;
                 }
             }
-            return default(T);
+            return null;
         }
     }
 }

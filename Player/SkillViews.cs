@@ -4,7 +4,6 @@
 // show their caption in their second child (a background, then a label), the selection mark is a widget, and the skill
 // set panel is not there.
 using System.Collections.Generic;
-using System.Reflection;
 using RENLABEX.Ui;
 using UnityEngine;
 
@@ -18,7 +17,7 @@ namespace Player
         {
             if (script is UiMainSkillDesigner)
             {
-                var slots = (List<UiMainSkillDesigner.CSkillItemInfo>)Field(script, "m_ltSkillItemInfo");
+                var slots = PrefabLists.Field<List<UiMainSkillDesigner.CSkillItemInfo>>(script, "m_ltSkillItemInfo");
                 for (int i = 1; i <= Slots; i++)
                 {
                     var slot = new UiMainSkillDesigner.CSkillItemInfo();
@@ -30,20 +29,15 @@ namespace Player
             {
                 foreach (string button in new[] { "m_uiArmFuseBtn", "m_uiArmChangeBtn" })
                 {
-                    GameObject host = (GameObject)Field(script, button);
+                    GameObject host = PrefabLists.Field<GameObject>(script, button);
                     PrefabContent.NewChild(host, "Background").AddComponent<UISprite>();
                     PrefabContent.NewChild(host, "Label").AddComponent<UILabel>();
                 }
-                ((GameObject)Field(script, "m_uiSelect")).AddComponent<UISprite>();
+                PrefabLists.Field<GameObject>(script, "m_uiSelect").AddComponent<UISprite>();
                 // The skill set panel is not in the prefab: the window loads it under m_uiSetSkillSetOBJ when asked.
-                Object.DestroyImmediate(((Component)Field(script, "m_uiSetSkill")).gameObject);
-                script.GetType().GetField("m_uiSetSkill", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(script, null);
+                Object.DestroyImmediate(PrefabLists.Field<Component>(script, "m_uiSetSkill").gameObject);
+                PrefabLists.SetField(script, "m_uiSetSkill", null);
             }
-        }
-
-        static object Field(Component script, string name)
-        {
-            return script.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(script);
         }
     }
 }

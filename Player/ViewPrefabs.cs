@@ -108,7 +108,7 @@ namespace Player
                 {
                     if (click.Key.StartsWith(type.Name + "."))
                     {
-                        AddParamClick((GameObject)type.GetField(click.Key.Substring(type.Name.Length + 1), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(script), script, click.Value);
+                        AddParamClick(PrefabLists.Field<GameObject>(script, click.Key.Substring(type.Name.Length + 1)), script, click.Value);
                     }
                 }
                 string label;
@@ -143,7 +143,7 @@ namespace Player
         }
 
         /// <summary>The button's event: the method of the view named, with the host's fields as its parameters.</summary>
-        static void AddParamClick(GameObject button, Component host, string[] call)
+        public static void AddParamClick(GameObject button, Component host, string[] call)
         {
             Type clickEvent = Scripts.Find("BomberUiClickEvent");
             Type paramInfo = clickEvent.BaseType.GetNestedType("BomberUiParamInfo");
@@ -212,9 +212,7 @@ namespace Player
         /// </summary>
         static void AddJobButtons(GameObject prefab, Component script)
         {
-            Type clickEvent = Scripts.Find("BomberUiClickEvent");
             Type jobPanel = Scripts.Game.GetType("RENLABEX.Ui.UiCreateRoleJobPanel");
-            Type paramInfo = clickEvent.BaseType.GetNestedType("BomberUiParamInfo");
             FieldInfo list = script.GetType().GetField("m_arrSelectJobList");
             Type entryType = list.FieldType.GetElementType();
             Array entries = Array.CreateInstance(entryType, Careers.Length);
@@ -227,17 +225,7 @@ namespace Player
                 entryType.GetField("aSelectBtn").SetValue(entry, button.AddComponent<UIToggle>());
                 entryType.GetField("aJobPanel").SetValue(entry, panel);
                 entries.SetValue(entry, i);
-
-                Component click = button.AddComponent(clickEvent);
-                clickEvent.GetField("strTypeName").SetValue(click, script.GetType().FullName);
-                clickEvent.GetField("strFuncName").SetValue(click, "SelectJob");
-                clickEvent.GetField("prePanelHost").SetValue(click, panel);
-                Array param = Array.CreateInstance(paramInfo, 1);
-                object info = Activator.CreateInstance(paramInfo);
-                paramInfo.GetField("strTypeName").SetValue(info, jobPanel.FullName);
-                paramInfo.GetField("strFieldName").SetValue(info, "nJobSn");
-                param.SetValue(info, 0);
-                clickEvent.GetField("arrParam").SetValue(click, param);
+                AddParamClick(button, panel, new[] { script.GetType().FullName, "SelectJob", "nJobSn" });
             }
             list.SetValue(script, entries);
         }
