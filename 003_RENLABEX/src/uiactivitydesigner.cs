@@ -234,7 +234,7 @@ public class UiActivityDesigner : RENLABEX.Ui.NGUIDesignerBase
                 }
 
                 // The weekly calendar tab stays visible even when GetActivityList returns nothing
-                // for WeekEvent, which overrides the hide just above.
+                // for WeekCalendar, which overrides the hide just above.
                 if (eType == E_ActivityType.WeekCalendar)
                 {
                     CommonDesigner.SetObjectVisable(m_arrActivityToggle[i].gameObject, true);
