@@ -36,6 +36,8 @@ namespace Player
             { "CopySelectWindow_CopyModel", "UiInstanceGroupItemPanel" },
             // The chat window's view is named apart from its logic UiChatMainLogic.
             { "ui_BigChatWindow", "UiMainChatDesigner" },
+            // The returning days' view is spelt apart from its logic UiRegressionMainLogic, and its day cell casts to it too.
+            { "ui_BackWindow", "UIRegressionMainDesigner" },
         };
 
         /// <summary>View script to the methods its prefab's buttons call that no [BomberUiMethodEditor] marks.</summary>
