@@ -11,6 +11,9 @@ namespace Player
         /// <summary>The channels of the tabs: the world, the list of private chats and the private chat with one role.</summary>
         static readonly E_ChannelShowType[] s_channels = { E_ChannelShowType.World, E_ChannelShowType.PrivateWaitChoose, E_ChannelShowType.PrivateChat };
 
+        /// <summary>The characters a chat line holds.</summary>
+        const int ChatLimit = 50;
+
         public static void Add(GameObject prefab, UiMainChatDesigner script)
         {
             var channels = new UiMainChatDesigner.ChannelChooseItem[s_channels.Length];
@@ -21,6 +24,8 @@ namespace Player
                 ViewPrefabs.AddWidgets(PrefabContent.NewChild(prefab, "Channel" + s_channels[i]), channels[i], 1, PrefabContent.NewChild);
             }
             PrefabLists.SetField(script, "m_arrChooseList", channels);
+            // The input's character limit is the prefab's (the code that puts an @ name in refuses an input of none).
+            PrefabLists.Field<UIInput>(script, "m_uiInputBox").characterLimit = ChatLimit;
         }
     }
 }

@@ -135,13 +135,13 @@ namespace RENLABEX.Ui
                 // previous relation text.
                 switch (roleInfo.eAtRoleType)
                 {
-                    case EAtRoleType.EFriendRole:
+                    case EAtRoleType.Friend:
                         m_uiRelation.text = CTools.GetTextByStrID(90201101);
                         break;
-                    case EAtRoleType.EPartnerManRole:
+                    case EAtRoleType.Near:
                         m_uiRelation.text = CTools.GetTextByStrID(90201102);
                         break;
-                    case EAtRoleType.EGuildRole:
+                    case EAtRoleType.Union:
                         m_uiRelation.text = CTools.GetTextByStrID(90201103);
                         break;
                     default:
