@@ -1,6 +1,6 @@
 // The player's part: the lists of panels and widgets that a view's prefab holds and no code makes, for the windows of the
 // function menu, activities, welfare (with its sign-in and month card tabs), ranks, pets, mounts, wings, achievements,
-// dungeons and quick use. Each is a blank child named after what it stands for, added to the view's kept list.
+// dungeons, quick use and the confession's rings. Each is a blank child named after what it stands for, added to the view's kept list.
 using System.Collections.Generic;
 using System.Reflection;
 using RENLABEX.Data;
@@ -12,6 +12,9 @@ namespace Player
 {
     public static class PrefabLists
     {
+        /// <summary>The toggle group of the confession's rings (the settings window's choices take 1 and 2).</summary>
+        const int RingGroup = 3;
+
         public static void Fill(GameObject prefab, Component script)
         {
             AddColliders(prefab);
@@ -117,6 +120,14 @@ namespace Player
                     UiSetUpQuickToUseSortPanel slot = child.AddComponent<UiSetUpQuickToUseSortPanel>();
                     ViewPrefabs.AddWidgets(child, slot, 1, PrefabContent.NewChild);
                     List<UiSetUpQuickToUseSortPanel>(script, "m_uiItemSortList").Add(slot);
+                }
+            }
+            else if (script is UiMarriageExpressOtherLetterDesigner)
+            {
+                // The confession's two rings are a choice: each ring's item carries its toggle, in one group.
+                foreach (string ring in new[] { "LeftItem", "RightItem" })
+                {
+                    Field<Component>(script, ring).gameObject.AddComponent<UIToggle>().group = RingGroup;
                 }
             }
             else if (script is UiActivityDesigner)

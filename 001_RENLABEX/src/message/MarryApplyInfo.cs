@@ -33,9 +33,10 @@ namespace message
       get { return _whenApply; }
       set { _whenApply = value; }
     }
-    private int _contactWord;
-    [global::ProtoBuf.ProtoMember(5, IsRequired = true, Name=@"contactWord", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public int contactWord
+    private string _contactWord = "";
+    [global::ProtoBuf.ProtoMember(5, IsRequired = false, Name=@"contactWord", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue("")]
+    public string contactWord
     {
       get { return _contactWord; }
       set { _contactWord = value; }

@@ -40,9 +40,10 @@ namespace message
       get { return _readState; }
       set { _readState = value; }
     }
-    private int _contactWord;
-    [global::ProtoBuf.ProtoMember(6, IsRequired = true, Name=@"contactWord", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public int contactWord
+    private string _contactWord = "";
+    [global::ProtoBuf.ProtoMember(6, IsRequired = false, Name=@"contactWord", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue("")]
+    public string contactWord
     {
       get { return _contactWord; }
       set { _contactWord = value; }

@@ -1,0 +1,29 @@
+// Stand-in of the game's servers: what a role keeps of love and marriage: the friends it secretly loves, the mutual
+// loves not shown to it yet, the letters (confessions) sent to it, its mate, its charm and the favor of each friend.
+using System.Collections.Generic;
+
+namespace GameServer
+{
+    public partial class RoleState
+    {
+        public readonly List<int> Crushes = new List<int>();
+        public readonly List<int> MutualUnread = new List<int>();
+        public readonly List<MarryLetter> Letters = new List<MarryLetter>();
+        /// <summary>The mate's role id (0: none) and the time they became mates (seconds).</summary>
+        public int MateId;
+        public long MateTime;
+        public int Charm;
+        /// <summary>Friend role id to the favor between the two (it grows with the gifts given).</summary>
+        public readonly Dictionary<int, int> Favor = new Dictionary<int, int>();
+    }
+
+    /// <summary>A confession sent to a role: who sent it, the ring given, the words, when (seconds), read or not.</summary>
+    public class MarryLetter
+    {
+        public int From;
+        public int Ring;
+        public string Words;
+        public int When;
+        public int Read;
+    }
+}
