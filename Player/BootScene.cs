@@ -10,13 +10,14 @@ namespace Player
 
         /// <summary>
         /// Creates the UI roots, each with its camera as first child (BomberUiManager shows the views
-        /// under the camera's parent), then the Main object with its default settings. The scene file
+        /// under the camera's parent), the switch of their touch, then the Main object with its default settings. The scene file
         /// names its scripts, so they are reached by name, as Unity does.
         /// </summary>
         public static GameObject Load()
         {
             // The player settings' version, in the five parts RENLABEXGameVersion reads (big.apk.dll.res.sqyx).
             Application.version = "1.0.0.0.0";
+            var cameras = new UICamera[UiCameras.Length];
             foreach (string name in UiCameras)
             {
                 var root = new GameObject("UI Root " + name.Substring(0, name.Length - " Camera".Length));
@@ -24,9 +25,13 @@ namespace Player
                 var camera = new GameObject(name);
                 camera.transform.SetParent(root.transform, false);
                 camera.AddComponent<Camera>();
-                camera.AddComponent<UICamera>();
+                cameras[System.Array.IndexOf(UiCameras, name)] = camera.AddComponent<UICamera>();
                 Object.DontDestroyOnLoad(root);
             }
+            // The switch of the UI cameras' touch (NGUIHandlerImp hands itself to Main on its Start).
+            Component touch = new GameObject("NGUIHandler").AddComponent(Scripts.Find("NGUIHandlerImp"));
+            PrefabLists.SetField(touch, "uiCameras", cameras);
+            Object.DontDestroyOnLoad(touch.gameObject);
             var main = new GameObject("Main");
             main.AddComponent(Scripts.Find("Main"));
             return main;

@@ -1,6 +1,6 @@
 // The player's part: the lists of panels and widgets that a view's prefab holds and no code makes, for the windows of the
 // function menu, activities, welfare (with its sign-in and month card tabs), ranks, pets, mounts, wings, achievements,
-// dungeons, quick use and the confession's rings. Each is a blank child named after what it stands for, added to the view's kept list.
+// dungeons, quick use, the confession's rings and the photo and film windows. Each is a blank child named after what it stands for, added to the view's kept list.
 using System.Collections.Generic;
 using System.Reflection;
 using RENLABEX.Data;
@@ -128,6 +128,26 @@ namespace Player
                 foreach (string ring in new[] { "LeftItem", "RightItem" })
                 {
                     Field<Component>(script, ring).gameObject.AddComponent<UIToggle>().group = RingGroup;
+                }
+            }
+            else if (script is UiPhotoDesigner || script is UiVideoDesigner)
+            {
+                // The success and fail tips (element 0, 1), each a tweened child; the photo's nine regions ("Region1" …
+                // "Region9", in the order its code numbers them) that a pick marks.
+                for (int i = 0; i < 2; i++)
+                {
+                    GameObject tip = PrefabContent.NewChild(prefab, "Tip" + i);
+                    Field<TweenPosition[]>(script, "m_TishiTweenPosition")[i] = tip.AddComponent<TweenPosition>();
+                    Field<TweenColor[]>(script, "m_TishiTweenColor")[i] = tip.AddComponent<TweenColor>();
+                }
+                if (script is UiPhotoDesigner)
+                {
+                    var regions = new Transform[9];
+                    for (int i = 0; i < regions.Length; i++)
+                    {
+                        regions[i] = PrefabContent.NewChild(prefab, "Region" + (i + 1)).transform;
+                    }
+                    SetField(script, "m_arrTrsSelectPos", regions);
                 }
             }
             else if (script is UiActivityDesigner)

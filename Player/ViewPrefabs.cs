@@ -38,6 +38,8 @@ namespace Player
             { "ui_BigChatWindow", "UiMainChatDesigner" },
             // The returning days' view is spelt apart from its logic UiRegressionMainLogic, and its day cell casts to it too.
             { "ui_BackWindow", "UIRegressionMainDesigner" },
+            // The message box with items: UiCommonTooltipItemWindowLogic, which no code opens, loads the same prefab.
+            { "ui_commonTooltipItemWindow", "UiMessageBoxWithItemDesigner" },
         };
 
         /// <summary>View script to the methods its prefab's buttons call that no [BomberUiMethodEditor] marks.</summary>

@@ -85,9 +85,9 @@ namespace RENLABEX.Ui
                 this.m_TishiTweenPosition[1].transform.localPosition = this.m_TishiTweenPosition[1].from;
                 this.m_TishiTweenPosition[1].ResetToBeginning();
             }
-            if ((this.m_uiDescription != null) && (this.m_uiPhotoLogic.GetPhotoTips(E_TipsType.GET_COMMON_TIPS) != null))
+            if ((this.m_uiDescription != null) && (this.m_uiPhotoLogic.GetPhotoTips(E_TipsType.Description) != null))
             {
-                this.m_uiDescription.text = this.m_uiPhotoLogic.GetPhotoTips(E_TipsType.GET_COMMON_TIPS);
+                this.m_uiDescription.text = this.m_uiPhotoLogic.GetPhotoTips(E_TipsType.Description);
             }
         }
 
@@ -249,7 +249,7 @@ namespace RENLABEX.Ui
             {
                 if (this.m_uiLabelLose != null)
                 {
-                    this.m_uiLabelLose.text = this.m_uiPhotoLogic.GetPhotoTips(E_TipsType.FAIL_TIPS);
+                    this.m_uiLabelLose.text = this.m_uiPhotoLogic.GetPhotoTips(E_TipsType.Fail);
                 }
                 this.StopVioce();
                 this.m_uiAudioPhoto = this.m_uiPhotoLogic.MoudlePlay.Master.AudioPlay.Play(91900295, Game.CLogicAudioPlay.AudioType.AUDIO_3D, null);

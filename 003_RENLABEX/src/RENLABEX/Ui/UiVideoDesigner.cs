@@ -235,7 +235,7 @@ namespace RENLABEX.Ui
                 this.m_TishiTweenPosition[0].gameObject.SetActive(true);
                 if (this.m_uiLabelSuccessTips != null)
                 {
-                    this.m_uiLabelSuccessTips.text = this.m_iUilogic.GetVideoTips(E_TipsType.SUCCESS_TIPS);
+                    this.m_uiLabelSuccessTips.text = this.m_iUilogic.GetVideoTips(E_TipsType.Succ);
                 }
                 this.StopVioce();
                 this.m_uiAudioVideo = this.m_iUilogic.MoudlePlay.Master.AudioPlay.Play(91900294, Game.CLogicAudioPlay.AudioType.AUDIO_3D, null);
@@ -250,7 +250,7 @@ namespace RENLABEX.Ui
                 this.m_TishiTweenPosition[1].gameObject.SetActive(true);
                 if (this.m_uiLabelFailTips != null)
                 {
-                    this.m_uiLabelFailTips.text = this.m_iUilogic.GetVideoTips(E_TipsType.FAIL_TIPS);
+                    this.m_uiLabelFailTips.text = this.m_iUilogic.GetVideoTips(E_TipsType.Fail);
                 }
                 this.StopVioce();
                 this.m_uiAudioVideo = this.m_iUilogic.MoudlePlay.Master.AudioPlay.Play(91900295, Game.CLogicAudioPlay.AudioType.AUDIO_3D, null);
