@@ -1,6 +1,6 @@
 // The player's part: the lists of panels and widgets that a view's prefab holds and no code makes, for the windows of the
 // function menu, activities, welfare (with its sign-in and month card tabs), ranks, pets, mounts, wings, achievements,
-// dungeons, quick use, the confession's rings and the photo and film windows. Each is a blank child named after what it stands for, added to the view's kept list.
+// dungeons, quick use, the confession's rings, the marriage equipment's stars and the photo and film windows. Each is a blank child named after what it stands for, added to the view's kept list.
 using System.Collections.Generic;
 using System.Reflection;
 using RENLABEX.Data;
@@ -129,6 +129,16 @@ namespace Player
                 {
                     Field<Component>(script, ring).gameObject.AddComponent<UIToggle>().group = RingGroup;
                 }
+            }
+            else if (script is UiMarriageEquipDesigner)
+            {
+                // The equipment's ten strengthen stars, "Star1" … "Star10".
+                var stars = new GameObject[10];
+                for (int i = 0; i < stars.Length; i++)
+                {
+                    stars[i] = PrefabContent.NewChild(prefab, "Star" + (i + 1));
+                }
+                SetField(script, "arrStar", stars);
             }
             else if (script is UiPhotoDesigner || script is UiVideoDesigner)
             {

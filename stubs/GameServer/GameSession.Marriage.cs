@@ -311,6 +311,11 @@ namespace GameServer
             {
                 SendToRole(from, 1621, new SRspHandleMarryApply1621 { roleId = from.Info.roleId, handle = msg.handle, rst = rst });
             }
+            if (rst == 0 && msg.handle == 0)
+            {
+                SendMarryGoods(Role);
+                SendMarryGoods(from);
+            }
         }
     }
 }

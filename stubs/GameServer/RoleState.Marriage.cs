@@ -15,6 +15,14 @@ namespace GameServer
         public int Charm;
         /// <summary>Friend role id to the favor between the two (it grows with the gifts given).</summary>
         public readonly Dictionary<int, int> Favor = new Dictionary<int, int>();
+        /// <summary>The couple dungeon's grade (marry_levelsgrade), its entries left (-1: the day's copy_num) and entries bought.</summary>
+        public int CopyGrade = 94000001;
+        public int CopyTimes = -1;
+        public int CopyBought;
+        /// <summary>Each marriage equipment box (marry_equipbox) to its strengthen row (0: not strengthened yet).</summary>
+        public readonly Dictionary<int, int> EquipLevels = new Dictionary<int, int>();
+        /// <summary>Each marriage skill position to its state: -1 locked, 0 open, else the skill in it.</summary>
+        public readonly Dictionary<int, int> SkillPositions = new Dictionary<int, int>();
     }
 
     /// <summary>A confession sent to a role: who sent it, the ring given, the words, when (seconds), read or not.</summary>

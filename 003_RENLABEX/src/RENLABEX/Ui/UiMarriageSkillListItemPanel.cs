@@ -91,13 +91,13 @@ namespace RENLABEX.Ui
         public void SetState()
         {
             
-            // Exactly one of the three state widgets is shown for Have, CanUse or NotUnLock. Any
+            // Exactly one of the three state widgets is shown for Used, CanUse or Locking. Any
             // other state hides all three.
-            CommonDesigner.SetObjectVisable(m_labHadUse, m_stateInfo.skillState == MarriageSkillState.Have);
+            CommonDesigner.SetObjectVisable(m_labHadUse, m_stateInfo.skillState == MarriageSkillState.Used);
             CommonDesigner.SetObjectVisable(m_objCanUse, m_stateInfo.skillState == MarriageSkillState.CanUse);
 
-            ToolsForUI.FastSetActive(m_labCanNotUse, m_stateInfo.skillState == MarriageSkillState.NotUnLock);
-            if (m_stateInfo.skillState == MarriageSkillState.NotUnLock && m_labCanNotUse != null)
+            ToolsForUI.FastSetActive(m_labCanNotUse, m_stateInfo.skillState == MarriageSkillState.Locking);
+            if (m_stateInfo.skillState == MarriageSkillState.Locking && m_labCanNotUse != null)
             {
                 // The locked text is formatted with the unlock level from skill data.
                 m_labCanNotUse.text = CTools.GetTextByStrID(90200880, m_stateInfo.skillStateData.unlock_level);

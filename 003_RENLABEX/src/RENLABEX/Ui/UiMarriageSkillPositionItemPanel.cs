@@ -81,12 +81,12 @@ namespace RENLABEX.Ui
             if (skillInfo != null)
             {
                 ShowTip = isShowTip;
-                // The three states are shown as mutually exclusive sprites: NotUse is locked, Use
-                // shows the plus sign, and HAve shows the engraved icon.
-                ToolsForUI.FastSetActive(m_SprSkillCanNotUse,skillInfo.state == MarriageSkillPoistionState.NotUse);
-                ToolsForUI.FastSetActive(m_SprSkillCanUse, skillInfo.state == MarriageSkillPoistionState.Use);
+                // The three states are shown as mutually exclusive sprites: Locking is locked, CanUse
+                // shows the plus sign, and Used shows the engraved icon.
+                ToolsForUI.FastSetActive(m_SprSkillCanNotUse,skillInfo.state == MarriageSkillPoistionState.Locking);
+                ToolsForUI.FastSetActive(m_SprSkillCanUse, skillInfo.state == MarriageSkillPoistionState.CanUse);
 
-                ToolsForUI.FastSetActive(m_SprSkillUsed, skillInfo.state == MarriageSkillPoistionState.HAve);
+                ToolsForUI.FastSetActive(m_SprSkillUsed, skillInfo.state == MarriageSkillPoistionState.Used);
 
                 if (skillInfo.skillData != null)
                 {
@@ -95,13 +95,13 @@ namespace RENLABEX.Ui
                         // A type 1 slot shows its unlock button only when it is locked and the
                         // current marriage level has reached unlock_level.
                         var hasLevel = skillInfo.skillData.unlock_level <= m_uiLogic.CurMarriageGoodLevel;
-                        CommonDesigner.SetObjectVisable(m_objUnLockBtn, skillInfo.state == MarriageSkillPoistionState.NotUse && hasLevel);
+                        CommonDesigner.SetObjectVisable(m_objUnLockBtn, skillInfo.state == MarriageSkillPoistionState.Locking && hasLevel);
                     }
                     else if (skillInfo.skillData.type == 2)
                     {
                         // A locked type 2 slot always shows the unlock button; OnClickUnLock
                         // decides how to unlock it.
-                        var hasGoods = skillInfo.state == MarriageSkillPoistionState.NotUse;
+                        var hasGoods = skillInfo.state == MarriageSkillPoistionState.Locking;
                         CommonDesigner.SetObjectVisable(m_objUnLockBtn, hasGoods);
                     }
                     // skillPositionId is set only when skill data exists. Without it the id stays
@@ -111,7 +111,7 @@ namespace RENLABEX.Ui
                     ToolsForUI.FastSetActive(m_SprSkillNormalBG, isNormal);
                     ToolsForUI.FastSetActive(m_SprSkillSpecialBG, !isNormal);
 
-                    if (skillInfo.state == MarriageSkillPoistionState.HAve)
+                    if (skillInfo.state == MarriageSkillPoistionState.Used)
                     {
                         // The engraved icon is taken from UseSkillId. data.icon is read even when
                         // the lookup fails.
@@ -138,7 +138,7 @@ namespace RENLABEX.Ui
             ToolsForUI.FastSetActive(m_SprSkillCheck, isCheck);
             // The level tip is shown only for the selected slot, when it is locked and the caller
             // asked for tips.
-            if (isCheck && skillInfo.state == MarriageSkillPoistionState.NotUse && ShowTip)
+            if (isCheck && skillInfo.state == MarriageSkillPoistionState.Locking && ShowTip)
             {
                 m_uiLogic.m_iMoudlePlay.ShowNotice(CTools.GetTextByStrID(90200884, skillInfo.skillData.unlock_level),0,true,false);
             }
