@@ -12,9 +12,6 @@ namespace Player
 {
     public static class PrefabLists
     {
-        /// <summary>The toggle group of the confession's rings (the settings window's choices take 1 and 2).</summary>
-        const int RingGroup = 3;
-
         public static void Fill(GameObject prefab, Component script)
         {
             AddColliders(prefab);
@@ -124,10 +121,10 @@ namespace Player
             }
             else if (script is UiMarriageExpressOtherLetterDesigner)
             {
-                // The confession's two rings are a choice: each ring's item carries its toggle, in one group.
+                // The confession's two rings: each ring's item carries its toggle (both may be on: the code takes the high one).
                 foreach (string ring in new[] { "LeftItem", "RightItem" })
                 {
-                    Field<Component>(script, ring).gameObject.AddComponent<UIToggle>().group = RingGroup;
+                    Field<Component>(script, ring).gameObject.AddComponent<UIToggle>();
                 }
             }
             else if (script is UiMarriageEquipDesigner)
