@@ -38,27 +38,33 @@ namespace GameServer
             SendBackDays();
         }
 
-        static List<PopularizeRoleData> RolesOf(StandInServer server, List<int> ids)
+        List<PopularizeRoleData> RolesOf(List<int> ids)
         {
             var roles = new List<PopularizeRoleData>();
             foreach (int id in ids)
             {
                 var data = new PopularizeRoleData();
                 data.roleId = id;
-                data.roleName = server.FindRole(id).Info.roleName;
+                data.roleName = m_server.FindRole(id).Info.roleName;
                 roles.Add(data);
             }
             return roles;
         }
 
-        /// <summary>A recruit row can be taken once for each recruit at its level, at most recruit_num times.</summary>
+        /// <summary>The times a recruit row can be taken: once for each recruit at its recruit_level, recruit_num at most.</summary>
+        int RecruitRewardTimes(RoleState role, Dictionary<string, string> row)
+        {
+            int level = Tables.Int(row, "recruit_level");
+            return Math.Min(role.Recruits.FindAll(id => m_server.FindRole(id).Info.level >= level).Count, Tables.Int(row, "recruit_num"));
+        }
+
         void SendRecruit(RoleState role)
         {
             var ret = new SResponseNewPlayerRecruit2752();
             lock (m_server.SocialLock)
             {
                 ret.code = role.PopularizeCode(RecruitCode);
-                ret.subRoles.AddRange(RolesOf(m_server, role.Recruits));
+                ret.subRoles.AddRange(RolesOf(role.Recruits));
                 foreach (Dictionary<string, string> row in Tables.Rows("recruit"))
                 {
                     var reward = new PopularizeRewardData();
@@ -67,9 +73,7 @@ namespace GameServer
                     int taken;
                     role.RecruitTaken.TryGetValue(reward.rewardId, out taken);
                     reward.rewardTimes = taken;
-                    int level = Tables.Int(row, "recruit_level");
-                    int reached = role.Recruits.FindAll(id => m_server.FindRole(id).Info.level >= level).Count;
-                    reward.canRewardTimes = Math.Min(reached, reward.maxRewardTimes);
+                    reward.canRewardTimes = RecruitRewardTimes(role, row);
                     ret.rewardDatas.Add(reward);
                 }
             }
@@ -89,7 +93,7 @@ namespace GameServer
             lock (m_server.SocialLock)
             {
                 ret.code = role.PopularizeCode(RecallCode);
-                ret.subRoles.AddRange(RolesOf(m_server, role.Recalled));
+                ret.subRoles.AddRange(RolesOf(role.Recalled));
                 foreach (string part in activity["recall_reward"].Split('|'))
                 {
                     var reward = new PopularizeRewardData();
@@ -172,9 +176,7 @@ namespace GameServer
             {
                 int taken;
                 Role.RecruitTaken.TryGetValue(msg.rewardId, out taken);
-                int level = row != null ? Tables.Int(row, "recruit_level") : 0;
-                int reached = Role.Recruits.FindAll(id => m_server.FindRole(id).Info.level >= level).Count;
-                if (row == null || taken >= Math.Min(reached, Tables.Int(row, "recruit_num")))
+                if (row == null || taken >= RecruitRewardTimes(Role, row))
                 {
                     row = null;
                 }
