@@ -24,13 +24,14 @@ namespace GameServer
         {
             new Good { DataId = 71000001, ItemId = 30100001, Sort = 1, SubType = 1, Price = 20 },
             new Good { DataId = 71000002, ItemId = 30100002, Sort = 1, SubType = 1, Price = 50 },
-            // The social goods: the rings of a confession, a gift, the rename card, the photo and film of the secrets.
+            // The social goods: the rings of a confession, a gift, the rename card, the photo and film of the secrets, a horn.
             new Good { DataId = 70000918, ItemId = 30330002, Sort = 1, SubType = 1, Price = 10 },
             new Good { DataId = 70000917, ItemId = 30330003, Sort = 1, SubType = 1, Price = 30 },
             new Good { DataId = 71330001, ItemId = 30330001, Sort = 1, SubType = 1, Price = 5 },
             new Good { DataId = 71330002, ItemId = 50000079, Sort = 1, SubType = 1, Price = 20 },
             new Good { DataId = 71330003, ItemId = 30330004, Sort = 1, SubType = 1, Price = 5 },
             new Good { DataId = 71330004, ItemId = 30330005, Sort = 1, SubType = 1, Price = 5 },
+            new Good { DataId = 71330006, ItemId = 30330007, Sort = 1, SubType = 1, Price = 5 },
         };
 
         static readonly Good[] s_mallGoods =
