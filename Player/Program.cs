@@ -5,10 +5,13 @@
 //   type <object path> <text>   sets the text of the input on the object
 //   frames <n>                  lets n frames run before the next line is read
 //   show                        prints the active objects with their labels' text and the toggles that are on
-//                               (the blank renderer's screen)
+//                               (the blank renderer's screen), and an empty line after them
 //   quit
+// A click or type whose object is not active yet waits for it as a user waits for a window: the frames run on, and
+// only after 20 s without it does the line print "no active object …" / "no input at …" and the next line come.
 using System;
 using System.Collections.Concurrent;
+using System.Diagnostics;
 using System.Text;
 using System.Threading;
 using UnityEngine;
@@ -17,6 +20,10 @@ namespace Player
 {
     public static class Program
     {
+        // What Execute gives for a click or type whose object is not there yet: the line is tried again next frame.
+        const int NotYet = -2;
+        const double WaitSeconds = 20;
+
         public static int Main(string[] args)
         {
             var lines = new BlockingCollection<string>();
@@ -36,6 +43,8 @@ namespace Player
             reader.Start();
 
             int wait = 0;
+            string waiting = null;
+            var waited = new Stopwatch();
             while (!EngineLoop.quitRequested)
             {
                 EngineLoop.Run(1);
@@ -44,17 +53,26 @@ namespace Player
                     wait--;
                     continue;
                 }
-                string command;
-                if (!lines.TryTake(out command))
+                string command = waiting;
+                if (command == null)
                 {
-                    if (lines.IsCompleted)
+                    if (!lines.TryTake(out command))
                     {
-                        break;
+                        if (lines.IsCompleted)
+                        {
+                            break;
+                        }
+                        continue;
                     }
-                    continue;
+                    waited.Restart();
                 }
-                wait = Execute(command);
-                if (wait < 0)
+                wait = Execute(command, waited.Elapsed.TotalSeconds >= WaitSeconds);
+                waiting = wait == NotYet ? command : null;
+                if (wait == NotYet)
+                {
+                    wait = 0;
+                }
+                else if (wait < 0)
                 {
                     break;
                 }
@@ -66,8 +84,9 @@ namespace Player
             return 0;
         }
 
-        /// <summary>Runs one typed line; gives the frames to let pass before the next, or -1 to quit.</summary>
-        public static int Execute(string command)
+        /// <summary>Runs one typed line; gives the frames to let pass before the next, -1 to quit, or NotYet while the
+        /// object of a click or type is not there and the wait is not over.</summary>
+        static int Execute(string command, bool waitIsOver)
         {
             string[] parts = command.Trim().Split(new[] { ' ' }, 2);
             string rest = parts.Length > 1 ? parts[1].Trim() : "";
@@ -81,13 +100,21 @@ namespace Player
                     int n;
                     return int.TryParse(rest, out n) && n > 0 ? n : 0;
                 case "show":
-                    Console.Write(Screen());
+                    Console.Write(Screen() + "\n");
                     return 0;
                 case "click":
-                    GameObject target = Find(rest);
+                    GameObject target = rest.Contains("#") ? FindNth(rest) : GameObject.Find(rest);
+                    if (target == null && !waitIsOver)
+                    {
+                        return NotYet;
+                    }
                     if (target != null)
                     {
                         UICamera.SendClick(target);
+                    }
+                    else
+                    {
+                        Console.WriteLine("no active object " + rest);
                     }
                     return 0;
                 case "type":
@@ -103,22 +130,16 @@ namespace Player
                             return 0;
                         }
                     }
+                    if (!waitIsOver)
+                    {
+                        return NotYet;
+                    }
                     Console.WriteLine("no input at " + rest);
                     return 0;
                 default:
                     Console.WriteLine("commands: click <path> | type <path> <text> | frames <n> | show | quit");
                     return 0;
             }
-        }
-
-        static GameObject Find(string path)
-        {
-            GameObject go = path.Contains("#") ? FindNth(path) : GameObject.Find(path);
-            if (go == null)
-            {
-                Console.WriteLine("no active object " + path);
-            }
-            return go;
         }
 
         /// <summary>The object of a path whose parts may be "name#n": the n-th (from 1) active child of that name.</summary>

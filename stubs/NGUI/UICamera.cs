@@ -104,7 +104,9 @@ public class UICamera : MonoBehaviour
 	/// <summary>A whole click on the object: press, release, UICamera.onClick, then OnClick on it.</summary>
 	public static void SendClick (GameObject go)
 	{
-		if (go == null) return;
+		// A touch reaches an object only through its collider: one whose collider is off (a greyed button) gets no click.
+		Collider collider = go != null ? go.GetComponent<Collider>() : null;
+		if (go == null || (collider != null && !collider.enabled)) return;
 		SendPress(go, true);
 		SendPress(go, false);
 		BeginTouch(go);

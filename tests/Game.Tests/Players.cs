@@ -5,13 +5,15 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Threading;
 using GameServer;
 using Xunit;
 
 namespace Game.Tests
 {
     // Player.dll run as the player runs it, each in its own process (the game's singletons are process-wide), against
-    // one stand-in server on free ports, found through a gameinfo.txt in a fresh persistentDataPath.
+    // one stand-in server on free ports, found through a gameinfo.txt in a fresh persistentDataPath. A test class takes
+    // one as its class fixture: one server, and one player a user (InWorld) for all its tests.
     public sealed class Players : IDisposable
     {
         public const string Ui = "UI Root 2dUI/2dUI Camera/";
@@ -22,12 +24,11 @@ namespace Game.Tests
         public const string SelectWindow = Ui + "ui_selectrolewindow_new(Clone)";
         public const string Job = "10000001";
         public const string Notice = Ui + "ui_commonnoticewindow(Clone)/m_trsFAreaParent/commonnoticewindow_barea_itemtips(Clone)/m_ulableTxt";
-        // Each `show` lists the roots from this one on.
-        const string ShowStart = "UI Root 2dUI\n";
+        public const string MainWindow = Ui + "ui_mainwindow(Clone)/m_aLabelLevel";
 
         public readonly StandInServer Server;
         readonly string m_strRoot;
-        readonly List<Process> m_ltPlayers = new List<Process>();
+        readonly List<PlayerRun> m_ltPlayers = new List<PlayerRun>();
         readonly List<string> m_ltPersistent = new List<string>();
 
         public Players()
@@ -45,12 +46,6 @@ namespace Game.Tests
             Server.Start();
         }
 
-        /// <summary>The typed lines of a click and the frames run after it.</summary>
-        public static string Click(string path, int frames)
-        {
-            return "click " + path + "\nframes " + frames + "\n";
-        }
-
         /// <summary>The server's state of the user's one role.</summary>
         public RoleState Role(string user)
         {
@@ -59,13 +54,8 @@ namespace Game.Tests
 
         public void Dispose()
         {
-            foreach (Process player in m_ltPlayers)
+            foreach (PlayerRun player in m_ltPlayers)
             {
-                if (!player.HasExited)
-                {
-                    player.Kill(true);
-                    player.WaitForExit(10000);
-                }
                 player.Dispose();
             }
             Server.Dispose();
@@ -77,29 +67,41 @@ namespace Game.Tests
 
         public static string LoginAs(string user, string password)
         {
-            return "frames 300\nshow\n"
-                + "type " + UserName + " " + user + "\n"
+            return "type " + UserName + " " + user + "\n"
                 + "type " + Login + "/m_uiSelectPcLoginPanel/m_uiInputPsd " + password + "\n"
                 + "click " + Login + "/m_uiSelectPcLoginPanel/m_uiButtonStartGame\n";
         }
 
-        /// <summary>A new account's way into the world: login, the first job, a role, the world's frames.</summary>
+        /// <summary>A new account's way into the world: login, the first job, a role (each click waits for its window, and
+        /// the next comes a second later, as the windows' own click locks of CREATE_ROLE_TIME want).</summary>
         public static string EnterAsNewRole(string user)
         {
             return LoginAs(user, "secret")
-                + "frames 600\n"
-                + "click " + CreateWindow + "/Job" + Job + "\n"
-                + "frames 60\n"
-                + "click " + CreateWindow + "/CreateRole\n"
-                + "frames 60\n"
-                + "click " + FaceWindow + "/ClickTheStartGame\n"
-                + "frames 600\n";
+                + "click " + CreateWindow + "/Job" + Job + "\nframes 60\n"
+                + "click " + CreateWindow + "/CreateRole\nframes 60\n"
+                + "click " + FaceWindow + "/ClickTheStartGame\n";
         }
 
-        /// <summary>Starts a player on the commands with a fresh persistentDataPath; Screens gives its output.</summary>
-        public Process Start(string commands)
+        /// <summary>A player in the world as the user's new role, made on its first call and kept for the class's tests.</summary>
+        public PlayerRun InWorld(string user)
         {
-            return Start(commands, NewPersistentDataPath());
+            PlayerRun run;
+            if (!m_dicInWorld.TryGetValue(user, out run))
+            {
+                run = Start();
+                run.Type(EnterAsNewRole(user));
+                run.WaitFor(MainWindow);
+                m_dicInWorld[user] = run;
+            }
+            return run;
+        }
+
+        readonly Dictionary<string, PlayerRun> m_dicInWorld = new Dictionary<string, PlayerRun>();
+
+        /// <summary>Starts a player that takes typed lines as they come, with a fresh persistentDataPath.</summary>
+        public PlayerRun Start()
+        {
+            return Start(NewPersistentDataPath());
         }
 
         /// <summary>A fresh persistentDataPath that points the game at the server; removed at the end.</summary>
@@ -114,8 +116,8 @@ namespace Game.Tests
             return persistent;
         }
 
-        /// <summary>Starts a player on the commands with the persistentDataPath given (a later start keeps what it saved).</summary>
-        public Process Start(string commands, string persistent)
+        /// <summary>Starts a player with the persistentDataPath given (a later start keeps what it saved).</summary>
+        public PlayerRun Start(string persistent)
         {
             // The player is built beside this assembly's project, in the same configuration and framework folders.
             string output = Path.GetRelativePath(Path.Combine(m_strRoot, "tests", "Game.Tests"), AppContext.BaseDirectory);
@@ -130,65 +132,119 @@ namespace Game.Tests
             start.RedirectStandardOutput = true;
             start.RedirectStandardError = true;
             start.UseShellExecute = false;
-            var player = new Process { StartInfo = start };
-            var stdout = new StringBuilder();
-            player.OutputDataReceived += (s, e) => { if (e.Data != null) lock (stdout) stdout.Append(e.Data).Append('\n'); };
-            player.ErrorDataReceived += (s, e) => { };
-            m_ltPlayers.Add(player);
-            m_dicOutput[player] = stdout;
-            player.Start();
-            player.BeginOutputReadLine();
-            player.BeginErrorReadLine();
-            player.StandardInput.Write(commands + "quit\n");
-            player.StandardInput.Close();
-            return player;
+            var run = new PlayerRun(Process.Start(start));
+            m_ltPlayers.Add(run);
+            return run;
+        }
+    }
+
+    /// <summary>One Player process, typed to as a user types: its clicks wait for their objects, and a test waits on the
+    /// screen it checks (WaitFor), not on a count of frames.</summary>
+    public sealed class PlayerRun : IDisposable
+    {
+        // Each `show` lists the roots from this one on, and ends with an empty line.
+        const string ShowStart = "UI Root 2dUI\n";
+        const int WaitSeconds = 90;
+
+        readonly Process m_process;
+        readonly StringBuilder m_sbOutput = new StringBuilder();
+        readonly StringBuilder m_sbErrors = new StringBuilder();
+        int m_nRead;
+
+        public PlayerRun(Process process)
+        {
+            m_process = process;
+            m_process.OutputDataReceived += (s, e) => { if (e.Data != null) lock (m_sbOutput) m_sbOutput.Append(e.Data).Append('\n'); };
+            m_process.ErrorDataReceived += (s, e) => { if (e.Data != null) lock (m_sbErrors) m_sbErrors.Append(e.Data).Append('\n'); };
+            m_process.BeginOutputReadLine();
+            m_process.BeginErrorReadLine();
         }
 
-        readonly Dictionary<Process, StringBuilder> m_dicOutput = new Dictionary<Process, StringBuilder>();
-
-        /// <summary>Waits (while the player runs its lines) until it printed this many `show`s.</summary>
-        public void WaitForScreens(Process player, int count)
+        /// <summary>What the game logged as errors so far (the engine writes them to stderr).</summary>
+        public string Errors
         {
-            StringBuilder stdout = m_dicOutput[player];
-            for (int i = 0; i < 6000; i++)
+            get { lock (m_sbErrors) return m_sbErrors.ToString(); }
+        }
+
+        /// <summary>Types the lines (each ends with a newline).</summary>
+        public void Type(string lines)
+        {
+            m_process.StandardInput.Write(lines);
+            m_process.StandardInput.Flush();
+        }
+
+        public void Click(string path)
+        {
+            Type("click " + path + "\n");
+        }
+
+        /// <summary>The screen of a `show` typed now, after the lines typed before it.</summary>
+        public string Show()
+        {
+            Type("show\n");
+            var waited = Stopwatch.StartNew();
+            while (true)
             {
-                lock (stdout)
+                lock (m_sbOutput)
                 {
-                    string text = stdout.ToString();
-                    int shown = 0;
-                    for (int at = text.IndexOf(ShowStart, StringComparison.Ordinal); at >= 0; at = text.IndexOf(ShowStart, at + 1, StringComparison.Ordinal))
+                    string text = m_sbOutput.ToString();
+                    int start = text.IndexOf(ShowStart, m_nRead, StringComparison.Ordinal);
+                    int end = start < 0 ? -1 : text.IndexOf("\n\n", start, StringComparison.Ordinal);
+                    if (end >= 0)
                     {
-                        shown++;
-                    }
-                    if (shown >= count)
-                    {
-                        return;
+                        m_nRead = end + 2;
+                        return text.Substring(start, end + 1 - start);
                     }
                 }
-                Assert.False(player.HasExited, "the player quit before show " + count);
-                System.Threading.Thread.Sleep(50);
+                Assert.False(m_process.HasExited, "the player quit before its screen:\n" + Errors);
+                Assert.True(waited.Elapsed.TotalSeconds < WaitSeconds, "no screen in " + WaitSeconds + " s");
+                Thread.Sleep(20);
             }
-            Assert.Fail("no show " + count);
         }
 
-        /// <summary>Waits for the player's end; gives what each `show` printed.</summary>
-        public string[] Screens(Process player)
+        /// <summary>Shows until a screen holds the text; gives that screen.</summary>
+        public string WaitFor(string text)
         {
-            Assert.True(player.WaitForExit(300000), "the player did not quit");
-            player.WaitForExit();
-            StringBuilder stdout = m_dicOutput[player];
-            lock (stdout)
+            return WaitFor(screen => screen.Contains(text), text);
+        }
+
+        /// <summary>Shows until a screen is as asked; gives that screen.</summary>
+        public string WaitFor(Func<string, bool> holds, string what)
+        {
+            var waited = Stopwatch.StartNew();
+            string screen = Show();
+            while (!holds(screen))
             {
-                string text = stdout.ToString();
-                int first = text.IndexOf(ShowStart, StringComparison.Ordinal);
-                return first < 0 ? new string[0] : text.Substring(first).Split(ShowStart, StringSplitOptions.RemoveEmptyEntries);
+                Assert.True(waited.Elapsed.TotalSeconds < WaitSeconds, "no screen with " + what + " in " + WaitSeconds + " s; the last:\n" + screen + "\nthe errors' end:\n" + End(Errors));
+                Thread.Sleep(100);
+                screen = Show();
+            }
+            return screen;
+        }
+
+        static string End(string text)
+        {
+            return text.Length > 4000 ? text.Substring(text.Length - 4000) : text;
+        }
+
+        /// <summary>Quits the player and waits for its end.</summary>
+        public void Quit()
+        {
+            if (!m_process.HasExited)
+            {
+                Type("quit\n");
+                Assert.True(m_process.WaitForExit(60000), "the player did not quit");
             }
         }
 
-        /// <summary>Runs one player on the commands to its end.</summary>
-        public string[] Play(string commands)
+        public void Dispose()
         {
-            return Screens(Start(commands));
+            if (!m_process.HasExited)
+            {
+                m_process.Kill(true);
+                m_process.WaitForExit(10000);
+            }
+            m_process.Dispose();
         }
     }
 }

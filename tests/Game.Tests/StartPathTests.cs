@@ -5,7 +5,7 @@ using Xunit;
 namespace Game.Tests
 {
     // The start path as the player runs it: Player in its own process against the stand-in server (Players).
-    public class StartPathTests : IDisposable
+    public class StartPathTests : IClassFixture<Players>
     {
         const string Login = Players.Login;
         const string UserName = Players.UserName;
@@ -14,60 +14,44 @@ namespace Game.Tests
         const string SelectWindow = Players.SelectWindow;
         const string Job = Players.Job;
 
-        readonly Players m_players = new Players();
+        readonly Players m_players;
         readonly StandInServer m_server;
 
-        public StartPathTests()
+        public StartPathTests(Players players)
         {
-            m_server = m_players.Server;
-        }
-
-        public void Dispose()
-        {
-            m_players.Dispose();
-        }
-
-        static string LoginAs(string user, string password)
-        {
-            return Players.LoginAs(user, password);
-        }
-
-        string[] Play(string commands)
-        {
-            return m_players.Play(commands);
+            m_players = players;
+            m_server = players.Server;
         }
 
         [Fact]
         public void NewAccountCreatesARoleAndEntersTheMapTheServerSends()
         {
-            string[] screens = Play(LoginAs("alice", "secret")
-                + "frames 600\n"
+            PlayerRun player = m_players.Start();
+            Assert.Contains(UserName, player.WaitFor(UserName));
+            player.Type(Players.LoginAs("alice", "secret")
                 + "click " + CreateWindow + "/Job" + Job + "\n"
-                + "click " + CreateWindow + "/RequestRandNameFromSvr\n"
-                + "frames 60\nshow\n"
-                + "click " + CreateWindow + "/CreateRole\n"
-                + "frames 60\nshow\n"
-                + "click " + FaceWindow + "/ClickTheStartGame\n"
-                + "frames 600\nshow\n");
+                + "click " + CreateWindow + "/RequestRandNameFromSvr\nframes 60\n");
+            string create = player.WaitFor(CreateWindow + "/CreateRole");
+            player.Type("click " + CreateWindow + "/CreateRole\nframes 60\n");
+            string face = player.WaitFor(FaceWindow + "/thePlayerName");
+            player.Click(FaceWindow + "/ClickTheStartGame");
+            string world = player.WaitFor(Players.MainWindow);
 
-            Assert.Equal(4, screens.Length);
-            Assert.Contains(UserName, screens[0]);
-            Assert.Contains(CreateWindow + "/CreateRole", screens[1]);
-            Assert.DoesNotContain(Login, screens[1]);
+            Assert.DoesNotContain(Login, create);
             // The appearance window draws a name of its own; the role is created with it and the job picked.
             var role = Assert.Single(m_server.Find("alice").Roles);
             Assert.Equal(int.Parse(Job), role.careerId);
-            Assert.Contains(FaceWindow + "/thePlayerName  [" + role.roleName + "]", screens[2]);
-            Assert.Contains("\n" + m_server.FirstMapId + "\n", screens[3]);
-            Assert.Contains("\nCameraRoot/Main Camera\n", screens[3]);
-            Assert.DoesNotContain(FaceWindow, screens[3]);
-            AssertWorldScreen(screens[3]);
+            Assert.Contains(FaceWindow + "/thePlayerName  [" + role.roleName + "]", face);
+            Assert.Contains("\n" + m_server.FirstMapId + "\n", world);
+            Assert.Contains("\nCameraRoot/Main Camera\n", world);
+            Assert.DoesNotContain(FaceWindow, world);
+            AssertWorldScreen(world);
         }
 
         /// <summary>The main window with the role's level, and the HUD windows that open with it.</summary>
         static void AssertWorldScreen(string screen)
         {
-            Assert.Contains(Players.Ui + "ui_mainwindow(Clone)/m_aLabelLevel  \"1\"\n", screen);
+            Assert.Contains(Players.MainWindow + "  \"1\"\n", screen);
             foreach (string window in new[] { "ui_rockerwindow", "ui_littlemapwindow", "ui_littlechatwindow", "ui_mainskillwindow", "ui_mainleftlistwindow" })
             {
                 Assert.Contains(Players.Ui + window + "(Clone)\n", screen);
@@ -77,34 +61,32 @@ namespace Game.Tests
         [Fact]
         public void WrongPasswordKeepsTheLoginWindowWithTheServersNotice()
         {
-            m_server.Login("alice", "secret");
+            m_server.Login("bob", "secret");
 
-            string[] screens = Play(LoginAs("alice", "wrong") + "frames 300\nshow\n");
+            PlayerRun player = m_players.Start();
+            player.Type(Players.LoginAs("bob", "wrong"));
+            string screen = player.WaitFor("  \"Wrong password\"\n");
 
-            Assert.Equal(2, screens.Length);
-            Assert.Contains("  \"Wrong password\"\n", screens[1]);
-            Assert.Contains(Login + "\n", screens[1]);
-            Assert.DoesNotContain(CreateWindow, screens[1]);
-            Assert.DoesNotContain(SelectWindow, screens[1]);
+            Assert.Contains(Login + "\n", screen);
+            Assert.DoesNotContain(CreateWindow, screen);
+            Assert.DoesNotContain(SelectWindow, screen);
         }
 
         [Fact]
         public void ExistingAccountSelectsItsRoleAndEntersTheWorld()
         {
-            m_server.CreateRole(m_server.Login("alice", "secret"), "Aria", 1, int.Parse(Job));
+            m_server.CreateRole(m_server.Login("carl", "secret"), "Aria", 1, int.Parse(Job));
 
-            string[] screens = Play(LoginAs("alice", "secret")
-                + "frames 600\nshow\n"
-                + "click " + SelectWindow + "/SelectRole1\n"
-                + "click " + SelectWindow + "/EnterGame\n"
-                + "frames 600\nshow\n");
+            PlayerRun player = m_players.Start();
+            player.Type(Players.LoginAs("carl", "secret"));
+            string select = player.WaitFor(SelectWindow + "/EnterGame");
+            player.Type("click " + SelectWindow + "/SelectRole1\nclick " + SelectWindow + "/EnterGame\n");
+            string world = player.WaitFor(Players.MainWindow);
 
-            Assert.Equal(3, screens.Length);
-            Assert.Contains(SelectWindow + "/EnterGame", screens[1]);
-            Assert.DoesNotContain(CreateWindow, screens[1]);
-            Assert.Contains("\n" + m_server.FirstMapId + "\n", screens[2]);
-            Assert.Contains("\nCameraRoot/Main Camera\n", screens[2]);
-            AssertWorldScreen(screens[2]);
+            Assert.DoesNotContain(CreateWindow, select);
+            Assert.Contains("\n" + m_server.FirstMapId + "\n", world);
+            Assert.Contains("\nCameraRoot/Main Camera\n", world);
+            AssertWorldScreen(world);
         }
     }
 }
