@@ -312,7 +312,10 @@ namespace Player
                     }
                     if (field.FieldType == typeof(GameObject))
                     {
+                        // A kept object is the view's button where its code makes it one (AddClickEvent): NGUI touches it
+                        // through its collider, which the code turns off to grey it (ToolsForUI.SetBtnGray).
                         GameObject child = newChild(owner, field.Name);
+                        child.AddComponent<BoxCollider>();
                         Type widget;
                         if (Templates.TryGetValue(type.Name + "." + field.Name, out widget))
                         {

@@ -7,6 +7,7 @@ using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using GameServer;
+using message;
 using Xunit;
 
 namespace Game.Tests
@@ -25,6 +26,7 @@ namespace Game.Tests
         public const string Job = "10000001";
         public const string Notice = Ui + "ui_commonnoticewindow(Clone)/m_trsFAreaParent/commonnoticewindow_barea_itemtips(Clone)/m_ulableTxt";
         public const string MainWindow = Ui + "ui_mainwindow(Clone)/m_aLabelLevel";
+        public const string Menu = Ui + "ui_main_functiontablewindow(Clone)";
 
         public readonly StandInServer Server;
         readonly string m_strRoot;
@@ -82,6 +84,45 @@ namespace Game.Tests
                 + "click " + FaceWindow + "/ClickTheStartGame\n";
         }
 
+        /// <summary>Opens the function menu's row (the menu first, where it is not open) and gives the screen once the
+        /// window's path is on it.</summary>
+        public static string OpenFunction(PlayerRun player, int id, string window)
+        {
+            if (!player.Show().Contains(Menu + "\n"))
+            {
+                player.Click(Ui + "ui_mainwindow(Clone)/OnClickMenu");
+            }
+            player.Click(Menu + "/Func" + id + "/m_uiBoxButton");
+            return player.WaitFor(window);
+        }
+
+        /// <summary>The path "row#n" of the list's row (the n-th of the rows of that path) that holds the line.</summary>
+        public static string RowOf(string screen, string row, string line)
+        {
+            int n = 0;
+            foreach (string shown in screen.Split('\n'))
+            {
+                if (shown == row)
+                {
+                    n++;
+                }
+                else if (shown == row + line)
+                {
+                    return row + "#" + n;
+                }
+            }
+            Assert.Fail("no row " + row + " with " + line);
+            return null;
+        }
+
+        /// <summary>Whether the screen shows the role in the world as a user sees it there: the main window, the role in
+        /// its map, and the windows that open once it entered its scene (CMoudlePlay.InitRoleRelateUI's, as the map
+        /// name's); before them the main window's buttons open frames without their content.</summary>
+        public static bool IsInWorld(string screen, int roleId)
+        {
+            return screen.Contains(MainWindow) && screen.Contains("\nsprite" + roleId + "\n") && screen.Contains(Ui + "ui_mapnamewindow(Clone)\n");
+        }
+
         /// <summary>A player in the world as the user's new role, made on its first call and kept for the class's tests.</summary>
         public PlayerRun InWorld(string user)
         {
@@ -90,13 +131,25 @@ namespace Game.Tests
             {
                 run = Start();
                 run.Type(EnterAsNewRole(user));
-                run.WaitFor(MainWindow);
+                run.WaitFor(screen => screen.Contains(MainWindow) && IsInWorld(screen, Role(user).Info.roleId), user + "'s role in the world");
                 m_dicInWorld[user] = run;
             }
             return run;
         }
 
         readonly Dictionary<string, PlayerRun> m_dicInWorld = new Dictionary<string, PlayerRun>();
+
+        /// <summary>A player in the world as the account's role of that name and level (made here), through the select-role
+        /// window.</summary>
+        public PlayerRun InWorldAs(string user, string roleName, int level)
+        {
+            LoginRoleInfo role = Server.CreateRole(Server.Login(user, "secret"), roleName, 1, int.Parse(Job));
+            role.level = level;
+            PlayerRun run = Start();
+            run.Type(LoginAs(user, "secret") + "click " + SelectWindow + "/SelectRole1\nclick " + SelectWindow + "/EnterGame\n");
+            run.WaitFor(screen => IsInWorld(screen, role.roleId), roleName + " in the world");
+            return run;
+        }
 
         /// <summary>Starts a player that takes typed lines as they come, with a fresh persistentDataPath.</summary>
         public PlayerRun Start()

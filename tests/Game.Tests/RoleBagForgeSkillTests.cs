@@ -1,12 +1,11 @@
 using System;
 using GameServer;
 using Xunit;
-using static Game.Tests.Players;
 
 namespace Game.Tests
 {
     // Role and bag, forging and skills from the world, as the player runs them (Players).
-    public class RoleBagForgeSkillTests : IDisposable
+    public class RoleBagForgeSkillTests : IClassFixture<Players>
     {
         const string Main = Players.Ui + "ui_mainwindow(Clone)";
         const string Bag = Players.Ui + "ui_backpack_mainwindow(Clone)";
@@ -15,73 +14,76 @@ namespace Game.Tests
         const string Silver = Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiTableCurrency/commonbigbg_moneymodel(Clone)/m_uiCurrencyNum";
         const string Tips = "UI Root 2dUI High/2dUI High Camera/ui_comparewindow(Clone)/trsTips/ui_commonitemtipswindow(Clone)";
         const string Button = Tips + "/m_uiTableMidRightBtnGroup/itemtips_detail_buttonmodel(Clone)";
-        const string Menu = Players.Ui + "ui_main_functiontablewindow(Clone)";
         const string Forge = Players.Ui + "ui_equipment_strengthenwindow(Clone)";
         const string Notice = "UI Root 2dUI High/2dUI High Camera/ui_commonnoticewindow(Clone)/m_trsFAreaParent/commonnoticewindow_barea_itemtips(Clone)/m_ulableTxt";
         const string Skills = Players.Ui + "ui_skillwindow_new(Clone)";
         const string SkillBar = Players.Ui + "ui_mainskillwindow(Clone)";
 
-        readonly Players m_players = new Players();
+        readonly Players m_players;
 
-        public void Dispose()
+        public RoleBagForgeSkillTests(Players players)
         {
-            m_players.Dispose();
+            m_players = players;
         }
 
-        /// <summary>The role window and the bag; the first item of the bag's equipment tab and its second button.</summary>
-        static string OpenRoleAndEquipFirst()
+        /// <summary>The role window and the bag on its equipment tab.</summary>
+        static string OpenRoleAndBag(PlayerRun player)
         {
-            return Click(Main + "/OnClickHead", 100) + Click(Cell + "/OnSelected", 60) + Click(Button + "#2/m_uiClickToggle", 60);
+            player.Click(Main + "/OnClickHead");
+            return player.WaitFor(Bag + "/m_uiLabelNumberAndCount  \"[2/40]\"\n");
+        }
+
+        /// <summary>A bag cell's item tips (its name as the tips show it) and their button of that place, once the tips
+        /// of an earlier item are gone.</summary>
+        static void ClickItemButton(PlayerRun player, string cell, string name, string button)
+        {
+            player.WaitFor(screen => !screen.Contains(Tips + "\n"), "no item tips");
+            player.Click(cell + "/OnSelected");
+            // (The tips break a long name in two lines.)
+            player.WaitFor(screen => screen.Contains(Tips + "/m_aUiItemHeadInfo/m_uiLabelName  \"[c][") && screen.Replace("\n", "").Contains("]" + name + "[-][/c]\""), name);
+            player.Click(button + "/m_uiClickToggle");
         }
 
         [Fact]
         public void RoleWindowAndBagShowTheRolesItemsAndPutOnTakeOffAndUseChangeThem()
         {
-            string[] screens = m_players.Play(Players.EnterAsNewRole("bob")
-                + Click(Main + "/OnClickHead", 100) + "show\n"
-                + Click(Cell + "/OnSelected", 60) + Click(Button + "#2/m_uiClickToggle", 60)
-                + Click(RoleWindow + "/Equip2", 60) + "show\n"
-                + Click(Button + "/m_uiClickToggle", 60) + "show\n"
-                + Click(Bag + "/OnClickNormalItems", 30) + Click(Cell + "#2/OnSelected", 60) + Click(Button + "/m_uiClickToggle", 60)
-                + "show\n");
+            PlayerRun rita = m_players.InWorld("rita");
 
-            Assert.Equal(5, screens.Length);
             // The equipment tab holds the robe and the necklace; the silver the server keeps.
-            Assert.Contains(Bag + "/m_uiLabelNumberAndCount  \"[2/40]\"\n", screens[1]);
-            Assert.Contains(Silver + "  \"5000\"\n", screens[1]);
+            string bag = OpenRoleAndBag(rita);
+            ClickItemButton(rita, Cell, "Cloth robe", Button + "#2");
+            rita.WaitFor(Bag + "/m_uiLabelNumberAndCount  \"[1/40]\"\n");
             // The robe put on leaves the bag; its slot in the role window shows it, to be taken off.
-            Assert.Contains(Bag + "/m_uiLabelNumberAndCount  \"[1/40]\"\n", screens[2]);
-            Assert.Contains(Tips + "/m_aUiItemHeadInfo/m_uiLabelName  \"[c][ededed]Cloth robe[-][/c]\"\n", screens[2]);
-            Assert.Contains(Button + "/m_uiBtnName  \"Take off\"\n", screens[2]);
-            Assert.Contains(Bag + "/m_uiLabelNumberAndCount  \"[2/40]\"\n", screens[3]);
+            rita.Click(RoleWindow + "/Equip2");
+            rita.WaitFor(Button + "/m_uiBtnName  \"Take off\"\n");
+            rita.Click(Button + "/m_uiClickToggle");
+            rita.WaitFor(Bag + "/m_uiLabelNumberAndCount  \"[2/40]\"\n");
+            rita.Click(Bag + "/OnClickNormalItems");
+            ClickItemButton(rita, Cell + "#2", "Silver pouch", Button);
             // A silver pouch used: one fewer, its silver added.
-            Assert.Contains(Cell + "/uiLabelNumber  \"2\"\n", screens[4]);
-            Assert.Contains(Silver + "  \"5100\"\n", screens[4]);
-            RoleState role = m_players.Role("bob");
+            string used = rita.WaitFor(Silver + "  \"5100\"\n");
+
+            Assert.Contains(Silver + "  \"5000\"\n", bag);
+            Assert.Contains(Cell + "/uiLabelNumber  \"2\"\n", used);
+            RoleState role = m_players.Role("rita");
             Assert.Equal(2, role.Items[RoleState.SilverPouch]);
             Assert.Equal(5100, role.Coin(2));
             Assert.Equal(0, role.Equips.Find(e => e.itemModelId == RoleState.ClothRobe).postion);
         }
 
-        static string OpenForge()
-        {
-            return Click(Main + "/OnClickMenu", 30) + Click(Menu + "/Func79000045/m_uiBoxButton", 100);
-        }
-
         [Fact]
         public void ForgeFrameStrengthensTheWornSwordWithTheBagsStones()
         {
-            string[] screens = m_players.Play(Players.EnterAsNewRole("bob")
-                + OpenForge() + "show\n"
-                + Click(Forge + "/OnClickStrengthen", 60) + "show\n");
+            PlayerRun fred = m_players.InWorld("fred");
 
-            Assert.Equal(3, screens.Length);
-            Assert.Contains(Forge + "/equipCellLevel  \"Level 0\"\n", screens[1]);
-            Assert.Contains(Forge + "/consumeItemsTable/equipmentstrengthenmaterial_model(Clone)/itemNum  \"5/2\"\n", screens[1]);
+            string forge = Players.OpenFunction(fred, 79000045, Forge + "/equipCellLevel  \"Level 0\"\n");
+            fred.Click(Forge + "/OnClickStrengthen");
             // Level 1 took two stones; level 2 wants four.
-            Assert.Contains(Forge + "/equipCellLevel  \"Level 1\"\n", screens[2]);
-            Assert.Contains(Forge + "/consumeItemsTable/equipmentstrengthenmaterial_model(Clone)/itemNum  \"3/4 (not enough)\"\n", screens[2]);
-            RoleState role = m_players.Role("bob");
+            string strengthened = fred.WaitFor(Forge + "/equipCellLevel  \"Level 1\"\n");
+
+            Assert.Contains(Forge + "/consumeItemsTable/equipmentstrengthenmaterial_model(Clone)/itemNum  \"5/2\"\n", forge);
+            Assert.Contains(Forge + "/consumeItemsTable/equipmentstrengthenmaterial_model(Clone)/itemNum  \"3/4 (not enough)\"\n", strengthened);
+            RoleState role = m_players.Role("fred");
             Assert.Equal(1, role.StrengthenLevels[0]);
             Assert.Equal(3, role.Items[RoleState.StrengthenStone]);
         }
@@ -89,25 +91,26 @@ namespace Game.Tests
         [Fact]
         public void SkillFrameListsTheCareersSkillAndAnUpgradeRaisesItsLevelUpToWhatTheRolesLevelAllows()
         {
-            string[] screens = m_players.Play(Players.EnterAsNewRole("bob")
-                + Click(Main + "/OnClickMenu", 30) + Click(Menu + "/Func79000040/m_uiBoxButton", 100) + "show\n"
-                + Click(Skills + "/m_objUpgrade", 60) + "show\n"
-                + Click(Skills + "/m_objUpgrade", 10) + "show\n");
+            const string Level = Skills + "/m_uiJobSkillTable/ui_skillwindow_jobskillmodel(Clone)/m_uiLabelLevelOrCondition  ";
+            PlayerRun sam = m_players.InWorld("sam");
 
-            Assert.Equal(4, screens.Length);
+            string skills = Players.OpenFunction(sam, 79000040, Skills + "/m_uiLabelName  \"Tomb Breaker\"\n");
+            sam.Click(Skills + "/m_objUpgrade");
+            string upgraded = sam.WaitFor(Level + "\"Level 2\"\n");
+            sam.Click(Skills + "/m_objUpgrade");
+            // Level 3 wants role level 10: the code's notice, and nothing is sent.
+            sam.WaitFor("/m_ulableTxt  \"Your level is too low to upgrade this skill.\"\n");
+
             // The career's skill (rolebase professional_skill_ids) at level 1, on the skill bar's first slot too.
-            Assert.Contains(Skills + "/m_uiLabelName  \"Tomb Breaker\"\n", screens[1]);
-            Assert.Contains(Skills + "/m_uiJobSkillTable/ui_skillwindow_jobskillmodel(Clone)/m_uiLabelLevelOrCondition  \"Level 1\"\n", screens[1]);
-            Assert.Contains(Skills + "/m_uiLabelCoinNeed  \"500\"\n", screens[1]);
-            Assert.Contains(Silver + "  \"5000\"\n", screens[1]);
-            Assert.Contains(SkillBar + "/Skill1/aBtn\n", screens[1]);
-            Assert.DoesNotContain(SkillBar + "/Skill2/aBtn\n", screens[1]);
-            // Level 2 for 500 silver; level 3 wants role level 10: the code's notice, and nothing is sent.
-            Assert.Contains(Skills + "/m_uiJobSkillTable/ui_skillwindow_jobskillmodel(Clone)/m_uiLabelLevelOrCondition  \"Level 2\"\n", screens[2]);
-            Assert.Contains(Silver + "  \"4500\"\n", screens[2]);
-            Assert.Contains(Skills + "/m_uiLabelNextNeed  \"Next level: [c][fe4366]role level 10[-][/c]\"\n", screens[2]);
-            Assert.Contains("/m_ulableTxt  \"Your level is too low to upgrade this skill.\"\n", screens[3]);
-            RoleState role = m_players.Role("bob");
+            Assert.Contains(Level + "\"Level 1\"\n", skills);
+            Assert.Contains(Skills + "/m_uiLabelCoinNeed  \"500\"\n", skills);
+            Assert.Contains(Silver + "  \"5000\"\n", skills);
+            Assert.Contains(SkillBar + "/Skill1/aBtn\n", skills);
+            Assert.DoesNotContain(SkillBar + "/Skill2/aBtn\n", skills);
+            // Level 2 for 500 silver.
+            Assert.Contains(Silver + "  \"4500\"\n", upgraded);
+            Assert.Contains(Skills + "/m_uiLabelNextNeed  \"Next level: [c][fe4366]role level 10[-][/c]\"\n", upgraded);
+            RoleState role = m_players.Role("sam");
             Assert.Equal(2, role.Skills[11001]);
             Assert.Equal(4500, role.Coin(2));
         }
@@ -115,18 +118,21 @@ namespace Game.Tests
         [Fact]
         public void MistakesGiveTheCodesNoticesAndChangeNothing()
         {
-            string[] screens = m_players.Play(Players.EnterAsNewRole("bob")
-                + OpenRoleAndEquipFirst()
-                + Click(Cell + "#2/OnSelected", 60) + Click(Button + "#2/m_uiClickToggle", 10) + "show\n"
-                + Click(Players.Ui + "ui_commonbigbgwindow(Clone)/CloseWindow", 30)
-                + OpenForge() + Click(Forge + "/OnClickStrengthen", 60) + Click(Forge + "/OnClickStrengthen", 60) + "show\n");
+            PlayerRun mia = m_players.InWorld("mia");
 
-            Assert.Equal(3, screens.Length);
+            OpenRoleAndBag(mia);
             // A necklace of level 10 for a role of level 1.
-            Assert.Contains(Notice + "  \"Your level is too low to equip this.\"\n", screens[1]);
+            ClickItemButton(mia, Cell + "#2", "Jade necklace", Button + "#2");
+            mia.WaitFor(Notice + "  \"Your level is too low to equip this.\"\n");
+            mia.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/CloseWindow");
+            Players.OpenFunction(mia, 79000045, Forge + "/equipCellLevel  \"Level 0\"\n");
+            mia.Click(Forge + "/OnClickStrengthen");
+            mia.WaitFor(Forge + "/equipCellLevel  \"Level 1\"\n");
+            mia.Click(Forge + "/OnClickStrengthen");
             // Too few stones for level 2: the stone's tips (where to get it) instead of the request.
-            Assert.Contains(Players.Ui + "ui_commonitemtipswindow(Clone)/m_aUiItemHeadInfo/m_uiLabelName  \"[c][ededed]Strengthening stone[-][/c]\"\n", screens[2]);
-            RoleState role = m_players.Role("bob");
+            mia.WaitFor(Players.Ui + "ui_commonitemtipswindow(Clone)/m_aUiItemHeadInfo/m_uiLabelName  \"[c][ededed]Strengthening stone[-][/c]\"\n");
+
+            RoleState role = m_players.Role("mia");
             Assert.Equal(0, role.Equips.Find(e => e.itemModelId == RoleState.JadeNecklace).postion);
             Assert.Equal(1, role.StrengthenLevels[0]);
             Assert.Equal(3, role.Items[RoleState.StrengthenStone]);

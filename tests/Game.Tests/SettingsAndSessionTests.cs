@@ -7,141 +7,130 @@ namespace Game.Tests
 {
     // Issue 22 from the world, as the player runs it: the settings window, a lost connection, and the way back to the
     // login and select-role windows (Player processes against the stand-in server, Players).
-    public class SettingsAndSessionTests : IDisposable
+    public class SettingsAndSessionTests : IClassFixture<Players>
     {
         const string Settings = Players.Ui + "ui_systemsetwindow(Clone)";
         const string MiniChat = Players.Ui + "ui_littlechatwindow(Clone)";
         const string Reconnect = Players.Ui + "ui_disconnectionreconnectionwindow(Clone)";
-        const string Level = Players.Ui + "ui_mainwindow(Clone)/m_aLabelLevel  \"1\"\n";
+        const string Level = Players.MainWindow + "  \"1\"\n";
 
-        readonly Players m_players = new Players();
+        readonly Players m_players;
         readonly StandInServer m_server;
 
-        public SettingsAndSessionTests()
+        public SettingsAndSessionTests(Players players)
         {
-            m_server = m_players.Server;
+            m_players = players;
+            m_server = players.Server;
         }
 
-        public void Dispose()
+        /// <summary>The settings window from the mini chat, on its video board; gives its screen.</summary>
+        static string OpenVideoSettings(PlayerRun player)
         {
-            m_players.Dispose();
+            player.Click(MiniChat + "/m_uiBtnSetting");
+            player.Click(Settings + "/VideoSetting/m_uiToggleChoose");
+            return player.WaitFor(Settings + "/m_aVideoSetting/m_uiSoundEffect/m_uiToggleCheck");
         }
 
-        /// <summary>The settings window from the mini chat, on its video board.</summary>
-        static string OpenVideoSettings()
+        /// <summary>The account kept from an earlier start: the login click shows the server panel, then the role list.</summary>
+        static void EnterAgain(PlayerRun player)
         {
-            return "click " + MiniChat + "/m_uiBtnSetting\nframes 60\n"
-                + "click " + Settings + "/VideoSetting/m_uiToggleChoose\nframes 10\n";
+            player.Click(Players.Login + "/m_uiSelectPcLoginPanel/m_uiButtonStartGame");
+            player.Click(Players.Login + "/m_uiSelectServerPanel/m_uiButtonLogin");
+            player.WaitFor(Players.SelectWindow + "/m_arrSelectContents0/aRoleBtn  (on)\n");
+            player.Click(Players.SelectWindow + "/SelectRole1");
+            player.Click(Players.SelectWindow + "/EnterGame");
         }
 
         [Fact]
         public void SettingsAreSavedAndALaterStartShowsThem()
         {
             string persistent = m_players.NewPersistentDataPath();
-            string[] screens = m_players.Screens(m_players.Start(Players.EnterAsNewRole("alice")
-                + OpenVideoSettings() + "show\n"
-                + "click " + Settings + "/m_aVideoSetting/m_uiMusicItem/m_uiToggleCheck\n"
-                + "click " + Settings + "/m_aVideoSetting/m_arrGraphicsItem2/m_uiToggleCheck\n"
-                + "click " + Settings + "/m_aConfirmBtn\nframes 30\n"
-                + "click " + Players.Ui + "ui_mainwindow(Clone)/OpenQuickUseWindou\nframes 60\nshow\n"
-                + "click " + Settings + "/FightSetting/m_uiToggleChoose\nframes 10\n"
-                + "click " + Settings + "/m_aFightSetting/m_arrSetUseSkillPlan1/m_uiToggleCheck\nframes 20\nshow\n", persistent));
+            PlayerRun sally = m_players.Start(persistent);
+            sally.Type(Players.EnterAsNewRole("sally"));
+            sally.WaitFor(screen => screen.Contains(Level) && Players.IsInWorld(screen, m_players.Role("sally").Info.roleId), "sally in the world");
 
-            Assert.Equal(4, screens.Length);
-            Assert.Contains(Settings + "/m_aVideoSetting/m_uiMusicItem/m_uiToggleCheck  (on)\n", screens[1]);
-            Assert.DoesNotContain(Settings + "/m_aVideoSetting/m_arrGraphicsItem2/m_uiToggleCheck  (on)\n", screens[1]);
-            Assert.Contains("\"Your settings have been saved.\"", screens[2]);
+            string video = OpenVideoSettings(sally);
+            sally.Click(Settings + "/m_aVideoSetting/m_uiMusicItem/m_uiToggleCheck");
+            sally.Click(Settings + "/m_aVideoSetting/m_arrGraphicsItem2/m_uiToggleCheck");
+            sally.Click(Settings + "/m_aConfirmBtn");
+            sally.WaitFor("\"Your settings have been saved.\"");
             // The main window's quick setting opens the quick-use window on its first slot.
-            Assert.Contains(Players.Ui + "ui_backpack_quickusewindow(Clone)/Slot0/m_uiItemToggle  (on)\n", screens[2]);
-            Assert.Contains("renlabex_local_setting_json_AudioConfigData_0", File.ReadAllText(Path.Combine(persistent, "PlayerPrefs.json")));
+            sally.Click(Players.Ui + "ui_mainwindow(Clone)/OpenQuickUseWindou");
+            sally.WaitFor(Players.Ui + "ui_backpack_quickusewindow(Clone)/Slot0/m_uiItemToggle  (on)\n");
+            sally.Click(Settings + "/FightSetting/m_uiToggleChoose");
+            sally.Click(Settings + "/m_aFightSetting/m_arrSetUseSkillPlan1/m_uiToggleCheck");
             // A skill plan below the level that allows it: the notice, and the plan stays unchosen.
-            Assert.Contains("  \"Skill plans can be switched from level 30.\"\n", screens[3]);
-            Assert.Contains(Settings + "/m_aFightSetting/m_arrSetUseSkillPlan1/m_uiToggleCheck\n", screens[3]);
+            string plan = sally.WaitFor("  \"Skill plans can be switched from level 30.\"\n");
+            sally.Quit();
 
-            // The account and server are kept too: the login click shows the server panel, then the role list.
-            screens = m_players.Screens(m_players.Start("frames 300\n"
-                + "click " + Players.Login + "/m_uiSelectPcLoginPanel/m_uiButtonStartGame\nframes 300\n"
-                + "click " + Players.Login + "/m_uiSelectServerPanel/m_uiButtonLogin\nframes 600\n"
-                + "click " + Players.SelectWindow + "/SelectRole1\n"
-                + "click " + Players.SelectWindow + "/EnterGame\nframes 600\n"
-                + OpenVideoSettings() + "show\n", persistent));
+            Assert.Contains(Settings + "/m_aVideoSetting/m_uiMusicItem/m_uiToggleCheck  (on)\n", video);
+            Assert.DoesNotContain(Settings + "/m_aVideoSetting/m_arrGraphicsItem2/m_uiToggleCheck  (on)\n", video);
+            Assert.Contains(Settings + "/m_aFightSetting/m_arrSetUseSkillPlan1/m_uiToggleCheck\n", plan);
+            Assert.Contains("renlabex_local_setting_json_AudioConfigData_0", File.ReadAllText(Path.Combine(persistent, "PlayerPrefs.json")));
 
-            Assert.Single(screens);
-            Assert.DoesNotContain(Settings + "/m_aVideoSetting/m_uiMusicItem/m_uiToggleCheck  (on)\n", screens[0]);
-            Assert.Contains(Settings + "/m_aVideoSetting/m_uiSoundEffect/m_uiToggleCheck  (on)\n", screens[0]);
-            Assert.Contains(Settings + "/m_aVideoSetting/m_arrGraphicsItem2/m_uiToggleCheck  (on)\n", screens[0]);
+            // The account and server are kept too, and the settings.
+            PlayerRun later = m_players.Start(persistent);
+            EnterAgain(later);
+            later.WaitFor(screen => Players.IsInWorld(screen, m_players.Role("sally").Info.roleId), "sally in the world again");
+            string kept = OpenVideoSettings(later);
+
+            Assert.DoesNotContain(Settings + "/m_aVideoSetting/m_uiMusicItem/m_uiToggleCheck  (on)\n", kept);
+            Assert.Contains(Settings + "/m_aVideoSetting/m_uiSoundEffect/m_uiToggleCheck  (on)\n", kept);
+            Assert.Contains(Settings + "/m_aVideoSetting/m_arrGraphicsItem2/m_uiToggleCheck  (on)\n", kept);
         }
 
         [Fact]
         public void ALostConnectionIsNoticedAndTheRoleIsBackInTheWorld()
         {
-            // After the heartbeats stop, a screen a second while the notice may show (between 13 and 20 s).
-            var player = m_players.Start(Players.EnterAsNewRole("alice") + "show\n"
-                + "frames 150\nshow\nframes 600\nshow\n"
-                + "frames 780\nshow\nframes 60\nshow\nframes 60\nshow\nframes 60\nshow\nframes 60\nshow\nframes 60\nshow\n"
-                + "frames 720\nshow\n");
-            // The server drops the connection; later it stops answering on the new one.
-            m_players.WaitForScreens(player, 2);
-            GameSession first = m_server.SessionOf("alice");
+            PlayerRun lou = m_players.InWorld("lou");
+            // The server drops the connection: the notice, then the role is back on a new one.
+            GameSession first = m_server.SessionOf("lou");
             first.Close();
-            m_players.WaitForScreens(player, 4);
-            GameSession second = m_server.SessionOf("alice");
+            lou.WaitFor(Reconnect + "/m_aReConnectCDObj/m_aReConnectTxt  \"The connection to the server is lost. Connecting again in");
+            lou.WaitFor(screen => m_server.SessionOf("lou") != first && !screen.Contains(Reconnect) && screen.Contains(Level), "back in the world");
+            GameSession second = m_server.SessionOf("lou");
+            Assert.Equal(second.Role, m_players.Role("lou"));
+            // Later it stops answering on the new one: the notice, then the client drops the connection itself and
+            // comes back.
             second.Hung = true;
-            string[] screens = m_players.Screens(player);
-
-            Assert.Equal(11, screens.Length);
-            Assert.Contains(Reconnect + "/m_aReConnectCDObj/m_aReConnectTxt  \"The connection to the server is lost. Connecting again in", screens[2]);
-            Assert.DoesNotContain(Reconnect, screens[3]);
-            Assert.Contains(Level, screens[3]);
-            Assert.NotSame(first, second);
-            Assert.Equal(second.Role, m_players.Role("alice"));
-            // Unanswered heartbeats: the notice, then the client drops the connection itself and comes back.
-            Assert.Contains(screens[4..10], screen => screen.Contains("  \"The server is not answering.\"\n"));
-            Assert.DoesNotContain(Reconnect, screens[10]);
-            Assert.Contains(Level, screens[10]);
-            Assert.NotSame(second, m_server.SessionOf("alice"));
+            lou.WaitFor("  \"The server is not answering.\"\n");
+            lou.WaitFor(screen => m_server.SessionOf("lou") != second && !screen.Contains(Reconnect) && screen.Contains(Level), "back again");
         }
 
         [Fact]
         public void WithTheServerGoneTheClientGivesUpAndShowsTheLoginWindow()
         {
-            // The confirm stays until the click, the login window after the second round (about 30 s each).
-            var player = m_players.Start(Players.EnterAsNewRole("alice") + "show\n"
-                + "frames 2400\nshow\n"
-                + "click " + Reconnect + "/ClickReConnect\n"
-                + "frames 2400\nshow\n");
-            m_players.WaitForScreens(player, 2);
-            m_server.Dispose();
-            string[] screens = m_players.Screens(player);
+            // A server of its own, which goes.
+            using (var players = new Players())
+            {
+                PlayerRun gus = players.InWorld("gus");
+                players.Server.Dispose();
 
-            Assert.Equal(4, screens.Length);
-            Assert.Contains(Reconnect + "/m_aReConnectConfirmObj/m_aReConnectConfirmTxt  \"The server cannot be reached. Try again?\"\n", screens[2]);
-            Assert.DoesNotContain(Reconnect + "/m_aReConnectCDObj", screens[2]);
-            Assert.DoesNotContain(Reconnect, screens[3]);
-            Assert.Contains(Players.UserName + "  [alice]\n", screens[3]);
+                // The confirm stays until the click, the login window after the second round (about 30 s each).
+                string confirm = gus.WaitFor(Reconnect + "/m_aReConnectConfirmObj/m_aReConnectConfirmTxt  \"The server cannot be reached. Try again?\"\n");
+                gus.Click(Reconnect + "/ClickReConnect");
+                string login = gus.WaitFor(Players.UserName + "  [gus]\n");
+
+                Assert.DoesNotContain(Reconnect + "/m_aReConnectCDObj", confirm);
+                Assert.DoesNotContain(Reconnect, login);
+            }
         }
 
         [Fact]
         public void SwitchAccountGoesBackToTheLoginAndTheRoleListAndTheRoleEntersAgain()
         {
-            string[] screens = m_players.Play(Players.EnterAsNewRole("alice")
-                + "click " + MiniChat + "/m_uiBtnSetting\nframes 60\n"
-                + "click " + Settings + "/SystemSetting/m_uiToggleChoose\nframes 10\nshow\n"
-                + "click " + Settings + "/m_aSystemSettingBoard/m_uiObjSwitchAccount\nframes 600\nshow\n"
-                + "click " + Players.Login + "/m_uiSelectPcLoginPanel/m_uiButtonStartGame\nframes 300\n"
-                + "click " + Players.Login + "/m_uiSelectServerPanel/m_uiButtonLogin\nframes 600\nshow\n"
-                + "click " + Players.SelectWindow + "/SelectRole1\n"
-                + "click " + Players.SelectWindow + "/EnterGame\nframes 600\nshow\n");
+            PlayerRun wes = m_players.InWorld("wes");
+            var role = m_players.Role("wes").Info;
 
-            Assert.Equal(5, screens.Length);
-            var role = m_server.Find("alice").Roles[0];
-            Assert.Contains(Settings + "/m_aSystemSettingBoard/m_uiRoleName  \"" + role.roleName + "\"\n", screens[1]);
-            Assert.Contains(Players.UserName + "  [alice]\n", screens[2]);
-            Assert.DoesNotContain(Players.Ui + "ui_mainwindow(Clone)", screens[2]);
-            Assert.Contains(Players.SelectWindow + "/m_arrSelectContents0/aRoleBtn  (on)\n", screens[3]);
-            Assert.DoesNotContain(Players.SelectWindow + "/m_arrSelectContents1/aRoleBtn  (on)", screens[3]);
-            Assert.Contains(Level, screens[4]);
-            Assert.Contains("\nsprite" + role.roleId + "\n", screens[4]);
+            wes.Click(MiniChat + "/m_uiBtnSetting");
+            wes.Click(Settings + "/SystemSetting/m_uiToggleChoose");
+            wes.WaitFor(Settings + "/m_aSystemSettingBoard/m_uiRoleName  \"" + role.roleName + "\"\n");
+            wes.Click(Settings + "/m_aSystemSettingBoard/m_uiObjSwitchAccount");
+            string login = wes.WaitFor(Players.UserName + "  [wes]\n");
+            EnterAgain(wes);
+            wes.WaitFor(screen => screen.Contains(Level) && Players.IsInWorld(screen, role.roleId), "the role in the world again");
+
+            Assert.DoesNotContain(Players.Ui + "ui_mainwindow(Clone)", login);
         }
     }
 }

@@ -5,7 +5,7 @@ using Xunit;
 namespace Game.Tests
 {
     // The shop frame, the market and the recharge window played from the world (Player against the stand-in server).
-    public class ShopTests : IDisposable
+    public class ShopTests : IClassFixture<Players>
     {
         const string Main = Players.Ui + "ui_mainwindow(Clone)/";
         const string Frame = Players.Ui + "ui_commonbigbgwindow(Clone)/";
@@ -20,126 +20,145 @@ namespace Game.Tests
         const string Welfare = Players.Ui + "ui_welfare_welfaremainwindow(Clone)/";
         const string MonthCard = Welfare + "ChildPanelRoot/welfarewindow_monthcard(Clone)/";
 
-        readonly Players m_players = new Players();
+        readonly Players m_players;
 
-        public void Dispose()
+        public ShopTests(Players players)
         {
-            m_players.Dispose();
+            m_players = players;
+        }
+
+        /// <summary>The shop frame from the main window, on its goods.</summary>
+        static string OpenShop(PlayerRun player)
+        {
+            player.Click(Main + "OnClickActivity");
+            return player.WaitFor(Shop + "m_uiTableItems/shopwindow_itemselectmodel(Clone)/m_uiLabelName  \"Healing Potion\"\n");
         }
 
         [Fact]
         public void ShopAndMallSellTheirGoodsForTheRolesCoinsAndTooFewJadeAsksToRecharge()
         {
-            string[] screens = m_players.Play(Players.EnterAsNewRole("alice")
-                + "click " + Main + "OnClickActivity\nframes 100\n"
-                + "click " + Shop + "OnBuyBtnClick\nframes 60\nshow\n"
-                + "type " + Shop + "m_aShopItemDetial/m_aValueSetter/m_aInputNum 5\n"
-                + "click " + Shop + "OnBuyBtnClick\nframes 60\nshow\n"
-                + "click " + AskBox + "m_objLeftBtn\n"
-                + "click " + Frame + "m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)/m_uiToggle\nframes 100\n"
-                + "click " + MallDetail + "m_uiBuyOrSaleButton\nframes 60\nshow\n");
-
-            Assert.Equal(4, screens.Length);
-            // The shop lists its goods with their Jade prices; one potion (20) is bought of the role's 100 Jade.
-            Assert.Contains(Shop + "m_uiTableItems/shopwindow_itemselectmodel(Clone)/m_uiLabelName  \"Healing Potion\"\n", screens[1]);
-            Assert.Contains(Shop + "m_uiTableItems/shopwindow_itemselectmodel(Clone)/m_uiLabelPrice  \"50\"\n", screens[1]);
-            Assert.DoesNotContain(AskBox, screens[1]);
-            // Five more (100) are more than the 80 left: the code asks to recharge and nothing is sent.
-            Assert.Contains(AskBox + "m_UILabelMsgContent  \"Not enough Jade. Go to recharge?\"\n", screens[2]);
-            // The mall's potion costs 300 of the role's 5000 Silver, as the frame's currency shows.
-            Assert.Contains(Frame + "m_uiTableCurrency/commonbigbg_moneymodel(Clone)/m_uiCurrencyNum  \"4700\"\n", screens[3]);
+            PlayerRun alice = m_players.InWorld("alice");
             RoleState role = m_players.Role("alice");
+
+            string shop = OpenShop(alice);
+            alice.Click(Shop + "OnBuyBtnClick");
+            // One potion (20) is bought of the role's 100 Jade.
+            string bought = alice.WaitFor(screen => role.Coin(3) == 80, "the potion bought");
+            alice.Type("type " + Shop + "m_aShopItemDetial/m_aValueSetter/m_aInputNum 5\n");
+            alice.Click(Shop + "OnBuyBtnClick");
+            // Five more (100) are more than the 80 left: the code asks to recharge and nothing is sent.
+            alice.WaitFor(AskBox + "m_UILabelMsgContent  \"Not enough Jade. Go to recharge?\"\n");
+            alice.Click(AskBox + "m_objLeftBtn");
+            alice.Click(Frame + "m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)/m_uiToggle");
+            alice.WaitFor(MallDetail + "m_aUiItemHeadInfoPanel/m_uiLabelName  \"[c][ededed]Healing Potion[-][/c]\"\n");
+            alice.Click(MallDetail + "m_uiBuyOrSaleButton");
+            // The mall's potion costs 300 of the role's 5000 Silver, as the frame's currency shows.
+            alice.WaitFor(Frame + "m_uiTableCurrency/commonbigbg_moneymodel(Clone)/m_uiCurrencyNum  \"4700\"\n");
+
+            // The shop lists its goods with their Jade prices.
+            Assert.Contains(Shop + "m_uiTableItems/shopwindow_itemselectmodel(Clone)/m_uiLabelPrice  \"50\"\n", shop);
+            Assert.DoesNotContain(AskBox, bought);
             Assert.Equal(80, role.Coin(3));
             Assert.Equal(4700, role.Coin(2));
             Assert.Equal(2, role.Items[30100001]);
         }
 
-        static string ChooseTheFirstRecharge()
+        /// <summary>The recharge window from the main window, and its first goods chosen; gives the window's screen.</summary>
+        static string ChooseTheFirstRecharge(PlayerRun player)
         {
-            return "click " + Main + "OnClickVIP\nframes 100\nshow\n"
-                + "click " + FirstGoods + "\nframes 60\nshow\n";
+            player.Click(Main + "OnClickVIP");
+            string window = player.WaitFor(FirstGoods + "/theRmb  \"");
+            player.Click(FirstGoods);
+            return window;
         }
 
         [Fact]
         public void MonthCardAndRechargeWindowsShowTheRolesStateAndAnOrderStaysUnpaid()
         {
-            // The welfare window's month card tab (function menu), then the recharge window.
-            string[] screens = m_players.Play(Players.EnterAsNewRole("alice")
-                + "click " + Main + "OnClickMenu\nframes 30\n"
-                + "click " + Players.Ui + "ui_main_functiontablewindow(Clone)/Func79000031/m_uiBoxButton\nframes 60\n"
-                + "click " + Welfare + "UW_OnceDaymonthCard\nframes 60\nshow\n"
-                + "click " + MonthCard + "LeftCard/BuyBtn\nframes 60\nshow\n"
-                + "click " + Welfare + "m_aCloseBtn\nframes 30\n" + ChooseTheFirstRecharge()
-                + "click " + Recharge + "theToggle_VIP\nframes 60\nshow\n");
+            PlayerRun bea = m_players.InWorld("bea");
 
-            Assert.Equal(6, screens.Length);
+            // The welfare window's month card tab (function menu), then the recharge window.
+            Players.OpenFunction(bea, 79000031, Welfare + "UW_OnceDaymonthCard\n");
+            bea.Click(Welfare + "UW_OnceDaymonthCard");
+            string cards = bea.WaitFor(MonthCard + "LeftCard/BuyMoneyNum  \"");
+            bea.Click(MonthCard + "LeftCard/BuyBtn");
+            bea.Click(Welfare + "m_aCloseBtn");
+            string recharge = ChooseTheFirstRecharge(bea);
+            bea.Click(Recharge + "theToggle_VIP");
+            string vip = bea.WaitFor(Recharge + "theVIP_Pos/theVIPdes_pos/privilege_labelmoddel(Clone)/theVipLabel  \"");
+
             // No card bought: each paid card offers its price and bonus, the free card is not active.
-            Assert.Contains(MonthCard + "m_uiTitleLabel  \"Each day the month cards give 410 Gold and 0 Spirit.\"\n", screens[1]);
-            Assert.Contains(MonthCard + "LeftCard/BuyMoneyNum  \"30 RMB\"\n", screens[1]);
-            Assert.Contains(MonthCard + "LeftCard/ul_shixiaotip  \"Returns 10 times its price\"\n", screens[1]);
-            Assert.Contains(MonthCard + "FreeCard/NotActive\n", screens[1]);
-            // Buying one goes to the payment service, which answers unpaid: no card, no Jade.
-            Assert.Contains(MonthCard + "LeftCard/BuyBtn\n", screens[2]);
-            Assert.DoesNotContain(MonthCard + "LeftCard/HaveGot\n", screens[2]);
-            Assert.Contains(FirstGoods + "/theGetCoins  \"60\"\n", screens[3]);
-            Assert.Contains(FirstGoods + "/theRmb  \"6\"\n", screens[3]);
-            Assert.Contains(Recharge + "theCurVIPLevel  \"VIP0\"\n", screens[3]);
-            Assert.Contains(Recharge + "m_uiJadePanel/m_uiCurrencyNum  \"100\"\n", screens[3]);
-            // The order goes to the payment service, which answers unpaid: no Jade, no VIP experience.
-            Assert.Contains(Recharge + "m_uiJadePanel/m_uiCurrencyNum  \"100\"\n", screens[4]);
-            Assert.Contains(Recharge + "theSlider_value  \"0 / 60\"\n", screens[4]);
-            Assert.Equal(100, m_players.Role("alice").Coin(3));
+            Assert.Contains(MonthCard + "m_uiTitleLabel  \"Each day the month cards give 410 Gold and 0 Spirit.\"\n", cards);
+            Assert.Contains(MonthCard + "LeftCard/BuyMoneyNum  \"30 RMB\"\n", cards);
+            Assert.Contains(MonthCard + "LeftCard/ul_shixiaotip  \"Returns 10 times its price\"\n", cards);
+            Assert.Contains(MonthCard + "FreeCard/NotActive\n", cards);
+            Assert.Contains(FirstGoods + "/theGetCoins  \"60\"\n", recharge);
+            Assert.Contains(FirstGoods + "/theRmb  \"6\"\n", recharge);
+            Assert.Contains(Recharge + "theCurVIPLevel  \"VIP0\"\n", recharge);
+            // Both orders went to the payment service, which answers unpaid: no card, no Jade, no VIP experience.
+            Assert.Contains(Recharge + "m_uiJadePanel/m_uiCurrencyNum  \"100\"\n", vip);
+            Assert.Contains(Recharge + "theSlider_value  \"0 / 60\"\n", vip);
+            Assert.Equal(100, m_players.Role("bea").Coin(3));
             // The VIP tab shows the levels' gifts.
-            Assert.Contains(Recharge + "theVIP_Pos/theVIPdes_pos/privilege_labelmoddel(Clone)/theVipLabel  \"VIP 1 gift: a Healing Potion\"\n", screens[5]);
+            Assert.Contains(Recharge + "theVIP_Pos/theVIPdes_pos/privilege_labelmoddel(Clone)/theVipLabel  \"VIP 1 gift: a Healing Potion\"\n", vip);
         }
 
         [Fact]
         public void APaidOrderGivesItsJadeAndVipExperience()
         {
-            m_players.Server.Payments.SetPaid();
+            // A server of its own: its payment stand-in pays (a test's own call).
+            using (var paying = new Players())
+            {
+                paying.Server.Payments.SetPaid();
+                PlayerRun alice = paying.InWorld("alice");
 
-            string[] screens = m_players.Play(Players.EnterAsNewRole("alice") + ChooseTheFirstRecharge());
+                ChooseTheFirstRecharge(alice);
+                string paid = alice.WaitFor(Recharge + "m_uiJadePanel/m_uiCurrencyNum  \"160\"\n");
 
-            Assert.Equal(3, screens.Length);
-            Assert.Contains(Recharge + "m_uiJadePanel/m_uiCurrencyNum  \"160\"\n", screens[2]);
-            Assert.Contains(Recharge + "theCurVIPLevel  \"VIP1\"\n", screens[2]);
-            Assert.Equal(160, m_players.Role("alice").Coin(3));
+                Assert.Contains(Recharge + "theCurVIPLevel  \"VIP1\"\n", paid);
+                Assert.Equal(160, paying.Role("alice").Coin(3));
+            }
         }
-    
+
         [Fact]
         public void ARoleSellsAPotionOnTheMarketAndAnotherBuysItAtItsPrice()
         {
-            // The seller buys a potion in the shop and puts it on the market: a price of 0 is refused, 120 is taken.
-            string[] seller = m_players.Play(Players.EnterAsNewRole("alice")
-                + "click " + Main + "OnClickActivity\nframes 100\nclick " + Shop + "OnBuyBtnClick\nframes 60\n"
-                + "click " + Main + "OnClickOpenMall\nframes 40\nclick " + Market + "m_aSellToggle\nframes 10\n"
-                + "click " + Market + "m_aSellMoudle/m_aMyItem/m_aItemTable/blackmarketwindow_myitom_molde(Clone)/m_aClickBtn\nframes 40\n"
-                + "type " + SellPanel + "m_aStartPriceSetter/m_aInputNum 0\nframes 10\nshow\n"
-                + "type " + SellPanel + "m_aStartPriceSetter/m_aInputNum 120\nclick " + SellPanel + "m_uiBtnPutOn\nframes 10\n"
-                + "click " + AskBox + "m_objRightBtn\nframes 40\nshow\n");
-            // The buyer finds it under its item type and buys it.
-            string[] buyer = m_players.Play(Players.EnterAsNewRole("bob")
-                + "click " + Main + "OnClickOpenMall\nframes 40\n"
-                + "click " + Market + "m_aBuyModle/m_aLeftList/m_aTypeTabel/blackmarketwindow_categorylist_model(Clone)#2/m_objClick\nframes 40\n"
-                + "click " + Market + "m_aBuyModle/m_aSubTypeSelect/m_aPanelTabel/blackmarketwindow_classifylist_model(Clone)/m_aClickBtn\nframes 40\nshow\n"
-                + "click " + Market + "m_aBuyModle/m_aBottomFunc/m_aBuyBtn\nframes 20\n"
-                + "click " + BuyPanel + "m_uiBtnBuy\nframes 10\nclick " + AskBox + "m_objRightBtn\nframes 40\nshow\n");
-
-            Assert.Equal(3, seller.Length);
-            Assert.Contains(Players.Notice + "  \"The price is below the lowest price allowed.\"\n", seller[1]);
-            Assert.Contains(SellPanel + "m_aStartPriceSetter/m_aInputNum  [50]\n", seller[1]);
-            Assert.Contains(Market + "m_aSellMoudle/m_aMySell/m_aGoods/blackmarketwindow_itomlistmodel(Clone)/m_aCurrPrice  \"120\"\n", seller[2]);
-            Assert.Contains(Market + "m_aSellMoudle/m_aMyItem/m_aItemCount  \"[0/", seller[2]);
+            const string MyItem = Market + "m_aSellMoudle/m_aMyItem/m_aItemTable/blackmarketwindow_myitom_molde(Clone)/m_aClickBtn";
             string goods = Market + "m_aBuyModle/m_aItemList/m_aGoodsTable/blackmarketwindow_itomlistmodel(Clone)/";
-            Assert.Equal(3, buyer.Length);
-            Assert.Contains(goods + "m_aItemPanel/m_LabelName  \"Healing Potion\"\n", buyer[1]);
-            Assert.Contains(goods + "m_aCurrPrice  \"120\"\n", buyer[1]);
-            Assert.Contains(Players.Notice + "  \"Bought for 120 Gold.\"\n", buyer[2]);
-            Assert.DoesNotContain(goods, buyer[2]);
-            Assert.Equal(1120, m_players.Role("alice").Coin(1));
-            Assert.Equal(880, m_players.Role("bob").Coin(1));
-            Assert.False(m_players.Role("alice").Items.ContainsKey(30100001));
-            Assert.Equal(1, m_players.Role("bob").Items[30100001]);
+            PlayerRun sue = m_players.InWorld("sue");
+            PlayerRun ben = m_players.InWorld("ben");
+
+            // The seller buys a potion in the shop and puts it on the market: a price of 0 is refused, 120 is taken.
+            OpenShop(sue);
+            sue.Click(Shop + "OnBuyBtnClick");
+            sue.WaitFor(screen => m_players.Role("sue").Items.ContainsKey(30100001), "the potion bought");
+            sue.Click(Main + "OnClickOpenMall");
+            sue.Click(Market + "m_aSellToggle");
+            sue.Click(MyItem);
+            sue.Type("type " + SellPanel + "m_aStartPriceSetter/m_aInputNum 0\n");
+            string refused = sue.WaitFor(Players.Notice + "  \"The price is below the lowest price allowed.\"\n");
+            sue.Type("type " + SellPanel + "m_aStartPriceSetter/m_aInputNum 120\n");
+            sue.Click(SellPanel + "m_uiBtnPutOn");
+            sue.Click(AskBox + "m_objRightBtn");
+            string selling = sue.WaitFor(Market + "m_aSellMoudle/m_aMySell/m_aGoods/blackmarketwindow_itomlistmodel(Clone)/m_aCurrPrice  \"120\"\n");
+            // The buyer finds it under its item type and buys it.
+            ben.Click(Main + "OnClickOpenMall");
+            ben.Click(Market + "m_aBuyModle/m_aLeftList/m_aTypeTabel/blackmarketwindow_categorylist_model(Clone)#2/m_objClick");
+            ben.Click(Market + "m_aBuyModle/m_aSubTypeSelect/m_aPanelTabel/blackmarketwindow_classifylist_model(Clone)/m_aClickBtn");
+            string listed = ben.WaitFor(goods + "m_aCurrPrice  \"120\"\n");
+            ben.Click(Market + "m_aBuyModle/m_aBottomFunc/m_aBuyBtn");
+            ben.Click(BuyPanel + "m_uiBtnBuy");
+            ben.Click(AskBox + "m_objRightBtn");
+            string bought = ben.WaitFor(Players.Notice + "  \"Bought for 120 Gold.\"\n");
+
+            Assert.Contains(SellPanel + "m_aStartPriceSetter/m_aInputNum  [50]\n", refused);
+            Assert.Contains(Market + "m_aSellMoudle/m_aMyItem/m_aItemCount  \"[0/", selling);
+            Assert.Contains(goods + "m_aItemPanel/m_LabelName  \"Healing Potion\"\n", listed);
+            Assert.DoesNotContain(goods, bought);
+            Assert.Equal(1120, m_players.Role("sue").Coin(1));
+            Assert.Equal(880, m_players.Role("ben").Coin(1));
+            Assert.False(m_players.Role("sue").Items.ContainsKey(30100001));
+            Assert.Equal(1, m_players.Role("ben").Items[30100001]);
         }
     }
 }

@@ -35,7 +35,7 @@ namespace Game.Tests
             player.Type("click " + CreateWindow + "/CreateRole\nframes 60\n");
             string face = player.WaitFor(FaceWindow + "/thePlayerName");
             player.Click(FaceWindow + "/ClickTheStartGame");
-            string world = player.WaitFor(Players.MainWindow);
+            string world = player.WaitFor(screen => screen.Contains(Players.MainWindow) && Players.IsInWorld(screen, m_server.Find("alice").Roles[0].roleId), "alice in the world");
 
             Assert.DoesNotContain(Login, create);
             // The appearance window draws a name of its own; the role is created with it and the job picked.
@@ -81,7 +81,7 @@ namespace Game.Tests
             player.Type(Players.LoginAs("carl", "secret"));
             string select = player.WaitFor(SelectWindow + "/EnterGame");
             player.Type("click " + SelectWindow + "/SelectRole1\nclick " + SelectWindow + "/EnterGame\n");
-            string world = player.WaitFor(Players.MainWindow);
+            string world = player.WaitFor(screen => Players.IsInWorld(screen, m_server.Find("carl").Roles[0].roleId), "Aria in the world");
 
             Assert.DoesNotContain(CreateWindow, select);
             Assert.Contains("\n" + m_server.FirstMapId + "\n", world);

@@ -1,13 +1,12 @@
 using System;
 using GameServer;
 using Xunit;
-using static Game.Tests.Players;
 
 namespace Game.Tests
 {
     // Tasks and NPC talk, combat and dungeons from the world, as the player runs them: Player processes against one
     // stand-in server (Players).
-    public class TasksCombatDungeonsTests : IDisposable
+    public class TasksCombatDungeonsTests : IClassFixture<Players>
     {
         const string Left = Players.Ui + "ui_mainleftlistwindow(Clone)";
         const string TaskRow = Left + "/m_uiSmallTaskPanel/m_uiListControl/mainleftlistwindow_task_tasklistmodle(Clone)";
@@ -21,58 +20,57 @@ namespace Game.Tests
         const string Cast = Players.Ui + "ui_mainskillwindow(Clone)/Skill1/aBtn";
         const string Relive = Players.Ui + "ui_resurrectionwindow(Clone)";
 
-        readonly Players m_players = new Players();
+        readonly Players m_players;
         readonly StandInServer m_server;
 
-        public TasksCombatDungeonsTests()
+        public TasksCombatDungeonsTests(Players players)
         {
-            m_server = m_players.Server;
-        }
-
-        public void Dispose()
-        {
-            m_players.Dispose();
+            m_players = players;
+            m_server = players.Server;
         }
 
         /// <summary>The task's talk: a tap on its page, then the hand-in's confirm.</summary>
-        static string HandIn()
+        static void HandIn(PlayerRun player)
         {
-            return Click(Talk + "/m_objCollider", 30) + Click(Sure, 300);
+            player.Click(Talk + "/m_objCollider");
+            player.Click(Sure);
         }
 
         [Fact]
         public void MainTaskIsWalkedToItsNpcHandedInAndTheNextOneAcceptedThere()
         {
-            string[] screens = m_players.Play(Players.EnterAsNewRole("tia") + "show\n"
-                + Click(Left + "/m_uiToggleTask", 100) + "show\n"
-                + Click(TaskWindow + "/m_aCloseObj", 30)
-                + Click(TaskRow + "/m_objCollider", 400) + "show\n"
-                + HandIn() + "show\n"
-                + Click(Talk + "/m_objCollider", 100) + "show\n"
-                + HandIn() + Click(Players.Ui + "ui_mainwindow(Clone)/m_DoubleBtn", 5)
-                + Click(Left + "/m_uiToggleTask", 100) + "show\n");
+            PlayerRun tia = m_players.InWorld("tia");
+            RoleState role = m_players.Role("tia");
 
-            Assert.Equal(7, screens.Length);
             // The server's task in the left list, and in the task window.
-            Assert.Contains(TaskRow + "/m_uiLabelNameNoTittleSprite  \"[ededed]Report to the Village Elder[-]\"\n", screens[1]);
-            Assert.Contains(TaskRow + "/m_uiTableTargets/mainleftlistwindow_task_target(Clone)/m_uiLabelTarget  \"Talk to the Village Elder\"\n", screens[1]);
-            Assert.Contains(TaskRow + "/m_aItemPanel/m_LabelName  \"Silver pouch\"\n", screens[1]);
-            Assert.Contains(TaskWindow + "/m_aTaskDetial/m_uiLabelName  \"Report to the Village Elder\"\n", screens[2]);
+            string list = tia.WaitFor(TaskRow + "/m_uiLabelNameNoTittleSprite  \"[ededed]Report to the Village Elder[-]\"\n");
+            tia.Click(Left + "/m_uiToggleTask");
+            tia.WaitFor(TaskWindow + "/m_aTaskDetial/m_uiLabelName  \"Report to the Village Elder\"\n");
+            tia.Click(TaskWindow + "/m_aCloseObj");
+            tia.Click(TaskRow + "/m_objCollider");
             // The click walks the role to the NPC and its talk opens.
-            Assert.Contains(Talk + "/m_uiLabelName  \"Village Elder\"\n", screens[3]);
-            Assert.Contains(Talk + "/m_uiLabelContent  \"You made it. Welcome to the village.\"\n", screens[3]);
+            string talk = tia.WaitFor(Talk + "/m_uiLabelContent  \"You made it. Welcome to the village.\"\n");
+            HandIn(tia);
             // Handed in: the chain's next task is offered at the NPC, accepted, then handed in too.
-            Assert.Contains(Talk + "/m_uiLabelContent  \"I have an errand for you. Will you take it?\"\n", screens[4]);
-            Assert.Contains(TaskRow + "/m_uiLabelNameNoTittleSprite  \"[ededed]The Elder's Errand[-]\"\n", screens[5]);
-            Assert.DoesNotContain(TaskRow + "/m_uiLabelNameNoTittleSprite  \"[ededed]Report to the Village Elder[-]\"\n", screens[5]);
-            // Both tasks' experience and items; no task is left, and the task window gives the code's notice instead.
-            Assert.Contains(Players.Ui + "ui_mainwindow(Clone)/m_ShowExpValue  \"300/1000\"\n", screens[6]);
-            Assert.Contains(Players.Notice + "  \"You have no task to show.\"\n", screens[6]);
-            Assert.DoesNotContain(TaskWindow, screens[6]);
-            Assert.DoesNotContain(TaskRow + "/", screens[6]);
-            RoleState role = m_server.FindRole(m_server.Find("tia").Roles[0].roleId);
+            tia.WaitFor(Talk + "/m_uiLabelContent  \"I have an errand for you. Will you take it?\"\n");
+            tia.Click(Talk + "/m_objCollider");
+            string next = tia.WaitFor(TaskRow + "/m_uiLabelNameNoTittleSprite  \"[ededed]The Elder's Errand[-]\"\n");
+            HandIn(tia);
+            tia.WaitFor(screen => role.Tasks[10002].state == 4, "the errand handed in");
+            tia.Click(Players.Ui + "ui_mainwindow(Clone)/m_DoubleBtn");
+            tia.Click(Left + "/m_uiToggleTask");
+            // No task is left: the task window gives the code's notice instead.
+            string done = tia.WaitFor(Players.Notice + "  \"You have no task to show.\"\n");
+
+            Assert.Contains(TaskRow + "/m_uiTableTargets/mainleftlistwindow_task_target(Clone)/m_uiLabelTarget  \"Talk to the Village Elder\"\n", list);
+            Assert.Contains(TaskRow + "/m_aItemPanel/m_LabelName  \"Silver pouch\"\n", list);
+            Assert.Contains(Talk + "/m_uiLabelName  \"Village Elder\"\n", talk);
+            Assert.DoesNotContain(TaskRow + "/m_uiLabelNameNoTittleSprite  \"[ededed]Report to the Village Elder[-]\"\n", next);
+            // Both tasks' experience and items.
+            Assert.Contains(Players.Ui + "ui_mainwindow(Clone)/m_ShowExpValue  \"300/1000\"\n", done);
+            Assert.DoesNotContain(TaskWindow, done);
+            Assert.DoesNotContain(TaskRow + "/", done);
             Assert.Equal(4, role.Tasks[10001].state);
-            Assert.Equal(4, role.Tasks[10002].state);
             Assert.Equal(300, role.Exp);
             // The new role's three pouches and one from each task.
             Assert.Equal(5, role.Count(RoleState.SilverPouch));
@@ -81,25 +79,32 @@ namespace Game.Tests
         [Fact]
         public void WolfIsLockedAndFoughtItsHitsKillTheRoleWhichRevivesAndKillsItForExperience()
         {
-            string[] screens = m_players.Play(Players.EnterAsNewRole("cato") + "show\n"
-                + Click(Players.Ui + "ui_mainwindow(Clone)/ChangeAim", 30) + "show\n"
-                + Click(Cast, 300) + "show\n"
-                + Click(Relive + "/m_aNearByReliveBtn", 60) + Click(Cast, 60)
-                + Click(Players.Ui + "ui_mainwindow(Clone)/m_DoubleBtn", 5) + "show\n");
+            PlayerRun cato = m_players.InWorld("cato");
 
-            Assert.Equal(5, screens.Length);
-            foreach (int monster in new[] { 600001, 600002, 600003 })
-            {
-                Assert.Contains("\nsprite" + monster + "\n", screens[1]);
-            }
-            Assert.DoesNotContain(AimName, screens[1]);
-            Assert.Contains(AimName + "  \"Field Wolf\"\n", screens[2]);
+            string world = cato.WaitFor(screen => Array.TrueForAll(new[] { 600001, 600002, 600003 }, monster => screen.Contains("\nsprite" + monster + "\n")), "the wolves");
+            cato.Click(Players.Ui + "ui_mainwindow(Clone)/ChangeAim");
+            cato.WaitFor(AimName + "  \"Field Wolf\"\n");
+            // The skill's cooldown (z_skillmodel's cdtime, 5 s) runs from this cast on.
+            cato.Type("click " + Cast + "\nframes 300\n");
             // The wolf hit back until the role died: the code's death window names it.
-            Assert.Contains(Relive + "/m_labelKillerInfo  \"You were defeated by Field Wolf.\"\n", screens[3]);
-            // Revived, the second cast killed the wolf (the aim is gone) for its experience.
-            Assert.DoesNotContain(Relive, screens[4]);
-            Assert.DoesNotContain(AimName, screens[4]);
-            Assert.Contains(Players.Ui + "ui_mainwindow(Clone)/m_ShowExpValue  \"50/1000\"\n", screens[4]);
+            cato.WaitFor(Relive + "/m_labelKillerInfo  \"You were defeated by Field Wolf.\"\n");
+            cato.Click(Relive + "/m_aNearByReliveBtn");
+            cato.WaitFor(screen => !screen.Contains(Relive), "the role revived");
+            cato.Click(Cast);
+            // Revived, the second cast killed the wolf (the aim is gone) for its experience, which the experience button
+            // shows as it is when pressed.
+            string killed = cato.WaitFor(screen =>
+            {
+                bool shown = screen.Contains(Players.Ui + "ui_mainwindow(Clone)/m_ShowExpValue  \"50/1000\"\n");
+                if (!shown)
+                {
+                    cato.Click(Players.Ui + "ui_mainwindow(Clone)/m_DoubleBtn");
+                }
+                return shown;
+            }, "the kill's experience");
+
+            Assert.DoesNotContain(AimName, world);
+            Assert.DoesNotContain(AimName, killed);
             RoleState role = m_players.Role("cato");
             // Both casts hit the one wolf.
             Assert.Equal(GameSession.MonsterMaxHp - 2 * GameSession.RoleHit, Assert.Single(role.Monsters.Values));
@@ -110,29 +115,27 @@ namespace Game.Tests
         [Fact]
         public void DungeonIsEnteredAloneFromItsWindowAndLeftBackToTheWorld()
         {
-            string[] screens = m_players.Play(Players.EnterAsNewRole("dara")
-                + Click(Players.Ui + "ui_mainwindow(Clone)/OnClickFindAcupoint", 100)
-                + Click(Groups + "/m_aBoxObj", 100) + "show\n"
-                + Click(Dungeon + "/Difficulty2", 20) + "show\n"
-                + Click(Dungeon + "/Difficulty1", 5)
-                + Click(Dungeon + "/uiOneSelfMatchBtn", 600) + "show\n"
-                + Click(InDungeon + "/m_aInstanceQuitBtn", 60)
-                + Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn", 2000) + "show\n");
+            PlayerRun dara = m_players.InWorld("dara");
 
-            Assert.Equal(5, screens.Length);
-            Assert.Contains(Dungeon + "/m_uiInstanceName  \"Wolf Den[Easy]\"\n", screens[1]);
+            dara.Click(Players.Ui + "ui_mainwindow(Clone)/OnClickFindAcupoint");
+            dara.Click(Groups + "/m_aBoxObj");
+            dara.WaitFor(Dungeon + "/m_uiInstanceName  \"Wolf Den[Easy]\"\n");
+            dara.Click(Dungeon + "/Difficulty2");
             // The hard difficulty is above the role's level: the code's notice, and nothing is sent.
-            Assert.Contains(Players.Notice + "  \"Reach level 10 to enter.\"\n", screens[2]);
-            Assert.Contains(Dungeon + "/m_uiInstanceName  \"Wolf Den[Easy]\"\n", screens[2]);
+            string hard = dara.WaitFor(Players.Notice + "  \"Reach level 10 to enter.\"\n");
+            dara.Click(Dungeon + "/Difficulty1");
+            dara.Click(Dungeon + "/uiOneSelfMatchBtn");
             // In the dungeon's world, with its state; then back in the world's map, where the task's NPC stands again.
-            Assert.Contains("\nMapConfig2001\n", screens[3]);
-            Assert.Contains(InDungeon + "/m_aInstanceNameLabel  \"Wolf Den\"\n", screens[3]);
-            Assert.Contains(InDungeon + "/m_aInstanceDifficultLabel  \"Easy\"\n", screens[3]);
-            Assert.Contains(InDungeon + "/m_aInstanceCDLabel  \"09:", screens[3]);
-            Assert.Contains("\nMapConfig1001\n", screens[4]);
-            Assert.Contains("\nsprite" + GameSession.TaskNpcSprite + "\n", screens[4]);
-            Assert.DoesNotContain(InDungeon, screens[4]);
-            RoleState role = m_server.FindRole(m_server.Find("dara").Roles[0].roleId);
+            string inside = dara.WaitFor(screen => screen.Contains("\nMapConfig2001\n") && screen.Contains(InDungeon + "/m_aInstanceCDLabel  \"09:"), "the dungeon");
+            dara.Click(InDungeon + "/m_aInstanceQuitBtn");
+            dara.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
+            string back = dara.WaitFor(screen => screen.Contains("\nMapConfig1001\n") && screen.Contains("\nsprite" + GameSession.TaskNpcSprite + "\n"), "the world's map");
+
+            Assert.Contains(Dungeon + "/m_uiInstanceName  \"Wolf Den[Easy]\"\n", hard);
+            Assert.Contains(InDungeon + "/m_aInstanceNameLabel  \"Wolf Den\"\n", inside);
+            Assert.Contains(InDungeon + "/m_aInstanceDifficultLabel  \"Easy\"\n", inside);
+            Assert.DoesNotContain(InDungeon, back);
+            RoleState role = m_players.Role("dara");
             Assert.Equal(0, role.InstanceId);
             Assert.Equal(m_server.FirstMapId, role.MapId);
         }
