@@ -36,6 +36,16 @@ namespace Player
             { "CopySelectWindow_CopyModel", "UiInstanceGroupItemPanel" },
             // The chat window's view is named apart from its logic UiChatMainLogic.
             { "ui_BigChatWindow", "UiMainChatDesigner" },
+            // The role attribute groups take their rows' paths through RoleAttrPanelInfo (StrAttrItem, StrSkillItem).
+            { "Role_attribute_MODEL", "UiRoleAttrItem" },
+            { "RoleAttribut_Skill_Model", "UiRoleAttrItem" },
+        };
+
+        /// <summary>A kept array ("View.field") that the view's code indexes up to a count its prefab holds, and that count.</summary>
+        static readonly Dictionary<string, int> Counts = new Dictionary<string, int>
+        {
+            // An attribute row shows two properties (UiRoleAttrItem.Init).
+            { "UiRoleAttrItem.m_arrAttrContent", 2 },
         };
 
         /// <summary>View script to the methods its prefab's buttons call that no [BomberUiMethodEditor] marks.</summary>
@@ -301,9 +311,10 @@ namespace Player
                         continue;
                     }
                     // Unity's serializer never leaves a kept array or list null: the prefab holds an empty one.
+                    int count;
                     if (value == null && field.FieldType.IsArray)
                     {
-                        value = Array.CreateInstance(field.FieldType.GetElementType(), 0);
+                        value = Array.CreateInstance(field.FieldType.GetElementType(), Counts.TryGetValue(type.Name + "." + field.Name, out count) ? count : 0);
                         field.SetValue(script, value);
                     }
                     else if (value == null && field.FieldType.IsGenericType && field.FieldType.GetGenericTypeDefinition() == typeof(List<>))

@@ -12,6 +12,10 @@ namespace GameServer
         public const int PropMaxHp = 2;
         public const int PropHp = 901;
         public const int RoleMaxHp = 100;
+        /// <summary>E_Attack (the hit of the role's casts) and E_BEARLOAD (what the role can carry, RoleInfo.nWeight).</summary>
+        public const int PropAttack = 1;
+        public const int PropBearLoad = 601;
+        public const int RoleBearLoad = 200;
         public int Hp = RoleMaxHp;
         /// <summary>The role's speed on a mount (E_RideSpeed): the auto path mounts it in a map that allows mounts.</summary>
         public int RideSpeed = 800;
@@ -28,7 +32,8 @@ namespace GameServer
         /// <summary>The fight properties the role shows itself and others with.</summary>
         public List<PropPairMsg> FightProps()
         {
-            return new List<PropPairMsg> { Prop(PropSpeed, Speed), Prop(PropRideSpeed, RideSpeed), Prop(PropMaxHp, RoleMaxHp), Prop(PropHp, Hp) };
+            return new List<PropPairMsg> { Prop(PropSpeed, Speed), Prop(PropRideSpeed, RideSpeed), Prop(PropMaxHp, RoleMaxHp), Prop(PropHp, Hp),
+                Prop(PropAttack, GameSession.RoleHit), Prop(PropBearLoad, RoleBearLoad) };
         }
 
         public static PropPairMsg Prop(int id, int value)

@@ -63,6 +63,20 @@ namespace Game.Tests
             Assert.Equal(0, role.Equips.Find(e => e.itemModelId == RoleState.ClothRobe).postion);
         }
 
+        [Fact]
+        public void RoleFramesAttributePageShowsTheFightPropertiesTheServerSent()
+        {
+            const string Row = Players.Ui + "ui_role_attributwindow(Clone)/m_uiTableAttr/roleattribut_attribute_model(Clone)/m_trsAttrGroup/role_attribute_model(Clone)/m_arrAttrContent";
+            string[] screens = m_players.Play(Players.EnterAsNewRole("bob") + Click(Main + "/OnClickBag", 100) + "show\n");
+
+            Assert.Equal(2, screens.Length);
+            // gameconfig's property_show_clt: attack and hit points, then what the role can carry (RoleInfo.nWeight).
+            Assert.Contains(Row + "0/m_aAttrName  \"Attack\"\n" + Row + "0/m_aAttrValue  \"30\"\n", screens[1]);
+            Assert.Contains(Row + "1/m_aAttrName  \"Max HP\"\n" + Row + "1/m_aAttrValue  \"100\"\n", screens[1]);
+            Assert.Contains(Row + "0/m_aAttrName  \"Carry weight\"\n" + Row + "0/m_aAttrValue  \"200\"\n", screens[1]);
+            Assert.Contains(RoleWindow + "/m_uiWeightCountLabel  \"0/200\"\n", screens[1]);
+        }
+
         static string OpenForge()
         {
             return Click(Main + "/OnClickMenu", 30) + Click(Menu + "/Func79000045/m_uiBoxButton", 100);
