@@ -72,6 +72,22 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void RoleFramesAttributePageShowsTheFightPropertiesTheServerSent()
+        {
+            const string Row = Players.Ui + "ui_role_attributwindow(Clone)/m_uiTableAttr/roleattribut_attribute_model(Clone)/m_trsAttrGroup/role_attribute_model(Clone)/m_arrAttrContent";
+            PlayerRun ada = m_players.InWorld("ada");
+
+            ada.Click(Main + "/OnClickBag");
+            string screen = ada.WaitFor(Row + "0/m_aAttrValue  \"200\"\n");
+
+            // gameconfig's property_show_clt: attack and hit points, then what the role can carry (RoleInfo.nWeight).
+            Assert.Contains(Row + "0/m_aAttrName  \"Attack\"\n" + Row + "0/m_aAttrValue  \"30\"\n", screen);
+            Assert.Contains(Row + "1/m_aAttrName  \"Max HP\"\n" + Row + "1/m_aAttrValue  \"100\"\n", screen);
+            Assert.Contains(Row + "0/m_aAttrName  \"Carry weight\"\n" + Row + "0/m_aAttrValue  \"200\"\n", screen);
+            Assert.Contains(RoleWindow + "/m_uiWeightCountLabel  \"0/200\"\n", screen);
+        }
+
+        [Fact]
         public void ForgeFrameStrengthensTheWornSwordWithTheBagsStones()
         {
             PlayerRun fred = m_players.InWorld("fred");
