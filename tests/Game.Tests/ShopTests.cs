@@ -113,9 +113,8 @@ namespace Game.Tests
                 PlayerRun alice = paying.InWorld("alice");
 
                 ChooseTheFirstRecharge(alice);
-                string paid = alice.WaitFor(Recharge + "m_uiJadePanel/m_uiCurrencyNum  \"160\"\n");
+                alice.WaitFor(screen => screen.Contains(Recharge + "m_uiJadePanel/m_uiCurrencyNum  \"160\"\n") && screen.Contains(Recharge + "theCurVIPLevel  \"VIP1\"\n"), "the Jade and VIP 1");
 
-                Assert.Contains(Recharge + "theCurVIPLevel  \"VIP1\"\n", paid);
                 Assert.Equal(160, paying.Role("alice").Coin(3));
             }
         }

@@ -102,8 +102,7 @@ namespace Game.Tests
             ted.Click(Invitation + "/OnClickAgree");
             string joined = ted.WaitFor(Notice + "\"You joined the team Tess.\"");
             string team = tess.WaitFor(HudMember + "\"Ted\"");
-            // Ted is in a team now: inviting him again gives the code's notice.
-            tess.Click(Invite + "/Refresh");
+            // Ted is in a team now: inviting him again (once his row's wait is over) gives the code's notice.
             tess.Click(Players.RowOf(tess.WaitFor(InviteRow + Ted), InviteRow, Ted) + "/m_inviteBtn");
             tess.WaitFor(Notice + "\"That role is already in a team.\"");
             tess.Click(Invite + "/CloseWnd");
