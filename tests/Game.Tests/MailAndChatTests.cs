@@ -42,7 +42,8 @@ namespace Game.Tests
             // The new mail lights the mail button's red point; the mail read, it goes out.
             alice.WaitFor(MailButton + "/m_uiRedPoint\n");
             alice.Click(MailButton);
-            string mail = alice.WaitFor(screen => screen.Contains(Mail + "/m_aMailTitle  \"Welcome\"\n") && !screen.Contains(MailButton + "/m_uiRedPoint\n"), "the mail read");
+            string mail = alice.WaitFor(screen => screen.Contains(Mail + "/m_aMailTitle  \"Welcome\"\n") && screen.Contains("/emailwindow_itemmodel(Clone)/m_ItemCount  \"5\"\n")
+                && !screen.Contains(MailButton + "/m_uiRedPoint\n"), "the mail read");
             alice.Click(Mail + "/RemoveMail");
             // A mail whose attachment is still there is not deleted.
             string kept = alice.WaitFor(Players.Notice + "  \"Take the attachment before deleting this mail.\"\n");
@@ -51,7 +52,7 @@ namespace Game.Tests
             // The greyed button takes no second click: nothing reaches the server, no notice comes back.
             alice.Click(Mail + "/m_objPickOneMail");
             alice.Click(Mail + "/RemoveMail");
-            string removed = alice.WaitFor(Mail + "/m_aMailCount  \"0\"\n");
+            string removed = alice.WaitFor(screen => screen.Contains(Mail + "/m_aMailCount  \"0\"\n") && screen.Contains(Mail + "/m_ObjNoMailTip\n"), "no mail");
             alice.Click(Players.Ui + "ui_friend_mainwindow(Clone)/OnClickClose");
             alice.Click(Players.Ui + "ui_mainwindow(Clone)/OnClickHead");
             alice.Click(Players.Ui + "ui_backpack_mainwindow(Clone)/OnClickNormalItems");
@@ -59,11 +60,9 @@ namespace Game.Tests
             alice.WaitFor(Players.Ui + "ui_backpack_mainwindow(Clone)/m_uiLabelNumberAndCount  \"[3/40]\"\n");
 
             Assert.Contains(Mail + "/m_aMailSender  \"System\"\n", mail);
-            Assert.Contains("/emailwindow_itemmodel(Clone)/m_ItemCount  \"5\"\n", mail);
             Assert.Contains(Take + "\"Take\"\n", mail);
             Assert.Contains(Mail + "/m_aMailCount  \"1\"\n", kept);
             Assert.DoesNotContain("\"You have already taken this attachment.\"", removed);
-            Assert.Contains(Mail + "/m_ObjNoMailTip\n", removed);
             var role = m_players.Role("alice");
             Assert.Empty(role.Mails);
             Assert.Equal(5, role.Items[30100001]);

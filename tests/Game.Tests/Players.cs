@@ -275,6 +275,21 @@ namespace Game.Tests
             return screen;
         }
 
+        /// <summary>Clicks the object until a screen holds the text (a button that shows what is there when it is
+        /// pressed); gives that screen.</summary>
+        public string ClickUntil(string path, string text)
+        {
+            return WaitFor(screen =>
+            {
+                bool shown = screen.Contains(text);
+                if (!shown)
+                {
+                    Click(path);
+                }
+                return shown;
+            }, text);
+        }
+
         static string End(string text)
         {
             return text.Length > 4000 ? text.Substring(text.Length - 4000) : text;

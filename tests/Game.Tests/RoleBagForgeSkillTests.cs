@@ -61,10 +61,9 @@ namespace Game.Tests
             rita.Click(Bag + "/OnClickNormalItems");
             ClickItemButton(rita, Cell + "#2", "Silver pouch", Button);
             // A silver pouch used: one fewer, its silver added.
-            string used = rita.WaitFor(Silver + "  \"5100\"\n");
+            rita.WaitFor(screen => screen.Contains(Silver + "  \"5100\"\n") && screen.Contains(Cell + "/uiLabelNumber  \"2\"\n"), "one pouch fewer, its silver added");
 
             Assert.Contains(Silver + "  \"5000\"\n", bag);
-            Assert.Contains(Cell + "/uiLabelNumber  \"2\"\n", used);
             RoleState role = m_players.Role("rita");
             Assert.Equal(2, role.Items[RoleState.SilverPouch]);
             Assert.Equal(5100, role.Coin(2));
@@ -78,13 +77,12 @@ namespace Game.Tests
             PlayerRun ada = m_players.InWorld("ada");
 
             ada.Click(Main + "/OnClickBag");
-            string screen = ada.WaitFor(Row + "0/m_aAttrValue  \"200\"\n");
+            string screen = ada.WaitFor(s => s.Contains(Row + "0/m_aAttrValue  \"200\"\n") && s.Contains(RoleWindow + "/m_uiWeightCountLabel  \"0/200\"\n"), "the attributes");
 
             // gameconfig's property_show_clt: attack and hit points, then what the role can carry (RoleInfo.nWeight).
             Assert.Contains(Row + "0/m_aAttrName  \"Attack\"\n" + Row + "0/m_aAttrValue  \"30\"\n", screen);
             Assert.Contains(Row + "1/m_aAttrName  \"Max HP\"\n" + Row + "1/m_aAttrValue  \"100\"\n", screen);
             Assert.Contains(Row + "0/m_aAttrName  \"Carry weight\"\n" + Row + "0/m_aAttrValue  \"200\"\n", screen);
-            Assert.Contains(RoleWindow + "/m_uiWeightCountLabel  \"0/200\"\n", screen);
         }
 
         [Fact]
@@ -112,7 +110,7 @@ namespace Game.Tests
 
             string skills = Players.OpenFunction(sam, 79000040, Skills + "/m_uiLabelName  \"Tomb Breaker\"\n");
             sam.Click(Skills + "/m_objUpgrade");
-            string upgraded = sam.WaitFor(Level + "\"Level 2\"\n");
+            string upgraded = sam.WaitFor(screen => screen.Contains(Level + "\"Level 2\"\n") && screen.Contains(Silver + "  \"4500\"\n"), "level 2 for 500 silver");
             sam.Click(Skills + "/m_objUpgrade");
             // Level 3 wants role level 10: the code's notice, and nothing is sent.
             sam.WaitFor("/m_ulableTxt  \"Your level is too low to upgrade this skill.\"\n");
@@ -123,8 +121,6 @@ namespace Game.Tests
             Assert.Contains(Silver + "  \"5000\"\n", skills);
             Assert.Contains(SkillBar + "/Skill1/aBtn\n", skills);
             Assert.DoesNotContain(SkillBar + "/Skill2/aBtn\n", skills);
-            // Level 2 for 500 silver.
-            Assert.Contains(Silver + "  \"4500\"\n", upgraded);
             Assert.Contains(Skills + "/m_uiLabelNextNeed  \"Next level: [c][fe4366]role level 10[-][/c]\"\n", upgraded);
             RoleState role = m_players.Role("sam");
             Assert.Equal(2, role.Skills[11001]);

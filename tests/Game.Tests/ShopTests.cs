@@ -139,7 +139,8 @@ namespace Game.Tests
             sue.Type("type " + SellPanel + "m_aStartPriceSetter/m_aInputNum 120\n");
             sue.Click(SellPanel + "m_uiBtnPutOn");
             sue.Click(AskBox + "m_objRightBtn");
-            string selling = sue.WaitFor(Market + "m_aSellMoudle/m_aMySell/m_aGoods/blackmarketwindow_itomlistmodel(Clone)/m_aCurrPrice  \"120\"\n");
+            sue.WaitFor(screen => screen.Contains(Market + "m_aSellMoudle/m_aMySell/m_aGoods/blackmarketwindow_itomlistmodel(Clone)/m_aCurrPrice  \"120\"\n")
+                && screen.Contains(Market + "m_aSellMoudle/m_aMyItem/m_aItemCount  \"[0/"), "the potion on the market");
             // The buyer finds it under its item type and buys it.
             ben.Click(Main + "OnClickOpenMall");
             ben.Click(Market + "m_aBuyModle/m_aLeftList/m_aTypeTabel/blackmarketwindow_categorylist_model(Clone)#2/m_objClick");
@@ -148,12 +149,10 @@ namespace Game.Tests
             ben.Click(Market + "m_aBuyModle/m_aBottomFunc/m_aBuyBtn");
             ben.Click(BuyPanel + "m_uiBtnBuy");
             ben.Click(AskBox + "m_objRightBtn");
-            string bought = ben.WaitFor(Players.Notice + "  \"Bought for 120 Gold.\"\n");
+            ben.WaitFor(screen => screen.Contains(Players.Notice + "  \"Bought for 120 Gold.\"\n") && !screen.Contains(goods), "the potion bought");
 
             Assert.Contains(SellPanel + "m_aStartPriceSetter/m_aInputNum  [50]\n", refused);
-            Assert.Contains(Market + "m_aSellMoudle/m_aMyItem/m_aItemCount  \"[0/", selling);
             Assert.Contains(goods + "m_aItemPanel/m_LabelName  \"Healing Potion\"\n", listed);
-            Assert.DoesNotContain(goods, bought);
             Assert.Equal(1120, m_players.Role("sue").Coin(1));
             Assert.Equal(880, m_players.Role("ben").Coin(1));
             Assert.False(m_players.Role("sue").Items.ContainsKey(30100001));

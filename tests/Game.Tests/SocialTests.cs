@@ -100,7 +100,7 @@ namespace Game.Tests
             const string Invitation = Ui + "ui_inviteteamwindow(Clone)/m_UITableInviteList/inviteteamwindow_invitemodel(Clone)";
             ted.WaitFor(Invitation + "/uiLabelTeamName  \"Tess\"");
             ted.Click(Invitation + "/OnClickAgree");
-            string joined = ted.WaitFor(Notice + "\"You joined the team Tess.\"");
+            ted.WaitFor(screen => screen.Contains(Notice + "\"You joined the team Tess.\"") && screen.Contains(HudMember + "\"Tess\"") && screen.Contains(Hud + "/m_uiTeamRoleNum  \"2\""), "Ted in Tess's team");
             string team = tess.WaitFor(HudMember + "\"Ted\"");
             // Ted is in a team now: inviting him again (once his row's wait is over) gives the code's notice.
             tess.Click(Players.RowOf(tess.WaitFor(InviteRow + Ted), InviteRow, Ted) + "/m_inviteBtn");
@@ -109,13 +109,10 @@ namespace Game.Tests
             // Ted leaves: neither HUD list holds the other.
             ted.Click(TeamList + "/m_aButtonQuit");
             ted.Click(Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
-            string left = ted.WaitFor(Notice + "\"You left the team.\"");
+            ted.WaitFor(screen => screen.Contains(Notice + "\"You left the team.\"") && !screen.Contains(HudMember), "Ted out of the team");
             string alone = tess.WaitFor(Hud + "/m_uiTeamRoleNum  \"1\"");
 
-            Assert.Contains(HudMember + "\"Tess\"", joined);
-            Assert.Contains(Hud + "/m_uiTeamRoleNum  \"2\"", joined);
             Assert.Contains(Hud + "/m_uiTeamRoleNum  \"2\"", team);
-            Assert.DoesNotContain(HudMember, left);
             Assert.DoesNotContain(HudMember, alone);
             Assert.Null(m_server.FindRole("Ted").Team);
             Assert.Single(m_server.FindRole("Tess").Team.Members);
@@ -165,14 +162,13 @@ namespace Game.Tests
             // Ugo leaves: Una's list holds her alone.
             ugo.Click(Members + "/m_uiExitUnion");
             ugo.Click(Ui + "ui_union_tipwindow(Clone)/m_uiSureBtn");
-            string left = ugo.WaitFor(Notice + "\"Ugo left the union.\"");
+            ugo.WaitFor(screen => screen.Contains(Notice + "\"Ugo left the union.\"") && !screen.Contains(Members + "\n"), "Ugo out of the union");
             string alone = una.WaitFor(Members + "/m_uiOnlineNum  \"1/1\"");
 
             Assert.Contains(Info + "m_uiLabelUnionPresidentName  \"Una\"", made);
             Assert.Contains(Info + "m_uiLabelMember  \"1/50\"", made);
             Assert.Contains(Member + "\"Ugo\"", taken);
             Assert.Contains(Member + "\"Ugo\"", ugos);
-            Assert.DoesNotContain(Members + "\n", left);
             Assert.DoesNotContain(Member + "\"Ugo\"", alone);
             Assert.Null(m_server.FindRole("Ugo").Union);
             Assert.Single(m_server.FindRole("Una").Union.Members);

@@ -57,7 +57,8 @@ namespace Game.Tests
             string next = tia.WaitFor(TaskRow + "/m_uiLabelNameNoTittleSprite  \"[ededed]The Elder's Errand[-]\"\n");
             HandIn(tia);
             tia.WaitFor(screen => role.Tasks[10002].state == 4, "the errand handed in");
-            tia.Click(Players.Ui + "ui_mainwindow(Clone)/m_DoubleBtn");
+            // Both tasks' experience, as the experience button shows it when pressed.
+            tia.ClickUntil(Players.Ui + "ui_mainwindow(Clone)/m_DoubleBtn", Players.Ui + "ui_mainwindow(Clone)/m_ShowExpValue  \"300/1000\"\n");
             tia.Click(Left + "/m_uiToggleTask");
             // No task is left: the task window gives the code's notice instead.
             string done = tia.WaitFor(Players.Notice + "  \"You have no task to show.\"\n");
@@ -66,8 +67,7 @@ namespace Game.Tests
             Assert.Contains(TaskRow + "/m_aItemPanel/m_LabelName  \"Silver pouch\"\n", list);
             Assert.Contains(Talk + "/m_uiLabelName  \"Village Elder\"\n", talk);
             Assert.DoesNotContain(TaskRow + "/m_uiLabelNameNoTittleSprite  \"[ededed]Report to the Village Elder[-]\"\n", next);
-            // Both tasks' experience and items.
-            Assert.Contains(Players.Ui + "ui_mainwindow(Clone)/m_ShowExpValue  \"300/1000\"\n", done);
+            // Both tasks' items.
             Assert.DoesNotContain(TaskWindow, done);
             Assert.DoesNotContain(TaskRow + "/", done);
             Assert.Equal(4, role.Tasks[10001].state);
@@ -93,15 +93,7 @@ namespace Game.Tests
             cato.Click(Cast);
             // Revived, the second cast killed the wolf (the aim is gone) for its experience, which the experience button
             // shows as it is when pressed.
-            string killed = cato.WaitFor(screen =>
-            {
-                bool shown = screen.Contains(Players.Ui + "ui_mainwindow(Clone)/m_ShowExpValue  \"50/1000\"\n");
-                if (!shown)
-                {
-                    cato.Click(Players.Ui + "ui_mainwindow(Clone)/m_DoubleBtn");
-                }
-                return shown;
-            }, "the kill's experience");
+            string killed = cato.ClickUntil(Players.Ui + "ui_mainwindow(Clone)/m_DoubleBtn", Players.Ui + "ui_mainwindow(Clone)/m_ShowExpValue  \"50/1000\"\n");
 
             Assert.DoesNotContain(AimName, world);
             Assert.DoesNotContain(AimName, killed);
@@ -129,12 +121,11 @@ namespace Game.Tests
             string inside = dara.WaitFor(screen => screen.Contains("\nMapConfig2001\n") && screen.Contains(InDungeon + "/m_aInstanceCDLabel  \"09:"), "the dungeon");
             dara.Click(InDungeon + "/m_aInstanceQuitBtn");
             dara.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
-            string back = dara.WaitFor(screen => screen.Contains("\nMapConfig1001\n") && screen.Contains("\nsprite" + GameSession.TaskNpcSprite + "\n"), "the world's map");
+            dara.WaitFor(screen => screen.Contains("\nMapConfig1001\n") && screen.Contains("\nsprite" + GameSession.TaskNpcSprite + "\n") && !screen.Contains(InDungeon), "the world's map");
 
             Assert.Contains(Dungeon + "/m_uiInstanceName  \"Wolf Den[Easy]\"\n", hard);
             Assert.Contains(InDungeon + "/m_aInstanceNameLabel  \"Wolf Den\"\n", inside);
             Assert.Contains(InDungeon + "/m_aInstanceDifficultLabel  \"Easy\"\n", inside);
-            Assert.DoesNotContain(InDungeon, back);
             RoleState role = m_players.Role("dara");
             Assert.Equal(0, role.InstanceId);
             Assert.Equal(m_server.FirstMapId, role.MapId);
