@@ -1,0 +1,246 @@
+using Xunit;
+
+namespace Game.Tests
+{
+    // Marriage, what mates share and gifts, played from the world by roles on one stand-in server (Players): friends
+    // made in the friend window, loves, a confession with a ring from the shop and its answer, then the mates' windows.
+    public class MarriageGiftTests : IClassFixture<Players>
+    {
+        const string Ui = Players.Ui;
+        const string High = "UI Root 2dUI High/2dUI High Camera/";
+        const string Notice = "commonnoticewindow_barea_itemtips(Clone)/m_ulableTxt  ";
+        const string FriendWindow = Ui + "ui_friend_mainwindow(Clone)/";
+        const string ApplyWindow = Ui + "ui_friend_applywindow(Clone)/";
+        const string ApplyRow = ApplyWindow + "m_aListControl_item/friendapply_filtratelistmodel(Clone)/";
+        const string FriendRow = FriendWindow + "theFriendRoot/friendmainwindow_friendmodel(Clone)/FriendTable/friendmain_filtratelistmodel(Clone)/";
+        const string Marriage = Ui + "ui_singlemainwindow(Clone)/";
+        const string Letter = High + "ui_writeloveletterwindow(Clone)/";
+        const string Received = High + "ui_receivedloveletterwindow(Clone)/";
+        const string Ask = "ui_commontooltipwindow(Clone)/m_objRightBtn";
+        /// <summary>The shop's goods by place: the gold ring and the rose.</summary>
+        const int GoldRing = 4;
+        const int Rose = 5;
+
+        readonly Players m_players;
+
+        public MarriageGiftTests(Players players)
+        {
+            m_players = players;
+        }
+
+        string Name(string user)
+        {
+            return m_players.Role(user).Info.roleName;
+        }
+
+
+        /// <summary>The shop's n-th good bought for Jade, the shop closed.</summary>
+        static void Buy(PlayerRun player, int good)
+        {
+            const string Shop = Ui + "ui_shopwindow(Clone)/";
+            player.Click(Ui + "ui_mainwindow(Clone)/OnClickActivity");
+            player.WaitFor(Shop + "OnBuyBtnClick");
+            player.Type("click " + Shop + "m_uiTableItems/shopwindow_itemselectmodel(Clone)#" + good + "/m_uiBtnIcon\nframes 30\n"
+                + "click " + Shop + "OnBuyBtnClick\nframes 60\nclick " + Ui + "ui_commonbigbgwindow(Clone)/CloseWindow\nframes 30\n");
+        }
+
+        /// <summary>Two roles made friends in the friend window (a asks, b agrees), then each loves the other (1600).</summary>
+        void FriendsWhoLoveEachOther(string a, string b)
+        {
+            PlayerRun asker = m_players.InWorld(a);
+            PlayerRun asked = m_players.InWorld(b);
+            asker.Type("click " + Ui + "ui_littlechatwindow(Clone)/OnClickFriend\nclick " + FriendWindow + "OnClickAddBtm\n"
+                + "type " + ApplyWindow + "theNameYouWant " + Name(b) + "\nclick " + ApplyWindow + "OnClickSearch\n");
+            asker.WaitFor(ApplyRow + "theName_label  \"" + Name(b) + "\"");
+            asker.Type("click " + ApplyRow + "OnClickAdd\nframes 30\nclick " + ApplyWindow + "OnClickClose\nframes 30\n");
+            asked.Type("click " + Ui + "ui_littlechatwindow(Clone)/OnClickFriend\nclick " + FriendWindow + "OnClickApplyForBtn\nclick " + ApplyRow + "OnClickAgree\nframes 60\n"
+                + "click " + ApplyWindow + "OnClickClose\nframes 30\n");
+            foreach (PlayerRun player in new[] { asker, asked })
+            {
+                player.WaitFor(FriendRow + "FavorBtn");
+                player.Type("click " + FriendRow + "FavorBtn\nframes 30\n");
+                player.WaitFor(FriendRow + "CancelFavorBtn");
+                player.Type("click " + FriendWindow + "OnClickClose\nframes 30\n");
+            }
+        }
+
+        /// <summary>The confession's letter (its ring left unchosen first: the screen of that notice), sent with the gold ring.</summary>
+        static string Confess(PlayerRun player)
+        {
+            player.Type("click " + Marriage + "BothFavorNotifyBtn\n");
+            player.WaitFor(High + "ui_fallinlovewindow(Clone)/ExpressBtn");
+            player.Type("click " + High + "ui_fallinlovewindow(Clone)/ExpressBtn\n");
+            player.WaitFor(Letter + "RightHaveObj");
+            player.Type("click " + Letter + "RightItem\nframes 10\nclick " + Letter + "SelectOk\nframes 10\n");
+            string mistake = player.WaitFor(Notice + "\"Choose a ring first.\"");
+            player.Type("click " + Letter + "RightItem\nframes 10\nclick " + Letter + "SelectOk\nframes 150\ntype " + Letter + "UserInput Be mine\nclick " + Letter + "OkBtn\nframes 30\n");
+            return mistake;
+        }
+
+        /// <summary>The letter read and accepted: the two are mates.</summary>
+        static string Accept(PlayerRun player)
+        {
+            Players.OpenFunction(player, 79033004, Marriage + "ExpressToMeNotifyBtn");
+            player.Type("click " + Marriage + "ExpressToMeNotifyBtn\n");
+            player.Type("click " + Received + "OpenLetterBtn\nframes 150\n");
+            string letter = player.WaitFor(Received + "AgreeBtn");
+            player.Type("click " + Received + "AgreeBtn\nframes 30\n");
+            player.WaitFor(High + Ask);
+            player.Type("click " + High + Ask + "\nframes 60\n");
+            return letter;
+        }
+
+        /// <summary>Cal and dan, mates (made so by the first test that needs them).</summary>
+        PlayerRun[] Mates()
+        {
+            const string a = "cal";
+            const string b = "dan";
+            PlayerRun asker = m_players.InWorld(a);
+            if (m_players.Role(a).MateId != 0)
+            {
+                return new[] { asker, m_players.InWorld(b) };
+            }
+            FriendsWhoLoveEachOther(a, b);
+            Buy(asker, GoldRing);
+            Players.OpenFunction(asker, 79033004, Marriage + "BothFavorNotifyBtn");
+            Confess(asker);
+            Accept(m_players.InWorld(b));
+            foreach (PlayerRun player in new[] { asker, m_players.InWorld(b) })
+            {
+                player.WaitFor(Marriage + "mLoveUI");
+                player.Type("click " + Marriage + "CloseBtn\nframes 30\n");
+            }
+            Assert.Equal(m_players.Role(b).Info.roleId, m_players.Role(a).MateId);
+            return new[] { asker, m_players.InWorld(b) };
+        }
+
+        [Fact]
+        public void TwoFriendsLoveEachOtherOneConfessesWithARingAndTheOtherAcceptsTheyAreMates()
+        {
+            FriendsWhoLoveEachOther("ann", "bob");
+            PlayerRun ann = m_players.InWorld("ann");
+            PlayerRun bob = m_players.InWorld("bob");
+            Buy(ann, GoldRing);
+            string single = Players.OpenFunction(ann, 79033004, Marriage + "BothFavorNotifyBtn");
+            string mistake = Confess(ann);
+            ann.WaitFor(screen => !screen.Contains(Letter), "the letter sent");
+            string letter = Accept(bob);
+            string mates = bob.WaitFor(Marriage + "mLoveUI\n");
+            ann.Type("click " + Marriage + "CloseBtn\nframes 30\n");
+            bob.Type("click " + Marriage + "CloseBtn\nframes 30\n");
+
+            Assert.Contains(High + "ui_singlecrushwindow(Clone)/TypeProgressLabel  \"Crushes: 1/3\"", single);
+            Assert.Contains("singlemainwindow_listmodel(Clone)/theName_label  \"" + Name("bob") + "\"", single);
+            Assert.Contains(Letter + "SelectOk", mistake);
+            Assert.Contains(Received + "ContentLabel  \"Be mine\"", letter);
+            Assert.Contains(Marriage + "mLoveUI\n", mates);
+            Assert.Equal(m_players.Role("ann").Info.roleId, m_players.Role("bob").MateId);
+            Assert.Equal(m_players.Role("bob").Info.roleId, m_players.Role("ann").MateId);
+            // The ring went with the letter.
+            Assert.Equal(0, m_players.Role("ann").Count(30330003));
+        }
+
+        [Fact]
+        public void WithoutAMateTheDungeonSaysSoAndAMateBuysAnEntryAndRaisesItsGrade()
+        {
+            const string Copy = Ui + "ui_marrycopywindow(Clone)/";
+            PlayerRun single = m_players.InWorld("eve");
+            string mistake = Players.OpenFunction(single, 79033005, Notice + "\"Only mates can enter the couple dungeon.\"");
+            PlayerRun cal = Mates()[0];
+            int jade = m_players.Role("cal").Coin(3);
+            string dungeon = Players.OpenFunction(cal, 79033005, Copy + "m_labBuyMore");
+            cal.Type("click " + Copy + "m_objCopyUp\nframes 30\nclick " + Copy + "m_objBuyMore\n");
+            cal.WaitFor(Ui + Ask);
+            cal.Type("click " + Ui + Ask + "\nframes 30\n");
+            string bought = cal.WaitFor(Copy + "m_labBuyMore  \"Entries: 2/1\"");
+            cal.Type("click " + Copy + "m_objClose\nframes 30\n");
+
+            Assert.DoesNotContain(Copy, mistake);
+            Assert.Contains(Copy + "m_labCopyName  \"Lantern Bridge\"", dungeon);
+            Assert.Contains(Copy + "m_labBuyMore  \"Entries: 1/1\"", dungeon);
+            Assert.Contains(Copy + "m_labCopyName  \"Willow Pond\"", bought);
+            Assert.DoesNotContain(Copy + "m_objBuyMore\n", bought);
+            Assert.Equal(94000002, m_players.Role("cal").CopyGrade);
+            Assert.Equal(jade - 20, m_players.Role("cal").Coin(3));
+        }
+
+        [Fact]
+        public void AMateStrengthensTheCouplesRingWithStonesUntilTooFewAreLeft()
+        {
+            const string Equip = Ui + "ui_marryequipwindow(Clone)/";
+            const string Level = Equip + "equipCellLevel  ";
+            PlayerRun single = m_players.InWorld("eve");
+            string mistakeAlone = Players.OpenFunction(single, 79033007, Notice + "\"You need a mate for this.\"");
+            single.Type("click " + Marriage + "CloseBtn\nframes 30\n");
+            PlayerRun cal = Mates()[0];
+            string before = Players.OpenFunction(cal, 79033007, Level + "\"0级\"");
+            cal.Click(Equip + "strongthenBtn");
+            string once = cal.WaitFor(Level + "\"1级\"");
+            cal.Click(Equip + "strongthenBtn");
+            cal.WaitFor(Level + "\"2级\"");
+            // The third level costs three stones, more than are left.
+            cal.Click(Equip + "strongthenBtn");
+            string mistake = cal.WaitFor(Notice + "\"Not enough materials.\"");
+            cal.Type("click " + Equip + "closeBtn\nframes 30\n");
+
+            Assert.Contains(Marriage + "CloseBtn", mistakeAlone);
+            Assert.Contains(Equip + "m_uiMarriageEquipListTable/marryequipwindow_listmodel(Clone)/partName  \"Couple's Ring\"", before);
+            Assert.Contains("marryequipwindowaterial_model(Clone)/itemNum  \"", once);
+            Assert.Contains(Level + "\"2级\"", mistake);
+            Assert.Equal(96000002, m_players.Role("cal").EquipLevels[95000001]);
+        }
+
+        [Fact]
+        public void AMatesFirstSkillPositionOpensAtEquipmentLevelOneAndTakesTheFirstSkill()
+        {
+            const string Skills = Ui + "ui_marryskillwindow(Clone)/";
+            const string Skill = Skills + "m_renlabexListControl/marryskillwindow_listmodel(Clone)/";
+            PlayerRun single = m_players.InWorld("eve");
+            string mistake = Players.OpenFunction(single, 79033006, Notice + "\"You need a mate for this.\"");
+            single.Type("click " + Marriage + "CloseBtn\nframes 30\n");
+            PlayerRun dan = Mates()[1];
+            // The equipment's first level opens the first position.
+            Players.OpenFunction(dan, 79033007, Ui + "ui_marryequipwindow(Clone)/strongthenBtn");
+            dan.Type("click " + Ui + "ui_marryequipwindow(Clone)/strongthenBtn\nframes 30\n");
+            dan.WaitFor(Ui + "ui_marryequipwindow(Clone)/equipCellLevel  \"1级\"");
+            dan.Type("click " + Ui + "ui_marryequipwindow(Clone)/closeBtn\nframes 30\n");
+            string skills = Players.OpenFunction(dan, 79033006, Skills + "m_TabSkillPosition/marryskillwindow_model(Clone)/m_objUnLockBtn");
+            dan.Click(Skills + "m_TabSkillPosition/marryskillwindow_model(Clone)/m_objUnLockBtn");
+            dan.WaitFor(Skill + "m_objCanUse");
+            dan.Click(Skill + "m_objCanUse");
+            string used = dan.WaitFor(Skill + "m_labHadUse");
+            dan.Click(Skills + "m_objClose");
+
+            Assert.Contains(Marriage + "CloseBtn", mistake);
+            Assert.Contains(Skill + "m_labSkillName  \"Shared Strength\"", skills);
+            Assert.Contains(Skill + "m_labCanNotUse  \"Opens at marriage level 2\"", skills);
+            Assert.Contains(Skill + "m_labCanNotUse  \"Opens at marriage level 2\"", used);
+            Assert.Equal(97000001, m_players.Role("dan").SkillPositions[98000001]);
+        }
+
+        [Fact]
+        public void ARoseFromTheBagGoesToAFriendWhoseCharmAndFavorGrowAndAGiftNotHeldIsNotSent()
+        {
+            const string Gifts = Ui + "ui_giftsendwindow(Clone)/";
+            const string Friend = Gifts + "memberTable/giftsendwindow_playermodel(Clone)/";
+            PlayerRun cal = Mates()[0];
+            Buy(cal, Rose);
+            string window = Players.OpenFunction(cal, 79033008, Friend + "m_labelName  \"" + Name("dan") + "\"");
+            cal.Type("click " + Gifts + "normalItemToggle\nframes 30\nclick " + Gifts + "buyNormalBtn\n");
+            string ask = cal.WaitFor(Ui + "ui_commontooltipitemwindow(Clone)/RightBtnClick");
+            cal.Click(Ui + "ui_commontooltipitemwindow(Clone)/RightBtnClick");
+            string given = cal.WaitFor(Friend + "m_labelGlamour  \"Charm: 5\"");
+            cal.Type("click " + Gifts + "stuffItemToggle\nframes 30\nclick " + Gifts + "buyNormalBtn\nframes 10\n");
+            string mistake = cal.WaitFor(Notice + "\"You have none of this gift.\"");
+            cal.Click(Gifts + "closeBtn");
+
+            Assert.Contains(Friend + "m_labelFriendly  \"No favor yet\"", window);
+            Assert.Contains("m_uiLabelContent  \"Send this gift to " + Name("dan") + "?\"", ask);
+            Assert.Contains(Friend + "m_labelFriendly  \"Acquaintance (favor 10)\"", given);
+            Assert.DoesNotContain("ui_commontooltipitemwindow", mistake);
+            Assert.Equal(0, m_players.Role("cal").Count(30330001));
+            Assert.Equal(5, m_players.Role("dan").Charm);
+            Assert.Equal(10, m_players.Role("dan").Favor[m_players.Role("cal").Info.roleId]);
+        }
+    }
+}

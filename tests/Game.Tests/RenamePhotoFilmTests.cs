@@ -1,0 +1,99 @@
+using Xunit;
+
+namespace Game.Tests
+{
+    // The windows that items of the bag open: the rename card, the photo and the film, each bought in the shop and used
+    // from the bag as a player does (Player against the stand-in server, one class fixture).
+    public class RenamePhotoFilmTests : IClassFixture<Players>
+    {
+        const string Ui = Players.Ui;
+        const string High = "UI Root 2dUI High/2dUI High Camera/";
+        const string Notice = "commonnoticewindow_barea_itemtips(Clone)/m_ulableTxt  ";
+        const string Bag = Ui + "ui_backpack_mainwindow(Clone)/";
+        const string Use = High + "ui_comparewindow(Clone)/trsTips/ui_commonitemtipswindow(Clone)/m_uiTableMidRightBtnGroup/itemtips_detail_buttonmodel(Clone)/m_uiClickToggle";
+
+        readonly Players m_players;
+
+        public RenamePhotoFilmTests(Players players)
+        {
+            m_players = players;
+        }
+
+        /// <summary>The shop's n-th good bought, then used from the bag (a new role's bag lists it first).</summary>
+        PlayerRun BuyAndUse(string user, int good)
+        {
+            const string Shop = Ui + "ui_shopwindow(Clone)/";
+            PlayerRun player = m_players.InWorld(user);
+            player.Click(Ui + "ui_mainwindow(Clone)/OnClickActivity");
+            player.WaitFor(Shop + "OnBuyBtnClick");
+            player.Type("click " + Shop + "m_uiTableItems/shopwindow_itemselectmodel(Clone)#" + good + "/m_uiBtnIcon\nframes 30\n"
+                + "click " + Shop + "OnBuyBtnClick\nframes 60\nclick " + Ui + "ui_commonbigbgwindow(Clone)/CloseWindow\nframes 30\n"
+                + "click " + Ui + "ui_mainwindow(Clone)/OnClickHead\nclick " + Bag + "OnClickNormalItems\nframes 30\n"
+                + "click " + Bag + "m_aListControl/backpackwindow_itemmodel(Clone)/OnSelected\nclick " + Use + "\n");
+            return player;
+        }
+
+        [Fact]
+        public void ARenameCardUsedGivesTheRoleTheNameTypedAndAnEmptyNameIsRefused()
+        {
+            const string Rename = High + "ui_changenamewindow(Clone)/";
+            PlayerRun fay = BuyAndUse("fay", 6);
+            string window = fay.WaitFor(Rename + "OKBtn");
+            fay.Type("click " + Rename + "OKBtn\nframes 10\n");
+            string mistake = fay.WaitFor(Notice + "\"Enter a new name.\"");
+            fay.Type("type " + Rename + "NameInput Fayette\nclick " + Rename + "OKBtn\n");
+            string ask = fay.WaitFor(High + "ui_commontooltipwindow(Clone)/m_UILabelMsgContent");
+            fay.Click(High + "ui_commontooltipwindow(Clone)/m_objRightBtn");
+            string renamed = fay.WaitFor(screen => !screen.Contains(Rename), "the rename window closed");
+            fay.Click(Ui + "ui_commonbigbgwindow(Clone)/CloseWindow");
+
+            Assert.Contains(Rename + "ItemPanel/m_LabelName  \"Rename Card\"", window);
+            Assert.Contains(Rename + "ItemPanel/m_LabelNumber  \"1\"", window);
+            Assert.Contains(Rename + "NameInput  []", mistake);
+            Assert.Contains("m_UILabelMsgContent  \"Change your name to Fayette?\"", ask);
+            Assert.Contains("/m_uiLabelName  \"Fayette\"", renamed);
+            Assert.Equal("Fayette", m_players.Role("fay").Info.roleName);
+            Assert.Equal(0, m_players.Role("fay").Count(50000079));
+        }
+
+        [Fact]
+        public void ThePhotosRegionPickedAndConfirmedUsesThePhotoAndAConfirmWithoutAPickIsWrong()
+        {
+            const string Photo = High + "ui_viewphotowindow(Clone)/";
+            PlayerRun gus = BuyAndUse("gus", 7);
+            string window = gus.WaitFor(Photo + "m_objSure");
+            gus.Click(Photo + "m_objSure");
+            string mistake = gus.WaitFor(Photo + "m_uiLabelLose  \"That is not the place in the photo.\"");
+            // A pick counts once the wrong confirm's look (the magnifier, then the tip) is over.
+            string picked = gus.ClickUntil(Photo + "m_objCollider", Photo + "Region9/m_trsSelect");
+            gus.Click(Photo + "m_objSure");
+            // Used: the window closes and the bag's cell of one photo is gone.
+            gus.WaitFor(screen => !screen.Contains(Photo) && !screen.Contains("backpackwindow_itemmodel(Clone)/uiLabelNumber  \"1\""), "the photo used");
+            gus.Click(Ui + "ui_commonbigbgwindow(Clone)/CloseWindow");
+
+            Assert.Contains(Photo + "m_uiDescription  \"An old photo of Stone Town. Where was it taken?\"", window);
+            Assert.Contains(Photo + "m_objSure", picked);
+            // The wrong confirm sent nothing: the photo is used once, by the right pick.
+            Assert.Equal(0, m_players.Role("gus").Count(30330004));
+            Assert.Contains(Photo, mistake);
+        }
+
+        [Fact]
+        public void TheFilmPlaysNothingSoItsClueButtonClosesTheWindowAndTheFilmStays()
+        {
+            const string Film = High + "ui_viewvideowindow(Clone)/";
+            PlayerRun hal = BuyAndUse("hal", 8);
+            string window = hal.WaitFor(Film + "m_objPauseOrPlayRoot");
+            hal.Type("click " + Film + "m_objPauseOrPlayRoot\nframes 30\nclick " + Film + "m_objPauseOrPlayRoot\nframes 10\n");
+            string paused = hal.WaitFor(Film + "m_uiButtonFindClue");
+            hal.Click(Film + "m_uiButtonFindClue");
+            hal.WaitFor(screen => !screen.Contains(Film), "the film window closed");
+            hal.Click(Ui + "ui_commonbigbgwindow(Clone)/CloseWindow");
+
+            Assert.Contains(Film + "m_uiLabelTime  \"00:00/00:00\"", window);
+            Assert.Contains(Film + "m_objXueHua", window);
+            Assert.Contains(Film + "m_objPause", paused);
+            Assert.Equal(1, m_players.Role("hal").Count(30330005));
+        }
+    }
+}
