@@ -44,28 +44,23 @@ namespace GameServer
         }
 
         /// <summary>The marriage window's state: single (type 0) or the mate, its time and charm.</summary>
-        void SendMarryMain(RoleState role)
+        void OnMarryMain(CReqMarryMainMsg1618 msg)
         {
             var ret = new SRspMarryMainMsg1619();
             lock (m_server.SocialLock)
             {
-                RoleState mate = role.MateId != 0 ? m_server.FindRole(role.MateId) : null;
+                RoleState mate = Role.MateId != 0 ? m_server.FindRole(Role.MateId) : null;
                 ret.type = mate != null ? 1 : 0;
-                ret.charm = role.Charm;
-                ret.beSecretLoveNum = LovedBy(role);
+                ret.charm = Role.Charm;
+                ret.beSecretLoveNum = LovedBy(Role);
                 if (mate != null)
                 {
                     ret.mateId = mate.Info.roleId;
-                    ret.contactTime = role.MateTime;
+                    ret.contactTime = Role.MateTime;
                     ret.mateCharm = mate.Charm;
                 }
             }
-            SendToRole(role, 1619, ret);
-        }
-
-        void OnMarryMain(CReqMarryMainMsg1618 msg)
-        {
-            SendMarryMain(Role);
+            Send(1619, ret);
         }
 
         void OnMutualLoveNum(CReqSecretLoveEachOtherNum1656 msg)
