@@ -1,6 +1,9 @@
 // The player's part: what the equipment windows' prefabs hold and no code makes. The medal windows (ui_XunZhangWindow,
 // ui_UnionHuiZhang_MainWindow) hold a hook for each of the 18 medal holes (marrHook, "in order"): "Hook0" … "Hook17"; a
-// hole's click objects carry their colliders.
+// hole's click objects carry their colliders, as do the synthesis window's two class pop-ups; the synthesis window's
+// material list holds three material slots ("Material0" … "Material2"), and its right panel (m_uiRightInfoPanel, which the
+// window refreshes after a synthesis) is the one its left panel shows the materials on.
+using RENLABEX.Ui;
 using UnityEngine;
 
 namespace Player
@@ -8,6 +11,7 @@ namespace Player
     public static class EquipmentViews
     {
         const int MedalHoles = 18;
+        const int MaterialSlots = 3;
 
         public static void Add(GameObject prefab, Component script)
         {
@@ -22,10 +26,35 @@ namespace Player
             }
             else if (script is UiMedalItemPanel)
             {
-                foreach (string click in new[] { "mClickObj", "mClickAddObj" })
+                AddColliders(script, "mClickObj", "mClickAddObj");
+            }
+            UiCombineDesigner synthesis = script as UiCombineDesigner;
+            if (synthesis != null)
+            {
+                Object.DestroyImmediate(synthesis.m_uiRightInfoPanel.gameObject);
+                synthesis.m_uiRightInfoPanel = synthesis.m_uiLeftInfoPanel.m_aCombineRightPanel;
+            }
+            foreach (UiCombineInfoPanel panel in prefab.GetComponentsInChildren<UiCombineInfoPanel>(true))
+            {
+                AddColliders(panel, "m_uiClassButton1", "m_uiClassButton2");
+            }
+            foreach (UiCombineRightHeadPanel panel in prefab.GetComponentsInChildren<UiCombineRightHeadPanel>(true))
+            {
+                for (int i = 0; i < MaterialSlots; i++)
                 {
-                    PrefabLists.Field<GameObject>(script, click).AddComponent<BoxCollider>();
+                    GameObject slot = PrefabContent.NewChild(panel.gameObject, "Material" + i);
+                    panel.ltItemIcons.Add(slot.AddComponent<UiCombineItemIcons>());
+                    ViewPrefabs.AddWidgets(slot, panel.ltItemIcons[i], 1, PrefabContent.NewChild);
                 }
+            }
+        }
+
+        static void AddColliders(Component script, params string[] fields)
+        {
+            foreach (string field in fields)
+            {
+                object kept = PrefabLists.Field<object>(script, field);
+                (kept as GameObject ?? ((Component)kept).gameObject).AddComponent<BoxCollider>();
             }
         }
     }

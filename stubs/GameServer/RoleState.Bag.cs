@@ -45,7 +45,7 @@ namespace GameServer
         }
 
         /// <summary>An appraised equipment of the part (its slot when worn) with one base and one added property.</summary>
-        EquipItemInfo NewEquip(int modelId, int part)
+        public EquipItemInfo NewEquip(int modelId, int part)
         {
             var equip = new EquipItemInfo();
             equip.itemModelId = modelId;

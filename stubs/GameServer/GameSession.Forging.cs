@@ -1,0 +1,54 @@
+// Stand-in of the game's servers: the forging frame's forge tab, answered from the role's state and the game's recipe
+// table (combine: the level, the materials "itemId:count,…", the silver and gold and the product "itemId:count").
+using System.Collections.Generic;
+using message;
+
+namespace GameServer
+{
+    public partial class GameSession
+    {
+        /// <summary>The recipes' counts left: none is limited (the recipes need no study).</summary>
+        void OnCombineList(CRequestCombineListMsg246 msg)
+        {
+            var ret = new SResponseCombineListMsg247();
+            ret.combineType = msg.combineType;
+            Send(247, ret);
+        }
+
+        /// <summary>
+        /// Makes the recipe's product when the role's level reaches the recipe's and the bag and purse hold its materials,
+        /// silver and gold (taken): an equipment goes to the equipment bag, an item to the items. Else result 0.
+        /// </summary>
+        void OnItemCombine(CItemCombineMsg248 msg)
+        {
+            var ret = new SItemCombineResultMsg249();
+            Dictionary<string, string> recipe = Tables.Row("combine", msg.itemId);
+            List<int[]> materials = recipe != null ? Tables.Costs(recipe["materials"]) : null;
+            if (recipe != null && Role.Info.level >= Tables.Int(recipe, "use_pre_level") && materials.TrueForAll(m => Role.Count(m[0]) >= m[1])
+                && Role.Coin(Silver) >= Tables.Int(recipe, "coin_cost") && Role.Coin(Gold) >= Tables.Int(recipe, "gold_cost"))
+            {
+                materials.ForEach(m => TakeItem(m[0], m[1]));
+                AddCoin(Silver, -Tables.Int(recipe, "coin_cost"));
+                AddCoin(Gold, -Tables.Int(recipe, "gold_cost"));
+                int[] product = Tables.Costs(recipe["result_certainly"])[0];
+                Dictionary<string, string> equip = Tables.Row("equipbase", product[0]);
+                if (equip != null)
+                {
+                    EquipItemInfo made = Role.NewEquip(product[0], Tables.Int(equip, "type"));
+                    Role.Equips.Add(made);
+                    var add = new SAddEquipResult118();
+                    add.equipInfo = made;
+                    add.bagType = RoleState.EquipBag;
+                    Send(118, add);
+                }
+                else
+                {
+                    GiveItem(product[0], product[1]);
+                }
+                ret.result = 1;
+                ret.resultRandItemId = product[0];
+            }
+            Send(249, ret);
+        }
+    }
+}
