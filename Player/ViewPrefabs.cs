@@ -93,7 +93,7 @@ namespace Player
                 prefab.AddComponent<Camera>();
                 return;
             }
-            Type type = Views.TryGetValue(name, out view) ? FindView(view) : ViewRules.Find(name);
+            Type type = Views.TryGetValue(name, out view) ? FindView(view) : ViewRules.Find(path);
             if (type != null)
             {
                 Component script = prefab.AddComponent(type);

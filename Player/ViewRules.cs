@@ -20,7 +20,7 @@ namespace Player
         static Type s_panel;
         static Type s_designer;
         static Type s_logic;
-        /// <summary>Prefab file name to its view, the first rule found for it.</summary>
+        /// <summary>Prefab (its Key) to its view, the first rule found for it.</summary>
         static Dictionary<string, Type> s_views;
         /// <summary>Logic to the designers its code casts its view to.</summary>
         static Dictionary<Type, Type> s_casts;
@@ -29,15 +29,21 @@ namespace Player
         /// <summary>A field to the UI prefab path the code stores in it.</summary>
         static readonly Dictionary<FieldInfo, string> s_fieldPaths = new Dictionary<FieldInfo, string>();
 
-        /// <summary>The view a prefab (by its file name) carries, or null where no rule names one.</summary>
-        public static Type Find(string name)
+        /// <summary>The view a prefab (by its path) carries, or null where no rule names one.</summary>
+        public static Type Find(string path)
         {
             if (s_views == null)
             {
                 Read(Scripts.Game);
             }
             Type view;
-            return s_views.TryGetValue(name, out view) ? view : null;
+            return s_views.TryGetValue(Key(path), out view) ? view : null;
+        }
+
+        /// <summary>A prefab's package folder and file name: two packages hold prefabs of one name.</summary>
+        static string Key(string path)
+        {
+            return System.IO.Path.GetFileName(System.IO.Path.GetDirectoryName(path)) + "/" + System.IO.Path.GetFileNameWithoutExtension(path);
         }
 
         static void Read(Assembly game)
@@ -153,7 +159,7 @@ namespace Player
                     string text = module.ResolveString(token);
                     if (text.StartsWith("Assets/Source_UI/", StringComparison.OrdinalIgnoreCase) && text.EndsWith(".prefab", StringComparison.OrdinalIgnoreCase))
                     {
-                        paths.Add(System.IO.Path.GetFileNameWithoutExtension(text));
+                        paths.Add(Key(text));
                         fieldPath = null;
                         resourceType = -1;
                     }

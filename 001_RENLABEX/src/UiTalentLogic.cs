@@ -15,8 +15,8 @@ public class UiTalentLogic : UiFrameViewLogic
         SelfCareerTalent,
         FightSkillTalent,
         E_TalentTypeCount,
-        LeftTalent = 3,
-        RightTalent = 4,
+        LeftTalent = SelfCareerTalent,
+        RightTalent = FightSkillTalent,
         Attack = 5,
     }
 

@@ -1,5 +1,6 @@
-// Stand-in of the game's servers: the forging frame's forge tab, answered from the role's state and the game's recipe
-// table (combine: the level, the materials "itemId:count,…", the silver and gold and the product "itemId:count").
+// Stand-in of the game's servers: the forging frame's forge tab and the skill frame's synthesis and trades tabs, answered
+// from the role's state and the game's recipe table (combine: the level, the materials "itemId:count,…", the silver and
+// gold and the product "itemId:count").
 using System.Collections.Generic;
 using message;
 
@@ -7,6 +8,12 @@ namespace GameServer
 {
     public partial class GameSession
     {
+        /// <summary>The role's trades (second jobs): none, a new role has learnt none.</summary>
+        void OnInterestList(CRequestInterestListMsg239 msg)
+        {
+            Send(240, new SSendInterestListMsg240());
+        }
+
         /// <summary>The recipes' counts left: none is limited (the recipes need no study).</summary>
         void OnCombineList(CRequestCombineListMsg246 msg)
         {
