@@ -2,7 +2,8 @@
 // ui_UnionHuiZhang_MainWindow) hold a hook for each of the 18 medal holes (marrHook, "in order"): "Hook0" … "Hook17"; a
 // hole's click objects carry their colliders, as do the synthesis window's two class pop-ups; the synthesis window's
 // material list holds three material slots ("Material0" … "Material2"), and its right panel (m_uiRightInfoPanel, which the
-// window refreshes after a synthesis) is the one its left panel shows the materials on.
+// window refreshes after a synthesis) is the one its left panel shows the materials on. The one-key appraisal window
+// (ui_IdentifySpendWindow) holds a toggle for each quality its tooltip names ("E_Quality_White" …).
 using RENLABEX.Ui;
 using UnityEngine;
 
@@ -12,6 +13,8 @@ namespace Player
     {
         const int MedalHoles = 18;
         const int MaterialSlots = 3;
+        static readonly E_Quality[] AppraisalQualities = { E_Quality.E_Quality_White, E_Quality.E_Quality_Green, E_Quality.E_Quality_Blue,
+            E_Quality.E_Quality_Purple, E_Quality.E_Quality_Orange, E_Quality.E_Quality_Gold, E_Quality.E_Quality_Red, E_Quality.E_Quality_BlackGold };
 
         public static void Add(GameObject prefab, Component script)
         {
@@ -27,6 +30,14 @@ namespace Player
             else if (script is UiMedalItemPanel)
             {
                 AddColliders(script, "mClickObj", "mClickAddObj");
+            }
+            if (script is UiAllAppraisalDesigner)
+            {
+                var qualities = PrefabLists.Field<System.Collections.Generic.List<UiAllAppraisalDesigner.AppraisalSetUp>>(script, "m_uiLtAppraisalSetUp");
+                foreach (E_Quality quality in AppraisalQualities)
+                {
+                    qualities.Add(new UiAllAppraisalDesigner.AppraisalSetUp { eUiAppraisalSetUpType = quality, m_uiToggle = PrefabContent.NewChild(prefab, quality.ToString()).AddComponent<UIToggle>() });
+                }
             }
             UiCombineDesigner synthesis = script as UiCombineDesigner;
             if (synthesis != null)

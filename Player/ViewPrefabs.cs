@@ -36,6 +36,8 @@ namespace Player
             { "CopySelectWindow_CopyModel", "UiInstanceGroupItemPanel" },
             // The chat window's view is named apart from its logic UiChatMainLogic.
             { "ui_BigChatWindow", "UiMainChatDesigner" },
+            // The appraisal result's rows are loaded by a path that its logic keeps in a property.
+            { "IdentifySpendSuccess_Appraisal", "UiAllEquipIdentifyPanel" },
         };
 
         /// <summary>View script to the methods its prefab's buttons call that no [BomberUiMethodEditor] marks.</summary>

@@ -24,7 +24,7 @@ namespace GameServer
 
         /// <summary>
         /// Makes the recipe's product when the role's level reaches the recipe's and the bag and purse hold its materials,
-        /// silver and gold (taken): an equipment goes to the equipment bag, an item to the items. Else result 0.
+        /// silver and gold (taken): an equipment, unappraised, goes to the equipment bag, an item to the items. Else result 0.
         /// </summary>
         void OnItemCombine(CItemCombineMsg248 msg)
         {
@@ -42,6 +42,8 @@ namespace GameServer
                 if (equip != null)
                 {
                     EquipItemInfo made = Role.NewEquip(product[0], Tables.Int(equip, "type"));
+                    // A made equipment is not yet appraised (AuthenticateType.Incomplete).
+                    made.authenticateType = 0;
                     Role.Equips.Add(made);
                     var add = new SAddEquipResult118();
                     add.equipInfo = made;
