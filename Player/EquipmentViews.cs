@@ -3,7 +3,8 @@
 // hole's click objects carry their colliders, as do the synthesis window's two class pop-ups; the synthesis window's
 // material list holds three material slots ("Material0" … "Material2"), and its right panel (m_uiRightInfoPanel, which the
 // window refreshes after a synthesis) is the one its left panel shows the materials on. The one-key appraisal window
-// (ui_IdentifySpendWindow) holds a toggle for each quality its tooltip names ("E_Quality_White" …).
+// (ui_IdentifySpendWindow) holds a toggle for each quality its tooltip names ("E_Quality_White" …); the decompose window
+// (ui_Equipment_DecomposeWindow) a quality filter toggle for each quality in order ("Quality1" …, white first).
 using RENLABEX.Ui;
 using UnityEngine;
 
@@ -38,6 +39,15 @@ namespace Player
                 {
                     qualities.Add(new UiAllAppraisalDesigner.AppraisalSetUp { eUiAppraisalSetUpType = quality, m_uiToggle = PrefabContent.NewChild(prefab, quality.ToString()).AddComponent<UIToggle>() });
                 }
+            }
+            if (script is UiBagEquipQuickDecomposeDesigner)
+            {
+                var filters = new UIToggle[AppraisalQualities.Length];
+                for (int i = 0; i < filters.Length; i++)
+                {
+                    filters[i] = PrefabContent.NewChild(prefab, "Quality" + (i + 1)).AddComponent<UIToggle>();
+                }
+                PrefabLists.SetField(script, "qualityFilterToggles", filters);
             }
             UiCombineDesigner synthesis = script as UiCombineDesigner;
             if (synthesis != null)

@@ -483,9 +483,9 @@ namespace RENLABEX.Ui
         E_MountPart = 2,    // 坐骑部件
         E_Refining = 3,     // 炼材
         E_EightDiagramEquip = 4,//八卦装备
-        equip = 5,
-        mountPart = 6,
-        refining = 7,
+        equip = E_Equip,
+        mountPart = E_MountPart,
+        refining = E_Refining,
         EQUIP_AUTO_BAG = 8,
     }
     public enum E_DragonVeinWarningCDType
