@@ -1,6 +1,6 @@
-// Stand-in of the game's servers: the forging frame's forge tab and the skill frame's synthesis and trades tabs, answered
-// from the role's state and the game's recipe table (combine: the level, the materials "itemId:count,…", the silver and
-// gold and the product "itemId:count").
+// Stand-in of the game's servers: the forging frame's forge tab, the skill frame's synthesis and trades tabs and jewel
+// combining, answered from the role's state and the game's recipe tables (combine: the level, the materials
+// "itemId:count,…", the silver and gold and the product "itemId:count"; jewel: a jewel's materials, items_id).
 using System.Collections.Generic;
 using message;
 
@@ -58,6 +58,21 @@ namespace GameServer
                 ret.resultRandItemId = product[0];
             }
             Send(249, ret);
+        }
+
+        /// <summary>The jewel of the item asked, as many as asked, when the bag holds their materials (jewel items_id, taken).</summary>
+        void OnCombineJewel(CCombineJewelMsg715 msg)
+        {
+            var ret = new SCombineJewelResultMsg716();
+            Dictionary<string, string> jewel = Tables.Rows("jewel").Find(row => Tables.Int(row, "item_id") == msg.itemId);
+            List<int[]> materials = jewel != null && msg.num > 0 ? Tables.Costs(jewel["items_id"]) : null;
+            ret.result = materials != null && materials.TrueForAll(m => Role.Count(m[0]) >= m[1] * msg.num);
+            if (ret.result)
+            {
+                materials.ForEach(m => TakeItem(m[0], m[1] * msg.num));
+                GiveItem(msg.itemId, msg.num);
+            }
+            Send(716, ret);
         }
     }
 }
