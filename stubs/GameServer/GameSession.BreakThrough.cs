@@ -1,0 +1,45 @@
+// Stand-in of the game's servers: an equipment's breakthrough, its devouring of other equipment, answered from the
+// role's equipment and the game's equipment table (equipbase devour: the experience an equipment gives; breakthrough:
+// the experience of each breakthrough level, "exp,…"; break_devour: what it gives from level 1).
+using System.Collections.Generic;
+using message;
+
+namespace GameServer
+{
+    public partial class GameSession
+    {
+        /// <summary>
+        /// The equipment devours the role's other equipment asked for (in the bag; 123 each) and gains their experience
+        /// (devour at level 0, else break_devour of the level below), up to its level's breakthrough; 2226 with its
+        /// experience. An equipment not the role's, or none devoured, gets result 0.
+        /// </summary>
+        void OnDevourEquips(CEquipDevourMsg2225 msg)
+        {
+            var ret = new SEquipDevourResultMsg2226();
+            ret.equipId = msg.equipId;
+            EquipItemInfo equip = Role.FindEquip(msg.equipId);
+            Dictionary<string, string> row = equip != null ? Tables.Row("equipbase", equip.itemModelId) : null;
+            string[] levels = row != null ? row["breakthrough"].Split(',') : new string[0];
+            foreach (string eatenId in msg.devourEquipId)
+            {
+                EquipItemInfo eaten = Role.FindEquip(eatenId);
+                if (equip == null || equip.devourLevel >= levels.Length || eaten == null || eaten == equip || eaten.postion > 0)
+                {
+                    continue;
+                }
+                Dictionary<string, string> eatenRow = Tables.Row("equipbase", eaten.itemModelId);
+                int gain = eaten.devourLevel == 0 ? Tables.Int(eatenRow, "devour") : int.Parse(eatenRow["break_devour"].Split(',')[eaten.devourLevel - 1]);
+                equip.devourExp = System.Math.Min(equip.devourExp + gain, int.Parse(levels[equip.devourLevel]));
+                Role.Equips.Remove(eaten);
+                var del = new SDelEquipResult123();
+                del.itemModelId = eaten.itemModelId;
+                del.equipId = eaten.equipId;
+                del.bagType = RoleState.EquipBag;
+                Send(123, del);
+                ret.result = 1;
+            }
+            ret.exp = equip != null ? equip.devourExp : 0;
+            Send(2226, ret);
+        }
+    }
+}
