@@ -1,4 +1,4 @@
-// Stand-in of the game's servers: the role's amulet, answered from the role's state and the game's amulet tables
+// Stand-in of the game's servers: the role's amulet and its amulet equipment, answered from the role's state and the game's amulet tables
 // (amuletbase: a grade and the cost of its rise, gradeup_cost "itemId:count,…"; amuletlevel: a level's grade, the cost of
 // a strengthening, Cost, the experience that fills it, expMax, and the level after it, Next).
 using System.Collections.Generic;
@@ -53,6 +53,12 @@ namespace GameServer
             ret.curLevel = Role.AmuletLevel;
             ret.currExp = Role.AmuletExp;
             Send(1911, ret);
+        }
+
+        /// <summary>The role's amulet equipment and their levels: none, a new role has received none.</summary>
+        void OnAmuletEquips(CReqAmuletEquipList2049 msg)
+        {
+            Send(2050, new SRspAmuletEquipList2050());
         }
     }
 }
