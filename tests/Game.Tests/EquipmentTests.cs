@@ -1,0 +1,265 @@
+using GameServer;
+using message;
+using Xunit;
+
+namespace Game.Tests
+{
+    // Equipment beyond strengthening from the world, as the player runs it (Players): three classes, a role each, as the
+    // jobs of each take the role's strengthening stones and equipment.
+    static class Equipment
+    {
+        public const string Main = Players.Ui + "ui_mainwindow(Clone)/";
+        public const string Frame = Players.Ui + "ui_commonbigbgwindow(Clone)/";
+        public const string Tab = Frame + "m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)";
+        public const string Synthesis = Players.Ui + "ui_synthesiswindow(Clone)/m_uiLeftInfoPanel/";
+        public const string Materials = Synthesis + "m_aCombineRightPanel/m_uiHeadPanel/Material0/m_uiLabelCount  ";
+        public const string High = "UI Root 2dUI High/2dUI High Camera/";
+
+        /// <summary>Clicks the open frame's tab of that name and gives the screen once the window's path is on it.</summary>
+        public static string OpenTab(PlayerRun player, string name, string window)
+        {
+            string frame = player.WaitFor(Tab + "/m_uiLabelName  \"" + name + "\"\n");
+            player.Click(Players.RowOf(frame, Tab, "/m_uiLabelName  \"" + name + "\"") + "/m_uiToggle");
+            return player.WaitFor(window);
+        }
+
+        /// <summary>A notice of the code, on whichever UI root it shows.</summary>
+        public static string Notice(string text)
+        {
+            return "/m_ulableTxt  \"" + text + "\"\n";
+        }
+
+        /// <summary>Closes the frame and waits until it is gone.</summary>
+        public static void CloseFrame(PlayerRun player)
+        {
+            player.Click(Frame + "m_uiCloseBtn");
+            player.WaitFor(screen => !screen.Contains(Frame + "m_uiCloseBtn\n"), "the frame closed");
+        }
+    }
+
+    public class EquipmentFrameTests : IClassFixture<Players>
+    {
+        readonly Players m_players;
+
+        public EquipmentFrameTests(Players players)
+        {
+            m_players = players;
+        }
+
+        [Fact]
+        public void RoleFramesMedalTabsShowTheirChestsWhoseCoinsTheRoleLacksAndTheEnchantTabListsItsEquipment()
+        {
+            PlayerRun ann = m_players.InWorld("ann");
+            ann.Click(Equipment.Main + "OnClickHead");
+            string medals = Equipment.OpenTab(ann, "Medals", "ui_xunzhangwindow(Clone)/mChestUI/mChestName  \"Bronze chest\"\n");
+            ann.Click(Players.Ui + "ui_xunzhangwindow(Clone)/mChestUI/mOpenBtn");
+            ann.WaitFor(Equipment.Notice("Not enough gold beans."));
+            string badges = Equipment.OpenTab(ann, "Union badges", "ui_unionhuizhang_mainwindow(Clone)/mChestUI/mChestName  \"Union badge chest\"\n");
+            string enchant = Equipment.OpenTab(ann, "Enchant", "equip_enchantwindow_equipmodel(Clone)/l_name  \"[c][ededed]Iron sword[-][/c]\"\n");
+            ann.Click(Players.Ui + "ui_equip_enchantwindow(Clone)/Fumobtn");
+            ann.WaitFor(Equipment.Notice("Choose an enchant stone."));
+            Equipment.CloseFrame(ann);
+
+            Assert.Contains("ui_xunzhangwindow(Clone)/mChestUI/mCostNum  \"[FF0000FF]100[-]\"\n", medals);
+            Assert.Contains("ui_unionhuizhang_mainwindow(Clone)/mChestUI/mCostNum  \"[FF0000FF]50[-]\"\n", badges);
+            Assert.Contains("equip_enchantwindow_equipmodel(Clone)/l_name  \"[c][ededed]Cloth robe[-][/c]\"\n", enchant);
+        }
+
+        [Fact]
+        public void ForgingFramesForgeTabForgesARecipeFromTheBagsMaterialsAndRefusesOneAboveTheRolesLevel()
+        {
+            PlayerRun ann = m_players.InWorld("ann");
+            int stones = m_players.Role("ann").Count(RoleState.StrengthenStone);
+            Players.OpenFunction(ann, 79000045, Players.Ui + "ui_equipment_strengthenwindow(Clone)\n");
+            string forge = Equipment.OpenTab(ann, "Forge", Equipment.Materials + "\"[c][42fd7a]" + stones + "[-][/c]/2\"\n");
+            ann.Click(Equipment.Synthesis + "m_aCombineRightPanel/m_objCombineBtn");
+            ann.WaitFor(Equipment.Materials + "\"[c][42fd7a]" + (stones - 2) + "[-][/c]/2\"\n");
+            ann.Click(Equipment.Synthesis + "m_uiMaterialList/synthesiswindow_material(Clone)#2/m_uiCombineToggle");
+            ann.WaitFor(Equipment.Synthesis + "m_aCombineCenterInfoPanel/m_uiItemName  \"[c][24ff71]Jade necklace[-][/c]\"\n");
+            ann.Click(Equipment.Synthesis + "m_aCombineRightPanel/m_objCombineBtn");
+            ann.WaitFor(Equipment.Notice("Reach level 10 to forge this."));
+            Equipment.CloseFrame(ann);
+
+            Assert.Contains(Equipment.Synthesis + "m_aCombineCenterInfoPanel/m_uiItemName  \"[c][ededed]Iron sword[-][/c]\"\n", forge);
+            RoleState role = m_players.Role("ann");
+            Assert.Equal(stones - 2, role.Count(RoleState.StrengthenStone));
+            // The forged sword, unappraised, beside the worn one; the necklace was not made.
+            Assert.Equal(2, role.Equips.FindAll(e => e.itemModelId == RoleState.IronSword).Count);
+            Assert.Single(role.Equips, e => e.itemModelId == RoleState.JadeNecklace);
+        }
+
+        [Fact]
+        public void SkillFramesSynthesisTabMakesAnItemOfItsRecipeAndTheTradesTabShowsNoTrades()
+        {
+            PlayerRun ann = m_players.InWorld("ann");
+            int stones = m_players.Role("ann").Count(RoleState.StrengthenStone);
+            Players.OpenFunction(ann, 79000040, Players.Ui + "ui_skillwindow_new(Clone)\n");
+            Equipment.OpenTab(ann, "Synthesis", Equipment.Materials + "\"[c][42fd7a]" + stones + "[-][/c]/3\"\n");
+            ann.Click(Equipment.Synthesis + "m_aCombineRightPanel/m_objCombineBtn");
+            ann.WaitFor(Equipment.Synthesis + "m_aCombineCenterInfoPanel/m_iItemCountLabel  \"1\"\n");
+            ann.Click(Equipment.Synthesis + "m_uiMaterialList/synthesiswindow_material(Clone)#2/m_uiCombineToggle");
+            ann.WaitFor(Equipment.Synthesis + "m_aCombineCenterInfoPanel/m_uiItemName  \"[c][24ff71]Travel Scroll[-][/c]\"\n");
+            ann.Click(Equipment.Synthesis + "m_aCombineRightPanel/m_objCombineBtn");
+            ann.WaitFor(Equipment.Notice("Reach level 10 to make this."));
+            Equipment.OpenTab(ann, "Trades", Players.Ui + "ui_secondjob_secondjobmainwindow(Clone)/OnRuneBtn\n");
+            Equipment.CloseFrame(ann);
+
+            RoleState role = m_players.Role("ann");
+            Assert.Equal(stones - 3, role.Count(RoleState.StrengthenStone));
+            Assert.Equal(1, role.Count(51028001));
+            Assert.Equal(0, role.Count(30100002));
+        }
+
+        [Fact]
+        public void CollectionFrameShowsTheSuitsTheServerSentAndAmuletEquipmentGivesTheCodesNoticeForARoleWithNone()
+        {
+            PlayerRun ann = m_players.InWorld("ann");
+            Players.OpenFunction(ann, 79000225, Players.Ui + "ui_collect_mainwindow(Clone)/SuitListControl/collect_downmodel(Clone)/suitNum  \"0/3\"\n");
+            Equipment.OpenTab(ann, "Collect", Players.Ui + "ui_collect_devourwindow(Clone)/suitName  \"Iron set\"\n");
+            Equipment.CloseFrame(ann);
+            Players.OpenFunction(ann, 79002804, Equipment.Notice("You have no amulet equipment yet."));
+
+            Assert.DoesNotContain(Players.Ui + "ui_godweaponwindow(Clone)\n", ann.Show());
+        }
+    }
+
+    public class EquipmentCraftTests : IClassFixture<Players>
+    {
+        const string Jewels = Players.Ui + "ui_jewel_combinewindow(Clone)/";
+        const string Decompose = Players.Ui + "ui_equipment_decomposewindow(Clone)/";
+        const string Amulet = Players.Ui + "ui_mojinwindow(Clone)/m_aMainShowPanelPanel/";
+
+        readonly Players m_players;
+
+        public EquipmentCraftTests(Players players)
+        {
+            m_players = players;
+        }
+
+        [Fact]
+        public void JewelCombiningMakesAJewelOfTheBagsMaterialsAndRefusesOneWhoseMaterialsTheBagLacks()
+        {
+            PlayerRun bea = m_players.InWorld("bea");
+            int stones = m_players.Role("bea").Count(RoleState.StrengthenStone);
+            Players.OpenFunction(bea, 79002802, Jewels + "m_MateriallNum  \"" + stones + "/2\"\n");
+            bea.Click(Jewels + "m_CombineBtn");
+            bea.WaitFor(Jewels + "m_MateriallNum  \"" + (stones - 2) + "/2\"\n");
+            bea.Click(Jewels + "m_uiRENLABEXJewelListControl/jewelcombinewindow_leftmodel(Clone)#2/m_JewelBtn");
+            bea.WaitFor(Jewels + "m_MateriallNum  \"1/3\"\n");
+            bea.Click(Jewels + "m_CombineBtn");
+            bea.WaitFor(Equipment.Notice("Not enough materials to combine."));
+            bea.Click(Jewels + "CloseDesigner");
+
+            RoleState role = m_players.Role("bea");
+            Assert.Equal(1, role.Count(56028001));
+            Assert.Equal(0, role.Count(56028002));
+        }
+
+        [Fact]
+        public void DecomposingTheChosenEquipmentGivesWhatItDecomposesIntoAndNothingChosenGivesTheCodesNotice()
+        {
+            PlayerRun bea = m_players.InWorld("bea");
+            int stones = m_players.Role("bea").Count(RoleState.StrengthenStone);
+            string window = Players.OpenFunction(bea, 79002801, Decompose + "rightBag/commonitem_smallitemmodel(Clone)/m_LabelNumber  \"5\"\n");
+            bea.Click(Decompose + "Quality1");
+            bea.Click(Decompose + "Quality2");
+            bea.WaitFor(screen => !screen.Contains(Decompose + "rightBag/commonitem_smallitemmodel(Clone)/m_LabelName  \""), "nothing chosen");
+            bea.Click(Decompose + "OnClickDecompose");
+            bea.WaitFor(Equipment.Notice("Choose the equipment to decompose."));
+            bea.Click(Decompose + "Quality2");
+            bea.WaitFor(Decompose + "rightBag/commonitem_smallitemmodel(Clone)/m_LabelNumber  \"3\"\n");
+            bea.Click(Decompose + "OnClickDecompose");
+            bea.WaitFor(screen => !screen.Contains(Decompose + "rightBag/commonitem_smallitemmodel(Clone)/m_LabelName  \""), "the necklace decomposed");
+            bea.Click(Decompose + "OnClickClose");
+
+            Assert.Contains(Decompose + "rightBag/commonitem_smallitemmodel(Clone)/m_LabelName  \"Strengthening stone\"\n", window);
+            RoleState role = m_players.Role("bea");
+            Assert.DoesNotContain(role.Equips, e => e.itemModelId == RoleState.JadeNecklace);
+            Assert.Equal(stones + 3, role.Count(RoleState.StrengthenStone));
+        }
+
+        [Fact]
+        public void AmuletStrengtheningFillsItsLevelsExperienceForTheLevelsCostAndRisingWithoutTheGradesCostGivesTheCodesNotice()
+        {
+            PlayerRun bea = m_players.InWorld("bea");
+            Players.OpenFunction(bea, 79002803, Amulet + "m_labelProgress  \"0/20\"\n");
+            bea.Click(Amulet + "m_objStrengthenBtn");
+            bea.WaitFor(Amulet + "m_labelProgress  \"10/20\"\n");
+            bea.Click(Amulet + "m_objStrengthenBtn");
+            bea.WaitFor(Amulet + "m_labelProgress  \"20/20\"\n");
+            bea.Click(Amulet + "m_objUpgradeBtn");
+            bea.WaitFor(Equipment.Notice("Not enough Strengthening stone."));
+            bea.Click(Players.Ui + "ui_mojinwindow(Clone)/m_objClose");
+
+            RoleState role = m_players.Role("bea");
+            Assert.Equal(20, role.AmuletExp);
+            Assert.Equal(1, role.AmuletLevel);
+        }
+    }
+
+    public class EquipmentBreakAndAppraiseTests : IClassFixture<Players>
+    {
+        const string Break = Players.Ui + "ui_equipment_breakthroughwindow(Clone)/";
+        const string Appraise = Equipment.High + "ui_identifyspendwindow(Clone)/";
+
+        readonly Players m_players;
+
+        public EquipmentBreakAndAppraiseTests(Players players)
+        {
+            m_players = players;
+        }
+
+        [Fact]
+        public void BreakthroughInfusesTheRolesOtherEquipmentIntoTheSwordAndInfusingNothingGivesTheCodesNotice()
+        {
+            PlayerRun cid = m_players.InWorld("cid");
+            string window = Players.OpenFunction(cid, 79000215, Break + "m_scorllLabel  \"0/30\"\n");
+            cid.Click(Break + "m_infuseBtn");
+            cid.WaitFor(Equipment.Notice("Add the equipment to infuse first."));
+            cid.Click(Break + "m_oneKeyAddBtn");
+            cid.WaitFor(screen => !screen.Contains(Break + "m_scorllLabel  \"0/30\"\n"), "the infusion's preview");
+            cid.Click(Break + "m_infuseBtn");
+            cid.WaitFor(screen => !m_players.Role("cid").Equips.Exists(e => e.itemModelId == RoleState.ClothRobe), "the robe devoured");
+            Equipment.CloseFrame(cid);
+
+            Assert.Contains(Break + "m_equipListControl/breakthroughwindow_equitmentpartmodel(Clone)/name  \"[c][ededed]Iron sword[-][/c]\"\n", window);
+            EquipItemInfo sword = m_players.Role("cid").Equips.Find(e => e.postion > 0);
+            Assert.True(sword.devourExp >= 10, sword.devourExp + " experience");
+        }
+
+        [Fact]
+        public void OneKeyAppraisalAppraisesTheUnappraisedEquipmentOfTheQualitiesChosenForItsSilverAndNoneChosenGivesTheCodesNotice()
+        {
+            PlayerRun cid = m_players.InWorld("cid");
+            // A forged sword comes out unappraised.
+            Players.OpenFunction(cid, 79000045, Players.Ui + "ui_equipment_strengthenwindow(Clone)\n");
+            Equipment.OpenTab(cid, "Forge", Equipment.Synthesis + "m_aCombineCenterInfoPanel/m_iItemCountLabel  ");
+            cid.Click(Equipment.Synthesis + "m_aCombineRightPanel/m_objCombineBtn");
+            cid.WaitFor(screen => m_players.Role("cid").Equips.Exists(e => e.authenticateType == 0), "a forged sword");
+            Equipment.CloseFrame(cid);
+            int silver = m_players.Role("cid").Coin(2);
+            cid.Click(Equipment.Main + "OnClickHead");
+            cid.Click(Players.Ui + "ui_backpack_mainwindow(Clone)/m_uiAllAppraisalBtn");
+            string window = cid.WaitFor(Appraise + "m_uiWantMoneyText");
+            foreach (string chosen in new[] { "E_Quality_Purple", "E_Quality_Orange" })
+            {
+                if (window.Contains(Appraise + chosen + "  (on)\n"))
+                {
+                    cid.Click(Appraise + chosen);
+                }
+            }
+            cid.Click(Appraise + "SureAppraisal");
+            cid.WaitFor(Equipment.Notice("Choose the qualities to appraise."));
+            cid.Click(Appraise + "E_Quality_White");
+            cid.WaitFor(Appraise + "m_uiWantMoneyText  \"50\"\n");
+            cid.Click(Appraise + "SureAppraisal");
+            string result = cid.WaitFor(Equipment.High + "ui_identifyspendsuccesswindow(Clone)/m_uiTableItemPanelGroup/identifyspendsuccess_appraisal(Clone)/mIdentifyInfoLabel");
+            Equipment.CloseFrame(cid);
+
+            Assert.Contains("/mIdentifyInfoLabel  \"[c][caab7f]Appraised 1 [c][ededed]white[-][/c] equipment.\"\n", result);
+            RoleState role = m_players.Role("cid");
+            Assert.Equal(silver - 50, role.Coin(2));
+            Assert.DoesNotContain(role.Equips, e => e.authenticateType == 0);
+        }
+    }
+}
