@@ -111,6 +111,17 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AntiquesFrameShowsTheRolesAntiquesNoneForANewRoleAndTheDealersAndTreasureMapsTabs()
+        {
+            PlayerRun ann = m_players.InWorld("ann");
+            Players.OpenFunction(ann, 79000050, Equipment.Tab + "/m_uiLabelName  \"Treasure maps\"\n");
+            Equipment.OpenTab(ann, "Appraise", Players.Ui + "ui_antique_mycollectionwindow(Clone)/m_traAntiqueEmpty\n");
+            Equipment.OpenTab(ann, "Dealers", Players.Ui + "ui_antique_tradingmarketwindow(Clone)\n");
+            Equipment.OpenTab(ann, "Treasure maps", Players.Ui + "ui_antique_collecttreasurewindow_new(Clone)\n");
+            Equipment.CloseFrame(ann);
+        }
+
+        [Fact]
         public void CollectionFrameShowsTheSuitsTheServerSentAndAmuletEquipmentGivesTheCodesNoticeForARoleWithNone()
         {
             PlayerRun ann = m_players.InWorld("ann");
