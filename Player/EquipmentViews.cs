@@ -14,7 +14,8 @@ namespace Player
     {
         const int MedalHoles = 18;
         const int MaterialSlots = 3;
-        static readonly E_Quality[] AppraisalQualities = { E_Quality.E_Quality_White, E_Quality.E_Quality_Green, E_Quality.E_Quality_Blue,
+        /// <summary>The qualities of the appraisal window's tooltip, in order.</summary>
+        static readonly E_Quality[] Qualities = { E_Quality.E_Quality_White, E_Quality.E_Quality_Green, E_Quality.E_Quality_Blue,
             E_Quality.E_Quality_Purple, E_Quality.E_Quality_Orange, E_Quality.E_Quality_Gold, E_Quality.E_Quality_Red, E_Quality.E_Quality_BlackGold };
 
         public static void Add(GameObject prefab, Component script)
@@ -28,21 +29,21 @@ namespace Player
                 }
                 PrefabLists.SetField(script, "marrHook", hooks);
             }
-            else if (script is UiMedalItemPanel)
+            if (script is UiMedalItemPanel)
             {
                 AddColliders(script, "mClickObj", "mClickAddObj");
             }
             if (script is UiAllAppraisalDesigner)
             {
                 var qualities = PrefabLists.Field<System.Collections.Generic.List<UiAllAppraisalDesigner.AppraisalSetUp>>(script, "m_uiLtAppraisalSetUp");
-                foreach (E_Quality quality in AppraisalQualities)
+                foreach (E_Quality quality in Qualities)
                 {
                     qualities.Add(new UiAllAppraisalDesigner.AppraisalSetUp { eUiAppraisalSetUpType = quality, m_uiToggle = PrefabContent.NewChild(prefab, quality.ToString()).AddComponent<UIToggle>() });
                 }
             }
             if (script is UiBagEquipQuickDecomposeDesigner)
             {
-                var filters = new UIToggle[AppraisalQualities.Length];
+                var filters = new UIToggle[Qualities.Length];
                 for (int i = 0; i < filters.Length; i++)
                 {
                     filters[i] = PrefabContent.NewChild(prefab, "Quality" + (i + 1)).AddComponent<UIToggle>();

@@ -30,12 +30,7 @@ namespace GameServer
                 Dictionary<string, string> eatenRow = Tables.Row("equipbase", eaten.itemModelId);
                 int gain = eaten.devourLevel == 0 ? Tables.Int(eatenRow, "devour") : int.Parse(eatenRow["break_devour"].Split(',')[eaten.devourLevel - 1]);
                 equip.devourExp = System.Math.Min(equip.devourExp + gain, int.Parse(levels[equip.devourLevel]));
-                Role.Equips.Remove(eaten);
-                var del = new SDelEquipResult123();
-                del.itemModelId = eaten.itemModelId;
-                del.equipId = eaten.equipId;
-                del.bagType = RoleState.EquipBag;
-                Send(123, del);
+                TakeEquip(eaten);
                 ret.result = 1;
             }
             ret.exp = equip != null ? equip.devourExp : 0;

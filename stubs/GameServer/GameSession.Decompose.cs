@@ -21,12 +21,7 @@ namespace GameServer
                 {
                     continue;
                 }
-                Role.Equips.Remove(equip);
-                var del = new SDelEquipResult123();
-                del.itemModelId = equip.itemModelId;
-                del.equipId = equip.equipId;
-                del.bagType = RoleState.EquipBag;
-                Send(123, del);
+                TakeEquip(equip);
                 string result;
                 Dictionary<string, string> row = Tables.Row("equipbase", equip.itemModelId);
                 if (row != null && row.TryGetValue("explain_result", out result))
@@ -36,6 +31,17 @@ namespace GameServer
                 ret.result = 1;
             }
             Send(785, ret);
+        }
+
+        /// <summary>The equipment leaves the role's bag (123).</summary>
+        void TakeEquip(EquipItemInfo equip)
+        {
+            Role.Equips.Remove(equip);
+            var del = new SDelEquipResult123();
+            del.itemModelId = equip.itemModelId;
+            del.equipId = equip.equipId;
+            del.bagType = RoleState.EquipBag;
+            Send(123, del);
         }
     }
 }
