@@ -147,6 +147,8 @@ namespace Game.Tests
             ugo.Click(Confirm);
             ugo.WaitFor(Notice + "\"That name cannot be used.\"");
             ugo.Click(Create + "/m_uiUnionCloseBtn");
+            // The application's confirm is a box of its own, once the name's is gone.
+            ugo.WaitFor(screen => !screen.Contains(Confirm + "\n") && !screen.Contains(Create + "\n"), "the creation's windows closed");
             ugo.Click(List + "/m_aApplyUnionBtn");
             ugo.Click(Confirm);
             ugo.WaitFor(Notice + "\"Application sent.\"");
