@@ -1,6 +1,7 @@
 // The player's part: what the prefabs of the fighting windows (sports, ladders, solo war, escorts, cross-server battle,
 // battle shop, camp) hold and no code makes. The sports window (ui_Rank_SelectModeWindow) holds a button for each mode
-// its logic lists (UiLadderSportsLogic.LtBtnOpenScreen), named as the logic's comments name the prefab's buttons.
+// its logic lists (UiLadderSportsLogic.LtBtnOpenScreen), named as the logic's comments name the prefab's buttons. The
+// battle shop's goods list has one cell a line.
 using RENLABEX.Ui;
 using UnityEngine;
 
@@ -22,6 +23,10 @@ namespace Player
                     ViewPrefabs.AddWidgets(child, buttons[i], 1, PrefabContent.NewChild);
                 }
                 PrefabLists.SetField(script, "m_ltCommonSelectSpritePanel", buttons);
+            }
+            else if (script is UiBattleShopWndDesigner)
+            {
+                PrefabLists.Field<RENLABEXListControl>(script, "m_uiShopItemListControl").m_nCellHorizonCount = 1;
             }
         }
     }

@@ -96,6 +96,10 @@ namespace GameServer
 
         void OnBuyShopItem(CBuyShopItemSMsg209 msg)
         {
+            if (BuyInBattleShop(msg))
+            {
+                return;
+            }
             Good good = Find(s_shopGoods, msg.dataId, msg.itemId);
             if (Role != null && Pay(good, msg.itemBuyNum, Jade))
             {
