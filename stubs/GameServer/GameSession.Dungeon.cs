@@ -98,6 +98,12 @@ namespace GameServer
         void OnQuitInstance(CQuitInstanceMsg424 msg)
         {
             var ret = new SQuitInstanceResultMsg425();
+            if (QuitArena())
+            {
+                ret.result = true;
+                Send(425, ret);
+                return;
+            }
             ret.result = Role != null && Role.InstanceId != 0;
             Send(425, ret);
             if (ret.result)

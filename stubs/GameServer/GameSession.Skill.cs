@@ -102,7 +102,7 @@ namespace GameServer
             return true;
         }
 
-        /// <summary>A cast of one of the role's skills: its result to the role, the cast to the others in its map, its hit (combat).</summary>
+        /// <summary>A cast of one of the role's skills: its result to the role, the cast to the others in its map, its hit (combat, or a fight between roles).</summary>
         void OnUseSkill(CUseSkillMsg29 msg)
         {
             int level = 0;
@@ -125,6 +125,7 @@ namespace GameServer
             cast.level = level;
             SendToOthers(31, cast);
             HitTarget(msg);
+            HitRival(msg);
         }
     }
 }

@@ -49,18 +49,19 @@ namespace RENLABEX.Game
         /// 取消匹配
         /// </summary>
         CancelMatch = 8,
-        elander_cancelTeamMatching = 9,
-        elander_matchDetails = 10,
-        elander_idvmatching = 11,
-        elander_teamMatching = 12,
-        elander_rule = 13,
-        elander_shop = 14,
-        elander_record = 15,
-        elander_rank = 16,
-        QuickTeam = 17,
-        AwardDetails = 18,
-        SingleMatching = 19,
-        TeamMatching = 20,
-        Rule = 21,
+        // The ladder windows' buttons by the names their views use: the same buttons as above.
+        elander_cancelTeamMatching = CancelMatch,
+        elander_matchDetails = Reward,
+        elander_idvmatching = Match,
+        elander_teamMatching = TeamMatch,
+        elander_rule = Rules,
+        elander_shop = Shop,
+        elander_record = Record,
+        elander_rank = Ranking,
+        QuickTeam = CancelMatch,
+        AwardDetails = Reward,
+        SingleMatching = Match,
+        TeamMatching = TeamMatch,
+        Rule = Rules,
     }
 }

@@ -24,8 +24,9 @@ namespace RENLABEX.Game
         /// 已经匹配.
         /// </summary>
         Matched = 3,
-        eSoloWarState_OutTheMatch = 4,
-        eSoloWarState_InTheMatch = 5,
-        eSoloWarState_InTheBattle = 6,
+        // The solo war window's names of the same states.
+        eSoloWarState_OutTheMatch = CanMatch,
+        eSoloWarState_InTheMatch = Matching,
+        eSoloWarState_InTheBattle = Matched,
     }
 }

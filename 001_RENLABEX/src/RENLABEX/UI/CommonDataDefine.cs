@@ -727,20 +727,21 @@ namespace RENLABEX.Ui
         Success = 1,//攻击方胜利
         Faild = 2,//防守方胜利
         Deuce = 3,
-        Win = 4,
-        Lose = 5,
-        Fail = 6,
+        // The result windows' names of a win and a loss: the same results as above.
+        Win = Success,
+        Lose = Faild,
+        Fail = Faild,
         LEFT_WIN = 7,
         LEFT_LOST = 8,
         DROW = 9,
         ER_WinReward = 10,
         ER_FailReward = 11,
-        Failed = 12,
+        Failed = Faild,
         A_WIN = 13,
         B_WIN = 14,
         DRAW = 15,
-        Victory = 16,
-        FALSE = 17,
+        Victory = Success,
+        FALSE = Faild,
     }
     public enum E_SceneBlack
     {

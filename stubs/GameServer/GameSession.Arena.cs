@@ -1,0 +1,129 @@
+// Stand-in of the game's servers: a fight between roles in an arena map. The matched roles go to the mode's arena map,
+// each side a few steps from the other, their hit points whole; a role's cast there hits the nearest role of the
+// other side within reach (SDamageMsg40 and its hit points, BPropUpdateMsg33, to both sides); a side whose roles have
+// all fallen (BDieMsg36) loses the fight, and each mode's part reports its result. Leaving the arena (the client's
+// instance quit, CQuitInstanceMsg424) brings a role back to the world's entry.
+using System.Collections.Generic;
+using message;
+
+namespace GameServer
+{
+    public partial class GameSession
+    {
+        /// <summary>Where the sides stand in an arena map: side 0 left of the middle, side 1 right of it.</summary>
+        const int ArenaX = 50;
+        const int ArenaY = 50;
+        const int ArenaGap = 3;
+
+        /// <summary>The roles fight in the map: the first half one side, the rest the other.</summary>
+        void StartFight(int mode, int mapId, List<RoleState> roles)
+        {
+            var fight = new Arena.Fight { Mode = mode, MapId = mapId };
+            for (int i = 0; i < roles.Count; i++)
+            {
+                fight.Sides[i < (roles.Count + 1) / 2 ? 0 : 1].Add(roles[i]);
+            }
+            foreach (RoleState role in roles)
+            {
+                int side = fight.SideOf(role);
+                role.Fight = fight;
+                role.Hp = RoleState.RoleMaxHp;
+                role.Session.TransferTo(mapId, ArenaX + (side == 0 ? -ArenaGap : ArenaGap), ArenaY + fight.Sides[side].IndexOf(role));
+            }
+        }
+
+        /// <summary>The role leaves its map and goes to a place of another.</summary>
+        void TransferTo(int mapId, int x, int y)
+        {
+            LeaveMap();
+            Role.MapId = mapId;
+            Role.X = x;
+            Role.Y = y;
+            var ret = new BChangeSceneMsg93();
+            ret.newMapId = mapId;
+            ret.pos = new Vector2Msg { x = x, y = y };
+            Send(93, ret);
+        }
+
+        /// <summary>A cast of the role in a fight: the nearest standing role of the other side within reach loses the hit.</summary>
+        void HitRival(CUseSkillMsg29 msg)
+        {
+            Arena.Fight fight = Role != null ? Role.Fight : null;
+            if (fight == null || fight.Over || Role.Hp <= 0 || Role.MapId != fight.MapId)
+            {
+                return;
+            }
+            Vector2Msg place = msg.targetPos ?? new Vector2Msg { x = Role.X, y = Role.Y };
+            RoleState rival = null;
+            double distance = MonsterReach;
+            foreach (RoleState other in fight.Sides[1 - fight.SideOf(Role)])
+            {
+                double d = System.Math.Sqrt(System.Math.Pow(other.X - place.x, 2) + System.Math.Pow(other.Y - place.y, 2));
+                if (other.Hp > 0 && (other.Info.roleId == msg.targetId || d <= distance))
+                {
+                    rival = other;
+                    distance = other.Info.roleId == msg.targetId ? -1 : d;
+                }
+            }
+            if (rival == null)
+            {
+                return;
+            }
+            bool fallen;
+            lock (m_server.Arena.Lock)
+            {
+                rival.Hp = System.Math.Max(0, rival.Hp - RoleHit);
+                fallen = rival.Hp == 0;
+                fight.Over = fallen && fight.Sides[1 - fight.SideOf(Role)].TrueForAll(r => r.Hp == 0);
+            }
+            var everyone = new List<RoleState>(fight.Sides[0]);
+            everyone.AddRange(fight.Sides[1]);
+            foreach (RoleState role in everyone)
+            {
+                if (role.Session != null)
+                {
+                    role.Session.Damage(Role.Info.roleId, rival.Info.roleId, RoleHit, rival.Hp);
+                    if (fallen)
+                    {
+                        role.Session.Send(36, Die(rival.Info.roleId, Role.Info.roleId, Role.Info.roleName));
+                    }
+                }
+            }
+            if (fight.Over)
+            {
+                EndFight(fight, fight.SideOf(Role));
+            }
+        }
+
+        /// <summary>Each mode's result of a fight its winning side won.</summary>
+        void EndFight(Arena.Fight fight, int winner)
+        {
+            for (int side = 0; side < 2; side++)
+            {
+                foreach (RoleState role in fight.Sides[side])
+                {
+                    RoleState.FightRecord record = role.Record(fight.Mode);
+                    record.Fights++;
+                    record.Wins += side == winner ? 1 : 0;
+                }
+            }
+            if (fight.Mode == SoloWarMode)
+            {
+                EndSoloWar(fight, winner);
+            }
+        }
+
+        /// <summary>A role in a fight's arena leaves it for the world's entry, its hit points whole; false for a role not in one.</summary>
+        bool QuitArena()
+        {
+            if (Role == null || Role.Fight == null || Role.MapId != Role.Fight.MapId)
+            {
+                return false;
+            }
+            Role.Fight = null;
+            Role.Hp = RoleState.RoleMaxHp;
+            Transfer(m_server.FirstMapId);
+            return true;
+        }
+    }
+}

@@ -1,0 +1,32 @@
+// Stand-in of the game's servers: what the fights between roles keep of a role: the fight it is in, and its record of
+// each mode (fights, wins, points).
+using System.Collections.Generic;
+
+namespace GameServer
+{
+    public partial class RoleState
+    {
+        /// <summary>The fight the role is in; null outside one.</summary>
+        public Arena.Fight Fight;
+
+        public class FightRecord
+        {
+            public int Fights;
+            public int Wins;
+            public int Points;
+        }
+
+        /// <summary>The role's record of each mode of fight.</summary>
+        public readonly Dictionary<int, FightRecord> Records = new Dictionary<int, FightRecord>();
+
+        public FightRecord Record(int mode)
+        {
+            FightRecord record;
+            if (!Records.TryGetValue(mode, out record))
+            {
+                Records[mode] = record = new FightRecord();
+            }
+            return record;
+        }
+    }
+}
