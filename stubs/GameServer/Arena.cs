@@ -6,13 +6,24 @@ namespace GameServer
 {
     public class Arena
     {
-        /// <summary>A fight: its mode, its arena map, its two sides, and whether it is over.</summary>
+        /// <summary>A fight: its mode, its arena map, its two sides, the roles that agreed to it, and whether it is over.</summary>
         public class Fight
         {
             public int Mode;
             public int MapId;
             public readonly List<RoleState>[] Sides = { new List<RoleState>(), new List<RoleState>() };
+            public readonly List<RoleState> Agreed = new List<RoleState>();
+            /// <summary>The key a role's client logs in to the fight's battle server with, and the roles that have.</summary>
+            public readonly string Token = System.Guid.NewGuid().ToString("N");
+            public readonly List<RoleState> OnBattleServer = new List<RoleState>();
             public bool Over;
+
+            public List<RoleState> Roles()
+            {
+                var roles = new List<RoleState>(Sides[0]);
+                roles.AddRange(Sides[1]);
+                return roles;
+            }
 
             public int SideOf(RoleState role)
             {

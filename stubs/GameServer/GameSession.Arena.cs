@@ -1,8 +1,8 @@
 // Stand-in of the game's servers: a fight between roles in an arena map. The matched roles go to the mode's arena map,
 // each side a few steps from the other, their hit points whole; a role's cast there hits the nearest role of the
 // other side within reach (SDamageMsg40 and its hit points, BPropUpdateMsg33, to both sides); a side whose roles have
-// all fallen (BDieMsg36) loses the fight, and each mode's part reports its result. Leaving the arena (the client's
-// instance quit, CQuitInstanceMsg424) brings a role back to the world's entry.
+// all fallen (BDieMsg36) loses the fight, and each mode's part reports its result. Leaving the arena (the solo war's
+// instance quit, CQuitInstanceMsg424; the ladders' way back, CBackToGameMsg636) brings a role back to the world's entry.
 using System.Collections.Generic;
 using message;
 
@@ -15,20 +15,26 @@ namespace GameServer
         const int ArenaY = 50;
         const int ArenaGap = 3;
 
-        /// <summary>The roles fight in the map: the first half one side, the rest the other.</summary>
-        void StartFight(int mode, int mapId, List<RoleState> roles)
+        /// <summary>The roles are matched for a fight in the map: the first half one side, the rest the other.</summary>
+        static Arena.Fight NewFight(int mode, int mapId, List<RoleState> roles)
         {
             var fight = new Arena.Fight { Mode = mode, MapId = mapId };
             for (int i = 0; i < roles.Count; i++)
             {
                 fight.Sides[i < (roles.Count + 1) / 2 ? 0 : 1].Add(roles[i]);
+                roles[i].Fight = fight;
             }
-            foreach (RoleState role in roles)
+            return fight;
+        }
+
+        /// <summary>The fight's roles go to its map, each side a few steps from the middle, their hit points whole.</summary>
+        static void EnterFight(Arena.Fight fight)
+        {
+            foreach (RoleState role in fight.Roles())
             {
                 int side = fight.SideOf(role);
-                role.Fight = fight;
                 role.Hp = RoleState.RoleMaxHp;
-                role.Session.TransferTo(mapId, ArenaX + (side == 0 ? -ArenaGap : ArenaGap), ArenaY + fight.Sides[side].IndexOf(role));
+                role.Session.TransferTo(fight.MapId, ArenaX + (side == 0 ? -ArenaGap : ArenaGap), ArenaY + fight.Sides[side].IndexOf(role));
             }
         }
 
@@ -76,9 +82,7 @@ namespace GameServer
                 fallen = rival.Hp == 0;
                 fight.Over = fallen && fight.Sides[1 - fight.SideOf(Role)].TrueForAll(r => r.Hp == 0);
             }
-            var everyone = new List<RoleState>(fight.Sides[0]);
-            everyone.AddRange(fight.Sides[1]);
-            foreach (RoleState role in everyone)
+            foreach (RoleState role in fight.Roles())
             {
                 if (role.Session != null)
                 {
@@ -110,6 +114,10 @@ namespace GameServer
             if (fight.Mode == SoloWarMode)
             {
                 EndSoloWar(fight, winner);
+            }
+            else
+            {
+                EndLadder(fight, winner);
             }
         }
 

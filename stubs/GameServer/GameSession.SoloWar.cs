@@ -97,7 +97,7 @@ namespace GameServer
                 session.SendSoloState(SoloMatched, end);
                 session.Send(2551, new SPVPInstanceEndMsg2551 { totalEndTime = end, continuedTime = Tables.Int(config, "continued_time") });
             }
-            StartFight(SoloWarMode, Tables.Int(config, "Battle_Map"), roles);
+            EnterFight(NewFight(SoloWarMode, Tables.Int(config, "Battle_Map"), roles));
         }
 
         void OnExitSoloMatch(CExitPVPLanderMatchMsg2541 msg)

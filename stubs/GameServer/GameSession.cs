@@ -84,7 +84,11 @@ namespace GameServer
             {
                 Console.WriteLine("session closed: " + e.Message);
             }
-            LeaveMap();
+            // A role that another session plays now (a battle server's) has left this one's map already.
+            if (Role == null || Role.Session == this)
+            {
+                LeaveMap();
+            }
             m_server.Leave(this);
             m_client.Close();
         }
@@ -114,7 +118,15 @@ namespace GameServer
             byte[] frame = data.Data;
             lock (m_stream)
             {
-                m_stream.Write(frame, 0, frame.Length);
+                try
+                {
+                    m_stream.Write(frame, 0, frame.Length);
+                }
+                catch (Exception e) when (e is IOException || e is ObjectDisposedException)
+                {
+                    // The client has just closed this connection (another session's thread may send to it): nothing goes.
+                    return;
+                }
             }
             Console.WriteLine("tcp -> " + id);
         }

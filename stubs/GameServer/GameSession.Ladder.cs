@@ -1,0 +1,248 @@
+// Stand-in of the game's servers: the ladders (team 3v3 and 5v5, the camp battle). Opening one (595) answers the role's
+// season state (596 for a team ladder: its small level of laddersmall, stars and points; 597 for the camp battle: its
+// camp points), the season of ladderseason and the ladder's activity; a ladder's activity is open all day
+// (SUpdateActCanEnterMsg666 on entering, for the activities of activebase that the ladders name). Matching (600)
+// puts the role in the ladder's queue (601); cancelling (602) takes it out (603). Two roles waiting are matched, one
+// a side (627); each agrees (604 -> 605 to both), and once both have, the fight starts (635) in the ladder's arena (the
+// world of its world type: a team ladder 7, the camp battle 8; 607 its state, 608 its points). The side that fells the
+// other wins (608, 607 over, 626: points, the small level's silver of award_coin). The fight is on the client's battle
+// server (616: this server again, a connection of its own; 502 -> 503), which it leaves (636 -> 504) to log in to the
+// game server again (507 -> 508) and enter the world's entry.
+using System;
+using System.Collections.Generic;
+using message;
+
+namespace GameServer
+{
+    public partial class GameSession
+    {
+        /// <summary>The ladders (ELadderType): 3v3, 5v5 and the camp battle (10v10).</summary>
+        const int Ladder3v3 = 1;
+        const int Ladder5v5 = 2;
+        const int LadderCamp = 3;
+        /// <summary>Each ladder's activity (activebase), by the ids the client's activity logic names.</summary>
+        static readonly Dictionary<int, int> s_ladderActivities = new Dictionary<int, int> { { Ladder3v3, 94000060 }, { Ladder5v5, 94000021 }, { LadderCamp, 94000012 } };
+        /// <summary>The season under way (ladderseason) and a new role's small level (laddersmall).</summary>
+        const int LadderSeason = 1;
+        const int FirstLadderLevel = 1;
+        /// <summary>The world types of the ladders' arenas (E_WorldType): a team ladder, the camp battle.</summary>
+        const int LadderTeamWorld = 7;
+        const int LadderCampWorld = 8;
+        /// <summary>A fight's states (E_LadderPlayType): under way, over.</summary>
+        const int LadderPlaying = 3;
+        const int LadderOver = 4;
+        /// <summary>The points a win and a loss give.</summary>
+        const int LadderWinPoints = 20;
+        const int LadderLossPoints = 5;
+        /// <summary>ELanderCancelType.UseCancel: the role cancelled its match.</summary>
+        const int CancelByRole = 1;
+
+        void EnteredLadderActivities()
+        {
+            var ret = new SUpdateActCanEnterMsg666();
+            foreach (int activity in s_ladderActivities.Values)
+            {
+                if (Tables.Row("activebase", activity) != null)
+                {
+                    ret.actStateInfo.Add(new UpdateActCanEnterInfo { actId = activity, updateState = true });
+                }
+            }
+            Send(666, ret);
+        }
+
+        void OnLadderInfo(CClickLanderMatchMsg595 msg)
+        {
+            int activity;
+            if (Role == null || !s_ladderActivities.TryGetValue(msg.landerType, out activity))
+            {
+                return;
+            }
+            RoleState.FightRecord record = Role.Record(msg.landerType);
+            if (msg.landerType == LadderCamp)
+            {
+                Send(597, new SLanderCampMatchResponseMsg597 { landerType = msg.landerType, campSeasonPoint = record.Points, campWeekPoint = record.Points, currSeasonId = LadderSeason, activeBaseId = activity, isFirstEnter = record.Fights == 0, battleRewardCount = record.Fights });
+                return;
+            }
+            Send(596, new SLanderTeamMatchResponseMsg596 { landerType = msg.landerType, landerGrade = FirstLadderLevel, landerPoint = record.Points, levelMatchWinNum = record.Wins, levelMatchFailNum = record.Fights - record.Wins, currSeasonId = LadderSeason, activeBaseId = activity, isFirstEnter = record.Fights == 0, battleRewardCount = record.Fights });
+        }
+
+        void OnStartLadderMatch(CStartLanderMatchMsg600 msg)
+        {
+            Dictionary<string, string> ladder = Tables.Row("laddertype", msg.landerMatchType);
+            bool ok = Role != null && Role.Fight == null && ladder != null && Role.Info.level >= Tables.Int(ladder, "level");
+            Send(601, new SLanderMatchResultMsg601 { landerMatchType = msg.landerMatchType, landerTeamType = msg.landerTeamType, result = ok });
+            if (!ok)
+            {
+                return;
+            }
+            // Two sides of at most the ladder's person count: the roles waiting make them up as they come.
+            List<RoleState> roles = m_server.Arena.Join(msg.landerMatchType, Role, 2);
+            if (roles != null)
+            {
+                Dictionary<string, string> arena = Tables.Rows("world").Find(r => Tables.Int(r, "world_type") == (msg.landerMatchType == LadderCamp ? LadderCampWorld : LadderTeamWorld));
+                NewFight(msg.landerMatchType, Tables.Int(arena, "id"), roles);
+                foreach (RoleState role in roles)
+                {
+                    role.Session.Send(627, new SsendLadderMatchSuccMsg627 { ladderType = msg.landerMatchType });
+                }
+            }
+        }
+
+        void OnCancelLadderMatch(CCancelLanderMatchMsg602 msg)
+        {
+            if (Role == null)
+            {
+                return;
+            }
+            foreach (int ladder in s_ladderActivities.Keys)
+            {
+                if (m_server.Arena.Leave(ladder, Role))
+                {
+                    Send(603, new SCancelLanderMatchResultMsg603 { cancelType = CancelByRole });
+                }
+            }
+        }
+    
+        void OnAgreeLadderMatch(CAgreeLanderMatchMsg604 msg)
+        {
+            Arena.Fight fight = Role != null ? Role.Fight : null;
+            if (fight == null || fight.Mode == SoloWarMode || fight.Agreed.Contains(Role))
+            {
+                return;
+            }
+            fight.Agreed.Add(Role);
+            List<RoleState> roles = fight.Roles();
+            foreach (RoleState role in roles)
+            {
+                role.Session.Send(605, new SAgreeLanderMatchResult605 { agreeNum = fight.Agreed.Count });
+            }
+            if (fight.Agreed.Count < roles.Count)
+            {
+                return;
+            }
+            foreach (RoleState role in roles)
+            {
+                role.Session.Send(635, new BLadderMatchAllAgreeMsg635());
+                role.Session.Send(616, new SSwitchToBattleServerMsg616 { serverIp = "127.0.0.1", serverPort = m_server.TcpPort, token = fight.Token });
+            }
+        }
+
+        /// <summary>
+        /// A role's client logs in to its fight's battle server (this server, on a connection of its own): the role is
+        /// played there now and leaves the world's map; once all of the fight's roles have, the fight starts.
+        /// </summary>
+        void OnBattleServerLogin(CBattleServerLogin502 msg)
+        {
+            RoleState role = m_server.FindRole(msg.roleId);
+            Arena.Fight fight = role != null ? role.Fight : null;
+            bool ok = fight != null && fight.Token == msg.strparams && fight.Agreed.Contains(role);
+            if (ok)
+            {
+                if (role.Session != null)
+                {
+                    role.Session.LeaveMap();
+                }
+                Role = m_server.Enter(this, role.Info);
+                m_strLoginKey = Guid.NewGuid().ToString("N");
+                fight.OnBattleServer.Add(role);
+            }
+            Send(503, new SBattleServerLogin503 { succ = ok, loginKey = m_strLoginKey });
+            if (!ok || fight.OnBattleServer.Count < fight.Roles().Count)
+            {
+                return;
+            }
+            EnterFight(fight);
+            Dictionary<string, string> ladder = Tables.Row("laddertype", fight.Mode);
+            foreach (RoleState each in fight.Roles())
+            {
+                each.Session.Send(607, new SLanderBattleUpdateStateMsg607 { battleState = LadderPlaying, countDownTime = Tables.Int(ladder, "time_length"), landerType = fight.Mode });
+                each.Session.SendLadderProgress(fight, (int)(NowMs() / 1000 + Tables.Int(ladder, "time_length")));
+            }
+        }
+
+        /// <summary>The fight's points (a side's fallen rivals) and each role's part, to the role.</summary>
+        void SendLadderProgress(Arena.Fight fight, int end)
+        {
+            var ret = new SLanderBattleProgressMsg608 { landerType = fight.Mode, isInleft = fight.SideOf(Role) == 0, endTime = end };
+            ret.leftPoint = fight.Sides[1].FindAll(r => r.Hp == 0).Count;
+            ret.rightPoint = fight.Sides[0].FindAll(r => r.Hp == 0).Count;
+            ret.campPoints.AddRange(LadderPoints(fight, -1));
+            Send(608, ret);
+        }
+
+        /// <summary>Each role of the fight: its side, its kills and falls; its win once the winner is known (-1 before).</summary>
+        static List<LanderBattlePointList> LadderPoints(Arena.Fight fight, int winner)
+        {
+            var points = new List<LanderBattlePointList>();
+            foreach (RoleState role in fight.Roles())
+            {
+                int side = fight.SideOf(role);
+                int kills = fight.Sides[1 - side].FindAll(r => r.Hp == 0).Count / fight.Sides[side].Count;
+                points.Add(new LanderBattlePointList { ladderType = fight.Mode, roleId = role.Info.roleId, name = role.Info.roleName, career = role.Info.careerId, level = role.Info.level, campId = role.Info.camp, killNum = kills, beKillNum = role.Hp == 0 ? 1 : 0, point = kills, isInleft = side == 0, isWin = side == winner, ladderBigGrade = FirstLadderLevel });
+            }
+            return points;
+        }
+
+        /// <summary>The ladder's result to each role of the fight: its points and silver; the fight is over.</summary>
+        void EndLadder(Arena.Fight fight, int winner)
+        {
+            Dictionary<string, string> level = Tables.Row("laddersmall", FirstLadderLevel);
+            foreach (RoleState role in fight.Roles())
+            {
+                bool win = fight.SideOf(role) == winner;
+                RoleState.FightRecord record = role.Record(fight.Mode);
+                int oldPoints = record.Points;
+                record.Points += win ? LadderWinPoints : LadderLossPoints;
+                string[] coins = level.ContainsKey("award_coin") ? level["award_coin"].Split(',') : new string[0];
+                int silver = coins.Length > (win ? 0 : 1) ? int.Parse(coins[win ? 0 : 1]) : 0;
+                if (role.Session == null)
+                {
+                    continue;
+                }
+                role.Session.SendLadderProgress(fight, 0);
+                role.Session.Send(607, new SLanderBattleUpdateStateMsg607 { battleState = LadderOver, landerType = fight.Mode });
+                role.Session.AddCoin(Silver, silver);
+                var ret = new SSendLadderRewardMsg626 { ladderType = fight.Mode, isWin = win, rewardSilver = silver, oldLadderGrade = FirstLadderLevel, newLadderGrade = FirstLadderLevel, oldLadderExp = oldPoints, newLadderExp = record.Points, addpoint = record.Points - oldPoints, battleRewardCount = record.Fights };
+                ret.campPoints.AddRange(LadderPoints(fight, winner));
+                role.Session.Send(626, ret);
+            }
+        }
+
+        /// <summary>
+        /// The role leaves the ladder's arena: the ladder is the client's battle server, which it leaves (504) to log in
+        /// to the game server again (507 -> 508), and enters the world's entry (14) as after any login.
+        /// </summary>
+        void OnBackToGame(CBackToGameMsg636 msg)
+        {
+            if (Role == null || Role.Fight == null || Role.Fight.Mode == SoloWarMode)
+            {
+                return;
+            }
+            LeaveMap();
+            Role.Fight = null;
+            Role.Hp = RoleState.RoleMaxHp;
+            Role.MapId = m_server.FirstMapId;
+            Role.X = m_server.FirstX;
+            Role.Y = m_server.FirstY;
+            Send(504, new SBattleServerLeaveMsg504());
+        }
+
+        void OnLoginAfterBattle(CLoginAfterLeaveBattleMsg507 msg)
+        {
+            m_account = m_server.Login(msg.usr, msg.pwd);
+            bool ok = m_account != null && m_account.Roles.Exists(r => r.roleId == msg.roleId);
+            if (ok)
+            {
+                m_strUser = msg.usr;
+                m_strLoginKey = Guid.NewGuid().ToString("N");
+            }
+            Send(508, new SLoginAfterLeaveBattleResult508 { succ = ok, loginKey = m_strLoginKey });
+        }
+
+        /// <summary>The role's dragon group (the camp battle's small team): a new role is in none.</summary>
+        void OnMyDragonGroup(CMyDragonGroupMajorInfoMsg1405 msg)
+        {
+            Send(1406, new SMyDragonGroupMajorInfoMsg1406());
+        }
+    }
+}
