@@ -36,6 +36,7 @@ namespace GameServer
             info.baseInfo = new TeamBaseInfo();
             info.baseInfo.nTeamId = team.Id;
             info.baseInfo.name = team.Members[0].Info.roleName;
+            info.baseInfo.isDart = team.Escort;
             info.targetInfo = new TeamTargetInfo();
             info.targetInfo.targetSubType = team.Target;
             info.vid = "";

@@ -16,5 +16,7 @@ namespace GameServer
         public int Id;
         public int Target;
         public readonly List<RoleState> Members = new List<RoleState>();
+        /// <summary>An escort team (the union escort's): roles that ask join it at once.</summary>
+        public bool Escort;
     }
 }
