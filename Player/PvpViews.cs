@@ -1,7 +1,7 @@
 // The player's part: what the prefabs of the fighting windows (sports, ladders, solo war, escorts, cross-server battle,
 // battle shop, camp) hold and no code makes. The sports window (ui_Rank_SelectModeWindow) holds a button for each mode
 // its logic lists (UiLadderSportsLogic.LtBtnOpenScreen), named as the logic's comments name the prefab's buttons. The
-// battle shop's goods list has one cell a line.
+// battle shop's goods list and the cross-server battle's layer and boss lists have one cell a line.
 using RENLABEX.Ui;
 using UnityEngine;
 
@@ -27,6 +27,11 @@ namespace Player
             else if (script is UiBattleShopWndDesigner)
             {
                 PrefabLists.Field<RENLABEXListControl>(script, "m_uiShopItemListControl").m_nCellHorizonCount = 1;
+            }
+            else if (script is UiCrossBattleMainDesigner)
+            {
+                PrefabLists.Field<RENLABEXListControl>(script, "m_uiBtnList").m_nCellHorizonCount = 1;
+                PrefabLists.Field<RENLABEXListControl>(script, "m_uiBossList").m_nCellHorizonCount = 1;
             }
         }
     }

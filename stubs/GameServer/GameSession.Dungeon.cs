@@ -98,7 +98,7 @@ namespace GameServer
         void OnQuitInstance(CQuitInstanceMsg424 msg)
         {
             var ret = new SQuitInstanceResultMsg425();
-            if (QuitArena())
+            if (QuitArena() || QuitCrossBattle())
             {
                 ret.result = true;
                 Send(425, ret);
