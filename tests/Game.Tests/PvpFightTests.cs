@@ -1,0 +1,163 @@
+using Xunit;
+
+namespace Game.Tests
+{
+    // The fights between two roles on one server (WINDOWS.md section D): the solo war, the 5v5 ladder and the camp
+    // battle, matched, fought in their arena (bob's casts fell alice) and back; and the escort teams.
+    public class PvpFightTests : IClassFixture<Players>
+    {
+        const string Skill = Players.Ui + "ui_mainskillwindow(Clone)/Skill1/aBtn";
+        const string Result = Players.Ui + "ui_dragonvein_clearingwindow(Clone)/";
+        const string Agree = "m_uiBtnEnter";
+        const string CampLadder = Players.Ui + "ui_rank_camparenawindow(Clone)/";
+        const string EscortTeam = Players.Ui + "ui_union_escortteamwindow(Clone)/";
+        const string EscortList = Players.Ui + "ui_union_escorteamtipswindow(Clone)/";
+
+        readonly Players m_players;
+
+        public PvpFightTests(Players players)
+        {
+            m_players = players;
+        }
+
+        /// <summary>Both open the ladder's window and match; both agree, and in the arena bob fells alice.</summary>
+        void FightInLadder(PlayerRun alice, PlayerRun bob, int function, string window, string loading, string map)
+        {
+            foreach (PlayerRun player in new[] { alice, bob })
+            {
+                Players.OpenFunction(player, function, window + "m_uiBtnSingleMatching\n");
+                player.Click(window + "m_uiBtnSingleMatching");
+            }
+            foreach (PlayerRun player in new[] { alice, bob })
+            {
+                player.WaitFor(loading + Agree + "\n");
+                player.Click(loading + Agree);
+            }
+            foreach (PlayerRun player in new[] { alice, bob })
+            {
+                player.WaitFor(screen => screen.Contains("\n" + map + "\n") && screen.Contains(Players.Ui + "ui_rank_arenamainwindow(Clone)\n"), map);
+            }
+            bob.ClickUntil(Skill, Result + "m_aWinObj\n");
+        }
+
+        [Fact]
+        public void TwoRolesMatchInTheSoloWarAndTheWinnerIsCounted()
+        {
+            PlayerRun alice = m_players.InWorld("alice");
+            PlayerRun bob = m_players.InWorld("bob");
+            foreach (PlayerRun player in new[] { alice, bob })
+            {
+                Players.OpenFunction(player, 79003105, PvpWindowTests.SoloWar + "m_btn_Fightlab  \"Start matching\"\n");
+            }
+            alice.Click(PvpWindowTests.SoloWar + "m_btn_Fight");
+            alice.WaitFor(PvpWindowTests.SoloWar + "m_btn_Fightlab  \"Matching...\"\n");
+            alice.Click(PvpWindowTests.SoloWar + "m_btn_Fight");
+            string matching = alice.WaitFor(PvpWindowTests.Notice("You cannot do this while matching or fighting."));
+            bob.Click(PvpWindowTests.SoloWar + "m_btn_Fight");
+            bob.WaitFor("\nMapConfig2101\n");
+            alice.WaitFor("\nMapConfig2101\n");
+            bob.ClickUntil(Skill, Result + "m_aWinObj\n");
+            string lost = alice.WaitFor(Result + "m_aFailObj\n");
+            foreach (PlayerRun player in new[] { alice, bob })
+            {
+                // The result window takes no confirm in its first 2 s (UiDragonVeinResultLogic's interval).
+                player.Type("frames 150\n");
+                player.Click(Result + "ClickConfirm");
+            }
+            string bobAfter = bob.WaitFor(PvpWindowTests.SoloWar + "m_uiMyRolePanel/m_lab_WinPer  \"Win rate: 100%\"\n");
+            string aliceAfter = alice.WaitFor(PvpWindowTests.SoloWar + "m_uiMyRolePanel/m_lab_WarCount  \"Battles: 1\"\n");
+            foreach (PlayerRun player in new[] { alice, bob })
+            {
+                player.Click(PvpWindowTests.SoloWar + "m_objReturn");
+                player.WaitFor(screen => !screen.Contains(PvpWindowTests.SoloWar), "the solo war closed");
+            }
+
+            Assert.Contains(PvpWindowTests.SoloWar + "m_uiOtherRolePanel/m_lab_Name  \"Waiting for a rival\"\n", matching);
+            Assert.Contains("\nMapConfig2101\n", lost);
+            Assert.Contains("\nMapConfig1001\n", bobAfter);
+            Assert.Contains(PvpWindowTests.SoloWar + "m_Tab_WinAchievementCount  \"1/3\"\n", bobAfter);
+            Assert.Contains(PvpWindowTests.SoloWar + "m_uiMyRolePanel/m_lab_WinPer  \"Win rate: 0%\"\n", aliceAfter);
+            Assert.Equal(20, m_players.Role("bob").Record(100).Points);
+        }
+
+        [Fact]
+        public void TwoRolesFightTheLadderOnItsBattleServerAndComeBackWithItsPoints()
+        {
+            PlayerRun alice = m_players.InWorld("alice");
+            PlayerRun bob = m_players.InWorld("bob");
+            int silver = m_players.Role("bob").Coin(2);
+            FightInLadder(alice, bob, 79003103, PvpWindowTests.Ladder, Players.Ui + "ui_rank_pvetipswindow(Clone)/", "MapConfig2102");
+            // The sports window is not for a battle server.
+            Players.OpenFunction(alice, 79003101, PvpWindowTests.Notice("This cannot be opened in a battle."));
+            string bobName = m_players.Role("bob").Info.roleName;
+            string settled = bob.WaitFor("/m_uiPlayerName  \"[99C9F4FF]" + bobName + "[-]\"\n");
+            foreach (PlayerRun player in new[] { alice, bob })
+            {
+                player.WaitFor(Players.Ui + "ui_rank_battlesettlementwindow(Clone)/m_BtnClose\n");
+                player.Click(Players.Ui + "ui_rank_battlesettlementwindow(Clone)/m_BtnClose");
+            }
+            alice.WaitFor(screen => screen.Contains("\nMapConfig1001\n") && Players.IsInWorld(screen, m_players.Role("alice").Info.roleId), "alice back in the world");
+            bob.WaitFor(screen => screen.Contains("\nMapConfig1001\n") && Players.IsInWorld(screen, m_players.Role("bob").Info.roleId), "bob back in the world");
+            string window = Players.OpenFunction(bob, 79003103, PvpWindowTests.Ladder + "uiLadderRankingScore  \"20/100\"\n");
+            bob.Click(PvpWindowTests.Ladder + "m_objColseCollider");
+
+            Assert.Contains("/m_uiPlayerName  \"[E66456FF]" + m_players.Role("alice").Info.roleName + "[-]\"\n", settled);
+            Assert.Contains(PvpWindowTests.Ladder + "m_uiAwardNum  \"9/10\"\n", window);
+            Assert.Equal(silver + 200, m_players.Role("bob").Coin(2));
+            Assert.Equal(5, m_players.Role("alice").Record(2).Points);
+        }
+
+        [Fact]
+        public void TheCampBattleIsFoughtLikeALadderAndASmallTeamWithoutAUnionGivesTheNotice()
+        {
+            // Roles of their own: the mistake leaves the union list open (its close button is wired to nothing).
+            PlayerRun gus = m_players.InWorld("gus");
+            PlayerRun hal = m_players.InWorld("hal");
+            string camp = Players.OpenFunction(gus, 79003104, CampLadder + "m_uiWeekScoreText  \"0\"\n");
+            FightInLadder(gus, hal, 79003104, CampLadder, Players.Ui + "ui_rank_camptipswindow(Clone)/", "MapConfig2103");
+            foreach (PlayerRun player in new[] { gus, hal })
+            {
+                player.WaitFor(Players.Ui + "ui_rank_camparenasettlementwindow(Clone)/m_BtnClose\n");
+                player.Click(Players.Ui + "ui_rank_camparenasettlementwindow(Clone)/m_BtnClose");
+            }
+            gus.WaitFor(screen => screen.Contains("\nMapConfig1001\n") && Players.IsInWorld(screen, m_players.Role("gus").Info.roleId), "gus back in the world");
+            hal.WaitFor(screen => screen.Contains("\nMapConfig1001\n") && Players.IsInWorld(screen, m_players.Role("hal").Info.roleId), "hal back in the world");
+            string after = Players.OpenFunction(hal, 79003104, CampLadder + "m_uiSeasonScoreText  \"20\"\n");
+            Players.OpenFunction(gus, 79003104, CampLadder + "m_btnJoinSmallTeam\n");
+            gus.Click(CampLadder + "m_btnJoinSmallTeam");
+            gus.WaitFor(PvpWindowTests.Notice("Join a union first."));
+
+            Assert.Contains(CampLadder + "m_uiAwardNum  \"10/10\"\n", camp);
+            Assert.Contains(CampLadder + "m_uiAwardNum  \"9/10\"\n", after);
+            Assert.Equal(5, m_players.Role("gus").Record(3).Points);
+        }
+
+        [Fact]
+        public void AnEscortTeamIsListedAndARoleThatAsksJoinsIt()
+        {
+            PlayerRun danRun = m_players.InWorld("dan");
+            PlayerRun eve = m_players.InWorld("eve");
+            string dan = m_players.Role("dan").Info.roleName;
+            Players.OpenFunction(danRun, 79003107, EscortTeam + "clickCreateEscortTeamBtn\n");
+            danRun.Click(EscortTeam + "clickCreateEscortTeamBtn");
+            string team = danRun.WaitFor(EscortTeam + "m_arrMemberUiInfo0/aMemberNameLabel  \"[78a4ff]" + dan + "[-]\"\n");
+            danRun.Click(EscortTeam + "clickPublishBtn");
+            danRun.WaitFor(PvpWindowTests.Notice("Your escort team is published."));
+            danRun.Click(EscortTeam + "clickPublishBtn");
+            danRun.WaitFor("/commonnoticewindow_barea_itemtips(Clone)/m_ulableTxt  \"You can publish again in 5");
+            string list = Players.OpenFunction(eve, 79003106, EscortList + "itemTable/escorteamtipswindow_teammodel(Clone)/leaderName  \"" + dan + "\"\n");
+            eve.Click(EscortList + "itemTable/escorteamtipswindow_teammodel(Clone)/applyTeamBtn");
+            eve.WaitFor(PvpWindowTests.Notice("You joined the team " + dan + "."));
+            string joined = danRun.WaitFor(EscortTeam + "m_arrMemberUiInfo1/aMemberNameLabel  \"" + m_players.Role("eve").Info.roleName + "\"\n");
+            // The way to the union island's escort NPC, for a role of no union (the list closes either way).
+            Players.OpenFunction(eve, 79003106, EscortList + "createBtn\n");
+            eve.Click(EscortList + "createBtn");
+            eve.WaitFor(PvpWindowTests.Notice("Join a union to go to its island."));
+
+            Assert.Contains(EscortTeam + "stateLabel  \"Waiting to start the escort\"\n", team);
+            Assert.Contains(EscortList + "itemTable/escorteamtipswindow_teammodel(Clone)/teamNum  \"1/5\"\n", list);
+            Assert.Contains("/escortteamwindow_teamlistmodel(Clone)/m_aTeamCaptainNameLabel  \"" + dan + "\"\n", joined);
+            Assert.Same(m_players.Role("dan").Team, m_players.Role("eve").Team);
+        }
+    }
+}
