@@ -87,15 +87,9 @@ namespace GameServer
                     Send(98, ret);
                     return;
                 }
-                others = new List<RoleState>(team.Members);
-                team.Members.Add(Role);
-                Role.Team = team;
-                Role.TeamInvites.Clear();
+                others = AddToTeam(team);
             }
-            ret.success = true;
-            Send(98, ret);
-            Send(62, new SJoinTeamMsg62 { info = TeamInfoOf(team), isFirestEnterTeam = true });
-            SendToEach(others, 63, new BAddTeamMemberMsg63 { memberInfo = MemberInfoOf(Role, team) });
+            SendJoined(team, others, ret);
         }
     }
 }

@@ -148,11 +148,24 @@ namespace GameServer
                     Send(98, ret);
                     return;
                 }
-                others = new List<RoleState>(team.Members);
-                team.Members.Add(Role);
-                Role.Team = team;
-                Role.TeamInvites.Clear();
+                others = AddToTeam(team);
             }
+            SendJoined(team, others, ret);
+        }
+
+        /// <summary>The role joins the team (under the social lock); gives the members it joined.</summary>
+        List<RoleState> AddToTeam(TeamState team)
+        {
+            var others = new List<RoleState>(team.Members);
+            team.Members.Add(Role);
+            Role.Team = team;
+            Role.TeamInvites.Clear();
+            return others;
+        }
+
+        /// <summary>A join told: the answer to the role (98), the team to it (62), it to the members it joined (63).</summary>
+        void SendJoined(TeamState team, List<RoleState> others, SApplyInviteResult98 ret)
+        {
             ret.success = true;
             Send(98, ret);
             var join = new SJoinTeamMsg62();
