@@ -110,7 +110,8 @@ namespace Game.Tests
         [Fact]
         public void TheCampBattleIsFoughtLikeALadderAndASmallTeamWithoutAUnionGivesTheNotice()
         {
-            // Roles of their own: the mistake leaves the union list open (its close button is wired to nothing).
+            // Roles of their own, as the escort teams': the mistake leaves the union list open (its close button is wired to
+            // nothing).
             PlayerRun gus = m_players.InWorld("gus");
             PlayerRun hal = m_players.InWorld("hal");
             string camp = Players.OpenFunction(gus, 79003104, CampLadder + "m_uiWeekScoreText  \"0\"\n");
@@ -135,29 +136,38 @@ namespace Game.Tests
         [Fact]
         public void AnEscortTeamIsListedAndARoleThatAsksJoinsIt()
         {
-            PlayerRun danRun = m_players.InWorld("dan");
-            PlayerRun eve = m_players.InWorld("eve");
-            string dan = m_players.Role("dan").Info.roleName;
-            Players.OpenFunction(danRun, 79003107, EscortTeam + "clickCreateEscortTeamBtn\n");
-            danRun.Click(EscortTeam + "clickCreateEscortTeamBtn");
-            string team = danRun.WaitFor(EscortTeam + "m_arrMemberUiInfo0/aMemberNameLabel  \"[78a4ff]" + dan + "[-]\"\n");
-            danRun.Click(EscortTeam + "clickPublishBtn");
-            danRun.WaitFor(PvpWindowTests.Notice("Your escort team is published."));
-            danRun.Click(EscortTeam + "clickPublishBtn");
-            danRun.WaitFor("/commonnoticewindow_barea_itemtips(Clone)/m_ulableTxt  \"You can publish again in 5");
-            string list = Players.OpenFunction(eve, 79003106, EscortList + "itemTable/escorteamtipswindow_teammodel(Clone)/leaderName  \"" + dan + "\"\n");
-            eve.Click(EscortList + "itemTable/escorteamtipswindow_teammodel(Clone)/applyTeamBtn");
-            eve.WaitFor(PvpWindowTests.Notice("You joined the team " + dan + "."));
-            string joined = danRun.WaitFor(EscortTeam + "m_arrMemberUiInfo1/aMemberNameLabel  \"" + m_players.Role("eve").Info.roleName + "\"\n");
+            PlayerRun gus = m_players.InWorld("gus");
+            PlayerRun hal = m_players.InWorld("hal");
+            string gusName = m_players.Role("gus").Info.roleName;
+            Players.OpenFunction(gus, 79003107, EscortTeam + "clickCreateEscortTeamBtn\n");
+            gus.Click(EscortTeam + "clickCreateEscortTeamBtn");
+            string team = gus.WaitFor(EscortTeam + "m_arrMemberUiInfo0/aMemberNameLabel  \"[78a4ff]" + gusName + "[-]\"\n");
+            gus.Click(EscortTeam + "clickPublishBtn");
+            gus.WaitFor(PvpWindowTests.Notice("Your escort team is published."));
+            gus.Click(EscortTeam + "clickPublishBtn");
+            gus.WaitFor("/commonnoticewindow_barea_itemtips(Clone)/m_ulableTxt  \"You can publish again in 5");
+            string list = Players.OpenFunction(hal, 79003106, EscortList + "itemTable/escorteamtipswindow_teammodel(Clone)/leaderName  \"" + gusName + "\"\n");
+            hal.Click(EscortList + "itemTable/escorteamtipswindow_teammodel(Clone)/applyTeamBtn");
+            hal.WaitFor(PvpWindowTests.Notice("You joined the team " + gusName + "."));
+            string joined = gus.WaitFor(EscortTeam + "m_arrMemberUiInfo1/aMemberNameLabel  \"" + m_players.Role("hal").Info.roleName + "\"\n");
             // The way to the union island's escort NPC, for a role of no union (the list closes either way).
-            Players.OpenFunction(eve, 79003106, EscortList + "createBtn\n");
-            eve.Click(EscortList + "createBtn");
-            eve.WaitFor(PvpWindowTests.Notice("Join a union to go to its island."));
+            Players.OpenFunction(hal, 79003106, EscortList + "createBtn\n");
+            hal.Click(EscortList + "createBtn");
+            hal.WaitFor(PvpWindowTests.Notice("Join a union to go to its island."));
+
+            // Both leave the team again (the camp battle's matching takes no team).
+            gus.Click(EscortTeam + "clickCloseBtn");
+            foreach (PlayerRun player in new[] { hal, gus })
+            {
+                player.Click(Players.Ui + "ui_mainleftlistwindow(Clone)/subPanelHook/mainleftlistwindow_teamlist(Clone)/m_aButtonQuit");
+                player.Click(PvpWindowTests.Ask + "m_objRightBtn");
+                player.WaitFor(PvpWindowTests.Notice("You left the team."));
+            }
 
             Assert.Contains(EscortTeam + "stateLabel  \"Waiting to start the escort\"\n", team);
             Assert.Contains(EscortList + "itemTable/escorteamtipswindow_teammodel(Clone)/teamNum  \"1/5\"\n", list);
-            Assert.Contains("/escortteamwindow_teamlistmodel(Clone)/m_aTeamCaptainNameLabel  \"" + dan + "\"\n", joined);
-            Assert.Same(m_players.Role("dan").Team, m_players.Role("eve").Team);
+            Assert.Contains("/escortteamwindow_teamlistmodel(Clone)/m_aTeamCaptainNameLabel  \"" + gusName + "\"\n", joined);
+            Assert.Null(m_players.Role("gus").Team);
         }
     }
 }

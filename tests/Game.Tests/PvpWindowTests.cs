@@ -68,21 +68,21 @@ namespace Game.Tests
         [Fact]
         public void ARoleOfNoCampJoinsOneAndPickingItAgainGivesTheNotice()
         {
-            PlayerRun cleo = m_players.InWorld("cleo");
-            string camp = Players.OpenFunction(cleo, 79003110, Camp + "theShowMsg  \"Camps can be changed from level 30.\"\n");
-            cleo.Click(Camp + "m_uiSouthToggle");
-            cleo.Type("frames 60\n");
-            cleo.Click(Camp + "m_uiButtonSelectCampS");
-            string joined = cleo.WaitFor(Notice("You have moved to the South camp. A lost camp battle sets back its activities."));
-            Players.OpenFunction(cleo, 79003110, Camp + "m_uiSouthToggle\n");
-            cleo.Click(Camp + "m_uiSouthToggle");
-            string again = cleo.WaitFor(Notice("You are already in this camp."));
-            cleo.Click(Camp + "OnClickClose");
-            cleo.WaitFor(screen => !screen.Contains(Camp), "the camp window closed");
+            PlayerRun alice = m_players.InWorld("alice");
+            string camp = Players.OpenFunction(alice, 79003110, Camp + "theShowMsg  \"Camps can be changed from level 30.\"\n");
+            alice.Click(Camp + "m_uiSouthToggle");
+            alice.Type("frames 60\n");
+            alice.Click(Camp + "m_uiButtonSelectCampS");
+            string joined = alice.WaitFor(Notice("You have moved to the South camp. A lost camp battle sets back its activities."));
+            Players.OpenFunction(alice, 79003110, Camp + "m_uiSouthToggle\n");
+            alice.Click(Camp + "m_uiSouthToggle");
+            string again = alice.WaitFor(Notice("You are already in this camp."));
+            alice.Click(Camp + "OnClickClose");
+            alice.WaitFor(screen => !screen.Contains(Camp), "the camp window closed");
 
             Assert.Contains(Camp + "m_uiNorthToggle", camp);
             Assert.DoesNotContain(Camp, joined);
-            Assert.Equal(1, m_players.Role("cleo").Info.camp);
+            Assert.Equal(1, m_players.Role("alice").Info.camp);
             Assert.Contains(Camp, again);
         }
 
@@ -91,39 +91,41 @@ namespace Game.Tests
         {
             PlayerRun alice = m_players.InWorld("alice");
             int merits = m_players.Role("alice").Coin(35);
+            const string Count = Shop + "m_uiShopItemDetialPanel/m_aValueSetter/m_aInputNum ";
             Players.OpenFunction(alice, 79003109, Shop + "m_uiCurrencyPanel/m_uiCurrencyNum  \"" + merits + "\"\n");
             string shop = alice.WaitFor(Shop + "m_uiShopItemDetialPanel/m_uiLabelName  \"[c][24ff71]Travel Scroll[-][/c]\"\n");
+            // More Travel Scrolls than the merits pay for: the code's notice, nothing sent.
+            alice.Type("type " + Count + (merits / 50 + 1) + "\n");
+            alice.Click(Shop + "m_uiShopItemDetialPanel/m_BtnBuy");
+            string tooMany = alice.WaitFor(Notice("Not enough War merit."));
+            alice.Type("type " + Count + "1\n");
             alice.Click(Shop + "m_uiShopItemDetialPanel/m_BtnBuy");
             alice.WaitFor(Ask + "m_UILabelMsgContent  \"Buy 1 for 50 War merit?\"\n");
             alice.Click(Ask + "m_objRightBtn");
-            string bought = alice.WaitFor(Shop + "m_uiCurrencyPanel/m_uiCurrencyNum  \"" + (merits - 50) + "\"\n");
-            alice.Type("type " + Shop + "m_uiShopItemDetialPanel/m_aValueSetter/m_aInputNum 4\n");
-            alice.Click(Shop + "m_uiShopItemDetialPanel/m_BtnBuy");
-            string tooMany = alice.WaitFor(Notice("Not enough War merit."));
+            alice.WaitFor(Shop + "m_uiCurrencyPanel/m_uiCurrencyNum  \"" + (merits - 50) + "\"\n");
             alice.Click(Shop + "m_objClose");
             alice.WaitFor(screen => !screen.Contains(Shop), "the shop closed");
 
             Assert.Contains(Shop + "m_uiTitleLabel  \"Battle shop\"\n", shop);
             Assert.Contains("/goldshoppage_itemselectmodel(Clone)/m_uiLabelName  \"Healing Potion\"\n", shop);
-            Assert.Contains(Shop + "m_uiShopItemDetialPanel/m_uiLabelDiscountPrice  \"50\"\n", bought);
+            Assert.DoesNotContain(Ask, tooMany);
             Assert.Equal(merits - 50, m_players.Role("alice").Coin(35));
             Assert.True(m_players.Role("alice").Items.ContainsKey(30100002));
-            Assert.DoesNotContain(Ask, tooMany);
         }
 
         [Fact]
         public void TheCrossServerBattleListsItsBossesEntersItsMapAndAMissingCostGivesTheNotice()
         {
-            PlayerRun dora = m_players.InWorld("dora");
-            string cross = Players.OpenFunction(dora, 79003108, Cross + "m_uiLayerRewardCountLabel  \"Layer 1: 3 rewarded fights left\"\n");
-            dora.Click(Cross + "m_uiAddRewardNumButton");
-            string mistake = dora.WaitFor(Notice("Not enough Travel Scroll."));
-            dora.Click(Cross + "m_uiGoToButton");
-            dora.Click(Ask + "m_objLeftBtn");
-            string inside = dora.WaitFor(screen => screen.Contains("\nMapConfig2104\n") && screen.Contains(Players.Ui + "ui_unionleabebutton(Clone)/m_objExitRoot\n"), "the cross-server battle's map");
-            dora.Click(Players.Ui + "ui_unionleabebutton(Clone)/m_objExitRoot");
-            dora.Click(Ask + "m_objRightBtn");
-            dora.WaitFor(screen => screen.Contains("\nMapConfig1001\n") && Players.IsInWorld(screen, m_players.Role("dora").Info.roleId), "back in the world");
+            PlayerRun alice = m_players.InWorld("alice");
+            string cross = Players.OpenFunction(alice, 79003108, Cross + "m_uiLayerRewardCountLabel  \"Layer 1: 3 rewarded fights left\"\n");
+            alice.Click(Cross + "m_uiAddRewardNumButton");
+            string mistake = alice.WaitFor(Notice("Not enough Travel Scroll."));
+            alice.Click(Cross + "m_uiGoToButton");
+            alice.Click(Ask + "m_objLeftBtn");
+            string inside = alice.WaitFor(screen => screen.Contains("\nMapConfig2104\n") && screen.Contains(Players.Ui + "ui_unionleabebutton(Clone)/m_objExitRoot\n"), "the cross-server battle's map");
+            alice.Click(Players.Ui + "ui_unionleabebutton(Clone)/m_objExitRoot");
+            alice.Click(Ask + "m_objRightBtn");
+            alice.WaitFor(screen => screen.Contains("\nMapConfig1001\n") && Players.IsInWorld(screen, m_players.Role("alice").Info.roleId), "back in the world");
 
             Assert.Contains(Cross + "m_uiBossName  \"Field Wolf\"\n", cross);
             Assert.Contains(Cross, mistake);
