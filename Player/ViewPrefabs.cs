@@ -152,6 +152,7 @@ namespace Player
                 PrefabLists.Fill(prefab, script);
                 SkillViews.Add(prefab, script);
                 EquipmentViews.Add(prefab, script);
+                PvpViews.Add(prefab, script);
             }
         }
 
