@@ -156,6 +156,7 @@ namespace Player
                 PrefabLists.Fill(prefab, script);
                 SkillViews.Add(prefab, script);
                 EquipmentViews.Add(prefab, script);
+                PvpViews.Add(prefab, script);
             }
         }
 
