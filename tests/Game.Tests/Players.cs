@@ -198,6 +198,8 @@ namespace Game.Tests
         // Each `show` lists the roots from this one on, and ends with an empty line.
         const string ShowStart = "UI Root 2dUI\n";
         const int WaitSeconds = 90;
+        // A screen comes after the lines typed before it, whose frames a loaded machine runs slower.
+        const int ShowSeconds = 300;
 
         readonly Process m_process;
         readonly StringBuilder m_sbOutput = new StringBuilder();
@@ -250,7 +252,7 @@ namespace Game.Tests
                     }
                 }
                 Assert.False(m_process.HasExited, "the player quit before its screen:\n" + Errors);
-                Assert.True(waited.Elapsed.TotalSeconds < WaitSeconds, "no screen in " + WaitSeconds + " s");
+                Assert.True(waited.Elapsed.TotalSeconds < ShowSeconds, "no screen in " + ShowSeconds + " s");
                 Thread.Sleep(20);
             }
         }
@@ -269,7 +271,7 @@ namespace Game.Tests
             while (!holds(screen))
             {
                 Assert.True(waited.Elapsed.TotalSeconds < WaitSeconds, "no screen with " + what + " in " + WaitSeconds + " s; the last:\n" + screen + "\nthe errors' end:\n" + End(Errors));
-                Thread.Sleep(100);
+                Thread.Sleep(20);
                 screen = Show();
             }
             return screen;

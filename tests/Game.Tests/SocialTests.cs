@@ -93,7 +93,8 @@ namespace Game.Tests
             tess.Click(Invite + "/m_toggleInviteNearby");
             // Tess's team; the invite window lists Ted nearby; he accepts: each HUD list holds the other.
             const string Ted = "/m_labelName  \"Ted\"";
-            tess.Click(Players.RowOf(tess.WaitFor(InviteRow + Ted), InviteRow, Ted) + "/m_inviteBtn");
+            // (An invitation locks inviting the same role again for 10 s: CLogicTeam.InvitePlayer's cool time.)
+            tess.Type("click " + Players.RowOf(tess.WaitFor(InviteRow + Ted), InviteRow, Ted) + "/m_inviteBtn\nframes 600\n");
             // The invitation comes to Ted as a new event's button.
             ted.WaitFor(Ui + "ui_neweventnoticewindow(Clone)/m_uiTanleIntermediate/neweventnoticewindow_model(Clone)/m_aNoticeCount  \"1\"");
             ted.Click(Ui + "ui_neweventnoticewindow(Clone)/m_uiTanleIntermediate/neweventnoticewindow_model(Clone)");
@@ -102,7 +103,7 @@ namespace Game.Tests
             ted.Click(Invitation + "/OnClickAgree");
             ted.WaitFor(screen => screen.Contains(Notice + "\"You joined the team Tess.\"") && screen.Contains(HudMember + "\"Tess\"") && screen.Contains(Hud + "/m_uiTeamRoleNum  \"2\""), "Ted in Tess's team");
             string team = tess.WaitFor(HudMember + "\"Ted\"");
-            // Ted is in a team now: inviting him again (once his row's wait is over) gives the code's notice.
+            // Ted is in a team now: inviting him again gives the code's notice.
             tess.Click(Players.RowOf(tess.WaitFor(InviteRow + Ted), InviteRow, Ted) + "/m_inviteBtn");
             tess.WaitFor(Notice + "\"That role is already in a team.\"");
             tess.Click(Invite + "/CloseWnd");
