@@ -1,6 +1,6 @@
 // The player's part: the lists of panels and widgets that a view's prefab holds and no code makes, for the windows of the
-// function menu, activities, welfare (with its sign-in and month card tabs), ranks, pets, mounts, wings, achievements,
-// dungeons and quick use. Each is a blank child named after what it stands for, added to the view's kept list.
+// function menu, the main window's function buttons, activities, welfare (with its sign-in, month card, daily gift and
+// growth fund tabs), ranks, pets, mounts, wings, achievements, dungeons and quick use. Each is a blank child named after what it stands for, added to the view's kept list.
 using System.Collections.Generic;
 using System.Reflection;
 using RENLABEX.Data;
@@ -17,21 +17,13 @@ namespace Player
             AddColliders(prefab);
             if (script is UiFunctiontableWindowDesigner)
             {
-                // A button for each function (c_type 2) of the game's function table (construction): "Func<id>", its button
-                // "Func<id>/m_uiBoxButton", which carries the red point panel that the button looks up.
-                foreach (MeunButtonData row in MeunButtonData.Dict.Values)
-                {
-                    if (row.c_type != 2)
-                    {
-                        continue;
-                    }
-                    GameObject child = PrefabContent.NewChild(prefab, "Func" + row.iId);
-                    UiMainWndFuncButtonPanle button = child.AddComponent<UiMainWndFuncButtonPanle>();
-                    button.m_nID = row.iId;
-                    ViewPrefabs.AddWidgets(child, button, 1, PrefabContent.NewChild);
-                    ViewPrefabs.AddWidgets(button.m_uiBoxButton.gameObject, button.m_uiBoxButton.gameObject.AddComponent<UiCommonRedPointPanel>(), 2, PrefabContent.NewChild);
-                    List<UiMainWndFuncButtonPanle>(script, "m_MainWndFuncButton").Add(button);
-                }
+                // The function menu: a button for each of its functions (c_type 2).
+                AddFunctionButtons(prefab, List<UiMainWndFuncButtonPanle>(script, "m_MainWndFuncButton"), 2);
+            }
+            else if (script is UiMainWndDesigner)
+            {
+                // The main window's function buttons at its top right (c_type 1).
+                AddFunctionButtons(prefab, List<UiMainWndFuncButtonPanle>(script, "m_BtnMenuList"), 1);
             }
             else if (script is UiWelfareMianWindowDesigner)
             {
@@ -43,9 +35,9 @@ namespace Player
                     List<int>(board, "m_aNeedMovePositionY").Add(0);
                     board.m_uiProgressBar.foregroundWidget = PrefabContent.NewChild(board.m_uiProgressBar.gameObject, "Foreground").AddComponent<UISprite>();
                 }
-                // The tabs of the sign-in and the month card: a toggle each, named after its type.
+                // The tabs of the sign-in, the month card, the daily gift and the growth fund: a toggle each, named after its type.
                 var tabs = new List<UiWelfareMianWindowDesigner.WelfareChooseItem>();
-                foreach (E_WelfareEnmu type in new[] { E_WelfareEnmu.SignIn, E_WelfareEnmu.UW_OnceDaymonthCard })
+                foreach (E_WelfareEnmu type in new[] { E_WelfareEnmu.SignIn, E_WelfareEnmu.UW_OnceDaymonthCard, E_WelfareEnmu.UW_DailyGift, E_WelfareEnmu.UW_GrowthFund })
                 {
                     tabs.Add(new UiWelfareMianWindowDesigner.WelfareChooseItem { m_eWelfareType = type, m_uiToggleChoose = PrefabContent.NewChild(prefab, type.ToString()).AddComponent<UIToggle>() });
                 }
@@ -61,6 +53,18 @@ namespace Player
                     Object.DestroyImmediate(field.GetValue(free) is Component ? ((Component)field.GetValue(free)).gameObject : (GameObject)field.GetValue(free));
                     field.SetValue(free, null);
                 }
+            }
+            else if (script is UiDailyBuyPanel)
+            {
+                // The daily gift's pack slots "UIInfo0" … "UIInfo2", one for each pack of the welfare state, in its order.
+                FieldInfo field = FieldOf(script, "UIInfo");
+                System.Array slots = System.Array.CreateInstance(field.FieldType.GetElementType(), 3);
+                for (int i = 0; i < slots.Length; i++)
+                {
+                    slots.SetValue(System.Activator.CreateInstance(field.FieldType.GetElementType()), i);
+                    ViewPrefabs.AddWidgets(PrefabContent.NewChild(prefab, "UIInfo" + i), slots.GetValue(i), 1, PrefabContent.NewChild);
+                }
+                field.SetValue(script, slots);
             }
             else if (script is UiCommonRankListDesigner)
             {
@@ -126,6 +130,29 @@ namespace Player
                 {
                     List<UIToggle>(script, "m_arrActivityToggle").Add(PrefabContent.NewChild(prefab, "Tab" + i).AddComponent<UIToggle>());
                 }
+            }
+        }
+
+        /// <summary>
+        /// A button for each function of the menu type of the game's function table (construction): "Func&lt;id&gt;", its button
+        /// "Func&lt;id&gt;/m_uiBoxButton", which carries the red point panel that the button looks up.
+        /// </summary>
+        static void AddFunctionButtons(GameObject prefab, List<UiMainWndFuncButtonPanle> buttons, int menuType)
+        {
+            // By the table's row ids: its values hold only the rows read so far, and a null for each id looked up and missing.
+            foreach (int id in new List<int>(MeunButtonData.Dict.Keys))
+            {
+                MeunButtonData row = MeunButtonData.Dict[id];
+                if (row == null || row.c_type != menuType)
+                {
+                    continue;
+                }
+                GameObject child = PrefabContent.NewChild(prefab, "Func" + row.iId);
+                UiMainWndFuncButtonPanle button = child.AddComponent<UiMainWndFuncButtonPanle>();
+                button.m_nID = row.iId;
+                ViewPrefabs.AddWidgets(child, button, 1, PrefabContent.NewChild);
+                ViewPrefabs.AddWidgets(button.m_uiBoxButton.gameObject, button.m_uiBoxButton.gameObject.AddComponent<UiCommonRedPointPanel>(), 2, PrefabContent.NewChild);
+                buttons.Add(button);
             }
         }
 

@@ -36,6 +36,10 @@ namespace Player
             { "CopySelectWindow_CopyModel", "UiInstanceGroupItemPanel" },
             // The chat window's view is named apart from its logic UiChatMainLogic.
             { "ui_BigChatWindow", "UiMainChatDesigner" },
+            // The daily charge window's logic UiCommercializeDailyCharge is cast to by its view and its list's panel.
+            { "ui_DailyChargeWindow", "UiCommercializeDailyChargeDesigner" },
+            // The first recharge window's own view is not in the source: the plain designer base.
+            { "ui_RechargeFirstWindow", "NGUIDesignerBase" },
         };
 
         /// <summary>View script to the methods its prefab's buttons call that no [BomberUiMethodEditor] marks.</summary>

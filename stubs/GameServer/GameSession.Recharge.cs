@@ -41,6 +41,7 @@ namespace GameServer
             }
             Send(1181, new SVIPExpRefreshMsg1181 { exp = Role.VipExp, level = level });
             Send(1197, new SRechargeSuccessMsg1197 { modelId = msg.rechargeId });
+            Paid(msg.rechargeId, jade);
         }
     }
 }

@@ -47,8 +47,8 @@ namespace GameServer
             ret.receiveInToday = Role.SignedOn == Today();
             ret.createTime = Role.Info.roleCTime;
             ret.lowestLevel = Role.Info.level;
-            ret.fundInfo = new FundInfo();
-            ret.everyDayRechargeInfo = new EveryDayRechargeInfo();
+            ret.fundInfo = GrowthFundState();
+            ret.everyDayRechargeInfo = DailyGiftState();
             Send(631, ret);
         }
 

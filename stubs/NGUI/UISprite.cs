@@ -4,7 +4,8 @@ using UnityEngine;
 public class UISprite : UIBasicSprite
 {
 	[SerializeField] UIAtlas mAtlas;
-	[SerializeField] string mSpriteName;
+	// A kept string of a loaded prefab is never null (the serializer leaves "").
+	[SerializeField] string mSpriteName = "";
 	[SerializeField] Vector4 mBorder = Vector4.zero;
 
 	public UIAtlas atlas

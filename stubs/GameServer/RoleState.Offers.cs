@@ -1,0 +1,41 @@
+// Stand-in of the game's servers: what the server keeps of a role for the recharge offers (daily charge, daily gift,
+// growth fund, first and second recharge) and the coin exchanges.
+using System.Collections.Generic;
+
+namespace GameServer
+{
+    public partial class RoleState
+    {
+        /// <summary>The Jade that paid recharges gave, by day (yyyymmdd).</summary>
+        public readonly Dictionary<int, int> RechargedJade = new Dictionary<int, int>();
+        /// <summary>The daily charge's rewards taken: today's tiers by "day:index", the cumulative ones by index.</summary>
+        public readonly HashSet<string> DailyChargeTaken = new HashSet<string>();
+        /// <summary>The day (yyyymmdd) the daily gift's free box was last taken.</summary>
+        public int DailyBoxTakenOn;
+        /// <summary>The daily gift packs bought (by pack id); the growth fund not bought (0), bought (1), its Jade taken (2); its tiers taken.</summary>
+        public readonly HashSet<int> DailyGiftsBought = new HashSet<int>();
+        public int FundState;
+        public readonly List<int> FundTaken = new List<int>();
+        /// <summary>The first and second recharge offers whose reward was taken, by offer id.</summary>
+        public readonly List<int> OffersTaken = new List<int>();
+        /// <summary>The coin exchanges made today (yyyymmdd) by exchange type.</summary>
+        public int ExchangedOn;
+        public readonly Dictionary<int, int> Exchanges = new Dictionary<int, int>();
+
+        public int Recharged(int day)
+        {
+            int jade;
+            return RechargedJade.TryGetValue(day, out jade) ? jade : 0;
+        }
+
+        public int RechargedInAll()
+        {
+            int all = 0;
+            foreach (int jade in RechargedJade.Values)
+            {
+                all += jade;
+            }
+            return all;
+        }
+    }
+}
