@@ -71,6 +71,11 @@ namespace Player
                 // The rank list: one cell a line.
                 Field<RENLABEXListControl>(script, "m_uiRankListViewTable").m_nCellHorizonCount = 1;
             }
+            else if (script is UiGrowFundPanel)
+            {
+                // The growth fund's list: one cell a line.
+                Field<RENLABEXListControl>(script, "controlList").m_nCellHorizonCount = 1;
+            }
             else if (script is UiMountUpgrateDesigner)
             {
                 // The grade-up panel's effect object carries the panel that loads its effect.

@@ -12,7 +12,7 @@ namespace Player
 {
     public static class ViewPrefabs
     {
-        /// <summary>Prefab file name (as the logic names it) to the view script on its root, where no rule names it.</summary>
+        /// <summary>Prefab file name (as the logic names it), or folder/name, to the view script on its root, where no rule names it.</summary>
         public static readonly Dictionary<string, string> Views = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
         {
             { "ui_loadingwindow", "UiLodingDesigner" },
@@ -40,6 +40,8 @@ namespace Player
             { "ui_DailyChargeWindow", "UiCommercializeDailyChargeDesigner" },
             // The first recharge window's own view is not in the source: the plain designer base.
             { "ui_RechargeFirstWindow", "NGUIDesignerBase" },
+            // The zero-yuan buy window shares its prefab's name with the fashion buy window (…_New folder).
+            { "package_ui_0YuanPurchaseWindow/ui_0YuanPurchaseWindow", "UiOperateZeroBuyDesigner" },
         };
 
         /// <summary>View script to the methods its prefab's buttons call that no [BomberUiMethodEditor] marks.</summary>
@@ -97,7 +99,9 @@ namespace Player
                 prefab.AddComponent<Camera>();
                 return;
             }
-            Type type = Views.TryGetValue(name, out view) ? FindView(view) : ViewRules.Find(name);
+            // A prefab whose name another folder's prefab shares is listed with its folder.
+            string folder = System.IO.Path.GetFileName(System.IO.Path.GetDirectoryName(path)) + "/" + name;
+            Type type = Views.TryGetValue(folder, out view) || Views.TryGetValue(name, out view) ? FindView(view) : ViewRules.Find(name);
             if (type != null)
             {
                 Component script = prefab.AddComponent(type);

@@ -506,11 +506,13 @@ public static class CTools
             if (sm_dicCoinTypeToItemId == null)
             {
                 sm_dicCoinTypeToItemId = new Dictionary<int, int>();
-                foreach (KeyValuePair<int, ItemBaseData> pair in AData<ItemBaseData>.Dict)
+                // By the table's row ids: its enumeration holds only the rows read so far.
+                foreach (int id in new List<int>(AData<ItemBaseData>.Dict.Keys))
                 {
-                    if (pair.Value != null && pair.Value.type == (int)EItemType.E_CurrencyNum && !sm_dicCoinTypeToItemId.ContainsKey(pair.Value.subtype))
+                    ItemBaseData item = AData<ItemBaseData>.Dict[id];
+                    if (item != null && item.type == (int)EItemType.E_CurrencyNum && !sm_dicCoinTypeToItemId.ContainsKey(item.subtype))
                     {
-                        sm_dicCoinTypeToItemId.Add(pair.Value.subtype, pair.Key);
+                        sm_dicCoinTypeToItemId.Add(item.subtype, id);
                     }
                 }
             }

@@ -82,7 +82,7 @@ internal class UiCurrencyDesigner : NGUIPanelBase
             m_iMoudlePlay.ItemLogic.ExchangeCoidLogic != null)
         {
             m_iMoudlePlay.ItemLogic.ExchangeCoidLogic.OpenWithExchangeType(
-                UiExchangeCoinsLogic.E_ExchangeType.E_ExchangeType_Silver);
+                UiExchangeCoinsLogic.E_ExchangeType.SilverExchange);
         }
     }
     private void OnClickGold(GameObject go)

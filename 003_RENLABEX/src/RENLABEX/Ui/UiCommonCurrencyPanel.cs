@@ -286,7 +286,7 @@ namespace RENLABEX.Ui
                 CGameMaster.Instance.MoudlePlay.ItemLogic.ExchangeCoidLogic != null)
             {
                 CGameMaster.Instance.MoudlePlay.ItemLogic.ExchangeCoidLogic.OpenWithExchangeType(
-                    UiExchangeCoinsLogic.E_ExchangeType.E_ExchangeType_Silver);
+                    UiExchangeCoinsLogic.E_ExchangeType.SilverExchange);
             }
         }
 

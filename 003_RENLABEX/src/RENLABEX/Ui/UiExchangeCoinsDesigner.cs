@@ -72,7 +72,7 @@ namespace RENLABEX.Ui
 			{
 				switch (m_iLogic.ExchangeType)
 				{
-				    case UiExchangeCoinsLogic.E_ExchangeType.gold:
+				    case UiExchangeCoinsLogic.E_ExchangeType.GoldExchange:
 				    {
 							// If the prefab has no UiExchangeGoldPanel, the clone is removed and
 							// the help button and background handlers are not attached.
@@ -89,7 +89,7 @@ namespace RENLABEX.Ui
 							m_aGoldPanel.Init();
 				    }
 				        break;
-				    case UiExchangeCoinsLogic.E_ExchangeType.E_ExchangeType_Silver:
+				    case UiExchangeCoinsLogic.E_ExchangeType.SilverExchange:
 				    {
 							
 							GameObject tempPrefabClone = m_iLogic.AddPanelWithPathAndLoacalData("Assets/Source_UI/UISource/Source_Prefab/package_ui_DuiHuanWindow/silvercoin_module.prefab", m_trsExSilverPanel);

@@ -162,12 +162,12 @@ namespace RENLABEX.Ui
         {
             if (m_iUiLogic != null)
             {
-                if (m_iUiLogic.M_allInfo.theCurOpenType == UiQuickBuyItemLogic.theOpenType.QuickBuy)
+                if (m_iUiLogic.M_allInfo.theCurOpenType == UiQuickBuyItemLogic.theOpenType.QuickBuyItem)
                 {
                     InitUi();
                     Refresh();
                 }
-                else if (m_iUiLogic.M_allInfo.theCurOpenType == UiQuickBuyItemLogic.theOpenType.BuyBackGo)
+                else if (m_iUiLogic.M_allInfo.theCurOpenType == UiQuickBuyItemLogic.theOpenType.AcitveBugBack)
                 {
                     InitTheAllUI();
                 }
@@ -870,7 +870,7 @@ namespace RENLABEX.Ui
             //拥有钱的最大数量！！
             if (m_uiHasMaxMoney != null)
             {
-                if (m_iUiLogic.M_allInfo.theCurOpenType == UiQuickBuyItemLogic.theOpenType.QuickBuy)
+                if (m_iUiLogic.M_allInfo.theCurOpenType == UiQuickBuyItemLogic.theOpenType.QuickBuyItem)
                 {
                     if (m_nBuyShopIndex >= m_iUiLogic.LtBuyItemShop.Count || m_nBuyShopIndex < 0)
                     {
@@ -881,7 +881,7 @@ namespace RENLABEX.Ui
                     hasMaxMoney = m_iUiLogic.GetHasMoney(curQuickBuyItemType);
                     m_uiHasMaxMoney.text = hasMaxMoney.ToString();
                 }
-                else if (m_iUiLogic.M_allInfo.theCurOpenType == UiQuickBuyItemLogic.theOpenType.BuyBackGo)
+                else if (m_iUiLogic.M_allInfo.theCurOpenType == UiQuickBuyItemLogic.theOpenType.AcitveBugBack)
                 {
                     hasMaxMoney                     = CGameMaster.Instance.MoudlePlay.RoleInfo.GetCurrencyNum(m_iUiLogic.M_allInfo.theCostCoinType, true);
                     m_uiHasMaxMoney.text            = hasMaxMoney.ToString();
