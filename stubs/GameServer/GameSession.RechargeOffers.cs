@@ -95,7 +95,7 @@ namespace GameServer
 
         /// <summary>
         /// A paid order: its Jade counts for today (the daily charge's tiers, sent again), a daily gift pack or the growth
-        /// fund is bought, and the first and second recharge offers it reaches can be taken.
+        /// fund is bought, and the first and second recharge offers and the lucky cat's rewards it reaches can be taken.
         /// </summary>
         void Paid(int rechargeId, int jade)
         {
@@ -116,6 +116,9 @@ namespace GameServer
                 Role.FundState = 1;
             }
             SendRechargeOffers(0);
+            var luckCat = new SRefreshPlutusCatRewardListMsg2437();
+            luckCat.rewardItem.AddRange(LuckCatRewards());
+            Send(2437, luckCat);
         }
 
         /// <summary>The first and second recharge offers in the role's state: taken (2), reached (1) or not (0).</summary>

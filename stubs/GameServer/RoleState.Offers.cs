@@ -1,5 +1,5 @@
 // Stand-in of the game's servers: what the server keeps of a role for the recharge offers (daily charge, daily gift,
-// growth fund, first and second recharge) and the coin exchanges.
+// growth fund, first and second recharge), the coin exchanges, the zero-yuan buy and the lucky cat.
 using System.Collections.Generic;
 
 namespace GameServer
@@ -22,6 +22,14 @@ namespace GameServer
         public int ExchangedOn;
         public readonly Dictionary<int, int> Exchanges = new Dictionary<int, int>();
 
+        /// <summary>The Jade's item (a coin's item of the item table).</summary>
+        public const int JadeItem = 50000003;
+        /// <summary>The zero-yuan goods by id; the lucky cat's turns taken by day, its turns' records, its rewards taken.</summary>
+        public readonly Dictionary<int, ZeroBuyGood> ZeroBuys = new Dictionary<int, ZeroBuyGood>();
+        public readonly Dictionary<int, int> LuckCatTurns = new Dictionary<int, int>();
+        public readonly List<message.PlutusCatRecord> LuckCatRecords = new List<message.PlutusCatRecord>();
+        public readonly List<int> LuckCatTaken = new List<int>();
+
         public int Recharged(int day)
         {
             int jade;
@@ -37,5 +45,12 @@ namespace GameServer
             }
             return all;
         }
+    }
+
+    /// <summary>A role's zero-yuan good: the day (yyyymmdd) it was bought (0: not), the activity's days its gift was taken.</summary>
+    public class ZeroBuyGood
+    {
+        public int BoughtOn;
+        public readonly List<int> GiftDays = new List<int>();
     }
 }
