@@ -37,7 +37,7 @@ namespace Player
                 }
                 // The tabs of the sign-in, the month card, the daily gift and the growth fund: a toggle each, named after its type.
                 var tabs = new List<UiWelfareMianWindowDesigner.WelfareChooseItem>();
-                foreach (E_WelfareEnmu type in new[] { E_WelfareEnmu.SignIn, E_WelfareEnmu.UW_OnceDaymonthCard, E_WelfareEnmu.UW_DailyGift, E_WelfareEnmu.UW_GrowthFund })
+                foreach (E_WelfareEnmu type in new[] { E_WelfareEnmu.SignIn, E_WelfareEnmu.MonthCard, E_WelfareEnmu.DailyBuy, E_WelfareEnmu.GrowFund })
                 {
                     tabs.Add(new UiWelfareMianWindowDesigner.WelfareChooseItem { m_eWelfareType = type, m_uiToggleChoose = PrefabContent.NewChild(prefab, type.ToString()).AddComponent<UIToggle>() });
                 }

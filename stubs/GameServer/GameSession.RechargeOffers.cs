@@ -35,6 +35,8 @@ namespace GameServer
                 days.totalDaysRechageInfos.Add(DailyChargeDays(i));
             }
             Send(1650, days);
+            // The welfare state (its month cards, which the new month card reads) comes with the world.
+            OnWelfareState(null);
             SendRechargeOffers(0);
             Send(1550, new SShowSuperVipMsg1550 { name = s_superVipContact[0], photo = s_superVipContact[1], q = s_superVipContact[2], w = s_superVipContact[3] });
         }
@@ -115,10 +117,40 @@ namespace GameServer
             {
                 Role.FundState = 1;
             }
+            if (MonthCardDays(rechargeId) > 0)
+            {
+                Role.MonthCards[rechargeId] = MonthCardDays(rechargeId);
+                OnWelfareState(null);
+            }
             SendRechargeOffers(0);
             var luckCat = new SRefreshPlutusCatRewardListMsg2437();
             luckCat.rewardItem.AddRange(LuckCatRewards());
             Send(2437, luckCat);
+        }
+
+        /// <summary>A month card's days: 30 for a recharge row whose privileges give a daily reward (recharge_privilege type 1).</summary>
+        static int MonthCardDays(int rechargeId)
+        {
+            Dictionary<string, string> row = Tables.Row("recharge", rechargeId);
+            foreach (string privilege in row != null ? row["privilege"].Split(',', System.StringSplitOptions.RemoveEmptyEntries) : new string[0])
+            {
+                if (Tables.Int(Tables.Row("recharge_privilege", int.Parse(privilege)), "type") == 1)
+                {
+                    return 30;
+                }
+            }
+            return 0;
+        }
+
+        /// <summary>The welfare state's month cards: the role's, with the days left.</summary>
+        List<MonthCardInfo> MonthCards()
+        {
+            var cards = new List<MonthCardInfo>();
+            foreach (KeyValuePair<int, int> card in Role.MonthCards)
+            {
+                cards.Add(new MonthCardInfo { id = card.Key, timeRemaining = card.Value });
+            }
+            return cards;
         }
 
         /// <summary>The first and second recharge offers in the role's state: taken (2), reached (1) or not (0).</summary>

@@ -49,6 +49,7 @@ namespace GameServer
             ret.lowestLevel = Role.Info.level;
             ret.fundInfo = GrowthFundState();
             ret.everyDayRechargeInfo = DailyGiftState();
+            ret.monthCardInfo.AddRange(MonthCards());
             Send(631, ret);
         }
 

@@ -16,6 +16,8 @@ namespace GameServer
         public readonly HashSet<int> DailyGiftsBought = new HashSet<int>();
         public int FundState;
         public readonly List<int> FundTaken = new List<int>();
+        /// <summary>The month cards bought, by recharge id, with their days.</summary>
+        public readonly Dictionary<int, int> MonthCards = new Dictionary<int, int>();
         /// <summary>The first and second recharge offers whose reward was taken, by offer id.</summary>
         public readonly List<int> OffersTaken = new List<int>();
         /// <summary>The coin exchanges made today (yyyymmdd) by exchange type.</summary>

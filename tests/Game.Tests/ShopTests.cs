@@ -67,7 +67,7 @@ namespace Game.Tests
             string[] screens = m_players.Play(Players.EnterAsNewRole("alice")
                 + "click " + Main + "OnClickMenu\nframes 30\n"
                 + "click " + Players.Ui + "ui_main_functiontablewindow(Clone)/Func79000031/m_uiBoxButton\nframes 60\n"
-                + "click " + Welfare + "UW_OnceDaymonthCard\nframes 60\nshow\n"
+                + "click " + Welfare + "MonthCard\nframes 60\nshow\n"
                 + "click " + MonthCard + "LeftCard/BuyBtn\nframes 60\nshow\n"
                 + "click " + Welfare + "m_aCloseBtn\nframes 30\n" + ChooseTheFirstRecharge()
                 + "click " + Recharge + "theToggle_VIP\nframes 60\nshow\n");

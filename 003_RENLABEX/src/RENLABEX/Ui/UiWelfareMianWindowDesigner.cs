@@ -70,7 +70,7 @@ namespace RENLABEX.Ui
                 // so they are released and removed through the logic as panels. The others are
                 // serialized children of this window and are only hidden and released, because
                 // they are reused on the next open.
-                if (((((this.m_iLogic.CurrType == E_WelfareEnmu.UW_OnceDaymonthCard) || (this.m_iLogic.CurrType == E_WelfareEnmu.UW_GrowthFund)) || ((this.m_iLogic.CurrType == E_WelfareEnmu.UW_DailyGift) || (this.m_iLogic.CurrType == E_WelfareEnmu.UW_ExChange))) || (((this.m_iLogic.CurrType == E_WelfareEnmu.UW_Download_jiaocheng) || (this.m_iLogic.CurrType == E_WelfareEnmu.UW_GrowthMonthCard)) || (this.m_iLogic.CurrType == E_WelfareEnmu.UW_InvitationCode))) || ((this.m_iLogic.CurrType == E_WelfareEnmu.UW_Box) || (this.m_iLogic.CurrType == E_WelfareEnmu.UW_InvertedBucket) || (this.m_iLogic.CurrType == E_WelfareEnmu.UW_SuperInvertedBucket)))
+                if (((((this.m_iLogic.CurrType == E_WelfareEnmu.MonthCard) || (this.m_iLogic.CurrType == E_WelfareEnmu.GrowFund)) || ((this.m_iLogic.CurrType == E_WelfareEnmu.DailyBuy) || (this.m_iLogic.CurrType == E_WelfareEnmu.UW_ExChange))) || (((this.m_iLogic.CurrType == E_WelfareEnmu.UW_Download_jiaocheng) || (this.m_iLogic.CurrType == E_WelfareEnmu.UW_GrowthMonthCard)) || (this.m_iLogic.CurrType == E_WelfareEnmu.UW_InvitationCode))) || ((this.m_iLogic.CurrType == E_WelfareEnmu.UW_Box) || (this.m_iLogic.CurrType == E_WelfareEnmu.UW_InvertedBucket) || (this.m_iLogic.CurrType == E_WelfareEnmu.UW_SuperInvertedBucket)))
                 {
                     this.m_aCurrBoard.Release();
                     this.m_iLogic.RemovePanel(this.m_aCurrBoard.gameObject);
@@ -115,7 +115,7 @@ namespace RENLABEX.Ui
                     // through GetCurBoardPanel. A board left off the list would stay loaded under
                     // ChildPanelRoot and pile up with each switch. A serialized board added to it
                     // would be removed from the window for good.
-                    if (((((this.m_iLogic.CurrType == E_WelfareEnmu.UW_OnceDaymonthCard) || (this.m_iLogic.CurrType == E_WelfareEnmu.UW_GrowthFund)) || ((this.m_iLogic.CurrType == E_WelfareEnmu.UW_DailyGift) || (this.m_iLogic.CurrType == E_WelfareEnmu.UW_ExChange))) || (((this.m_iLogic.CurrType == E_WelfareEnmu.UW_Download_jiaocheng) || (this.m_iLogic.CurrType == E_WelfareEnmu.UW_GrowthMonthCard)) || (this.m_iLogic.CurrType == E_WelfareEnmu.UW_InvitationCode))) || ((this.m_iLogic.CurrType == E_WelfareEnmu.UW_Box) || (this.m_iLogic.CurrType == E_WelfareEnmu.UW_InvertedBucket) || (this.m_iLogic.CurrType == E_WelfareEnmu.UW_SuperInvertedBucket)))
+                    if (((((this.m_iLogic.CurrType == E_WelfareEnmu.MonthCard) || (this.m_iLogic.CurrType == E_WelfareEnmu.GrowFund)) || ((this.m_iLogic.CurrType == E_WelfareEnmu.DailyBuy) || (this.m_iLogic.CurrType == E_WelfareEnmu.UW_ExChange))) || (((this.m_iLogic.CurrType == E_WelfareEnmu.UW_Download_jiaocheng) || (this.m_iLogic.CurrType == E_WelfareEnmu.UW_GrowthMonthCard)) || (this.m_iLogic.CurrType == E_WelfareEnmu.UW_InvitationCode))) || ((this.m_iLogic.CurrType == E_WelfareEnmu.UW_Box) || (this.m_iLogic.CurrType == E_WelfareEnmu.UW_InvertedBucket) || (this.m_iLogic.CurrType == E_WelfareEnmu.UW_SuperInvertedBucket)))
                     {
                         this.m_aCurrBoard.Release();
                         base.UiLogic.RemovePanel(this.m_aCurrBoard.gameObject);
@@ -159,11 +159,11 @@ namespace RENLABEX.Ui
                         this.m_aCurrBoard = this.theBuyBack_Panel;
                         break;
 
-                    case E_WelfareEnmu.UW_OnceDaymonthCard:
+                    case E_WelfareEnmu.MonthCard:
                         this.m_aCurrBoard = this.GetCurBoardPanel("Assets/Source_UI/UISource/Source_Prefab/package_ui_Welfare_WelfareMainWindow/WelfareWindow_MonthCard.prefab") as UiMonthCardPanel;
                         break;
 
-                    case E_WelfareEnmu.UW_GrowthFund:
+                    case E_WelfareEnmu.GrowFund:
                         this.m_aCurrBoard = this.GetCurBoardPanel("Assets/Source_UI/UISource/Source_Prefab/package_ui_Welfare_WelfareMainWindow/WelfareWindow_GrowthFund.prefab") as UiGrowFundPanel;
                         // Prefab-loaded boards that hold their own scrolling list get this
                         // window's panel depth, so the list draws above the window.
@@ -173,7 +173,7 @@ namespace RENLABEX.Ui
                         }
                         break;
 
-                    case E_WelfareEnmu.UW_DailyGift:
+                    case E_WelfareEnmu.DailyBuy:
                         this.m_aCurrBoard = this.GetCurBoardPanel("Assets/Source_UI/UISource/Source_Prefab/package_ui_Welfare_WelfareMainWindow/WelfareWindow_DailyGift.prefab") as UiDailyBuyPanel;
                         break;
 
@@ -242,7 +242,7 @@ namespace RENLABEX.Ui
                     // The bottom tip shows for every board except the prefab-loaded ones named
                     // here. UW_ExChange and UW_Download_jiaocheng load prefabs but still show the
                     // tip.
-                    this.mTipObj.SetActive(((((eType != E_WelfareEnmu.UW_DailyGift) && (eType != E_WelfareEnmu.UW_GrowthFund)) && ((eType != E_WelfareEnmu.UW_OnceDaymonthCard) && (eType != E_WelfareEnmu.UW_GrowthMonthCard))) && ((eType != E_WelfareEnmu.UW_InvitationCode) && (eType != E_WelfareEnmu.UW_Box))) && ((eType != E_WelfareEnmu.UW_SuperInvertedBucket) && (eType != E_WelfareEnmu.UW_InvertedBucket)));
+                    this.mTipObj.SetActive(((((eType != E_WelfareEnmu.DailyBuy) && (eType != E_WelfareEnmu.GrowFund)) && ((eType != E_WelfareEnmu.MonthCard) && (eType != E_WelfareEnmu.UW_GrowthMonthCard))) && ((eType != E_WelfareEnmu.UW_InvitationCode) && (eType != E_WelfareEnmu.UW_Box))) && ((eType != E_WelfareEnmu.UW_SuperInvertedBucket) && (eType != E_WelfareEnmu.UW_InvertedBucket)));
                 }
                 if (this.m_aCurrBoard != null)
                 {
@@ -343,7 +343,7 @@ namespace RENLABEX.Ui
                 // the paid tabs below are hidden there.
                 if (CGameMaster.Instance.BeIosReviewSvr)
                 {
-                    this.ChooseType(E_WelfareEnmu.UW_GrowthFund);
+                    this.ChooseType(E_WelfareEnmu.GrowFund);
                 }
                 else
                 {
@@ -427,7 +427,7 @@ namespace RENLABEX.Ui
                         {
                             CommonDesigner.SetObjectVisable(this.m_arrWelfareToggleList[i].m_uiToggleChoose.gameObject, false);
                         }
-                        if (this.m_arrWelfareToggleList[i].m_eWelfareType == E_WelfareEnmu.UW_GrowthFund)
+                        if (this.m_arrWelfareToggleList[i].m_eWelfareType == E_WelfareEnmu.GrowFund)
                         {
                             if (this.m_iLogic.MoudlePlay.CheckUiOpenState(79000133))
                             {
@@ -442,11 +442,11 @@ namespace RENLABEX.Ui
                                 CommonDesigner.SetObjectVisable(this.m_arrWelfareToggleList[i].m_uiToggleChoose.gameObject, false);
                             }
                         }
-                        if ((this.m_arrWelfareToggleList[i].m_eWelfareType == E_WelfareEnmu.UW_OnceDaymonthCard) && !this.m_iLogic.MoudlePlay.CheckUiOpenState(79000121))
+                        if ((this.m_arrWelfareToggleList[i].m_eWelfareType == E_WelfareEnmu.MonthCard) && !this.m_iLogic.MoudlePlay.CheckUiOpenState(79000121))
                         {
                             CommonDesigner.SetObjectVisable(this.m_arrWelfareToggleList[i].m_uiToggleChoose.gameObject, false);
                         }
-                        if ((this.m_arrWelfareToggleList[i].m_eWelfareType == E_WelfareEnmu.UW_DailyGift) && !this.m_iLogic.MoudlePlay.CheckUiOpenState(79000134))
+                        if ((this.m_arrWelfareToggleList[i].m_eWelfareType == E_WelfareEnmu.DailyBuy) && !this.m_iLogic.MoudlePlay.CheckUiOpenState(79000134))
                         {
                             CommonDesigner.SetObjectVisable(this.m_arrWelfareToggleList[i].m_uiToggleChoose.gameObject, false);
                         }
