@@ -85,6 +85,7 @@ namespace GameServer
                 {
                     AddCoin(Silver, RoleState.PouchSilver * msg.itemNum);
                 }
+                OpenedBoxes(msg.itemId, msg.itemNum);
             }
             Send(143, ret);
         }

@@ -1,7 +1,7 @@
 // Stand-in of the game's servers: the operating activities of section G that a role pays with its coins: the zero-yuan
-// buy (goods bought with Jade that come back later, with a daily gift) and the lucky cat (a wheel of Jade multipliers
-// and the rewards of what a role recharged). Both run for a week from the server's start; their goods are the server's
-// own, below.
+// buy (goods bought with Jade that come back later, with a daily gift), the box chain (treasure boxes of the item table,
+// type 57, opened for Silver) and the lucky cat (a wheel of Jade multipliers and the rewards of what a role recharged).
+// They run for a week from the server's start; their goods are the server's own, below.
 using System;
 using System.Collections.Generic;
 using message;
@@ -11,9 +11,13 @@ namespace GameServer
     public partial class GameSession
     {
         /// <summary>The zero-yuan goods: id, name (text id), Jade price (and Jade back), battle power shown, daily item, count.</summary>
-        static readonly int[,] s_zeroBuys = { { 1, 90990178, 60, 120, 30100002, 1 }, { 2, 92160002, 300, 300, 51000002, 2 } };
+        static readonly int[,] s_zeroBuys = { { 1, 90990178, 60, 120, BronzeBox, 1 }, { 2, 92160002, 300, 300, 51000002, 2 } };
         /// <summary>The days after its purchase when a zero-yuan good's Jade comes back.</summary>
         const int ZeroBuyBackDays = 7;
+        /// <summary>The box chain: its boxes (item table rows of type 57) with what each gives, and what opening one costs.</summary>
+        const int BronzeBox = 53000001;
+        static readonly int[,] s_boxChain = { { BronzeBox, 30100001, 2 }, { 53000002, 30100002, 2 } };
+        const string BoxChainCost = "50000001:100";
         /// <summary>The lucky cat's wheel: eight multipliers of the Jade paid, in hundredths, clockwise.</summary>
         static readonly int[] s_luckCatWheel = { 50, 100, 150, 200, 50, 100, 300, 100 };
         /// <summary>A turn of the lucky cat costs this much Jade; a role has this many turns a day.</summary>
@@ -89,6 +93,31 @@ namespace GameServer
                     var ret = new SRewardZeroBuyItemResult2069 { dataid = msg.dataid, openServerDay = good.openServerDay, rewardItem = good.rewardItem };
                     ret.rewardDay.AddRange(good.rewardDay);
                     Send(2069, ret);
+                }
+            }
+        }
+
+        /// <summary>The box chain with the box asked for (the window's), what opening one costs.</summary>
+        void OnBoxChain(CReqBoxChainMainMsg2030 msg)
+        {
+            var ret = new SBoxChainMainMsg2031 { boxChain = msg.boxChain, consumptionItembase = BoxChainCost, displayModel = "0", highestReward = "0", showPrize = "0", showSpecialPrize = "0", specialReward = "0", specialShowPrize = "0", startTime = "0", endTime = "0" };
+            for (int i = 0; i < s_boxChain.GetLength(0); i++)
+            {
+                ret.chain.Add(s_boxChain[i, 0]);
+            }
+            Send(2031, ret);
+        }
+
+        /// <summary>Boxes of the chain opened (used from the bag): each costs its Silver and gives its goods.</summary>
+        void OpenedBoxes(int itemId, int count)
+        {
+            int[] cost = Tables.Costs(BoxChainCost)[0];
+            for (int i = 0; i < s_boxChain.GetLength(0); i++)
+            {
+                if (s_boxChain[i, 0] == itemId && Role.Coin(Silver) >= cost[1] * count)
+                {
+                    AddCoin(Silver, -cost[1] * count);
+                    GiveItem(s_boxChain[i, 1], s_boxChain[i, 2] * count);
                 }
             }
         }
