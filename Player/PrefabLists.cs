@@ -54,18 +54,6 @@ namespace Player
                     field.SetValue(free, null);
                 }
             }
-            else if (script is UiDailyBuyPanel)
-            {
-                // The daily gift's pack slots "UIInfo0" … "UIInfo2", one for each pack of the welfare state, in its order.
-                FieldInfo field = FieldOf(script, "UIInfo");
-                System.Array slots = System.Array.CreateInstance(field.FieldType.GetElementType(), 3);
-                for (int i = 0; i < slots.Length; i++)
-                {
-                    slots.SetValue(System.Activator.CreateInstance(field.FieldType.GetElementType()), i);
-                    ViewPrefabs.AddWidgets(PrefabContent.NewChild(prefab, "UIInfo" + i), slots.GetValue(i), 1, PrefabContent.NewChild);
-                }
-                field.SetValue(script, slots);
-            }
             else if (script is UiCommonRankListDesigner)
             {
                 // The rank list: one cell a line.

@@ -42,6 +42,18 @@ namespace Player
             { "ui_RechargeFirstWindow", "NGUIDesignerBase" },
             // The zero-yuan buy window shares its prefab's name with the fashion buy window (…_New folder).
             { "package_ui_0YuanPurchaseWindow/ui_0YuanPurchaseWindow", "UiOperateZeroBuyDesigner" },
+            // The role attribute groups take their rows' paths through RoleAttrPanelInfo (StrAttrItem, StrSkillItem).
+            { "Role_attribute_MODEL", "UiRoleAttrItem" },
+            { "RoleAttribut_Skill_Model", "UiRoleAttrItem" },
+        };
+
+        /// <summary>A kept array ("View.field") that the view's code indexes up to a count its prefab holds, and that count.</summary>
+        static readonly Dictionary<string, int> Counts = new Dictionary<string, int>
+        {
+            // An attribute row shows two properties (UiRoleAttrItem.Init).
+            { "UiRoleAttrItem.m_arrAttrContent", 2 },
+            // The daily gift's pack slots, one for each of the welfare state's packs (UiDailyBuyPanel.SetDailyBuyUIInfo).
+            { "UiDailyBuyPanel.UIInfo", 3 },
         };
 
         /// <summary>View script to the methods its prefab's buttons call that no [BomberUiMethodEditor] marks.</summary>
@@ -309,9 +321,10 @@ namespace Player
                         continue;
                     }
                     // Unity's serializer never leaves a kept array or list null: the prefab holds an empty one.
+                    int count;
                     if (value == null && field.FieldType.IsArray)
                     {
-                        value = Array.CreateInstance(field.FieldType.GetElementType(), 0);
+                        value = Array.CreateInstance(field.FieldType.GetElementType(), Counts.TryGetValue(type.Name + "." + field.Name, out count) ? count : 0);
                         field.SetValue(script, value);
                     }
                     else if (value == null && field.FieldType.IsGenericType && field.FieldType.GetGenericTypeDefinition() == typeof(List<>))
@@ -320,7 +333,10 @@ namespace Player
                     }
                     if (field.FieldType == typeof(GameObject))
                     {
+                        // A kept object is the view's button where its code makes it one (AddClickEvent): NGUI touches it
+                        // through its collider, which the code turns off to grey it (ToolsForUI.SetBtnGray).
                         GameObject child = newChild(owner, field.Name);
+                        child.AddComponent<BoxCollider>();
                         Type widget;
                         if (Templates.TryGetValue(type.Name + "." + field.Name, out widget))
                         {
