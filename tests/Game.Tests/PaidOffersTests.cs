@@ -1,0 +1,104 @@
+using GameServer;
+using Xunit;
+
+namespace Game.Tests
+{
+    // The recharge offers once a recharge is paid: only this class's own call makes the payment stand-in pay
+    // (SetPaid), on a server of its own. Each test pays the first goods of the recharge window (60 Jade) itself.
+    public class PaidOffersTests : IClassFixture<Players>
+    {
+        const string Main = Players.Ui + "ui_mainwindow(Clone)/";
+        const string Recharge = Players.Ui + "ui_rechargewindow(Clone)/";
+        const string DailyCharge = Players.Ui + "ui_dailychargewindow(Clone)/";
+        const string LuckCatAward = Players.Ui + "ui_fourtunecatawardtipswindow(Clone)/itemTable/fourtunecattipswinow_itemmodel(Clone)/";
+
+        readonly Players m_players;
+
+        public PaidOffersTests(Players players)
+        {
+            m_players = players;
+            m_players.Server.Payments.SetPaid();
+        }
+
+        /// <summary>Recharges the recharge window's first goods (60 Jade), paid, and closes the window.</summary>
+        static void PayTheFirstRecharge(PlayerRun player, RoleState role)
+        {
+            int jade = role.Coin(3);
+            player.Click(Main + "OnClickVIP");
+            player.WaitFor(Recharge + "thePayMoney_Pos/theUitable/rechargepage_model(Clone)/theRmb  \"");
+            player.Click(Recharge + "thePayMoney_Pos/theUitable/rechargepage_model(Clone)");
+            player.WaitFor(screen => role.Coin(3) == jade + 60, "the paid Jade");
+            player.Click(Recharge + "theReturnBtn");
+        }
+
+        [Fact]
+        public void DailyChargeTierReachedByAPaidRechargeGivesItsReward()
+        {
+            PlayerRun ivy = m_players.InWorld("ivy");
+            RoleState role = m_players.Role("ivy");
+
+            PayTheFirstRecharge(ivy, role);
+            ivy.Click(Main + "Func79000153/m_uiBoxButton");
+            string reached = ivy.WaitFor(DailyCharge + "m_uiTodayCanGetBtn\n");
+            ivy.Click(DailyCharge + "m_uiTodayCanGetBtn");
+            string taken = ivy.WaitFor(DailyCharge + "m_uiTodayHasBtn\n");
+            ivy.Click(DailyCharge + "m_uiCloseBtn");
+
+            Assert.DoesNotContain(DailyCharge + "m_uiDownTipsLabel  \"", reached);
+            Assert.DoesNotContain(DailyCharge + "m_uiTodayCanGetBtn\n", taken);
+            Assert.Equal(2, role.Count(30100001));
+        }
+
+        [Fact]
+        public void SecondRechargeButtonComesWithAPaidFirstRechargeAndOpensTheOffersWindow()
+        {
+            PlayerRun jack = m_players.InWorld("jack");
+            RoleState role = m_players.Role("jack");
+
+            PayTheFirstRecharge(jack, role);
+            jack.WaitFor(Main + "Func79000214/m_uiBoxButton\n");
+            jack.Click(Main + "Func79000214/m_uiBoxButton");
+            jack.WaitFor(Players.Ui + "ui_rechargefirstwindow(Clone)\n");
+        }
+
+        [Fact]
+        public void LuckyCatRewardReachedByAPaidRechargeIsTaken()
+        {
+            PlayerRun kim = m_players.InWorld("kim");
+            RoleState role = m_players.Role("kim");
+
+            PayTheFirstRecharge(kim, role);
+            kim.Click(Main + "Func79000236/m_uiBoxButton");
+            kim.Click(Players.Ui + "ui_fourtunecatwindow(Clone)/jumpClickBtn");
+            string reached = kim.WaitFor(LuckCatAward + "btnText  \"Take\"\n");
+            kim.Click(LuckCatAward + "getBtn");
+            kim.WaitFor(LuckCatAward + "haveGot\n");
+            kim.Click(Players.Ui + "ui_fourtunecatawardtipswindow(Clone)/closeBtn");
+            kim.Click(Players.Ui + "ui_fourtunecatwindow(Clone)/closeBtn");
+
+            Assert.Contains(LuckCatAward + "desc  \"[c][24ff71]60[-]/60\"\n", reached);
+            Assert.Equal(5, role.Count(30100001));
+        }
+
+        [Fact]
+        public void NewMonthCardOfARoleWithAPaidCardOpensItsFrame()
+        {
+            PlayerRun lena = m_players.InWorld("lena");
+            RoleState role = m_players.Role("lena");
+            const string Welfare = Players.Ui + "ui_welfare_welfaremainwindow(Clone)/";
+
+            Players.OpenFunction(lena, 79000031, Welfare + "MonthCard\n");
+            lena.Click(Welfare + "MonthCard");
+            lena.Click(Welfare + "ChildPanelRoot/welfarewindow_monthcard(Clone)/LeftCard/BuyBtn");
+            lena.WaitFor(screen => role.MonthCards.ContainsKey(96000201) && screen.Contains("welfarewindow_monthcard(Clone)/LeftCard/GetRewardBtn\n"), "the paid card");
+            lena.Click(Welfare + "m_aCloseBtn");
+            lena.Click(Main + "OnClickHead");
+            lena.Click(Players.Ui + "ui_roleinfowindow(Clone)/m_objMouthCard");
+            // The new month card's frame (in the higher root, as the role window that opened it), on its first tab.
+            string frame = lena.WaitFor("UI Root 2dUI High/2dUI High Camera/ui_monthlycard_vipwindow(Clone)\n");
+
+            Assert.DoesNotContain("ui_monthlycard_bannerwindow", frame);
+            Assert.Contains("UI Root 2dUI High/2dUI High Camera/ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)/m_uiToggle  (on)\n", frame);
+        }
+    }
+}
