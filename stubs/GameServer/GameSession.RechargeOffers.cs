@@ -38,6 +38,7 @@ namespace GameServer
             // The welfare state (its month cards, which the new month card reads) comes with the world.
             OnWelfareState(null);
             SendRechargeOffers(0);
+            Send(2701, new SResponseMonthCardMsg2701 { currLevelId = Role.MonthCardLevel });
             Send(1550, new SShowSuperVipMsg1550 { name = s_superVipContact[0], photo = s_superVipContact[1], q = s_superVipContact[2], w = s_superVipContact[3] });
         }
 
@@ -142,15 +143,36 @@ namespace GameServer
             return 0;
         }
 
-        /// <summary>The welfare state's month cards: the role's, with the days left.</summary>
+        /// <summary>The welfare state's month cards: the role's, with the days left and the day's reward to take (1209 is not answered).</summary>
         List<MonthCardInfo> MonthCards()
         {
             var cards = new List<MonthCardInfo>();
             foreach (KeyValuePair<int, int> card in Role.MonthCards)
             {
-                cards.Add(new MonthCardInfo { id = card.Key, timeRemaining = card.Value });
+                cards.Add(new MonthCardInfo { id = card.Key, timeRemaining = card.Value, canGetTimes = 1 });
             }
             return cards;
+        }
+
+        /// <summary>
+        /// The new month card's advance, for a role with a month card: the level's cost (monthlycard_strengthen "item:count")
+        /// leaves the bag and the next level is the card's (2695, result 1); without a card, the cost or a next level, 0.
+        /// </summary>
+        void OnMonthCardAdvance(CUpgradeMonthCardMsg2694 msg)
+        {
+            var ret = new SUpgradeMonthCardResultMsg2695 { currLevelId = Role.MonthCardLevel };
+            Dictionary<string, string> level = Tables.Row("monthlycard_strengthen", Role.MonthCardLevel);
+            List<int[]> costs = level != null ? Tables.Costs(level["cost"]) : new List<int[]>();
+            if (Role.MonthCards.Count > 0 && Tables.Row("monthlycard_strengthen", Role.MonthCardLevel + 1) != null && costs.TrueForAll(c => Role.Count(c[0]) >= c[1]))
+            {
+                foreach (int[] cost in costs)
+                {
+                    TakeItem(cost[0], cost[1]);
+                }
+                ret.currLevelId = ++Role.MonthCardLevel;
+                ret.resultCode = 1;
+            }
+            Send(2695, ret);
         }
 
         /// <summary>The first and second recharge offers in the role's state: taken (2), reached (1) or not (0).</summary>

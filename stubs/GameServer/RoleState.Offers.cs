@@ -16,8 +16,9 @@ namespace GameServer
         public readonly HashSet<int> DailyGiftsBought = new HashSet<int>();
         public int FundState;
         public readonly List<int> FundTaken = new List<int>();
-        /// <summary>The month cards bought, by recharge id, with their days.</summary>
+        /// <summary>The month cards bought, by recharge id, with their days; the new month card's level (monthlycard_strengthen id).</summary>
         public readonly Dictionary<int, int> MonthCards = new Dictionary<int, int>();
+        public int MonthCardLevel = 1;
         /// <summary>The first and second recharge offers whose reward was taken, by offer id.</summary>
         public readonly List<int> OffersTaken = new List<int>();
         /// <summary>The coin exchanges made today (yyyymmdd) by exchange type.</summary>

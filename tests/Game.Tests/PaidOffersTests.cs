@@ -81,11 +81,13 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void NewMonthCardOfARoleWithAPaidCardOpensItsFrame()
+        public void NewMonthCardOfARoleWithAPaidCardOpensItsFrameWhereItAdvancesForItsStones()
         {
             PlayerRun lena = m_players.InWorld("lena");
             RoleState role = m_players.Role("lena");
             const string Welfare = Players.Ui + "ui_welfare_welfaremainwindow(Clone)/";
+            const string High = "UI Root 2dUI High/2dUI High Camera/";
+            const string Advance = High + "ui_monthlycard_strengthenwindow(Clone)/m_UpgradePanel/";
 
             Players.OpenFunction(lena, 79000031, Welfare + "MonthCard\n");
             lena.Click(Welfare + "MonthCard");
@@ -94,11 +96,24 @@ namespace Game.Tests
             lena.Click(Welfare + "m_aCloseBtn");
             lena.Click(Main + "OnClickHead");
             lena.Click(Players.Ui + "ui_roleinfowindow(Clone)/m_objMouthCard");
-            // The new month card's frame (in the higher root, as the role window that opened it), on its first tab.
-            string frame = lena.WaitFor("UI Root 2dUI High/2dUI High Camera/ui_monthlycard_vipwindow(Clone)\n");
+            // The new month card's frame (in the higher root, as the role window that opened it), on its first tab; its
+            // second tab advances the card for the level's strengthening stones (two of the role's five), once.
+            string frame = lena.WaitFor(High + "ui_monthlycard_vipwindow(Clone)\n");
+            lena.Click(High + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)#2/m_uiToggle");
+            string develop = lena.WaitFor(Advance + "m_uiTabProps/monthlycard_strengthen_list(Clone)/m_lab_value  \"100\"\n");
+            lena.Click(Advance + "m_objUpgrade");
+            lena.WaitFor(Advance + "m_uiTabProps/monthlycard_strengthen_list(Clone)/m_lab_value  \"200\"\n");
+            lena.Click(Advance + "m_objUpgrade");
+            // The notice comes in the top root, above the frame.
+            string tooFew = lena.WaitFor(Players.Notice.Replace(Players.Ui, "UI Root 2dUI Top/2dUI Top Camera/") + "  \"Not enough materials to advance the card.\"\n");
+            lena.Click(High + "ui_commonbigbgwindow(Clone)/m_uiCloseBtn");
+            lena.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiCloseBtn");
 
             Assert.DoesNotContain("ui_monthlycard_bannerwindow", frame);
-            Assert.Contains("UI Root 2dUI High/2dUI High Camera/ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)/m_uiToggle  (on)\n", frame);
+            Assert.Contains(Advance + "m_uiTabUpgradeGoods/monthlycard_strengthen_itemmodel(Clone)/m_LabelName  \"Strengthening stone\"\n", develop);
+            Assert.Equal(2, role.MonthCardLevel);
+            Assert.Equal(3, role.Count(RoleState.StrengthenStone));
+            Assert.Contains(Advance + "m_uiTabProps/monthlycard_strengthen_list(Clone)/m_lab_value  \"200\"\n", tooFew);
         }
     }
 }
