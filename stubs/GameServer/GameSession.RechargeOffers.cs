@@ -21,7 +21,7 @@ namespace GameServer
         /// <summary>The first (type 1) and second (type 2) recharge offers: id, type, serial, RMB to recharge, item, count.</summary>
         static readonly int[,] s_rechargeOffers = { { 1, 1, 1, 6, 30100001, 5 }, { 2, 2, 1, 30, 30100002, 5 } };
         /// <summary>The game master a super VIP contacts: name, photo, and two "title:content" contacts.</summary>
-        static readonly string[] s_superVipContact = { "Game Master", "", "QQ:10000", "WeChat:gm10000" };
+        static readonly string[] s_superVipContact = { "Game Master", "", "Chat:10000", "Mail:gm10000" };
 
         void EnteredRechargeOffers()
         {
