@@ -1,6 +1,7 @@
 // The player's part: the lists of panels and widgets that a view's prefab holds and no code makes, for the windows of the
 // function menu, the main window's function buttons, activities, welfare (with its sign-in, month card, daily gift and
-// growth fund tabs), ranks, pets, mounts, wings, achievements, dungeons and quick use. Each is a blank child named after what it stands for, added to the view's kept list.
+// growth fund tabs), ranks, pets, mounts, wings, achievements, dungeons and quick use. Each is a blank child named after
+// what it stands for, added to the view's kept list.
 using System.Collections.Generic;
 using System.Reflection;
 using RENLABEX.Data;

@@ -1,6 +1,7 @@
 // Stand-in of the game's servers: the recharge offers (the daily charge's tiers, the welfare window's daily gift and
-// growth fund, the first and second recharge, the super VIP's contact). What a role recharged comes from the orders
-// that the payment service (PaymentStandIn) answered paid; the offers' rewards are the server's own goods below.
+// growth fund, the first and second recharge, the new month card's advance, the super VIP's contact). What a role
+// recharged comes from the orders that the payment service (PaymentStandIn) answered paid; the offers' rewards are the
+// server's own goods below.
 using System.Collections.Generic;
 using message;
 
