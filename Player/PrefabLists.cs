@@ -23,8 +23,8 @@ namespace Player
             }
             else if (script is UiMainWndDesigner)
             {
-                // The main window's function buttons at its top right (c_type 1).
-                AddFunctionButtons(prefab, List<UiMainWndFuncButtonPanle>(script, "m_BtnMenuList"), 1);
+                // The main window's function buttons at its top right (c_type 1), under their mount point.
+                AddFunctionButtons(Field<GameObject>(script, "m_uiFunctionBtnSwitch"), List<UiMainWndFuncButtonPanle>(script, "m_BtnMenuList"), 1);
             }
             else if (script is UiWelfareMianWindowDesigner)
             {
@@ -131,7 +131,7 @@ namespace Player
         /// A button for each function of the menu type of the game's function table (construction): "Func&lt;id&gt;", its button
         /// "Func&lt;id&gt;/m_uiBoxButton", which carries the red point panel that the button looks up.
         /// </summary>
-        static void AddFunctionButtons(GameObject prefab, List<UiMainWndFuncButtonPanle> buttons, int menuType)
+        static void AddFunctionButtons(GameObject parent, List<UiMainWndFuncButtonPanle> buttons, int menuType)
         {
             // By the table's row ids: its values hold only the rows read so far, and a null for each id looked up and missing.
             foreach (int id in new List<int>(MeunButtonData.Dict.Keys))
@@ -141,7 +141,7 @@ namespace Player
                 {
                     continue;
                 }
-                GameObject child = PrefabContent.NewChild(prefab, "Func" + row.iId);
+                GameObject child = PrefabContent.NewChild(parent, "Func" + row.iId);
                 UiMainWndFuncButtonPanle button = child.AddComponent<UiMainWndFuncButtonPanle>();
                 button.m_nID = row.iId;
                 ViewPrefabs.AddWidgets(child, button, 1, PrefabContent.NewChild);

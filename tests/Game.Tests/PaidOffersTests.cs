@@ -38,7 +38,7 @@ namespace Game.Tests
             RoleState role = m_players.Role("ivy");
 
             PayTheFirstRecharge(ivy, role);
-            ivy.Click(Main + "Func79000153/m_uiBoxButton");
+            ivy.Click(Main + "m_uiFunctionBtnSwitch/Func79000153/m_uiBoxButton");
             string reached = ivy.WaitFor(DailyCharge + "m_uiTodayCanGetBtn\n");
             ivy.Click(DailyCharge + "m_uiTodayCanGetBtn");
             string taken = ivy.WaitFor(DailyCharge + "m_uiTodayHasBtn\n");
@@ -56,8 +56,8 @@ namespace Game.Tests
             RoleState role = m_players.Role("jack");
 
             PayTheFirstRecharge(jack, role);
-            jack.WaitFor(Main + "Func79000214/m_uiBoxButton\n");
-            jack.Click(Main + "Func79000214/m_uiBoxButton");
+            jack.WaitFor(Main + "m_uiFunctionBtnSwitch/Func79000214/m_uiBoxButton\n");
+            jack.Click(Main + "m_uiFunctionBtnSwitch/Func79000214/m_uiBoxButton");
             jack.WaitFor(Players.Ui + "ui_rechargefirstwindow(Clone)\n");
         }
 
@@ -68,7 +68,7 @@ namespace Game.Tests
             RoleState role = m_players.Role("kim");
 
             PayTheFirstRecharge(kim, role);
-            kim.Click(Main + "Func79000236/m_uiBoxButton");
+            kim.Click(Main + "m_uiFunctionBtnSwitch/Func79000236/m_uiBoxButton");
             kim.Click(Players.Ui + "ui_fourtunecatwindow(Clone)/jumpClickBtn");
             string reached = kim.WaitFor(LuckCatAward + "btnText  \"Take\"\n");
             kim.Click(LuckCatAward + "getBtn");

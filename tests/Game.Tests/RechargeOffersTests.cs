@@ -34,7 +34,7 @@ namespace Game.Tests
         {
             PlayerRun alice = m_players.InWorld("alice");
 
-            alice.Click(Main + "Func79000153/m_uiBoxButton");
+            alice.Click(Main + "m_uiFunctionBtnSwitch/Func79000153/m_uiBoxButton");
             string tiers = alice.WaitFor(DailyCharge + "m_uiToggle1Title  \"Recharge 60 Jade\"\n");
             alice.Click(DailyCharge + "m_uiRightTable/dailychargeitem(Clone)/m_uiCantGetBtn");
             string notice = alice.WaitFor(Players.Notice + "  \"You have not reached this reward yet.\"\n");
@@ -85,7 +85,7 @@ namespace Game.Tests
         {
             PlayerRun alice = m_players.InWorld("alice");
 
-            alice.Click(Main + "Func79000144/m_uiBoxButton");
+            alice.Click(Main + "m_uiFunctionBtnSwitch/Func79000144/m_uiBoxButton");
             string vip = alice.WaitFor(SuperVip + "gmNameLabel  \"Game Master\"\n");
             alice.Click(SuperVip + "closeBtn");
 
@@ -190,18 +190,18 @@ namespace Game.Tests
         {
             PlayerRun erin = m_players.InWorld("erin");
 
-            string world = erin.WaitFor(Main + "Func79000119/m_uiBoxButton\n");
-            erin.Click(Main + "Func79000119/m_uiBoxButton");
+            string world = erin.WaitFor(Main + "m_uiFunctionBtnSwitch/Func79000119/m_uiBoxButton\n");
+            erin.Click(Main + "m_uiFunctionBtnSwitch/Func79000119/m_uiBoxButton");
             erin.WaitFor(Players.Ui + "ui_rechargefirstwindow(Clone)\n");
 
             // Nothing recharged: the second recharge's button is hidden.
-            Assert.DoesNotContain(Main + "Func79000214/", world);
+            Assert.DoesNotContain(Main + "m_uiFunctionBtnSwitch/Func79000214/", world);
         }
 
         /// <summary>Buys the zero-yuan buy's first good (60 Jade) and takes its daily gift, a bronze treasure box.</summary>
         static string BuyTheFirstZeroYuanGood(PlayerRun player)
         {
-            player.Click(Main + "Func79000189/m_uiBoxButton");
+            player.Click(Main + "m_uiFunctionBtnSwitch/Func79000189/m_uiBoxButton");
             string goods = player.WaitFor(ZeroBuy + "RightUI/Label_BuyCostNum  \"300\"\n");
             player.Click(ZeroBuy + "LeftUI/obj_BuyBtn");
             player.Click(AskBox + "m_objRightBtn");
@@ -264,7 +264,7 @@ namespace Game.Tests
             PlayerRun hank = m_players.InWorld("hank");
             RoleState role = m_players.Role("hank");
 
-            hank.Click(Main + "Func79000236/m_uiBoxButton");
+            hank.Click(Main + "m_uiFunctionBtnSwitch/Func79000236/m_uiBoxButton");
             string cat = hank.WaitFor(LuckCat + "leftTimes  \"5\"\n");
             hank.Click(LuckCat + "LuckClickBtn");
             string turned = hank.WaitFor(screen => screen.Contains(LuckCat + "leftTimes  \"4\"\n") && screen.Contains(LuckCat + "recordTable/fourtunecatwindow_itemlistmodel(Clone)/num  \""), "the turn recorded");
@@ -273,7 +273,7 @@ namespace Game.Tests
             role.Coins[3] = 5;
             m_players.Server.SessionOf("hank").Send(189, new SCoinNumUpdateMsg189 { coinType = 3, coinNum = 5 });
             hank.Click(LuckCat + "closeBtn");
-            hank.Click(Main + "Func79000236/m_uiBoxButton");
+            hank.Click(Main + "m_uiFunctionBtnSwitch/Func79000236/m_uiBoxButton");
             hank.WaitFor(LuckCat + "haveJadeNum  \"5\"\n");
             hank.Click(LuckCat + "LuckClickBtn");
             string tooFew = hank.WaitFor(screen => screen.Contains(Players.Notice + "  \"Not enough Jade to turn the lucky cat.\"\n") && screen.Contains(Players.Ui + "ui_rechargewindow(Clone)/theReturnBtn\n"), "the notice and the recharge window");
@@ -294,7 +294,7 @@ namespace Game.Tests
         {
             PlayerRun alice = m_players.InWorld("alice");
 
-            alice.Click(Main + "Func79000236/m_uiBoxButton");
+            alice.Click(Main + "m_uiFunctionBtnSwitch/Func79000236/m_uiBoxButton");
             alice.Click(LuckCat + "jumpClickBtn");
             string rewards = alice.WaitFor(LuckCatAward + "desc  \"[c][24ff71]0[-]/300\"\n");
             // An unreached reward's button opens the code's recharge shop type (no window here) and takes nothing.
