@@ -36,6 +36,10 @@ namespace Player
             { "CopySelectWindow_CopyModel", "UiInstanceGroupItemPanel" },
             // The chat window's view is named apart from its logic UiChatMainLogic.
             { "ui_BigChatWindow", "UiMainChatDesigner" },
+            // The daily charge window's logic UiCommercializeDailyCharge is cast to by its view and its list's panel.
+            { "ui_DailyChargeWindow", "UiCommercializeDailyChargeDesigner" },
+            // The first recharge window's own view is not in the source: the plain designer base.
+            { "ui_RechargeFirstWindow", "NGUIDesignerBase" },
             // The appraisal result's rows are loaded by a path that its logic keeps in a property.
             { "IdentifySpendSuccess_Appraisal", "UiAllEquipIdentifyPanel" },
             // The role attribute groups take their rows' paths through RoleAttrPanelInfo (StrAttrItem, StrSkillItem).
@@ -48,6 +52,8 @@ namespace Player
         {
             // An attribute row shows two properties (UiRoleAttrItem.Init).
             { "UiRoleAttrItem.m_arrAttrContent", 2 },
+            // The daily gift's pack slots, one for each of the welfare state's packs (UiDailyBuyPanel.SetDailyBuyUIInfo).
+            { "UiDailyBuyPanel.UIInfo", 3 },
         };
 
         /// <summary>View script to the methods its prefab's buttons call that no [BomberUiMethodEditor] marks.</summary>
