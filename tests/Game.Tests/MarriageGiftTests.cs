@@ -121,7 +121,8 @@ namespace Game.Tests
             PlayerRun ann = m_players.InWorld("ann");
             PlayerRun bob = m_players.InWorld("bob");
             Buy(ann, GoldRing);
-            string single = Players.OpenFunction(ann, 79033004, Marriage + "BothFavorNotifyBtn");
+            Players.OpenFunction(ann, 79033004, Marriage + "BothFavorNotifyBtn");
+            string single = ann.WaitFor(High + "ui_singlecrushwindow(Clone)/TypeProgressLabel  \"Crushes: 1/3\"");
             string mistake = Confess(ann);
             ann.WaitFor(screen => !screen.Contains(Letter), "the letter sent");
             string letter = Accept(bob);

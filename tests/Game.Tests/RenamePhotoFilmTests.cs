@@ -95,5 +95,22 @@ namespace Game.Tests
             Assert.Contains(Film + "m_objPause", paused);
             Assert.Equal(1, m_players.Role("hal").Count(30330005));
         }
+
+        [Fact]
+        public void AHornUsedOpensTheHornWindowWhereANewRoleIsBelowTheHornsLevel()
+        {
+            const string Horn = High + "ui_hornwindow(Clone)/";
+            PlayerRun ivy = BuyAndUse("ivy", 9);
+            string window = ivy.WaitFor(Horn + "m_objSendWordBtn");
+            ivy.Type("type " + Horn + "m_uiInputBox Hello all\nclick " + Horn + "m_objSendWordBtn\n");
+            string mistake = ivy.WaitFor(Notice + "\"Reach level 13 to speak on the horn.\"");
+            ivy.Click(Horn + "m_objCloseBtn");
+            ivy.WaitFor(screen => !screen.Contains(Horn), "the horn window closed");
+            ivy.Click(Ui + "ui_commonbigbgwindow(Clone)/CloseWindow");
+
+            Assert.Contains(Horn + "m_lbHornItemCount  \"1\"", window);
+            Assert.Contains(Horn + "m_uiInputBox  [Hello all]", mistake);
+            Assert.Equal(1, m_players.Role("ivy").Count(30330007));
+        }
     }
 }
