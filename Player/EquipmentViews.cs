@@ -4,7 +4,8 @@
 // material list holds three material slots ("Material0" … "Material2"), and its right panel (m_uiRightInfoPanel, which the
 // window refreshes after a synthesis) is the one its left panel shows the materials on. The one-key appraisal window
 // (ui_IdentifySpendWindow) holds a toggle for each quality its tooltip names ("E_Quality_White" …); the decompose window
-// (ui_Equipment_DecomposeWindow) a quality filter toggle for each quality in order ("Quality1" …, white first).
+// (ui_Equipment_DecomposeWindow) a quality filter toggle for each quality in order ("Quality1" …, white first). A collection
+// piece's alpha root (m_uiAlphaRoot) is a widget.
 using RENLABEX.Ui;
 using UnityEngine;
 
@@ -32,6 +33,11 @@ namespace Player
             if (script is UiMedalItemPanel)
             {
                 AddColliders(script, "mClickObj", "mClickAddObj");
+            }
+            if (script is UiQuickEquipCollectPanel || script is UiCollectionItemPanel)
+            {
+                // A collection piece's alpha root is a widget (its code sets its alpha).
+                PrefabLists.Field<Transform>(script, "m_uiAlphaRoot").gameObject.AddComponent<UIWidget>();
             }
             if (script is UiAllAppraisalDesigner)
             {

@@ -49,6 +49,7 @@ namespace GameServer
                     add.equipInfo = made;
                     add.bagType = RoleState.EquipBag;
                     Send(118, add);
+                    Collect(made.itemModelId);
                 }
                 else
                 {

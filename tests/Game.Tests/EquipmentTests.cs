@@ -122,12 +122,34 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void CollectionFrameShowsTheSuitsTheServerSentAndAmuletEquipmentGivesTheCodesNoticeForARoleWithNone()
+        public void CollectionFrameActivatesASuitsPropertyOnceAForgedPieceIsCollectedAndRefusesItBefore()
+        {
+            // A fresh role: ann's forging may have collected the sword already.
+            PlayerRun dan = m_players.InWorld("dan");
+            const string Collect = Players.Ui + "ui_collect_mainwindow(Clone)/";
+            const string First = Collect + "suitPorpTable/collect_mainwindow_siutmodel(Clone)/conditionlabel  ";
+            Players.OpenFunction(dan, 79000225, Collect + "SuitListControl/collect_downmodel(Clone)/suitNum  \"0/3\"\n");
+            dan.Click(Collect + "suitPropActiveBtn");
+            dan.WaitFor(Equipment.Notice("Collect more pieces of the set to activate its next property."));
+            Equipment.CloseFrame(dan);
+            Players.OpenFunction(dan, 79000045, Players.Ui + "ui_equipment_strengthenwindow(Clone)\n");
+            Equipment.OpenTab(dan, "Forge", Equipment.Synthesis + "m_aCombineCenterInfoPanel/m_iItemCountLabel  ");
+            dan.Click(Equipment.Synthesis + "m_aCombineRightPanel/m_objCombineBtn");
+            dan.WaitFor(screen => m_players.Role("dan").Collected.Contains(RoleState.IronSword), "the forged sword collected");
+            Equipment.CloseFrame(dan);
+            Players.OpenFunction(dan, 79000225, Collect + "SuitListControl/collect_downmodel(Clone)/suitNum  \"1/3\"\n");
+            dan.Click(Collect + "suitPropActiveBtn");
+            dan.WaitFor(First + "\"Activated with 1 pieces\"\n");
+            Equipment.OpenTab(dan, "Collect", Players.Ui + "ui_collect_devourwindow(Clone)/suitName  \"Iron set\"\n");
+            Equipment.CloseFrame(dan);
+
+            Assert.Equal(1, m_players.Role("dan").SuitProgress(1));
+        }
+
+        [Fact]
+        public void AmuletEquipmentGivesTheCodesNoticeForARoleWithNone()
         {
             PlayerRun ann = m_players.InWorld("ann");
-            Players.OpenFunction(ann, 79000225, Players.Ui + "ui_collect_mainwindow(Clone)/SuitListControl/collect_downmodel(Clone)/suitNum  \"0/3\"\n");
-            Equipment.OpenTab(ann, "Collect", Players.Ui + "ui_collect_devourwindow(Clone)/suitName  \"Iron set\"\n");
-            Equipment.CloseFrame(ann);
             Players.OpenFunction(ann, 79002804, Equipment.Notice("You have no amulet equipment yet."));
 
             Assert.DoesNotContain(Players.Ui + "ui_godweaponwindow(Clone)\n", ann.Show());
