@@ -295,4 +295,45 @@ namespace Game.Tests
             Assert.DoesNotContain(role.Equips, e => e.authenticateType == 0);
         }
     }
+
+    // The antiques' one-key windows show with VIP 2 only: this class's own call makes the payment stand-in pay (SetPaid), on a
+    // server of its own, and the role recharges the second goods (300 VIP experience).
+    public class EquipmentAntiqueOneKeyTests : IClassFixture<Players>
+    {
+        const string Recharge = Players.Ui + "ui_rechargewindow(Clone)/";
+        const string Antiques = Players.Ui + "ui_antique_mycollectionwindow(Clone)/";
+
+        readonly Players m_players;
+
+        public EquipmentAntiqueOneKeyTests(Players players)
+        {
+            m_players = players;
+            m_players.Server.Payments.SetPaid();
+        }
+
+        [Fact]
+        public void OneKeyAppraisalAndSaleOpenWithVipTwoOnTheRolesAntiquesNoneForANewRoleAndCloseWithNoneChosen()
+        {
+            PlayerRun eve = m_players.InWorld("eve");
+            eve.Click(Equipment.Main + "OnClickVIP");
+            eve.Click(Recharge + "thePayMoney_Pos/theUitable/rechargepage_model(Clone)#2");
+            eve.WaitFor(Recharge + "theCurVIPLevel  \"VIP2\"\n");
+            eve.Click(Recharge + "theReturnBtn");
+            Players.OpenFunction(eve, 79000050, Equipment.Tab + "/m_uiLabelName  \"Treasure maps\"\n");
+            Equipment.OpenTab(eve, "Appraise", Antiques + "m_uiBtnAllAppraisal\n");
+            eve.Click(Antiques + "m_uiBtnAllAppraisal");
+            string appraisal = eve.WaitFor(Players.Ui + "ui_antique_identifytps_window(Clone)/m_uiEnterBtn\n");
+            eve.Click(Players.Ui + "ui_antique_identifytps_window(Clone)/m_uiEnterBtn");
+            eve.WaitFor(screen => !screen.Contains("ui_antique_identifytps_window(Clone)/m_uiEnterBtn\n"), "the appraisal window closed");
+            eve.Click(Antiques + "m_uiBtnAllSell");
+            string sale = eve.WaitFor(Players.Ui + "ui_antique_recycletips_window(Clone)/m_uiEnterBtn\n");
+            eve.Click(Players.Ui + "ui_antique_recycletips_window(Clone)/m_uiEnterBtn");
+            eve.WaitFor(screen => !screen.Contains("ui_antique_recycletips_window(Clone)/m_uiEnterBtn\n"), "the sale window closed");
+            Equipment.CloseFrame(eve);
+
+            // A new role has no antiques: the lists are empty and the sale's total is nothing.
+            Assert.DoesNotContain("ui_antique_identifytps_window(Clone)/m_uiAntiqueListControl/antiquetips_itemmodel(Clone)", appraisal);
+            Assert.Contains("ui_antique_recycletips_window(Clone)/m_uiCurrencyTable/icon_model(Clone)/m_uiCurrencyNum  \"0\"\n", sale);
+        }
+    }
 }
