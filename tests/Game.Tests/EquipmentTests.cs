@@ -122,12 +122,34 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void CollectionFrameShowsTheSuitsTheServerSentAndAmuletEquipmentGivesTheCodesNoticeForARoleWithNone()
+        public void CollectionFrameActivatesASuitsPropertyOnceAForgedPieceIsCollectedAndRefusesItBefore()
+        {
+            // A fresh role: ann's forging may have collected the sword already.
+            PlayerRun dan = m_players.InWorld("dan");
+            const string Collect = Players.Ui + "ui_collect_mainwindow(Clone)/";
+            const string First = Collect + "suitPorpTable/collect_mainwindow_siutmodel(Clone)/conditionlabel  ";
+            Players.OpenFunction(dan, 79000225, Collect + "SuitListControl/collect_downmodel(Clone)/suitNum  \"0/3\"\n");
+            dan.Click(Collect + "suitPropActiveBtn");
+            dan.WaitFor(Equipment.Notice("Collect more pieces of the set to activate its next property."));
+            Equipment.CloseFrame(dan);
+            Players.OpenFunction(dan, 79000045, Players.Ui + "ui_equipment_strengthenwindow(Clone)\n");
+            Equipment.OpenTab(dan, "Forge", Equipment.Synthesis + "m_aCombineCenterInfoPanel/m_iItemCountLabel  ");
+            dan.Click(Equipment.Synthesis + "m_aCombineRightPanel/m_objCombineBtn");
+            dan.WaitFor(screen => m_players.Role("dan").Collected.Contains(RoleState.IronSword), "the forged sword collected");
+            Equipment.CloseFrame(dan);
+            Players.OpenFunction(dan, 79000225, Collect + "SuitListControl/collect_downmodel(Clone)/suitNum  \"1/3\"\n");
+            dan.Click(Collect + "suitPropActiveBtn");
+            dan.WaitFor(First + "\"Activated with 1 pieces\"\n");
+            Equipment.OpenTab(dan, "Collect", Players.Ui + "ui_collect_devourwindow(Clone)/suitName  \"Iron set\"\n");
+            Equipment.CloseFrame(dan);
+
+            Assert.Equal(1, m_players.Role("dan").SuitProgress(1));
+        }
+
+        [Fact]
+        public void AmuletEquipmentGivesTheCodesNoticeForARoleWithNone()
         {
             PlayerRun ann = m_players.InWorld("ann");
-            Players.OpenFunction(ann, 79000225, Players.Ui + "ui_collect_mainwindow(Clone)/SuitListControl/collect_downmodel(Clone)/suitNum  \"0/3\"\n");
-            Equipment.OpenTab(ann, "Collect", Players.Ui + "ui_collect_devourwindow(Clone)/suitName  \"Iron set\"\n");
-            Equipment.CloseFrame(ann);
             Players.OpenFunction(ann, 79002804, Equipment.Notice("You have no amulet equipment yet."));
 
             Assert.DoesNotContain(Players.Ui + "ui_godweaponwindow(Clone)\n", ann.Show());
@@ -271,6 +293,47 @@ namespace Game.Tests
             RoleState role = m_players.Role("cid");
             Assert.Equal(silver - 50, role.Coin(2));
             Assert.DoesNotContain(role.Equips, e => e.authenticateType == 0);
+        }
+    }
+
+    // The antiques' one-key windows show with VIP 2 only: this class's own call makes the payment stand-in pay (SetPaid), on a
+    // server of its own, and the role recharges the second goods (300 VIP experience).
+    public class EquipmentAntiqueOneKeyTests : IClassFixture<Players>
+    {
+        const string Recharge = Players.Ui + "ui_rechargewindow(Clone)/";
+        const string Antiques = Players.Ui + "ui_antique_mycollectionwindow(Clone)/";
+
+        readonly Players m_players;
+
+        public EquipmentAntiqueOneKeyTests(Players players)
+        {
+            m_players = players;
+            m_players.Server.Payments.SetPaid();
+        }
+
+        [Fact]
+        public void OneKeyAppraisalAndSaleOpenWithVipTwoOnTheRolesAntiquesNoneForANewRoleAndCloseWithNoneChosen()
+        {
+            PlayerRun eve = m_players.InWorld("eve");
+            eve.Click(Equipment.Main + "OnClickVIP");
+            eve.Click(Recharge + "thePayMoney_Pos/theUitable/rechargepage_model(Clone)#2");
+            eve.WaitFor(Recharge + "theCurVIPLevel  \"VIP2\"\n");
+            eve.Click(Recharge + "theReturnBtn");
+            Players.OpenFunction(eve, 79000050, Equipment.Tab + "/m_uiLabelName  \"Treasure maps\"\n");
+            Equipment.OpenTab(eve, "Appraise", Antiques + "m_uiBtnAllAppraisal\n");
+            eve.Click(Antiques + "m_uiBtnAllAppraisal");
+            string appraisal = eve.WaitFor(Players.Ui + "ui_antique_identifytps_window(Clone)/m_uiEnterBtn\n");
+            eve.Click(Players.Ui + "ui_antique_identifytps_window(Clone)/m_uiEnterBtn");
+            eve.WaitFor(screen => !screen.Contains("ui_antique_identifytps_window(Clone)/m_uiEnterBtn\n"), "the appraisal window closed");
+            eve.Click(Antiques + "m_uiBtnAllSell");
+            string sale = eve.WaitFor(Players.Ui + "ui_antique_recycletips_window(Clone)/m_uiEnterBtn\n");
+            eve.Click(Players.Ui + "ui_antique_recycletips_window(Clone)/m_uiEnterBtn");
+            eve.WaitFor(screen => !screen.Contains("ui_antique_recycletips_window(Clone)/m_uiEnterBtn\n"), "the sale window closed");
+            Equipment.CloseFrame(eve);
+
+            // A new role has no antiques: the lists are empty and the sale's total is nothing.
+            Assert.DoesNotContain("ui_antique_identifytps_window(Clone)/m_uiAntiqueListControl/antiquetips_itemmodel(Clone)", appraisal);
+            Assert.Contains("ui_antique_recycletips_window(Clone)/m_uiCurrencyTable/icon_model(Clone)/m_uiCurrencyNum  \"0\"\n", sale);
         }
     }
 }
