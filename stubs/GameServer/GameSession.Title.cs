@@ -1,0 +1,43 @@
+// Stand-in of the game's servers: the role's titles: the list it owns, and wearing or taking off one of them (seen by
+// the others in its map).
+using message;
+
+namespace GameServer
+{
+    public partial class GameSession
+    {
+        /// <summary>The client's title types: 9 wears a title, 2 takes it off.</summary>
+        const int TitleUse = 9;
+        const int TitleRelease = 2;
+
+        /// <summary>The titles the role owns, without a time limit (overTime 0), seen (status 1).</summary>
+        void EnteredTitles()
+        {
+            var ret = new STitleListMsg722();
+            foreach (int id in Role.Titles)
+            {
+                var title = new TitleInfo();
+                title.titleId = id;
+                title.status = 1;
+                ret.titleInfo.Add(title);
+            }
+            Send(722, ret);
+        }
+
+        /// <summary>Wearing a title the role owns, or taking off the one it wears; to the role and the others in its map.</summary>
+        void OnTitleEquip(CTitleEquipMsg723 msg)
+        {
+            var ret = new STitleEquipMsgResult724();
+            ret.titleId = msg.titleId;
+            ret.type = msg.type;
+            ret.userId = Role.Info.roleId;
+            ret.result = Role.Titles.Contains(msg.titleId) && (msg.type == TitleUse || msg.type == TitleRelease && Role.WornTitle == msg.titleId);
+            if (ret.result)
+            {
+                Role.WornTitle = msg.type == TitleUse ? msg.titleId : 0;
+                SendToOthers(724, ret);
+            }
+            Send(724, ret);
+        }
+    }
+}
