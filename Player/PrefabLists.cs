@@ -119,6 +119,21 @@ namespace Player
                     List<UiSetUpQuickToUseSortPanel>(script, "m_uiItemSortList").Add(slot);
                 }
             }
+            else if (script is UiHonorMainDesigner)
+            {
+                // The honor rank's three articles (compass, amulet, geomantic plaque: EHonorArticleType 1 to 3, by place),
+                // "Article1" … "Article3" of its details panel.
+                foreach (UiHonorDetailsPanel details in prefab.GetComponentsInChildren<UiHonorDetailsPanel>(true))
+                {
+                    for (int i = 1; i <= 3; i++)
+                    {
+                        GameObject child = PrefabContent.NewChild(details.gameObject, "Article" + i);
+                        UiHonorNeedArticlePanel article = child.AddComponent<UiHonorNeedArticlePanel>();
+                        ViewPrefabs.AddWidgets(child, article, 1, PrefabContent.NewChild);
+                        List<UiHonorNeedArticlePanel>(details, "m_uiArrNeedArticle").Add(article);
+                    }
+                }
+            }
             else if (script is UiActivityDesigner)
             {
                 // A tab toggle for each activity type the window shows (slot i: type i + 1, Day … UpdatePreheat2).

@@ -36,6 +36,8 @@ namespace Player
             { "CopySelectWindow_CopyModel", "UiInstanceGroupItemPanel" },
             // The chat window's view is named apart from its logic UiChatMainLogic.
             { "ui_BigChatWindow", "UiMainChatDesigner" },
+            // A panel's backdrop (BomberUiLogicBase.GetBlurBackGround), whose view NGUIPanelBase takes apart from the load.
+            { "ui_CommonBlackBGWindow", "UiBlurBackGroundPanel" },
         };
 
         /// <summary>View script to the methods its prefab's buttons call that no [BomberUiMethodEditor] marks.</summary>

@@ -1265,7 +1265,8 @@ namespace RENLABEX.Ui
             BLACK_CLICK_TRANS = 7,
             BLACK_CLICK_CLOSE = 8,
             CloseMode = 9,
-            Color = 10,
+            // The panels' tap-to-close backdrop (NGUIPanelBase) is the declared ShieldAndClickClose.
+            Color = ShieldAndClickClose,
             ClickOffView = 11,
             Opaque = 12,
             EXIT = 13,
