@@ -19,9 +19,11 @@ namespace Player
             {
                 // A button for each function (c_type 2) of the game's function table (construction): "Func<id>", its button
                 // "Func<id>/m_uiBoxButton", which carries the red point panel that the button looks up.
-                foreach (MeunButtonData row in MeunButtonData.Dict.Values)
+                // By the table's row ids: its values hold only the rows read so far, and a null for each id looked up and missing.
+                foreach (int id in new List<int>(MeunButtonData.Dict.Keys))
                 {
-                    if (row.c_type != 2)
+                    MeunButtonData row = MeunButtonData.Dict[id];
+                    if (row == null || row.c_type != 2)
                     {
                         continue;
                     }
@@ -132,6 +134,22 @@ namespace Player
                         ViewPrefabs.AddWidgets(child, article, 1, PrefabContent.NewChild);
                         List<UiHonorNeedArticlePanel>(details, "m_uiArrNeedArticle").Add(article);
                     }
+                }
+            }
+            else if (script is UiStampDesigner)
+            {
+                // The stamp page's album panels, one for each album type (stamp_sets' stamp_type_edition 1 and 2), which is
+                // the number of its stamp places: "Album1/Place1", "Album2/Place1", "Album2/Place2".
+                for (int type = 1; type <= 2; type++)
+                {
+                    GameObject child = PrefabContent.NewChild(prefab, "Album" + type);
+                    UiStampAtlasPanel album = child.AddComponent<UiStampAtlasPanel>();
+                    album.m_ltStampParam = new List<Transform>();
+                    for (int i = 1; i <= type; i++)
+                    {
+                        album.m_ltStampParam.Add(PrefabContent.NewChild(child, "Place" + i).transform);
+                    }
+                    ((UiStampDesigner)script).m_ltStanpAtlas.Add(album);
                 }
             }
             else if (script is UiActivityDesigner)

@@ -38,6 +38,11 @@ namespace Player
             { "ui_BigChatWindow", "UiMainChatDesigner" },
             // A panel's backdrop (BomberUiLogicBase.GetBlurBackGround), whose view NGUIPanelBase takes apart from the load.
             { "ui_CommonBlackBGWindow", "UiBlurBackGroundPanel" },
+            // The achievement page's sub-menu button, whose path the page hands to its menu button.
+            { "AchievementWindow_Classify2Model", "UiAchievementTitlePanel" },
+            // The stamp page's stamps, whose path (by the album's type) the page hands to its album panel.
+            { "PhilatelyWindow_Stamp1Model", "UiStampParamPanel" },
+            { "PhilatelyWindow_Stamp2Model", "UiStampParamPanel" },
         };
 
         /// <summary>View script to the methods its prefab's buttons call that no [BomberUiMethodEditor] marks.</summary>

@@ -1,0 +1,74 @@
+// Stand-in of the game's servers: the achievement page: the achievements of a sub-menu, and taking the reward of a
+// finished one; the stamp page: the stamp albums and the stamps the role has (those of its finished achievements).
+using System.Collections.Generic;
+using message;
+
+namespace GameServer
+{
+    public partial class GameSession
+    {
+        /// <summary>The achievement every role finishes by entering the world (a row of achievement).</summary>
+        public const int WelcomeAchievement = 76000002;
+
+        /// <summary>The achievements of the sub-menu asked for (their ach_second_type).</summary>
+        void OnAchievementList(CRequestAchievementMsg548 msg)
+        {
+            var ret = new SAchievementIdListResultMsg553();
+            foreach (Dictionary<string, string> row in Tables.Rows("achievement"))
+            {
+                if (Tables.Int(row, "ach_second_type") == msg.moversId)
+                {
+                    ret.achievementId.Add(Tables.Int(row, "id"));
+                }
+            }
+            Send(553, ret);
+        }
+
+        /// <summary>
+        /// The reward of a finished achievement whose reward was not taken: the items of its ach_reward ("item:count,…")
+        /// go to the bag. Else the result is false.
+        /// </summary>
+        void OnAchievementAward(CGetAchievementAwardMsg1193 msg)
+        {
+            var ret = new SGetAchievementAwardResult1194();
+            ret.achievementId = msg.achievementId;
+            Dictionary<string, string> row = Tables.Row("achievement", msg.achievementId);
+            ret.result = row != null && Role.Achievements.Contains(msg.achievementId) && !Role.AchievementRewards.Contains(msg.achievementId)
+                && !string.IsNullOrEmpty(row["ach_reward"]);
+            if (ret.result)
+            {
+                Role.AchievementRewards.Add(msg.achievementId);
+                foreach (int[] item in Tables.Costs(row["ach_reward"]))
+                {
+                    GiveItem(item[0], item[1]);
+                }
+            }
+            Send(1194, ret);
+        }
+
+        /// <summary>The stamp albums (stamp_sets).</summary>
+        void OnStampAlbums(CRequestPackageMsg578 msg)
+        {
+            var ret = new SPackageResultMsg563();
+            foreach (Dictionary<string, string> row in Tables.Rows("stamp_sets"))
+            {
+                ret.packagegId.Add(Tables.Int(row, "id"));
+            }
+            Send(563, ret);
+        }
+
+        /// <summary>The stamps the role has: those whose way to get them (stamp_get_way, an achievement) it finished.</summary>
+        void OnStampProgress(CRequestStampsProgressMsg564 msg)
+        {
+            var ret = new SStampsProgressMsg565();
+            foreach (Dictionary<string, string> row in Tables.Rows("stamp"))
+            {
+                if (Role.Achievements.Contains(Tables.Int(row, "stamp_get_way")))
+                {
+                    ret.stampsId.Add(Tables.Int(row, "id"));
+                }
+            }
+            Send(565, ret);
+        }
+    }
+}
