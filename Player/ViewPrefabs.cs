@@ -43,6 +43,10 @@ namespace Player
             // The stamp page's stamps, whose path (by the album's type) the page hands to its album panel.
             { "PhilatelyWindow_Stamp1Model", "UiStampParamPanel" },
             { "PhilatelyWindow_Stamp2Model", "UiStampParamPanel" },
+            // The fashion window's view is named apart from its logic ModelAppearanceLogic.
+            { "ui_Surface_MainWindow2_New", "ModeAppearanceDesigner" },
+            // The become-stronger window's view is named apart from its logic UiBecomeStrongerLogic.
+            { "ui_Strong_StrongMainWindow", "UiBecomeStrongDesigner" },
         };
 
         /// <summary>View script to the methods its prefab's buttons call that no [BomberUiMethodEditor] marks.</summary>
