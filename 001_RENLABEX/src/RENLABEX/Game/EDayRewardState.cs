@@ -10,8 +10,9 @@ namespace RENLABEX.Game
         CanReceive,
         AlreadyReceived,
         NoReceive = 3,
-        ERewardState_AlreadyAward = 4,
-        ERewardState_UnCanAward = 5,
-        EDRS_CAN_GET = 6,
+        // The reward views' names of the declared states (the samsara window's day and first rewards).
+        ERewardState_AlreadyAward = AlreadyReceived,
+        ERewardState_UnCanAward = CanReceive,
+        EDRS_CAN_GET = CanReceive,
     }
 }

@@ -26,12 +26,14 @@ namespace RENLABEX.Game
         /// 未挑战过 未通关过 但可开启
         /// </summary>
         OpenUnChallenge,
-        ESLS_FINISH = 5,
+        // The samsara and transmigration views' names of the declared states: the current mirror is Open, those after it
+        // OpenUnChallenge, those passed ChallengeFinsh.
+        ESLS_FINISH = ChallengeFinsh,
         ESLS_MAX = 6,
-        Finished = 7,
-        CanChallenge = 8,
-        CurrentChallenge = 9,
-        Locking = 10,
-        LightOn = 11,
+        Finished = ChallengeFinsh,
+        CanChallenge = OpenUnChallenge,
+        CurrentChallenge = Open,
+        Locking = Lock,
+        LightOn = Open,
     }
 }

@@ -17,8 +17,9 @@ namespace RENLABEX.Game
         /// 每日奖励
         /// </summary>
         DayReward, 
-        ESamsaraRewardType_RANK = 3,
-        ESRT_DAILY_REWARD = 4,
-        ESRT_REWARD = 5,
+        // The samsara window's names of the declared rewards (the day's reward panel's own button takes the day's reward).
+        ESamsaraRewardType_RANK = DayReward,
+        ESRT_DAILY_REWARD = DayReward,
+        ESRT_REWARD = FirstReward,
     }
 }
