@@ -136,6 +136,12 @@ namespace Player
                     }
                 }
             }
+            else if (script is UiPropertyChangeListPanel)
+            {
+                // A property row's change arrow fades in: its tween, which the row's code plays unchecked (the kept field is
+                // of the abstract tween type, so the widgets' pass leaves it empty).
+                SetField(script, "m_uiTweenPropertyChangeArrow", PrefabContent.NewChild(prefab, "m_uiTweenPropertyChangeArrow").AddComponent<TweenAlpha>());
+            }
             else if (script is UiStampDesigner)
             {
                 // The stamp page's album panels, one for each album type (stamp_sets' stamp_type_edition 1 and 2), which is

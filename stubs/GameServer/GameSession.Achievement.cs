@@ -7,8 +7,18 @@ namespace GameServer
 {
     public partial class GameSession
     {
-        /// <summary>The achievement every role finishes by entering the world (a row of achievement).</summary>
-        public const int WelcomeAchievement = 76000002;
+        /// <summary>The achievement a role finishes by wearing a title (a row of achievement).</summary>
+        const int TitledAchievement = 76000002;
+
+        /// <summary>The achievement is finished now, where it was not.</summary>
+        void FinishAchievement(int id)
+        {
+            if (!Role.Achievements.Contains(id))
+            {
+                Role.Achievements.Add(id);
+                Role.AchievementTimes[id] = (int)System.DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            }
+        }
 
         /// <summary>The achievements of the sub-menu asked for (their ach_second_type).</summary>
         void OnAchievementList(CRequestAchievementMsg548 msg)

@@ -111,8 +111,9 @@ namespace GameServer
                 info.id = Tables.Int(row, "id");
                 bool done = Role.Achievements.Contains(info.id);
                 info.progressParam.Add(done ? 1 : 0);
-                // A finished one has its time (when the role was made), and whether its reward was taken.
-                info.accomplishTime = done ? Role.CreatedAt : 0;
+                // A finished one has its time, and whether its reward was taken.
+                int time;
+                info.accomplishTime = Role.AchievementTimes.TryGetValue(info.id, out time) ? time : 0;
                 info.rewardState = Role.AchievementRewards.Contains(info.id);
                 ret.achievementUpdateInfo.Add(info);
             }

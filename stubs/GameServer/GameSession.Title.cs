@@ -1,5 +1,5 @@
 // Stand-in of the game's servers: the role's titles: the list it owns, and wearing or taking off one of them (seen by
-// the others in its map).
+// the others in its map; wearing one finishes the achievement of it).
 using message;
 
 namespace GameServer
@@ -35,6 +35,10 @@ namespace GameServer
             if (ret.result)
             {
                 Role.WornTitle = msg.type == TitleUse ? msg.titleId : 0;
+                if (msg.type == TitleUse)
+                {
+                    FinishAchievement(TitledAchievement);
+                }
                 SendToOthers(724, ret);
             }
             Send(724, ret);

@@ -19,11 +19,10 @@ namespace GameServer
             MapId = mapId;
             X = x;
             Y = y;
-            // A new role: its bag, its career's skills, the first task of the main chain and the achievement of entering the world.
+            // A new role: its bag, its career's skills and the first task of the main chain.
             GiveNewRoleBag();
             GiveCareerSkills();
             GiveFirstTask(GameSession.FirstMainTask);
-            Achievements.Add(GameSession.WelcomeAchievement);
         }
     }
 }

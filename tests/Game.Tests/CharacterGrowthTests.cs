@@ -1,0 +1,181 @@
+using GameServer;
+using Xunit;
+
+namespace Game.Tests
+{
+    // The character-growth windows (titles, honor, the achievement frame's other pages, become stronger, samsara,
+    // transmigration and the rest), played from the world: one Player a test, each its own user.
+    public class CharacterGrowthTests : IClassFixture<Players>
+    {
+        const string Main = Players.Ui + "ui_mainwindow(Clone)";
+        const string High = "UI Root 2dUI High/2dUI High Camera/";
+
+        readonly Players m_players;
+
+        public CharacterGrowthTests(Players players)
+        {
+            m_players = players;
+        }
+
+        /// <summary>The code's notice with the text, on whichever UI root it shows.</summary>
+        static string Notice(string text)
+        {
+            return "ui_commonnoticewindow(Clone)/m_trsFAreaParent/commonnoticewindow_barea_itemtips(Clone)/m_ulableTxt  \"" + text + "\"\n";
+        }
+
+        /// <summary>The full path of the window on the screen (windows open on the higher UI root over others).</summary>
+        static string PathOf(string screen, string window)
+        {
+            foreach (string line in screen.Split('\n'))
+            {
+                if (line.EndsWith("/" + window))
+                {
+                    return line;
+                }
+            }
+            Assert.Fail("no " + window);
+            return null;
+        }
+
+        /// <summary>The role frame (the main window's head), with the role window's button clicked.</summary>
+        static void OpenFromRoleWindow(PlayerRun player, string button)
+        {
+            player.Click(Main + "/OnClickHead");
+            player.WaitFor(Players.Ui + "ui_roleinfowindow(Clone)/" + button + "\n");
+            player.Click(Players.Ui + "ui_roleinfowindow(Clone)/" + button);
+        }
+
+        [Fact]
+        public void TitleWindowListsTheRolesTitleAndWearsIt()
+        {
+            const string Title = High + "ui_designationwindow(Clone)";
+            PlayerRun tilda = m_players.InWorld("tilda");
+
+            OpenFromRoleWindow(tilda, "m_uiBtnSetTitle");
+            string titles = tilda.WaitFor(Title + "/m_uiTitleDetailPanel/m_uiBtnUse\n");
+            tilda.Click(Title + "/m_uiTitleDetailPanel/m_uiBtnUse");
+            tilda.WaitFor(Title + "/m_uiTitleDetailPanel/m_uiBtnRelease\n");
+
+            Assert.Contains(Title + "/m_uiTableTitleItem/designationwindow_listmodel_new(Clone)/m_uiLabelShowType1  \"Newcomer\"\n", titles);
+            Assert.Contains(Title + "/m_uiTitleDetailPanel/m_uiLabelTitleTime  \"Permanent\"\n", titles);
+            Assert.Equal(29000001, m_players.Role("tilda").WornTitle);
+        }
+
+        [Fact]
+        public void HonorRankRisesWithItsItemsAndANextRankOfMorePowerGivesTheNotice()
+        {
+            const string Honor = Players.Ui + "ui_honortitle_mainwindow(Clone)";
+            const string Promotion = Honor + "/m_uiHonorDetailsPanel/m_btnPromotion/m_btnCollider";
+            PlayerRun hugo = m_players.InWorld("hugo");
+
+            OpenFromRoleWindow(hugo, "m_uiHonorBtn/m_btnCollider");
+            hugo.WaitFor(Honor + "/m_uiHonorText  \"Squire\"\n");
+            hugo.Click(Promotion);
+            hugo.WaitFor(Honor + "/m_uiHonorText  \"Knight\"\n");
+            RoleState role = m_players.Role("hugo");
+            Assert.Equal(2, role.HonorRank);
+            Assert.Equal(4, role.Count(RoleState.StrengthenStone));
+            // Back from the level-up panel (a tap on its backdrop), the next rank asks for 500 power.
+            hugo.ClickUntil(Honor + "/m_uiHonorUpLevelPanel/ui_commonblackbgwindow(Clone)", Promotion + "\n");
+            hugo.Click(Promotion);
+            hugo.WaitFor(Notice("Reach a power of 500 to rise."));
+            Assert.Equal(2, role.HonorRank);
+        }
+
+        [Fact]
+        public void HonorArticlesOpenWithTheirRankAndALockedOneGivesTheNotice()
+        {
+            const string Details = Players.Ui + "ui_honortitle_mainwindow(Clone)/m_uiHonorDetailsPanel";
+            PlayerRun iris = m_players.InWorld("iris");
+
+            OpenFromRoleWindow(iris, "m_uiHonorBtn/m_btnCollider");
+            iris.WaitFor(Details + "/Article1/m_uiUnOpenText  \"[ff0000]Opens at the rank of Knight.\"\n");
+            iris.Click(Details + "/Article2/m_btnCollider");
+            iris.WaitFor(Notice("Opens at the rank of Baron."));
+            // The compass opens with the second rank; its click reaches the article window, whose model the source
+            // never sets up, so no window opens.
+            iris.Click(Details + "/m_btnPromotion/m_btnCollider");
+            iris.WaitFor(Players.Ui + "ui_honortitle_mainwindow(Clone)/m_uiHonorText  \"Knight\"\n");
+            iris.ClickUntil(Players.Ui + "ui_honortitle_mainwindow(Clone)/m_uiHonorUpLevelPanel/ui_commonblackbgwindow(Clone)", Details + "/Article1/m_uiArticleName  \"Compass\"\n");
+            iris.Click(Details + "/Article1/m_btnCollider");
+            Assert.DoesNotContain("ui_honortitle_skilllwindow", iris.Show());
+        }
+
+        [Fact]
+        public void AchievementPageGivesAFinishedAchievementsRewardAndTheStampPageShowsItsStamp()
+        {
+            const string Item = "ui_achievement_achievementwindow(Clone)/m_aRENLABEXListControl/achievementwindow_achievement2model(Clone)";
+            const string Album = "ui_achievement_philatelywindow(Clone)/Album2";
+            PlayerRun ada = m_players.InWorld("ada");
+            // Wearing a title finishes the achievement of it: the achievement frame opens on that achievement's page.
+            OpenFromRoleWindow(ada, "m_uiBtnSetTitle");
+            ada.Click(High + "ui_designationwindow(Clone)/m_uiTitleDetailPanel/m_uiBtnUse");
+            ada.WaitFor(High + "ui_designationwindow(Clone)/m_uiTitleDetailPanel/m_uiBtnRelease\n");
+
+            string page = Players.OpenFunction(ada, 79000033, Item + "/m_uiBtnGetAchievementAward\n");
+            ada.Click(PathOf(page, Item + "/m_uiBtnGetAchievementAward"));
+            string taken = ada.WaitFor(Item + "/m_ObjIconFinish\n");
+            // The frame's third tab, on the root the frame opened on.
+            string root = PathOf(taken, "ui_achievement_achievementwindow(Clone)").Replace("ui_achievement_achievementwindow(Clone)", "");
+            ada.Click(root + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)#3/m_uiToggle");
+            string stamps = ada.WaitFor(Album + "/Place2/philatelywindow_stamp2model(Clone)/m_uiStampName");
+
+            Assert.Contains(Item + "/m_uiAchName  \"Titled\"\n", taken);
+            Assert.Equal(1, m_players.Role("ada").Count(30100001));
+            Assert.Contains(Album + "/Place1/philatelywindow_stamp2model(Clone)/m_uiObjHaveStamp\n", stamps);
+            Assert.Contains(Album + "/Place1/philatelywindow_stamp2model(Clone)/m_uiStampName  \"Title stamp\"\n", stamps);
+            Assert.Contains(Album + "/Place2/philatelywindow_stamp2model(Clone)/m_uiObjUnHave\n", stamps);
+        }
+
+        [Fact]
+        public void BecomeStrongerOpensAWaysWindowAndAWayAboveTheRolesLevelGivesTheNotice()
+        {
+            const string Way = Players.Ui + "ui_strong_strongmainwindow(Clone)/m_uiTableBecomeStrongOther/strongmainwindow_taskmodel(Clone)";
+            PlayerRun bea = m_players.InWorld("bea");
+
+            string ways = Players.OpenFunction(bea, 79002911, Way + "/m_uiLabelName  \"Hexagrams\"\n");
+            bea.Click(Way + "#2/m_uiBtnGo");
+            bea.WaitFor(Notice("Reach Level 30 to open this."));
+            bea.Click(Way + "/m_uiBtnGo");
+            bea.WaitFor(Players.Ui + "ui_mounts_mainwindow(Clone)/m_aUiMount/m_uiLabelName  \"Brown horse\"\n");
+
+            Assert.Contains(Way + "/m_uiLabelName  \"Mount\"\n", ways);
+            Assert.Contains(Way + "/m_uiLabelName  \"Hexagrams\"\n", ways);
+        }
+
+        [Fact]
+        public void SamsaraGivesTheDaysRewardOnceAndAMirrorAboveTheRolesLevelGivesTheNotice()
+        {
+            const string Samsara = Players.Ui + "ui_samsara_mainwindow(Clone)";
+            PlayerRun sam = m_players.InWorld("sam");
+
+            Players.OpenFunction(sam, 79002907, Samsara + "/m_uiUpAward/m_uiRedPoint\n");
+            sam.Click(Samsara + "/m_btnStartChallenge");
+            sam.WaitFor(Notice("Your level is too low to challenge this mirror."));
+            sam.Click(Samsara + "/m_btnAward");
+            string taken = sam.WaitFor(Samsara + "/m_uiUpAward/m_objNoHasAward\n");
+
+            Assert.Contains(Samsara + "/m_uiSamsaraLevelName  \"Mirror of Dawn\"\n", taken);
+            Assert.DoesNotContain(Samsara + "/m_uiUpAward/m_uiRedPoint\n", taken);
+            Assert.Equal(1, m_players.Role("sam").Count(30100001));
+        }
+
+        [Fact]
+        public void TransmigrationChallengesTheFirstMirrorInItsWorldAndALaterOneGivesTheNotice()
+        {
+            const string Mirrors = Players.Ui + "ui_deviltown_mainwindow(Clone)";
+            const string Level = Mirrors + "/m_uiListControl/deviltown_mainwindow_model(Clone)";
+            PlayerRun tom = m_players.InWorld("tom");
+
+            Players.OpenFunction(tom, 79002908, Level + "/m_uiCurrentlevel  \"Devil of the Deep\"\n");
+            tom.Click(Level + "#2/m_btnTransmigrationLevel");
+            tom.WaitFor(Notice("Clear the levels before it first."));
+            tom.Click(Level + "/m_btnTransmigrationLevel");
+            tom.WaitFor(Mirrors + "/m_uiTransmigrationLevelName  \"Devil of the Den\"\n");
+            tom.Click(Mirrors + "/m_btnStartChallenge");
+            tom.WaitFor("\nMapConfig2001\n");
+
+            Assert.Equal(2001, m_players.Role("tom").MapId);
+        }
+    }
+}
