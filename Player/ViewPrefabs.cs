@@ -50,6 +50,8 @@ namespace Player
             { "ui_Surface_MainWindow2_New", "ModeAppearanceDesigner" },
             // The become-stronger window's view is named apart from its logic UiBecomeStrongerLogic.
             { "ui_Strong_StrongMainWindow", "UiBecomeStrongDesigner" },
+            // The footmark level-up window's view is spelled apart from its logic UiFootMarkUpgradeLogic.
+            { "ui_Foot_StrengthenWindow", "UiFootMarkUpGradeDesigner" },
         };
 
         /// <summary>A kept array ("View.field") that the view's code indexes up to a count its prefab holds, and that count.</summary>

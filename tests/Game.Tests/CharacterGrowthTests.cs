@@ -177,5 +177,31 @@ namespace Game.Tests
 
             Assert.Equal(2001, m_players.Role("tom").MapId);
         }
+
+        [Fact]
+        public void FootmarkIsShownAndLevelsUpWithItsItemsAndALockedOneGivesTheNotice()
+        {
+            const string Foot = Players.Ui + "ui_foot_mainwindow(Clone)";
+            const string Cell = Foot + "/m_uiTableAllFootMark/foot_main_itemmodel(Clone)";
+            const string LevelUp = Players.Ui + "ui_foot_strengthenwindow(Clone)";
+            PlayerRun fern = m_players.InWorld("fern");
+
+            Players.OpenFunction(fern, 79000245, Foot + "/m_aUiFootMark/m_uiLabelName  \"Dust trail\"\n");
+            fern.Click(Cell + "#2/m_aCollider");
+            fern.WaitFor(Foot + "/m_aUiFootMark/m_uiLabelName  \"Petal trail\"\n");
+            fern.Click(Foot + "/m_aUiFootMark/m_aPutonCollider");
+            fern.WaitFor(Notice("Opens at Grade 2."));
+            fern.Click(Cell + "/m_aCollider");
+            fern.WaitFor(Foot + "/m_aUiFootMark/m_uiLabelName  \"Dust trail\"\n");
+            fern.Click(Foot + "/m_aUiFootMark/m_aPutonCollider");
+            fern.WaitFor(screen => !screen.Contains(Foot + "/m_aUiFootMark/m_aPutonCollider\n"), "the footmark shown");
+            Assert.Equal(29400001, m_players.Role("fern").FootMark);
+            // The frame's second tab levels the footmark system up with a strengthening stone.
+            fern.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)#2/m_uiToggle");
+            fern.WaitFor(LevelUp + "/m_uiLabelProgressBar  \"0/20\"\n");
+            fern.Click(LevelUp + "/m_ButtonFootMarkUpgrate");
+            fern.WaitFor(LevelUp + "/m_uiLabelProgressBar  \"10/20\"\n");
+            Assert.Equal(4, m_players.Role("fern").Count(RoleState.StrengthenStone));
+        }
     }
 }
