@@ -142,6 +142,16 @@ namespace Player
                 // of the abstract tween type, so the widgets' pass leaves it empty).
                 SetField(script, "m_uiTweenPropertyChangeArrow", PrefabContent.NewChild(prefab, "m_uiTweenPropertyChangeArrow").AddComponent<TweenAlpha>());
             }
+            else if (script is Ui16WordUpgradeDesigner)
+            {
+                // The sixteen words' holes, one place a word of a chapter's slot types (1 to 16): "Hole1" … "Hole16".
+                var holes = new Transform[16];
+                for (int i = 0; i < holes.Length; i++)
+                {
+                    holes[i] = PrefabContent.NewChild(prefab, "Hole" + (i + 1)).transform;
+                }
+                SetField(script, "holes", holes);
+            }
             else if (script is UiStampDesigner)
             {
                 // The stamp page's album panels, one for each album type (stamp_sets' stamp_type_edition 1 and 2), which is

@@ -203,5 +203,28 @@ namespace Game.Tests
             fern.WaitFor(LevelUp + "/m_uiLabelProgressBar  \"10/20\"\n");
             Assert.Equal(4, m_players.Role("fern").Count(RoleState.StrengthenStone));
         }
+
+        [Fact]
+        public void StarsAndTheSixteenWordsRiseWithTheirItemsAndTheHighestLevelGivesTheNotice()
+        {
+            const string Stars = Players.Ui + "ui_starsmainwindow(Clone)";
+            const string Words = Players.Ui + "ui_sixteenmainwindow(Clone)";
+            PlayerRun stella = m_players.InWorld("stella");
+            RoleState role = m_players.Role("stella");
+
+            Players.OpenFunction(stella, 79000239, Stars + "/m_uiLabelProgressBar  \"0/20\"\n");
+            stella.Click(Stars + "/m_ButtonMountUpgrate");
+            stella.WaitFor(Stars + "/m_uiLabelProgressBar  \"10/20\"\n");
+            stella.ClickUntil(Stars + "/m_ButtonMountUpgrate", Stars + "/m_uiLabelProgressBar  \"0/20\"\n");
+            Assert.Equal(2, role.StarLevel);
+            // The table's second level is its last (a press within the button's cooldown after a rise is let go).
+            stella.ClickUntil(Stars + "/m_ButtonMountUpgrate", Notice("This is at its highest level."));
+            // The frame's second tab: the sixteen words.
+            stella.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)#2/m_uiToggle");
+            stella.WaitFor(Words + "/m_uiLabelProgressBar  \"0/20\"\n");
+            stella.Click(Words + "/m_ButtonMountUpgrate");
+            stella.WaitFor(Words + "/m_uiLabelProgressBar  \"10/20\"\n");
+            Assert.Equal(2, role.Count(RoleState.StrengthenStone));
+        }
     }
 }
