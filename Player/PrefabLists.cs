@@ -138,6 +138,11 @@ namespace Player
                 // of the abstract tween type, so the widgets' pass leaves it empty).
                 SetField(script, "m_uiTweenPropertyChangeArrow", PrefabContent.NewChild(prefab, "m_uiTweenPropertyChangeArrow").AddComponent<TweenAlpha>());
             }
+            else if (script is UiPersonalInfoDesigner)
+            {
+                // The model anchor holds a child in the prefab, which the view hides when it places the role's model.
+                PrefabContent.NewChild(Field<Transform>(script, "theModelPos").gameObject, "ModelPlace");
+            }
             else if (script is Ui16WordUpgradeDesigner)
             {
                 // The sixteen words' holes, one place a word of a chapter's slot types (1 to 16): "Hole1" … "Hole16".

@@ -45,6 +45,9 @@ namespace Player
             // The role attribute groups take their rows' paths through RoleAttrPanelInfo (StrAttrItem, StrSkillItem).
             { "Role_attribute_MODEL", "UiRoleAttrItem" },
             { "RoleAttribut_Skill_Model", "UiRoleAttrItem" },
+            // The role details window's attribute groups take theirs the same way (UiPersonalInfoLogic's m_strAttrItem, m_strSkillItem).
+            { "PlayerInfo_propertyModel", "UiRoleAttrItem" },
+            { "PlayerInfo_skillpropertyModel", "UiRoleAttrItem" },
             // A panel's backdrop (BomberUiLogicBase.GetBlurBackGround), whose view NGUIPanelBase takes apart from the load.
             { "ui_CommonBlackBGWindow", "UiBlurBackGroundPanel" },
             // The achievement page's sub-menu button, whose path the page hands to its menu button.

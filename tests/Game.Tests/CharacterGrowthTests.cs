@@ -226,5 +226,21 @@ namespace Game.Tests
             stella.WaitFor(Words + "/m_uiLabelProgressBar  \"10/20\"\n");
             Assert.Equal(2, role.Count(RoleState.StrengthenStone));
         }
+
+        [Fact]
+        public void RoleDetailsShowTheRolesCardAndItsPropertiesTab()
+        {
+            const string Details = Players.Ui + "ui_playerinfo_mainwindow(Clone)";
+            const string Attack = Details + "/theProporty_Pos/playerinfo_propertytitlemodel(Clone)/m_trsAttrGroup/playerinfo_propertymodel(Clone)/m_arrAttrContent0/m_aAttr";
+            PlayerRun rose = m_players.InWorld("rose");
+
+            string card = Players.OpenFunction(rose, 79002912, Details + "/theName  \"" + m_players.Role("rose").Info.roleName + "\"\n");
+            Assert.Contains(Details + "/theLevel  \"1\"\n", card);
+            Assert.DoesNotContain(Details + "/theProprtyPanel\n", card);
+            rose.Click(Details + "/OnClickTheProporty");
+            string properties = rose.WaitFor(Details + "/theProprtyPanel\n");
+            Assert.Contains(Attack + "Name  \"Attack\"\n", properties);
+            Assert.Contains(Attack + "Value  \"" + GameSession.RoleHit + "\"\n", properties);
+        }
     }
 }
