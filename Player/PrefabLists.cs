@@ -90,12 +90,16 @@ namespace Player
                 // for it, which only the synthesis screens set.
                 SetField(script, "synthesisConditionLabel", null);
             }
-            else if (script is UiWingDesigner)
+            else if (script is UiWingDesigner || script is UiFaQiMainDesigner)
             {
-                // The wing list's items sit under the object that centres the list on a child, along the curve of its
-                // four Bezier points.
-                foreach (UiWingListCurvePanel list in prefab.GetComponentsInChildren<UiWingListCurvePanel>(true))
+                // The wing and instrument lists' items sit under the object that centres the list on a child, along the
+                // curve of its four Bezier points.
+                foreach (NGUIPanelBase list in prefab.GetComponentsInChildren<NGUIPanelBase>(true))
                 {
+                    if (!(list is UiWingListCurvePanel || list is UiFaQiListCurvePanel))
+                    {
+                        continue;
+                    }
                     Field<Transform>(list, "m_BezierPointParent").gameObject.AddComponent<UICenterOnChild>();
                     var points = new Transform[4];
                     for (int i = 0; i < points.Length; i++)

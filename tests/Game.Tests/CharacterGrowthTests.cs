@@ -242,5 +242,23 @@ namespace Game.Tests
             Assert.Contains(Attack + "Name  \"Attack\"\n", properties);
             Assert.Contains(Attack + "Value  \"" + GameSession.RoleHit + "\"\n", properties);
         }
+
+        [Fact]
+        public void InstrumentRisesWithItsItemsAndTooFewGiveTheNotice()
+        {
+            const string Window = Players.Ui + "ui_instrument_mainwindow(Clone)";
+            const string Attack = Window + "/m_UpgradePanel/m_uiTabProps/instrument_mainwindow_strengthenmodel(Clone)/m_lab_value";
+            PlayerRun faye = m_players.InWorld("faye");
+
+            string list = Players.OpenFunction(faye, 79002913, Attack + "  \"5\"\n");
+            Assert.Contains(Window + "/m_FaQiListPanel/m_curveListPanel/m_BezierPointParent/instrument_mainwindow_leftlistmodel(Clone)/m_labItemName  \"The Jade Banner\"\n", list);
+            faye.Click(Window + "/m_UpgradePanel/m_objUpgrade");
+            faye.WaitFor(Attack + "  \"15\"\n");
+            // The next level costs three stones again; two are left.
+            faye.Click(Window + "/m_UpgradePanel/m_objUpgrade");
+            faye.WaitFor(Notice("Not enough materials."));
+            Assert.Equal(2, m_players.Role("faye").FaQiLevels[1]);
+            Assert.Equal(2, m_players.Role("faye").Count(RoleState.StrengthenStone));
+        }
     }
 }
