@@ -91,12 +91,16 @@ namespace Player
                 // for it, which only the synthesis screens set.
                 SetField(script, "synthesisConditionLabel", null);
             }
-            else if (script is UiWingDesigner)
+            else if (script is UiWingDesigner || script is UiFaQiMainDesigner)
             {
-                // The wing list's items sit under the object that centres the list on a child, along the curve of its
-                // four Bezier points.
-                foreach (UiWingListCurvePanel list in prefab.GetComponentsInChildren<UiWingListCurvePanel>(true))
+                // The wing and instrument lists' items sit under the object that centres the list on a child, along the
+                // curve of its four Bezier points.
+                foreach (NGUIPanelBase list in prefab.GetComponentsInChildren<NGUIPanelBase>(true))
                 {
+                    if (!(list is UiWingListCurvePanel || list is UiFaQiListCurvePanel))
+                    {
+                        continue;
+                    }
                     Field<Transform>(list, "m_BezierPointParent").gameObject.AddComponent<UICenterOnChild>();
                     var points = new Transform[4];
                     for (int i = 0; i < points.Length; i++)
@@ -154,6 +158,58 @@ namespace Player
                         regions[i] = PrefabContent.NewChild(prefab, "Region" + (i + 1)).transform;
                     }
                     SetField(script, "m_arrTrsSelectPos", regions);
+                }
+            }
+            else if (script is UiHonorMainDesigner)
+            {
+                // The honor rank's three articles (compass, amulet, geomantic plaque: EHonorArticleType 1 to 3, by place),
+                // "Article1" … "Article3" of its details panel.
+                foreach (UiHonorDetailsPanel details in prefab.GetComponentsInChildren<UiHonorDetailsPanel>(true))
+                {
+                    for (int i = 1; i <= 3; i++)
+                    {
+                        GameObject child = PrefabContent.NewChild(details.gameObject, "Article" + i);
+                        UiHonorNeedArticlePanel article = child.AddComponent<UiHonorNeedArticlePanel>();
+                        ViewPrefabs.AddWidgets(child, article, 1, PrefabContent.NewChild);
+                        List<UiHonorNeedArticlePanel>(details, "m_uiArrNeedArticle").Add(article);
+                    }
+                }
+            }
+            else if (script is UiPropertyChangeListPanel)
+            {
+                // A property row's change arrow fades in: its tween, which the row's code plays unchecked (the kept field is
+                // of the abstract tween type, so the widgets' pass leaves it empty).
+                SetField(script, "m_uiTweenPropertyChangeArrow", PrefabContent.NewChild(prefab, "m_uiTweenPropertyChangeArrow").AddComponent<TweenAlpha>());
+            }
+            else if (script is UiPersonalInfoDesigner)
+            {
+                // The model anchor holds a child in the prefab, which the view hides when it places the role's model.
+                PrefabContent.NewChild(Field<Transform>(script, "theModelPos").gameObject, "ModelPlace");
+            }
+            else if (script is Ui16WordUpgradeDesigner)
+            {
+                // The sixteen words' holes, one place a word of a chapter's slot types (1 to 16): "Hole1" … "Hole16".
+                var holes = new Transform[16];
+                for (int i = 0; i < holes.Length; i++)
+                {
+                    holes[i] = PrefabContent.NewChild(prefab, "Hole" + (i + 1)).transform;
+                }
+                SetField(script, "holes", holes);
+            }
+            else if (script is UiStampDesigner)
+            {
+                // The stamp page's album panels, one for each album type (stamp_sets' stamp_type_edition 1 and 2), which is
+                // the number of its stamp places: "Album1/Place1", "Album2/Place1", "Album2/Place2".
+                for (int type = 1; type <= 2; type++)
+                {
+                    GameObject child = PrefabContent.NewChild(prefab, "Album" + type);
+                    UiStampAtlasPanel album = child.AddComponent<UiStampAtlasPanel>();
+                    album.m_ltStampParam = new List<Transform>();
+                    for (int i = 1; i <= type; i++)
+                    {
+                        album.m_ltStampParam.Add(PrefabContent.NewChild(child, "Place" + i).transform);
+                    }
+                    ((UiStampDesigner)script).m_ltStanpAtlas.Add(album);
                 }
             }
             else if (script is UiActivityDesigner)

@@ -49,6 +49,22 @@ namespace Player
             { "ui_BackWindow", "UIRegressionMainDesigner" },
             // The message box with items: UiCommonTooltipItemWindowLogic, which no code opens, loads the same prefab.
             { "ui_commonTooltipItemWindow", "UiMessageBoxWithItemDesigner" },
+            // The role details window's attribute groups take theirs the same way (UiPersonalInfoLogic's m_strAttrItem, m_strSkillItem).
+            { "PlayerInfo_propertyModel", "UiRoleAttrItem" },
+            { "PlayerInfo_skillpropertyModel", "UiRoleAttrItem" },
+            // A panel's backdrop (BomberUiLogicBase.GetBlurBackGround), whose view NGUIPanelBase takes apart from the load.
+            { "ui_CommonBlackBGWindow", "UiBlurBackGroundPanel" },
+            // The achievement page's sub-menu button, whose path the page hands to its menu button.
+            { "AchievementWindow_Classify2Model", "UiAchievementTitlePanel" },
+            // The stamp page's stamps, whose path (by the album's type) the page hands to its album panel.
+            { "PhilatelyWindow_Stamp1Model", "UiStampParamPanel" },
+            { "PhilatelyWindow_Stamp2Model", "UiStampParamPanel" },
+            // The fashion window's view is named apart from its logic ModelAppearanceLogic.
+            { "ui_Surface_MainWindow2_New", "ModeAppearanceDesigner" },
+            // The become-stronger window's view is named apart from its logic UiBecomeStrongerLogic.
+            { "ui_Strong_StrongMainWindow", "UiBecomeStrongDesigner" },
+            // The footmark level-up window's view is spelled apart from its logic UiFootMarkUpgradeLogic.
+            { "ui_Foot_StrengthenWindow", "UiFootMarkUpGradeDesigner" },
         };
 
         /// <summary>A kept array ("View.field") that the view's code indexes up to a count its prefab holds, and that count.</summary>

@@ -111,6 +111,10 @@ namespace GameServer
                 info.id = Tables.Int(row, "id");
                 bool done = Role.Achievements.Contains(info.id);
                 info.progressParam.Add(done ? 1 : 0);
+                // A finished one has its time, and whether its reward was taken.
+                int time;
+                info.accomplishTime = Role.AchievementTimes.TryGetValue(info.id, out time) ? time : 0;
+                info.rewardState = Role.AchievementRewards.Contains(info.id);
                 ret.achievementUpdateInfo.Add(info);
             }
             Send(518, ret);
