@@ -36,6 +36,8 @@ namespace Player
             { "CopySelectWindow_CopyModel", "UiInstanceGroupItemPanel" },
             // The chat window's view is named apart from its logic UiChatMainLogic.
             { "ui_BigChatWindow", "UiMainChatDesigner" },
+            // The adventure picker: the view that lays out the cards of its logic's panel (UiCommonSelectWindowLogic's).
+            { "ui_AdventureSelectWindow", "UiAdventureSelectWindowDesigner" },
         };
 
         /// <summary>View script to the methods its prefab's buttons call that no [BomberUiMethodEditor] marks.</summary>
