@@ -14,6 +14,7 @@ namespace GameServer
         {
             ShowNpcs();
             ShowMonsters();
+            ShowFight();
             if (Role.InstanceId != 0)
             {
                 Dictionary<string, string> row = Tables.Row("worldcopy", Role.InstanceId);
@@ -97,6 +98,10 @@ namespace GameServer
 
         void OnQuitInstance(CQuitInstanceMsg424 msg)
         {
+            if (QuitFight())
+            {
+                return;
+            }
             var ret = new SQuitInstanceResultMsg425();
             ret.result = Role != null && Role.InstanceId != 0;
             Send(425, ret);

@@ -125,6 +125,7 @@ namespace GameServer
             cast.level = level;
             SendToOthers(31, cast);
             HitTarget(msg);
+            HitFight(msg);
         }
     }
 }

@@ -1,0 +1,107 @@
+// Stand-in of the game's servers: the fights of the adventure windows. A window's job sends the role into a map with its
+// boss (EnterFight: BChangeSceneMsg93); there the boss appears (BMonsterEnterMsg28), a cast at it takes its hit points
+// (SDamageMsg40, BPropUpdateMsg33) and at none it falls (BDieMsg36) and the job gives its result; quitting
+// (CQuitInstanceMsg424, as a dungeon is quit) brings the role back to the world's entry.
+using message;
+
+namespace GameServer
+{
+    public partial class GameSession
+    {
+        /// <summary>How far (in the server's units) a cast around the role reaches a boss.</summary>
+        public const int BossReach = 12;
+
+        /// <summary>The role goes into the fight's map with its boss standing.</summary>
+        void EnterFight(AdventureFight fight)
+        {
+            Role.Fight = fight;
+            Role.Monsters.Remove(fight.BossSprite);
+            Transfer(fight.MapId);
+        }
+
+        /// <summary>The fight's boss, while it stands, and the job's state, as the role appears in the fight's map.</summary>
+        void ShowFight()
+        {
+            AdventureFight fight = Role.Fight;
+            if (fight == null || fight.MapId != Role.MapId)
+            {
+                return;
+            }
+            int hp = Role.MonsterHp(fight.BossSprite, fight.MaxHp);
+            if (hp > 0)
+            {
+                var boss = new BMonsterEnterMsg28();
+                boss.id = fight.BossSprite;
+                boss.modelId = fight.BossMonster;
+                boss.curPos = new Vector2Msg();
+                boss.curPos.x = fight.X;
+                boss.curPos.y = fight.Y;
+                // E_Active, an enemy (E_BattleRelation.Enemy).
+                boss.currState = 3;
+                boss.battleRelation = 2;
+                boss.level = 1;
+                boss.props.Add(RoleState.Prop(RoleState.PropMaxHp, fight.MaxHp));
+                boss.props.Add(RoleState.Prop(RoleState.PropHp, hp));
+                // SOLDIER_COUNT: what a boss's fight window counts its hit points against.
+                boss.props.Add(RoleState.Prop(1130, fight.MaxHp));
+                Send(28, boss);
+            }
+            if (fight.Shown != null)
+            {
+                fight.Shown(this);
+            }
+        }
+
+        /// <summary>A cast at the fight's boss (aimed at it, or around the role within reach): its hit points, its fall.</summary>
+        void HitFight(CUseSkillMsg29 msg)
+        {
+            AdventureFight fight = Role == null ? null : Role.Fight;
+            if (fight == null || fight.MapId != Role.MapId || Role.Hp <= 0)
+            {
+                return;
+            }
+            bool around = msg.targetId == Role.Info.roleId && msg.targetPos != null
+                && System.Math.Sqrt(System.Math.Pow(fight.X - msg.targetPos.x, 2) + System.Math.Pow(fight.Y - msg.targetPos.y, 2)) <= BossReach;
+            int hp = Role.MonsterHp(fight.BossSprite, fight.MaxHp);
+            if ((msg.targetId != fight.BossSprite && !around) || hp <= 0)
+            {
+                return;
+            }
+            hp = Role.Monsters[fight.BossSprite] = System.Math.Max(0, hp - RoleHit);
+            Damage(Role.Info.roleId, fight.BossSprite, RoleHit, hp);
+            if (fight.Shown != null)
+            {
+                fight.Shown(this);
+            }
+            if (hp == 0)
+            {
+                Send(36, Die(fight.BossSprite, Role.Info.roleId, Role.Info.roleName));
+                fight.Won(this);
+            }
+        }
+
+        /// <summary>Quitting a fight's map: back to the world's entry. False where the role is in no fight.</summary>
+        bool QuitFight()
+        {
+            if (Role == null || Role.Fight == null)
+            {
+                return false;
+            }
+            var ret = new SQuitInstanceResultMsg425();
+            ret.result = true;
+            Send(425, ret);
+            LeaveFight(Role.Fight);
+            return true;
+        }
+
+        /// <summary>The role leaves the fight's map, if it is still in it, for the world's entry.</summary>
+        void LeaveFight(AdventureFight fight)
+        {
+            if (Role != null && Role.Fight == fight)
+            {
+                Role.Fight = null;
+                Transfer(m_server.FirstMapId);
+            }
+        }
+    }
+}

@@ -1,0 +1,27 @@
+// Stand-in of the game's servers: the fight against the game that the role went into from an adventure window (a boss's
+// or an instance's map), and what the adventure windows keep of the role.
+using System;
+
+namespace GameServer
+{
+    /// <summary>A map the role fights a boss in: where it stands, the boss (a monster row), and what its fall gives.</summary>
+    public class AdventureFight
+    {
+        public int MapId;
+        public int BossSprite;
+        public int BossMonster;
+        public int X;
+        public int Y;
+        public int MaxHp;
+        /// <summary>What the job sends once the role stands in the map (its fight window's state).</summary>
+        public Action<GameSession> Shown;
+        /// <summary>What the job gives once the boss falls (its result).</summary>
+        public Action<GameSession> Won;
+    }
+
+    public partial class RoleState
+    {
+        /// <summary>The fight the role is in, null for none.</summary>
+        public AdventureFight Fight;
+    }
+}
