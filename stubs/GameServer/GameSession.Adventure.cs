@@ -1,7 +1,8 @@
 // Stand-in of the game's servers: the fights of the adventure windows. A window's job sends the role into a map with its
-// boss (EnterFight: BChangeSceneMsg93); there the boss appears (BMonsterEnterMsg28), a cast at it takes its hit points
+// boss (EnterFight: BChangeSceneMsg93), or a boss stands in a map of the world (a field boss); there the boss appears (BMonsterEnterMsg28), a cast at it takes its hit points
 // (SDamageMsg40, BPropUpdateMsg33) and at none it falls (BDieMsg36) and the job gives its result; quitting
 // (CQuitInstanceMsg424, as a dungeon is quit) brings the role back to the world's entry.
+using System.Collections.Generic;
 using message;
 
 namespace GameServer
@@ -19,64 +20,76 @@ namespace GameServer
             Transfer(fight.MapId);
         }
 
-        /// <summary>The fight's boss, while it stands, and the job's state, as the role appears in the fight's map.</summary>
+        /// <summary>The fights of the role's map: the one it went into, and the field bosses that stand there.</summary>
+        List<AdventureFight> FightsInMap()
+        {
+            var fights = FieldFights();
+            if (Role.Fight != null && Role.Fight.MapId == Role.MapId)
+            {
+                fights.Add(Role.Fight);
+            }
+            return fights;
+        }
+
+        /// <summary>The bosses of the role's map, while they stand, and their jobs' state, as the role appears there.</summary>
         void ShowFight()
         {
-            AdventureFight fight = Role.Fight;
-            if (fight == null || fight.MapId != Role.MapId)
+            foreach (AdventureFight fight in FightsInMap())
             {
-                return;
-            }
-            int hp = Role.MonsterHp(fight.BossSprite, fight.MaxHp);
-            if (hp > 0)
-            {
-                var boss = new BMonsterEnterMsg28();
-                boss.id = fight.BossSprite;
-                boss.modelId = fight.BossMonster;
-                boss.curPos = new Vector2Msg();
-                boss.curPos.x = fight.X;
-                boss.curPos.y = fight.Y;
-                // E_Active, an enemy (E_BattleRelation.Enemy).
-                boss.currState = 3;
-                boss.battleRelation = 2;
-                boss.level = 1;
-                boss.props.Add(RoleState.Prop(RoleState.PropMaxHp, fight.MaxHp));
-                boss.props.Add(RoleState.Prop(RoleState.PropHp, hp));
-                // SOLDIER_COUNT: what a boss's fight window counts its hit points against.
-                boss.props.Add(RoleState.Prop(1130, fight.MaxHp));
-                Send(28, boss);
-            }
-            if (fight.Shown != null)
-            {
-                fight.Shown(this);
+                int hp = Role.MonsterHp(fight.BossSprite, fight.MaxHp);
+                if (hp > 0)
+                {
+                    var boss = new BMonsterEnterMsg28();
+                    boss.id = fight.BossSprite;
+                    boss.modelId = fight.BossMonster;
+                    boss.curPos = new Vector2Msg();
+                    boss.curPos.x = fight.X;
+                    boss.curPos.y = fight.Y;
+                    // E_Active, an enemy (E_BattleRelation.Enemy).
+                    boss.currState = 3;
+                    boss.battleRelation = 2;
+                    boss.level = 1;
+                    boss.props.Add(RoleState.Prop(RoleState.PropMaxHp, fight.MaxHp));
+                    boss.props.Add(RoleState.Prop(RoleState.PropHp, hp));
+                    // SOLDIER_COUNT: what a boss's fight window counts its hit points against.
+                    boss.props.Add(RoleState.Prop(1130, fight.MaxHp));
+                    Send(28, boss);
+                }
+                if (fight.Shown != null)
+                {
+                    fight.Shown(this);
+                }
             }
         }
 
-        /// <summary>A cast at the fight's boss (aimed at it, or around the role within reach): its hit points, its fall.</summary>
+        /// <summary>A cast at a boss of the role's map (aimed at it, or around the role within reach): its hit points, its fall.</summary>
         void HitFight(CUseSkillMsg29 msg)
         {
-            AdventureFight fight = Role == null ? null : Role.Fight;
-            if (fight == null || fight.MapId != Role.MapId || Role.Hp <= 0)
+            if (Role == null || Role.Hp <= 0)
             {
                 return;
             }
-            bool around = msg.targetId == Role.Info.roleId && msg.targetPos != null
-                && System.Math.Sqrt(System.Math.Pow(fight.X - msg.targetPos.x, 2) + System.Math.Pow(fight.Y - msg.targetPos.y, 2)) <= BossReach;
-            int hp = Role.MonsterHp(fight.BossSprite, fight.MaxHp);
-            if ((msg.targetId != fight.BossSprite && !around) || hp <= 0)
+            foreach (AdventureFight fight in FightsInMap())
             {
+                bool around = msg.targetId == Role.Info.roleId && msg.targetPos != null
+                    && System.Math.Sqrt(System.Math.Pow(fight.X - msg.targetPos.x, 2) + System.Math.Pow(fight.Y - msg.targetPos.y, 2)) <= BossReach;
+                int hp = Role.MonsterHp(fight.BossSprite, fight.MaxHp);
+                if ((msg.targetId != fight.BossSprite && !around) || hp <= 0)
+                {
+                    continue;
+                }
+                hp = Role.Monsters[fight.BossSprite] = System.Math.Max(0, hp - RoleHit);
+                Damage(Role.Info.roleId, fight.BossSprite, RoleHit, hp);
+                if (fight.Shown != null)
+                {
+                    fight.Shown(this);
+                }
+                if (hp == 0)
+                {
+                    Send(36, Die(fight.BossSprite, Role.Info.roleId, Role.Info.roleName));
+                    fight.Won(this);
+                }
                 return;
-            }
-            hp = Role.Monsters[fight.BossSprite] = System.Math.Max(0, hp - RoleHit);
-            Damage(Role.Info.roleId, fight.BossSprite, RoleHit, hp);
-            if (fight.Shown != null)
-            {
-                fight.Shown(this);
-            }
-            if (hp == 0)
-            {
-                Send(36, Die(fight.BossSprite, Role.Info.roleId, Role.Info.roleName));
-                fight.Won(this);
             }
         }
 
