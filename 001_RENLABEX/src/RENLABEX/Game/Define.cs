@@ -162,8 +162,8 @@ namespace RENLABEX.Game
         None = 0,
         Player = 1,
         Union = 2,
-        E_Player = 3,
-        E_Union = 4,
+        E_Player = Player,
+        E_Union = Union,
     }
 
     /// <summary>
