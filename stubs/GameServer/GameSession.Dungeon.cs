@@ -15,6 +15,7 @@ namespace GameServer
             ShowNpcs();
             ShowMonsters();
             ShowFight();
+            OnDemonTowerFloor();
             if (Role.InstanceId != 0)
             {
                 Dictionary<string, string> row = Tables.Row("worldcopy", Role.InstanceId);
