@@ -85,6 +85,10 @@ namespace GameServer
                 {
                     AddCoin(Silver, RoleState.PouchSilver * msg.itemNum);
                 }
+                if (msg.itemId == DoubleExpCard)
+                {
+                    UseDoubleExpCards(msg.itemNum);
+                }
             }
             Send(143, ret);
         }

@@ -1,7 +1,8 @@
 // Stand-in of the game's servers: solo bosses. The window asks for the role's bosses (CReqRoleBossInterface2744 ->
 // SReqRoleBossInterface2745: the rows of personal_boss, each waiting to be fought or killed, and the challenges left); a
 // challenge (CEnterRoleBossMsg2746) costs one and sends the role to the boss's scene (SEnterRoleBossMsg2747, then the fight),
-// where the boss's hit points come as SRoleBossHpMsg2748; none left is result 4 (Ret_NotEnoughCount).
+// where the boss's hit points come as SRoleBossHpMsg2748 and its fall gives its experience and its drop (drop_show, into
+// the bag); none left is result 4 (Ret_NotEnoughCount).
 using System.Collections.Generic;
 using message;
 
@@ -76,6 +77,10 @@ namespace GameServer
             {
                 session.Role.SoloBossesKilled.Add(msg.bossId);
                 session.AddExp(MonsterExp);
+                foreach (string item in row["drop_show"].Split(','))
+                {
+                    session.GiveItem(int.Parse(item), 1);
+                }
                 end = System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() + SoloBossExitTime;
                 session.SendSoloBossHp(msg.bossId, end);
                 // The scene closes at its end: the role goes back to the world's entry.

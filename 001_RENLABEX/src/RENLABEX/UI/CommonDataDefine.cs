@@ -923,9 +923,9 @@ namespace RENLABEX.Ui
     {
         EOnce = 0,
         EAll = 1,//当前页面这个类型的全部东西放到一个东西（合成）
-        EOne = 2,
-        Once = 3,
-        All = 4,
+        EOne = EOnce,
+        Once = EOnce,
+        All = EAll,
     }
     /// <summary>
     /// Implicit values 0 to 5 in declaration order.
