@@ -1,6 +1,6 @@
 // The player's part: the lists of panels and widgets that a view's prefab holds and no code makes, for the windows of the
 // function menu, activities, welfare (with its sign-in and month card tabs), ranks, pets, mounts, wings, achievements,
-// dungeons and quick use. Each is a blank child named after what it stands for, added to the view's kept list.
+// dungeons, quick use and the offline reward. Each is a blank child named after what it stands for, added to the view's kept list.
 using System.Collections.Generic;
 using System.Reflection;
 using RENLABEX.Data;
@@ -117,6 +117,15 @@ namespace Player
                     UiSetUpQuickToUseSortPanel slot = child.AddComponent<UiSetUpQuickToUseSortPanel>();
                     ViewPrefabs.AddWidgets(child, slot, 1, PrefabContent.NewChild);
                     List<UiSetUpQuickToUseSortPanel>(script, "m_uiItemSortList").Add(slot);
+                }
+            }
+            else if (script is UiOffLineGameRewardDesigner)
+            {
+                // The offline reward's top row: an icon and a count for each offline_profit item of the config.
+                foreach (int item in OffLineGameConfigData.Get().offline_profit)
+                {
+                    List<UISprite>(script, "m_ltSpriteItems").Add(PrefabContent.NewChild(prefab, "ProfitIcon" + item).AddComponent<UISprite>());
+                    List<UILabel>(script, "m_ltLabelItems").Add(PrefabContent.NewChild(prefab, "Profit" + item).AddComponent<UILabel>());
                 }
             }
             else if (script is UiActivityDesigner)

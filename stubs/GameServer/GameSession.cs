@@ -85,6 +85,7 @@ namespace GameServer
                 Console.WriteLine("session closed: " + e.Message);
             }
             LeaveMap();
+            WentOffline();
             m_server.Leave(this);
             m_client.Close();
         }

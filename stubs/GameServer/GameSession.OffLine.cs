@@ -1,0 +1,136 @@
+// Stand-in of the game's servers: offline hang-up (cltofflineconfig_clt 68000001). While the role is offline its hang-up
+// time runs (up to what it has left) and earns one of each offline_profit item a second (a coin's item as that coin, in
+// the standard units of the role's weight row); it gets them on entering the world again. The main window asks for the hang-up state (COpenOutlineOnHook1950 ->
+// SOutlineOnHookResult1951: the time left, the automatic card purchase, the friends and union members to bless), the
+// reward window for the last earnings (COutlineOnHookRewardsMsg1963 -> SOutlineOnHookRewards1952); the automatic card
+// purchase is switched (CAutoBuyHookCard1959 -> SAutoBuyHookCardResult1960).
+using System;
+using System.Collections.Generic;
+using message;
+
+namespace GameServer
+{
+    public partial class GameSession
+    {
+        public const int OffLineConfig = 68000001;
+
+        /// <summary>The role goes offline: its hang-up time starts to run.</summary>
+        void WentOffline()
+        {
+            if (Role != null && Role.Session == this)
+            {
+                Role.OfflineSince = DateTime.UtcNow;
+            }
+        }
+
+        int HangUpLeft()
+        {
+            if (Role.HangUpLeft < 0)
+            {
+                Role.HangUpLeft = Tables.Int(Tables.Row("cltofflineconfig_clt", OffLineConfig), "max_storage_time");
+            }
+            return Role.HangUpLeft;
+        }
+
+        /// <summary>Back in the world: the time offline (up to the hang-up left) and its earnings.</summary>
+        void EnteredOffLine()
+        {
+            if (Role.OfflineSince == null)
+            {
+                return;
+            }
+            int seconds = Math.Min((int)(DateTime.UtcNow - Role.OfflineSince.Value).TotalSeconds, HangUpLeft());
+            Role.OfflineSince = null;
+            Role.HangUpLeft -= seconds;
+            Role.OfflineSeconds = seconds;
+            Role.OfflineEarned.Clear();
+            foreach (string item in Tables.Row("cltofflineconfig_clt", OffLineConfig)["offline_profit"].Split(','))
+            {
+                int itemId = int.Parse(item);
+                Role.OfflineEarned[itemId] = seconds;
+                Dictionary<string, string> row = Tables.Row("itembase", itemId);
+                int coin = row != null && Tables.Int(row, "type") == CoinItemType ? Tables.Int(row, "subtype") : 0;
+                if (coin > 0)
+                {
+                    // A coin's item counts standard units of the role's weight row (its para2: E_StandardType).
+                    AddCoin(coin, seconds * Tables.Int(Tables.Row("weighttolevel", 30000001), s_standards[Tables.Int(row, "para2")]));
+                }
+                else if (seconds > 0)
+                {
+                    GiveItem(itemId, seconds);
+                }
+            }
+        }
+
+        /// <summary>The weight row's column of each E_StandardType.</summary>
+        static readonly string[] s_standards = { "", "standard_exp", "standard_interest_exp", "standard_coin", "standard_gold" };
+
+        static OutlineFriendData Blessable(RoleState role)
+        {
+            var data = new OutlineFriendData();
+            data.roleId = role.Info.roleId;
+            data.name = role.Info.roleName;
+            data.level = role.Info.level;
+            data.career = role.Info.careerId;
+            data.sex = role.Info.sex;
+            return data;
+        }
+
+        void OnOpenOutlineOnHook(COpenOutlineOnHook1950 msg)
+        {
+            if (Role == null)
+            {
+                return;
+            }
+            var ret = new SOutlineOnHookResult1951();
+            ret.OutlineHookTime = HangUpLeft();
+            ret.autobuycard = Role.HangUpAutoBuy ? 1 : 0;
+            foreach (int friend in Role.Friends)
+            {
+                ret.outlineFriendData.Add(Blessable(m_server.FindRole(friend)));
+            }
+            if (Role.Union != null)
+            {
+                foreach (RoleState member in Role.Union.Members)
+                {
+                    if (member != Role)
+                    {
+                        ret.outlineUnionData.Add(Blessable(member));
+                    }
+                }
+            }
+            Send(1951, ret);
+        }
+
+        void OnOutlineOnHookRewards(COutlineOnHookRewardsMsg1963 msg)
+        {
+            if (Role == null)
+            {
+                return;
+            }
+            var ret = new SOutlineOnHookRewards1952();
+            ret.outlineHookTime = Role.OfflineSeconds;
+            ret.outlineHookLastTime = HangUpLeft();
+            foreach (KeyValuePair<int, int> earned in Role.OfflineEarned)
+            {
+                var item = new ItemInfo();
+                item.itemModelId = earned.Key;
+                item.itemNum = earned.Value;
+                ret.outlineHookItem.Add(item);
+            }
+            Send(1952, ret);
+        }
+
+        void OnAutoBuyHookCard(CAutoBuyHookCard1959 msg)
+        {
+            if (Role == null)
+            {
+                return;
+            }
+            Role.HangUpAutoBuy = msg.isauto;
+            var ret = new SAutoBuyHookCardResult1960();
+            ret.result = Role.HangUpAutoBuy;
+            Send(1960, ret);
+        }
+    }
+}
