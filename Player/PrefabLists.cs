@@ -1,6 +1,7 @@
 // The player's part: the lists of panels and widgets that a view's prefab holds and no code makes, for the windows of the
 // function menu, activities, welfare (with its sign-in and month card tabs), ranks, pets, mounts, wings, achievements,
-// dungeons, quick use and the offline reward. Each is a blank child named after what it stands for, added to the view's kept list.
+// dungeons, quick use, the offline reward and the personal dungeon's map. Each is a blank child named after what it
+// stands for, added to the view's kept list.
 using System.Collections.Generic;
 using System.Reflection;
 using RENLABEX.Data;
@@ -126,6 +127,14 @@ namespace Player
                 {
                     List<UISprite>(script, "m_ltSpriteItems").Add(PrefabContent.NewChild(prefab, "ProfitIcon" + item).AddComponent<UISprite>());
                     List<UILabel>(script, "m_ltLabelItems").Add(PrefabContent.NewChild(prefab, "Profit" + item).AddComponent<UILabel>());
+                }
+            }
+            else if (script is UiPersonalDungeonMainDesigner)
+            {
+                // The personal dungeon's map scrolls both ways: its scroll view has a horizontal bar too.
+                foreach (UiPersonalDungeonMapPanel map in prefab.GetComponentsInChildren<UiPersonalDungeonMapPanel>(true))
+                {
+                    map.m_uiScrollViewDungeonNode.horizontalScrollBar = PrefabContent.NewChild(map.m_uiScrollViewDungeonNode.gameObject, "horizontalScrollBar").AddComponent<UIScrollBar>();
                 }
             }
             else if (script is UiActivityDesigner)

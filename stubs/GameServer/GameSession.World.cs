@@ -153,9 +153,10 @@ namespace GameServer
 
         void OnTransmitToWorld(CTransmitToWorldMsg447 msg)
         {
-            if (Role != null && msg.worldId > 0)
+            if (Role != null && msg.worldId != 0)
             {
-                Transfer(msg.worldId);
+                // -1: back to town (the world's entry).
+                Transfer(msg.worldId > 0 ? msg.worldId : m_server.FirstMapId);
             }
         }
 

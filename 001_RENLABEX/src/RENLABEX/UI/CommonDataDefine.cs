@@ -502,9 +502,9 @@ namespace RENLABEX.Ui
         None = 0,
         Dungeon = 1,//大
         PersonalDungeon = 2,//小
-        ErrorType = 3,
-        PublicType = 4,
-        PersonType = 5,
+        ErrorType = None,
+        PublicType = Dungeon,
+        PersonType = PersonalDungeon,
     }
     public enum E_EDQianghuaStatus
     {
