@@ -1,7 +1,7 @@
 // The player's part: the lists of panels and widgets that a view's prefab holds and no code makes, for the windows of the
 // function menu, activities, welfare (with its sign-in and month card tabs), ranks, pets, mounts, wings, achievements,
-// dungeons, quick use, the offline reward and the personal dungeon's map. Each is a blank child named after what it
-// stands for, added to the view's kept list.
+// dungeons, quick use, the offline reward, the personal dungeon's map and the expedition. Each is a blank child named after
+// what it stands for, added to the view's kept list.
 using System.Collections.Generic;
 using System.Reflection;
 using RENLABEX.Data;
@@ -136,6 +136,18 @@ namespace Player
                 {
                     map.m_uiScrollViewDungeonNode.horizontalScrollBar = PrefabContent.NewChild(map.m_uiScrollViewDungeonNode.gameObject, "horizontalScrollBar").AddComponent<UIScrollBar>();
                 }
+            }
+            else if (script is UiNewExpeditionDesigner)
+            {
+                // The expedition's cards of the roles to challenge: "Card0" … "Card2".
+                var cards = new UiNewExpeditionLevelPanel[3];
+                for (int i = 0; i < cards.Length; i++)
+                {
+                    GameObject child = PrefabContent.NewChild(prefab, "Card" + i);
+                    cards[i] = child.AddComponent<UiNewExpeditionLevelPanel>();
+                    ViewPrefabs.AddWidgets(child, cards[i], 1, PrefabContent.NewChild);
+                }
+                SetField(script, "m_uiRolePanels", cards);
             }
             else if (script is UiActivityDesigner)
             {

@@ -1,0 +1,89 @@
+// Stand-in of the game's servers: the expedition (expedtion_config 55000001). Its ladder is the server's roles by battle
+// power (CExpedition2InfoMsg2400 -> SExpedition2ResultInfoMsg2401, with the role's challenges left and wins in a row);
+// a quick challenge of a role on the ladder (CExpeditionQuickMsg2808 -> SExpeditionQuickResultMsg2809) costs a challenge,
+// is won by the stronger or equal, and a win gives the config's win_reward into the bag. Always in the fighting time of the
+// first expedtion_season row.
+using System.Collections.Generic;
+using message;
+
+namespace GameServer
+{
+    public partial class GameSession
+    {
+        public const int ExpeditionConfig = 55000001;
+
+        int ExpeditionChallenges()
+        {
+            if (Role.ExpeditionChallenges < 0)
+            {
+                Role.ExpeditionChallenges = Tables.Int(Tables.Row("expedtion_config", ExpeditionConfig), "challenge_num");
+            }
+            return Role.ExpeditionChallenges;
+        }
+
+        /// <summary>The server's roles by battle power, the strongest first (rank 1).</summary>
+        List<LoginRoleInfo> ExpeditionLadder()
+        {
+            List<LoginRoleInfo> ladder = m_server.Roles();
+            ladder.Sort((a, b) => b.battlePower != a.battlePower ? b.battlePower.CompareTo(a.battlePower) : a.roleId.CompareTo(b.roleId));
+            return ladder;
+        }
+
+        void OnExpeditionInfo(CExpedition2InfoMsg2400 msg)
+        {
+            if (Role == null)
+            {
+                return;
+            }
+            var ret = new SExpedition2ResultInfoMsg2401();
+            ret.type = msg.type;
+            ret.challengeNum = ExpeditionChallenges();
+            ret.winning = Role.ExpeditionWins;
+            ret.isShowQuick = true;
+            ret.seasonId = Tables.Int(Tables.Rows("expedtion_season")[0], "id");
+            ret.lastRefreshTime = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            List<LoginRoleInfo> ladder = ExpeditionLadder();
+            for (int i = 0; i < ladder.Count; i++)
+            {
+                var entry = new ExpeditionRoleIndexNoInfo();
+                entry.indexNo = i + 1;
+                entry.info = new RoleShowInfo();
+                entry.info.spriteId = ladder[i].roleId;
+                entry.info.roleName = ladder[i].roleName;
+                entry.info.careerId = ladder[i].careerId;
+                entry.info.sex = ladder[i].sex;
+                entry.info.level = ladder[i].level;
+                entry.info.battlePower = ladder[i].battlePower;
+                entry.info.avatar = ladder[i].avatar ?? new Avatar();
+                ret.info.Add(entry);
+            }
+            Send(2401, ret);
+        }
+
+        void OnExpeditionQuick(CExpeditionQuickMsg2808 msg)
+        {
+            LoginRoleInfo foe = Role == null ? null : ExpeditionLadder().Find(r => r.roleId == msg.roleId);
+            if (foe == null || foe.roleId == Role.Info.roleId || ExpeditionChallenges() <= 0)
+            {
+                return;
+            }
+            Role.ExpeditionChallenges--;
+            var ret = new SExpeditionQuickResultMsg2809();
+            ret.result = Role.Info.battlePower >= foe.battlePower;
+            ret.IndexNo = msg.rank;
+            Role.ExpeditionWins = ret.result ? Role.ExpeditionWins + 1 : 0;
+            ret.winning = Role.ExpeditionWins;
+            if (ret.result)
+            {
+                // win_reward "points:item,number;…|…": the first item of the first chest.
+                string[] reward = Tables.Row("expedtion_config", ExpeditionConfig)["win_reward"].Split('|')[0].Split(':')[1].Split(';')[0].Split(',');
+                var item = new openBoxItem();
+                item.itemId = int.Parse(reward[0]);
+                item.num = int.Parse(reward[1]);
+                ret.dropItems.Add(item);
+                GiveItem(item.itemId, item.num);
+            }
+            Send(2809, ret);
+        }
+    }
+}
