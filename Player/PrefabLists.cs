@@ -1,7 +1,7 @@
 // The player's part: the lists of panels and widgets that a view's prefab holds and no code makes, for the windows of the
 // function menu, activities, welfare (with its sign-in and month card tabs), ranks, pets, mounts, wings, achievements,
-// dungeons, quick use, the offline reward, the personal dungeon's map and the expedition. Each is a blank child named after
-// what it stands for, added to the view's kept list.
+// dungeons, quick use, the offline reward, the personal dungeon's map, the expedition and the snowman. Each is a blank
+// child named after what it stands for, added to the view's kept list.
 using System.Collections.Generic;
 using System.Reflection;
 using RENLABEX.Data;
@@ -150,6 +150,18 @@ namespace Player
                     ViewPrefabs.AddWidgets(child, cards[i], 1, PrefabContent.NewChild);
                 }
                 SetField(script, "m_uiRolePanels", cards);
+            }
+            else if (script is UiSnowManDesigner)
+            {
+                // The snowman's hand-in panels: "Snow1" … "Snow3", one for each kind of snow (panel i is ESnowType i + 1).
+                var panels = new UiSnowManPanel[3];
+                for (int i = 0; i < panels.Length; i++)
+                {
+                    GameObject child = PrefabContent.NewChild(prefab, "Snow" + (i + 1));
+                    panels[i] = child.AddComponent<UiSnowManPanel>();
+                    ViewPrefabs.AddWidgets(child, panels[i], 1, PrefabContent.NewChild);
+                }
+                SetField(script, "arrSnowManPanels", panels);
             }
             else if (script is UiActivityDesigner)
             {

@@ -2,7 +2,7 @@
 // its own (as the wolves of the combat part); the window asks for them (CWorldBossListMsg1190 -> SWorldBossListMsg1191:
 // each boss's hit points and who killed it, and the server's level, the highest of its roles). A role walks to one and
 // fights it there (the damage done to it by union: CWorldBossUnionHurtList1187 -> SWorldBossUnionHurtList1188); at its
-// fall it gives its experience.
+// fall it gives its experience and its award_show items.
 using System.Collections.Generic;
 using message;
 
@@ -32,7 +32,16 @@ namespace GameServer
                 fight.X = int.Parse(place[0]);
                 fight.Y = int.Parse(place[2]);
                 fight.MaxHp = MonsterMaxHp;
-                fight.Won = session => session.AddExp(MonsterExp);
+                Dictionary<string, string> row = rows[i];
+                fight.Won = session =>
+                {
+                    session.AddExp(MonsterExp);
+                    // Its award_show ("place:item,…"), an item each, into the bag.
+                    foreach (string award in row["award_show"].Split(','))
+                    {
+                        session.GiveItem(int.Parse(award.Split(':')[1]), 1);
+                    }
+                };
                 fights.Add(fight);
             }
             return fights;

@@ -21,8 +21,8 @@ namespace RENLABEX.Game
         /// 砸到瓷砖上为多个
         /// </summary>
         LotsOfSnowFlake = 3,
-        Type1 = 4,
-        Type2 = 5,
-        Type3 = 6,
+        Type1 = ASnowFlake,
+        Type2 = ABunchOfSnowFlake,
+        Type3 = LotsOfSnowFlake,
     }
 }
