@@ -48,6 +48,8 @@ namespace Player
         {
             // An attribute row shows two properties (UiRoleAttrItem.Init).
             { "UiRoleAttrItem.m_arrAttrContent", 2 },
+            // The treasure map's pieces, a slot for each piece of the map (TreasureMapInfo.LtAllDebrisList): three.
+            { "UiTreasureMapDesigner.m_arrDebris", 3 },
         };
 
         /// <summary>View script to the methods its prefab's buttons call that no [BomberUiMethodEditor] marks.</summary>

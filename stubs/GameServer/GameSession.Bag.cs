@@ -89,6 +89,10 @@ namespace GameServer
                 {
                     UseDoubleExpCards(msg.itemNum);
                 }
+                if (msg.itemId == TreasureClue)
+                {
+                    UseTreasureClue();
+                }
             }
             Send(143, ret);
         }

@@ -84,7 +84,7 @@ namespace GameServer
                 end = System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() + SoloBossExitTime;
                 session.SendSoloBossHp(msg.bossId, end);
                 // The scene closes at its end: the role goes back to the world's entry.
-                new System.Threading.Timer(state => session.LeaveFight(fight), null, SoloBossExitTime, System.Threading.Timeout.Infinite);
+                System.Threading.Tasks.Task.Delay(SoloBossExitTime).ContinueWith(done => session.LeaveFight(fight));
             };
             EnterFight(fight);
         }

@@ -1,0 +1,212 @@
+using GameServer;
+using Xunit;
+
+namespace Game.Tests
+{
+    // Adventure and the bosses fought against the game, played from the world (Players: Player processes against one
+    // stand-in server): the instance list, the adventure picker, the solo, field and world bosses, and what their drops
+    // are used for (double experience, the snowman).
+    public class AdventureBossTests : IClassFixture<Players>
+    {
+        const string Main = Players.Ui + "ui_mainwindow(Clone)";
+        const string Cast = Players.Ui + "ui_mainskillwindow(Clone)/Skill1/aBtn";
+        const string SoloBoss = Players.Ui + "ui_timesecretwindow(Clone)";
+        const string FieldBoss = Players.Ui + "ui_gumuxiongxiewindow(Clone)";
+        const string FieldBossCell = FieldBoss + "/m_uiBossList/gumuxiongxiewindow_gumumodel(Clone)";
+
+        readonly Players m_players;
+
+        public AdventureBossTests(Players players)
+        {
+            m_players = players;
+        }
+
+        /// <summary>Aims at the nearest foe and casts until the boss has fallen (the server's state of the role's fight).</summary>
+        static void Kill(PlayerRun player, RoleState role, int sprite)
+        {
+            player.Click(Main + "/ChangeAim");
+            player.WaitFor(screen =>
+            {
+                bool fallen = role.MonsterHp(sprite, GameSession.MonsterMaxHp) == 0;
+                if (!fallen)
+                {
+                    player.Type("click " + Cast + "\nframes 30\n");
+                }
+                return fallen;
+            }, "the boss's fall");
+        }
+
+        /// <summary>The solo boss challenged and killed; the role back in the world when its scene closes.</summary>
+        static void KillSoloBoss(PlayerRun player, RoleState role)
+        {
+            Players.OpenFunction(player, 79003001, SoloBoss + "/m_uiChallengeBtn\n");
+            player.Click(SoloBoss + "/m_uiChallengeBtn");
+            player.WaitFor("\nsprite" + GameSession.SoloBossSprite + "\n");
+            Kill(player, role, GameSession.SoloBossSprite);
+            player.WaitFor(screen => screen.Contains("\nMapConfig1001\n") && role.MapId == 1001, "back in the world");
+        }
+
+        /// <summary>The field boss walked to and killed.</summary>
+        static void KillFieldBoss(PlayerRun player, RoleState role)
+        {
+            Players.OpenFunction(player, 79003002, FieldBoss + "/m_uiGoToButton\n");
+            player.Click(FieldBoss + "/m_uiGoToButton");
+            // The walk ends by the bear, which the aim then takes as the nearest.
+            player.WaitFor(screen => role.X < 35 && role.Y < 35, "the walk to the bear");
+            Kill(player, role, GameSession.FieldBossSprite);
+        }
+
+        [Fact]
+        public void InstanceListRowOpensTheDungeonFrameOnItsGroups()
+        {
+            PlayerRun ina = m_players.InWorld("ina");
+
+            string list = Players.OpenFunction(ina, 79000021, Players.Ui + "ui_copyselectwindow(Clone)/m_aTableInstance/copyselectwindow_copymodel(Clone)\n");
+            ina.Click(Players.Ui + "ui_copyselectwindow(Clone)/m_aTableInstance/copyselectwindow_copymodel(Clone)/m_aBoxObj");
+            ina.WaitFor(Players.Ui + "ui_copyinfowindow(Clone)/m_uiInstanceName  \"Wolf Den[Easy]\"\n");
+            ina.Click(Players.Ui + "ui_copyinfowindow(Clone)/Difficulty2");
+            ina.WaitFor(Players.Notice + "  \"Reach level 10 to enter.\"\n");
+
+            Assert.Contains(Players.Ui + "ui_commonraidwindow(Clone)\n", list);
+        }
+
+        [Fact]
+        public void AdventurePickerCardOpensItsFunctionAndALockedCardGivesItsLevel()
+        {
+            const string Picker = Players.Ui + "ui_adventureselectwindow(Clone)";
+            const string Card = Picker + "/uiTable/New Game Object/adventureselectwindow_model(Clone)";
+            PlayerRun ada = m_players.InWorld("ada");
+
+            ada.Click(Main + "/OnClickAdventure");
+            string picker = ada.WaitFor(Card + "/uiOpenLv  \"40\"\n");
+            ada.Click(Players.RowOf(picker, Card, "/uiOpenLv  \"40\""));
+            ada.WaitFor(Players.Notice + "  \"40\"\n");
+            ada.Click(Players.RowOf(picker, Card, "/uiDown  \"Dungeons: gear and experience with friends.\""));
+            // The card's function opens, and a second later the picker closes.
+            string opened = ada.WaitFor(screen => screen.Contains(Players.Ui + "ui_copyselectwindow(Clone)\n") && !screen.Contains(Picker), "the instance list");
+
+            Assert.Contains(Card + "/uiDown  \"Trials: tests of skill for rare rewards.\"\n", picker);
+            Assert.Contains(Players.Ui + "ui_commonraidwindow(Clone)\n", opened);
+        }
+
+        [Fact]
+        public void SoloBossIsChallengedInItsSceneKilledAndCountedAndAKeylessBuyGivesTheNotice()
+        {
+            PlayerRun sol = m_players.InWorld("sol");
+            RoleState role = m_players.Role("sol");
+
+            string window = Players.OpenFunction(sol, 79003001, SoloBoss + "/m_uiRemainCountLabel  \"Challenges left: 3/3\"\n");
+            sol.Click(SoloBoss + "/m_uiAddBtn");
+            sol.Click(Players.Ui + "ui_timesecretbuywindow(Clone)/m_uiOkBtn");
+            sol.WaitFor(Players.Notice + "  \"You have no boss keys.\"\n");
+            sol.Click(Players.Ui + "ui_timesecretbuywindow(Clone)/m_uiCloseBtn");
+            KillSoloBoss(sol, role);
+            string after = Players.OpenFunction(sol, 79003001, SoloBoss + "/m_uiRemainCountLabel  \"Challenges left: 2/3\"\n");
+
+            Assert.Contains(SoloBoss + "/m_uiBossNameLabel  \"Cave Ogre\"\n", window);
+            Assert.Contains(SoloBoss + "/m_uiChallengeBtn\n", window);
+            // Killed: no challenge of it again.
+            Assert.DoesNotContain(SoloBoss + "/m_uiChallengeBtn\n", after);
+            Assert.Contains(40000101, role.SoloBossesKilled);
+            Assert.Equal(GameSession.MonsterExp, role.Exp);
+        }
+
+        [Fact]
+        public void DoubleExperienceCardFromTheSoloBossIsUsedAndNoCardGivesTheNotice()
+        {
+            const string Window = Players.Ui + "ui_doubleexpwindow(Clone)";
+            PlayerRun dex = m_players.InWorld("dex");
+            RoleState role = m_players.Role("dex");
+
+            Players.OpenFunction(dex, 79003005, Window + "/m_DoubleExpValue  \"0/300\"\n");
+            dex.Click(Window + "/m_UseBtn");
+            dex.WaitFor(Players.Notice + "  \"You have no double experience cards.\"\n");
+            dex.Click(Window + "/m_CloseBtn");
+            // The solo boss drops a card.
+            KillSoloBoss(dex, role);
+            Players.OpenFunction(dex, 79003005, Window + "/m_DoubleExpItemNum  \"1\"\n");
+            dex.Click(Window + "/m_UseBtn");
+            dex.WaitFor(Window + "/m_DoubleExpValue  \"100/300\"\n");
+
+            Assert.Equal(100, role.DoubleExp);
+            Assert.Equal(0, role.Count(GameSession.DoubleExpCard));
+        }
+
+        [Fact]
+        public void FieldBossIsWalkedToAndKilledAndABossAboveTheServersLevelHasNoWay()
+        {
+            PlayerRun fay = m_players.InWorld("fay");
+            RoleState role = m_players.Role("fay");
+
+            string list = Players.OpenFunction(fay, 79003002, FieldBossCell + "/m_uiBossBlood  \"HP [62bbff]100%\"\n");
+            fay.Click(FieldBossCell + "#2/m_uiButton");
+            string locked = fay.WaitFor(FieldBoss + "/GotoBossDescription  \"Opens when the server reaches level 20.\"\n");
+            fay.Click(FieldBossCell + "/m_uiButton");
+            KillFieldBoss(fay, role);
+            string after = Players.OpenFunction(fay, 79003002, FieldBossCell + "/m_uiBossBlood  \"[fe4366]Killed\"\n");
+
+            Assert.Contains(FieldBossCell + "/m_uiBossName  \"Grey Bear\"\n", list);
+            Assert.Contains(FieldBossCell + "/m_uiBossBlood  \"Not open yet\"\n", list);
+            Assert.DoesNotContain(FieldBoss + "/m_uiGoToButton\n", locked);
+            Assert.Contains(FieldBoss + "/m_uiBossName  \"Grey Bear\"\n", after);
+            Assert.Equal(GameSession.MonsterExp, role.Exp);
+        }
+
+        [Fact]
+        public void SnowFromTheFieldBossIsHandedInToTheSnowmanAndNoSnowGivesTheNotice()
+        {
+            const string Window = Players.Ui + "ui_snowmanwindow(Clone)";
+            PlayerRun sno = m_players.InWorld("sno");
+            RoleState role = m_players.Role("sno");
+
+            string empty = Players.OpenFunction(sno, 79003011, Window + "/m_uiCurProgressLabel  \"Snow: 0%\"\n");
+            sno.Click(Window + "/Snow1/m_UiOkBtn");
+            sno.WaitFor(Players.Notice + "  \"You have no snow of this kind.\"\n");
+            // The field boss drops a snowflake.
+            KillFieldBoss(sno, role);
+            Players.OpenFunction(sno, 79003011, Window + "/Snow1/m_UiOkBtn\n");
+            sno.Click(Window + "/Snow1/m_UiOkBtn");
+            // The count window hands in one snowflake: its 5 snow of the first stage's 10.
+            sno.Click(Players.Ui + "ui_snowmangetwindow(Clone)/m_uiOBtn");
+            sno.WaitFor(Window + "/m_uiCurProgressLabel  \"Snow: 50%\"\n");
+
+            Assert.Contains(Window + "/m_uiCurStageLabel  \"Stage: 0/3\"\n", empty);
+            Assert.Contains(Window + "/Snow1/m_UiItemPanel/m_LabelName  \"Snowflake\"\n", empty);
+            Assert.Equal(5, role.SnowManSnow);
+            Assert.Equal(0, role.Count(50800160));
+        }
+
+        [Fact]
+        public void WorldBossIsFoughtInItsMapForItsRewardAndRankAndABoostWithoutItsItemOpensTheItem()
+        {
+            const string Entrance = Players.Ui + "ui_worldboss_mainwindow(Clone)";
+            const string Fight = Players.Ui + "ui_worldboss_mainfightwindow(Clone)";
+            const string Settlement = Players.Ui + "ui_worldboss_settlementwindow(Clone)";
+            PlayerRun wob = m_players.InWorld("wob");
+            RoleState role = m_players.Role("wob");
+
+            Players.OpenFunction(wob, 79003003, Entrance + "/m_uiBossName  \"Ancient Dragon\"\n");
+            wob.Click(Entrance + "/m_uiBtnChallenge");
+            string fight = wob.WaitFor(Fight + "/m_uiBossHpPercentage  \"100%\"\n");
+            Kill(wob, role, GameSession.WorldBossSprite);
+            string settled = wob.WaitFor(Settlement + "/m_uiFirstPlayerDamage  \"50\"\n");
+            wob.Click(Settlement + "/m_uiBtnClose");
+            wob.WaitFor(screen => screen.Contains("\nMapConfig1001\n") && role.MapId == 1001, "back in the world");
+            string ranks = Players.OpenFunction(wob, 79003003, Entrance + "/m_uiPlayerRank/m_uiDamageListControl/worldbossmain_listmodel(Clone)/m_uiRankDamage  \"50\"\n");
+            // A second fight: a boost without its war drum opens the drum's tips, and the fight is quit.
+            wob.Click(Entrance + "/m_uiBtnChallenge");
+            wob.WaitFor(Fight + "/m_uiBtnWorldBossInspire\n");
+            wob.Click(Fight + "/m_uiBtnWorldBossInspire");
+            wob.WaitFor(Players.Ui + "ui_commonitemtipswindow(Clone)/m_aUiItemHeadInfo/m_uiLabelName  \"[c][24ff71]War drum[-][/c]\"\n");
+            wob.Click(Players.Ui + "ui_copypictureinbreakwindow(Clone)/m_aInstanceQuitBtn");
+            wob.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
+            wob.WaitFor(screen => screen.Contains("\nMapConfig1001\n") && role.MapId == 1001 && role.Fight == null, "back in the world");
+
+            Assert.Contains("\nsprite" + GameSession.WorldBossSprite + "\n", fight);
+            Assert.Contains(Settlement + "/m_uiPlayerDamageRank/m_uiDamageListControl/worldbosssettlement_listmodel(Clone)/m_uiRankDamage  \"50\"\n", settled);
+            Assert.Contains(Entrance + "/m_uiBossName  \"Ancient Dragon\"\n", ranks);
+            Assert.Equal(GameSession.MonsterMaxHp, role.WorldBossHurt);
+            Assert.Equal(0, role.WorldBossBoosts);
+        }
+    }
+}
