@@ -43,7 +43,8 @@ namespace GameServer
             Send(20002, ret);
         }
 
-        /// <summary>A clue used (taken from the bag by the bag part) gives the next piece the role lacks.</summary>
+        /// <summary>A clue used (taken from the bag by the bag part) gives the next piece the role lacks, and the map
+        /// is told again (the window counts its pieces only then).</summary>
         void UseTreasureClue()
         {
             int piece = TreasureMapPieces().Find(p => Role.Count(p) == 0 && !Role.TreasureMapPieces.ContainsValue(p));
@@ -51,6 +52,7 @@ namespace GameServer
             {
                 GiveItem(piece, 1);
             }
+            OnGetTreasureAllInfo(null);
         }
 
         void OnUsePuzzleDebris(CUsePuzzleDebrisMsg20003 msg)

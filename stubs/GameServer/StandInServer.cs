@@ -29,6 +29,8 @@ namespace GameServer
         public readonly PaymentStandIn Payments = new PaymentStandIn();
         /// <summary>The black market's listings.</summary>
         public readonly Market Market = new Market();
+        /// <summary>The treasure hunt's sign-up and line.</summary>
+        public readonly RaidersHunt RaidersHunt = new RaidersHunt();
         /// <summary>The teams and unions, and one lock for what two sessions change on each other's roles.</summary>
         public readonly Dictionary<int, TeamState> Teams = new Dictionary<int, TeamState>();
         public readonly List<UnionState> Unions = new List<UnionState>();

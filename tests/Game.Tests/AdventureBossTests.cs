@@ -5,7 +5,7 @@ namespace Game.Tests
 {
     // Adventure and the bosses fought against the game, played from the world (Players: Player processes against one
     // stand-in server): the instance list, the adventure picker, the solo, field and world bosses, and what their drops
-    // are used for (double experience, the snowman).
+    // are used for (double experience, the snowman, the treasure map).
     public class AdventureBossTests : IClassFixture<Players>
     {
         const string Main = Players.Ui + "ui_mainwindow(Clone)";
@@ -13,6 +13,9 @@ namespace Game.Tests
         const string SoloBoss = Players.Ui + "ui_timesecretwindow(Clone)";
         const string FieldBoss = Players.Ui + "ui_gumuxiongxiewindow(Clone)";
         const string FieldBossCell = FieldBoss + "/m_uiBossList/gumuxiongxiewindow_gumumodel(Clone)";
+        const string WorldBoss = Players.Ui + "ui_worldboss_mainwindow(Clone)";
+        const string WorldBossFight = Players.Ui + "ui_worldboss_mainfightwindow(Clone)";
+        const string Settlement = Players.Ui + "ui_worldboss_settlementwindow(Clone)";
 
         readonly Players m_players;
 
@@ -54,6 +57,19 @@ namespace Game.Tests
             // The walk ends by the bear, which the aim then takes as the nearest.
             player.WaitFor(screen => role.X < 35 && role.Y < 35, "the walk to the bear");
             Kill(player, role, GameSession.FieldBossSprite);
+        }
+
+        /// <summary>The world boss challenged and killed; the settlement's screen; the role back in the world.</summary>
+        static string KillWorldBoss(PlayerRun player, RoleState role)
+        {
+            Players.OpenFunction(player, 79003003, WorldBoss + "/m_uiBtnChallenge\n");
+            player.Click(WorldBoss + "/m_uiBtnChallenge");
+            player.WaitFor(WorldBossFight + "/m_uiBossHpPercentage  \"100%\"\n");
+            Kill(player, role, GameSession.WorldBossSprite);
+            string settled = player.WaitFor(Settlement + "/m_uiFirstPlayerDamage  \"50\"\n");
+            player.Click(Settlement + "/m_uiBtnClose");
+            player.WaitFor(screen => screen.Contains("\nMapConfig1001\n") && role.MapId == 1001, "back in the world");
+            return settled;
         }
 
         [Fact]
@@ -179,24 +195,15 @@ namespace Game.Tests
         [Fact]
         public void WorldBossIsFoughtInItsMapForItsRewardAndRankAndABoostWithoutItsItemOpensTheItem()
         {
-            const string Entrance = Players.Ui + "ui_worldboss_mainwindow(Clone)";
-            const string Fight = Players.Ui + "ui_worldboss_mainfightwindow(Clone)";
-            const string Settlement = Players.Ui + "ui_worldboss_settlementwindow(Clone)";
             PlayerRun wob = m_players.InWorld("wob");
             RoleState role = m_players.Role("wob");
 
-            Players.OpenFunction(wob, 79003003, Entrance + "/m_uiBossName  \"Ancient Dragon\"\n");
-            wob.Click(Entrance + "/m_uiBtnChallenge");
-            string fight = wob.WaitFor(Fight + "/m_uiBossHpPercentage  \"100%\"\n");
-            Kill(wob, role, GameSession.WorldBossSprite);
-            string settled = wob.WaitFor(Settlement + "/m_uiFirstPlayerDamage  \"50\"\n");
-            wob.Click(Settlement + "/m_uiBtnClose");
-            wob.WaitFor(screen => screen.Contains("\nMapConfig1001\n") && role.MapId == 1001, "back in the world");
-            string ranks = Players.OpenFunction(wob, 79003003, Entrance + "/m_uiPlayerRank/m_uiDamageListControl/worldbossmain_listmodel(Clone)/m_uiRankDamage  \"50\"\n");
+            string settled = KillWorldBoss(wob, role);
+            string ranks = Players.OpenFunction(wob, 79003003, WorldBoss + "/m_uiPlayerRank/m_uiDamageListControl/worldbossmain_listmodel(Clone)/m_uiRankDamage  \"50\"\n");
             // A second fight: a boost without its war drum opens the drum's tips, and the fight is quit.
-            wob.Click(Entrance + "/m_uiBtnChallenge");
-            wob.WaitFor(Fight + "/m_uiBtnWorldBossInspire\n");
-            wob.Click(Fight + "/m_uiBtnWorldBossInspire");
+            wob.Click(WorldBoss + "/m_uiBtnChallenge");
+            string fight = wob.WaitFor(WorldBossFight + "/m_uiBtnWorldBossInspire\n");
+            wob.Click(WorldBossFight + "/m_uiBtnWorldBossInspire");
             wob.WaitFor(Players.Ui + "ui_commonitemtipswindow(Clone)/m_aUiItemHeadInfo/m_uiLabelName  \"[c][24ff71]War drum[-][/c]\"\n");
             wob.Click(Players.Ui + "ui_copypictureinbreakwindow(Clone)/m_aInstanceQuitBtn");
             wob.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
@@ -204,9 +211,36 @@ namespace Game.Tests
 
             Assert.Contains("\nsprite" + GameSession.WorldBossSprite + "\n", fight);
             Assert.Contains(Settlement + "/m_uiPlayerDamageRank/m_uiDamageListControl/worldbosssettlement_listmodel(Clone)/m_uiRankDamage  \"50\"\n", settled);
-            Assert.Contains(Entrance + "/m_uiBossName  \"Ancient Dragon\"\n", ranks);
+            Assert.Contains(WorldBoss + "/m_uiBossName  \"Ancient Dragon\"\n", ranks);
             Assert.Equal(GameSession.MonsterMaxHp, role.WorldBossHurt);
             Assert.Equal(0, role.WorldBossBoosts);
+            Assert.Equal(1, role.Count(GameSession.TreasureClue));
+        }
+
+        [Fact]
+        public void TreasureMapPieceFromTheWorldBossesClueIsPutOnTheMapAndNoClueGivesTheNotice()
+        {
+            const string Map = Players.Ui + "ui_treasuremap_mainwindow(Clone)";
+            PlayerRun tre = m_players.InWorld("tre");
+            RoleState role = m_players.Role("tre");
+
+            string map = Players.OpenFunction(tre, 79000227, Map + "/m_arrDebris0/m_uiDebrisName  \"Map piece: the hills\"\n");
+            tre.Click(Map + "/m_uiBtnUseClew");
+            tre.WaitFor(Players.Notice + "  \"You have no treasure clue.\"\n");
+            tre.Click(Map + "/m_uiBtnClose");
+            // The world boss gives a clue, which gives the first piece.
+            KillWorldBoss(tre, role);
+            Players.OpenFunction(tre, 79000227, Map + "/m_uiClewCountL  \"Held: 1\"\n");
+            tre.Click(Map + "/m_uiBtnUseClew");
+            tre.WaitFor(Map + "/m_arrDebris0/m_uiDebrisNum  \"Held: 1\"\n");
+            tre.Click(Map + "/m_arrDebris0/m_uiBtnRecover");
+            tre.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objLeftBtn");
+            tre.WaitFor(screen => role.TreasureMapPieces.Count == 1, "the piece on the map");
+
+            Assert.Contains(Map + "/m_uiTimeL  \"Ends in 167:59:", map);
+            Assert.Equal(50800171, role.TreasureMapPieces[0]);
+            Assert.Equal(0, role.Count(50800171));
+            Assert.Equal(0, role.Count(GameSession.TreasureClue));
         }
     }
 }

@@ -29,10 +29,10 @@ namespace RENLABEX.Game
         /// 开线未开启 红色.
         /// </summary>
         HasStartedNoApplied = 3,
-        None = 4,
-        Apply = 5,
-        Open = 6,
-        Enter = 7,
-        Close = 8,
+        None = NoOpen,
+        Apply = HasApplied,
+        Open = NoApply,
+        Enter = HasStartedHasApplied,
+        Close = HasStartedNoApplied,
     }
 }
