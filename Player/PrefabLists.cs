@@ -1,7 +1,7 @@
 // The player's part: the lists of panels and widgets that a view's prefab holds and no code makes, for the windows of the
 // function menu, activities, welfare (with its sign-in and month card tabs), ranks, pets, mounts, wings, achievements,
-// dungeons, quick use, the offline reward, the personal dungeon's map, the expedition and the snowman. Each is a blank
-// child named after what it stands for, added to the view's kept list.
+// dungeons, quick use, the offline reward, the personal dungeon's map, the expedition, the snowman and the national
+// treasures. Each is a blank child named after what it stands for, added to the view's kept list.
 using System.Collections.Generic;
 using System.Reflection;
 using RENLABEX.Data;
@@ -97,17 +97,16 @@ namespace Player
             }
             else if (script is UiWingDesigner)
             {
-                // The wing list's items sit under the object that centres the list on a child, along the curve of its
-                // four Bezier points.
                 foreach (UiWingListCurvePanel list in prefab.GetComponentsInChildren<UiWingListCurvePanel>(true))
                 {
-                    Field<Transform>(list, "m_BezierPointParent").gameObject.AddComponent<UICenterOnChild>();
-                    var points = new Transform[4];
-                    for (int i = 0; i < points.Length; i++)
-                    {
-                        points[i] = PrefabContent.NewChild(list.gameObject, "BezierPoint" + i).transform;
-                    }
-                    SetField(list, "BezierPoint", points);
+                    CurveList(list);
+                }
+            }
+            else if (script is UiNationalTreasureDetailsDesigner)
+            {
+                foreach (UiNationalTreasureListCurvePanel list in prefab.GetComponentsInChildren<UiNationalTreasureListCurvePanel>(true))
+                {
+                    CurveList(list);
                 }
             }
             else if (script is UiQuickToUesDesigner)
@@ -189,6 +188,19 @@ namespace Player
         static List<T> List<T>(Component script, string field)
         {
             return Field<List<T>>(script, field);
+        }
+
+        /// <summary>A curve list's (UiListCurvePanel's) items sit under the object that centres the list on a child, along
+        /// the curve of its four Bezier points.</summary>
+        static void CurveList(Component list)
+        {
+            Field<Transform>(list, "m_BezierPointParent").gameObject.AddComponent<UICenterOnChild>();
+            var points = new Transform[4];
+            for (int i = 0; i < points.Length; i++)
+            {
+                points[i] = PrefabContent.NewChild(list.gameObject, "BezierPoint" + i).transform;
+            }
+            SetField(list, "BezierPoint", points);
         }
 
         /// <summary>Sets a field the script's type or a base type declares.</summary>

@@ -5,7 +5,7 @@ namespace Game.Tests
 {
     // Adventure and the bosses fought against the game, played from the world (Players: Player processes against one
     // stand-in server): the instance list, the adventure picker, the solo, field and world bosses, and what their drops
-    // are used for (double experience, the snowman, the treasure map).
+    // are used for (double experience, the snowman, the treasure map, the national treasures).
     public class AdventureBossTests : IClassFixture<Players>
     {
         const string Main = Players.Ui + "ui_mainwindow(Clone)";
@@ -241,6 +241,60 @@ namespace Game.Tests
             Assert.Equal(50800171, role.TreasureMapPieces[0]);
             Assert.Equal(0, role.Count(50800171));
             Assert.Equal(0, role.Count(GameSession.TreasureClue));
+        }
+
+        /// <summary>The treasure's close steps back from its check to the list, and closes the window from there.</summary>
+        static void CloseNationalTreasure(PlayerRun player)
+        {
+            const string Details = "UI Root 2dUI High/2dUI High Camera/ui_nationaltreasure_detailswindow(Clone)";
+            player.WaitFor(screen =>
+            {
+                bool open = screen.Contains(Details + "\n");
+                if (open)
+                {
+                    player.Type("click " + Details + "/m_objClose\nframes 30\n");
+                }
+                return !open;
+            }, "the treasures closed");
+        }
+
+        [Fact]
+        public void NationalTreasureIsUnlockedWithTheFieldBossesShardAndNoShardGivesTheNotice()
+        {
+            const string High = "UI Root 2dUI High/2dUI High Camera/";
+            const string Details = High + "ui_nationaltreasure_detailswindow(Clone)";
+            const string Unlock = High + "ui_nationaltreasure_unlockwindow(Clone)";
+            const string Seal = Details + "/m_iListPanel/m_curveListPanel/m_BezierPointParent/nationaltreasuremainwindow_treasuremodel(Clone)";
+            PlayerRun nat = m_players.InWorld("nat");
+            RoleState role = m_players.Role("nat");
+
+            string list = Players.OpenFunction(nat, 79003013, Seal + "/m_labelName  \"Jade Seal\"\n");
+            nat.Click(Seal + "/m_rootClick");
+            nat.Click(Details + "/m_iListPanel/m_objCheck");
+            string check = nat.WaitFor(Details + "/m_iCheckPanel/m_objUnLock\n");
+            nat.Click(Details + "/m_iCheckPanel/m_objUnLock");
+            string unlock = nat.WaitFor(Unlock + "/m_lblConsume  \"Jade shard 0/1\"\n");
+            nat.Click(Unlock + "/m_objUnlockBtn");
+            nat.WaitFor(High + "ui_commonnoticewindow(Clone)/m_trsFAreaParent/commonnoticewindow_barea_itemtips(Clone)/m_ulableTxt  \"Not enough materials.\"\n");
+            nat.Click(Unlock + "/m_objCloseBtn");
+            CloseNationalTreasure(nat);
+            // The field boss drops a jade shard, which unlocks the seal.
+            KillFieldBoss(nat, role);
+            Players.OpenFunction(nat, 79003013, Seal + "/m_rootClick\n");
+            nat.Click(Seal + "/m_rootClick");
+            nat.Click(Details + "/m_iListPanel/m_objCheck");
+            nat.Click(Details + "/m_iCheckPanel/m_objUnLock");
+            nat.WaitFor(Unlock + "/m_lblConsume  \"Jade shard 1/1\"\n");
+            nat.Click(Unlock + "/m_objUnlockBtn");
+            string unlocked = nat.WaitFor(screen => !screen.Contains(Unlock + "\n") && role.NationalTreasures.Count == 1, "the seal unlocked");
+            CloseNationalTreasure(nat);
+
+            Assert.Contains(Seal + "/m_labelName  \"Bronze Bell\"\n", list);
+            Assert.Contains(Details + "/m_iCheckPanel/m_lblTreasureName  \"Jade Seal\"\n", check);
+            Assert.Contains(Unlock + "/m_lblName  \"Jade Seal\"\n", unlock);
+            Assert.DoesNotContain(Details + "/m_iCheckPanel/m_objUnLock\n", unlocked);
+            Assert.Equal(1, role.NationalTreasures[0]);
+            Assert.Equal(0, role.Count(50800175));
         }
     }
 }
