@@ -38,6 +38,12 @@ namespace Player
             { "ui_BigChatWindow", "UiMainChatDesigner" },
             // The adventure picker: the view that lays out the cards of its logic's panel (UiCommonSelectWindowLogic's).
             { "ui_AdventureSelectWindow", "UiAdventureSelectWindowDesigner" },
+            // The daily charge window's logic UiCommercializeDailyCharge is cast to by its view and its list's panel.
+            { "ui_DailyChargeWindow", "UiCommercializeDailyChargeDesigner" },
+            // The first recharge window's own view is not in the source: the plain designer base.
+            { "ui_RechargeFirstWindow", "NGUIDesignerBase" },
+            // The appraisal result's rows are loaded by a path that its logic keeps in a property.
+            { "IdentifySpendSuccess_Appraisal", "UiAllEquipIdentifyPanel" },
             // The role attribute groups take their rows' paths through RoleAttrPanelInfo (StrAttrItem, StrSkillItem).
             { "Role_attribute_MODEL", "UiRoleAttrItem" },
             { "RoleAttribut_Skill_Model", "UiRoleAttrItem" },
@@ -50,6 +56,8 @@ namespace Player
             { "UiRoleAttrItem.m_arrAttrContent", 2 },
             // The treasure map's pieces, a slot for each piece of the map (TreasureMapInfo.LtAllDebrisList): three.
             { "UiTreasureMapDesigner.m_arrDebris", 3 },
+            // The daily gift's pack slots, one for each of the welfare state's packs (UiDailyBuyPanel.SetDailyBuyUIInfo).
+            { "UiDailyBuyPanel.UIInfo", 3 },
         };
 
         /// <summary>View script to the methods its prefab's buttons call that no [BomberUiMethodEditor] marks.</summary>
@@ -107,7 +115,7 @@ namespace Player
                 prefab.AddComponent<Camera>();
                 return;
             }
-            Type type = Views.TryGetValue(name, out view) ? FindView(view) : ViewRules.Find(name);
+            Type type = Views.TryGetValue(name, out view) ? FindView(view) : ViewRules.Find(path);
             if (type != null)
             {
                 Component script = prefab.AddComponent(type);
@@ -153,6 +161,8 @@ namespace Player
                 }
                 PrefabLists.Fill(prefab, script);
                 SkillViews.Add(prefab, script);
+                EquipmentViews.Add(prefab, script);
+                PvpViews.Add(prefab, script);
             }
         }
 

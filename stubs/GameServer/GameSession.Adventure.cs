@@ -15,7 +15,7 @@ namespace GameServer
         /// <summary>The role goes into the fight's map with its boss standing.</summary>
         void EnterFight(AdventureFight fight)
         {
-            Role.Fight = fight;
+            Role.BossFight = fight;
             Role.Monsters.Remove(fight.BossSprite);
             Transfer(fight.MapId);
         }
@@ -24,9 +24,9 @@ namespace GameServer
         List<AdventureFight> FightsInMap()
         {
             var fights = FieldFights();
-            if (Role.Fight != null && Role.Fight.MapId == Role.MapId)
+            if (Role.BossFight != null && Role.BossFight.MapId == Role.MapId)
             {
-                fights.Add(Role.Fight);
+                fights.Add(Role.BossFight);
             }
             return fights;
         }
@@ -96,23 +96,23 @@ namespace GameServer
         /// <summary>Quitting a fight's map: back to the world's entry. False where the role is in no fight.</summary>
         bool QuitFight()
         {
-            if (Role == null || Role.Fight == null)
+            if (Role == null || Role.BossFight == null)
             {
                 return false;
             }
             var ret = new SQuitInstanceResultMsg425();
             ret.result = true;
             Send(425, ret);
-            LeaveFight(Role.Fight);
+            LeaveFight(Role.BossFight);
             return true;
         }
 
         /// <summary>The role leaves the fight's map, if it is still in it, for the world's entry.</summary>
         void LeaveFight(AdventureFight fight)
         {
-            if (Role != null && Role.Fight == fight)
+            if (Role != null && Role.BossFight == fight)
             {
-                Role.Fight = null;
+                Role.BossFight = null;
                 Transfer(m_server.FirstMapId);
             }
         }

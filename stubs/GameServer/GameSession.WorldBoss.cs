@@ -71,7 +71,7 @@ namespace GameServer
 
         int WorldBossHurtNow()
         {
-            return Role.Fight != null && Role.Fight.BossSprite == WorldBossSprite ? MonsterMaxHp - Role.MonsterHp(WorldBossSprite, MonsterMaxHp) : 0;
+            return Role.BossFight != null && Role.BossFight.BossSprite == WorldBossSprite ? MonsterMaxHp - Role.MonsterHp(WorldBossSprite, MonsterMaxHp) : 0;
         }
 
         /// <summary>A page of the ranks (E_WorldBossRankType: 1 the roles, 2 their unions).</summary>
@@ -94,7 +94,7 @@ namespace GameServer
         void OnWorldBossJoin(CBigBossJoinFightInfoMsg1566 msg)
         {
             Dictionary<string, string> config = Tables.Row("worldboss_config", WorldBossConfig);
-            if (Role == null || config == null || Role.Fight != null)
+            if (Role == null || config == null || Role.BossFight != null)
             {
                 return;
             }
@@ -157,7 +157,7 @@ namespace GameServer
         /// <summary>The role's damage rank in the fight now.</summary>
         void OnWorldBossRoleList(CBigBossRoleListMsg1560 msg)
         {
-            if (Role == null || Role.Fight == null || Role.Fight.BossSprite != WorldBossSprite)
+            if (Role == null || Role.BossFight == null || Role.BossFight.BossSprite != WorldBossSprite)
             {
                 return;
             }

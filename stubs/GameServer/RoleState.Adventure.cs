@@ -22,6 +22,6 @@ namespace GameServer
     public partial class RoleState
     {
         /// <summary>The fight the role is in, null for none.</summary>
-        public AdventureFight Fight;
+        public AdventureFight BossFight;
     }
 }

@@ -207,7 +207,7 @@ namespace Game.Tests
             wob.WaitFor(Players.Ui + "ui_commonitemtipswindow(Clone)/m_aUiItemHeadInfo/m_uiLabelName  \"[c][24ff71]War drum[-][/c]\"\n");
             wob.Click(Players.Ui + "ui_copypictureinbreakwindow(Clone)/m_aInstanceQuitBtn");
             wob.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
-            wob.WaitFor(screen => screen.Contains("\nMapConfig1001\n") && role.MapId == 1001 && role.Fight == null, "back in the world");
+            wob.WaitFor(screen => screen.Contains("\nMapConfig1001\n") && role.MapId == 1001 && role.BossFight == null, "back in the world");
 
             Assert.Contains("\nsprite" + GameSession.WorldBossSprite + "\n", fight);
             Assert.Contains(Settlement + "/m_uiPlayerDamageRank/m_uiDamageListControl/worldbosssettlement_listmodel(Clone)/m_uiRankDamage  \"50\"\n", settled);
