@@ -1,8 +1,8 @@
 // The player's part: the lists of panels and widgets that a view's prefab holds and no code makes, for the windows of the
 // function menu, the main window's function buttons, activities, welfare (with its sign-in, month card, daily gift and
 // growth fund tabs), ranks, pets, mounts, wings, achievements, dungeons, quick use, the confession's rings, the marriage
-// equipment's stars and the photo and film windows. Each is a blank child named after what it stands for, added to the
-// view's kept list.
+// equipment's stars, the photo and film windows, the offline reward, the personal dungeon's map, the expedition, the
+// snowman and the national treasures. Each is a blank child named after what it stands for, added to the view's kept list.
 using System.Collections.Generic;
 using System.Reflection;
 using RENLABEX.Data;
@@ -91,23 +91,14 @@ namespace Player
                 // for it, which only the synthesis screens set.
                 SetField(script, "synthesisConditionLabel", null);
             }
-            else if (script is UiWingDesigner || script is UiFaQiMainDesigner)
+            else if (script is UiWingDesigner || script is UiFaQiMainDesigner || script is UiNationalTreasureDetailsDesigner)
             {
-                // The wing and instrument lists' items sit under the object that centres the list on a child, along the
-                // curve of its four Bezier points.
                 foreach (NGUIPanelBase list in prefab.GetComponentsInChildren<NGUIPanelBase>(true))
                 {
-                    if (!(list is UiWingListCurvePanel || list is UiFaQiListCurvePanel))
+                    if (list is UiWingListCurvePanel || list is UiFaQiListCurvePanel || list is UiNationalTreasureListCurvePanel)
                     {
-                        continue;
+                        CurveList(list);
                     }
-                    Field<Transform>(list, "m_BezierPointParent").gameObject.AddComponent<UICenterOnChild>();
-                    var points = new Transform[4];
-                    for (int i = 0; i < points.Length; i++)
-                    {
-                        points[i] = PrefabContent.NewChild(list.gameObject, "BezierPoint" + i).transform;
-                    }
-                    SetField(list, "BezierPoint", points);
                 }
             }
             else if (script is UiQuickToUesDesigner)
@@ -212,6 +203,47 @@ namespace Player
                     ((UiStampDesigner)script).m_ltStanpAtlas.Add(album);
                 }
             }
+            else if (script is UiOffLineGameRewardDesigner)
+            {
+                // The offline reward's top row: an icon and a count for each offline_profit item of the config.
+                foreach (int item in OffLineGameConfigData.Get().offline_profit)
+                {
+                    List<UISprite>(script, "m_ltSpriteItems").Add(PrefabContent.NewChild(prefab, "ProfitIcon" + item).AddComponent<UISprite>());
+                    List<UILabel>(script, "m_ltLabelItems").Add(PrefabContent.NewChild(prefab, "Profit" + item).AddComponent<UILabel>());
+                }
+            }
+            else if (script is UiPersonalDungeonMainDesigner)
+            {
+                // The personal dungeon's map scrolls both ways: its scroll view has a horizontal bar too.
+                foreach (UiPersonalDungeonMapPanel map in prefab.GetComponentsInChildren<UiPersonalDungeonMapPanel>(true))
+                {
+                    map.m_uiScrollViewDungeonNode.horizontalScrollBar = PrefabContent.NewChild(map.m_uiScrollViewDungeonNode.gameObject, "horizontalScrollBar").AddComponent<UIScrollBar>();
+                }
+            }
+            else if (script is UiNewExpeditionDesigner)
+            {
+                // The expedition's cards of the roles to challenge: "Card0" … "Card2".
+                var cards = new UiNewExpeditionLevelPanel[3];
+                for (int i = 0; i < cards.Length; i++)
+                {
+                    GameObject child = PrefabContent.NewChild(prefab, "Card" + i);
+                    cards[i] = child.AddComponent<UiNewExpeditionLevelPanel>();
+                    ViewPrefabs.AddWidgets(child, cards[i], 1, PrefabContent.NewChild);
+                }
+                SetField(script, "m_uiRolePanels", cards);
+            }
+            else if (script is UiSnowManDesigner)
+            {
+                // The snowman's hand-in panels: "Snow1" … "Snow3", one for each kind of snow (panel i is ESnowType i + 1).
+                var panels = new UiSnowManPanel[3];
+                for (int i = 0; i < panels.Length; i++)
+                {
+                    GameObject child = PrefabContent.NewChild(prefab, "Snow" + (i + 1));
+                    panels[i] = child.AddComponent<UiSnowManPanel>();
+                    ViewPrefabs.AddWidgets(child, panels[i], 1, PrefabContent.NewChild);
+                }
+                SetField(script, "arrSnowManPanels", panels);
+            }
             else if (script is UiActivityDesigner)
             {
                 // A tab toggle for each activity type the window shows (slot i: type i + 1, Day … UpdatePreheat2).
@@ -261,6 +293,19 @@ namespace Player
         static List<T> List<T>(Component script, string field)
         {
             return Field<List<T>>(script, field);
+        }
+
+        /// <summary>A curve list's (UiListCurvePanel's) items sit under the object that centres the list on a child, along
+        /// the curve of its four Bezier points.</summary>
+        static void CurveList(Component list)
+        {
+            Field<Transform>(list, "m_BezierPointParent").gameObject.AddComponent<UICenterOnChild>();
+            var points = new Transform[4];
+            for (int i = 0; i < points.Length; i++)
+            {
+                points[i] = PrefabContent.NewChild(list.gameObject, "BezierPoint" + i).transform;
+            }
+            SetField(list, "BezierPoint", points);
         }
 
         /// <summary>Sets a field the script's type or a base type declares.</summary>

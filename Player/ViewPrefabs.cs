@@ -36,6 +36,8 @@ namespace Player
             { "CopySelectWindow_CopyModel", "UiInstanceGroupItemPanel" },
             // The chat window's view is named apart from its logic UiChatMainLogic.
             { "ui_BigChatWindow", "UiMainChatDesigner" },
+            // The adventure picker: the view that lays out the cards of its logic's panel (UiCommonSelectWindowLogic's).
+            { "ui_AdventureSelectWindow", "UiAdventureSelectWindowDesigner" },
             // The daily charge window's logic UiCommercializeDailyCharge is cast to by its view and its list's panel.
             { "ui_DailyChargeWindow", "UiCommercializeDailyChargeDesigner" },
             // The first recharge window's own view is not in the source: the plain designer base.
@@ -72,6 +74,8 @@ namespace Player
         {
             // An attribute row shows two properties (UiRoleAttrItem.Init).
             { "UiRoleAttrItem.m_arrAttrContent", 2 },
+            // The treasure map's pieces, a slot for each piece of the map (TreasureMapInfo.LtAllDebrisList): three.
+            { "UiTreasureMapDesigner.m_arrDebris", 3 },
             // The daily gift's pack slots, one for each of the welfare state's packs (UiDailyBuyPanel.SetDailyBuyUIInfo).
             { "UiDailyBuyPanel.UIInfo", 3 },
         };

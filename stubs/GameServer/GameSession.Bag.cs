@@ -86,6 +86,14 @@ namespace GameServer
                     AddCoin(Silver, RoleState.PouchSilver * msg.itemNum);
                 }
                 OpenedBoxes(msg.itemId, msg.itemNum);
+                if (msg.itemId == DoubleExpCard)
+                {
+                    UseDoubleExpCards(msg.itemNum);
+                }
+                if (msg.itemId == TreasureClue)
+                {
+                    UseTreasureClue();
+                }
             }
             Send(143, ret);
         }

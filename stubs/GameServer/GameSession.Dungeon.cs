@@ -14,6 +14,8 @@ namespace GameServer
         {
             ShowNpcs();
             ShowMonsters();
+            ShowFight();
+            OnDemonTowerFloor();
             if (Role.InstanceId != 0)
             {
                 Dictionary<string, string> row = Tables.Row("worldcopy", Role.InstanceId);
@@ -97,6 +99,10 @@ namespace GameServer
 
         void OnQuitInstance(CQuitInstanceMsg424 msg)
         {
+            if (QuitFight())
+            {
+                return;
+            }
             var ret = new SQuitInstanceResultMsg425();
             if (QuitArena() || QuitCrossBattle())
             {

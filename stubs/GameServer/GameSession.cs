@@ -89,6 +89,7 @@ namespace GameServer
             {
                 LeaveMap();
             }
+            WentOffline();
             m_server.Leave(this);
             m_client.Close();
         }

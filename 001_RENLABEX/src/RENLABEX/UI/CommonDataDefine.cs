@@ -502,9 +502,9 @@ namespace RENLABEX.Ui
         None = 0,
         Dungeon = 1,//大
         PersonalDungeon = 2,//小
-        ErrorType = 3,
-        PublicType = 4,
-        PersonType = 5,
+        ErrorType = None,
+        PublicType = Dungeon,
+        PersonType = PersonalDungeon,
     }
     public enum E_EDQianghuaStatus
     {
@@ -924,9 +924,9 @@ namespace RENLABEX.Ui
     {
         EOnce = 0,
         EAll = 1,//当前页面这个类型的全部东西放到一个东西（合成）
-        EOne = 2,
-        Once = 3,
-        All = 4,
+        EOne = EOnce,
+        Once = EOnce,
+        All = EAll,
     }
     /// <summary>
     /// Implicit values 0 to 5 in declaration order.
