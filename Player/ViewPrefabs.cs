@@ -139,6 +139,7 @@ namespace Player
                 }
                 PrefabLists.Fill(prefab, script);
                 SkillViews.Add(prefab, script);
+                UnionViews.Add(prefab, script);
             }
         }
 

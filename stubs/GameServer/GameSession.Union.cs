@@ -69,8 +69,11 @@ namespace GameServer
             detail.dynamicInfo.curMemberNum = union.Members.FindAll(r => r.Session != null).Count;
             detail.dynamicInfo.level = 1;
             detail.dynamicInfo.impeachmentName = "";
+            detail.dynamicInfo.money = union.Money;
+            detail.buildInfo.AddRange(BuildInfos(union));
             var ret = new SResponseUnionInfoMsg347();
             ret.unionDetailInfo = detail;
+            ret.technologyCount = role.UnionDonations;
             return ret;
         }
 

@@ -6,6 +6,8 @@ namespace GameServer
     public partial class RoleState
     {
         public UnionState Union;
+        /// <summary>The donations the role made to its union's technology (unionconfig's technical_times a day).</summary>
+        public int UnionDonations;
     }
 
     /// <summary>A union: its name and notice, its members (the chairman first) and the roles that applied.</summary>
@@ -17,5 +19,15 @@ namespace GameServer
         public int CreateTime;
         public readonly List<RoleState> Members = new List<RoleState>();
         public readonly List<RoleState> Applies = new List<RoleState>();
+        /// <summary>The union's funds (its members' donations, less what its buildings cost).</summary>
+        public int Money;
+        /// <summary>The levels of the union's buildings (unionbuilding) that rose above 1.</summary>
+        public readonly Dictionary<int, int> Buildings = new Dictionary<int, int>();
+
+        public int BuildingLevel(int buildId)
+        {
+            int level;
+            return Buildings.TryGetValue(buildId, out level) ? level : 1;
+        }
     }
 }

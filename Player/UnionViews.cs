@@ -1,0 +1,25 @@
+// The player's part: what the union windows' prefabs hold and no code makes. The donation window (ui_Union_DonateWindow)
+// holds its three donations (UiUnionTechnologyDesigner.allTheStudyItem, one a row of unionconfig's technical_study): a
+// child "Donate<n>" with the donation's widgets (a donation is made by a click at "Donate<n>/m_objClick").
+using RENLABEX.Ui;
+using UnityEngine;
+
+namespace Player
+{
+    public static class UnionViews
+    {
+        public static void Add(GameObject prefab, Component script)
+        {
+            if (script is UiUnionTechnologyDesigner)
+            {
+                var donations = PrefabLists.Field<UiunionStudyTecItemPanel[]>(script, "allTheStudyItem");
+                for (int i = 0; i < donations.Length; i++)
+                {
+                    GameObject child = PrefabContent.NewChild(prefab, "Donate" + (i + 1));
+                    donations[i] = child.AddComponent<UiunionStudyTecItemPanel>();
+                    ViewPrefabs.AddWidgets(child, donations[i], 1, PrefabContent.NewChild);
+                }
+            }
+        }
+    }
+}
