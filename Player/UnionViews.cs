@@ -1,6 +1,8 @@
 // The player's part: what the union windows' prefabs hold and no code makes. The donation window (ui_Union_DonateWindow)
 // holds its three donations (UiUnionTechnologyDesigner.allTheStudyItem, one a row of unionconfig's technical_study): a
-// child "Donate<n>" with the donation's widgets (a donation is made by a click at "Donate<n>/m_objClick").
+// child "Donate<n>" with the donation's widgets (a donation is made by a click at "Donate<n>/m_objClick"). The tech study
+// window (ui_Union_ExplainWindow) holds the slot of a level's cost ("Need1", UiUnionTechStudyDesigner.m_ltNeedItems).
+using System.Collections.Generic;
 using RENLABEX.Ui;
 using UnityEngine;
 
@@ -19,6 +21,13 @@ namespace Player
                     donations[i] = child.AddComponent<UiunionStudyTecItemPanel>();
                     ViewPrefabs.AddWidgets(child, donations[i], 1, PrefabContent.NewChild);
                 }
+            }
+            else if (script is UiUnionTechStudyDesigner)
+            {
+                GameObject child = PrefabContent.NewChild(prefab, "Need1");
+                var need = child.AddComponent<UiCommonSmallItemPanel>();
+                ViewPrefabs.AddWidgets(child, need, 1, PrefabContent.NewChild);
+                PrefabLists.Field<List<UiCommonSmallItemPanel>>(script, "m_ltNeedItems").Add(need);
             }
         }
     }

@@ -130,6 +130,7 @@ namespace GameServer
                 }
             }
             Send(347, UnionDetailOf(Role));
+            SendTechnologies(this);
             Send(434, new SCreateUnionSuccessMsg434());
         }
 
@@ -261,6 +262,7 @@ namespace GameServer
             if (joined.Session != null)
             {
                 joined.Session.Send(347, UnionDetailOf(joined));
+                SendTechnologies(joined.Session);
                 joined.Session.Send(592, new SJoinUnionMsg592());
             }
         }

@@ -8,6 +8,8 @@ namespace GameServer
         public UnionState Union;
         /// <summary>The donations the role made to its union's technology (unionconfig's technical_times a day).</summary>
         public int UnionDonations;
+        /// <summary>The union technologies the role learned: technology id to its technology_lv row.</summary>
+        public readonly Dictionary<int, int> UnionTechs = new Dictionary<int, int>();
     }
 
     /// <summary>A union: its name and notice, its members (the chairman first) and the roles that applied.</summary>
