@@ -130,7 +130,7 @@ namespace GameServer
                 }
             }
             Send(347, UnionDetailOf(Role));
-            SendTechnologies(this);
+            SendUnionState(this);
             Send(434, new SCreateUnionSuccessMsg434());
         }
 
@@ -262,7 +262,7 @@ namespace GameServer
             if (joined.Session != null)
             {
                 joined.Session.Send(347, UnionDetailOf(joined));
-                SendTechnologies(joined.Session);
+                SendUnionState(joined.Session);
                 joined.Session.Send(592, new SJoinUnionMsg592());
             }
         }

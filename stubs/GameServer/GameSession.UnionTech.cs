@@ -27,16 +27,6 @@ namespace GameServer
             return info;
         }
 
-        /// <summary>A member entering the world gets its technologies and its contribution (not among the coins of 151).</summary>
-        void EnteredUnionTechnologies()
-        {
-            if (Role.Union != null)
-            {
-                SendTechnologies(this);
-            }
-            SendCoin(Contribution, Role.Coin(Contribution));
-        }
-
         void OnLearnUnionTechnology(CUnionPropUpLevelMsg1409 msg)
         {
             // The next level's row: the technology's first (duiyingjineng_index), else the learned row's technology_next.

@@ -25,6 +25,8 @@ namespace GameServer
         public int Money;
         /// <summary>The levels of the union's buildings (unionbuilding) that rose above 1.</summary>
         public readonly Dictionary<int, int> Buildings = new Dictionary<int, int>();
+        /// <summary>Whether the chairman opened the union dungeon's current tier.</summary>
+        public bool DungeonOpen;
 
         public int BuildingLevel(int buildId)
         {

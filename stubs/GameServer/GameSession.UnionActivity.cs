@@ -1,0 +1,87 @@
+// Stand-in of the game's servers: what a union member is sent of its union beyond the union's info: its technologies
+// and the union's activities (unionactivity: those with an activity of activebase are in that activity's state, the
+// others not open yet), when it creates or joins a union and when it enters the world. The union dungeon of the
+// activities (worlddungeon_grade): its tiers, and the chairman opening the current tier with the union's funds for its
+// model's time (worlddungeon_model).
+using System.Collections.Generic;
+using message;
+
+namespace GameServer
+{
+    public partial class GameSession
+    {
+        /// <summary>An activity's state the client shows as not open yet (E_UnionActivityState.eUnOpened).</summary>
+        const int ActivityNotOpened = 11;
+
+        static void SendUnionState(GameSession session)
+        {
+            SendTechnologies(session);
+            var activities = new SResponseUnionActivityMsg577();
+            foreach (Dictionary<string, string> row in Tables.Rows("unionactivity"))
+            {
+                var activity = new UnionActivityInfo();
+                activity.activeId = Tables.Int(row, "id");
+                activity.state = Tables.Row("activebase", Tables.Int(row, "para_2")) != null ? 1 : ActivityNotOpened;
+                activities.activityInfo.Add(activity);
+            }
+            session.Send(577, activities);
+        }
+
+        /// <summary>A member entering the world gets its union's state and its contribution (not among the coins of 151).</summary>
+        void EnteredUnionState()
+        {
+            if (Role.Union != null)
+            {
+                SendUnionState(this);
+            }
+            SendCoin(Contribution, Role.Coin(Contribution));
+        }
+
+        /// <summary>The union dungeon's tiers: the first is the current one, waiting for the chairman until it is open.</summary>
+        SDungeonInfoResultMsg1485 UnionDungeonInfo(UnionState union)
+        {
+            var info = new SDungeonInfoResultMsg1485();
+            info.currModelId = Tables.Int(Tables.Rows("worlddungeon_grade")[0], "id");
+            info.openModelId.Add(info.currModelId);
+            info.needOpendModelId = union.DungeonOpen ? 0 : info.currModelId;
+            return info;
+        }
+
+        void OnUnionDungeonInfo(CDungeonInfoMsg1484 msg)
+        {
+            if (Role.Union != null)
+            {
+                Send(1485, UnionDungeonInfo(Role.Union));
+            }
+        }
+
+        void OnOpenUnionDungeon(COpenDungeonMsg159 msg)
+        {
+            UnionState union = Role.Union;
+            List<RoleState> members;
+            lock (m_server.SocialLock)
+            {
+                Dictionary<string, string> tier = Tables.Rows("worlddungeon_grade")[0];
+                if (union == null || union.Members[0] != Role || union.DungeonOpen || union.Money < Tables.Int(tier, "unlock_cost"))
+                {
+                    return;
+                }
+                union.Money -= Tables.Int(tier, "unlock_cost");
+                union.DungeonOpen = true;
+                members = union.Members.FindAll(member => member.Session != null);
+            }
+            var dynamic = new SResponseUnionDynamicInfoMsg349();
+            dynamic.dynamicInfo = UnionDetailOf(Role).unionDetailInfo.dynamicInfo;
+            SendToEach(members, 349, dynamic);
+            var open = new SDungeonInfoMsg157();
+            open.dungeonId = Tables.Int(Tables.Rows("worlddungeon_grade")[0], "id");
+            open.dungeonState = 1;
+            SendToEach(members, 157, open);
+            // It stays open for its model's time (worlddungeon_model, in ms).
+            var close = new SDungeonCDSecondsMsg476();
+            close.closeTime = Tables.Int(Tables.Row("worlddungeon_model", open.dungeonId), "time");
+            SendToEach(members, 476, close);
+            Send(1485, UnionDungeonInfo(union));
+        }
+    }
+}
