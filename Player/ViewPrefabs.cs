@@ -43,6 +43,8 @@ namespace Player
             { "ActivityWindow_WuZi", "UiUnionBigActivityNormalDetailPanel" },
             { "ActivityWindow_UnionBoss", "UiUnionBigActivityBossDetailPanel" },
             { "ActivityWindow_Shenmu", "UiUnionBigActivityDungeonDetailPanel" },
+            // The union warehouse's view is spelled apart from its logic (UiUnionWareHouseDesiger).
+            { "ui_AuctionWarehouseWindow", "UiUnionWareHouseDesiger" },
         };
 
         /// <summary>View script to the methods its prefab's buttons call that no [BomberUiMethodEditor] marks.</summary>
