@@ -27,6 +27,8 @@ namespace GameServer
         public readonly Dictionary<int, int> Buildings = new Dictionary<int, int>();
         /// <summary>Whether the chairman opened the union dungeon's current tier.</summary>
         public bool DungeonOpen;
+        /// <summary>The members signed up for the union's operating activity.</summary>
+        public readonly List<RoleState> OperationSignUps = new List<RoleState>();
 
         public int BuildingLevel(int buildId)
         {
