@@ -45,6 +45,8 @@ namespace Player
             { "ActivityWindow_Shenmu", "UiUnionBigActivityDungeonDetailPanel" },
             // The union warehouse's view is spelled apart from its logic (UiUnionWareHouseDesiger).
             { "ui_AuctionWarehouseWindow", "UiUnionWareHouseDesiger" },
+            // The union war's view is spelled apart from its logic (UiUnionWarDisplayDetailDesigner).
+            { "ui_UnionBattlefieldBattleWindow", "UiUnionWarDisplayDetailDesigner" },
         };
 
         /// <summary>View script to the methods its prefab's buttons call that no [BomberUiMethodEditor] marks.</summary>
