@@ -1,0 +1,25 @@
+// Stand-in of the game's servers: the union invasion: a member's union defends itself (the invading unions' fight worlds
+// are not rebuilt, so none has joined yet), with the invaders allowed by unionattack_config.
+using message;
+
+namespace GameServer
+{
+    public partial class GameSession
+    {
+        /// <summary>The side of a defending union (E_UnionInvadeSide.E_DEFENCE_UNION_SIDE).</summary>
+        const int InvadeDefender = 3;
+
+        void OnUnionInvadeInfo(CBeInvadeUnionInfoMsg1426 msg)
+        {
+            if (Role.Union == null)
+            {
+                return;
+            }
+            var ret = new SBeInvadeUnionResultMsg1427();
+            ret.identity = InvadeDefender;
+            ret.beInvadeUnionName = Role.Union.Name;
+            ret.maxInvadeNum = Tables.Int(Tables.Row("unionattack_config", 47010001), "limit_num");
+            Send(1427, ret);
+        }
+    }
+}
