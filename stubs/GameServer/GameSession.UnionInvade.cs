@@ -1,5 +1,6 @@
 // Stand-in of the game's servers: the union invasion: a member's union defends itself (the invading unions' fight worlds
-// are not rebuilt, so none has joined yet), with the invaders allowed by unionattack_config.
+// are not rebuilt, so none has joined yet), with the invaders allowed by unionattack_config; the invasion's boss is
+// fought by the unions that held out in it: none.
 using message;
 
 namespace GameServer
@@ -20,6 +21,11 @@ namespace GameServer
             ret.beInvadeUnionName = Role.Union.Name;
             ret.maxInvadeNum = Tables.Int(Tables.Row("unionattack_config", 47010001), "limit_num");
             Send(1427, ret);
+        }
+    
+        void OnUnionInvadeBossUnions(CBossFightUpMsg1430 msg)
+        {
+            Send(1431, new SBossFightDownMsg1431());
         }
     }
 }
