@@ -45,8 +45,9 @@ namespace Player
             { "ActivityWindow_Shenmu", "UiUnionBigActivityDungeonDetailPanel" },
             // The union warehouse's view is spelled apart from its logic (UiUnionWareHouseDesiger).
             { "ui_AuctionWarehouseWindow", "UiUnionWareHouseDesiger" },
-            // The union war's view is spelled apart from its logic (UiUnionWarDisplayDetailDesigner).
+            // The union wars' views are spelled apart from their logics (…DisplayDetailsLogic).
             { "ui_UnionBattlefieldBattleWindow", "UiUnionWarDisplayDetailDesigner" },
+            { "ui_UnionBattlefieldBattleWindow2", "UiNewUnionWarDisplayDetailDesigner" },
         };
 
         /// <summary>View script to the methods its prefab's buttons call that no [BomberUiMethodEditor] marks.</summary>

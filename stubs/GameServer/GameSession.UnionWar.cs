@@ -41,5 +41,38 @@ namespace GameServer
             }
             Send(1376, ret);
         }
+    
+        /// <summary>
+        /// The cross-server union war (its towers): the union fights in none, as no battle server is rebuilt; the window
+        /// shows the chairman's call to arms, which the chairman changes.
+        /// </summary>
+        void OnUnionWarTowers(CRequestUnionBattleTowerInfoMsg2248 msg)
+        {
+            if (Role.Union == null)
+            {
+                return;
+            }
+            var ret = new SResponseUnionBattleTowerInfoResultMsg2249();
+            ret.battleUnionName = "";
+            ret.content = Role.Union.CallToArms;
+            ret.leaderUnionName = "";
+            Send(2249, ret);
+        }
+
+        void OnChangeCallToArms(CReqChangeUnionBattleTowerContentMsg2255 msg)
+        {
+            var ret = new SReqChangeUnionBattleTowerContentResultMsg2256();
+            lock (m_server.SocialLock)
+            {
+                if (Role.Union != null && Role.Union.Members[0] == Role
+                    && msg.content.Length <= Tables.Int(Tables.Row("moba_config", 75001000), "space_constraints"))
+                {
+                    Role.Union.CallToArms = msg.content;
+                    ret.result = 1;
+                }
+                ret.content = Role.Union != null ? Role.Union.CallToArms : "";
+            }
+            Send(2256, ret);
+        }
     }
 }

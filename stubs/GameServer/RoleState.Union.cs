@@ -29,6 +29,8 @@ namespace GameServer
         public bool DungeonOpen;
         /// <summary>The members signed up for the union's operating activity.</summary>
         public readonly List<RoleState> OperationSignUps = new List<RoleState>();
+        /// <summary>The chairman's call to arms for the cross-server union war.</summary>
+        public string CallToArms = "";
 
         public int BuildingLevel(int buildId)
         {
