@@ -31,6 +31,10 @@ namespace GameServer
         public readonly List<RoleState> OperationSignUps = new List<RoleState>();
         /// <summary>The chairman's call to arms for the cross-server union war.</summary>
         public string CallToArms = "";
+        /// <summary>The exchange's rules: the lowest equipment grade it takes and the lowest member job that may take from it.</summary>
+        public readonly int[] ExchangeRules = { 1, 13 };
+        /// <summary>The equipment the members pawned at the exchange.</summary>
+        public readonly List<message.EquipItemInfo> ExchangeGoods = new List<message.EquipItemInfo>();
 
         public int BuildingLevel(int buildId)
         {

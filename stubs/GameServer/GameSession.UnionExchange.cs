@@ -1,0 +1,91 @@
+// Stand-in of the game's servers: the union's exchange (its pawnshop): a member pawns an equipment of union_exchange
+// (row id: 28000000 + the item) for its deposit_price in exchange tokens (itembase 50000207, coin 34); the goods the
+// members pawned, a page at a time; and the chairman's rules (the lowest equipment grade it takes, the lowest member
+// job that may take from it), which the chairman changes.
+using System.Collections.Generic;
+using message;
+
+namespace GameServer
+{
+    public partial class GameSession
+    {
+        void OnUnionExchangeGoods(CPullUnionExchangeGoods2205 msg)
+        {
+            if (Role.Union == null)
+            {
+                return;
+            }
+            // One page of them all.
+            var ret = new SPullUnionExchangeGoods2206();
+            lock (m_server.SocialLock)
+            {
+                foreach (EquipItemInfo equip in Role.Union.ExchangeGoods)
+                {
+                    var goods = new GoodsParameterMsg();
+                    goods.itemId = equip.itemModelId;
+                    goods.count = 1;
+                    goods.serverId = equip.equipId;
+                    goods.source = "";
+                    goods.equipItemInfos = equip;
+                    ret.goodsParameter.Add(goods);
+                }
+            }
+            Send(2206, ret);
+        }
+
+        void OnUnionExchangeRules(CModifyRules2213 msg)
+        {
+            // type 1 changes them (the chairman's), 2 asks for them.
+            var ret = new SModifyRules2214();
+            lock (m_server.SocialLock)
+            {
+                UnionState union = Role.Union;
+                if (union == null)
+                {
+                    return;
+                }
+                if (msg.type == 1 && union.Members[0] == Role)
+                {
+                    union.ExchangeRules[0] = msg.rule_1;
+                    union.ExchangeRules[1] = msg.rule_2;
+                }
+                ret.rule_1 = union.ExchangeRules[0];
+                ret.rule_2 = union.ExchangeRules[1];
+            }
+            Send(2214, ret);
+        }
+    
+        /// <summary>The coin type of the exchange's tokens (E_CoinType.UnionExchange).</summary>
+        const int ExchangeTokens = 34;
+
+        void OnUnionExchangePawn(CPawnGoods2209 msg)
+        {
+            // type 1 pawns an equipment of the bag; taking one (2) is not answered.
+            Dictionary<string, string> row = Tables.Row("union_exchange", 28000000 + msg.itemId);
+            EquipItemInfo equip = Role.FindEquip(msg.equipId);
+            var ret = new SPawnGoods2210();
+            ret.type = msg.type;
+            ret.itemId = msg.itemId;
+            ret.equipId = msg.equipId;
+            lock (m_server.SocialLock)
+            {
+                if (msg.type == 1 && Role.Union != null && row != null && equip != null && equip.postion == 0)
+                {
+                    Role.Equips.Remove(equip);
+                    Role.Union.ExchangeGoods.Add(equip);
+                    ret.result = true;
+                }
+            }
+            if (ret.result)
+            {
+                var del = new SDelEquipResult123();
+                del.itemModelId = equip.itemModelId;
+                del.equipId = equip.equipId;
+                del.bagType = RoleState.EquipBag;
+                Send(123, del);
+                AddCoin(ExchangeTokens, int.Parse(row["deposit_price"].Split(',')[0]));
+            }
+            Send(2210, ret);
+        }
+    }
+}
