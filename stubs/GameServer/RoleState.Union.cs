@@ -10,6 +10,9 @@ namespace GameServer
         public int UnionDonations;
         /// <summary>The union technologies the role learned: technology id to its technology_lv row.</summary>
         public readonly Dictionary<int, int> UnionTechs = new Dictionary<int, int>();
+        /// <summary>The goods the role put into its union's treasury and the union points they gave it today.</summary>
+        public int UnionStorePuts;
+        public int UnionStorePoints;
     }
 
     /// <summary>A union: its name and notice, its members (the chairman first) and the roles that applied.</summary>
