@@ -38,7 +38,8 @@ namespace Player
             { "ui_BigChatWindow", "UiMainChatDesigner" },
             // Six union logics load this path; the view named after its logic is the tech study's.
             { "ui_Union_ExplainWindow", "UiUnionTechStudyDesigner" },
-            // The union activity tab's view is named apart from its logic UiUnionBigActiviteLogic; it takes its detail panels as their abstract base; each prefab carries its own kind.
+            // The union activity tab's view is named apart from its logic UiUnionBigActiviteLogic; its code takes its detail
+            // panels as their abstract base, each prefab carries its own kind.
             { "ui_Union_ActivityWindow", "UiUnionBigActivityDesigner" },
             { "ActivityWindow_WuZi", "UiUnionBigActivityNormalDetailPanel" },
             { "ActivityWindow_UnionBoss", "UiUnionBigActivityBossDetailPanel" },

@@ -6,11 +6,12 @@ namespace GameServer
     public partial class RoleState
     {
         public UnionState Union;
-        /// <summary>The donations the role made to its union's technology (unionconfig's technical_times a day).</summary>
+        /// <summary>The donations the role made to its union's technology (unionconfig's technical_times at most; the stand-in's day
+        /// lasts as long as it runs).</summary>
         public int UnionDonations;
         /// <summary>The union technologies the role learned: technology id to its technology_lv row.</summary>
         public readonly Dictionary<int, int> UnionTechs = new Dictionary<int, int>();
-        /// <summary>The goods the role put into its union's treasury and the union points they gave it today.</summary>
+        /// <summary>The goods the role put into its union's treasury and the union points they gave it (its day as above).</summary>
         public int UnionStorePuts;
         public int UnionStorePoints;
     }
@@ -24,7 +25,7 @@ namespace GameServer
         public int CreateTime;
         public readonly List<RoleState> Members = new List<RoleState>();
         public readonly List<RoleState> Applies = new List<RoleState>();
-        /// <summary>The union's funds (its members' donations, less what its buildings cost).</summary>
+        /// <summary>The union's funds (its members' donations, less what its buildings and its dungeon cost).</summary>
         public int Money;
         /// <summary>The levels of the union's buildings (unionbuilding) that rose above 1.</summary>
         public readonly Dictionary<int, int> Buildings = new Dictionary<int, int>();
