@@ -1,0 +1,243 @@
+using System.Text.RegularExpressions;
+using GameServer;
+using Xunit;
+
+namespace Game.Tests
+{
+    // The union's funds and what they buy, played from the world by a union's chairman (Player against the stand-in
+    // server): donations, the buildings, the tech study, the exchange, the activities with the union dungeon, the store.
+    // Each test tops up what it spends with donations of its own (five a day), so the tests hold in any order.
+    public class UnionFundsTests : IClassFixture<Players>
+    {
+        public const string Frame = Players.Ui + "ui_commonbigbgwindow(Clone)/";
+        const string Donate = Players.Ui + "ui_union_donatewindow(Clone)/";
+        const string Build = Players.Ui + "ui_union_buildwindow(Clone)/";
+        const string Tech = Players.Ui + "ui_union_explainwindow(Clone)/";
+        const string Exchange = Players.Ui + "ui_union_exchangewindow(Clone)/m_aShopPanel/";
+        const string Activity = Players.Ui + "ui_union_activitywindow(Clone)/";
+        const string Dungeon = Players.Ui + "ui_guilddigong_mainwindow(Clone)/";
+        const string Store = Players.Ui + "ui_union_depositwindow(Clone)/";
+        const string Tips = Players.Ui + "ui_comparewindow(Clone)/trsTips/";
+        const string Confirm = Players.Ui + "ui_deposittooltipwindow(Clone)/";
+        const string Ask = Players.Ui + "ui_commontooltipwindow(Clone)/";
+
+        readonly Players m_players;
+
+        public UnionFundsTests(Players players)
+        {
+            m_players = players;
+        }
+
+        /// <summary>The user's role in the world, the chairman of a union of that name (created on the first call).</summary>
+        public static PlayerRun Chairman(Players players, string user, string union)
+        {
+            PlayerRun player = players.InWorld(user);
+            if (players.Role(user).Union == null)
+            {
+                Players.OpenFunction(player, 79000055, Players.Ui + "ui_union_listwindow(Clone)\n");
+                player.Click(Players.Ui + "ui_union_listwindow(Clone)/m_aCreateUnion");
+                player.Type("type " + Players.Ui + "ui_union_creatwindow(Clone)/m_uiUnionNameInput " + union + "\n");
+                player.Click(Players.Ui + "ui_union_creatwindow(Clone)/m_uiCreateBtn");
+                player.Click(Ask + "m_objRightBtn");
+                player.WaitFor(Players.Ui + "ui_union_mainwindow(Clone)/m_uiBasicInfoPanel/m_uiLabelUnionName  \"" + union + "\"\n");
+                CloseFrame(player);
+            }
+            return player;
+        }
+
+        public static void CloseFrame(PlayerRun player)
+        {
+            player.Click(Frame + "CloseWindow");
+            player.WaitFor(screen => !screen.Contains(Frame), "the frame closed");
+        }
+
+        /// <summary>Opens the union frame on its tab (2 buildings, 3 activities, 5 tech study, 6 exchange).</summary>
+        static string OpenTab(PlayerRun player, int tab, string window)
+        {
+            Players.OpenFunction(player, 79000055, Players.Ui + "ui_union_mainwindow(Clone)\n");
+            player.Click(Frame + "m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)#" + tab + "/m_uiToggle");
+            return player.WaitFor(window);
+        }
+
+        static int LeftDonations(string screen)
+        {
+            return int.Parse(Regex.Match(screen, Regex.Escape(Donate + "m_uiLeftCount  \"") + "([0-9]+)").Groups[1].Value);
+        }
+
+        /// <summary>Makes the donation (1 Silver, 3 Gold) in the donation window and closes it.</summary>
+        static void MakeDonation(PlayerRun player, int donation)
+        {
+            int left = LeftDonations(Players.OpenFunction(player, 79000321, Donate + "m_uiLeftCount  \""));
+            player.Click(Donate + "Donate" + donation + "/m_objClick");
+            player.WaitFor(Donate + "m_uiLeftCount  \"" + (left - 1) + "\"\n");
+            player.Click(Donate + "m_objClose");
+            player.WaitFor(screen => !screen.Contains(Donate), "the donation window closed");
+        }
+
+        [Fact]
+        public void ADonationGivesContributionAndFundsAndOneInJadeTheRoleLacksAsksToRecharge()
+        {
+            PlayerRun ann = Chairman(m_players, "ann", "Knights");
+            RoleState role = m_players.Role("ann");
+            int silver = role.Coin(2);
+            int contribution = role.Coin(10);
+            int funds = role.Union.Money;
+            string window = Players.OpenFunction(ann, 79000321, Donate + "m_uiLeftCount  \"");
+            int left = LeftDonations(window);
+            ann.Click(Donate + "Donate1/m_objClick");
+            ann.WaitFor(Donate + "m_uiLeftCount  \"" + (left - 1) + "\"\n");
+            ann.Click(Donate + "Donate2/m_objClick");
+            ann.WaitFor(Ask + "m_UILabelMsgContent  \"Not enough Jade. Go to recharge?\"\n");
+            ann.Click(Ask + "m_objLeftBtn");
+            ann.Click(Donate + "m_objClose");
+            ann.WaitFor(screen => !screen.Contains(Donate) && !screen.Contains(Ask), "the windows closed");
+
+            Assert.Contains(Donate + "Donate1/m_uiTypeName  \"Silver donation\"\n", window);
+            Assert.Contains(Donate + "Donate1/tec_cost_num  \"500\"\n", window);
+            Assert.Equal(silver - 500, role.Coin(2));
+            Assert.Equal(contribution + 10, role.Coin(10));
+            Assert.Equal(funds + 100, role.Union.Money);
+            Assert.Equal(5 - left + 1, role.UnionDonations);
+        }
+
+        [Fact]
+        public void TheChairmanRaisesTheTreasuryFromTheFundsAndTheWarehouseWaitsForIt()
+        {
+            PlayerRun ann = Chairman(m_players, "ann", "Knights");
+            RoleState role = m_players.Role("ann");
+            if (role.Union.Money < 1000)
+            {
+                MakeDonation(ann, 3);
+            }
+            int funds = role.Union.Money;
+            string tab = OpenTab(ann, 2, Build + "thelimit_label  \"Requires the Treasury at level 2.\"\n");
+            ann.Click(Build + "OnClickTheUpGradeBuild");
+            ann.WaitFor(Players.Notice + "  \"Raise the Treasury first.\"\n");
+            Assert.Equal(1, role.Union.BuildingLevel(1));
+            ann.Click(Build + "buildingItemPos/unionbuild_topmodel(Clone)#2/OnClickTheBuildingItem");
+            ann.Click(Build + "OnClickTheUpGradeBuild");
+            string raised = ann.WaitFor(Build + "buildingItemPos/unionbuild_topmodel(Clone)/thebuildingLevel  \"2\"\n");
+            CloseFrame(ann);
+
+            Assert.Contains(Build + "buildingItemPos/unionbuild_topmodel(Clone)/thebuildingName  \"Treasury\"\n", tab);
+            Assert.Contains(Build + "theMoney  \"" + funds + " / 500\"\n", tab);
+            Assert.Contains(Build + "theMoney  \"" + (funds - 1000) + " / 0\"\n", raised);
+            Assert.Equal(2, role.Union.BuildingLevel(3));
+            Assert.Equal(funds - 1000, role.Union.Money);
+        }
+
+        [Fact]
+        public void AMemberLearnsATechnologyForContributionAndOneForAMedalItLacksIsRefused()
+        {
+            PlayerRun ann = Chairman(m_players, "ann", "Knights");
+            RoleState role = m_players.Role("ann");
+            while (role.Coin(10) < 20)
+            {
+                MakeDonation(ann, 1);
+            }
+            int contribution = role.Coin(10);
+            string tab = OpenTab(ann, 5, Tech + "m_uiTec_name  \"Vitality\"\n");
+            ann.Click(Tech + "m_uiItemList/unionexplain_leftmodel(Clone)#2/tec_switch");
+            ann.WaitFor(Tech + "m_uiTec_name  \"Fortitude\"\n");
+            ann.Click(Tech + "m_objUpgrade");
+            ann.WaitFor(Players.Notice + "  \"Not enough lord's medals.\"\n");
+            ann.Click(Tech + "m_uiItemList/unionexplain_leftmodel(Clone)#1/tec_switch");
+            ann.WaitFor(Tech + "m_uiTec_name  \"Vitality\"\n");
+            ann.Click(Tech + "m_objUpgrade");
+            string learned = ann.WaitFor(Tech + "tec_curLevel  \"1\"\n");
+            CloseFrame(ann);
+
+            Assert.Contains(Tech + "tec_curLevel  \"0\"\n", tab);
+            Assert.Contains(Tech + "tec_nextLevelNum  \"Hit points +10\"\n", tab);
+            Assert.Contains(Tech + "tec_curLevelNum  \"Hit points +10\"\n", learned);
+            Assert.Equal(101, role.UnionTechs[1]);
+            Assert.False(role.UnionTechs.ContainsKey(2));
+            Assert.Equal(contribution - 20, role.Coin(10));
+        }
+
+        [Fact]
+        public void AnEquipmentPawnedAtTheExchangeLeavesTheBagForItsListAndGivesTokens()
+        {
+            PlayerRun ann = Chairman(m_players, "ann", "Knights");
+            RoleState role = m_players.Role("ann");
+            string bagCell = Exchange + "m_aListControlBag/backpackwindow_itemmodel(Clone)";
+            OpenTab(ann, 6, bagCell + "\n");
+            ann.Click(Exchange + "m_RefreshBtn");
+            ann.Click(Exchange + "m_RefreshBtn");
+            ann.WaitFor(Players.Notice + "  \"Wait a moment before refreshing again.\"\n");
+            ann.Click(bagCell + "/OnSelected");
+            ann.Click(Tips + "ui_commonitemtipswindow(Clone)/m_objExchangeBtn");
+            string confirm = ann.WaitFor(Confirm + "m_uiContent  \"Pawn Cloth robe for 10 exchange tokens?\"\n");
+            ann.Click(Confirm + "m_uiRightBtn");
+            ann.WaitFor(Exchange + "m_aListControlStorage/backpackwindow_itemmodel(Clone)\n");
+            CloseFrame(ann);
+
+            Assert.Contains(Confirm + "m_uiRightBtn\n", confirm);
+            Assert.Equal(RoleState.ClothRobe, Assert.Single(role.Union.ExchangeGoods).itemModelId);
+            Assert.Null(role.Equips.Find(equip => equip.itemModelId == RoleState.ClothRobe));
+            Assert.Equal(10, role.Coin(34));
+        }
+
+        [Fact]
+        public void TheActivitiesTabListsTheUnionsActivitiesAndOpensTheDungeonThatTheChairmanOpensWithFunds()
+        {
+            PlayerRun ann = Chairman(m_players, "ann", "Knights");
+            RoleState role = m_players.Role("ann");
+            string item = Activity + "m_uiListControl/activitywindow_model(Clone)";
+            string go = Activity + "m_uiDetailRoot/activitywindow_wuzi(Clone)/m_uiObjBtn";
+            string tab = OpenTab(ann, 3, Activity + "m_uiDetailRoot/activitywindow_wuzi(Clone)/m_uiNameLabel  \"Union war\"\n");
+            ann.Click(go);
+            ann.WaitFor(Players.Notice + "  \"The activity is not open.\"\n");
+            ann.Click(item + "#2/m_uiBoxCollider");
+            ann.WaitFor(Activity + "m_uiDetailRoot/activitywindow_wuzi(Clone)/m_uiNameLabel  \"Union dungeon\"\n");
+            ann.Click(go);
+            string dungeon = ann.WaitFor(Dungeon + "OpenButton\n");
+            // The other tests leave less than its 500.
+            Assert.True(role.Union.Money < 500, role.Union.Money + " funds");
+            ann.Click(Dungeon + "OpenButton");
+            ann.WaitFor(Players.Notice + "  \"The union has not enough funds.\"\n");
+            ann.Click(Dungeon + "CloseButton");
+            CloseFrame(ann);
+            MakeDonation(ann, 3);
+            int funds = role.Union.Money;
+            OpenTab(ann, 3, go + "\n");
+            ann.Click(item + "#2/m_uiBoxCollider");
+            ann.Click(go);
+            ann.WaitFor(Dungeon + "OpenButton\n");
+            ann.Click(Dungeon + "OpenButton");
+            ann.Click(Ask + "m_objRightBtn");
+            string open = ann.WaitFor(Dungeon + "GoToDungeonButton\n");
+            ann.Click(Dungeon + "CloseButton");
+            CloseFrame(ann);
+
+            Assert.Contains(item + "/m_uiLabelSmallTitle  \"Union boss\"\n", tab);
+            Assert.Contains(item + "/m_uiOpenDesc  \"Open\"\n", tab);
+            Assert.Contains(Dungeon + "UnionDungeonLv  \"Shadow Crypt\"\n", dungeon);
+            Assert.DoesNotContain(Dungeon + "OpenButton\n", open);
+            Assert.True(role.Union.DungeonOpen);
+            Assert.Equal(funds - 500, role.Union.Money);
+        }
+
+        [Fact]
+        public void AGoodPutIntoTheTreasuryGivesUnionPointsAndASecondIsOneTooMany()
+        {
+            PlayerRun ann = Chairman(m_players, "ann", "Knights");
+            RoleState role = m_players.Role("ann");
+            string window = Players.OpenFunction(ann, 79000180, Store + "m_DailyLeftScoreCount  \"10000\"\n");
+            ann.Click(Store + "m_PutOnBtn");
+            ann.Click(Tips + "uniontreasurywindow_deposit_molde(Clone)/m_uiBtnPutOn");
+            ann.Click(Confirm + "m_uiRightBtn");
+            string put = ann.WaitFor(Store + "m_PlaceCount  \"1/1\"\n");
+            ann.Click(Store + "m_PutOnBtn");
+            ann.WaitFor(Players.Notice + "  \"You have put in all the goods you may.\"\n");
+            CloseFrame(ann);
+
+            Assert.Contains(Store + "m_PlaceCount  \"0/1\"\n", window);
+            Assert.Contains(Store + "m_aListControl/depositwindow_myitom_molde(Clone)/m_aNum  \"5\"\n", window);
+            Assert.Contains(Store + "m_ScoreCount  \"50\"\n", put);
+            Assert.Contains(Store + "m_aListControl/depositwindow_myitom_molde(Clone)/m_aNum  \"4\"\n", put);
+            Assert.Equal(50, role.Coin(30));
+            Assert.Equal(4, role.Count(RoleState.StrengthenStone));
+        }
+    }
+}

@@ -1,0 +1,196 @@
+using GameServer;
+using Xunit;
+
+namespace Game.Tests
+{
+    // The union's other windows from the function menu, played by a union's chairman (Player against the stand-in
+    // server): the boss, salary, orders, instance, operating activity, wars, invasion, dragon vein, warehouse, auction
+    // and party; a role in no union is refused the rows that the code checks.
+    public class UnionWindowsTests : IClassFixture<Players>
+    {
+        const string Orders = Players.Ui + "ui_unionimburse_adventurewindow(Clone)/";
+        const string Help = Players.Ui + "ui_unionimburse_helpwindow(Clone)/";
+        const string Instance = Players.Ui + "ui_unioncopywindow(Clone)/";
+        const string Level = Instance + "m_aListControl/unioncopywindow_selectlist(Clone)/";
+        const string Detail = Players.Ui + "ui_unioncopy_detailwindow(Clone)/";
+        const string Operate = Players.Ui + "ui_guildoperatewindow(Clone)/";
+        const string War = Players.Ui + "ui_unionbattlefieldbattlewindow(Clone)/";
+        const string Towers = Players.Ui + "ui_unionbattlefieldbattlewindow2(Clone)/";
+        const string Invasion = Players.Ui + "ui_unionintrusion_mainwindow(Clone)/";
+
+        readonly Players m_players;
+
+        public UnionWindowsTests(Players players)
+        {
+            m_players = players;
+        }
+
+        PlayerRun Bea()
+        {
+            return UnionFundsTests.Chairman(m_players, "bea", "Sentinels");
+        }
+
+        static void Close(PlayerRun player, string button, string window)
+        {
+            player.Click(button);
+            player.WaitFor(screen => !screen.Contains(window), window + " closed");
+        }
+
+        [Fact]
+        public void TheUnionBossOpensTheActivitiesOnItAndARoleInNoUnionIsRefused()
+        {
+            const string Detail = Players.Ui + "ui_union_activitywindow(Clone)/m_uiDetailRoot/activitywindow_wuzi(Clone)/";
+            PlayerRun nils = m_players.InWorld("nils");
+            Players.OpenFunction(nils, 79000322, Players.Notice + "  \"Join a union first.\"\n");
+            PlayerRun bea = Bea();
+            string boss = Players.OpenFunction(bea, 79000322, Detail + "m_uiNameLabel  \"Union boss\"\n");
+            UnionFundsTests.CloseFrame(bea);
+
+            Assert.Contains(Detail + "m_uiDesc  \"The union's boss comes out at its time; the members fight it together.\"\n", boss);
+            Assert.DoesNotContain(Players.Ui + "ui_union_activitywindow(Clone)\n", nils.Show());
+        }
+
+        [Fact]
+        public void TheSalaryWindowShowsTheWeeksSalaryByRatingJobAndWarehouse()
+        {
+            const string Wages = Players.Ui + "ui_union_wageswindow(Clone)/";
+            PlayerRun bea = Bea();
+            string window = Players.OpenFunction(bea, 79000325, Wages + "m_aAwardTabel/commonitem_currencysmallicon(Clone)/m_LabelNumber  \"2100\"\n");
+            Close(bea, Wages + "m_aCloseBtn", Wages);
+
+            Assert.Contains(Wages + "m_aMemberPos  \"Chairman\"\n", window);
+            Assert.Contains(Wages + "m_uiLabelUnionActivityLevel  \"Union rating: D\"\n", window);
+            Assert.Contains(Wages + "m_uiLabelUnionWarehouseLevel  \"Warehouse level 1\"\n", window);
+        }
+
+        [Fact]
+        public void TheOrdersWindowListsTheMembersOrdersAskingForHelp()
+        {
+            PlayerRun bea = Bea();
+            Players.OpenFunction(bea, 79000326, Orders + "m_uiBtnCheckHelp\n");
+            bea.Click(Orders + "m_uiBtnCheckHelp");
+            string help = bea.WaitFor(Help + "m_uiLabelLastTime  \"5/5\"\n");
+            Close(bea, Help + "m_uiBtnClose", Help);
+            Close(bea, Orders + "m_uiBtnClose", Orders);
+
+            Assert.Contains(Help + "m_traNothingRoot\n", help);
+        }
+
+        [Fact]
+        public void TheInstanceListsItsLevelsAndTheFoughtOnesDetail()
+        {
+            PlayerRun bea = Bea();
+            string list = Players.OpenFunction(bea, 79000184, Level + "m_uiState  \"Locked\"\n");
+            bea.Click(Level + "m_uiUpPoint/m_uiRootPoint");
+            string detail = bea.WaitFor(Detail + "m_uiFightTimesLabel  \"Fights: 0/3\"\n");
+            Close(bea, Detail + "m_ObjCloseBtn", Detail);
+            Close(bea, Instance + "m_objCloseBtn", Instance);
+
+            Assert.Contains(Level + "m_uiLevelLabel  \"Wolf Hollow\"\n", list);
+            Assert.Contains(Level + "m_uiState  \"Fighting now\"\n", list);
+            Assert.Contains(Instance + "m_FightCountLabel  \"Fights: 0/3\"\n", list);
+            Assert.Contains(Detail + "m_uiMonsterName  \"Field Wolf\"\n", detail);
+            Assert.Contains(Detail + "m_uiEnterFightObj\n", detail);
+        }
+
+        [Fact]
+        public void AMemberSignsUpForTheOperatingActivityOnce()
+        {
+            PlayerRun bea = Bea();
+            string window = Players.OpenFunction(bea, 79000328, Operate + "m_uiJoinNumLabel  \"0 members signed up.\"\n");
+            bea.Click(Operate + "m_uiSignUpBtn");
+            string signed = bea.WaitFor(Operate + "m_uiJoinNumLabel  \"1 members signed up.\"\n");
+            Close(bea, Operate + "m_uiClose", Operate);
+
+            Assert.Contains(Operate + "m_uiListControl/guild_operationitem(Clone)/m_uiLabelTitle  \"Union dungeon\"\n", window);
+            Assert.Contains(Operate + "m_uiSignUpGray\n", signed);
+            Assert.Contains(m_players.Role("bea"), m_players.Role("bea").Union.OperationSignUps);
+        }
+
+        [Fact]
+        public void TheUnionWarShowsTheSeasonAndTheLevelItTakes()
+        {
+            PlayerRun bea = Bea();
+            string window = Players.OpenFunction(bea, 79000327, War + "m_uiOpenTime  \"Your union is not in this round.\"\n");
+            Close(bea, War + "m_objColseCollider", War);
+
+            Assert.Contains(War + "m_uiSeasonTimeLabel  \"Season 2026.1 to 2030.12\"\n", window);
+            Assert.Contains(War + "m_labelOpenCondition  \"Your union is level 1; the union war takes unions of level 2.\"\n", window);
+        }
+
+        [Fact]
+        public void TheChairmanChangesTheCrossServerWarsCallToArms()
+        {
+            PlayerRun bea = Bea();
+            Players.OpenFunction(bea, 79000333, Towers + "m_objChangeContent\n");
+            bea.Click(Towers + "m_objChangeContent");
+            bea.Type("type " + Towers + "m_uiInput To the towers!\n");
+            bea.Click(Towers + "m_objConfirmChange");
+            bea.WaitFor(screen => m_players.Role("bea").Union.CallToArms == "To the towers!", "the call to arms");
+            Close(bea, Towers + "m_objColse", Towers);
+            string again = Players.OpenFunction(bea, 79000333, Towers + "m_uiInput  [To the towers!]\n");
+            Close(bea, Towers + "m_objColse", Towers);
+
+            Assert.Contains(Towers + "m_objChangeContent\n", again);
+        }
+
+        [Fact]
+        public void TheInvasionShowsTheDefendingUnionAndJoiningBeforeItBeginsIsRefused()
+        {
+            PlayerRun bea = Bea();
+            string window = Players.OpenFunction(bea, 79000329, Invasion + "m_uiDefendLabel  \"Sentinels\"\n");
+            bea.Click(Invasion + "m_aEnterBtnObj");
+            bea.WaitFor(screen => screen.Contains(Players.Notice + "  \"The invasion begins in ") || screen.Contains(Players.Notice + "  \"Today's invasion is over.\""), "the invasion's notice");
+            bea.Type("click " + Invasion + "m_aObjClose\n");
+
+            Assert.Contains(Invasion + "m_uiSideLabel  \"Defending union\"\n", window);
+            Assert.Contains(Invasion + "m_uiOpenTimeLabel  \"Begins at 20:00\"\n", window);
+        }
+
+        [Fact]
+        public void TheInvasionBossShowsNoUnionFightsIt()
+        {
+            PlayerRun bea = Bea();
+            Players.OpenFunction(bea, 79000330, Players.Ui + "ui_unionintrusion_bossmainwindow(Clone)/m_objWarn\n");
+        }
+
+        [Fact]
+        public void TheDragonVeinWarIsNotOpenOnThisServer()
+        {
+            const string Status = Players.Ui + "ui_union_territoryservertipswindow(Clone)/";
+            PlayerRun bea = Bea();
+            Players.OpenFunction(bea, 79000331, Status + "m_uiLabel  \"Local: the dragon vein war is not open.\"\n");
+            Close(bea, Status + "m_uiCloseBtn", Status);
+        }
+
+        [Fact]
+        public void TheWarehouseOpensWithoutItsListAsTheCodeOpensIt()
+        {
+            const string Warehouse = Players.Ui + "ui_auctionwarehousewindow(Clone)/";
+            PlayerRun bea = Bea();
+            Players.OpenFunction(bea, 79000332, Warehouse + "noItemTip\n");
+            Close(bea, Warehouse + "closePanelBtn", Warehouse);
+        }
+
+        [Fact]
+        public void TheAuctionOpensTheShopFrameWhichHasNoAuctionTab()
+        {
+            PlayerRun bea = Bea();
+            string frame = Players.OpenFunction(bea, 79000320, Players.Ui + "ui_cofcwindow(Clone)\n");
+            UnionFundsTests.CloseFrame(bea);
+
+            // Its tabs: the mall, the shop and the market (OpenShop's rows).
+            string tab = UnionFundsTests.Frame + "m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)\n";
+            Assert.Equal(3, frame.Split(tab).Length - 1);
+        }
+
+        [Fact]
+        public void ThePartyWindowOpensWithItsWayToTheParty()
+        {
+            const string Party = Players.Ui + "ui_guildparty_mainwindow(Clone)/";
+            PlayerRun bea = Bea();
+            Players.OpenFunction(bea, 79000324, Party + "GotoPartyArea\n");
+            Close(bea, Party + "CloseMe", Party);
+        }
+    }
+}
