@@ -70,9 +70,7 @@ namespace GameServer
                 union.DungeonOpen = true;
                 members = union.Members.FindAll(member => member.Session != null);
             }
-            var dynamic = new SResponseUnionDynamicInfoMsg349();
-            dynamic.dynamicInfo = UnionDetailOf(Role).unionDetailInfo.dynamicInfo;
-            SendToEach(members, 349, dynamic);
+            SendUnionFunds(union);
             var open = new SDungeonInfoMsg157();
             open.dungeonId = Tables.Int(Tables.Rows("worlddungeon_grade")[0], "id");
             open.dungeonState = 1;

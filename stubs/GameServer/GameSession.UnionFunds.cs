@@ -17,6 +17,19 @@ namespace GameServer
             return Tables.Int(Tables.Row("itembase", itemId), "subtype");
         }
 
+        /// <summary>The union's dynamic info (its funds) to its members in the world.</summary>
+        void SendUnionFunds(UnionState union)
+        {
+            var dynamic = new SResponseUnionDynamicInfoMsg349();
+            List<RoleState> members;
+            lock (m_server.SocialLock)
+            {
+                dynamic.dynamicInfo = UnionDetailOf(Role).unionDetailInfo.dynamicInfo;
+                members = union.Members.FindAll(member => member.Session != null);
+            }
+            SendToEach(members, 349, dynamic);
+        }
+
         static Dictionary<string, string> UnionConfig()
         {
             return Tables.Row("unionconfig", UnionConfigId);
@@ -50,9 +63,7 @@ namespace GameServer
             Send(776, ret);
             if (ret.result)
             {
-                var dynamic = new SResponseUnionDynamicInfoMsg349();
-                dynamic.dynamicInfo = UnionDetailOf(Role).unionDetailInfo.dynamicInfo;
-                Send(349, dynamic);
+                SendUnionFunds(Role.Union);
             }
         }
     
@@ -98,9 +109,7 @@ namespace GameServer
             }
             if (members != null)
             {
-                var dynamic = new SResponseUnionDynamicInfoMsg349();
-                dynamic.dynamicInfo = UnionDetailOf(Role).unionDetailInfo.dynamicInfo;
-                SendToEach(members, 349, dynamic);
+                SendUnionFunds(union);
                 var levels = new SReponseUnionBaseMsg560();
                 levels.unionId = union.Id;
                 levels.buildInfo.AddRange(BuildInfos(union));
