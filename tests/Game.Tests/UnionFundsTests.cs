@@ -202,6 +202,7 @@ namespace Game.Tests
             int funds = role.Union.Money;
             OpenTab(ann, 3, go + "\n");
             ann.Click(item + "#2/m_uiBoxCollider");
+            ann.WaitFor(Activity + "m_uiDetailRoot/activitywindow_wuzi(Clone)/m_uiNameLabel  \"Union dungeon\"\n");
             ann.Click(go);
             ann.WaitFor(Dungeon + "OpenButton\n");
             ann.Click(Dungeon + "OpenButton");

@@ -122,8 +122,11 @@ namespace Game.Tests
         public void TheChairmanChangesTheCrossServerWarsCallToArms()
         {
             PlayerRun bea = Bea();
+            // Once the towers' info is in, the chairman's change button shows and its confirm does not.
             Players.OpenFunction(bea, 79000333, Towers + "m_objChangeContent\n");
+            bea.WaitFor(screen => !screen.Contains(Towers + "m_objConfirmChange\n"), "the towers' info");
             bea.Click(Towers + "m_objChangeContent");
+            bea.WaitFor(Towers + "m_objConfirmChange\n");
             bea.Type("type " + Towers + "m_uiInput To the towers!\n");
             bea.Click(Towers + "m_objConfirmChange");
             bea.WaitFor(screen => m_players.Role("bea").Union.CallToArms == "To the towers!", "the call to arms");
@@ -185,12 +188,16 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ThePartyWindowOpensWithItsWayToTheParty()
+        public void ThePartyWindowShowsThePartyAndGoingBeforeItOpensIsRefused()
         {
             const string Party = Players.Ui + "ui_guildparty_mainwindow(Clone)/";
             PlayerRun bea = Bea();
-            Players.OpenFunction(bea, 79000324, Party + "GotoPartyArea\n");
+            string window = Players.OpenFunction(bea, 79000324, Party + "m_uiLabelTitle  \"Union party\"\n");
+            bea.Click(Party + "GotoPartyArea");
+            bea.WaitFor(Players.Notice + "  \"The activity is not open.\"\n");
             Close(bea, Party + "CloseMe", Party);
+
+            Assert.Contains(Party + "m_uiLabelBtnText  \"Go\"\n", window);
         }
     }
 }
