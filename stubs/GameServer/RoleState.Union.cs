@@ -39,11 +39,24 @@ namespace GameServer
         public readonly int[] ExchangeRules = { 1, 13 };
         /// <summary>The equipment the members pawned at the exchange.</summary>
         public readonly List<message.EquipItemInfo> ExchangeGoods = new List<message.EquipItemInfo>();
+        /// <summary>The goods the members put into the treasury, and its log of puts and takes.</summary>
+        public readonly List<TreasuryLot> Treasury = new List<TreasuryLot>();
+        public readonly List<message.UnionTreasuryLog> TreasuryLog = new List<message.UnionTreasuryLog>();
 
         public int BuildingLevel(int buildId)
         {
             int level;
             return Buildings.TryGetValue(buildId, out level) ? level : 1;
         }
+    }
+
+    /// <summary>Goods a member put into its union's treasury: their item, count and price in union points.</summary>
+    public class TreasuryLot
+    {
+        public string Id;
+        public int ItemId;
+        public int Count;
+        public int Price;
+        public RoleState Owner;
     }
 }

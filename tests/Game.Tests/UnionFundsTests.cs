@@ -17,6 +17,7 @@ namespace Game.Tests
         const string Activity = Players.Ui + "ui_union_activitywindow(Clone)/";
         const string Dungeon = Players.Ui + "ui_guilddigong_mainwindow(Clone)/";
         const string Store = Players.Ui + "ui_union_depositwindow(Clone)/";
+        const string TakeOut = Players.Ui + "ui_union_takeout window(Clone)/";
         const string Tips = Players.Ui + "ui_comparewindow(Clone)/trsTips/";
         const string Confirm = Players.Ui + "ui_deposittooltipwindow(Clone)/";
         const string Ask = Players.Ui + "ui_commontooltipwindow(Clone)/";
@@ -220,7 +221,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AGoodPutIntoTheTreasuryGivesUnionPointsAndASecondIsOneTooMany()
+        public void AGoodPutIntoTheTreasuryGivesUnionPointsAndIsListedForTheOthersToTakeOut()
         {
             PlayerRun ann = Chairman(m_players, "ann", "Knights");
             RoleState role = m_players.Role("ann");
@@ -231,14 +232,20 @@ namespace Game.Tests
             string put = ann.WaitFor(Store + "m_PlaceCount  \"1/1\"\n");
             ann.Click(Store + "m_PutOnBtn");
             ann.WaitFor(Players.Notice + "  \"You have put in all the goods you may.\"\n");
+            ann.Click(Frame + "m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)#2/m_uiToggle");
+            string taken = ann.WaitFor(TakeOut + "m_uiItemTable/takeoutwindow_itomlistmodel(Clone)/uiItemPrice  \"50\"\n");
+            ann.Click(TakeOut + "m_ExchangeBtn");
+            ann.WaitFor(Players.Notice + "  \"You cannot take out goods you put in.\"\n");
             CloseFrame(ann);
 
             Assert.Contains(Store + "m_PlaceCount  \"0/1\"\n", window);
             Assert.Contains(Store + "m_aListControl/depositwindow_myitom_molde(Clone)/m_aNum  \"5\"\n", window);
             Assert.Contains(Store + "m_ScoreCount  \"50\"\n", put);
             Assert.Contains(Store + "m_aListControl/depositwindow_myitom_molde(Clone)/m_aNum  \"4\"\n", put);
+            Assert.Contains(TakeOut + "m_uiItemTable/takeoutwindow_itomlistmodel(Clone)/uiItemPanel/m_LabelName  \"Strengthening stone\"\n", taken);
             Assert.Equal(50, role.Coin(30));
             Assert.Equal(4, role.Count(RoleState.StrengthenStone));
+            Assert.Equal(RoleState.StrengthenStone, Assert.Single(role.Union.Treasury).ItemId);
         }
     }
 }
