@@ -27,5 +27,11 @@ namespace GameServer
         {
             Send(1431, new SBossFightDownMsg1431());
         }
+    
+        /// <summary>Going to fight the boss: refused, as the member's union is not among those that fight it.</summary>
+        void OnUnionInvadeBossGo(CGoBossFightMsg1432 msg)
+        {
+            Send(1433, new SGoBossFightResultMsg1433());
+        }
     }
 }
