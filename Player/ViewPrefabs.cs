@@ -36,6 +36,8 @@ namespace Player
             { "CopySelectWindow_CopyModel", "UiInstanceGroupItemPanel" },
             // The chat window's view is named apart from its logic UiChatMainLogic.
             { "ui_BigChatWindow", "UiMainChatDesigner" },
+            // The appraisal result's rows are loaded by a path that its logic keeps in a property.
+            { "IdentifySpendSuccess_Appraisal", "UiAllEquipIdentifyPanel" },
             // The role attribute groups take their rows' paths through RoleAttrPanelInfo (StrAttrItem, StrSkillItem).
             { "Role_attribute_MODEL", "UiRoleAttrItem" },
             { "RoleAttribut_Skill_Model", "UiRoleAttrItem" },
@@ -116,7 +118,7 @@ namespace Player
                 prefab.AddComponent<Camera>();
                 return;
             }
-            Type type = Views.TryGetValue(name, out view) ? FindView(view) : ViewRules.Find(name);
+            Type type = Views.TryGetValue(name, out view) ? FindView(view) : ViewRules.Find(path);
             if (type != null)
             {
                 Component script = prefab.AddComponent(type);
@@ -162,6 +164,7 @@ namespace Player
                 }
                 PrefabLists.Fill(prefab, script);
                 SkillViews.Add(prefab, script);
+                EquipmentViews.Add(prefab, script);
                 UnionViews.Add(prefab, script);
             }
         }

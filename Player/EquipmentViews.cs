@@ -1,0 +1,83 @@
+// The player's part: what the equipment windows' prefabs hold and no code makes. The medal windows (ui_XunZhangWindow,
+// ui_UnionHuiZhang_MainWindow) hold a hook for each of the 18 medal holes (marrHook, "in order"): "Hook0" … "Hook17"; a
+// hole's click objects carry their colliders, as do the synthesis window's two class pop-ups; the synthesis window's
+// material list holds three material slots ("Material0" … "Material2"), and its right panel (m_uiRightInfoPanel, which the
+// window refreshes after a synthesis) is the one its left panel shows the materials on. The one-key appraisal window
+// (ui_IdentifySpendWindow) holds a toggle for each quality its tooltip names ("E_Quality_White" …); the decompose window
+// (ui_Equipment_DecomposeWindow) a quality filter toggle for each quality in order ("Quality1" …, white first).
+using RENLABEX.Ui;
+using UnityEngine;
+
+namespace Player
+{
+    public static class EquipmentViews
+    {
+        const int MedalHoles = 18;
+        const int MaterialSlots = 3;
+        /// <summary>The qualities of the appraisal window's tooltip, in order.</summary>
+        static readonly E_Quality[] Qualities = { E_Quality.E_Quality_White, E_Quality.E_Quality_Green, E_Quality.E_Quality_Blue,
+            E_Quality.E_Quality_Purple, E_Quality.E_Quality_Orange, E_Quality.E_Quality_Gold, E_Quality.E_Quality_Red, E_Quality.E_Quality_BlackGold };
+
+        public static void Add(GameObject prefab, Component script)
+        {
+            if (script is UiMedalMainDesigner || script is UiUnionMedalMainDesigner)
+            {
+                var hooks = new Transform[MedalHoles];
+                for (int i = 0; i < hooks.Length; i++)
+                {
+                    hooks[i] = PrefabContent.NewChild(prefab, "Hook" + i).transform;
+                }
+                PrefabLists.SetField(script, "marrHook", hooks);
+            }
+            if (script is UiMedalItemPanel)
+            {
+                AddColliders(script, "mClickObj", "mClickAddObj");
+            }
+            if (script is UiAllAppraisalDesigner)
+            {
+                var qualities = PrefabLists.Field<System.Collections.Generic.List<UiAllAppraisalDesigner.AppraisalSetUp>>(script, "m_uiLtAppraisalSetUp");
+                foreach (E_Quality quality in Qualities)
+                {
+                    qualities.Add(new UiAllAppraisalDesigner.AppraisalSetUp { eUiAppraisalSetUpType = quality, m_uiToggle = PrefabContent.NewChild(prefab, quality.ToString()).AddComponent<UIToggle>() });
+                }
+            }
+            if (script is UiBagEquipQuickDecomposeDesigner)
+            {
+                var filters = new UIToggle[Qualities.Length];
+                for (int i = 0; i < filters.Length; i++)
+                {
+                    filters[i] = PrefabContent.NewChild(prefab, "Quality" + (i + 1)).AddComponent<UIToggle>();
+                }
+                PrefabLists.SetField(script, "qualityFilterToggles", filters);
+            }
+            UiCombineDesigner synthesis = script as UiCombineDesigner;
+            if (synthesis != null)
+            {
+                Object.DestroyImmediate(synthesis.m_uiRightInfoPanel.gameObject);
+                synthesis.m_uiRightInfoPanel = synthesis.m_uiLeftInfoPanel.m_aCombineRightPanel;
+            }
+            foreach (UiCombineInfoPanel panel in prefab.GetComponentsInChildren<UiCombineInfoPanel>(true))
+            {
+                AddColliders(panel, "m_uiClassButton1", "m_uiClassButton2");
+            }
+            foreach (UiCombineRightHeadPanel panel in prefab.GetComponentsInChildren<UiCombineRightHeadPanel>(true))
+            {
+                for (int i = 0; i < MaterialSlots; i++)
+                {
+                    GameObject slot = PrefabContent.NewChild(panel.gameObject, "Material" + i);
+                    panel.ltItemIcons.Add(slot.AddComponent<UiCombineItemIcons>());
+                    ViewPrefabs.AddWidgets(slot, panel.ltItemIcons[i], 1, PrefabContent.NewChild);
+                }
+            }
+        }
+
+        static void AddColliders(Component script, params string[] fields)
+        {
+            foreach (string field in fields)
+            {
+                object kept = PrefabLists.Field<object>(script, field);
+                (kept as GameObject ?? ((Component)kept).gameObject).AddComponent<BoxCollider>();
+            }
+        }
+    }
+}
