@@ -81,7 +81,7 @@ namespace GameServer
             SendToEach(members, 476, close);
             Send(1485, UnionDungeonInfo(union));
         }
-    
+
         /// <summary>The last party's most active members: none, as no party was held (its bonfire is in the territory).</summary>
         void OnLastPartyActive(CLastPartyActiveListMsg853 msg)
         {
