@@ -54,7 +54,7 @@ namespace GameServer
             }
             Send(2214, ret);
         }
-    
+
         /// <summary>The coin type of the exchange's tokens (E_CoinType.UnionExchange).</summary>
         const int ExchangeTokens = 34;
 

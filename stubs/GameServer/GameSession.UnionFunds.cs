@@ -66,7 +66,7 @@ namespace GameServer
                 SendUnionFunds(Role.Union);
             }
         }
-    
+
         /// <summary>The unionbuilding_lv row of the building's level, or null.</summary>
         static Dictionary<string, string> BuildingLevelRow(int buildId, int level)
         {

@@ -22,12 +22,12 @@ namespace GameServer
             ret.maxInvadeNum = Tables.Int(Tables.Row("unionattack_config", 47010001), "limit_num");
             Send(1427, ret);
         }
-    
+
         void OnUnionInvadeBossUnions(CBossFightUpMsg1430 msg)
         {
             Send(1431, new SBossFightDownMsg1431());
         }
-    
+
         /// <summary>Going to fight the boss: refused, as the member's union is not among those that fight it.</summary>
         void OnUnionInvadeBossGo(CGoBossFightMsg1432 msg)
         {

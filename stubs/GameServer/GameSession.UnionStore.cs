@@ -68,7 +68,7 @@ namespace GameServer
             OnUnionStorePutCount(null);
             OnUnionStorePointsLeft(null);
         }
-    
+
         static GoodsParameterMsg GoodsOf(TreasuryLot lot, RoleState role)
         {
             var goods = new GoodsParameterMsg();

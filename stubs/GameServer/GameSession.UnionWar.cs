@@ -41,7 +41,7 @@ namespace GameServer
             }
             Send(1376, ret);
         }
-    
+
         /// <summary>
         /// The cross-server union war (its towers): the union fights in none, as no battle server is rebuilt; the window
         /// shows the chairman's call to arms, which the chairman changes.
