@@ -165,6 +165,7 @@ namespace Player
                 PrefabLists.Fill(prefab, script);
                 SkillViews.Add(prefab, script);
                 EquipmentViews.Add(prefab, script);
+                PvpViews.Add(prefab, script);
                 UnionViews.Add(prefab, script);
             }
         }
