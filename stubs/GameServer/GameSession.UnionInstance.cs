@@ -1,6 +1,6 @@
 // Stand-in of the game's servers: the union instance's levels (unioncopy_point), fought in their order: the first not
 // killed is the one being fought (its boss at full hit points, as no member has entered its map), the later ones locked;
-// a member has the day's fights of unioncopy_config.
+// a member has the day's fights of unioncopy_config, none used.
 using System;
 using System.Collections.Generic;
 using message;
@@ -31,8 +31,9 @@ namespace GameServer
                 ret.simpleInfo.Add(level);
             }
             ret.openState = Role.Union != null ? 1 : 0;
-            // The fights left today (unioncopy_config Fight_num, none fought) and the day's end, when they come back.
-            ret.process = Tables.Int(Tables.Row("unioncopy_config", 85000999), "Fight_num");
+            // The fights used today (the client shows and allows unioncopy_config's Fight_num less these): none, as no
+            // fight is held here; and the day's end, when they come back.
+            ret.process = 0;
             ret.remainTime = new DateTimeOffset(DateTime.Today.AddDays(1)).ToUnixTimeMilliseconds();
             Send(1915, ret);
         }

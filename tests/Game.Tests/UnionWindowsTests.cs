@@ -77,18 +77,18 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheInstanceListsItsLevelsAndTheFoughtOnesDetail()
+        public void TheInstanceListsItsLevelsAndTheFoughtOnesDetailWhoseFightIsLeft()
         {
             PlayerRun bea = Bea();
             string list = Players.OpenFunction(bea, 79000184, Level + "m_uiState  \"Locked\"\n");
             bea.Click(Level + "m_uiUpPoint/m_uiRootPoint");
-            string detail = bea.WaitFor(Detail + "m_uiFightTimesLabel  \"Fights: 0/3\"\n");
-            Close(bea, Detail + "m_ObjCloseBtn", Detail);
-            Close(bea, Instance + "m_objCloseBtn", Instance);
+            string detail = bea.WaitFor(Detail + "m_uiFightTimesLabel  \"Fights: 3/3\"\n");
+            // A fight left lets the enter button send its request (1945), which closes the windows.
+            Close(bea, Detail + "m_uiEnterFightObj", Instance);
 
             Assert.Contains(Level + "m_uiLevelLabel  \"Wolf Hollow\"\n", list);
             Assert.Contains(Level + "m_uiState  \"Fighting now\"\n", list);
-            Assert.Contains(Instance + "m_FightCountLabel  \"Fights: 0/3\"\n", list);
+            Assert.Contains(Instance + "m_FightCountLabel  \"Fights: 3/3\"\n", list);
             Assert.Contains(Detail + "m_uiMonsterName  \"Field Wolf\"\n", detail);
             Assert.Contains(Detail + "m_uiEnterFightObj\n", detail);
         }
