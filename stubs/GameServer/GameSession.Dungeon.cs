@@ -14,6 +14,7 @@ namespace GameServer
         {
             ShowNpcs();
             ShowMonsters();
+            InUnionInstance();
             if (Role.InstanceId != 0)
             {
                 Dictionary<string, string> row = Tables.Row("worldcopy", Role.InstanceId);
@@ -98,7 +99,7 @@ namespace GameServer
         void OnQuitInstance(CQuitInstanceMsg424 msg)
         {
             var ret = new SQuitInstanceResultMsg425();
-            if (QuitArena() || QuitCrossBattle())
+            if (QuitArena() || QuitCrossBattle() || QuitUnionInstance())
             {
                 ret.result = true;
                 Send(425, ret);

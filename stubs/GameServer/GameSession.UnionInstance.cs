@@ -1,6 +1,8 @@
 // Stand-in of the game's servers: the union instance's levels (unioncopy_point), fought in their order: the first not
-// killed is the one being fought (its boss at full hit points, as no member has entered its map), the later ones locked;
-// a member has the day's fights of unioncopy_config, none used.
+// killed is the one being fought (its boss at full hit points: it stands nowhere, so no hit reaches it), the later ones
+// locked; a member has the day's fights of unioncopy_config. A fight takes one of them and sends the member to the world
+// of the union instance's type (1945, then 93), where it learns the fight's end (1928); the client's instance quit (424)
+// brings it back to the world's entry.
 using System;
 using System.Collections.Generic;
 using message;
@@ -31,9 +33,9 @@ namespace GameServer
                 ret.simpleInfo.Add(level);
             }
             ret.openState = Role.Union != null ? 1 : 0;
-            // The fights used today (the client shows and allows unioncopy_config's Fight_num less these): none, as no
-            // fight is held here; and the day's end, when they come back.
-            ret.process = 0;
+            // The fights used today (the client shows and allows unioncopy_config's Fight_num less these) and the day's
+            // end, when they come back.
+            ret.process = Role.UnionInstanceFights;
             ret.remainTime = new DateTimeOffset(DateTime.Today.AddDays(1)).ToUnixTimeMilliseconds();
             Send(1915, ret);
         }
@@ -50,6 +52,57 @@ namespace GameServer
             ret.state = InstanceState(index, true);
             ret.hpPercent = 1f;
             Send(1917, ret);
+        }
+
+        /// <summary>The world type of the union instance (CWorldPlay.WorldType.FamilyInstance).</summary>
+        const int UnionInstanceWorld = 4;
+        /// <summary>How long a fight in the union instance lasts (made up: the tables name no time).</summary>
+        const int UnionInstanceFightSeconds = 600;
+
+        /// <summary>A fight of the level being fought, while the member has fights left today.</summary>
+        void OnStartUnionInstance(CReqStartUnionInstance1945 msg)
+        {
+            List<Dictionary<string, string>> levels = Tables.Rows("unioncopy_point");
+            Dictionary<string, string> world = Tables.Rows("world").Find(row => Tables.Int(row, "world_type") == UnionInstanceWorld);
+            if (Role.Union == null || levels.Count == 0 || Tables.Int(levels[0], "id") != msg.instanceId || world == null
+                || Role.UnionInstanceFights >= Tables.Int(Tables.Row("unioncopy_config", 85000999), "Fight_num"))
+            {
+                return;
+            }
+            Role.UnionInstanceFights++;
+            Role.UnionInstanceFight = msg.instanceId;
+            Role.UnionInstanceFightEnd = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() + UnionInstanceFightSeconds * 1000L;
+            Transfer(Tables.Int(world, "id"));
+        }
+
+        /// <summary>A member arriving in the union instance's world learns its fight (after the map change, which closes the fight's windows) and its boss's hit points.</summary>
+        void InUnionInstance()
+        {
+            Dictionary<string, string> world = Tables.Row("world", Role.MapId);
+            if (Role.UnionInstanceFight != 0 && world != null && Tables.Int(world, "world_type") == UnionInstanceWorld)
+            {
+                var enter = new SEnterUnionInstance1928();
+                enter.instanceId = Role.UnionInstanceFight;
+                enter.endTime = Role.UnionInstanceFightEnd;
+                Send(1928, enter);
+                // Its boss at full hit points, as the list has it.
+                var boss = new SUnionInstanceBossHpMsg1922();
+                boss.instanceId = Role.UnionInstanceFight;
+                boss.hp = 1f;
+                Send(1922, boss);
+            }
+        }
+
+        /// <summary>A member in the union instance leaves it for the world's entry; false for a role elsewhere.</summary>
+        bool QuitUnionInstance()
+        {
+            if (Role == null || Role.UnionInstanceFight == 0)
+            {
+                return false;
+            }
+            Role.UnionInstanceFight = 0;
+            Transfer(m_server.FirstMapId);
+            return true;
         }
     }
 }

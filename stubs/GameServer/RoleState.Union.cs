@@ -14,6 +14,10 @@ namespace GameServer
         /// <summary>The goods the role put into its union's treasury and the union points they gave it (its day as above).</summary>
         public int UnionStorePuts;
         public int UnionStorePoints;
+        /// <summary>The union instance's fights the role used (its day as above), the level it fights now (0: none) and that fight's end (Unix ms).</summary>
+        public int UnionInstanceFights;
+        public int UnionInstanceFight;
+        public long UnionInstanceFightEnd;
     }
 
     /// <summary>A union: its name and notice, its members (the chairman first) and the roles that applied.</summary>

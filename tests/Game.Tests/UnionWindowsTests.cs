@@ -13,6 +13,8 @@ namespace Game.Tests
         const string Instance = Players.Ui + "ui_unioncopywindow(Clone)/";
         const string Level = Instance + "m_aListControl/unioncopywindow_selectlist(Clone)/";
         const string Detail = Players.Ui + "ui_unioncopy_detailwindow(Clone)/";
+        const string Fight = Players.Ui + "ui_unioncopy_mainfightwindow(Clone)";
+        const string InInstance = Players.Ui + "ui_copypictureinbreakwindow(Clone)/";
         const string Operate = Players.Ui + "ui_guildoperatewindow(Clone)/";
         const string War = Players.Ui + "ui_unionbattlefieldbattlewindow(Clone)/";
         const string Towers = Players.Ui + "ui_unionbattlefieldbattlewindow2(Clone)/";
@@ -77,20 +79,29 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheInstanceListsItsLevelsAndTheFoughtOnesDetailWhoseFightIsLeft()
+        public void TheInstanceListsItsLevelsAndAFightOfTheFoughtOneTakesOneOfTheDaysFights()
         {
             PlayerRun bea = Bea();
             string list = Players.OpenFunction(bea, 79000184, Level + "m_uiState  \"Locked\"\n");
             bea.Click(Level + "m_uiUpPoint/m_uiRootPoint");
             string detail = bea.WaitFor(Detail + "m_uiFightTimesLabel  \"Fights: 3/3\"\n");
-            // A fight left lets the enter button send its request (1945), which closes the windows.
-            Close(bea, Detail + "m_uiEnterFightObj", Instance);
+            // A fight left: the enter button takes the member to the instance's world, its quit back to the world's map.
+            bea.Click(Detail + "m_uiEnterFightObj");
+            string inside = bea.WaitFor(screen => screen.Contains("\nMapConfig2201\n") && screen.Contains(Fight + "/m_uiBossHpPercentage  \"100.00%\"\n")
+                && screen.Contains(InInstance + "m_aInstanceQuitBtn\n"), "the union instance");
+            bea.Click(InInstance + "m_aInstanceQuitBtn");
+            bea.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
+            bea.WaitFor(screen => screen.Contains("\nMapConfig1001\n") && !screen.Contains(InInstance) && !screen.Contains(Fight), "the world's map");
+            Players.OpenFunction(bea, 79000184, Instance + "m_FightCountLabel  \"Fights: 2/3\"\n");
+            Close(bea, Instance + "m_objCloseBtn", Instance);
 
             Assert.Contains(Level + "m_uiLevelLabel  \"Wolf Hollow\"\n", list);
             Assert.Contains(Level + "m_uiState  \"Fighting now\"\n", list);
             Assert.Contains(Instance + "m_FightCountLabel  \"Fights: 3/3\"\n", list);
             Assert.Contains(Detail + "m_uiMonsterName  \"Field Wolf\"\n", detail);
-            Assert.Contains(Detail + "m_uiEnterFightObj\n", detail);
+            Assert.Contains(Fight + "/m_uiLevelNum  \"Wolf Hollow\"\n", inside);
+            Assert.Contains(Fight + "/m_uiBossName  \"Field Wolf\"\n", inside);
+            Assert.DoesNotContain(Instance, inside);
         }
 
         [Fact]
