@@ -96,7 +96,8 @@ namespace GameServer
         /// <summary>A member in the union instance leaves it for the world's entry; false for a role elsewhere.</summary>
         bool QuitUnionInstance()
         {
-            if (Role == null || Role.UnionInstanceFight == 0)
+            Dictionary<string, string> world = Role != null ? Tables.Row("world", Role.MapId) : null;
+            if (world == null || Tables.Int(world, "world_type") != UnionInstanceWorld)
             {
                 return false;
             }
