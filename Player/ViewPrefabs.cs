@@ -67,6 +67,19 @@ namespace Player
             { "ui_Strong_StrongMainWindow", "UiBecomeStrongDesigner" },
             // The footmark level-up window's view is spelled apart from its logic UiFootMarkUpgradeLogic.
             { "ui_Foot_StrengthenWindow", "UiFootMarkUpGradeDesigner" },
+            // Six union logics load this path; the view named after its logic is the tech study's.
+            { "ui_Union_ExplainWindow", "UiUnionTechStudyDesigner" },
+            // The union activity tab's view is named apart from its logic UiUnionBigActiviteLogic; its code takes its detail
+            // panels as their abstract base, each prefab carries its own kind.
+            { "ui_Union_ActivityWindow", "UiUnionBigActivityDesigner" },
+            { "ActivityWindow_WuZi", "UiUnionBigActivityNormalDetailPanel" },
+            { "ActivityWindow_UnionBoss", "UiUnionBigActivityBossDetailPanel" },
+            { "ActivityWindow_Shenmu", "UiUnionBigActivityDungeonDetailPanel" },
+            // The union warehouse's view is spelled apart from its logic (UiUnionWareHouseDesiger).
+            { "ui_AuctionWarehouseWindow", "UiUnionWareHouseDesiger" },
+            // The union wars' views are spelled apart from their logics (…DisplayDetailsLogic).
+            { "ui_UnionBattlefieldBattleWindow", "UiUnionWarDisplayDetailDesigner" },
+            { "ui_UnionBattlefieldBattleWindow2", "UiNewUnionWarDisplayDetailDesigner" },
         };
 
         /// <summary>A kept array ("View.field") that the view's code indexes up to a count its prefab holds, and that count.</summary>
@@ -183,6 +196,7 @@ namespace Player
                 SkillViews.Add(prefab, script);
                 EquipmentViews.Add(prefab, script);
                 PvpViews.Add(prefab, script);
+                UnionViews.Add(prefab, script);
             }
         }
 

@@ -16,6 +16,7 @@ namespace GameServer
             ShowMonsters();
             ShowFight();
             OnDemonTowerFloor();
+            InUnionInstance();
             if (Role.InstanceId != 0)
             {
                 Dictionary<string, string> row = Tables.Row("worldcopy", Role.InstanceId);
@@ -104,7 +105,7 @@ namespace GameServer
                 return;
             }
             var ret = new SQuitInstanceResultMsg425();
-            if (QuitArena() || QuitCrossBattle())
+            if (QuitArena() || QuitCrossBattle() || QuitUnionInstance())
             {
                 ret.result = true;
                 Send(425, ret);

@@ -69,8 +69,11 @@ namespace GameServer
             detail.dynamicInfo.curMemberNum = union.Members.FindAll(r => r.Session != null).Count;
             detail.dynamicInfo.level = 1;
             detail.dynamicInfo.impeachmentName = "";
+            detail.dynamicInfo.money = union.Money;
+            detail.buildInfo.AddRange(BuildInfos(union));
             var ret = new SResponseUnionInfoMsg347();
             ret.unionDetailInfo = detail;
+            ret.technologyCount = role.UnionDonations;
             return ret;
         }
 
@@ -127,6 +130,7 @@ namespace GameServer
                 }
             }
             Send(347, UnionDetailOf(Role));
+            SendUnionState(this);
             Send(434, new SCreateUnionSuccessMsg434());
         }
 
@@ -258,6 +262,7 @@ namespace GameServer
             if (joined.Session != null)
             {
                 joined.Session.Send(347, UnionDetailOf(joined));
+                SendUnionState(joined.Session);
                 joined.Session.Send(592, new SJoinUnionMsg592());
             }
         }

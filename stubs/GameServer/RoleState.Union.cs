@@ -6,6 +6,18 @@ namespace GameServer
     public partial class RoleState
     {
         public UnionState Union;
+        /// <summary>The donations the role made to its union's technology (unionconfig's technical_times at most; the stand-in's day
+        /// lasts as long as it runs).</summary>
+        public int UnionDonations;
+        /// <summary>The union technologies the role learned: technology id to its technology_lv row.</summary>
+        public readonly Dictionary<int, int> UnionTechs = new Dictionary<int, int>();
+        /// <summary>The goods the role put into its union's treasury and the union points they gave it (its day as above).</summary>
+        public int UnionStorePuts;
+        public int UnionStorePoints;
+        /// <summary>The union instance's fights the role used (its day as above), the level it fights now (0: none) and that fight's end (Unix ms).</summary>
+        public int UnionInstanceFights;
+        public int UnionInstanceFight;
+        public long UnionInstanceFightEnd;
     }
 
     /// <summary>A union: its name and notice, its members (the chairman first) and the roles that applied.</summary>
@@ -17,5 +29,38 @@ namespace GameServer
         public int CreateTime;
         public readonly List<RoleState> Members = new List<RoleState>();
         public readonly List<RoleState> Applies = new List<RoleState>();
+        /// <summary>The union's funds (its members' donations, less what its buildings and its dungeon cost).</summary>
+        public int Money;
+        /// <summary>The levels of the union's buildings (unionbuilding) that rose above 1.</summary>
+        public readonly Dictionary<int, int> Buildings = new Dictionary<int, int>();
+        /// <summary>Whether the chairman opened the union dungeon's current tier.</summary>
+        public bool DungeonOpen;
+        /// <summary>The members signed up for the union's operating activity.</summary>
+        public readonly List<RoleState> OperationSignUps = new List<RoleState>();
+        /// <summary>The chairman's call to arms for the cross-server union war.</summary>
+        public string CallToArms = "";
+        /// <summary>The exchange's rules: the lowest equipment grade it takes and the lowest member job that may take from it.</summary>
+        public readonly int[] ExchangeRules = { 1, 13 };
+        /// <summary>The equipment the members pawned at the exchange.</summary>
+        public readonly List<message.EquipItemInfo> ExchangeGoods = new List<message.EquipItemInfo>();
+        /// <summary>The goods the members put into the treasury, and its log of puts and takes.</summary>
+        public readonly List<TreasuryLot> Treasury = new List<TreasuryLot>();
+        public readonly List<message.UnionTreasuryLog> TreasuryLog = new List<message.UnionTreasuryLog>();
+
+        public int BuildingLevel(int buildId)
+        {
+            int level;
+            return Buildings.TryGetValue(buildId, out level) ? level : 1;
+        }
+    }
+
+    /// <summary>Goods a member put into its union's treasury: their item, count and price in union points.</summary>
+    public class TreasuryLot
+    {
+        public string Id;
+        public int ItemId;
+        public int Count;
+        public int Price;
+        public RoleState Owner;
     }
 }

@@ -1,0 +1,34 @@
+// The player's part: what the union windows' prefabs hold and no code makes. The donation window (ui_Union_DonateWindow)
+// holds its three donations (UiUnionTechnologyDesigner.allTheStudyItem, one a row of unionconfig's technical_study): a
+// child "Donate<n>" with the donation's widgets (a donation is made by a click at "Donate<n>/m_objClick"). The tech study
+// window (ui_Union_ExplainWindow) holds the slot of a level's cost ("Need1", UiUnionTechStudyDesigner.m_ltNeedItems).
+using System.Collections.Generic;
+using RENLABEX.Ui;
+using UnityEngine;
+
+namespace Player
+{
+    public static class UnionViews
+    {
+        public static void Add(GameObject prefab, Component script)
+        {
+            if (script is UiUnionTechnologyDesigner)
+            {
+                var donations = PrefabLists.Field<UiunionStudyTecItemPanel[]>(script, "allTheStudyItem");
+                for (int i = 0; i < donations.Length; i++)
+                {
+                    GameObject child = PrefabContent.NewChild(prefab, "Donate" + (i + 1));
+                    donations[i] = child.AddComponent<UiunionStudyTecItemPanel>();
+                    ViewPrefabs.AddWidgets(child, donations[i], 1, PrefabContent.NewChild);
+                }
+            }
+            else if (script is UiUnionTechStudyDesigner)
+            {
+                GameObject child = PrefabContent.NewChild(prefab, "Need1");
+                var need = child.AddComponent<UiCommonSmallItemPanel>();
+                ViewPrefabs.AddWidgets(child, need, 1, PrefabContent.NewChild);
+                PrefabLists.Field<List<UiCommonSmallItemPanel>>(script, "m_ltNeedItems").Add(need);
+            }
+        }
+    }
+}

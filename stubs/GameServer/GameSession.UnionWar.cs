@@ -1,0 +1,78 @@
+// Stand-in of the game's servers: the union war's display: the season of unionwarseason that today falls in; no war is
+// fought (the battle servers are not rebuilt), so the union is in no round (no opponent, no points) and the rank lists
+// the server's unions with none.
+using System;
+using System.Collections.Generic;
+using message;
+
+namespace GameServer
+{
+    public partial class GameSession
+    {
+        /// <summary>The union war's display state of a union in no round (E_UnionWarDisplayState.NoInBattle).</summary>
+        const int NoWarRound = 13;
+
+        void OnUnionWarInfo(CRequestUnionBattleInfoMsg1375 msg)
+        {
+            var ret = new SResponseUnionBattleInfoResultMsg1376();
+            ret.battleUnionName = "";
+            ret.currState = NoWarRound;
+            Dictionary<string, string> season = Tables.Rows("unionwarseason").Find(row =>
+                DateTime.Parse(row["season_begin"]) <= DateTime.Today && DateTime.Today < DateTime.Parse(row["season_end"]));
+            if (season != null)
+            {
+                ret.seasonId = Tables.Int(season, "id");
+                ret.seasonState = 1;
+            }
+            lock (m_server.SocialLock)
+            {
+                if (Role.Union == null)
+                {
+                    return;
+                }
+                ret.unionLevel = 1;
+                foreach (UnionState union in m_server.Unions)
+                {
+                    var rank = new UnionBattlePointRank();
+                    rank.unionId = union.Id;
+                    rank.unionName = union.Name;
+                    ret.rankInfo.Add(rank);
+                }
+            }
+            Send(1376, ret);
+        }
+
+        /// <summary>
+        /// The cross-server union war (its towers): the union fights in none, as no battle server is rebuilt; the window
+        /// shows the chairman's call to arms, which the chairman changes.
+        /// </summary>
+        void OnUnionWarTowers(CRequestUnionBattleTowerInfoMsg2248 msg)
+        {
+            if (Role.Union == null)
+            {
+                return;
+            }
+            var ret = new SResponseUnionBattleTowerInfoResultMsg2249();
+            ret.battleUnionName = "";
+            ret.content = Role.Union.CallToArms;
+            ret.leaderUnionName = "";
+            Send(2249, ret);
+        }
+
+        void OnChangeCallToArms(CReqChangeUnionBattleTowerContentMsg2255 msg)
+        {
+            var ret = new SReqChangeUnionBattleTowerContentResultMsg2256();
+            lock (m_server.SocialLock)
+            {
+                if (Role.Union != null && Role.Union.Members[0] == Role
+                    && msg.content.Length <= Tables.Int(Tables.Row("moba_config", 75001000), "space_constraints"))
+                {
+                    Role.Union.CallToArms = msg.content;
+                    ret.result = 1;
+                }
+                ret.content = Role.Union != null ? Role.Union.CallToArms : "";
+            }
+            Send(2256, ret);
+        }
+    }
+}
