@@ -1,0 +1,13 @@
+// Stand-in of the game's servers: what the server keeps of a role for the operating activities.
+using System.Collections.Generic;
+
+namespace GameServer
+{
+    public partial class RoleState
+    {
+        /// <summary>The questionnaire: the questions answered, how many of them rightly, and whether its reward was taken.</summary>
+        public int QuestionStep;
+        public int QuestionsRight;
+        public bool QuestionnaireRewarded;
+    }
+}
