@@ -530,7 +530,7 @@ public enum E_UIForType
     UiShopSilver = 100030,
     UiItemSource = 100031,
     HomeRight = 100032,
-    OverSeasNewComer = 100033,
+    OverSeasNewComer = UI_OperateQuestionnaire,
     UiSpell = 100034,
     UiPoint = 100035,
     Level = 100036,

@@ -9,5 +9,8 @@ namespace GameServer
         public int QuestionStep;
         public int QuestionsRight;
         public bool QuestionnaireRewarded;
+        /// <summary>The operating questionnaire: the answers given, by question id, and whether its reward was taken.</summary>
+        public readonly Dictionary<int, List<string>> OperateAnswers = new Dictionary<int, List<string>>();
+        public bool OperateQuestionnaireRewarded;
     }
 }

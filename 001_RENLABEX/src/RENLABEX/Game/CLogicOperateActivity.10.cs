@@ -33,8 +33,8 @@ namespace RENLABEX.Game
             SingleChoice = 1,
             MutipleChoice = 2,
             Narrate = 3,
-            Single = 4,
-            Multi = 5,
+            Single = SingleChoice,
+            Multi = MutipleChoice,
         }
 
         public enum E_RANKBATTLESTATE
