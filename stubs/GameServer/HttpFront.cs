@@ -57,7 +57,7 @@ namespace GameServer
                 body = "";
             }
             Console.WriteLine("http " + context.Request.Url.PathAndQuery);
-            byte[] bytes = Encoding.UTF8.GetBytes(body);
+            byte[] bytes = OperationFiles.Read(context.Request.Url.AbsolutePath) ?? Encoding.UTF8.GetBytes(body);
             context.Response.ContentType = "application/json; charset=utf-8";
             context.Response.ContentLength64 = bytes.Length;
             context.Response.OutputStream.Write(bytes, 0, bytes.Length);

@@ -51,7 +51,7 @@ namespace GameServer
             return costs;
         }
 
-        static List<Dictionary<string, string>> Read(string path)
+        internal static List<Dictionary<string, string>> Read(string path)
         {
             byte[] data = File.ReadAllBytes(path);
             int count = BitConverter.ToInt32(data, 0);
