@@ -41,6 +41,18 @@ namespace Player
             // The role attribute groups take their rows' paths through RoleAttrPanelInfo (StrAttrItem, StrSkillItem).
             { "Role_attribute_MODEL", "UiRoleAttrItem" },
             { "RoleAttribut_Skill_Model", "UiRoleAttrItem" },
+            // The operate-activity window's pages are taken as their common base (UiOperaActivityPanelBase).
+            { "CumulativeRechargeWindow", "UiOperateActivityCommonPanel" },
+            { "DrawWindow", "UiDrawPanel" },
+            { "Operate_SevenDayWindow", "UiSevenDayMainPanel" },
+            { "OperateSlogan", "UiOperateActivitySloganPanel" },
+            { "Operate_XunlongTaskWindow", "UiOperateActivityChaseDragonTaskPanel" },
+            { "Operate_rankbattleWindow", "UiOperateActivityRankBattlePanel" },
+            { "Operate_GroupShopWindow", "UiOperateActivityGroupBuyPanel" },
+            { "CumulativeRechargeWindow2", "UiOperateActivityCommonPanel" },
+            { "DirectPurchasingWindow", "UiOperateActivityDirectPurchasingPanel" },
+            { "CumulativeRechargeWindow3", "UiOperateActivityCommonPanel" },
+            { "Operate_CycleActivityWindow", "UiPeriodicityMainPanel" },
         };
 
         /// <summary>A kept array ("View.field") that the view's code indexes up to a count its prefab holds, and that count.</summary>

@@ -872,7 +872,7 @@ public enum TheSmallOperate_Activity_Type
     TypeCanGetTheBean = 3,
     TypeCmplete = 4,
     typeInDoing = 5,
-    GetYes = 6,
+    GetYes = HaveGet,
 }
 
 /// <summary>

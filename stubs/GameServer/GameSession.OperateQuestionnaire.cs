@@ -73,10 +73,7 @@ namespace GameServer
             if (ret.result)
             {
                 Role.OperateQuestionnaireRewarded = true;
-                foreach (int[] reward in Tables.Costs(Tables.Rows("gameconfig")[0]["operations_question_linkrewards"]))
-                {
-                    GiveItem(reward[0], reward[1]);
-                }
+                GiveItems(Tables.Rows("gameconfig")[0]["operations_question_linkrewards"]);
             }
             Send(20104, ret);
         }

@@ -12,5 +12,8 @@ namespace GameServer
         /// <summary>The operating questionnaire: the answers given, by question id, and whether its reward was taken.</summary>
         public readonly Dictionary<int, List<string>> OperateAnswers = new Dictionary<int, List<string>>();
         public bool OperateQuestionnaireRewarded;
+        /// <summary>The operating activities' library rows taken or bought, and the day (yyyymmdd) their daily reward was taken.</summary>
+        public readonly HashSet<int> OperateClaims = new HashSet<int>();
+        public int OperateDailyOn;
     }
 }

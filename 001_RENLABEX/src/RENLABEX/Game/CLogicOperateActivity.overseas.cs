@@ -732,11 +732,11 @@ namespace RENLABEX.Game
         private List<OperationActivityInfo> LT_ServerMergeOperateInfo = new List<OperationActivityInfo>();
         private List<OperationActivityInfo> LT_RegularOperateInfo = new List<OperationActivityInfo>();
         private string theActiveVerion_cache;
-        private List<string> theAllFile_NeedDownload;
+        private List<string> theAllFile_NeedDownload = new List<string>();
         private const string theActivityCSVData = "activity.data";
         private const string theActivityLibCSVData = "activity_library.data";
-        private string theCSVSaveFilePath;
-        private System.Text.StringBuilder stringBuilder;
+        private string theCSVSaveFilePath = Application.persistentDataPath + System.IO.Path.DirectorySeparatorChar + "OperateActivity" + System.IO.Path.DirectorySeparatorChar;
+        private System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
         public System.Action<bool> theDataLoadFinish;
         private bool m_bHaveFirstLoadOperatData;
         private UiDrawResultLogic mDrawResultLogic;
@@ -779,7 +779,7 @@ namespace RENLABEX.Game
         public System.Action EventNewServerRankInfoRefresh;
         public System.Action<List<CSingleGroupInfo>> EventRecieveGroupBuyListNotify;
         public System.Action<int, CUpdateGroupInfo> EventRecieveGroupBuyBuyResultNotify;
-        private string[] cacheStrings;
+        private string[] cacheStrings = new string[2];
         private bool bHaveServerOpenAward;
         private bool bHaveServerMergeAward;
         private bool bHaveRegularityAward;
