@@ -78,8 +78,8 @@ namespace Game.Tests
             PlayerRun bea = m_players.InWorld("bea");
 
             // The welfare window's month card tab (function menu), then the recharge window.
-            Players.OpenFunction(bea, 79000031, Welfare + "UW_OnceDaymonthCard\n");
-            bea.Click(Welfare + "UW_OnceDaymonthCard");
+            Players.OpenFunction(bea, 79000031, Welfare + "MonthCard\n");
+            bea.Click(Welfare + "MonthCard");
             string cards = bea.WaitFor(MonthCard + "LeftCard/BuyMoneyNum  \"");
             bea.Click(MonthCard + "LeftCard/BuyBtn");
             bea.Click(Welfare + "m_aCloseBtn");
