@@ -1,0 +1,148 @@
+using GameServer;
+using Xunit;
+
+namespace Game.Tests
+{
+    // The operating activities, played from the world (Players: Player processes against one stand-in server): the
+    // operate-activity window, the questionnaires and the pop-up adverts.
+    public class OperatingActivityTests : IClassFixture<Players>
+    {
+        const string Main = Players.Ui + "ui_mainwindow(Clone)";
+        const int Potion = 30100001;
+        const string Tooltip = Players.Ui + "ui_commontooltipwindow(Clone)";
+
+        readonly Players m_players;
+
+        public OperatingActivityTests(Players players)
+        {
+            m_players = players;
+        }
+
+        [Fact]
+        public void OperateActivityWindowGivesTheLevelGiftAndAsksToRechargeForTheJadeGift()
+        {
+            const string Window = Players.Ui + "ui_operatewindow(Clone)";
+            const string Row = Window + "/thePanel_ts/cumulativerechargewindow(Clone)/thePanel_ts/operatewindow_cumulativerechargemodel(Clone)";
+            PlayerRun ann = m_players.InWorld("ann");
+            int potions = m_players.Role("ann").Count(Potion);
+
+            string gifts = Players.OpenFunction(ann, 79000132, Row + "/thedesLabel  \"Buy for 500 Jade\"\n");
+            ann.Click(Players.RowOf(gifts, Row, "/thedesLabel  \"Reach level 1\"") + "/GetBtn");
+            ann.WaitFor(Row + "/theConditionHaveGet  \"Taken\"\n");
+            // The Jade gift costs more than the role's 100 Jade: the code asks to recharge and sends nothing.
+            ann.Click(Players.RowOf(ann.Show(), Row, "/thedesLabel  \"Buy for 500 Jade\"") + "/GetBtn");
+            ann.WaitFor(Tooltip + "/m_UILabelMsgContent  \"Not enough Jade. Go to recharge?\"\n");
+            ann.Click(Tooltip + "/m_objLeftBtn");
+            ann.Click(Window + "/theCloseClick_Obj");
+            ann.WaitFor(screen => !screen.Contains(Window), "the window closed");
+
+            Assert.Contains(Window + "/theTitle_ts/operate_togelmodel(Clone)/theTitleLabel  \"Level gifts\"\n", gifts);
+            Assert.Contains(Row + "/thedesLabel_add  \"9 levels to go\"\n", gifts);
+            RoleState role = m_players.Role("ann");
+            Assert.Equal(potions + 2, role.Count(Potion));
+            Assert.Equal(100, role.Coin(3));
+        }
+
+        [Fact]
+        public void QuestionnaireTakesTheAnswersAndGivesItsRewardForEachRightOne()
+        {
+            const string Window = Players.Ui + "ui_event_questionnairewindow(Clone)";
+            const string Option = Window + "/mQuesList/questionnaire_optionsmodel(Clone)";
+            // The questionnaire's window has no close button: a role of its own.
+            PlayerRun quinn = m_players.InWorld("quinn");
+
+            string first = Players.OpenFunction(quinn, 79000106, Window + "/mContent  \"How did you hear of the game?\"\n");
+            quinn.Click(Window + "/mNextQues");
+            quinn.WaitFor(Players.Notice + "  \"Choose an answer first.\"\n");
+            quinn.Click(Option + "#2/mToggle");
+            quinn.Click(Window + "/mNextQues");
+            quinn.WaitFor(Window + "/mTitle  \"Question 2/2\"\n");
+            quinn.Click(Option + "/mToggle");
+            quinn.Click(Option + "#3/mToggle");
+            quinn.Click(Window + "/mNextQues");
+            quinn.Click(Window + "/mTrsQun/questionnaire_resultmodel(Clone)/mJoin");
+            // With the reward taken the code closes the function.
+            quinn.WaitFor(screen => screen.Contains(Players.Menu + "/Func79000030/") && !screen.Contains(Players.Menu + "/Func79000106/"), "the questionnaire's function closed");
+
+            Assert.Contains(Window + "/mType  \"Single choice\"\n", first);
+            Assert.Contains(Option + "/mAnswer  \"From an advert\"\n", first);
+            RoleState role = m_players.Role("quinn");
+            Assert.Equal(2, role.QuestionsRight);
+            Assert.Equal(2, role.Count(Potion));
+        }
+
+        [Fact]
+        public void OperatingQuestionnaireOpensFromTheHudKeepsTheAnswersAndGivesItsReward()
+        {
+            const string Window = Players.Ui + "ui_questionnairewindow(Clone)";
+            const string Option = Window + "/m_uiSelectQuestionTable/choice_itemselectmodel(Clone)";
+            const string Button = Players.Ui + "ui_mainleftlistwindow(Clone)/m_uiBtnOperateQuestionnaire";
+            const string Entrance = Players.Ui + "ui_mainleftlistwindow(Clone)/m_uiOperateQuestionnaireRoot";
+            PlayerRun ann = m_players.InWorld("ann");
+            int potions = m_players.Role("ann").Count(Potion);
+
+            ann.Click(Button);
+            ann.Click(Window + "/m_uiBtnStartAnswer");
+            string first = ann.WaitFor(Window + "/m_uiQuestionDesL  \"How often do you play?\"\n");
+            ann.Click(Window + "/m_uiBtnNextQuestion");
+            ann.WaitFor(Players.Notice + "  \"Choose one option.\"\n");
+            ann.Click(Option + "#2/m_uiSelectBtn");
+            ann.Click(Window + "/m_uiBtnNextQuestion");
+            ann.WaitFor(Window + "/m_uiQuestionTypeL  \"Multiple choice\"\n");
+            ann.Click(Option + "/m_uiSelectBtn");
+            ann.Click(Option + "#3/m_uiSelectBtn");
+            ann.Click(Window + "/m_uiBtnCertain");
+            ann.Click(Tooltip + "/m_objRightBtn");
+            // The finish button takes clicks once the server has the answers and the window hides the commit button.
+            ann.WaitFor(screen => screen.Contains(Window + "/m_uiBtnCertainFinish\n") && !screen.Contains(Window + "/m_uiBtnCertain\n"), "the answers taken");
+            ann.Click(Window + "/m_uiBtnCertainFinish");
+            // With its reward taken the questionnaire is done: its window and its HUD entrance go.
+            ann.WaitFor(screen => !screen.Contains(Window) && !screen.Contains(Entrance), "the questionnaire done");
+
+            Assert.Contains(Option + "/m_uiOptionDesL  \"Each week\"\n", first);
+            RoleState role = m_players.Role("ann");
+            Assert.Equal(new[] { "2" }, role.OperateAnswers[97035003]);
+            Assert.Equal(new[] { "1", "3" }, role.OperateAnswers[97035004]);
+            Assert.Equal(potions + 3, role.Count(Potion));
+        }
+
+        [Fact]
+        public void PopUpAdvertShowsTheAdvertsOfTheRolesLevelAndOpensItsWindow()
+        {
+            const string Pop = Players.Ui + "ui_operate_popwindow(Clone)";
+            const string Activities = Players.Ui + "ui_event_eventmainwindow(Clone)";
+            PlayerRun ann = m_players.InWorld("ann");
+
+            Players.OpenFunction(ann, 79003501, Pop + "/AdvClick\n");
+            // Its picture comes once the advert table is downloaded; its click opens the advert's window (the activities).
+            ann.ClickUntil(Pop + "/AdvClick", Activities + "/m_traCloseCollider\n");
+            ann.Click(Pop + "/CloseBtn");
+            // The second advert is for level 30: a new role sees one, and the close ends the pop-up.
+            ann.WaitFor(screen => !screen.Contains(Pop), "the pop-up closed");
+            ann.Click(Activities + "/m_traCloseCollider");
+            ann.WaitFor(screen => !screen.Contains(Activities), "the activities closed");
+        }
+
+        [Fact]
+        public void NewFunctionPreviewListsThePeakFunctionsAndOpensTheOnesTheRolesPeakLevelReaches()
+        {
+            const string Window = Players.Ui + "ui_noticewindow(Clone)";
+            const string Card = Window + "/m_uiTable/noticewindow_activitymodel(Clone)";
+            const string Wings = Players.Ui + "ui_beishi_mainwindow(Clone)";
+            PlayerRun ann = m_players.InWorld("ann");
+
+            string cards = Players.OpenFunction(ann, 79003502, Card + "/m_aFuncOpenLv  \"Opens at peak level 200\"\n");
+            // The hexagrams want peak level 200: the code's notice, and nothing opens.
+            ann.Click(Card + "#2/m_aBtnMiddle");
+            ann.WaitFor(Players.Notice + "  \"Your peak level is too low for this.\"\n");
+            ann.Click(Card + "/m_aBtnMiddle");
+            ann.WaitFor(Wings + "/m_aPreviewPanel/m_labelName  \"Feather wings\"\n");
+            ann.Click(Wings + "/m_objClose");
+            ann.Click(Window + "/m_aObjClose");
+            ann.WaitFor(screen => !screen.Contains(Window + "\n") && !screen.Contains(Wings + "\n"), "the windows closed");
+
+            Assert.Contains(Card + "/m_aRewardLabel  \"Wings: new looks for your back.\"\n", cards);
+            Assert.Contains(Window + "/myLevelLabel  \"1\"\n", cards);
+        }
+    }
+}
