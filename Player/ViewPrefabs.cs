@@ -66,6 +66,8 @@ namespace Player
             { "UiRoleAttrItem.m_arrAttrContent", 2 },
             // The daily gift's pack slots, one for each of the welfare state's packs (UiDailyBuyPanel.SetDailyBuyUIInfo).
             { "UiDailyBuyPanel.UIInfo", 3 },
+            // The advertisement's collection tasks, one a position of the server's list (UiAdvertisementTaskDesigner.ShowItem).
+            { "UiAdvertisementTaskDesigner.m_ltItemPanel", 3 },
         };
 
         /// <summary>View script to the methods its prefab's buttons call that no [BomberUiMethodEditor] marks.</summary>
@@ -341,7 +343,17 @@ namespace Player
                     }
                     else if (value == null && field.FieldType.IsGenericType && field.FieldType.GetGenericTypeDefinition() == typeof(List<>))
                     {
-                        field.SetValue(script, Activator.CreateInstance(field.FieldType));
+                        value = Activator.CreateInstance(field.FieldType);
+                        field.SetValue(script, value);
+                        // A kept list of panels that the view's code indexes holds the count listed, each a child with its widgets.
+                        Type panel = field.FieldType.GetGenericArguments()[0];
+                        for (int i = 0; typeof(Component).IsAssignableFrom(panel) && Counts.TryGetValue(type.Name + "." + field.Name, out count) && i < count; i++)
+                        {
+                            GameObject child = newChild(owner, field.Name + i);
+                            Component widget = child.AddComponent(panel);
+                            AddWidgets(child, widget, depth + 1, newChild);
+                            ((System.Collections.IList)value).Add(widget);
+                        }
                     }
                     if (field.FieldType == typeof(GameObject))
                     {

@@ -15,5 +15,7 @@ namespace GameServer
         /// <summary>The operating activities' library rows taken or bought, and the day (yyyymmdd) their daily reward was taken.</summary>
         public readonly HashSet<int> OperateClaims = new HashSet<int>();
         public int OperateDailyOn;
+        /// <summary>The advertisement's collection tasks taken, by position.</summary>
+        public readonly HashSet<int> PreheatTaken = new HashSet<int>();
     }
 }

@@ -144,5 +144,31 @@ namespace Game.Tests
             Assert.Contains(Card + "/m_aRewardLabel  \"Wings: new looks for your back.\"\n", cards);
             Assert.Contains(Window + "/myLevelLabel  \"1\"\n", cards);
         }
+
+        [Fact]
+        public void AdvertisementShowsTheComingFunctionAndGivesItsTasksRewardsInOrder()
+        {
+            const string Main = Players.Ui + "ui_main_advertisementwindow(Clone)";
+            const string Tasks = Players.Ui + "ui_task_advertisementwindow(Clone)";
+            PlayerRun ann = m_players.InWorld("ann");
+            int potions = m_players.Role("ann").Count(Potion);
+
+            string advert = Players.OpenFunction(ann, 79003503, Main + "/m_uiContentLabel  \"The wings are coming: gather their gifts before they open.\"\n");
+            ann.Click(Main + "/m_uiSearchBtn");
+            string tasks = ann.WaitFor(Tasks + "/m_ltItemPanel2/m_uiActivityContentLabel  \"[42fd7a]Reach level 30 (level 1 now)\"\n");
+            // The second task is done too, but the first is not taken yet: the code's notice, and nothing is sent.
+            ann.Click(Tasks + "/m_ltItemPanel1/m_uiButton");
+            ann.WaitFor(Players.Notice + "  \"Take the rewards before this one first.\"\n");
+            ann.Click(Tasks + "/m_ltItemPanel0/m_uiButton");
+            ann.WaitFor(Tasks + "/m_ltItemPanel0/m_uiHasGotObj\n");
+            ann.Click(Tasks + "/m_uiCloseBtn");
+            ann.WaitFor(screen => !screen.Contains(Tasks + "\n") && !screen.Contains(Main + "\n"), "the windows closed");
+
+            Assert.Contains(Main + "/m_uiAwardTable/commonitem_smallitemmodel(Clone)/m_LabelName  \"Healing Potion\"\n", advert);
+            Assert.DoesNotContain(Tasks + "/m_ltItemPanel0/m_uiHasGotObj\n", tasks);
+            RoleState role = m_players.Role("ann");
+            Assert.Equal(new[] { 1 }, role.PreheatTaken);
+            Assert.Equal(potions + 1, role.Count(Potion));
+        }
     }
 }
