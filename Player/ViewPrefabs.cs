@@ -68,6 +68,8 @@ namespace Player
             { "UiDailyBuyPanel.UIInfo", 3 },
             // The advertisement's collection tasks, one a position of the server's list (UiAdvertisementTaskDesigner.ShowItem).
             { "UiAdvertisementTaskDesigner.m_ltItemPanel", 3 },
+            // The festival's vote choices, one a festival of the server's list (UiActivityFestivalVoteDesigner.ShowUI).
+            { "UiActivityFestivalVoteDesigner.uiActivityFestivalItemPanels", 3 },
         };
 
         /// <summary>View script to the methods its prefab's buttons call that no [BomberUiMethodEditor] marks.</summary>
@@ -340,20 +342,17 @@ namespace Player
                     {
                         value = Array.CreateInstance(field.FieldType.GetElementType(), Counts.TryGetValue(type.Name + "." + field.Name, out count) ? count : 0);
                         field.SetValue(script, value);
+                        AddPanels(owner, field, (System.Collections.IList)value, depth, newChild);
                     }
                     else if (value == null && field.FieldType.IsGenericType && field.FieldType.GetGenericTypeDefinition() == typeof(List<>))
                     {
                         value = Activator.CreateInstance(field.FieldType);
                         field.SetValue(script, value);
-                        // A kept list of panels that the view's code indexes holds the count listed, each a child with its widgets.
-                        Type panel = field.FieldType.GetGenericArguments()[0];
-                        for (int i = 0; typeof(Component).IsAssignableFrom(panel) && Counts.TryGetValue(type.Name + "." + field.Name, out count) && i < count; i++)
+                        for (int i = 0; Counts.TryGetValue(type.Name + "." + field.Name, out count) && i < count; i++)
                         {
-                            GameObject child = newChild(owner, field.Name + i);
-                            Component widget = child.AddComponent(panel);
-                            AddWidgets(child, widget, depth + 1, newChild);
-                            ((System.Collections.IList)value).Add(widget);
+                            ((System.Collections.IList)value).Add(null);
                         }
+                        AddPanels(owner, field, (System.Collections.IList)value, depth, newChild);
                     }
                     if (field.FieldType == typeof(GameObject))
                     {
@@ -430,6 +429,19 @@ namespace Player
                         }
                     }
                 }
+            }
+        }
+
+        /// <summary>A kept array or list of panels that the view's code indexes holds the count listed, each a child with its widgets.</summary>
+        static void AddPanels(GameObject owner, FieldInfo field, System.Collections.IList panels, int depth, Func<GameObject, string, GameObject> newChild)
+        {
+            Type panel = field.FieldType.IsArray ? field.FieldType.GetElementType() : field.FieldType.GetGenericArguments()[0];
+            for (int i = 0; typeof(Component).IsAssignableFrom(panel) && i < panels.Count; i++)
+            {
+                GameObject child = newChild(owner, field.Name + i);
+                Component widget = child.AddComponent(panel);
+                AddWidgets(child, widget, depth + 1, newChild);
+                panels[i] = widget;
             }
         }
 

@@ -17,5 +17,7 @@ namespace GameServer
         public int OperateDailyOn;
         /// <summary>The advertisement's collection tasks taken, by position.</summary>
         public readonly HashSet<int> PreheatTaken = new HashSet<int>();
+        /// <summary>The day (yyyymmdd) the role last voted for a festival.</summary>
+        public int FestivalVotedOn;
     }
 }

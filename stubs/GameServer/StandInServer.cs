@@ -37,6 +37,8 @@ namespace GameServer
         public readonly object SocialLock = new object();
         public int NextTeamId = 1;
         public int NextUnionId = 1;
+        /// <summary>The festival vote's count for each festival (multipactiveday id), under SocialLock.</summary>
+        public readonly Dictionary<int, int> FestivalVotes = new Dictionary<int, int>();
 
         readonly Dictionary<string, Account> m_dicAccounts = new Dictionary<string, Account>();
         readonly Dictionary<int, RoleState> m_dicRoles = new Dictionary<int, RoleState>();

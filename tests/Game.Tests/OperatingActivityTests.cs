@@ -170,5 +170,28 @@ namespace Game.Tests
             Assert.Equal(new[] { 1 }, role.PreheatTaken);
             Assert.Equal(potions + 1, role.Count(Potion));
         }
+
+        [Fact]
+        public void FestivalVoteCountsOneVoteARoleADay()
+        {
+            const string Window = Players.Ui + "ui_festivalevent_mainwindow(Clone)";
+            const string Harvest = Window + "/uiActivityFestivalItemPanels1";
+            const string Snow = Window + "/uiActivityFestivalItemPanels2";
+            PlayerRun ann = m_players.InWorld("ann");
+
+            string festivals = Players.OpenFunction(ann, 79003504, Snow + "/uiFestivalProgressLabel  \"Votes: 0\"\n");
+            ann.Click(Harvest + "/uiVoteBtn");
+            ann.WaitFor(Harvest + "/uiFestivalProgressLabel  \"Votes: 1\"\n");
+            // A second vote on the same day is not counted (the window has no check of its own).
+            ann.Click(Snow + "/uiVoteBtn");
+            ann.Click(Window + "/uiCloseBtn");
+            ann.WaitFor(screen => !screen.Contains(Window + "\n"), "the window closed");
+            string again = Players.OpenFunction(ann, 79003504, Harvest + "/uiFestivalProgressLabel  \"Votes: 1\"\n");
+            ann.Click(Window + "/uiCloseBtn");
+            ann.WaitFor(screen => !screen.Contains(Window + "\n"), "the window closed");
+
+            Assert.Contains(Window + "/uiActivityFestivalItemPanels0/uiFestivalDesLabel  \"Lanterns light the city: double experience for a day.\"\n", festivals);
+            Assert.Contains(Snow + "/uiFestivalProgressLabel  \"Votes: 0\"\n", again);
+        }
     }
 }
