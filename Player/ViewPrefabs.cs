@@ -80,6 +80,18 @@ namespace Player
             // The union wars' views are spelled apart from their logics (…DisplayDetailsLogic).
             { "ui_UnionBattlefieldBattleWindow", "UiUnionWarDisplayDetailDesigner" },
             { "ui_UnionBattlefieldBattleWindow2", "UiNewUnionWarDisplayDetailDesigner" },
+            // The operate-activity window's pages are taken as their common base (UiOperaActivityPanelBase).
+            { "CumulativeRechargeWindow", "UiOperateActivityCommonPanel" },
+            { "DrawWindow", "UiDrawPanel" },
+            { "Operate_SevenDayWindow", "UiSevenDayMainPanel" },
+            { "OperateSlogan", "UiOperateActivitySloganPanel" },
+            { "Operate_XunlongTaskWindow", "UiOperateActivityChaseDragonTaskPanel" },
+            { "Operate_rankbattleWindow", "UiOperateActivityRankBattlePanel" },
+            { "Operate_GroupShopWindow", "UiOperateActivityGroupBuyPanel" },
+            { "CumulativeRechargeWindow2", "UiOperateActivityCommonPanel" },
+            { "DirectPurchasingWindow", "UiOperateActivityDirectPurchasingPanel" },
+            { "CumulativeRechargeWindow3", "UiOperateActivityCommonPanel" },
+            { "Operate_CycleActivityWindow", "UiPeriodicityMainPanel" },
         };
 
         /// <summary>A kept array ("View.field") that the view's code indexes up to a count its prefab holds, and that count.</summary>
@@ -91,6 +103,10 @@ namespace Player
             { "UiTreasureMapDesigner.m_arrDebris", 3 },
             // The daily gift's pack slots, one for each of the welfare state's packs (UiDailyBuyPanel.SetDailyBuyUIInfo).
             { "UiDailyBuyPanel.UIInfo", 3 },
+            // The advertisement's collection tasks, one a position of the server's list (UiAdvertisementTaskDesigner.ShowItem).
+            { "UiAdvertisementTaskDesigner.m_ltItemPanel", 3 },
+            // The festival's vote choices, one a festival of the server's list (UiActivityFestivalVoteDesigner.ShowUI).
+            { "UiActivityFestivalVoteDesigner.uiActivityFestivalItemPanels", 3 },
         };
 
         /// <summary>View script to the methods its prefab's buttons call that no [BomberUiMethodEditor] marks.</summary>
@@ -364,10 +380,17 @@ namespace Player
                     {
                         value = Array.CreateInstance(field.FieldType.GetElementType(), Counts.TryGetValue(type.Name + "." + field.Name, out count) ? count : 0);
                         field.SetValue(script, value);
+                        AddPanels(owner, field, (System.Collections.IList)value, depth, newChild);
                     }
                     else if (value == null && field.FieldType.IsGenericType && field.FieldType.GetGenericTypeDefinition() == typeof(List<>))
                     {
-                        field.SetValue(script, Activator.CreateInstance(field.FieldType));
+                        value = Activator.CreateInstance(field.FieldType);
+                        field.SetValue(script, value);
+                        for (int i = 0; Counts.TryGetValue(type.Name + "." + field.Name, out count) && i < count; i++)
+                        {
+                            ((System.Collections.IList)value).Add(null);
+                        }
+                        AddPanels(owner, field, (System.Collections.IList)value, depth, newChild);
                     }
                     if (field.FieldType == typeof(GameObject))
                     {
@@ -444,6 +467,19 @@ namespace Player
                         }
                     }
                 }
+            }
+        }
+
+        /// <summary>A kept array or list of panels that the view's code indexes holds the count listed, each a child with its widgets.</summary>
+        static void AddPanels(GameObject owner, FieldInfo field, System.Collections.IList panels, int depth, Func<GameObject, string, GameObject> newChild)
+        {
+            Type panel = field.FieldType.IsArray ? field.FieldType.GetElementType() : field.FieldType.GetGenericArguments()[0];
+            for (int i = 0; typeof(Component).IsAssignableFrom(panel) && i < panels.Count; i++)
+            {
+                GameObject child = newChild(owner, field.Name + i);
+                Component widget = child.AddComponent(panel);
+                AddWidgets(child, widget, depth + 1, newChild);
+                panels[i] = widget;
             }
         }
 

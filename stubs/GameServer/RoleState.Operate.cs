@@ -1,0 +1,23 @@
+// Stand-in of the game's servers: what the server keeps of a role for the operating activities.
+using System.Collections.Generic;
+
+namespace GameServer
+{
+    public partial class RoleState
+    {
+        /// <summary>The questionnaire: the questions answered, how many of them rightly, and whether its reward was taken.</summary>
+        public int QuestionStep;
+        public int QuestionsRight;
+        public bool QuestionnaireRewarded;
+        /// <summary>The operating questionnaire: the answers given, by question id, and whether its reward was taken.</summary>
+        public readonly Dictionary<int, List<string>> OperateAnswers = new Dictionary<int, List<string>>();
+        public bool OperateQuestionnaireRewarded;
+        /// <summary>The operating activities' library rows taken or bought, and the day (yyyymmdd) their daily reward was taken.</summary>
+        public readonly HashSet<int> OperateClaims = new HashSet<int>();
+        public int OperateDailyOn;
+        /// <summary>The advertisement's collection tasks taken, by position.</summary>
+        public readonly HashSet<int> PreheatTaken = new HashSet<int>();
+        /// <summary>The day (yyyymmdd) the role last voted for a festival.</summary>
+        public int FestivalVotedOn;
+    }
+}
