@@ -119,6 +119,14 @@ namespace Player
                     List<UiSetUpQuickToUseSortPanel>(script, "m_uiItemSortList").Add(slot);
                 }
             }
+            else if (script is UiEquipStrengthenDesigner)
+            {
+                // The equipment panels' selection marks are one toggle group (its own number: the forging function's id), one picked.
+                foreach (UiEquipStrengthenItemPanel panel in prefab.GetComponentsInChildren<UiEquipStrengthenItemPanel>(true))
+                {
+                    Field<UIToggle>(panel, "selectedObj").group = 79000045;
+                }
+            }
             else if (script is UiActivityDesigner)
             {
                 // A tab toggle for each activity type the window shows (slot i: type i + 1, Day … UpdatePreheat2).

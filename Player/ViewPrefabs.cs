@@ -46,12 +46,16 @@ namespace Player
         {
             // An attribute row shows two properties (UiRoleAttrItem.Init).
             { "UiRoleAttrItem.m_arrAttrContent", 2 },
+            // The forging frame lists each worn equipment (CellList) in a panel of its own: the ten positions of a set.
+            { "UiEquipStrengthenDesigner.equipItemPanels", 10 },
         };
 
         /// <summary>View script to the methods its prefab's buttons call that no [BomberUiMethodEditor] marks.</summary>
         public static readonly Dictionary<string, string[]> Clicks = new Dictionary<string, string[]>
         {
             { "UiMailPanel", new[] { "RemoveMail" } },
+            // A forging frame's equipment panel is a widget of the frame; its click picks the equipment.
+            { "UiEquipStrengthenItemPanel", new[] { "OnClickItem" } },
         };
 
         /// <summary>A view's kept object that the code copies as a template of a widget ("Type.field"), and that widget.</summary>
@@ -84,6 +88,9 @@ namespace Player
         {
             { "UiInviteTeamItemPanel.m_inviteBtn", new[] { "RENLABEX.Ui.UiInviteTeamDesigner", "Invite", "m_nSpriteId" } },
         };
+
+        /// <summary>The views' bases, whose own arrays (the enter effects, child panels and lights) a prefab leaves empty.</summary>
+        static readonly string[] Bases = { "NGUIPanelBase", "BomberUIDesignerBase" };
 
         const int MaxDepth = 3;
         const float CellSize = 100f;
@@ -310,69 +317,27 @@ namespace Player
                     {
                         continue;
                     }
-                    // Unity's serializer never leaves a kept array or list null: the prefab holds an empty one.
+                    // Unity's serializer never leaves a kept array or list null: the prefab holds one, an array of widgets as
+                    // many as its code uses (one where it goes through them all, Counts where it takes them by place).
                     int count;
                     if (value == null && field.FieldType.IsArray)
                     {
-                        value = Array.CreateInstance(field.FieldType.GetElementType(), Counts.TryGetValue(type.Name + "." + field.Name, out count) ? count : 0);
+                        Type element = field.FieldType.GetElementType();
+                        if (!Counts.TryGetValue(type.Name + "." + field.Name, out count))
+                        {
+                            count = (element == typeof(GameObject) || typeof(Component).IsAssignableFrom(element) && !element.IsAbstract) && Array.IndexOf(Bases, type.Name) < 0 ? 1 : 0;
+                        }
+                        value = Array.CreateInstance(element, count);
                         field.SetValue(script, value);
                     }
                     else if (value == null && field.FieldType.IsGenericType && field.FieldType.GetGenericTypeDefinition() == typeof(List<>))
                     {
                         field.SetValue(script, Activator.CreateInstance(field.FieldType));
                     }
-                    if (field.FieldType == typeof(GameObject))
+                    object widget = Widget(owner, script, type, field.Name, field.FieldType, depth, newChild);
+                    if (widget != null)
                     {
-                        GameObject child = newChild(owner, field.Name);
-                        Type widget;
-                        if (Templates.TryGetValue(type.Name + "." + field.Name, out widget))
-                        {
-                            child.AddComponent(widget);
-                        }
-                        field.SetValue(script, child);
-                    }
-                    else if (typeof(Transform).IsAssignableFrom(field.FieldType))
-                    {
-                        field.SetValue(script, newChild(owner, field.Name).transform);
-                    }
-                    else if (typeof(Component).IsAssignableFrom(field.FieldType) && !field.FieldType.IsAbstract && depth < MaxDepth)
-                    {
-                        string parent;
-                        GameObject host = Parents.TryGetValue(type.Name + "." + field.Name, out parent) ? type.GetField(parent, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(script) as GameObject : null;
-                        GameObject child = newChild(host ?? owner, field.Name);
-                        Component widget = child.AddComponent(field.FieldType);
                         field.SetValue(script, widget);
-                        // A kept scroll view has its scroll bar and a toggle its check mark, which the views' code sets
-                        // (verticalScrollBar.value, activeSprite.alpha).
-                        UIScrollView scroll = widget as UIScrollView;
-                        if (scroll != null)
-                        {
-                            scroll.verticalScrollBar = newChild(child, "verticalScrollBar").AddComponent<UIScrollBar>();
-                        }
-                        UIToggle toggle = widget as UIToggle;
-                        if (toggle != null)
-                        {
-                            toggle.activeSprite = newChild(child, "activeSprite").AddComponent<UISprite>();
-                        }
-                        if (widget is UIInput)
-                        {
-                            // An input takes its clicks on its collider.
-                            child.AddComponent<BoxCollider>();
-                        }
-                        if (field.FieldType.Name == "RENLABEXListControl")
-                        {
-                            // The prefab's layout values of a list: its cell's size (the blank renderer draws nothing).
-                            field.FieldType.GetField("m_fCellHeight").SetValue(widget, CellSize);
-                            field.FieldType.GetField("m_fCellWidth").SetValue(widget, CellSize);
-                        }
-                        if (field.FieldType.Assembly == Scripts.Game)
-                        {
-                            AddWidgets(child, widget, depth + 1, newChild);
-                            if (Clicks.ContainsKey(field.FieldType.Name))
-                            {
-                                AddClickEvents(child, widget);
-                            }
-                        }
                     }
                     else if (IsSerializable(field.FieldType) && depth < MaxDepth)
                     {
@@ -381,19 +346,91 @@ namespace Player
                         AddWidgets(newChild(owner, field.Name), element, depth + 1, newChild);
                         field.SetValue(script, element);
                     }
-                    else if (field.FieldType.IsArray && IsSerializable(field.FieldType.GetElementType()) && depth < MaxDepth)
+                    else if (field.FieldType.IsArray && depth < MaxDepth)
                     {
-                        // The elements of a kept array of the game's [Serializable] classes are kept too.
+                        // The elements of a kept array: widgets, or objects of the game's [Serializable] classes whose own
+                        // fields are kept too; each under a child named after the array and its place.
+                        Type elementType = field.FieldType.GetElementType();
                         Array elements = (Array)value;
                         for (int i = 0; i < elements.Length; i++)
                         {
-                            object element = elements.GetValue(i) ?? Activator.CreateInstance(field.FieldType.GetElementType());
-                            AddWidgets(newChild(owner, field.Name + i), element, depth + 1, newChild);
+                            object element = elements.GetValue(i);
+                            if (IsSerializable(elementType))
+                            {
+                                element = element ?? Activator.CreateInstance(elementType);
+                                AddWidgets(newChild(owner, field.Name + i), element, depth + 1, newChild);
+                            }
+                            else if (element as UnityEngine.Object == null)
+                            {
+                                element = Widget(owner, script, type, field.Name + i, elementType, depth, newChild);
+                            }
                             elements.SetValue(element, i);
                         }
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// A blank child named as the kept field (or array element) that holds its widget: the child itself for a
+        /// GameObject, its transform, or the component (with what the views' code reads of it); null for other types.
+        /// </summary>
+        static object Widget(GameObject owner, object script, Type type, string name, Type fieldType, int depth, Func<GameObject, string, GameObject> newChild)
+        {
+            if (fieldType == typeof(GameObject))
+            {
+                GameObject child = newChild(owner, name);
+                Type template;
+                if (Templates.TryGetValue(type.Name + "." + name, out template))
+                {
+                    child.AddComponent(template);
+                }
+                return child;
+            }
+            if (typeof(Transform).IsAssignableFrom(fieldType))
+            {
+                return newChild(owner, name).transform;
+            }
+            if (!typeof(Component).IsAssignableFrom(fieldType) || fieldType.IsAbstract || depth >= MaxDepth)
+            {
+                return null;
+            }
+            string parent;
+            GameObject host = Parents.TryGetValue(type.Name + "." + name, out parent) ? type.GetField(parent, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(script) as GameObject : null;
+            GameObject holder = newChild(host ?? owner, name);
+            Component widget = holder.AddComponent(fieldType);
+            // A kept scroll view has its scroll bar and a toggle its check mark, which the views' code sets
+            // (verticalScrollBar.value, activeSprite.alpha).
+            UIScrollView scroll = widget as UIScrollView;
+            if (scroll != null)
+            {
+                scroll.verticalScrollBar = newChild(holder, "verticalScrollBar").AddComponent<UIScrollBar>();
+            }
+            UIToggle toggle = widget as UIToggle;
+            if (toggle != null)
+            {
+                toggle.activeSprite = newChild(holder, "activeSprite").AddComponent<UISprite>();
+            }
+            if (widget is UIInput)
+            {
+                // An input takes its clicks on its collider.
+                holder.AddComponent<BoxCollider>();
+            }
+            if (fieldType.Name == "RENLABEXListControl")
+            {
+                // The prefab's layout values of a list: its cell's size (the blank renderer draws nothing).
+                fieldType.GetField("m_fCellHeight").SetValue(widget, CellSize);
+                fieldType.GetField("m_fCellWidth").SetValue(widget, CellSize);
+            }
+            if (fieldType.Assembly == Scripts.Game)
+            {
+                AddWidgets(holder, widget, depth + 1, newChild);
+                if (Clicks.ContainsKey(fieldType.Name))
+                {
+                    AddClickEvents(holder, widget);
+                }
+            }
+            return widget;
         }
 
         static bool IsSerializable(Type type)

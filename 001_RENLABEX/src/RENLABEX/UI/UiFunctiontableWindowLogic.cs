@@ -103,17 +103,20 @@ namespace RENLABEX.Ui
             if (m_mainFuncinfo != null)
             {         
                 // Strengthen entries open only if VerifyOpen passes. All other entries open
-                // directly. Null data is ignored.
+                // directly. Null data is ignored. An opened function closes the menu as its second
+                // Open does, which shows the bars the menu hid again.
                 if(m_mainFuncinfo.go_serial.eToUiType==E_UIForType.UI_Strengthen)
                 {                   
                      if(MoudlePlay.EquipStrengthenLogic.VerifyOpen())
                      {
                          MoudlePlay.OpenFunction(m_mainFuncinfo.iId);
+                         Open();
                      }
                 }
                 else
                 {           
                      MoudlePlay.OpenFunction(m_mainFuncinfo.iId);                              
+                     Open();
                 }        
             }
         }
