@@ -127,6 +127,11 @@ namespace Player
                     Field<UIToggle>(panel, "selectedObj").group = 79000045;
                 }
             }
+            else if (script is UiEquipRefiningDesigner)
+            {
+                // The refining frame's equipment list: one cell a line.
+                Field<RENLABEXListControl>(script, "equipListControl").m_nCellHorizonCount = 1;
+            }
             else if (script is UiActivityDesigner)
             {
                 // A tab toggle for each activity type the window shows (slot i: type i + 1, Day … UpdatePreheat2).

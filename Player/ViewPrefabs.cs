@@ -36,6 +36,10 @@ namespace Player
             { "CopySelectWindow_CopyModel", "UiInstanceGroupItemPanel" },
             // The chat window's view is named apart from its logic UiChatMainLogic.
             { "ui_BigChatWindow", "UiMainChatDesigner" },
+            // UiRefiningLogic's window: the view that takes it as its logic (UiRefiningDesigner is empty), whose list's cell
+            // is the refining equipment item.
+            { "ui_Equipment_RefiningWindow", "UiEquipRefiningDesigner" },
+            { "Equipment_RefiningWindow_equipmentModel", "UiEquipRefiningEquipItem" },
             // The role attribute groups take their rows' paths through RoleAttrPanelInfo (StrAttrItem, StrSkillItem).
             { "Role_attribute_MODEL", "UiRoleAttrItem" },
             { "RoleAttribut_Skill_Model", "UiRoleAttrItem" },

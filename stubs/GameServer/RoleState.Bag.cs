@@ -19,6 +19,8 @@ namespace GameServer
         public const int IronSword = 52000001;
         public const int JadeNecklace = 52000002;
         public const int ClothRobe = 52000003;
+        /// <summary>The propertyrnd row of the equipment's added property (its roll, which refining shares out).</summary>
+        public const int AddedPropRoll = 1;
         /// <summary>The silver a pouch gives when used.</summary>
         public const int PouchSilver = 100;
 
@@ -60,6 +62,7 @@ namespace GameServer
                 prop.propId = 1;
                 prop.propValue = 10;
                 prop.propQuility = 1;
+                prop.randId = propType == 3 ? AddedPropRoll : 0;
                 equip.propInfo.Add(prop);
             }
             return equip;

@@ -101,6 +101,32 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void RefineTabRaisesTheSwordsAddedPropertyForStonesAndSilverAndWithTooFewShowsTheStonesTips()
+        {
+            const string Refine = Players.Ui + "ui_equipment_refiningwindow(Clone)";
+            string[] screens = m_players.Play(Players.EnterAsNewRole("bob")
+                + OpenForge() + Click(Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)#2/m_uiToggle", 100) + "show\n"
+                + Click(Refine + "/OnClickRefining", 30) + Click(Players.Ui + "ui_equipment_inquirywindow(Clone)/SureBtn", 60) + "show\n"
+                + Click(Refine + "/OnClickRefining", 60) + "show\n");
+
+            Assert.Equal(4, screens.Length);
+            // The worn sword's added attack 10, 12 at the next level (its roll 5-15 over the five levels of its colour).
+            Assert.Contains(Refine + "/equipName  \"Iron sword\"\n", screens[1]);
+            Assert.Contains(Refine + "/beforePropItem/progressLabel0  \"10\"\n", screens[1]);
+            Assert.Contains(Refine + "/afterPropItem/progressLabel0  \"12\"\n", screens[1]);
+            Assert.Contains(Refine + "/consumeTable/equipment_refiningwindow_itemmodel(Clone)/itemNum  \"5/3\"\n", screens[1]);
+            // Refined (the warning first: it binds the sword): three strengthening stones and 100 silver taken.
+            Assert.Contains(Refine + "/beforePropItem/progressLabel0  \"12\"\n", screens[2]);
+            Assert.Contains(Refine + "/consumeTable/equipment_refiningwindow_itemmodel(Clone)/itemNum  \"2/3 (not enough)\"\n", screens[2]);
+            // Two stones left: the stone's tips instead of a request.
+            Assert.Contains(Players.Ui + "ui_commonitemtipswindow(Clone)/m_aUiItemHeadInfo/m_uiLabelName  \"[c][ededed]Strengthening stone[-][/c]\"\n", screens[3]);
+            RoleState role = m_players.Role("bob");
+            Assert.Equal(2, role.Items[RoleState.StrengthenStone]);
+            Assert.Equal(4900, role.Coin(2));
+            Assert.Equal(1, role.Equips.Find(e => e.itemModelId == RoleState.IronSword).propInfo.Find(p => p.propType == 3).refiningTimes);
+        }
+
+        [Fact]
         public void SkillFrameListsTheCareersSkillAndAnUpgradeRaisesItsLevelUpToWhatTheRolesLevelAllows()
         {
             string[] screens = m_players.Play(Players.EnterAsNewRole("bob")
