@@ -19,9 +19,11 @@ namespace Player
             {
                 // A button for each function (c_type 2) of the game's function table (construction): "Func<id>", its button
                 // "Func<id>/m_uiBoxButton", which carries the red point panel that the button looks up.
-                foreach (MeunButtonData row in MeunButtonData.Dict.Values)
+                // By the table's row ids: its values hold only the rows read so far, and a null for each id looked up and missing.
+                foreach (int id in new List<int>(MeunButtonData.Dict.Keys))
                 {
-                    if (row.c_type != 2)
+                    MeunButtonData row = MeunButtonData.Dict[id];
+                    if (row == null || row.c_type != 2)
                     {
                         continue;
                     }

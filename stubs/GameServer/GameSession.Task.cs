@@ -28,15 +28,20 @@ namespace GameServer
             Send(324, ret);
         }
 
-        /// <summary>The role gains the experience; its client gets its new experience.</summary>
-        void AddExp(int gain)
+        /// <summary>The role gains the experience (and the levels it reaches); its client gets its new experience and level.</summary>
+        public void AddExp(int gain)
         {
             Role.Exp += gain;
+            int level = RaiseLevel();
             var exp = new BRoleLevelExpUpMsg183();
             exp.spriteId = Role.Info.roleId;
             exp.level = Role.Info.level;
             exp.exp = Role.Exp;
             Send(183, exp);
+            if (Role.Info.level > level)
+            {
+                LevelRaised(level, exp);
+            }
         }
 
         /// <summary>The NPCs of the role's map, as it appears there.</summary>

@@ -10,7 +10,10 @@ namespace GameServer
 {
     public partial class GameSession
     {
-        /// <summary>A map's transfer point: an organ (its sprite id and organ model) at a place, to another world.</summary>
+        /// <summary>
+        /// A map's transfer point: an organ (its sprite id and organ model) at a place, to the world its organ row names
+        /// (organ.data para3).
+        /// </summary>
         public class TransferPoint
         {
             public int MapId;
@@ -18,14 +21,18 @@ namespace GameServer
             public int ModelId;
             public int X;
             public int Y;
-            public int ToMapId;
+
+            public int ToMapId
+            {
+                get { return Tables.Int(Tables.Row("organ", ModelId), "para3"); }
+            }
         }
 
-        /// <summary>The transfer points of the maps (organ model 93000001, the portal of the organ table).</summary>
+        /// <summary>Where the maps' transfer points stand (organ models 93000001 and 93000002, the portals of the organ table).</summary>
         public static readonly TransferPoint[] TransferPoints =
         {
-            new TransferPoint { MapId = 1001, SpriteId = 900001, ModelId = 93000001, X = 100, Y = 100, ToMapId = 1002 },
-            new TransferPoint { MapId = 1002, SpriteId = 900002, ModelId = 93000002, X = 100, Y = 100, ToMapId = 1001 },
+            new TransferPoint { MapId = 1001, SpriteId = 900001, ModelId = 93000001, X = 100, Y = 100 },
+            new TransferPoint { MapId = 1002, SpriteId = 900002, ModelId = 93000002, X = 100, Y = 100 },
         };
 
         /// <summary>The other roles played now in the role's map.</summary>
@@ -169,10 +176,22 @@ namespace GameServer
             }
         }
 
-        /// <summary>The role leaves its map and goes to the new one's entry.</summary>
+        /// <summary>
+        /// The role leaves its map and goes to the new one's entry; the map's transfer points leave its sight (26), which
+        /// ends the client's wait on the one it worked.
+        /// </summary>
         void Transfer(int mapId)
         {
             LeaveMap();
+            foreach (TransferPoint point in TransferPoints)
+            {
+                if (point.MapId == Role.MapId)
+                {
+                    var leave = new BSpriteLeaveMsg26();
+                    leave.spriteId = point.SpriteId;
+                    Send(26, leave);
+                }
+            }
             Role.MapId = mapId;
             Role.X = m_server.FirstX;
             Role.Y = m_server.FirstY;

@@ -187,16 +187,17 @@ namespace GameServer
             ret.roleId = msg.roleId;
             if (role != null)
             {
+                // The role enters where it is kept (a new role: the first map's entry).
                 m_nRoleId = role.roleId;
-                ret.mapId = m_server.FirstMapId;
+                Role = m_server.Enter(this, role);
+                ret.mapId = Role.MapId;
                 ret.position = new Vector2Msg();
-                ret.position.x = m_server.FirstX;
-                ret.position.y = m_server.FirstY;
+                ret.position.x = Role.X;
+                ret.position.y = Role.Y;
             }
             Send(15, ret);
             if (role != null)
             {
-                Role = m_server.Enter(this, role);
                 var init = new SRoleInitInfoMsg1533();
                 init.roleId = role.roleId;
                 Send(1533, init);
