@@ -11,6 +11,7 @@ namespace GameServer
         const int Gold = 1;
         const int Silver = 2;
         const int Jade = 3;
+        const int Physical = 4;
 
         /// <summary>The bags, the worn equipment, the slots' strengthen levels and the coins, as the client takes them on entering.</summary>
         void EnteredBag()
@@ -50,6 +51,7 @@ namespace GameServer
             coins.gold = Role.Coin(Gold);
             coins.silver = Role.Coin(Silver);
             coins.jade = Role.Coin(Jade);
+            coins.physical = Role.Coin(Physical);
             Send(151, coins);
         }
 

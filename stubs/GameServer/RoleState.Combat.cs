@@ -16,6 +16,9 @@ namespace GameServer
         public const int PropAttack = 1;
         public const int PropBearLoad = 601;
         public const int RoleBearLoad = 200;
+        /// <summary>E_Physical: the most stamina the role holds (its stamina is a coin, Physical).</summary>
+        public const int PropPhysical = 1002;
+        public const int RoleMaxPhysical = 100;
         public int Hp = RoleMaxHp;
         /// <summary>The role's speed on a mount (E_RideSpeed): the auto path mounts it in a map that allows mounts.</summary>
         public int RideSpeed = 800;
@@ -33,7 +36,7 @@ namespace GameServer
         public List<PropPairMsg> FightProps()
         {
             return new List<PropPairMsg> { Prop(PropSpeed, Speed), Prop(PropRideSpeed, RideSpeed), Prop(PropMaxHp, RoleMaxHp), Prop(PropHp, Hp),
-                Prop(PropAttack, GameSession.RoleHit), Prop(PropBearLoad, RoleBearLoad) };
+                Prop(PropAttack, GameSession.RoleHit), Prop(PropBearLoad, RoleBearLoad), Prop(PropPhysical, RoleMaxPhysical) };
         }
 
         public static PropPairMsg Prop(int id, int value)

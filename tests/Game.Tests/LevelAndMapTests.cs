@@ -43,6 +43,22 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AutoFightCastsTheSkillBarsSkillsAtTheWolvesInReachAndTheDungeonListShowsTheStamina()
+        {
+            string[] screens = m_players.Play(EnterAsNewRole("finn")
+                + Click(Ui + "ui_littlechatwindow(Clone)/m_objAutoFightButton", 900) + Click(Main + "/m_DoubleBtn", 30) + "show\n"
+                + Click(Main + "/OnClickFindAcupoint", 100) + "show\n");
+
+            Assert.Equal(3, screens.Length);
+            // On by the button (its effect on the main window); the skills cast around the role killed the wolf in reach.
+            Assert.Contains(Main + "/m_objAutoFightFX\n", screens[1]);
+            Assert.Contains(Main + "/m_ShowExpValue  \"50/1000\"\n", screens[1]);
+            Assert.True(m_players.Role("finn").MonsterHp(600001, 50) <= 0);
+            // The role's stamina and its most (E_Physical).
+            Assert.Contains(Ui + "ui_copyselectwindow(Clone)/m_aPlayerPhysical  \"100/100\"\n", screens[2]);
+        }
+
+        [Fact]
         public void ExperiencePastTheLevelsNeedRaisesTheLevelItsRankAndOpensTheNewLevelsFunctions()
         {
             var player = m_players.Start(EnterAsNewRole("dora") + "show\nframes 300\nshow\n"
