@@ -12,6 +12,8 @@ namespace GameServer
         const int Silver = 2;
         const int Jade = 3;
         const int Physical = 4;
+        /// <summary>The item type of a coin item (EItemType.E_Coin).</summary>
+        const int CoinItem = 0;
 
         /// <summary>The bags, the worn equipment, the slots' strengthen levels and the coins, as the client takes them on entering.</summary>
         void EnteredBag()
@@ -70,7 +72,10 @@ namespace GameServer
             SendCoin(type, Role.Coin(type));
         }
 
-        /// <summary>The count used leaves the bag; a silver pouch gives its silver. More than the bag holds fails.</summary>
+        /// <summary>
+        /// The count used leaves the bag; a coin item (EItemType.E_Coin, a pouch) gives the coins of its row (subtype the coin
+        /// type, para4 how many). More than the bag holds fails.
+        /// </summary>
         void OnUseItem(CRoleUseItem142 msg)
         {
             int count;
@@ -83,9 +88,10 @@ namespace GameServer
             if (ret.result == 0)
             {
                 TakeItem(msg.itemId, msg.itemNum);
-                if (msg.itemId == RoleState.SilverPouch)
+                Dictionary<string, string> item = Tables.Row("itembase", msg.itemId);
+                if (item != null && Tables.Int(item, "type") == CoinItem)
                 {
-                    AddCoin(Silver, RoleState.PouchSilver * msg.itemNum);
+                    AddCoin(Tables.Int(item, "subtype"), Tables.Int(item, "para4") * msg.itemNum);
                 }
             }
             Send(143, ret);

@@ -21,8 +21,6 @@ namespace GameServer
         public const int ClothRobe = 52000003;
         /// <summary>The propertyrnd row of the equipment's added property (its roll, which refining shares out).</summary>
         public const int AddedPropRoll = 1;
-        /// <summary>The silver a pouch gives when used.</summary>
-        public const int PouchSilver = 100;
 
         /// <summary>Normal items in the bag: model id to count.</summary>
         public readonly Dictionary<int, int> Items = new Dictionary<int, int>();

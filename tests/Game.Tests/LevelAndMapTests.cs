@@ -54,6 +54,10 @@ namespace Game.Tests
             Assert.Contains(Main + "/m_objAutoFightFX\n", screens[1]);
             Assert.Contains(Main + "/m_ShowExpValue  \"50/1000\"\n", screens[1]);
             Assert.True(m_players.Role("finn").MonsterHp(600001, 50) <= 0);
+            // The head info's names: the role's, and the wolves' standing.
+            const string Name = Ui + "ui_roamheadinfowindowex(Clone)/roamheadinfo_name(Clone)/m_NameLabel  ";
+            Assert.Contains(Name + "\"" + m_players.Role("finn").Info.roleName + "\"\n", screens[1]);
+            Assert.Contains(Name + "\"[ff000e]Field Wolf[-]\"\n", screens[1]);
             // The role's stamina and its most (E_Physical).
             Assert.Contains(Ui + "ui_copyselectwindow(Clone)/m_aPlayerPhysical  \"100/100\"\n", screens[2]);
         }
