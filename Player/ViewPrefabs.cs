@@ -383,7 +383,10 @@ namespace Player
         {
             if (fieldType == typeof(GameObject))
             {
+                // A kept object is the view's button where its code makes it one (AddClickEvent): NGUI touches it
+                // through its collider, which the code turns off to grey it (ToolsForUI.SetBtnGray).
                 GameObject child = newChild(owner, name);
+                child.AddComponent<BoxCollider>();
                 Type template;
                 if (Templates.TryGetValue(type.Name + "." + name, out template))
                 {

@@ -5,83 +5,82 @@ using static Game.Tests.Players;
 
 namespace Game.Tests
 {
-    // The role's level and the map changes, from the world as the player runs them (Players).
-    public class LevelAndMapTests : IDisposable
+    // The role's level, its map changes, auto fight and what the world shows of it, as the player runs them (Players).
+    public class LevelAndMapTests : IClassFixture<Players>
     {
         const string Main = Ui + "ui_mainwindow(Clone)";
-        const string Menu = Ui + "ui_main_functiontablewindow(Clone)";
+        const string Scene = Ui + "ui_littlemapwindow(Clone)/m_aSceneName  ";
 
-        readonly Players m_players = new Players();
+        readonly Players m_players;
 
-        public void Dispose()
+        public LevelAndMapTests(Players players)
         {
-            m_players.Dispose();
+            m_players = players;
         }
 
-        /// <summary>The enlarged map's middle: its transfer point, which the walk ends on.</summary>
-        static string WalkToTheTransferPoint()
+        /// <summary>The enlarged map's middle, where the map's transfer point stands: the walk ends on it.</summary>
+        static string WalkToTheTransferPoint(PlayerRun player, string scene, string point)
         {
-            return Click(Ui + "ui_littlemapwindow(Clone)/m_objOpenDetial", 60) + Click(Ui + "ui_littlemap_enlargewindow(Clone)/m_aUiMap/m_objDrag", 1500) + "show\n";
+            player.Click(Ui + "ui_littlemapwindow(Clone)/m_objOpenDetial");
+            player.Click(Ui + "ui_littlemap_enlargewindow(Clone)/m_aUiMap/m_objDrag");
+            return player.WaitFor(screen => screen.Contains(Scene + scene) && screen.Contains("\n" + point + "\n"), scene);
         }
 
         [Fact]
         public void EachMapsTransferPointWorksAgainAfterTheFirstChangeAndALaterLoginEntersWhereTheRoleWasKept()
         {
-            string[] screens = m_players.Play(EnterAsNewRole("erin") + WalkToTheTransferPoint() + WalkToTheTransferPoint() + WalkToTheTransferPoint());
-            const string Scene = Ui + "ui_littlemapwindow(Clone)/m_aSceneName  ";
+            PlayerRun erin = m_players.InWorld("erin");
 
-            Assert.Equal(4, screens.Length);
-            Assert.Contains(Scene + "\"Willow Vale\"\n", screens[1]);
-            Assert.Contains(Scene + "\"Stone Town\"\n", screens[2]);
-            Assert.Contains(Scene + "\"Willow Vale\"\n", screens[3]);
-            Assert.Equal(1002, m_players.Role("erin").MapId);
+            WalkToTheTransferPoint(erin, "\"Willow Vale\"", "sprite900002");
+            WalkToTheTransferPoint(erin, "\"Stone Town\"", "sprite900001");
+            WalkToTheTransferPoint(erin, "\"Willow Vale\"", "sprite900002");
+            erin.Quit();
+            RoleState role = m_players.Role("erin");
+            Assert.Equal(1002, role.MapId);
             // Logged in again (the select-role window of a known account), the role enters map 1002.
-            string[] again = m_players.Play(LoginAs("erin", "secret") + "frames 600\n" + Click(SelectWindow + "/SelectRole1", 60)
-                + Click(SelectWindow + "/EnterGame", 900) + "show\n");
-            Assert.Contains(Scene + "\"Willow Vale\"\n", again[again.Length - 1]);
-            Assert.Contains("\nsprite900002\n", again[again.Length - 1]);
+            PlayerRun again = m_players.Start();
+            again.Type(LoginAs("erin", "secret") + "click " + SelectWindow + "/SelectRole1\nclick " + SelectWindow + "/EnterGame\n");
+            string screen = again.WaitFor(s => IsInWorld(s, role.Info.roleId), "erin in the world");
+            Assert.Contains(Scene + "\"Willow Vale\"\n", screen);
         }
 
         [Fact]
         public void AutoFightCastsTheSkillBarsSkillsAtTheWolvesInReachAndTheDungeonListShowsTheStamina()
         {
-            string[] screens = m_players.Play(EnterAsNewRole("finn")
-                + Click(Ui + "ui_littlechatwindow(Clone)/m_objAutoFightButton", 900) + Click(Main + "/m_DoubleBtn", 30) + "show\n"
-                + Click(Main + "/OnClickFindAcupoint", 100) + "show\n");
-
-            Assert.Equal(3, screens.Length);
-            // On by the button (its effect on the main window); the skills cast around the role killed the wolf in reach.
-            Assert.Contains(Main + "/m_objAutoFightFX\n", screens[1]);
-            Assert.Contains(Main + "/m_ShowExpValue  \"50/1000\"\n", screens[1]);
-            Assert.True(m_players.Role("finn").MonsterHp(600001, 50) <= 0);
-            // The head info's names: the role's, and the wolves' standing.
             const string Name = Ui + "ui_roamheadinfowindowex(Clone)/roamheadinfo_name(Clone)/m_NameLabel  ";
-            Assert.Contains(Name + "\"" + m_players.Role("finn").Info.roleName + "\"\n", screens[1]);
-            Assert.Contains(Name + "\"[ff000e]Field Wolf[-]\"\n", screens[1]);
+            PlayerRun finn = m_players.InWorld("finn");
+
+            // The head info's names: the role's, and the wolves'.
+            string world = finn.WaitFor(Name + "\"[ff000e]Field Wolf[-]\"\n");
+            finn.Click(Ui + "ui_littlechatwindow(Clone)/m_objAutoFightButton");
+            // On by the button (its effect on the main window); the skills cast around the role kill the wolf in reach.
+            finn.WaitFor(Main + "/m_objAutoFightFX\n");
+            finn.ClickUntil(Main + "/m_DoubleBtn", Main + "/m_ShowExpValue  \"50/1000\"\n");
+            finn.Click(Main + "/OnClickFindAcupoint");
             // The role's stamina and its most (E_Physical).
-            Assert.Contains(Ui + "ui_copyselectwindow(Clone)/m_aPlayerPhysical  \"100/100\"\n", screens[2]);
+            finn.WaitFor(Ui + "ui_copyselectwindow(Clone)/m_aPlayerPhysical  \"100/100\"\n");
+
+            Assert.Contains(Name + "\"" + m_players.Role("finn").Info.roleName + "\"\n", world);
+            Assert.True(m_players.Role("finn").MonsterHp(600001, 50) <= 0);
         }
 
         [Fact]
         public void ExperiencePastTheLevelsNeedRaisesTheLevelItsRankAndOpensTheNewLevelsFunctions()
         {
-            var player = m_players.Start(EnterAsNewRole("dora") + "show\nframes 300\nshow\n"
-                + Click(Ui + "ui_newfunctionwindow(Clone)/OnClickClose", 100) + "show\n"
-                + Click(Main + "/OnClickMenu", 30) + "show\n"
-                + Click(Menu + "/Func79000032/m_uiBoxButton", 60) + "show\n");
-            m_players.WaitForScreens(player, 2);
+            PlayerRun dora = m_players.InWorld("dora");
+
+            dora.WaitFor(MainWindow + "  \"1\"\n");
             // What levels 1 to 29 need (playerlevel: 1000 a level more each), and 500 more.
             m_players.Server.SessionOf("dora").AddExp(435500);
-            string[] screens = m_players.Screens(player);
-
-            Assert.Equal(6, screens.Length);
-            Assert.Contains(Main + "/m_aLabelLevel  \"1\"\n", screens[1]);
             // The main window's level and the notice of the function level 30 opens, the hexagrams.
-            Assert.Contains(Main + "/m_aLabelLevel  \"30\"\n", screens[2]);
-            Assert.Contains(Ui + "ui_newfunctionwindow(Clone)/m_uiLabelName  \"Hexagrams\"\n", screens[2]);
+            dora.WaitFor(screen => screen.Contains(MainWindow + "  \"30\"\n") && screen.Contains(Ui + "ui_newfunctionwindow(Clone)/m_uiLabelName  \"Hexagrams\"\n"), "level 30");
+            dora.Click(Ui + "ui_newfunctionwindow(Clone)/OnClickClose");
+            dora.Click(Main + "/OnClickMenu");
             // The menu holds the hexagrams' row, and the level rank the new level.
-            Assert.Contains(Menu + "/Func79000043/m_uiBoxButton\n", screens[4]);
-            Assert.Contains(Ui + "ui_commonranklistwindow(Clone)/m_uiMyinfo  \"Level: 30\"\n", screens[5]);
+            dora.WaitFor(Menu + "/Func79000043/m_uiBoxButton\n");
+            dora.Click(Menu + "/Func79000032/m_uiBoxButton");
+            dora.WaitFor(Ui + "ui_commonranklistwindow(Clone)/m_uiMyinfo  \"Level: 30\"\n");
+
             RoleState role = m_players.Role("dora");
             Assert.Equal(30, role.Info.level);
             Assert.Equal(500, role.Exp);
