@@ -16,7 +16,8 @@ namespace GameServer
         /// <summary>The row of unionconfig the client reads (UnionConfigData.GetData).</summary>
         const int UnionConfigId = 75000123;
 
-        static UnionInfo UnionInfoOf(UnionState union)
+        /// <summary>The union as the role sees it in the list.</summary>
+        static UnionInfo UnionInfoOf(UnionState union, RoleState role)
         {
             var info = new UnionInfo();
             info.unionId = union.Id;
@@ -24,8 +25,8 @@ namespace GameServer
             info.level = 1;
             info.currentNum = union.Members.Count;
             info.maxNum = Tables.Int(Tables.Row("unionlevel", info.level), "unionmember_limit");
-            // The state the union list offers its apply button for.
-            info.applyType = (int)RENLABEX.Ui.E_UnionApplyState.E_Full;
+            // The role's application waiting there, else the state the union list offers its apply button for.
+            info.applyType = (int)(union.Applies.Contains(role) ? RENLABEX.Ui.E_UnionApplyState.E_Applying : RENLABEX.Ui.E_UnionApplyState.E_Full);
             info.uninoNotice = union.Notice;
             info.chairmanName = union.Members[0].Info.roleName;
             info.chairmanId = union.Members[0].Info.roleId;
@@ -82,7 +83,7 @@ namespace GameServer
             {
                 for (int i = Math.Max(msg.startIndex, 0); i < m_server.Unions.Count && i <= msg.endIndex; i++)
                 {
-                    ret.unionInfo.Add(UnionInfoOf(m_server.Unions[i]));
+                    ret.unionInfo.Add(UnionInfoOf(m_server.Unions[i], Role));
                 }
             }
             Send(365, ret);

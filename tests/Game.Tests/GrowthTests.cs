@@ -40,7 +40,11 @@ namespace Game.Tests
             sage.WaitFor(Menu + "/Func79000043/m_uiBoxButton\n");
             PlayerRun alice = m_players.InWorld("alice");
 
-            string menu = Players.OpenFunction(alice, 79000030, Players.Ui + "ui_event_eventmainwindow(Clone)\n");
+            alice.Click(Main + "/OnClickMenu");
+            string menu = alice.WaitFor(Menu + "/Func79000030/m_uiBoxButton\n");
+            alice.Click(Menu + "/Func79000030/m_uiBoxButton");
+            // The function's window opens, and the menu closes.
+            alice.WaitFor(screen => screen.Contains(Players.Ui + "ui_event_eventmainwindow(Clone)\n") && !screen.Contains(Menu + "\n"), "the activity window without the menu");
 
             Assert.Contains(Menu + "/Func79000030/m_uiBoxButton\n", menu);
             Assert.Contains(Menu + "/Func79000060/m_uiBoxButton\n", menu);

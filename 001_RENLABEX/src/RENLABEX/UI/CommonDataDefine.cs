@@ -867,8 +867,9 @@ namespace RENLABEX.Ui
         None = 0,
         NormalState = 1,
         InviteState = 2,
-        Union = 3,
-        Invitation = 4,
+        // The list's two tabs by the names its view reads them under: the unions, the invitations.
+        Union = NormalState,
+        Invitation = InviteState,
         Mine = 5,
     }
     public enum E_UnionRating

@@ -713,7 +713,7 @@ namespace RENLABEX.Ui
                         }
                     }
 
-                }, TimeCallBack.E_Style.E_Style_Repeat);
+                }, TimeCallBack.E_Style.E_Style_Once);
             }
 
             if (Leftwcd != null && Leftwcd.nLeftDays != 0 && !Leftwcd.bOldState && Leftwcd.bNewState)
@@ -738,7 +738,7 @@ namespace RENLABEX.Ui
                         {
                             FreeCard.CardEnableEffect.SetActive(true);
                         }
-                    }, TimeCallBack.E_Style.E_Style_Repeat);
+                    }, TimeCallBack.E_Style.E_Style_Once);
                 }
             }
 
@@ -753,7 +753,7 @@ namespace RENLABEX.Ui
                     {
                         FreeCard.CardEnableEffect.SetActive(true);
                     }
-                }, TimeCallBack.E_Style.E_Style_Repeat);
+                }, TimeCallBack.E_Style.E_Style_Once);
             }
 
             // The guide effects and arrows are cleared first, then re-shown only for the next card
