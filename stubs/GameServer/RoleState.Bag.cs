@@ -11,7 +11,11 @@ namespace GameServer
         public const int NormalBag = 1;
         public const int EquipBag = 2;
         public static readonly int[] BagTypes = { NormalBag, EquipBag, 3, 4 };
-        public const int BagSize = 50;
+        /// <summary>The kinds of items a bag holds: its bag row's begin_max (the client's RealBagSize with no VIP or extra cells).</summary>
+        public static int BagSize
+        {
+            get { return Tables.Int(Tables.Row("bag", NormalBag), "begin_max"); }
+        }
 
         /// <summary>Item ids of the itembase rows a new role gets.</summary>
         public const int SilverPouch = 51000001;
