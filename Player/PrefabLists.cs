@@ -134,6 +134,44 @@ namespace Player
                 // The refining frame's equipment list: one cell a line.
                 Field<RENLABEXListControl>(script, "equipListControl").m_nCellHorizonCount = 1;
             }
+            else if (script is UIJewelDesigner)
+            {
+                // The jewel window's slots that take jewels, a part a jewel_config row ("Part<id>", a sprite a hole of it),
+                // and the holes of the chosen slot, "Hole1" … "Hole5" (its code takes five), each knowing its window.
+                foreach (int id in new List<int>(JewelConfigData.Dict.Keys))
+                {
+                    JewelConfigData row = JewelConfigData.Dict[id];
+                    if (row == null)
+                    {
+                        continue;
+                    }
+                    GameObject child = PrefabContent.NewChild(prefab, "Part" + id);
+                    UIJewelPartItemPanel part = child.AddComponent<UIJewelPartItemPanel>();
+                    ViewPrefabs.AddWidgets(child, part, 1, PrefabContent.NewChild);
+                    for (int i = 0; i < row.InlayType.Length; i++)
+                    {
+                        List<UISprite>(part, "m_AllJewel").Add(PrefabContent.NewChild(child, "Jewel" + (i + 1)).AddComponent<UISprite>());
+                    }
+                    List<UIJewelPartItemPanel>(script, "m_LeftAllPart").Add(part);
+                }
+                for (int i = 1; i <= 5; i++)
+                {
+                    GameObject child = PrefabContent.NewChild(prefab, "Hole" + i);
+                    UIJewelHolePanel hole = child.AddComponent<UIJewelHolePanel>();
+                    ViewPrefabs.AddWidgets(child, hole, 1, PrefabContent.NewChild);
+                    Object.DestroyImmediate(hole.m_aJewelDesigner.gameObject);
+                    hole.m_aJewelDesigner = (UIJewelDesigner)script;
+                    List<UIJewelHolePanel>(script, "m_MiddlePart").Add(hole);
+                }
+            }
+            else if (script is UIJewelCommonPropertyItemPanel)
+            {
+                // A resonance's jewel icons, one a jewel its conditions ask for: at most a slot's five holes.
+                for (int i = 1; i <= 5; i++)
+                {
+                    List<UISprite>(script, "m_TypeIcons").Add(PrefabContent.NewChild(prefab, "Type" + i).AddComponent<UISprite>());
+                }
+            }
             else if (script is UiActivityDesigner)
             {
                 // A tab toggle for each activity type the window shows (slot i: type i + 1, Day … UpdatePreheat2).

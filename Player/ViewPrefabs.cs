@@ -40,6 +40,8 @@ namespace Player
             // is the refining equipment item.
             { "ui_Equipment_RefiningWindow", "UiEquipRefiningDesigner" },
             { "Equipment_RefiningWindow_equipmentModel", "UiEquipRefiningEquipItem" },
+            // UIPartJewelLogic's window: the view that takes it as its logic.
+            { "ui_Jewel_SystemWindow_New", "UIJewelDesigner" },
             // The role attribute groups take their rows' paths through RoleAttrPanelInfo (StrAttrItem, StrSkillItem).
             { "Role_attribute_MODEL", "UiRoleAttrItem" },
             { "RoleAttribut_Skill_Model", "UiRoleAttrItem" },

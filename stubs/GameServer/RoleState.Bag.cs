@@ -36,11 +36,12 @@ namespace GameServer
         public readonly List<int> LastMaterials = new List<int>();
         int m_nNextEquip;
 
-        /// <summary>A new role's bag: three silver pouches, five strengthen stones, a worn sword, a robe and a necklace of level 10.</summary>
+        /// <summary>A new role's bag: three silver pouches, five strengthen stones, a ruby, a worn sword, a robe and a necklace of level 10.</summary>
         void GiveNewRoleBag()
         {
             Items[SilverPouch] = 3;
             Items[StrengthenStone] = 5;
+            Items[Ruby] = 1;
             EquipItemInfo sword = NewEquip(IronSword, 1);
             sword.postion = sword.equipPart;
             Equips.Add(sword);

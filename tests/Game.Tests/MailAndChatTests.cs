@@ -57,7 +57,7 @@ namespace Game.Tests
             alice.Click(Players.Ui + "ui_mainwindow(Clone)/OnClickHead");
             alice.Click(Players.Ui + "ui_backpack_mainwindow(Clone)/OnClickNormalItems");
             // The bag's items: the new role's pouches and stones, and the five potions taken.
-            alice.WaitFor(Players.Ui + "ui_backpack_mainwindow(Clone)/m_uiLabelNumberAndCount  \"[3/40]\"\n");
+            alice.WaitFor(Players.Ui + "ui_backpack_mainwindow(Clone)/m_uiLabelNumberAndCount  \"[4/40]\"\n");
 
             Assert.Contains(Mail + "/m_aMailSender  \"System\"\n", mail);
             Assert.Contains(Take + "\"Take\"\n", mail);

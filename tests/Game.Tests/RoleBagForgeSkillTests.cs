@@ -59,7 +59,7 @@ namespace Game.Tests
             rita.Click(Button + "/m_uiClickToggle");
             rita.WaitFor(Bag + "/m_uiLabelNumberAndCount  \"[2/40]\"\n");
             rita.Click(Bag + "/OnClickNormalItems");
-            ClickItemButton(rita, Cell + "#2", "Silver pouch", Button);
+            ClickItemButton(rita, Cell + "#3", "Silver pouch", Button);
             // A silver pouch used: one fewer, its silver added.
             rita.WaitFor(screen => screen.Contains(Silver + "  \"5100\"\n") && screen.Contains(Cell + "/uiLabelNumber  \"2\"\n"), "one pouch fewer, its silver added");
 
@@ -128,6 +128,30 @@ namespace Game.Tests
             Assert.Equal(2, role.Items[RoleState.StrengthenStone]);
             Assert.Equal(4900, role.Coin(2));
             Assert.Equal(1, role.Equips.Find(e => e.itemModelId == RoleState.IronSword).propInfo.Find(p => p.propType == 3).refiningTimes);
+        }
+
+        [Fact]
+        public void JewelTabSetsTheBagsRubyInTheWeaponsFirstHoleAndTheHolesAboveTheRolesLevelStayLocked()
+        {
+            const string Jewels = Players.Ui + "ui_jewel_systemwindow_new(Clone)";
+            const string Ruby = Jewels + "/m_RightJewelTable/jewelsystemwindow_rightmodel(Clone)";
+            PlayerRun jade = m_players.InWorld("jade");
+
+            Players.OpenFunction(jade, 79000045, Forge + "/equipCellLevel  \"Level 0\"\n");
+            jade.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)#3/m_uiToggle");
+            // The weapon's slot (jewel_config 19020001) with its first hole chosen: the bag's ruby fits it.
+            string jewels = jade.WaitFor(Ruby + "/m_JewelName  \"[c][ededed]Ruby[-][/c]\"\n");
+            jade.Click(Ruby + "/m_InlayBtn");
+            // Set: the hole shows the ruby's attack, the bag has no jewel left for the next hole.
+            string set = jade.WaitFor(screen => screen.Contains(Jewels + "/Hole1/m_PropertyValue  \"Attack+5\"\n") && screen.Contains(Jewels + "/m_RightGetJewel\n") && !screen.Contains(Ruby + "\n"), "the ruby set");
+
+            Assert.Contains(Jewels + "/Part19020001/m_PartName  \"Weapon\"\n", jewels);
+            Assert.Contains(Ruby + "/m_JewelProperty  \"Attack+5\"\n", jewels);
+            // The fourth and fifth holes open at level 10.
+            Assert.Contains(Jewels + "/Hole4/m_ShowLevelInfo  \"Opens at level 10\"\n", set);
+            RoleState role = m_players.Role("jade");
+            Assert.Equal(RoleState.Ruby, role.Jewels[19020001][0]);
+            Assert.False(role.Items.ContainsKey(RoleState.Ruby));
         }
 
         [Fact]
