@@ -42,6 +42,12 @@ namespace Player
             { "Equipment_RefiningWindow_equipmentModel", "UiEquipRefiningEquipItem" },
             // UIPartJewelLogic's window: the view that takes it as its logic.
             { "ui_Jewel_SystemWindow_New", "UIJewelDesigner" },
+            // The daily charge window's logic UiCommercializeDailyCharge is cast to by its view and its list's panel.
+            { "ui_DailyChargeWindow", "UiCommercializeDailyChargeDesigner" },
+            // The first recharge window's own view is not in the source: the plain designer base.
+            { "ui_RechargeFirstWindow", "NGUIDesignerBase" },
+            // The appraisal result's rows are loaded by a path that its logic keeps in a property.
+            { "IdentifySpendSuccess_Appraisal", "UiAllEquipIdentifyPanel" },
             // The role attribute groups take their rows' paths through RoleAttrPanelInfo (StrAttrItem, StrSkillItem).
             { "Role_attribute_MODEL", "UiRoleAttrItem" },
             { "RoleAttribut_Skill_Model", "UiRoleAttrItem" },
@@ -54,6 +60,8 @@ namespace Player
             { "UiRoleAttrItem.m_arrAttrContent", 2 },
             // The forging frame lists each worn equipment (CellList) in a panel of its own: the ten positions of a set.
             { "UiEquipStrengthenDesigner.equipItemPanels", 10 },
+            // The daily gift's pack slots, one for each of the welfare state's packs (UiDailyBuyPanel.SetDailyBuyUIInfo).
+            { "UiDailyBuyPanel.UIInfo", 3 },
         };
 
         /// <summary>View script to the methods its prefab's buttons call that no [BomberUiMethodEditor] marks.</summary>
@@ -116,7 +124,7 @@ namespace Player
                 prefab.AddComponent<Camera>();
                 return;
             }
-            Type type = Views.TryGetValue(name, out view) ? FindView(view) : ViewRules.Find(name);
+            Type type = Views.TryGetValue(name, out view) ? FindView(view) : ViewRules.Find(path);
             if (type != null)
             {
                 Component script = prefab.AddComponent(type);
@@ -162,6 +170,8 @@ namespace Player
                 }
                 PrefabLists.Fill(prefab, script);
                 SkillViews.Add(prefab, script);
+                EquipmentViews.Add(prefab, script);
+                PvpViews.Add(prefab, script);
             }
         }
 

@@ -93,6 +93,7 @@ namespace GameServer
                 {
                     AddCoin(Tables.Int(item, "subtype"), Tables.Int(item, "para4") * msg.itemNum);
                 }
+                OpenedBoxes(msg.itemId, msg.itemNum);
             }
             Send(143, ret);
         }

@@ -36,12 +36,11 @@ namespace GameServer
         public readonly List<int> LastMaterials = new List<int>();
         int m_nNextEquip;
 
-        /// <summary>A new role's bag: three silver pouches, five strengthen stones, a ruby, a worn sword, a robe and a necklace of level 10.</summary>
+        /// <summary>A new role's bag: three silver pouches, five strengthen stones, a worn sword, a robe and a necklace of level 10.</summary>
         void GiveNewRoleBag()
         {
             Items[SilverPouch] = 3;
             Items[StrengthenStone] = 5;
-            Items[Ruby] = 1;
             EquipItemInfo sword = NewEquip(IronSword, 1);
             sword.postion = sword.equipPart;
             Equips.Add(sword);
@@ -50,7 +49,7 @@ namespace GameServer
         }
 
         /// <summary>An appraised equipment of the part (its slot when worn) with one base and one added property.</summary>
-        EquipItemInfo NewEquip(int modelId, int part)
+        public EquipItemInfo NewEquip(int modelId, int part)
         {
             var equip = new EquipItemInfo();
             equip.itemModelId = modelId;

@@ -59,7 +59,7 @@ namespace Game.Tests
             rita.Click(Button + "/m_uiClickToggle");
             rita.WaitFor(Bag + "/m_uiLabelNumberAndCount  \"[2/40]\"\n");
             rita.Click(Bag + "/OnClickNormalItems");
-            ClickItemButton(rita, Cell + "#3", "Silver pouch", Button);
+            ClickItemButton(rita, Cell + "#2", "Silver pouch", Button);
             // A silver pouch used: one fewer, its silver added.
             rita.WaitFor(screen => screen.Contains(Silver + "  \"5100\"\n") && screen.Contains(Cell + "/uiLabelNumber  \"2\"\n"), "one pouch fewer, its silver added");
 
@@ -110,7 +110,7 @@ namespace Game.Tests
             PlayerRun rosa = m_players.InWorld("rosa");
 
             Players.OpenFunction(rosa, 79000045, Forge + "/equipCellLevel  \"Level 0\"\n");
-            rosa.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)#2/m_uiToggle");
+            rosa.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)#4/m_uiToggle");
             // The worn sword's added attack 10, 12 at the next level (its roll 5-15 over the five levels of its colour).
             string refine = rosa.WaitFor(Refine + "/afterPropItem/progressLabel0  \"12\"\n");
             rosa.Click(Refine + "/OnClickRefining");
@@ -135,23 +135,29 @@ namespace Game.Tests
         {
             const string Jewels = Players.Ui + "ui_jewel_systemwindow_new(Clone)";
             const string Ruby = Jewels + "/m_RightJewelTable/jewelsystemwindow_rightmodel(Clone)";
+            const string Combine = Players.Ui + "ui_jewel_combinewindow(Clone)/";
             PlayerRun jade = m_players.InWorld("jade");
 
+            // A ruby combined of two stones (the jewel combining window) is the bag's jewel.
+            Players.OpenFunction(jade, 79002802, Combine + "m_MateriallNum  \"5/2\"\n");
+            jade.Click(Combine + "m_CombineBtn");
+            jade.WaitFor(Combine + "m_MateriallNum  \"3/2\"\n");
+            jade.Click(Combine + "CloseDesigner");
             Players.OpenFunction(jade, 79000045, Forge + "/equipCellLevel  \"Level 0\"\n");
-            jade.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)#3/m_uiToggle");
+            jade.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)#5/m_uiToggle");
             // The weapon's slot (jewel_config 19020001) with its first hole chosen: the bag's ruby fits it.
-            string jewels = jade.WaitFor(Ruby + "/m_JewelName  \"[c][ededed]Ruby[-][/c]\"\n");
+            string jewels = jade.WaitFor(Ruby + "/m_JewelName  \"[c][24ff71]Ruby[-][/c]\"\n");
             jade.Click(Ruby + "/m_InlayBtn");
             // Set: the hole shows the ruby's attack, the bag has no jewel left for the next hole.
-            string set = jade.WaitFor(screen => screen.Contains(Jewels + "/Hole1/m_PropertyValue  \"Attack+5\"\n") && screen.Contains(Jewels + "/m_RightGetJewel\n") && !screen.Contains(Ruby + "\n"), "the ruby set");
+            string set = jade.WaitFor(screen => screen.Contains(Jewels + "/Hole1/m_PropertyValue  \"Attack+10\"\n") && screen.Contains(Jewels + "/m_RightGetJewel\n") && !screen.Contains(Ruby + "\n"), "the ruby set");
 
             Assert.Contains(Jewels + "/Part19020001/m_PartName  \"Weapon\"\n", jewels);
-            Assert.Contains(Ruby + "/m_JewelProperty  \"Attack+5\"\n", jewels);
+            Assert.Contains(Ruby + "/m_JewelProperty  \"Attack+10\"\n", jewels);
             // The fourth and fifth holes open at level 10.
             Assert.Contains(Jewels + "/Hole4/m_ShowLevelInfo  \"Opens at level 10\"\n", set);
             RoleState role = m_players.Role("jade");
-            Assert.Equal(RoleState.Ruby, role.Jewels[19020001][0]);
-            Assert.False(role.Items.ContainsKey(RoleState.Ruby));
+            Assert.Equal(56028001, role.Jewels[19020001][0]);
+            Assert.Equal(0, role.Count(56028001));
         }
 
         [Fact]
