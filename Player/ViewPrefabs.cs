@@ -38,6 +38,12 @@ namespace Player
             { "ui_BigChatWindow", "UiMainChatDesigner" },
             // The adventure picker: the view that lays out the cards of its logic's panel (UiCommonSelectWindowLogic's).
             { "ui_AdventureSelectWindow", "UiAdventureSelectWindowDesigner" },
+            // UiRefiningLogic's window: the view that takes it as its logic (UiRefiningDesigner is empty), whose list's cell
+            // is the refining equipment item.
+            { "ui_Equipment_RefiningWindow", "UiEquipRefiningDesigner" },
+            { "Equipment_RefiningWindow_equipmentModel", "UiEquipRefiningEquipItem" },
+            // UIPartJewelLogic's window: the view that takes it as its logic.
+            { "ui_Jewel_SystemWindow_New", "UIJewelDesigner" },
             // The daily charge window's logic UiCommercializeDailyCharge is cast to by its view and its list's panel.
             { "ui_DailyChargeWindow", "UiCommercializeDailyChargeDesigner" },
             // The first recharge window's own view is not in the source: the plain designer base.
@@ -101,6 +107,8 @@ namespace Player
             { "UiRoleAttrItem.m_arrAttrContent", 2 },
             // The treasure map's pieces, a slot for each piece of the map (TreasureMapInfo.LtAllDebrisList): three.
             { "UiTreasureMapDesigner.m_arrDebris", 3 },
+            // The forging frame lists each worn equipment (CellList) in a panel of its own: the ten positions of a set.
+            { "UiEquipStrengthenDesigner.equipItemPanels", 10 },
             // The daily gift's pack slots, one for each of the welfare state's packs (UiDailyBuyPanel.SetDailyBuyUIInfo).
             { "UiDailyBuyPanel.UIInfo", 3 },
             // The advertisement's collection tasks, one a position of the server's list (UiAdvertisementTaskDesigner.ShowItem).
@@ -113,6 +121,8 @@ namespace Player
         public static readonly Dictionary<string, string[]> Clicks = new Dictionary<string, string[]>
         {
             { "UiMailPanel", new[] { "RemoveMail" } },
+            // A forging frame's equipment panel is a widget of the frame; its click picks the equipment.
+            { "UiEquipStrengthenItemPanel", new[] { "OnClickItem" } },
         };
 
         /// <summary>A view's kept object that the code copies as a template of a widget ("Type.field"), and that widget.</summary>
@@ -145,6 +155,9 @@ namespace Player
         {
             { "UiInviteTeamItemPanel.m_inviteBtn", new[] { "RENLABEX.Ui.UiInviteTeamDesigner", "Invite", "m_nSpriteId" } },
         };
+
+        /// <summary>The views' bases, whose own arrays (the enter effects, child panels and lights) a prefab leaves empty.</summary>
+        static readonly string[] Bases = { "NGUIPanelBase", "BomberUIDesignerBase" };
 
         const int MaxDepth = 3;
         const float CellSize = 100f;
@@ -374,13 +387,18 @@ namespace Player
                     {
                         continue;
                     }
-                    // Unity's serializer never leaves a kept array or list null: the prefab holds an empty one.
+                    // Unity's serializer never leaves a kept array or list null: the prefab holds one, an array of widgets as
+                    // many as its code uses (one where it goes through them all, Counts where it takes them by place).
                     int count;
                     if (value == null && field.FieldType.IsArray)
                     {
-                        value = Array.CreateInstance(field.FieldType.GetElementType(), Counts.TryGetValue(type.Name + "." + field.Name, out count) ? count : 0);
+                        Type element = field.FieldType.GetElementType();
+                        if (!Counts.TryGetValue(type.Name + "." + field.Name, out count))
+                        {
+                            count = (element == typeof(GameObject) || typeof(Component).IsAssignableFrom(element) && !element.IsAbstract) && Array.IndexOf(Bases, type.Name) < 0 ? 1 : 0;
+                        }
+                        value = Array.CreateInstance(element, count);
                         field.SetValue(script, value);
-                        AddPanels(owner, field, (System.Collections.IList)value, depth, newChild);
                     }
                     else if (value == null && field.FieldType.IsGenericType && field.FieldType.GetGenericTypeDefinition() == typeof(List<>))
                     {
@@ -388,65 +406,13 @@ namespace Player
                         field.SetValue(script, value);
                         for (int i = 0; Counts.TryGetValue(type.Name + "." + field.Name, out count) && i < count; i++)
                         {
-                            ((System.Collections.IList)value).Add(null);
+                            ((System.Collections.IList)value).Add(Widget(owner, script, type, field.Name + i, field.FieldType.GetGenericArguments()[0], depth, newChild));
                         }
-                        AddPanels(owner, field, (System.Collections.IList)value, depth, newChild);
                     }
-                    if (field.FieldType == typeof(GameObject))
+                    object widget = Widget(owner, script, type, field.Name, field.FieldType, depth, newChild);
+                    if (widget != null)
                     {
-                        // A kept object is the view's button where its code makes it one (AddClickEvent): NGUI touches it
-                        // through its collider, which the code turns off to grey it (ToolsForUI.SetBtnGray).
-                        GameObject child = newChild(owner, field.Name);
-                        child.AddComponent<BoxCollider>();
-                        Type widget;
-                        if (Templates.TryGetValue(type.Name + "." + field.Name, out widget))
-                        {
-                            child.AddComponent(widget);
-                        }
-                        field.SetValue(script, child);
-                    }
-                    else if (typeof(Transform).IsAssignableFrom(field.FieldType))
-                    {
-                        field.SetValue(script, newChild(owner, field.Name).transform);
-                    }
-                    else if (typeof(Component).IsAssignableFrom(field.FieldType) && !field.FieldType.IsAbstract && depth < MaxDepth)
-                    {
-                        string parent;
-                        GameObject host = Parents.TryGetValue(type.Name + "." + field.Name, out parent) ? type.GetField(parent, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(script) as GameObject : null;
-                        GameObject child = newChild(host ?? owner, field.Name);
-                        Component widget = child.AddComponent(field.FieldType);
                         field.SetValue(script, widget);
-                        // A kept scroll view has its scroll bar and a toggle its check mark, which the views' code sets
-                        // (verticalScrollBar.value, activeSprite.alpha).
-                        UIScrollView scroll = widget as UIScrollView;
-                        if (scroll != null)
-                        {
-                            scroll.verticalScrollBar = newChild(child, "verticalScrollBar").AddComponent<UIScrollBar>();
-                        }
-                        UIToggle toggle = widget as UIToggle;
-                        if (toggle != null)
-                        {
-                            toggle.activeSprite = newChild(child, "activeSprite").AddComponent<UISprite>();
-                        }
-                        if (widget is UIInput)
-                        {
-                            // An input takes its clicks on its collider.
-                            child.AddComponent<BoxCollider>();
-                        }
-                        if (field.FieldType.Name == "RENLABEXListControl")
-                        {
-                            // The prefab's layout values of a list: its cell's size (the blank renderer draws nothing).
-                            field.FieldType.GetField("m_fCellHeight").SetValue(widget, CellSize);
-                            field.FieldType.GetField("m_fCellWidth").SetValue(widget, CellSize);
-                        }
-                        if (field.FieldType.Assembly == Scripts.Game)
-                        {
-                            AddWidgets(child, widget, depth + 1, newChild);
-                            if (Clicks.ContainsKey(field.FieldType.Name))
-                            {
-                                AddClickEvents(child, widget);
-                            }
-                        }
                     }
                     else if (IsSerializable(field.FieldType) && depth < MaxDepth)
                     {
@@ -455,14 +421,24 @@ namespace Player
                         AddWidgets(newChild(owner, field.Name), element, depth + 1, newChild);
                         field.SetValue(script, element);
                     }
-                    else if (field.FieldType.IsArray && IsSerializable(field.FieldType.GetElementType()) && depth < MaxDepth)
+                    else if (field.FieldType.IsArray && depth < MaxDepth)
                     {
-                        // The elements of a kept array of the game's [Serializable] classes are kept too.
+                        // The elements of a kept array: widgets, or objects of the game's [Serializable] classes whose own
+                        // fields are kept too; each under a child named after the array and its place.
+                        Type elementType = field.FieldType.GetElementType();
                         Array elements = (Array)value;
                         for (int i = 0; i < elements.Length; i++)
                         {
-                            object element = elements.GetValue(i) ?? Activator.CreateInstance(field.FieldType.GetElementType());
-                            AddWidgets(newChild(owner, field.Name + i), element, depth + 1, newChild);
+                            object element = elements.GetValue(i);
+                            if (IsSerializable(elementType))
+                            {
+                                element = element ?? Activator.CreateInstance(elementType);
+                                AddWidgets(newChild(owner, field.Name + i), element, depth + 1, newChild);
+                            }
+                            else if (element as UnityEngine.Object == null)
+                            {
+                                element = Widget(owner, script, type, field.Name + i, elementType, depth, newChild);
+                            }
                             elements.SetValue(element, i);
                         }
                     }
@@ -470,17 +446,69 @@ namespace Player
             }
         }
 
-        /// <summary>A kept array or list of panels that the view's code indexes holds the count listed, each a child with its widgets.</summary>
-        static void AddPanels(GameObject owner, FieldInfo field, System.Collections.IList panels, int depth, Func<GameObject, string, GameObject> newChild)
+        /// <summary>
+        /// A blank child named as the kept field (or array element) that holds its widget: the child itself for a
+        /// GameObject, its transform, or the component (with what the views' code reads of it); null for other types.
+        /// </summary>
+        static object Widget(GameObject owner, object script, Type type, string name, Type fieldType, int depth, Func<GameObject, string, GameObject> newChild)
         {
-            Type panel = field.FieldType.IsArray ? field.FieldType.GetElementType() : field.FieldType.GetGenericArguments()[0];
-            for (int i = 0; typeof(Component).IsAssignableFrom(panel) && i < panels.Count; i++)
+            if (fieldType == typeof(GameObject))
             {
-                GameObject child = newChild(owner, field.Name + i);
-                Component widget = child.AddComponent(panel);
-                AddWidgets(child, widget, depth + 1, newChild);
-                panels[i] = widget;
+                // A kept object is the view's button where its code makes it one (AddClickEvent): NGUI touches it
+                // through its collider, which the code turns off to grey it (ToolsForUI.SetBtnGray).
+                GameObject child = newChild(owner, name);
+                child.AddComponent<BoxCollider>();
+                Type template;
+                if (Templates.TryGetValue(type.Name + "." + name, out template))
+                {
+                    child.AddComponent(template);
+                }
+                return child;
             }
+            if (typeof(Transform).IsAssignableFrom(fieldType))
+            {
+                return newChild(owner, name).transform;
+            }
+            if (!typeof(Component).IsAssignableFrom(fieldType) || fieldType.IsAbstract || depth >= MaxDepth)
+            {
+                return null;
+            }
+            string parent;
+            GameObject host = Parents.TryGetValue(type.Name + "." + name, out parent) ? type.GetField(parent, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(script) as GameObject : null;
+            GameObject holder = newChild(host ?? owner, name);
+            Component widget = holder.AddComponent(fieldType);
+            // A kept scroll view has its scroll bar and a toggle its check mark, which the views' code sets
+            // (verticalScrollBar.value, activeSprite.alpha).
+            UIScrollView scroll = widget as UIScrollView;
+            if (scroll != null)
+            {
+                scroll.verticalScrollBar = newChild(holder, "verticalScrollBar").AddComponent<UIScrollBar>();
+            }
+            UIToggle toggle = widget as UIToggle;
+            if (toggle != null)
+            {
+                toggle.activeSprite = newChild(holder, "activeSprite").AddComponent<UISprite>();
+            }
+            if (widget is UIInput)
+            {
+                // An input takes its clicks on its collider.
+                holder.AddComponent<BoxCollider>();
+            }
+            if (fieldType.Name == "RENLABEXListControl")
+            {
+                // The prefab's layout values of a list: its cell's size (the blank renderer draws nothing).
+                fieldType.GetField("m_fCellHeight").SetValue(widget, CellSize);
+                fieldType.GetField("m_fCellWidth").SetValue(widget, CellSize);
+            }
+            if (fieldType.Assembly == Scripts.Game)
+            {
+                AddWidgets(holder, widget, depth + 1, newChild);
+                if (Clicks.ContainsKey(fieldType.Name))
+                {
+                    AddClickEvents(holder, widget);
+                }
+            }
+            return widget;
         }
 
         static bool IsSerializable(Type type)

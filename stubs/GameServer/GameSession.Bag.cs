@@ -11,6 +11,9 @@ namespace GameServer
         const int Gold = 1;
         const int Silver = 2;
         const int Jade = 3;
+        const int Physical = 4;
+        /// <summary>The item type of a coin item (EItemType.E_Coin).</summary>
+        const int CoinItem = 0;
 
         /// <summary>The bags, the worn equipment, the slots' strengthen levels and the coins, as the client takes them on entering.</summary>
         void EnteredBag()
@@ -50,6 +53,7 @@ namespace GameServer
             coins.gold = Role.Coin(Gold);
             coins.silver = Role.Coin(Silver);
             coins.jade = Role.Coin(Jade);
+            coins.physical = Role.Coin(Physical);
             Send(151, coins);
         }
 
@@ -68,7 +72,10 @@ namespace GameServer
             SendCoin(type, Role.Coin(type));
         }
 
-        /// <summary>The count used leaves the bag; a silver pouch gives its silver. More than the bag holds fails.</summary>
+        /// <summary>
+        /// The count used leaves the bag; a coin item (EItemType.E_Coin, a pouch) gives the coins of its row (subtype the coin
+        /// type, para4 how many). More than the bag holds fails.
+        /// </summary>
         void OnUseItem(CRoleUseItem142 msg)
         {
             int count;
@@ -81,9 +88,10 @@ namespace GameServer
             if (ret.result == 0)
             {
                 TakeItem(msg.itemId, msg.itemNum);
-                if (msg.itemId == RoleState.SilverPouch)
+                Dictionary<string, string> item = Tables.Row("itembase", msg.itemId);
+                if (item != null && Tables.Int(item, "type") == CoinItem)
                 {
-                    AddCoin(Silver, RoleState.PouchSilver * msg.itemNum);
+                    AddCoin(Tables.Int(item, "subtype"), Tables.Int(item, "para4") * msg.itemNum);
                 }
                 OpenedBoxes(msg.itemId, msg.itemNum);
                 if (msg.itemId == DoubleExpCard)

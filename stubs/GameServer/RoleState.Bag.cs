@@ -11,7 +11,11 @@ namespace GameServer
         public const int NormalBag = 1;
         public const int EquipBag = 2;
         public static readonly int[] BagTypes = { NormalBag, EquipBag, 3, 4 };
-        public const int BagSize = 50;
+        /// <summary>The kinds of items a bag holds: its bag row's begin_max (the client's RealBagSize with no VIP or extra cells).</summary>
+        public static int BagSize
+        {
+            get { return Tables.Int(Tables.Row("bag", NormalBag), "begin_max"); }
+        }
 
         /// <summary>Item ids of the itembase rows a new role gets.</summary>
         public const int SilverPouch = 51000001;
@@ -19,8 +23,8 @@ namespace GameServer
         public const int IronSword = 52000001;
         public const int JadeNecklace = 52000002;
         public const int ClothRobe = 52000003;
-        /// <summary>The silver a pouch gives when used.</summary>
-        public const int PouchSilver = 100;
+        /// <summary>The propertyrnd row of the equipment's added property (its roll, which refining shares out).</summary>
+        public const int AddedPropRoll = 1;
 
         /// <summary>Normal items in the bag: model id to count.</summary>
         public readonly Dictionary<int, int> Items = new Dictionary<int, int>();
@@ -60,6 +64,7 @@ namespace GameServer
                 prop.propId = 1;
                 prop.propValue = 10;
                 prop.propQuility = 1;
+                prop.randId = propType == 3 ? AddedPropRoll : 0;
                 equip.propInfo.Add(prop);
             }
             return equip;

@@ -103,6 +103,64 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void RefineTabRaisesTheSwordsAddedPropertyForStonesAndSilverAndWithTooFewShowsTheStonesTips()
+        {
+            const string Refine = Players.Ui + "ui_equipment_refiningwindow(Clone)";
+            const string Stones = Refine + "/consumeTable/equipment_refiningwindow_itemmodel(Clone)/itemNum  ";
+            PlayerRun rosa = m_players.InWorld("rosa");
+
+            Players.OpenFunction(rosa, 79000045, Forge + "/equipCellLevel  \"Level 0\"\n");
+            rosa.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)#4/m_uiToggle");
+            // The worn sword's added attack 10, 12 at the next level (its roll 5-15 over the five levels of its colour).
+            string refine = rosa.WaitFor(Refine + "/afterPropItem/progressLabel0  \"12\"\n");
+            rosa.Click(Refine + "/OnClickRefining");
+            // Refined (the warning first: it binds the sword): three strengthening stones and 100 silver taken.
+            rosa.Click(Players.Ui + "ui_equipment_inquirywindow(Clone)/SureBtn");
+            rosa.WaitFor(screen => screen.Contains(Refine + "/beforePropItem/progressLabel0  \"12\"\n") && screen.Contains(Stones + "\"2/3 (not enough)\"\n"), "refined");
+            rosa.Click(Refine + "/OnClickRefining");
+            // Two stones left: the stone's tips instead of a request.
+            rosa.WaitFor(Players.Ui + "ui_commonitemtipswindow(Clone)/m_aUiItemHeadInfo/m_uiLabelName  \"[c][ededed]Strengthening stone[-][/c]\"\n");
+
+            Assert.Contains(Refine + "/equipName  \"Iron sword\"\n", refine);
+            Assert.Contains(Refine + "/beforePropItem/progressLabel0  \"10\"\n", refine);
+            Assert.Contains(Stones + "\"5/3\"\n", refine);
+            RoleState role = m_players.Role("rosa");
+            Assert.Equal(2, role.Items[RoleState.StrengthenStone]);
+            Assert.Equal(4900, role.Coin(2));
+            Assert.Equal(1, role.Equips.Find(e => e.itemModelId == RoleState.IronSword).propInfo.Find(p => p.propType == 3).refiningTimes);
+        }
+
+        [Fact]
+        public void JewelTabSetsTheBagsRubyInTheWeaponsFirstHoleAndTheHolesAboveTheRolesLevelStayLocked()
+        {
+            const string Jewels = Players.Ui + "ui_jewel_systemwindow_new(Clone)";
+            const string Ruby = Jewels + "/m_RightJewelTable/jewelsystemwindow_rightmodel(Clone)";
+            const string Combine = Players.Ui + "ui_jewel_combinewindow(Clone)/";
+            PlayerRun jade = m_players.InWorld("jade");
+
+            // A ruby combined of two stones (the jewel combining window) is the bag's jewel.
+            Players.OpenFunction(jade, 79002802, Combine + "m_MateriallNum  \"5/2\"\n");
+            jade.Click(Combine + "m_CombineBtn");
+            jade.WaitFor(Combine + "m_MateriallNum  \"3/2\"\n");
+            jade.Click(Combine + "CloseDesigner");
+            Players.OpenFunction(jade, 79000045, Forge + "/equipCellLevel  \"Level 0\"\n");
+            jade.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)#5/m_uiToggle");
+            // The weapon's slot (jewel_config 19020001) with its first hole chosen: the bag's ruby fits it.
+            string jewels = jade.WaitFor(Ruby + "/m_JewelName  \"[c][24ff71]Ruby[-][/c]\"\n");
+            jade.Click(Ruby + "/m_InlayBtn");
+            // Set: the hole shows the ruby's attack, the bag has no jewel left for the next hole.
+            string set = jade.WaitFor(screen => screen.Contains(Jewels + "/Hole1/m_PropertyValue  \"Attack+10\"\n") && screen.Contains(Jewels + "/m_RightGetJewel\n") && !screen.Contains(Ruby + "\n"), "the ruby set");
+
+            Assert.Contains(Jewels + "/Part19020001/m_PartName  \"Weapon\"\n", jewels);
+            Assert.Contains(Ruby + "/m_JewelProperty  \"Attack+10\"\n", jewels);
+            // The fourth and fifth holes open at level 10.
+            Assert.Contains(Jewels + "/Hole4/m_ShowLevelInfo  \"Opens at level 10\"\n", set);
+            RoleState role = m_players.Role("jade");
+            Assert.Equal(56028001, role.Jewels[19020001][0]);
+            Assert.Equal(0, role.Count(56028001));
+        }
+
+        [Fact]
         public void SkillFrameListsTheCareersSkillAndAnUpgradeRaisesItsLevelUpToWhatTheRolesLevelAllows()
         {
             const string Level = Skills + "/m_uiJobSkillTable/ui_skillwindow_jobskillmodel(Clone)/m_uiLabelLevelOrCondition  ";

@@ -1,0 +1,89 @@
+using System;
+using GameServer;
+using Xunit;
+using static Game.Tests.Players;
+
+namespace Game.Tests
+{
+    // The role's level, its map changes, auto fight and what the world shows of it, as the player runs them (Players).
+    public class LevelAndMapTests : IClassFixture<Players>
+    {
+        const string Main = Ui + "ui_mainwindow(Clone)";
+        const string Scene = Ui + "ui_littlemapwindow(Clone)/m_aSceneName  ";
+
+        readonly Players m_players;
+
+        public LevelAndMapTests(Players players)
+        {
+            m_players = players;
+        }
+
+        /// <summary>The enlarged map's middle, where the map's transfer point stands: the walk ends on it.</summary>
+        static string WalkToTheTransferPoint(PlayerRun player, string scene, string point)
+        {
+            player.Click(Ui + "ui_littlemapwindow(Clone)/m_objOpenDetial");
+            player.Click(Ui + "ui_littlemap_enlargewindow(Clone)/m_aUiMap/m_objDrag");
+            return player.WaitFor(screen => screen.Contains(Scene + scene) && screen.Contains("\n" + point + "\n"), scene);
+        }
+
+        [Fact]
+        public void EachMapsTransferPointWorksAgainAfterTheFirstChangeAndALaterLoginEntersWhereTheRoleWasKept()
+        {
+            PlayerRun erin = m_players.InWorld("erin");
+
+            WalkToTheTransferPoint(erin, "\"Willow Vale\"", "sprite900002");
+            WalkToTheTransferPoint(erin, "\"Stone Town\"", "sprite900001");
+            WalkToTheTransferPoint(erin, "\"Willow Vale\"", "sprite900002");
+            erin.Quit();
+            RoleState role = m_players.Role("erin");
+            Assert.Equal(1002, role.MapId);
+            // Logged in again (the select-role window of a known account), the role enters map 1002.
+            PlayerRun again = m_players.Start();
+            again.Type(LoginAs("erin", "secret") + "click " + SelectWindow + "/SelectRole1\nclick " + SelectWindow + "/EnterGame\n");
+            string screen = again.WaitFor(s => IsInWorld(s, role.Info.roleId), "erin in the world");
+            Assert.Contains(Scene + "\"Willow Vale\"\n", screen);
+        }
+
+        [Fact]
+        public void AutoFightCastsTheSkillBarsSkillsAtTheWolvesInReachAndTheDungeonListShowsTheStamina()
+        {
+            const string Name = Ui + "ui_roamheadinfowindowex(Clone)/roamheadinfo_name(Clone)/m_NameLabel  ";
+            PlayerRun finn = m_players.InWorld("finn");
+
+            // The head info's names: the role's, and the wolves'.
+            string world = finn.WaitFor(Name + "\"[ff000e]Field Wolf[-]\"\n");
+            finn.Click(Ui + "ui_littlechatwindow(Clone)/m_objAutoFightButton");
+            // On by the button (its effect on the main window); the skills cast around the role kill the wolf in reach.
+            finn.WaitFor(Main + "/m_objAutoFightFX\n");
+            finn.ClickUntil(Main + "/m_DoubleBtn", Main + "/m_ShowExpValue  \"50/1000\"\n");
+            finn.Click(Main + "/OnClickFindAcupoint");
+            // The role's stamina and its most (E_Physical).
+            finn.WaitFor(Ui + "ui_copyselectwindow(Clone)/m_aPlayerPhysical  \"100/100\"\n");
+
+            Assert.Contains(Name + "\"" + m_players.Role("finn").Info.roleName + "\"\n", world);
+            Assert.True(m_players.Role("finn").MonsterHp(600001, 50) <= 0);
+        }
+
+        [Fact]
+        public void ExperiencePastTheLevelsNeedRaisesTheLevelItsRankAndOpensTheNewLevelsFunctions()
+        {
+            PlayerRun dora = m_players.InWorld("dora");
+
+            dora.WaitFor(MainWindow + "  \"1\"\n");
+            // What levels 1 to 29 need (playerlevel: 1000 a level more each), and 500 more.
+            m_players.Server.SessionOf("dora").AddExp(435500);
+            // The main window's level and the notice of the function level 30 opens, the hexagrams.
+            dora.WaitFor(screen => screen.Contains(MainWindow + "  \"30\"\n") && screen.Contains(Ui + "ui_newfunctionwindow(Clone)/m_uiLabelName  \"Hexagrams\"\n"), "level 30");
+            dora.Click(Ui + "ui_newfunctionwindow(Clone)/OnClickClose");
+            dora.Click(Main + "/OnClickMenu");
+            // The menu holds the hexagrams' row, and the level rank the new level.
+            dora.WaitFor(Menu + "/Func79000043/m_uiBoxButton\n");
+            dora.Click(Menu + "/Func79000032/m_uiBoxButton");
+            dora.WaitFor(Ui + "ui_commonranklistwindow(Clone)/m_uiMyinfo  \"Level: 30\"\n");
+
+            RoleState role = m_players.Role("dora");
+            Assert.Equal(30, role.Info.level);
+            Assert.Equal(500, role.Exp);
+        }
+    }
+}
