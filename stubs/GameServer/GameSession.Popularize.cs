@@ -160,14 +160,6 @@ namespace GameServer
             Send(2760, ret);
         }
 
-        void GiveItems(string items)
-        {
-            foreach (int[] item in Tables.Costs(items))
-            {
-                GiveItem(item[0], item[1]);
-            }
-        }
-
         void OnGetRecruitReward(CGetNewPlayerRecruitReward2753 msg)
         {
             var row = Tables.Row("recruit", msg.rewardId);

@@ -1,6 +1,7 @@
 // Stand-in of the game's servers: the questionnaire (type 2), its questions the rows of the question table of
 // question_type1 2, answered one by one; its reward is gameconfig's operations_question_baserewards of the day, once for
-// each question answered rightly (an answer is right when every option chosen is one of the row's answers).
+// each question answered rightly (an answer is right when every option chosen is one of the row's answers). The quiz's
+// handlers of the questions (670) and answers (668) hand the questionnaire's type on to it.
 using System.Collections.Generic;
 using message;
 
@@ -25,7 +26,7 @@ namespace GameServer
             Send(1143, state);
         }
 
-        void OnAllQuestions(CRequestAllQuestionMsg670 msg)
+        void QuestionnaireQuestions(CRequestAllQuestionMsg670 msg)
         {
             var ret = new SSendAllQuestionMsg667();
             ret.type = msg.type;
@@ -37,7 +38,7 @@ namespace GameServer
         }
 
         /// <summary>The answer to the role's next question; after the last one the reward waits.</summary>
-        void OnSubmitAnswer(CSubmitAnswerMsg668 msg)
+        void QuestionnaireAnswer(CSubmitAnswerMsg668 msg)
         {
             List<int> ids = QuestionnaireIds();
             if (msg.type != Questionnaire || Role.QuestionStep >= ids.Count || ids[Role.QuestionStep] != msg.questionId)

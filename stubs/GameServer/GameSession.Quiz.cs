@@ -13,6 +13,11 @@ namespace GameServer
 
         void OnRequestAllQuestion(CRequestAllQuestionMsg670 msg)
         {
+            if (msg.type == Questionnaire)
+            {
+                QuestionnaireQuestions(msg);
+                return;
+            }
             if (Role == null)
             {
                 return;
@@ -33,6 +38,11 @@ namespace GameServer
 
         void OnSubmitAnswer(CSubmitAnswerMsg668 msg)
         {
+            if (msg.type == Questionnaire)
+            {
+                QuestionnaireAnswer(msg);
+                return;
+            }
             Dictionary<string, string> quiz = Tables.Row("daily_question", DailyQuiz);
             Dictionary<string, string> question = Tables.Row("question", msg.questionId);
             string[] ids = quiz["question_ids"].Split(',');
