@@ -1,4 +1,4 @@
-// Stand-in of the game's servers: the role's pet, wings and achievements as their windows ask for them.
+// Stand-in of the game's servers: the role's pet, wings and achievements as their windows ask for them, and a wing opened.
 using System.Collections.Generic;
 using message;
 
@@ -78,6 +78,30 @@ namespace GameServer
                 ret.wingList.Add(wing);
             }
             Send(1467, ret);
+        }
+
+        /// <summary>
+        /// A wing opened: a row of the wing table that the role has not opened, for the items of its activation_consume
+        /// ("item:count,…", they leave the bag); the answer carries the wing, open at level 0. Without the items it is refused.
+        /// </summary>
+        void OnOpenWing(COpenWingMsg1468 msg)
+        {
+            Dictionary<string, string> row = Tables.Row("back_decoration_info", msg.wingId);
+            List<int[]> costs = row != null ? Tables.Costs(Cell(row, "back_decoration_activation_consume")) : null;
+            if (costs == null || Role.Wings.ContainsKey(msg.wingId) || !costs.TrueForAll(c => Role.Count(c[0]) >= c[1]))
+            {
+                return;
+            }
+            foreach (int[] cost in costs)
+            {
+                TakeItem(cost[0], cost[1]);
+            }
+            Role.Wings[msg.wingId] = 0;
+            var ret = new SOpenWingResultMsg1469();
+            ret.wingInfo = new WingDataInfo();
+            ret.wingInfo.wingId = msg.wingId;
+            ret.wingInfo.isOpen = 1;
+            Send(1469, ret);
         }
 
         /// <summary>The achievement menus (ach_firsttype): the points of their achievements, and those the role finished.</summary>

@@ -165,6 +165,27 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void OpeningAWingTakesItsActivationItemsAndTurnsItsPageToStrengthening()
+        {
+            const string Wings = Players.Ui + "ui_beishi_mainwindow(Clone)";
+            const string Locked = Wings + "/m_aFunctionPanel/m_trsPanelRoot/beishimainwindow_rightjh(Clone)";
+            PlayerRun wendy = m_players.InWorld("wendy");
+
+            string locked = Players.OpenFunction(wendy, 79000138, Locked + "/m_objButton\n");
+            wendy.Click(Locked + "/m_objButton");
+            // Open: the page of the wing turns to strengthening, its list cell shows its level.
+            wendy.WaitFor(screen => screen.Contains(Wings + "/m_aFunctionPanel/m_trsPanelRoot/beishimainwindow_rightqh(Clone)\n") && screen.Contains("/m_labelLevel  \"Level 0\"\n"), "the wing open");
+            wendy.Click(Wings + "/m_objClose");
+
+            // The page of the wing not yet open lists what opening it costs (back_decoration_info's activation_consume).
+            Assert.Contains(Locked + "/m_tableCost/commonitem_currencybigmodel(Clone)/m_LabelName  \"Strengthening stone\"\n", locked);
+            Assert.Contains(Locked + "/m_tableCost/commonitem_currencybigmodel(Clone)/m_LabelNumber  \"2\"\n", locked);
+            RoleState role = m_players.Role("wendy");
+            Assert.Equal(3, role.Count(RoleState.StrengthenStone));
+            Assert.True(role.Wings.ContainsKey(75000001));
+        }
+
+        [Fact]
         public void ARoleRidingItsMountIsSeenOnItByASecondPlayer()
         {
             PlayerRun carl = m_players.InWorld("carl");

@@ -340,7 +340,7 @@ namespace RENLABEX.Ui
             // Reading the page property here is what creates the page on first selection.
             switch (Model.CurFunctionSelect)
             {
-                case UiWingLogic.WingFunctionModel.E_WingFunctionSelect.none:
+                case UiWingLogic.WingFunctionModel.E_WingFunctionSelect.UnActive:
                     {
                         // Comparing against UnActivePanel instantiates the locked page even when
                         // it is never going to be shown; the same holds for every case below.
