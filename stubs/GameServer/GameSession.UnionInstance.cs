@@ -1,8 +1,8 @@
 // Stand-in of the game's servers: the union instance's levels (unioncopy_point), fought in their order: the first not
 // killed is the one being fought (its boss at full hit points: it stands nowhere, so no hit reaches it), the later ones
 // locked; a member has the day's fights of unioncopy_config. A fight takes one of them and sends the member to the world
-// of the union instance's type (1945, then 93), where it learns the fight's end (1928); the client's instance quit (424)
-// brings it back to the world's entry.
+// of the union instance's type (1945, then 93), where it learns the fight's end (1928) and its boss's hit points (1922);
+// the client's instance quit (424) brings it back to the world's entry.
 using System;
 using System.Collections.Generic;
 using message;
