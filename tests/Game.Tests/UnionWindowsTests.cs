@@ -78,30 +78,48 @@ namespace Game.Tests
             Assert.Contains(Help + "m_traNothingRoot\n", help);
         }
 
+        /// <summary>Opens the union instance on the level being fought, whose detail shows the day's fights left.</summary>
+        static string OpenFoughtLevel(PlayerRun player, int left)
+        {
+            string list = Players.OpenFunction(player, 79000184, Instance + "m_FightCountLabel  \"Fights: " + left + "/3\"\n");
+            player.Click(Level + "m_uiUpPoint/m_uiRootPoint");
+            return list + player.WaitFor(Detail + "m_uiFightTimesLabel  \"Fights: " + left + "/3\"\n");
+        }
+
         [Fact]
-        public void TheInstanceListsItsLevelsAndAFightOfTheFoughtOneTakesOneOfTheDaysFights()
+        public void EachFightOfTheInstanceTakesOneOfTheDaysFightsAndWithNoneLeftTheCodesNotice()
         {
             PlayerRun bea = Bea();
-            string list = Players.OpenFunction(bea, 79000184, Level + "m_uiState  \"Locked\"\n");
-            bea.Click(Level + "m_uiUpPoint/m_uiRootPoint");
-            string detail = bea.WaitFor(Detail + "m_uiFightTimesLabel  \"Fights: 3/3\"\n");
-            // A fight left: the enter button takes the member to the instance's world, its quit back to the world's map.
+            string opened = OpenFoughtLevel(bea, 3);
+            string inside = "";
+            for (int left = 3; left > 0; left--)
+            {
+                if (left < 3)
+                {
+                    OpenFoughtLevel(bea, left);
+                }
+                // A fight left: the enter button takes the member to the instance's world, its quit back to the world's map.
+                bea.Click(Detail + "m_uiEnterFightObj");
+                inside = bea.WaitFor(screen => screen.Contains("\nMapConfig2201\n") && screen.Contains(Fight + "/m_uiBossHpPercentage  \"100.00%\"\n")
+                    && screen.Contains(InInstance + "m_aInstanceQuitBtn\n"), "the union instance");
+                bea.Click(InInstance + "m_aInstanceQuitBtn");
+                bea.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
+                bea.WaitFor(screen => screen.Contains("\nMapConfig1001\n") && !screen.Contains(InInstance) && !screen.Contains(Fight), "the world's map");
+            }
+            OpenFoughtLevel(bea, 0);
             bea.Click(Detail + "m_uiEnterFightObj");
-            string inside = bea.WaitFor(screen => screen.Contains("\nMapConfig2201\n") && screen.Contains(Fight + "/m_uiBossHpPercentage  \"100.00%\"\n")
-                && screen.Contains(InInstance + "m_aInstanceQuitBtn\n"), "the union instance");
-            bea.Click(InInstance + "m_aInstanceQuitBtn");
-            bea.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
-            bea.WaitFor(screen => screen.Contains("\nMapConfig1001\n") && !screen.Contains(InInstance) && !screen.Contains(Fight), "the world's map");
-            Players.OpenFunction(bea, 79000184, Instance + "m_FightCountLabel  \"Fights: 2/3\"\n");
+            bea.WaitFor(Players.Notice + "  \"No fights left today.\"\n");
+            Close(bea, Detail + "m_ObjCloseBtn", Detail);
             Close(bea, Instance + "m_objCloseBtn", Instance);
 
-            Assert.Contains(Level + "m_uiLevelLabel  \"Wolf Hollow\"\n", list);
-            Assert.Contains(Level + "m_uiState  \"Fighting now\"\n", list);
-            Assert.Contains(Instance + "m_FightCountLabel  \"Fights: 3/3\"\n", list);
-            Assert.Contains(Detail + "m_uiMonsterName  \"Field Wolf\"\n", detail);
+            Assert.Contains(Level + "m_uiLevelLabel  \"Wolf Hollow\"\n", opened);
+            Assert.Contains(Level + "m_uiState  \"Fighting now\"\n", opened);
+            Assert.Contains(Level + "m_uiState  \"Locked\"\n", opened);
+            Assert.Contains(Detail + "m_uiMonsterName  \"Field Wolf\"\n", opened);
             Assert.Contains(Fight + "/m_uiLevelNum  \"Wolf Hollow\"\n", inside);
             Assert.Contains(Fight + "/m_uiBossName  \"Field Wolf\"\n", inside);
             Assert.DoesNotContain(Instance, inside);
+            Assert.Equal(3, m_players.Role("bea").UnionInstanceFights);
         }
 
         [Fact]
