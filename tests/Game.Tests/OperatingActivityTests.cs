@@ -60,9 +60,18 @@ namespace Game.Tests
             quinn.Click(Option + "/mToggle");
             quinn.Click(Option + "#3/mToggle");
             quinn.Click(Window + "/mNextQues");
-            quinn.Click(Window + "/mTrsQun/questionnaire_resultmodel(Clone)/mJoin");
-            // With the reward taken the code closes the function.
-            quinn.WaitFor(screen => screen.Contains(Players.Menu + "/Func79000030/") && !screen.Contains(Players.Menu + "/Func79000106/"), "the questionnaire's function closed");
+            // The join button takes the reward once the server's state says it waits (1143, after the last answer), which
+            // the result shows no sign of: it is pressed until the code closes the function, as it does with the reward taken.
+            const string Join = Window + "/mTrsQun/questionnaire_resultmodel(Clone)/mJoin";
+            quinn.WaitFor(screen =>
+            {
+                bool closed = screen.Contains(Players.Menu + "/Func79000030/") && !screen.Contains(Players.Menu + "/Func79000106/");
+                if (!closed && screen.Contains(Join + "\n"))
+                {
+                    quinn.Click(Join);
+                }
+                return closed;
+            }, "the questionnaire's function closed");
 
             Assert.Contains(Window + "/mType  \"Single choice\"\n", first);
             Assert.Contains(Option + "/mAnswer  \"From an advert\"\n", first);
