@@ -147,6 +147,26 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void CheckInformationFrameShowsTheRoleWhoseInfoWasViewedFromTheRanks()
+        {
+            // gus views ann's info from the level ranks (225, 227, 229, 252), then opens the frame on it.
+            const string Row = Players.Ui + "ui_commonranklistwindow(Clone)/m_uiRankListViewTable/commonranklist_playermodel(Clone)";
+            m_players.InWorld("ann");
+            string ann = m_players.Role("ann").Info.roleName;
+            PlayerRun gus = m_players.InWorld("gus");
+            string ranks = Players.OpenFunction(gus, 79000032, "/m_uiName  \"" + ann + "\"\n");
+            gus.Click(Players.RowOf(ranks, Row, "/m_uiName  \"" + ann + "\"") + "/m_uiBoxToggle");
+            gus.WaitFor(Players.Ui + "ui_interactioninfowindow(Clone)/m_uiTable/interactioninfo_button(Clone)/m_uiLabelButtonName  \"View info\"\n");
+            gus.Click(Players.Ui + "ui_interactioninfowindow(Clone)/m_uiTable/interactioninfo_button(Clone)#1/m_uiButton");
+            gus.WaitFor(Players.Ui + "ui_playerinfo_mainwindow(Clone)/theName  \"" + ann + "\"\n");
+            Players.OpenFunction(gus, 79000070, Equipment.Tab + "/m_uiLabelName  \"Attributes\"\n");
+            string equipment = Equipment.OpenTab(gus, "Equipment", Players.Ui + "ui_equipmentwindow(Clone)/m_LableOtherPlayerName  \"" + ann + "\"\n");
+            Equipment.CloseFrame(gus);
+
+            Assert.Contains(Players.Ui + "ui_equipmentwindow(Clone)/m_LableSelfPlayerName  \"" + m_players.Role("gus").Info.roleName + "\"\n", equipment);
+        }
+
+        [Fact]
         public void AmuletEquipmentGivesTheCodesNoticeForARoleWithNone()
         {
             PlayerRun ann = m_players.InWorld("ann");
