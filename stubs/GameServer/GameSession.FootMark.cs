@@ -48,28 +48,12 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A level-up: the items of the level's levelup_cost ("item:count,…") leave the bag and its get_exp is added; at
-        /// need_exp the next level row is reached. Without the items, or past the last row, the result is false.
+        /// A level-up of footmark_level (Rise); without the items, or past the last row, the result is false.
         /// </summary>
         void OnUpLevelFootMark(CUpLevelFootMarkMsg2565 msg)
         {
             var ret = new SUpLevelFootMarkResultMsg2566();
-            Dictionary<string, string> level = Tables.Row("footmark_level", Role.FootMarkLevel);
-            List<int[]> costs = level != null ? Tables.Costs(level["levelup_cost"]) : new List<int[]>();
-            ret.result = level != null && Tables.Row("footmark_level", Role.FootMarkLevel + 1) != null && costs.TrueForAll(c => Role.Count(c[0]) >= c[1]);
-            if (ret.result)
-            {
-                foreach (int[] cost in costs)
-                {
-                    TakeItem(cost[0], cost[1]);
-                }
-                Role.FootMarkExp += Tables.Int(level, "get_exp");
-                if (Role.FootMarkExp >= Tables.Int(level, "need_exp"))
-                {
-                    Role.FootMarkExp -= Tables.Int(level, "need_exp");
-                    Role.FootMarkLevel++;
-                }
-            }
+            ret.result = Rise("footmark_level", ref Role.FootMarkLevel, ref Role.FootMarkExp);
             ret.currStarId = Role.FootMarkLevel;
             ret.currlevelExp = Role.FootMarkExp;
             ret.currGradeId = FootMarkGrade;

@@ -1,6 +1,5 @@
 // Stand-in of the game's servers: star watching (star_watching tables): the role's stars, and raising them with the
 // items their level costs.
-using System.Collections.Generic;
 using message;
 
 namespace GameServer
@@ -22,26 +21,12 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Raising the stars: the items of the level's levelup_cost ("item:count,…") leave the bag and its get_exp is added;
-        /// at need_exp the next level row is reached. Without the items, or past the last row, nothing changes.
+        /// Raising the stars: a level-up of star_watching_level (Rise); without the items, or past the last row, nothing
+        /// changes.
         /// </summary>
         void OnUpLookStar(CUpPulseLookStarMsg2739 msg)
         {
-            Dictionary<string, string> level = Tables.Row("star_watching_level", Role.StarLevel);
-            List<int[]> costs = level != null ? Tables.Costs(level["levelup_cost"]) : new List<int[]>();
-            if (level != null && Tables.Row("star_watching_level", Role.StarLevel + 1) != null && costs.TrueForAll(c => Role.Count(c[0]) >= c[1]))
-            {
-                foreach (int[] cost in costs)
-                {
-                    TakeItem(cost[0], cost[1]);
-                }
-                Role.StarExp += Tables.Int(level, "get_exp");
-                if (Role.StarExp >= Tables.Int(level, "need_exp"))
-                {
-                    Role.StarExp -= Tables.Int(level, "need_exp");
-                    Role.StarLevel++;
-                }
-            }
+            Rise("star_watching_level", ref Role.StarLevel, ref Role.StarExp);
             var ret = new SUpPulseLookStarResultMsg2740();
             ret.currType = RisingStar;
             ret.currGrade = 1;
