@@ -260,5 +260,15 @@ namespace Game.Tests
             Assert.Equal(2, m_players.Role("faye").FaQiLevels[1]);
             Assert.Equal(2, m_players.Role("faye").Count(RoleState.StrengthenStone));
         }
+
+        [Fact]
+        public void FashionWindowShowsTheLookAndWhatItsActivationCosts()
+        {
+            const string Detail = Players.Ui + "ui_surface_mainwindow2_new(Clone)/m_objDetailRoot/surfacemainwindow2_shuxingmodel_new(Clone)";
+            PlayerRun tess = m_players.InWorld("tess");
+
+            string look = Players.OpenFunction(tess, 79002905, Detail + "/m_uiLabelName  \"[c][ededed]Traveller's clothes[-][/c]\"\n");
+            Assert.Contains(Detail + "/m_uiModelAppreancePanel/m_uiCommonSmallItemPanel/m_LabelNumber  \"[c][42fd7a]5[-][/c]/1\"\n", look);
+        }
     }
 }
