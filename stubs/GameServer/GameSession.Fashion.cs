@@ -1,4 +1,5 @@
-// Stand-in of the game's servers: the role's fashion: the fashions and weapon looks the fashion window shows.
+// Stand-in of the game's servers: the role's fashion: the fashions and weapon looks the fashion window shows, and the
+// activation of a fashion for the cost of its row (spend_waiguan).
 using System.Collections.Generic;
 using message;
 
@@ -19,6 +20,38 @@ namespace GameServer
                 ret.weaponIds.Add(Tables.Int(row, "id"));
             }
             Send(1395, ret);
+        }
+
+        /// <summary>The client's type of a fashion look (eModelAppearanceType.E_FASHION).</summary>
+        const int FashionLook = 1;
+
+        /// <summary>
+        /// Activating a fashion the role does not have yet: the items of the row's spend_waiguan ("item:count") leave the bag
+        /// and the role has it (level 1, no time limit), sent as a new look and as the result. A fashion already had, another
+        /// type of look, or too few items change nothing.
+        /// </summary>
+        void OnActivateLook(CActivateBackWing993 msg)
+        {
+            Dictionary<string, string> row = msg.type == FashionLook ? Tables.Row("fashionbase", msg.backWingId) : null;
+            List<int[]> costs = row != null ? Tables.Costs(row["spend_waiguan"]) : new List<int[]>();
+            var ret = new SActivateBackWingResult994();
+            ret.id = msg.backWingId;
+            ret.type = msg.type;
+            ret.result = row != null && !Role.Fashions.Contains(msg.backWingId) && costs.TrueForAll(c => Role.Count(c[0]) >= c[1]);
+            if (ret.result)
+            {
+                foreach (int[] cost in costs)
+                {
+                    TakeItem(cost[0], cost[1]);
+                }
+                Role.Fashions.Add(msg.backWingId);
+                ret.level = 1;
+                var look = new SNewAddBackWingMsg625();
+                look.type = msg.type;
+                look.info = new BackWingInfo { backId = msg.backWingId, level = 1, limitTime = -1 };
+                Send(625, look);
+            }
+            Send(994, ret);
         }
     }
 }

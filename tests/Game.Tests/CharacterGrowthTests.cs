@@ -262,13 +262,19 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void FashionWindowShowsTheLookAndWhatItsActivationCosts()
+        public void FashionWindowShowsTheLookAndActivatesItForItsCost()
         {
             const string Detail = Players.Ui + "ui_surface_mainwindow2_new(Clone)/m_objDetailRoot/surfacemainwindow2_shuxingmodel_new(Clone)";
             PlayerRun tess = m_players.InWorld("tess");
 
             string look = Players.OpenFunction(tess, 79002905, Detail + "/m_uiLabelName  \"[c][ededed]Traveller's clothes[-][/c]\"\n");
             Assert.Contains(Detail + "/m_uiModelAppreancePanel/m_uiCommonSmallItemPanel/m_LabelNumber  \"[c][42fd7a]5[-][/c]/1\"\n", look);
+            Assert.Contains(Players.Ui + "ui_surface_mainwindow2_new(Clone)/m_uiLabelUse  \"Get\"\n", look);
+            // Its activation takes the stone: the role has the fashion, which it may now use.
+            tess.Click(Detail + "/m_uiModelAppreancePanel/m_uiBtnActiveOrColor");
+            tess.WaitFor(Players.Ui + "ui_surface_mainwindow2_new(Clone)/m_uiLabelUse  \"Use\"\n");
+            Assert.Contains(1, m_players.Role("tess").Fashions);
+            Assert.Equal(4, m_players.Role("tess").Count(RoleState.StrengthenStone));
         }
     }
 }
