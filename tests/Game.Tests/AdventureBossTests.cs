@@ -224,7 +224,9 @@ namespace Game.Tests
             PlayerRun tre = m_players.InWorld("tre");
             RoleState role = m_players.Role("tre");
 
-            string map = Players.OpenFunction(tre, 79000227, Map + "/m_arrDebris0/m_uiDebrisName  \"Map piece: the hills\"\n");
+            Players.OpenFunction(tre, 79000227, Map + "/m_arrDebris0/m_uiDebrisName  \"Map piece: the hills\"\n");
+            // The time left is counted down each second.
+            string map = tre.WaitFor(Map + "/m_uiTimeL  \"Ends in 167:");
             tre.Click(Map + "/m_uiBtnUseClew");
             tre.WaitFor(Players.Notice + "  \"You have no treasure clue.\"\n");
             tre.Click(Map + "/m_uiBtnClose");
@@ -237,7 +239,7 @@ namespace Game.Tests
             tre.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objLeftBtn");
             tre.WaitFor(screen => role.TreasureMapPieces.Count == 1, "the piece on the map");
 
-            Assert.Contains(Map + "/m_uiTimeL  \"Ends in 167:59:", map);
+            Assert.Contains(Map + "/m_arrDebris0/m_uiDebrisNum  \"Held: 0\"\n", map);
             Assert.Equal(50800171, role.TreasureMapPieces[0]);
             Assert.Equal(0, role.Count(50800171));
             Assert.Equal(0, role.Count(GameSession.TreasureClue));
@@ -295,6 +297,30 @@ namespace Game.Tests
             Assert.DoesNotContain(Details + "/m_iCheckPanel/m_objUnLock\n", unlocked);
             Assert.Equal(1, role.NationalTreasures[0]);
             Assert.Equal(0, role.Count(50800175));
+        }
+
+        [Fact]
+        public void InvasionPlunderMatchesUntilCancelledAndLurkGivesTheNotice()
+        {
+            const string Window = Players.Ui + "ui_selectmodelwindow(Clone)";
+            const string Matching = Players.Ui + "ui_matchingcancelbutton(Clone)";
+            PlayerRun inv = m_players.InWorld("inv");
+            RoleState role = m_players.Role("inv");
+
+            Players.OpenFunction(inv, 79003014, Window + "/m_Buttonqianfu\n");
+            inv.Click(Window + "/m_Buttonqianfu");
+            inv.WaitFor(Players.Notice + "  \"Lurking is not open yet.\"\n");
+            Assert.False(role.InvadeMatching);
+            Players.OpenFunction(inv, 79003014, Window + "/m_Buttonluedo\n");
+            inv.Click(Window + "/m_Buttonluedo");
+            string matching = inv.WaitFor(Matching + "/m_aMatchingTargetLabel  \"Matching an invasion\"\n");
+            Assert.True(role.InvadeMatching);
+            inv.Click(Matching + "/m_aCancelMatchingBtn");
+            inv.WaitFor(Players.Ui + "ui_commontooltipwindow(Clone)/m_UILabelMsgContent  \"Stop matching for an invasion?\"\n");
+            inv.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
+            inv.WaitFor(screen => !screen.Contains(Matching + "\n") && !role.InvadeMatching, "the matching cancelled");
+
+            Assert.DoesNotContain(Window + "\n", matching);
         }
     }
 }
