@@ -38,6 +38,8 @@ namespace Player
             { "ui_BigChatWindow", "UiMainChatDesigner" },
             // The adventure picker: the view that lays out the cards of its logic's panel (UiCommonSelectWindowLogic's).
             { "ui_AdventureSelectWindow", "UiAdventureSelectWindowDesigner" },
+            // The dragon team's create window is the view its logic UIDragonTeamCreateLogic registers a team with.
+            { "ui_GoldTeam_CreatWindow", "UIDragonTeamRegisterDesigner" },
             // The daily charge window's logic UiCommercializeDailyCharge is cast to by its view and its list's panel.
             { "ui_DailyChargeWindow", "UiCommercializeDailyChargeDesigner" },
             // The first recharge window's own view is not in the source: the plain designer base.

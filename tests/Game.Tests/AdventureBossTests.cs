@@ -322,5 +322,33 @@ namespace Game.Tests
 
             Assert.DoesNotContain(Window + "\n", matching);
         }
+
+        [Fact]
+        public void DragonTeamIsFormedUnderItsNameAndAnEmptyNameGivesTheNotice()
+        {
+            const string Platform = Players.Ui + "ui_goldteam_mainwindow(Clone)";
+            const string Create = Players.Ui + "ui_goldteam_creatwindow(Clone)";
+            PlayerRun dra = m_players.InWorld("dra");
+            RoleState role = m_players.Role("dra");
+
+            Players.OpenFunction(dra, 79003015, Platform + "/m_CreateBtn\n");
+            dra.Click(Platform + "/m_CreateBtn");
+            dra.Click(Create + "/m_RegisterBtn");
+            dra.WaitFor(Players.Notice + "  \"Enter a name for the team.\"\n");
+            Assert.Null(role.DragonGroupId);
+            dra.Type("type " + Create + "/m_NameInput Dragons\n");
+            dra.Click(Create + "/m_RegisterBtn");
+            dra.WaitFor(screen => role.DragonGroupName == "Dragons", "the team formed");
+            dra.Click(Create + "/m_CloseBtn");
+            dra.Click(Platform + "/m_CloseBtn");
+            dra.WaitFor(screen => !screen.Contains(Platform + "\n"), "the platform closed");
+            // A role whose team is in preparation opens its team's window, not the platform.
+            string prepared = Players.OpenFunction(dra, 79003015, Create + "/m_RegisterBtn\n");
+            dra.Click(Create + "/m_CloseBtn");
+
+            Assert.DoesNotContain(Platform + "\n", prepared);
+            // No manifesto typed: the code gives one of its own.
+            Assert.Contains(role.DragonGroupContent, new[] { "Join us!", "All welcome!", "Hunt dragons!", "Fight as one.", "Be brave." });
+        }
     }
 }
