@@ -44,6 +44,8 @@ namespace Player
             { "Equipment_RefiningWindow_equipmentModel", "UiEquipRefiningEquipItem" },
             // UIPartJewelLogic's window: the view that takes it as its logic.
             { "ui_Jewel_SystemWindow_New", "UIJewelDesigner" },
+            // The dragon team's create window is the view its logic UIDragonTeamCreateLogic registers a team with.
+            { "ui_GoldTeam_CreatWindow", "UIDragonTeamRegisterDesigner" },
             // The daily charge window's logic UiCommercializeDailyCharge is cast to by its view and its list's panel.
             { "ui_DailyChargeWindow", "UiCommercializeDailyChargeDesigner" },
             // The first recharge window's own view is not in the source: the plain designer base.

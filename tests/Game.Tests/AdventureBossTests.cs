@@ -224,7 +224,9 @@ namespace Game.Tests
             PlayerRun tre = m_players.InWorld("tre");
             RoleState role = m_players.Role("tre");
 
-            string map = Players.OpenFunction(tre, 79000227, Map + "/m_arrDebris0/m_uiDebrisName  \"Map piece: the hills\"\n");
+            Players.OpenFunction(tre, 79000227, Map + "/m_arrDebris0/m_uiDebrisName  \"Map piece: the hills\"\n");
+            // The time left is counted down each second.
+            string map = tre.WaitFor(Map + "/m_uiTimeL  \"Ends in 167:");
             tre.Click(Map + "/m_uiBtnUseClew");
             tre.WaitFor(Players.Notice + "  \"You have no treasure clue.\"\n");
             tre.Click(Map + "/m_uiBtnClose");
@@ -237,7 +239,7 @@ namespace Game.Tests
             tre.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objLeftBtn");
             tre.WaitFor(screen => role.TreasureMapPieces.Count == 1, "the piece on the map");
 
-            Assert.Contains(Map + "/m_uiTimeL  \"Ends in 167:59:", map);
+            Assert.Contains(Map + "/m_arrDebris0/m_uiDebrisNum  \"Held: 0\"\n", map);
             Assert.Equal(50800171, role.TreasureMapPieces[0]);
             Assert.Equal(0, role.Count(50800171));
             Assert.Equal(0, role.Count(GameSession.TreasureClue));
@@ -295,6 +297,58 @@ namespace Game.Tests
             Assert.DoesNotContain(Details + "/m_iCheckPanel/m_objUnLock\n", unlocked);
             Assert.Equal(1, role.NationalTreasures[0]);
             Assert.Equal(0, role.Count(50800175));
+        }
+
+        [Fact]
+        public void InvasionPlunderMatchesUntilCancelledAndLurkGivesTheNotice()
+        {
+            const string Window = Players.Ui + "ui_selectmodelwindow(Clone)";
+            const string Matching = Players.Ui + "ui_matchingcancelbutton(Clone)";
+            PlayerRun inv = m_players.InWorld("inv");
+            RoleState role = m_players.Role("inv");
+
+            Players.OpenFunction(inv, 79003014, Window + "/m_Buttonqianfu\n");
+            inv.Click(Window + "/m_Buttonqianfu");
+            inv.WaitFor(Players.Notice + "  \"This feature is not open yet.\"\n");
+            Assert.False(role.InvadeMatching);
+            Players.OpenFunction(inv, 79003014, Window + "/m_Buttonluedo\n");
+            inv.Click(Window + "/m_Buttonluedo");
+            string matching = inv.WaitFor(Matching + "/m_aMatchingTargetLabel  \"Matching an invasion\"\n");
+            Assert.True(role.InvadeMatching);
+            inv.Click(Matching + "/m_aCancelMatchingBtn");
+            inv.WaitFor(Players.Ui + "ui_commontooltipwindow(Clone)/m_UILabelMsgContent  \"Stop matching for an invasion?\"\n");
+            inv.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
+            inv.WaitFor(screen => !screen.Contains(Matching + "\n") && !role.InvadeMatching, "the matching cancelled");
+
+            Assert.DoesNotContain(Window + "\n", matching);
+        }
+
+        [Fact]
+        public void DragonTeamIsFormedUnderItsNameAndAnEmptyNameGivesTheNotice()
+        {
+            const string Platform = Players.Ui + "ui_goldteam_mainwindow(Clone)";
+            const string Create = Players.Ui + "ui_goldteam_creatwindow(Clone)";
+            PlayerRun dra = m_players.InWorld("dra");
+            RoleState role = m_players.Role("dra");
+
+            Players.OpenFunction(dra, 79003015, Platform + "/m_CreateBtn\n");
+            dra.Click(Platform + "/m_CreateBtn");
+            dra.Click(Create + "/m_RegisterBtn");
+            dra.WaitFor(Players.Notice + "  \"Enter a name for the team.\"\n");
+            Assert.Null(role.DragonGroupId);
+            dra.Type("type " + Create + "/m_NameInput Dragons\n");
+            dra.Click(Create + "/m_RegisterBtn");
+            dra.WaitFor(screen => role.DragonGroupName == "Dragons", "the team formed");
+            dra.Click(Create + "/m_CloseBtn");
+            dra.Click(Platform + "/m_CloseBtn");
+            dra.WaitFor(screen => !screen.Contains(Platform + "\n"), "the platform closed");
+            // A role whose team is in preparation opens its team's window, not the platform.
+            string prepared = Players.OpenFunction(dra, 79003015, Create + "/m_RegisterBtn\n");
+            dra.Click(Create + "/m_CloseBtn");
+
+            Assert.DoesNotContain(Platform + "\n", prepared);
+            // No manifesto typed: the code gives one of its own.
+            Assert.Contains(role.DragonGroupContent, new[] { "Join us!", "All welcome!", "Hunt dragons!", "Fight as one.", "Be brave." });
         }
     }
 }
