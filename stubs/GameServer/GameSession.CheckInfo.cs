@@ -1,5 +1,6 @@
-// Stand-in of the game's servers: a role's card as another role (or the role itself) looks at it: the card, the worn
-// equipment, the fight properties and the looks, asked for one after another (225, 227, 229, 252), from the role's state.
+// Stand-in of the game's servers: a role's card as another role (or the role itself, in the role details window) looks
+// at it: the card, the worn equipment, the fight properties and the looks, asked for one after another (225, 227, 229,
+// 252), from the role's state.
 using message;
 
 namespace GameServer
@@ -25,7 +26,9 @@ namespace GameServer
             ret.campId = role.Info.camp;
             ret.peakLevel = role.Info.peakLevel;
             ret.gsValue = role.Info.battlePower;
-            ret.unionName = "";
+            ret.powerRankLevel = role.HonorRank;
+            ret.titleId = role.WornTitle;
+            ret.unionName = role.Union != null ? role.Union.Name : "";
             ret.dragonGroupName = "";
             ret.mateName = "";
             ret.roleServerId = StandInServer.ServerId;
