@@ -14,10 +14,11 @@ namespace GameServer
     {
         public const int OffLineConfig = 68000001;
 
-        /// <summary>The role goes offline: its hang-up time starts to run.</summary>
+        /// <summary>The role goes offline: its hang-up time starts to run. A role that leaves for its fight's battle server,
+        /// or whose battle server's session (no user logged in on it) ends, is not offline.</summary>
         void WentOffline()
         {
-            if (Role != null && Role.Session == this)
+            if (Role != null && Role.Session == this && User != null && Role.Fight == null)
             {
                 Role.OfflineSince = DateTime.UtcNow;
             }
