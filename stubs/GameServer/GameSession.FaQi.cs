@@ -40,7 +40,8 @@ namespace GameServer
                 var props = new Dictionary<int, int>();
                 foreach (Dictionary<string, string> level in Tables.Rows("sacrifice_instrument_up"))
                 {
-                    if (Tables.Int(level, "sacrifice_instrument_id") == info.sacrificeId && Tables.Int(level, "id") <= info.levelVaue)
+                    if (Tables.Int(level, "sacrifice_instrument_id") == info.sacrificeId
+                        && Tables.Int(level, "id") <= info.levelVaue)
                     {
                         foreach (int[] prop in Tables.Costs(level["levelup_prop"]))
                         {
@@ -65,10 +66,12 @@ namespace GameServer
         {
             var ret = new SStrengthenSacrificeResultMsg2639();
             ret.sacrificeId = msg.sacrificeId;
-            Dictionary<string, string> level = Tables.Row("sacrifice_instrument", msg.sacrificeId) != null ? Tables.Row("sacrifice_instrument_up", FaQiLevel(msg.sacrificeId)) : null;
+            Dictionary<string, string> level = Tables.Row("sacrifice_instrument", msg.sacrificeId) != null
+                ? Tables.Row("sacrifice_instrument_up", FaQiLevel(msg.sacrificeId)) : null;
             Dictionary<string, string> next = level != null ? Tables.Row("sacrifice_instrument_up", Tables.Int(level, "id") + 1) : null;
             List<int[]> costs = level != null ? Tables.Costs(level["levelup_cost"]) : new List<int[]>();
-            ret.result = next != null && Tables.Int(next, "sacrifice_instrument_id") == msg.sacrificeId && costs.TrueForAll(c => Role.Count(c[0]) >= c[1]);
+            ret.result = next != null && Tables.Int(next, "sacrifice_instrument_id") == msg.sacrificeId
+                && costs.TrueForAll(c => Role.Count(c[0]) >= c[1]);
             if (ret.result)
             {
                 foreach (int[] cost in costs)

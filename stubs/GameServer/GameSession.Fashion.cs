@@ -37,7 +37,8 @@ namespace GameServer
             var ret = new SActivateBackWingResult994();
             ret.id = msg.backWingId;
             ret.type = msg.type;
-            ret.result = row != null && !Role.Fashions.Contains(msg.backWingId) && costs.TrueForAll(c => Role.Count(c[0]) >= c[1]);
+            ret.result = row != null && !Role.Fashions.Contains(msg.backWingId)
+                && costs.TrueForAll(c => Role.Count(c[0]) >= c[1]);
             if (ret.result)
             {
                 foreach (int[] cost in costs)
