@@ -159,11 +159,16 @@ namespace Game.Tests
             gus.WaitFor(Players.Ui + "ui_interactioninfowindow(Clone)/m_uiTable/interactioninfo_button(Clone)/m_uiLabelButtonName  \"View info\"\n");
             gus.Click(Players.Ui + "ui_interactioninfowindow(Clone)/m_uiTable/interactioninfo_button(Clone)#1/m_uiButton");
             gus.WaitFor(Players.Ui + "ui_playerinfo_mainwindow(Clone)/theName  \"" + ann + "\"\n");
-            Players.OpenFunction(gus, 79000070, Equipment.Tab + "/m_uiLabelName  \"Attributes\"\n");
-            string equipment = Equipment.OpenTab(gus, "Equipment", Players.Ui + "ui_equipmentwindow(Clone)/m_LableOtherPlayerName  \"" + ann + "\"\n");
-            Equipment.CloseFrame(gus);
+            // Over the details window, which shows a role's model, the frame comes on the high camera (GetHave3DModleLogicCount).
+            const string Frame = Equipment.High + "ui_commonbigbgwindow(Clone)/";
+            const string Tab = Frame + "m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)";
+            string frame = Players.OpenFunction(gus, 79000070, Tab + "/m_uiLabelName  \"Equipment\"\n");
+            gus.Click(Players.RowOf(frame, Tab, "/m_uiLabelName  \"Equipment\"") + "/m_uiToggle");
+            string equipment = gus.WaitFor("ui_equipmentwindow(Clone)/m_LableOtherPlayerName  \"" + ann + "\"\n");
+            gus.Click(Frame + "m_uiCloseBtn");
+            gus.WaitFor(screen => !screen.Contains(Frame + "m_uiCloseBtn\n"), "the frame closed");
 
-            Assert.Contains(Players.Ui + "ui_equipmentwindow(Clone)/m_LableSelfPlayerName  \"" + m_players.Role("gus").Info.roleName + "\"\n", equipment);
+            Assert.Contains("ui_equipmentwindow(Clone)/m_LableSelfPlayerName  \"" + m_players.Role("gus").Info.roleName + "\"\n", equipment);
         }
 
         [Fact]
