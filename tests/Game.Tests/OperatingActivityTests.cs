@@ -63,12 +63,20 @@ namespace Game.Tests
             // The join button takes the reward once the server's state says it waits (1143, after the last answer), which
             // the result shows no sign of: it is pressed until the code closes the function, as it does with the reward taken.
             const string Join = Window + "/mTrsQun/questionnaire_resultmodel(Clone)/mJoin";
+            bool menu = false;
             quinn.WaitFor(screen =>
             {
                 bool closed = screen.Contains(Players.Menu + "/Func79000030/") && !screen.Contains(Players.Menu + "/Func79000106/");
                 if (!closed && screen.Contains(Join + "\n"))
                 {
                     quinn.Click(Join);
+                }
+                // The function that opened closed the menu: it is opened again, once (it opens frames later), to show the
+                // function's row gone.
+                if (!menu && !screen.Contains(Players.Menu + "\n"))
+                {
+                    menu = true;
+                    quinn.Click(Players.Ui + "ui_mainwindow(Clone)/OnClickMenu");
                 }
                 return closed;
             }, "the questionnaire's function closed");
