@@ -1,0 +1,96 @@
+using GameServer;
+using Xunit;
+
+namespace Game.Tests
+{
+    // The adventure windows that fight no boss, played from the world (Players: Player processes against one stand-in
+    // server): the demon tower, the offline hang-up, the questions and answers and the treasure hunt.
+    public class AdventureWindowTests : IClassFixture<Players>
+    {
+        readonly Players m_players;
+
+        public AdventureWindowTests(Players players)
+        {
+            m_players = players;
+        }
+
+        [Fact]
+        public void DemonTowerFloorIsEnteredInPeaceAndAFloorFarAboveTheRoleGivesTheWarning()
+        {
+            const string Tower = Players.Ui + "ui_demontowerwindow(Clone)";
+            const string Floor = Tower + "/renlabexListControl/demontowerwindow_floormodel(Clone)";
+            PlayerRun dem = m_players.InWorld("dem");
+            RoleState role = m_players.Role("dem");
+
+            string floors = Players.OpenFunction(dem, 79003004, Floor + "/floorName  \"Demon Tower, first floor\"\n");
+            dem.Click(Floor + "#2/OnCliekEnter");
+            dem.Click(Players.Ui + "ui_demontowerenterconfirmwindow(Clone)/m_btnPeaceEntrance");
+            dem.WaitFor(Players.Ui + "ui_commontooltipwindow(Clone)/m_UILabelMsgContent  \"The monsters of this floor are far above your level.\"\n");
+            Assert.Equal(1001, role.MapId);
+            dem.Click(Floor + "/OnCliekEnter");
+            dem.Click(Players.Ui + "ui_demontowerenterconfirmwindow(Clone)/m_btnPeaceEntrance");
+            dem.WaitFor(Players.Ui + "ui_littlemapwindow(Clone)/m_aSceneName  \"Demon Tower, first floor\"\n");
+
+            Assert.Contains(Floor + "/levelTxt  \"Level 1\"\n", floors);
+            Assert.Equal(3003, role.MapId);
+        }
+
+        [Fact]
+        public void OfflineHangUpShowsItsTimeLeftAndSwitchesItsCardPurchase()
+        {
+            const string Window = Players.Ui + "ui_offlinewindow(Clone)";
+            PlayerRun off = m_players.InWorld("off");
+            RoleState role = m_players.Role("off");
+
+            string state = Players.OpenFunction(off, 79003006, Window + "/m_labelLeftTime  \"Hang-up time left: 20 h 0 min\"\n");
+            off.Click(Window + "/m_toggleAutoBuy");
+            off.WaitFor(screen => screen.Contains(Window + "/m_toggleAutoBuy  (on)\n") && role.HangUpAutoBuy, "the purchase on");
+
+            Assert.Contains(Window + "/m_labelCost  \"10\"\n", state);
+            Assert.DoesNotContain(Window + "/m_toggleAutoBuy  (on)\n", state);
+        }
+
+        [Fact]
+        public void QuestionIsAnsweredForItsScoreAndASecondAnswerToItIsIgnored()
+        {
+            const string Window = Players.Ui + "ui_event_answerwindow(Clone)";
+            const string Option = Window + "/m_AnswerListTable/eventanswer_optionsmodel(Clone)";
+            PlayerRun qui = m_players.InWorld("qui");
+            RoleState role = m_players.Role("qui");
+
+            string first = Players.OpenFunction(qui, 79003010, Window + "/m_QuestionLabel  \"What is the name of the first town?\"\n");
+            qui.Click(Option + "#2/m_AnswerQuestionBtn");
+            qui.Click(Option + "/m_AnswerQuestionBtn");
+            qui.WaitFor(Window + "/m_AddCoinLabel  \"+5\"\n");
+            string next = qui.WaitFor(Window + "/m_CorrectNumLabel  \"1/2\"\n");
+
+            Assert.Contains(Window + "/m_QuestionNumLabel  \"1/2\"\n", first);
+            Assert.Contains(Option + "/m_AnswerDescription  \"Stone Town\"\n", first);
+            Assert.Contains(Window + "/m_ScoreLabel  \"10\"\n", next);
+            Assert.Equal(1, role.QuizStep);
+            Assert.Equal(10, role.QuizScore);
+        }
+
+        [Fact]
+        public void TreasureHuntLineOpensAtTwoSignUpsAndARoleNotSignedUpCannotEnter()
+        {
+            const string Window = Players.Ui + "ui_treasure_mainwindow(Clone)";
+            PlayerRun hua = m_players.InWorld("hua");
+            PlayerRun hub = m_players.InWorld("hub");
+            PlayerRun huc = m_players.InWorld("huc");
+
+            string open = Players.OpenFunction(hua, 79003012, Window + "/m_uiChanceBtn\n");
+            hua.Click(Window + "/m_uiChanceBtn");
+            string signed = hua.WaitFor(Window + "/m_uiTipsLabel  \"Signed up: you enter when a line opens.\"\n");
+            Players.OpenFunction(hub, 79003012, Window + "/m_uiChanceBtn\n");
+            hub.Click(Window + "/m_uiChanceBtn");
+            hua.WaitFor(Window + "/m_uiCountDownLabel  \"The line closes in ");
+            Players.OpenFunction(huc, 79003012, Window + "/m_uiEnterBtn\n");
+            huc.Click(Window + "/m_uiEnterBtn");
+            huc.WaitFor(Players.Notice + "  \"You did not sign up for this line.\"\n");
+
+            Assert.Contains(Window + "/m_uiCountDownLabel  \"Sign-up ends in ", open);
+            Assert.DoesNotContain(Window + "/m_uiChanceBtn\n", signed);
+        }
+    }
+}
