@@ -4,7 +4,7 @@ using Xunit;
 namespace Game.Tests
 {
     // The adventure windows that fight no boss, played from the world (Players: Player processes against one stand-in
-    // server): the demon tower, the offline hang-up, the questions and answers and the treasure hunt.
+    // server): the demon tower, the offline hang-up, the questions and answers, the treasure hunt and the expedition.
     public class AdventureWindowTests : IClassFixture<Players>
     {
         readonly Players m_players;
@@ -91,6 +91,27 @@ namespace Game.Tests
 
             Assert.Contains(Window + "/m_uiCountDownLabel  \"Sign-up ends in ", open);
             Assert.DoesNotContain(Window + "/m_uiChanceBtn\n", signed);
+        }
+
+        [Fact]
+        public void ExpeditionChallengeOfAnotherRoleIsWonAndNoneLeftGivesTheNotice()
+        {
+            const string Window = Players.Ui + "ui_ghost_mainwindow(Clone)";
+            const string High = "UI Root 2dUI High/2dUI High Camera/";
+            m_players.InWorld("exb");
+            PlayerRun exa = m_players.InWorld("exa");
+            string other = m_players.Role("exb").Info.roleName;
+
+            string ladder = Players.OpenFunction(exa, 79003009, Window + "/m_uiFightNum  \"1/1\"\n");
+            string card = ladder.Contains(Window + "/Card0/m_uiName  \"" + other + "\"\n") ? "/Card0" : "/Card1";
+            exa.Click(Window + card + "/m_objQuickStart");
+            exa.WaitFor(High + "ui_dragonvein_clearingwindow(Clone)\n");
+            string after = exa.WaitFor(Window + "/m_uiFightNum  \"0/1\"\n");
+            exa.Click(Window + card + "/m_objQuickStart");
+            exa.WaitFor(Players.Notice.Replace(Players.Ui, High) + "  \"You have no challenges left today.\"\n");
+
+            Assert.Contains(Window + card + "/m_uiName  \"" + other + "\"\n", ladder);
+            Assert.Contains("\"Wins in a row: 1\"\n", after);
         }
     }
 }
