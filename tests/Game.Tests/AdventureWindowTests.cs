@@ -4,7 +4,8 @@ using Xunit;
 namespace Game.Tests
 {
     // The adventure windows that fight no boss, played from the world (Players: Player processes against one stand-in
-    // server): the demon tower, the offline hang-up, the questions and answers, the treasure hunt and the expedition.
+    // server): the demon tower, the offline hang-up and its reward, the questions and answers, the treasure hunt and the
+    // expedition.
     public class AdventureWindowTests : IClassFixture<Players>
     {
         readonly Players m_players;
@@ -112,6 +113,31 @@ namespace Game.Tests
 
             Assert.Contains(Window + card + "/m_uiName  \"" + other + "\"\n", ladder);
             Assert.Contains("\"Wins in a row: 1\"\n", after);
+        }
+
+        [Fact]
+        public void OfflineRewardIsWhatTheTimeOfflineEarned()
+        {
+            const string Window = Players.Ui + "ui_profitwindow(Clone)";
+            string persistent = m_players.NewPersistentDataPath();
+            PlayerRun first = m_players.Start(persistent);
+            first.Type(Players.EnterAsNewRole("ofr"));
+            first.WaitFor(Players.MainWindow);
+            first.Quit();
+            // Back later: the server panel and the select-role window.
+            PlayerRun later = m_players.Start(persistent);
+            later.Click(Players.Login + "/m_uiSelectPcLoginPanel/m_uiButtonStartGame");
+            later.Click(Players.Login + "/m_uiSelectServerPanel/m_uiButtonLogin");
+            later.Click(Players.SelectWindow + "/SelectRole1");
+            later.Click(Players.SelectWindow + "/EnterGame");
+            later.WaitFor(Players.MainWindow);
+            string reward = Players.OpenFunction(later, 79003007, Window + "/m_labelTime  \"Offline for ");
+            later.Quit();
+            RoleState role = m_players.Role("ofr");
+
+            Assert.True(role.OfflineSeconds > 0);
+            Assert.Contains(Window + "/m_labelTime  \"Offline for " + System.TimeSpan.FromSeconds(role.OfflineSeconds).ToString(@"hh\:mm\:ss") + ",", reward);
+            Assert.Equal(role.OfflineSeconds, role.OfflineEarned[50000001]);
         }
     }
 }
