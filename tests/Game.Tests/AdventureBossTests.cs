@@ -5,7 +5,8 @@ namespace Game.Tests
 {
     // Adventure and the bosses fought against the game, played from the world (Players: Player processes against one
     // stand-in server): the instance list, the adventure picker, the solo, field and world bosses, and what their drops
-    // are used for (double experience, the snowman, the treasure map, the national treasures).
+    // are used for (double experience, the snowman, the treasure map, the national treasures), the personal dungeon's boss,
+    // the invasion's matching and the dragon team.
     public class AdventureBossTests : IClassFixture<Players>
     {
         const string Main = Players.Ui + "ui_mainwindow(Clone)";
@@ -349,6 +350,35 @@ namespace Game.Tests
             Assert.DoesNotContain(Platform + "\n", prepared);
             // No manifesto typed: the code gives one of its own.
             Assert.Contains(role.DragonGroupContent, new[] { "Join us!", "All welcome!", "Hunt dragons!", "Fight as one.", "Be brave." });
+        }
+
+        [Fact]
+        public void PersonalDungeonNodeIsClearedForItsRewardAndATierThatNeedsAKeyGivesTheNotice()
+        {
+            const string Caves = Players.Ui + "ui_secretcave_mainwindow(Clone)";
+            const string Tier = Caves + "/m_uiListControl/secretcavemainwindow_leftlistmodel(Clone)";
+            const string Node = Players.Ui + "ui_secretcave_mapwindow(Clone)/m_aMapPanel/small_Root_ts/digongmain_secretcavemodel(Clone)";
+            const string End = Players.Ui + "ui_secretcave_endwindow(Clone)/m_uiResultWin";
+            PlayerRun cav = m_players.InWorld("cav");
+            RoleState role = m_players.Role("cav");
+
+            Players.OpenFunction(cav, 79003008, Tier + "/m_uiDungeonName  \"Echo Cave\"\n");
+            cav.Click(Tier + "#2/m_uiToggleButton");
+            cav.Click(Caves + "/m_uiGoToDungeonButton");
+            cav.WaitFor(Players.Notice + "  \"You need a cave key to open this tier.\"\n");
+            cav.Click(Tier + "/m_uiToggleButton");
+            cav.Click(Caves + "/m_uiGoToDungeonButton");
+            string map = cav.WaitFor(Node + "/m_uiLabelName  \"Echo Cave\"\n");
+            cav.Click(Node + "/m_objCollider");
+            cav.Click(Players.Ui + "ui_digong_explain(Clone)/m_objGOBtn");
+            cav.WaitFor("\nsprite" + GameSession.PersonalDungeonBossSprite + "\n");
+            Kill(cav, role, GameSession.PersonalDungeonBossSprite);
+            string end = cav.WaitFor(End + "/m_uiBtnLeave\n");
+            cav.Click(End + "/m_uiBtnLeave");
+            cav.WaitFor(screen => screen.Contains("\nMapConfig1001\n") && role.MapId == 1001, "back in the world");
+
+            Assert.Contains("/m_LabelName  \"Silver pouch\"\n", end);
+            Assert.Contains(Node + "\n", map);
         }
     }
 }
