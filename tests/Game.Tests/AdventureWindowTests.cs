@@ -101,17 +101,18 @@ namespace Game.Tests
             const string High = "UI Root 2dUI High/2dUI High Camera/";
             m_players.InWorld("exb");
             PlayerRun exa = m_players.InWorld("exa");
-            string other = m_players.Role("exb").Info.roleName;
 
             string ladder = Players.OpenFunction(exa, 79003009, Window + "/m_uiFightNum  \"1/1\"\n");
-            string card = ladder.Contains(Window + "/Card0/m_uiName  \"" + other + "\"\n") ? "/Card0" : "/Card1";
+            // The ladder's cards are the server's roles by power: the first that is not the role's own is challenged.
+            string own = Window + "/Card0/m_uiName  \"" + m_players.Role("exa").Info.roleName + "\"\n";
+            string card = ladder.Contains(own) ? "/Card1" : "/Card0";
             exa.Click(Window + card + "/m_objQuickStart");
             exa.WaitFor(High + "ui_dragonvein_clearingwindow(Clone)\n");
             string after = exa.WaitFor(Window + "/m_uiFightNum  \"0/1\"\n");
             exa.Click(Window + card + "/m_objQuickStart");
             exa.WaitFor(Players.Notice.Replace(Players.Ui, High) + "  \"You have no challenges left today.\"\n");
 
-            Assert.Contains(Window + card + "/m_uiName  \"" + other + "\"\n", ladder);
+            Assert.Contains(Window + "/Card0/m_uiRank  \"Rank 1\"\n", ladder);
             Assert.Contains("\"Wins in a row: 1\"\n", after);
         }
 
