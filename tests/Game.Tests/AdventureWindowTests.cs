@@ -1,0 +1,144 @@
+using GameServer;
+using Xunit;
+
+namespace Game.Tests
+{
+    // The adventure windows that fight no boss, played from the world (Players: Player processes against one stand-in
+    // server): the demon tower, the offline hang-up and its reward, the questions and answers, the treasure hunt and the
+    // expedition.
+    public class AdventureWindowTests : IClassFixture<Players>
+    {
+        readonly Players m_players;
+
+        public AdventureWindowTests(Players players)
+        {
+            m_players = players;
+        }
+
+        [Fact]
+        public void DemonTowerFloorIsEnteredInPeaceAndAFloorFarAboveTheRoleGivesTheWarning()
+        {
+            const string Tower = Players.Ui + "ui_demontowerwindow(Clone)";
+            const string Floor = Tower + "/renlabexListControl/demontowerwindow_floormodel(Clone)";
+            PlayerRun dem = m_players.InWorld("dem");
+            RoleState role = m_players.Role("dem");
+
+            string floors = Players.OpenFunction(dem, 79003004, Floor + "/floorName  \"Demon Tower, first floor\"\n");
+            dem.Click(Floor + "#2/OnCliekEnter");
+            dem.Click(Players.Ui + "ui_demontowerenterconfirmwindow(Clone)/m_btnPeaceEntrance");
+            dem.WaitFor(Players.Ui + "ui_commontooltipwindow(Clone)/m_UILabelMsgContent  \"The monsters of this floor are far above your level.\"\n");
+            Assert.Equal(1001, role.MapId);
+            dem.Click(Floor + "/OnCliekEnter");
+            dem.Click(Players.Ui + "ui_demontowerenterconfirmwindow(Clone)/m_btnPeaceEntrance");
+            dem.WaitFor(Players.Ui + "ui_littlemapwindow(Clone)/m_aSceneName  \"Demon Tower, first floor\"\n");
+
+            Assert.Contains(Floor + "/levelTxt  \"Level 1\"\n", floors);
+            Assert.Equal(3003, role.MapId);
+        }
+
+        [Fact]
+        public void OfflineHangUpShowsItsTimeLeftAndSwitchesItsCardPurchase()
+        {
+            const string Window = Players.Ui + "ui_offlinewindow(Clone)";
+            PlayerRun off = m_players.InWorld("off");
+            RoleState role = m_players.Role("off");
+
+            string state = Players.OpenFunction(off, 79003006, Window + "/m_labelLeftTime  \"Hang-up time left: 20 h 0 min\"\n");
+            off.Click(Window + "/m_toggleAutoBuy");
+            off.WaitFor(screen => screen.Contains(Window + "/m_toggleAutoBuy  (on)\n") && role.HangUpAutoBuy, "the purchase on");
+
+            Assert.Contains(Window + "/m_labelCost  \"10\"\n", state);
+            Assert.DoesNotContain(Window + "/m_toggleAutoBuy  (on)\n", state);
+        }
+
+        [Fact]
+        public void QuestionIsAnsweredForItsScoreAndASecondAnswerToItIsIgnored()
+        {
+            const string Window = Players.Ui + "ui_event_answerwindow(Clone)";
+            const string Option = Window + "/m_AnswerListTable/eventanswer_optionsmodel(Clone)";
+            PlayerRun qui = m_players.InWorld("qui");
+            RoleState role = m_players.Role("qui");
+
+            string first = Players.OpenFunction(qui, 79003010, Window + "/m_QuestionLabel  \"What is the name of the first town?\"\n");
+            qui.Click(Option + "#2/m_AnswerQuestionBtn");
+            qui.Click(Option + "/m_AnswerQuestionBtn");
+            qui.WaitFor(Window + "/m_AddCoinLabel  \"+5\"\n");
+            string next = qui.WaitFor(Window + "/m_CorrectNumLabel  \"1/2\"\n");
+
+            Assert.Contains(Window + "/m_QuestionNumLabel  \"1/2\"\n", first);
+            Assert.Contains(Option + "/m_AnswerDescription  \"Stone Town\"\n", first);
+            Assert.Contains(Window + "/m_ScoreLabel  \"10\"\n", next);
+            Assert.Equal(1, role.QuizStep);
+            Assert.Equal(10, role.QuizScore);
+        }
+
+        [Fact]
+        public void TreasureHuntLineOpensAtTwoSignUpsAndARoleNotSignedUpCannotEnter()
+        {
+            const string Window = Players.Ui + "ui_treasure_mainwindow(Clone)";
+            PlayerRun hua = m_players.InWorld("hua");
+            PlayerRun hub = m_players.InWorld("hub");
+            PlayerRun huc = m_players.InWorld("huc");
+
+            string open = Players.OpenFunction(hua, 79003012, Window + "/m_uiChanceBtn\n");
+            hua.Click(Window + "/m_uiChanceBtn");
+            string signed = hua.WaitFor(Window + "/m_uiTipsLabel  \"Signed up: you enter when a line opens.\"\n");
+            Players.OpenFunction(hub, 79003012, Window + "/m_uiChanceBtn\n");
+            hub.Click(Window + "/m_uiChanceBtn");
+            hua.WaitFor(Window + "/m_uiCountDownLabel  \"The line closes in ");
+            Players.OpenFunction(huc, 79003012, Window + "/m_uiEnterBtn\n");
+            huc.Click(Window + "/m_uiEnterBtn");
+            huc.WaitFor(Players.Notice + "  \"You did not sign up for this line.\"\n");
+
+            Assert.Contains(Window + "/m_uiCountDownLabel  \"Sign-up ends in ", open);
+            Assert.DoesNotContain(Window + "/m_uiChanceBtn\n", signed);
+        }
+
+        [Fact]
+        public void ExpeditionChallengeOfAnotherRoleIsWonAndNoneLeftGivesTheNotice()
+        {
+            const string Window = Players.Ui + "ui_ghost_mainwindow(Clone)";
+            const string High = "UI Root 2dUI High/2dUI High Camera/";
+            m_players.InWorld("exb");
+            PlayerRun exa = m_players.InWorld("exa");
+
+            string ladder = Players.OpenFunction(exa, 79003009, Window + "/m_uiFightNum  \"1/1\"\n");
+            // The ladder's cards are the server's roles by power: the first that is not the role's own is challenged.
+            string own = Window + "/Card0/m_uiName  \"" + m_players.Role("exa").Info.roleName + "\"\n";
+            string card = ladder.Contains(own) ? "/Card1" : "/Card0";
+            exa.Click(Window + card + "/m_objQuickStart");
+            exa.WaitFor(High + "ui_dragonvein_clearingwindow(Clone)\n");
+            string after = exa.WaitFor(Window + "/m_uiFightNum  \"0/1\"\n");
+            exa.Click(Window + card + "/m_objQuickStart");
+            exa.WaitFor(Players.Notice.Replace(Players.Ui, High) + "  \"You have no challenges left today.\"\n");
+
+            Assert.Contains(Window + "/Card0/m_uiRank  \"Rank 1\"\n", ladder);
+            Assert.Contains("\"Wins in a row: 1\"\n", after);
+        }
+
+        [Fact]
+        public void OfflineRewardIsWhatTheTimeOfflineEarned()
+        {
+            const string Window = Players.Ui + "ui_profitwindow(Clone)";
+            string persistent = m_players.NewPersistentDataPath();
+            PlayerRun first = m_players.Start(persistent);
+            first.Type(Players.EnterAsNewRole("ofr"));
+            first.WaitFor(Players.MainWindow);
+            first.Quit();
+            // Back later: the server panel and the select-role window.
+            PlayerRun later = m_players.Start(persistent);
+            later.Click(Players.Login + "/m_uiSelectPcLoginPanel/m_uiButtonStartGame");
+            later.Click(Players.Login + "/m_uiSelectServerPanel/m_uiButtonLogin");
+            later.Click(Players.SelectWindow + "/SelectRole1");
+            later.Click(Players.SelectWindow + "/EnterGame");
+            later.WaitFor(Players.MainWindow);
+            string reward = Players.OpenFunction(later, 79003007, Window + "/m_labelTime  \"Offline for ");
+            later.Quit();
+            RoleState role = m_players.Role("ofr");
+
+            Assert.True(role.OfflineSeconds > 0);
+            Assert.Contains(Window + "/m_labelTime  \"Offline for " + System.TimeSpan.FromSeconds(role.OfflineSeconds).ToString(@"hh\:mm\:ss") + ",", reward);
+            Assert.Equal(role.OfflineSeconds, role.OfflineEarned[50000001]);
+        }
+    }
+}
