@@ -108,12 +108,12 @@ namespace Game.Tests
             string card = ladder.Contains(own) ? "/Card1" : "/Card0";
             exa.Click(Window + card + "/m_objQuickStart");
             exa.WaitFor(High + "ui_dragonvein_clearingwindow(Clone)\n");
-            string after = exa.WaitFor(Window + "/m_uiFightNum  \"0/1\"\n");
+            exa.WaitFor(Window + "/m_uiFightNum  \"0/1\"\n");
+            exa.WaitFor("\"Wins in a row: 1\"\n");
             exa.Click(Window + card + "/m_objQuickStart");
             exa.WaitFor(Players.Notice.Replace(Players.Ui, High) + "  \"You have no challenges left today.\"\n");
 
             Assert.Contains(Window + "/Card0/m_uiRank  \"Rank 1\"\n", ladder);
-            Assert.Contains("\"Wins in a row: 1\"\n", after);
         }
 
         [Fact]
