@@ -109,11 +109,12 @@ namespace Game.Tests
             exa.Click(Window + card + "/m_objQuickStart");
             exa.WaitFor(High + "ui_dragonvein_clearingwindow(Clone)\n");
             exa.WaitFor(Window + "/m_uiFightNum  \"0/1\"\n");
-            exa.WaitFor("\"Wins in a row: 1\"\n");
             exa.Click(Window + card + "/m_objQuickStart");
             exa.WaitFor(Players.Notice.Replace(Players.Ui, High) + "  \"You have no challenges left today.\"\n");
 
             Assert.Contains(Window + "/Card0/m_uiRank  \"Rank 1\"\n", ladder);
+            // The role's own card, with its wins in a row, is on the ladder only while it is among the first three roles.
+            Assert.Equal(1, m_players.Role("exa").ExpeditionWins);
         }
 
         [Fact]
