@@ -106,17 +106,27 @@ namespace GameServer
         void OnAgreeLadderMatch(CAgreeLanderMatchMsg604 msg)
         {
             Arena.Fight fight = Role != null ? Role.Fight : null;
-            if (fight == null || fight.Mode == SoloWarMode || fight.Agreed.Contains(Role))
+            if (fight == null || fight.Mode == SoloWarMode)
             {
                 return;
             }
-            fight.Agreed.Add(Role);
+            // The roles' sessions agree on threads of their own: one count, so the last to agree alone starts the move.
+            int agreed;
+            lock (m_server.Arena.Lock)
+            {
+                if (fight.Agreed.Contains(Role))
+                {
+                    return;
+                }
+                fight.Agreed.Add(Role);
+                agreed = fight.Agreed.Count;
+            }
             List<RoleState> roles = fight.Roles();
             foreach (RoleState role in roles)
             {
-                role.Session.Send(605, new SAgreeLanderMatchResult605 { agreeNum = fight.Agreed.Count });
+                role.Session.Send(605, new SAgreeLanderMatchResult605 { agreeNum = agreed });
             }
-            if (fight.Agreed.Count < roles.Count)
+            if (agreed < roles.Count)
             {
                 return;
             }
@@ -136,6 +146,7 @@ namespace GameServer
             RoleState role = m_server.FindRole(msg.roleId);
             Arena.Fight fight = role != null ? role.Fight : null;
             bool ok = fight != null && fight.Token == msg.strparams && fight.Agreed.Contains(role);
+            int onServer = 0;
             if (ok)
             {
                 if (role.Session != null)
@@ -144,10 +155,15 @@ namespace GameServer
                 }
                 Role = m_server.Enter(this, role.Info);
                 m_strLoginKey = Guid.NewGuid().ToString("N");
-                fight.OnBattleServer.Add(role);
+                // The roles' clients log in at once, each on a session of its own: the last one starts the fight.
+                lock (m_server.Arena.Lock)
+                {
+                    fight.OnBattleServer.Add(role);
+                    onServer = fight.OnBattleServer.Count;
+                }
             }
             Send(503, new SBattleServerLogin503 { succ = ok, loginKey = m_strLoginKey });
-            if (!ok || fight.OnBattleServer.Count < fight.Roles().Count)
+            if (!ok || onServer < fight.Roles().Count)
             {
                 return;
             }
