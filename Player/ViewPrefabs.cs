@@ -389,8 +389,8 @@ namespace Player
                     {
                         continue;
                     }
-                    // Unity's serializer never leaves a kept array or list null: the prefab holds one, an array of widgets as
-                    // many as its code uses (one where it goes through them all, Counts where it takes them by place).
+                    // Unity's serializer never leaves a kept array or list null: the prefab holds one, with as many widgets as
+                    // its code uses (an array: one where it goes through them all; Counts where it takes them by place).
                     int count;
                     if (value == null && field.FieldType.IsArray)
                     {
