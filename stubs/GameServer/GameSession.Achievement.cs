@@ -48,10 +48,7 @@ namespace GameServer
             if (ret.result)
             {
                 Role.AchievementRewards.Add(msg.achievementId);
-                foreach (int[] item in Tables.Costs(row["ach_reward"]))
-                {
-                    GiveItem(item[0], item[1]);
-                }
+                GiveItems(row["ach_reward"]);
             }
             Send(1194, ret);
         }

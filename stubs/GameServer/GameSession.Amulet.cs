@@ -35,9 +35,8 @@ namespace GameServer
             bool can = cost != null && (rise ? Role.AmuletExp >= expMax && Tables.Int(level, "Next") > 0 : Role.AmuletExp < expMax);
             var ret = new SUpgradeOrLevelAmuletResultMsg1911();
             ret.upType = msg.upType;
-            if (can && cost.TrueForAll(c => Role.Count(c[0]) >= c[1]))
+            if (can && TakeItems(cost))
             {
-                cost.ForEach(c => TakeItem(c[0], c[1]));
                 if (rise)
                 {
                     Role.AmuletLevel = Tables.Int(level, "Next");

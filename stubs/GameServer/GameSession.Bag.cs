@@ -121,6 +121,20 @@ namespace GameServer
             Send(121, del);
         }
 
+        /// <summary>The costs ("item:count" pairs) leave the bag when the role holds them all; else nothing leaves: false.</summary>
+        bool TakeItems(List<int[]> costs)
+        {
+            if (!costs.TrueForAll(c => Role.Count(c[0]) >= c[1]))
+            {
+                return false;
+            }
+            foreach (int[] cost in costs)
+            {
+                TakeItem(cost[0], cost[1]);
+            }
+            return true;
+        }
+
         /// <summary>The item is in the role's bag: kept here and sent as the client's own bag message.</summary>
         void GiveItem(int itemId, int count)
         {
@@ -138,6 +152,15 @@ namespace GameServer
             }
             add.bagType = RoleState.NormalBag;
             Send(116, add);
+        }
+
+        /// <summary>The items of an "itemId:count,…" cell into the bag.</summary>
+        void GiveItems(string items)
+        {
+            foreach (int[] item in Tables.Costs(items))
+            {
+                GiveItem(item[0], item[1]);
+            }
         }
 
         /// <summary>The equipment goes to the slot of its part; what was worn there goes back to the bag.</summary>

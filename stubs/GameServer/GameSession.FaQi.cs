@@ -71,13 +71,9 @@ namespace GameServer
             Dictionary<string, string> next = level != null ? Tables.Row("sacrifice_instrument_up", Tables.Int(level, "id") + 1) : null;
             List<int[]> costs = level != null ? Tables.Costs(level["levelup_cost"]) : new List<int[]>();
             ret.result = next != null && Tables.Int(next, "sacrifice_instrument_id") == msg.sacrificeId
-                && costs.TrueForAll(c => Role.Count(c[0]) >= c[1]);
+                && TakeItems(costs);
             if (ret.result)
             {
-                foreach (int[] cost in costs)
-                {
-                    TakeItem(cost[0], cost[1]);
-                }
                 Role.FaQiLevels[msg.sacrificeId] = Tables.Int(next, "id");
             }
             ret.newLevel = FaQiLevel(msg.sacrificeId);

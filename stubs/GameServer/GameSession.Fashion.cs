@@ -38,13 +38,9 @@ namespace GameServer
             ret.id = msg.backWingId;
             ret.type = msg.type;
             ret.result = row != null && !Role.Fashions.Contains(msg.backWingId)
-                && costs.TrueForAll(c => Role.Count(c[0]) >= c[1]);
+                && TakeItems(costs);
             if (ret.result)
             {
-                foreach (int[] cost in costs)
-                {
-                    TakeItem(cost[0], cost[1]);
-                }
                 Role.Fashions.Add(msg.backWingId);
                 ret.level = 1;
                 var look = new SNewAddBackWingMsg625();

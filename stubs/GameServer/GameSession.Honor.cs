@@ -42,13 +42,9 @@ namespace GameServer
             Dictionary<string, string> next = Tables.Row("power_rank", FirstHonorRow + Role.HonorRank);
             List<int[]> costs = next != null ? Tables.Costs(next["item_cost"]) : new List<int[]>();
             ret.result = msg.type == HonorType && next != null && msg.level == Role.HonorRank + 1
-                && Role.Info.battlePower >= Tables.Int(next, "power_need") && costs.TrueForAll(c => Role.Count(c[0]) >= c[1]);
+                && Role.Info.battlePower >= Tables.Int(next, "power_need") && TakeItems(costs);
             if (ret.result)
             {
-                foreach (int[] cost in costs)
-                {
-                    TakeItem(cost[0], cost[1]);
-                }
                 Role.HonorRank++;
             }
             ret.level = Role.HonorRank;

@@ -56,22 +56,7 @@ namespace GameServer
         void OnUpgradeMount(CUpgradeMountLevelMsg531 msg)
         {
             var ret = new SUpgradeMountResultMsg532();
-            Dictionary<string, string> level = Tables.Row("mountbase_level", Role.MountLevel);
-            List<int[]> costs = level != null ? Tables.Costs(level["levelup_cost"]) : new List<int[]>();
-            ret.result = level != null && Tables.Row("mountbase_level", Role.MountLevel + 1) != null && costs.TrueForAll(c => Role.Count(c[0]) >= c[1]);
-            if (ret.result)
-            {
-                foreach (int[] cost in costs)
-                {
-                    TakeItem(cost[0], cost[1]);
-                }
-                Role.MountExp += Tables.Int(level, "get_exp");
-                if (Role.MountExp >= Tables.Int(level, "need_exp"))
-                {
-                    Role.MountExp -= Tables.Int(level, "need_exp");
-                    Role.MountLevel++;
-                }
-            }
+            ret.result = Rise("mountbase_level", ref Role.MountLevel, ref Role.MountExp);
             ret.currStarId = Role.MountLevel;
             ret.currlevelExp = Role.MountExp;
             ret.currGradeId = Role.MountGrade;

@@ -84,14 +84,5 @@ namespace GameServer
             }
             Send(1264, ret);
         }
-
-        /// <summary>The items of an "itemId:count,…" cell into the bag.</summary>
-        void GiveItems(string items)
-        {
-            foreach (int[] item in Tables.Costs(items))
-            {
-                GiveItem(item[0], item[1]);
-            }
-        }
     }
 }

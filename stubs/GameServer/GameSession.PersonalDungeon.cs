@@ -116,10 +116,7 @@ namespace GameServer
                 && Role.PersonalDungeonFirstRewards.Add(msg.gradeId);
             if (ret.result)
             {
-                foreach (int[] reward in Tables.Costs(grade["first_reward"]))
-                {
-                    GiveItem(reward[0], reward[1]);
-                }
+                GiveItems(grade["first_reward"]);
             }
             Send(20031, ret);
         }

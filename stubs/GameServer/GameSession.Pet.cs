@@ -88,13 +88,9 @@ namespace GameServer
         {
             Dictionary<string, string> row = Tables.Row("back_decoration_info", msg.wingId);
             List<int[]> costs = row != null ? Tables.Costs(Cell(row, "back_decoration_activation_consume")) : null;
-            if (costs == null || Role.Wings.ContainsKey(msg.wingId) || !costs.TrueForAll(c => Role.Count(c[0]) >= c[1]))
+            if (costs == null || Role.Wings.ContainsKey(msg.wingId) || !TakeItems(costs))
             {
                 return;
-            }
-            foreach (int[] cost in costs)
-            {
-                TakeItem(cost[0], cost[1]);
             }
             Role.Wings[msg.wingId] = 0;
             var ret = new SOpenWingResultMsg1469();

@@ -164,12 +164,8 @@ namespace GameServer
             var ret = new SUpgradeMonthCardResultMsg2695 { currLevelId = Role.MonthCardLevel };
             Dictionary<string, string> level = Tables.Row("monthlycard_strengthen", Role.MonthCardLevel);
             List<int[]> costs = level != null ? Tables.Costs(level["cost"]) : new List<int[]>();
-            if (Role.MonthCards.Count > 0 && Tables.Row("monthlycard_strengthen", Role.MonthCardLevel + 1) != null && costs.TrueForAll(c => Role.Count(c[0]) >= c[1]))
+            if (Role.MonthCards.Count > 0 && Tables.Row("monthlycard_strengthen", Role.MonthCardLevel + 1) != null && TakeItems(costs))
             {
-                foreach (int[] cost in costs)
-                {
-                    TakeItem(cost[0], cost[1]);
-                }
                 ret.currLevelId = ++Role.MonthCardLevel;
                 ret.resultCode = 1;
             }
@@ -285,10 +281,7 @@ namespace GameServer
                 if (Role.Info.level >= int.Parse(fund[0]))
                 {
                     Role.FundTaken.Add(msg.id);
-                    foreach (int[] item in Tables.Costs(fund[1]))
-                    {
-                        GiveItem(item[0], item[1]);
-                    }
+                    GiveItems(fund[1]);
                     ret.result = true;
                 }
             }

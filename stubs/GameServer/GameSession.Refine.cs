@@ -36,14 +36,10 @@ namespace GameServer
             List<int[]> costs = Tables.Costs(Part(Cell(row, "rebuild_cost"), colour));
             List<int[]> money = Tables.Costs(Part(Cell(row, "rebuild_money"), colour));
             int silver = money.Count > 0 ? money[0][1] : 0;
-            if (prop.refiningTimes >= Sum(levels) || Role.Coin(Silver) < silver || !costs.TrueForAll(c => Role.Count(c[0]) >= c[1]))
+            if (prop.refiningTimes >= Sum(levels) || Role.Coin(Silver) < silver || !TakeItems(costs))
             {
                 Send(176, ret);
                 return;
-            }
-            foreach (int[] c in costs)
-            {
-                TakeItem(c[0], c[1]);
             }
             if (silver > 0)
             {

@@ -1,5 +1,5 @@
-// Stand-in of the game's servers: one level-up along a table of levels (footmark_level, star_watching_level,
-// pulsebase_level), which the footmark, star and sixteen-word windows share.
+// Stand-in of the game's servers: one level-up along a table of levels (mountbase_level, footmark_level,
+// star_watching_level, pulsebase_level), which the mount, footmark, star and sixteen-word windows share.
 using System.Collections.Generic;
 
 namespace GameServer
@@ -14,13 +14,9 @@ namespace GameServer
         {
             Dictionary<string, string> row = Tables.Row(table, level);
             List<int[]> costs = row != null ? Tables.Costs(row["levelup_cost"]) : new List<int[]>();
-            if (row == null || Tables.Row(table, level + 1) == null || !costs.TrueForAll(c => Role.Count(c[0]) >= c[1]))
+            if (row == null || Tables.Row(table, level + 1) == null || !TakeItems(costs))
             {
                 return false;
-            }
-            foreach (int[] cost in costs)
-            {
-                TakeItem(cost[0], cost[1]);
             }
             exp += Tables.Int(row, "get_exp");
             if (exp >= Tables.Int(row, "need_exp"))

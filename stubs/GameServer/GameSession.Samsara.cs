@@ -41,10 +41,7 @@ namespace GameServer
             if (ret.result)
             {
                 Role.SamsaraRewardDay = Today();
-                foreach (int[] item in Tables.Costs(Tables.Row("mirror", FirstMirror)["daily_reward"]))
-                {
-                    GiveItem(item[0], item[1]);
-                }
+                GiveItems(Tables.Row("mirror", FirstMirror)["daily_reward"]);
             }
             ret.dayRewardState = Role.SamsaraRewardDay == Today() ? RewardReceived : RewardCanReceive;
             Send(958, ret);
