@@ -10,13 +10,15 @@ namespace Player
 
         /// <summary>
         /// Creates the UI roots, each with its camera as first child (BomberUiManager shows the views
-        /// under the camera's parent), the switch of their touch, then the Main object with its default settings. The scene file
-        /// names its scripts, so they are reached by name, as Unity does.
+        /// under the camera's parent), the switch of their touch, then the Main object with the settings of a built player:
+        /// not the editor, and the bale type of a debug build with the platform's SDK (DebugSDK: the SDK's sign-in and
+        /// payment, the debug server list). The scene file names its scripts, so they are reached by name, as Unity does.
         /// </summary>
         public static GameObject Load()
         {
             // The player settings' version, in the five parts RENLABEXGameVersion reads (big.apk.dll.res.sqyx).
             Application.version = "1.0.0.0.0";
+            Application.isEditor = false;
             var cameras = new UICamera[UiCameras.Length];
             foreach (string name in UiCameras)
             {
@@ -33,7 +35,10 @@ namespace Player
             PrefabLists.SetField(touch, "uiCameras", cameras);
             Object.DontDestroyOnLoad(touch.gameObject);
             var main = new GameObject("Main");
-            main.AddComponent(Scripts.Find("Main"));
+            // Inactive until its settings are in, as a scene's objects wake with their saved fields.
+            main.SetActive(false);
+            PrefabLists.SetField(main.AddComponent(Scripts.Find("Main")), "ESelectBaleType", E_SelectBaleType.DebugSDK);
+            main.SetActive(true);
             return main;
         }
     }

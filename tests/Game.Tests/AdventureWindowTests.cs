@@ -122,13 +122,12 @@ namespace Game.Tests
         {
             const string Window = Players.Ui + "ui_profitwindow(Clone)";
             string persistent = m_players.NewPersistentDataPath();
-            PlayerRun first = m_players.Start(persistent);
-            first.Type(Players.EnterAsNewRole("ofr"));
+            PlayerRun first = m_players.Start("ofr", persistent);
+            first.Type(Players.EnterAsNewRole());
             first.WaitFor(Players.MainWindow);
             first.Quit();
             // Back later: the server panel and the select-role window.
-            PlayerRun later = m_players.Start(persistent);
-            later.Click(Players.Login + "/m_uiSelectPcLoginPanel/m_uiButtonStartGame");
+            PlayerRun later = m_players.Start("ofr", persistent);
             later.Click(Players.Login + "/m_uiSelectServerPanel/m_uiButtonLogin");
             later.Click(Players.SelectWindow + "/SelectRole1");
             later.Click(Players.SelectWindow + "/EnterGame");

@@ -38,8 +38,8 @@ namespace Game.Tests
             RoleState role = m_players.Role("erin");
             Assert.Equal(1002, role.MapId);
             // Logged in again (the select-role window of a known account), the role enters map 1002.
-            PlayerRun again = m_players.Start();
-            again.Type(LoginAs("erin", "secret") + "click " + SelectWindow + "/SelectRole1\nclick " + SelectWindow + "/EnterGame\n");
+            PlayerRun again = m_players.Start("erin");
+            again.Type("click " + SelectWindow + "/SelectRole1\nclick " + SelectWindow + "/EnterGame\n");
             string screen = again.WaitFor(s => IsInWorld(s, role.Info.roleId), "erin in the world");
             Assert.Contains(Scene + "\"Willow Vale\"\n", screen);
         }

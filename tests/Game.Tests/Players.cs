@@ -19,7 +19,6 @@ namespace Game.Tests
     {
         public const string Ui = "UI Root 2dUI/2dUI Camera/";
         public const string Login = Ui + "ui_qqlogingwindow(Clone)";
-        public const string UserName = Login + "/m_uiSelectPcLoginPanel/m_uiInputUserName";
         public const string CreateWindow = Ui + "ui_newcreatrolewindow(Clone)";
         public const string FaceWindow = Ui + "ui_adjustfacedwindow(Clone)";
         public const string SelectWindow = Ui + "ui_selectrolewindow_new(Clone)";
@@ -67,19 +66,12 @@ namespace Game.Tests
             }
         }
 
-        public static string LoginAs(string user, string password)
+        /// <summary>A new account's way into the world: the platform's sign-in (the process's account, see Start) takes it
+        /// past the login window; then the first job, a role (each click waits for its window, and the next comes a second
+        /// later, as the windows' own click locks of CREATE_ROLE_TIME want).</summary>
+        public static string EnterAsNewRole()
         {
-            return "type " + UserName + " " + user + "\n"
-                + "type " + Login + "/m_uiSelectPcLoginPanel/m_uiInputPsd " + password + "\n"
-                + "click " + Login + "/m_uiSelectPcLoginPanel/m_uiButtonStartGame\n";
-        }
-
-        /// <summary>A new account's way into the world: login, the first job, a role (each click waits for its window, and
-        /// the next comes a second later, as the windows' own click locks of CREATE_ROLE_TIME want).</summary>
-        public static string EnterAsNewRole(string user)
-        {
-            return LoginAs(user, "secret")
-                + "click " + CreateWindow + "/Job" + Job + "\nframes 60\n"
+            return "click " + CreateWindow + "/Job" + Job + "\nframes 60\n"
                 + "click " + CreateWindow + "/CreateRole\nframes 60\n"
                 + "click " + FaceWindow + "/ClickTheStartGame\n";
         }
@@ -129,8 +121,8 @@ namespace Game.Tests
             PlayerRun run;
             if (!m_dicInWorld.TryGetValue(user, out run))
             {
-                run = Start();
-                run.Type(EnterAsNewRole(user));
+                run = Start(user);
+                run.Type(EnterAsNewRole());
                 run.WaitFor(screen => screen.Contains(MainWindow) && IsInWorld(screen, Role(user).Info.roleId), user + "'s role in the world");
                 m_dicInWorld[user] = run;
             }
@@ -143,18 +135,19 @@ namespace Game.Tests
         /// window.</summary>
         public PlayerRun InWorldAs(string user, string roleName, int level)
         {
-            LoginRoleInfo role = Server.CreateRole(Server.Login(user, "secret"), roleName, 1, int.Parse(Job));
+            LoginRoleInfo role = Server.CreateRole(Server.Login(user, ""), roleName, 1, int.Parse(Job));
             role.level = level;
-            PlayerRun run = Start();
-            run.Type(LoginAs(user, "secret") + "click " + SelectWindow + "/SelectRole1\nclick " + SelectWindow + "/EnterGame\n");
+            PlayerRun run = Start(user);
+            run.Type("click " + SelectWindow + "/SelectRole1\nclick " + SelectWindow + "/EnterGame\n");
             run.WaitFor(screen => IsInWorld(screen, role.roleId), roleName + " in the world");
             return run;
         }
 
-        /// <summary>Starts a player that takes typed lines as they come, with a fresh persistentDataPath.</summary>
-        public PlayerRun Start()
+        /// <summary>Starts a player that takes typed lines as they come, with a fresh persistentDataPath, signed in to the
+        /// platform as the user.</summary>
+        public PlayerRun Start(string user)
         {
-            return Start(NewPersistentDataPath());
+            return Start(user, NewPersistentDataPath());
         }
 
         /// <summary>A fresh persistentDataPath that points the game at the server; removed at the end.</summary>
@@ -166,11 +159,14 @@ namespace Game.Tests
             string gameInfo = File.ReadAllText(Path.Combine(m_strRoot, "Assets", "StreamingAssets", "GameInfo", "gameinfo.txt"));
             File.WriteAllText(Path.Combine(persistent, "GameInfo", "gameinfo.txt"),
                 gameInfo.Replace("127.0.0.1:27100", "127.0.0.1:" + Server.HttpPort));
+            // The game was started once before (its first start after an install clears the persistent GameInfo).
+            File.WriteAllText(Path.Combine(persistent, "PlayerPrefs.json"), "{\"renlabex_game_version\":[\"string\",\"1.0.0.0.0\"]}");
             return persistent;
         }
 
-        /// <summary>Starts a player with the persistentDataPath given (a later start keeps what it saved).</summary>
-        public PlayerRun Start(string persistent)
+        /// <summary>Starts a player with the persistentDataPath given (a later start keeps what it saved), signed in to the
+        /// platform as the user (the environment's USER, the account the sign-in stand-in answers with).</summary>
+        public PlayerRun Start(string user, string persistent)
         {
             // The player is built beside this assembly's project, in the same configuration and framework folders.
             string output = Path.GetRelativePath(Path.Combine(m_strRoot, "tests", "Game.Tests"), AppContext.BaseDirectory);
@@ -181,6 +177,7 @@ namespace Game.Tests
             start.ArgumentList.Add(playerDll);
             start.WorkingDirectory = m_strRoot;
             start.Environment["UNITY_PERSISTENT_DATA_PATH"] = persistent;
+            start.Environment["USER"] = user;
             start.RedirectStandardInput = true;
             start.RedirectStandardOutput = true;
             start.RedirectStandardError = true;

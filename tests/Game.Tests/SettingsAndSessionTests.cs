@@ -34,7 +34,6 @@ namespace Game.Tests
         /// <summary>The account kept from an earlier start: the login click shows the server panel, then the role list.</summary>
         static void EnterAgain(PlayerRun player)
         {
-            player.Click(Players.Login + "/m_uiSelectPcLoginPanel/m_uiButtonStartGame");
             player.Click(Players.Login + "/m_uiSelectServerPanel/m_uiButtonLogin");
             player.WaitFor(Players.SelectWindow + "/m_arrSelectContents0/aRoleBtn  (on)\n");
             player.Click(Players.SelectWindow + "/SelectRole1");
@@ -45,8 +44,8 @@ namespace Game.Tests
         public void SettingsAreSavedAndALaterStartShowsThem()
         {
             string persistent = m_players.NewPersistentDataPath();
-            PlayerRun sally = m_players.Start(persistent);
-            sally.Type(Players.EnterAsNewRole("sally"));
+            PlayerRun sally = m_players.Start("sally", persistent);
+            sally.Type(Players.EnterAsNewRole());
             sally.WaitFor(screen => screen.Contains(Level) && Players.IsInWorld(screen, m_players.Role("sally").Info.roleId), "sally in the world");
 
             string video = OpenVideoSettings(sally);
@@ -69,7 +68,7 @@ namespace Game.Tests
             Assert.Contains("renlabex_local_setting_json_AudioConfigData_0", File.ReadAllText(Path.Combine(persistent, "PlayerPrefs.json")));
 
             // The account and server are kept too, and the settings.
-            PlayerRun later = m_players.Start(persistent);
+            PlayerRun later = m_players.Start("sally", persistent);
             EnterAgain(later);
             later.WaitFor(screen => Players.IsInWorld(screen, m_players.Role("sally").Info.roleId), "sally in the world again");
             string kept = OpenVideoSettings(later);
@@ -109,7 +108,7 @@ namespace Game.Tests
                 // The confirm stays until the click, the login window after the second round (about 30 s each).
                 string confirm = gus.WaitFor(Reconnect + "/m_aReConnectConfirmObj/m_aReConnectConfirmTxt  \"The server cannot be reached. Try again?\"\n");
                 gus.Click(Reconnect + "/ClickReConnect");
-                string login = gus.WaitFor(Players.UserName + "  [gus]\n");
+                string login = gus.WaitFor(Players.Login + "\n");
 
                 Assert.DoesNotContain(Reconnect + "/m_aReConnectCDObj", confirm);
                 Assert.DoesNotContain(Reconnect, login);
@@ -126,7 +125,7 @@ namespace Game.Tests
             wes.Click(Settings + "/SystemSetting/m_uiToggleChoose");
             wes.WaitFor(Settings + "/m_aSystemSettingBoard/m_uiRoleName  \"" + role.roleName + "\"\n");
             wes.Click(Settings + "/m_aSystemSettingBoard/m_uiObjSwitchAccount");
-            string login = wes.WaitFor(Players.UserName + "  [wes]\n");
+            string login = wes.WaitFor(Players.Login + "/m_uiSelectServerPanel/m_uiButtonLogin\n");
             EnterAgain(wes);
             wes.WaitFor(screen => screen.Contains(Level) && Players.IsInWorld(screen, role.roleId), "the role in the world again");
 

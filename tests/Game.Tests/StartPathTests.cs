@@ -8,7 +8,6 @@ namespace Game.Tests
     public class StartPathTests : IClassFixture<Players>
     {
         const string Login = Players.Login;
-        const string UserName = Players.UserName;
         const string CreateWindow = Players.CreateWindow;
         const string FaceWindow = Players.FaceWindow;
         const string SelectWindow = Players.SelectWindow;
@@ -26,10 +25,8 @@ namespace Game.Tests
         [Fact]
         public void NewAccountCreatesARoleAndEntersTheMapTheServerSends()
         {
-            PlayerRun player = m_players.Start();
-            Assert.Contains(UserName, player.WaitFor(UserName));
-            player.Type(Players.LoginAs("alice", "secret")
-                + "click " + CreateWindow + "/Job" + Job + "\n"
+            PlayerRun player = m_players.Start("alice");
+            player.Type("click " + CreateWindow + "/Job" + Job + "\n"
                 + "click " + CreateWindow + "/RequestRandNameFromSvr\nframes 60\n");
             string create = player.WaitFor(CreateWindow + "/CreateRole");
             player.Type("click " + CreateWindow + "/CreateRole\nframes 60\n");
@@ -63,8 +60,7 @@ namespace Game.Tests
         {
             m_server.Login("bob", "secret");
 
-            PlayerRun player = m_players.Start();
-            player.Type(Players.LoginAs("bob", "wrong"));
+            PlayerRun player = m_players.Start("bob");
             string screen = player.WaitFor("  \"Wrong password\"\n");
 
             Assert.Contains(Login + "\n", screen);
@@ -75,10 +71,9 @@ namespace Game.Tests
         [Fact]
         public void ExistingAccountSelectsItsRoleAndEntersTheWorld()
         {
-            m_server.CreateRole(m_server.Login("carl", "secret"), "Aria", 1, int.Parse(Job));
+            m_server.CreateRole(m_server.Login("carl", ""), "Aria", 1, int.Parse(Job));
 
-            PlayerRun player = m_players.Start();
-            player.Type(Players.LoginAs("carl", "secret"));
+            PlayerRun player = m_players.Start("carl");
             string select = player.WaitFor(SelectWindow + "/EnterGame");
             player.Type("click " + SelectWindow + "/SelectRole1\nclick " + SelectWindow + "/EnterGame\n");
             string world = player.WaitFor(screen => Players.IsInWorld(screen, m_server.Find("carl").Roles[0].roleId), "Aria in the world");

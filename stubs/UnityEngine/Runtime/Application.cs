@@ -1,5 +1,5 @@
-// Stand-in of the Unity engine (UnityEngine): Application, the paths of the project, the platform (run as in the
-// editor), Quit, and scene loading by name (see Runtime/Scene.cs).
+// Stand-in of the Unity engine (UnityEngine): Application, the paths of the project, the platform (the editor's, until
+// the host says it is a built player, as Player does), Quit, and scene loading by name (see Runtime/Scene.cs).
 using System;
 using System.IO;
 
@@ -34,7 +34,8 @@ namespace UnityEngine
 
 		internal static bool s_QuitRequested;
 
-		public static bool isEditor { get { return true; } }
+		// True as in the editor; a built player (Player) sets it false before it loads its scene.
+		public static bool isEditor { get; set; } = true;
 		public static bool isPlaying { get { return true; } }
 		public static bool isMobilePlatform { get { return false; } }
 		public static bool isConsolePlatform { get { return false; } }
@@ -55,9 +56,9 @@ namespace UnityEngine
 		{
 			get
 			{
-				if (OperatingSystem.IsWindows()) return RuntimePlatform.WindowsEditor;
-				if (OperatingSystem.IsMacOS()) return RuntimePlatform.OSXEditor;
-				return RuntimePlatform.LinuxEditor;
+				if (OperatingSystem.IsWindows()) return isEditor ? RuntimePlatform.WindowsEditor : RuntimePlatform.WindowsPlayer;
+				if (OperatingSystem.IsMacOS()) return isEditor ? RuntimePlatform.OSXEditor : RuntimePlatform.OSXPlayer;
+				return isEditor ? RuntimePlatform.LinuxEditor : RuntimePlatform.LinuxPlayer;
 			}
 		}
 
