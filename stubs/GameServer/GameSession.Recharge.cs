@@ -9,8 +9,10 @@ namespace GameServer
     {
         void OnOpenRecharge(COpenRechargeUIMsg1177 msg)
         {
-            // No VIP package bought, no first-recharge doubles used: the role's recharge state as this server keeps it.
-            Send(1178, new SRechargeInfoMsg1178());
+            // The recharges the role paid have used their first-recharge doubles; no VIP package is bought here.
+            var ret = new SRechargeInfoMsg1178();
+            ret.doubleList.AddRange(Role.RechargesPaid);
+            Send(1178, ret);
         }
 
         void OnRecharge(CRoleRechargeMsg1075 msg)
@@ -29,6 +31,7 @@ namespace GameServer
                 return;
             }
             AddCoin(Jade, jade);
+            Role.RechargesPaid.Add(msg.rechargeId);
             Role.VipExp += Tables.Int(row, "gain_vipexp");
             int level = 0;
             foreach (Dictionary<string, string> vip in Tables.Rows("vip"))

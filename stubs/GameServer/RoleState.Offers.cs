@@ -8,6 +8,8 @@ namespace GameServer
     {
         /// <summary>The Jade that paid recharges gave, by day (yyyymmdd).</summary>
         public readonly Dictionary<int, int> RechargedJade = new Dictionary<int, int>();
+        /// <summary>The recharges paid, by recharge id.</summary>
+        public readonly HashSet<int> RechargesPaid = new HashSet<int>();
         /// <summary>The daily charge's rewards taken: today's tiers by "day:index", the cumulative ones by index.</summary>
         public readonly HashSet<string> DailyChargeTaken = new HashSet<string>();
         /// <summary>The day (yyyymmdd) the daily gift's free box was last taken.</summary>

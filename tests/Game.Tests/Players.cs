@@ -218,6 +218,12 @@ namespace Game.Tests
             get { lock (m_sbErrors) return m_sbErrors.ToString(); }
         }
 
+        /// <summary>What the game printed so far: its log and the screens.</summary>
+        public string Output
+        {
+            get { lock (m_sbOutput) return m_sbOutput.ToString(); }
+        }
+
         /// <summary>Types the lines (each ends with a newline).</summary>
         public void Type(string lines)
         {

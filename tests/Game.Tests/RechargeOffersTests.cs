@@ -311,5 +311,24 @@ namespace Game.Tests
             Assert.Contains(LuckCatAward + "btnText  \"Recharge\"\n", unreached);
             Assert.Empty(m_players.Role("alice").LuckCatTaken);
         }
+
+        [Fact]
+        public void ARechargeOrderGoesToThePaymentSdkWhichAnswersUnpaid()
+        {
+            const string Recharge = Players.Ui + "ui_rechargewindow(Clone)/";
+            PlayerRun pia = m_players.InWorld("pia");
+            RoleState role = m_players.Role("pia");
+
+            pia.Click(Main + "OnClickVIP");
+            pia.WaitFor(Recharge + "thePayMoney_Pos/theUitable/rechargepage_model(Clone)/theRmb  \"");
+            pia.Click(Recharge + "thePayMoney_Pos/theUitable/rechargepage_model(Clone)");
+            // The server's order (1076) goes to the SDK's Pay, whose answer the code shows as the notice.
+            pia.WaitFor(Players.Notice + "  \"Not paid\"\n");
+            pia.Click(Recharge + "theReturnBtn");
+
+            Assert.Contains("Android activity: Pay(" + role.Info.roleId + "-96000101-", pia.Output);
+            Assert.Equal(100, role.Coin(3));
+            Assert.Empty(role.RechargesPaid);
+        }
     }
 }
