@@ -330,5 +330,19 @@ namespace Game.Tests
             Assert.Equal(100, role.Coin(3));
             Assert.Empty(role.RechargesPaid);
         }
+
+        [Fact]
+        public void PlatformPagesReachTheirWebAndSdkCalls()
+        {
+            PlayerRun pia = m_players.InWorld("pia");
+
+            // The VIP web page, then the SDK's V+ and forum pages: each row calls the platform and the world stays.
+            foreach (var page in new[] { new { Id = 79000303, Call = "OpenWeb(http://mq.vip.qq.com/m/game/embed)" },
+                new { Id = 79000304, Call = "YSDKImmersiveIconApiPerform(vplayer)" }, new { Id = 79000305, Call = "YSDKImmersiveIconApiPerform(bbs)" } })
+            {
+                Players.OpenFunction(pia, page.Id, Players.MainWindow);
+                pia.WaitFor(screen => pia.Output.Contains("Android activity: " + page.Call + "\n"), page.Call);
+            }
+        }
     }
 }
