@@ -79,9 +79,9 @@ namespace Game.Tests
 
         /// <summary>
         /// A server on 127.0.0.1 sends the parts with a pause between them; returns the frames the
-        /// client put together.
+        /// client put together (waiting for nFrames of them).
         /// </summary>
-        static List<LiteData> ReceiveThroughLiteClient(params byte[][] arrPart)
+        static List<LiteData> ReceiveThroughLiteClient(int nFrames, params byte[][] arrPart)
         {
             TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
@@ -108,7 +108,18 @@ namespace Game.Tests
                         stream.Flush();
                         Thread.Sleep(200);
                     }
-                    Thread.Sleep(300);
+                    // Until the client has put the frames together, or has dropped the stream (a load may slow it).
+                    Socket socket = server.Client;
+                    for (DateTime end = DateTime.UtcNow.AddSeconds(10); DateTime.UtcNow < end; Thread.Sleep(20))
+                    {
+                        lock (ltFrame)
+                        {
+                            if (ltFrame.Count >= nFrames && nFrames > 0)
+                                break;
+                        }
+                        if (socket.Poll(0, SelectMode.SelectRead) && socket.Available == 0)
+                            break;
+                    }
                 }
             }
             finally
@@ -128,7 +139,7 @@ namespace Game.Tests
             Array.Copy(frame, 0, first, 0, 5);
             Array.Copy(frame, 5, second, 0, second.Length);
 
-            List<LiteData> ltFrame = ReceiveThroughLiteClient(first, second);
+            List<LiteData> ltFrame = ReceiveThroughLiteClient(1, first, second);
 
             Assert.Single(ltFrame);
             Assert.Equal(515, ltFrame[0].Id);
@@ -141,7 +152,7 @@ namespace Game.Tests
             byte[] frame = new LiteData { Id = 515, Context = new byte[] { 1, 2 } }.Data;
             frame[1] = 0x10;
 
-            Assert.Empty(ReceiveThroughLiteClient(frame));
+            Assert.Empty(ReceiveThroughLiteClient(0, frame));
         }
 
         [Fact]
