@@ -5,7 +5,7 @@ namespace Game.Tests
 {
     // The adventure windows that fight no boss, played from the world (Players: Player processes against one stand-in
     // server): the demon tower, the offline hang-up and its reward, the questions and answers, the treasure hunt and the
-    // expedition.
+    // expedition, the trials.
     public class AdventureWindowTests : IClassFixture<Players>
     {
         readonly Players m_players;
@@ -140,6 +140,31 @@ namespace Game.Tests
             Assert.True(role.OfflineSeconds > 0);
             Assert.Contains(Window + "/m_labelTime  \"Offline for " + System.TimeSpan.FromSeconds(role.OfflineSeconds).ToString(@"hh\:mm\:ss") + ",", reward);
             Assert.Equal(role.OfflineSeconds, role.OfflineEarned[50000001]);
+        }
+
+        [Fact]
+        public void TrialsOpenAtLevelFortyAndATrialEnteredIsMatchedWithTheRoleWhoAccepts()
+        {
+            const string List = Players.Ui + "ui_brokenarraywindow(Clone)";
+            const string Item = List + "/listTable/brokenarraywindow_listmodel(Clone)";
+            const string Match = Players.Ui + "ui_rank_pvetipswindow(Clone)";
+            PlayerRun tri = m_players.InWorld("tri");
+            // What levels 1 to 39 need (playerlevel: 1000 a level more each): the trials' row opens at 40.
+            m_players.Server.SessionOf("tri").AddExp(780000);
+            tri.WaitFor(Players.MainWindow + "  \"40\"\n");
+
+            string trials = Players.OpenFunction(tri, 79000024, Item + "/lastTimesDesc  \"Challenges left: 2/2\"\n");
+            tri.ClickUntil(List + "/scoreBtnClickObj", Players.Notice + "  \"Your trial points are not full yet.\"\n");
+            tri.Click(Item + "/OnClickItem");
+            string info = tri.WaitFor(Players.Ui + "ui_brokenarray_infowindow(Clone)/titalLabel  \"Trial of the Grottoes\"\n");
+            tri.Click(Players.Ui + "ui_brokenarray_infowindow(Clone)/enterInstanceBtn");
+            string matched = tri.WaitFor(Match + "/m_uiTargetLabel  \"Trial of the Grottoes\"\n");
+            tri.Click(Match + "/acceptBtn");
+            tri.WaitFor(screen => !screen.Contains(Match + "/m_uiList5v5StarPoint/rank10v10tipswindow_model(Clone)/m_objWait\n"), "the role's acceptance");
+
+            Assert.Contains(Item + "/openDesc  \"[1FF634]Open all day[-]\"\n", trials);
+            Assert.Contains(Players.Ui + "ui_brokenarray_infowindow(Clone)/timesLimit  \"2/2\"\n", info);
+            Assert.Contains(Match + "/m_uiList5v5StarPoint/rank10v10tipswindow_model(Clone)/m_lbName  \"" + m_players.Role("tri").Info.roleName + "\"\n", matched);
         }
     }
 }

@@ -1,0 +1,67 @@
+// Stand-in of the game's servers: the trials (proveconfig). The role's challenges left of each trial (challenge_time less
+// those used), all open, and its trial points (none of TrialPointsMax) are sent as it enters the world
+// (SUpdateTrialNumMsg1176). A trial entered (CEnterTrialMsg1154) by a role of its level_need with a challenge left is
+// matched at once with the role alone (STrialEnterMsg1173); its agreement (CMemberAgreeMsg1172) is counted
+// (STrialUpdateAgreeNumMsg1174), a refusal closes the panel (SCancelAgreePanelMsg1175). The trial's map and waves are not
+// served.
+using System.Collections.Generic;
+using message;
+
+namespace GameServer
+{
+    public partial class GameSession
+    {
+        /// <summary>The trial points that fill the gauge (a guess: no table names it).</summary>
+        public const int TrialPointsMax = 100;
+
+        void EnteredTrials()
+        {
+            var ret = new SUpdateTrialNumMsg1176();
+            foreach (Dictionary<string, string> row in Tables.Rows("proveconfig"))
+            {
+                int type = Tables.Int(row, "type");
+                ret.trialNumInfo.Add(new TrialNumInfo { type = type, num = TrialsLeft(row), isOpen = true, ratio = 1 });
+            }
+            ret.isFirst = true;
+            ret.activeMaxValue = TrialPointsMax;
+            Send(1176, ret);
+        }
+
+        int TrialsLeft(Dictionary<string, string> row)
+        {
+            int used;
+            Role.TrialsUsed.TryGetValue(Tables.Int(row, "type"), out used);
+            return Tables.Int(row, "challenge_time") - used;
+        }
+
+        void OnEnterTrial(CEnterTrialMsg1154 msg)
+        {
+            Dictionary<string, string> row = Role == null ? null : Tables.Rows("proveconfig").Find(r => Tables.Int(r, "type") == msg.type);
+            if (row == null || Role.Info.level < Tables.Int(row, "level_need") || TrialsLeft(row) <= 0)
+            {
+                return;
+            }
+            var ret = new STrialEnterMsg1173();
+            ret.type = msg.type;
+            ret.num = 1;
+            ret.member.Add(new MatchResultMemberInfo { roleId = Role.Info.roleId, careerId = Role.Info.careerId, sex = Role.Info.sex, name = Role.Info.roleName });
+            Send(1173, ret);
+        }
+
+        void OnMemberAgree(CMemberAgreeMsg1172 msg)
+        {
+            if (Role == null)
+            {
+                return;
+            }
+            if (msg.result)
+            {
+                Send(1174, new STrialUpdateAgreeNumMsg1174 { num = 1, agreeRoleId = Role.Info.roleId });
+            }
+            else
+            {
+                Send(1175, new SCancelAgreePanelMsg1175());
+            }
+        }
+    }
+}
