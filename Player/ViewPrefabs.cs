@@ -38,6 +38,8 @@ namespace Player
             { "ui_BigChatWindow", "UiMainChatDesigner" },
             // The adventure picker: the view that lays out the cards of its logic's panel (UiCommonSelectWindowLogic's).
             { "ui_AdventureSelectWindow", "UiAdventureSelectWindowDesigner" },
+            // The new trials' window: the view that takes UiNewTrialLogic as its logic (its panels take it too).
+            { "ui_BrokenArrayWindowNew", "UiNewTrialListDesigner" },
             // UiRefiningLogic's window: the view that takes it as its logic (UiRefiningDesigner is empty), whose list's cell
             // is the refining equipment item.
             { "ui_Equipment_RefiningWindow", "UiEquipRefiningDesigner" },

@@ -1,9 +1,10 @@
-// Stand-in of the game's servers: the trials (proveconfig). The role's challenges left of each trial (challenge_time less
-// those used), all open, and its trial points (none of TrialPointsMax) are sent as it enters the world
-// (SUpdateTrialNumMsg1176). A trial entered (CEnterTrialMsg1154) by a role of its level_need with a challenge left is
-// matched at once with the role alone (STrialEnterMsg1173); its agreement (CMemberAgreeMsg1172) is counted
-// (STrialUpdateAgreeNumMsg1174), a refusal closes the panel (SCancelAgreePanelMsg1175). The trial's map and waves are not
-// served.
+// Stand-in of the game's servers: the trials (proveconfig). The role's challenges left of each trial type (challenge_time
+// less those used), all open, and its trial points (none of TrialPointsMax) are sent as it enters the world
+// (SUpdateTrialNumMsg1176), and those of the new trials' experience trial (45000005, of the old trials' first type) with
+// them (SGetNormalTranscriptResultMsg2329; the mount, pet and soldier trials have no rows). A trial entered
+// (CEnterTrialMsg1154) by a role of its level_need with a challenge left is matched at once with the role alone
+// (STrialEnterMsg1173); its agreement (CMemberAgreeMsg1172) is counted (STrialUpdateAgreeNumMsg1174), a refusal closes
+// the panel (SCancelAgreePanelMsg1175). The trial's map and waves are not served.
 using System.Collections.Generic;
 using message;
 
@@ -20,12 +21,22 @@ namespace GameServer
             foreach (Dictionary<string, string> row in Tables.Rows("proveconfig"))
             {
                 int type = Tables.Int(row, "type");
-                ret.trialNumInfo.Add(new TrialNumInfo { type = type, num = TrialsLeft(row), isOpen = true, ratio = 1 });
+                if (!ret.trialNumInfo.Exists(info => info.type == type))
+                {
+                    ret.trialNumInfo.Add(new TrialNumInfo { type = type, num = TrialsLeft(row), isOpen = true, ratio = 1 });
+                }
             }
             ret.isFirst = true;
             ret.activeMaxValue = TrialPointsMax;
             Send(1176, ret);
+            Dictionary<string, string> exp = Tables.Row("proveconfig", NewExpTrial);
+            var trials = new SGetNormalTranscriptResultMsg2329();
+            trials.info.Add(new GetNormalTranscriptResultInfo { type = Tables.Int(exp, "type"), currentTralId = NewExpTrial, todayleft = TrialsLeft(exp) });
+            Send(2329, trials);
         }
+
+        /// <summary>The new trials' experience trial (CLogicTrial.TrialGrottoesNewId).</summary>
+        const int NewExpTrial = 45000005;
 
         int TrialsLeft(Dictionary<string, string> row)
         {

@@ -5,7 +5,7 @@ namespace Game.Tests
 {
     // The adventure windows that fight no boss, played from the world (Players: Player processes against one stand-in
     // server): the demon tower, the offline hang-up and its reward, the questions and answers, the treasure hunt and the
-    // expedition, the trials.
+    // expedition, the trials and the new trials.
     public class AdventureWindowTests : IClassFixture<Players>
     {
         readonly Players m_players;
@@ -165,6 +165,33 @@ namespace Game.Tests
             Assert.Contains(Item + "/openDesc  \"[1FF634]Open all day[-]\"\n", trials);
             Assert.Contains(Players.Ui + "ui_brokenarray_infowindow(Clone)/timesLimit  \"2/2\"\n", info);
             Assert.Contains(Match + "/m_uiList5v5StarPoint/rank10v10tipswindow_model(Clone)/m_lbName  \"" + m_players.Role("tri").Info.roleName + "\"\n", matched);
+        }
+
+        [Fact]
+        public void NewTrialsShowTheExperienceTrialWhoseStartIsMatchedAndAKeyNotHeldGivesTheNotice()
+        {
+            const string Panel = Players.Ui + "ui_brokenarraywindownew(Clone)/uiNewExpTrialInfoPanel";
+            const string Ask = Players.Ui + "ui_commontooltipwindow(Clone)";
+            const string NoKey = Players.Notice + "  \"You have no trial key.\"\n";
+            PlayerRun ntr = m_players.InWorld("ntr");
+            m_players.Server.SessionOf("ntr").AddExp(780000);
+            ntr.WaitFor(Players.MainWindow + "  \"40\"\n");
+
+            string trial = Players.OpenFunction(ntr, 79003016, Panel + "/uiFightCount  \"Challenges left: 2/2\"\n");
+            // The key's use asks first; confirmed without a key, the notice (asked again until it is seen).
+            ntr.WaitFor(screen =>
+            {
+                if (!screen.Contains(NoKey))
+                {
+                    ntr.Click(screen.Contains(Ask + "/m_objRightBtn\n") ? Ask + "/m_objRightBtn" : Panel + "/uiUseExpKeyBtn");
+                }
+                return screen.Contains(NoKey);
+            }, "the notice");
+            ntr.Click(Panel + "/uiStartFight");
+            ntr.WaitFor(Players.Ui + "ui_rank_pvetipswindow(Clone)/m_uiList5v5StarPoint/rank10v10tipswindow_model(Clone)/m_lbName  \"" + m_players.Role("ntr").Info.roleName + "\"\n");
+
+            Assert.Contains(Panel + "/titalLabel  \"Experience Trial\"\n", trial);
+            Assert.Contains(Panel + "/levelLimit  \"Level: 40\"\n", trial);
         }
     }
 }

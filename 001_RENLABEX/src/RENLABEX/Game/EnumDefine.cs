@@ -1757,12 +1757,12 @@ namespace RENLABEX.Game
         /// 兵勇体验.
         /// </summary>
         BingYongTrial = 4,
-        Exp = 5,
-        Mounts = 6,
-        Pet = 7,
-        BingYong = 8,
-        EM_PET_TRIAL = 9,
-        EM_MONUTS_TRIAL = 10,
+        Exp = ExpTrial,
+        Mounts = MountsTrial,
+        Pet = PetTrial,
+        BingYong = BingYongTrial,
+        EM_PET_TRIAL = PetTrial,
+        EM_MONUTS_TRIAL = MountsTrial,
     }
 
     /// <summary>
