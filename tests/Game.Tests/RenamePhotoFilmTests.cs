@@ -1,3 +1,5 @@
+using System.Text.RegularExpressions;
+using System.Threading.Tasks;
 using Xunit;
 
 namespace Game.Tests
@@ -97,9 +99,11 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AHornUsedOpensTheHornWindowWhereANewRoleIsBelowTheHornsLevel()
+        public void AHornBelowLevel13IsRefusedAndFromLevel13ItsLineShowsOverEveryRolesMainWindow()
         {
             const string Horn = High + "ui_hornwindow(Clone)/";
+            const string BigChat = Ui + "ui_bigchatwindow(Clone)/";
+            const string Hook = Ui + "ui_mainwindow_hornhookwindow(Clone)/HornChatNoticeTS/hornhookwindow_hornchatmodel(Clone)/CurChatItem/";
             PlayerRun ivy = BuyAndUse("ivy", 9);
             string window = ivy.WaitFor(Horn + "m_objSendWordBtn");
             ivy.Type("type " + Horn + "m_uiInputBox Hello all\nclick " + Horn + "m_objSendWordBtn\n");
@@ -107,10 +111,31 @@ namespace Game.Tests
             ivy.Click(Horn + "m_objCloseBtn");
             ivy.WaitFor(screen => !screen.Contains(Horn), "the horn window closed");
             ivy.Click(Ui + "ui_commonbigbgwindow(Clone)/CloseWindow");
+            int held = m_players.Role("ivy").Count(30330007);
+            // Another role of the class's server, played now, gets the line too.
+            PlayerRun hal = m_players.InWorld("hal");
+            // What levels 1 to 12 need (playerlevel: 1000 a level more each): the chat window's horn button shows.
+            m_players.Server.SessionOf("ivy").AddExp(78000);
+            ivy.WaitFor(Players.MainWindow + "  \"13\"\n");
+            ivy.Click(Ui + "ui_littlechatwindow(Clone)/m_objOpenBigChat");
+            ivy.Click(BigChat + "m_objHornBtn");
+            // Over the chat window the horn window opens on the main layer.
+            ivy.Type("type " + Ui + "ui_hornwindow(Clone)/m_uiInputBox Hello all\nclick " + Ui + "ui_hornwindow(Clone)/m_objSendWordBtn\n");
+            // The line shows for 4 s over each main window (both watched at once), with its sender's name and level.
+            Task<string> own = Task.Run(() => ivy.WaitFor(Hook + "m_trsChatRoot/Label(Clone)  \"Hello all\""));
+            string line = hal.WaitFor(Hook + "m_trsChatRoot/Label(Clone)  \"Hello all\"");
+            own.Wait();
+            ivy.Type("click " + Ui + "ui_hornwindow(Clone)/m_objCloseBtn\nclick " + BigChat + "m_objCloseBtn\n");
 
             Assert.Contains(Horn + "m_lbHornItemCount  \"1\"", window);
             Assert.Contains(Horn + "m_uiInputBox  [Hello all]", mistake);
-            Assert.Equal(1, m_players.Role("ivy").Count(30330007));
+            // The refused line sent nothing: the horn was still held at level 13, and the line took it.
+            Assert.Equal(1, held);
+            Assert.Equal(0, m_players.Role("ivy").Count(30330007));
+            Assert.Contains(Hook + "m_uiLevel  \"13\"", line);
+            // The sender's name in its sex's colour.
+            Assert.Matches(Regex.Escape(Hook + "m_uiLabelName  \"[") + "[0-9a-f]{6}]" + Regex.Escape(m_players.Role("ivy").Info.roleName + "[-]\""), line);
+            Assert.Contains(Hook + "m_uiLevel  \"13\"", own.Result);
         }
     }
 }
