@@ -129,7 +129,7 @@ namespace Game.Tests
 
             Assert.Contains(Horn + "m_lbHornItemCount  \"1\"", window);
             Assert.Contains(Horn + "m_uiInputBox  [Hello all]", mistake);
-            // The refused line sent nothing: the horn was still held at level 13, and the line took it.
+            // The refused line sent nothing: the horn was still held after it, and the line from level 13 took it.
             Assert.Equal(1, held);
             Assert.Equal(0, m_players.Role("ivy").Count(30330007));
             Assert.Contains(Hook + "m_uiLevel  \"13\"", line);
