@@ -311,5 +311,38 @@ namespace Game.Tests
             Assert.Contains(LuckCatAward + "btnText  \"Recharge\"\n", unreached);
             Assert.Empty(m_players.Role("alice").LuckCatTaken);
         }
+
+        [Fact]
+        public void ARechargeOrderGoesToThePaymentSdkWhichAnswersUnpaid()
+        {
+            const string Recharge = Players.Ui + "ui_rechargewindow(Clone)/";
+            PlayerRun pia = m_players.InWorld("pia");
+            RoleState role = m_players.Role("pia");
+
+            pia.Click(Main + "OnClickVIP");
+            pia.WaitFor(Recharge + "thePayMoney_Pos/theUitable/rechargepage_model(Clone)/theRmb  \"");
+            pia.Click(Recharge + "thePayMoney_Pos/theUitable/rechargepage_model(Clone)");
+            // The server's order (1076) goes to the SDK's Pay, whose answer the code shows as the notice.
+            pia.WaitFor(Players.Notice + "  \"Not paid\"\n");
+            pia.Click(Recharge + "theReturnBtn");
+
+            Assert.Contains("Android activity: Pay(" + role.Info.roleId + "-96000101-", pia.Output);
+            Assert.Equal(100, role.Coin(3));
+            Assert.Empty(role.RechargesPaid);
+        }
+
+        [Fact]
+        public void PlatformPagesReachTheirWebAndSdkCalls()
+        {
+            PlayerRun pia = m_players.InWorld("pia");
+
+            // The VIP web page, then the SDK's V+ and forum pages: each row calls the platform and the world stays.
+            foreach (var page in new[] { new { Id = 79000303, Call = "OpenWeb(http://mq.vip.qq.com/m/game/embed)" },
+                new { Id = 79000304, Call = "YSDKImmersiveIconApiPerform(vplayer)" }, new { Id = 79000305, Call = "YSDKImmersiveIconApiPerform(bbs)" } })
+            {
+                Players.OpenFunction(pia, page.Id, Players.MainWindow);
+                pia.WaitFor(screen => pia.Output.Contains("Android activity: " + page.Call + "\n"), page.Call);
+            }
+        }
     }
 }
