@@ -32,6 +32,8 @@ namespace GameServer
         public readonly Dictionary<int, int> LuckCatTurns = new Dictionary<int, int>();
         public readonly List<message.PlutusCatRecord> LuckCatRecords = new List<message.PlutusCatRecord>();
         public readonly List<int> LuckCatTaken = new List<int>();
+        /// <summary>The fashion buy's goods bought, by id: the day bought (yyyymmdd), or -1 once their Jade was taken back.</summary>
+        public readonly Dictionary<int, int> FashionBuys = new Dictionary<int, int>();
 
         public int Recharged(int day)
         {
