@@ -276,5 +276,59 @@ namespace Game.Tests
             Assert.Contains(1, m_players.Role("tess").Fashions);
             Assert.Equal(4, m_players.Role("tess").Count(RoleState.StrengthenStone));
         }
+
+        [Fact]
+        public void FashionBuyTakesTheGoodsJadeAndAGoodOfMoreJadeSendsNothing()
+        {
+            const string Window = Players.Ui + "ui_0yuanpurchasewindow(Clone)";
+            PlayerRun fiona = m_players.InWorld("fiona");
+
+            string goods = Players.OpenFunction(fiona, 79000237, Window + "/Label_BuyCostNum  \"60\"\n");
+            Assert.Contains(Window + "/itemTaIble/commonitem_smallitemmodel(Clone)/m_LabelName  \"Strengthening stone\"\n", goods);
+            Assert.Contains(Window + "/Label_TakeBack  \"60 Jade back in 7 days\"\n", goods);
+            fiona.Click(Window + "/obj_BuyBtn");
+            fiona.WaitFor(Window + "/Label_TimeCounting  \"7 days left\"\n");
+            RoleState role = m_players.Role("fiona");
+            Assert.Equal(40, role.Coin(3));
+            Assert.Equal(8, role.Count(RoleState.StrengthenStone));
+            // The second good costs 300 Jade: the code opens no window for Jade and sends nothing (the window opened
+            // again, after the server's answer, shows the first good bought and the second not).
+            fiona.Click(Window + "/btnTable/toggle_model(Clone)#2/tabBtn");
+            fiona.WaitFor(Window + "/Label_BuyCostNum  \"300\"\n");
+            fiona.Click(Window + "/obj_BuyBtn");
+            fiona.Click(Window + "/CloseBtn");
+            fiona.WaitFor(screen => !screen.Contains(Window + "\n"), "the window closed");
+            Players.OpenFunction(fiona, 79000237, Window + "/m_ObjItemReceiveBtn\n");
+            Assert.False(role.FashionBuys.ContainsKey(2));
+            Assert.Equal(40, role.Coin(3));
+            fiona.Click(Window + "/CloseBtn");
+        }
+
+        [Fact]
+        public void ProfessionIsLearnedOnceTheLevelGivesAPlaceAndNotBefore()
+        {
+            const string Window = Players.Ui + "ui_secondjob_secondjobmainwindow(Clone)";
+            PlayerRun paul = m_players.InWorld("paul");
+
+            string list = Players.OpenFunction(paul, 79002903, Window + "/professionsTable/secondjobmainwindow_secondjobmodel(Clone)/nameLabel  \"Herbalism\"\n");
+            Assert.Contains(Window + "/professionsTable/secondjobmainwindow_secondjobmodel(Clone)/stateLabel  \"Opens at Level 30.\"\n", list);
+            paul.Click(Window + "/professionsTable/secondjobmainwindow_secondjobmodel(Clone)");
+            paul.WaitFor(Window + "/studyBtnLabel  \"Learn\"\n");
+            // At level 1 no profession may be learned yet (professionconfig's interest_level): the notice, nothing sent.
+            paul.Click(Window + "/studyBtn");
+            paul.WaitFor(Notice("You cannot learn another profession yet."));
+            Assert.Empty(m_players.Role("paul").Professions);
+            // What levels 1 to 29 need (playerlevel): level 30 gives a place.
+            m_players.Server.SessionOf("paul").AddExp(435000);
+            paul.WaitFor(Players.MainWindow + "  \"30\"\n");
+            paul.Click(Window + "/studyBtn");
+            RoleState role = m_players.Role("paul");
+            paul.WaitFor(screen => role.Professions.Contains(60000001), "the profession learned");
+            // The window opened again lists it learned.
+            paul.Click(Players.Ui + "ui_secondjob_commonbigbgwindow(Clone)/m_uiCloseBtn");
+            paul.WaitFor(screen => !screen.Contains(Window + "\n"), "the window closed");
+            Players.OpenFunction(paul, 79002903, Window + "/professionsTable/secondjobmainwindow_secondjobmodel(Clone)/stateLabel  \"Learned\"\n");
+            Assert.Equal(new[] { 60000001 }, role.Professions);
+        }
     }
 }
