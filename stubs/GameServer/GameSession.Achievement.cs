@@ -20,6 +20,53 @@ namespace GameServer
             }
         }
 
+        /// <summary>The achievement condition (ach_condition, the client's AchievementTypeEnum.MonsterKill) of a monster killed.</summary>
+        const int MonsterKillCondition = 16;
+
+        /// <summary>
+        /// One more of what the role's unfinished achievements of the condition count (ach_condition_para
+        /// "…:…:…:thing:count", the client's index 3 and last): their progress goes to the client (519), and at the
+        /// count the achievement is finished.
+        /// </summary>
+        void CountAchievement(int condition, int thing)
+        {
+            var ret = new SPushAchievementAccomplishMsg519();
+            foreach (Dictionary<string, string> row in Tables.Rows("achievement"))
+            {
+                int id = Tables.Int(row, "id");
+                string[] para = row["ach_condition_para"].Split(':');
+                if (Tables.Int(row, "ach_condition") == condition && para.Length > 4 && para[3] == thing.ToString()
+                    && !Role.Achievements.Contains(id))
+                {
+                    int count;
+                    Role.AchievementProgress.TryGetValue(id, out count);
+                    Role.AchievementProgress[id] = ++count;
+                    if (count >= int.Parse(para[para.Length - 1]))
+                    {
+                        FinishAchievement(id);
+                    }
+                    ret.achievementUpdateInfo.Add(AchievementState(id));
+                }
+            }
+            if (ret.achievementUpdateInfo.Count > 0)
+            {
+                Send(519, ret);
+            }
+        }
+
+        /// <summary>The role's progress in an achievement: its count kept, else finished or not; when it was finished, and its reward taken.</summary>
+        AchievementUpdateInfo AchievementState(int id)
+        {
+            var info = new AchievementUpdateInfo();
+            info.id = id;
+            int progress;
+            info.progressParam.Add(Role.AchievementProgress.TryGetValue(id, out progress) ? progress : Role.Achievements.Contains(id) ? 1 : 0);
+            int time;
+            info.accomplishTime = Role.AchievementTimes.TryGetValue(id, out time) ? time : 0;
+            info.rewardState = Role.AchievementRewards.Contains(id);
+            return info;
+        }
+
         /// <summary>The achievements of the sub-menu asked for (their ach_second_type).</summary>
         void OnAchievementList(CRequestAchievementMsg548 msg)
         {

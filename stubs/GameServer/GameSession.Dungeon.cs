@@ -94,6 +94,7 @@ namespace GameServer
             if (ret.succ)
             {
                 Role.InstanceId = msg.instanceId;
+                JoinActivities(DungeonListFunction);
                 Transfer(Tables.Int(row, "world_id"));
             }
         }

@@ -121,21 +121,13 @@ namespace GameServer
             Send(545, ret);
         }
 
-        /// <summary>The role's progress in each achievement of the table: finished or not.</summary>
+        /// <summary>The role's progress in each achievement of the table.</summary>
         void OnAchievementInfo(CFetchAchievementInfoMsg517 msg)
         {
             var ret = new SPushAchievementInfoMsg518();
             foreach (Dictionary<string, string> row in Tables.Rows("achievement"))
             {
-                var info = new AchievementUpdateInfo();
-                info.id = Tables.Int(row, "id");
-                bool done = Role.Achievements.Contains(info.id);
-                info.progressParam.Add(done ? 1 : 0);
-                // A finished one has its time, and whether its reward was taken.
-                int time;
-                info.accomplishTime = Role.AchievementTimes.TryGetValue(info.id, out time) ? time : 0;
-                info.rewardState = Role.AchievementRewards.Contains(info.id);
-                ret.achievementUpdateInfo.Add(info);
+                ret.achievementUpdateInfo.Add(AchievementState(Tables.Int(row, "id")));
             }
             Send(518, ret);
         }

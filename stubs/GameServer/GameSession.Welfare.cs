@@ -11,22 +11,60 @@ namespace GameServer
         void EnteredActivities()
         {
             var ret = new SsendSysActivitysMsg639();
-            int dayExperience = 0;
             foreach (Dictionary<string, string> row in Tables.Rows("activebase"))
             {
-                var activity = new ActivityInfo();
-                activity.activityId = Tables.Int(row, "id");
-                int joins;
-                Role.ActivityCounts.TryGetValue(activity.activityId, out joins);
-                activity.enterCount = joins;
-                activity.getExperience = Math.Min(joins * Tables.Int(row, "every_vitality"), Tables.Int(row, "all_vitality"));
-                activity.isopen = true;
-                activity.activityType = Tables.Int(row, "activity_type");
-                dayExperience += activity.getExperience;
-                ret.activityInfo.Add(activity);
+                ret.activityInfo.Add(Activity(row));
+                ret.dayExperience += ret.activityInfo[ret.activityInfo.Count - 1].getExperience;
             }
-            ret.dayExperience = dayExperience;
             Send(639, ret);
+        }
+
+        /// <summary>An activity of activebase, open, with the role's joins of today and the experience they gave.</summary>
+        ActivityInfo Activity(Dictionary<string, string> row)
+        {
+            var activity = new ActivityInfo();
+            activity.activityId = Tables.Int(row, "id");
+            int joins;
+            Role.ActivityCounts.TryGetValue(activity.activityId, out joins);
+            activity.enterCount = joins;
+            activity.getExperience = Math.Min(joins * Tables.Int(row, "every_vitality"), Tables.Int(row, "all_vitality"));
+            activity.isopen = true;
+            activity.activityType = Tables.Int(row, "activity_type");
+            return activity;
+        }
+
+        /// <summary>The function (E_UIForType.UI_InstanceList) that an activity's Go opens for the dungeons.</summary>
+        const int DungeonListFunction = 17;
+
+        /// <summary>
+        /// The role joined the activities whose Go opens the function (activebase activity_condition
+        /// "condition;text:1:function:…", a page jump): one join more of each, up to its activity_time, sent with the
+        /// day's experience (640).
+        /// </summary>
+        void JoinActivities(int function)
+        {
+            var ret = new SupdateActivityInfoMsg640();
+            foreach (Dictionary<string, string> row in Tables.Rows("activebase"))
+            {
+                string[] condition = row["activity_condition"].Split(';');
+                string[] jump = condition[condition.Length - 1].Split(':');
+                int id = Tables.Int(row, "id");
+                int joins;
+                Role.ActivityCounts.TryGetValue(id, out joins);
+                if (jump.Length > 2 && jump[1] == "1" && jump[2] == function.ToString() && joins < Tables.Int(row, "activity_time"))
+                {
+                    Role.ActivityCounts[id] = joins + 1;
+                    ret.activityInfo.Add(Activity(row));
+                }
+            }
+            if (ret.activityInfo.Count > 0)
+            {
+                foreach (Dictionary<string, string> row in Tables.Rows("activebase"))
+                {
+                    ret.dayExperience += Activity(row).getExperience;
+                }
+                Send(640, ret);
+            }
         }
 
         static int Today()

@@ -22,5 +22,7 @@ namespace GameServer
         /// <summary>The wings the role opened, by wing id, with their level; and the achievements it finished, by id.</summary>
         public readonly Dictionary<int, int> Wings = new Dictionary<int, int>();
         public readonly List<int> Achievements = new List<int>();
+        /// <summary>What the role's counted achievements (a monster killed) counted so far, by achievement id.</summary>
+        public readonly Dictionary<int, int> AchievementProgress = new Dictionary<int, int>();
     }
 }

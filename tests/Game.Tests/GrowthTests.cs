@@ -186,6 +186,50 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AnActivitysGoOpensItsDungeonsAndEnteringOneCountsAJoin()
+        {
+            const string Activity = Players.Ui + "ui_event_eventmainwindow(Clone)/m_uiActivityHasRewardPanel/m_uiTableActivityList/eventmainwindow_eventlistmodel(Clone)";
+            const string InDungeon = Players.Ui + "ui_copypictureinbreakwindow(Clone)";
+            PlayerRun jo = m_players.InWorld("jo");
+
+            Players.OpenFunction(jo, 79000030, Activity + "/m_uiButtonActivity\n");
+            jo.Click(Activity + "/m_uiButtonActivity");
+            // The daily trial's Go opens the dungeon list (its page jump, UI_InstanceList); its first dungeon entered.
+            jo.Click(Players.Ui + "ui_copyselectwindow(Clone)/m_aTableInstance/copyselectwindow_copymodel(Clone)/m_aBoxObj");
+            jo.Click(Players.Ui + "ui_copyinfowindow(Clone)/Difficulty1");
+            jo.Click(Players.Ui + "ui_copyinfowindow(Clone)/uiOneSelfMatchBtn");
+            jo.WaitFor(InDungeon + "/m_aInstanceNameLabel  \"Wolf Den\"\n");
+            jo.Click(InDungeon + "/m_aInstanceQuitBtn");
+            jo.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
+            jo.WaitFor(screen => screen.Contains("\nMapConfig1001\n") && !screen.Contains(InDungeon), "the world's map");
+            string activities = Players.OpenFunction(jo, 79000030, Activity + "/m_uiLabelActivityEnterCount");
+
+            Assert.Contains(Activity + "/m_uiLabelActivityEnterCount  \"Joins: 1/3\"\n", activities);
+            Assert.Contains(Activity + "/m_uiLabelActivityReward  \"Experience: 10/30\"\n", activities);
+            Assert.Equal(1, m_players.Role("jo").ActivityCounts[94000001]);
+        }
+
+        [Fact]
+        public void AWolfKilledCountsInTheWolfHuntersProgressOnTheAchievementPage()
+        {
+            const string Item = Players.Ui + "ui_achievement_achievementwindow(Clone)/m_aRENLABEXListControl/achievementwindow_achievement2model(Clone)";
+            PlayerRun hunter = m_players.InWorld("hunter");
+
+            // Auto fight kills the wolf in reach (its experience is shown); off again.
+            hunter.Click(Players.Ui + "ui_littlechatwindow(Clone)/m_objAutoFightButton");
+            hunter.ClickUntil(Main + "/m_DoubleBtn", Main + "/m_ShowExpValue  \"50/1000\"\n");
+            hunter.Click(Players.Ui + "ui_littlechatwindow(Clone)/m_objAutoFightButton");
+            Players.OpenFunction(hunter, 79000033, Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup");
+            hunter.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)#2/m_uiToggle");
+            string page = hunter.WaitFor(Item + "/m_uiAchName  \"Wolf hunter\"\n");
+
+            // One of the three Field Wolves (ach_condition 16, MonsterKill): the server's count, the page's progress.
+            Assert.Contains(Item + "/m_uiProgressLabel  \"[A3A6B9]1/3[-]\"\n", page);
+            Assert.Equal(1, m_players.Role("hunter").AchievementProgress[76000003]);
+            Assert.DoesNotContain(76000003, m_players.Role("hunter").Achievements);
+        }
+
+        [Fact]
         public void ARoleRidingItsMountIsSeenOnItByASecondPlayer()
         {
             PlayerRun carl = m_players.InWorld("carl");
