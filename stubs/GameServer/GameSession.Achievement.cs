@@ -9,6 +9,8 @@ namespace GameServer
     {
         /// <summary>The achievement a role finishes by wearing a title (a row of achievement).</summary>
         const int TitledAchievement = 76000002;
+        /// <summary>The achievement a role finishes by riding its mount.</summary>
+        const int RiddenAchievement = 76000001;
 
         /// <summary>The achievement is finished now, where it was not.</summary>
         void FinishAchievement(int id)

@@ -37,6 +37,10 @@ namespace GameServer
         void OnRideOrNoMount(CRideOrNoMountMsg528 msg)
         {
             Role.Riding = !Role.Riding;
+            if (Role.Riding)
+            {
+                FinishAchievement(RiddenAchievement);
+            }
             var ret = new SRideOrNoMountMsg529();
             ret.isRide = Role.Riding ? 1 : 2;
             Send(529, ret);

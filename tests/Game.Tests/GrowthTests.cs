@@ -219,7 +219,10 @@ namespace Game.Tests
             hunter.Click(Players.Ui + "ui_littlechatwindow(Clone)/m_objAutoFightButton");
             hunter.ClickUntil(Main + "/m_DoubleBtn", Main + "/m_ShowExpValue  \"50/1000\"\n");
             hunter.Click(Players.Ui + "ui_littlechatwindow(Clone)/m_objAutoFightButton");
-            Players.OpenFunction(hunter, 79000033, Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup");
+            // Riding the mount finishes "A mount of one's own" (OpenSystem, finished by the server): its 10 points.
+            hunter.Click(Main + "/OnClickPutOnOrOff");
+            hunter.WaitFor("\nspritehourse-80000001/sprite" + m_players.Role("hunter").Info.roleId + "\n");
+            Players.OpenFunction(hunter, 79000033, "ui_achievement_pandectwindow(Clone)/m_uiLabelAchievementValue  \"10/10\"\n");
             hunter.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)#2/m_uiToggle");
             string page = hunter.WaitFor(Item + "/m_uiAchName  \"Wolf hunter\"\n");
 
