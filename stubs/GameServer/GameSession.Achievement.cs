@@ -1,5 +1,6 @@
 // Stand-in of the game's servers: the achievement page: the achievements of a sub-menu, and taking the reward of a
-// finished one; the stamp page: the stamp albums and the stamps the role has (those of its finished achievements).
+// finished one; the stamp page: the stamp albums and the stamps the role has (those of its finished achievements); the
+// progress of the achievements that count (a monster killed), finished at their count.
 using System.Collections.Generic;
 using message;
 

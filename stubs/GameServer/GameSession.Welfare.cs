@@ -1,4 +1,5 @@
-// Stand-in of the game's servers: the day's activities with the role's progress, and the welfare window's daily sign-in.
+// Stand-in of the game's servers: the day's activities with the role's progress (a join counted where the activity's Go
+// leads), and the welfare window's daily sign-in.
 using System;
 using System.Collections.Generic;
 using message;

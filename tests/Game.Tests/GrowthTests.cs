@@ -13,6 +13,7 @@ namespace Game.Tests
         const string Menu = Players.Menu;
         const string Welfare = Players.Ui + "ui_welfare_welfaremainwindow(Clone)";
         const string Day = Welfare + "/m_aSignInBoard/m_aListControl/welfarewindow_signlistmodel(Clone)";
+        const string Activity = Players.Ui + "ui_event_eventmainwindow(Clone)/m_uiActivityHasRewardPanel/m_uiTableActivityList/eventmainwindow_eventlistmodel(Clone)";
 
         readonly Players m_players;
         readonly StandInServer m_server;
@@ -54,7 +55,6 @@ namespace Game.Tests
         [Fact]
         public void ActivitiesListTheDaysActivitiesAndTheDailySignInIsClaimedOnce()
         {
-            const string Activity = Players.Ui + "ui_event_eventmainwindow(Clone)/m_uiActivityHasRewardPanel/m_uiTableActivityList/eventmainwindow_eventlistmodel(Clone)";
             PlayerRun alice = m_players.InWorld("alice");
 
             string activities = Players.OpenFunction(alice, 79000030, Activity + "/m_uiLabelActivityName");
@@ -188,7 +188,6 @@ namespace Game.Tests
         [Fact]
         public void AnActivitysGoOpensItsDungeonsAndEnteringOneCountsAJoin()
         {
-            const string Activity = Players.Ui + "ui_event_eventmainwindow(Clone)/m_uiActivityHasRewardPanel/m_uiTableActivityList/eventmainwindow_eventlistmodel(Clone)";
             const string InDungeon = Players.Ui + "ui_copypictureinbreakwindow(Clone)";
             PlayerRun jo = m_players.InWorld("jo");
 
