@@ -24,5 +24,7 @@ namespace GameServer
         public readonly List<int> Achievements = new List<int>();
         /// <summary>The professions the role learned (profession table ids).</summary>
         public readonly List<int> Professions = new List<int>();
+        /// <summary>What the role's counted achievements (a monster killed) counted so far, by achievement id.</summary>
+        public readonly Dictionary<int, int> AchievementProgress = new Dictionary<int, int>();
     }
 }
