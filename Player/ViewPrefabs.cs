@@ -100,6 +100,8 @@ namespace Player
             { "DirectPurchasingWindow", "UiOperateActivityDirectPurchasingPanel" },
             { "CumulativeRechargeWindow3", "UiOperateActivityCommonPanel" },
             { "Operate_CycleActivityWindow", "UiPeriodicityMainPanel" },
+            // The template functions' entry window's view is named apart from its logic UiTempSystemEnterLogic.
+            { "ui_GrowingUpMainWindow", "UiTempFunctionMainDesigner" },
         };
 
         /// <summary>A kept array ("View.field") that the view's code indexes up to a count its prefab holds, and that count.</summary>

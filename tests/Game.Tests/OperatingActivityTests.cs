@@ -210,5 +210,17 @@ namespace Game.Tests
             Assert.Contains(Window + "/uiActivityFestivalItemPanels0/uiFestivalDesLabel  \"Lanterns light the city: double experience for a day.\"\n", festivals);
             Assert.Contains(Snow + "/uiFestivalProgressLabel  \"Votes: 0\"\n", again);
         }
+
+        [Fact]
+        public void TemplateFunctionsEntryOpensFromItsRowAndCloses()
+        {
+            const string Window = Players.Ui + "ui_growingupmainwindow(Clone)";
+            PlayerRun ann = m_players.InWorld("ann");
+
+            // Its function buttons are the prefab's (their ids are not in the code): the window holds its close button and table.
+            Players.OpenFunction(ann, 79003505, Window + "/m_uiTable\n");
+            ann.Click(Window + "/m_uiCloseBtn");
+            ann.WaitFor(screen => !screen.Contains(Window + "\n"), "the window closed");
+        }
     }
 }
