@@ -19,5 +19,13 @@ namespace GameServer
         public readonly HashSet<int> PreheatTaken = new HashSet<int>();
         /// <summary>The day (yyyymmdd) the role last voted for a festival.</summary>
         public int FestivalVotedOn;
+        /// <summary>The won festival's items the role took or bought, and how many times each.</summary>
+        public readonly Dictionary<int, int> FestivalItems = new Dictionary<int, int>();
+
+        public int FestivalItem(int id)
+        {
+            int count;
+            return FestivalItems.TryGetValue(id, out count) ? count : 0;
+        }
     }
 }
