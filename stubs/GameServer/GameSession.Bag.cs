@@ -94,6 +94,7 @@ namespace GameServer
                     AddCoin(Tables.Int(item, "subtype"), Tables.Int(item, "para4") * msg.itemNum);
                 }
                 OpenedBoxes(msg.itemId, msg.itemNum);
+                OpenedSelectBox(msg);
                 if (msg.itemId == DoubleExpCard)
                 {
                     UseDoubleExpCards(msg.itemNum);
@@ -136,7 +137,7 @@ namespace GameServer
         }
 
         /// <summary>The item is in the role's bag: kept here and sent as the client's own bag message.</summary>
-        void GiveItem(int itemId, int count)
+        public void GiveItem(int itemId, int count)
         {
             Role.Items[itemId] = Role.Count(itemId) + count;
             var add = new SAddNormalItemResult116();

@@ -222,5 +222,40 @@ namespace Game.Tests
             ann.Click(Window + "/m_uiCloseBtn");
             ann.WaitFor(screen => !screen.Contains(Window + "\n"), "the window closed");
         }
+
+        [Fact]
+        public void SelectBoxFromTheBagGivesTheItemChosen()
+        {
+            const string Bag = Players.Ui + "ui_backpack_mainwindow(Clone)";
+            const string Cell = Bag + "/m_aListControl/backpackwindow_itemmodel(Clone)";
+            const string Tips = "UI Root 2dUI High/2dUI High Camera/ui_comparewindow(Clone)/trsTips/ui_commonitemtipswindow(Clone)";
+            const string Window = "UI Root 2dUI High/2dUI High Camera/ui_giftselectwindow(Clone)";
+            const string Choice = Window + "/m_aListControl/commonitem_currencysmallicon(Clone)";
+            const int Chest = 50900001;
+            const int Scroll = 30100002;
+            PlayerRun ann = m_players.InWorld("ann");
+            m_players.Server.SessionOf("ann").GiveItem(Chest, 1);
+
+            int scrolls = m_players.Role("ann").Count(Scroll);
+
+            // The chest, new in the bag, is its first item; its tips' Use opens the choice of its items.
+            ann.Click(Main + "/OnClickHead");
+            ann.Click(Bag + "/OnClickNormalItems");
+            ann.Click(Cell + "/OnSelected");
+            ann.WaitFor(Tips + "/m_aUiItemHeadInfo/m_uiLabelName  \"[c][");
+            ann.WaitFor(screen => screen.Replace("\n", "").Contains("]Chooser's Chest[-][/c]\""), "the chest's tips");
+            ann.Click(Tips + "/m_uiTableMidRightBtnGroup/itemtips_detail_buttonmodel(Clone)/m_uiClickToggle");
+            string choices = ann.WaitFor(Choice + "/m_LabelName  \"Travel Scroll\"\n");
+            ann.Click(Choice + "#2");
+            ann.Click(Window + "/m_Obj_confirm");
+            ann.WaitFor(screen => !screen.Contains(Window + "\n"), "the select box closed");
+            ann.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/CloseWindow");
+            ann.WaitFor(screen => !screen.Contains(Bag + "\n"), "the bag closed");
+
+            Assert.Contains(Window + "/m_Label_Des  \"Choose one of these to take.\"\n", choices);
+            RoleState role = m_players.Role("ann");
+            Assert.Equal(0, role.Count(Chest));
+            Assert.Equal(scrolls + 2, role.Count(Scroll));
+        }
     }
 }
