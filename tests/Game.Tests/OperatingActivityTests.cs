@@ -238,7 +238,7 @@ namespace Game.Tests
 
             int scrolls = m_players.Role("ann").Count(Scroll);
 
-X
+            // The chest, new and of the highest quality in the bag, is its first item; its tips' Use opens the choice of its items.
             ann.Click(Main + "/OnClickHead");
             ann.Click(Bag + "/OnClickNormalItems");
             ann.Click(Cell + "/OnSelected");
