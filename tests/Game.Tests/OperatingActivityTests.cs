@@ -257,5 +257,25 @@ namespace Game.Tests
             Assert.Equal(0, role.Count(Chest));
             Assert.Equal(scrolls + 2, role.Count(Scroll));
         }
+
+        [Fact]
+        public void ParkourShowsTheRacesLeftTodayAndItsRewards()
+        {
+            const string Window = Players.Ui + "ui_parkourmainwindow(Clone)";
+            const string Rewards = Players.Ui + "ui_parkour_rankingwindow(Clone)";
+            const string Reward = Rewards + "/m_uiTable/rankingwindow_model (Clone)";
+            PlayerRun ann = m_players.InWorld("ann");
+
+            // The server's info on entering shows the row; opened, the window asks again (20105 -> 20106).
+            string parkour = Players.OpenFunction(ann, 79000270, Window + "/m_uiRemainTimesLabel  \"Races today: 3/3\"\n");
+            ann.Click(Window + "/m_uiBtnReward");
+            string rewards = ann.WaitFor(Reward + "/m_uiPersonalRewardDesLabel  \"Finish within 1:00\"\n");
+            ann.Click(Rewards + "/m_uiBtnClose");
+            ann.Click(Window + "/m_uiBtnClose");
+            ann.WaitFor(screen => !screen.Contains(Window + "\n") && !screen.Contains(Rewards + "\n"), "the windows closed");
+
+            Assert.Contains(Window + "/m_uiDateLabel  \"2026-12-01 to 2026-12-31\"\n", parkour);
+            Assert.Contains(Reward + "/m_uiArrReward0/m_LabelName  \"Healing Potion\"\n", rewards);
+        }
     }
 }
