@@ -277,5 +277,28 @@ namespace Game.Tests
             Assert.Contains(Window + "/m_uiDateLabel  \"2026-12-01 to 2026-12-31\"\n", parkour);
             Assert.Contains(Reward + "/m_uiArrReward0/m_LabelName  \"Healing Potion\"\n", rewards);
         }
+
+        [Fact]
+        public void GeneralActivityButtonOpensItsFunction()
+        {
+            const string Window = Players.Ui + "ui_mainicon_commonwindow(Clone)";
+            const string Entry = Players.Ui + "ui_growingupmainwindow(Clone)";
+            PlayerRun ann = m_players.InWorld("ann");
+
+            // The server's activity on entering shows its row and takes its button's function (79003506) from the menu into it.
+            if (!ann.Show().Contains(Players.Menu + "\n"))
+            {
+                ann.Click(Main + "/OnClickMenu");
+            }
+            string menu = ann.WaitFor(Players.Menu + "/Func79000274/");
+            string activity = Players.OpenFunction(ann, 79000274, Window + "/m_arrActivityBtnPanel0/m_uiBtnNameLabel  \"Growing up\"\n");
+            ann.Click(Window + "/m_arrActivityBtnPanel0/m_objBtn");
+            ann.WaitFor(screen => screen.Contains(Entry + "\n") && !screen.Contains(Window + "\n"), "the button's window instead");
+            ann.Click(Entry + "/m_uiCloseBtn");
+            ann.WaitFor(screen => !screen.Contains(Entry + "\n"), "the window closed");
+
+            Assert.Contains(Window + "/m_uiActivityDesLabel  \"The winter games: each button leads to one of them.\"\n", activity);
+            Assert.DoesNotContain(Players.Menu + "/Func79003506/", menu);
+        }
     }
 }
