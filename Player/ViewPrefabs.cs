@@ -119,6 +119,8 @@ namespace Player
             { "UiAdvertisementTaskDesigner.m_ltItemPanel", 3 },
             // The festival's vote choices, one a festival of the server's list (UiActivityFestivalVoteDesigner.ShowUI).
             { "UiActivityFestivalVoteDesigner.uiActivityFestivalItemPanels", 3 },
+            // The confession's themes, one a subject of the wall's row (UiConfessionDesigner's m_uiArrThemeType): one.
+            { "UiConfessionDesigner.m_uiArrThemeType", 1 },
         };
 
         /// <summary>View script to the methods its prefab's buttons call that no [BomberUiMethodEditor] marks.</summary>

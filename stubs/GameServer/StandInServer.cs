@@ -41,6 +41,8 @@ namespace GameServer
         public int NextUnionId = 1;
         /// <summary>The festival vote's count for each festival (multipactiveday id), under SocialLock.</summary>
         public readonly Dictionary<int, int> FestivalVotes = new Dictionary<int, int>();
+        /// <summary>The confession wall's posts of every role, newest last.</summary>
+        public readonly List<message.LoveContent> Confessions = new List<message.LoveContent>();
 
         readonly Dictionary<string, Account> m_dicAccounts = new Dictionary<string, Account>();
         readonly Dictionary<int, RoleState> m_dicRoles = new Dictionary<int, RoleState>();

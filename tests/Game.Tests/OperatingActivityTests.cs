@@ -300,5 +300,34 @@ namespace Game.Tests
             Assert.Contains(Window + "/m_uiActivityDesLabel  \"The winter games: each button leads to one of them.\"\n", activity);
             Assert.DoesNotContain(Players.Menu + "/Func79003506/", menu);
         }
+
+        [Fact]
+        public void ConfessionWallPostsAThemesTextForItsCost()
+        {
+            const string Wall = Players.Ui + "ui_confessionwall_mainwindow(Clone)";
+            const string Window = Players.Ui + "ui_confessionwall_themewindow(Clone)";
+            PlayerRun ann = m_players.InWorld("ann");
+            m_players.Server.SessionOf("ann").GiveItem(Potion, 1);
+            int potions = m_players.Role("ann").Count(Potion);
+
+            string wall = Players.OpenFunction(ann, 79000276, Wall + "/m_uiDateLabel  \"2026-12-01 to 2026-12-31\"\n");
+            ann.Click(Wall + "/m_uiBtnConfession");
+            ann.WaitFor(Window + "/m_uiArrThemeType0/m_uiThemeTypeNameLabel  \"Thanks\"\n");
+            // No theme chosen: the code's notice, and no text.
+            ann.Click(Window + "/m_uiBtnGenerate");
+            ann.WaitFor(Players.Notice + "  \"Choose a theme first.\"\n");
+            ann.Click(Window + "/m_uiArrThemeType0/m_uiThemeToggle");
+            ann.Click(Window + "/m_uiBtnGenerate");
+            ann.WaitFor(Window + "/m_uiConfessionContentLabel  \"Thank you for the help on the road.\"\n");
+            // Posted for the wall's potion, the confession window closes.
+            ann.Click(Window + "/m_uiBtnSend");
+            ann.WaitFor(screen => !screen.Contains(Window + "\n"), "the confession window closed");
+            ann.Click(Wall + "/m_uiBtnClose");
+            ann.WaitFor(screen => !screen.Contains(Wall + "\n"), "the wall closed");
+
+            Assert.Contains(Wall + "/m_uiConfessionConsume/m_LabelName  \"Healing Potion\"\n", wall);
+            Assert.Equal(1, m_players.Server.SessionOf("ann").Confessions());
+            Assert.Equal(potions - 1, m_players.Role("ann").Count(Potion));
+        }
     }
 }
