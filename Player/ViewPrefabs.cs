@@ -102,6 +102,8 @@ namespace Player
             { "DirectPurchasingWindow", "UiOperateActivityDirectPurchasingPanel" },
             { "CumulativeRechargeWindow3", "UiOperateActivityCommonPanel" },
             { "Operate_CycleActivityWindow", "UiPeriodicityMainPanel" },
+            // The template functions' entry window's view is named apart from its logic UiTempSystemEnterLogic.
+            { "ui_GrowingUpMainWindow", "UiTempFunctionMainDesigner" },
         };
 
         /// <summary>A kept array ("View.field") that the view's code indexes up to a count its prefab holds, and that count.</summary>
@@ -119,6 +121,8 @@ namespace Player
             { "UiAdvertisementTaskDesigner.m_ltItemPanel", 3 },
             // The festival's vote choices, one a festival of the server's list (UiActivityFestivalVoteDesigner.ShowUI).
             { "UiActivityFestivalVoteDesigner.uiActivityFestivalItemPanels", 3 },
+            // The confession's themes, one a subject of the wall's row (UiConfessionDesigner's m_uiArrThemeType): one.
+            { "UiConfessionDesigner.m_uiArrThemeType", 1 },
         };
 
         /// <summary>View script to the methods its prefab's buttons call that no [BomberUiMethodEditor] marks.</summary>

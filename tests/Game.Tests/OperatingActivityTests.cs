@@ -210,5 +210,124 @@ namespace Game.Tests
             Assert.Contains(Window + "/uiActivityFestivalItemPanels0/uiFestivalDesLabel  \"Lanterns light the city: double experience for a day.\"\n", festivals);
             Assert.Contains(Snow + "/uiFestivalProgressLabel  \"Votes: 0\"\n", again);
         }
+
+        [Fact]
+        public void TemplateFunctionsEntryOpensFromItsRowAndCloses()
+        {
+            const string Window = Players.Ui + "ui_growingupmainwindow(Clone)";
+            PlayerRun ann = m_players.InWorld("ann");
+
+            // Its function buttons are the prefab's (their ids are not in the code): the window holds its close button and table.
+            Players.OpenFunction(ann, 79003505, Window + "/m_uiTable\n");
+            ann.Click(Window + "/m_uiCloseBtn");
+            ann.WaitFor(screen => !screen.Contains(Window + "\n"), "the window closed");
+        }
+
+        [Fact]
+        public void SelectBoxFromTheBagGivesTheItemChosen()
+        {
+            const string Bag = Players.Ui + "ui_backpack_mainwindow(Clone)";
+            const string Cell = Bag + "/m_aListControl/backpackwindow_itemmodel(Clone)";
+            const string Tips = "UI Root 2dUI High/2dUI High Camera/ui_comparewindow(Clone)/trsTips/ui_commonitemtipswindow(Clone)";
+            const string Window = "UI Root 2dUI High/2dUI High Camera/ui_giftselectwindow(Clone)";
+            const string Choice = Window + "/m_aListControl/commonitem_currencysmallicon(Clone)";
+            const int Chest = 50900001;
+            const int Scroll = 30100002;
+            PlayerRun ann = m_players.InWorld("ann");
+            m_players.Server.SessionOf("ann").GiveItem(Chest, 1);
+
+            int scrolls = m_players.Role("ann").Count(Scroll);
+
+            // The chest, new and of the highest quality in the bag, is its first item; its tips' Use opens the choice of its items.
+            ann.Click(Main + "/OnClickHead");
+            ann.Click(Bag + "/OnClickNormalItems");
+            ann.Click(Cell + "/OnSelected");
+            ann.WaitFor(Tips + "/m_aUiItemHeadInfo/m_uiLabelName  \"[c][");
+            ann.WaitFor(screen => screen.Replace("\n", "").Contains("]Chooser's Chest[-][/c]\""), "the chest's tips");
+            ann.Click(Tips + "/m_uiTableMidRightBtnGroup/itemtips_detail_buttonmodel(Clone)/m_uiClickToggle");
+            string choices = ann.WaitFor(Choice + "/m_LabelName  \"Travel Scroll\"\n");
+            ann.Click(Choice + "#2");
+            ann.Click(Window + "/m_Obj_confirm");
+            ann.WaitFor(screen => !screen.Contains(Window + "\n"), "the select box closed");
+            ann.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/CloseWindow");
+            ann.WaitFor(screen => !screen.Contains(Bag + "\n"), "the bag closed");
+
+            Assert.Contains(Window + "/m_Label_Des  \"Choose one of these to take.\"\n", choices);
+            RoleState role = m_players.Role("ann");
+            Assert.Equal(0, role.Count(Chest));
+            Assert.Equal(scrolls + 2, role.Count(Scroll));
+        }
+
+        [Fact]
+        public void ParkourShowsTheRacesLeftTodayAndItsRewards()
+        {
+            const string Window = Players.Ui + "ui_parkourmainwindow(Clone)";
+            const string Rewards = Players.Ui + "ui_parkour_rankingwindow(Clone)";
+            const string Reward = Rewards + "/m_uiTable/rankingwindow_model (Clone)";
+            PlayerRun ann = m_players.InWorld("ann");
+
+            // The server's info on entering shows the row; opened, the window asks again (20105 -> 20106).
+            string parkour = Players.OpenFunction(ann, 79000270, Window + "/m_uiRemainTimesLabel  \"Races today: 3/3\"\n");
+            ann.Click(Window + "/m_uiBtnReward");
+            string rewards = ann.WaitFor(Reward + "/m_uiPersonalRewardDesLabel  \"Finish within 1:00\"\n");
+            ann.Click(Rewards + "/m_uiBtnClose");
+            ann.Click(Window + "/m_uiBtnClose");
+            ann.WaitFor(screen => !screen.Contains(Window + "\n") && !screen.Contains(Rewards + "\n"), "the windows closed");
+
+            Assert.Contains(Window + "/m_uiDateLabel  \"2026-12-01 to 2026-12-31\"\n", parkour);
+            Assert.Contains(Reward + "/m_uiArrReward0/m_LabelName  \"Healing Potion\"\n", rewards);
+        }
+
+        [Fact]
+        public void GeneralActivityButtonOpensItsFunction()
+        {
+            const string Window = Players.Ui + "ui_mainicon_commonwindow(Clone)";
+            const string Entry = Players.Ui + "ui_growingupmainwindow(Clone)";
+            PlayerRun ann = m_players.InWorld("ann");
+
+            // The server's activity on entering shows its row and takes its button's function (79003506) from the menu into it.
+            if (!ann.Show().Contains(Players.Menu + "\n"))
+            {
+                ann.Click(Main + "/OnClickMenu");
+            }
+            string menu = ann.WaitFor(Players.Menu + "/Func79000274/");
+            string activity = Players.OpenFunction(ann, 79000274, Window + "/m_arrActivityBtnPanel0/m_uiBtnNameLabel  \"Growing up\"\n");
+            ann.Click(Window + "/m_arrActivityBtnPanel0/m_objBtn");
+            ann.WaitFor(screen => screen.Contains(Entry + "\n") && !screen.Contains(Window + "\n"), "the button's window instead");
+            ann.Click(Entry + "/m_uiCloseBtn");
+            ann.WaitFor(screen => !screen.Contains(Entry + "\n"), "the window closed");
+
+            Assert.Contains(Window + "/m_uiActivityDesLabel  \"The winter games: each button leads to one of them.\"\n", activity);
+            Assert.DoesNotContain(Players.Menu + "/Func79003506/", menu);
+        }
+
+        [Fact]
+        public void ConfessionWallPostsAThemesTextForItsCost()
+        {
+            const string Wall = Players.Ui + "ui_confessionwall_mainwindow(Clone)";
+            const string Window = Players.Ui + "ui_confessionwall_themewindow(Clone)";
+            PlayerRun ann = m_players.InWorld("ann");
+            m_players.Server.SessionOf("ann").GiveItem(Potion, 1);
+            int potions = m_players.Role("ann").Count(Potion);
+
+            string wall = Players.OpenFunction(ann, 79000276, Wall + "/m_uiDateLabel  \"2026-12-01 to 2026-12-31\"\n");
+            ann.Click(Wall + "/m_uiBtnConfession");
+            ann.WaitFor(Window + "/m_uiArrThemeType0/m_uiThemeTypeNameLabel  \"Thanks\"\n");
+            // No theme chosen: the code's notice, and no text.
+            ann.Click(Window + "/m_uiBtnGenerate");
+            ann.WaitFor(Players.Notice + "  \"Choose a theme first.\"\n");
+            ann.Click(Window + "/m_uiArrThemeType0/m_uiThemeToggle");
+            ann.Click(Window + "/m_uiBtnGenerate");
+            ann.WaitFor(Window + "/m_uiConfessionContentLabel  \"Thank you for the help on the road.\"\n");
+            // Posted for the wall's potion, the confession window closes.
+            ann.Click(Window + "/m_uiBtnSend");
+            ann.WaitFor(screen => !screen.Contains(Window + "\n"), "the confession window closed");
+            ann.Click(Wall + "/m_uiBtnClose");
+            ann.WaitFor(screen => !screen.Contains(Wall + "\n"), "the wall closed");
+
+            Assert.Contains(Wall + "/m_uiConfessionConsume/m_LabelName  \"Healing Potion\"\n", wall);
+            Assert.Equal(1, m_players.Server.SessionOf("ann").Confessions());
+            Assert.Equal(potions - 1, m_players.Role("ann").Count(Potion));
+        }
     }
 }
