@@ -62,6 +62,7 @@ namespace GameServer
             npc.interactiveState = 1;
             npc.battleRelation = 1;
             Send(321, npc);
+            ShowAntiqueDealer();
         }
 
         /// <summary>Where an NPC of the role's map stands, for the auto path to it.</summary>
@@ -69,12 +70,12 @@ namespace GameServer
         {
             var ret = new SSendNPCPosMsg664();
             ret.npcId = msg.npcModelId;
-            ret.isSuccess = Role != null && Role.MapId == TaskNpcMap && msg.npcModelId == TaskNpc;
+            ret.isSuccess = Role != null && Role.MapId == TaskNpcMap && (msg.npcModelId == TaskNpc || msg.npcModelId == AntiqueDealer);
             if (ret.isSuccess)
             {
                 ret.pos = new Vector2Msg();
-                ret.pos.x = TaskNpcX;
-                ret.pos.y = TaskNpcY;
+                ret.pos.x = msg.npcModelId == TaskNpc ? TaskNpcX : AntiqueDealerX;
+                ret.pos.y = msg.npcModelId == TaskNpc ? TaskNpcY : AntiqueDealerY;
             }
             Send(664, ret);
         }
@@ -88,7 +89,7 @@ namespace GameServer
             }
             var ret = new SStopNPCResultMsg338();
             ret.spriteId = msg.spriteId;
-            ret.result = Role != null && msg.spriteId == TaskNpcSprite && Role.MapId == TaskNpcMap;
+            ret.result = Role != null && (msg.spriteId == TaskNpcSprite || msg.spriteId == AntiqueDealerSprite) && Role.MapId == TaskNpcMap;
             Send(338, ret);
         }
 
