@@ -122,6 +122,23 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AntiqueDealerFromTheDealersTabOpensItsSaleWhichWithNoAppraisedAntiqueGivesTheCodesNotice()
+        {
+            const string Card = Players.Ui + "ui_antique_tradingmarketwindow(Clone)/m_uiNpcDealTable/antiquesell_dealercard(Clone)/";
+            const string Service = Players.Ui + "ui_taskdialogue_centralwindow(Clone)/m_uiTableTaskAndService/taskoptionwindow_optionlistmodel(Clone)/";
+            PlayerRun ann = m_players.InWorld("ann");
+            Players.OpenFunction(ann, 79000050, Equipment.Tab + "/m_uiLabelName  \"Treasure maps\"\n");
+            string dealers = Equipment.OpenTab(ann, "Dealers", Card + "m_uiNpcName  \"Antique Dealer\"\n");
+            ann.Click(Card + "m_uiBtnWayClick");
+            ann.WaitFor(Service + "m_uiLabelName  \"Sell antiques\"\n");
+            ann.Click(Service + "m_objCollider");
+            ann.WaitFor(Equipment.Notice("You have no appraised antique to sell."));
+
+            Assert.Contains(Card + "m_uiGoldMoney  \"Well funded\"\n", dealers);
+            Assert.Contains(Card + "m_uiSilaryMoney  \"100000\"\n", dealers);
+        }
+
+        [Fact]
         public void CollectionFrameActivatesASuitsPropertyOnceAForgedPieceIsCollectedAndRefusesItBefore()
         {
             // A fresh role: ann's forging may have collected the sword already.
