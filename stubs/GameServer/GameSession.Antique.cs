@@ -1,10 +1,17 @@
-// Stand-in of the game's servers: the antique dealer. One dealer (npcdata 38000001, its service npcservice 3801 of type
+// Stand-in of the game's servers: antiques and the antique dealer. A Field Wolf killed drops an unappraised antique
+// (antiquebase 52000001, the itembase row of its para4) into the bag (SAddAntiqueItemMsg465); appraising antiques
+// (CAuthenticateAntiqueMsg467, one or a list) takes each one's appraisal_cost in silver while the role holds it and
+// answers its genuine degree (SAuthenticateAntiqueMsg468; a list by SAuthenticateAntiqueListMsg20050).
+// The dealer: One dealer (npcdata 38000001, its service npcservice 3801 of type
 // BuyAntique) stands in map 1001 with the funds it buys with. The antiques frame's dealers tab asks for the dealers and
 // the sales (CRequestAntiqueSellMsg575 -> SResponseAntiqueSellMsg576); the dealer's service, chosen at the NPC, answers
 // its funds (CClickNpcServiceMsg571 -> SNpcServiceInfoResultMsg572); an antique sold to it (CSellNpcAntiqueMsg573)
 // leaves the bag, its price joins the role's coins and the dealer's funds and purchases left drop
 // (SSellNpcAntiqueResult574).
+using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.Threading;
 using message;
 
 namespace GameServer
@@ -80,6 +87,129 @@ namespace GameServer
             ret.nocModelId = AntiqueDealer;
             ret.npcService = AntiqueDealerInfo();
             Send(572, ret);
+        }
+
+        public const int DroppedAntique = 52000001;
+        static int s_antiques;
+
+        /// <summary>A monster killed drops an antique, not yet appraised (degree result -1), of its base value.</summary>
+        void DropAntique()
+        {
+            var antique = new AntiqueItemInfo();
+            antique.itemModelId = DroppedAntique;
+            antique.antiqueId = "antique" + Interlocked.Increment(ref s_antiques);
+            antique.itemType = 14;
+            antique.subType = 1;
+            antique.quality = Tables.Int(Tables.Row("itembase", DroppedAntique), "quality");
+            antique.visibleInfo = new AntiqueVisibleInfo();
+            Dictionary<string, string> row = Tables.Row("antiquebase", DroppedAntique);
+            antique.visibleInfo.type = Tables.Int(row, "type_id");
+            antique.visibleInfo.integrity = 1;
+            antique.visibleInfo.value = Tables.Int(row, "value_basic");
+            antique.visibleInfo.currBaseValue = antique.visibleInfo.value;
+            antique.degree = new AntiqueVisibleDegree();
+            antique.degree.result = -1;
+            Role.Antiques.Add(antique);
+            var ret = new SAddAntiqueItemMsg465();
+            ret.antiqueInfo = antique;
+            // EEquipAddType.DropItem, into the items bag
+            ret.addType = 3;
+            ret.bagType = RoleState.NormalBag;
+            Send(465, ret);
+        }
+
+        void OnAuthenticateAntique(CAuthenticateAntiqueMsg467 msg)
+        {
+            List<string> ids = msg.antiqueIds.Count > 0 ? msg.antiqueIds : new List<string> { msg.antiqueId };
+            var list = new SAuthenticateAntiqueListMsg20050();
+            foreach (string id in ids)
+            {
+                AntiqueItemInfo antique = Role.Antiques.Find(a => a.antiqueId == id);
+                int cost = 0;
+                if (antique != null)
+                {
+                    foreach (int[] pay in Tables.Costs(Tables.Row("antiquebase", antique.itemModelId)["appraisal_cost"]))
+                    {
+                        cost += pay[0] == SilverItem ? pay[1] : 0;
+                    }
+                }
+                var info = new AuthenticateAntiqueInfo();
+                info.antiqueId = id;
+                info.bagType = msg.bagType;
+                info.authenticateResult = antique != null && antique.degree.result != 0 && Role.Coin(Silver) >= cost;
+                if (info.authenticateResult)
+                {
+                    AddCoin(Silver, -cost);
+                    antique.degree.real = 1;
+                    antique.degree.result = 0;
+                }
+                info.degree = antique != null ? antique.degree : new AntiqueVisibleDegree();
+                info.value = antique != null ? antique.visibleInfo.value : 0;
+                info.currBaseValue = antique != null ? antique.visibleInfo.currBaseValue : 0;
+                list.authenticateAntiqueInfos.Add(info);
+            }
+            if (msg.type == 1)
+            {
+                Send(20050, list);
+                return;
+            }
+            AuthenticateAntiqueInfo one = list.authenticateAntiqueInfos[0];
+            var ret = new SAuthenticateAntiqueMsg468();
+            ret.antiqueId = one.antiqueId;
+            ret.bagType = one.bagType;
+            ret.authenticateResult = one.authenticateResult;
+            ret.degree = one.degree;
+            ret.value = one.value;
+            ret.currBaseValue = one.currBaseValue;
+            Send(468, ret);
+        }
+
+        /// <summary>
+        /// The dealer buys an appraised, genuine antique of the role at its type's value ratio times its base value and
+        /// integrity (paid in silver, sail_type 1) while its silver and purchases last; the antique leaves the bag (466).
+        /// </summary>
+        void OnSellNpcAntique(CSellNpcAntiqueMsg573 msg)
+        {
+            AntiqueItemInfo antique = Role.Antiques.Find(a => a.antiqueId == msg.antiqueId);
+            var ret = new SSellNpcAntiqueResult574();
+            ret.antiqueId = msg.antiqueId;
+            ret.npcSpriteId = msg.npcSpriteId;
+            int price = 0;
+            if (antique != null)
+            {
+                float ratio = float.Parse(Tables.Row("antiquetype", antique.visibleInfo.type)["value_ratio"], CultureInfo.InvariantCulture);
+                price = (int)(ratio * antique.visibleInfo.currBaseValue * (antique.visibleInfo.integrity * 0.3f + 0.7f));
+            }
+            lock (s_dealerSales)
+            {
+                ret.result = antique != null && antique.degree.result == 0 && antique.realOrFake == 0
+                    && msg.npcSpriteId == AntiqueDealerSprite && s_dealerFunds[1] >= price && s_dealerFunds[2] > 0;
+                if (ret.result)
+                {
+                    s_dealerFunds[1] -= price;
+                    s_dealerFunds[2]--;
+                    var record = new NpcSellRecord();
+                    record.sellName = Role.Info.roleName;
+                    record.buyNpcName = Tables.Int(Tables.Row("npcdata", AntiqueDealer), "name_id");
+                    record.antiqueName = Tables.Int(Tables.Row("itembase", antique.itemModelId), "name_id");
+                    record.sellSilary = price;
+                    record.sellTime = Now();
+                    s_dealerSales.Add(record);
+                }
+                ret.haveGold = s_dealerFunds[0];
+                ret.havesilary = s_dealerFunds[1];
+                ret.buyNums = s_dealerFunds[2];
+            }
+            if (ret.result)
+            {
+                Role.Antiques.Remove(antique);
+                var del = new SDelAntiqueItemMsg466();
+                del.antiqueId = antique.antiqueId;
+                del.bagType = RoleState.NormalBag;
+                Send(466, del);
+                AddCoin(Silver, price);
+            }
+            Send(574, ret);
         }
     }
 }

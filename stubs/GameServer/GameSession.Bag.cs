@@ -34,6 +34,7 @@ namespace GameServer
                 info.itemCount = item.Value;
                 bags.bagItemInfos[0].itemInfos.Add(info);
             }
+            bags.bagItemInfos[0].antiqueItemInfo.AddRange(Role.Antiques);
             foreach (EquipItemInfo equip in Role.Equips)
             {
                 (equip.postion > 0 ? worn.equipItemInfos : bags.bagItemInfos[1].equipItemInfos).Add(equip);

@@ -80,6 +80,7 @@ namespace GameServer
             {
                 Send(36, Die(target, Role.Info.roleId, Role.Info.roleName));
                 AddExp(MonsterExp);
+                DropAntique();
                 return;
             }
             // The monster fights back: it hits the role every second while both stand.
