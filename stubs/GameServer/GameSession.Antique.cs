@@ -92,7 +92,7 @@ namespace GameServer
         public const int DroppedAntique = 52000001;
         static int s_antiques;
 
-        /// <summary>A monster killed drops an antique, not yet appraised (degree result -1), of its base value.</summary>
+        /// <summary>A monster killed drops an antique, not yet appraised (degree result 1), of its base value.</summary>
         void DropAntique()
         {
             var antique = new AntiqueItemInfo();
@@ -108,7 +108,7 @@ namespace GameServer
             antique.visibleInfo.value = Tables.Int(row, "value_basic");
             antique.visibleInfo.currBaseValue = antique.visibleInfo.value;
             antique.degree = new AntiqueVisibleDegree();
-            antique.degree.result = -1;
+            antique.degree.result = 1;
             Role.Antiques.Add(antique);
             var ret = new SAddAntiqueItemMsg465();
             ret.antiqueInfo = antique;
@@ -136,7 +136,7 @@ namespace GameServer
                 var info = new AuthenticateAntiqueInfo();
                 info.antiqueId = id;
                 info.bagType = msg.bagType;
-                info.authenticateResult = antique != null && antique.degree.result != 0 && Role.Coin(Silver) >= cost;
+                info.authenticateResult = antique != null && antique.degree.result == 1 && Role.Coin(Silver) >= cost;
                 if (info.authenticateResult)
                 {
                     AddCoin(Silver, -cost);
@@ -166,7 +166,7 @@ namespace GameServer
 
         /// <summary>
         /// The dealer buys an appraised, genuine antique of the role at its type's value ratio times its base value and
-        /// integrity (paid in silver, sail_type 1) while its silver and purchases last; the antique leaves the bag (466).
+        /// integrity, in silver (sail_type 1, antiqueconfig_clt's vlaue_to_silver), while its silver and purchases last; the antique leaves the bag (466).
         /// </summary>
         void OnSellNpcAntique(CSellNpcAntiqueMsg573 msg)
         {
@@ -178,7 +178,8 @@ namespace GameServer
             if (antique != null)
             {
                 float ratio = float.Parse(Tables.Row("antiquetype", antique.visibleInfo.type)["value_ratio"], CultureInfo.InvariantCulture);
-                price = (int)(ratio * antique.visibleInfo.currBaseValue * (antique.visibleInfo.integrity * 0.3f + 0.7f));
+                float silver = float.Parse(Tables.Row("antiqueconfig_clt", 76010001)["vlaue_to_silver"], CultureInfo.InvariantCulture);
+                price = (int)((int)(ratio * antique.visibleInfo.currBaseValue * (antique.visibleInfo.integrity * 0.3f + 0.7f)) * silver);
             }
             lock (s_dealerSales)
             {
