@@ -1,14 +1,13 @@
 // Stand-in of the game's servers: antiques and the antique dealer. A Field Wolf killed drops an unappraised antique
 // (antiquebase 52000001, the itembase row of its para4) into the bag (SAddAntiqueItemMsg465); appraising antiques
 // (CAuthenticateAntiqueMsg467, one or a list) takes each one's appraisal_cost in silver while the role holds it and
-// answers its genuine degree (SAuthenticateAntiqueMsg468; a list by SAuthenticateAntiqueListMsg20050).
-// The dealer: One dealer (npcdata 38000001, its service npcservice 3801 of type
-// BuyAntique) stands in map 1001 with the funds it buys with. The antiques frame's dealers tab asks for the dealers and
-// the sales (CRequestAntiqueSellMsg575 -> SResponseAntiqueSellMsg576); the dealer's service, chosen at the NPC, answers
-// its funds (CClickNpcServiceMsg571 -> SNpcServiceInfoResultMsg572); an antique sold to it (CSellNpcAntiqueMsg573)
-// leaves the bag, its price joins the role's coins and the dealer's funds and purchases left drop
+// answers its genuine degree (SAuthenticateAntiqueMsg468; a list by SAuthenticateAntiqueListMsg20050). One dealer
+// (npcdata 38000001, its service npcservice 3801 of type BuyAntique) stands in map 1001 with the funds it buys with
+// (the server's AntiqueDealer). The antiques frame's dealers tab asks for the dealers and the sales
+// (CRequestAntiqueSellMsg575 -> SResponseAntiqueSellMsg576); the dealer's service, chosen at the NPC, answers its funds
+// (CClickNpcServiceMsg571 -> SNpcServiceInfoResultMsg572); an antique sold to it (CSellNpcAntiqueMsg573) leaves the bag
+// (SDelAntiqueItemMsg466), its price joins the role's silver and the dealer's funds and purchases left drop
 // (SSellNpcAntiqueResult574).
-using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Threading;
@@ -18,23 +17,18 @@ namespace GameServer
 {
     public partial class GameSession
     {
-        public const int AntiqueDealer = 38000001;
+        public const int AntiqueDealerNpc = 38000001;
         public const int AntiqueDealerSprite = 500002;
         public const int AntiqueDealerService = 3801;
         const float AntiqueDealerX = 50;
         const float AntiqueDealerY = 56;
-
-        /// <summary>What the dealer has left to buy with (gold, silver, purchases) and the sales made to it, for every role.</summary>
-        static readonly int[] s_dealerFunds = { 1000, 100000, 10 };
-        static readonly List<NpcSellRecord> s_dealerSales = new List<NpcSellRecord>();
-        static readonly int s_dealerLeaves = Now() + 7 * 86400;
 
         /// <summary>The dealer as it appears in the role's map.</summary>
         void ShowAntiqueDealer()
         {
             var npc = new BNPCEnterMsg321();
             npc.id = AntiqueDealerSprite;
-            npc.modelId = AntiqueDealer;
+            npc.modelId = AntiqueDealerNpc;
             npc.curPos = new Vector2Msg();
             npc.curPos.x = AntiqueDealerX;
             npc.curPos.y = AntiqueDealerY;
@@ -45,17 +39,18 @@ namespace GameServer
             Send(321, npc);
         }
 
-        static NpcAntiqueServiceInfo AntiqueDealerInfo()
+        NpcAntiqueServiceInfo AntiqueDealerInfo()
         {
             var info = new NpcAntiqueServiceInfo();
-            lock (s_dealerSales)
+            AntiqueDealer dealer = m_server.AntiqueDealer;
+            lock (dealer)
             {
                 info.npcSpriteId = AntiqueDealerSprite;
-                info.npcModelId = AntiqueDealer;
-                info.haveGold = s_dealerFunds[0];
-                info.havesilary = s_dealerFunds[1];
-                info.buyNums = s_dealerFunds[2];
-                info.liveEndTime = s_dealerLeaves;
+                info.npcModelId = AntiqueDealerNpc;
+                info.haveGold = dealer.Gold;
+                info.havesilary = dealer.Silver;
+                info.buyNums = dealer.Purchases;
+                info.liveEndTime = dealer.LeavesAt;
                 info.mapId = TaskNpcMap;
                 info.pos = new Vector2Msg();
                 info.pos.x = AntiqueDealerX;
@@ -68,9 +63,9 @@ namespace GameServer
         {
             var ret = new SResponseAntiqueSellMsg576();
             ret.npcServiceInfo.Add(AntiqueDealerInfo());
-            lock (s_dealerSales)
+            lock (m_server.AntiqueDealer)
             {
-                ret.sellRecord.AddRange(s_dealerSales);
+                ret.sellRecord.AddRange(m_server.AntiqueDealer.Sales);
             }
             Send(576, ret);
         }
@@ -84,7 +79,7 @@ namespace GameServer
             var ret = new SNpcServiceInfoResultMsg572();
             ret.npcSpriteId = AntiqueDealerSprite;
             ret.serviceId = msg.serviceId;
-            ret.nocModelId = AntiqueDealer;
+            ret.nocModelId = AntiqueDealerNpc;
             ret.npcService = AntiqueDealerInfo();
             Send(572, ret);
         }
@@ -181,25 +176,26 @@ namespace GameServer
                 float silver = float.Parse(Tables.Row("antiqueconfig_clt", 76010001)["vlaue_to_silver"], CultureInfo.InvariantCulture);
                 price = (int)((int)(ratio * antique.visibleInfo.currBaseValue * (antique.visibleInfo.integrity * 0.3f + 0.7f)) * silver);
             }
-            lock (s_dealerSales)
+            AntiqueDealer dealer = m_server.AntiqueDealer;
+            lock (dealer)
             {
                 ret.result = antique != null && antique.degree.result == 0 && antique.realOrFake == 0
-                    && msg.npcSpriteId == AntiqueDealerSprite && s_dealerFunds[1] >= price && s_dealerFunds[2] > 0;
+                    && msg.npcSpriteId == AntiqueDealerSprite && dealer.Silver >= price && dealer.Purchases > 0;
                 if (ret.result)
                 {
-                    s_dealerFunds[1] -= price;
-                    s_dealerFunds[2]--;
+                    dealer.Silver -= price;
+                    dealer.Purchases--;
                     var record = new NpcSellRecord();
                     record.sellName = Role.Info.roleName;
-                    record.buyNpcName = Tables.Int(Tables.Row("npcdata", AntiqueDealer), "name_id");
+                    record.buyNpcName = Tables.Int(Tables.Row("npcdata", AntiqueDealerNpc), "name_id");
                     record.antiqueName = Tables.Int(Tables.Row("itembase", antique.itemModelId), "name_id");
                     record.sellSilary = price;
                     record.sellTime = Now();
-                    s_dealerSales.Add(record);
+                    dealer.Sales.Add(record);
                 }
-                ret.haveGold = s_dealerFunds[0];
-                ret.havesilary = s_dealerFunds[1];
-                ret.buyNums = s_dealerFunds[2];
+                ret.haveGold = dealer.Gold;
+                ret.havesilary = dealer.Silver;
+                ret.buyNums = dealer.Purchases;
             }
             if (ret.result)
             {

@@ -70,7 +70,7 @@ namespace GameServer
         {
             var ret = new SSendNPCPosMsg664();
             ret.npcId = msg.npcModelId;
-            ret.isSuccess = Role != null && Role.MapId == TaskNpcMap && (msg.npcModelId == TaskNpc || msg.npcModelId == AntiqueDealer);
+            ret.isSuccess = Role != null && Role.MapId == TaskNpcMap && (msg.npcModelId == TaskNpc || msg.npcModelId == AntiqueDealerNpc);
             if (ret.isSuccess)
             {
                 ret.pos = new Vector2Msg();

@@ -29,6 +29,8 @@ namespace GameServer
         public readonly PaymentStandIn Payments = new PaymentStandIn();
         /// <summary>The black market's listings.</summary>
         public readonly Market Market = new Market();
+        /// <summary>The antique dealer's funds and sales.</summary>
+        public readonly AntiqueDealer AntiqueDealer = new AntiqueDealer();
         /// <summary>The treasure hunt's sign-up and line.</summary>
         public readonly RaidersHunt RaidersHunt = new RaidersHunt();
         /// <summary>The fights between roles: who waits for one, and the fights under way.</summary>
