@@ -1,5 +1,5 @@
 // Stand-in of the game's servers: antiques and the antique dealer. A Field Wolf killed drops an unappraised antique
-// (antiquebase 52000001, the itembase row of its para4) into the bag (SAddAntiqueItemMsg465); appraising antiques
+// (antiquebase 52900001, the itembase row of its para4) into the bag (SAddAntiqueItemMsg465); appraising antiques
 // (CAuthenticateAntiqueMsg467, one or a list) takes each one's appraisal_cost in silver while the role holds it and
 // answers its genuine degree (SAuthenticateAntiqueMsg468; a list by SAuthenticateAntiqueListMsg20050). One dealer
 // (npcdata 38000001, its service npcservice 3801 of type BuyAntique) stands in map 1001 with the funds it buys with
@@ -84,7 +84,7 @@ namespace GameServer
             Send(572, ret);
         }
 
-        public const int DroppedAntique = 52000001;
+        public const int DroppedAntique = 52900001;
         static int s_antiques;
 
         /// <summary>A monster killed drops an antique, not yet appraised (degree result 1), of its base value.</summary>

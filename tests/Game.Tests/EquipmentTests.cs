@@ -378,4 +378,80 @@ namespace Game.Tests
             Assert.Contains("ui_antique_recycletips_window(Clone)/m_uiCurrencyTable/icon_model(Clone)/m_uiCurrencyNum  \"0\"\n", sale);
         }
     }
+    public class EquipmentAntiqueTests : IClassFixture<Players>
+    {
+        const string Antiques = Players.Ui + "ui_antique_mycollectionwindow(Clone)/";
+        const string Identify = Players.Ui + "ui_antique_identifytps_window(Clone)/";
+        const string Cast = Players.Ui + "ui_mainskillwindow(Clone)/Skill1/aBtn";
+        const string Relive = Players.Ui + "ui_resurrectionwindow(Clone)";
+        const string Sale = "ui_antique_sellwindow(Clone)/";
+
+        readonly Players m_players;
+
+        public EquipmentAntiqueTests(Players players)
+        {
+            m_players = players;
+            m_players.Server.Payments.SetPaid();
+        }
+
+        /// <summary>The UI root on whose camera the screen shows that object.</summary>
+        static string Root(string screen, string path)
+        {
+            return screen.Contains(Equipment.High + path + "\n") ? Equipment.High : Players.Ui;
+        }
+
+        [Fact]
+        public void AWolfsAntiqueIsAppraisedByOneKeyWhoseResultShowsItAgainGivesTheCodesNoticeAndSoldToTheDealer()
+        {
+            const string Card = Players.Ui + "ui_antique_tradingmarketwindow(Clone)/m_uiNpcDealTable/antiquesell_dealercard(Clone)/";
+            const string Service = "ui_taskdialogue_centralwindow(Clone)/m_uiTableTaskAndService/taskoptionwindow_optionlistmodel(Clone)/";
+            const string Recharge = Players.Ui + "ui_rechargewindow(Clone)/";
+            PlayerRun gus = m_players.InWorld("gus");
+            gus.Click(Equipment.Main + "OnClickVIP");
+            gus.Click(Recharge + "thePayMoney_Pos/theUitable/rechargepage_model(Clone)#2");
+            gus.WaitFor(Recharge + "theCurVIPLevel  \"VIP2\"\n");
+            gus.Click(Recharge + "theReturnBtn");
+            // A Field Wolf killed (as the combat test kills it: the role dies once) drops an antique.
+            gus.WaitFor("\nsprite600001\n");
+            gus.Click(Equipment.Main + "ChangeAim");
+            gus.Type("click " + Cast + "\nframes 300\n");
+            gus.WaitFor(Relive + "/m_labelKillerInfo");
+            gus.Click(Relive + "/m_aNearByReliveBtn");
+            gus.WaitFor(screen => !screen.Contains(Relive), "the role revived");
+            gus.Click(Cast);
+            gus.WaitFor(screen => m_players.Role("gus").Antiques.Count == 1, "the wolf's antique");
+            int silver = m_players.Role("gus").Coin(2);
+            Players.OpenFunction(gus, 79000050, Equipment.Tab + "/m_uiLabelName  \"Treasure maps\"\n");
+            Equipment.OpenTab(gus, "Appraise", Antiques + "m_aListControl/antiquecommon_antiquemodel(Clone)/m_uiAntiqueName  \"Bronze mirror\"\n");
+            gus.Click(Antiques + "m_uiBtnAllAppraisal");
+            // The first quality toggle (E_PERFECT, the antique's) lists the antiques of that quality, all chosen.
+            gus.Click(Identify + "m_uiQualityFilterToggles0");
+            gus.WaitFor(Identify + "m_uiAntiqueListControl/antiquetips_itemmodel(Clone)/m_uiAntiqueName  \"Bronze mirror\"\n");
+            gus.Click(Identify + "m_uiEnterBtn");
+            string result = gus.WaitFor("ui_antique_resultwindow(Clone)/m_uiEnterBtn\n");
+            gus.Click(Players.Ui + "ui_antique_resultwindow(Clone)/m_uiEnterBtn");
+            gus.Click(Antiques + "m_aAppraisalBtn");
+            gus.WaitFor(Equipment.Notice("This antique is already appraised."));
+            Equipment.OpenTab(gus, "Dealers", Card + "m_uiNpcName  \"Antique Dealer\"\n");
+            gus.Click(Card + "m_uiBtnWayClick");
+            // The dealer's talk and its sale open over the windows left on the high camera, as the code places them.
+            string talk = gus.WaitFor(Service + "m_uiLabelName  \"Sell antiques\"\n");
+            gus.Click(Root(talk, Service + "m_objCollider") + Service + "m_objCollider");
+            string sale = gus.WaitFor(Sale + "m_uiSellAntiqueMoney  \"1000\"\n");
+            gus.Click(Root(sale, Sale + "m_uiBtnSell") + Sale + "m_uiBtnSell");
+            string ask = gus.WaitFor("ui_commontooltipwindow(Clone)/m_objRightBtn\n");
+            gus.Click(Root(ask, "ui_commontooltipwindow(Clone)/m_objRightBtn") + "ui_commontooltipwindow(Clone)/m_objRightBtn");
+            string sold = gus.WaitFor("ui_antique_antiquesellsucesswindow(Clone)/m_uiSellMoneyLabel  \"1000\"\n");
+
+            Assert.Contains("ui_antique_resultwindow(Clone)/m_uiAntiqueListControl/antiquecommon_antiquemodel(Clone)/m_uiAntiqueName  \"Bronze mirror\"\n", result);
+            Assert.Contains(Sale + "m_uiListControl/antiquecommon_antiquemodel(Clone)/m_uiAntiqueName  \"Bronze mirror\"\n", sale);
+            Assert.Contains("ui_antique_antiquesellsucesswindow(Clone)/m_uiName", sold);
+            // The dealer paid it from its silver (the sale window, with no antique left, closed as the code closes it).
+            Assert.Equal(99000, m_players.Server.AntiqueDealer.Silver);
+            RoleState role = m_players.Role("gus");
+            Assert.Empty(role.Antiques);
+            // The appraisal's 100 silver paid, the sale's 1000 earned.
+            Assert.Equal(silver - 100 + 1000, role.Coin(2));
+        }
+    }
 }
