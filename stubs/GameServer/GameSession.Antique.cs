@@ -93,6 +93,7 @@ namespace GameServer
             var antique = new AntiqueItemInfo();
             antique.itemModelId = DroppedAntique;
             antique.antiqueId = "antique" + Interlocked.Increment(ref s_antiques);
+            // EItemType.E_Antique
             antique.itemType = 14;
             antique.subType = 1;
             antique.quality = Tables.Int(Tables.Row("itembase", DroppedAntique), "quality");
