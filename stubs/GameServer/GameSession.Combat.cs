@@ -81,6 +81,7 @@ namespace GameServer
                 Send(36, Die(target, Role.Info.roleId, Role.Info.roleName));
                 AddExp(MonsterExp);
                 CountAchievement(MonsterKillCondition, row);
+                DropAntique();
                 return;
             }
             // The monster fights back: it hits the role every second while both stand.

@@ -1,0 +1,213 @@
+// Stand-in of the game's servers: antiques and the antique dealer. A Field Wolf killed drops an unappraised antique
+// (antiquebase 52900001, the itembase row of its para4) into the bag (SAddAntiqueItemMsg465); appraising antiques
+// (CAuthenticateAntiqueMsg467, one or a list) takes each one's appraisal_cost in silver while the role holds it and
+// answers its genuine degree (SAuthenticateAntiqueMsg468; a list by SAuthenticateAntiqueListMsg20050). One dealer
+// (npcdata 38000001, its service npcservice 3801 of type BuyAntique) stands in map 1001 with the funds it buys with
+// (the server's AntiqueDealer). The antiques frame's dealers tab asks for the dealers and the sales
+// (CRequestAntiqueSellMsg575 -> SResponseAntiqueSellMsg576); the dealer's service, chosen at the NPC, answers its funds
+// (CClickNpcServiceMsg571 -> SNpcServiceInfoResultMsg572); an antique sold to it (CSellNpcAntiqueMsg573) leaves the bag
+// (SDelAntiqueItemMsg466), its price joins the role's silver and the dealer's funds and purchases left drop
+// (SSellNpcAntiqueResult574).
+using System.Collections.Generic;
+using System.Globalization;
+using System.Threading;
+using message;
+
+namespace GameServer
+{
+    public partial class GameSession
+    {
+        public const int AntiqueDealerNpc = 38000001;
+        public const int AntiqueDealerSprite = 500002;
+        public const int AntiqueDealerService = 3801;
+        const float AntiqueDealerX = 50;
+        const float AntiqueDealerY = 56;
+
+        /// <summary>The dealer as it appears in the role's map.</summary>
+        void ShowAntiqueDealer()
+        {
+            var npc = new BNPCEnterMsg321();
+            npc.id = AntiqueDealerSprite;
+            npc.modelId = AntiqueDealerNpc;
+            npc.curPos = new Vector2Msg();
+            npc.curPos.x = AntiqueDealerX;
+            npc.curPos.y = AntiqueDealerY;
+            // E_Active, CanInteractive, Friend
+            npc.currState = 3;
+            npc.interactiveState = 1;
+            npc.battleRelation = 1;
+            Send(321, npc);
+        }
+
+        NpcAntiqueServiceInfo AntiqueDealerInfo()
+        {
+            var info = new NpcAntiqueServiceInfo();
+            AntiqueDealer dealer = m_server.AntiqueDealer;
+            lock (dealer)
+            {
+                info.npcSpriteId = AntiqueDealerSprite;
+                info.npcModelId = AntiqueDealerNpc;
+                info.haveGold = dealer.Gold;
+                info.havesilary = dealer.Silver;
+                info.buyNums = dealer.Purchases;
+                info.liveEndTime = dealer.LeavesAt;
+                info.mapId = TaskNpcMap;
+                info.pos = new Vector2Msg();
+                info.pos.x = AntiqueDealerX;
+                info.pos.y = AntiqueDealerY;
+            }
+            return info;
+        }
+
+        void OnRequestAntiqueSell(CRequestAntiqueSellMsg575 msg)
+        {
+            var ret = new SResponseAntiqueSellMsg576();
+            ret.npcServiceInfo.Add(AntiqueDealerInfo());
+            lock (m_server.AntiqueDealer)
+            {
+                ret.sellRecord.AddRange(m_server.AntiqueDealer.Sales);
+            }
+            Send(576, ret);
+        }
+
+        void OnClickNpcService(CClickNpcServiceMsg571 msg)
+        {
+            if (Role == null || msg.serviceId != AntiqueDealerService)
+            {
+                return;
+            }
+            var ret = new SNpcServiceInfoResultMsg572();
+            ret.npcSpriteId = AntiqueDealerSprite;
+            ret.serviceId = msg.serviceId;
+            ret.nocModelId = AntiqueDealerNpc;
+            ret.npcService = AntiqueDealerInfo();
+            Send(572, ret);
+        }
+
+        public const int DroppedAntique = 52900001;
+        static int s_antiques;
+
+        /// <summary>A monster killed drops an antique, not yet appraised (degree result 1), of its base value.</summary>
+        void DropAntique()
+        {
+            var antique = new AntiqueItemInfo();
+            antique.itemModelId = DroppedAntique;
+            antique.antiqueId = "antique" + Interlocked.Increment(ref s_antiques);
+            // EItemType.E_Antique
+            antique.itemType = 14;
+            antique.subType = 1;
+            antique.quality = Tables.Int(Tables.Row("itembase", DroppedAntique), "quality");
+            antique.visibleInfo = new AntiqueVisibleInfo();
+            Dictionary<string, string> row = Tables.Row("antiquebase", DroppedAntique);
+            antique.visibleInfo.type = Tables.Int(row, "type_id");
+            antique.visibleInfo.integrity = 1;
+            antique.visibleInfo.value = Tables.Int(row, "value_basic");
+            antique.visibleInfo.currBaseValue = antique.visibleInfo.value;
+            antique.degree = new AntiqueVisibleDegree();
+            antique.degree.result = 1;
+            Role.Antiques.Add(antique);
+            var ret = new SAddAntiqueItemMsg465();
+            ret.antiqueInfo = antique;
+            // EEquipAddType.DropItem, into the items bag
+            ret.addType = 3;
+            ret.bagType = RoleState.NormalBag;
+            Send(465, ret);
+        }
+
+        void OnAuthenticateAntique(CAuthenticateAntiqueMsg467 msg)
+        {
+            List<string> ids = msg.antiqueIds.Count > 0 ? msg.antiqueIds : new List<string> { msg.antiqueId };
+            var list = new SAuthenticateAntiqueListMsg20050();
+            foreach (string id in ids)
+            {
+                AntiqueItemInfo antique = Role.Antiques.Find(a => a.antiqueId == id);
+                int cost = 0;
+                if (antique != null)
+                {
+                    foreach (int[] pay in Tables.Costs(Tables.Row("antiquebase", antique.itemModelId)["appraisal_cost"]))
+                    {
+                        cost += pay[0] == SilverItem ? pay[1] : 0;
+                    }
+                }
+                var info = new AuthenticateAntiqueInfo();
+                info.antiqueId = id;
+                info.bagType = msg.bagType;
+                info.authenticateResult = antique != null && antique.degree.result == 1 && Role.Coin(Silver) >= cost;
+                if (info.authenticateResult)
+                {
+                    AddCoin(Silver, -cost);
+                    antique.degree.real = 1;
+                    antique.degree.result = 0;
+                }
+                info.degree = antique != null ? antique.degree : new AntiqueVisibleDegree();
+                info.value = antique != null ? antique.visibleInfo.value : 0;
+                info.currBaseValue = antique != null ? antique.visibleInfo.currBaseValue : 0;
+                list.authenticateAntiqueInfos.Add(info);
+            }
+            if (msg.type == 1)
+            {
+                Send(20050, list);
+                return;
+            }
+            AuthenticateAntiqueInfo one = list.authenticateAntiqueInfos[0];
+            var ret = new SAuthenticateAntiqueMsg468();
+            ret.antiqueId = one.antiqueId;
+            ret.bagType = one.bagType;
+            ret.authenticateResult = one.authenticateResult;
+            ret.degree = one.degree;
+            ret.value = one.value;
+            ret.currBaseValue = one.currBaseValue;
+            Send(468, ret);
+        }
+
+        /// <summary>
+        /// The dealer buys an appraised, genuine antique of the role at its type's value ratio times its base value and
+        /// integrity, in silver (sail_type 1, antiqueconfig_clt's vlaue_to_silver), while its silver and purchases last; the antique leaves the bag (466).
+        /// </summary>
+        void OnSellNpcAntique(CSellNpcAntiqueMsg573 msg)
+        {
+            AntiqueItemInfo antique = Role.Antiques.Find(a => a.antiqueId == msg.antiqueId);
+            var ret = new SSellNpcAntiqueResult574();
+            ret.antiqueId = msg.antiqueId;
+            ret.npcSpriteId = msg.npcSpriteId;
+            int price = 0;
+            if (antique != null)
+            {
+                float ratio = float.Parse(Tables.Row("antiquetype", antique.visibleInfo.type)["value_ratio"], CultureInfo.InvariantCulture);
+                float silver = float.Parse(Tables.Row("antiqueconfig_clt", 76010001)["vlaue_to_silver"], CultureInfo.InvariantCulture);
+                price = (int)((int)(ratio * antique.visibleInfo.currBaseValue * (antique.visibleInfo.integrity * 0.3f + 0.7f)) * silver);
+            }
+            AntiqueDealer dealer = m_server.AntiqueDealer;
+            lock (dealer)
+            {
+                ret.result = antique != null && antique.degree.result == 0 && antique.realOrFake == 0
+                    && msg.npcSpriteId == AntiqueDealerSprite && dealer.Silver >= price && dealer.Purchases > 0;
+                if (ret.result)
+                {
+                    dealer.Silver -= price;
+                    dealer.Purchases--;
+                    var record = new NpcSellRecord();
+                    record.sellName = Role.Info.roleName;
+                    record.buyNpcName = Tables.Int(Tables.Row("npcdata", AntiqueDealerNpc), "name_id");
+                    record.antiqueName = Tables.Int(Tables.Row("itembase", antique.itemModelId), "name_id");
+                    record.sellSilary = price;
+                    record.sellTime = Now();
+                    dealer.Sales.Add(record);
+                }
+                ret.haveGold = dealer.Gold;
+                ret.havesilary = dealer.Silver;
+                ret.buyNums = dealer.Purchases;
+            }
+            if (ret.result)
+            {
+                Role.Antiques.Remove(antique);
+                var del = new SDelAntiqueItemMsg466();
+                del.antiqueId = antique.antiqueId;
+                del.bagType = RoleState.NormalBag;
+                Send(466, del);
+                AddCoin(Silver, price);
+            }
+            Send(574, ret);
+        }
+    }
+}
