@@ -211,10 +211,12 @@ namespace Game.Tests
         [Fact]
         public void AWolfKilledCountsInTheWolfHuntersProgressOnTheAchievementPage()
         {
-            const string Item = Players.Ui + "ui_achievement_achievementwindow(Clone)/m_aRENLABEXListControl/achievementwindow_achievement2model(Clone)";
+            const string High = "UI Root 2dUI High/2dUI High Camera/";
+            const string Item = High + "ui_achievement_achievementwindow(Clone)/m_aRENLABEXListControl/achievementwindow_achievement2model(Clone)";
             PlayerRun hunter = m_players.InWorld("hunter");
 
-            // Auto fight kills the wolf in reach (its experience is shown); off again.
+            // Auto fight kills the wolf in reach (its experience is shown); off again. The wolf's antique stays shown
+            // (ui_antique_tipswindow), so the frame below opens on the high camera.
             hunter.Click(Players.Ui + "ui_littlechatwindow(Clone)/m_objAutoFightButton");
             hunter.ClickUntil(Main + "/m_DoubleBtn", Main + "/m_ShowExpValue  \"50/1000\"\n");
             hunter.Click(Players.Ui + "ui_littlechatwindow(Clone)/m_objAutoFightButton");
@@ -222,7 +224,7 @@ namespace Game.Tests
             hunter.Click(Main + "/OnClickPutOnOrOff");
             hunter.WaitFor("\nspritehourse-80000001/sprite" + m_players.Role("hunter").Info.roleId + "\n");
             Players.OpenFunction(hunter, 79000033, "ui_achievement_pandectwindow(Clone)/m_uiLabelAchievementValue  \"10/10\"\n");
-            hunter.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)#2/m_uiToggle");
+            hunter.Click(High + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)#2/m_uiToggle");
             string page = hunter.WaitFor(Item + "/m_uiAchName  \"Wolf hunter\"\n");
 
             // One of the three Field Wolves (ach_condition 16, MonsterKill): the server's count, the page's progress.
