@@ -129,8 +129,7 @@ namespace Game.Tests
             // Back later: the server panel and the select-role window.
             PlayerRun later = m_players.Start("ofr", persistent);
             later.Click(Players.Login + "/m_uiSelectServerPanel/m_uiButtonLogin");
-            later.Click(Players.SelectWindow + "/SelectRole1");
-            later.Click(Players.SelectWindow + "/EnterGame");
+            Players.EnterListedRole(later, m_players.Role("ofr").Info.roleName);
             later.WaitFor(Players.MainWindow);
             string reward = Players.OpenFunction(later, 79003007, Window + "/m_labelTime  \"Offline for ");
             later.Quit();

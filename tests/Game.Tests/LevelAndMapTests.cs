@@ -39,7 +39,7 @@ namespace Game.Tests
             Assert.Equal(1002, role.MapId);
             // Logged in again (the select-role window of a known account), the role enters map 1002.
             PlayerRun again = m_players.Start("erin");
-            again.Type("click " + SelectWindow + "/SelectRole1\nclick " + SelectWindow + "/EnterGame\n");
+            Players.EnterListedRole(again, role.Info.roleName);
             string screen = again.WaitFor(s => IsInWorld(s, role.Info.roleId), "erin in the world");
             Assert.Contains(Scene + "\"Willow Vale\"\n", screen);
         }

@@ -138,9 +138,17 @@ namespace Game.Tests
             LoginRoleInfo role = Server.CreateRole(Server.Login(user, ""), roleName, 1, int.Parse(Job));
             role.level = level;
             PlayerRun run = Start(user);
-            run.Type("click " + SelectWindow + "/SelectRole1\nclick " + SelectWindow + "/EnterGame\n");
+            EnterListedRole(run, roleName);
             run.WaitFor(screen => IsInWorld(screen, role.roleId), roleName + " in the world");
             return run;
+        }
+
+        /// <summary>Enters the game as the select-role window's first role, once the list shows it (a click before the
+        /// list came would pick an empty row, which leaves for the create-role window).</summary>
+        public static void EnterListedRole(PlayerRun run, string roleName)
+        {
+            run.WaitFor(SelectWindow + "/m_arrSelectContents0/aName0  \"" + roleName + "\"\n");
+            run.Type("click " + SelectWindow + "/SelectRole1\nclick " + SelectWindow + "/EnterGame\n");
         }
 
         /// <summary>Starts a player that takes typed lines as they come, with a fresh persistentDataPath, signed in to the

@@ -75,7 +75,7 @@ namespace Game.Tests
 
             PlayerRun player = m_players.Start("carl");
             string select = player.WaitFor(SelectWindow + "/EnterGame");
-            player.Type("click " + SelectWindow + "/SelectRole1\nclick " + SelectWindow + "/EnterGame\n");
+            Players.EnterListedRole(player, "Aria");
             string world = player.WaitFor(screen => Players.IsInWorld(screen, m_server.Find("carl").Roles[0].roleId), "Aria in the world");
 
             Assert.DoesNotContain(CreateWindow, select);
