@@ -377,6 +377,28 @@ namespace Game.Tests
             Assert.DoesNotContain("ui_antique_identifytps_window(Clone)/m_uiAntiqueListControl/antiquetips_itemmodel(Clone)", appraisal);
             Assert.Contains("ui_antique_recycletips_window(Clone)/m_uiCurrencyTable/icon_model(Clone)/m_uiCurrencyNum  \"0\"\n", sale);
         }
+
+        [Fact]
+        public void AtLevelThirtyBelowVipTwoTheOneKeyAppraisalAsksForVipAndOpensNothing()
+        {
+            const string Ask = "ui_commontooltipwindow(Clone)/";
+            PlayerRun val = m_players.InWorld("val");
+            // Level 30 shows the one-key buttons (the code's level rule); their clicks still need VIP 2.
+            m_players.Server.SessionOf("val").AddExp(435000);
+            val.WaitFor(Players.MainWindow + "  \"30\"\n");
+            Players.OpenFunction(val, 79000050, Equipment.Tab + "/m_uiLabelName  \"Treasure maps\"\n");
+            Equipment.OpenTab(val, "Appraise", Antiques + "m_uiBtnAllAppraisal\n");
+            val.Click(Antiques + "m_uiBtnAllAppraisal");
+            string ask = val.WaitFor(Ask + "m_UILabelMsgContent  \"One-key appraisal and sale need VIP 2. Become a VIP?\"\n");
+            string root = ask.Contains(Equipment.High + Ask) ? Equipment.High : Players.Ui;
+            val.Click(root + Ask + "m_objLeftBtn");
+            string after = val.WaitFor(screen => !screen.Contains(Ask + "m_objLeftBtn\n"), "the ask box closed");
+            Equipment.CloseFrame(val);
+
+            // The one-key window did not open: no antique was chosen or appraised.
+            Assert.DoesNotContain("ui_antique_identifytps_window(Clone)", ask + after);
+            Assert.Equal(0, m_players.Role("val").VipExp);
+        }
     }
     public class EquipmentAntiqueTests : IClassFixture<Players>
     {
