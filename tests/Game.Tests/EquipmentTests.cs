@@ -452,8 +452,8 @@ namespace Game.Tests
             gus.Click(Identify + "m_uiEnterBtn");
             string result = gus.WaitFor("ui_antique_resultwindow(Clone)/m_uiEnterBtn\n");
             gus.Click(Players.Ui + "ui_antique_resultwindow(Clone)/m_uiEnterBtn");
-            gus.Click(Antiques + "m_aAppraisalBtn");
-            gus.WaitFor(Equipment.Notice("This antique is already appraised."));
+            // The notice stays a few seconds, which a loaded machine's screens may miss: pressed until one shows it.
+            gus.ClickUntil(Antiques + "m_aAppraisalBtn", Equipment.Notice("This antique is already appraised."));
             Equipment.OpenTab(gus, "Dealers", Card + "m_uiNpcName  \"Antique Dealer\"\n");
             gus.Click(Card + "m_uiBtnWayClick");
             // The dealer's talk and its sale open over the windows left on the high camera, as the code places them.

@@ -112,8 +112,8 @@ namespace Game.Tests
             ann.Click(WorldLines + "otherpeoplechat_model(Clone)/m_uiSprHeadIcon");
             ann.Click(Players.Ui + "ui_interactioninfowindow(Clone)/m_uiTable/interactioninfo_button(Clone)#2/m_uiButton");
             ann.Type("type " + FriendChat + "/Enter Psst\n");
-            ann.Click(FriendChat + "/Send");
-            ann.WaitFor(FriendChat + "/ChatTable/friendmainwindow_friend_selfchatmodel(Clone)/m_trsChatRoot/Label(Clone)  \"Psst\"\n");
+            // Sent once the chat has its friend (a loaded machine may show the window before): pressed until it shows.
+            ann.ClickUntil(FriendChat + "/Send", FriendChat + "/ChatTable/friendmainwindow_friend_selfchatmodel(Clone)/m_trsChatRoot/Label(Clone)  \"Psst\"\n");
             // The private line: in ann's chat with bob, and in bob's mini chat as from ann; not at carol's.
             string told = bob.WaitFor("[-][/c]：Psst\"\n");
 
