@@ -329,5 +329,34 @@ namespace Game.Tests
             Assert.Equal(1, m_players.Server.SessionOf("ann").Confessions());
             Assert.Equal(potions - 1, m_players.Role("ann").Count(Potion));
         }
+
+        [Fact]
+        public void BackflowActivityGivesTheReturnDaysRewardAndShowsTheRecallTasks()
+        {
+            const string Window = Players.Ui + "ui_regressionmainwindow(Clone)";
+            const string Return = Players.Ui + "ui_regression_playerwindow(Clone)";
+            const string Row = Return + "/m_uiReturnRewardPanel/m_uiRewardViewTable/playerwindow_luxurygiftspagellistmodel(Clone)";
+            const string Recall = Players.Ui + "ui_regression_friendwindow(Clone)";
+            PlayerRun ann = m_players.InWorld("ann");
+            int potions = m_players.Role("ann").Count(Potion);
+
+            // The server's returning role (its day 1, sent on entering) opens on the return page; its button asks for the days (20040 -> 20041).
+            Players.OpenFunction(ann, 79004009, Window + "/m_uiPlayerReturnBtn\n");
+            ann.Click(Window + "/m_uiPlayerReturnBtn");
+            string days = ann.WaitFor(Row + "/m_uiBtnGetReward\n");
+            ann.Click(Players.RowOf(days, Row, "/m_uiTitleL  \"Day 1\"") + "/m_uiBtnGetReward");
+            string taken = ann.WaitFor(Row + "/m_uiBtnAlreadyGet\n");
+            ann.Click(Return + "/m_uiBtnClose");
+            ann.Click(Window + "/m_uiRecallFriendBtn");
+            string tasks = ann.WaitFor(Recall + "/m_numInviteFriend  \"Friends recalled: 0\"\n");
+            ann.Click(Recall + "/m_uiBtnCloseAll");
+            ann.WaitFor(screen => !screen.Contains(Window + "\n") && !screen.Contains(Recall + "\n"), "the windows closed");
+
+            Assert.Equal(potions + 1, m_players.Role("ann").Count(Potion));
+            // A day not reached shows when it comes instead of the button.
+            Assert.Contains(Row + "/m_uiCanRewardL  \"In 1 days\"\n", days);
+            Assert.DoesNotContain(Row + "/m_uiBtnGetReward\n", taken);
+            Assert.Contains(Recall + "/controlList/friendwindow_invitationcodellistmodel(Clone)/m_uiTitleLabel  \"Recall a friend (0/1)\"\n", tasks);
+        }
     }
 }

@@ -22,9 +22,9 @@ namespace RENLABEX.Game
 
             // 已经领取
             AlreadyGet = 3,
-            GOT = 4,
-            COMPLETE = 5,
-            NOT_COMPLETE = 6,
+            GOT = CanGet,
+            COMPLETE = AlreadyGet,
+            NOT_COMPLETE = CantGet,
         }
 
         public enum E_QuestionType
@@ -333,9 +333,9 @@ namespace RENLABEX.Game
                 Unachieve = 0,
                 Achieve,
                 AlreadyReceived,
-                E_NO_START = 3,
-                E_READY = 4,
-                E_COMPLETE = 5,
+                E_NO_START = Unachieve,
+                E_READY = Achieve,
+                E_COMPLETE = AlreadyReceived,
             }
 
             public int taskId;
