@@ -123,6 +123,8 @@ namespace Player
             { "UiActivityFestivalVoteDesigner.uiActivityFestivalItemPanels", 3 },
             // The confession's themes, one a subject of the wall's row (UiConfessionDesigner's m_uiArrThemeType): one.
             { "UiConfessionDesigner.m_uiArrThemeType", 1 },
+            // The pet battle tab's teammates, a panel a place of the team past its leader (CPetBattleInfo.arrPetBattleParam: four).
+            { "UiPetSetUpBattleDesigner.m_uiPetTeammate", 4 },
         };
 
         /// <summary>View script to the methods its prefab's buttons call that no [BomberUiMethodEditor] marks.</summary>

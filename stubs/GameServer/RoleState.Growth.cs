@@ -19,6 +19,8 @@ namespace GameServer
         public int PetLevel = 1;
         public int PetExp;
         public string PetId { get { return Info.roleId + "-pet"; } }
+        /// <summary>The pet's place in the battle team: 1 the leader (a new role's pet leads), 0 out of the team.</summary>
+        public int PetPosition = 1;
         /// <summary>The wings the role opened, by wing id, with their level; and the achievements it finished, by id.</summary>
         public readonly Dictionary<int, int> Wings = new Dictionary<int, int>();
         public readonly List<int> Achievements = new List<int>();

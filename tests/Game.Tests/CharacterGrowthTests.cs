@@ -330,5 +330,22 @@ namespace Game.Tests
             Players.OpenFunction(paul, 79002903, Window + "/professionsTable/secondjobmainwindow_secondjobmodel(Clone)/stateLabel  \"Learned\"\n");
             Assert.Equal(new[] { 60000001 }, role.Professions);
         }
+
+        [Fact]
+        public void PetBattleTabShowsTheLeaderAndItsCancelTakesThePetOutOfTheTeam()
+        {
+            const string Team = Players.Ui + "ui_pet_captainwindow(Clone)";
+            PlayerRun leo = m_players.InWorld("leo");
+
+            Players.OpenFunction(leo, 79000107, Players.Ui + "ui_pet_mainwindow(Clone)/m_uiPetNum");
+            leo.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)#2/m_uiToggle");
+            // The team sent on entering the world: the role's pet leads it.
+            string team = leo.WaitFor(Team + "/m_uiPetDetailsInfo/m_uiPetName  \"[c][ededed]Spirit fox[-][/c]\"\n");
+            // A place above the role's level (petconfig's formation_openlevel) shows the level it opens at.
+            Assert.Contains(Team + "/m_uiPetTeammate1/m_uiUnOpenPetPosText  \"Opens at Level 30\"\n", team);
+            leo.Click(Team + "/m_uiPetDetailsInfo/m_uiBtnPetSetUpBattle");
+            leo.WaitFor(Team + "/m_uiPetDetailsInfo/m_uiNoHasPetSwitch\n");
+            Assert.Equal(0, m_players.Role("leo").PetPosition);
+        }
     }
 }
