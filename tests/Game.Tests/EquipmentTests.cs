@@ -422,10 +422,16 @@ namespace Game.Tests
             return screen.Contains(Equipment.High + path + "\n") ? Equipment.High : Players.Ui;
         }
 
+        /// <summary>The path on the UI root that shows it, once one does.</summary>
+        static string On(PlayerRun player, string path)
+        {
+            return Root(player.WaitFor(path + "\n"), path) + path;
+        }
+
         [Fact]
         public void AWolfsAntiqueIsAppraisedByOneKeyWhoseResultShowsItAgainGivesTheCodesNoticeAndSoldToTheDealer()
         {
-            const string Card = Players.Ui + "ui_antique_tradingmarketwindow(Clone)/m_uiNpcDealTable/antiquesell_dealercard(Clone)/";
+            const string Card = "ui_antique_tradingmarketwindow(Clone)/m_uiNpcDealTable/antiquesell_dealercard(Clone)/";
             const string Service = "ui_taskdialogue_centralwindow(Clone)/m_uiTableTaskAndService/taskoptionwindow_optionlistmodel(Clone)/";
             const string Recharge = Players.Ui + "ui_rechargewindow(Clone)/";
             PlayerRun gus = m_players.InWorld("gus");
@@ -452,10 +458,14 @@ namespace Game.Tests
             gus.Click(Identify + "m_uiEnterBtn");
             string result = gus.WaitFor("ui_antique_resultwindow(Clone)/m_uiEnterBtn\n");
             gus.Click(Players.Ui + "ui_antique_resultwindow(Clone)/m_uiEnterBtn");
-            // The notice stays a few seconds, which a loaded machine's screens may miss: pressed until one shows it.
-            gus.ClickUntil(Antiques + "m_aAppraisalBtn", Equipment.Notice("This antique is already appraised."));
-            Equipment.OpenTab(gus, "Dealers", Card + "m_uiNpcName  \"Antique Dealer\"\n");
-            gus.Click(Card + "m_uiBtnWayClick");
+            // The frame may show again on the high camera, as the code places it over a window left up (a loaded run's
+            // screens came so). The notice stays a few seconds, which such screens may miss: pressed until one shows it.
+            gus.ClickUntil(On(gus, "ui_antique_mycollectionwindow(Clone)/m_aAppraisalBtn"), Equipment.Notice("This antique is already appraised."));
+            string frame = gus.WaitFor("ui_commonbigbgwindow(Clone)/m_uiCloseBtn\n");
+            string tab = Root(frame, "ui_commonbigbgwindow(Clone)/m_uiCloseBtn") + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)";
+            gus.Click(Players.RowOf(frame, tab, "/m_uiLabelName  \"Dealers\"") + "/m_uiToggle");
+            gus.WaitFor(Card + "m_uiNpcName  \"Antique Dealer\"\n");
+            gus.Click(On(gus, Card + "m_uiBtnWayClick"));
             // The dealer's talk and its sale open over the windows left on the high camera, as the code places them.
             string talk = gus.WaitFor(Service + "m_uiLabelName  \"Sell antiques\"\n");
             gus.Click(Root(talk, Service + "m_objCollider") + Service + "m_objCollider");
