@@ -26,17 +26,7 @@ namespace GameServer
         /// <summary>The dealer as it appears in the role's map.</summary>
         void ShowAntiqueDealer()
         {
-            var npc = new BNPCEnterMsg321();
-            npc.id = AntiqueDealerSprite;
-            npc.modelId = AntiqueDealerNpc;
-            npc.curPos = new Vector2Msg();
-            npc.curPos.x = AntiqueDealerX;
-            npc.curPos.y = AntiqueDealerY;
-            // E_Active, CanInteractive, Friend
-            npc.currState = 3;
-            npc.interactiveState = 1;
-            npc.battleRelation = 1;
-            Send(321, npc);
+            ShowNpc(AntiqueDealerSprite, AntiqueDealerNpc, AntiqueDealerX, AntiqueDealerY);
         }
 
         NpcAntiqueServiceInfo AntiqueDealerInfo()

@@ -51,18 +51,24 @@ namespace GameServer
             {
                 return;
             }
+            ShowNpc(TaskNpcSprite, TaskNpc, TaskNpcX, TaskNpcY);
+            ShowAntiqueDealer();
+        }
+
+        /// <summary>An NPC as it appears in the role's map, at its place.</summary>
+        void ShowNpc(int sprite, int model, float x, float y)
+        {
             var npc = new BNPCEnterMsg321();
-            npc.id = TaskNpcSprite;
-            npc.modelId = TaskNpc;
+            npc.id = sprite;
+            npc.modelId = model;
             npc.curPos = new Vector2Msg();
-            npc.curPos.x = TaskNpcX;
-            npc.curPos.y = TaskNpcY;
+            npc.curPos.x = x;
+            npc.curPos.y = y;
             // E_Active, CanInteractive, Friend
             npc.currState = 3;
             npc.interactiveState = 1;
             npc.battleRelation = 1;
             Send(321, npc);
-            ShowAntiqueDealer();
         }
 
         /// <summary>Where an NPC of the role's map stands, for the auto path to it.</summary>
