@@ -34,12 +34,10 @@ namespace GameServer
         void OnLoveWallJoin(CLoveWallJoinMsg20126 msg)
         {
             List<Dictionary<string, string>> walls = Tables.Rows("love_server_config");
-            int[] cost = walls.Count > 0 ? Tables.Costs(walls[0]["term_item"])[0] : null;
-            if (cost == null || Role.Count(cost[0]) < cost[1])
+            if (walls.Count == 0 || !TakeItems(Tables.Costs(walls[0]["term_item"])))
             {
                 return;
             }
-            TakeItem(cost[0], cost[1]);
             var post = new LoveContent { uuid = Role.Info.roleId + "-" + (Confessions() + 1), txtId = msg.txtId, fromId = Role.Info.roleId, fromName = Role.Info.roleName };
             lock (m_server.Confessions)
             {
