@@ -2,7 +2,8 @@
 // function menu, the main window's function buttons, activities, welfare (with its sign-in, month card, daily gift and
 // growth fund tabs), ranks, pets, mounts, wings, achievements, dungeons, quick use, the confession's rings, the marriage
 // equipment's stars, the photo and film windows, the offline reward, the personal dungeon's map, the expedition, the
-// snowman and the national treasures. Each is a blank child named after what it stands for, added to the view's kept list.
+// snowman, the national treasures and the chapters. Each is a blank child named after what it stands for, added to the
+// view's kept list.
 using System.Collections.Generic;
 using System.Reflection;
 using RENLABEX.Data;
@@ -294,6 +295,20 @@ namespace Player
                 {
                     List<UISprite>(script, "m_TypeIcons").Add(PrefabContent.NewChild(prefab, "Type" + i).AddComponent<UISprite>());
                 }
+            }
+            else if (script.GetType().Name == "UiChapterProgressMainDesigner")
+            {
+                // The chapters' entrances: "Chapter<id>", one a row of the chapter table, each set to its row (templateId).
+                var entrances = new List<UiChapterNodeEntrancePanel>();
+                foreach (int id in new List<int>(ChapterData.Dict.Keys))
+                {
+                    GameObject child = PrefabContent.NewChild(prefab, "Chapter" + id);
+                    UiChapterNodeEntrancePanel entrance = child.AddComponent<UiChapterNodeEntrancePanel>();
+                    entrance.templateId = id;
+                    ViewPrefabs.AddWidgets(child, entrance, 1, PrefabContent.NewChild);
+                    entrances.Add(entrance);
+                }
+                SetField(script, "entrancePanels", entrances.ToArray());
             }
             else if (script is UiActivityDesigner)
             {

@@ -125,6 +125,8 @@ namespace Player
             { "UiConfessionDesigner.m_uiArrThemeType", 1 },
             // The pet battle tab's teammates, a panel a place of the team past its leader (CPetBattleInfo.arrPetBattleParam: four).
             { "UiPetSetUpBattleDesigner.m_uiPetTeammate", 4 },
+            // The chapter window's entrances are the chapter table's rows, which the player's part adds (PrefabLists).
+            { "UiChapterProgressMainDesigner.entrancePanels", 0 },
         };
 
         /// <summary>View script to the methods its prefab's buttons call that no [BomberUiMethodEditor] marks.</summary>

@@ -191,5 +191,24 @@ namespace Game.Tests
             Assert.Contains(Panel + "/titalLabel  \"Experience Trial\"\n", trial);
             Assert.Contains(Panel + "/levelLimit  \"Level: 40\"\n", trial);
         }
+
+        [Fact]
+        public void ChapterOfTheRoleIsOpenAndGoesToItsDungeonAndAChapterAboveTheRoleGivesTheNotice()
+        {
+            const string Window = Players.Ui + "ui_chapter_mainwindow(Clone)";
+            const string Page = Players.Ui + "ui_chapter_new(Clone)/rightHook/chapter_model1(Clone)";
+            PlayerRun cha = m_players.InWorld("cha");
+
+            string chapters = Players.OpenFunction(cha, 79003017, Window + "/Chapter1/nameTxt  \"Chapter One: Stone Town\"\n");
+            cha.ClickUntil(Window + "/Chapter2/buttonGO", Players.Notice + "  \"Chapter Two opens at level 30.\"\n");
+            cha.Click(Window + "/Chapter1/buttonGO");
+            cha.WaitFor(Page + "/chapterName  \"Chapter One: Stone Town\"\n");
+            cha.Click(Page + "/instances0/clickObj");
+            cha.WaitFor(Players.Ui + "ui_copyinfowindow(Clone)/m_uiInstanceName  \"Wolf Den[Easy]\"\n");
+
+            Assert.Contains(Window + "/Chapter1/openNode0\n", chapters);
+            Assert.Contains(Window + "/Chapter2/unopenNode0\n", chapters);
+            Assert.DoesNotContain(Window + "/Chapter2/nameTxt  ", chapters);
+        }
     }
 }

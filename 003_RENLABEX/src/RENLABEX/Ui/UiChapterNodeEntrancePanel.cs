@@ -186,7 +186,7 @@ namespace RENLABEX.Ui
             Closed,
             Opening,
             Opened,
-            Open = 3,
+            Open = Opened,
         }
 
         /// <summary>
