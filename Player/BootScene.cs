@@ -26,7 +26,8 @@ namespace Player
                 root.AddComponent<UIRoot>();
                 var camera = new GameObject(name);
                 camera.transform.SetParent(root.transform, false);
-                camera.AddComponent<Camera>();
+                // A 2D UI's camera is orthographic, as NGUI makes it (a touch's screen point maps back onto the UI's plane).
+                camera.AddComponent<Camera>().orthographic = name.StartsWith("2dUI");
                 cameras[System.Array.IndexOf(UiCameras, name)] = camera.AddComponent<UICamera>();
                 Object.DontDestroyOnLoad(root);
             }

@@ -2,8 +2,8 @@
 // function menu, the main window's function buttons, activities, welfare (with its sign-in, month card, daily gift and
 // growth fund tabs), ranks, pets, mounts, wings, achievements, dungeons, quick use, the confession's rings, the marriage
 // equipment's stars, the photo and film windows, the offline reward, the personal dungeon's map, the expedition, the
-// snowman, the national treasures and the chapters. Each is a blank child named after what it stands for, added to the
-// view's kept list.
+// snowman, the national treasures, the chapters and the jigsaw. Each is a blank child named after what it stands for,
+// added to the view's kept list.
 using System.Collections.Generic;
 using System.Reflection;
 using RENLABEX.Data;
@@ -309,6 +309,16 @@ namespace Player
                     entrances.Add(entrance);
                 }
                 SetField(script, "entrancePanels", entrances.ToArray());
+            }
+            else if (script is UiJigsawItem)
+            {
+                // The puzzle's pieces start on the left, a row each, and their places (gray) are on the right.
+                UiJigsawItem.FragmentItem[] pieces = Field<UiJigsawItem.FragmentItem[]>(script, "m_aFragments");
+                for (int i = 0; i < pieces.Length; i++)
+                {
+                    pieces[i].fragment.transform.localPosition = new Vector3(-300f, -150f * i, 0f);
+                    pieces[i].gray.transform.localPosition = new Vector3(300f, -150f * i, 0f);
+                }
             }
             else if (script is UiActivityDesigner)
             {

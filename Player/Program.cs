@@ -3,6 +3,9 @@
 //   click <object path>         a click on the object, as NGUI's UICamera sends it ("name#n" in the path: the n-th
 //                               active child of that name, where a list holds copies of one prefab)
 //   type <object path> <text>   sets the text of the input on the object
+//   drag <object path> <from path> <to path>
+//                               a touch that the object's collider takes, pressed where the second object is, moved to
+//                               the third and let go there (a piece of a jigsaw, which the code moves only by dragging)
 //   frames <n>                  lets n frames run before the next line is read
 //   show                        prints the active objects with their labels' text and the toggles that are on
 //                               (the blank renderer's screen), and an empty line after them
@@ -136,10 +139,46 @@ namespace Player
                     }
                     Console.WriteLine("no input at " + rest);
                     return 0;
+                case "drag":
+                    GameObject[] touch = Objects(rest, 3);
+                    if (touch == null && !waitIsOver)
+                    {
+                        return NotYet;
+                    }
+                    if (touch != null)
+                    {
+                        UICamera.SendDrag(touch[0], touch[1].transform.position, touch[2].transform.position);
+                    }
+                    else
+                    {
+                        Console.WriteLine("no active objects " + rest);
+                    }
+                    return 0;
                 default:
-                    Console.WriteLine("commands: click <path> | type <path> <text> | frames <n> | show | quit");
+                    Console.WriteLine("commands: click <path> | type <path> <text> | drag <path> <path> <path> | frames <n> | show | quit");
                     return 0;
             }
+        }
+
+        /// <summary>The n active objects whose paths the line holds one after another (paths hold spaces: each is the
+        /// longest start of what is left that names one), or null.</summary>
+        static GameObject[] Objects(string line, int n)
+        {
+            for (int end = line.Length; end > 0; end = line.LastIndexOf(' ', end - 1))
+            {
+                string path = line.Substring(0, end);
+                GameObject go = path.Contains("#") ? FindNth(path) : GameObject.Find(path);
+                string rest = line.Substring(end).Trim();
+                GameObject[] others = go == null ? null : n == 1 ? (rest.Length == 0 ? new GameObject[0] : null) : Objects(rest, n - 1);
+                if (others != null)
+                {
+                    var objects = new GameObject[n];
+                    objects[0] = go;
+                    others.CopyTo(objects, 1);
+                    return objects;
+                }
+            }
+            return null;
         }
 
         /// <summary>The object of a path whose parts may be "name#n": the n-th (from 1) active child of that name.</summary>

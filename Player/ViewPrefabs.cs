@@ -40,6 +40,8 @@ namespace Player
             { "ui_AdventureSelectWindow", "UiAdventureSelectWindowDesigner" },
             // The new trials' window: the view that takes UiNewTrialLogic as its logic (its panels take it too).
             { "ui_BrokenArrayWindowNew", "UiNewTrialListDesigner" },
+            // The jigsaw's puzzle (the jigsaw table's prefab): the view of its pieces.
+            { "Jigsaw1", "UiJigsawItem" },
             // UiRefiningLogic's window: the view that takes it as its logic (UiRefiningDesigner is empty), whose list's cell
             // is the refining equipment item.
             { "ui_Equipment_RefiningWindow", "UiEquipRefiningDesigner" },
@@ -127,6 +129,8 @@ namespace Player
             { "UiPetSetUpBattleDesigner.m_uiPetTeammate", 4 },
             // The chapter window's entrances are the chapter table's rows, which the player's part adds (PrefabLists).
             { "UiChapterProgressMainDesigner.entrancePanels", 0 },
+            // The jigsaw's pieces (the puzzle's FragmentItem each): two.
+            { "UiJigsawItem.m_aFragments", 2 },
         };
 
         /// <summary>View script to the methods its prefab's buttons call that no [BomberUiMethodEditor] marks.</summary>

@@ -1,5 +1,5 @@
 // Stand-in of NGUI's UICamera: there is no pointer or raycast here; the touch state is kept, and
-// SendClick/SendPress deliver a click or press to an object the way a real touch would
+// SendClick/SendPress/SendDrag deliver a click, press or drag to an object the way a real touch would
 // (global delegates, then OnPress/OnClick through SendMessage).
 using UnityEngine;
 
@@ -113,6 +113,36 @@ public class UICamera : MonoBehaviour
 		if (onClick != null) onClick(go);
 		Notify(go, "OnClick", null);
 		currentTouch = null;
+	}
+
+	/// <summary>A touch that the object takes, pressed at one world point, dragged to another and let go there:
+	/// OnPress(true), OnDragStart, OnDrag, OnDragEnd, OnPress(false), with currentTouch at the touch's screen point.</summary>
+	public static void SendDrag (GameObject go, Vector3 from, Vector3 to)
+	{
+		if (go == null) return;
+		BeginTouch(go);
+		MoveTouch(from);
+		currentTouch.pressed = go;
+		if (onPress != null) onPress(go, true);
+		Notify(go, "OnPress", true);
+		Notify(go, "OnDragStart", null);
+		Vector2 start = currentTouch.pos;
+		MoveTouch(to);
+		Notify(go, "OnDrag", currentTouch.pos - start);
+		Notify(go, "OnDragEnd", null);
+		if (onPress != null) onPress(go, false);
+		Notify(go, "OnPress", false);
+		currentTouch.pressed = null;
+		currentTouch = null;
+	}
+
+	static void MoveTouch (Vector3 world)
+	{
+		if (currentCamera == null) return;
+		Vector3 sp = currentCamera.WorldToScreenPoint(world);
+		currentTouch.pos = new Vector2(sp.x, sp.y);
+		lastTouchPosition = currentTouch.pos;
+		Input.mousePosition = new Vector3(sp.x, sp.y, 0f);
 	}
 
 	static void BeginTouch (GameObject go)

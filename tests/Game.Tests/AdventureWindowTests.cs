@@ -210,5 +210,24 @@ namespace Game.Tests
             Assert.Contains(Window + "/Chapter2/unopenNode0\n", chapters);
             Assert.DoesNotContain(Window + "/Chapter2/nameTxt  ", chapters);
         }
+
+        [Fact]
+        public void JigsawPieceDroppedAwayFromItsPlaceStaysAndThePuzzleDoneClosesTheWindow()
+        {
+            const string Window = Players.Ui + "ui_jigsapuzzlewindow(Clone)";
+            const string Puzzle = Window + "/m_trsJigsawRoot/jigsaw1(Clone)";
+            const string Touch = "drag " + Window + "/m_trsColliderRoot " + Puzzle;
+            PlayerRun jig = m_players.InWorld("jig");
+
+            Players.OpenFunction(jig, 79003018, Window + "/m_uiLabelHint  \"Drag each piece to its place.\"\n");
+            jig.Type(Touch + "/m_aFragments0/fragment " + Puzzle + "/m_aFragments1/gray\n");
+            string dropped = jig.Show();
+            jig.Type(Touch + "/m_aFragments0/fragment " + Puzzle + "/m_aFragments0/gray\n");
+            jig.Type(Touch + "/m_aFragments1/fragment " + Puzzle + "/m_aFragments1/gray\n");
+            jig.WaitFor(screen => !screen.Contains(Window + "\n"), "the puzzle done and its window closed");
+
+            Assert.Contains(Puzzle + "/m_aFragments0/fragment\n", dropped);
+            Assert.Contains(Window + "/m_uiLabelHint  \"Drag each piece to its place.\"\n", dropped);
+        }
     }
 }
