@@ -136,6 +136,7 @@ public class UICamera : MonoBehaviour
 		currentTouch = null;
 	}
 
+	/// <summary>The touch (and the mouse) at the screen point of a world point.</summary>
 	static void MoveTouch (Vector3 world)
 	{
 		if (currentCamera == null) return;
@@ -154,14 +155,8 @@ public class UICamera : MonoBehaviour
 		currentScheme = ControlScheme.Mouse;
 		if (currentCamera == null) currentCamera = mainCamera;
 		lastWorldPosition = go.transform.position;
-		if (currentCamera != null)
-		{
-			Vector3 sp = currentCamera.WorldToScreenPoint(lastWorldPosition);
-			currentTouch.pos = new Vector2(sp.x, sp.y);
-			lastTouchPosition = currentTouch.pos;
-			// The mouse clicked where the object is.
-			Input.mousePosition = new Vector3(sp.x, sp.y, 0f);
-		}
+		// The mouse clicked where the object is.
+		MoveTouch(lastWorldPosition);
 	}
 
 	void OnEnable ()
