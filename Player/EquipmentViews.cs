@@ -5,7 +5,8 @@
 // window refreshes after a synthesis) is the one its left panel shows the materials on. The one-key appraisal window
 // (ui_IdentifySpendWindow) holds a toggle for each quality its tooltip names ("E_Quality_White" …); the decompose window
 // (ui_Equipment_DecomposeWindow) a quality filter toggle for each quality in order ("Quality1" …, white first). A collection
-// piece's alpha root (m_uiAlphaRoot) is a widget.
+// piece's alpha root (m_uiAlphaRoot) is a widget. The one-key antique windows (UiAntiqueAllDoDesigner) hold a toggle for
+// each appraisal state their sale filters by (m_uiToggleAndPara: genuine 0, fake 1, not appraised 2; "m_uiToggleAndPara0" …).
 using RENLABEX.Ui;
 using UnityEngine;
 
@@ -15,6 +16,8 @@ namespace Player
     {
         const int MedalHoles = 18;
         const int MaterialSlots = 3;
+        /// <summary>The appraisal states of the one-key antique sale's filter: genuine, fake, not appraised.</summary>
+        const int AntiqueStates = 3;
         /// <summary>The qualities of the appraisal window's tooltip, in order.</summary>
         static readonly E_Quality[] Qualities = { E_Quality.E_Quality_White, E_Quality.E_Quality_Green, E_Quality.E_Quality_Blue,
             E_Quality.E_Quality_Purple, E_Quality.E_Quality_Orange, E_Quality.E_Quality_Gold, E_Quality.E_Quality_Red, E_Quality.E_Quality_BlackGold };
@@ -46,6 +49,15 @@ namespace Player
                 {
                     qualities.Add(new UiAllAppraisalDesigner.AppraisalSetUp { eUiAppraisalSetUpType = quality, m_uiToggle = PrefabContent.NewChild(prefab, quality.ToString()).AddComponent<UIToggle>() });
                 }
+            }
+            if (script is UiAntiqueAllDoDesigner)
+            {
+                var states = new System.Collections.Generic.List<ToggleWithPara>();
+                for (int i = 0; i < AntiqueStates; i++)
+                {
+                    states.Add(new ToggleWithPara { nPara = i, uiToggle = PrefabContent.NewChild(prefab, "m_uiToggleAndPara" + i).AddComponent<UIToggle>() });
+                }
+                PrefabLists.SetField(script, "m_uiToggleAndPara", states);
             }
             if (script is UiBagEquipQuickDecomposeDesigner)
             {

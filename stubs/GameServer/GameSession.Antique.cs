@@ -78,7 +78,7 @@ namespace GameServer
         static int s_antiques;
 
         /// <summary>A monster killed drops an antique, not yet appraised (degree result 1), of its base value.</summary>
-        void DropAntique()
+        public void DropAntique()
         {
             var antique = new AntiqueItemInfo();
             antique.itemModelId = DroppedAntique;
@@ -128,6 +128,7 @@ namespace GameServer
                     AddCoin(Silver, -cost);
                     antique.degree.real = 1;
                     antique.degree.result = 0;
+                    AppraisedForCollection(antique);
                 }
                 info.degree = antique != null ? antique.degree : new AntiqueVisibleDegree();
                 info.value = antique != null ? antique.visibleInfo.value : 0;

@@ -1,4 +1,4 @@
-// Stand-in of the game's servers: the antiques in the role's bag.
+// Stand-in of the game's servers: the antiques in the role's bag and those it collected.
 using System.Collections.Generic;
 using message;
 
@@ -8,5 +8,8 @@ namespace GameServer
     {
         /// <summary>The role's antiques, in the items bag.</summary>
         public readonly List<AntiqueItemInfo> Antiques = new List<AntiqueItemInfo>();
+
+        /// <summary>The antiques collected, by the collection theme (collectionlist id) that holds them.</summary>
+        public readonly Dictionary<int, List<AntiqueCollectionInfo>> AntiqueThemes = new Dictionary<int, List<AntiqueCollectionInfo>>();
     }
 }

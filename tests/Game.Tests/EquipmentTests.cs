@@ -428,6 +428,92 @@ namespace Game.Tests
             return Root(player.WaitFor(path + "\n"), path) + path;
         }
 
+        /// <summary>Clicks the frame's tab of that name, on the UI root that shows the frame.</summary>
+        static void OpenTab(PlayerRun player, string name)
+        {
+            string frame = player.WaitFor("ui_commonbigbgwindow(Clone)/m_uiCloseBtn\n");
+            string tab = Root(frame, "ui_commonbigbgwindow(Clone)/m_uiCloseBtn") + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)";
+            player.Click(Players.RowOf(frame, tab, "/m_uiLabelName  \"" + name + "\"") + "/m_uiToggle");
+        }
+
+        [Fact]
+        public void TheAntiquesTabCollectsAnAppraisedAntiqueOfItsThemeAndTheOneKeySaleSellsOneOfTheCollectedModel()
+        {
+            const string Collect = "ui_antique_collectwindow(Clone)/";
+            const string Card = Collect + "m_uiTableAntiqueAchieve/antiquecollect_rightmodel(Clone)/";
+            const string Theme = Collect + "m_uiAntiqueCollectStage/m_uiCollectStageTable/antiquecollect_leftmodel(Clone)/";
+            const string Recharge = Players.Ui + "ui_rechargewindow(Clone)/";
+            const string Sell = "ui_antique_recycletips_window(Clone)/";
+            const string OneKey = "ui_antique_identifytps_window(Clone)/";
+            const string Mine = "ui_antique_mycollectionwindow(Clone)/";
+            PlayerRun hal = m_players.InWorld("hal");
+            hal.Click(Equipment.Main + "OnClickVIP");
+            hal.Click(Recharge + "thePayMoney_Pos/theUitable/rechargepage_model(Clone)#2");
+            hal.WaitFor(Recharge + "theCurVIPLevel  \"VIP2\"\n");
+            hal.Click(Recharge + "theReturnBtn");
+            // The first tab: the themes the server sent on entering, none collected.
+            string themes = Players.OpenFunction(hal, 79000050, Theme + "m_uiCollectNum  \"0 / 1\"\n");
+            // Mistake: a card with no antique of it opens the antique's tips, and nothing is collected.
+            hal.Click(Players.Ui + Card + "m_traAntiqueCardRoot");
+            hal.WaitFor("ui_commonitemtipswindow(Clone)/m_aUiItemHeadInfo/m_uiLabelName  \"Bronze mirror\"\n");
+            Assert.Empty(m_players.Role("hal").AntiqueThemes);
+            hal.Click(On(hal, "ui_commonbigbgwindow(Clone)/m_uiCloseBtn"));
+            // The nearest Field Wolf is cast at until it is killed (the role revived where it falls) and drops an antique.
+            hal.WaitFor("\nsprite600001\n");
+            hal.Click(Equipment.Main + "ChangeAim");
+            hal.WaitFor(screen =>
+            {
+                if (m_players.Role("hal").Antiques.Count == 1)
+                {
+                    return true;
+                }
+                hal.Click(screen.Contains(Relive + "/m_aNearByReliveBtn\n") ? Relive + "/m_aNearByReliveBtn" : Cast);
+                return false;
+            }, "the wolf's antique");
+            // The other wolves stand out of the cast's reach: the server drops a second antique (the test's own call).
+            m_players.Server.SessionOf("hal").DropAntique();
+            hal.WaitFor(screen => m_players.Role("hal").Antiques.Count == 2, "the second antique");
+            // Both appraised by one key, the first tab lets the mirror be collected.
+            Players.OpenFunction(hal, 79000050, "ui_commonbigbgwindow(Clone)/m_uiCloseBtn\n");
+            OpenTab(hal, "Appraise");
+            hal.Click(On(hal, Mine + "m_uiBtnAllAppraisal"));
+            hal.Click(On(hal, OneKey + "m_uiQualityFilterToggles0"));
+            const string Listed = OneKey + "m_uiAntiqueListControl/antiquetips_itemmodel(Clone)/m_uiAntiqueName  \"Bronze mirror\"\n";
+            hal.WaitFor(screen => screen.Split(Listed).Length == 3, "both mirrors listed");
+            hal.Click(On(hal, OneKey + "m_uiEnterBtn"));
+            hal.Click(On(hal, "ui_antique_resultwindow(Clone)/m_uiEnterBtn"));
+            OpenTab(hal, "Antiques");
+            hal.WaitFor(Card + "m_uiCanCollectSwitch\n");
+            hal.Click(On(hal, Card + "m_traAntiqueCardRoot"));
+            string sure = hal.WaitFor("ui_antique_collecttipswindow(Clone)/m_uiLabelAntiqueName  \"Bronze mirror\"\n");
+            hal.Click(On(hal, "ui_antique_collecttipswindow(Clone)/m_uiBtnSure"));
+            string collected = hal.WaitFor("ui_antique_collectfinishwindow(Clone)/m_uiLabelAntiqueName  \"Bronze mirror\"\n");
+            OpenTab(hal, "Appraise");
+            OpenTab(hal, "Antiques");
+            string shown = hal.WaitFor(Theme + "m_uiCollectNum  \"1 / 1\"\n");
+            // The one-key sale lists the other mirror, of the model now collected, and sells it.
+            int silver = m_players.Role("hal").Coin(2);
+            OpenTab(hal, "Appraise");
+            hal.Click(On(hal, Mine + "m_uiBtnAllSell"));
+            string sale = hal.WaitFor(Sell + "m_uiAntiqueListControl/antiquetips_itemmodel(Clone)/m_uiAntiqueName  \"Bronze mirror\"\n");
+            hal.Click(On(hal, Sell + "m_uiEnterBtn"));
+            // The code asks before it sells an appraised genuine antique (its "fake" branch).
+            string ask = hal.WaitFor("ui_commontooltipwindow(Clone)/m_objRightBtn\n");
+            hal.Click(On(hal, "ui_commontooltipwindow(Clone)/m_objRightBtn"));
+            hal.WaitFor(screen => m_players.Role("hal").Antiques.Count == 0, "the mirror sold");
+            hal.Click(On(hal, "ui_commonbigbgwindow(Clone)/m_uiCloseBtn"));
+
+            Assert.Contains(Theme + "m_uiLabelThemeName  \"Bronze age\"\n", themes);
+            Assert.Contains(Card + "m_uiAntiqueName  \"[c][ff7418]Bronze mirror[-][/c]\"\n", themes);
+            Assert.Contains(Card + "m_traIsCollected\n", shown);
+            Assert.Contains("ui_antique_collectfinishwindow(Clone)/m_uiLabelAntiquePropValue  \"+5\"\n", collected);
+            Assert.Contains(Sell + "m_uiCurrencyTable/icon_model(Clone)/m_uiCurrencyNum  \"1000\"\n", sale);
+            Assert.Contains("ui_commontooltipwindow(Clone)/m_UILabelMsgContent  \"Fakes are among the chosen antiques. Sell them all?\"\n", ask);
+            RoleState role = m_players.Role("hal");
+            Assert.Single(role.AntiqueThemes[1]);
+            Assert.Equal(silver + 1000, role.Coin(2));
+        }
+
         [Fact]
         public void AWolfsAntiqueIsAppraisedByOneKeyWhoseResultShowsItAgainGivesTheCodesNoticeAndSoldToTheDealer()
         {
