@@ -515,6 +515,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheUnionShopActivityOfTheUnionWindowAsksItsGotosNpcServiceWhichWithNoAppraisedAntiqueGivesTheCodesNotice()
+        {
+            const string Shop = Players.Ui + "ui_union_mainwindow(Clone)/m_uiActivityTable/unionmain_activitylistmodel(Clone)/m_uiTable/unionmain_activitymodel(Clone)";
+            PlayerRun ivy = UnionFundsTests.Chairman(m_players, "ivy", "Antiquaries");
+            string union = Players.OpenFunction(ivy, 79000055, Shop + "/m_uiLabelTitle  \"Union shop\"\n");
+            // Its goto (Ui_UnionShop) asks for the dealer's service, whose answer with no appraised antique is the notice.
+            string notice = ivy.ClickUntil(Players.RowOf(union, Shop, "/m_uiLabelTitle  \"Union shop\"") + "/m_uiObjBoxCollider",
+                Players.Notice + "  \"You have no appraised antique to sell.\"\n");
+            UnionFundsTests.CloseFrame(ivy);
+
+            Assert.DoesNotContain("ui_antique_sellwindow(Clone)", notice);
+        }
+
+        [Fact]
         public void AWolfsAntiqueIsAppraisedByOneKeyWhoseResultShowsItAgainGivesTheCodesNoticeAndSoldToTheDealer()
         {
             const string Card = "ui_antique_tradingmarketwindow(Clone)/m_uiNpcDealTable/antiquesell_dealercard(Clone)/";
