@@ -191,14 +191,20 @@ namespace GameServer
             }
             if (ret.result)
             {
-                Role.Antiques.Remove(antique);
-                var del = new SDelAntiqueItemMsg466();
-                del.antiqueId = antique.antiqueId;
-                del.bagType = RoleState.NormalBag;
-                Send(466, del);
+                RemoveAntique(antique);
                 AddCoin(Silver, price);
             }
             Send(574, ret);
+        }
+
+        /// <summary>The antique leaves the role's bag.</summary>
+        void RemoveAntique(AntiqueItemInfo antique)
+        {
+            Role.Antiques.Remove(antique);
+            var del = new SDelAntiqueItemMsg466();
+            del.antiqueId = antique.antiqueId;
+            del.bagType = RoleState.NormalBag;
+            Send(466, del);
         }
     }
 }

@@ -93,11 +93,7 @@ namespace GameServer
             ret.success = antique != null && CollectionFor(msg.indexId, antique) == msg.collectionId;
             if (ret.success)
             {
-                Role.Antiques.Remove(antique);
-                var del = new SDelAntiqueItemMsg466();
-                del.antiqueId = antique.antiqueId;
-                del.bagType = RoleState.NormalBag;
-                Send(466, del);
+                RemoveAntique(antique);
                 List<AntiqueCollectionInfo> collected;
                 if (!Role.AntiqueThemes.TryGetValue(msg.indexId, out collected))
                 {
@@ -124,11 +120,7 @@ namespace GameServer
                 {
                     continue;
                 }
-                Role.Antiques.Remove(antique);
-                var del = new SDelAntiqueItemMsg466();
-                del.antiqueId = antique.antiqueId;
-                del.bagType = RoleState.NormalBag;
-                Send(466, del);
+                RemoveAntique(antique);
                 AddCoin(Silver, (int)(antique.visibleInfo.value * rate));
             }
         }

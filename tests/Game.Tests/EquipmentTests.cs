@@ -485,7 +485,7 @@ namespace Game.Tests
             OpenTab(hal, "Antiques");
             hal.WaitFor(Card + "m_uiCanCollectSwitch\n");
             hal.Click(On(hal, Card + "m_traAntiqueCardRoot"));
-            string sure = hal.WaitFor("ui_antique_collecttipswindow(Clone)/m_uiLabelAntiqueName  \"Bronze mirror\"\n");
+            hal.WaitFor("ui_antique_collecttipswindow(Clone)/m_uiLabelAntiqueName  \"Bronze mirror\"\n");
             hal.Click(On(hal, "ui_antique_collecttipswindow(Clone)/m_uiBtnSure"));
             string collected = hal.WaitFor("ui_antique_collectfinishwindow(Clone)/m_uiLabelAntiqueName  \"Bronze mirror\"\n");
             OpenTab(hal, "Appraise");
