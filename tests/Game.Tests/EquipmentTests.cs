@@ -402,8 +402,8 @@ namespace Game.Tests
     }
     public class EquipmentAntiqueTests : IClassFixture<Players>
     {
-        const string Antiques = Players.Ui + "ui_antique_mycollectionwindow(Clone)/";
-        const string Identify = Players.Ui + "ui_antique_identifytps_window(Clone)/";
+        const string Antiques = "ui_antique_mycollectionwindow(Clone)/";
+        const string Identify = "ui_antique_identifytps_window(Clone)/";
         const string Cast = Players.Ui + "ui_mainskillwindow(Clone)/Skill1/aBtn";
         const string Relive = Players.Ui + "ui_resurrectionwindow(Clone)";
         const string Sale = "ui_antique_sellwindow(Clone)/";
@@ -548,19 +548,21 @@ namespace Game.Tests
             gus.WaitFor(screen => !screen.Contains(Relive), "the role revived");
             gus.Click(Cast);
             gus.WaitFor(screen => m_players.Role("gus").Antiques.Count == 1, "the wolf's antique");
+            // The antique's tip stays shown: the frame, opened once it shows, comes over it (on the high camera).
+            gus.WaitFor("ui_antique_tipswindow(Clone)/m_uiAntiqueNameLabel  \"Bronze mirror\"\n");
             int silver = m_players.Role("gus").Coin(2);
-            Players.OpenFunction(gus, 79000050, Equipment.Tab + "/m_uiLabelName  \"Treasure maps\"\n");
-            Equipment.OpenTab(gus, "Appraise", Antiques + "m_aListControl/antiquecommon_antiquemodel(Clone)/m_uiAntiqueName  \"Bronze mirror\"\n");
-            gus.Click(Antiques + "m_uiBtnAllAppraisal");
+            Players.OpenFunction(gus, 79000050, "ui_commonbigbgwindow(Clone)/m_uiCloseBtn\n");
+            OpenTab(gus, "Appraise");
+            gus.WaitFor(Antiques + "m_aListControl/antiquecommon_antiquemodel(Clone)/m_uiAntiqueName  \"Bronze mirror\"\n");
+            gus.Click(On(gus, Antiques + "m_uiBtnAllAppraisal"));
             // The first quality toggle (E_PERFECT, the antique's) lists the antiques of that quality, all chosen.
-            gus.Click(Identify + "m_uiQualityFilterToggles0");
+            gus.Click(On(gus, Identify + "m_uiQualityFilterToggles0"));
             gus.WaitFor(Identify + "m_uiAntiqueListControl/antiquetips_itemmodel(Clone)/m_uiAntiqueName  \"Bronze mirror\"\n");
-            gus.Click(Identify + "m_uiEnterBtn");
+            gus.Click(On(gus, Identify + "m_uiEnterBtn"));
             string result = gus.WaitFor("ui_antique_resultwindow(Clone)/m_uiEnterBtn\n");
-            gus.Click(Players.Ui + "ui_antique_resultwindow(Clone)/m_uiEnterBtn");
-            // The frame may show again on the high camera, as the code places it over a window left up (a loaded run's
-            // screens came so). The notice stays a few seconds, which such screens may miss: pressed until one shows it.
-            gus.ClickUntil(On(gus, "ui_antique_mycollectionwindow(Clone)/m_aAppraisalBtn"), Equipment.Notice("This antique is already appraised."));
+            gus.Click(On(gus, "ui_antique_resultwindow(Clone)/m_uiEnterBtn"));
+            // The notice stays a few seconds, which a loaded run's screens may miss: pressed until one shows it.
+            gus.ClickUntil(On(gus, Antiques + "m_aAppraisalBtn"), Equipment.Notice("This antique is already appraised."));
             string frame = gus.WaitFor("ui_commonbigbgwindow(Clone)/m_uiCloseBtn\n");
             string tab = Root(frame, "ui_commonbigbgwindow(Clone)/m_uiCloseBtn") + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)";
             gus.Click(Players.RowOf(frame, tab, "/m_uiLabelName  \"Dealers\"") + "/m_uiToggle");
