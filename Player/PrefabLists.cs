@@ -74,6 +74,15 @@ namespace Player
                     Field<GameObject>(panel, "theEffertGameObject").AddComponent<UiEffectLoadPanel>();
                 }
             }
+            else if (script is UiMountRefitDesigner)
+            {
+                // The mount's places on the dashboard: each panel names its place (mountbase_hole id), 1 and 2 in order.
+                UiMountHolePanel[] holes = Field<UiMountHolePanel[]>(prefab.GetComponentInChildren<UiMountRefitDashboardPanel>(true), "m_arrHoles");
+                for (int i = 0; i < holes.Length; i++)
+                {
+                    SetField(holes[i], "m_nHoleId", i + 1);
+                }
+            }
             else if (script is UiInstanceInfoDesigner)
             {
                 // The dungeon window's difficulty buttons: "Difficulty1" … "Difficulty4", one for each difficulty of a group.

@@ -125,6 +125,8 @@ namespace Player
             { "UiConfessionDesigner.m_uiArrThemeType", 1 },
             // The pet battle tab's teammates, a panel a place of the team past its leader (CPetBattleInfo.arrPetBattleParam: four).
             { "UiPetSetUpBattleDesigner.m_uiPetTeammate", 4 },
+            // The mount refit's places, a panel a row of mountbase_hole (two).
+            { "UiMountRefitDashboardPanel.m_arrHoles", 2 },
         };
 
         /// <summary>View script to the methods its prefab's buttons call that no [BomberUiMethodEditor] marks.</summary>

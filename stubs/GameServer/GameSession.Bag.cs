@@ -35,6 +35,7 @@ namespace GameServer
                 bags.bagItemInfos[0].itemInfos.Add(info);
             }
             bags.bagItemInfos[0].antiqueItemInfo.AddRange(Role.Antiques);
+            bags.bagItemInfos[1].mountEquip.AddRange(Role.MountParts);
             foreach (EquipItemInfo equip in Role.Equips)
             {
                 (equip.postion > 0 ? worn.equipItemInfos : bags.bagItemInfos[1].equipItemInfos).Add(equip);

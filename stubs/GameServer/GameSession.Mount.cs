@@ -30,6 +30,7 @@ namespace GameServer
                 mount.isOpen = Tables.Int(row, "grade_id") <= Role.MountGrade;
                 ret.mountInfos.Add(mount);
             }
+            ret.holeInfos.AddRange(MountHoles());
             Send(522, ret);
         }
 

@@ -347,5 +347,29 @@ namespace Game.Tests
             leo.WaitFor(Team + "/m_uiPetDetailsInfo/m_uiNoHasPetSwitch\n");
             Assert.Equal(0, m_players.Role("leo").PetPosition);
         }
+
+        [Fact]
+        public void MountRefitFitsAPartFromTheBagAndALockedPlaceGivesTheNotice()
+        {
+            const string Refit = Players.Ui + "ui_mounts_refitwindow(Clone)";
+            const string Part = Refit + "/m_aMountPartItemPanel/m_uiTableTitle/refitwindow_refitpartmodel(Clone)";
+            PlayerRun remy = m_players.InWorld("remy");
+            m_players.Server.SessionOf("remy").GiveMountPart(54100001);
+
+            Players.OpenFunction(remy, 79000060, Players.Ui + "ui_mounts_mainwindow(Clone)/m_aUiMount/m_uiLabelName");
+            // The frame's third tab: the mount's places (mountbase_hole), the second one locked below its grade.
+            remy.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)#3/m_uiToggle");
+            remy.WaitFor(Refit + "/m_aDashboard/m_arrHoles1/m_objUnLock\n");
+            remy.Click(Refit + "/m_aDashboard/m_arrHoles1/m_uiToggleHole");
+            remy.WaitFor(Notice("Opens at the mount's second grade."));
+            // The first place lists the saddle in the bag; its equip button fits it.
+            remy.Click(Refit + "/m_aDashboard/m_arrHoles0/m_uiToggleHole");
+            remy.WaitFor(Part + "/m_uiLabelMountPartName  \"Leather saddle\"\n");
+            remy.Click(Part + "/m_uiBtnEquip");
+            remy.WaitFor(Refit + "/m_aDashboard/m_arrHoles0/m_uiSpriteIcon\n");
+            RoleState role = m_players.Role("remy");
+            Assert.Equal(54100001, role.MountHoles[1].itemModelId);
+            Assert.Empty(role.MountParts);
+        }
     }
 }

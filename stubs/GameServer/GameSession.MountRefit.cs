@@ -1,0 +1,92 @@
+// Stand-in of the game's servers: the mount's refit: its places (mountbase_hole, open from the mount grade of their
+// mountbase_unlock) with the parts fitted, a part from the bag fitted in its place (the item's para4) or taken off.
+using System.Collections.Generic;
+using message;
+
+namespace GameServer
+{
+    public partial class GameSession
+    {
+        /// <summary>The mount's places, open or not, with the part each holds (sent with the mount system, 522).</summary>
+        List<MountHoleInfo> MountHoles()
+        {
+            var holes = new List<MountHoleInfo>();
+            foreach (Dictionary<string, string> row in Tables.Rows("mountbase_hole"))
+            {
+                var hole = new MountHoleInfo();
+                hole.holeId = Tables.Int(row, "id");
+                hole.isOpen = MountHoleOpen(row) ? 1 : 0;
+                Role.MountHoles.TryGetValue(hole.holeId, out MountEquipInfo part);
+                hole.mountEquip = part;
+                holes.Add(hole);
+            }
+            return holes;
+        }
+
+        /// <summary>A place is open once the mount's grade reaches its mountbase_unlock.</summary>
+        bool MountHoleOpen(Dictionary<string, string> hole)
+        {
+            return hole != null && Role.MountGrade >= Tables.Int(hole, "mountbase_unlock");
+        }
+
+        /// <summary>A new mount part of the item (itembase type 20) in the role's bag, as one gained.</summary>
+        public void GiveMountPart(int itemId)
+        {
+            Dictionary<string, string> item = Tables.Row("itembase", itemId);
+            var part = new MountEquipInfo();
+            part.equipItemId = Role.Info.roleId + "-part" + (Role.MountParts.Count + Role.MountHoles.Count + 1);
+            part.itemModelId = itemId;
+            part.itemType = Tables.Int(item, "type");
+            part.subType = Tables.Int(item, "subtype");
+            part.quality = Tables.Int(item, "quality");
+            part.isBind = 1;
+            ToBag(part, 1);
+        }
+
+        /// <summary>The part into the bag (537, added as new or taken off: CLogicItem.EEquipAddType).</summary>
+        void ToBag(MountEquipInfo part, int addType)
+        {
+            Role.MountParts.Add(part);
+            var add = new SAddMountEquipMsg537();
+            add.mountEquip = part;
+            add.addType = addType;
+            Send(537, add);
+        }
+
+        /// <summary>
+        /// A part from the bag fitted in an open place that takes it (the item's para4), the part there back in the bag
+        /// (putType 1); or the place's part taken off into the bag (putType 2). Anything else is refused.
+        /// </summary>
+        void OnPutOnOffMountEquip(CPutOnOffMountEquipMsg533 msg)
+        {
+            var ret = new SPutOnOffMountResultMsg534();
+            ret.putType = msg.putType;
+            ret.holeId = msg.holeId;
+            Role.MountHoles.TryGetValue(msg.holeId, out MountEquipInfo fitted);
+            MountEquipInfo part = Role.MountParts.Find(p => p.equipItemId == msg.equipItemId);
+            if (msg.putType == 1 && part != null && MountHoleOpen(Tables.Row("mountbase_hole", msg.holeId))
+                && Tables.Int(Tables.Row("itembase", part.itemModelId), "para4") == msg.holeId)
+            {
+                Role.MountParts.Remove(part);
+                var del = new SDelMountEquipMsg542();
+                del.bagType = RoleState.EquipBag;
+                del.mountEquip = part.equipItemId;
+                Send(542, del);
+                Role.MountHoles[msg.holeId] = part;
+                if (fitted != null)
+                {
+                    ToBag(fitted, 2);
+                }
+                ret.mountEquip = part;
+                ret.result = true;
+            }
+            else if (msg.putType == 2 && fitted != null)
+            {
+                Role.MountHoles.Remove(msg.holeId);
+                ToBag(fitted, 2);
+                ret.result = true;
+            }
+            Send(534, ret);
+        }
+    }
+}

@@ -1,0 +1,15 @@
+// Stand-in of the game's servers: what it keeps of a role's mount parts: those in the bag and those fitted in the mount's
+// places (mountbase_hole).
+using System.Collections.Generic;
+using message;
+
+namespace GameServer
+{
+    public partial class RoleState
+    {
+        /// <summary>The mount parts in the bag.</summary>
+        public readonly List<MountEquipInfo> MountParts = new List<MountEquipInfo>();
+        /// <summary>The mount parts fitted, by place (mountbase_hole id).</summary>
+        public readonly Dictionary<int, MountEquipInfo> MountHoles = new Dictionary<int, MountEquipInfo>();
+    }
+}
