@@ -127,6 +127,8 @@ namespace Player
             { "UiPetSetUpBattleDesigner.m_uiPetTeammate", 4 },
             // The mount refit's places, a panel a row of mountbase_hole (two).
             { "UiMountRefitDashboardPanel.m_arrHoles", 2 },
+            // The mount combine's two materials (UiMountCombineDesigner indexes 0 and 1).
+            { "UiMountCombineDesigner.m_arrMountCombineMaterials", 2 },
         };
 
         /// <summary>View script to the methods its prefab's buttons call that no [BomberUiMethodEditor] marks.</summary>

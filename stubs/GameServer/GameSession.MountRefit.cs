@@ -1,5 +1,6 @@
 // Stand-in of the game's servers: the mount's refit: its places (mountbase_hole, open from the mount grade of their
-// mountbase_unlock) with the parts fitted, a part from the bag fitted in its place (the item's para4) or taken off.
+// mountbase_unlock) with the parts fitted, a part from the bag fitted in its place (the item's para4) or taken off; two
+// parts of one kind in the bag combined into a part of mountbase_combine's result.
 using System.Collections.Generic;
 using message;
 
@@ -30,17 +31,18 @@ namespace GameServer
         }
 
         /// <summary>A new mount part of the item (itembase type 20) in the role's bag, as one gained.</summary>
-        public void GiveMountPart(int itemId)
+        public string GiveMountPart(int itemId)
         {
             Dictionary<string, string> item = Tables.Row("itembase", itemId);
             var part = new MountEquipInfo();
-            part.equipItemId = Role.Info.roleId + "-part" + (Role.MountParts.Count + Role.MountHoles.Count + 1);
+            part.equipItemId = Role.Info.roleId + "-part" + (++Role.MountPartsMade);
             part.itemModelId = itemId;
             part.itemType = Tables.Int(item, "type");
             part.subType = Tables.Int(item, "subtype");
             part.quality = Tables.Int(item, "quality");
             part.isBind = 1;
             ToBag(part, 1);
+            return part.equipItemId;
         }
 
         /// <summary>The part into the bag (537, added as new or taken off: CLogicItem.EEquipAddType).</summary>
@@ -87,6 +89,54 @@ namespace GameServer
                 ret.result = true;
             }
             Send(534, ret);
+        }
+
+        /// <summary>
+        /// Two parts of one kind from the bag (not fitted) combined: both leave the bag and a part of the result of their
+        /// mountbase_combine row (its materials), picked by the results' weights, comes in (542, 537, 732). Else refused.
+        /// </summary>
+        void OnMountEquipCombine(CMountEquipCombineMsg731 msg)
+        {
+            var ret = new SMountEquipCombineResultMsg732();
+            MountEquipInfo first = Role.MountParts.Find(p => p.equipItemId == msg.equipfirstId);
+            MountEquipInfo second = Role.MountParts.Find(p => p.equipItemId == msg.equipSecondId);
+            Dictionary<string, string> row = first == null ? null
+                : Tables.Rows("mountbase_combine").Find(r => Tables.Int(r, "materials") == first.itemModelId);
+            if (row != null && second != null && second != first && second.itemModelId == first.itemModelId)
+            {
+                foreach (MountEquipInfo part in new[] { first, second })
+                {
+                    Role.MountParts.Remove(part);
+                    var del = new SDelMountEquipMsg542();
+                    del.bagType = RoleState.EquipBag;
+                    del.mountEquip = part.equipItemId;
+                    Send(542, del);
+                }
+                ret.equipId = GiveMountPart(CombineResult(row["result"]));
+                ret.result = true;
+            }
+            Send(732, ret);
+        }
+
+        /// <summary>The item of a combine's results ("item:weight,…"), picked by weight.</summary>
+        static int CombineResult(string results)
+        {
+            string[] pairs = results.Split(',');
+            int total = 0;
+            foreach (string pair in pairs)
+            {
+                total += int.Parse(pair.Split(':')[1]);
+            }
+            int pick = System.Random.Shared.Next(total);
+            foreach (string pair in pairs)
+            {
+                pick -= int.Parse(pair.Split(':')[1]);
+                if (pick < 0)
+                {
+                    return int.Parse(pair.Split(':')[0]);
+                }
+            }
+            return 0;
         }
     }
 }

@@ -11,5 +11,7 @@ namespace GameServer
         public readonly List<MountEquipInfo> MountParts = new List<MountEquipInfo>();
         /// <summary>The mount parts fitted, by place (mountbase_hole id).</summary>
         public readonly Dictionary<int, MountEquipInfo> MountHoles = new Dictionary<int, MountEquipInfo>();
+        /// <summary>How many mount parts the role was given (each part's id counts on from it).</summary>
+        public int MountPartsMade;
     }
 }

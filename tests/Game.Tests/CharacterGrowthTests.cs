@@ -371,5 +371,31 @@ namespace Game.Tests
             Assert.Equal(54100001, role.MountHoles[1].itemModelId);
             Assert.Empty(role.MountParts);
         }
+
+        [Fact]
+        public void MountCombineMakesAFinerPartOfTwoAndNoneChosenGivesTheNotice()
+        {
+            const string Combine = Players.Ui + "ui_mounts_fabricatedwindow(Clone)";
+            const string Part = Combine + "/m_uiMountCombineInfoPanel/m_uiTableMountCombine/mounts_fabricatedwindow_partmodel(Clone)";
+            PlayerRun cora = m_players.InWorld("cora");
+            GameSession session = m_players.Server.SessionOf("cora");
+            session.GiveMountPart(54100001);
+            session.GiveMountPart(54100001);
+
+            Players.OpenFunction(cora, 79000060, Players.Ui + "ui_mounts_mainwindow(Clone)/m_aUiMount/m_uiLabelName");
+            // The frame's fourth tab lists the saddle's place's parts in the bag.
+            cora.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)#4/m_uiToggle");
+            const string Saddle = Part + "/m_uiLabelMountPartName  \"[c][24ff71]Leather saddle[-][/c]\"\n";
+            cora.WaitFor(screen => screen.Split(Saddle).Length == 3, "the two saddles listed");
+            cora.Click(Combine + "/m_uiButtonCombine");
+            cora.WaitFor(Notice("Choose two parts to combine."));
+            cora.Click(Part + "/m_uiToggleSelect");
+            cora.Click(Part + "#2/m_uiToggleSelect");
+            cora.Click(Combine + "/m_uiButtonCombine");
+            // The two saddles (mountbase_combine's materials) give the row's result, which the success window shows.
+            cora.WaitFor(Players.Ui + "ui_mounts_febricatedcompletewindow(Clone)/m_uiLabelMountEquipName  \"Fine saddle\"\n");
+            RoleState role = m_players.Role("cora");
+            Assert.Equal(54100002, Assert.Single(role.MountParts).itemModelId);
+        }
     }
 }
