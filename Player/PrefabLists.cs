@@ -76,12 +76,25 @@ namespace Player
             }
             else if (script is UiMountRefitDesigner)
             {
-                // The mount's places on the dashboard: each panel names its place (mountbase_hole id), 1 and 2 in order.
+                // The mount's places on the dashboard: each panel names its place (mountbase_hole id), 15030001 on in order
+                // (UiMountsRefitComponentWindowLogic counts the places from 15030000).
                 UiMountHolePanel[] holes = Field<UiMountHolePanel[]>(prefab.GetComponentInChildren<UiMountRefitDashboardPanel>(true), "m_arrHoles");
                 for (int i = 0; i < holes.Length; i++)
                 {
-                    SetField(holes[i], "m_nHoleId", i + 1);
+                    SetField(holes[i], "m_nHoleId", 15030001 + i);
                 }
+            }
+            else if (script is UiMountsRefitComponentWindowDesigner)
+            {
+                // The refit's material slot ("Material0"), one for each item of a part's para1 (one item here): its
+                // frame, quality, icon and count.
+                GameObject slot = PrefabContent.NewChild(prefab, "Material0");
+                var material = new UIConsumableMaterials();
+                material.m_RefitComponentWindow = slot;
+                material.m_uiBg = PrefabContent.NewChild(slot, "m_uiBg").AddComponent<RenlabexUISprite>();
+                material.m_uiIcon = PrefabContent.NewChild(slot, "m_uiIcon").AddComponent<RenlabexUISprite>();
+                material.m_uiNumber = PrefabContent.NewChild(slot, "m_uiNumber").AddComponent<UILabel>();
+                SetField(script, "m_uiConsumableMaterials", new[] { material });
             }
             else if (script is UiInstanceInfoDesigner)
             {

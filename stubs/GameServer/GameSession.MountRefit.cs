@@ -1,6 +1,7 @@
 // Stand-in of the game's servers: the mount's refit: its places (mountbase_hole, open from the mount grade of their
 // mountbase_unlock) with the parts fitted, a part from the bag fitted in its place (the item's para4) or taken off; two
-// parts of one kind in the bag combined into a part of mountbase_combine's result.
+// parts of one kind in the bag combined into a part of mountbase_combine's result; a fitted part refitted for the items of
+// its para1, which rolls its added property anew (propertyrnd).
 using System.Collections.Generic;
 using message;
 
@@ -137,6 +138,34 @@ namespace GameServer
                 }
             }
             return 0;
+        }
+
+        /// <summary>
+        /// A plain refit (reformType 1) of the part fitted in the place: the items of its para1 ("item:count,…") leave the
+        /// bag and its added property is rolled anew (propertyrnd's first row: prop_key between prop1 and prop2), 536.
+        /// Without the items, or for another refit (a blueprint's), it is refused.
+        /// </summary>
+        void OnReformMountEquip(CReformMountEquipMsg535 msg)
+        {
+            var ret = new SReformMountEquipResultMsg536();
+            ret.holeId = msg.holeId;
+            Role.MountHoles.TryGetValue(msg.holeId, out MountEquipInfo part);
+            if (msg.reformType == 1 && part != null && part.equipItemId == msg.equipItemId
+                && TakeItems(Tables.Costs(Tables.Row("itembase", part.itemModelId)["para1"])))
+            {
+                Dictionary<string, string> roll = Tables.Row("propertyrnd", RoleState.AddedPropRoll);
+                var prop = new EquipItemPropInfo();
+                prop.propType = 3;
+                prop.propId = Tables.Int(roll, "prop_key");
+                prop.propValue = System.Random.Shared.Next(Tables.Int(roll, "prop1"), Tables.Int(roll, "prop2") + 1);
+                prop.propQuility = Tables.Int(roll, "quality");
+                prop.randId = RoleState.AddedPropRoll;
+                part.addProps.Clear();
+                part.addProps.Add(prop);
+                ret.mountEquip = part;
+                ret.result = true;
+            }
+            Send(536, ret);
         }
     }
 }

@@ -349,10 +349,11 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void MountRefitFitsAPartFromTheBagAndALockedPlaceGivesTheNotice()
+        public void MountRefitFitsAPartFromTheBagAndRefitsItAndALockedPlaceOrTooFewItemsGiveTheNotice()
         {
             const string Refit = Players.Ui + "ui_mounts_refitwindow(Clone)";
             const string Part = Refit + "/m_aMountPartItemPanel/m_uiTableTitle/refitwindow_refitpartmodel(Clone)";
+            const string Component = Players.Ui + "ui_mounts_refitcomponentwindow(Clone)";
             PlayerRun remy = m_players.InWorld("remy");
             m_players.Server.SessionOf("remy").GiveMountPart(54100001);
 
@@ -368,8 +369,19 @@ namespace Game.Tests
             remy.Click(Part + "/m_uiBtnEquip");
             remy.WaitFor(Refit + "/m_aDashboard/m_arrHoles0/m_uiSpriteIcon\n");
             RoleState role = m_players.Role("remy");
-            Assert.Equal(54100001, role.MountHoles[1].itemModelId);
+            Assert.Equal(54100001, role.MountHoles[15030001].itemModelId);
             Assert.Empty(role.MountParts);
+            // The fitted part's refit window: its para1's three stones roll its added property; a second refit lacks them.
+            remy.Click(Refit + "/m_aDashboard/m_arrHoles0/m_uiToggleHole");
+            remy.WaitFor(Refit + "/m_aMountPartItemPanel/m_uiLabelName  \"Leather saddle\"\n");
+            remy.Click(Refit + "/m_aMountPartItemPanel/m_uiButtonRefit");
+            remy.WaitFor(Component + "/Material0/m_uiNumber  \"[4ace69]5[-]/3\"\n");
+            remy.Click(Component + "/m_uiRefitButton");
+            remy.WaitFor(Component + "/m_uiTable/refitcomponentwindow_attributemodel(Clone)/m_uiAttributeName  \"Attack\"\n");
+            remy.Click(Component + "/m_uiRefitButton");
+            remy.WaitFor(Notice("Not enough materials."));
+            Assert.Equal(2, role.Count(RoleState.StrengthenStone));
+            Assert.InRange(Assert.Single(role.MountHoles[15030001].addProps).propValue, 5, 15);
         }
 
         [Fact]

@@ -156,7 +156,7 @@ namespace RENLABEX.Ui
                    if(m_aMountPartItemPanel != null && m_aLastSelectOpenHole !=null
                        && m_aLastSelectOpenHole.HoleId == aHole.HoleId)
                     {
-                        SetHoleEquipList(aHole);
+                        SetupCurHole(aHole);
                     }
                 }
                 else
