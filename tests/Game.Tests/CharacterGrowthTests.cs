@@ -409,5 +409,28 @@ namespace Game.Tests
             RoleState role = m_players.Role("cora");
             Assert.Equal(54100002, Assert.Single(role.MountParts).itemModelId);
         }
+
+        [Fact]
+        public void AstrotechRisesForItsItemsAndTooFewGiveTheNotice()
+        {
+            const string Stars = Players.Ui + "ui_bagua_mainwindow(Clone)";
+            PlayerRun ash = m_players.InWorld("ash");
+            RoleState role = m_players.Role("ash");
+
+            // The stars' level (1676 on entering) and the next level's cost (twometers' item_cost).
+            string stars = Players.OpenFunction(ash, 79000152, Stars + "/m_uiNextLevelName  \"The first star\"\n");
+            Assert.Contains(Stars + "/m_uiCurrLevelName  \"Dormant stars\"\n", stars);
+            Assert.Contains(Stars + "/m_uiTableULConsumeContent/commonitem_currencybigmodel(Clone)/m_LabelNumber  \"3\"\n", stars);
+            ash.Click(Stars + "/m_objUpgrateLevelBtn");
+            ash.WaitFor(screen => role.AstrotechLevel == 1, "the stars risen");
+            // The window shows the new level when opened again (its own refresh waits for the stars' model, missing art).
+            ash.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiCloseBtn");
+            ash.WaitFor(screen => !screen.Contains(Stars + "\n"), "the window closed");
+            Players.OpenFunction(ash, 79000152, Stars + "/m_uiCurrLevelName  \"The first star\"\n");
+            ash.Click(Stars + "/m_objUpgrateLevelBtn");
+            ash.WaitFor(Notice("Not enough Strengthening stone."));
+            Assert.Equal(1, role.AstrotechLevel);
+            Assert.Equal(2, role.Count(RoleState.StrengthenStone));
+        }
     }
 }

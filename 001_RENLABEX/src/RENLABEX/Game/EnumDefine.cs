@@ -383,8 +383,8 @@ namespace RENLABEX.Game
         /// 满级状态.
         /// </summary>
         E_FullLevel = 3,
-        CanLevelUp = 4,
-        MaxLevel = 5,
+        CanLevelUp = E_LevelUp,
+        MaxLevel = E_FullLevel,
     }
 
     /// <summary>

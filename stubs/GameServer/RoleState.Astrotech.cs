@@ -1,0 +1,12 @@
+// Stand-in of the game's servers: what it keeps of a role's stars (astrotech): their level and the doors they opened.
+using System.Collections.Generic;
+
+namespace GameServer
+{
+    public partial class RoleState
+    {
+        /// <summary>The stars' level (a twometers row's level) and each door opened (eightdoor type) with its level.</summary>
+        public int AstrotechLevel;
+        public readonly Dictionary<int, int> AstrotechDoors = new Dictionary<int, int>();
+    }
+}
