@@ -1,4 +1,5 @@
-// Stand-in of the game's servers: what it keeps of a role's stars (astrotech): their level and the doors they opened.
+// Stand-in of the game's servers: what it keeps of a role's stars (astrotech): their level and the doors they opened; and
+// its saint beasts' levels.
 using System.Collections.Generic;
 
 namespace GameServer
@@ -8,5 +9,7 @@ namespace GameServer
         /// <summary>The stars' level (a twometers row's level) and each door opened (eightdoor type) with its level.</summary>
         public int AstrotechLevel;
         public readonly Dictionary<int, int> AstrotechDoors = new Dictionary<int, int>();
+        /// <summary>The saint beasts' levels, by saintbeast id (0 until risen).</summary>
+        public readonly Dictionary<int, int> SaintbeastLevels = new Dictionary<int, int>();
     }
 }

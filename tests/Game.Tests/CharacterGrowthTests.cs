@@ -432,5 +432,27 @@ namespace Game.Tests
             Assert.Equal(1, role.AstrotechLevel);
             Assert.Equal(2, role.Count(RoleState.StrengthenStone));
         }
+
+        [Fact]
+        public void SaintBeastIsActivatedAndRisesForItsItemsAndTooFewGiveTheNotice()
+        {
+            const string Beast = Players.Ui + "ui_saintbeast_mainwindow(Clone)";
+            PlayerRun sia = m_players.InWorld("sia");
+
+            // The stars frame's second tab: the saint beast (2567 -> 2572) and its activation's cost (upgrade_consume).
+            Players.OpenFunction(sia, 79000152, Players.Ui + "ui_bagua_mainwindow(Clone)");
+            sia.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)#2/m_uiToggle");
+            sia.WaitFor(Beast + "/m_uiConsumeTable/commonitem_currencysmallmodel(Clone)/m_LabelNumber  \"3\"\n");
+            sia.Click(Beast + "/m_uiActivateBtn");
+            string risen = sia.WaitFor(Beast + "/m_uiPropTable/saintbeast_propitem(Clone)/m_uiCurrPropNum  \"10\"\n");
+            Assert.Contains(Beast + "/m_uiPropTable/saintbeast_propitem(Clone)/m_uiPropName  \"Attack\"\n", risen);
+            Assert.Contains(Beast + "/m_uiPropTable/saintbeast_propitem(Clone)/m_uiNextPropNum  \"20\"\n", risen);
+            // The next level costs three stones again; two are left.
+            sia.Click(Beast + "/m_uiStrengthenBtn");
+            sia.WaitFor(Notice("Not enough materials."));
+            RoleState role = m_players.Role("sia");
+            Assert.Equal(1, role.SaintbeastLevels[98100001]);
+            Assert.Equal(2, role.Count(RoleState.StrengthenStone));
+        }
     }
 }
