@@ -61,6 +61,17 @@ namespace Player
                 // The rank list: one cell a line.
                 Field<RENLABEXListControl>(script, "m_uiRankListViewTable").m_nCellHorizonCount = 1;
             }
+            else if (script is UiEightDiagramMainDesigner)
+            {
+                // The boards' list and the tablets' list: one cell a line.
+                Field<RENLABEXListControl>(script, "ED_ListControl").m_nCellHorizonCount = 1;
+                Field<RENLABEXListControl>(script, "EDQH_ListControl").m_nCellHorizonCount = 1;
+                // The strengthen and refine pages' roots carry their panels (the designer takes them with GetComponent).
+                GameObject strengthen = Field<Transform>(script, "EDQH_QianghuaPanelRoot").gameObject;
+                ViewPrefabs.AddWidgets(strengthen, strengthen.AddComponent<UiEightDiagramQianghuaPanel>(), 1, PrefabContent.NewChild);
+                GameObject refine = Field<Transform>(script, "EDQH_XilianPanelRoot").gameObject;
+                ViewPrefabs.AddWidgets(refine, refine.AddComponent<UiEightDiagramLianhuaPanel>(), 1, PrefabContent.NewChild);
+            }
             else if (script is UiGrowFundPanel)
             {
                 // The growth fund's list: one cell a line.

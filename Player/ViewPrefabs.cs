@@ -129,6 +129,8 @@ namespace Player
             { "UiMountRefitDashboardPanel.m_arrHoles", 2 },
             // The mount combine's two materials (UiMountCombineDesigner indexes 0 and 1).
             { "UiMountCombineDesigner.m_arrMountCombineMaterials", 2 },
+            // The eight diagrams' board: a centre icon a place (CEightDiagramInfo's eight places).
+            { "UiEightDiagramMainDesigner.ED_EightDiagramList", 8 },
         };
 
         /// <summary>View script to the methods its prefab's buttons call that no [BomberUiMethodEditor] marks.</summary>

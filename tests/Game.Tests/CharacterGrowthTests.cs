@@ -454,5 +454,32 @@ namespace Game.Tests
             Assert.Equal(1, role.SaintbeastLevels[98100001]);
             Assert.Equal(2, role.Count(RoleState.StrengthenStone));
         }
+
+        [Fact]
+        public void EightDiagramsSetATabletInItsPlaceAndStrengthenItAndTooFewItemsGiveTheNotice()
+        {
+            const string Window = Players.Ui + "ui_baguapai_mainwindow(Clone)";
+            PlayerRun dia = m_players.InWorld("dia");
+            m_players.Server.SessionOf("dia").GiveDiagramTablet(99300001);
+
+            // The boards (2490 -> 2491): the first is shown with its eight places.
+            string boards = Players.OpenFunction(dia, 79000242, Window + "/ED_Name  \"Board of Heaven\"\n");
+            Assert.Contains(Window + "/ED_ListControl/baguapaicheckwindow_leftmodel(Clone)/m_uiName  \"Board of Heaven\"\n", boards);
+            // The first place lists the tablet in the bag that its brand takes; setting it takes it from the bag.
+            dia.Click(Window + "/ED_EightDiagramList0/m_UiToggle");
+            dia.WaitFor(Window + "/EDQH_ListControl/baguapaistrengthenwindow_leftmodel(Clone)/m_uiName  \"[c][24ff71]Heaven tablet[-][/c]\"\n");
+            dia.Click(Window + "/EDQH_XiangQianBtn");
+            dia.WaitFor(Window + "/EDQH_XieXiaBtn\n");
+            RoleState role = m_players.Role("dia");
+            Assert.Equal(54200001, role.DiagramBoards[99200001][1].itemModelId);
+            Assert.Empty(role.DiagramTablets);
+            // Its strengthening takes three stones (eightdiagram_strengthen); the next level's three are not there.
+            dia.Click(Window + "/EDQH_QianghuaPanelRoot/m_QianghuaBtn");
+            dia.WaitFor(Window + "/EDQH_QianghuaPanelRoot/m_QianghuaLevel  \"1/2\"\n");
+            dia.Click(Window + "/EDQH_QianghuaPanelRoot/m_QianghuaBtn");
+            dia.WaitFor(Notice("Not enough materials."));
+            Assert.Equal(1, role.DiagramBoards[99200001][1].strengthenLevel);
+            Assert.Equal(2, role.Count(RoleState.StrengthenStone));
+        }
     }
 }

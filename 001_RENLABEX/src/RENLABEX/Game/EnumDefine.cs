@@ -1112,8 +1112,8 @@ namespace RENLABEX.Game
         /// Strengthen page.
         /// </summary>
         EightDiagram_QH = 1,
-        Modif = 2,
-        Check = 3,
+        Modif = EightDiagram,
+        Check = EightDiagram_QH,
     }
 
     /// <summary>
