@@ -36,6 +36,7 @@ namespace GameServer
             }
             bags.bagItemInfos[0].antiqueItemInfo.AddRange(Role.Antiques);
             bags.bagItemInfos[1].mountEquip.AddRange(Role.MountParts);
+            bags.bagItemInfos[1].diagramEquip.AddRange(Role.DiagramTablets);
             foreach (EquipItemInfo equip in Role.Equips)
             {
                 (equip.postion > 0 ? worn.equipItemInfos : bags.bagItemInfos[1].equipItemInfos).Add(equip);

@@ -42,18 +42,28 @@ namespace GameServer
             part.subType = Tables.Int(item, "subtype");
             part.quality = Tables.Int(item, "quality");
             part.isBind = 1;
-            ToBag(part, 1);
+            MountPartToBag(part, 1);
             return part.equipItemId;
         }
 
         /// <summary>The part into the bag (537, added as new or taken off: CLogicItem.EEquipAddType).</summary>
-        void ToBag(MountEquipInfo part, int addType)
+        void MountPartToBag(MountEquipInfo part, int addType)
         {
             Role.MountParts.Add(part);
             var add = new SAddMountEquipMsg537();
             add.mountEquip = part;
             add.addType = addType;
             Send(537, add);
+        }
+
+        /// <summary>The part out of the bag (542).</summary>
+        void MountPartFromBag(MountEquipInfo part)
+        {
+            Role.MountParts.Remove(part);
+            var del = new SDelMountEquipMsg542();
+            del.bagType = RoleState.EquipBag;
+            del.mountEquip = part.equipItemId;
+            Send(542, del);
         }
 
         /// <summary>
@@ -70,15 +80,11 @@ namespace GameServer
             if (msg.putType == 1 && part != null && MountHoleOpen(Tables.Row("mountbase_hole", msg.holeId))
                 && Tables.Int(Tables.Row("itembase", part.itemModelId), "para4") == msg.holeId)
             {
-                Role.MountParts.Remove(part);
-                var del = new SDelMountEquipMsg542();
-                del.bagType = RoleState.EquipBag;
-                del.mountEquip = part.equipItemId;
-                Send(542, del);
+                MountPartFromBag(part);
                 Role.MountHoles[msg.holeId] = part;
                 if (fitted != null)
                 {
-                    ToBag(fitted, 2);
+                    MountPartToBag(fitted, 2);
                 }
                 ret.mountEquip = part;
                 ret.result = true;
@@ -86,7 +92,7 @@ namespace GameServer
             else if (msg.putType == 2 && fitted != null)
             {
                 Role.MountHoles.Remove(msg.holeId);
-                ToBag(fitted, 2);
+                MountPartToBag(fitted, 2);
                 ret.result = true;
             }
             Send(534, ret);
@@ -105,14 +111,8 @@ namespace GameServer
                 : Tables.Rows("mountbase_combine").Find(r => Tables.Int(r, "materials") == first.itemModelId);
             if (row != null && second != null && second != first && second.itemModelId == first.itemModelId)
             {
-                foreach (MountEquipInfo part in new[] { first, second })
-                {
-                    Role.MountParts.Remove(part);
-                    var del = new SDelMountEquipMsg542();
-                    del.bagType = RoleState.EquipBag;
-                    del.mountEquip = part.equipItemId;
-                    Send(542, del);
-                }
+                MountPartFromBag(first);
+                MountPartFromBag(second);
                 ret.equipId = GiveMountPart(CombineResult(row["result"]));
                 ret.result = true;
             }

@@ -423,12 +423,12 @@ namespace Game.Tests
             Assert.Contains(Stars + "/m_uiTableULConsumeContent/commonitem_currencybigmodel(Clone)/m_LabelNumber  \"3\"\n", stars);
             ash.Click(Stars + "/m_objUpgrateLevelBtn");
             ash.WaitFor(screen => role.AstrotechLevel == 1, "the stars risen");
+            // The next rise costs three stones again; two are left (a press before the answer came is let go).
+            ash.ClickUntil(Stars + "/m_objUpgrateLevelBtn", Notice("Not enough Strengthening stone."));
             // The window shows the new level when opened again (its own refresh waits for the stars' model, missing art).
             ash.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiCloseBtn");
             ash.WaitFor(screen => !screen.Contains(Stars + "\n"), "the window closed");
             Players.OpenFunction(ash, 79000152, Stars + "/m_uiCurrLevelName  \"The first star\"\n");
-            ash.Click(Stars + "/m_objUpgrateLevelBtn");
-            ash.WaitFor(Notice("Not enough Strengthening stone."));
             Assert.Equal(1, role.AstrotechLevel);
             Assert.Equal(2, role.Count(RoleState.StrengthenStone));
         }
