@@ -62,6 +62,17 @@ namespace Player
                 // The rank list: one cell a line.
                 Field<RENLABEXListControl>(script, "m_uiRankListViewTable").m_nCellHorizonCount = 1;
             }
+            else if (script is UiEightDiagramMainDesigner)
+            {
+                // The boards' list and the tablets' list: one cell a line.
+                Field<RENLABEXListControl>(script, "ED_ListControl").m_nCellHorizonCount = 1;
+                Field<RENLABEXListControl>(script, "EDQH_ListControl").m_nCellHorizonCount = 1;
+                // The strengthen and refine pages' roots carry their panels (the designer takes them with GetComponent).
+                GameObject strengthen = Field<Transform>(script, "EDQH_QianghuaPanelRoot").gameObject;
+                ViewPrefabs.AddWidgets(strengthen, strengthen.AddComponent<UiEightDiagramQianghuaPanel>(), 1, PrefabContent.NewChild);
+                GameObject refine = Field<Transform>(script, "EDQH_XilianPanelRoot").gameObject;
+                ViewPrefabs.AddWidgets(refine, refine.AddComponent<UiEightDiagramLianhuaPanel>(), 1, PrefabContent.NewChild);
+            }
             else if (script is UiGrowFundPanel)
             {
                 // The growth fund's list: one cell a line.
@@ -74,6 +85,28 @@ namespace Player
                 {
                     Field<GameObject>(panel, "theEffertGameObject").AddComponent<UiEffectLoadPanel>();
                 }
+            }
+            else if (script is UiMountRefitDesigner)
+            {
+                // The mount's places on the dashboard: each panel names its place (mountbase_hole id), 15030001 on in order
+                // (UiMountsRefitComponentWindowLogic counts the places from 15030000).
+                UiMountHolePanel[] holes = Field<UiMountHolePanel[]>(prefab.GetComponentInChildren<UiMountRefitDashboardPanel>(true), "m_arrHoles");
+                for (int i = 0; i < holes.Length; i++)
+                {
+                    SetField(holes[i], "m_nHoleId", 15030001 + i);
+                }
+            }
+            else if (script is UiMountsRefitComponentWindowDesigner)
+            {
+                // The refit's material slot ("Material0"), one for each item of a part's para1 (one item here): its
+                // frame, quality, icon and count.
+                GameObject slot = PrefabContent.NewChild(prefab, "Material0");
+                var material = new UIConsumableMaterials();
+                material.m_RefitComponentWindow = slot;
+                material.m_uiBg = PrefabContent.NewChild(slot, "m_uiBg").AddComponent<RenlabexUISprite>();
+                material.m_uiIcon = PrefabContent.NewChild(slot, "m_uiIcon").AddComponent<RenlabexUISprite>();
+                material.m_uiNumber = PrefabContent.NewChild(slot, "m_uiNumber").AddComponent<UILabel>();
+                SetField(script, "m_uiConsumableMaterials", new[] { material });
             }
             else if (script is UiInstanceInfoDesigner)
             {

@@ -131,6 +131,12 @@ namespace Player
             { "UiChapterProgressMainDesigner.entrancePanels", 0 },
             // The jigsaw's pieces (the puzzle's FragmentItem each): two.
             { "UiJigsawItem.m_aFragments", 2 },
+            // The mount refit's places, a panel a row of mountbase_hole (two).
+            { "UiMountRefitDashboardPanel.m_arrHoles", 2 },
+            // The mount combine's two materials (UiMountCombineDesigner indexes 0 and 1).
+            { "UiMountCombineDesigner.m_arrMountCombineMaterials", 2 },
+            // The eight diagrams' board: a centre icon a place (CEightDiagramInfo's eight places).
+            { "UiEightDiagramMainDesigner.ED_EightDiagramList", 8 },
         };
 
         /// <summary>View script to the methods its prefab's buttons call that no [BomberUiMethodEditor] marks.</summary>

@@ -347,5 +347,139 @@ namespace Game.Tests
             leo.WaitFor(Team + "/m_uiPetDetailsInfo/m_uiNoHasPetSwitch\n");
             Assert.Equal(0, m_players.Role("leo").PetPosition);
         }
+
+        [Fact]
+        public void MountRefitFitsAPartFromTheBagAndRefitsItAndALockedPlaceOrTooFewItemsGiveTheNotice()
+        {
+            const string Refit = Players.Ui + "ui_mounts_refitwindow(Clone)";
+            const string Part = Refit + "/m_aMountPartItemPanel/m_uiTableTitle/refitwindow_refitpartmodel(Clone)";
+            const string Component = Players.Ui + "ui_mounts_refitcomponentwindow(Clone)";
+            PlayerRun remy = m_players.InWorld("remy");
+            m_players.Server.SessionOf("remy").GiveMountPart(54100001);
+
+            Players.OpenFunction(remy, 79000060, Players.Ui + "ui_mounts_mainwindow(Clone)/m_aUiMount/m_uiLabelName");
+            // The frame's third tab: the mount's places (mountbase_hole), the second one locked below its grade.
+            remy.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)#3/m_uiToggle");
+            remy.WaitFor(Refit + "/m_aDashboard/m_arrHoles1/m_objUnLock\n");
+            remy.Click(Refit + "/m_aDashboard/m_arrHoles1/m_uiToggleHole");
+            remy.WaitFor(Notice("Opens at the mount's second grade."));
+            // The first place lists the saddle in the bag; its equip button fits it.
+            remy.Click(Refit + "/m_aDashboard/m_arrHoles0/m_uiToggleHole");
+            remy.WaitFor(Part + "/m_uiLabelMountPartName  \"Leather saddle\"\n");
+            remy.Click(Part + "/m_uiBtnEquip");
+            remy.WaitFor(Refit + "/m_aDashboard/m_arrHoles0/m_uiSpriteIcon\n");
+            RoleState role = m_players.Role("remy");
+            Assert.Equal(54100001, role.MountHoles[15030001].itemModelId);
+            Assert.Empty(role.MountParts);
+            // The fitted part's refit window: its para1's three stones roll its added property; a second refit lacks them.
+            remy.Click(Refit + "/m_aDashboard/m_arrHoles0/m_uiToggleHole");
+            remy.WaitFor(Refit + "/m_aMountPartItemPanel/m_uiLabelName  \"Leather saddle\"\n");
+            remy.Click(Refit + "/m_aMountPartItemPanel/m_uiButtonRefit");
+            remy.WaitFor(Component + "/Material0/m_uiNumber  \"[4ace69]5[-]/3\"\n");
+            remy.Click(Component + "/m_uiRefitButton");
+            remy.WaitFor(Component + "/m_uiTable/refitcomponentwindow_attributemodel(Clone)/m_uiAttributeName  \"Attack\"\n");
+            remy.Click(Component + "/m_uiRefitButton");
+            remy.WaitFor(Notice("Not enough materials."));
+            Assert.Equal(2, role.Count(RoleState.StrengthenStone));
+            Assert.InRange(Assert.Single(role.MountHoles[15030001].addProps).propValue, 5, 15);
+        }
+
+        [Fact]
+        public void MountCombineMakesAFinerPartOfTwoAndNoneChosenGivesTheNotice()
+        {
+            const string Combine = Players.Ui + "ui_mounts_fabricatedwindow(Clone)";
+            const string Part = Combine + "/m_uiMountCombineInfoPanel/m_uiTableMountCombine/mounts_fabricatedwindow_partmodel(Clone)";
+            PlayerRun cora = m_players.InWorld("cora");
+            GameSession session = m_players.Server.SessionOf("cora");
+            session.GiveMountPart(54100001);
+            session.GiveMountPart(54100001);
+
+            Players.OpenFunction(cora, 79000060, Players.Ui + "ui_mounts_mainwindow(Clone)/m_aUiMount/m_uiLabelName");
+            // The frame's fourth tab lists the saddle's place's parts in the bag.
+            cora.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)#4/m_uiToggle");
+            const string Saddle = Part + "/m_uiLabelMountPartName  \"[c][24ff71]Leather saddle[-][/c]\"\n";
+            cora.WaitFor(screen => screen.Split(Saddle).Length == 3, "the two saddles listed");
+            cora.Click(Combine + "/m_uiButtonCombine");
+            cora.WaitFor(Notice("Choose two parts to combine."));
+            cora.Click(Part + "/m_uiToggleSelect");
+            cora.Click(Part + "#2/m_uiToggleSelect");
+            cora.Click(Combine + "/m_uiButtonCombine");
+            // The two saddles (mountbase_combine's materials) give the row's result, which the success window shows.
+            cora.WaitFor(Players.Ui + "ui_mounts_febricatedcompletewindow(Clone)/m_uiLabelMountEquipName  \"Fine saddle\"\n");
+            RoleState role = m_players.Role("cora");
+            Assert.Equal(54100002, Assert.Single(role.MountParts).itemModelId);
+        }
+
+        [Fact]
+        public void AstrotechRisesForItsItemsAndTooFewGiveTheNotice()
+        {
+            const string Stars = Players.Ui + "ui_bagua_mainwindow(Clone)";
+            PlayerRun ash = m_players.InWorld("ash");
+            RoleState role = m_players.Role("ash");
+
+            // The stars' level (1676 on entering) and the next level's cost (twometers' item_cost).
+            string stars = Players.OpenFunction(ash, 79000152, Stars + "/m_uiNextLevelName  \"The first star\"\n");
+            Assert.Contains(Stars + "/m_uiCurrLevelName  \"Dormant stars\"\n", stars);
+            Assert.Contains(Stars + "/m_uiTableULConsumeContent/commonitem_currencybigmodel(Clone)/m_LabelNumber  \"3\"\n", stars);
+            ash.Click(Stars + "/m_objUpgrateLevelBtn");
+            ash.WaitFor(screen => role.AstrotechLevel == 1, "the stars risen");
+            // The next rise costs three stones again; two are left (a press before the answer came is let go).
+            ash.ClickUntil(Stars + "/m_objUpgrateLevelBtn", Notice("Not enough Strengthening stone."));
+            // The window shows the new level when opened again (its own refresh waits for the stars' model, missing art).
+            ash.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiCloseBtn");
+            ash.WaitFor(screen => !screen.Contains(Stars + "\n"), "the window closed");
+            Players.OpenFunction(ash, 79000152, Stars + "/m_uiCurrLevelName  \"The first star\"\n");
+            Assert.Equal(1, role.AstrotechLevel);
+            Assert.Equal(2, role.Count(RoleState.StrengthenStone));
+        }
+
+        [Fact]
+        public void SaintBeastIsActivatedAndRisesForItsItemsAndTooFewGiveTheNotice()
+        {
+            const string Beast = Players.Ui + "ui_saintbeast_mainwindow(Clone)";
+            PlayerRun sia = m_players.InWorld("sia");
+
+            // The stars frame's second tab: the saint beast (2567 -> 2572) and its activation's cost (upgrade_consume).
+            Players.OpenFunction(sia, 79000152, Players.Ui + "ui_bagua_mainwindow(Clone)");
+            sia.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)#2/m_uiToggle");
+            sia.WaitFor(Beast + "/m_uiConsumeTable/commonitem_currencysmallmodel(Clone)/m_LabelNumber  \"3\"\n");
+            sia.Click(Beast + "/m_uiActivateBtn");
+            string risen = sia.WaitFor(Beast + "/m_uiPropTable/saintbeast_propitem(Clone)/m_uiCurrPropNum  \"10\"\n");
+            Assert.Contains(Beast + "/m_uiPropTable/saintbeast_propitem(Clone)/m_uiPropName  \"Attack\"\n", risen);
+            Assert.Contains(Beast + "/m_uiPropTable/saintbeast_propitem(Clone)/m_uiNextPropNum  \"20\"\n", risen);
+            // The next level costs three stones again; two are left.
+            sia.Click(Beast + "/m_uiStrengthenBtn");
+            sia.WaitFor(Notice("Not enough materials."));
+            RoleState role = m_players.Role("sia");
+            Assert.Equal(1, role.SaintbeastLevels[98100001]);
+            Assert.Equal(2, role.Count(RoleState.StrengthenStone));
+        }
+
+        [Fact]
+        public void EightDiagramsSetATabletInItsPlaceAndStrengthenItAndTooFewItemsGiveTheNotice()
+        {
+            const string Window = Players.Ui + "ui_baguapai_mainwindow(Clone)";
+            PlayerRun dia = m_players.InWorld("dia");
+            m_players.Server.SessionOf("dia").GiveDiagramTablet(99300001);
+
+            // The boards (2490 -> 2491): the first is shown with its eight places.
+            string boards = Players.OpenFunction(dia, 79000242, Window + "/ED_Name  \"Board of Heaven\"\n");
+            Assert.Contains(Window + "/ED_ListControl/baguapaicheckwindow_leftmodel(Clone)/m_uiName  \"Board of Heaven\"\n", boards);
+            // The first place lists the tablet in the bag that its brand takes; setting it takes it from the bag.
+            dia.Click(Window + "/ED_EightDiagramList0/m_UiToggle");
+            dia.WaitFor(Window + "/EDQH_ListControl/baguapaistrengthenwindow_leftmodel(Clone)/m_uiName  \"[c][24ff71]Heaven tablet[-][/c]\"\n");
+            dia.Click(Window + "/EDQH_XiangQianBtn");
+            dia.WaitFor(Window + "/EDQH_XieXiaBtn\n");
+            RoleState role = m_players.Role("dia");
+            Assert.Equal(54200001, role.DiagramBoards[99200001][1].itemModelId);
+            Assert.Empty(role.DiagramTablets);
+            // Its strengthening takes three stones (eightdiagram_strengthen); the next level's three are not there.
+            dia.Click(Window + "/EDQH_QianghuaPanelRoot/m_QianghuaBtn");
+            dia.WaitFor(Window + "/EDQH_QianghuaPanelRoot/m_QianghuaLevel  \"1/2\"\n");
+            dia.Click(Window + "/EDQH_QianghuaPanelRoot/m_QianghuaBtn");
+            dia.WaitFor(Notice("Not enough materials."));
+            Assert.Equal(1, role.DiagramBoards[99200001][1].strengthenLevel);
+            Assert.Equal(2, role.Count(RoleState.StrengthenStone));
+        }
     }
 }

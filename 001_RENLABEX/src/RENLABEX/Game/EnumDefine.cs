@@ -383,8 +383,8 @@ namespace RENLABEX.Game
         /// 满级状态.
         /// </summary>
         E_FullLevel = 3,
-        CanLevelUp = 4,
-        MaxLevel = 5,
+        CanLevelUp = E_LevelUp,
+        MaxLevel = E_FullLevel,
     }
 
     /// <summary>
@@ -1112,8 +1112,8 @@ namespace RENLABEX.Game
         /// Strengthen page.
         /// </summary>
         EightDiagram_QH = 1,
-        Modif = 2,
-        Check = 3,
+        Modif = EightDiagram,
+        Check = EightDiagram_QH,
     }
 
     /// <summary>
