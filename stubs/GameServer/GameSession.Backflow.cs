@@ -2,7 +2,9 @@
 // returning role here, its return beginning when it was made (the state that lets a new role use the window): its day of
 // return counts from then, its login rewards are the days of gameconfig's return_loginreward ("day|items;…"), one taken
 // once from its day on; its recall tasks are the rows of the return_invite table, each reached when as many roles entered
-// its recall code (task_para1). The rewards are sent on entering, and each part when the window asks.
+// its recall code (task_para1). The rewards are sent on entering, and each part when the window asks. A role binds once to
+// another online role's return code (its friend's return), which counts it recalled and gives gameconfig's return_blindreward;
+// a return code is the role's id, six digits, as many as the bind tab's input keeps.
 using System;
 using System.Collections.Generic;
 using message;
@@ -51,6 +53,10 @@ namespace GameServer
             var ret = new SReturnRewardInfoMsg20041();
             ret.currDay = ReturnDay();
             ret.endTime = ((long)Role.Info.roleCTime + 7 * 86400) * 1000;
+            lock (m_server.SocialLock)
+            {
+                ret.isBind = Role.CodeUsed.ContainsKey(RecallCode);
+            }
             foreach (int day in ReturnLoginRewards().Keys)
             {
                 // 1: can be taken, 2: taken; a day not reached is not sent.
@@ -74,12 +80,33 @@ namespace GameServer
             SendReturnRewards();
         }
 
+        /// <summary>The return code of another online role, the role not yet bound: bound, its reward in the bag (20048: true).</summary>
+        void OnUseOtherReturnCode(CUseOtherReturnCodeMsg20047 msg)
+        {
+            RoleState owner = m_server.Online().Find(r => r.Info.roleId.ToString() == msg.otherCode);
+            var ret = new SUseOtherReturnCodeResultMsg20048();
+            lock (m_server.SocialLock)
+            {
+                if (owner != null && owner != Role && !Role.CodeUsed.ContainsKey(RecallCode))
+                {
+                    Role.CodeUsed[RecallCode] = owner.Info.roleId;
+                    owner.Recalled.Add(Role.Info.roleId);
+                    ret.result = true;
+                }
+            }
+            if (ret.result)
+            {
+                GiveItems(Tables.Rows("gameconfig")[0]["return_blindreward"]);
+            }
+            Send(20048, ret);
+        }
+
         void SendReturnTasks()
         {
             var ret = new SReturnTaskInfoMsg20042();
             lock (m_server.SocialLock)
             {
-                ret.code = Role.PopularizeCode(RecallCode);
+                ret.code = Role.Info.roleId.ToString();
                 ret.num = Role.Recalled.Count;
             }
             foreach (Dictionary<string, string> task in Tables.Rows("return_invite"))

@@ -358,5 +358,36 @@ namespace Game.Tests
             Assert.DoesNotContain(Row + "/m_uiBtnGetReward\n", taken);
             Assert.Contains(Recall + "/controlList/friendwindow_invitationcodellistmodel(Clone)/m_uiTitleLabel  \"Recall a friend (0/1)\"\n", tasks);
         }
+    
+
+        [Fact]
+        public void BackflowBindTabBindsToAnotherRolesReturnCodeOnceForItsReward()
+        {
+            const string Window = Players.Ui + "ui_regressionmainwindow(Clone)";
+            const string Return = Players.Ui + "ui_regression_playerwindow(Clone)";
+            const string Bind = Return + "/m_uiReturnBindPanel";
+            PlayerRun ann = m_players.InWorld("ann");
+            // The friend whose return code ann enters is online: quinn, whose code is its role's id.
+            m_players.InWorld("quinn");
+            string code = m_players.Role("quinn").Info.roleId.ToString();
+            int potions = m_players.Role("ann").Count(Potion);
+
+            Players.OpenFunction(ann, 79004009, Window + "/m_uiPlayerReturnBtn\n");
+            ann.Click(Window + "/m_uiPlayerReturnBtn");
+            ann.Click(Return + "/m_uiToggleReturnBind");
+            string tab = ann.WaitFor(Bind + "/m_uiAwardItem0/m_LabelName  \"Healing Potion\"\n");
+            // The role's own code binds nothing (20048: false): the tab stays unbound.
+            ann.Type("type " + Bind + "/m_codeInput " + m_players.Role("ann").Info.roleId + "\n");
+            ann.Click(Bind + "/m_okBtn");
+            ann.Type("type " + Bind + "/m_codeInput " + code + "\n");
+            ann.Click(Bind + "/m_okBtn");
+            ann.WaitFor(Bind + "/m_uiUnBindRoot\n");
+            ann.Click(Return + "/m_uiBtnCloseAll");
+            ann.WaitFor(screen => !screen.Contains(Window + "\n") && !screen.Contains(Return + "\n"), "the windows closed");
+
+            Assert.Contains(Bind + "/m_uiBindRoot\n", tab);
+            Assert.Equal(potions + 2, m_players.Role("ann").Count(Potion));
+            Assert.Contains(m_players.Role("ann").Info.roleId, m_players.Role("quinn").Recalled);
+        }
     }
 }
