@@ -125,6 +125,8 @@ namespace Player
             { "UiConfessionDesigner.m_uiArrThemeType", 1 },
             // The pet battle tab's teammates, a panel a place of the team past its leader (CPetBattleInfo.arrPetBattleParam: four).
             { "UiPetSetUpBattleDesigner.m_uiPetTeammate", 4 },
+            // The luck wheel's cells, which its spin walks round (UiOperateLuckWheelDesigner.CircleCount): sixteen.
+            { "UiOperateLuckWheelDesigner.arrItem", 16 },
         };
 
         /// <summary>View script to the methods its prefab's buttons call that no [BomberUiMethodEditor] marks.</summary>

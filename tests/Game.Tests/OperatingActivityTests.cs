@@ -1,3 +1,5 @@
+using System;
+using System.Linq;
 using GameServer;
 using Xunit;
 
@@ -388,6 +390,38 @@ namespace Game.Tests
             Assert.Contains(Bind + "/m_uiBindRoot\n", tab);
             Assert.Equal(potions + 2, m_players.Role("ann").Count(Potion));
             Assert.Contains(m_players.Role("ann").Info.roleId, m_players.Role("quinn").Recalled);
+        }
+    
+
+        [Fact]
+        public void LuckWheelSpinsFreeOnceADayAndAsksToRechargeForTheDearerSpin()
+        {
+            const string Window = Players.Ui + "ui_luckwheel_mainwindow(Clone)";
+            const string Reward = Players.Ui + "ui_rewarded_popupwindow(Clone)";
+            int[] cells = { Potion, 30100002, 51000001, 51000002 };
+            PlayerRun ann = m_players.InWorld("ann");
+            int held = Array.ConvertAll(cells, m_players.Role("ann").Count).Sum();
+
+            // The row shows once the server says the wheel is open (1545 -> 1546); the window asks for the wheel (1543 -> 1544).
+            string wheel = Players.OpenFunction(ann, 79000140, Window + "/OneClickFreeLabel  \"Free\"\n");
+            ann.Click(Window + "/OneClickBtn");
+            string won = ann.WaitFor(Reward + "/panel_less_5_table/rewardedpopup_iconmodel(Clone)/theNum");
+            ann.Click(Reward + "/m_objClickClose");
+            string spun = ann.WaitFor(Window + "/OneClickCostNumLabel  \"50\"\n");
+            // Five spins cost 225 Jade, more than the role's 100: the code asks to recharge and sends nothing.
+            ann.Click(Window + "/MoreClickBtn");
+            ann.WaitFor(Tooltip + "/m_UILabelMsgContent  \"Not enough Jade. Go to recharge?\"\n");
+            ann.Click(Tooltip + "/m_objLeftBtn");
+            ann.Click(Window + "/CloseObj");
+            ann.WaitFor(screen => !screen.Contains(Window + "\n"), "the window closed");
+
+            Assert.Contains(Window + "/arrItem15/Itembase/m_LabelName  \"Silver pouch\"\n", wheel);
+            Assert.Contains(Window + "/ScoreNumLabel  \"10\"\n", spun);
+            int count = int.Parse(won.Split(Reward + "/panel_less_5_table/rewardedpopup_iconmodel(Clone)/theNum  \"")[1].Split('"')[0]);
+            RoleState role = m_players.Role("ann");
+            Assert.Equal(held + count, Array.ConvertAll(cells, role.Count).Sum());
+            Assert.Equal(10, role.LuckWheelScore);
+            Assert.Equal(100, role.Coin(3));
         }
     }
 }

@@ -122,9 +122,9 @@ namespace message
       get { return _fashionShow; }
       set { _fashionShow = value; }
     }
-    private int _endTime;
+    private long _endTime;
     [global::ProtoBuf.ProtoMember(16, IsRequired = true, Name=@"endTime", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public int endTime
+    public long endTime
     {
       get { return _endTime; }
       set { _endTime = value; }

@@ -5,9 +5,9 @@ namespace message
   {
     public SRspNowLuckDrawMsg1546() {}
     
-    private int _endTime;
+    private long _endTime;
     [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"endTime", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public int endTime
+    public long endTime
     {
       get { return _endTime; }
       set { _endTime = value; }

@@ -5,6 +5,6 @@ namespace RENLABEX.Game
     /// </summary>
     public enum MainFunctionsId
     {
-        LuckDraw = 0,
+        LuckDraw = 79000140,
     }
 }
