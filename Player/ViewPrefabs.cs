@@ -127,6 +127,8 @@ namespace Player
             { "UiPetSetUpBattleDesigner.m_uiPetTeammate", 4 },
             // The luck wheel's cells, which its spin walks round (UiOperateLuckWheelDesigner.CircleCount): sixteen.
             { "UiOperateLuckWheelDesigner.arrItem", 16 },
+            // The select wheel's places, one a place of the server's wheel (their positions 1 to 8).
+            { "UiSelfSelectWheelDesigner.awards", 8 },
         };
 
         /// <summary>View script to the methods its prefab's buttons call that no [BomberUiMethodEditor] marks.</summary>

@@ -13,7 +13,7 @@ namespace GameServer
     {
         /// <summary>The wheel's sixteen cells (its window's CircleCount; "item:count", clockwise), one-spin and many-spin prices ("item:count", Jade).</summary>
         const string LuckWheelCells =
-            "30100001:1,30100002:1,51000002:1,51000001:1,30100001:2,30100002:2,51000002:2,51000001:2,30100001:3,30100002:3,51000002:3,51000001:3,30100001:4,30100002:4,51000002:4,51000001:4";
+            "30100001:1,30100002:1,51000002:1,30100001:2,30100002:2,51000002:2,30100001:3,30100002:3,51000002:3,30100001:4,30100002:4,51000002:4,30100001:5,30100002:5,51000002:5,30100001:6";
         const int LuckWheelOncePrice = 50;
         const int LuckWheelManyPrice = 225;
         const int LuckWheelMany = 5;

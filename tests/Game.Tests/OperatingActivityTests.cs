@@ -398,7 +398,7 @@ namespace Game.Tests
         {
             const string Window = Players.Ui + "ui_luckwheel_mainwindow(Clone)";
             const string Reward = Players.Ui + "ui_rewarded_popupwindow(Clone)";
-            int[] cells = { Potion, 30100002, 51000001, 51000002 };
+            int[] cells = { Potion, 30100002, 51000002 };
             PlayerRun ann = m_players.InWorld("ann");
             int held = Array.ConvertAll(cells, m_players.Role("ann").Count).Sum();
 
@@ -415,13 +415,43 @@ namespace Game.Tests
             ann.Click(Window + "/CloseObj");
             ann.WaitFor(screen => !screen.Contains(Window + "\n"), "the window closed");
 
-            Assert.Contains(Window + "/arrItem15/Itembase/m_LabelName  \"Silver pouch\"\n", wheel);
+            Assert.Contains(Window + "/arrItem15/Itembase/m_LabelName  \"Healing Potion\"\n", wheel);
             Assert.Contains(Window + "/ScoreNumLabel  \"10\"\n", spun);
             int count = int.Parse(won.Split(Reward + "/panel_less_5_table/rewardedpopup_iconmodel(Clone)/theNum  \"")[1].Split('"')[0]);
             RoleState role = m_players.Role("ann");
             Assert.Equal(held + count, Array.ConvertAll(cells, role.Count).Sum());
             Assert.Equal(10, role.LuckWheelScore);
             Assert.Equal(100, role.Coin(3));
+        }
+    
+
+        [Fact]
+        public void SelectWheelRollsFreeOnceADayAndRefusesToRollWhileChoosing()
+        {
+            const string Window = Players.Ui + "ui_customizewheelwindow(Clone)";
+            const string Reward = Players.Ui + "ui_rewarded_popupwindow(Clone)";
+            int[] places = { Potion, 30100002, 51000002 };
+            PlayerRun ann = m_players.InWorld("ann");
+            int held = Array.ConvertAll(places, m_players.Role("ann").Count).Sum();
+
+            // The window asks for the wheel and its choice types (2579 -> 2580, 2583 -> 2584).
+            string wheel = Players.OpenFunction(ann, 79003507, Window + "/OneClickFreeLabel  \"Free\"\n");
+            ann.Click(Window + "/m_objRollBtn");
+            string won = ann.WaitFor(Reward + "/panel_less_5_table/rewardedpopup_iconmodel(Clone)/theNum");
+            ann.Click(Reward + "/m_objClickClose");
+            ann.WaitFor(Window + "/OneClickCostNumLabel  \"1\"\n");
+            // Choosing the places' rewards, the window refuses to roll and sends nothing.
+            ann.Click(Window + "/m_objSelectBtn");
+            ann.Click(Window + "/m_objRollBtn");
+            ann.WaitFor(Players.Notice + "  \"Confirm the rewards you chose before rolling.\"\n");
+            ann.Click(Window + "/m_objClose");
+            ann.WaitFor(screen => !screen.Contains(Window + "\n"), "the window closed");
+
+            Assert.Contains(Window + "/awards7/m_uiItem/m_LabelName  \"Travel Scroll\"\n", wheel);
+            int count = int.Parse(won.Split(Reward + "/panel_less_5_table/rewardedpopup_iconmodel(Clone)/theNum  \"")[1].Split('"')[0]);
+            RoleState role = m_players.Role("ann");
+            Assert.Equal(held + count, Array.ConvertAll(places, role.Count).Sum());
+            Assert.Single(role.SelectWheelRecord);
         }
     }
 }

@@ -2539,8 +2539,9 @@ namespace RENLABEX.Game
         /// 鉴定符套装.
         /// </summary>
         Multi = 2,
-        eOneTime = 3,
-        eMultiTime = 4,
+        // The select wheel's window names the two rolls so; its logic sends and tells them apart as One and Multi.
+        eOneTime = One,
+        eMultiTime = Multi,
     }
 
     /// <summary>
