@@ -360,7 +360,6 @@ namespace Game.Tests
             Assert.DoesNotContain(Row + "/m_uiBtnGetReward\n", taken);
             Assert.Contains(Recall + "/controlList/friendwindow_invitationcodellistmodel(Clone)/m_uiTitleLabel  \"Recall a friend (0/1)\"\n", tasks);
         }
-    
 
         [Fact]
         public void BackflowBindTabBindsToAnotherRolesReturnCodeOnceForItsReward()
@@ -391,7 +390,6 @@ namespace Game.Tests
             Assert.Equal(potions + 2, m_players.Role("ann").Count(Potion));
             Assert.Contains(m_players.Role("ann").Info.roleId, m_players.Role("quinn").Recalled);
         }
-    
 
         [Fact]
         public void LuckWheelSpinsFreeOnceADayAndAsksToRechargeForTheDearerSpin()
@@ -423,7 +421,6 @@ namespace Game.Tests
             Assert.Equal(10, role.LuckWheelScore);
             Assert.Equal(100, role.Coin(3));
         }
-    
 
         [Fact]
         public void SelectWheelRollsFreeOnceADayAndRefusesToRollWhileChoosing()
