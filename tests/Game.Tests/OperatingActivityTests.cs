@@ -450,5 +450,31 @@ namespace Game.Tests
             Assert.Equal(held + count, Array.ConvertAll(places, role.Count).Sum());
             Assert.Single(role.SelectWheelRecord);
         }
+    
+
+        [Fact]
+        public void RankActivityRanksTheRolesThatRechargedItsCondition()
+        {
+            const string Window = Players.Ui + "ui_recagerankwindow_new(Clone)";
+            const string Ranks = Players.Ui + "ui_recageranksmallwindow_new(Clone)";
+            PlayerRun ann = m_players.InWorld("ann");
+            // Quinn recharged 300 Jade (set here: the payment stand-in answers unpaid) and is online; ann recharged none.
+            m_players.InWorld("quinn");
+            m_players.Role("quinn").RechargedJade[0] = 300;
+
+            // The row shows once the server sends an open activity (2811 -> 2812 on entering); its click asks again.
+            string rank = Players.OpenFunction(ann, 79000278, Window + "/m_uiMyRankLabel  \"Not ranked\"\n");
+            ann.Click(Window + "/m_uiRankBtn");
+            string list = ann.WaitFor(Ranks + "/m_uiTipsLabel  \"Recharge at least 100 Jade to be ranked.\"\n");
+            ann.Click(Ranks + "/m_uiCloseBtn");
+            ann.Click(Window + "/m_uiReturnBtn");
+            ann.WaitFor(screen => !screen.Contains(Window + "\n") && !screen.Contains(Ranks + "\n"), "the windows closed");
+
+            Assert.Contains(Window + "/m_uiDesLabel  \"Recharge the most Jade this week for the top rewards.\"\n", rank);
+            Assert.Contains(Window + "/m_uiRewardTable/recagerank_listmodel(Clone)/m_uiConditionLabel  \"Recharge at least 100 Jade\"\n", rank);
+            const string Row = Ranks + "/m_uiRewardTable/smallrecagerank_listmodel(Clone)";
+            Assert.Contains(Row + "/m_uiPlayerNameLabel  \"" + m_players.Role("quinn").Info.roleName + "\"\n", list);
+            Assert.Contains(Row + "/m_uiCostLabel  \"300\"\n", list);
+        }
     }
 }
