@@ -2,7 +2,8 @@
 // function menu, the main window's function buttons, activities, welfare (with its sign-in, month card, daily gift and
 // growth fund tabs), ranks, pets, mounts, wings, achievements, dungeons, quick use, the confession's rings, the marriage
 // equipment's stars, the photo and film windows, the offline reward, the personal dungeon's map, the expedition, the
-// snowman and the national treasures. Each is a blank child named after what it stands for, added to the view's kept list.
+// snowman, the national treasures and the celebration's gift page. Each is a blank child named after what it stands
+// for, added to the view's kept list.
 using System.Collections.Generic;
 using System.Reflection;
 using RENLABEX.Data;
@@ -55,6 +56,15 @@ namespace Player
                     Object.DestroyImmediate(field.GetValue(free) is Component ? ((Component)field.GetValue(free)).gameObject : (GameObject)field.GetValue(free));
                     field.SetValue(free, null);
                 }
+            }
+            else if (script is UiFireworkCelebrationDesigner)
+            {
+                // The celebration's pages by their index (cele1 first): the gift page's tab and its panel.
+                List<UIToggle>(script, "m_uiCelebrationTabList").Add(PrefabContent.NewChild(prefab, "GiftTab").AddComponent<UIToggle>());
+                GameObject page = PrefabContent.NewChild(prefab, "GiftPage");
+                var gift = page.AddComponent<UiCelebrationGiftPanel>();
+                ViewPrefabs.AddWidgets(page, gift, 1, PrefabContent.NewChild);
+                ((UiFireworkCelebrationDesigner)script).m_uiCelebrationPanelList.Add(gift);
             }
             else if (script is UiCommonRankListDesigner)
             {

@@ -476,5 +476,26 @@ namespace Game.Tests
             Assert.Contains(Row + "/m_uiPlayerNameLabel  \"" + m_players.Role("quinn").Info.roleName + "\"\n", list);
             Assert.Contains(Row + "/m_uiCostLabel  \"300\"\n", list);
         }
+    
+
+        [Fact]
+        public void FireworkCelebrationGivesTheDaysGiftOnce()
+        {
+            const string Window = Players.Ui + "ui_celebrationwindow(Clone)";
+            const string Gift = Window + "/GiftPage";
+            PlayerRun ann = m_players.InWorld("ann");
+            int potions = m_players.Role("ann").Count(Potion);
+
+            // The row shows once the server sends the celebration (10006 on entering); the window asks again (10005 -> 10006).
+            string page = Players.OpenFunction(ann, 79000218, Gift + "/m_uiGetBtn\n");
+            ann.Click(Gift + "/m_uiGetBtn");
+            string taken = ann.WaitFor(Gift + "/m_uiAlreadyGetBtn\n");
+            ann.Click(Window + "/m_uiCloseBtn");
+            ann.WaitFor(screen => !screen.Contains(Window + "\n"), "the window closed");
+
+            Assert.Contains(Gift + "/m_awardListTabel/celebrationwindow_giftbagpagemodel(Clone)/m_LabelName  \"Travel Scroll\"\n", page);
+            Assert.DoesNotContain(Gift + "/m_uiGetBtn\n", taken);
+            Assert.Equal(potions + 2, m_players.Role("ann").Count(Potion));
+        }
     }
 }
