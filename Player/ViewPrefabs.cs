@@ -137,6 +137,10 @@ namespace Player
             { "UiMountCombineDesigner.m_arrMountCombineMaterials", 2 },
             // The eight diagrams' board: a centre icon a place (CEightDiagramInfo's eight places).
             { "UiEightDiagramMainDesigner.ED_EightDiagramList", 8 },
+            // The luck wheel's cells, which its spin walks round (UiOperateLuckWheelDesigner.CircleCount): sixteen.
+            { "UiOperateLuckWheelDesigner.arrItem", 16 },
+            // The select wheel's places, one a place of the server's wheel (their positions 1 to 8).
+            { "UiSelfSelectWheelDesigner.awards", 8 },
         };
 
         /// <summary>View script to the methods its prefab's buttons call that no [BomberUiMethodEditor] marks.</summary>

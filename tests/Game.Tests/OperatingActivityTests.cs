@@ -1,3 +1,5 @@
+using System;
+using System.Linq;
 using GameServer;
 using Xunit;
 
@@ -357,6 +359,143 @@ namespace Game.Tests
             Assert.Contains(Row + "/m_uiCanRewardL  \"In 1 days\"\n", days);
             Assert.DoesNotContain(Row + "/m_uiBtnGetReward\n", taken);
             Assert.Contains(Recall + "/controlList/friendwindow_invitationcodellistmodel(Clone)/m_uiTitleLabel  \"Recall a friend (0/1)\"\n", tasks);
+        }
+
+        [Fact]
+        public void BackflowBindTabBindsToAnotherRolesReturnCodeOnceForItsReward()
+        {
+            const string Window = Players.Ui + "ui_regressionmainwindow(Clone)";
+            const string Return = Players.Ui + "ui_regression_playerwindow(Clone)";
+            const string Bind = Return + "/m_uiReturnBindPanel";
+            PlayerRun ann = m_players.InWorld("ann");
+            // The friend whose return code ann enters is online: quinn, whose code is its role's id.
+            m_players.InWorld("quinn");
+            string code = m_players.Role("quinn").Info.roleId.ToString();
+            int potions = m_players.Role("ann").Count(Potion);
+
+            Players.OpenFunction(ann, 79004009, Window + "/m_uiPlayerReturnBtn\n");
+            ann.Click(Window + "/m_uiPlayerReturnBtn");
+            ann.Click(Return + "/m_uiToggleReturnBind");
+            string tab = ann.WaitFor(Bind + "/m_uiAwardItem0/m_LabelName  \"Healing Potion\"\n");
+            // The role's own code binds nothing (20048: false): the tab stays unbound.
+            ann.Type("type " + Bind + "/m_codeInput " + m_players.Role("ann").Info.roleId + "\n");
+            ann.Click(Bind + "/m_okBtn");
+            ann.Type("type " + Bind + "/m_codeInput " + code + "\n");
+            ann.Click(Bind + "/m_okBtn");
+            ann.WaitFor(Bind + "/m_uiUnBindRoot\n");
+            ann.Click(Return + "/m_uiBtnCloseAll");
+            ann.WaitFor(screen => !screen.Contains(Window + "\n") && !screen.Contains(Return + "\n"), "the windows closed");
+
+            Assert.Contains(Bind + "/m_uiBindRoot\n", tab);
+            Assert.Equal(potions + 2, m_players.Role("ann").Count(Potion));
+            Assert.Contains(m_players.Role("ann").Info.roleId, m_players.Role("quinn").Recalled);
+        }
+
+        [Fact]
+        public void LuckWheelSpinsFreeOnceADayAndAsksToRechargeForTheDearerSpin()
+        {
+            const string Window = Players.Ui + "ui_luckwheel_mainwindow(Clone)";
+            const string Reward = Players.Ui + "ui_rewarded_popupwindow(Clone)";
+            int[] cells = { Potion, 30100002, 51000002 };
+            PlayerRun ann = m_players.InWorld("ann");
+            int held = Array.ConvertAll(cells, m_players.Role("ann").Count).Sum();
+
+            // The row shows once the server says the wheel is open (1545 -> 1546); the window asks for the wheel (1543 -> 1544).
+            string wheel = Players.OpenFunction(ann, 79000140, Window + "/OneClickFreeLabel  \"Free\"\n");
+            ann.Click(Window + "/OneClickBtn");
+            string won = ann.WaitFor(Reward + "/panel_less_5_table/rewardedpopup_iconmodel(Clone)/theNum");
+            ann.Click(Reward + "/m_objClickClose");
+            string spun = ann.WaitFor(Window + "/OneClickCostNumLabel  \"50\"\n");
+            // Five spins cost 225 Jade, more than the role's 100: the code asks to recharge and sends nothing.
+            ann.Click(Window + "/MoreClickBtn");
+            ann.WaitFor(Tooltip + "/m_UILabelMsgContent  \"Not enough Jade. Go to recharge?\"\n");
+            ann.Click(Tooltip + "/m_objLeftBtn");
+            ann.Click(Window + "/CloseObj");
+            ann.WaitFor(screen => !screen.Contains(Window + "\n"), "the window closed");
+
+            Assert.Contains(Window + "/arrItem15/Itembase/m_LabelName  \"Healing Potion\"\n", wheel);
+            Assert.Contains(Window + "/ScoreNumLabel  \"10\"\n", spun);
+            int count = int.Parse(won.Split(Reward + "/panel_less_5_table/rewardedpopup_iconmodel(Clone)/theNum  \"")[1].Split('"')[0]);
+            RoleState role = m_players.Role("ann");
+            Assert.Equal(held + count, Array.ConvertAll(cells, role.Count).Sum());
+            Assert.Equal(10, role.LuckWheelScore);
+            Assert.Equal(100, role.Coin(3));
+        }
+
+        [Fact]
+        public void SelectWheelRollsFreeOnceADayAndRefusesToRollWhileChoosing()
+        {
+            const string Window = Players.Ui + "ui_customizewheelwindow(Clone)";
+            const string Reward = Players.Ui + "ui_rewarded_popupwindow(Clone)";
+            int[] places = { Potion, 30100002, 51000002 };
+            PlayerRun ann = m_players.InWorld("ann");
+            int held = Array.ConvertAll(places, m_players.Role("ann").Count).Sum();
+
+            // The window asks for the wheel and its choice types (2579 -> 2580, 2583 -> 2584).
+            string wheel = Players.OpenFunction(ann, 79003507, Window + "/OneClickFreeLabel  \"Free\"\n");
+            ann.Click(Window + "/m_objRollBtn");
+            string won = ann.WaitFor(Reward + "/panel_less_5_table/rewardedpopup_iconmodel(Clone)/theNum");
+            ann.Click(Reward + "/m_objClickClose");
+            ann.WaitFor(Window + "/OneClickCostNumLabel  \"1\"\n");
+            // Choosing the places' rewards, the window refuses to roll and sends nothing.
+            ann.Click(Window + "/m_objSelectBtn");
+            ann.Click(Window + "/m_objRollBtn");
+            ann.WaitFor(Players.Notice + "  \"Confirm the rewards you chose before rolling.\"\n");
+            ann.Click(Window + "/m_objClose");
+            ann.WaitFor(screen => !screen.Contains(Window + "\n"), "the window closed");
+
+            Assert.Contains(Window + "/awards7/m_uiItem/m_LabelName  \"Travel Scroll\"\n", wheel);
+            int count = int.Parse(won.Split(Reward + "/panel_less_5_table/rewardedpopup_iconmodel(Clone)/theNum  \"")[1].Split('"')[0]);
+            RoleState role = m_players.Role("ann");
+            Assert.Equal(held + count, Array.ConvertAll(places, role.Count).Sum());
+            Assert.Single(role.SelectWheelRecord);
+        }
+    
+
+        [Fact]
+        public void RankActivityRanksTheRolesThatRechargedItsCondition()
+        {
+            const string Window = Players.Ui + "ui_recagerankwindow_new(Clone)";
+            const string Ranks = Players.Ui + "ui_recageranksmallwindow_new(Clone)";
+            PlayerRun ann = m_players.InWorld("ann");
+            // Quinn recharged 300 Jade (set here: the payment stand-in answers unpaid) and is online; ann recharged none.
+            m_players.InWorld("quinn");
+            m_players.Role("quinn").RechargedJade[0] = 300;
+
+            // The row shows once the server sends an open activity (2811 -> 2812 on entering); its click asks again.
+            string rank = Players.OpenFunction(ann, 79000278, Window + "/m_uiMyRankLabel  \"Not ranked\"\n");
+            ann.Click(Window + "/m_uiRankBtn");
+            string list = ann.WaitFor(Ranks + "/m_uiTipsLabel  \"Recharge at least 100 Jade to be ranked.\"\n");
+            ann.Click(Ranks + "/m_uiCloseBtn");
+            ann.Click(Window + "/m_uiReturnBtn");
+            ann.WaitFor(screen => !screen.Contains(Window + "\n") && !screen.Contains(Ranks + "\n"), "the windows closed");
+
+            Assert.Contains(Window + "/m_uiDesLabel  \"Recharge the most Jade this week for the top rewards.\"\n", rank);
+            Assert.Contains(Window + "/m_uiRewardTable/recagerank_listmodel(Clone)/m_uiConditionLabel  \"Recharge at least 100 Jade\"\n", rank);
+            const string Row = Ranks + "/m_uiRewardTable/smallrecagerank_listmodel(Clone)";
+            Assert.Contains(Row + "/m_uiPlayerNameLabel  \"" + m_players.Role("quinn").Info.roleName + "\"\n", list);
+            Assert.Contains(Row + "/m_uiCostLabel  \"300\"\n", list);
+        }
+    
+
+        [Fact]
+        public void FireworkCelebrationGivesTheDaysGiftOnce()
+        {
+            const string Window = Players.Ui + "ui_celebrationwindow(Clone)";
+            const string Gift = Window + "/GiftPage";
+            PlayerRun ann = m_players.InWorld("ann");
+            int potions = m_players.Role("ann").Count(Potion);
+
+            // The row shows once the server sends the celebration (10006 on entering); the window asks again (10005 -> 10006).
+            string page = Players.OpenFunction(ann, 79000218, Gift + "/m_uiGetBtn\n");
+            ann.Click(Gift + "/m_uiGetBtn");
+            string taken = ann.WaitFor(Gift + "/m_uiAlreadyGetBtn\n");
+            ann.Click(Window + "/m_uiCloseBtn");
+            ann.WaitFor(screen => !screen.Contains(Window + "\n"), "the window closed");
+
+            Assert.Contains(Gift + "/m_awardListTabel/celebrationwindow_giftbagpagemodel(Clone)/m_LabelName  \"Travel Scroll\"\n", page);
+            Assert.DoesNotContain(Gift + "/m_uiGetBtn\n", taken);
+            Assert.Equal(potions + 2, m_players.Role("ann").Count(Potion));
         }
     }
 }
