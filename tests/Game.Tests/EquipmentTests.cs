@@ -587,5 +587,28 @@ namespace Game.Tests
             // The appraisal's 100 silver paid, the sale's 1000 earned.
             Assert.Equal(silver - 100 + 1000, role.Coin(2));
         }
+
+        [Fact]
+        public void TheTreasureMapsTabShowsTheRolesTreasureWhoseActivationTakesItsItemsAndStartsItsDevouring()
+        {
+            const string Window = "ui_antique_collecttreasurewindow_new(Clone)/";
+            PlayerRun bur = m_players.InWorld("bur");
+            Players.OpenFunction(bur, 79000050, "ui_commonbigbgwindow(Clone)/m_uiCloseBtn\n");
+            OpenTab(bur, "Treasure maps");
+            string shown = bur.WaitFor(Window + "m_aBuriedTreasureTable/collecttreasurewindow_antiquemodel(Clone)/m_aBuriedTreasureName  \"Bronze compass\"\n");
+            // Its activation takes three of the role's five strengthening stones; it is then devoured from level 1.
+            bur.Click(On(bur, Window + "m_aActivatedBtn"));
+            string active = bur.WaitFor(Window + "m_aDevourProgressLabel  \"0/100\"\n");
+            bur.Click(On(bur, "ui_commonbigbgwindow(Clone)/m_uiCloseBtn"));
+
+            Assert.Contains(Window + "m_aBuriedTreasureTopName  \"Bronze compass\"\n", shown);
+            Assert.Contains(Window + "m_aActivRoot\n", shown);
+            Assert.DoesNotContain(Window + "m_aDevourRoot\n", shown);
+            Assert.Contains(Window + "m_aDevourRoot\n", active);
+            Assert.DoesNotContain(Window + "m_aActivRoot\n", active);
+            RoleState role = m_players.Role("bur");
+            Assert.Equal(1, role.TreasureLevels[1]);
+            Assert.Equal(2, role.Count(RoleState.StrengthenStone));
+        }
     }
 }

@@ -547,11 +547,11 @@ namespace RENLABEX.Game
         /// Max level.
         /// </summary>
         MaxLevel =5,//满级
-        BuriedTreasureLock = 6,
-        Locked = 7,
-        CanRefine = 8,
-        CanUpgrade = 9,
-        Max = 10,
+        BuriedTreasureLock = NotActive,
+        Locked = NotActive,
+        CanRefine = Smelt,
+        CanUpgrade = Recast,
+        Max = MaxLevel,
     }
 
     /// <summary>
