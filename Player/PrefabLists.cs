@@ -164,6 +164,14 @@ namespace Player
                     Field<Component>(script, ring).gameObject.AddComponent<UIToggle>();
                 }
             }
+            else if (script is UiPetResolveDesigner)
+            {
+                // The pet decompose window's two modes: each mode's button carries its toggle.
+                foreach (string button in new[] { "m_decomposeToggleBtn", "m_synthesisToggleBtn" })
+                {
+                    Field<GameObject>(script, button).AddComponent<UIToggle>();
+                }
+            }
             else if (script is UiMarriageEquipDesigner)
             {
                 // The equipment's ten strengthen stars, "Star1" … "Star10".

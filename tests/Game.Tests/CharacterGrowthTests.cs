@@ -481,5 +481,27 @@ namespace Game.Tests
             Assert.Equal(1, role.DiagramBoards[99200001][1].strengthenLevel);
             Assert.Equal(2, role.Count(RoleState.StrengthenStone));
         }
+
+        [Fact]
+        public void PetSynthesisMakesTheRowsPetForItsItemAndTooFewGiveTheNotice()
+        {
+            const string Panel = Players.Ui + "ui_pet_decomposwindow_new(Clone)/m_synthesisPanel";
+            PlayerRun pia = m_players.InWorld("pia");
+
+            Players.OpenFunction(pia, 79000107, Players.Ui + "ui_pet_mainwindow(Clone)/m_uiPetNum");
+            // The frame's third tab opens on synthesis with pet_compound's pet and its material_item: three of the five stones.
+            pia.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)#3/m_uiToggle");
+            pia.WaitFor(Panel + "/petNameLabel  \"[c][24ff71]Moon rabbit[-][/c]\"\n");
+            pia.WaitFor(Panel + "/m_LabSpecialItemCount  \"[4ace69]5[-]/3\"\n");
+            pia.Click(Panel + "/synthesisBtn");
+            string ask = pia.WaitFor("ui_commontooltipwindow(Clone)/m_objRightBtn\n");
+            pia.Click(PathOf(ask, "ui_commontooltipwindow(Clone)/m_objRightBtn"));
+            pia.WaitFor(Panel + "/m_LabSpecialItemCount  \"[fe4366]2[-]/3\"\n");
+            pia.Click(Panel + "/synthesisBtn");
+            pia.WaitFor(Notice("Not enough materials."));
+            RoleState role = m_players.Role("pia");
+            Assert.Equal(70000002, Assert.Single(role.CompoundPets));
+            Assert.Equal(2, role.Count(RoleState.StrengthenStone));
+        }
     }
 }
