@@ -6,7 +6,8 @@ namespace GameServer
 {
     public partial class GameSession
     {
-        /// <summary>The role's pets: the pet of the pet table's first row, with the role's level and experience of it.</summary>
+        /// <summary>The role's pets: the pet of the pet table's first row, with the role's level and experience of it, and
+        /// the pets it synthesized (at level 1).</summary>
         void OnPetList(CReqGhostPetInfo1094 msg)
         {
             var ret = new SGhostPetInfoList1095();
@@ -18,6 +19,14 @@ namespace GameServer
                 pet.modelId = Tables.Int(pets[0], "id");
                 pet.level = Role.PetLevel;
                 pet.levelExp = Role.PetExp;
+                ret.petList.Add(pet);
+            }
+            for (int i = 0; i < Role.CompoundPets.Count; i++)
+            {
+                var pet = new GhostPetSimpleInfo();
+                pet.id = Role.PetId + (i + 1);
+                pet.modelId = Role.CompoundPets[i];
+                pet.level = 1;
                 ret.petList.Add(pet);
             }
             Send(1095, ret);
