@@ -497,5 +497,39 @@ namespace Game.Tests
             Assert.DoesNotContain(Gift + "/m_uiGetBtn\n", taken);
             Assert.Equal(potions + 2, m_players.Role("ann").Count(Potion));
         }
+
+        [Fact]
+        public void SmashEggsBreaksAnEggForItsHammers()
+        {
+            const string Window = Players.Ui + "ui_luckgoldeneggs_mainwindow(Clone)";
+            const string Ask = Players.Ui + "ui_luckgoldeneggstipwindow(Clone)";
+            const string Reward = Players.Ui + "ui_rewarded_popupwindow(Clone)";
+            const int Scroll = 30100002;
+            PlayerRun ann = m_players.InWorld("ann");
+            m_players.Server.SessionOf("ann").GiveItem(Scroll, 3);
+            int held = m_players.Role("ann").Count(Potion) + m_players.Role("ann").Count(Scroll);
+
+            // The row shows once the server sends the eggs (20015, 20009 on entering); the window asks again (20008 -> 20009).
+            string eggs = Players.OpenFunction(ann, 79000231, Window + "/m_arrEggs5/m_uiConsumeHammer  \"2\"\n");
+            ann.Click(Window + "/m_arrEggs0/m_uiBtnClick");
+            ann.WaitFor(Ask + "/m_UILabelMsgContent  \"Smash it for 1 Travel Scrolls?\"\n");
+            ann.Click(Ask + "/m_objRightBtn");
+            ann.WaitFor(Window + "/m_uiScoreNumLabel  \"10\"\n");
+            // The egg breaks and the reward window shows what it gave.
+            ann.WaitFor(Reward + "/panel_less_5_table/rewardedpopup_iconmodel(Clone)/theNum  \"1\"\n");
+            ann.Click(Reward + "/m_objClickClose");
+            ann.WaitFor(screen => !screen.Contains(Reward + "\n"), "the reward window closed");
+            // The better eggs are smashed all at once: a click on one gives the code's notice, nothing is sent.
+            ann.Click(Window + "/m_uiSmashTypeChangeBtn");
+            ann.Click(Window + "/m_arrEggs0/m_uiBtnClick");
+            ann.WaitFor(Players.Notice + "  \"The better eggs are smashed all at once.\"\n");
+            ann.Click(Window + "/m_uiBtnClose");
+            ann.WaitFor(screen => !screen.Contains(Window + "\n"), "the window closed");
+
+            Assert.Contains(Window + "/m_uiSmashAllEggConsume/m_LabelName  \"Travel Scroll\"\n", eggs);
+            RoleState role = m_players.Role("ann");
+            Assert.Equal(new[] { true, false, false, false, false, false }, role.SmashEggsBroken);
+            Assert.Equal(held, role.Count(Potion) + role.Count(Scroll));
+        }
     }
 }

@@ -17,9 +17,9 @@ namespace RENLABEX.Ui
             CenterBtn,
             TwoBtn,
             TwoBtnAndToggle,
-            One = 4,
-            Two = 5,
-            Two_Toggle = 6,
+            One = CenterBtn,
+            Two = TwoBtn,
+            Two_Toggle = TwoBtnAndToggle,
         }
 
         public delegate void DelegateBtnCallBack();

@@ -1,0 +1,10 @@
+// Stand-in of the game's servers: the role's eggs.
+namespace GameServer
+{
+    public partial class RoleState
+    {
+        /// <summary>The role's normal eggs broken, by place; its points of the smashes.</summary>
+        public bool[] SmashEggsBroken = new bool[6];
+        public int SmashEggPoints;
+    }
+}
