@@ -531,5 +531,44 @@ namespace Game.Tests
             Assert.Equal(new[] { true, false, false, false, false, false }, role.SmashEggsBroken);
             Assert.Equal(held, role.Count(Potion) + role.Count(Scroll));
         }
+
+        [Fact]
+        public void DrawCardsGoIntoTheRoundsPoolFromTheBag()
+        {
+            const string Bag = Players.Ui + "ui_backpack_mainwindow(Clone)";
+            const string Tips = "UI Root 2dUI High/2dUI High Camera/ui_comparewindow(Clone)/trsTips/ui_commonitemtipswindow(Clone)";
+            const string High = "UI Root 2dUI High/2dUI High Camera/";
+            const int Card = 50002000;
+            PlayerRun ann = m_players.InWorld("ann");
+            m_players.Server.SessionOf("ann").GiveItem(Card, 11);
+
+            // The card, new and of the highest quality in the bag, is its first item; its tips' Use opens the round (10028 -> 10029).
+            ann.Click(Main + "/OnClickHead");
+            ann.Click(Bag + "/OnClickNormalItems");
+            ann.Click(Bag + "/m_aListControl/backpackwindow_itemmodel(Clone)/OnSelected");
+            ann.WaitFor(screen => screen.Replace("\n", "").Contains("]Draw Card[-][/c]\""), "the card's tips");
+            ann.Click(Tips + "/m_uiTableMidRightBtnGroup/itemtips_detail_buttonmodel(Clone)/m_uiClickToggle");
+            // The round's window comes on the root that shows it.
+            string Window = (ann.WaitFor("ui_gglwindow(Clone)\n").Contains(High + "ui_gglwindow(Clone)\n") ? High : Players.Ui) + "ui_gglwindow(Clone)";
+            string round = ann.WaitFor(Window + "/m_uiNumLCardL  \"Draw cards: 11\"\n");
+            ann.Click(Window + "/m_uiUseOneBtn");
+            ann.WaitFor(Window + "/m_uiCurTrancheLCardUseL  \"Used this round: 1/10\"\n");
+            // All at once: as many as the round still takes.
+            ann.Click(Window + "/m_uiToggleUseAll");
+            ann.Click(Window + "/m_uiUseOneBtn");
+            ann.WaitFor(Window + "/m_uiCurTrancheLCardUseL  \"Used this round: 10/10\"\n");
+            // With the round full the window gives the code's notice (on the root that shows the window) and sends nothing.
+            ann.Click(Window + "/m_uiUseOneBtn");
+            ann.WaitFor("commonnoticewindow_barea_itemtips(Clone)/m_ulableTxt  \"No draw cards to use this round.\"\n");
+            ann.Click(Window + "/m_uiBtnClose");
+            ann.WaitFor(screen => !screen.Contains(Window + "\n"), "the round's window closed");
+            ann.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/CloseWindow");
+            ann.WaitFor(screen => !screen.Contains(Bag + "\n"), "the bag closed");
+
+            Assert.Contains(Window + "/m_uiCurTrancheLCardUseL  \"Used this round: 0/10\"\n", round);
+            Assert.Contains(Window + "/m_uiOneTicketAddDiamondL  \"Each card adds 100 to the pool\"\n", round);
+            Assert.Equal(1, m_players.Role("ann").Count(Card));
+            Assert.Equal(10, m_players.Role("ann").YlylcdCardsUsed);
+        }
     }
 }

@@ -451,10 +451,10 @@ namespace RENLABEX.Game
             {
                 PurchaseState,//购买阶段
                 SettleState,//结算阶段
-                Acting = 2,
-                Notice = 3,
-                Running = 4,
-                Stop = 5,
+                Acting = SettleState,
+                Notice = PurchaseState,
+                Running = PurchaseState,
+                Stop = SettleState,
             }
 
             public long CurId { get; private set; }
