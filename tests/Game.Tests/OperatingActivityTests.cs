@@ -539,36 +539,37 @@ namespace Game.Tests
             const string Tips = "UI Root 2dUI High/2dUI High Camera/ui_comparewindow(Clone)/trsTips/ui_commonitemtipswindow(Clone)";
             const string High = "UI Root 2dUI High/2dUI High Camera/";
             const int Card = 50002000;
-            PlayerRun ann = m_players.InWorld("ann");
-            m_players.Server.SessionOf("ann").GiveItem(Card, 11);
+            // A role of its own: the card left over would be the first item of the bag for the class's other tests.
+            PlayerRun dora = m_players.InWorld("dora");
+            m_players.Server.SessionOf("dora").GiveItem(Card, 11);
 
             // The card, new and of the highest quality in the bag, is its first item; its tips' Use opens the round (10028 -> 10029).
-            ann.Click(Main + "/OnClickHead");
-            ann.Click(Bag + "/OnClickNormalItems");
-            ann.Click(Bag + "/m_aListControl/backpackwindow_itemmodel(Clone)/OnSelected");
-            ann.WaitFor(screen => screen.Replace("\n", "").Contains("]Draw Card[-][/c]\""), "the card's tips");
-            ann.Click(Tips + "/m_uiTableMidRightBtnGroup/itemtips_detail_buttonmodel(Clone)/m_uiClickToggle");
+            dora.Click(Main + "/OnClickHead");
+            dora.Click(Bag + "/OnClickNormalItems");
+            dora.Click(Bag + "/m_aListControl/backpackwindow_itemmodel(Clone)/OnSelected");
+            dora.WaitFor(screen => screen.Replace("\n", "").Contains("]Draw Card[-][/c]\""), "the card's tips");
+            dora.Click(Tips + "/m_uiTableMidRightBtnGroup/itemtips_detail_buttonmodel(Clone)/m_uiClickToggle");
             // The round's window comes on the root that shows it.
-            string Window = (ann.WaitFor("ui_gglwindow(Clone)\n").Contains(High + "ui_gglwindow(Clone)\n") ? High : Players.Ui) + "ui_gglwindow(Clone)";
-            string round = ann.WaitFor(Window + "/m_uiNumLCardL  \"Draw cards: 11\"\n");
-            ann.Click(Window + "/m_uiUseOneBtn");
-            ann.WaitFor(Window + "/m_uiCurTrancheLCardUseL  \"Used this round: 1/10\"\n");
+            string Window = (dora.WaitFor("ui_gglwindow(Clone)\n").Contains(High + "ui_gglwindow(Clone)\n") ? High : Players.Ui) + "ui_gglwindow(Clone)";
+            string round = dora.WaitFor(Window + "/m_uiNumLCardL  \"Draw cards: 11\"\n");
+            dora.Click(Window + "/m_uiUseOneBtn");
+            dora.WaitFor(Window + "/m_uiCurTrancheLCardUseL  \"Used this round: 1/10\"\n");
             // All at once: as many as the round still takes.
-            ann.Click(Window + "/m_uiToggleUseAll");
-            ann.Click(Window + "/m_uiUseOneBtn");
-            ann.WaitFor(Window + "/m_uiCurTrancheLCardUseL  \"Used this round: 10/10\"\n");
+            dora.Click(Window + "/m_uiToggleUseAll");
+            dora.Click(Window + "/m_uiUseOneBtn");
+            dora.WaitFor(Window + "/m_uiCurTrancheLCardUseL  \"Used this round: 10/10\"\n");
             // With the round full the window gives the code's notice (on the root that shows the window) and sends nothing.
-            ann.Click(Window + "/m_uiUseOneBtn");
-            ann.WaitFor("commonnoticewindow_barea_itemtips(Clone)/m_ulableTxt  \"No draw cards to use this round.\"\n");
-            ann.Click(Window + "/m_uiBtnClose");
-            ann.WaitFor(screen => !screen.Contains(Window + "\n"), "the round's window closed");
-            ann.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/CloseWindow");
-            ann.WaitFor(screen => !screen.Contains(Bag + "\n"), "the bag closed");
+            dora.Click(Window + "/m_uiUseOneBtn");
+            dora.WaitFor("commonnoticewindow_barea_itemtips(Clone)/m_ulableTxt  \"No draw cards to use this round.\"\n");
+            dora.Click(Window + "/m_uiBtnClose");
+            dora.WaitFor(screen => !screen.Contains(Window + "\n"), "the round's window closed");
+            dora.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/CloseWindow");
+            dora.WaitFor(screen => !screen.Contains(Bag + "\n"), "the bag closed");
 
             Assert.Contains(Window + "/m_uiCurTrancheLCardUseL  \"Used this round: 0/10\"\n", round);
             Assert.Contains(Window + "/m_uiOneTicketAddDiamondL  \"Each card adds 100 to the pool\"\n", round);
-            Assert.Equal(1, m_players.Role("ann").Count(Card));
-            Assert.Equal(10, m_players.Role("ann").YlylcdCardsUsed);
+            Assert.Equal(1, m_players.Role("dora").Count(Card));
+            Assert.Equal(10, m_players.Role("dora").YlylcdCardsUsed);
         }
     }
 }
