@@ -497,5 +497,79 @@ namespace Game.Tests
             Assert.DoesNotContain(Gift + "/m_uiGetBtn\n", taken);
             Assert.Equal(potions + 2, m_players.Role("ann").Count(Potion));
         }
+
+        [Fact]
+        public void SmashEggsBreaksAnEggForItsHammers()
+        {
+            const string Window = Players.Ui + "ui_luckgoldeneggs_mainwindow(Clone)";
+            const string Ask = Players.Ui + "ui_luckgoldeneggstipwindow(Clone)";
+            const string Reward = Players.Ui + "ui_rewarded_popupwindow(Clone)";
+            const int Scroll = 30100002;
+            PlayerRun ann = m_players.InWorld("ann");
+            m_players.Server.SessionOf("ann").GiveItem(Scroll, 3);
+            int held = m_players.Role("ann").Count(Potion) + m_players.Role("ann").Count(Scroll);
+
+            // The row shows once the server sends the eggs (20015, 20009 on entering); the window asks again (20008 -> 20009).
+            string eggs = Players.OpenFunction(ann, 79000231, Window + "/m_arrEggs5/m_uiConsumeHammer  \"2\"\n");
+            ann.Click(Window + "/m_arrEggs0/m_uiBtnClick");
+            ann.WaitFor(Ask + "/m_UILabelMsgContent  \"Smash it for 1 Travel Scrolls?\"\n");
+            ann.Click(Ask + "/m_objRightBtn");
+            ann.WaitFor(Window + "/m_uiScoreNumLabel  \"10\"\n");
+            // The egg breaks and the reward window shows what it gave.
+            ann.WaitFor(Reward + "/panel_less_5_table/rewardedpopup_iconmodel(Clone)/theNum  \"1\"\n");
+            ann.Click(Reward + "/m_objClickClose");
+            ann.WaitFor(screen => !screen.Contains(Reward + "\n"), "the reward window closed");
+            // The better eggs are smashed all at once: a click on one gives the code's notice, nothing is sent.
+            ann.Click(Window + "/m_uiSmashTypeChangeBtn");
+            ann.Click(Window + "/m_arrEggs0/m_uiBtnClick");
+            ann.WaitFor(Players.Notice + "  \"The better eggs are smashed all at once.\"\n");
+            ann.Click(Window + "/m_uiBtnClose");
+            ann.WaitFor(screen => !screen.Contains(Window + "\n"), "the window closed");
+
+            Assert.Contains(Window + "/m_uiSmashAllEggConsume/m_LabelName  \"Travel Scroll\"\n", eggs);
+            RoleState role = m_players.Role("ann");
+            Assert.Equal(new[] { true, false, false, false, false, false }, role.SmashEggsBroken);
+            Assert.Equal(held, role.Count(Potion) + role.Count(Scroll));
+        }
+
+        [Fact]
+        public void DrawCardsGoIntoTheRoundsPoolFromTheBag()
+        {
+            const string Bag = Players.Ui + "ui_backpack_mainwindow(Clone)";
+            const string Tips = "UI Root 2dUI High/2dUI High Camera/ui_comparewindow(Clone)/trsTips/ui_commonitemtipswindow(Clone)";
+            const string High = "UI Root 2dUI High/2dUI High Camera/";
+            const int Card = 50002000;
+            // A role of its own: the card left over would be the first item of the bag for the class's other tests.
+            PlayerRun dora = m_players.InWorld("dora");
+            m_players.Server.SessionOf("dora").GiveItem(Card, 11);
+
+            // The card, new and of the highest quality in the bag, is its first item; its tips' Use opens the round (10028 -> 10029).
+            dora.Click(Main + "/OnClickHead");
+            dora.Click(Bag + "/OnClickNormalItems");
+            dora.Click(Bag + "/m_aListControl/backpackwindow_itemmodel(Clone)/OnSelected");
+            dora.WaitFor(screen => screen.Replace("\n", "").Contains("]Draw Card[-][/c]\""), "the card's tips");
+            dora.Click(Tips + "/m_uiTableMidRightBtnGroup/itemtips_detail_buttonmodel(Clone)/m_uiClickToggle");
+            // The round's window comes on the root that shows it.
+            string Window = (dora.WaitFor("ui_gglwindow(Clone)\n").Contains(High + "ui_gglwindow(Clone)\n") ? High : Players.Ui) + "ui_gglwindow(Clone)";
+            string round = dora.WaitFor(Window + "/m_uiNumLCardL  \"Draw cards: 11\"\n");
+            dora.Click(Window + "/m_uiUseOneBtn");
+            dora.WaitFor(Window + "/m_uiCurTrancheLCardUseL  \"Used this round: 1/10\"\n");
+            // All at once: as many as the round still takes.
+            dora.Click(Window + "/m_uiToggleUseAll");
+            dora.Click(Window + "/m_uiUseOneBtn");
+            dora.WaitFor(Window + "/m_uiCurTrancheLCardUseL  \"Used this round: 10/10\"\n");
+            // With the round full the window gives the code's notice (on the root that shows the window) and sends nothing.
+            dora.Click(Window + "/m_uiUseOneBtn");
+            dora.WaitFor("commonnoticewindow_barea_itemtips(Clone)/m_ulableTxt  \"No draw cards to use this round.\"\n");
+            dora.Click(Window + "/m_uiBtnClose");
+            dora.WaitFor(screen => !screen.Contains(Window + "\n"), "the round's window closed");
+            dora.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/CloseWindow");
+            dora.WaitFor(screen => !screen.Contains(Bag + "\n"), "the bag closed");
+
+            Assert.Contains(Window + "/m_uiCurTrancheLCardUseL  \"Used this round: 0/10\"\n", round);
+            Assert.Contains(Window + "/m_uiOneTicketAddDiamondL  \"Each card adds 100 to the pool\"\n", round);
+            Assert.Equal(1, m_players.Role("dora").Count(Card));
+            Assert.Equal(10, m_players.Role("dora").YlylcdCardsUsed);
+        }
     }
 }
