@@ -407,6 +407,8 @@ namespace Game.Tests
         const string Cast = Players.Ui + "ui_mainskillwindow(Clone)/Skill1/aBtn";
         const string Relive = Players.Ui + "ui_resurrectionwindow(Clone)";
         const string Sale = "ui_antique_sellwindow(Clone)/";
+        // The frame's first tab (the collection's themes) once loaded: a tab clicked while it still loads is lost.
+        const string FirstTab = "ui_antique_collectwindow(Clone)/m_uiAntiqueCollectStage/m_uiCollectStageTable/antiquecollect_leftmodel(Clone)/m_uiLabelThemeName";
 
         readonly Players m_players;
 
@@ -428,13 +430,12 @@ namespace Game.Tests
             return Root(player.WaitFor(path + "\n"), path) + path;
         }
 
-        /// <summary>Clicks the frame's tab of that name, on the UI root that shows the frame, until its window shows (a
-        /// click while the frame still loads its first tab is lost).</summary>
-        static string OpenTab(PlayerRun player, string name, string window)
+        /// <summary>Clicks the frame's tab of that name, on the UI root that shows the frame.</summary>
+        static void OpenTab(PlayerRun player, string name)
         {
             string frame = player.WaitFor("ui_commonbigbgwindow(Clone)/m_uiCloseBtn\n");
             string tab = Root(frame, "ui_commonbigbgwindow(Clone)/m_uiCloseBtn") + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)";
-            return player.ClickUntil(Players.RowOf(frame, tab, "/m_uiLabelName  \"" + name + "\"") + "/m_uiToggle", window);
+            player.Click(Players.RowOf(frame, tab, "/m_uiLabelName  \"" + name + "\"") + "/m_uiToggle");
         }
 
         [Fact]
@@ -475,24 +476,26 @@ namespace Game.Tests
             m_players.Server.SessionOf("hal").DropAntique();
             hal.WaitFor(screen => m_players.Role("hal").Antiques.Count == 2, "the second antique");
             // Both appraised by one key, the first tab lets the mirror be collected.
-            Players.OpenFunction(hal, 79000050, "ui_commonbigbgwindow(Clone)/m_uiCloseBtn\n");
-            OpenTab(hal, "Appraise", Mine + "m_uiBtnAllAppraisal\n");
+            Players.OpenFunction(hal, 79000050, FirstTab);
+            OpenTab(hal, "Appraise");
             hal.Click(On(hal, Mine + "m_uiBtnAllAppraisal"));
             hal.Click(On(hal, OneKey + "m_uiQualityFilterToggles0"));
             const string Listed = OneKey + "m_uiAntiqueListControl/antiquetips_itemmodel(Clone)/m_uiAntiqueName  \"Bronze mirror\"\n";
             hal.WaitFor(screen => screen.Split(Listed).Length == 3, "both mirrors listed");
             hal.Click(On(hal, OneKey + "m_uiEnterBtn"));
             hal.Click(On(hal, "ui_antique_resultwindow(Clone)/m_uiEnterBtn"));
-            OpenTab(hal, "Antiques", Card + "m_uiCanCollectSwitch\n");
+            OpenTab(hal, "Antiques");
+            hal.WaitFor(Card + "m_uiCanCollectSwitch\n");
             hal.Click(On(hal, Card + "m_traAntiqueCardRoot"));
             hal.WaitFor("ui_antique_collecttipswindow(Clone)/m_uiLabelAntiqueName  \"Bronze mirror\"\n");
             hal.Click(On(hal, "ui_antique_collecttipswindow(Clone)/m_uiBtnSure"));
             string collected = hal.WaitFor("ui_antique_collectfinishwindow(Clone)/m_uiLabelAntiqueName  \"Bronze mirror\"\n");
-            OpenTab(hal, "Appraise", Mine + "m_uiBtnAllAppraisal\n");
-            string shown = OpenTab(hal, "Antiques", Theme + "m_uiCollectNum  \"1 / 1\"\n");
+            OpenTab(hal, "Appraise");
+            OpenTab(hal, "Antiques");
+            string shown = hal.WaitFor(Theme + "m_uiCollectNum  \"1 / 1\"\n");
             // The one-key sale lists the other mirror, of the model now collected, and sells it.
             int silver = m_players.Role("hal").Coin(2);
-            OpenTab(hal, "Appraise", Mine + "m_uiBtnAllSell\n");
+            OpenTab(hal, "Appraise");
             hal.Click(On(hal, Mine + "m_uiBtnAllSell"));
             string sale = hal.WaitFor(Sell + "m_uiAntiqueListControl/antiquetips_itemmodel(Clone)/m_uiAntiqueName  \"Bronze mirror\"\n");
             hal.Click(On(hal, Sell + "m_uiEnterBtn"));
@@ -550,8 +553,9 @@ namespace Game.Tests
             // The antique's tip stays shown: the frame, opened once it shows, comes over it (on the high camera).
             gus.WaitFor("ui_antique_tipswindow(Clone)/m_uiAntiqueNameLabel  \"Bronze mirror\"\n");
             int silver = m_players.Role("gus").Coin(2);
-            Players.OpenFunction(gus, 79000050, "ui_commonbigbgwindow(Clone)/m_uiCloseBtn\n");
-            OpenTab(gus, "Appraise", Antiques + "m_aListControl/antiquecommon_antiquemodel(Clone)/m_uiAntiqueName  \"Bronze mirror\"\n");
+            Players.OpenFunction(gus, 79000050, FirstTab);
+            OpenTab(gus, "Appraise");
+            gus.WaitFor(Antiques + "m_aListControl/antiquecommon_antiquemodel(Clone)/m_uiAntiqueName  \"Bronze mirror\"\n");
             gus.Click(On(gus, Antiques + "m_uiBtnAllAppraisal"));
             // The first quality toggle (E_PERFECT, the antique's) lists the antiques of that quality, all chosen.
             gus.Click(On(gus, Identify + "m_uiQualityFilterToggles0"));
@@ -563,8 +567,8 @@ namespace Game.Tests
             gus.ClickUntil(On(gus, Antiques + "m_aAppraisalBtn"), Equipment.Notice("This antique is already appraised."));
             string frame = gus.WaitFor("ui_commonbigbgwindow(Clone)/m_uiCloseBtn\n");
             string tab = Root(frame, "ui_commonbigbgwindow(Clone)/m_uiCloseBtn") + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)";
-            gus.Click(Players.RowOf(frame, tab, "/m_uiLabelName  \"Dealers\"") + "/m_uiToggle");
-            gus.WaitFor(Card + "m_uiNpcName  \"Antique Dealer\"\n");
+            // Pressed until the dealers show: the frame comes back after the result, and a click while it loads is lost.
+            gus.ClickUntil(Players.RowOf(frame, tab, "/m_uiLabelName  \"Dealers\"") + "/m_uiToggle", Card + "m_uiNpcName  \"Antique Dealer\"\n");
             gus.Click(On(gus, Card + "m_uiBtnWayClick"));
             // The dealer's talk and its sale open over the windows left on the high camera, as the code places them.
             string talk = gus.WaitFor(Service + "m_uiLabelName  \"Sell antiques\"\n");
@@ -591,8 +595,9 @@ namespace Game.Tests
         {
             const string Window = "ui_antique_collecttreasurewindow_new(Clone)/";
             PlayerRun bur = m_players.InWorld("bur");
-            Players.OpenFunction(bur, 79000050, "ui_commonbigbgwindow(Clone)/m_uiCloseBtn\n");
-            string shown = OpenTab(bur, "Treasure maps", Window + "m_aBuriedTreasureTable/collecttreasurewindow_antiquemodel(Clone)/m_aBuriedTreasureName  \"Bronze compass\"\n");
+            Players.OpenFunction(bur, 79000050, FirstTab);
+            OpenTab(bur, "Treasure maps");
+            string shown = bur.WaitFor(Window + "m_aBuriedTreasureTable/collecttreasurewindow_antiquemodel(Clone)/m_aBuriedTreasureName  \"Bronze compass\"\n");
             // Its activation takes three of the role's five strengthening stones; it is then devoured from level 1.
             bur.Click(On(bur, Window + "m_aActivatedBtn"));
             string active = bur.WaitFor(Window + "m_aDevourProgressLabel  \"0/100\"\n");

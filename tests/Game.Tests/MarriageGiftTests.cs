@@ -149,7 +149,9 @@ namespace Game.Tests
             string mistake = Players.OpenFunction(single, 79033005, Notice + "\"Only mates can enter the couple dungeon.\"");
             PlayerRun cal = Mates()[0];
             int jade = m_players.Role("cal").Coin(3);
-            string dungeon = Players.OpenFunction(cal, 79033005, Copy + "m_labBuyMore");
+            // The window's labels are filled as its answer comes: both waited for.
+            Players.OpenFunction(cal, 79033005, Copy + "m_labBuyMore  \"Entries: 1/1\"");
+            string dungeon = cal.WaitFor(Copy + "m_labCopyName  \"Lantern Bridge\"");
             cal.Type("click " + Copy + "m_objCopyUp\nframes 30\nclick " + Copy + "m_objBuyMore\n");
             cal.WaitFor(Ui + Ask);
             cal.Type("click " + Ui + Ask + "\nframes 30\n");
