@@ -478,6 +478,9 @@ namespace Game.Tests
             // Both appraised by one key, the first tab lets the mirror be collected.
             Players.OpenFunction(hal, 79000050, FirstTab);
             OpenTab(hal, "Appraise");
+            // Both mirrors in the tab first: the second one's coming refreshes the tab and closes a one-key window opened before.
+            const string Held = Mine + "m_aListControl/antiquecommon_antiquemodel(Clone)/m_uiAntiqueName  \"Bronze mirror\"\n";
+            hal.WaitFor(screen => screen.Split(Held).Length == 3, "both mirrors in the tab");
             hal.Click(On(hal, Mine + "m_uiBtnAllAppraisal"));
             hal.Click(On(hal, OneKey + "m_uiQualityFilterToggles0"));
             const string Listed = OneKey + "m_uiAntiqueListControl/antiquetips_itemmodel(Clone)/m_uiAntiqueName  \"Bronze mirror\"\n";
@@ -490,7 +493,9 @@ namespace Game.Tests
             hal.WaitFor("ui_antique_collecttipswindow(Clone)/m_uiLabelAntiqueName  \"Bronze mirror\"\n");
             hal.Click(On(hal, "ui_antique_collecttipswindow(Clone)/m_uiBtnSure"));
             string collected = hal.WaitFor("ui_antique_collectfinishwindow(Clone)/m_uiLabelAntiqueName  \"Bronze mirror\"\n");
+            // Each tab clicked once the one before has loaded (a click while a tab loads is lost).
             OpenTab(hal, "Appraise");
+            hal.WaitFor(Mine + "m_uiBtnAllAppraisal\n");
             OpenTab(hal, "Antiques");
             string shown = hal.WaitFor(Theme + "m_uiCollectNum  \"1 / 1\"\n");
             // The one-key sale lists the other mirror, of the model now collected, and sells it.
