@@ -569,7 +569,16 @@ namespace Game.Tests
             string result = gus.WaitFor("ui_antique_resultwindow(Clone)/m_uiEnterBtn\n");
             gus.Click(On(gus, "ui_antique_resultwindow(Clone)/m_uiEnterBtn"));
             // The notice stays a few seconds, which a loaded run's screens may miss: pressed until one shows it.
-            gus.ClickUntil(On(gus, Antiques + "m_aAppraisalBtn"), Equipment.Notice("This antique is already appraised."));
+            gus.WaitFor(screen =>
+            {
+                if (screen.Contains(Equipment.Notice("This antique is already appraised.")))
+                {
+                    return true;
+                }
+                // On the root that shows the frame now: it may come back on the other one after the result.
+                gus.Click(Root(screen, Antiques + "m_aAppraisalBtn") + Antiques + "m_aAppraisalBtn");
+                return false;
+            }, "the notice of an appraised antique");
             string frame = gus.WaitFor("ui_commonbigbgwindow(Clone)/m_uiCloseBtn\n");
             string tab = Root(frame, "ui_commonbigbgwindow(Clone)/m_uiCloseBtn") + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)";
             // Pressed until the dealers show: the frame comes back after the result, and a click while it loads is lost.
