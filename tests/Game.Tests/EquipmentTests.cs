@@ -424,18 +424,22 @@ namespace Game.Tests
             return screen.Contains(Equipment.High + path + "\n") ? Equipment.High : Players.Ui;
         }
 
-        /// <summary>The path on the UI root that shows it, once one does.</summary>
+        /// <summary>The path on no UI root, once a screen shows it: the click finds it on the root that shows it then (a window
+        /// moves to the high camera and back as one with a 3D model opens or closes under it).</summary>
         static string On(PlayerRun player, string path)
         {
-            return Root(player.WaitFor(path + "\n"), path) + path;
+            player.WaitFor(path + "\n");
+            return path;
         }
 
-        /// <summary>Clicks the frame's tab of that name, on the UI root that shows the frame.</summary>
-        static void OpenTab(PlayerRun player, string name)
+        /// <summary>Presses the frame's tab of that name until a screen holds the text (a click while a tab loads, or
+        /// while the collect-finish window is up, is lost); gives that screen.</summary>
+        static string OpenTab(PlayerRun player, string name, string shown)
         {
             string frame = player.WaitFor("ui_commonbigbgwindow(Clone)/m_uiCloseBtn\n");
-            string tab = Root(frame, "ui_commonbigbgwindow(Clone)/m_uiCloseBtn") + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)";
-            player.Click(Players.RowOf(frame, tab, "/m_uiLabelName  \"" + name + "\"") + "/m_uiToggle");
+            string root = Root(frame, "ui_commonbigbgwindow(Clone)/m_uiCloseBtn");
+            string tab = Players.RowOf(frame, root + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)", "/m_uiLabelName  \"" + name + "\"");
+            return player.ClickUntil(tab.Substring(root.Length) + "/m_uiToggle", shown);
         }
 
         [Fact]
@@ -456,7 +460,7 @@ namespace Game.Tests
             // The first tab: the themes the server sent on entering, none collected.
             string themes = Players.OpenFunction(hal, 79000050, Theme + "m_uiCollectNum  \"0 / 1\"\n");
             // Mistake: a card with no antique of it opens the antique's tips, and nothing is collected.
-            hal.Click(Players.Ui + Card + "m_traAntiqueCardRoot");
+            hal.Click(Card + "m_traAntiqueCardRoot");
             hal.WaitFor("ui_commonitemtipswindow(Clone)/m_aUiItemHeadInfo/m_uiLabelName  \"Bronze mirror\"\n");
             Assert.Empty(m_players.Role("hal").AntiqueThemes);
             hal.Click(On(hal, "ui_commonbigbgwindow(Clone)/m_uiCloseBtn"));
@@ -477,9 +481,9 @@ namespace Game.Tests
             hal.WaitFor(screen => m_players.Role("hal").Antiques.Count == 2, "the second antique");
             // Both appraised by one key, the first tab lets the mirror be collected.
             Players.OpenFunction(hal, 79000050, FirstTab);
-            OpenTab(hal, "Appraise");
             // Both mirrors in the tab first: the second one's coming refreshes the tab and closes a one-key window opened before.
             const string Held = Mine + "m_aListControl/antiquecommon_antiquemodel(Clone)/m_uiAntiqueName  \"Bronze mirror\"\n";
+            OpenTab(hal, "Appraise", Held);
             hal.WaitFor(screen => screen.Split(Held).Length == 3, "both mirrors in the tab");
             hal.Click(On(hal, Mine + "m_uiBtnAllAppraisal"));
             hal.Click(On(hal, OneKey + "m_uiQualityFilterToggles0"));
@@ -487,26 +491,22 @@ namespace Game.Tests
             hal.WaitFor(screen => screen.Split(Listed).Length == 3, "both mirrors listed");
             hal.Click(On(hal, OneKey + "m_uiEnterBtn"));
             hal.Click(On(hal, "ui_antique_resultwindow(Clone)/m_uiEnterBtn"));
-            OpenTab(hal, "Antiques");
-            hal.WaitFor(Card + "m_uiCanCollectSwitch\n");
+            OpenTab(hal, "Antiques", Card + "m_uiCanCollectSwitch\n");
             hal.Click(On(hal, Card + "m_traAntiqueCardRoot"));
             hal.WaitFor("ui_antique_collecttipswindow(Clone)/m_uiLabelAntiqueName  \"Bronze mirror\"\n");
             hal.Click(On(hal, "ui_antique_collecttipswindow(Clone)/m_uiBtnSure"));
             string collected = hal.WaitFor("ui_antique_collectfinishwindow(Clone)/m_uiLabelAntiqueName  \"Bronze mirror\"\n");
-            // Each tab clicked once the one before has loaded (a click while a tab loads is lost).
-            OpenTab(hal, "Appraise");
-            hal.WaitFor(Mine + "m_uiBtnAllAppraisal\n");
-            OpenTab(hal, "Antiques");
-            string shown = hal.WaitFor(Theme + "m_uiCollectNum  \"1 / 1\"\n");
+            OpenTab(hal, "Appraise", Mine + "m_uiBtnAllAppraisal\n");
+            string shown = OpenTab(hal, "Antiques", Theme + "m_uiCollectNum  \"1 / 1\"\n");
             // The one-key sale lists the other mirror, of the model now collected, and sells it.
             int silver = m_players.Role("hal").Coin(2);
-            OpenTab(hal, "Appraise");
-            hal.Click(On(hal, Mine + "m_uiBtnAllSell"));
+            OpenTab(hal, "Appraise", Mine + "m_uiBtnAllSell\n");
+            hal.Click(Mine + "m_uiBtnAllSell");
             string sale = hal.WaitFor(Sell + "m_uiAntiqueListControl/antiquetips_itemmodel(Clone)/m_uiAntiqueName  \"Bronze mirror\"\n");
             hal.Click(On(hal, Sell + "m_uiEnterBtn"));
             // The code asks before it sells an appraised genuine antique (its "fake" branch).
-            string ask = hal.WaitFor("ui_commontooltipwindow(Clone)/m_objRightBtn\n");
-            hal.Click(On(hal, "ui_commontooltipwindow(Clone)/m_objRightBtn"));
+            hal.WaitFor("ui_commontooltipwindow(Clone)/m_UILabelMsgContent  \"Fakes are among the chosen antiques. Sell them all?\"\n");
+            hal.Click("ui_commontooltipwindow(Clone)/m_objRightBtn");
             hal.WaitFor(screen => m_players.Role("hal").Antiques.Count == 0, "the mirror sold");
             hal.Click(On(hal, "ui_commonbigbgwindow(Clone)/m_uiCloseBtn"));
 
@@ -515,7 +515,6 @@ namespace Game.Tests
             Assert.Contains(Card + "m_traIsCollected\n", shown);
             Assert.Contains("ui_antique_collectfinishwindow(Clone)/m_uiLabelAntiquePropValue  \"+5\"\n", collected);
             Assert.Contains(Sell + "m_uiCurrencyTable/icon_model(Clone)/m_uiCurrencyNum  \"1000\"\n", sale);
-            Assert.Contains("ui_commontooltipwindow(Clone)/m_UILabelMsgContent  \"Fakes are among the chosen antiques. Sell them all?\"\n", ask);
             RoleState role = m_players.Role("hal");
             Assert.Single(role.AntiqueThemes[1]);
             Assert.Equal(silver + 1000, role.Coin(2));
@@ -559,8 +558,7 @@ namespace Game.Tests
             gus.WaitFor("ui_antique_tipswindow(Clone)/m_uiAntiqueNameLabel  \"Bronze mirror\"\n");
             int silver = m_players.Role("gus").Coin(2);
             Players.OpenFunction(gus, 79000050, FirstTab);
-            OpenTab(gus, "Appraise");
-            gus.WaitFor(Antiques + "m_aListControl/antiquecommon_antiquemodel(Clone)/m_uiAntiqueName  \"Bronze mirror\"\n");
+            OpenTab(gus, "Appraise", Antiques + "m_aListControl/antiquecommon_antiquemodel(Clone)/m_uiAntiqueName  \"Bronze mirror\"\n");
             gus.Click(On(gus, Antiques + "m_uiBtnAllAppraisal"));
             // The first quality toggle (E_PERFECT, the antique's) lists the antiques of that quality, all chosen.
             gus.Click(On(gus, Identify + "m_uiQualityFilterToggles0"));
@@ -575,22 +573,18 @@ namespace Game.Tests
                 {
                     return true;
                 }
-                // On the root that shows the frame now: it may come back on the other one after the result.
-                gus.Click(Root(screen, Antiques + "m_aAppraisalBtn") + Antiques + "m_aAppraisalBtn");
+                gus.Click(Antiques + "m_aAppraisalBtn");
                 return false;
             }, "the notice of an appraised antique");
-            string frame = gus.WaitFor("ui_commonbigbgwindow(Clone)/m_uiCloseBtn\n");
-            string tab = Root(frame, "ui_commonbigbgwindow(Clone)/m_uiCloseBtn") + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)";
-            // Pressed until the dealers show: the frame comes back after the result, and a click while it loads is lost.
-            gus.ClickUntil(Players.RowOf(frame, tab, "/m_uiLabelName  \"Dealers\"") + "/m_uiToggle", Card + "m_uiNpcName  \"Antique Dealer\"\n");
+            OpenTab(gus, "Dealers", Card + "m_uiNpcName  \"Antique Dealer\"\n");
             gus.Click(On(gus, Card + "m_uiBtnWayClick"));
-            // The dealer's talk and its sale open over the windows left on the high camera, as the code places them.
-            string talk = gus.WaitFor(Service + "m_uiLabelName  \"Sell antiques\"\n");
-            gus.Click(Root(talk, Service + "m_objCollider") + Service + "m_objCollider");
+            gus.WaitFor(Service + "m_uiLabelName  \"Sell antiques\"\n");
+            gus.Click(Service + "m_objCollider");
             string sale = gus.WaitFor(Sale + "m_uiSellAntiqueMoney  \"1000\"\n");
-            gus.Click(Root(sale, Sale + "m_uiBtnSell") + Sale + "m_uiBtnSell");
-            string ask = gus.WaitFor("ui_commontooltipwindow(Clone)/m_objRightBtn\n");
-            gus.Click(Root(ask, "ui_commontooltipwindow(Clone)/m_objRightBtn") + "ui_commontooltipwindow(Clone)/m_objRightBtn");
+            gus.Click(Sale + "m_uiBtnSell");
+            // The ask box once it asks this (an ask box with no content may be up from before).
+            gus.WaitFor("ui_commontooltipwindow(Clone)/m_UILabelMsgContent  \"Sell ");
+            gus.Click("ui_commontooltipwindow(Clone)/m_objRightBtn");
             string sold = gus.WaitFor("ui_antique_antiquesellsucesswindow(Clone)/m_uiSellMoneyLabel  \"1000\"\n");
 
             Assert.Contains("ui_antique_resultwindow(Clone)/m_uiAntiqueListControl/antiquecommon_antiquemodel(Clone)/m_uiAntiqueName  \"Bronze mirror\"\n", result);
@@ -610,8 +604,7 @@ namespace Game.Tests
             const string Window = "ui_antique_collecttreasurewindow_new(Clone)/";
             PlayerRun bur = m_players.InWorld("bur");
             Players.OpenFunction(bur, 79000050, FirstTab);
-            OpenTab(bur, "Treasure maps");
-            string shown = bur.WaitFor(Window + "m_aBuriedTreasureTable/collecttreasurewindow_antiquemodel(Clone)/m_aBuriedTreasureName  \"Bronze compass\"\n");
+            string shown = OpenTab(bur, "Treasure maps", Window + "m_aBuriedTreasureTable/collecttreasurewindow_antiquemodel(Clone)/m_aBuriedTreasureName  \"Bronze compass\"\n");
             // Its activation takes three of the role's five strengthening stones; it is then devoured from level 1.
             bur.Click(On(bur, Window + "m_aActivatedBtn"));
             string active = bur.WaitFor(Window + "m_aDevourProgressLabel  \"0/100\"\n");
