@@ -23,13 +23,19 @@ namespace GameServer
             }
             for (int i = 0; i < Role.CompoundPets.Count; i++)
             {
-                var pet = new GhostPetSimpleInfo();
-                pet.id = Role.PetId + (i + 1);
-                pet.modelId = Role.CompoundPets[i];
-                pet.level = 1;
-                ret.petList.Add(pet);
+                ret.petList.Add(CompoundPet(i));
             }
             Send(1095, ret);
+        }
+
+        /// <summary>The role's synthesized pet of that place, at level 1: its id follows the role's first pet's.</summary>
+        GhostPetSimpleInfo CompoundPet(int place)
+        {
+            var pet = new GhostPetSimpleInfo();
+            pet.id = Role.PetId + (place + 1);
+            pet.modelId = Role.CompoundPets[place];
+            pet.level = 1;
+            return pet;
         }
 
         /// <summary>

@@ -27,10 +27,7 @@ namespace GameServer
             {
                 Role.CompoundPets.Add(msg.parentPetId);
                 var pet = new SActivationGhostPetRsult1112();
-                pet.specificInfo = new GhostPetSimpleInfo();
-                pet.specificInfo.id = Role.PetId + Role.CompoundPets.Count;
-                pet.specificInfo.modelId = msg.parentPetId;
-                pet.specificInfo.level = 1;
+                pet.specificInfo = CompoundPet(Role.CompoundPets.Count - 1);
                 Send(1112, pet);
             }
             Send(2042, ret);
