@@ -68,12 +68,14 @@ namespace Game.Tests
 
         /// <summary>A new account's way into the world: the platform's sign-in (the process's account, see Start) takes it
         /// past the login window; then the first job, a role (each click waits for its window, and the next comes a second
-        /// later, as the windows' own click locks of CREATE_ROLE_TIME want).</summary>
-        public static string EnterAsNewRole()
+        /// later, as the windows' own click locks of CREATE_ROLE_TIME want), started once the appearance window shows the
+        /// name the server drew (before it, the role is asked with no name, which the server refuses).</summary>
+        public static void EnterAsNewRole(PlayerRun run)
         {
-            return "click " + CreateWindow + "/Job" + Job + "\nframes 60\n"
-                + "click " + CreateWindow + "/CreateRole\nframes 60\n"
-                + "click " + FaceWindow + "/ClickTheStartGame\n";
+            run.Type("click " + CreateWindow + "/Job" + Job + "\nframes 60\n"
+                + "click " + CreateWindow + "/CreateRole\nframes 60\n");
+            run.WaitFor(screen => screen.Contains(FaceWindow + "/thePlayerName  [") && !screen.Contains(FaceWindow + "/thePlayerName  []"), "the drawn name");
+            run.Click(FaceWindow + "/ClickTheStartGame");
         }
 
         /// <summary>Opens the function menu's row (the menu first, where it is not open) and gives the screen once the
@@ -122,7 +124,7 @@ namespace Game.Tests
             if (!m_dicInWorld.TryGetValue(user, out run))
             {
                 run = Start(user);
-                run.Type(EnterAsNewRole());
+                EnterAsNewRole(run);
                 run.WaitFor(screen => screen.Contains(MainWindow) && IsInWorld(screen, Role(user).Info.roleId), user + "'s role in the world");
                 m_dicInWorld[user] = run;
             }
