@@ -67,15 +67,23 @@ namespace Game.Tests
         }
 
         /// <summary>A new account's way into the world: the platform's sign-in (the process's account, see Start) takes it
-        /// past the login window; then the first job, a role (each click waits for its window, and the next comes a second
-        /// later, as the windows' own click locks of CREATE_ROLE_TIME want), started once the appearance window shows the
-        /// name the server drew (before it, the role is asked with no name, which the server refuses).</summary>
+        /// past the login window; then the first job, a role, and the game started. Each click waits here for its window
+        /// and for the name the server drew in it (on loaded cores the server list's answer outlasts a click's own wait,
+        /// and a role asked for before its name came has none: the code's notice, or the server's refusal), and the
+        /// create-role click comes a second after the job's, as the window's click lock of CREATE_ROLE_TIME wants.</summary>
         public static void EnterAsNewRole(PlayerRun run)
         {
-            run.Type("click " + CreateWindow + "/Job" + Job + "\nframes 60\n"
-                + "click " + CreateWindow + "/CreateRole\nframes 60\n");
-            run.WaitFor(screen => screen.Contains(FaceWindow + "/thePlayerName  [") && !screen.Contains(FaceWindow + "/thePlayerName  []"), "the drawn name");
+            run.WaitFor(CreateWindow + "/Job" + Job + "\n");
+            run.Click(CreateWindow + "/Job" + Job);
+            WaitForName(run, CreateWindow + "/m_aInputName");
+            run.Type("frames 60\nclick " + CreateWindow + "/CreateRole\n");
+            WaitForName(run, FaceWindow + "/thePlayerName");
             run.Click(FaceWindow + "/ClickTheStartGame");
+        }
+
+        static void WaitForName(PlayerRun run, string input)
+        {
+            run.WaitFor(screen => screen.Contains(input + "  [") && !screen.Contains(input + "  []"), "the drawn name");
         }
 
         /// <summary>Opens the function menu's row (the menu first, where it is not open) and gives the screen once the
