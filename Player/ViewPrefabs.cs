@@ -106,6 +106,11 @@ namespace Player
             { "Operate_CycleActivityWindow", "UiPeriodicityMainPanel" },
             // The template functions' entry window's view is named apart from its logic UiTempSystemEnterLogic.
             { "ui_GrowingUpMainWindow", "UiTempFunctionMainDesigner" },
+            // The template functions' windows and panels: their paths are the temp_system row's ui_path.
+            { "ui_TemplateStrengthenWindow", "UiStrengthFuncTemplateDesigner" },
+            { "TemplateWindow_StrengthenCompModel", "UiStrengthCompPanel" },
+            { "TemplateWindow_PropertyModel", "UiFuncTemplatePropertyModelPanel" },
+            { "TemplateWindow_SkillModel", "UiFuncTemplateSkillModelPanel" },
         };
 
         /// <summary>A kept array ("View.field") that the view's code indexes up to a count its prefab holds, and that count.</summary>
@@ -143,6 +148,8 @@ namespace Player
             { "UiOperateLuckWheelDesigner.arrItem", 16 },
             // The select wheel's places, one a place of the server's wheel (their positions 1 to 8).
             { "UiSelfSelectWheelDesigner.awards", 8 },
+            // The strengthen template's part slots, one a module of its temp_system row's module_id_group (one).
+            { "UiStrengthFuncTemplateDesigner.m_ltObjCompAttachement", 1 },
         };
 
         /// <summary>View script to the methods its prefab's buttons call that no [BomberUiMethodEditor] marks.</summary>

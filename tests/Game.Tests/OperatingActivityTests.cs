@@ -226,6 +226,35 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TemplateSystemOpensItsStrengthenFunctionAndRaisesAModuleForItsCost()
+        {
+            const string Window = Players.Ui + "ui_templatestrengthenwindow(Clone)";
+            const string Module = Window + "/m_ltObjCompAttachement0/templatewindow_strengthencompmodel(Clone)/m_lbLv";
+            const string Cost = Window + "/m_tbConsume/commonitem_smallitemmodel(Clone)/m_LabelNumber";
+            const int Stone = 51000002;
+            // A role of its own: the wheels of the class's other tests may give the shared role strengthening stones.
+            PlayerRun tina = m_players.InWorld("tina");
+
+            // The system's row (go_serial 802:1) asks for its functions (2008 -> 2009) and opens its strengthen function.
+            string opened = Players.OpenFunction(tina, 79003508, Module + "  \"Lv 0\"\n");
+            // The new role's five stones pay the first level (2000 -> 121, 2001); the next costs six.
+            tina.Click(Window + "/m_goUpgrade");
+            tina.WaitFor(Module + "  \"Lv 1\"\n");
+            tina.WaitFor(Cost + "  \"6\"\n");
+            // Too few stones: the code's notice, nothing is sent.
+            tina.Click(Window + "/m_goUpgrade");
+            tina.WaitFor(Players.Notice + "  \"Not enough materials.\"\n");
+            tina.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/CloseWindow");
+            tina.WaitFor(screen => !screen.Contains(Window + "\n"), "the window closed");
+
+            Assert.Contains(Window + "/m_lbTitle  \"Spirit Armour\"\n", opened);
+            Assert.Contains(Cost + "  \"2\"\n", opened);
+            RoleState role = m_players.Role("tina");
+            Assert.Equal(1, role.TemplateLevels[100101]);
+            Assert.Equal(3, role.Count(Stone));
+        }
+
+        [Fact]
         public void SelectBoxFromTheBagGivesTheItemChosen()
         {
             const string Bag = Players.Ui + "ui_backpack_mainwindow(Clone)";
