@@ -237,9 +237,9 @@ namespace Game.Tests
 
             // The system's row (go_serial 802:1) asks for its functions (2008 -> 2009) and opens its strengthen function.
             string opened = Players.OpenFunction(tina, 79003508, Module + "  \"Lv 0\"\n");
-            // The new role's five stones pay the first level (2000 -> 121, 2001); the next costs six.
-            tina.Click(Window + "/m_goUpgrade");
-            tina.WaitFor(Module + "  \"Lv 1\"\n");
+            // The new role's five stones pay the first level (2000 -> 121, 2001; a press again before the answer costs six and
+            // is refused); the next costs six.
+            tina.ClickUntil(Window + "/m_goUpgrade", Module + "  \"Lv 1\"\n");
             tina.WaitFor(Cost + "  \"6\"\n");
             // Too few stones: the code's notice, nothing is sent.
             tina.Click(Window + "/m_goUpgrade");
