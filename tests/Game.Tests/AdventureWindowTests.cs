@@ -123,7 +123,7 @@ namespace Game.Tests
             const string Window = Players.Ui + "ui_profitwindow(Clone)";
             string persistent = m_players.NewPersistentDataPath();
             PlayerRun first = m_players.Start("ofr", persistent);
-            first.Type(Players.EnterAsNewRole());
+            Players.EnterAsNewRole(first);
             first.WaitFor(Players.MainWindow);
             first.Quit();
             // Back later: the server panel and the select-role window.

@@ -67,13 +67,21 @@ namespace Game.Tests
         }
 
         /// <summary>A new account's way into the world: the platform's sign-in (the process's account, see Start) takes it
-        /// past the login window; then the first job, a role (each click waits for its window, and the next comes a second
-        /// later, as the windows' own click locks of CREATE_ROLE_TIME want).</summary>
-        public static string EnterAsNewRole()
+        /// past the login window; then the first job, a role. Each window is used once it has loaded: the job is pressed
+        /// until it shows picked (a press while the create-role window loaded was lost), and each window's button once
+        /// the name it drew shows (a press before sends an empty name, which the window or the server refuses).</summary>
+        public static void EnterAsNewRole(PlayerRun run)
         {
-            return "click " + CreateWindow + "/Job" + Job + "\nframes 60\n"
-                + "click " + CreateWindow + "/CreateRole\nframes 60\n"
-                + "click " + FaceWindow + "/ClickTheStartGame\n";
+            run.ClickUntil(CreateWindow + "/Job" + Job, CreateWindow + "/Job" + Job + "  (on)\n");
+            run.WaitFor(screen => HasName(screen, CreateWindow + "/m_aInputName"), "the create-role window's drawn name");
+            run.Click(CreateWindow + "/CreateRole");
+            run.WaitFor(screen => HasName(screen, FaceWindow + "/thePlayerName"), "the drawn name");
+            run.Click(FaceWindow + "/ClickTheStartGame");
+        }
+
+        static bool HasName(string screen, string input)
+        {
+            return screen.Contains(input + "  [") && !screen.Contains(input + "  []");
         }
 
         /// <summary>Opens the function menu's row (the menu first, where it is not open) and gives the screen once the
@@ -122,7 +130,7 @@ namespace Game.Tests
             if (!m_dicInWorld.TryGetValue(user, out run))
             {
                 run = Start(user);
-                run.Type(EnterAsNewRole());
+                EnterAsNewRole(run);
                 run.WaitFor(screen => screen.Contains(MainWindow) && IsInWorld(screen, Role(user).Info.roleId), user + "'s role in the world");
                 m_dicInWorld[user] = run;
             }

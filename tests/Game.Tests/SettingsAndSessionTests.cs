@@ -45,7 +45,7 @@ namespace Game.Tests
         {
             string persistent = m_players.NewPersistentDataPath();
             PlayerRun sally = m_players.Start("sally", persistent);
-            sally.Type(Players.EnterAsNewRole());
+            Players.EnterAsNewRole(sally);
             sally.WaitFor(screen => screen.Contains(Level) && Players.IsInWorld(screen, m_players.Role("sally").Info.roleId), "sally in the world");
 
             string video = OpenVideoSettings(sally);
