@@ -67,23 +67,21 @@ namespace Game.Tests
         }
 
         /// <summary>A new account's way into the world: the platform's sign-in (the process's account, see Start) takes it
-        /// past the login window; then the first job, a role, and the game started. Each click waits here for its window
-        /// and for the name the server drew in it (on loaded cores the server list's answer outlasts a click's own wait,
-        /// and a role asked for before its name came has none: the code's notice, or the server's refusal), and the
-        /// create-role click comes a second after the job's, as the window's click lock of CREATE_ROLE_TIME wants.</summary>
+        /// past the login window; then the first job, a role. Each window is used once it has loaded: the job is pressed
+        /// until it shows picked (a press while the create-role window loaded was lost), and each window's button once
+        /// the name it drew shows (a press before sends an empty name, which the window or the server refuses).</summary>
         public static void EnterAsNewRole(PlayerRun run)
         {
-            run.WaitFor(CreateWindow + "/Job" + Job + "\n");
-            run.Click(CreateWindow + "/Job" + Job);
-            WaitForName(run, CreateWindow + "/m_aInputName");
-            run.Type("frames 60\nclick " + CreateWindow + "/CreateRole\n");
-            WaitForName(run, FaceWindow + "/thePlayerName");
+            run.ClickUntil(CreateWindow + "/Job" + Job, CreateWindow + "/Job" + Job + "  (on)\n");
+            run.WaitFor(screen => HasName(screen, CreateWindow + "/m_aInputName"), "the create-role window's drawn name");
+            run.Click(CreateWindow + "/CreateRole");
+            run.WaitFor(screen => HasName(screen, FaceWindow + "/thePlayerName"), "the drawn name");
             run.Click(FaceWindow + "/ClickTheStartGame");
         }
 
-        static void WaitForName(PlayerRun run, string input)
+        static bool HasName(string screen, string input)
         {
-            run.WaitFor(screen => screen.Contains(input + "  [") && !screen.Contains(input + "  []"), "the drawn name");
+            return screen.Contains(input + "  [") && !screen.Contains(input + "  []");
         }
 
         /// <summary>Opens the function menu's row (the menu first, where it is not open) and gives the screen once the
