@@ -29,10 +29,12 @@ namespace Game.Tests
             m_server = players.Server;
         }
 
-        /// <summary>The task's talk: a tap on its page, then the hand-in's confirm.</summary>
-        static void HandIn(PlayerRun player)
+        /// <summary>The task's talk: a tap on its page, then the hand-in's confirm once it names the task (a confirm
+        /// pressed before it showed waited in the player and took the next task's page).</summary>
+        static void HandIn(PlayerRun player, string task)
         {
             player.Click(Talk + "/m_objCollider");
+            player.WaitFor(Talk + "/m_uiConfirmInterface/ui_taskdetailwindow_copy(Clone)/m_uiLabelName  \"" + task + "\"\n");
             player.Click(Sure);
         }
 
@@ -50,12 +52,12 @@ namespace Game.Tests
             tia.Click(TaskRow + "/m_objCollider");
             // The click walks the role to the NPC and its talk opens.
             string talk = tia.WaitFor(Talk + "/m_uiLabelContent  \"You made it. Welcome to the village.\"\n");
-            HandIn(tia);
+            HandIn(tia, "Report to the Village Elder");
             // Handed in: the chain's next task is offered at the NPC, accepted, then handed in too.
             tia.WaitFor(Talk + "/m_uiLabelContent  \"I have an errand for you. Will you take it?\"\n");
             tia.Click(Talk + "/m_objCollider");
             string next = tia.WaitFor(TaskRow + "/m_uiLabelNameNoTittleSprite  \"[ededed]The Elder's Errand[-]\"\n");
-            HandIn(tia);
+            HandIn(tia, "The Elder's Errand");
             tia.WaitFor(screen => role.Tasks[10002].state == 4, "the errand handed in");
             // Both tasks' experience, as the experience button shows it when pressed.
             tia.ClickUntil(Players.Ui + "ui_mainwindow(Clone)/m_DoubleBtn", Players.Ui + "ui_mainwindow(Clone)/m_ShowExpValue  \"300/1000\"\n");
