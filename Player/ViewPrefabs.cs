@@ -143,6 +143,11 @@ namespace Player
             { "UiOperateLuckWheelDesigner.arrItem", 16 },
             // The select wheel's places, one a place of the server's wheel (their positions 1 to 8).
             { "UiSelfSelectWheelDesigner.awards", 8 },
+            // The change-career window's grades, three shown at a time (UiChangeCareerMainLogic.const_ShowIdNum), and a
+            // grade's conditions with their icons: one (its labels are filled only when they are as many as the conditions).
+            { "UiChangeCareerMainDesigner.m_ltCareerItems", 3 },
+            { "UiChangeCareerMainDesigner.m_uiReqLabelOne", 1 },
+            { "UiChangeCareerMainDesigner.m_reqIconList", 1 },
         };
 
         /// <summary>View script to the methods its prefab's buttons call that no [BomberUiMethodEditor] marks.</summary>

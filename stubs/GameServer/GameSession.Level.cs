@@ -40,6 +40,8 @@ namespace GameServer
             {
                 Send(437, open);
             }
+            // The career change's conditions rest on the level.
+            EnteredTurnJob();
         }
     }
 }

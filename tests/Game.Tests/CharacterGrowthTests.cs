@@ -503,5 +503,37 @@ namespace Game.Tests
             Assert.Equal(70000002, Assert.Single(role.CompoundPets));
             Assert.Equal(2, role.Count(RoleState.StrengthenStone));
         }
+
+        [Fact]
+        public void ChangeCareerWaitsForTheGradesLevelAndGivesTheGrade()
+        {
+            const string Window = "ui_transferattributesview(Clone)";
+            PlayerRun cara = m_players.InWorld("cara");
+
+            // The role's career's first three grades (rolebase transfer_node_role, roletransfer), the first chosen.
+            string screen = Players.OpenFunction(cara, 79000185, Window + "/m_uiReqLabelOne0  \"Not yet: Reach Level 10.\"\n");
+            Assert.Contains(Window + "/m_ltCareerItems1/m_uiName1  \"Master\"\n", screen);
+            Assert.Contains(Window + "/m_uiNextName  \"Adept\"\n", screen);
+            // At level 1 the grade's condition is not met: the code's notice, nothing sent.
+            cara.Click(PathOf(screen, Window) + "/m_uiChangeCareerBtn");
+            cara.WaitFor(Notice("The conditions of the career change are not met yet."));
+            Assert.Equal(0, m_players.Role("cara").Info.turnJobGrade);
+            // What levels 1 to 9 need (playerlevel): level 10 meets it.
+            m_players.Server.SessionOf("cara").AddExp(45000);
+            screen = cara.WaitFor(Window + "/m_uiReqLabelOne0  \"Done: Reach Level 10.\"\n");
+            cara.Click(PathOf(screen, Window) + "/m_uiChangeCareerBtn");
+            string ask = cara.WaitFor("ui_commontooltipwindow(Clone)/m_objRightBtn\n");
+            cara.Click(PathOf(ask, "ui_commontooltipwindow(Clone)/m_objRightBtn"));
+            screen = cara.WaitFor(Window + "/m_uiCurReqFinishLabel  \"All conditions are met.\"\n");
+            Assert.Equal(1, m_players.Role("cara").Info.turnJobGrade);
+            // Opened again, the window chooses the next grade, whose level the role has not reached.
+            cara.Click(PathOf(screen, Window) + "/m_uiReturnBtn");
+            cara.WaitFor(shown => !shown.Contains(Window + "\n"), "the window closed");
+            screen = Players.OpenFunction(cara, 79000185, Window + "/m_uiReqLabelOne0  \"Not yet: Reach Level 20.\"\n");
+            Assert.Contains(Window + "/m_uiCurName  \"Adept\"\n", screen);
+            Assert.Contains(Window + "/m_uiNextName  \"Master\"\n", screen);
+            cara.Click(PathOf(screen, Window) + "/m_uiReturnBtn");
+            cara.WaitFor(shown => !shown.Contains(Window + "\n"), "the window closed");
+        }
     }
 }
