@@ -1,7 +1,7 @@
 // Stand-in of the game's servers: the role's career change (roletransfer, the rows of the role's career). The next grade's
 // conditions (its reach_condition, one a place) reach the client on entering and when the role's level rises (1984: a
 // place's value 1 when met); the stand-in's own rule is that each is met from level ten times the grade. A change (1898)
-// with them met gives the role that grade (1899; the role keeps it, turnJobGrade, as the select-role window reads it).
+// with them met gives the role that grade (1899; the role keeps it, turnJobGrade, which the client reads at its login).
 using System.Collections.Generic;
 using message;
 
@@ -16,6 +16,12 @@ namespace GameServer
                 && Tables.Int(r, "transfer_garde") == Role.Info.turnJobGrade + 1);
         }
 
+        /// <summary>Whether the grade's conditions are met: the role's level is ten times the grade or more.</summary>
+        bool TurnJobConditionsMet(Dictionary<string, string> row)
+        {
+            return Role.Info.level >= 10 * Tables.Int(row, "transfer_garde");
+        }
+
         /// <summary>The next grade's conditions, met or not at the role's level.</summary>
         void EnteredTurnJob()
         {
@@ -25,7 +31,7 @@ namespace GameServer
                 return;
             }
             var ret = new STurnJobConditionInfoMsg1984();
-            int met = Role.Info.level >= 10 * Tables.Int(row, "transfer_garde") ? 1 : 0;
+            int met = TurnJobConditionsMet(row) ? 1 : 0;
             for (int i = 0; i < row["reach_condition"].Split(',').Length; i++)
             {
                 ret.apList.Add(new IntIntKeyVal { key = i, value = met });
@@ -39,7 +45,7 @@ namespace GameServer
             Dictionary<string, string> row = NextTurnJob();
             var ret = new STurnJobResultMsg1899();
             ret.job = Role.Info.careerId;
-            ret.result = row != null && Role.Info.level >= 10 * Tables.Int(row, "transfer_garde");
+            ret.result = row != null && TurnJobConditionsMet(row);
             if (ret.result)
             {
                 Role.Info.turnJobGrade++;
