@@ -150,6 +150,11 @@ namespace Player
             { "UiSelfSelectWheelDesigner.awards", 8 },
             // The strengthen template's part slots, one a module of its temp_system row's module_id_group (one).
             { "UiStrengthFuncTemplateDesigner.m_ltObjCompAttachement", 1 },
+            // The change-career window's grades, three shown at a time (UiChangeCareerMainLogic.const_ShowIdNum), and a
+            // grade's conditions with their icons: one (its labels are filled only when they are as many as the conditions).
+            { "UiChangeCareerMainDesigner.m_ltCareerItems", 3 },
+            { "UiChangeCareerMainDesigner.m_uiReqLabelOne", 1 },
+            { "UiChangeCareerMainDesigner.m_reqIconList", 1 },
         };
 
         /// <summary>View script to the methods its prefab's buttons call that no [BomberUiMethodEditor] marks.</summary>
