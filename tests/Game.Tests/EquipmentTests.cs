@@ -567,15 +567,7 @@ namespace Game.Tests
             string result = gus.WaitFor("ui_antique_resultwindow(Clone)/m_uiEnterBtn\n");
             gus.Click(On(gus, "ui_antique_resultwindow(Clone)/m_uiEnterBtn"));
             // The notice stays a few seconds, which a loaded run's screens may miss: pressed until one shows it.
-            gus.WaitFor(screen =>
-            {
-                if (screen.Contains(Equipment.Notice("This antique is already appraised.")))
-                {
-                    return true;
-                }
-                gus.Click(Antiques + "m_aAppraisalBtn");
-                return false;
-            }, "the notice of an appraised antique");
+            gus.ClickUntil(Antiques + "m_aAppraisalBtn", Equipment.Notice("This antique is already appraised."));
             OpenTab(gus, "Dealers", Card + "m_uiNpcName  \"Antique Dealer\"\n");
             gus.Click(On(gus, Card + "m_uiBtnWayClick"));
             gus.WaitFor(Service + "m_uiLabelName  \"Sell antiques\"\n");

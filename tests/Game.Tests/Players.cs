@@ -79,7 +79,8 @@ namespace Game.Tests
             run.Click(FaceWindow + "/ClickTheStartGame");
         }
 
-        static bool HasName(string screen, string input)
+        /// <summary>Whether the screen shows a name in the input (the one the server drew).</summary>
+        public static bool HasName(string screen, string input)
         {
             return screen.Contains(input + "  [") && !screen.Contains(input + "  []");
         }

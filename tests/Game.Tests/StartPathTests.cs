@@ -30,7 +30,7 @@ namespace Game.Tests
                 + "click " + CreateWindow + "/RequestRandNameFromSvr\nframes 60\n");
             string create = player.WaitFor(CreateWindow + "/CreateRole");
             player.Type("click " + CreateWindow + "/CreateRole\nframes 60\n");
-            string face = player.WaitFor(screen => screen.Contains(FaceWindow + "/thePlayerName  [") && !screen.Contains(FaceWindow + "/thePlayerName  []"), "the drawn name");
+            string face = player.WaitFor(screen => Players.HasName(screen, FaceWindow + "/thePlayerName"), "the drawn name");
             player.Click(FaceWindow + "/ClickTheStartGame");
             string world = player.WaitFor(screen => screen.Contains(Players.MainWindow) && Players.IsInWorld(screen, m_server.Find("alice").Roles[0].roleId), "alice in the world");
 
