@@ -174,7 +174,12 @@ namespace GameServer
         void OnRandomName(CRandomName16 msg)
         {
             var ret = new SRandomName17();
-            ret.name = s_names[m_random.Next(s_names.Length)] + m_random.Next(100, 1000);
+            // A name that a role of the server has is drawn again: CreateRole refuses it.
+            do
+            {
+                ret.name = s_names[m_random.Next(s_names.Length)] + m_random.Next(100, 1000);
+            }
+            while (m_server.Roles().Exists(r => r.roleName == ret.name));
             Send(17, ret);
         }
 

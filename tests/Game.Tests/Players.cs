@@ -77,6 +77,19 @@ namespace Game.Tests
             run.Click(CreateWindow + "/CreateRole");
             run.WaitFor(screen => HasName(screen, FaceWindow + "/thePlayerName"), "the drawn name");
             run.Click(FaceWindow + "/ClickTheStartGame");
+            // A press lost on loaded cores left the role outside the world: pressed again while the window stays (the
+            // code sends no second request once the first is answered).
+            var pressed = Stopwatch.StartNew();
+            run.WaitFor(screen =>
+            {
+                bool open = screen.Contains(FaceWindow + "/ClickTheStartGame\n");
+                if (open && pressed.Elapsed.TotalSeconds > 15)
+                {
+                    run.Click(FaceWindow + "/ClickTheStartGame");
+                    pressed.Restart();
+                }
+                return !open;
+            }, "the appearance window closed");
         }
 
         /// <summary>Whether the screen shows a name in the input (the one the server drew).</summary>
