@@ -1,7 +1,8 @@
 // Stand-in of the game's servers: the role's career change (roletransfer, the rows of the role's career). The next grade's
 // conditions (its reach_condition, one a place) reach the client on entering and when the role's level rises (1984: a
 // place's value 1 when met); the stand-in's own rule is that each is met from level ten times the grade. A change (1898)
-// with them met gives the role that grade (1899; the role keeps it, turnJobGrade, which the client reads at its login).
+// with them met gives the role that grade (1899; the role keeps it, turnJobGrade, which the client reads at its login); then
+// its meridians (GameSession.Meridians.cs).
 using System.Collections.Generic;
 using message;
 
@@ -53,6 +54,11 @@ namespace GameServer
             ret.jobLv = Role.Info.turnJobGrade;
             Send(1899, ret);
             EnteredTurnJob();
+            if (ret.result)
+            {
+                // The new grade's meridian.
+                EnteredMeridians();
+            }
         }
     }
 }

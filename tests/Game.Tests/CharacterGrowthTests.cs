@@ -526,14 +526,45 @@ namespace Game.Tests
             cara.Click(PathOf(ask, "ui_commontooltipwindow(Clone)/m_objRightBtn"));
             screen = cara.WaitFor(Window + "/m_uiCurReqFinishLabel  \"All conditions are met.\"\n");
             Assert.Equal(1, m_players.Role("cara").Info.turnJobGrade);
-            // Opened again, the window chooses the next grade, whose level the role has not reached.
+            // Opened again, the window keeps the new grade for its meridian, whose acupoints are to open first.
             cara.Click(PathOf(screen, Window) + "/m_uiReturnBtn");
             cara.WaitFor(shown => !shown.Contains(Window + "\n"), "the window closed");
-            screen = Players.OpenFunction(cara, 79000185, Window + "/m_uiReqLabelOne0  \"Not yet: Reach Level 20.\"\n");
-            Assert.Contains(Window + "/m_uiCurName  \"Adept\"\n", screen);
-            Assert.Contains(Window + "/m_uiNextName  \"Master\"\n", screen);
+            screen = Players.OpenFunction(cara, 79000185, Window + "/m_uiCurStage  \"Yang Meridian: Upper Gate\"\n");
             cara.Click(PathOf(screen, Window) + "/m_uiReturnBtn");
             cara.WaitFor(shown => !shown.Contains(Window + "\n"), "the window closed");
         }
-    }
+
+        [Fact]
+        public void TheGradesMeridianOpensItsAcupointsForTheirSilverAndTooLittleGivesTheCodesNotice()
+        {
+            const string Window = "ui_transferattributesview(Clone)";
+            PlayerRun mira = m_players.InWorld("mira");
+            // Level 10, and its level-up window closed (while it shows, the code drops notices).
+            m_players.Server.SessionOf("mira").AddExp(45000);
+            mira.WaitFor("/ui_levelupwindow(Clone)\n");
+            mira.WaitFor(shown => !shown.Contains("/ui_levelupwindow(Clone)\n"), "the level-up window closed");
+            string screen = Players.OpenFunction(mira, 79000185, Window + "/m_uiReqLabelOne0  \"Done: Reach Level 10.\"\n");
+            mira.Click(PathOf(screen, Window) + "/m_uiChangeCareerBtn");
+            string ask = mira.WaitFor("ui_commontooltipwindow(Clone)/m_objRightBtn\n");
+            mira.Click(PathOf(ask, "ui_commontooltipwindow(Clone)/m_objRightBtn"));
+            screen = mira.WaitFor(Window + "/m_uiCurReqFinishLabel  \"All conditions are met.\"\n");
+            mira.Click(PathOf(screen, Window) + "/m_uiReturnBtn");
+            mira.WaitFor(shown => !shown.Contains(Window + "\n"), "the window closed");
+            // Opened again at grade 1, the window shows the grade's meridian (1982): its first acupoint, its silver.
+            screen = Players.OpenFunction(mira, 79000185, Window + "/m_uiCurStage  \"Yang Meridian: Upper Gate\"\n");
+            Assert.Contains(Window + "/m_uiAcupointCurrencyNum  \"5000/3000\"\n", screen);
+            mira.Click(PathOf(screen, Window) + "/m_uiClickAcupointBtn");
+            // Opened (1980 -> 1981): the next acupoint, half the grade's acupoints, the silver paid.
+            screen = mira.WaitFor(Window + "/m_uiCurStage  \"Yang Meridian: Lower Gate\"\n");
+            Assert.Contains(Window + "/progressLabel  \"Opened 50%\"\n", screen);
+            Assert.Contains(Window + "/m_uiAcupointCurrencyNum  \"2000/3000 (too few)\"\n", screen);
+            Assert.Equal(2000, m_players.Role("mira").Coin(2));
+            // With too little silver for the next: the code's notice, nothing sent.
+            mira.Click(PathOf(screen, Window) + "/m_uiClickAcupointBtn");
+            mira.WaitFor(Notice("Not enough silver to open the acupoint."));
+            Assert.Single(m_players.Role("mira").OpenedAcupoints);
+            mira.Click(PathOf(screen, Window) + "/m_uiReturnBtn");
+            mira.WaitFor(shown => !shown.Contains(Window + "\n"), "the window closed");
+        }
+}
 }
