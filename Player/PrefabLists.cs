@@ -144,6 +144,14 @@ namespace Player
                     }
                 }
             }
+            else if (script is UiBingYongDetailsDesigner)
+            {
+                // The mercenaries' list is a curve list too; the train panel shows its mercenary once its first tween
+                // has played (UiBingYongTrainPanel.ShowTrainPanel).
+                CurveList(prefab.GetComponentInChildren<UiBingYongListCurvePanel>(true));
+                UiBingYongTrainPanel train = prefab.GetComponentInChildren<UiBingYongTrainPanel>(true);
+                SetField(train, "m_arrTweenerList", new UITweener[] { PrefabContent.NewChild(train.gameObject, "m_arrTweenerList0").AddComponent<TweenPosition>() });
+            }
             else if (script is UiQuickToUesDesigner)
             {
                 // The quick-use window's slot tabs: "Slot0" … "Slot3", one for each of the four quick-use slots

@@ -535,5 +535,26 @@ namespace Game.Tests
             cara.Click(PathOf(screen, Window) + "/m_uiReturnBtn");
             cara.WaitFor(shown => !shown.Contains(Window + "\n"), "the window closed");
         }
+
+        [Fact]
+        public void BingYongRisesForItsItemsAndTooFewGiveTheNotice()
+        {
+            const string Window = "ui_bingyong_detailswindow(Clone)";
+            const string Level = Window + "/m_UiBingYongTrainPanel/m_uiBingYongLevel  ";
+            PlayerRun gus = m_players.InWorld("gus");
+
+            // The main window opens the details window once the mercenary's model (a blank placeholder) has loaded.
+            string screen = Players.OpenFunction(gus, 79000241, Level + "\"Level 1\"\n");
+            Assert.Contains(Window + "/m_iBingYongListPanel/m_curveListPanel/m_BezierPointParent/bingyongmainwindow_leftmodel(Clone)/m_uiBingYongName  \"Iron Guard\"\n", screen);
+            gus.Click(Window + "/m_UiBingYongTrainPanel/m_uiLvUpBtn");
+            gus.WaitFor(Level + "\"Level 2\"\n");
+            // The next level costs three stones again; two are left.
+            gus.Click(Window + "/m_UiBingYongTrainPanel/m_uiLvUpBtn");
+            gus.WaitFor(Notice("Not enough materials."));
+            Assert.Equal(2, m_players.Role("gus").BingYongLevels[1]);
+            Assert.Equal(2, m_players.Role("gus").Count(RoleState.StrengthenStone));
+            gus.Click(Window + "/m_uiBackBtn");
+            gus.WaitFor(shown => !shown.Contains("ui_bingyong_mainwindow(Clone)\n"), "the window closed");
+        }
     }
 }
