@@ -79,6 +79,12 @@ namespace Player
             { "ui_Strong_StrongMainWindow", "UiBecomeStrongDesigner" },
             // The footmark level-up window's view is spelled apart from its logic UiFootMarkUpgradeLogic.
             { "ui_Foot_StrengthenWindow", "UiFootMarkUpGradeDesigner" },
+            // The pet dispatch window's view is spelled apart from its logic UiPetDispatchMainLogic.
+            { "ui_PetDispatchWindow", "UIPetDispatchMainDesigner" },
+            // Its panels, added with AddPanelWithPathAndLoacalData and taken by GetComponent.
+            { "PetDispatchWindow_TaskListModel", "UiPetDispatchMain_ListItemPanel" },
+            { "PetDispatchWindow_IconModel", "UiCommonSmallItemPanel" },
+            { "PetDispatchWindow_PetModel", "UiPetDispatch_ChoosedPetItemPanel" },
             // Six union logics load this path; the view named after its logic is the tech study's.
             { "ui_Union_ExplainWindow", "UiUnionTechStudyDesigner" },
             // The union activity tab's view is named apart from its logic UiUnionBigActiviteLogic; its code takes its detail

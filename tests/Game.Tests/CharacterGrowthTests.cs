@@ -535,5 +535,31 @@ namespace Game.Tests
             cara.Click(PathOf(screen, Window) + "/m_uiReturnBtn");
             cara.WaitFor(shown => !shown.Contains(Window + "\n"), "the window closed");
         }
+
+        [Fact]
+        public void PetDispatchSendsTheRolesPetOutAndAMissionAboveItsLevelGivesTheNotice()
+        {
+            const string Window = "ui_petdispatchwindow(Clone)";
+            PlayerRun disa = m_players.InWorld("disa");
+
+            Players.OpenFunction(disa, 79000107, Players.Ui + "ui_pet_mainwindow(Clone)/m_uiPetNum");
+            // The frame's sixth tab lists pet_mission's rows and shows the first with its hard condition.
+            disa.ClickUntil("ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)#6/m_uiToggle",
+                Window + "/m_conditionLabel  \"Pet at Level 1 or above\"\n");
+            disa.WaitFor(Window + "/m_scrollTable/petdispatchwindow_tasklistmodel(Clone)/m_nameLabel  \"[c][24ff71]Scouting:The Ember Cave[-][/c]\"\n");
+            disa.Click(Window + "/m_autoAddBtn");
+            disa.WaitFor(Window + "/m_successRateLabel  \"[c][24ff71]Success rate: 100%[-][/c]\"\n");
+            disa.Click(Window + "/m_bottomPanel/m_acceptBtn");
+            disa.WaitFor(Window + "/m_bottomPanel/m_dispatchingStateGo\n");
+            disa.WaitFor(Window + "/m_bottomPanel/m_remainTimeLabel  \"Back in 00:59:");
+            // The second mission asks for a pet of level 10: the one-key choice finds none.
+            disa.Click(Window + "/m_scrollTable/petdispatchwindow_tasklistmodel(Clone)#2/m_boxColider");
+            disa.WaitFor(Window + "/m_conditionLabel  \"Pet at Level 10 or above\"\n");
+            disa.Click(Window + "/m_autoAddBtn");
+            disa.WaitFor(Notice("No pet can go on this dispatch."));
+            RoleState role = m_players.Role("disa");
+            Assert.Equal(role.PetId, Assert.Single(role.PetDispatches[69200001].Key));
+            Assert.False(role.PetDispatches.ContainsKey(69200002));
+        }
     }
 }

@@ -624,8 +624,8 @@ namespace RENLABEX.Ui
             Lock,
             Empty,
             Filled,
-            PET = 3,
-            ADD = 4,
+            PET = Filled,
+            ADD = Empty,
         }
         public CPetModel petModel;
         public State state;
