@@ -566,5 +566,5 @@ namespace Game.Tests
             mira.Click(PathOf(screen, Window) + "/m_uiReturnBtn");
             mira.WaitFor(shown => !shown.Contains(Window + "\n"), "the window closed");
         }
-}
+    }
 }
