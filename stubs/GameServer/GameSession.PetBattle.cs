@@ -16,6 +16,8 @@ namespace GameServer
             pet.exp = Role.PetExp;
             pet.battleState = Role.PetPosition == 1 ? 3 : Role.PetPosition > 1 ? 2 : 1;
             ret.battlePetSpecificInfo.Add(pet);
+            ret.ghostPetDrawClassifyInfo.Add(PetDrawInfo(1));
+            ret.ghostPetDrawClassifyInfo.Add(PetDrawInfo(2));
             ret.ghostPetBattleInfo = new GhostPetBattleInfo();
             if (Role.PetPosition > 0)
             {

@@ -535,5 +535,26 @@ namespace Game.Tests
             cara.Click(PathOf(screen, Window) + "/m_uiReturnBtn");
             cara.WaitFor(shown => !shown.Contains(Window + "\n"), "the window closed");
         }
+
+        [Fact]
+        public void PetDrawGivesAPetForTheDaysFreeDrawAndThenAsksWhereItsItemIsSold()
+        {
+            const string Tab = "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)";
+            const string Shop = "ui_pet_shopwindow(Clone)/";
+            PlayerRun ezra = m_players.InWorld("ezra");
+
+            Players.OpenFunction(ezra, 79000107, "ui_pet_mainwindow(Clone)/m_uiPetNum  \"1/10\"\n");
+            // The frame's fourth tab: the low tier's single draw is the day's free one, its ten draw costs ten incense.
+            ezra.ClickUntil(Tab + "#4/m_uiToggle", Shop + "m_uiLosDrawCardOneMoneyNum  \"Free\"\n");
+            ezra.WaitFor(Shop + "m_uiLosDrawCardTenMoneyNum  \"10\"\n");
+            ezra.ClickUntil(Shop + "m_uiCheckLosAward", Shop + "m_uiLowFreeText  \"Today's free draw is used.\"\n");
+            ezra.WaitFor(Shop + "m_uiLosDrawCardOneMoneyNum  \"1\"\n");
+            // The next draw costs a Spirit incense, which the role lacks: the code asks where it is sold, and nowhere is.
+            ezra.Click(Shop + "m_uiCheckLosAward");
+            ezra.WaitFor(Notice("Nowhere sells this item."));
+            // The drawn pet is in the frame's pet list.
+            ezra.ClickUntil(Tab + "/m_uiToggle", "ui_pet_mainwindow(Clone)/m_uiPetNum  \"2/10\"\n");
+            Assert.Single(m_players.Role("ezra").CompoundPets);
+        }
     }
 }

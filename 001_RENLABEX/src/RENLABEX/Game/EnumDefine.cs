@@ -2265,8 +2265,8 @@ namespace RENLABEX.Game
         /// 高速阶段.
         /// </summary>
         HighJqueryrotateType = 2,
-        eLow = 3,
-        eHigh = 4,
+        eLow = LowJqueryrotateType,
+        eHigh = HighJqueryrotateType,
     }
 
     /// <summary>
