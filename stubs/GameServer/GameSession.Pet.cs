@@ -7,7 +7,7 @@ namespace GameServer
     public partial class GameSession
     {
         /// <summary>The role's pets: the pet of the pet table's first row, with the role's level and experience of it, and
-        /// the pets it synthesized (at level 1).</summary>
+        /// the pets it synthesized or drew (at level 1).</summary>
         void OnPetList(CReqGhostPetInfo1094 msg)
         {
             var ret = new SGhostPetInfoList1095();
