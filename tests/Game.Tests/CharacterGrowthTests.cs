@@ -535,5 +535,27 @@ namespace Game.Tests
             cara.Click(PathOf(screen, Window) + "/m_uiReturnBtn");
             cara.WaitFor(shown => !shown.Contains(Window + "\n"), "the window closed");
         }
+
+        [Fact]
+        public void PetSoulTabOpensAHoleForItsItemsAndTooFewGiveTheNotice()
+        {
+            // Rootless: the pet frame may move between the UI roots as its pet's model loads.
+            const string Hole = "ui_pet_ghostwindow(Clone)/m_uiPetWarSoulRightTable/ghostwindow_ghostmodel(Clone)";
+            PlayerRun sol = m_players.InWorld("sol");
+
+            Players.OpenFunction(sol, 79000107, "ui_pet_mainwindow(Clone)/m_uiPetNum");
+            // The frame's fifth tab asks for the pet's soul holes (2315): two, locked, each for three of the five stones.
+            string holes = sol.ClickUntil("ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)#5/m_uiToggle",
+                Hole + "/m_uiTiaoJianRoot\n");
+            Assert.Contains("ui_pet_ghostwindow(Clone)/m_uiPetName  \"[c][ededed]Spirit fox[-][/c]\"\n", holes);
+            Assert.Contains(Hole + "/m_ItemPanel/m_LabelNumber  \"3\"\n", holes);
+            sol.Click(Hole + "/m_uiBtnSoulOpen");
+            sol.WaitFor(Hole + "/m_uiXiangQianRoot\n");
+            sol.Click(Hole + "#2/m_uiBtnSoulOpen");
+            sol.WaitFor(Notice("Not enough materials."));
+            RoleState role = m_players.Role("sol");
+            Assert.Equal(0, Assert.Single(role.PetSoulHoles[70000001]));
+            Assert.Equal(2, role.Count(RoleState.StrengthenStone));
+        }
     }
 }

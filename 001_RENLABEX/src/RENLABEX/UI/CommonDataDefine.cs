@@ -709,12 +709,13 @@ namespace RENLABEX.Ui
         None = -1,
         Unassembled = 0,//未组装
         AlreadyAssembled = 1,//已组装
-        ePetSoulHoleOpenType_Open_Lock = 2,
-        ePetSoulHoleOpenType_Install_Wait = 3,
+        // The views' names of the states above: a locked hole, an open one with no soul, one with its soul.
+        ePetSoulHoleOpenType_Open_Lock = None,
+        ePetSoulHoleOpenType_Install_Wait = Unassembled,
         ePetSoulHoleOpenType_Error = 4,
-        lockHole = 5,
-        canInlay = 6,
-        sameCamp = 7,
+        lockHole = None,
+        canInlay = Unassembled,
+        sameCamp = AlreadyAssembled,
         LevelOpen = 8,
     }
     /// <summary>
