@@ -31,7 +31,7 @@ namespace GameServer
             var pets = new List<string> { Role.PetId };
             for (int i = 0; i < Role.CompoundPets.Count; i++)
             {
-                pets.Add(Role.PetId + (i + 1));
+                pets.Add(CompoundPet(i).id);
             }
             foreach (KeyValuePair<List<string>, DateTime> dispatch in Role.PetDispatches.Values)
             {
