@@ -14,6 +14,8 @@ namespace GameServer
         const int Physical = 4;
         /// <summary>The item type of a coin item (EItemType.E_Coin).</summary>
         const int CoinItem = 0;
+        /// <summary>The item type of a mount part (EItemType.E_MountPart).</summary>
+        const int MountPartItem = 20;
 
         /// <summary>The bags, the worn equipment, the slots' strengthen levels and the coins, as the client takes them on entering.</summary>
         void EnteredBag()
@@ -69,7 +71,7 @@ namespace GameServer
         }
 
         /// <summary>The role's coins of the type change by the amount; its client gets their new number.</summary>
-        void AddCoin(int type, int change)
+        public void AddCoin(int type, int change)
         {
             Role.Coins[type] = Role.Coin(type) + change;
             SendCoin(type, Role.Coin(type));
@@ -156,6 +158,36 @@ namespace GameServer
             }
             add.bagType = RoleState.NormalBag;
             Send(116, add);
+        }
+
+        /// <summary>
+        /// The console's gift: count of the itembase item where the role keeps its kind: mount parts (type 20), the tablets of an
+        /// eight-diagram brand whose item it is, or the bag's goods. False for an item that itembase lacks.
+        /// </summary>
+        public bool Give(int itemId, int count)
+        {
+            Dictionary<string, string> item = Tables.Row("itembase", itemId);
+            Dictionary<string, string> brand = Tables.Rows("eightdiagram_brand").Find(row => Tables.Int(row, "eight_diagram_brand_base_item") == itemId);
+            if (item == null)
+            {
+                return false;
+            }
+            if (brand == null && Tables.Int(item, "type") != MountPartItem)
+            {
+                GiveItem(itemId, count);
+            }
+            for (int i = 0; i < count && (brand != null || Tables.Int(item, "type") == MountPartItem); i++)
+            {
+                if (brand != null)
+                {
+                    GiveDiagramTablet(Tables.Int(brand, "id"));
+                }
+                else
+                {
+                    GiveMountPart(itemId);
+                }
+            }
+            return true;
         }
 
         /// <summary>The items of an "itemId:count,…" cell into the bag.</summary>

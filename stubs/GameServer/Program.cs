@@ -31,8 +31,10 @@ namespace GameServer
 
         /// <summary>
         /// Typed lines: "close USER" drops the connection of the user's role in the world (the client sees it lost),
-        /// "hang USER" keeps it but answers nothing more on it (the client's heartbeat sees that), "quit" ends the server
-        /// and every connection with it. Without a console (end of input) the server runs on.
+        /// "hang USER" keeps it but answers nothing more on it (the client's heartbeat sees that), "exp USER N" gives the role
+        /// experience (and the levels it reaches), "give USER ITEM N" puts N of the itembase item where the role keeps its
+        /// kind, "coin USER TYPE N" adds N coins of the type (E_CoinType; not Jade, which only a payment gives), "quit" ends
+        /// the server and every connection with it. Without a console (end of input) the server runs on.
         /// </summary>
         static void ReadConsole(StandInServer server, ManualResetEvent quit)
         {
@@ -40,7 +42,8 @@ namespace GameServer
             while ((line = Console.ReadLine()) != null)
             {
                 string[] parts = line.Trim().Split(' ');
-                GameSession session = parts.Length == 2 ? server.SessionOf(parts[1]) : null;
+                GameSession session = parts.Length >= 2 ? server.SessionOf(parts[1]) : null;
+                int[] numbers = Array.ConvertAll(parts, part => int.TryParse(part, out int n) ? n : -1);
                 if (parts[0] == "quit")
                 {
                     quit.Set();
@@ -55,9 +58,24 @@ namespace GameServer
                     session.Hung = true;
                     Console.WriteLine("the session of " + parts[1] + " answers nothing more");
                 }
+                else if (session != null && parts[0] == "exp" && parts.Length == 3 && numbers[2] > 0)
+                {
+                    session.AddExp(numbers[2]);
+                    Console.WriteLine(parts[1] + " gained " + parts[2] + " experience");
+                }
+                else if (session != null && parts[0] == "give" && parts.Length == 4 && numbers[3] > 0 && session.Give(numbers[2], numbers[3]))
+                {
+                    Console.WriteLine(parts[1] + " got " + parts[3] + " of item " + parts[2]);
+                }
+                else if (session != null && parts[0] == "coin" && parts.Length == 4 && numbers[2] > 0 && numbers[2] != 3 && numbers[3] > 0)
+                {
+                    session.AddCoin(numbers[2], numbers[3]);
+                    Console.WriteLine(parts[1] + " got " + parts[3] + " coins of type " + parts[2]);
+                }
                 else if (parts[0].Length > 0)
                 {
-                    Console.WriteLine("commands: close USER | hang USER (a user whose role is in the world) | quit");
+                    Console.WriteLine("commands: close USER | hang USER | exp USER N | give USER ITEM N | coin USER TYPE N"
+                        + " (a user whose role is in the world; an itembase item; a coin type but Jade, 3) | quit");
                 }
             }
         }
