@@ -112,7 +112,7 @@ public enum EItemType
     EItemType_MOUNT = 143,
     EItemType_PET = 144,
     EItemType_FOOTMARK = 145,
-    EIT_Food = 146,
+    EIT_Food = E_OffLineUseItem,
     Goods = 147,
     QuickAttribute = 148,
     HorseBuff = 149,

@@ -3,7 +3,8 @@
 // the standard units of the role's weight row); it gets them on entering the world again. The main window asks for the hang-up state (COpenOutlineOnHook1950 ->
 // SOutlineOnHookResult1951: the time left, the automatic card purchase, the friends and union members to bless), the
 // reward window for the last earnings (COutlineOnHookRewardsMsg1963 -> SOutlineOnHookRewards1952); the automatic card
-// purchase is switched (CAutoBuyHookCard1959 -> SAutoBuyHookCardResult1960).
+// purchase is switched (CAutoBuyHookCard1959 -> SAutoBuyHookCardResult1960); a hang-up card used from the bag adds its
+// para4 seconds to the time left (SUseOutLineHookCardResultMsg1958).
 using System;
 using System.Collections.Generic;
 using message;
@@ -13,6 +14,8 @@ namespace GameServer
     public partial class GameSession
     {
         public const int OffLineConfig = 68000001;
+        /// <summary>The item type of a hang-up card (EItemType.E_OffLineUseItem).</summary>
+        const int HangUpCardItem = 56;
 
         /// <summary>The role goes offline: its hang-up time starts to run. A role that leaves for its fight's battle server,
         /// or whose battle server's session (no user logged in on it) ends, is not offline.</summary>
@@ -120,6 +123,16 @@ namespace GameServer
                 ret.outlineHookItem.Add(item);
             }
             Send(1952, ret);
+        }
+
+        /// <summary>Hang-up cards used: their seconds are added to the time left.</summary>
+        void UseHangUpCards(int seconds)
+        {
+            Role.HangUpLeft = HangUpLeft() + seconds;
+            var ret = new SUseOutLineHookCardResultMsg1958();
+            ret.currOutlineHookTime = Role.HangUpLeft;
+            ret.result = true;
+            Send(1958, ret);
         }
 
         void OnAutoBuyHookCard(CAutoBuyHookCard1959 msg)

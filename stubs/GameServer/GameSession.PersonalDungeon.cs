@@ -1,9 +1,10 @@
 // Stand-in of the game's servers: personal dungeons. The tiers of personaldungeon_grade (COpenPersonalDungeonMainMsg20025
 // -> SPersonalDungeonMainInfoMsg20026: a tier with no key_num is open, the others need a key; the role's score in each);
 // a tier's map (COpenPersonalDungeonModelMsg20027 -> SPersonalDungeonModelResultMsg20028: the nodes of its
-// personaldungeon_model row); a node entered (CTranPersonalDungeonWolrdMsg20035) sends the role to its world with the
-// dungeon's boss, whose fall ends the run (SPersonalDungeonEndInfoMsg20029: the model's whole score, the reward into the
-// bag); the first clear's reward once (CGainPDFirestRewardMsg20030 -> SGainPDFirestRewardResultMsg20031).
+// personaldungeon_model row; a tier that needs a key opens for its key_num cave keys from the bag, else it has none); a
+// node entered (CTranPersonalDungeonWolrdMsg20035) sends the role to its world with the dungeon's boss, whose fall ends
+// the run (SPersonalDungeonEndInfoMsg20029: the model's whole score, the reward into the bag); the first clear's reward
+// once (CGainPDFirestRewardMsg20030 -> SGainPDFirestRewardResultMsg20031).
 using System.Collections.Generic;
 using message;
 
@@ -14,12 +15,14 @@ namespace GameServer
         public const int PersonalDungeonBossSprite = 730001;
         /// <summary>The boss of a personal dungeon's world (a monster row of boss rank).</summary>
         public const int PersonalDungeonBoss = 40000105;
+        /// <summary>The cave key that opens a tier (UiPersonalDungeonLogic.KEYPROPID).</summary>
+        public const int CaveKey = 50002149;
 
         PersonalDungeonGradeInfo GradeInfo(Dictionary<string, string> grade)
         {
             var info = new PersonalDungeonGradeInfo();
             info.gradeId = Tables.Int(grade, "id");
-            info.isCan = Tables.Int(grade, "key_num") == 0;
+            info.isCan = Tables.Int(grade, "key_num") == 0 || Role.PersonalDungeonOpened.Contains(info.gradeId);
             info.modelId = Tables.Int(grade, "model");
             int score;
             Role.PersonalDungeonScores.TryGetValue(info.gradeId, out score);
@@ -66,8 +69,12 @@ namespace GameServer
         void OnOpenPersonalDungeonModel(COpenPersonalDungeonModelMsg20027 msg)
         {
             Dictionary<string, string> grade = Role == null ? null : Tables.Row("personaldungeon_grade", msg.gradeId);
+            if (grade != null && !GradeInfo(grade).isCan && TakeItems(new List<int[]> { new[] { CaveKey, Tables.Int(grade, "key_num") } }))
+            {
+                Role.PersonalDungeonOpened.Add(msg.gradeId);
+            }
             var ret = new SPersonalDungeonModelResultMsg20028();
-            ret.modelInfo = grade != null && Tables.Int(grade, "key_num") == 0 ? ModelInfo(grade) : new PersonalDungeonModelInfo();
+            ret.modelInfo = grade != null && GradeInfo(grade).isCan ? ModelInfo(grade) : new PersonalDungeonModelInfo();
             Send(20028, ret);
         }
 

@@ -2,7 +2,8 @@
 // SReqRoleBossInterface2745: the rows of personal_boss, each waiting to be fought or killed, and the challenges left); a
 // challenge (CEnterRoleBossMsg2746) costs one and sends the role to the boss's scene (SEnterRoleBossMsg2747, then the fight),
 // where the boss's hit points come as SRoleBossHpMsg2748 and its fall gives its experience and its drop (drop_show, into
-// the bag); none left is result 4 (Ret_NotEnoughCount).
+// the bag); none left is result 4 (Ret_NotEnoughCount). A boss key from the bag buys a challenge (CBuyRoleBossKeyMsg2749 ->
+// SBuyRoleBossKeyMsg2750).
 using System.Collections.Generic;
 using message;
 
@@ -14,6 +15,8 @@ namespace GameServer
         public const int SoloBossSprite = 700001;
         /// <summary>How long (ms) the boss's scene stays open after the boss falls.</summary>
         public const int SoloBossExitTime = 10000;
+        /// <summary>The boss key (UiSoloBossTipsLogic.itemId).</summary>
+        public const int BossKey = 50800149;
 
         int SoloBossCount()
         {
@@ -87,6 +90,27 @@ namespace GameServer
                 System.Threading.Tasks.Task.Delay(SoloBossExitTime).ContinueWith(done => session.LeaveFight(fight));
             };
             EnterFight(fight);
+        }
+
+        /// <summary>
+        /// A boss key from the bag is one challenge more: result 0, or 1 without a key (the main window's ret_buySuccess,
+        /// ret_buyFailed).
+        /// </summary>
+        void OnBuyRoleBossKey(CBuyRoleBossKeyMsg2749 msg)
+        {
+            if (Role == null)
+            {
+                return;
+            }
+            var ret = new SBuyRoleBossKeyMsg2750();
+            ret.result = Role.Count(BossKey) > 0 ? 0 : 1;
+            if (ret.result == 0)
+            {
+                TakeItem(BossKey, 1);
+                Role.SoloBossCount = SoloBossCount() + 1;
+            }
+            ret.num = SoloBossCount();
+            Send(2750, ret);
         }
 
         /// <summary>The boss's hit points (a share of its whole), and once it fell when its scene closes.</summary>

@@ -107,7 +107,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void SoloBossIsChallengedInItsSceneKilledAndCountedAndAKeylessBuyGivesTheNotice()
+        public void SoloBossIsChallengedInItsSceneKilledAndCountedAndAKeyBuysOneAndAKeylessBuyGivesTheNotice()
         {
             PlayerRun sol = m_players.InWorld("sol");
             RoleState role = m_players.Role("sol");
@@ -119,6 +119,11 @@ namespace Game.Tests
             sol.Click(Players.Ui + "ui_timesecretbuywindow(Clone)/m_uiCloseBtn");
             KillSoloBoss(sol, role);
             string after = Players.OpenFunction(sol, 79003001, SoloBoss + "/m_uiRemainCountLabel  \"Challenges left: 2/3\"\n");
+            // A boss key from the bag buys a challenge.
+            m_players.Server.SessionOf("sol").GiveItem(GameSession.BossKey, 1);
+            sol.Click(SoloBoss + "/m_uiAddBtn");
+            sol.Click(Players.Ui + "ui_timesecretbuywindow(Clone)/m_uiOkBtn");
+            sol.WaitFor(SoloBoss + "/m_uiRemainCountLabel  \"Challenges left: 3/3\"\n");
 
             Assert.Contains(SoloBoss + "/m_uiBossNameLabel  \"Cave Ogre\"\n", window);
             Assert.Contains(SoloBoss + "/m_uiChallengeBtn\n", window);
@@ -126,6 +131,7 @@ namespace Game.Tests
             Assert.DoesNotContain(SoloBoss + "/m_uiChallengeBtn\n", after);
             Assert.Contains(40000101, role.SoloBossesKilled);
             Assert.Equal(GameSession.MonsterExp, role.Exp);
+            Assert.Equal(0, role.Count(GameSession.BossKey));
         }
 
         [Fact]
@@ -353,7 +359,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void PersonalDungeonNodeIsClearedForItsRewardAndATierThatNeedsAKeyGivesTheNotice()
+        public void PersonalDungeonNodeIsClearedForItsRewardAndATierThatNeedsAKeyOpensForItOrGivesTheNotice()
         {
             const string Caves = Players.Ui + "ui_secretcave_mainwindow(Clone)";
             const string Tier = Caves + "/m_uiListControl/secretcavemainwindow_leftlistmodel(Clone)";
@@ -376,9 +382,18 @@ namespace Game.Tests
             string end = cav.WaitFor(End + "/m_uiBtnLeave\n");
             cav.Click(End + "/m_uiBtnLeave");
             cav.WaitFor(screen => screen.Contains("\nMapConfig1001\n") && role.MapId == 1001, "back in the world");
+            // With a cave key the second tier asks to use it and opens for it.
+            m_players.Server.SessionOf("cav").GiveItem(GameSession.CaveKey, 1);
+            Players.OpenFunction(cav, 79003008, Tier + "/m_uiDungeonName  \"Echo Cave\"\n");
+            cav.Click(Tier + "#2/m_uiToggleButton");
+            cav.Click(Caves + "/m_uiGoToDungeonButton");
+            cav.WaitFor(Players.Ui + "ui_commontooltipwindow(Clone)/m_UILabelMsgContent  \"Use the Cave key to open Deep Echo Cave?\"\n");
+            cav.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
+            cav.WaitFor(screen => screen.Contains(Node + "\n") && role.PersonalDungeonOpened.Contains(49000002), "the second tier's map");
 
             Assert.Contains("/m_LabelName  \"Silver pouch\"\n", end);
             Assert.Contains(Node + "\n", map);
+            Assert.Equal(0, role.Count(GameSession.CaveKey));
         }
     }
 }
