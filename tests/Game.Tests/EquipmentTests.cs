@@ -47,14 +47,24 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void RoleFramesMedalTabsShowTheirChestsWhoseCoinsTheRoleLacksAndTheEnchantTabListsItsEquipment()
+        public void RoleFramesMedalTabsOpenTheirChestsForTheirCoinsAndTheEnchantTabListsItsEquipment()
         {
             PlayerRun ann = m_players.InWorld("ann");
             ann.Click(Equipment.Main + "OnClickHead");
             string medals = Equipment.OpenTab(ann, "Medals", "ui_xunzhangwindow(Clone)/mChestUI/mChestName  \"Bronze chest\"\n");
             ann.Click(Players.Ui + "ui_xunzhangwindow(Clone)/mChestUI/mOpenBtn");
             ann.WaitFor(Equipment.Notice("Not enough gold beans."));
+            m_players.Server.SessionOf("ann").AddCoin(1072, 100);
+            ann.WaitFor("ui_xunzhangwindow(Clone)/mChestUI/mCostNum  \"[FFFFFFFF]100[-]\"\n");
+            ann.Click(Players.Ui + "ui_xunzhangwindow(Clone)/mChestUI/mOpenBtn");
+            ann.WaitFor("rewardedpopup_iconmodel(Clone)/theNum  \"1\"\n");
+            ann.Click(Players.Ui + "ui_rewarded_popupwindow(Clone)/m_objClickClose");
             string badges = Equipment.OpenTab(ann, "Union badges", "ui_unionhuizhang_mainwindow(Clone)/mChestUI/mChestName  \"Union badge chest\"\n");
+            m_players.Server.SessionOf("ann").AddCoin(8, 50);
+            ann.WaitFor("ui_unionhuizhang_mainwindow(Clone)/mChestUI/mCostNum  \"[FFFFFFFF]50[-]\"\n");
+            ann.Click(Players.Ui + "ui_unionhuizhang_mainwindow(Clone)/mChestUI/mOpenBtn");
+            ann.WaitFor("rewardedpopup_iconmodel(Clone)/theNum  \"1\"\n");
+            ann.Click(Players.Ui + "ui_rewarded_popupwindow(Clone)/m_objClickClose");
             string enchant = Equipment.OpenTab(ann, "Enchant", "equip_enchantwindow_equipmodel(Clone)/l_name  \"[c][ededed]Iron sword[-][/c]\"\n");
             ann.Click(Players.Ui + "ui_equip_enchantwindow(Clone)/Fumobtn");
             ann.WaitFor(Equipment.Notice("Choose an enchant stone."));
@@ -63,6 +73,9 @@ namespace Game.Tests
             Assert.Contains("ui_xunzhangwindow(Clone)/mChestUI/mCostNum  \"[FF0000FF]100[-]\"\n", medals);
             Assert.Contains("ui_unionhuizhang_mainwindow(Clone)/mChestUI/mCostNum  \"[FF0000FF]50[-]\"\n", badges);
             Assert.Contains("equip_enchantwindow_equipmodel(Clone)/l_name  \"[c][ededed]Cloth robe[-][/c]\"\n", enchant);
+            Assert.Equal(new[] { 54400001 }, m_players.Role("ann").Medals);
+            Assert.Equal(new[] { 54400002 }, m_players.Role("ann").UnionMedals);
+            Assert.Equal(0, m_players.Role("ann").Coin(1072));
         }
 
         [Fact]

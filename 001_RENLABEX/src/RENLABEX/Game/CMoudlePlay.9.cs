@@ -376,6 +376,10 @@ namespace RENLABEX.Game
                     oldValue = m_iRoleInfo.TombOrderCoin;
                     m_iRoleInfo.TombOrderCoin = msg.coinNum;
                     break;
+                case E_CoinType.Ecoin_GoldBean:
+                    oldValue = m_iRoleInfo.GoldBean;
+                    m_iRoleInfo.GoldBean = msg.coinNum;
+                    break;
                 // Unknown coin types change nothing and leave oldValue at 0, but the change event
                 // below is still fired with 0 as the old value.
                 default:

@@ -476,6 +476,11 @@ namespace RENLABEX.Game
             set { m_TombOrderCoin = value; }
         }
 
+        /// <summary>
+        /// The gold beans that open the medal chest
+        /// </summary>
+        public int GoldBean { get; set; }
+
         public int Jade
         {
             get { return m_nJade; }
@@ -1466,6 +1471,8 @@ namespace RENLABEX.Game
                     return NewUnionWarTeamExp;
 				case E_CoinType.TombOrder:
 	                return TombOrderCoin;
+                case E_CoinType.Ecoin_GoldBean:
+                    return GoldBean;
             }
             return 0;
         }

@@ -1035,8 +1035,8 @@ namespace RENLABEX.Ui
         Medal = 3,
         HERO = 4,
         JOIN = 5,
-        E_Personal = 6,
-        E_Union = 7,
+        E_Personal = RoleMedal,
+        E_Union = UnionMedal,
     }
     public enum MemberViewState
     {
