@@ -1,13 +1,16 @@
 // Stand-in of the game's servers: antiques and the antique dealer. A Field Wolf killed drops an unappraised antique
-// (antiquebase 52900001, the itembase row of its para4) into the bag (SAddAntiqueItemMsg465); appraising antiques
-// (CAuthenticateAntiqueMsg467, one or a list) takes each one's appraisal_cost in silver while the role holds it and
-// answers its genuine degree (SAuthenticateAntiqueMsg468; a list by SAuthenticateAntiqueListMsg20050). One dealer
+// (antiquebase 52900001, the itembase row of its para4) into the bag (SAddAntiqueItemMsg465), genuine or a fake: of the
+// antiques of a row that a role gets, the genuine ones are the row's ture_rate_max share, rounded up (0.5: the first,
+// the third, …); appraising antiques (CAuthenticateAntiqueMsg467, one or a list) takes each one's appraisal_cost in
+// silver while the role holds it and answers its degree, genuine or fake (SAuthenticateAntiqueMsg468; a list by
+// SAuthenticateAntiqueListMsg20050). One dealer
 // (npcdata 38000001, its service npcservice 3801 of type BuyAntique) stands in map 1001 with the funds it buys with
 // (the server's AntiqueDealer). The antiques frame's dealers tab asks for the dealers and the sales
 // (CRequestAntiqueSellMsg575 -> SResponseAntiqueSellMsg576); the dealer's service, chosen at the NPC, answers its funds
 // (CClickNpcServiceMsg571 -> SNpcServiceInfoResultMsg572); an antique sold to it (CSellNpcAntiqueMsg573) leaves the bag
 // (SDelAntiqueItemMsg466), its price joins the role's silver and the dealer's funds and purchases left drop
 // (SSellNpcAntiqueResult574).
+using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Threading;
@@ -77,18 +80,26 @@ namespace GameServer
         public const int DroppedAntique = 52900001;
         static int s_antiques;
 
-        /// <summary>A monster killed drops an antique, not yet appraised (degree result 1), of its base value.</summary>
-        public void DropAntique()
+        /// <summary>
+        /// A monster killed drops an antique (or the console gives one of that row), not yet appraised (degree result 1), of
+        /// its base value; a fake (realOrFake 1) once the role's genuine ones of the row reach its ture_rate_max share.
+        /// </summary>
+        public void DropAntique(int model = DroppedAntique)
         {
             var antique = new AntiqueItemInfo();
-            antique.itemModelId = DroppedAntique;
+            antique.itemModelId = model;
             antique.antiqueId = "antique" + Interlocked.Increment(ref s_antiques);
             // EItemType.E_Antique
             antique.itemType = 14;
             antique.subType = 1;
-            antique.quality = Tables.Int(Tables.Row("itembase", DroppedAntique), "quality");
+            antique.quality = Tables.Int(Tables.Row("itembase", model), "quality");
             antique.visibleInfo = new AntiqueVisibleInfo();
-            Dictionary<string, string> row = Tables.Row("antiquebase", DroppedAntique);
+            Dictionary<string, string> row = Tables.Row("antiquebase", model);
+            int got;
+            Role.AntiquesGot.TryGetValue(model, out got);
+            Role.AntiquesGot[model] = ++got;
+            double share = double.Parse(row["ture_rate_max"], CultureInfo.InvariantCulture);
+            antique.realOrFake = Math.Ceiling(got * share) > Math.Ceiling((got - 1) * share) ? 0 : 1;
             antique.visibleInfo.type = Tables.Int(row, "type_id");
             antique.visibleInfo.integrity = 1;
             antique.visibleInfo.value = Tables.Int(row, "value_basic");
@@ -126,8 +137,11 @@ namespace GameServer
                 if (info.authenticateResult)
                 {
                     AddCoin(Silver, -cost);
-                    antique.degree.real = 1;
+                    antique.degree.real = 1 - antique.realOrFake;
+                    antique.degree.fake = antique.realOrFake;
                     antique.degree.result = 0;
+                    // The appraisal's outcome: 1 genuine, 2 a fake.
+                    info.result = antique.realOrFake + 1;
                     AppraisedForCollection(antique);
                 }
                 info.degree = antique != null ? antique.degree : new AntiqueVisibleDegree();
@@ -148,6 +162,7 @@ namespace GameServer
             ret.degree = one.degree;
             ret.value = one.value;
             ret.currBaseValue = one.currBaseValue;
+            ret.result = one.result;
             Send(468, ret);
         }
 

@@ -162,7 +162,8 @@ namespace GameServer
 
         /// <summary>
         /// The console's gift: count of the itembase item where the role keeps its kind: mount parts (type 20), the tablets of an
-        /// eight-diagram brand whose item it is, or the bag's goods. False for an item that itembase lacks.
+        /// eight-diagram brand whose item it is, antiques (an antiquebase row), or the bag's goods. False for an item that
+        /// itembase lacks.
         /// </summary>
         public bool Give(int itemId, int count)
         {
@@ -172,15 +173,20 @@ namespace GameServer
             {
                 return false;
             }
-            if (brand == null && Tables.Int(item, "type") != MountPartItem)
+            bool antique = Tables.Row("antiquebase", itemId) != null;
+            if (brand == null && !antique && Tables.Int(item, "type") != MountPartItem)
             {
                 GiveItem(itemId, count);
             }
-            for (int i = 0; i < count && (brand != null || Tables.Int(item, "type") == MountPartItem); i++)
+            for (int i = 0; i < count && (brand != null || antique || Tables.Int(item, "type") == MountPartItem); i++)
             {
                 if (brand != null)
                 {
                     GiveDiagramTablet(Tables.Int(brand, "id"));
+                }
+                else if (antique)
+                {
+                    DropAntique(itemId);
                 }
                 else
                 {

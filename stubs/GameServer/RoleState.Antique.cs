@@ -9,6 +9,9 @@ namespace GameServer
         /// <summary>The role's antiques, in the items bag.</summary>
         public readonly List<AntiqueItemInfo> Antiques = new List<AntiqueItemInfo>();
 
+        /// <summary>How many antiques of each antiquebase row the role has got (the share of them genuine).</summary>
+        public readonly Dictionary<int, int> AntiquesGot = new Dictionary<int, int>();
+
         /// <summary>The antiques collected, by the collection theme (collectionlist id) that holds them.</summary>
         public readonly Dictionary<int, List<AntiqueCollectionInfo>> AntiqueThemes = new Dictionary<int, List<AntiqueCollectionInfo>>();
     }

@@ -476,9 +476,11 @@ namespace Game.Tests
                 hal.Click(screen.Contains(Relive + "/m_aNearByReliveBtn\n") ? Relive + "/m_aNearByReliveBtn" : Cast);
                 return false;
             }, "the wolf's antique");
-            // The other wolves stand out of the cast's reach: the server drops a second antique (the test's own call).
+            // The other wolves stand out of the cast's reach: the server drops a second antique (the test's own call), a fake
+            // (the second of the row's ture_rate_max 0.5).
             m_players.Server.SessionOf("hal").DropAntique();
             hal.WaitFor(screen => m_players.Role("hal").Antiques.Count == 2, "the second antique");
+            Assert.Equal(new[] { 0, 1 }, m_players.Role("hal").Antiques.ConvertAll(antique => antique.realOrFake));
             // Both appraised by one key, the first tab lets the mirror be collected.
             Players.OpenFunction(hal, 79000050, FirstTab);
             // Both mirrors in the tab first: the second one's coming refreshes the tab and closes a one-key window opened before.
@@ -498,15 +500,14 @@ namespace Game.Tests
             string collected = hal.WaitFor("ui_antique_collectfinishwindow(Clone)/m_uiLabelAntiqueName  \"Bronze mirror\"\n");
             OpenTab(hal, "Appraise", Mine + "m_uiBtnAllAppraisal\n");
             string shown = OpenTab(hal, "Antiques", Theme + "m_uiCollectNum  \"1 / 1\"\n");
-            // The one-key sale lists the other mirror, of the model now collected, and sells it.
+            // The one-key sale lists the fake mirror, appraised and of the model now collected, and sells it.
             int silver = m_players.Role("hal").Coin(2);
             OpenTab(hal, "Appraise", Mine + "m_uiBtnAllSell\n");
             hal.Click(Mine + "m_uiBtnAllSell");
+            // Its appraisal-state filter starts on the genuine ones: the fakes' toggle lists the fake.
+            hal.Click(On(hal, Sell + "m_uiToggleAndPara1"));
             string sale = hal.WaitFor(Sell + "m_uiAntiqueListControl/antiquetips_itemmodel(Clone)/m_uiAntiqueName  \"Bronze mirror\"\n");
             hal.Click(On(hal, Sell + "m_uiEnterBtn"));
-            // The code asks before it sells an appraised genuine antique (its "fake" branch).
-            hal.WaitFor("ui_commontooltipwindow(Clone)/m_UILabelMsgContent  \"Fakes are among the chosen antiques. Sell them all?\"\n");
-            hal.Click("ui_commontooltipwindow(Clone)/m_objRightBtn");
             hal.WaitFor(screen => m_players.Role("hal").Antiques.Count == 0, "the mirror sold");
             hal.Click(On(hal, "ui_commonbigbgwindow(Clone)/m_uiCloseBtn"));
 
