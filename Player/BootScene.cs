@@ -11,8 +11,9 @@ namespace Player
         /// <summary>
         /// Creates the UI roots, each with its camera as first child (BomberUiManager shows the views
         /// under the camera's parent), the switch of their touch, then the Main object with the settings of a built player:
-        /// not the editor, and the bale type of a debug build with the platform's SDK (DebugSDK: the SDK's sign-in and
-        /// payment, the debug server list). The scene file names its scripts, so they are reached by name, as Unity does.
+        /// not the editor, and the bale type that the environment's BALE_TYPE names, by default that of a debug build with
+        /// the platform's SDK (DebugSDK: the SDK's sign-in and payment, the debug server list; Debug: the login window's
+        /// own sign-in by user name and password). The scene file names its scripts, so they are reached by name, as Unity does.
         /// </summary>
         public static GameObject Load()
         {
@@ -38,7 +39,9 @@ namespace Player
             var main = new GameObject("Main");
             // Inactive until its settings are in, as a scene's objects wake with their saved fields.
             main.SetActive(false);
-            PrefabLists.SetField(main.AddComponent(Scripts.Find("Main")), "ESelectBaleType", E_SelectBaleType.DebugSDK);
+            string baleType = System.Environment.GetEnvironmentVariable("BALE_TYPE");
+            PrefabLists.SetField(main.AddComponent(Scripts.Find("Main")), "ESelectBaleType",
+                baleType == null ? E_SelectBaleType.DebugSDK : System.Enum.Parse<E_SelectBaleType>(baleType));
             main.SetActive(true);
             return main;
         }

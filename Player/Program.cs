@@ -12,6 +12,8 @@
 //   quit
 // A click or type whose object is not active yet waits for it as a user waits for a window: the frames run on, and
 // only after 20 s without it does the line print "no active object …" / "no input at …" and the next line come.
+// The boot scene's one setting is the environment's BALE_TYPE, Main's bale type (E_SelectBaleType): DebugSDK where it
+// is not set, Debug for a Debug build's own sign-in (BALE_TYPE=Debug dotnet run --project Player).
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;

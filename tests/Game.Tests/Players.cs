@@ -195,8 +195,9 @@ namespace Game.Tests
         }
 
         /// <summary>Starts a player with the persistentDataPath given (a later start keeps what it saved), signed in to the
-        /// platform as the user (the environment's USER, the account the sign-in stand-in answers with).</summary>
-        public PlayerRun Start(string user, string persistent)
+        /// platform as the user (the environment's USER, the account the sign-in stand-in answers with); a bale type other
+        /// than the boot scene's DebugSDK is its BALE_TYPE.</summary>
+        public PlayerRun Start(string user, string persistent, string baleType = null)
         {
             // The player is built beside this assembly's project, in the same configuration and framework folders.
             string output = Path.GetRelativePath(Path.Combine(m_strRoot, "tests", "Game.Tests"), AppContext.BaseDirectory);
@@ -208,6 +209,10 @@ namespace Game.Tests
             start.WorkingDirectory = m_strRoot;
             start.Environment["UNITY_PERSISTENT_DATA_PATH"] = persistent;
             start.Environment["USER"] = user;
+            if (baleType != null)
+            {
+                start.Environment["BALE_TYPE"] = baleType;
+            }
             start.RedirectStandardInput = true;
             start.RedirectStandardOutput = true;
             start.RedirectStandardError = true;

@@ -69,6 +69,22 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void DebugBuildSignsInWithTheTypedNameAndPassword()
+        {
+            const string Panel = Login + "/m_uiSelectPcLoginPanel";
+            PlayerRun player = m_players.Start("dora", m_players.NewPersistentDataPath(), "Debug");
+            player.Click(Panel + "/m_uiButtonStartGame");
+            string empty = player.WaitFor(Panel + "/m_uiLabelLoginTips  \"Enter an account name and a password.\"\n");
+            player.Type("type " + Panel + "/m_uiInputUserName dora\ntype " + Panel + "/m_uiInputPsd secret\nclick " + Panel + "/m_uiButtonStartGame\n");
+            Players.EnterAsNewRole(player);
+            player.WaitFor(screen => Players.IsInWorld(screen, m_players.Role("dora").Info.roleId), "dora in the world");
+
+            // The click without a name sent nothing; the account is the typed one, with its password.
+            Assert.DoesNotContain(CreateWindow, empty);
+            Assert.Equal("secret", m_server.Find("dora").Password);
+        }
+
+        [Fact]
         public void ExistingAccountSelectsItsRoleAndEntersTheWorld()
         {
             m_server.CreateRole(m_server.Login("carl", ""), "Aria", 1, int.Parse(Job));
