@@ -47,14 +47,24 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void RoleFramesMedalTabsShowTheirChestsWhoseCoinsTheRoleLacksAndTheEnchantTabListsItsEquipment()
+        public void RoleFramesMedalTabsOpenTheirChestsForTheirCoinsAndTheEnchantTabListsItsEquipment()
         {
             PlayerRun ann = m_players.InWorld("ann");
             ann.Click(Equipment.Main + "OnClickHead");
             string medals = Equipment.OpenTab(ann, "Medals", "ui_xunzhangwindow(Clone)/mChestUI/mChestName  \"Bronze chest\"\n");
             ann.Click(Players.Ui + "ui_xunzhangwindow(Clone)/mChestUI/mOpenBtn");
             ann.WaitFor(Equipment.Notice("Not enough gold beans."));
+            m_players.Server.SessionOf("ann").AddCoin(1072, 100);
+            ann.WaitFor("ui_xunzhangwindow(Clone)/mChestUI/mCostNum  \"[FFFFFFFF]100[-]\"\n");
+            ann.Click(Players.Ui + "ui_xunzhangwindow(Clone)/mChestUI/mOpenBtn");
+            ann.WaitFor("rewardedpopup_iconmodel(Clone)/theNum  \"1\"\n");
+            ann.Click(Players.Ui + "ui_rewarded_popupwindow(Clone)/m_objClickClose");
             string badges = Equipment.OpenTab(ann, "Union badges", "ui_unionhuizhang_mainwindow(Clone)/mChestUI/mChestName  \"Union badge chest\"\n");
+            m_players.Server.SessionOf("ann").AddCoin(8, 50);
+            ann.WaitFor("ui_unionhuizhang_mainwindow(Clone)/mChestUI/mCostNum  \"[FFFFFFFF]50[-]\"\n");
+            ann.Click(Players.Ui + "ui_unionhuizhang_mainwindow(Clone)/mChestUI/mOpenBtn");
+            ann.WaitFor("rewardedpopup_iconmodel(Clone)/theNum  \"1\"\n");
+            ann.Click(Players.Ui + "ui_rewarded_popupwindow(Clone)/m_objClickClose");
             string enchant = Equipment.OpenTab(ann, "Enchant", "equip_enchantwindow_equipmodel(Clone)/l_name  \"[c][ededed]Iron sword[-][/c]\"\n");
             ann.Click(Players.Ui + "ui_equip_enchantwindow(Clone)/Fumobtn");
             ann.WaitFor(Equipment.Notice("Choose an enchant stone."));
@@ -63,6 +73,9 @@ namespace Game.Tests
             Assert.Contains("ui_xunzhangwindow(Clone)/mChestUI/mCostNum  \"[FF0000FF]100[-]\"\n", medals);
             Assert.Contains("ui_unionhuizhang_mainwindow(Clone)/mChestUI/mCostNum  \"[FF0000FF]50[-]\"\n", badges);
             Assert.Contains("equip_enchantwindow_equipmodel(Clone)/l_name  \"[c][ededed]Cloth robe[-][/c]\"\n", enchant);
+            Assert.Equal(new[] { 54400001 }, m_players.Role("ann").Medals);
+            Assert.Equal(new[] { 54400002 }, m_players.Role("ann").UnionMedals);
+            Assert.Equal(0, m_players.Role("ann").Coin(1072));
         }
 
         [Fact]
@@ -476,9 +489,11 @@ namespace Game.Tests
                 hal.Click(screen.Contains(Relive + "/m_aNearByReliveBtn\n") ? Relive + "/m_aNearByReliveBtn" : Cast);
                 return false;
             }, "the wolf's antique");
-            // The other wolves stand out of the cast's reach: the server drops a second antique (the test's own call).
+            // The other wolves stand out of the cast's reach: the server drops a second antique (the test's own call), a fake
+            // (the second of the row's ture_rate_max 0.5).
             m_players.Server.SessionOf("hal").DropAntique();
             hal.WaitFor(screen => m_players.Role("hal").Antiques.Count == 2, "the second antique");
+            Assert.Equal(new[] { 0, 1 }, m_players.Role("hal").Antiques.ConvertAll(antique => antique.realOrFake));
             // Both appraised by one key, the first tab lets the mirror be collected.
             Players.OpenFunction(hal, 79000050, FirstTab);
             // Both mirrors in the tab first: the second one's coming refreshes the tab and closes a one-key window opened before.
@@ -498,15 +513,14 @@ namespace Game.Tests
             string collected = hal.WaitFor("ui_antique_collectfinishwindow(Clone)/m_uiLabelAntiqueName  \"Bronze mirror\"\n");
             OpenTab(hal, "Appraise", Mine + "m_uiBtnAllAppraisal\n");
             string shown = OpenTab(hal, "Antiques", Theme + "m_uiCollectNum  \"1 / 1\"\n");
-            // The one-key sale lists the other mirror, of the model now collected, and sells it.
+            // The one-key sale lists the fake mirror, appraised and of the model now collected, and sells it.
             int silver = m_players.Role("hal").Coin(2);
             OpenTab(hal, "Appraise", Mine + "m_uiBtnAllSell\n");
             hal.Click(Mine + "m_uiBtnAllSell");
+            // Its appraisal-state filter starts on the genuine ones: the fakes' toggle lists the fake.
+            hal.Click(On(hal, Sell + "m_uiToggleAndPara1"));
             string sale = hal.WaitFor(Sell + "m_uiAntiqueListControl/antiquetips_itemmodel(Clone)/m_uiAntiqueName  \"Bronze mirror\"\n");
             hal.Click(On(hal, Sell + "m_uiEnterBtn"));
-            // The code asks before it sells an appraised genuine antique (its "fake" branch).
-            hal.WaitFor("ui_commontooltipwindow(Clone)/m_UILabelMsgContent  \"Fakes are among the chosen antiques. Sell them all?\"\n");
-            hal.Click("ui_commontooltipwindow(Clone)/m_objRightBtn");
             hal.WaitFor(screen => m_players.Role("hal").Antiques.Count == 0, "the mirror sold");
             hal.Click(On(hal, "ui_commonbigbgwindow(Clone)/m_uiCloseBtn"));
 
