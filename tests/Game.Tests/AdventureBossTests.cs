@@ -117,10 +117,10 @@ namespace Game.Tests
             sol.Click(Players.Ui + "ui_timesecretbuywindow(Clone)/m_uiOkBtn");
             sol.WaitFor(Players.Notice + "  \"You have no boss keys.\"\n");
             sol.Click(Players.Ui + "ui_timesecretbuywindow(Clone)/m_uiCloseBtn");
+            // A boss key comes into the bag (the client has it once the fight's messages came); it buys a challenge below.
+            m_players.Server.SessionOf("sol").GiveItem(GameSession.BossKey, 1);
             KillSoloBoss(sol, role);
             string after = Players.OpenFunction(sol, 79003001, SoloBoss + "/m_uiRemainCountLabel  \"Challenges left: 2/3\"\n");
-            // A boss key from the bag buys a challenge.
-            m_players.Server.SessionOf("sol").GiveItem(GameSession.BossKey, 1);
             sol.Click(SoloBoss + "/m_uiAddBtn");
             sol.Click(Players.Ui + "ui_timesecretbuywindow(Clone)/m_uiOkBtn");
             sol.WaitFor(SoloBoss + "/m_uiRemainCountLabel  \"Challenges left: 3/3\"\n");

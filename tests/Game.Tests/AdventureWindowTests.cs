@@ -42,12 +42,13 @@ namespace Game.Tests
             const string Window = Players.Ui + "ui_offlinewindow(Clone)";
             PlayerRun off = m_players.InWorld("off");
             RoleState role = m_players.Role("off");
+            // A hang-up card in the bag (the client has it before the window's answer): the add button below lists it.
+            m_players.Server.SessionOf("off").GiveItem(50800151, 1);
 
             string state = Players.OpenFunction(off, 79003006, Window + "/m_labelLeftTime  \"Hang-up time left: 20 h 0 min\"\n");
             off.Click(Window + "/m_toggleAutoBuy");
             off.WaitFor(screen => screen.Contains(Window + "/m_toggleAutoBuy  (on)\n") && role.HangUpAutoBuy, "the purchase on");
-            // A hang-up card in the bag: the add button lists it and its use adds its para4's two hours.
-            m_players.Server.SessionOf("off").GiveItem(50800151, 1);
+            // The card's use adds its para4's two hours.
             off.Click(Window + "/m_objAdd");
             off.WaitFor(Players.Ui + "ui_offlinecardwindow(Clone)/m_table/offlinecardwindow_iconlist(Clone)/m_LabelName  \"Hang-up card\"\n");
             off.Click(Players.Ui + "ui_offlinecardwindow(Clone)/m_objUse");
