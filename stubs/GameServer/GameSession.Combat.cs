@@ -4,7 +4,8 @@
 // experience (BRoleLevelExpUpMsg183); a monster still standing hits back every second, and a role at no hit points
 // dies too; its revival (CRoleReliveMsg39) brings it back where it stands with its hit points (BSpriteReliveMsg38).
 // The cast itself (CUseSkillMsg29: its result SUseSkillResultMsg30, BUseSkillMsg31) is the skills' part
-// (GameSession.Skill.cs).
+// (GameSession.Skill.cs). The role's fight properties and its power follow what it wears and grows (BPropUpdateMsg33,
+// SSendCombatPowerInfoUpdate148).
 using System.Collections.Generic;
 using System.Threading;
 using message;
@@ -160,6 +161,27 @@ namespace GameServer
             damage.infos.Add(info);
             Send(40, damage);
             SendHp(spriteId, hp);
+        }
+
+        /// <summary>
+        /// The role's power follows what it wears and grows: when a message changed it, the role's client gets its fight
+        /// properties (33) and its power (148: type 0, the total, with its place among the server's roles by power).
+        /// </summary>
+        void FollowPower()
+        {
+            int power = Role.Power();
+            if (power == Role.Info.battlePower)
+            {
+                return;
+            }
+            Role.Info.battlePower = power;
+            var props = new BPropUpdateMsg33();
+            props.spriteId = Role.Info.roleId;
+            props.props.AddRange(Role.FightProps());
+            Send(33, props);
+            var ret = new SSendCombatPowerInfoUpdate148();
+            ret.combatPowerInfo.Add(new CombatPowerInfo { combatPowerType = 0, combatPowerValue = power, rankNum = 1 + m_server.Roles().FindAll(r => r.battlePower > power).Count });
+            Send(148, ret);
         }
 
         void SendHp(int spriteId, int hp)

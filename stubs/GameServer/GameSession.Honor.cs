@@ -46,6 +46,8 @@ namespace GameServer
             if (ret.result)
             {
                 Role.HonorRank++;
+                // The rank's properties raise the power before the answer, on which the client shows the rise.
+                FollowPower();
             }
             ret.level = Role.HonorRank;
             Send(1052, ret);

@@ -68,6 +68,10 @@ namespace GameServer
                         try
                         {
                             handler(data.Context);
+                            if (Role != null)
+                            {
+                                FollowPower();
+                            }
                         }
                         catch (TargetInvocationException e)
                         {

@@ -32,11 +32,89 @@ namespace GameServer
             return Monsters.TryGetValue(spriteId, out hp) ? hp : maxHp;
         }
 
-        /// <summary>The fight properties the role shows itself and others with.</summary>
+        /// <summary>The fight properties the role shows itself and others with: its own, and what it wears and grows adds.</summary>
         public List<PropPairMsg> FightProps()
         {
-            return new List<PropPairMsg> { Prop(PropSpeed, Speed), Prop(PropRideSpeed, RideSpeed), Prop(PropMaxHp, RoleMaxHp), Prop(PropHp, Hp),
+            var props = new List<PropPairMsg> { Prop(PropSpeed, Speed), Prop(PropRideSpeed, RideSpeed), Prop(PropMaxHp, RoleMaxHp), Prop(PropHp, Hp),
                 Prop(PropAttack, GameSession.RoleHit), Prop(PropBearLoad, RoleBearLoad), Prop(PropPhysical, RoleMaxPhysical) };
+            foreach (KeyValuePair<int, int> grown in GrownProps())
+            {
+                PropPairMsg prop = props.Find(p => p.propId == grown.Key);
+                if (prop == null)
+                {
+                    props.Add(Prop(grown.Key, grown.Value));
+                }
+                else
+                {
+                    prop.propVal += grown.Value;
+                }
+            }
+            return props;
+        }
+
+        /// <summary>
+        /// What the role wears and grows adds to its fight properties, by property id: its worn equipment's properties (as
+        /// refined), its jewels' (jewel prop), its instruments' levels reached, its opened acupoints' (acupoints get_prop) and
+        /// the honor ranks it rose to (power_rank prop, what a promotion adds).
+        /// </summary>
+        Dictionary<int, int> GrownProps()
+        {
+            var props = new Dictionary<int, int>();
+            var pairs = new List<int[]>();
+            foreach (EquipItemInfo equip in Equips.FindAll(e => e.postion > 0))
+            {
+                equip.propInfo.ForEach(prop => pairs.Add(new[] { prop.propId, (int)prop.propValue }));
+            }
+            foreach (int[] holes in Jewels.Values)
+            {
+                foreach (int jewel in holes)
+                {
+                    if (jewel != 0)
+                    {
+                        pairs.AddRange(Tables.Costs(Tables.Row("jewel", jewel)["prop"]));
+                    }
+                }
+            }
+            foreach (Dictionary<string, string> instrument in Tables.Rows("sacrifice_instrument"))
+            {
+                foreach (KeyValuePair<int, int> prop in FaQiProps(Tables.Int(instrument, "id")))
+                {
+                    pairs.Add(new[] { prop.Key, prop.Value });
+                }
+            }
+            foreach (int point in OpenedAcupoints)
+            {
+                pairs.AddRange(Tables.Costs(Tables.Row("acupoints", point)["get_prop"]));
+            }
+            foreach (Dictionary<string, string> rank in Tables.Rows("power_rank").FindAll(r => Tables.Int(r, "level") > 1 && Tables.Int(r, "level") <= HonorRank))
+            {
+                pairs.AddRange(Tables.Costs(rank["prop"]));
+            }
+            foreach (int[] pair in pairs)
+            {
+                props[pair[0]] = (props.ContainsKey(pair[0]) ? props[pair[0]] : 0) + pair[1];
+            }
+            return props;
+        }
+
+        /// <summary>
+        /// The role's battle power as the client weighs properties (CTools.GetGsValueByProperty): each fight property's
+        /// value times its property row's weight for the role's career (value1 to value5 by the rolebase row's career).
+        /// </summary>
+        public int Power()
+        {
+            string career = "value" + Tables.Int(Tables.Row("rolebase", Info.careerId), "career");
+            float power = 0;
+            foreach (PropPairMsg prop in FightProps())
+            {
+                Dictionary<string, string> row = Tables.Row("property", prop.propId);
+                string weight;
+                if (row != null && row.TryGetValue(career, out weight))
+                {
+                    power += prop.propVal * float.Parse(weight, System.Globalization.CultureInfo.InvariantCulture);
+                }
+            }
+            return (int)power;
         }
 
         public static PropPairMsg Prop(int id, int value)

@@ -19,10 +19,11 @@ namespace GameServer
             MapId = mapId;
             X = x;
             Y = y;
-            // A new role: its bag, its career's skills and the first task of the main chain.
+            // A new role: its bag, its career's skills, the first task of the main chain and the power of what it wears.
             GiveNewRoleBag();
             GiveCareerSkills();
             GiveFirstTask(GameSession.FirstMainTask);
+            Info.battlePower = Power();
         }
     }
 }

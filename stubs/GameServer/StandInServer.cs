@@ -119,12 +119,7 @@ namespace GameServer
         {
             lock (m_lock)
             {
-                RoleState role;
-                if (!m_dicRoles.TryGetValue(info.roleId, out role))
-                {
-                    role = new RoleState(info, FirstMapId, FirstX, FirstY);
-                    m_dicRoles.Add(info.roleId, role);
-                }
+                RoleState role = m_dicRoles[info.roleId];
                 role.Session = session;
                 if (!m_ltSessions.Contains(session))
                 {
@@ -181,7 +176,7 @@ namespace GameServer
             return role != null ? role.Session : null;
         }
 
-        /// <summary>A role that entered the world, by its name; null for none.</summary>
+        /// <summary>A role of the server, by its name; null for none.</summary>
         public RoleState FindRole(string name)
         {
             lock (m_lock)
@@ -246,6 +241,8 @@ namespace GameServer
                 role.camp = 3;
                 role.roleCTime = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
                 account.Roles.Add(role);
+                // Its state from the start: the role list shows the power of what it wears.
+                m_dicRoles.Add(role.roleId, new RoleState(role, FirstMapId, FirstX, FirstY));
                 return role;
             }
         }

@@ -62,16 +62,21 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void HonorRankRisesWithItsItemsAndANextRankOfMorePowerGivesTheNotice()
+        public void HonorRankRisesWithItsItemsAndPastKnightOnceWhatTheRoleWearsRaisesItsPower()
         {
             const string Honor = Players.Ui + "ui_honortitle_mainwindow(Clone)";
             const string Promotion = Honor + "/m_uiHonorDetailsPanel/m_btnPromotion/m_btnCollider";
+            const string Cell = Players.Ui + "ui_backpack_mainwindow(Clone)/m_aListControl/backpackwindow_itemmodel(Clone)";
+            const string Equip = High + "ui_comparewindow(Clone)/trsTips/ui_commonitemtipswindow(Clone)/m_uiTableMidRightBtnGroup/itemtips_detail_buttonmodel(Clone)#2/m_uiClickToggle";
             PlayerRun hugo = m_players.InWorld("hugo");
 
             OpenFromRoleWindow(hugo, "m_uiHonorBtn/m_btnCollider");
             hugo.WaitFor(Honor + "/m_uiHonorText  \"Squire\"\n");
             hugo.Click(Promotion);
-            hugo.WaitFor(Honor + "/m_uiHonorText  \"Knight\"\n");
+            // The rank's properties raise the power (400 of a new role: its attack, worn sword and instruments, its hit
+            // points) by their weight, which its level-up panel shows.
+            string risen = hugo.WaitFor(Honor + "/m_uiHonorText  \"Knight\"\n");
+            Assert.Contains(Honor + "/m_uiHonorUpLevelPanel/m_uiAddFight  \"50\"\n", risen);
             RoleState role = m_players.Role("hugo");
             Assert.Equal(2, role.HonorRank);
             Assert.Equal(4, role.Count(RoleState.StrengthenStone));
@@ -80,6 +85,21 @@ namespace Game.Tests
             hugo.Click(Promotion);
             hugo.WaitFor(Notice("Reach a power of 500 to rise."));
             Assert.Equal(2, role.HonorRank);
+            // The robe put on adds its attack: the power passes 500 and the rank rises.
+            hugo.Click(Honor + "/m_uiBtnClose");
+            hugo.WaitFor(screen => !screen.Contains(Honor + "\n"), "the honor window closed");
+            hugo.Click(Main + "/OnClickHead");
+            hugo.WaitFor(Cell + "/OnSelected\n");
+            hugo.Click(Cell + "/OnSelected");
+            hugo.WaitFor(screen => screen.Replace("\n", "").Contains("]Cloth robe[-][/c]\""), "the robe's tips");
+            hugo.Click(Equip);
+            hugo.WaitFor(Main + "/m_aLabelGS  \"550\"\n");
+            Assert.Equal(550, role.Info.battlePower);
+            hugo.Click(Players.Ui + "ui_roleinfowindow(Clone)/m_uiHonorBtn/m_btnCollider");
+            hugo.WaitFor(Promotion + "\n");
+            hugo.Click(Promotion);
+            hugo.WaitFor(Honor + "/m_uiHonorText  \"Baron\"\n");
+            Assert.Equal(3, role.HonorRank);
         }
 
         [Fact]
@@ -240,7 +260,9 @@ namespace Game.Tests
             rose.Click(Details + "/OnClickTheProporty");
             string properties = rose.WaitFor(Details + "/theProprtyPanel\n");
             Assert.Contains(Attack + "Name  \"Attack\"\n", properties);
-            Assert.Contains(Attack + "Value  \"" + GameSession.RoleHit + "\"\n", properties);
+            // The role's attack: its own, its worn sword's and its instruments'; the card shows its power.
+            Assert.Contains(Attack + "Value  \"60\"\n", properties);
+            Assert.Contains(Details + "/theFightNum  \"400\"\n", card);
         }
 
         [Fact]

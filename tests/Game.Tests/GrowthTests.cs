@@ -99,7 +99,7 @@ namespace Game.Tests
             Assert.Equal(Row + "/m_uiMvptimes  \"1\"", lines[row + 1]);
             Assert.Contains(Rank + "/m_uiMyinfo  \"Level: 1\"\n", levels);
             Assert.Contains(Row + "/m_uiRank  \"1\"\n" + Row + "/m_uiName  \"Elder\"\n" + Row + "/m_uiMvptimes  \"500\"\n", powers);
-            Assert.Contains(Rank + "/m_uiMyinfo  \"0\"\n", powers);
+            Assert.Contains(Rank + "/m_uiMyinfo  \"400\"\n", powers);
         }
 
         [Fact]
