@@ -1,6 +1,8 @@
 // Stand-in of the game's servers: the role frame's medal tabs (the role's medals and its union's badges, and their chests)
-// and the enchant tab's check for an unconfirmed enchant, answered from the role's state and the game's ladder table
-// (laddersmall) and chest tables (medal_chest, union_medal_chest).
+// and its enchant tab (an enchant, its confirmation, the check for an unconfirmed one), answered from the role's state and
+// the game's ladder table (laddersmall), chest tables (medal_chest, union_medal_chest) and enchant tables (enchantbase,
+// propertybox, propertyrnd).
+using System;
 using System.Collections.Generic;
 using message;
 
@@ -16,6 +18,8 @@ namespace GameServer
         /// <summary>The item types of a medal and a union badge (EItemType.E_RoleMedal, E_UnionMedal).</summary>
         const int MedalItem = 40;
         const int UnionMedalItem = 43;
+        /// <summary>The equipment's enchanted properties (EEquipItemPropType.Special).</summary>
+        const int EnchantProp = 4;
 
         /// <summary>
         /// The role's medals (the chest's) at its ladder rank, the ladder's first rank (laddersmall's first row), where every
@@ -81,11 +85,85 @@ namespace GameServer
             }
         }
 
-        /// <summary>No enchant of the role waits for its confirmation.</summary>
+        /// <summary>
+        /// The stone's enchantbase row on an equipment of its parts (enchant_part) and quality (min_quality), for its stones
+        /// (item_id, item_num) and spend ("itemId:count" of a coin's item): max_attribute properties rolled from its box's
+        /// propertyrnd rows (propertybox prop_rnd_ids; a value from prop1 to prop2) wait for the role's confirmation; the
+        /// equipment's enchanted properties and the new ones are answered, each with its values' sum as its power. Without the
+        /// stones or the coins, result false.
+        /// </summary>
+        void OnEnchant(CEnchant2044 msg)
+        {
+            var ret = new SEnchantResult2045();
+            ret.equipId = msg.equipId;
+            EquipItemInfo equip = Role.FindEquip(msg.equipId);
+            Dictionary<string, string> stone = Tables.Row("enchantbase", msg.stoneId);
+            int[] spend = stone != null ? Tables.Costs(stone["spend"])[0] : null;
+            int coin = stone != null ? Tables.Int(Tables.Row("itembase", spend[0]), "subtype") : 0;
+            ret.result = equip != null && stone != null && Array.IndexOf(stone["enchant_part"].Split(','), equip.equipPart.ToString()) >= 0
+                && Tables.Int(Tables.Row("itembase", equip.itemModelId), "quality") >= Tables.Int(stone, "min_quality")
+                && Role.Coin(coin) >= spend[1] && TakeItems(new List<int[]> { new[] { Tables.Int(stone, "item_id"), Tables.Int(stone, "item_num") } });
+            if (ret.result)
+            {
+                AddCoin(coin, -spend[1]);
+                string[] rolls = Tables.Row("propertybox", int.Parse(stone["box_attribute"].Split(',')[0]))["prop_rnd_ids"].Split(',');
+                var props = new List<EquipItemPropInfo>();
+                for (int i = 0; i < Tables.Int(stone, "max_attribute"); i++)
+                {
+                    Dictionary<string, string> roll = Tables.Row("propertyrnd", int.Parse(rolls[m_random.Next(rolls.Length)]));
+                    var prop = new EquipItemPropInfo();
+                    prop.propType = EnchantProp;
+                    prop.propId = Tables.Int(roll, "prop_key");
+                    prop.propValue = m_random.Next(Tables.Int(roll, "prop1"), Tables.Int(roll, "prop2") + 1);
+                    prop.propQuility = Tables.Int(roll, "quality");
+                    prop.randId = Tables.Int(roll, "id");
+                    props.Add(prop);
+                }
+                Role.EnchantEquip = equip.equipId;
+                Role.Enchanted = Enchantment(props);
+                ret.enchantResult.Add(Enchantment(equip.propInfo.FindAll(p => p.propType == EnchantProp)));
+                ret.enchantResult.Add(Role.Enchanted);
+            }
+            Send(2045, ret);
+        }
+
+        static EnchantResult Enchantment(List<EquipItemPropInfo> props)
+        {
+            var result = new EnchantResult();
+            result.prop.AddRange(props);
+            props.ForEach(p => result.battlepower += (int)p.propValue);
+            return result;
+        }
+
+        /// <summary>
+        /// Kept (isConfirm 1): the waiting properties take the place of the equipment's enchanted ones and bind it (129, 2047);
+        /// given up (2): they go, result false.
+        /// </summary>
+        void OnAgreeEnchant(CAgreeEnchant2046 msg)
+        {
+            EquipItemInfo equip = Role.EnchantEquip != null ? Role.FindEquip(Role.EnchantEquip) : null;
+            var ret = new SAgreeEnchant2047();
+            ret.result = equip != null && msg.isConfirm == 1;
+            if (ret.result)
+            {
+                equip.propInfo.RemoveAll(p => p.propType == EnchantProp);
+                equip.propInfo.AddRange(Role.Enchanted.prop);
+                equip.isbind = 1;
+                ret.enchantResult = Role.Enchanted;
+                SendEquipProps(equip);
+            }
+            Role.EnchantEquip = null;
+            Role.Enchanted = null;
+            Send(2047, ret);
+        }
+
+        /// <summary>The enchant of the role's equipment that waits for its confirmation, if one does.</summary>
         void OnEnchantConfirmed(CIsConfirmedEnchant2060 msg)
         {
             var ret = new SIsConfirmedEnchant2061();
             ret.result = true;
+            ret.equipId = Role.EnchantEquip ?? "";
+            ret.enchantResult = Role.Enchanted;
             Send(2061, ret);
         }
     }

@@ -48,6 +48,15 @@ namespace GameServer
             prop.refiningTimes++;
             prop.propValue += (Tables.Int(roll, "prop2") - Tables.Int(roll, "prop1")) / levels[Colour(levels, prop.refiningTimes)];
             equip.isbind = 1;
+            SendEquipProps(equip);
+            ret.result = 1;
+            ret.propList.AddRange(equip.propInfo);
+            Send(176, ret);
+        }
+
+        /// <summary>The equipment's client gets its properties and state (129).</summary>
+        void SendEquipProps(EquipItemInfo equip)
+        {
             var update = new SAuthenticateEquipProMsg129();
             update.equipId = equip.equipId;
             update.propInfo.AddRange(equip.propInfo);
@@ -57,9 +66,6 @@ namespace GameServer
             update.upgradeLevel = equip.upgradeLevel;
             update.isBind = equip.isbind;
             Send(129, update);
-            ret.result = 1;
-            ret.propList.AddRange(equip.propInfo);
-            Send(176, ret);
         }
 
         static string Cell(Dictionary<string, string> row, string column)

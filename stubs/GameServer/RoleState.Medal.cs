@@ -1,5 +1,7 @@
-// Stand-in of the game's servers: the role's medals and union badges (itembase ids) that its chests gave.
+// Stand-in of the game's servers: the role's medals and union badges (itembase ids) that its chests gave, and the enchant
+// of its equipment that waits for the role's confirmation.
 using System.Collections.Generic;
+using message;
 
 namespace GameServer
 {
@@ -7,5 +9,8 @@ namespace GameServer
     {
         public readonly List<int> Medals = new List<int>();
         public readonly List<int> UnionMedals = new List<int>();
+        /// <summary>The equipment enchanted and its new properties, until kept or given up; null when none waits.</summary>
+        public string EnchantEquip;
+        public EnchantResult Enchanted;
     }
 }

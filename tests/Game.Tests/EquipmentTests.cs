@@ -79,6 +79,32 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void EnchantingTheSwordOffersItsNewPropertiesWhichWaitWhenTheTabOpensAgainUntilKept()
+        {
+            const string Offer = "ui_enchantwindow(Clone)/RightPropertyTable/enchantwindow_enchant_left_model(Clone)/propText  \"[c][ededed]Attack+ ";
+            PlayerRun enz = m_players.InWorld("enz");
+            m_players.Server.SessionOf("enz").Give(58000001, 1);
+            enz.Click(Equipment.Main + "OnClickHead");
+            Equipment.OpenTab(enz, "Enchant", "equip_enchantwindow_equipmodel(Clone)/l_name  \"[c][ededed]Iron sword[-][/c]\"\n");
+            enz.Click(Players.Ui + "ui_equip_enchantwindow(Clone)/CostClickObj");
+            enz.Click(Players.Ui + "ui_choicetwindow(Clone)/ConfirmBtn");
+            enz.WaitFor("ui_equip_enchantwindow(Clone)/CostNum  \"1/1\"\n");
+            enz.Click(Players.Ui + "ui_equip_enchantwindow(Clone)/Fumobtn");
+            enz.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
+            enz.WaitFor(Offer);
+            Equipment.CloseFrame(enz);
+            enz.Click(Equipment.Main + "OnClickHead");
+            Equipment.OpenTab(enz, "Enchant", Offer);
+            enz.Click(Players.Ui + "ui_enchantwindow(Clone)/ConfirmBtn");
+            enz.WaitFor("ui_equip_enchantwindow(Clone)/OwnPropertyTable/enchantwindow_enchant_left_model(Clone)/propText  \"[c][ededed]Attack+ ");
+
+            RoleState role = m_players.Role("enz");
+            Assert.Contains(role.Equips.Find(e => e.postion > 0).propInfo, p => p.propType == 4 && p.propId == 1 && p.propValue >= 5 && p.propValue <= 15);
+            Assert.Equal(0, role.Count(58000001));
+            Assert.Null(role.EnchantEquip);
+        }
+
+        [Fact]
         public void ForgingFramesForgeTabForgesARecipeFromTheBagsMaterialsAndRefusesOneAboveTheRolesLevel()
         {
             PlayerRun ann = m_players.InWorld("ann");
