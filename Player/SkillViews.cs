@@ -2,7 +2,10 @@
 // slot for each of the four skill positions (UiMainSkillDesigner.m_ltSkillItemInfo): a child "Skill<n>" with the slot's
 // widgets (a skill is cast by a click at "Skill<n>/aBtn"). In the skill window (ui_SkillWindow_New) the emblem buttons
 // show their caption in their second child (a background, then a label), the selection mark is a widget, and the skill
-// set panel is not there.
+// set panel is not there. The hexagrams window (ui_SkillrunesWindow) holds a rune place for each hexagrams_pos of a
+// skill's hexagrams (UiHexagramsPanel.m_nHexaPosId 1 and 2), its unlock button, costs and requirements inside what it
+// hides once a rune is unlocked (m_uiRunesDES), and its skill column the four points of its curve; a column's skill icon
+// (SkillrunesWindow_skillMode) is touched through the collider on its root.
 using System.Collections.Generic;
 using RENLABEX.Ui;
 using UnityEngine;
@@ -37,6 +40,27 @@ namespace Player
                 // The skill set panel is not in the prefab: the window loads it under m_uiSetSkillSetOBJ when asked.
                 Object.DestroyImmediate(PrefabLists.Field<Component>(script, "m_uiSetSkill").gameObject);
                 PrefabLists.SetField(script, "m_uiSetSkill", null);
+            }
+            else if (script is UiSkillHexagramsDesigner)
+            {
+                var runes = (UiSkillHexagramsDesigner)script;
+                for (int i = 0; i < runes.m_arrHexas.Length; i++)
+                {
+                    runes.m_arrHexas[i].m_nHexaPosId = i + 1;
+                }
+                runes.m_deblockingButton.transform.parent = runes.m_uiRunesDES.transform;
+                foreach (UiCommonSmallItemPanel cost in runes.m_arrCostItems)
+                {
+                    cost.transform.parent = runes.m_uiRunesDES.transform;
+                }
+                foreach (UILabel requirement in runes.m_arrLevelupReq)
+                {
+                    requirement.transform.parent = runes.m_uiRunesDES.transform;
+                }
+            }
+            else if (script is UiSkillIcon && prefab.GetComponent<Collider>() == null)
+            {
+                prefab.AddComponent<BoxCollider>();
             }
         }
     }

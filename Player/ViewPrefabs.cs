@@ -161,6 +161,10 @@ namespace Player
             { "UiChangeCareerMainDesigner.m_ltCareerItems", 3 },
             { "UiChangeCareerMainDesigner.m_uiReqLabelOne", 1 },
             { "UiChangeCareerMainDesigner.m_reqIconList", 1 },
+            // The hexagrams window's rune places, one a hexagrams_pos of a skill's hexagrams (two), and the four points of
+            // its skill column's curve (UiCurveSkill.GetBezier).
+            { "UiSkillHexagramsDesigner.m_arrHexas", 2 },
+            { "UiCurveSkill.BezierPoint", 4 },
         };
 
         /// <summary>View script to the methods its prefab's buttons call that no [BomberUiMethodEditor] marks.</summary>

@@ -1,5 +1,6 @@
 // Stand-in of the game's servers: the role's skills, sent on entering the world (the first four career skills in the
-// skill bar's positions 10001-10004); a skill's level-up, answered from the game's skill level table (skilllv: row skill id * 1000 +
+// skill bar's positions 10001-10004; each with its hexagrams and rune, then the rune plans: GameSession.Hexagrams.cs); a
+// skill's level-up, answered from the game's skill level table (skilllv: row skill id * 1000 +
 // level, the role level its next level needs and what it costs, "item:count,…", a coin's item counting its coins); a
 // cast, answered to the role and shown to the others in its map.
 using System.Collections.Generic;
@@ -32,6 +33,7 @@ namespace GameServer
                 }
             }
             Send(310, ret);
+            SendRunePlans();
         }
 
         SkillUpdateInfo SkillInfo(int skillId)
@@ -39,6 +41,17 @@ namespace GameServer
             var info = new SkillUpdateInfo();
             info.id = skillId;
             info.level = Role.Skills[skillId];
+            Dictionary<int, int> hexagrams;
+            if (Role.Hexagrams.TryGetValue(skillId, out hexagrams))
+            {
+                foreach (KeyValuePair<int, int> hexagram in hexagrams)
+                {
+                    info.hexagrams.Add(new HexagramsInfo { hexagramId = hexagram.Key, level = hexagram.Value });
+                }
+            }
+            int rune;
+            Role.RunePlans[Role.RunePlan].TryGetValue(skillId, out rune);
+            info.CurrUseHexagramId = rune;
             return info;
         }
 

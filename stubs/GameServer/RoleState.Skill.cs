@@ -9,6 +9,19 @@ namespace GameServer
         /// <summary>The role's skills: skill id to level.</summary>
         public readonly Dictionary<int, int> Skills = new Dictionary<int, int>();
 
+        /// <summary>The hexagrams (runes) the role opened on its skills: skill id to hexagram id to level.</summary>
+        public readonly Dictionary<int, Dictionary<int, int>> Hexagrams = new Dictionary<int, Dictionary<int, int>>();
+
+        /// <summary>The rune plan in use (1 or 2).</summary>
+        public int RunePlan = 1;
+
+        /// <summary>Each rune plan's rune on a skill: plan to skill id to hexagram id.</summary>
+        public readonly Dictionary<int, Dictionary<int, int>> RunePlans = new Dictionary<int, Dictionary<int, int>>
+        {
+            { 1, new Dictionary<int, int>() },
+            { 2, new Dictionary<int, int>() },
+        };
+
         void GiveCareerSkills()
         {
             foreach (int id in CareerSkills("skill_ids"))

@@ -186,6 +186,37 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void HexagramsOpenAtLevelThirtyWhereARuneUnlockedForItsStonesIsPutInUseByItsPlan()
+        {
+            const string Runes = Players.Ui + "ui_skillruneswindow(Clone)";
+            const string Cost = Runes + "/m_uiRunesDES/m_arrCostItems0/m_LabelNumber  ";
+            PlayerRun hex = m_players.InWorld("hex");
+            // What levels 1 to 29 need (playerlevel): the function row opens at level 30.
+            m_players.Server.SessionOf("hex").AddExp(435000);
+            hex.WaitFor(Main + "/m_aLabelLevel  \"30\"\n");
+
+            // The career skill's first rune (z_skillmodel skillHexagrams, hexagramslv's level-0 row: level 30, three stones).
+            string locked = Players.OpenFunction(hex, 79000043, Runes + "/m_uiName  \"Hexagram of Thunder\"\n");
+            hex.Click(Runes + "/m_uiRunesDES/m_deblockingButton");
+            hex.Click(Runes + "/m_activeButton");
+            hex.Click(Runes + "/m_objUseJewel");
+            string used = hex.WaitFor(Runes + "/m_uiActivationLabel  \"Effect: [A3A6B9FF]Tomb Breaker calls down thunder on the enemies it strikes.[-] (in use in plan one)\"\n");
+            // The second rune with two stones left (its unlock button greyed: it takes no click).
+            hex.Click(Runes + "/m_arrHexas1/m_objCollider");
+            string second = hex.WaitFor(Cost + "\"[c][fe4366]2[-][/c]/3\"\n");
+
+            Assert.Contains(Cost + "\"[c][42fd7a]5[-][/c]/3\"\n", locked);
+            Assert.Contains(Runes + "/m_uiRunesDES/m_arrLevelupReq0  \"Next level: [c][42fd7a]role level 30[-][/c]\"\n", locked);
+            Assert.Contains(Runes + "/m_arrHexas0/m_objActive\n", used);
+            Assert.DoesNotContain(Runes + "/m_uiRunesDES\n", used);
+            Assert.Contains(Runes + "/m_uiName  \"Hexagram of Wind\"\n", second);
+            RoleState role = m_players.Role("hex");
+            Assert.Equal(1, role.Hexagrams[11001][1101]);
+            Assert.Equal(1101, role.RunePlans[1][11001]);
+            Assert.Equal(2, role.Count(51000002));
+        }
+
+        [Fact]
         public void MistakesGiveTheCodesNoticesAndChangeNothing()
         {
             PlayerRun mia = m_players.InWorld("mia");

@@ -996,9 +996,9 @@ namespace RENLABEX.Data
         Task, //主线任务
         Interest, //兴趣阶级
         Instance, //已通关副本
-        Level = 6,
-        Sociaty = 7,
-        CampaignInstance = 8,
+        Level = RoleLevel,
+        Sociaty = Interest,
+        CampaignInstance = Instance,
     }
 
     public enum FinishEffectType

@@ -362,9 +362,9 @@ namespace RENLABEX.Ui
         E_CheckPlan_None = 0,
         E_CheckPlan_One = 1,//检查是否是阵容一
         E_CheckPlan_Two = 2,//检查是否是阵容二
-        None = 3,
-        One = 4,
-        Two = 5,
+        None = E_CheckPlan_None,
+        One = E_CheckPlan_One,
+        Two = E_CheckPlan_Two,
         E_OriginalityPlan = 6,
         E_ProgramA = 7,
         SkillPlanNull = 8,
