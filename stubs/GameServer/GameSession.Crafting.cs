@@ -8,17 +8,21 @@ namespace GameServer
 {
     public partial class GameSession
     {
-        /// <summary>The role's trades (second jobs): none, a new role has learnt none.</summary>
+        /// <summary>The coin type of the vitality that recipes may cost (E_CoinType.Vitality).</summary>
+        const int Vitality = 5;
+
+        /// <summary>The role's trades (second jobs): none, as no job here teaches one (the trades' table, interest, is not among the tables).</summary>
         void OnInterestList(CRequestInterestListMsg239 msg)
         {
             Send(240, new SSendInterestListMsg240());
         }
 
-        /// <summary>The recipes' counts left: none is limited (the recipes need no study).</summary>
+        /// <summary>The recipes' counts left, none as none is limited (no combine row needs study), and the role's vitality.</summary>
         void OnCombineList(CRequestCombineListMsg246 msg)
         {
             var ret = new SResponseCombineListMsg247();
             ret.combineType = msg.combineType;
+            ret.curVitalityNum = Role.Coin(Vitality);
             Send(247, ret);
         }
 
@@ -57,6 +61,7 @@ namespace GameServer
                 }
                 ret.result = 1;
                 ret.resultRandItemId = product[0];
+                ret.curVitalityNum = Role.Coin(Vitality);
             }
             Send(249, ret);
         }

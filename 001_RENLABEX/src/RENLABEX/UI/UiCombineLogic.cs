@@ -693,15 +693,14 @@ namespace RENLABEX.Ui
 
         /// <summary>
         /// Checks in a fixed order: role level, then the first required skill, then remaining
-        /// crafts for recipes that need study. It shows the first failure and returns early.
-        /// m_bIsEnough is only ever set to true here; a failure does not reset it. Nothing happens
-        /// when aCombineData is null.
+        /// crafts for recipes that need study. It shows the first failure and returns early, with
+        /// m_bIsEnough false. Nothing happens when aCombineData is null.
         /// </summary>
         public void ShowLackTip(CombineItemData aCombineData, int nLackRoleLevelTipId, int nLackRoleInterestLevelId)
         {
             if (aCombineData != null)
             {                
-                bool bIsEnough = false;
+                bool bIsEnough = m_bIsEnough = false;
                 if (m_iMoudlePlay.RoleInfo.RoleLevel >= aCombineData.use_pre_level)
                 {
                     if (aCombineData.use_pre_interestId != null
