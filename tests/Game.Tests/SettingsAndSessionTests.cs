@@ -79,6 +79,29 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void FromLevel30TheSecondSkillPlanIsChosenAndTheFightBoardShowsItWhenOpenedAgain()
+        {
+            const string Plan = Settings + "/m_aFightSetting/m_arrSetUseSkillPlan1/m_uiToggleCheck";
+            PlayerRun sam = m_players.InWorld("sam");
+            // What levels 1 to 29 need (playerlevel: 1000 a level more each).
+            m_server.SessionOf("sam").AddExp(435000);
+            sam.Click(Players.Ui + "ui_newfunctionwindow(Clone)/OnClickClose");
+            sam.Click(MiniChat + "/m_uiBtnSetting");
+            sam.Click(Settings + "/FightSetting/m_uiToggleChoose");
+            sam.Click(Plan);
+            sam.Click(Settings + "/m_aConfirmBtn");
+            sam.WaitFor("\"Your settings have been saved.\"");
+            sam.Click(Settings + "/m_aCloseBtn");
+            sam.WaitFor(screen => !screen.Contains(Settings), "the settings window closed");
+            // Opened again, the board shows the role's plan, the one the server's answer chose.
+            sam.Click(MiniChat + "/m_uiBtnSetting");
+            sam.Click(Settings + "/FightSetting/m_uiToggleChoose");
+            string board = sam.WaitFor(Plan + "  (on)\n");
+
+            Assert.DoesNotContain(Settings + "/m_aFightSetting/m_arrSetUseSkillPlan0/m_uiToggleCheck  (on)\n", board);
+        }
+
+        [Fact]
         public void ALostConnectionIsNoticedAndTheRoleIsBackInTheWorld()
         {
             PlayerRun lou = m_players.InWorld("lou");
