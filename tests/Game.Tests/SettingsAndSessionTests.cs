@@ -79,24 +79,25 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void FromLevel30TheSecondSkillPlanIsChosenAndTheFightBoardShowsItWhenOpenedAgain()
+        public void FromLevel30TheSecondSkillPlanIsChosenAndTheFightBoardShowsItWhenChosenAgain()
         {
             const string Plan = Settings + "/m_aFightSetting/m_arrSetUseSkillPlan1/m_uiToggleCheck";
             PlayerRun sam = m_players.InWorld("sam");
             // What levels 1 to 29 need (playerlevel: 1000 a level more each).
             m_server.SessionOf("sam").AddExp(435000);
+            // While the level-up window shows, the code drops notices (the confirm's below).
+            sam.WaitFor("/ui_levelupwindow(Clone)\n");
+            sam.WaitFor(shown => !shown.Contains("/ui_levelupwindow(Clone)\n"), "the level-up window closed");
             sam.Click(Players.Ui + "ui_newfunctionwindow(Clone)/OnClickClose");
             sam.Click(MiniChat + "/m_uiBtnSetting");
             sam.Click(Settings + "/FightSetting/m_uiToggleChoose");
             sam.Click(Plan);
             sam.Click(Settings + "/m_aConfirmBtn");
             sam.WaitFor("\"Your settings have been saved.\"");
-            sam.Click(Settings + "/m_aCloseBtn");
-            sam.WaitFor(screen => !screen.Contains(Settings), "the settings window closed");
-            // Opened again, the board shows the role's plan, the one the server's answer chose.
-            sam.Click(MiniChat + "/m_uiBtnSetting");
-            sam.Click(Settings + "/FightSetting/m_uiToggleChoose");
-            string board = sam.WaitFor(Plan + "  (on)\n");
+            sam.Click(Settings + "/VideoSetting/m_uiToggleChoose");
+            sam.WaitFor(Settings + "/m_aVideoSetting/m_uiSoundEffect/m_uiToggleCheck");
+            // Chosen again, the board shows the role's plan, the one the server's answer chose.
+            string board = sam.ClickUntil(Settings + "/FightSetting/m_uiToggleChoose", Plan + "  (on)\n");
 
             Assert.DoesNotContain(Settings + "/m_aFightSetting/m_arrSetUseSkillPlan0/m_uiToggleCheck  (on)\n", board);
         }
