@@ -15,12 +15,12 @@ namespace GameServer
         /// <summary>The hexagram requirement of the role's level (E_HexaLevelupReqType.RoleLevel).</summary>
         const int HexagramLevelReq = 1;
 
-        /// <summary>The rune plans, after the skills: the plan in use, the other plan's rune on each skill (and the skill plan in use, the first, holding the career skills).</summary>
+        /// <summary>The rune plans, after the skills: the plan in use, the other plan's rune on each skill (and the role's skill plan in use, the other holding the career skills).</summary>
         void SendRunePlans()
         {
             var ret = new SRoleSkillPlanMsg2734();
             ret.hexagramsPlanId = Role.RunePlan;
-            ret.skillPlanId = 1;
+            ret.skillPlanId = Role.SkillPlan;
             ret.skillIds.AddRange(Role.CareerSkills("professional_skill_ids"));
             foreach (int skillId in Role.Skills.Keys)
             {

@@ -1,5 +1,6 @@
-// Stand-in of the game's servers: the skill plan chosen in the settings' fight board (type 1; type 2 the skill jewels'
-// plan), open from gameconfig's second_skill (second_rune) level, as the client checks it.
+// Stand-in of the game's servers: the skill plan chosen in the settings' fight board (type 1; type 2 the skill jewels',
+// the runes' plan), open from gameconfig's second_skill (second_rune) level, as the client checks it; the role keeps it
+// (sent with the rune plans on entering, SRoleSkillPlanMsg2734).
 using System.Collections.Generic;
 using message;
 
@@ -7,14 +8,23 @@ namespace GameServer
 {
     public partial class GameSession
     {
-        /// <summary>The plan asked becomes the role's when the role's level reaches the level of the plan's type.</summary>
+        /// <summary>The plan asked (1 or 2) becomes the role's when the role's level reaches the level of the plan's type.</summary>
         void OnUpdateSkillPlan(CUpdateSkillPlanMsg2728 msg)
         {
             Dictionary<string, string> config = Tables.Rows("gameconfig")[0];
             var ret = new SUpdateSkillPlanMsg2729();
             ret.planId = msg.planId;
             ret.type = msg.type;
-            ret.isSuccess = (msg.type == 1 || msg.type == 2) && Role.Info.level >= Tables.Int(config, msg.type == 1 ? "second_skill" : "second_rune");
+            ret.isSuccess = (msg.type == 1 || msg.type == 2) && (msg.planId == 1 || msg.planId == 2)
+                && Role.Info.level >= Tables.Int(config, msg.type == 1 ? "second_skill" : "second_rune");
+            if (ret.isSuccess && msg.type == 1)
+            {
+                Role.SkillPlan = msg.planId;
+            }
+            else if (ret.isSuccess)
+            {
+                Role.RunePlan = msg.planId;
+            }
             Send(2729, ret);
         }
     }

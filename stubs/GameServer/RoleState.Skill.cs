@@ -15,6 +15,9 @@ namespace GameServer
         /// <summary>The rune plan in use (1 or 2).</summary>
         public int RunePlan = 1;
 
+        /// <summary>The skill plan in use (1 or 2).</summary>
+        public int SkillPlan = 1;
+
         /// <summary>Each rune plan's rune on a skill: plan to skill id to hexagram id.</summary>
         public readonly Dictionary<int, Dictionary<int, int>> RunePlans = new Dictionary<int, Dictionary<int, int>>
         {

@@ -100,6 +100,7 @@ namespace Game.Tests
             string board = sam.ClickUntil(Settings + "/FightSetting/m_uiToggleChoose", Plan + "  (on)\n");
 
             Assert.DoesNotContain(Settings + "/m_aFightSetting/m_arrSetUseSkillPlan0/m_uiToggleCheck  (on)\n", board);
+            Assert.Equal(2, m_players.Role("sam").SkillPlan);
         }
 
         [Fact]
