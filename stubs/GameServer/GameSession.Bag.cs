@@ -145,15 +145,23 @@ namespace GameServer
             return true;
         }
 
-        /// <summary>The item is in the role's bag: kept here and sent as the client's own bag message.</summary>
+        /// <summary>
+        /// The item is in the role's bag: kept here and sent as the client's own bag message. A coin's item that the bag can't
+        /// stack (no num_limited: the stamina) is the role's coins of its subtype instead.
+        /// </summary>
         public void GiveItem(int itemId, int count)
         {
+            Dictionary<string, string> item = Tables.Row("itembase", itemId);
+            if (item != null && Tables.Int(item, "type") == CoinItemType && Tables.Int(item, "num_limited") == 0)
+            {
+                AddCoin(Tables.Int(item, "subtype"), count);
+                return;
+            }
             Role.Items[itemId] = Role.Count(itemId) + count;
             var add = new SAddNormalItemResult116();
             add.itemInfo = new NormalItemInfo();
             add.itemInfo.itemModelId = itemId;
             add.itemInfo.itemCount = count;
-            Dictionary<string, string> item = Tables.Row("itembase", itemId);
             if (item != null)
             {
                 add.itemInfo.itemType = Tables.Int(item, "type");
