@@ -7,6 +7,8 @@
 // (ui_Equipment_DecomposeWindow) a quality filter toggle for each quality in order ("Quality1" …, white first). A collection
 // piece's alpha root (m_uiAlphaRoot) is a widget. The one-key antique windows (UiAntiqueAllDoDesigner) hold a toggle for
 // each appraisal state their sale filters by (m_uiToggleAndPara: genuine 0, fake 1, not appraised 2; "m_uiToggleAndPara0" …).
+// The amulet equipment window's curved list centres on its content root (m_BezierPointParent), a grid, and bends along
+// the cubic curve of four points (BezierPoint: "BezierPoint0" … "BezierPoint3").
 using RENLABEX.Ui;
 using UnityEngine;
 
@@ -16,6 +18,7 @@ namespace Player
     {
         const int MedalHoles = 18;
         const int MaterialSlots = 3;
+        const int BezierPoints = 4;
         /// <summary>The appraisal states of the one-key antique sale's filter: genuine, fake, not appraised.</summary>
         const int AntiqueStates = 3;
         /// <summary>The qualities of the appraisal window's tooltip, in order.</summary>
@@ -77,6 +80,19 @@ namespace Player
             foreach (UiCombineInfoPanel panel in prefab.GetComponentsInChildren<UiCombineInfoPanel>(true))
             {
                 AddColliders(panel, "m_uiClassButton1", "m_uiClassButton2");
+            }
+            foreach (UiAmuletEquipListCurvePanel list in prefab.GetComponentsInChildren<UiAmuletEquipListCurvePanel>(true))
+            {
+                GameObject content = PrefabLists.Field<Transform>(list, "m_BezierPointParent").gameObject;
+                content.AddComponent<UIGrid>();
+                content.AddComponent<UICenterOnChild>();
+                Transform[] given = PrefabLists.Field<Transform[]>(list, "BezierPoint");
+                var points = new Transform[BezierPoints];
+                for (int i = 0; i < points.Length; i++)
+                {
+                    points[i] = i < given.Length ? given[i] : PrefabContent.NewChild(list.gameObject, "BezierPoint" + i).transform;
+                }
+                PrefabLists.SetField(list, "BezierPoint", points);
             }
             foreach (UiCombineRightHeadPanel panel in prefab.GetComponentsInChildren<UiCombineRightHeadPanel>(true))
             {

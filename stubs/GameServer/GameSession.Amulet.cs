@@ -1,6 +1,7 @@
 // Stand-in of the game's servers: the role's amulet and its amulet equipment, answered from the role's state and the game's amulet tables
 // (amuletbase: a grade and the cost of its rise, gradeup_cost "itemId:count,…"; amuletlevel: a level's grade, the cost of
-// a strengthening, Cost, the experience that fills it, expMax, and the level after it, Next).
+// a strengthening, Cost, the experience that fills it, expMax, and the level after it, Next; amuletequip: an amulet
+// equipment, the grade it is received at, amuletget, and the level, amuletgetlevel, a peak level from 1000000).
 using System.Collections.Generic;
 using message;
 
@@ -18,7 +19,38 @@ namespace GameServer
             ret.curGrade = Role.AmuletGrade;
             ret.curLevel = Role.AmuletLevel;
             ret.currExp = Role.AmuletExp;
+            ret.equipUnlockInfo = AmuletEquipUnlock();
             Send(1909, ret);
+        }
+
+        /// <summary>
+        /// The amulet equipment of amuletequip's first row and its state (AmuletEquipState): received (2); else receivable (1)
+        /// once the amulet's grade reaches its amuletget's and the role its level (a peak level, which no role has here, from
+        /// 1000000); else none (0).
+        /// </summary>
+        AmuletEquipUnlockInfo AmuletEquipUnlock()
+        {
+            Dictionary<string, string> row = Tables.Rows("amuletequip")[0];
+            int need = Tables.Int(row, "amuletgetlevel");
+            var info = new AmuletEquipUnlockInfo();
+            info.equip = Tables.Int(row, "id");
+            bool grade = Tables.Int(Tables.Row("amuletbase", Role.AmuletGrade), "AmuletLevel") >= Tables.Int(Tables.Row("amuletbase", Tables.Int(row, "amuletget")), "AmuletLevel");
+            bool level = (need >= 1000000 ? 0 : Role.Info.level) >= need % 1000000;
+            info.state = Role.AmuletEquips.ContainsKey(info.equip) ? 2 : grade && level ? 1 : 0;
+            return info;
+        }
+
+        /// <summary>A receivable amulet equipment joins the role's, at level 1, and its state is sent (2048).</summary>
+        void OnReceiveAmuletEquip(CReceiveAmuletEquip2057 msg)
+        {
+            var ret = new SUpdateAmuletEquipUnlockInfo2048();
+            ret.equipUnlockInfo = AmuletEquipUnlock();
+            if (ret.equipUnlockInfo.equip == msg.equip && ret.equipUnlockInfo.state == 1)
+            {
+                Role.AmuletEquips[msg.equip] = 1;
+                ret.equipUnlockInfo.state = 2;
+            }
+            Send(2048, ret);
         }
 
         /// <summary>
@@ -54,10 +86,28 @@ namespace GameServer
             Send(1911, ret);
         }
 
-        /// <summary>The role's amulet equipment and their levels: none, a new role has received none.</summary>
+        /// <summary>The role's amulet equipment and their levels (a new role has received none).</summary>
         void OnAmuletEquips(CReqAmuletEquipList2049 msg)
         {
-            Send(2050, new SRspAmuletEquipList2050());
+            var ret = new SRspAmuletEquipList2050();
+            foreach (KeyValuePair<int, int> equip in Role.AmuletEquips)
+            {
+                var tab = new AmuletEquipTabInfo();
+                tab.equip = equip.Key;
+                tab.level = equip.Value;
+                ret.tab.Add(tab);
+            }
+            Send(2050, ret);
+        }
+
+        /// <summary>An amulet equipment's level, open once received (its skills and energy bills: none).</summary>
+        void OnAmuletEquipDetail(CReqAmuletEquipDetail2051 msg)
+        {
+            var ret = new SRspAmuletEquipDetail2052();
+            int level;
+            ret.openState = Role.AmuletEquips.TryGetValue(msg.equip, out level) ? 1 : 0;
+            ret.level = level;
+            Send(2052, ret);
         }
     }
 }

@@ -1,4 +1,6 @@
-// Stand-in of the game's servers: what the server keeps of a role's amulet.
+// Stand-in of the game's servers: what the server keeps of a role's amulet and its amulet equipment.
+using System.Collections.Generic;
+
 namespace GameServer
 {
     public partial class RoleState
@@ -7,5 +9,7 @@ namespace GameServer
         public int AmuletGrade = 1;
         public int AmuletLevel = 1;
         public int AmuletExp;
+        /// <summary>The amulet equipment received (amuletequip ids) and their levels.</summary>
+        public readonly Dictionary<int, int> AmuletEquips = new Dictionary<int, int>();
     }
 }

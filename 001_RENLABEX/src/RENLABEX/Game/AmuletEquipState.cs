@@ -8,8 +8,8 @@ namespace RENLABEX.Game
         None,
         CanReceive,
         AlreadyReceive,
-        UnReceive = 3,
-        Receive = 4,
-        HasEquip = 5,
+        UnReceive = None,
+        Receive = CanReceive,
+        HasEquip = AlreadyReceive,
     }
 }

@@ -271,7 +271,7 @@ namespace RENLABEX.Game
         TASK_ITEM = 123,
         ALL_SIGLE_EQUITMENT_TYPE = 124,
         ALL_SINGLE_GEM_TYPE = 125,
-        EHeroEquip = 126,
+        EHeroEquip = Equip,
         EItemType_ArT = 127,
         MOUNT_EQUIP = 128,
         ITEM = 129,
