@@ -230,19 +230,23 @@ namespace Game.Tests
         [Fact]
         public void AmuletEquipmentGivesTheCodesNoticeForARoleWithNoneAndListsTheOneItsAmuletGave()
         {
-            const string Amulet = Players.Ui + "ui_mojinwindow(Clone)/m_aMainShowPanelPanel/";
-            PlayerRun ann = m_players.InWorld("ann");
-            Players.OpenFunction(ann, 79002804, Equipment.Notice("You have no amulet equipment yet."));
-            string none = ann.Show();
-            Players.OpenFunction(ann, 79002803, Amulet + "m_labelReceiveLevel  \"[c][42fd7a]Ready to receive.[-][/c]\"\n");
-            ann.Click(Amulet + "m_btnReceiveOrDress");
-            ann.WaitFor(Amulet + "m_labelReceiveLevel  \"[c][42fd7a]Received: put it on.[-][/c]\"\n");
-            ann.Click(Players.Ui + "ui_mojinwindow(Clone)/m_aCloseBtn");
-            string equipment = Players.OpenFunction(ann, 79002804, "ui_godweaponwindow(Clone)/m_aAmuletEquipCenterPanel/m_labelLevel  \"Level 1\"\n");
+            const string Amulet = Players.Ui + "ui_mojinwindow(Clone)/";
+            const string Window = Players.Ui + "ui_godweaponwindow(Clone)/";
+            PlayerRun amy = m_players.InWorld("amy");
+            Players.OpenFunction(amy, 79002804, Equipment.Notice("You have no amulet equipment yet."));
+            string none = amy.Show();
+            Players.OpenFunction(amy, 79002803, Amulet + "m_aMainShowPanelPanel/m_labelReceiveLevel  \"[c][42fd7a]Ready to receive.[-][/c]\"\n");
+            amy.Click(Amulet + "m_aMainShowPanelPanel/m_btnReceiveOrDress");
+            amy.WaitFor(Amulet + "m_aMainShowPanelPanel/m_labelReceiveLevel  \"[c][42fd7a]Received: put it on.[-][/c]\"\n");
+            amy.Click(Amulet + "m_objClose");
+            amy.WaitFor(screen => !screen.Contains(Amulet), "the amulet window closed");
+            string equipment = Players.OpenFunction(amy, 79002804, Window + "m_aAmuletEquipCenterPanel/m_labelLevel  \"Level 1\"\n");
+            amy.Click(Window + "m_btnClose");
+            amy.WaitFor(screen => !screen.Contains(Window), "the amulet equipment window closed");
 
             Assert.DoesNotContain(Players.Ui + "ui_godweaponwindow(Clone)\n", none);
             Assert.Contains("godweaponwindow_bottomlistmodel(Clone)/m_labelLevel  \"Jade charm\"\n", equipment);
-            Assert.Equal(1, m_players.Role("ann").AmuletEquips[1]);
+            Assert.Equal(1, m_players.Role("amy").AmuletEquips[1]);
         }
     }
 
