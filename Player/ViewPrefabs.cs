@@ -177,7 +177,8 @@ namespace Player
             { "ChatItem.Label", typeof(UILabel) },
         };
 
-        /// <summary>A kept widget ("View.field") that its view's code reaches as a child of another kept object (the field named).</summary>
+        /// <summary>A kept widget ("View.field") inside another kept object (the field named): its view's code reaches it as that
+        /// object's child, or shows and hides it with that object.</summary>
         static readonly Dictionary<string, string> Parents = new Dictionary<string, string>
         {
             // UiMapPanel takes the map under its host as the host's first child.
@@ -185,6 +186,9 @@ namespace Player
             // The reconnect window shows its countdown or its confirm, each text inside its part.
             { "UiDisConnectReConnectDesigner.m_aReConnectTxt", "m_aReConnectCDObj" },
             { "UiDisConnectReConnectDesigner.m_aReConnectConfirmTxt", "m_aReConnectConfirmObj" },
+            // The fashion buy's button and its cost are inside the buy state's root, which a bought good hides.
+            { "UiFashionBuyDesigner.obj_BuyBtn", "obj_BuyRoot" },
+            { "UiFashionBuyDesigner.Label_BuyCostNum", "obj_BuyRoot" },
         };
 
         /// <summary>View script to the label its code finds under the prefab's root by path.</summary>
@@ -498,11 +502,13 @@ namespace Player
         /// </summary>
         static object Widget(GameObject owner, object script, Type type, string name, Type fieldType, int depth, Func<GameObject, string, GameObject> newChild)
         {
+            string parent;
+            GameObject host = Parents.TryGetValue(type.Name + "." + name, out parent) ? type.GetField(parent, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(script) as GameObject : null;
             if (fieldType == typeof(GameObject))
             {
                 // A kept object is the view's button where its code makes it one (AddClickEvent): NGUI touches it
                 // through its collider, which the code turns off to grey it (ToolsForUI.SetBtnGray).
-                GameObject child = newChild(owner, name);
+                GameObject child = newChild(host ?? owner, name);
                 child.AddComponent<BoxCollider>();
                 Type template;
                 if (Templates.TryGetValue(type.Name + "." + name, out template))
@@ -519,8 +525,6 @@ namespace Player
             {
                 return null;
             }
-            string parent;
-            GameObject host = Parents.TryGetValue(type.Name + "." + name, out parent) ? type.GetField(parent, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(script) as GameObject : null;
             GameObject holder = newChild(host ?? owner, name);
             Component widget = holder.AddComponent(fieldType);
             // A kept scroll view has its scroll bar and a toggle its check mark, which the views' code sets

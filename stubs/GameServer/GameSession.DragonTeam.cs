@@ -1,6 +1,7 @@
 // Stand-in of the game's servers: the dragon team (gold team). The system is open to every role on entering
 // (SSendDragonGroupState742); the window asks for the role's state (COpenDragonGroupUi743 -> SDragonGroupInfo744: no
 // team, or the team it formed, in preparation); the platform lists the teams in preparation of the roles in the world
+// that its list takes (the union's list: the role's union's) or whose name holds the text searched
 // (CReqDragonPlatFormGroupList850 -> SSendDragonGroupPlatFormShowList851); a team is formed with a name
 // (CCreateDragonGroup746 -> SCreateDragonGroupResult747). Joining, inviting and the team's start are not served.
 using System.Collections.Generic;
@@ -12,6 +13,8 @@ namespace GameServer
     {
         const int DragonNoTeam = 1;
         const int DragonPreparing = 2;
+        /// <summary>The platform's list of the union's teams (listType of the client's EShowType.PlatformUnion).</summary>
+        const int DragonUnionList = 3;
 
         void EnteredDragonTeam()
         {
@@ -52,7 +55,8 @@ namespace GameServer
             result.isMaxNum = true;
             foreach (RoleState role in m_server.Online())
             {
-                if (role.DragonGroupId != null && (msg.reqType != 2 || role.DragonGroupName.Contains(msg.searchName ?? "")))
+                if (role.DragonGroupId != null && (msg.reqType != 2 || role.DragonGroupName.Contains(msg.searchName ?? ""))
+                    && (msg.reqType == 2 || msg.listType != DragonUnionList || role.Union != null && role.Union == Role.Union))
                 {
                     result.showList.Add(DragonGroupOf(role));
                 }

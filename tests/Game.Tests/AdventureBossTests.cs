@@ -346,8 +346,16 @@ namespace Game.Tests
             // A role whose team is in preparation opens its team's window, not the platform.
             string prepared = Players.OpenFunction(dra, 79003015, Create + "/m_RegisterBtn\n");
             dra.Click(Create + "/m_CloseBtn");
+            // Another role's platform: its union's list holds none (it has no union); a search by name finds the team.
+            PlayerRun dro = m_players.InWorld("dro");
+            Players.OpenFunction(dro, 79003015, Platform + "/m_uiNoHasListParam\n");
+            dro.Type("type " + Platform + "/m_uiFindText Drag\n");
+            dro.Click(Platform + "/m_btnFindButton");
+            string found = dro.WaitFor(Platform + "/m_aListControl/goldteammain_listmodel(Clone)/m_TeamName  \"Dragons\"\n");
+            dro.Click(Platform + "/m_CloseBtn");
 
             Assert.DoesNotContain(Platform + "\n", prepared);
+            Assert.Contains("/goldteammain_listmodel(Clone)/m_LeaderNameLabel  \"" + role.Info.roleName + "\"\n", found);
             // No manifesto typed: the code gives one of its own.
             Assert.Contains(role.DragonGroupContent, new[] { "Join us!", "All welcome!", "Hunt dragons!", "Fight as one.", "Be brave." });
         }

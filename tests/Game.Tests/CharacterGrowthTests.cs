@@ -283,19 +283,20 @@ namespace Game.Tests
             const string Window = Players.Ui + "ui_0yuanpurchasewindow(Clone)";
             PlayerRun fiona = m_players.InWorld("fiona");
 
-            string goods = Players.OpenFunction(fiona, 79000237, Window + "/Label_BuyCostNum  \"60\"\n");
+            string goods = Players.OpenFunction(fiona, 79000237, Window + "/obj_BuyRoot/Label_BuyCostNum  \"60\"\n");
             Assert.Contains(Window + "/itemTaIble/commonitem_smallitemmodel(Clone)/m_LabelName  \"Strengthening stone\"\n", goods);
             Assert.Contains(Window + "/Label_TakeBack  \"60 Jade back in 7 days\"\n", goods);
-            fiona.Click(Window + "/obj_BuyBtn");
-            fiona.WaitFor(Window + "/Label_TimeCounting  \"7 days left\"\n");
+            fiona.Click(Window + "/obj_BuyRoot/obj_BuyBtn");
+            string bought = fiona.WaitFor(Window + "/Label_TimeCounting  \"7 days left\"\n");
+            Assert.DoesNotContain("/Label_BuyCostNum", bought);
             RoleState role = m_players.Role("fiona");
             Assert.Equal(40, role.Coin(3));
             Assert.Equal(8, role.Count(RoleState.StrengthenStone));
             // The second good costs 300 Jade: the code opens no window for Jade and sends nothing (the window opened
             // again, after the server's answer, shows the first good bought and the second not).
             fiona.Click(Window + "/btnTable/toggle_model(Clone)#2/tabBtn");
-            fiona.WaitFor(Window + "/Label_BuyCostNum  \"300\"\n");
-            fiona.Click(Window + "/obj_BuyBtn");
+            fiona.WaitFor(Window + "/obj_BuyRoot/Label_BuyCostNum  \"300\"\n");
+            fiona.Click(Window + "/obj_BuyRoot/obj_BuyBtn");
             fiona.Click(Window + "/CloseBtn");
             fiona.WaitFor(screen => !screen.Contains(Window + "\n"), "the window closed");
             Players.OpenFunction(fiona, 79000237, Window + "/m_ObjItemReceiveBtn\n");

@@ -56,6 +56,7 @@ namespace Game.Tests
             string first = Players.OpenFunction(quinn, 79000106, Window + "/mContent  \"How did you hear of the game?\"\n");
             quinn.Click(Window + "/mNextQues");
             quinn.WaitFor(Players.Notice + "  \"Choose an answer first.\"\n");
+            // The first question's right answer is its second option; the second's is its first, which with the third is wrong.
             quinn.Click(Option + "#2/mToggle");
             quinn.Click(Window + "/mNextQues");
             quinn.WaitFor(Window + "/mTitle  \"Question 2/2\"\n");
@@ -86,8 +87,8 @@ namespace Game.Tests
             Assert.Contains(Window + "/mType  \"Single choice\"\n", first);
             Assert.Contains(Option + "/mAnswer  \"From an advert\"\n", first);
             RoleState role = m_players.Role("quinn");
-            Assert.Equal(2, role.QuestionsRight);
-            Assert.Equal(2, role.Count(Potion));
+            Assert.Equal(1, role.QuestionsRight);
+            Assert.Equal(1, role.Count(Potion));
         }
 
         [Fact]

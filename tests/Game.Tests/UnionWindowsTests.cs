@@ -1,3 +1,4 @@
+using System;
 using GameServer;
 using Xunit;
 
@@ -154,16 +155,24 @@ namespace Game.Tests
             // Once the towers' info is in, the chairman's change button shows and its confirm does not.
             Players.OpenFunction(bea, 79000333, Towers + "m_objChangeContent\n");
             bea.WaitFor(screen => !screen.Contains(Towers + "m_objConfirmChange\n"), "the towers' info");
-            bea.Click(Towers + "m_objChangeContent");
-            bea.WaitFor(Towers + "m_objConfirmChange\n");
-            bea.Type("type " + Towers + "m_uiInput To the towers!\n");
-            bea.Click(Towers + "m_objConfirmChange");
-            bea.WaitFor(screen => m_players.Role("bea").Union.CallToArms == "To the towers!", "the call to arms");
+            ChangeCallToArms(bea, "To the towers!");
             Close(bea, Towers + "m_objColse", Towers);
             string again = Players.OpenFunction(bea, 79000333, Towers + "m_uiInput  [To the towers!]\n");
+            // The window keeps the text the server took (2256): the opening text typed again after a change is a change.
+            ChangeCallToArms(bea, "Hold the towers!");
+            ChangeCallToArms(bea, "To the towers!");
             Close(bea, Towers + "m_objColse", Towers);
 
             Assert.Contains(Towers + "m_objChangeContent\n", again);
+        }
+
+        void ChangeCallToArms(PlayerRun bea, string text)
+        {
+            bea.Click(Towers + "m_objChangeContent");
+            bea.WaitFor(Towers + "m_objConfirmChange\n");
+            bea.Type("type " + Towers + "m_uiInput " + text + "\n");
+            bea.Click(Towers + "m_objConfirmChange");
+            bea.WaitFor(screen => m_players.Role("bea").Union.CallToArms == text, "the call to arms");
         }
 
         [Fact]
@@ -171,12 +180,21 @@ namespace Game.Tests
         {
             PlayerRun bea = Bea();
             string window = Players.OpenFunction(bea, 79000329, Invasion + "m_uiDefendLabel  \"Sentinels\"\n");
+            DateTime clicked = DateTime.Now;
             bea.Click(Invasion + "m_aEnterBtnObj");
-            bea.WaitFor(screen => screen.Contains(Players.Notice + "  \"The invasion begins in ") || screen.Contains(Players.Notice + "  \"Today's invasion is over.\""), "the invasion's notice");
+            bea.WaitFor(screen => screen.Contains(InvasionNotice(clicked)) || screen.Contains(InvasionNotice(DateTime.Now)), "the invasion's notice");
             bea.Type("click " + Invasion + "m_aObjClose\n");
 
             Assert.Contains(Invasion + "m_uiSideLabel  \"Defending union\"\n", window);
             Assert.Contains(Invasion + "m_uiOpenTimeLabel  \"Begins at 20:00\"\n", window);
+        }
+
+        /// <summary>The notice of joining at the time: the whole minutes to the invasion's 20:00:00 (at least 1), or once a
+        /// minute past it, the day's invasion over.</summary>
+        static string InvasionNotice(DateTime time)
+        {
+            int minutes = (int)(time.Date.AddHours(20) - time).TotalMinutes;
+            return Players.Notice + "  \"" + (minutes < 0 ? "Today's invasion is over." : "The invasion begins in " + Math.Max(minutes, 1) + " minutes.") + "\"\n";
         }
 
         [Fact]

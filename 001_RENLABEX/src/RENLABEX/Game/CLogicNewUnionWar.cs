@@ -406,6 +406,7 @@ namespace RENLABEX.Game
             ATPackage.Instance.RegistResponseCallback<SResponseUnionBattleTowerInfoResultMsg2249>((int)ProtocolId.Server.SResponseUnionBattleTowerInfoResultMsg2249, HandleSResponseUnionBattleTowerInfoResultMsg);
             ATPackage.Instance.RegistResponseCallback<SReponseUnionBattleTowerCreateResultMsg2252>((int)ProtocolId.Server.SReponseUnionBattleTowerCreateResultMsg2252, HandleSReponseUnionBattleTowerCreateResultMsg);
             ATPackage.Instance.RegistResponseCallback<SReqBuyContributionBattleItemResultMsg2254>((int)ProtocolId.Server.SReqBuyContributionBattleItemResultMsg2254, HandleSReponseUnionOpenOrBuyItemResultMsg);
+            ATPackage.Instance.RegistResponseCallback<SReqChangeUnionBattleTowerContentResultMsg2256>((int)ProtocolId.Server.SReqChangeUnionBattleTowerContentResultMsg2256, HandleSReqChangeUnionBattleTowerContentResultMsg2256);
             ATPackage.Instance.RegistResponseCallback<SRequestUnionBattleTowerVoicerRstMsg2271>((int)ProtocolId.Server.SRequestUnionBattleTowerVoicerRstMsg2271, SRequestUnionBattleTowerVoicerRstMsg);
             ATPackage.Instance.RegistResponseCallback<SUnionBattleTowerBossBornMsg2272>((int)ProtocolId.Server.SUnionBattleTowerBossBornMsg2272, SUnionBattleTowerBossBornMsg);
             ATPackage.Instance.RegistResponseCallback<SUnionBattleTowerOrganOrBuffRemoveMsg2273>((int)ProtocolId.Server.SUnionBattleTowerOrganOrBuffRemoveMsg2273, SUnionBattleTowerOrganOrBuffRemoveMsg);
@@ -424,6 +425,7 @@ namespace RENLABEX.Game
             ATPackage.Instance.UnregistResponseCallBack<SResponseUnionBattleTowerInfoResultMsg2249>((int)ProtocolId.Server.SResponseUnionBattleTowerInfoResultMsg2249, HandleSResponseUnionBattleTowerInfoResultMsg);
             ATPackage.Instance.UnregistResponseCallBack<SReponseUnionBattleTowerCreateResultMsg2252>((int)ProtocolId.Server.SReponseUnionBattleTowerCreateResultMsg2252, HandleSReponseUnionBattleTowerCreateResultMsg);
             ATPackage.Instance.UnregistResponseCallBack<SReqBuyContributionBattleItemResultMsg2254>((int)ProtocolId.Server.SReqBuyContributionBattleItemResultMsg2254, HandleSReponseUnionOpenOrBuyItemResultMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SReqChangeUnionBattleTowerContentResultMsg2256>((int)ProtocolId.Server.SReqChangeUnionBattleTowerContentResultMsg2256, HandleSReqChangeUnionBattleTowerContentResultMsg2256);
             ATPackage.Instance.UnregistResponseCallBack<SRequestUnionBattleTowerVoicerRstMsg2271>((int)ProtocolId.Server.SRequestUnionBattleTowerVoicerRstMsg2271, SRequestUnionBattleTowerVoicerRstMsg);
             ATPackage.Instance.UnregistResponseCallBack<SUnionBattleTowerBossBornMsg2272>((int)ProtocolId.Server.SUnionBattleTowerBossBornMsg2272, SUnionBattleTowerBossBornMsg);
             ATPackage.Instance.UnregistResponseCallBack<SUnionBattleTowerOrganOrBuffRemoveMsg2273>((int)ProtocolId.Server.SUnionBattleTowerOrganOrBuffRemoveMsg2273, SUnionBattleTowerOrganOrBuffRemoveMsg);
