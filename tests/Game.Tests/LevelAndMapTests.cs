@@ -53,8 +53,8 @@ namespace Game.Tests
             // The head info's names: the role's, and the wolves'.
             string world = finn.WaitFor(Name + "\"[ff000e]Field Wolf[-]\"\n");
             finn.Click(Ui + "ui_littlechatwindow(Clone)/m_objAutoFightButton");
-            // On by the button (its effect on the main window); the skills cast around the role kill the wolf in reach.
-            finn.WaitFor(Main + "/m_objAutoFightFX\n");
+            // On by the button (the routing window's sign); the skills cast around the role kill the wolf in reach.
+            finn.WaitFor(Ui + "ui_automaticroutingwindow(Clone)/m_objAutoFight\n");
             finn.ClickUntil(Main + "/m_DoubleBtn", Main + "/m_ShowExpValue  \"50/1000\"\n");
             finn.Click(Main + "/OnClickFindAcupoint");
             // The role's stamina and its most (E_Physical).
