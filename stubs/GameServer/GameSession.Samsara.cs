@@ -1,5 +1,5 @@
-// Stand-in of the game's servers: the samsara mirrors (the mirror table): the role's progress, and the day's reward of
-// the mirror it stands at.
+// Stand-in of the game's servers: the samsara mirrors (the mirror table): the role's progress, the day's reward of the
+// mirror it stands at, and a challenge of the next mirror, fought against the mirror's boss in the mirror's world.
 using System.Collections.Generic;
 using message;
 
@@ -13,6 +13,9 @@ namespace GameServer
         const int DayReward = 2;
         const int RewardCanReceive = 1;
         const int RewardReceived = 2;
+        /// <summary>The sprite id of a mirror's boss in its world, and the boss (a monster row).</summary>
+        public const int MirrorBossSprite = 740001;
+        public const int MirrorBoss = 40000131;
 
         /// <summary>The role's mirrors on entering (the samsara window and its red point read them).</summary>
         void EnteredSamsara()
@@ -21,11 +24,13 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The role's mirrors: none passed yet (0), the day's reward of the first mirror, taken today or not.
+        /// The role's mirrors: the last one passed (0 none), the day's reward of the first mirror, taken today or not.
         /// </summary>
         void OnMirrors(CRequestMirrorInstanceMsg955 msg)
         {
             var ret = new SResponseMirrorInstanceMsg956();
+            ret.maxOpenMirrorId = Role.SamsaraPassed;
+            ret.currMirrorId = Role.SamsaraPassed;
             ret.dayRewardId = FirstMirror;
             ret.dayRewardState = Role.SamsaraRewardDay == Today() ? RewardReceived : RewardCanReceive;
             Send(956, ret);
@@ -45,6 +50,77 @@ namespace GameServer
             }
             ret.dayRewardState = Role.SamsaraRewardDay == Today() ? RewardReceived : RewardCanReceive;
             Send(958, ret);
+        }
+
+        /// <summary>
+        /// A challenge of the mirror after the last one passed (ids follow each other), whose level_need the role's level
+        /// reaches: the result, then the role fights the mirror's boss in its world (world_id; its progress 965 on arriving).
+        /// The boss's fall passes the mirror (its first_reward into the bag, 967); else the result is false.
+        /// </summary>
+        void OnStartMirror(CStartMirrorInstanceMsg963 msg)
+        {
+            Dictionary<string, string> row = Tables.Row("mirror", msg.mirrorId);
+            var ret = new SStartMirrorInstanceResultMsg964();
+            ret.result = row != null && msg.mirrorId == (Role.SamsaraPassed == 0 ? FirstMirror : Role.SamsaraPassed + 1)
+                && Role.Info.level >= Tables.Int(row, "level_need");
+            Send(964, ret);
+            if (!ret.result)
+            {
+                return;
+            }
+            AdventureFight fight = MirrorFight(Tables.Int(row, "world_id"));
+            fight.Shown = session =>
+            {
+                var progress = new SUpdateMirrorInstanceProgressMsg965();
+                progress.mirrorId = msg.mirrorId;
+                progress.lastTime = Tables.Int(row, "time_limited");
+                progress.bossId = MirrorBoss;
+                progress.bossName = MirrorBossName();
+                session.Send(965, progress);
+            };
+            System.DateTime start = System.DateTime.UtcNow;
+            fight.Won = session =>
+            {
+                session.Role.SamsaraPassed = msg.mirrorId;
+                var end = new SMirrorInstanceEndMsg967();
+                end.result = true;
+                end.mirrorId = msg.mirrorId;
+                end.useTime = end.bestTime = (int)(System.DateTime.UtcNow - start).TotalMilliseconds;
+                end.dropItems.AddRange(session.MirrorReward(row["first_reward"]));
+                session.Send(967, end);
+            };
+            EnterFight(fight);
+        }
+
+        /// <summary>A mirror's fight in its world: its boss stands a few steps from the entry.</summary>
+        AdventureFight MirrorFight(int mapId)
+        {
+            var fight = new AdventureFight();
+            fight.MapId = mapId;
+            fight.BossSprite = MirrorBossSprite;
+            fight.BossMonster = MirrorBoss;
+            fight.X = 55;
+            fight.Y = 55;
+            fight.MaxHp = MonsterMaxHp;
+            return fight;
+        }
+
+        /// <summary>The mirror boss's name, its monster row's.</summary>
+        static string MirrorBossName()
+        {
+            return Tables.Row("txtdata", Tables.Int(Tables.Row("monster", MirrorBoss), "name_id"))["txt"];
+        }
+
+        /// <summary>A passed mirror's reward ("item:count,…") into the bag, as the fight's end lists it.</summary>
+        List<AtInstanceDropItems> MirrorReward(string reward)
+        {
+            var items = new List<AtInstanceDropItems>();
+            foreach (int[] item in Tables.Costs(reward))
+            {
+                items.Add(new AtInstanceDropItems { itemId = item[0], num = item[1] });
+            }
+            GiveItems(reward);
+            return items;
         }
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in of the game's servers: the boss mirrors of transmigration (the personalmirror table): the role's progress,
-// and a challenge, which takes the role to the mirror's world.
+// and a challenge, which takes the role to the mirror's world to fight its boss.
 using System.Collections.Generic;
 using message;
 
@@ -7,26 +7,53 @@ namespace GameServer
 {
     public partial class GameSession
     {
-        /// <summary>The role's boss mirrors: none passed yet (maxOpenMirrorId 0), none with a reward to take.</summary>
+        /// <summary>The role's boss mirrors: the last one cleared (maxOpenMirrorId, 0 none), none with a reward to take.</summary>
         void OnBossMirrors(CRequestMirrorBossInstanceMsg2034 msg)
         {
-            Send(2035, new SResponseMirrorBossInstanceMsg2035());
+            var ret = new SResponseMirrorBossInstanceMsg2035();
+            ret.maxOpenMirrorId = Role.TransmigrationCleared;
+            Send(2035, ret);
         }
 
         /// <summary>
-        /// A challenge of the first mirror the role has not passed (the first, as it passed none) whose level_need its level
-        /// reaches: the result, then the role goes to the mirror's world (world_id). Else the result is false.
+        /// A challenge of the first mirror the role has not cleared (the first row, else the one after the last cleared)
+        /// whose level_need its level reaches: the result, then the role fights the mirror's boss in its world (world_id;
+        /// the progress 2062 on arriving), whose fall clears the mirror (its first_reward into the bag, 2040). Else the
+        /// result is false.
         /// </summary>
         void OnStartBossMirror(CStartMirrorBossInstanceMsg2038 msg)
         {
             Dictionary<string, string> row = Tables.Row("personalmirror", msg.mirrorId);
             var ret = new SStartMirrorBossInstanceResultMsg2039();
-            ret.result = row != null && msg.mirrorId == int.Parse(Tables.Rows("personalmirror")[0]["id"]) && Role.Info.level >= Tables.Int(row, "level_need");
+            int next = Role.TransmigrationCleared == 0 ? int.Parse(Tables.Rows("personalmirror")[0]["id"]) : Role.TransmigrationCleared + 1;
+            ret.result = row != null && msg.mirrorId == next && Role.Info.level >= Tables.Int(row, "level_need");
             Send(2039, ret);
-            if (ret.result)
+            if (!ret.result)
             {
-                Transfer(Tables.Int(row, "world_id"));
+                return;
             }
+            AdventureFight fight = MirrorFight(Tables.Int(row, "world_id"));
+            fight.Shown = session =>
+            {
+                var progress = new SUpdateMirrorBossInstanceProgressMsg2062();
+                progress.mirrorId = msg.mirrorId;
+                progress.lastTime = Tables.Int(row, "boss_time_limited");
+                progress.bossId = MirrorBoss;
+                progress.bossName = MirrorBossName();
+                session.Send(2062, progress);
+            };
+            System.DateTime start = System.DateTime.UtcNow;
+            fight.Won = session =>
+            {
+                session.Role.TransmigrationCleared = msg.mirrorId;
+                var end = new SMirrorBossInstanceEndMsg2040();
+                end.result = true;
+                end.mirrorId = msg.mirrorId;
+                end.useTime = (int)(System.DateTime.UtcNow - start).TotalMilliseconds;
+                end.dropItems.AddRange(session.MirrorReward(row["first_reward"]));
+                session.Send(2040, end);
+            };
+            EnterFight(fight);
         }
     }
 }

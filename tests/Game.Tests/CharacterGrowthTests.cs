@@ -144,7 +144,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void SamsaraGivesTheDaysRewardOnceAndAMirrorAboveTheRolesLevelGivesTheNotice()
+        public void SamsaraGivesTheDaysRewardOnceAndPassesAMirrorAtItsLevelAndBelowItGivesTheNotice()
         {
             const string Samsara = Players.Ui + "ui_samsara_mainwindow(Clone)";
             PlayerRun sam = m_players.InWorld("sam");
@@ -154,28 +154,35 @@ namespace Game.Tests
             sam.WaitFor(Notice("Your level is too low to challenge this mirror."));
             sam.Click(Samsara + "/m_btnAward");
             string taken = sam.WaitFor(Samsara + "/m_uiUpAward/m_objNoHasAward\n");
+            // At level 10 the challenge fights the mirror's boss (auto fight fells it) and passes the mirror.
+            m_players.Server.SessionOf("sam").AddExp(45000);
+            sam.Click(Samsara + "/m_btnStartChallenge");
+            sam.WaitFor(Players.Ui + "ui_samsara_endwindow(Clone)/m_uiResultWin/m_uiPassTips  \"Mirror of Dawn passed: the next mirror is open.\"\n");
 
             Assert.Contains(Samsara + "/m_uiSamsaraLevelName  \"Mirror of Dawn\"\n", taken);
             Assert.DoesNotContain(Samsara + "/m_uiUpAward/m_uiRedPoint\n", taken);
             Assert.Equal(1, m_players.Role("sam").Count(30100001));
+            Assert.Equal(44000001, m_players.Role("sam").SamsaraPassed);
         }
 
         [Fact]
-        public void TransmigrationChallengesTheFirstMirrorInItsWorldAndALaterOneGivesTheNotice()
+        public void TransmigrationClearsTheFirstMirrorInItsWorldAndALaterOneGivesTheNotice()
         {
             const string Mirrors = Players.Ui + "ui_deviltown_mainwindow(Clone)";
             const string Level = Mirrors + "/m_uiListControl/deviltown_mainwindow_model(Clone)";
             PlayerRun tom = m_players.InWorld("tom");
 
-            Players.OpenFunction(tom, 79002908, Level + "/m_uiCurrentlevel  \"Devil of the Deep\"\n");
+            Players.OpenFunction(tom, 79002908, Level + "/m_uiCurrentlevel  \"Devil of the Den\"\n");
             tom.Click(Level + "#2/m_btnTransmigrationLevel");
             tom.WaitFor(Notice("Clear the levels before it first."));
             tom.Click(Level + "/m_btnTransmigrationLevel");
             tom.WaitFor(Mirrors + "/m_uiTransmigrationLevelName  \"Devil of the Den\"\n");
             tom.Click(Mirrors + "/m_btnStartChallenge");
             tom.WaitFor("\nMapConfig2001\n");
+            // Auto fight fells the mirror's boss: the row is cleared, which opens the next.
+            tom.WaitFor(Players.Ui + "ui_deviltown_endwindow(Clone)/m_uiResultWin/m_uiPassTips  \"Devil of the Den cleared.\"\n");
 
-            Assert.Equal(2001, m_players.Role("tom").MapId);
+            Assert.Equal(43000001, m_players.Role("tom").TransmigrationCleared);
         }
 
         [Fact]
