@@ -175,6 +175,7 @@ namespace Player
         public static readonly Dictionary<string, Type> Templates = new Dictionary<string, Type>
         {
             { "ChatItem.Label", typeof(UILabel) },
+            { "UiSmashEggsDesigner.m_uiLogLabel", typeof(UILabel) },
         };
 
         /// <summary>A kept widget ("View.field") that its view's code reaches as a child of another kept object (the field named).</summary>

@@ -39,6 +39,7 @@ namespace GameServer
                 if (Role.FestivalVotedOn != Today())
                 {
                     Role.FestivalVotedOn = Today();
+                    Role.FestivalVotedFor = msg.multiplyActiveId;
                     m_server.FestivalVotes[msg.multiplyActiveId] = FestivalCount(msg.multiplyActiveId) + 1;
                 }
             }
@@ -68,8 +69,9 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A won festival's item taken (a price of 0) or bought: its next price leaves the role's coins (the price's item names
-        /// the coin), what it gives goes into the bag, and the role's count of it grows; too few coins, or none left, fail.
+        /// A won festival's item taken (a price of 0, by a role that voted for the festival) or bought: its next price leaves
+        /// the role's coins (the price's item names the coin), what it gives goes into the bag, and the role's count of it
+        /// grows; too few coins, none left, or a free item for a role that did not vote for it fail.
         /// </summary>
         void OnMultiplyActiveDayBuyOrGet(CMultiplyActiveDayBuyOrGet2624 msg)
         {
@@ -83,7 +85,7 @@ namespace GameServer
                 List<int[]> tiers = Tables.Costs(row["activeday_item_value"]);
                 int owned = Role.FestivalItem(msg.multiplyItemId);
                 int coin = owned + 1 < tiers.Count && tiers[owned + 1][1] > 0 ? Tables.Int(Tables.Row("itembase", tiers[owned + 1][0]), "subtype") : 0;
-                ret.result = owned + 1 < tiers.Count && (coin == 0 || Role.Coin(coin) >= tiers[owned + 1][1]);
+                ret.result = owned + 1 < tiers.Count && (coin == 0 ? Role.FestivalVotedFor == msg.multiplyActiveId : Role.Coin(coin) >= tiers[owned + 1][1]);
                 if (ret.result)
                 {
                     if (coin != 0)

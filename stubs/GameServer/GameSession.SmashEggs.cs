@@ -2,7 +2,7 @@
 // time) and sent on entering (its static info 20015, then the eggs 20009, which shows the function row the client locks);
 // its six normal and six better eggs, their hammer costs (Travel Scrolls), rewards and points are the constants below. A
 // smash of one unbroken egg takes its hammers, breaks it, gives one of its kind's rewards at random and adds its points;
-// once all six are broken they come back whole.
+// once all six are broken they come back whole. The log lists what the role's smashes gave.
 using System;
 using System.Collections.Generic;
 using message;
@@ -46,6 +46,7 @@ namespace GameServer
             ret.endTime = (DateTimeOffset.UtcNow.ToUnixTimeSeconds() / 86400 + 7) * 86400 * 1000;
             ret.currPointCount = Role.SmashEggPoints;
             ret.isOpenCrazyMode = true;
+            ret.logList.AddRange(Role.SmashEggLog);
             for (int i = 0; i < SmashEggKinds.Length; i++)
             {
                 ret.eggList.Add(SmashEgg(i));
@@ -73,6 +74,7 @@ namespace GameServer
             string[] rewards = SmashEggRewards.Split(',');
             int reward = int.Parse(rewards[Random.Shared.Next(rewards.Length)]);
             GiveItem(reward, 1);
+            Role.SmashEggLog.Add(Role.Info.roleName + " got " + Tables.Row("txtdata", Tables.Int(Tables.Row("itembase", reward), "name_id"))["txt"]);
             var ret = new SUpdateEggInfoMsg20011 { type = 1, pointNum = Role.SmashEggPoints };
             ret.eggList.Add(SmashEgg(place));
             ret.reward.Add(new ItemInfo { itemModelId = reward, itemNum = 1 });
@@ -82,6 +84,14 @@ namespace GameServer
                 Array.Clear(Role.SmashEggsBroken);
                 OnGetSmashEggAllInfo(null);
             }
+        }
+
+        /// <summary>The smash log the window asks for while it is open: what the role's smashes gave.</summary>
+        void OnGetSmashEggLog(CGetSmashEggLogListMsg20023 msg)
+        {
+            var ret = new SGetSmashEggLogListResultMsg20024();
+            ret.logList.AddRange(Role.SmashEggLog);
+            Send(20024, ret);
         }
     }
 }

@@ -17,8 +17,9 @@ namespace GameServer
         public int OperateDailyOn;
         /// <summary>The advertisement's collection tasks taken, by position.</summary>
         public readonly HashSet<int> PreheatTaken = new HashSet<int>();
-        /// <summary>The day (yyyymmdd) the role last voted for a festival.</summary>
+        /// <summary>The day (yyyymmdd) the role last voted for a festival, and the festival it voted for.</summary>
         public int FestivalVotedOn;
+        public int FestivalVotedFor;
         /// <summary>The won festival's items the role took or bought, and how many times each.</summary>
         public readonly Dictionary<int, int> FestivalItems = new Dictionary<int, int>();
 

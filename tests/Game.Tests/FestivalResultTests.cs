@@ -17,7 +17,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void WonFestivalGivesItsFreeItemAndAsksToRechargeForTheJadeOne()
+        public void WonFestivalGivesItsFreeItemToItsVotersAndAsksToRechargeForTheJadeOne()
         {
             const string Vote = Players.Ui + "ui_festivalevent_mainwindow(Clone)";
             const string Window = Players.Ui + "ui_festivalevent_festivalwindow(Clone)";
@@ -46,6 +46,13 @@ namespace Game.Tests
             gus.Click(Tooltip + "/m_objLeftBtn");
             gus.Click(Window + "/CloseBtn");
             gus.WaitFor(screen => !screen.Contains(Window + "\n"), "the window closed");
+            // A role that did not vote takes nothing: the window opened again (after the answer) still offers the item.
+            PlayerRun hal = m_players.InWorld("hal");
+            Players.OpenFunction(hal, 79003504, Row + "/uiGetBtn\n");
+            hal.Click(Row + "/uiGetBtn");
+            hal.Click(Window + "/CloseBtn");
+            hal.WaitFor(screen => !screen.Contains(Window + "\n"), "the window closed");
+            Players.OpenFunction(hal, 79003504, Row + "/uiGetBtn\n");
 
             Assert.Contains(Row + "/uiDesLabel  \"A Healing Potion for each voter, free on the festival day.\"\n", items);
             RoleState role = m_players.Role("gus");
@@ -53,6 +60,7 @@ namespace Game.Tests
             Assert.Equal(1, role.FestivalItem(1));
             Assert.Equal(0, role.FestivalItem(2));
             Assert.Equal(100, role.Coin(3));
+            Assert.Equal(0, m_players.Role("hal").FestivalItem(1));
         }
     }
 }

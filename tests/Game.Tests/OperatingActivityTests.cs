@@ -548,6 +548,8 @@ namespace Game.Tests
             ann.WaitFor(Reward + "/panel_less_5_table/rewardedpopup_iconmodel(Clone)/theNum  \"1\"\n");
             ann.Click(Reward + "/m_objClickClose");
             ann.WaitFor(screen => !screen.Contains(Reward + "\n"), "the reward window closed");
+            // The log that the window asks for while it is open (20023 -> 20024) lists what the smash gave.
+            ann.WaitFor(Window + "/m_rewardLogTable/m_uiLogLabel(Clone)  \"" + m_players.Role("ann").Info.roleName + " got ");
             // The better eggs are smashed all at once: a click on one gives the code's notice, nothing is sent.
             ann.Click(Window + "/m_uiSmashTypeChangeBtn");
             ann.Click(Window + "/m_arrEggs0/m_uiBtnClick");
