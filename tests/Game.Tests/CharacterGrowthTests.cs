@@ -156,6 +156,7 @@ namespace Game.Tests
             string taken = sam.WaitFor(Samsara + "/m_uiUpAward/m_objNoHasAward\n");
             // At level 10 the challenge fights the mirror's boss (auto fight fells it) and passes the mirror.
             m_players.Server.SessionOf("sam").AddExp(45000);
+            sam.WaitFor(Main + "/m_aLabelLevel  \"10\"\n");
             sam.Click(Samsara + "/m_btnStartChallenge");
             sam.WaitFor(Players.Ui + "ui_samsara_endwindow(Clone)/m_uiResultWin/m_uiPassTips  \"Mirror of Dawn passed: the next mirror is open.\"\n");
 
