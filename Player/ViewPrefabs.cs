@@ -179,6 +179,7 @@ namespace Player
         public static readonly Dictionary<string, Type> Templates = new Dictionary<string, Type>
         {
             { "ChatItem.Label", typeof(UILabel) },
+            { "UiSmashEggsDesigner.m_uiLogLabel", typeof(UILabel) },
         };
 
         /// <summary>A kept widget ("View.field") inside another kept object (the field named): its view's code reaches it as that
