@@ -164,7 +164,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void SamsaraGivesTheDaysRewardOnceAndAMirrorAboveTheRolesLevelGivesTheNotice()
+        public void SamsaraGivesTheDaysRewardOnceAndPassesAMirrorAtItsLevelAndBelowItGivesTheNotice()
         {
             const string Samsara = Players.Ui + "ui_samsara_mainwindow(Clone)";
             PlayerRun sam = m_players.InWorld("sam");
@@ -174,28 +174,36 @@ namespace Game.Tests
             sam.WaitFor(Notice("Your level is too low to challenge this mirror."));
             sam.Click(Samsara + "/m_btnAward");
             string taken = sam.WaitFor(Samsara + "/m_uiUpAward/m_objNoHasAward\n");
+            // At level 10 the challenge fights the mirror's boss (auto fight fells it) and passes the mirror.
+            m_players.Server.SessionOf("sam").AddExp(45000);
+            sam.WaitFor(Main + "/m_aLabelLevel  \"10\"\n");
+            sam.Click(Samsara + "/m_btnStartChallenge");
+            sam.WaitFor(Players.Ui + "ui_samsara_endwindow(Clone)/m_uiResultWin/m_uiPassTips  \"Mirror of Dawn passed: the next mirror is open.\"\n");
 
             Assert.Contains(Samsara + "/m_uiSamsaraLevelName  \"Mirror of Dawn\"\n", taken);
             Assert.DoesNotContain(Samsara + "/m_uiUpAward/m_uiRedPoint\n", taken);
             Assert.Equal(1, m_players.Role("sam").Count(30100001));
+            Assert.Equal(44000001, m_players.Role("sam").SamsaraPassed);
         }
 
         [Fact]
-        public void TransmigrationChallengesTheFirstMirrorInItsWorldAndALaterOneGivesTheNotice()
+        public void TransmigrationClearsTheFirstMirrorInItsWorldAndALaterOneGivesTheNotice()
         {
             const string Mirrors = Players.Ui + "ui_deviltown_mainwindow(Clone)";
             const string Level = Mirrors + "/m_uiListControl/deviltown_mainwindow_model(Clone)";
             PlayerRun tom = m_players.InWorld("tom");
 
-            Players.OpenFunction(tom, 79002908, Level + "/m_uiCurrentlevel  \"Devil of the Deep\"\n");
+            Players.OpenFunction(tom, 79002908, Level + "/m_uiCurrentlevel  \"Devil of the Den\"\n");
             tom.Click(Level + "#2/m_btnTransmigrationLevel");
             tom.WaitFor(Notice("Clear the levels before it first."));
             tom.Click(Level + "/m_btnTransmigrationLevel");
             tom.WaitFor(Mirrors + "/m_uiTransmigrationLevelName  \"Devil of the Den\"\n");
             tom.Click(Mirrors + "/m_btnStartChallenge");
             tom.WaitFor("\nMapConfig2001\n");
+            // Auto fight fells the mirror's boss: the row is cleared, which opens the next.
+            tom.WaitFor(Players.Ui + "ui_deviltown_endwindow(Clone)/m_uiResultWin/m_uiPassTips  \"Devil of the Den cleared.\"\n");
 
-            Assert.Equal(2001, m_players.Role("tom").MapId);
+            Assert.Equal(43000001, m_players.Role("tom").TransmigrationCleared);
         }
 
         [Fact]
@@ -305,19 +313,20 @@ namespace Game.Tests
             const string Window = Players.Ui + "ui_0yuanpurchasewindow(Clone)";
             PlayerRun fiona = m_players.InWorld("fiona");
 
-            string goods = Players.OpenFunction(fiona, 79000237, Window + "/Label_BuyCostNum  \"60\"\n");
+            string goods = Players.OpenFunction(fiona, 79000237, Window + "/obj_BuyRoot/Label_BuyCostNum  \"60\"\n");
             Assert.Contains(Window + "/itemTaIble/commonitem_smallitemmodel(Clone)/m_LabelName  \"Strengthening stone\"\n", goods);
             Assert.Contains(Window + "/Label_TakeBack  \"60 Jade back in 7 days\"\n", goods);
-            fiona.Click(Window + "/obj_BuyBtn");
-            fiona.WaitFor(Window + "/Label_TimeCounting  \"7 days left\"\n");
+            fiona.Click(Window + "/obj_BuyRoot/obj_BuyBtn");
+            string bought = fiona.WaitFor(Window + "/Label_TimeCounting  \"7 days left\"\n");
+            Assert.DoesNotContain("/Label_BuyCostNum", bought);
             RoleState role = m_players.Role("fiona");
             Assert.Equal(40, role.Coin(3));
             Assert.Equal(8, role.Count(RoleState.StrengthenStone));
             // The second good costs 300 Jade: the code opens no window for Jade and sends nothing (the window opened
             // again, after the server's answer, shows the first good bought and the second not).
             fiona.Click(Window + "/btnTable/toggle_model(Clone)#2/tabBtn");
-            fiona.WaitFor(Window + "/Label_BuyCostNum  \"300\"\n");
-            fiona.Click(Window + "/obj_BuyBtn");
+            fiona.WaitFor(Window + "/obj_BuyRoot/Label_BuyCostNum  \"300\"\n");
+            fiona.Click(Window + "/obj_BuyRoot/obj_BuyBtn");
             fiona.Click(Window + "/CloseBtn");
             fiona.WaitFor(screen => !screen.Contains(Window + "\n"), "the window closed");
             Players.OpenFunction(fiona, 79000237, Window + "/m_ObjItemReceiveBtn\n");

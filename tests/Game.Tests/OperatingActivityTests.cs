@@ -56,6 +56,7 @@ namespace Game.Tests
             string first = Players.OpenFunction(quinn, 79000106, Window + "/mContent  \"How did you hear of the game?\"\n");
             quinn.Click(Window + "/mNextQues");
             quinn.WaitFor(Players.Notice + "  \"Choose an answer first.\"\n");
+            // The first question's right answer is its second option; the second's is its first, which with the third is wrong.
             quinn.Click(Option + "#2/mToggle");
             quinn.Click(Window + "/mNextQues");
             quinn.WaitFor(Window + "/mTitle  \"Question 2/2\"\n");
@@ -86,8 +87,8 @@ namespace Game.Tests
             Assert.Contains(Window + "/mType  \"Single choice\"\n", first);
             Assert.Contains(Option + "/mAnswer  \"From an advert\"\n", first);
             RoleState role = m_players.Role("quinn");
-            Assert.Equal(2, role.QuestionsRight);
-            Assert.Equal(2, role.Count(Potion));
+            Assert.Equal(1, role.QuestionsRight);
+            Assert.Equal(1, role.Count(Potion));
         }
 
         [Fact]
@@ -548,6 +549,8 @@ namespace Game.Tests
             ann.WaitFor(Reward + "/panel_less_5_table/rewardedpopup_iconmodel(Clone)/theNum  \"1\"\n");
             ann.Click(Reward + "/m_objClickClose");
             ann.WaitFor(screen => !screen.Contains(Reward + "\n"), "the reward window closed");
+            // The log that the window asks for while it is open (20023 -> 20024) lists what the smash gave.
+            ann.WaitFor(Window + "/m_rewardLogTable/m_uiLogLabel(Clone)  \"" + m_players.Role("ann").Info.roleName + " got ");
             // The better eggs are smashed all at once: a click on one gives the code's notice, nothing is sent.
             ann.Click(Window + "/m_uiSmashTypeChangeBtn");
             ann.Click(Window + "/m_arrEggs0/m_uiBtnClick");
