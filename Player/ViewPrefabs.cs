@@ -165,6 +165,8 @@ namespace Player
             // its skill column's curve (UiCurveSkill.GetBezier).
             { "UiSkillHexagramsDesigner.m_arrHexas", 2 },
             { "UiCurveSkill.BezierPoint", 4 },
+            // The race's reward boxes, one a personal_reward tier of its activity_run row (UiParkourInCombatDesigner.InitUi): two.
+            { "UiParkourInCombatDesigner.m_uiArrBox", 2 },
         };
 
         /// <summary>View script to the methods its prefab's buttons call that no [BomberUiMethodEditor] marks.</summary>

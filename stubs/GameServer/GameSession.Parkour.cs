@@ -1,7 +1,9 @@
 // Stand-in of the game's servers: the race (parkour) activity. The activity is the first row of the client's activity_run
-// table; a role's races left today are its row's daily limit (limit_type "4:n"), as no race has been run here; the ranking
-// holds no role that finished a race (ranking -1 for the role itself). It is sent on entering too, which shows the
-// activity's function row.
+// table; a role's races left today are its row's daily limit (limit_type "4:n") less the races it started today; the
+// ranking is not kept (ranking -1 for the role itself, with its best time). It is sent on entering too, which shows the
+// activity's function row. A race runs in the activity's world: it starts as the role stands there (no countdown), each
+// pass of the finish gate (a point of the map, GameSession.World.cs) is a circle, and the last circle ends it.
+using System;
 using System.Collections.Generic;
 using message;
 
@@ -21,11 +23,100 @@ namespace GameServer
             if (activities.Count > 0)
             {
                 ret.activityId = Tables.Int(activities[0], "id");
-                string[] limit = activities[0]["limit_type"].Split(':');
-                ret.remainTimes = limit.Length > 1 ? int.Parse(limit[1]) : 0;
+                ret.remainTimes = RacesLeft(activities[0]);
             }
-            ret.ownRankInfo = new ParkourRankInfo { ranking = -1 };
+            ret.ownRankInfo = new ParkourRankInfo { ranking = -1, sec = Role.ParkourBest };
             Send(20106, ret);
+        }
+
+        /// <summary>The races the role has left today: the row's daily limit less the races it started today.</summary>
+        int RacesLeft(Dictionary<string, string> activity)
+        {
+            string[] limit = activity["limit_type"].Split(':');
+            return (limit.Length > 1 ? int.Parse(limit[1]) : 0) - (Role.ParkourDay == Today() ? Role.ParkourRaces : 0);
+        }
+
+        /// <summary>
+        /// A race of the activity, with races left today: one is taken, and the role goes to the activity's world, where its
+        /// progress (20109) starts the race; quitting (424) brings it back. Else the result is false.
+        /// </summary>
+        void OnStartParkour(CStartParkourInstanceMsg20107 msg)
+        {
+            Dictionary<string, string> activity = Tables.Row("activity_run", msg.parkourActivityId);
+            var ret = new SStartParkourInstanceMsg20108();
+            ret.result = activity != null && RacesLeft(activity) > 0;
+            Send(20108, ret);
+            if (!ret.result)
+            {
+                return;
+            }
+            Role.ParkourRaces = (Role.ParkourDay == Today() ? Role.ParkourRaces : 0) + 1;
+            Role.ParkourDay = Today();
+            Role.ParkourCircles = 0;
+            // A race is a fight with no boss (no hit points): the map, what its start sends, and the way back.
+            var race = new AdventureFight();
+            race.MapId = Tables.Int(activity, "world");
+            race.Shown = session =>
+            {
+                session.Role.ParkourStart = DateTime.UtcNow;
+                session.SendRaceProgress(msg.parkourActivityId);
+            };
+            race.Won = session => session.EndRace(activity);
+            EnterFight(race);
+        }
+
+        void SendRaceProgress(int activityId)
+        {
+            var progress = new SUpdateParkourInstanceProgressMsg20109();
+            progress.parkourActivityId = activityId;
+            progress.curCircleNum = Role.ParkourCircles;
+            progress.consumeTime = (int)(DateTime.UtcNow - Role.ParkourStart).TotalSeconds;
+            Send(20109, progress);
+        }
+
+        /// <summary>
+        /// A point that leads nowhere is a race's finish gate: passed in a race of its map, a circle, and after the row's last
+        /// one the race's end.
+        /// </summary>
+        bool PassFinish(TransferPoint point)
+        {
+            if (point.ToMapId != 0)
+            {
+                return false;
+            }
+            Dictionary<string, string> activity = Tables.Rows("activity_run").Find(row => Tables.Int(row, "world") == point.MapId);
+            int circles = Tables.Int(activity, "circle");
+            if (Role.BossFight != null && Role.BossFight.MapId == point.MapId && Role.ParkourCircles < circles)
+            {
+                if (++Role.ParkourCircles < circles)
+                {
+                    SendRaceProgress(Tables.Int(activity, "id"));
+                }
+                else
+                {
+                    Role.BossFight.Won(this);
+                }
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// The race's end: its time, the role's best, and the reward of the first personal_reward tier
+        /// ("grade,seconds,box,item:count…;…") whose time it made, else the last, into the bag.
+        /// </summary>
+        void EndRace(Dictionary<string, string> activity)
+        {
+            var end = new SParkourEndMsg20110();
+            end.result = true;
+            end.parkourActivityId = Tables.Int(activity, "id");
+            end.useTime = (int)(DateTime.UtcNow - Role.ParkourStart).TotalSeconds;
+            Role.ParkourBest = Role.ParkourBest == 0 ? end.useTime : Math.Min(Role.ParkourBest, end.useTime);
+            end.leastTime = Role.ParkourBest;
+            end.remainTimes = RacesLeft(activity);
+            string[] tiers = activity["personal_reward"].Split(';');
+            string tier = Array.Find(tiers, t => end.useTime <= int.Parse(t.Split(',')[1])) ?? tiers[tiers.Length - 1];
+            end.dropItems.AddRange(DropReward(string.Join(",", tier.Split(',')[3..])));
+            Send(20110, end);
         }
     }
 }

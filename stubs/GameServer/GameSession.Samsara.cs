@@ -86,7 +86,7 @@ namespace GameServer
                 end.result = true;
                 end.mirrorId = msg.mirrorId;
                 end.useTime = end.bestTime = (int)(System.DateTime.UtcNow - start).TotalMilliseconds;
-                end.dropItems.AddRange(session.MirrorReward(row["first_reward"]));
+                end.dropItems.AddRange(session.DropReward(row["first_reward"]));
                 session.Send(967, end);
             };
             EnterFight(fight);
@@ -111,8 +111,8 @@ namespace GameServer
             return Tables.Row("txtdata", Tables.Int(Tables.Row("monster", MirrorBoss), "name_id"))["txt"];
         }
 
-        /// <summary>A passed mirror's reward ("item:count,…") into the bag, as the fight's end lists it.</summary>
-        List<AtInstanceDropItems> MirrorReward(string reward)
+        /// <summary>A reward ("item:count,…") into the bag, as the end of a mirror's fight or a race lists it.</summary>
+        List<AtInstanceDropItems> DropReward(string reward)
         {
             var items = new List<AtInstanceDropItems>();
             foreach (int[] item in Tables.Costs(reward))

@@ -50,7 +50,7 @@ namespace GameServer
                 end.result = true;
                 end.mirrorId = msg.mirrorId;
                 end.useTime = (int)(System.DateTime.UtcNow - start).TotalMilliseconds;
-                end.dropItems.AddRange(session.MirrorReward(row["first_reward"]));
+                end.dropItems.AddRange(session.DropReward(row["first_reward"]));
                 session.Send(2040, end);
             };
             EnterFight(fight);

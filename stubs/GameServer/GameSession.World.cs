@@ -28,11 +28,15 @@ namespace GameServer
             }
         }
 
-        /// <summary>Where the maps' transfer points stand (organ models 93000001 and 93000002, the portals of the organ table).</summary>
+        /// <summary>
+        /// Where the maps' transfer points stand (organ models 93000001 and 93000002, the portals of the organ table; 93000003,
+        /// the race's finish gate, leads nowhere).
+        /// </summary>
         public static readonly TransferPoint[] TransferPoints =
         {
             new TransferPoint { MapId = 1001, SpriteId = 900001, ModelId = 93000001, X = 100, Y = 100 },
             new TransferPoint { MapId = 1002, SpriteId = 900002, ModelId = 93000002, X = 100, Y = 100 },
+            new TransferPoint { MapId = 3006, SpriteId = 900003, ModelId = 93000003, X = 100, Y = 100 },
         };
 
         /// <summary>The other roles played now in the role's map.</summary>
@@ -171,7 +175,7 @@ namespace GameServer
         void OnTriggerOrgan(CTriggerOrganMsg145 msg)
         {
             TransferPoint point = Role == null ? null : Array.Find(TransferPoints, p => p.SpriteId == msg.organId && p.MapId == Role.MapId);
-            if (point != null)
+            if (point != null && !PassFinish(point))
             {
                 Transfer(point.ToMapId);
             }

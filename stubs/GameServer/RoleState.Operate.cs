@@ -23,6 +23,16 @@ namespace GameServer
         /// <summary>The won festival's items the role took or bought, and how many times each.</summary>
         public readonly Dictionary<int, int> FestivalItems = new Dictionary<int, int>();
 
+        /// <summary>
+        /// The race: the day (yyyymmdd) of the races the role started, how many, its best time (seconds, 0 none), and the
+        /// race it runs: when it started and the circles run.
+        /// </summary>
+        public int ParkourDay;
+        public int ParkourRaces;
+        public int ParkourBest;
+        public System.DateTime ParkourStart;
+        public int ParkourCircles;
+
         public int FestivalItem(int id)
         {
             int count;

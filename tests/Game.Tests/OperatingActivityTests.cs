@@ -291,11 +291,12 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ParkourShowsTheRacesLeftTodayAndItsRewards()
+        public void ParkourRaceRunsToItsFinishGateAndTakesOneOfTheRacesLeftToday()
         {
             const string Window = Players.Ui + "ui_parkourmainwindow(Clone)";
             const string Rewards = Players.Ui + "ui_parkour_rankingwindow(Clone)";
             const string Reward = Rewards + "/m_uiTable/rankingwindow_model (Clone)";
+            const string End = Players.Ui + "ui_parkour_endwindow(Clone)/m_uiResultWin";
             PlayerRun ann = m_players.InWorld("ann");
 
             // The server's info on entering shows the row; opened, the window asks again (20105 -> 20106).
@@ -305,6 +306,19 @@ namespace Game.Tests
             ann.Click(Rewards + "/m_uiBtnClose");
             ann.Click(Window + "/m_uiBtnClose");
             ann.WaitFor(screen => !screen.Contains(Window + "\n") && !screen.Contains(Rewards + "\n"), "the windows closed");
+            // A race (20107 -> 20108) on the racecourse: the walk onto the finish gate in its middle (145) runs its one
+            // circle and ends it (20110); back in town, one race of the day is gone.
+            Players.OpenFunction(ann, 79000270, Window + "/m_uiBtnParticipate\n");
+            ann.Click(Window + "/m_uiBtnParticipate");
+            ann.WaitFor(Players.Ui + "ui_parkour_awardwindow(Clone)/m_uiLastingTime");
+            ann.Click(Players.Ui + "ui_littlemapwindow(Clone)/m_objOpenDetial");
+            ann.Click(Players.Ui + "ui_littlemap_enlargewindow(Clone)/m_aUiMap/m_objDrag");
+            ann.WaitFor(End + "/m_uiBtnLeave\n");
+            ann.Click(End + "/m_uiBtnLeave");
+            ann.WaitFor("\nMapConfig1001\n");
+            Players.OpenFunction(ann, 79000270, Window + "/m_uiRemainTimesLabel  \"Races today: 2/3\"\n");
+            ann.Click(Window + "/m_uiBtnClose");
+            ann.WaitFor(screen => !screen.Contains(Window + "\n"), "the window closed");
 
             Assert.Contains(Window + "/m_uiDateLabel  \"2026-12-01 to 2026-12-31\"\n", parkour);
             Assert.Contains(Reward + "/m_uiArrReward0/m_LabelName  \"Healing Potion\"\n", rewards);
