@@ -46,6 +46,8 @@ namespace GameServer
         /// <summary>The goods the members put into the treasury, and its log of puts and takes.</summary>
         public readonly List<TreasuryLot> Treasury = new List<TreasuryLot>();
         public readonly List<message.UnionTreasuryLog> TreasuryLog = new List<message.UnionTreasuryLog>();
+        /// <summary>The members who went to fight the invasion's boss (a day lasts as long as the stand-in runs).</summary>
+        public readonly List<RoleState> InvadeBossFighters = new List<RoleState>();
 
         public int BuildingLevel(int buildId)
         {

@@ -198,10 +198,21 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheInvasionBossShowsNoUnionFightsIt()
+        public void TheInvasionBossListsTheUnionOnceItHeldOutInTheDaysInvasionAndTakesItsGoWhileTheBossFightIsOpen()
         {
+            const string Boss = Players.Ui + "ui_unionintrusion_bossmainwindow(Clone)/";
+            const string Listed = Boss + "m_uiUnionInfoTable/unionintrusionbossmain_listmodel(Clone)/";
+            TimeSpan now = DateTime.Now.TimeOfDay;
+            bool heldOut = now >= TimeSpan.Parse(Tables.Row("activebase", 94000044)["end_time"]);
+            bool open = heldOut && now < TimeSpan.Parse(Tables.Row("activebase", 94000045)["end_time"]);
             PlayerRun bea = Bea();
-            Players.OpenFunction(bea, 79000330, Players.Ui + "ui_unionintrusion_bossmainwindow(Clone)/m_objWarn\n");
+            string lobby = Players.OpenFunction(bea, 79000330, heldOut ? Listed + "m_uiJoinMemberCountLabel  \"0/1\"\n" : Boss + "m_objWarn\n");
+            bea.Click(Boss + "m_objBtnYes");
+            // A taken Go closes the lobby; opened again, it counts the member gone to the fight.
+            Players.OpenFunction(bea, 79000330, heldOut ? Listed + "m_uiJoinMemberCountLabel  \"" + (open ? 1 : 0) + "/1\"\n" : Boss + "m_objWarn\n");
+
+            Assert.Equal(heldOut, lobby.Contains(Listed + "m_uiUnionNameLabel  \"Sentinels\"\n"));
+            Assert.Equal(open, m_players.Role("bea").Union.InvadeBossFighters.Contains(m_players.Role("bea")));
         }
 
         [Fact]
