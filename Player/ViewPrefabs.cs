@@ -193,9 +193,12 @@ namespace Player
             // The reconnect window shows its countdown or its confirm, each text inside its part.
             { "UiDisConnectReConnectDesigner.m_aReConnectTxt", "m_aReConnectCDObj" },
             { "UiDisConnectReConnectDesigner.m_aReConnectConfirmTxt", "m_aReConnectConfirmObj" },
-            // The fashion buy's button and its cost are inside the buy state's root, which a bought good hides.
+            // The fashion buy's button, its cost and its coin's icon are inside the buy state's root, which a bought good
+            // hides; the days counted are on the receive button, which only a bought good shows.
             { "UiFashionBuyDesigner.obj_BuyBtn", "obj_BuyRoot" },
             { "UiFashionBuyDesigner.Label_BuyCostNum", "obj_BuyRoot" },
+            { "UiFashionBuyDesigner.Sprite_BuyCostIcon", "obj_BuyRoot" },
+            { "UiFashionBuyDesigner.Label_TimeCounting", "m_ObjItemReceiveBtn" },
         };
 
         /// <summary>View script to the label its code finds under the prefab's root by path.</summary>

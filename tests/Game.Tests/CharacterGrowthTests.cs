@@ -317,7 +317,7 @@ namespace Game.Tests
             Assert.Contains(Window + "/itemTaIble/commonitem_smallitemmodel(Clone)/m_LabelName  \"Strengthening stone\"\n", goods);
             Assert.Contains(Window + "/Label_TakeBack  \"60 Jade back in 7 days\"\n", goods);
             fiona.Click(Window + "/obj_BuyRoot/obj_BuyBtn");
-            string bought = fiona.WaitFor(Window + "/Label_TimeCounting  \"7 days left\"\n");
+            string bought = fiona.WaitFor(Window + "/m_ObjItemReceiveBtn/Label_TimeCounting  \"7 days left\"\n");
             Assert.DoesNotContain("/Label_BuyCostNum", bought);
             RoleState role = m_players.Role("fiona");
             Assert.Equal(40, role.Coin(3));
