@@ -180,17 +180,18 @@ namespace GameServer
         public bool Give(int itemId, int count)
         {
             Dictionary<string, string> item = Tables.Row("itembase", itemId);
-            Dictionary<string, string> brand = Tables.Rows("eightdiagram_brand").Find(row => Tables.Int(row, "eight_diagram_brand_base_item") == itemId);
             if (item == null)
             {
                 return false;
             }
+            Dictionary<string, string> brand = Tables.Rows("eightdiagram_brand").Find(row => Tables.Int(row, "eight_diagram_brand_base_item") == itemId);
             bool antique = Tables.Row("antiquebase", itemId) != null;
             if (brand == null && !antique && Tables.Int(item, "type") != MountPartItem)
             {
                 GiveItem(itemId, count);
+                return true;
             }
-            for (int i = 0; i < count && (brand != null || antique || Tables.Int(item, "type") == MountPartItem); i++)
+            for (int i = 0; i < count; i++)
             {
                 if (brand != null)
                 {
