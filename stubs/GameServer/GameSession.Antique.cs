@@ -63,17 +63,19 @@ namespace GameServer
             Send(576, ret);
         }
 
+        /// <summary>A service chosen at its NPC: the dealer's with its funds; the order keeper's (GameSession.UnionOrder.cs) has none.</summary>
         void OnClickNpcService(CClickNpcServiceMsg571 msg)
         {
-            if (Role == null || msg.serviceId != AntiqueDealerService)
+            bool keeper = Role != null && msg.serviceId == OrderKeeperService && Role.MapId == UnionMapId;
+            if (Role == null || msg.serviceId != AntiqueDealerService && !keeper)
             {
                 return;
             }
             var ret = new SNpcServiceInfoResultMsg572();
-            ret.npcSpriteId = AntiqueDealerSprite;
+            ret.npcSpriteId = keeper ? OrderKeeperSprite : AntiqueDealerSprite;
             ret.serviceId = msg.serviceId;
-            ret.nocModelId = AntiqueDealerNpc;
-            ret.npcService = AntiqueDealerInfo();
+            ret.nocModelId = keeper ? OrderKeeper : AntiqueDealerNpc;
+            ret.npcService = keeper ? null : AntiqueDealerInfo();
             Send(572, ret);
         }
 

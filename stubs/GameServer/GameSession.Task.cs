@@ -47,6 +47,10 @@ namespace GameServer
         /// <summary>The NPCs of the role's map, as it appears there.</summary>
         void ShowNpcs()
         {
+            if (Role.MapId == UnionMapId)
+            {
+                ShowNpc(OrderKeeperSprite, OrderKeeper, OrderKeeperX, OrderKeeperY);
+            }
             if (Role.MapId != TaskNpcMap)
             {
                 return;
@@ -76,12 +80,13 @@ namespace GameServer
         {
             var ret = new SSendNPCPosMsg664();
             ret.npcId = msg.npcModelId;
-            ret.isSuccess = Role != null && Role.MapId == TaskNpcMap && (msg.npcModelId == TaskNpc || msg.npcModelId == AntiqueDealerNpc);
+            bool keeper = Role != null && Role.MapId == UnionMapId && msg.npcModelId == OrderKeeper;
+            ret.isSuccess = keeper || Role != null && Role.MapId == TaskNpcMap && (msg.npcModelId == TaskNpc || msg.npcModelId == AntiqueDealerNpc);
             if (ret.isSuccess)
             {
                 ret.pos = new Vector2Msg();
-                ret.pos.x = msg.npcModelId == TaskNpc ? TaskNpcX : AntiqueDealerX;
-                ret.pos.y = msg.npcModelId == TaskNpc ? TaskNpcY : AntiqueDealerY;
+                ret.pos.x = keeper ? OrderKeeperX : msg.npcModelId == TaskNpc ? TaskNpcX : AntiqueDealerX;
+                ret.pos.y = keeper ? OrderKeeperY : msg.npcModelId == TaskNpc ? TaskNpcY : AntiqueDealerY;
             }
             Send(664, ret);
         }
@@ -95,7 +100,8 @@ namespace GameServer
             }
             var ret = new SStopNPCResultMsg338();
             ret.spriteId = msg.spriteId;
-            ret.result = Role != null && (msg.spriteId == TaskNpcSprite || msg.spriteId == AntiqueDealerSprite) && Role.MapId == TaskNpcMap;
+            ret.result = Role != null && ((msg.spriteId == TaskNpcSprite || msg.spriteId == AntiqueDealerSprite) && Role.MapId == TaskNpcMap
+                || msg.spriteId == OrderKeeperSprite && Role.MapId == UnionMapId);
             Send(338, ret);
         }
 

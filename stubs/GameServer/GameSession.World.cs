@@ -171,6 +171,18 @@ namespace GameServer
             }
         }
 
+        /// <summary>The union territory (PublicConst.UNION_MAP_ID), one world for every union.</summary>
+        public const int UnionMapId = 32000011;
+
+        /// <summary>A member's way to its union's territory.</summary>
+        void OnTransmitToUnionBase(CTransmitToUnionBaseMsg579 msg)
+        {
+            if (Role != null && Role.Union != null && msg.unionId == Role.Union.Id)
+            {
+                Transfer(UnionMapId);
+            }
+        }
+
         /// <summary>A transfer point of the role's map, triggered: it sends the role to its world.</summary>
         void OnTriggerOrgan(CTriggerOrganMsg145 msg)
         {

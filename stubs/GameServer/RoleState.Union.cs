@@ -18,6 +18,12 @@ namespace GameServer
         public int UnionInstanceFights;
         public int UnionInstanceFight;
         public long UnionInstanceFightEnd;
+        /// <summary>The union order the role took (null: none) and its day (yyyymmdd); the helps it gave to the members' orders
+        /// and their day.</summary>
+        public message.AdvenTureSupportOrder UnionOrder;
+        public int UnionOrderDay;
+        public int UnionOrderHelps;
+        public int UnionOrderHelpDay;
     }
 
     /// <summary>A union: its name and notice, its members (the chairman first) and the roles that applied.</summary>

@@ -79,6 +79,38 @@ namespace Game.Tests
             Assert.Contains(Help + "m_traNothingRoot\n", help);
         }
 
+        [Fact]
+        public void AnOrderTakenAtTheTerritorysKeeperAsksTheMembersForHelp()
+        {
+            const string Contract = Players.Ui + "ui_unionimburse_contractwindow(Clone)/";
+            const string Cargo = Players.Ui + "ui_unionimburse_tipswindow(Clone)/";
+            PlayerRun ord = UnionFundsTests.Chairman(m_players, "ord", "Traders");
+            Players.OpenFunction(ord, 79000055, Players.Ui + "ui_union_mainwindow(Clone)\n");
+            ord.Click(Players.Ui + "ui_union_mainwindow(Clone)/m_uiEnterTerritoryBtn");
+            ord.WaitFor(screen => screen.Contains("m_aSceneName  \"Union territory\"\n") && screen.Contains("\nsprite" + GameSession.OrderKeeperSprite + "\n")
+                && !screen.Contains("ui_union_mainwindow"), "the territory's keeper");
+            Players.OpenFunction(ord, 79000326, Orders + "m_uiBtnGo\n");
+            ord.Click(Orders + "m_uiBtnGo");
+            const string Service = Players.Ui + "ui_taskdialogue_centralwindow(Clone)/m_uiTableTaskAndService/taskoptionwindow_optionlistmodel(Clone)/";
+            ord.WaitFor(Service + "m_uiLabelName  \"Union orders\"\n");
+            ord.Click(Service + "m_objCollider");
+            ord.WaitFor(Contract + "m_uiLabelOrderTitle  \"[c][ededed]New order[-][/c]\"\n");
+            ord.Click(Contract + "m_uiBtnAcceptOrder");
+            ord.WaitFor(Contract + "m_uiLabelOrderTitle  \"[c][ededed]Your order[-][/c]\"\n");
+            ord.Click(Cargo + "m_uiBtnHelp");
+            ord.WaitFor("\"You asked the union for help.\"\n");
+            Close(ord, Cargo + "m_uiBtnClose", Cargo);
+            Close(ord, Contract + "m_uiBtnClose", Contract);
+
+            Players.OpenFunction(ord, 79000326, Orders + "m_uiLabelCoolCount  \"Next order in\"\n");
+            ord.Click(Orders + "m_uiBtnCheckHelp");
+            string help = ord.WaitFor(Help + "m_uiListControlHelpList/unionimbursehelpwindow_listmodel(Clone)/m_uiLabelRoleName  \"" + m_players.Role("ord").Info.roleName + "\"\n");
+            Close(ord, Help + "m_uiBtnClose", Help);
+            Close(ord, Orders + "m_uiBtnClose", Orders);
+
+            Assert.Contains(Help + "m_uiListControlHelpList/unionimbursehelpwindow_listmodel(Clone)/m_uiLabelOrderName  \"[c][ededed]Common order[-][/c]\"\n", help);
+        }
+
         /// <summary>Opens the union instance on the level being fought, whose detail shows the day's fights left.</summary>
         static string OpenFoughtLevel(PlayerRun player, int left)
         {

@@ -2155,11 +2155,16 @@ namespace RENLABEX.Game
         /// Finished.
         /// </summary>
         Finished = 5,
-        E_Order_Received = 6,
-        E_Order_AdventureSeek = 7,
-        E_Order_Finished = 8,
-        E_Order_AdventureComplend = 9,
-        E_Order_Voild = 10,
+
+        /// <summary>
+        /// The order detail panel's names of the states above: received its rewards, exploring, every cargo supplied, the
+        /// exploration over, cargo still to supply.
+        /// </summary>
+        E_Order_Received = Finished,
+        E_Order_AdventureSeek = Handing,
+        E_Order_Finished = NoOnClickFinish,
+        E_Order_AdventureComplend = GetRewards,
+        E_Order_Voild = UnDone,
     }
     
     /// <summary>
