@@ -44,6 +44,16 @@ namespace GameServer
             }
         }
 
+        /// <summary>The role's experience and level as it enters the world (the client's experience until then is -1).</summary>
+        void EnteredExp()
+        {
+            var init = new SRoleExpInitMsg680();
+            init.exp = Role.Exp;
+            init.level = Role.Info.level;
+            init.peakLevel = Role.Info.peakLevel;
+            Send(680, init);
+        }
+
         /// <summary>The NPCs of the role's map, as it appears there.</summary>
         void ShowNpcs()
         {

@@ -64,6 +64,7 @@ namespace Game.Tests
             rita.WaitFor(screen => screen.Contains(Silver + "  \"5100\"\n") && screen.Contains(Cell + "/uiLabelNumber  \"2\"\n"), "one pouch fewer, its silver added");
 
             Assert.Contains(Silver + "  \"5000\"\n", bag);
+            Assert.Contains("roleinfo_roleinfomodel(Clone)/m_uiLabelExpCurrent  \"0/1000\"\n", bag);
             RoleState role = m_players.Role("rita");
             Assert.Equal(2, role.Items[RoleState.SilverPouch]);
             Assert.Equal(5100, role.Coin(2));
