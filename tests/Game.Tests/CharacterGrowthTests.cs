@@ -109,16 +109,17 @@ namespace Game.Tests
             PlayerRun iris = m_players.InWorld("iris");
 
             OpenFromRoleWindow(iris, "m_uiHonorBtn/m_btnCollider");
-            iris.WaitFor(Details + "/Article1/m_uiUnOpenText  \"[ff0000]Opens at the rank of Knight.\"\n");
+            iris.WaitFor(Details + "/Article1/m_UnOpenSwitch/m_uiUnOpenText  \"[ff0000]Opens at the rank of Knight.\"\n");
             iris.Click(Details + "/Article2/m_btnCollider");
             iris.WaitFor(Notice("Opens at the rank of Baron."));
             // The compass opens with the second rank; its click reaches the article window, whose model the source
             // never sets up, so no window opens.
             iris.Click(Details + "/m_btnPromotion/m_btnCollider");
             iris.WaitFor(Players.Ui + "ui_honortitle_mainwindow(Clone)/m_uiHonorText  \"Knight\"\n");
-            iris.ClickUntil(Players.Ui + "ui_honortitle_mainwindow(Clone)/m_uiHonorUpLevelPanel/ui_commonblackbgwindow(Clone)", Details + "/Article1/m_uiArticleName  \"Compass\"\n");
+            string open = iris.ClickUntil(Players.Ui + "ui_honortitle_mainwindow(Clone)/m_uiHonorUpLevelPanel/ui_commonblackbgwindow(Clone)", Details + "/Article1/m_uiArticleName  \"Compass\"\n");
             iris.Click(Details + "/Article1/m_btnCollider");
             Assert.DoesNotContain("ui_honortitle_skilllwindow", iris.Show());
+            Assert.DoesNotContain("Opens at the rank of Knight.", open);
         }
 
         [Fact]
