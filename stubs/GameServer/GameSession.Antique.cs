@@ -26,12 +26,6 @@ namespace GameServer
         const float AntiqueDealerX = 50;
         const float AntiqueDealerY = 56;
 
-        /// <summary>The dealer as it appears in the role's map.</summary>
-        void ShowAntiqueDealer()
-        {
-            ShowNpc(AntiqueDealerSprite, AntiqueDealerNpc, AntiqueDealerX, AntiqueDealerY);
-        }
-
         NpcAntiqueServiceInfo AntiqueDealerInfo()
         {
             var info = new NpcAntiqueServiceInfo();

@@ -3,6 +3,7 @@
 // accepting (CAcceptTaskMsg322) turns a task the role can accept into one it is handing in, and handing it in
 // (CCommitTaskMsg327) submits it, gives its experience (BRoleLevelExpUpMsg183), its item (the bag's SAddNormalItemResult116)
 // and the next task of the chain (SAddNewTaskMsg411).
+using System;
 using message;
 
 namespace GameServer
@@ -54,19 +55,41 @@ namespace GameServer
             Send(680, init);
         }
 
+        /// <summary>An NPC that stands in a map: its sprite, its npcdata row and its place.</summary>
+        public class StandingNpc
+        {
+            public int MapId;
+            public int SpriteId;
+            public int ModelId;
+            public float X;
+            public float Y;
+        }
+
+        /// <summary>The NPCs that stand in the maps: the chain's NPC and the antique dealer in map 1001, the order keeper in the
+        /// union territory (GameSession.Antique.cs, GameSession.UnionOrder.cs).</summary>
+        static readonly StandingNpc[] s_npcs =
+        {
+            new StandingNpc { MapId = TaskNpcMap, SpriteId = TaskNpcSprite, ModelId = TaskNpc, X = TaskNpcX, Y = TaskNpcY },
+            new StandingNpc { MapId = TaskNpcMap, SpriteId = AntiqueDealerSprite, ModelId = AntiqueDealerNpc, X = AntiqueDealerX, Y = AntiqueDealerY },
+            new StandingNpc { MapId = UnionMapId, SpriteId = OrderKeeperSprite, ModelId = OrderKeeper, X = OrderKeeperX, Y = OrderKeeperY },
+        };
+
+        /// <summary>The NPC of the role's map that matches, or null.</summary>
+        StandingNpc NpcOfMap(Predicate<StandingNpc> match)
+        {
+            return Role == null ? null : Array.Find(s_npcs, npc => npc.MapId == Role.MapId && match(npc));
+        }
+
         /// <summary>The NPCs of the role's map, as it appears there.</summary>
         void ShowNpcs()
         {
-            if (Role.MapId == UnionMapId)
+            foreach (StandingNpc npc in s_npcs)
             {
-                ShowNpc(OrderKeeperSprite, OrderKeeper, OrderKeeperX, OrderKeeperY);
+                if (npc.MapId == Role.MapId)
+                {
+                    ShowNpc(npc.SpriteId, npc.ModelId, npc.X, npc.Y);
+                }
             }
-            if (Role.MapId != TaskNpcMap)
-            {
-                return;
-            }
-            ShowNpc(TaskNpcSprite, TaskNpc, TaskNpcX, TaskNpcY);
-            ShowAntiqueDealer();
         }
 
         /// <summary>An NPC as it appears in the role's map, at its place.</summary>
@@ -90,13 +113,13 @@ namespace GameServer
         {
             var ret = new SSendNPCPosMsg664();
             ret.npcId = msg.npcModelId;
-            bool keeper = Role != null && Role.MapId == UnionMapId && msg.npcModelId == OrderKeeper;
-            ret.isSuccess = keeper || Role != null && Role.MapId == TaskNpcMap && (msg.npcModelId == TaskNpc || msg.npcModelId == AntiqueDealerNpc);
+            StandingNpc npc = NpcOfMap(n => n.ModelId == msg.npcModelId);
+            ret.isSuccess = npc != null;
             if (ret.isSuccess)
             {
                 ret.pos = new Vector2Msg();
-                ret.pos.x = keeper ? OrderKeeperX : msg.npcModelId == TaskNpc ? TaskNpcX : AntiqueDealerX;
-                ret.pos.y = keeper ? OrderKeeperY : msg.npcModelId == TaskNpc ? TaskNpcY : AntiqueDealerY;
+                ret.pos.x = npc.X;
+                ret.pos.y = npc.Y;
             }
             Send(664, ret);
         }
@@ -110,8 +133,7 @@ namespace GameServer
             }
             var ret = new SStopNPCResultMsg338();
             ret.spriteId = msg.spriteId;
-            ret.result = Role != null && ((msg.spriteId == TaskNpcSprite || msg.spriteId == AntiqueDealerSprite) && Role.MapId == TaskNpcMap
-                || msg.spriteId == OrderKeeperSprite && Role.MapId == UnionMapId);
+            ret.result = NpcOfMap(n => n.SpriteId == msg.spriteId) != null;
             Send(338, ret);
         }
 
