@@ -221,8 +221,6 @@ namespace Player
                         GameObject child = PrefabContent.NewChild(details.gameObject, "Article" + i);
                         UiHonorNeedArticlePanel article = child.AddComponent<UiHonorNeedArticlePanel>();
                         ViewPrefabs.AddWidgets(child, article, 1, PrefabContent.NewChild);
-                        // The locked text is inside the locked state's switch, which an open article hides.
-                        Field<UILabel>(article, "m_uiUnOpenText").transform.SetParent(Field<GameObject>(article, "m_UnOpenSwitch").transform);
                         List<UiHonorNeedArticlePanel>(details, "m_uiArrNeedArticle").Add(article);
                     }
                 }

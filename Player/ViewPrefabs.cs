@@ -199,6 +199,8 @@ namespace Player
             { "UiFashionBuyDesigner.Label_BuyCostNum", "obj_BuyRoot" },
             { "UiFashionBuyDesigner.Sprite_BuyCostIcon", "obj_BuyRoot" },
             { "UiFashionBuyDesigner.Label_TimeCounting", "m_ObjItemReceiveBtn" },
+            // An honor article's locked text is inside its locked state's switch, which an open article hides.
+            { "UiHonorNeedArticlePanel.m_uiUnOpenText", "m_UnOpenSwitch" },
         };
 
         /// <summary>View script to the label its code finds under the prefab's root by path.</summary>
@@ -513,7 +515,13 @@ namespace Player
         static object Widget(GameObject owner, object script, Type type, string name, Type fieldType, int depth, Func<GameObject, string, GameObject> newChild)
         {
             string parent;
-            GameObject host = Parents.TryGetValue(type.Name + "." + name, out parent) ? type.GetField(parent, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(script) as GameObject : null;
+            FieldInfo hostField = Parents.TryGetValue(type.Name + "." + name, out parent) ? type.GetField(parent, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) : null;
+            if (hostField != null && hostField.GetValue(script) as GameObject == null)
+            {
+                // A host kept after the widget is made first; the fields' pass then leaves it as it is.
+                hostField.SetValue(script, Widget(owner, script, type, parent, typeof(GameObject), depth, newChild));
+            }
+            GameObject host = hostField != null ? hostField.GetValue(script) as GameObject : null;
             if (fieldType == typeof(GameObject))
             {
                 // A kept object is the view's button where its code makes it one (AddClickEvent): NGUI touches it
