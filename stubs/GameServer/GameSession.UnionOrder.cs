@@ -5,6 +5,10 @@
 // taken the next day: that wait is 997's. A member asks the union for help with a cargo of its order (1019 -> 1020); the
 // members' cargo that asks for help is the help list (1013 -> 1014), where another member supplies it from its bag
 // (1015 -> 1016, the cargo's assist reward into its bag; 1021 to the order's owner), unionconfig's order_help_times a day.
+// The owner supplies a cargo itself (1005 -> 1006, the cargo's reward into its bag) or gives the order up (1003 -> 1004);
+// with all its cargo supplied it finishes the order (1007 -> 1008), whose expedition takes the order_template row's
+// adventure_time, or its adventure_accelerate_spend at once (1009 -> 1010), and then takes its fixed rewards (1011 -> 1012).
+// A new order offered may be refreshed (999 of type 2): a few times a day free, then for Gold.
 using System;
 using System.Collections.Generic;
 using message;
@@ -21,6 +25,14 @@ namespace GameServer
         /// <summary>An order's cargo that is to be supplied (E_OrderState.UnDone), and all supplied (NoOnClickFinish).</summary>
         const int OrderUnDone = 1;
         const int OrderSupplied = 2;
+        /// <summary>An order finished and its expedition out (Handing), back with its rewards (GetRewards), rewarded (Finished).</summary>
+        const int OrderOut = 3;
+        const int OrderBack = 4;
+        const int OrderRewarded = 5;
+        /// <summary>The type of 999 that refreshes the offered order; the free refreshes a day, and a refresh's Gold after them.</summary>
+        const int OrderRefresh = 2;
+        const int OrderFreeRefreshes = 3;
+        const int OrderRefreshGold = 10;
 
         /// <summary>The order the role took today, or null.</summary>
         static AdvenTureSupportOrder TakenOrder(RoleState role)
@@ -34,12 +46,29 @@ namespace GameServer
             return (int)(DateTime.Today.AddDays(1) - DateTime.Now).TotalSeconds;
         }
 
-        /// <summary>The role's order as the client gets it, with its time left.</summary>
+        /// <summary>The order's template, the one order_template row.</summary>
+        static Dictionary<string, string> OrderTemplate()
+        {
+            return Tables.Rows("order_template")[0];
+        }
+
+        /// <summary>The role's order as the client gets it, with its time left and its expedition's (back once its time is up).</summary>
         AdvenTureSupportOrder SentOrder()
         {
             AdvenTureSupportOrder order = TakenOrder(Role);
             order.orderCountDownTime = DayLeft();
+            order.countDownTime = Math.Max(0, (int)(Role.UnionOrderBack - DateTime.Now).TotalSeconds);
+            if (order.orderState == OrderOut && order.countDownTime == 0)
+            {
+                order.orderState = OrderBack;
+            }
             return order;
+        }
+
+        /// <summary>The free refreshes the role has left today.</summary>
+        int OrderFreeRefreshesLeft()
+        {
+            return Math.Max(0, OrderFreeRefreshes - (Role.UnionOrderRefreshDay == Today() ? Role.UnionOrderRefreshes : 0));
         }
 
         /// <summary>The cargo of an order: each order_cargo row, numbered from 1.</summary>
@@ -61,12 +90,15 @@ namespace GameServer
             if (Role.Union != null)
             {
                 var ret = new SAdventureSupportRedirectUiInfo997();
-                ret.restTime = TakenOrder(Role) != null ? DayLeft() : 0;
+                ret.restTime = Role.UnionOrderDay == Today() ? DayLeft() : 0;
                 Send(997, ret);
             }
         }
 
-        /// <summary>The keeper's service: the order the member took today, else the order it may take.</summary>
+        /// <summary>
+        /// The keeper's service: the order the member took today, else the order it may take (of type 2, a refresh of it: the next
+        /// free refresh or its Gold). Refused: not in a union (2), the day's order given up (3, the wait), too little Gold (4).
+        /// </summary>
         void OnUnionOrder(CReqAdvenTureSupportOrder999 msg)
         {
             if (Role.Union != null && TakenOrder(Role) != null)
@@ -76,33 +108,124 @@ namespace GameServer
                 Send(998, taken);
                 return;
             }
+            int cost = OrderFreeRefreshesLeft() > 0 ? 0 : OrderRefreshGold;
             var ret = new SSendNewAdventureSupportOrder1000();
-            ret.resultCode = Role.Union != null ? 1 : 2;
-            ret.orderModelId = Tables.Int(Tables.Rows("order_template")[0], "id");
+            ret.resultCode = Role.Union == null ? 2 : Role.UnionOrderDay == Today() ? 3 : msg.type == OrderRefresh && Role.Coin(Gold) < cost ? 4 : 1;
+            if (ret.resultCode == 1 && msg.type == OrderRefresh)
+            {
+                AddCoin(Gold, -cost);
+                Role.UnionOrderRefreshes = Role.UnionOrderRefreshDay == Today() ? Role.UnionOrderRefreshes + 1 : 1;
+                Role.UnionOrderRefreshDay = Today();
+            }
+            ret.orderCountDownTime = DayLeft();
+            ret.orderModelId = Tables.Int(OrderTemplate(), "id");
+            ret.freeTimes = OrderFreeRefreshesLeft();
+            ret.refreshCost = ret.freeTimes > 0 ? 0 : OrderRefreshGold;
             ret.offerItems.AddRange(OrderCargo());
             Send(1000, ret);
         }
 
-        /// <summary>The offered order taken: the member's order of the day (one taken already stays).</summary>
+        /// <summary>The offered order taken: the member's order of the day (one taken already stays; one given up today refuses: 3).</summary>
         void OnAcceptUnionOrder(CAcceptAdvenTureSupportOrder1001 msg)
         {
             var ret = new SAcceptAdvenTureSupportResult1002();
-            ret.resultCode = Role.Union != null ? 1 : 2;
-            if (Role.Union != null && TakenOrder(Role) == null)
+            ret.resultCode = Role.Union == null ? 2 : Role.UnionOrderDay == Today() && TakenOrder(Role) == null ? 3 : 1;
+            if (ret.resultCode == 1 && TakenOrder(Role) == null)
             {
                 Role.UnionOrder = new AdvenTureSupportOrder();
                 Role.UnionOrder.ownerId = Role.Info.roleId;
                 Role.UnionOrder.ownerName = Role.Info.roleName;
-                Role.UnionOrder.orderModelId = Tables.Int(Tables.Rows("order_template")[0], "id");
+                Role.UnionOrder.orderModelId = Tables.Int(OrderTemplate(), "id");
                 Role.UnionOrder.orderState = OrderUnDone;
                 Role.UnionOrder.offerItems.AddRange(OrderCargo());
                 Role.UnionOrderDay = Today();
             }
-            if (Role.Union != null)
+            if (ret.resultCode == 1)
             {
                 ret.order = SentOrder();
             }
             Send(1002, ret);
+        }
+
+        /// <summary>
+        /// The owner supplies a cargo of its order from its bag: the cargo's reward into its bag; with all supplied the order may be
+        /// finished. Refused: not in a union (2), no such cargo (3), supplied (5), the bag lacks its items (8).
+        /// </summary>
+        void OnSupplyUnionOrder(CImmediatelySupport1005 msg)
+        {
+            AdvenTureSupportOrder order = TakenOrder(Role);
+            AdventureSupportOfferItem cargo = order == null ? null : order.offerItems.Find(c => c.index == msg.itemIndex);
+            Dictionary<string, string> row = cargo == null ? null : Tables.Row("order_cargo", cargo.cargoId);
+            var ret = new SImmediatelySupportResult1006();
+            ret.itemIndex = msg.itemIndex;
+            ret.resultCode = Role.Union == null ? 2 : cargo == null ? 3 : cargo.isOfferEd ? 5 : !TakeItems(Tables.Costs(row["need_item"])) ? 8 : 1;
+            if (ret.resultCode == 1)
+            {
+                cargo.isOfferEd = true;
+                cargo.hadReqHelp = false;
+                order.orderState = order.offerItems.TrueForAll(c => c.isOfferEd) ? OrderSupplied : OrderUnDone;
+                GiveItems(row["reward"]);
+            }
+            Send(1006, ret);
+        }
+
+        /// <summary>The order given up before it is finished: it is gone, and the next one comes the next day (the wait, time).</summary>
+        void OnGiveUpUnionOrder(CGiveUpAdventureSupportOrder1003 msg)
+        {
+            AdvenTureSupportOrder order = TakenOrder(Role);
+            var ret = new SGiveUpAdventureSupportOrderResult1004();
+            ret.resultCode = Role.Union == null ? 2 : order == null ? 3 : order.orderState > OrderSupplied ? 4 : 1;
+            if (ret.resultCode == 1)
+            {
+                Role.UnionOrder = null;
+                ret.time = DayLeft();
+            }
+            Send(1004, ret);
+        }
+
+        /// <summary>The order with all its cargo supplied finishes: its expedition goes out for the template's adventure_time (minutes).</summary>
+        void OnFinishUnionOrder(CCompleteSupportOrder1007 msg)
+        {
+            AdvenTureSupportOrder order = TakenOrder(Role);
+            var ret = new SCompleteSupportOrderResult1008();
+            ret.resultCode = Role.Union == null ? 2 : order == null ? 3 : order.orderState != OrderSupplied ? 5 : 1;
+            if (ret.resultCode == 1)
+            {
+                order.orderState = OrderOut;
+                ret.countDownTime = Tables.Int(OrderTemplate(), "adventure_time") * 60;
+                Role.UnionOrderBack = DateTime.Now.AddSeconds(ret.countDownTime);
+            }
+            Send(1008, ret);
+        }
+
+        /// <summary>The expedition back at once for the template's adventure_accelerate_spend. Refused: none out (4), the bag lacks it (5).</summary>
+        void OnQuickFinishUnionOrder(CQuickCompleteOrder1009 msg)
+        {
+            AdvenTureSupportOrder order = TakenOrder(Role);
+            var ret = new SQuickCompleteOrder1010();
+            ret.resultCode = Role.Union == null ? 2 : order == null ? 3 : SentOrder().orderState != OrderOut ? 4
+                : !TakeItems(Tables.Costs(OrderTemplate()["adventure_accelerate_spend"])) ? 5 : 1;
+            if (ret.resultCode == 1)
+            {
+                order.orderState = OrderBack;
+                Role.UnionOrderBack = DateTime.Now;
+            }
+            Send(1010, ret);
+        }
+
+        /// <summary>The expedition back: the template's fixed rewards into the bag, and the next order the next day (cdFinishTime).</summary>
+        void OnUnionOrderRewards(CReveiveOrderFinalReward1011 msg)
+        {
+            AdvenTureSupportOrder order = TakenOrder(Role);
+            var ret = new SReveiveOrderFinalRewardResult1012();
+            ret.resultCode = Role.Union == null ? 2 : order == null ? 3 : SentOrder().orderState != OrderBack ? 4 : 1;
+            if (ret.resultCode == 1)
+            {
+                order.orderState = OrderRewarded;
+                GiveItems(OrderTemplate()["fixed_order_template"]);
+                ret.cdFinishTime = DayLeft();
+            }
+            Send(1012, ret);
         }
 
         /// <summary>The member asks the union for help with a cargo of its order: once, while the cargo is to be supplied.</summary>

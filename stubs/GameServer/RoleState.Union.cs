@@ -18,10 +18,14 @@ namespace GameServer
         public int UnionInstanceFights;
         public int UnionInstanceFight;
         public long UnionInstanceFightEnd;
-        /// <summary>The union order the role took (null: none) and its day (yyyymmdd); the helps it gave to the members' orders
+        /// <summary>The union order the role took (null: none, or given up on its day) and its day (yyyymmdd); the return of its
+        /// expedition once finished; the order refreshes the role made and their day; the helps it gave to the members' orders
         /// and their day.</summary>
         public message.AdvenTureSupportOrder UnionOrder;
         public int UnionOrderDay;
+        public System.DateTime UnionOrderBack;
+        public int UnionOrderRefreshes;
+        public int UnionOrderRefreshDay;
         public int UnionOrderHelps;
         public int UnionOrderHelpDay;
     }

@@ -11,6 +11,8 @@ namespace Game.Tests
     {
         const string Orders = Players.Ui + "ui_unionimburse_adventurewindow(Clone)/";
         const string Help = Players.Ui + "ui_unionimburse_helpwindow(Clone)/";
+        const string Contract = Players.Ui + "ui_unionimburse_contractwindow(Clone)/";
+        const string Cargo = Players.Ui + "ui_unionimburse_tipswindow(Clone)/";
         const string Instance = Players.Ui + "ui_unioncopywindow(Clone)/";
         const string Level = Instance + "m_aListControl/unioncopywindow_selectlist(Clone)/";
         const string Detail = Players.Ui + "ui_unioncopy_detailwindow(Clone)/";
@@ -79,22 +81,26 @@ namespace Game.Tests
             Assert.Contains(Help + "m_traNothingRoot\n", help);
         }
 
+        /// <summary>The member goes into the union territory and the orders window's Go walks it to the keeper, whose service offers an order.</summary>
+        static string OfferedOrder(PlayerRun player)
+        {
+            Players.OpenFunction(player, 79000055, Players.Ui + "ui_union_mainwindow(Clone)\n");
+            player.Click(Players.Ui + "ui_union_mainwindow(Clone)/m_uiEnterTerritoryBtn");
+            player.WaitFor(screen => screen.Contains("m_aSceneName  \"Union territory\"\n") && screen.Contains("\nsprite" + GameSession.OrderKeeperSprite + "\n")
+                && !screen.Contains("ui_union_mainwindow"), "the territory's keeper");
+            Players.OpenFunction(player, 79000326, Orders + "m_uiBtnGo\n");
+            player.Click(Orders + "m_uiBtnGo");
+            const string Service = Players.Ui + "ui_taskdialogue_centralwindow(Clone)/m_uiTableTaskAndService/taskoptionwindow_optionlistmodel(Clone)/";
+            player.WaitFor(Service + "m_uiLabelName  \"Union orders\"\n");
+            player.Click(Service + "m_objCollider");
+            return player.WaitFor(Contract + "m_uiLabelOrderTitle  \"[c][ededed]New order[-][/c]\"\n");
+        }
+
         [Fact]
         public void AnOrderTakenAtTheTerritorysKeeperAsksTheMembersForHelp()
         {
-            const string Contract = Players.Ui + "ui_unionimburse_contractwindow(Clone)/";
-            const string Cargo = Players.Ui + "ui_unionimburse_tipswindow(Clone)/";
             PlayerRun ord = UnionFundsTests.Chairman(m_players, "ord", "Traders");
-            Players.OpenFunction(ord, 79000055, Players.Ui + "ui_union_mainwindow(Clone)\n");
-            ord.Click(Players.Ui + "ui_union_mainwindow(Clone)/m_uiEnterTerritoryBtn");
-            ord.WaitFor(screen => screen.Contains("m_aSceneName  \"Union territory\"\n") && screen.Contains("\nsprite" + GameSession.OrderKeeperSprite + "\n")
-                && !screen.Contains("ui_union_mainwindow"), "the territory's keeper");
-            Players.OpenFunction(ord, 79000326, Orders + "m_uiBtnGo\n");
-            ord.Click(Orders + "m_uiBtnGo");
-            const string Service = Players.Ui + "ui_taskdialogue_centralwindow(Clone)/m_uiTableTaskAndService/taskoptionwindow_optionlistmodel(Clone)/";
-            ord.WaitFor(Service + "m_uiLabelName  \"Union orders\"\n");
-            ord.Click(Service + "m_objCollider");
-            ord.WaitFor(Contract + "m_uiLabelOrderTitle  \"[c][ededed]New order[-][/c]\"\n");
+            OfferedOrder(ord);
             ord.Click(Contract + "m_uiBtnAcceptOrder");
             ord.WaitFor(Contract + "m_uiLabelOrderTitle  \"[c][ededed]Your order[-][/c]\"\n");
             ord.Click(Cargo + "m_uiBtnHelp");
@@ -109,6 +115,37 @@ namespace Game.Tests
             Close(ord, Orders + "m_uiBtnClose", Orders);
 
             Assert.Contains(Help + "m_uiListControlHelpList/unionimbursehelpwindow_listmodel(Clone)/m_uiLabelOrderName  \"[c][ededed]Common order[-][/c]\"\n", help);
+        }
+
+        [Fact]
+        public void TheOwnerSuppliesItsOrderFinishesItAndTakesItsRewards()
+        {
+            const string Detail = Contract + "m_uiUnionOrderDetailPanel/";
+            PlayerRun own = UnionFundsTests.Chairman(m_players, "own", "Carriers");
+            int silver = m_players.Role("own").Count(50000001);
+            string offered = OfferedOrder(own);
+            own.Click(Contract + "m_uiBtnRefreshOrder");
+            own.WaitFor(Contract + "m_uiLabelLastTime  \"2\"\n");
+            own.Click(Contract + "m_uiBtnAcceptOrder");
+            m_players.Server.SessionOf("own").GiveItem(30100001, 2);
+            own.Click(Cargo + "m_uiBtnSubmit");
+            own.WaitFor(Cargo + "m_uiUnionOrderItemPanel/m_traFinished\n");
+            own.Click(Detail + "m_uiBtnFinishOrder");
+            own.WaitFor(Detail + "m_traTreasureDownCount\n");
+            // The expedition back at once takes a Travel Scroll, which the code counts before it asks.
+            own.Click(Detail + "m_uiBtnAcelerate");
+            own.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
+            own.WaitFor(Players.Notice + "  \"Not enough materials.\"\n");
+            m_players.Server.SessionOf("own").GiveItem(30100002, 1);
+            own.Click(Detail + "m_uiBtnAcelerate");
+            own.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
+            own.WaitFor(Detail + "m_uiBtnGetReward\n");
+            own.Click(Detail + "m_uiBtnGetReward");
+            own.WaitFor(Detail + "m_traReceivedRoot\n");
+            Close(own, Contract + "m_uiBtnClose", Contract);
+
+            Assert.Contains(Contract + "m_uiLabelLastTime  \"3\"\n", offered);
+            Assert.Equal(silver + 500 + 1000, m_players.Role("own").Count(50000001));
         }
 
         /// <summary>Opens the union instance on the level being fought, whose detail shows the day's fights left.</summary>
