@@ -117,6 +117,9 @@ namespace Player
             { "TemplateWindow_StrengthenCompModel", "UiStrengthCompPanel" },
             { "TemplateWindow_PropertyModel", "UiFuncTemplatePropertyModelPanel" },
             { "TemplateWindow_SkillModel", "UiFuncTemplateSkillModelPanel" },
+            // The union party's lists of members take their rows by the path their panel keeps (strPanelPath).
+            { "testandfire_listModel", "UiVitalityInfoPanel" },
+            { "activity_listModel", "UiVitalityInfoPanel" },
         };
 
         /// <summary>A kept array ("View.field") that the view's code indexes up to a count its prefab holds, and that count.</summary>
@@ -167,6 +170,8 @@ namespace Player
             { "UiCurveSkill.BezierPoint", 4 },
             // The race's reward boxes, one a personal_reward tier of its activity_run row (UiParkourInCombatDesigner.InitUi): two.
             { "UiParkourInCombatDesigner.m_uiArrBox", 2 },
+            // The union party's bonfires, a time a bonfire of its party (CUnionPartyBuildInfo's three).
+            { "UiUnionPartyMainWndDesigner.m_arrBonfiresTimePanels", 3 },
         };
 
         /// <summary>View script to the methods its prefab's buttons call that no [BomberUiMethodEditor] marks.</summary>

@@ -2,7 +2,7 @@
 // and the union's activities (unionactivity: those with an activity of activebase are in that activity's state, the
 // others not open yet), when it creates or joins a union and when it enters the world. The union dungeon of the
 // activities (worlddungeon_grade): its tiers, and the chairman opening the current tier with the union's funds for its
-// model's time (worlddungeon_model). The union party (activity 6) is held in the union territory, not rebuilt.
+// model's time (worlddungeon_model). The union party (activity 6) may be held at any time (GameSession.UnionParty.cs).
 using System.Collections.Generic;
 using message;
 
@@ -21,7 +21,7 @@ namespace GameServer
             {
                 var activity = new UnionActivityInfo();
                 activity.activeId = Tables.Int(row, "id");
-                activity.state = Tables.Row("activebase", Tables.Int(row, "para_2")) != null ? 1 : ActivityNotOpened;
+                activity.state = Tables.Row("activebase", Tables.Int(row, "para_2")) != null || activity.activeId == PartyActivity ? 1 : ActivityNotOpened;
                 activities.activityInfo.Add(activity);
             }
             session.Send(577, activities);
@@ -80,12 +80,6 @@ namespace GameServer
             close.closeTime = Tables.Int(Tables.Row("worlddungeon_model", open.dungeonId), "time");
             SendToEach(members, 476, close);
             Send(1485, UnionDungeonInfo(union));
-        }
-
-        /// <summary>The last party's most active members: none, as no party was held (its bonfire is in the territory).</summary>
-        void OnLastPartyActive(CLastPartyActiveListMsg853 msg)
-        {
-            Send(854, new SLastPartyActiveResultListMsg854());
         }
     }
 }

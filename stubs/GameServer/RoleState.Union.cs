@@ -58,6 +58,12 @@ namespace GameServer
         public readonly List<message.UnionTreasuryLog> TreasuryLog = new List<message.UnionTreasuryLog>();
         /// <summary>The members who went to fight the invasion's boss (a day lasts as long as the stand-in runs).</summary>
         public readonly List<RoleState> InvadeBossFighters = new List<RoleState>();
+        /// <summary>The union's party: its end (Unix seconds; 0: none held yet), its bonfires' cooldown ends, each member's part in it
+        /// (its active points and fires, as the client lists them), and the last party's list.</summary>
+        public int PartyEnd;
+        public readonly int[] PartyFires = new int[3];
+        public readonly List<message.UnionPartyActiveInfo> PartyActive = new List<message.UnionPartyActiveInfo>();
+        public readonly List<message.UnionPartyActiveInfo> LastParty = new List<message.UnionPartyActiveInfo>();
 
         public int BuildingLevel(int buildId)
         {

@@ -148,6 +148,40 @@ namespace Game.Tests
             Assert.Equal(silver + 500 + 1000, m_players.Role("own").Count(50000001));
         }
 
+        [Fact]
+        public void TheChairmanStartsThePartyAtTheTerritorysBonfireAndLightsItsBonfires()
+        {
+            const string Party = Players.Ui + "ui_guildparty_mainwindow(Clone)/";
+            const string Fight = Players.Ui + "ui_guildparty_mainfightwindow(Clone)/";
+            const string Fires = Players.Ui + "ui_guildparty_acitvityrankwindow(Clone)/";
+            PlayerRun host = UnionFundsTests.Chairman(m_players, "host", "Revellers");
+            int gold = m_players.Role("host").Coin(1);
+            string window = Players.OpenFunction(host, 79000324, Party + "m_uiLabelBtnText  \"Go to the bonfire\"\n");
+            host.Click(Party + "GotoPartyArea");
+            // The Go brings the chairman into the union territory, whose bonfire is at its entry.
+            host.WaitFor(screen => screen.Contains("m_aSceneName  \"Union territory\"\n") && screen.Contains("\nsprite" + GameSession.OrderKeeperSprite + "\n")
+                && !screen.Contains(Party), "the territory's bonfire");
+            Players.OpenFunction(host, 79000324, Party + "m_uiLabelBtnText  \"Start the party\"\n");
+            host.Click(Party + "GotoPartyArea");
+            host.WaitFor(Fight + "m_uiLabelPartyTime  \"29:");
+            host.Click(Fight + "OpenBonfire");
+            host.WaitFor(Fires + "m_uiLabelBonfireCD  \"A bonfire is free to light.\"\n");
+            for (int fires = 1; fires <= 3; fires++)
+            {
+                host.Click(Fires + "AddFire");
+                host.WaitFor(Fires + "m_aVitalityPanel/m_aSelfInfo/m_uiLabelFire  \"" + fires + "\"\n");
+            }
+            // The three bonfires burn: the code counts down to the first one free and sends nothing.
+            host.Click(Fires + "AddFire");
+            host.WaitFor(Players.Notice + "  \"All bonfires burn; one is free in ");
+            string lit = host.WaitFor(Fight + "m_arrBonfiresTimePanels2/m_uiLabelTime  \"");
+            Close(host, Fires + "CloseSelf", Fires);
+
+            Assert.Contains(Party + "m_uiLabelTitle  \"Union party\"\n", window);
+            Assert.Contains(Fires + "m_aVitalityPanel/m_aSelfInfo/m_uiLabelnScore  \"30\"\n", lit);
+            Assert.Equal(gold - 30, m_players.Role("host").Coin(1));
+        }
+
         /// <summary>Opens the union instance on the level being fought, whose detail shows the day's fights left.</summary>
         static string OpenFoughtLevel(PlayerRun player, int left)
         {
@@ -312,19 +346,6 @@ namespace Game.Tests
             // Its tabs: the mall, the shop and the market (OpenShop's rows).
             string tab = UnionFundsTests.Frame + "m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)\n";
             Assert.Equal(3, frame.Split(tab).Length - 1);
-        }
-
-        [Fact]
-        public void ThePartyWindowShowsThePartyAndGoingBeforeItOpensIsRefused()
-        {
-            const string Party = Players.Ui + "ui_guildparty_mainwindow(Clone)/";
-            PlayerRun bea = Bea();
-            string window = Players.OpenFunction(bea, 79000324, Party + "m_uiLabelTitle  \"Union party\"\n");
-            bea.Click(Party + "GotoPartyArea");
-            bea.WaitFor(Players.Notice + "  \"The activity is not open.\"\n");
-            Close(bea, Party + "CloseMe", Party);
-
-            Assert.Contains(Party + "m_uiLabelBtnText  \"Go\"\n", window);
         }
     }
 }

@@ -2978,7 +2978,8 @@ namespace RENLABEX.Game
         Commander = 42,
         Boss = 43,
         Guwu = 44,
-        Type_6 = 45,
+        // The party window's name of the activity type 6, the party.
+        Type_6 = Party,
     }
 
     /// <summary>

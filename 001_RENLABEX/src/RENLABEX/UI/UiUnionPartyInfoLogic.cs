@@ -174,9 +174,10 @@ namespace RENLABEX.Ui
             NextOpenUnionLevel,     //下次开放公会等级功能
             ActivityOpenFunctionNotOpen,//活动表现开放,功能为开放
             Open,                    //无 进入
-            Table_Card = 5,
-            Table_FirstPage = 6,
-            Table_FourthPage = 7,
+            // The party window's names of the hints above that its Go takes (a leader's start, the party open).
+            Table_Card = ActivityOpenFunctionNotOpen,
+            Table_FirstPage = Open,
+            Table_FourthPage = Open,
         }
 
         /// <summary>
