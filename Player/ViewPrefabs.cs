@@ -167,6 +167,8 @@ namespace Player
             { "UiCurveSkill.BezierPoint", 4 },
             // The race's reward boxes, one a personal_reward tier of its activity_run row (UiParkourInCombatDesigner.InitUi): two.
             { "UiParkourInCombatDesigner.m_uiArrBox", 2 },
+            // The dragon team's members once it started: its leader and the two that responded (the window's "n/2").
+            { "UIDragonTeamRegisterDesigner.m_ltCreateFinshPlayer", 3 },
         };
 
         /// <summary>View script to the methods its prefab's buttons call that no [BomberUiMethodEditor] marks.</summary>
@@ -201,6 +203,13 @@ namespace Player
             { "UiFashionBuyDesigner.Label_TimeCounting", "m_ObjItemReceiveBtn" },
             // An honor article's locked text is inside its locked state's switch, which an open article hides.
             { "UiHonorNeedArticlePanel.m_uiUnOpenText", "m_UnOpenSwitch" },
+            // The dragon team's create window shows the started team's name, button and members inside its join part, which
+            // a team in preparation hides.
+            { "UIDragonTeamRegisterDesigner.m_JoinNameLabel", "m_JoinDragonTeamObj" },
+            { "UIDragonTeamRegisterDesigner.m_JoinDragonTeamBtn", "m_JoinDragonTeamObj" },
+            { "UIDragonTeamRegisterDesigner.m_ltCreateFinshPlayer0", "m_JoinDragonTeamObj" },
+            { "UIDragonTeamRegisterDesigner.m_ltCreateFinshPlayer1", "m_JoinDragonTeamObj" },
+            { "UIDragonTeamRegisterDesigner.m_ltCreateFinshPlayer2", "m_JoinDragonTeamObj" },
         };
 
         /// <summary>View script to the label its code finds under the prefab's root by path.</summary>

@@ -1,9 +1,13 @@
 // Stand-in of the game's servers: the dragon team (gold team). The system is open to every role on entering
 // (SSendDragonGroupState742); the window asks for the role's state (COpenDragonGroupUi743 -> SDragonGroupInfo744: no
-// team, or the team it formed, in preparation); the platform lists the teams in preparation of the roles in the world
-// that its list takes (the union's list: the role's union's) or whose name holds the text searched
-// (CReqDragonPlatFormGroupList850 -> SSendDragonGroupPlatFormShowList851); a team is formed with a name
-// (CCreateDragonGroup746 -> SCreateDragonGroupResult747). Joining, inviting and the team's start are not served.
+// team and the teams that invited it, the team it formed or responded to in preparation, or its team started); the
+// platform lists the teams in preparation of the roles in the world that its list takes (the union's list: the role's
+// union's) or whose name holds the text searched (CReqDragonPlatFormGroupList850 -> SSendDragonGroupPlatFormShowList851);
+// a team is formed with a name (CCreateDragonGroup746 -> SCreateDragonGroupResult747). Its members invite the role's
+// friends and union members in the world (CReqCanResponseList749 -> SSendRespList750, CInviteRespDragonGroup751 ->
+// SInviteSomeOneRespResult752); a role responds to a team on the platform or agrees to an invitation
+// (CAgreeSomeOneResp753 -> SAgreeSomeOneRespResult754, SSomeOneResponseGragonGroup748 to the members); with two
+// responders its leader starts it (CConfirmCreateDragonGroup762 -> SConfirmCreateDragonGroupResult763 to the members).
 using System.Collections.Generic;
 using message;
 
@@ -13,15 +17,23 @@ namespace GameServer
     {
         const int DragonNoTeam = 1;
         const int DragonPreparing = 2;
+        const int DragonStarted = 3;
         /// <summary>The platform's list of the union's teams (listType of the client's EShowType.PlatformUnion).</summary>
         const int DragonUnionList = 3;
+        /// <summary>A platform row's state that the row shows as in preparation (DragonGroupInfo.groupState).</summary>
+        const int DragonRowPreparing = 1;
+        /// <summary>A row's button (DragonGroupInfo.inviteType): respond to a team's recruiting, or agree to an invitation.</summary>
+        const int DragonRespond = 1;
+        const int DragonAgree = 2;
+        /// <summary>The roles a team takes besides its leader (the window's "n/2").</summary>
+        const int DragonResponders = 2;
 
         void EnteredDragonTeam()
         {
             var ret = new SSendDragonGroupState742();
             ret.levelEnough = 1;
             ret.isTodayOpen = true;
-            ret.isInDragonGroup = Role.DragonGroupId != null;
+            ret.isInDragonGroup = Role.DragonTeam != null;
             Send(742, ret);
         }
 
@@ -32,17 +44,32 @@ namespace GameServer
                 return;
             }
             var ret = new SDragonGroupInfo744();
-            ret.dragonGroupState = Role.DragonGroupId == null ? DragonNoTeam : DragonPreparing;
             ret.platformInfo = new DragonGroupPlatformInfo();
-            if (Role.DragonGroupId != null)
+            lock (m_server.SocialLock)
             {
-                var preparation = new DragonGroupPreparationInfo();
-                preparation.groupId = Role.DragonGroupId;
-                preparation.groupName = Role.DragonGroupName;
-                preparation.leaderId = Role.Info.roleId;
-                preparation.leaderName = Role.Info.roleName;
-                preparation.recruitmentContent = Role.DragonGroupContent;
-                ret.preparationInfo = preparation;
+                DragonTeamState team = Role.DragonTeam;
+                ret.dragonGroupState = team == null ? DragonNoTeam : team.Started ? DragonStarted : DragonPreparing;
+                ret.position = team == null ? 0 : team.Leader == Role ? 1 : 2;
+                foreach (DragonTeamState invite in Role.DragonInvites)
+                {
+                    // An invitation of the role's union is on the union's list, any other on the friends'.
+                    bool union = Role.Union != null && invite.Leader.Union == Role.Union;
+                    (union ? ret.platformInfo.inviteUnionList : ret.platformInfo.inviteFriendList).Add(DragonGroupOf(invite, DragonAgree));
+                }
+                if (team != null && !team.Started)
+                {
+                    var preparation = new DragonGroupPreparationInfo();
+                    preparation.groupId = team.Id;
+                    preparation.groupName = team.Name;
+                    preparation.leaderId = team.Leader.Info.roleId;
+                    preparation.leaderName = team.Leader.Info.roleName;
+                    preparation.recruitmentContent = team.Content;
+                    foreach (RoleState responder in team.Responders)
+                    {
+                        preparation.responselist.Add(ResponseOf(responder));
+                    }
+                    ret.preparationInfo = preparation;
+                }
             }
             Send(744, ret);
         }
@@ -53,12 +80,16 @@ namespace GameServer
             result.reqType = msg.reqType;
             result.listType = msg.listType;
             result.isMaxNum = true;
-            foreach (RoleState role in m_server.Online())
+            lock (m_server.SocialLock)
             {
-                if (role.DragonGroupId != null && (msg.reqType != 2 || role.DragonGroupName.Contains(msg.searchName ?? ""))
-                    && (msg.reqType == 2 || msg.listType != DragonUnionList || role.Union != null && role.Union == Role.Union))
+                foreach (RoleState role in m_server.Online())
                 {
-                    result.showList.Add(DragonGroupOf(role));
+                    DragonTeamState team = role.DragonTeam;
+                    if (team != null && team.Leader == role && !team.Started && (msg.reqType != 2 || team.Name.Contains(msg.searchName ?? ""))
+                        && (msg.reqType == 2 || msg.listType != DragonUnionList || role.Union != null && role.Union == Role.Union))
+                    {
+                        result.showList.Add(DragonGroupOf(team, DragonRespond));
+                    }
                 }
             }
             var ret = new SSendDragonGroupPlatFormShowList851();
@@ -66,35 +97,197 @@ namespace GameServer
             Send(851, ret);
         }
 
-        static DragonGroupInfo DragonGroupOf(RoleState role)
+        static DragonGroupInfo DragonGroupOf(DragonTeamState team, int inviteType)
         {
+            RoleState leader = team.Leader;
             var group = new DragonGroupInfo();
-            group.groupId = role.DragonGroupId;
-            group.groupName = role.DragonGroupName;
-            group.groupState = DragonPreparing;
-            group.groupSize = 1;
-            group.leaderId = role.Info.roleId;
-            group.leaderName = role.Info.roleName;
-            group.leaderCareerId = role.Info.careerId;
-            group.leaderSex = role.Info.sex;
-            group.level = role.Info.level;
+            group.groupId = team.Id;
+            group.groupName = team.Name;
+            group.groupState = DragonRowPreparing;
+            group.groupSize = 1 + team.Responders.Count;
+            group.leaderId = leader.Info.roleId;
+            group.leaderName = leader.Info.roleName;
+            group.leaderCareerId = leader.Info.careerId;
+            group.leaderSex = leader.Info.sex;
+            group.level = leader.Info.level;
+            group.inviteType = inviteType;
             return group;
+        }
+
+        static ResponseRoleInfo ResponseOf(RoleState role)
+        {
+            var info = new ResponseRoleInfo();
+            info.roleId = role.Info.roleId;
+            info.roleName = role.Info.roleName;
+            info.roleSex = role.Info.sex;
+            return info;
         }
 
         /// <summary>A role with no team forms one under a name; the name is its id on this server.</summary>
         void OnCreateDragonGroup(CCreateDragonGroup746 msg)
         {
             var ret = new SCreateDragonGroupResult747();
-            bool ok = Role != null && Role.DragonGroupId == null && !string.IsNullOrEmpty(msg.groupName);
-            ret.result = ok ? 1 : 0;
-            if (ok)
+            lock (m_server.SocialLock)
             {
-                Role.DragonGroupId = "dragon" + Role.Info.roleId;
-                Role.DragonGroupName = msg.groupName;
-                Role.DragonGroupContent = msg.content;
-                ret.goupId = Role.DragonGroupId;
+                bool ok = Role != null && Role.DragonTeam == null && !string.IsNullOrEmpty(msg.groupName);
+                ret.result = ok ? 1 : 0;
+                if (ok)
+                {
+                    Role.DragonTeam = new DragonTeamState { Id = "dragon" + Role.Info.roleId, Name = msg.groupName, Content = msg.content, Leader = Role };
+                    ret.goupId = Role.DragonTeam.Id;
+                }
             }
             Send(747, ret);
+        }
+
+        /// <summary>
+        /// The roles a member of a team in preparation can invite: its friends and its union's members in the world, each
+        /// as it stands to the team (3 responded, 2 invited, 0 in a team of its own or another, 1 free to invite).
+        /// </summary>
+        void OnReqCanResponseList(CReqCanResponseList749 msg)
+        {
+            var ret = new SSendRespList750();
+            lock (m_server.SocialLock)
+            {
+                DragonTeamState team = Role.DragonTeam;
+                foreach (RoleState other in m_server.Online())
+                {
+                    if (other == Role || team == null)
+                    {
+                        continue;
+                    }
+                    var info = new CanRespRoleInfo();
+                    info.roleId = other.Info.roleId;
+                    info.level = other.Info.level;
+                    info.peaklevel = other.Info.peakLevel;
+                    info.careerId = other.Info.careerId;
+                    info.camp = other.Info.camp;
+                    info.name = other.Info.roleName;
+                    info.sex = other.Info.sex;
+                    info.inviteState = team.Responders.Contains(other) ? 3 : team.Invited.Contains(other) ? 2 : other.DragonTeam != null ? 0 : 1;
+                    info.unionName = other.Union != null ? other.Union.Name : "";
+                    if (Role.Friends.Contains(other.Info.roleId))
+                    {
+                        ret.friendlist.Add(info);
+                    }
+                    if (Role.Union != null && other.Union == Role.Union)
+                    {
+                        ret.unionlist.Add(info);
+                    }
+                }
+            }
+            Send(750, ret);
+        }
+
+        /// <summary>A member of a team in preparation invites a role in no team: the team is among the role's invitations.</summary>
+        void OnInviteRespDragonGroup(CInviteRespDragonGroup751 msg)
+        {
+            var ret = new SInviteSomeOneRespResult752();
+            ret.invitedRoleId = msg.roleId;
+            lock (m_server.SocialLock)
+            {
+                DragonTeamState team = Role.DragonTeam;
+                RoleState invited = m_server.FindRole(msg.roleId);
+                bool ok = team != null && !team.Started && invited != null && invited != Role && invited.DragonTeam == null;
+                ret.resultCode = ok ? 1 : 0;
+                if (ok && !team.Invited.Contains(invited))
+                {
+                    team.Invited.Add(invited);
+                    invited.DragonInvites.Add(team);
+                }
+            }
+            Send(752, ret);
+        }
+
+        /// <summary>
+        /// A role in no team responds to a team in preparation (from the platform or an invitation) and is one of its
+        /// responders, which its members hear of (748). Refused: the team gone or started (2), the role in a team (6), the
+        /// team full (7).
+        /// </summary>
+        void OnAgreeSomeOneResp(CAgreeSomeOneResp753 msg)
+        {
+            var ret = new SAgreeSomeOneRespResult754();
+            ret.inviteType = msg.inviteType;
+            ret.groupId = msg.groupId;
+            var members = new List<RoleState>();
+            lock (m_server.SocialLock)
+            {
+                DragonTeamState team = Role.DragonInvites.Find(t => t.Id == msg.groupId);
+                RoleState leader = m_server.Online().Find(r => r.DragonTeam != null && r.DragonTeam.Leader == r && r.DragonTeam.Id == msg.groupId);
+                team = team ?? (leader != null ? leader.DragonTeam : null);
+                ret.resultCode = team == null || team.Started ? 2 : Role.DragonTeam != null ? 6 : team.Responders.Count >= DragonResponders ? 7 : 1;
+                if (ret.resultCode == 1)
+                {
+                    members = team.Members();
+                    team.Responders.Add(Role);
+                    team.Invited.Remove(Role);
+                    Role.DragonTeam = team;
+                    foreach (DragonTeamState invite in Role.DragonInvites)
+                    {
+                        invite.Invited.Remove(Role);
+                    }
+                    Role.DragonInvites.Clear();
+                }
+                else if (team != null)
+                {
+                    team.Invited.Remove(Role);
+                    Role.DragonInvites.Remove(team);
+                }
+            }
+            Send(754, ret);
+            var responded = new SSomeOneResponseGragonGroup748();
+            responded.info = ResponseOf(Role);
+            foreach (RoleState member in members)
+            {
+                if (member.Session != null)
+                {
+                    member.Session.Send(748, responded);
+                }
+            }
+        }
+
+        /// <summary>The leader of a team in preparation with its two responders starts it: every member hears of it (763).</summary>
+        void OnConfirmCreateDragonGroup(CConfirmCreateDragonGroup762 msg)
+        {
+            var ret = new SConfirmCreateDragonGroupResult763();
+            var members = new List<RoleState> { Role };
+            lock (m_server.SocialLock)
+            {
+                DragonTeamState team = Role.DragonTeam;
+                bool ok = team != null && team.Leader == Role && !team.Started && team.Responders.Count == DragonResponders;
+                ret.resultCode = ok ? 1 : 0;
+                if (ok)
+                {
+                    team.Started = true;
+                    ret.groupName = team.Name;
+                    members = team.Members();
+                    foreach (RoleState member in members)
+                    {
+                        var info = new RoleSimpleInfo();
+                        info.roleId = member.Info.roleId;
+                        info.roleNmae = member.Info.roleName;
+                        info.roleSex = member.Info.sex;
+                        info.roleCarrer = member.Info.careerId;
+                        info.campId = member.Info.camp;
+                        info.battlePower = member.Info.battlePower;
+                        info.level = member.Info.level;
+                        info.peaklevel = member.Info.peakLevel;
+                        ret.memberSimpleInfo.Add(info);
+                    }
+                    foreach (RoleState invited in team.Invited)
+                    {
+                        invited.DragonInvites.Remove(team);
+                    }
+                    team.Invited.Clear();
+                }
+            }
+            foreach (RoleState member in members)
+            {
+                if (member.Session != null)
+                {
+                    member.Session.Send(763, ret);
+                }
+            }
         }
     }
 }

@@ -342,15 +342,15 @@ namespace Game.Tests
             dra.Click(Platform + "/m_CreateBtn");
             dra.Click(Create + "/m_RegisterBtn");
             dra.WaitFor(Players.Notice + "  \"Enter a name for the team.\"\n");
-            Assert.Null(role.DragonGroupId);
+            Assert.Null(role.DragonTeam);
             dra.Type("type " + Create + "/m_NameInput Dragons\n");
             dra.Click(Create + "/m_RegisterBtn");
-            dra.WaitFor(screen => role.DragonGroupName == "Dragons", "the team formed");
+            dra.WaitFor(screen => role.DragonTeam != null && role.DragonTeam.Name == "Dragons", "the team formed");
             dra.Click(Create + "/m_CloseBtn");
             dra.Click(Platform + "/m_CloseBtn");
             dra.WaitFor(screen => !screen.Contains(Platform + "\n"), "the platform closed");
             // A role whose team is in preparation opens its team's window, not the platform.
-            string prepared = Players.OpenFunction(dra, 79003015, Create + "/m_RegisterBtn\n");
+            string prepared = Players.OpenFunction(dra, 79003015, Create + "/m_ResponseNum  \"0/2\"\n");
             dra.Click(Create + "/m_CloseBtn");
             // Another role's platform: its union's list holds none (it has no union); a search by name finds the team.
             PlayerRun dro = m_players.InWorld("dro");
@@ -363,7 +363,67 @@ namespace Game.Tests
             Assert.DoesNotContain(Platform + "\n", prepared);
             Assert.Contains("/goldteammain_listmodel(Clone)/m_LeaderNameLabel  \"" + role.Info.roleName + "\"\n", found);
             // No manifesto typed: the code gives one of its own.
-            Assert.Contains(role.DragonGroupContent, new[] { "Join us!", "All welcome!", "Hunt dragons!", "Fight as one.", "Be brave." });
+            Assert.Contains(role.DragonTeam.Content, new[] { "Join us!", "All welcome!", "Hunt dragons!", "Fight as one.", "Be brave." });
+        }
+
+        [Fact]
+        public void DragonTeamTakesARoleThatRespondsAndAnInvitedUnionMemberAndItsLeaderStartsIt()
+        {
+            const string Platform = Players.Ui + "ui_goldteam_mainwindow(Clone)";
+            const string Row = Platform + "/m_aListControl/goldteammain_listmodel(Clone)";
+            const string Create = Players.Ui + "ui_goldteam_creatwindow(Clone)";
+            const string Invite = Players.Ui + "ui_goldteam_invitewindow(Clone)";
+            const string Invited = Invite + "/m_InviteTable/goldteaminvite_listmodel(Clone)";
+            const string Members = Players.Ui + "ui_union_memberwindow(Clone)";
+            const string Applies = Players.Ui + "ui_union_disposeapplywindow(Clone)";
+            // The leader chairs a union, which the role to invite joins.
+            PlayerRun dla = UnionFundsTests.Chairman(m_players, "dla", "Wyverns");
+            PlayerRun dli = m_players.InWorld("dli");
+            RoleState leader = m_players.Role("dla");
+            RoleState invited = m_players.Role("dli");
+            Players.OpenFunction(dli, 79000055, Players.Ui + "ui_union_listwindow(Clone)/m_aApplyUnionBtn\n");
+            dli.Click(Players.Ui + "ui_union_listwindow(Clone)/m_aApplyUnionBtn");
+            dli.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
+            dli.WaitFor(screen => leader.Union.Applies.Contains(invited), "the application");
+            Players.OpenFunction(dla, 79000056, Members + "/m_uiDisposeApply\n");
+            dla.Click(Members + "/m_uiDisposeApply");
+            dla.Click(Applies + "/m_uiListControl/uniondisposeapply_applylistmodel(Clone)/m_uiButtonOK");
+            dla.WaitFor(screen => invited.Union == leader.Union, "the role in the union");
+            dla.Click(Applies + "/m_uiCloseBtn");
+            UnionFundsTests.CloseFrame(dla);
+            // The team formed, its leader invites the union's member (749 -> 750, 751 -> 752).
+            Players.OpenFunction(dla, 79003015, Platform + "/m_CreateBtn\n");
+            dla.Click(Platform + "/m_CreateBtn");
+            dla.Type("type " + Create + "/m_NameInput Wyrms\n");
+            dla.Click(Create + "/m_RegisterBtn");
+            dla.WaitFor(Create + "/m_ResponseNum  \"0/2\"\n");
+            dla.Click(Create + "/m_InviteResponseBtn");
+            dla.WaitFor(Invited + "/m_NameLabel  \"" + invited.Info.roleName + "\"\n");
+            dla.Click(Invited + "/m_InviteBtn");
+            dla.WaitFor(Invited + "/m_HasInviteBtn\n");
+            dla.Click(Invite + "/m_CloseBtn");
+            // A role of no union: an empty search gives the code's notice; the team found by name, it responds (753 -> 754, 748).
+            PlayerRun dlo = m_players.InWorld("dlo");
+            Players.OpenFunction(dlo, 79003015, Platform + "/m_uiNoHasListParam\n");
+            dlo.Click(Platform + "/m_btnFindButton");
+            dlo.WaitFor(Players.Notice + "  \"Enter a team name to search for.\"\n");
+            dlo.Type("type " + Platform + "/m_uiFindText Wyr\n");
+            dlo.Click(Platform + "/m_btnFindButton");
+            dlo.Click(Row + "/m_ResponseBtn");
+            dlo.WaitFor(screen => !screen.Contains(Platform + "\n"), "the platform closed");
+            dla.WaitFor(Create + "/m_ResponseNum  \"1/2\"\n");
+            // The invited role's platform opens on its invitations: it agrees; the leader starts the team (762 -> 763 to all).
+            Players.OpenFunction(dli, 79003015, Row + "/m_AgreeBtn\n");
+            dli.Click(Row + "/m_AgreeBtn");
+            dla.WaitFor(Create + "/m_ResponseNum  \"2/2\"\n");
+            dla.Click(Create + "/m_ConfirmCreateBtn");
+            string started = dla.WaitFor(Create + "/m_JoinDragonTeamObj/m_ltCreateFinshPlayer2/m_uiPlayerName  \"" + invited.Info.roleName + "\"\n");
+            dli.WaitFor(Create + "/m_JoinDragonTeamObj/m_JoinNameLabel  \"Wyrms\"\n");
+
+            Assert.Contains(Create + "/m_JoinDragonTeamObj/m_ltCreateFinshPlayer0/m_uiPlayerName  \"" + leader.Info.roleName + "\"\n", started);
+            Assert.Contains(Create + "/m_JoinDragonTeamObj/m_ltCreateFinshPlayer1/m_uiPlayerName  \"" + m_players.Role("dlo").Info.roleName + "\"\n", started);
+            Assert.True(leader.DragonTeam.Started);
+            Assert.Same(leader.DragonTeam, m_players.Role("dlo").DragonTeam);
         }
 
         [Fact]

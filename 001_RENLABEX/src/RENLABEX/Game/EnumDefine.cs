@@ -624,8 +624,8 @@ namespace RENLABEX.Game
         /// Has a team.
         /// </summary>
         HasDragonTeam = 3,
-        Register = 4,
-        Create = 5,
+        Register = NoDragonTeam,
+        Create = Prepareing,
     }
 
     /// <summary>
