@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using GameServer;
 using Xunit;
 
@@ -644,6 +646,45 @@ namespace Game.Tests
             RoleState role = m_players.Role("disa");
             Assert.Equal(role.PetId, Assert.Single(role.PetDispatches[69200001].Key));
             Assert.False(role.PetDispatches.ContainsKey(69200002));
+        }
+
+        [Fact]
+        public void PetDispatchWaivedIsOpenAgainAndOneWhoseTimeRanGivesItsRewardsForTheDay()
+        {
+            const string Tab = "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)#6/m_uiToggle";
+            const string Window = "ui_petdispatchwindow(Clone)";
+            const string Bottom = Window + "/m_bottomPanel";
+            PlayerRun dise = m_players.InWorld("dise");
+            RoleState role = m_players.Role("dise");
+
+            Players.OpenFunction(dise, 79000107, Players.Ui + "ui_pet_mainwindow(Clone)/m_uiPetNum");
+            dise.ClickUntil(Tab, Window + "/m_conditionLabel  \"Pet at Level 1 or above\"\n");
+            dise.Click(Window + "/m_autoAddBtn");
+            dise.Click(Bottom + "/m_acceptBtn");
+            dise.WaitFor(Bottom + "/m_dispatchingStateGo\n");
+            // Waived after the code's question (2027 -> 2022): the pet is back and the dispatch open again.
+            dise.Click(Bottom + "/m_cancelBtn");
+            dise.WaitFor("ui_commontooltipwindow(Clone)/m_UILabelMsgContent  \"Call the pets back? The dispatch ends without its rewards.\"\n");
+            dise.Click("ui_commontooltipwindow(Clone)/m_objRightBtn");
+            dise.WaitFor(Bottom + "/m_acceptStateGo\n");
+            Assert.Empty(role.PetDispatches);
+            // Sent again, and its hour (mission_time) gone by (its start an hour back in the server's record): the tab opened
+            // again shows its rewards (2019 -> 2020), which its button takes into the bag (2025 -> 2022).
+            dise.Click(Window + "/m_autoAddBtn");
+            dise.Click(Bottom + "/m_acceptBtn");
+            dise.WaitFor(Bottom + "/m_dispatchingStateGo\n");
+            var dispatch = role.PetDispatches[69200001];
+            role.PetDispatches[69200001] = new KeyValuePair<List<string>, DateTime>(dispatch.Key, dispatch.Value.AddHours(-1));
+            dise.Click("ui_commonbigbgwindow(Clone)/m_uiCloseBtn");
+            dise.WaitFor(screen => !screen.Contains(Window + "\n"), "the frame closed");
+            Players.OpenFunction(dise, 79000107, Players.Ui + "ui_pet_mainwindow(Clone)/m_uiPetNum");
+            dise.ClickUntil(Tab, Bottom + "/m_getRewardsStateGo\n");
+            int stones = role.Count(51000002);
+            dise.Click(Bottom + "/m_getRewardsBtn");
+            dise.WaitFor(screen => role.Count(51000002) == stones + 2, "the rewards in the bag");
+
+            Assert.Empty(role.PetDispatches);
+            Assert.True(role.PetDispatchRewards.ContainsKey(69200001));
         }
 
         [Fact]
