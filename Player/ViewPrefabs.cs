@@ -167,6 +167,8 @@ namespace Player
             { "UiCurveSkill.BezierPoint", 4 },
             // The race's reward boxes, one a personal_reward tier of its activity_run row (UiParkourInCombatDesigner.InitUi): two.
             { "UiParkourInCombatDesigner.m_uiArrBox", 2 },
+            // The race's ranking, a row a place that its rewards reach (activity_run's rank_reward: ranks 1 to 3).
+            { "UiParkourMainDesigner.m_arrParkourRankItemPanel", 3 },
             // The dragon team's members once it started: its leader and the two that responded (the window's "n/2").
             { "UIDragonTeamRegisterDesigner.m_ltCreateFinshPlayer", 3 },
         };

@@ -1,8 +1,9 @@
 // Stand-in of the game's servers: the race (parkour) activity. The activity is the first row of the client's activity_run
 // table; a role's races left today are its row's daily limit (limit_type "4:n") less the races it started today; the
-// ranking is not kept (ranking -1 for the role itself, with its best time). It is sent on entering too, which shows the
-// activity's function row. A race runs in the activity's world: it starts as the role stands there (no countdown), each
-// pass of the finish gate (a point of the map, GameSession.World.cs) is a circle, and the last circle ends it.
+// ranking is the roles' best times, the fastest first, as far as its rewards' last rank (rank_reward), and the role's own
+// place (-1 before its first race). It is sent on entering too, which shows the activity's function row. A race runs in
+// the activity's world: it starts as the role stands there (no countdown), each pass of the finish gate (a point of the
+// map, GameSession.World.cs) is a circle, and the last circle ends it.
 using System;
 using System.Collections.Generic;
 using message;
@@ -25,8 +26,27 @@ namespace GameServer
                 ret.activityId = Tables.Int(activities[0], "id");
                 ret.remainTimes = RacesLeft(activities[0]);
             }
-            ret.ownRankInfo = new ParkourRankInfo { ranking = -1, sec = Role.ParkourBest };
+            List<RoleState> ranked = m_server.Roles().ConvertAll(info => m_server.FindRole(info.roleId)).FindAll(role => role.ParkourBest > 0);
+            ranked.Sort((a, b) => a.ParkourBest != b.ParkourBest ? a.ParkourBest.CompareTo(b.ParkourBest) : a.Info.roleId.CompareTo(b.Info.roleId));
+            int places = activities.Count > 0 ? RankedPlaces(activities[0]) : 0;
+            for (int i = 0; i < ranked.Count && i < places; i++)
+            {
+                ret.rankInfos.Add(new ParkourRankInfo { name = ranked[i].Info.roleName, ranking = i + 1, sec = ranked[i].ParkourBest });
+            }
+            int own = ranked.IndexOf(Role);
+            ret.ownRankInfo = new ParkourRankInfo { name = Role.Info.roleName, ranking = own < 0 ? -1 : own + 1, sec = Role.ParkourBest };
             Send(20106, ret);
+        }
+
+        /// <summary>The ranking's length: the last rank that its rewards ("first,last,item:count…;…") reach.</summary>
+        static int RankedPlaces(Dictionary<string, string> activity)
+        {
+            int places = 0;
+            foreach (string band in activity["rank_reward"].Split(';', StringSplitOptions.RemoveEmptyEntries))
+            {
+                places = Math.Max(places, int.Parse(band.Split(',')[1]));
+            }
+            return places;
         }
 
         /// <summary>The races the role has left today: the row's daily limit less the races it started today.</summary>

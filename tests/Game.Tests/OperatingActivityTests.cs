@@ -291,7 +291,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ParkourRaceRunsToItsFinishGateAndTakesOneOfTheRacesLeftToday()
+        public void ParkourRaceRunsToItsFinishGateTakesOneOfTheRacesLeftTodayAndRanksItsTime()
         {
             const string Window = Players.Ui + "ui_parkourmainwindow(Clone)";
             const string Rewards = Players.Ui + "ui_parkour_rankingwindow(Clone)";
@@ -316,12 +316,19 @@ namespace Game.Tests
             ann.WaitFor(End + "/m_uiBtnLeave\n");
             ann.Click(End + "/m_uiBtnLeave");
             ann.WaitFor("\nMapConfig1001\n");
-            Players.OpenFunction(ann, 79000270, Window + "/m_uiRemainTimesLabel  \"Races today: 2/3\"\n");
+            // The ranking (20106) holds the race's time, first, and so does the role's own place.
+            string ranked = Players.OpenFunction(ann, 79000270, Window + "/m_uiRemainTimesLabel  \"Races today: 2/3\"\n");
             ann.Click(Window + "/m_uiBtnClose");
             ann.WaitFor(screen => !screen.Contains(Window + "\n"), "the window closed");
 
             Assert.Contains(Window + "/m_uiDateLabel  \"2026-12-01 to 2026-12-31\"\n", parkour);
+            Assert.DoesNotContain(Window + "/m_personalRankPanel\n", parkour);
             Assert.Contains(Reward + "/m_uiArrReward0/m_LabelName  \"Healing Potion\"\n", rewards);
+            RoleState role = m_players.Role("ann");
+            string time = role.ParkourBest / 60 + ":" + (role.ParkourBest % 60).ToString("00");
+            Assert.Contains(Window + "/m_arrParkourRankItemPanel0/m_uiPlayerNameLabel  \"" + role.Info.roleName + "\"\n", ranked);
+            Assert.Contains(Window + "/m_arrParkourRankItemPanel0/m_uiRankResultLabel  \"" + time + "\"\n", ranked);
+            Assert.Contains(Window + "/m_personalRankPanel/m_uiRankLabel  \"1\"\n", ranked);
         }
 
         [Fact]
