@@ -557,9 +557,9 @@ namespace Player
             {
                 toggle.activeSprite = newChild(holder, "activeSprite").AddComponent<UISprite>();
             }
-            if (widget is UIInput)
+            if (widget is UIInput || widget is UIButton)
             {
-                // An input takes its clicks on its collider.
+                // An input or a button takes its clicks on its collider, which the code turns off to grey a button.
                 holder.AddComponent<BoxCollider>();
             }
             if (fieldType.Name == "RENLABEXListControl")

@@ -104,7 +104,9 @@ namespace Game.Tests
 
             Players.OpenFunction(ord, 79000326, Orders + "m_uiLabelCoolCount  \"Next order in\"\n");
             ord.Click(Orders + "m_uiBtnCheckHelp");
-            string help = ord.WaitFor(Help + "m_uiListControlHelpList/unionimbursehelpwindow_listmodel(Clone)/m_uiLabelRoleName  \"" + m_players.Role("ord").Info.roleName + "\"\n");
+            // Its rows set up (each greys its Help through the button's collider), the day's helps left show.
+            string help = ord.WaitFor(screen => screen.Contains(Help + "m_uiListControlHelpList/unionimbursehelpwindow_listmodel(Clone)/m_uiLabelRoleName  \""
+                + m_players.Role("ord").Info.roleName + "\"\n") && screen.Contains(Help + "m_uiLabelLastTime  \"5/5\"\n"), "the help list with the order's row");
             Close(ord, Help + "m_uiBtnClose", Help);
             Close(ord, Orders + "m_uiBtnClose", Orders);
 
