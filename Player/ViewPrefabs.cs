@@ -201,6 +201,17 @@ namespace Player
             { "UiFashionBuyDesigner.Label_TimeCounting", "m_ObjItemReceiveBtn" },
             // An honor article's locked text is inside its locked state's switch, which an open article hides.
             { "UiHonorNeedArticlePanel.m_uiUnOpenText", "m_UnOpenSwitch" },
+            // The questionnaire's question, its options, rewards won and next button are inside the question stage's root,
+            // which the code hides for the join stage after the last answer.
+            { "UiQuestionnaireDesigner.mTitle", "mTrsQues" },
+            { "UiQuestionnaireDesigner.mContent", "mTrsQues" },
+            { "UiQuestionnaireDesigner.mType", "mTrsQues" },
+            { "UiQuestionnaireDesigner.mQuesList", "mTrsQues" },
+            { "UiQuestionnaireDesigner.mReward1Sp", "mTrsQues" },
+            { "UiQuestionnaireDesigner.mReward2Sp", "mTrsQues" },
+            { "UiQuestionnaireDesigner.mReward1", "mTrsQues" },
+            { "UiQuestionnaireDesigner.mReward2", "mTrsQues" },
+            { "UiQuestionnaireDesigner.mNextQues", "mTrsQues" },
         };
 
         /// <summary>View script to the label its code finds under the prefab's root by path.</summary>
@@ -516,12 +527,13 @@ namespace Player
         {
             string parent;
             FieldInfo hostField = Parents.TryGetValue(type.Name + "." + name, out parent) ? type.GetField(parent, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) : null;
-            if (hostField != null && hostField.GetValue(script) as GameObject == null)
+            if (hostField != null && hostField.GetValue(script) as UnityEngine.Object == null)
             {
                 // A host kept after the widget is made first; the fields' pass then leaves it as it is.
-                hostField.SetValue(script, Widget(owner, script, type, parent, typeof(GameObject), depth, newChild));
+                hostField.SetValue(script, Widget(owner, script, type, parent, hostField.FieldType, depth, newChild));
             }
-            GameObject host = hostField != null ? hostField.GetValue(script) as GameObject : null;
+            object hostValue = hostField != null ? hostField.GetValue(script) : null;
+            GameObject host = hostValue is Transform ? ((Transform)hostValue).gameObject : hostValue as GameObject;
             if (fieldType == typeof(GameObject))
             {
                 // A kept object is the view's button where its code makes it one (AddClickEvent): NGUI touches it

@@ -49,29 +49,33 @@ namespace Game.Tests
         public void QuestionnaireTakesTheAnswersAndGivesItsRewardForEachRightOne()
         {
             const string Window = Players.Ui + "ui_event_questionnairewindow(Clone)";
-            const string Option = Window + "/mQuesList/questionnaire_optionsmodel(Clone)";
+            // The question stage's widgets are inside its root, which the code hides after the last answer.
+            const string Question = Window + "/mTrsQues";
+            const string Option = Question + "/mQuesList/questionnaire_optionsmodel(Clone)";
             // The questionnaire's window has no close button: a role of its own.
             PlayerRun quinn = m_players.InWorld("quinn");
 
-            string first = Players.OpenFunction(quinn, 79000106, Window + "/mContent  \"How did you hear of the game?\"\n");
-            quinn.Click(Window + "/mNextQues");
+            string first = Players.OpenFunction(quinn, 79000106, Question + "/mContent  \"How did you hear of the game?\"\n");
+            quinn.Click(Question + "/mNextQues");
             quinn.WaitFor(Players.Notice + "  \"Choose an answer first.\"\n");
             // The first question's right answer is its second option; the second's is its first, which with the third is wrong.
             quinn.Click(Option + "#2/mToggle");
-            quinn.Click(Window + "/mNextQues");
-            quinn.WaitFor(Window + "/mTitle  \"Question 2/2\"\n");
+            quinn.Click(Question + "/mNextQues");
+            quinn.WaitFor(Question + "/mTitle  \"Question 2/2\"\n");
             quinn.Click(Option + "/mToggle");
             quinn.Click(Option + "#3/mToggle");
-            quinn.Click(Window + "/mNextQues");
+            quinn.Click(Question + "/mNextQues");
             // The join button takes the reward once the server's state says it waits (1143, after the last answer), which
             // the result shows no sign of: it is pressed until the code closes the function, as it does with the reward taken.
             const string Join = Window + "/mTrsQun/questionnaire_resultmodel(Clone)/mJoin";
             bool menu = false;
+            string joinStage = null;
             quinn.WaitFor(screen =>
             {
                 bool closed = screen.Contains(Players.Menu + "/Func79000030/") && !screen.Contains(Players.Menu + "/Func79000106/");
                 if (!closed && screen.Contains(Join + "\n"))
                 {
+                    joinStage = screen;
                     quinn.Click(Join);
                 }
                 // The function that opened closed the menu: it is opened again, once (it opens frames later), to show the
@@ -84,7 +88,8 @@ namespace Game.Tests
                 return closed;
             }, "the questionnaire's function closed");
 
-            Assert.Contains(Window + "/mType  \"Single choice\"\n", first);
+            Assert.Contains(Question + "/mType  \"Single choice\"\n", first);
+            Assert.DoesNotContain(Question, joinStage);
             Assert.Contains(Option + "/mAnswer  \"From an advert\"\n", first);
             RoleState role = m_players.Role("quinn");
             Assert.Equal(1, role.QuestionsRight);
