@@ -212,6 +212,17 @@ namespace Player
             { "UiQuestionnaireDesigner.mReward1", "mTrsQues" },
             { "UiQuestionnaireDesigner.mReward2", "mTrsQues" },
             { "UiQuestionnaireDesigner.mNextQues", "mTrsQues" },
+            // The profession's detail page (its row, text, learn and back buttons) is inside the page's root, which the list
+            // hides.
+            { "UiProfessionListDesigner.infoPanel", "detailPage" },
+            { "UiProfessionListDesigner.detailLearnCount", "detailPage" },
+            { "UiProfessionListDesigner.detailSkillIcon", "detailPage" },
+            { "UiProfessionListDesigner.detailExplain1", "detailPage" },
+            { "UiProfessionListDesigner.detailExplain2", "detailPage" },
+            { "UiProfessionListDesigner.detailExplain3", "detailPage" },
+            { "UiProfessionListDesigner.studyBtnLabel", "detailPage" },
+            { "UiProfessionListDesigner.studyBtn", "detailPage" },
+            { "UiProfessionListDesigner.backBtn", "detailPage" },
         };
 
         /// <summary>View script to the label its code finds under the prefab's root by path.</summary>

@@ -340,26 +340,33 @@ namespace Game.Tests
         public void ProfessionIsLearnedOnceTheLevelGivesAPlaceAndNotBefore()
         {
             const string Window = Players.Ui + "ui_secondjob_secondjobmainwindow(Clone)";
+            const string Detail = Window + "/detailPage";
+            const string Row = Window + "/professionsTable/secondjobmainwindow_secondjobmodel(Clone)";
             PlayerRun paul = m_players.InWorld("paul");
 
-            string list = Players.OpenFunction(paul, 79002903, Window + "/professionsTable/secondjobmainwindow_secondjobmodel(Clone)/nameLabel  \"Herbalism\"\n");
-            Assert.Contains(Window + "/professionsTable/secondjobmainwindow_secondjobmodel(Clone)/stateLabel  \"Opens at Level 30.\"\n", list);
-            paul.Click(Window + "/professionsTable/secondjobmainwindow_secondjobmodel(Clone)");
-            paul.WaitFor(Window + "/studyBtnLabel  \"Learn\"\n");
+            string list = Players.OpenFunction(paul, 79002903, Row + "/nameLabel  \"Herbalism\"\n");
+            Assert.Contains(Row + "/stateLabel  \"Opens at Level 30.\"\n", list);
+            paul.Click(Row);
+            paul.WaitFor(Detail + "/studyBtnLabel  \"Learn\"\n");
             // At level 1 no profession may be learned yet (professionconfig's interest_level): the notice, nothing sent.
-            paul.Click(Window + "/studyBtn");
+            paul.Click(Detail + "/studyBtn");
             paul.WaitFor(Notice("You cannot learn another profession yet."));
             Assert.Empty(m_players.Role("paul").Professions);
             // What levels 1 to 29 need (playerlevel): level 30 gives a place.
             m_players.Server.SessionOf("paul").AddExp(435000);
             paul.WaitFor(Players.MainWindow + "  \"30\"\n");
-            paul.Click(Window + "/studyBtn");
+            paul.Click(Detail + "/studyBtn");
             RoleState role = m_players.Role("paul");
             paul.WaitFor(screen => role.Professions.Contains(60000001), "the profession learned");
             // The window opened again lists it learned.
             paul.Click(Players.Ui + "ui_secondjob_commonbigbgwindow(Clone)/m_uiCloseBtn");
             paul.WaitFor(screen => !screen.Contains(Window + "\n"), "the window closed");
-            Players.OpenFunction(paul, 79002903, Window + "/professionsTable/secondjobmainwindow_secondjobmodel(Clone)/stateLabel  \"Learned\"\n");
+            string learned = Players.OpenFunction(paul, 79002903, Row + "/stateLabel  \"Learned\"\n");
+            // The detail page is hidden with the list shown, and its row's page shows it learned: its button forgets it.
+            Assert.DoesNotContain("studyBtnLabel", learned);
+            paul.Click(Row);
+            string detail = paul.WaitFor(Detail + "/studyBtnLabel  \"Forget\"\n");
+            Assert.Contains(Detail + "/infoPanel/stateLabel  \"Learned\"\n", detail);
             Assert.Equal(new[] { 60000001 }, role.Professions);
         }
 
