@@ -125,13 +125,23 @@ namespace Game.Tests
             Task<string> own = Task.Run(() => ivy.WaitFor(Hook + "m_trsChatRoot/Label(Clone)  \"Hello all\""));
             string line = hal.WaitFor(Hook + "m_trsChatRoot/Label(Clone)  \"Hello all\"");
             own.Wait();
+            int afterLine = m_players.Role("ivy").Count(30330007);
+            // With another horn, a second line within the horn's minute of cool-down (gameconfig's horn) is refused with the
+            // seconds left, and sends nothing.
+            m_players.Server.SessionOf("ivy").GiveItem(30330007, 1);
+            // While the level-up window shows, the code drops notices.
+            ivy.WaitFor(screen => screen.Contains(Ui + "ui_hornwindow(Clone)/m_lbHornItemCount  \"1\"") && !screen.Contains("/ui_levelupwindow(Clone)\n"),
+                "the second horn, the level-up window closed");
+            ivy.Type("type " + Ui + "ui_hornwindow(Clone)/m_uiInputBox Again\nclick " + Ui + "ui_hornwindow(Clone)/m_objSendWordBtn\n");
+            ivy.WaitFor(Notice + "\"You can speak on the horn again in ");
             ivy.Type("click " + Ui + "ui_hornwindow(Clone)/m_objCloseBtn\nclick " + BigChat + "m_objCloseBtn\n");
 
             Assert.Contains(Horn + "m_lbHornItemCount  \"1\"", window);
             Assert.Contains(Horn + "m_uiInputBox  [Hello all]", mistake);
             // The refused line sent nothing: the horn was still held after it, and the line from level 13 took it.
             Assert.Equal(1, held);
-            Assert.Equal(0, m_players.Role("ivy").Count(30330007));
+            Assert.Equal(0, afterLine);
+            Assert.Equal(1, m_players.Role("ivy").Count(30330007));
             Assert.Contains(Hook + "m_uiLevel  \"13\"", line);
             // The sender's name in its sex's colour.
             Assert.Matches(Regex.Escape(Hook + "m_uiLabelName  \"[") + "[0-9a-f]{6}]" + Regex.Escape(m_players.Role("ivy").Info.roleName + "[-]\""), line);
