@@ -1,6 +1,7 @@
 // Stand-in of the game's servers: the mailbox. A new role gets one system mail with an item attached; the client
-// asks for the list, reads, takes the attachment into the bag and deletes, one mail at a time.
+// asks for the list, reads, takes the attachment into the bag and deletes, one mail at a time or all at one key.
 using System;
+using System.Collections.Generic;
 using message;
 
 namespace GameServer
@@ -19,6 +20,8 @@ namespace GameServer
         /// <summary>The notices of an attachment taken before and of a bag with no room for it (the code's own bag-full text).</summary>
         const int AttachmentTakenTxt = 90218005;
         const int BagFullTxt = 90090796;
+        /// <summary>The code's own notice of a mail kept for its attachment not taken.</summary>
+        const int TakeBeforeDeleteTxt = 90090447;
 
         /// <summary>A role new to the world finds the welcome mail: it arrives as a new mail.</summary>
         void EnteredMail()
@@ -84,10 +87,6 @@ namespace GameServer
             }
         }
 
-        /// <summary>
-        /// The attachment goes into the bag; taken once, a second try gets the notice of a taken attachment, and one that
-        /// the bag has no room for gets the bag-full notice.
-        /// </summary>
         void OnPickOneMail(CPickOneMailMsg258 msg)
         {
             if (Role == null)
@@ -98,10 +97,42 @@ namespace GameServer
             lock (Role.Mails)
             {
                 mail = FindMail(msg.mailId);
-                if (mail == null || mail.hasAttachment == 0)
+            }
+            if (mail != null && mail.hasAttachment != 0)
+            {
+                PickMail(mail);
+            }
+        }
+
+        /// <summary>The one-key take: each attachment not taken yet, as the take of each mail, until one the bag has no room for.</summary>
+        void OnOneKeyPickMail(COneKeyPickMail699 msg)
+        {
+            if (Role == null)
+            {
+                return;
+            }
+            List<MailInfo> mails;
+            lock (Role.Mails)
+            {
+                mails = Role.Mails.FindAll(m => m.hasAttachment != 0 && m.mailPickState == 0);
+            }
+            foreach (MailInfo mail in mails)
+            {
+                if (!PickMail(mail))
                 {
-                    return;
+                    break;
                 }
+            }
+        }
+
+        /// <summary>
+        /// The attachment goes into the bag; taken once, a second try gets the notice of a taken attachment, and one that
+        /// the bag has no room for gets the bag-full notice (false).
+        /// </summary>
+        bool PickMail(MailInfo mail)
+        {
+            lock (Role.Mails)
+            {
                 int alert = mail.mailPickState != 0 ? AttachmentTakenTxt : (BagRoomFor(mail) ? 0 : BagFullTxt);
                 if (alert != 0)
                 {
@@ -109,7 +140,7 @@ namespace GameServer
                     notice.txtData = new TxtDataMsg();
                     notice.txtData.txtId = alert;
                     Send(41, notice);
-                    return;
+                    return false;
                 }
                 mail.mailPickState = 1;
             }
@@ -123,6 +154,7 @@ namespace GameServer
             ret.info.mailPickState = mail.mailPickState;
             ret.info.itemInfo.AddRange(mail.itemInfo);
             Send(259, ret);
+            return true;
         }
 
         /// <summary>The bag holds BagSize kinds of items: a kind it lacks needs a free cell.</summary>
@@ -148,6 +180,31 @@ namespace GameServer
                 }
             }
             Send(261, ret);
+        }
+
+        /// <summary>The one-key delete: every mail but one whose attachment is still there, which stays, as the client keeps it, with its notice.</summary>
+        void OnOneKeyDeleteMail(COneKeyDeleteMail700 msg)
+        {
+            if (Role == null)
+            {
+                return;
+            }
+            List<MailInfo> removed;
+            bool kept;
+            lock (Role.Mails)
+            {
+                removed = Role.Mails.FindAll(m => m.hasAttachment == 0 || m.mailPickState != 0);
+                kept = removed.Count < Role.Mails.Count;
+                Role.Mails.RemoveAll(removed.Contains);
+            }
+            foreach (MailInfo mail in removed)
+            {
+                Send(261, new SRemoveMailResultMsg261 { mailId = mail.mailId, result = 1 });
+            }
+            if (kept)
+            {
+                Send(41, new SAlertMsg41 { txtData = new TxtDataMsg { txtId = TakeBeforeDeleteTxt } });
+            }
         }
     }
 }

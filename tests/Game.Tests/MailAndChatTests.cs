@@ -89,6 +89,25 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void OneKeyTakesEveryAttachmentAndDeletesEveryMailButOneNotTaken()
+        {
+            PlayerRun eve = m_players.InWorld("eve");
+            OpenMail(eve);
+            // The mail whose attachment is still there stays, with the client's own notice.
+            eve.Click(Mail + "/m_objOneKeyDeleteMail");
+            string kept = eve.WaitFor(Players.Notice + "  \"Take the attachment before deleting this mail.\"\n");
+            eve.Click(Mail + "/m_objOneKeyPickMail");
+            eve.WaitFor(Take + "\"Taken\"\n");
+            eve.Click(Mail + "/m_objOneKeyDeleteMail");
+            eve.WaitFor(screen => screen.Contains(Mail + "/m_aMailCount  \"0\"\n") && screen.Contains(Mail + "/m_ObjNoMailTip\n"), "no mail");
+
+            Assert.Contains(Mail + "/m_aMailCount  \"1\"\n", kept);
+            RoleState role = m_players.Role("eve");
+            Assert.Empty(role.Mails);
+            Assert.Equal(5, role.Items[30100001]);
+        }
+
+        [Fact]
         public void WorldLineReachesEveryRoleAndAPrivateLineOnlyTheRoleItNames()
         {
             // ann answers bob's world line in private, from her chat window; carol only sees the world line.
