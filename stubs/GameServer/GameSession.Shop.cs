@@ -1,5 +1,6 @@
 // Stand-in of the game's servers: the shop (Jade) and the mall (Silver) of the shop frame, sold from a few goods of
-// the item table; a purchase takes its price from the role's coins and puts the goods in its bag.
+// the item table; a purchase takes its price from the role's coins and puts the goods in its bag, one it can't pay is
+// refused with the client's own notice for that.
 using System.Collections.Generic;
 using message;
 
@@ -19,6 +20,8 @@ namespace GameServer
 
         /// <summary>The mall's buy type that costs Silver (EMallBuyType.Silver).</summary>
         const int MallSilver = 1;
+        /// <summary>The client's notice of a purchase the role can't pay.</summary>
+        const int CantPayTxt = 90094420;
 
         static readonly Good[] s_shopGoods =
         {
@@ -113,6 +116,10 @@ namespace GameServer
             {
                 Send(210, new SShopItemBuyResultMsg210 { item = ShopItem(good), shopType = msg.shopType });
             }
+            else if (Role != null && good != null)
+            {
+                Send(41, new SAlertMsg41 { txtData = new TxtDataMsg { txtId = CantPayTxt } });
+            }
         }
 
         void OnMallTitleList(CRequestMallTitleListMsg692 msg)
@@ -150,6 +157,10 @@ namespace GameServer
             if (Role != null && Pay(good, msg.itemBuyNum, Silver))
             {
                 Send(220, new SMallItemBuyResultMsg220 { result = 0, item = MallItem(good) });
+            }
+            else if (Role != null && good != null)
+            {
+                Send(41, new SAlertMsg41 { txtData = new TxtDataMsg { txtId = CantPayTxt } });
             }
         }
     }

@@ -19,6 +19,7 @@ namespace Game.Tests
         const string FirstGoods = Recharge + "thePayMoney_Pos/theUitable/rechargepage_model(Clone)";
         const string Welfare = Players.Ui + "ui_welfare_welfaremainwindow(Clone)/";
         const string MonthCard = Welfare + "ChildPanelRoot/welfarewindow_monthcard(Clone)/";
+        const string CantPay = Players.Notice + "  \"You do not have enough to buy this.\"\n";
 
         readonly Players m_players;
 
@@ -61,6 +62,29 @@ namespace Game.Tests
             Assert.Equal(80, role.Coin(3));
             Assert.Equal(4700, role.Coin(2));
             Assert.Equal(2, role.Items[30100001]);
+        }
+
+        [Fact]
+        public void APurchaseTheServerFindsTheRoleCantPayIsRefused()
+        {
+            PlayerRun cid = m_players.InWorld("cid");
+            RoleState role = m_players.Role("cid");
+            OpenShop(cid);
+            // The server's coins fall below what the client was told (100 Jade, 5000 Silver), which the client checks.
+            role.Coins[3] = 10;
+            role.Coins[2] = 100;
+            cid.Click(Shop + "OnBuyBtnClick");
+            cid.WaitFor(CantPay);
+            cid.Click(Frame + "m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)/m_uiToggle");
+            cid.WaitFor(MallDetail + "m_aUiItemHeadInfoPanel/m_uiLabelName  \"[c][ededed]Healing Potion[-][/c]\"\n");
+            // The mall's own refusal, once the shop's has gone.
+            cid.WaitFor(screen => !screen.Contains(CantPay), "the shop's notice gone");
+            cid.Click(MallDetail + "m_uiBuyOrSaleButton");
+            cid.WaitFor(CantPay);
+
+            Assert.Equal(10, role.Coin(3));
+            Assert.Equal(100, role.Coin(2));
+            Assert.False(role.Items.ContainsKey(30100001));
         }
 
         /// <summary>The recharge window from the main window, and its first goods chosen; gives the window's screen.</summary>
