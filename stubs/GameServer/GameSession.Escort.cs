@@ -2,7 +2,8 @@
 // the teams made escort teams, with their leader and size) and for the role's escort (1456 -> 1477: the team's cart,
 // the first of union_escort_tabel); making the role's team an escort team (1448, a team of its own made first when it
 // has none: 53) tells its members (1453); a role that asks to join an escort team (59) joins it at once (98, 62 and 63
-// to the members, as an invitation answered). Starting the escort and its cart are not answered.
+// to the members, as an invitation answered); the team's publicity goes out as its sender's world line (1478 -> 288).
+// Starting the escort and its cart are not answered.
 using System.Collections.Generic;
 using message;
 
@@ -73,6 +74,15 @@ namespace GameServer
                 Send(53, new SCreateTeamResultMsg53 { result = true, teamInfo = TeamInfoOf(made) });
             }
             SendToEach(members, 1453, new SUpdateTeamDartStateMsg1453 { result = true });
+        }
+
+        /// <summary>The text the client made (the cart, the team's size and a link that asks to join the team).</summary>
+        void OnPublishEscortTeam(CDartTeamIssueMsg1478 msg)
+        {
+            if (!string.IsNullOrEmpty(msg.dartIssueInfo))
+            {
+                OnChatAdd(new CChatAddMsg287 { ctype = WorldChannel, content = msg.dartIssueInfo });
+            }
         }
 
         void OnApplyToTeam(CApplyJoinTeamMsg59 msg)

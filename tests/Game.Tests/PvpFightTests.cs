@@ -146,6 +146,8 @@ namespace Game.Tests
             gus.WaitFor(PvpWindowTests.Notice("Your escort team is published."));
             gus.Click(EscortTeam + "clickPublishBtn");
             gus.WaitFor("/commonnoticewindow_barea_itemtips(Clone)/m_ulableTxt  \"You can publish again in 5");
+            // The publicity reaches the others as gus's world line, with its link to the team.
+            string heard = hal.WaitFor("/m_trsChatRoot/Label(Clone)  \"[url=team:" + m_players.Role("gus").Team.Id + "][u][c]Silver cart escort team recruits (1/5).[/c][/u][/url]\"\n");
             string list = Players.OpenFunction(hal, 79003106, EscortList + "itemTable/escorteamtipswindow_teammodel(Clone)/leaderName  \"" + gusName + "\"\n");
             hal.Click(EscortList + "itemTable/escorteamtipswindow_teammodel(Clone)/applyTeamBtn");
             hal.WaitFor(PvpWindowTests.Notice("You joined the team " + gusName + "."));
@@ -165,6 +167,7 @@ namespace Game.Tests
             }
 
             Assert.Contains(EscortTeam + "stateLabel  \"Waiting to start the escort\"\n", team);
+            Assert.Contains("]" + gusName + "[-][/c]：\"\n", heard);
             Assert.Contains(EscortList + "itemTable/escorteamtipswindow_teammodel(Clone)/teamNum  \"1/5\"\n", list);
             Assert.Contains("/escortteamwindow_teamlistmodel(Clone)/m_aTeamCaptainNameLabel  \"" + gusName + "\"\n", joined);
             Assert.Null(m_players.Role("gus").Team);
