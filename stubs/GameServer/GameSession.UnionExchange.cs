@@ -1,7 +1,7 @@
 // Stand-in of the game's servers: the union's exchange (its pawnshop): a member pawns an equipment of union_exchange
-// (row id: 28000000 + the item) for its deposit_price in exchange tokens (itembase 50000207, coin 34); the goods the
-// members pawned, a page at a time; and the chairman's rules (the lowest equipment grade it takes, the lowest member
-// job that may take from it), which the chairman changes.
+// (row id: 28000000 + the item) for its deposit_price in exchange tokens (itembase 50000207, coin 34) and takes one out
+// for its exchange_price; the goods the members pawned, a page at a time; and the chairman's rules (the lowest
+// equipment grade it takes, the lowest member job that may take from it), which the chairman changes.
 using System.Collections.Generic;
 using message;
 
@@ -60,7 +60,7 @@ namespace GameServer
 
         void OnUnionExchangePawn(CPawnGoods2209 msg)
         {
-            // type 1 pawns an equipment of the bag; taking one (2) is not answered.
+            // type 1 pawns an equipment of the bag; 2 takes one of the exchange's into the bag for its exchange_price.
             Dictionary<string, string> row = Tables.Row("union_exchange", 28000000 + msg.itemId);
             EquipItemInfo equip = Role.FindEquip(msg.equipId);
             var ret = new SPawnGoods2210();
@@ -75,17 +75,41 @@ namespace GameServer
                     Role.Union.ExchangeGoods.Add(equip);
                     ret.result = true;
                 }
+                else if (msg.type == 2 && Role.Union != null && row != null)
+                {
+                    equip = Role.Union.ExchangeGoods.Find(e => e.equipId == msg.equipId);
+                    if (equip != null && Role.Coin(ExchangeTokens) >= ExchangePrice(row, "exchange_price"))
+                    {
+                        Role.Union.ExchangeGoods.Remove(equip);
+                        Role.Equips.Add(equip);
+                        ret.result = true;
+                    }
+                }
             }
-            if (ret.result)
+            if (ret.result && msg.type == 1)
             {
                 var del = new SDelEquipResult123();
                 del.itemModelId = equip.itemModelId;
                 del.equipId = equip.equipId;
                 del.bagType = RoleState.EquipBag;
                 Send(123, del);
-                AddCoin(ExchangeTokens, int.Parse(row["deposit_price"].Split(',')[0]));
+                AddCoin(ExchangeTokens, ExchangePrice(row, "deposit_price"));
+            }
+            else if (ret.result)
+            {
+                var add = new SAddEquipResult118();
+                add.equipInfo = equip;
+                add.bagType = RoleState.EquipBag;
+                Send(118, add);
+                AddCoin(ExchangeTokens, -ExchangePrice(row, "exchange_price"));
             }
             Send(2210, ret);
+        }
+
+        /// <summary>The row's first price of the column (an equipment not broken through).</summary>
+        static int ExchangePrice(Dictionary<string, string> row, string column)
+        {
+            return int.Parse(row[column].Split(',')[0]);
         }
     }
 }

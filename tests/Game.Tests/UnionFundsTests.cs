@@ -180,6 +180,41 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AnEquipmentTakenOutOfTheExchangeGoesBackToTheBagForItsTokens()
+        {
+            PlayerRun flo = Chairman(m_players, "flo", "Wardens");
+            RoleState role = m_players.Role("flo");
+            string bagCell = Exchange + "m_aListControlBag/backpackwindow_itemmodel(Clone)";
+            string storageCell = Exchange + "m_aListControlStorage/backpackwindow_itemmodel(Clone)";
+            OpenTab(flo, 6, bagCell + "\n");
+            // The robe pawned (10 tokens) is not enough to take it out again (20).
+            flo.Click(bagCell + "/OnSelected");
+            flo.Click(Tips + "ui_commonitemtipswindow(Clone)/m_objExchangeBtn");
+            flo.Click(Confirm + "m_uiRightBtn");
+            flo.Click(storageCell + "/OnSelected");
+            flo.Click(Tips + "ui_commonitemtipswindow(Clone)/m_objExchangeBtn");
+            flo.WaitFor(Confirm + "m_uiContent  \"Take Cloth robe for 20 exchange tokens?\"\n");
+            flo.Click(Confirm + "m_uiRightBtn");
+            flo.WaitFor(Players.Notice + "  \"Not enough exchange tokens.\"\n");
+            flo.Click(Players.Ui + "ui_comparewindow(Clone)/m_BlakBG");
+            // The necklace pawned too (20): the robe comes out for 20 of the 30.
+            flo.Click(bagCell + "/OnSelected");
+            flo.Click(Tips + "ui_commonitemtipswindow(Clone)/m_objExchangeBtn");
+            flo.Click(Confirm + "m_uiRightBtn");
+            flo.WaitFor(screen => screen.Split(storageCell + "\n").Length == 3, "both in the exchange");
+            flo.Click(storageCell + "#1/OnSelected");
+            flo.Click(Tips + "ui_commonitemtipswindow(Clone)/m_objExchangeBtn");
+            flo.WaitFor(Confirm + "m_uiContent  \"Take Cloth robe for 20 exchange tokens?\"\n");
+            flo.Click(Confirm + "m_uiRightBtn");
+            flo.WaitFor(screen => screen.Contains(bagCell + "\n") && screen.Split(storageCell + "\n").Length == 2, "the robe back in the bag");
+            CloseFrame(flo);
+
+            Assert.Equal(RoleState.JadeNecklace, Assert.Single(role.Union.ExchangeGoods).itemModelId);
+            Assert.NotNull(role.Equips.Find(equip => equip.itemModelId == RoleState.ClothRobe));
+            Assert.Equal(10, role.Coin(34));
+        }
+
+        [Fact]
         public void TheActivitiesTabListsTheUnionsActivitiesAndOpensTheDungeonThatTheChairmanOpensWithFunds()
         {
             PlayerRun ann = Chairman(m_players, "ann", "Knights");
