@@ -167,6 +167,9 @@ namespace Player
             { "UiCurveSkill.BezierPoint", 4 },
             // The race's reward boxes, one a personal_reward tier of its activity_run row (UiParkourInCombatDesigner.InitUi): two.
             { "UiParkourInCombatDesigner.m_uiArrBox", 2 },
+            // The trades tab's level-up costs, one a cost_pertime entry of the trade's interest row (UISecondJobDesigner.UpdateMoney
+            // takes its second-job experience at place 0, its silver at place 1): two.
+            { "UpGradeInfo.m_UpGradeMoney", 2 },
         };
 
         /// <summary>View script to the methods its prefab's buttons call that no [BomberUiMethodEditor] marks.</summary>
@@ -462,13 +465,20 @@ namespace Player
                         value = Array.CreateInstance(element, count);
                         field.SetValue(script, value);
                     }
-                    else if (value == null && field.FieldType.IsGenericType && field.FieldType.GetGenericTypeDefinition() == typeof(List<>))
+                    else if (field.FieldType.IsGenericType && field.FieldType.GetGenericTypeDefinition() == typeof(List<>) && (value == null || ((System.Collections.IList)value).Count == 0))
                     {
                         value = Activator.CreateInstance(field.FieldType);
                         field.SetValue(script, value);
+                        Type elementType = field.FieldType.GetGenericArguments()[0];
                         for (int i = 0; Counts.TryGetValue(type.Name + "." + field.Name, out count) && i < count; i++)
                         {
-                            ((System.Collections.IList)value).Add(Widget(owner, script, type, field.Name + i, field.FieldType.GetGenericArguments()[0], depth, newChild));
+                            // An element of the game's [Serializable] classes keeps its own fields under a child of the list's name and place.
+                            object element = IsSerializable(elementType) ? Activator.CreateInstance(elementType) : Widget(owner, script, type, field.Name + i, elementType, depth, newChild);
+                            if (IsSerializable(elementType))
+                            {
+                                AddWidgets(newChild(owner, field.Name + i), element, depth + 1, newChild);
+                            }
+                            ((System.Collections.IList)value).Add(element);
                         }
                     }
                     object widget = Widget(owner, script, type, field.Name, field.FieldType, depth, newChild);

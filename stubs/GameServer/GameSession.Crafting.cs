@@ -1,5 +1,5 @@
-// Stand-in of the game's servers: the forging frame's forge tab, the skill frame's synthesis and trades tabs and jewel
-// combining, answered from the role's state and the game's recipe tables (combine: the level, the materials
+// Stand-in of the game's servers: the forging frame's forge tab, the skill frame's synthesis tab and jewel combining,
+// answered from the role's state and the game's recipe tables (combine: the level, the materials
 // "itemId:count,…", the silver and gold and the product "itemId:count"; jewel: a jewel's materials, items_id).
 using System.Collections.Generic;
 using message;
@@ -10,12 +10,6 @@ namespace GameServer
     {
         /// <summary>The coin type of the vitality that recipes may cost (E_CoinType.Vitality).</summary>
         const int Vitality = 5;
-
-        /// <summary>The role's trades (second jobs): none, as no job here teaches one (the trades' table, interest, is not among the tables).</summary>
-        void OnInterestList(CRequestInterestListMsg239 msg)
-        {
-            Send(240, new SSendInterestListMsg240());
-        }
 
         /// <summary>The recipes' counts left, none as none is limited (no combine row needs study), and the role's vitality.</summary>
         void OnCombineList(CRequestCombineListMsg246 msg)

@@ -128,7 +128,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void SkillFramesSynthesisTabMakesAnItemOfItsRecipeAndTheTradesTabShowsNoTrades()
+        public void SkillFramesSynthesisTabMakesAnItemOfItsRecipeAndTheTradesTabOpens()
         {
             PlayerRun ann = m_players.InWorld("ann");
             int stones = m_players.Role("ann").Count(RoleState.StrengthenStone);

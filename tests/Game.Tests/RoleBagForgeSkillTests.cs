@@ -187,6 +187,37 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TradesTabListsTheRolesTradeWhichALevelUpRaisesToItsGradesCapAndAnUpgradeToItsNextGrade()
+        {
+            const string Trades = Players.Ui + "ui_secondjob_secondjobmainwindow(Clone)";
+            PlayerRun tia = m_players.InWorld("tia");
+
+            Players.OpenFunction(tia, 79000040, Skills + "/m_uiLabelName  \"Tomb Breaker\"\n");
+            string trades = tia.ClickUntil(Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)#3/m_uiToggle",
+                Trades + "/m_JobName  \"Smithing\"\n");
+            // No trade experience (coin type 9) for the level-up's cost: the code's notice, and nothing is sent.
+            tia.Click(Trades + "/OnLevelUpOnTime");
+            tia.WaitFor("/m_ulableTxt  \"Not enough materials.\"\n");
+            m_players.Server.SessionOf("tia").AddCoin(9, 10);
+            // (Pressed until the client holds the experience: no window shows that coin.)
+            string capped = tia.ClickUntil(Trades + "/OnLevelUpOnTime", Trades + "/m_JobLevel  \"Level cap 2\"\n");
+            tia.Click(Trades + "/OnUpgradeBtn");
+            tia.WaitFor(screen => screen.Contains(Trades + "/m_JobOrder  \"Grade 2\"\n") && screen.Contains(Trades + "/m_JobLevel  \"Level 2\"\n"), "grade 2");
+
+            Assert.Contains(Trades + "/m_JobListTable/secondjobmainwindow_secondjoblistmodel(Clone)/m_JobName  \"Smithing\"\n", trades);
+            Assert.Contains(Trades + "/m_JobLevel  \"Level 1\"\n", trades);
+            Assert.Contains(Trades + "/m_UpGradeUI/m_UpGradeMoney1/m_MoneyNum  \"5000/100\"\n", trades);
+            Assert.Contains(Trades + "/m_UpGradeUI/m_UpGradeMoney1/m_MoneyNum  \"4900/100\"\n", capped);
+            Assert.Contains(Trades + "/m_DegreeRaisingUI/m_ItemTable/secondjobmainwindow_degreerisingitemmodel(Clone)/m_ItemNum  \"5/3\"\n", capped);
+            RoleState role = m_players.Role("tia");
+            Assert.Equal(2, role.Trades[1].upgrade);
+            Assert.Equal(2, role.Trades[1].level);
+            Assert.Equal(4900, role.Coin(2));
+            Assert.Equal(0, role.Coin(9));
+            Assert.Equal(2, role.Count(RoleState.StrengthenStone));
+        }
+
+        [Fact]
         public void HexagramsOpenAtLevelThirtyWhereARuneUnlockedForItsStonesIsPutInUseByItsPlan()
         {
             const string Runes = Players.Ui + "ui_skillruneswindow(Clone)";
