@@ -108,6 +108,10 @@ namespace GameServer
                 {
                     UseTreasureClue();
                 }
+                if (msg.itemId == TrialKey)
+                {
+                    UseTrialKeys(msg.itemNum);
+                }
                 if (item != null && Tables.Int(item, "type") == HangUpCardItem)
                 {
                     UseHangUpCards(Tables.Int(item, "para4") * msg.itemNum);

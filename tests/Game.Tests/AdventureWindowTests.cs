@@ -148,12 +148,14 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TrialsOpenAtLevelFortyAndATrialEnteredIsMatchedWithTheRoleWhoAccepts()
+        public void TrialsOpenAtLevelFortyAndATrialAcceptedIsFoughtAndCountedWithItsPointsKept()
         {
             const string List = Players.Ui + "ui_brokenarraywindow(Clone)";
             const string Item = List + "/listTable/brokenarraywindow_listmodel(Clone)";
             const string Match = Players.Ui + "ui_rank_pvetipswindow(Clone)";
+            const string Result = Players.Ui + "ui_brokenarrayoverwindow(Clone)/m_uiResultWin";
             PlayerRun tri = m_players.InWorld("tri");
+            RoleState role = m_players.Role("tri");
             // What levels 1 to 39 need (playerlevel: 1000 a level more each): the trials' row opens at 40.
             m_players.Server.SessionOf("tri").AddExp(780000);
             tri.WaitFor(Players.MainWindow + "  \"40\"\n");
@@ -164,34 +166,50 @@ namespace Game.Tests
             string info = tri.WaitFor(Players.Ui + "ui_brokenarray_infowindow(Clone)/titalLabel  \"Trial of the Grottoes\"\n");
             tri.Click(Players.Ui + "ui_brokenarray_infowindow(Clone)/enterInstanceBtn");
             string matched = tri.WaitFor(Match + "/m_uiTargetLabel  \"Trial of the Grottoes\"\n");
+            // Accepted, the trial's map: its start (1158) turns the role's auto fight on, which kills the wave: its end.
             tri.Click(Match + "/acceptBtn");
-            tri.WaitFor(screen => !screen.Contains(Match + "/m_uiList5v5StarPoint/rank10v10tipswindow_model(Clone)/m_objWait\n"), "the role's acceptance");
+            string end = tri.WaitFor(Result + "/m_uiPassDesc  \"Trial of the Grottoes passed: 25 trial points earned.\"\n");
+            Assert.Equal(GameSession.TrialMap, role.MapId);
+            tri.Click(Result + "/m_uiBtnLeave");
+            tri.WaitFor(screen => screen.Contains("\nMapConfig1001\n") && role.MapId == 1001, "back in the world");
+            Players.OpenFunction(tri, 79000024, Item + "/lastTimesDesc  \"Challenges left: 1/2\"\n");
 
             Assert.Contains(Item + "/openDesc  \"[1FF634]Open all day[-]\"\n", trials);
             Assert.Contains(Players.Ui + "ui_brokenarray_infowindow(Clone)/timesLimit  \"2/2\"\n", info);
-            Assert.Contains(Match + "/m_uiList5v5StarPoint/rank10v10tipswindow_model(Clone)/m_lbName  \"" + m_players.Role("tri").Info.roleName + "\"\n", matched);
+            Assert.Contains(Match + "/m_uiList5v5StarPoint/rank10v10tipswindow_model(Clone)/m_lbName  \"" + role.Info.roleName + "\"\n", matched);
+            Assert.Contains(Result + "/m_uiAwardItem/commonitem_smallitemmodel(Clone)/m_LabelName  \"Double experience card\"\n", end);
+            Assert.Equal(25, role.TrialPoints);
         }
 
         [Fact]
-        public void NewTrialsShowTheExperienceTrialWhoseStartIsMatchedAndAKeyNotHeldGivesTheNotice()
+        public void NewTrialsShowTheExperienceTrialWhoseStartIsMatchedAndAKeyUsedIsAChallengeMore()
         {
             const string Panel = Players.Ui + "ui_brokenarraywindownew(Clone)/uiNewExpTrialInfoPanel";
             const string Ask = Players.Ui + "ui_commontooltipwindow(Clone)";
             const string NoKey = Players.Notice + "  \"You have no trial key.\"\n";
+            const string OneMore = Panel + "/uiFightCount  \"Challenges left: 3/2\"\n";
             PlayerRun ntr = m_players.InWorld("ntr");
             m_players.Server.SessionOf("ntr").AddExp(780000);
             ntr.WaitFor(Players.MainWindow + "  \"40\"\n");
 
             string trial = Players.OpenFunction(ntr, 79003016, Panel + "/uiFightCount  \"Challenges left: 2/2\"\n");
-            // The key's use asks first; confirmed without a key, the notice (asked again until it is seen).
-            ntr.WaitFor(screen =>
+            // The key's use asks first; confirmed without a key, the notice; with one, a challenge more (each asked
+            // again until it is seen).
+            foreach (string seen in new[] { NoKey, OneMore })
             {
-                if (!screen.Contains(NoKey))
+                if (seen == OneMore)
                 {
-                    ntr.Click(screen.Contains(Ask + "/m_objRightBtn\n") ? Ask + "/m_objRightBtn" : Panel + "/uiUseExpKeyBtn");
+                    m_players.Server.SessionOf("ntr").GiveItem(GameSession.TrialKey, 1);
                 }
-                return screen.Contains(NoKey);
-            }, "the notice");
+                ntr.WaitFor(screen =>
+                {
+                    if (!screen.Contains(seen))
+                    {
+                        ntr.Click(screen.Contains(Ask + "/m_objRightBtn\n") ? Ask + "/m_objRightBtn" : Panel + "/uiUseExpKeyBtn");
+                    }
+                    return screen.Contains(seen);
+                }, seen);
+            }
             ntr.Click(Panel + "/uiStartFight");
             ntr.WaitFor(Players.Ui + "ui_rank_pvetipswindow(Clone)/m_uiList5v5StarPoint/rank10v10tipswindow_model(Clone)/m_lbName  \"" + m_players.Role("ntr").Info.roleName + "\"\n");
 
