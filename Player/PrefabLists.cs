@@ -386,6 +386,20 @@ namespace Player
                     List<UIToggle>(script, "m_arrActivityToggle").Add(PrefabContent.NewChild(prefab, "Tab" + i).AddComponent<UIToggle>());
                 }
             }
+            else if (script is UiBlackMarketDesigner)
+            {
+                // The market's three tabs are one toggle group (its own number: the window's UI type), one shown at a time.
+                foreach (string tab in new[] { "m_aBuyToggle", "m_aSellToggle", "m_aTaoBaoToggle" })
+                {
+                    Field<UIToggle>(script, tab).group = (int)E_UIForType.UI_BlackShop;
+                }
+            }
+            else if (script is GARDETOR.UI.UiSearchDesigner)
+            {
+                // The market's search text is the label of its input (the window's code reads the label).
+                UILabel text = ((GARDETOR.UI.UiSearchDesigner)script).InputLabel;
+                text.gameObject.AddComponent<UIInput>().label = text;
+            }
         }
 
         /// <summary>

@@ -1,6 +1,7 @@
 // Stand-in of the game's servers: the black market. A role puts goods of its bag on sale at a price a piece (Gold);
 // every role on the server sees the listings and buys them at that price: the goods go to the buyer's bag, the Gold
-// to the seller.
+// to the seller. A role keeps listings among its favorites, and finds them by type, name and page.
+using System.Collections.Generic;
 using message;
 
 namespace GameServer
@@ -9,22 +10,134 @@ namespace GameServer
     {
         /// <summary>A listing stays on sale a day (seconds).</summary>
         const int SaleTime = 86400;
+        /// <summary>Listings a page holds: the six rows a page of the client's list of other sellers' goods.</summary>
+        const int MarketPageSize = 6;
 
-        static BlackMarketItemInfo MarketItem(Market.Listing listing)
+        BlackMarketItemInfo MarketItem(Market.Listing listing)
         {
             var item = new BlackMarketItemInfo { id = listing.Id, currPrice = listing.Price, fixedPrice = listing.Price, beginTime = listing.BeginTime, remainTime = SaleTime };
             item.itemInfo = new NormalItemInfo { itemModelId = listing.ItemId, itemCount = listing.Num };
+            // How many roles keep it among their favorites.
+            foreach (LoginRoleInfo info in m_server.Roles())
+            {
+                RoleState role = m_server.FindRole(info.roleId);
+                if (role != null)
+                {
+                    lock (role.MarketFavorites)
+                    {
+                        item.favoriteTimes += role.MarketFavorites.Contains(listing.Id) ? 1 : 0;
+                    }
+                }
+            }
             return item;
+        }
+
+        /// <summary>The listings of the page (from 0).</summary>
+        void AddPage(List<BlackMarketItemInfo> items, List<Market.Listing> listings, int pageIndex)
+        {
+            for (int i = System.Math.Max(pageIndex, 0) * MarketPageSize; i < listings.Count && i < (pageIndex + 1) * MarketPageSize; i++)
+            {
+                items.Add(MarketItem(listings[i]));
+            }
+        }
+
+        /// <summary>The listings of the item type (itembase sort) asked for, of its subtype, name and quality where asked.</summary>
+        List<Market.Listing> MarketListings(int itemType, int subType, int nameId, int quality)
+        {
+            return m_server.Market.Find(l =>
+            {
+                var row = Tables.Row("itembase", l.ItemId);
+                return row != null && Tables.Int(row, "sort") == itemType && (subType <= 0 || Tables.Int(row, "subtype") == subType)
+                    && (nameId == 0 || Tables.Int(row, "name_id") == nameId) && (quality <= 0 || Tables.Int(row, "quality") == quality);
+            });
         }
 
         void OnMarketSellInfo(CGetBlackMarketSellInfoMsg213 msg)
         {
-            Send(216, new SBlackMarketSellInfoMsg216 { mySalePageCount = 1, favoritePageCount = 1 });
+            // The client's favorites show five a page.
+            int favorites = Role != null ? Role.MarketFavorites.Count : 0;
+            Send(216, new SBlackMarketSellInfoMsg216 { mySalePageCount = 1, favoritePageCount = System.Math.Max(1, (favorites + 4) / 5) });
         }
 
+        /// <summary>The role's favorites that are still on sale.</summary>
         void OnMarketInterests(CGetBlackMarketInterestListMsg190 msg)
         {
-            Send(191, new SBlackMarketInterestListMsg191());
+            var ret = new SBlackMarketInterestListMsg191();
+            string[] ids = new string[0];
+            if (Role != null)
+            {
+                lock (Role.MarketFavorites)
+                {
+                    ids = Role.MarketFavorites.ToArray();
+                }
+            }
+            foreach (string id in ids)
+            {
+                Market.Listing listing = m_server.Market.Find(id);
+                if (listing != null)
+                {
+                    ret.itemInfos.Add(MarketItem(listing));
+                }
+            }
+            Send(191, ret);
+        }
+
+        /// <summary>A listing on sale goes to the role's favorites; one sold or gone is not answered.</summary>
+        void OnMarketAddFavorite(CBlackMarketAddToFavoritesMsg203 msg)
+        {
+            if (Role == null || m_server.Market.Find(msg.id) == null)
+            {
+                return;
+            }
+            lock (Role.MarketFavorites)
+            {
+                if (!Role.MarketFavorites.Contains(msg.id))
+                {
+                    Role.MarketFavorites.Add(msg.id);
+                }
+            }
+            Send(204, new SBlackMarketAddToFavoritesResultMsg204 { id = msg.id });
+        }
+
+        void OnMarketRemoveFavorite(CBlackMarketRemoveFavoritesMsg205 msg)
+        {
+            bool removed = false;
+            if (Role != null)
+            {
+                lock (Role.MarketFavorites)
+                {
+                    removed = Role.MarketFavorites.Remove(msg.id);
+                }
+            }
+            Send(206, new SBlackMarketRemoveFavoritesResultMsg206 { id = msg.id, success = removed });
+        }
+
+        /// <summary>The price of the listings asked for, and whether they are still on sale.</summary>
+        void OnMarketSaleItems(CGetBlackMarketGetSaleItemBaseInfoMsg223 msg)
+        {
+            var ret = new SBlackMarketGetSaleItemBaseInfoMsg224();
+            foreach (string id in msg.ids)
+            {
+                Market.Listing listing = m_server.Market.Find(id);
+                ret.itemInfos.Add(new BlackMarketSaleItemBaseInfo { id = id, onSell = listing != null, currPrice = listing != null ? listing.Price : 0 });
+            }
+            Send(224, ret);
+        }
+
+        /// <summary>A page of the other sellers' listings of the item.</summary>
+        void OnMarketOthersSell(CBlackMarketGetOthersSellMsg201 msg)
+        {
+            var ret = new SBlackMarketOthersSellMsg214 { itemModelId = msg.itemModelId, pageIndex = msg.pageIndex };
+            List<Market.Listing> listings = m_server.Market.Find(l => l.ItemId == msg.itemModelId && (Role == null || l.SellerId != Role.Info.roleId));
+            AddPage(ret.items, listings, msg.pageIndex);
+            Send(214, ret);
+        }
+
+        /// <summary>The pages of the listings that the buy list's request with these fields gives.</summary>
+        void OnMarketPageCount(CGetBlackMarketPageCountMsg234 msg)
+        {
+            int count = MarketListings(msg.itemType, msg.subType, msg.nameId, msg.quality).Count;
+            Send(235, new SBlackMarketPageCountMsg235 { itemType = msg.itemType, subType = msg.subType, pageCount = (count + MarketPageSize - 1) / MarketPageSize });
         }
 
         void OnMarketMySells(CBlackMarketGetMySellsMsg202 msg)
@@ -37,18 +150,13 @@ namespace GameServer
             Send(215, ret);
         }
 
-        /// <summary>The listings of the item type (itembase sort) and subtype asked for (0: every subtype).</summary>
+        /// <summary>A page of the listings asked for (a search names the item's name), by their price up or down.</summary>
         void OnMarketItemList(CGetBlackMarketItemListMsg192 msg)
         {
             var ret = new SBlackMarketItemListMsg193();
-            foreach (Market.Listing listing in m_server.Market.Find(l => true))
-            {
-                var row = Tables.Row("itembase", listing.ItemId);
-                if (row != null && Tables.Int(row, "sort") == msg.itemType && (msg.itemSubType == 0 || Tables.Int(row, "subtype") == msg.itemSubType))
-                {
-                    ret.itemInfos.Add(MarketItem(listing));
-                }
-            }
+            List<Market.Listing> listings = MarketListings(msg.itemType, msg.itemSubType, msg.nameId, msg.quality);
+            listings.Sort((a, b) => msg.orderByPriceASC ? a.Price.CompareTo(b.Price) : b.Price.CompareTo(a.Price));
+            AddPage(ret.itemInfos, listings, msg.pageIndex);
             Send(193, ret);
         }
 

@@ -37,6 +37,15 @@ namespace GameServer
             }
         }
 
+        /// <summary>The listing of the id; null where it sold or never was.</summary>
+        public Listing Find(string id)
+        {
+            lock (m_ltListings)
+            {
+                return m_ltListings.Find(l => l.Id == id);
+            }
+        }
+
         /// <summary>Takes num of the listing (when it has them); the listing goes when none are left.</summary>
         public bool Take(Listing listing, int num)
         {

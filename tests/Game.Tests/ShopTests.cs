@@ -119,28 +119,39 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>A potion bought in the shop, and the market's sell panel opened for it.</summary>
+        void OpenThePotionsSellPanel(PlayerRun seller, string user)
+        {
+            OpenShop(seller);
+            seller.Click(Shop + "OnBuyBtnClick");
+            seller.WaitFor(screen => m_players.Role(user).Items.ContainsKey(30100001), "the potion bought");
+            seller.Click(Main + "OnClickOpenMall");
+            seller.Click(Market + "m_aSellToggle");
+            seller.Click(Market + "m_aSellMoudle/m_aMyItem/m_aItemTable/blackmarketwindow_myitom_molde(Clone)/m_aClickBtn");
+        }
+
+        /// <summary>The sell panel's potion put on sale at the price.</summary>
+        static void PutOnSale(PlayerRun seller, int price)
+        {
+            seller.Type("type " + SellPanel + "m_aStartPriceSetter/m_aInputNum " + price + "\n");
+            seller.Click(SellPanel + "m_uiBtnPutOn");
+            seller.Click(AskBox + "m_objRightBtn");
+            seller.WaitFor(screen => screen.Contains(Market + "m_aSellMoudle/m_aMySell/m_aGoods/blackmarketwindow_itomlistmodel(Clone)/m_aCurrPrice  \"" + price + "\"\n")
+                && screen.Contains(Market + "m_aSellMoudle/m_aMyItem/m_aItemCount  \"[0/"), "the potion on the market");
+        }
+
         [Fact]
         public void ARoleSellsAPotionOnTheMarketAndAnotherBuysItAtItsPrice()
         {
-            const string MyItem = Market + "m_aSellMoudle/m_aMyItem/m_aItemTable/blackmarketwindow_myitom_molde(Clone)/m_aClickBtn";
             string goods = Market + "m_aBuyModle/m_aItemList/m_aGoodsTable/blackmarketwindow_itomlistmodel(Clone)/";
             PlayerRun sue = m_players.InWorld("sue");
             PlayerRun ben = m_players.InWorld("ben");
 
             // The seller buys a potion in the shop and puts it on the market: a price of 0 is refused, 120 is taken.
-            OpenShop(sue);
-            sue.Click(Shop + "OnBuyBtnClick");
-            sue.WaitFor(screen => m_players.Role("sue").Items.ContainsKey(30100001), "the potion bought");
-            sue.Click(Main + "OnClickOpenMall");
-            sue.Click(Market + "m_aSellToggle");
-            sue.Click(MyItem);
+            OpenThePotionsSellPanel(sue, "sue");
             sue.Type("type " + SellPanel + "m_aStartPriceSetter/m_aInputNum 0\n");
             string refused = sue.WaitFor(Players.Notice + "  \"The price is below the lowest price allowed.\"\n");
-            sue.Type("type " + SellPanel + "m_aStartPriceSetter/m_aInputNum 120\n");
-            sue.Click(SellPanel + "m_uiBtnPutOn");
-            sue.Click(AskBox + "m_objRightBtn");
-            sue.WaitFor(screen => screen.Contains(Market + "m_aSellMoudle/m_aMySell/m_aGoods/blackmarketwindow_itomlistmodel(Clone)/m_aCurrPrice  \"120\"\n")
-                && screen.Contains(Market + "m_aSellMoudle/m_aMyItem/m_aItemCount  \"[0/"), "the potion on the market");
+            PutOnSale(sue, 120);
             // The buyer finds it under its item type and buys it.
             ben.Click(Main + "OnClickOpenMall");
             ben.Click(Market + "m_aBuyModle/m_aLeftList/m_aTypeTabel/blackmarketwindow_categorylist_model(Clone)#2/m_objClick");
@@ -157,6 +168,47 @@ namespace Game.Tests
             Assert.Equal(880, m_players.Role("ben").Coin(1));
             Assert.False(m_players.Role("sue").Items.ContainsKey(30100001));
             Assert.Equal(1, m_players.Role("ben").Items[30100001]);
+        }
+
+        [Fact]
+        public void ABuyerFindsASaleByNameKeepsItAmongItsFavoritesSeesItAmongOtherSellersAndBuysIt()
+        {
+            const string Others = Players.Ui + "ui_comparewindow(Clone)/trsTips/blackmarketwindow_otherplayersell_model(Clone)/m_uiTableOthers/blackmarketwindow_itomlistmodel(Clone)/";
+            const string Search = Players.Ui + "ui_blackmarketwindow_seekwindow(Clone)/";
+            const string Buy = Market + "m_aBuyModle/";
+            const string Favorite = Buy + "m_aFavoriteList/m_aGoodsTable/blackmarketwindow_concernlist_model(Clone)/";
+            PlayerRun amy = m_players.InWorld("amy");
+            PlayerRun bob = m_players.InWorld("bob");
+
+            OpenThePotionsSellPanel(amy, "amy");
+            PutOnSale(amy, 100);
+            // The buyer's own potion's sell panel lists the other sellers' potions.
+            OpenThePotionsSellPanel(bob, "bob");
+            string others = bob.WaitFor(Others + "m_aCurrPrice  \"");
+            // On the buy tab, a name that no goods have finds nothing; "Potion" finds the potions on sale.
+            bob.Click(Market + "m_aBuyToggle");
+            bob.Click(Buy + "m_aLeftList/m_aSearchBtn");
+            bob.Type("type " + Search + "InputLabel Sword\n");
+            bob.Click(Search + "SearchWindow");
+            bob.WaitFor(Players.Notice + "  \"No goods go by that name.\"\n");
+            bob.Type("type " + Search + "InputLabel Potion\n");
+            bob.Click(Search + "SearchWindow");
+            bob.Click(Players.Ui + "ui_blackmarketwindow_seekmatchwindow(Clone)/SearchResultTable/blackmarketwindow_seekwindow_recordmodel(Clone)/ClickObj");
+            bob.WaitFor(Buy + "m_aItemList/m_aGoodsTable/blackmarketwindow_itomlistmodel(Clone)/m_aCurrPrice  \"100\"\n");
+            bob.Click(Buy + "m_aBottomFunc/m_aFavoriteBtn");
+            bob.WaitFor(Buy + "m_aBottomFunc/m_aFavoriteLabel  \"Unfavorite\"\n");
+            // The favorites tab (the first) lists it; bought from there, it leaves the list.
+            bob.Click(Buy + "m_aLeftList/m_aTypeTabel/blackmarketwindow_categorylist_model(Clone)/m_objClick");
+            string favorites = bob.WaitFor(Favorite + "m_aCurrPrice  \"100\"\n");
+            bob.Click(Buy + "m_aBottomFunc/m_aBuyBtn");
+            bob.Click(BuyPanel + "m_uiBtnBuy");
+            bob.Click(AskBox + "m_objRightBtn");
+            bob.WaitFor(screen => screen.Contains(Players.Notice + "  \"Bought for 100 Gold.\"\n") && !screen.Contains(Favorite), "the potion bought");
+
+            Assert.Contains(Others + "m_aCurrPrice  \"100\"\n", others);
+            Assert.Contains(Favorite + "m_aItemPanel/m_LabelName  \"Healing Potion\"\n", favorites);
+            Assert.Equal(1100, m_players.Role("amy").Coin(1));
+            Assert.Equal(900, m_players.Role("bob").Coin(1));
         }
     }
 }
