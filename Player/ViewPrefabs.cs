@@ -34,6 +34,8 @@ namespace Player
             { "ui_TaskDialogue_BelowWindow", "UiNpcTalkDesigner" },
             // The dungeon list takes its item's path through a property (StrInstanceItem).
             { "CopySelectWindow_CopyModel", "UiInstanceGroupItemPanel" },
+            // The dragon vein rank list takes its row's path through a property (strItemPanelPath).
+            { "DragonVein_RankListWindow_RankListModel", "UiDragonVeinRankItemPanel" },
             // The chat window's view is named apart from its logic UiChatMainLogic.
             { "ui_BigChatWindow", "UiMainChatDesigner" },
             // The adventure picker: the view that lays out the cards of its logic's panel (UiCommonSelectWindowLogic's).

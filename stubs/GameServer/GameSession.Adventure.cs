@@ -1,5 +1,6 @@
 // Stand-in of the game's servers: the fights of the adventure windows. A window's job sends the role into a map with its
-// boss (EnterFight: BChangeSceneMsg93), or a boss stands in a map of the world (a field boss); there the boss appears (BMonsterEnterMsg28), a cast at it takes its hit points
+// boss (EnterFight: BChangeSceneMsg93), or a boss stands in a map of the world (a field boss); there the boss appears
+// (BMonsterEnterMsg28, or a role's copy as a role, BRoleEnterMsg25), a cast at it takes its hit points
 // (SDamageMsg40, BPropUpdateMsg33) and at none it falls (BDieMsg36) and the job gives its result; quitting
 // (CQuitInstanceMsg424, as a dungeon is quit) brings the role back to the world's entry.
 using System.Collections.Generic;
@@ -37,7 +38,11 @@ namespace GameServer
             foreach (AdventureFight fight in FightsInMap())
             {
                 int hp = Role.MonsterHp(fight.BossSprite, fight.MaxHp);
-                if (hp > 0)
+                if (hp > 0 && fight.Rival != null)
+                {
+                    Send(25, RivalEnter(fight, hp));
+                }
+                else if (hp > 0)
                 {
                     var boss = new BMonsterEnterMsg28();
                     boss.id = fight.BossSprite;
@@ -60,6 +65,26 @@ namespace GameServer
                     fight.Shown(this);
                 }
             }
+        }
+
+        /// <summary>A role's copy standing as the fight's boss: the role as others see it, an enemy (E_BattleRelation.Enemy).</summary>
+        static BRoleEnterMsg25 RivalEnter(AdventureFight fight, int hp)
+        {
+            var rival = new BRoleEnterMsg25();
+            rival.id = fight.BossSprite;
+            rival.name = fight.Rival.roleName;
+            rival.careerId = fight.Rival.careerId;
+            rival.level = fight.Rival.level;
+            rival.sex = fight.Rival.sex;
+            rival.battlePower = fight.Rival.battlePower;
+            rival.avatar = fight.Rival.avatar ?? new Avatar();
+            rival.curPos = new Vector2Msg { x = fight.X, y = fight.Y };
+            rival.currState = 3;
+            rival.battleRelation = 2;
+            rival.serverID = StandInServer.ServerId;
+            rival.props.Add(RoleState.Prop(RoleState.PropMaxHp, fight.MaxHp));
+            rival.props.Add(RoleState.Prop(RoleState.PropHp, hp));
+            return rival;
         }
 
         /// <summary>A cast at a boss of the role's map (aimed at it, or around the role within reach): its hit points, its fall.</summary>

@@ -1,8 +1,11 @@
 // Stand-in of the game's servers: the expedition (expedtion_config 55000001). Its ladder is the server's roles by battle
 // power (CExpedition2InfoMsg2400 -> SExpedition2ResultInfoMsg2401, with the role's challenges left and wins in a row);
 // a quick challenge of a role on the ladder (CExpeditionQuickMsg2808 -> SExpeditionQuickResultMsg2809) costs a challenge,
-// is won by the stronger or equal, and a win gives the config's win_reward into the bag. Always in the fighting time of the
-// first expedtion_season row.
+// is won by the stronger or equal, and a win gives the config's win_reward into the bag. A fought challenge
+// (CStartExpedition2Msg2410 -> SStartExpedition2ResultMsg2411) of a role played now, asked to check, is refused (the client
+// asks whether to fight anyway); else it costs a challenge and sends the role to the expedition's world with the foe's copy
+// (SExpeditionInstanceBeforeMsg1463), whose fall is the win (SExpeditionInstanceEndMsg1462). Always in the fighting time of
+// the first expedtion_season row.
 using System.Collections.Generic;
 using message;
 
@@ -11,6 +14,8 @@ namespace GameServer
     public partial class GameSession
     {
         public const int ExpeditionConfig = 55000001;
+        /// <summary>The world of a fought challenge (world type 13, E_World_Expedition).</summary>
+        public const int ExpeditionMap = 3013;
 
         int ExpeditionChallenges()
         {
@@ -75,15 +80,68 @@ namespace GameServer
             ret.winning = Role.ExpeditionWins;
             if (ret.result)
             {
-                // win_reward "points:item,number;…|…": the first item of the first chest.
-                string[] reward = Tables.Row("expedtion_config", ExpeditionConfig)["win_reward"].Split('|')[0].Split(':')[1].Split(';')[0].Split(',');
-                var item = new openBoxItem();
-                item.itemId = int.Parse(reward[0]);
-                item.num = int.Parse(reward[1]);
-                ret.dropItems.Add(item);
-                GiveItem(item.itemId, item.num);
+                ret.dropItems.Add(ExpeditionWinReward());
             }
             Send(2809, ret);
+        }
+
+        /// <summary>A win's reward into the bag: of win_reward "points:item,number;…|…", the first item of the first chest.</summary>
+        openBoxItem ExpeditionWinReward()
+        {
+            string[] reward = Tables.Row("expedtion_config", ExpeditionConfig)["win_reward"].Split('|')[0].Split(':')[1].Split(';')[0].Split(',');
+            var item = new openBoxItem();
+            item.itemId = int.Parse(reward[0]);
+            item.num = int.Parse(reward[1]);
+            GiveItem(item.itemId, item.num);
+            return item;
+        }
+
+        void OnStartExpedition(CStartExpedition2Msg2410 msg)
+        {
+            LoginRoleInfo foe = Role == null || Role.BossFight != null ? null : ExpeditionLadder().Find(r => r.roleId == msg.roleId);
+            if (foe == null || foe.roleId == Role.Info.roleId || ExpeditionChallenges() <= 0)
+            {
+                return;
+            }
+            var ret = new SStartExpedition2ResultMsg2411();
+            ret.rank = msg.rank;
+            ret.roleId = msg.roleId;
+            ret.result = !msg.isCheck || !m_server.Online().Exists(r => r.Info.roleId == foe.roleId);
+            Send(2411, ret);
+            if (!ret.result)
+            {
+                return;
+            }
+            Role.ExpeditionChallenges--;
+            var fight = new AdventureFight();
+            fight.MapId = ExpeditionMap;
+            fight.BossSprite = foe.roleId;
+            fight.Rival = foe;
+            fight.X = 55;
+            fight.Y = 55;
+            fight.MaxHp = RoleState.RoleMaxHp;
+            bool told = false;
+            fight.Shown = session =>
+            {
+                if (!told)
+                {
+                    told = true;
+                    var before = new SExpeditionInstanceBeforeMsg1463();
+                    before.closeTime = System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds()
+                        + 1000L * Tables.Int(Tables.Row("expedtion_config", ExpeditionConfig), "close_time");
+                    session.Send(1463, before);
+                }
+            };
+            fight.Won = session =>
+            {
+                var end = new SExpeditionInstanceEndMsg1462();
+                end.result = true;
+                end.IndexNo = msg.rank;
+                end.winning = ++session.Role.ExpeditionWins;
+                end.dropItems.Add(session.ExpeditionWinReward());
+                session.Send(1462, end);
+            };
+            EnterFight(fight);
         }
     }
 }

@@ -13,6 +13,8 @@ namespace GameServer
         public int X;
         public int Y;
         public int MaxHp;
+        /// <summary>The role whose copy is the boss (an expedition's foe), shown as a role; null for a monster.</summary>
+        public message.LoginRoleInfo Rival;
         /// <summary>What the job sends once the role stands in the map (its fight window's state).</summary>
         public Action<GameSession> Shown;
         /// <summary>What the job gives once the boss falls (its result).</summary>

@@ -125,6 +125,55 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ExpeditionChallengeFoughtKillsTheFoesCopyInItsWorldAndAFoeOnlineIsFoughtOnlyWhenConfirmed()
+        {
+            const string Window = Players.Ui + "ui_ghost_mainwindow(Clone)";
+            const string High = "UI Root 2dUI High/2dUI High Camera/";
+            m_players.InWorld("exd");
+            PlayerRun exc = m_players.InWorld("exc");
+            RoleState role = m_players.Role("exc");
+
+            string ladder = Players.OpenFunction(exc, 79003009, Window + "/m_uiFightNum  \"1/1\"\n");
+            // The first card of another role that is played now (the ladder's first three; "ofr" quits in its test).
+            string card = null;
+            RoleState foe = null;
+            for (int i = 0; foe == null && i < 3; i++)
+            {
+                card = Window + "/Card" + i;
+                foe = m_players.Server.Online().Find(r => r.Info.roleId != role.Info.roleId && ladder.Contains(card + "/m_uiName  \"" + r.Info.roleName + "\"\n"));
+            }
+            Assert.NotNull(foe);
+            exc.Click(card + "/m_objStartChallenge");
+            exc.WaitFor(High + "ui_commontooltipwindow(Clone)/m_UILabelMsgContent  \"The role you challenge is online now. Fight it anyway?\"\n");
+            Assert.Equal(1, role.ExpeditionChallenges);
+            exc.Click(High + "ui_commontooltipwindow(Clone)/m_objRightBtn");
+            exc.WaitFor(Players.Ui + "ui_littlemapwindow(Clone)/m_aSceneName  \"Expedition Grounds\"\n");
+            exc.Click(Players.Ui + "ui_mainwindow(Clone)/ChangeAim");
+            exc.WaitFor(screen =>
+            {
+                bool fallen = role.MonsterHp(foe.Info.roleId, RoleState.RoleMaxHp) == 0;
+                if (!fallen)
+                {
+                    exc.Type("click " + Players.Ui + "ui_mainskillwindow(Clone)/Skill1/aBtn\nframes 30\n");
+                }
+                return fallen;
+            }, "the foe's fall");
+            const string Result = Players.Ui + "ui_dragonvein_clearingwindow(Clone)";
+            exc.WaitFor(Result + "/m_aWinObj\n");
+            // The result's confirm is taken two seconds after it opened.
+            exc.WaitFor(screen =>
+            {
+                if (screen.Contains(Result + "/ClickConfirm\n"))
+                {
+                    exc.Click(Result + "/ClickConfirm");
+                }
+                return role.MapId == 1001 && screen.Contains(Window + "/m_uiFightNum  \"0/1\"\n");
+            }, "back in the world with the window");
+
+            Assert.Equal(1, role.ExpeditionWins);
+        }
+
+        [Fact]
         public void OfflineRewardIsWhatTheTimeOfflineEarned()
         {
             const string Window = Players.Ui + "ui_profitwindow(Clone)";

@@ -85,5 +85,19 @@ namespace Game.Tests
             Assert.Equal(30, role.Info.level);
             Assert.Equal(500, role.Exp);
         }
+
+        [Fact]
+        public void DragonVeinRankListListsTheOtherRolesWithTheRolesOwnApart()
+        {
+            const string List = Ui + "ui_dragonvein_ranklistwindow(Clone)";
+            m_players.InWorld("ivy");
+            PlayerRun rex = m_players.InWorld("rex");
+
+            rex.Click(Main + "/OnClickMap");
+            string ranks = rex.WaitFor(List + "/m_uiDragonVeinRankItemPanel/m_aName  \"[62bbff]" + m_players.Role("rex").Info.roleName + "\"\n");
+
+            Assert.Contains(List + "/m_aRankListControl/dragonvein_ranklistwindow_ranklistmodel(Clone)/m_aPoint  \"[62bbff]0\"\n", ranks);
+            Assert.DoesNotContain("ranklistmodel(Clone)/m_aName  \"[62bbff]" + m_players.Role("rex").Info.roleName + "\"\n", ranks);
+        }
     }
 }
