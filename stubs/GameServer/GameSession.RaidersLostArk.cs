@@ -2,7 +2,10 @@
 // server's). The window asks for the role's state (CRequestRaidersLostArkActMsg2658 -> SResponseRaidersLostArkActMsg2659:
 // the state and when its phase ends), a sign-up (CStartSignRaidersLostArkMsg2629 -> SStartSignRaidersLostArkResultMsg2630)
 // counts towards the line, and the automatic entry is kept (CAutoRaidersBattleOperateMsg2741,
-// CGetAutoRaidersBattleStateMsg2742 -> SGetAutoRaidersBattleStateResult2743). The hunt's scenes are not served.
+// CGetAutoRaidersBattleStateMsg2742 -> SGetAutoRaidersBattleStateResult2743). A role signed up for the open line enters
+// the hunt's first floor (CEnterRaidersLostArkWorldMsg2661: raidersconfig's first scene_id) as a fight with no boss, where
+// the line's battle state comes (SRaidersLostArkBattleMsg2631: no treasure yet, the line's end); quitting (424) brings it
+// back. The treasure the floors hold, and so the way up, are not served.
 using message;
 
 namespace GameServer
@@ -38,6 +41,26 @@ namespace GameServer
                 Send(2630, ret);
             }
             OnRequestRaidersLostArkAct(null);
+        }
+
+        void OnEnterRaidersLostArkWorld(CEnterRaidersLostArkWorldMsg2661 msg)
+        {
+            int lineEnd;
+            if (Role == null || Role.BossFight != null || m_server.RaidersHunt.State(Role.Info.roleId, out lineEnd) != 2)
+            {
+                return;
+            }
+            var hunt = new AdventureFight();
+            hunt.MapId = int.Parse(Tables.Row("raidersconfig", 76001001)["scene_id"].Split(',')[0]);
+            hunt.Shown = session =>
+            {
+                // ERaidersLostArkStatus.Battle, until the line closes.
+                var battle = new SRaidersLostArkBattleMsg2631();
+                battle.currState = 2;
+                battle.stateEndTime = lineEnd;
+                session.Send(2631, battle);
+            };
+            EnterFight(hunt);
         }
 
         void OnAutoRaidersBattleOperate(CAutoRaidersBattleOperateMsg2741 msg)

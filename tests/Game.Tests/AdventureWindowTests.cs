@@ -80,8 +80,9 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TreasureHuntLineOpensAtTwoSignUpsAndARoleNotSignedUpCannotEnter()
+        public void TreasureHuntLineOpensAtTwoSignUpsForTheirRolesToEnterItsFloorAndARoleNotSignedUpCannotEnter()
         {
+            const string Floor = Players.Ui + "ui_treasure_floorwindow(Clone)";
             const string Window = Players.Ui + "ui_treasure_mainwindow(Clone)";
             PlayerRun hua = m_players.InWorld("hua");
             PlayerRun hub = m_players.InWorld("hub");
@@ -96,9 +97,24 @@ namespace Game.Tests
             Players.OpenFunction(huc, 79003012, Window + "/m_uiEnterBtn\n");
             huc.Click(Window + "/m_uiEnterBtn");
             huc.WaitFor(Players.Notice + "  \"You did not sign up for this line.\"\n");
+            // A role signed up enters the line's first floor, where going up needs treasure, and leaves it.
+            string floor = hua.WaitFor(screen =>
+            {
+                if (screen.Contains(Window + "/m_uiEnterBtn\n"))
+                {
+                    hua.Click(Window + "/m_uiEnterBtn");
+                }
+                return screen.Contains(Floor + "/m_uiTreasureCountLabel  \"Treasure: 0\"\n");
+            }, "the hunt's first floor");
+            hua.Click(Floor + "/m_uiTransferObj");
+            hua.WaitFor(Players.Notice + "  \"You have too little treasure to go up.\"\n");
+            hua.Click(Players.Ui + "ui_unionleabebutton(Clone)/m_objExitRoot");
+            hua.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
+            hua.WaitFor(screen => !screen.Contains(Floor + "\n") && m_players.Role("hua").MapId == 1001, "back in the world");
 
             Assert.Contains(Window + "/m_uiCountDownLabel  \"Sign-up ends in ", open);
             Assert.DoesNotContain(Window + "/m_uiChanceBtn\n", signed);
+            Assert.Contains(Floor + "/m_uiTimeDownLabel  \"Time left: ", floor);
         }
 
         [Fact]
