@@ -172,6 +172,8 @@ namespace Player
             // The trades tab's level-up costs, one a cost_pertime entry of the trade's interest row (UISecondJobDesigner.UpdateMoney
             // takes its second-job experience at place 0, its silver at place 1): two.
             { "UpGradeInfo.m_UpGradeMoney", 2 },
+            // The dragon team's members once it started: its leader and the two that responded (the window's "n/2").
+            { "UIDragonTeamRegisterDesigner.m_ltCreateFinshPlayer", 3 },
         };
 
         /// <summary>View script to the methods its prefab's buttons call that no [BomberUiMethodEditor] marks.</summary>
@@ -206,6 +208,13 @@ namespace Player
             { "UiFashionBuyDesigner.Label_TimeCounting", "m_ObjItemReceiveBtn" },
             // An honor article's locked text is inside its locked state's switch, which an open article hides.
             { "UiHonorNeedArticlePanel.m_uiUnOpenText", "m_UnOpenSwitch" },
+            // The dragon team's create window shows the started team's name, button and members inside its join part, which
+            // a team in preparation hides.
+            { "UIDragonTeamRegisterDesigner.m_JoinNameLabel", "m_JoinDragonTeamObj" },
+            { "UIDragonTeamRegisterDesigner.m_JoinDragonTeamBtn", "m_JoinDragonTeamObj" },
+            { "UIDragonTeamRegisterDesigner.m_ltCreateFinshPlayer0", "m_JoinDragonTeamObj" },
+            { "UIDragonTeamRegisterDesigner.m_ltCreateFinshPlayer1", "m_JoinDragonTeamObj" },
+            { "UIDragonTeamRegisterDesigner.m_ltCreateFinshPlayer2", "m_JoinDragonTeamObj" },
         };
 
         /// <summary>View script to the label its code finds under the prefab's root by path.</summary>
