@@ -34,6 +34,8 @@ namespace Player
             { "ui_TaskDialogue_BelowWindow", "UiNpcTalkDesigner" },
             // The dungeon list takes its item's path through a property (StrInstanceItem).
             { "CopySelectWindow_CopyModel", "UiInstanceGroupItemPanel" },
+            // The dragon vein rank list takes its row's path through a property (strItemPanelPath).
+            { "DragonVein_RankListWindow_RankListModel", "UiDragonVeinRankItemPanel" },
             // The chat window's view is named apart from its logic UiChatMainLogic.
             { "ui_BigChatWindow", "UiMainChatDesigner" },
             // The adventure picker: the view that lays out the cards of its logic's panel (UiCommonSelectWindowLogic's).
@@ -167,6 +169,11 @@ namespace Player
             { "UiCurveSkill.BezierPoint", 4 },
             // The race's reward boxes, one a personal_reward tier of its activity_run row (UiParkourInCombatDesigner.InitUi): two.
             { "UiParkourInCombatDesigner.m_uiArrBox", 2 },
+            // The trades tab's level-up costs, one a cost_pertime entry of the trade's interest row (UISecondJobDesigner.UpdateMoney
+            // takes its second-job experience at place 0, its silver at place 1): two.
+            { "UpGradeInfo.m_UpGradeMoney", 2 },
+            // The dragon team's members once it started: its leader and the two that responded (the window's "n/2").
+            { "UIDragonTeamRegisterDesigner.m_ltCreateFinshPlayer", 3 },
         };
 
         /// <summary>View script to the methods its prefab's buttons call that no [BomberUiMethodEditor] marks.</summary>
@@ -201,6 +208,13 @@ namespace Player
             { "UiFashionBuyDesigner.Label_TimeCounting", "m_ObjItemReceiveBtn" },
             // An honor article's locked text is inside its locked state's switch, which an open article hides.
             { "UiHonorNeedArticlePanel.m_uiUnOpenText", "m_UnOpenSwitch" },
+            // The dragon team's create window shows the started team's name, button and members inside its join part, which
+            // a team in preparation hides.
+            { "UIDragonTeamRegisterDesigner.m_JoinNameLabel", "m_JoinDragonTeamObj" },
+            { "UIDragonTeamRegisterDesigner.m_JoinDragonTeamBtn", "m_JoinDragonTeamObj" },
+            { "UIDragonTeamRegisterDesigner.m_ltCreateFinshPlayer0", "m_JoinDragonTeamObj" },
+            { "UIDragonTeamRegisterDesigner.m_ltCreateFinshPlayer1", "m_JoinDragonTeamObj" },
+            { "UIDragonTeamRegisterDesigner.m_ltCreateFinshPlayer2", "m_JoinDragonTeamObj" },
         };
 
         /// <summary>View script to the label its code finds under the prefab's root by path.</summary>
@@ -462,13 +476,20 @@ namespace Player
                         value = Array.CreateInstance(element, count);
                         field.SetValue(script, value);
                     }
-                    else if (value == null && field.FieldType.IsGenericType && field.FieldType.GetGenericTypeDefinition() == typeof(List<>))
+                    else if (field.FieldType.IsGenericType && field.FieldType.GetGenericTypeDefinition() == typeof(List<>) && (value == null || ((System.Collections.IList)value).Count == 0))
                     {
                         value = Activator.CreateInstance(field.FieldType);
                         field.SetValue(script, value);
+                        Type elementType = field.FieldType.GetGenericArguments()[0];
                         for (int i = 0; Counts.TryGetValue(type.Name + "." + field.Name, out count) && i < count; i++)
                         {
-                            ((System.Collections.IList)value).Add(Widget(owner, script, type, field.Name + i, field.FieldType.GetGenericArguments()[0], depth, newChild));
+                            // An element of the game's [Serializable] classes keeps its own fields under a child of the list's name and place.
+                            object element = IsSerializable(elementType) ? Activator.CreateInstance(elementType) : Widget(owner, script, type, field.Name + i, elementType, depth, newChild);
+                            if (IsSerializable(elementType))
+                            {
+                                AddWidgets(newChild(owner, field.Name + i), element, depth + 1, newChild);
+                            }
+                            ((System.Collections.IList)value).Add(element);
                         }
                     }
                     object widget = Widget(owner, script, type, field.Name, field.FieldType, depth, newChild);
