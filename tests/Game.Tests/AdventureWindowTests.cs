@@ -80,8 +80,9 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TreasureHuntLineOpensAtTwoSignUpsAndARoleNotSignedUpCannotEnter()
+        public void TreasureHuntLineOpensAtTwoSignUpsForTheirRolesToEnterItsFloorAndARoleNotSignedUpCannotEnter()
         {
+            const string Floor = Players.Ui + "ui_treasure_floorwindow(Clone)";
             const string Window = Players.Ui + "ui_treasure_mainwindow(Clone)";
             PlayerRun hua = m_players.InWorld("hua");
             PlayerRun hub = m_players.InWorld("hub");
@@ -96,9 +97,24 @@ namespace Game.Tests
             Players.OpenFunction(huc, 79003012, Window + "/m_uiEnterBtn\n");
             huc.Click(Window + "/m_uiEnterBtn");
             huc.WaitFor(Players.Notice + "  \"You did not sign up for this line.\"\n");
+            // A role signed up enters the line's first floor, where going up needs treasure, and leaves it.
+            string floor = hua.WaitFor(screen =>
+            {
+                if (screen.Contains(Window + "/m_uiEnterBtn\n"))
+                {
+                    hua.Click(Window + "/m_uiEnterBtn");
+                }
+                return screen.Contains(Floor + "/m_uiTreasureCountLabel  \"Treasure: 0\"\n");
+            }, "the hunt's first floor");
+            hua.Click(Floor + "/m_uiTransferObj");
+            hua.WaitFor(Players.Notice + "  \"You have too little treasure to go up.\"\n");
+            hua.Click(Players.Ui + "ui_unionleabebutton(Clone)/m_objExitRoot");
+            hua.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
+            hua.WaitFor(screen => !screen.Contains(Floor + "\n") && m_players.Role("hua").MapId == 1001, "back in the world");
 
             Assert.Contains(Window + "/m_uiCountDownLabel  \"Sign-up ends in ", open);
             Assert.DoesNotContain(Window + "/m_uiChanceBtn\n", signed);
+            Assert.Contains(Floor + "/m_uiTimeDownLabel  \"Time left: ", floor);
         }
 
         [Fact]
@@ -125,6 +141,55 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ExpeditionChallengeFoughtKillsTheFoesCopyInItsWorldAndAFoeOnlineIsFoughtOnlyWhenConfirmed()
+        {
+            const string Window = Players.Ui + "ui_ghost_mainwindow(Clone)";
+            const string High = "UI Root 2dUI High/2dUI High Camera/";
+            m_players.InWorld("exd");
+            PlayerRun exc = m_players.InWorld("exc");
+            RoleState role = m_players.Role("exc");
+
+            string ladder = Players.OpenFunction(exc, 79003009, Window + "/m_uiFightNum  \"1/1\"\n");
+            // The first card of another role that is played now (the ladder's first three; "ofr" quits in its test).
+            string card = null;
+            RoleState foe = null;
+            for (int i = 0; foe == null && i < 3; i++)
+            {
+                card = Window + "/Card" + i;
+                foe = m_players.Server.Online().Find(r => r.Info.roleId != role.Info.roleId && ladder.Contains(card + "/m_uiName  \"" + r.Info.roleName + "\"\n"));
+            }
+            Assert.NotNull(foe);
+            exc.Click(card + "/m_objStartChallenge");
+            exc.WaitFor(High + "ui_commontooltipwindow(Clone)/m_UILabelMsgContent  \"The role you challenge is online now. Fight it anyway?\"\n");
+            Assert.Equal(1, role.ExpeditionChallenges);
+            exc.Click(High + "ui_commontooltipwindow(Clone)/m_objRightBtn");
+            exc.WaitFor(Players.Ui + "ui_littlemapwindow(Clone)/m_aSceneName  \"Expedition Grounds\"\n");
+            exc.Click(Players.Ui + "ui_mainwindow(Clone)/ChangeAim");
+            exc.WaitFor(screen =>
+            {
+                bool fallen = role.MonsterHp(foe.Info.roleId, RoleState.RoleMaxHp) == 0;
+                if (!fallen)
+                {
+                    exc.Type("click " + Players.Ui + "ui_mainskillwindow(Clone)/Skill1/aBtn\nframes 30\n");
+                }
+                return fallen;
+            }, "the foe's fall");
+            const string Result = Players.Ui + "ui_dragonvein_clearingwindow(Clone)";
+            exc.WaitFor(Result + "/m_aWinObj\n");
+            // The result's confirm is taken two seconds after it opened.
+            exc.WaitFor(screen =>
+            {
+                if (screen.Contains(Result + "/ClickConfirm\n"))
+                {
+                    exc.Click(Result + "/ClickConfirm");
+                }
+                return role.MapId == 1001 && screen.Contains(Window + "/m_uiFightNum  \"0/1\"\n");
+            }, "back in the world with the window");
+
+            Assert.Equal(1, role.ExpeditionWins);
+        }
+
+        [Fact]
         public void OfflineRewardIsWhatTheTimeOfflineEarned()
         {
             const string Window = Players.Ui + "ui_profitwindow(Clone)";
@@ -148,12 +213,14 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TrialsOpenAtLevelFortyAndATrialEnteredIsMatchedWithTheRoleWhoAccepts()
+        public void TrialsOpenAtLevelFortyAndATrialAcceptedIsFoughtAndCountedWithItsPointsKept()
         {
             const string List = Players.Ui + "ui_brokenarraywindow(Clone)";
             const string Item = List + "/listTable/brokenarraywindow_listmodel(Clone)";
             const string Match = Players.Ui + "ui_rank_pvetipswindow(Clone)";
+            const string Result = Players.Ui + "ui_brokenarrayoverwindow(Clone)/m_uiResultWin";
             PlayerRun tri = m_players.InWorld("tri");
+            RoleState role = m_players.Role("tri");
             // What levels 1 to 39 need (playerlevel: 1000 a level more each): the trials' row opens at 40.
             m_players.Server.SessionOf("tri").AddExp(780000);
             tri.WaitFor(Players.MainWindow + "  \"40\"\n");
@@ -164,34 +231,50 @@ namespace Game.Tests
             string info = tri.WaitFor(Players.Ui + "ui_brokenarray_infowindow(Clone)/titalLabel  \"Trial of the Grottoes\"\n");
             tri.Click(Players.Ui + "ui_brokenarray_infowindow(Clone)/enterInstanceBtn");
             string matched = tri.WaitFor(Match + "/m_uiTargetLabel  \"Trial of the Grottoes\"\n");
+            // Accepted, the trial's map: its start (1158) turns the role's auto fight on, which kills the wave: its end.
             tri.Click(Match + "/acceptBtn");
-            tri.WaitFor(screen => !screen.Contains(Match + "/m_uiList5v5StarPoint/rank10v10tipswindow_model(Clone)/m_objWait\n"), "the role's acceptance");
+            string end = tri.WaitFor(Result + "/m_uiPassDesc  \"Trial of the Grottoes passed: 25 trial points earned.\"\n");
+            Assert.Equal(GameSession.TrialMap, role.MapId);
+            tri.Click(Result + "/m_uiBtnLeave");
+            tri.WaitFor(screen => screen.Contains("\nMapConfig1001\n") && role.MapId == 1001, "back in the world");
+            Players.OpenFunction(tri, 79000024, Item + "/lastTimesDesc  \"Challenges left: 1/2\"\n");
 
             Assert.Contains(Item + "/openDesc  \"[1FF634]Open all day[-]\"\n", trials);
             Assert.Contains(Players.Ui + "ui_brokenarray_infowindow(Clone)/timesLimit  \"2/2\"\n", info);
-            Assert.Contains(Match + "/m_uiList5v5StarPoint/rank10v10tipswindow_model(Clone)/m_lbName  \"" + m_players.Role("tri").Info.roleName + "\"\n", matched);
+            Assert.Contains(Match + "/m_uiList5v5StarPoint/rank10v10tipswindow_model(Clone)/m_lbName  \"" + role.Info.roleName + "\"\n", matched);
+            Assert.Contains(Result + "/m_uiAwardItem/commonitem_smallitemmodel(Clone)/m_LabelName  \"Double experience card\"\n", end);
+            Assert.Equal(25, role.TrialPoints);
         }
 
         [Fact]
-        public void NewTrialsShowTheExperienceTrialWhoseStartIsMatchedAndAKeyNotHeldGivesTheNotice()
+        public void NewTrialsShowTheExperienceTrialWhoseStartIsMatchedAndAKeyUsedIsAChallengeMore()
         {
             const string Panel = Players.Ui + "ui_brokenarraywindownew(Clone)/uiNewExpTrialInfoPanel";
             const string Ask = Players.Ui + "ui_commontooltipwindow(Clone)";
             const string NoKey = Players.Notice + "  \"You have no trial key.\"\n";
+            const string OneMore = Panel + "/uiFightCount  \"Challenges left: 3/2\"\n";
             PlayerRun ntr = m_players.InWorld("ntr");
             m_players.Server.SessionOf("ntr").AddExp(780000);
             ntr.WaitFor(Players.MainWindow + "  \"40\"\n");
 
             string trial = Players.OpenFunction(ntr, 79003016, Panel + "/uiFightCount  \"Challenges left: 2/2\"\n");
-            // The key's use asks first; confirmed without a key, the notice (asked again until it is seen).
-            ntr.WaitFor(screen =>
+            // The key's use asks first; confirmed without a key, the notice; with one, a challenge more (each asked
+            // again until it is seen).
+            foreach (string seen in new[] { NoKey, OneMore })
             {
-                if (!screen.Contains(NoKey))
+                if (seen == OneMore)
                 {
-                    ntr.Click(screen.Contains(Ask + "/m_objRightBtn\n") ? Ask + "/m_objRightBtn" : Panel + "/uiUseExpKeyBtn");
+                    m_players.Server.SessionOf("ntr").GiveItem(GameSession.TrialKey, 1);
                 }
-                return screen.Contains(NoKey);
-            }, "the notice");
+                ntr.WaitFor(screen =>
+                {
+                    if (!screen.Contains(seen))
+                    {
+                        ntr.Click(screen.Contains(Ask + "/m_objRightBtn\n") ? Ask + "/m_objRightBtn" : Panel + "/uiUseExpKeyBtn");
+                    }
+                    return screen.Contains(seen);
+                }, seen);
+            }
             ntr.Click(Panel + "/uiStartFight");
             ntr.WaitFor(Players.Ui + "ui_rank_pvetipswindow(Clone)/m_uiList5v5StarPoint/rank10v10tipswindow_model(Clone)/m_lbName  \"" + m_players.Role("ntr").Info.roleName + "\"\n");
 
