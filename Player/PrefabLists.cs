@@ -134,11 +134,12 @@ namespace Player
                 // for it, which only the synthesis screens set.
                 SetField(script, "synthesisConditionLabel", null);
             }
-            else if (script is UiWingDesigner || script is UiFaQiMainDesigner || script is UiNationalTreasureDetailsDesigner)
+            else if (script is UiWingDesigner || script is UiFaQiMainDesigner || script is UiNationalTreasureDetailsDesigner || script is UiNationalTreasureHoleInfoDesigner)
             {
                 foreach (NGUIPanelBase list in prefab.GetComponentsInChildren<NGUIPanelBase>(true))
                 {
-                    if (list is UiWingListCurvePanel || list is UiFaQiListCurvePanel || list is UiNationalTreasureListCurvePanel)
+                    if (list is UiWingListCurvePanel || list is UiFaQiListCurvePanel || list is UiNationalTreasureListCurvePanel
+                        || list is UiNationalTreasureHoleInfoTreasureListCurvePanel)
                     {
                         CurveList(list);
                     }

@@ -1,10 +1,12 @@
-// Stand-in of the game's servers: the national treasures the role has unlocked (treasure_basics ids).
+// Stand-in of the game's servers: the national treasures the role has unlocked (treasure_basics ids), each with its level,
+// grade, inlaid stones and chart.
 using System.Collections.Generic;
+using message;
 
 namespace GameServer
 {
     public partial class RoleState
     {
-        public readonly List<int> NationalTreasures = new List<int>();
+        public readonly List<Treasure> NationalTreasures = new List<Treasure>();
     }
 }

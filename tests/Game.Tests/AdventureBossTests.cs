@@ -302,8 +302,67 @@ namespace Game.Tests
             Assert.Contains(Details + "/m_iCheckPanel/m_lblTreasureName  \"Jade Seal\"\n", check);
             Assert.Contains(Unlock + "/m_lblName  \"Jade Seal\"\n", unlock);
             Assert.DoesNotContain(Details + "/m_iCheckPanel/m_objUnLock\n", unlocked);
-            Assert.Equal(1, role.NationalTreasures[0]);
+            Assert.Equal(1, role.NationalTreasures[0].id);
             Assert.Equal(0, role.Count(50800175));
+        }
+
+        [Fact]
+        public void NationalTreasureIsTrainedInlaidAndChartedAndALevelUpWithoutAShardGivesTheNotice()
+        {
+            const string High = "UI Root 2dUI High/2dUI High Camera/";
+            const string Details = High + "ui_nationaltreasure_detailswindow(Clone)";
+            const string Seal = Details + "/m_iListPanel/m_curveListPanel/m_BezierPointParent/nationaltreasuremainwindow_treasuremodel(Clone)";
+            const string Inlay = High + "ui_nationaltreasure_inlaywindow(Clone)";
+            const string HoleInfo = High + "ui_nationaltreasure_holeinfowindow(Clone)";
+            PlayerRun nar = m_players.InWorld("nar");
+            RoleState role = m_players.Role("nar");
+            GameSession session = m_players.Server.SessionOf("nar");
+            // The seal's unlock, level, grade, chart hole and chart level take a jade shard each; a metal gem to inlay.
+            session.GiveItem(50800175, 1);
+
+            Players.OpenFunction(nar, 79003013, Seal + "/m_rootClick\n");
+            nar.Click(Seal + "/m_rootClick");
+            nar.Click(Details + "/m_iListPanel/m_objCheck");
+            nar.Click(Details + "/m_iCheckPanel/m_objUnLock");
+            nar.Click(High + "ui_nationaltreasure_unlockwindow(Clone)/m_objUnlockBtn");
+            nar.WaitFor(screen => role.NationalTreasures.Count == 1 && screen.Contains(Details + "/m_iCheckPanel/m_objBtnTrain\n"), "the seal unlocked");
+            message.Treasure seal = role.NationalTreasures[0];
+            nar.Click(Details + "/m_iCheckPanel/m_objBtnTrain");
+            nar.Click(Details + "/m_iTrainPanel/m_objLevelUp");
+            nar.WaitFor(Players.Notice.Replace(Players.Ui, High) + "  \"Not enough materials.\"\n");
+            Assert.Equal(0, seal.level);
+            session.GiveItem(50800175, 4);
+            session.GiveItem(50800176, 1);
+            nar.WaitFor(screen => ClickWhile(nar, screen, Details + "/m_iTrainPanel/m_objLevelUp", seal.level == 0), "level 1");
+            nar.WaitFor(screen => ClickWhile(nar, screen, Details + "/m_iTrainPanel/m_objGradeUp", seal.grade == 0), "grade 1");
+            nar.Click(Details + "/m_iCheckPanel/m_objBtnInlay");
+            nar.Click(Details + "/m_iInlayPanel/m_arrFiveElementStone0");
+            nar.Click(Inlay + "/m_uiFiveElementGemTable/nationaltreasureinlaywindow_leftmodel(Clone)/m_InlayBtn");
+            string inlaid = nar.WaitFor(Inlay + "/m_iInlayedJewel/m_lblJewelName");
+            nar.Click(Inlay + "/m_objBackBtn");
+            nar.Click(Details + "/m_iCheckPanel/m_objBtnChart");
+            nar.Click(Details + "/m_iChartPanel/m_arrChartHoleTran0/nationaltreasuredetailwindow_chartholemodel(Clone)/m_objHoleBox");
+            nar.Click(HoleInfo + "/m_objUnlockBtn");
+            nar.Click(High + "ui_commontooltipitemwindow(Clone)/RightBtnClick");
+            nar.WaitFor(screen => seal.chartInfo.holes[0].unlocked && screen.Contains(HoleInfo + "/m_objHoleUpgradeBtn\n"), "the hole unlocked");
+            nar.Click(HoleInfo + "/m_objClose");
+            nar.Click(Details + "/m_iChartPanel/m_iUpgradeToggle");
+            nar.Click(Details + "/m_iChartPanel/m_objUpgradeBtn");
+            nar.WaitFor(Details + "/m_iChartPanel/m_lblCurrentLevel  \"Chart level 1\"\n");
+
+            Assert.Contains("Metal gem", inlaid);
+            Assert.Equal(50800176, seal.elementStoneGroups[0].stone[0].itemId);
+            Assert.Equal(0, role.Count(50800175));
+        }
+
+        /// <summary>Clicks the object while the screen shows it and the state still asks for it; whether it still does.</summary>
+        static bool ClickWhile(PlayerRun player, string screen, string path, bool asked)
+        {
+            if (asked && screen.Contains(path + "\n"))
+            {
+                player.Click(path);
+            }
+            return !asked;
         }
 
         [Fact]

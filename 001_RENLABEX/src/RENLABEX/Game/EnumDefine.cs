@@ -1690,14 +1690,14 @@ namespace RENLABEX.Game
         /// 宝图
         /// </summary>
         E_NationalTreasureChart = 5,
-        NationalTreasureTrainSub05 = 6,
-        NationalTreasureEmbedSub06 = 7,
-        NationalTreasureChartSub07 = 8,
-        NationalTreasureUIStage_List = 9,
-        NationalTreasureUIStage_Check = 10,
-        NationalTreasureUIStage_Train = 11,
-        NationalTreasureUIStage_Inlay = 12,
-        NationalTreasureUIStage_Chart = 13,
+        NationalTreasureTrainSub05 = E_NationalTreasureTrain,
+        NationalTreasureEmbedSub06 = E_NationalTreasureInlay,
+        NationalTreasureChartSub07 = E_NationalTreasureChart,
+        NationalTreasureUIStage_List = E_NationalTreasureList,
+        NationalTreasureUIStage_Check = E_NationalTreasureCheck,
+        NationalTreasureUIStage_Train = E_NationalTreasureTrain,
+        NationalTreasureUIStage_Inlay = E_NationalTreasureInlay,
+        NationalTreasureUIStage_Chart = E_NationalTreasureChart,
         National_Treasure_UIStage_Comprehensive = 14,
     }
 
