@@ -34,6 +34,8 @@ namespace Player
             { "ui_TaskDialogue_BelowWindow", "UiNpcTalkDesigner" },
             // The dungeon list takes its item's path through a property (StrInstanceItem).
             { "CopySelectWindow_CopyModel", "UiInstanceGroupItemPanel" },
+            // The dragon vein rank list takes its row's path through a property (strItemPanelPath).
+            { "DragonVein_RankListWindow_RankListModel", "UiDragonVeinRankItemPanel" },
             // The chat window's view is named apart from its logic UiChatMainLogic.
             { "ui_BigChatWindow", "UiMainChatDesigner" },
             // The adventure picker: the view that lays out the cards of its logic's panel (UiCommonSelectWindowLogic's).
@@ -169,6 +171,9 @@ namespace Player
             { "UiParkourInCombatDesigner.m_uiArrBox", 2 },
             // The race's ranking, a row a place that its rewards reach (activity_run's rank_reward: ranks 1 to 3).
             { "UiParkourMainDesigner.m_arrParkourRankItemPanel", 3 },
+            // The trades tab's level-up costs, one a cost_pertime entry of the trade's interest row (UISecondJobDesigner.UpdateMoney
+            // takes its second-job experience at place 0, its silver at place 1): two.
+            { "UpGradeInfo.m_UpGradeMoney", 2 },
             // The dragon team's members once it started: its leader and the two that responded (the window's "n/2").
             { "UIDragonTeamRegisterDesigner.m_ltCreateFinshPlayer", 3 },
         };
@@ -212,6 +217,28 @@ namespace Player
             { "UIDragonTeamRegisterDesigner.m_ltCreateFinshPlayer0", "m_JoinDragonTeamObj" },
             { "UIDragonTeamRegisterDesigner.m_ltCreateFinshPlayer1", "m_JoinDragonTeamObj" },
             { "UIDragonTeamRegisterDesigner.m_ltCreateFinshPlayer2", "m_JoinDragonTeamObj" },
+            // The questionnaire's question, its options, rewards won and next button are inside the question stage's root,
+            // which the code hides for the join stage after the last answer.
+            { "UiQuestionnaireDesigner.mTitle", "mTrsQues" },
+            { "UiQuestionnaireDesigner.mContent", "mTrsQues" },
+            { "UiQuestionnaireDesigner.mType", "mTrsQues" },
+            { "UiQuestionnaireDesigner.mQuesList", "mTrsQues" },
+            { "UiQuestionnaireDesigner.mReward1Sp", "mTrsQues" },
+            { "UiQuestionnaireDesigner.mReward2Sp", "mTrsQues" },
+            { "UiQuestionnaireDesigner.mReward1", "mTrsQues" },
+            { "UiQuestionnaireDesigner.mReward2", "mTrsQues" },
+            { "UiQuestionnaireDesigner.mNextQues", "mTrsQues" },
+            // The profession's detail page (its row, text, learn and back buttons) is inside the page's root, which the list
+            // hides.
+            { "UiProfessionListDesigner.infoPanel", "detailPage" },
+            { "UiProfessionListDesigner.detailLearnCount", "detailPage" },
+            { "UiProfessionListDesigner.detailSkillIcon", "detailPage" },
+            { "UiProfessionListDesigner.detailExplain1", "detailPage" },
+            { "UiProfessionListDesigner.detailExplain2", "detailPage" },
+            { "UiProfessionListDesigner.detailExplain3", "detailPage" },
+            { "UiProfessionListDesigner.studyBtnLabel", "detailPage" },
+            { "UiProfessionListDesigner.studyBtn", "detailPage" },
+            { "UiProfessionListDesigner.backBtn", "detailPage" },
         };
 
         /// <summary>View script to the label its code finds under the prefab's root by path.</summary>
@@ -473,13 +500,20 @@ namespace Player
                         value = Array.CreateInstance(element, count);
                         field.SetValue(script, value);
                     }
-                    else if (value == null && field.FieldType.IsGenericType && field.FieldType.GetGenericTypeDefinition() == typeof(List<>))
+                    else if (field.FieldType.IsGenericType && field.FieldType.GetGenericTypeDefinition() == typeof(List<>) && (value == null || ((System.Collections.IList)value).Count == 0))
                     {
                         value = Activator.CreateInstance(field.FieldType);
                         field.SetValue(script, value);
+                        Type elementType = field.FieldType.GetGenericArguments()[0];
                         for (int i = 0; Counts.TryGetValue(type.Name + "." + field.Name, out count) && i < count; i++)
                         {
-                            ((System.Collections.IList)value).Add(Widget(owner, script, type, field.Name + i, field.FieldType.GetGenericArguments()[0], depth, newChild));
+                            // An element of the game's [Serializable] classes keeps its own fields under a child of the list's name and place.
+                            object element = IsSerializable(elementType) ? Activator.CreateInstance(elementType) : Widget(owner, script, type, field.Name + i, elementType, depth, newChild);
+                            if (IsSerializable(elementType))
+                            {
+                                AddWidgets(newChild(owner, field.Name + i), element, depth + 1, newChild);
+                            }
+                            ((System.Collections.IList)value).Add(element);
                         }
                     }
                     object widget = Widget(owner, script, type, field.Name, field.FieldType, depth, newChild);
@@ -527,12 +561,13 @@ namespace Player
         {
             string parent;
             FieldInfo hostField = Parents.TryGetValue(type.Name + "." + name, out parent) ? type.GetField(parent, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) : null;
-            if (hostField != null && hostField.GetValue(script) as GameObject == null)
+            if (hostField != null && hostField.GetValue(script) as UnityEngine.Object == null)
             {
                 // A host kept after the widget is made first; the fields' pass then leaves it as it is.
-                hostField.SetValue(script, Widget(owner, script, type, parent, typeof(GameObject), depth, newChild));
+                hostField.SetValue(script, Widget(owner, script, type, parent, hostField.FieldType, depth, newChild));
             }
-            GameObject host = hostField != null ? hostField.GetValue(script) as GameObject : null;
+            object hostValue = hostField != null ? hostField.GetValue(script) : null;
+            GameObject host = hostValue is Transform ? ((Transform)hostValue).gameObject : hostValue as GameObject;
             if (fieldType == typeof(GameObject))
             {
                 // A kept object is the view's button where its code makes it one (AddClickEvent): NGUI touches it
@@ -568,9 +603,9 @@ namespace Player
             {
                 toggle.activeSprite = newChild(holder, "activeSprite").AddComponent<UISprite>();
             }
-            if (widget is UIInput)
+            if (widget is UIInput || widget is UIButton)
             {
-                // An input takes its clicks on its collider.
+                // An input or a button takes its clicks on its collider, which the code turns off to grey a button.
                 holder.AddComponent<BoxCollider>();
             }
             if (fieldType.Name == "RENLABEXListControl")
