@@ -440,7 +440,7 @@ namespace Game.Tests
             PlayerRun dli = m_players.InWorld("dli");
             RoleState leader = m_players.Role("dla");
             RoleState invited = m_players.Role("dli");
-            Players.OpenFunction(dli, 79000055, Players.Ui + "ui_union_listwindow(Clone)/m_aApplyUnionBtn\n");
+            Players.OpenFunction(dli, 79000055, Players.Ui + "ui_union_listwindow(Clone)/m_aListControl/unionlist_listmodel(Clone)/m_unionName  \"Wyverns\"\n");
             dli.Click(Players.Ui + "ui_union_listwindow(Clone)/m_aApplyUnionBtn");
             dli.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
             dli.WaitFor(screen => leader.Union.Applies.Contains(invited), "the application");
