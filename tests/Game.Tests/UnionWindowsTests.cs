@@ -110,7 +110,9 @@ namespace Game.Tests
 
             Players.OpenFunction(ord, 79000326, Orders + "m_uiLabelCoolCount  \"Next order in\"\n");
             ord.Click(Orders + "m_uiBtnCheckHelp");
-            string help = ord.WaitFor(Help + "m_uiListControlHelpList/unionimbursehelpwindow_listmodel(Clone)/m_uiLabelRoleName  \"" + m_players.Role("ord").Info.roleName + "\"\n");
+            // Its rows set up (each greys its Help through the button's collider), the day's helps left show.
+            string help = ord.WaitFor(screen => screen.Contains(Help + "m_uiListControlHelpList/unionimbursehelpwindow_listmodel(Clone)/m_uiLabelRoleName  \""
+                + m_players.Role("ord").Info.roleName + "\"\n") && screen.Contains(Help + "m_uiLabelLastTime  \"5/5\"\n"), "the help list with the order's row");
             Close(ord, Help + "m_uiBtnClose", Help);
             Close(ord, Orders + "m_uiBtnClose", Orders);
 
@@ -127,7 +129,9 @@ namespace Game.Tests
             own.Click(Contract + "m_uiBtnRefreshOrder");
             own.WaitFor(Contract + "m_uiLabelLastTime  \"2\"\n");
             own.Click(Contract + "m_uiBtnAcceptOrder");
+            // The tips' submit takes clicks once the bag holds the cargo (its count green), the finish once all is supplied.
             m_players.Server.SessionOf("own").GiveItem(30100001, 2);
+            own.WaitFor(Cargo + "m_uiUnionOrderItemPanel/m_uiLabelItemNum  \"[c][42fd7a]2[-][/c]/2\"\n");
             own.Click(Cargo + "m_uiBtnSubmit");
             own.WaitFor(Cargo + "m_uiUnionOrderItemPanel/m_traFinished\n");
             own.Click(Detail + "m_uiBtnFinishOrder");
