@@ -302,6 +302,28 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ChapterTwoAtItsLevelGoesToItsDungeonWhichTheRoleEnters()
+        {
+            const string Window = Players.Ui + "ui_chapter_mainwindow(Clone)";
+            const string Page = Players.Ui + "ui_chapter_new(Clone)/rightHook/chapter_model1(Clone)";
+            PlayerRun two = m_players.InWorld("two");
+            m_players.Server.SessionOf("two").AddExp(435000);
+            two.WaitFor(Players.MainWindow + "  \"30\"\n");
+
+            Players.OpenFunction(two, 79003017, Window + "/Chapter2/nameTxt  \"Chapter Two: The Old Quarry\"\n");
+            two.Click(Window + "/Chapter2/buttonGO");
+            two.WaitFor(Page + "/chapterName  \"Chapter Two: The Old Quarry\"\n");
+            two.Click(Page + "/instances0/clickObj");
+            // The dungeon's window chooses the last difficulty open to the role: Hard at level 30.
+            two.WaitFor(Players.Ui + "ui_copyinfowindow(Clone)/m_uiInstanceName  \"Wolf Den[Hard]\"\n");
+            two.Click(Players.Ui + "ui_copyinfowindow(Clone)/uiOneSelfMatchBtn");
+            string inside = two.WaitFor(screen => screen.Contains("\nMapConfig2001\n")
+                && screen.Contains(Players.Ui + "ui_copypictureinbreakwindow(Clone)/m_aInstanceDifficultLabel  \"Hard\"\n"), "the dungeon");
+
+            Assert.Contains(Players.Ui + "ui_copypictureinbreakwindow(Clone)/m_aInstanceNameLabel  \"Wolf Den\"\n", inside);
+        }
+
+        [Fact]
         public void JigsawPieceDroppedAwayFromItsPlaceStaysAndThePuzzleDoneClosesTheWindow()
         {
             const string Window = Players.Ui + "ui_jigsapuzzlewindow(Clone)";
