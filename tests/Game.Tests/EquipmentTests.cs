@@ -108,6 +108,8 @@ namespace Game.Tests
         public void ForgingFramesForgeTabForgesARecipeFromTheBagsMaterialsAndRefusesOneAboveTheRolesLevel()
         {
             PlayerRun ann = m_players.InWorld("ann");
+            // Two stones more, so that the forge leaves enough (the count green) after the synthesis test took three.
+            m_players.Server.SessionOf("ann").GiveItem(RoleState.StrengthenStone, 2);
             int stones = m_players.Role("ann").Count(RoleState.StrengthenStone);
             Players.OpenFunction(ann, 79000045, Players.Ui + "ui_equipment_strengthenwindow(Clone)\n");
             string forge = Equipment.OpenTab(ann, "Forge", Equipment.Materials + "\"[c][42fd7a]" + stones + "[-][/c]/2\"\n");
