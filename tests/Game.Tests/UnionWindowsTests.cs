@@ -183,6 +183,7 @@ namespace Game.Tests
 
             Assert.Contains(Party + "m_uiLabelTitle  \"Union party\"\n", window);
             Assert.Contains(Fires + "m_aVitalityPanel/m_aSelfInfo/m_uiLabelnScore  \"30\"\n", lit);
+            Assert.DoesNotContain("/theNotice_label  \"", lit);
             Assert.Equal(gold - 30, m_players.Role("host").Coin(1));
         }
 
