@@ -24,7 +24,9 @@ namespace GameServer
                     if (team.Escort && team.Members.Count > 0)
                     {
                         RoleState leader = team.Members[0];
-                        ret.dartTeamInfo.Add(new TeamListItemInfo { nTeamId = team.Id, leaderId = leader.Info.roleId, leaderName = leader.Info.roleName, teamName = leader.Info.roleName, leadercareer = leader.Info.careerId, leaderlevel = leader.Info.level, sex = leader.Info.sex, teamNums = team.Members.Count, carModelId = EscortCart(), type = EscortTeamTarget });
+                        var row = new TeamListItemInfo { nTeamId = team.Id, leaderId = leader.Info.roleId, leaderName = leader.Info.roleName, teamName = leader.Info.roleName, leadercareer = leader.Info.careerId, leaderlevel = leader.Info.level, sex = leader.Info.sex, teamNums = team.Members.Count, carModelId = EscortCart(), type = EscortTeamTarget };
+                        row.membersCareer.AddRange(team.Members.ConvertAll(m => m.Info.careerId));
+                        ret.dartTeamInfo.Add(row);
                     }
                 }
             }

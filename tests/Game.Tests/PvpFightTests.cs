@@ -142,6 +142,8 @@ namespace Game.Tests
             Players.OpenFunction(gus, 79003107, EscortTeam + "clickCreateEscortTeamBtn\n");
             gus.Click(EscortTeam + "clickCreateEscortTeamBtn");
             string team = gus.WaitFor(EscortTeam + "m_arrMemberUiInfo0/aMemberNameLabel  \"[78a4ff]" + gusName + "[-]\"\n");
+            // Its list row is filled, its members' icons by the list's careers.
+            gus.WaitFor(EscortTeam + "teamListTable/escortteamwindow_teamlistmodel(Clone)/m_MemIcon0\n");
             gus.Click(EscortTeam + "clickPublishBtn");
             gus.WaitFor(PvpWindowTests.Notice("Your escort team is published."));
             gus.Click(EscortTeam + "clickPublishBtn");
@@ -167,6 +169,7 @@ namespace Game.Tests
             }
 
             Assert.Contains(EscortTeam + "stateLabel  \"Waiting to start the escort\"\n", team);
+            Assert.DoesNotContain("UiUnionEscortTeamItemPanel.SetData", gus.Errors);
             Assert.Contains("]" + gusName + "[-][/c]：\"\n", heard);
             Assert.Contains(EscortList + "itemTable/escorteamtipswindow_teammodel(Clone)/teamNum  \"1/5\"\n", list);
             Assert.Contains("/escortteamwindow_teamlistmodel(Clone)/m_aTeamCaptainNameLabel  \"" + gusName + "\"\n", joined);
