@@ -222,6 +222,12 @@ namespace Player
             { "UIDragonTeamRegisterDesigner.m_ltCreateFinshPlayer0", "m_JoinDragonTeamObj" },
             { "UIDragonTeamRegisterDesigner.m_ltCreateFinshPlayer1", "m_JoinDragonTeamObj" },
             { "UIDragonTeamRegisterDesigner.m_ltCreateFinshPlayer2", "m_JoinDragonTeamObj" },
+            // A platform row's count is inside the switch of its team's state (in preparation or started), which the row shows
+            // for its team; the started team's window shows its experience inside the switch that its top level hides.
+            { "UIDragonPlatformItemPanel.m_MemberPrepareNumLabel", "m_uiPrepareSwitch" },
+            { "UIDragonPlatformItemPanel.m_MemberNumLabel", "m_uiUnPrepareSwitch" },
+            { "UiMyDragonTeamDetailsPanel.m_uiTeamExp", "m_uiExpSwitch" },
+            { "UiMyDragonTeamDetailsPanel.m_uibarTeamExp", "m_uiExpSwitch" },
             // The questionnaire's question, its options, rewards won and next button are inside the question stage's root,
             // which the code hides for the join stage after the last answer.
             { "UiQuestionnaireDesigner.mTitle", "mTrsQues" },
@@ -333,6 +339,7 @@ namespace Player
                 EquipmentViews.Add(prefab, script);
                 PvpViews.Add(prefab, script);
                 UnionViews.Add(prefab, script);
+                DragonTeamViews.Add(prefab, script);
             }
         }
 

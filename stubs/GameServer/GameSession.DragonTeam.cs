@@ -1,8 +1,9 @@
 // Stand-in of the game's servers: the dragon team (gold team). The system is open to every role on entering
 // (SSendDragonGroupState742); the window asks for the role's state (COpenDragonGroupUi743 -> SDragonGroupInfo744: no
-// team and the teams that invited it, the team it formed or responded to in preparation, or its team started); the
-// platform lists the teams in preparation of the roles in the world that its list takes (the union's list: the role's
-// union's) or whose name holds the text searched (CReqDragonPlatFormGroupList850 -> SSendDragonGroupPlatFormShowList851);
+// team and the teams that invited it, the team it formed or responded to in preparation, or its team started with the
+// team's major info); the platform lists the teams in preparation of the roles in the world, and the started teams that
+// show there, that its list takes (the union's list: the role's union's) or whose name holds the text searched
+// (CReqDragonPlatFormGroupList850 -> SSendDragonGroupPlatFormShowList851);
 // a team is formed with a name (CCreateDragonGroup746 -> SCreateDragonGroupResult747). Its members invite the role's
 // friends and union members in the world (CReqCanResponseList749 -> SSendRespList750, CInviteRespDragonGroup751 ->
 // SInviteSomeOneRespResult752); a role responds to a team on the platform or agrees to an invitation
@@ -22,7 +23,11 @@ namespace GameServer
         const int DragonUnionList = 3;
         /// <summary>A platform row's state that the row shows as in preparation (DragonGroupInfo.groupState).</summary>
         const int DragonRowPreparing = 1;
-        /// <summary>A row's button (DragonGroupInfo.inviteType): respond to a team's recruiting, or agree to an invitation.</summary>
+        /// <summary>A started team's platform row (DragonGroupInfo.groupState).</summary>
+        const int DragonRowStarted = 2;
+        /// <summary>A row's button (DragonGroupInfo.inviteType): apply to a started team, respond to a team's recruiting, or
+        /// agree to an invitation.</summary>
+        const int DragonApply = 0;
         const int DragonRespond = 1;
         const int DragonAgree = 2;
         /// <summary>The roles a team takes besides its leader (the window's "n/2").</summary>
@@ -70,6 +75,10 @@ namespace GameServer
                     }
                     ret.preparationInfo = preparation;
                 }
+                else if (team != null)
+                {
+                    ret.myGroupMajorInfo = MajorInfoOf(team);
+                }
             }
             Send(744, ret);
         }
@@ -82,13 +91,20 @@ namespace GameServer
             result.isMaxNum = true;
             lock (m_server.SocialLock)
             {
+                var teams = new List<DragonTeamState>();
                 foreach (RoleState role in m_server.Online())
                 {
+                    // A team in preparation while its leader is in the world; a started one that shows on the platform and
+                    // takes more members while one of them is.
                     DragonTeamState team = role.DragonTeam;
-                    if (team != null && team.Leader == role && !team.Started && (msg.reqType != 2 || team.Name.Contains(msg.searchName ?? ""))
-                        && (msg.reqType == 2 || msg.listType != DragonUnionList || role.Union != null && role.Union == Role.Union))
+                    if (team != null && !teams.Contains(team) && (team.Started ? team.ShowInPlatform && team.Members().Count < DragonCeiling() : team.Leader == role)
+                        && (msg.reqType != 2 || team.Name.Contains(msg.searchName ?? ""))
+                        && (msg.reqType == 2 || msg.listType != DragonUnionList || team.Leader.Union != null && team.Leader.Union == Role.Union))
                     {
-                        result.showList.Add(DragonGroupOf(team, DragonRespond));
+                        teams.Add(team);
+                        DragonGroupInfo group = DragonGroupOf(team, team.Started ? DragonApply : DragonRespond);
+                        group.applyState = team.Started ? team.Applicants.Contains(Role) ? DragonApplied : DragonToApply : 0;
+                        result.showList.Add(group);
                     }
                 }
             }
@@ -103,8 +119,11 @@ namespace GameServer
             var group = new DragonGroupInfo();
             group.groupId = team.Id;
             group.groupName = team.Name;
-            group.groupState = DragonRowPreparing;
+            group.groupState = team.Started ? DragonRowStarted : DragonRowPreparing;
             group.groupSize = 1 + team.Responders.Count;
+            group.grouplevel = team.Started ? DragonTeamLevel : 0;
+            group.icon = team.Icon;
+            group.iconBackGround = team.IconBackGround;
             group.leaderId = leader.Info.roleId;
             group.leaderName = leader.Info.roleName;
             group.leaderCareerId = leader.Info.careerId;

@@ -255,10 +255,15 @@ namespace GameServer
             Send(508, new SLoginAfterLeaveBattleResult508 { succ = ok, loginKey = m_strLoginKey });
         }
 
-        /// <summary>The role's dragon group (the camp battle's small team): a new role is in none.</summary>
+        /// <summary>The role's dragon group (the camp battle's small team): its started dragon team's major info, or none.</summary>
         void OnMyDragonGroup(CMyDragonGroupMajorInfoMsg1405 msg)
         {
-            Send(1406, new SMyDragonGroupMajorInfoMsg1406());
+            var ret = new SMyDragonGroupMajorInfoMsg1406();
+            lock (m_server.SocialLock)
+            {
+                ret.info = StartedDragonTeam() != null ? MajorInfoOf(Role.DragonTeam) : null;
+            }
+            Send(1406, ret);
         }
     }
 }

@@ -486,6 +486,90 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void StartedDragonTeamsWindowListsItsMembersWhoseLeaderKicksOneTakesItsApplicationAndHandsOnTheLead()
+        {
+            const string Platform = Players.Ui + "ui_goldteam_mainwindow(Clone)";
+            const string Create = Players.Ui + "ui_goldteam_creatwindow(Clone)";
+            const string Window = Players.Ui + "ui_dragongroup_mainwindow(Clone)";
+            const string Row = Window + "/TeamRoleList/m_uiDragonTeamListPoint/dragongroupmain_grouplistmodel(Clone)";
+            const string Menu = Players.Ui + "ui_interactioninfowindow(Clone)/m_uiTable/interactioninfo_button(Clone)";
+            const string Ask = Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn";
+            const string Details = Players.Ui + "ui_goldteam_detailjoinwindow(Clone)";
+            const string Applied = Players.Ui + "ui_goldteam_applywindow(Clone)/m_UITableApplyList/goldteamapply_listmodel(Clone)";
+            PlayerRun dwa = m_players.InWorld("dwa");
+            RoleState leader = m_players.Role("dwa");
+            // A team formed, two roles that found it respond, its leader starts it and its join part opens its window (744).
+            Players.OpenFunction(dwa, 79003015, Platform + "/m_CreateBtn\n");
+            dwa.Click(Platform + "/m_CreateBtn");
+            dwa.Type("type " + Create + "/m_NameInput Drakes\n");
+            dwa.Click(Create + "/m_RegisterBtn");
+            foreach (string user in new[] { "dwe", "dwi" })
+            {
+                PlayerRun member = m_players.InWorld(user);
+                Players.OpenFunction(member, 79003015, Platform + "/m_uiNoHasListParam\n");
+                member.Type("type " + Platform + "/m_uiFindText Drakes\n");
+                member.Click(Platform + "/m_btnFindButton");
+                member.Click(Platform + "/m_aListControl/goldteammain_listmodel(Clone)/m_ResponseBtn");
+                member.WaitFor(screen => !screen.Contains(Platform + "\n"), "the platform closed");
+            }
+            RoleState dwe = m_players.Role("dwe");
+            RoleState dwi = m_players.Role("dwi");
+            dwa.WaitFor(Create + "/m_ResponseNum  \"2/2\"\n");
+            dwa.Click(Create + "/m_ConfirmCreateBtn");
+            dwa.Click(Create + "/m_JoinDragonTeamObj/m_JoinDragonTeamBtn");
+            string details = dwa.WaitFor(Window + "/TeamParam/m_uiTeamName  \"Drakes\"\n");
+            // The leader's settings change the manifesto (793 -> 794).
+            dwa.Click(Window + "/TeamParam/m_uiSetUpTeamInfo");
+            dwa.Type("type " + Players.Ui + "ui_dragongroup_settingwindow(Clone)/m_uiTeamDetailsInput Fly high\n");
+            dwa.Click(Players.Ui + "ui_dragongroup_settingwindow(Clone)/m_uiSetDetails");
+            dwa.WaitFor(Players.Notice + "  \"The manifesto has been changed.\"\n");
+            dwa.Click(Players.Ui + "ui_dragongroup_settingwindow(Clone)/m_uiColse");
+            // The members page (796 -> 827): the leader may not leave it; it asks a member to leave (797 -> 798, 835).
+            dwa.Click(Window + "/TeamRoleListTab");
+            string members = dwa.WaitFor(Window + "/TeamRoleList/m_uiRoleNum  \"3/10\"\n");
+            dwa.Click(Window + "/TeamRoleList/m_uiExitTeamBtn");
+            dwa.WaitFor(Players.Notice + "  \"The leader can leave only as the team's last member.\"\n");
+            dwa.Click(Players.RowOf(members, Row, "/m_uiMenberName  \"" + dwi.Info.roleName + "\"") + "/m_uiClickMember");
+            dwa.Click(Menu + "#3/m_uiButton");
+            dwa.Click(Ask);
+            dwa.WaitFor(Window + "/TeamRoleList/m_uiRoleNum  \"2/10\"\n");
+            // The role asked to leave applies from the team's details on the platform (766 -> 767, 831 -> 832); the leader's
+            // applications list (801 -> 802) is cleared (849), and after a second application it takes the role in (841 -> 842).
+            PlayerRun run = m_players.InWorld("dwi");
+            Players.OpenFunction(run, 79003015, Platform + "/m_uiNoHasListParam\n");
+            run.Type("type " + Platform + "/m_uiFindText Drakes\n");
+            run.Click(Platform + "/m_btnFindButton");
+            run.Click(Platform + "/m_aListControl/goldteammain_listmodel(Clone)/m_CheckBtn");
+            string team = run.WaitFor(Details + "/m_TeamManifesto  \"Fly high\"\n");
+            run.Click(Details + "/m_uiApplyBtn");
+            run.WaitFor(Players.Notice + "  \"Application sent.\"\n");
+            dwa.Click(Window + "/TeamRoleList/m_uiEntryList");
+            dwa.WaitFor(Applied + "/m_UILabelNameStr  \"" + dwi.Info.roleName + "\"\n");
+            dwa.Click(Players.Ui + "ui_goldteam_applywindow(Clone)/m_uiEmptyBtn");
+            dwa.WaitFor(screen => leader.DragonTeam.Applicants.Count == 0, "the applications cleared");
+            run.Click(Details + "/m_CloseBtn");
+            run.Type("type " + Platform + "/m_uiFindText Drake\n");
+            run.Click(Platform + "/m_btnFindButton");
+            run.Click(Platform + "/m_aListControl/goldteammain_listmodel(Clone)/m_uiApplyTeamBtn");
+            dwa.WaitFor(screen => leader.DragonTeam.Applicants.Contains(dwi), "the second application");
+            dwa.Click(Window + "/TeamRoleList/m_uiEntryList");
+            dwa.Click(Applied + "/m_uiAgreeBtn");
+            members = dwa.WaitFor(Window + "/TeamRoleList/m_uiRoleNum  \"3/10\"\n");
+            // The lead handed on (799 -> 800, 847): the new leader's row shows it; the settings are its alone.
+            dwa.Click(Players.RowOf(members, Row, "/m_uiMenberName  \"" + dwe.Info.roleName + "\"") + "/m_uiClickMember");
+            dwa.Click(Menu + "#4/m_uiButton");
+            dwa.Click(Ask);
+            members = dwa.WaitFor(Row + "/m_uiIsLeader\n" + Row + "/m_uiMenberName  \"" + dwe.Info.roleName + "\"\n");
+
+            Assert.Contains(Window + "/TeamParam/m_uiTeamLv  \"1\"\n", details);
+            Assert.Contains(Details + "/m_MemberNum  \"2/10\"\n", team);
+            Assert.Same(leader.DragonTeam, dwi.DragonTeam);
+            Assert.Equal("Fly high", leader.DragonTeam.Content);
+            Assert.DoesNotContain(Row + "/m_uiIsLeader\n" + Row + "/m_uiMenberName  \"" + leader.Info.roleName + "\"\n", members);
+            Assert.Same(dwe, leader.DragonTeam.Leader);
+        }
+
+        [Fact]
         public void PersonalDungeonNodeIsClearedForItsRewardAndATierThatNeedsAKeyOpensForItOrGivesTheNotice()
         {
             const string Caves = Players.Ui + "ui_secretcave_mainwindow(Clone)";

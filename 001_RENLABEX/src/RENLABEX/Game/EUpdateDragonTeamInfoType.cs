@@ -29,12 +29,12 @@ namespace RENLABEX.Game
         /// 战队还是帮派可见.
         /// </summary>
         ShowTeam = 4,
-        BShowTeam = 5,
-        Icon = 6,
-        Details = 7,
-        Name = 8,
+        BShowTeam = ShowTeam,
+        Icon = TeamIcon,
+        Details = TeamManifesto,
+        Name = TeamName,
         Emblems = 9,
-        GroupHookupAndIcon = 10,
+        GroupHookupAndIcon = TeamIcon,
         Leader = 11,
     }
 }

@@ -199,9 +199,9 @@ namespace RENLABEX.Ui
         TeamRoleList = 2,
         Sworn = 3,
         TeamPeculiarity = 4,
-        Main = 5,
-        EList = 6,
-        Peculiarity = 7,
+        Main = TeamParam,
+        EList = TeamRoleList,
+        Peculiarity = TeamPeculiarity,
     }
     /// <summary>
     /// Same members in the same order as EPosType, so both give Left = 0, Center = 1, Right = 2.
