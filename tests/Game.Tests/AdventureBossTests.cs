@@ -539,6 +539,7 @@ namespace Game.Tests
             Players.OpenFunction(run, 79003015, Platform + "/m_uiNoHasListParam\n");
             run.Type("type " + Platform + "/m_uiFindText Drakes\n");
             run.Click(Platform + "/m_btnFindButton");
+            run.WaitFor(Platform + "/m_aListControl/goldteammain_listmodel(Clone)/m_uiUnPrepareSwitch/m_MemberNumLabel  \"2/10\"\n");
             run.Click(Platform + "/m_aListControl/goldteammain_listmodel(Clone)/m_CheckBtn");
             string team = run.WaitFor(Details + "/m_TeamManifesto  \"Fly high\"\n");
             run.Click(Details + "/m_uiApplyBtn");
