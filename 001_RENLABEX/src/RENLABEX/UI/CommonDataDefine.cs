@@ -305,7 +305,7 @@ namespace RENLABEX.Ui
     {
         LevelUp = 1,
         OrderUp = 2,
-        eUpType_Level = 3,
+        eUpType_Level = (int)ESecondJobState.LevelUpState,
     }
 
     /// <summary>

@@ -664,7 +664,7 @@ namespace RENLABEX.Ui
                 case E_CoinType.Integral:
                     m_UpGradeUI.m_UpGradeMoney[2].m_MoneyNum.text = nCurValue + "/" + SecondJobLogic.CurrentShowSecondJob.TemplateData.CostPerTime[2].nValue;
                     break;
-                case E_CoinType.SecondJobExperience:
+                case E_CoinType.Experience:
                     m_UpGradeUI.m_UpGradeMoney[0].m_MoneyNum.text = nCurValue + "/" + SecondJobLogic.CurrentShowSecondJob.TemplateData.CostPerTime[0].nValue;
                     break;
                 default:
