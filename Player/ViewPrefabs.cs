@@ -42,6 +42,12 @@ namespace Player
             { "ui_AdventureSelectWindow", "UiAdventureSelectWindowDesigner" },
             // The new trials' window: the view that takes UiNewTrialLogic as its logic (its panels take it too).
             { "ui_BrokenArrayWindowNew", "UiNewTrialListDesigner" },
+            // The trials' left panels, which the main window's left list loads by its page type from a path of its own table and
+            // takes as their base (UiMainWndLeftSubPanel).
+            { "mainLeftListwindow_BrokenArrayGrottoes", "UiTrialGrottoesPanel" },
+            { "mainLeftListwindow_BrokenArrayArmory", "UiTrialArmoryPanel" },
+            { "mainLeftListwindow_BrokenArrayPool", "UiTrialPoolPanel" },
+            { "mainLeftListwindow_BrokenArrayHiddenRat", "UiTrialHiddenRatPanel" },
             // The jigsaw's puzzle (the jigsaw table's prefab): the view of its pieces.
             { "Jigsaw1", "UiJigsawItem" },
             // UiRefiningLogic's window: the view that takes it as its logic (UiRefiningDesigner is empty), whose list's cell
