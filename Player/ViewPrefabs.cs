@@ -180,6 +180,8 @@ namespace Player
             { "UiParkourInCombatDesigner.m_uiArrBox", 2 },
             // The race's ranking, a row a place that its rewards reach (activity_run's rank_reward: ranks 1 to 3).
             { "UiParkourMainDesigner.m_arrParkourRankItemPanel", 3 },
+            // An escort team's member icons in its list row, one a member of a team of five (the escort list's "n/5").
+            { "UiUnionEscortTeamItemPanel.m_MemIcon", 5 },
             // The trades tab's level-up costs, one a cost_pertime entry of the trade's interest row (UISecondJobDesigner.UpdateMoney
             // takes its second-job experience at place 0, its silver at place 1): two.
             { "UpGradeInfo.m_UpGradeMoney", 2 },

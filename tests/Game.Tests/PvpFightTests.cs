@@ -154,6 +154,9 @@ namespace Game.Tests
             hal.Click(EscortList + "itemTable/escorteamtipswindow_teammodel(Clone)/applyTeamBtn");
             hal.WaitFor(PvpWindowTests.Notice("You joined the team " + gusName + "."));
             string joined = gus.WaitFor(EscortTeam + "m_arrMemberUiInfo1/aMemberNameLabel  \"" + m_players.Role("hal").Info.roleName + "\"\n");
+            // The team's list row, as the member that joined sees it: a member icon a member.
+            string row = Players.OpenFunction(hal, 79003107, EscortTeam + "teamListTable/escortteamwindow_teamlistmodel(Clone)/m_aTeamMemberCountLabel  \"2/5\"\n");
+            hal.Click(EscortTeam + "clickCloseBtn");
             // The way to the union island's escort NPC, for a role of no union (the list closes either way).
             Players.OpenFunction(hal, 79003106, EscortList + "createBtn\n");
             hal.Click(EscortList + "createBtn");
@@ -169,6 +172,7 @@ namespace Game.Tests
             }
 
             Assert.Contains(EscortTeam + "stateLabel  \"Waiting to start the escort\"\n", team);
+            Assert.Contains(EscortTeam + "teamListTable/escortteamwindow_teamlistmodel(Clone)/m_MemIcon1\n", row);
             Assert.DoesNotContain("UiUnionEscortTeamItemPanel.SetData", gus.Errors);
             Assert.Contains("]" + gusName + "[-][/c]：\"\n", heard);
             Assert.Contains(EscortList + "itemTable/escorteamtipswindow_teammodel(Clone)/teamNum  \"1/5\"\n", list);
