@@ -233,6 +233,8 @@ namespace Player
             { "UiQuestionnaireDesigner.mReward1", "mTrsQues" },
             { "UiQuestionnaireDesigner.mReward2", "mTrsQues" },
             { "UiQuestionnaireDesigner.mNextQues", "mTrsQues" },
+            // The add-friend window's no-data text is inside its notice, which a list with rows hides.
+            { "UiFriendListDesigner.nothingShow_label", "nothingShow" },
             // The party's fire list's no-data text is inside its notice, which the code hides once a fire is lit.
             { "UiUnionPartyBonfireDesigner.theNotice_label", "theNoticeObj" },
             // The profession's detail page (its row, text, learn and back buttons) is inside the page's root, which the list

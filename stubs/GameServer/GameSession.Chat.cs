@@ -47,6 +47,10 @@ namespace GameServer
                 {
                     to.Add(other);
                 }
+                if (other != null)
+                {
+                    KeepPrivateLine(other, line);
+                }
             }
             foreach (RoleState role in to)
             {

@@ -1,6 +1,8 @@
-// Stand-in of the game's servers: friends. A search by name, a friend request passed on to the role asked, its
-// answer, the friend list and a friend removed, on both roles' state.
+// Stand-in of the game's servers: friends. A search by name, the roles recommended, a friend request (or one to each
+// role recommended) passed on to the role asked, its answer (or all at once), the friend list and a friend removed, on
+// both roles' state.
 using System.Collections.Generic;
+using System.Linq;
 using message;
 
 namespace GameServer
@@ -49,14 +51,19 @@ namespace GameServer
 
         void OnApplyFriend(CSendApplyFriendMsg269 msg)
         {
-            RoleState other = m_server.FindRole(msg.roleId);
             var ret = new SResponseApplyResultMsg292();
             ret.indexType = msg.indexType;
+            Apply(m_server.FindRole(msg.roleId), ret);
+            Send(292, ret);
+        }
+
+        /// <summary>The role asks the other to be friends (its id into the answer) where it may: passed on to the other.</summary>
+        void Apply(RoleState other, SResponseApplyResultMsg292 ret)
+        {
             lock (m_server.SocialLock)
             {
                 if (other == null || other == Role || other.Friends.Contains(Role.Info.roleId))
                 {
-                    Send(292, ret);
                     return;
                 }
                 if (!other.FriendApplies.Contains(Role.Info.roleId))
@@ -65,12 +72,58 @@ namespace GameServer
                 }
             }
             ret.roleId.Add(other.Info.roleId);
-            Send(292, ret);
             if (other.Session != null)
             {
                 var apply = new SAddFriendApplyMsg271();
                 apply.applyData = FriendDataOf(Role);
                 other.Session.Send(271, apply);
+            }
+        }
+
+        /// <summary>The roles the add-friend window recommends: those played now that are not the role nor its friends.</summary>
+        List<RoleState> Recommended()
+        {
+            lock (m_server.SocialLock)
+            {
+                return m_server.Online().FindAll(r => r != Role && !Role.Friends.Contains(r.Info.roleId));
+            }
+        }
+
+        void OnRequestRecommendList(CRequestRecommendListMsg280 msg)
+        {
+            var ret = new SResponseRecommendListMsg281();
+            foreach (RoleState role in Recommended())
+            {
+                ret.recommendData.Add(FriendDataOf(role));
+            }
+            Send(281, ret);
+        }
+
+        void OnApplyAll(CSendAllApplayMsg270 msg)
+        {
+            // Every recommended role not asked yet.
+            var ret = new SResponseApplyResultMsg292();
+            ret.indexType = msg.indexType;
+            foreach (RoleState role in Recommended())
+            {
+                if (!role.FriendApplies.Contains(Role.Info.roleId))
+                {
+                    Apply(role, ret);
+                }
+            }
+            Send(292, ret);
+        }
+
+        void OnAgreeAll(CAgreeAllFriendMsg273 msg)
+        {
+            int[] applies;
+            lock (m_server.SocialLock)
+            {
+                applies = Role.FriendApplies.ToArray();
+            }
+            foreach (int id in applies)
+            {
+                OnHandleApply(new CHandleApplyMsg272 { roleId = id, handleType = 1 });
             }
         }
 
