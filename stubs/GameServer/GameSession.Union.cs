@@ -71,10 +71,14 @@ namespace GameServer
             detail.dynamicInfo.level = 1;
             detail.dynamicInfo.impeachmentName = "";
             detail.dynamicInfo.money = union.Money;
+            detail.dynamicInfo.dayLoginRoleNum = UnionDayLogins(union);
             detail.buildInfo.AddRange(BuildInfos(union));
             var ret = new SResponseUnionInfoMsg347();
             ret.unionDetailInfo = detail;
             ret.technologyCount = role.UnionDonations;
+            ret.publicityNum = union.PublicityDay == Today() ? union.Publicities : 0;
+            ret.publicityTime = union.PublicityTime;
+            ret.rewardBoxIds.AddRange(UnionBoxesTaken(role));
             return ret;
         }
 
@@ -241,6 +245,7 @@ namespace GameServer
                     }
                     joined = applicant;
                     refused.Clear();
+                    AddUnionLog(union, UnionLogAgree, applicant.Info.roleName);
                 }
                 union.Applies.RemoveAll(r => refused.Contains(r.Info.roleId));
                 members = new List<RoleState>(union.Members);

@@ -27,11 +27,13 @@ namespace GameServer
             session.Send(577, activities);
         }
 
-        /// <summary>A member entering the world gets its union's state and its contribution (not among the coins of 151).</summary>
+        /// <summary>A member entering the world gets its union's info and state and its contribution (not among the coins of 151).</summary>
         void EnteredUnionState()
         {
+            Role.EnteredOn = Today();
             if (Role.Union != null)
             {
+                Send(347, UnionDetailOf(Role));
                 SendUnionState(this);
             }
             SendCoin(Contribution, Role.Coin(Contribution));

@@ -28,6 +28,10 @@ namespace GameServer
         public int UnionOrderRefreshDay;
         public int UnionOrderHelps;
         public int UnionOrderHelpDay;
+        /// <summary>The day (yyyymmdd) the role last entered the world, and the union's reward boxes it took on that day.</summary>
+        public int EnteredOn;
+        public readonly List<int> UnionBoxes = new List<int>();
+        public int UnionBoxDay;
     }
 
     /// <summary>A union: its name and notice, its members (the chairman first) and the roles that applied.</summary>
@@ -39,6 +43,11 @@ namespace GameServer
         public int CreateTime;
         public readonly List<RoleState> Members = new List<RoleState>();
         public readonly List<RoleState> Applies = new List<RoleState>();
+        /// <summary>The union's log, the newest first; its publicities on their day and the last one's time (Unix seconds).</summary>
+        public readonly List<message.UnionLogInfo> Log = new List<message.UnionLogInfo>();
+        public int Publicities;
+        public int PublicityDay;
+        public int PublicityTime;
         /// <summary>The union's funds (its members' donations, less what its buildings and its dungeon cost).</summary>
         public int Money;
         /// <summary>The levels of the union's buildings (unionbuilding) that rose above 1.</summary>

@@ -1,0 +1,136 @@
+// Stand-in of the game's servers: the union frame's main tab. The chairman's notice (to every member), the union's log
+// (its members taken in, the newest first), its publicity (a world line whose link applies to the union; unionconfig's
+// Propaganda_time a day, Propaganda_cd seconds apart), the day's reward boxes (unionconfig's sign_reward: a box for so
+// many members in the world today, each once a day) and its relationships with other unions (the members they killed,
+// goods and flags they took: roles fight no other roles in the stand-in's world, so no union has any).
+using System;
+using System.Collections.Generic;
+using message;
+
+namespace GameServer
+{
+    public partial class GameSession
+    {
+        /// <summary>The log's entry of a member taken in (E_UnionEventMsg.Agree).</summary>
+        const int UnionLogAgree = 21;
+
+        static void AddUnionLog(UnionState union, int type, params string[] names)
+        {
+            var log = new UnionLogInfo();
+            log.type = type;
+            log.createTime = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            for (int i = 0; i < names.Length; i++)
+            {
+                log.mParams.Add(new TxtParaDataMsg { index = i, context = names[i] });
+            }
+            union.Log.Insert(0, log);
+        }
+
+        void OnModifyUnionNotice(CModifyUnionNoticeMsg350 msg)
+        {
+            List<RoleState> members;
+            lock (m_server.SocialLock)
+            {
+                UnionState union = Role.Union;
+                if (union == null || union.Members[0] != Role || string.IsNullOrEmpty(msg.unionNotice))
+                {
+                    return;
+                }
+                union.Notice = msg.unionNotice;
+                members = new List<RoleState>(union.Members);
+            }
+            SendToEach(members, 351, new SModifyUnionNoticeMsg351 { unionNotice = msg.unionNotice });
+        }
+
+        void OnUnionLog(CRequestUnionLogMsg567 msg)
+        {
+            var ret = new SResponseUnionLogResultMsg568();
+            lock (m_server.SocialLock)
+            {
+                if (Role.Union != null)
+                {
+                    List<UnionLogInfo> log = Role.Union.Log;
+                    for (int i = Math.Max(msg.startIndex, 0); i < log.Count && i < msg.endIndex; i++)
+                    {
+                        ret.unionLogInfo.Add(log[i]);
+                    }
+                }
+            }
+            Send(568, ret);
+        }
+
+        void OnUnionPublicity(CUnionPublicityInfo772 msg)
+        {
+            Dictionary<string, string> config = Tables.Row("unionconfig", UnionConfigId);
+            int now = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            UnionState union = Role.Union;
+            if (union == null || union.Members[0] != Role || string.IsNullOrEmpty(msg.pcontent))
+            {
+                return;
+            }
+            if (union.PublicityDay != Today())
+            {
+                union.PublicityDay = Today();
+                union.Publicities = 0;
+            }
+            bool sent = union.Publicities < Tables.Int(config, "Propaganda_time") && now >= union.PublicityTime + Tables.Int(config, "Propaganda_cd");
+            if (sent)
+            {
+                union.Publicities++;
+                union.PublicityTime = now;
+                OnChatAdd(new CChatAddMsg287 { ctype = WorldChannel, content = msg.pcontent });
+            }
+            Send(773, new SUnionPublicityInfo773 { result = sent });
+        }
+
+        /// <summary>The day's reward boxes (unionconfig's sign_reward: "members,box;…") as members to box.</summary>
+        static List<int[]> UnionRewardBoxes()
+        {
+            var boxes = new List<int[]>();
+            foreach (string box in Tables.Row("unionconfig", UnionConfigId)["sign_reward"].Split(';'))
+            {
+                string[] parts = box.Split(',');
+                boxes.Add(new[] { int.Parse(parts[0]), int.Parse(parts[1]) });
+            }
+            return boxes;
+        }
+
+        /// <summary>The union's members who entered the world today.</summary>
+        static int UnionDayLogins(UnionState union)
+        {
+            return union.Members.FindAll(member => member.EnteredOn == Today()).Count;
+        }
+
+        /// <summary>The reward boxes the role took today.</summary>
+        static List<int> UnionBoxesTaken(RoleState role)
+        {
+            if (role.UnionBoxDay != Today())
+            {
+                role.UnionBoxDay = Today();
+                role.UnionBoxes.Clear();
+            }
+            return role.UnionBoxes;
+        }
+
+        void OnUnionRewardBox(CGetUnionRewardBox782 msg)
+        {
+            int[] box = UnionRewardBoxes().Find(b => b[1] == msg.id);
+            bool taken = false;
+            lock (m_server.SocialLock)
+            {
+                taken = Role.Union != null && box != null && !UnionBoxesTaken(Role).Contains(box[1]) && UnionDayLogins(Role.Union) >= box[0];
+            }
+            if (taken)
+            {
+                UnionBoxesTaken(Role).Add(box[1]);
+                GiveItem(box[1], 1);
+            }
+            Send(783, new SGetUnionRewardBox783 { id = msg.id, result = taken });
+        }
+
+        void OnUnionRelationships(CUnionRelationshipMsg1090 msg)
+        {
+            Send(1091, new SUnionRelationshipMsg1091());
+        }
+    }
+}

@@ -1,0 +1,94 @@
+using GameServer;
+using Xunit;
+
+namespace Game.Tests
+{
+    // The union's windows whose requests the stand-in answers beyond joining and funds, played from the world (Player
+    // against the stand-in server) by a union's chairman and, where a job needs one, a member it took in.
+    public class UnionRequestsTests : IClassFixture<Players>
+    {
+        const string Main = Players.Ui + "ui_union_mainwindow(Clone)/";
+        const string Ask = Players.Ui + "ui_commontooltipwindow(Clone)/";
+
+        readonly Players m_players;
+
+        public UnionRequestsTests(Players players)
+        {
+            m_players = players;
+        }
+
+        /// <summary>The user's role in the world, a member of the chairman's union: it applies from the union list and the
+        /// chairman takes it in from its member window's applications (on the first call).</summary>
+        static PlayerRun Member(Players players, PlayerRun chairman, string user)
+        {
+            const string Members = Players.Ui + "ui_union_memberwindow(Clone)/";
+            const string Applies = Players.Ui + "ui_union_disposeapplywindow(Clone)/";
+            PlayerRun player = players.InWorld(user);
+            if (players.Role(user).Union == null)
+            {
+                Players.OpenFunction(player, 79000055, Players.Ui + "ui_union_listwindow(Clone)/m_aListControl/unionlist_listmodel(Clone)/m_unionName");
+                player.Click(Players.Ui + "ui_union_listwindow(Clone)/m_aApplyUnionBtn");
+                player.Click(Ask + "m_objRightBtn");
+                player.WaitFor(Players.Notice + "  \"Application sent.\"\n");
+                UnionFundsTests.CloseFrame(player);
+                Players.OpenFunction(chairman, 79000056, Members + "m_uiDisposeApply\n");
+                chairman.Click(Members + "m_uiDisposeApply");
+                chairman.Click(Applies + "m_uiListControl/uniondisposeapply_applylistmodel(Clone)/m_uiButtonOK");
+                chairman.WaitFor(screen => screen.Contains(Members + "m_uiOnlineNum  \"2/2\"\n"), "the member taken in");
+                chairman.Click(Applies + "m_uiCloseBtn");
+                UnionFundsTests.CloseFrame(chairman);
+            }
+            return player;
+        }
+
+        [Fact]
+        public void TheMainTabChangesTheNoticePublicizesGivesTheDaysBoxAndLogsTheMemberTakenIn()
+        {
+            const string Notice = Players.Ui + "ui_unionalternoticewindow(Clone)/";
+            const string Publicity = Players.Ui + "ui_union_propagatewindow(Clone)/";
+            const string Review = Players.Ui + "ui_union_reviewwindow(Clone)/";
+            PlayerRun ann = UnionFundsTests.Chairman(m_players, "ann", "Knights");
+            RoleState role = m_players.Role("ann");
+            int pouches = role.Count(51000001);
+            Players.OpenFunction(ann, 79000055, Main + "m_uiAwardName  \"Silver pouch\"\n");
+            // The notice: unchanged it is refused, changed it is the union's.
+            ann.Click(Main + "m_uiEditNotice");
+            ann.Click(Notice + "m_uiUnionSureBtn");
+            ann.WaitFor(Players.Notice + "  \"The notice is unchanged.\"\n");
+            ann.Type("type " + Notice + "m_uiUnionNoticeInput Meet at eight.\n");
+            ann.Click(Notice + "m_uiUnionSureBtn");
+            ann.WaitFor(screen => screen.Contains(Main + "m_uilabelNotice  \"Meet at eight.\"\n") && !screen.Contains(Notice), "the notice changed");
+            // The day's first box (one member in the world) goes to the bag; the next asks for five.
+            ann.Click(Main + "m_uiAwardIcon");
+            ann.WaitFor(Main + "m_uiAwardName  \"Strengthening stone\"\n");
+            ann.Click(Main + "m_uiAwardIcon");
+            ann.WaitFor(Players.Notice + "  \"Not enough members came into the world today.\"\n");
+            // The publicity is a world line; a second one waits for its cooldown.
+            ann.Click(Main + "m_uiPublicityBtn");
+            ann.Type("type " + Publicity + "m_aInput Strong members wanted\n");
+            ann.Click(Publicity + "m_objPublish");
+            string line = ann.WaitFor("Knights is recruiting: Strong members wanted");
+            ann.Click(Main + "m_uiPublicityBtn");
+            ann.Click(Publicity + "m_objPublish");
+            string cooling = ann.WaitFor(Players.Notice + "  \"Wait a moment before publicizing again.\"\n");
+            ann.Click(Publicity + "m_objClose");
+            // The relationships: no union fought this one.
+            ann.Click(Main + "m_uiUnionRelationship");
+            ann.WaitFor(Players.Ui + "ui_union_relationshipwindow(Clone)/m_uiNotHaveMemberObj\n");
+            ann.Click(Players.Ui + "ui_union_relationshipwindow(Clone)/m_uiCloseBtn");
+            UnionFundsTests.CloseFrame(ann);
+            // The log lists the member taken in.
+            Member(m_players, ann, "bob");
+            Players.OpenFunction(ann, 79000055, Main + "m_uiUnionReviewBtn\n");
+            ann.Click(Main + "m_uiUnionReviewBtn");
+            ann.WaitFor(Review + "m_aListControl/unionreview_reviewmodel(Clone)/m_uiEvent  \"" + m_players.Role("bob").Info.roleName + " joined the union.\"\n");
+            ann.Click(Review + "m_aCloseBtn");
+            UnionFundsTests.CloseFrame(ann);
+
+            Assert.Contains("[url=union:" + role.Info.roleId + ":" + role.Union.Id + "]", line);
+            Assert.Contains(Publicity + "m_labelResidueNum  \"2\"\n", cooling);
+            Assert.Equal("Meet at eight.", role.Union.Notice);
+            Assert.Equal(pouches + 1, role.Count(51000001));
+        }
+    }
+}
