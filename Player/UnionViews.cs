@@ -1,7 +1,9 @@
 // The player's part: what the union windows' prefabs hold and no code makes. The donation window (ui_Union_DonateWindow)
 // holds its three donations (UiUnionTechnologyDesigner.allTheStudyItem, one a row of unionconfig's technical_study): a
 // child "Donate<n>" with the donation's widgets (a donation is made by a click at "Donate<n>/m_objClick"). The tech study
-// window (ui_Union_ExplainWindow) holds the slot of a level's cost ("Need1", UiUnionTechStudyDesigner.m_ltNeedItems).
+// window (ui_Union_ExplainWindow) holds the slot of a level's cost ("Need1", UiUnionTechStudyDesigner.m_ltNeedItems). The
+// emblem window (ui_Union_BigFlagWindow) centres its colours on their table, whose colour cells are centred by a click on
+// themselves (UICenterOnClick on the cell that UiUnionChangeIconColorPanel is).
 using System.Collections.Generic;
 using RENLABEX.Ui;
 using UnityEngine;
@@ -28,6 +30,18 @@ namespace Player
                 var need = child.AddComponent<UiCommonSmallItemPanel>();
                 ViewPrefabs.AddWidgets(child, need, 1, PrefabContent.NewChild);
                 PrefabLists.Field<List<UiCommonSmallItemPanel>>(script, "m_ltNeedItems").Add(need);
+            }
+            else if (script is UiUnionSelectIconDesigner)
+            {
+                var emblem = (UiUnionSelectIconDesigner)script;
+                Object.DestroyImmediate(emblem.m_uiColorCenterOnChild.gameObject);
+                emblem.m_uiColorCenterOnChild = emblem.m_uiColorTable.gameObject.AddComponent<UICenterOnChild>();
+            }
+            else if (script is UiUnionChangeIconColorPanel)
+            {
+                var colour = (UiUnionChangeIconColorPanel)script;
+                Object.DestroyImmediate(colour.m_uiUnionIconClickObject.gameObject);
+                colour.m_uiUnionIconClickObject = prefab.AddComponent<UICenterOnClick>();
             }
         }
     }

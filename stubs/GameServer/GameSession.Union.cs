@@ -30,7 +30,7 @@ namespace GameServer
             info.uninoNotice = union.Notice;
             info.chairmanName = union.Members[0].Info.roleName;
             info.chairmanId = union.Members[0].Info.roleId;
-            info.headInfo = new UnionHeadInfo();
+            info.headInfo = union.Head;
             return info;
         }
 
@@ -61,7 +61,7 @@ namespace GameServer
             detail.myJob = union.Members[0] == role ? UnionChairman : UnionMember;
             detail.chairmanRoleId = union.Members[0].Info.roleId;
             detail.chairmanName = union.Members[0].Info.roleName;
-            detail.headInfo = new UnionHeadInfo();
+            detail.headInfo = union.Head;
             detail.unionCreateTime = union.CreateTime;
             detail.vid = "";
             detail.dynamicInfo = new UnionDynamicInfo();
@@ -125,6 +125,7 @@ namespace GameServer
                 union.Id = m_server.NextUnionId++;
                 union.Name = msg.uninoName;
                 union.Notice = msg.note;
+                union.Head = NewUnionHead(msg.uninoName);
                 union.CreateTime = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
                 union.Members.Add(Role);
                 m_server.Unions.Add(union);

@@ -2,7 +2,8 @@
 // (its members taken in, the newest first), its publicity (a world line whose link applies to the union; unionconfig's
 // Propaganda_time a day, Propaganda_cd seconds apart), the day's reward boxes (unionconfig's sign_reward: a box for so
 // many members in the world today, each once a day) and its relationships with other unions (the members they killed,
-// goods and flags they took: roles fight no other roles in the stand-in's world, so no union has any).
+// goods and flags they took: roles fight no other roles in the stand-in's world, so no union has any). Its emblem: every
+// shown union_icon is open to it, and the chairman changes it for unionconfig's reviseicon_spend of the union's funds.
 using System;
 using System.Collections.Generic;
 using message;
@@ -131,6 +132,50 @@ namespace GameServer
         void OnUnionRelationships(CUnionRelationshipMsg1090 msg)
         {
             Send(1091, new SUnionRelationshipMsg1091());
+        }
+
+        /// <summary>A new union's emblem: union_icon's first, in union_icon_color's first, marked with its name's first letter.</summary>
+        static UnionHeadInfo NewUnionHead(string name)
+        {
+            return new UnionHeadInfo { floorId = Tables.Int(Tables.Rows("union_icon")[0], "id"), floorColor = Tables.Int(Tables.Rows("union_icon_color")[0], "id"), markName = name.Substring(0, 1) };
+        }
+
+        void OnUnionIcons(CRequestUnionIconOpenListMsg1691 msg)
+        {
+            var ret = new SResponseUnionIconOpenListMsg1692();
+            foreach (Dictionary<string, string> icon in Tables.Rows("union_icon"))
+            {
+                if (Tables.Int(icon, "use_or_not") != 0)
+                {
+                    ret.unionIconOpenIds.Add(Tables.Int(icon, "id"));
+                }
+            }
+            Send(1692, ret);
+        }
+
+        void OnChangeUnionIcon(CEditUnionFloorIconMsg1302 msg)
+        {
+            int cost = Tables.Int(Tables.Row("unionconfig", UnionConfigId), "reviseicon_spend");
+            UnionState union = Role.Union;
+            var ret = new SEditUnionFloorIconResultMsg1303();
+            List<RoleState> members = new List<RoleState> { Role };
+            lock (m_server.SocialLock)
+            {
+                if (union != null && union.Members[0] == Role && union.Money >= cost && !string.IsNullOrEmpty(msg.markName)
+                    && Tables.Row("union_icon", msg.floorId) != null && Tables.Row("union_icon_color", msg.floorColorId) != null)
+                {
+                    union.Money -= cost;
+                    union.Head = new UnionHeadInfo { floorId = msg.floorId, markName = msg.markName, floorColor = msg.floorColorId };
+                    ret.result = true;
+                    ret.headInfo = union.Head;
+                    members = new List<RoleState>(union.Members);
+                }
+            }
+            if (ret.result)
+            {
+                SendUnionFunds(union);
+            }
+            SendToEach(members, 1303, ret);
         }
     }
 }

@@ -48,6 +48,8 @@ namespace GameServer
         public int Publicities;
         public int PublicityDay;
         public int PublicityTime;
+        /// <summary>The union's emblem.</summary>
+        public message.UnionHeadInfo Head;
         /// <summary>The union's funds (its members' donations, less what its buildings and its dungeon cost).</summary>
         public int Money;
         /// <summary>The levels of the union's buildings (unionbuilding) that rose above 1.</summary>

@@ -90,5 +90,45 @@ namespace Game.Tests
             Assert.Equal("Meet at eight.", role.Union.Notice);
             Assert.Equal(pouches + 1, role.Count(51000001));
         }
+
+        [Fact]
+        public void TheChairmanChangesTheEmblemForTheUnionsFunds()
+        {
+            const string Emblem = Players.Ui + "ui_union_bigflagwindow(Clone)/";
+            const string Donate = Players.Ui + "ui_union_donatewindow(Clone)/";
+            PlayerRun ann = UnionFundsTests.Chairman(m_players, "ann", "Knights");
+            UnionState union = m_players.Role("ann").Union;
+            if (union.Money < 100)
+            {
+                // Too few funds: the window refuses a new emblem before it asks.
+                Players.OpenFunction(ann, 79000055, Main + "m_uiBasicInfoPanel/m_uiObjClickIcon\n");
+                ann.Click(Main + "m_uiBasicInfoPanel/m_uiObjClickIcon");
+                ann.Click(Emblem + "m_uiUnioniconBaseTable/bigflagwindow_bigflagmodel(Clone)#2/m_uiUnionClickObject");
+                ann.Click(Emblem + "m_uiSaveBtn");
+                ann.WaitFor(Players.Notice + "  \"The union has not enough funds.\"\n");
+                ann.Click(Emblem + "m_uiCloseBtn");
+                UnionFundsTests.CloseFrame(ann);
+                Players.OpenFunction(ann, 79000321, Donate + "Donate3/m_objClick\n");
+                ann.Click(Donate + "Donate3/m_objClick");
+                ann.Click(Donate + "m_objClose");
+                ann.WaitFor(screen => !screen.Contains(Donate), "the donation window closed");
+            }
+            int funds = union.Money;
+            Players.OpenFunction(ann, 79000055, Main + "m_uiBasicInfoPanel/m_uiLabelUnionMarkName  \"K\"\n");
+            ann.Click(Main + "m_uiBasicInfoPanel/m_uiObjClickIcon");
+            string window = ann.WaitFor(Emblem + "m_uiUnioniconBaseTable/bigflagwindow_bigflagmodel(Clone)/m_uiName  \"Eagle\"\n");
+            ann.Click(Emblem + "m_uiColorTable/surfacemainwindow2_colorpalette_model(Clone)#2/theSprite");
+            ann.Click(Emblem + "m_uiUnioniconBaseTable/bigflagwindow_bigflagmodel(Clone)#2/m_uiUnionClickObject");
+            ann.Type("type " + Emblem + "m_uiUnionIconName N\n");
+            ann.Click(Emblem + "m_uiSaveBtn");
+            ann.WaitFor(Ask + "m_UILabelMsgContent  \"Change the emblem for 100 union funds?\"\n");
+            ann.Click(Ask + "m_objRightBtn");
+            ann.WaitFor(screen => screen.Contains(Main + "m_uiBasicInfoPanel/m_uiLabelUnionMarkName  \"N\"\n") && !screen.Contains(Emblem), "the emblem changed");
+            UnionFundsTests.CloseFrame(ann);
+
+            Assert.Contains(Emblem + "m_uiUnioniconBaseTable/bigflagwindow_bigflagmodel(Clone)/m_uiName  \"Wolf\"\n", window);
+            Assert.Equal(new[] { 2, 2 }, new[] { union.Head.floorId, union.Head.floorColor });
+            Assert.Equal(funds - 100, union.Money);
+        }
     }
 }
