@@ -15,6 +15,8 @@ namespace GameServer
         const int NameTakenTxt = 90190001;
         /// <summary>The row of unionconfig the client reads (UnionConfigData.GetData).</summary>
         const int UnionConfigId = 75000123;
+        /// <summary>The union list row's text of the level a union takes roles from.</summary>
+        const int JoinLevelTxt = 90095432;
 
         /// <summary>The union as the role sees it in the list.</summary>
         static UnionInfo UnionInfoOf(UnionState union, RoleState role)
@@ -31,6 +33,8 @@ namespace GameServer
             info.chairmanName = union.Members[0].Info.roleName;
             info.chairmanId = union.Members[0].Info.roleId;
             info.headInfo = union.Head;
+            info.limitLevelJoin = union.JoinLevel;
+            info.isAutoJoin = union.AutoJoin;
             return info;
         }
 
@@ -62,6 +66,8 @@ namespace GameServer
             detail.chairmanRoleId = union.Members[0].Info.roleId;
             detail.chairmanName = union.Members[0].Info.roleName;
             detail.headInfo = union.Head;
+            detail.limitLevelJoin = union.JoinLevel;
+            detail.isAutoJoin = union.AutoJoin;
             detail.unionCreateTime = union.CreateTime;
             detail.vid = "";
             detail.dynamicInfo = new UnionDynamicInfo();
@@ -163,6 +169,7 @@ namespace GameServer
                     {
                         ret.memberInfo.Add(UnionMemberOf(member, union));
                     }
+                    ret.chairmanLeavePosition = ChairmanAway(union);
                 }
             }
             Send(353, ret);
@@ -184,20 +191,45 @@ namespace GameServer
 
         void OnApplyUnion(CApplyAddUnionMsg359 msg)
         {
+            // A role below the union's join level is refused (the list row's text names the level); a union that takes
+            // roles in at once (its audit setting) does so, else the chairman hears of the application.
             var ret = new SAddUnionResultMsg593();
             ret.unionId = msg.unionId;
             RoleState chairman = null;
+            List<RoleState> members = null;
+            int level = 0;
             lock (m_server.SocialLock)
             {
                 UnionState union = m_server.Unions.Find(u => u.Id == msg.unionId);
-                if (union != null && Role.Union == null && !union.Applies.Contains(Role))
+                if (union != null && Role.Union == null && Role.Info.level < union.JoinLevel)
+                {
+                    level = union.JoinLevel;
+                }
+                else if (union != null && Role.Union == null && union.AutoJoin)
+                {
+                    members = new List<RoleState>(union.Members);
+                    Join(union, Role);
+                    ret.flag = true;
+                }
+                else if (union != null && Role.Union == null && !union.Applies.Contains(Role))
                 {
                     union.Applies.Add(Role);
                     chairman = union.Members[0];
                     ret.flag = true;
                 }
             }
+            if (level > 0)
+            {
+                var alert = new SAlertMsg41();
+                alert.txtData = new TxtDataMsg { txtId = JoinLevelTxt };
+                alert.txtData.paraIds.Add(new TxtParaDataMsg { context = level.ToString() });
+                Send(41, alert);
+            }
             Send(593, ret);
+            if (members != null)
+            {
+                Joined(Role, members);
+            }
             if (chairman != null && chairman.Session != null)
             {
                 var apply = new BApplyUnionMsg358();
@@ -236,20 +268,14 @@ namespace GameServer
                     return;
                 }
                 RoleState applicant = union.Applies.Find(r => r.Info.roleId == msg.roleId);
+                members = new List<RoleState>(union.Members);
                 if (msg.handleType == 1 && applicant != null && applicant.Union == null)
                 {
-                    union.Members.Add(applicant);
-                    applicant.Union = union;
-                    foreach (UnionState other in m_server.Unions)
-                    {
-                        other.Applies.Remove(applicant);
-                    }
+                    Join(union, applicant);
                     joined = applicant;
                     refused.Clear();
-                    AddUnionLog(union, UnionLogAgree, applicant.Info.roleName);
                 }
                 union.Applies.RemoveAll(r => refused.Contains(r.Info.roleId));
-                members = new List<RoleState>(union.Members);
             }
             foreach (int id in refused)
             {
@@ -258,13 +284,29 @@ namespace GameServer
                 fail.roleId = id;
                 Send(361, fail);
             }
-            if (joined == null)
+            if (joined != null)
             {
-                return;
+                Joined(joined, members);
             }
+        }
+
+        /// <summary>The role is the union's member (under SocialLock): its applications end, the union's log lists it.</summary>
+        void Join(UnionState union, RoleState role)
+        {
+            union.Members.Add(role);
+            role.Union = union;
+            foreach (UnionState other in m_server.Unions)
+            {
+                other.Applies.Remove(role);
+            }
+            AddUnionLog(union, UnionLogAgree, role.Info.roleName);
+        }
+
+        /// <summary>The members before it hear of the role that joined; the role gets its union.</summary>
+        static void Joined(RoleState joined, List<RoleState> members)
+        {
             var added = new SAddUnionMemberMsg362();
             added.memberInfo = UnionMemberOf(joined, joined.Union);
-            members.Remove(joined);
             SendToEach(members, 362, added);
             if (joined.Session != null)
             {

@@ -48,6 +48,9 @@ namespace GameServer
         public int Publicities;
         public int PublicityDay;
         public int PublicityTime;
+        /// <summary>The level a role applies from, and whether an application joins at once.</summary>
+        public int JoinLevel;
+        public bool AutoJoin;
         /// <summary>The union's emblem.</summary>
         public message.UnionHeadInfo Head;
         /// <summary>The union's funds (its members' donations, less what its buildings and its dungeon cost).</summary>

@@ -19,14 +19,16 @@ namespace Game.Tests
 
         /// <summary>The user's role in the world, a member of the chairman's union: it applies from the union list and the
         /// chairman takes it in from its member window's applications (on the first call).</summary>
-        static PlayerRun Member(Players players, PlayerRun chairman, string user)
+        static PlayerRun Member(Players players, PlayerRun chairman, string union, string user)
         {
             const string Members = Players.Ui + "ui_union_memberwindow(Clone)/";
             const string Applies = Players.Ui + "ui_union_disposeapplywindow(Clone)/";
             PlayerRun player = players.InWorld(user);
             if (players.Role(user).Union == null)
             {
-                Players.OpenFunction(player, 79000055, Players.Ui + "ui_union_listwindow(Clone)/m_aListControl/unionlist_listmodel(Clone)/m_unionName");
+                const string Row = Players.Ui + "ui_union_listwindow(Clone)/m_aListControl/unionlist_listmodel(Clone)";
+                string list = Players.OpenFunction(player, 79000055, Row + "/m_unionName  \"" + union + "\"\n");
+                player.Click(Players.RowOf(list, Row, "/m_unionName  \"" + union + "\"") + "/m_UnionListToggle");
                 player.Click(Players.Ui + "ui_union_listwindow(Clone)/m_aApplyUnionBtn");
                 player.Click(Ask + "m_objRightBtn");
                 player.WaitFor(Players.Notice + "  \"Application sent.\"\n");
@@ -78,7 +80,7 @@ namespace Game.Tests
             ann.Click(Players.Ui + "ui_union_relationshipwindow(Clone)/m_uiCloseBtn");
             UnionFundsTests.CloseFrame(ann);
             // The log lists the member taken in.
-            Member(m_players, ann, "bob");
+            Member(m_players, ann, "Knights", "bob");
             Players.OpenFunction(ann, 79000055, Main + "m_uiUnionReviewBtn\n");
             ann.Click(Main + "m_uiUnionReviewBtn");
             ann.WaitFor(Review + "m_aListControl/unionreview_reviewmodel(Clone)/m_uiEvent  \"" + m_players.Role("bob").Info.roleName + " joined the union.\"\n");
@@ -129,6 +131,54 @@ namespace Game.Tests
             Assert.Contains(Emblem + "m_uiUnioniconBaseTable/bigflagwindow_bigflagmodel(Clone)/m_uiName  \"Wolf\"\n", window);
             Assert.Equal(new[] { 2, 2 }, new[] { union.Head.floorId, union.Head.floorColor });
             Assert.Equal(funds - 100, union.Money);
+        }
+        [Fact]
+        public void TheAuditSettingRefusesALowLevelTakesInAtOnceAndAMemberTakesOverFromAnAwayChairman()
+        {
+            const string Members = Players.Ui + "ui_union_memberwindow(Clone)/";
+            const string Audit = Players.Ui + "ui_union_reviewsetwindow(Clone)/";
+            const string List = Players.Ui + "ui_union_listwindow(Clone)/";
+            const string Row = Members + "m_uiBaseInfoListControl/unionmember_baseinfolistmodel(Clone)/";
+            PlayerRun kim = UnionFundsTests.Chairman(m_players, "kim", "Keepers");
+            PlayerRun lou = m_players.InWorld("lou");
+            string name = m_players.Role("lou").Info.roleName;
+            // The union takes roles of level 30 at once: the list shows its join button, which refuses a new role.
+            Players.OpenFunction(kim, 79000056, Members + "m_uiAuditSetting\n");
+            kim.Click(Members + "m_uiAuditSetting");
+            kim.Type("type " + Audit + "m_uiLimitLevel 30\n");
+            kim.Click(Audit + "m_uiAutoJoinToggle");
+            kim.Click(Audit + "m_uiSaveBtn");
+            kim.WaitFor(Players.Notice + "  \"The audit setting was saved.\"\n");
+            string list = Players.OpenFunction(lou, 79000055, List + "m_aListControl/unionlist_listmodel(Clone)/m_JoinLimit  \"Level 30 and up\"\n");
+            lou.Click(Players.RowOf(list, List + "m_aListControl/unionlist_listmodel(Clone)", "/m_unionName  \"Keepers\"") + "/m_UnionListToggle");
+            list = lou.WaitFor(List + "m_aJoinToUnionBtn\n");
+            lou.Click(List + "m_aJoinToUnionBtn");
+            lou.Click(Ask + "m_objRightBtn");
+            lou.WaitFor(Players.Notice + "  \"Level 30 and up\"\n");
+            // Any level: the same button takes it in.
+            kim.Click(Members + "m_uiAuditSetting");
+            kim.Type("type " + Audit + "m_uiLimitLevel 0\n");
+            kim.Click(Audit + "m_uiSaveBtn");
+            kim.WaitFor(screen => !screen.Contains(Audit), "the audit setting saved");
+            lou.Click(List + "m_aJoinToUnionBtn");
+            lou.Click(Ask + "m_objRightBtn");
+            lou.WaitFor(screen => !screen.Contains(List), "the list closed on joining");
+            kim.WaitFor(Row + "m_uiLabelName  \"" + name + "\"\n");
+            // The chairman away, the member takes over: without the medal it costs, then with it.
+            kim.Quit();
+            Players.OpenFunction(lou, 79000056, Members + "m_uiChangeToChairman\n");
+            lou.Click(Members + "m_uiChangeToChairman");
+            lou.WaitFor(Players.Notice + "  \"Not enough items: 1 are needed.\"\n");
+            m_players.Server.SessionOf("lou").GiveItem(50000080, 1);
+            // Pressed until the bag holds the medal the server gave.
+            lou.ClickUntil(Members + "m_uiChangeToChairman", Ask + "m_UILabelMsgContent  \"Take over the chairman's job for Lord's medal1?\"\n");
+            lou.Click(Ask + "m_objRightBtn");
+            string taken = lou.WaitFor(screen => !screen.Contains(Members + "m_uiChangeToChairman\n"), "the chairman's job taken");
+
+            Assert.Contains(Members + "m_uiOnlineNum  \"1/2\"\n", taken);
+            Assert.Equal(m_players.Role("lou"), m_players.Role("lou").Union.Members[0]);
+            Assert.Equal(0, m_players.Role("lou").Count(50000080));
+            Assert.Contains(List + "m_aJoinToUnionBtn\n", list);
         }
     }
 }
