@@ -79,10 +79,12 @@ namespace GameServer
             Send(1101, ret);
         }
 
-        /// <summary>The wings of the wing table (back_decoration_info), those the role opened with their level.</summary>
+        /// <summary>The wings of the wing table (back_decoration_info), those the role opened with their level, and the one it wears.</summary>
         void OnWingList(CRequestCurrWingListMsg1476 msg)
         {
             var ret = new SSendWingsListMsg1467();
+            ret.currWingId = Role.WornWing;
+            ret.wingType = Role.WornWingType;
             foreach (Dictionary<string, string> row in Tables.Rows("back_decoration_info"))
             {
                 var wing = new WingDataInfo();

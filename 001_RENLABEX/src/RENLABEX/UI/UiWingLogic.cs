@@ -945,8 +945,9 @@ namespace RENLABEX.Ui
                 CannotUse = 1,
                 CanUse = 2,
                 Using = 3,
-                Default = 4,
-                BeingUsed = 5,
+                // The preview panel's names of the states: no use button, and the button of a wing opened and not worn.
+                Default = CannotUse,
+                BeingUsed = Using,
             }
             public enum E_CustumNotifyType
             {
