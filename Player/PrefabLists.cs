@@ -395,6 +395,25 @@ namespace Player
                     Field<UIToggle>(script, tab).group = (int)E_UIForType.UI_BlackShop;
                 }
             }
+            else if (script is ModeAppearanceDesigner)
+            {
+                // The fashion window's property and dye tabs are one toggle group (its own number: the window's UI type).
+                foreach (string tab in new[] { "m_uiToggleProp", "m_uiToggleDyeing" })
+                {
+                    Field<UIToggle>(script, tab).group = (int)E_UIForType.UI_Fashion;
+                }
+            }
+            else if (script is UiModelAppranceColorPanel)
+            {
+                // The dye tab's schemes carry their places, which its clicks pass on (SetColorState): the fashion's schemes
+                // 1 to 3, the recommended ones 4 and 5.
+                var schemes = new List<UiColorMatchPanel>(List<UiColorMatchPanel>(script, "m_ltColorMatct"));
+                schemes.AddRange(List<UiColorMatchPanel>(script, "m_ltRecommendColorMatct"));
+                for (int i = 0; i < schemes.Count; i++)
+                {
+                    schemes[i].nIndex = i + 1;
+                }
+            }
             else if (script is GARDETOR.UI.UiSearchDesigner)
             {
                 // The market's search text is the label of its input (the window's code reads the label).

@@ -181,6 +181,9 @@ namespace Player
             { "UIDragonTeamRegisterDesigner.m_ltCreateFinshPlayer", 3 },
             // The union party's bonfires, a time a bonfire of its party (CUnionPartyBuildInfo's three).
             { "UiUnionPartyMainWndDesigner.m_arrBonfiresTimePanels", 3 },
+            // The fashion window's dye schemes, slots 1 to 3, and the two recommended ones (UiModelAppranceColorPanel.SetColorState).
+            { "UiModelAppranceColorPanel.m_ltColorMatct", 3 },
+            { "UiModelAppranceColorPanel.m_ltRecommendColorMatct", 2 },
         };
 
         /// <summary>View script to the methods its prefab's buttons call that no [BomberUiMethodEditor] marks.</summary>
@@ -213,6 +216,8 @@ namespace Player
             { "UiFashionBuyDesigner.Label_BuyCostNum", "obj_BuyRoot" },
             { "UiFashionBuyDesigner.Sprite_BuyCostIcon", "obj_BuyRoot" },
             { "UiFashionBuyDesigner.Label_TimeCounting", "m_ObjItemReceiveBtn" },
+            // The dye tab's words for a fashion that takes no dye are inside their part, which a dyeable fashion hides.
+            { "UiModelAppranceColorPanel.noColors_notice", "noColors_parent" },
             // An honor article's locked text is inside its locked state's switch, which an open article hides.
             { "UiHonorNeedArticlePanel.m_uiUnOpenText", "m_UnOpenSwitch" },
             // The dragon team's create window shows the started team's name, button and members inside its join part, which

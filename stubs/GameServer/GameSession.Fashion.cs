@@ -27,8 +27,8 @@ namespace GameServer
 
         /// <summary>
         /// Activating a fashion the role does not have yet: the items of the row's spend_waiguan ("item:count") leave the bag
-        /// and the role has it (level 1, no time limit), sent as a new look and as the result. A fashion already had, another
-        /// type of look, or too few items change nothing.
+        /// and the role has it (level 1, no time limit, with its dye schemes), sent as a new look and as the result. A fashion
+        /// already had, another type of look, or too few items change nothing.
         /// </summary>
         void OnActivateLook(CActivateBackWing993 msg)
         {
@@ -45,7 +45,7 @@ namespace GameServer
                 ret.level = 1;
                 var look = new SNewAddBackWingMsg625();
                 look.type = msg.type;
-                look.info = new BackWingInfo { backId = msg.backWingId, level = 1, limitTime = -1 };
+                look.info = FashionInfo(msg.backWingId);
                 Send(625, look);
             }
             Send(994, ret);
