@@ -386,6 +386,13 @@ namespace Player
                 {
                     List<UIToggle>(script, "m_arrActivityToggle").Add(PrefabContent.NewChild(prefab, "Tab" + i).AddComponent<UIToggle>());
                 }
+                // The day's experience bar has its foreground and background, along which its reward slots are placed.
+                foreach (UiActivityTabPanel tab in prefab.GetComponentsInChildren<UiActivityTabPanel>(true))
+                {
+                    UIProgressBar bar = Field<UIProgressBar>(tab, "m_uiProgressBar");
+                    bar.foregroundWidget = PrefabContent.NewChild(bar.gameObject, "Foreground").AddComponent<UISprite>();
+                    bar.backgroundWidget = PrefabContent.NewChild(bar.gameObject, "Background").AddComponent<UISprite>();
+                }
             }
             else if (script is UiBlackMarketDesigner)
             {

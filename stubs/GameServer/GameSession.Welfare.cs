@@ -1,5 +1,5 @@
 // Stand-in of the game's servers: the day's activities with the role's progress (a join counted where the activity's Go
-// leads), and the welfare window's daily sign-in.
+// leads) and the day's experience rewards, and the welfare window's daily sign-in.
 using System;
 using System.Collections.Generic;
 using message;
@@ -17,7 +17,49 @@ namespace GameServer
                 ret.activityInfo.Add(Activity(row));
                 ret.dayExperience += ret.activityInfo[ret.activityInfo.Count - 1].getExperience;
             }
+            ret.dayRewardIndex.AddRange(DayRewardsTaken());
             Send(639, ret);
+        }
+
+        /// <summary>The day's experience rewards taken today (their places in gameconfig's date_vitality, from 1).</summary>
+        List<int> DayRewardsTaken()
+        {
+            if (Role.DayRewardsOn != Today())
+            {
+                Role.DayRewardsOn = Today();
+                Role.DayRewardsTaken.Clear();
+            }
+            return Role.DayRewardsTaken;
+        }
+
+        /// <summary>
+        /// A day's experience reward (type 1, its place in gameconfig's date_vitality "experience:item:count,…"): once a day,
+        /// when the day's experience of the activities reaches it, its item goes to the bag. Else (a week's reward: the
+        /// server counts no week's experience) the answer refuses it.
+        /// </summary>
+        void OnActivityReward(CrewardExperienceMsg641 msg)
+        {
+            var ret = new SrewardExperienceResultMsg642 { type = msg.type, rewardIndex = msg.rewardIndex };
+            string[] rewards = Tables.Rows("gameconfig")[0]["date_vitality"].Split(',');
+            int experience = 0;
+            foreach (Dictionary<string, string> row in Tables.Rows("activebase"))
+            {
+                experience += Activity(row).getExperience;
+            }
+            string[] reward = msg.type == 1 && msg.rewardIndex >= 1 && msg.rewardIndex <= rewards.Length ? rewards[msg.rewardIndex - 1].Split(':') : null;
+            if (reward != null && !DayRewardsTaken().Contains(msg.rewardIndex) && experience >= int.Parse(reward[0]))
+            {
+                Role.DayRewardsTaken.Add(msg.rewardIndex);
+                GiveItem(int.Parse(reward[1]), int.Parse(reward[2]));
+                ret.result = true;
+            }
+            Send(642, ret);
+        }
+
+        /// <summary>The coming updates that the activity window previews: the server announces none.</summary>
+        void OnActivityPreview(CGetPreviewInfoMsg20038 msg)
+        {
+            Send(20039, new SPreviewInfoResultMsg20039());
         }
 
         /// <summary>An activity of activebase, open, with the role's joins of today and the experience they gave.</summary>

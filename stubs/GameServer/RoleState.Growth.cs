@@ -7,6 +7,9 @@ namespace GameServer
     {
         /// <summary>How often the role joined each activity today, by activity id.</summary>
         public readonly Dictionary<int, int> ActivityCounts = new Dictionary<int, int>();
+        /// <summary>The day (yyyymmdd) and the day's experience rewards taken then (their places in date_vitality).</summary>
+        public int DayRewardsOn;
+        public readonly List<int> DayRewardsTaken = new List<int>();
         /// <summary>The days signed in this month, and the day (yyyymmdd) of the last sign-in.</summary>
         public int SignDays;
         public int SignedOn;

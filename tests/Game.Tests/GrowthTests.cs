@@ -202,10 +202,22 @@ namespace Game.Tests
             jo.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
             jo.WaitFor(screen => screen.Contains("\nMapConfig1001\n") && !screen.Contains(InDungeon), "the world's map");
             string activities = Players.OpenFunction(jo, 79000030, Activity + "/m_uiLabelActivityEnterCount");
+            // The join's 10 experience reach the day's first reward (gameconfig's date_vitality), which the slot takes; the
+            // second's 30 not yet: its slot shows the reward's tips and asks nothing.
+            const string Slot = Players.Ui + "ui_event_eventmainwindow(Clone)/m_uiActivityHasRewardPanel/m_uiProgressBar/eventwindow_progressbarthumb(Clone)";
+            jo.Click(Slot + "/m_traActivityRewardCollider");
+            string taken = jo.WaitFor(Slot + "/m_uiSpriteReceived\n");
+            jo.Click(Slot + "#2/m_traActivityRewardCollider");
+            string tips = jo.WaitFor(Players.Ui + "ui_commonitemtipswindow(Clone)/m_aUiItemHeadInfo/m_uiLabelName");
 
             Assert.Contains(Activity + "/m_uiLabelActivityEnterCount  \"Joins: 1/3\"\n", activities);
             Assert.Contains(Activity + "/m_uiLabelActivityReward  \"Experience: 10/30\"\n", activities);
+            Assert.Contains(Slot + "/m_objCanReceiveAward\n", activities);
             Assert.Equal(1, m_players.Role("jo").ActivityCounts[94000001]);
+            Assert.Contains(Slot + "/m_uiLabelActivityNeedNum  \"10\"\n", taken);
+            Assert.Equal(1, m_players.Role("jo").Count(30100001));
+            Assert.Contains("m_uiLabelName  \"[c][ededed]Mount feed[-][/c]\"\n", tips);
+            Assert.Equal(new[] { 1 }, m_players.Role("jo").DayRewardsTaken);
         }
 
         [Fact]
