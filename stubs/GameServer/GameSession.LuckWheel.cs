@@ -3,7 +3,8 @@
 // spins are the constants below. A spin of one is free once a day (the next one from the next midnight), else it costs
 // the one-spin price; a spin of lotNumber costs the many-spin price; the Jade leaves the role. Each spin lands on a cell
 // at random, whose items go to the bag; the role's score grows by gameconfig's single_lucky_coin (one spin) or
-// more_lucky_coin (many).
+// more_lucky_coin (many). Its exchange boxes (the constant below) give their items once each to a role whose score
+// reached the box's trigger; the score stays.
 using System;
 using message;
 
@@ -17,6 +18,8 @@ namespace GameServer
         const int LuckWheelOncePrice = 50;
         const int LuckWheelManyPrice = 225;
         const int LuckWheelMany = 5;
+        /// <summary>The wheel's exchange boxes: "box:trigger score:item:count", one a box.</summary>
+        static readonly string[] s_luckWheelBoxes = { "1:10:30100001:2", "2:50:30100002:1" };
 
         /// <summary>The week's end (ms), a week from the day's midnight.</summary>
         static long LuckWheelEnd()
@@ -55,6 +58,11 @@ namespace GameServer
                 petShow = "0",
                 wingShow = "0",
             };
+            foreach (string box in s_luckWheelBoxes)
+            {
+                string[] part = box.Split(':');
+                ret.luckDrawData.boxList.Add(new LuckDrawBoxData { box = int.Parse(part[0]), trigger = int.Parse(part[1]), reward = part[2] + ":" + part[3] });
+            }
             ret.luckDrawInfo = LuckDrawInfo();
             Send(1544, ret);
         }
@@ -64,6 +72,7 @@ namespace GameServer
             var info = new LuckDrawInfo();
             info.rankScore = Role.LuckWheelScore;
             info.freeRemainTime = Math.Max(0, Role.LuckWheelFreeAt - DateTimeOffset.UtcNow.ToUnixTimeSeconds());
+            info.rewardReceived.AddRange(Role.LuckWheelBoxes);
             return info;
         }
 
@@ -95,6 +104,22 @@ namespace GameServer
             Role.LuckWheelScore += Tables.Int(Tables.Rows("gameconfig")[0], msg.type == 0 ? "single_lucky_coin" : "more_lucky_coin");
             ret.luckDrawInfo = LuckDrawInfo();
             Send(1542, ret);
+        }
+    
+        /// <summary>An exchange box not taken yet whose trigger the role's score reached: its items to the bag (rst 0); else rst 1.</summary>
+        void OnLuckWheelBox(CReceiveLuckDrawReward1547 msg)
+        {
+            string box = Array.Find(s_luckWheelBoxes, b => b.StartsWith(msg.reward + ":"));
+            string[] part = box == null ? null : box.Split(':');
+            var ret = new SReceiveLuckDrawReward1548 { rst = 1 };
+            if (part != null && !Role.LuckWheelBoxes.Contains(msg.reward) && Role.LuckWheelScore >= int.Parse(part[1]))
+            {
+                Role.LuckWheelBoxes.Add(msg.reward);
+                GiveItem(int.Parse(part[2]), int.Parse(part[3]));
+                ret.rst = 0;
+            }
+            ret.luckDrawInfo = LuckDrawInfo();
+            Send(1548, ret);
         }
     }
 }

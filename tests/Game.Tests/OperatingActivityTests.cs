@@ -466,14 +466,27 @@ namespace Game.Tests
             ann.Click(Window + "/MoreClickBtn");
             ann.WaitFor(Tooltip + "/m_UILabelMsgContent  \"Not enough Jade. Go to recharge?\"\n");
             ann.Click(Tooltip + "/m_objLeftBtn");
+            RoleState role = m_players.Role("ann");
+            int count = int.Parse(won.Split(Reward + "/panel_less_5_table/rewardedpopup_iconmodel(Clone)/theNum  \"")[1].Split('"')[0]);
+            Assert.Equal(held + count, Array.ConvertAll(cells, role.Count).Sum());
+            // The score's exchange boxes (1547 -> 1548): the one of 10 points gives its two potions; the one of 50 is out of
+            // reach, which the code says and sends nothing.
+            const string Row = Players.Ui + "ui_luckwheel_rankboxwindow(Clone)/BoxTable/luckwheelrankwindow_rankboxmodel(Clone)";
+            ann.Click(Window + "/ExchangeBoxBtn");
+            string boxes = ann.WaitFor(Players.Ui + "ui_luckwheel_rankboxwindow(Clone)/HaveScore  \"10\"\n");
+            ann.Click(Players.RowOf(boxes, Row, "/ScoreLimit  \"10\"") + "/ExchangeBtn");
+            string taken = ann.WaitFor(Row + "/HaveGet\n");
+            ann.Click(Players.RowOf(taken, Row, "/ScoreLimit  \"50\"") + "/ExchangeBtn");
+            ann.WaitFor(Players.Notice + "  \"Your points are not enough for this box.\"\n");
+            ann.Click(Players.Ui + "ui_luckwheel_rankboxwindow(Clone)/CloseBtn");
             ann.Click(Window + "/CloseObj");
             ann.WaitFor(screen => !screen.Contains(Window + "\n"), "the window closed");
 
             Assert.Contains(Window + "/arrItem15/Itembase/m_LabelName  \"Healing Potion\"\n", wheel);
             Assert.Contains(Window + "/ScoreNumLabel  \"10\"\n", spun);
-            int count = int.Parse(won.Split(Reward + "/panel_less_5_table/rewardedpopup_iconmodel(Clone)/theNum  \"")[1].Split('"')[0]);
-            RoleState role = m_players.Role("ann");
-            Assert.Equal(held + count, Array.ConvertAll(cells, role.Count).Sum());
+            Assert.Contains(Row + "/arrItem0/m_LabelName  \"Travel Scroll\"\n", boxes);
+            Assert.Equal(held + count + 2, Array.ConvertAll(cells, role.Count).Sum());
+            Assert.Equal(new[] { 1 }, role.LuckWheelBoxes);
             Assert.Equal(10, role.LuckWheelScore);
             Assert.Equal(100, role.Coin(3));
         }
