@@ -87,6 +87,11 @@ namespace Player
                 // The growth fund's list: one cell a line.
                 Field<RENLABEXListControl>(script, "controlList").m_nCellHorizonCount = 1;
             }
+            else if (script is UiSelfSelectWheelDesigner)
+            {
+                // The select wheel's choice of rewards: five a line.
+                Field<RENLABEXListControl>(prefab.GetComponentInChildren<UiSelfSelectWheelSelectPanel>(true), "m_ListControl").m_nCellHorizonCount = 5;
+            }
             else if (script is UiMountUpgrateDesigner)
             {
                 // The grade-up panel's effect object carries the panel that loads its effect.

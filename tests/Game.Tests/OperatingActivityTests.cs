@@ -510,6 +510,18 @@ namespace Game.Tests
             ann.Click(Window + "/m_objSelectBtn");
             ann.Click(Window + "/m_objRollBtn");
             ann.WaitFor(Players.Notice + "  \"Confirm the rewards you chose before rolling.\"\n");
+            // The first place's potion taken out, the choice is not confirmed; the five potions (a choice beyond the
+            // places') put in its place, it is (2585 -> 2586), and the place keeps them when the window opens again.
+            const string Choice = Window + "/m_uiSelectPanel/m_ListControl/customizewheelwindow_rewarditemmodel(Clone)";
+            ann.Click(Choice + "/OnSelected");
+            ann.Click(Window + "/m_uiSelectPanel/m_objSure");
+            ann.WaitFor(Players.Notice + "  \"Choose a reward for every place first.\"\n");
+            ann.Click(Choice + "#9/OnSelected");
+            ann.Click(Window + "/m_uiSelectPanel/m_objSure");
+            ann.WaitFor(screen => screen.Contains(Window + "/awards0/m_uiItem/m_LabelNumber  \"5\"\n") && !screen.Contains(Window + "/m_uiSelectPanel\n"), "the choice kept");
+            ann.Click(Window + "/m_objClose");
+            ann.WaitFor(screen => !screen.Contains(Window + "\n"), "the window closed");
+            Players.OpenFunction(ann, 79003507, Window + "/awards0/m_uiItem/m_LabelNumber  \"5\"\n");
             ann.Click(Window + "/m_objClose");
             ann.WaitFor(screen => !screen.Contains(Window + "\n"), "the window closed");
 
@@ -518,6 +530,7 @@ namespace Game.Tests
             RoleState role = m_players.Role("ann");
             Assert.Equal(held + count, Array.ConvertAll(places, role.Count).Sum());
             Assert.Single(role.SelectWheelRecord);
+            Assert.Equal("30100001:5", role.SelectWheelChoices[1]);
         }
     
 
