@@ -144,15 +144,44 @@ namespace GameServer
             return 0;
         }
 
-        /// <summary>The welfare state's month cards: the role's, with the days left and the day's reward to take (1209 is not answered).</summary>
+        /// <summary>The welfare state's month cards: the role's, with the days left and the day's reward to take, not taken today.</summary>
         List<MonthCardInfo> MonthCards()
         {
             var cards = new List<MonthCardInfo>();
             foreach (KeyValuePair<int, int> card in Role.MonthCards)
             {
-                cards.Add(new MonthCardInfo { id = card.Key, timeRemaining = card.Value, canGetTimes = 1 });
+                cards.Add(new MonthCardInfo { id = card.Key, timeRemaining = card.Value, canGetTimes = MonthCardTakenToday(card.Key) ? 0 : 1 });
             }
             return cards;
+        }
+
+        bool MonthCardTakenToday(int cardId)
+        {
+            int day;
+            return Role.MonthCardTakenOn.TryGetValue(cardId, out day) && day == Today();
+        }
+
+        /// <summary>
+        /// A month card's day's reward: a card of the role's, not taken today, gives the items of its daily privilege
+        /// (recharge_privilege type 1, w_data "item:count"), once a day; else the answer refuses it.
+        /// </summary>
+        void OnTakeMonthCardAward(CTakeMonthCardAwardMsg1209 msg)
+        {
+            var ret = new STakeMonthCardAwardResultMsg1210 { id = msg.id };
+            if (Role.MonthCards.ContainsKey(msg.id) && !MonthCardTakenToday(msg.id))
+            {
+                Role.MonthCardTakenOn[msg.id] = Today();
+                foreach (string privilege in Tables.Row("recharge", msg.id)["privilege"].Split(','))
+                {
+                    Dictionary<string, string> row = Tables.Row("recharge_privilege", int.Parse(privilege));
+                    if (Tables.Int(row, "type") == 1)
+                    {
+                        GiveItems(row["w_data"]);
+                    }
+                }
+                ret.result = true;
+            }
+            Send(1210, ret);
         }
 
         /// <summary>

@@ -21,6 +21,8 @@ namespace GameServer
         /// <summary>The month cards bought, by recharge id, with their days; the new month card's level (monthlycard_strengthen id).</summary>
         public readonly Dictionary<int, int> MonthCards = new Dictionary<int, int>();
         public int MonthCardLevel = 1;
+        /// <summary>The day (yyyymmdd) each month card's daily reward was last taken, by recharge id.</summary>
+        public readonly Dictionary<int, int> MonthCardTakenOn = new Dictionary<int, int>();
         /// <summary>The first and second recharge offers whose reward was taken, by offer id.</summary>
         public readonly List<int> OffersTaken = new List<int>();
         /// <summary>The coin exchanges made today (yyyymmdd) by exchange type.</summary>
