@@ -1,5 +1,6 @@
 // Stand-in of the game's servers: the recharge window's goods (the recharge table) and its orders, which go to the
-// payment service (PaymentStandIn, answering unpaid); a paid order gives the row's Jade and VIP experience.
+// payment service (PaymentStandIn, answering unpaid); a paid order gives the row's Jade and VIP experience. The VIP gifts
+// (the vip table's vip_gift, for its vip_gift_price Gold) are bought once each by a role of their VIP level.
 using System.Collections.Generic;
 using message;
 
@@ -9,10 +10,42 @@ namespace GameServer
     {
         void OnOpenRecharge(COpenRechargeUIMsg1177 msg)
         {
-            // The recharges the role paid have used their first-recharge doubles; no VIP package is bought here.
+            // The recharges the role paid have used their first-recharge doubles; the VIP gifts it bought.
             var ret = new SRechargeInfoMsg1178();
             ret.doubleList.AddRange(Role.RechargesPaid);
+            ret.boughtVIPPackage.AddRange(Role.VipGiftsBought);
             Send(1178, ret);
+        }
+
+        /// <summary>The role's VIP level: past each vip row whose vip_exp its experience reached.</summary>
+        int VipLevel()
+        {
+            int level = 0;
+            foreach (Dictionary<string, string> vip in Tables.Rows("vip"))
+            {
+                // A row's vip_exp is the experience that passes its level.
+                if (Role.VipExp >= Tables.Int(vip, "vip_exp") && Tables.Int(vip, "viplevel") >= level)
+                {
+                    level = Tables.Int(vip, "viplevel") + 1;
+                }
+            }
+            return level;
+        }
+
+        /// <summary>A VIP gift (a vip row) not bought yet, for a role of its VIP level with its price in Gold: bought (1180 true).</summary>
+        void OnBuyVipGift(CBuyVIPPackageMsg1179 msg)
+        {
+            Dictionary<string, string> row = Tables.Row("vip", msg.id);
+            int price = row == null ? 0 : Tables.Int(row, "vip_gift_price");
+            var ret = new SBuyVIPPackageResultMsg1180 { id = msg.id };
+            if (row != null && VipLevel() >= Tables.Int(row, "viplevel") && !Role.VipGiftsBought.Contains(msg.id) && Role.Coin(Gold) >= price)
+            {
+                AddCoin(Gold, -price);
+                Role.VipGiftsBought.Add(msg.id);
+                GiveItems(row["vip_gift"]);
+                ret.result = true;
+            }
+            Send(1180, ret);
         }
 
         void OnRecharge(CRoleRechargeMsg1075 msg)
@@ -33,16 +66,7 @@ namespace GameServer
             AddCoin(Jade, jade);
             Role.RechargesPaid.Add(msg.rechargeId);
             Role.VipExp += Tables.Int(row, "gain_vipexp");
-            int level = 0;
-            foreach (Dictionary<string, string> vip in Tables.Rows("vip"))
-            {
-                // A row's vip_exp is the experience that passes its level.
-                if (Role.VipExp >= Tables.Int(vip, "vip_exp") && Tables.Int(vip, "viplevel") >= level)
-                {
-                    level = Tables.Int(vip, "viplevel") + 1;
-                }
-            }
-            Send(1181, new SVIPExpRefreshMsg1181 { exp = Role.VipExp, level = level });
+            Send(1181, new SVIPExpRefreshMsg1181 { exp = Role.VipExp, level = VipLevel() });
             Send(1197, new SRechargeSuccessMsg1197 { modelId = msg.rechargeId });
             Paid(msg.rechargeId, jade);
         }

@@ -9,6 +9,8 @@ namespace GameServer
         public readonly Dictionary<int, int> Coins = new Dictionary<int, int> { { 1, 1000 }, { 2, 5000 }, { 3, 100 }, { 4, RoleMaxPhysical }, { 35, 200 } };
         /// <summary>The VIP experience that paid recharges gave.</summary>
         public int VipExp;
+        /// <summary>The VIP gifts the role bought, by vip row id.</summary>
+        public readonly List<int> VipGiftsBought = new List<int>();
 
         public int Coin(int coinType)
         {

@@ -81,6 +81,32 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void VipGiftOfTheLevelAPaidRechargeReachedIsBoughtOnceForItsGold()
+        {
+            PlayerRun mia = m_players.InWorld("mia");
+            RoleState role = m_players.Role("mia");
+            const string Vip = Recharge + "theVIP_Pos/";
+
+            // The paid recharge raises the VIP level, whose question opens the recharge window on its VIP page.
+            PayTheFirstRecharge(mia, role);
+            mia.WaitFor(Players.Ui + "ui_commontooltipwindow(Clone)/m_UILabelMsgContent  \"Your VIP level rose. See its privileges?\"\n");
+            mia.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
+            mia.WaitFor(screen => screen.Contains(Vip + "theCanGet_CostLabel  \"100\"\n") && !screen.Contains("ui_commontooltipwindow(Clone)\n"), "the VIP page");
+            mia.Click(Vip + "theBuyBtn");
+            string ask = mia.WaitFor(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn\n");
+            mia.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
+            // The VIP 1 gift bought (1179 -> 189, 116, 1180): its buy gives way to "Bought".
+            string bought = mia.WaitFor(Vip + "theCanNotGet_Label  \"Bought\"\n");
+            mia.Click(Recharge + "theReturnBtn");
+
+            Assert.Contains("m_UILabelMsgContent  \"Buy this VIP gift for 100 Gold?\"\n", ask);
+            Assert.DoesNotContain(Vip + "theCanGet_obj\n", bought);
+            Assert.Equal(900, role.Coin(1));
+            Assert.Equal(1, role.Count(30100001));
+            Assert.Equal(new[] { 2 }, role.VipGiftsBought);
+        }
+
+        [Fact]
         public void NewMonthCardOfARoleWithAPaidCardOpensItsFrameWhereItAdvancesForItsStones()
         {
             PlayerRun lena = m_players.InWorld("lena");
