@@ -87,6 +87,11 @@ namespace Player
                 // The growth fund's list: one cell a line.
                 Field<RENLABEXListControl>(script, "controlList").m_nCellHorizonCount = 1;
             }
+            else if (script is UiSelfSelectWheelDesigner)
+            {
+                // The select wheel's choice of rewards: five a line.
+                Field<RENLABEXListControl>(prefab.GetComponentInChildren<UiSelfSelectWheelSelectPanel>(true), "m_ListControl").m_nCellHorizonCount = 5;
+            }
             else if (script is UiMountUpgrateDesigner)
             {
                 // The grade-up panel's effect object carries the panel that loads its effect.
@@ -385,6 +390,13 @@ namespace Player
                 for (int i = 1; i <= 7; i++)
                 {
                     List<UIToggle>(script, "m_arrActivityToggle").Add(PrefabContent.NewChild(prefab, "Tab" + i).AddComponent<UIToggle>());
+                }
+                // The day's experience bar has its foreground and background, along which its reward slots are placed.
+                foreach (UiActivityTabPanel tab in prefab.GetComponentsInChildren<UiActivityTabPanel>(true))
+                {
+                    UIProgressBar bar = Field<UIProgressBar>(tab, "m_uiProgressBar");
+                    bar.foregroundWidget = PrefabContent.NewChild(bar.gameObject, "Foreground").AddComponent<UISprite>();
+                    bar.backgroundWidget = PrefabContent.NewChild(bar.gameObject, "Background").AddComponent<UISprite>();
                 }
             }
             else if (script is UiBlackMarketDesigner)
