@@ -81,6 +81,10 @@ namespace Player
             { "ui_Strong_StrongMainWindow", "UiBecomeStrongDesigner" },
             // The footmark level-up window's view is spelled apart from its logic UiFootMarkUpgradeLogic.
             { "ui_Foot_StrengthenWindow", "UiFootMarkUpGradeDesigner" },
+            // The talent window's trees, conditions and their lines take their paths through its logic's fields (m_strItemUiPath …).
+            { "talentwindow_Model", "UiTalentItemPanel" },
+            { "talentwindow_requestLabelModel", "UiTalentConditionDesPanel" },
+            { "talentwindow_arrowMode", "UiTalentLinePanel" },
             // The pet dispatch window's view is spelled apart from its logic UiPetDispatchMainLogic.
             { "ui_PetDispatchWindow", "UIPetDispatchMainDesigner" },
             // Its panels, added with AddPanelWithPathAndLoacalData and taken by GetComponent.
@@ -282,6 +286,12 @@ namespace Player
             {
                 // The shadow camera prefab holds the camera ShadowManager takes.
                 prefab.AddComponent<Camera>();
+                return;
+            }
+            // The talent window's condition rows: a bare label (UiTalentConditionDesPanel takes the UILabel on its root).
+            if (string.Equals(name, "talentwindow_LabelModel", StringComparison.OrdinalIgnoreCase))
+            {
+                prefab.AddComponent<UILabel>();
                 return;
             }
             Type type = Views.TryGetValue(name, out view) ? FindView(view) : ViewRules.Find(path);

@@ -27,9 +27,9 @@ public class UiTalentLogic : UiFrameViewLogic
         UnLockConditionsDes,                    // 解锁条件描述
 
         TalentDesCount,
-        CheckDistributionPoint = 4,
-        CurLevelDes = 5,
-        LevelUnlockConditions = 6,
+        CheckDistributionPoint = UnLockConditionsDes,
+        CurLevelDes = CurrentLevelDes,
+        LevelUnlockConditions = UnLockConditionsDes,
     }
 
     public delegate void DelegateReturnTalentInfoUpdate();

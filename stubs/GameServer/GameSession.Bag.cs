@@ -59,6 +59,7 @@ namespace GameServer
             coins.silver = Role.Coin(Silver);
             coins.jade = Role.Coin(Jade);
             coins.physical = Role.Coin(Physical);
+            coins.talent = Role.Coin(TalentPoint);
             Send(151, coins);
         }
 
