@@ -1,6 +1,7 @@
 // Stand-in of the game's servers: the black market. A role puts goods of its bag on sale at a price a piece (Gold);
 // every role on the server sees the listings and buys them at that price: the goods go to the buyer's bag, the Gold
-// to the seller. A role keeps listings among its favorites, and finds them by type, name and page.
+// to the seller; the seller may take its listing down again. A role keeps listings among its favorites, and finds them
+// by type, name and page.
 using System.Collections.Generic;
 using message;
 
@@ -187,6 +188,20 @@ namespace GameServer
                 ret.item = MarketItem(m_server.Market.Add(Role.Info.roleId, msg.itemModelId, msg.num, msg.currPrice, 0));
             }
             Send(200, ret);
+        }
+
+        /// <summary>The role's own listing leaves the market and its goods go back to its bag; one sold or gone: result 1.</summary>
+        void OnMarketWithdraw(CBlackMarketWithdrawItemMsg262 msg)
+        {
+            var ret = new SBlackMarketWithdrawItemResultMsg263 { id = msg.id, result = 1 };
+            Market.Listing listing = m_server.Market.Find(msg.id);
+            int num = listing != null ? listing.Num : 0;
+            if (Role != null && listing != null && listing.SellerId == Role.Info.roleId && m_server.Market.Take(listing, num))
+            {
+                GiveItem(listing.ItemId, num);
+                ret.result = 0;
+            }
+            Send(263, ret);
         }
 
         void OnMarketBuy(CBlackMarketBuyWithFixedPriceMsg198 msg)

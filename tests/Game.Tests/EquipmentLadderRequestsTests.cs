@@ -8,6 +8,10 @@ namespace Game.Tests
     public class EquipmentLadderRequestsTests : IClassFixture<Players>
     {
         const string Talent = Players.Ui + "ui_talentwindow(Clone)/";
+        const string AskBox = Players.Ui + "ui_commontooltipwindow(Clone)/";
+        const string MarketSell = Players.Ui + "ui_blackmarketwindow(Clone)/m_aSellMoudle/";
+        const string SellPanel = Players.Ui + "ui_comparewindow(Clone)/trsTips/blackmarketwindow_sellprice_molde(Clone)/";
+        const string MySale = MarketSell + "m_aMySell/m_aGoods/blackmarketwindow_itomlistmodel(Clone)/";
         readonly Players m_players;
 
         public EquipmentLadderRequestsTests(Players players)
@@ -41,6 +45,40 @@ namespace Game.Tests
             Assert.Empty(role.Talents);
             Assert.Equal(3, role.Coin(11));
             Assert.Equal(1, role.TalentWashes);
+        }
+    
+
+        /// <summary>The bag's potion put on the market at 120, and its sale's sell panel opened.</summary>
+        static void SellAndOpenTheSale(PlayerRun seller)
+        {
+            seller.Click(MarketSell + "m_aMyItem/m_aItemTable/blackmarketwindow_myitom_molde(Clone)/m_aClickBtn");
+            seller.Type("type " + SellPanel + "m_aStartPriceSetter/m_aInputNum 120\n");
+            seller.Click(SellPanel + "m_uiBtnPutOn");
+            seller.Click(AskBox + "m_objRightBtn");
+            seller.WaitFor(MySale + "m_aCurrPrice  \"120\"\n");
+            seller.Click(MySale + "m_aSelectToggle");
+            seller.WaitFor(SellPanel + "left_cancel  \"Take down\"\n");
+            seller.Click(SellPanel + "m_uiBtnCancel");
+        }
+
+        [Fact]
+        public void TheSellerTakesItsSaleDownBackIntoItsBagAndOneBoughtMeanwhileGivesTheCodesNotice()
+        {
+            PlayerRun mia = m_players.InWorld("mia");
+            m_players.Server.SessionOf("mia").GiveItem(30100001, 1);
+            mia.Click(Equipment.Main + "OnClickOpenMall");
+            mia.Click(Players.Ui + "ui_blackmarketwindow(Clone)/m_aSellToggle");
+            SellAndOpenTheSale(mia);
+            mia.Click(AskBox + "m_objRightBtn");
+            mia.WaitFor(screen => !screen.Contains(MySale) && screen.Contains(MarketSell + "m_aMyItem/m_aItemTable/blackmarketwindow_myitom_molde(Clone)/m_aNum  \"1\"\n"), "the potion back");
+            Assert.Equal(1, m_players.Role("mia").Count(30100001));
+            SellAndOpenTheSale(mia);
+            Market.Listing sale = m_players.Server.Market.Find(l => l.ItemId == 30100001)[0];
+            m_players.Server.Market.Take(sale, 1);
+            mia.Click(AskBox + "m_objRightBtn");
+            mia.WaitFor(Equipment.Notice("These goods are no longer on sale."));
+
+            Assert.Equal(0, m_players.Role("mia").Count(30100001));
         }
     }
 }
