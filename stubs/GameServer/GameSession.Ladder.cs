@@ -7,7 +7,7 @@
 // world of its world type: a team ladder 7, the camp battle 8; 607 its state, 608 its points). The side that fells the
 // other wins (608, 607 over, 626: points, the small level's silver of award_coin). The fight is on the client's battle
 // server (616: this server again, a connection of its own; 502 -> 503), which it leaves (636 -> 504) to log in to the
-// game server again (507 -> 508) and enter the world's entry.
+// game server again (507 -> 508) and enter the world's entry. The combat log (613 -> 614) lists the role's fights.
 using System;
 using System.Collections.Generic;
 using message;
@@ -209,6 +209,8 @@ namespace GameServer
                 RoleState.FightRecord record = role.Record(fight.Mode);
                 int oldPoints = record.Points;
                 record.Points += win ? LadderWinPoints : LadderLossPoints;
+                int kills = fight.Sides[1 - fight.SideOf(role)].FindAll(r => r.Hp == 0).Count;
+                record.History.Add(new LadderHistoryInfo { battleTime = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds(), isWin = win ? 1 : 0, battlePoint = kills * 100, isMvp = win && kills > 0 ? 1 : 0 });
                 string[] coins = level.ContainsKey("award_coin") ? level["award_coin"].Split(',') : new string[0];
                 int silver = coins.Length > (win ? 0 : 1) ? int.Parse(coins[win ? 0 : 1]) : 0;
                 if (role.Session == null)
@@ -222,6 +224,36 @@ namespace GameServer
                 ret.campPoints.AddRange(LadderPoints(fight, winner));
                 role.Session.Send(626, ret);
             }
+        }
+
+        /// <summary>
+        /// The role's season of the ladder asked for (its wins and points, a team ladder's in hundredths, the first small
+        /// level) with its fights, the oldest first (a fight's points are its kills, a hundred each; a winner that felled a
+        /// rival was its best, MVP).
+        /// </summary>
+        void OnLadderHistory(CRequestLadderHistoryBattleMsg613 msg)
+        {
+            RoleState.FightRecord record = Role.Record(msg.ladderType);
+            var ret = new SResponseLadderHistoryMsg614 { ladderType = msg.ladderType };
+            if (msg.ladderType == LadderCamp)
+            {
+                ret.ladder10v10Info = new LadderSeasonCampInfo { winCount = record.Wins, seasonPoint = record.Points, seasonAllPoint = record.Points, weekAllCount = record.Fights };
+                ret.ladder10v10Info.historyRecords.AddRange(record.History);
+            }
+            else
+            {
+                var team = new LadderSeasonTeamInfo { winCount = record.Wins, seasonPoint = record.Points * 100, ladderGrade = FirstLadderLevel, ladderPoint = record.Points, bestLadderGrade = FirstLadderLevel, winMvpCount = record.History.FindAll(h => h.isMvp == 1).Count };
+                team.historyRecords.AddRange(record.History);
+                if (msg.ladderType == Ladder3v3)
+                {
+                    ret.ladder3v3Info = team;
+                }
+                else
+                {
+                    ret.ladder5v5Info = team;
+                }
+            }
+            Send(614, ret);
         }
 
         /// <summary>

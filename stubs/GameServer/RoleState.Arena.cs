@@ -1,5 +1,5 @@
 // Stand-in of the game's servers: what the fights between roles keep of a role: the fight it is in, and its record of
-// each mode (fights, wins, points).
+// each mode (fights, wins, points, a ladder's fights).
 using System.Collections.Generic;
 
 namespace GameServer
@@ -14,6 +14,8 @@ namespace GameServer
             public int Fights;
             public int Wins;
             public int Points;
+            /// <summary>The ladder fights' records, the oldest first.</summary>
+            public readonly List<message.LadderHistoryInfo> History = new List<message.LadderHistoryInfo>();
         }
 
         /// <summary>The role's record of each mode of fight.</summary>

@@ -10,6 +10,7 @@ namespace Game.Tests
         const string Result = Players.Ui + "ui_dragonvein_clearingwindow(Clone)/";
         const string Agree = "m_uiBtnEnter";
         const string CampLadder = Players.Ui + "ui_rank_camparenawindow(Clone)/";
+        const string CombatLog = Players.Ui + "ui_rank_combatlogwindow(Clone)/";
         const string EscortTeam = Players.Ui + "ui_union_escortteamwindow(Clone)/";
         const string EscortList = Players.Ui + "ui_union_escorteamtipswindow(Clone)/";
 
@@ -99,10 +100,16 @@ namespace Game.Tests
             alice.WaitFor(screen => screen.Contains("\nMapConfig1001\n") && Players.IsInWorld(screen, m_players.Role("alice").Info.roleId), "alice back in the world");
             bob.WaitFor(screen => screen.Contains("\nMapConfig1001\n") && Players.IsInWorld(screen, m_players.Role("bob").Info.roleId), "bob back in the world");
             string window = Players.OpenFunction(bob, 79003103, PvpWindowTests.Ladder + "uiLadderRankingScore  \"20/100\"\n");
+            // The combat log lists bob's fight; it has no 3v3 fight.
+            bob.Click(PvpWindowTests.Ladder + "m_uiBtnRecord");
+            string log = bob.WaitFor(CombatLog + "m_aRecordTable/combatlog_recordmodel(Clone)/m_aVictory\n");
+            bob.Click(CombatLog + "m_uiToggle3v3");
+            bob.WaitFor(PvpWindowTests.Notice("No fights in Ladder 3v3 yet."));
             bob.Click(PvpWindowTests.Ladder + "m_objColseCollider");
 
             Assert.Contains("/m_uiPlayerName  \"[E66456FF]" + m_players.Role("alice").Info.roleName + "[-]\"\n", settled);
             Assert.Contains(PvpWindowTests.Ladder + "m_uiAwardNum  \"9/10\"\n", window);
+            Assert.Contains(CombatLog + "m_uiLadderData3v3/combatlogwindow_recorddatamodel(Clone)/m_uiData1Label  \"Season points:20\"\n", log);
             Assert.Equal(silver + 200, m_players.Role("bob").Coin(2));
             Assert.Equal(5, m_players.Role("alice").Record(2).Points);
         }
