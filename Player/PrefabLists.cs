@@ -87,6 +87,11 @@ namespace Player
                 // The growth fund's list: one cell a line.
                 Field<RENLABEXListControl>(script, "controlList").m_nCellHorizonCount = 1;
             }
+            else if (script is UiSelfSelectWheelDesigner)
+            {
+                // The select wheel's choice of rewards: five a line.
+                Field<RENLABEXListControl>(prefab.GetComponentInChildren<UiSelfSelectWheelSelectPanel>(true), "m_ListControl").m_nCellHorizonCount = 5;
+            }
             else if (script is UiMountUpgrateDesigner)
             {
                 // The grade-up panel's effect object carries the panel that loads its effect.
@@ -386,6 +391,13 @@ namespace Player
                 {
                     List<UIToggle>(script, "m_arrActivityToggle").Add(PrefabContent.NewChild(prefab, "Tab" + i).AddComponent<UIToggle>());
                 }
+                // The day's experience bar has its foreground and background, along which its reward slots are placed.
+                foreach (UiActivityTabPanel tab in prefab.GetComponentsInChildren<UiActivityTabPanel>(true))
+                {
+                    UIProgressBar bar = Field<UIProgressBar>(tab, "m_uiProgressBar");
+                    bar.foregroundWidget = PrefabContent.NewChild(bar.gameObject, "Foreground").AddComponent<UISprite>();
+                    bar.backgroundWidget = PrefabContent.NewChild(bar.gameObject, "Background").AddComponent<UISprite>();
+                }
             }
             else if (script is UiBlackMarketDesigner)
             {
@@ -393,6 +405,25 @@ namespace Player
                 foreach (string tab in new[] { "m_aBuyToggle", "m_aSellToggle", "m_aTaoBaoToggle" })
                 {
                     Field<UIToggle>(script, tab).group = (int)E_UIForType.UI_BlackShop;
+                }
+            }
+            else if (script is ModeAppearanceDesigner)
+            {
+                // The fashion window's property and dye tabs are one toggle group (its own number: the window's UI type).
+                foreach (string tab in new[] { "m_uiToggleProp", "m_uiToggleDyeing" })
+                {
+                    Field<UIToggle>(script, tab).group = (int)E_UIForType.UI_Fashion;
+                }
+            }
+            else if (script is UiModelAppranceColorPanel)
+            {
+                // The dye tab's schemes carry their places, which its clicks pass on (SetColorState): the fashion's schemes
+                // 1 to 3, the recommended ones 4 and 5.
+                var schemes = new List<UiColorMatchPanel>(List<UiColorMatchPanel>(script, "m_ltColorMatct"));
+                schemes.AddRange(List<UiColorMatchPanel>(script, "m_ltRecommendColorMatct"));
+                for (int i = 0; i < schemes.Count; i++)
+                {
+                    schemes[i].nIndex = i + 1;
                 }
             }
             else if (script is GARDETOR.UI.UiSearchDesigner)

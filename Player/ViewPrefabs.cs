@@ -42,6 +42,12 @@ namespace Player
             { "ui_AdventureSelectWindow", "UiAdventureSelectWindowDesigner" },
             // The new trials' window: the view that takes UiNewTrialLogic as its logic (its panels take it too).
             { "ui_BrokenArrayWindowNew", "UiNewTrialListDesigner" },
+            // The trials' left panels, which the main window's left list loads by its page type from a path of its own table and
+            // takes as their base (UiMainWndLeftSubPanel).
+            { "mainLeftListwindow_BrokenArrayGrottoes", "UiTrialGrottoesPanel" },
+            { "mainLeftListwindow_BrokenArrayArmory", "UiTrialArmoryPanel" },
+            { "mainLeftListwindow_BrokenArrayPool", "UiTrialPoolPanel" },
+            { "mainLeftListwindow_BrokenArrayHiddenRat", "UiTrialHiddenRatPanel" },
             // The jigsaw's puzzle (the jigsaw table's prefab): the view of its pieces.
             { "Jigsaw1", "UiJigsawItem" },
             // UiRefiningLogic's window: the view that takes it as its logic (UiRefiningDesigner is empty), whose list's cell
@@ -81,6 +87,10 @@ namespace Player
             { "ui_Strong_StrongMainWindow", "UiBecomeStrongDesigner" },
             // The footmark level-up window's view is spelled apart from its logic UiFootMarkUpgradeLogic.
             { "ui_Foot_StrengthenWindow", "UiFootMarkUpGradeDesigner" },
+            // The talent window's trees, conditions and their lines take their paths through its logic's fields (m_strItemUiPath …).
+            { "talentwindow_Model", "UiTalentItemPanel" },
+            { "talentwindow_requestLabelModel", "UiTalentConditionDesPanel" },
+            { "talentwindow_arrowMode", "UiTalentLinePanel" },
             // The pet dispatch window's view is spelled apart from its logic UiPetDispatchMainLogic.
             { "ui_PetDispatchWindow", "UIPetDispatchMainDesigner" },
             // Its panels, added with AddPanelWithPathAndLoacalData and taken by GetComponent.
@@ -174,6 +184,8 @@ namespace Player
             { "UiParkourInCombatDesigner.m_uiArrBox", 2 },
             // The race's ranking, a row a place that its rewards reach (activity_run's rank_reward: ranks 1 to 3).
             { "UiParkourMainDesigner.m_arrParkourRankItemPanel", 3 },
+            // An escort team's member icons in its list row, one a member of a team of five (the escort list's "n/5").
+            { "UiUnionEscortTeamItemPanel.m_MemIcon", 5 },
             // The trades tab's level-up costs, one a cost_pertime entry of the trade's interest row (UISecondJobDesigner.UpdateMoney
             // takes its second-job experience at place 0, its silver at place 1): two.
             { "UpGradeInfo.m_UpGradeMoney", 2 },
@@ -181,6 +193,9 @@ namespace Player
             { "UIDragonTeamRegisterDesigner.m_ltCreateFinshPlayer", 3 },
             // The union party's bonfires, a time a bonfire of its party (CUnionPartyBuildInfo's three).
             { "UiUnionPartyMainWndDesigner.m_arrBonfiresTimePanels", 3 },
+            // The fashion window's dye schemes, slots 1 to 3, and the two recommended ones (UiModelAppranceColorPanel.SetColorState).
+            { "UiModelAppranceColorPanel.m_ltColorMatct", 3 },
+            { "UiModelAppranceColorPanel.m_ltRecommendColorMatct", 2 },
         };
 
         /// <summary>View script to the methods its prefab's buttons call that no [BomberUiMethodEditor] marks.</summary>
@@ -213,6 +228,8 @@ namespace Player
             { "UiFashionBuyDesigner.Label_BuyCostNum", "obj_BuyRoot" },
             { "UiFashionBuyDesigner.Sprite_BuyCostIcon", "obj_BuyRoot" },
             { "UiFashionBuyDesigner.Label_TimeCounting", "m_ObjItemReceiveBtn" },
+            // The dye tab's words for a fashion that takes no dye are inside their part, which a dyeable fashion hides.
+            { "UiModelAppranceColorPanel.noColors_notice", "noColors_parent" },
             // An honor article's locked text is inside its locked state's switch, which an open article hides.
             { "UiHonorNeedArticlePanel.m_uiUnOpenText", "m_UnOpenSwitch" },
             // The dragon team's create window shows the started team's name, button and members inside its join part, which
@@ -239,6 +256,8 @@ namespace Player
             { "UiQuestionnaireDesigner.mReward1", "mTrsQues" },
             { "UiQuestionnaireDesigner.mReward2", "mTrsQues" },
             { "UiQuestionnaireDesigner.mNextQues", "mTrsQues" },
+            // The add-friend window's no-data text is inside its notice, which a list with rows hides.
+            { "UiFriendListDesigner.nothingShow_label", "nothingShow" },
             // The party's fire list's no-data text is inside its notice, which the code hides once a fire is lit.
             { "UiUnionPartyBonfireDesigner.theNotice_label", "theNoticeObj" },
             // The profession's detail page (its row, text, learn and back buttons) is inside the page's root, which the list
@@ -288,6 +307,12 @@ namespace Player
             {
                 // The shadow camera prefab holds the camera ShadowManager takes.
                 prefab.AddComponent<Camera>();
+                return;
+            }
+            // The talent window's condition rows: a bare label (UiTalentConditionDesPanel takes the UILabel on its root).
+            if (string.Equals(name, "talentwindow_LabelModel", StringComparison.OrdinalIgnoreCase))
+            {
+                prefab.AddComponent<UILabel>();
                 return;
             }
             Type type = Views.TryGetValue(name, out view) ? FindView(view) : ViewRules.Find(path);
