@@ -556,7 +556,7 @@ namespace Game.Tests
             dwa.Click(Window + "/TeamRoleList/m_uiEntryList");
             dwa.Click(Applied + "/m_uiAgreeBtn");
             members = dwa.WaitFor(Window + "/TeamRoleList/m_uiRoleNum  \"3/10\"\n");
-            // The lead handed on (799 -> 800, 847): the new leader's row shows it; the settings are its alone.
+            // The lead handed on (799 -> 800, 847): the new leader's row shows it.
             dwa.Click(Players.RowOf(members, Row, "/m_uiMenberName  \"" + dwe.Info.roleName + "\"") + "/m_uiClickMember");
             dwa.Click(Menu + "#4/m_uiButton");
             dwa.Click(Ask);
