@@ -1,7 +1,8 @@
 // The player's part: what the union windows' prefabs hold and no code makes. The donation window (ui_Union_DonateWindow)
 // holds its three donations (UiUnionTechnologyDesigner.allTheStudyItem, one a row of unionconfig's technical_study): a
 // child "Donate<n>" with the donation's widgets (a donation is made by a click at "Donate<n>/m_objClick"). The tech study
-// window (ui_Union_ExplainWindow) holds the slot of a level's cost ("Need1", UiUnionTechStudyDesigner.m_ltNeedItems).
+// window (ui_Union_ExplainWindow) holds the slot of a level's cost ("Need1", UiUnionTechStudyDesigner.m_ltNeedItems). The
+// party's window (ui_GuildParty_MainFightWindow) holds how long it shows the result of an answer (its answer effect window).
 using System.Collections.Generic;
 using RENLABEX.Ui;
 using UnityEngine;
@@ -10,6 +11,9 @@ namespace Player
 {
     public static class UnionViews
     {
+        /// <summary>How long (s) the party's answer effect shows.</summary>
+        const float AnswerEffectTime = 2f;
+
         public static void Add(GameObject prefab, Component script)
         {
             if (script is UiUnionTechnologyDesigner)
@@ -28,6 +32,11 @@ namespace Player
                 var need = child.AddComponent<UiCommonSmallItemPanel>();
                 ViewPrefabs.AddWidgets(child, need, 1, PrefabContent.NewChild);
                 PrefabLists.Field<List<UiCommonSmallItemPanel>>(script, "m_ltNeedItems").Add(need);
+            }
+            else if (script is UiUnionPartyMainWndDesigner)
+            {
+                PrefabLists.SetField(script, "m_fQuestionSuccessFxTime", AnswerEffectTime);
+                PrefabLists.SetField(script, "m_fQuestionFailFxTime", AnswerEffectTime);
             }
         }
     }

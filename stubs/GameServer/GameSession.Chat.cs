@@ -1,4 +1,5 @@
-// Stand-in of the game's servers: chat. A world line reaches every role played now, a private line its sender and the
+// Stand-in of the game's servers: chat. A world line reaches every role played now, a union line the members of the
+// sender's union (and answers the union party's question, GameSession.UnionParty.cs), a private line its sender and the
 // role it is sent to; each as the line from its sender (name, career, level).
 using System;
 using System.Collections.Generic;
@@ -10,6 +11,7 @@ namespace GameServer
     {
         /// <summary>The client's channels (E_ChannelType) that the stand-in passes on.</summary>
         const int WorldChannel = 3;
+        const int UnionChannel = 4;
         const int PrivateChannel = 6;
 
         void OnChatAdd(CChatAddMsg287 msg)
@@ -39,6 +41,13 @@ namespace GameServer
             {
                 to.AddRange(m_server.Online());
             }
+            else if (msg.ctype == UnionChannel && Role.Union != null)
+            {
+                lock (m_server.SocialLock)
+                {
+                    to.AddRange(Role.Union.Members);
+                }
+            }
             else if (msg.ctype == PrivateChannel)
             {
                 RoleState other = m_server.FindRole(msg.toRoleId);
@@ -55,6 +64,10 @@ namespace GameServer
                 {
                     session.Send(288, line);
                 }
+            }
+            if (msg.ctype == UnionChannel)
+            {
+                AnswerPartyQuestion(msg.content);
             }
         }
     }

@@ -64,6 +64,11 @@ namespace GameServer
         public readonly int[] PartyFires = new int[3];
         public readonly List<message.UnionPartyActiveInfo> PartyActive = new List<message.UnionPartyActiveInfo>();
         public readonly List<message.UnionPartyActiveInfo> LastParty = new List<message.UnionPartyActiveInfo>();
+        /// <summary>The party's question under way (its question row; 0: none yet), its end (Unix seconds), and the members who
+        /// answered it rightly.</summary>
+        public int PartyQuestion;
+        public int PartyQuestionEnd;
+        public readonly List<int> PartyAnswered = new List<int>();
 
         public int BuildingLevel(int buildId)
         {

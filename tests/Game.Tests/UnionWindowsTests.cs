@@ -22,6 +22,8 @@ namespace Game.Tests
         const string War = Players.Ui + "ui_unionbattlefieldbattlewindow(Clone)/";
         const string Towers = Players.Ui + "ui_unionbattlefieldbattlewindow2(Clone)/";
         const string Invasion = Players.Ui + "ui_unionintrusion_mainwindow(Clone)/";
+        const string Party = Players.Ui + "ui_guildparty_mainwindow(Clone)/";
+        const string PartyFight = Players.Ui + "ui_guildparty_mainfightwindow(Clone)/";
 
         readonly Players m_players;
 
@@ -155,20 +157,11 @@ namespace Game.Tests
         [Fact]
         public void TheChairmanStartsThePartyAtTheTerritorysBonfireAndLightsItsBonfires()
         {
-            const string Party = Players.Ui + "ui_guildparty_mainwindow(Clone)/";
-            const string Fight = Players.Ui + "ui_guildparty_mainfightwindow(Clone)/";
             const string Fires = Players.Ui + "ui_guildparty_acitvityrankwindow(Clone)/";
             PlayerRun host = UnionFundsTests.Chairman(m_players, "host", "Revellers");
             int gold = m_players.Role("host").Coin(1);
-            string window = Players.OpenFunction(host, 79000324, Party + "m_uiLabelBtnText  \"Go to the bonfire\"\n");
-            host.Click(Party + "GotoPartyArea");
-            // The Go brings the chairman into the union territory, whose bonfire is at its entry.
-            host.WaitFor(screen => screen.Contains("m_aSceneName  \"Union territory\"\n") && screen.Contains("\nsprite" + GameSession.OrderKeeperSprite + "\n")
-                && !screen.Contains(Party), "the territory's bonfire");
-            Players.OpenFunction(host, 79000324, Party + "m_uiLabelBtnText  \"Start the party\"\n");
-            host.Click(Party + "GotoPartyArea");
-            host.WaitFor(Fight + "m_uiLabelPartyTime  \"29:");
-            host.Click(Fight + "OpenBonfire");
+            string window = StartParty(host);
+            host.Click(PartyFight + "OpenBonfire");
             host.WaitFor(Fires + "m_uiLabelBonfireCD  \"A bonfire is free to light.\"\n");
             for (int fires = 1; fires <= 3; fires++)
             {
@@ -178,13 +171,56 @@ namespace Game.Tests
             // The three bonfires burn: the code counts down to the first one free and sends nothing.
             host.Click(Fires + "AddFire");
             host.WaitFor(Players.Notice + "  \"All bonfires burn; one is free in ");
-            string lit = host.WaitFor(Fight + "m_arrBonfiresTimePanels2/m_uiLabelTime  \"");
+            string lit = host.WaitFor(PartyFight + "m_arrBonfiresTimePanels2/m_uiLabelTime  \"");
             Close(host, Fires + "CloseSelf", Fires);
 
             Assert.Contains(Party + "m_uiLabelTitle  \"Union party\"\n", window);
             Assert.Contains(Fires + "m_aVitalityPanel/m_aSelfInfo/m_uiLabelnScore  \"30\"\n", lit);
             Assert.DoesNotContain("/theNotice_label  \"", lit);
             Assert.Equal(gold - 30, m_players.Role("host").Coin(1));
+        }
+
+        /// <summary>The chairman's Go brings it to the territory's bonfire, where the party window's Go starts the party; gives
+        /// the party window's first screen.</summary>
+        static string StartParty(PlayerRun host)
+        {
+            string window = Players.OpenFunction(host, 79000324, Party + "m_uiLabelBtnText  \"Go to the bonfire\"\n");
+            host.Click(Party + "GotoPartyArea");
+            // The Go brings the chairman into the union territory, whose bonfire is at its entry.
+            host.WaitFor(screen => screen.Contains("m_aSceneName  \"Union territory\"\n") && screen.Contains("\nsprite" + GameSession.OrderKeeperSprite + "\n")
+                && !screen.Contains(Party), "the territory's bonfire");
+            Players.OpenFunction(host, 79000324, Party + "m_uiLabelBtnText  \"Start the party\"\n");
+            host.Click(Party + "GotoPartyArea");
+            host.WaitFor(PartyFight + "m_uiLabelPartyTime  \"29:");
+            return window;
+        }
+
+        [Fact]
+        public void ThePartyAsksItsQuestionInTheUnionChatWhereAWrongAnswerFailsAndARightOneCounts()
+        {
+            const string Ask = Players.Ui + "ui_commontooltipwindow(Clone)/";
+            const string Chat = Players.Ui + "ui_bigchatwindow(Clone)/";
+            const string Question = Chat + "ChannelFamilyParty/m_trsRoot/m_aUnionPartyQuesetionPanel/";
+            const string Effect = Players.Ui + "ui_guildparty_answereffectwindow(Clone)/";
+            PlayerRun quiz = UnionFundsTests.Chairman(m_players, "quiz", "Riddlers");
+            StartParty(quiz);
+            // party_question_first after the start the party asks: its box opens the union chat, where the question stands.
+            quiz.WaitFor(Ask + "m_UILabelTitle  \"Party question\"\n");
+            quiz.Click(Ask + "m_objRightBtn");
+            string asked = quiz.WaitFor(Question + "m_uiLabelQuesetion  \"How many Gold does a bonfire of the party cost?\"\n");
+            quiz.Type("type " + Chat + "m_uiInputBox 3\n");
+            quiz.Click(Chat + "m_objSendWordBtn");
+            quiz.WaitFor(Effect + "m_aFailed\n");
+            quiz.WaitFor(screen => !screen.Contains(Effect), "the effect's end");
+            quiz.Type("type " + Chat + "m_uiInputBox 10\n");
+            quiz.Click(Chat + "m_objSendWordBtn");
+            string right = quiz.WaitFor(Effect + "m_aSuccess\n");
+
+            Assert.Contains(Question + "m_uiLabelQuesetionHint  \"Type your answer in the union chat.\"\n", asked);
+            Assert.Contains(PartyFight + "m_uiLabelQuesetionTimeType  \"Question ends in\"\n", right);
+            message.UnionPartyActiveInfo part = Assert.Single(m_players.Role("quiz").Union.PartyActive);
+            Assert.Equal(1, part.questionNum);
+            Assert.Equal(10, part.activeNum);
         }
 
         /// <summary>Opens the union instance on the level being fought, whose detail shows the day's fights left.</summary>
