@@ -42,16 +42,24 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheUnionBossOpensTheActivitiesOnItAndARoleInNoUnionIsRefused()
+        public void TheUnionBossOpensTheActivitiesOnItsBossWhoseRanksListNoUnionAndARoleInNoUnionIsRefused()
         {
-            const string Detail = Players.Ui + "ui_union_activitywindow(Clone)/m_uiDetailRoot/activitywindow_wuzi(Clone)/";
+            const string Detail = Players.Ui + "ui_union_activitywindow(Clone)/m_uiDetailRoot/activitywindow_unionboss(Clone)/";
+            const string Ranks = Players.Ui + "ui_guildboss_guildbossrankwindow(Clone)/";
             PlayerRun nils = m_players.InWorld("nils");
             Players.OpenFunction(nils, 79000322, Players.Notice + "  \"Join a union first.\"\n");
             PlayerRun bea = Bea();
-            string boss = Players.OpenFunction(bea, 79000322, Detail + "m_uiNameLabel  \"Union boss\"\n");
+            string boss = Players.OpenFunction(bea, 79000322, Detail + "theBossName  \"Grey Bear\"\n");
+            // The chairman may not raise a star of a boss no one killed in time; its ranks list no union.
+            bea.Click(Detail + "m_ObjStarUp");
+            bea.WaitFor(Players.Notice + "  \"Kill the boss within 10 minutes to raise its stars.\"\n");
+            bea.Click(Detail + "m_ObjBossRank");
+            bea.WaitFor(Ranks + "m_aNoListTips\n");
+            Close(bea, Ranks + "OnClickClose", Ranks);
             UnionFundsTests.CloseFrame(bea);
 
-            Assert.Contains(Detail + "m_uiDesc  \"The union's boss comes out at its time; the members fight it together.\"\n", boss);
+            Assert.Contains(Detail + "m_uiNameLabel  \"Union boss\"\n", boss);
+            Assert.Contains(Detail + "theStarNum  \"1 stars\"\n", boss);
             Assert.DoesNotContain(Players.Ui + "ui_union_activitywindow(Clone)\n", nils.Show());
         }
 

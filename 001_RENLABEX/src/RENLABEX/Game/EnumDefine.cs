@@ -2976,7 +2976,8 @@ namespace RENLABEX.Game
         E_UAT_UnionOdrer = 40,
         UnionActivityContribute = 41,
         Commander = 42,
-        Boss = 43,
+        // The activity window's name of the activity type 7, the union boss (its detail panel).
+        Boss = UnionBoss,
         Guwu = 44,
         // The party window's name of the activity type 6, the party.
         Type_6 = Party,
