@@ -100,6 +100,11 @@ namespace Player
             // The union wars' views are spelled apart from their logics (…DisplayDetailsLogic).
             { "ui_UnionBattlefieldBattleWindow", "UiUnionWarDisplayDetailDesigner" },
             { "ui_UnionBattlefieldBattleWindow2", "UiNewUnionWarDisplayDetailDesigner" },
+            // The union war's battle records: the view that takes its logic UiUnionWarDisplayVsRecordLogic (its rows take it too).
+            { "ui_UnionBattlefieldSurfaceWindow", "UiUnionWarVsRecordDesigner" },
+            // The union war's rank window takes its rows' paths through a field (m_strPanelPath, one a tab).
+            { "BattleFieldRank_listmodel", "UiUnionWarUnionRankItemPanel" },
+            { "BattleFieldRank_Bestlistmodel", "UiUnionWarUnionRankItemPanel" },
             // The operate-activity window's pages are taken as their common base (UiOperaActivityPanelBase).
             { "CumulativeRechargeWindow", "UiOperateActivityCommonPanel" },
             { "DrawWindow", "UiDrawPanel" },

@@ -1,6 +1,6 @@
 // Stand-in of the game's servers: the union war's display: the season of unionwarseason that today falls in; no war is
-// fought (the battle servers are not rebuilt), so the union is in no round (no opponent, no points) and the rank lists
-// the server's unions with none.
+// fought (the battle servers are not rebuilt), so the union is in no round (no opponent, no points), the rank lists
+// the server's unions with none (the rank window's best hundred too), and the union's battle records are empty.
 using System;
 using System.Collections.Generic;
 using message;
@@ -31,15 +31,32 @@ namespace GameServer
                     return;
                 }
                 ret.unionLevel = 1;
-                foreach (UnionState union in m_server.Unions)
-                {
-                    var rank = new UnionBattlePointRank();
-                    rank.unionId = union.Id;
-                    rank.unionName = union.Name;
-                    ret.rankInfo.Add(rank);
-                }
+                ret.rankInfo.AddRange(UnionWarRanks());
             }
             Send(1376, ret);
+        }
+
+        /// <summary>The unions by their war points: the server's unions, each with none (under SocialLock).</summary>
+        List<UnionBattlePointRank> UnionWarRanks()
+        {
+            return m_server.Unions.ConvertAll(union => new UnionBattlePointRank { unionId = union.Id, unionName = union.Name });
+        }
+
+        /// <summary>The rank window's best hundred: the same ranks.</summary>
+        void OnUnionWarBestRanks(CRequestUnionBattlePointRankMsg1360 msg)
+        {
+            var ret = new SReponseUnionBattlePointRankResultMsg1361();
+            lock (m_server.SocialLock)
+            {
+                ret.rankInfo.AddRange(UnionWarRanks());
+            }
+            Send(1361, ret);
+        }
+
+        /// <summary>The union's battles of this round or before (the record's type): none, as no war is fought.</summary>
+        void OnUnionWarRecords(CRequestUnionBattleCreateMsg1364 msg)
+        {
+            Send(1365, new SReponseUnionBattleCreateResultMsg1365 { type = msg.type });
         }
 
         /// <summary>

@@ -254,11 +254,24 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheUnionWarShowsTheSeasonAndTheLevelItTakes()
+        public void TheUnionWarShowsTheSeasonTheLevelItTakesNoBattlesAndTheUnionsRanks()
         {
+            const string Records = Players.Ui + "ui_unionbattlefieldsurfacewindow(Clone)/";
+            const string Ranks = Players.Ui + "ui_unionbattlefieldrankwindow(Clone)/";
             PlayerRun bea = Bea();
             string window = Players.OpenFunction(bea, 79000327, War + "m_uiOpenTime  \"Your union is not in this round.\"\n");
+            bea.Click(War + "m_objVsRecord");
+            string records = bea.WaitFor(Records + "m_uiRecordList\n");
+            Close(bea, Records + "m_aObjClose", Records);
+            bea.Click(War + "m_objRankDetail");
+            bea.WaitFor(Ranks + "m_uiItemList/battlefieldrank_listmodel(Clone)/uiName  \"Sentinels\"\n");
+            bea.Click(Ranks + "m_uiTop100RankToggle");
+            string best = bea.WaitFor(Ranks + "m_uiItemList/battlefieldrank_bestlistmodel(Clone)/uiName  \"Sentinels\"\n");
+            Close(bea, Ranks + "m_uiCloseBtn", Ranks);
             Close(bea, War + "m_objColseCollider", War);
+
+            Assert.DoesNotContain(Records + "m_uiRecordList/battlefieldsurfacewindow_listmodel(Clone)", records);
+            Assert.Contains(Ranks + "m_uiItemList/battlefieldrank_bestlistmodel(Clone)/uiRatePoint  \"0\"\n", best);
 
             Assert.Contains(War + "m_uiSeasonTimeLabel  \"Season 2026.1 to 2030.12\"\n", window);
             Assert.Contains(War + "m_labelOpenCondition  \"Your union is level 1; the union war takes unions of level 2.\"\n", window);
