@@ -97,6 +97,8 @@ namespace Player
             { "ActivityWindow_Shenmu", "UiUnionBigActivityDungeonDetailPanel" },
             // The union warehouse's view is spelled apart from its logic (UiUnionWareHouseDesiger).
             { "ui_AuctionWarehouseWindow", "UiUnionWareHouseDesiger" },
+            // The union instance's members' progress: its view is named apart from its logic UiUnionInstanceMemberProcessLogic.
+            { "ui_unioncopy_SpeedWindow", "UiUnionInstanceMemberProgressDesigner" },
             // The union wars' views are spelled apart from their logics (…DisplayDetailsLogic).
             { "ui_UnionBattlefieldBattleWindow", "UiUnionWarDisplayDetailDesigner" },
             { "ui_UnionBattlefieldBattleWindow2", "UiNewUnionWarDisplayDetailDesigner" },

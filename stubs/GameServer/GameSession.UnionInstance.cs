@@ -2,7 +2,9 @@
 // killed is the one being fought (its boss at full hit points: it stands nowhere, so no hit reaches it), the later ones
 // locked; a member has the day's fights of unioncopy_config. A fight takes one of them and sends the member to the world
 // of the union instance's type (1945, then 93), where it learns the fight's end (1928) and its boss's hit points (1922);
-// the client's instance quit (424) brings it back to the world's entry.
+// the client's instance quit (424) brings it back to the world's entry. In the fight the member inspires itself for
+// unioncopy_config's play_buff_cost ("count,item:price;…": the price of the inspire of that count). The members' progress
+// is their fights used today; a level's damage list holds none, as no hit reaches its boss.
 using System;
 using System.Collections.Generic;
 using message;
@@ -71,6 +73,7 @@ namespace GameServer
             }
             Role.UnionInstanceFights++;
             Role.UnionInstanceFight = msg.instanceId;
+            Role.UnionInstanceEmboldens = 0;
             Role.UnionInstanceFightEnd = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() + UnionInstanceFightSeconds * 1000L;
             Transfer(Tables.Int(world, "id"));
         }
@@ -84,6 +87,7 @@ namespace GameServer
                 var enter = new SEnterUnionInstance1928();
                 enter.instanceId = Role.UnionInstanceFight;
                 enter.endTime = Role.UnionInstanceFightEnd;
+                enter.emboldenCount = Role.UnionInstanceEmboldens;
                 Send(1928, enter);
                 // Its boss at full hit points, as the list has it.
                 var boss = new SUnionInstanceBossHpMsg1922();
@@ -91,6 +95,39 @@ namespace GameServer
                 boss.hp = 1f;
                 Send(1922, boss);
             }
+        }
+
+        void OnUnionInstanceEmbolden(CUnionInstanceEmbolden1920 msg)
+        {
+            var ret = new SUnionInstanceEmbolden1921 { instanceId = msg.instanceId, rst = 1 };
+            string cost = Array.Find(Tables.Row("unioncopy_config", 85000999)["play_buff_cost"].Split(';'),
+                price => int.Parse(price.Split(',')[0]) == Role.UnionInstanceEmboldens + 1);
+            if (Role.UnionInstanceFight == msg.instanceId && cost != null && TakeCosts(cost.Split(',')[1]))
+            {
+                Role.UnionInstanceEmboldens++;
+                ret.rst = 0;
+            }
+            ret.emboldenCount = Role.UnionInstanceEmboldens;
+            Send(1921, ret);
+        }
+
+        void OnUnionInstanceProgress(CReqUnionInstanceProcessList1923 msg)
+        {
+            var ret = new SRspUnionInstanceProcessList1924();
+            lock (m_server.SocialLock)
+            {
+                foreach (RoleState member in Role.Union != null ? Role.Union.Members : new List<RoleState>())
+                {
+                    ret.processInfo.Add(new MemberUnionInstenceProcess { roleId = member.Info.roleId, name = member.Info.roleName, process = member.UnionInstanceFights,
+                        level = member.Info.level, job = UnionMemberOf(member, Role.Union).job, career = member.Info.careerId });
+                }
+            }
+            Send(1924, ret);
+        }
+
+        void OnUnionInstanceDamage(CReqUnionInstanceHurtList1925 msg)
+        {
+            Send(1926, new SRspUnionInstanceHurtList1926());
         }
 
         /// <summary>A member in the union instance leaves it for the world's entry; false for a role elsewhere.</summary>

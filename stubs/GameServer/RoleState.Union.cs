@@ -17,6 +17,8 @@ namespace GameServer
         /// <summary>The union instance's fights the role used (its day as above), the level it fights now (0: none) and that fight's end (Unix ms).</summary>
         public int UnionInstanceFights;
         public int UnionInstanceFight;
+        /// <summary>The inspires the role bought in its fight in the union instance.</summary>
+        public int UnionInstanceEmboldens;
         public long UnionInstanceFightEnd;
         /// <summary>The union order the role took (null: none, or given up on its day) and its day (yyyymmdd); the return of its
         /// expedition once finished; the order refreshes the role made and their day; the helps it gave to the members' orders

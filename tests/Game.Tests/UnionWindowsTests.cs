@@ -206,9 +206,19 @@ namespace Game.Tests
         [Fact]
         public void EachFightOfTheInstanceTakesOneOfTheDaysFightsAndWithNoneLeftTheCodesNotice()
         {
+            const string Progress = Players.Ui + "ui_unioncopy_speedwindow(Clone)/";
+            const string Damage = Players.Ui + "ui_unioncopy_rankwindow(Clone)/";
             PlayerRun bea = Bea();
             string opened = OpenFoughtLevel(bea, 3);
+            // The level's damage list holds none; the members' progress, their fights left.
+            bea.Click(Detail + "m_uiHurtRankBtn");
+            bea.WaitFor(Damage + "m_ObjTip\n");
+            Close(bea, Damage + "m_ObjCloseBtn", Damage);
+            bea.Click(Instance + "m_objMemberProcessBtn");
+            string progress = bea.WaitFor(Progress + "m_aListControl/unioncopy_speedwindowlist(Clone)/m_uiProgress  \"3/3\"\n");
+            Close(bea, Progress + "m_ObjCloseBtn", Progress);
             string inside = "";
+            string inspired = "";
             for (int left = 3; left > 0; left--)
             {
                 if (left < 3)
@@ -219,6 +229,15 @@ namespace Game.Tests
                 bea.Click(Detail + "m_uiEnterFightObj");
                 inside = bea.WaitFor(screen => screen.Contains("\nMapConfig2201\n") && screen.Contains(Fight + "/m_uiBossHpPercentage  \"100.00%\"\n")
                     && screen.Contains(InInstance + "m_aInstanceQuitBtn\n"), "the union instance");
+                if (left == 3)
+                {
+                    // Three inspires for their Silver, then the window shows the most.
+                    for (int count = 1; count <= 3; count++)
+                    {
+                        bea.Click(Fight + "/m_uiBtnWorldBossInspire");
+                        inspired = bea.WaitFor(Fight + "/m_uiInspireUpDetails  \"Boost: +" + count * 5 + "%\"\n");
+                    }
+                }
                 bea.Click(InInstance + "m_aInstanceQuitBtn");
                 bea.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
                 bea.WaitFor(screen => screen.Contains("\nMapConfig1001\n") && !screen.Contains(InInstance) && !screen.Contains(Fight), "the world's map");
@@ -237,6 +256,8 @@ namespace Game.Tests
             Assert.Contains(Fight + "/m_uiBossName  \"Field Wolf\"\n", inside);
             Assert.DoesNotContain(Instance, inside);
             Assert.Equal(3, m_players.Role("bea").UnionInstanceFights);
+            Assert.Contains(Progress + "m_aListControl/unioncopy_speedwindowlist(Clone)/m_uiJob  \"Chairman\"\n", progress);
+            Assert.Contains(Fight + "/m_uiInsprieUpMaxSwitch\n", inspired);
         }
 
         [Fact]
