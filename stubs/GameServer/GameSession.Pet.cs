@@ -7,7 +7,7 @@ namespace GameServer
     public partial class GameSession
     {
         /// <summary>The role's pets: the pet of the pet table's first row, with the role's level and experience of it, and
-        /// the pets it synthesized or drew (at level 1).</summary>
+        /// the pets it synthesized or drew (from level 1), each with its growth.</summary>
         void OnPetList(CReqGhostPetInfo1094 msg)
         {
             var ret = new SGhostPetInfoList1095();
@@ -19,6 +19,7 @@ namespace GameServer
                 pet.modelId = Tables.Int(pets[0], "id");
                 pet.level = Role.PetLevel;
                 pet.levelExp = Role.PetExp;
+                pet.rebornNum = Growth(pet.id).Reborn;
                 ret.petList.Add(pet);
             }
             for (int i = 0; i < Role.CompoundPets.Count; i++)
@@ -28,13 +29,16 @@ namespace GameServer
             Send(1095, ret);
         }
 
-        /// <summary>The role's synthesized pet of that place, at level 1: its id follows the role's first pet's.</summary>
+        /// <summary>The role's synthesized pet of that place, with its growth: its id follows the role's first pet's.</summary>
         GhostPetSimpleInfo CompoundPet(int place)
         {
             var pet = new GhostPetSimpleInfo();
             pet.id = Role.PetId + (place + 1);
             pet.modelId = Role.CompoundPets[place];
-            pet.level = 1;
+            PetGrowth growth = Growth(pet.id);
+            pet.level = growth.Level;
+            pet.levelExp = growth.Exp;
+            pet.rebornNum = growth.Reborn;
             return pet;
         }
 

@@ -14,6 +14,7 @@ namespace GameServer
             pet.modelId = Tables.Int(Tables.Rows("pet")[0], "id");
             pet.level = Role.PetLevel;
             pet.exp = Role.PetExp;
+            pet.rebornNum = Growth(pet.id).Reborn;
             pet.battleState = Role.PetPosition == 1 ? 3 : Role.PetPosition > 1 ? 2 : 1;
             ret.battlePetSpecificInfo.Add(pet);
             ret.ghostPetDrawClassifyInfo.Add(PetDrawInfo(1));

@@ -9,6 +9,7 @@ namespace Game.Tests
     {
         const string Wings = Players.Ui + "ui_beishi_mainwindow(Clone)";
         const string Fashion = "ui_surface_mainwindow2_new(Clone)";
+        const string Pet = Players.Ui + "ui_pet_mainwindow(Clone)";
 
         readonly Players m_players;
 
@@ -67,6 +68,51 @@ namespace Game.Tests
             Assert.Equal(1, role.FashionSchemeWorn[1]);
             // Five stones: one for the fashion, one for each colour that differs from its own (1, 1).
             Assert.Equal(2, role.Count(RoleState.StrengthenStone));
+        }
+
+        [Fact]
+        public void ThePetWindowsPetIsRebornTheArchiveMakesAPetOfItsFragmentsAndItsDetailsCome()
+        {
+            const string Archive = "ui_pet_skillbookwindow(Clone)";
+            const string Check = "ui_pet_checkwindow(Clone)";
+            PlayerRun remy = m_players.InWorld("remy");
+            GameSession session = m_players.Server.SessionOf("remy");
+            // The pet's feed, as the day's sign-in gives it: one-key feeding takes the pet to level 2.
+            session.GiveItem(10100001, 1);
+
+            Players.OpenFunction(remy, 79000107, Pet + "/m_uiBtnOneKeyFeed\n");
+            remy.Click(Pet + "/m_uiBtnOneKeyFeed");
+            // At its rebirths' level cap (petconfig pet_suicide_level: 2) its rebirth window rebirths it (1103 -> 1104).
+            remy.Click(Pet + "/m_uiBtnReincarn");
+            remy.Click("ui_pet_relivewindow(Clone)/m_uiBtnPetReincarn");
+            remy.WaitFor(Pet + "/m_uiPetDetailsInfo/m_uiPetLevel  \"Level 2 Reborn\"\n");
+            // Its one rebirth (max_suicide_times) done: the code's notice.
+            remy.Click(Pet + "/m_uiBtnReincarn");
+            remy.WaitFor("/m_ulableTxt  \"This pet cannot be reborn again.\"\n");
+
+            // The archive (1218 -> 1219): the pet table by quality, one of its two pets had.
+            remy.Click(Pet + "/m_uiBtnPetArchive");
+            string archive = remy.WaitFor(Archive + "/m_uiIntegrityText  \"1/2\"\n");
+            remy.Click(Archive + "/m_uiPoint/petskillbookwindow_skilllistmodel(Clone)/m_uiTable/commonitem_currencysmallicon(Clone)");
+            remy.WaitFor(Check + "/m_uiPetDebrisNum  \"[ff0000]0[-]/3\"\n");
+            remy.Click(Check + "/m_uiBtnCompound");
+            remy.WaitFor("/m_ulableTxt  \"Not enough materials.\"\n");
+            session.GiveItem(51300002, 3);
+            remy.WaitFor(Check + "/m_uiPetDebrisNum  \"[00ff00]3[-]/3\"\n");
+            // Its fragments make the pet (1220 -> 121, 1112, 1221).
+            remy.Click(Check + "/m_uiBtnCompound");
+            remy.WaitFor(Pet + "/m_uiPetNum  \"2/10\"\n");
+            remy.Click(Check + "/m_uiBtnClose");
+            remy.Click(Archive + "/m_uiClose");
+            // The new pet's cell gives its details (1096 -> 1097).
+            remy.Click(Pet + "/m_uiPetList/petwindow_petlistmodel(Clone)#2/m_uiPetCollider");
+            remy.WaitFor(Pet + "/m_uiPetDetailsInfo/m_uiPetName  \"[c][24ff71]Moon rabbit[-][/c]\"\n");
+
+            Assert.Contains(Archive + "/m_uiPoint/petskillbookwindow_skilllistmodel(Clone)/m_PetModelArchive/m_uiQualityText  \"Uncommon pets\"\n", archive);
+            RoleState role = m_players.Role("remy");
+            Assert.Equal(1, role.PetGrowths[role.PetId].Reborn);
+            Assert.Equal(70000002, Assert.Single(role.CompoundPets));
+            Assert.Equal(0, role.Count(51300002));
         }
     }
 }

@@ -5,16 +5,18 @@ namespace RENLABEX.Ui
     /// </summary>
     public enum PetArchiveType
     {
-        Pet = 0,
+        // The views' names of the logic's pages: the pets' page (the pet window's button, its title), the skills' page
+        // and the draws' rewards.
+        Pet = ArchivePet,
         ArchivePet = 1,
         ArchivePetSkill = 2,
-        SkillArchive = 3,
+        SkillArchive = ArchivePetSkill,
         ArchiveDrawCardLow = 4,
         ArchiveDrawCardHigh = 5,
-        LowJqueryrotate = 6,
-        HighJqueryrotate = 7,
+        LowJqueryrotate = ArchiveDrawCardLow,
+        HighJqueryrotate = ArchiveDrawCardHigh,
         Accumulate = 8,
-        E_PET = 9,
+        E_PET = ArchivePet,
         E_RIDE = 10,
         E_HELPER = 11,
         E_DRAGON_SNAKE_EGG = 12,

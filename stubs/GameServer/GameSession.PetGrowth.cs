@@ -1,0 +1,117 @@
+// Stand-in of the game's servers: the pet window's details of a pet (1096 -> 1097), from the role's pets and their growth,
+// and a pet reborn (1103 -> 1104).
+using System.Collections.Generic;
+using message;
+
+namespace GameServer
+{
+    public partial class GameSession
+    {
+        /// <summary>The pet table's id of the role's pet of that sprite id (its first pet, or one it synthesized or drew); 0
+        /// for a pet the role does not have.</summary>
+        int PetModel(string id)
+        {
+            if (id == Role.PetId)
+            {
+                return Tables.Int(Tables.Rows("pet")[0], "id");
+            }
+            for (int i = 0; i < Role.CompoundPets.Count; i++)
+            {
+                if (id == Role.PetId + (i + 1))
+                {
+                    return Role.CompoundPets[i];
+                }
+            }
+            return 0;
+        }
+
+        PetGrowth Growth(string id)
+        {
+            PetGrowth growth;
+            if (!Role.PetGrowths.TryGetValue(id, out growth))
+            {
+                growth = new PetGrowth();
+                Role.PetGrowths[id] = growth;
+            }
+            if (id == Role.PetId)
+            {
+                growth.Level = Role.PetLevel;
+                growth.Exp = Role.PetExp;
+            }
+            return growth;
+        }
+
+        /// <summary>The details of the role's pet (null for one it does not have): its kind, growth, its battle state (3 the
+        /// team's leader, 1 none) and its leader skill (the pet row's captain_skill, level 1).</summary>
+        GhostPetSpecificInfo PetSpecific(string id)
+        {
+            int model = PetModel(id);
+            if (model == 0)
+            {
+                return null;
+            }
+            PetGrowth growth = Growth(id);
+            var info = new GhostPetSpecificInfo();
+            info.id = id;
+            info.modelId = model;
+            info.level = growth.Level;
+            info.exp = growth.Exp;
+            info.rebornNum = growth.Reborn;
+            info.battleState = id == Role.PetId && Role.PetPosition == 1 ? 3 : 1;
+            int skill = Tables.Int(Tables.Row("pet", model), "captain_skill");
+            if (skill != 0)
+            {
+                info.leaderSkill = new GhostPetSkill { skillId = skill, skillLevel = 1 };
+            }
+            return info;
+        }
+
+        /// <summary>A pet's details (1096 -> 1097); a pet the role does not have is code 1, with none.</summary>
+        void OnPetDetails(CReqGhostPetSpecificInfo1096 msg)
+        {
+            var ret = new SGhostPetSpecificInfo1097();
+            ret.specInfo = PetSpecific(msg.id);
+            ret.resultCode = ret.specInfo != null ? 0 : 1;
+            Send(1097, ret);
+        }
+
+        /// <summary>
+        /// A pet reborn (1103 -> 1104): at its rebirths' level cap (petconfig pet_suicide_level, "rebirths:level"), with
+        /// rebirths left (its pet row's max_suicide_times) and the role's level for them (petconfig suicide_level), for the
+        /// suicide row's items of its quality (color2_need ... by pet_color; none for the first). Anything else is code 1.
+        /// </summary>
+        void OnPetReborn(CGhostReborn1103 msg)
+        {
+            var ret = new SGhostPetRebornResult1104();
+            ret.resultCode = 1;
+            int model = PetModel(msg.petId);
+            Dictionary<string, string> config = Tables.Rows("petconfig")[0];
+            PetGrowth growth = model != 0 ? Growth(msg.petId) : null;
+            string[] roleLevels = config["suicide_level"].Split(',');
+            Dictionary<string, string> row = growth != null ? Tables.Row("suicide", growth.Reborn) : null;
+            if (row != null && growth.Level >= PetMaxLevel(growth.Reborn) && growth.Reborn < Tables.Int(Tables.Row("pet", model), "max_suicide_times")
+                && growth.Reborn < roleLevels.Length && Role.Info.level >= int.Parse(roleLevels[growth.Reborn])
+                && TakeItems(Tables.Costs(Cell(row, "color" + Tables.Int(Tables.Row("pet", model), "pet_color") + "_need"))))
+            {
+                growth.Reborn++;
+                ret.resultCode = 0;
+                ret.specInfo = PetSpecific(msg.petId);
+            }
+            Send(1104, ret);
+        }
+
+        /// <summary>The level cap of a pet of that many rebirths (petconfig pet_suicide_level; past its rows, the last).</summary>
+        static int PetMaxLevel(int reborn)
+        {
+            string[] caps = Tables.Rows("petconfig")[0]["pet_suicide_level"].Split(',');
+            foreach (string cap in caps)
+            {
+                if (cap.StartsWith(reborn + ":"))
+                {
+                    return int.Parse(cap.Substring(cap.IndexOf(':') + 1));
+                }
+            }
+            return int.Parse(caps[caps.Length - 1].Split(':')[1]);
+        }
+    }
+}

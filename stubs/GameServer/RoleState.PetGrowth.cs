@@ -1,0 +1,22 @@
+// Stand-in of the game's servers: what it keeps of each of the role's pets beyond its kind (the pet window's growth).
+using System.Collections.Generic;
+
+namespace GameServer
+{
+    /// <summary>A pet's growth: its level and experience (the role's first pet keeps them in RoleState.PetLevel, PetExp), its
+    /// rebirths.</summary>
+    public class PetGrowth
+    {
+        public int Level = 1;
+        public int Exp;
+        public int Reborn;
+    }
+
+    public partial class RoleState
+    {
+        /// <summary>The growth of each of the role's pets, by its sprite id.</summary>
+        public readonly Dictionary<string, PetGrowth> PetGrowths = new Dictionary<string, PetGrowth>();
+        /// <summary>The pet kinds (pet table ids) the role had beyond those it has: the ones it resolved.</summary>
+        public readonly HashSet<int> PetModelsHad = new HashSet<int>();
+    }
+}
