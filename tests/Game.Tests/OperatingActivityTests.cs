@@ -466,14 +466,27 @@ namespace Game.Tests
             ann.Click(Window + "/MoreClickBtn");
             ann.WaitFor(Tooltip + "/m_UILabelMsgContent  \"Not enough Jade. Go to recharge?\"\n");
             ann.Click(Tooltip + "/m_objLeftBtn");
+            RoleState role = m_players.Role("ann");
+            int count = int.Parse(won.Split(Reward + "/panel_less_5_table/rewardedpopup_iconmodel(Clone)/theNum  \"")[1].Split('"')[0]);
+            Assert.Equal(held + count, Array.ConvertAll(cells, role.Count).Sum());
+            // The score's exchange boxes (1547 -> 1548): the one of 10 points gives its two potions; the one of 50 is out of
+            // reach, which the code says and sends nothing.
+            const string Row = Players.Ui + "ui_luckwheel_rankboxwindow(Clone)/BoxTable/luckwheelrankwindow_rankboxmodel(Clone)";
+            ann.Click(Window + "/ExchangeBoxBtn");
+            string boxes = ann.WaitFor(Players.Ui + "ui_luckwheel_rankboxwindow(Clone)/HaveScore  \"10\"\n");
+            ann.Click(Players.RowOf(boxes, Row, "/ScoreLimit  \"10\"") + "/ExchangeBtn");
+            string taken = ann.WaitFor(Row + "/HaveGet\n");
+            ann.Click(Players.RowOf(taken, Row, "/ScoreLimit  \"50\"") + "/ExchangeBtn");
+            ann.WaitFor(Players.Notice + "  \"Your points are not enough for this box.\"\n");
+            ann.Click(Players.Ui + "ui_luckwheel_rankboxwindow(Clone)/CloseBtn");
             ann.Click(Window + "/CloseObj");
             ann.WaitFor(screen => !screen.Contains(Window + "\n"), "the window closed");
 
             Assert.Contains(Window + "/arrItem15/Itembase/m_LabelName  \"Healing Potion\"\n", wheel);
             Assert.Contains(Window + "/ScoreNumLabel  \"10\"\n", spun);
-            int count = int.Parse(won.Split(Reward + "/panel_less_5_table/rewardedpopup_iconmodel(Clone)/theNum  \"")[1].Split('"')[0]);
-            RoleState role = m_players.Role("ann");
-            Assert.Equal(held + count, Array.ConvertAll(cells, role.Count).Sum());
+            Assert.Contains(Row + "/arrItem0/m_LabelName  \"Travel Scroll\"\n", boxes);
+            Assert.Equal(held + count + 2, Array.ConvertAll(cells, role.Count).Sum());
+            Assert.Equal(new[] { 1 }, role.LuckWheelBoxes);
             Assert.Equal(10, role.LuckWheelScore);
             Assert.Equal(100, role.Coin(3));
         }
@@ -497,6 +510,18 @@ namespace Game.Tests
             ann.Click(Window + "/m_objSelectBtn");
             ann.Click(Window + "/m_objRollBtn");
             ann.WaitFor(Players.Notice + "  \"Confirm the rewards you chose before rolling.\"\n");
+            // The first place's potion taken out, the choice is not confirmed; the five potions (a choice beyond the
+            // places') put in its place, it is (2585 -> 2586), and the place keeps them when the window opens again.
+            const string Choice = Window + "/m_uiSelectPanel/m_ListControl/customizewheelwindow_rewarditemmodel(Clone)";
+            ann.Click(Choice + "/OnSelected");
+            ann.Click(Window + "/m_uiSelectPanel/m_objSure");
+            ann.WaitFor(Players.Notice + "  \"Choose a reward for every place first.\"\n");
+            ann.Click(Choice + "#9/OnSelected");
+            ann.Click(Window + "/m_uiSelectPanel/m_objSure");
+            ann.WaitFor(screen => screen.Contains(Window + "/awards0/m_uiItem/m_LabelNumber  \"5\"\n") && !screen.Contains(Window + "/m_uiSelectPanel\n"), "the choice kept");
+            ann.Click(Window + "/m_objClose");
+            ann.WaitFor(screen => !screen.Contains(Window + "\n"), "the window closed");
+            Players.OpenFunction(ann, 79003507, Window + "/awards0/m_uiItem/m_LabelNumber  \"5\"\n");
             ann.Click(Window + "/m_objClose");
             ann.WaitFor(screen => !screen.Contains(Window + "\n"), "the window closed");
 
@@ -505,6 +530,7 @@ namespace Game.Tests
             RoleState role = m_players.Role("ann");
             Assert.Equal(held + count, Array.ConvertAll(places, role.Count).Sum());
             Assert.Single(role.SelectWheelRecord);
+            Assert.Equal("30100001:5", role.SelectWheelChoices[1]);
         }
     
 
