@@ -20,6 +20,7 @@ namespace GameServer
                 pet.level = Role.PetLevel;
                 pet.levelExp = Role.PetExp;
                 pet.rebornNum = Growth(pet.id).Reborn;
+                pet.battlePower = PetPower(PetProperties(pet.id));
                 ret.petList.Add(pet);
             }
             for (int i = 0; i < Role.CompoundPets.Count; i++)
@@ -39,6 +40,7 @@ namespace GameServer
             pet.level = growth.Level;
             pet.levelExp = growth.Exp;
             pet.rebornNum = growth.Reborn;
+            pet.battlePower = PetPower(PetProperties(pet.id));
             return pet;
         }
 

@@ -5,16 +5,11 @@ namespace GameServer
 {
     public partial class GameSession
     {
-        /// <summary>On entering the world: the role's pet with its battle state, and its place in the team.</summary>
+        /// <summary>On entering the world: the role's pet with its details and battle state, and its place in the team.</summary>
         void EnteredPetBattle()
         {
             var ret = new SSendGhostPetPreRedPotinInfo1231();
-            var pet = new GhostPetSpecificInfo();
-            pet.id = Role.PetId;
-            pet.modelId = Tables.Int(Tables.Rows("pet")[0], "id");
-            pet.level = Role.PetLevel;
-            pet.exp = Role.PetExp;
-            pet.rebornNum = Growth(pet.id).Reborn;
+            GhostPetSpecificInfo pet = PetSpecific(Role.PetId);
             pet.battleState = Role.PetPosition == 1 ? 3 : Role.PetPosition > 1 ? 2 : 1;
             ret.battlePetSpecificInfo.Add(pet);
             ret.ghostPetDrawClassifyInfo.Add(PetDrawInfo(1));

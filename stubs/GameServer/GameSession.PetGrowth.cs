@@ -41,8 +41,8 @@ namespace GameServer
             return growth;
         }
 
-        /// <summary>The details of the role's pet (null for one it does not have): its kind, growth, its battle state (3 the
-        /// team's leader, 1 none) and its leader skill (the pet row's captain_skill, level 1).</summary>
+        /// <summary>The details of the role's pet (null for one it does not have): its kind, growth, properties and their power,
+        /// its battle state (3 the team's leader, 1 none) and its leader skill (the pet row's captain_skill, level 1).</summary>
         GhostPetSpecificInfo PetSpecific(string id)
         {
             int model = PetModel(id);
@@ -57,6 +57,9 @@ namespace GameServer
             info.level = growth.Level;
             info.exp = growth.Exp;
             info.rebornNum = growth.Reborn;
+            info.breakLimitNum = growth.Breaks;
+            info.allProperty.AddRange(PetProperties(id));
+            info.battlePower = PetPower(info.allProperty);
             info.battleState = id == Role.PetId && Role.PetPosition == 1 ? 3 : 1;
             int skill = Tables.Int(Tables.Row("pet", model), "captain_skill");
             if (skill != 0)
@@ -64,6 +67,49 @@ namespace GameServer
                 info.leaderSkill = new GhostPetSkill { skillId = skill, skillLevel = 1 };
             }
             return info;
+        }
+
+        /// <summary>
+        /// A pet's properties: those of its pet row's pet_base for its rebirths ("rebirths|property:value,…;…") with what
+        /// cultivation added, each up to what its break_limit for its breakthroughs lets cultivation add.
+        /// </summary>
+        List<GhostPetProperty> PetProperties(string id)
+        {
+            Dictionary<string, string> row = Tables.Row("pet", PetModel(id));
+            PetGrowth growth = Growth(id);
+            var properties = new List<GhostPetProperty>();
+            List<int[]> limits = Staged(Cell(row, "break_limit"), growth.Breaks);
+            foreach (int[] property in Staged(Cell(row, "pet_base"), growth.Reborn))
+            {
+                int added, limit;
+                growth.Cultivated.TryGetValue(property[0], out added);
+                int[] cap = limits.Find(l => l[0] == property[0]);
+                limit = cap != null ? cap[1] : 0;
+                properties.Add(new GhostPetProperty { proId = property[0], value = property[1] + added, maxValue = property[1] + limit });
+            }
+            return properties;
+        }
+
+        /// <summary>A pet's power: the sum of its properties.</summary>
+        static int PetPower(List<GhostPetProperty> properties)
+        {
+            int power = 0;
+            properties.ForEach(p => power += p.value);
+            return power;
+        }
+
+        /// <summary>The "id:value" pairs of a staged cell's part ("stage|id:value,…;stage|…") for the stage given, none
+        /// where it has no such part.</summary>
+        static List<int[]> Staged(string cell, int stage)
+        {
+            foreach (string part in cell.Split(';'))
+            {
+                if (part.StartsWith(stage + "|"))
+                {
+                    return Tables.Costs(part.Substring(part.IndexOf('|') + 1));
+                }
+            }
+            return new List<int[]>();
         }
 
         /// <summary>A pet's details (1096 -> 1097); a pet the role does not have is code 1, with none.</summary>

@@ -4,12 +4,14 @@ using System.Collections.Generic;
 namespace GameServer
 {
     /// <summary>A pet's growth: its level and experience (the role's first pet keeps them in RoleState.PetLevel, PetExp), its
-    /// rebirths.</summary>
+    /// rebirths, its breakthroughs and what cultivation added to its properties (by property id).</summary>
     public class PetGrowth
     {
         public int Level = 1;
         public int Exp;
         public int Reborn;
+        public int Breaks;
+        public readonly Dictionary<int, int> Cultivated = new Dictionary<int, int>();
     }
 
     public partial class RoleState

@@ -114,5 +114,40 @@ namespace Game.Tests
             Assert.Equal(70000002, Assert.Single(role.CompoundPets));
             Assert.Equal(0, role.Count(51300002));
         }
+
+        [Fact]
+        public void APetIsCultivatedToItsLimitAndBrokenThroughAndTooFewStonesShowTheirTips()
+        {
+            const string Train = "ui_pet_trainwindow(Clone)";
+            const string Attack = "/petmainwindow_propertybasicstitle_model(Clone)/m_uiPropertyValue  \"";
+            PlayerRun cora = m_players.InWorld("cora");
+
+            Players.OpenFunction(cora, 79000107, Pet + "/m_uiBtnComplete\n");
+            cora.Click(Pet + "/m_uiBtnComplete");
+            cora.Click(Pet + "/m_uiAptitudePotencyPanel/m_uiBtnCultivate");
+            // The pet's attack (pet_base 10) and what cultivation may add before a breakthrough (break_limit 2).
+            cora.WaitFor(Train + "/m_uiPetAgeTable" + Attack + "10 / 12\"\n");
+            // A stone a cultivation (train_expend, 1107 -> 121, 1108): one more attack each.
+            cora.Click(Train + "/m_uiBtnPetCultivate");
+            cora.WaitFor(Train + "/m_uiPetLaterTable" + Attack + "[00ff00]11[-] / 12\"\n");
+            cora.Click(Train + "/m_uiBtnPetCultivate");
+            // At the limit the window turns to the breakthrough (break_expend: two stones; one of max_break_times).
+            cora.WaitFor(Train + "/m_uiBreakThroughMaxCount  \"0/1\"\n");
+            cora.Click(Train + "/m_uiBtnPetBreakThrough");
+            cora.WaitFor("ui_pet_breaksuccesswindow(Clone)/m_uiPetPropertyTable/petbreaksuccesswindow_breakmodel(Clone)/m_uiPropertyAddValue  \"(2)\"\n");
+            cora.Click("ui_pet_breaksuccesswindow(Clone)/m_uiBtnClose");
+            cora.WaitFor(Train + "/m_uiPetAgeTable" + Attack + "12 / 14\"\n");
+            cora.Click(Train + "/m_uiBtnPetCultivate");
+            cora.WaitFor(Train + "/m_uiPetLaterTable" + Attack + "[00ff00]13[-] / 14\"\n");
+            // No stone left: the code opens the stone's tips.
+            cora.Click(Train + "/m_uiBtnPetCultivate");
+            cora.WaitFor("ui_commonitemtipswindow(Clone)/m_aUiItemHeadInfo/m_uiLabelName  \"[c][ededed]Strengthening stone[-][/c]\"\n");
+
+            RoleState role = m_players.Role("cora");
+            PetGrowth growth = role.PetGrowths[role.PetId];
+            Assert.Equal(1, growth.Breaks);
+            Assert.Equal(3, growth.Cultivated[1]);
+            Assert.Equal(0, role.Count(RoleState.StrengthenStone));
+        }
     }
 }

@@ -2423,9 +2423,10 @@ namespace RENLABEX.Game
         // The rebirth window closes on its pet's rebirth.
         PetOutParam = PetReincarn,
         PetSkillLevel = 31,
-        Breaks = 32,
-        Grow = 33,
-        Exp = 34,
+        // The cultivation window's: a breakthrough, the pet's details arrived, its experience.
+        Breaks = PetBreakThrough,
+        Grow = Complete,
+        Exp = EatExpItem,
         PetSkillConciseLockOn = 35,
         PetSkillConciseStart = 36,
         PetSkillChange = 37,
