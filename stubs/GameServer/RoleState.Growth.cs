@@ -10,6 +10,8 @@ namespace GameServer
         /// <summary>The day (yyyymmdd) and the day's experience rewards taken then (their places in date_vitality).</summary>
         public int DayRewardsOn;
         public readonly List<int> DayRewardsTaken = new List<int>();
+        /// <summary>The gift codes the role used (upper case).</summary>
+        public readonly List<string> GiftCodesUsed = new List<string>();
         /// <summary>The days signed in this month, and the day (yyyymmdd) of the last sign-in.</summary>
         public int SignDays;
         public int SignedOn;
