@@ -201,6 +201,15 @@ namespace GameServer
             Send(2695, ret);
         }
 
+        /// <summary>
+        /// The new month card's help pool, the open help requests of other roles: a request needs a month card and the
+        /// chances to ask that 2701 gives (none), so no role has one open and the pool is empty.
+        /// </summary>
+        void OnMonthCardHelpList(CRequestMonthCardHelpListMsg2702 msg)
+        {
+            Send(2703, new SResponseMonthCardHelpListMsg2703());
+        }
+
         /// <summary>The first and second recharge offers in the role's state: taken (2), reached (1) or not (0).</summary>
         void SendRechargeOffers(int type)
         {

@@ -102,12 +102,19 @@ namespace Game.Tests
             alice.Click(Main + "OnClickHead");
             alice.Click(Players.Ui + "ui_roleinfowindow(Clone)/m_objMouthCard");
             string unlock = alice.WaitFor(Banner + "m_btnUnLock\n");
+            // Its help opens the pool of the other roles' help requests (2702 -> 2703): none open, as a request needs a card.
+            const string Help = "UI Root 2dUI Top/2dUI Top Camera/ui_monthlycard_helptipswindow(Clone)/";
+            alice.Click(Banner + "m_btnHelp");
+            string pool = alice.WaitFor(Help + "m_obj_Empty\n");
+            alice.Click(Help + "m_objClose");
+            alice.WaitFor(screen => !screen.Contains(Help), "the pool closed");
             alice.Click(Banner + "m_btnUnLock");
             string welfare = alice.WaitFor(screen => screen.Contains("ui_welfare_welfaremainwindow(Clone)/MonthCard  (on)\n"), "the month card tab");
             alice.Click("UI Root 2dUI High/2dUI High Camera/ui_welfare_welfaremainwindow(Clone)/m_aCloseBtn");
             alice.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiCloseBtn");
 
             Assert.Contains(Banner + "m_btnHelp\n", unlock);
+            Assert.Contains(Help + "m_labHelpCount  \"Helps left: 0/0\"\n", pool);
             Assert.Contains("welfarewindow_monthcard(Clone)/LeftCard/BuyBtn\n", welfare);
             Assert.DoesNotContain(Banner, welfare);
         }
