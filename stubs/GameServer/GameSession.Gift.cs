@@ -1,6 +1,7 @@
 // Stand-in of the game's servers: gifts to friends. The gift window lists the role's friends (their favor with the
 // role and their charm) and the gifts of the gift table's first two pages; a gift from the bag goes to the friend,
-// whose charm grows by the gift's charm_receiver, the giver's by charm_giver, and their favor by friendly_degrees.
+// whose charm grows by the gift's charm_receiver, the giver's by charm_giver, and their favor by friendly_degrees. The
+// friend window's gift (706) gives the same way.
 using System.Collections.Generic;
 using message;
 
@@ -53,30 +54,43 @@ namespace GameServer
             var ret = new SGiveAsPresentResultMsg1596();
             ret.receiverId = msg.receiverId;
             RoleState friend = m_server.FindRole(msg.receiverId);
-            Dictionary<string, string> gift = Tables.Rows("gift").Find(g => Tables.Int(g, "itembase_id") == msg.giftModelId);
+            ret.result = GiveGift(friend, Tables.Rows("gift").Find(g => Tables.Int(g, "itembase_id") == msg.giftModelId), msg.num);
             lock (m_server.SocialLock)
             {
-                ret.result = friend != null && gift != null && Role.Friends.Contains(msg.receiverId) && msg.num > 0 && Role.Count(msg.giftModelId) >= msg.num;
-                if (ret.result)
-                {
-                    friend.Charm += Tables.Int(gift, "charm_receiver") * msg.num;
-                    Role.Charm += Tables.Int(gift, "charm_giver") * msg.num;
-                    int favor = FavorOf(msg.receiverId) + Tables.Int(gift, "friendly_degrees") * msg.num;
-                    Role.Favor[msg.receiverId] = favor;
-                    friend.Favor[Role.Info.roleId] = favor;
-                }
                 ret.glamour = friend != null ? friend.Charm : 0;
                 ret.firendFavor = FavorOf(msg.receiverId);
             }
-            if (ret.result)
-            {
-                TakeItem(msg.giftModelId, msg.num);
-            }
             Send(1596, ret);
-            if (ret.result)
+        }
+
+        /// <summary>The friend window's gift of the bag to a friend (by its gift row), as the gift window's (707 false as there).</summary>
+        void OnGiveFriendGift(CReqGiveGiftMsg706 msg)
+        {
+            Send(707, new SSendGiveGiftResultMsg707 { giftId = msg.giftId, result = GiveGift(m_server.FindRole(msg.friendId), Tables.Row("gift", msg.giftId), msg.num) });
+        }
+
+        /// <summary>
+        /// Num of a gift (a gift row) from the bag to a friend, whose charm, the giver's and their favor grow, and who is told
+        /// (1629); false when it is no friend or the bag holds too few.
+        /// </summary>
+        bool GiveGift(RoleState friend, Dictionary<string, string> gift, int num)
+        {
+            int item = gift != null ? Tables.Int(gift, "itembase_id") : 0;
+            lock (m_server.SocialLock)
             {
-                SendToRole(friend, 1629, new SGainGiftMsg1629());
+                if (friend == null || gift == null || !Role.Friends.Contains(friend.Info.roleId) || num <= 0 || Role.Count(item) < num)
+                {
+                    return false;
+                }
+                friend.Charm += Tables.Int(gift, "charm_receiver") * num;
+                Role.Charm += Tables.Int(gift, "charm_giver") * num;
+                int favor = FavorOf(friend.Info.roleId) + Tables.Int(gift, "friendly_degrees") * num;
+                Role.Favor[friend.Info.roleId] = favor;
+                friend.Favor[Role.Info.roleId] = favor;
             }
+            TakeItem(item, num);
+            SendToRole(friend, 1629, new SGainGiftMsg1629());
+            return true;
         }
     }
 }

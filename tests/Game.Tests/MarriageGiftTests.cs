@@ -245,5 +245,31 @@ namespace Game.Tests
             Assert.Equal(5, m_players.Role("dan").Charm);
             Assert.Equal(10, m_players.Role("dan").Favor[m_players.Role("cal").Info.roleId]);
         }
+
+        [Fact]
+        public void TheFriendWindowsGiftGivesARoseFromTheBagToTheFriendChosen()
+        {
+            const string Gifts = Ui + "ui_friend_giftswindow(Clone)/";
+            FriendsWhoLoveEachOther("fay", "gus");
+            PlayerRun fay = m_players.InWorld("fay");
+            Buy(fay, Rose);
+            fay.Click(Ui + "ui_littlechatwindow(Clone)/OnClickFriend");
+            fay.WaitFor(FriendRow + "theName_label  \"" + Name("gus") + "\"");
+            fay.Click(FriendWindow + "OnClickTheGiveGiftBtn");
+            string gifts = fay.WaitFor(Gifts + "give_png\n");
+            fay.Click(Gifts + "give_png");
+            // The rose given (706 -> 121, 707): the code's notice; none left, a second is not sent.
+            fay.WaitFor(Notice + "\"The gift was sent.\"");
+            fay.WaitFor(screen => m_players.Role("fay").Count(30330001) == 0, "the rose given");
+            fay.Click(Gifts + "give_png");
+            string none = fay.WaitFor(Notice + "\"You have too few of this gift.\"");
+            fay.Click(Gifts + "OnClickClose");
+            fay.Click(FriendWindow + "OnClickClose");
+
+            Assert.Contains(Gifts + "gift_panel_pos/friend_giftsmodel(Clone)", gifts);
+            Assert.Equal(5, m_players.Role("gus").Charm);
+            Assert.Equal(10, m_players.Role("gus").Favor[m_players.Role("fay").Info.roleId]);
+            Assert.Contains(Gifts + "give_png\n", none);
+        }
     }
 }
