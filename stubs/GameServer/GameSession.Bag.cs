@@ -31,10 +31,7 @@ namespace GameServer
             }
             foreach (var item in Role.Items)
             {
-                var info = new NormalItemInfo();
-                info.itemModelId = item.Key;
-                info.itemCount = item.Value;
-                bags.bagItemInfos[0].itemInfos.Add(info);
+                bags.bagItemInfos[System.Array.IndexOf(RoleState.BagTypes, RoleState.BagOf(item.Key))].itemInfos.Add(ItemInfo(item.Key, item.Value));
             }
             bags.bagItemInfos[0].antiqueItemInfo.AddRange(Role.Antiques);
             bags.bagItemInfos[1].mountEquip.AddRange(Role.MountParts);
@@ -131,7 +128,7 @@ namespace GameServer
             var del = new SDelNormalItemResult121();
             del.itemModelId = itemId;
             del.itemCount = count;
-            del.bagType = RoleState.NormalBag;
+            del.bagType = RoleState.BagOf(itemId);
             Send(121, del);
         }
 
@@ -163,17 +160,25 @@ namespace GameServer
             }
             Role.Items[itemId] = Role.Count(itemId) + count;
             var add = new SAddNormalItemResult116();
-            add.itemInfo = new NormalItemInfo();
-            add.itemInfo.itemModelId = itemId;
-            add.itemInfo.itemCount = count;
+            add.itemInfo = ItemInfo(itemId, count);
+            add.bagType = RoleState.BagOf(itemId);
+            Send(116, add);
+        }
+
+        /// <summary>A count of the item as the client takes it, with its itembase row's type, subtype and quality.</summary>
+        static NormalItemInfo ItemInfo(int itemId, int count)
+        {
+            Dictionary<string, string> item = Tables.Row("itembase", itemId);
+            var info = new NormalItemInfo();
+            info.itemModelId = itemId;
+            info.itemCount = count;
             if (item != null)
             {
-                add.itemInfo.itemType = Tables.Int(item, "type");
-                add.itemInfo.subType = Tables.Int(item, "subtype");
-                add.itemInfo.quality = Tables.Int(item, "quality");
+                info.itemType = Tables.Int(item, "type");
+                info.subType = Tables.Int(item, "subtype");
+                info.quality = Tables.Int(item, "quality");
             }
-            add.bagType = RoleState.NormalBag;
-            Send(116, add);
+            return info;
         }
 
         /// <summary>

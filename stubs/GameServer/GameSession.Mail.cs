@@ -2,6 +2,7 @@
 // asks for the list, reads, takes the attachment into the bag and deletes, one mail at a time or all at one key.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using message;
 
 namespace GameServer
@@ -157,15 +158,12 @@ namespace GameServer
             return true;
         }
 
-        /// <summary>The bag holds BagSize kinds of items: a kind it lacks needs a free cell.</summary>
+        /// <summary>Each bag holds BagSize kinds of items: a kind it lacks needs a free cell in the bag of its kind.</summary>
         bool BagRoomFor(MailInfo mail)
         {
-            int kinds = Role.Items.Count;
-            foreach (NormalItemInfo item in mail.itemInfo)
-            {
-                kinds += Role.Items.ContainsKey(item.itemModelId) ? 0 : 1;
-            }
-            return kinds <= RoleState.BagSize;
+            var kinds = new List<int>(Role.Items.Keys);
+            kinds.AddRange(mail.itemInfo.ConvertAll(item => item.itemModelId).FindAll(item => !Role.Items.ContainsKey(item)));
+            return kinds.GroupBy(RoleState.BagOf).All(bag => bag.Count() <= RoleState.BagSize);
         }
 
         void OnRemoveOneMail(CRemoveOneMailMsg260 msg)

@@ -8,8 +8,14 @@
 // back into the bag (CTreasurePutoffMsg1709 -> STreasurePutoffResultMsg1710). Charts: a hole of treasure_chart unlocked
 // (CUnlockTreasureChartHoleMsg1713 -> SUnlockChartHoleResultMsg1714), what it holds (CChangeChartHoleTypeMsg1715 ->
 // SChangeChartHoleTypeResultMsg1716), the chart's level (CTreasureChartLevelUpMsg1717 -> STreasureChartLevelUpResultMsg1718)
-// and its stunts (CRandomTreasureChartStuntStockMsg1740 -> SRandomTreasureChartStuntStockResultMsg1741).
+// and its stunts (CRandomTreasureChartStuntStockMsg1740 -> SRandomTreasureChartStuntStockResultMsg1741); a hole's level
+// (CTreasureChartHoleLevelUpMsg1719 -> STreasureChartHoleLevelUpResultMsg1720) takes the items fed to it, each of
+// treasure_config1's treasure_levelup_item_type, an experience each, up to the chart level's levelup_limit. The gems of
+// five_elements_gem are combined from their synthesis_item (CCombineElementStoneMsg1711 -> SCombineElementStoneResultMsg1712,
+// each group a success at its items_id_probability in a hundred), and one unlocked treasure is the one used
+// (CUseTreasureMsg1742 -> SUseTreasureResultMsg1743; its used flag in the list).
 using System.Collections.Generic;
+using System.Linq;
 using message;
 
 namespace GameServer
@@ -193,6 +199,74 @@ namespace GameServer
             }
             ret.currLevel = treasure.chartInfo.level;
             Send(1718, ret);
+        }
+
+        /// <summary>
+        /// An unlocked hole fed items of the level-up type (each held, an experience each): its levels rise by treasure_chart's
+        /// levelup_exp for the level, up to the chart level's levelup_limit (where it stops, taking nothing).
+        /// </summary>
+        void OnChartHoleLevelUp(CTreasureChartHoleLevelUpMsg1719 msg)
+        {
+            Treasure treasure = RoleTreasure(msg.treasureId);
+            StarHole hole = TreasureHole(treasure, msg.holeIndex);
+            if (hole == null)
+            {
+                return;
+            }
+            var ret = new STreasureChartHoleLevelUpResultMsg1720();
+            ret.treasureId = msg.treasureId;
+            ret.holeInfo = hole;
+            int limit = Tables.Int(TreasureRow("treasure_chartlevelup", 77000000, treasure.id, treasure.chartInfo.level), "levelup_limit");
+            string[] types = Tables.Row("treasure_config1", 79000001)["treasure_levelup_item_type"].Split(',');
+            ret.result = hole.unlocked && hole.level < limit && msg.items.Count > 0 && msg.items.TrueForAll(item => item.itemNum > 0
+                && System.Array.IndexOf(types, Tables.Row("itembase", item.itemId)?["type"]) >= 0) && TakeItems(msg.items.ConvertAll(item => new[] { item.itemId, item.itemNum }));
+            if (ret.result)
+            {
+                string[] exp = TreasureRow("treasure_chart", 75000000, treasure.id, hole.index)["levelup_exp"].Split(',');
+                hole.exp += msg.items.Sum(item => item.itemNum);
+                while (hole.level < limit && hole.level < exp.Length - 1 && hole.exp >= int.Parse(exp[hole.level]))
+                {
+                    hole.exp -= int.Parse(exp[hole.level]);
+                    hole.level++;
+                }
+            }
+            Send(1720, ret);
+        }
+
+        /// <summary>
+        /// Groups of a gem's synthesis_item combined into it (all held, taken): each group gives the gem at the row's
+        /// items_id_probability in a hundred.
+        /// </summary>
+        void OnCombineElementStone(CCombineElementStoneMsg1711 msg)
+        {
+            Dictionary<string, string> gem = Tables.Rows("five_elements_gem").Find(row => Tables.Int(row, "item_id") == msg.targetItemId);
+            var ret = new SCombineElementStoneResultMsg1712();
+            ret.targetItemId = msg.targetItemId;
+            ret.costGroupCount = msg.costGroupCount;
+            List<int[]> costs = gem == null ? new List<int[]>() : Tables.Costs(gem["synthesis_item"]);
+            ret.result = costs.Count > 0 && msg.costGroupCount > 0 && TakeItems(costs.ConvertAll(cost => new[] { cost[0], cost[1] * msg.costGroupCount }));
+            for (int group = 0; ret.result && group < msg.costGroupCount; group++)
+            {
+                ret.succGroupCount += System.Random.Shared.Next(100) < Tables.Int(gem, "items_id_probability") ? 1 : 0;
+            }
+            if (ret.succGroupCount > 0)
+            {
+                GiveItem(msg.targetItemId, ret.succGroupCount);
+            }
+            Send(1712, ret);
+        }
+
+        /// <summary>An unlocked treasure becomes the one used (the others not).</summary>
+        void OnUseTreasure(CUseTreasureMsg1742 msg)
+        {
+            var ret = new SUseTreasureResultMsg1743();
+            ret.treasureId = msg.treasureId;
+            ret.result = RoleTreasure(msg.treasureId) != null;
+            if (ret.result)
+            {
+                Role.NationalTreasures.ForEach(treasure => treasure.used = treasure.id == msg.treasureId);
+            }
+            Send(1743, ret);
         }
 
         /// <summary>The chart's stunts drawn anew for the row's random_skill_condition: the row's chart_stunt_library.</summary>

@@ -17,6 +17,15 @@ namespace GameServer
             get { return Tables.Int(Tables.Row("bag", NormalBag), "begin_max"); }
         }
 
+        /// <summary>The bag an item is kept in: its itembase row's bag_type, where that is a bag of the list; else the items' bag
+        /// (the client keeps no items in its bag 5, its medals').</summary>
+        public static int BagOf(int itemId)
+        {
+            Dictionary<string, string> item = Tables.Row("itembase", itemId);
+            int bag = item == null ? NormalBag : Tables.Int(item, "bag_type");
+            return System.Array.IndexOf(BagTypes, bag) >= 0 ? bag : NormalBag;
+        }
+
         /// <summary>Item ids of the itembase rows a new role gets.</summary>
         public const int SilverPouch = 51000001;
         public const int StrengthenStone = 51000002;

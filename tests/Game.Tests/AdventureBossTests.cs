@@ -26,7 +26,7 @@ namespace Game.Tests
         }
 
         /// <summary>Aims at the nearest foe and casts until the boss has fallen (the server's state of the role's fight).</summary>
-        static void Kill(PlayerRun player, RoleState role, int sprite)
+        public static void Kill(PlayerRun player, RoleState role, int sprite)
         {
             player.Click(Main + "/ChangeAim");
             player.WaitFor(screen =>
@@ -311,7 +311,6 @@ namespace Game.Tests
         {
             const string High = "UI Root 2dUI High/2dUI High Camera/";
             const string Details = High + "ui_nationaltreasure_detailswindow(Clone)";
-            const string Seal = Details + "/m_iListPanel/m_curveListPanel/m_BezierPointParent/nationaltreasuremainwindow_treasuremodel(Clone)";
             const string Inlay = High + "ui_nationaltreasure_inlaywindow(Clone)";
             const string HoleInfo = High + "ui_nationaltreasure_holeinfowindow(Clone)";
             PlayerRun nar = m_players.InWorld("nar");
@@ -320,13 +319,7 @@ namespace Game.Tests
             // The seal's unlock, level, grade, chart hole and chart level take a jade shard each; a metal gem to inlay.
             session.GiveItem(50800175, 1);
 
-            Players.OpenFunction(nar, 79003013, Seal + "/m_rootClick\n");
-            nar.Click(Seal + "/m_rootClick");
-            nar.Click(Details + "/m_iListPanel/m_objCheck");
-            nar.Click(Details + "/m_iCheckPanel/m_objUnLock");
-            nar.Click(High + "ui_nationaltreasure_unlockwindow(Clone)/m_objUnlockBtn");
-            nar.WaitFor(screen => role.NationalTreasures.Count == 1 && screen.Contains(Details + "/m_iCheckPanel/m_objBtnTrain\n"), "the seal unlocked");
-            message.Treasure seal = role.NationalTreasures[0];
+            message.Treasure seal = UnlockSeal(nar, role);
             nar.Click(Details + "/m_iCheckPanel/m_objBtnTrain");
             nar.Click(Details + "/m_iTrainPanel/m_objLevelUp");
             nar.WaitFor(Players.Notice.Replace(Players.Ui, High) + "  \"Not enough materials.\"\n");
@@ -353,6 +346,77 @@ namespace Game.Tests
             Assert.Contains("Metal gem", inlaid);
             Assert.Equal(50800176, seal.elementStoneGroups[0].stone[0].itemId);
             Assert.Equal(0, role.Count(50800175));
+        }
+
+        /// <summary>Opens the treasures on the seal and unlocks it with a jade shard of the bag; its check panel shows.</summary>
+        static message.Treasure UnlockSeal(PlayerRun player, RoleState role)
+        {
+            const string Details = "UI Root 2dUI High/2dUI High Camera/ui_nationaltreasure_detailswindow(Clone)";
+            const string Seal = Details + "/m_iListPanel/m_curveListPanel/m_BezierPointParent/nationaltreasuremainwindow_treasuremodel(Clone)";
+            Players.OpenFunction(player, 79003013, Seal + "/m_rootClick\n");
+            player.Click(Seal + "/m_rootClick");
+            player.Click(Details + "/m_iListPanel/m_objCheck");
+            player.Click(Details + "/m_iCheckPanel/m_objUnLock");
+            player.Click("UI Root 2dUI High/2dUI High Camera/ui_nationaltreasure_unlockwindow(Clone)/m_objUnlockBtn");
+            player.WaitFor(screen => role.NationalTreasures.Count == 1 && screen.Contains(Details + "/m_iCheckPanel/m_objBtnTrain\n"), "the seal unlocked");
+            return role.NationalTreasures[0];
+        }
+
+        [Fact]
+        public void NationalTreasureGemsAreCombinedTheSealIsUsedAndItsHoleFedOnceItsChartAllows()
+        {
+            const string High = "UI Root 2dUI High/2dUI High Camera/";
+            const string Details = High + "ui_nationaltreasure_detailswindow(Clone)";
+            const string Combine = High + "ui_nationaltreasure_combinewindow(Clone)";
+            const string HoleInfo = High + "ui_nationaltreasure_holeinfowindow(Clone)";
+            const string HoleUp = High + "ui_nationaltreasure_holelvupwindow(Clone)";
+            const string Hole = Details + "/m_iChartPanel/m_arrChartHoleTran0/nationaltreasuredetailwindow_chartholemodel(Clone)/m_objHoleBox";
+            PlayerRun nau = m_players.InWorld("nau");
+            RoleState role = m_players.Role("nau");
+            GameSession session = m_players.Server.SessionOf("nau");
+            // Jade shards for the seal's unlock, level, grade, hole and chart level; two metal gems; two chart souls (bag 3).
+            session.GiveItem(50800175, 5);
+            session.GiveItem(50800176, 2);
+            session.GiveItem(50800178, 2);
+
+            message.Treasure seal = UnlockSeal(nau, role);
+            nau.Click(Details + "/m_iCheckPanel/m_objUseTreasure");
+            nau.WaitFor(screen => seal.used && !screen.Contains(Details + "/m_iCheckPanel/m_objUseTreasure\n"), "the seal used");
+            nau.Click(Details + "/m_iCheckPanel/m_objBtnTrain");
+            nau.WaitFor(screen => ClickWhile(nau, screen, Details + "/m_iTrainPanel/m_objLevelUp", seal.level == 0), "level 1");
+            nau.WaitFor(screen => ClickWhile(nau, screen, Details + "/m_iTrainPanel/m_objGradeUp", seal.grade == 0), "grade 1");
+            nau.Click(Details + "/m_iCheckPanel/m_objBtnInlay");
+            nau.Click(Details + "/m_iInlayPanel/m_objCombine");
+            nau.WaitFor(Combine + "/m_labelNeedCombineName  \"[c][62bbff]Fine metal gem[-][/c]\"\n");
+            nau.Click(Combine + "/m_objCombineBtn");
+            nau.WaitFor(High + "ui_rewarded_popupwindow(Clone)/panel_less_5_table/rewardedpopup_iconmodel(Clone)/theNum  \"1\"\n");
+            nau.Click(High + "ui_rewarded_popupwindow(Clone)/m_objClickClose");
+            nau.Click(Combine + "/m_objCloseButton");
+            nau.Click(Details + "/m_iInlayPanel/m_objBtnBack");
+            nau.Click(Details + "/m_iCheckPanel/m_objBtnChart");
+            nau.Click(Hole);
+            nau.Click(HoleInfo + "/m_objUnlockBtn");
+            nau.Click(High + "ui_commontooltipitemwindow(Clone)/RightBtnClick");
+            // At chart level 0 the hole may not rise: the code's notice, and nothing is sent.
+            nau.ClickUntil(HoleInfo + "/m_objHoleUpgradeBtn", HoleUp + "/m_lblHoleLevel  \"0/0\"\n");
+            nau.Click(HoleUp + "/m_iRENLABEXListControl/nationaltreasureholelvupwindow_itemmodel(Clone)/OnClickItem");
+            nau.Click(HoleUp + "/m_objSwallow");
+            nau.WaitFor(Players.Notice.Replace(Players.Ui, High) + "  \"The hole is at the level its chart allows: raise the chart first.\"\n");
+            nau.Click(HoleUp + "/m_objClose");
+            nau.Click(HoleInfo + "/m_objClose");
+            nau.Click(Details + "/m_iChartPanel/m_iUpgradeToggle");
+            nau.Click(Details + "/m_iChartPanel/m_objUpgradeBtn");
+            nau.WaitFor(Details + "/m_iChartPanel/m_lblCurrentLevel  \"Chart level 1\"\n");
+            nau.Click(Hole);
+            nau.ClickUntil(HoleInfo + "/m_objHoleUpgradeBtn", HoleUp + "/m_lblHoleLevel  \"0/1\"\n");
+            nau.Click(HoleUp + "/m_iRENLABEXListControl/nationaltreasureholelvupwindow_itemmodel(Clone)/OnClickItem");
+            nau.Click(HoleUp + "/m_objSwallow");
+            nau.WaitFor(HoleUp + "/m_lblHoleLevel  \"1/-\"\n");
+
+            Assert.Equal(1, role.Count(50800177));
+            Assert.Equal(0, role.Count(50800176));
+            Assert.Equal(0, role.Count(50800178));
+            Assert.Equal(1, seal.chartInfo.holes[0].level);
         }
 
         /// <summary>Clicks the object while the screen shows it and the state still asks for it; whether it still does.</summary>
