@@ -128,6 +128,12 @@ namespace Player
                     List<UiCommonSelectSpritePanel>(script, "m_ltDifficultyButtonList").Add(button);
                 }
             }
+            else if (script is UiTeamListDesigner)
+            {
+                // The team window's own-team part carries its panel (the window takes it with GetComponent).
+                GameObject info = Field<GameObject>(script, "m_MyTeamInfoObj");
+                ViewPrefabs.AddWidgets(info, info.AddComponent<UiTeamInfoDesigner>(), 1, PrefabContent.NewChild);
+            }
             else if (script is UiPetListModelPanel)
             {
                 // The pet list's cell holds no synthesis condition label: SetUp reads the pet's synthesis condition

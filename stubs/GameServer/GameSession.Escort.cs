@@ -2,7 +2,7 @@
 // the teams made escort teams, with their leader and size) and for the role's escort (1456 -> 1477: the team's cart,
 // the first of union_escort_tabel); making the role's team an escort team (1448, a team of its own made first when it
 // has none: 53) tells its members (1453); a role that asks to join an escort team (59) joins it at once (98, 62 and 63
-// to the members, as an invitation answered); the team's publicity goes out as its sender's world line (1478 -> 288).
+// to the members, as an invitation answered; another team's application waits for its leader: TeamPlatform); the team's publicity goes out as its sender's world line (1478 -> 288).
 // Starting the escort and its cart are not answered.
 using System.Collections.Generic;
 using message;
@@ -23,9 +23,9 @@ namespace GameServer
                 {
                     if (team.Escort && team.Members.Count > 0)
                     {
-                        RoleState leader = team.Members[0];
-                        var row = new TeamListItemInfo { nTeamId = team.Id, leaderId = leader.Info.roleId, leaderName = leader.Info.roleName, teamName = leader.Info.roleName, leadercareer = leader.Info.careerId, leaderlevel = leader.Info.level, sex = leader.Info.sex, teamNums = team.Members.Count, carModelId = EscortCart(), type = EscortTeamTarget };
-                        row.membersCareer.AddRange(team.Members.ConvertAll(m => m.Info.careerId));
+                        TeamListItemInfo row = TeamRowOf(team);
+                        row.carModelId = EscortCart();
+                        row.type = EscortTeamTarget;
                         ret.dartTeamInfo.Add(row);
                     }
                 }
@@ -94,9 +94,15 @@ namespace GameServer
             var ret = new SApplyInviteResult98 { teamId = msg.nTeamID, spriteId = Role != null ? Role.Info.roleId : 0 };
             lock (m_server.SocialLock)
             {
-                if (Role == null || Role.Team != null || !m_server.Teams.TryGetValue(msg.nTeamID, out team) || !team.Escort)
+                if (Role == null || Role.Team != null || !m_server.Teams.TryGetValue(msg.nTeamID, out team))
                 {
                     Send(98, ret);
+                    return;
+                }
+                if (!team.Escort)
+                {
+                    // Another team: the application waits for its leader (TeamPlatform).
+                    ApplyToTeam(team);
                     return;
                 }
                 others = AddToTeam(team);

@@ -94,6 +94,7 @@ namespace GameServer
                 LeaveMap();
             }
             WentOffline();
+            TeamLeaderWentOffline();
             m_server.Leave(this);
             m_client.Close();
         }

@@ -8,6 +8,8 @@ namespace GameServer
         public TeamState Team;
         /// <summary>The teams that invited the role, by team id.</summary>
         public readonly List<int> TeamInvites = new List<int>();
+        /// <summary>When the role last published its team's recruitment.</summary>
+        public System.DateTime TeamPublished;
     }
 
     /// <summary>A team: its id, its target (the team type it was made with) and its members, the leader first.</summary>
@@ -18,5 +20,7 @@ namespace GameServer
         public readonly List<RoleState> Members = new List<RoleState>();
         /// <summary>An escort team (the union escort's): roles that ask join it at once.</summary>
         public bool Escort;
+        /// <summary>The roles that asked to join the team (another team), waiting for its leader's answer.</summary>
+        public readonly List<RoleState> Applies = new List<RoleState>();
     }
 }

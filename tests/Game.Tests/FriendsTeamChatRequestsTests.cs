@@ -85,5 +85,75 @@ namespace Game.Tests
             Assert.Single(m_server.FindRole("Gus").UnionInvites);
             Assert.Equal(new[] { m_server.FindRole("Fay").Info.roleId }, m_server.FindRole("Hal").FriendApplies);
         }
+
+        [Fact]
+        public void TeamWindowListsNearbyTeamsTakesAnApplicationPublishesSummonsAndHandsTheLeadOn()
+        {
+            const string Hud = Ui + "ui_mainleftlistwindow(Clone)";
+            const string HudTeam = Hud + "/subPanelHook/mainleftlistwindow_teamlist(Clone)";
+            const string Platform = Ui + "ui_teamplatform_mainwindow(Clone)";
+            const string Row = Platform + "/m_aTeamTable/teamplatformmain_teamlistmodel(Clone)";
+            const string Apply = "ui_teamplatform_applywindow(Clone)/m_UITableApplyList/teamplatformapply_applymodel(Clone)";
+            const string Box = Ui + "ui_commontooltipwindow(Clone)";
+            PlayerRun ivy = m_players.InWorldAs("ivy", "Ivy", 1);
+            PlayerRun jon = m_players.InWorldAs("jon", "Jon", 1);
+            PlayerRun kim = m_players.InWorldAs("kim", "Kim", 1);
+
+            // No team nearby yet: the one-key application is refused by the code.
+            kim.Click(Hud + "/m_uiToggleTeam");
+            kim.Click(Platform + "/m_NearTeamToggle");
+            kim.Click(Platform + "/m_FastApplyBtn");
+            kim.WaitFor(Notice + "\"No teams nearby to apply to.\"");
+            // Ivy's team: Jon applies from its row, Kim at one key; Ivy takes Jon and refuses Kim.
+            ivy.Click(Hud + "/m_uiToggleTeam");
+            ivy.Click(Platform + "/m_CreateTeamBtn");
+            ivy.WaitFor(HudTeam + "/OnClickShowTeamListBtn\n");
+            ivy.Click(Platform + "/m_closeBtn");
+            kim.ClickUntil(Platform + "/m_RefreshBtn", Row + "/m_aTeamCaptainNameLabel  \"Ivy\"");
+            kim.Click(Platform + "/m_FastApplyBtn");
+            kim.WaitFor(Notice + "\"Your application was sent.\"");
+            jon.Click(Hud + "/m_uiToggleTeam");
+            jon.Click(Platform + "/m_NearTeamToggle");
+            jon.WaitFor(Row + "/m_aTeamCaptainNameLabel  \"Ivy\"");
+            jon.Click(Row + "/OnClickApplyForTeam");
+            jon.WaitFor(Notice + "\"Your application was sent.\"");
+            jon.Click(Platform + "/m_closeBtn");
+            ivy.WaitFor(Notice + "\"A role asks to join your team.\"");
+            ivy.Click(Ui + "ui_neweventnoticewindow(Clone)/m_uiTanleIntermediate/neweventnoticewindow_model(Clone)");
+            string applies = ivy.WaitFor(screen => screen.Contains(Apply + "/m_UILabelNameStr  \"Jon\"") && screen.Contains(Apply + "/m_UILabelNameStr  \"Kim\""), "both applications");
+            ivy.Click(Players.RowOf(applies, Ui + Apply, "/m_UILabelNameStr  \"Jon\"") + "/m_uiAgreeBtn");
+            jon.WaitFor(HudTeam + "/m_aTeamListTable/mainleftlistwindow_teamlist_itemmodel(Clone)/m_aMemberNameLabel  \"Ivy\"");
+            ivy.Click(Players.RowOf(ivy.Show(), Ui + Apply, "/m_UILabelNameStr  \"Kim\"") + "/m_uiRefuseBtn");
+            ivy.Click("ui_teamplatform_applywindow(Clone)/ClickClose");
+            // Ivy publishes the recruitment from her own team's tab: Jon reads it; again at once the code's wait.
+            ivy.Click(Hud + "/m_uiToggleTeam");
+            ivy.Click(Platform + "/m_MyTeamToggle");
+            ivy.WaitFor(Platform + "/m_MyTeamInfoObj/m_arrMemberUiInfo1/aMemberNameLabel  \"Jon\"");
+            ivy.Click(Platform + "/m_MyTeamInfoObj/m_aBtnPublishOrFollow");
+            ivy.Click("ui_teamplatform_poplistwindow(Clone)/m_uiPublishButton");
+            ivy.WaitFor("m_ulableTxt  \"Your recruitment was published.\"");
+            jon.WaitFor(Ui + "ui_littlechatwindow(Clone)/m_uiTableContent/littlechatwindow_chatlistmodel(Clone)/m_trsChatRoot/Label(Clone)  \"[c][ff50fd]Ivy[-][/c]：Join us!\"");
+            ivy.Click(Platform + "/m_MyTeamInfoObj/m_aBtnPublishOrFollow");
+            ivy.Click("ui_teamplatform_poplistwindow(Clone)/m_uiPublishButton");
+            ivy.WaitFor("m_ulableTxt  \"You can publish again in ");
+            ivy.Click(Platform + "/m_closeBtn");
+            // Ivy summons: Jon is asked to come and refuses, which she hears of.
+            ivy.Click(HudTeam + "/m_objSummonTeamMates");
+            ivy.WaitFor(Box + "/m_UILabelMsgContent  \"Summon your team members to your map?\"");
+            ivy.Click(Box + "/m_objRightBtn");
+            ivy.WaitFor(Notice + "\"Your team members were summoned.\"");
+            jon.WaitFor(Box + "/m_UILabelMsgContent  \"Your team leader summons you to Stone Town. Go there?\"");
+            jon.Click(Box + "/m_objLeftBtn");
+            ivy.WaitFor(Notice + "\"Jon refused your summon.\"");
+            // Ivy goes offline: Jon is asked to lead, and leads.
+            ivy.Quit();
+            jon.WaitFor(Box + "/m_UILabelMsgContent  \"Your team leader is offline. Lead the team?\"");
+            jon.Click(Box + "/m_objRightBtn");
+            jon.WaitFor(Notice + "\"You lead the team now.\"");
+
+            Assert.Same(m_server.FindRole("Jon"), m_server.FindRole("Ivy").Team.Members[0]);
+            Assert.Equal(2, m_server.FindRole("Jon").Team.Members.Count);
+            Assert.Null(m_server.FindRole("Kim").Team);
+        }
     }
 }
