@@ -17,6 +17,8 @@ namespace GameServer
         /// <summary>The union instance's fights the role used (its day as above), the level it fights now (0: none) and that fight's end (Unix ms).</summary>
         public int UnionInstanceFights;
         public int UnionInstanceFight;
+        /// <summary>The inspires the role bought in its fight in the union instance.</summary>
+        public int UnionInstanceEmboldens;
         public long UnionInstanceFightEnd;
         /// <summary>The union order the role took (null: none, or given up on its day) and its day (yyyymmdd); the return of its
         /// expedition once finished; the order refreshes the role made and their day; the helps it gave to the members' orders
@@ -28,6 +30,10 @@ namespace GameServer
         public int UnionOrderRefreshDay;
         public int UnionOrderHelps;
         public int UnionOrderHelpDay;
+        /// <summary>The day (yyyymmdd) the role last entered the world, and the union's reward boxes it took on that day.</summary>
+        public int EnteredOn;
+        public readonly List<int> UnionBoxes = new List<int>();
+        public int UnionBoxDay;
     }
 
     /// <summary>A union: its name and notice, its members (the chairman first) and the roles that applied.</summary>
@@ -39,6 +45,16 @@ namespace GameServer
         public int CreateTime;
         public readonly List<RoleState> Members = new List<RoleState>();
         public readonly List<RoleState> Applies = new List<RoleState>();
+        /// <summary>The union's log, the newest first; its publicities on their day and the last one's time (Unix seconds).</summary>
+        public readonly List<message.UnionLogInfo> Log = new List<message.UnionLogInfo>();
+        public int Publicities;
+        public int PublicityDay;
+        public int PublicityTime;
+        /// <summary>The level a role applies from, and whether an application joins at once.</summary>
+        public int JoinLevel;
+        public bool AutoJoin;
+        /// <summary>The union's emblem.</summary>
+        public message.UnionHeadInfo Head;
         /// <summary>The union's funds (its members' donations, less what its buildings and its dungeon cost).</summary>
         public int Money;
         /// <summary>The levels of the union's buildings (unionbuilding) that rose above 1.</summary>
@@ -64,6 +80,11 @@ namespace GameServer
         public readonly int[] PartyFires = new int[3];
         public readonly List<message.UnionPartyActiveInfo> PartyActive = new List<message.UnionPartyActiveInfo>();
         public readonly List<message.UnionPartyActiveInfo> LastParty = new List<message.UnionPartyActiveInfo>();
+        /// <summary>The party's question under way (its question row; 0: none yet), its end (Unix seconds), and the members who
+        /// answered it rightly.</summary>
+        public int PartyQuestion;
+        public int PartyQuestionEnd;
+        public readonly List<int> PartyAnswered = new List<int>();
 
         public int BuildingLevel(int buildId)
         {

@@ -1,0 +1,184 @@
+using GameServer;
+using Xunit;
+
+namespace Game.Tests
+{
+    // The union's windows whose requests the stand-in answers beyond joining and funds, played from the world (Player
+    // against the stand-in server) by a union's chairman and, where a job needs one, a member it took in.
+    public class UnionRequestsTests : IClassFixture<Players>
+    {
+        const string Main = Players.Ui + "ui_union_mainwindow(Clone)/";
+        const string Ask = Players.Ui + "ui_commontooltipwindow(Clone)/";
+
+        readonly Players m_players;
+
+        public UnionRequestsTests(Players players)
+        {
+            m_players = players;
+        }
+
+        /// <summary>The user's role in the world, a member of the chairman's union: it applies from the union list and the
+        /// chairman takes it in from its member window's applications (on the first call).</summary>
+        static PlayerRun Member(Players players, PlayerRun chairman, string union, string user)
+        {
+            const string Members = Players.Ui + "ui_union_memberwindow(Clone)/";
+            const string Applies = Players.Ui + "ui_union_disposeapplywindow(Clone)/";
+            PlayerRun player = players.InWorld(user);
+            if (players.Role(user).Union == null)
+            {
+                const string Row = Players.Ui + "ui_union_listwindow(Clone)/m_aListControl/unionlist_listmodel(Clone)";
+                string list = Players.OpenFunction(player, 79000055, Row + "/m_unionName  \"" + union + "\"\n");
+                player.Click(Players.RowOf(list, Row, "/m_unionName  \"" + union + "\"") + "/m_UnionListToggle");
+                player.Click(Players.Ui + "ui_union_listwindow(Clone)/m_aApplyUnionBtn");
+                player.Click(Ask + "m_objRightBtn");
+                player.WaitFor(Players.Notice + "  \"Application sent.\"\n");
+                UnionFundsTests.CloseFrame(player);
+                Players.OpenFunction(chairman, 79000056, Members + "m_uiDisposeApply\n");
+                chairman.Click(Members + "m_uiDisposeApply");
+                chairman.Click(Applies + "m_uiListControl/uniondisposeapply_applylistmodel(Clone)/m_uiButtonOK");
+                chairman.WaitFor(screen => screen.Contains(Members + "m_uiOnlineNum  \"2/2\"\n"), "the member taken in");
+                chairman.Click(Applies + "m_uiCloseBtn");
+                UnionFundsTests.CloseFrame(chairman);
+            }
+            return player;
+        }
+
+        [Fact]
+        public void TheMainTabChangesTheNoticePublicizesGivesTheDaysBoxAndLogsTheMemberTakenIn()
+        {
+            const string Notice = Players.Ui + "ui_unionalternoticewindow(Clone)/";
+            const string Publicity = Players.Ui + "ui_union_propagatewindow(Clone)/";
+            const string Review = Players.Ui + "ui_union_reviewwindow(Clone)/";
+            PlayerRun ann = UnionFundsTests.Chairman(m_players, "ann", "Knights");
+            RoleState role = m_players.Role("ann");
+            int pouches = role.Count(51000001);
+            Players.OpenFunction(ann, 79000055, Main + "m_uiAwardName  \"Silver pouch\"\n");
+            // The notice: unchanged it is refused, changed it is the union's.
+            ann.Click(Main + "m_uiEditNotice");
+            ann.Click(Notice + "m_uiUnionSureBtn");
+            ann.WaitFor(Players.Notice + "  \"The notice is unchanged.\"\n");
+            ann.Type("type " + Notice + "m_uiUnionNoticeInput Meet at eight.\n");
+            ann.Click(Notice + "m_uiUnionSureBtn");
+            ann.WaitFor(screen => screen.Contains(Main + "m_uilabelNotice  \"Meet at eight.\"\n") && !screen.Contains(Notice), "the notice changed");
+            // The day's first box (one member in the world) goes to the bag; the next asks for five.
+            ann.Click(Main + "m_uiAwardIcon");
+            ann.WaitFor(Main + "m_uiAwardName  \"Strengthening stone\"\n");
+            ann.Click(Main + "m_uiAwardIcon");
+            ann.WaitFor(Players.Notice + "  \"Not enough members came into the world today.\"\n");
+            // The publicity is a world line; a second one waits for its cooldown.
+            ann.Click(Main + "m_uiPublicityBtn");
+            ann.Type("type " + Publicity + "m_aInput Strong members wanted\n");
+            ann.Click(Publicity + "m_objPublish");
+            string line = ann.WaitFor("Knights is recruiting: Strong members wanted");
+            ann.Click(Main + "m_uiPublicityBtn");
+            ann.Click(Publicity + "m_objPublish");
+            string cooling = ann.WaitFor(Players.Notice + "  \"Wait a moment before publicizing again.\"\n");
+            ann.Click(Publicity + "m_objClose");
+            // The relationships: no union fought this one.
+            ann.Click(Main + "m_uiUnionRelationship");
+            ann.WaitFor(Players.Ui + "ui_union_relationshipwindow(Clone)/m_uiNotHaveMemberObj\n");
+            ann.Click(Players.Ui + "ui_union_relationshipwindow(Clone)/m_uiCloseBtn");
+            UnionFundsTests.CloseFrame(ann);
+            // The log lists the member taken in.
+            Member(m_players, ann, "Knights", "bob");
+            Players.OpenFunction(ann, 79000055, Main + "m_uiUnionReviewBtn\n");
+            ann.Click(Main + "m_uiUnionReviewBtn");
+            ann.WaitFor(Review + "m_aListControl/unionreview_reviewmodel(Clone)/m_uiEvent  \"" + m_players.Role("bob").Info.roleName + " joined the union.\"\n");
+            ann.Click(Review + "m_aCloseBtn");
+            UnionFundsTests.CloseFrame(ann);
+
+            Assert.Contains("[url=union:" + role.Info.roleId + ":" + role.Union.Id + "]", line);
+            Assert.Contains(Publicity + "m_labelResidueNum  \"2\"\n", cooling);
+            Assert.Equal("Meet at eight.", role.Union.Notice);
+            Assert.Equal(pouches + 1, role.Count(51000001));
+        }
+
+        [Fact]
+        public void TheChairmanChangesTheEmblemForTheUnionsFunds()
+        {
+            const string Emblem = Players.Ui + "ui_union_bigflagwindow(Clone)/";
+            const string Donate = Players.Ui + "ui_union_donatewindow(Clone)/";
+            PlayerRun ann = UnionFundsTests.Chairman(m_players, "ann", "Knights");
+            UnionState union = m_players.Role("ann").Union;
+            if (union.Money < 100)
+            {
+                // Too few funds: the window refuses a new emblem before it asks.
+                Players.OpenFunction(ann, 79000055, Main + "m_uiBasicInfoPanel/m_uiObjClickIcon\n");
+                ann.Click(Main + "m_uiBasicInfoPanel/m_uiObjClickIcon");
+                ann.Click(Emblem + "m_uiUnioniconBaseTable/bigflagwindow_bigflagmodel(Clone)#2/m_uiUnionClickObject");
+                ann.Click(Emblem + "m_uiSaveBtn");
+                ann.WaitFor(Players.Notice + "  \"The union has not enough funds.\"\n");
+                ann.Click(Emblem + "m_uiCloseBtn");
+                UnionFundsTests.CloseFrame(ann);
+                Players.OpenFunction(ann, 79000321, Donate + "Donate3/m_objClick\n");
+                ann.Click(Donate + "Donate3/m_objClick");
+                ann.Click(Donate + "m_objClose");
+                ann.WaitFor(screen => !screen.Contains(Donate), "the donation window closed");
+            }
+            int funds = union.Money;
+            Players.OpenFunction(ann, 79000055, Main + "m_uiBasicInfoPanel/m_uiLabelUnionMarkName  \"K\"\n");
+            ann.Click(Main + "m_uiBasicInfoPanel/m_uiObjClickIcon");
+            string window = ann.WaitFor(Emblem + "m_uiUnioniconBaseTable/bigflagwindow_bigflagmodel(Clone)/m_uiName  \"Eagle\"\n");
+            ann.Click(Emblem + "m_uiColorTable/surfacemainwindow2_colorpalette_model(Clone)#2/theSprite");
+            ann.Click(Emblem + "m_uiUnioniconBaseTable/bigflagwindow_bigflagmodel(Clone)#2/m_uiUnionClickObject");
+            ann.Type("type " + Emblem + "m_uiUnionIconName N\n");
+            ann.Click(Emblem + "m_uiSaveBtn");
+            ann.WaitFor(Ask + "m_UILabelMsgContent  \"Change the emblem for 100 union funds?\"\n");
+            ann.Click(Ask + "m_objRightBtn");
+            ann.WaitFor(screen => screen.Contains(Main + "m_uiBasicInfoPanel/m_uiLabelUnionMarkName  \"N\"\n") && !screen.Contains(Emblem), "the emblem changed");
+            UnionFundsTests.CloseFrame(ann);
+
+            Assert.Contains(Emblem + "m_uiUnioniconBaseTable/bigflagwindow_bigflagmodel(Clone)/m_uiName  \"Wolf\"\n", window);
+            Assert.Equal(new[] { 2, 2 }, new[] { union.Head.floorId, union.Head.floorColor });
+            Assert.Equal(funds - 100, union.Money);
+        }
+        [Fact]
+        public void TheAuditSettingRefusesALowLevelTakesInAtOnceAndAMemberTakesOverFromAnAwayChairman()
+        {
+            const string Members = Players.Ui + "ui_union_memberwindow(Clone)/";
+            const string Audit = Players.Ui + "ui_union_reviewsetwindow(Clone)/";
+            const string List = Players.Ui + "ui_union_listwindow(Clone)/";
+            const string Row = Members + "m_uiBaseInfoListControl/unionmember_baseinfolistmodel(Clone)/";
+            PlayerRun kim = UnionFundsTests.Chairman(m_players, "kim", "Keepers");
+            PlayerRun lou = m_players.InWorld("lou");
+            string name = m_players.Role("lou").Info.roleName;
+            // The union takes roles of level 30 at once: the list shows its join button, which refuses a new role.
+            Players.OpenFunction(kim, 79000056, Members + "m_uiAuditSetting\n");
+            kim.Click(Members + "m_uiAuditSetting");
+            kim.Type("type " + Audit + "m_uiLimitLevel 30\n");
+            kim.Click(Audit + "m_uiAutoJoinToggle");
+            kim.Click(Audit + "m_uiSaveBtn");
+            kim.WaitFor(Players.Notice + "  \"The audit setting was saved.\"\n");
+            string list = Players.OpenFunction(lou, 79000055, List + "m_aListControl/unionlist_listmodel(Clone)/m_JoinLimit  \"Level 30 and up\"\n");
+            lou.Click(Players.RowOf(list, List + "m_aListControl/unionlist_listmodel(Clone)", "/m_unionName  \"Keepers\"") + "/m_UnionListToggle");
+            list = lou.WaitFor(List + "m_aJoinToUnionBtn\n");
+            lou.Click(List + "m_aJoinToUnionBtn");
+            lou.Click(Ask + "m_objRightBtn");
+            lou.WaitFor(Players.Notice + "  \"Level 30 and up\"\n");
+            // Any level: the same button takes it in.
+            kim.Click(Members + "m_uiAuditSetting");
+            kim.Type("type " + Audit + "m_uiLimitLevel 0\n");
+            kim.Click(Audit + "m_uiSaveBtn");
+            kim.WaitFor(screen => !screen.Contains(Audit), "the audit setting saved");
+            lou.Click(List + "m_aJoinToUnionBtn");
+            lou.Click(Ask + "m_objRightBtn");
+            lou.WaitFor(screen => !screen.Contains(List), "the list closed on joining");
+            kim.WaitFor(Row + "m_uiLabelName  \"" + name + "\"\n");
+            // The chairman away, the member takes over: without the medal it costs, then with it.
+            kim.Quit();
+            Players.OpenFunction(lou, 79000056, Members + "m_uiChangeToChairman\n");
+            lou.Click(Members + "m_uiChangeToChairman");
+            lou.WaitFor(Players.Notice + "  \"Not enough items: 1 are needed.\"\n");
+            m_players.Server.SessionOf("lou").GiveItem(50000080, 1);
+            // Pressed until the bag holds the medal the server gave.
+            lou.ClickUntil(Members + "m_uiChangeToChairman", Ask + "m_UILabelMsgContent  \"Take over the chairman's job for Lord's medal1?\"\n");
+            lou.Click(Ask + "m_objRightBtn");
+            string taken = lou.WaitFor(screen => !screen.Contains(Members + "m_uiChangeToChairman\n"), "the chairman's job taken");
+
+            Assert.Contains(Members + "m_uiOnlineNum  \"1/2\"\n", taken);
+            Assert.Equal(m_players.Role("lou"), m_players.Role("lou").Union.Members[0]);
+            Assert.Equal(0, m_players.Role("lou").Count(50000080));
+            Assert.Contains(List + "m_aJoinToUnionBtn\n", list);
+        }
+    }
+}
