@@ -76,6 +76,23 @@ namespace GameServer
             Send(2249, ret);
         }
 
+        /// <summary>
+        /// The cross-server war's schedule (type 1, its round robin; 2, its knockout), which holds no union, and its record's
+        /// ranks (3), the unions with no points.
+        /// </summary>
+        void OnUnionWarTowerBattles(CRequestUnionBattleTowerCreateMsg2251 msg)
+        {
+            var ret = new SReponseUnionBattleTowerCreateResultMsg2252 { type = msg.type };
+            lock (m_server.SocialLock)
+            {
+                if (msg.type == 3)
+                {
+                    ret.rankInfo.AddRange(UnionWarRanks());
+                }
+            }
+            Send(2252, ret);
+        }
+
         void OnChangeCallToArms(CReqChangeUnionBattleTowerContentMsg2255 msg)
         {
             var ret = new SReqChangeUnionBattleTowerContentResultMsg2256();

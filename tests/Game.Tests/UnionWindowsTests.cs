@@ -311,6 +311,9 @@ namespace Game.Tests
             // The window keeps the text the server took (2256): the opening text typed again after a change is a change.
             ChangeCallToArms(bea, "Hold the towers!");
             ChangeCallToArms(bea, "To the towers!");
+            // Its battles' round robin holds no union (the match window's view has no close).
+            bea.Click(Towers + "m_objVsRecord");
+            bea.WaitFor(Players.Ui + "ui_unionbattlefieldmatchwindow(Clone)/m_uiCirculationNoData\n");
             Close(bea, Towers + "m_objColse", Towers);
 
             Assert.Contains(Towers + "m_objChangeContent\n", again);
