@@ -97,6 +97,9 @@ namespace Player
             { "ActivityWindow_Shenmu", "UiUnionBigActivityDungeonDetailPanel" },
             // The union warehouse's view is spelled apart from its logic (UiUnionWareHouseDesiger).
             { "ui_AuctionWarehouseWindow", "UiUnionWareHouseDesiger" },
+            // The escort's cart window: UiUnionStartEscortLogic's view (the territory's UiUnionChangeAddressLogic, which no code
+            // opens, names the same path).
+            { "UI_Union_EscortWindow", "UiUnionChangeEscortDesigner" },
             // The union instance's members' progress: its view is named apart from its logic UiUnionInstanceMemberProcessLogic.
             { "ui_unioncopy_SpeedWindow", "UiUnionInstanceMemberProgressDesigner" },
             // The union wars' views are spelled apart from their logics (…DisplayDetailsLogic).

@@ -180,5 +180,25 @@ namespace Game.Tests
             Assert.Equal(0, m_players.Role("lou").Count(50000080));
             Assert.Contains(List + "m_aJoinToUnionBtn\n", list);
         }
+        [Fact]
+        public void TheEscortsCartWindowRefusesAStartWhileTheEscortIsNotOpen()
+        {
+            const string Team = Players.Ui + "ui_union_escortteamwindow(Clone)/";
+            // The cart window opens over the team's, on the high root: paths without their root.
+            const string Carts = "ui_union_escortwindow(Clone)/";
+            PlayerRun eve = m_players.InWorld("eve");
+            Players.OpenFunction(eve, 79003107, Team + "clickCreateEscortTeamBtn\n");
+            eve.Click(Team + "clickCreateEscortTeamBtn");
+            eve.WaitFor(Team + "stateLabel  \"Waiting to start the escort\"\n");
+            eve.Click(Team + "clickStartBtn");
+            string carts = eve.WaitFor(Carts + "m_uiStartEscortBtn\n");
+            eve.Click(Carts + "m_uiStartEscortBtn");
+            eve.WaitFor("commonnoticewindow_barea_itemtips(Clone)/m_ulableTxt  \"The escort is not open.\"\n");
+            eve.Click(Carts + "m_uiCloseBtn");
+            eve.Click(Team + "clickCloseBtn");
+            eve.WaitFor(screen => !screen.Contains(Team) && !screen.Contains(Carts), "the escort's windows closed");
+
+            Assert.Contains(Carts + "m_uiTodayEscortTimes", carts);
+        }
     }
 }
