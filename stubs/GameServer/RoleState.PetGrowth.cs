@@ -4,7 +4,8 @@ using System.Collections.Generic;
 namespace GameServer
 {
     /// <summary>A pet's growth: its level and experience (the role's first pet keeps them in RoleState.PetLevel, PetExp), its
-    /// rebirths, its breakthroughs and what cultivation added to its properties (by property id).</summary>
+    /// rebirths, its breakthroughs, what cultivation added to its properties (by property id) and its learned skills (by
+    /// place, from 1: randomskill ids).</summary>
     public class PetGrowth
     {
         public int Level = 1;
@@ -12,6 +13,7 @@ namespace GameServer
         public int Reborn;
         public int Breaks;
         public readonly Dictionary<int, int> Cultivated = new Dictionary<int, int>();
+        public readonly SortedDictionary<int, int> Skills = new SortedDictionary<int, int>();
     }
 
     public partial class RoleState

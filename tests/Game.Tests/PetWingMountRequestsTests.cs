@@ -149,5 +149,28 @@ namespace Game.Tests
             Assert.Equal(3, growth.Cultivated[1]);
             Assert.Equal(0, role.Count(RoleState.StrengthenStone));
         }
+
+        [Fact]
+        public void APetLearnsTheSkillOfABookAndAStudyWithoutABookGivesTheNotice()
+        {
+            const string Learn = "ui_pet_learnskillwindow(Clone)";
+            PlayerRun sage = m_players.InWorld("sage");
+            m_players.Server.SessionOf("sage").GiveItem(51400001, 1);
+
+            Players.OpenFunction(sage, 79000107, Pet + "/m_uiBtnComplete\n");
+            sage.Click(Pet + "/m_uiBtnComplete");
+            sage.Click(Pet + "/m_uiAptitudePotencyPanel/m_uiBtnSkill");
+            sage.WaitFor(Learn + "/m_uiStudySkillTable/commonitem_currencysmallicon(Clone)/m_LabelName  \"Book: Swift claw\"\n");
+            sage.Click(Learn + "/m_uiBtnStudySkill");
+            sage.WaitFor("/m_ulableTxt  \"Choose a skill book first.\"\n");
+            // The book chosen, the study takes it and its skill takes the pet's first place (1215 -> 121, 1216).
+            sage.Click(Learn + "/m_uiStudySkillTable/commonitem_currencysmallicon(Clone)");
+            sage.Click(Learn + "/m_uiBtnStudySkill");
+            sage.WaitFor(Learn + "/m_uiSkillTable/petwindow_petskillitemmodel(Clone)/m_uiHasSkillSwitch\n");
+
+            RoleState role = m_players.Role("sage");
+            Assert.Equal(63000001, role.PetGrowths[role.PetId].Skills[1]);
+            Assert.Equal(0, role.Count(51400001));
+        }
     }
 }

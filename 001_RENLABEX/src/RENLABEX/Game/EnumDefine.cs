@@ -2419,7 +2419,8 @@ namespace RENLABEX.Game
         CU_Skill = PetSkillStudy,
         CU_TalentSkill = PetSkillConciseSave,
         TypeFormationLvl = 28,
-        ePUPT_ssList = 29,
+        // The skill window's: a skill learned.
+        ePUPT_ssList = PetSkillStudy,
         // The rebirth window closes on its pet's rebirth.
         PetOutParam = PetReincarn,
         PetSkillLevel = 31,

@@ -5,6 +5,7 @@ namespace RENLABEX.Ui
     /// </summary>
     public enum EDataType_Item
     {
-        PetSkill = 0,
+        // The item type of the pets' skill books (the bag's E_PetSkillBook), whose count the skill window follows.
+        PetSkill = (int)EItemType.E_PetSkillBook,
     }
 }
