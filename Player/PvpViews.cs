@@ -1,7 +1,8 @@
 // The player's part: what the prefabs of the fighting windows (sports, ladders, solo war, escorts, cross-server battle,
 // battle shop, camp) hold and no code makes. The sports window (ui_Rank_SelectModeWindow) holds a button for each mode
 // its logic lists (UiLadderSportsLogic.LtBtnOpenScreen), named as the logic's comments name the prefab's buttons. The
-// battle shop's goods list and the cross-server battle's layer and boss lists have one cell a line.
+// battle shop's goods list and the cross-server battle's layer and boss lists have one cell a line. The solo war ranking's
+// group toggles are named "Rank1" … "Rank5" by the groups they show.
 using RENLABEX.Ui;
 using UnityEngine;
 
@@ -10,6 +11,8 @@ namespace Player
     public static class PvpViews
     {
         static readonly string[] s_sportsButtons = { "Btn_AcrossServerInvasionMode", "Btn_LadderMatch", "Btn_5v5Match", "Btn_RedBlueMatch", "Button_Corpse" };
+        static readonly string[] s_soloWarGroupToggles = { "m_Tog_RankOneToggle", "m_Tog_RankTwoToggle", "m_Tog_RankThreeToggle", "m_Tog_RankFourToggle", "m_Tog_RankFiveToggle" };
+        static readonly SoloWarRankType[] s_soloWarGroups = { SoloWarRankType.SoloWarRank_Legend, SoloWarRankType.SoloWarRank_Valour, SoloWarRankType.SoloWarRank_Wind, SoloWarRankType.SoloWarRank_Cacumen, SoloWarRankType.SoloWarRank_Tyrant };
 
         public static void Add(GameObject prefab, Component script)
         {
@@ -32,6 +35,14 @@ namespace Player
             {
                 PrefabLists.Field<RENLABEXListControl>(script, "m_uiBtnList").m_nCellHorizonCount = 1;
                 PrefabLists.Field<RENLABEXListControl>(script, "m_uiBossList").m_nCellHorizonCount = 1;
+            }
+            else if (script is UiSoloWarRankDesigner)
+            {
+                // Each group's toggle is named "Rank<n>" by the group it shows (ReSetToggle), as its click reads it.
+                for (int i = 0; i < s_soloWarGroups.Length; i++)
+                {
+                    PrefabLists.Field<UIToggle>(script, s_soloWarGroupToggles[i]).gameObject.name = "Rank" + (int)s_soloWarGroups[i];
+                }
             }
         }
     }

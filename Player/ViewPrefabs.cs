@@ -81,6 +81,8 @@ namespace Player
             { "ui_Strong_StrongMainWindow", "UiBecomeStrongDesigner" },
             // The footmark level-up window's view is spelled apart from its logic UiFootMarkUpgradeLogic.
             { "ui_Foot_StrengthenWindow", "UiFootMarkUpGradeDesigner" },
+            // The solo war's reward window's view is named apart from its logic UiSoloWarRewardWndLogic.
+            { "ui_1V1_RewardWindow", "UiSoloWarAwardDesigner" },
             // The talent window's trees, conditions and their lines take their paths through its logic's fields (m_strItemUiPath …).
             { "talentwindow_Model", "UiTalentItemPanel" },
             { "talentwindow_requestLabelModel", "UiTalentConditionDesPanel" },
@@ -183,6 +185,8 @@ namespace Player
             { "UpGradeInfo.m_UpGradeMoney", 2 },
             // The dragon team's members once it started: its leader and the two that responded (the window's "n/2").
             { "UIDragonTeamRegisterDesigner.m_ltCreateFinshPlayer", 3 },
+            // The solo war ranking's first three (UiSoloWarRankDesigner.SetShow takes exactly three).
+            { "UiSoloWarRankDesigner.m_ShowItemPanels", 3 },
             // The union party's bonfires, a time a bonfire of its party (CUnionPartyBuildInfo's three).
             { "UiUnionPartyMainWndDesigner.m_arrBonfiresTimePanels", 3 },
         };

@@ -11,6 +11,7 @@ namespace Game.Tests
         const string Agree = "m_uiBtnEnter";
         const string CampLadder = Players.Ui + "ui_rank_camparenawindow(Clone)/";
         const string CombatLog = Players.Ui + "ui_rank_combatlogwindow(Clone)/";
+        const string SoloReward = "ui_1v1_rewardwindow(Clone)/m_ListControl/1v1rewardwindow_model(Clone)/";
         const string EscortTeam = Players.Ui + "ui_union_escortteamwindow(Clone)/";
         const string EscortList = Players.Ui + "ui_union_escorteamtipswindow(Clone)/";
 
@@ -67,6 +68,19 @@ namespace Game.Tests
             }
             string bobAfter = bob.WaitFor(PvpWindowTests.SoloWar + "m_uiMyRolePanel/m_lab_WinPer  \"Win rate: 100%\"\n");
             string aliceAfter = alice.WaitFor(PvpWindowTests.SoloWar + "m_uiMyRolePanel/m_lab_WarCount  \"Battles: 1\"\n");
+            // Bob's ranking, record and the reward of the fights joined.
+            string aliceName = m_players.Role("alice").Info.roleName;
+            int potions = m_players.Role("bob").Count(30100001);
+            bob.Click(PvpWindowTests.SoloWar + "m_objRank");
+            string ranks = bob.WaitFor("ui_1v1_rankwindow(Clone)/m_ShowItemPanels1/m_lab_RoleName  \"" + aliceName + "\"\n");
+            bob.Click("ui_1v1_rankwindow(Clone)/m_Obj_Return");
+            bob.Click(PvpWindowTests.SoloWar + "m_objRecord");
+            bob.WaitFor("ui_1v1_historywindow(Clone)/m_ListControl/1v1historywindow_model(Clone)/m_lab_RoleNameRight  \"" + aliceName + "\"\n");
+            bob.Click("ui_1v1_historywindow(Clone)/m_Obj_Return");
+            bob.Click(PvpWindowTests.SoloWar + "m_objReward");
+            bob.Click(SoloReward + "m_Obj_CanGet");
+            bob.WaitFor(SoloReward + "m_Obj_HadGet\n");
+            bob.Click("ui_1v1_rewardwindow(Clone)/m_Obj_Return");
             foreach (PlayerRun player in new[] { alice, bob })
             {
                 player.Click(PvpWindowTests.SoloWar + "m_objReturn");
@@ -79,6 +93,8 @@ namespace Game.Tests
             Assert.Contains(PvpWindowTests.SoloWar + "m_Tab_WinAchievementCount  \"1/3\"\n", bobAfter);
             Assert.Contains(PvpWindowTests.SoloWar + "m_uiMyRolePanel/m_lab_WinPer  \"Win rate: 0%\"\n", aliceAfter);
             Assert.Equal(20, m_players.Role("bob").Record(100).Points);
+            Assert.Contains("ui_1v1_rankwindow(Clone)/m_ShowItemPanels0/m_lab_RoleName  \"" + m_players.Role("bob").Info.roleName + "\"\n", ranks);
+            Assert.Equal(potions + 1, m_players.Role("bob").Count(30100001));
         }
 
         [Fact]
