@@ -1,6 +1,6 @@
 // The player's part: the lists of panels and widgets that a view's prefab holds and no code makes, for the windows of the
-// function menu, the main window's function buttons, activities, welfare (with its sign-in, month card, daily gift and
-// growth fund tabs), ranks, pets, mounts, wings, achievements, dungeons, quick use, the confession's rings, the marriage
+// function menu, the main window's function buttons, activities, welfare (with its sign-in, month card, daily gift,
+// growth fund and exchange tabs), ranks, pets, mounts, wings, achievements, dungeons, quick use, the confession's rings, the marriage
 // equipment's stars, the photo and film windows, the offline reward, the personal dungeon's map, the expedition, the
 // snowman, the national treasures, the chapters, the jigsaw and the celebration's gift page. Each is a blank child named
 // after what it stands for, added to the view's kept list.
@@ -38,9 +38,10 @@ namespace Player
                     List<int>(board, "m_aNeedMovePositionY").Add(0);
                     board.m_uiProgressBar.foregroundWidget = PrefabContent.NewChild(board.m_uiProgressBar.gameObject, "Foreground").AddComponent<UISprite>();
                 }
-                // The tabs of the sign-in, the month card, the daily gift and the growth fund: a toggle each, named after its type.
+                // The tabs of the sign-in, the month card, the daily gift, the growth fund and the gift codes' exchange: a toggle
+                // each, named after its type.
                 var tabs = new List<UiWelfareMianWindowDesigner.WelfareChooseItem>();
-                foreach (E_WelfareEnmu type in new[] { E_WelfareEnmu.SignIn, E_WelfareEnmu.MonthCard, E_WelfareEnmu.DailyBuy, E_WelfareEnmu.GrowFund })
+                foreach (E_WelfareEnmu type in new[] { E_WelfareEnmu.SignIn, E_WelfareEnmu.MonthCard, E_WelfareEnmu.DailyBuy, E_WelfareEnmu.GrowFund, E_WelfareEnmu.UW_ExChange })
                 {
                     tabs.Add(new UiWelfareMianWindowDesigner.WelfareChooseItem { m_eWelfareType = type, m_uiToggleChoose = PrefabContent.NewChild(prefab, type.ToString()).AddComponent<UIToggle>() });
                 }
@@ -86,6 +87,11 @@ namespace Player
             {
                 // The growth fund's list: one cell a line.
                 Field<RENLABEXListControl>(script, "controlList").m_nCellHorizonCount = 1;
+            }
+            else if (script is UiSelfSelectWheelDesigner)
+            {
+                // The select wheel's choice of rewards: five a line.
+                Field<RENLABEXListControl>(prefab.GetComponentInChildren<UiSelfSelectWheelSelectPanel>(true), "m_ListControl").m_nCellHorizonCount = 5;
             }
             else if (script is UiMountUpgrateDesigner)
             {
@@ -386,6 +392,13 @@ namespace Player
                 {
                     List<UIToggle>(script, "m_arrActivityToggle").Add(PrefabContent.NewChild(prefab, "Tab" + i).AddComponent<UIToggle>());
                 }
+                // The day's experience bar has its foreground and background, along which its reward slots are placed.
+                foreach (UiActivityTabPanel tab in prefab.GetComponentsInChildren<UiActivityTabPanel>(true))
+                {
+                    UIProgressBar bar = Field<UIProgressBar>(tab, "m_uiProgressBar");
+                    bar.foregroundWidget = PrefabContent.NewChild(bar.gameObject, "Foreground").AddComponent<UISprite>();
+                    bar.backgroundWidget = PrefabContent.NewChild(bar.gameObject, "Background").AddComponent<UISprite>();
+                }
             }
             else if (script is UiBlackMarketDesigner)
             {
@@ -393,6 +406,25 @@ namespace Player
                 foreach (string tab in new[] { "m_aBuyToggle", "m_aSellToggle", "m_aTaoBaoToggle" })
                 {
                     Field<UIToggle>(script, tab).group = (int)E_UIForType.UI_BlackShop;
+                }
+            }
+            else if (script is ModeAppearanceDesigner)
+            {
+                // The fashion window's property and dye tabs are one toggle group (its own number: the window's UI type).
+                foreach (string tab in new[] { "m_uiToggleProp", "m_uiToggleDyeing" })
+                {
+                    Field<UIToggle>(script, tab).group = (int)E_UIForType.UI_Fashion;
+                }
+            }
+            else if (script is UiModelAppranceColorPanel)
+            {
+                // The dye tab's schemes carry their places, which its clicks pass on (SetColorState): the fashion's schemes
+                // 1 to 3, the recommended ones 4 and 5.
+                var schemes = new List<UiColorMatchPanel>(List<UiColorMatchPanel>(script, "m_ltColorMatct"));
+                schemes.AddRange(List<UiColorMatchPanel>(script, "m_ltRecommendColorMatct"));
+                for (int i = 0; i < schemes.Count; i++)
+                {
+                    schemes[i].nIndex = i + 1;
                 }
             }
             else if (script is GARDETOR.UI.UiSearchDesigner)

@@ -42,6 +42,12 @@ namespace Player
             { "ui_AdventureSelectWindow", "UiAdventureSelectWindowDesigner" },
             // The new trials' window: the view that takes UiNewTrialLogic as its logic (its panels take it too).
             { "ui_BrokenArrayWindowNew", "UiNewTrialListDesigner" },
+            // The trials' left panels, which the main window's left list loads by its page type from a path of its own table and
+            // takes as their base (UiMainWndLeftSubPanel).
+            { "mainLeftListwindow_BrokenArrayGrottoes", "UiTrialGrottoesPanel" },
+            { "mainLeftListwindow_BrokenArrayArmory", "UiTrialArmoryPanel" },
+            { "mainLeftListwindow_BrokenArrayPool", "UiTrialPoolPanel" },
+            { "mainLeftListwindow_BrokenArrayHiddenRat", "UiTrialHiddenRatPanel" },
             // The jigsaw's puzzle (the jigsaw table's prefab): the view of its pieces.
             { "Jigsaw1", "UiJigsawItem" },
             // UiRefiningLogic's window: the view that takes it as its logic (UiRefiningDesigner is empty), whose list's cell
@@ -103,9 +109,16 @@ namespace Player
             { "ActivityWindow_Shenmu", "UiUnionBigActivityDungeonDetailPanel" },
             // The union warehouse's view is spelled apart from its logic (UiUnionWareHouseDesiger).
             { "ui_AuctionWarehouseWindow", "UiUnionWareHouseDesiger" },
+            // The union instance's members' progress: its view is named apart from its logic UiUnionInstanceMemberProcessLogic.
+            { "ui_unioncopy_SpeedWindow", "UiUnionInstanceMemberProgressDesigner" },
             // The union wars' views are spelled apart from their logics (…DisplayDetailsLogic).
             { "ui_UnionBattlefieldBattleWindow", "UiUnionWarDisplayDetailDesigner" },
             { "ui_UnionBattlefieldBattleWindow2", "UiNewUnionWarDisplayDetailDesigner" },
+            // The union war's battle records: the view that takes its logic UiUnionWarDisplayVsRecordLogic (its rows take it too).
+            { "ui_UnionBattlefieldSurfaceWindow", "UiUnionWarVsRecordDesigner" },
+            // The union war's rank window takes its rows' paths through a field (m_strPanelPath, one a tab).
+            { "BattleFieldRank_listmodel", "UiUnionWarUnionRankItemPanel" },
+            { "BattleFieldRank_Bestlistmodel", "UiUnionWarUnionRankItemPanel" },
             // The operate-activity window's pages are taken as their common base (UiOperaActivityPanelBase).
             { "CumulativeRechargeWindow", "UiOperateActivityCommonPanel" },
             { "DrawWindow", "UiDrawPanel" },
@@ -180,6 +193,8 @@ namespace Player
             { "UiParkourInCombatDesigner.m_uiArrBox", 2 },
             // The race's ranking, a row a place that its rewards reach (activity_run's rank_reward: ranks 1 to 3).
             { "UiParkourMainDesigner.m_arrParkourRankItemPanel", 3 },
+            // An escort team's member icons in its list row, one a member of a team of five (the escort list's "n/5").
+            { "UiUnionEscortTeamItemPanel.m_MemIcon", 5 },
             // The trades tab's level-up costs, one a cost_pertime entry of the trade's interest row (UISecondJobDesigner.UpdateMoney
             // takes its second-job experience at place 0, its silver at place 1): two.
             { "UpGradeInfo.m_UpGradeMoney", 2 },
@@ -189,6 +204,9 @@ namespace Player
             { "UiSoloWarRankDesigner.m_ShowItemPanels", 3 },
             // The union party's bonfires, a time a bonfire of its party (CUnionPartyBuildInfo's three).
             { "UiUnionPartyMainWndDesigner.m_arrBonfiresTimePanels", 3 },
+            // The fashion window's dye schemes, slots 1 to 3, and the two recommended ones (UiModelAppranceColorPanel.SetColorState).
+            { "UiModelAppranceColorPanel.m_ltColorMatct", 3 },
+            { "UiModelAppranceColorPanel.m_ltRecommendColorMatct", 2 },
         };
 
         /// <summary>View script to the methods its prefab's buttons call that no [BomberUiMethodEditor] marks.</summary>
@@ -221,6 +239,8 @@ namespace Player
             { "UiFashionBuyDesigner.Label_BuyCostNum", "obj_BuyRoot" },
             { "UiFashionBuyDesigner.Sprite_BuyCostIcon", "obj_BuyRoot" },
             { "UiFashionBuyDesigner.Label_TimeCounting", "m_ObjItemReceiveBtn" },
+            // The dye tab's words for a fashion that takes no dye are inside their part, which a dyeable fashion hides.
+            { "UiModelAppranceColorPanel.noColors_notice", "noColors_parent" },
             // An honor article's locked text is inside its locked state's switch, which an open article hides.
             { "UiHonorNeedArticlePanel.m_uiUnOpenText", "m_UnOpenSwitch" },
             // The dragon team's create window shows the started team's name, button and members inside its join part, which
@@ -230,6 +250,12 @@ namespace Player
             { "UIDragonTeamRegisterDesigner.m_ltCreateFinshPlayer0", "m_JoinDragonTeamObj" },
             { "UIDragonTeamRegisterDesigner.m_ltCreateFinshPlayer1", "m_JoinDragonTeamObj" },
             { "UIDragonTeamRegisterDesigner.m_ltCreateFinshPlayer2", "m_JoinDragonTeamObj" },
+            // A platform row's count is inside the switch of its team's state (in preparation or started), which the row shows
+            // for its team; the started team's window shows its experience inside the switch that its top level hides.
+            { "UIDragonPlatformItemPanel.m_MemberPrepareNumLabel", "m_uiPrepareSwitch" },
+            { "UIDragonPlatformItemPanel.m_MemberNumLabel", "m_uiUnPrepareSwitch" },
+            { "UiMyDragonTeamDetailsPanel.m_uiTeamExp", "m_uiExpSwitch" },
+            { "UiMyDragonTeamDetailsPanel.m_uibarTeamExp", "m_uiExpSwitch" },
             // The questionnaire's question, its options, rewards won and next button are inside the question stage's root,
             // which the code hides for the join stage after the last answer.
             { "UiQuestionnaireDesigner.mTitle", "mTrsQues" },
@@ -241,6 +267,8 @@ namespace Player
             { "UiQuestionnaireDesigner.mReward1", "mTrsQues" },
             { "UiQuestionnaireDesigner.mReward2", "mTrsQues" },
             { "UiQuestionnaireDesigner.mNextQues", "mTrsQues" },
+            // The add-friend window's no-data text is inside its notice, which a list with rows hides.
+            { "UiFriendListDesigner.nothingShow_label", "nothingShow" },
             // The party's fire list's no-data text is inside its notice, which the code hides once a fire is lit.
             { "UiUnionPartyBonfireDesigner.theNotice_label", "theNoticeObj" },
             // The profession's detail page (its row, text, learn and back buttons) is inside the page's root, which the list
@@ -347,6 +375,7 @@ namespace Player
                 EquipmentViews.Add(prefab, script);
                 PvpViews.Add(prefab, script);
                 UnionViews.Add(prefab, script);
+                DragonTeamViews.Add(prefab, script);
             }
         }
 

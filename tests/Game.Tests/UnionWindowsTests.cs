@@ -22,6 +22,8 @@ namespace Game.Tests
         const string War = Players.Ui + "ui_unionbattlefieldbattlewindow(Clone)/";
         const string Towers = Players.Ui + "ui_unionbattlefieldbattlewindow2(Clone)/";
         const string Invasion = Players.Ui + "ui_unionintrusion_mainwindow(Clone)/";
+        const string Party = Players.Ui + "ui_guildparty_mainwindow(Clone)/";
+        const string PartyFight = Players.Ui + "ui_guildparty_mainfightwindow(Clone)/";
 
         readonly Players m_players;
 
@@ -42,16 +44,24 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheUnionBossOpensTheActivitiesOnItAndARoleInNoUnionIsRefused()
+        public void TheUnionBossOpensTheActivitiesOnItsBossWhoseRanksListNoUnionAndARoleInNoUnionIsRefused()
         {
-            const string Detail = Players.Ui + "ui_union_activitywindow(Clone)/m_uiDetailRoot/activitywindow_wuzi(Clone)/";
+            const string Detail = Players.Ui + "ui_union_activitywindow(Clone)/m_uiDetailRoot/activitywindow_unionboss(Clone)/";
+            const string Ranks = Players.Ui + "ui_guildboss_guildbossrankwindow(Clone)/";
             PlayerRun nils = m_players.InWorld("nils");
             Players.OpenFunction(nils, 79000322, Players.Notice + "  \"Join a union first.\"\n");
             PlayerRun bea = Bea();
-            string boss = Players.OpenFunction(bea, 79000322, Detail + "m_uiNameLabel  \"Union boss\"\n");
+            string boss = Players.OpenFunction(bea, 79000322, Detail + "theBossName  \"Grey Bear\"\n");
+            // The chairman may not raise a star of a boss no one killed in time; its ranks list no union.
+            bea.Click(Detail + "m_ObjStarUp");
+            bea.WaitFor(Players.Notice + "  \"Kill the boss within 10 minutes to raise its stars.\"\n");
+            bea.Click(Detail + "m_ObjBossRank");
+            bea.WaitFor(Ranks + "m_aNoListTips\n");
+            Close(bea, Ranks + "OnClickClose", Ranks);
             UnionFundsTests.CloseFrame(bea);
 
-            Assert.Contains(Detail + "m_uiDesc  \"The union's boss comes out at its time; the members fight it together.\"\n", boss);
+            Assert.Contains(Detail + "m_uiNameLabel  \"Union boss\"\n", boss);
+            Assert.Contains(Detail + "theStarNum  \"1 stars\"\n", boss);
             Assert.DoesNotContain(Players.Ui + "ui_union_activitywindow(Clone)\n", nils.Show());
         }
 
@@ -155,20 +165,11 @@ namespace Game.Tests
         [Fact]
         public void TheChairmanStartsThePartyAtTheTerritorysBonfireAndLightsItsBonfires()
         {
-            const string Party = Players.Ui + "ui_guildparty_mainwindow(Clone)/";
-            const string Fight = Players.Ui + "ui_guildparty_mainfightwindow(Clone)/";
             const string Fires = Players.Ui + "ui_guildparty_acitvityrankwindow(Clone)/";
             PlayerRun host = UnionFundsTests.Chairman(m_players, "host", "Revellers");
             int gold = m_players.Role("host").Coin(1);
-            string window = Players.OpenFunction(host, 79000324, Party + "m_uiLabelBtnText  \"Go to the bonfire\"\n");
-            host.Click(Party + "GotoPartyArea");
-            // The Go brings the chairman into the union territory, whose bonfire is at its entry.
-            host.WaitFor(screen => screen.Contains("m_aSceneName  \"Union territory\"\n") && screen.Contains("\nsprite" + GameSession.OrderKeeperSprite + "\n")
-                && !screen.Contains(Party), "the territory's bonfire");
-            Players.OpenFunction(host, 79000324, Party + "m_uiLabelBtnText  \"Start the party\"\n");
-            host.Click(Party + "GotoPartyArea");
-            host.WaitFor(Fight + "m_uiLabelPartyTime  \"29:");
-            host.Click(Fight + "OpenBonfire");
+            string window = StartParty(host);
+            host.Click(PartyFight + "OpenBonfire");
             host.WaitFor(Fires + "m_uiLabelBonfireCD  \"A bonfire is free to light.\"\n");
             for (int fires = 1; fires <= 3; fires++)
             {
@@ -178,13 +179,56 @@ namespace Game.Tests
             // The three bonfires burn: the code counts down to the first one free and sends nothing.
             host.Click(Fires + "AddFire");
             host.WaitFor(Players.Notice + "  \"All bonfires burn; one is free in ");
-            string lit = host.WaitFor(Fight + "m_arrBonfiresTimePanels2/m_uiLabelTime  \"");
+            string lit = host.WaitFor(PartyFight + "m_arrBonfiresTimePanels2/m_uiLabelTime  \"");
             Close(host, Fires + "CloseSelf", Fires);
 
             Assert.Contains(Party + "m_uiLabelTitle  \"Union party\"\n", window);
             Assert.Contains(Fires + "m_aVitalityPanel/m_aSelfInfo/m_uiLabelnScore  \"30\"\n", lit);
             Assert.DoesNotContain("/theNotice_label  \"", lit);
             Assert.Equal(gold - 30, m_players.Role("host").Coin(1));
+        }
+
+        /// <summary>The chairman's Go brings it to the territory's bonfire, where the party window's Go starts the party; gives
+        /// the party window's first screen.</summary>
+        static string StartParty(PlayerRun host)
+        {
+            string window = Players.OpenFunction(host, 79000324, Party + "m_uiLabelBtnText  \"Go to the bonfire\"\n");
+            host.Click(Party + "GotoPartyArea");
+            // The Go brings the chairman into the union territory, whose bonfire is at its entry.
+            host.WaitFor(screen => screen.Contains("m_aSceneName  \"Union territory\"\n") && screen.Contains("\nsprite" + GameSession.OrderKeeperSprite + "\n")
+                && !screen.Contains(Party), "the territory's bonfire");
+            Players.OpenFunction(host, 79000324, Party + "m_uiLabelBtnText  \"Start the party\"\n");
+            host.Click(Party + "GotoPartyArea");
+            host.WaitFor(PartyFight + "m_uiLabelPartyTime  \"29:");
+            return window;
+        }
+
+        [Fact]
+        public void ThePartyAsksItsQuestionInTheUnionChatWhereAWrongAnswerFailsAndARightOneCounts()
+        {
+            const string Ask = Players.Ui + "ui_commontooltipwindow(Clone)/";
+            const string Chat = Players.Ui + "ui_bigchatwindow(Clone)/";
+            const string Question = Chat + "ChannelFamilyParty/m_trsRoot/m_aUnionPartyQuesetionPanel/";
+            const string Effect = Players.Ui + "ui_guildparty_answereffectwindow(Clone)/";
+            PlayerRun quiz = UnionFundsTests.Chairman(m_players, "quiz", "Riddlers");
+            StartParty(quiz);
+            // party_question_first after the start the party asks: its box opens the union chat, where the question stands.
+            quiz.WaitFor(Ask + "m_UILabelTitle  \"Party question\"\n");
+            quiz.Click(Ask + "m_objRightBtn");
+            string asked = quiz.WaitFor(Question + "m_uiLabelQuesetion  \"How many Gold does a bonfire of the party cost?\"\n");
+            quiz.Type("type " + Chat + "m_uiInputBox 3\n");
+            quiz.Click(Chat + "m_objSendWordBtn");
+            quiz.WaitFor(Effect + "m_aFailed\n");
+            quiz.WaitFor(screen => !screen.Contains(Effect), "the effect's end");
+            quiz.Type("type " + Chat + "m_uiInputBox 10\n");
+            quiz.Click(Chat + "m_objSendWordBtn");
+            string right = quiz.WaitFor(Effect + "m_aSuccess\n");
+
+            Assert.Contains(Question + "m_uiLabelQuesetionHint  \"Type your answer in the union chat.\"\n", asked);
+            Assert.Contains(PartyFight + "m_uiLabelQuesetionTimeType  \"Question ends in\"\n", right);
+            message.UnionPartyActiveInfo part = Assert.Single(m_players.Role("quiz").Union.PartyActive);
+            Assert.Equal(1, part.questionNum);
+            Assert.Equal(10, part.activeNum);
         }
 
         /// <summary>Opens the union instance on the level being fought, whose detail shows the day's fights left.</summary>
@@ -198,9 +242,19 @@ namespace Game.Tests
         [Fact]
         public void EachFightOfTheInstanceTakesOneOfTheDaysFightsAndWithNoneLeftTheCodesNotice()
         {
+            const string Progress = Players.Ui + "ui_unioncopy_speedwindow(Clone)/";
+            const string Damage = Players.Ui + "ui_unioncopy_rankwindow(Clone)/";
             PlayerRun bea = Bea();
             string opened = OpenFoughtLevel(bea, 3);
+            // The level's damage list holds none; the members' progress, their fights left.
+            bea.Click(Detail + "m_uiHurtRankBtn");
+            bea.WaitFor(Damage + "m_ObjTip\n");
+            Close(bea, Damage + "m_ObjCloseBtn", Damage);
+            bea.Click(Instance + "m_objMemberProcessBtn");
+            string progress = bea.WaitFor(Progress + "m_aListControl/unioncopy_speedwindowlist(Clone)/m_uiProgress  \"3/3\"\n");
+            Close(bea, Progress + "m_ObjCloseBtn", Progress);
             string inside = "";
+            string inspired = "";
             for (int left = 3; left > 0; left--)
             {
                 if (left < 3)
@@ -211,6 +265,15 @@ namespace Game.Tests
                 bea.Click(Detail + "m_uiEnterFightObj");
                 inside = bea.WaitFor(screen => screen.Contains("\nMapConfig2201\n") && screen.Contains(Fight + "/m_uiBossHpPercentage  \"100.00%\"\n")
                     && screen.Contains(InInstance + "m_aInstanceQuitBtn\n"), "the union instance");
+                if (left == 3)
+                {
+                    // Three inspires for their Silver, then the window shows the most.
+                    for (int count = 1; count <= 3; count++)
+                    {
+                        bea.Click(Fight + "/m_uiBtnWorldBossInspire");
+                        inspired = bea.WaitFor(Fight + "/m_uiInspireUpDetails  \"Boost: +" + count * 5 + "%\"\n");
+                    }
+                }
                 bea.Click(InInstance + "m_aInstanceQuitBtn");
                 bea.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
                 bea.WaitFor(screen => screen.Contains("\nMapConfig1001\n") && !screen.Contains(InInstance) && !screen.Contains(Fight), "the world's map");
@@ -229,6 +292,8 @@ namespace Game.Tests
             Assert.Contains(Fight + "/m_uiBossName  \"Field Wolf\"\n", inside);
             Assert.DoesNotContain(Instance, inside);
             Assert.Equal(3, m_players.Role("bea").UnionInstanceFights);
+            Assert.Contains(Progress + "m_aListControl/unioncopy_speedwindowlist(Clone)/m_uiJob  \"Chairman\"\n", progress);
+            Assert.Contains(Fight + "/m_uiInsprieUpMaxSwitch\n", inspired);
         }
 
         [Fact]
@@ -246,11 +311,24 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheUnionWarShowsTheSeasonAndTheLevelItTakes()
+        public void TheUnionWarShowsTheSeasonTheLevelItTakesNoBattlesAndTheUnionsRanks()
         {
+            const string Records = Players.Ui + "ui_unionbattlefieldsurfacewindow(Clone)/";
+            const string Ranks = Players.Ui + "ui_unionbattlefieldrankwindow(Clone)/";
             PlayerRun bea = Bea();
             string window = Players.OpenFunction(bea, 79000327, War + "m_uiOpenTime  \"Your union is not in this round.\"\n");
+            bea.Click(War + "m_objVsRecord");
+            string records = bea.WaitFor(Records + "m_uiRecordList\n");
+            Close(bea, Records + "m_aObjClose", Records);
+            bea.Click(War + "m_objRankDetail");
+            bea.WaitFor(Ranks + "m_uiItemList/battlefieldrank_listmodel(Clone)/uiName  \"Sentinels\"\n");
+            bea.Click(Ranks + "m_uiTop100RankToggle");
+            string best = bea.WaitFor(Ranks + "m_uiItemList/battlefieldrank_bestlistmodel(Clone)/uiName  \"Sentinels\"\n");
+            Close(bea, Ranks + "m_uiCloseBtn", Ranks);
             Close(bea, War + "m_objColseCollider", War);
+
+            Assert.DoesNotContain(Records + "m_uiRecordList/battlefieldsurfacewindow_listmodel(Clone)", records);
+            Assert.Contains(Ranks + "m_uiItemList/battlefieldrank_bestlistmodel(Clone)/uiRatePoint  \"0\"\n", best);
 
             Assert.Contains(War + "m_uiSeasonTimeLabel  \"Season 2026.1 to 2030.12\"\n", window);
             Assert.Contains(War + "m_labelOpenCondition  \"Your union is level 1; the union war takes unions of level 2.\"\n", window);
