@@ -206,8 +206,8 @@ namespace Player
             { "UiSmashEggsDesigner.m_uiLogLabel", typeof(UILabel) },
         };
 
-        /// <summary>A kept widget ("View.field") inside another kept object (the field named): its view's code reaches it as that
-        /// object's child, or shows and hides it with that object.</summary>
+        /// <summary>A kept widget ("View.field"; "View.*" every other of the view's own) inside another kept object (the field named):
+        /// its view's code reaches it as that object's child, or shows and hides it with that object.</summary>
         static readonly Dictionary<string, string> Parents = new Dictionary<string, string>
         {
             // UiMapPanel takes the map under its host as the host's first child.
@@ -243,6 +243,17 @@ namespace Player
             { "UiQuestionnaireDesigner.mNextQues", "mTrsQues" },
             // The party's fire list's no-data text is inside its notice, which the code hides once a fire is lit.
             { "UiUnionPartyBonfireDesigner.theNotice_label", "theNoticeObj" },
+            // The union orders' window: the count to the next order (its text, time and their table) inside its root, which the
+            // code shows while the count runs; an offered order's free refreshes left and a refresh's price inside their roots,
+            // which it shows by whether a refresh is free; a taken order's expedition count (its bar and time) inside its root,
+            // which the expedition's end hides.
+            { "UiUnionAdventureDesigner.m_uiLabelDownCount", "m_traDownCountRoot" },
+            { "UiUnionAdventureDesigner.m_uiLabelCoolCount", "m_traDownCountRoot" },
+            { "UiUnionAdventureDesigner.m_uiTableDownCount", "m_traDownCountRoot" },
+            { "UiUnionOrderDesigner.m_uiLabelLastTime", "m_traRefreshTimeRoot" },
+            { "UiUnionOrderDesigner.m_uiLabelRefreshMoney", "m_traRefreshMoneyRoot" },
+            { "UiUnionOrderDetailPanel.m_uiProgressTreasureDownCount", "m_traTreasureDownCount" },
+            { "UiUnionOrderDetailPanel.m_uiLabelTreasureDownCount", "m_traTreasureDownCount" },
             // The profession's detail page (its row, text, learn and back buttons) is inside the page's root, which the list
             // hides.
             { "UiProfessionListDesigner.infoPanel", "detailPage" },
@@ -526,7 +537,7 @@ namespace Player
                             object element = IsSerializable(elementType) ? Activator.CreateInstance(elementType) : Widget(owner, script, type, field.Name + i, elementType, depth, newChild);
                             if (IsSerializable(elementType))
                             {
-                                AddWidgets(newChild(owner, field.Name + i), element, depth + 1, newChild);
+                                AddWidgets(newChild(Host(owner, script, type, field.Name + i, depth, newChild), field.Name + i), element, depth + 1, newChild);
                             }
                             ((System.Collections.IList)value).Add(element);
                         }
@@ -540,7 +551,7 @@ namespace Player
                     {
                         // A kept field of a [Serializable] class holds an object, whose own fields are kept too.
                         object element = value ?? Activator.CreateInstance(field.FieldType);
-                        AddWidgets(newChild(owner, field.Name), element, depth + 1, newChild);
+                        AddWidgets(newChild(Host(owner, script, type, field.Name, depth, newChild), field.Name), element, depth + 1, newChild);
                         field.SetValue(script, element);
                     }
                     else if (field.FieldType.IsArray && depth < MaxDepth)
@@ -555,7 +566,7 @@ namespace Player
                             if (IsSerializable(elementType))
                             {
                                 element = element ?? Activator.CreateInstance(elementType);
-                                AddWidgets(newChild(owner, field.Name + i), element, depth + 1, newChild);
+                                AddWidgets(newChild(Host(owner, script, type, field.Name + i, depth, newChild), field.Name + i), element, depth + 1, newChild);
                             }
                             else if (element as UnityEngine.Object == null)
                             {
@@ -574,20 +585,12 @@ namespace Player
         /// </summary>
         static object Widget(GameObject owner, object script, Type type, string name, Type fieldType, int depth, Func<GameObject, string, GameObject> newChild)
         {
-            string parent;
-            FieldInfo hostField = Parents.TryGetValue(type.Name + "." + name, out parent) ? type.GetField(parent, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) : null;
-            if (hostField != null && hostField.GetValue(script) as UnityEngine.Object == null)
-            {
-                // A host kept after the widget is made first; the fields' pass then leaves it as it is.
-                hostField.SetValue(script, Widget(owner, script, type, parent, hostField.FieldType, depth, newChild));
-            }
-            object hostValue = hostField != null ? hostField.GetValue(script) : null;
-            GameObject host = hostValue is Transform ? ((Transform)hostValue).gameObject : hostValue as GameObject;
+            GameObject host = Host(owner, script, type, name, depth, newChild);
             if (fieldType == typeof(GameObject))
             {
                 // A kept object is the view's button where its code makes it one (AddClickEvent): NGUI touches it
                 // through its collider, which the code turns off to grey it (ToolsForUI.SetBtnGray).
-                GameObject child = newChild(host ?? owner, name);
+                GameObject child = newChild(host, name);
                 child.AddComponent<BoxCollider>();
                 Type template;
                 if (Templates.TryGetValue(type.Name + "." + name, out template))
@@ -598,13 +601,13 @@ namespace Player
             }
             if (typeof(Transform).IsAssignableFrom(fieldType))
             {
-                return newChild(owner, name).transform;
+                return newChild(host, name).transform;
             }
             if (!typeof(Component).IsAssignableFrom(fieldType) || fieldType.IsAbstract || depth >= MaxDepth)
             {
                 return null;
             }
-            GameObject holder = newChild(host ?? owner, name);
+            GameObject holder = newChild(host, name);
             Component widget = holder.AddComponent(fieldType);
             // A kept scroll view has its scroll bar and a toggle its check mark, which the views' code sets
             // (verticalScrollBar.value, activeSprite.alpha).
@@ -638,6 +641,26 @@ namespace Player
                 }
             }
             return widget;
+        }
+
+        /// <summary>The object that holds a kept widget ("View.field"): its host (Parents), made first where the view keeps it
+        /// after the widget, else the owner.</summary>
+        static GameObject Host(GameObject owner, object script, Type type, string name, int depth, Func<GameObject, string, GameObject> newChild)
+        {
+            string parent;
+            FieldInfo hostField = Parents.TryGetValue(type.Name + "." + name, out parent) || Parents.TryGetValue(type.Name + ".*", out parent) && parent != name
+                ? type.GetField(parent, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) : null;
+            if (hostField == null)
+            {
+                return owner;
+            }
+            if (hostField.GetValue(script) as UnityEngine.Object == null)
+            {
+                // A host kept after the widget is made first; the fields' pass then leaves it as it is.
+                hostField.SetValue(script, Widget(owner, script, type, parent, hostField.FieldType, depth, newChild));
+            }
+            object hostValue = hostField.GetValue(script);
+            return (hostValue is Transform ? ((Transform)hostValue).gameObject : hostValue as GameObject) ?? owner;
         }
 
         static bool IsSerializable(Type type)

@@ -108,7 +108,7 @@ namespace Game.Tests
             Close(ord, Cargo + "m_uiBtnClose", Cargo);
             Close(ord, Contract + "m_uiBtnClose", Contract);
 
-            Players.OpenFunction(ord, 79000326, Orders + "m_uiLabelCoolCount  \"Next order in\"\n");
+            Players.OpenFunction(ord, 79000326, Orders + "m_traDownCountRoot/m_uiLabelCoolCount  \"Next order in\"\n");
             ord.Click(Orders + "m_uiBtnCheckHelp");
             // Its rows set up (each greys its Help through the button's collider), the day's helps left show.
             string help = ord.WaitFor(screen => screen.Contains(Help + "m_uiListControlHelpList/unionimbursehelpwindow_listmodel(Clone)/m_uiLabelRoleName  \""
@@ -127,7 +127,7 @@ namespace Game.Tests
             int silver = m_players.Role("own").Count(50000001);
             string offered = OfferedOrder(own);
             own.Click(Contract + "m_uiBtnRefreshOrder");
-            own.WaitFor(Contract + "m_uiLabelLastTime  \"2\"\n");
+            own.WaitFor(Contract + "m_traRefreshTimeRoot/m_uiLabelLastTime  \"2\"\n");
             own.Click(Contract + "m_uiBtnAcceptOrder");
             // The tips' submit takes clicks once the bag holds the cargo (its count green), the finish once all is supplied.
             m_players.Server.SessionOf("own").GiveItem(30100001, 2);
@@ -135,7 +135,7 @@ namespace Game.Tests
             own.Click(Cargo + "m_uiBtnSubmit");
             own.WaitFor(Cargo + "m_uiUnionOrderItemPanel/m_traFinished\n");
             own.Click(Detail + "m_uiBtnFinishOrder");
-            own.WaitFor(Detail + "m_traTreasureDownCount\n");
+            own.WaitFor(Detail + "m_traTreasureDownCount/m_uiLabelTreasureDownCount  \"");
             // The expedition back at once takes a Travel Scroll, which the code counts before it asks.
             own.Click(Detail + "m_uiBtnAcelerate");
             own.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
@@ -145,10 +145,14 @@ namespace Game.Tests
             own.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
             own.WaitFor(Detail + "m_uiBtnGetReward\n");
             own.Click(Detail + "m_uiBtnGetReward");
-            own.WaitFor(Detail + "m_traReceivedRoot\n");
+            string received = own.WaitFor(Detail + "m_traReceivedRoot\n");
             Close(own, Contract + "m_uiBtnClose", Contract);
 
-            Assert.Contains(Contract + "m_uiLabelLastTime  \"3\"\n", offered);
+            Assert.Contains(Contract + "m_traRefreshTimeRoot/m_uiLabelLastTime  \"3\"\n", offered);
+            // The refresh's price is inside its root, hidden while refreshes are free; the expedition's count inside its root,
+            // which the reward hides.
+            Assert.DoesNotContain("m_uiLabelRefreshMoney", offered);
+            Assert.DoesNotContain("m_uiLabelTreasureDownCount", received);
             Assert.Equal(silver + 500 + 1000, m_players.Role("own").Count(50000001));
         }
 
