@@ -243,6 +243,10 @@ namespace Player
             { "UiQuestionnaireDesigner.mNextQues", "mTrsQues" },
             // The party's fire list's no-data text is inside its notice, which the code hides once a fire is lit.
             { "UiUnionPartyBonfireDesigner.theNotice_label", "theNoticeObj" },
+            // The party window's question count (its title and time) is inside its root, which the code shows while a question
+            // runs or the next comes.
+            { "UiUnionPartyMainWndDesigner.m_uiLabelQuesetionTimeType", "m_objQuesetionTime" },
+            { "UiUnionPartyMainWndDesigner.m_uiLabelQuesetionTime", "m_objQuesetionTime" },
             // The union orders' window: the count to the next order (its text, time and their table) inside its root, which the
             // code shows while the count runs; an offered order's free refreshes left and a refresh's price inside their roots,
             // which it shows by whether a refresh is free; a taken order's expedition count (its bar and time) inside its root,

@@ -188,6 +188,8 @@ namespace Game.Tests
             Assert.Contains(Party + "m_uiLabelTitle  \"Union party\"\n", window);
             Assert.Contains(Fires + "m_aVitalityPanel/m_aSelfInfo/m_uiLabelnScore  \"30\"\n", lit);
             Assert.DoesNotContain("/theNotice_label  \"", lit);
+            // The question count's labels are inside its root (m_objQuesetionTime), not beside it.
+            Assert.DoesNotContain(Fight + "m_uiLabelQuesetionTime", lit);
             Assert.Equal(gold - 30, m_players.Role("host").Coin(1));
         }
 
