@@ -1,9 +1,11 @@
 // Stand-in of the game's servers: the treasure hunt (raiders of the lost ark) of the whole server. Its sign-up is open
-// for an hour; a line of the hunt opens when two roles have signed up (or the hour is out) and runs half an hour, then
-// the sign-up opens again. A role's state is ERaidersLostArkApplyStatus's: 0 open, 1 signed up, 2 the line open and
-// signed up, 3 the line open without the role.
+// for an hour; a line of the hunt opens when two roles have signed up (or the hour is out) and runs half an hour (a
+// setting, LineTime), then the sign-up opens again: a clock hands the line's roles to LineClosed as it closes. A role's
+// state is ERaidersLostArkApplyStatus's: 0 open, 1 signed up, 2 the line open and signed up, 3 the line open without
+// the role.
 using System;
 using System.Collections.Generic;
+using System.Threading;
 
 namespace GameServer
 {
@@ -11,12 +13,28 @@ namespace GameServer
     {
         public const int LineRoles = 2;
         static readonly TimeSpan SignUpTime = TimeSpan.FromHours(1);
-        static readonly TimeSpan LineTime = TimeSpan.FromMinutes(30);
+        /// <summary>How long a line runs.</summary>
+        public TimeSpan LineTime = TimeSpan.FromMinutes(30);
+        /// <summary>What the server does with the roles of a line that closed (their ids).</summary>
+        public Action<List<int>> LineClosed;
 
         readonly HashSet<int> m_setSignedUp = new HashSet<int>();
         readonly HashSet<int> m_setAutoEnter = new HashSet<int>();
         DateTimeOffset m_signUpEnd = DateTimeOffset.MinValue;
-        DateTimeOffset m_lineEnd = DateTimeOffset.MinValue;
+        DateTimeOffset m_lineStart = DateTimeOffset.MinValue;
+        /// <summary>The roles of the line that closed last, until the clock hands them on.</summary>
+        List<int> m_ltClosed;
+        readonly Timer m_clock;
+
+        public RaidersHunt()
+        {
+            m_clock = new Timer(Tick, null, 1000, 1000);
+        }
+
+        DateTimeOffset LineEnd
+        {
+            get { return m_lineStart == DateTimeOffset.MinValue ? DateTimeOffset.MinValue : m_lineStart + LineTime; }
+        }
 
         /// <summary>The role's state and when its phase ends (seconds of the server's clock).</summary>
         public int State(int roleId, out int phaseEnd)
@@ -25,8 +43,8 @@ namespace GameServer
             {
                 Advance();
                 bool signed = m_setSignedUp.Contains(roleId);
-                bool line = m_lineEnd > DateTimeOffset.UtcNow;
-                phaseEnd = (int)(line ? m_lineEnd : m_signUpEnd).ToUnixTimeSeconds();
+                bool line = LineEnd > DateTimeOffset.UtcNow;
+                phaseEnd = (int)(line ? LineEnd : m_signUpEnd).ToUnixTimeSeconds();
                 return line ? (signed ? 2 : 3) : (signed ? 1 : 0);
             }
         }
@@ -37,7 +55,7 @@ namespace GameServer
             lock (m_setSignedUp)
             {
                 Advance();
-                bool open = m_lineEnd <= DateTimeOffset.UtcNow;
+                bool open = LineEnd <= DateTimeOffset.UtcNow;
                 bool signed = open && m_setSignedUp.Add(roleId);
                 if (signed && m_setSignedUp.Count >= LineRoles)
                 {
@@ -75,9 +93,10 @@ namespace GameServer
         void Advance()
         {
             DateTimeOffset now = DateTimeOffset.UtcNow;
-            if (m_lineEnd > DateTimeOffset.MinValue && m_lineEnd <= now)
+            if (m_lineStart > DateTimeOffset.MinValue && LineEnd <= now)
             {
-                m_lineEnd = DateTimeOffset.MinValue;
+                m_ltClosed = new List<int>(m_setSignedUp);
+                m_lineStart = DateTimeOffset.MinValue;
                 m_signUpEnd = DateTimeOffset.MinValue;
                 m_setSignedUp.Clear();
             }
@@ -85,7 +104,7 @@ namespace GameServer
             {
                 m_signUpEnd = now + SignUpTime;
             }
-            else if (m_lineEnd == DateTimeOffset.MinValue && m_signUpEnd <= now)
+            else if (m_lineStart == DateTimeOffset.MinValue && m_signUpEnd <= now)
             {
                 OpenLine();
             }
@@ -93,8 +112,26 @@ namespace GameServer
 
         void OpenLine()
         {
-            m_signUpEnd = DateTimeOffset.UtcNow;
-            m_lineEnd = m_signUpEnd + LineTime;
+            m_signUpEnd = m_lineStart = DateTimeOffset.UtcNow;
+        }
+
+        /// <summary>Each second: a line run out closes, and its roles go to LineClosed.</summary>
+        void Tick(object state)
+        {
+            List<int> closed;
+            lock (m_setSignedUp)
+            {
+                if (LineEnd > DateTimeOffset.MinValue && LineEnd <= DateTimeOffset.UtcNow)
+                {
+                    Advance();
+                }
+                closed = m_ltClosed;
+                m_ltClosed = null;
+            }
+            if (closed != null && LineClosed != null)
+            {
+                LineClosed(closed);
+            }
         }
     }
 }

@@ -64,6 +64,7 @@ namespace GameServer
         {
             HttpPort = httpPort;
             TcpPort = tcpPort;
+            RaidersHunt.LineClosed = roles => GameSession.EndHuntLine(this, roles);
         }
 
         public void Start()

@@ -98,14 +98,7 @@ namespace Game.Tests
             huc.Click(Window + "/m_uiEnterBtn");
             huc.WaitFor(Players.Notice + "  \"You did not sign up for this line.\"\n");
             // A role signed up enters the line's first floor, where going up needs treasure, and leaves it.
-            string floor = hua.WaitFor(screen =>
-            {
-                if (screen.Contains(Window + "/m_uiEnterBtn\n"))
-                {
-                    hua.Click(Window + "/m_uiEnterBtn");
-                }
-                return screen.Contains(Floor + "/m_uiTreasureCountLabel  \"Treasure: 0\"\n");
-            }, "the hunt's first floor");
+            string floor = EnterHuntLine(hua);
             hua.Click(Floor + "/m_uiTransferObj");
             hua.WaitFor(Players.Notice + "  \"You have too little treasure to go up.\"\n");
             hua.Click(Players.Ui + "ui_unionleabebutton(Clone)/m_objExitRoot");
@@ -115,6 +108,62 @@ namespace Game.Tests
             Assert.Contains(Window + "/m_uiCountDownLabel  \"Sign-up ends in ", open);
             Assert.DoesNotContain(Window + "/m_uiChanceBtn\n", signed);
             Assert.Contains(Floor + "/m_uiTimeDownLabel  \"Time left: ", floor);
+        }
+
+        [Fact]
+        public void TreasureHuntGuardsTreasureTakesTheRoleUpAndTheLinesEndRanksAndRewardsItsRoles()
+        {
+            const string Floor = Players.Ui + "ui_treasure_floorwindow(Clone)";
+            const string Window = Players.Ui + "ui_treasure_mainwindow(Clone)";
+            const string Result = Players.Ui + "ui_treasure_settlementwindow(Clone)";
+            RaidersHunt hunt = m_players.Server.RaidersHunt;
+            // This test's line runs a minute (one open for longer closes).
+            hunt.LineTime = System.TimeSpan.FromMinutes(1);
+            try
+            {
+                PlayerRun hud = m_players.InWorld("hud");
+                PlayerRun hue = m_players.InWorld("hue");
+                RoleState role = m_players.Role("hud");
+                int potions = role.Count(30100001);
+                foreach (PlayerRun player in new[] { hud, hue })
+                {
+                    Players.OpenFunction(player, 79003012, Window + "/m_uiChanceBtn\n");
+                    player.Click(Window + "/m_uiChanceBtn");
+                    player.WaitFor(Window + "/m_uiTipsLabel  \"Signed up: you enter when a line opens.\"\n");
+                }
+                EnterHuntLine(hud);
+                // The floor's guard holds its treasure, which takes the role up.
+                AdventureBossTests.Kill(hud, role, GameSession.HuntGuardSprite);
+                hud.WaitFor(Floor + "/m_uiTreasureCountLabel  \"Treasure: " + GameSession.GuardTreasure + "\"\n");
+                hud.Click(Floor + "/m_uiTransferObj");
+                hud.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
+                string up = hud.WaitFor(Floor + "/m_uiFloorLabel  \"The hunt's second floor\"\n");
+                // As the line closes, the role in the floors gets its rank and its reward.
+                string result = hud.WaitFor(Result + "/m_uiSelfRank/m_uiTreasureCountLabel  \"" + GameSession.GuardTreasure + "\"\n");
+
+                Assert.Contains(Floor + "/m_uiTransferLabel  \"Go down\"\n", up);
+                Assert.Contains(Result + "/m_uiPlayerNameLabel  \"" + role.Info.roleName + "\"\n", result);
+                Assert.Equal(potions + 2, role.Count(30100001));
+            }
+            finally
+            {
+                hunt.LineTime = System.TimeSpan.FromMinutes(30);
+            }
+        }
+
+        /// <summary>The role signed up enters the open line by the window's enter button (once the window shows it); gives the
+        /// hunt's first floor.</summary>
+        static string EnterHuntLine(PlayerRun player)
+        {
+            const string Enter = Players.Ui + "ui_treasure_mainwindow(Clone)/m_uiEnterBtn";
+            return player.WaitFor(screen =>
+            {
+                if (screen.Contains(Enter + "\n"))
+                {
+                    player.Click(Enter);
+                }
+                return screen.Contains(Players.Ui + "ui_treasure_floorwindow(Clone)/m_uiTreasureCountLabel  \"Treasure: 0\"\n");
+            }, "the hunt's first floor");
         }
 
         [Fact]
