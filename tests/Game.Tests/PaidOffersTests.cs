@@ -81,6 +81,32 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void VipGiftOfTheLevelAPaidRechargeReachedIsBoughtOnceForItsGold()
+        {
+            PlayerRun mia = m_players.InWorld("mia");
+            RoleState role = m_players.Role("mia");
+            const string Vip = Recharge + "theVIP_Pos/";
+
+            // The paid recharge raises the VIP level, whose question opens the recharge window on its VIP page.
+            PayTheFirstRecharge(mia, role);
+            mia.WaitFor(Players.Ui + "ui_commontooltipwindow(Clone)/m_UILabelMsgContent  \"Your VIP level rose. See its privileges?\"\n");
+            mia.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
+            mia.WaitFor(screen => screen.Contains(Vip + "theCanGet_CostLabel  \"100\"\n") && !screen.Contains("ui_commontooltipwindow(Clone)\n"), "the VIP page");
+            mia.Click(Vip + "theBuyBtn");
+            string ask = mia.WaitFor(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn\n");
+            mia.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
+            // The VIP 1 gift bought (1179 -> 189, 116, 1180): its buy gives way to "Bought".
+            string bought = mia.WaitFor(Vip + "theCanNotGet_Label  \"Bought\"\n");
+            mia.Click(Recharge + "theReturnBtn");
+
+            Assert.Contains("m_UILabelMsgContent  \"Buy this VIP gift for 100 Gold?\"\n", ask);
+            Assert.DoesNotContain(Vip + "theCanGet_obj\n", bought);
+            Assert.Equal(900, role.Coin(1));
+            Assert.Equal(1, role.Count(30100001));
+            Assert.Equal(new[] { 2 }, role.VipGiftsBought);
+        }
+
+        [Fact]
         public void NewMonthCardOfARoleWithAPaidCardOpensItsFrameWhereItAdvancesForItsStones()
         {
             PlayerRun lena = m_players.InWorld("lena");
@@ -93,6 +119,10 @@ namespace Game.Tests
             lena.Click(Welfare + "MonthCard");
             lena.Click(Welfare + "ChildPanelRoot/welfarewindow_monthcard(Clone)/LeftCard/BuyBtn");
             lena.WaitFor(screen => role.MonthCards.ContainsKey(96000201) && screen.Contains("welfarewindow_monthcard(Clone)/LeftCard/GetRewardBtn\n"), "the paid card");
+            // The card's day's reward, its daily Gold (1209 -> 1210), once a day: its button goes.
+            int gold = role.Count(50000002);
+            lena.Click(Welfare + "ChildPanelRoot/welfarewindow_monthcard(Clone)/LeftCard/GetRewardBtn");
+            lena.WaitFor(screen => role.Count(50000002) == gold + 100 && !screen.Contains("welfarewindow_monthcard(Clone)/LeftCard/GetRewardBtn\n"), "the day's reward taken");
             lena.Click(Welfare + "m_aCloseBtn");
             lena.Click(Main + "OnClickHead");
             lena.Click(Players.Ui + "ui_roleinfowindow(Clone)/m_objMouthCard");
@@ -111,6 +141,7 @@ namespace Game.Tests
 
             Assert.DoesNotContain("ui_monthlycard_bannerwindow", frame);
             Assert.Contains(Advance + "m_uiTabUpgradeGoods/monthlycard_strengthen_itemmodel(Clone)/m_LabelName  \"Strengthening stone\"\n", develop);
+            Assert.Equal(gold + 100, role.Count(50000002));
             Assert.Equal(2, role.MonthCardLevel);
             Assert.Equal(3, role.Count(RoleState.StrengthenStone));
             Assert.Contains(Advance + "m_uiTabProps/monthlycard_strengthen_list(Clone)/m_lab_value  \"200\"\n", tooFew);

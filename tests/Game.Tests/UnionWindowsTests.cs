@@ -44,16 +44,24 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheUnionBossOpensTheActivitiesOnItAndARoleInNoUnionIsRefused()
+        public void TheUnionBossOpensTheActivitiesOnItsBossWhoseRanksListNoUnionAndARoleInNoUnionIsRefused()
         {
-            const string Detail = Players.Ui + "ui_union_activitywindow(Clone)/m_uiDetailRoot/activitywindow_wuzi(Clone)/";
+            const string Detail = Players.Ui + "ui_union_activitywindow(Clone)/m_uiDetailRoot/activitywindow_unionboss(Clone)/";
+            const string Ranks = Players.Ui + "ui_guildboss_guildbossrankwindow(Clone)/";
             PlayerRun nils = m_players.InWorld("nils");
             Players.OpenFunction(nils, 79000322, Players.Notice + "  \"Join a union first.\"\n");
             PlayerRun bea = Bea();
-            string boss = Players.OpenFunction(bea, 79000322, Detail + "m_uiNameLabel  \"Union boss\"\n");
+            string boss = Players.OpenFunction(bea, 79000322, Detail + "theBossName  \"Grey Bear\"\n");
+            // The chairman may not raise a star of a boss no one killed in time; its ranks list no union.
+            bea.Click(Detail + "m_ObjStarUp");
+            bea.WaitFor(Players.Notice + "  \"Kill the boss within 10 minutes to raise its stars.\"\n");
+            bea.Click(Detail + "m_ObjBossRank");
+            bea.WaitFor(Ranks + "m_aNoListTips\n");
+            Close(bea, Ranks + "OnClickClose", Ranks);
             UnionFundsTests.CloseFrame(bea);
 
-            Assert.Contains(Detail + "m_uiDesc  \"The union's boss comes out at its time; the members fight it together.\"\n", boss);
+            Assert.Contains(Detail + "m_uiNameLabel  \"Union boss\"\n", boss);
+            Assert.Contains(Detail + "theStarNum  \"1 stars\"\n", boss);
             Assert.DoesNotContain(Players.Ui + "ui_union_activitywindow(Clone)\n", nils.Show());
         }
 
@@ -234,9 +242,19 @@ namespace Game.Tests
         [Fact]
         public void EachFightOfTheInstanceTakesOneOfTheDaysFightsAndWithNoneLeftTheCodesNotice()
         {
+            const string Progress = Players.Ui + "ui_unioncopy_speedwindow(Clone)/";
+            const string Damage = Players.Ui + "ui_unioncopy_rankwindow(Clone)/";
             PlayerRun bea = Bea();
             string opened = OpenFoughtLevel(bea, 3);
+            // The level's damage list holds none; the members' progress, their fights left.
+            bea.Click(Detail + "m_uiHurtRankBtn");
+            bea.WaitFor(Damage + "m_ObjTip\n");
+            Close(bea, Damage + "m_ObjCloseBtn", Damage);
+            bea.Click(Instance + "m_objMemberProcessBtn");
+            string progress = bea.WaitFor(Progress + "m_aListControl/unioncopy_speedwindowlist(Clone)/m_uiProgress  \"3/3\"\n");
+            Close(bea, Progress + "m_ObjCloseBtn", Progress);
             string inside = "";
+            string inspired = "";
             for (int left = 3; left > 0; left--)
             {
                 if (left < 3)
@@ -247,6 +265,15 @@ namespace Game.Tests
                 bea.Click(Detail + "m_uiEnterFightObj");
                 inside = bea.WaitFor(screen => screen.Contains("\nMapConfig2201\n") && screen.Contains(Fight + "/m_uiBossHpPercentage  \"100.00%\"\n")
                     && screen.Contains(InInstance + "m_aInstanceQuitBtn\n"), "the union instance");
+                if (left == 3)
+                {
+                    // Three inspires for their Silver, then the window shows the most.
+                    for (int count = 1; count <= 3; count++)
+                    {
+                        bea.Click(Fight + "/m_uiBtnWorldBossInspire");
+                        inspired = bea.WaitFor(Fight + "/m_uiInspireUpDetails  \"Boost: +" + count * 5 + "%\"\n");
+                    }
+                }
                 bea.Click(InInstance + "m_aInstanceQuitBtn");
                 bea.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
                 bea.WaitFor(screen => screen.Contains("\nMapConfig1001\n") && !screen.Contains(InInstance) && !screen.Contains(Fight), "the world's map");
@@ -265,6 +292,8 @@ namespace Game.Tests
             Assert.Contains(Fight + "/m_uiBossName  \"Field Wolf\"\n", inside);
             Assert.DoesNotContain(Instance, inside);
             Assert.Equal(3, m_players.Role("bea").UnionInstanceFights);
+            Assert.Contains(Progress + "m_aListControl/unioncopy_speedwindowlist(Clone)/m_uiJob  \"Chairman\"\n", progress);
+            Assert.Contains(Fight + "/m_uiInsprieUpMaxSwitch\n", inspired);
         }
 
         [Fact]
@@ -282,11 +311,24 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheUnionWarShowsTheSeasonAndTheLevelItTakes()
+        public void TheUnionWarShowsTheSeasonTheLevelItTakesNoBattlesAndTheUnionsRanks()
         {
+            const string Records = Players.Ui + "ui_unionbattlefieldsurfacewindow(Clone)/";
+            const string Ranks = Players.Ui + "ui_unionbattlefieldrankwindow(Clone)/";
             PlayerRun bea = Bea();
             string window = Players.OpenFunction(bea, 79000327, War + "m_uiOpenTime  \"Your union is not in this round.\"\n");
+            bea.Click(War + "m_objVsRecord");
+            string records = bea.WaitFor(Records + "m_uiRecordList\n");
+            Close(bea, Records + "m_aObjClose", Records);
+            bea.Click(War + "m_objRankDetail");
+            bea.WaitFor(Ranks + "m_uiItemList/battlefieldrank_listmodel(Clone)/uiName  \"Sentinels\"\n");
+            bea.Click(Ranks + "m_uiTop100RankToggle");
+            string best = bea.WaitFor(Ranks + "m_uiItemList/battlefieldrank_bestlistmodel(Clone)/uiName  \"Sentinels\"\n");
+            Close(bea, Ranks + "m_uiCloseBtn", Ranks);
             Close(bea, War + "m_objColseCollider", War);
+
+            Assert.DoesNotContain(Records + "m_uiRecordList/battlefieldsurfacewindow_listmodel(Clone)", records);
+            Assert.Contains(Ranks + "m_uiItemList/battlefieldrank_bestlistmodel(Clone)/uiRatePoint  \"0\"\n", best);
 
             Assert.Contains(War + "m_uiSeasonTimeLabel  \"Season 2026.1 to 2030.12\"\n", window);
             Assert.Contains(War + "m_labelOpenCondition  \"Your union is level 1; the union war takes unions of level 2.\"\n", window);
@@ -305,6 +347,9 @@ namespace Game.Tests
             // The window keeps the text the server took (2256): the opening text typed again after a change is a change.
             ChangeCallToArms(bea, "Hold the towers!");
             ChangeCallToArms(bea, "To the towers!");
+            // Its battles' round robin holds no union (the match window's view has no close).
+            bea.Click(Towers + "m_objVsRecord");
+            bea.WaitFor(Players.Ui + "ui_unionbattlefieldmatchwindow(Clone)/m_uiCirculationNoData\n");
             Close(bea, Towers + "m_objColse", Towers);
 
             Assert.Contains(Towers + "m_objChangeContent\n", again);

@@ -2403,26 +2403,31 @@ namespace RENLABEX.Game
         /// Advancement red point refresh.
         /// </summary>
         PetRedPoint=14,//进阶红点 刷新
-        CU_AddPet = 15,
+        // The pet window's names of the changes it redraws for: the list rebuilt (a pet resolved), the pet's experience,
+        // rebirth and its red point, its details arrived, its name, its skills learned or refined.
+        CU_AddPet = UpdatePetList,
         CU_BattleTeamTagChange = 16,
         CU_Indoctrinate = 17,
-        CU_Exp = 18,
-        CU_ReincarnRedPoint = 19,
-        CU_Reincarn = 20,
-        CU_Attri = 21,
+        CU_Exp = EatExpItem,
+        CU_ReincarnRedPoint = PetRedPoint,
+        CU_Reincarn = PetReincarn,
+        CU_Attri = Complete,
         CU_BattleTeam = 22,
         CU_WishRefresh = 23,
         CU_IndoctrinateStatus = 24,
-        CU_Name = 25,
-        CU_Skill = 26,
-        CU_TalentSkill = 27,
+        CU_Name = SetName,
+        CU_Skill = PetSkillStudy,
+        CU_TalentSkill = PetSkillConciseSave,
         TypeFormationLvl = 28,
-        ePUPT_ssList = 29,
-        PetOutParam = 30,
+        // The skill window's: a skill learned.
+        ePUPT_ssList = PetSkillStudy,
+        // The rebirth window closes on its pet's rebirth.
+        PetOutParam = PetReincarn,
         PetSkillLevel = 31,
-        Breaks = 32,
-        Grow = 33,
-        Exp = 34,
+        // The cultivation window's: a breakthrough, the pet's details arrived, its experience.
+        Breaks = PetBreakThrough,
+        Grow = Complete,
+        Exp = EatExpItem,
         PetSkillConciseLockOn = 35,
         PetSkillConciseStart = 36,
         PetSkillChange = 37,
@@ -2976,7 +2981,8 @@ namespace RENLABEX.Game
         E_UAT_UnionOdrer = 40,
         UnionActivityContribute = 41,
         Commander = 42,
-        Boss = 43,
+        // The activity window's name of the activity type 7, the union boss (its detail panel).
+        Boss = UnionBoss,
         Guwu = 44,
         // The party window's name of the activity type 6, the party.
         Type_6 = Party,

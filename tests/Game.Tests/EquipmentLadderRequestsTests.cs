@@ -1,0 +1,84 @@
+using GameServer;
+using Xunit;
+
+namespace Game.Tests
+{
+    // The requests of the windows that the server stand-in answered last (talents, …), from the world as the player runs
+    // them (Players): a role each.
+    public class EquipmentLadderRequestsTests : IClassFixture<Players>
+    {
+        const string Talent = Players.Ui + "ui_talentwindow(Clone)/";
+        const string AskBox = Players.Ui + "ui_commontooltipwindow(Clone)/";
+        const string MarketSell = Players.Ui + "ui_blackmarketwindow(Clone)/m_aSellMoudle/";
+        const string SellPanel = Players.Ui + "ui_comparewindow(Clone)/trsTips/blackmarketwindow_sellprice_molde(Clone)/";
+        const string MySale = MarketSell + "m_aMySell/m_aGoods/blackmarketwindow_itomlistmodel(Clone)/";
+        readonly Players m_players;
+
+        public EquipmentLadderRequestsTests(Players players)
+        {
+            m_players = players;
+        }
+
+        [Fact]
+        public void TalentsTabSavesARaisedTalentForTheRolesPointsAndWashesThemBackAndAWashOfNoneGivesTheCodesNotice()
+        {
+            PlayerRun tia = m_players.InWorld("tia");
+            m_players.Server.SessionOf("tia").AddCoin(11, 3);
+            Players.OpenFunction(tia, 79000040, Players.Ui + "ui_skillwindow_new(Clone)\n");
+            Equipment.OpenTab(tia, "Talents", Talent + "m_uiLabelHavePoint  \"3\"\n");
+            tia.Click(Talent + "m_uiButtonClearPoint");
+            tia.WaitFor(Equipment.Notice("No talent points have been spent."));
+            tia.Click(Talent + "m_uiButtonAddPoint");
+            tia.WaitFor(Talent + "m_uiTableLeft/talentwindow_model(Clone)/m_uiLabelPoint  \"1(+1)/2\"\n");
+            tia.Click(Talent + "m_uiButtonSavePoint");
+            tia.WaitFor(Equipment.Notice("Saved."));
+            string saved = tia.WaitFor(Talent + "m_uiLabelHavePoint  \"2\"\n");
+            RoleState role = m_players.Role("tia");
+            Assert.Equal(1, role.Talents[1001]);
+            tia.Click(Talent + "m_uiButtonClearPoint");
+            tia.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
+            tia.WaitFor(Equipment.Notice("Talent points cleared."));
+            tia.WaitFor(Talent + "m_uiLabelHavePoint  \"3\"\n");
+            Equipment.CloseFrame(tia);
+
+            Assert.Contains(Talent + "m_uiLabelTalentLevel  \"1/2\"\n", saved);
+            Assert.Empty(role.Talents);
+            Assert.Equal(3, role.Coin(11));
+            Assert.Equal(1, role.TalentWashes);
+        }
+    
+
+        /// <summary>The bag's potion put on the market at 120, and its sale's sell panel opened.</summary>
+        static void SellAndOpenTheSale(PlayerRun seller)
+        {
+            seller.Click(MarketSell + "m_aMyItem/m_aItemTable/blackmarketwindow_myitom_molde(Clone)/m_aClickBtn");
+            seller.Type("type " + SellPanel + "m_aStartPriceSetter/m_aInputNum 120\n");
+            seller.Click(SellPanel + "m_uiBtnPutOn");
+            seller.Click(AskBox + "m_objRightBtn");
+            seller.WaitFor(MySale + "m_aCurrPrice  \"120\"\n");
+            seller.Click(MySale + "m_aSelectToggle");
+            seller.WaitFor(SellPanel + "left_cancel  \"Take down\"\n");
+            seller.Click(SellPanel + "m_uiBtnCancel");
+        }
+
+        [Fact]
+        public void TheSellerTakesItsSaleDownBackIntoItsBagAndOneBoughtMeanwhileGivesTheCodesNotice()
+        {
+            PlayerRun mia = m_players.InWorld("mia");
+            m_players.Server.SessionOf("mia").GiveItem(30100001, 1);
+            mia.Click(Equipment.Main + "OnClickOpenMall");
+            mia.Click(Players.Ui + "ui_blackmarketwindow(Clone)/m_aSellToggle");
+            SellAndOpenTheSale(mia);
+            mia.Click(AskBox + "m_objRightBtn");
+            mia.WaitFor(screen => !screen.Contains(MySale) && screen.Contains(MarketSell + "m_aMyItem/m_aItemTable/blackmarketwindow_myitom_molde(Clone)/m_aNum  \"1\"\n"), "the potion back");
+            Assert.Equal(1, m_players.Role("mia").Count(30100001));
+            SellAndOpenTheSale(mia);
+            Market.Listing sale = m_players.Server.Market.Find(l => l.ItemId == 30100001)[0];
+            m_players.Server.Market.Take(sale, 1);
+            mia.Click(AskBox + "m_objRightBtn");
+            mia.WaitFor(Equipment.Notice("These goods are no longer on sale."));
+
+            Assert.Equal(0, m_players.Role("mia").Count(30100001));
+        }
+    }
+}

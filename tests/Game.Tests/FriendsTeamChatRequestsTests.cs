@@ -1,0 +1,159 @@
+using System;
+using GameServer;
+using Xunit;
+
+namespace Game.Tests
+{
+    // The friend window's, team window's and chat's requests beyond the first ones, played by roles in the world at once
+    // (Players: Player processes against one stand-in server).
+    public class FriendsTeamChatRequestsTests : IClassFixture<Players>
+    {
+        const string Ui = Players.Ui;
+        const string Notice = Players.Notice + "  ";
+        const string FriendWindow = Ui + "ui_friend_mainwindow(Clone)";
+        const string FriendList = FriendWindow + "/theFriendRoot/friendmainwindow_friendmodel(Clone)";
+        const string ApplyWindow = Ui + "ui_friend_applywindow(Clone)";
+        const string ApplyName = ApplyWindow + "/m_aListControl_item/friendapply_filtratelistmodel(Clone)/theName_label  ";
+        const string NewEvent = Ui + "ui_neweventnoticewindow(Clone)/m_uiTanleIntermediate/neweventnoticewindow_model(Clone)";
+
+        readonly Players m_players;
+        readonly StandInServer m_server;
+
+        public FriendsTeamChatRequestsTests(Players players)
+        {
+            m_players = players;
+            m_server = players.Server;
+        }
+
+        [Fact]
+        public void FriendWindowAsksAllRecommendedAgreesToAllKeepsPrivateChatsAndInvitesAFriendToTheUnion()
+        {
+            PlayerRun fay = m_players.InWorldAs("fay", "Fay", 1);
+            PlayerRun gus = m_players.InWorldAs("gus", "Gus", 1);
+            PlayerRun hal = m_players.InWorldAs("hal", "Hal", 1);
+
+            // The add window recommends the others played now; Fay asks them all, and a second time the code refuses.
+            fay.Click(Ui + "ui_littlechatwindow(Clone)/OnClickFriend");
+            fay.Click(FriendWindow + "/OnClickAddBtm");
+            fay.WaitFor(screen => screen.Contains(ApplyName + "\"Gus\"") && screen.Contains(ApplyName + "\"Hal\""), "Gus and Hal recommended");
+            fay.Click(ApplyWindow + "/OnClickAddAll");
+            fay.WaitFor(Notice + "\"Friend request sent.\"");
+            fay.Click(ApplyWindow + "/OnClickAddAll");
+            fay.WaitFor(Notice + "\"Friend requests were sent to all of them already.\"");
+            // Gus agrees to all his requests; once none are left the code refuses.
+            gus.Click(Ui + "ui_littlechatwindow(Clone)/OnClickFriend");
+            gus.Click(FriendWindow + "/OnClickApplyForBtn");
+            gus.WaitFor(ApplyName + "\"Fay\"");
+            gus.Click(ApplyWindow + "/OnClickAgreeAll");
+            gus.WaitFor(Notice + "\"Fay is now your friend.\"");
+            gus.Click(ApplyWindow + "/OnClickAgreeAll");
+            gus.WaitFor(Notice + "\"No friend requests to accept.\"");
+            gus.Click(ApplyWindow + "/OnClickClose");
+            // Gus's private line to Fay: after a new login her friend window lists him among the recent and shows it.
+            gus.WaitFor(FriendList + "/FriendName  \"Fay\"");
+            gus.Type("type " + FriendList + "/Enter Psst\n");
+            gus.Click(FriendList + "/Send");
+            gus.WaitFor(FriendList + "/ChatTable/friendmainwindow_friend_selfchatmodel(Clone)/m_trsChatRoot/Label(Clone)  \"Psst\"");
+            fay.Quit();
+            fay = m_players.Start("fay");
+            Players.EnterListedRole(fay, "Fay");
+            fay.WaitFor(screen => Players.IsInWorld(screen, m_server.FindRole("Fay").Info.roleId), "Fay in the world again");
+            fay.Click(Ui + "ui_littlechatwindow(Clone)/OnClickFriend");
+            string recent = fay.WaitFor(FriendList + "/ChatTable/friendmainwindow_friend_otherchatmodel(Clone)/m_trsChatRoot/Label(Clone)  \"Psst\"");
+            fay.Click(FriendWindow + "/OnClickClose");
+            // Fay's union: her friend's menu invites Gus, whose new event opens the union list on the invitation.
+            Players.OpenFunction(fay, 79000055, Ui + "ui_union_listwindow(Clone)/m_aCreateUnion\n");
+            fay.Click(Ui + "ui_union_listwindow(Clone)/m_aCreateUnion");
+            fay.Type("type " + Ui + "ui_union_creatwindow(Clone)/m_uiUnionNameInput Knights\n");
+            fay.Click(Ui + "ui_union_creatwindow(Clone)/m_uiCreateBtn");
+            fay.Click(Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
+            fay.WaitFor(Ui + "ui_union_mainwindow(Clone)/m_uiBasicInfoPanel/m_uiLabelUnionName  \"Knights\"");
+            fay.Click(Ui + "ui_commonbigbgwindow(Clone)/m_uiCloseBtn");
+            fay.Click(Ui + "ui_littlechatwindow(Clone)/OnClickFriend");
+            fay.WaitFor(FriendList + "/FriendName  \"Gus\"");
+            fay.Click(FriendWindow + "/OnClickOpenMenuBtn");
+            fay.WaitFor(Ui + "ui_interactioninfowindow(Clone)/m_uiLabelName  \"Gus\"");
+            fay.Click(Ui + "ui_interactioninfowindow(Clone)/m_uiTable/interactioninfo_button(Clone)#5/m_uiButton");
+            gus.Click(FriendWindow + "/OnClickClose");
+            gus.WaitFor(NewEvent + "/m_aNoticeCount  \"1\"");
+            gus.Click(NewEvent);
+            string invited = gus.WaitFor(Ui + "ui_union_listwindow(Clone)/m_aInviteListTabel/unionlist_listmodel(Clone)/m_unionName  \"Knights\"");
+
+            Assert.Contains(FriendList + "/Recent  (on)", recent);
+            Assert.Contains(FriendList + "/FriendTable/friendmain_filtratelistmodel(Clone)/theName_label  \"Gus\"", recent);
+            Assert.Contains(Ui + "ui_union_listwindow(Clone)/m_aUnionPresidentName  \"Fay\"", invited);
+            Assert.Single(m_server.FindRole("Gus").UnionInvites);
+            Assert.Equal(new[] { m_server.FindRole("Fay").Info.roleId }, m_server.FindRole("Hal").FriendApplies);
+        }
+
+        [Fact]
+        public void TeamWindowListsNearbyTeamsTakesAnApplicationPublishesSummonsAndHandsTheLeadOn()
+        {
+            const string Hud = Ui + "ui_mainleftlistwindow(Clone)";
+            const string HudTeam = Hud + "/subPanelHook/mainleftlistwindow_teamlist(Clone)";
+            const string Platform = Ui + "ui_teamplatform_mainwindow(Clone)";
+            const string Row = Platform + "/m_aTeamTable/teamplatformmain_teamlistmodel(Clone)";
+            const string Apply = "ui_teamplatform_applywindow(Clone)/m_UITableApplyList/teamplatformapply_applymodel(Clone)";
+            const string Box = Ui + "ui_commontooltipwindow(Clone)";
+            PlayerRun ivy = m_players.InWorldAs("ivy", "Ivy", 1);
+            PlayerRun jon = m_players.InWorldAs("jon", "Jon", 1);
+            PlayerRun kim = m_players.InWorldAs("kim", "Kim", 1);
+
+            // No team nearby yet: the one-key application is refused by the code.
+            kim.Click(Hud + "/m_uiToggleTeam");
+            kim.Click(Platform + "/m_NearTeamToggle");
+            kim.Click(Platform + "/m_FastApplyBtn");
+            kim.WaitFor(Notice + "\"No teams nearby to apply to.\"");
+            // Ivy's team: Jon applies from its row, Kim at one key; Ivy takes Jon and refuses Kim.
+            ivy.Click(Hud + "/m_uiToggleTeam");
+            ivy.Click(Platform + "/m_CreateTeamBtn");
+            ivy.WaitFor(HudTeam + "/OnClickShowTeamListBtn\n");
+            ivy.Click(Platform + "/m_closeBtn");
+            kim.ClickUntil(Platform + "/m_RefreshBtn", Row + "/m_aTeamCaptainNameLabel  \"Ivy\"");
+            kim.Click(Platform + "/m_FastApplyBtn");
+            kim.WaitFor(Notice + "\"Your application was sent.\"");
+            jon.Click(Hud + "/m_uiToggleTeam");
+            jon.Click(Platform + "/m_NearTeamToggle");
+            jon.WaitFor(Row + "/m_aTeamCaptainNameLabel  \"Ivy\"");
+            jon.Click(Row + "/OnClickApplyForTeam");
+            jon.WaitFor(Notice + "\"Your application was sent.\"");
+            jon.Click(Platform + "/m_closeBtn");
+            ivy.WaitFor(Notice + "\"A role asks to join your team.\"");
+            ivy.Click(Ui + "ui_neweventnoticewindow(Clone)/m_uiTanleIntermediate/neweventnoticewindow_model(Clone)");
+            string applies = ivy.WaitFor(screen => screen.Contains(Apply + "/m_UILabelNameStr  \"Jon\"") && screen.Contains(Apply + "/m_UILabelNameStr  \"Kim\""), "both applications");
+            ivy.Click(Players.RowOf(applies, Ui + Apply, "/m_UILabelNameStr  \"Jon\"") + "/m_uiAgreeBtn");
+            jon.WaitFor(HudTeam + "/m_aTeamListTable/mainleftlistwindow_teamlist_itemmodel(Clone)/m_aMemberNameLabel  \"Ivy\"");
+            ivy.Click(Players.RowOf(ivy.Show(), Ui + Apply, "/m_UILabelNameStr  \"Kim\"") + "/m_uiRefuseBtn");
+            ivy.Click("ui_teamplatform_applywindow(Clone)/ClickClose");
+            // Ivy publishes the recruitment from her own team's tab: Jon reads it; again at once the code's wait.
+            ivy.Click(Hud + "/m_uiToggleTeam");
+            ivy.Click(Platform + "/m_MyTeamToggle");
+            ivy.WaitFor(Platform + "/m_MyTeamInfoObj/m_arrMemberUiInfo1/aMemberNameLabel  \"Jon\"");
+            ivy.Click(Platform + "/m_MyTeamInfoObj/m_aBtnPublishOrFollow");
+            ivy.Click("ui_teamplatform_poplistwindow(Clone)/m_uiPublishButton");
+            ivy.WaitFor("m_ulableTxt  \"Your recruitment was published.\"");
+            jon.WaitFor(Ui + "ui_littlechatwindow(Clone)/m_uiTableContent/littlechatwindow_chatlistmodel(Clone)/m_trsChatRoot/Label(Clone)  \"[c][ff50fd]Ivy[-][/c]：Join us!\"");
+            ivy.Click(Platform + "/m_MyTeamInfoObj/m_aBtnPublishOrFollow");
+            ivy.Click("ui_teamplatform_poplistwindow(Clone)/m_uiPublishButton");
+            ivy.WaitFor("m_ulableTxt  \"You can publish again in ");
+            ivy.Click(Platform + "/m_closeBtn");
+            // Ivy summons: Jon is asked to come and refuses, which she hears of.
+            ivy.Click(HudTeam + "/m_objSummonTeamMates");
+            ivy.WaitFor(Box + "/m_UILabelMsgContent  \"Summon your team members to your map?\"");
+            ivy.Click(Box + "/m_objRightBtn");
+            ivy.WaitFor(Notice + "\"Your team members were summoned.\"");
+            jon.WaitFor(Box + "/m_UILabelMsgContent  \"Your team leader summons you to Stone Town. Go there?\"");
+            jon.Click(Box + "/m_objLeftBtn");
+            ivy.WaitFor(Notice + "\"Jon refused your summon.\"");
+            // Ivy goes offline: Jon is asked to lead, and leads.
+            ivy.Quit();
+            jon.WaitFor(Box + "/m_UILabelMsgContent  \"Your team leader is offline. Lead the team?\"");
+            jon.Click(Box + "/m_objRightBtn");
+            jon.WaitFor(Notice + "\"You lead the team now.\"");
+
+            Assert.Same(m_server.FindRole("Jon"), m_server.FindRole("Ivy").Team.Members[0]);
+            Assert.Equal(2, m_server.FindRole("Jon").Team.Members.Count);
+            Assert.Null(m_server.FindRole("Kim").Team);
+        }
+    }
+}

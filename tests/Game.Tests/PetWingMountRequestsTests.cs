@@ -1,0 +1,176 @@
+using GameServer;
+using Xunit;
+
+namespace Game.Tests
+{
+    // The requests of the pet, wing, mount and fashion windows that the stand-in answers, played from the world (Players:
+    // Player processes against one stand-in server).
+    public class PetWingMountRequestsTests : IClassFixture<Players>
+    {
+        const string Wings = Players.Ui + "ui_beishi_mainwindow(Clone)";
+        const string Fashion = "ui_surface_mainwindow2_new(Clone)";
+        const string Pet = Players.Ui + "ui_pet_mainwindow(Clone)";
+
+        readonly Players m_players;
+
+        public PetWingMountRequestsTests(Players players)
+        {
+            m_players = players;
+        }
+
+        [Fact]
+        public void AnOpenedWingIsWornAndTheWingListGivesItAgain()
+        {
+            const string Locked = Wings + "/m_aFunctionPanel/m_trsPanelRoot/beishimainwindow_rightjh(Clone)";
+            const string Worn = Wings + "/m_aListPanel/m_curveListPanel/m_BezierPointParent/beishimainwindow_bottomlistmodel(Clone)/m_objUse\n";
+            PlayerRun will = m_players.InWorld("will");
+
+            Players.OpenFunction(will, 79000138, Locked + "/m_objButton\n");
+            will.Click(Locked + "/m_objButton");
+            will.WaitFor(Wings + "/m_aFunctionPanel/m_trsPanelRoot/beishimainwindow_rightqh(Clone)\n");
+            // The opened wing's use button (1474 -> 1475) wears it: the code's notice.
+            will.Click(Wings + "/m_aPreviewPanel/m_objCanUse");
+            will.WaitFor("/m_ulableTxt  \"The wing is worn.\"\n");
+            Assert.Equal(75000001, m_players.Role("will").WornWing);
+            // Opened again, the wing list (1467) gives the worn wing: its cell shows it in use.
+            will.Click(Wings + "/m_objClose");
+            Players.OpenFunction(will, 79000138, Worn);
+        }
+
+        [Fact]
+        public void AFashionsSchemeIsDyedInTheColoursChosenAndThenWorn()
+        {
+            const string Dye = Fashion + "/m_objDetailRoot/surfacemainwindow2_ransemodel(Clone)/";
+            const string Button = Dye + "m_uiModelAppreancePanel/m_uiBtnActiveOrColor";
+            PlayerRun dana = m_players.InWorld("dana");
+
+            Players.OpenFunction(dana, 79002905, Fashion + "/m_uiToggleDyeing\n");
+            dana.Click(Fashion + "/m_uiToggleDyeing");
+            dana.Click(Button);
+            // A fashion not had yet: the code's notice, and nothing is sent.
+            dana.WaitFor("/m_ulableTxt  \"Get the fashion before dyeing it.\"\n");
+            dana.Click(Fashion + "/m_uiToggleProp");
+            dana.Click(Fashion + "/m_objDetailRoot/surfacemainwindow2_shuxingmodel_new(Clone)/m_uiModelAppreancePanel/m_uiBtnActiveOrColor");
+            dana.WaitFor(Fashion + "/m_uiLabelUse  \"Use\"\n");
+            dana.Click(Fashion + "/m_uiToggleDyeing");
+            // The first recommended colours (2, 2) for the fashion's first scheme, asked and confirmed (1134 -> 121, 1135).
+            dana.Click(Dye + "m_ltRecommendColorMatct0/m_objCollider");
+            dana.Click(Button);
+            dana.Click("ui_commontooltipwindow(Clone)/m_objRightBtn");
+            dana.WaitFor("/m_ulableTxt  \"The scheme is dyed.\"\n");
+            // The scheme holds the colours chosen: the button wears it (1136 -> 1133).
+            dana.WaitFor(Dye + "m_uiModelAppreancePanel/m_uiLabelBtn  \"Wear\"\n");
+            dana.Click(Button);
+            dana.WaitFor("/m_ulableTxt  \"The fashion wears the scheme's colours.\"\n");
+
+            RoleState role = m_players.Role("dana");
+            Assert.Equal(new[] { 2, 2 }, role.FashionSchemes[1][0]);
+            Assert.Equal(1, role.FashionSchemeWorn[1]);
+            // Five stones: one for the fashion, one for each colour that differs from its own (1, 1).
+            Assert.Equal(2, role.Count(RoleState.StrengthenStone));
+        }
+
+        [Fact]
+        public void ThePetWindowsPetIsRebornTheArchiveMakesAPetOfItsFragmentsAndItsDetailsCome()
+        {
+            const string Archive = "ui_pet_skillbookwindow(Clone)";
+            const string Check = "ui_pet_checkwindow(Clone)";
+            PlayerRun remy = m_players.InWorld("remy");
+            GameSession session = m_players.Server.SessionOf("remy");
+            // The pet's feed, as the day's sign-in gives it: one-key feeding takes the pet to level 2.
+            session.GiveItem(10100001, 1);
+
+            Players.OpenFunction(remy, 79000107, Pet + "/m_uiBtnOneKeyFeed\n");
+            remy.Click(Pet + "/m_uiBtnOneKeyFeed");
+            // At its rebirths' level cap (petconfig pet_suicide_level: 2) its rebirth window rebirths it (1103 -> 1104).
+            remy.Click(Pet + "/m_uiBtnReincarn");
+            remy.Click("ui_pet_relivewindow(Clone)/m_uiBtnPetReincarn");
+            remy.WaitFor(Pet + "/m_uiPetDetailsInfo/m_uiPetLevel  \"Level 2 Reborn\"\n");
+            // Its one rebirth (max_suicide_times) done: the code's notice.
+            remy.Click(Pet + "/m_uiBtnReincarn");
+            remy.WaitFor("/m_ulableTxt  \"This pet cannot be reborn again.\"\n");
+
+            // The archive (1218 -> 1219): the pet table by quality, one of its two pets had.
+            remy.Click(Pet + "/m_uiBtnPetArchive");
+            string archive = remy.WaitFor(Archive + "/m_uiIntegrityText  \"1/2\"\n");
+            remy.Click(Archive + "/m_uiPoint/petskillbookwindow_skilllistmodel(Clone)/m_uiTable/commonitem_currencysmallicon(Clone)");
+            remy.WaitFor(Check + "/m_uiPetDebrisNum  \"[ff0000]0[-]/3\"\n");
+            remy.Click(Check + "/m_uiBtnCompound");
+            remy.WaitFor("/m_ulableTxt  \"Not enough materials.\"\n");
+            session.GiveItem(51300002, 3);
+            remy.WaitFor(Check + "/m_uiPetDebrisNum  \"[00ff00]3[-]/3\"\n");
+            // Its fragments make the pet (1220 -> 121, 1112, 1221).
+            remy.Click(Check + "/m_uiBtnCompound");
+            remy.WaitFor(Pet + "/m_uiPetNum  \"2/10\"\n");
+            remy.Click(Check + "/m_uiBtnClose");
+            remy.Click(Archive + "/m_uiClose");
+            // The new pet's cell gives its details (1096 -> 1097).
+            remy.Click(Pet + "/m_uiPetList/petwindow_petlistmodel(Clone)#2/m_uiPetCollider");
+            remy.WaitFor(Pet + "/m_uiPetDetailsInfo/m_uiPetName  \"[c][24ff71]Moon rabbit[-][/c]\"\n");
+
+            Assert.Contains(Archive + "/m_uiPoint/petskillbookwindow_skilllistmodel(Clone)/m_PetModelArchive/m_uiQualityText  \"Uncommon pets\"\n", archive);
+            RoleState role = m_players.Role("remy");
+            Assert.Equal(1, role.PetGrowths[role.PetId].Reborn);
+            Assert.Equal(70000002, Assert.Single(role.CompoundPets));
+            Assert.Equal(0, role.Count(51300002));
+        }
+
+        [Fact]
+        public void APetIsCultivatedToItsLimitAndBrokenThroughAndTooFewStonesShowTheirTips()
+        {
+            const string Train = "ui_pet_trainwindow(Clone)";
+            const string Attack = "/petmainwindow_propertybasicstitle_model(Clone)/m_uiPropertyValue  \"";
+            PlayerRun cora = m_players.InWorld("cora");
+
+            Players.OpenFunction(cora, 79000107, Pet + "/m_uiBtnComplete\n");
+            cora.Click(Pet + "/m_uiBtnComplete");
+            cora.Click(Pet + "/m_uiAptitudePotencyPanel/m_uiBtnCultivate");
+            // The pet's attack (pet_base 10) and what cultivation may add before a breakthrough (break_limit 2).
+            cora.WaitFor(Train + "/m_uiPetAgeTable" + Attack + "10 / 12\"\n");
+            // A stone a cultivation (train_expend, 1107 -> 121, 1108): one more attack each.
+            cora.Click(Train + "/m_uiBtnPetCultivate");
+            cora.WaitFor(Train + "/m_uiPetLaterTable" + Attack + "[00ff00]11[-] / 12\"\n");
+            cora.Click(Train + "/m_uiBtnPetCultivate");
+            // At the limit the window turns to the breakthrough (break_expend: two stones; one of max_break_times).
+            cora.WaitFor(Train + "/m_uiBreakThroughMaxCount  \"0/1\"\n");
+            cora.Click(Train + "/m_uiBtnPetBreakThrough");
+            cora.WaitFor("ui_pet_breaksuccesswindow(Clone)/m_uiPetPropertyTable/petbreaksuccesswindow_breakmodel(Clone)/m_uiPropertyAddValue  \"(2)\"\n");
+            cora.Click("ui_pet_breaksuccesswindow(Clone)/m_uiBtnClose");
+            cora.WaitFor(Train + "/m_uiPetAgeTable" + Attack + "12 / 14\"\n");
+            cora.Click(Train + "/m_uiBtnPetCultivate");
+            cora.WaitFor(Train + "/m_uiPetLaterTable" + Attack + "[00ff00]13[-] / 14\"\n");
+            // No stone left: the code opens the stone's tips.
+            cora.Click(Train + "/m_uiBtnPetCultivate");
+            cora.WaitFor("ui_commonitemtipswindow(Clone)/m_aUiItemHeadInfo/m_uiLabelName  \"[c][ededed]Strengthening stone[-][/c]\"\n");
+
+            RoleState role = m_players.Role("cora");
+            PetGrowth growth = role.PetGrowths[role.PetId];
+            Assert.Equal(1, growth.Breaks);
+            Assert.Equal(3, growth.Cultivated[1]);
+            Assert.Equal(0, role.Count(RoleState.StrengthenStone));
+        }
+
+        [Fact]
+        public void APetLearnsTheSkillOfABookAndAStudyWithoutABookGivesTheNotice()
+        {
+            const string Learn = "ui_pet_learnskillwindow(Clone)";
+            PlayerRun sage = m_players.InWorld("sage");
+            m_players.Server.SessionOf("sage").GiveItem(51400001, 1);
+
+            Players.OpenFunction(sage, 79000107, Pet + "/m_uiBtnComplete\n");
+            sage.Click(Pet + "/m_uiBtnComplete");
+            sage.Click(Pet + "/m_uiAptitudePotencyPanel/m_uiBtnSkill");
+            sage.WaitFor(Learn + "/m_uiStudySkillTable/commonitem_currencysmallicon(Clone)/m_LabelName  \"Book: Swift claw\"\n");
+            sage.Click(Learn + "/m_uiBtnStudySkill");
+            sage.WaitFor("/m_ulableTxt  \"Choose a skill book first.\"\n");
+            // The book chosen, the study takes it and its skill takes the pet's first place (1215 -> 121, 1216).
+            sage.Click(Learn + "/m_uiStudySkillTable/commonitem_currencysmallicon(Clone)");
+            sage.Click(Learn + "/m_uiBtnStudySkill");
+            sage.WaitFor(Learn + "/m_uiSkillTable/petwindow_petskillitemmodel(Clone)/m_uiHasSkillSwitch\n");
+
+            RoleState role = m_players.Role("sage");
+            Assert.Equal(63000001, role.PetGrowths[role.PetId].Skills[1]);
+            Assert.Equal(0, role.Count(51400001));
+        }
+    }
+}
