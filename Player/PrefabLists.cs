@@ -140,6 +140,15 @@ namespace Player
                 GameObject info = Field<GameObject>(script, "m_MyTeamInfoObj");
                 ViewPrefabs.AddWidgets(info, info.AddComponent<UiTeamInfoDesigner>(), 1, PrefabContent.NewChild);
             }
+            else if (script is UiMainChatAttachmentChoosePanel)
+            {
+                // Each attachment tab selects its kind, in the kinds' order (faces first).
+                var tabs = Field<UiMainChatAttachmentChoosePanel.AttachToggleItem[]>(script, "m_arrToggleList");
+                for (int i = 0; i < tabs.Length; i++)
+                {
+                    tabs[i].m_eType = (UiMainChatAttachmentChoosePanel.E_AttachementType)(i + 1);
+                }
+            }
             else if (script is UiPetListModelPanel)
             {
                 // The pet list's cell holds no synthesis condition label: SetUp reads the pet's synthesis condition

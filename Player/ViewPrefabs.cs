@@ -144,6 +144,9 @@ namespace Player
         /// <summary>A kept array ("View.field") that the view's code indexes up to a count its prefab holds, and that count.</summary>
         static readonly Dictionary<string, int> Counts = new Dictionary<string, int>
         {
+            // The chat's attachment tabs, one for each kind (UiMainChatAttachmentChoosePanel.E_AttachementType: faces, equipment,
+            // items, history).
+            { "UiMainChatAttachmentChoosePanel.m_arrToggleList", 4 },
             // An attribute row shows two properties (UiRoleAttrItem.Init).
             { "UiRoleAttrItem.m_arrAttrContent", 2 },
             // The treasure map's pieces, a slot for each piece of the map (TreasureMapInfo.LtAllDebrisList): three.

@@ -108,6 +108,10 @@ public class UILabel : UIWidget
 		NGUIText.Update(false);
 	}
 
-	/// <summary>No glyphs are laid out, so no link is ever under a point.</summary>
-	public string GetUrlAtPosition (Vector3 worldPos) { return null; }
+	/// <summary>No glyphs are laid out: a touch on the label is on its first link (null for none).</summary>
+	public string GetUrlAtPosition (Vector3 worldPos)
+	{
+		System.Text.RegularExpressions.Match url = System.Text.RegularExpressions.Regex.Match(mText ?? "", @"\[url=([^\]]*)\]");
+		return url.Success ? url.Groups[1].Value : null;
+	}
 }

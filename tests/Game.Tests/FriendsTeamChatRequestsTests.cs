@@ -155,5 +155,32 @@ namespace Game.Tests
             Assert.Equal(2, m_server.FindRole("Jon").Team.Members.Count);
             Assert.Null(m_server.FindRole("Kim").Team);
         }
+
+        [Fact]
+        public void ChatLineCarriesAnEquipmentWhoseLinkOpensItsTipsForTheOtherRole()
+        {
+            const string Chat = Ui + "ui_bigchatwindow(Clone)";
+            const string EquipTab = Chat + "/m_trsAttachment/ui_bigchatselectedwindow(Clone)/m_arrToggleList1";
+            const string EquipRow = EquipTab + "/m_aTable/bigchatselected_equipitemmodel(Clone)";
+            const string Sword = "/m_aName  \"[c][ededed]Iron sword[-][/c]\"";
+            PlayerRun lea = m_players.InWorldAs("lea", "Lea", 1);
+            PlayerRun max = m_players.InWorldAs("max", "Max", 1);
+
+            // Lea's equipment tab lists what she wears; the sword goes into a world line.
+            lea.Click(Ui + "ui_littlechatwindow(Clone)/m_objOpenBigChat");
+            lea.Click(Chat + "/m_objAddBtn");
+            lea.Click(EquipTab + "/m_aChoose");
+            lea.Click(Players.RowOf(lea.WaitFor(EquipRow + Sword), EquipRow, Sword) + "/m_objClick");
+            lea.WaitFor(Chat + "/m_uiInputBox  [{#0(Iron sword)}]");
+            lea.Click(Chat + "/m_objSendWordBtn");
+            // Max clicks the link: the sword's tips, as Lea has it.
+            max.Click(Ui + "ui_littlechatwindow(Clone)/m_objOpenBigChat");
+            const string Link = Chat + "/ChannelWorld/m_uiTableChat/otherpeoplechat_model(Clone)/m_trsChatRoot/Label(Clone)";
+            string line = max.WaitFor(Link + "  \"[url=equip:");
+            max.Click(Link);
+            max.WaitFor(Ui + "ui_comparewindow(Clone)/trsTips/ui_commonitemtipswindow(Clone)/m_aUiItemHeadInfo/m_uiLabelName  \"[c][ededed]Iron sword[-][/c]\"");
+
+            Assert.Contains("[url=equip:" + m_server.FindRole("Lea").Info.roleId + ":", line);
+        }
     }
 }
