@@ -36,6 +36,8 @@ namespace Player
             { "CopySelectWindow_CopyModel", "UiInstanceGroupItemPanel" },
             // The dragon vein rank list takes its row's path through a property (strItemPanelPath).
             { "DragonVein_RankListWindow_RankListModel", "UiDragonVeinRankItemPanel" },
+            // The confession wall's @ window: the view that takes its logic UiConfessionWallAtFriendLogic.
+            { "ui_ConfessionWall_CheckWindow", "UiConfessionAtFriendDesigner" },
             // The chat window's view is named apart from its logic UiChatMainLogic.
             { "ui_BigChatWindow", "UiMainChatDesigner" },
             // The adventure picker: the view that lays out the cards of its logic's panel (UiCommonSelectWindowLogic's).

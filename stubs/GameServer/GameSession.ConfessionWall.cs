@@ -1,6 +1,6 @@
 // Stand-in of the game's servers: the confession wall. The wall is the first row of the client's love_server_config table,
 // open for the day: it is sent on entering (20123), which shows its function row. A post (20126) costs the wall's
-// term_item and is kept by the server for every role; the wall's pages (20124 -> 20125) hold the posts, newest first.
+// term_item and is kept by the server for every role, with the roles it names; the wall's pages (20124 -> 20125) hold the posts, newest first.
 using System.Collections.Generic;
 using message;
 
@@ -24,7 +24,7 @@ namespace GameServer
             {
                 for (int i = m_server.Confessions.Count - 1 - msg.startIndex; i >= 0 && i > m_server.Confessions.Count - 1 - msg.endIndex; i--)
                 {
-                    ret.hots.Add(m_server.Confessions[i]);
+                    ret.hots.Add(PostSeen(m_server.Confessions[i]));
                 }
             }
             Send(20125, ret);
@@ -39,6 +39,16 @@ namespace GameServer
                 return;
             }
             var post = new LoveContent { uuid = Role.Info.roleId + "-" + (Confessions() + 1), txtId = msg.txtId, fromId = Role.Info.roleId, fromName = Role.Info.roleName };
+            // The roles the post names (@).
+            foreach (int id in msg.atIds)
+            {
+                RoleState named = m_server.FindRole(id);
+                if (named != null)
+                {
+                    post.atIds.Add(id);
+                    post.atNames.Add(named.Info.roleName);
+                }
+            }
             lock (m_server.Confessions)
             {
                 m_server.Confessions.Add(post);

@@ -182,5 +182,44 @@ namespace Game.Tests
 
             Assert.Contains("[url=equip:" + m_server.FindRole("Lea").Info.roleId + ":", line);
         }
+
+        [Fact]
+        public void ConfessionWallPostNamesARoleFromItsListAndAnotherRoleLikesItOnce()
+        {
+            const string Wall = Ui + "ui_confessionwall_mainwindow(Clone)";
+            const string Theme = Ui + "ui_confessionwall_themewindow(Clone)";
+            const string Check = Ui + "ui_confessionwall_checkwindow(Clone)";
+            const string Post = Wall + "/m_uiMainConfessionTagListControl/confessionwall_model(Clone)";
+            PlayerRun oda = m_players.InWorldAs("oda", "Oda", 1);
+            PlayerRun pia = m_players.InWorldAs("pia", "Pia", 1);
+            m_server.SessionOf("oda").GiveItem(30100001, 1);
+
+            // Oda names Pia, from the others in her map, in a post.
+            Players.OpenFunction(oda, 79000276, Wall + "/m_uiBtnConfession\n");
+            oda.Click(Wall + "/m_uiBtnConfession");
+            oda.Click(Theme + "/m_uiArrThemeType0/m_uiThemeToggle");
+            oda.Click(Theme + "/m_uiBtnGenerate");
+            oda.WaitFor(Theme + "/m_uiConfessionContentLabel  \"Thank you for the help on the road.\"");
+            oda.Click(Theme + "/m_uiBtnAt");
+            oda.Click(Check + "/m_uiToggleOther");
+            oda.Click(Check + "/m_objReturn");
+            oda.WaitFor(Check + "/m_listControl/confessionwall_check_list(Clone)/m_LabelName  \"Pia\"");
+            oda.Click(Check + "/m_listControl/confessionwall_check_list(Clone)/m_uiToggle");
+            oda.Click(Check + "/m_objSure");
+            oda.Click(Theme + "/m_uiBtnSend");
+            oda.WaitFor(screen => !screen.Contains(Theme + "\n"), "the post sent");
+            // Pia likes it; the wall opened again shows it liked and counted.
+            Players.OpenFunction(pia, 79000276, Post + "/m_uiPlayerNameLabel  \"Oda\"");
+            pia.Click(Post + "/m_uiBtnGiveALike");
+            pia.WaitFor(Post + "/m_uiGiveALikeRoot\n");
+            pia.Click(Wall + "/m_uiBtnClose");
+            pia.WaitFor(screen => !screen.Contains(Wall + "\n"), "the wall closed");
+            string again = Players.OpenFunction(pia, 79000276, Post + "/m_uiGiveALikeCount  \"1 like this.\"");
+
+            Assert.Contains(Post + "/m_uiGiveALikeRoot\n", again);
+            message.LoveContent posted = Assert.Single(m_server.Confessions);
+            Assert.Equal(new[] { "Pia" }, posted.atNames);
+            Assert.Equal(1, posted.likeNum);
+        }
     }
 }

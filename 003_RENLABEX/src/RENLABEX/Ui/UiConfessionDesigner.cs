@@ -300,7 +300,7 @@ namespace RENLABEX.Ui
         {
             if (m_uiLogic != null)
             {
-                m_uiLogic.SendConfession(m_ContentTxtId, null);
+                m_uiLogic.SendConfession(m_ContentTxtId, m_LtAtRoleInfo);
             }
         }
 
