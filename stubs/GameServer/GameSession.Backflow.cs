@@ -2,7 +2,7 @@
 // returning role here, its return beginning when it was made (the state that lets a new role use the window): its day of
 // return counts from then, its login rewards are the days of gameconfig's return_loginreward ("day|items;…"), one taken
 // once from its day on; its recall tasks are the rows of the return_invite table, each reached when as many roles entered
-// its recall code (task_para1). The rewards are sent on entering, and each part when the window asks. A role binds once to
+// its recall code (task_para1), whose reward it takes once. The rewards are sent on entering, and each part when the window asks. A role binds once to
 // another online role's return code (its friend's return), which counts it recalled and gives gameconfig's return_blindreward;
 // a return code is the role's id, six digits, as many as the bind tab's input keeps.
 using System;
@@ -101,6 +101,23 @@ namespace GameServer
             Send(20048, ret);
         }
 
+        /// <summary>A recall task reached and not taken: its reward to the bag; the tasks' state again.</summary>
+        void OnReceiveRecallTaskReward(CReceiveRTaskRewardMsg20045 msg)
+        {
+            Dictionary<string, string> task = Tables.Rows("return_invite").Find(t => Tables.Int(t, "id") == msg.id);
+            bool reached;
+            lock (m_server.SocialLock)
+            {
+                reached = task != null && Role.Recalled.Count >= Tables.Int(task, "task_para1") && Role.RecallTasksTaken.Add(msg.id);
+            }
+            if (reached)
+            {
+                GiveItems(task["reward"]);
+            }
+            Send(20046, new SReceiveRTaskRewardResultMsg20046());
+            SendReturnTasks();
+        }
+
         void SendReturnTasks()
         {
             var ret = new SReturnTaskInfoMsg20042();
@@ -112,8 +129,8 @@ namespace GameServer
             foreach (Dictionary<string, string> task in Tables.Rows("return_invite"))
             {
                 int id = Tables.Int(task, "id");
-                // 0: not reached, 1: reached (its reward to take).
-                ret.infos.Add(new ReturnTaskInfo { id = id, progress = ret.num, state = ret.num >= Tables.Int(task, "task_para1") ? 1 : 0 });
+                // 0: not reached, 1: reached (its reward to take), 2: its reward taken.
+                ret.infos.Add(new ReturnTaskInfo { id = id, progress = ret.num, state = Role.RecallTasksTaken.Contains(id) ? 2 : ret.num >= Tables.Int(task, "task_para1") ? 1 : 0 });
             }
             Send(20042, ret);
         }

@@ -7,5 +7,7 @@ namespace GameServer
     {
         /// <summary>The days of return whose login rewards the role took.</summary>
         public readonly HashSet<int> ReturnRewardsTaken = new HashSet<int>();
+        /// <summary>The recall tasks (return_invite) whose rewards the role took.</summary>
+        public readonly HashSet<int> RecallTasksTaken = new HashSet<int>();
     }
 }

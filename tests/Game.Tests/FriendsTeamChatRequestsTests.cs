@@ -221,5 +221,32 @@ namespace Game.Tests
             Assert.Equal(new[] { "Pia" }, posted.atNames);
             Assert.Equal(1, posted.likeNum);
         }
+
+        [Fact]
+        public void RecallTaskReachedByAFriendsBindGivesItsRewardOnce()
+        {
+            const string Return = "ui_regression_playerwindow(Clone)/m_uiReturnBindPanel";
+            const string Task = Ui + "ui_regression_friendwindow(Clone)/controlList/friendwindow_invitationcodellistmodel(Clone)";
+            PlayerRun quin = m_players.InWorldAs("quin", "Quin", 1);
+            PlayerRun rex = m_players.InWorldAs("rex", "Rex", 1);
+            RoleState quins = m_server.FindRole("Quin");
+            int potions = quins.Count(30100001);
+
+            // Rex binds to Quin's return code; Quin's recall task is reached and its reward taken.
+            Players.OpenFunction(rex, 79004009, "ui_regressionmainwindow(Clone)/m_uiPlayerReturnBtn\n");
+            rex.Click("ui_regressionmainwindow(Clone)/m_uiPlayerReturnBtn");
+            rex.Click("ui_regression_playerwindow(Clone)/m_uiToggleReturnBind");
+            rex.Type("type " + Return + "/m_codeInput " + quins.Info.roleId + "\n");
+            rex.Click(Return + "/m_okBtn");
+            rex.WaitFor(Return + "/m_uiUnBindRoot\n");
+            Players.OpenFunction(quin, 79004009, "ui_regressionmainwindow(Clone)/m_uiRecallFriendBtn\n");
+            quin.Click("ui_regressionmainwindow(Clone)/m_uiRecallFriendBtn");
+            quin.WaitFor(Task + "/m_uiTitleLabel  \"Recall a friend (1/1)\"");
+            quin.Click(Task + "/m_uiReceiveBtn");
+            quin.WaitFor(Task + "/m_uiHaveReceiveObj\n");
+
+            Assert.Equal(potions + 2, quins.Count(30100001));
+            Assert.Contains(1, quins.RecallTasksTaken);
+        }
     }
 }
