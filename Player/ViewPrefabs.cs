@@ -36,6 +36,8 @@ namespace Player
             { "CopySelectWindow_CopyModel", "UiInstanceGroupItemPanel" },
             // The dragon vein rank list takes its row's path through a property (strItemPanelPath).
             { "DragonVein_RankListWindow_RankListModel", "UiDragonVeinRankItemPanel" },
+            // The confession wall's @ window: the view that takes its logic UiConfessionWallAtFriendLogic.
+            { "ui_ConfessionWall_CheckWindow", "UiConfessionAtFriendDesigner" },
             // The chat window's view is named apart from its logic UiChatMainLogic.
             { "ui_BigChatWindow", "UiMainChatDesigner" },
             // The adventure picker: the view that lays out the cards of its logic's panel (UiCommonSelectWindowLogic's).
@@ -149,6 +151,9 @@ namespace Player
         /// <summary>A kept array ("View.field") that the view's code indexes up to a count its prefab holds, and that count.</summary>
         static readonly Dictionary<string, int> Counts = new Dictionary<string, int>
         {
+            // The chat's attachment tabs, one for each kind (UiMainChatAttachmentChoosePanel.E_AttachementType: faces, equipment,
+            // items, history).
+            { "UiMainChatAttachmentChoosePanel.m_arrToggleList", 4 },
             // An attribute row shows two properties (UiRoleAttrItem.Init).
             { "UiRoleAttrItem.m_arrAttrContent", 2 },
             // The treasure map's pieces, a slot for each piece of the map (TreasureMapInfo.LtAllDebrisList): three.
