@@ -357,11 +357,18 @@ namespace Game.Tests
 
         void ChangeCallToArms(PlayerRun bea, string text)
         {
-            bea.Click(Towers + "m_objChangeContent");
-            bea.WaitFor(Towers + "m_objConfirmChange\n");
-            bea.Type("type " + Towers + "m_uiInput " + text + "\n");
-            bea.Click(Towers + "m_objConfirmChange");
-            bea.WaitFor(screen => m_players.Role("bea").Union.CallToArms == text, "the call to arms");
+            // The answer to the change before (2256) resets the window's edit when it comes late: the change is made again.
+            bea.WaitFor(screen =>
+            {
+                bool changed = m_players.Role("bea").Union.CallToArms == text;
+                if (!changed && screen.Contains(Towers + "m_objChangeContent\n"))
+                {
+                    bea.Click(Towers + "m_objChangeContent");
+                    bea.Type("type " + Towers + "m_uiInput " + text + "\n");
+                    bea.Click(Towers + "m_objConfirmChange");
+                }
+                return changed;
+            }, "the call to arms");
         }
 
         [Fact]
