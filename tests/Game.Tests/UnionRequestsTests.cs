@@ -200,5 +200,47 @@ namespace Game.Tests
 
             Assert.Contains(Carts + "m_uiTodayEscortTimes", carts);
         }
+        [Fact]
+        public void AFriendInvitedToTheUnionAgreesFromTheUnionListsInvitationsAndJoins()
+        {
+            const string FriendWindow = Players.Ui + "ui_friend_mainwindow(Clone)/";
+            const string Apply = Players.Ui + "ui_friend_applywindow(Clone)/";
+            const string Applicant = Apply + "m_aListControl_item/friendapply_filtratelistmodel(Clone)/theName_label  \"";
+            const string List = Players.Ui + "ui_union_listwindow(Clone)/";
+            PlayerRun ida = UnionFundsTests.Chairman(m_players, "ida", "Guardians");
+            PlayerRun jon = m_players.InWorld("jon");
+            string idaName = m_players.Role("ida").Info.roleName;
+            string jonName = m_players.Role("jon").Info.roleName;
+            // Friends first: Ida asks the roles recommended, Jon agrees.
+            ida.Click(Players.Ui + "ui_littlechatwindow(Clone)/OnClickFriend");
+            ida.Click(FriendWindow + "OnClickAddBtm");
+            ida.WaitFor(Applicant + jonName + "\"\n");
+            ida.Click(Apply + "OnClickAddAll");
+            ida.WaitFor(Players.Notice + "  \"Friend request sent.\"\n");
+            ida.Click(Apply + "OnClickClose");
+            ida.Click(FriendWindow + "OnClickClose");
+            jon.Click(Players.Ui + "ui_littlechatwindow(Clone)/OnClickFriend");
+            jon.Click(FriendWindow + "OnClickApplyForBtn");
+            jon.WaitFor(Applicant + idaName + "\"\n");
+            jon.Click(Apply + "OnClickAgreeAll");
+            jon.WaitFor(Players.Notice + "  \"" + idaName + " is now your friend.\"\n");
+            jon.Click(Apply + "OnClickClose");
+            jon.Click(FriendWindow + "OnClickClose");
+            // Ida's menu on her friend invites him; his new event opens the union list on the invitation, which he takes.
+            ida.Click(Players.Ui + "ui_littlechatwindow(Clone)/OnClickFriend");
+            ida.WaitFor(FriendWindow + "theFriendRoot/friendmainwindow_friendmodel(Clone)/FriendName  \"" + jonName + "\"\n");
+            ida.Click(FriendWindow + "OnClickOpenMenuBtn");
+            ida.Click(Players.Ui + "ui_interactioninfowindow(Clone)/m_uiTable/interactioninfo_button(Clone)#5/m_uiButton");
+            ida.Click(FriendWindow + "OnClickClose");
+            jon.WaitFor(screen => m_players.Role("jon").UnionInvites.Count == 1, "the invitation");
+            jon.Click(Players.Ui + "ui_neweventnoticewindow(Clone)/m_uiTanleIntermediate/neweventnoticewindow_model(Clone)");
+            string invited = jon.WaitFor(List + "m_aInviteListTabel/unionlist_listmodel(Clone)/m_unionName  \"Guardians\"\n");
+            jon.Click(List + "m_aAgreeInviteBtn");
+            jon.WaitFor(screen => !screen.Contains(List), "the list closed on joining");
+
+            Assert.Contains(List + "m_aUnionPresidentName  \"" + idaName + "\"\n", invited);
+            Assert.Same(m_players.Role("ida").Union, m_players.Role("jon").Union);
+            Assert.Empty(m_players.Role("jon").UnionInvites);
+        }
     }
 }
