@@ -91,6 +91,8 @@ namespace Player
             { "talentwindow_Model", "UiTalentItemPanel" },
             { "talentwindow_requestLabelModel", "UiTalentConditionDesPanel" },
             { "talentwindow_arrowMode", "UiTalentLinePanel" },
+            // The pet formation window's view is named apart from its logic UiPetTacticalFormationLogic.
+            { "ui_Pet_ArrayWindow", "UiPetFormationDesigner" },
             // The pet dispatch window's view is spelled apart from its logic UiPetDispatchMainLogic.
             { "ui_PetDispatchWindow", "UIPetDispatchMainDesigner" },
             // Its panels, added with AddPanelWithPathAndLoacalData and taken by GetComponent.
@@ -153,6 +155,8 @@ namespace Player
             { "UiConfessionDesigner.m_uiArrThemeType", 1 },
             // The pet battle tab's teammates, a panel a place of the team past its leader (CPetBattleInfo.arrPetBattleParam: four).
             { "UiPetSetUpBattleDesigner.m_uiPetTeammate", 4 },
+            // The pet formation's eyes, five places a formation (UiPetFormationDesigner.InitPetModel, pet_formation's blocks).
+            { "UiPetFormationDesigner.m_uiPetFormationEyesList", 5 },
             // The chapter window's entrances are the chapter table's rows, which the player's part adds (PrefabLists).
             { "UiChapterProgressMainDesigner.entrancePanels", 0 },
             // The jigsaw's pieces (the puzzle's FragmentItem each): two.

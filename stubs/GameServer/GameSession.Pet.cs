@@ -7,7 +7,7 @@ namespace GameServer
     public partial class GameSession
     {
         /// <summary>The role's pets: the pet of the pet table's first row, with the role's level and experience of it, and
-        /// the pets it synthesized or drew (from level 1), each with its growth.</summary>
+        /// the pets it synthesized or drew (from level 1), each with its growth; those set in a formation's eyes are not listed.</summary>
         void OnPetList(CReqGhostPetInfo1094 msg)
         {
             var ret = new SGhostPetInfoList1095();
@@ -21,11 +21,16 @@ namespace GameServer
                 pet.levelExp = Role.PetExp;
                 pet.rebornNum = Growth(pet.id).Reborn;
                 pet.battlePower = PetPower(PetProperties(pet.id));
+                pet.currPositionId = Growth(pet.id).Formation;
                 ret.petList.Add(pet);
             }
             for (int i = 0; i < Role.CompoundPets.Count; i++)
             {
-                ret.petList.Add(CompoundPet(i));
+                GhostPetSimpleInfo pet = CompoundPet(i);
+                if (PetHolder(pet.id) == null)
+                {
+                    ret.petList.Add(pet);
+                }
             }
             Send(1095, ret);
         }
@@ -41,6 +46,7 @@ namespace GameServer
             pet.levelExp = growth.Exp;
             pet.rebornNum = growth.Reborn;
             pet.battlePower = PetPower(PetProperties(pet.id));
+            pet.currPositionId = growth.Formation;
             return pet;
         }
 

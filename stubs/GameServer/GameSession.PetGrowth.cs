@@ -42,8 +42,8 @@ namespace GameServer
         }
 
         /// <summary>The details of the role's pet (null for one it does not have): its kind, growth, properties and their power,
-        /// its battle state (3 the team's leader, 1 none), its learned skills and its leader skill (the pet row's captain_skill,
-        /// level 1).</summary>
+        /// its battle state (3 the team's leader, 1 none), its formation with the kinds set in its eyes, its learned skills and
+        /// its leader skill (the pet row's captain_skill, level 1).</summary>
         GhostPetSpecificInfo PetSpecific(string id)
         {
             int model = PetModel(id);
@@ -62,6 +62,11 @@ namespace GameServer
             info.allProperty.AddRange(PetProperties(id));
             info.battlePower = PetPower(info.allProperty);
             info.battleState = id == Role.PetId && Role.PetPosition == 1 ? 3 : 1;
+            info.position = new GPPositionData { currPositionId = growth.Formation };
+            foreach (KeyValuePair<int, string> eye in growth.Eyes)
+            {
+                info.position.positionInfo.Add(new message.KeyValuePair { key = eye.Key, value = PetModel(eye.Value) });
+            }
             foreach (KeyValuePair<int, int> learned in growth.Skills)
             {
                 info.randomSkill.Add(new GhostPetRandomSkill { position = learned.Key, randomSkillId = learned.Value });

@@ -172,5 +172,54 @@ namespace Game.Tests
             Assert.Equal(63000001, role.PetGrowths[role.PetId].Skills[1]);
             Assert.Equal(0, role.Count(51400001));
         }
+
+        [Fact]
+        public void PetsAreSetInTheFormationsEyesTakenOutAndTheFullFormationIsRaised()
+        {
+            const string Check = "ui_pet_checkwindow(Clone)";
+            const string Array = "ui_pet_arraywindow(Clone)";
+            const string Candidate = Array + "/m_uiLeftPetShowTablePoint/petwindow_petlistmodel(Clone)";
+            PlayerRun finn = m_players.InWorld("finn");
+            // Fragments of five Moon rabbits, the eyes' pets (pet_formation property_material: green pets).
+            m_players.Server.SessionOf("finn").GiveItem(51300002, 15);
+
+            Players.OpenFunction(finn, 79000107, Pet + "/m_uiBtnPetArchive\n");
+            finn.Click(Pet + "/m_uiBtnPetArchive");
+            finn.Click("ui_pet_skillbookwindow(Clone)/m_uiPoint/petskillbookwindow_skilllistmodel(Clone)/m_uiTable/commonitem_currencysmallicon(Clone)");
+            for (int pets = 2; pets <= 6; pets++)
+            {
+                finn.Click(Check + "/m_uiBtnCompound");
+                finn.WaitFor(Pet + "/m_uiPetNum  \"" + pets + "/10\"\n");
+            }
+            finn.Click(Check + "/m_uiBtnClose");
+            finn.Click("ui_pet_skillbookwindow(Clone)/m_uiClose");
+            finn.Click(Pet + "/m_uiBtnComplete");
+            finn.Click(Pet + "/m_uiAptitudePotencyPanel/m_uiBtnForamation");
+            finn.WaitFor(Array + "/m_uiLevelLable  \"[D2B79CFF]1/2[-]\"\n");
+            // Raised with an eye empty: the code's notice.
+            finn.Click(Array + "/m_uiUpLevelBth");
+            finn.WaitFor("/m_ulableTxt  \"Set a pet in each of the five eyes first.\"\n");
+            // The first eye's pet set (1765 -> 1766) leaves the pet list, taken out (1767 -> 1768) comes back.
+            finn.Click(Candidate + "/m_uiPetCollider");
+            finn.WaitFor(Pet + "/m_uiPetNum  \"5/10\"\n");
+            finn.Click(Array + "/m_uiPetFormationEyesList0/m_uiFormationToggle");
+            finn.WaitFor(Pet + "/m_uiPetNum  \"6/10\"\n");
+            for (int eye = 0; eye < 5; eye++)
+            {
+                finn.Click(Array + "/m_uiPetFormationEyesList" + eye + "/m_uiFormationToggle");
+                finn.Click(Candidate + "/m_uiPetCollider");
+                finn.WaitFor(Pet + "/m_uiPetNum  \"" + (5 - eye) + "/10\"\n");
+            }
+            // Five eyes set: raised for its levelup_consume (1769 -> 121, 1770).
+            finn.Click(Array + "/m_uiUpLevelBth");
+            finn.Click("ui_commontooltipwindow(Clone)/m_objRightBtn");
+            finn.WaitFor(Array + "/m_uiLevelLable  \"[D2B79CFF]2/2[-]\"\n");
+
+            RoleState role = m_players.Role("finn");
+            PetGrowth growth = role.PetGrowths[role.PetId];
+            Assert.Equal(2, growth.Formation);
+            Assert.Equal(5, growth.Eyes.Count);
+            Assert.Equal(4, role.Count(RoleState.StrengthenStone));
+        }
     }
 }

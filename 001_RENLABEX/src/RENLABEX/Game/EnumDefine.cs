@@ -2418,7 +2418,8 @@ namespace RENLABEX.Game
         CU_Name = SetName,
         CU_Skill = PetSkillStudy,
         CU_TalentSkill = PetSkillConciseSave,
-        TypeFormationLvl = 28,
+        // The formation window's: a formation changed.
+        TypeFormationLvl = PetFormation,
         // The skill window's: a skill learned.
         ePUPT_ssList = PetSkillStudy,
         // The rebirth window closes on its pet's rebirth.
