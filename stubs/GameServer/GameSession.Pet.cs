@@ -47,6 +47,7 @@ namespace GameServer
             pet.rebornNum = growth.Reborn;
             pet.battlePower = PetPower(PetProperties(pet.id));
             pet.currPositionId = growth.Formation;
+            pet.isHadPy = growth.Cultivated.Count > 0;
             return pet;
         }
 

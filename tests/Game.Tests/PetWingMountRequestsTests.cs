@@ -1,3 +1,5 @@
+using System;
+using System.Linq;
 using GameServer;
 using Xunit;
 
@@ -220,6 +222,55 @@ namespace Game.Tests
             Assert.Equal(2, growth.Formation);
             Assert.Equal(5, growth.Eyes.Count);
             Assert.Equal(4, role.Count(RoleState.StrengthenStone));
+        }
+
+        [Fact]
+        public void APetInheritsTheCultivationOfAnotherAndNoneToInheritFromGivesTheNotice()
+        {
+            const string Check = "ui_pet_checkwindow(Clone)";
+            const string Cell = Pet + "/m_uiPetList/petwindow_petlistmodel(Clone)";
+            const string Inherit = "ui_pet_inheritwindow(Clone)";
+            PlayerRun ivy = m_players.InWorld("ivy");
+            GameSession session = m_players.Server.SessionOf("ivy");
+            session.GiveItem(51300002, 3);
+
+            // A Moon rabbit made of its fragments: no other rabbit to inherit from, the code's notice.
+            Players.OpenFunction(ivy, 79000107, Pet + "/m_uiBtnPetArchive\n");
+            ivy.Click(Pet + "/m_uiBtnPetArchive");
+            ivy.Click("ui_pet_skillbookwindow(Clone)/m_uiPoint/petskillbookwindow_skilllistmodel(Clone)/m_uiTable/commonitem_currencysmallicon(Clone)");
+            ivy.Click(Check + "/m_uiBtnCompound");
+            ivy.WaitFor(Pet + "/m_uiPetNum  \"2/10\"\n");
+            ivy.Click(Cell + "#2/m_uiPetCollider");
+            ivy.Click(Pet + "/m_uiBtnPetInherit");
+            ivy.Click(Inherit + "/m_objInheritBtn");
+            ivy.WaitFor("/m_ulableTxt  \"No pet to inherit from.\"\n");
+            ivy.Click(Inherit + "/m_objCloseBtn");
+
+            // A second rabbit, cultivated once (power 11), hands its cultivation to the first (1775 -> 121, 1776).
+            session.GiveItem(51300002, 3);
+            ivy.Click(Check + "/m_uiBtnCompound");
+            ivy.WaitFor(Pet + "/m_uiPetNum  \"3/10\"\n");
+            ivy.Click(Check + "/m_uiBtnClose");
+            ivy.Click("ui_pet_skillbookwindow(Clone)/m_uiClose");
+            ivy.Click(Cell + "#3/m_uiPetCollider");
+            ivy.Click(Pet + "/m_uiBtnComplete");
+            ivy.Click(Pet + "/m_uiAptitudePotencyPanel/m_uiBtnCultivate");
+            ivy.Click("ui_pet_trainwindow(Clone)/m_uiBtnPetCultivate");
+            ivy.WaitFor("ui_pet_trainwindow(Clone)/m_uiPetLaterFight  \"[00ff00]11\"\n");
+            ivy.Click("ui_pet_trainwindow(Clone)/m_uiBtnClose");
+            // The other rabbit, of power 10, is the target (the Spirit fox leads the team: it may not inherit).
+            string pets = ivy.WaitFor(Cell + "/m_uiFight  \"11\"\n");
+            string[] rows = pets.Split(Cell + "\n");
+            int target = Array.FindIndex(rows, r => r.StartsWith(Cell + "/") && r.Contains("Moon rabbit") && r.Contains("/m_uiFight  \"10\""));
+            ivy.Click(Cell + "#" + target + "/m_uiPetCollider");
+            ivy.Click(Pet + "/m_uiBtnPetInherit");
+            ivy.WaitFor(Inherit + "/m_iInheritPetPanel/m_uiPetFight  \"11\"\n");
+            ivy.Click(Inherit + "/m_objInheritBtn");
+            ivy.WaitFor(Inherit + "/m_iTargetPetPanel/m_uiPetFight  \"11\"\n");
+
+            RoleState role = m_players.Role("ivy");
+            Assert.Equal(1, role.PetGrowths.Values.Count(g => g.Cultivated.Count == 1));
+            Assert.Equal(3, role.Count(RoleState.StrengthenStone));
         }
     }
 }
