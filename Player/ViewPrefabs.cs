@@ -232,6 +232,11 @@ namespace Player
             { "UiFashionBuyDesigner.Label_BuyCostNum", "obj_BuyRoot" },
             { "UiFashionBuyDesigner.Sprite_BuyCostIcon", "obj_BuyRoot" },
             { "UiFashionBuyDesigner.Label_TimeCounting", "m_ObjItemReceiveBtn" },
+            // A pet's jewel skill, its button and its level are inside their part, which a pet without one hides.
+            { "UiPetDetailsInfoPanel.m_objJewelSkill", "m_objJewel" },
+            { "UiPetDetailsInfoPanel.m_sprJewelSkillIcon", "m_objJewel" },
+            { "UiPetDetailsInfoPanel.m_LabJewelSkillLevel", "m_objJewel" },
+            { "UiPetDetailsInfoPanel.m_sprJewelSkillQualityIcon", "m_objJewel" },
             // The dye tab's words for a fashion that takes no dye are inside their part, which a dyeable fashion hides.
             { "UiModelAppranceColorPanel.noColors_notice", "noColors_parent" },
             // An honor article's locked text is inside its locked state's switch, which an open article hides.

@@ -48,6 +48,7 @@ namespace GameServer
             pet.battlePower = PetPower(PetProperties(pet.id));
             pet.currPositionId = growth.Formation;
             pet.isHadPy = growth.Cultivated.Count > 0;
+            pet.diamondSkillLeve = PetJewelSkill(pet.id);
             return pet;
         }
 

@@ -42,8 +42,8 @@ namespace GameServer
         }
 
         /// <summary>The details of the role's pet (null for one it does not have): its kind, growth, properties and their power,
-        /// its battle state (3 the team's leader, 1 none), its formation with the kinds set in its eyes, its learned skills and
-        /// its leader skill (the pet row's captain_skill, level 1).</summary>
+        /// its battle state (3 the team's leader, 1 none), its formation with the kinds set in its eyes, its learned skills, its
+        /// jewel skill and its leader skill (the pet row's captain_skill, level 1).</summary>
         GhostPetSpecificInfo PetSpecific(string id)
         {
             int model = PetModel(id);
@@ -71,6 +71,7 @@ namespace GameServer
             {
                 info.randomSkill.Add(new GhostPetRandomSkill { position = learned.Key, randomSkillId = learned.Value });
             }
+            info.diamondSkillLeve = PetJewelSkill(id);
             int skill = Tables.Int(Tables.Row("pet", model), "captain_skill");
             if (skill != 0)
             {

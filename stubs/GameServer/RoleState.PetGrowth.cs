@@ -5,7 +5,8 @@ namespace GameServer
 {
     /// <summary>A pet's growth: its level and experience (the role's first pet keeps them in RoleState.PetLevel, PetExp), its
     /// rebirths, its breakthroughs, what cultivation added to its properties (by property id) and its learned skills (by
-    /// place, from 1: randomskill ids), its formation (a pet_formation id) and the pets set in its eyes (by eye, from 0).</summary>
+    /// place, from 1: randomskill ids), its formation (a pet_formation id), the pets set in its eyes (by eye, from 0) and
+    /// the level of its jewel skill.</summary>
     public class PetGrowth
     {
         public int Level = 1;
@@ -16,6 +17,7 @@ namespace GameServer
         public readonly SortedDictionary<int, int> Skills = new SortedDictionary<int, int>();
         public int Formation = 1;
         public readonly SortedDictionary<int, string> Eyes = new SortedDictionary<int, string>();
+        public int Jewel = 1;
     }
 
     public partial class RoleState

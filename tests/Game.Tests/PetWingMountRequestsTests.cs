@@ -272,5 +272,37 @@ namespace Game.Tests
             Assert.Equal(1, role.PetGrowths.Values.Count(g => g.Cultivated.Count == 1));
             Assert.Equal(3, role.Count(RoleState.StrengthenStone));
         }
+
+        [Fact]
+        public void AMoonRabbitsJewelSkillIsRaisedForItsStonesAndTooFewGiveTheNotice()
+        {
+            const string Jewel = "ui_pet_skillbuffdetailwindow(Clone)";
+            PlayerRun jade = m_players.InWorld("jade");
+            GameSession session = m_players.Server.SessionOf("jade");
+            session.GiveItem(51300002, 3);
+
+            Players.OpenFunction(jade, 79000107, Pet + "/m_uiBtnPetArchive\n");
+            jade.Click(Pet + "/m_uiBtnPetArchive");
+            jade.Click("ui_pet_skillbookwindow(Clone)/m_uiPoint/petskillbookwindow_skilllistmodel(Clone)/m_uiTable/commonitem_currencysmallicon(Clone)");
+            jade.Click("ui_pet_checkwindow(Clone)/m_uiBtnCompound");
+            jade.WaitFor(Pet + "/m_uiPetNum  \"2/10\"\n");
+            jade.Click("ui_pet_checkwindow(Clone)/m_uiBtnClose");
+            jade.Click("ui_pet_skillbookwindow(Clone)/m_uiClose");
+            // The Moon rabbit's jewel skill (its diamond_skill, level 1) from its details.
+            jade.Click(Pet + "/m_uiPetList/petwindow_petlistmodel(Clone)#2/m_uiPetCollider");
+            jade.Click(Pet + "/m_uiPetDetailsInfo/m_objJewel/m_objJewelSkill");
+            jade.WaitFor(Jewel + "/m_uiPetJewelSkillName  \"Moon glow\"\n");
+            // Level 1's cost (petconfig diamondskill_consume: six stones) with five: the code's notice.
+            jade.Click(Jewel + "/m_btnConfirm");
+            jade.WaitFor("/m_ulableTxt  \"Not enough materials.\"\n");
+            session.GiveItem(RoleState.StrengthenStone, 1);
+            jade.WaitFor(screen => screen.Contains(Jewel + "/m_uiPetJewelSkillLevel  \"1\"\n") && !screen.Contains("/m_ulableTxt  \"Not enough materials.\"\n"), "the notice gone");
+            jade.Click(Jewel + "/m_btnConfirm");
+            jade.WaitFor(Jewel + "/m_uiPetJewelSkillLevel  \"2\"\n");
+
+            RoleState role = m_players.Role("jade");
+            Assert.Equal(2, role.PetGrowths[role.PetId + "1"].Jewel);
+            Assert.Equal(0, role.Count(RoleState.StrengthenStone));
+        }
     }
 }
