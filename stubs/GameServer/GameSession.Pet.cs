@@ -7,7 +7,8 @@ namespace GameServer
     public partial class GameSession
     {
         /// <summary>The role's pets: the pet of the pet table's first row, with the role's level and experience of it, and
-        /// the pets it synthesized or drew (from level 1), each with its growth; those set in a formation's eyes are not listed.</summary>
+        /// the pets it synthesized or drew (from level 1), each with its growth; those set in a formation's eyes, and those
+        /// resolved (0), are not listed.</summary>
         void OnPetList(CReqGhostPetInfo1094 msg)
         {
             var ret = new SGhostPetInfoList1095();
@@ -27,7 +28,7 @@ namespace GameServer
             for (int i = 0; i < Role.CompoundPets.Count; i++)
             {
                 GhostPetSimpleInfo pet = CompoundPet(i);
-                if (PetHolder(pet.id) == null)
+                if (pet.modelId != 0 && PetHolder(pet.id) == null)
                 {
                     ret.petList.Add(pet);
                 }

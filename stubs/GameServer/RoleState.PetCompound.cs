@@ -5,7 +5,8 @@ namespace GameServer
 {
     public partial class RoleState
     {
-        /// <summary>The pets the role synthesized or drew, by their pet id (each one's sprite id is the role's id, "-pet" and its place).</summary>
+        /// <summary>The pets the role synthesized or drew, by their pet id (each one's sprite id is the role's id, "-pet" and its place;
+        /// 0 the place of one resolved).</summary>
         public readonly List<int> CompoundPets = new List<int>();
     }
 }

@@ -304,5 +304,36 @@ namespace Game.Tests
             Assert.Equal(2, role.PetGrowths[role.PetId + "1"].Jewel);
             Assert.Equal(0, role.Count(RoleState.StrengthenStone));
         }
+
+        [Fact]
+        public void APetOutOfTheTeamIsResolvedAndTheLeaderGivesTheNotice()
+        {
+            const string Resolve = "ui_pet_decomposwindow_new(Clone)";
+            PlayerRun rory = m_players.InWorld("rory");
+            m_players.Server.SessionOf("rory").GiveItem(51300002, 3);
+
+            Players.OpenFunction(rory, 79000107, Pet + "/m_uiBtnPetArchive\n");
+            rory.Click(Pet + "/m_uiBtnPetArchive");
+            rory.Click("ui_pet_skillbookwindow(Clone)/m_uiPoint/petskillbookwindow_skilllistmodel(Clone)/m_uiTable/commonitem_currencysmallicon(Clone)");
+            rory.Click("ui_pet_checkwindow(Clone)/m_uiBtnCompound");
+            rory.WaitFor(Pet + "/m_uiPetNum  \"2/10\"\n");
+            rory.Click("ui_pet_checkwindow(Clone)/m_uiBtnClose");
+            rory.Click("ui_pet_skillbookwindow(Clone)/m_uiClose");
+            // The pet frame's third tab, on its decompose page.
+            rory.Click("ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)#3/m_uiToggle");
+            rory.Click(Resolve + "/m_decomposeToggleBtn");
+            rory.WaitFor(Resolve + "/m_decomposeToggleBtn  (on)\n");
+            // The Spirit fox leads the team: the code's notice.
+            rory.Click(Resolve + "/m_uiPetList/petwindow_petlistmodel(Clone)/m_uiPetCollider");
+            rory.WaitFor("/m_ulableTxt  \"A pet in the battle team cannot be resolved.\"\n");
+            // The Moon rabbit chosen and resolved (1125 -> 1126) leaves the list.
+            rory.Click(Resolve + "/m_uiPetList/petwindow_petlistmodel(Clone)#2/m_uiPetCollider");
+            rory.Click(Resolve + "/m_uiBtnResolve");
+            rory.WaitFor(Resolve + "/m_uiPetNum  \"1/10\"\n");
+
+            RoleState role = m_players.Role("rory");
+            Assert.Equal(0, Assert.Single(role.CompoundPets));
+            Assert.Contains(70000002, role.PetModelsHad);
+        }
     }
 }

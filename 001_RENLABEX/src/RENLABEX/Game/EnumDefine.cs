@@ -2432,7 +2432,8 @@ namespace RENLABEX.Game
         PetSkillConciseLockOn = 35,
         PetSkillConciseStart = 36,
         PetSkillChange = 37,
-        AddPet = 38,
+        // The resolve window's: the pet list changed (pets resolved).
+        AddPet = UpdatePetList,
     };
     
     /// <summary>
