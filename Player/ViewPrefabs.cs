@@ -95,6 +95,8 @@ namespace Player
             { "talentwindow_Model", "UiTalentItemPanel" },
             { "talentwindow_requestLabelModel", "UiTalentConditionDesPanel" },
             { "talentwindow_arrowMode", "UiTalentLinePanel" },
+            // The pet formation window's view is named apart from its logic UiPetTacticalFormationLogic.
+            { "ui_Pet_ArrayWindow", "UiPetFormationDesigner" },
             // The pet dispatch window's view is spelled apart from its logic UiPetDispatchMainLogic.
             { "ui_PetDispatchWindow", "UIPetDispatchMainDesigner" },
             // Its panels, added with AddPanelWithPathAndLoacalData and taken by GetComponent.
@@ -170,6 +172,8 @@ namespace Player
             { "UiConfessionDesigner.m_uiArrThemeType", 1 },
             // The pet battle tab's teammates, a panel a place of the team past its leader (CPetBattleInfo.arrPetBattleParam: four).
             { "UiPetSetUpBattleDesigner.m_uiPetTeammate", 4 },
+            // The pet formation's eyes, five places a formation (UiPetFormationDesigner.InitPetModel, pet_formation's blocks).
+            { "UiPetFormationDesigner.m_uiPetFormationEyesList", 5 },
             // The chapter window's entrances are the chapter table's rows, which the player's part adds (PrefabLists).
             { "UiChapterProgressMainDesigner.entrancePanels", 0 },
             // The jigsaw's pieces (the puzzle's FragmentItem each): two.
@@ -247,6 +251,11 @@ namespace Player
             { "UiFashionBuyDesigner.Label_BuyCostNum", "obj_BuyRoot" },
             { "UiFashionBuyDesigner.Sprite_BuyCostIcon", "obj_BuyRoot" },
             { "UiFashionBuyDesigner.Label_TimeCounting", "m_ObjItemReceiveBtn" },
+            // A pet's jewel skill, its button and its level are inside their part, which a pet without one hides.
+            { "UiPetDetailsInfoPanel.m_objJewelSkill", "m_objJewel" },
+            { "UiPetDetailsInfoPanel.m_sprJewelSkillIcon", "m_objJewel" },
+            { "UiPetDetailsInfoPanel.m_LabJewelSkillLevel", "m_objJewel" },
+            { "UiPetDetailsInfoPanel.m_sprJewelSkillQualityIcon", "m_objJewel" },
             // The dye tab's words for a fashion that takes no dye are inside their part, which a dyeable fashion hides.
             { "UiModelAppranceColorPanel.noColors_notice", "noColors_parent" },
             // An honor article's locked text is inside its locked state's switch, which an open article hides.
