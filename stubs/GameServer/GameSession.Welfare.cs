@@ -131,6 +131,7 @@ namespace GameServer
             ret.fundInfo = GrowthFundState();
             ret.everyDayRechargeInfo = DailyGiftState();
             ret.monthCardInfo.AddRange(MonthCards());
+            InviteState(ret);
             Send(631, ret);
         }
 

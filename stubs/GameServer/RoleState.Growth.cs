@@ -12,6 +12,8 @@ namespace GameServer
         public readonly List<int> DayRewardsTaken = new List<int>();
         /// <summary>The gift codes the role used (upper case).</summary>
         public readonly List<string> GiftCodesUsed = new List<string>();
+        /// <summary>The day (yyyymmdd) the role took the invite tab's daily box.</summary>
+        public int InviteBoxOn;
         /// <summary>The days signed in this month, and the day (yyyymmdd) of the last sign-in.</summary>
         public int SignDays;
         public int SignedOn;

@@ -1,3 +1,4 @@
+using System;
 using GameServer;
 using Xunit;
 
@@ -43,6 +44,28 @@ namespace Game.Tests
             Assert.Equal(2, role.Count(30100001));
             Assert.Equal(1, role.Count(30100002));
             Assert.Equal(new[] { "WELCOME2026" }, role.GiftCodesUsed);
+        }
+
+        [Fact]
+        public void InviteTabShowsTheRolesCodeAndTakesTheDailyBox()
+        {
+            PlayerRun olga = m_players.InWorld("olga");
+            RoleState role = m_players.Role("olga");
+            const string Invite = Welfare + "ChildPanelRoot/welfarewindow_invitationcode(Clone)/";
+
+            Players.OpenFunction(olga, 79000031, Welfare + "UW_InvitationCode\n");
+            olga.Click(Welfare + "UW_InvitationCode");
+            // The role's code (631's code) and the day's box not taken.
+            string screen = olga.WaitFor(Invite + "m_inviteCodeL  \"" + role.Info.roleId + "\"\n");
+            Assert.Contains(Invite + "obj_Not\n", screen);
+            olga.Click(Invite + "obj_GetBtn");
+            olga.WaitFor(Invite + "obj_Done\n");
+            olga.Click(Welfare + "m_aCloseBtn");
+            olga.WaitFor(s => !s.Contains(Welfare + "m_aCloseBtn\n"), "the window closed");
+
+            // Taken for the day (631's inviteBoxReward from then on).
+            DateTime now = DateTime.Now;
+            Assert.Equal(now.Year * 10000 + now.Month * 100 + now.Day, role.InviteBoxOn);
         }
     }
 }
