@@ -1,6 +1,6 @@
 // The player's part: the lists of panels and widgets that a view's prefab holds and no code makes, for the windows of the
 // function menu, the main window's function buttons, activities, welfare (with its sign-in, month card, daily gift,
-// growth fund, exchange and invite tabs), ranks, pets, mounts, wings, achievements, dungeons, quick use, the confession's rings, the marriage
+// growth fund, exchange, invite and growth card tabs), ranks, pets, mounts, wings, achievements, dungeons, quick use, the confession's rings, the marriage
 // equipment's stars, the photo and film windows, the offline reward, the personal dungeon's map, the expedition, the
 // snowman, the national treasures, the chapters, the jigsaw and the celebration's gift page. Each is a blank child named
 // after what it stands for, added to the view's kept list.
@@ -38,10 +38,10 @@ namespace Player
                     List<int>(board, "m_aNeedMovePositionY").Add(0);
                     board.m_uiProgressBar.foregroundWidget = PrefabContent.NewChild(board.m_uiProgressBar.gameObject, "Foreground").AddComponent<UISprite>();
                 }
-                // The tabs of the sign-in, the month card, the daily gift, the growth fund, the gift codes' exchange and the
-                // invite code: a toggle each, named after its type.
+                // The tabs of the sign-in, the month card, the daily gift, the growth fund, the gift codes' exchange, the
+                // invite code and the growth month card: a toggle each, named after its type.
                 var tabs = new List<UiWelfareMianWindowDesigner.WelfareChooseItem>();
-                foreach (E_WelfareEnmu type in new[] { E_WelfareEnmu.SignIn, E_WelfareEnmu.MonthCard, E_WelfareEnmu.DailyBuy, E_WelfareEnmu.GrowFund, E_WelfareEnmu.UW_ExChange, E_WelfareEnmu.UW_InvitationCode })
+                foreach (E_WelfareEnmu type in new[] { E_WelfareEnmu.SignIn, E_WelfareEnmu.MonthCard, E_WelfareEnmu.DailyBuy, E_WelfareEnmu.GrowFund, E_WelfareEnmu.UW_ExChange, E_WelfareEnmu.UW_InvitationCode, E_WelfareEnmu.UW_GrowthMonthCard })
                 {
                     tabs.Add(new UiWelfareMianWindowDesigner.WelfareChooseItem { m_eWelfareType = type, m_uiToggleChoose = PrefabContent.NewChild(prefab, type.ToString()).AddComponent<UIToggle>() });
                 }

@@ -263,6 +263,10 @@ namespace Player
             { "UiQuestionnaireDesigner.mReward1", "mTrsQues" },
             { "UiQuestionnaireDesigner.mReward2", "mTrsQues" },
             { "UiQuestionnaireDesigner.mNextQues", "mTrsQues" },
+            // The growth card's buy window shows its days before the purchase inside its buy state, and the days left inside
+            // its sold-out state, each of which the card's purchase hides or shows.
+            { "UIWelfareGrowthMonthCard_BuyPopupDesigner.m_tipsLabel", "m_buyStateGo" },
+            { "UIWelfareGrowthMonthCard_BuyPopupDesigner.m_remainLabel", "m_selloutStateGo" },
             // The add-friend window's no-data text is inside its notice, which a list with rows hides.
             { "UiFriendListDesigner.nothingShow_label", "nothingShow" },
             // The party's fire list's no-data text is inside its notice, which the code hides once a fire is lit.

@@ -1,5 +1,5 @@
 // Stand-in of the game's servers: what the server keeps of a role for the recharge offers (daily charge, daily gift,
-// growth fund, first and second recharge), the coin exchanges, the zero-yuan buy and the lucky cat.
+// growth fund, growth month cards, first and second recharge), the coin exchanges, the zero-yuan buy and the lucky cat.
 using System.Collections.Generic;
 
 namespace GameServer
@@ -18,6 +18,9 @@ namespace GameServer
         public readonly HashSet<int> DailyGiftsBought = new HashSet<int>();
         public int FundState;
         public readonly List<int> FundTaken = new List<int>();
+        /// <summary>The growth month cards bought, by card id, with their days left; the day (yyyymmdd) their last reward came.</summary>
+        public readonly Dictionary<int, int> GrowthCards = new Dictionary<int, int>();
+        public int GrowthCardsGivenOn;
         /// <summary>The month cards bought, by recharge id, with their days; the new month card's level (monthlycard_strengthen id).</summary>
         public readonly Dictionary<int, int> MonthCards = new Dictionary<int, int>();
         public int MonthCardLevel = 1;

@@ -146,5 +146,23 @@ namespace Game.Tests
             Assert.Equal(3, role.Count(RoleState.StrengthenStone));
             Assert.Contains(Advance + "m_uiTabProps/monthlycard_strengthen_list(Clone)/m_lab_value  \"200\"\n", tooFew);
         }
+
+        [Fact]
+        public void GrowthCardBoughtByAPaidRechargeGivesItsFirstDaysReward()
+        {
+            PlayerRun lou = m_players.InWorld("lou");
+            RoleState role = m_players.Role("lou");
+            int potions = role.Count(30100001);
+
+            WelfareActivityRequestsTests.OpenTab(lou, "UW_GrowthMonthCard");
+            lou.Click(WelfareActivityRequestsTests.GrowthCard + "m_boxCollider");
+            lou.Click(WelfareActivityRequestsTests.BuyCard + "m_buyBtn");
+            // Paid (1075 -> 1076, 1197): the card asked for again (2058 -> 2059) shows bought, its first day given.
+            lou.WaitFor(WelfareActivityRequestsTests.GrowthCard + "m_persistDaysLabel  \"29 days left\"\n");
+            WelfareActivityRequestsTests.CloseWindow(lou);
+
+            Assert.Equal(potions + 1, role.Count(30100001));
+            Assert.Equal(29, role.GrowthCards[1]);
+        }
     }
 }

@@ -8,13 +8,28 @@ namespace Game.Tests
     // against one stand-in server).
     public class WelfareActivityRequestsTests : IClassFixture<Players>
     {
-        const string Welfare = Players.Ui + "ui_welfare_welfaremainwindow(Clone)/";
+        public const string Welfare = Players.Ui + "ui_welfare_welfaremainwindow(Clone)/";
+        public const string GrowthCard = Welfare + "ChildPanelRoot/welfarewindow_growthmonthcard(Clone)/m_scrollTable/welfaremainwindow_growthmonthcardmodel(Clone)/";
+        public const string BuyCard = Players.Ui + "welfarewindow_rebatecard(Clone)/";
 
         readonly Players m_players;
 
         public WelfareActivityRequestsTests(Players players)
         {
             m_players = players;
+        }
+
+        /// <summary>Opens the welfare window from the function menu and its tab.</summary>
+        public static void OpenTab(PlayerRun player, string tab)
+        {
+            Players.OpenFunction(player, 79000031, Welfare + tab + "\n");
+            player.Click(Welfare + tab);
+        }
+
+        public static void CloseWindow(PlayerRun player)
+        {
+            player.Click(Welfare + "m_aCloseBtn");
+            player.WaitFor(screen => !screen.Contains(Welfare + "m_aCloseBtn\n"), "the window closed");
         }
 
         [Fact]
@@ -24,8 +39,7 @@ namespace Game.Tests
             RoleState role = m_players.Role("nora");
             const string Exchange = Welfare + "ChildPanelRoot/welfarewindow_exchange(Clone)/";
 
-            Players.OpenFunction(nora, 79000031, Welfare + "UW_ExChange\n");
-            nora.Click(Welfare + "UW_ExChange");
+            OpenTab(nora, "UW_ExChange");
             nora.WaitFor(Exchange + "m_uiExchange\n");
             // Other characters than letters and digits: the code's notice, nothing is sent.
             nora.Type("type " + Exchange + "m_uiInputKey gift-2026\n");
@@ -38,8 +52,7 @@ namespace Game.Tests
             nora.Type("type " + Exchange + "m_uiInputKey WELCOME2026\n");
             nora.Click(Exchange + "m_uiExchange");
             nora.WaitFor(Exchange + "m_uiInputKey  []\n");
-            nora.Click(Welfare + "m_aCloseBtn");
-            nora.WaitFor(screen => !screen.Contains(Welfare + "m_aCloseBtn\n"), "the window closed");
+            CloseWindow(nora);
 
             Assert.Equal(2, role.Count(30100001));
             Assert.Equal(1, role.Count(30100002));
@@ -53,19 +66,41 @@ namespace Game.Tests
             RoleState role = m_players.Role("olga");
             const string Invite = Welfare + "ChildPanelRoot/welfarewindow_invitationcode(Clone)/";
 
-            Players.OpenFunction(olga, 79000031, Welfare + "UW_InvitationCode\n");
-            olga.Click(Welfare + "UW_InvitationCode");
+            OpenTab(olga, "UW_InvitationCode");
             // The role's code (631's code) and the day's box not taken.
             string screen = olga.WaitFor(Invite + "m_inviteCodeL  \"" + role.Info.roleId + "\"\n");
             Assert.Contains(Invite + "obj_Not\n", screen);
             olga.Click(Invite + "obj_GetBtn");
             olga.WaitFor(Invite + "obj_Done\n");
-            olga.Click(Welfare + "m_aCloseBtn");
-            olga.WaitFor(s => !s.Contains(Welfare + "m_aCloseBtn\n"), "the window closed");
+            CloseWindow(olga);
 
             // Taken for the day (631's inviteBoxReward from then on).
             DateTime now = DateTime.Now;
             Assert.Equal(now.Year * 10000 + now.Month * 100 + now.Day, role.InviteBoxOn);
+        }
+
+        [Fact]
+        public void GrowthCardTabListsTheOperatorsCardWhoseBuyStaysUnpaid()
+        {
+            PlayerRun pia = m_players.InWorld("pia");
+            RoleState role = m_players.Role("pia");
+
+            OpenTab(pia, "UW_GrowthMonthCard");
+            // The operator's card (2058 -> 2059), not bought.
+            string card = pia.WaitFor(GrowthCard + "m_tipsLabel  \"A Healing Potion each day\"\n");
+            Assert.Contains(GrowthCard + "m_persistDaysLabel  \"Lasts 30 days\"\n", card);
+            Assert.Contains(GrowthCard + "m_btnLabel  \"30 RMB\"\n", card);
+            // Its window names the daily reward; the buy goes to the payment stand-in, which leaves it unpaid (1075 -> 1076).
+            pia.Click(GrowthCard + "m_boxCollider");
+            pia.WaitFor(BuyCard + "m_itemTable/welfaremainwindow_rebatecardmodel(Clone)/m_LabelName  \"Healing Potion\"\n");
+            pia.Click(BuyCard + "m_buyBtn");
+            pia.WaitFor(s => !s.Contains(BuyCard + "m_buyBtn\n"), "the buy window closed");
+            CloseWindow(pia);
+            OpenTab(pia, "UW_GrowthMonthCard");
+            pia.WaitFor(GrowthCard + "m_persistDaysLabel  \"Lasts 30 days\"\n");
+            CloseWindow(pia);
+
+            Assert.Empty(role.GrowthCards);
         }
     }
 }
