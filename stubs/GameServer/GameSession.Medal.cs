@@ -1,9 +1,10 @@
-// Stand-in of the game's servers: the role frame's medal tabs (the role's medals and its union's badges, and their chests)
-// and its enchant tab (an enchant, its confirmation, the check for an unconfirmed one), answered from the role's state and
-// the game's ladder table (laddersmall), chest tables (medal_chest, union_medal_chest) and enchant tables (enchantbase,
-// propertybox, propertyrnd).
+// Stand-in of the game's servers: the role frame's medal tabs (the role's medals and its union's badges, and their chests;
+// the role's medals put on in the holes and sold) and its enchant tab (an enchant, its confirmation, the check for an
+// unconfirmed one), answered from the role's state and the game's ladder table (laddersmall), chest tables (medal_chest,
+// union_medal_chest) and enchant tables (enchantbase, propertybox, propertyrnd).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using message;
 
 namespace GameServer
@@ -15,6 +16,7 @@ namespace GameServer
         /// <summary>The coins that open the chests, as the medal windows check them: gold beans (E_CoinType.Ecoin_GoldBean), merit (E_CoinType.Medal).</summary>
         const int GoldBean = 1072;
         const int Merit = 8;
+        const int Coupon = 1074;
         /// <summary>The item types of a medal and a union badge (EItemType.E_RoleMedal, E_UnionMedal).</summary>
         const int MedalItem = 40;
         const int UnionMedalItem = 43;
@@ -32,7 +34,72 @@ namespace GameServer
             ret.historyLadderRank = ret.ladderRank;
             ret.season = MedalSeason;
             ret.medalBag.AddRange(Role.Medals);
+            foreach (KeyValuePair<int, int> hole in Role.MedalHoles)
+            {
+                ret.suitingMedal.Add(new MedalInfo { pos = hole.Key, id = hole.Value });
+            }
             Send(1322, ret);
+        }
+
+        /// <summary>
+        /// A medal of the bag put on in a hole (type 0; the one there goes back to the bag) or the hole's medal taken off
+        /// (type 1). Refused (rst): 1 a medal the role has not, 2 one of a kind (itembase para6) it wears in another hole,
+        /// 3 a hole its ladder level has not opened (three a level of laddersmall's rank_id, as the window counts them).
+        /// </summary>
+        void OnSuitMedal(CSuitMedalMsg1325 msg)
+        {
+            var ret = new SSuitMedalMsg1326 { pos = msg.pos };
+            int worn;
+            bool hole = Role.MedalHoles.TryGetValue(msg.pos, out worn);
+            if (msg.type == 1)
+            {
+                ret.rst = hole ? 0 : 1;
+                if (hole)
+                {
+                    Role.MedalHoles.Remove(msg.pos);
+                    Role.Medals.Add(worn);
+                }
+            }
+            else if (!Role.Medals.Contains(msg.id))
+            {
+                ret.rst = 1;
+            }
+            else if (Role.MedalHoles.Any(h => h.Key != msg.pos && Tables.Int(Tables.Row("itembase", h.Value), "para6") == Tables.Int(Tables.Row("itembase", msg.id), "para6")))
+            {
+                ret.rst = 2;
+            }
+            else if (msg.pos >= Tables.Int(Tables.Rows("laddersmall")[0], "rank_id") * 3)
+            {
+                ret.rst = 3;
+            }
+            else
+            {
+                if (hole)
+                {
+                    Role.Medals.Add(worn);
+                }
+                Role.Medals.Remove(msg.id);
+                Role.MedalHoles[msg.pos] = msg.id;
+                ret.id = msg.id;
+            }
+            Send(1326, ret);
+        }
+
+        /// <summary>The bag's medals asked for leave it for their itembase sell in coupons (E_CoinType.E_COIN_COUPON).</summary>
+        void OnSellMedals(CSellMedalMsg1327 msg)
+        {
+            var ret = new SSellMedalMsg1328();
+            int coupons = 0;
+            foreach (int medal in msg.medal)
+            {
+                if (Role.Medals.Remove(medal))
+                {
+                    ret.medal.Add(medal);
+                    coupons += Tables.Int(Tables.Row("itembase", medal), "sell");
+                }
+            }
+            AddCoin(Coupon, coupons);
+            Send(1328, ret);
         }
 
         /// <summary>The chest of the role's ladder level (laddersmall's rank_id), for gold beans.</summary>

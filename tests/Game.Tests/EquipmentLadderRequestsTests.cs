@@ -80,5 +80,40 @@ namespace Game.Tests
 
             Assert.Equal(0, m_players.Role("mia").Count(30100001));
         }
+    
+
+        [Fact]
+        public void AMedalOfTheChestIsPutOnInAHoleTakenOffAndSoldForItsCouponsAndASaleOfNoneGivesTheCodesNotice()
+        {
+            const string Medals = Players.Ui + "ui_xunzhangwindow(Clone)/";
+            const string Hole = Medals + "Hook0/xunzhangwindow_lefttrans(Clone)/";
+            const string Inset = Players.Ui + "ui_xunzhang_insetwindow(Clone)/";
+            const string Bag = Players.Ui + "ui_xunzhang_decomposewindow(Clone)/";
+            PlayerRun meg = m_players.InWorld("meg");
+            m_players.Server.SessionOf("meg").AddCoin(1072, 100);
+            meg.Click(Equipment.Main + "OnClickHead");
+            Equipment.OpenTab(meg, "Medals", Medals + "mChestUI/mCostNum  \"[FFFFFFFF]100[-]\"\n");
+            meg.Click(Medals + "mChestUI/mOpenBtn");
+            meg.Click(Players.Ui + "ui_rewarded_popupwindow(Clone)/m_objClickClose");
+            meg.Click(Hole + "mClickAddObj");
+            meg.WaitFor(Inset + "Down/mMedalName  \"Bronze medal\"\n");
+            meg.Click(Inset + "mPutonBtn");
+            meg.WaitFor(Hole + "mShowRoot\n");
+            Assert.Equal(54400001, m_players.Role("meg").MedalHoles[0]);
+            meg.Click(Hole + "mClickObj");
+            meg.Click(Inset + "mPutOffBtn");
+            meg.WaitFor(Hole + "mAddRoot\n");
+            meg.Click(Medals + "mChestUI/mBagBtn");
+            meg.Click(Bag + "mSellBtn");
+            meg.WaitFor(Equipment.Notice("Choose the medals to sell."));
+            meg.Click(Bag + "mRankToggle0");
+            meg.Click(Bag + "mSellBtn");
+            meg.WaitFor(screen => !screen.Contains(Bag + "mListControl/xunzhangwindow_itemmodel(Clone)\n"), "the medal sold");
+
+            RoleState role = m_players.Role("meg");
+            Assert.Empty(role.Medals);
+            Assert.Empty(role.MedalHoles);
+            Assert.Equal(10, role.Coin(1074));
+        }
     }
 }

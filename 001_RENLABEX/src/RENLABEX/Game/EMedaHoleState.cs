@@ -22,7 +22,7 @@ namespace RENLABEX.Game
         /// </summary>
         ENotEmptyLock = 2, // 没有开启 有部件未锁定//新加 仅是神兽和坐骑
         Forbidden = 3,
-        Opened = 4,
+        Opened = EON,
 
     }
 }

@@ -1032,7 +1032,7 @@ namespace RENLABEX.Ui
         None = 0,
         RoleMedal = 1,
         UnionMedal = 2,
-        Medal = 3,
+        Medal = RoleMedal,
         HERO = 4,
         JOIN = 5,
         E_Personal = RoleMedal,
