@@ -115,5 +115,22 @@ namespace Game.Tests
             Assert.Empty(role.MedalHoles);
             Assert.Equal(10, role.Coin(1074));
         }
+    
+
+        [Fact]
+        public void OneKeyStrengtheningRaisesTheWornSwordsSlotForTheBagsStonesAndWithTooFewGivesTheCodesNotice()
+        {
+            const string Forge = Players.Ui + "ui_equipment_strengthenwindow(Clone)/";
+            PlayerRun ken = m_players.InWorld("ken");
+            Players.OpenFunction(ken, 79000045, Forge + "equipCellLevel  \"Level 0\"\n");
+            ken.Click(Forge + "oneKeyStrongthenBtn");
+            ken.WaitFor(Forge + "equipItemPanels0/strengthenLevel  \"Stage 0, level 1\"\n");
+            // Pressed until the notice shows: the window takes no second press while it plays the first one's levels.
+            ken.ClickUntil(Forge + "oneKeyStrongthenBtn", Equipment.Notice("Nothing can be strengthened: not enough materials."));
+            Equipment.CloseFrame(ken);
+
+            Assert.Equal(1, m_players.Role("ken").StrengthenLevels[0]);
+            Assert.Equal(3, m_players.Role("ken").Count(RoleState.StrengthenStone));
+        }
     }
 }
