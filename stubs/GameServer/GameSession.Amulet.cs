@@ -1,7 +1,8 @@
 // Stand-in of the game's servers: the role's amulet and its amulet equipment, answered from the role's state and the game's amulet tables
 // (amuletbase: a grade and the cost of its rise, gradeup_cost "itemId:count,…"; amuletlevel: a level's grade, the cost of
 // a strengthening, Cost, the experience that fills it, expMax, and the level after it, Next; amuletequip: an amulet
-// equipment, the grade it is received at, amuletget, and the level, amuletgetlevel, a peak level from 1000000).
+// equipment, the grade it is received at, amuletget, and the level, amuletgetlevel, a peak level from 1000000;
+// amulettalent: an amulet equipment's level, the cost of the next, amulettalentexp, and the next).
 using System.Collections.Generic;
 using message;
 
@@ -11,6 +12,8 @@ namespace GameServer
     {
         /// <summary>The experience one strengthening gives.</summary>
         const int AmuletStrengthenExp = 10;
+        /// <summary>The amulet equipment's energy (E_CoinType.AmuletEquipEnergy).</summary>
+        const int AmuletEnergy = 32;
 
         /// <summary>The role's amulet: its grade, level and the experience in it (a new role's: the tables' first rows).</summary>
         void OnAmuletInfo(CRequestAmuletInfoMsg1908 msg)
@@ -98,6 +101,26 @@ namespace GameServer
                 ret.tab.Add(tab);
             }
             Send(2050, ret);
+        }
+
+        /// <summary>
+        /// A received amulet equipment goes to its level's next (amulettalent next) for the level's amulettalentexp, paid in
+        /// the amulet equipment's energy (E_CoinType.AmuletEquipEnergy); without it, or at the last level, rst 1.
+        /// </summary>
+        void OnAmuletEquipLevelUp(CReqAmuletEquipLevelUp2053 msg)
+        {
+            var ret = new SRspAmuletEquipLevelUp2054 { equip = msg.equip, rst = 1 };
+            int level;
+            Dictionary<string, string> row = Role.AmuletEquips.TryGetValue(msg.equip, out level) ? Tables.Row("amulettalent", level) : null;
+            int[] cost = row != null && Tables.Int(row, "next") > 0 ? Tables.Costs(row["amulettalentexp"])[0] : null;
+            if (cost != null && Role.Coin(cost[0]) >= cost[1])
+            {
+                AddCoin(cost[0], -cost[1]);
+                level = Role.AmuletEquips[msg.equip] = Tables.Int(row, "next");
+                ret.rst = 0;
+            }
+            ret.level = level;
+            Send(2054, ret);
         }
 
         /// <summary>An amulet equipment's level, open once received (its skills and energy bills: none).</summary>

@@ -60,6 +60,7 @@ namespace GameServer
             coins.jade = Role.Coin(Jade);
             coins.physical = Role.Coin(Physical);
             coins.talent = Role.Coin(TalentPoint);
+            coins.amuletEnergy = Role.Coin(AmuletEnergy);
             Send(151, coins);
         }
 

@@ -230,7 +230,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AmuletEquipmentGivesTheCodesNoticeForARoleWithNoneAndListsTheOneItsAmuletGave()
+        public void AmuletEquipmentGivesTheCodesNoticeForARoleWithNoneListsTheOneItsAmuletGaveAndRaisesItForItsEnergy()
         {
             const string Amulet = Players.Ui + "ui_mojinwindow(Clone)/";
             const string Window = Players.Ui + "ui_godweaponwindow(Clone)/";
@@ -243,12 +243,19 @@ namespace Game.Tests
             amy.Click(Amulet + "m_objClose");
             amy.WaitFor(screen => !screen.Contains(Amulet), "the amulet window closed");
             string equipment = Players.OpenFunction(amy, 79002804, Window + "m_aAmuletEquipCenterPanel/m_labelLevel  \"Level 1\"\n");
+            // Its level up, without the energy and with it.
+            amy.Click(Window + "m_aAmuletEquipCenterPanel/m_uiAmuletEquipPropertyPanel/m_upgradeBtn");
+            amy.WaitFor(Equipment.Notice("Not enough amulet energy."));
+            m_players.Server.SessionOf("amy").AddCoin(32, 10);
+            // Pressed until raised: a press before the client has the energy gives the notice again.
+            amy.ClickUntil(Window + "m_aAmuletEquipCenterPanel/m_uiAmuletEquipPropertyPanel/m_upgradeBtn", Window + "m_aAmuletEquipCenterPanel/m_labelLevel  \"Level 2\"\n");
             amy.Click(Window + "m_btnClose");
             amy.WaitFor(screen => !screen.Contains(Window), "the amulet equipment window closed");
 
             Assert.DoesNotContain(Players.Ui + "ui_godweaponwindow(Clone)\n", none);
             Assert.Contains("godweaponwindow_bottomlistmodel(Clone)/m_labelLevel  \"Jade charm\"\n", equipment);
-            Assert.Equal(1, m_players.Role("amy").AmuletEquips[1]);
+            Assert.Equal(2, m_players.Role("amy").AmuletEquips[1]);
+            Assert.Equal(0, m_players.Role("amy").Coin(32));
         }
     }
 

@@ -154,9 +154,10 @@ namespace RENLABEX.Ui
             SelectAmuletEquip = 1,
             Upgrade = 2,
             ActiveSkill = 3,
-            AmuletEquipClick = 4,
-            LevelupClick = 5,
-            ShowSkillLevelupEffect = 6,
+            // The center panel's names of the states above: a selection shows its details, an upgrade its effect.
+            AmuletEquipClick = SelectAmuletEquip,
+            LevelupClick = Upgrade,
+            ShowSkillLevelupEffect = ActiveSkill,
         }
 
         public class AmuletEquipPropertyModel : DataModel
