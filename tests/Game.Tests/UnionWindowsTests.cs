@@ -231,7 +231,7 @@ namespace Game.Tests
             string right = quiz.WaitFor(Effect + "m_aSuccess\n");
 
             Assert.Contains(Question + "m_uiLabelQuesetionHint  \"Type your answer in the union chat.\"\n", asked);
-            Assert.Contains(PartyFight + "m_uiLabelQuesetionTimeType  \"Question ends in\"\n", right);
+            Assert.Contains(PartyFight + "m_objQuesetionTime/m_uiLabelQuesetionTimeType  \"Question ends in\"\n", right);
             message.UnionPartyActiveInfo part = Assert.Single(m_players.Role("quiz").Union.PartyActive);
             Assert.Equal(1, part.questionNum);
             Assert.Equal(10, part.activeNum);
