@@ -1,5 +1,5 @@
 // Stand-in of the game's servers: the role frame's medal tabs (the role's medals and its union's badges, and their chests;
-// the role's medals put on in the holes and sold) and its enchant tab (an enchant, its confirmation, the check for an
+// the medals and badges put on in the holes and sold) and its enchant tab (an enchant, its confirmation, the check for an
 // unconfirmed one), answered from the role's state and the game's ladder table (laddersmall), chest tables (medal_chest,
 // union_medal_chest) and enchant tables (enchantbase, propertybox, propertyrnd).
 using System;
@@ -41,65 +41,74 @@ namespace GameServer
             Send(1322, ret);
         }
 
-        /// <summary>
-        /// A medal of the bag put on in a hole (type 0; the one there goes back to the bag) or the hole's medal taken off
-        /// (type 1). Refused (rst): 1 a medal the role has not, 2 one of a kind (itembase para6) it wears in another hole,
-        /// 3 a hole its ladder level has not opened (three a level of laddersmall's rank_id, as the window counts them).
-        /// </summary>
+        /// <summary>The role's medal put on in a hole or taken off (SuitMedal), its ladder level opening three holes a rank_id of laddersmall.</summary>
         void OnSuitMedal(CSuitMedalMsg1325 msg)
         {
             var ret = new SSuitMedalMsg1326 { pos = msg.pos };
-            int worn;
-            bool hole = Role.MedalHoles.TryGetValue(msg.pos, out worn);
-            if (msg.type == 1)
-            {
-                ret.rst = hole ? 0 : 1;
-                if (hole)
-                {
-                    Role.MedalHoles.Remove(msg.pos);
-                    Role.Medals.Add(worn);
-                }
-            }
-            else if (!Role.Medals.Contains(msg.id))
-            {
-                ret.rst = 1;
-            }
-            else if (Role.MedalHoles.Any(h => h.Key != msg.pos && Tables.Int(Tables.Row("itembase", h.Value), "para6") == Tables.Int(Tables.Row("itembase", msg.id), "para6")))
-            {
-                ret.rst = 2;
-            }
-            else if (msg.pos >= Tables.Int(Tables.Rows("laddersmall")[0], "rank_id") * 3)
-            {
-                ret.rst = 3;
-            }
-            else
-            {
-                if (hole)
-                {
-                    Role.Medals.Add(worn);
-                }
-                Role.Medals.Remove(msg.id);
-                Role.MedalHoles[msg.pos] = msg.id;
-                ret.id = msg.id;
-            }
+            ret.rst = SuitMedal(Role.Medals, Role.MedalHoles, Tables.Int(Tables.Rows("laddersmall")[0], "rank_id") * 3, msg.type, msg.pos, msg.id);
+            ret.id = ret.rst == 0 && msg.type == 0 ? msg.id : 0;
             Send(1326, ret);
         }
 
-        /// <summary>The bag's medals asked for leave it for their itembase sell in coupons (E_CoinType.E_COIN_COUPON).</summary>
+        /// <summary>
+        /// A medal of the bag put on in a hole (type 0; the one there goes back to the bag) or the hole's medal taken off
+        /// (type 1); the result (rst) 0, or refused: 1 a medal the role has not, 2 one of a kind (itembase para6) it wears in
+        /// another hole, 3 a hole its ladder level has not opened (the holes open below openHoles, as the window counts them).
+        /// </summary>
+        static int SuitMedal(List<int> bag, Dictionary<int, int> holes, int openHoles, int type, int pos, int id)
+        {
+            int worn;
+            bool hole = holes.TryGetValue(pos, out worn);
+            if (type == 1)
+            {
+                if (hole)
+                {
+                    holes.Remove(pos);
+                    bag.Add(worn);
+                }
+                return hole ? 0 : 1;
+            }
+            if (!bag.Contains(id))
+            {
+                return 1;
+            }
+            if (holes.Any(h => h.Key != pos && Tables.Int(Tables.Row("itembase", h.Value), "para6") == Tables.Int(Tables.Row("itembase", id), "para6")))
+            {
+                return 2;
+            }
+            if (pos >= openHoles)
+            {
+                return 3;
+            }
+            if (hole)
+            {
+                bag.Add(worn);
+            }
+            bag.Remove(id);
+            holes[pos] = id;
+            return 0;
+        }
+
         void OnSellMedals(CSellMedalMsg1327 msg)
         {
             var ret = new SSellMedalMsg1328();
+            SellMedals(Role.Medals, msg.medal, ret.medal);
+            Send(1328, ret);
+        }
+
+        /// <summary>The bag's medals asked for leave it (into sold) for their itembase sell in coupons (E_CoinType.E_COIN_COUPON).</summary>
+        void SellMedals(List<int> bag, List<int> medals, List<int> sold)
+        {
             int coupons = 0;
-            foreach (int medal in msg.medal)
+            foreach (int medal in medals)
             {
-                if (Role.Medals.Remove(medal))
+                if (bag.Remove(medal))
                 {
-                    ret.medal.Add(medal);
+                    sold.Add(medal);
                     coupons += Tables.Int(Tables.Row("itembase", medal), "sell");
                 }
             }
             AddCoin(Coupon, coupons);
-            Send(1328, ret);
         }
 
         /// <summary>The chest of the role's ladder level (laddersmall's rank_id), for gold beans.</summary>
@@ -118,7 +127,27 @@ namespace GameServer
             ret.historyLadderRank = 1;
             ret.season = MedalSeason;
             ret.medalBag.AddRange(Role.UnionMedals);
+            foreach (KeyValuePair<int, int> hole in Role.UnionMedalHoles)
+            {
+                ret.suitingMedal.Add(new MedalInfo { pos = hole.Key, id = hole.Value });
+            }
             Send(1526, ret);
+        }
+
+        /// <summary>A union badge put on in a hole or taken off (SuitMedal): the union ladder's first level opens two (the window's RankGridNum).</summary>
+        void OnSuitUnionMedal(CSuitUnionMedalMsg1529 msg)
+        {
+            var ret = new SSuitUnionMedalMsg1530 { pos = msg.pos };
+            ret.rst = SuitMedal(Role.UnionMedals, Role.UnionMedalHoles, 2, msg.type, msg.pos, msg.id);
+            ret.id = ret.rst == 0 && msg.type == 0 ? msg.id : 0;
+            Send(1530, ret);
+        }
+
+        void OnSellUnionMedals(CSellUnionMedalMsg1531 msg)
+        {
+            var ret = new SSellUnionMedalMsg1532();
+            SellMedals(Role.UnionMedals, msg.medal, ret.medal);
+            Send(1532, ret);
         }
 
         /// <summary>The union badge chest of the first level, for merit.</summary>

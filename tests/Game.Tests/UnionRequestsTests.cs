@@ -242,5 +242,40 @@ namespace Game.Tests
             Assert.Same(m_players.Role("ida").Union, m_players.Role("jon").Union);
             Assert.Empty(m_players.Role("jon").UnionInvites);
         }
+        [Fact]
+        public void AUnionBadgeIsPutOnInAHoleTakenOffAndSoldForItsCouponsAndASaleOfNoneGivesTheCodesNotice()
+        {
+            const string Badges = Players.Ui + "ui_unionhuizhang_mainwindow(Clone)/";
+            const string Hole = Badges + "Hook0/huizhangwindow_lefttrans(Clone)/";
+            const string Inset = Players.Ui + "ui_xunzhang_insetwindow(Clone)/";
+            const string Bag = Players.Ui + "ui_xunzhang_decomposewindow(Clone)/";
+            PlayerRun gil = UnionFundsTests.Chairman(m_players, "gil", "Wardens");
+            m_players.Server.SessionOf("gil").AddCoin(8, 50);
+            // The union war's record opens the badges; the chest's badge goes into a hole, out, and is sold.
+            Players.OpenFunction(gil, 79000327, Players.Ui + "ui_unionbattlefieldbattlewindow(Clone)/m_objBattleRecord\n");
+            gil.Click(Players.Ui + "ui_unionbattlefieldbattlewindow(Clone)/m_objBattleRecord");
+            gil.WaitFor(Badges + "mChestUI/mCostNum  \"[FFFFFFFF]50[-]\"\n");
+            gil.Click(Badges + "mChestUI/mOpenBtn");
+            gil.Click(Players.Ui + "ui_rewarded_popupwindow(Clone)/m_objClickClose");
+            gil.Click(Hole + "mClickAddObj");
+            gil.WaitFor(Inset + "Down/mMedalName  \"Bronze union badge\"\n");
+            gil.Click(Inset + "mPutonBtn");
+            gil.WaitFor(Hole + "mShowRoot\n");
+            Assert.Equal(54400002, m_players.Role("gil").UnionMedalHoles[0]);
+            gil.Click(Hole + "mClickObj");
+            gil.Click(Inset + "mPutOffBtn");
+            gil.WaitFor(Hole + "mAddRoot\n");
+            gil.Click(Badges + "mChestUI/mBagBtn");
+            gil.Click(Bag + "mSellBtn");
+            gil.WaitFor(Players.Notice + "  \"Choose the medals to sell.\"\n");
+            gil.Click(Bag + "mRankToggle0");
+            gil.Click(Bag + "mSellBtn");
+            gil.WaitFor(screen => !screen.Contains(Bag + "mListControl/xunzhangwindow_itemmodel(Clone)\n"), "the badge sold");
+
+            RoleState role = m_players.Role("gil");
+            Assert.Empty(role.UnionMedals);
+            Assert.Empty(role.UnionMedalHoles);
+            Assert.Equal(20, role.Coin(1074));
+        }
     }
 }
