@@ -269,6 +269,12 @@ namespace Player
             { "UiProfessionListDesigner.studyBtnLabel", "detailPage" },
             { "UiProfessionListDesigner.studyBtn", "detailPage" },
             { "UiProfessionListDesigner.backBtn", "detailPage" },
+            // Its list page (the places left, their hint and the list of professions) is inside the list's root, which a row's
+            // page hides.
+            { "UiProfessionListDesigner.nextLearnLabel", "listPage" },
+            { "UiProfessionListDesigner.lastLearnCount", "listPage" },
+            { "UiProfessionListDesigner.scrollView", "listPage" },
+            { "UiProfessionListDesigner.professionsTable", "listPage" },
         };
 
         /// <summary>View script to the label its code finds under the prefab's root by path.</summary>

@@ -343,7 +343,7 @@ namespace Game.Tests
         {
             const string Window = Players.Ui + "ui_secondjob_secondjobmainwindow(Clone)";
             const string Detail = Window + "/detailPage";
-            const string Row = Window + "/professionsTable/secondjobmainwindow_secondjobmodel(Clone)";
+            const string Row = Window + "/listPage/professionsTable/secondjobmainwindow_secondjobmodel(Clone)";
             PlayerRun paul = m_players.InWorld("paul");
 
             string list = Players.OpenFunction(paul, 79002903, Row + "/nameLabel  \"Herbalism\"\n");
@@ -369,6 +369,8 @@ namespace Game.Tests
             paul.Click(Row);
             string detail = paul.WaitFor(Detail + "/studyBtnLabel  \"Forget\"\n");
             Assert.Contains(Detail + "/infoPanel/stateLabel  \"Learned\"\n", detail);
+            // The list page is hidden with the page shown.
+            Assert.DoesNotContain("/professionsTable/", detail);
             Assert.Equal(new[] { 60000001 }, role.Professions);
         }
 
