@@ -5,7 +5,8 @@
 // set panel is not there. The hexagrams window (ui_SkillrunesWindow) holds a rune place for each hexagrams_pos of a
 // skill's hexagrams (UiHexagramsPanel.m_nHexaPosId 1 and 2), its unlock button, costs and requirements inside what it
 // hides once a rune is unlocked (m_uiRunesDES), and its skill column the four points of its curve; a column's skill icon
-// (SkillrunesWindow_skillMode) is touched through the collider on its root.
+// (SkillrunesWindow_skillMode) is touched through the collider on its root. The trades tab (ui_SecondJob_SecondJobMainWindow)
+// holds its grade upgrade (m_DegreeRaisingUI) inside the upgrade state's root (m_UpGradeObj), which the level-up state hides.
 using System.Collections.Generic;
 using RENLABEX.Ui;
 using UnityEngine;
@@ -57,6 +58,10 @@ namespace Player
                 {
                     requirement.transform.parent = runes.m_uiRunesDES.transform;
                 }
+            }
+            else if (script is UISecondJobDesigner)
+            {
+                prefab.transform.Find("m_DegreeRaisingUI").parent = PrefabLists.Field<UpGradeInfo>(script, "m_UpGradeUI").m_UpGradeObj.transform;
             }
             else if (script is UiSkillIcon && prefab.GetComponent<Collider>() == null)
             {

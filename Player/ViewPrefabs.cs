@@ -258,6 +258,13 @@ namespace Player
             { "UiUnionOrderDesigner.m_uiLabelRefreshMoney", "m_traRefreshMoneyRoot" },
             { "UiUnionOrderDetailPanel.m_uiProgressTreasureDownCount", "m_traTreasureDownCount" },
             { "UiUnionOrderDetailPanel.m_uiLabelTreasureDownCount", "m_traTreasureDownCount" },
+            // The trades tab's level-up (the book uses left, the experience a time, the books and the costs) is inside the level-up
+            // state's root, which the upgrade state hides (its grade upgrade goes in the upgrade state's root: SkillViews).
+            { "UpGradeInfo.m_TodayTime", "m_UpLevelObj" },
+            { "UpGradeInfo.m_IncreasedExp", "m_UpLevelObj" },
+            { "UpGradeInfo.m_ExpBookTable", "m_UpLevelObj" },
+            { "UpGradeInfo.m_UpGradeMoney0", "m_UpLevelObj" },
+            { "UpGradeInfo.m_UpGradeMoney1", "m_UpLevelObj" },
             // The profession's detail page (its row, text, learn and back buttons) is inside the page's root, which the list
             // hides.
             { "UiProfessionListDesigner.infoPanel", "detailPage" },

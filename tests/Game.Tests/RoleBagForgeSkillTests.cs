@@ -200,21 +200,24 @@ namespace Game.Tests
             tia.WaitFor("/m_ulableTxt  \"Not enough materials.\"\n");
             m_players.Server.SessionOf("tia").AddCoin(9, 10);
             // The level-up's cost shows the experience the role holds (coin 9), then the level-up takes it.
-            tia.WaitFor(Trades + "/m_UpGradeUI/m_UpGradeMoney0/m_MoneyNum  \"10/10\"\n");
+            tia.WaitFor(Trades + "/m_UpGradeUI/m_UpLevelObj/m_UpGradeMoney0/m_MoneyNum  \"10/10\"\n");
             tia.Click(Trades + "/OnLevelUpOnTime");
             string capped = tia.WaitFor(Trades + "/m_JobLevel  \"Level cap 2\"\n");
             tia.Click(Trades + "/OnUpgradeBtn");
-            tia.WaitFor(screen => screen.Contains(Trades + "/m_JobOrder  \"Grade 2\"\n") && screen.Contains(Trades + "/m_JobLevel  \"Level 2\"\n"), "grade 2");
+            string raised = tia.WaitFor(screen => screen.Contains(Trades + "/m_JobOrder  \"Grade 2\"\n") && screen.Contains(Trades + "/m_JobLevel  \"Level 2\"\n"), "grade 2");
 
             Assert.Contains(Trades + "/m_JobListTable/secondjobmainwindow_secondjoblistmodel(Clone)/m_JobName  \"Smithing\"\n", trades);
             Assert.Contains(Trades + "/m_JobLevel  \"Level 1\"\n", trades);
-            Assert.Contains(Trades + "/m_UpGradeUI/m_UpGradeMoney1/m_MoneyNum  \"5000/100\"\n", trades);
-            Assert.Contains(Trades + "/m_UpGradeUI/m_UpGradeMoney1/m_MoneyNum  \"4900/100\"\n", capped);
+            Assert.Contains(Trades + "/m_UpGradeUI/m_UpLevelObj/m_UpGradeMoney1/m_MoneyNum  \"5000/100\"\n", trades);
             // The top label by the trade's state: its level raised, then (at the grade's cap) its grade.
             Assert.Contains(Trades + "/m_JobUpTypeLabel  \"Raise the level\"\n", trades);
             Assert.Contains(Trades + "/m_JobUpTypeLabel  \"Raise the grade\"\n", capped);
-            Assert.Contains(Trades + "/m_UpGradeUI/m_UpGradeMoney0/m_MoneyNum  \"0/10\"\n", capped);
-            Assert.Contains(Trades + "/m_DegreeRaisingUI/m_ItemTable/secondjobmainwindow_degreerisingitemmodel(Clone)/m_ItemNum  \"5/3\"\n", capped);
+            // Each state shows its own view: at the cap the upgrade's, then the level-up's with the costs the role holds.
+            Assert.Contains(Trades + "/m_UpGradeUI/m_UpGradeObj/m_DegreeRaisingUI/m_ItemTable/secondjobmainwindow_degreerisingitemmodel(Clone)/m_ItemNum  \"5/3\"\n", capped);
+            Assert.DoesNotContain("m_UpGradeMoney", capped);
+            Assert.DoesNotContain("m_DegreeRaisingUI", trades);
+            Assert.Contains(Trades + "/m_UpGradeUI/m_UpLevelObj/m_UpGradeMoney0/m_MoneyNum  \"0/10\"\n", raised);
+            Assert.Contains(Trades + "/m_UpGradeUI/m_UpLevelObj/m_UpGradeMoney1/m_MoneyNum  \"4900/100\"\n", raised);
             RoleState role = m_players.Role("tia");
             Assert.Equal(2, role.Trades[1].upgrade);
             Assert.Equal(2, role.Trades[1].level);
