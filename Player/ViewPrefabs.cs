@@ -36,6 +36,10 @@ namespace Player
             { "CopySelectWindow_CopyModel", "UiInstanceGroupItemPanel" },
             // The dragon vein rank list takes its row's path through a property (strItemPanelPath).
             { "DragonVein_RankListWindow_RankListModel", "UiDragonVeinRankItemPanel" },
+            // The ladder ranking's rows, which its window loads by a path it keeps and takes as their base
+            // UiLadderRankingModelParent.
+            { "FriendsRankingWindow_FriendsRankingModel", "UiLadderFriendsRankingModelPanle" },
+            { "FriendsRankingWindow_CampRankingModel", "UiLadderRankingCampModelPanel" },
             // The confession wall's @ window: the view that takes its logic UiConfessionWallAtFriendLogic.
             { "ui_ConfessionWall_CheckWindow", "UiConfessionAtFriendDesigner" },
             // The chat window's view is named apart from its logic UiChatMainLogic.

@@ -201,9 +201,10 @@ public enum ELadderType
     NewLadder = 26,
     OldLadder = 27,
     LadderIsArena = 28,
-    ELadderType_10V10 = 29,
-    ELadderType_3V3 = 30,
-    ELadderType_5V5 = 31,
+    // The ladder ranking's names of the ladders (its window takes the ladder it was opened for).
+    ELadderType_10V10 = Ladder_10v10,
+    ELadderType_3V3 = Ladder_3v3,
+    ELadderType_5V5 = Ladder_5v5,
     ELadderType_Match = 32,
 }
 

@@ -248,5 +248,28 @@ namespace Game.Tests
             Assert.Equal(potions + 2, quins.Count(30100001));
             Assert.Contains(1, quins.RecallTasksTaken);
         }
+
+        [Fact]
+        public void LadderRankingListsTheRoleAndItsFriendsByTheLaddersPoints()
+        {
+            const string Row = Ui + "ui_rank_friendsrankingwindow(Clone)/m_LeaderboardTable/friendsrankingwindow_friendsrankingmodel(Clone)";
+            PlayerRun sal = m_players.InWorldAs("sal", "Sal", 1);
+            RoleState sals = m_server.FindRole("Sal");
+            RoleState tom = m_server.FindRole(m_server.CreateRole(m_server.Login("tom", ""), "Tom", 1, int.Parse(Players.Job)).roleId);
+            lock (m_server.SocialLock)
+            {
+                sals.Friends.Add(tom.Info.roleId);
+                tom.Friends.Add(sals.Info.roleId);
+            }
+            tom.Record(1).Points = 20;
+
+            Players.OpenFunction(sal, 79003102, Ui + "ui_rank_3v3arenawindow(Clone)/m_uiBtnRanking\n");
+            sal.Click(Ui + "ui_rank_3v3arenawindow(Clone)/m_uiBtnRanking");
+            string ranks = sal.WaitFor(screen => screen.Contains(Row + "/m_uiName  \"Tom\"") && screen.Contains(Row + "/m_uiName  \"Sal\""), "Tom and Sal ranked");
+
+            Assert.EndsWith("#1", Players.RowOf(ranks, Row, "/m_uiName  \"Tom\""));
+            Assert.Contains(Row + "/m_StarNember  \"x20\"", ranks);
+            Assert.Contains(Ui + "ui_rank_friendsrankingwindow(Clone)/m_aTeamMySelf/m_uiName  \"Sal\"", ranks);
+        }
     }
 }
