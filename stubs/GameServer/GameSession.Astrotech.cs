@@ -1,5 +1,6 @@
 // Stand-in of the game's servers: the stars (astrotech): their level and doors, sent on entering (1676), and a rise to the
-// next level of twometers (its peak level needed, its item_cost taken, the doors of its open_door opened; 0 opens none).
+// next level of twometers (its peak level needed, its item_cost taken, the doors of its open_door opened; 0 opens none);
+// the rebirth of the level's properties (1674 -> 1675).
 using System.Collections.Generic;
 using message;
 
@@ -56,6 +57,19 @@ namespace GameServer
             ret.tInfo.tLevel = Role.AstrotechLevel;
             ret.doors.AddRange(AstrotechDoors());
             Send(1671, ret);
+        }
+
+        /// <summary>
+        /// The stars' rebirth rolls their row's yin_prop_num and yang_prop_num properties for its resert_cost, the locked
+        /// ones kept; the rows of twometers give none (and no cost), so the rebirth holds none.
+        /// </summary>
+        void OnSamsaraTwometers(CSamsaraTwometersMsg1674 msg)
+        {
+            Dictionary<string, string> row = Tables.Row("twometers", 96000000 + Role.AstrotechLevel);
+            var ret = new SSamsaraTwometersMsg1675 { result = row != null && TakeItems(Tables.Costs(row["resert_cost"])) };
+            ret.lockYinProList.AddRange(msg.lockYinProList);
+            ret.lockYangProList.AddRange(msg.lockYangProList);
+            Send(1675, ret);
         }
     }
 }
