@@ -118,7 +118,7 @@ namespace Game.Tests
             Close(ord, Cargo + "m_uiBtnClose", Cargo);
             Close(ord, Contract + "m_uiBtnClose", Contract);
 
-            Players.OpenFunction(ord, 79000326, Orders + "m_uiLabelCoolCount  \"Next order in\"\n");
+            Players.OpenFunction(ord, 79000326, Orders + "m_traDownCountRoot/m_uiLabelCoolCount  \"Next order in\"\n");
             ord.Click(Orders + "m_uiBtnCheckHelp");
             // Its rows set up (each greys its Help through the button's collider), the day's helps left show.
             string help = ord.WaitFor(screen => screen.Contains(Help + "m_uiListControlHelpList/unionimbursehelpwindow_listmodel(Clone)/m_uiLabelRoleName  \""
@@ -137,7 +137,7 @@ namespace Game.Tests
             int silver = m_players.Role("own").Count(50000001);
             string offered = OfferedOrder(own);
             own.Click(Contract + "m_uiBtnRefreshOrder");
-            own.WaitFor(Contract + "m_uiLabelLastTime  \"2\"\n");
+            own.WaitFor(Contract + "m_traRefreshTimeRoot/m_uiLabelLastTime  \"2\"\n");
             own.Click(Contract + "m_uiBtnAcceptOrder");
             // The tips' submit takes clicks once the bag holds the cargo (its count green), the finish once all is supplied.
             m_players.Server.SessionOf("own").GiveItem(30100001, 2);
@@ -145,7 +145,7 @@ namespace Game.Tests
             own.Click(Cargo + "m_uiBtnSubmit");
             own.WaitFor(Cargo + "m_uiUnionOrderItemPanel/m_traFinished\n");
             own.Click(Detail + "m_uiBtnFinishOrder");
-            own.WaitFor(Detail + "m_traTreasureDownCount\n");
+            own.WaitFor(Detail + "m_traTreasureDownCount/m_uiLabelTreasureDownCount  \"");
             // The expedition back at once takes a Travel Scroll, which the code counts before it asks.
             own.Click(Detail + "m_uiBtnAcelerate");
             own.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
@@ -155,10 +155,14 @@ namespace Game.Tests
             own.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
             own.WaitFor(Detail + "m_uiBtnGetReward\n");
             own.Click(Detail + "m_uiBtnGetReward");
-            own.WaitFor(Detail + "m_traReceivedRoot\n");
+            string received = own.WaitFor(Detail + "m_traReceivedRoot\n");
             Close(own, Contract + "m_uiBtnClose", Contract);
 
-            Assert.Contains(Contract + "m_uiLabelLastTime  \"3\"\n", offered);
+            Assert.Contains(Contract + "m_traRefreshTimeRoot/m_uiLabelLastTime  \"3\"\n", offered);
+            // The refresh's price is inside its root, hidden while refreshes are free; the expedition's count inside its root,
+            // which the reward hides.
+            Assert.DoesNotContain("m_uiLabelRefreshMoney", offered);
+            Assert.DoesNotContain("m_uiLabelTreasureDownCount", received);
             Assert.Equal(silver + 500 + 1000, m_players.Role("own").Count(50000001));
         }
 
@@ -185,6 +189,8 @@ namespace Game.Tests
             Assert.Contains(Party + "m_uiLabelTitle  \"Union party\"\n", window);
             Assert.Contains(Fires + "m_aVitalityPanel/m_aSelfInfo/m_uiLabelnScore  \"30\"\n", lit);
             Assert.DoesNotContain("/theNotice_label  \"", lit);
+            // The question count's labels are inside its root (m_objQuesetionTime), not beside it.
+            Assert.DoesNotContain(Fight + "m_uiLabelQuesetionTime", lit);
             Assert.Equal(gold - 30, m_players.Role("host").Coin(1));
         }
 
@@ -347,6 +353,9 @@ namespace Game.Tests
             // The window keeps the text the server took (2256): the opening text typed again after a change is a change.
             ChangeCallToArms(bea, "Hold the towers!");
             ChangeCallToArms(bea, "To the towers!");
+            // Its battles' round robin holds no union (the match window's view has no close).
+            bea.Click(Towers + "m_objVsRecord");
+            bea.WaitFor(Players.Ui + "ui_unionbattlefieldmatchwindow(Clone)/m_uiCirculationNoData\n");
             Close(bea, Towers + "m_objColse", Towers);
 
             Assert.Contains(Towers + "m_objChangeContent\n", again);
@@ -354,11 +363,18 @@ namespace Game.Tests
 
         void ChangeCallToArms(PlayerRun bea, string text)
         {
-            bea.Click(Towers + "m_objChangeContent");
-            bea.WaitFor(Towers + "m_objConfirmChange\n");
-            bea.Type("type " + Towers + "m_uiInput " + text + "\n");
-            bea.Click(Towers + "m_objConfirmChange");
-            bea.WaitFor(screen => m_players.Role("bea").Union.CallToArms == text, "the call to arms");
+            // The answer to the change before (2256) resets the window's edit when it comes late: the change is made again.
+            bea.WaitFor(screen =>
+            {
+                bool changed = m_players.Role("bea").Union.CallToArms == text;
+                if (!changed && screen.Contains(Towers + "m_objChangeContent\n"))
+                {
+                    bea.Click(Towers + "m_objChangeContent");
+                    bea.Type("type " + Towers + "m_uiInput " + text + "\n");
+                    bea.Click(Towers + "m_objConfirmChange");
+                }
+                return changed;
+            }, "the call to arms");
         }
 
         [Fact]
