@@ -193,16 +193,21 @@ namespace Game.Tests
             PlayerRun oda = m_players.InWorldAs("oda", "Oda", 1);
             PlayerRun pia = m_players.InWorldAs("pia", "Pia", 1);
             m_server.SessionOf("oda").GiveItem(30100001, 1);
+            RoleState odas = m_server.FindRole("Oda");
+            RoleState pias = m_server.FindRole("Pia");
+            lock (m_server.SocialLock)
+            {
+                odas.Friends.Add(pias.Info.roleId);
+                pias.Friends.Add(odas.Info.roleId);
+            }
 
-            // Oda names Pia, from the others in her map, in a post.
+            // Oda names Pia, her friend (the @ window's first tab), in a post.
             Players.OpenFunction(oda, 79000276, Wall + "/m_uiBtnConfession\n");
             oda.Click(Wall + "/m_uiBtnConfession");
             oda.Click(Theme + "/m_uiArrThemeType0/m_uiThemeToggle");
             oda.Click(Theme + "/m_uiBtnGenerate");
             oda.WaitFor(Theme + "/m_uiConfessionContentLabel  \"Thank you for the help on the road.\"");
             oda.Click(Theme + "/m_uiBtnAt");
-            oda.Click(Check + "/m_uiToggleOther");
-            oda.Click(Check + "/m_objReturn");
             oda.WaitFor(Check + "/m_listControl/confessionwall_check_list(Clone)/m_LabelName  \"Pia\"");
             oda.Click(Check + "/m_listControl/confessionwall_check_list(Clone)/m_uiToggle");
             oda.Click(Check + "/m_objSure");
