@@ -155,6 +155,8 @@ namespace Player
             { "UiConfessionDesigner.m_uiArrThemeType", 1 },
             // The pet battle tab's teammates, a panel a place of the team past its leader (CPetBattleInfo.arrPetBattleParam: four).
             { "UiPetSetUpBattleDesigner.m_uiPetTeammate", 4 },
+            // Another role's card shows the pets of its battle team, a panel a place of the team (its leader and four more).
+            { "UiPersonalInfoDesigner.m_arrPetModelPanel", 5 },
             // The pet formation's eyes, five places a formation (UiPetFormationDesigner.InitPetModel, pet_formation's blocks).
             { "UiPetFormationDesigner.m_uiPetFormationEyesList", 5 },
             // The chapter window's entrances are the chapter table's rows, which the player's part adds (PrefabLists).

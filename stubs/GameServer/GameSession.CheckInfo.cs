@@ -7,7 +7,8 @@ namespace GameServer
 {
     public partial class GameSession
     {
-        /// <summary>The card of the role asked for; id -1 when the server has no such role.</summary>
+        /// <summary>The card of the role asked for, with its pet in its battle team while it plays; id -1 when the server has
+        /// no such role.</summary>
         void OnVisitingCard(CGetRoleVisitingCardInfoMsg225 msg)
         {
             RoleState role = m_server.FindRole(msg.roleId);
@@ -33,6 +34,11 @@ namespace GameServer
             ret.mateName = "";
             ret.roleServerId = StandInServer.ServerId;
             ret.msg148 = new SSendCombatPowerInfoUpdate148();
+            if (role.PetPosition > 0 && role.Session != null)
+            {
+                GhostPetSimpleInfo pet = role.Session.PetSimple(role.PetId);
+                ret.inBattlePetInfo.Add(new GhostPetVisitCardInfo { petId = pet.id, modelId = pet.modelId, level = pet.level, reBornNum = pet.rebornNum, isLeader = role.PetPosition == 1 });
+            }
             Send(226, ret);
         }
 

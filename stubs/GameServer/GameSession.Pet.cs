@@ -12,18 +12,9 @@ namespace GameServer
         void OnPetList(CReqGhostPetInfo1094 msg)
         {
             var ret = new SGhostPetInfoList1095();
-            List<Dictionary<string, string>> pets = Tables.Rows("pet");
-            if (pets.Count > 0)
+            if (Tables.Rows("pet").Count > 0)
             {
-                var pet = new GhostPetSimpleInfo();
-                pet.id = Role.PetId;
-                pet.modelId = Tables.Int(pets[0], "id");
-                pet.level = Role.PetLevel;
-                pet.levelExp = Role.PetExp;
-                pet.rebornNum = Growth(pet.id).Reborn;
-                pet.battlePower = PetPower(PetProperties(pet.id));
-                pet.currPositionId = Growth(pet.id).Formation;
-                ret.petList.Add(pet);
+                ret.petList.Add(PetSimple(Role.PetId));
             }
             for (int i = 0; i < Role.CompoundPets.Count; i++)
             {
@@ -39,9 +30,19 @@ namespace GameServer
         /// <summary>The role's synthesized pet of that place, with its growth: its id follows the role's first pet's.</summary>
         GhostPetSimpleInfo CompoundPet(int place)
         {
+            return PetSimple(Role.PetId + (place + 1));
+        }
+
+        /// <summary>The role's pet of that sprite id, with its growth (a pet it resolved is of kind 0).</summary>
+        public GhostPetSimpleInfo PetSimple(string id)
+        {
             var pet = new GhostPetSimpleInfo();
-            pet.id = Role.PetId + (place + 1);
-            pet.modelId = Role.CompoundPets[place];
+            pet.id = id;
+            pet.modelId = PetModel(id);
+            if (pet.modelId == 0)
+            {
+                return pet;
+            }
             PetGrowth growth = Growth(pet.id);
             pet.level = growth.Level;
             pet.levelExp = growth.Exp;

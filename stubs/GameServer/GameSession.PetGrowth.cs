@@ -1,5 +1,5 @@
 // Stand-in of the game's servers: the pet window's details of a pet (1096 -> 1097), from the role's pets and their growth,
-// and a pet reborn (1103 -> 1104).
+// another role's pet from its card (1222 -> 1223), and a pet reborn (1103 -> 1104).
 using System.Collections.Generic;
 using message;
 
@@ -130,6 +130,18 @@ namespace GameServer
             ret.specInfo = PetSpecific(msg.id);
             ret.resultCode = ret.specInfo != null ? 0 : 1;
             Send(1097, ret);
+        }
+
+        /// <summary>Another role's pet, from its card (1222 -> 1223): one of that role's pets while it plays; else code 1.</summary>
+        void OnOtherPetDetails(CReqGhostPetInfo1222 msg)
+        {
+            var ret = new SReqGhostPetInfoResult1223();
+            ret.roleId = msg.roleId;
+            RoleState role = m_server.FindRole(msg.roleId);
+            GhostPetSimpleInfo pet = role != null && role.Session != null ? role.Session.PetSimple(msg.petId) : null;
+            ret.resultCode = pet != null && pet.modelId != 0 ? 0 : 1;
+            ret.petInfo = ret.resultCode == 0 ? pet : null;
+            Send(1223, ret);
         }
 
         /// <summary>

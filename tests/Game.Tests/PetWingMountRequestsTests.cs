@@ -335,5 +335,24 @@ namespace Game.Tests
             Assert.Equal(0, Assert.Single(role.CompoundPets));
             Assert.Contains(70000002, role.PetModelsHad);
         }
+
+        [Fact]
+        public void AnotherRolesCardShowsItsLeadingPetWhoseDetailsCome()
+        {
+            const string Row = Players.Ui + "ui_commonranklistwindow(Clone)/m_uiRankListViewTable/commonranklist_playermodel(Clone)";
+            const string Card = Players.Ui + "ui_playerinfo_mainwindow(Clone)";
+            m_players.InWorld("lyle");
+            string lyle = m_players.Role("lyle").Info.roleName;
+            PlayerRun kira = m_players.InWorld("kira");
+
+            // kira views lyle's card from the level ranks: it shows lyle's pet of its battle team (226).
+            string ranks = Players.OpenFunction(kira, 79000032, "/m_uiName  \"" + lyle + "\"\n");
+            kira.Click(Players.RowOf(ranks, Row, "/m_uiName  \"" + lyle + "\"") + "/m_uiBoxToggle");
+            kira.Click(Players.Ui + "ui_interactioninfowindow(Clone)/m_uiTable/interactioninfo_button(Clone)#1/m_uiButton");
+            kira.WaitFor(Card + "/theName  \"" + lyle + "\"\n");
+            // The pet's icon asks for its details (1222 -> 1223), which open its window.
+            kira.Click(Card + "/m_arrPetModelPanel0/m_uiPetCollider");
+            kira.WaitFor("ui_playerinfo_petwindow(Clone)/m_uiPetDetailsInfoPanel/m_uiPetName  \"[c][ededed]Spirit fox[-][/c]\"\n");
+        }
     }
 }
