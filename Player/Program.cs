@@ -6,6 +6,8 @@
 //   drag <object path> <from path> <to path>
 //                               a touch that the object's collider takes, pressed where the second object is, moved to
 //                               the third and let go there (a piece of a jigsaw, which the code moves only by dragging)
+//   hold <object path> <n>      a touch held on the object for n frames, then let go (the pet window's feed items feed
+//                               the pet while they are held)
 //   frames <n>                  lets n frames run before the next line is read
 //   show                        prints the active objects with their labels' text and the toggles that are on
 //                               (the blank renderer's screen), and an empty line after them
@@ -28,6 +30,8 @@ namespace Player
         // What Execute gives for a click or type whose object is not there yet: the line is tried again next frame.
         const int NotYet = -2;
         const double WaitSeconds = 20;
+        // The object a hold line holds, let go once its frames have run.
+        static GameObject s_held;
 
         public static int Main(string[] args)
         {
@@ -57,6 +61,11 @@ namespace Player
                 {
                     wait--;
                     continue;
+                }
+                if (s_held != null)
+                {
+                    UICamera.SendPress(s_held, false);
+                    s_held = null;
                 }
                 string command = waiting;
                 if (command == null)
@@ -141,6 +150,23 @@ namespace Player
                     }
                     Console.WriteLine("no input at " + rest);
                     return 0;
+                case "hold":
+                    int split = rest.LastIndexOf(' ');
+                    int held;
+                    string holdPath = split > 0 ? rest.Substring(0, split) : rest;
+                    GameObject touched = holdPath.Contains("#") ? FindNth(holdPath) : GameObject.Find(holdPath);
+                    if (touched == null && !waitIsOver)
+                    {
+                        return NotYet;
+                    }
+                    if (touched == null || !int.TryParse(rest.Substring(split + 1), out held))
+                    {
+                        Console.WriteLine("no active object " + rest);
+                        return 0;
+                    }
+                    UICamera.SendPress(touched, true);
+                    s_held = touched;
+                    return held;
                 case "drag":
                     GameObject[] touch = Objects(rest, 3);
                     if (touch == null && !waitIsOver)
@@ -157,7 +183,7 @@ namespace Player
                     }
                     return 0;
                 default:
-                    Console.WriteLine("commands: click <path> | type <path> <text> | drag <path> <path> <path> | frames <n> | show | quit");
+                    Console.WriteLine("commands: click <path> | type <path> <text> | hold <path> <n> | drag <path> <path> <path> | frames <n> | show | quit");
                     return 0;
             }
         }

@@ -1,5 +1,7 @@
 // Stand-in of the game's servers: the pet window's details of a pet (1096 -> 1097), from the role's pets and their growth,
-// another role's pet from its card (1222 -> 1223), and a pet reborn (1103 -> 1104).
+// another role's pet from its card (1222 -> 1223), a pet fed the items held (1100 -> 121, 1101) and a pet reborn
+// (1103 -> 1104).
+using System;
 using System.Collections.Generic;
 using message;
 
@@ -142,6 +144,40 @@ namespace GameServer
             ret.resultCode = pet != null && pet.modelId != 0 ? 0 : 1;
             ret.petInfo = ret.resultCode == 0 ? pet : null;
             Send(1223, ret);
+        }
+
+        /// <summary>
+        /// A pet fed the items held on: that many of an item of petconfig's pet_add_exp leave the bag and add their
+        /// experience (itembase para4); at the need of its level (pet_levelup_exp) it reaches the next, up to its rebirths'
+        /// cap (pet_suicide_level) and the role's level. The answer carries its experience, and its details when its level
+        /// rose. A pet the role does not have, another item, or too few, is code 1.
+        /// </summary>
+        void OnPetEat(CFeedGhostPetExpItem1100 msg)
+        {
+            var ret = new SFeedGhostPetResult1101();
+            ret.petId = msg.petId;
+            ret.resultCode = 1;
+            Dictionary<string, string> config = Tables.Rows("petconfig")[0];
+            if (PetModel(msg.petId) != 0 && msg.feedNum > 0 && Array.IndexOf(config["pet_add_exp"].Split(','), msg.feedItemId.ToString()) >= 0
+                && TakeItems(new List<int[]> { new[] { msg.feedItemId, msg.feedNum } }))
+            {
+                PetGrowth growth = Growth(msg.petId);
+                int level = growth.Level;
+                int exp = growth.Exp + msg.feedNum * Tables.Int(Tables.Row("itembase", msg.feedItemId), "para4");
+                string[] needs = config["pet_levelup_exp"].Split(',');
+                int cap = Math.Min(PetMaxLevel(growth.Reborn), Role.Info.level);
+                while (level < cap && level <= needs.Length && exp >= int.Parse(needs[level - 1]))
+                {
+                    exp -= int.Parse(needs[level - 1]);
+                    level++;
+                }
+                bool rose = level != growth.Level;
+                SetPetLevel(msg.petId, level, exp);
+                ret.resultCode = 0;
+                ret.finalExpNum = exp;
+                ret.specInfo = rose ? PetSpecific(msg.petId) : null;
+            }
+            Send(1101, ret);
         }
 
         /// <summary>

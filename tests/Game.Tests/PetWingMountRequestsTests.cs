@@ -343,6 +343,8 @@ namespace Game.Tests
             const string Card = Players.Ui + "ui_playerinfo_mainwindow(Clone)";
             m_players.InWorld("lyle");
             string lyle = m_players.Role("lyle").Info.roleName;
+            // At level 30 lyle heads the level ranks whatever roles the class's other tests made.
+            m_players.Server.SessionOf("lyle").AddExp(435000);
             PlayerRun kira = m_players.InWorld("kira");
 
             // kira views lyle's card from the level ranks: it shows lyle's pet of its battle team (226).
@@ -353,6 +355,28 @@ namespace Game.Tests
             // The pet's icon asks for its details (1222 -> 1223), which open its window.
             kira.Click(Card + "/m_arrPetModelPanel0/m_uiPetCollider");
             kira.WaitFor("ui_playerinfo_petwindow(Clone)/m_uiPetDetailsInfoPanel/m_uiPetName  \"[c][ededed]Spirit fox[-][/c]\"\n");
+        }
+
+        [Fact]
+        public void APetFedTheTreatHeldOnRises()
+        {
+            const string Treat = Pet + "/m_uiUpLevelItemLevel/petmainwindow_petshowfeeditem(Clone)#2";
+            PlayerRun hana = m_players.InWorld("hana");
+            GameSession session = m_players.Server.SessionOf("hana");
+            // The pet's level is capped by the role's: level 10.
+            session.AddExp(45000);
+            session.GiveItem(10100002, 1);
+
+            Players.OpenFunction(hana, 79000107, Pet + "/m_uiBtnUpLevel\n");
+            hana.Click(Pet + "/m_uiBtnUpLevel");
+            hana.WaitFor(Treat.Replace("#2", "") + "/m_LabelName  \"Pet treat\"\n");
+            // The treat held on is eaten and sent once let go (1100 -> 121, 1101): its ten experience fill level 1.
+            hana.Type("hold " + Treat + " 150\n");
+            hana.WaitFor(Pet + "/m_uiPetDetailsInfo/m_uiPetLevel  \"Level 2\"\n");
+
+            RoleState role = m_players.Role("hana");
+            Assert.Equal(2, role.PetLevel);
+            Assert.Equal(0, role.Count(10100002));
         }
     }
 }
