@@ -17,6 +17,8 @@ namespace GameServer
         /// <summary>The union instance's fights the role used (its day as above), the level it fights now (0: none) and that fight's end (Unix ms).</summary>
         public int UnionInstanceFights;
         public int UnionInstanceFight;
+        /// <summary>The inspires the role bought in its fight in the union instance.</summary>
+        public int UnionInstanceEmboldens;
         public long UnionInstanceFightEnd;
         /// <summary>The union order the role took (null: none, or given up on its day) and its day (yyyymmdd); the return of its
         /// expedition once finished; the order refreshes the role made and their day; the helps it gave to the members' orders
@@ -78,6 +80,11 @@ namespace GameServer
         public readonly int[] PartyFires = new int[3];
         public readonly List<message.UnionPartyActiveInfo> PartyActive = new List<message.UnionPartyActiveInfo>();
         public readonly List<message.UnionPartyActiveInfo> LastParty = new List<message.UnionPartyActiveInfo>();
+        /// <summary>The party's question under way (its question row; 0: none yet), its end (Unix seconds), and the members who
+        /// answered it rightly.</summary>
+        public int PartyQuestion;
+        public int PartyQuestionEnd;
+        public readonly List<int> PartyAnswered = new List<int>();
 
         public int BuildingLevel(int buildId)
         {

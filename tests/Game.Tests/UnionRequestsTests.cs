@@ -180,5 +180,102 @@ namespace Game.Tests
             Assert.Equal(0, m_players.Role("lou").Count(50000080));
             Assert.Contains(List + "m_aJoinToUnionBtn\n", list);
         }
+        [Fact]
+        public void TheEscortsCartWindowRefusesAStartWhileTheEscortIsNotOpen()
+        {
+            const string Team = Players.Ui + "ui_union_escortteamwindow(Clone)/";
+            // The cart window opens over the team's, on the high root: paths without their root.
+            const string Carts = "ui_union_escortwindow(Clone)/";
+            PlayerRun eve = m_players.InWorld("eve");
+            Players.OpenFunction(eve, 79003107, Team + "clickCreateEscortTeamBtn\n");
+            eve.Click(Team + "clickCreateEscortTeamBtn");
+            eve.WaitFor(Team + "stateLabel  \"Waiting to start the escort\"\n");
+            eve.Click(Team + "clickStartBtn");
+            string carts = eve.WaitFor(Carts + "m_uiStartEscortBtn\n");
+            eve.Click(Carts + "m_uiStartEscortBtn");
+            eve.WaitFor("commonnoticewindow_barea_itemtips(Clone)/m_ulableTxt  \"The escort is not open.\"\n");
+            eve.Click(Carts + "m_uiCloseBtn");
+            eve.Click(Team + "clickCloseBtn");
+            eve.WaitFor(screen => !screen.Contains(Team) && !screen.Contains(Carts), "the escort's windows closed");
+
+            Assert.Contains(Carts + "m_uiTodayEscortTimes", carts);
+        }
+        [Fact]
+        public void AFriendInvitedToTheUnionAgreesFromTheUnionListsInvitationsAndJoins()
+        {
+            const string FriendWindow = Players.Ui + "ui_friend_mainwindow(Clone)/";
+            const string Apply = Players.Ui + "ui_friend_applywindow(Clone)/";
+            const string Applicant = Apply + "m_aListControl_item/friendapply_filtratelistmodel(Clone)/theName_label  \"";
+            const string List = Players.Ui + "ui_union_listwindow(Clone)/";
+            PlayerRun ida = UnionFundsTests.Chairman(m_players, "ida", "Guardians");
+            PlayerRun jon = m_players.InWorld("jon");
+            string idaName = m_players.Role("ida").Info.roleName;
+            string jonName = m_players.Role("jon").Info.roleName;
+            // Friends first: Ida asks the roles recommended, Jon agrees.
+            ida.Click(Players.Ui + "ui_littlechatwindow(Clone)/OnClickFriend");
+            ida.Click(FriendWindow + "OnClickAddBtm");
+            ida.WaitFor(Applicant + jonName + "\"\n");
+            ida.Click(Apply + "OnClickAddAll");
+            ida.WaitFor(Players.Notice + "  \"Friend request sent.\"\n");
+            ida.Click(Apply + "OnClickClose");
+            ida.Click(FriendWindow + "OnClickClose");
+            jon.Click(Players.Ui + "ui_littlechatwindow(Clone)/OnClickFriend");
+            jon.Click(FriendWindow + "OnClickApplyForBtn");
+            jon.WaitFor(Applicant + idaName + "\"\n");
+            jon.Click(Apply + "OnClickAgreeAll");
+            jon.WaitFor(Players.Notice + "  \"" + idaName + " is now your friend.\"\n");
+            jon.Click(Apply + "OnClickClose");
+            jon.Click(FriendWindow + "OnClickClose");
+            // Ida's menu on her friend invites him; his new event opens the union list on the invitation, which he takes.
+            ida.Click(Players.Ui + "ui_littlechatwindow(Clone)/OnClickFriend");
+            ida.WaitFor(FriendWindow + "theFriendRoot/friendmainwindow_friendmodel(Clone)/FriendName  \"" + jonName + "\"\n");
+            ida.Click(FriendWindow + "OnClickOpenMenuBtn");
+            ida.Click(Players.Ui + "ui_interactioninfowindow(Clone)/m_uiTable/interactioninfo_button(Clone)#5/m_uiButton");
+            ida.Click(FriendWindow + "OnClickClose");
+            jon.WaitFor(screen => m_players.Role("jon").UnionInvites.Count == 1, "the invitation");
+            jon.Click(Players.Ui + "ui_neweventnoticewindow(Clone)/m_uiTanleIntermediate/neweventnoticewindow_model(Clone)");
+            string invited = jon.WaitFor(List + "m_aInviteListTabel/unionlist_listmodel(Clone)/m_unionName  \"Guardians\"\n");
+            jon.Click(List + "m_aAgreeInviteBtn");
+            jon.WaitFor(screen => !screen.Contains(List), "the list closed on joining");
+
+            Assert.Contains(List + "m_aUnionPresidentName  \"" + idaName + "\"\n", invited);
+            Assert.Same(m_players.Role("ida").Union, m_players.Role("jon").Union);
+            Assert.Empty(m_players.Role("jon").UnionInvites);
+        }
+        [Fact]
+        public void AUnionBadgeIsPutOnInAHoleTakenOffAndSoldForItsCouponsAndASaleOfNoneGivesTheCodesNotice()
+        {
+            const string Badges = Players.Ui + "ui_unionhuizhang_mainwindow(Clone)/";
+            const string Hole = Badges + "Hook0/huizhangwindow_lefttrans(Clone)/";
+            const string Inset = Players.Ui + "ui_xunzhang_insetwindow(Clone)/";
+            const string Bag = Players.Ui + "ui_xunzhang_decomposewindow(Clone)/";
+            PlayerRun gil = UnionFundsTests.Chairman(m_players, "gil", "Wardens");
+            m_players.Server.SessionOf("gil").AddCoin(8, 50);
+            // The union war's record opens the badges; the chest's badge goes into a hole, out, and is sold.
+            Players.OpenFunction(gil, 79000327, Players.Ui + "ui_unionbattlefieldbattlewindow(Clone)/m_objBattleRecord\n");
+            gil.Click(Players.Ui + "ui_unionbattlefieldbattlewindow(Clone)/m_objBattleRecord");
+            gil.WaitFor(Badges + "mChestUI/mCostNum  \"[FFFFFFFF]50[-]\"\n");
+            gil.Click(Badges + "mChestUI/mOpenBtn");
+            gil.Click(Players.Ui + "ui_rewarded_popupwindow(Clone)/m_objClickClose");
+            gil.Click(Hole + "mClickAddObj");
+            gil.WaitFor(Inset + "Down/mMedalName  \"Bronze union badge\"\n");
+            gil.Click(Inset + "mPutonBtn");
+            gil.WaitFor(Hole + "mShowRoot\n");
+            Assert.Equal(54400002, m_players.Role("gil").UnionMedalHoles[0]);
+            gil.Click(Hole + "mClickObj");
+            gil.Click(Inset + "mPutOffBtn");
+            gil.WaitFor(Hole + "mAddRoot\n");
+            gil.Click(Badges + "mChestUI/mBagBtn");
+            gil.Click(Bag + "mSellBtn");
+            gil.WaitFor(Players.Notice + "  \"Choose the medals to sell.\"\n");
+            gil.Click(Bag + "mRankToggle0");
+            gil.Click(Bag + "mSellBtn");
+            gil.WaitFor(screen => !screen.Contains(Bag + "mListControl/xunzhangwindow_itemmodel(Clone)\n"), "the badge sold");
+
+            RoleState role = m_players.Role("gil");
+            Assert.Empty(role.UnionMedals);
+            Assert.Empty(role.UnionMedalHoles);
+            Assert.Equal(20, role.Coin(1074));
+        }
     }
 }
