@@ -1,9 +1,9 @@
 // The player's part: the lists of panels and widgets that a view's prefab holds and no code makes, for the windows of the
 // function menu, the main window's function buttons, activities, welfare (with its sign-in, month card, daily gift,
-// growth fund, exchange, invite and growth card tabs), ranks, pets, mounts, wings, achievements, dungeons, quick use, the confession's rings, the marriage
-// equipment's stars, the photo and film windows, the offline reward, the personal dungeon's map, the expedition, the
-// snowman, the national treasures, the chapters, the jigsaw and the celebration's gift page. Each is a blank child named
-// after what it stands for, added to the view's kept list.
+// growth fund, exchange, invite, growth card and tomb order tabs), ranks, pets, mounts, wings, achievements, dungeons,
+// quick use, the confession's rings, the marriage equipment's stars, the photo and film windows, the offline reward, the
+// personal dungeon's map, the expedition, the snowman, the national treasures, the chapters, the jigsaw and the
+// celebration's gift page. Each is a blank child named after what it stands for, added to the view's kept list.
 using System.Collections.Generic;
 using System.Reflection;
 using RENLABEX.Data;
@@ -39,9 +39,10 @@ namespace Player
                     board.m_uiProgressBar.foregroundWidget = PrefabContent.NewChild(board.m_uiProgressBar.gameObject, "Foreground").AddComponent<UISprite>();
                 }
                 // The tabs of the sign-in, the month card, the daily gift, the growth fund, the gift codes' exchange, the
-                // invite code and the growth month card: a toggle each, named after its type.
+                // invite code, the growth month card and the two tomb orders: a toggle each, named after its type.
                 var tabs = new List<UiWelfareMianWindowDesigner.WelfareChooseItem>();
-                foreach (E_WelfareEnmu type in new[] { E_WelfareEnmu.SignIn, E_WelfareEnmu.MonthCard, E_WelfareEnmu.DailyBuy, E_WelfareEnmu.GrowFund, E_WelfareEnmu.UW_ExChange, E_WelfareEnmu.UW_InvitationCode, E_WelfareEnmu.UW_GrowthMonthCard })
+                foreach (E_WelfareEnmu type in new[] { E_WelfareEnmu.SignIn, E_WelfareEnmu.MonthCard, E_WelfareEnmu.DailyBuy, E_WelfareEnmu.GrowFund, E_WelfareEnmu.UW_ExChange, E_WelfareEnmu.UW_InvitationCode, E_WelfareEnmu.UW_GrowthMonthCard,
+                    E_WelfareEnmu.UW_InvertedBucket, E_WelfareEnmu.UW_SuperInvertedBucket })
                 {
                     tabs.Add(new UiWelfareMianWindowDesigner.WelfareChooseItem { m_eWelfareType = type, m_uiToggleChoose = PrefabContent.NewChild(prefab, type.ToString()).AddComponent<UIToggle>() });
                 }
@@ -82,6 +83,40 @@ namespace Player
                 ViewPrefabs.AddWidgets(strengthen, strengthen.AddComponent<UiEightDiagramQianghuaPanel>(), 1, PrefabContent.NewChild);
                 GameObject refine = Field<Transform>(script, "EDQH_XilianPanelRoot").gameObject;
                 ViewPrefabs.AddWidgets(refine, refine.AddComponent<UiEightDiagramLianhuaPanel>(), 1, PrefabContent.NewChild);
+            }
+            else if (script is UiTombOrderPanel || script is UiSuperTombOrderPanel)
+            {
+                // The tomb order's level header, pages (the levels, the tasks and the shop) and overlays (the season's tasks,
+                // the levels to buy) hold their widgets, which the panel shows and hides with them.
+                foreach (KeyValuePair<string, string[]> part in s_tombOrderParts)
+                {
+                    foreach (string field in part.Value)
+                    {
+                        object widget = Field<object>(script, field);
+                        foreach (object one in widget is System.Array ? (System.Array)widget : new[] { widget })
+                        {
+                            TransformOf(one).SetParent(TransformOf(Field<object>(script, part.Key)), false);
+                        }
+                    }
+                }
+                Object.DestroyImmediate(Field<UiTombOrderTogglePanel[]>(script, "TogglePanels")[0].gameObject);
+                // The levels to buy: one choice at a time (one group).
+                foreach (UiTombOrderBuyLevelItem item in Field<UiTombOrderBuyLevelItem[]>(script, "payLevelItems"))
+                {
+                    item.toggle.group = (int)E_WelfareEnmu.UW_InvertedBucket;
+                }
+                // The pages: a toggle each (one group), whose object is its page.
+                var toggles = new List<UiTombOrderTogglePanel>();
+                foreach (string page in new[] { "tombObj", "taskObj", "payObj" })
+                {
+                    GameObject child = PrefabContent.NewChild(prefab, page + "Toggle");
+                    var toggle = child.AddComponent<UiTombOrderTogglePanel>();
+                    toggle.Toggle = child.AddComponent<UIToggle>();
+                    toggle.Toggle.group = (int)E_UIForType.Ui_Welfare;
+                    toggle.obj = Field<GameObject>(script, page);
+                    toggles.Add(toggle);
+                }
+                SetField(script, "TogglePanels", toggles.ToArray());
             }
             else if (script is UiGrowFundPanel)
             {
@@ -469,6 +504,22 @@ namespace Player
                     collider.gameObject.AddComponent<BoxCollider>();
                 }
             }
+        }
+
+        /// <summary>The tomb order panel's parts and the widgets each holds.</summary>
+        static readonly Dictionary<string, string[]> s_tombOrderParts = new Dictionary<string, string[]>
+        {
+            { "tombLevelObj", new[] { "levelText", "levelProgressBar", "levelProgressBarText", "levelMaxText" } },
+            { "tombObj", new[] { "levelListControl", "buyMasterBtn", "buyLevelBtn", "masterLockObj", "tombBtnTable", "tombContextText", "normalItem", "masterItem1", "masterItem2", "specialLevelText" } },
+            { "taskObj", new[] { "taskListControl", "weeklyBtn", "seasonTaskBtn", "levelLimitLabel", "weeklyFinishObj", "weekEndTimeLabel" } },
+            { "payObj", new[] { "payListControl", "payInfoPanel", "moneyLabel" } },
+            { "seasonTaskObj", new[] { "seasonTaskItems", "closeSeasonTask" } },
+            { "payLevelObj", new[] { "payLevelItems", "payLevelBtn", "levelRewardTable", "buyLevelLabel", "closeBuyLevel", "payLevelScrollView" } },
+        };
+
+        static Transform TransformOf(object widget)
+        {
+            return widget is Component ? ((Component)widget).transform : ((GameObject)widget).transform;
         }
 
         static List<T> List<T>(Component script, string field)

@@ -200,6 +200,9 @@ namespace Player
             { "UIDragonTeamRegisterDesigner.m_ltCreateFinshPlayer", 3 },
             // The union party's bonfires, a time a bonfire of its party (CUnionPartyBuildInfo's three).
             { "UiUnionPartyMainWndDesigner.m_arrBonfiresTimePanels", 3 },
+            // The tomb orders' levels to buy, one an entry of the season's levelRecharge (two).
+            { "UiTombOrderPanel.payLevelItems", 2 },
+            { "UiSuperTombOrderPanel.payLevelItems", 2 },
             // The fashion window's dye schemes, slots 1 to 3, and the two recommended ones (UiModelAppranceColorPanel.SetColorState).
             { "UiModelAppranceColorPanel.m_ltColorMatct", 3 },
             { "UiModelAppranceColorPanel.m_ltRecommendColorMatct", 2 },

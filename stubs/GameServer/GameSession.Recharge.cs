@@ -68,6 +68,7 @@ namespace GameServer
             Role.VipExp += Tables.Int(row, "gain_vipexp");
             Send(1181, new SVIPExpRefreshMsg1181 { exp = Role.VipExp, level = VipLevel() });
             GrowthCardPaid(msg);
+            TombMasterPaid(msg.rechargeId);
             Send(1197, new SRechargeSuccessMsg1197 { modelId = msg.rechargeId });
             Paid(msg.rechargeId, jade);
         }

@@ -164,5 +164,28 @@ namespace Game.Tests
             Assert.Equal(potions + 1, role.Count(30100001));
             Assert.Equal(29, role.GrowthCards[1]);
         }
+
+        [Fact]
+        public void TombOrdersMasterOrderAndLevelsBoughtByPaidRecharges()
+        {
+            PlayerRun max = m_players.InWorld("max");
+            RoleState role = m_players.Role("max");
+            const string TombOrder = WelfareActivityRequestsTests.TombOrder;
+
+            WelfareActivityRequestsTests.OpenTab(max, "UW_InvertedBucket");
+            // The master order, paid (1075 -> 1076, then 20060): its rewards are the role's.
+            max.Click(TombOrder + "tombObj/buyMasterBtn");
+            max.Click(WelfareActivityRequestsTests.MasterTips + "payMasterItems0/m_ObjBuyBtn");
+            max.WaitFor(TombOrder + "tombObj/tombContextText  \"The master order's rewards are yours.\"\n");
+            // A level, paid (2779 -> 2780 code 0, the code's notice, then 20060).
+            max.Click(TombOrder + "tombObj/buyLevelBtn");
+            max.Click(TombOrder + "payLevelObj/payLevelBtn");
+            max.WaitFor(Players.Notice + "  \"Levels bought.\"\n");
+            max.WaitFor(TombOrder + "tombLevelObj/levelText  \"1\"\n");
+            WelfareActivityRequestsTests.CloseWindow(max);
+
+            Assert.True(role.TombOrders[0].Master);
+            Assert.Equal(1, role.TombOrders[0].Level);
+        }
     }
 }

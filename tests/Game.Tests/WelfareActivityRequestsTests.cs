@@ -11,6 +11,8 @@ namespace Game.Tests
         public const string Welfare = Players.Ui + "ui_welfare_welfaremainwindow(Clone)/";
         public const string GrowthCard = Welfare + "ChildPanelRoot/welfarewindow_growthmonthcard(Clone)/m_scrollTable/welfaremainwindow_growthmonthcardmodel(Clone)/";
         public const string BuyCard = Players.Ui + "welfarewindow_rebatecard(Clone)/";
+        public const string TombOrder = Welfare + "ChildPanelRoot/welfarewindow_invertedbucket(Clone)/";
+        public const string MasterTips = Players.Ui + "welfarewindow_invertedbucket_master_tips(Clone)/";
 
         readonly Players m_players;
 
@@ -101,6 +103,40 @@ namespace Game.Tests
             CloseWindow(pia);
 
             Assert.Empty(role.GrowthCards);
+        }
+
+        [Fact]
+        public void TombOrderTabShowsTheSeasonTakesTheDaysRewardAndLeavesItsPaidPartsUnpaid()
+        {
+            PlayerRun quin = m_players.InWorld("quin");
+            RoleState role = m_players.Role("quin");
+
+            OpenTab(quin, "UW_InvertedBucket");
+            // The season (20059 -> 20060): the role at level 0 of its levels, the day's reward to take.
+            string season = quin.WaitFor(TombOrder + "tombLevelObj/levelProgressBarText  \"0/100\"\n");
+            Assert.Contains(TombOrder + "tombObj/specialLevelText  \"Level 2\"\n", season);
+            quin.Click(TombOrder + "obj_GetBtn");
+            quin.WaitFor(TombOrder + "obj_Done\n");
+            // The master order's window (2814 -> 2815) names its rewards; its buy stays unpaid.
+            quin.Click(TombOrder + "tombObj/buyMasterBtn");
+            quin.WaitFor(MasterTips + "m_uiReward1/commonitem_smallitemmodel(Clone)/m_LabelName  \"Travel Scroll\"\n");
+            quin.Click(MasterTips + "payMasterItems0/m_ObjBuyBtn");
+            quin.Click(MasterTips + "closeBuyMaster");
+            // Levels past the last: the code's notice; their buy stays unpaid (2779 -> 2780 code 1).
+            quin.Click(TombOrder + "tombObj/buyLevelBtn");
+            quin.WaitFor(TombOrder + "payLevelObj/buyLevelLabel  \"Level 0 to level 1\"\n");
+            quin.Click(TombOrder + "payLevelObj/payLevelItems1/toggle");
+            quin.WaitFor(Players.Notice + "  \"That goes past the highest level.\"\n");
+            quin.WaitFor(TombOrder + "payLevelObj/buyLevelLabel  \"Level 0 to level 2\"\n");
+            quin.Click(TombOrder + "payLevelObj/payLevelBtn");
+            CloseWindow(quin);
+            OpenTab(quin, "UW_InvertedBucket");
+            quin.WaitFor(TombOrder + "tombLevelObj/levelText  \"0\"\n");
+            CloseWindow(quin);
+
+            Assert.False(role.TombOrders[0].Master);
+            Assert.Equal(0, role.TombOrders[0].Level);
+            Assert.NotEqual(0, role.TombOrders[0].DailyTakenOn);
         }
     }
 }

@@ -352,11 +352,11 @@ namespace RENLABEX.Game
         None = -1,
         TombOrder = 0,//普通
         SuperTombOrder = 1,//至尊
-        Super = 2,
-        SupperType = 3,
-        Supper_tomb = 4,
-        PanelDouDi = 5,
-        超级 = 6,
+        Super = SuperTombOrder,
+        SupperType = SuperTombOrder,
+        Supper_tomb = SuperTombOrder,
+        PanelDouDi = TombOrder,
+        超级 = SuperTombOrder,
     }
     /// <summary>
     /// 有状态的外形
