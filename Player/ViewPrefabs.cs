@@ -36,6 +36,8 @@ namespace Player
             { "CopySelectWindow_CopyModel", "UiInstanceGroupItemPanel" },
             // The dragon vein rank list takes its row's path through a property (strItemPanelPath).
             { "DragonVein_RankListWindow_RankListModel", "UiDragonVeinRankItemPanel" },
+            // The confession wall's @ window: the view that takes its logic UiConfessionWallAtFriendLogic.
+            { "ui_ConfessionWall_CheckWindow", "UiConfessionAtFriendDesigner" },
             // The chat window's view is named apart from its logic UiChatMainLogic.
             { "ui_BigChatWindow", "UiMainChatDesigner" },
             // The adventure picker: the view that lays out the cards of its logic's panel (UiCommonSelectWindowLogic's).
@@ -87,10 +89,14 @@ namespace Player
             { "ui_Strong_StrongMainWindow", "UiBecomeStrongDesigner" },
             // The footmark level-up window's view is spelled apart from its logic UiFootMarkUpgradeLogic.
             { "ui_Foot_StrengthenWindow", "UiFootMarkUpGradeDesigner" },
+            // The solo war's reward window's view is named apart from its logic UiSoloWarRewardWndLogic.
+            { "ui_1V1_RewardWindow", "UiSoloWarAwardDesigner" },
             // The talent window's trees, conditions and their lines take their paths through its logic's fields (m_strItemUiPath …).
             { "talentwindow_Model", "UiTalentItemPanel" },
             { "talentwindow_requestLabelModel", "UiTalentConditionDesPanel" },
             { "talentwindow_arrowMode", "UiTalentLinePanel" },
+            // The pet formation window's view is named apart from its logic UiPetTacticalFormationLogic.
+            { "ui_Pet_ArrayWindow", "UiPetFormationDesigner" },
             // The pet dispatch window's view is spelled apart from its logic UiPetDispatchMainLogic.
             { "ui_PetDispatchWindow", "UIPetDispatchMainDesigner" },
             // Its panels, added with AddPanelWithPathAndLoacalData and taken by GetComponent.
@@ -107,6 +113,9 @@ namespace Player
             { "ActivityWindow_Shenmu", "UiUnionBigActivityDungeonDetailPanel" },
             // The union warehouse's view is spelled apart from its logic (UiUnionWareHouseDesiger).
             { "ui_AuctionWarehouseWindow", "UiUnionWareHouseDesiger" },
+            // The escort's cart window: UiUnionStartEscortLogic's view (the territory's UiUnionChangeAddressLogic, which no code
+            // opens, names the same path).
+            { "UI_Union_EscortWindow", "UiUnionChangeEscortDesigner" },
             // The union instance's members' progress: its view is named apart from its logic UiUnionInstanceMemberProcessLogic.
             { "ui_unioncopy_SpeedWindow", "UiUnionInstanceMemberProgressDesigner" },
             // The union wars' views are spelled apart from their logics (…DisplayDetailsLogic).
@@ -144,6 +153,9 @@ namespace Player
         /// <summary>A kept array ("View.field") that the view's code indexes up to a count its prefab holds, and that count.</summary>
         static readonly Dictionary<string, int> Counts = new Dictionary<string, int>
         {
+            // The chat's attachment tabs, one for each kind (UiMainChatAttachmentChoosePanel.E_AttachementType: faces, equipment,
+            // items, history).
+            { "UiMainChatAttachmentChoosePanel.m_arrToggleList", 4 },
             // An attribute row shows two properties (UiRoleAttrItem.Init).
             { "UiRoleAttrItem.m_arrAttrContent", 2 },
             // The treasure map's pieces, a slot for each piece of the map (TreasureMapInfo.LtAllDebrisList): three.
@@ -160,6 +172,8 @@ namespace Player
             { "UiConfessionDesigner.m_uiArrThemeType", 1 },
             // The pet battle tab's teammates, a panel a place of the team past its leader (CPetBattleInfo.arrPetBattleParam: four).
             { "UiPetSetUpBattleDesigner.m_uiPetTeammate", 4 },
+            // The pet formation's eyes, five places a formation (UiPetFormationDesigner.InitPetModel, pet_formation's blocks).
+            { "UiPetFormationDesigner.m_uiPetFormationEyesList", 5 },
             // The chapter window's entrances are the chapter table's rows, which the player's part adds (PrefabLists).
             { "UiChapterProgressMainDesigner.entrancePanels", 0 },
             // The jigsaw's pieces (the puzzle's FragmentItem each): two.
@@ -198,6 +212,8 @@ namespace Player
             { "UpGradeInfo.m_UpGradeMoney", 2 },
             // The dragon team's members once it started: its leader and the two that responded (the window's "n/2").
             { "UIDragonTeamRegisterDesigner.m_ltCreateFinshPlayer", 3 },
+            // The solo war ranking's first three (UiSoloWarRankDesigner.SetShow takes exactly three).
+            { "UiSoloWarRankDesigner.m_ShowItemPanels", 3 },
             // The union party's bonfires, a time a bonfire of its party (CUnionPartyBuildInfo's three).
             { "UiUnionPartyMainWndDesigner.m_arrBonfiresTimePanels", 3 },
             // The tomb orders' levels to buy, one an entry of the season's levelRecharge (two).
@@ -223,8 +239,8 @@ namespace Player
             { "UiSmashEggsDesigner.m_uiLogLabel", typeof(UILabel) },
         };
 
-        /// <summary>A kept widget ("View.field") inside another kept object (the field named): its view's code reaches it as that
-        /// object's child, or shows and hides it with that object.</summary>
+        /// <summary>A kept widget ("View.field"; "View.*" every other of the view's own) inside another kept object (the field named):
+        /// its view's code reaches it as that object's child, or shows and hides it with that object.</summary>
         static readonly Dictionary<string, string> Parents = new Dictionary<string, string>
         {
             // UiMapPanel takes the map under its host as the host's first child.
@@ -238,6 +254,11 @@ namespace Player
             { "UiFashionBuyDesigner.Label_BuyCostNum", "obj_BuyRoot" },
             { "UiFashionBuyDesigner.Sprite_BuyCostIcon", "obj_BuyRoot" },
             { "UiFashionBuyDesigner.Label_TimeCounting", "m_ObjItemReceiveBtn" },
+            // A pet's jewel skill, its button and its level are inside their part, which a pet without one hides.
+            { "UiPetDetailsInfoPanel.m_objJewelSkill", "m_objJewel" },
+            { "UiPetDetailsInfoPanel.m_sprJewelSkillIcon", "m_objJewel" },
+            { "UiPetDetailsInfoPanel.m_LabJewelSkillLevel", "m_objJewel" },
+            { "UiPetDetailsInfoPanel.m_sprJewelSkillQualityIcon", "m_objJewel" },
             // The dye tab's words for a fashion that takes no dye are inside their part, which a dyeable fashion hides.
             { "UiModelAppranceColorPanel.noColors_notice", "noColors_parent" },
             // An honor article's locked text is inside its locked state's switch, which an open article hides.
@@ -274,6 +295,21 @@ namespace Player
             { "UiFriendListDesigner.nothingShow_label", "nothingShow" },
             // The party's fire list's no-data text is inside its notice, which the code hides once a fire is lit.
             { "UiUnionPartyBonfireDesigner.theNotice_label", "theNoticeObj" },
+            // The party window's question count (its title and time) is inside its root, which the code shows while a question
+            // runs or the next comes.
+            { "UiUnionPartyMainWndDesigner.m_uiLabelQuesetionTimeType", "m_objQuesetionTime" },
+            { "UiUnionPartyMainWndDesigner.m_uiLabelQuesetionTime", "m_objQuesetionTime" },
+            // The union orders' window: the count to the next order (its text, time and their table) inside its root, which the
+            // code shows while the count runs; an offered order's free refreshes left and a refresh's price inside their roots,
+            // which it shows by whether a refresh is free; a taken order's expedition count (its bar and time) inside its root,
+            // which the expedition's end hides.
+            { "UiUnionAdventureDesigner.m_uiLabelDownCount", "m_traDownCountRoot" },
+            { "UiUnionAdventureDesigner.m_uiLabelCoolCount", "m_traDownCountRoot" },
+            { "UiUnionAdventureDesigner.m_uiTableDownCount", "m_traDownCountRoot" },
+            { "UiUnionOrderDesigner.m_uiLabelLastTime", "m_traRefreshTimeRoot" },
+            { "UiUnionOrderDesigner.m_uiLabelRefreshMoney", "m_traRefreshMoneyRoot" },
+            { "UiUnionOrderDetailPanel.m_uiProgressTreasureDownCount", "m_traTreasureDownCount" },
+            { "UiUnionOrderDetailPanel.m_uiLabelTreasureDownCount", "m_traTreasureDownCount" },
             // The profession's detail page (its row, text, learn and back buttons) is inside the page's root, which the list
             // hides.
             { "UiProfessionListDesigner.infoPanel", "detailPage" },
@@ -564,7 +600,7 @@ namespace Player
                             object element = IsSerializable(elementType) ? Activator.CreateInstance(elementType) : Widget(owner, script, type, field.Name + i, elementType, depth, newChild);
                             if (IsSerializable(elementType))
                             {
-                                AddWidgets(newChild(owner, field.Name + i), element, depth + 1, newChild);
+                                AddWidgets(newChild(Host(owner, script, type, field.Name + i, depth, newChild), field.Name + i), element, depth + 1, newChild);
                             }
                             ((System.Collections.IList)value).Add(element);
                         }
@@ -578,7 +614,7 @@ namespace Player
                     {
                         // A kept field of a [Serializable] class holds an object, whose own fields are kept too.
                         object element = value ?? Activator.CreateInstance(field.FieldType);
-                        AddWidgets(newChild(owner, field.Name), element, depth + 1, newChild);
+                        AddWidgets(newChild(Host(owner, script, type, field.Name, depth, newChild), field.Name), element, depth + 1, newChild);
                         field.SetValue(script, element);
                     }
                     else if (field.FieldType.IsArray && depth < MaxDepth)
@@ -593,7 +629,7 @@ namespace Player
                             if (IsSerializable(elementType))
                             {
                                 element = element ?? Activator.CreateInstance(elementType);
-                                AddWidgets(newChild(owner, field.Name + i), element, depth + 1, newChild);
+                                AddWidgets(newChild(Host(owner, script, type, field.Name + i, depth, newChild), field.Name + i), element, depth + 1, newChild);
                             }
                             else if (element as UnityEngine.Object == null)
                             {
@@ -612,20 +648,12 @@ namespace Player
         /// </summary>
         static object Widget(GameObject owner, object script, Type type, string name, Type fieldType, int depth, Func<GameObject, string, GameObject> newChild)
         {
-            string parent;
-            FieldInfo hostField = Parents.TryGetValue(type.Name + "." + name, out parent) ? type.GetField(parent, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) : null;
-            if (hostField != null && hostField.GetValue(script) as UnityEngine.Object == null)
-            {
-                // A host kept after the widget is made first; the fields' pass then leaves it as it is.
-                hostField.SetValue(script, Widget(owner, script, type, parent, hostField.FieldType, depth, newChild));
-            }
-            object hostValue = hostField != null ? hostField.GetValue(script) : null;
-            GameObject host = hostValue is Transform ? ((Transform)hostValue).gameObject : hostValue as GameObject;
+            GameObject host = Host(owner, script, type, name, depth, newChild);
             if (fieldType == typeof(GameObject))
             {
                 // A kept object is the view's button where its code makes it one (AddClickEvent): NGUI touches it
                 // through its collider, which the code turns off to grey it (ToolsForUI.SetBtnGray).
-                GameObject child = newChild(host ?? owner, name);
+                GameObject child = newChild(host, name);
                 child.AddComponent<BoxCollider>();
                 Type template;
                 if (Templates.TryGetValue(type.Name + "." + name, out template))
@@ -636,13 +664,13 @@ namespace Player
             }
             if (typeof(Transform).IsAssignableFrom(fieldType))
             {
-                return newChild(owner, name).transform;
+                return newChild(host, name).transform;
             }
             if (!typeof(Component).IsAssignableFrom(fieldType) || fieldType.IsAbstract || depth >= MaxDepth)
             {
                 return null;
             }
-            GameObject holder = newChild(host ?? owner, name);
+            GameObject holder = newChild(host, name);
             Component widget = holder.AddComponent(fieldType);
             // A kept scroll view has its scroll bar and a toggle its check mark, which the views' code sets
             // (verticalScrollBar.value, activeSprite.alpha).
@@ -676,6 +704,26 @@ namespace Player
                 }
             }
             return widget;
+        }
+
+        /// <summary>The object that holds a kept widget ("View.field"): its host (Parents), made first where the view keeps it
+        /// after the widget, else the owner.</summary>
+        static GameObject Host(GameObject owner, object script, Type type, string name, int depth, Func<GameObject, string, GameObject> newChild)
+        {
+            string parent;
+            FieldInfo hostField = Parents.TryGetValue(type.Name + "." + name, out parent) || Parents.TryGetValue(type.Name + ".*", out parent) && parent != name
+                ? type.GetField(parent, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) : null;
+            if (hostField == null)
+            {
+                return owner;
+            }
+            if (hostField.GetValue(script) as UnityEngine.Object == null)
+            {
+                // A host kept after the widget is made first; the fields' pass then leaves it as it is.
+                hostField.SetValue(script, Widget(owner, script, type, parent, hostField.FieldType, depth, newChild));
+            }
+            object hostValue = hostField.GetValue(script);
+            return (hostValue is Transform ? ((Transform)hostValue).gameObject : hostValue as GameObject) ?? owner;
         }
 
         static bool IsSerializable(Type type)

@@ -85,5 +85,168 @@ namespace Game.Tests
             Assert.Single(m_server.FindRole("Gus").UnionInvites);
             Assert.Equal(new[] { m_server.FindRole("Fay").Info.roleId }, m_server.FindRole("Hal").FriendApplies);
         }
+
+        [Fact]
+        public void TeamWindowListsNearbyTeamsTakesAnApplicationPublishesSummonsAndHandsTheLeadOn()
+        {
+            const string Hud = Ui + "ui_mainleftlistwindow(Clone)";
+            const string HudTeam = Hud + "/subPanelHook/mainleftlistwindow_teamlist(Clone)";
+            const string Platform = Ui + "ui_teamplatform_mainwindow(Clone)";
+            const string Row = Platform + "/m_aTeamTable/teamplatformmain_teamlistmodel(Clone)";
+            const string Apply = "ui_teamplatform_applywindow(Clone)/m_UITableApplyList/teamplatformapply_applymodel(Clone)";
+            const string Box = Ui + "ui_commontooltipwindow(Clone)";
+            PlayerRun ivy = m_players.InWorldAs("ivy", "Ivy", 1);
+            PlayerRun jon = m_players.InWorldAs("jon", "Jon", 1);
+            PlayerRun kim = m_players.InWorldAs("kim", "Kim", 1);
+
+            // No team nearby yet: the one-key application is refused by the code.
+            kim.Click(Hud + "/m_uiToggleTeam");
+            kim.Click(Platform + "/m_NearTeamToggle");
+            kim.Click(Platform + "/m_FastApplyBtn");
+            kim.WaitFor(Notice + "\"No teams nearby to apply to.\"");
+            // Ivy's team: Jon applies from its row, Kim at one key; Ivy takes Jon and refuses Kim.
+            ivy.Click(Hud + "/m_uiToggleTeam");
+            ivy.Click(Platform + "/m_CreateTeamBtn");
+            ivy.WaitFor(HudTeam + "/OnClickShowTeamListBtn\n");
+            ivy.Click(Platform + "/m_closeBtn");
+            kim.ClickUntil(Platform + "/m_RefreshBtn", Row + "/m_aTeamCaptainNameLabel  \"Ivy\"");
+            kim.Click(Platform + "/m_FastApplyBtn");
+            kim.WaitFor(Notice + "\"Your application was sent.\"");
+            jon.Click(Hud + "/m_uiToggleTeam");
+            jon.Click(Platform + "/m_NearTeamToggle");
+            jon.WaitFor(Row + "/m_aTeamCaptainNameLabel  \"Ivy\"");
+            jon.Click(Row + "/OnClickApplyForTeam");
+            jon.WaitFor(Notice + "\"Your application was sent.\"");
+            jon.Click(Platform + "/m_closeBtn");
+            ivy.WaitFor(Notice + "\"A role asks to join your team.\"");
+            ivy.Click(Ui + "ui_neweventnoticewindow(Clone)/m_uiTanleIntermediate/neweventnoticewindow_model(Clone)");
+            string applies = ivy.WaitFor(screen => screen.Contains(Apply + "/m_UILabelNameStr  \"Jon\"") && screen.Contains(Apply + "/m_UILabelNameStr  \"Kim\""), "both applications");
+            ivy.Click(Players.RowOf(applies, Ui + Apply, "/m_UILabelNameStr  \"Jon\"") + "/m_uiAgreeBtn");
+            jon.WaitFor(HudTeam + "/m_aTeamListTable/mainleftlistwindow_teamlist_itemmodel(Clone)/m_aMemberNameLabel  \"Ivy\"");
+            ivy.Click(Players.RowOf(ivy.Show(), Ui + Apply, "/m_UILabelNameStr  \"Kim\"") + "/m_uiRefuseBtn");
+            ivy.Click("ui_teamplatform_applywindow(Clone)/ClickClose");
+            // Ivy publishes the recruitment from her own team's tab: Jon reads it; again at once the code's wait.
+            ivy.Click(Hud + "/m_uiToggleTeam");
+            ivy.Click(Platform + "/m_MyTeamToggle");
+            ivy.WaitFor(Platform + "/m_MyTeamInfoObj/m_arrMemberUiInfo1/aMemberNameLabel  \"Jon\"");
+            ivy.Click(Platform + "/m_MyTeamInfoObj/m_aBtnPublishOrFollow");
+            ivy.Click("ui_teamplatform_poplistwindow(Clone)/m_uiPublishButton");
+            ivy.WaitFor("m_ulableTxt  \"Your recruitment was published.\"");
+            jon.WaitFor(Ui + "ui_littlechatwindow(Clone)/m_uiTableContent/littlechatwindow_chatlistmodel(Clone)/m_trsChatRoot/Label(Clone)  \"[c][ff50fd]Ivy[-][/c]：Join us!\"");
+            ivy.Click(Platform + "/m_MyTeamInfoObj/m_aBtnPublishOrFollow");
+            ivy.Click("ui_teamplatform_poplistwindow(Clone)/m_uiPublishButton");
+            ivy.WaitFor("m_ulableTxt  \"You can publish again in ");
+            ivy.Click(Platform + "/m_closeBtn");
+            // Ivy summons: Jon is asked to come and refuses, which she hears of.
+            ivy.Click(HudTeam + "/m_objSummonTeamMates");
+            ivy.WaitFor(Box + "/m_UILabelMsgContent  \"Summon your team members to your map?\"");
+            ivy.Click(Box + "/m_objRightBtn");
+            ivy.WaitFor(Notice + "\"Your team members were summoned.\"");
+            jon.WaitFor(Box + "/m_UILabelMsgContent  \"Your team leader summons you to Stone Town. Go there?\"");
+            jon.Click(Box + "/m_objLeftBtn");
+            ivy.WaitFor(Notice + "\"Jon refused your summon.\"");
+            // Ivy goes offline: Jon is asked to lead, and leads.
+            ivy.Quit();
+            jon.WaitFor(Box + "/m_UILabelMsgContent  \"Your team leader is offline. Lead the team?\"");
+            jon.Click(Box + "/m_objRightBtn");
+            jon.WaitFor(Notice + "\"You lead the team now.\"");
+
+            Assert.Same(m_server.FindRole("Jon"), m_server.FindRole("Ivy").Team.Members[0]);
+            Assert.Equal(2, m_server.FindRole("Jon").Team.Members.Count);
+            Assert.Null(m_server.FindRole("Kim").Team);
+        }
+
+        [Fact]
+        public void ChatLineCarriesAnEquipmentWhoseLinkOpensItsTipsForTheOtherRole()
+        {
+            const string Chat = Ui + "ui_bigchatwindow(Clone)";
+            const string EquipTab = Chat + "/m_trsAttachment/ui_bigchatselectedwindow(Clone)/m_arrToggleList1";
+            const string EquipRow = EquipTab + "/m_aTable/bigchatselected_equipitemmodel(Clone)";
+            const string Sword = "/m_aName  \"[c][ededed]Iron sword[-][/c]\"";
+            PlayerRun lea = m_players.InWorldAs("lea", "Lea", 1);
+            PlayerRun max = m_players.InWorldAs("max", "Max", 1);
+
+            // Lea's equipment tab lists what she wears; the sword goes into a world line.
+            lea.Click(Ui + "ui_littlechatwindow(Clone)/m_objOpenBigChat");
+            lea.Click(Chat + "/m_objAddBtn");
+            lea.Click(EquipTab + "/m_aChoose");
+            lea.Click(Players.RowOf(lea.WaitFor(EquipRow + Sword), EquipRow, Sword) + "/m_objClick");
+            lea.WaitFor(Chat + "/m_uiInputBox  [{#0(Iron sword)}]");
+            lea.Click(Chat + "/m_objSendWordBtn");
+            // Max clicks the link: the sword's tips, as Lea has it.
+            max.Click(Ui + "ui_littlechatwindow(Clone)/m_objOpenBigChat");
+            const string Link = Chat + "/ChannelWorld/m_uiTableChat/otherpeoplechat_model(Clone)/m_trsChatRoot/Label(Clone)";
+            string line = max.WaitFor(Link + "  \"[url=equip:");
+            max.Click(Link);
+            max.WaitFor(Ui + "ui_comparewindow(Clone)/trsTips/ui_commonitemtipswindow(Clone)/m_aUiItemHeadInfo/m_uiLabelName  \"[c][ededed]Iron sword[-][/c]\"");
+
+            Assert.Contains("[url=equip:" + m_server.FindRole("Lea").Info.roleId + ":", line);
+        }
+
+        [Fact]
+        public void ConfessionWallPostNamesARoleFromItsListAndAnotherRoleLikesItOnce()
+        {
+            const string Wall = Ui + "ui_confessionwall_mainwindow(Clone)";
+            const string Theme = Ui + "ui_confessionwall_themewindow(Clone)";
+            const string Check = Ui + "ui_confessionwall_checkwindow(Clone)";
+            const string Post = Wall + "/m_uiMainConfessionTagListControl/confessionwall_model(Clone)";
+            PlayerRun oda = m_players.InWorldAs("oda", "Oda", 1);
+            PlayerRun pia = m_players.InWorldAs("pia", "Pia", 1);
+            m_server.SessionOf("oda").GiveItem(30100001, 1);
+
+            // Oda names Pia, from the others in her map, in a post.
+            Players.OpenFunction(oda, 79000276, Wall + "/m_uiBtnConfession\n");
+            oda.Click(Wall + "/m_uiBtnConfession");
+            oda.Click(Theme + "/m_uiArrThemeType0/m_uiThemeToggle");
+            oda.Click(Theme + "/m_uiBtnGenerate");
+            oda.WaitFor(Theme + "/m_uiConfessionContentLabel  \"Thank you for the help on the road.\"");
+            oda.Click(Theme + "/m_uiBtnAt");
+            oda.Click(Check + "/m_uiToggleOther");
+            oda.Click(Check + "/m_objReturn");
+            oda.WaitFor(Check + "/m_listControl/confessionwall_check_list(Clone)/m_LabelName  \"Pia\"");
+            oda.Click(Check + "/m_listControl/confessionwall_check_list(Clone)/m_uiToggle");
+            oda.Click(Check + "/m_objSure");
+            oda.Click(Theme + "/m_uiBtnSend");
+            oda.WaitFor(screen => !screen.Contains(Theme + "\n"), "the post sent");
+            // Pia likes it; the wall opened again shows it liked and counted.
+            Players.OpenFunction(pia, 79000276, Post + "/m_uiPlayerNameLabel  \"Oda\"");
+            pia.Click(Post + "/m_uiBtnGiveALike");
+            pia.WaitFor(Post + "/m_uiGiveALikeRoot\n");
+            pia.Click(Wall + "/m_uiBtnClose");
+            pia.WaitFor(screen => !screen.Contains(Wall + "\n"), "the wall closed");
+            string again = Players.OpenFunction(pia, 79000276, Post + "/m_uiGiveALikeCount  \"1 like this.\"");
+
+            Assert.Contains(Post + "/m_uiGiveALikeRoot\n", again);
+            message.LoveContent posted = Assert.Single(m_server.Confessions);
+            Assert.Equal(new[] { "Pia" }, posted.atNames);
+            Assert.Equal(1, posted.likeNum);
+        }
+
+        [Fact]
+        public void RecallTaskReachedByAFriendsBindGivesItsRewardOnce()
+        {
+            const string Return = "ui_regression_playerwindow(Clone)/m_uiReturnBindPanel";
+            const string Task = Ui + "ui_regression_friendwindow(Clone)/controlList/friendwindow_invitationcodellistmodel(Clone)";
+            PlayerRun quin = m_players.InWorldAs("quin", "Quin", 1);
+            PlayerRun rex = m_players.InWorldAs("rex", "Rex", 1);
+            RoleState quins = m_server.FindRole("Quin");
+            int potions = quins.Count(30100001);
+
+            // Rex binds to Quin's return code; Quin's recall task is reached and its reward taken.
+            Players.OpenFunction(rex, 79004009, "ui_regressionmainwindow(Clone)/m_uiPlayerReturnBtn\n");
+            rex.Click("ui_regressionmainwindow(Clone)/m_uiPlayerReturnBtn");
+            rex.Click("ui_regression_playerwindow(Clone)/m_uiToggleReturnBind");
+            rex.Type("type " + Return + "/m_codeInput " + quins.Info.roleId + "\n");
+            rex.Click(Return + "/m_okBtn");
+            rex.WaitFor(Return + "/m_uiUnBindRoot\n");
+            Players.OpenFunction(quin, 79004009, "ui_regressionmainwindow(Clone)/m_uiRecallFriendBtn\n");
+            quin.Click("ui_regressionmainwindow(Clone)/m_uiRecallFriendBtn");
+            quin.WaitFor(Task + "/m_uiTitleLabel  \"Recall a friend (1/1)\"");
+            quin.Click(Task + "/m_uiReceiveBtn");
+            quin.WaitFor(Task + "/m_uiHaveReceiveObj\n");
+
+            Assert.Equal(potions + 2, quins.Count(30100001));
+            Assert.Contains(1, quins.RecallTasksTaken);
+        }
     }
 }

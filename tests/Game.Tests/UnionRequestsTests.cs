@@ -180,5 +180,67 @@ namespace Game.Tests
             Assert.Equal(0, m_players.Role("lou").Count(50000080));
             Assert.Contains(List + "m_aJoinToUnionBtn\n", list);
         }
+        [Fact]
+        public void TheEscortsCartWindowRefusesAStartWhileTheEscortIsNotOpen()
+        {
+            const string Team = Players.Ui + "ui_union_escortteamwindow(Clone)/";
+            // The cart window opens over the team's, on the high root: paths without their root.
+            const string Carts = "ui_union_escortwindow(Clone)/";
+            PlayerRun eve = m_players.InWorld("eve");
+            Players.OpenFunction(eve, 79003107, Team + "clickCreateEscortTeamBtn\n");
+            eve.Click(Team + "clickCreateEscortTeamBtn");
+            eve.WaitFor(Team + "stateLabel  \"Waiting to start the escort\"\n");
+            eve.Click(Team + "clickStartBtn");
+            string carts = eve.WaitFor(Carts + "m_uiStartEscortBtn\n");
+            eve.Click(Carts + "m_uiStartEscortBtn");
+            eve.WaitFor("commonnoticewindow_barea_itemtips(Clone)/m_ulableTxt  \"The escort is not open.\"\n");
+            eve.Click(Carts + "m_uiCloseBtn");
+            eve.Click(Team + "clickCloseBtn");
+            eve.WaitFor(screen => !screen.Contains(Team) && !screen.Contains(Carts), "the escort's windows closed");
+
+            Assert.Contains(Carts + "m_uiTodayEscortTimes", carts);
+        }
+        [Fact]
+        public void AFriendInvitedToTheUnionAgreesFromTheUnionListsInvitationsAndJoins()
+        {
+            const string FriendWindow = Players.Ui + "ui_friend_mainwindow(Clone)/";
+            const string Apply = Players.Ui + "ui_friend_applywindow(Clone)/";
+            const string Applicant = Apply + "m_aListControl_item/friendapply_filtratelistmodel(Clone)/theName_label  \"";
+            const string List = Players.Ui + "ui_union_listwindow(Clone)/";
+            PlayerRun ida = UnionFundsTests.Chairman(m_players, "ida", "Guardians");
+            PlayerRun jon = m_players.InWorld("jon");
+            string idaName = m_players.Role("ida").Info.roleName;
+            string jonName = m_players.Role("jon").Info.roleName;
+            // Friends first: Ida asks the roles recommended, Jon agrees.
+            ida.Click(Players.Ui + "ui_littlechatwindow(Clone)/OnClickFriend");
+            ida.Click(FriendWindow + "OnClickAddBtm");
+            ida.WaitFor(Applicant + jonName + "\"\n");
+            ida.Click(Apply + "OnClickAddAll");
+            ida.WaitFor(Players.Notice + "  \"Friend request sent.\"\n");
+            ida.Click(Apply + "OnClickClose");
+            ida.Click(FriendWindow + "OnClickClose");
+            jon.Click(Players.Ui + "ui_littlechatwindow(Clone)/OnClickFriend");
+            jon.Click(FriendWindow + "OnClickApplyForBtn");
+            jon.WaitFor(Applicant + idaName + "\"\n");
+            jon.Click(Apply + "OnClickAgreeAll");
+            jon.WaitFor(Players.Notice + "  \"" + idaName + " is now your friend.\"\n");
+            jon.Click(Apply + "OnClickClose");
+            jon.Click(FriendWindow + "OnClickClose");
+            // Ida's menu on her friend invites him; his new event opens the union list on the invitation, which he takes.
+            ida.Click(Players.Ui + "ui_littlechatwindow(Clone)/OnClickFriend");
+            ida.WaitFor(FriendWindow + "theFriendRoot/friendmainwindow_friendmodel(Clone)/FriendName  \"" + jonName + "\"\n");
+            ida.Click(FriendWindow + "OnClickOpenMenuBtn");
+            ida.Click(Players.Ui + "ui_interactioninfowindow(Clone)/m_uiTable/interactioninfo_button(Clone)#5/m_uiButton");
+            ida.Click(FriendWindow + "OnClickClose");
+            jon.WaitFor(screen => m_players.Role("jon").UnionInvites.Count == 1, "the invitation");
+            jon.Click(Players.Ui + "ui_neweventnoticewindow(Clone)/m_uiTanleIntermediate/neweventnoticewindow_model(Clone)");
+            string invited = jon.WaitFor(List + "m_aInviteListTabel/unionlist_listmodel(Clone)/m_unionName  \"Guardians\"\n");
+            jon.Click(List + "m_aAgreeInviteBtn");
+            jon.WaitFor(screen => !screen.Contains(List), "the list closed on joining");
+
+            Assert.Contains(List + "m_aUnionPresidentName  \"" + idaName + "\"\n", invited);
+            Assert.Same(m_players.Role("ida").Union, m_players.Role("jon").Union);
+            Assert.Empty(m_players.Role("jon").UnionInvites);
+        }
     }
 }

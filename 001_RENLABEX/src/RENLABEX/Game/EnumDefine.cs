@@ -2418,8 +2418,10 @@ namespace RENLABEX.Game
         CU_Name = SetName,
         CU_Skill = PetSkillStudy,
         CU_TalentSkill = PetSkillConciseSave,
-        TypeFormationLvl = 28,
-        ePUPT_ssList = 29,
+        // The formation window's: a formation changed.
+        TypeFormationLvl = PetFormation,
+        // The skill window's: a skill learned.
+        ePUPT_ssList = PetSkillStudy,
         // The rebirth window closes on its pet's rebirth.
         PetOutParam = PetReincarn,
         PetSkillLevel = 31,
@@ -2430,7 +2432,8 @@ namespace RENLABEX.Game
         PetSkillConciseLockOn = 35,
         PetSkillConciseStart = 36,
         PetSkillChange = 37,
-        AddPet = 38,
+        // The resolve window's: the pet list changed (pets resolved).
+        AddPet = UpdatePetList,
     };
     
     /// <summary>
