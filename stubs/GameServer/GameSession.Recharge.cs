@@ -69,6 +69,7 @@ namespace GameServer
             Send(1181, new SVIPExpRefreshMsg1181 { exp = Role.VipExp, level = VipLevel() });
             GrowthCardPaid(msg);
             TombMasterPaid(msg.rechargeId);
+            DirectSellPaid(msg.rechargeId);
             Send(1197, new SRechargeSuccessMsg1197 { modelId = msg.rechargeId });
             Paid(msg.rechargeId, jade);
         }

@@ -15,6 +15,8 @@ namespace GameServer
         /// <summary>The operating activities' library rows taken or bought, and the day (yyyymmdd) their daily reward was taken.</summary>
         public readonly HashSet<int> OperateClaims = new HashSet<int>();
         public int OperateDailyOn;
+        /// <summary>The direct purchase's packs bought, by pack id, with how often.</summary>
+        public readonly Dictionary<int, int> DirectSellsBought = new Dictionary<int, int>();
         /// <summary>The advertisement's collection tasks taken, by position.</summary>
         public readonly HashSet<int> PreheatTaken = new HashSet<int>();
         /// <summary>The day (yyyymmdd) the role last voted for a festival, and the festival it voted for.</summary>

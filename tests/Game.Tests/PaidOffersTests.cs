@@ -187,5 +187,22 @@ namespace Game.Tests
             Assert.True(role.TombOrders[0].Master);
             Assert.Equal(1, role.TombOrders[0].Level);
         }
+
+        [Fact]
+        public void DirectPurchasePackBoughtByAPaidRechargeGivesItsItems()
+        {
+            PlayerRun ned = m_players.InWorld("ned");
+            RoleState role = m_players.Role("ned");
+            int potions = role.Count(30100001);
+
+            WelfareActivityRequestsTests.OpenOperatePage(ned, "Direct purchase");
+            ned.Click(WelfareActivityRequestsTests.DirectPack + "m_goBuyBtn");
+            // Paid (10002 -> 10003, 1075 -> 1076, 1197, 10004): bought out.
+            string bought = ned.WaitFor(WelfareActivityRequestsTests.DirectPack + "m_lblCanBuyCount  \"Left to buy: 0/1\"\n");
+            WelfareActivityRequestsTests.CloseOperateWindow(ned);
+
+            Assert.DoesNotContain(WelfareActivityRequestsTests.DirectPack + "m_goBuyBtn\n", bought);
+            Assert.Equal(potions + 5, role.Count(30100001));
+        }
     }
 }

@@ -13,6 +13,8 @@ namespace Game.Tests
         public const string BuyCard = Players.Ui + "welfarewindow_rebatecard(Clone)/";
         public const string TombOrder = Welfare + "ChildPanelRoot/welfarewindow_invertedbucket(Clone)/";
         public const string MasterTips = Players.Ui + "welfarewindow_invertedbucket_master_tips(Clone)/";
+        public const string Operate = Players.Ui + "ui_operatewindow(Clone)/";
+        public const string DirectPack = Operate + "thePanel_ts/directpurchasingwindow(Clone)/m_iTable/directpurchasingwindow_model(Clone)/";
 
         readonly Players m_players;
 
@@ -26,6 +28,20 @@ namespace Game.Tests
         {
             Players.OpenFunction(player, 79000031, Welfare + tab + "\n");
             player.Click(Welfare + tab);
+        }
+
+        /// <summary>Opens the operate-activity window from the function menu and the page of its tab of that title.</summary>
+        public static void OpenOperatePage(PlayerRun player, string title)
+        {
+            const string Tab = Operate + "theTitle_ts/operate_togelmodel(Clone)";
+            string tabs = Players.OpenFunction(player, 79000132, Tab + "/theTitleLabel  \"" + title + "\"\n");
+            player.Click(Players.RowOf(tabs, Tab, "/theTitleLabel  \"" + title + "\""));
+        }
+
+        public static void CloseOperateWindow(PlayerRun player)
+        {
+            player.Click(Operate + "theCloseClick_Obj");
+            player.WaitFor(screen => !screen.Contains(Operate), "the window closed");
         }
 
         public static void CloseWindow(PlayerRun player)
@@ -137,6 +153,27 @@ namespace Game.Tests
             Assert.False(role.TombOrders[0].Master);
             Assert.Equal(0, role.TombOrders[0].Level);
             Assert.NotEqual(0, role.TombOrders[0].DailyTakenOn);
+        }
+
+        [Fact]
+        public void DirectPurchasePageListsTheOperatorsPackWhoseBuyStaysUnpaid()
+        {
+            PlayerRun rex = m_players.InWorld("rex");
+            RoleState role = m_players.Role("rex");
+
+            // The operate window's direct purchase page (its activity of form 126) asks for the packs (10000 -> 10001).
+            OpenOperatePage(rex, "Direct purchase");
+            string pack = rex.WaitFor(DirectPack + "m_lblCanBuyCount  \"Left to buy: 1/1\"\n");
+            Assert.Contains(DirectPack + "m_lblGiftBagName  \"Potion pack\"\n", pack);
+            Assert.Contains(DirectPack + "m_lblCurrencyCount  \"6\"\n", pack);
+            // The buy names the pack's recharge (10002 -> 10003), which the payment stand-in leaves unpaid (1075 -> 1076).
+            rex.Click(DirectPack + "m_goBuyBtn");
+            CloseOperateWindow(rex);
+            OpenOperatePage(rex, "Direct purchase");
+            rex.WaitFor(DirectPack + "m_lblCanBuyCount  \"Left to buy: 1/1\"\n");
+            CloseOperateWindow(rex);
+
+            Assert.Empty(role.DirectSellsBought);
         }
     }
 }
