@@ -11,6 +11,10 @@ namespace Game.Tests
         public const string Welfare = Players.Ui + "ui_welfare_welfaremainwindow(Clone)/";
         public const string GrowthCard = Welfare + "ChildPanelRoot/welfarewindow_growthmonthcard(Clone)/m_scrollTable/welfaremainwindow_growthmonthcardmodel(Clone)/";
         public const string BuyCard = Players.Ui + "welfarewindow_rebatecard(Clone)/";
+        public const string TombOrder = Welfare + "ChildPanelRoot/welfarewindow_invertedbucket(Clone)/";
+        public const string MasterTips = Players.Ui + "welfarewindow_invertedbucket_master_tips(Clone)/";
+        public const string Operate = Players.Ui + "ui_operatewindow(Clone)/";
+        public const string DirectPack = Operate + "thePanel_ts/directpurchasingwindow(Clone)/m_iTable/directpurchasingwindow_model(Clone)/";
 
         readonly Players m_players;
 
@@ -24,6 +28,20 @@ namespace Game.Tests
         {
             Players.OpenFunction(player, 79000031, Welfare + tab + "\n");
             player.Click(Welfare + tab);
+        }
+
+        /// <summary>Opens the operate-activity window from the function menu and the page of its tab of that title.</summary>
+        public static void OpenOperatePage(PlayerRun player, string title)
+        {
+            const string Tab = Operate + "theTitle_ts/operate_togelmodel(Clone)";
+            string tabs = Players.OpenFunction(player, 79000132, Tab + "/theTitleLabel  \"" + title + "\"\n");
+            player.Click(Players.RowOf(tabs, Tab, "/theTitleLabel  \"" + title + "\""));
+        }
+
+        public static void CloseOperateWindow(PlayerRun player)
+        {
+            player.Click(Operate + "theCloseClick_Obj");
+            player.WaitFor(screen => !screen.Contains(Operate), "the window closed");
         }
 
         public static void CloseWindow(PlayerRun player)
@@ -101,6 +119,61 @@ namespace Game.Tests
             CloseWindow(pia);
 
             Assert.Empty(role.GrowthCards);
+        }
+
+        [Fact]
+        public void TombOrderTabShowsTheSeasonTakesTheDaysRewardAndLeavesItsPaidPartsUnpaid()
+        {
+            PlayerRun quin = m_players.InWorld("quin");
+            RoleState role = m_players.Role("quin");
+
+            OpenTab(quin, "UW_InvertedBucket");
+            // The season (20059 -> 20060): the role at level 0 of its levels, the day's reward to take.
+            string season = quin.WaitFor(TombOrder + "tombLevelObj/levelProgressBarText  \"0/100\"\n");
+            Assert.Contains(TombOrder + "tombObj/specialLevelText  \"Level 2\"\n", season);
+            quin.Click(TombOrder + "obj_GetBtn");
+            quin.WaitFor(TombOrder + "obj_Done\n");
+            // The master order's window (2814 -> 2815) names its rewards; its buy stays unpaid.
+            quin.Click(TombOrder + "tombObj/buyMasterBtn");
+            quin.WaitFor(MasterTips + "m_uiReward1/commonitem_smallitemmodel(Clone)/m_LabelName  \"Travel Scroll\"\n");
+            quin.Click(MasterTips + "payMasterItems0/m_ObjBuyBtn");
+            quin.Click(MasterTips + "closeBuyMaster");
+            // Levels past the last: the code's notice; their buy stays unpaid (2779 -> 2780 code 1).
+            quin.Click(TombOrder + "tombObj/buyLevelBtn");
+            quin.WaitFor(TombOrder + "payLevelObj/buyLevelLabel  \"Level 0 to level 1\"\n");
+            quin.Click(TombOrder + "payLevelObj/payLevelItems1/toggle");
+            quin.WaitFor(Players.Notice + "  \"That goes past the highest level.\"\n");
+            quin.WaitFor(TombOrder + "payLevelObj/buyLevelLabel  \"Level 0 to level 2\"\n");
+            quin.Click(TombOrder + "payLevelObj/payLevelBtn");
+            CloseWindow(quin);
+            OpenTab(quin, "UW_InvertedBucket");
+            quin.WaitFor(TombOrder + "tombLevelObj/levelText  \"0\"\n");
+            CloseWindow(quin);
+
+            Assert.False(role.TombOrders[0].Master);
+            Assert.Equal(0, role.TombOrders[0].Level);
+            Assert.NotEqual(0, role.TombOrders[0].DailyTakenOn);
+        }
+
+        [Fact]
+        public void DirectPurchasePageListsTheOperatorsPackWhoseBuyStaysUnpaid()
+        {
+            PlayerRun rex = m_players.InWorld("rex");
+            RoleState role = m_players.Role("rex");
+
+            // The operate window's direct purchase page (its activity of form 126) asks for the packs (10000 -> 10001).
+            OpenOperatePage(rex, "Direct purchase");
+            string pack = rex.WaitFor(DirectPack + "m_lblCanBuyCount  \"Left to buy: 1/1\"\n");
+            Assert.Contains(DirectPack + "m_lblGiftBagName  \"Potion pack\"\n", pack);
+            Assert.Contains(DirectPack + "m_lblCurrencyCount  \"6\"\n", pack);
+            // The buy names the pack's recharge (10002 -> 10003), which the payment stand-in leaves unpaid (1075 -> 1076).
+            rex.Click(DirectPack + "m_goBuyBtn");
+            CloseOperateWindow(rex);
+            OpenOperatePage(rex, "Direct purchase");
+            rex.WaitFor(DirectPack + "m_lblCanBuyCount  \"Left to buy: 1/1\"\n");
+            CloseOperateWindow(rex);
+
+            Assert.Empty(role.DirectSellsBought);
         }
     }
 }
