@@ -1,6 +1,7 @@
 // Stand-in of the game's servers: an equipment's breakthrough, its devouring of other equipment, answered from the
 // role's equipment and the game's equipment table (equipbase devour: the experience an equipment gives; breakthrough:
-// the experience of each breakthrough level, "exp,…"; break_devour: what it gives from level 1).
+// the experience of each breakthrough level, "exp,…"; break_devour: what it gives from level 1; break_material: what a
+// breakthrough takes).
 using System.Collections.Generic;
 using message;
 
@@ -35,6 +36,29 @@ namespace GameServer
             }
             ret.exp = equip != null ? equip.devourExp : 0;
             Send(2226, ret);
+        }
+
+        /// <summary>
+        /// The equipment at the level asked for, its experience full (breakthrough), breaks through to the next level for its
+        /// break_material of that level ("item:count,…;" a level) from the bag; its experience starts again. Else result 0.
+        /// </summary>
+        void OnBreakThrough(CEquipBreakThoughMsg2227 msg)
+        {
+            var ret = new SEquipBreakThoughMsg2228();
+            EquipItemInfo equip = Role.FindEquip(msg.equipId);
+            Dictionary<string, string> row = equip != null ? Tables.Row("equipbase", equip.itemModelId) : null;
+            string[] levels = row != null ? row["breakthrough"].Split(',') : new string[0];
+            string[] materials = row != null ? row["break_material"].Split(';') : new string[0];
+            if (equip != null && equip.devourLevel == msg.devourLevel && equip.devourLevel < levels.Length && equip.devourLevel < materials.Length
+                && equip.devourExp >= int.Parse(levels[equip.devourLevel]) && TakeItems(Tables.Costs(materials[equip.devourLevel])))
+            {
+                equip.devourLevel++;
+                equip.devourExp = 0;
+                ret.result = 1;
+                ret.model = new EquipDevourModel { equipId = equip.equipId, level = equip.devourLevel, exp = equip.devourExp, battlepower = equip.GSValue };
+                ret.model.prop.AddRange(equip.propInfo);
+            }
+            Send(2228, ret);
         }
     }
 }

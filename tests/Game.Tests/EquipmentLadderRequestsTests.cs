@@ -132,5 +132,38 @@ namespace Game.Tests
             Assert.Equal(1, m_players.Role("ken").StrengthenLevels[0]);
             Assert.Equal(3, m_players.Role("ken").Count(RoleState.StrengthenStone));
         }
+    
+
+        [Fact]
+        public void ASwordFullOfInfusedEquipmentBreaksThroughForItsMaterialAndWithoutItGivesTheCodesNotice()
+        {
+            const string Break = Players.Ui + "ui_equipment_breakthroughwindow(Clone)/";
+            PlayerRun bo = m_players.InWorld("bo");
+            // A second sword forged, to fill the first's breakthrough with the robe and the necklace.
+            Players.OpenFunction(bo, 79000045, Players.Ui + "ui_equipment_strengthenwindow(Clone)\n");
+            Equipment.OpenTab(bo, "Forge", Equipment.Materials + "\"[c][42fd7a]5[-][/c]/2\"\n");
+            bo.Click(Equipment.Synthesis + "m_aCombineRightPanel/m_objCombineBtn");
+            bo.WaitFor(Equipment.Materials + "\"[c][42fd7a]3[-][/c]/2\"\n");
+            Equipment.CloseFrame(bo);
+            // The three stones left made into a fine one: none left for the breakthrough.
+            Players.OpenFunction(bo, 79000040, Players.Ui + "ui_skillwindow_new(Clone)\n");
+            Equipment.OpenTab(bo, "Synthesis", Equipment.Materials + "\"[c][42fd7a]3[-][/c]/3\"\n");
+            bo.Click(Equipment.Synthesis + "m_aCombineRightPanel/m_objCombineBtn");
+            bo.WaitFor(Equipment.Materials + "\"[c][fe4366]0[-][/c]/3\"\n");
+            Equipment.CloseFrame(bo);
+            Players.OpenFunction(bo, 79000215, Break + "m_scorllLabel  \"0/30\"\n");
+            bo.Click(Break + "m_oneKeyAddBtn");
+            bo.WaitFor(Break + "m_scorllLabel  \"30/30\"\n");
+            bo.Click(Break + "m_infuseBtn");
+            bo.WaitFor(screen => m_players.Role("bo").Equips.Find(e => e.postion > 0).devourExp == 30, "the three devoured");
+            bo.Click(Break + "m_breakThroughBtn");
+            bo.WaitFor(Equipment.Notice("Not enough materials to break through."));
+            m_players.Server.SessionOf("bo").GiveItem(RoleState.StrengthenStone, 1);
+            bo.ClickUntil(Break + "m_breakThroughBtn", Break + "m_uiMaxLevel\n");
+            Equipment.CloseFrame(bo);
+
+            Assert.Equal(1, m_players.Role("bo").Equips.Find(e => e.postion > 0).devourLevel);
+            Assert.Equal(0, m_players.Role("bo").Count(RoleState.StrengthenStone));
+        }
     }
 }
