@@ -2,7 +2,7 @@
 // 2216: each row of cross_map open to the role's level, with its bosses of cross_boss at full health (the combat part's monster hit points) and the role's
 // fights there); going to a boss of a map enters it (2223 -> 2224, then the map's world by 93); leaving it (the
 // client's instance quit, CQuitInstanceMsg424) brings the role back to the world's entry. The bosses stand nowhere:
-// no fight with them is answered.
+// no fight with them is answered, so the log of the goods got there (2233 -> 2234) is empty.
 using System.Collections.Generic;
 using message;
 
@@ -14,6 +14,12 @@ namespace GameServer
         const int CrossBattleWorld = 20;
         /// <summary>The fights a cross-server battle map rewards a day.</summary>
         const int CrossBattleRewards = 3;
+
+        /// <summary>The goods the role got in the battle's maps: none, as no boss there is fought.</summary>
+        void OnCrossBattleGoodsLogs(CRequHieronGoodsLogs2233 msg)
+        {
+            Send(2234, new SRespHieronGoodsLogs2234());
+        }
 
         void OnCrossBattleMaps(CReqHieronInterface2215 msg)
         {

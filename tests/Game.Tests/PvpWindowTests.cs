@@ -120,6 +120,10 @@ namespace Game.Tests
             string cross = Players.OpenFunction(alice, 79003108, Cross + "m_uiLayerRewardCountLabel  \"Layer 1: 3 rewarded fights left\"\n");
             alice.Click(Cross + "m_uiAddRewardNumButton");
             string mistake = alice.WaitFor(Notice("Not enough Travel Scroll."));
+            // The log of the goods got there: none.
+            alice.Click(Cross + "m_uiRecordButton");
+            alice.WaitFor(Players.Ui + "ui_servicebattlelogwindow(Clone)/m_objNoPanel\n");
+            alice.Click(Players.Ui + "ui_servicebattlelogwindow(Clone)/m_objClose");
             alice.Click(Cross + "m_uiGoToButton");
             alice.Click(Ask + "m_objLeftBtn");
             string inside = alice.WaitFor(screen => screen.Contains("\nMapConfig2104\n") && screen.Contains(Players.Ui + "ui_unionleabebutton(Clone)/m_objExitRoot\n"), "the cross-server battle's map");
