@@ -4,7 +4,9 @@ using System.Collections.Generic;
 namespace GameServer
 {
     /// <summary>A pet's growth: its level and experience (the role's first pet keeps them in RoleState.PetLevel, PetExp), its
-    /// rebirths, its breakthroughs and what cultivation added to its properties (by property id).</summary>
+    /// rebirths, its breakthroughs, what cultivation added to its properties (by property id) and its learned skills (by
+    /// place, from 1: randomskill ids), its formation (a pet_formation id), the pets set in its eyes (by eye, from 0) and
+    /// the level of its jewel skill.</summary>
     public class PetGrowth
     {
         public int Level = 1;
@@ -12,6 +14,10 @@ namespace GameServer
         public int Reborn;
         public int Breaks;
         public readonly Dictionary<int, int> Cultivated = new Dictionary<int, int>();
+        public readonly SortedDictionary<int, int> Skills = new SortedDictionary<int, int>();
+        public int Formation = 1;
+        public readonly SortedDictionary<int, string> Eyes = new SortedDictionary<int, string>();
+        public int Jewel = 1;
     }
 
     public partial class RoleState

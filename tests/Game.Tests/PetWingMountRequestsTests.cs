@@ -1,3 +1,5 @@
+using System;
+using System.Linq;
 using GameServer;
 using Xunit;
 
@@ -148,6 +150,190 @@ namespace Game.Tests
             Assert.Equal(1, growth.Breaks);
             Assert.Equal(3, growth.Cultivated[1]);
             Assert.Equal(0, role.Count(RoleState.StrengthenStone));
+        }
+
+        [Fact]
+        public void APetLearnsTheSkillOfABookAndAStudyWithoutABookGivesTheNotice()
+        {
+            const string Learn = "ui_pet_learnskillwindow(Clone)";
+            PlayerRun sage = m_players.InWorld("sage");
+            m_players.Server.SessionOf("sage").GiveItem(51400001, 1);
+
+            Players.OpenFunction(sage, 79000107, Pet + "/m_uiBtnComplete\n");
+            sage.Click(Pet + "/m_uiBtnComplete");
+            sage.Click(Pet + "/m_uiAptitudePotencyPanel/m_uiBtnSkill");
+            sage.WaitFor(Learn + "/m_uiStudySkillTable/commonitem_currencysmallicon(Clone)/m_LabelName  \"Book: Swift claw\"\n");
+            sage.Click(Learn + "/m_uiBtnStudySkill");
+            sage.WaitFor("/m_ulableTxt  \"Choose a skill book first.\"\n");
+            // The book chosen, the study takes it and its skill takes the pet's first place (1215 -> 121, 1216).
+            sage.Click(Learn + "/m_uiStudySkillTable/commonitem_currencysmallicon(Clone)");
+            sage.Click(Learn + "/m_uiBtnStudySkill");
+            sage.WaitFor(Learn + "/m_uiSkillTable/petwindow_petskillitemmodel(Clone)/m_uiHasSkillSwitch\n");
+
+            RoleState role = m_players.Role("sage");
+            Assert.Equal(63000001, role.PetGrowths[role.PetId].Skills[1]);
+            Assert.Equal(0, role.Count(51400001));
+        }
+
+        [Fact]
+        public void PetsAreSetInTheFormationsEyesTakenOutAndTheFullFormationIsRaised()
+        {
+            const string Check = "ui_pet_checkwindow(Clone)";
+            const string Array = "ui_pet_arraywindow(Clone)";
+            const string Candidate = Array + "/m_uiLeftPetShowTablePoint/petwindow_petlistmodel(Clone)";
+            PlayerRun finn = m_players.InWorld("finn");
+            // Fragments of five Moon rabbits, the eyes' pets (pet_formation property_material: green pets).
+            m_players.Server.SessionOf("finn").GiveItem(51300002, 15);
+
+            Players.OpenFunction(finn, 79000107, Pet + "/m_uiBtnPetArchive\n");
+            finn.Click(Pet + "/m_uiBtnPetArchive");
+            finn.Click("ui_pet_skillbookwindow(Clone)/m_uiPoint/petskillbookwindow_skilllistmodel(Clone)/m_uiTable/commonitem_currencysmallicon(Clone)");
+            for (int pets = 2; pets <= 6; pets++)
+            {
+                finn.Click(Check + "/m_uiBtnCompound");
+                finn.WaitFor(Pet + "/m_uiPetNum  \"" + pets + "/10\"\n");
+            }
+            finn.Click(Check + "/m_uiBtnClose");
+            finn.Click("ui_pet_skillbookwindow(Clone)/m_uiClose");
+            finn.Click(Pet + "/m_uiBtnComplete");
+            finn.Click(Pet + "/m_uiAptitudePotencyPanel/m_uiBtnForamation");
+            finn.WaitFor(Array + "/m_uiLevelLable  \"[D2B79CFF]1/2[-]\"\n");
+            // Raised with an eye empty: the code's notice.
+            finn.Click(Array + "/m_uiUpLevelBth");
+            finn.WaitFor("/m_ulableTxt  \"Set a pet in each of the five eyes first.\"\n");
+            // The first eye's pet set (1765 -> 1766) leaves the pet list, taken out (1767 -> 1768) comes back.
+            finn.Click(Candidate + "/m_uiPetCollider");
+            finn.WaitFor(Pet + "/m_uiPetNum  \"5/10\"\n");
+            finn.Click(Array + "/m_uiPetFormationEyesList0/m_uiFormationToggle");
+            finn.WaitFor(Pet + "/m_uiPetNum  \"6/10\"\n");
+            for (int eye = 0; eye < 5; eye++)
+            {
+                finn.Click(Array + "/m_uiPetFormationEyesList" + eye + "/m_uiFormationToggle");
+                finn.Click(Candidate + "/m_uiPetCollider");
+                finn.WaitFor(Pet + "/m_uiPetNum  \"" + (5 - eye) + "/10\"\n");
+            }
+            // Five eyes set: raised for its levelup_consume (1769 -> 121, 1770).
+            finn.Click(Array + "/m_uiUpLevelBth");
+            finn.Click("ui_commontooltipwindow(Clone)/m_objRightBtn");
+            finn.WaitFor(Array + "/m_uiLevelLable  \"[D2B79CFF]2/2[-]\"\n");
+
+            RoleState role = m_players.Role("finn");
+            PetGrowth growth = role.PetGrowths[role.PetId];
+            Assert.Equal(2, growth.Formation);
+            Assert.Equal(5, growth.Eyes.Count);
+            Assert.Equal(4, role.Count(RoleState.StrengthenStone));
+        }
+
+        [Fact]
+        public void APetInheritsTheCultivationOfAnotherAndNoneToInheritFromGivesTheNotice()
+        {
+            const string Check = "ui_pet_checkwindow(Clone)";
+            const string Cell = Pet + "/m_uiPetList/petwindow_petlistmodel(Clone)";
+            const string Inherit = "ui_pet_inheritwindow(Clone)";
+            PlayerRun ivy = m_players.InWorld("ivy");
+            GameSession session = m_players.Server.SessionOf("ivy");
+            session.GiveItem(51300002, 3);
+
+            // A Moon rabbit made of its fragments: no other rabbit to inherit from, the code's notice.
+            Players.OpenFunction(ivy, 79000107, Pet + "/m_uiBtnPetArchive\n");
+            ivy.Click(Pet + "/m_uiBtnPetArchive");
+            ivy.Click("ui_pet_skillbookwindow(Clone)/m_uiPoint/petskillbookwindow_skilllistmodel(Clone)/m_uiTable/commonitem_currencysmallicon(Clone)");
+            ivy.Click(Check + "/m_uiBtnCompound");
+            ivy.WaitFor(Pet + "/m_uiPetNum  \"2/10\"\n");
+            ivy.Click(Cell + "#2/m_uiPetCollider");
+            ivy.Click(Pet + "/m_uiBtnPetInherit");
+            ivy.Click(Inherit + "/m_objInheritBtn");
+            ivy.WaitFor("/m_ulableTxt  \"No pet to inherit from.\"\n");
+            ivy.Click(Inherit + "/m_objCloseBtn");
+
+            // A second rabbit, cultivated once (power 11), hands its cultivation to the first (1775 -> 121, 1776).
+            session.GiveItem(51300002, 3);
+            ivy.Click(Check + "/m_uiBtnCompound");
+            ivy.WaitFor(Pet + "/m_uiPetNum  \"3/10\"\n");
+            ivy.Click(Check + "/m_uiBtnClose");
+            ivy.Click("ui_pet_skillbookwindow(Clone)/m_uiClose");
+            ivy.Click(Cell + "#3/m_uiPetCollider");
+            ivy.Click(Pet + "/m_uiBtnComplete");
+            ivy.Click(Pet + "/m_uiAptitudePotencyPanel/m_uiBtnCultivate");
+            ivy.Click("ui_pet_trainwindow(Clone)/m_uiBtnPetCultivate");
+            ivy.WaitFor("ui_pet_trainwindow(Clone)/m_uiPetLaterFight  \"[00ff00]11\"\n");
+            ivy.Click("ui_pet_trainwindow(Clone)/m_uiBtnClose");
+            // The other rabbit, of power 10, is the target (the Spirit fox leads the team: it may not inherit).
+            string pets = ivy.WaitFor(Cell + "/m_uiFight  \"11\"\n");
+            string[] rows = pets.Split(Cell + "\n");
+            int target = Array.FindIndex(rows, r => r.StartsWith(Cell + "/") && r.Contains("Moon rabbit") && r.Contains("/m_uiFight  \"10\""));
+            ivy.Click(Cell + "#" + target + "/m_uiPetCollider");
+            ivy.Click(Pet + "/m_uiBtnPetInherit");
+            ivy.WaitFor(Inherit + "/m_iInheritPetPanel/m_uiPetFight  \"11\"\n");
+            ivy.Click(Inherit + "/m_objInheritBtn");
+            ivy.WaitFor(Inherit + "/m_iTargetPetPanel/m_uiPetFight  \"11\"\n");
+
+            RoleState role = m_players.Role("ivy");
+            Assert.Equal(1, role.PetGrowths.Values.Count(g => g.Cultivated.Count == 1));
+            Assert.Equal(3, role.Count(RoleState.StrengthenStone));
+        }
+
+        [Fact]
+        public void AMoonRabbitsJewelSkillIsRaisedForItsStonesAndTooFewGiveTheNotice()
+        {
+            const string Jewel = "ui_pet_skillbuffdetailwindow(Clone)";
+            PlayerRun jade = m_players.InWorld("jade");
+            GameSession session = m_players.Server.SessionOf("jade");
+            session.GiveItem(51300002, 3);
+
+            Players.OpenFunction(jade, 79000107, Pet + "/m_uiBtnPetArchive\n");
+            jade.Click(Pet + "/m_uiBtnPetArchive");
+            jade.Click("ui_pet_skillbookwindow(Clone)/m_uiPoint/petskillbookwindow_skilllistmodel(Clone)/m_uiTable/commonitem_currencysmallicon(Clone)");
+            jade.Click("ui_pet_checkwindow(Clone)/m_uiBtnCompound");
+            jade.WaitFor(Pet + "/m_uiPetNum  \"2/10\"\n");
+            jade.Click("ui_pet_checkwindow(Clone)/m_uiBtnClose");
+            jade.Click("ui_pet_skillbookwindow(Clone)/m_uiClose");
+            // The Moon rabbit's jewel skill (its diamond_skill, level 1) from its details.
+            jade.Click(Pet + "/m_uiPetList/petwindow_petlistmodel(Clone)#2/m_uiPetCollider");
+            jade.Click(Pet + "/m_uiPetDetailsInfo/m_objJewel/m_objJewelSkill");
+            jade.WaitFor(Jewel + "/m_uiPetJewelSkillName  \"Moon glow\"\n");
+            // Level 1's cost (petconfig diamondskill_consume: six stones) with five: the code's notice.
+            jade.Click(Jewel + "/m_btnConfirm");
+            jade.WaitFor("/m_ulableTxt  \"Not enough materials.\"\n");
+            session.GiveItem(RoleState.StrengthenStone, 1);
+            jade.WaitFor(screen => screen.Contains(Jewel + "/m_uiPetJewelSkillLevel  \"1\"\n") && !screen.Contains("/m_ulableTxt  \"Not enough materials.\"\n"), "the notice gone");
+            jade.Click(Jewel + "/m_btnConfirm");
+            jade.WaitFor(Jewel + "/m_uiPetJewelSkillLevel  \"2\"\n");
+
+            RoleState role = m_players.Role("jade");
+            Assert.Equal(2, role.PetGrowths[role.PetId + "1"].Jewel);
+            Assert.Equal(0, role.Count(RoleState.StrengthenStone));
+        }
+
+        [Fact]
+        public void APetOutOfTheTeamIsResolvedAndTheLeaderGivesTheNotice()
+        {
+            const string Resolve = "ui_pet_decomposwindow_new(Clone)";
+            PlayerRun rory = m_players.InWorld("rory");
+            m_players.Server.SessionOf("rory").GiveItem(51300002, 3);
+
+            Players.OpenFunction(rory, 79000107, Pet + "/m_uiBtnPetArchive\n");
+            rory.Click(Pet + "/m_uiBtnPetArchive");
+            rory.Click("ui_pet_skillbookwindow(Clone)/m_uiPoint/petskillbookwindow_skilllistmodel(Clone)/m_uiTable/commonitem_currencysmallicon(Clone)");
+            rory.Click("ui_pet_checkwindow(Clone)/m_uiBtnCompound");
+            rory.WaitFor(Pet + "/m_uiPetNum  \"2/10\"\n");
+            rory.Click("ui_pet_checkwindow(Clone)/m_uiBtnClose");
+            rory.Click("ui_pet_skillbookwindow(Clone)/m_uiClose");
+            // The pet frame's third tab, on its decompose page.
+            rory.Click("ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)#3/m_uiToggle");
+            rory.Click(Resolve + "/m_decomposeToggleBtn");
+            rory.WaitFor(Resolve + "/m_decomposeToggleBtn  (on)\n");
+            // The Spirit fox leads the team: the code's notice.
+            rory.Click(Resolve + "/m_uiPetList/petwindow_petlistmodel(Clone)/m_uiPetCollider");
+            rory.WaitFor("/m_ulableTxt  \"A pet in the battle team cannot be resolved.\"\n");
+            // The Moon rabbit chosen and resolved (1125 -> 1126) leaves the list.
+            rory.Click(Resolve + "/m_uiPetList/petwindow_petlistmodel(Clone)#2/m_uiPetCollider");
+            rory.Click(Resolve + "/m_uiBtnResolve");
+            rory.WaitFor(Resolve + "/m_uiPetNum  \"1/10\"\n");
+
+            RoleState role = m_players.Role("rory");
+            Assert.Equal(0, Assert.Single(role.CompoundPets));
+            Assert.Contains(70000002, role.PetModelsHad);
         }
     }
 }
