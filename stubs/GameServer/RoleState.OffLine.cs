@@ -1,5 +1,5 @@
 // Stand-in of the game's servers: the role's offline hang-up: the time it has left, whether a hang-up card is bought by
-// itself when it runs out, when the role went offline, and what its last time offline earned.
+// itself when it runs out, when the role went offline, what its last time offline earned, and its blessings.
 using System;
 using System.Collections.Generic;
 
@@ -15,5 +15,7 @@ namespace GameServer
         public int OfflineSeconds;
         /// <summary>The last time offline's earnings: item to count.</summary>
         public readonly Dictionary<int, int> OfflineEarned = new Dictionary<int, int>();
+        /// <summary>The blessings the role gave (type 1) and got (type 2), each with the other role and its time.</summary>
+        public readonly List<message.BlessInfo> Blessings = new List<message.BlessInfo>();
     }
 }

@@ -165,5 +165,30 @@ namespace Game.Tests
             Assert.Equal(1, m_players.Role("bo").Equips.Find(e => e.postion > 0).devourLevel);
             Assert.Equal(0, m_players.Role("bo").Count(RoleState.StrengthenStone));
         }
+    
+
+        [Fact]
+        public void AFriendIsBlessedForHangUpTimeOnceADayAndTheRecordListsTheBlessing()
+        {
+            const string Offline = Players.Ui + "ui_offlinewindow(Clone)/";
+            PlayerRun oli = m_players.InWorld("oli");
+            // A friend made (as under Friends): the role of another account, offline.
+            message.LoginRoleInfo ola = m_players.Server.CreateRole(m_players.Server.Login("ola", ""), "Ola", 1, 10000001);
+            m_players.Role("oli").Friends.Add(ola.roleId);
+            const string Row = Offline + "m_listControlFriend/offlinewindow_playerlist(Clone)/";
+            string window = Players.OpenFunction(oli, 79003006, Row + "myName  \"Ola\"\n");
+            oli.Click(Row + "m_objBless");
+            oli.Click(Players.Ui + "ui_profittipswindow(Clone)/m_uiRightBtn");
+            oli.WaitFor(Equipment.Notice("You blessed Ola: 30 min of hang-up time are yours."));
+            string blessed = oli.WaitFor(Row + "m_labelBless  \"Blessed\"\n");
+            oli.Click(Offline + "m_objDetail");
+            string record = oli.WaitFor("ui_givinginformationwindow(Clone)/m_listControl/givinginformationwindow_givinglist(Clone)/m_labelDes  \"You blessed Ola at ");
+
+            Assert.Contains(Offline + "m_labelLeftTime  \"Hang-up time left: 20 h 30 min\"\n", blessed);
+            Assert.Contains(Row + "m_labelBlessNum  \"Blessed today: 1/3\"\n", blessed);
+            Assert.Contains(": 30 min of hang-up time.\"\n", record);
+            Assert.Equal(900, m_players.Role("oli").Coin(1));
+            Assert.Equal(72000 + 3600, m_players.Server.FindRole(ola.roleId).HangUpLeft);
+        }
     }
 }
