@@ -1,7 +1,9 @@
 // Stand-in of the game's servers: the mercenaries (by_basics, their levels by_strengthen). Each by_basics row is sent on
 // entering the world (SResponseBingYongInfoMsg2502; the client never asks) at the role's level of it, a new role's its
 // Initial_level (the stand-in's rule, so that a new role can raise it); a level-up (CBingYongUpLevelMsg2505) takes the
-// items of its level's by_lvlup_consume and gives it the level's down_id (SBingYongUpLevelResultMsg2506); else refused.
+// items of its level's by_lvlup_consume and gives it the level's down_id (SBingYongUpLevelResultMsg2506); else refused. A
+// mercenary is sent out (CBingYongExpeditionMsg2511 -> SBingYongExpeditionResultMsg2512; 2502's expeditionId), and the
+// property window lists each one's properties (CBingYongPropMsg2513 -> SBingYongPropResultMsg2514).
 using System.Collections.Generic;
 using message;
 
@@ -23,7 +25,41 @@ namespace GameServer
             {
                 ret.allBingYong.Add(new BingYongInfo { id = Tables.Int(row, "id"), levelId = BingYongLevel(row) });
             }
+            ret.expeditionId = Role.BingYongOut;
             Send(2502, ret);
+        }
+
+        /// <summary>A mercenary of the role, at a level, is the one sent out (2512); else refused.</summary>
+        void OnBingYongExpedition(CBingYongExpeditionMsg2511 msg)
+        {
+            Dictionary<string, string> row = Tables.Row("by_basics", msg.id);
+            var ret = new SBingYongExpeditionResultMsg2512 { id = msg.id, result = row != null && BingYongLevel(row) > 0 };
+            if (ret.result)
+            {
+                Role.BingYongOut = msg.id;
+            }
+            Send(2512, ret);
+        }
+
+        /// <summary>Each mercenary at a level: its basic_attributes and its level's by_attribute ("property:value,…").</summary>
+        void OnBingYongProps(CBingYongPropMsg2513 msg)
+        {
+            var ret = new SBingYongPropResultMsg2514();
+            foreach (Dictionary<string, string> row in Tables.Rows("by_basics").FindAll(r => BingYongLevel(r) > 0))
+            {
+                var props = new Dictionary<int, int>();
+                foreach (int[] prop in Tables.Costs(row["basic_attributes"] + "," + Tables.Row("by_strengthen", BingYongLevel(row))["by_attribute"]))
+                {
+                    props[prop[0]] = (props.ContainsKey(prop[0]) ? props[prop[0]] : 0) + prop[1];
+                }
+                var info = new BingYongPropInfo { id = Tables.Int(row, "id") };
+                foreach (KeyValuePair<int, int> prop in props)
+                {
+                    info.propValue.Add(RoleState.Prop(prop.Key, prop.Value));
+                }
+                ret.propInfos.Add(info);
+            }
+            Send(2514, ret);
         }
 
         void OnBingYongUpLevel(CBingYongUpLevelMsg2505 msg)

@@ -7,5 +7,7 @@ namespace GameServer
     {
         /// <summary>Each mercenary raised (by_basics id) with its level (a by_strengthen id).</summary>
         public readonly Dictionary<int, int> BingYongLevels = new Dictionary<int, int>();
+        /// <summary>The mercenary sent out (a by_basics id); 0 for none.</summary>
+        public int BingYongOut;
     }
 }

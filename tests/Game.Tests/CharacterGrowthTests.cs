@@ -609,7 +609,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void BingYongRisesForItsItemsAndTooFewGiveTheNotice()
+        public void BingYongRisesForItsItemsTooFewGiveTheNoticeAndAtItsSkillsLevelItIsSentOut()
         {
             const string Window = "ui_bingyong_detailswindow(Clone)";
             const string Level = Window + "/m_UiBingYongTrainPanel/m_uiBingYongLevel  ";
@@ -625,6 +625,15 @@ namespace Game.Tests
             gus.WaitFor(Notice("Not enough materials."));
             Assert.Equal(2, m_players.Role("gus").BingYongLevels[1]);
             Assert.Equal(2, m_players.Role("gus").Count(RoleState.StrengthenStone));
+            // With a stone more it reaches level 3, whose skill lets it be sent out; the property window lists it.
+            m_players.Server.SessionOf("gus").GiveItem(RoleState.StrengthenStone, 1);
+            gus.ClickUntil(Window + "/m_UiBingYongTrainPanel/m_uiLvUpBtn", Level + "\"Level 3\"\n");
+            gus.Click(Window + "/m_UiBingYongTrainPanel/m_uiSkillBtn");
+            gus.WaitFor(Window + "/m_UiBingYongTrainPanel/m_uiSkillStaus\n");
+            gus.Click(Window + "/m_uiUiBingYongGSPanel/m_uiTipsBtn");
+            gus.WaitFor("ui_bingyong_propertywindow(Clone)/m_uiTableItem/bingyongdetailswindow_propertymodel(Clone)/propertyName  \"Iron Guard\"\n");
+            gus.Click("ui_bingyong_propertywindow(Clone)/m_uiReturnButton");
+            Assert.Equal(1, m_players.Role("gus").BingYongOut);
             gus.Click(Window + "/m_uiBackBtn");
             gus.WaitFor(shown => !shown.Contains("ui_bingyong_mainwindow(Clone)\n"), "the window closed");
         }
