@@ -284,6 +284,10 @@ namespace Player
             { "UiProfessionListDesigner.professionsTable", "listPage" },
         };
 
+        /// <summary>A kept root ("View.field") that is the object holding the view's own widgets, which its code shows and hides
+        /// with it: each of the market's modules (its buy tab's lists, its tabs).</summary>
+        static readonly string[] Roots = { "BlackMarketMoudleBase.m_trsMoudleRoot" };
+
         /// <summary>View script to the label its code finds under the prefab's root by path.</summary>
         static readonly Dictionary<string, string> Labels = new Dictionary<string, string>
         {
@@ -618,7 +622,7 @@ namespace Player
             }
             if (typeof(Transform).IsAssignableFrom(fieldType))
             {
-                return newChild(host, name).transform;
+                return (Array.IndexOf(Roots, type.Name + "." + name) >= 0 ? owner : newChild(host, name)).transform;
             }
             if (!typeof(Component).IsAssignableFrom(fieldType) || fieldType.IsAbstract || depth >= MaxDepth)
             {

@@ -150,6 +150,8 @@ namespace Game.Tests
             seller.Click(Shop + "OnBuyBtnClick");
             seller.WaitFor(screen => m_players.Role(user).Items.ContainsKey(30100001), "the potion bought");
             seller.Click(Main + "OnClickOpenMall");
+            // The tabs take clicks once the window is shown on its buy tab (the sell tab's module hidden till then).
+            seller.WaitFor(Market + "m_aBuyModle/m_uiHeadLabel  \"");
             seller.Click(Market + "m_aSellToggle");
             seller.Click(Market + "m_aSellMoudle/m_aMyItem/m_aItemTable/blackmarketwindow_myitom_molde(Clone)/m_aClickBtn");
         }
@@ -231,6 +233,9 @@ namespace Game.Tests
 
             Assert.Contains(Others + "m_aCurrPrice  \"100\"\n", others);
             Assert.Contains(Favorite + "m_aItemPanel/m_LabelName  \"Healing Potion\"\n", favorites);
+            // The buy tab shows the chosen type's module alone, and the window the chosen tab's.
+            Assert.DoesNotContain(Buy + "m_aItemList/", favorites);
+            Assert.DoesNotContain(Market + "m_aTaobaoModle/", favorites);
             Assert.Equal(1100, m_players.Role("amy").Coin(1));
             Assert.Equal(900, m_players.Role("bob").Coin(1));
         }
