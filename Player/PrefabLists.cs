@@ -144,6 +144,14 @@ namespace Player
                         CurveList(list);
                     }
                 }
+                if (script is UiNationalTreasureDetailsDesigner)
+                {
+                    // The treasures' stage panels show their roots once the first tween of their group has played (the check's
+                    // second plays alone for its training): their groups' tweens.
+                    Tweens(Field<Component>(script, "m_iCheckPanel"), "m_arrTweenerCheck", 2);
+                    Tweens(Field<Component>(script, "m_iInlayPanel"), "m_arrTweenerInlay", 1);
+                    Tweens(Field<Component>(script, "m_iChartPanel"), "m_arrTweenerChart", 1);
+                }
             }
             else if (script is UiBingYongDetailsDesigner)
             {
@@ -455,6 +463,17 @@ namespace Player
                 points[i] = PrefabContent.NewChild(list.gameObject, "BezierPoint" + i).transform;
             }
             SetField(list, "BezierPoint", points);
+        }
+
+        /// <summary>A panel's tween group: as many tweens, each on a child named after the group and its place.</summary>
+        static void Tweens(Component panel, string field, int count)
+        {
+            var tweens = new UITweener[count];
+            for (int i = 0; i < count; i++)
+            {
+                tweens[i] = PrefabContent.NewChild(panel.gameObject, field + i).AddComponent<TweenPosition>();
+            }
+            SetField(panel, field, tweens);
         }
 
         /// <summary>Sets a field the script's type or a base type declares.</summary>

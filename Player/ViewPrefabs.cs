@@ -265,6 +265,17 @@ namespace Player
             { "UpGradeInfo.m_ExpBookTable", "m_UpLevelObj" },
             { "UpGradeInfo.m_UpGradeMoney0", "m_UpLevelObj" },
             { "UpGradeInfo.m_UpGradeMoney1", "m_UpLevelObj" },
+            // The treasures' check panel shows its treasure's general information (name, power, properties, unlock) inside its
+            // root, which it hides when it leaves the check; the inlay its current element inside the element's root; the chart
+            // all of itself inside the chart's root, which it shows once in the chart and hides when it leaves.
+            { "UiNationalTreasureCheckPanel.m_objGSRoot", "m_objInfo" },
+            { "UiNationalTreasureCheckPanel.m_iGsPanel", "m_objInfo" },
+            { "UiNationalTreasureCheckPanel.m_objProps", "m_objInfo" },
+            { "UiNationalTreasureCheckPanel.m_lblTreasureName", "m_objInfo" },
+            { "UiNationalTreasureCheckPanel.m_objUnLock", "m_objInfo" },
+            { "UiNationalTreasureCheckPanel.m_iRPUnlockPanel", "m_objInfo" },
+            { "UiNationalTreasureInlayPanel.m_sprCurrFiveElement", "m_objFiveElementRoot" },
+            { "UiNationalTreasureChartPanel.*", "m_objChartRoot" },
             // The profession's detail page (its row, text, learn and back buttons) is inside the page's root, which the list
             // hides.
             { "UiProfessionListDesigner.infoPanel", "detailPage" },

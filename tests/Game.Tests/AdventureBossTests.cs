@@ -280,8 +280,8 @@ namespace Game.Tests
             string list = Players.OpenFunction(nat, 79003013, Seal + "/m_labelName  \"Jade Seal\"\n");
             nat.Click(Seal + "/m_rootClick");
             nat.Click(Details + "/m_iListPanel/m_objCheck");
-            string check = nat.WaitFor(Details + "/m_iCheckPanel/m_objUnLock\n");
-            nat.Click(Details + "/m_iCheckPanel/m_objUnLock");
+            string check = nat.WaitFor(Details + "/m_iCheckPanel/m_objInfo/m_objUnLock\n");
+            nat.Click(Details + "/m_iCheckPanel/m_objInfo/m_objUnLock");
             string unlock = nat.WaitFor(Unlock + "/m_lblConsume  \"Jade shard 0/1\"\n");
             nat.Click(Unlock + "/m_objUnlockBtn");
             nat.WaitFor(High + "ui_commonnoticewindow(Clone)/m_trsFAreaParent/commonnoticewindow_barea_itemtips(Clone)/m_ulableTxt  \"Not enough materials.\"\n");
@@ -292,16 +292,19 @@ namespace Game.Tests
             Players.OpenFunction(nat, 79003013, Seal + "/m_rootClick\n");
             nat.Click(Seal + "/m_rootClick");
             nat.Click(Details + "/m_iListPanel/m_objCheck");
-            nat.Click(Details + "/m_iCheckPanel/m_objUnLock");
+            nat.Click(Details + "/m_iCheckPanel/m_objInfo/m_objUnLock");
             nat.WaitFor(Unlock + "/m_lblConsume  \"Jade shard 1/1\"\n");
             nat.Click(Unlock + "/m_objUnlockBtn");
             string unlocked = nat.WaitFor(screen => !screen.Contains(Unlock + "\n") && role.NationalTreasures.Count == 1, "the seal unlocked");
             CloseNationalTreasure(nat);
 
             Assert.Contains(Seal + "/m_labelName  \"Bronze Bell\"\n", list);
-            Assert.Contains(Details + "/m_iCheckPanel/m_lblTreasureName  \"Jade Seal\"\n", check);
+            // The list shows no hidden stage's part: the check's information and the chart are inside their roots.
+            Assert.DoesNotContain("/m_lblTreasureName", list);
+            Assert.DoesNotContain("/m_arrChartHoleTran0", list);
+            Assert.Contains(Details + "/m_iCheckPanel/m_objInfo/m_lblTreasureName  \"Jade Seal\"\n", check);
             Assert.Contains(Unlock + "/m_lblName  \"Jade Seal\"\n", unlock);
-            Assert.DoesNotContain(Details + "/m_iCheckPanel/m_objUnLock\n", unlocked);
+            Assert.DoesNotContain(Details + "/m_iCheckPanel/m_objInfo/m_objUnLock\n", unlocked);
             Assert.Equal(1, role.NationalTreasures[0].id);
             Assert.Equal(0, role.Count(50800175));
         }
@@ -323,7 +326,7 @@ namespace Game.Tests
             Players.OpenFunction(nar, 79003013, Seal + "/m_rootClick\n");
             nar.Click(Seal + "/m_rootClick");
             nar.Click(Details + "/m_iListPanel/m_objCheck");
-            nar.Click(Details + "/m_iCheckPanel/m_objUnLock");
+            nar.Click(Details + "/m_iCheckPanel/m_objInfo/m_objUnLock");
             nar.Click(High + "ui_nationaltreasure_unlockwindow(Clone)/m_objUnlockBtn");
             nar.WaitFor(screen => role.NationalTreasures.Count == 1 && screen.Contains(Details + "/m_iCheckPanel/m_objBtnTrain\n"), "the seal unlocked");
             message.Treasure seal = role.NationalTreasures[0];
@@ -341,14 +344,14 @@ namespace Game.Tests
             string inlaid = nar.WaitFor(Inlay + "/m_iInlayedJewel/m_lblJewelName");
             nar.Click(Inlay + "/m_objBackBtn");
             nar.Click(Details + "/m_iCheckPanel/m_objBtnChart");
-            nar.Click(Details + "/m_iChartPanel/m_arrChartHoleTran0/nationaltreasuredetailwindow_chartholemodel(Clone)/m_objHoleBox");
+            nar.Click(Details + "/m_iChartPanel/m_objChartRoot/m_arrChartHoleTran0/nationaltreasuredetailwindow_chartholemodel(Clone)/m_objHoleBox");
             nar.Click(HoleInfo + "/m_objUnlockBtn");
             nar.Click(High + "ui_commontooltipitemwindow(Clone)/RightBtnClick");
             nar.WaitFor(screen => seal.chartInfo.holes[0].unlocked && screen.Contains(HoleInfo + "/m_objHoleUpgradeBtn\n"), "the hole unlocked");
             nar.Click(HoleInfo + "/m_objClose");
-            nar.Click(Details + "/m_iChartPanel/m_iUpgradeToggle");
-            nar.Click(Details + "/m_iChartPanel/m_objUpgradeBtn");
-            nar.WaitFor(Details + "/m_iChartPanel/m_lblCurrentLevel  \"Chart level 1\"\n");
+            nar.Click(Details + "/m_iChartPanel/m_objChartRoot/m_iUpgradeToggle");
+            nar.Click(Details + "/m_iChartPanel/m_objChartRoot/m_objUpgradeBtn");
+            nar.WaitFor(Details + "/m_iChartPanel/m_objChartRoot/m_lblCurrentLevel  \"Chart level 1\"\n");
 
             Assert.Contains("Metal gem", inlaid);
             Assert.Equal(50800176, seal.elementStoneGroups[0].stone[0].itemId);
