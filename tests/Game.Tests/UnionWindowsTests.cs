@@ -303,17 +303,46 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AMemberSignsUpForTheOperatingActivityOnce()
+        public void AMemberSignsUpForTheOperatingActivityOnceItsGoOpensTheDungeonAndThePartyTakenPartInGivesItsRewardOnce()
         {
-            PlayerRun bea = Bea();
-            string window = Players.OpenFunction(bea, 79000328, Operate + "m_uiJoinNumLabel  \"0 members signed up.\"\n");
-            bea.Click(Operate + "m_uiSignUpBtn");
-            string signed = bea.WaitFor(Operate + "m_uiJoinNumLabel  \"1 members signed up.\"\n");
-            Close(bea, Operate + "m_uiClose", Operate);
+            const string Row = Operate + "m_uiListControl/guild_operationitem(Clone)";
+            const string Dungeon = Players.Ui + "ui_guilddigong_mainwindow(Clone)/";
+            const string Fires = Players.Ui + "ui_guildparty_acitvityrankwindow(Clone)/";
+            PlayerRun opa = UnionFundsTests.Chairman(m_players, "opa", "Feasters");
+            string window = Players.OpenFunction(opa, 79000328, Operate + "m_uiJoinNumLabel  \"0 members signed up.\"\n");
+            opa.Click(Operate + "m_uiSignUpBtn");
+            string signed = opa.WaitFor(Operate + "m_uiJoinNumLabel  \"1 members signed up.\"\n");
+            // The dungeon's row is in its Go: its click closes the window for the union dungeon's.
+            string dungeonRow = Players.RowOf(window, Row, "/m_uiLabelTitle  \"Union dungeon\"");
+            opa.Click(dungeonRow + "/m_objButton");
+            string dungeon = opa.WaitFor(screen => screen.Contains(Dungeon + "UnionDungeonLv  \"Shadow Crypt\"\n") && !screen.Contains(Operate), "the union dungeon");
+            Close(opa, Dungeon + "CloseButton", Dungeon);
+            // The member takes part in the party (a fire), whose 30 minutes run out: its end is now.
+            StartParty(opa);
+            opa.Click(PartyFight + "OpenBonfire");
+            opa.WaitFor(Fires + "m_uiLabelBonfireCD  \"A bonfire is free to light.\"\n");
+            opa.Click(Fires + "AddFire");
+            opa.WaitFor(Fires + "m_aVitalityPanel/m_aSelfInfo/m_uiLabelFire  \"1\"\n");
+            Close(opa, Fires + "CloseSelf", Fires);
+            m_players.Role("opa").Union.PartyEnd = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            int contribution = m_players.Role("opa").Coin(10);
+            string ended = Players.OpenFunction(opa, 79000328, Row + "/m_objReward\n");
+            string partyRow = Players.RowOf(ended, Row, "/m_uiLabelTitle  \"Union party\"");
+            opa.Click(partyRow + "/m_objButton");
+            opa.WaitFor(Row + "/m_objRewarded\n");
+            // Taken, the row takes no click; opened again it stays taken.
+            opa.Click(partyRow + "/m_objButton");
+            Close(opa, Operate + "m_uiClose", Operate);
+            string again = Players.OpenFunction(opa, 79000328, Row + "/m_objRewarded\n");
+            Close(opa, Operate + "m_uiClose", Operate);
 
-            Assert.Contains(Operate + "m_uiListControl/guild_operationitem(Clone)/m_uiLabelTitle  \"Union dungeon\"\n", window);
             Assert.Contains(Operate + "m_uiSignUpGray\n", signed);
-            Assert.Contains(m_players.Role("bea"), m_players.Role("bea").Union.OperationSignUps);
+            Assert.Contains(m_players.Role("opa"), m_players.Role("opa").Union.OperationSignUps);
+            Assert.Equal(dungeonRow, Players.RowOf(window, Row, "/m_objGo"));
+            Assert.Contains(Dungeon + "OpenButton\n", dungeon);
+            Assert.Equal(partyRow, Players.RowOf(ended, Row, "/m_objReward"));
+            Assert.Equal(partyRow, Players.RowOf(again, Row, "/m_objRewarded"));
+            Assert.Equal(contribution + 1, m_players.Role("opa").Coin(10));
         }
 
         [Fact]

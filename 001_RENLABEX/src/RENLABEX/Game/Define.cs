@@ -918,9 +918,9 @@ namespace RENLABEX.Game
         Atc_reward = 5,          // 奖励可领取
         Atc_rewarded = 6,       // 奖励已领取
         Atc_NoBattle= 7,      //无日程
-        InProgress = 8,
+        InProgress = Atc_go_go_go,
         NextRound = 9,
-        WaitForReward = 10,
+        WaitForReward = Atc_reward,
     }
 
     public enum UnionOperationActivityTimeState
