@@ -343,7 +343,7 @@ namespace Game.Tests
         {
             const string Window = Players.Ui + "ui_secondjob_secondjobmainwindow(Clone)";
             const string Detail = Window + "/detailPage";
-            const string Row = Window + "/professionsTable/secondjobmainwindow_secondjobmodel(Clone)";
+            const string Row = Window + "/listPage/professionsTable/secondjobmainwindow_secondjobmodel(Clone)";
             PlayerRun paul = m_players.InWorld("paul");
 
             string list = Players.OpenFunction(paul, 79002903, Row + "/nameLabel  \"Herbalism\"\n");
@@ -369,6 +369,8 @@ namespace Game.Tests
             paul.Click(Row);
             string detail = paul.WaitFor(Detail + "/studyBtnLabel  \"Forget\"\n");
             Assert.Contains(Detail + "/infoPanel/stateLabel  \"Learned\"\n", detail);
+            // The list page is hidden with the page shown.
+            Assert.DoesNotContain("/professionsTable/", detail);
             Assert.Equal(new[] { 60000001 }, role.Professions);
         }
 
@@ -609,7 +611,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void BingYongRisesForItsItemsAndTooFewGiveTheNotice()
+        public void BingYongRisesForItsItemsTooFewGiveTheNoticeAndAtItsSkillsLevelItIsSentOut()
         {
             const string Window = "ui_bingyong_detailswindow(Clone)";
             const string Level = Window + "/m_UiBingYongTrainPanel/m_uiBingYongLevel  ";
@@ -625,6 +627,15 @@ namespace Game.Tests
             gus.WaitFor(Notice("Not enough materials."));
             Assert.Equal(2, m_players.Role("gus").BingYongLevels[1]);
             Assert.Equal(2, m_players.Role("gus").Count(RoleState.StrengthenStone));
+            // With a stone more it reaches level 3, whose skill lets it be sent out; the property window lists it.
+            m_players.Server.SessionOf("gus").GiveItem(RoleState.StrengthenStone, 1);
+            gus.ClickUntil(Window + "/m_UiBingYongTrainPanel/m_uiLvUpBtn", Level + "\"Level 3\"\n");
+            gus.Click(Window + "/m_UiBingYongTrainPanel/m_uiSkillBtn");
+            gus.WaitFor(Window + "/m_UiBingYongTrainPanel/m_uiSkillStaus\n");
+            gus.Click(Window + "/m_uiUiBingYongGSPanel/m_uiTipsBtn");
+            gus.WaitFor("ui_bingyong_propertywindow(Clone)/m_uiTableItem/bingyongdetailswindow_propertymodel(Clone)/propertyName  \"Iron Guard\"\n");
+            gus.Click("ui_bingyong_propertywindow(Clone)/m_uiReturnButton");
+            Assert.Equal(1, m_players.Role("gus").BingYongOut);
             gus.Click(Window + "/m_uiBackBtn");
             gus.WaitFor(shown => !shown.Contains("ui_bingyong_mainwindow(Clone)\n"), "the window closed");
         }
