@@ -954,9 +954,10 @@ public enum E_Language
     ZH = 106,
     TW = 107,
     TH = 108,
-    OutText_2623 = 109,
-    OutText_2622 = 110,
-    OutText_2621 = 111,
+    // Text members (the war soul bag's notices) carry their txtdata id.
+    OutText_2623 = 90306051,
+    OutText_2622 = 90306052,
+    OutText_2621 = 90306053,
     E_Language_SimplifiedChinese = 112,
     E_Language_English = 113,
     E_Language_Thai = 114,

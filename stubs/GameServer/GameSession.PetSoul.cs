@@ -1,6 +1,6 @@
 // Stand-in of the game's servers: the pets' soul holes (the pet frame's soul tab). Each pet of the role whose pet row
 // names its holes' costs (pet_grid_expend, "item:count" a hole) has that many holes, locked until opened; a hole is
-// opened for its cost (2339 -> 121, 2340). No soul is set in a hole: the souls' tables are not in the data.
+// opened for its cost (2339 -> 121, 2340); a soul set in it (GameSession.PetWarSoul.cs) is given with its level.
 using System.Collections.Generic;
 using message;
 
@@ -8,7 +8,7 @@ namespace GameServer
 {
     public partial class GameSession
     {
-        /// <summary>The pets' soul holes (2315 -> 2316): each hole locked (-1) or opened with no soul (0).</summary>
+        /// <summary>The pets' soul holes (2315 -> 2316): each hole locked (-1) or opened with its soul (0 none).</summary>
         void OnPetSoulHoles(CRequestPetWarSpiritMsg2315 msg)
         {
             var ret = new SResponsePetWarSpiritMsg2316();
@@ -30,7 +30,9 @@ namespace GameServer
                 {
                     var hole = new WarSpriteHoleInfo();
                     hole.posId = i;
-                    hole.warSpriteId = opened != null && opened.Contains(i) ? 0 : -1;
+                    hole.warSpriteId = opened != null && opened.Contains(i) ? SoulIn(petId, i) : -1;
+                    int level;
+                    hole.soulLevel = Role.Souls.TryGetValue(hole.warSpriteId, out level) ? level : 0;
                     pet.holeInfo.Add(hole);
                 }
                 ret.petInfo.Add(pet);

@@ -378,5 +378,60 @@ namespace Game.Tests
             Assert.Equal(2, role.PetLevel);
             Assert.Equal(0, role.Count(10100002));
         }
+
+        [Fact]
+        public void AFoxSoulIsCombinedSetRaisedTakenOutAndGivenBack()
+        {
+            // Rootless: the pet frame may move between the UI roots as its pet's model loads.
+            const string Souls = "ui_pet_ghostwindow(Clone)";
+            const string Hole = Souls + "/m_uiPetWarSoulRightTable/ghostwindow_ghostmodel(Clone)";
+            const string Combine = "ui_pet_ghostsynthesiswindow(Clone)";
+            const string Check = "ui_pet_ghostcheckwindow(Clone)";
+            const string Bag = "ui_pet_ghostbagwindow(Clone)";
+            const string Tip = Players.Ui + "ui_commontooltipwindow(Clone)";
+            PlayerRun otto = m_players.InWorld("otto");
+            // The role's five Strengthening stones and one more: three open the hole, two combine, one raises.
+            m_players.Server.SessionOf("otto").GiveItem(RoleState.StrengthenStone, 1);
+
+            Players.OpenFunction(otto, 79000107, Pet + "/m_uiPetNum");
+            otto.ClickUntil("ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)#5/m_uiToggle", Hole + "/m_uiTiaoJianRoot\n");
+            otto.Click(Hole + "/m_uiBtnSoulOpen");
+            otto.WaitFor(Hole + "/m_uiXiangQianRoot\n");
+            // The Spirit fox's souls (2342 -> 2343), its Fox soul combined for two stones (2319 -> 121, 2320).
+            otto.Click(Souls + "/m_uiBtnCompound");
+            otto.Click(Combine + "/m_uiTable/ghostsynthesiswindow_ghostmodel(Clone)/m_uiCombineButton");
+            otto.Click(Check + "/m_uiBtnCompound");
+            otto.WaitFor("/m_ulableTxt  \"Soul combined.\"\n");
+            otto.WaitFor(Combine + "/m_uiTable/ghostsynthesiswindow_ghostmodel(Clone)/m_uiCombinedLabel\n");
+            otto.Click(Check + "/m_uiBtnClose");
+            otto.Click(Combine + "/m_uiClose");
+            // The opened hole's soul bag (2321 -> 2322): the soul set in it (2323 -> 2324).
+            otto.Click(Hole + "/m_uiBtnSoulOpen");
+            otto.WaitFor(Bag + "/m_uiSoulList/ghostbagwindow_model(Clone)/m_uiSoulLevel  \"0\"\n");
+            otto.Click(Bag + "/m_uiBtnXiangQian");
+            otto.WaitFor(screen => !screen.Contains(Bag + "\n") && screen.Contains(Hole + "/m_uiSoulName  \"Fox soul\"\n"), "the soul in its hole");
+            // Raised for a stone to its highest level (2325 -> 121, 2326); once more: the code's notice.
+            otto.Click(Hole + "/m_uiBtnSoulOpen");
+            // The bag's buttons come with its soul chosen, once its list came.
+            otto.WaitFor(Bag + "/m_uiBtnXieXia\n");
+            otto.Click(Bag + "/m_uiBtnUpgrade");
+            otto.WaitFor(Bag + "/m_uiSoulList/ghostbagwindow_model(Clone)/m_uiSoulLevel  \"1\"\n");
+            otto.Click(Bag + "/m_uiBtnUpgrade");
+            otto.WaitFor("/m_ulableTxt  \"The soul is at its highest level.\"\n");
+            // Taken out (2323 -> 2324), then given back: what it returns (2334 -> 2335), confirmed (2336 -> 121, 2337).
+            otto.Click(Bag + "/m_uiBtnXieXia");
+            otto.WaitFor(screen => !screen.Contains(Bag + "\n"), "the bag closed");
+            Assert.Empty(m_players.Role("otto").SoulPlaces);
+            otto.Click(Hole + "/m_uiBtnSoulOpen");
+            otto.WaitFor(Bag + "/m_uiBtnXiangQian\n");
+            otto.Click(Bag + "/m_uiBtnReversion");
+            otto.WaitFor(Tip + "/m_UILabelMsgContent  \"The soul goes back for 50% of its cost: Strengthening stonex1 \"\n");
+            otto.Click(Tip + "/m_objRightBtn");
+            otto.WaitFor(screen => !screen.Contains(Bag + "\n"), "the bag closed");
+
+            RoleState role = m_players.Role("otto");
+            Assert.Empty(role.Souls);
+            Assert.Equal(1, role.Count(RoleState.StrengthenStone));
+        }
     }
 }

@@ -658,10 +658,11 @@ namespace RENLABEX.Ui
         UpgradeAndDischargeType = 2,//开启强化和卸下
         MosaicType=3,//开始镶嵌
         UpgradeAndMosaicType=4,//开启强化镶嵌
-        BagSoulItem = 5,
-        FightingSoulPosItem = 6,
-        BagSoulWaitWearItem = 7,
-        FightingSoulPosEmptyItem = 8,
+        // The soul bag window's names of them: a soul of the bag, a hole's soul, a soul to set, an empty hole.
+        BagSoulItem = UpgradeType,
+        FightingSoulPosItem = UpgradeAndDischargeType,
+        BagSoulWaitWearItem = UpgradeAndMosaicType,
+        FightingSoulPosEmptyItem = MosaicType,
     }
     public enum E_OpenTeamType
     {

@@ -1,11 +1,12 @@
 namespace RENLABEX.Ui
 {
     /// <summary>
-    /// Values of E_XiangQianXieXiaOperate as its callers use them.
+    /// Values of E_XiangQianXieXiaOperate as its callers use them: the answer to a put on or off (2324,
+    /// CLogicPet.HandlePetWarSpritePutOnOrOffResult) reads type 1 as put on and any other as taken off.
     /// </summary>
     public enum E_XiangQianXieXiaOperate
     {
-        XiangQian = 0,
-        XieXia = 1,
+        XiangQian = 1,
+        XieXia = 2,
     }
 }
