@@ -1,4 +1,5 @@
-// Stand-in of the game's servers: the wing window's use button (a wing the role opened is worn, the worn one taken off).
+// Stand-in of the game's servers: the wing window's use button (a wing the role opened is worn, the worn one taken off)
+// and its soul feathers.
 using message;
 
 namespace GameServer
@@ -21,6 +22,15 @@ namespace GameServer
             ret.wingId = msg.wingId;
             ret.wingType = msg.wingType;
             Send(1475, ret);
+        }
+
+        /// <summary>
+        /// The role's soul feathers, asked with the wing list as the wing window opens (2645 -> 2646): none, as the soul
+        /// feathers' table (back_decoration_hy) has no rows and nothing gives one.
+        /// </summary>
+        void OnWingSoulFeathers(CWingSoulFeather2645 msg)
+        {
+            Send(2646, new SWingSoulFeather2646());
         }
     }
 }
