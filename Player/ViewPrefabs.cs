@@ -291,6 +291,12 @@ namespace Player
             // its sold-out state, each of which the card's purchase hides or shows.
             { "UIWelfareGrowthMonthCard_BuyPopupDesigner.m_tipsLabel", "m_buyStateGo" },
             { "UIWelfareGrowthMonthCard_BuyPopupDesigner.m_remainLabel", "m_selloutStateGo" },
+            // A group buy's row shows its discounted price inside its part that no discount hides, and its row and buy window
+            // their discount inside the sale mark.
+            { "UiOperateActivityGroupBuyListItemPanel.NowCurrencyIcon", "NowPriceRoot" },
+            { "UiOperateActivityGroupBuyListItemPanel.NowPriceLable", "NowPriceRoot" },
+            { "UiOperateActivityGroupBuyListItemPanel.ItemOnSaleNumLable", "ItemOnSaleMarkRoot" },
+            { "UiOperateActivityGroupBuyBuyDesigner.ItemOnSaleNumLable", "ItemOnSaleMarkRoot" },
             // The add-friend window's no-data text is inside its notice, which a list with rows hides.
             { "UiFriendListDesigner.nothingShow_label", "nothingShow" },
             // The party's fire list's no-data text is inside its notice, which the code hides once a fire is lit.

@@ -17,6 +17,8 @@ namespace GameServer
         public int OperateDailyOn;
         /// <summary>The direct purchase's packs bought, by pack id, with how often.</summary>
         public readonly Dictionary<int, int> DirectSellsBought = new Dictionary<int, int>();
+        /// <summary>The operate window's group buys the role bought, by id, with how many.</summary>
+        public readonly Dictionary<int, int> GroupBuys = new Dictionary<int, int>();
         /// <summary>The advertisement's collection tasks taken, by position.</summary>
         public readonly HashSet<int> PreheatTaken = new HashSet<int>();
         /// <summary>The day (yyyymmdd) the role last voted for a festival, and the festival it voted for.</summary>

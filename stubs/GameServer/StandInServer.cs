@@ -43,6 +43,8 @@ namespace GameServer
         public int NextUnionId = 1;
         /// <summary>The festival vote's count for each festival (multipactiveday id), under SocialLock.</summary>
         public readonly Dictionary<int, int> FestivalVotes = new Dictionary<int, int>();
+        /// <summary>The operate window's group buys: how many all roles bought of each, by id, under SocialLock.</summary>
+        public readonly Dictionary<int, int> GroupBuys = new Dictionary<int, int>();
         /// <summary>The confession wall's posts of every role, newest last.</summary>
         public readonly List<message.LoveContent> Confessions = new List<message.LoveContent>();
 

@@ -175,5 +175,38 @@ namespace Game.Tests
 
             Assert.Empty(role.DirectSellsBought);
         }
+
+        [Fact]
+        public void GroupBuyPageSellsTheBundleForSilverUpToTheRolesMost()
+        {
+            PlayerRun sue = m_players.InWorld("sue");
+            RoleState role = m_players.Role("sue");
+            const string Row = Operate + "thePanel_ts/operate_groupshopwindow(Clone)/ListTable/operatewindow_groupshoplistmodel(Clone)/";
+            const string Buy = Players.Ui + "ui_grouoshop_buywindow(Clone)/";
+            int silver = role.Coin(2);
+            int potions = role.Count(30100001);
+
+            // The operate window's group buy page (its activity of form 124) asks for the group buys (1761 -> 1762).
+            OpenOperatePage(sue, "Group buy");
+            string row = sue.WaitFor(Row + "BuyLimitLabel  \"You may buy 5 of 5\"\n");
+            Assert.Contains(Row + "ShopItemName  \"Potion bundle\"\n", row);
+            Assert.Contains(Row + "OldPriceLable  \"2000\"\n", row);
+            sue.Click(Row + "GotoBtn");
+            sue.WaitFor(Buy + "PriceLable  \"2000\"\n");
+            // More than the role's most: the code's notice, the count stays at the most.
+            sue.Type("type " + Buy + "m_aValueSetter/m_aInputNum 6\n");
+            sue.WaitFor(Players.Notice + "  \"That is the most you can buy.\"\n");
+            sue.WaitFor(Buy + "PriceLable  \"10000\"\n");
+            // One bought (1763 -> 1764): its Silver taken, the bundle's potion in the bag, one fewer left to buy.
+            sue.Type("type " + Buy + "m_aValueSetter/m_aInputNum 1\n");
+            sue.WaitFor(Buy + "PriceLable  \"2000\"\n");
+            sue.Click(Buy + "btn_ok");
+            sue.WaitFor(Row + "BuyLimitLabel  \"You may buy 4 of 5\"\n");
+            CloseOperateWindow(sue);
+
+            Assert.Equal(silver - 2000, role.Coin(2));
+            Assert.Equal(potions + 1, role.Count(30100001));
+            Assert.Equal(1, role.GroupBuys[1]);
+        }
     }
 }
