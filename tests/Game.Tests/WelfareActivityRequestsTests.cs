@@ -208,5 +208,31 @@ namespace Game.Tests
             Assert.Equal(potions + 1, role.Count(30100001));
             Assert.Equal(1, role.GroupBuys[1]);
         }
+
+        [Fact]
+        public void RankBattlePageShowsTheRolesPlaceInTheLevelRankAndOpensTheRank()
+        {
+            PlayerRun tom = m_players.InWorld("tom");
+            RoleState role = m_players.Role("tom");
+            const string Page = Operate + "thePanel_ts/operate_rankbattlewindow(Clone)/";
+            const string Rank = Players.Ui + "ui_rankbattlerankwindow(Clone)/";
+
+            // The rank battle page (its activity of form 122) asks for its ranks (1687 -> 1688) and the open one's details
+            // (1689 -> 1690): the role's place among the server's roles by level, and the places' rewards.
+            OpenOperatePage(tom, "Level rank");
+            string page = tom.WaitFor(Page + "RankName  \"Level rank\"\n");
+            int place = 1 + m_players.Server.Roles().FindAll(r => r.level > role.Info.level || r.level == role.Info.level && r.roleId < role.Info.roleId).Count;
+            Assert.Contains(Page + "SelfRankLevel  \"" + place + "\"\n", page);
+            Assert.Contains(Page + "SelfRankValue  \"" + role.Info.level + "\"\n", page);
+            Assert.Contains(Page + "theLeftPanel_ts/rankbattlewindowlist_model(Clone)/titleLabel  \"First place\"\n", page);
+            Assert.Contains(Page + "BottomTipLabel  \"The rank is open: rise in it for its rewards.\"\n", page);
+            // Its rank window lists the level rank (647 -> 648).
+            tom.Click(Page + "OpenRankWindowBtn");
+            string rank = tom.WaitFor(Rank + "InfoTipLabel  \"The rank's rewards go out by place when it closes.\"\n");
+            Assert.Contains(Rank + "TitleLabel  \"Level rank\"\n", rank);
+            Assert.Contains("/rankbattlerankwindowlist_model(Clone)/RankName  \"" + role.Info.roleName + "\"\n", rank);
+            tom.Click(Rank + "CloseBtn");
+            CloseOperateWindow(tom);
+        }
     }
 }
