@@ -754,8 +754,8 @@ namespace RENLABEX.Game
         private List<CTargetGiftInfo> lt7DaysGift;
         public System.Action<List<int>> RefreshTargetStateNotify;
         private int mSevenDayTimer;
-        public Dictionary<int, CPeriodicityTargetInfo> dic_Periodicitys;
-        public Dictionary<int, CPeriodicityTargetLibInfo> dic_PeriodicityLibs;
+        public Dictionary<int, CPeriodicityTargetInfo> dic_Periodicitys = new Dictionary<int, CPeriodicityTargetInfo>();
+        public Dictionary<int, CPeriodicityTargetLibInfo> dic_PeriodicityLibs = new Dictionary<int, CPeriodicityTargetLibInfo>();
         public System.Action ShowPeriodicityUINotify;
         public System.Action<int, int, int> RefreshPeriodicityGetAwardNotify;
         public System.Action<int> RefreshPeriodicityRedPoint;
