@@ -36,6 +36,10 @@ namespace Player
             { "CopySelectWindow_CopyModel", "UiInstanceGroupItemPanel" },
             // The dragon vein rank list takes its row's path through a property (strItemPanelPath).
             { "DragonVein_RankListWindow_RankListModel", "UiDragonVeinRankItemPanel" },
+            // The ladder ranking's rows, which its window loads by a path it keeps and takes as their base
+            // UiLadderRankingModelParent.
+            { "FriendsRankingWindow_FriendsRankingModel", "UiLadderFriendsRankingModelPanle" },
+            { "FriendsRankingWindow_CampRankingModel", "UiLadderRankingCampModelPanel" },
             // The confession wall's @ window: the view that takes its logic UiConfessionWallAtFriendLogic.
             { "ui_ConfessionWall_CheckWindow", "UiConfessionAtFriendDesigner" },
             // The chat window's view is named apart from its logic UiChatMainLogic.
@@ -172,6 +176,8 @@ namespace Player
             { "UiConfessionDesigner.m_uiArrThemeType", 1 },
             // The pet battle tab's teammates, a panel a place of the team past its leader (CPetBattleInfo.arrPetBattleParam: four).
             { "UiPetSetUpBattleDesigner.m_uiPetTeammate", 4 },
+            // Another role's card shows the pets of its battle team, a panel a place of the team (its leader and four more).
+            { "UiPersonalInfoDesigner.m_arrPetModelPanel", 5 },
             // The pet formation's eyes, five places a formation (UiPetFormationDesigner.InitPetModel, pet_formation's blocks).
             { "UiPetFormationDesigner.m_uiPetFormationEyesList", 5 },
             // The chapter window's entrances are the chapter table's rows, which the player's part adds (PrefabLists).
@@ -316,6 +322,13 @@ namespace Player
             { "UiUnionOrderDesigner.m_uiLabelRefreshMoney", "m_traRefreshMoneyRoot" },
             { "UiUnionOrderDetailPanel.m_uiProgressTreasureDownCount", "m_traTreasureDownCount" },
             { "UiUnionOrderDetailPanel.m_uiLabelTreasureDownCount", "m_traTreasureDownCount" },
+            // The trades tab's level-up (the book uses left, the experience a time, the books and the costs) is inside the level-up
+            // state's root, which the upgrade state hides (its grade upgrade goes in the upgrade state's root: SkillViews).
+            { "UpGradeInfo.m_TodayTime", "m_UpLevelObj" },
+            { "UpGradeInfo.m_IncreasedExp", "m_UpLevelObj" },
+            { "UpGradeInfo.m_ExpBookTable", "m_UpLevelObj" },
+            { "UpGradeInfo.m_UpGradeMoney0", "m_UpLevelObj" },
+            { "UpGradeInfo.m_UpGradeMoney1", "m_UpLevelObj" },
             // The profession's detail page (its row, text, learn and back buttons) is inside the page's root, which the list
             // hides.
             { "UiProfessionListDesigner.infoPanel", "detailPage" },
@@ -327,6 +340,12 @@ namespace Player
             { "UiProfessionListDesigner.studyBtnLabel", "detailPage" },
             { "UiProfessionListDesigner.studyBtn", "detailPage" },
             { "UiProfessionListDesigner.backBtn", "detailPage" },
+            // Its list page (the places left, their hint and the list of professions) is inside the list's root, which a row's
+            // page hides.
+            { "UiProfessionListDesigner.nextLearnLabel", "listPage" },
+            { "UiProfessionListDesigner.lastLearnCount", "listPage" },
+            { "UiProfessionListDesigner.scrollView", "listPage" },
+            { "UiProfessionListDesigner.professionsTable", "listPage" },
         };
 
         /// <summary>View script to the label its code finds under the prefab's root by path.</summary>

@@ -193,16 +193,21 @@ namespace Game.Tests
             PlayerRun oda = m_players.InWorldAs("oda", "Oda", 1);
             PlayerRun pia = m_players.InWorldAs("pia", "Pia", 1);
             m_server.SessionOf("oda").GiveItem(30100001, 1);
+            RoleState odas = m_server.FindRole("Oda");
+            RoleState pias = m_server.FindRole("Pia");
+            lock (m_server.SocialLock)
+            {
+                odas.Friends.Add(pias.Info.roleId);
+                pias.Friends.Add(odas.Info.roleId);
+            }
 
-            // Oda names Pia, from the others in her map, in a post.
+            // Oda names Pia, her friend (the @ window's first tab), in a post.
             Players.OpenFunction(oda, 79000276, Wall + "/m_uiBtnConfession\n");
             oda.Click(Wall + "/m_uiBtnConfession");
             oda.Click(Theme + "/m_uiArrThemeType0/m_uiThemeToggle");
             oda.Click(Theme + "/m_uiBtnGenerate");
             oda.WaitFor(Theme + "/m_uiConfessionContentLabel  \"Thank you for the help on the road.\"");
             oda.Click(Theme + "/m_uiBtnAt");
-            oda.Click(Check + "/m_uiToggleOther");
-            oda.Click(Check + "/m_objReturn");
             oda.WaitFor(Check + "/m_listControl/confessionwall_check_list(Clone)/m_LabelName  \"Pia\"");
             oda.Click(Check + "/m_listControl/confessionwall_check_list(Clone)/m_uiToggle");
             oda.Click(Check + "/m_objSure");
@@ -247,6 +252,29 @@ namespace Game.Tests
 
             Assert.Equal(potions + 2, quins.Count(30100001));
             Assert.Contains(1, quins.RecallTasksTaken);
+        }
+
+        [Fact]
+        public void LadderRankingListsTheRoleAndItsFriendsByTheLaddersPoints()
+        {
+            const string Row = Ui + "ui_rank_friendsrankingwindow(Clone)/m_LeaderboardTable/friendsrankingwindow_friendsrankingmodel(Clone)";
+            PlayerRun sal = m_players.InWorldAs("sal", "Sal", 1);
+            RoleState sals = m_server.FindRole("Sal");
+            RoleState tom = m_server.FindRole(m_server.CreateRole(m_server.Login("tom", ""), "Tom", 1, int.Parse(Players.Job)).roleId);
+            lock (m_server.SocialLock)
+            {
+                sals.Friends.Add(tom.Info.roleId);
+                tom.Friends.Add(sals.Info.roleId);
+            }
+            tom.Record(1).Points = 20;
+
+            Players.OpenFunction(sal, 79003102, Ui + "ui_rank_3v3arenawindow(Clone)/m_uiBtnRanking\n");
+            sal.Click(Ui + "ui_rank_3v3arenawindow(Clone)/m_uiBtnRanking");
+            string ranks = sal.WaitFor(screen => screen.Contains(Row + "/m_uiName  \"Tom\"") && screen.Contains(Row + "/m_uiName  \"Sal\""), "Tom and Sal ranked");
+
+            Assert.EndsWith("#1", Players.RowOf(ranks, Row, "/m_uiName  \"Tom\""));
+            Assert.Contains(Row + "/m_StarNember  \"x20\"", ranks);
+            Assert.Contains(Ui + "ui_rank_friendsrankingwindow(Clone)/m_aTeamMySelf/m_uiName  \"Sal\"", ranks);
         }
     }
 }
