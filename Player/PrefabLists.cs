@@ -1,9 +1,9 @@
 // The player's part: the lists of panels and widgets that a view's prefab holds and no code makes, for the windows of the
-// function menu, the main window's function buttons, activities, welfare (with its sign-in, month card, daily gift and
-// growth fund tabs), ranks, pets, mounts, wings, achievements, dungeons, quick use, the confession's rings, the marriage
-// equipment's stars, the photo and film windows, the offline reward, the personal dungeon's map, the expedition, the
-// snowman, the national treasures, the chapters, the jigsaw and the celebration's gift page. Each is a blank child named
-// after what it stands for, added to the view's kept list.
+// function menu, the main window's function buttons, activities, welfare (with its sign-in, month card, daily gift,
+// growth fund, exchange, invite, growth card and tomb order tabs), ranks, pets, mounts, wings, achievements, dungeons,
+// quick use, the confession's rings, the marriage equipment's stars, the photo and film windows, the offline reward, the
+// personal dungeon's map, the expedition, the snowman, the national treasures, the chapters, the jigsaw and the
+// celebration's gift page. Each is a blank child named after what it stands for, added to the view's kept list.
 using System.Collections.Generic;
 using System.Reflection;
 using RENLABEX.Data;
@@ -38,9 +38,11 @@ namespace Player
                     List<int>(board, "m_aNeedMovePositionY").Add(0);
                     board.m_uiProgressBar.foregroundWidget = PrefabContent.NewChild(board.m_uiProgressBar.gameObject, "Foreground").AddComponent<UISprite>();
                 }
-                // The tabs of the sign-in, the month card, the daily gift and the growth fund: a toggle each, named after its type.
+                // The tabs of the sign-in, the month card, the daily gift, the growth fund, the gift codes' exchange, the
+                // invite code, the growth month card and the two tomb orders: a toggle each, named after its type.
                 var tabs = new List<UiWelfareMianWindowDesigner.WelfareChooseItem>();
-                foreach (E_WelfareEnmu type in new[] { E_WelfareEnmu.SignIn, E_WelfareEnmu.MonthCard, E_WelfareEnmu.DailyBuy, E_WelfareEnmu.GrowFund })
+                foreach (E_WelfareEnmu type in new[] { E_WelfareEnmu.SignIn, E_WelfareEnmu.MonthCard, E_WelfareEnmu.DailyBuy, E_WelfareEnmu.GrowFund, E_WelfareEnmu.UW_ExChange, E_WelfareEnmu.UW_InvitationCode, E_WelfareEnmu.UW_GrowthMonthCard,
+                    E_WelfareEnmu.UW_InvertedBucket, E_WelfareEnmu.UW_SuperInvertedBucket })
                 {
                     tabs.Add(new UiWelfareMianWindowDesigner.WelfareChooseItem { m_eWelfareType = type, m_uiToggleChoose = PrefabContent.NewChild(prefab, type.ToString()).AddComponent<UIToggle>() });
                 }
@@ -82,10 +84,49 @@ namespace Player
                 GameObject refine = Field<Transform>(script, "EDQH_XilianPanelRoot").gameObject;
                 ViewPrefabs.AddWidgets(refine, refine.AddComponent<UiEightDiagramLianhuaPanel>(), 1, PrefabContent.NewChild);
             }
+            else if (script is UiTombOrderPanel || script is UiSuperTombOrderPanel)
+            {
+                // The tomb order's level header, pages (the levels, the tasks and the shop) and overlays (the season's tasks,
+                // the levels to buy) hold their widgets, which the panel shows and hides with them.
+                foreach (KeyValuePair<string, string[]> part in s_tombOrderParts)
+                {
+                    foreach (string field in part.Value)
+                    {
+                        object widget = Field<object>(script, field);
+                        foreach (object one in widget is System.Array ? (System.Array)widget : new[] { widget })
+                        {
+                            TransformOf(one).SetParent(TransformOf(Field<object>(script, part.Key)), false);
+                        }
+                    }
+                }
+                Object.DestroyImmediate(Field<UiTombOrderTogglePanel[]>(script, "TogglePanels")[0].gameObject);
+                // The levels to buy: one choice at a time (one group).
+                foreach (UiTombOrderBuyLevelItem item in Field<UiTombOrderBuyLevelItem[]>(script, "payLevelItems"))
+                {
+                    item.toggle.group = (int)E_WelfareEnmu.UW_InvertedBucket;
+                }
+                // The pages: a toggle each (one group), whose object is its page.
+                var toggles = new List<UiTombOrderTogglePanel>();
+                foreach (string page in new[] { "tombObj", "taskObj", "payObj" })
+                {
+                    GameObject child = PrefabContent.NewChild(prefab, page + "Toggle");
+                    var toggle = child.AddComponent<UiTombOrderTogglePanel>();
+                    toggle.Toggle = child.AddComponent<UIToggle>();
+                    toggle.Toggle.group = (int)E_UIForType.Ui_Welfare;
+                    toggle.obj = Field<GameObject>(script, page);
+                    toggles.Add(toggle);
+                }
+                SetField(script, "TogglePanels", toggles.ToArray());
+            }
             else if (script is UiGrowFundPanel)
             {
                 // The growth fund's list: one cell a line.
                 Field<RENLABEXListControl>(script, "controlList").m_nCellHorizonCount = 1;
+            }
+            else if (script is UiSelfSelectWheelDesigner)
+            {
+                // The select wheel's choice of rewards: five a line.
+                Field<RENLABEXListControl>(prefab.GetComponentInChildren<UiSelfSelectWheelSelectPanel>(true), "m_ListControl").m_nCellHorizonCount = 5;
             }
             else if (script is UiMountUpgrateDesigner)
             {
@@ -126,6 +167,21 @@ namespace Player
                     UiCommonSelectSpritePanel button = child.AddComponent<UiCommonSelectSpritePanel>();
                     ViewPrefabs.AddWidgets(child, button, 1, PrefabContent.NewChild);
                     List<UiCommonSelectSpritePanel>(script, "m_ltDifficultyButtonList").Add(button);
+                }
+            }
+            else if (script is UiTeamListDesigner)
+            {
+                // The team window's own-team part carries its panel (the window takes it with GetComponent).
+                GameObject info = Field<GameObject>(script, "m_MyTeamInfoObj");
+                ViewPrefabs.AddWidgets(info, info.AddComponent<UiTeamInfoDesigner>(), 1, PrefabContent.NewChild);
+            }
+            else if (script is UiMainChatAttachmentChoosePanel)
+            {
+                // Each attachment tab selects its kind, in the kinds' order (faces first).
+                var tabs = Field<UiMainChatAttachmentChoosePanel.AttachToggleItem[]>(script, "m_arrToggleList");
+                for (int i = 0; i < tabs.Length; i++)
+                {
+                    tabs[i].m_eType = (UiMainChatAttachmentChoosePanel.E_AttachementType)(i + 1);
                 }
             }
             else if (script is UiPetListModelPanel)
@@ -394,6 +450,13 @@ namespace Player
                 {
                     List<UIToggle>(script, "m_arrActivityToggle").Add(PrefabContent.NewChild(prefab, "Tab" + i).AddComponent<UIToggle>());
                 }
+                // The day's experience bar has its foreground and background, along which its reward slots are placed.
+                foreach (UiActivityTabPanel tab in prefab.GetComponentsInChildren<UiActivityTabPanel>(true))
+                {
+                    UIProgressBar bar = Field<UIProgressBar>(tab, "m_uiProgressBar");
+                    bar.foregroundWidget = PrefabContent.NewChild(bar.gameObject, "Foreground").AddComponent<UISprite>();
+                    bar.backgroundWidget = PrefabContent.NewChild(bar.gameObject, "Background").AddComponent<UISprite>();
+                }
             }
             else if (script is UiBlackMarketDesigner)
             {
@@ -401,6 +464,25 @@ namespace Player
                 foreach (string tab in new[] { "m_aBuyToggle", "m_aSellToggle", "m_aTaoBaoToggle" })
                 {
                     Field<UIToggle>(script, tab).group = (int)E_UIForType.UI_BlackShop;
+                }
+            }
+            else if (script is ModeAppearanceDesigner)
+            {
+                // The fashion window's property and dye tabs are one toggle group (its own number: the window's UI type).
+                foreach (string tab in new[] { "m_uiToggleProp", "m_uiToggleDyeing" })
+                {
+                    Field<UIToggle>(script, tab).group = (int)E_UIForType.UI_Fashion;
+                }
+            }
+            else if (script is UiModelAppranceColorPanel)
+            {
+                // The dye tab's schemes carry their places, which its clicks pass on (SetColorState): the fashion's schemes
+                // 1 to 3, the recommended ones 4 and 5.
+                var schemes = new List<UiColorMatchPanel>(List<UiColorMatchPanel>(script, "m_ltColorMatct"));
+                schemes.AddRange(List<UiColorMatchPanel>(script, "m_ltRecommendColorMatct"));
+                for (int i = 0; i < schemes.Count; i++)
+                {
+                    schemes[i].nIndex = i + 1;
                 }
             }
             else if (script is GARDETOR.UI.UiSearchDesigner)
@@ -445,6 +527,22 @@ namespace Player
                     collider.gameObject.AddComponent<BoxCollider>();
                 }
             }
+        }
+
+        /// <summary>The tomb order panel's parts and the widgets each holds.</summary>
+        static readonly Dictionary<string, string[]> s_tombOrderParts = new Dictionary<string, string[]>
+        {
+            { "tombLevelObj", new[] { "levelText", "levelProgressBar", "levelProgressBarText", "levelMaxText" } },
+            { "tombObj", new[] { "levelListControl", "buyMasterBtn", "buyLevelBtn", "masterLockObj", "tombBtnTable", "tombContextText", "normalItem", "masterItem1", "masterItem2", "specialLevelText" } },
+            { "taskObj", new[] { "taskListControl", "weeklyBtn", "seasonTaskBtn", "levelLimitLabel", "weeklyFinishObj", "weekEndTimeLabel" } },
+            { "payObj", new[] { "payListControl", "payInfoPanel", "moneyLabel" } },
+            { "seasonTaskObj", new[] { "seasonTaskItems", "closeSeasonTask" } },
+            { "payLevelObj", new[] { "payLevelItems", "payLevelBtn", "levelRewardTable", "buyLevelLabel", "closeBuyLevel", "payLevelScrollView" } },
+        };
+
+        static Transform TransformOf(object widget)
+        {
+            return widget is Component ? ((Component)widget).transform : ((GameObject)widget).transform;
         }
 
         static List<T> List<T>(Component script, string field)

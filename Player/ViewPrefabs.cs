@@ -36,6 +36,12 @@ namespace Player
             { "CopySelectWindow_CopyModel", "UiInstanceGroupItemPanel" },
             // The dragon vein rank list takes its row's path through a property (strItemPanelPath).
             { "DragonVein_RankListWindow_RankListModel", "UiDragonVeinRankItemPanel" },
+            // The ladder ranking's rows, which its window loads by a path it keeps and takes as their base
+            // UiLadderRankingModelParent.
+            { "FriendsRankingWindow_FriendsRankingModel", "UiLadderFriendsRankingModelPanle" },
+            { "FriendsRankingWindow_CampRankingModel", "UiLadderRankingCampModelPanel" },
+            // The confession wall's @ window: the view that takes its logic UiConfessionWallAtFriendLogic.
+            { "ui_ConfessionWall_CheckWindow", "UiConfessionAtFriendDesigner" },
             // The chat window's view is named apart from its logic UiChatMainLogic.
             { "ui_BigChatWindow", "UiMainChatDesigner" },
             // The adventure picker: the view that lays out the cards of its logic's panel (UiCommonSelectWindowLogic's).
@@ -87,6 +93,14 @@ namespace Player
             { "ui_Strong_StrongMainWindow", "UiBecomeStrongDesigner" },
             // The footmark level-up window's view is spelled apart from its logic UiFootMarkUpgradeLogic.
             { "ui_Foot_StrengthenWindow", "UiFootMarkUpGradeDesigner" },
+            // The solo war's reward window's view is named apart from its logic UiSoloWarRewardWndLogic.
+            { "ui_1V1_RewardWindow", "UiSoloWarAwardDesigner" },
+            // The talent window's trees, conditions and their lines take their paths through its logic's fields (m_strItemUiPath …).
+            { "talentwindow_Model", "UiTalentItemPanel" },
+            { "talentwindow_requestLabelModel", "UiTalentConditionDesPanel" },
+            { "talentwindow_arrowMode", "UiTalentLinePanel" },
+            // The pet formation window's view is named apart from its logic UiPetTacticalFormationLogic.
+            { "ui_Pet_ArrayWindow", "UiPetFormationDesigner" },
             // The pet dispatch window's view is spelled apart from its logic UiPetDispatchMainLogic.
             { "ui_PetDispatchWindow", "UIPetDispatchMainDesigner" },
             // Its panels, added with AddPanelWithPathAndLoacalData and taken by GetComponent.
@@ -103,9 +117,19 @@ namespace Player
             { "ActivityWindow_Shenmu", "UiUnionBigActivityDungeonDetailPanel" },
             // The union warehouse's view is spelled apart from its logic (UiUnionWareHouseDesiger).
             { "ui_AuctionWarehouseWindow", "UiUnionWareHouseDesiger" },
+            // The escort's cart window: UiUnionStartEscortLogic's view (the territory's UiUnionChangeAddressLogic, which no code
+            // opens, names the same path).
+            { "UI_Union_EscortWindow", "UiUnionChangeEscortDesigner" },
+            // The union instance's members' progress: its view is named apart from its logic UiUnionInstanceMemberProcessLogic.
+            { "ui_unioncopy_SpeedWindow", "UiUnionInstanceMemberProgressDesigner" },
             // The union wars' views are spelled apart from their logics (…DisplayDetailsLogic).
             { "ui_UnionBattlefieldBattleWindow", "UiUnionWarDisplayDetailDesigner" },
             { "ui_UnionBattlefieldBattleWindow2", "UiNewUnionWarDisplayDetailDesigner" },
+            // The union war's battle records: the view that takes its logic UiUnionWarDisplayVsRecordLogic (its rows take it too).
+            { "ui_UnionBattlefieldSurfaceWindow", "UiUnionWarVsRecordDesigner" },
+            // The union war's rank window takes its rows' paths through a field (m_strPanelPath, one a tab).
+            { "BattleFieldRank_listmodel", "UiUnionWarUnionRankItemPanel" },
+            { "BattleFieldRank_Bestlistmodel", "UiUnionWarUnionRankItemPanel" },
             // The operate-activity window's pages are taken as their common base (UiOperaActivityPanelBase).
             { "CumulativeRechargeWindow", "UiOperateActivityCommonPanel" },
             { "DrawWindow", "UiDrawPanel" },
@@ -133,6 +157,9 @@ namespace Player
         /// <summary>A kept array ("View.field") that the view's code indexes up to a count its prefab holds, and that count.</summary>
         static readonly Dictionary<string, int> Counts = new Dictionary<string, int>
         {
+            // The chat's attachment tabs, one for each kind (UiMainChatAttachmentChoosePanel.E_AttachementType: faces, equipment,
+            // items, history).
+            { "UiMainChatAttachmentChoosePanel.m_arrToggleList", 4 },
             // An attribute row shows two properties (UiRoleAttrItem.Init).
             { "UiRoleAttrItem.m_arrAttrContent", 2 },
             // The treasure map's pieces, a slot for each piece of the map (TreasureMapInfo.LtAllDebrisList): three.
@@ -149,6 +176,10 @@ namespace Player
             { "UiConfessionDesigner.m_uiArrThemeType", 1 },
             // The pet battle tab's teammates, a panel a place of the team past its leader (CPetBattleInfo.arrPetBattleParam: four).
             { "UiPetSetUpBattleDesigner.m_uiPetTeammate", 4 },
+            // Another role's card shows the pets of its battle team, a panel a place of the team (its leader and four more).
+            { "UiPersonalInfoDesigner.m_arrPetModelPanel", 5 },
+            // The pet formation's eyes, five places a formation (UiPetFormationDesigner.InitPetModel, pet_formation's blocks).
+            { "UiPetFormationDesigner.m_uiPetFormationEyesList", 5 },
             // The chapter window's entrances are the chapter table's rows, which the player's part adds (PrefabLists).
             { "UiChapterProgressMainDesigner.entrancePanels", 0 },
             // The jigsaw's pieces (the puzzle's FragmentItem each): two.
@@ -187,8 +218,16 @@ namespace Player
             { "UpGradeInfo.m_UpGradeMoney", 2 },
             // The dragon team's members once it started: its leader and the two that responded (the window's "n/2").
             { "UIDragonTeamRegisterDesigner.m_ltCreateFinshPlayer", 3 },
+            // The solo war ranking's first three (UiSoloWarRankDesigner.SetShow takes exactly three).
+            { "UiSoloWarRankDesigner.m_ShowItemPanels", 3 },
             // The union party's bonfires, a time a bonfire of its party (CUnionPartyBuildInfo's three).
             { "UiUnionPartyMainWndDesigner.m_arrBonfiresTimePanels", 3 },
+            // The tomb orders' levels to buy, one an entry of the season's levelRecharge (two).
+            { "UiTombOrderPanel.payLevelItems", 2 },
+            { "UiSuperTombOrderPanel.payLevelItems", 2 },
+            // The fashion window's dye schemes, slots 1 to 3, and the two recommended ones (UiModelAppranceColorPanel.SetColorState).
+            { "UiModelAppranceColorPanel.m_ltColorMatct", 3 },
+            { "UiModelAppranceColorPanel.m_ltRecommendColorMatct", 2 },
         };
 
         /// <summary>View script to the methods its prefab's buttons call that no [BomberUiMethodEditor] marks.</summary>
@@ -221,6 +260,13 @@ namespace Player
             { "UiFashionBuyDesigner.Label_BuyCostNum", "obj_BuyRoot" },
             { "UiFashionBuyDesigner.Sprite_BuyCostIcon", "obj_BuyRoot" },
             { "UiFashionBuyDesigner.Label_TimeCounting", "m_ObjItemReceiveBtn" },
+            // A pet's jewel skill, its button and its level are inside their part, which a pet without one hides.
+            { "UiPetDetailsInfoPanel.m_objJewelSkill", "m_objJewel" },
+            { "UiPetDetailsInfoPanel.m_sprJewelSkillIcon", "m_objJewel" },
+            { "UiPetDetailsInfoPanel.m_LabJewelSkillLevel", "m_objJewel" },
+            { "UiPetDetailsInfoPanel.m_sprJewelSkillQualityIcon", "m_objJewel" },
+            // The dye tab's words for a fashion that takes no dye are inside their part, which a dyeable fashion hides.
+            { "UiModelAppranceColorPanel.noColors_notice", "noColors_parent" },
             // An honor article's locked text is inside its locked state's switch, which an open article hides.
             { "UiHonorNeedArticlePanel.m_uiUnOpenText", "m_UnOpenSwitch" },
             // The dragon team's create window shows the started team's name, button and members inside its join part, which
@@ -230,6 +276,12 @@ namespace Player
             { "UIDragonTeamRegisterDesigner.m_ltCreateFinshPlayer0", "m_JoinDragonTeamObj" },
             { "UIDragonTeamRegisterDesigner.m_ltCreateFinshPlayer1", "m_JoinDragonTeamObj" },
             { "UIDragonTeamRegisterDesigner.m_ltCreateFinshPlayer2", "m_JoinDragonTeamObj" },
+            // A platform row's count is inside the switch of its team's state (in preparation or started), which the row shows
+            // for its team; the started team's window shows its experience inside the switch that its top level hides.
+            { "UIDragonPlatformItemPanel.m_MemberPrepareNumLabel", "m_uiPrepareSwitch" },
+            { "UIDragonPlatformItemPanel.m_MemberNumLabel", "m_uiUnPrepareSwitch" },
+            { "UiMyDragonTeamDetailsPanel.m_uiTeamExp", "m_uiExpSwitch" },
+            { "UiMyDragonTeamDetailsPanel.m_uibarTeamExp", "m_uiExpSwitch" },
             // The questionnaire's question, its options, rewards won and next button are inside the question stage's root,
             // which the code hides for the join stage after the last answer.
             { "UiQuestionnaireDesigner.mTitle", "mTrsQues" },
@@ -241,6 +293,18 @@ namespace Player
             { "UiQuestionnaireDesigner.mReward1", "mTrsQues" },
             { "UiQuestionnaireDesigner.mReward2", "mTrsQues" },
             { "UiQuestionnaireDesigner.mNextQues", "mTrsQues" },
+            // The growth card's buy window shows its days before the purchase inside its buy state, and the days left inside
+            // its sold-out state, each of which the card's purchase hides or shows.
+            { "UIWelfareGrowthMonthCard_BuyPopupDesigner.m_tipsLabel", "m_buyStateGo" },
+            { "UIWelfareGrowthMonthCard_BuyPopupDesigner.m_remainLabel", "m_selloutStateGo" },
+            // A group buy's row shows its discounted price inside its part that no discount hides, and its row and buy window
+            // their discount inside the sale mark.
+            { "UiOperateActivityGroupBuyListItemPanel.NowCurrencyIcon", "NowPriceRoot" },
+            { "UiOperateActivityGroupBuyListItemPanel.NowPriceLable", "NowPriceRoot" },
+            { "UiOperateActivityGroupBuyListItemPanel.ItemOnSaleNumLable", "ItemOnSaleMarkRoot" },
+            { "UiOperateActivityGroupBuyBuyDesigner.ItemOnSaleNumLable", "ItemOnSaleMarkRoot" },
+            // The add-friend window's no-data text is inside its notice, which a list with rows hides.
+            { "UiFriendListDesigner.nothingShow_label", "nothingShow" },
             // The party's fire list's no-data text is inside its notice, which the code hides once a fire is lit.
             { "UiUnionPartyBonfireDesigner.theNotice_label", "theNoticeObj" },
             // The party window's question count (its title and time) is inside its root, which the code shows while a question
@@ -335,6 +399,12 @@ namespace Player
                 prefab.AddComponent<Camera>();
                 return;
             }
+            // The talent window's condition rows: a bare label (UiTalentConditionDesPanel takes the UILabel on its root).
+            if (string.Equals(name, "talentwindow_LabelModel", StringComparison.OrdinalIgnoreCase))
+            {
+                prefab.AddComponent<UILabel>();
+                return;
+            }
             Type type = Views.TryGetValue(name, out view) ? FindView(view) : ViewRules.Find(path);
             if (type != null)
             {
@@ -384,6 +454,7 @@ namespace Player
                 EquipmentViews.Add(prefab, script);
                 PvpViews.Add(prefab, script);
                 UnionViews.Add(prefab, script);
+                DragonTeamViews.Add(prefab, script);
             }
         }
 

@@ -182,10 +182,11 @@ public enum ELadderType
     ELT_PVP_3V3 = 8,
     ELT_PVP_5V5 = 9,
     NORMAL = 10,
-    ELadderCamp = 11,
-    ELadder5v5 = 12,
-    ELadder3v3 = 13,
-    ELadderNULL = 14,
+    // The ladder combat log's names of the ladders (its 3v3, 5v5 and 10v10 tabs, and none).
+    ELadderCamp = Ladder_10v10,
+    ELadder5v5 = Ladder_5v5,
+    ELadder3v3 = Ladder_3v3,
+    ELadderNULL = None,
     yeGroup = 15,
     yeSingle = 16,
     Team = 17,
@@ -200,9 +201,10 @@ public enum ELadderType
     NewLadder = 26,
     OldLadder = 27,
     LadderIsArena = 28,
-    ELadderType_10V10 = 29,
-    ELadderType_3V3 = 30,
-    ELadderType_5V5 = 31,
+    // The ladder ranking's names of the ladders (its window takes the ladder it was opened for).
+    ELadderType_10V10 = Ladder_10v10,
+    ELadderType_3V3 = Ladder_3v3,
+    ELadderType_5V5 = Ladder_5v5,
     ELadderType_Match = 32,
 }
 
@@ -953,9 +955,10 @@ public enum E_Language
     ZH = 106,
     TW = 107,
     TH = 108,
-    OutText_2623 = 109,
-    OutText_2622 = 110,
-    OutText_2621 = 111,
+    // Text members (the war soul bag's notices) carry their txtdata id.
+    OutText_2623 = 90306051,
+    OutText_2622 = 90306052,
+    OutText_2621 = 90306053,
     E_Language_SimplifiedChinese = 112,
     E_Language_English = 113,
     E_Language_Thai = 114,

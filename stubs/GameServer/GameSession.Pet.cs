@@ -7,34 +7,50 @@ namespace GameServer
     public partial class GameSession
     {
         /// <summary>The role's pets: the pet of the pet table's first row, with the role's level and experience of it, and
-        /// the pets it synthesized or drew (at level 1).</summary>
+        /// the pets it synthesized or drew (from level 1), each with its growth; those set in a formation's eyes, and those
+        /// resolved (0), are not listed.</summary>
         void OnPetList(CReqGhostPetInfo1094 msg)
         {
             var ret = new SGhostPetInfoList1095();
-            List<Dictionary<string, string>> pets = Tables.Rows("pet");
-            if (pets.Count > 0)
+            if (Tables.Rows("pet").Count > 0)
             {
-                var pet = new GhostPetSimpleInfo();
-                pet.id = Role.PetId;
-                pet.modelId = Tables.Int(pets[0], "id");
-                pet.level = Role.PetLevel;
-                pet.levelExp = Role.PetExp;
-                ret.petList.Add(pet);
+                ret.petList.Add(PetSimple(Role.PetId));
             }
             for (int i = 0; i < Role.CompoundPets.Count; i++)
             {
-                ret.petList.Add(CompoundPet(i));
+                GhostPetSimpleInfo pet = CompoundPet(i);
+                if (pet.modelId != 0 && PetHolder(pet.id) == null)
+                {
+                    ret.petList.Add(pet);
+                }
             }
             Send(1095, ret);
         }
 
-        /// <summary>The role's synthesized pet of that place, at level 1: its id follows the role's first pet's.</summary>
+        /// <summary>The role's synthesized pet of that place, with its growth: its id follows the role's first pet's.</summary>
         GhostPetSimpleInfo CompoundPet(int place)
         {
+            return PetSimple(Role.PetId + (place + 1));
+        }
+
+        /// <summary>The role's pet of that sprite id, with its growth (a pet it resolved is of kind 0).</summary>
+        public GhostPetSimpleInfo PetSimple(string id)
+        {
             var pet = new GhostPetSimpleInfo();
-            pet.id = Role.PetId + (place + 1);
-            pet.modelId = Role.CompoundPets[place];
-            pet.level = 1;
+            pet.id = id;
+            pet.modelId = PetModel(id);
+            if (pet.modelId == 0)
+            {
+                return pet;
+            }
+            PetGrowth growth = Growth(pet.id);
+            pet.level = growth.Level;
+            pet.levelExp = growth.Exp;
+            pet.rebornNum = growth.Reborn;
+            pet.battlePower = PetPower(PetProperties(pet.id));
+            pet.currPositionId = growth.Formation;
+            pet.isHadPy = growth.Cultivated.Count > 0;
+            pet.diamondSkillLeve = PetJewelSkill(pet.id);
             return pet;
         }
 
@@ -79,10 +95,12 @@ namespace GameServer
             Send(1101, ret);
         }
 
-        /// <summary>The wings of the wing table (back_decoration_info), those the role opened with their level.</summary>
+        /// <summary>The wings of the wing table (back_decoration_info), those the role opened with their level, and the one it wears.</summary>
         void OnWingList(CRequestCurrWingListMsg1476 msg)
         {
             var ret = new SSendWingsListMsg1467();
+            ret.currWingId = Role.WornWing;
+            ret.wingType = Role.WornWingType;
             foreach (Dictionary<string, string> row in Tables.Rows("back_decoration_info"))
             {
                 var wing = new WingDataInfo();

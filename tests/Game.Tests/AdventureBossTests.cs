@@ -26,7 +26,7 @@ namespace Game.Tests
         }
 
         /// <summary>Aims at the nearest foe and casts until the boss has fallen (the server's state of the role's fight).</summary>
-        static void Kill(PlayerRun player, RoleState role, int sprite)
+        public static void Kill(PlayerRun player, RoleState role, int sprite)
         {
             player.Click(Main + "/ChangeAim");
             player.WaitFor(screen =>
@@ -314,7 +314,6 @@ namespace Game.Tests
         {
             const string High = "UI Root 2dUI High/2dUI High Camera/";
             const string Details = High + "ui_nationaltreasure_detailswindow(Clone)";
-            const string Seal = Details + "/m_iListPanel/m_curveListPanel/m_BezierPointParent/nationaltreasuremainwindow_treasuremodel(Clone)";
             const string Inlay = High + "ui_nationaltreasure_inlaywindow(Clone)";
             const string HoleInfo = High + "ui_nationaltreasure_holeinfowindow(Clone)";
             PlayerRun nar = m_players.InWorld("nar");
@@ -323,13 +322,7 @@ namespace Game.Tests
             // The seal's unlock, level, grade, chart hole and chart level take a jade shard each; a metal gem to inlay.
             session.GiveItem(50800175, 1);
 
-            Players.OpenFunction(nar, 79003013, Seal + "/m_rootClick\n");
-            nar.Click(Seal + "/m_rootClick");
-            nar.Click(Details + "/m_iListPanel/m_objCheck");
-            nar.Click(Details + "/m_iCheckPanel/m_objInfo/m_objUnLock");
-            nar.Click(High + "ui_nationaltreasure_unlockwindow(Clone)/m_objUnlockBtn");
-            nar.WaitFor(screen => role.NationalTreasures.Count == 1 && screen.Contains(Details + "/m_iCheckPanel/m_objBtnTrain\n"), "the seal unlocked");
-            message.Treasure seal = role.NationalTreasures[0];
+            message.Treasure seal = UnlockSeal(nar, role);
             nar.Click(Details + "/m_iCheckPanel/m_objBtnTrain");
             nar.Click(Details + "/m_iTrainPanel/m_objLevelUp");
             nar.WaitFor(Players.Notice.Replace(Players.Ui, High) + "  \"Not enough materials.\"\n");
@@ -356,6 +349,77 @@ namespace Game.Tests
             Assert.Contains("Metal gem", inlaid);
             Assert.Equal(50800176, seal.elementStoneGroups[0].stone[0].itemId);
             Assert.Equal(0, role.Count(50800175));
+        }
+
+        /// <summary>Opens the treasures on the seal and unlocks it with a jade shard of the bag; its check panel shows.</summary>
+        static message.Treasure UnlockSeal(PlayerRun player, RoleState role)
+        {
+            const string Details = "UI Root 2dUI High/2dUI High Camera/ui_nationaltreasure_detailswindow(Clone)";
+            const string Seal = Details + "/m_iListPanel/m_curveListPanel/m_BezierPointParent/nationaltreasuremainwindow_treasuremodel(Clone)";
+            Players.OpenFunction(player, 79003013, Seal + "/m_rootClick\n");
+            player.Click(Seal + "/m_rootClick");
+            player.Click(Details + "/m_iListPanel/m_objCheck");
+            player.Click(Details + "/m_iCheckPanel/m_objInfo/m_objUnLock");
+            player.Click("UI Root 2dUI High/2dUI High Camera/ui_nationaltreasure_unlockwindow(Clone)/m_objUnlockBtn");
+            player.WaitFor(screen => role.NationalTreasures.Count == 1 && screen.Contains(Details + "/m_iCheckPanel/m_objBtnTrain\n"), "the seal unlocked");
+            return role.NationalTreasures[0];
+        }
+
+        [Fact]
+        public void NationalTreasureGemsAreCombinedTheSealIsUsedAndItsHoleFedOnceItsChartAllows()
+        {
+            const string High = "UI Root 2dUI High/2dUI High Camera/";
+            const string Details = High + "ui_nationaltreasure_detailswindow(Clone)";
+            const string Combine = High + "ui_nationaltreasure_combinewindow(Clone)";
+            const string HoleInfo = High + "ui_nationaltreasure_holeinfowindow(Clone)";
+            const string HoleUp = High + "ui_nationaltreasure_holelvupwindow(Clone)";
+            const string Hole = Details + "/m_iChartPanel/m_objChartRoot/m_arrChartHoleTran0/nationaltreasuredetailwindow_chartholemodel(Clone)/m_objHoleBox";
+            PlayerRun nau = m_players.InWorld("nau");
+            RoleState role = m_players.Role("nau");
+            GameSession session = m_players.Server.SessionOf("nau");
+            // Jade shards for the seal's unlock, level, grade, hole and chart level; two metal gems; two chart souls (bag 3).
+            session.GiveItem(50800175, 5);
+            session.GiveItem(50800176, 2);
+            session.GiveItem(50800178, 2);
+
+            message.Treasure seal = UnlockSeal(nau, role);
+            nau.Click(Details + "/m_iCheckPanel/m_objUseTreasure");
+            nau.WaitFor(screen => seal.used && !screen.Contains(Details + "/m_iCheckPanel/m_objUseTreasure\n"), "the seal used");
+            nau.Click(Details + "/m_iCheckPanel/m_objBtnTrain");
+            nau.WaitFor(screen => ClickWhile(nau, screen, Details + "/m_iTrainPanel/m_objLevelUp", seal.level == 0), "level 1");
+            nau.WaitFor(screen => ClickWhile(nau, screen, Details + "/m_iTrainPanel/m_objGradeUp", seal.grade == 0), "grade 1");
+            nau.Click(Details + "/m_iCheckPanel/m_objBtnInlay");
+            nau.Click(Details + "/m_iInlayPanel/m_objCombine");
+            nau.WaitFor(Combine + "/m_labelNeedCombineName  \"[c][62bbff]Fine metal gem[-][/c]\"\n");
+            nau.Click(Combine + "/m_objCombineBtn");
+            nau.WaitFor(High + "ui_rewarded_popupwindow(Clone)/panel_less_5_table/rewardedpopup_iconmodel(Clone)/theNum  \"1\"\n");
+            nau.Click(High + "ui_rewarded_popupwindow(Clone)/m_objClickClose");
+            nau.Click(Combine + "/m_objCloseButton");
+            nau.Click(Details + "/m_iInlayPanel/m_objBtnBack");
+            nau.Click(Details + "/m_iCheckPanel/m_objBtnChart");
+            nau.Click(Hole);
+            nau.Click(HoleInfo + "/m_objUnlockBtn");
+            nau.Click(High + "ui_commontooltipitemwindow(Clone)/RightBtnClick");
+            // At chart level 0 the hole may not rise: the code's notice, and nothing is sent.
+            nau.ClickUntil(HoleInfo + "/m_objHoleUpgradeBtn", HoleUp + "/m_lblHoleLevel  \"0/0\"\n");
+            nau.Click(HoleUp + "/m_iRENLABEXListControl/nationaltreasureholelvupwindow_itemmodel(Clone)/OnClickItem");
+            nau.Click(HoleUp + "/m_objSwallow");
+            nau.WaitFor(Players.Notice.Replace(Players.Ui, High) + "  \"The hole is at the level its chart allows: raise the chart first.\"\n");
+            nau.Click(HoleUp + "/m_objClose");
+            nau.Click(HoleInfo + "/m_objClose");
+            nau.Click(Details + "/m_iChartPanel/m_objChartRoot/m_iUpgradeToggle");
+            nau.Click(Details + "/m_iChartPanel/m_objChartRoot/m_objUpgradeBtn");
+            nau.WaitFor(Details + "/m_iChartPanel/m_objChartRoot/m_lblCurrentLevel  \"Chart level 1\"\n");
+            nau.Click(Hole);
+            nau.ClickUntil(HoleInfo + "/m_objHoleUpgradeBtn", HoleUp + "/m_lblHoleLevel  \"0/1\"\n");
+            nau.Click(HoleUp + "/m_iRENLABEXListControl/nationaltreasureholelvupwindow_itemmodel(Clone)/OnClickItem");
+            nau.Click(HoleUp + "/m_objSwallow");
+            nau.WaitFor(HoleUp + "/m_lblHoleLevel  \"1/-\"\n");
+
+            Assert.Equal(1, role.Count(50800177));
+            Assert.Equal(0, role.Count(50800176));
+            Assert.Equal(0, role.Count(50800178));
+            Assert.Equal(1, seal.chartInfo.holes[0].level);
         }
 
         /// <summary>Clicks the object while the screen shows it and the state still asks for it; whether it still does.</summary>
@@ -486,6 +550,91 @@ namespace Game.Tests
             Assert.Contains(Create + "/m_JoinDragonTeamObj/m_ltCreateFinshPlayer1/m_uiPlayerName  \"" + m_players.Role("dlo").Info.roleName + "\"\n", started);
             Assert.True(leader.DragonTeam.Started);
             Assert.Same(leader.DragonTeam, m_players.Role("dlo").DragonTeam);
+        }
+
+        [Fact]
+        public void StartedDragonTeamsWindowListsItsMembersWhoseLeaderKicksOneTakesItsApplicationAndHandsOnTheLead()
+        {
+            const string Platform = Players.Ui + "ui_goldteam_mainwindow(Clone)";
+            const string Create = Players.Ui + "ui_goldteam_creatwindow(Clone)";
+            const string Window = Players.Ui + "ui_dragongroup_mainwindow(Clone)";
+            const string Row = Window + "/TeamRoleList/m_uiDragonTeamListPoint/dragongroupmain_grouplistmodel(Clone)";
+            const string Menu = Players.Ui + "ui_interactioninfowindow(Clone)/m_uiTable/interactioninfo_button(Clone)";
+            const string Ask = Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn";
+            const string Details = Players.Ui + "ui_goldteam_detailjoinwindow(Clone)";
+            const string Applied = Players.Ui + "ui_goldteam_applywindow(Clone)/m_UITableApplyList/goldteamapply_listmodel(Clone)";
+            PlayerRun dwa = m_players.InWorld("dwa");
+            RoleState leader = m_players.Role("dwa");
+            // A team formed, two roles that found it respond, its leader starts it and its join part opens its window (744).
+            Players.OpenFunction(dwa, 79003015, Platform + "/m_CreateBtn\n");
+            dwa.Click(Platform + "/m_CreateBtn");
+            dwa.Type("type " + Create + "/m_NameInput Drakes\n");
+            dwa.Click(Create + "/m_RegisterBtn");
+            foreach (string user in new[] { "dwe", "dwi" })
+            {
+                PlayerRun member = m_players.InWorld(user);
+                Players.OpenFunction(member, 79003015, Platform + "/m_uiNoHasListParam\n");
+                member.Type("type " + Platform + "/m_uiFindText Drakes\n");
+                member.Click(Platform + "/m_btnFindButton");
+                member.Click(Platform + "/m_aListControl/goldteammain_listmodel(Clone)/m_ResponseBtn");
+                member.WaitFor(screen => !screen.Contains(Platform + "\n"), "the platform closed");
+            }
+            RoleState dwe = m_players.Role("dwe");
+            RoleState dwi = m_players.Role("dwi");
+            dwa.WaitFor(Create + "/m_ResponseNum  \"2/2\"\n");
+            dwa.Click(Create + "/m_ConfirmCreateBtn");
+            dwa.Click(Create + "/m_JoinDragonTeamObj/m_JoinDragonTeamBtn");
+            string details = dwa.WaitFor(Window + "/TeamParam/m_uiTeamName  \"Drakes\"\n");
+            // The leader's settings change the manifesto (793 -> 794).
+            dwa.Click(Window + "/TeamParam/m_uiSetUpTeamInfo");
+            dwa.Type("type " + Players.Ui + "ui_dragongroup_settingwindow(Clone)/m_uiTeamDetailsInput Fly high\n");
+            dwa.Click(Players.Ui + "ui_dragongroup_settingwindow(Clone)/m_uiSetDetails");
+            dwa.WaitFor(Players.Notice + "  \"The manifesto has been changed.\"\n");
+            dwa.Click(Players.Ui + "ui_dragongroup_settingwindow(Clone)/m_uiColse");
+            // The members page (796 -> 827): the leader may not leave it; it asks a member to leave (797 -> 798, 835).
+            dwa.Click(Window + "/TeamRoleListTab");
+            string members = dwa.WaitFor(Window + "/TeamRoleList/m_uiRoleNum  \"3/10\"\n");
+            dwa.Click(Window + "/TeamRoleList/m_uiExitTeamBtn");
+            dwa.WaitFor(Players.Notice + "  \"The leader can leave only as the team's last member.\"\n");
+            dwa.Click(Players.RowOf(members, Row, "/m_uiMenberName  \"" + dwi.Info.roleName + "\"") + "/m_uiClickMember");
+            dwa.Click(Menu + "#3/m_uiButton");
+            dwa.Click(Ask);
+            dwa.WaitFor(Window + "/TeamRoleList/m_uiRoleNum  \"2/10\"\n");
+            // The role asked to leave applies from the team's details on the platform (766 -> 767, 831 -> 832); the leader's
+            // applications list (801 -> 802) is cleared (849), and after a second application it takes the role in (841 -> 842).
+            PlayerRun run = m_players.InWorld("dwi");
+            Players.OpenFunction(run, 79003015, Platform + "/m_uiNoHasListParam\n");
+            run.Type("type " + Platform + "/m_uiFindText Drakes\n");
+            run.Click(Platform + "/m_btnFindButton");
+            run.WaitFor(Platform + "/m_aListControl/goldteammain_listmodel(Clone)/m_uiUnPrepareSwitch/m_MemberNumLabel  \"2/10\"\n");
+            run.Click(Platform + "/m_aListControl/goldteammain_listmodel(Clone)/m_CheckBtn");
+            string team = run.WaitFor(Details + "/m_TeamManifesto  \"Fly high\"\n");
+            run.Click(Details + "/m_uiApplyBtn");
+            run.WaitFor(Players.Notice + "  \"Application sent.\"\n");
+            dwa.Click(Window + "/TeamRoleList/m_uiEntryList");
+            dwa.WaitFor(Applied + "/m_UILabelNameStr  \"" + dwi.Info.roleName + "\"\n");
+            dwa.Click(Players.Ui + "ui_goldteam_applywindow(Clone)/m_uiEmptyBtn");
+            dwa.WaitFor(screen => leader.DragonTeam.Applicants.Count == 0, "the applications cleared");
+            run.Click(Details + "/m_CloseBtn");
+            run.Type("type " + Platform + "/m_uiFindText Drake\n");
+            run.Click(Platform + "/m_btnFindButton");
+            run.Click(Platform + "/m_aListControl/goldteammain_listmodel(Clone)/m_uiApplyTeamBtn");
+            dwa.WaitFor(screen => leader.DragonTeam.Applicants.Contains(dwi), "the second application");
+            dwa.Click(Window + "/TeamRoleList/m_uiEntryList");
+            dwa.Click(Applied + "/m_uiAgreeBtn");
+            members = dwa.WaitFor(Window + "/TeamRoleList/m_uiRoleNum  \"3/10\"\n");
+            // The lead handed on (799 -> 800, 847): the new leader's row shows it.
+            dwa.Click(Players.RowOf(members, Row, "/m_uiMenberName  \"" + dwe.Info.roleName + "\"") + "/m_uiClickMember");
+            dwa.Click(Menu + "#4/m_uiButton");
+            dwa.Click(Ask);
+            members = dwa.WaitFor(Row + "/m_uiIsLeader\n" + Row + "/m_uiMenberName  \"" + dwe.Info.roleName + "\"\n");
+
+            Assert.Contains(Window + "/TeamParam/m_uiTeamLv  \"1\"\n", details);
+            Assert.Contains(Details + "/m_MemberNum  \"2/10\"\n", team);
+            Assert.Same(leader.DragonTeam, dwi.DragonTeam);
+            Assert.Equal("Fly high", leader.DragonTeam.Content);
+            Assert.DoesNotContain(Row + "/m_uiIsLeader\n" + Row + "/m_uiMenberName  \"" + leader.Info.roleName + "\"\n", members);
+            Assert.Same(dwe, leader.DragonTeam.Leader);
         }
 
         [Fact]

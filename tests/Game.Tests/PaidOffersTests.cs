@@ -81,6 +81,32 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void VipGiftOfTheLevelAPaidRechargeReachedIsBoughtOnceForItsGold()
+        {
+            PlayerRun mia = m_players.InWorld("mia");
+            RoleState role = m_players.Role("mia");
+            const string Vip = Recharge + "theVIP_Pos/";
+
+            // The paid recharge raises the VIP level, whose question opens the recharge window on its VIP page.
+            PayTheFirstRecharge(mia, role);
+            mia.WaitFor(Players.Ui + "ui_commontooltipwindow(Clone)/m_UILabelMsgContent  \"Your VIP level rose. See its privileges?\"\n");
+            mia.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
+            mia.WaitFor(screen => screen.Contains(Vip + "theCanGet_CostLabel  \"100\"\n") && !screen.Contains("ui_commontooltipwindow(Clone)\n"), "the VIP page");
+            mia.Click(Vip + "theBuyBtn");
+            string ask = mia.WaitFor(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn\n");
+            mia.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
+            // The VIP 1 gift bought (1179 -> 189, 116, 1180): its buy gives way to "Bought".
+            string bought = mia.WaitFor(Vip + "theCanNotGet_Label  \"Bought\"\n");
+            mia.Click(Recharge + "theReturnBtn");
+
+            Assert.Contains("m_UILabelMsgContent  \"Buy this VIP gift for 100 Gold?\"\n", ask);
+            Assert.DoesNotContain(Vip + "theCanGet_obj\n", bought);
+            Assert.Equal(900, role.Coin(1));
+            Assert.Equal(1, role.Count(30100001));
+            Assert.Equal(new[] { 2 }, role.VipGiftsBought);
+        }
+
+        [Fact]
         public void NewMonthCardOfARoleWithAPaidCardOpensItsFrameWhereItAdvancesForItsStones()
         {
             PlayerRun lena = m_players.InWorld("lena");
@@ -93,6 +119,10 @@ namespace Game.Tests
             lena.Click(Welfare + "MonthCard");
             lena.Click(Welfare + "ChildPanelRoot/welfarewindow_monthcard(Clone)/LeftCard/BuyBtn");
             lena.WaitFor(screen => role.MonthCards.ContainsKey(96000201) && screen.Contains("welfarewindow_monthcard(Clone)/LeftCard/GetRewardBtn\n"), "the paid card");
+            // The card's day's reward, its daily Gold (1209 -> 1210), once a day: its button goes.
+            int gold = role.Count(50000002);
+            lena.Click(Welfare + "ChildPanelRoot/welfarewindow_monthcard(Clone)/LeftCard/GetRewardBtn");
+            lena.WaitFor(screen => role.Count(50000002) == gold + 100 && !screen.Contains("welfarewindow_monthcard(Clone)/LeftCard/GetRewardBtn\n"), "the day's reward taken");
             lena.Click(Welfare + "m_aCloseBtn");
             lena.Click(Main + "OnClickHead");
             lena.Click(Players.Ui + "ui_roleinfowindow(Clone)/m_objMouthCard");
@@ -111,9 +141,68 @@ namespace Game.Tests
 
             Assert.DoesNotContain("ui_monthlycard_bannerwindow", frame);
             Assert.Contains(Advance + "m_uiTabUpgradeGoods/monthlycard_strengthen_itemmodel(Clone)/m_LabelName  \"Strengthening stone\"\n", develop);
+            Assert.Equal(gold + 100, role.Count(50000002));
             Assert.Equal(2, role.MonthCardLevel);
             Assert.Equal(3, role.Count(RoleState.StrengthenStone));
             Assert.Contains(Advance + "m_uiTabProps/monthlycard_strengthen_list(Clone)/m_lab_value  \"200\"\n", tooFew);
+        }
+
+        [Fact]
+        public void GrowthCardBoughtByAPaidRechargeGivesItsFirstDaysReward()
+        {
+            PlayerRun lou = m_players.InWorld("lou");
+            RoleState role = m_players.Role("lou");
+            int potions = role.Count(30100001);
+
+            WelfareActivityRequestsTests.OpenTab(lou, "UW_GrowthMonthCard");
+            lou.Click(WelfareActivityRequestsTests.GrowthCard + "m_boxCollider");
+            lou.Click(WelfareActivityRequestsTests.BuyCard + "m_buyBtn");
+            // Paid (1075 -> 1076, 1197): the card asked for again (2058 -> 2059) shows bought, its first day given.
+            lou.WaitFor(WelfareActivityRequestsTests.GrowthCard + "m_persistDaysLabel  \"29 days left\"\n");
+            WelfareActivityRequestsTests.CloseWindow(lou);
+
+            Assert.Equal(potions + 1, role.Count(30100001));
+            Assert.Equal(29, role.GrowthCards[1]);
+        }
+
+        [Fact]
+        public void TombOrdersMasterOrderAndLevelsBoughtByPaidRecharges()
+        {
+            PlayerRun max = m_players.InWorld("max");
+            RoleState role = m_players.Role("max");
+            const string TombOrder = WelfareActivityRequestsTests.TombOrder;
+
+            WelfareActivityRequestsTests.OpenTab(max, "UW_InvertedBucket");
+            // The master order, paid (1075 -> 1076, then 20060): its rewards are the role's.
+            max.Click(TombOrder + "tombObj/buyMasterBtn");
+            max.Click(WelfareActivityRequestsTests.MasterTips + "payMasterItems0/m_ObjBuyBtn");
+            max.WaitFor(TombOrder + "tombObj/tombContextText  \"The master order's rewards are yours.\"\n");
+            // A level, paid (2779 -> 2780 code 0, the code's notice, then 20060).
+            max.Click(TombOrder + "tombObj/buyLevelBtn");
+            max.Click(TombOrder + "payLevelObj/payLevelBtn");
+            max.WaitFor(Players.Notice + "  \"Levels bought.\"\n");
+            max.WaitFor(TombOrder + "tombLevelObj/levelText  \"1\"\n");
+            WelfareActivityRequestsTests.CloseWindow(max);
+
+            Assert.True(role.TombOrders[0].Master);
+            Assert.Equal(1, role.TombOrders[0].Level);
+        }
+
+        [Fact]
+        public void DirectPurchasePackBoughtByAPaidRechargeGivesItsItems()
+        {
+            PlayerRun ned = m_players.InWorld("ned");
+            RoleState role = m_players.Role("ned");
+            int potions = role.Count(30100001);
+
+            WelfareActivityRequestsTests.OpenOperatePage(ned, "Direct purchase");
+            ned.Click(WelfareActivityRequestsTests.DirectPack + "m_goBuyBtn");
+            // Paid (10002 -> 10003, 1075 -> 1076, 1197, 10004): bought out.
+            string bought = ned.WaitFor(WelfareActivityRequestsTests.DirectPack + "m_lblCanBuyCount  \"Left to buy: 0/1\"\n");
+            WelfareActivityRequestsTests.CloseOperateWindow(ned);
+
+            Assert.DoesNotContain(WelfareActivityRequestsTests.DirectPack + "m_goBuyBtn\n", bought);
+            Assert.Equal(potions + 5, role.Count(30100001));
         }
     }
 }

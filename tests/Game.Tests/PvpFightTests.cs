@@ -10,6 +10,8 @@ namespace Game.Tests
         const string Result = Players.Ui + "ui_dragonvein_clearingwindow(Clone)/";
         const string Agree = "m_uiBtnEnter";
         const string CampLadder = Players.Ui + "ui_rank_camparenawindow(Clone)/";
+        const string CombatLog = Players.Ui + "ui_rank_combatlogwindow(Clone)/";
+        const string SoloReward = "ui_1v1_rewardwindow(Clone)/m_ListControl/1v1rewardwindow_model(Clone)/";
         const string EscortTeam = Players.Ui + "ui_union_escortteamwindow(Clone)/";
         const string EscortList = Players.Ui + "ui_union_escorteamtipswindow(Clone)/";
 
@@ -66,6 +68,19 @@ namespace Game.Tests
             }
             string bobAfter = bob.WaitFor(PvpWindowTests.SoloWar + "m_uiMyRolePanel/m_lab_WinPer  \"Win rate: 100%\"\n");
             string aliceAfter = alice.WaitFor(PvpWindowTests.SoloWar + "m_uiMyRolePanel/m_lab_WarCount  \"Battles: 1\"\n");
+            // Bob's ranking, record and the reward of the fights joined.
+            string aliceName = m_players.Role("alice").Info.roleName;
+            int potions = m_players.Role("bob").Count(30100001);
+            bob.Click(PvpWindowTests.SoloWar + "m_objRank");
+            string ranks = bob.WaitFor("ui_1v1_rankwindow(Clone)/m_ShowItemPanels1/m_lab_RoleName  \"" + aliceName + "\"\n");
+            bob.Click("ui_1v1_rankwindow(Clone)/m_Obj_Return");
+            bob.Click(PvpWindowTests.SoloWar + "m_objRecord");
+            bob.WaitFor("ui_1v1_historywindow(Clone)/m_ListControl/1v1historywindow_model(Clone)/m_lab_RoleNameRight  \"" + aliceName + "\"\n");
+            bob.Click("ui_1v1_historywindow(Clone)/m_Obj_Return");
+            bob.Click(PvpWindowTests.SoloWar + "m_objReward");
+            bob.Click(SoloReward + "m_Obj_CanGet");
+            bob.WaitFor(SoloReward + "m_Obj_HadGet\n");
+            bob.Click("ui_1v1_rewardwindow(Clone)/m_Obj_Return");
             foreach (PlayerRun player in new[] { alice, bob })
             {
                 player.Click(PvpWindowTests.SoloWar + "m_objReturn");
@@ -78,6 +93,8 @@ namespace Game.Tests
             Assert.Contains(PvpWindowTests.SoloWar + "m_Tab_WinAchievementCount  \"1/3\"\n", bobAfter);
             Assert.Contains(PvpWindowTests.SoloWar + "m_uiMyRolePanel/m_lab_WinPer  \"Win rate: 0%\"\n", aliceAfter);
             Assert.Equal(20, m_players.Role("bob").Record(100).Points);
+            Assert.Contains("ui_1v1_rankwindow(Clone)/m_ShowItemPanels0/m_lab_RoleName  \"" + m_players.Role("bob").Info.roleName + "\"\n", ranks);
+            Assert.Equal(potions + 1, m_players.Role("bob").Count(30100001));
         }
 
         [Fact]
@@ -99,10 +116,16 @@ namespace Game.Tests
             alice.WaitFor(screen => screen.Contains("\nMapConfig1001\n") && Players.IsInWorld(screen, m_players.Role("alice").Info.roleId), "alice back in the world");
             bob.WaitFor(screen => screen.Contains("\nMapConfig1001\n") && Players.IsInWorld(screen, m_players.Role("bob").Info.roleId), "bob back in the world");
             string window = Players.OpenFunction(bob, 79003103, PvpWindowTests.Ladder + "uiLadderRankingScore  \"20/100\"\n");
+            // The combat log lists bob's fight; it has no 3v3 fight.
+            bob.Click(PvpWindowTests.Ladder + "m_uiBtnRecord");
+            string log = bob.WaitFor(CombatLog + "m_aRecordTable/combatlog_recordmodel(Clone)/m_aVictory\n");
+            bob.Click(CombatLog + "m_uiToggle3v3");
+            bob.WaitFor(PvpWindowTests.Notice("No fights in Ladder 3v3 yet."));
             bob.Click(PvpWindowTests.Ladder + "m_objColseCollider");
 
             Assert.Contains("/m_uiPlayerName  \"[E66456FF]" + m_players.Role("alice").Info.roleName + "[-]\"\n", settled);
             Assert.Contains(PvpWindowTests.Ladder + "m_uiAwardNum  \"9/10\"\n", window);
+            Assert.Contains(CombatLog + "m_uiLadderData3v3/combatlogwindow_recorddatamodel(Clone)/m_uiData1Label  \"Season points:20\"\n", log);
             Assert.Equal(silver + 200, m_players.Role("bob").Coin(2));
             Assert.Equal(5, m_players.Role("alice").Record(2).Points);
         }

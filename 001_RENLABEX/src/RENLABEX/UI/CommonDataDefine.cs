@@ -199,9 +199,9 @@ namespace RENLABEX.Ui
         TeamRoleList = 2,
         Sworn = 3,
         TeamPeculiarity = 4,
-        Main = 5,
-        EList = 6,
-        Peculiarity = 7,
+        Main = TeamParam,
+        EList = TeamRoleList,
+        Peculiarity = TeamPeculiarity,
     }
     /// <summary>
     /// Same members in the same order as EPosType, so both give Left = 0, Center = 1, Right = 2.
@@ -658,10 +658,11 @@ namespace RENLABEX.Ui
         UpgradeAndDischargeType = 2,//开启强化和卸下
         MosaicType=3,//开始镶嵌
         UpgradeAndMosaicType=4,//开启强化镶嵌
-        BagSoulItem = 5,
-        FightingSoulPosItem = 6,
-        BagSoulWaitWearItem = 7,
-        FightingSoulPosEmptyItem = 8,
+        // The soul bag window's names of them: a soul of the bag, a hole's soul, a soul to set, an empty hole.
+        BagSoulItem = UpgradeType,
+        FightingSoulPosItem = UpgradeAndDischargeType,
+        BagSoulWaitWearItem = UpgradeAndMosaicType,
+        FightingSoulPosEmptyItem = MosaicType,
     }
     public enum E_OpenTeamType
     {
@@ -1032,7 +1033,7 @@ namespace RENLABEX.Ui
         None = 0,
         RoleMedal = 1,
         UnionMedal = 2,
-        Medal = 3,
+        Medal = RoleMedal,
         HERO = 4,
         JOIN = 5,
         E_Personal = RoleMedal,
