@@ -67,6 +67,8 @@ namespace Game.Tests
             PlayerRun mia = m_players.InWorld("mia");
             m_players.Server.SessionOf("mia").GiveItem(30100001, 1);
             mia.Click(Equipment.Main + "OnClickOpenMall");
+            // The tabs take clicks once the window is shown on its buy tab (the sell tab's module hidden till then).
+            mia.WaitFor(Players.Ui + "ui_blackmarketwindow(Clone)/m_aBuyModle/m_uiHeadLabel  \"");
             mia.Click(Players.Ui + "ui_blackmarketwindow(Clone)/m_aSellToggle");
             SellAndOpenTheSale(mia);
             mia.Click(AskBox + "m_objRightBtn");
