@@ -50,6 +50,10 @@ namespace GameServer
                 level.level = Role.StrengthenLevels[i];
                 levels.posLevels.Add(level);
             }
+            foreach (var soul in Role.EquipSouls)
+            {
+                levels.soulLevels.Add(new PosLevel { pos = soul.Key, level = soul.Value });
+            }
             Send(729, levels);
             var coins = new SRoleCoinInfoInitMsg151();
             coins.gold = Role.Coin(Gold);

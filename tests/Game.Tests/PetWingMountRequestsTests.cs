@@ -433,5 +433,32 @@ namespace Game.Tests
             Assert.Empty(role.Souls);
             Assert.Equal(1, role.Count(RoleState.StrengthenStone));
         }
+
+        [Fact]
+        public void AnEquipmentPlacesSoulIsPouredToItsLastLevelAndTooFewStonesGiveTheNotice()
+        {
+            const string Tab = Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)";
+            const string Pour = Players.Ui + "ui_equip_poursoulwindow(Clone)/m_upgradePanel";
+            PlayerRun pax = m_players.InWorld("pax");
+
+            // The forging frame's pour soul tab: the first place's soul at level 0, raised for a stone.
+            string frame = Players.OpenFunction(pax, 79000045, Tab + "/m_uiLabelName  \"Pour soul\"\n");
+            pax.Click(Players.RowOf(frame, Tab, "/m_uiLabelName  \"Pour soul\"") + "/m_uiToggle");
+            pax.WaitFor(Pour + "/m_labelHunLv  \"Level 0\"\n");
+            // Poured (1622 -> 121, 1623): level 1 and its attack.
+            pax.Click(Pour + "/m_objClickUpgrade");
+            pax.WaitFor(Pour + "/m_labelHunProp  \"Attack +5\"\n");
+            pax.WaitFor(Pour + "/m_labelHunLv  \"Level 1\"\n");
+            // The next level costs ten stones, the role has four: the code's notice, nothing is sent.
+            pax.Click(Pour + "/m_objClickUpgrade");
+            pax.WaitFor("/m_ulableTxt  \"Not enough materials.\"\n");
+            // Six more (clicked until the bag has them): level 2, the last.
+            m_players.Server.SessionOf("pax").GiveItem(RoleState.StrengthenStone, 6);
+            pax.ClickUntil(Pour + "/m_objClickUpgrade", Pour + "/m_labelBtn  \"Highest level\"\n");
+
+            RoleState role = m_players.Role("pax");
+            Assert.Equal(2, role.EquipSouls[1]);
+            Assert.Equal(0, role.Count(RoleState.StrengthenStone));
+        }
     }
 }

@@ -1,0 +1,39 @@
+// Stand-in of the game's servers: the forging frame's pour soul tab. Each of the ten equipment places the tab lists has a
+// soul level (sent with the places' levels, 729); the tab's button raises it (1622 -> 121, 1623) for the cost of its
+// spiritual_equipment_attributes row (85000000 + the place's part id × 1000 + level: the code's places all have part id
+// 0) while the next level has a row.
+using System.Collections.Generic;
+using message;
+
+namespace GameServer
+{
+    public partial class GameSession
+    {
+        /// <summary>The places the pour soul tab lists (CLogicItem's ten).</summary>
+        const int PourSoulPlaces = 10;
+
+        /// <summary>
+        /// A place's soul raised: its level's row's soul_lvlup_consume and soul_lvlup_consume_currency leave the bag and it
+        /// is a level higher. A place out of the ten, one at its last level (no row after it), or too few items is refused:
+        /// nothing answers (the answer has no result).
+        /// </summary>
+        void OnPourSoul(CReqLevelUpEquipSoulMsg1622 msg)
+        {
+            int level;
+            Role.EquipSouls.TryGetValue(msg.pos, out level);
+            Dictionary<string, string> row = Tables.Row("spiritual_equipment_attributes", 85000000 + level);
+            if (msg.pos < 1 || msg.pos > PourSoulPlaces || row == null || Tables.Row("spiritual_equipment_attributes", 85000000 + level + 1) == null)
+            {
+                return;
+            }
+            List<int[]> costs = Tables.Costs(Cell(row, "soul_lvlup_consume"));
+            costs.AddRange(Tables.Costs(Cell(row, "soul_lvlup_consume_currency")));
+            if (!TakeItems(costs))
+            {
+                return;
+            }
+            Role.EquipSouls[msg.pos] = level + 1;
+            Send(1623, new SRspLevelUpEquipSoulResultMsg1623 { pos = msg.pos });
+        }
+    }
+}
