@@ -248,6 +248,7 @@ namespace Game.Tests
 
             // A second rabbit, cultivated once (power 11), hands its cultivation to the first (1775 -> 121, 1776).
             session.GiveItem(51300002, 3);
+            ivy.WaitFor(Check + "/m_uiPetDebrisNum  \"[00ff00]3[-]/3\"\n");
             ivy.Click(Check + "/m_uiBtnCompound");
             ivy.WaitFor(Pet + "/m_uiPetNum  \"3/10\"\n");
             ivy.Click(Check + "/m_uiBtnClose");
