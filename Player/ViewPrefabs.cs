@@ -95,6 +95,8 @@ namespace Player
             { "talentwindow_Model", "UiTalentItemPanel" },
             { "talentwindow_requestLabelModel", "UiTalentConditionDesPanel" },
             { "talentwindow_arrowMode", "UiTalentLinePanel" },
+            // The equipment collection's devour bag takes its cells' path through its logic's field (strItemPanelPath).
+            { "Collect_DevourBag_ItemModel", "UiEquipCollectionSystemBagSelectItemPanel" },
             // The pet formation window's view is named apart from its logic UiPetTacticalFormationLogic.
             { "ui_Pet_ArrayWindow", "UiPetFormationDesigner" },
             // The pet dispatch window's view is spelled apart from its logic UiPetDispatchMainLogic.

@@ -185,8 +185,8 @@ namespace GameServer
 
         /// <summary>
         /// The console's gift: count of the itembase item where the role keeps its kind: mount parts (type 20), the tablets of an
-        /// eight-diagram brand whose item it is, antiques (an antiquebase row), or the bag's goods. False for an item that
-        /// itembase lacks.
+        /// eight-diagram brand whose item it is, antiques (an antiquebase row), equipment (an equipbase row: made as the forge
+        /// makes it), or the bag's goods. False for an item that itembase lacks.
         /// </summary>
         public bool Give(int itemId, int count)
         {
@@ -197,7 +197,8 @@ namespace GameServer
             }
             Dictionary<string, string> brand = Tables.Rows("eightdiagram_brand").Find(row => Tables.Int(row, "eight_diagram_brand_base_item") == itemId);
             bool antique = Tables.Row("antiquebase", itemId) != null;
-            if (brand == null && !antique && Tables.Int(item, "type") != MountPartItem)
+            bool equip = Tables.Row("equipbase", itemId) != null;
+            if (brand == null && !antique && !equip && Tables.Int(item, "type") != MountPartItem)
             {
                 GiveItem(itemId, count);
                 return true;
@@ -211,6 +212,10 @@ namespace GameServer
                 else if (antique)
                 {
                     DropAntique(itemId);
+                }
+                else if (equip)
+                {
+                    MakeEquip(itemId);
                 }
                 else
                 {

@@ -36,18 +36,9 @@ namespace GameServer
                 AddCoin(Silver, -Tables.Int(recipe, "coin_cost"));
                 AddCoin(Gold, -Tables.Int(recipe, "gold_cost"));
                 int[] product = Tables.Costs(recipe["result_certainly"])[0];
-                Dictionary<string, string> equip = Tables.Row("equipbase", product[0]);
-                if (equip != null)
+                if (Tables.Row("equipbase", product[0]) != null)
                 {
-                    EquipItemInfo made = Role.NewEquip(product[0], Tables.Int(equip, "type"));
-                    // A made equipment is not yet appraised (AuthenticateType.Incomplete).
-                    made.authenticateType = 0;
-                    Role.Equips.Add(made);
-                    var add = new SAddEquipResult118();
-                    add.equipInfo = made;
-                    add.bagType = RoleState.EquipBag;
-                    Send(118, add);
-                    Collect(made.itemModelId);
+                    MakeEquip(product[0]);
                 }
                 else
                 {
@@ -58,6 +49,22 @@ namespace GameServer
                 ret.curVitalityNum = Role.Coin(Vitality);
             }
             Send(249, ret);
+        }
+
+        /// <summary>
+        /// A new equipment of the model (an equipbase row) into the equipment bag (118), not yet appraised
+        /// (AuthenticateType.Incomplete), as the forge makes it; a piece of a suit is collected with it.
+        /// </summary>
+        void MakeEquip(int modelId)
+        {
+            EquipItemInfo made = Role.NewEquip(modelId, Tables.Int(Tables.Row("equipbase", modelId), "type"));
+            made.authenticateType = 0;
+            Role.Equips.Add(made);
+            var add = new SAddEquipResult118();
+            add.equipInfo = made;
+            add.bagType = RoleState.EquipBag;
+            Send(118, add);
+            Collect(made.itemModelId);
         }
 
         /// <summary>The jewel of the item asked, as many as asked, when the bag holds their materials (jewel items_id, taken).</summary>

@@ -190,5 +190,63 @@ namespace Game.Tests
             Assert.Equal(900, m_players.Role("oli").Coin(1));
             Assert.Equal(72000 + 3600, m_players.Server.FindRole(ola.roleId).HangUpLeft);
         }
+
+        [Fact]
+        public void ACompleteSuitIsRecastDevoursBagEquipmentAndRisesALevelForItsStonesWhichTooFewRefuseAndALaterLoginShowsIt()
+        {
+            const string Collect = Players.Ui + "ui_collect_mainwindow(Clone)/";
+            const string Devour = Players.Ui + "ui_collect_devourwindow(Clone)/";
+            const string Bag = Players.Ui + "ui_collect_devourbagwindow(Clone)/";
+            const string Cell = Bag + "m_iRENLABEXListControl/collect_devourbag_itemmodel(Clone)";
+            string persistent = m_players.NewPersistentDataPath();
+            PlayerRun cas = m_players.Start("cas", persistent);
+            Players.EnterAsNewRole(cas);
+            cas.WaitFor(Players.MainWindow);
+            GameServer.GameSession session = m_players.Server.SessionOf("cas");
+            foreach (int piece in new[] { RoleState.IronSword, RoleState.JadeNecklace, RoleState.ClothRobe })
+            {
+                session.Give(piece, 1);
+            }
+            Players.OpenFunction(cas, 79000225, Collect + "SuitListControl/collect_downmodel(Clone)/suitNum  \"3/3\"\n");
+            cas.Click(Collect + "suitPropActiveBtn");
+            cas.WaitFor("/conditionlabel  \"Activated with 1 pieces\"\n");
+            cas.Click(Collect + "suitPropActiveBtn");
+            cas.WaitFor("/conditionlabel  \"Activated with 3 pieces\"\n");
+            Equipment.OpenTab(cas, "Collect", Devour + "recastBtn\n");
+            cas.Click(Devour + "recastBtn");
+            cas.WaitFor(Devour + "expLabel  \"0/20\"\n");
+            cas.Click(Devour + "rongLianBtn");
+            cas.WaitFor(Bag + "m_DevourProgressLabel  \"0/20\"\n");
+            cas.Click(Cell + "/objClick");
+            cas.Click(Cell + "#2/objClick");
+            cas.WaitFor(Bag + "m_DevourProgressLabel  \"20/20\"\n");
+            cas.Click(Cell + "#3/objClick");
+            cas.WaitFor(Equipment.Notice("The chosen equipment fills the experience."));
+            cas.Click(Bag + "m_objDevourBtn");
+            string devoured = cas.WaitFor(Devour + "expLabel  \"20/20\"\n");
+            cas.Click(Devour + "upGradeBtn");
+            cas.WaitFor(Equipment.Notice("Not enough materials."));
+            session.GiveItem(RoleState.StrengthenStone, 5);
+            string risen = cas.ClickUntil(Devour + "upGradeBtn", Devour + "expLabel  \"0/40\"\n");
+            cas.Quit();
+            PlayerRun later = m_players.Start("cas", persistent);
+            later.Click(Players.Login + "/m_uiSelectServerPanel/m_uiButtonLogin");
+            Players.EnterListedRole(later, m_players.Role("cas").Info.roleName);
+            later.WaitFor(Players.MainWindow);
+            Players.OpenFunction(later, 79000225, Collect + "SuitListControl/collect_downmodel(Clone)/suitNum  \"Complete\"\n");
+            string again = Equipment.OpenTab(later, "Collect", Devour + "expLabel  \"0/40\"\n");
+            later.Quit();
+            RoleState role = m_players.Role("cas");
+
+            Assert.Contains(Devour + "upGradeNeedGoodsTable/commonitem_smallitemmodel(Clone)/m_LabelNumber  \"10\"\n", devoured);
+            Assert.Contains(Devour + "SuitListControl/collect_main_downmodel(Clone)/suitNum  \"Level 1\"\n", risen);
+            Assert.Contains(Devour + "objectPropTable/collect_mainwindow_siutlevelmodel(Clone)/propNum  \"+40\"\n", risen);
+            Assert.Contains(Devour + "SuitListControl/collect_main_downmodel(Clone)/suitNum  \"Level 1\"\n", again);
+            Assert.Equal(1, RoleState.Of(role.SuitLevels, 1));
+            Assert.Contains(1, role.RecastSuits);
+            Assert.Equal(0, role.Count(RoleState.StrengthenStone));
+            // The new role's three and the three given, two of them devoured.
+            Assert.Equal(4, role.Equips.Count);
+        }
     }
 }

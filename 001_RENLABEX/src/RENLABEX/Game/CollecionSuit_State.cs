@@ -19,9 +19,11 @@ namespace RENLABEX.Game
         FullLevel, // 满级
         CompleteLv = 11,
         MaxLv = 12,
-        COLLECTION_NOT_ACTIVATED = 13,
-        COLLECTION_WAIT_RECAST = 14,
-        COLLECTION_CAN_RONGLIAN = 15,
-        COLLECTION_CAN_UPLEVEL = 16,
+        // The devour window's names of the states above, which SetCollectionSuitState sets: the level short of suit_eat,
+        // the recast not yet done, equipment to devour in the bag, and the upgrade's materials held.
+        COLLECTION_NOT_ACTIVATED = CollectAll_LockDevour,
+        COLLECTION_WAIT_RECAST = CollectAll_UnLockDevour,
+        COLLECTION_CAN_RONGLIAN = CanDevour,
+        COLLECTION_CAN_UPLEVEL = CanUpGrade,
     }
 }
