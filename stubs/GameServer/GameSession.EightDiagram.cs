@@ -1,7 +1,8 @@
 // Stand-in of the game's servers: the eight diagrams: each board of eightdiagram with its eight places and the tablets set
 // there (2490 -> 2491); a tablet from the bag set in a place whose brand (eight_diagram_brand, eightdiagram_brand) takes
 // its item, or taken off (2488 -> 2487/2486, 2489); a tablet strengthened for its next level's fortified_consume
-// (eightdiagram_strengthen, 2492 -> 121, 2493).
+// (eightdiagram_strengthen, 2492 -> 121, 2493), which opens the refining slots of its level with their first property;
+// a tablet's properties refined (eightdiagram_rebuild, 2494 -> 121, 2495).
 using System.Collections.Generic;
 using message;
 
@@ -107,25 +108,117 @@ namespace GameServer
             Send(2486, add);
         }
 
+        /// <summary>The role's tablet of the id, in the bag or set in a place; null if none.</summary>
+        EightDiagramEquipInfo FindTablet(string equipId)
+        {
+            EightDiagramEquipInfo tablet = Role.DiagramTablets.Find(t => t.equipId == equipId);
+            foreach (Dictionary<int, EightDiagramEquipInfo> set in Role.DiagramBoards.Values)
+            {
+                foreach (EightDiagramEquipInfo there in set.Values)
+                {
+                    tablet = there.equipId == equipId ? there : tablet;
+                }
+            }
+            return tablet;
+        }
+
+        /// <summary>The refining's properties, eightdiagram_rebuild's rows in their order.</summary>
+        static List<Dictionary<string, string>> RefinePool()
+        {
+            return Tables.Rows("eightdiagram_rebuild");
+        }
+
+        /// <summary>A refined property of the pool's row (its index): its property, value and quality; randId keeps the row.</summary>
+        static EquipItemPropInfo RefineProp(int index)
+        {
+            Dictionary<string, string> row = RefinePool()[index];
+            var prop = new EquipItemPropInfo();
+            prop.propId = Tables.Int(row, "rebuild_attribute");
+            prop.propValue = Tables.Int(row, "rebuild_attribute_value");
+            prop.propQuility = Tables.Int(row, "rebuild_attribute_quality");
+            prop.randId = index;
+            return prop;
+        }
+
+        /// <summary>
+        /// Each refining slot of the tablet's brand (fortified_Activation_attributes: the strengthen level that opens it)
+        /// that its level opened gets its first property: the pool's row of the slot's place.
+        /// </summary>
+        void OpenRefineSlots(EightDiagramEquipInfo tablet)
+        {
+            Dictionary<string, string> brand = Tables.Row("eightdiagram_brand", tablet.brandModelId);
+            string[] opens = brand == null ? new string[0] : brand["fortified_Activation_attributes"].Split(new[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries);
+            int pool = RefinePool().Count;
+            while (pool > 0 && tablet.reBuildProps.Count < opens.Length && int.Parse(opens[tablet.reBuildProps.Count]) <= tablet.strengthenLevel)
+            {
+                tablet.reBuildProps.Add(RefineProp(tablet.reBuildProps.Count % pool));
+            }
+        }
+
+        /// <summary>
+        /// A tablet strengthened to its brand's open_succinct_grade is refined for its rebuild_consume and, with n properties
+        /// locked (their property ids, the first property of each id), its rebuild_consume_locking_n (taken, 121): each
+        /// property not locked turns to the pool's next row (a stand-in's turn, not a draw). The locks asked come back.
+        /// </summary>
+        void OnRebuildEightDiagramEquip(CRebuildEightDiagramEquipMsg2494 msg)
+        {
+            EightDiagramEquipInfo tablet = FindTablet(msg.equipId);
+            Dictionary<string, string> brand = tablet == null ? null : Tables.Row("eightdiagram_brand", tablet.brandModelId);
+            if (brand == null || tablet.reBuildProps.Count == 0 || tablet.strengthenLevel < Tables.Int(brand, "open_succinct_grade"))
+            {
+                return;
+            }
+            var locked = new HashSet<EquipItemPropInfo>();
+            foreach (int propId in msg.lockPropId)
+            {
+                EquipItemPropInfo prop = tablet.reBuildProps.Find(p => p.propId == propId && !locked.Contains(p));
+                if (prop != null)
+                {
+                    locked.Add(prop);
+                }
+            }
+            if (locked.Count >= tablet.reBuildProps.Count)
+            {
+                return;
+            }
+            List<int[]> costs = Tables.Costs(brand["rebuild_consume"]);
+            if (locked.Count > 0)
+            {
+                string lockCost;
+                costs.AddRange(Tables.Costs(brand.TryGetValue("rebuild_consume_locking_" + locked.Count, out lockCost) ? lockCost : ""));
+            }
+            if (!TakeItems(costs))
+            {
+                return;
+            }
+            int pool = RefinePool().Count;
+            for (int i = 0; i < tablet.reBuildProps.Count; i++)
+            {
+                if (!locked.Contains(tablet.reBuildProps[i]))
+                {
+                    tablet.reBuildProps[i] = RefineProp((tablet.reBuildProps[i].randId + 1) % pool);
+                }
+            }
+            var ret = new SRebuildEightDiagramEquipResultMsg2495();
+            ret.equipId = tablet.equipId;
+            ret.diagramEquip = tablet;
+            ret.lockPropId.AddRange(msg.lockPropId);
+            Send(2495, ret);
+        }
+
         /// <summary>
         /// A tablet (in the bag or set) rises one strengthen level for the fortified_consume of its brand's next level
         /// (eightdiagram_strengthen id 43000000 + the brand's last three digits × 100 + the level, as the client reads it).
         /// </summary>
         void OnStrengthenEightDiagramEquip(CStrengthenEightDiagramEquipMsg2492 msg)
         {
-            EightDiagramEquipInfo tablet = Role.DiagramTablets.Find(t => t.equipId == msg.equipId);
-            foreach (Dictionary<int, EightDiagramEquipInfo> set in Role.DiagramBoards.Values)
-            {
-                foreach (EightDiagramEquipInfo there in set.Values)
-                {
-                    tablet = there.equipId == msg.equipId ? there : tablet;
-                }
-            }
+            EightDiagramEquipInfo tablet = FindTablet(msg.equipId);
             Dictionary<string, string> level = tablet == null ? null
                 : Tables.Row("eightdiagram_strengthen", 43000000 + tablet.brandModelId % 1000 * 100 + tablet.strengthenLevel + 1);
             if (level != null && TakeItems(Tables.Costs(level["fortified_consume"])))
             {
                 tablet.strengthenLevel++;
+                OpenRefineSlots(tablet);
                 var ret = new SStrengthenEightDiagramEquipResultMsg2493();
                 ret.equipId = tablet.equipId;
                 ret.diagramEquip = tablet;

@@ -497,7 +497,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void EightDiagramsSetATabletInItsPlaceAndStrengthenItAndTooFewItemsGiveTheNotice()
+        public void EightDiagramsSetATabletInItsPlaceStrengthenItAndRefineItsPropertiesAndTooFewItemsGiveTheNotice()
         {
             const string Window = Players.Ui + "ui_baguapai_mainwindow(Clone)";
             PlayerRun dia = m_players.InWorld("dia");
@@ -521,6 +521,28 @@ namespace Game.Tests
             dia.WaitFor(Notice("Not enough materials."));
             Assert.Equal(1, role.DiagramBoards[99200001][1].strengthenLevel);
             Assert.Equal(2, role.Count(RoleState.StrengthenStone));
+            // Level 1 opened both refining slots (fortified_Activation_attributes) with the pool's first two properties
+            // (eightdiagram_rebuild); the code's box offers the refining tab.
+            const string Refine = Window + "/EDQH_XilianPanelRoot/";
+            const string Row = Refine + "m_PropTable/baguapaimainwindow_xilianmodel(Clone)";
+            dia.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
+            string tab = dia.WaitFor(Row + "/m_PropName  \"[c][62bbff]Max HP[-][/c]\"\n");
+            dia.Click(Row + "/m_LockBtn");
+            dia.WaitFor(Refine + "m_LockCostsLabel  \"[4ace69]1[-]\"\n");
+            dia.Click(Row + "#2/m_LockBtn");
+            dia.WaitFor(Notice("One property at least must stay unlocked."));
+            // The refining with one lock takes a stone and the lock's stone; the locked property stays.
+            dia.Click(Refine + "m_LianhuaBtn");
+            string refined = dia.WaitFor(Row + "/m_PropValue  \"[c][ff50fd]30[-][/c]\"\n");
+            dia.Click(Refine + "m_LianhuaBtn");
+            dia.WaitFor(Notice("Not enough materials to refine."));
+
+            Assert.Contains(Row + "/m_PropValue  \"[c][24ff71]15[-][/c]\"\n", tab);
+            Assert.Contains(Refine + "m_CostsTable/commonitem_currencybigmodel(Clone)/m_LabelNumber  \"1\"\n", tab);
+            Assert.Contains(Row + "/m_PropValue  \"[c][24ff71]15[-][/c]\"\n", refined);
+            Assert.Contains(Row + "/m_objLock\n", refined);
+            Assert.Equal(new[] { 15, 30 }, role.DiagramBoards[99200001][1].reBuildProps.ConvertAll(p => (int)p.propValue));
+            Assert.Equal(0, role.Count(RoleState.StrengthenStone));
         }
 
         [Fact]
