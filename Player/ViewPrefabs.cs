@@ -36,6 +36,10 @@ namespace Player
             { "CopySelectWindow_CopyModel", "UiInstanceGroupItemPanel" },
             // The dragon vein rank list takes its row's path through a property (strItemPanelPath).
             { "DragonVein_RankListWindow_RankListModel", "UiDragonVeinRankItemPanel" },
+            // The ladder ranking's rows, which its window loads by a path it keeps and takes as their base
+            // UiLadderRankingModelParent.
+            { "FriendsRankingWindow_FriendsRankingModel", "UiLadderFriendsRankingModelPanle" },
+            { "FriendsRankingWindow_CampRankingModel", "UiLadderRankingCampModelPanel" },
             // The confession wall's @ window: the view that takes its logic UiConfessionWallAtFriendLogic.
             { "ui_ConfessionWall_CheckWindow", "UiConfessionAtFriendDesigner" },
             // The chat window's view is named apart from its logic UiChatMainLogic.
@@ -174,6 +178,8 @@ namespace Player
             { "UiConfessionDesigner.m_uiArrThemeType", 1 },
             // The pet battle tab's teammates, a panel a place of the team past its leader (CPetBattleInfo.arrPetBattleParam: four).
             { "UiPetSetUpBattleDesigner.m_uiPetTeammate", 4 },
+            // Another role's card shows the pets of its battle team, a panel a place of the team (its leader and four more).
+            { "UiPersonalInfoDesigner.m_arrPetModelPanel", 5 },
             // The pet formation's eyes, five places a formation (UiPetFormationDesigner.InitPetModel, pet_formation's blocks).
             { "UiPetFormationDesigner.m_uiPetFormationEyesList", 5 },
             // The chapter window's entrances are the chapter table's rows, which the player's part adds (PrefabLists).
@@ -218,6 +224,9 @@ namespace Player
             { "UiSoloWarRankDesigner.m_ShowItemPanels", 3 },
             // The union party's bonfires, a time a bonfire of its party (CUnionPartyBuildInfo's three).
             { "UiUnionPartyMainWndDesigner.m_arrBonfiresTimePanels", 3 },
+            // The tomb orders' levels to buy, one an entry of the season's levelRecharge (two).
+            { "UiTombOrderPanel.payLevelItems", 2 },
+            { "UiSuperTombOrderPanel.payLevelItems", 2 },
             // The fashion window's dye schemes, slots 1 to 3, and the two recommended ones (UiModelAppranceColorPanel.SetColorState).
             { "UiModelAppranceColorPanel.m_ltColorMatct", 3 },
             { "UiModelAppranceColorPanel.m_ltRecommendColorMatct", 2 },
@@ -290,6 +299,12 @@ namespace Player
             // its sold-out state, each of which the card's purchase hides or shows.
             { "UIWelfareGrowthMonthCard_BuyPopupDesigner.m_tipsLabel", "m_buyStateGo" },
             { "UIWelfareGrowthMonthCard_BuyPopupDesigner.m_remainLabel", "m_selloutStateGo" },
+            // A group buy's row shows its discounted price inside its part that no discount hides, and its row and buy window
+            // their discount inside the sale mark.
+            { "UiOperateActivityGroupBuyListItemPanel.NowCurrencyIcon", "NowPriceRoot" },
+            { "UiOperateActivityGroupBuyListItemPanel.NowPriceLable", "NowPriceRoot" },
+            { "UiOperateActivityGroupBuyListItemPanel.ItemOnSaleNumLable", "ItemOnSaleMarkRoot" },
+            { "UiOperateActivityGroupBuyBuyDesigner.ItemOnSaleNumLable", "ItemOnSaleMarkRoot" },
             // The add-friend window's no-data text is inside its notice, which a list with rows hides.
             { "UiFriendListDesigner.nothingShow_label", "nothingShow" },
             // The party's fire list's no-data text is inside its notice, which the code hides once a fire is lit.
@@ -309,6 +324,24 @@ namespace Player
             { "UiUnionOrderDesigner.m_uiLabelRefreshMoney", "m_traRefreshMoneyRoot" },
             { "UiUnionOrderDetailPanel.m_uiProgressTreasureDownCount", "m_traTreasureDownCount" },
             { "UiUnionOrderDetailPanel.m_uiLabelTreasureDownCount", "m_traTreasureDownCount" },
+            // The trades tab's level-up (the book uses left, the experience a time, the books and the costs) is inside the level-up
+            // state's root, which the upgrade state hides (its grade upgrade goes in the upgrade state's root: SkillViews).
+            { "UpGradeInfo.m_TodayTime", "m_UpLevelObj" },
+            { "UpGradeInfo.m_IncreasedExp", "m_UpLevelObj" },
+            { "UpGradeInfo.m_ExpBookTable", "m_UpLevelObj" },
+            { "UpGradeInfo.m_UpGradeMoney0", "m_UpLevelObj" },
+            { "UpGradeInfo.m_UpGradeMoney1", "m_UpLevelObj" },
+            // The treasures' check panel shows its treasure's general information (name, power, properties, unlock) inside its
+            // root, which it hides when it leaves the check; the inlay its current element inside the element's root; the chart
+            // all of itself inside the chart's root, which it shows once in the chart and hides when it leaves.
+            { "UiNationalTreasureCheckPanel.m_objGSRoot", "m_objInfo" },
+            { "UiNationalTreasureCheckPanel.m_iGsPanel", "m_objInfo" },
+            { "UiNationalTreasureCheckPanel.m_objProps", "m_objInfo" },
+            { "UiNationalTreasureCheckPanel.m_lblTreasureName", "m_objInfo" },
+            { "UiNationalTreasureCheckPanel.m_objUnLock", "m_objInfo" },
+            { "UiNationalTreasureCheckPanel.m_iRPUnlockPanel", "m_objInfo" },
+            { "UiNationalTreasureInlayPanel.m_sprCurrFiveElement", "m_objFiveElementRoot" },
+            { "UiNationalTreasureChartPanel.*", "m_objChartRoot" },
             // The profession's detail page (its row, text, learn and back buttons) is inside the page's root, which the list
             // hides.
             { "UiProfessionListDesigner.infoPanel", "detailPage" },
@@ -320,7 +353,17 @@ namespace Player
             { "UiProfessionListDesigner.studyBtnLabel", "detailPage" },
             { "UiProfessionListDesigner.studyBtn", "detailPage" },
             { "UiProfessionListDesigner.backBtn", "detailPage" },
+            // Its list page (the places left, their hint and the list of professions) is inside the list's root, which a row's
+            // page hides.
+            { "UiProfessionListDesigner.nextLearnLabel", "listPage" },
+            { "UiProfessionListDesigner.lastLearnCount", "listPage" },
+            { "UiProfessionListDesigner.scrollView", "listPage" },
+            { "UiProfessionListDesigner.professionsTable", "listPage" },
         };
+
+        /// <summary>A kept root ("View.field") that is the object holding the view's own widgets, which its code shows and hides
+        /// with it: each of the market's modules (its buy tab's lists, its tabs).</summary>
+        static readonly string[] Roots = { "BlackMarketMoudleBase.m_trsMoudleRoot" };
 
         /// <summary>View script to the label its code finds under the prefab's root by path.</summary>
         static readonly Dictionary<string, string> Labels = new Dictionary<string, string>
@@ -663,7 +706,7 @@ namespace Player
             }
             if (typeof(Transform).IsAssignableFrom(fieldType))
             {
-                return newChild(host, name).transform;
+                return (Array.IndexOf(Roots, type.Name + "." + name) >= 0 ? owner : newChild(host, name)).transform;
             }
             if (!typeof(Component).IsAssignableFrom(fieldType) || fieldType.IsAbstract || depth >= MaxDepth)
             {

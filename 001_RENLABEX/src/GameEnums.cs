@@ -201,9 +201,10 @@ public enum ELadderType
     NewLadder = 26,
     OldLadder = 27,
     LadderIsArena = 28,
-    ELadderType_10V10 = 29,
-    ELadderType_3V3 = 30,
-    ELadderType_5V5 = 31,
+    // The ladder ranking's names of the ladders (its window takes the ladder it was opened for).
+    ELadderType_10V10 = Ladder_10v10,
+    ELadderType_3V3 = Ladder_3v3,
+    ELadderType_5V5 = Ladder_5v5,
     ELadderType_Match = 32,
 }
 
@@ -954,9 +955,10 @@ public enum E_Language
     ZH = 106,
     TW = 107,
     TH = 108,
-    OutText_2623 = 109,
-    OutText_2622 = 110,
-    OutText_2621 = 111,
+    // Text members (the war soul bag's notices) carry their txtdata id.
+    OutText_2623 = 90306051,
+    OutText_2622 = 90306052,
+    OutText_2621 = 90306053,
     E_Language_SimplifiedChinese = 112,
     E_Language_English = 113,
     E_Language_Thai = 114,

@@ -335,5 +335,103 @@ namespace Game.Tests
             Assert.Equal(0, Assert.Single(role.CompoundPets));
             Assert.Contains(70000002, role.PetModelsHad);
         }
+
+        [Fact]
+        public void AnotherRolesCardShowsItsLeadingPetWhoseDetailsCome()
+        {
+            const string Row = Players.Ui + "ui_commonranklistwindow(Clone)/m_uiRankListViewTable/commonranklist_playermodel(Clone)";
+            const string Card = Players.Ui + "ui_playerinfo_mainwindow(Clone)";
+            m_players.InWorld("lyle");
+            string lyle = m_players.Role("lyle").Info.roleName;
+            // At level 30 lyle heads the level ranks whatever roles the class's other tests made.
+            m_players.Server.SessionOf("lyle").AddExp(435000);
+            PlayerRun kira = m_players.InWorld("kira");
+
+            // kira views lyle's card from the level ranks: it shows lyle's pet of its battle team (226).
+            string ranks = Players.OpenFunction(kira, 79000032, "/m_uiName  \"" + lyle + "\"\n");
+            kira.Click(Players.RowOf(ranks, Row, "/m_uiName  \"" + lyle + "\"") + "/m_uiBoxToggle");
+            kira.Click(Players.Ui + "ui_interactioninfowindow(Clone)/m_uiTable/interactioninfo_button(Clone)#1/m_uiButton");
+            kira.WaitFor(Card + "/theName  \"" + lyle + "\"\n");
+            // The pet's icon asks for its details (1222 -> 1223), which open its window.
+            kira.Click(Card + "/m_arrPetModelPanel0/m_uiPetCollider");
+            kira.WaitFor("ui_playerinfo_petwindow(Clone)/m_uiPetDetailsInfoPanel/m_uiPetName  \"[c][ededed]Spirit fox[-][/c]\"\n");
+        }
+
+        [Fact]
+        public void APetFedTheTreatHeldOnRises()
+        {
+            const string Treat = Pet + "/m_uiUpLevelItemLevel/petmainwindow_petshowfeeditem(Clone)#2";
+            PlayerRun hana = m_players.InWorld("hana");
+            GameSession session = m_players.Server.SessionOf("hana");
+            // The pet's level is capped by the role's: level 10.
+            session.AddExp(45000);
+            session.GiveItem(10100002, 1);
+
+            Players.OpenFunction(hana, 79000107, Pet + "/m_uiBtnUpLevel\n");
+            hana.Click(Pet + "/m_uiBtnUpLevel");
+            hana.WaitFor(Treat.Replace("#2", "") + "/m_LabelName  \"Pet treat\"\n");
+            // The treat held on is eaten and sent once let go (1100 -> 121, 1101): its ten experience fill level 1.
+            hana.Type("hold " + Treat + " 150\n");
+            hana.WaitFor(Pet + "/m_uiPetDetailsInfo/m_uiPetLevel  \"Level 2\"\n");
+
+            RoleState role = m_players.Role("hana");
+            Assert.Equal(2, role.PetLevel);
+            Assert.Equal(0, role.Count(10100002));
+        }
+
+        [Fact]
+        public void AFoxSoulIsCombinedSetRaisedTakenOutAndGivenBack()
+        {
+            // Rootless: the pet frame may move between the UI roots as its pet's model loads.
+            const string Souls = "ui_pet_ghostwindow(Clone)";
+            const string Hole = Souls + "/m_uiPetWarSoulRightTable/ghostwindow_ghostmodel(Clone)";
+            const string Combine = "ui_pet_ghostsynthesiswindow(Clone)";
+            const string Check = "ui_pet_ghostcheckwindow(Clone)";
+            const string Bag = "ui_pet_ghostbagwindow(Clone)";
+            const string Tip = Players.Ui + "ui_commontooltipwindow(Clone)";
+            PlayerRun otto = m_players.InWorld("otto");
+            // The role's five Strengthening stones and one more: three open the hole, two combine, one raises.
+            m_players.Server.SessionOf("otto").GiveItem(RoleState.StrengthenStone, 1);
+
+            Players.OpenFunction(otto, 79000107, Pet + "/m_uiPetNum");
+            otto.ClickUntil("ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)#5/m_uiToggle", Hole + "/m_uiTiaoJianRoot\n");
+            otto.Click(Hole + "/m_uiBtnSoulOpen");
+            otto.WaitFor(Hole + "/m_uiXiangQianRoot\n");
+            // The Spirit fox's souls (2342 -> 2343), its Fox soul combined for two stones (2319 -> 121, 2320).
+            otto.Click(Souls + "/m_uiBtnCompound");
+            otto.Click(Combine + "/m_uiTable/ghostsynthesiswindow_ghostmodel(Clone)/m_uiCombineButton");
+            otto.Click(Check + "/m_uiBtnCompound");
+            otto.WaitFor("/m_ulableTxt  \"Soul combined.\"\n");
+            otto.WaitFor(Combine + "/m_uiTable/ghostsynthesiswindow_ghostmodel(Clone)/m_uiCombinedLabel\n");
+            otto.Click(Check + "/m_uiBtnClose");
+            otto.Click(Combine + "/m_uiClose");
+            // The opened hole's soul bag (2321 -> 2322): the soul set in it (2323 -> 2324).
+            otto.Click(Hole + "/m_uiBtnSoulOpen");
+            otto.WaitFor(Bag + "/m_uiSoulList/ghostbagwindow_model(Clone)/m_uiSoulLevel  \"0\"\n");
+            otto.Click(Bag + "/m_uiBtnXiangQian");
+            otto.WaitFor(screen => !screen.Contains(Bag + "\n") && screen.Contains(Hole + "/m_uiSoulName  \"Fox soul\"\n"), "the soul in its hole");
+            // Raised for a stone to its highest level (2325 -> 121, 2326); once more: the code's notice.
+            otto.Click(Hole + "/m_uiBtnSoulOpen");
+            // The bag's buttons come with its soul chosen, once its list came.
+            otto.WaitFor(Bag + "/m_uiBtnXieXia\n");
+            otto.Click(Bag + "/m_uiBtnUpgrade");
+            otto.WaitFor(Bag + "/m_uiSoulList/ghostbagwindow_model(Clone)/m_uiSoulLevel  \"1\"\n");
+            otto.Click(Bag + "/m_uiBtnUpgrade");
+            otto.WaitFor("/m_ulableTxt  \"The soul is at its highest level.\"\n");
+            // Taken out (2323 -> 2324), then given back: what it returns (2334 -> 2335), confirmed (2336 -> 121, 2337).
+            otto.Click(Bag + "/m_uiBtnXieXia");
+            otto.WaitFor(screen => !screen.Contains(Bag + "\n"), "the bag closed");
+            Assert.Empty(m_players.Role("otto").SoulPlaces);
+            otto.Click(Hole + "/m_uiBtnSoulOpen");
+            otto.WaitFor(Bag + "/m_uiBtnXiangQian\n");
+            otto.Click(Bag + "/m_uiBtnReversion");
+            otto.WaitFor(Tip + "/m_UILabelMsgContent  \"The soul goes back for 50% of its cost: Strengthening stonex1 \"\n");
+            otto.Click(Tip + "/m_objRightBtn");
+            otto.WaitFor(screen => !screen.Contains(Bag + "\n"), "the bag closed");
+
+            RoleState role = m_players.Role("otto");
+            Assert.Empty(role.Souls);
+            Assert.Equal(1, role.Count(RoleState.StrengthenStone));
+        }
     }
 }

@@ -352,11 +352,11 @@ namespace RENLABEX.Game
         None = -1,
         TombOrder = 0,//普通
         SuperTombOrder = 1,//至尊
-        Super = 2,
-        SupperType = 3,
-        Supper_tomb = 4,
-        PanelDouDi = 5,
-        超级 = 6,
+        Super = SuperTombOrder,
+        SupperType = SuperTombOrder,
+        Supper_tomb = SuperTombOrder,
+        PanelDouDi = TombOrder,
+        超级 = SuperTombOrder,
     }
     /// <summary>
     /// 有状态的外形
@@ -918,9 +918,9 @@ namespace RENLABEX.Game
         Atc_reward = 5,          // 奖励可领取
         Atc_rewarded = 6,       // 奖励已领取
         Atc_NoBattle= 7,      //无日程
-        InProgress = 8,
+        InProgress = Atc_go_go_go,
         NextRound = 9,
-        WaitForReward = 10,
+        WaitForReward = Atc_reward,
     }
 
     public enum UnionOperationActivityTimeState
