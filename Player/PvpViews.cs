@@ -36,6 +36,14 @@ namespace Player
                 PrefabLists.Field<RENLABEXListControl>(script, "m_uiBtnList").m_nCellHorizonCount = 1;
                 PrefabLists.Field<RENLABEXListControl>(script, "m_uiBossList").m_nCellHorizonCount = 1;
             }
+            else if (script is UiLadderCombatLogWindowDesigner)
+            {
+                // The combat log's ladder tabs are one toggle group (its own number: the 3v3 ladder's UI type), one on at a time.
+                foreach (string tab in new[] { "m_uiToggle3v3", "m_uiToggle5v5", "m_uiToggle10v10" })
+                {
+                    PrefabLists.Field<UIToggle>(script, tab).group = (int)E_UIForType.Ui_LadderTeam3v3;
+                }
+            }
             else if (script is UiSoloWarRankDesigner)
             {
                 // Each group's toggle is named "Rank<n>" by the group it shows (ReSetToggle), as its click reads it.

@@ -120,12 +120,15 @@ namespace Game.Tests
             bob.Click(PvpWindowTests.Ladder + "m_uiBtnRecord");
             string log = bob.WaitFor(CombatLog + "m_aRecordTable/combatlog_recordmodel(Clone)/m_aVictory\n");
             bob.Click(CombatLog + "m_uiToggle3v3");
-            bob.WaitFor(PvpWindowTests.Notice("No fights in Ladder 3v3 yet."));
+            string noFight = bob.WaitFor(PvpWindowTests.Notice("No fights in Ladder 3v3 yet."));
             bob.Click(PvpWindowTests.Ladder + "m_objColseCollider");
 
             Assert.Contains("/m_uiPlayerName  \"[E66456FF]" + m_players.Role("alice").Info.roleName + "[-]\"\n", settled);
             Assert.Contains(PvpWindowTests.Ladder + "m_uiAwardNum  \"9/10\"\n", window);
             Assert.Contains(CombatLog + "m_uiLadderData3v3/combatlogwindow_recorddatamodel(Clone)/m_uiData1Label  \"Season points:20\"\n", log);
+            // The log stays on the 5v5, its tab the only one on.
+            Assert.Contains(CombatLog + "m_uiToggle5v5  (on)\n", noFight);
+            Assert.DoesNotContain(CombatLog + "m_uiToggle3v3  (on)\n", noFight);
             Assert.Equal(silver + 200, m_players.Role("bob").Coin(2));
             Assert.Equal(5, m_players.Role("alice").Record(2).Points);
         }
