@@ -2,7 +2,7 @@
 // battle shop, camp) hold and no code makes. The sports window (ui_Rank_SelectModeWindow) holds a button for each mode
 // its logic lists (UiLadderSportsLogic.LtBtnOpenScreen), named as the logic's comments name the prefab's buttons. The
 // battle shop's goods list and the cross-server battle's layer and boss lists have one cell a line. The solo war ranking's
-// group toggles are named "Rank1" … "Rank5" by the groups they show.
+// group toggles are named "Rank1" … "Rank5" by the groups they show. The ladders' combat log's tabs are one toggle group.
 using RENLABEX.Ui;
 using UnityEngine;
 
