@@ -2,7 +2,7 @@
 // battle shop, camp) hold and no code makes. The sports window (ui_Rank_SelectModeWindow) holds a button for each mode
 // its logic lists (UiLadderSportsLogic.LtBtnOpenScreen), named as the logic's comments name the prefab's buttons. The
 // battle shop's goods list and the cross-server battle's layer and boss lists have one cell a line. The solo war ranking's
-// group toggles are named "Rank1" … "Rank5" by the groups they show.
+// group toggles are named "Rank1" … "Rank5" by the groups they show. The ladders' combat log's tabs are one toggle group.
 using RENLABEX.Ui;
 using UnityEngine;
 
@@ -35,6 +35,14 @@ namespace Player
             {
                 PrefabLists.Field<RENLABEXListControl>(script, "m_uiBtnList").m_nCellHorizonCount = 1;
                 PrefabLists.Field<RENLABEXListControl>(script, "m_uiBossList").m_nCellHorizonCount = 1;
+            }
+            else if (script is UiLadderCombatLogWindowDesigner)
+            {
+                // The combat log's ladder tabs are one toggle group (its own number: the 3v3 ladder's UI type), one on at a time.
+                foreach (string tab in new[] { "m_uiToggle3v3", "m_uiToggle5v5", "m_uiToggle10v10" })
+                {
+                    PrefabLists.Field<UIToggle>(script, tab).group = (int)E_UIForType.Ui_LadderTeam3v3;
+                }
             }
             else if (script is UiSoloWarRankDesigner)
             {
