@@ -24,19 +24,26 @@ namespace Game.Tests
         public void AnOpenedWingIsWornAndTheWingListGivesItAgain()
         {
             const string Locked = Wings + "/m_aFunctionPanel/m_trsPanelRoot/beishimainwindow_rightjh(Clone)";
+            const string Strengthen = Wings + "/m_aFunctionPanel/m_trsPanelRoot/beishimainwindow_rightqh(Clone)\n";
             const string Worn = Wings + "/m_aListPanel/m_curveListPanel/m_BezierPointParent/beishimainwindow_bottomlistmodel(Clone)/m_objUse\n";
             PlayerRun will = m_players.InWorld("will");
 
             Players.OpenFunction(will, 79000138, Locked + "/m_objButton\n");
             will.Click(Locked + "/m_objButton");
-            will.WaitFor(Wings + "/m_aFunctionPanel/m_trsPanelRoot/beishimainwindow_rightqh(Clone)\n");
+            will.WaitFor(Strengthen);
             // The opened wing's use button (1474 -> 1475) wears it: the code's notice.
             will.Click(Wings + "/m_aPreviewPanel/m_objCanUse");
             will.WaitFor("/m_ulableTxt  \"The wing is worn.\"\n");
             Assert.Equal(75000001, m_players.Role("will").WornWing);
-            // Opened again, the wing list (1467) gives the worn wing: its cell shows it in use.
+            // Opened again, the wing list (1467) gives the worn wing: its cell shows it in use, on the strengthening page
+            // of a wing below its fortified_max_lv.
             will.Click(Wings + "/m_objClose");
             Players.OpenFunction(will, 79000138, Worn);
+            will.WaitFor(Strengthen);
+            // The same button takes it off (1474 with 0 -> 1475): the cell's mark goes.
+            will.Click(Wings + "/m_aPreviewPanel/m_objCanUse");
+            will.WaitFor(screen => !screen.Contains(Worn) && screen.Contains(Strengthen), "the wing taken off");
+            Assert.Equal(0, m_players.Role("will").WornWing);
         }
 
         [Fact]

@@ -70,6 +70,13 @@ namespace RENLABEX.Ui
             Model.EventResetRedPoint -= OnResetRedPoint;
         }
 
+        // The model's own update (the worn wing changed) sets the items up again.
+        protected override void OnUpdate(params object[] pars)
+        {
+            base.OnUpdate(pars);
+            OnListUpdate();
+        }
+
         private void OnListUpdate()
         {
             // The Polyspirit type hides the list entirely and builds nothing.
