@@ -21,8 +21,9 @@ namespace Game.Tests
             m_players = players;
         }
 
-        /// <summary>The shop's n-th good bought, then used from the bag (a new role's bag lists it first).</summary>
-        PlayerRun BuyAndUse(string user, int good)
+        /// <summary>The shop's n-th good bought, then used from the bag's cell (the bag lists its items by their itembase type,
+        /// the greatest first: a good of type 1 after a new role's strengthening stones, of type 9).</summary>
+        PlayerRun BuyAndUse(string user, int good, string cell = "")
         {
             const string Shop = Ui + "ui_shopwindow(Clone)/";
             PlayerRun player = m_players.InWorld(user);
@@ -31,7 +32,7 @@ namespace Game.Tests
             player.Type("click " + Shop + "m_uiTableItems/shopwindow_itemselectmodel(Clone)#" + good + "/m_uiBtnIcon\nframes 30\n"
                 + "click " + Shop + "OnBuyBtnClick\nframes 60\nclick " + Ui + "ui_commonbigbgwindow(Clone)/CloseWindow\nframes 30\n"
                 + "click " + Ui + "ui_mainwindow(Clone)/OnClickHead\nclick " + Bag + "OnClickNormalItems\nframes 30\n"
-                + "click " + Bag + "m_aListControl/backpackwindow_itemmodel(Clone)/OnSelected\nclick " + Use + "\n");
+                + "click " + Bag + "m_aListControl/backpackwindow_itemmodel(Clone)" + cell + "/OnSelected\nclick " + Use + "\n");
             return player;
         }
 
@@ -39,7 +40,7 @@ namespace Game.Tests
         public void ARenameCardUsedGivesTheRoleTheNameTypedAndAnEmptyNameIsRefused()
         {
             const string Rename = High + "ui_changenamewindow(Clone)/";
-            PlayerRun fay = BuyAndUse("fay", 6);
+            PlayerRun fay = BuyAndUse("fay", 6, "#2");
             string window = fay.WaitFor(Rename + "OKBtn");
             fay.Type("click " + Rename + "OKBtn\nframes 10\n");
             string mistake = fay.WaitFor(Notice + "\"Enter a new name.\"");
@@ -104,7 +105,7 @@ namespace Game.Tests
             const string Horn = High + "ui_hornwindow(Clone)/";
             const string BigChat = Ui + "ui_bigchatwindow(Clone)/";
             const string Hook = Ui + "ui_mainwindow_hornhookwindow(Clone)/HornChatNoticeTS/hornhookwindow_hornchatmodel(Clone)/CurChatItem/";
-            PlayerRun ivy = BuyAndUse("ivy", 9);
+            PlayerRun ivy = BuyAndUse("ivy", 9, "#2");
             string window = ivy.WaitFor(Horn + "m_objSendWordBtn");
             ivy.Type("type " + Horn + "m_uiInputBox Hello all\nclick " + Horn + "m_objSendWordBtn\n");
             string mistake = ivy.WaitFor(Notice + "\"Reach level 13 to speak on the horn.\"");
