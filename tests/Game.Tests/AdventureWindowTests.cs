@@ -117,8 +117,10 @@ namespace Game.Tests
             const string Window = Players.Ui + "ui_treasure_mainwindow(Clone)";
             const string Result = Players.Ui + "ui_treasure_settlementwindow(Clone)";
             RaidersHunt hunt = m_players.Server.RaidersHunt;
-            // This test's line runs a minute (one open for longer closes).
-            hunt.LineTime = System.TimeSpan.FromMinutes(1);
+            // A line still open from the class's other test closes first (its time out), and this one runs half an hour.
+            hunt.LineTime = System.TimeSpan.Zero;
+            hunt.State(0, out int _);
+            hunt.LineTime = System.TimeSpan.FromMinutes(30);
             try
             {
                 PlayerRun hud = m_players.InWorld("hud");
@@ -138,7 +140,8 @@ namespace Game.Tests
                 hud.Click(Floor + "/m_uiTransferObj");
                 hud.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
                 string up = hud.WaitFor(Floor + "/m_uiFloorLabel  \"The hunt's second floor\"\n");
-                // As the line closes, the role in the floors gets its rank and its reward.
+                // The line closes now (its time is out), and the role in the floors gets its rank and its reward.
+                hunt.LineTime = System.TimeSpan.Zero;
                 string result = hud.WaitFor(Result + "/m_uiSelfRank/m_uiTreasureCountLabel  \"" + GameSession.GuardTreasure + "\"\n");
 
                 Assert.Contains(Floor + "/m_uiTransferLabel  \"Go down\"\n", up);
