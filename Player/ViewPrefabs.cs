@@ -262,6 +262,12 @@ namespace Player
             { "UiFashionBuyDesigner.Label_BuyCostNum", "obj_BuyRoot" },
             { "UiFashionBuyDesigner.Sprite_BuyCostIcon", "obj_BuyRoot" },
             { "UiFashionBuyDesigner.Label_TimeCounting", "m_ObjItemReceiveBtn" },
+            // A wing cell's level and worn mark are inside its open state's root, which a wing not opened hides.
+            { "UiWingPanel.m_labelLevel", "m_rootOpenState" },
+            { "UiWingPanel.m_objUse", "m_rootOpenState" },
+            // A pet's soul hole shows its soul's name and description inside its properties' root, which an emptied hole hides.
+            { "UiPetWarSoulXiangQianListModePanel.m_uiSoulName", "m_uiShuXingRoot" },
+            { "UiPetWarSoulXiangQianListModePanel.m_uiSoulDesc", "m_uiShuXingRoot" },
             // A pet's jewel skill, its button and its level are inside their part, which a pet without one hides.
             { "UiPetDetailsInfoPanel.m_objJewelSkill", "m_objJewel" },
             { "UiPetDetailsInfoPanel.m_sprJewelSkillIcon", "m_objJewel" },

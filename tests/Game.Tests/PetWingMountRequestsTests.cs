@@ -25,7 +25,7 @@ namespace Game.Tests
         {
             const string Locked = Wings + "/m_aFunctionPanel/m_trsPanelRoot/beishimainwindow_rightjh(Clone)";
             const string Strengthen = Wings + "/m_aFunctionPanel/m_trsPanelRoot/beishimainwindow_rightqh(Clone)\n";
-            const string Worn = Wings + "/m_aListPanel/m_curveListPanel/m_BezierPointParent/beishimainwindow_bottomlistmodel(Clone)/m_objUse\n";
+            const string Worn = Wings + "/m_aListPanel/m_curveListPanel/m_BezierPointParent/beishimainwindow_bottomlistmodel(Clone)/m_rootOpenState/m_objUse\n";
             PlayerRun will = m_players.InWorld("will");
 
             Players.OpenFunction(will, 79000138, Locked + "/m_objButton\n");
@@ -417,7 +417,7 @@ namespace Game.Tests
             otto.Click(Hole + "/m_uiBtnSoulOpen");
             otto.WaitFor(Bag + "/m_uiSoulList/ghostbagwindow_model(Clone)/m_uiSoulLevel  \"0\"\n");
             otto.Click(Bag + "/m_uiBtnXiangQian");
-            otto.WaitFor(screen => !screen.Contains(Bag + "\n") && screen.Contains(Hole + "/m_uiSoulName  \"Fox soul\"\n"), "the soul in its hole");
+            otto.WaitFor(screen => !screen.Contains(Bag + "\n") && screen.Contains(Hole + "/m_uiShuXingRoot/m_uiSoulName  \"Fox soul\"\n"), "the soul in its hole");
             // Raised for a stone to its highest level (2325 -> 121, 2326); once more: the code's notice.
             otto.Click(Hole + "/m_uiBtnSoulOpen");
             // The bag's buttons come with its soul chosen, once its list came.
