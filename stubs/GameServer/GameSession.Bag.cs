@@ -62,6 +62,9 @@ namespace GameServer
             coins.physical = Role.Coin(Physical);
             coins.talent = Role.Coin(TalentPoint);
             coins.amuletEnergy = Role.Coin(AmuletEnergy);
+            coins.unionDevote = Role.Coin(Contribution);
+            coins.DKP = Role.Coin(UnionPoints);
+            coins.gubi = Role.Coin(ExchangeTokens);
             Send(151, coins);
         }
 
