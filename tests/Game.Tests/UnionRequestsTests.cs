@@ -199,6 +199,8 @@ namespace Game.Tests
             eve.WaitFor(screen => !screen.Contains(Team) && !screen.Contains(Carts), "the escort's windows closed");
 
             Assert.Contains(Carts + "m_uiTodayEscortTimes", carts);
+            // A paid refresh's price, unionconfig's escort_refresh_spend (the window threw without it).
+            Assert.Contains(Carts + "m_uiMoneyRefreshLabel  \"", carts);
         }
         [Fact]
         public void AFriendInvitedToTheUnionAgreesFromTheUnionListsInvitationsAndJoins()
