@@ -262,6 +262,23 @@ namespace Player
             { "UiFashionBuyDesigner.Label_BuyCostNum", "obj_BuyRoot" },
             { "UiFashionBuyDesigner.Sprite_BuyCostIcon", "obj_BuyRoot" },
             { "UiFashionBuyDesigner.Label_TimeCounting", "m_ObjItemReceiveBtn" },
+            // A medal's details (the inset window's worn one and chosen one) are inside their root, which an empty hole hides.
+            { "CMedalDetailUI.mMedalName", "mHaveRoot" },
+            { "CMedalDetailUI.mPropertyTable", "mHaveRoot" },
+            { "CMedalDetailUI.mScrollView", "mHaveRoot" },
+            // A treasure's unlock conditions, activation, devouring and recast are each inside their state's root, which the
+            // window shows for the treasure's state alone.
+            { "UiBuriedTreasureDesigner.m_aDeblockingConditionsTable", "m_aDeblockingRoot" },
+            { "UiBuriedTreasureDesigner.m_aActivateTable", "m_aActivRoot" },
+            { "UiBuriedTreasureDesigner.m_aActivatedBtn", "m_aActivRoot" },
+            { "UiBuriedTreasureDesigner.m_aActivatedRedPoint", "m_aActivRoot" },
+            { "UiBuriedTreasureDesigner.m_aDevourBtn", "m_aDevourRoot" },
+            { "UiBuriedTreasureDesigner.m_aDevourRedPoint", "m_aDevourRoot" },
+            { "UiBuriedTreasureDesigner.m_aDevourProgressLabel", "m_aDevourRoot" },
+            { "UiBuriedTreasureDesigner.m_aDevourProgressBar", "m_aDevourRoot" },
+            { "UiBuriedTreasureDesigner.m_aRecastConsumItemTable", "m_aRecastConsumRoot" },
+            { "UiBuriedTreasureDesigner.m_aRecastBtn", "m_aRecastConsumRoot" },
+            { "UiBuriedTreasureDesigner.m_aRecastRedPoint", "m_aRecastConsumRoot" },
             // A wing cell's level and worn mark are inside its open state's root, which a wing not opened hides.
             { "UiWingPanel.m_labelLevel", "m_rootOpenState" },
             { "UiWingPanel.m_objUse", "m_rootOpenState" },

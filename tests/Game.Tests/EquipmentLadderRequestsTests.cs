@@ -98,7 +98,7 @@ namespace Game.Tests
             meg.Click(Medals + "mChestUI/mOpenBtn");
             meg.Click(Players.Ui + "ui_rewarded_popupwindow(Clone)/m_objClickClose");
             meg.Click(Hole + "mClickAddObj");
-            meg.WaitFor(Inset + "Down/mMedalName  \"Bronze medal\"\n");
+            meg.WaitFor(Inset + "Down/mHaveRoot/mMedalName  \"Bronze medal\"\n");
             meg.Click(Inset + "mPutonBtn");
             meg.WaitFor(Hole + "mShowRoot\n");
             Assert.Equal(54400001, m_players.Role("meg").MedalHoles[0]);

@@ -660,8 +660,8 @@ namespace Game.Tests
             Players.OpenFunction(bur, 79000050, FirstTab);
             string shown = OpenTab(bur, "Treasure maps", Window + "m_aBuriedTreasureTable/collecttreasurewindow_antiquemodel(Clone)/m_aBuriedTreasureName  \"Bronze compass\"\n");
             // Its activation takes three of the role's five strengthening stones; it is then devoured from level 1.
-            bur.Click(On(bur, Window + "m_aActivatedBtn"));
-            string active = bur.WaitFor(Window + "m_aDevourProgressLabel  \"0/100\"\n");
+            bur.Click(On(bur, Window + "m_aActivRoot/m_aActivatedBtn"));
+            string active = bur.WaitFor(Window + "m_aDevourRoot/m_aDevourProgressLabel  \"0/100\"\n");
             bur.Click(On(bur, "ui_commonbigbgwindow(Clone)/m_uiCloseBtn"));
 
             Assert.Contains(Window + "m_aBuriedTreasureTopName  \"Bronze compass\"\n", shown);

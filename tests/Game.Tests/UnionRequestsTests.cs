@@ -260,7 +260,7 @@ namespace Game.Tests
             gil.Click(Badges + "mChestUI/mOpenBtn");
             gil.Click(Players.Ui + "ui_rewarded_popupwindow(Clone)/m_objClickClose");
             gil.Click(Hole + "mClickAddObj");
-            gil.WaitFor(Inset + "Down/mMedalName  \"Bronze union badge\"\n");
+            gil.WaitFor(Inset + "Down/mHaveRoot/mMedalName  \"Bronze union badge\"\n");
             gil.Click(Inset + "mPutonBtn");
             gil.WaitFor(Hole + "mShowRoot\n");
             Assert.Equal(54400002, m_players.Role("gil").UnionMedalHoles[0]);
