@@ -311,6 +311,13 @@ namespace Player
             { "UiOperateActivityGroupBuyListItemPanel.NowPriceLable", "NowPriceRoot" },
             { "UiOperateActivityGroupBuyListItemPanel.ItemOnSaleNumLable", "ItemOnSaleMarkRoot" },
             { "UiOperateActivityGroupBuyBuyDesigner.ItemOnSaleNumLable", "ItemOnSaleMarkRoot" },
+            // An operate page's row shows its prices inside its buy root, which a row that is not bought hides, and its old price
+            // inside that price's root.
+            { "UiOperaActivityCommonItemPanel.OrgionPriceRoot", "BuyRoot" },
+            { "UiOperaActivityCommonItemPanel.OrgionPriceLabel", "OrgionPriceRoot" },
+            { "UiOperaActivityCommonItemPanel.OrgionPriceIcon", "OrgionPriceRoot" },
+            { "UiOperaActivityCommonItemPanel.CurPriceLabel", "BuyRoot" },
+            { "UiOperaActivityCommonItemPanel.CurPriceIcon", "BuyRoot" },
             // The add-friend window's no-data text is inside its notice, which a list with rows hides.
             { "UiFriendListDesigner.nothingShow_label", "nothingShow" },
             // The party's fire list's no-data text is inside its notice, which the code hides once a fire is lit.
@@ -368,8 +375,9 @@ namespace Player
         };
 
         /// <summary>A kept root ("View.field") that is the object holding the view's own widgets, which its code shows and hides
-        /// with it: each of the market's modules (its buy tab's lists, its tabs).</summary>
-        static readonly string[] Roots = { "BlackMarketMoudleBase.m_trsMoudleRoot" };
+        /// with it: each of the market's modules (its buy tab's lists, its tabs), each of the operate window's pages (its tab's
+        /// switch hides the page).</summary>
+        static readonly string[] Roots = { "BlackMarketMoudleBase.m_trsMoudleRoot", "UiOperaActivityPanelBase.m_trsRoot" };
 
         /// <summary>View script to the label its code finds under the prefab's root by path.</summary>
         static readonly Dictionary<string, string> Labels = new Dictionary<string, string>
