@@ -328,6 +328,8 @@ namespace Player
             { "UiOperateActivityGroupBuyListItemPanel.NowPriceLable", "NowPriceRoot" },
             { "UiOperateActivityGroupBuyListItemPanel.ItemOnSaleNumLable", "ItemOnSaleMarkRoot" },
             { "UiOperateActivityGroupBuyBuyDesigner.ItemOnSaleNumLable", "ItemOnSaleMarkRoot" },
+            // The HUD's operating questionnaire button is inside its entrance, which the code hides with no questionnaire.
+            { "UiMainWndLeftDesigner.m_uiBtnOperateQuestionnaire", "m_uiOperateQuestionnaireRoot" },
             // An operate page's row shows its prices inside its buy root, which a row that is not bought hides, and its old price
             // inside that price's root.
             { "UiOperaActivityCommonItemPanel.OrgionPriceRoot", "BuyRoot" },

@@ -101,7 +101,7 @@ namespace Game.Tests
         {
             const string Window = Players.Ui + "ui_questionnairewindow(Clone)";
             const string Option = Window + "/m_uiSelectQuestionTable/choice_itemselectmodel(Clone)";
-            const string Button = Players.Ui + "ui_mainleftlistwindow(Clone)/m_uiBtnOperateQuestionnaire";
+            const string Button = Players.Ui + "ui_mainleftlistwindow(Clone)/m_uiOperateQuestionnaireRoot/m_uiBtnOperateQuestionnaire";
             const string Entrance = Players.Ui + "ui_mainleftlistwindow(Clone)/m_uiOperateQuestionnaireRoot";
             PlayerRun ann = m_players.InWorld("ann");
             int potions = m_players.Role("ann").Count(Potion);
