@@ -53,7 +53,7 @@ namespace RENLABEX.Ui
             {
                 TimeCallBack.StopAllSelf(this);
                 this.RefreshCountDown(this);
-                TimeCallBack.BeginForNormalCallBack(this, 1f, new TimeCallBack.DelegateNormalCallBack(this.RefreshCountDown), TimeCallBack.E_Style.Normal);
+                TimeCallBack.BeginForNormalCallBack(this, 1f, new TimeCallBack.DelegateNormalCallBack(this.RefreshCountDown), TimeCallBack.E_Style.Loop);
             }
             // If the detail map is open, the exit button starts hidden, as if the hide event had
             // fired.
