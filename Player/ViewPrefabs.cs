@@ -328,6 +328,17 @@ namespace Player
             { "UiUnionAdventureDesigner.m_uiTableDownCount", "m_traDownCountRoot" },
             { "UiUnionOrderDesigner.m_uiLabelLastTime", "m_traRefreshTimeRoot" },
             { "UiUnionOrderDesigner.m_uiLabelRefreshMoney", "m_traRefreshMoneyRoot" },
+            // An offered order's sheet (its texts, cargo, reward, refresh and accept) is inside the contract's root, which a
+            // taken order's detail hides.
+            { "UiUnionOrderDesigner.m_uiLabelPartAName", "m_traUnionOrderContract" },
+            { "UiUnionOrderDesigner.m_uiLabelPartBName", "m_traUnionOrderContract" },
+            { "UiUnionOrderDesigner.m_uiLabelContent", "m_traUnionOrderContract" },
+            { "UiUnionOrderDesigner.m_uiTableNeedMateial", "m_traUnionOrderContract" },
+            { "UiUnionOrderDesigner.m_uiTabelReward", "m_traUnionOrderContract" },
+            { "UiUnionOrderDesigner.m_traRefreshTimeRoot", "m_traUnionOrderContract" },
+            { "UiUnionOrderDesigner.m_traRefreshMoneyRoot", "m_traUnionOrderContract" },
+            { "UiUnionOrderDesigner.m_uiBtnRefreshOrder", "m_traUnionOrderContract" },
+            { "UiUnionOrderDesigner.m_uiBtnAcceptOrder", "m_traUnionOrderContract" },
             { "UiUnionOrderDetailPanel.m_uiProgressTreasureDownCount", "m_traTreasureDownCount" },
             { "UiUnionOrderDetailPanel.m_uiLabelTreasureDownCount", "m_traTreasureDownCount" },
             // The trades tab's level-up (the book uses left, the experience a time, the books and the costs) is inside the level-up

@@ -111,7 +111,7 @@ namespace Game.Tests
         {
             PlayerRun ord = UnionFundsTests.Chairman(m_players, "ord", "Traders");
             OfferedOrder(ord);
-            ord.Click(Contract + "m_uiBtnAcceptOrder");
+            ord.Click(Contract + "m_traUnionOrderContract/m_uiBtnAcceptOrder");
             ord.WaitFor(Contract + "m_uiLabelOrderTitle  \"[c][ededed]Your order[-][/c]\"\n");
             ord.Click(Cargo + "m_uiBtnHelp");
             ord.WaitFor("\"You asked the union for help.\"\n");
@@ -136,9 +136,9 @@ namespace Game.Tests
             PlayerRun own = UnionFundsTests.Chairman(m_players, "own", "Carriers");
             int silver = m_players.Role("own").Count(50000001);
             string offered = OfferedOrder(own);
-            own.Click(Contract + "m_uiBtnRefreshOrder");
-            own.WaitFor(Contract + "m_traRefreshTimeRoot/m_uiLabelLastTime  \"2\"\n");
-            own.Click(Contract + "m_uiBtnAcceptOrder");
+            own.Click(Contract + "m_traUnionOrderContract/m_uiBtnRefreshOrder");
+            own.WaitFor(Contract + "m_traUnionOrderContract/m_traRefreshTimeRoot/m_uiLabelLastTime  \"2\"\n");
+            own.Click(Contract + "m_traUnionOrderContract/m_uiBtnAcceptOrder");
             // The tips' submit takes clicks once the bag holds the cargo (its count green), the finish once all is supplied.
             m_players.Server.SessionOf("own").GiveItem(30100001, 2);
             own.WaitFor(Cargo + "m_uiUnionOrderItemPanel/m_uiLabelItemNum  \"[c][42fd7a]2[-][/c]/2\"\n");
@@ -158,11 +158,14 @@ namespace Game.Tests
             string received = own.WaitFor(Detail + "m_traReceivedRoot\n");
             Close(own, Contract + "m_uiBtnClose", Contract);
 
-            Assert.Contains(Contract + "m_traRefreshTimeRoot/m_uiLabelLastTime  \"3\"\n", offered);
+            Assert.Contains(Contract + "m_traUnionOrderContract/m_traRefreshTimeRoot/m_uiLabelLastTime  \"3\"\n", offered);
             // The refresh's price is inside its root, hidden while refreshes are free; the expedition's count inside its root,
             // which the reward hides.
             Assert.DoesNotContain("m_uiLabelRefreshMoney", offered);
             Assert.DoesNotContain("m_uiLabelTreasureDownCount", received);
+            // A taken order's detail hides the offered order's sheet, its refreshes and accept with it.
+            Assert.DoesNotContain("m_traRefreshTimeRoot", received);
+            Assert.DoesNotContain("m_uiBtnAcceptOrder", received);
             Assert.Equal(silver + 500 + 1000, m_players.Role("own").Count(50000001));
         }
 
