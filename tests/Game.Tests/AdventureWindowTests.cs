@@ -131,7 +131,9 @@ namespace Game.Tests
                 {
                     Players.OpenFunction(player, 79003012, Window + "/m_uiChanceBtn\n");
                     player.Click(Window + "/m_uiChanceBtn");
-                    player.WaitFor(Window + "/m_uiTipsLabel  \"Signed up: you enter when a line opens.\"\n");
+                    // The second sign-up opens the line at once, whose count may take the notice's place before a screen shows it.
+                    player.WaitFor(screen => screen.Contains(Window + "/m_uiTipsLabel  \"Signed up: you enter when a line opens.\"\n")
+                        || screen.Contains(Window + "/m_uiCountDownLabel  \"The line closes in "), "signed up");
                 }
                 EnterHuntLine(hud);
                 // The floor's guard holds its treasure, which takes the role up.
