@@ -227,8 +227,8 @@ namespace Game.Tests
             string asked = quiz.WaitFor(Question + "m_uiLabelQuesetion  \"How many Gold does a bonfire of the party cost?\"\n");
             quiz.Type("type " + Chat + "m_uiInputBox 3\n");
             quiz.Click(Chat + "m_objSendWordBtn");
+            // The right answer comes while the wrong one's effect shows, whose window it takes over.
             quiz.WaitFor(Effect + "m_aFailed\n");
-            quiz.WaitFor(screen => !screen.Contains(Effect), "the effect's end");
             quiz.Type("type " + Chat + "m_uiInputBox 10\n");
             quiz.Click(Chat + "m_objSendWordBtn");
             string right = quiz.WaitFor(Effect + "m_aSuccess\n");

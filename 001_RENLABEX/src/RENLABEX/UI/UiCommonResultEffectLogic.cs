@@ -31,7 +31,9 @@ namespace RENLABEX.Ui
             // instead of being ignored.
             if (IsShowing)
             {
+                E_Result eResult = m_bResult;
                 Close();
+                m_bResult = eResult;
             }
 
             AddNeedResources(const_strDesigner, TUiResourceType.EUi, false);
