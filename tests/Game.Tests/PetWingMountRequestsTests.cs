@@ -428,17 +428,16 @@ namespace Game.Tests
             otto.WaitFor("/m_ulableTxt  \"The soul is at its highest level.\"\n");
             // Taken out (2323 -> 2324), then given back: what it returns (2334 -> 2335), confirmed (2336 -> 121, 2337).
             otto.Click(Bag + "/m_uiBtnXieXia");
-            otto.WaitFor(screen => !screen.Contains(Bag + "\n"), "the bag closed");
-            Assert.Empty(m_players.Role("otto").SoulPlaces);
+            // The bag closes on the click; the server takes the soul out on its message.
+            otto.WaitFor(screen => !screen.Contains(Bag + "\n") && m_players.Role("otto").SoulPlaces.Count == 0, "the soul taken out");
             otto.Click(Hole + "/m_uiBtnSoulOpen");
             otto.WaitFor(Bag + "/m_uiBtnXiangQian\n");
             otto.Click(Bag + "/m_uiBtnReversion");
             otto.WaitFor(Tip + "/m_UILabelMsgContent  \"The soul goes back for 50% of its cost: Strengthening stonex1 \"\n");
             otto.Click(Tip + "/m_objRightBtn");
-            otto.WaitFor(screen => !screen.Contains(Bag + "\n"), "the bag closed");
+            otto.WaitFor(screen => !screen.Contains(Bag + "\n") && m_players.Role("otto").Souls.Count == 0, "the soul given back");
 
             RoleState role = m_players.Role("otto");
-            Assert.Empty(role.Souls);
             Assert.Equal(1, role.Count(RoleState.StrengthenStone));
         }
 
