@@ -231,10 +231,11 @@ namespace Game.Tests
             quiz.WaitFor(Effect + "m_aFailed\n");
             quiz.Type("type " + Chat + "m_uiInputBox 10\n");
             quiz.Click(Chat + "m_objSendWordBtn");
-            string right = quiz.WaitFor(Effect + "m_aSuccess\n");
+            quiz.WaitFor(Effect + "m_aSuccess\n");
+            // The question still runs (the effect's reopening may hide the party's window a moment).
+            quiz.WaitFor(PartyFight + "m_objQuesetionTime/m_uiLabelQuesetionTimeType  \"Question ends in\"\n");
 
             Assert.Contains(Question + "m_uiLabelQuesetionHint  \"Type your answer in the union chat.\"\n", asked);
-            Assert.Contains(PartyFight + "m_objQuesetionTime/m_uiLabelQuesetionTimeType  \"Question ends in\"\n", right);
             message.UnionPartyActiveInfo part = Assert.Single(m_players.Role("quiz").Union.PartyActive);
             Assert.Equal(1, part.questionNum);
             Assert.Equal(10, part.activeNum);
