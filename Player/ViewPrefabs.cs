@@ -230,6 +230,8 @@ namespace Player
             // The fashion window's dye schemes, slots 1 to 3, and the two recommended ones (UiModelAppranceColorPanel.SetColorState).
             { "UiModelAppranceColorPanel.m_ltColorMatct", 3 },
             { "UiModelAppranceColorPanel.m_ltRecommendColorMatct", 2 },
+            // A treasure's stars, a star a level of ten (UiBuriedTreasureDesigner.SetStar indexes up to the ninth).
+            { "UiBuriedTreasureDesigner.m_arrStars", 9 },
         };
 
         /// <summary>View script to the methods its prefab's buttons call that no [BomberUiMethodEditor] marks.</summary>

@@ -7,5 +7,8 @@ namespace GameServer
     {
         /// <summary>Each treasure activated (collection_type id) with its level.</summary>
         public readonly Dictionary<int, int> TreasureLevels = new Dictionary<int, int>();
+
+        /// <summary>Each activated treasure's experience devoured at its level.</summary>
+        public readonly Dictionary<int, int> TreasureExps = new Dictionary<int, int>();
     }
 }

@@ -673,5 +673,56 @@ namespace Game.Tests
             Assert.Equal(1, role.TreasureLevels[1]);
             Assert.Equal(2, role.Count(RoleState.StrengthenStone));
         }
+
+        [Fact]
+        public void ATreasureDevoursAGenuineAntiqueOfACollectedModelChosenInItsWindowAndIsRecastOnceFull()
+        {
+            const string Window = "ui_antique_collecttreasurewindow_new(Clone)/";
+            const string Bag = "ui_antique_collectbagwindow(Clone)/";
+            const string Mine = "ui_antique_mycollectionwindow(Clone)/";
+            const string Cell = Mine + "m_aListControl/antiquecommon_antiquemodel(Clone)";
+            PlayerRun dev = m_players.InWorld("dev");
+            // Three mirrors (the console's give): the first and third genuine, the second a fake (ture_rate_max 0.5).
+            Assert.True(m_players.Server.SessionOf("dev").Give(GameSession.DroppedAntique, 3));
+            RoleState role = m_players.Role("dev");
+            Players.OpenFunction(dev, 79000050, FirstTab);
+            OpenTab(dev, "Appraise", Cell + "/m_uiAntiqueName  \"Bronze mirror\"\n");
+            dev.WaitFor(screen => screen.Split(Cell + "/m_uiAntiqueName").Length == 4, "the three mirrors");
+            for (int i = 1; i <= 3; i++)
+            {
+                dev.Click(Cell + "#" + i + "/m_uiAntiqueToggle");
+                dev.Click(Mine + "m_aAppraisalBtn");
+                dev.WaitFor(screen => role.Antiques.FindAll(a => a.degree.result == 0).Count == i, "the mirror appraised");
+            }
+            // The first genuine one collected: its model's others may be devoured.
+            OpenTab(dev, "Antiques", "antiquecollect_rightmodel(Clone)/m_uiCanCollectSwitch\n");
+            dev.Click("ui_antique_collectwindow(Clone)/m_uiTableAntiqueAchieve/antiquecollect_rightmodel(Clone)/m_traAntiqueCardRoot");
+            dev.Click(On(dev, "ui_antique_collecttipswindow(Clone)/m_uiBtnSure"));
+            dev.WaitFor("ui_antique_collectfinishwindow(Clone)/m_uiLabelAntiqueName  \"Bronze mirror\"\n");
+            OpenTab(dev, "Treasure maps", Window + "m_aActivRoot/m_aActivatedBtn\n");
+            dev.Click(Window + "m_aActivRoot/m_aActivatedBtn");
+            dev.Click(On(dev, Window + "m_aDevourRoot/m_aDevourBtn"));
+            // The choice lists the genuine mirror alone. Mistake: the commit with none chosen gives the code's notice.
+            string choice = dev.WaitFor(Bag + "m_DevourProgressLabel  \"0/100\"\n");
+            dev.Click(Bag + "m_objDevourBtn");
+            dev.WaitFor(Players.Notice.Substring(Players.Ui.Length) + "  \"Choose the antiques to devour first.\"\n");
+            dev.Click(Bag + "m_iRENLABEXListControl/antique_collectbagwindow_itemmodel(Clone)/objClick");
+            dev.WaitFor(Bag + "m_DevourProgressLabel  \"100/100\"\n");
+            dev.Click(Bag + "m_objDevourBtn");
+            // Its collection_point fills the level: the window offers the recast, for the next level's stone.
+            string full = dev.WaitFor(Window + "m_aRecastConsumRoot/m_aRecastBtn\n");
+            dev.Click(Window + "m_aRecastConsumRoot/m_aRecastBtn");
+            string recast = dev.WaitFor(Window + "m_aDevourRoot/m_aDevourProgressLabel  \"0/200\"\n");
+            dev.Click(On(dev, "ui_commonbigbgwindow(Clone)/m_uiCloseBtn"));
+
+            Assert.Equal(2, choice.Split(Bag + "m_iRENLABEXListControl/antique_collectbagwindow_itemmodel(Clone)\n").Length);
+            Assert.Contains(Window + "m_aRecastConsumRoot/m_aRecastConsumItemTable/commonitem_currencysmallmodel(Clone)/m_LabelName  \"Strengthening stone\"\n", full);
+            Assert.DoesNotContain(Window + "m_aRecastConsumRoot\n", recast);
+            Assert.Equal(2, role.TreasureLevels[1]);
+            Assert.Equal(0, role.TreasureExps[1]);
+            // The fake is left; the stones: five, less three for the activation and one for the recast.
+            Assert.Equal(new[] { 1 }, role.Antiques.ConvertAll(a => a.realOrFake));
+            Assert.Equal(1, role.Count(RoleState.StrengthenStone));
+        }
     }
 }
