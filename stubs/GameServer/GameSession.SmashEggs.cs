@@ -2,7 +2,9 @@
 // time) and sent on entering (its static info 20015, then the eggs 20009, which shows the function row the client locks);
 // its six normal and six better eggs, their hammer costs (Travel Scrolls), rewards and points are the constants below. A
 // smash of one unbroken egg takes its hammers, breaks it, gives one of its kind's rewards at random and adds its points;
-// once all six are broken they come back whole. The log lists what the role's smashes gave.
+// once all six are broken, the window's ask for the eggs brings them back whole. A refresh (a Travel Scroll) draws the six
+// eggs' kinds anew, whole. The points' boxes (place:points:item:count) are taken once each. The log lists what the role's
+// smashes gave.
 using System;
 using System.Collections.Generic;
 using message;
@@ -13,10 +15,10 @@ namespace GameServer
     {
         const int SmashEggHammer = 30100002;
         const int SmashEggPoints = 10;
-        /// <summary>The normal eggs' kinds by place (1 a normal egg, 2 a golden one), their hammers by kind; the rewards' items.</summary>
-        static readonly int[] SmashEggKinds = { 1, 1, 2, 1, 1, 2 };
+        /// <summary>The eggs' hammers by kind (1 a normal egg, 2 a golden one); the rewards' items.</summary>
         static readonly int[] SmashEggCosts = { 0, 1, 2 };
         const string SmashEggRewards = "30100001,30100002";
+        static readonly string[] SmashEggBoxes = { "1:10:30100001:2", "2:50:30100002:1" };
 
         void EnteredSmashEggs()
         {
@@ -31,6 +33,11 @@ namespace GameServer
             info.smashAllEggConsumeList = new ItemInfo { itemModelId = SmashEggHammer, itemNum = 6 };
             info.betterConsume = new ItemInfo { itemModelId = SmashEggHammer, itemNum = 12 };
             info.updateConsumeList = new ItemInfo { itemModelId = SmashEggHammer, itemNum = 1 };
+            foreach (string box in SmashEggBoxes)
+            {
+                string[] part = box.Split(':');
+                info.pointRewardList.Add(new LuckDrawBoxData { box = int.Parse(part[0]), trigger = int.Parse(part[1]), reward = part[2] + ":" + part[3] });
+            }
             Send(20015, info);
             OnGetSmashEggAllInfo(null);
         }
@@ -46,8 +53,9 @@ namespace GameServer
             ret.endTime = (DateTimeOffset.UtcNow.ToUnixTimeSeconds() / 86400 + 7) * 86400 * 1000;
             ret.currPointCount = Role.SmashEggPoints;
             ret.isOpenCrazyMode = true;
+            ret.rewardReceived.AddRange(Role.SmashEggBoxes);
             ret.logList.AddRange(Role.SmashEggLog);
-            for (int i = 0; i < SmashEggKinds.Length; i++)
+            for (int i = 0; i < Role.SmashEggKinds.Length; i++)
             {
                 ret.eggList.Add(SmashEgg(i));
                 ret.betterEggList.Add(new SmashEggInfo { index = i + 1, type = 2 });
@@ -57,15 +65,15 @@ namespace GameServer
 
         SmashEggInfo SmashEgg(int place)
         {
-            return new SmashEggInfo { index = place + 1, type = SmashEggKinds[place], state = Role.SmashEggsBroken[place] ? 1 : 0 };
+            return new SmashEggInfo { index = place + 1, type = Role.SmashEggKinds[place], state = Role.SmashEggsBroken[place] ? 1 : 0 };
         }
 
         /// <summary>Smash type 1: the egg of the index (from 1), unbroken, for its hammers.</summary>
         void OnSmashEgg(CSmashEggMsg20013 msg)
         {
             int place = msg.index - 1;
-            if (msg.type != 1 || place < 0 || place >= SmashEggKinds.Length || Role.SmashEggsBroken[place]
-                || !TakeItems(new List<int[]> { new[] { SmashEggHammer, SmashEggCosts[SmashEggKinds[place]] } }))
+            if (msg.type != 1 || place < 0 || place >= Role.SmashEggKinds.Length || Role.SmashEggsBroken[place]
+                || !TakeItems(new List<int[]> { new[] { SmashEggHammer, SmashEggCosts[Role.SmashEggKinds[place]] } }))
             {
                 return;
             }
@@ -79,11 +87,48 @@ namespace GameServer
             ret.eggList.Add(SmashEgg(place));
             ret.reward.Add(new ItemInfo { itemModelId = reward, itemNum = 1 });
             Send(20011, ret);
-            if (Array.TrueForAll(Role.SmashEggsBroken, broken => broken))
+        }
+
+        /// <summary>The window's ask for the eggs once its reward is shown (20009): the normal eggs all broken come back whole.</summary>
+        void OnGetAllEggs(CGetAllEggInfoMsg20017 msg)
+        {
+            if (msg.type == 1 && Array.TrueForAll(Role.SmashEggsBroken, broken => broken))
             {
                 Array.Clear(Role.SmashEggsBroken);
-                OnGetSmashEggAllInfo(null);
             }
+            OnGetSmashEggAllInfo(null);
+        }
+
+        /// <summary>A refresh card (updateConsumeList) taken: the normal eggs' kinds drawn anew, all whole (20016).</summary>
+        void OnRefreshEggs(CUseUpdateCardToEggMsg20012 msg)
+        {
+            if (!TakeItems(new List<int[]> { new[] { SmashEggHammer, 1 } }))
+            {
+                return;
+            }
+            Array.Clear(Role.SmashEggsBroken);
+            var ret = new SUseUpdateCardResultMsg20016 { type = 1 };
+            for (int i = 0; i < Role.SmashEggKinds.Length; i++)
+            {
+                Role.SmashEggKinds[i] = Random.Shared.Next(1, 3);
+                ret.eggList.Add(SmashEgg(i));
+            }
+            Send(20016, ret);
+        }
+
+        /// <summary>A points' box not taken yet whose points the role reached: its items to the bag (rst 0); else rst 1.</summary>
+        void OnSmashEggBox(CReceiveEggPointReward20018 msg)
+        {
+            string[] part = Array.Find(SmashEggBoxes, b => b.StartsWith(msg.reward + ":"))?.Split(':');
+            var ret = new SReceiveEggPointReward20010 { rst = 1 };
+            if (part != null && !Role.SmashEggBoxes.Contains(msg.reward) && Role.SmashEggPoints >= int.Parse(part[1]))
+            {
+                Role.SmashEggBoxes.Add(msg.reward);
+                GiveItem(int.Parse(part[2]), int.Parse(part[3]));
+                ret.rst = 0;
+            }
+            ret.rewardReceived.AddRange(Role.SmashEggBoxes);
+            Send(20010, ret);
         }
 
         /// <summary>The smash log the window asks for while it is open: what the role's smashes gave.</summary>

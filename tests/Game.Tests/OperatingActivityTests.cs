@@ -586,6 +586,7 @@ namespace Game.Tests
             const string Window = Players.Ui + "ui_luckgoldeneggs_mainwindow(Clone)";
             const string Ask = Players.Ui + "ui_luckgoldeneggstipwindow(Clone)";
             const string Reward = Players.Ui + "ui_rewarded_popupwindow(Clone)";
+            const string Boxes = Players.Ui + "ui_luckluckgoldeneggs_rankboxwindow(Clone)";
             const int Scroll = 30100002;
             PlayerRun ann = m_players.InWorld("ann");
             m_players.Server.SessionOf("ann").GiveItem(Scroll, 3);
@@ -603,6 +604,23 @@ namespace Game.Tests
             ann.WaitFor(screen => !screen.Contains(Reward + "\n"), "the reward window closed");
             // The log that the window asks for while it is open (20023 -> 20024) lists what the smash gave.
             ann.WaitFor(Window + "/m_rewardLogTable/m_uiLogLabel(Clone)  \"" + m_players.Role("ann").Info.roleName + " got ");
+            Assert.Equal(new[] { true, false, false, false, false, false }, m_players.Role("ann").SmashEggsBroken);
+            // The points' boxes: the first (10 points) gives its two potions (20018 -> 116, 20010); the second (50) is refused.
+            ann.Click(Window + "/m_exchangeBoxBtn");
+            ann.WaitFor(Boxes + "/HaveScore  \"10\"\n");
+            ann.Click(Boxes + "/BoxTable/luckgoldeneggsrankwindow_rankboxmodel(Clone)/ExchangeBtn");
+            ann.WaitFor(Boxes + "/BoxTable/luckgoldeneggsrankwindow_rankboxmodel(Clone)/HaveGet\n");
+            ann.Click(Boxes + "/BoxTable/luckgoldeneggsrankwindow_rankboxmodel(Clone)#2/ExchangeBtn");
+            ann.WaitFor(Players.Notice + "  \"Your points are not enough for this box.\"\n");
+            ann.Click(Boxes + "/CloseBtn");
+            // A refresh (two golden eggs: the code asks; then the scroll's ask) makes the six whole (20012 -> 121, 20016).
+            ann.Click(Window + "/m_uiBtnRefreshEgg");
+            ann.WaitFor(Players.Ui + "ui_commontooltipwindow(Clone)/m_UILabelMsgContent  \"There are 2 golden eggs. Refresh the eggs anyway?\"\n");
+            ann.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
+            ann.WaitFor(Ask + "/m_UILabelMsgContent  \"Refresh the eggs for 1 Travel Scrolls?\"\n");
+            ann.Click(Ask + "/m_objRightBtn");
+            ann.WaitFor(screen => !m_players.Role("ann").SmashEggsBroken[0]
+                && screen.Contains(Window + "/m_arrEggs5/m_uiConsumeHammer  \"" + m_players.Role("ann").SmashEggKinds[5] + "\"\n"), "the eggs refreshed");
             // The better eggs are smashed all at once: a click on one gives the code's notice, nothing is sent.
             ann.Click(Window + "/m_uiSmashTypeChangeBtn");
             ann.Click(Window + "/m_arrEggs0/m_uiBtnClick");
@@ -612,8 +630,8 @@ namespace Game.Tests
 
             Assert.Contains(Window + "/m_uiSmashAllEggConsume/m_LabelName  \"Travel Scroll\"\n", eggs);
             RoleState role = m_players.Role("ann");
-            Assert.Equal(new[] { true, false, false, false, false, false }, role.SmashEggsBroken);
-            Assert.Equal(held, role.Count(Potion) + role.Count(Scroll));
+            Assert.Equal(new[] { 1 }, role.SmashEggBoxes);
+            Assert.Equal(held + 2 - 1, role.Count(Potion) + role.Count(Scroll));
         }
 
         [Fact]
