@@ -2,7 +2,8 @@
 // (amuletbase: a grade and the cost of its rise, gradeup_cost "itemId:count,…"; amuletlevel: a level's grade, the cost of
 // a strengthening, Cost, the experience that fills it, expMax, and the level after it, Next; amuletequip: an amulet
 // equipment, the grade it is received at, amuletget, and the level, amuletgetlevel, a peak level from 1000000;
-// amulettalent: an amulet equipment's level, the cost of the next, amulettalentexp, and the next).
+// amulettalent: an amulet equipment's level, the cost of the next, amulettalentexp, and the next; amulettask: the amulet's
+// tasks, each done at the role's level AmuletTaskLevel, with its reward, Amulettaskreward).
 using System.Collections.Generic;
 using message;
 
@@ -14,6 +15,8 @@ namespace GameServer
         const int AmuletStrengthenExp = 10;
         /// <summary>The amulet equipment's energy (E_CoinType.AmuletEquipEnergy).</summary>
         const int AmuletEnergy = 32;
+        /// <summary>The role's level that finishes an amulet task.</summary>
+        const int AmuletTaskLevel = 10;
 
         /// <summary>The role's amulet: its grade, level and the experience in it (a new role's: the tables' first rows).</summary>
         void OnAmuletInfo(CRequestAmuletInfoMsg1908 msg)
@@ -23,7 +26,40 @@ namespace GameServer
             ret.curLevel = Role.AmuletLevel;
             ret.currExp = Role.AmuletExp;
             ret.equipUnlockInfo = AmuletEquipUnlock();
+            ret.taskInfo.AddRange(AmuletTasks());
             Send(1909, ret);
+        }
+
+        /// <summary>Each amulettask row with the role's progress (its level, up to AmuletTaskLevel) and state (AmuletTaskState:
+        /// unfinished 0, its reward to take 1, taken 2).</summary>
+        List<AmuletTaskInfo> AmuletTasks()
+        {
+            var tasks = new List<AmuletTaskInfo>();
+            foreach (Dictionary<string, string> row in Tables.Rows("amulettask"))
+            {
+                int id = Tables.Int(row, "id");
+                int state = Role.AmuletTasksTaken.Contains(id) ? 2 : Role.Info.level >= AmuletTaskLevel ? 1 : 0;
+                tasks.Add(new AmuletTaskInfo { taskId = id, taskState = state, maxNum = AmuletTaskLevel, curNum = System.Math.Min(Role.Info.level, AmuletTaskLevel) });
+            }
+            return tasks;
+        }
+
+        /// <summary>A finished task's reward taken once (its items into the bag, 116): result 1 with the tasks' states; else 0.</summary>
+        void OnRewardAmuletTask(CRewardAmuletTaskMsg1912 msg)
+        {
+            var ret = new SRewardAmuletTaskResultMsg1913();
+            AmuletTaskInfo task = AmuletTasks().Find(t => t.taskId == msg.taskId);
+            if (task != null && task.taskState == 1)
+            {
+                Role.AmuletTasksTaken.Add(msg.taskId);
+                foreach (int[] item in Tables.Costs(Tables.Row("amulettask", msg.taskId)["Amulettaskreward"]))
+                {
+                    GiveItem(item[0], item[1]);
+                }
+                ret.result = 1;
+            }
+            ret.taskInfo.AddRange(AmuletTasks());
+            Send(1913, ret);
         }
 
         /// <summary>
@@ -86,6 +122,7 @@ namespace GameServer
             ret.curGrade = Role.AmuletGrade;
             ret.curLevel = Role.AmuletLevel;
             ret.currExp = Role.AmuletExp;
+            ret.taskInfo.AddRange(AmuletTasks());
             Send(1911, ret);
         }
 

@@ -11,5 +11,7 @@ namespace GameServer
         public int AmuletExp;
         /// <summary>The amulet equipment received (amuletequip ids) and their levels.</summary>
         public readonly Dictionary<int, int> AmuletEquips = new Dictionary<int, int>();
+        /// <summary>The amulet tasks whose reward the role took (amulettask ids).</summary>
+        public readonly List<int> AmuletTasksTaken = new List<int>();
     }
 }

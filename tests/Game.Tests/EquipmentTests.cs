@@ -331,6 +331,35 @@ namespace Game.Tests
             Assert.Equal(20, role.AmuletExp);
             Assert.Equal(1, role.AmuletLevel);
         }
+
+        [Fact]
+        public void AnAmuletTaskUnfinishedGoesToItsWindowAndFinishedGivesItsRewardOnce()
+        {
+            const string Task = Players.Ui + "ui_mojinwindow(Clone)/m_aTaskListPanel/m_list/mojinwindow_tasklist(Clone)/";
+            PlayerRun ted = m_players.InWorld("ted");
+            string unfinished = Players.OpenFunction(ted, 79002803, Task + "m_labelProgress  \"1/10\"\n");
+            // Unfinished, its button goes to the task's window (amulettask's goto: the activities).
+            ted.Click(Task + "m_objClick");
+            ted.WaitFor("/ui_event_eventmainwindow(Clone)\n");
+            Assert.Empty(m_players.Role("ted").AmuletTasksTaken);
+            // At level 10 the amulet window opened again offers the task's reward.
+            m_players.Server.SessionOf("ted").AddExp(45000);
+            ted.WaitFor(Players.MainWindow + "  \"10\"\n");
+            ted.Click("ui_event_eventmainwindow(Clone)/m_traCloseCollider");
+            ted.WaitFor(screen => !screen.Contains("/ui_event_eventmainwindow(Clone)\n"), "the activities closed");
+            string finished = Players.OpenFunction(ted, 79002803, Task + "m_labelProgress  \"10/10\"\n");
+            ted.Click(Task + "m_objClick");
+            ted.WaitFor(Task + "m_labelBtn  \"Taken\"\n");
+            ted.Click(Players.Ui + "ui_mojinwindow(Clone)/m_objClose");
+
+            Assert.Contains(Task + "m_labelName  \"Reach level 10\"\n", unfinished);
+            Assert.Contains(Task + "m_labelBtn  \"Go\"\n", unfinished);
+            Assert.Contains(Task + "m_labelBtn  \"Take\"\n", finished);
+            Assert.Contains(Task + "m_objRedPoint\n", finished);
+            RoleState role = m_players.Role("ted");
+            Assert.Equal(new[] { 1 }, role.AmuletTasksTaken);
+            Assert.Equal(7, role.Count(RoleState.StrengthenStone));
+        }
     }
 
     public class EquipmentBreakAndAppraiseTests : IClassFixture<Players>

@@ -8,9 +8,9 @@ namespace RENLABEX.Game
         None,
         CanGet,
         AlreadyGet,
-        Init = 3,
-        UnFinish = 4,
-        canTake = 5,
-        hasTake = 6,
+        Init = None,
+        UnFinish = None,
+        canTake = CanGet,
+        hasTake = AlreadyGet,
     }
 }
