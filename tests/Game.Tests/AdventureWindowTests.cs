@@ -380,6 +380,24 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ChapterPagesBossRowListsTheChaptersFieldBosses()
+        {
+            const string Page = Players.Ui + "ui_chapter_new(Clone)/rightHook/chapter_model1(Clone)";
+            const string Cell = Players.Ui + "ui_gumuxiongxiewindow_new(Clone)/m_uiBossList/gumuxiongxiewindow_gumumodel_new(Clone)";
+            PlayerRun bos = m_players.InWorld("bos");
+
+            Players.OpenFunction(bos, 79003017, Players.Ui + "ui_chapter_mainwindow(Clone)/Chapter1/nameTxt  \"Chapter One: Stone Town\"\n");
+            bos.Click(Players.Ui + "ui_chapter_mainwindow(Clone)/Chapter1/buttonGO");
+            string page = bos.WaitFor(Page + "/bosses0/awardLabel  \"Defeat the field bosses for their drops.\"\n");
+            bos.Click(Page + "/bosses0/clickObj");
+            string bosses = bos.WaitFor(Cell + "/m_uiBossName  \"Stone Golem\"\n");
+
+            Assert.Contains(Cell + "/m_uiBossName  \"Grey Bear\"\n", bosses);
+            Assert.Contains(Cell + "/m_uiBossBlood  \"Not open yet\"\n", bosses);
+            Assert.Contains(Page + "/instances0/awardLabel  \"Clear the dungeon for its rewards.\"\n", page);
+        }
+
+        [Fact]
         public void JigsawPieceDroppedAwayFromItsPlaceStaysAndThePuzzleDoneClosesTheWindow()
         {
             const string Window = Players.Ui + "ui_jigsapuzzlewindow(Clone)";

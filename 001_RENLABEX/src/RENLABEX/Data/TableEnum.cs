@@ -1277,13 +1277,13 @@ namespace RENLABEX.Data
         /// 铲子
         /// </summary>
         Shovel,
-        INSTANCE_GROUP = 6,
-        FIND_ACUPOINTS = 7,
-        WorldBoss = 8,
-        FindCollarBone = 9,
-        DIG_TREASURE = 10,
-        Treasure = 11,
-        Consume = 12,
+        INSTANCE_GROUP = Instance,
+        FIND_ACUPOINTS = FindAcupoint,
+        WorldBoss = FieldBoss,
+        FindCollarBone = FindAcupoint,
+        DIG_TREASURE = Shovel,
+        Treasure = FindAcupoint,
+        Consume = Shovel,
     }
 
 

@@ -1,11 +1,11 @@
 namespace RENLABEX.Ui
 {
     /// <summary>
-    /// Values of E_MainFuncOpen as its callers use them.
+    /// Values of E_MainFuncOpen as its callers use them: function ids (construction), as GetMainFuncinfo takes them.
     /// </summary>
     public enum E_MainFuncOpen
     {
-        EMF_WuDao5 = 0,
+        EMF_WuDao5 = 79000039,
         EMF_ShovelEntTreasure = 1,
     }
 }
