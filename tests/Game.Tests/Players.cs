@@ -67,12 +67,12 @@ namespace Game.Tests
         }
 
         /// <summary>A new account's way into the world: the platform's sign-in (the process's account, see Start) takes it
-        /// past the login window; then the first job, a role. Each window is used once it has loaded: the job is pressed
-        /// until it shows picked (a press while the create-role window loaded was lost), and each window's button once
-        /// the name it drew shows (a press before sends an empty name, which the window or the server refuses).</summary>
+        /// past the login window; then the first job, a role. The job is pressed once (the press waits for its window), and
+        /// each window's button once the name it drew shows (a press before sends an empty name, which the window or the
+        /// server refuses).</summary>
         public static void EnterAsNewRole(PlayerRun run)
         {
-            run.ClickUntil(CreateWindow + "/Job" + Job, CreateWindow + "/Job" + Job + "  (on)\n");
+            run.Click(CreateWindow + "/Job" + Job);
             run.WaitFor(screen => HasName(screen, CreateWindow + "/m_aInputName"), "the create-role window's drawn name");
             run.Click(CreateWindow + "/CreateRole");
             run.WaitFor(screen => HasName(screen, FaceWindow + "/thePlayerName"), "the drawn name");
