@@ -785,12 +785,6 @@ public enum E_UnionPositionType
     Executive_Director = 14,
     Honorary_Member = 15,
     Hundred_Distance_Run = 16,
-    CHAIRMAN = 17,
-    VICE_CHAIRMAN = 18,
-    SENIOR = 19,
-    DRAGON_TEAM_LEADER = 20,
-    MEMBER = 21,
-    DRAGON_TEAM_GUARDER = 22,
 }
 
 /// <summary>

@@ -47,7 +47,7 @@ namespace GameServer
             member.level = role.Info.level;
             member.peakLevel = role.Info.peakLevel;
             member.name = role.Info.roleName;
-            member.job = union.Members[0] == role ? UnionChairman : UnionMember;
+            member.job = UnionJob(union, role);
             member.battlePower = role.Info.battlePower;
             member.isOnLine = role.Session != null;
             member.dragonGroupName = "";
@@ -62,9 +62,14 @@ namespace GameServer
             detail.unionId = union.Id;
             detail.unionName = union.Name;
             detail.unionLevel = 1;
-            detail.myJob = union.Members[0] == role ? UnionChairman : UnionMember;
-            detail.chairmanRoleId = union.Members[0].Info.roleId;
-            detail.chairmanName = union.Members[0].Info.roleName;
+            BChangeUnionJobMsg366 jobs = UnionJobChange(union, role);
+            detail.myJob = jobs.job;
+            detail.chairmanRoleId = jobs.chairmanId;
+            detail.chairmanName = jobs.chairmanName;
+            detail.viceChairmanRoleIds.AddRange(jobs.viceChairmanRoleIds);
+            detail.officerRoleIds.AddRange(jobs.officerRoleIds);
+            detail.womanRoleIds.AddRange(jobs.womanRoleIds);
+            detail.manRoleIds.AddRange(jobs.manRoleIds);
             detail.headInfo = union.Head;
             detail.limitLevelJoin = union.JoinLevel;
             detail.isAutoJoin = union.AutoJoin;
@@ -333,6 +338,7 @@ namespace GameServer
                 }
                 members = new List<RoleState>(union.Members);
                 union.Members.Remove(Role);
+                union.Jobs.Remove(Role);
                 Role.Union = null;
                 if (union.Members.Count == 0)
                 {

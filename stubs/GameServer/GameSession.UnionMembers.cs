@@ -51,6 +51,7 @@ namespace GameServer
                     chairman = union.Members[0];
                     union.Members.Remove(Role);
                     union.Members.Insert(0, Role);
+                    union.Jobs.Remove(Role);
                     AddUnionLog(union, UnionLogChairman, Role.Info.roleName);
                     members = new List<RoleState>(union.Members);
                     ret.chairmanId = Role.Info.roleId;
@@ -62,8 +63,7 @@ namespace GameServer
             {
                 foreach (RoleState changed in new[] { Role, chairman })
                 {
-                    var job = new BChangeUnionJobMsg366 { roleId = changed.Info.roleId, job = changed == Role ? UnionChairman : UnionMember, chairmanId = Role.Info.roleId, chairmanName = Role.Info.roleName };
-                    SendToEach(members, 366, job);
+                    SendToEach(members, 366, UnionJobChange(union, changed));
                 }
             }
         }

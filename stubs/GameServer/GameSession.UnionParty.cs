@@ -1,5 +1,5 @@
 // Stand-in of the game's servers: the union party (unionactivity 6), held at the bonfire of the union territory (unionconfig's
-// party_fire_pos). The chairman standing there starts it (829): its members get its end, party_time on (815). A member at the
+// party_fire_pos). The chairman or a vice-chairman standing there starts it (829): its members get its end, party_time on (815). A member at the
 // bonfire asks for its bonfires (856 -> 819) and lights a free one for party_fire_price Gold (818: its cooldown to all, 819, and
 // the members' part in the party, 817, which 816 asks for too). At its end the members get its list (821) and its close (922);
 // the list is the last party's (853 -> 854). From unionconfig's party_question_first on, every party_question_length and
@@ -20,7 +20,7 @@ namespace GameServer
         /// <summary>The question table's rows (question_type1) that the party asks.</summary>
         const int PartyQuestionType = 4;
 
-        /// <summary>The chairman starts the party; one under way stays.</summary>
+        /// <summary>The chairman or a vice-chairman starts the party; one under way stays.</summary>
         void OnOpenUnionParty(COpenUnionPartyMsg829 msg)
         {
             UnionState union = Role.Union;
@@ -28,7 +28,7 @@ namespace GameServer
             List<RoleState> members;
             lock (m_server.SocialLock)
             {
-                if (union == null || union.Members[0] != Role || union.PartyEnd > Now())
+                if (union == null || UnionJob(union, Role) != UnionChairman && UnionJob(union, Role) != UnionViceChairman || union.PartyEnd > Now())
                 {
                     return;
                 }

@@ -1,3 +1,4 @@
+using System;
 using GameServer;
 using Xunit;
 
@@ -179,6 +180,52 @@ namespace Game.Tests
             Assert.Equal(m_players.Role("lou"), m_players.Role("lou").Union.Members[0]);
             Assert.Equal(0, m_players.Role("lou").Count(50000080));
             Assert.Contains(List + "m_aJoinToUnionBtn\n", list);
+        }
+        [Fact]
+        public void TheMemberMenuMakesAViceChairmanRefusesASecondOneAndKicksAMemberOut()
+        {
+            const string Members = Players.Ui + "ui_union_memberwindow(Clone)/";
+            const string Row = Members + "m_uiBaseInfoListControl/unionmember_baseinfolistmodel(Clone)";
+            const string Button = Players.Ui + "ui_interactioninfowindow(Clone)/m_uiTable/interactioninfo_button(Clone)";
+            PlayerRun ann = UnionFundsTests.Chairman(m_players, "ann", "Knights");
+            PlayerRun bob = Member(m_players, ann, "Knights", "bob");
+            string bobName = m_players.Role("bob").Info.roleName;
+            RoleState eve = m_players.Server.FindRole(m_players.Server.CreateRole(m_players.Server.Login("eve", ""), "Eve", 1, int.Parse(Players.Job)).roleId);
+            lock (m_players.Server.SocialLock)
+            {
+                m_players.Role("ann").Union.Members.Add(eve);
+                eve.Union = m_players.Role("ann").Union;
+            }
+            Players.OpenFunction(bob, 79000056, Row + "/m_uiLabelName  \"" + bobName + "\"\n");
+            string list = Players.OpenFunction(ann, 79000056, Row + "/m_uiLabelName  \"Eve\"\n");
+            // The chairman's menu on a member: its jobs, each asked for before it is sent.
+            Action<string, string, string> pick = (name, item, question) =>
+            {
+                ann.Click(Players.RowOf(ann.Show(), Row, "/m_uiLabelName  \"" + name + "\"") + "/m_objClickArea");
+                string menu = ann.WaitFor(Button + "/m_uiLabelButtonName  \"" + item + "\"\n");
+                ann.Click(Players.RowOf(menu, Button, "/m_uiLabelButtonName  \"" + item + "\"") + "/m_uiButton");
+                ann.WaitFor(Ask + "m_UILabelMsgContent  \"" + question + "\"\n");
+                ann.Click(Ask + "m_objRightBtn");
+            };
+            pick(bobName, "Make vice chairman", "Make " + bobName + " a vice chairman?");
+            bob.WaitFor(Players.Notice + "  \"" + bobName + " is now a vice chairman.\"\n");
+            string vice = ann.WaitFor(Row + "/m_uiLabelPosition  \"Vice chairman\"\n");
+            // unionlevel's deputy_leader is 1: a second one is refused by the code.
+            ann.Click(Players.RowOf(vice, Row, "/m_uiLabelName  \"Eve\"") + "/m_objClickArea");
+            ann.Click(Players.RowOf(ann.WaitFor("  \"Make vice chairman\"\n"), Button, "/m_uiLabelButtonName  \"Make vice chairman\"") + "/m_uiButton");
+            ann.Click(Ask + "m_objRightBtn");
+            ann.WaitFor(Players.Notice + "  \"The union has 1 Vice chairman already, as many as it may.\"\n");
+            pick("Eve", "Kick out", "Kick Eve out of the union?");
+            string kicked = ann.WaitFor(screen => !screen.Contains(Row + "/m_uiLabelName  \"Eve\"\n"), "Eve kicked out");
+            pick(bobName, "Make member", "Make " + bobName + " a member again?");
+            bob.WaitFor(Players.Notice + "  \"" + bobName + " is now a member.\"\n");
+            UnionFundsTests.CloseFrame(ann);
+            UnionFundsTests.CloseFrame(bob);
+
+            Assert.Contains(Members + "m_uiOnlineNum  \"2/3\"\n", list);
+            Assert.Contains(Members + "m_uiOnlineNum  \"2/2\"\n", kicked);
+            Assert.Null(eve.Union);
+            Assert.Empty(m_players.Role("ann").Union.Jobs);
         }
         [Fact]
         public void TheEscortsCartWindowRefusesAStartWhileTheEscortIsNotOpen()

@@ -236,7 +236,7 @@ namespace RENLABEX.Ui
             {
                 CommonDesigner.SetObjectVisable(m_uiDisposeApply, true);
             }
-            else if (cUnionInfo.PlayerJob == (int)E_UnionPositionType.CHAIRMAN)
+            else if (cUnionInfo.PlayerJob == (int)E_UnionPositionType.Normal)
             {
                 CommonDesigner.SetObjectVisable(m_uiDisposeApply, false);
             }
@@ -435,39 +435,39 @@ namespace RENLABEX.Ui
         {
             List<E_MenuButtonListItemType> list = new List<E_MenuButtonListItemType>();
 
-            if (ownPosition == E_UnionPositionType.VICE_CHAIRMAN)
+            if (ownPosition == E_UnionPositionType.President)
             {
-                list.Add(E_MenuButtonListItemType.DEPART);
+                list.Add(E_MenuButtonListItemType.TransferPresident);
                 // On a non-senior the vice chairman is offered DEPART_SENIOR. On a senior they get
                 // the extra choices in the else branch instead.
-                if (otherPosition != E_UnionPositionType.SENIOR)
+                if (otherPosition != E_UnionPositionType.Sub_President)
                 {
-                    list.Add(E_MenuButtonListItemType.DEPART_SENIOR);
+                    list.Add(E_MenuButtonListItemType.UpToVicePresident);
                 }
                 else
                 {
-                    list.Add(E_MenuButtonListItemType.SHARE_YES);
+                    list.Add(E_MenuButtonListItemType.ToOfficer);
 
                     if (otherSex == E_Sex.E_Sex_Boy)
                     {                
-                        list.Add(E_MenuButtonListItemType.OFFICIAL_SHARE);
+                        list.Add(E_MenuButtonListItemType.ToUnionFirstMan);
                     }
                     else if (otherSex == E_Sex.E_Sex_Girl)
                     {
-                        list.Add(E_MenuButtonListItemType.SHARE_YES_MALE);
+                        list.Add(E_MenuButtonListItemType.ToUnionFirstLady);
                     }
-                    list.Add(E_MenuButtonListItemType.OFFICIAL);
+                    list.Add(E_MenuButtonListItemType.ToMembers);
                 }
 
                 // Per-target actions and KICK are added after the vice chairman's own items, so
                 // some types may show up twice.
                 list.AddRange(this.GetShareBtnJudge(otherPosition, otherSex));
             }
-            else if (ownPosition == E_UnionPositionType.SENIOR)
+            else if (ownPosition == E_UnionPositionType.Sub_President)
             {
                 // A senior gets nothing at all against a vice chairman or another senior, not even
                 // KICK.
-                if (otherPosition != E_UnionPositionType.VICE_CHAIRMAN && otherPosition != E_UnionPositionType.SENIOR)
+                if (otherPosition != E_UnionPositionType.President && otherPosition != E_UnionPositionType.Sub_President)
                 {                    
                     list.AddRange(this.GetShareBtnJudge(otherPosition, otherSex));
                 }
@@ -487,45 +487,45 @@ namespace RENLABEX.Ui
             List<E_MenuButtonListItemType> menuList = new List<E_MenuButtonListItemType>();
             switch (otherPosition)
             {
-                case E_UnionPositionType.DRAGON_TEAM_LEADER:
+                case E_UnionPositionType.Officer:
                     {
                         // Only MALE and FEMALE add a sex-specific item; any other sex value adds
                         // neither.
                         if (sex == E_Sex.E_Sex_Boy)
                         {
-                            menuList.Add(E_MenuButtonListItemType.OFFICIAL_SHARE);
+                            menuList.Add(E_MenuButtonListItemType.ToUnionFirstMan);
                         }
                         else if (sex == E_Sex.E_Sex_Girl)
                         {
-                            menuList.Add(E_MenuButtonListItemType.SHARE_YES_MALE);
+                            menuList.Add(E_MenuButtonListItemType.ToUnionFirstLady);
                         }
-                        menuList.Add(E_MenuButtonListItemType.OFFICIAL);
+                        menuList.Add(E_MenuButtonListItemType.ToMembers);
                     }
                     break;
-                case E_UnionPositionType.MEMBER:
-                case E_UnionPositionType.DRAGON_TEAM_GUARDER:
+                case E_UnionPositionType.UnionFirstLady:
+                case E_UnionPositionType.UnionFirstMan:
                     {
-                        menuList.Add(E_MenuButtonListItemType.SHARE_YES);
-                        menuList.Add(E_MenuButtonListItemType.OFFICIAL);
+                        menuList.Add(E_MenuButtonListItemType.ToOfficer);
+                        menuList.Add(E_MenuButtonListItemType.ToMembers);
                     }
                     break;
-                case E_UnionPositionType.CHAIRMAN:
+                case E_UnionPositionType.Normal:
                     {
-                        menuList.Add(E_MenuButtonListItemType.SHARE_YES);
+                        menuList.Add(E_MenuButtonListItemType.ToOfficer);
 
                         if (sex == E_Sex.E_Sex_Boy)
                         {
-                            menuList.Add(E_MenuButtonListItemType.OFFICIAL_SHARE);
+                            menuList.Add(E_MenuButtonListItemType.ToUnionFirstMan);
                         }
                         else if (sex == E_Sex.E_Sex_Girl)
                         {
-                            menuList.Add(E_MenuButtonListItemType.SHARE_YES_MALE);
+                            menuList.Add(E_MenuButtonListItemType.ToUnionFirstLady);
                         }
                     }
                     break;
             }
             
-            menuList.Add(E_MenuButtonListItemType.KICK);
+            menuList.Add(E_MenuButtonListItemType.KickedOutGuild);
             return menuList;
         }
 
@@ -553,43 +553,43 @@ namespace RENLABEX.Ui
                 // sent.
                 switch (menuItemType)
                 {
-                    case E_MenuButtonListItemType.KICK:
+                    case E_MenuButtonListItemType.KickedOutGuild:
                         {
                             string temp = string.Format(CTools.GetTextByStrID(90090619), m_otherCUnionMemberInfo.RoleName);
                             m_aMessageBoxLogic.OpenForLeftAndRightBtn(CTools.GetTextByStrID(90090592), temp, CTools.GetTextByStrID(90090047), CTools.GetTextByStrID(90090046), OnCloseMessageBox, OnSendMessage);
                         }
                         break;
-                    case E_MenuButtonListItemType.OFFICIAL:
+                    case E_MenuButtonListItemType.ToMembers:
                         {
                             string temp = string.Format(CTools.GetTextByStrID(90090618), m_otherCUnionMemberInfo.RoleName);
                             m_aMessageBoxLogic.OpenForLeftAndRightBtn(CTools.GetTextByStrID(90090591), temp, CTools.GetTextByStrID(90090047), CTools.GetTextByStrID(90090046), OnCloseMessageBox, OnSendMessage);
                         }
                         break;
-                    case E_MenuButtonListItemType.DEPART:
+                    case E_MenuButtonListItemType.TransferPresident:
                         {
                             string temp = string.Format(CTools.GetTextByStrID(90090616), m_otherCUnionMemberInfo.RoleName);
                             m_aMessageBoxLogic.OpenForLeftAndRightBtn(CTools.GetTextByStrID(90090589), temp, CTools.GetTextByStrID(90090047), CTools.GetTextByStrID(90090046), OnCloseMessageBox, OnSendMessage);
                         }
                         break;
-                    case E_MenuButtonListItemType.DEPART_SENIOR:
+                    case E_MenuButtonListItemType.UpToVicePresident:
                         {
                             string temp = string.Format(CTools.GetTextByStrID(90090617), m_otherCUnionMemberInfo.RoleName);
                             m_aMessageBoxLogic.OpenForLeftAndRightBtn(CTools.GetTextByStrID(90090590), temp, CTools.GetTextByStrID(90090047), CTools.GetTextByStrID(90090046), OnCloseMessageBox, OnSendMessage);
                         }
                         break;
-                    case E_MenuButtonListItemType.SHARE_YES:
+                    case E_MenuButtonListItemType.ToOfficer:
                         {
                             string temp = string.Format(CTools.GetTextByStrID(90096504), m_otherCUnionMemberInfo.RoleName);
                             m_aMessageBoxLogic.OpenForLeftAndRightBtn(CTools.GetTextByStrID(90097061), temp, CTools.GetTextByStrID(90090047), CTools.GetTextByStrID(90090046), OnCloseMessageBox, OnSendMessage);
                         }
                         break;
-                    case E_MenuButtonListItemType.SHARE_YES_MALE:
+                    case E_MenuButtonListItemType.ToUnionFirstLady:
                         {
                             string temp = string.Format(CTools.GetTextByStrID(90096505), m_otherCUnionMemberInfo.RoleName);
                             m_aMessageBoxLogic.OpenForLeftAndRightBtn(CTools.GetTextByStrID(90097062), temp, CTools.GetTextByStrID(90090047), CTools.GetTextByStrID(90090046), OnCloseMessageBox, OnSendMessage);
                         }
                         break;
-                    case E_MenuButtonListItemType.OFFICIAL_SHARE:
+                    case E_MenuButtonListItemType.ToUnionFirstMan:
                         {
                             string temp = string.Format(CTools.GetTextByStrID(90097060), m_otherCUnionMemberInfo.RoleName);
                             m_aMessageBoxLogic.OpenForLeftAndRightBtn(CTools.GetTextByStrID(90097063),temp,CTools.GetTextByStrID(90090047),CTools.GetTextByStrID(90090046),OnCloseMessageBox, OnSendMessage);
@@ -747,7 +747,7 @@ namespace RENLABEX.Ui
 
             // Takeover is offered only to a senior, and only while the logic reports that the
             // chairman can leave the position.
-            CommonDesigner.SetObjectVisable(m_uiChangeToChairman, m_uiLogic.MoudlePlay.LogicUnion.ChairmanCanLeavePosition && m_uiLogic.MoudlePlay.LogicUnion.playerUnionInfo.PlayerJob==(int)E_UnionPositionType.SENIOR);
+            CommonDesigner.SetObjectVisable(m_uiChangeToChairman, m_uiLogic.MoudlePlay.LogicUnion.ChairmanCanLeavePosition && m_uiLogic.MoudlePlay.LogicUnion.playerUnionInfo.PlayerJob==(int)E_UnionPositionType.Sub_President);
         }
 
 
@@ -763,39 +763,39 @@ namespace RENLABEX.Ui
             {
                 switch(m_eClickMenuItemType)
                 {
-                    case E_MenuButtonListItemType.KICK:
+                    case E_MenuButtonListItemType.KickedOutGuild:
                         {
                             m_uiLogic.MoudlePlay.LogicUnion.SendKickUnionMemberMsg(m_otherCUnionMemberInfo.RoleId);
                         }
                         break;
-                    case E_MenuButtonListItemType.OFFICIAL:
+                    case E_MenuButtonListItemType.ToMembers:
                         {
-                            m_uiLogic.MoudlePlay.LogicUnion.SendChangeMemberPositionMsg(m_otherCUnionMemberInfo.RoleId, (int)E_UnionPositionType.CHAIRMAN);
+                            m_uiLogic.MoudlePlay.LogicUnion.SendChangeMemberPositionMsg(m_otherCUnionMemberInfo.RoleId, (int)E_UnionPositionType.Normal);
                         }
                         break;
-                    case E_MenuButtonListItemType.DEPART:
+                    case E_MenuButtonListItemType.TransferPresident:
                         {
-                            m_uiLogic.MoudlePlay.LogicUnion.SendChangeMemberPositionMsg(m_otherCUnionMemberInfo.RoleId, (int)E_UnionPositionType.VICE_CHAIRMAN);
+                            m_uiLogic.MoudlePlay.LogicUnion.SendChangeMemberPositionMsg(m_otherCUnionMemberInfo.RoleId, (int)E_UnionPositionType.President);
                         }
                         break;
-                    case E_MenuButtonListItemType.DEPART_SENIOR:
+                    case E_MenuButtonListItemType.UpToVicePresident:
                         {
-                            m_uiLogic.MoudlePlay.LogicUnion.SendChangeMemberPositionMsg(m_otherCUnionMemberInfo.RoleId, (int)E_UnionPositionType.SENIOR);
+                            m_uiLogic.MoudlePlay.LogicUnion.SendChangeMemberPositionMsg(m_otherCUnionMemberInfo.RoleId, (int)E_UnionPositionType.Sub_President);
                         }
                         break;
-                    case E_MenuButtonListItemType.SHARE_YES:
+                    case E_MenuButtonListItemType.ToOfficer:
                         {
-                            m_uiLogic.MoudlePlay.LogicUnion.SendChangeMemberPositionMsg(m_otherCUnionMemberInfo.RoleId, (int)E_UnionPositionType.DRAGON_TEAM_LEADER);
+                            m_uiLogic.MoudlePlay.LogicUnion.SendChangeMemberPositionMsg(m_otherCUnionMemberInfo.RoleId, (int)E_UnionPositionType.Officer);
                         }
                         break;
-                    case E_MenuButtonListItemType.SHARE_YES_MALE:
+                    case E_MenuButtonListItemType.ToUnionFirstLady:
                         {
-                            m_uiLogic.MoudlePlay.LogicUnion.SendChangeMemberPositionMsg(m_otherCUnionMemberInfo.RoleId, (int)E_UnionPositionType.MEMBER);
+                            m_uiLogic.MoudlePlay.LogicUnion.SendChangeMemberPositionMsg(m_otherCUnionMemberInfo.RoleId, (int)E_UnionPositionType.UnionFirstLady);
                         }
                         break;
-                    case E_MenuButtonListItemType.OFFICIAL_SHARE:
+                    case E_MenuButtonListItemType.ToUnionFirstMan:
                         {
-                            m_uiLogic.MoudlePlay.LogicUnion.SendChangeMemberPositionMsg(m_otherCUnionMemberInfo.RoleId, (int)E_UnionPositionType.DRAGON_TEAM_GUARDER);
+                            m_uiLogic.MoudlePlay.LogicUnion.SendChangeMemberPositionMsg(m_otherCUnionMemberInfo.RoleId, (int)E_UnionPositionType.UnionFirstMan);
                         }
                         break;
                 }

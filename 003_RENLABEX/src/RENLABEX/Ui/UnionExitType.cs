@@ -5,6 +5,6 @@ namespace RENLABEX.Ui
     /// </summary>
     public enum UnionExitType
     {
-        UNION_KICKED = 0,
+        UNION_KICKED = 2,
     }
 }
