@@ -219,7 +219,7 @@ namespace GameServer
                 RoleState role = fight.Sides[side][0];
                 RoleState rival = fight.Sides[1 - side][0];
                 role.Record(SoloWarMode).Points += Tables.Int(config, side == winner ? "victory_integral" : "fail_integral");
-                role.SoloWarHistory.Add(new PVPHistoryBattleInfo { roleInfo = SoloWarFighter(role), targetInfo = SoloWarFighter(rival), iswin = side == winner, battleTime = (int)System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() });
+                role.SoloWarHistory.Add(new PVPHistoryBattleInfo { roleInfo = SoloWarFighter(role), targetInfo = SoloWarFighter(rival), iswin = side == winner, battleTime = System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() });
                 foreach (RoleState to in new[] { fight.Sides[0][0], fight.Sides[1][0] })
                 {
                     if (to.Session != null)

@@ -38,6 +38,10 @@ namespace Game.Tests
 
             // Two votes won the harvest: the function opens the result day's window with the festival's items.
             string items = Players.OpenFunction(gus, 79003504, Row + "/uiBuyCntLabel  \"500\"\n");
+            // The festival's end counts down each second.
+            string ends = items.Substring(items.IndexOf(Window + "/uiTimeDownLabel  \"Ends in"));
+            ends = ends.Substring(0, ends.IndexOf('\n') + 1);
+            gus.WaitFor(screen => screen.Contains(Window + "/uiTimeDownLabel  \"Ends in") && !screen.Contains(ends), "the end counted down");
             gus.Click(Row + "/uiGetBtn");
             gus.WaitFor(Row + "/uiHasBuyLabel  \"Taken\"\n");
             // Five potions for 500 Jade, and the role holds 100: the code asks to recharge and sends nothing.

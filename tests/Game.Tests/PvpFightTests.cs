@@ -75,7 +75,7 @@ namespace Game.Tests
             string ranks = bob.WaitFor("ui_1v1_rankwindow(Clone)/m_ShowItemPanels1/m_lab_RoleName  \"" + aliceName + "\"\n");
             bob.Click("ui_1v1_rankwindow(Clone)/m_Obj_Return");
             bob.Click(PvpWindowTests.SoloWar + "m_objRecord");
-            bob.WaitFor("ui_1v1_historywindow(Clone)/m_ListControl/1v1historywindow_model(Clone)/m_lab_RoleNameRight  \"" + aliceName + "\"\n");
+            string record = bob.WaitFor("ui_1v1_historywindow(Clone)/m_ListControl/1v1historywindow_model(Clone)/m_lab_RoleNameRight  \"" + aliceName + "\"\n");
             bob.Click("ui_1v1_historywindow(Clone)/m_Obj_Return");
             bob.Click(PvpWindowTests.SoloWar + "m_objReward");
             bob.Click(SoloReward + "m_Obj_CanGet");
@@ -95,6 +95,8 @@ namespace Game.Tests
             Assert.Equal(20, m_players.Role("bob").Record(100).Points);
             Assert.Contains("ui_1v1_rankwindow(Clone)/m_ShowItemPanels0/m_lab_RoleName  \"" + m_players.Role("bob").Info.roleName + "\"\n", ranks);
             Assert.Equal(potions + 1, m_players.Role("bob").Count(30100001));
+            // The record's time is the fight's (the server's milliseconds), not a day of 1970.
+            Assert.Contains("1v1historywindow_model(Clone)/m_lab_RecordTime  \"" + System.DateTime.Now.ToString("yyyy-MM-"), record);
         }
 
         [Fact]

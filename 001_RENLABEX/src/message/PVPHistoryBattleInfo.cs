@@ -26,9 +26,9 @@ namespace message
       get { return _iswin; }
       set { _iswin = value; }
     }
-    private int _battleTime;
+    private long _battleTime;
     [global::ProtoBuf.ProtoMember(4, IsRequired = true, Name=@"battleTime", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    public int battleTime
+    public long battleTime
     {
       get { return _battleTime; }
       set { _battleTime = value; }

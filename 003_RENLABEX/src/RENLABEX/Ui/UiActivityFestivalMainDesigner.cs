@@ -139,7 +139,7 @@ namespace RENLABEX.Ui
             }
 
             // Ticks every second until RefreshTime sees the end time has passed.
-            TimeCallBack.BeginForNormalCallBack(this, 1.0f, RefreshTime, TimeCallBack.E_Style.Normal);
+            TimeCallBack.BeginForNormalCallBack(this, 1.0f, RefreshTime, TimeCallBack.E_Style.Loop);
 
             ShowItem();
         }

@@ -21,7 +21,7 @@ namespace RENLABEX.Ui
             // before the first one-second tick.
             leftTime = m_iLogic.DeathCD;
             RefreshLeftTime(null);
-            TimeCallBack.BeginForNormalCallBack(this, 1f, RefreshLeftTime, TimeCallBack.E_Style.Normal);
+            TimeCallBack.BeginForNormalCallBack(this, 1f, RefreshLeftTime, TimeCallBack.E_Style.Loop);
             base.Init();
         }
 

@@ -76,7 +76,7 @@ namespace RENLABEX.Ui
                 }
                 // Stopping first keeps a repeated ShowFinished from running two timers at once.
                 TimeCallBack.StopAllSelf(this);
-                TimeCallBack.BeginForNormalCallBack(this, 1f, new TimeCallBack.DelegateNormalCallBack(RefreshVisitTime), TimeCallBack.E_Style.Normal);
+                TimeCallBack.BeginForNormalCallBack(this, 1f, new TimeCallBack.DelegateNormalCallBack(RefreshVisitTime), TimeCallBack.E_Style.Loop);
             }
 
             if (m_labelCollectNum != null)
