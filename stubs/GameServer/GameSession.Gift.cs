@@ -1,7 +1,7 @@
 // Stand-in of the game's servers: gifts to friends. The gift window lists the role's friends (their favor with the
 // role and their charm) and the gifts of the gift table's first two pages; a gift from the bag goes to the friend,
-// whose charm grows by the gift's charm_receiver, the giver's by charm_giver, and their favor by friendly_degrees. The
-// friend window's gift (706) gives the same way.
+// whose charm grows by the gift's charm_receiver, the giver's by charm_giver, and their favor by friendly_degrees; the
+// friend is told who gave what (1686). The friend window's gift (706) gives the same way.
 using System.Collections.Generic;
 using message;
 
@@ -71,7 +71,7 @@ namespace GameServer
 
         /// <summary>
         /// Num of a gift (a gift row) from the bag to a friend, whose charm, the giver's and their favor grow, and who is told
-        /// (1629); false when it is no friend or the bag holds too few.
+        /// (1629) with the gift that it got, which leaves it no item (1686); false when it is no friend or the bag holds too few.
         /// </summary>
         bool GiveGift(RoleState friend, Dictionary<string, string> gift, int num)
         {
@@ -90,6 +90,7 @@ namespace GameServer
             }
             TakeItem(item, num);
             SendToRole(friend, 1629, new SGainGiftMsg1629());
+            SendToRole(friend, 1686, new SReceivedNoneItemGiftMsg1686 { giftId = item, giftNum = num, senderName = Role.Info.roleName, sex = Role.Info.sex });
             return true;
         }
     }

@@ -43,16 +43,16 @@ namespace GameServer
             Send(1550, new SShowSuperVipMsg1550 { name = s_superVipContact[0], photo = s_superVipContact[1], q = s_superVipContact[2], w = s_superVipContact[3] });
         }
 
-        /// <summary>Today's tier: its reward, the Jade recharged today, taken (6), reached (5) or not yet (4).</summary>
+        /// <summary>Today's tier: its reward, the Jade recharged today, taken (3), reached (2) or not yet (1).</summary>
         TodayRechargeInfo DailyChargeTier(int i)
         {
             var tier = new TodayRechargeInfo { index = s_dailyChargeTiers[i, 0], needRechageJadeNum = s_dailyChargeTiers[i, 1], currRechageJadeNum = Role.Recharged(Today()) };
             tier.items.Add(new ItemPair { itemId = s_dailyChargeTiers[i, 2], itemNum = s_dailyChargeTiers[i, 3] });
-            tier.state = Role.DailyChargeTaken.Contains(Today() + ":" + tier.index) ? 6 : tier.currRechageJadeNum >= tier.needRechageJadeNum ? 5 : 4;
+            tier.state = Role.DailyChargeTaken.Contains(Today() + ":" + tier.index) ? 3 : tier.currRechageJadeNum >= tier.needRechageJadeNum ? 2 : 1;
             return tier;
         }
 
-        /// <summary>A cumulative tier: the days on which the role recharged enough, taken (6), reached (4) or not yet (5).</summary>
+        /// <summary>A cumulative tier: the days on which the role recharged enough, taken (3), reached (2) or not yet (1).</summary>
         TotalDaysRechageInfo DailyChargeDays(int i)
         {
             var tier = new TotalDaysRechageInfo { index = s_dailyChargeDays[i, 0], maxDays = s_dailyChargeDays[i, 1], needRechageJadeNum = s_dailyChargeDays[i, 2] };
@@ -61,7 +61,7 @@ namespace GameServer
             {
                 tier.currSatisfyDays += jade >= tier.needRechageJadeNum ? 1 : 0;
             }
-            tier.state = Role.DailyChargeTaken.Contains(tier.index.ToString()) ? 6 : tier.currSatisfyDays >= tier.maxDays ? 4 : 5;
+            tier.state = Role.DailyChargeTaken.Contains(tier.index.ToString()) ? 3 : tier.currSatisfyDays >= tier.maxDays ? 2 : 1;
             return tier;
         }
 
@@ -73,7 +73,7 @@ namespace GameServer
             {
                 for (int i = 0; i < s_dailyChargeTiers.GetLength(0); i++)
                 {
-                    if (s_dailyChargeTiers[i, 0] == msg.index && DailyChargeTier(i).state == 5)
+                    if (s_dailyChargeTiers[i, 0] == msg.index && DailyChargeTier(i).state == 2)
                     {
                         Role.DailyChargeTaken.Add(Today() + ":" + msg.index);
                         GiveItem(s_dailyChargeTiers[i, 2], s_dailyChargeTiers[i, 3]);
@@ -86,7 +86,7 @@ namespace GameServer
             }
             for (int i = 0; i < s_dailyChargeDays.GetLength(0); i++)
             {
-                if (s_dailyChargeDays[i, 0] == msg.index && DailyChargeDays(i).state == 4)
+                if (s_dailyChargeDays[i, 0] == msg.index && DailyChargeDays(i).state == 2)
                 {
                     Role.DailyChargeTaken.Add(msg.index.ToString());
                     GiveItem(s_dailyChargeDays[i, 3], s_dailyChargeDays[i, 4]);

@@ -233,6 +233,8 @@ namespace Game.Tests
             string ask = cal.WaitFor(Ui + "ui_commontooltipitemwindow(Clone)/RightBtnClick");
             cal.Click(Ui + "ui_commontooltipitemwindow(Clone)/RightBtnClick");
             string given = cal.WaitFor(Friend + "m_labelGlamour  \"Charm: 5\"");
+            // The friend's main window shows who gave what, a few seconds (1686).
+            string got = Mates()[1].WaitFor(Ui + "ui_mainwindow(Clone)/m_objReceiveGiftPoint/mainwindow_gifttips(Clone)/m_uiGivePlayerName  \"" + Name("cal") + "\"");
             cal.Type("click " + Gifts + "stuffItemToggle\nframes 30\nclick " + Gifts + "buyNormalBtn\nframes 10\n");
             string mistake = cal.WaitFor(Notice + "\"You have none of this gift.\"");
             cal.Click(Gifts + "closeBtn");
@@ -241,6 +243,7 @@ namespace Game.Tests
             Assert.Contains("m_uiLabelContent  \"Send this gift to " + Name("dan") + "?\"", ask);
             Assert.Contains(Friend + "m_labelFriendly  \"Acquaintance (favor 10)\"", given);
             Assert.DoesNotContain("ui_commontooltipitemwindow", mistake);
+            Assert.Contains("mainwindow_gifttips(Clone)/m_uiReceiveGiftDetails  \"sent you a gift: Red Rose\"", got);
             Assert.Equal(0, m_players.Role("cal").Count(30330001));
             Assert.Equal(5, m_players.Role("dan").Charm);
             Assert.Equal(10, m_players.Role("dan").Favor[m_players.Role("cal").Info.roleId]);

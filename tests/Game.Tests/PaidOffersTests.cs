@@ -45,7 +45,9 @@ namespace Game.Tests
             ivy.Click(DailyCharge + "m_uiCloseBtn");
 
             Assert.DoesNotContain(DailyCharge + "m_uiDownTipsLabel  \"", reached);
+            Assert.Contains(DailyCharge + "m_uiToggle1Red\n", reached);
             Assert.DoesNotContain(DailyCharge + "m_uiTodayCanGetBtn\n", taken);
+            Assert.DoesNotContain(DailyCharge + "m_uiToggle1Red\n", taken);
             Assert.Equal(2, role.Count(30100001));
         }
 

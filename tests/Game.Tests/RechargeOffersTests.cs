@@ -73,6 +73,8 @@ namespace Game.Tests
             Assert.Contains(DailyGift + "UIInfo0/BuyBtn\n", packs);
             Assert.Contains(DailyGift + "UIInfo1/VIPText  \"VIP 1 can buy it\"\n", packs);
             Assert.Contains(DailyGift + "obj_Not\n", packs);
+            // Not all of them can be bought at once: the all-buy's state shows its can't-buy mark.
+            Assert.Contains(DailyGift + "CanNotBuyAll\n", packs);
             Assert.DoesNotContain(DailyGift + "obj_Not\n", taken);
             Assert.Equal(1, role.Items[30100001]);
             // The fund is not bought: its tiers by level, none to take.

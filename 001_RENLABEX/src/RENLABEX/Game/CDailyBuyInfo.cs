@@ -39,9 +39,9 @@ namespace RENLABEX.Game
             CanNotAllBuy = 0,
             CanAllBuy = 1,
             AlreadyAllBuy = 2,
-            canBuy = 3,
-            Bought = 4,
-            CantBuy = 5,
+            canBuy = CanAllBuy,
+            Bought = AlreadyAllBuy,
+            CantBuy = CanNotAllBuy,
         }
 
 

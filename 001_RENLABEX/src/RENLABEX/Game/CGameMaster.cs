@@ -543,8 +543,8 @@ namespace RENLABEX.Game {
             None,
             Underway,
             Complate,
-            KLQ = 3,
-            E_LEBIAN_AWARD_NO_OBTAIN = 4,
+            KLQ = Complate,
+            E_LEBIAN_AWARD_NO_OBTAIN = Underway,
         }
 
 

@@ -37,9 +37,9 @@ namespace RENLABEX.Game
                 Pay = 1,
                 Get = 2,
                 Have = 3,
-                Undone = 4,
-                CanReceive = 5,
-                HasReceived = 6,
+                Undone = Pay,
+                CanReceive = Get,
+                HasReceived = Have,
             }
             public int nIndex;  // 索引
             public List<CItemPair> ltItems = new List<CItemPair>(); // 道具列表
@@ -80,9 +80,9 @@ namespace RENLABEX.Game
                 /// </summary>
                 Yes = 2,   // 满足
                 Have = 3,    // 已领
-                CanReceive = 4,
-                Undone = 5,
-                HasReceived = 6,
+                CanReceive = Yes,
+                Undone = No,
+                HasReceived = Have,
             }
             public int nIndex = 1;
             public int nCurrSatisfyDays; // 当前累计充值天数

@@ -834,9 +834,9 @@ namespace RENLABEX.Game
             BigGift,
             SmallGift,
             All,
-            Both = 4,
-            Big = 5,
-            Small = 6,
+            Both = All,
+            Big = BigGift,
+            Small = SmallGift,
         }
         public class TMGVoiceRoomData
         {

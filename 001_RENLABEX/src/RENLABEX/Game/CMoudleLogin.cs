@@ -1316,9 +1316,9 @@ namespace RENLABEX.Game
             Cannot_dye = -1,
             Have_one = 1,
             Have_two = 2,
-            Error = 3,
-            OnePart = 4,
-            TwoPart = 5,
+            Error = Cannot_dye,
+            OnePart = Have_one,
+            TwoPart = Have_two,
         }
 
         public class ApparenceSettingInfo

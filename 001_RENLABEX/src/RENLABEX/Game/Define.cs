@@ -55,8 +55,8 @@ namespace RENLABEX.Game
         None = 0,
         WeekReward = 1,
         SeasonReward = 2,
-        Zone = 3,
-        Season = 4,
+        Zone = SeasonReward,
+        Season = WeekReward,
     }
     /// <summary>
     /// 联盟战盟战生成物类型

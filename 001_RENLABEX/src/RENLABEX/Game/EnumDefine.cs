@@ -362,8 +362,8 @@ namespace RENLABEX.Game
         /// 阳属性.
         /// </summary>
         E_YangProp = 2,
-        Yin = 3,
-        Yang = 4,
+        Yin = E_YinProp,
+        Yang = E_YangProp,
     }
 
     /// <summary>
@@ -420,8 +420,8 @@ namespace RENLABEX.Game
         /// </summary>
         AlreadyReceivedAward = 1,
         CanReceiveAward = 2,
-        UnReceive = 3,
-        CAN_GOT = 4,
+        UnReceive = CanReceiveAward,
+        CAN_GOT = CanReceiveAward,
     }
 
     /// <summary>
@@ -1155,8 +1155,8 @@ namespace RENLABEX.Game
         /// </summary>
         Got = 2,
         NoEnough = 3,
-        CanNotGet = 4,
-        Receved = 5,
+        CanNotGet = NotOpen,
+        Receved = Got,
     }
 
     /// <summary>
@@ -1653,7 +1653,7 @@ namespace RENLABEX.Game
         /// 正在交互.
         /// </summary>
         Interactiving = 2,
-        NotInteractiving = 3,
+        NotInteractiving = UnInteractive,
     }
 
     /// <summary>

@@ -614,9 +614,9 @@ namespace RENLABEX.Ui
         Npc_List,
         DragonVein,
         DragonVein_ded,
-        E_REBIRTH = 4,
-        E_NPC = 5,
-        E_DRAGON = 6,
+        E_REBIRTH = DragonVein_ded,
+        E_NPC = Npc_List,
+        E_DRAGON = DragonVein,
     }
     public enum E_NewUnionWarBattleType
     {
@@ -686,7 +686,7 @@ namespace RENLABEX.Ui
         Circulation = 1,//循环赛购买次数入口
         Elimination = 2,//淘汰赛购买次数入口
         RecordRank=3,//战绩排行榜按钮
-        Rank = 4,
+        Rank = RecordRank,
     }
     public enum E_PetSoulBackPackType
     {

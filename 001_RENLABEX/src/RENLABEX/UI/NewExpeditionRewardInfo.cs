@@ -54,7 +54,7 @@ namespace RENLABEX.Ui
 		{
 			Season,
 			Rank,
-			Pass = 2,
+			Pass = Season,
 		}
 	}
 }

@@ -21,8 +21,8 @@ namespace RENLABEX.Ui
             Appraisal,//鉴定
             Sell,//变卖
             Collect,//收藏
-            ANTIQUE_REPAIR = 3,
-            ANTIQUE_ASSESSMENT = 4,
+            ANTIQUE_REPAIR = Appraisal,
+            ANTIQUE_ASSESSMENT = Sell,
         }
         //路径
         private const string const_strQuickAntiqueWindowPath = "Assets/Source_UI/UISource/Source_Prefab/package_ui_Antique_TipsWindow/ui_Antique_TipsWindow.prefab";

@@ -724,7 +724,7 @@ namespace RENLABEX.Ui
             AcitveBugBack,
             QuickBuy = 2,
             BuyBackGo = 3,
-            buyback = 4,
+            buyback = AcitveBugBack,
         }
     }
 }

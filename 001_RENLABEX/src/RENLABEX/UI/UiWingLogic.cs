@@ -1760,8 +1760,8 @@ namespace RENLABEX.Ui
                 UnEffect,
                 UnActive,
                 Active,
-                UnActived = 3,
-                UpActived = 4,
+                UnActived = UnActive,
+                UpActived = Active,
             }
 
             E_WingActiveState _curActiveState = E_WingActiveState.UnEffect;
