@@ -27,6 +27,21 @@ namespace Player
             {
                 // The main window's function buttons at its top right (c_type 1), under their mount point.
                 AddFunctionButtons(Field<GameObject>(script, "m_uiFunctionBtnSwitch"), List<UiMainWndFuncButtonPanle>(script, "m_BtnMenuList"), 1);
+                // The PK mode's pop-ups, outside and inside the cross-server battle ("PkOutCrossBattle", "PkInCrossBattle"):
+                // a button for each mode, named after its PkState, with its highlight.
+                var pkRoots = new List<UiMainWndDesigner.PkRoot>();
+                foreach (UiMainWndDesigner.InCrossBattleState state in new[] { UiMainWndDesigner.InCrossBattleState.OutCrossBattle, UiMainWndDesigner.InCrossBattleState.InCrossBattle })
+                {
+                    GameObject root = PrefabContent.NewChild(prefab, "Pk" + state);
+                    var buttons = new List<UiMainWndDesigner.PopPkBtn>();
+                    foreach (UiMainWndDesigner.PkState mode in System.Enum.GetValues(typeof(UiMainWndDesigner.PkState)))
+                    {
+                        GameObject button = PrefabContent.NewChild(root, mode.ToString());
+                        buttons.Add(new UiMainWndDesigner.PopPkBtn { m_pkState = mode, m_uiBtn = button.AddComponent<UIButton>(), m_uiHighLightSprite = PrefabContent.NewChild(button, "m_uiHighLightSprite") });
+                    }
+                    pkRoots.Add(new UiMainWndDesigner.PkRoot { m_State = state, m_uiRoot = root, m_uiPopBtnArr = buttons.ToArray() });
+                }
+                SetField(script, "m_uiPkRoots", pkRoots.ToArray());
             }
             else if (script is UiWelfareMianWindowDesigner)
             {

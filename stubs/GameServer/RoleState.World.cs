@@ -11,6 +11,9 @@ namespace GameServer
         /// <summary>The role's move speed (property 101, E_Speed: hundredths of a unit a second).</summary>
         public int Speed = 600;
 
+        /// <summary>The role's PK mode (the client's PkState), as the main window's PK pop-up chose it.</summary>
+        public int PkState;
+
         /// <summary>The role as it appears in its map, from its login record and its place.</summary>
         public BRoleEnterMsg25 EnterMsg()
         {
@@ -28,6 +31,7 @@ namespace GameServer
             msg.curPos.x = X;
             msg.curPos.y = Y;
             msg.dir = Dir;
+            msg.pkState = PkState;
             // E_Active: a role in its map can move and fight (1, standing, can't cast; 0, the birth state, can't move).
             msg.currState = 3;
             msg.serverID = StandInServer.ServerId;

@@ -73,5 +73,24 @@ namespace Game.Tests
             watcher.WaitFor(screen => !screen.Contains(bobSprite), "bob gone");
             Assert.Equal(1001, m_players.Role("carl").MapId);
         }
+
+        [Fact]
+        public void ThePkPopUpSwitchesTheRolesModeAndRefusesSparringWhereTheMapHasNone()
+        {
+            const string Main = Players.Ui + "ui_mainwindow(Clone)/";
+            PlayerRun player = m_players.InWorld("alice");
+            // Sparring: the world table marks no map open to it, so the code's notice, and nothing is sent.
+            player.Click(Main + "m_uishalu_Button");
+            player.Click(Main + "PkOutCrossBattle/Compare");
+            player.WaitFor(Players.Notice + "  \"Sparring is not open on this map.\"\n");
+            // Slaughter (520 -> 521, to the map's others too): the main window shows the mode.
+            player.Click(Main + "m_uishalu_Button");
+            player.Click(Main + "PkOutCrossBattle/Slaughter");
+            player.WaitFor(Players.Notice + "  \"You are in slaughter mode.\"\n");
+            string screen = player.WaitFor(Main + "m_aLabelshalu\n");
+
+            Assert.DoesNotContain(Main + "m_aLabelputong\n", screen);
+            Assert.Equal(1, m_players.Role("alice").PkState);
+        }
     }
 }
