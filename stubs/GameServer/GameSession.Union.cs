@@ -1,4 +1,4 @@
-// Stand-in of the game's servers: unions. The list of unions, a union created (a name no union has), its info and
+// Stand-in of the game's servers: unions. The list of unions and a search in it, a union created (a name no union has), its info and
 // members, an application passed on to the chairman, its answer (the role joins), and a member leaving.
 using System;
 using System.Collections.Generic;
@@ -105,6 +105,20 @@ namespace GameServer
                 }
             }
             Send(365, ret);
+        }
+
+        void OnSearchUnion(CSearchUnionMsg363 msg)
+        {
+            // The unions whose name holds the key (368); a name no union has gives none.
+            var ret = new SSearchUnionMsg368();
+            lock (m_server.SocialLock)
+            {
+                foreach (UnionState union in m_server.Unions.FindAll(u => !string.IsNullOrEmpty(msg.unionKey) && u.Name.Contains(msg.unionKey)))
+                {
+                    ret.unionInfo.Add(UnionInfoOf(union, Role));
+                }
+            }
+            Send(368, ret);
         }
 
         void OnCreateUnion(CCreateUnionMsg346 msg)

@@ -4,7 +4,8 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // The union list with two unions: a role applies to the one it picks (Players: three roles on one server).
+    // The union list with two unions: a role applies to the one it picks, a search lists the one whose name holds the key
+    // (Players: roles on one server).
     public class UnionListTests : IClassFixture<Players>
     {
         const string Ui = Players.Ui;
@@ -31,11 +32,20 @@ namespace Game.Tests
             player.WaitFor(Ui + "ui_union_mainwindow(Clone)/m_uiBasicInfoPanel/m_uiLabelUnionName  \"" + name + "\"");
         }
 
+        /// <summary>Kay's Knights and Leo's Lions (made on the first call).</summary>
+        void TwoUnions()
+        {
+            if (m_players.Server.FindRole("Kay") == null)
+            {
+                CreateUnion(m_players.InWorldAs("kay", "Kay", 1), "Knights");
+                CreateUnion(m_players.InWorldAs("leo", "Leo", 1), "Lions");
+            }
+        }
+
         [Fact]
         public void AnApplicationGoesToTheUnionWhoseRowWasPicked()
         {
-            CreateUnion(m_players.InWorldAs("kay", "Kay", 1), "Knights");
-            CreateUnion(m_players.InWorldAs("leo", "Leo", 1), "Lions");
+            TwoUnions();
             PlayerRun bea = m_players.InWorldAs("bea", "Bea", 1);
 
             string list = Players.OpenFunction(bea, 79000055, Row + "/m_unionName  \"Lions\"");
@@ -47,6 +57,27 @@ namespace Game.Tests
             StandInServer server = m_players.Server;
             Assert.Contains(server.FindRole("Bea"), server.FindRole("Leo").Union.Applies);
             Assert.Empty(server.FindRole("Kay").Union.Applies);
+        }
+
+        [Fact]
+        public void ASearchListsTheUnionsWhoseNameHoldsTheKeyAndAnUnknownNameNone()
+        {
+            const string Found = List + "/m_aSearchListTabel/unionlist_listmodel(Clone)/m_unionName  ";
+            TwoUnions();
+            PlayerRun cid = m_players.InWorldAs("cid", "Cid", 1);
+            Players.OpenFunction(cid, 79000055, Row + "/m_unionName  \"Lions\"");
+            // No key: the code's notice, nothing sent.
+            cid.Click(List + "/m_aSearchBtn");
+            cid.WaitFor(Notice + "\"Enter a union name to search.\"");
+            cid.Type("type " + List + "/m_aSearchInput Li\n");
+            cid.Click(List + "/m_aSearchBtn");
+            string found = cid.WaitFor(Found + "\"Lions\"");
+            cid.Type("type " + List + "/m_aSearchInput Zzz\n");
+            cid.Click(List + "/m_aSearchBtn");
+            string none = cid.WaitFor(screen => !screen.Contains(Found), "no union found");
+
+            Assert.DoesNotContain(Found + "\"Knights\"", found);
+            Assert.Contains(List + "/m_aBackBtn\n", none);
         }
     }
 }
