@@ -3,7 +3,9 @@
 // a strengthening, Cost, the experience that fills it, expMax, and the level after it, Next; amuletequip: an amulet
 // equipment, the grade it is received at, amuletget, and the level, amuletgetlevel, a peak level from 1000000;
 // amulettalent: an amulet equipment's level, the cost of the next, amulettalentexp, and the next; amulettask: the amulet's
-// tasks, each done at the role's level AmuletTaskLevel, with its reward, Amulettaskreward).
+// tasks, each done at the role's level AmuletTaskLevel, with its reward, Amulettaskreward; amuletskill: an amulet
+// equipment's skills, amuletequip's amulettalentskill, unlocked at its level skillunlock and to be activated from its level
+// skillactivation).
 using System.Collections.Generic;
 using message;
 
@@ -157,16 +159,50 @@ namespace GameServer
                 ret.rst = 0;
             }
             ret.level = level;
+            ret.skillInfo.AddRange(AmuletSkills(msg.equip));
             Send(2054, ret);
         }
 
-        /// <summary>An amulet equipment's level, open once received (its skills and energy bills: none).</summary>
+        /// <summary>
+        /// The amulet equipment's skills (its amuletequip row's amulettalentskill), each with its progress, the equipment's
+        /// level, and its state (E_SkillState): activated 3; else below skillunlock's level locked 0; from skillactivation's
+        /// level to be activated 2; else unlocked 1.
+        /// </summary>
+        List<AmuletSkillInfo> AmuletSkills(int equip)
+        {
+            var skills = new List<AmuletSkillInfo>();
+            int level;
+            Role.AmuletEquips.TryGetValue(equip, out level);
+            foreach (string id in Tables.Row("amuletequip", equip)["amulettalentskill"].Split(new[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries))
+            {
+                Dictionary<string, string> skill = Tables.Row("amuletskill", int.Parse(id));
+                int state = Role.AmuletSkills.Contains(int.Parse(id)) ? 3 : level < Tables.Costs(skill["skillunlock"])[0][1] ? 0
+                    : level >= Tables.Costs(skill["skillactivation"])[0][1] ? 2 : 1;
+                skills.Add(new AmuletSkillInfo { skillId = int.Parse(id), state = state, progress = level });
+            }
+            return skills;
+        }
+
+        /// <summary>A skill of the role's amulet equipment to be activated is (2056 rst 0); else rst 1.</summary>
+        void OnAmuletEquipSkill(CReqAmuletEquipSkill2055 msg)
+        {
+            var ret = new SRspAmuletEquipSkill2056 { equip = msg.equip, skill = msg.skill, rst = 1 };
+            if (Role.AmuletEquips.ContainsKey(msg.equip) && AmuletSkills(msg.equip).Exists(s => s.skillId == msg.skill && s.state == 2))
+            {
+                Role.AmuletSkills.Add(msg.skill);
+                ret.rst = 0;
+            }
+            Send(2056, ret);
+        }
+
+        /// <summary>An amulet equipment's level, open once received, and its skills (its energy bills: none).</summary>
         void OnAmuletEquipDetail(CReqAmuletEquipDetail2051 msg)
         {
             var ret = new SRspAmuletEquipDetail2052();
             int level;
             ret.openState = Role.AmuletEquips.TryGetValue(msg.equip, out level) ? 1 : 0;
             ret.level = level;
+            ret.skillInfo.AddRange(AmuletSkills(msg.equip));
             Send(2052, ret);
         }
     }

@@ -13,5 +13,7 @@ namespace GameServer
         public readonly Dictionary<int, int> AmuletEquips = new Dictionary<int, int>();
         /// <summary>The amulet tasks whose reward the role took (amulettask ids).</summary>
         public readonly List<int> AmuletTasksTaken = new List<int>();
+        /// <summary>The amulet equipment's skills activated (amuletskill ids).</summary>
+        public readonly List<int> AmuletSkills = new List<int>();
     }
 }

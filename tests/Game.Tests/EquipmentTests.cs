@@ -230,10 +230,12 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AmuletEquipmentGivesTheCodesNoticeForARoleWithNoneListsTheOneItsAmuletGaveAndRaisesItForItsEnergy()
+        public void AmuletEquipmentGivesTheCodesNoticeForARoleWithNoneListsTheOneItsAmuletGaveRaisesItForItsEnergyAndActivatesItsSkill()
         {
             const string Amulet = Players.Ui + "ui_mojinwindow(Clone)/";
             const string Window = Players.Ui + "ui_godweaponwindow(Clone)/";
+            const string Skill = Window + "m_aAmuletEquipCenterPanel/m_skillTable/godweaponwindow_skillmodel(Clone)/";
+            const string Details = Window + "m_aAmuletEquipCenterPanel/m_uiAmuletEquipSkillPropertyPanel/";
             PlayerRun amy = m_players.InWorld("amy");
             Players.OpenFunction(amy, 79002804, Equipment.Notice("You have no amulet equipment yet."));
             string none = amy.Show();
@@ -243,19 +245,30 @@ namespace Game.Tests
             amy.Click(Amulet + "m_objClose");
             amy.WaitFor(screen => !screen.Contains(Amulet), "the amulet window closed");
             string equipment = Players.OpenFunction(amy, 79002804, Window + "m_aAmuletEquipCenterPanel/m_labelLevel  \"Level 1\"\n");
+            // Its skill, unlocked at level 1, is activated from level 2: its details show the progress and no button.
+            amy.Click(Skill + "m_rootClick");
+            string early = amy.WaitFor(Details + "m_labelActiveDes  \"Raise the charm to level 2: 1/2\"\n");
+            amy.Click(Details + "m_ltObjClose0");
             // Its level up, without the energy and with it.
             amy.Click(Window + "m_aAmuletEquipCenterPanel/m_uiAmuletEquipPropertyPanel/m_upgradeBtn");
             amy.WaitFor(Equipment.Notice("Not enough amulet energy."));
             m_players.Server.SessionOf("amy").AddCoin(32, 10);
             // Pressed until raised: a press before the client has the energy gives the notice again.
             amy.ClickUntil(Window + "m_aAmuletEquipCenterPanel/m_uiAmuletEquipPropertyPanel/m_upgradeBtn", Window + "m_aAmuletEquipCenterPanel/m_labelLevel  \"Level 2\"\n");
+            amy.WaitFor(Skill + "m_labelDes  \"Ready to activate\"\n");
+            amy.Click(Skill + "m_rootClick");
+            amy.Click(Details + "m_btnActive");
+            amy.WaitFor(Skill + "m_labelDes  \"Active\"\n");
             amy.Click(Window + "m_btnClose");
             amy.WaitFor(screen => !screen.Contains(Window), "the amulet equipment window closed");
 
             Assert.DoesNotContain(Players.Ui + "ui_godweaponwindow(Clone)\n", none);
             Assert.Contains("godweaponwindow_bottomlistmodel(Clone)/m_labelLevel  \"Jade charm\"\n", equipment);
+            Assert.Contains(Skill + "m_labelDes  \"Not active\"\n", equipment);
+            Assert.DoesNotContain(Details + "m_btnActive\n", early);
             Assert.Equal(2, m_players.Role("amy").AmuletEquips[1]);
             Assert.Equal(0, m_players.Role("amy").Coin(32));
+            Assert.Equal(new[] { 1 }, m_players.Role("amy").AmuletSkills);
         }
     }
 
