@@ -220,6 +220,8 @@ namespace Player
             { "UpGradeInfo.m_UpGradeMoney", 2 },
             // The dragon team's members once it started: its leader and the two that responded (the window's "n/2").
             { "UIDragonTeamRegisterDesigner.m_ltCreateFinshPlayer", 3 },
+            // The sworn brothers' page: a place a brother (those of a ceremony's page of five), an empty one inviting.
+            { "UiSwornMianPanel.m_ltSmallPlayerModels", 5 },
             // The solo war ranking's first three (UiSoloWarRankDesigner.SetShow takes exactly three).
             { "UiSoloWarRankDesigner.m_ShowItemPanels", 3 },
             // The union party's bonfires, a time a bonfire of its party (CUnionPartyBuildInfo's three).
@@ -307,6 +309,24 @@ namespace Player
             { "UIDragonPlatformItemPanel.m_MemberNumLabel", "m_uiUnPrepareSwitch" },
             { "UiMyDragonTeamDetailsPanel.m_uiTeamExp", "m_uiExpSwitch" },
             { "UiMyDragonTeamDetailsPanel.m_uibarTeamExp", "m_uiExpSwitch" },
+            // The sworn ceremony's steps each show their widgets inside their switch, which the other steps hide; the sworn
+            // list's empty text is inside the switch that a list with rows hides.
+            { "SwornFirstStep.*", "uiSwitch" },
+            { "SwornSecondStep.*", "uiSwitch" },
+            { "SwornThirdlyStep.*", "uiSwitch" },
+            { "UiSwornApplyDesigner.m_uiNoHasApplyLabel", "m_uiNoHasApplySwitch" },
+            // A brother's place shows its name, level and title or rank inside the switch of a place taken, and the invite
+            // inside that of an empty place; the title's cost is inside the switch that a free change hides.
+            { "UiSwornCreatePlayerModelPanel.m_uiPlayerName", "m_uiPlayerInfoSwitch" },
+            { "UiSwornCreatePlayerModelPanel.m_uiPlayerLevel", "m_uiPlayerInfoSwitch" },
+            { "UiSwornCreatePlayerModelPanel.m_uiPlayerState", "m_uiPlayerInfoSwitch" },
+            { "UiSwornCreatePlayerModelPanel.m_uiPlayerStatus", "m_uiPlayerStatusSwitch" },
+            { "UiSwornCreatePlayerModelPanel.m_uiBtnInvite", "m_uiInviteBtnSwitch" },
+            { "UiSwornSmallPlayerModelPanel.m_uiPlayerName", "m_uiPlayerInfoSwitch" },
+            { "UiSwornSmallPlayerModelPanel.m_uiPlayerStatus", "m_uiPlayerInfoSwitch" },
+            { "UiSwornSmallPlayerModelPanel.m_uiInviteBtn", "m_uiNotHasPlayerSwitch" },
+            { "UiSetSwornTitleNameDesigner.m_uiUseMoneyIcon", "m_uiUseItemSetTitleSwitch" },
+            { "UiSetSwornTitleNameDesigner.m_uiUseMoneyNum", "m_uiUseItemSetTitleSwitch" },
             // The questionnaire's question, its options, rewards won and next button are inside the question stage's root,
             // which the code hides for the join stage after the last answer.
             { "UiQuestionnaireDesigner.mTitle", "mTrsQues" },

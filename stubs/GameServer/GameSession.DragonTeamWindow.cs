@@ -1,6 +1,7 @@
 // Stand-in of the game's servers: the started dragon team's window and what its pages send. The window opens on the
 // team's major info (SDragonGroupInfo744, or SMyDragonGroupMajorInfoMsg1406 that the ladder and the mall ask for); its
-// members page asks for the members (CReqDragonGroupInfo796 -> SDragonGroupSortInfo827), whose menu lets the leader kick
+// members page asks for the members (CReqDragonGroupInfo796 -> SDragonGroupSortInfo827; its sworn page for the role's sworn
+// state, GameSession.Sworn.cs), whose menu lets the leader kick
 // one (CKickDragonGroupSome797 -> SKickDragonGroupSomeResult798, SExitDrgonGroupResult835 to the role kicked) or hand the
 // lead on (CTransferDragonGroupLeader799 -> STransferDragonGroupLeaderResult800, SDragonGroupLeaderChangeInfo847 to the
 // members); its applications list (CReqDragonGroupApplyList801 -> SSendDragonGroupApplyList802) takes a role that applied
@@ -84,7 +85,10 @@ namespace GameServer
             EnteredDragonTeam();
         }
 
-        /// <summary>The started team's members (reqType 1; the members page): each one's post and minutes offline.</summary>
+        /// <summary>
+        /// The started team's members (reqType 1; the members page): each one's post and minutes offline; or the role's sworn
+        /// state (reqType 2; the sworn page: GameSession.Sworn.cs).
+        /// </summary>
         void OnReqDragonGroupInfo(CReqDragonGroupInfo796 msg)
         {
             var ret = new SDragonGroupSortInfo827();
@@ -92,6 +96,11 @@ namespace GameServer
             lock (m_server.SocialLock)
             {
                 DragonTeamState team = StartedDragonTeam();
+                if (team != null && msg.reqType == 2)
+                {
+                    ret.swornInfo = SwornInfoOf(team);
+                    Send(827, ret);
+                }
                 if (team == null || msg.reqType != 1)
                 {
                     return;

@@ -65,12 +65,13 @@ namespace GameServer
             public float Y;
         }
 
-        /// <summary>The NPCs that stand in the maps: the chain's NPC and the antique dealer in map 1001, the order keeper in the
-        /// union territory (GameSession.Antique.cs, GameSession.UnionOrder.cs).</summary>
+        /// <summary>The NPCs that stand in the maps: the chain's NPC, the antique dealer and the Oath Master in map 1001, the order
+        /// keeper in the union territory (GameSession.Antique.cs, GameSession.Sworn.cs, GameSession.UnionOrder.cs).</summary>
         static readonly StandingNpc[] s_npcs =
         {
             new StandingNpc { MapId = TaskNpcMap, SpriteId = TaskNpcSprite, ModelId = TaskNpc, X = TaskNpcX, Y = TaskNpcY },
             new StandingNpc { MapId = TaskNpcMap, SpriteId = AntiqueDealerSprite, ModelId = AntiqueDealerNpc, X = AntiqueDealerX, Y = AntiqueDealerY },
+            new StandingNpc { MapId = TaskNpcMap, SpriteId = OathMasterSprite, ModelId = OathMaster, X = OathMasterX, Y = OathMasterY },
             new StandingNpc { MapId = UnionMapId, SpriteId = OrderKeeperSprite, ModelId = OrderKeeper, X = OrderKeeperX, Y = OrderKeeperY },
         };
 

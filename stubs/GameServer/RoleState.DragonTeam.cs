@@ -30,6 +30,8 @@ namespace GameServer
         public int IconBackGround;
         public bool ShowInPlatform = true;
         public readonly List<RoleState> Applicants = new List<RoleState>();
+        /// <summary>The team's sworn brothers, from their ceremony on; null for none.</summary>
+        public SwornState Sworn;
 
         /// <summary>The leader and the roles that responded.</summary>
         public List<RoleState> Members()
@@ -38,5 +40,25 @@ namespace GameServer
             members.AddRange(Responders);
             return members;
         }
+    }
+
+    /// <summary>
+    /// A dragon team's sworn brothers. Their ceremony (Step: 1 the brothers come, 2 the leader ranks them, 3 each takes a
+    /// title) holds the members at the Oath Master, the leader first, and those on their way (Coming); once every brother has
+    /// a title it is done (Step 0): the members are the sworn brothers under their bond's title (the leader's), in the order
+    /// they joined, with the roles that applied to join them and those they invited.
+    /// </summary>
+    public class SwornState
+    {
+        public int Step;
+        public readonly List<RoleState> Members = new List<RoleState>();
+        public readonly List<RoleState> Coming = new List<RoleState>();
+        public readonly Dictionary<RoleState, int> Orders = new Dictionary<RoleState, int>();
+        public readonly Dictionary<RoleState, string> Titles = new Dictionary<RoleState, string>();
+        public string Title;
+        /// <summary>The bond's title is changed once for free, then for title_change_prop.</summary>
+        public bool FreeTitle = true;
+        public readonly List<RoleState> Applicants = new List<RoleState>();
+        public readonly List<RoleState> Invited = new List<RoleState>();
     }
 }

@@ -492,6 +492,33 @@ namespace Game.Tests
             Assert.Contains(role.DragonTeam.Content, new[] { "Join us!", "All welcome!", "Hunt dragons!", "Fight as one.", "Be brave." });
         }
 
+        /// <summary>
+        /// A dragon team formed by the leader under its name, two roles that found it respond, the leader starts it and its
+        /// join part opens its window (744); the players of the leader and the two.
+        /// </summary>
+        PlayerRun[] StartedDragonTeam(string leader, string name, string first, string second)
+        {
+            const string Platform = Players.Ui + "ui_goldteam_mainwindow(Clone)";
+            const string Create = Players.Ui + "ui_goldteam_creatwindow(Clone)";
+            var runs = new[] { m_players.InWorld(leader), m_players.InWorld(first), m_players.InWorld(second) };
+            Players.OpenFunction(runs[0], 79003015, Platform + "/m_CreateBtn\n");
+            runs[0].Click(Platform + "/m_CreateBtn");
+            runs[0].Type("type " + Create + "/m_NameInput " + name + "\n");
+            runs[0].Click(Create + "/m_RegisterBtn");
+            foreach (PlayerRun member in new[] { runs[1], runs[2] })
+            {
+                Players.OpenFunction(member, 79003015, Platform + "/m_uiNoHasListParam\n");
+                member.Type("type " + Platform + "/m_uiFindText " + name + "\n");
+                member.Click(Platform + "/m_btnFindButton");
+                member.Click(Platform + "/m_aListControl/goldteammain_listmodel(Clone)/m_ResponseBtn");
+                member.WaitFor(screen => !screen.Contains(Platform + "\n"), "the platform closed");
+            }
+            runs[0].WaitFor(Create + "/m_ResponseNum  \"2/2\"\n");
+            runs[0].Click(Create + "/m_ConfirmCreateBtn");
+            runs[0].Click(Create + "/m_JoinDragonTeamObj/m_JoinDragonTeamBtn");
+            return runs;
+        }
+
         [Fact]
         public void DragonTeamTakesARoleThatRespondsAndAnInvitedUnionMemberAndItsLeaderStartsIt()
         {
@@ -556,34 +583,16 @@ namespace Game.Tests
         public void StartedDragonTeamsWindowListsItsMembersWhoseLeaderKicksOneTakesItsApplicationAndHandsOnTheLead()
         {
             const string Platform = Players.Ui + "ui_goldteam_mainwindow(Clone)";
-            const string Create = Players.Ui + "ui_goldteam_creatwindow(Clone)";
             const string Window = Players.Ui + "ui_dragongroup_mainwindow(Clone)";
             const string Row = Window + "/TeamRoleList/m_uiDragonTeamListPoint/dragongroupmain_grouplistmodel(Clone)";
             const string Menu = Players.Ui + "ui_interactioninfowindow(Clone)/m_uiTable/interactioninfo_button(Clone)";
             const string Ask = Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn";
             const string Details = Players.Ui + "ui_goldteam_detailjoinwindow(Clone)";
             const string Applied = Players.Ui + "ui_goldteam_applywindow(Clone)/m_UITableApplyList/goldteamapply_listmodel(Clone)";
-            PlayerRun dwa = m_players.InWorld("dwa");
+            PlayerRun dwa = StartedDragonTeam("dwa", "Drakes", "dwe", "dwi")[0];
             RoleState leader = m_players.Role("dwa");
-            // A team formed, two roles that found it respond, its leader starts it and its join part opens its window (744).
-            Players.OpenFunction(dwa, 79003015, Platform + "/m_CreateBtn\n");
-            dwa.Click(Platform + "/m_CreateBtn");
-            dwa.Type("type " + Create + "/m_NameInput Drakes\n");
-            dwa.Click(Create + "/m_RegisterBtn");
-            foreach (string user in new[] { "dwe", "dwi" })
-            {
-                PlayerRun member = m_players.InWorld(user);
-                Players.OpenFunction(member, 79003015, Platform + "/m_uiNoHasListParam\n");
-                member.Type("type " + Platform + "/m_uiFindText Drakes\n");
-                member.Click(Platform + "/m_btnFindButton");
-                member.Click(Platform + "/m_aListControl/goldteammain_listmodel(Clone)/m_ResponseBtn");
-                member.WaitFor(screen => !screen.Contains(Platform + "\n"), "the platform closed");
-            }
             RoleState dwe = m_players.Role("dwe");
             RoleState dwi = m_players.Role("dwi");
-            dwa.WaitFor(Create + "/m_ResponseNum  \"2/2\"\n");
-            dwa.Click(Create + "/m_ConfirmCreateBtn");
-            dwa.Click(Create + "/m_JoinDragonTeamObj/m_JoinDragonTeamBtn");
             string details = dwa.WaitFor(Window + "/TeamParam/m_uiTeamName  \"Drakes\"\n");
             // The leader's settings change the manifesto (793 -> 794).
             dwa.Click(Window + "/TeamParam/m_uiSetUpTeamInfo");
@@ -635,6 +644,104 @@ namespace Game.Tests
             Assert.Equal("Fly high", leader.DragonTeam.Content);
             Assert.DoesNotContain(Row + "/m_uiIsLeader\n" + Row + "/m_uiMenberName  \"" + leader.Info.roleName + "\"\n", members);
             Assert.Same(dwe, leader.DragonTeam.Leader);
+        }
+
+        [Fact]
+        public void DragonTeamSwearsBrothersAtTheOathMasterWhoTakeAnApplicantAndChangeTheirTitle()
+        {
+            const string Window = Players.Ui + "ui_dragongroup_mainwindow(Clone)";
+            const string Page = Window + "/Sworn/m_uiScenePoint/";
+            const string Init = Page + "ui_swornbrother_mainwindow(Clone)";
+            const string Rite = Page + "ui_swornbrother_swornwindow(Clone)";
+            const string Row = Rite + "/m_uiInviteSwornPlayerTable/swornbrothersworn_playerlistmodel(Clone)";
+            const string Room = Page + "ui_swornbrother_roomwindow(Clone)";
+            const string List = Players.Ui + "ui_swornbrother_applywindow(Clone)";
+            const string ListRow = List + "/m_uiTable/swornbrotherapply_applymodel(Clone)";
+            const string Ask = Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn";
+            const string Title = Players.Ui + "ui_swornbrother_changenamewindow(Clone)";
+            // A team started by its leader with two roles that responded; the leader opens its window's sworn page (796 -> 827).
+            PlayerRun[] runs = StartedDragonTeam("swa", "Oaths", "swb", "swc");
+            PlayerRun swa = runs[0], swb = runs[1], swc = runs[2];
+            RoleState leader = m_players.Role("swa");
+            string nameB = m_players.Role("swb").Info.roleName, nameC = m_players.Role("swc").Info.roleName;
+            swa.Click(Window + "/SwornTab");
+            // The leader's start without Oath incense opens its quick buy; with it (895 -> 898) the leader walks to the Oath
+            // Master, whose ceremony opens (917 -> 899, 927).
+            swa.Click(Init + "/m_uiBtnCreate/uiClickBtn");
+            swa.WaitFor(Players.Notice + "  \"Nowhere sells this item.\"\n");
+            m_players.Server.SessionOf("swa").Give(50800179, 1);
+            swa.Click(Init + "/m_uiBtnCreate/uiClickBtn");
+            swa.WaitFor(Row + "/m_uiPlayerInfoSwitch/m_uiPlayerName  \"[65B2D6]" + leader.Info.roleName + "\"\n");
+            // The leader invites a member (894 -> 901, 928 -> 929, 896), which agrees and comes; the other joins from its own
+            // sworn page (895 of reqType 2); the leader asks that one to leave (931 -> 932, 912: its window closes).
+            swa.Click(Rite + "/m_uiSwornFirstStep/uiSwitch/uiInviteTeammate/uiClickBtn");
+            string list = swa.WaitFor(ListRow + "/m_uiPlayerName  \"" + nameB + "\"\n");
+            swa.Click(Players.RowOf(list, ListRow, "/m_uiPlayerName  \"" + nameB + "\"") + "/m_uiInvite");
+            swb.WaitFor(Players.Ui + "ui_commontooltipwindow(Clone)/m_UILabelMsgContent  \"" + leader.Info.roleName + " of Oaths invites you to the oath ceremony.\"\n");
+            swb.Click(Ask);
+            swa.Click(List + "/m_uiColseBtn");
+            Players.OpenFunction(swc, 79003015, Window + "/SwornTab\n");
+            swc.Click(Window + "/SwornTab");
+            swc.Click(Init + "/m_uiBtnAdd/uiClickBtn");
+            string rite = swa.WaitFor(Rite + "/m_uiSwornFirstStep/uiSwitch/uiSwornRoleNumText  \"Brothers: 3\"\n");
+            swa.Click(Players.RowOf(rite, Row, "/m_uiPlayerInfoSwitch/m_uiPlayerName  \"" + nameC + "\"") + "/m_uiBtnRemove");
+            swa.Click(Ask);
+            swa.WaitFor(Rite + "/m_uiSwornFirstStep/uiSwitch/uiSwornRoleNumText  \"Brothers: 2\"\n");
+            swc.WaitFor(screen => !screen.Contains(Window + "\n"), "the window closed");
+            // Started (902 -> 903, 927), the leader ranks the two (904 -> 905, 906), takes the last rank back (926 -> 899), ranks
+            // again and confirms (907 -> 908, 927); each takes a title (909 -> 910, 911), and the brothers are sworn (927).
+            swa.Click(Rite + "/m_uiSwornFirstStep/uiSwitch/uiStartSworn/uiClickBtn");
+            swa.Click(Ask);
+            SwornState sworn = leader.DragonTeam.Sworn;
+            foreach (string name in new[] { "[65B2D6]" + leader.Info.roleName, nameB, null, nameB })
+            {
+                if (name == null)
+                {
+                    swa.WaitFor(screen => sworn.Orders.Count == 2, "both ranked");
+                    swa.Click(Rite + "/m_uiSwornSecondStep/uiSwitch/uiReturn/uiClickBtn");
+                    swa.WaitFor(screen => sworn.Orders.Count == 1, "the last rank taken back");
+                    continue;
+                }
+                rite = swa.WaitFor(Rite + "/m_uiSwornSecondStep/uiSwitch/uiEnsureSelect/uiClickBtn\n");
+                swa.Click(Players.RowOf(rite, Row, "/m_uiPlayerInfoSwitch/m_uiPlayerName  \"" + name + "\"") + "/m_uiSelectMe");
+                swa.Click(Rite + "/m_uiSwornSecondStep/uiSwitch/uiEnsureSelect/uiClickBtn");
+                swa.WaitFor(screen => sworn.Orders.Count == (name == nameB ? 2 : 1), "the rank given");
+            }
+            swa.Click(Rite + "/m_uiSwornSecondStep/uiSwitch/uiEnsureOver/uiClickBtn");
+            foreach (PlayerRun brother in new[] { swa, swb })
+            {
+                brother.Type("type " + Rite + "/m_uiSwornThirdlyStep/uiSwitch/uiSwornTitle " + (brother == swa ? "Oakmen" : "Ashen") + "\n");
+                brother.Click(Rite + "/m_uiSwornThirdlyStep/uiSwitch/uiEnsureTitle/uiClickBtn");
+            }
+            swb.WaitFor(Room + "/m_uiSwornTitle  \"Oakmen\"\n");
+            swa.WaitFor(Room + "/m_uiSwornTitle  \"Oakmen\"\n");
+            // The third applies from its sworn page (895 of reqType 3); a brother takes it in (935 -> 936, 937 -> 938).
+            Players.OpenFunction(swc, 79003015, Window + "/SwornTab\n");
+            swc.Click(Window + "/SwornTab");
+            swc.Click(Init + "/m_uiBtnApply/uiClickBtn");
+            swc.WaitFor(Players.Notice + "  \"Your application has been sent.\"\n");
+            swa.Click(Room + "/m_uiApplyBtn/uiClickBtn");
+            swa.WaitFor(ListRow + "/m_uiPlayerName  \"" + nameC + "\"\n");
+            swa.Click(ListRow + "/m_uiApplyBtn");
+            swa.WaitFor(Players.Notice + "  \"" + nameC + " has joined the sworn brothers.\"\n");
+            // The page lists the brothers by their ranks, the one taken in (none) first.
+            string room = swa.WaitFor(Room + "/m_ltSmallPlayerModels0/m_uiPlayerInfoSwitch/m_uiPlayerName  \"" + nameC + "\"\n");
+            swa.Click(List + "/m_uiColseBtn");
+            // The bond's title changed (915 -> 916); the one it has gives the code's notice.
+            swa.Click(Room + "/m_uiSetTitleBtn");
+            swa.Type("type " + Title + "/m_uiSetSwornTitleInput Oakmen\n");
+            swa.Click(Title + "/m_uiConfirmBtn");
+            swa.WaitFor(Players.Notice + "  \"That is the title already.\"\n");
+            swa.Type("type " + Title + "/m_uiSetSwornTitleInput Oaks\n");
+            swa.Click(Title + "/m_uiConfirmBtn");
+            swa.WaitFor(Room + "/m_uiSwornTitle  \"Oaks\"\n");
+
+            Assert.Contains(Room + "/m_ltSmallPlayerModels1/m_uiPlayerInfoSwitch/m_uiPlayerName  \"[65B2D6]" + leader.Info.roleName + "\"\n", room);
+            Assert.Contains(Room + "/m_ltSmallPlayerModels2/m_uiPlayerInfoSwitch/m_uiPlayerName  \"" + nameB + "\"\n", room);
+            Assert.Equal(new[] { leader, m_players.Role("swb"), m_players.Role("swc") }, sworn.Members);
+            Assert.Equal(2, sworn.Orders[m_players.Role("swb")]);
+            Assert.Equal("Oaks", sworn.Title);
+            Assert.Equal(0, leader.Count(50800179));
         }
 
         [Fact]

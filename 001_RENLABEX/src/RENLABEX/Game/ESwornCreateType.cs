@@ -29,8 +29,8 @@ namespace RENLABEX.Game
         /// 结拜完成.
         /// </summary>
         SwornFinsh = 4,
-        Apply = 5,
-        EnsureSort = 6,
-        SetCustomtizedTitle = 7,
+        Apply = Aplly,
+        EnsureSort = Sort,
+        SetCustomtizedTitle = SetTitle,
     }
 }

@@ -24,6 +24,6 @@ namespace RENLABEX.Game
         /// 结拜中.
         /// </summary>
         InSworn = 3,
-        ESS_LV_UP = 4,
+        ESS_LV_UP = Sworn,
     }
 }

@@ -29,15 +29,15 @@ namespace RENLABEX.Game
         /// 已结拜.
         /// </summary>
         Sworn = 4,
-        NotSwornInit = 5,
-        NotSwornReady = 6,
-        Reject = 7,
-        TeamReady = 8,
-        TeamSwornSucceed = 9,
-        eAcictiveTeam_NotSworn = 10,
-        ePassiveTeam_NotSworn = 11,
-        eAcitveTeam_InSwornInvitation = 12,
-        eAcitveTeam_CanRequetApply = 13,
-        ePassiveTeam_CanSwornInvitation = 14,
+        NotSwornInit = None,
+        NotSwornReady = CanSworn,
+        Reject = CanNotSworn,
+        TeamReady = InSworn,
+        TeamSwornSucceed = Sworn,
+        eAcictiveTeam_NotSworn = None,
+        ePassiveTeam_NotSworn = CanNotSworn,
+        eAcitveTeam_InSwornInvitation = CanSworn,
+        eAcitveTeam_CanRequetApply = InSworn,
+        ePassiveTeam_CanSwornInvitation = Sworn,
     }
 }

@@ -7,6 +7,6 @@ namespace RENLABEX.Ui
     {
         Invite = 0,
         Apply = 1,
-        ReceivedApply = 2,
+        ReceivedApply = Apply,
     }
 }
