@@ -54,6 +54,10 @@ namespace GameServer
             {
                 levels.soulLevels.Add(new PosLevel { pos = soul.Key, level = soul.Value });
             }
+            foreach (var star in Role.EquipStars)
+            {
+                levels.starLevels.Add(new PosLevel { pos = star.Key, level = star.Value });
+            }
             Send(729, levels);
             var coins = new SRoleCoinInfoInitMsg151();
             coins.gold = Role.Coin(Gold);

@@ -1,7 +1,9 @@
 // Stand-in of the game's servers: the forging frame's pour soul tab. Each of the ten equipment places the tab lists has a
 // soul level (sent with the places' levels, 729); the tab's button raises it (1622 -> 121, 1623) for the cost of its
 // spiritual_equipment_attributes row (85000000 + the place's part id × 1000 + level: the code's places all have part id
-// 0) while the next level has a row.
+// 0) while the next level has a row. Below that, each place's stars (sent with them, 729: six steps a star) rise first
+// (1573 -> 121, 189, 1574) for their step's cost of spiritual_equipment_affixes' row 0 (zhuling_consume_currency and
+// _material1-3, one entry a step), up to gameconfig's soul_attri_diamonds_limit steps, where the soul opens.
 using System.Collections.Generic;
 using message;
 
@@ -34,6 +36,37 @@ namespace GameServer
             }
             Role.EquipSouls[msg.pos] = level + 1;
             Send(1623, new SRspLevelUpEquipSoulResultMsg1623 { pos = msg.pos });
+        }
+
+        /// <summary>
+        /// A place's stars raised one step below the soul's limit (gameconfig's soul_attri_diamonds_limit): the step's entry of
+        /// each cost column of spiritual_equipment_affixes' row 0 is taken (the coins among them from the coins) and the step
+        /// is sent (1574). Past the limit, a place out of the ten, or too few items: nothing answers.
+        /// </summary>
+        void OnSpiritualEquipStarUp(CSpiritualEquipStarUpMsg1573 msg)
+        {
+            int step;
+            Role.EquipStars.TryGetValue(msg.pos, out step);
+            if (msg.pos < 1 || msg.pos > PourSoulPlaces || step >= Tables.Int(Tables.Rows("gameconfig")[0], "soul_attri_diamonds_limit"))
+            {
+                return;
+            }
+            Dictionary<string, string> row = Tables.Row("spiritual_equipment_affixes", 0);
+            var costs = new List<string>();
+            foreach (string column in new[] { "zhuling_consume_currency", "zhuling_consume_material1", "zhuling_consume_material2", "zhuling_consume_material3" })
+            {
+                string[] entries = Cell(row, column).Split(new[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries);
+                if (entries.Length > step)
+                {
+                    costs.Add(entries[step]);
+                }
+            }
+            if (!TakeCosts(string.Join(",", costs)))
+            {
+                return;
+            }
+            Role.EquipStars[msg.pos] = step + 1;
+            Send(1574, new SSpiritualEquipStarUpResultMsg1574 { starLevel = new PosLevel { pos = msg.pos, level = step + 1 } });
         }
     }
 }

@@ -442,28 +442,37 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AnEquipmentPlacesSoulIsPouredToItsLastLevelAndTooFewStonesGiveTheNotice()
+        public void AnEquipmentPlacesStarsRiseToTheSoulsLimitItsSoulIsPouredToItsLastLevelAndTooFewStonesGiveTheNotice()
         {
             const string Tab = Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)";
             const string Pour = Players.Ui + "ui_equip_poursoulwindow(Clone)/m_upgradePanel";
             PlayerRun pax = m_players.InWorld("pax");
 
-            // The forging frame's pour soul tab: the first place's soul at level 0, raised for a stone.
+            // The forging frame's pour soul tab: the first place's stars rise first, a stone and silver a step (1573 -> 121,
+            // 189, 1574), to gameconfig's soul_attri_diamonds_limit (two steps); then its soul is open, at level 0.
+            const string Attack = Pour + "/m_tableProps/equip_poursoul_propertymodel2(Clone)/m_labelNext  ";
             string frame = Players.OpenFunction(pax, 79000045, Tab + "/m_uiLabelName  \"Pour soul\"\n");
             pax.Click(Players.RowOf(frame, Tab, "/m_uiLabelName  \"Pour soul\"") + "/m_uiToggle");
+            pax.WaitFor(Attack + "\"5\"\n");
+            int silver = m_players.Role("pax").Coin(2);
+            pax.Click(Pour + "/m_objClickUpgrade");
+            pax.WaitFor(Attack + "\"10\"\n");
+            pax.Click(Pour + "/m_objClickUpgrade");
             pax.WaitFor(Pour + "/m_labelHunLv  \"Level 0\"\n");
+            Assert.Equal(silver - 300, m_players.Role("pax").Coin(2));
             // Poured (1622 -> 121, 1623): level 1 and its attack.
             pax.Click(Pour + "/m_objClickUpgrade");
             pax.WaitFor(Pour + "/m_labelHunProp  \"Attack +5\"\n");
             pax.WaitFor(Pour + "/m_labelHunLv  \"Level 1\"\n");
-            // The next level costs ten stones, the role has four: the code's notice, nothing is sent.
+            // The next level costs ten stones, the role has two: the code's notice, nothing is sent.
             pax.Click(Pour + "/m_objClickUpgrade");
             pax.WaitFor("/m_ulableTxt  \"Not enough materials.\"\n");
-            // Six more (clicked until the bag has them): level 2, the last.
-            m_players.Server.SessionOf("pax").GiveItem(RoleState.StrengthenStone, 6);
+            // Eight more (clicked until the bag has them): level 2, the last.
+            m_players.Server.SessionOf("pax").GiveItem(RoleState.StrengthenStone, 8);
             pax.ClickUntil(Pour + "/m_objClickUpgrade", Pour + "/m_labelBtn  \"Highest level\"\n");
 
             RoleState role = m_players.Role("pax");
+            Assert.Equal(2, role.EquipStars[1]);
             Assert.Equal(2, role.EquipSouls[1]);
             Assert.Equal(0, role.Count(RoleState.StrengthenStone));
         }
