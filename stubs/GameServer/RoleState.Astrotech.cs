@@ -9,6 +9,8 @@ namespace GameServer
         /// <summary>The stars' level (a twometers row's level) and each door opened (eightdoor type) with its level.</summary>
         public int AstrotechLevel;
         public readonly Dictionary<int, int> AstrotechDoors = new Dictionary<int, int>();
+        /// <summary>Each door's experience at its level.</summary>
+        public readonly Dictionary<int, int> AstrotechDoorExps = new Dictionary<int, int>();
         /// <summary>The saint beasts' levels, by saintbeast id (0 until risen).</summary>
         public readonly Dictionary<int, int> SaintbeastLevels = new Dictionary<int, int>();
     }

@@ -7,10 +7,12 @@ namespace GameServer
 {
     public partial class RoleState
     {
-        /// <summary>The bag types of the bag list (the client's E_BagType): items, weapons, armours, ornaments.</summary>
+        /// <summary>The bag types of the bag list (the client's E_BagType): items, weapons, armours, ornaments, and the stars'
+        /// feed (Jewel: the items the eight doors devour).</summary>
         public const int NormalBag = 1;
         public const int EquipBag = 2;
-        public static readonly int[] BagTypes = { NormalBag, EquipBag, 3, 4 };
+        public const int JewelBag = 10;
+        public static readonly int[] BagTypes = { NormalBag, EquipBag, 3, 4, JewelBag };
         /// <summary>The kinds of items a bag holds: its bag row's begin_max (the client's RealBagSize with no VIP or extra cells).</summary>
         public static int BagSize
         {

@@ -477,6 +477,48 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheDoorTheStarsOpenedIsFedTheChosenItemsForTheirStonesAndRisesAndNoneChosenGivesTheNotice()
+        {
+            const string Stars = Players.Ui + "ui_bagua_mainwindow(Clone)";
+            const string Item = Stars + "/m_aListControl/baguamaingem_itemmodel(Clone)";
+            const int Fragment = 54600001;
+            PlayerRun dov = m_players.InWorld("dov");
+            RoleState role = m_players.Role("dov");
+            m_players.Server.SessionOf("dov").GiveItem(Fragment, 2);
+            // The first star (three stones) opens the first door.
+            Players.OpenFunction(dov, 79000152, Stars + "/m_uiNextLevelName  \"The first star\"\n");
+            dov.Click(Stars + "/m_objUpgrateLevelBtn");
+            dov.WaitFor(screen => role.AstrotechDoors.ContainsKey(1), "the first door opened");
+            // The feeding tab lists the fragments (the jewel bag's items of type 46); none chosen, the code's notice.
+            dov.Click(Stars + "/m_uiToggleDevour");
+            string listed = dov.WaitFor(Item + "/clickObj\n");
+            dov.Click(Stars + "/m_objDevourBtn");
+            dov.WaitFor(Notice("Choose the items to feed the doors first."));
+            // A fragment chosen costs a stone (its para3), which the door takes as experience.
+            dov.Click(Item + "/clickObj");
+            dov.WaitFor(Stars + "/m_aSmallItemPane/m_LabelNumber  \"[c][42fd7a]2[-][/c]/1\"\n");
+            dov.Click(Stars + "/m_objDevourBtn");
+            dov.WaitFor(screen => role.Count(Fragment) == 1, "the fragment fed");
+            Assert.Equal(1, role.AstrotechDoorExps[1]);
+            // The window shows the bag again when opened again (its refresh waits for the stars' model); the second fragment
+            // fills the door's first level (eightdoor's exp_levelup 2).
+            dov.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiCloseBtn");
+            dov.WaitFor(screen => !screen.Contains(Stars + "\n"), "the window closed");
+            Players.OpenFunction(dov, 79000152, Stars + "/m_uiCurrLevelName  \"The first star\"\n");
+            dov.Click(Stars + "/m_uiToggleDevour");
+            dov.Click(Item + "/clickObj");
+            dov.WaitFor(Stars + "/m_aSmallItemPane/m_LabelNumber  \"[c][42fd7a]1[-][/c]/1\"\n");
+            dov.Click(Stars + "/m_objDevourBtn");
+            dov.WaitFor(screen => role.Count(Fragment) == 0, "the second fragment fed");
+            dov.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiCloseBtn");
+
+            Assert.Equal(3, listed.Split(Item + "/clickObj\n").Length);
+            Assert.Equal(1, role.AstrotechDoors[1]);
+            Assert.Equal(0, role.AstrotechDoorExps[1]);
+            Assert.Equal(0, role.Count(RoleState.StrengthenStone));
+        }
+
+        [Fact]
         public void SaintBeastIsActivatedAndRisesForItsItemsAndTooFewGiveTheNotice()
         {
             const string Beast = Players.Ui + "ui_saintbeast_mainwindow(Clone)";
