@@ -183,7 +183,8 @@ namespace GameServer
             }
         }
 
-        /// <summary>A transfer point of the role's map, triggered: it sends the role to its world.</summary>
+        /// <summary>A transfer point of the role's map, triggered: it sends the role to its world; an exploration's place
+        /// (Explore).</summary>
         void OnTriggerOrgan(CTriggerOrganMsg145 msg)
         {
             TransferPoint point = Role == null ? null : Array.Find(TransferPoints, p => p.SpriteId == msg.organId && p.MapId == Role.MapId);
@@ -191,6 +192,7 @@ namespace GameServer
             {
                 Transfer(point.ToMapId);
             }
+            TriggerExplorePoint(msg.organId);
         }
 
         /// <summary>

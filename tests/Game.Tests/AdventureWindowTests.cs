@@ -398,6 +398,41 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ExplorationWithACompassShowsItsPlacesTheMastersHiddenOneAndThePlaceReachedGivesItsDropAndNoCompassGivesTheNotice()
+        {
+            const string Page = Players.Ui + "ui_chapter_new(Clone)/rightHook/chapter_model1(Clone)";
+            const string Map = Players.Ui + "ui_dianxuemapwindow(Clone)";
+            const string Place = Map + "/m_uiTextureMap/dianxuemapwindow_dianxuedestinationmodel(Clone)";
+            const string Compass = Map + "/m_aTable/dianxuemapwindow_dianxueitemmodel(Clone)";
+            const string Box = Players.Ui + "ui_commontooltipwindow(Clone)";
+            PlayerRun exp = m_players.InWorld("exp");
+            RoleState role = m_players.Role("exp");
+            Players.OpenFunction(exp, 79003017, Players.Ui + "ui_chapter_mainwindow(Clone)/Chapter1/nameTxt  \"Chapter One: Stone Town\"\n");
+            exp.Click(Players.Ui + "ui_chapter_mainwindow(Clone)/Chapter1/buttonGO");
+
+            exp.Click(Page + "/findAcupoints0/clickObj");
+            exp.Click(Players.Ui + "ui_dianxuewindow_new(Clone)/mapItemTable/dianxuewindow_model_new(Clone)/mapClickObj");
+            exp.WaitFor(Players.Notice + "  \"You have no compass for this map.\"\n");
+            exp.Click(Map + "/OnClickClose");
+            m_players.Server.SessionOf("exp").GiveItem(50800185, 1);
+            exp.Click(Page + "/findAcupoints0/clickObj");
+            exp.Click(Players.Ui + "ui_dianxuewindow_new(Clone)/mapItemTable/dianxuewindow_model_new(Clone)/mapClickObj");
+            exp.WaitFor(Compass + "/m_aNumberLabel  \"1\"\n");
+            exp.Click(Compass + "/m_objBtn");
+            string places = exp.WaitFor(Place + "/m_lFindAcupointAreaOrganName  \"the old well\"\n");
+            exp.Click(Map + "/OnClickFengshuiHelp");
+            exp.WaitFor(Place + "/m_lFindAcupointAreaOrganName  \"the willow grove\"\n");
+            exp.Click(Place + "/m_lFindAcupointAreaOrganBox");
+            exp.WaitFor(Box + "/m_UILabelMsgContent  \"Go to the old well?\"\n");
+            exp.Click(Box + "/m_objRightBtn");
+            exp.WaitFor(Box + "/m_UILabelMsgContent  \"The exploration is over. Return now?\"\n");
+
+            Assert.DoesNotContain(Place + "/m_lFindAcupointAreaOrganName  \"the willow grove\"\n", places);
+            Assert.Equal(1, role.Count(50800175));
+            Assert.Equal(0, role.Count(50800185));
+        }
+
+        [Fact]
         public void JigsawPieceDroppedAwayFromItsPlaceStaysAndThePuzzleDoneClosesTheWindow()
         {
             const string Window = Players.Ui + "ui_jigsapuzzlewindow(Clone)";

@@ -206,8 +206,8 @@ namespace RENLABEX.Game
         DefautShow,
         Passive,
         Active,
-        LockNotShow = 3,
-        normal = 4,
+        LockNotShow = Hide,
+        normal = DefautShow,
     }
 
     /// <summary>

@@ -1188,9 +1188,9 @@ namespace RENLABEX.Game
         /// 进入副本中 副本中
         /// </summary>
         E_InInstance = 4,
-        Compass = 5,
-        FindOrgan = 6,
-        Done = 7,
+        Compass = E_FindAcupointContinue,
+        FindOrgan = E_FindingAcupoint,
+        Done = E_Opening,
     }
 
     /// <summary>
