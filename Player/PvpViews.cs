@@ -3,6 +3,7 @@
 // its logic lists (UiLadderSportsLogic.LtBtnOpenScreen), named as the logic's comments name the prefab's buttons. The
 // battle shop's goods list and the cross-server battle's layer and boss lists have one cell a line. The solo war ranking's
 // group toggles are named "Rank1" … "Rank5" by the groups they show. The ladders' combat log's tabs are one toggle group.
+// The escort's cart slots stand for the carts' icon positions 1 and 2.
 using RENLABEX.Ui;
 using UnityEngine;
 
@@ -42,6 +43,15 @@ namespace Player
                 foreach (string tab in new[] { "m_uiToggle3v3", "m_uiToggle5v5", "m_uiToggle10v10" })
                 {
                     PrefabLists.Field<UIToggle>(script, tab).group = (int)E_UIForType.Ui_LadderTeam3v3;
+                }
+            }
+            else if (script is UiUnionChangeEscortDesigner)
+            {
+                // Each cart slot stands for its icon position (the first slot the first), as the carts' rows name them.
+                UiUnionDartCarItemPanel[] carts = ((UiUnionChangeEscortDesigner)script).DartCarItemPanels;
+                for (int i = 0; i < carts.Length; i++)
+                {
+                    carts[i].m_aDartCarQuality = (DartCarQuality)(i + 1);
                 }
             }
             else if (script is UiSoloWarRankDesigner)

@@ -215,6 +215,8 @@ namespace Player
             { "UiParkourMainDesigner.m_arrParkourRankItemPanel", 3 },
             // An escort team's member icons in its list row, one a member of a team of five (the escort list's "n/5").
             { "UiUnionEscortTeamItemPanel.m_MemIcon", 5 },
+            // The escort's carts, a slot a cart's icon position (union_escort_tabel's escort_icon_position: two).
+            { "UiUnionChangeEscortDesigner.DartCarItemPanels", 2 },
             // The trades tab's level-up costs, one a cost_pertime entry of the trade's interest row (UISecondJobDesigner.UpdateMoney
             // takes its second-job experience at place 0, its silver at place 1): two.
             { "UpGradeInfo.m_UpGradeMoney", 2 },

@@ -827,8 +827,8 @@ public enum MainWndLeftPageType
     Parkour,  //跑酷
     PersonalDungeon, //个人副本
     End,
-    UnionStart = 28,
-    UnionEnd = 29,
+    UnionStart = UnionBoss,
+    UnionEnd = UnionWar,
     Mt_DemonTower = 30,
     Mt_BrokenArrayGrottoes = 31,
     Mt_BrokenArrayArmory = 32,
@@ -853,7 +853,7 @@ public enum MainWndLeftPageType
     Mt_LadderSingle = 51,
     Mt_SmallTask = 52,
     Mt_Team = 53,
-    Mt_UnionEscorting = 54,
+    Mt_UnionEscorting = UnionEscort,
     Mt_MainCitiesTask = 55,
     UnionAllHurt = 56,
     UNION_INVADE_RANK = 57,

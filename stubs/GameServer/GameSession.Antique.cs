@@ -57,9 +57,15 @@ namespace GameServer
             Send(576, ret);
         }
 
-        /// <summary>A service chosen at its NPC: the dealer's with its funds; the order keeper's (GameSession.UnionOrder.cs) has none.</summary>
+        /// <summary>A service chosen at its NPC: the dealer's with its funds; the order keeper's (GameSession.UnionOrder.cs) has none;
+        /// the escort master's (GameSession.Escort.cs) the role's escort.</summary>
         void OnClickNpcService(CClickNpcServiceMsg571 msg)
         {
+            if (Role != null && msg.serviceId == EscortMasterService && Role.MapId == UnionMapId)
+            {
+                EscortService(msg);
+                return;
+            }
             bool keeper = Role != null && msg.serviceId == OrderKeeperService && Role.MapId == UnionMapId;
             if (Role == null || msg.serviceId != AntiqueDealerService && !keeper)
             {

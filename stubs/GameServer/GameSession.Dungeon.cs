@@ -13,6 +13,7 @@ namespace GameServer
         void InMap()
         {
             ShowNpcs();
+            ShowCarts();
             ShowMonsters();
             ShowFight();
             OnDemonTowerFloor();

@@ -1,10 +1,22 @@
-// Stand-in of the game's servers: the union escort's teams. The escort windows ask for the escort teams (1446 -> 1447:
-// the teams made escort teams, with their leader and size) and for the role's escort (1456 -> 1477: the team's cart,
-// the first of union_escort_tabel); making the role's team an escort team (1448, a team of its own made first when it
-// has none: 53) tells its members (1453); a role that asks to join an escort team (59) joins it at once (98, 62 and 63
-// to the members, as an invitation answered; another team's application waits for its leader: TeamPlatform); the team's publicity goes out as its sender's world line (1478 -> 288).
-// Starting the escort and its cart are not answered.
+// Stand-in of the game's servers: the union escort. The escort windows ask for the escort teams (1446 -> 1447:
+// the teams made escort teams, with their leader and size) and for the role's escort (1456 -> 1477, and the escort
+// master's service, 572: the cart it takes, its escorts and paid refreshes of the day); making the role's team an escort
+// team (1448, a team of its own made first when it has none: 53) tells its members (1453), and back to a plain team
+// (1454) too; a role that asks to join an escort team (59) joins it at once (98, 62 and 63 to the members, as an
+// invitation answered; another team's application waits for its leader: TeamPlatform); the team's publicity goes out
+// as its sender's world line (1478 -> 288). A new cart (1054 -> 1055) is another of the table's for
+// unionconfig's escort_refresh_spend, or the best for its escort_orange_consuming. The escort's activity
+// (escort_activebase_id) can be entered in its activebase hours (666 with the role's escort). The leader of an escort
+// team in the union territory starts it (1023 -> 1024 to the members, its day counted for each): the team's cart
+// appears at the escort master (1022, the members' own) and the stand-in moves it to the delivery point
+// (escort_delivery_of_goods_locating) each second (1072 to the roles there; 1152, a client's cart put back in place, is
+// answered with the cart's way on, 20); there it tells the members (1029), and a member's delivery (1030) ends it with
+// each member's reward (1031: the cart's, or unionconfig's escort_basic_reward past escort_day_time), the cart gone
+// (26); its time up first, it fails (1053). Finding the cart (1026 -> 1032) and following it (1056 -> 1057) are
+// answered while it runs.
+using System;
 using System.Collections.Generic;
+using System.Threading;
 using message;
 
 namespace GameServer
@@ -42,7 +54,321 @@ namespace GameServer
 
         void OnEscortInfo(CGetTeamDartInfoMsg1456 msg)
         {
-            Send(1477, new STeamDartInfoResultMsg1477 { theDartServiceInfo = new TheDartServiceInfo { currModelId = EscortCart() } });
+            if (Role != null)
+            {
+                EscortActivityState();
+                Send(1477, new STeamDartInfoResultMsg1477 { theDartServiceInfo = EscortInfo() });
+            }
+        }
+
+        /// <summary>The role's escort: the cart it takes, its escorts and paid refreshes of the day (no refresh is free).</summary>
+        TheDartServiceInfo EscortInfo()
+        {
+            if (Role.EscortDay != Today())
+            {
+                Role.EscortDay = Today();
+                Role.Escorts = 0;
+                Role.EscortRefreshes = 0;
+            }
+            return new TheDartServiceInfo { currModelId = Role.EscortCart != 0 ? Role.EscortCart : EscortCart(), theDartTimes = Role.Escorts, costMoneyTimes = Role.EscortRefreshes };
+        }
+
+        /// <summary>The escort master's service: the role's escort, which opens its escort team window.</summary>
+        void EscortService(CClickNpcServiceMsg571 msg)
+        {
+            var ret = new SNpcServiceInfoResultMsg572();
+            ret.npcSpriteId = EscortMasterSprite;
+            ret.serviceId = msg.serviceId;
+            ret.nocModelId = EscortMaster;
+            ret.theDartServiceInfo = EscortInfo();
+            EscortActivityState();
+            Send(572, ret);
+        }
+
+        /// <summary>The escort's activity, enterable in its activebase hours of the day: sent with the role's escort (the
+        /// activities' states on entering the world would come before their list, 639, which the client drops them for).</summary>
+        void EscortActivityState()
+        {
+            int activity = EscortConfig("escort_activebase_id");
+            TimeSpan now = DateTime.Now.TimeOfDay;
+            var ret = new SUpdateActCanEnterMsg666();
+            ret.actStateInfo.Add(new UpdateActCanEnterInfo { actId = activity, updateState = ActivityTime(activity, "open_time") <= now && now < ActivityTime(activity, "end_time") });
+            Send(666, ret);
+        }
+
+        static int EscortConfig(string column)
+        {
+            return Tables.Int(Tables.Row("unionconfig", UnionConfigId), column);
+        }
+
+        /// <summary>A new cart before the escort: another of the table's for the day's next refresh price, or with the items of
+        /// escort_orange_consuming the best; the role's cart is unchanged when it lacks the price.</summary>
+        void OnNewEscortCart(CRandomDartCarMsg1054 msg)
+        {
+            if (Role == null)
+            {
+                return;
+            }
+            Dictionary<string, string> config = Tables.Row("unionconfig", UnionConfigId);
+            TheDartServiceInfo info = EscortInfo();
+            List<Dictionary<string, string>> carts = Tables.Rows("union_escort_tabel");
+            if (msg.useItem)
+            {
+                if (TakeItems(Tables.Costs(config["escort_orange_consuming"])))
+                {
+                    carts.Sort((a, b) => Tables.Int(b, "escort_quality").CompareTo(Tables.Int(a, "escort_quality")));
+                    Role.EscortCart = Tables.Int(carts[0], "id");
+                }
+            }
+            else
+            {
+                List<int[]> prices = Tables.Costs(config["escort_refresh_spend"]);
+                int[] price = prices[Math.Min(info.costMoneyTimes, prices.Count - 1)];
+                int coinType = Tables.Int(Tables.Row("itembase", price[0]), "subtype");
+                carts.RemoveAll(cart => Tables.Int(cart, "id") == info.currModelId);
+                if (carts.Count > 0 && Role.Coin(coinType) >= price[1])
+                {
+                    AddCoin(coinType, -price[1]);
+                    Role.EscortRefreshes++;
+                    Role.EscortCart = Tables.Int(carts[m_random.Next(carts.Count)], "id");
+                }
+            }
+            info = EscortInfo();
+            Send(1055, new SRandomDartCarResultMsg1055 { dartCarModelId = info.currModelId, freeUpdareTimes = info.freeUpdareTimes, costMoneyTimes = info.costMoneyTimes });
+        }
+
+        /// <summary>Back to a plain team: the leader's escort team, before its escort.</summary>
+        void OnEscortTeamToPlain(CDissolveDartTeamMsg1454 msg)
+        {
+            List<RoleState> members;
+            lock (m_server.SocialLock)
+            {
+                if (Role == null || Role.Team == null || Role.Team.Members[0] != Role || !Role.Team.Escort || Role.Team.Cart != null)
+                {
+                    return;
+                }
+                Role.Team.Escort = false;
+                members = new List<RoleState>(Role.Team.Members);
+            }
+            SendToEach(members, 1453, new SUpdateTeamDartStateMsg1453 { result = false });
+        }
+
+        /// <summary>The escort master (npcdata 30000003, unionconfig's escort_start_npc_id) and his service (npcservice 3003,
+        /// of type UnionEscort), where the carts start.</summary>
+        public const int EscortMaster = 30000003;
+        public const int EscortMasterSprite = 500004;
+        const int EscortMasterService = 3003;
+        const float EscortMasterX = 44;
+        const float EscortMasterY = 50;
+        /// <summary>A cart's time (seconds), health and steps a second (server units).</summary>
+        const int EscortTime = 600;
+        const int CartHealth = 100;
+        const float CartSpeed = 1;
+        /// <summary>E_BattleRelation.Me, the relation of a cart to its team's members (its other roles: Friend).</summary>
+        const int OwnCart = 4;
+        static int s_carts;
+
+        /// <summary>The leader starts its escort team's escort in the union territory while the escort's activity is open.</summary>
+        void OnStartEscort(CStartTheDartMsg1023 msg)
+        {
+            int activity = EscortConfig("escort_activebase_id");
+            TimeSpan now = DateTime.Now.TimeOfDay;
+            var run = new EscortRun();
+            List<RoleState> members;
+            lock (m_server.SocialLock)
+            {
+                TeamState team = Role == null ? null : Role.Team;
+                if (team == null || !team.Escort || team.Members[0] != Role || team.Cart != null || Role.MapId != UnionMapId
+                    || now < ActivityTime(activity, "open_time") || now >= ActivityTime(activity, "end_time"))
+                {
+                    return;
+                }
+                run.SpriteId = 800000 + Interlocked.Increment(ref s_carts);
+                run.ModelId = EscortInfo().currModelId;
+                run.Owner = Role;
+                run.X = EscortMasterX;
+                run.Y = EscortMasterY;
+                run.End = Now() + EscortTime;
+                team.Cart = run;
+                members = new List<RoleState>(team.Members);
+                members = members.FindAll(member => member.Session != null);
+                foreach (RoleState member in members)
+                {
+                    member.Session.EscortInfo();
+                    member.Escorts++;
+                }
+            }
+            SendToEach(members, 1024, new SStartTheDartResultMsg1024 { maxHealth = CartHealth, currHealth = CartHealth, surplusTime = run.End });
+            foreach (RoleState role in RolesInTerritory())
+            {
+                role.Session.ShowCart(run);
+            }
+            run.Mover = new Timer(state => MoveCart(run), null, 1000, 1000);
+        }
+
+        /// <summary>The roles played now in the union territory.</summary>
+        List<RoleState> RolesInTerritory()
+        {
+            return m_server.Online().FindAll(r => r.InMap && r.MapId == UnionMapId && r.Session != null);
+        }
+
+        /// <summary>The carts on their way in the role's map, as it appears there.</summary>
+        void ShowCarts()
+        {
+            if (Role.MapId != UnionMapId)
+            {
+                return;
+            }
+            var runs = new List<EscortRun>();
+            lock (m_server.SocialLock)
+            {
+                foreach (TeamState team in m_server.Teams.Values)
+                {
+                    if (team.Cart != null)
+                    {
+                        runs.Add(team.Cart);
+                    }
+                }
+            }
+            runs.ForEach(ShowCart);
+        }
+
+        /// <summary>A cart as it appears to the role: its team's own, or another's.</summary>
+        void ShowCart(EscortRun run)
+        {
+            var cart = new BDartCarEnterMsg1022();
+            cart.id = run.SpriteId;
+            cart.modelId = run.ModelId;
+            cart.ownerId = run.Owner.Info.roleId;
+            cart.ownerName = run.Owner.Info.roleName;
+            cart.unionName = run.Owner.Union != null ? run.Owner.Union.Name : "";
+            cart.level = run.Owner.Info.level;
+            cart.curPos = new Vector2Msg { x = run.X, y = run.Y };
+            // E_Active.
+            cart.currState = 3;
+            cart.battleRelation = Role.Team != null && Role.Team.Cart == run ? OwnCart : 1;
+            Send(1022, cart);
+        }
+
+        /// <summary>A second of the cart's way: a step to the delivery point, which it reaches once; its time up, it fails.</summary>
+        void MoveCart(EscortRun run)
+        {
+            List<RoleState> members;
+            bool arrived = false;
+            lock (m_server.SocialLock)
+            {
+                TeamState team = run.Owner.Team;
+                if (team == null || team.Cart != run)
+                {
+                    run.Mover.Dispose();
+                    return;
+                }
+                members = new List<RoleState>(team.Members);
+                if (Now() >= run.End)
+                {
+                    EndEscort(team);
+                    SendToEach(members, 1053, new STheDartFailMsg1053 { type = 1 });
+                    return;
+                }
+                float[] to = DeliveryPoint();
+                float dx = to[0] - run.X;
+                float dy = to[1] - run.Y;
+                float way = (float)Math.Sqrt(dx * dx + dy * dy);
+                if (!run.Arrived)
+                {
+                    float step = Math.Min(CartSpeed, way);
+                    run.X += way > 0 ? dx / way * step : 0;
+                    run.Y += way > 0 ? dy / way * step : 0;
+                    run.Arrived = arrived = step == way;
+                }
+            }
+            SendToEach(RolesInTerritory(), 1072, new SSyncDartCarPosMsg1072 { dartCarId = run.SpriteId, pos = new Vector2Msg { x = run.X, y = run.Y } });
+            if (arrived)
+            {
+                SendToEach(members, 1029, new SDartCarEndPointMsg1029());
+            }
+        }
+
+        /// <summary>The delivery point's x and y (unionconfig's escort_delivery_of_goods_locating "x,height,y").</summary>
+        static float[] DeliveryPoint()
+        {
+            string[] point = Tables.Row("unionconfig", UnionConfigId)["escort_delivery_of_goods_locating"].Split(',');
+            return new[] { float.Parse(point[0]), float.Parse(point[2]) };
+        }
+
+        /// <summary>The cart leaves the team and the map (under SocialLock).</summary>
+        void EndEscort(TeamState team)
+        {
+            EscortRun run = team.Cart;
+            team.Cart = null;
+            run.Mover.Dispose();
+            SendToEach(RolesInTerritory(), 26, new BSpriteLeaveMsg26 { spriteId = run.SpriteId });
+        }
+
+        /// <summary>A client that put the team's cart back at its synced place (1072) gets the cart's way on to the delivery point.</summary>
+        void OnEscortCartPlaced(CDartCarUpdateMsg1152 msg)
+        {
+            EscortRun run = null;
+            lock (m_server.SocialLock)
+            {
+                RoleState owner = m_server.FindRole(msg.roleId);
+                if (owner != null && owner.Team != null && owner.Team.Cart != null && !owner.Team.Cart.Arrived)
+                {
+                    run = owner.Team.Cart;
+                }
+            }
+            if (run != null)
+            {
+                float[] to = DeliveryPoint();
+                var move = new BMoveSynMsg20 { spriteId = run.SpriteId };
+                move.posList.Add(new Vector2Msg { x = to[0], y = to[1] });
+                Send(20, move);
+            }
+        }
+
+        /// <summary>Where the team's cart is.</summary>
+        void OnFindEscortCart(CPathfindingDartCarMsg1026 msg)
+        {
+            EscortRun run = Role != null && Role.Team != null ? Role.Team.Cart : null;
+            if (run != null)
+            {
+                Send(1032, new SPathfindingDartCarResultMsg1032 { worldId = UnionMapId, position = new Vector2Msg { x = run.X, y = run.Y } });
+            }
+        }
+
+        /// <summary>Following the team's cart, or no more.</summary>
+        void OnFollowEscortCart(CCancelFollowMsg1056 msg)
+        {
+            if (Role != null && Role.Team != null && Role.Team.Cart != null)
+            {
+                Send(1057, new SCancelFollowMsgMsg1057 { followState = msg.followState });
+            }
+        }
+
+        /// <summary>A member delivers the cart that reached the delivery point: each member takes its reward, the cart's while
+        /// its escorts of the day are within escort_day_time, else the basic one.</summary>
+        void OnDeliverEscortCart(CTheDartEndMsg1030 msg)
+        {
+            List<RoleState> members;
+            EscortRun run;
+            lock (m_server.SocialLock)
+            {
+                TeamState team = Role == null ? null : Role.Team;
+                if (team == null || team.Cart == null || !team.Cart.Arrived)
+                {
+                    return;
+                }
+                run = team.Cart;
+                members = team.Members.FindAll(member => member.Session != null);
+                EndEscort(team);
+            }
+            string reward = Tables.Row("union_escort_tabel", run.ModelId)["escort_success_reward_exhibition"];
+            foreach (RoleState member in members)
+            {
+                int escorts = member.Session.EscortInfo().theDartTimes;
+                member.Session.GiveItems(escorts <= EscortConfig("escort_day_time") ? reward : Tables.Row("unionconfig", UnionConfigId)["escort_basic_reward"]);
+                member.Session.Send(1031, new STheDartEndRewardMsg1031 { result = true, dartCarModelId = run.ModelId, dartTimes = escorts, hasReward = true });
+            }
         }
 
         void OnMakeEscortTeam(CTeamToDartMsg1448 msg)

@@ -65,13 +65,14 @@ namespace GameServer
             public float Y;
         }
 
-        /// <summary>The NPCs that stand in the maps: the chain's NPC and the antique dealer in map 1001, the order keeper in the
-        /// union territory (GameSession.Antique.cs, GameSession.UnionOrder.cs).</summary>
+        /// <summary>The NPCs that stand in the maps: the chain's NPC and the antique dealer in map 1001, the order keeper and the
+        /// escort master in the union territory (GameSession.Antique.cs, GameSession.UnionOrder.cs, GameSession.Escort.cs).</summary>
         static readonly StandingNpc[] s_npcs =
         {
             new StandingNpc { MapId = TaskNpcMap, SpriteId = TaskNpcSprite, ModelId = TaskNpc, X = TaskNpcX, Y = TaskNpcY },
             new StandingNpc { MapId = TaskNpcMap, SpriteId = AntiqueDealerSprite, ModelId = AntiqueDealerNpc, X = AntiqueDealerX, Y = AntiqueDealerY },
             new StandingNpc { MapId = UnionMapId, SpriteId = OrderKeeperSprite, ModelId = OrderKeeper, X = OrderKeeperX, Y = OrderKeeperY },
+            new StandingNpc { MapId = UnionMapId, SpriteId = EscortMasterSprite, ModelId = EscortMaster, X = EscortMasterX, Y = EscortMasterY },
         };
 
         /// <summary>The NPC of the role's map that matches, or null.</summary>

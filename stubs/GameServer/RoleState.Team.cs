@@ -20,6 +20,8 @@ namespace GameServer
         public readonly List<RoleState> Members = new List<RoleState>();
         /// <summary>An escort team (the union escort's): roles that ask join it at once.</summary>
         public bool Escort;
+        /// <summary>The escort team's cart on its way, or null.</summary>
+        public EscortRun Cart;
         /// <summary>The roles that asked to join the team (another team), waiting for its leader's answer.</summary>
         public readonly List<RoleState> Applies = new List<RoleState>();
     }

@@ -181,26 +181,30 @@ namespace Game.Tests
             Assert.Contains(List + "m_aJoinToUnionBtn\n", list);
         }
         [Fact]
-        public void TheEscortsCartWindowRefusesAStartWhileTheEscortIsNotOpen()
+        public void TheEscortsCartWindowsGoldCartWantsItsScrollWhichARoleWithoutItLacks()
         {
             const string Team = Players.Ui + "ui_union_escortteamwindow(Clone)/";
             // The cart window opens over the team's, on the high root: paths without their root.
             const string Carts = "ui_union_escortwindow(Clone)/";
+            const string Pick = "ui_commontooltipitemwindow(Clone)/";
             PlayerRun eve = m_players.InWorld("eve");
             Players.OpenFunction(eve, 79003107, Team + "clickCreateEscortTeamBtn\n");
             eve.Click(Team + "clickCreateEscortTeamBtn");
             eve.WaitFor(Team + "stateLabel  \"Waiting to start the escort\"\n");
             eve.Click(Team + "clickStartBtn");
             string carts = eve.WaitFor(Carts + "m_uiStartEscortBtn\n");
-            eve.Click(Carts + "m_uiStartEscortBtn");
-            eve.WaitFor("commonnoticewindow_barea_itemtips(Clone)/m_ulableTxt  \"The escort is not open.\"\n");
-            eve.Click(Carts + "m_uiCloseBtn");
-            eve.Click(Team + "clickCloseBtn");
-            eve.WaitFor(screen => !screen.Contains(Team) && !screen.Contains(Carts), "the escort's windows closed");
+            eve.Click(Carts + "m_uiConsumeObj");
+            // The gold cart's price (unionconfig's escort_orange_consuming), which the role lacks: its take opens the
+            // scroll's tips and sends nothing.
+            string pick = eve.WaitFor(Pick + "m_trsCostItems/commonitem_smallitemmodel(Clone)/m_LabelName  \"Travel Scroll\"\n");
+            eve.Click(Pick + "RightBtnClick");
+            eve.WaitFor("ui_commonitemtipswindow(Clone)/m_aUiItemHeadInfo/m_uiLabelName");
 
-            Assert.Contains(Carts + "m_uiTodayEscortTimes", carts);
+            Assert.Contains(Pick + "m_trsCostItems/commonitem_smallitemmodel(Clone)/m_LabelNumber  \"[c][fe4366]0[-][/c]/1\"\n", pick);
+            Assert.Contains(Carts + "DartCarItemPanels0/m_aSelected\n", carts);
             // A paid refresh's price, unionconfig's escort_refresh_spend (the window threw without it).
-            Assert.Contains(Carts + "m_uiMoneyRefreshLabel  \"", carts);
+            Assert.Contains(Carts + "m_uiMoneyRefreshLabel  \"10\"\n", carts);
+            Assert.Equal(0, m_players.Role("eve").EscortCart);
         }
         [Fact]
         public void AFriendInvitedToTheUnionAgreesFromTheUnionListsInvitationsAndJoins()

@@ -5,8 +5,8 @@ using Xunit;
 namespace Game.Tests
 {
     // The union's other windows from the function menu, played by a union's chairman (Player against the stand-in
-    // server): the boss, salary, orders, instance, operating activity, wars, invasion, dragon vein, warehouse, auction
-    // and party; a role in no union is refused the rows that the code checks.
+    // server): the boss, salary, orders, instance, operating activity, wars, invasion, dragon vein, warehouse, auction,
+    // party and escort; a role in no union is refused the rows that the code checks.
     public class UnionWindowsTests : IClassFixture<Players>
     {
         const string Orders = Players.Ui + "ui_unionimburse_adventurewindow(Clone)/";
@@ -457,6 +457,47 @@ namespace Game.Tests
             PlayerRun bea = Bea();
             Players.OpenFunction(bea, 79000331, Status + "m_uiLabel  \"Local: the dragon vein war is not open.\"\n");
             Close(bea, Status + "m_uiCloseBtn", Status);
+        }
+
+        [Fact]
+        public void AnEscortTeamsCartGoesFromTheEscortMasterToTheDeliveryPointWhereItsMemberTakesTheReward()
+        {
+            const string Team = Players.Ui + "ui_union_escortteamwindow(Clone)/";
+            const string Carts = "UI Root 2dUI High/2dUI High Camera/ui_union_escortwindow(Clone)/";
+            const string Escorting = Players.Ui + "ui_union_escortstationwindow(Clone)/";
+            const string Over = Players.Ui + "ui_commontooltipitemwindow(Clone)/";
+            PlayerRun esc = UnionFundsTests.Chairman(m_players, "esc", "Convoy");
+            int stones = m_players.Role("esc").Count(51000002);
+            Players.OpenFunction(esc, 79000055, Players.Ui + "ui_union_mainwindow(Clone)\n");
+            esc.Click(Players.Ui + "ui_union_mainwindow(Clone)/m_uiEnterTerritoryBtn");
+            esc.WaitFor(screen => screen.Contains("m_aSceneName  \"Union territory\"\n") && screen.Contains("\nsprite" + GameSession.EscortMasterSprite + "\n")
+                && !screen.Contains("ui_union_mainwindow"), "the territory's Escort Master");
+            Players.OpenFunction(esc, 79003107, Team + "clickCreateEscortTeamBtn\n");
+            esc.Click(Team + "clickCreateEscortTeamBtn");
+            // The team made, its window opens again on it.
+            esc.WaitFor(Team + "stateLabel  \"Waiting to start the escort\"\n");
+            esc.Click(Team + "clickStartBtn");
+            // The day's count is unionconfig's escort_day_time; a refresh takes the other cart for its Gold.
+            string carts = esc.WaitFor(Carts + "m_uiTodayEscortTimes  \"Escorts left today: 3\"\n");
+            m_players.Server.SessionOf("esc").AddCoin(1, 10);
+            esc.Click(Carts + "m_uiRandomCarObj");
+            esc.WaitFor(Carts + "DartCarItemPanels1/m_aSelected\n");
+            esc.Click(Carts + "m_uiStartEscortBtn");
+            // The cart runs and the role follows it; it stops following, and follows again.
+            esc.WaitFor(Escorting + "m_uiCancel\n");
+            esc.Click(Escorting + "m_uiCancel");
+            esc.WaitFor(Escorting + "m_uiFollowCar\n");
+            esc.Click(Escorting + "m_uiFollowCar");
+            esc.WaitFor(Escorting + "m_uiStateLabel  \"The cart arrived: deliver it.\"\n");
+            esc.Click(Escorting + "m_uiPayment");
+            string over = esc.WaitFor(Over + "m_uiLabelContent  \"Escorts left today: 2\"\n");
+            esc.Click(Over + "LeftBtnClick");
+            esc.WaitFor(screen => !screen.Contains(Escorting) && !screen.Contains(Over), "the escort over");
+
+            Assert.Contains(Carts + "DartCarItemPanels0/m_aSelected\n", carts);
+            Assert.Contains(Over + "m_uiLabelCostTitle  \"The cart arrived. Your reward:\"\n", over);
+            // The gold cart's reward.
+            Assert.Equal(stones + 4, m_players.Role("esc").Count(51000002));
         }
 
         [Fact]

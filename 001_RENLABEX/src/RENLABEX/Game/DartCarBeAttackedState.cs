@@ -11,7 +11,7 @@ namespace RENLABEX.Game
         None = 0,
         Normal = 1,  //未受到伤害
         BeAttacked = 2, //受到伤害
-        BeAttack = 3,
+        BeAttack = BeAttacked,
     }
 
 }

@@ -10,6 +10,6 @@ namespace RENLABEX.Game
         /// </summary>
         Normal = 0, //正常
         Borken = 1, //破碎
-        Dead = 2,
+        Dead = Borken,
     }
 }

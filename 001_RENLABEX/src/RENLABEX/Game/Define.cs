@@ -177,15 +177,15 @@ namespace RENLABEX.Game
         Payment,//缴费中
         State_Escort = 3,
         eStateRoleWithGold = 4,
-        AccompanyPlayer = 5,
-        EscortPlayer = 6,
-        EscortWhoEscortSuccessful = 7,
+        AccompanyPlayer = None,
+        EscortPlayer = FollowCar,
+        EscortWhoEscortSuccessful = Payment,
     }
     public enum EscortState
     {
         None,
         Escorting,
-        PROCESSING = 2,
+        PROCESSING = Escorting,
     }
     public enum FindAcupointAreaOperateState
 {
