@@ -71,7 +71,7 @@ namespace GameServer
             }
             foreach (KeyValuePair<int, int> learned in growth.Skills)
             {
-                info.randomSkill.Add(new GhostPetRandomSkill { position = learned.Key, randomSkillId = learned.Value });
+                info.randomSkill.Add(new GhostPetRandomSkill { position = learned.Key, randomSkillId = learned.Value, isLock = learned.Key == growth.ConciseLock });
             }
             info.diamondSkillLeve = PetJewelSkill(id);
             int skill = Tables.Int(Tables.Row("pet", model), "captain_skill");

@@ -2,7 +2,7 @@
 // and the union's activities (unionactivity: those with an activity of activebase are in that activity's state, the
 // others not open yet), when it creates or joins a union and when it enters the world. The union dungeon of the
 // activities (worlddungeon_grade): its tiers, and the chairman opening the current tier with the union's funds for its
-// model's time (worlddungeon_model). The union party (activity 6) may be held at any time (GameSession.UnionParty.cs).
+// model's time (worlddungeon_model), also to the dungeon select window. The union party (activity 6) may be held at any time (GameSession.UnionParty.cs).
 using System.Collections.Generic;
 using message;
 
@@ -47,6 +47,19 @@ namespace GameServer
             info.openModelId.Add(info.currModelId);
             info.needOpendModelId = union.DungeonOpen ? 0 : info.currModelId;
             return info;
+        }
+
+        /// <summary>The dungeon select window asks for the dungeons' state: the role's union dungeon, open or not (157; the
+        /// dungeon 0, none, outside a union).</summary>
+        void OnRequestDungeonInfo(CRequestDungeonInfoMsg156 msg)
+        {
+            var info = new SDungeonInfoMsg157();
+            if (Role.Union != null)
+            {
+                info.dungeonId = Tables.Int(Tables.Rows("worlddungeon_grade")[0], "id");
+                info.dungeonState = Role.Union.DungeonOpen ? 1 : 0;
+            }
+            Send(157, info);
         }
 
         void OnUnionDungeonInfo(CDungeonInfoMsg1484 msg)

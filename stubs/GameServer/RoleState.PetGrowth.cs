@@ -6,7 +6,8 @@ namespace GameServer
     /// <summary>A pet's growth: its level and experience (the role's first pet keeps them in RoleState.PetLevel, PetExp), its
     /// rebirths, its breakthroughs, what cultivation added to its properties (by property id) and its learned skills (by
     /// place, from 1: randomskill ids), its formation (a pet_formation id), the pets set in its eyes (by eye, from 0) and
-    /// the level of its jewel skill.</summary>
+    /// the level of its jewel skill; the place of its skills kept locked in a refine (0 none) and a refine's result not yet
+    /// saved (by place: randomskill ids; empty none).</summary>
     public class PetGrowth
     {
         public int Level = 1;
@@ -18,6 +19,8 @@ namespace GameServer
         public int Formation = 1;
         public readonly SortedDictionary<int, string> Eyes = new SortedDictionary<int, string>();
         public int Jewel = 1;
+        public int ConciseLock;
+        public readonly SortedDictionary<int, int> ConciseResult = new SortedDictionary<int, int>();
     }
 
     public partial class RoleState

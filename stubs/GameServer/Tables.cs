@@ -51,6 +51,23 @@ namespace GameServer
             return costs;
         }
 
+        /// <summary>The row of the id of a JSON table (a row index, then one JSON object a row), or null.</summary>
+        public static System.Text.Json.JsonElement? JsonRow(string name, int id)
+        {
+            byte[] data = File.ReadAllBytes(Path.Combine(Root(), "Assets", "StreamingAssets", "Data", "Data", name + ".data"));
+            int count = BitConverter.ToInt32(data, 0);
+            for (int i = 0; i < count; i++)
+            {
+                if (BitConverter.ToInt32(data, 4 + i * 12) == id)
+                {
+                    int start = BitConverter.ToInt32(data, 8 + i * 12);
+                    int end = BitConverter.ToInt32(data, 12 + i * 12);
+                    return System.Text.Json.JsonDocument.Parse(new ReadOnlyMemory<byte>(data, 4 + count * 12 + start, end - start + 1)).RootElement;
+                }
+            }
+            return null;
+        }
+
         internal static List<Dictionary<string, string>> Read(string path)
         {
             byte[] data = File.ReadAllBytes(path);

@@ -183,6 +183,47 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void APetWhoseSkillsAreFullIsRefinedWithAPlaceLockedAndTheDrawingSaved()
+        {
+            const string Refine = "ui_pet_refinewindow(Clone)";
+            const string Learn = "ui_pet_learnskillwindow(Clone)";
+            PlayerRun rita = m_players.InWorld("rita");
+            RoleState role = m_players.Role("rita");
+            m_players.Server.SessionOf("rita").GiveItem(51400001, 1);
+            m_players.Server.SessionOf("rita").GiveItem(51400002, 1);
+            int stones = role.Count(51000002);
+
+            // Two books learned: both places of the Spirit fox hold a skill.
+            Players.OpenFunction(rita, 79000107, Pet + "/m_uiBtnComplete\n");
+            rita.Click(Pet + "/m_uiBtnComplete");
+            rita.Click(Pet + "/m_uiAptitudePotencyPanel/m_uiBtnSkill");
+            for (int learned = 1; learned <= 2; learned++)
+            {
+                rita.Click(Learn + "/m_uiStudySkillTable/commonitem_currencysmallicon(Clone)");
+                rita.Click(Learn + "/m_uiBtnStudySkill");
+                // The next book is picked once the study's effect has ended at the learned skill (the end draws the books anew).
+                rita.WaitFor(screen => role.Count(51400001) + role.Count(51400002) == 2 - learned
+                    && screen.Contains(Learn + "/m_uiSkillTable/petwindow_petskillitemmodel(Clone)/m_uiTraStudySkillFinshPoint\n"), "the book learned");
+            }
+            rita.Click(Learn + "/m_uiBtnClose");
+            PetGrowth growth = role.PetGrowths[role.PetId];
+            int kept = growth.Skills[1];
+            rita.Click(Pet + "/m_uiAptitudePotencyPanel/m_uiBtnConcise");
+            rita.WaitFor(Refine + "/m_uiConciseSkillNeedMoneyNum  \"" + stones + "/1\"\n");
+            // The first place locked (1278 -> 1279) costs a stone more a refine, which keeps it (1211 -> 121, 1212).
+            rita.Click(Refine + "/m_uiSkillConciseAgoTable/petwindow_petskillitemmodel(Clone)/m_uiBtnSetUpLock");
+            rita.WaitFor(Refine + "/m_uiConciseSkillNeedMoneyNum  \"" + stones + "/2\"\n");
+            rita.Click(Refine + "/m_uiBtnConcise");
+            rita.WaitFor(Refine + "/m_uiSaveSkillSwitch\n");
+            rita.Click(Refine + "/m_uiBtnSave");
+            rita.WaitFor(screen => growth.ConciseResult.Count == 0 && screen.Contains(Refine + "/m_uiConciseSkillSwitch\n"), "the drawing saved");
+
+            Assert.Equal(1, growth.ConciseLock);
+            Assert.Equal(kept, growth.Skills[1]);
+            Assert.Equal(stones - 2, role.Count(51000002));
+        }
+
+        [Fact]
         public void PetsAreSetInTheFormationsEyesTakenOutAndTheFullFormationIsRaised()
         {
             const string Check = "ui_pet_checkwindow(Clone)";

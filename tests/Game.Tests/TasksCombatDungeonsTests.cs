@@ -79,6 +79,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ATaskGivenUpLeavesTheRolesList()
+        {
+            PlayerRun gil = m_players.InWorld("gil");
+
+            gil.WaitFor(TaskRow + "/m_uiLabelNameNoTittleSprite  \"[ededed]Report to the Village Elder[-]\"\n");
+            gil.Click(Left + "/m_uiToggleTask");
+            gil.WaitFor(TaskWindow + "/m_aTaskDetial/m_uiLabelName  \"Report to the Village Elder\"\n");
+            // Given up (325 -> 324, 326): its talk gives it no second time, so the role has no task left.
+            gil.Click(TaskWindow + "/m_objGiveup");
+            gil.WaitFor(screen => !screen.Contains(TaskRow + "/"), "the task gone from the left list");
+
+            Assert.False(m_players.Role("gil").Tasks.ContainsKey(GameSession.FirstMainTask));
+        }
+
+        [Fact]
         public void WolfIsLockedAndFoughtItsHitsKillTheRoleWhichRevivesAndKillsItForExperience()
         {
             PlayerRun cato = m_players.InWorld("cato");
@@ -124,6 +139,11 @@ namespace Game.Tests
             dara.Click(InDungeon + "/m_aInstanceQuitBtn");
             dara.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
             dara.WaitFor(screen => screen.Contains("\nMapConfig1001\n") && screen.Contains("\nsprite" + GameSession.TaskNpcSprite + "\n") && !screen.Contains(InDungeon), "the world's map");
+
+            // The main window's dungeon select button opens its window (156 -> 157).
+            dara.Click(Players.Ui + "ui_mainwindow(Clone)/OnClickSelectDungeon");
+            dara.Click(Players.Ui + "ui_digongwindow(Clone)/CloseMe");
+            dara.WaitFor(screen => !screen.Contains(Players.Ui + "ui_digongwindow(Clone)"), "the dungeon select window closed");
 
             Assert.Contains(Dungeon + "/m_uiInstanceName  \"Wolf Den[Easy]\"\n", hard);
             Assert.Contains(InDungeon + "/m_aInstanceNameLabel  \"Wolf Den\"\n", inside);

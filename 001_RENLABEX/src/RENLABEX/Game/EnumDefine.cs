@@ -2429,9 +2429,10 @@ namespace RENLABEX.Game
         Breaks = PetBreakThrough,
         Grow = Complete,
         Exp = EatExpItem,
-        PetSkillConciseLockOn = 35,
-        PetSkillConciseStart = 36,
-        PetSkillChange = 37,
+        // The refining window's: the pet's details arrived (its skills drawn), a refine's result, the result saved.
+        PetSkillConciseLockOn = Complete,
+        PetSkillConciseStart = PetSkillConcise,
+        PetSkillChange = PetSkillConciseSave,
         // The resolve window's: the pet list changed (pets resolved).
         AddPet = UpdatePetList,
     };

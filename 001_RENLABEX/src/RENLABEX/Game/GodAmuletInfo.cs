@@ -41,8 +41,9 @@ namespace RENLABEX.Game
         {
             Unachieve = 0,
             Achieve = 1,
-            NotFinish = 2,
-            Finish = 3,
+            // The task row's names for the same two states.
+            NotFinish = Unachieve,
+            Finish = Achieve,
         }
 
         /// <summary>

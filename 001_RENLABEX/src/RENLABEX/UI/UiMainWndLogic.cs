@@ -1033,6 +1033,10 @@ namespace RENLABEX.Ui{
 		
 		public void OpenSelectDungeon()
 		{
+			if(m_iMoudlePlay != null)
+			{
+				m_iMoudlePlay.UIDungeonSelect.Open();
+			}
 		}
 		
 		/// <summary>

@@ -62,6 +62,16 @@ namespace RENLABEX.Ui
         /// </summary>
         public override void Open()
         {
+            // Only pets whose skills are full are refined; with none the window does not open. Close
+            // removes the power subscription.
+            if (FiltratePet())
+            {
+                AddNeedResources(const_StrDesigner, BomberUiLogicBase.TUiResourceType.EUi);
+                AddNeedResources(const_StrPetModelPath, BomberUiLogicBase.TUiResourceType.EPanel);
+                AddNeedResources(const_StrPetSkillModelPath, BomberUiLogicBase.TUiResourceType.EPanel);
+                MoudlePlay.RoleInfo.EventRefreshGsValue += RefreshGsValue;
+                base.Open();
+            }
         }
 
         /// <summary>
@@ -74,6 +84,8 @@ namespace RENLABEX.Ui
             {
                 Close();
             }
+            aSelectPetSpriteID = strPetSpriteID;
+            Open();
         }
         #region 交互
         public override void Close()
