@@ -153,10 +153,10 @@ namespace GameServer
             SendToEach(members, 1453, new SUpdateTeamDartStateMsg1453 { result = false });
         }
 
-        /// <summary>The escort master (npcdata 30000003, unionconfig's escort_start_npc_id) and his service (npcservice 3003,
+        /// <summary>The escort master (npcdata 30000004, unionconfig's escort_start_npc_id) and his service (npcservice 3003,
         /// of type UnionEscort), where the carts start.</summary>
-        public const int EscortMaster = 30000003;
-        public const int EscortMasterSprite = 500004;
+        public const int EscortMaster = 30000004;
+        public const int EscortMasterSprite = 500005;
         const int EscortMasterService = 3003;
         const float EscortMasterX = 44;
         const float EscortMasterY = 50;

@@ -1,4 +1,4 @@
-// Stand-in of the game's servers: unions. The list of unions, a union created (a name no union has), its info and
+// Stand-in of the game's servers: unions. The list of unions and a search in it, a union created (a name no union has), its info and
 // members, an application passed on to the chairman, its answer (the role joins), and a member leaving.
 using System;
 using System.Collections.Generic;
@@ -47,7 +47,7 @@ namespace GameServer
             member.level = role.Info.level;
             member.peakLevel = role.Info.peakLevel;
             member.name = role.Info.roleName;
-            member.job = union.Members[0] == role ? UnionChairman : UnionMember;
+            member.job = UnionJob(union, role);
             member.battlePower = role.Info.battlePower;
             member.isOnLine = role.Session != null;
             member.dragonGroupName = "";
@@ -62,9 +62,14 @@ namespace GameServer
             detail.unionId = union.Id;
             detail.unionName = union.Name;
             detail.unionLevel = 1;
-            detail.myJob = union.Members[0] == role ? UnionChairman : UnionMember;
-            detail.chairmanRoleId = union.Members[0].Info.roleId;
-            detail.chairmanName = union.Members[0].Info.roleName;
+            BChangeUnionJobMsg366 jobs = UnionJobChange(union, role);
+            detail.myJob = jobs.job;
+            detail.chairmanRoleId = jobs.chairmanId;
+            detail.chairmanName = jobs.chairmanName;
+            detail.viceChairmanRoleIds.AddRange(jobs.viceChairmanRoleIds);
+            detail.officerRoleIds.AddRange(jobs.officerRoleIds);
+            detail.womanRoleIds.AddRange(jobs.womanRoleIds);
+            detail.manRoleIds.AddRange(jobs.manRoleIds);
             detail.headInfo = union.Head;
             detail.limitLevelJoin = union.JoinLevel;
             detail.isAutoJoin = union.AutoJoin;
@@ -100,6 +105,20 @@ namespace GameServer
                 }
             }
             Send(365, ret);
+        }
+
+        void OnSearchUnion(CSearchUnionMsg363 msg)
+        {
+            // The unions whose name holds the key (368); a name no union has gives none.
+            var ret = new SSearchUnionMsg368();
+            lock (m_server.SocialLock)
+            {
+                foreach (UnionState union in m_server.Unions.FindAll(u => !string.IsNullOrEmpty(msg.unionKey) && u.Name.Contains(msg.unionKey)))
+                {
+                    ret.unionInfo.Add(UnionInfoOf(union, Role));
+                }
+            }
+            Send(368, ret);
         }
 
         void OnCreateUnion(CCreateUnionMsg346 msg)
@@ -333,6 +352,7 @@ namespace GameServer
                 }
                 members = new List<RoleState>(union.Members);
                 union.Members.Remove(Role);
+                union.Jobs.Remove(Role);
                 Role.Union = null;
                 if (union.Members.Count == 0)
                 {

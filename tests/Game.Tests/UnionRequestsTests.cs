@@ -1,3 +1,4 @@
+using System;
 using GameServer;
 using Xunit;
 
@@ -181,30 +182,76 @@ namespace Game.Tests
             Assert.Contains(List + "m_aJoinToUnionBtn\n", list);
         }
         [Fact]
+        public void TheMemberMenuMakesAViceChairmanRefusesASecondOneAndKicksAMemberOut()
+        {
+            const string Members = Players.Ui + "ui_union_memberwindow(Clone)/";
+            const string Row = Members + "m_uiBaseInfoListControl/unionmember_baseinfolistmodel(Clone)";
+            const string Button = Players.Ui + "ui_interactioninfowindow(Clone)/m_uiTable/interactioninfo_button(Clone)";
+            PlayerRun ann = UnionFundsTests.Chairman(m_players, "ann", "Knights");
+            PlayerRun bob = Member(m_players, ann, "Knights", "bob");
+            string bobName = m_players.Role("bob").Info.roleName;
+            RoleState eve = m_players.Server.FindRole(m_players.Server.CreateRole(m_players.Server.Login("eve", ""), "Eve", 1, int.Parse(Players.Job)).roleId);
+            lock (m_players.Server.SocialLock)
+            {
+                m_players.Role("ann").Union.Members.Add(eve);
+                eve.Union = m_players.Role("ann").Union;
+            }
+            Players.OpenFunction(bob, 79000056, Row + "/m_uiLabelName  \"" + bobName + "\"\n");
+            string list = Players.OpenFunction(ann, 79000056, Row + "/m_uiLabelName  \"Eve\"\n");
+            // The chairman's menu on a member: its jobs, each asked for before it is sent.
+            Action<string, string, string> pick = (name, item, question) =>
+            {
+                ann.Click(Players.RowOf(ann.Show(), Row, "/m_uiLabelName  \"" + name + "\"") + "/m_objClickArea");
+                string menu = ann.WaitFor(Button + "/m_uiLabelButtonName  \"" + item + "\"\n");
+                ann.Click(Players.RowOf(menu, Button, "/m_uiLabelButtonName  \"" + item + "\"") + "/m_uiButton");
+                ann.WaitFor(Ask + "m_UILabelMsgContent  \"" + question + "\"\n");
+                ann.Click(Ask + "m_objRightBtn");
+            };
+            pick(bobName, "Make vice chairman", "Make " + bobName + " a vice chairman?");
+            bob.WaitFor(Players.Notice + "  \"" + bobName + " is now a vice chairman.\"\n");
+            string vice = ann.WaitFor(Row + "/m_uiLabelPosition  \"Vice chairman\"\n");
+            // unionlevel's deputy_leader is 1: a second one is refused by the code.
+            ann.Click(Players.RowOf(vice, Row, "/m_uiLabelName  \"Eve\"") + "/m_objClickArea");
+            ann.Click(Players.RowOf(ann.WaitFor("  \"Make vice chairman\"\n"), Button, "/m_uiLabelButtonName  \"Make vice chairman\"") + "/m_uiButton");
+            ann.Click(Ask + "m_objRightBtn");
+            ann.WaitFor(Players.Notice + "  \"The union has 1 Vice chairman already, as many as it may.\"\n");
+            pick("Eve", "Kick out", "Kick Eve out of the union?");
+            string kicked = ann.WaitFor(screen => !screen.Contains(Row + "/m_uiLabelName  \"Eve\"\n"), "Eve kicked out");
+            pick(bobName, "Make member", "Make " + bobName + " a member again?");
+            bob.WaitFor(Players.Notice + "  \"" + bobName + " is now a member.\"\n");
+            UnionFundsTests.CloseFrame(ann);
+            UnionFundsTests.CloseFrame(bob);
+
+            Assert.Contains(Members + "m_uiOnlineNum  \"2/3\"\n", list);
+            Assert.Contains(Members + "m_uiOnlineNum  \"2/2\"\n", kicked);
+            Assert.Null(eve.Union);
+            Assert.Empty(m_players.Role("ann").Union.Jobs);
+        }
+        [Fact]
         public void TheEscortsCartWindowsGoldCartWantsItsScrollWhichARoleWithoutItLacks()
         {
             const string Team = Players.Ui + "ui_union_escortteamwindow(Clone)/";
             // The cart window opens over the team's, on the high root: paths without their root.
             const string Carts = "ui_union_escortwindow(Clone)/";
             const string Pick = "ui_commontooltipitemwindow(Clone)/";
-            PlayerRun eve = m_players.InWorld("eve");
-            Players.OpenFunction(eve, 79003107, Team + "clickCreateEscortTeamBtn\n");
-            eve.Click(Team + "clickCreateEscortTeamBtn");
-            eve.WaitFor(Team + "stateLabel  \"Waiting to start the escort\"\n");
-            eve.Click(Team + "clickStartBtn");
-            string carts = eve.WaitFor(Carts + "m_uiStartEscortBtn\n");
-            eve.Click(Carts + "m_uiConsumeObj");
+            PlayerRun car = m_players.InWorld("cart");
+            Players.OpenFunction(car, 79003107, Team + "clickCreateEscortTeamBtn\n");
+            car.Click(Team + "clickCreateEscortTeamBtn");
+            car.WaitFor(Team + "stateLabel  \"Waiting to start the escort\"\n");
+            car.Click(Team + "clickStartBtn");
+            string carts = car.WaitFor(Carts + "m_uiStartEscortBtn\n");
+            car.Click(Carts + "m_uiConsumeObj");
             // The gold cart's price (unionconfig's escort_orange_consuming), which the role lacks: its take opens the
             // scroll's tips and sends nothing.
-            string pick = eve.WaitFor(Pick + "m_trsCostItems/commonitem_smallitemmodel(Clone)/m_LabelName  \"Travel Scroll\"\n");
-            eve.Click(Pick + "RightBtnClick");
-            eve.WaitFor("ui_commonitemtipswindow(Clone)/m_aUiItemHeadInfo/m_uiLabelName");
+            string pick = car.WaitFor(Pick + "m_trsCostItems/commonitem_smallitemmodel(Clone)/m_LabelName  \"Travel Scroll\"\n");
+            car.Click(Pick + "RightBtnClick");
+            car.WaitFor("ui_commonitemtipswindow(Clone)/m_aUiItemHeadInfo/m_uiLabelName");
 
             Assert.Contains(Pick + "m_trsCostItems/commonitem_smallitemmodel(Clone)/m_LabelNumber  \"[c][fe4366]0[-][/c]/1\"\n", pick);
             Assert.Contains(Carts + "DartCarItemPanels0/m_aSelected\n", carts);
             // A paid refresh's price, unionconfig's escort_refresh_spend (the window threw without it).
             Assert.Contains(Carts + "m_uiMoneyRefreshLabel  \"10\"\n", carts);
-            Assert.Equal(0, m_players.Role("eve").EscortCart);
+            Assert.Equal(0, m_players.Role("cart").EscortCart);
         }
         [Fact]
         public void AFriendInvitedToTheUnionAgreesFromTheUnionListsInvitationsAndJoins()

@@ -362,8 +362,8 @@ namespace RENLABEX.Game
         /// 阳属性.
         /// </summary>
         E_YangProp = 2,
-        Yin = 3,
-        Yang = 4,
+        Yin = E_YinProp,
+        Yang = E_YangProp,
     }
 
     /// <summary>
@@ -420,8 +420,8 @@ namespace RENLABEX.Game
         /// </summary>
         AlreadyReceivedAward = 1,
         CanReceiveAward = 2,
-        UnReceive = 3,
-        CAN_GOT = 4,
+        UnReceive = CanReceiveAward,
+        CAN_GOT = CanReceiveAward,
     }
 
     /// <summary>
@@ -1155,8 +1155,8 @@ namespace RENLABEX.Game
         /// </summary>
         Got = 2,
         NoEnough = 3,
-        CanNotGet = 4,
-        Receved = 5,
+        CanNotGet = NotOpen,
+        Receved = Got,
     }
 
     /// <summary>
@@ -1188,9 +1188,9 @@ namespace RENLABEX.Game
         /// 进入副本中 副本中
         /// </summary>
         E_InInstance = 4,
-        Compass = 5,
-        FindOrgan = 6,
-        Done = 7,
+        Compass = E_FindAcupointContinue,
+        FindOrgan = E_FindingAcupoint,
+        Done = E_Opening,
     }
 
     /// <summary>
@@ -1653,7 +1653,7 @@ namespace RENLABEX.Game
         /// 正在交互.
         /// </summary>
         Interactiving = 2,
-        NotInteractiving = 3,
+        NotInteractiving = UnInteractive,
     }
 
     /// <summary>
@@ -2429,9 +2429,10 @@ namespace RENLABEX.Game
         Breaks = PetBreakThrough,
         Grow = Complete,
         Exp = EatExpItem,
-        PetSkillConciseLockOn = 35,
-        PetSkillConciseStart = 36,
-        PetSkillChange = 37,
+        // The refining window's: the pet's details arrived (its skills drawn), a refine's result, the result saved.
+        PetSkillConciseLockOn = Complete,
+        PetSkillConciseStart = PetSkillConcise,
+        PetSkillChange = PetSkillConciseSave,
         // The resolve window's: the pet list changed (pets resolved).
         AddPet = UpdatePetList,
     };
