@@ -646,7 +646,6 @@ public enum E_UIForType
     Antique_Badassessment = 100146,
     E_Cross_Battle_BossList = 100147,
     UiForTypeUnionBuildWindow = 100148,
-    UiForTypeUnionChangeInput = 100149,
     unlockAcupoints = 100150,
     Ranking = 100151,
     EquipmentRefining = 100152,

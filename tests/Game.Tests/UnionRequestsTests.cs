@@ -228,6 +228,28 @@ namespace Game.Tests
             Assert.Empty(m_players.Role("ann").Union.Jobs);
         }
         [Fact]
+        public void TheChairmanRenamesTheUnionForAUnionRenameCard()
+        {
+            const string Rename = Players.Ui + "ui_changenamewindow(Clone)/";
+            PlayerRun gil = UnionFundsTests.Chairman(m_players, "gil", "Wardens");
+            Players.OpenFunction(gil, 79000055, Main + "m_uiBasicInfoPanel/m_ChangeNameBtn\n");
+            gil.Click(Main + "m_uiBasicInfoPanel/m_ChangeNameBtn");
+            gil.Click(Rename + "OKBtn");
+            gil.WaitFor(Players.Notice + "  \"You need a Union Rename Card.\"\n");
+            m_players.Server.SessionOf("gil").GiveItem(50000202, 1);
+            gil.Type("type " + Rename + "NameInput " + m_players.Role("gil").Union.Name + "\n");
+            gil.ClickUntil(Rename + "OKBtn", Players.Notice + "  \"That is the union's name already.\"\n");
+            gil.Type("type " + Rename + "NameInput Rangers\n");
+            gil.Click(Rename + "OKBtn");
+            gil.WaitFor(Ask + "m_UILabelMsgContent  \"Rename the union Rangers?\"\n");
+            gil.Click(Ask + "m_objRightBtn");
+            gil.WaitFor(Main + "m_uiBasicInfoPanel/m_uiLabelUnionName  \"Rangers\"\n");
+            UnionFundsTests.CloseFrame(gil);
+
+            Assert.Equal("Rangers", m_players.Role("gil").Union.Name);
+            Assert.Equal(0, m_players.Role("gil").Count(50000202));
+        }
+        [Fact]
         public void TheEscortsCartWindowRefusesAStartWhileTheEscortIsNotOpen()
         {
             const string Team = Players.Ui + "ui_union_escortteamwindow(Clone)/";

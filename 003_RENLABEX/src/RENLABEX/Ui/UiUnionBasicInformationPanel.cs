@@ -311,7 +311,7 @@ namespace RENLABEX.Ui
 
         private void OnClickChangeNameBtn(GameObject go)
         {
-            m_iMoudlePlay.OpenUiForType(E_UIForType.UiForTypeUnionChangeInput, 2, 0, string.Empty);
+            m_iMoudlePlay.OpenUiForType(E_UIForType.UI_ChangeName, 2, 0, string.Empty);
         }
 
         /// <summary>
