@@ -243,7 +243,8 @@ namespace GameServer
             var ret = new SCombineElementStoneResultMsg1712();
             ret.targetItemId = msg.targetItemId;
             ret.costGroupCount = msg.costGroupCount;
-            List<int[]> costs = gem == null ? new List<int[]>() : Tables.Costs(gem["synthesis_item"]);
+            // A gem that is not combined (the first of its kind) has a synthesis_item of 0, no pair.
+            List<int[]> costs = gem == null || !gem["synthesis_item"].Contains(':') ? new List<int[]>() : Tables.Costs(gem["synthesis_item"]);
             ret.result = costs.Count > 0 && msg.costGroupCount > 0 && TakeItems(costs.ConvertAll(cost => new[] { cost[0], cost[1] * msg.costGroupCount }));
             for (int group = 0; ret.result && group < msg.costGroupCount; group++)
             {

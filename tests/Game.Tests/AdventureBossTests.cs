@@ -390,7 +390,7 @@ namespace Game.Tests
             nau.WaitFor(screen => ClickWhile(nau, screen, Details + "/m_iTrainPanel/m_objGradeUp", seal.grade == 0), "grade 1");
             nau.Click(Details + "/m_iCheckPanel/m_objBtnInlay");
             nau.Click(Details + "/m_iInlayPanel/m_objCombine");
-            nau.WaitFor(Combine + "/m_labelNeedCombineName  \"[c][62bbff]Fine metal gem[-][/c]\"\n");
+            string gems = nau.WaitFor(Combine + "/m_labelNeedCombineName  \"[c][62bbff]Fine metal gem[-][/c]\"\n");
             nau.Click(Combine + "/m_objCombineBtn");
             nau.WaitFor(High + "ui_rewarded_popupwindow(Clone)/panel_less_5_table/rewardedpopup_iconmodel(Clone)/theNum  \"1\"\n");
             nau.Click(High + "ui_rewarded_popupwindow(Clone)/m_objClickClose");
@@ -416,6 +416,8 @@ namespace Game.Tests
             nau.Click(HoleUp + "/m_objSwallow");
             nau.WaitFor(HoleUp + "/m_lblHoleLevel  \"1/-\"\n");
 
+            // The plain metal gem is combined of nothing, so the list holds the fine one alone.
+            Assert.DoesNotContain("_itemmodel(Clone)/m_JewelName  \"[c][24ff71]Metal gem[-][/c]\"\n", gems);
             Assert.Equal(1, role.Count(50800177));
             Assert.Equal(0, role.Count(50800176));
             Assert.Equal(0, role.Count(50800178));
