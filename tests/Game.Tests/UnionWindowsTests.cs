@@ -501,12 +501,18 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheWarehouseOpensWithoutItsListAsTheCodeOpensIt()
+        public void TheUnionWindowsWarehouseActivityAsksForItsGoodsOfWhichNoAuctionLeftAny()
         {
             const string Warehouse = Players.Ui + "ui_auctionwarehousewindow(Clone)/";
+            const string Row = Players.Ui + "ui_union_mainwindow(Clone)/m_uiActivityTable/unionmain_activitylistmodel(Clone)/m_uiTable/unionmain_activitymodel(Clone)";
             PlayerRun bea = Bea();
-            Players.OpenFunction(bea, 79000332, Warehouse + "noItemTip\n");
+            string union = Players.OpenFunction(bea, 79000055, Row + "/m_uiLabelTitle  \"Union warehouse\"\n");
+            bea.Click(Players.RowOf(union, Row, "/m_uiLabelTitle  \"Union warehouse\"") + "/m_uiObjBoxCollider");
+            string warehouse = bea.WaitFor(Warehouse + "noItemTip\n");
             Close(bea, Warehouse + "closePanelBtn", Warehouse);
+            UnionFundsTests.CloseFrame(bea);
+
+            Assert.Contains(Warehouse + "bottomTipLabel  \"The union keeps here what its auctions did not sell.\"\n", warehouse);
         }
 
         [Fact]
