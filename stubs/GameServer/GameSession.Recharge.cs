@@ -67,6 +67,7 @@ namespace GameServer
             Role.RechargesPaid.Add(msg.rechargeId);
             Role.VipExp += Tables.Int(row, "gain_vipexp");
             Send(1181, new SVIPExpRefreshMsg1181 { exp = Role.VipExp, level = VipLevel() });
+            SendVipDailyReward();
             GrowthCardPaid(msg);
             TombMasterPaid(msg.rechargeId);
             DirectSellPaid(msg.rechargeId);

@@ -11,6 +11,8 @@ namespace GameServer
         public int VipExp;
         /// <summary>The VIP gifts the role bought, by vip row id.</summary>
         public readonly List<int> VipGiftsBought = new List<int>();
+        /// <summary>The day (Today) the role last took its VIP level's daily reward.</summary>
+        public int VipRewardOn;
 
         public int Coin(int coinType)
         {

@@ -99,12 +99,21 @@ namespace Game.Tests
             mia.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
             // The VIP 1 gift bought (1179 -> 189, 116, 1180): its buy gives way to "Bought".
             string bought = mia.WaitFor(Vip + "theCanNotGet_Label  \"Bought\"\n");
+            // VIP 1's daily gift (vip_daily_rewards, 1183 -> 116, 1184), once a day: a second take gives the code's notice.
+            const string Daily = Players.Ui + "ui_rechargetooldaytipwindow(Clone)/";
+            mia.Click(Vip + "theGetDailyBtn");
+            mia.WaitFor(Daily + "m_tableLess/commonitem_smallitemmodel(Clone)/m_LabelName  \"Healing Potion\"\n");
+            mia.Click(Daily + "m_objGetBtn");
+            mia.WaitFor(screen => role.Count(30100001) == 2, "the daily gift taken");
+            mia.Click(Daily + "m_objGetBtn");
+            mia.WaitFor(Players.Notice + "  \"This VIP level's daily gift can't be taken now.\"\n");
+            mia.Click(Daily + "m_objClose");
             mia.Click(Recharge + "theReturnBtn");
 
             Assert.Contains("m_UILabelMsgContent  \"Buy this VIP gift for 100 Gold?\"\n", ask);
             Assert.DoesNotContain(Vip + "theCanGet_obj\n", bought);
             Assert.Equal(900, role.Coin(1));
-            Assert.Equal(1, role.Count(30100001));
+            Assert.Equal(2, role.Count(30100001));
             Assert.Equal(new[] { 2 }, role.VipGiftsBought);
         }
 
