@@ -66,6 +66,9 @@ namespace Player
             { "ui_GoldTeam_CreatWindow", "UIDragonTeamRegisterDesigner" },
             // The daily charge window's logic UiCommercializeDailyCharge is cast to by its view and its list's panel.
             { "ui_DailyChargeWindow", "UiCommercializeDailyChargeDesigner" },
+            // The expedition's reward window (UiNewExpeditionRewardWndLogic) and its rows are named apart from their views.
+            { "ui_Ghost_RewardWindow", "UiNewExpeditionAwardWndDesigner" },
+            { "GhostRewardWindow_Model", "UiNewExpeditionAwardListPanel" },
             // The first recharge window's own view is not in the source: the plain designer base.
             { "ui_RechargeFirstWindow", "NGUIDesignerBase" },
             // The appraisal result's rows are loaded by a path that its logic keeps in a property.

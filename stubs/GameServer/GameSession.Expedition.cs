@@ -5,7 +5,8 @@
 // (CStartExpedition2Msg2410 -> SStartExpedition2ResultMsg2411) of a role played now, asked to check, is refused (the client
 // asks whether to fight anyway); else it costs a challenge and sends the role to the expedition's world with the foe's copy
 // (SExpeditionInstanceBeforeMsg1463), whose fall is the win (SExpeditionInstanceEndMsg1462). Always in the fighting time of
-// the first expedtion_season row.
+// the first expedtion_season row, whose rank_reward tiers the role's place on the ladder reaches (CGetWinExpedition2RewardMsg2408
+// type 1 -> SGetWinExpedition2RewardResultMsg2409).
 using System.Collections.Generic;
 using message;
 
@@ -46,6 +47,7 @@ namespace GameServer
             ret.winning = Role.ExpeditionWins;
             ret.isShowQuick = true;
             ret.seasonId = Tables.Int(Tables.Rows("expedtion_season")[0], "id");
+            ret.getSeasonRewardList.AddRange(Role.ExpeditionSeasonRewards);
             ret.lastRefreshTime = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds();
             List<LoginRoleInfo> ladder = ExpeditionLadder();
             for (int i = 0; i < ladder.Count; i++)
@@ -94,6 +96,35 @@ namespace GameServer
             item.num = int.Parse(reward[1]);
             GiveItem(item.itemId, item.num);
             return item;
+        }
+
+        /// <summary>
+        /// A season reward (type 1, by its tier's end rank): a tier of rank_reward "start,end,item:num|…;…" that the role's
+        /// place on the ladder reaches (at or above its end), not yet taken, puts its items into the bag; else result false.
+        /// The day's chest (type 2) is not served: no win count reaches it here.
+        /// </summary>
+        void OnExpeditionReward(CGetWinExpedition2RewardMsg2408 msg)
+        {
+            if (Role == null || msg.type != 1)
+            {
+                return;
+            }
+            var ret = new SGetWinExpedition2RewardResultMsg2409 { type = 1, winNum = msg.indexNoOrWinNun };
+            int rank = ExpeditionLadder().FindIndex(r => r.roleId == Role.Info.roleId) + 1;
+            foreach (string tier in Tables.Rows("expedtion_season")[0]["rank_reward"].Split(';', System.StringSplitOptions.RemoveEmptyEntries))
+            {
+                string[] parts = tier.Split(',');
+                if (int.Parse(parts[1]) == msg.indexNoOrWinNun && rank > 0 && rank <= msg.indexNoOrWinNun && !Role.ExpeditionSeasonRewards.Contains(msg.indexNoOrWinNun))
+                {
+                    foreach (string item in parts[2].Split('|'))
+                    {
+                        GiveItem(int.Parse(item.Split(':')[0]), int.Parse(item.Split(':')[1]));
+                    }
+                    Role.ExpeditionSeasonRewards.Add(msg.indexNoOrWinNun);
+                    ret.result = true;
+                }
+            }
+            Send(2409, ret);
         }
 
         void OnStartExpedition(CStartExpedition2Msg2410 msg)

@@ -1,3 +1,4 @@
+using System;
 using GameServer;
 using Xunit;
 
@@ -192,6 +193,31 @@ namespace Game.Tests
             Assert.Contains(Window + "/Card0/m_uiRank  \"Rank 1\"\n", ladder);
             // The role's own card, with its wins in a row, is on the ladder only while it is among the first three roles.
             Assert.Equal(1, m_players.Role("exa").ExpeditionWins);
+        }
+
+        [Fact]
+        public void ExpeditionSeasonRewardOfATierTheRankReachesIsTakenOnce()
+        {
+            const string Row = "UI Root 2dUI High/2dUI High Camera/ui_ghost_rewardwindow(Clone)/m_ListControl/ghostrewardwindow_model(Clone)";
+            // The lines of the row of the tier of ranks 2-100 (each role of this class reaches it).
+            Func<string, string> tier = screen =>
+            {
+                int at = screen.IndexOf(Row + "/m_uiLabel  \"Top 100\"\n");
+                int next = at < 0 ? -1 : screen.IndexOf(Row + "\n", at);
+                return at < 0 ? "" : screen.Substring(at, (next < 0 ? screen.Length : next) - at);
+            };
+            PlayerRun exe = m_players.InWorld("exe");
+
+            Players.OpenFunction(exe, 79003009, Players.Ui + "ui_ghost_mainwindow(Clone)/m_uiFightNum  \"1/1\"\n");
+            exe.Click(Players.Ui + "ui_ghost_mainwindow(Clone)/m_objReward");
+            string rows = exe.WaitFor(screen => tier(screen).Contains(Row + "/m_uiGetBtn\n"), "the tier to take");
+            exe.Click(Players.RowOf(rows, Row, "/m_uiLabel  \"Top 100\"") + "/m_uiGetBtn");
+            string taken = exe.WaitFor(screen => tier(screen).Contains(Row + "/m_uiReceivedBtn\n"), "the tier taken");
+
+            Assert.Contains(Row + "/m_uiAward/commonitem_smallitemmodel(Clone)/m_LabelName  \"Healing Potion\"\n", tier(rows));
+            Assert.Contains("ui_ghost_rewardwindow(Clone)/m_uiSeasonScore  \"Your rank: ", rows);
+            Assert.DoesNotContain(Row + "/m_uiGetBtn\n", tier(taken));
+            Assert.Equal(1, m_players.Role("exe").Count(30100001));
         }
 
         [Fact]
