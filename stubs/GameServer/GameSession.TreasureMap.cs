@@ -1,9 +1,10 @@
 // Stand-in of the game's servers: the treasure map, an operating activity open for the week from now, with the pieces,
 // clue and universal piece below (items of itembase); its state comes as the role enters the world. The window asks for
 // the map (CGetTreasureAllInfoMsg20001 -> STreasureInfoResultMsg20002: its pieces, those
-// the role put on it, the clue and the universal piece); a clue used from the bag (CRoleUseItem142, the bag part) gives
-// the first piece the role neither holds nor has put on; a piece put on its place (CUsePuzzleDebrisMsg20003 ->
-// SUsePuzzleDebrisResultMsg20004) leaves the bag.
+// the role put on it, the clue, the universal piece and the map's reward); a clue used from the bag (CRoleUseItem142, the
+// bag part) gives the first piece the role neither holds nor has put on; a piece put on its place
+// (CUsePuzzleDebrisMsg20003 -> SUsePuzzleDebrisResultMsg20004) leaves the bag; the map whole, its reward
+// (CGetLastRewardMsg20005) is in the bag and the map starts again, one more finished (told by 20002).
 using System.Collections.Generic;
 using message;
 
@@ -39,6 +40,10 @@ namespace GameServer
             ret.itemId = TreasureClue;
             ret.keyId = UniversalPiece;
             ret.finishCount = Role.TreasureMapsFinished;
+            var reward = new ItemInfo();
+            reward.itemModelId = RoleState.SilverPouch;
+            reward.itemNum = 1;
+            ret.rewardItem.Add(reward);
             ret.endTime = System.DateTimeOffset.UtcNow.AddDays(7).ToUnixTimeMilliseconds();
             Send(20002, ret);
         }
@@ -52,6 +57,18 @@ namespace GameServer
             {
                 GiveItem(piece, 1);
             }
+            OnGetTreasureAllInfo(null);
+        }
+
+        void OnGetLastReward(CGetLastRewardMsg20005 msg)
+        {
+            if (Role == null || Role.TreasureMapPieces.Count < s_treasurePieces.Length)
+            {
+                return;
+            }
+            GiveItem(RoleState.SilverPouch, 1);
+            Role.TreasureMapPieces.Clear();
+            Role.TreasureMapsFinished++;
             OnGetTreasureAllInfo(null);
         }
 

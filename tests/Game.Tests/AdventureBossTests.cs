@@ -88,6 +88,22 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void InstanceListsRegionTokenIsTakenAndATakeWhileItsTimeRunsGivesTheNotice()
+        {
+            const string List = Players.Ui + "ui_copyselectwindow(Clone)";
+            PlayerRun tok = m_players.InWorld("tok");
+
+            Players.OpenFunction(tok, 79000021, List + "/theNoticeLabel  \"Take 1 token every 30 min\"\n");
+            tok.Click(List + "/theGetBtn");
+            string taken = tok.WaitFor(List + "/theNoticeLabel  \"Next token in 29:");
+            tok.Click(List + "/theGetBtn");
+            tok.WaitFor(Players.Notice + "  \"The next token is not ready yet.\"\n");
+
+            Assert.Contains(List + "/thePassword/m_LabelNumber  \"1\"\n", taken);
+            Assert.Equal(1, m_players.Role("tok").Count(GameSession.RegionToken));
+        }
+
+        [Fact]
         public void AdventurePickerCardOpensItsFunctionAndALockedCardGivesItsLevel()
         {
             const string Picker = Players.Ui + "ui_adventureselectwindow(Clone)";
@@ -250,6 +266,38 @@ namespace Game.Tests
             Assert.Equal(50800171, role.TreasureMapPieces[0]);
             Assert.Equal(0, role.Count(50800171));
             Assert.Equal(0, role.Count(GameSession.TreasureClue));
+        }
+
+        [Fact]
+        public void TreasureMapWholeGivesItsRewardAndStartsAgainAndAPieceMissingGivesTheNotice()
+        {
+            const string Map = Players.Ui + "ui_treasuremap_mainwindow(Clone)";
+            PlayerRun tmr = m_players.InWorld("tmr");
+            RoleState role = m_players.Role("tmr");
+            int pouches = role.Count(RoleState.SilverPouch);
+            foreach (int piece in new[] { 50800171, 50800172, 50800173 })
+            {
+                m_players.Server.SessionOf("tmr").GiveItem(piece, 1);
+            }
+
+            Players.OpenFunction(tmr, 79000227, Map + "/m_allTheRewardInfo0/m_LabelName  \"Silver pouch\"\n");
+            for (int i = 0; i < 2; i++)
+            {
+                tmr.Click(Map + "/m_arrDebris" + i + "/m_uiBtnRecover");
+                tmr.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objLeftBtn");
+                tmr.WaitFor(screen => role.TreasureMapPieces.Count == i + 1, "the piece on the map");
+            }
+            tmr.Click(Map + "/m_uiBtnGetBtn");
+            tmr.WaitFor(Players.Notice + "  \"Put every piece on the map first.\"\n");
+            tmr.Click(Map + "/m_arrDebris2/m_uiBtnRecover");
+            tmr.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objLeftBtn");
+            // The map whole shows without its grid of pieces.
+            tmr.WaitFor(screen => role.TreasureMapPieces.Count == 3 && !screen.Contains(Map + "/m_uiTreasureMapMesh\n"), "the map whole");
+            tmr.Click(Map + "/m_uiBtnGetBtn");
+            tmr.WaitFor(Map + "/m_uiFinishCount  \"Maps finished: 1\"\n");
+
+            Assert.Empty(role.TreasureMapPieces);
+            Assert.Equal(pouches + 1, role.Count(RoleState.SilverPouch));
         }
 
         /// <summary>The treasure's close steps back from its check to the list, and closes the window from there.</summary>
