@@ -8,7 +8,8 @@
 // friends and union members in the world (CReqCanResponseList749 -> SSendRespList750, CInviteRespDragonGroup751 ->
 // SInviteSomeOneRespResult752); a role responds to a team on the platform or agrees to an invitation
 // (CAgreeSomeOneResp753 -> SAgreeSomeOneRespResult754, SSomeOneResponseGragonGroup748 to the members); with two
-// responders its leader starts it (CConfirmCreateDragonGroup762 -> SConfirmCreateDragonGroupResult763 to the members).
+// responders its leader starts it (CConfirmCreateDragonGroup762 -> SConfirmCreateDragonGroupResult763 to the members), which
+// a responder may urge it to (CUrgeleader759 -> SUrgeleaderResult760; SleaderAcceptUrge761 to the leader).
 using System.Collections.Generic;
 using message;
 
@@ -266,6 +267,29 @@ namespace GameServer
         }
 
         /// <summary>The leader of a team in preparation with its two responders starts it: every member hears of it (763).</summary>
+        /// <summary>A responder of a team in preparation that has its two urges its leader to start it: the leader hears who.</summary>
+        void OnUrgeleader(CUrgeleader759 msg)
+        {
+            var ret = new SUrgeleaderResult760();
+            var urge = new SleaderAcceptUrge761();
+            RoleState leader = null;
+            lock (m_server.SocialLock)
+            {
+                DragonTeamState team = Role.DragonTeam;
+                bool ok = team != null && !team.Started && team.Responders.Contains(Role) && team.Responders.Count == DragonResponders;
+                ret.resultCode = ok ? 1 : 0;
+                leader = ok ? team.Leader : null;
+            }
+            Send(760, ret);
+            urge.roleId = Role.Info.roleId;
+            urge.roleName = Role.Info.roleName;
+            urge.roleSex = Role.Info.sex;
+            if (leader != null && leader.Session != null)
+            {
+                leader.Session.Send(761, urge);
+            }
+        }
+
         void OnConfirmCreateDragonGroup(CConfirmCreateDragonGroup762 msg)
         {
             var ret = new SConfirmCreateDragonGroupResult763();

@@ -10,10 +10,12 @@
 // SJoinDragonGroupSuccess843 to the role), or is cleared (CClearAllJoinApply849); the leader's settings change the
 // manifesto, name, icon or whether the platform shows the team (CModifyDragonGroupInfo793 ->
 // SModifyDragonGroupInfoResult794 to the members). The team invite window lists the members in the world
-// (CRequestDragonGroupMemberListMsg1501 -> SResponseDragonGroupMemberListMsg1502). A team in preparation is cancelled by
-// its leader (CCancelCreateDragonGroup757 -> SCancelCreateResult758 to the members) or left by a responder (CCancelResp755
-// -> SCancelRespResult756, SSomeCanCelDragonGroupResponse784 to the others); the platform's invitations are cleared
-// (CEmptyInviteList803); the chat asks whether the system is open (CCreqDragonGroupOpenTime768 -> SSendDragonGroupState742).
+// (CRequestDragonGroupMemberListMsg1501 -> SResponseDragonGroupMemberListMsg1502), and the members page's one-key invite
+// makes the role's team invite the members (CCreateDragonGroupTeamMsg1536: the team's 53, 169 and 57). A member leaves the
+// started team (CExitDragonGroup795 -> SExitDrgonGroupResult835), its leader only as the last one. A team in preparation
+// is cancelled by its leader (CCancelCreateDragonGroup757 -> SCancelCreateResult758 to the members) or left by a responder
+// (CCancelResp755 -> SCancelRespResult756, SSomeCanCelDragonGroupResponse784 to the others); the platform's invitations
+// are cleared (CEmptyInviteList803); the chat asks whether the system is open (CCreqDragonGroupOpenTime768 -> SSendDragonGroupState742).
 using System;
 using System.Collections.Generic;
 using message;
@@ -365,6 +367,59 @@ namespace GameServer
                 }
             }
             Send(1502, ret);
+        }
+
+        /// <summary>
+        /// A member leaves the started team (and its sworn brothers), the leader only as its last member, which ends the team:
+        /// the role is in no team (835).
+        /// </summary>
+        void OnExitDragonGroup(CExitDragonGroup795 msg)
+        {
+            lock (m_server.SocialLock)
+            {
+                DragonTeamState team = StartedDragonTeam();
+                if (team == null || team.Leader == Role && team.Responders.Count > 0)
+                {
+                    return;
+                }
+                team.Responders.Remove(Role);
+                if (team.Sworn != null)
+                {
+                    team.Sworn.Members.Remove(Role);
+                    team.Sworn.Coming.Remove(Role);
+                    team.Sworn.Applicants.Remove(Role);
+                    team.Sworn.Invited.Remove(Role);
+                }
+                Role.DragonTeam = null;
+            }
+            Send(835, new SExitDrgonGroupResult835());
+        }
+
+        /// <summary>
+        /// The one-key invite: the role's team (made where it has none) invites each member of its started dragon team that is
+        /// in the world and in no team, as the team's own invite does.
+        /// </summary>
+        void OnCreateDragonGroupTeamMsg(CCreateDragonGroupTeamMsg1536 msg)
+        {
+            List<RoleState> members;
+            lock (m_server.SocialLock)
+            {
+                DragonTeamState team = StartedDragonTeam();
+                members = team != null ? team.Members().FindAll(m => m != Role && m.Session != null && m.Team == null) : null;
+            }
+            if (members == null)
+            {
+                return;
+            }
+            if (Role.Team == null)
+            {
+                // The client's own team is made for every target (E_TeamTargetSmall.All).
+                OnCreateTeam(new CCreateTeamMsg52 { teamType = 59000001 });
+            }
+            foreach (RoleState member in members)
+            {
+                OnInviteToTeam(new CTeamInviteRoleMsg56 { beInvitedId = member.Info.roleId });
+            }
         }
 
         /// <summary>A responder leaves the team in preparation; its other members hear of it (784).</summary>

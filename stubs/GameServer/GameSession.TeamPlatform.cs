@@ -1,7 +1,7 @@
 // Stand-in of the game's servers: the team platform. The teams nearby (their leaders in the role's map) and those of a
 // target, an application passed on to the team's leader (or one to each team nearby at one key), the leader's answer
-// (the applicant joins), the leader's recruitment as its world line, and a team shown again to its member entering the
-// world.
+// (the applicant joins) or its one-key clearing of them (CClearJoinApplyMsg99), the leader's recruitment as its world line,
+// and a team shown again to its member entering the world.
 using System.Collections.Generic;
 using message;
 
@@ -146,6 +146,18 @@ namespace GameServer
             if (ret.type == 0)
             {
                 OnChatAdd(new CChatAddMsg287 { ctype = WorldChannel, content = msg.msg });
+            }
+        }
+
+        /// <summary>The leader's application list cleared at one key (the client clears its own): the team keeps none to show again.</summary>
+        void OnClearJoinApply(CClearJoinApplyMsg99 msg)
+        {
+            lock (m_server.SocialLock)
+            {
+                if (Role.Team != null && Role.Team.Members[0] == Role)
+                {
+                    Role.Team.Applies.Clear();
+                }
             }
         }
 

@@ -493,8 +493,9 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// A dragon team formed by the leader under its name, two roles that found it respond, the leader starts it and its
-        /// join part opens its window (744); the players of the leader and the two.
+        /// A dragon team formed by the leader under its name, two roles that found it respond, the first urges the leader
+        /// (759 -> 761: the leader's closed window opens again), the leader starts it and its join part opens its window
+        /// (744); the players of the leader and the two.
         /// </summary>
         PlayerRun[] StartedDragonTeam(string leader, string name, string first, string second)
         {
@@ -514,9 +515,52 @@ namespace Game.Tests
                 member.WaitFor(screen => !screen.Contains(Platform + "\n"), "the platform closed");
             }
             runs[0].WaitFor(Create + "/m_ResponseNum  \"2/2\"\n");
+            runs[0].Click(Create + "/m_CloseBtn");
+            runs[0].WaitFor(screen => !screen.Contains(Create + "\n"), "the window closed");
+            Players.OpenFunction(runs[1], 79003015, Create + "/m_UrgeLeaderCreateBtn\n");
+            runs[1].Click(Create + "/m_UrgeLeaderCreateBtn");
+            runs[1].Click(Create + "/m_CloseBtn");
             runs[0].Click(Create + "/m_ConfirmCreateBtn");
             runs[0].Click(Create + "/m_JoinDragonTeamObj/m_JoinDragonTeamBtn");
             return runs;
+        }
+
+        [Fact]
+        public void DragonTeamsOneKeyInviteMakesItsLeadersTeamAndAMemberThatLeavesAppliesToIt()
+        {
+            const string Window = Players.Ui + "ui_dragongroup_mainwindow(Clone)";
+            const string Event = Players.Ui + "ui_neweventnoticewindow(Clone)/m_uiTanleIntermediate/neweventnoticewindow_model(Clone)";
+            const string Nearby = Players.Ui + "ui_teamplatform_mainwindow(Clone)/m_aTeamTable/teamplatformmain_teamlistmodel(Clone)";
+            const string Applies = Players.Ui + "ui_teamplatform_applywindow(Clone)";
+            PlayerRun[] runs = StartedDragonTeam("dka", "Kites", "dke", "dki");
+            RoleState leader = m_players.Role("dka");
+            RoleState dki = m_players.Role("dki");
+            // The members page's one-key invite (1536) makes the leader's team (53) and invites the members (169, 57).
+            runs[0].Click(Window + "/TeamRoleListTab");
+            runs[0].Click(Window + "/TeamRoleList/m_uiInviteTeamBtn");
+            runs[1].Click(Event);
+            runs[1].Click(Players.Ui + "ui_inviteteamwindow(Clone)/m_UITableInviteList/inviteteamwindow_invitemodel(Clone)/OnClickAgree");
+            runs[1].WaitFor(Players.Notice + "  \"You joined the team " + leader.Info.roleName + ".\"\n");
+            // The other leaves the dragon team from its members page (795 -> 835: its window closes).
+            Players.OpenFunction(runs[2], 79003015, Window + "/TeamRoleListTab\n");
+            runs[2].Click(Window + "/TeamRoleListTab");
+            runs[2].Click(Window + "/TeamRoleList/m_uiExitTeamBtn");
+            runs[2].WaitFor(Players.Ui + "ui_commontooltipwindow(Clone)/m_UILabelMsgContent  \"Leave the dragon team?\"\n");
+            runs[2].Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
+            runs[2].WaitFor(screen => !screen.Contains(Window + "\n") && dki.DragonTeam == null, "the team left");
+            // It applies to the leader's team nearby (59 -> 168, 60); the leader clears the applications at one key (99).
+            runs[2].Click(Players.Ui + "ui_mainleftlistwindow(Clone)/m_uiToggleTeam");
+            runs[2].Click(Players.Ui + "ui_teamplatform_mainwindow(Clone)/m_NearTeamToggle");
+            string nearby = runs[2].WaitFor(Nearby + "/m_aTeamCaptainNameLabel  \"" + leader.Info.roleName + "\"\n");
+            runs[2].Click(Players.RowOf(nearby, Nearby, "/m_aTeamCaptainNameLabel  \"" + leader.Info.roleName + "\"") + "/OnClickApplyForTeam");
+            runs[0].WaitFor(screen => leader.Team.Applies.Contains(dki), "the application");
+            runs[0].Click(Event);
+            runs[0].WaitFor(Applies + "/m_UITableApplyList/teamplatformapply_applymodel(Clone)/m_UILabelNameStr  \"" + dki.Info.roleName + "\"\n");
+            runs[0].Click(Applies + "/ClickClearAll");
+            runs[0].WaitFor(screen => leader.Team.Applies.Count == 0, "the applications cleared");
+
+            Assert.Equal(new[] { leader, m_players.Role("dke") }, leader.Team.Members);
+            Assert.Equal(new[] { m_players.Role("dke") }, leader.DragonTeam.Responders);
         }
 
         [Fact]
