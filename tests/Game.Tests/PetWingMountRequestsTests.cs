@@ -183,6 +183,47 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void APetWhoseSkillsAreFullIsRefinedWithAPlaceLockedAndTheDrawingSaved()
+        {
+            const string Refine = "ui_pet_refinewindow(Clone)";
+            const string Learn = "ui_pet_learnskillwindow(Clone)";
+            PlayerRun rita = m_players.InWorld("rita");
+            RoleState role = m_players.Role("rita");
+            m_players.Server.SessionOf("rita").GiveItem(51400001, 1);
+            m_players.Server.SessionOf("rita").GiveItem(51400002, 1);
+            int stones = role.Count(51000002);
+
+            // Two books learned: both places of the Spirit fox hold a skill.
+            Players.OpenFunction(rita, 79000107, Pet + "/m_uiBtnComplete\n");
+            rita.Click(Pet + "/m_uiBtnComplete");
+            rita.Click(Pet + "/m_uiAptitudePotencyPanel/m_uiBtnSkill");
+            for (int learned = 1; learned <= 2; learned++)
+            {
+                rita.Click(Learn + "/m_uiStudySkillTable/commonitem_currencysmallicon(Clone)");
+                rita.Click(Learn + "/m_uiBtnStudySkill");
+                // The next book is picked once the study's effect has ended at the learned skill (the end draws the books anew).
+                rita.WaitFor(screen => role.Count(51400001) + role.Count(51400002) == 2 - learned
+                    && screen.Contains(Learn + "/m_uiSkillTable/petwindow_petskillitemmodel(Clone)/m_uiTraStudySkillFinshPoint\n"), "the book learned");
+            }
+            rita.Click(Learn + "/m_uiBtnClose");
+            PetGrowth growth = role.PetGrowths[role.PetId];
+            int kept = growth.Skills[1];
+            rita.Click(Pet + "/m_uiAptitudePotencyPanel/m_uiBtnConcise");
+            rita.WaitFor(Refine + "/m_uiConciseSkillNeedMoneyNum  \"" + stones + "/1\"\n");
+            // The first place locked (1278 -> 1279) costs a stone more a refine, which keeps it (1211 -> 121, 1212).
+            rita.Click(Refine + "/m_uiSkillConciseAgoTable/petwindow_petskillitemmodel(Clone)/m_uiBtnSetUpLock");
+            rita.WaitFor(Refine + "/m_uiConciseSkillNeedMoneyNum  \"" + stones + "/2\"\n");
+            rita.Click(Refine + "/m_uiBtnConcise");
+            rita.WaitFor(Refine + "/m_uiSaveSkillSwitch\n");
+            rita.Click(Refine + "/m_uiBtnSave");
+            rita.WaitFor(screen => growth.ConciseResult.Count == 0 && screen.Contains(Refine + "/m_uiConciseSkillSwitch\n"), "the drawing saved");
+
+            Assert.Equal(1, growth.ConciseLock);
+            Assert.Equal(kept, growth.Skills[1]);
+            Assert.Equal(stones - 2, role.Count(51000002));
+        }
+
+        [Fact]
         public void PetsAreSetInTheFormationsEyesTakenOutAndTheFullFormationIsRaised()
         {
             const string Check = "ui_pet_checkwindow(Clone)";
@@ -442,28 +483,37 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AnEquipmentPlacesSoulIsPouredToItsLastLevelAndTooFewStonesGiveTheNotice()
+        public void AnEquipmentPlacesStarsRiseToTheSoulsLimitItsSoulIsPouredToItsLastLevelAndTooFewStonesGiveTheNotice()
         {
             const string Tab = Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)";
             const string Pour = Players.Ui + "ui_equip_poursoulwindow(Clone)/m_upgradePanel";
             PlayerRun pax = m_players.InWorld("pax");
 
-            // The forging frame's pour soul tab: the first place's soul at level 0, raised for a stone.
+            // The forging frame's pour soul tab: the first place's stars rise first, a stone and silver a step (1573 -> 121,
+            // 189, 1574), to gameconfig's soul_attri_diamonds_limit (two steps); then its soul is open, at level 0.
+            const string Attack = Pour + "/m_tableProps/equip_poursoul_propertymodel2(Clone)/m_labelNext  ";
             string frame = Players.OpenFunction(pax, 79000045, Tab + "/m_uiLabelName  \"Pour soul\"\n");
             pax.Click(Players.RowOf(frame, Tab, "/m_uiLabelName  \"Pour soul\"") + "/m_uiToggle");
+            pax.WaitFor(Attack + "\"5\"\n");
+            int silver = m_players.Role("pax").Coin(2);
+            pax.Click(Pour + "/m_objClickUpgrade");
+            pax.WaitFor(Attack + "\"10\"\n");
+            pax.Click(Pour + "/m_objClickUpgrade");
             pax.WaitFor(Pour + "/m_labelHunLv  \"Level 0\"\n");
+            Assert.Equal(silver - 300, m_players.Role("pax").Coin(2));
             // Poured (1622 -> 121, 1623): level 1 and its attack.
             pax.Click(Pour + "/m_objClickUpgrade");
             pax.WaitFor(Pour + "/m_labelHunProp  \"Attack +5\"\n");
             pax.WaitFor(Pour + "/m_labelHunLv  \"Level 1\"\n");
-            // The next level costs ten stones, the role has four: the code's notice, nothing is sent.
+            // The next level costs ten stones, the role has two: the code's notice, nothing is sent.
             pax.Click(Pour + "/m_objClickUpgrade");
             pax.WaitFor("/m_ulableTxt  \"Not enough materials.\"\n");
-            // Six more (clicked until the bag has them): level 2, the last.
-            m_players.Server.SessionOf("pax").GiveItem(RoleState.StrengthenStone, 6);
+            // Eight more (clicked until the bag has them): level 2, the last.
+            m_players.Server.SessionOf("pax").GiveItem(RoleState.StrengthenStone, 8);
             pax.ClickUntil(Pour + "/m_objClickUpgrade", Pour + "/m_labelBtn  \"Highest level\"\n");
 
             RoleState role = m_players.Role("pax");
+            Assert.Equal(2, role.EquipStars[1]);
             Assert.Equal(2, role.EquipSouls[1]);
             Assert.Equal(0, role.Count(RoleState.StrengthenStone));
         }

@@ -1188,9 +1188,9 @@ namespace RENLABEX.Game
         /// 进入副本中 副本中
         /// </summary>
         E_InInstance = 4,
-        Compass = 5,
-        FindOrgan = 6,
-        Done = 7,
+        Compass = E_FindAcupointContinue,
+        FindOrgan = E_FindingAcupoint,
+        Done = E_Opening,
     }
 
     /// <summary>
@@ -2429,9 +2429,10 @@ namespace RENLABEX.Game
         Breaks = PetBreakThrough,
         Grow = Complete,
         Exp = EatExpItem,
-        PetSkillConciseLockOn = 35,
-        PetSkillConciseStart = 36,
-        PetSkillChange = 37,
+        // The refining window's: the pet's details arrived (its skills drawn), a refine's result, the result saved.
+        PetSkillConciseLockOn = Complete,
+        PetSkillConciseStart = PetSkillConcise,
+        PetSkillChange = PetSkillConciseSave,
         // The resolve window's: the pet list changed (pets resolved).
         AddPet = UpdatePetList,
     };
