@@ -60,8 +60,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The cross-server union war (its towers): the union fights in none, as no battle server is rebuilt; the window
-        /// shows the chairman's call to arms, which the chairman changes.
+        /// The cross-server union war (its towers), of the season week of moba_dragonwar's first row: the union fights in none,
+        /// as no battle server is rebuilt; the window shows the chairman's call to arms, which the chairman changes.
         /// </summary>
         void OnUnionWarTowers(CRequestUnionBattleTowerInfoMsg2248 msg)
         {
@@ -70,6 +70,7 @@ namespace GameServer
                 return;
             }
             var ret = new SResponseUnionBattleTowerInfoResultMsg2249();
+            ret.id = Tables.Int(Tables.Rows("moba_dragonwar")[0], "id");
             ret.battleUnionName = "";
             ret.content = Role.Union.CallToArms;
             ret.leaderUnionName = "";

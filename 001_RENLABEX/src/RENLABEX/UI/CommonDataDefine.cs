@@ -533,8 +533,8 @@ namespace RENLABEX.Ui
         TwoWeek = 2,//两周
         ThreeWeek = 3,//三周
         All = 4,//全部
-        Month = 5,
-        AllWeek = 6,
+        Month = All,
+        AllWeek = All,
     }
     public enum E_GiftMemberType
     {
