@@ -239,6 +239,9 @@ namespace Player
             { "UiModelAppranceColorPanel.m_ltRecommendColorMatct", 2 },
             // A treasure's stars, a star a level of ten (UiBuriedTreasureDesigner.SetStar indexes up to the ninth).
             { "UiBuriedTreasureDesigner.m_arrStars", 9 },
+            // The ladder's season window: a tab and its panel (ElementViews), the grade rewards.
+            { "UiLadderSeasonInfoWindowDesigner.m_uiLadderSeasonTab", 1 },
+            { "UiLadderSeasonInfoWindowDesigner.m_uiLadderSeasonAwardPanel", 1 },
         };
 
         /// <summary>View script to the methods its prefab's buttons call that no [BomberUiMethodEditor] marks.</summary>
@@ -254,6 +257,13 @@ namespace Player
         {
             { "ChatItem.Label", typeof(UILabel) },
             { "UiSmashEggsDesigner.m_uiLogLabel", typeof(UILabel) },
+        };
+
+        /// <summary>A kept list of a panel base class ("View.field") whose prefab holds panels of a class made from it: that class.</summary>
+        static readonly Dictionary<string, string> ElementViews = new Dictionary<string, string>
+        {
+            // The ladder's season window: its one tab's panel is the grade rewards' (the window's code sets up each as its base).
+            { "UiLadderSeasonInfoWindowDesigner.m_uiLadderSeasonAwardPanel", "RENLABEX.Ui.UiLadderSeasonPartAwardPanel" },
         };
 
         /// <summary>A kept widget ("View.field"; "View.*" every other of the view's own) inside another kept object (the field named):
@@ -707,6 +717,11 @@ namespace Player
                         value = Activator.CreateInstance(field.FieldType);
                         field.SetValue(script, value);
                         Type elementType = field.FieldType.GetGenericArguments()[0];
+                        string elementView;
+                        if (ElementViews.TryGetValue(type.Name + "." + field.Name, out elementView))
+                        {
+                            elementType = Scripts.Find(elementView);
+                        }
                         for (int i = 0; Counts.TryGetValue(type.Name + "." + field.Name, out count) && i < count; i++)
                         {
                             // An element of the game's [Serializable] classes keeps its own fields under a child of the list's name and place.

@@ -8,6 +8,8 @@
 // other wins (608, 607 over, 626: points, the small level's silver of award_coin). The fight is on the client's battle
 // server (616: this server again, a connection of its own; 502 -> 503), which it leaves (636 -> 504) to log in to the
 // game server again (507 -> 508) and enter the world's entry. The combat log (613 -> 614) lists the role's fights.
+// The season's grade rewards (596's ladderReward, E_Reward_State: a laddersmall grade up to the role's to take 0, taken 1,
+// above it 2) are taken once (1079 -> 116, 1080: its award_grading).
 using System;
 using System.Collections.Generic;
 using message;
@@ -63,7 +65,29 @@ namespace GameServer
                 Send(597, new SLanderCampMatchResponseMsg597 { landerType = msg.landerType, campSeasonPoint = record.Points, campWeekPoint = record.Points, currSeasonId = LadderSeason, activeBaseId = activity, isFirstEnter = record.Fights == 0, battleRewardCount = record.Fights });
                 return;
             }
-            Send(596, new SLanderTeamMatchResponseMsg596 { landerType = msg.landerType, landerGrade = FirstLadderLevel, landerPoint = record.Points, levelMatchWinNum = record.Wins, levelMatchFailNum = record.Fights - record.Wins, currSeasonId = LadderSeason, activeBaseId = activity, isFirstEnter = record.Fights == 0, battleRewardCount = record.Fights });
+            var ret = new SLanderTeamMatchResponseMsg596 { landerType = msg.landerType, landerGrade = FirstLadderLevel, landerPoint = record.Points, levelMatchWinNum = record.Wins, levelMatchFailNum = record.Fights - record.Wins, currSeasonId = LadderSeason, activeBaseId = activity, isFirstEnter = record.Fights == 0, battleRewardCount = record.Fights };
+            foreach (Dictionary<string, string> row in Tables.Rows("laddersmall"))
+            {
+                int id = Tables.Int(row, "id");
+                ret.ladderReward.Add(new LanderTeamRewardInfo { smallLadderId = id, rewardState = Role.LadderRewards.Contains(id) ? 1 : id <= FirstLadderLevel ? 0 : 2 });
+            }
+            Send(596, ret);
+        }
+
+        /// <summary>A grade reached (up to the role's) whose reward is not yet taken gives its award_grading (116, 1080 true).</summary>
+        void OnGetLadderTeamReward(CGetLadderTeamRewardMsg1079 msg)
+        {
+            Dictionary<string, string> row = Tables.Row("laddersmall", msg.smallLadderId);
+            bool ok = row != null && msg.smallLadderId <= FirstLadderLevel && !Role.LadderRewards.Contains(msg.smallLadderId);
+            if (ok)
+            {
+                Role.LadderRewards.Add(msg.smallLadderId);
+                foreach (int[] item in Tables.Costs(Cell(row, "award_grading")))
+                {
+                    GiveItem(item[0], item[1]);
+                }
+            }
+            Send(1080, new SLadderTeamRewardResultMsg1080 { smallLadderId = msg.smallLadderId, result = ok });
         }
 
         void OnStartLadderMatch(CStartLanderMatchMsg600 msg)

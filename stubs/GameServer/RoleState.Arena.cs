@@ -20,6 +20,8 @@ namespace GameServer
 
         /// <summary>The role's record of each mode of fight.</summary>
         public readonly Dictionary<int, FightRecord> Records = new Dictionary<int, FightRecord>();
+        /// <summary>The ladder grades (laddersmall ids) whose reward the role took.</summary>
+        public readonly List<int> LadderRewards = new List<int>();
 
         public FightRecord Record(int mode)
         {

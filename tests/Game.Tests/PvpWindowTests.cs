@@ -66,6 +66,26 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheLaddersSeasonRewardsGiveTheReachedGradesRewardOnceAndNoneAboveIt()
+        {
+            const string Grade = Players.Ui + "ui_rank_seasoninfowindow(Clone)/m_uiLadderSeasonAwardPanel0/m_uiListControl/stageawardlist_model(Clone)";
+            PlayerRun gil = m_players.InWorld("gil");
+            Players.OpenFunction(gil, 79003103, Ladder + "m_uiAwardNum  \"10/10\"\n");
+            gil.Click(Ladder + "m_uiBtnAwardDetails");
+            string rewards = gil.WaitFor(Grade + "/m_uilevelname  \"Bronze II\"\n");
+            // The role's grade, the first, gives its reward (award_grading) once; the second, above it, offers none.
+            gil.Click(Players.RowOf(rewards, Grade, "/m_uilevelname  \"Bronze I\"") + "/m_uiBtnGet");
+            string taken = gil.WaitFor(Grade + "/m_uiAlreadyGet\n");
+
+            Assert.Equal(2, rewards.Split(Grade + "/m_uiBtnGet\n").Length);
+            Assert.Equal(2, rewards.Split(Grade + "/m_uiUnGet\n").Length);
+            Assert.DoesNotContain(Grade + "/m_uiBtnGet\n", taken);
+            Assert.Contains(Grade + "/m_uiUnGet\n", taken);
+            Assert.Equal(new[] { 1 }, m_players.Role("gil").LadderRewards);
+            Assert.Equal(7, m_players.Role("gil").Count(GameServer.RoleState.StrengthenStone));
+        }
+
+        [Fact]
         public void ARoleOfNoCampJoinsOneAndPickingItAgainGivesTheNotice()
         {
             PlayerRun alice = m_players.InWorld("alice");
