@@ -405,7 +405,6 @@ public enum E_ChannelShowType
     DragonTeam = 12,
     Tips = 13,
     Near = 14,
-    E_ChannelShowType_Union = 15,
     帮会 = 16,
     世界 = 17,
     私聊 = 18,

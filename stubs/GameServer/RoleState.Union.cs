@@ -47,6 +47,8 @@ namespace GameServer
         public readonly List<RoleState> Applies = new List<RoleState>();
         /// <summary>The jobs of the members (E_UnionPositionType) other than the chairman and the plain members.</summary>
         public readonly Dictionary<RoleState, int> Jobs = new Dictionary<RoleState, int>();
+        /// <summary>The speakers of the union's voice room.</summary>
+        public readonly List<RoleState> VoiceSpeakers = new List<RoleState>();
         /// <summary>The union's log, the newest first; its publicities on their day and the last one's time (Unix seconds).</summary>
         public readonly List<message.UnionLogInfo> Log = new List<message.UnionLogInfo>();
         public int Publicities;

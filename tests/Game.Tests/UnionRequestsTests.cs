@@ -228,6 +228,33 @@ namespace Game.Tests
             Assert.Empty(m_players.Role("ann").Union.Jobs);
         }
         [Fact]
+        public void TheUnionChatsVoiceSettingsMakeAMemberASpeakerAndCallTheMembers()
+        {
+            const string Chat = Players.Ui + "ui_bigchatwindow(Clone)/";
+            const string Voice = Players.Ui + "ui_wheatsequencewindow(Clone)/";
+            const string Row = Voice + "renlabexListControl/wheatsequencewindow_listmodel(Clone)";
+            PlayerRun ann = UnionFundsTests.Chairman(m_players, "ann", "Knights");
+            PlayerRun bob = Member(m_players, ann, "Knights", "bob");
+            string bobName = m_players.Role("bob").Info.roleName;
+            ann.Click(Players.Ui + "ui_littlechatwindow(Clone)/m_objOpenBigChat");
+            ann.Click(Chat + "ChannelFamily/m_uiToggleChoose");
+            ann.Click(Chat + "topVoicePanel/settingBtn");
+            string members = ann.WaitFor(Row + "/nameLabel  \"" + bobName + "\"\n");
+            ann.Click(Players.RowOf(members, Row, "/nameLabel  \"" + bobName + "\"") + "/setAnchorBtn");
+            ann.WaitFor(Voice + "anchorInfoLabel  \"Speakers: 1/3\"\n");
+            ann.Click(Voice + "saveBtn");
+            bob.WaitFor(Ask + "m_UILabelMsgContent  \"You speak in the union's voice room now. Open the microphone and join it?\"\n");
+            bob.Click(Ask + "m_objRightBtn");
+            ann.Click(Voice + "conveneBtn");
+            bob.WaitFor(Ask + "m_UILabelMsgContent  \"" + m_players.Role("ann").Info.roleName + " calls you into the union's voice room. Join it?\"\n");
+            bob.Click(Ask + "m_objLeftBtn");
+            ann.Click(Voice + "closeBtn");
+            ann.Click(Chat + "m_objCloseBtn");
+            ann.WaitFor(screen => !screen.Contains(Voice), "the voice settings closed");
+
+            Assert.Equal(new[] { m_players.Role("bob") }, m_players.Role("ann").Union.VoiceSpeakers);
+        }
+        [Fact]
         public void TheChairmanRenamesTheUnionForAUnionRenameCard()
         {
             const string Rename = Players.Ui + "ui_changenamewindow(Clone)/";

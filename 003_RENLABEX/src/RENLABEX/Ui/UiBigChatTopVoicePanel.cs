@@ -129,7 +129,7 @@ namespace RENLABEX.Ui
         {
             var roomType = CGameMaster.Instance.MoudlePlay.SocialLogic.GetCurrRoomType();
 
-            if (eCurrChatType == E_ChannelShowType.E_ChannelShowType_Union)
+            if (eCurrChatType == E_ChannelShowType.Family)
             {
                 if (roomType != CLogicSocial.E_RoomType.Union)
                 {
@@ -249,7 +249,7 @@ namespace RENLABEX.Ui
             // channel and guild room).
             if (eCurrChatType == E_ChannelShowType.Team
                 && roomType == CLogicSocial.E_RoomType.Team
-                || eCurrChatType == E_ChannelShowType.E_ChannelShowType_Union
+                || eCurrChatType == E_ChannelShowType.Family
                 && roomType == CLogicSocial.E_RoomType.Union)
             {
                 if (CGameMaster.Instance.MoudlePlay.SocialLogic.GetMicState())
@@ -339,7 +339,7 @@ namespace RENLABEX.Ui
         public void SetCurrRoomType(E_ChannelShowType eChannelType)
         {
             eCurrChatType = eChannelType;
-            if (eCurrChatType != E_ChannelShowType.E_ChannelShowType_Union
+            if (eCurrChatType != E_ChannelShowType.Family
                 && eCurrChatType != E_ChannelShowType.Team)
             {
                 Deactive(gameObject);
@@ -349,7 +349,7 @@ namespace RENLABEX.Ui
             var roomType = CGameMaster.Instance.MoudlePlay.SocialLogic.GetCurrRoomType();
 
             Active(gameObject);
-            if (eCurrChatType == E_ChannelShowType.E_ChannelShowType_Union)
+            if (eCurrChatType == E_ChannelShowType.Family)
             {
                 CUnionInfo info = CGameMaster.Instance.MoudlePlay.LogicUnion.playerUnionInfo;
                 Active(micBtn.gameObject);
