@@ -1,7 +1,9 @@
 // Stand-in of the game's servers: refining an added property of an equipment (CEquipRefiningMsg175), answered from the
 // role's state and the game's tables: equipbase (rebuild_color_level: the refining levels of each colour,
 // rebuild_cost: each colour's materials "itemId:count,…" with ";" between colours, rebuild_money: each colour's silver)
-// and propertyrnd (the property's roll prop1 to prop2, which the levels of a colour share out).
+// and propertyrnd (the property's roll prop1 to prop2, which the levels of a colour share out). The timed refine
+// (CSpiritualEquipRebuildMsg1575) rolls an appraised equipment's unlocked added properties again within their roll, for
+// gameconfig's refine_consume_item and refine_consume entry of the number locked (1576 with the equipment).
 using System;
 using System.Collections.Generic;
 using message;
@@ -52,6 +54,45 @@ namespace GameServer
             ret.result = 1;
             ret.propList.AddRange(equip.propInfo);
             Send(176, ret);
+        }
+
+        /// <summary>
+        /// An appraised equipment of quality 4 and up (the timed refine's list) has its added properties not locked (their
+        /// places among the added ones) rolled again within their propertyrnd roll, for the costs of the number locked (taken,
+        /// the coins among them from the coins); else nothing answers.
+        /// </summary>
+        void OnSpiritualEquipRebuild(CSpiritualEquipRebuildMsg1575 msg)
+        {
+            EquipItemInfo equip = Role.FindEquip(msg.equipId);
+            List<EquipItemPropInfo> added = equip == null ? null : equip.propInfo.FindAll(p => p.propType == AddedProp);
+            if (added == null || equip.authenticateType != 1 || Tables.Int(Tables.Row("itembase", equip.itemModelId), "quality") < 4
+                || msg.lockedPropIndexes.Count >= added.Count)
+            {
+                return;
+            }
+            Dictionary<string, string> config = Tables.Rows("gameconfig")[0];
+            var costs = new List<string>();
+            foreach (string column in new[] { "refine_consume_item", "refine_consume" })
+            {
+                string[] entries = Cell(config, column).Split(new[] { ',', ';' }, StringSplitOptions.RemoveEmptyEntries);
+                if (msg.lockedPropIndexes.Count < entries.Length)
+                {
+                    costs.Add(entries[msg.lockedPropIndexes.Count]);
+                }
+            }
+            if (!TakeCosts(string.Join(",", costs)))
+            {
+                return;
+            }
+            for (int i = 0; i < added.Count; i++)
+            {
+                Dictionary<string, string> roll = Tables.Row("propertyrnd", added[i].randId);
+                if (!msg.lockedPropIndexes.Contains(i) && roll != null)
+                {
+                    added[i].propValue = Random.Shared.Next(Tables.Int(roll, "prop1"), Tables.Int(roll, "prop2") + 1);
+                }
+            }
+            Send(1576, new SSpiritualEquipRebuildResultMsg1576 { equipInfo = equip });
         }
 
         /// <summary>The equipment's client gets its properties and state (129).</summary>

@@ -439,6 +439,39 @@ namespace Game.Tests
             Assert.Equal(silver - 50, role.Coin(2));
             Assert.DoesNotContain(role.Equips, e => e.authenticateType == 0);
         }
+
+        [Fact]
+        public void TheTimedRefineRollsAnAppraisedPurpleEquipmentsAddedPropertyForItsCostAndRepeatingBelowBlackGoldGivesTheNotice()
+        {
+            const string Refine = Players.Ui + "ui_equip_refinelingwindow(Clone)/";
+            const string Value = Refine + "m_combinePanel/m_tableProps/equip_refinelingwindow_propertymodel(Clone)/m_labelValue  ";
+            PlayerRun rex = m_players.InWorld("rex");
+            RoleState role = m_players.Role("rex");
+            // A steel sword (quality 4, purple) made as the forge makes it, appraised by one key (purple is chosen as it starts).
+            Assert.True(m_players.Server.SessionOf("rex").Give(52000004, 1));
+            rex.Click(Equipment.Main + "OnClickHead");
+            rex.Click(Players.Ui + "ui_backpack_mainwindow(Clone)/m_uiAllAppraisalBtn");
+            rex.Click(Appraise + "SureAppraisal");
+            rex.WaitFor(screen => role.Equips.TrueForAll(e => e.authenticateType == 1), "the sword appraised");
+            rex.WaitFor(Equipment.High + "ui_identifyspendsuccesswindow(Clone)/m_uiTableItemPanelGroup/identifyspendsuccess_appraisal(Clone)/mIdentifyInfoLabel");
+            Equipment.CloseFrame(rex);
+            // The forging frame's timed refine lists it, its added property at 10, a refine costing a stone and 100 silver.
+            Players.OpenFunction(rex, 79000045, Players.Ui + "ui_equipment_strengthenwindow(Clone)\n");
+            string listed = Equipment.OpenTab(rex, "Timed refine", Value + "\"10\"\n");
+            rex.Click(Refine + "m_combinePanel/m_objCombine");
+            rex.WaitFor(Equipment.Notice("Repeated refining needs equipment of black gold quality."));
+            int silver = role.Coin(2);
+            rex.Click(Refine + "m_combinePanel/m_objRefineBtn");
+            rex.WaitFor(screen => role.Count(RoleState.StrengthenStone) == 4, "the refine's stone taken");
+            EquipItemInfo sword = role.Equips.Find(e => e.itemModelId == 52000004);
+            string refined = rex.WaitFor(Value + "\"" + sword.propInfo.Find(p => p.propType == 3).propValue + "\"\n");
+            Equipment.CloseFrame(rex);
+
+            Assert.Contains(Refine + "m_listPanel/m_list/equip_refinelingwindow_equipmodel(Clone)/m_labelName  \"[c][ff50fd]Steel sword[-][/c]\"\n", listed);
+            Assert.Contains(Refine + "m_combinePanel/m_labelLockCost  \"[4ace69]100[-]\"\n", listed);
+            Assert.Equal(silver - 100, role.Coin(2));
+            Assert.InRange(sword.propInfo.Find(p => p.propType == 3).propValue, 5, 15);
+        }
     }
 
     // The antiques' one-key windows show with VIP 2 only: this class's own call makes the payment stand-in pay (SetPaid), on a
