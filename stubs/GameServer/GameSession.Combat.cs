@@ -82,6 +82,7 @@ namespace GameServer
                 Send(36, Die(target, Role.Info.roleId, Role.Info.roleName));
                 AddExp(MonsterExp);
                 CountAchievement(MonsterKillCondition, row);
+                CountTaskKill(row);
                 DropAntique();
                 return;
             }

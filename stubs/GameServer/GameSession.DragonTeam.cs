@@ -330,6 +330,10 @@ namespace GameServer
                 {
                     member.Session.Send(763, ret);
                 }
+                if (ret.resultCode == 1)
+                {
+                    GiveDragonTeamTask(member);
+                }
             }
         }
     }

@@ -44,7 +44,8 @@ namespace GameServer
             return Tables.Int(Tables.Rows("gameconfig")[0], "bigteam_number_ceiling");
         }
 
-        static MyDragonGroupMajorInfo MajorInfoOf(DragonTeamState team)
+        /// <summary>The team's major info, with the role's state of the team's task (GameSession.DragonTeamTask.cs).</summary>
+        MyDragonGroupMajorInfo MajorInfoOf(DragonTeamState team)
         {
             var info = new MyDragonGroupMajorInfo();
             info.groupId = team.Id;
@@ -55,6 +56,10 @@ namespace GameServer
             info.grouplevel = DragonTeamLevel;
             info.showInPlatForm = team.ShowInPlatform;
             info.info = new DragonGroupLanderGloryInfo();
+            TaskInfo task;
+            info.groupTaskId = DragonTeamTask;
+            info.taskState = Role.Tasks.TryGetValue(DragonTeamTask, out task) ? task.state : 0;
+            info.taskLevel = Role.Info.level;
             return info;
         }
 
@@ -266,6 +271,10 @@ namespace GameServer
             if (joined != null && joined.Session != null)
             {
                 joined.Session.Send(843, new SJoinDragonGroupSuccess843());
+            }
+            if (joined != null)
+            {
+                GiveDragonTeamTask(joined);
             }
         }
 

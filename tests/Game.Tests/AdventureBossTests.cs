@@ -566,6 +566,39 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void DragonTeamsTaskIsDoneByAWolfKilledAndItsRewardTakenInTheTeamWindow()
+        {
+            const string Task = "ui_dragongroup_mainwindow(Clone)/TeamParam/m_traActivityDetails/dragongroupmainwindow_taskinformationmodel(Clone)";
+            const string Situation = Players.Ui + "ui_dragongroup_tasksituationwindow(Clone)";
+            const string Relive = Players.Ui + "ui_resurrectionwindow(Clone)";
+            PlayerRun dta = StartedDragonTeam("dta", "Talons", "dte", "dti")[0];
+            RoleState leader = m_players.Role("dta");
+            // The started team's task (411 to each member; 744's groupTaskId): its progress lists who has not done it (861 -> 862).
+            dta.WaitFor(Task + "/m_uiTaskName  \"The Team Wolf Hunt\"\n");
+            dta.Click(Task + "/m_uiLookAllTeamTaskProgress");
+            dta.WaitFor(Situation + "/m_uiDragonTeamPoint/dragongrouptasksituation_situationmodel(Clone)/m_iRoleName  \"" + leader.Info.roleName + "\"\n");
+            dta.Click(Situation + "/m_uiClose");
+            // Its go closes the window; a Field Wolf killed (the role dies of the first fight and revives) does it (324).
+            dta.Click(Task + "/m_uiGotoTask");
+            dta.Click(Main + "/ChangeAim");
+            dta.WaitFor(Main + "/m_objAimInfoFather/mainwindow_smallmonster_model(Clone)/m_aAimLabelName  \"Field Wolf\"\n");
+            dta.Type("click " + Cast + "\nframes 300\n");
+            dta.WaitFor(Relive + "/m_labelKillerInfo  \"You were defeated by Field Wolf.\"\n");
+            dta.Click(Relive + "/m_aNearByReliveBtn");
+            dta.WaitFor(screen => !screen.Contains(Relive), "the role revived");
+            dta.Click(Cast);
+            dta.WaitFor(screen => leader.Tasks[GameSession.DragonTeamTask].state == 3, "the task done");
+            // The window's task panel takes the reward (859 -> 860, 116).
+            Players.OpenFunction(dta, 79003015, Task + "/m_uiGetTask\n");
+            int pouches = leader.Count(51000001);
+            dta.Click(Task + "/m_uiGetTask");
+            dta.WaitFor(Task + "/m_uiAgoGetTask\n");
+
+            Assert.Equal(4, leader.Tasks[GameSession.DragonTeamTask].state);
+            Assert.Equal(pouches + 1, leader.Count(51000001));
+        }
+
+        [Fact]
         public void DragonTeamTakesARoleThatRespondsAndAnInvitedUnionMemberAndItsLeaderStartsIt()
         {
             const string Platform = Players.Ui + "ui_goldteam_mainwindow(Clone)";
