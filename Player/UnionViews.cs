@@ -4,7 +4,9 @@
 // window (ui_Union_ExplainWindow) holds the slot of a level's cost ("Need1", UiUnionTechStudyDesigner.m_ltNeedItems). The
 // emblem window (ui_Union_BigFlagWindow) centres its colours on their table, whose colour cells are centred by a click on
 // themselves (UICenterOnClick on the cell that UiUnionChangeIconColorPanel is). The party's window
-// (ui_GuildParty_MainFightWindow) holds how long it shows the result of an answer (its answer effect window).
+// (ui_GuildParty_MainFightWindow) holds how long it shows the result of an answer (its answer effect window). The red
+// packets' window (ui_RedBag_MainWindow) and an opened packet's (ui_RedBag_WorldWindow) lay their lists out a row a
+// line, the first's two tabs one toggle group.
 using System.Collections.Generic;
 using RENLABEX.Ui;
 using UnityEngine;
@@ -51,6 +53,20 @@ namespace Player
             {
                 PrefabLists.SetField(script, "m_fQuestionSuccessFxTime", AnswerEffectTime);
                 PrefabLists.SetField(script, "m_fQuestionFailFxTime", AnswerEffectTime);
+            }
+            else if (script is UiRedBagMainWindowDesigner)
+            {
+                // The red packets' lists have a row a line, and its two tabs are one toggle group (its own number: the activity's type).
+                PrefabLists.Field<RENLABEXListControl>(script, "m_uiRedBagTable").m_nCellHorizonCount = 1;
+                PrefabLists.Field<RENLABEXListControl>(script, "m_uiRedBagReceiveTable").m_nCellHorizonCount = 1;
+                PrefabLists.Field<UIToggle>(script, "m_uiGetRedBag").group = (int)RENLABEX.Game.E_UnionActivityType.RedBag;
+                PrefabLists.Field<UIToggle>(script, "m_uiRedBagWarehouse").group = (int)RENLABEX.Game.E_UnionActivityType.RedBag;
+            }
+            else if (script is UiRedBagWorldDesigner)
+            {
+                // An opened red packet's takers, a row a line.
+                PrefabLists.Field<RENLABEXListControl>(script, "m_uiRedBagTable").m_nCellHorizonCount = 1;
+                PrefabLists.Field<RENLABEXListControl>(script, "m_uiNoRedBagTable").m_nCellHorizonCount = 1;
             }
         }
     }

@@ -152,6 +152,7 @@ namespace GameServer
                 union.Notice = msg.note;
                 union.Head = NewUnionHead(msg.uninoName);
                 union.CreateTime = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+                union.RedPacketBox.Add(FoundingRedPacket(union));
                 union.Members.Add(Role);
                 m_server.Unions.Add(union);
                 Role.Union = union;

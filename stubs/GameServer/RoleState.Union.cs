@@ -59,6 +59,9 @@ namespace GameServer
         public message.UnionHeadInfo Head;
         /// <summary>The union's funds (its members' donations, less what its buildings and its dungeon cost).</summary>
         public int Money;
+        /// <summary>The union's red packets: its box of system packets to send, and those sent (GameSession.RedPacket.cs).</summary>
+        public readonly List<RedPacket> RedPacketBox = new List<RedPacket>();
+        public readonly List<RedPacket> RedPackets = new List<RedPacket>();
         /// <summary>The levels of the union's buildings (unionbuilding) that rose above 1.</summary>
         public readonly Dictionary<int, int> Buildings = new Dictionary<int, int>();
         /// <summary>Whether the chairman opened the union dungeon's current tier.</summary>

@@ -6,7 +6,7 @@ namespace Game.Tests
 {
     // The union's other windows from the function menu, played by a union's chairman (Player against the stand-in
     // server): the boss, salary, orders, instance, operating activity, wars, invasion, dragon vein, warehouse, auction,
-    // party and escort; a role in no union is refused the rows that the code checks.
+    // party, escort and red packets; a role in no union is refused the rows that the code checks.
     public class UnionWindowsTests : IClassFixture<Players>
     {
         const string Orders = Players.Ui + "ui_unionimburse_adventurewindow(Clone)/";
@@ -513,6 +513,36 @@ namespace Game.Tests
             UnionFundsTests.CloseFrame(bea);
 
             Assert.Contains(Warehouse + "bottomTipLabel  \"The union keeps here what its auctions did not sell.\"\n", warehouse);
+        }
+
+        [Fact]
+        public void AUnionsFoundingRedPacketGoesFromItsBoxToTheMembersWhoTakeAShareEach()
+        {
+            const string Window = Players.Ui + "ui_redbag_mainwindow(Clone)/";
+            const string Opened = Players.Ui + "ui_redbag_worldwindow(Clone)/";
+            const string Box = Window + "m_uiRedBagTable/redbag_main_storagemodel(Clone)/";
+            PlayerRun red = UnionFundsTests.Chairman(m_players, "red", "Lanterns");
+            int silver = m_players.Role("red").Count(50000001);
+            Players.OpenFunction(red, 79000055, "/unionmain_activitymodel(Clone)/m_uiLabelTitle  \"Red packets\"\n");
+            red.Click(Players.Ui + "ui_union_mainwindow(Clone)/m_uiActivityTable/unionmain_activitylistmodel(Clone)#2/m_uiTable/unionmain_activitymodel(Clone)/m_uiObjBoxCollider");
+            red.WaitFor(Window + "m_uiNullRedBag\n");
+            red.Click(Window + "m_uiRedBagWarehouse");
+            string box = red.WaitFor(Box + "m_uiRedBagNember  \"1000\"\n");
+            red.Click(Box + "m_uiRedEnvelopes");
+            red.WaitFor(Players.Ui + "ui_mainwindow(Clone)/m_aRedBag/mainwindow_redbag(Clone)/m_uiRedBagTypeName  \"Union packet\"\n");
+            // The box is empty now.
+            red.Click(Window + "m_uiOneKeySysPacketObj");
+            red.WaitFor(PvpWindowTests.Notice("The box holds no red packet."));
+            red.Click(Window + "m_uiGetRedBag");
+            red.Click(Window + "m_uiRedBagReceiveTable/redbag_main_listmodel(Clone)/m_uiRedBagButton");
+            string opened = red.WaitFor(Opened + "m_uiMyRedBagNember  \"200\"\n");
+            Close(red, Opened + "m_uiClose", Opened);
+            Close(red, Window + "m_uiClose", Window);
+            UnionFundsTests.CloseFrame(red);
+
+            Assert.Contains(Box + "m_uiLeaveMessage  \"A red packet for the union's founding.\"\n", box);
+            Assert.Contains(Opened + "m_uiRedBagNember  \"1/5\"\n", opened);
+            Assert.Equal(silver + 200, m_players.Role("red").Count(50000001));
         }
 
         [Fact]

@@ -2,8 +2,8 @@
 // SDK behind it (sign-in, payment, web pages), which are not rebuilt. It answers as such an SDK answers, by
 // UnitySendMessage to the object the game names for it (AndroidFunctionLinker), a frame after the call: Init
 // succeeds; Login and ChangeAccount sign in this machine's account (the environment's USER); Pay answers unpaid, as
-// no payment is made here; every other call (OpenWeb, YSDKImmersiveIconApiPerform...) is logged and answers the
-// default value.
+// no payment is made here; GetPid and GetGid answer no channel ("-1"); every other call (OpenWeb,
+// YSDKImmersiveIconApiPerform...) is logged and answers the default value.
 using System;
 using System.Collections;
 
@@ -47,6 +47,11 @@ namespace UnityEngine
 		public override T Call<T>(string methodName, params object[] args)
 		{
 			Debug.Log("Android activity: " + methodName + "(" + string.Join(", ", args) + ")");
+			if (methodName == "GetPid" || methodName == "GetGid")
+			{
+				// No platform channel or game: "-1", as the game takes a missing one.
+				return (T)(object)"-1";
+			}
 			return default(T);
 		}
 

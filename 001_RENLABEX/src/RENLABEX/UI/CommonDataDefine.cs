@@ -920,8 +920,8 @@ namespace RENLABEX.Ui
     {
         E_Receive = 0,       // 待领取
         E_Warehouse = 1,         // 仓库
-        ReceiveRedBag = 2,
-        StorageRedBag = 3,
+        ReceiveRedBag = E_Receive,
+        StorageRedBag = E_Warehouse,
     }
     public enum EnumUseType
     {
