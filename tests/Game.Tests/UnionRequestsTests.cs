@@ -228,6 +228,55 @@ namespace Game.Tests
             Assert.Empty(m_players.Role("ann").Union.Jobs);
         }
         [Fact]
+        public void TheUnionChatsVoiceSettingsMakeAMemberASpeakerAndCallTheMembers()
+        {
+            const string Chat = Players.Ui + "ui_bigchatwindow(Clone)/";
+            const string Voice = Players.Ui + "ui_wheatsequencewindow(Clone)/";
+            const string Row = Voice + "renlabexListControl/wheatsequencewindow_listmodel(Clone)";
+            PlayerRun ann = UnionFundsTests.Chairman(m_players, "ann", "Knights");
+            PlayerRun bob = Member(m_players, ann, "Knights", "bob");
+            string bobName = m_players.Role("bob").Info.roleName;
+            ann.Click(Players.Ui + "ui_littlechatwindow(Clone)/m_objOpenBigChat");
+            ann.Click(Chat + "ChannelFamily/m_uiToggleChoose");
+            ann.Click(Chat + "topVoicePanel/settingBtn");
+            string members = ann.WaitFor(Row + "/nameLabel  \"" + bobName + "\"\n");
+            ann.Click(Players.RowOf(members, Row, "/nameLabel  \"" + bobName + "\"") + "/setAnchorBtn");
+            ann.WaitFor(Voice + "anchorInfoLabel  \"Speakers: 1/3\"\n");
+            ann.Click(Voice + "saveBtn");
+            bob.WaitFor(Ask + "m_UILabelMsgContent  \"You speak in the union's voice room now. Open the microphone and join it?\"\n");
+            bob.Click(Ask + "m_objRightBtn");
+            ann.Click(Voice + "conveneBtn");
+            bob.WaitFor(Ask + "m_UILabelMsgContent  \"" + m_players.Role("ann").Info.roleName + " calls you into the union's voice room. Join it?\"\n");
+            bob.Click(Ask + "m_objLeftBtn");
+            ann.Click(Voice + "closeBtn");
+            ann.Click(Chat + "m_objCloseBtn");
+            ann.WaitFor(screen => !screen.Contains(Voice), "the voice settings closed");
+
+            Assert.Equal(new[] { m_players.Role("bob") }, m_players.Role("ann").Union.VoiceSpeakers);
+        }
+        [Fact]
+        public void TheChairmanRenamesTheUnionForAUnionRenameCard()
+        {
+            const string Rename = Players.Ui + "ui_changenamewindow(Clone)/";
+            PlayerRun gil = UnionFundsTests.Chairman(m_players, "gil", "Wardens");
+            Players.OpenFunction(gil, 79000055, Main + "m_uiBasicInfoPanel/m_ChangeNameBtn\n");
+            gil.Click(Main + "m_uiBasicInfoPanel/m_ChangeNameBtn");
+            gil.Click(Rename + "OKBtn");
+            gil.WaitFor(Players.Notice + "  \"You need a Union Rename Card.\"\n");
+            m_players.Server.SessionOf("gil").GiveItem(50000202, 1);
+            gil.Type("type " + Rename + "NameInput " + m_players.Role("gil").Union.Name + "\n");
+            gil.ClickUntil(Rename + "OKBtn", Players.Notice + "  \"That is the union's name already.\"\n");
+            gil.Type("type " + Rename + "NameInput Rangers\n");
+            gil.Click(Rename + "OKBtn");
+            gil.WaitFor(Ask + "m_UILabelMsgContent  \"Rename the union Rangers?\"\n");
+            gil.Click(Ask + "m_objRightBtn");
+            gil.WaitFor(Main + "m_uiBasicInfoPanel/m_uiLabelUnionName  \"Rangers\"\n");
+            UnionFundsTests.CloseFrame(gil);
+
+            Assert.Equal("Rangers", m_players.Role("gil").Union.Name);
+            Assert.Equal(0, m_players.Role("gil").Count(50000202));
+        }
+        [Fact]
         public void TheEscortsCartWindowsGoldCartWantsItsScrollWhichARoleWithoutItLacks()
         {
             const string Team = Players.Ui + "ui_union_escortteamwindow(Clone)/";
