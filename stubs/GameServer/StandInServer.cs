@@ -33,6 +33,8 @@ namespace GameServer
         public readonly AntiqueDealer AntiqueDealer = new AntiqueDealer();
         /// <summary>The treasure hunt's sign-up and line.</summary>
         public readonly RaidersHunt RaidersHunt = new RaidersHunt();
+        /// <summary>The draw-card rounds.</summary>
+        public readonly LuckCar LuckCar = new LuckCar();
         /// <summary>The fights between roles: who waits for one, and the fights under way.</summary>
         public readonly Arena Arena = new Arena();
         /// <summary>The teams and unions, and one lock for what two sessions change on each other's roles.</summary>
@@ -159,6 +161,22 @@ namespace GameServer
                     }
                 }
                 return roles;
+            }
+        }
+
+        /// <summary>
+        /// The console's "open ACTIVITY": what the server does at its own hour happens now. "luckcar" ends the draw-card
+        /// round's buying (it is settled). False for another name.
+        /// </summary>
+        public bool Open(string activity)
+        {
+            switch (activity)
+            {
+                case "luckcar":
+                    LuckCar.EndBuying();
+                    return true;
+                default:
+                    return false;
             }
         }
 

@@ -250,6 +250,31 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AHairpinGivenWithWordsReachesTheFriendAsAGiftMailWhoseThanksTakeItAndReachTheGiver()
+        {
+            const string Gifts = Ui + "ui_giftsendwindow(Clone)/";
+            const string Received = Ui + "ui_giftreceivewindow(Clone)/";
+            // Friends of their own: the gift's charm would count in the rose's test.
+            FriendsWhoLoveEachOther("hal", "ivy");
+            PlayerRun[] mates = { m_players.InWorld("hal"), m_players.InWorld("ivy") };
+            m_players.Server.SessionOf("hal").GiveItem(30330006, 1);
+            Players.OpenFunction(mates[0], 79033008, Gifts + "stuffItemToggle");
+            mates[0].Type("click " + Gifts + "stuffItemToggle\nframes 30\ntype " + Gifts + "messageInput For you\nclick " + Gifts + "buyNormalBtn\n");
+            mates[0].WaitFor(Ui + "ui_commontooltipitemwindow(Clone)/RightBtnClick");
+            mates[0].Type("click " + Ui + "ui_commontooltipitemwindow(Clone)/RightBtnClick\nframes 30\nclick " + Gifts + "closeBtn\n");
+            mates[1].WaitFor(Ui + "ui_mainwindow(Clone)/m_objGiftPoint/mainwindow_giftreceive(Clone)/m_aNoticeCount  \"1\"");
+            mates[1].Click(Ui + "ui_mainwindow(Clone)/m_objGiftPoint/mainwindow_giftreceive(Clone)");
+            string gift = mates[1].WaitFor(Received + "m_btnThank");
+            mates[1].Type("type " + Received + "m_uiThankTalk Lovely\nclick " + Received + "m_btnThank\n");
+            mates[1].WaitFor(screen => !screen.Contains(Received) && m_players.Role("ivy").Count(30330006) == 1, "the gift taken");
+
+            Assert.Contains(Received + "m_uiPayOutGiftPlayerName  \"" + Name("hal") + "\"", gift);
+            Assert.Contains(Received + "m_uiPayOutTalk  \"For you\"", gift);
+            Assert.Equal(0, m_players.Role("hal").Count(30330006));
+            Assert.Contains(m_players.Role("hal").Mails, mail => mail.mailContentParm.Count == 2 && mail.mailContentParm[1].context == "Lovely");
+        }
+
+        [Fact]
         public void TheFriendWindowsGiftGivesARoseFromTheBagToTheFriendChosen()
         {
             const string Gifts = Ui + "ui_friend_giftswindow(Clone)/";

@@ -635,7 +635,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void DrawCardsGoIntoTheRoundsPoolFromTheBag()
+        public void DrawCardsGoIntoTheRoundsPoolFromTheBagAndTheSettledRoundsWinnerTakesIt()
         {
             const string Bag = Players.Ui + "ui_backpack_mainwindow(Clone)";
             const string Tips = "UI Root 2dUI High/2dUI High Camera/ui_comparewindow(Clone)/trsTips/ui_commonitemtipswindow(Clone)";
@@ -665,13 +665,26 @@ namespace Game.Tests
             dora.WaitFor("commonnoticewindow_barea_itemtips(Clone)/m_ulableTxt  \"No draw cards to use this round.\"\n");
             dora.Click(Window + "/m_uiBtnClose");
             dora.WaitFor(screen => !screen.Contains(Window + "\n"), "the round's window closed");
+            // The round's buying ends (the console's "open luckcar"): settled, its one entrant wins the pool and takes it (10032 -> 189, 10033).
+            int silver = m_players.Role("dora").Coin(2);
+            m_players.Server.Open("luckcar");
+            dora.Click(Bag + "/m_aListControl/backpackwindow_itemmodel(Clone)/OnSelected");
+            dora.Click(Tips + "/m_uiTableMidRightBtnGroup/itemtips_detail_buttonmodel(Clone)/m_uiClickToggle");
+            string settled = dora.WaitFor(Window + "/m_uiGetRewardBtn\n");
+            dora.Click(Window + "/m_uiGetRewardBtn");
+            dora.WaitFor(Window + "/m_uiCurTrancheLCardUseL  \"1000 silver taken\"\n");
+            dora.Click(Window + "/m_uiBtnClose");
+            dora.WaitFor(screen => !screen.Contains(Window + "\n"), "the round's window closed");
             dora.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/CloseWindow");
             dora.WaitFor(screen => !screen.Contains(Bag + "\n"), "the bag closed");
 
             Assert.Contains(Window + "/m_uiCurTrancheLCardUseL  \"Used this round: 0/10\"\n", round);
             Assert.Contains(Window + "/m_uiOneTicketAddDiamondL  \"Each card adds 100 to the pool\"\n", round);
             Assert.Equal(1, m_players.Role("dora").Count(Card));
-            Assert.Equal(10, m_players.Role("dora").YlylcdCardsUsed);
+            Assert.Equal(10, m_players.Server.LuckCar.Cards(m_players.Role("dora").Info.roleId));
+            Assert.Contains(Window + "/m_uiNumLCardL  \"This round: Prize 1\"\n", settled);
+            Assert.Contains(Window + "/m_uiFirstPriceRoleL  \"Local " + m_players.Role("dora").Info.roleName + "\"\n", settled);
+            Assert.Equal(silver + 1000, m_players.Role("dora").Coin(2));
         }
     }
 }
