@@ -88,6 +88,22 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void InstanceListsRegionTokenIsTakenAndATakeWhileItsTimeRunsGivesTheNotice()
+        {
+            const string List = Players.Ui + "ui_copyselectwindow(Clone)";
+            PlayerRun tok = m_players.InWorld("tok");
+
+            Players.OpenFunction(tok, 79000021, List + "/theNoticeLabel  \"Take 1 token every 30 min\"\n");
+            tok.Click(List + "/theGetBtn");
+            string taken = tok.WaitFor(List + "/theNoticeLabel  \"Next token in 29:");
+            tok.Click(List + "/theGetBtn");
+            tok.WaitFor(Players.Notice + "  \"The next token is not ready yet.\"\n");
+
+            Assert.Contains(List + "/thePassword/m_LabelNumber  \"1\"\n", taken);
+            Assert.Equal(1, m_players.Role("tok").Count(GameSession.RegionToken));
+        }
+
+        [Fact]
         public void AdventurePickerCardOpensItsFunctionAndALockedCardGivesItsLevel()
         {
             const string Picker = Players.Ui + "ui_adventureselectwindow(Clone)";
@@ -250,6 +266,38 @@ namespace Game.Tests
             Assert.Equal(50800171, role.TreasureMapPieces[0]);
             Assert.Equal(0, role.Count(50800171));
             Assert.Equal(0, role.Count(GameSession.TreasureClue));
+        }
+
+        [Fact]
+        public void TreasureMapWholeGivesItsRewardAndStartsAgainAndAPieceMissingGivesTheNotice()
+        {
+            const string Map = Players.Ui + "ui_treasuremap_mainwindow(Clone)";
+            PlayerRun tmr = m_players.InWorld("tmr");
+            RoleState role = m_players.Role("tmr");
+            int pouches = role.Count(RoleState.SilverPouch);
+            foreach (int piece in new[] { 50800171, 50800172, 50800173 })
+            {
+                m_players.Server.SessionOf("tmr").GiveItem(piece, 1);
+            }
+
+            Players.OpenFunction(tmr, 79000227, Map + "/m_allTheRewardInfo0/m_LabelName  \"Silver pouch\"\n");
+            for (int i = 0; i < 2; i++)
+            {
+                tmr.Click(Map + "/m_arrDebris" + i + "/m_uiBtnRecover");
+                tmr.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objLeftBtn");
+                tmr.WaitFor(screen => role.TreasureMapPieces.Count == i + 1, "the piece on the map");
+            }
+            tmr.Click(Map + "/m_uiBtnGetBtn");
+            tmr.WaitFor(Players.Notice + "  \"Put every piece on the map first.\"\n");
+            tmr.Click(Map + "/m_arrDebris2/m_uiBtnRecover");
+            tmr.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objLeftBtn");
+            // The map whole shows without its grid of pieces.
+            tmr.WaitFor(screen => role.TreasureMapPieces.Count == 3 && !screen.Contains(Map + "/m_uiTreasureMapMesh\n"), "the map whole");
+            tmr.Click(Map + "/m_uiBtnGetBtn");
+            tmr.WaitFor(Map + "/m_uiFinishCount  \"Maps finished: 1\"\n");
+
+            Assert.Empty(role.TreasureMapPieces);
+            Assert.Equal(pouches + 1, role.Count(RoleState.SilverPouch));
         }
 
         /// <summary>The treasure's close steps back from its check to the list, and closes the window from there.</summary>
@@ -495,8 +543,9 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// A dragon team formed by the leader under its name, two roles that found it respond, the leader starts it and its
-        /// join part opens its window (744); the players of the leader and the two.
+        /// A dragon team formed by the leader under its name, two roles that found it respond, the first urges the leader
+        /// (759 -> 761: the leader's closed window opens again), the leader starts it and its join part opens its window
+        /// (744); the players of the leader and the two.
         /// </summary>
         PlayerRun[] StartedDragonTeam(string leader, string name, string first, string second)
         {
@@ -516,9 +565,52 @@ namespace Game.Tests
                 member.WaitFor(screen => !screen.Contains(Platform + "\n"), "the platform closed");
             }
             runs[0].WaitFor(Create + "/m_ResponseNum  \"2/2\"\n");
+            runs[0].Click(Create + "/m_CloseBtn");
+            runs[0].WaitFor(screen => !screen.Contains(Create + "\n"), "the window closed");
+            Players.OpenFunction(runs[1], 79003015, Create + "/m_UrgeLeaderCreateBtn\n");
+            runs[1].Click(Create + "/m_UrgeLeaderCreateBtn");
+            runs[1].Click(Create + "/m_CloseBtn");
             runs[0].Click(Create + "/m_ConfirmCreateBtn");
             runs[0].Click(Create + "/m_JoinDragonTeamObj/m_JoinDragonTeamBtn");
             return runs;
+        }
+
+        [Fact]
+        public void DragonTeamsOneKeyInviteMakesItsLeadersTeamAndAMemberThatLeavesAppliesToIt()
+        {
+            const string Window = Players.Ui + "ui_dragongroup_mainwindow(Clone)";
+            const string Event = Players.Ui + "ui_neweventnoticewindow(Clone)/m_uiTanleIntermediate/neweventnoticewindow_model(Clone)";
+            const string Nearby = Players.Ui + "ui_teamplatform_mainwindow(Clone)/m_aTeamTable/teamplatformmain_teamlistmodel(Clone)";
+            const string Applies = Players.Ui + "ui_teamplatform_applywindow(Clone)";
+            PlayerRun[] runs = StartedDragonTeam("dka", "Kites", "dke", "dki");
+            RoleState leader = m_players.Role("dka");
+            RoleState dki = m_players.Role("dki");
+            // The members page's one-key invite (1536) makes the leader's team (53) and invites the members (169, 57).
+            runs[0].Click(Window + "/TeamRoleListTab");
+            runs[0].Click(Window + "/TeamRoleList/m_uiInviteTeamBtn");
+            runs[1].Click(Event);
+            runs[1].Click(Players.Ui + "ui_inviteteamwindow(Clone)/m_UITableInviteList/inviteteamwindow_invitemodel(Clone)/OnClickAgree");
+            runs[1].WaitFor(Players.Notice + "  \"You joined the team " + leader.Info.roleName + ".\"\n");
+            // The other leaves the dragon team from its members page (795 -> 835: its window closes).
+            Players.OpenFunction(runs[2], 79003015, Window + "/TeamRoleListTab\n");
+            runs[2].Click(Window + "/TeamRoleListTab");
+            runs[2].Click(Window + "/TeamRoleList/m_uiExitTeamBtn");
+            runs[2].WaitFor(Players.Ui + "ui_commontooltipwindow(Clone)/m_UILabelMsgContent  \"Leave the dragon team?\"\n");
+            runs[2].Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
+            runs[2].WaitFor(screen => !screen.Contains(Window + "\n") && dki.DragonTeam == null, "the team left");
+            // It applies to the leader's team nearby (59 -> 168, 60); the leader clears the applications at one key (99).
+            runs[2].Click(Players.Ui + "ui_mainleftlistwindow(Clone)/m_uiToggleTeam");
+            runs[2].Click(Players.Ui + "ui_teamplatform_mainwindow(Clone)/m_NearTeamToggle");
+            string nearby = runs[2].WaitFor(Nearby + "/m_aTeamCaptainNameLabel  \"" + leader.Info.roleName + "\"\n");
+            runs[2].Click(Players.RowOf(nearby, Nearby, "/m_aTeamCaptainNameLabel  \"" + leader.Info.roleName + "\"") + "/OnClickApplyForTeam");
+            runs[0].WaitFor(screen => leader.Team.Applies.Contains(dki), "the application");
+            runs[0].Click(Event);
+            runs[0].WaitFor(Applies + "/m_UITableApplyList/teamplatformapply_applymodel(Clone)/m_UILabelNameStr  \"" + dki.Info.roleName + "\"\n");
+            runs[0].Click(Applies + "/ClickClearAll");
+            runs[0].WaitFor(screen => leader.Team.Applies.Count == 0, "the applications cleared");
+
+            Assert.Equal(new[] { leader, m_players.Role("dke") }, leader.Team.Members);
+            Assert.Equal(new[] { m_players.Role("dke") }, leader.DragonTeam.Responders);
         }
 
         [Fact]
