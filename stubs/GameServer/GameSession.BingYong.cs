@@ -1,6 +1,8 @@
 // Stand-in of the game's servers: the mercenaries (by_basics, their levels by_strengthen). Each by_basics row is sent on
-// entering the world (SResponseBingYongInfoMsg2502; the client never asks) at the role's level of it, a new role's its
-// Initial_level (the stand-in's rule, so that a new role can raise it); a level-up (CBingYongUpLevelMsg2505) takes the
+// entering the world (SResponseBingYongInfoMsg2502; the client never asks) at the role's level of it: a new role's its
+// Initial_level where it has no unlocking_condition (the stand-in's rule, so that a new role can raise one), else 0, locked
+// until an unlock (CBingYongUnlockMsg2503) takes that condition's items and gives it its Initial_level
+// (SBingYongUnlockMsg2504); a level-up (CBingYongUpLevelMsg2505) takes the
 // items of its level's by_lvlup_consume and gives it the level's down_id (SBingYongUpLevelResultMsg2506); else refused. A
 // mercenary is sent out (CBingYongExpeditionMsg2511 -> SBingYongExpeditionResultMsg2512; 2502's expeditionId), and the
 // property window lists each one's properties (CBingYongPropMsg2513 -> SBingYongPropResultMsg2514).
@@ -15,7 +17,20 @@ namespace GameServer
         int BingYongLevel(Dictionary<string, string> row)
         {
             int level;
-            return Role.BingYongLevels.TryGetValue(Tables.Int(row, "id"), out level) ? level : Tables.Int(row, "Initial_level");
+            return Role.BingYongLevels.TryGetValue(Tables.Int(row, "id"), out level) ? level
+                : Cell(row, "unlocking_condition").Length == 0 ? Tables.Int(row, "Initial_level") : 0;
+        }
+
+        /// <summary>A locked mercenary (level 0) is unlocked for its unlocking_condition's items, at its Initial_level; else refused.</summary>
+        void OnBingYongUnlock(CBingYongUnlockMsg2503 msg)
+        {
+            Dictionary<string, string> row = Tables.Row("by_basics", msg.id);
+            var ret = new SBingYongUnlockMsg2504 { id = msg.id, result = row != null && BingYongLevel(row) == 0 && TakeItems(Tables.Costs(Cell(row, "unlocking_condition"))) };
+            if (ret.result)
+            {
+                Role.BingYongLevels[msg.id] = Tables.Int(row, "Initial_level");
+            }
+            Send(2504, ret);
         }
 
         void EnteredBingYong()

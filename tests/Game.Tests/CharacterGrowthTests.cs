@@ -705,6 +705,38 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ALockedMercenaryIsUnlockedForItsConditionsItemsAndTooFewGiveTheNotice()
+        {
+            const string Window = "ui_bingyong_detailswindow(Clone)";
+            const string Row = Window + "/m_iBingYongListPanel/m_curveListPanel/m_BezierPointParent/bingyongmainwindow_leftmodel(Clone)";
+            const string Unlock = "ui_bingyong_unlockwindow(Clone)";
+            PlayerRun una = m_players.InWorld("una");
+            RoleState role = m_players.Role("una");
+            // The first mercenary is the role's; the second, with an unlocking_condition, is locked (its level 0: no level shown).
+            string screen = Players.OpenFunction(una, 79000241, Row + "/m_uiBingYongName  \"Shadow Archer\"\n");
+            una.Click(Window + "/m_UiBingYongTrainPanel/m_uiLvUpBtn");
+            una.WaitFor(shown => role.Count(RoleState.StrengthenStone) == 2, "the first raised for three stones");
+            una.Click(Row + "#2/m_uiButton");
+            string locked = una.WaitFor(Window + "/m_bingYongName  \"Shadow Archer\"\n");
+            una.Click(Window + "/m_bingYongActiveBtn");
+            string window = una.WaitFor(Unlock + "/m_uiTableItem/commonitem_currencysmallmodel(Clone)/m_LabelNumber  \"3\"\n");
+            // Its three stones, with two held: the code's notice, nothing sent.
+            una.Click(Unlock + "/m_uiUnclockButton");
+            una.WaitFor(Notice("Not enough materials."));
+            Assert.False(role.BingYongLevels.ContainsKey(2));
+            m_players.Server.SessionOf("una").GiveItem(RoleState.StrengthenStone, 1);
+            una.ClickUntil(Unlock + "/m_uiUnclockButton", Window + "/m_UiBingYongTrainPanel/m_uiBingYongLevel  \"Level 1\"\n");
+            una.WaitFor(shown => role.BingYongLevels.ContainsKey(2), "the archer unlocked");
+            una.Click(Window + "/m_uiBackBtn");
+
+            Assert.Equal(2, screen.Split(Row + "/m_uiBiongYongLV").Length);
+            Assert.Contains(Unlock + "/m_uiTableProp/bingyongdetailswindow_propertymodel(Clone)/propertyValue  \"40\"\n", window);
+            Assert.Contains(Window + "/m_bingYongActiveBtn\n", locked);
+            Assert.Equal(1, role.BingYongLevels[2]);
+            Assert.Equal(0, role.Count(RoleState.StrengthenStone));
+        }
+
+        [Fact]
         public void PetDispatchSendsTheRolesPetOutAndAMissionAboveItsLevelGivesTheNotice()
         {
             const string Window = "ui_petdispatchwindow(Clone)";

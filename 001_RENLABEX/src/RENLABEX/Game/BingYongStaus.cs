@@ -8,10 +8,10 @@ namespace RENLABEX.Game
         UnActive = 0,
         Active = 1,
         Use = 2,
-        Expedition = 3,
-        Lock = 4,
-        Unuse = 5,
-        EN_UnLock_Equiped = 6,
-        EN_Lock = 7,
+        Expedition = Use,
+        Lock = UnActive,
+        Unuse = UnActive,
+        EN_UnLock_Equiped = Use,
+        EN_Lock = UnActive,
     }
 }
