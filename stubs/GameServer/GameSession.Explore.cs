@@ -8,7 +8,9 @@
 // (CTriggerOrganMsg145, World): its event (409), its drop in the bag, the result (80), the places gone and the end (893,
 // SExploreEndMsg687), whose return (CConfirmExChangeMapResultMsg688, result 2) takes the role to town. The master shows a
 // hidden place once a minute (CRequestFengShuiHelpMsg887 -> SFengShuiHelpResultMsg888); a cancel (CCancelExploreMsg81)
-// ends the exploration.
+// ends the exploration. A place whose event is shared (its share) is, once reached, a shared boss for every role
+// (SUpdateExploreBossInfoMsg920), for its exsit_time (seconds) and share_times goes: one (CSelectExploreBossMsg889 ->
+// SSelectExploreBossResultMsg890, 886 and 893) takes the role to its place, which gives its drop again.
 using System;
 using System.Collections.Generic;
 using message;
@@ -28,6 +30,15 @@ namespace GameServer
             public bool Hidden;
         }
 
+        public class ExploreBoss
+        {
+            public string Id;
+            public ExplorePoint Point;
+            public string Creator;
+            public int Left;
+            public DateTime End;
+        }
+
         public const int ExploreOrganModel = 93000010;
         public const int ExploreHelpSeconds = 60;
 
@@ -35,6 +46,7 @@ namespace GameServer
         {
             new ExplorePoint { MapId = 1001, SpriteId = 900101, EventId = 95000001, NameId = 90930431, X = 80, Y = 20 },
             new ExplorePoint { MapId = 1001, SpriteId = 900102, EventId = 95000002, NameId = 90930432, X = 20, Y = 80, Hidden = true },
+            new ExplorePoint { MapId = 1001, SpriteId = 900103, EventId = 95000003, NameId = 90930438, X = 80, Y = 80 },
         };
 
         static List<ExplorePoint> ExplorePointsOf(int mapId)
@@ -64,7 +76,47 @@ namespace GameServer
             ret.exploreInfo.worldId = Role.ExploreWorldId;
             ret.exploreInfo.areaOrganId.AddRange(Role.ExploreShown.Keys);
             ret.exploreInfo.currAreaOrganId = Role.ExploreAim;
+            lock (m_server.SocialLock)
+            {
+                ret.exploreBoss.AddRange(m_server.ExploreBosses.FindAll(b => b.Left > 0 && b.End > DateTime.UtcNow).ConvertAll(BossInfo));
+            }
             Send(886, ret);
+        }
+
+        static ExploreBossInfo BossInfo(ExploreBoss boss)
+        {
+            var info = new ExploreBossInfo();
+            info.eventUUId = boss.Id;
+            info.eventId = boss.Point.EventId;
+            info.eventQuality = Tables.Int(Tables.Row("worldexplore_event", boss.Point.EventId), "event_quality");
+            info.lastTime = Math.Max(0, (int)(boss.End - DateTime.UtcNow).TotalSeconds);
+            info.lastCount = boss.Left;
+            info.createName = boss.Creator;
+            info.eventWorldId = boss.Point.MapId;
+            return info;
+        }
+
+        /// <summary>A shared boss's change, told to every role played now.</summary>
+        void SendBossToAll(ExploreBoss boss)
+        {
+            var update = new SUpdateExploreBossInfoMsg920();
+            update.updateType = 1;
+            update.bossInfo = BossInfo(boss);
+            SendToEach(m_server.Online(), 920, update);
+        }
+
+        void ShowExplorePoint(ExplorePoint point)
+        {
+            var organ = new BOrganEnterMsg90();
+            organ.id = point.SpriteId;
+            organ.modelId = ExploreOrganModel;
+            organ.curPos = new Vector3Msg();
+            organ.curPos.x = point.X;
+            organ.curPos.y = point.Y;
+            organ.curPos.z = -10000;
+            organ.currState = 3;
+            organ.useType = 1;
+            Send(90, organ);
         }
 
         void OnStartExplore(CStartExploreMsg402 msg)
@@ -89,16 +141,7 @@ namespace GameServer
                 foreach (ExplorePoint point in ExplorePointsOf(Role.MapId))
                 {
                     Role.ExploreShown[point.SpriteId] = point.Hidden ? -1 : 0;
-                    var organ = new BOrganEnterMsg90();
-                    organ.id = point.SpriteId;
-                    organ.modelId = ExploreOrganModel;
-                    organ.curPos = new Vector3Msg();
-                    organ.curPos.x = point.X;
-                    organ.curPos.y = point.Y;
-                    organ.curPos.z = -10000;
-                    organ.currState = 3;
-                    organ.useType = 1;
-                    Send(90, organ);
+                    ShowExplorePoint(point);
                 }
             }
             Send(403, ret);
@@ -187,6 +230,20 @@ namespace GameServer
             {
                 GiveItem(int.Parse(drop), 1);
             }
+            if (Role.ExploreBoss == null && Tables.Int(place, "share") == 1)
+            {
+                var boss = new ExploreBoss();
+                boss.Point = point;
+                boss.Creator = Role.Info.roleName;
+                boss.Left = Tables.Int(place, "share_times");
+                boss.End = DateTime.UtcNow.AddSeconds(Tables.Int(place, "exsit_time"));
+                lock (m_server.SocialLock)
+                {
+                    boss.Id = "explore" + (m_server.ExploreBosses.Count + 1);
+                    m_server.ExploreBosses.Add(boss);
+                }
+                SendBossToAll(boss);
+            }
             var result = new BExploreResultMsg80();
             result.result = true;
             Send(80, result);
@@ -205,6 +262,7 @@ namespace GameServer
             Role.ExploreShown.Clear();
             Role.ExploreState = 0;
             Role.ExploreAim = 0;
+            Role.ExploreBoss = null;
             SendExploreState();
         }
 
@@ -243,6 +301,46 @@ namespace GameServer
             }
             ret.lastHelpTime = ExploreHelpLeft();
             Send(888, ret);
+        }
+
+        /// <summary>A shared boss with time and goes left, chosen by a role not exploring: one go less, and the role is
+        /// on its way to its place.</summary>
+        void OnSelectExploreBoss(CSelectExploreBossMsg889 msg)
+        {
+            if (Role == null)
+            {
+                return;
+            }
+            ExploreBoss boss;
+            lock (m_server.SocialLock)
+            {
+                boss = m_server.ExploreBosses.Find(b => b.Id == msg.eventUUId && b.Left > 0 && b.End > DateTime.UtcNow);
+                if (boss != null && Role.ExploreState == 0)
+                {
+                    boss.Left--;
+                }
+            }
+            var ret = new SSelectExploreBossResultMsg890();
+            ret.result = boss != null && Role.ExploreState == 0;
+            if (ret.result)
+            {
+                Role.ExploreBoss = boss.Id;
+                Role.ExploreState = 2;
+                Role.ExploreWorldId = boss.Point.MapId;
+                Role.ExploreShown[boss.Point.SpriteId] = 0;
+                Role.ExploreAim = boss.Point.SpriteId;
+                if (Role.MapId == boss.Point.MapId)
+                {
+                    ShowExplorePoint(boss.Point);
+                }
+                SendBossToAll(boss);
+            }
+            Send(890, ret);
+            if (ret.result)
+            {
+                OnRequestExploreInfo(null);
+                SendExploreState();
+            }
         }
     }
 }

@@ -45,6 +45,8 @@ namespace GameServer
         public readonly Dictionary<int, int> FestivalVotes = new Dictionary<int, int>();
         /// <summary>The operate window's group buys: how many all roles bought of each, by id, under SocialLock.</summary>
         public readonly Dictionary<int, int> GroupBuys = new Dictionary<int, int>();
+        /// <summary>The explorations' shared bosses (GameSession.Explore), under SocialLock.</summary>
+        public readonly List<GameSession.ExploreBoss> ExploreBosses = new List<GameSession.ExploreBoss>();
         /// <summary>The confession wall's posts of every role, newest last.</summary>
         public readonly List<message.LoveContent> Confessions = new List<message.LoveContent>();
 

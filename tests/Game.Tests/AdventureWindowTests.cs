@@ -424,7 +424,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ExplorationWithACompassShowsItsPlacesTheMastersHiddenOneAndThePlaceReachedGivesItsDropAndNoCompassGivesTheNotice()
+        public void ExplorationWithACompassShowsItsPlacesTheMastersHiddenOneAndTheSharedPlaceReachedGivesItsDropToItsGoesAndNoCompassGivesTheNotice()
         {
             const string Page = Players.Ui + "ui_chapter_new(Clone)/rightHook/chapter_model1(Clone)";
             const string Map = Players.Ui + "ui_dianxuemapwindow(Clone)";
@@ -448,14 +448,23 @@ namespace Game.Tests
             string places = exp.WaitFor(Place + "/m_lFindAcupointAreaOrganName  \"the old well\"\n");
             exp.Click(Map + "/OnClickFengshuiHelp");
             exp.WaitFor(Place + "/m_lFindAcupointAreaOrganName  \"the willow grove\"\n");
-            exp.Click(Place + "/m_lFindAcupointAreaOrganBox");
-            exp.WaitFor(Box + "/m_UILabelMsgContent  \"Go to the old well?\"\n");
+            exp.Click(Place + "#3/m_lFindAcupointAreaOrganBox");
+            exp.WaitFor(Box + "/m_UILabelMsgContent  \"Go to the old tomb?\"\n");
             exp.Click(Box + "/m_objRightBtn");
             exp.WaitFor(Box + "/m_UILabelMsgContent  \"The exploration is over. Return now?\"\n");
+            // The tomb's guardian is shared: the map opened again lists it, and a go takes the role there again.
+            exp.Click(Box + "/m_objRightBtn");
+            exp.Click(Page + "/findAcupoints0/clickObj");
+            exp.Click(Players.Ui + "ui_dianxuewindow_new(Clone)/mapItemTable/dianxuewindow_model_new(Clone)/mapClickObj");
+            exp.WaitFor(Map + "/shareBossTable/dianxuemapwindow_dianxueentrancemodle(Clone)/lastCountLabel  \"3/3\"\n");
+            exp.Click(Map + "/shareBossTable/dianxuemapwindow_dianxueentrancemodle(Clone)/OnClickItem");
+            exp.WaitFor(Players.Ui + "ui_dianxuesharewindow(Clone)/ownerLabel  \"" + role.Info.roleName + "\"\n");
+            exp.Click(Players.Ui + "ui_dianxuesharewindow(Clone)/OnClickGotoBtn");
+            exp.WaitFor(screen => role.Count(50800175) == 2 && screen.Contains(Box + "/m_UILabelMsgContent  \"The exploration is over. Return now?\"\n"), "the shared place reached");
 
             Assert.DoesNotContain(Place + "/m_lFindAcupointAreaOrganName  \"the willow grove\"\n", places);
-            Assert.Equal(1, role.Count(50800175));
             Assert.Equal(0, role.Count(50800185));
+            Assert.Equal(2, Assert.Single(m_players.Server.ExploreBosses).Left);
         }
 
         [Fact]
