@@ -188,7 +188,15 @@ namespace Player
             {
                 // The team window's own-team part carries its panel (the window takes it with GetComponent).
                 GameObject info = Field<GameObject>(script, "m_MyTeamInfoObj");
-                ViewPrefabs.AddWidgets(info, info.AddComponent<UiTeamInfoDesigner>(), 1, PrefabContent.NewChild);
+                UiTeamInfoDesigner team = info.AddComponent<UiTeamInfoDesigner>();
+                ViewPrefabs.AddWidgets(info, team, 1, PrefabContent.NewChild);
+                // A click area over each member's place, in the places' order (ModelAreaClick takes the member by its index).
+                foreach (UiTeamInfoDesigner.ST_MemberUiInfo member in team.m_arrMemberUiInfo)
+                {
+                    GameObject area = PrefabContent.NewChild(member.transMemberModelAttachment.parent.gameObject, "m_objModelClickArea");
+                    area.AddComponent<BoxCollider>();
+                    team.m_ltTransClickArea.Add(area.transform);
+                }
             }
             else if (script is UiMainChatAttachmentChoosePanel)
             {

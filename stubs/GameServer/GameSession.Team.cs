@@ -1,5 +1,5 @@
 // Stand-in of the game's servers: teams. A team created, an invitation passed on to the role invited, its answer (the
-// role joins and every member hears of it), and a member leaving.
+// role joins and every member hears of it), a member leaving, and the leader's kick of a member and hand-over of the lead.
 using System.Collections.Generic;
 using message;
 
@@ -9,6 +9,8 @@ namespace GameServer
     {
         /// <summary>The answer to an invitation of a role that is in a team already (SSendInviteJoinTeamResultMsg169.reason).</summary>
         const int InvitedInTeam = 1;
+        /// <summary>BQuitTeamMsg64's quitType of a member kicked out (E_TeamExit.KickedOut).</summary>
+        const int TeamKicked = 1;
 
         static TeamMemberInfo MemberInfoOf(RoleState role, TeamState team)
         {
@@ -199,6 +201,50 @@ namespace GameServer
                 }
             }
             SendToEach(members, 64, quit);
+        }
+
+        /// <summary>The member of the role's team that its leader names (null: the role leads no team, or names itself or none of it).</summary>
+        RoleState TeamMemberOfLeader(int spriteId)
+        {
+            TeamState team = Role.Team;
+            return team != null && team.Members[0] == Role ? team.Members.Find(m => m != Role && m.Info.roleId == spriteId) : null;
+        }
+
+        void OnKickTeamMember(CKickTeamMemberMsg73 msg)
+        {
+            // Every member hears of the kick (quitType 1), the member kicked too.
+            var quit = new BQuitTeamMsg64 { spriteId = msg.spriteId, quitType = TeamKicked };
+            List<RoleState> members;
+            lock (m_server.SocialLock)
+            {
+                RoleState member = TeamMemberOfLeader(msg.spriteId);
+                if (member == null)
+                {
+                    return;
+                }
+                members = new List<RoleState>(Role.Team.Members);
+                Role.Team.Members.Remove(member);
+                member.Team = null;
+            }
+            SendToEach(members, 64, quit);
+        }
+
+        void OnChangeTeamLeader(CChangeTeamLeaderMsg71 msg)
+        {
+            var changed = new BChangeTeamLeaderMsg72 { oldLeaderId = Role.Info.roleId, newLeaderId = msg.newLeaderId };
+            List<RoleState> members;
+            lock (m_server.SocialLock)
+            {
+                RoleState member = TeamMemberOfLeader(msg.newLeaderId);
+                if (member == null)
+                {
+                    return;
+                }
+                Role.Team.Members.Remove(member);
+                Role.Team.Members.Insert(0, member);
+                members = new List<RoleState>(Role.Team.Members);
+            }
+            SendToEach(members, 72, changed);
         }
     }
 }

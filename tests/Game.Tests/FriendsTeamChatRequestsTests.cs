@@ -157,6 +157,51 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheTeamWindowsMemberMenuHandsTheLeadOverAndTheNewLeaderKicksTheOldOneOut()
+        {
+            const string Hud = Ui + "ui_mainleftlistwindow(Clone)";
+            const string HudTeam = Hud + "/subPanelHook/mainleftlistwindow_teamlist(Clone)";
+            const string Platform = Ui + "ui_teamplatform_mainwindow(Clone)";
+            const string InviteRow = Ui + "ui_teamplatform_invitewindow(Clone)/m_tabelInfoList/teamplatforminvite_invitemodel(Clone)";
+            // The team window shows models: the menu and its box open on the high root.
+            const string Menu = "ui_interactioninfowindow(Clone)/m_uiTable/interactioninfo_button(Clone)";
+            const string Box = "UI Root 2dUI High/2dUI High Camera/ui_commontooltipwindow(Clone)/";
+            PlayerRun uma = m_players.InWorldAs("uma", "Uma", 1);
+            PlayerRun vic = m_players.InWorldAs("vic", "Vic", 1);
+            uma.Click(Hud + "/m_uiToggleTeam");
+            uma.Click(Platform + "/m_CreateTeamBtn");
+            uma.WaitFor(HudTeam + "/OnClickShowTeamListBtn\n");
+            uma.Click(Platform + "/m_closeBtn");
+            uma.Click(HudTeam + "/OnClickShowTeamListBtn");
+            uma.Click(Ui + "ui_teamplatform_invitewindow(Clone)/m_toggleInviteNearby");
+            uma.Click(Players.RowOf(uma.WaitFor(InviteRow + "/m_labelName  \"Vic\""), InviteRow, "/m_labelName  \"Vic\"") + "/m_inviteBtn");
+            uma.Click(Ui + "ui_teamplatform_invitewindow(Clone)/CloseWnd");
+            vic.Click(NewEvent);
+            vic.Click(Ui + "ui_inviteteamwindow(Clone)/m_UITableInviteList/inviteteamwindow_invitemodel(Clone)/OnClickAgree");
+            // Uma's own-team tab: Vic's place opens his menu, whose "Make leader" hands the lead over.
+            uma.Click(Hud + "/m_uiToggleTeam");
+            uma.Click(Platform + "/m_MyTeamToggle");
+            uma.WaitFor(Platform + "/m_MyTeamInfoObj/m_arrMemberUiInfo1/aMemberNameLabel  \"Vic\"");
+            uma.Click(Platform + "/m_MyTeamInfoObj/m_arrMemberUiInfo1/m_objModelClickArea");
+            uma.Click(Players.RowOf(uma.WaitFor(Menu + "/m_uiLabelButtonName  \"Make leader\""), "UI Root 2dUI High/2dUI High Camera/" + Menu, "/m_uiLabelButtonName  \"Make leader\"") + "/m_uiButton");
+            uma.WaitFor(Platform + "/m_MyTeamInfoObj/m_arrMemberUiInfo0/aMemberNameLabel  \"Vic\"");
+            uma.Click(Platform + "/m_closeBtn");
+            // Vic leads: Uma's place in his window opens the menu, whose kick is asked for and takes her out.
+            vic.Click(Hud + "/m_uiToggleTeam");
+            vic.Click(Platform + "/m_MyTeamToggle");
+            vic.WaitFor(Platform + "/m_MyTeamInfoObj/m_arrMemberUiInfo1/aMemberNameLabel  \"Uma\"");
+            vic.Click(Platform + "/m_MyTeamInfoObj/m_arrMemberUiInfo1/m_objModelClickArea");
+            vic.Click(Players.RowOf(vic.WaitFor(Menu + "/m_uiLabelButtonName  \"Kick out\""), "UI Root 2dUI High/2dUI High Camera/" + Menu, "/m_uiLabelButtonName  \"Kick out\"") + "/m_uiButton");
+            vic.WaitFor(Box + "m_UILabelMsgContent  \"Kick Uma out of the team?\"");
+            vic.Click(Box + "m_objRightBtn");
+            uma.WaitFor(Notice + "\"You were kicked out of the team.\"");
+            vic.Click(Platform + "/m_closeBtn");
+
+            Assert.Null(m_server.FindRole("Uma").Team);
+            Assert.Equal(new[] { m_server.FindRole("Vic") }, m_server.FindRole("Vic").Team.Members);
+        }
+
+        [Fact]
         public void ChatLineCarriesAnEquipmentWhoseLinkOpensItsTipsForTheOtherRole()
         {
             const string Chat = Ui + "ui_bigchatwindow(Clone)";

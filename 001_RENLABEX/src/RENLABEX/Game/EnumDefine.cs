@@ -1433,7 +1433,6 @@ namespace RENLABEX.Game
         /// 已结束.
         /// </summary>
         End = 3,
-        Normal = 4,
         RankingBattle = 5,
         Training = 6,
         Opened = 7,

@@ -544,7 +544,7 @@ namespace RENLABEX.Ui
         /// </summary>
         private void SendKickedOutTeam ()
         {
-            if ( iMoudlePlay.InstanceLogic.InstanceStateType != RENLABEX.Game.E_InstanceStateType.Normal )
+            if ( iMoudlePlay.InstanceLogic.InstanceStateType != RENLABEX.Game.E_InstanceStateType.None )
             {
                 iMoudlePlay.ShowNotice( 90098340, 0 );
                 return;

@@ -416,17 +416,17 @@ namespace RENLABEX.Ui
                         {
                             if (m_iUiLogic.IsSelfTeam)
                             {
-                                oBtnArray.Add(E_MenuButtonListItemType.Profile);
-                                oBtnArray.Add(E_MenuButtonListItemType.Chat_1v1);
-                                oBtnArray.Add(E_MenuButtonListItemType.KickOut);
-                                oBtnArray.Add(E_MenuButtonListItemType.ChangeCaptain);
+                                oBtnArray.Add(E_MenuButtonListItemType.CheckInformation);
+                                oBtnArray.Add(E_MenuButtonListItemType.PrivateChat);
+                                oBtnArray.Add(E_MenuButtonListItemType.KickOutTeam);
+                                oBtnArray.Add(E_MenuButtonListItemType.TransferOfTheCaptain);
                             }
                             else
                             {
-                                oBtnArray.Add(E_MenuButtonListItemType.Profile);
-                                oBtnArray.Add(E_MenuButtonListItemType.Chat_1v1);
-                                oBtnArray.Add(E_MenuButtonListItemType.KickOut);
-                                oBtnArray.Add(E_MenuButtonListItemType.ChangeCaptain);
+                                oBtnArray.Add(E_MenuButtonListItemType.CheckInformation);
+                                oBtnArray.Add(E_MenuButtonListItemType.PrivateChat);
+                                oBtnArray.Add(E_MenuButtonListItemType.KickOutTeam);
+                                oBtnArray.Add(E_MenuButtonListItemType.TransferOfTheCaptain);
                             }
                         }
                     }
@@ -436,13 +436,13 @@ namespace RENLABEX.Ui
                         {
                             if (m_iUiLogic.IsSelfTeam)
                             {
-                                oBtnArray.Add(E_MenuButtonListItemType.Profile);
-                                oBtnArray.Add(E_MenuButtonListItemType.Chat_1v1);
+                                oBtnArray.Add(E_MenuButtonListItemType.CheckInformation);
+                                oBtnArray.Add(E_MenuButtonListItemType.PrivateChat);
                             }
                             else
                             {
-                                oBtnArray.Add(E_MenuButtonListItemType.Profile);
-                                oBtnArray.Add(E_MenuButtonListItemType.Chat_1v1);
+                                oBtnArray.Add(E_MenuButtonListItemType.CheckInformation);
+                                oBtnArray.Add(E_MenuButtonListItemType.PrivateChat);
                             }
                         }
                     }

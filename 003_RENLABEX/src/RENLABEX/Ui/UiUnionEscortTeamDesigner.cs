@@ -569,16 +569,16 @@ namespace RENLABEX.Ui
                         if (m_iUiLogic.IsSelfTeam)
                         {
                             list.Add(E_MenuButtonListItemType.AddFriend);
-                            list.Add(E_MenuButtonListItemType.InspectTeammates);
-                            list.Add(E_MenuButtonListItemType.TeamKick);
-                            list.Add(E_MenuButtonListItemType.TeamTransferLeader);
+                            list.Add(E_MenuButtonListItemType.CheckInformation);
+                            list.Add(E_MenuButtonListItemType.KickOutTeam);
+                            list.Add(E_MenuButtonListItemType.TransferOfTheCaptain);
                         }
                         else
                         {
                             list.Add(E_MenuButtonListItemType.AddFriend);
-                            list.Add(E_MenuButtonListItemType.InspectTeammates);
-                            list.Add(E_MenuButtonListItemType.TeamKick);
-                            list.Add(E_MenuButtonListItemType.TeamTransferLeader);
+                            list.Add(E_MenuButtonListItemType.CheckInformation);
+                            list.Add(E_MenuButtonListItemType.KickOutTeam);
+                            list.Add(E_MenuButtonListItemType.TransferOfTheCaptain);
                         }
                     }
                 }
@@ -587,12 +587,12 @@ namespace RENLABEX.Ui
                     if (m_iUiLogic.IsSelfTeam)
                     {
                         list.Add(E_MenuButtonListItemType.AddFriend);
-                        list.Add(E_MenuButtonListItemType.InspectTeammates);
+                        list.Add(E_MenuButtonListItemType.CheckInformation);
                     }
                     else
                     {
                         list.Add(E_MenuButtonListItemType.AddFriend);
-                        list.Add(E_MenuButtonListItemType.InspectTeammates);
+                        list.Add(E_MenuButtonListItemType.CheckInformation);
                     }
                 }
                 // An empty slot in the player's own team opens the invite window. In another team,
