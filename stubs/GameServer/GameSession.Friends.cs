@@ -1,4 +1,4 @@
-// Stand-in of the game's servers: friends. A search by name, the roles recommended, a friend request (or one to each
+// Stand-in of the game's servers: friends. A search by name, the roles recommended (and their next batch), a friend request (or one to each
 // role recommended) passed on to the role asked, its answer (or all at once), the friend list and a friend removed, on
 // both roles' state.
 using System.Collections.Generic;
@@ -9,6 +9,9 @@ namespace GameServer
 {
     public partial class GameSession
     {
+        /// <summary>CRequestFriendListMsg265's type of the enemy list.</summary>
+        const int EnemyList = 1;
+
         static FriendData FriendDataOf(RoleState role)
         {
             var data = new FriendData();
@@ -26,6 +29,12 @@ namespace GameServer
 
         void OnRequestFriendList(CRequestFriendListMsg265 msg)
         {
+            if (msg.type == EnemyList)
+            {
+                // The enemies: none, as no role kills another here (the PK mode, 520, is not served).
+                Send(1122, new SResponseEnemyFriendListMsg1122());
+                return;
+            }
             var ret = new SResponseFriendListMsg266();
             lock (m_server.SocialLock)
             {
@@ -87,6 +96,12 @@ namespace GameServer
             {
                 return m_server.Online().FindAll(r => r != Role && !Role.Friends.Contains(r.Info.roleId));
             }
+        }
+
+        void OnRefreshRecommendList(CRreshenRecommendListMsg284 msg)
+        {
+            // The next batch: the roles recommended now (281).
+            OnRequestRecommendList(null);
         }
 
         void OnRequestRecommendList(CRequestRecommendListMsg280 msg)

@@ -1,5 +1,6 @@
 // Stand-in of the game's servers: teams. A team created, an invitation passed on to the role invited, its answer (the
-// role joins and every member hears of it), a member leaving, and the leader's kick of a member and hand-over of the lead.
+// role joins and every member hears of it; or all roles nearby or friends at once), the invitations cleared, a member leaving,
+// and the leader's target, kick of a member and hand-over of the lead.
 using System.Collections.Generic;
 using message;
 
@@ -135,6 +136,22 @@ namespace GameServer
             other.Session.Send(57, invite);
         }
 
+        void OnInviteAllToTeam(CTeamInviteMultiRoleMsg443 msg)
+        {
+            // The invite window's "invite all": each role of its tab (1 the roles in the map, 2 the friends) played now and in
+            // no team is invited as one by one (56).
+            List<RoleState> roles;
+            lock (m_server.SocialLock)
+            {
+                roles = m_server.Online().FindAll(r => r != Role && r.Team == null
+                    && (msg.type == (int)RENLABEX.Ui.E_OpenTeamType.Type_Nearby ? r.MapId == Role.MapId : msg.type == (int)RENLABEX.Ui.E_OpenTeamType.Type_Friend && Role.Friends.Contains(r.Info.roleId)));
+            }
+            foreach (RoleState role in roles)
+            {
+                OnInviteToTeam(new CTeamInviteRoleMsg56 { beInvitedId = role.Info.roleId, spriteId = Role.Info.roleId });
+            }
+        }
+
         void OnAnswerTeamInvite(CInviteResultMsg58 msg)
         {
             var ret = new SApplyInviteResult98();
@@ -177,6 +194,33 @@ namespace GameServer
             var added = new BAddTeamMemberMsg63();
             added.memberInfo = MemberInfoOf(Role, team);
             SendToEach(others, 63, added);
+        }
+
+        void OnChangeTeamTarget(CChangeTeamTargetMsg82 msg)
+        {
+            // The leader's new target (a teamtarget row) for every member (418).
+            var changed = new BUpdateTeamTargetInfoMsg418();
+            List<RoleState> members;
+            lock (m_server.SocialLock)
+            {
+                if (Role.Team == null || Role.Team.Members[0] != Role)
+                {
+                    return;
+                }
+                Role.Team.Target = msg.type;
+                changed.targetInfo = TeamInfoOf(Role.Team).targetInfo;
+                members = new List<RoleState>(Role.Team.Members);
+            }
+            SendToEach(members, 418, changed);
+        }
+
+        void OnClearTeamInvites(CClearInviteApplyMsg100 msg)
+        {
+            // The invited window's "clear all": the role's invitations end (nothing is answered).
+            lock (m_server.SocialLock)
+            {
+                Role.TeamInvites.Clear();
+            }
         }
 
         void OnQuitTeam(CQuitTeamMsg63 msg)

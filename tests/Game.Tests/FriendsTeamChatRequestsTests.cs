@@ -26,7 +26,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void FriendWindowAsksAllRecommendedAgreesToAllKeepsPrivateChatsAndInvitesAFriendToTheUnion()
+        public void FriendWindowAsksAllRecommendedAgreesToAllRefreshesTheBatchKeepsPrivateChatsAndInvitesAFriendToTheUnion()
         {
             PlayerRun fay = m_players.InWorldAs("fay", "Fay", 1);
             PlayerRun gus = m_players.InWorldAs("gus", "Gus", 1);
@@ -48,6 +48,12 @@ namespace Game.Tests
             gus.WaitFor(Notice + "\"Fay is now your friend.\"");
             gus.Click(ApplyWindow + "/OnClickAgreeAll");
             gus.WaitFor(Notice + "\"No friend requests to accept.\"");
+            // Fay's next batch no longer holds her friend; another at once is refused by the code.
+            fay.Click(ApplyWindow + "/OnClickRefresh");
+            fay.WaitFor(screen => screen.Contains(ApplyName + "\"Hal\"") && !screen.Contains(ApplyName + "\"Gus\""), "the next batch without Gus");
+            fay.Click(ApplyWindow + "/OnClickRefresh");
+            fay.WaitFor(Notice + "\"Wait a moment before asking for other roles.\"");
+            fay.Click(ApplyWindow + "/OnClickClose");
             gus.Click(ApplyWindow + "/OnClickClose");
             // Gus's private line to Fay: after a new login her friend window lists him among the recent and shows it.
             gus.WaitFor(FriendList + "/FriendName  \"Fay\"");
@@ -199,6 +205,55 @@ namespace Game.Tests
 
             Assert.Null(m_server.FindRole("Uma").Team);
             Assert.Equal(new[] { m_server.FindRole("Vic") }, m_server.FindRole("Vic").Team.Members);
+        }
+
+        [Fact]
+        public void InviteAllAsksTheRolesNearbyTheInvitedClearsThemAllAndOnlyTheLeaderSetsTheTarget()
+        {
+            const string Hud = Ui + "ui_mainleftlistwindow(Clone)";
+            const string HudTeam = Hud + "/subPanelHook/mainleftlistwindow_teamlist(Clone)";
+            const string Platform = Ui + "ui_teamplatform_mainwindow(Clone)";
+            const string Invite = Ui + "ui_teamplatform_invitewindow(Clone)";
+            const string Invited = Ui + "ui_inviteteamwindow(Clone)";
+            const string Target = "ui_teamplatform_selecttargetwindow(Clone)";
+            PlayerRun wes = m_players.InWorldAs("wes", "Wes", 1);
+            PlayerRun xia = m_players.InWorldAs("xia", "Xia", 1);
+            wes.Click(Hud + "/m_uiToggleTeam");
+            wes.Click(Platform + "/m_CreateTeamBtn");
+            wes.WaitFor(HudTeam + "/OnClickShowTeamListBtn\n");
+            wes.Click(Platform + "/m_closeBtn");
+            // The invite window's "invite all" asks each role nearby; Xia clears her invitations.
+            wes.Click(HudTeam + "/OnClickShowTeamListBtn");
+            wes.Click(Invite + "/m_toggleInviteNearby");
+            wes.WaitFor(Invite + "/m_tabelInfoList/teamplatforminvite_invitemodel(Clone)/m_labelName  \"Xia\"");
+            wes.Click(Invite + "/m_buttonAllInvite");
+            xia.Click(NewEvent);
+            xia.WaitFor(Invited + "/m_UITableInviteList/inviteteamwindow_invitemodel(Clone)/uiLabelTeamName  \"Wes\"");
+            xia.Click(Invited + "/ClickClearAll");
+            xia.WaitFor(screen => !screen.Contains(Invited + "\n"), "the invitations cleared");
+            Assert.Empty(m_server.FindRole("Xia").TeamInvites);
+            // Asked again, she joins; her target button is refused by the code, the leader's changes the team's target.
+            wes.Click(Invite + "/m_buttonAllInvite");
+            xia.Click(NewEvent);
+            xia.Click(Invited + "/m_UITableInviteList/inviteteamwindow_invitemodel(Clone)/OnClickAgree");
+            xia.WaitFor(HudTeam + "/m_aTeamListTable/mainleftlistwindow_teamlist_itemmodel(Clone)/m_aMemberNameLabel  \"Wes\"");
+            wes.Click(Invite + "/CloseWnd");
+            xia.Click(Hud + "/m_uiToggleTeam");
+            xia.Click(Platform + "/m_MyTeamToggle");
+            xia.Click(Platform + "/m_MyTeamInfoObj/m_TargetBtn");
+            xia.WaitFor("commonnoticewindow_barea_itemtips(Clone)/m_ulableTxt  \"Only the team leader may change the target.\"");
+            TeamState team = m_server.FindRole("Wes").Team;
+            team.Target = 0;
+            wes.Click(Hud + "/m_uiToggleTeam");
+            wes.Click(Platform + "/m_MyTeamToggle");
+            wes.Click(Platform + "/m_MyTeamInfoObj/m_TargetBtn");
+            wes.WaitFor(Target + "/m_TargetTable/teamplatformselecttarget_rightmodel(Clone)/m_GroupName  \"All\"");
+            wes.Click(Target + "/m_ConfirmBtn");
+            xia.WaitFor(screen => team.Target == 59000001, "the team's target");
+            wes.Click(Platform + "/m_closeBtn");
+            xia.Click(Platform + "/m_closeBtn");
+
+            Assert.Equal(2, team.Members.Count);
         }
 
         [Fact]
