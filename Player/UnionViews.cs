@@ -6,7 +6,7 @@
 // themselves (UICenterOnClick on the cell that UiUnionChangeIconColorPanel is). The party's window
 // (ui_GuildParty_MainFightWindow) holds how long it shows the result of an answer (its answer effect window). The red
 // packets' window (ui_RedBag_MainWindow) and an opened packet's (ui_RedBag_WorldWindow) lay their lists out a row a
-// line, the first's two tabs one toggle group.
+// line, the first's two tabs one toggle group; the union teaching's teachers (ui_GuildTeach_MemberlistWindow) a row a line.
 using System.Collections.Generic;
 using RENLABEX.Ui;
 using UnityEngine;
@@ -61,6 +61,11 @@ namespace Player
                 PrefabLists.Field<RENLABEXListControl>(script, "m_uiRedBagReceiveTable").m_nCellHorizonCount = 1;
                 PrefabLists.Field<UIToggle>(script, "m_uiGetRedBag").group = (int)RENLABEX.Game.E_UnionActivityType.RedBag;
                 PrefabLists.Field<UIToggle>(script, "m_uiRedBagWarehouse").group = (int)RENLABEX.Game.E_UnionActivityType.RedBag;
+            }
+            else if (script is UiUnionTeachMemberListWindowDesigner)
+            {
+                // The union's teachers, a row a line.
+                PrefabLists.Field<RENLABEXListControl>(script, "m_uiListControl").m_nCellHorizonCount = 1;
             }
             else if (script is UiRedBagWorldDesigner)
             {

@@ -125,6 +125,9 @@ namespace Player
             // The escort's cart window: UiUnionStartEscortLogic's view (the territory's UiUnionChangeAddressLogic, which no code
             // opens, names the same path).
             { "UI_Union_EscortWindow", "UiUnionChangeEscortDesigner" },
+            // The union teaching's teachers: its window and rows both take its logic UiUnionTeachMemberListLogic.
+            { "ui_GuildTeach_MemberlistWindow", "UiUnionTeachMemberListWindowDesigner" },
+            { "GuildTeach_MemberListModel", "UiunionTeachMemberItemPanel" },
             // The union instance's members' progress: its view is named apart from its logic UiUnionInstanceMemberProcessLogic.
             { "ui_unioncopy_SpeedWindow", "UiUnionInstanceMemberProgressDesigner" },
             // The union wars' views are spelled apart from their logics (…DisplayDetailsLogic).

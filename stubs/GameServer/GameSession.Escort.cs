@@ -89,14 +89,14 @@ namespace GameServer
         /// activities' states on entering the world would come before their list, 639, which the client drops them for).</summary>
         void EscortActivityState()
         {
-            int activity = EscortConfig("escort_activebase_id");
+            int activity = UnionConfigInt("escort_activebase_id");
             TimeSpan now = DateTime.Now.TimeOfDay;
             var ret = new SUpdateActCanEnterMsg666();
             ret.actStateInfo.Add(new UpdateActCanEnterInfo { actId = activity, updateState = ActivityTime(activity, "open_time") <= now && now < ActivityTime(activity, "end_time") });
             Send(666, ret);
         }
 
-        static int EscortConfig(string column)
+        static int UnionConfigInt(string column)
         {
             return Tables.Int(Tables.Row("unionconfig", UnionConfigId), column);
         }
@@ -171,7 +171,7 @@ namespace GameServer
         /// <summary>The leader starts its escort team's escort in the union territory while the escort's activity is open.</summary>
         void OnStartEscort(CStartTheDartMsg1023 msg)
         {
-            int activity = EscortConfig("escort_activebase_id");
+            int activity = UnionConfigInt("escort_activebase_id");
             TimeSpan now = DateTime.Now.TimeOfDay;
             var run = new EscortRun();
             List<RoleState> members;
@@ -366,7 +366,7 @@ namespace GameServer
             foreach (RoleState member in members)
             {
                 int escorts = member.Session.EscortInfo().theDartTimes;
-                member.Session.GiveItems(escorts <= EscortConfig("escort_day_time") ? reward : Tables.Row("unionconfig", UnionConfigId)["escort_basic_reward"]);
+                member.Session.GiveItems(escorts <= UnionConfigInt("escort_day_time") ? reward : Tables.Row("unionconfig", UnionConfigId)["escort_basic_reward"]);
                 member.Session.Send(1031, new STheDartEndRewardMsg1031 { result = true, dartCarModelId = run.ModelId, dartTimes = escorts, hasReward = true });
             }
         }

@@ -51,6 +51,7 @@ namespace GameServer
             member.battlePower = role.Info.battlePower;
             member.isOnLine = role.Session != null;
             member.dragonGroupName = "";
+            member.tranNum = TeachingsLeft(role);
             return member;
         }
 
@@ -178,6 +179,7 @@ namespace GameServer
 
         void OnRequestUnionMembers(CRequestUnionMemberListMsg352 msg)
         {
+            TeachingState();
             var ret = new SResponseUnionMemberListMsg353();
             ret.unionId = msg.unionId;
             lock (m_server.SocialLock)

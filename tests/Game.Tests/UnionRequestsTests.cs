@@ -277,6 +277,28 @@ namespace Game.Tests
             Assert.Equal(0, m_players.Role("gil").Count(50000202));
         }
         [Fact]
+        public void TheTerritorysTeachersListOffersAHigherMemberToTeachALowerOne()
+        {
+            const string Teachers = Players.Ui + "ui_guildteach_memberlistwindow(Clone)/";
+            const string Row = Teachers + "m_uiListControl/guildteach_memberlistmodel(Clone)";
+            PlayerRun tea = UnionFundsTests.Chairman(m_players, "tea", "Scholars");
+            Member(m_players, tea, "Scholars", "stu");
+            m_players.Server.SessionOf("tea").AddExp(200000);
+            tea.WaitFor(Players.MainWindow + "  \"20\"\n");
+            // The member list brings the teaching's state and the role's teachings left; in the territory its teachers open.
+            Players.OpenFunction(tea, 79000056, "/unionmember_baseinfolistmodel(Clone)/m_uiObjGiveEnergy\n");
+            UnionFundsTests.CloseFrame(tea);
+            Players.OpenFunction(tea, 79000055, Players.Ui + "ui_union_mainwindow(Clone)\n");
+            tea.Click(Players.Ui + "ui_union_mainwindow(Clone)/m_uiEnterTerritoryBtn");
+            string student = Row + "/m_uiNameLabel  \"" + m_players.Role("stu").Info.roleName + "\"\n";
+            string list = tea.WaitFor(screen => screen.Contains(Teachers + "m_uiTranCount  \"Your teachings left: 3/3\"\n") && screen.Contains(student), "the teachers");
+            tea.Click(Teachers + "m_uiCloseBtn");
+            tea.WaitFor(screen => !screen.Contains(Teachers), "the teachers closed");
+
+            // The one member lower by unionconfig's teach_leveldis is offered teaching: the role's own row is not.
+            Assert.Equal(2, list.Split(Row + "/m_uiObjGiveEnergy\n").Length);
+        }
+        [Fact]
         public void TheEscortsCartWindowsGoldCartWantsItsScrollWhichARoleWithoutItLacks()
         {
             const string Team = Players.Ui + "ui_union_escortteamwindow(Clone)/";

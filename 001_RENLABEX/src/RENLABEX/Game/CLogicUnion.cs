@@ -3147,12 +3147,12 @@ namespace RENLABEX.Game
             E_None,
             E_Teacher,
             E_Student,
-            MemberGive = 3,
-            MemberGet = 4,
-            Default = 5,
-            eNull = 6,
-            eToTeacherReq = 7,
-            eToTrainEenrgyReq = 8,
+            MemberGive = E_Teacher,
+            MemberGet = E_Student,
+            Default = E_None,
+            eNull = E_None,
+            eToTeacherReq = E_Teacher,
+            eToTrainEenrgyReq = E_Student,
         }
         /// <summary>
         /// Returns a role only for another member who is online. A teacher or student result also
