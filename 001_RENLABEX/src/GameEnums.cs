@@ -100,7 +100,7 @@ public enum EItemType
     E_Sepcial = 131,
     E_WaistAppearance = 132,
     ePetWarSoulBag = 133,
-    eItem_Jewel = 134,
+    eItem_Jewel = E_Jewel,
     EIT_pet_Material = 135,
     ITEMTYPE_SYSTEM_BOX = 136,
     ITEMTYPE_SYSTEM_ANTIQUE = 137,

@@ -2,7 +2,10 @@
 // 19020001 + the slot's index, with each hole's jewel type, 0 for any, and the role level that opens it; jewel: a row a
 // jewel item, with its type), answered from the role's state: the holes of every slot (CAllPosInlayInfoMsg717 →
 // SAllPosInlayInfoResultMsg710), a jewel set (CInlayJewelMsg711 → the bag's 121, SInlayJewelResult712) and taken out
-// (CPutOffJewelMsg713 → the bag's 116, SPutOffJewelResultMsg714).
+// (CPutOffJewelMsg713 → the bag's 116, SPutOffJewelResultMsg714). A slot whose holes all hold jewels (of gameconfig's
+// level_gey_limit and up) fuses a dragon devour (CDragonDevourButton2015 → SDragonDevourButton2016: dragon_up's first
+// row), which devours the bag's jewels (CDevourGem2017 → 121, SDevourGem2018): each jewel's d_exp times its count, a level
+// at each levelup_exp, to the row's continue_id (0: the last).
 using System.Collections.Generic;
 using message;
 
@@ -32,19 +35,75 @@ namespace GameServer
             var ret = new SAllPosInlayInfoResultMsg710();
             foreach (Dictionary<string, string> row in Tables.Rows("jewel_config"))
             {
-                var pos = new PosInlayInfo();
-                pos.posId = Tables.Int(row, "id");
-                int[] holes = HolesOf(pos.posId);
-                for (int i = 0; i < holes.Length; i++)
-                {
-                    var hole = new PosInlayInfoInfo();
-                    hole.holeId = i + 1;
-                    hole.jewelId = holes[i];
-                    pos.infos.Add(hole);
-                }
-                ret.infos.Add(pos);
+                ret.infos.Add(PosInlay(Tables.Int(row, "id")));
             }
             Send(710, ret);
+        }
+
+        /// <summary>The slot's holes with their jewels and its dragon devour's level (dragon_up id, 0 none) and experience.</summary>
+        PosInlayInfo PosInlay(int posId)
+        {
+            var pos = new PosInlayInfo();
+            pos.posId = posId;
+            int[] holes = HolesOf(pos.posId);
+            for (int i = 0; i < holes.Length; i++)
+            {
+                var hole = new PosInlayInfoInfo();
+                hole.holeId = i + 1;
+                hole.jewelId = holes[i];
+                pos.infos.Add(hole);
+            }
+            int[] dragon;
+            if (Role.JewelDragons.TryGetValue(posId, out dragon))
+            {
+                pos.level = dragon[0];
+                pos.exp = dragon[1];
+            }
+            return pos;
+        }
+
+        /// <summary>A slot without a dragon devour whose holes all hold jewels of level_gey_limit and up fuses one (2016 with the slot); else result false.</summary>
+        void OnDragonDevourButton(CDragonDevourButton2015 msg)
+        {
+            int[] holes = HolesOf(msg.posId);
+            int least = Tables.Int(Tables.Rows("gameconfig")[0], "level_gey_limit");
+            var ret = new SDragonDevourButton2016();
+            ret.result = holes != null && !Role.JewelDragons.ContainsKey(msg.posId)
+                && System.Array.TrueForAll(holes, jewel => jewel != 0 && Tables.Int(Tables.Row("jewel", jewel), "jewel_level") >= least);
+            if (ret.result)
+            {
+                Role.JewelDragons[msg.posId] = new[] { Tables.Int(Tables.Rows("dragon_up")[0], "id"), 0 };
+                ret.posInlayInfo = PosInlay(msg.posId);
+            }
+            Send(2016, ret);
+        }
+
+        /// <summary>
+        /// The slot's dragon devour below its last level devours the jewels asked for, held by the role (they leave the bag):
+        /// their d_exp times their count is its experience, a level at each levelup_exp (2018); else result false.
+        /// </summary>
+        void OnDevourGem(CDevourGem2017 msg)
+        {
+            var ret = new SDevourGem2018 { posId = msg.posId };
+            int[] dragon;
+            List<int[]> jewels = msg.items.ConvertAll(item => new[] { item.key, item.value });
+            if (Role.JewelDragons.TryGetValue(msg.posId, out dragon) && Tables.Int(Tables.Row("dragon_up", dragon[0]), "continue_id") > 0
+                && jewels.Count > 0 && jewels.TrueForAll(j => j[1] > 0 && Tables.Row("jewel", j[0]) != null) && TakeItems(jewels))
+            {
+                jewels.ForEach(j => dragon[1] += Tables.Int(Tables.Row("jewel", j[0]), "d_exp") * j[1]);
+                for (Dictionary<string, string> row = Tables.Row("dragon_up", dragon[0]); Tables.Int(row, "continue_id") > 0 && dragon[1] >= Tables.Int(row, "levelup_exp"); row = Tables.Row("dragon_up", dragon[0]))
+                {
+                    dragon[1] -= Tables.Int(row, "levelup_exp");
+                    dragon[0] = Tables.Int(row, "continue_id");
+                }
+                ret.result = true;
+            }
+            if (dragon != null)
+            {
+                ret.level = dragon[0];
+                ret.exp = dragon[1];
+            }
+            Send(2018, ret);
         }
 
         /// <summary>

@@ -162,6 +162,45 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ASlotWithAJewelInEachHoleFusesADragonDevourWhichDevoursTheBagsJewelsAndNoneChosenGivesTheNotice()
+        {
+            const string Jewels = Players.Ui + "ui_jewel_systemwindow_new(Clone)";
+            const string Ruby = Jewels + "/m_RightJewelTable/jewelsystemwindow_rightmodel(Clone)";
+            const string Devour = Jewels + "/DragonDevourPanel";
+            const int RubyItem = 56028001;
+            PlayerRun drake = m_players.InWorld("drake");
+            RoleState role = m_players.Role("drake");
+            // Level 10 opens the weapon slot's last two holes (jewel_config hole_openlv); seven rubies.
+            m_players.Server.SessionOf("drake").AddExp(45000);
+            drake.WaitFor(Players.MainWindow + "  \"10\"\n");
+            m_players.Server.SessionOf("drake").GiveItem(RubyItem, 7);
+            Players.OpenFunction(drake, 79000045, Forge + "/equipCellLevel  \"Level 0\"\n");
+            drake.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)#5/m_uiToggle");
+            for (int hole = 1; hole <= 5; hole++)
+            {
+                // The hole chosen (pressed until it shows chosen: the last setting's answer may redraw the holes), then set.
+                drake.ClickUntil(Jewels + "/Hole" + hole, Jewels + "/Hole" + hole + "/m_SelectObj\n");
+                drake.Click(Ruby + "/m_InlayBtn");
+                drake.WaitFor(Jewels + "/Hole" + hole + "/m_PropertyValue  \"Attack+10\"\n");
+            }
+            // Each hole holding a jewel, the dragon devour is fused (2015 -> 2016) after the code's ask.
+            drake.ClickUntil(Jewels + "/m_objDevourBtn", "ui_commontooltipwindow(Clone)/m_UILabelMsgContent  \"Fuse the slot's jewels into a dragon devour?\"\n");
+            drake.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
+            string fused = drake.WaitFor(Devour + "/m_uiLabelExp  \"0/10\"\n");
+            drake.ClickUntil(Devour + "/m_objDevourJewel", "/m_ulableTxt  \"Choose the jewels to devour first.\"\n");
+            // The bag's two rubies chosen (each jewel's d_exp 5 times the count held) fill its first level (dragon_up).
+            drake.Click(Devour + "/m_listControl/jewel_systemwindow_fuse_model(Clone)/objClick");
+            drake.Click(Devour + "/m_objDevourJewel");
+            string devoured = drake.WaitFor(Devour + "/m_uiLabelLv  \"2\"\n");
+
+            Assert.Contains(Devour + "/m_uiLabelLv  \"1\"\n", fused);
+            Assert.Contains(Devour + "/m_listControl/jewel_systemwindow_fuse_model(Clone)/itemNum  \"2\"\n", fused);
+            Assert.Contains(Devour + "/m_objNone\n", devoured);
+            Assert.Equal(new[] { 2, 0 }, role.JewelDragons[19020001]);
+            Assert.Equal(0, role.Count(RubyItem));
+        }
+
+        [Fact]
         public void SkillFrameListsTheCareersSkillAndAnUpgradeRaisesItsLevelUpToWhatTheRolesLevelAllows()
         {
             const string Level = Skills + "/m_uiJobSkillTable/ui_skillwindow_jobskillmodel(Clone)/m_uiLabelLevelOrCondition  ";
