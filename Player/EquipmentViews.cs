@@ -8,7 +8,8 @@
 // piece's alpha root (m_uiAlphaRoot) is a widget. The one-key antique windows (UiAntiqueAllDoDesigner) hold a toggle for
 // each appraisal state their sale filters by (m_uiToggleAndPara: genuine 0, fake 1, not appraised 2; "m_uiToggleAndPara0" …).
 // The amulet equipment window's curved list centres on its content root (m_BezierPointParent), a grid, and bends along
-// the cubic curve of four points (BezierPoint: "BezierPoint0" … "BezierPoint3").
+// the cubic curve of four points (BezierPoint: "BezierPoint0" … "BezierPoint3"). The bag's bulk sale window
+// (ui_Backpack_QuickSellWindow) holds its four quality toggles, white to purple ("E_Quality_White" …).
 using RENLABEX.Ui;
 using UnityEngine;
 
@@ -21,6 +22,8 @@ namespace Player
         const int BezierPoints = 4;
         /// <summary>The appraisal states of the one-key antique sale's filter: genuine, fake, not appraised.</summary>
         const int AntiqueStates = 3;
+        /// <summary>The bulk sale's quality toggles ("its four qualities"): the first four of the appraisal's.</summary>
+        const int SaleQualities = 4;
         /// <summary>The qualities of the appraisal window's tooltip, in order.</summary>
         static readonly E_Quality[] Qualities = { E_Quality.E_Quality_White, E_Quality.E_Quality_Green, E_Quality.E_Quality_Blue,
             E_Quality.E_Quality_Purple, E_Quality.E_Quality_Orange, E_Quality.E_Quality_Gold, E_Quality.E_Quality_Red, E_Quality.E_Quality_BlackGold };
@@ -70,6 +73,15 @@ namespace Player
                     filters[i] = PrefabContent.NewChild(prefab, "Quality" + (i + 1)).AddComponent<UIToggle>();
                 }
                 PrefabLists.SetField(script, "qualityFilterToggles", filters);
+            }
+            if (script is UiBagEquipQuickSellDesigner)
+            {
+                var toggles = new UiBagEquipQuickSellDesigner.SettingQualityType[SaleQualities];
+                for (int i = 0; i < toggles.Length; i++)
+                {
+                    toggles[i] = new UiBagEquipQuickSellDesigner.SettingQualityType { m_uiQuality = Qualities[i], m_aQualityToggle = PrefabContent.NewChild(prefab, Qualities[i].ToString()).AddComponent<UIToggle>() };
+                }
+                PrefabLists.SetField(script, "m_arrQualityToggle", toggles);
             }
             UiCombineDesigner synthesis = script as UiCombineDesigner;
             if (synthesis != null)

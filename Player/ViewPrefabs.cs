@@ -60,6 +60,8 @@ namespace Player
             // is the refining equipment item.
             { "ui_Equipment_RefiningWindow", "UiEquipRefiningDesigner" },
             { "Equipment_RefiningWindow_equipmentModel", "UiEquipRefiningEquipItem" },
+            // The bag's bulk sale window: the view that takes UiBagQuickSellLogic as its logic.
+            { "ui_Backpack_QuickSellWindow", "UiBagEquipQuickSellDesigner" },
             // UIPartJewelLogic's window: the view that takes it as its logic.
             { "ui_Jewel_SystemWindow_New", "UIJewelDesigner" },
             // The dragon team's create window is the view its logic UIDragonTeamCreateLogic registers a team with.

@@ -258,6 +258,24 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void BulkSaleSellsTheBagsEquipmentOfTheQualitiesTickedForTheirPrices()
+        {
+            const string Sale = "UI Root 2dUI High/2dUI High Camera/ui_backpack_quicksellwindow(Clone)";
+            PlayerRun eli = m_players.InWorld("eli");
+
+            OpenRoleAndBag(eli);
+            eli.Click(Bag + "/OnClickBulkSale");
+            // Green ticked as the window starts: the necklace's price; white ticked too: the robe's as well.
+            eli.WaitFor(Sale + "/m_aMoneyLabel  \"10\"\n");
+            eli.Click(Sale + "/E_Quality_White");
+            eli.WaitFor(Sale + "/m_aMoneyLabel  \"20\"\n");
+            eli.Click(Sale + "/m_uiEnterSell");
+            eli.WaitFor(screen => screen.Contains(Bag + "/m_uiLabelNumberAndCount  \"[0/40]\"\n") && screen.Contains(Silver + "  \"5020\"\n"), "the robe and necklace sold");
+
+            Assert.Single(m_players.Role("eli").Equips);
+        }
+
+        [Fact]
         public void MistakesGiveTheCodesNoticesAndChangeNothing()
         {
             PlayerRun mia = m_players.InWorld("mia");

@@ -440,6 +440,9 @@ namespace RENLABEX.Game
 			case E_UIForType.UI_EquipDecompose:
 				this.UiQuickDecomposeLogic.Open();
 				return null;
+			case E_UIForType.E_UIForTypeBagBulkSale:
+				new UiBagQuickSellLogic(this).Open();
+				return null;
 			case E_UIForType.UI_DoubleExp:
 				this.UiDoubleExpLogic.Open();
 				return null;
