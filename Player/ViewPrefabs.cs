@@ -127,6 +127,9 @@ namespace Player
             // The escort's cart window: UiUnionStartEscortLogic's view (the territory's UiUnionChangeAddressLogic, which no code
             // opens, names the same path).
             { "UI_Union_EscortWindow", "UiUnionChangeEscortDesigner" },
+            // The union teaching's teachers: its window and rows both take its logic UiUnionTeachMemberListLogic.
+            { "ui_GuildTeach_MemberlistWindow", "UiUnionTeachMemberListWindowDesigner" },
+            { "GuildTeach_MemberListModel", "UiunionTeachMemberItemPanel" },
             // The union instance's members' progress: its view is named apart from its logic UiUnionInstanceMemberProcessLogic.
             { "ui_unioncopy_SpeedWindow", "UiUnionInstanceMemberProgressDesigner" },
             // The union wars' views are spelled apart from their logics (…DisplayDetailsLogic).
@@ -241,6 +244,9 @@ namespace Player
             { "UiModelAppranceColorPanel.m_ltRecommendColorMatct", 2 },
             // A treasure's stars, a star a level of ten (UiBuriedTreasureDesigner.SetStar indexes up to the ninth).
             { "UiBuriedTreasureDesigner.m_arrStars", 9 },
+            // The ladder's season window: a tab and its panel (ElementViews), the grade rewards.
+            { "UiLadderSeasonInfoWindowDesigner.m_uiLadderSeasonTab", 1 },
+            { "UiLadderSeasonInfoWindowDesigner.m_uiLadderSeasonAwardPanel", 1 },
         };
 
         /// <summary>View script to the methods its prefab's buttons call that no [BomberUiMethodEditor] marks.</summary>
@@ -256,6 +262,13 @@ namespace Player
         {
             { "ChatItem.Label", typeof(UILabel) },
             { "UiSmashEggsDesigner.m_uiLogLabel", typeof(UILabel) },
+        };
+
+        /// <summary>A kept list of a panel base class ("View.field") whose prefab holds panels of a class made from it: that class.</summary>
+        static readonly Dictionary<string, string> ElementViews = new Dictionary<string, string>
+        {
+            // The ladder's season window: its one tab's panel is the grade rewards' (the window's code sets up each as its base).
+            { "UiLadderSeasonInfoWindowDesigner.m_uiLadderSeasonAwardPanel", "RENLABEX.Ui.UiLadderSeasonPartAwardPanel" },
         };
 
         /// <summary>A kept widget ("View.field"; "View.*" every other of the view's own) inside another kept object (the field named):
@@ -709,6 +722,11 @@ namespace Player
                         value = Activator.CreateInstance(field.FieldType);
                         field.SetValue(script, value);
                         Type elementType = field.FieldType.GetGenericArguments()[0];
+                        string elementView;
+                        if (ElementViews.TryGetValue(type.Name + "." + field.Name, out elementView))
+                        {
+                            elementType = Scripts.Find(elementView);
+                        }
                         for (int i = 0; Counts.TryGetValue(type.Name + "." + field.Name, out count) && i < count; i++)
                         {
                             // An element of the game's [Serializable] classes keeps its own fields under a child of the list's name and place.

@@ -1,5 +1,6 @@
 // Stand-in of the game's servers: teams. A team created, an invitation passed on to the role invited, its answer (the
-// role joins and every member hears of it), and a member leaving.
+// role joins and every member hears of it; or all roles nearby or friends at once), the invitations cleared, a member leaving,
+// and the leader's target, kick of a member and hand-over of the lead.
 using System.Collections.Generic;
 using message;
 
@@ -9,6 +10,8 @@ namespace GameServer
     {
         /// <summary>The answer to an invitation of a role that is in a team already (SSendInviteJoinTeamResultMsg169.reason).</summary>
         const int InvitedInTeam = 1;
+        /// <summary>BQuitTeamMsg64's quitType of a member kicked out (E_TeamExit.KickedOut).</summary>
+        const int TeamKicked = 1;
 
         static TeamMemberInfo MemberInfoOf(RoleState role, TeamState team)
         {
@@ -133,6 +136,22 @@ namespace GameServer
             other.Session.Send(57, invite);
         }
 
+        void OnInviteAllToTeam(CTeamInviteMultiRoleMsg443 msg)
+        {
+            // The invite window's "invite all": each role of its tab (1 the roles in the map, 2 the friends) played now and in
+            // no team is invited as one by one (56).
+            List<RoleState> roles;
+            lock (m_server.SocialLock)
+            {
+                roles = m_server.Online().FindAll(r => r != Role && r.Team == null
+                    && (msg.type == (int)RENLABEX.Ui.E_OpenTeamType.Type_Nearby ? r.MapId == Role.MapId : msg.type == (int)RENLABEX.Ui.E_OpenTeamType.Type_Friend && Role.Friends.Contains(r.Info.roleId)));
+            }
+            foreach (RoleState role in roles)
+            {
+                OnInviteToTeam(new CTeamInviteRoleMsg56 { beInvitedId = role.Info.roleId, spriteId = Role.Info.roleId });
+            }
+        }
+
         void OnAnswerTeamInvite(CInviteResultMsg58 msg)
         {
             var ret = new SApplyInviteResult98();
@@ -177,6 +196,33 @@ namespace GameServer
             SendToEach(others, 63, added);
         }
 
+        void OnChangeTeamTarget(CChangeTeamTargetMsg82 msg)
+        {
+            // The leader's new target (a teamtarget row) for every member (418).
+            var changed = new BUpdateTeamTargetInfoMsg418();
+            List<RoleState> members;
+            lock (m_server.SocialLock)
+            {
+                if (Role.Team == null || Role.Team.Members[0] != Role)
+                {
+                    return;
+                }
+                Role.Team.Target = msg.type;
+                changed.targetInfo = TeamInfoOf(Role.Team).targetInfo;
+                members = new List<RoleState>(Role.Team.Members);
+            }
+            SendToEach(members, 418, changed);
+        }
+
+        void OnClearTeamInvites(CClearInviteApplyMsg100 msg)
+        {
+            // The invited window's "clear all": the role's invitations end (nothing is answered).
+            lock (m_server.SocialLock)
+            {
+                Role.TeamInvites.Clear();
+            }
+        }
+
         void OnQuitTeam(CQuitTeamMsg63 msg)
         {
             // Every member hears of the leave (quitType 0), the leaver too; the first member left leads.
@@ -199,6 +245,50 @@ namespace GameServer
                 }
             }
             SendToEach(members, 64, quit);
+        }
+
+        /// <summary>The member of the role's team that its leader names (null: the role leads no team, or names itself or none of it).</summary>
+        RoleState TeamMemberOfLeader(int spriteId)
+        {
+            TeamState team = Role.Team;
+            return team != null && team.Members[0] == Role ? team.Members.Find(m => m != Role && m.Info.roleId == spriteId) : null;
+        }
+
+        void OnKickTeamMember(CKickTeamMemberMsg73 msg)
+        {
+            // Every member hears of the kick (quitType 1), the member kicked too.
+            var quit = new BQuitTeamMsg64 { spriteId = msg.spriteId, quitType = TeamKicked };
+            List<RoleState> members;
+            lock (m_server.SocialLock)
+            {
+                RoleState member = TeamMemberOfLeader(msg.spriteId);
+                if (member == null)
+                {
+                    return;
+                }
+                members = new List<RoleState>(Role.Team.Members);
+                Role.Team.Members.Remove(member);
+                member.Team = null;
+            }
+            SendToEach(members, 64, quit);
+        }
+
+        void OnChangeTeamLeader(CChangeTeamLeaderMsg71 msg)
+        {
+            var changed = new BChangeTeamLeaderMsg72 { oldLeaderId = Role.Info.roleId, newLeaderId = msg.newLeaderId };
+            List<RoleState> members;
+            lock (m_server.SocialLock)
+            {
+                RoleState member = TeamMemberOfLeader(msg.newLeaderId);
+                if (member == null)
+                {
+                    return;
+                }
+                Role.Team.Members.Remove(member);
+                Role.Team.Members.Insert(0, member);
+                members = new List<RoleState>(Role.Team.Members);
+            }
+            SendToEach(members, 72, changed);
         }
     }
 }

@@ -47,6 +47,8 @@ namespace GameServer
         public readonly List<RoleState> Applies = new List<RoleState>();
         /// <summary>The jobs of the members (E_UnionPositionType) other than the chairman and the plain members.</summary>
         public readonly Dictionary<RoleState, int> Jobs = new Dictionary<RoleState, int>();
+        /// <summary>The speakers of the union's voice room.</summary>
+        public readonly List<RoleState> VoiceSpeakers = new List<RoleState>();
         /// <summary>The union's log, the newest first; its publicities on their day and the last one's time (Unix seconds).</summary>
         public readonly List<message.UnionLogInfo> Log = new List<message.UnionLogInfo>();
         public int Publicities;
@@ -59,6 +61,9 @@ namespace GameServer
         public message.UnionHeadInfo Head;
         /// <summary>The union's funds (its members' donations, less what its buildings and its dungeon cost).</summary>
         public int Money;
+        /// <summary>The union's red packets: its box of system packets to send, and those sent (GameSession.RedPacket.cs).</summary>
+        public readonly List<RedPacket> RedPacketBox = new List<RedPacket>();
+        public readonly List<RedPacket> RedPackets = new List<RedPacket>();
         /// <summary>The levels of the union's buildings (unionbuilding) that rose above 1.</summary>
         public readonly Dictionary<int, int> Buildings = new Dictionary<int, int>();
         /// <summary>Whether the chairman opened the union dungeon's current tier.</summary>

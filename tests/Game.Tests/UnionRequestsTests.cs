@@ -228,6 +228,33 @@ namespace Game.Tests
             Assert.Empty(m_players.Role("ann").Union.Jobs);
         }
         [Fact]
+        public void TheUnionChatsVoiceSettingsMakeAMemberASpeakerAndCallTheMembers()
+        {
+            const string Chat = Players.Ui + "ui_bigchatwindow(Clone)/";
+            const string Voice = Players.Ui + "ui_wheatsequencewindow(Clone)/";
+            const string Row = Voice + "renlabexListControl/wheatsequencewindow_listmodel(Clone)";
+            PlayerRun ann = UnionFundsTests.Chairman(m_players, "ann", "Knights");
+            PlayerRun bob = Member(m_players, ann, "Knights", "bob");
+            string bobName = m_players.Role("bob").Info.roleName;
+            ann.Click(Players.Ui + "ui_littlechatwindow(Clone)/m_objOpenBigChat");
+            ann.Click(Chat + "ChannelFamily/m_uiToggleChoose");
+            ann.Click(Chat + "topVoicePanel/settingBtn");
+            string members = ann.WaitFor(Row + "/nameLabel  \"" + bobName + "\"\n");
+            ann.Click(Players.RowOf(members, Row, "/nameLabel  \"" + bobName + "\"") + "/setAnchorBtn");
+            ann.WaitFor(Voice + "anchorInfoLabel  \"Speakers: 1/3\"\n");
+            ann.Click(Voice + "saveBtn");
+            bob.WaitFor(Ask + "m_UILabelMsgContent  \"You speak in the union's voice room now. Open the microphone and join it?\"\n");
+            bob.Click(Ask + "m_objRightBtn");
+            ann.Click(Voice + "conveneBtn");
+            bob.WaitFor(Ask + "m_UILabelMsgContent  \"" + m_players.Role("ann").Info.roleName + " calls you into the union's voice room. Join it?\"\n");
+            bob.Click(Ask + "m_objLeftBtn");
+            ann.Click(Voice + "closeBtn");
+            ann.Click(Chat + "m_objCloseBtn");
+            ann.WaitFor(screen => !screen.Contains(Voice), "the voice settings closed");
+
+            Assert.Equal(new[] { m_players.Role("bob") }, m_players.Role("ann").Union.VoiceSpeakers);
+        }
+        [Fact]
         public void TheChairmanRenamesTheUnionForAUnionRenameCard()
         {
             const string Rename = Players.Ui + "ui_changenamewindow(Clone)/";
@@ -248,6 +275,28 @@ namespace Game.Tests
 
             Assert.Equal("Rangers", m_players.Role("gil").Union.Name);
             Assert.Equal(0, m_players.Role("gil").Count(50000202));
+        }
+        [Fact]
+        public void TheTerritorysTeachersListOffersAHigherMemberToTeachALowerOne()
+        {
+            const string Teachers = Players.Ui + "ui_guildteach_memberlistwindow(Clone)/";
+            const string Row = Teachers + "m_uiListControl/guildteach_memberlistmodel(Clone)";
+            PlayerRun tea = UnionFundsTests.Chairman(m_players, "tea", "Scholars");
+            Member(m_players, tea, "Scholars", "stu");
+            m_players.Server.SessionOf("tea").AddExp(200000);
+            tea.WaitFor(Players.MainWindow + "  \"20\"\n");
+            // The member list brings the teaching's state and the role's teachings left; in the territory its teachers open.
+            Players.OpenFunction(tea, 79000056, "/unionmember_baseinfolistmodel(Clone)/m_uiObjGiveEnergy\n");
+            UnionFundsTests.CloseFrame(tea);
+            Players.OpenFunction(tea, 79000055, Players.Ui + "ui_union_mainwindow(Clone)\n");
+            tea.Click(Players.Ui + "ui_union_mainwindow(Clone)/m_uiEnterTerritoryBtn");
+            string student = Row + "/m_uiNameLabel  \"" + m_players.Role("stu").Info.roleName + "\"\n";
+            string list = tea.WaitFor(screen => screen.Contains(Teachers + "m_uiTranCount  \"Your teachings left: 3/3\"\n") && screen.Contains(student), "the teachers");
+            tea.Click(Teachers + "m_uiCloseBtn");
+            tea.WaitFor(screen => !screen.Contains(Teachers), "the teachers closed");
+
+            // The one member lower by unionconfig's teach_leveldis is offered teaching: the role's own row is not.
+            Assert.Equal(2, list.Split(Row + "/m_uiObjGiveEnergy\n").Length);
         }
         [Fact]
         public void TheEscortsCartWindowsGoldCartWantsItsScrollWhichARoleWithoutItLacks()

@@ -533,8 +533,8 @@ namespace RENLABEX.Ui
         TwoWeek = 2,//两周
         ThreeWeek = 3,//三周
         All = 4,//全部
-        Month = 5,
-        AllWeek = 6,
+        Month = All,
+        AllWeek = All,
     }
     public enum E_GiftMemberType
     {
@@ -920,8 +920,8 @@ namespace RENLABEX.Ui
     {
         E_Receive = 0,       // 待领取
         E_Warehouse = 1,         // 仓库
-        ReceiveRedBag = 2,
-        StorageRedBag = 3,
+        ReceiveRedBag = E_Receive,
+        StorageRedBag = E_Warehouse,
     }
     public enum EnumUseType
     {
