@@ -1,6 +1,7 @@
 // Stand-in of the game's servers: a team's leader and its members. The leader's summon passed on to the members played
 // now (each asked to come to its map) and their refusals back to it; where the leader is for a member that follows it
-// out of sight; a leader gone offline told to the members, the first of whom to ask leads the team.
+// out of sight, and the member taken to the leader's map and place where that is another map (231); a leader gone
+// offline told to the members, the first of whom to ask leads the team.
 using System.Collections.Generic;
 using message;
 
@@ -50,6 +51,23 @@ namespace GameServer
                 }
             }
             Send(646, ret);
+        }
+
+        /// <summary>
+        /// A member that follows its leader into another map (its code's transfer to a team member, type 1) goes to that
+        /// member's map and place (93); type 0, a summon refused, is answered by nothing.
+        /// </summary>
+        void OnTransmitToAnotherOne(CTransmitToAnotherOneMsg231 msg)
+        {
+            RoleState other;
+            lock (m_server.SocialLock)
+            {
+                other = msg.type == 1 && Role.Team != null ? Role.Team.Members.Find(m => m != Role && m.Info.roleId == msg.roleId && m.Session != null) : null;
+            }
+            if (other != null)
+            {
+                Transfer(other.MapId, other.X, other.Y);
+            }
         }
 
         /// <summary>The leader's session is gone: the members played now are told, and may ask to lead.</summary>

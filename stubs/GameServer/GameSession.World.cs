@@ -196,10 +196,15 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The role leaves its map and goes to the new one's entry; the map's transfer points leave its sight (26), which
-        /// ends the client's wait on the one it worked.
+        /// The role leaves its map and goes to the new one's entry (or the place given); the map's transfer points leave its
+        /// sight (26), which ends the client's wait on the one it worked.
         /// </summary>
         void Transfer(int mapId)
+        {
+            Transfer(mapId, m_server.FirstX, m_server.FirstY);
+        }
+
+        void Transfer(int mapId, float x, float y)
         {
             LeaveMap();
             foreach (TransferPoint point in TransferPoints)
@@ -212,8 +217,8 @@ namespace GameServer
                 }
             }
             Role.MapId = mapId;
-            Role.X = m_server.FirstX;
-            Role.Y = m_server.FirstY;
+            Role.X = x;
+            Role.Y = y;
             var ret = new BChangeSceneMsg93();
             ret.newMapId = Role.MapId;
             ret.pos = new Vector2Msg();

@@ -157,6 +157,39 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TeamMemberFollowsItsLeaderThatWentIntoAnotherMap()
+        {
+            const string Hud = Ui + "ui_mainleftlistwindow(Clone)";
+            const string HudTeam = Hud + "/subPanelHook/mainleftlistwindow_teamlist(Clone)";
+            const string Invite = Ui + "ui_teamplatform_invitewindow(Clone)";
+            PlayerRun lea = m_players.InWorldAs("lea", "Lea", 1);
+            PlayerRun max = m_players.InWorldAs("max", "Max", 1);
+            RoleState leader = m_server.FindRole("Lea");
+            RoleState member = m_server.FindRole("Max");
+            // Lea's team takes Max, whom she invites.
+            lea.Click(Hud + "/m_uiToggleTeam");
+            lea.Click(Ui + "ui_teamplatform_mainwindow(Clone)/m_CreateTeamBtn");
+            lea.Click(Ui + "ui_teamplatform_mainwindow(Clone)/m_closeBtn");
+            lea.Click(HudTeam + "/OnClickShowTeamListBtn");
+            lea.Click(Invite + "/m_toggleInviteNearby");
+            string near = lea.WaitFor(Invite + "/m_tabelInfoList/teamplatforminvite_invitemodel(Clone)/m_labelName  \"Max\"");
+            lea.Click(Players.RowOf(near, Invite + "/m_tabelInfoList/teamplatforminvite_invitemodel(Clone)", "/m_labelName  \"Max\"") + "/m_inviteBtn");
+            lea.Click(Invite + "/ClickClose");
+            max.Click(NewEvent);
+            max.Click(Ui + "ui_inviteteamwindow(Clone)/m_UITableInviteList/inviteteamwindow_invitemodel(Clone)/OnClickAgree");
+            max.WaitFor(Notice + "\"You joined the team Lea.\"");
+            // Lea walks into map 1002; Max's follow finds her there (645 -> 646) and takes him to her (231 -> 93).
+            lea.Click(Ui + "ui_littlemapwindow(Clone)/m_objOpenDetial");
+            lea.Click(Ui + "ui_littlemap_enlargewindow(Clone)/m_aUiMap/m_objDrag");
+            lea.WaitFor(screen => screen.Contains("\nMapConfig1002\n") && leader.MapId == 1002, "map 1002");
+            max.Click(HudTeam + "/m_aButtonFollow");
+            max.WaitFor(screen => screen.Contains("\nMapConfig1002\n") && member.MapId == 1002, "Max in map 1002");
+
+            Assert.Equal(leader.X, member.X);
+            Assert.Equal(leader.Y, member.Y);
+        }
+
+        [Fact]
         public void ChatLineCarriesAnEquipmentWhoseLinkOpensItsTipsForTheOtherRole()
         {
             const string Chat = Ui + "ui_bigchatwindow(Clone)";
