@@ -416,10 +416,11 @@ namespace Game.Tests
             bos.Click(Players.Ui + "ui_chapter_mainwindow(Clone)/Chapter1/buttonGO");
             string page = bos.WaitFor(Page + "/bosses0/awardLabel  \"Defeat the field bosses for their drops.\"\n");
             bos.Click(Page + "/bosses0/clickObj");
-            string bosses = bos.WaitFor(Cell + "/m_uiBossName  \"Stone Golem\"\n");
+            // The golem's cell shows its state once the server's level came (1191).
+            string bosses = bos.WaitFor(Cell + "/m_uiBossBlood  \"Not open yet\"\n");
 
             Assert.Contains(Cell + "/m_uiBossName  \"Grey Bear\"\n", bosses);
-            Assert.Contains(Cell + "/m_uiBossBlood  \"Not open yet\"\n", bosses);
+            Assert.Contains(Cell + "/m_uiBossName  \"Stone Golem\"\n", bosses);
             Assert.Contains(Page + "/instances0/awardLabel  \"Clear the dungeon for its rewards.\"\n", page);
         }
 
