@@ -60,6 +60,8 @@ namespace Player
             // is the refining equipment item.
             { "ui_Equipment_RefiningWindow", "UiEquipRefiningDesigner" },
             { "Equipment_RefiningWindow_equipmentModel", "UiEquipRefiningEquipItem" },
+            // The bag's bulk sale window: the view that takes UiBagQuickSellLogic as its logic.
+            { "ui_Backpack_QuickSellWindow", "UiBagEquipQuickSellDesigner" },
             // UIPartJewelLogic's window: the view that takes it as its logic.
             { "ui_Jewel_SystemWindow_New", "UIJewelDesigner" },
             // The dragon team's create window is the view its logic UIDragonTeamCreateLogic registers a team with.
@@ -125,6 +127,9 @@ namespace Player
             // The escort's cart window: UiUnionStartEscortLogic's view (the territory's UiUnionChangeAddressLogic, which no code
             // opens, names the same path).
             { "UI_Union_EscortWindow", "UiUnionChangeEscortDesigner" },
+            // The union teaching's teachers: its window and rows both take its logic UiUnionTeachMemberListLogic.
+            { "ui_GuildTeach_MemberlistWindow", "UiUnionTeachMemberListWindowDesigner" },
+            { "GuildTeach_MemberListModel", "UiunionTeachMemberItemPanel" },
             // The union instance's members' progress: its view is named apart from its logic UiUnionInstanceMemberProcessLogic.
             { "ui_unioncopy_SpeedWindow", "UiUnionInstanceMemberProgressDesigner" },
             // The union wars' views are spelled apart from their logics (…DisplayDetailsLogic).
