@@ -472,6 +472,26 @@ namespace Game.Tests
             Assert.Equal(silver - 100, role.Coin(2));
             Assert.InRange(sword.propInfo.Find(p => p.propType == 3).propValue, 5, 15);
         }
+
+        [Fact]
+        public void AnUnappraisedSwordsTipsAppraiseItForItsSilver()
+        {
+            const string Tips = Equipment.High + "ui_comparewindow(Clone)/trsTips/ui_commonitemtipswindow(Clone)";
+            const string Buttons = "/m_uiTableMidRightBtnGroup/itemtips_detail_buttonmodel(Clone)";
+            PlayerRun ivo = m_players.InWorld("ivo");
+            // The console's gift makes the sword as the forge does (an equipment, unappraised); the bag lists it after the robe.
+            m_players.Server.SessionOf("ivo").Give(RoleState.IronSword, 1);
+            ivo.Click(Equipment.Main + "OnClickHead");
+            ivo.WaitFor(Players.Ui + "ui_backpack_mainwindow(Clone)/m_uiLabelNumberAndCount  \"[3/40]\"\n");
+            ivo.Click(Players.Ui + "ui_backpack_mainwindow(Clone)/m_aListControl/backpackwindow_itemmodel(Clone)#2/OnSelected");
+            // Its tips beside the worn sword's: break down and appraise.
+            ivo.WaitFor(Tips + Buttons + "/m_uiBtnName  \"Appraise\"\n");
+            ivo.Click(Tips + "#2" + Buttons + "#2/m_uiClickToggle");
+            ivo.Click(Equipment.High + "ui_commontooltipitemwindow(Clone)/RightBtnClick");
+            ivo.WaitFor(screen => m_players.Role("ivo").Coin(2) == 4950, "the sword appraised");
+
+            Assert.DoesNotContain(m_players.Role("ivo").Equips, e => e.authenticateType == 0);
+        }
     }
 
     // The antiques' one-key windows show with VIP 2 only: this class's own call makes the payment stand-in pay (SetPaid), on a
