@@ -1,5 +1,5 @@
 // Stand-in of the game's servers: the role's fashion: the fashions and weapon looks the fashion window shows, and the
-// activation of a fashion for the cost of its row (spend_waiguan).
+// activation of a fashion for the cost of its row (spend_waiguan), and the fashion worn.
 using System.Collections.Generic;
 using message;
 
@@ -49,6 +49,22 @@ namespace GameServer
                 Send(625, look);
             }
             Send(994, ret);
+        }
+
+        /// <summary>
+        /// A look worn (622 -> 623): a fashion the role has is worn; the one worn, asked again, is taken off (0). Another type
+        /// of look, or a fashion not had, is refused.
+        /// </summary>
+        void OnReplaceLook(CReplaceBackWingMsg622 msg)
+        {
+            var ret = new SReplaceBackWingResultMsg623 { type = msg.type };
+            ret.result = msg.type == FashionLook && Role.Fashions.Contains(msg.backId);
+            if (ret.result)
+            {
+                Role.WornFashion = Role.WornFashion == msg.backId ? 0 : msg.backId;
+            }
+            ret.backWingId = ret.result ? Role.WornFashion : msg.backId;
+            Send(623, ret);
         }
     }
 }

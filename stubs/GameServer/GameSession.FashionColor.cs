@@ -25,7 +25,7 @@ namespace GameServer
         /// <summary>A fashion the role has (level 1, no time limit) with its schemes and the one worn.</summary>
         BackWingInfo FashionInfo(int fashion)
         {
-            var info = new BackWingInfo { backId = fashion, level = 1, limitTime = -1 };
+            var info = new BackWingInfo { backId = fashion, level = 1, limitTime = -1, isCurr = Role.WornFashion == fashion };
             int worn;
             Role.FashionSchemeWorn.TryGetValue(fashion, out worn);
             info.currColorId = worn;

@@ -295,7 +295,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void FashionWindowShowsTheLookAndActivatesItForItsCost()
+        public void FashionWindowShowsTheLookActivatesItForItsCostAndWearsIt()
         {
             const string Detail = Players.Ui + "ui_surface_mainwindow2_new(Clone)/m_objDetailRoot/surfacemainwindow2_shuxingmodel_new(Clone)";
             PlayerRun tess = m_players.InWorld("tess");
@@ -308,6 +308,10 @@ namespace Game.Tests
             tess.WaitFor(Players.Ui + "ui_surface_mainwindow2_new(Clone)/m_uiLabelUse  \"Use\"\n");
             Assert.Contains(1, m_players.Role("tess").Fashions);
             Assert.Equal(4, m_players.Role("tess").Count(RoleState.StrengthenStone));
+            // Used, it is worn (622 -> 623): its list cell shows it in use.
+            tess.Click(Players.Ui + "ui_surface_mainwindow2_new(Clone)/m_uiBuyBtn");
+            tess.WaitFor(Players.Ui + "ui_surface_mainwindow2_new(Clone)/scrollTable/surfacemainwindow2_listmodel_new(Clone)/m_uiSpriteUsing\n");
+            Assert.Equal(1, m_players.Role("tess").WornFashion);
         }
 
         [Fact]
