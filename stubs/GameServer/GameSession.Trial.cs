@@ -1,7 +1,7 @@
 // Stand-in of the game's servers: the trials (proveconfig). The role's challenges left of each trial type (a type not yet
 // fought has its challenge_time), all open, and its trial points (of TrialPointsMax) are sent as it enters the world and
 // as they change (SUpdateTrialNumMsg1176), and those of the new trials' experience trial (45000005, of the old trials'
-// first type) with them (SGetNormalTranscriptResultMsg2329; the mount, pet and soldier trials have no rows). A trial
+// first type) with them (SGetNormalTranscriptResultMsg2329, with the mount, pet and soldier trials: GameSession.NewTrial.cs). A trial
 // entered (CEnterTrialMsg1154) by a role of its level_need with a challenge left is matched at once with the role alone
 // (STrialEnterMsg1173); its agreement (CMemberAgreeMsg1172) is counted (STrialUpdateAgreeNumMsg1174) and takes a
 // challenge: the role goes to the trials' map with one wave, a monster (a fight, GameSession.Adventure.cs), where the
@@ -64,6 +64,7 @@ namespace GameServer
             Dictionary<string, string> exp = Tables.Row("proveconfig", NewExpTrial);
             var trials = new SGetNormalTranscriptResultMsg2329();
             trials.info.Add(new GetNormalTranscriptResultInfo { type = Tables.Int(exp, "type"), currentTralId = NewExpTrial, todayleft = TrialsLeft(Tables.Int(exp, "type")) });
+            AddNewTrials(trials);
             Send(2329, trials);
         }
 

@@ -365,6 +365,42 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void NewTrialsMountTabsTrialIsFoughtIntoItsFirstClearRewardAndAChallengeIsBoughtForItsCost()
+        {
+            const string Window = Players.Ui + "ui_brokenarraywindownew(Clone)";
+            const string Cell = Window + "/uiTrialListList/brokenarraywindow_othermodel(Clone)";
+            const string Result = Players.Ui + "ui_brokenarrayovernewwindow(Clone)/m_uiResultWin";
+            PlayerRun mtr = m_players.InWorld("mtr");
+            RoleState role = m_players.Role("mtr");
+            m_players.Server.SessionOf("mtr").AddExp(780000);
+            mtr.WaitFor(Players.MainWindow + "  \"40\"\n");
+
+            Players.OpenFunction(mtr, 79003016, Window + "/uiNewExpTrialInfoPanel/titalLabel  \"Experience Trial\"\n");
+            string tab = mtr.ClickUntil(Window + "/uiMountsTrialToggle", Cell + "/uiStartOrMopUpBtnLabel  \"Challenge\"\n");
+            // The first row fought (2330): its map, whose wave the role's auto fight (on from 2345) kills in time: three stars.
+            mtr.Click(Cell + "/uiStartOrMopUpBtn");
+            mtr.WaitFor(Result + "/m_uiBtnContinue\n");
+            Assert.Equal(3046, role.MapId);
+            mtr.Click(Result + "/m_uiBtnLeave");
+            mtr.WaitFor(screen => screen.Contains("\nMapConfig1001\n") && role.MapId == 1001, "back in the world");
+            Players.OpenFunction(mtr, 79003016, Window + "/uiNewExpTrialInfoPanel/titalLabel  \"Experience Trial\"\n");
+            string cleared = mtr.ClickUntil(Window + "/uiMountsTrialToggle", Cell + "/uiStartOrMopUpBtnLabel  \"Sweep\"\n");
+            // Its first clear reward taken (2465 -> 2466), then a challenge bought for a trial key (2332 -> 2333).
+            mtr.ClickUntil(Cell + "/uiItemTipsCollider", Cell + "/m_uiIconGot\n");
+            m_players.Server.SessionOf("mtr").GiveItem(GameSession.TrialKey, 1);
+            mtr.ClickUntil(Window + "/uiBuyCountBtn", "ui_commontooltipwindow(Clone)/m_UILabelMsgContent  \"Spend 1 Trial key for another challenge of the mount trials?\"\n");
+            mtr.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
+            mtr.WaitFor(Window + "/uiBuyCountLabel  \"Challenges left: 2/2\"\n");
+
+            Assert.Contains(Window + "/uiBuyCountLabel  \"Challenges left: 2/2\"\n", tab);
+            Assert.Contains(Cell + "/uiNotActiveLabel  \"Opens at Level 40.\"\n", tab);
+            Assert.Contains(Window + "/uiBuyCountLabel  \"Challenges left: 1/2\"\n", cleared);
+            Assert.Contains(Cell + "/m_objRedPoint\n", cleared);
+            Assert.Equal(1, role.Count(50000036));
+            Assert.Equal(0, role.Count(GameSession.TrialKey));
+        }
+
+        [Fact]
         public void ChapterOfTheRoleIsOpenAndGoesToItsDungeonAndAChapterAboveTheRoleGivesTheNotice()
         {
             const string Window = Players.Ui + "ui_chapter_mainwindow(Clone)";

@@ -2846,8 +2846,8 @@ namespace RENLABEX.Game
         /// </summary>
         Got = 2,
         NotComplete = 3,
-        RewardGoted = 4,
-        CanGetAward = 5,
+        RewardGoted = Got,
+        CanGetAward = CanGet,
     }
 
     /// <summary>

@@ -460,11 +460,11 @@ namespace RENLABEX.Ui
         Pass = 1,   // 通过
         Current = 2,   // 当前进度
         NotPass = 3,  // 未通过
-        Start = 4,
-        Done = 5,
-        EM_KingDomState_Pass = 6,
-        EM_KingDomState_Enable = 7,
-        EM_KingDomState_NotEnable = 8,
+        Start = Current,
+        Done = Pass,
+        EM_KingDomState_Pass = Pass,
+        EM_KingDomState_Enable = Current,
+        EM_KingDomState_NotEnable = NotPass,
     }
     public enum E_CurrencyTipShowType
     {
