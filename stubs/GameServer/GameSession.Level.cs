@@ -1,7 +1,9 @@
 // Stand-in of the game's servers: a role's level. Experience that reaches what the role's level needs (playerlevel: the
-// row 26000000 + level, its exp) raises the level, up to gameconfig's player_max_level, and what is left over stays; the
+// row 26000000 + level, its exp) raises the level, up to gameconfig's player_max_level (and the peak seal's level until the
+// role opens its peak levels: GameSession.Peak.cs), and what is left over stays; the
 // role's client and the others in its map read the new level from BRoleLevelExpUpMsg183 (sent by AddExp), and the
 // function rows that the new level opens (construction open_level) reach the client as SOpenNewFunctionMsg437.
+using System;
 using System.Collections.Generic;
 using message;
 
@@ -13,7 +15,7 @@ namespace GameServer
         int RaiseLevel()
         {
             int old = Role.Info.level;
-            int max = Tables.Int(Tables.Rows("gameconfig")[0], "player_max_level");
+            int max = Math.Min(Tables.Int(Tables.Rows("gameconfig")[0], "player_max_level"), Sealed ? SealLevel : int.MaxValue);
             Dictionary<string, string> row;
             while (Role.Info.level < max && (row = Tables.Row("playerlevel", 26000000 + Role.Info.level)) != null && Role.Exp >= Tables.Int(row, "exp"))
             {
@@ -40,8 +42,9 @@ namespace GameServer
             {
                 Send(437, open);
             }
-            // The career change's conditions rest on the level.
+            // The career change's conditions rest on the level, as does the peak's rank.
             EnteredTurnJob();
+            PeakLevelRaised(old);
         }
     }
 }

@@ -33,6 +33,12 @@ namespace GameServer
         public readonly AntiqueDealer AntiqueDealer = new AntiqueDealer();
         /// <summary>The treasure hunt's sign-up and line.</summary>
         public readonly RaidersHunt RaidersHunt = new RaidersHunt();
+        /// <summary>When the server started; whether its peak is open, the clock that opens it by itself, and the roles that
+        /// reached the peak seal, first first.</summary>
+        public readonly DateTimeOffset Started = DateTimeOffset.UtcNow;
+        public volatile bool PeakOpen;
+        public Timer PeakTimer;
+        public readonly List<RoleState> PeakRanks = new List<RoleState>();
         /// <summary>The draw-card rounds.</summary>
         public readonly LuckCar LuckCar = new LuckCar();
         /// <summary>The fights between roles: who waits for one, and the fights under way.</summary>
@@ -166,7 +172,8 @@ namespace GameServer
 
         /// <summary>
         /// The console's "open ACTIVITY": what the server does at its own hour happens now. "luckcar" ends the draw-card
-        /// round's buying (it is settled). False for another name.
+        /// round's buying (it is settled); "peak" opens the peak (as its hundredth role at the seal does); "phonesell" and
+        /// "expresssell" make the operator's offer of that kind to the roles in the world. False for another name.
         /// </summary>
         public bool Open(string activity)
         {
@@ -174,6 +181,18 @@ namespace GameServer
             {
                 case "luckcar":
                     LuckCar.EndBuying();
+                    return true;
+                case "phonesell":
+                case "expresssell":
+                    Online().ForEach(role => role.Session.OfferPhoneSell(activity == "phonesell" ? 1 : 2));
+                    return true;
+                case "peak":
+                    if (PeakOpen)
+                    {
+                        return true;
+                    }
+                    PeakOpen = true;
+                    Online().ForEach(role => role.Session.PeakOpened());
                     return true;
                 default:
                     return false;

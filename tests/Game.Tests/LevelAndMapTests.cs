@@ -87,6 +87,41 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ARoleStopsAtThePeakSealIsRankedTakesItsRewardAndOpensItsPeakLevelsOnceThePeakOpens()
+        {
+            const string Peak = Ui + "ui_topgradewindow(Clone)/";
+            const string Ranks = Ui + "ui_toprankingwindow(Clone)/";
+            PlayerRun pia = m_players.InWorld("pia");
+            RoleState role = m_players.Role("pia");
+            int potions = role.Count(30100001);
+
+            // What levels 1 to 59 need, and 1000 more: the level stops at the seal, 60, where the peak window opens.
+            m_players.Server.SessionOf("pia").AddExp(1771000);
+            string seal = pia.WaitFor(Peak + "openTipsLabel  \"Places left: 99\"\n");
+            pia.Click(Peak + "OnClickRank");
+            string ranks = pia.WaitFor(Ranks + "ranktable/topranking_listmodel(Clone)/nameLabel  \"" + role.Info.roleName + "\"\n");
+            pia.Click(Ranks + "OnClickGetFullLevelReward");
+            pia.WaitFor(Ranks + "topLevelRewardsGot\n");
+            pia.Click(Peak + "OnClickClose");
+            // The main window's peak seal opens the window again; the peak opens (the console's "open peak"): its Open (1488).
+            pia.Click(Main + "/m_uiServerLevelSealPanel/m_obRootPeakLevelSeal");
+            pia.Click(Peak + "OnClickClose");
+            pia.WaitFor(screen => !screen.Contains(Peak), "the peak window closed");
+            m_players.Server.Open("peak");
+            pia.Click(Peak + "openBtn");
+            pia.WaitFor(screen => role.PeakOpened, "the peak levels open");
+            m_players.Server.SessionOf("pia").AddExp(60000);
+            pia.WaitFor(MainWindow + "  \"61\"\n");
+            pia.Click(Peak + "OnClickClose");
+
+            Assert.Contains(MainWindow + "  \"60\"\n", seal);
+            Assert.Contains(Ranks + "descLineLabel1  \"Roles at level 60: 1/100\"\n", ranks);
+            Assert.Contains(Ranks + "topLevelRewardsCanGet\n", ranks);
+            Assert.Equal(potions + 5, role.Count(30100001));
+            Assert.Equal(1000, role.Exp);
+        }
+
+        [Fact]
         public void DragonVeinRankListListsTheOtherRolesWithTheRolesOwnApart()
         {
             const string List = Ui + "ui_dragonvein_ranklistwindow(Clone)";

@@ -83,6 +83,34 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ThePhoneOfferTheOperatorMakesRingsAndIsBoughtForItsSilverOnce()
+        {
+            const string Phone = Players.Ui + "ui_phone_deliverywindow(Clone)/";
+            PlayerRun pam = m_players.InWorld("pam");
+            RoleState role = m_players.Role("pam");
+            int potions = role.Count(30100001);
+
+            // The operator's phone offer (the console's "open phonesell", 1522); the phone's click asks for it (1684 -> 1685).
+            m_players.Server.Open("phonesell");
+            // The phone rings: its day's label gives way to the ringing phone.
+            pam.WaitFor(screen => screen.Contains(Players.Ui + "ui_mainleftlistwindow(Clone)/m_uiTweenRotPhone\n") && !screen.Contains("ui_mainleftlistwindow(Clone)/m_uiLabelPhoneTime"), "the phone ringing");
+            pam.Click(Players.Ui + "ui_mainleftlistwindow(Clone)/OnClickPhone");
+            pam.WaitFor(Phone + "m_uiLabelNpcName  \"Antique Dealer\"\n");
+            string offer = pam.ClickUntil(Phone + "m_uiTalkWithNpcPanel/m_traCanClickArea", Phone + "BuyPanel/BuyBtn\n");
+            pam.Click(Phone + "BuyPanel/BuyBtn");
+            pam.WaitFor(screen => !screen.Contains(Phone), "the offer bought");
+            // Bought, it is not made again.
+            m_players.Server.Open("phonesell");
+
+            Assert.Contains(Phone + "BuyPanel/CurPriceLabel  \"300\"\n", offer);
+            Assert.Contains(Phone + "BuyPanel/ItemTable/commonitem_smallitemmodel(Clone)/m_LabelNumber  \"5\"\n", offer);
+            Assert.Equal(potions + 5, role.Count(30100001));
+            Assert.Equal(4700, role.Coin(2));
+            Assert.Equal(1, role.PhoneSell);
+            Assert.Contains(1, role.PhoneSellsBought);
+        }
+
+        [Fact]
         public void SuperVipShowsTheGameMastersContactAndTheRewards()
         {
             PlayerRun alice = m_players.InWorld("alice");

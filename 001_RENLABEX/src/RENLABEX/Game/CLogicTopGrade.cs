@@ -154,8 +154,8 @@ namespace RENLABEX.Game
             Unmet = 0,
             CanGet,
             Got,
-            unmetCondition = 3,
-            alreadyGot = 4,
+            unmetCondition = Unmet,
+            alreadyGot = Got,
         }
 
         private CMoudlePlay m_iMoudlePlay;

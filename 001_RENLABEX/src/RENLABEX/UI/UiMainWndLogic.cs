@@ -1432,7 +1432,7 @@ namespace RENLABEX.Ui{
 				NoDisplay = 0,
 				LevelSeal = 1,
 				PeakSeal = 2,
-				PeakLevelSeal = 3,
+				PeakLevelSeal = PeakSeal,
 			}
 			public E_SelfSeverLevelViewType ViewType 
 			{
