@@ -16,13 +16,14 @@ namespace GameServer
             SendLuckCar();
         }
 
-        /// <summary>The round as the role sees it: its state, pool and prize, the round before's prize, the role's cards and win.</summary>
+        /// <summary>The round as the role sees it: its state, pool and prize, the round before's prize, the role's cards and win.
+        /// An answer to the window's ask, not a push (toFace false): the window opens on it, or an open one refreshes by it.</summary>
         void SendLuckCar()
         {
             LuckCar car = m_server.LuckCar;
             int money = Tables.Int(Tables.Rows("gameconfig")[0], "drawcard_use_money");
             car.Update(money);
-            var ret = new SAllLuckCarInfoToCMsg10029 { toFace = true, useCardNum = car.Cards(Role.Info.roleId), useCardMaxNum = YlylcdMaxCards };
+            var ret = new SAllLuckCarInfoToCMsg10029 { toFace = false, useCardNum = car.Cards(Role.Info.roleId), useCardMaxNum = YlylcdMaxCards };
             ret.info = new AllLuckCarInfoToCInfo { id = car.Round, state = car.Settled ? 1 : 0, nextStateTime = car.StateEnd, jackpotAddNum = money, totalReward = car.Pool(money) };
             var prize = new LuckCarRewardMsgInfo { index = YlylcdPrizeIndex, num = 1, reward = car.Pool(money) };
             if (car.Winner != 0)

@@ -663,13 +663,10 @@ namespace Game.Tests
             // With the round full the window gives the code's notice (on the root that shows the window) and sends nothing.
             dora.Click(Window + "/m_uiUseOneBtn");
             dora.WaitFor("commonnoticewindow_barea_itemtips(Clone)/m_ulableTxt  \"No draw cards to use this round.\"\n");
-            dora.Click(Window + "/m_uiBtnClose");
-            dora.WaitFor(screen => !screen.Contains(Window + "\n"), "the round's window closed");
-            // The round's buying ends (the console's "open luckcar"): settled, its one entrant wins the pool and takes it (10032 -> 189, 10033).
+            // The round's buying ends (the console's "open luckcar"): the open window, which asks again every 3 s, shows it
+            // settled; its one entrant wins the pool and takes it (10032 -> 189, 10033).
             int silver = m_players.Role("dora").Coin(2);
             m_players.Server.Open("luckcar");
-            dora.Click(Bag + "/m_aListControl/backpackwindow_itemmodel(Clone)/OnSelected");
-            dora.Click(Tips + "/m_uiTableMidRightBtnGroup/itemtips_detail_buttonmodel(Clone)/m_uiClickToggle");
             string settled = dora.WaitFor(Window + "/m_uiGetRewardBtn\n");
             dora.Click(Window + "/m_uiGetRewardBtn");
             dora.WaitFor(Window + "/m_uiCurTrancheLCardUseL  \"1000 silver taken\"\n");
