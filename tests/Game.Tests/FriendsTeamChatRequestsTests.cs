@@ -168,28 +168,28 @@ namespace Game.Tests
             const string Hud = Ui + "ui_mainleftlistwindow(Clone)";
             const string HudTeam = Hud + "/subPanelHook/mainleftlistwindow_teamlist(Clone)";
             const string Invite = Ui + "ui_teamplatform_invitewindow(Clone)";
-            PlayerRun lea = m_players.InWorldAs("lea", "Lea", 1);
-            PlayerRun max = m_players.InWorldAs("max", "Max", 1);
-            RoleState leader = m_server.FindRole("Lea");
-            RoleState member = m_server.FindRole("Max");
-            // Lea's team takes Max, whom she invites.
-            lea.Click(Hud + "/m_uiToggleTeam");
-            lea.Click(Ui + "ui_teamplatform_mainwindow(Clone)/m_CreateTeamBtn");
-            lea.Click(Ui + "ui_teamplatform_mainwindow(Clone)/m_closeBtn");
-            lea.Click(HudTeam + "/OnClickShowTeamListBtn");
-            lea.Click(Invite + "/m_toggleInviteNearby");
-            string near = lea.WaitFor(Invite + "/m_tabelInfoList/teamplatforminvite_invitemodel(Clone)/m_labelName  \"Max\"");
-            lea.Click(Players.RowOf(near, Invite + "/m_tabelInfoList/teamplatforminvite_invitemodel(Clone)", "/m_labelName  \"Max\"") + "/m_inviteBtn");
-            lea.Click(Invite + "/ClickClose");
-            max.Click(NewEvent);
-            max.Click(Ui + "ui_inviteteamwindow(Clone)/m_UITableInviteList/inviteteamwindow_invitemodel(Clone)/OnClickAgree");
-            max.WaitFor(Notice + "\"You joined the team Lea.\"");
-            // Lea walks into map 1002; Max's follow finds her there (645 -> 646) and takes him to her (231 -> 93).
-            lea.Click(Ui + "ui_littlemapwindow(Clone)/m_objOpenDetial");
-            lea.Click(Ui + "ui_littlemap_enlargewindow(Clone)/m_aUiMap/m_objDrag");
-            lea.WaitFor(screen => screen.Contains("\nMapConfig1002\n") && leader.MapId == 1002, "map 1002");
-            max.Click(HudTeam + "/m_aButtonFollow");
-            max.WaitFor(screen => screen.Contains("\nMapConfig1002\n") && member.MapId == 1002, "Max in map 1002");
+            PlayerRun ned = m_players.InWorldAs("ned", "Ned", 1);
+            PlayerRun ora = m_players.InWorldAs("ora", "Ora", 1);
+            RoleState leader = m_server.FindRole("Ned");
+            RoleState member = m_server.FindRole("Ora");
+            // Ned's team takes Ora, whom he invites.
+            ned.Click(Hud + "/m_uiToggleTeam");
+            ned.Click(Ui + "ui_teamplatform_mainwindow(Clone)/m_CreateTeamBtn");
+            ned.Click(Ui + "ui_teamplatform_mainwindow(Clone)/m_closeBtn");
+            ned.Click(HudTeam + "/OnClickShowTeamListBtn");
+            ned.Click(Invite + "/m_toggleInviteNearby");
+            string near = ned.WaitFor(Invite + "/m_tabelInfoList/teamplatforminvite_invitemodel(Clone)/m_labelName  \"Ora\"");
+            ned.Click(Players.RowOf(near, Invite + "/m_tabelInfoList/teamplatforminvite_invitemodel(Clone)", "/m_labelName  \"Ora\"") + "/m_inviteBtn");
+            ned.Click(Invite + "/ClickClose");
+            ora.Click(NewEvent);
+            ora.Click(Ui + "ui_inviteteamwindow(Clone)/m_UITableInviteList/inviteteamwindow_invitemodel(Clone)/OnClickAgree");
+            ora.WaitFor(Notice + "\"You joined the team Ned.\"");
+            // Ned walks into map 1002; Ora's follow finds him there (645 -> 646) and takes her to him (231 -> 93).
+            ned.Click(Ui + "ui_littlemapwindow(Clone)/m_objOpenDetial");
+            ned.Click(Ui + "ui_littlemap_enlargewindow(Clone)/m_aUiMap/m_objDrag");
+            ned.WaitFor(screen => screen.Contains("\nMapConfig1002\n") && leader.MapId == 1002, "map 1002");
+            ora.Click(HudTeam + "/m_aButtonFollow");
+            ora.WaitFor(screen => screen.Contains("\nMapConfig1002\n") && member.MapId == 1002, "Ora in map 1002");
 
             Assert.Equal(leader.X, member.X);
             Assert.Equal(leader.Y, member.Y);

@@ -39,12 +39,25 @@ namespace Game.Tests
             {
                 m_strRoot = Path.GetDirectoryName(m_strRoot.TrimEnd(Path.DirectorySeparatorChar));
             }
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int httpPort = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            Server = new StandInServer(httpPort, 0);
-            Server.Start();
+            // A free port found by a probe may be taken before the server listens on it (the players' connections take
+            // ports too): the server is started again on another.
+            for (int tries = 1; ; tries++)
+            {
+                var probe = new TcpListener(IPAddress.Loopback, 0);
+                probe.Start();
+                int httpPort = ((IPEndPoint)probe.LocalEndpoint).Port;
+                probe.Stop();
+                Server = new StandInServer(httpPort, 0);
+                try
+                {
+                    Server.Start();
+                    break;
+                }
+                catch (HttpListenerException) when (tries < 5)
+                {
+                    Server.Dispose();
+                }
+            }
         }
 
         /// <summary>The server's state of the user's one role.</summary>
