@@ -33,6 +33,8 @@ namespace GameServer
         public readonly List<int> Achievements = new List<int>();
         /// <summary>The professions the role learned (profession table ids).</summary>
         public readonly List<int> Professions = new List<int>();
+        /// <summary>A learned profession's level (1 when learned), experience and profession notes used today, by profession id.</summary>
+        public readonly Dictionary<int, int[]> ProfessionLevels = new Dictionary<int, int[]>();
         /// <summary>What the role's counted achievements (a monster killed) counted so far, by achievement id.</summary>
         public readonly Dictionary<int, int> AchievementProgress = new Dictionary<int, int>();
     }

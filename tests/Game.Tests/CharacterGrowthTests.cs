@@ -379,6 +379,44 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void LearnedProfessionsTabMakesItsFormulaAndItsNotesRaiseItsLevel()
+        {
+            const string Frame = Players.Ui + "ui_secondjob_commonbigbgwindow(Clone)";
+            const string Row = Players.Ui + "ui_secondjob_secondjobmainwindow(Clone)/listPage/professionsTable/secondjobmainwindow_secondjobmodel(Clone)";
+            const string Tab = Frame + "/m_uiTableBtnGroup/secondjobcommonbigbgwindow_togglemodel(Clone)";
+            const string Detail = Players.Ui + "ui_secondjob_majormainwindow(Clone)";
+            const string Upgrade = Detail + "/rightHook/majormainwindow_upgrade(Clone)";
+            PlayerRun hana = m_players.InWorld("hana");
+            RoleState role = m_players.Role("hana");
+            m_players.Server.SessionOf("hana").AddExp(435000);
+            hana.WaitFor(Players.MainWindow + "  \"30\"\n");
+            Players.OpenFunction(hana, 79002903, Row + "/nameLabel  \"Herbalism\"\n");
+            hana.Click(Row);
+            hana.Click(Players.Ui + "ui_secondjob_secondjobmainwindow(Clone)/detailPage/studyBtn");
+            hana.WaitFor(screen => role.Professions.Contains(60000001), "the profession learned");
+            hana.Click(Frame + "/m_uiCloseBtn");
+            hana.WaitFor(screen => !screen.Contains(Frame + "\n"), "the frame closed");
+            // Opened again, the learned profession's own tab (79000125) comes first: its formula made (1255 -> 1252, 1256).
+            Players.OpenFunction(hana, 79002903, Tab + "/m_uiLabelName  \"Herbalism\"\n");
+            hana.ClickUntil(Tab + "/m_uiToggle", Detail + "/rightHook/majormainwindow_manufacture(Clone)/productName  \"Healing Potion\"\n");
+            hana.Click(Detail + "/rightHook/majormainwindow_manufacture(Clone)/productBtn");
+            hana.WaitFor(Detail + "/infoPanel/expProgressLabel  \"60/100\"\n");
+            // What was made, shown after the making's effect.
+            hana.WaitFor("/rewardedpopup_iconmodel(Clone)/theNum  \"1\"\n");
+            // Its notes: none held gives the notice; one held and used (1257 -> 121, 1252, 1258) reaches its last level.
+            hana.ClickUntil(Detail + "/upgradeBtn", Upgrade + "/itemUseTimesLabel  \"Uses left today: 5\"\n");
+            hana.ClickUntil(Upgrade + "/upgradeBtn", Notice("You have no profession notes."));
+            m_players.Server.SessionOf("hana").GiveItem(50000196, 1);
+            hana.ClickUntil(Upgrade + "/upgradeBtn", Detail + "/infoPanel/levelLabel  \"Level 2\"\n");
+            hana.WaitFor(Detail + "/infoPanel/expProgressLabel  \"Highest level\"\n");
+            hana.WaitFor(Upgrade + "/itemUseTimesLabel  \"Uses left today: 4\"\n");
+
+            Assert.Equal(1, role.Count(30100001));
+            Assert.Equal(4900, role.Coin(2));
+            Assert.Equal(0, role.Count(50000196));
+        }
+
+        [Fact]
         public void PetBattleTabShowsTheLeaderAndItsCancelTakesThePetOutOfTheTeam()
         {
             const string Team = Players.Ui + "ui_pet_captainwindow(Clone)";
