@@ -2,7 +2,8 @@
 // 19020001 + the slot's index, with each hole's jewel type, 0 for any, and the role level that opens it; jewel: a row a
 // jewel item, with its type), answered from the role's state: the holes of every slot (CAllPosInlayInfoMsg717 →
 // SAllPosInlayInfoResultMsg710), a jewel set (CInlayJewelMsg711 → the bag's 121, SInlayJewelResult712) and taken out
-// (CPutOffJewelMsg713 → the bag's 116, SPutOffJewelResultMsg714).
+// (CPutOffJewelMsg713 → the bag's 116, SPutOffJewelResultMsg714), and a set jewel raised in its hole (CUpJewwlMsg2693 → the
+// bag's 121, the hole's new jewel as a set one's, 712).
 using System.Collections.Generic;
 using message;
 
@@ -88,6 +89,37 @@ namespace GameServer
                 holes[index] = 0;
             }
             Send(714, ret);
+        }
+
+        /// <summary>
+        /// A set jewel raised in its hole: the jewel row of the same type one level higher, whose items_id ("item:count") the
+        /// hole's jewel and the bag's make up, takes the hole (the bag gives the rest: 121), answered as a jewel set there (712).
+        /// Anything else changes nothing (the client asks only when every hole of the slots holds a jewel and the bag the rest).
+        /// </summary>
+        void OnRaiseSetJewel(CUpJewwlMsg2693 msg)
+        {
+            int[] holes = HolesOf(msg.posId);
+            int index = msg.holeId - 1;
+            Dictionary<string, string> jewel = holes != null && index >= 0 && index < holes.Length ? Tables.Row("jewel", holes[index]) : null;
+            if (jewel == null)
+            {
+                return;
+            }
+            foreach (Dictionary<string, string> next in Tables.Rows("jewel"))
+            {
+                if (Tables.Int(next, "type") == Tables.Int(jewel, "type") && Tables.Int(next, "jewel_level") == Tables.Int(jewel, "jewel_level") + 1)
+                {
+                    int[] cost = Tables.Costs(next["items_id"])[0];
+                    if (cost[0] != holes[index] || Role.Count(cost[0]) < cost[1] - 1)
+                    {
+                        return;
+                    }
+                    TakeItem(cost[0], cost[1] - 1);
+                    holes[index] = Tables.Int(next, "id");
+                    Send(712, new SInlayJewelResult712 { result = true, holeId = msg.holeId, itemId = holes[index] });
+                    return;
+                }
+            }
         }
     }
 }

@@ -162,6 +162,30 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void WithEveryHoleSetASecondClickOnAHoleRaisesItsJewelWithTheBagsTwoMore()
+        {
+            const string Jewels = Players.Ui + "ui_jewel_systemwindow_new(Clone)";
+            PlayerRun ray = m_players.InWorld("ray");
+            // At level 10 every hole of the weapon's slot (the one slot with holes) holds a ruby, as five set from the bag
+            // leave it, and the bag two more.
+            m_players.Server.SessionOf("ray").AddExp(45000);
+            m_players.Role("ray").Jewels[19020001] = new[] { 56028001, 56028001, 56028001, 56028001, 56028001 };
+            m_players.Server.SessionOf("ray").GiveItem(56028001, 2);
+            Players.OpenFunction(ray, 79000045, Forge + "/equipCellLevel  \"Level 0\"\n");
+            ray.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)#5/m_uiToggle");
+            ray.WaitFor(Jewels + "/Hole5/m_PropertyValue  \"Attack+10\"\n");
+            // The first hole chosen and clicked again: the ask, whose confirm raises its ruby (2693 -> 121, 712).
+            ray.Click(Jewels + "/Hole2");
+            ray.Click(Jewels + "/Hole1");
+            ray.Click(Jewels + "/Hole1");
+            ray.Click("ui_commontooltipwindow(Clone)/m_objRightBtn");
+            ray.WaitFor(Jewels + "/Hole1/m_PropertyValue  \"Attack+25\"\n");
+
+            Assert.Equal(56028002, m_players.Role("ray").Jewels[19020001][0]);
+            Assert.Equal(0, m_players.Role("ray").Count(56028001));
+        }
+
+        [Fact]
         public void SkillFrameListsTheCareersSkillAndAnUpgradeRaisesItsLevelUpToWhatTheRolesLevelAllows()
         {
             const string Level = Skills + "/m_uiJobSkillTable/ui_skillwindow_jobskillmodel(Clone)/m_uiLabelLevelOrCondition  ";
