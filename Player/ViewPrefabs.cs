@@ -54,6 +54,12 @@ namespace Player
             { "mainLeftListwindow_BrokenArrayArmory", "UiTrialArmoryPanel" },
             { "mainLeftListwindow_BrokenArrayPool", "UiTrialPoolPanel" },
             { "mainLeftListwindow_BrokenArrayHiddenRat", "UiTrialHiddenRatPanel" },
+            // The demon tower's kill list on the same left list, and its rows.
+            { "mainLeftListwindow_demonTower", "UiMainDemonTowerRankListPanel" },
+            { "mainLeftListwindow_demonTower_listModle", "UiMainDemonTowerRankListItem" },
+            // The welfare invite tab's task rows, and the code's window that UiWelfareGetInviteRewardLogic opens.
+            { "WelfareWindow_InvitationCodeLlistModel", "UiInviteFriendsTaskItemPanel" },
+            { "ui_Welfare_InvitationCodeItemWindow", "UiGetInviteRewardDesigner" },
             // The jigsaw's puzzle (the jigsaw table's prefab): the view of its pieces.
             { "Jigsaw1", "UiJigsawItem" },
             // UiRefiningLogic's window: the view that takes it as its logic (UiRefiningDesigner is empty), whose list's cell

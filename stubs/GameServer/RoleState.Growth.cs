@@ -14,6 +14,11 @@ namespace GameServer
         public readonly List<string> GiftCodesUsed = new List<string>();
         /// <summary>The day (yyyymmdd) the role took the invite tab's daily box.</summary>
         public int InviteBoxOn;
+        /// <summary>The role whose invite code the role entered (0: none), the roles that entered the role's code, and the
+        /// invitation tasks (invite rows) whose reward it took.</summary>
+        public int InvitedBy;
+        public readonly List<int> Invitees = new List<int>();
+        public readonly HashSet<int> InviteTasksTaken = new HashSet<int>();
         /// <summary>The days signed in this month, and the day (yyyymmdd) of the last sign-in.</summary>
         public int SignDays;
         public int SignedOn;

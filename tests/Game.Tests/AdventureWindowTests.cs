@@ -17,7 +17,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void DemonTowerFloorIsEnteredInPeaceAndAFloorFarAboveTheRoleGivesTheWarning()
+        public void DemonTowerFloorIsEnteredInPeaceAndListsItsKillsAndAFloorFarAboveTheRoleGivesTheWarning()
         {
             const string Tower = Players.Ui + "ui_demontowerwindow(Clone)";
             const string Floor = Tower + "/renlabexListControl/demontowerwindow_floormodel(Clone)";
@@ -32,6 +32,10 @@ namespace Game.Tests
             dem.Click(Floor + "/OnCliekEnter");
             dem.Click(Players.Ui + "ui_demontowerenterconfirmwindow(Clone)/m_btnPeaceEntrance");
             dem.WaitFor(Players.Ui + "ui_littlemapwindow(Clone)/m_aSceneName  \"Demon Tower, first floor\"\n");
+            // The tower's activity is open there: the left list shows its kill list (1139 -> 1140), the role ranked first.
+            const string Kills = Players.Ui + "ui_mainleftlistwindow(Clone)/subPanelHook/mainleftlistwindow_demontower(Clone)/";
+            string list = dem.WaitFor(Kills + "myRankInfo/myName  \"" + role.Info.roleName + "\"\n");
+            Assert.Contains(Kills + "rankList/mainleftlistwindow_demontower_listmodle(Clone)/myRank  \"1\"\n", list);
 
             Assert.Contains(Floor + "/levelTxt  \"Level 1\"\n", floors);
             Assert.Equal(3003, role.MapId);

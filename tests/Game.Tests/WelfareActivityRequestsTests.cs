@@ -98,6 +98,45 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void InviteCodeEnteredByAnotherRoleDoesTheInvitersTaskWhoseRewardIsTakenOnce()
+        {
+            PlayerRun ivan = m_players.InWorld("ivan");
+            PlayerRun judy = m_players.InWorld("judy");
+            RoleState inviter = m_players.Role("ivan");
+            const string Invite = Welfare + "ChildPanelRoot/welfarewindow_invitationcode(Clone)/";
+            const string Task = Invite + "controlList/welfarewindow_invitationcodellistmodel(Clone)/";
+            const string Code = Players.Ui + "ui_welfare_invitationcodeitemwindow(Clone)/";
+
+            OpenTab(ivan, "UW_InvitationCode");
+            Assert.Contains(Task + "m_aCannotReceiveLabel\n", ivan.WaitFor(Task + "m_uiTitleLabel  \"Friends invited: 0/1\"\n"));
+            // The other role enters the inviter's code (10022 -> 10027) and gets personal_invite_reward.
+            OpenTab(judy, "UW_InvitationCode");
+            judy.Click(Invite + "obj_GetAssembly");
+            judy.WaitFor(Code + "m_uiAwardItem0/m_LabelName  \"Travel Scroll\"\n");
+            judy.Type("type " + Code + "m_codeInput " + inviter.Info.roleId + "\n");
+            judy.Click(Code + "m_okBtn");
+            judy.WaitFor(Invite + "obj_AssemblyDone\n");
+            // The inviter's task is done (10024) and its reward is taken once (10023).
+            ivan.WaitFor(Task + "m_uiTitleLabel  \"Friends invited: 1/1\"\n");
+            ivan.Click(Task + "m_uiReceiveBtn");
+            ivan.WaitFor(Task + "m_uiHaveReceiveObj\n");
+            Assert.Contains(1, inviter.InviteTasksTaken);
+        }
+
+        [Fact]
+        public void GodAmuletTabListsItsTasksAndItsShutBoxShowsItsItem()
+        {
+            PlayerRun gus = m_players.InWorld("gus");
+            const string Box = Welfare + "ChildPanelRoot/welfarewindow_box(Clone)/";
+
+            OpenTab(gus, "UW_Box");
+            // dailyboxconfig's task, not done (20019 -> 20020): the box is shut and shows its item.
+            gus.WaitFor(Box + "controlList/welfarewindow_boxmodel(Clone)/m_uiTitleLabel  \"Join an activity (0/1)\"\n");
+            gus.Click(Box + "obj_Box");
+            gus.WaitFor(Players.Ui + "ui_commonitemtipswindow(Clone)/m_aUiItemHeadInfo/m_uiLabelName  \"[c][ededed]Healing Potion[-][/c]\"\n");
+        }
+
+        [Fact]
         public void GrowthCardTabListsTheOperatorsCardWhoseBuyStaysUnpaid()
         {
             PlayerRun pia = m_players.InWorld("pia");

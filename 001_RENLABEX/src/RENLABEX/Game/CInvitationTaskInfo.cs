@@ -99,9 +99,9 @@ namespace RENLABEX.Game
             Unachieve = 0,
             Achieve = 1,
             AlreadyReceived = 2,
-            NOT_COMPLETE = 3,
-            COMPLETE = 4,
-            RECEIVE = 5,
+            NOT_COMPLETE = Unachieve,
+            COMPLETE = Achieve,
+            RECEIVE = AlreadyReceived,
         }
 
         /// <summary>

@@ -32,8 +32,8 @@ namespace RENLABEX.Ui
 			Close,
 			Preparation,
 			Open,
-			Opened = 4,
-			DEMONTOWERSTATE_PLAYING = 5,
+			Opened = Open,
+			DEMONTOWERSTATE_PLAYING = Open,
 		}
 
 		public delegate void DelegateRefreshPanel();

@@ -179,8 +179,8 @@ namespace RENLABEX.Ui
         public override void Hide()
         {
             base.Hide();
-            ATPackage.Instance.UnregistResponseCallBack<SDemonTowerKillList1140>(0x45c, new Action<SDemonTowerKillList1140>(this.OnDemonTowerKillList));
-            ATPackage.Instance.UnregistResponseCallBack<SDemonTowerCountdown1142>(0x45e, new Action<SDemonTowerCountdown1142>(this.OnSDemonTowerCountdown));
+            ATPackage.Instance.UnregistResponseCallBack<SDemonTowerKillList1140>((int)ProtocolId.Server.SDemonTowerKillList1140, new Action<SDemonTowerKillList1140>(this.OnDemonTowerKillList));
+            ATPackage.Instance.UnregistResponseCallBack<SDemonTowerCountdown1142>((int)ProtocolId.Server.SDemonTowerCountdown1142, new Action<SDemonTowerCountdown1142>(this.OnSDemonTowerCountdown));
             Singleton<MessageDispatcher>.Instance.UnRegisterMsgCallback(0xdd, new MessageDispatcher.DelegateRecevieMsg(this.OnRecv), 0);
             Singleton<MessageDispatcher>.Instance.UnRegisterMsgCallback(0xde, new MessageDispatcher.DelegateRecevieMsg(this.OnRecv), 0);
         }
@@ -281,10 +281,10 @@ namespace RENLABEX.Ui
             }
             // Unregistering before registering keeps repeated Show calls from adding the same
             // callback twice.
-            ATPackage.Instance.UnregistResponseCallBack<SDemonTowerKillList1140>(0x45c, new Action<SDemonTowerKillList1140>(this.OnDemonTowerKillList));
-            ATPackage.Instance.RegistResponseCallback<SDemonTowerKillList1140>(0x45c, new Action<SDemonTowerKillList1140>(this.OnDemonTowerKillList));
-            ATPackage.Instance.UnregistResponseCallBack<SDemonTowerCountdown1142>(0x45e, new Action<SDemonTowerCountdown1142>(this.OnSDemonTowerCountdown));
-            ATPackage.Instance.RegistResponseCallback<SDemonTowerCountdown1142>(0x45e, new Action<SDemonTowerCountdown1142>(this.OnSDemonTowerCountdown));
+            ATPackage.Instance.UnregistResponseCallBack<SDemonTowerKillList1140>((int)ProtocolId.Server.SDemonTowerKillList1140, new Action<SDemonTowerKillList1140>(this.OnDemonTowerKillList));
+            ATPackage.Instance.RegistResponseCallback<SDemonTowerKillList1140>((int)ProtocolId.Server.SDemonTowerKillList1140, new Action<SDemonTowerKillList1140>(this.OnDemonTowerKillList));
+            ATPackage.Instance.UnregistResponseCallBack<SDemonTowerCountdown1142>((int)ProtocolId.Server.SDemonTowerCountdown1142, new Action<SDemonTowerCountdown1142>(this.OnSDemonTowerCountdown));
+            ATPackage.Instance.RegistResponseCallback<SDemonTowerCountdown1142>((int)ProtocolId.Server.SDemonTowerCountdown1142, new Action<SDemonTowerCountdown1142>(this.OnSDemonTowerCountdown));
             Singleton<MessageDispatcher>.Instance.UnRegisterMsgCallback(0xdd, new MessageDispatcher.DelegateRecevieMsg(this.OnRecv), 0);
             Singleton<MessageDispatcher>.Instance.RegisterMsgCallback(0xdd, new MessageDispatcher.DelegateRecevieMsg(this.OnRecv), 0);
         }
