@@ -17,7 +17,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void DemonTowerFloorIsEnteredInPeaceAndAFloorFarAboveTheRoleGivesTheWarning()
+        public void DemonTowerFloorIsEnteredInPeaceAndListsItsKillsAndAFloorFarAboveTheRoleGivesTheWarning()
         {
             const string Tower = Players.Ui + "ui_demontowerwindow(Clone)";
             const string Floor = Tower + "/renlabexListControl/demontowerwindow_floormodel(Clone)";
@@ -32,6 +32,10 @@ namespace Game.Tests
             dem.Click(Floor + "/OnCliekEnter");
             dem.Click(Players.Ui + "ui_demontowerenterconfirmwindow(Clone)/m_btnPeaceEntrance");
             dem.WaitFor(Players.Ui + "ui_littlemapwindow(Clone)/m_aSceneName  \"Demon Tower, first floor\"\n");
+            // The tower's activity is open there: the left list shows its kill list (1139 -> 1140), the role ranked first.
+            const string Kills = Players.Ui + "ui_mainleftlistwindow(Clone)/subPanelHook/mainleftlistwindow_demontower(Clone)/";
+            string list = dem.WaitFor(Kills + "myRankInfo/myName  \"" + role.Info.roleName + "\"\n");
+            Assert.Contains(Kills + "rankList/mainleftlistwindow_demontower_listmodle(Clone)/myRank  \"1\"\n", list);
 
             Assert.Contains(Floor + "/levelTxt  \"Level 1\"\n", floors);
             Assert.Equal(3003, role.MapId);
@@ -362,6 +366,42 @@ namespace Game.Tests
 
             Assert.Contains(Panel + "/titalLabel  \"Experience Trial\"\n", trial);
             Assert.Contains(Panel + "/levelLimit  \"Level: 40\"\n", trial);
+        }
+
+        [Fact]
+        public void NewTrialsMountTabsTrialIsFoughtIntoItsFirstClearRewardAndAChallengeIsBoughtForItsCost()
+        {
+            const string Window = Players.Ui + "ui_brokenarraywindownew(Clone)";
+            const string Cell = Window + "/uiTrialListList/brokenarraywindow_othermodel(Clone)";
+            const string Result = Players.Ui + "ui_brokenarrayovernewwindow(Clone)/m_uiResultWin";
+            PlayerRun mtr = m_players.InWorld("mtr");
+            RoleState role = m_players.Role("mtr");
+            m_players.Server.SessionOf("mtr").AddExp(780000);
+            mtr.WaitFor(Players.MainWindow + "  \"40\"\n");
+
+            Players.OpenFunction(mtr, 79003016, Window + "/uiNewExpTrialInfoPanel/titalLabel  \"Experience Trial\"\n");
+            string tab = mtr.ClickUntil(Window + "/uiMountsTrialToggle", Cell + "/uiStartOrMopUpBtnLabel  \"Challenge\"\n");
+            // The first row fought (2330): its map, whose wave the role's auto fight (on from 2345) kills in time: three stars.
+            mtr.Click(Cell + "/uiStartOrMopUpBtn");
+            mtr.WaitFor(Result + "/m_uiBtnContinue\n");
+            Assert.Equal(3046, role.MapId);
+            mtr.Click(Result + "/m_uiBtnLeave");
+            mtr.WaitFor(screen => screen.Contains("\nMapConfig1001\n") && role.MapId == 1001, "back in the world");
+            Players.OpenFunction(mtr, 79003016, Window + "/uiNewExpTrialInfoPanel/titalLabel  \"Experience Trial\"\n");
+            string cleared = mtr.ClickUntil(Window + "/uiMountsTrialToggle", Cell + "/uiStartOrMopUpBtnLabel  \"Sweep\"\n");
+            // Its first clear reward taken (2465 -> 2466), then a challenge bought for a trial key (2332 -> 2333).
+            mtr.ClickUntil(Cell + "/uiItemTipsCollider", Cell + "/m_uiIconGot\n");
+            m_players.Server.SessionOf("mtr").GiveItem(GameSession.TrialKey, 1);
+            mtr.ClickUntil(Window + "/uiBuyCountBtn", "ui_commontooltipwindow(Clone)/m_UILabelMsgContent  \"Spend 1 Trial key for another challenge of the mount trials?\"\n");
+            mtr.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
+            mtr.WaitFor(Window + "/uiBuyCountLabel  \"Challenges left: 2/2\"\n");
+
+            Assert.Contains(Window + "/uiBuyCountLabel  \"Challenges left: 2/2\"\n", tab);
+            Assert.Contains(Cell + "/uiNotActiveLabel  \"Opens at Level 40.\"\n", tab);
+            Assert.Contains(Window + "/uiBuyCountLabel  \"Challenges left: 1/2\"\n", cleared);
+            Assert.Contains(Cell + "/m_objRedPoint\n", cleared);
+            Assert.Equal(1, role.Count(50000036));
+            Assert.Equal(0, role.Count(GameSession.TrialKey));
         }
 
         [Fact]
