@@ -8,7 +8,8 @@
 // trial starts by its kind (1158, 1160, 1165, 1166); the wave killed ends it (STrialEndMsg1157: its drop_list into the
 // bag and the trial points earned); quitting (424) brings the role back. A refusal closes the panel
 // (SCancelAgreePanelMsg1175). A trial key used from the bag (CRoleUseItem142, the bag part) is one challenge more of the
-// experience trial's type (SBuyNormalTranscriptResultMsg2333, which the new trials' window counts).
+// experience trial's type (SBuyNormalTranscriptResultMsg2333, which the new trials' window counts). The full trial points
+// boost the trials' ratio to 2 (COpenDoubleRatioMsg1372 -> 1176, SOpenDoubleRatioResultMsg1373), which the list shows.
 using System;
 using System.Collections.Generic;
 using message;
@@ -54,7 +55,7 @@ namespace GameServer
                 int type = Tables.Int(row, "type");
                 if (!ret.trialNumInfo.Exists(info => info.type == type))
                 {
-                    ret.trialNumInfo.Add(new TrialNumInfo { type = type, num = TrialsLeft(type), isOpen = true, ratio = 1 });
+                    ret.trialNumInfo.Add(new TrialNumInfo { type = type, num = TrialsLeft(type), isOpen = true, ratio = Role.TrialRatio });
                 }
             }
             ret.isFirst = true;
@@ -130,7 +131,7 @@ namespace GameServer
             switch (Tables.Int(row, "type"))
             {
                 case 1:
-                    Send(1158, new STrialOneStartMsg1158 { instanceId = Tables.Int(row, "id"), currTime = 1, surplusTime = end, ratio = 1 });
+                    Send(1158, new STrialOneStartMsg1158 { instanceId = Tables.Int(row, "id"), currTime = 1, surplusTime = end, ratio = Role.TrialRatio });
                     break;
                 case 2:
                     Send(1160, new STrialTwoStartMsg1160 { currTime = 1, surplusTime = end });
@@ -157,6 +158,19 @@ namespace GameServer
             end.reward.AddRange(DropReward(string.Join(",", Array.ConvertAll(row["drop_list"].Split(','), item => item + ":1"))));
             Send(1157, end);
             SendTrials();
+        }
+
+        /// <summary>The full trial points spent on the ratio 2 of every trial (the client asks only then, none boosted).</summary>
+        void OnOpenDoubleRatio(COpenDoubleRatioMsg1372 msg)
+        {
+            bool boosted = Role.TrialPoints >= TrialPointsMax && Role.TrialRatio == 1;
+            if (boosted)
+            {
+                Role.TrialPoints = 0;
+                Role.TrialRatio = 2;
+                SendTrials();
+            }
+            Send(1373, new SOpenDoubleRatioResultMsg1373 { result = boosted });
         }
 
         /// <summary>Trial keys used: as many challenges more of the experience trial's type.</summary>

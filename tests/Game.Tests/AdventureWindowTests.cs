@@ -297,7 +297,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TrialsOpenAtLevelFortyAndATrialAcceptedIsFoughtAndCountedWithItsPointsKept()
+        public void TrialsOpenAtLevelFortyAndATrialAcceptedIsFoughtAndCountedWithItsPointsKeptTillTheyBoostTheTrials()
         {
             const string List = Players.Ui + "ui_brokenarraywindow(Clone)";
             const string Item = List + "/listTable/brokenarraywindow_listmodel(Clone)";
@@ -315,13 +315,20 @@ namespace Game.Tests
             string info = tri.WaitFor(Players.Ui + "ui_brokenarray_infowindow(Clone)/titalLabel  \"Trial of the Grottoes\"\n");
             tri.Click(Players.Ui + "ui_brokenarray_infowindow(Clone)/enterInstanceBtn");
             string matched = tri.WaitFor(Match + "/m_uiTargetLabel  \"Trial of the Grottoes\"\n");
-            // Accepted, the trial's map: its start (1158) turns the role's auto fight on, which kills the wave: its end.
+            // Accepted, the trial's map: its start (1158) turns the role's auto fight on, which kills the wave: its end, whose
+            // points (the role's 75 before it) fill the gauge.
+            role.TrialPoints = 75;
             tri.Click(Match + "/acceptBtn");
             string end = tri.WaitFor(Result + "/m_uiPassDesc  \"Trial of the Grottoes passed: 25 trial points earned.\"\n");
             Assert.Equal(GameSession.TrialMap, role.MapId);
             tri.Click(Result + "/m_uiBtnLeave");
             tri.WaitFor(screen => screen.Contains("\nMapConfig1001\n") && role.MapId == 1001, "back in the world");
             Players.OpenFunction(tri, 79000024, Item + "/lastTimesDesc  \"Challenges left: 1/2\"\n");
+            Assert.Equal(100, role.TrialPoints);
+            // The full points boost the trials (1372 -> 1176, 1373); boosted, the same button gives the code's notice.
+            tri.Click(List + "/scoreBtnClickObj");
+            tri.ClickUntil(List + "/scoreBtnClickObj", Players.Notice + "  \"A trial's reward is boosted already.\"\n");
+            Assert.Equal(2, role.TrialRatio);
 
             Assert.Contains(Item + "/openDesc  \"[1FF634]Open all day[-]\"\n", trials);
             Assert.Contains(Players.Ui + "ui_brokenarray_infowindow(Clone)/timesLimit  \"2/2\"\n", info);
@@ -329,7 +336,7 @@ namespace Game.Tests
             Assert.Contains(Result + "/m_uiAwardItem/commonitem_smallitemmodel(Clone)/m_LabelName  \"Double experience card\"\n", end);
             // The trial's own panel on the left, by its kind: its waves.
             Assert.Contains("/subPanelHook/mainleftlistwindow_brokenarraygrottoes(Clone)/levelLabel  \"Wave 1/1\"\n", end);
-            Assert.Equal(25, role.TrialPoints);
+            Assert.Equal(0, role.TrialPoints);
         }
 
         [Fact]
