@@ -160,6 +160,8 @@ namespace Game.Tests
             Assert.Same(m_server.FindRole("Jon"), m_server.FindRole("Ivy").Team.Members[0]);
             Assert.Equal(2, m_server.FindRole("Jon").Team.Members.Count);
             Assert.Null(m_server.FindRole("Kim").Team);
+            jon.Quit();
+            kim.Quit();
         }
 
         [Fact]
@@ -168,31 +170,33 @@ namespace Game.Tests
             const string Hud = Ui + "ui_mainleftlistwindow(Clone)";
             const string HudTeam = Hud + "/subPanelHook/mainleftlistwindow_teamlist(Clone)";
             const string Invite = Ui + "ui_teamplatform_invitewindow(Clone)";
-            PlayerRun lea = m_players.InWorldAs("lea", "Lea", 1);
-            PlayerRun max = m_players.InWorldAs("max", "Max", 1);
-            RoleState leader = m_server.FindRole("Lea");
-            RoleState member = m_server.FindRole("Max");
-            // Lea's team takes Max, whom she invites.
-            lea.Click(Hud + "/m_uiToggleTeam");
-            lea.Click(Ui + "ui_teamplatform_mainwindow(Clone)/m_CreateTeamBtn");
-            lea.Click(Ui + "ui_teamplatform_mainwindow(Clone)/m_closeBtn");
-            lea.Click(HudTeam + "/OnClickShowTeamListBtn");
-            lea.Click(Invite + "/m_toggleInviteNearby");
-            string near = lea.WaitFor(Invite + "/m_tabelInfoList/teamplatforminvite_invitemodel(Clone)/m_labelName  \"Max\"");
-            lea.Click(Players.RowOf(near, Invite + "/m_tabelInfoList/teamplatforminvite_invitemodel(Clone)", "/m_labelName  \"Max\"") + "/m_inviteBtn");
-            lea.Click(Invite + "/ClickClose");
-            max.Click(NewEvent);
-            max.Click(Ui + "ui_inviteteamwindow(Clone)/m_UITableInviteList/inviteteamwindow_invitemodel(Clone)/OnClickAgree");
-            max.WaitFor(Notice + "\"You joined the team Lea.\"");
-            // Lea walks into map 1002; Max's follow finds her there (645 -> 646) and takes him to her (231 -> 93).
-            lea.Click(Ui + "ui_littlemapwindow(Clone)/m_objOpenDetial");
-            lea.Click(Ui + "ui_littlemap_enlargewindow(Clone)/m_aUiMap/m_objDrag");
-            lea.WaitFor(screen => screen.Contains("\nMapConfig1002\n") && leader.MapId == 1002, "map 1002");
-            max.Click(HudTeam + "/m_aButtonFollow");
-            max.WaitFor(screen => screen.Contains("\nMapConfig1002\n") && member.MapId == 1002, "Max in map 1002");
+            PlayerRun nia = m_players.InWorldAs("nia", "Nia", 1);
+            PlayerRun ned = m_players.InWorldAs("ned", "Ned", 1);
+            RoleState leader = m_server.FindRole("Nia");
+            RoleState member = m_server.FindRole("Ned");
+            // Nia's team takes Ned, whom she invites.
+            nia.Click(Hud + "/m_uiToggleTeam");
+            nia.Click(Ui + "ui_teamplatform_mainwindow(Clone)/m_CreateTeamBtn");
+            nia.Click(Ui + "ui_teamplatform_mainwindow(Clone)/m_closeBtn");
+            nia.Click(HudTeam + "/OnClickShowTeamListBtn");
+            nia.Click(Invite + "/m_toggleInviteNearby");
+            string near = nia.WaitFor(Invite + "/m_tabelInfoList/teamplatforminvite_invitemodel(Clone)/m_labelName  \"Ned\"");
+            nia.Click(Players.RowOf(near, Invite + "/m_tabelInfoList/teamplatforminvite_invitemodel(Clone)", "/m_labelName  \"Ned\"") + "/m_inviteBtn");
+            nia.Click(Invite + "/ClickClose");
+            ned.Click(NewEvent);
+            ned.Click(Ui + "ui_inviteteamwindow(Clone)/m_UITableInviteList/inviteteamwindow_invitemodel(Clone)/OnClickAgree");
+            ned.WaitFor(Notice + "\"You joined the team Nia.\"");
+            // Nia walks into map 1002; Ned's follow finds her there (645 -> 646) and takes him to her (231 -> 93).
+            nia.Click(Ui + "ui_littlemapwindow(Clone)/m_objOpenDetial");
+            nia.Click(Ui + "ui_littlemap_enlargewindow(Clone)/m_aUiMap/m_objDrag");
+            nia.WaitFor(screen => screen.Contains("\nMapConfig1002\n") && leader.MapId == 1002, "map 1002");
+            ned.Click(HudTeam + "/m_aButtonFollow");
+            ned.WaitFor(screen => screen.Contains("\nMapConfig1002\n") && member.MapId == 1002, "Ned in map 1002");
 
             Assert.Equal(leader.X, member.X);
             Assert.Equal(leader.Y, member.Y);
+            nia.Quit();
+            ned.Quit();
         }
 
         [Fact]
@@ -235,6 +239,9 @@ namespace Game.Tests
             vic.Click(Box + "m_objRightBtn");
             uma.WaitFor(Notice + "\"You were kicked out of the team.\"");
             vic.Click(Platform + "/m_closeBtn");
+            // Out of the world, they are no longer nearby for the class's other tests.
+            uma.Quit();
+            vic.Quit();
 
             Assert.Null(m_server.FindRole("Uma").Team);
             Assert.Equal(new[] { m_server.FindRole("Vic") }, m_server.FindRole("Vic").Team.Members);
@@ -285,6 +292,9 @@ namespace Game.Tests
             xia.WaitFor(screen => team.Target == 59000001, "the team's target");
             wes.Click(Platform + "/m_closeBtn");
             xia.Click(Platform + "/m_closeBtn");
+            // Out of the world, they are no longer nearby for the class's other tests.
+            wes.Quit();
+            xia.Quit();
 
             Assert.Equal(2, team.Members.Count);
         }
@@ -314,6 +324,8 @@ namespace Game.Tests
             max.WaitFor(Ui + "ui_comparewindow(Clone)/trsTips/ui_commonitemtipswindow(Clone)/m_aUiItemHeadInfo/m_uiLabelName  \"[c][ededed]Iron sword[-][/c]\"");
 
             Assert.Contains("[url=equip:" + m_server.FindRole("Lea").Info.roleId + ":", line);
+            lea.Quit();
+            max.Quit();
         }
 
         [Fact]
@@ -358,6 +370,8 @@ namespace Game.Tests
             message.LoveContent posted = Assert.Single(m_server.Confessions);
             Assert.Equal(new[] { "Pia" }, posted.atNames);
             Assert.Equal(1, posted.likeNum);
+            oda.Quit();
+            pia.Quit();
         }
 
         [Fact]
@@ -385,6 +399,8 @@ namespace Game.Tests
 
             Assert.Equal(potions + 2, quins.Count(30100001));
             Assert.Contains(1, quins.RecallTasksTaken);
+            quin.Quit();
+            rex.Quit();
         }
 
         [Fact]
@@ -408,6 +424,7 @@ namespace Game.Tests
             Assert.EndsWith("#1", Players.RowOf(ranks, Row, "/m_uiName  \"Tom\""));
             Assert.Contains(Row + "/m_StarNember  \"x20\"", ranks);
             Assert.Contains(Ui + "ui_rank_friendsrankingwindow(Clone)/m_aTeamMySelf/m_uiName  \"Sal\"", ranks);
+            sal.Quit();
         }
     }
 }
