@@ -170,33 +170,33 @@ namespace Game.Tests
             const string Hud = Ui + "ui_mainleftlistwindow(Clone)";
             const string HudTeam = Hud + "/subPanelHook/mainleftlistwindow_teamlist(Clone)";
             const string Invite = Ui + "ui_teamplatform_invitewindow(Clone)";
-            PlayerRun nia = m_players.InWorldAs("nia", "Nia", 1);
             PlayerRun ned = m_players.InWorldAs("ned", "Ned", 1);
-            RoleState leader = m_server.FindRole("Nia");
-            RoleState member = m_server.FindRole("Ned");
-            // Nia's team takes Ned, whom she invites.
-            nia.Click(Hud + "/m_uiToggleTeam");
-            nia.Click(Ui + "ui_teamplatform_mainwindow(Clone)/m_CreateTeamBtn");
-            nia.Click(Ui + "ui_teamplatform_mainwindow(Clone)/m_closeBtn");
-            nia.Click(HudTeam + "/OnClickShowTeamListBtn");
-            nia.Click(Invite + "/m_toggleInviteNearby");
-            string near = nia.WaitFor(Invite + "/m_tabelInfoList/teamplatforminvite_invitemodel(Clone)/m_labelName  \"Ned\"");
-            nia.Click(Players.RowOf(near, Invite + "/m_tabelInfoList/teamplatforminvite_invitemodel(Clone)", "/m_labelName  \"Ned\"") + "/m_inviteBtn");
-            nia.Click(Invite + "/ClickClose");
-            ned.Click(NewEvent);
-            ned.Click(Ui + "ui_inviteteamwindow(Clone)/m_UITableInviteList/inviteteamwindow_invitemodel(Clone)/OnClickAgree");
-            ned.WaitFor(Notice + "\"You joined the team Nia.\"");
-            // Nia walks into map 1002; Ned's follow finds her there (645 -> 646) and takes him to her (231 -> 93).
-            nia.Click(Ui + "ui_littlemapwindow(Clone)/m_objOpenDetial");
-            nia.Click(Ui + "ui_littlemap_enlargewindow(Clone)/m_aUiMap/m_objDrag");
-            nia.WaitFor(screen => screen.Contains("\nMapConfig1002\n") && leader.MapId == 1002, "map 1002");
-            ned.Click(HudTeam + "/m_aButtonFollow");
-            ned.WaitFor(screen => screen.Contains("\nMapConfig1002\n") && member.MapId == 1002, "Ned in map 1002");
+            PlayerRun ora = m_players.InWorldAs("ora", "Ora", 1);
+            RoleState leader = m_server.FindRole("Ned");
+            RoleState member = m_server.FindRole("Ora");
+            // Ned's team takes Ora, whom he invites.
+            ned.Click(Hud + "/m_uiToggleTeam");
+            ned.Click(Ui + "ui_teamplatform_mainwindow(Clone)/m_CreateTeamBtn");
+            ned.Click(Ui + "ui_teamplatform_mainwindow(Clone)/m_closeBtn");
+            ned.Click(HudTeam + "/OnClickShowTeamListBtn");
+            ned.Click(Invite + "/m_toggleInviteNearby");
+            string near = ned.WaitFor(Invite + "/m_tabelInfoList/teamplatforminvite_invitemodel(Clone)/m_labelName  \"Ora\"");
+            ned.Click(Players.RowOf(near, Invite + "/m_tabelInfoList/teamplatforminvite_invitemodel(Clone)", "/m_labelName  \"Ora\"") + "/m_inviteBtn");
+            ned.Click(Invite + "/ClickClose");
+            ora.Click(NewEvent);
+            ora.Click(Ui + "ui_inviteteamwindow(Clone)/m_UITableInviteList/inviteteamwindow_invitemodel(Clone)/OnClickAgree");
+            ora.WaitFor(Notice + "\"You joined the team Ned.\"");
+            // Ned walks into map 1002; Ora's follow finds him there (645 -> 646) and takes her to him (231 -> 93).
+            ned.Click(Ui + "ui_littlemapwindow(Clone)/m_objOpenDetial");
+            ned.Click(Ui + "ui_littlemap_enlargewindow(Clone)/m_aUiMap/m_objDrag");
+            ned.WaitFor(screen => screen.Contains("\nMapConfig1002\n") && leader.MapId == 1002, "map 1002");
+            ora.Click(HudTeam + "/m_aButtonFollow");
+            ora.WaitFor(screen => screen.Contains("\nMapConfig1002\n") && member.MapId == 1002, "Ora in map 1002");
 
             Assert.Equal(leader.X, member.X);
             Assert.Equal(leader.Y, member.Y);
-            nia.Quit();
             ned.Quit();
+            ora.Quit();
         }
 
         [Fact]
