@@ -27,8 +27,13 @@ namespace Game.Tests
             PlayerRun player = players.InWorld(user);
             if (players.Role(user).Union == null)
             {
-                const string Row = Players.Ui + "ui_union_listwindow(Clone)/m_aListControl/unionlist_listmodel(Clone)";
-                string list = Players.OpenFunction(player, 79000055, Row + "/m_unionName  \"" + union + "\"\n");
+                // The list shows its first rows only: the union is searched for by its name.
+                const string List = Players.Ui + "ui_union_listwindow(Clone)";
+                const string Row = List + "/m_aSearchListTabel/unionlist_listmodel(Clone)";
+                Players.OpenFunction(player, 79000055, List + "/m_aSearchBtn\n");
+                player.Type("type " + List + "/m_aSearchInput " + union + "\n");
+                player.Click(List + "/m_aSearchBtn");
+                string list = player.WaitFor(Row + "/m_unionName  \"" + union + "\"\n");
                 player.Click(Players.RowOf(list, Row, "/m_unionName  \"" + union + "\"") + "/m_UnionListToggle");
                 player.Click(Players.Ui + "ui_union_listwindow(Clone)/m_aApplyUnionBtn");
                 player.Click(Ask + "m_objRightBtn");
