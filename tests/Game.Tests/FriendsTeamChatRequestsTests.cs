@@ -160,6 +160,8 @@ namespace Game.Tests
             Assert.Same(m_server.FindRole("Jon"), m_server.FindRole("Ivy").Team.Members[0]);
             Assert.Equal(2, m_server.FindRole("Jon").Team.Members.Count);
             Assert.Null(m_server.FindRole("Kim").Team);
+            jon.Quit();
+            kim.Quit();
         }
 
         [Fact]
@@ -193,6 +195,8 @@ namespace Game.Tests
 
             Assert.Equal(leader.X, member.X);
             Assert.Equal(leader.Y, member.Y);
+            ned.Quit();
+            ora.Quit();
         }
 
         [Fact]
@@ -235,6 +239,9 @@ namespace Game.Tests
             vic.Click(Box + "m_objRightBtn");
             uma.WaitFor(Notice + "\"You were kicked out of the team.\"");
             vic.Click(Platform + "/m_closeBtn");
+            // Out of the world, they are no longer nearby for the class's other tests.
+            uma.Quit();
+            vic.Quit();
 
             Assert.Null(m_server.FindRole("Uma").Team);
             Assert.Equal(new[] { m_server.FindRole("Vic") }, m_server.FindRole("Vic").Team.Members);
@@ -285,6 +292,9 @@ namespace Game.Tests
             xia.WaitFor(screen => team.Target == 59000001, "the team's target");
             wes.Click(Platform + "/m_closeBtn");
             xia.Click(Platform + "/m_closeBtn");
+            // Out of the world, they are no longer nearby for the class's other tests.
+            wes.Quit();
+            xia.Quit();
 
             Assert.Equal(2, team.Members.Count);
         }
@@ -314,6 +324,8 @@ namespace Game.Tests
             max.WaitFor(Ui + "ui_comparewindow(Clone)/trsTips/ui_commonitemtipswindow(Clone)/m_aUiItemHeadInfo/m_uiLabelName  \"[c][ededed]Iron sword[-][/c]\"");
 
             Assert.Contains("[url=equip:" + m_server.FindRole("Lea").Info.roleId + ":", line);
+            lea.Quit();
+            max.Quit();
         }
 
         [Fact]
@@ -358,6 +370,8 @@ namespace Game.Tests
             message.LoveContent posted = Assert.Single(m_server.Confessions);
             Assert.Equal(new[] { "Pia" }, posted.atNames);
             Assert.Equal(1, posted.likeNum);
+            oda.Quit();
+            pia.Quit();
         }
 
         [Fact]
@@ -385,6 +399,8 @@ namespace Game.Tests
 
             Assert.Equal(potions + 2, quins.Count(30100001));
             Assert.Contains(1, quins.RecallTasksTaken);
+            quin.Quit();
+            rex.Quit();
         }
 
         [Fact]
@@ -408,6 +424,7 @@ namespace Game.Tests
             Assert.EndsWith("#1", Players.RowOf(ranks, Row, "/m_uiName  \"Tom\""));
             Assert.Contains(Row + "/m_StarNember  \"x20\"", ranks);
             Assert.Contains(Ui + "ui_rank_friendsrankingwindow(Clone)/m_aTeamMySelf/m_uiName  \"Sal\"", ranks);
+            sal.Quit();
         }
     }
 }
