@@ -29,6 +29,7 @@ namespace GameServer
             {
                 fights.Add(Role.BossFight);
             }
+            AddDungeonFight(fights);
             return fights;
         }
 

@@ -1,7 +1,11 @@
 // Stand-in of the game's servers: dungeons (the client's instances). The groups of worldcopygroup and their difficulties
 // (worldcopy rows) are open by the role's level; entering one (CStartMatchInstanceMsg412, alone) sends the role to the
 // dungeon's world (BChangeSceneMsg93), where it finds the dungeon running (BEnterInstanceMsg421); quitting
-// (CQuitInstanceMsg424) brings it back to the world's entry.
+// (CQuitInstanceMsg424) brings it back to the world's entry. A difficulty with a core_monster has it standing in its world
+// (a fight, GameSession.Adventure.cs): its fall passes the difficulty (BInstanceResultMsg422). A passed difficulty's
+// box_reward is taken once a day (CGetInstanceBoxRewardMsg1633 -> SInstanceBoxResultMsg1634, the box cooling until
+// midnight), and its first_award is the server's first clear's: the first role that passed it takes it once
+// (CFirstPassReward2465 -> SFirstPassReward2466); to the others it is shown, and before anyone passed it nothing is.
 using System.Collections.Generic;
 using message;
 
@@ -75,9 +79,7 @@ namespace GameServer
             {
                 foreach (int id in OpenDifficulties(msg.instanceGroupId))
                 {
-                    var open = new InstanceBoxData();
-                    open.instanceId = id;
-                    ret.instanceId.Add(open);
+                    ret.instanceId.Add(DungeonBox(id));
                 }
             }
             Send(682, ret);
@@ -95,6 +97,7 @@ namespace GameServer
             if (ret.succ)
             {
                 Role.InstanceId = msg.instanceId;
+                Role.Monsters.Remove(DungeonBossSprite);
                 JoinActivities(DungeonListFunction);
                 Transfer(Tables.Int(row, "world_id"));
             }
@@ -120,6 +123,98 @@ namespace GameServer
                 Role.InstanceId = 0;
                 Transfer(m_server.FirstMapId);
             }
+        }
+
+        /// <summary>The sprite id of a dungeon's core monster.</summary>
+        public const int DungeonBossSprite = 720001;
+
+        /// <summary>The core monster of the dungeon the role is in, in the dungeon's world; its fall passes the dungeon.</summary>
+        void AddDungeonFight(List<AdventureFight> fights)
+        {
+            Dictionary<string, string> row = Role.InstanceId == 0 ? null : Tables.Row("worldcopy", Role.InstanceId);
+            if (row == null || Tables.Int(row, "core_monster") == 0 || Tables.Int(row, "world_id") != Role.MapId)
+            {
+                return;
+            }
+            int id = Role.InstanceId;
+            var fight = new AdventureFight();
+            fight.MapId = Role.MapId;
+            fight.BossSprite = DungeonBossSprite;
+            fight.BossMonster = Tables.Int(row, "core_monster");
+            fight.X = 55;
+            fight.Y = 55;
+            fight.MaxHp = MonsterMaxHp;
+            fight.Won = session =>
+            {
+                session.Role.DungeonsPassed.Add(id);
+                lock (m_server.SocialLock)
+                {
+                    if (!m_server.DungeonFirstClears.ContainsKey(id))
+                    {
+                        m_server.DungeonFirstClears[id] = session.Role.Info.roleId;
+                    }
+                }
+                // E_InstanceType.ESingle, won.
+                session.Send(422, new BInstanceResultMsg422 { instanceType = 4, result = true });
+            };
+            fights.Add(fight);
+        }
+
+        /// <summary>
+        /// A difficulty's box (E_InstanceRewardState: none before it is passed, then CanGet, or GotCd until surplusTime) and
+        /// its first clear reward (E_InstanceFirstRewardState: NoPass while no role passed it, CanGet and HadGet for the
+        /// role that passed it first, CanNotGet for the others).
+        /// </summary>
+        InstanceBoxData DungeonBox(int id)
+        {
+            Dictionary<string, string> row = Tables.Row("worldcopy", id);
+            var box = new InstanceBoxData();
+            box.instanceId = id;
+            long cool;
+            Role.DungeonBoxes.TryGetValue(id, out cool);
+            if (Role.DungeonsPassed.Contains(id) && row["box_reward"] != "")
+            {
+                box.state = cool > System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() ? 3 : 2;
+                box.surplusTime = cool;
+            }
+            if (row["first_award"] != "")
+            {
+                int first;
+                bool passed;
+                lock (m_server.SocialLock)
+                {
+                    passed = m_server.DungeonFirstClears.TryGetValue(id, out first);
+                }
+                box.rewardStatus = !passed ? 4 : first != Role.Info.roleId ? 3 : Role.DungeonFirstTaken.Contains(id) ? 2 : 1;
+            }
+            return box;
+        }
+
+        void OnGetInstanceBoxReward(CGetInstanceBoxRewardMsg1633 msg)
+        {
+            if (Role == null || Tables.Row("worldcopy", msg.instanceId) == null)
+            {
+                return;
+            }
+            if (DungeonBox(msg.instanceId).state == 2)
+            {
+                GiveItems(Tables.Row("worldcopy", msg.instanceId)["box_reward"]);
+                Role.DungeonBoxes[msg.instanceId] = new System.DateTimeOffset(System.DateTime.Today.AddDays(1)).ToUnixTimeMilliseconds();
+            }
+            Send(1634, new SInstanceBoxResultMsg1634 { data = DungeonBox(msg.instanceId) });
+        }
+
+        /// <summary>The first clear reward of a dungeon's difficulty, for the role that passed it first, once.</summary>
+        void TakeDungeonFirstReward(CFirstPassReward2465 msg)
+        {
+            if (DungeonBox(msg.instacneId).rewardStatus != 1)
+            {
+                return;
+            }
+            Role.DungeonFirstTaken.Add(msg.instacneId);
+            GiveItems(Tables.Row("worldcopy", msg.instacneId)["first_award"]);
+            // E_InstanceType.Instance: the dungeon's, not a trial's.
+            Send(2466, new SFirstPassReward2466 { instanceType = 3, instacneId = msg.instacneId });
         }
     }
 }

@@ -114,6 +114,11 @@ namespace GameServer
 
         void OnFirstPassReward(CFirstPassReward2465 msg)
         {
+            if (Role != null && Tables.Row("worldcopy", msg.instacneId) != null)
+            {
+                TakeDungeonFirstReward(msg);
+                return;
+            }
             int type = msg.passType + 1;
             RoleState.NewTrial trial = Role == null || !NewTrialTables.ContainsKey(type) ? null : NewTrialOf(type);
             if (trial == null || !trial.Rewards.Remove(msg.instacneId))

@@ -57,6 +57,8 @@ namespace GameServer
         public readonly List<GameSession.ExploreBoss> ExploreBosses = new List<GameSession.ExploreBoss>();
         /// <summary>The confession wall's posts of every role, newest last.</summary>
         public readonly List<message.LoveContent> Confessions = new List<message.LoveContent>();
+        /// <summary>The role that passed each dungeon difficulty (worldcopy id) first, under SocialLock.</summary>
+        public readonly Dictionary<int, int> DungeonFirstClears = new Dictionary<int, int>();
 
         readonly Dictionary<string, Account> m_dicAccounts = new Dictionary<string, Account>();
         readonly Dictionary<int, RoleState> m_dicRoles = new Dictionary<int, RoleState>();

@@ -152,5 +152,36 @@ namespace Game.Tests
             Assert.Equal(0, role.InstanceId);
             Assert.Equal(m_server.FirstMapId, role.MapId);
         }
+
+        [Fact]
+        public void DungeonsCoreMonsterKilledPassesItForTheServersFirstClearRewardAndItsBoxWhichThenCools()
+        {
+            PlayerRun dune = m_players.InWorld("dune");
+            RoleState role = m_players.Role("dune");
+            int potions = role.Count(30100001), scrolls = role.Count(30100002);
+
+            dune.Click(Players.Ui + "ui_mainwindow(Clone)/OnClickFindAcupoint");
+            dune.Click(Groups + "/m_aBoxObj");
+            string before = dune.WaitFor(Dungeon + "/m_labFirstPoint  \"No one has cleared it yet\"\n");
+            dune.Click(Dungeon + "/uiOneSelfMatchBtn");
+            dune.WaitFor("\nsprite" + GameSession.DungeonBossSprite + "\n");
+            // The core monster's fall passes the dungeon (422), whose result's leave brings the role back.
+            AdventureBossTests.Kill(dune, role, GameSession.DungeonBossSprite);
+            dune.Click(Players.Ui + "ui_inbreakoverwindow(Clone)/m_uiResultWin/m_uiBtnLeave");
+            dune.WaitFor(screen => screen.Contains("\nMapConfig1001\n") && role.MapId == 1001, "back in the world");
+            dune.Click(Players.Ui + "ui_mainwindow(Clone)/OnClickFindAcupoint");
+            dune.Click(Groups + "/m_aBoxObj");
+            string passed = dune.WaitFor(Dungeon + "/m_labFirstPoint  \"Take the first clear reward\"\n");
+            // The first clear reward taken (2465 -> 2466), the box taken (1633 -> 1634): it cools until midnight.
+            dune.Click(Dungeon + "/m_uiFirstBoxClick");
+            dune.WaitFor(Dungeon + "/m_objFirstSprGet\n");
+            dune.Click(Dungeon + "/Difficulty1/m_uiRewardObj");
+            dune.WaitFor(screen => !screen.Contains(Dungeon + "/Difficulty1/m_uiRedDotOpen\n"), "the box cooling");
+
+            Assert.DoesNotContain(Dungeon + "/Difficulty1/m_uiRewardObj\n", before);
+            Assert.Contains(Dungeon + "/Difficulty1/uiRewardCdLabel  \"Take the box\"\n", passed);
+            Assert.Equal(scrolls + 1, role.Count(30100002));
+            Assert.Equal(potions + 1, role.Count(30100001));
+        }
     }
 }

@@ -1343,7 +1343,7 @@ namespace RENLABEX.Game
         HadGet = 2,
         CanNotGet = 3,
         NoPass = 4,
-        AlreadyGet = 5,
+        AlreadyGet = HadGet,
         First = 6,
     }
 
@@ -1404,8 +1404,8 @@ namespace RENLABEX.Game
         /// 冷却中.
         /// </summary>
         GotCd = 3,
-        Normal = 4,
-        Cool = 5,
+        Normal = CanGet,
+        Cool = GotCd,
         Open = 6,
     }
 
