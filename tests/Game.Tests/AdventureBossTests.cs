@@ -581,7 +581,9 @@ namespace Game.Tests
             const string Window = Players.Ui + "ui_dragongroup_mainwindow(Clone)";
             const string Event = Players.Ui + "ui_neweventnoticewindow(Clone)/m_uiTanleIntermediate/neweventnoticewindow_model(Clone)";
             const string Nearby = Players.Ui + "ui_teamplatform_mainwindow(Clone)/m_aTeamTable/teamplatformmain_teamlistmodel(Clone)";
-            const string Applies = Players.Ui + "ui_teamplatform_applywindow(Clone)";
+            // On whichever root shows it: the leader's team window is on its own team's tab, whose members' models move the
+            // windows over it to the high camera.
+            const string Applies = "ui_teamplatform_applywindow(Clone)";
             PlayerRun[] runs = StartedDragonTeam("dka", "Kites", "dke", "dki");
             RoleState leader = m_players.Role("dka");
             RoleState dki = m_players.Role("dki");

@@ -112,7 +112,13 @@ namespace Game.Tests
             kim.ClickUntil(Platform + "/m_RefreshBtn", Row + "/m_aTeamCaptainNameLabel  \"Ivy\"");
             kim.Click(Platform + "/m_FastApplyBtn");
             kim.WaitFor(Notice + "\"Your application was sent.\"");
+            // A role in no team opens the window on its platform tab, which lists the teams of its target (673 -> 674); the
+            // target window's confirm asks for them again.
             jon.Click(Hud + "/m_uiToggleTeam");
+            string platform = jon.WaitFor(Row + "/m_aTeamCaptainNameLabel  \"Ivy\"");
+            jon.Click(Platform + "/m_TargetObj");
+            jon.Click(Ui + "ui_teamplatform_selecttargetwindow(Clone)/m_ConfirmBtn");
+            jon.WaitFor(screen => !screen.Contains("ui_teamplatform_selecttargetwindow(Clone)") && screen.Contains(Row + "/m_aTeamCaptainNameLabel  \"Ivy\""), "the target's teams");
             jon.Click(Platform + "/m_NearTeamToggle");
             jon.WaitFor(Row + "/m_aTeamCaptainNameLabel  \"Ivy\"");
             jon.Click(Row + "/OnClickApplyForTeam");
@@ -154,6 +160,7 @@ namespace Game.Tests
             Assert.Same(m_server.FindRole("Jon"), m_server.FindRole("Ivy").Team.Members[0]);
             Assert.Equal(2, m_server.FindRole("Jon").Team.Members.Count);
             Assert.Null(m_server.FindRole("Kim").Team);
+            Assert.Contains(Platform + "/m_TeamPlatformToggle  (on)\n", platform);
         }
 
         [Fact]

@@ -276,15 +276,15 @@ namespace RENLABEX.Ui
         TeamPlatform = 1,
         TeamNearby = 2,
         MyTeam = 3,
-        ETeamListType_HasTeam = 4,
-        ETeamListType_NotJoin = 5,
-        ThreeState = 6,
-        NormalState = 7,
-        ETeamType = 8,
-        ENear = 9,
-        EMyTeam = 10,
-        E_TeamListType_Near = 11,
-        E_TeamListType_Platform = 12,
+        ETeamListType_HasTeam = MyTeam,
+        ETeamListType_NotJoin = TeamPlatform,
+        ThreeState = MyTeam,
+        NormalState = TeamPlatform,
+        ETeamType = TeamPlatform,
+        ENear = TeamNearby,
+        EMyTeam = MyTeam,
+        E_TeamListType_Near = TeamNearby,
+        E_TeamListType_Platform = TeamPlatform,
     }
     public enum ETeamMatchingType
     {
@@ -299,7 +299,7 @@ namespace RENLABEX.Ui
     {
         ETeamPlatform = 0,
         EMyTeam = 1,//我的队伍
-        EMistchingTeam = 2,
+        EMistchingTeam = ETeamPlatform,
     }
     public enum EUpType
     {
