@@ -8,8 +8,8 @@ namespace GameServer
 {
     public partial class GameSession
     {
-        /// <summary>The side of a defending union (E_UnionInvadeSide.E_DEFENCE_UNION_SIDE).</summary>
-        const int InvadeDefender = 3;
+        /// <summary>The side of a defending union (E_UnionInvadeSide.Defender, which the window reads as E_DEFENCE_UNION_SIDE).</summary>
+        const int InvadeDefender = 1;
         /// <summary>The activebase rows of the invasion and of its boss fight (open_time, end_time: each day's "HH:mm[:ss]").</summary>
         const int InvadeActivity = 94000044;
         const int InvadeBossActivity = 94000045;

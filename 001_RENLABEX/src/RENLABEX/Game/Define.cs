@@ -72,8 +72,8 @@ namespace RENLABEX.Game
         None = 0,
         CurrentRecord = 1,
         HistoryRecord = 2,
-        PLAYBACK = 3,
-        SEASON_RECORD = 4,
+        PLAYBACK = CurrentRecord,
+        SEASON_RECORD = HistoryRecord,
     }
     /// <summary>
     /// Members are numbered 0 to 17 in declaration order. Code that stores or compares these as

@@ -941,10 +941,10 @@ namespace RENLABEX.Game
         /// 自动报名 通常情况下以战队为单位 战队长选择为当前战队自动报名战场，不限制战队人数，直接将在线战队成员发布到战场内，可生成10人、15人、20人、25人的战场。若战队人数少于10人，最少生成一场战场，玩家需要手动加入同意战队.
         /// </summary>
         Auto = 2,
-        E_signAttack = 3,
-        UnSignUp = 4,
-        SignUp = 5,
-        TrustSignUp = 6,
+        E_signAttack = Normal,
+        UnSignUp = None,
+        SignUp = Normal,
+        TrustSignUp = Auto,
     }
 
     /// <summary>
@@ -1214,8 +1214,8 @@ namespace RENLABEX.Game
         User = 2,
         CrossScene = 3,
         WORLD = 4,
-        eFPL_Level2 = 5,
-        E_FindPath_Auto = 6,
+        eFPL_Level2 = User,
+        E_FindPath_Auto = User,
     }
 
     /// <summary>
@@ -1481,8 +1481,8 @@ namespace RENLABEX.Game
         /// Invading.
         /// </summary>
         Invade,
-        E_InvadeType_Passive = 3,
-        E_InvadeType_Active = 4,
+        E_InvadeType_Passive = Lurk,
+        E_InvadeType_Active = Invade,
     }
 
     /// <summary>
@@ -3140,9 +3140,9 @@ namespace RENLABEX.Game
         /// Invading.
         /// </summary>
         Invader,
-        E_DEFENCE_UNION_SIDE = 3,
-        E_ATTACK_UNION_SIDE = 4,
-        E_ATTACKER = 5,
+        E_DEFENCE_UNION_SIDE = Defender,
+        E_ATTACK_UNION_SIDE = Invader,
+        E_ATTACKER = Invader,
     }
 
     /// <summary>

@@ -293,8 +293,8 @@ namespace RENLABEX.Game
         {
             Vertex,
             TitleScene,
-            Small = 2,
-            LABEL = 3,
+            Small = TitleScene,
+            LABEL = TitleScene,
         }
         private int m_nTitleId;
         public int nTitleId { get { return m_nTitleId; } }

@@ -11,7 +11,7 @@ public class UIAimConfig
         Monster,
         Player,
         Npc,
-        OtherPlayer = 4,
+        OtherPlayer = Player,
     }
     public AimType eType{ get;    set;}
     public object aPara{ get;    set;}

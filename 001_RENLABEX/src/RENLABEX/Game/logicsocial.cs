@@ -29,7 +29,7 @@ namespace RENLABEX.Game
             None = 0,
             Team = 1,
             Union = 2,
-            E_Union_Room = 3,
+            E_Union_Room = Union,
             E_RoomType_World = 4,
         }
         

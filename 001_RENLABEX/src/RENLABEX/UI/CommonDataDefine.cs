@@ -494,8 +494,8 @@ namespace RENLABEX.Ui
         Pre_Battle = 1,//战前 
         Boss = 2,//boss 战
         End_Battle = 3,//战斗结束 
-        E_DragonVeinWarningCDType_CDDown = 4,
-        DVWCT_BorderEnded = 5,
+        E_DragonVeinWarningCDType_CDDown = Pre_Battle,
+        DVWCT_BorderEnded = End_Battle,
     }
     public enum E_DungeonRoomType
     {
@@ -761,8 +761,8 @@ namespace RENLABEX.Ui
     {
         Selecting = 0,//选队长中
         SelectDone = 1,//选队长完成
-        SelectCompile = 2,
-        E_Selected = 3,
+        SelectCompile = SelectDone,
+        E_Selected = SelectDone,
         Leader_Notify = 4,
         Dragon_Battle = 5,
     }
@@ -920,8 +920,8 @@ namespace RENLABEX.Ui
     {
         E_Receive = 0,       // 待领取
         E_Warehouse = 1,         // 仓库
-        ReceiveRedBag = 2,
-        StorageRedBag = 3,
+        ReceiveRedBag = E_Receive,
+        StorageRedBag = E_Warehouse,
     }
     public enum EnumUseType
     {

@@ -49,8 +49,8 @@ namespace RENLABEX.Ui
             AUCTION_BID = 1,
             AUCTION_FIX = 2,
             AUCTION_PASS = 3,
-            FixPrice = 4,
-            UpPrice = 5,
+            FixPrice = AUCTION_FIX,
+            UpPrice = AUCTION_BID,
         }
         public eAuctionTradeType AuctionTradeType { get; set; }
 

@@ -17,9 +17,9 @@ namespace RENLABEX.Ui
             None = 0,
             InviteFriends = 1,
             Backflow = 2,
-            RecallFriend = 3,
-            E_1v1 = 4,
-            Invite = 5,
+            RecallFriend = Backflow,
+            E_1v1 = InviteFriends,
+            Invite = InviteFriends,
         }
         public E_SharePicUI e_sharePicUI = E_SharePicUI.None;
         public CMoudlePlay MoudlePlay
