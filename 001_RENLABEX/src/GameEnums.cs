@@ -970,10 +970,10 @@ public enum E_LevelType
     None = 0,
     Normal = 1,
     Peak = 2,
-    PeakLevel = 3,
-    Level = 4,
-    Common = 5,
-    TopLevel = 6,
+    PeakLevel = Peak,
+    Level = Normal,
+    Common = Normal,
+    TopLevel = Peak,
 }
 
 public enum E_MainCenterBtnState
@@ -1084,10 +1084,10 @@ public enum E_MountStatusType
 {
     UpgradeMount = 0,
     GetTheMount = 1,
-    UnCommonMount = 2,
-    UnMount = 3,
-    Mount_Success = 4,
-    Mount_Advance = 5,
+    UnCommonMount = GetTheMount,
+    UnMount = GetTheMount,
+    Mount_Success = GetTheMount,
+    Mount_Advance = UpgradeMount,
 }
 
 public enum E_Operate_Acivity_Function_Type

@@ -1,5 +1,5 @@
 // Stand-in of the game's servers: the race (parkour) activity. The activity is the first row of the client's activity_run
-// table; a role's races left today are its row's daily limit (limit_type "4:n") less the races it started today; the
+// table; a role's races left today are its row's daily limit (limit_type "1:n", its TimesLimit) less the races it started today; the
 // ranking is the roles' best times, the fastest first, as far as its rewards' last rank (rank_reward), and the role's own
 // place (-1 before its first race). It is sent on entering too, which shows the activity's function row. A race runs in
 // the activity's world: it starts as the role stands there (no countdown), each pass of the finish gate (a point of the

@@ -49,8 +49,8 @@ namespace RENLABEX.Data
             /// 不限制
             /// </summary>
             NoLimit = 3,
-            Daily = 4,
-            Lazda = 5,
+            Daily = TimesLimit,
+            Lazda = ConsumeProp,
         }
 
         public class ParkourLimitInfo

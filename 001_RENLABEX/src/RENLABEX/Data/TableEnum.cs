@@ -401,7 +401,7 @@ namespace RENLABEX.Data
         /// 活动功能
         /// </summary>
         ActivityFunctionType,
-        PAGEFUNCTION = 4,
+        PAGEFUNCTION = Function,
     }
 
     /// <summary>

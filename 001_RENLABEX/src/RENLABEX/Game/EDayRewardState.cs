@@ -9,7 +9,7 @@ namespace RENLABEX.Game
         HasAward = 0,
         CanReceive,
         AlreadyReceived,
-        NoReceive = 3,
+        NoReceive = HasAward,
         // The reward views' names of the declared states (the samsara window's day and first rewards).
         ERewardState_AlreadyAward = AlreadyReceived,
         ERewardState_UnCanAward = CanReceive,

@@ -19,6 +19,6 @@ namespace RENLABEX.Game
         /// 上阵.
         /// </summary>
         ToAGame = 2,
-        StillWantExit = 3,
+        StillWantExit = Cancel,
     }
 }

@@ -17,6 +17,6 @@ namespace RENLABEX.Game
         /// Drawing is 2.
         /// </summary>
         drawing, // 图纸
-        ReformMountType_BluePrint = 3,
+        ReformMountType_BluePrint = drawing,
     }
 }

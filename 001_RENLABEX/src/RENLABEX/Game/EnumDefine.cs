@@ -345,8 +345,8 @@ namespace RENLABEX.Game
         /// 时装外观，可进行外观替代或还原.
         /// </summary>
         UniversalExchange = 2,
-        E_None = 3,
-        E_NotSelect = 4,
+        E_None = CannotUseUniversal,
+        E_NotSelect = UniversalExchange,
     }
     
     /// <summary>
@@ -1130,9 +1130,9 @@ namespace RENLABEX.Game
         /// 鉴定.
         /// </summary>
         Authenticate = 1,
-        UN_CHANGE = 2,
-        E_OnlyRefreshDataAndArt = 3,
-        E_HaveEffect = 4,
+        UN_CHANGE = None,
+        E_OnlyRefreshDataAndArt = None,
+        E_HaveEffect = Authenticate,
     }
 
     /// <summary>

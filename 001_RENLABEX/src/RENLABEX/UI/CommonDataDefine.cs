@@ -377,9 +377,9 @@ namespace RENLABEX.Ui
         Normal = 1,
         Mount = 2,
         Antique = 3,
-        MountPutOn = 4,
+        MountPutOn = Mount,
         MaterialAndRecommend = 5,
-        AntiqueCollect = 6,
+        AntiqueCollect = Antique,
     }
     public enum E_ConfessionWallTagType
     {
@@ -1054,9 +1054,9 @@ namespace RENLABEX.Ui
         Default = 0,//文本
         Button = 1,
         Texture = 2,
-        OPEN_WITH_ITEM_CARD = 3,
-        NORMAL = 4,
-        OPEN_WITH_MONEY_ITEM = 5,
+        OPEN_WITH_ITEM_CARD = Button,
+        NORMAL = Default,
+        OPEN_WITH_MONEY_ITEM = Texture,
     }
     /// <summary>
     /// After ExpressMeNotify = 30 the members count on implicitly: BothFavorNotify = 31 up to

@@ -7,8 +7,8 @@ namespace RENLABEX.Ui
     {
         HeCheng = 0,
         HeChengTip = 1,
-        TipHeChengResult = 2,
-        HechengSuccess = 3,
+        TipHeChengResult = HeChengTip,
+        HechengSuccess = HeCheng,
         CombineFail = 4,
         JinglianSucess = 5,
         JingLianFailed = 6,

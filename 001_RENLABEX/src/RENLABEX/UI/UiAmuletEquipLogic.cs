@@ -208,9 +208,9 @@ namespace RENLABEX.Ui
         {
             Init = 0,
             Upgrade = 1,
-            E_Default = 2,
-            E_UpdateAll = 3,
-            None = 4,
+            E_Default = Init,
+            E_UpdateAll = Upgrade,
+            None = Init,
         }
 
         public class AmuletEquipSkillPropertyModel : DataModel

@@ -172,8 +172,8 @@ namespace RENLABEX.Ui
             None,
             Win,
             Off,
-            Defeat = 3,
-            Victory = 4,
+            Defeat = Off,
+            Victory = Win,
         }
 
         public float GetShowIntervaltime()

@@ -29,7 +29,7 @@ namespace RENLABEX.Ui
         {
             E_DataFromType_SuccessCon,//成就提交
             E_DataFromType_Trigger,//任务条件
-            SUBMIT_CONFIG = 2,
+            SUBMIT_CONFIG = E_DataFromType_SuccessCon,
         }
 
         /// <summary>
