@@ -54,10 +54,10 @@ namespace Player
                     board.m_uiProgressBar.foregroundWidget = PrefabContent.NewChild(board.m_uiProgressBar.gameObject, "Foreground").AddComponent<UISprite>();
                 }
                 // The tabs of the sign-in, the month card, the daily gift, the growth fund, the gift codes' exchange, the
-                // invite code, the growth month card and the two tomb orders: a toggle each, named after its type.
+                // invite code, the growth month card, the two tomb orders and the god amulet's box: a toggle each, named after its type.
                 var tabs = new List<UiWelfareMianWindowDesigner.WelfareChooseItem>();
                 foreach (E_WelfareEnmu type in new[] { E_WelfareEnmu.SignIn, E_WelfareEnmu.MonthCard, E_WelfareEnmu.DailyBuy, E_WelfareEnmu.GrowFund, E_WelfareEnmu.UW_ExChange, E_WelfareEnmu.UW_InvitationCode, E_WelfareEnmu.UW_GrowthMonthCard,
-                    E_WelfareEnmu.UW_InvertedBucket, E_WelfareEnmu.UW_SuperInvertedBucket })
+                    E_WelfareEnmu.UW_InvertedBucket, E_WelfareEnmu.UW_SuperInvertedBucket, E_WelfareEnmu.UW_Box })
                 {
                     tabs.Add(new UiWelfareMianWindowDesigner.WelfareChooseItem { m_eWelfareType = type, m_uiToggleChoose = PrefabContent.NewChild(prefab, type.ToString()).AddComponent<UIToggle>() });
                 }
@@ -188,7 +188,15 @@ namespace Player
             {
                 // The team window's own-team part carries its panel (the window takes it with GetComponent).
                 GameObject info = Field<GameObject>(script, "m_MyTeamInfoObj");
-                ViewPrefabs.AddWidgets(info, info.AddComponent<UiTeamInfoDesigner>(), 1, PrefabContent.NewChild);
+                UiTeamInfoDesigner team = info.AddComponent<UiTeamInfoDesigner>();
+                ViewPrefabs.AddWidgets(info, team, 1, PrefabContent.NewChild);
+                // A click area over each member's place, in the places' order (ModelAreaClick takes the member by its index).
+                foreach (UiTeamInfoDesigner.ST_MemberUiInfo member in team.m_arrMemberUiInfo)
+                {
+                    GameObject area = PrefabContent.NewChild(member.transMemberModelAttachment.parent.gameObject, "m_objModelClickArea");
+                    area.AddComponent<BoxCollider>();
+                    team.m_ltTransClickArea.Add(area.transform);
+                }
             }
             else if (script is UiMainChatAttachmentChoosePanel)
             {

@@ -51,6 +51,7 @@ namespace GameServer
             member.battlePower = role.Info.battlePower;
             member.isOnLine = role.Session != null;
             member.dragonGroupName = "";
+            member.tranNum = TeachingsLeft(role);
             return member;
         }
 
@@ -152,6 +153,7 @@ namespace GameServer
                 union.Notice = msg.note;
                 union.Head = NewUnionHead(msg.uninoName);
                 union.CreateTime = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+                union.RedPacketBox.Add(FoundingRedPacket(union));
                 union.Members.Add(Role);
                 m_server.Unions.Add(union);
                 Role.Union = union;
@@ -177,6 +179,7 @@ namespace GameServer
 
         void OnRequestUnionMembers(CRequestUnionMemberListMsg352 msg)
         {
+            TeachingState();
             var ret = new SResponseUnionMemberListMsg353();
             ret.unionId = msg.unionId;
             lock (m_server.SocialLock)

@@ -17,7 +17,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void DemonTowerFloorIsEnteredInPeaceAndAFloorFarAboveTheRoleGivesTheWarning()
+        public void DemonTowerFloorIsEnteredInPeaceAndListsItsKillsAndAFloorFarAboveTheRoleGivesTheWarning()
         {
             const string Tower = Players.Ui + "ui_demontowerwindow(Clone)";
             const string Floor = Tower + "/renlabexListControl/demontowerwindow_floormodel(Clone)";
@@ -32,6 +32,10 @@ namespace Game.Tests
             dem.Click(Floor + "/OnCliekEnter");
             dem.Click(Players.Ui + "ui_demontowerenterconfirmwindow(Clone)/m_btnPeaceEntrance");
             dem.WaitFor(Players.Ui + "ui_littlemapwindow(Clone)/m_aSceneName  \"Demon Tower, first floor\"\n");
+            // The tower's activity is open there: the left list shows its kill list (1139 -> 1140), the role ranked first.
+            const string Kills = Players.Ui + "ui_mainleftlistwindow(Clone)/subPanelHook/mainleftlistwindow_demontower(Clone)/";
+            string list = dem.WaitFor(Kills + "myRankInfo/myName  \"" + role.Info.roleName + "\"\n");
+            Assert.Contains(Kills + "rankList/mainleftlistwindow_demontower_listmodle(Clone)/myRank  \"1\"\n", list);
 
             Assert.Contains(Floor + "/levelTxt  \"Level 1\"\n", floors);
             Assert.Equal(3003, role.MapId);
@@ -365,6 +369,42 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void NewTrialsMountTabsTrialIsFoughtIntoItsFirstClearRewardAndAChallengeIsBoughtForItsCost()
+        {
+            const string Window = Players.Ui + "ui_brokenarraywindownew(Clone)";
+            const string Cell = Window + "/uiTrialListList/brokenarraywindow_othermodel(Clone)";
+            const string Result = Players.Ui + "ui_brokenarrayovernewwindow(Clone)/m_uiResultWin";
+            PlayerRun mtr = m_players.InWorld("mtr");
+            RoleState role = m_players.Role("mtr");
+            m_players.Server.SessionOf("mtr").AddExp(780000);
+            mtr.WaitFor(Players.MainWindow + "  \"40\"\n");
+
+            Players.OpenFunction(mtr, 79003016, Window + "/uiNewExpTrialInfoPanel/titalLabel  \"Experience Trial\"\n");
+            string tab = mtr.ClickUntil(Window + "/uiMountsTrialToggle", Cell + "/uiStartOrMopUpBtnLabel  \"Challenge\"\n");
+            // The first row fought (2330): its map, whose wave the role's auto fight (on from 2345) kills in time: three stars.
+            mtr.Click(Cell + "/uiStartOrMopUpBtn");
+            mtr.WaitFor(Result + "/m_uiBtnContinue\n");
+            Assert.Equal(3046, role.MapId);
+            mtr.Click(Result + "/m_uiBtnLeave");
+            mtr.WaitFor(screen => screen.Contains("\nMapConfig1001\n") && role.MapId == 1001, "back in the world");
+            Players.OpenFunction(mtr, 79003016, Window + "/uiNewExpTrialInfoPanel/titalLabel  \"Experience Trial\"\n");
+            string cleared = mtr.ClickUntil(Window + "/uiMountsTrialToggle", Cell + "/uiStartOrMopUpBtnLabel  \"Sweep\"\n");
+            // Its first clear reward taken (2465 -> 2466), then a challenge bought for a trial key (2332 -> 2333).
+            mtr.ClickUntil(Cell + "/uiItemTipsCollider", Cell + "/m_uiIconGot\n");
+            m_players.Server.SessionOf("mtr").GiveItem(GameSession.TrialKey, 1);
+            mtr.ClickUntil(Window + "/uiBuyCountBtn", "ui_commontooltipwindow(Clone)/m_UILabelMsgContent  \"Spend 1 Trial key for another challenge of the mount trials?\"\n");
+            mtr.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
+            mtr.WaitFor(Window + "/uiBuyCountLabel  \"Challenges left: 2/2\"\n");
+
+            Assert.Contains(Window + "/uiBuyCountLabel  \"Challenges left: 2/2\"\n", tab);
+            Assert.Contains(Cell + "/uiNotActiveLabel  \"Opens at Level 40.\"\n", tab);
+            Assert.Contains(Window + "/uiBuyCountLabel  \"Challenges left: 1/2\"\n", cleared);
+            Assert.Contains(Cell + "/m_objRedPoint\n", cleared);
+            Assert.Equal(1, role.Count(50000036));
+            Assert.Equal(0, role.Count(GameSession.TrialKey));
+        }
+
+        [Fact]
         public void ChapterOfTheRoleIsOpenAndGoesToItsDungeonAndAChapterAboveTheRoleGivesTheNotice()
         {
             const string Window = Players.Ui + "ui_chapter_mainwindow(Clone)";
@@ -416,15 +456,16 @@ namespace Game.Tests
             bos.Click(Players.Ui + "ui_chapter_mainwindow(Clone)/Chapter1/buttonGO");
             string page = bos.WaitFor(Page + "/bosses0/awardLabel  \"Defeat the field bosses for their drops.\"\n");
             bos.Click(Page + "/bosses0/clickObj");
-            string bosses = bos.WaitFor(Cell + "/m_uiBossName  \"Stone Golem\"\n");
+            // The golem's cell shows its state once the server's level came (1191).
+            string bosses = bos.WaitFor(Cell + "/m_uiBossBlood  \"Not open yet\"\n");
 
             Assert.Contains(Cell + "/m_uiBossName  \"Grey Bear\"\n", bosses);
-            Assert.Contains(Cell + "/m_uiBossBlood  \"Not open yet\"\n", bosses);
+            Assert.Contains(Cell + "/m_uiBossName  \"Stone Golem\"\n", bosses);
             Assert.Contains(Page + "/instances0/awardLabel  \"Clear the dungeon for its rewards.\"\n", page);
         }
 
         [Fact]
-        public void ExplorationWithACompassShowsItsPlacesTheMastersHiddenOneAndThePlaceReachedGivesItsDropAndNoCompassGivesTheNotice()
+        public void ExplorationWithACompassShowsItsPlacesTheMastersHiddenOneAndTheSharedPlaceReachedGivesItsDropToItsGoesAndNoCompassGivesTheNotice()
         {
             const string Page = Players.Ui + "ui_chapter_new(Clone)/rightHook/chapter_model1(Clone)";
             const string Map = Players.Ui + "ui_dianxuemapwindow(Clone)";
@@ -448,14 +489,23 @@ namespace Game.Tests
             string places = exp.WaitFor(Place + "/m_lFindAcupointAreaOrganName  \"the old well\"\n");
             exp.Click(Map + "/OnClickFengshuiHelp");
             exp.WaitFor(Place + "/m_lFindAcupointAreaOrganName  \"the willow grove\"\n");
-            exp.Click(Place + "/m_lFindAcupointAreaOrganBox");
-            exp.WaitFor(Box + "/m_UILabelMsgContent  \"Go to the old well?\"\n");
+            exp.Click(Place + "#3/m_lFindAcupointAreaOrganBox");
+            exp.WaitFor(Box + "/m_UILabelMsgContent  \"Go to the old tomb?\"\n");
             exp.Click(Box + "/m_objRightBtn");
             exp.WaitFor(Box + "/m_UILabelMsgContent  \"The exploration is over. Return now?\"\n");
+            // The tomb's guardian is shared: the map opened again lists it, and a go takes the role there again.
+            exp.Click(Box + "/m_objRightBtn");
+            exp.Click(Page + "/findAcupoints0/clickObj");
+            exp.Click(Players.Ui + "ui_dianxuewindow_new(Clone)/mapItemTable/dianxuewindow_model_new(Clone)/mapClickObj");
+            exp.WaitFor(Map + "/shareBossTable/dianxuemapwindow_dianxueentrancemodle(Clone)/lastCountLabel  \"3/3\"\n");
+            exp.Click(Map + "/shareBossTable/dianxuemapwindow_dianxueentrancemodle(Clone)/OnClickItem");
+            exp.WaitFor(Players.Ui + "ui_dianxuesharewindow(Clone)/ownerLabel  \"" + role.Info.roleName + "\"\n");
+            exp.Click(Players.Ui + "ui_dianxuesharewindow(Clone)/OnClickGotoBtn");
+            exp.WaitFor(screen => role.Count(50800175) == 2 && screen.Contains(Box + "/m_UILabelMsgContent  \"The exploration is over. Return now?\"\n"), "the shared place reached");
 
             Assert.DoesNotContain(Place + "/m_lFindAcupointAreaOrganName  \"the willow grove\"\n", places);
-            Assert.Equal(1, role.Count(50800175));
             Assert.Equal(0, role.Count(50800185));
+            Assert.Equal(2, Assert.Single(m_players.Server.ExploreBosses).Left);
         }
 
         [Fact]

@@ -295,7 +295,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void FashionWindowShowsTheLookAndActivatesItForItsCost()
+        public void FashionWindowShowsTheLookActivatesItForItsCostAndWearsIt()
         {
             const string Detail = Players.Ui + "ui_surface_mainwindow2_new(Clone)/m_objDetailRoot/surfacemainwindow2_shuxingmodel_new(Clone)";
             PlayerRun tess = m_players.InWorld("tess");
@@ -308,6 +308,10 @@ namespace Game.Tests
             tess.WaitFor(Players.Ui + "ui_surface_mainwindow2_new(Clone)/m_uiLabelUse  \"Use\"\n");
             Assert.Contains(1, m_players.Role("tess").Fashions);
             Assert.Equal(4, m_players.Role("tess").Count(RoleState.StrengthenStone));
+            // Used, it is worn (622 -> 623): its list cell shows it in use.
+            tess.Click(Players.Ui + "ui_surface_mainwindow2_new(Clone)/m_uiBuyBtn");
+            tess.WaitFor(Players.Ui + "ui_surface_mainwindow2_new(Clone)/scrollTable/surfacemainwindow2_listmodel_new(Clone)/m_uiSpriteUsing\n");
+            Assert.Equal(1, m_players.Role("tess").WornFashion);
         }
 
         [Fact]
@@ -474,6 +478,48 @@ namespace Game.Tests
             Players.OpenFunction(ash, 79000152, Stars + "/m_uiCurrLevelName  \"The first star\"\n");
             Assert.Equal(1, role.AstrotechLevel);
             Assert.Equal(2, role.Count(RoleState.StrengthenStone));
+        }
+
+        [Fact]
+        public void TheDoorTheStarsOpenedIsFedTheChosenItemsForTheirStonesAndRisesAndNoneChosenGivesTheNotice()
+        {
+            const string Stars = Players.Ui + "ui_bagua_mainwindow(Clone)";
+            const string Item = Stars + "/m_aListControl/baguamaingem_itemmodel(Clone)";
+            const int Fragment = 54600001;
+            PlayerRun dov = m_players.InWorld("dov");
+            RoleState role = m_players.Role("dov");
+            m_players.Server.SessionOf("dov").GiveItem(Fragment, 2);
+            // The first star (three stones) opens the first door.
+            Players.OpenFunction(dov, 79000152, Stars + "/m_uiNextLevelName  \"The first star\"\n");
+            dov.Click(Stars + "/m_objUpgrateLevelBtn");
+            dov.WaitFor(screen => role.AstrotechDoors.ContainsKey(1), "the first door opened");
+            // The feeding tab lists the fragments (the jewel bag's items of type 46); none chosen, the code's notice.
+            dov.Click(Stars + "/m_uiToggleDevour");
+            string listed = dov.WaitFor(Item + "/clickObj\n");
+            dov.Click(Stars + "/m_objDevourBtn");
+            dov.WaitFor(Notice("Choose the items to feed the doors first."));
+            // A fragment chosen costs a stone (its para3), which the door takes as experience.
+            dov.Click(Item + "/clickObj");
+            dov.WaitFor(Stars + "/m_aSmallItemPane/m_LabelNumber  \"[c][42fd7a]2[-][/c]/1\"\n");
+            dov.Click(Stars + "/m_objDevourBtn");
+            dov.WaitFor(screen => role.Count(Fragment) == 1, "the fragment fed");
+            Assert.Equal(1, role.AstrotechDoorExps[1]);
+            // The window shows the bag again when opened again (its refresh waits for the stars' model); the second fragment
+            // fills the door's first level (eightdoor's exp_levelup 2).
+            dov.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiCloseBtn");
+            dov.WaitFor(screen => !screen.Contains(Stars + "\n"), "the window closed");
+            Players.OpenFunction(dov, 79000152, Stars + "/m_uiCurrLevelName  \"The first star\"\n");
+            dov.Click(Stars + "/m_uiToggleDevour");
+            dov.Click(Item + "/clickObj");
+            dov.WaitFor(Stars + "/m_aSmallItemPane/m_LabelNumber  \"[c][42fd7a]1[-][/c]/1\"\n");
+            dov.Click(Stars + "/m_objDevourBtn");
+            dov.WaitFor(screen => role.Count(Fragment) == 0, "the second fragment fed");
+            dov.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiCloseBtn");
+
+            Assert.Equal(3, listed.Split(Item + "/clickObj\n").Length);
+            Assert.Equal(1, role.AstrotechDoors[1]);
+            Assert.Equal(0, role.AstrotechDoorExps[1]);
+            Assert.Equal(0, role.Count(RoleState.StrengthenStone));
         }
 
         [Fact]
@@ -660,6 +706,38 @@ namespace Game.Tests
             Assert.Equal(1, m_players.Role("gus").BingYongOut);
             gus.Click(Window + "/m_uiBackBtn");
             gus.WaitFor(shown => !shown.Contains("ui_bingyong_mainwindow(Clone)\n"), "the window closed");
+        }
+
+        [Fact]
+        public void ALockedMercenaryIsUnlockedForItsConditionsItemsAndTooFewGiveTheNotice()
+        {
+            const string Window = "ui_bingyong_detailswindow(Clone)";
+            const string Row = Window + "/m_iBingYongListPanel/m_curveListPanel/m_BezierPointParent/bingyongmainwindow_leftmodel(Clone)";
+            const string Unlock = "ui_bingyong_unlockwindow(Clone)";
+            PlayerRun una = m_players.InWorld("una");
+            RoleState role = m_players.Role("una");
+            // The first mercenary is the role's; the second, with an unlocking_condition, is locked (its level 0: no level shown).
+            string screen = Players.OpenFunction(una, 79000241, Row + "/m_uiBingYongName  \"Shadow Archer\"\n");
+            una.Click(Window + "/m_UiBingYongTrainPanel/m_uiLvUpBtn");
+            una.WaitFor(shown => role.Count(RoleState.StrengthenStone) == 2, "the first raised for three stones");
+            una.Click(Row + "#2/m_uiButton");
+            string locked = una.WaitFor(Window + "/m_bingYongName  \"Shadow Archer\"\n");
+            una.Click(Window + "/m_bingYongActiveBtn");
+            string window = una.WaitFor(Unlock + "/m_uiTableItem/commonitem_currencysmallmodel(Clone)/m_LabelNumber  \"3\"\n");
+            // Its three stones, with two held: the code's notice, nothing sent.
+            una.Click(Unlock + "/m_uiUnclockButton");
+            una.WaitFor(Notice("Not enough materials."));
+            Assert.False(role.BingYongLevels.ContainsKey(2));
+            m_players.Server.SessionOf("una").GiveItem(RoleState.StrengthenStone, 1);
+            una.ClickUntil(Unlock + "/m_uiUnclockButton", Window + "/m_UiBingYongTrainPanel/m_uiBingYongLevel  \"Level 1\"\n");
+            una.WaitFor(shown => role.BingYongLevels.ContainsKey(2), "the archer unlocked");
+            una.Click(Window + "/m_uiBackBtn");
+
+            Assert.Equal(2, screen.Split(Row + "/m_uiBiongYongLV").Length);
+            Assert.Contains(Unlock + "/m_uiTableProp/bingyongdetailswindow_propertymodel(Clone)/propertyValue  \"40\"\n", window);
+            Assert.Contains(Window + "/m_bingYongActiveBtn\n", locked);
+            Assert.Equal(1, role.BingYongLevels[2]);
+            Assert.Equal(0, role.Count(RoleState.StrengthenStone));
         }
 
         [Fact]

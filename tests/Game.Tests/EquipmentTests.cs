@@ -439,6 +439,59 @@ namespace Game.Tests
             Assert.Equal(silver - 50, role.Coin(2));
             Assert.DoesNotContain(role.Equips, e => e.authenticateType == 0);
         }
+
+        [Fact]
+        public void TheTimedRefineRollsAnAppraisedPurpleEquipmentsAddedPropertyForItsCostAndRepeatingBelowBlackGoldGivesTheNotice()
+        {
+            const string Refine = Players.Ui + "ui_equip_refinelingwindow(Clone)/";
+            const string Value = Refine + "m_combinePanel/m_tableProps/equip_refinelingwindow_propertymodel(Clone)/m_labelValue  ";
+            PlayerRun rex = m_players.InWorld("rex");
+            RoleState role = m_players.Role("rex");
+            // A steel sword (quality 4, purple) made as the forge makes it, appraised by one key (purple is chosen as it starts).
+            Assert.True(m_players.Server.SessionOf("rex").Give(52000004, 1));
+            rex.Click(Equipment.Main + "OnClickHead");
+            rex.Click(Players.Ui + "ui_backpack_mainwindow(Clone)/m_uiAllAppraisalBtn");
+            rex.Click(Appraise + "SureAppraisal");
+            rex.WaitFor(screen => role.Equips.TrueForAll(e => e.authenticateType == 1), "the sword appraised");
+            rex.WaitFor(Equipment.High + "ui_identifyspendsuccesswindow(Clone)/m_uiTableItemPanelGroup/identifyspendsuccess_appraisal(Clone)/mIdentifyInfoLabel");
+            Equipment.CloseFrame(rex);
+            // The forging frame's timed refine lists it, its added property at 10, a refine costing a stone and 100 silver.
+            Players.OpenFunction(rex, 79000045, Players.Ui + "ui_equipment_strengthenwindow(Clone)\n");
+            string listed = Equipment.OpenTab(rex, "Timed refine", Value + "\"10\"\n");
+            rex.Click(Refine + "m_combinePanel/m_objCombine");
+            rex.WaitFor(Equipment.Notice("Repeated refining needs equipment of black gold quality."));
+            int silver = role.Coin(2);
+            rex.Click(Refine + "m_combinePanel/m_objRefineBtn");
+            rex.WaitFor(screen => role.Count(RoleState.StrengthenStone) == 4, "the refine's stone taken");
+            EquipItemInfo sword = role.Equips.Find(e => e.itemModelId == 52000004);
+            string refined = rex.WaitFor(Value + "\"" + sword.propInfo.Find(p => p.propType == 3).propValue + "\"\n");
+            Equipment.CloseFrame(rex);
+
+            Assert.Contains(Refine + "m_listPanel/m_list/equip_refinelingwindow_equipmodel(Clone)/m_labelName  \"[c][ff50fd]Steel sword[-][/c]\"\n", listed);
+            Assert.Contains(Refine + "m_combinePanel/m_labelLockCost  \"[4ace69]100[-]\"\n", listed);
+            Assert.Equal(silver - 100, role.Coin(2));
+            Assert.InRange(sword.propInfo.Find(p => p.propType == 3).propValue, 5, 15);
+        }
+
+        [Fact]
+        public void AnUnappraisedSwordsTipsAppraiseItForItsSilver()
+        {
+            const string Tips = Equipment.High + "ui_comparewindow(Clone)/trsTips/ui_commonitemtipswindow(Clone)";
+            const string Buttons = "/m_uiTableMidRightBtnGroup/itemtips_detail_buttonmodel(Clone)";
+            PlayerRun ivo = m_players.InWorld("ivo");
+            // The console's gift makes the sword as the forge does (an equipment, unappraised); the bag lists it after the robe.
+            m_players.Server.SessionOf("ivo").Give(RoleState.IronSword, 1);
+            ivo.Click(Equipment.Main + "OnClickHead");
+            ivo.WaitFor(Players.Ui + "ui_backpack_mainwindow(Clone)/m_uiLabelNumberAndCount  \"[3/40]\"\n");
+            ivo.Click(Players.Ui + "ui_backpack_mainwindow(Clone)/m_aListControl/backpackwindow_itemmodel(Clone)#2/OnSelected");
+            // Its tips beside the worn sword's: break down and appraise.
+            ivo.WaitFor(Tips + Buttons + "/m_uiBtnName  \"Appraise\"\n");
+            ivo.Click(Tips + "#2" + Buttons + "#2/m_uiClickToggle");
+            ivo.Click(Equipment.High + "ui_commontooltipitemwindow(Clone)/RightBtnClick");
+            ivo.WaitFor(screen => m_players.Role("ivo").Coin(2) == 4950, "the sword appraised");
+
+            Assert.DoesNotContain(m_players.Role("ivo").Equips, e => e.authenticateType == 0);
+        }
     }
 
     // The antiques' one-key windows show with VIP 2 only: this class's own call makes the payment stand-in pay (SetPaid), on a

@@ -26,7 +26,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void FriendWindowAsksAllRecommendedAgreesToAllKeepsPrivateChatsAndInvitesAFriendToTheUnion()
+        public void FriendWindowAsksAllRecommendedAgreesToAllRefreshesTheBatchKeepsPrivateChatsAndInvitesAFriendToTheUnion()
         {
             PlayerRun fay = m_players.InWorldAs("fay", "Fay", 1);
             PlayerRun gus = m_players.InWorldAs("gus", "Gus", 1);
@@ -48,6 +48,12 @@ namespace Game.Tests
             gus.WaitFor(Notice + "\"Fay is now your friend.\"");
             gus.Click(ApplyWindow + "/OnClickAgreeAll");
             gus.WaitFor(Notice + "\"No friend requests to accept.\"");
+            // Fay's next batch no longer holds her friend; another at once is refused by the code.
+            fay.Click(ApplyWindow + "/OnClickRefresh");
+            fay.WaitFor(screen => screen.Contains(ApplyName + "\"Hal\"") && !screen.Contains(ApplyName + "\"Gus\""), "the next batch without Gus");
+            fay.Click(ApplyWindow + "/OnClickRefresh");
+            fay.WaitFor(Notice + "\"Wait a moment before asking for other roles.\"");
+            fay.Click(ApplyWindow + "/OnClickClose");
             gus.Click(ApplyWindow + "/OnClickClose");
             // Gus's private line to Fay: after a new login her friend window lists him among the recent and shows it.
             gus.WaitFor(FriendList + "/FriendName  \"Fay\"");
@@ -161,6 +167,143 @@ namespace Game.Tests
             Assert.Equal(2, m_server.FindRole("Jon").Team.Members.Count);
             Assert.Null(m_server.FindRole("Kim").Team);
             Assert.Contains(Platform + "/m_TeamPlatformToggle  (on)\n", platform);
+            jon.Quit();
+            kim.Quit();
+        }
+
+        [Fact]
+        public void TeamMemberFollowsItsLeaderThatWentIntoAnotherMap()
+        {
+            const string Hud = Ui + "ui_mainleftlistwindow(Clone)";
+            const string HudTeam = Hud + "/subPanelHook/mainleftlistwindow_teamlist(Clone)";
+            const string Invite = Ui + "ui_teamplatform_invitewindow(Clone)";
+            PlayerRun ned = m_players.InWorldAs("ned", "Ned", 1);
+            PlayerRun ora = m_players.InWorldAs("ora", "Ora", 1);
+            RoleState leader = m_server.FindRole("Ned");
+            RoleState member = m_server.FindRole("Ora");
+            // Ned's team takes Ora, whom he invites.
+            ned.Click(Hud + "/m_uiToggleTeam");
+            ned.Click(Ui + "ui_teamplatform_mainwindow(Clone)/m_CreateTeamBtn");
+            ned.Click(Ui + "ui_teamplatform_mainwindow(Clone)/m_closeBtn");
+            ned.Click(HudTeam + "/OnClickShowTeamListBtn");
+            ned.Click(Invite + "/m_toggleInviteNearby");
+            string near = ned.WaitFor(Invite + "/m_tabelInfoList/teamplatforminvite_invitemodel(Clone)/m_labelName  \"Ora\"");
+            ned.Click(Players.RowOf(near, Invite + "/m_tabelInfoList/teamplatforminvite_invitemodel(Clone)", "/m_labelName  \"Ora\"") + "/m_inviteBtn");
+            ned.Click(Invite + "/ClickClose");
+            ora.Click(NewEvent);
+            ora.Click(Ui + "ui_inviteteamwindow(Clone)/m_UITableInviteList/inviteteamwindow_invitemodel(Clone)/OnClickAgree");
+            ora.WaitFor(Notice + "\"You joined the team Ned.\"");
+            // Ned walks into map 1002; Ora's follow finds him there (645 -> 646) and takes her to him (231 -> 93).
+            ned.Click(Ui + "ui_littlemapwindow(Clone)/m_objOpenDetial");
+            ned.Click(Ui + "ui_littlemap_enlargewindow(Clone)/m_aUiMap/m_objDrag");
+            ned.WaitFor(screen => screen.Contains("\nMapConfig1002\n") && leader.MapId == 1002, "map 1002");
+            ora.Click(HudTeam + "/m_aButtonFollow");
+            ora.WaitFor(screen => screen.Contains("\nMapConfig1002\n") && member.MapId == 1002, "Ora in map 1002");
+
+            Assert.Equal(leader.X, member.X);
+            Assert.Equal(leader.Y, member.Y);
+            ned.Quit();
+            ora.Quit();
+        }
+
+        [Fact]
+        public void TheTeamWindowsMemberMenuHandsTheLeadOverAndTheNewLeaderKicksTheOldOneOut()
+        {
+            const string Hud = Ui + "ui_mainleftlistwindow(Clone)";
+            const string HudTeam = Hud + "/subPanelHook/mainleftlistwindow_teamlist(Clone)";
+            const string Platform = Ui + "ui_teamplatform_mainwindow(Clone)";
+            const string InviteRow = Ui + "ui_teamplatform_invitewindow(Clone)/m_tabelInfoList/teamplatforminvite_invitemodel(Clone)";
+            // The team window shows models: the menu and its box open on the high root.
+            const string Menu = "ui_interactioninfowindow(Clone)/m_uiTable/interactioninfo_button(Clone)";
+            const string Box = "UI Root 2dUI High/2dUI High Camera/ui_commontooltipwindow(Clone)/";
+            PlayerRun uma = m_players.InWorldAs("uma", "Uma", 1);
+            PlayerRun vic = m_players.InWorldAs("vic", "Vic", 1);
+            uma.Click(Hud + "/m_uiToggleTeam");
+            uma.Click(Platform + "/m_CreateTeamBtn");
+            uma.WaitFor(HudTeam + "/OnClickShowTeamListBtn\n");
+            uma.Click(Platform + "/m_closeBtn");
+            uma.Click(HudTeam + "/OnClickShowTeamListBtn");
+            uma.Click(Ui + "ui_teamplatform_invitewindow(Clone)/m_toggleInviteNearby");
+            uma.Click(Players.RowOf(uma.WaitFor(InviteRow + "/m_labelName  \"Vic\""), InviteRow, "/m_labelName  \"Vic\"") + "/m_inviteBtn");
+            uma.Click(Ui + "ui_teamplatform_invitewindow(Clone)/CloseWnd");
+            vic.Click(NewEvent);
+            vic.Click(Ui + "ui_inviteteamwindow(Clone)/m_UITableInviteList/inviteteamwindow_invitemodel(Clone)/OnClickAgree");
+            // Uma's own-team tab: Vic's place opens his menu, whose "Make leader" hands the lead over.
+            uma.Click(Hud + "/m_uiToggleTeam");
+            uma.Click(Platform + "/m_MyTeamToggle");
+            uma.WaitFor(Platform + "/m_MyTeamInfoObj/m_arrMemberUiInfo1/aMemberNameLabel  \"Vic\"");
+            uma.Click(Platform + "/m_MyTeamInfoObj/m_arrMemberUiInfo1/m_objModelClickArea");
+            uma.Click(Players.RowOf(uma.WaitFor(Menu + "/m_uiLabelButtonName  \"Make leader\""), "UI Root 2dUI High/2dUI High Camera/" + Menu, "/m_uiLabelButtonName  \"Make leader\"") + "/m_uiButton");
+            uma.WaitFor(Platform + "/m_MyTeamInfoObj/m_arrMemberUiInfo0/aMemberNameLabel  \"Vic\"");
+            uma.Click(Platform + "/m_closeBtn");
+            // Vic leads: Uma's place in his window opens the menu, whose kick is asked for and takes her out.
+            vic.Click(Hud + "/m_uiToggleTeam");
+            vic.Click(Platform + "/m_MyTeamToggle");
+            vic.WaitFor(Platform + "/m_MyTeamInfoObj/m_arrMemberUiInfo1/aMemberNameLabel  \"Uma\"");
+            vic.Click(Platform + "/m_MyTeamInfoObj/m_arrMemberUiInfo1/m_objModelClickArea");
+            vic.Click(Players.RowOf(vic.WaitFor(Menu + "/m_uiLabelButtonName  \"Kick out\""), "UI Root 2dUI High/2dUI High Camera/" + Menu, "/m_uiLabelButtonName  \"Kick out\"") + "/m_uiButton");
+            vic.WaitFor(Box + "m_UILabelMsgContent  \"Kick Uma out of the team?\"");
+            vic.Click(Box + "m_objRightBtn");
+            uma.WaitFor(Notice + "\"You were kicked out of the team.\"");
+            vic.Click(Platform + "/m_closeBtn");
+            // Out of the world, they are no longer nearby for the class's other tests.
+            uma.Quit();
+            vic.Quit();
+
+            Assert.Null(m_server.FindRole("Uma").Team);
+            Assert.Equal(new[] { m_server.FindRole("Vic") }, m_server.FindRole("Vic").Team.Members);
+        }
+
+        [Fact]
+        public void InviteAllAsksTheRolesNearbyTheInvitedClearsThemAllAndOnlyTheLeaderSetsTheTarget()
+        {
+            const string Hud = Ui + "ui_mainleftlistwindow(Clone)";
+            const string HudTeam = Hud + "/subPanelHook/mainleftlistwindow_teamlist(Clone)";
+            const string Platform = Ui + "ui_teamplatform_mainwindow(Clone)";
+            const string Invite = Ui + "ui_teamplatform_invitewindow(Clone)";
+            const string Invited = Ui + "ui_inviteteamwindow(Clone)";
+            const string Target = "ui_teamplatform_selecttargetwindow(Clone)";
+            PlayerRun wes = m_players.InWorldAs("wes", "Wes", 1);
+            PlayerRun xia = m_players.InWorldAs("xia", "Xia", 1);
+            wes.Click(Hud + "/m_uiToggleTeam");
+            wes.Click(Platform + "/m_CreateTeamBtn");
+            wes.WaitFor(HudTeam + "/OnClickShowTeamListBtn\n");
+            wes.Click(Platform + "/m_closeBtn");
+            // The invite window's "invite all" asks each role nearby; Xia clears her invitations.
+            wes.Click(HudTeam + "/OnClickShowTeamListBtn");
+            wes.Click(Invite + "/m_toggleInviteNearby");
+            wes.WaitFor(Invite + "/m_tabelInfoList/teamplatforminvite_invitemodel(Clone)/m_labelName  \"Xia\"");
+            wes.Click(Invite + "/m_buttonAllInvite");
+            xia.Click(NewEvent);
+            xia.WaitFor(Invited + "/m_UITableInviteList/inviteteamwindow_invitemodel(Clone)/uiLabelTeamName  \"Wes\"");
+            xia.Click(Invited + "/ClickClearAll");
+            xia.WaitFor(screen => !screen.Contains(Invited + "\n"), "the invitations cleared");
+            Assert.Empty(m_server.FindRole("Xia").TeamInvites);
+            // Asked again, she joins; her target button is refused by the code, the leader's changes the team's target.
+            wes.Click(Invite + "/m_buttonAllInvite");
+            xia.Click(NewEvent);
+            xia.Click(Invited + "/m_UITableInviteList/inviteteamwindow_invitemodel(Clone)/OnClickAgree");
+            xia.WaitFor(HudTeam + "/m_aTeamListTable/mainleftlistwindow_teamlist_itemmodel(Clone)/m_aMemberNameLabel  \"Wes\"");
+            wes.Click(Invite + "/CloseWnd");
+            xia.Click(Hud + "/m_uiToggleTeam");
+            xia.Click(Platform + "/m_MyTeamToggle");
+            xia.Click(Platform + "/m_MyTeamInfoObj/m_TargetBtn");
+            xia.WaitFor("commonnoticewindow_barea_itemtips(Clone)/m_ulableTxt  \"Only the team leader may change the target.\"");
+            TeamState team = m_server.FindRole("Wes").Team;
+            team.Target = 0;
+            wes.Click(Hud + "/m_uiToggleTeam");
+            wes.Click(Platform + "/m_MyTeamToggle");
+            wes.Click(Platform + "/m_MyTeamInfoObj/m_TargetBtn");
+            wes.WaitFor(Target + "/m_TargetTable/teamplatformselecttarget_rightmodel(Clone)/m_GroupName  \"All\"");
+            wes.Click(Target + "/m_ConfirmBtn");
+            xia.WaitFor(screen => team.Target == 59000001, "the team's target");
+            wes.Click(Platform + "/m_closeBtn");
+            xia.Click(Platform + "/m_closeBtn");
+            // Out of the world, they are no longer nearby for the class's other tests.
+            wes.Quit();
+            xia.Quit();
+
+            Assert.Equal(2, team.Members.Count);
         }
 
         [Fact]
@@ -188,6 +331,8 @@ namespace Game.Tests
             max.WaitFor(Ui + "ui_comparewindow(Clone)/trsTips/ui_commonitemtipswindow(Clone)/m_aUiItemHeadInfo/m_uiLabelName  \"[c][ededed]Iron sword[-][/c]\"");
 
             Assert.Contains("[url=equip:" + m_server.FindRole("Lea").Info.roleId + ":", line);
+            lea.Quit();
+            max.Quit();
         }
 
         [Fact]
@@ -232,6 +377,8 @@ namespace Game.Tests
             message.LoveContent posted = Assert.Single(m_server.Confessions);
             Assert.Equal(new[] { "Pia" }, posted.atNames);
             Assert.Equal(1, posted.likeNum);
+            oda.Quit();
+            pia.Quit();
         }
 
         [Fact]
@@ -259,6 +406,8 @@ namespace Game.Tests
 
             Assert.Equal(potions + 2, quins.Count(30100001));
             Assert.Contains(1, quins.RecallTasksTaken);
+            quin.Quit();
+            rex.Quit();
         }
 
         [Fact]
@@ -282,6 +431,7 @@ namespace Game.Tests
             Assert.EndsWith("#1", Players.RowOf(ranks, Row, "/m_uiName  \"Tom\""));
             Assert.Contains(Row + "/m_StarNember  \"x20\"", ranks);
             Assert.Contains(Ui + "ui_rank_friendsrankingwindow(Clone)/m_aTeamMySelf/m_uiName  \"Sal\"", ranks);
+            sal.Quit();
         }
     }
 }

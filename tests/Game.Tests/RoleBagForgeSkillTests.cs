@@ -162,6 +162,69 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void WithEveryHoleSetASecondClickOnAHoleRaisesItsJewelWithTheBagsTwoMore()
+        {
+            const string Jewels = Players.Ui + "ui_jewel_systemwindow_new(Clone)";
+            PlayerRun ray = m_players.InWorld("ray");
+            // At level 10 every hole of the weapon's slot (the one slot with holes) holds a ruby, as five set from the bag
+            // leave it, and the bag two more.
+            m_players.Server.SessionOf("ray").AddExp(45000);
+            m_players.Role("ray").Jewels[19020001] = new[] { 56028001, 56028001, 56028001, 56028001, 56028001 };
+            m_players.Server.SessionOf("ray").GiveItem(56028001, 2);
+            Players.OpenFunction(ray, 79000045, Forge + "/equipCellLevel  \"Level 0\"\n");
+            ray.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)#5/m_uiToggle");
+            ray.WaitFor(Jewels + "/Hole5/m_PropertyValue  \"Attack+10\"\n");
+            // The first hole chosen and clicked again: the ask, whose confirm raises its ruby (2693 -> 121, 712).
+            ray.Click(Jewels + "/Hole2");
+            ray.Click(Jewels + "/Hole1");
+            ray.Click(Jewels + "/Hole1");
+            ray.Click("ui_commontooltipwindow(Clone)/m_objRightBtn");
+            ray.WaitFor(Jewels + "/Hole1/m_PropertyValue  \"Attack+25\"\n");
+
+            Assert.Equal(56028002, m_players.Role("ray").Jewels[19020001][0]);
+            Assert.Equal(0, m_players.Role("ray").Count(56028001));
+        }
+
+        [Fact]
+        public void ASlotWithAJewelInEachHoleFusesADragonDevourWhichDevoursTheBagsJewelsAndNoneChosenGivesTheNotice()
+        {
+            const string Jewels = Players.Ui + "ui_jewel_systemwindow_new(Clone)";
+            const string Ruby = Jewels + "/m_RightJewelTable/jewelsystemwindow_rightmodel(Clone)";
+            const string Devour = Jewels + "/DragonDevourPanel";
+            const int RubyItem = 56028001;
+            PlayerRun drake = m_players.InWorld("drake");
+            RoleState role = m_players.Role("drake");
+            // Level 10 opens the weapon slot's last two holes (jewel_config hole_openlv); seven rubies.
+            m_players.Server.SessionOf("drake").AddExp(45000);
+            drake.WaitFor(Players.MainWindow + "  \"10\"\n");
+            m_players.Server.SessionOf("drake").GiveItem(RubyItem, 7);
+            Players.OpenFunction(drake, 79000045, Forge + "/equipCellLevel  \"Level 0\"\n");
+            drake.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)#5/m_uiToggle");
+            for (int hole = 1; hole <= 5; hole++)
+            {
+                // The hole chosen (pressed until it shows chosen: the last setting's answer may redraw the holes), then set.
+                drake.ClickUntil(Jewels + "/Hole" + hole, Jewels + "/Hole" + hole + "/m_SelectObj\n");
+                drake.Click(Ruby + "/m_InlayBtn");
+                drake.WaitFor(Jewels + "/Hole" + hole + "/m_PropertyValue  \"Attack+10\"\n");
+            }
+            // Each hole holding a jewel, the dragon devour is fused (2015 -> 2016) after the code's ask.
+            drake.ClickUntil(Jewels + "/m_objDevourBtn", "ui_commontooltipwindow(Clone)/m_UILabelMsgContent  \"Fuse the slot's jewels into a dragon devour?\"\n");
+            drake.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
+            string fused = drake.WaitFor(Devour + "/m_uiLabelExp  \"0/10\"\n");
+            drake.ClickUntil(Devour + "/m_objDevourJewel", "/m_ulableTxt  \"Choose the jewels to devour first.\"\n");
+            // The bag's two rubies chosen (each jewel's d_exp 5 times the count held) fill its first level (dragon_up).
+            drake.Click(Devour + "/m_listControl/jewel_systemwindow_fuse_model(Clone)/objClick");
+            drake.Click(Devour + "/m_objDevourJewel");
+            string devoured = drake.WaitFor(Devour + "/m_uiLabelLv  \"2\"\n");
+
+            Assert.Contains(Devour + "/m_uiLabelLv  \"1\"\n", fused);
+            Assert.Contains(Devour + "/m_listControl/jewel_systemwindow_fuse_model(Clone)/itemNum  \"2\"\n", fused);
+            Assert.Contains(Devour + "/m_objNone\n", devoured);
+            Assert.Equal(new[] { 2, 0 }, role.JewelDragons[19020001]);
+            Assert.Equal(0, role.Count(RubyItem));
+        }
+
+        [Fact]
         public void SkillFrameListsTheCareersSkillAndAnUpgradeRaisesItsLevelUpToWhatTheRolesLevelAllows()
         {
             const string Level = Skills + "/m_uiJobSkillTable/ui_skillwindow_jobskillmodel(Clone)/m_uiLabelLevelOrCondition  ";
@@ -255,6 +318,24 @@ namespace Game.Tests
             Assert.Equal(1, role.Hexagrams[11001][1101]);
             Assert.Equal(1101, role.RunePlans[1][11001]);
             Assert.Equal(2, role.Count(51000002));
+        }
+
+        [Fact]
+        public void BulkSaleSellsTheBagsEquipmentOfTheQualitiesTickedForTheirPrices()
+        {
+            const string Sale = "UI Root 2dUI High/2dUI High Camera/ui_backpack_quicksellwindow(Clone)";
+            PlayerRun eli = m_players.InWorld("eli");
+
+            OpenRoleAndBag(eli);
+            eli.Click(Bag + "/OnClickBulkSale");
+            // Green ticked as the window starts: the necklace's price; white ticked too: the robe's as well.
+            eli.WaitFor(Sale + "/m_aMoneyLabel  \"10\"\n");
+            eli.Click(Sale + "/E_Quality_White");
+            eli.WaitFor(Sale + "/m_aMoneyLabel  \"20\"\n");
+            eli.Click(Sale + "/m_uiEnterSell");
+            eli.WaitFor(screen => screen.Contains(Bag + "/m_uiLabelNumberAndCount  \"[0/40]\"\n") && screen.Contains(Silver + "  \"5020\"\n"), "the robe and necklace sold");
+
+            Assert.Single(m_players.Role("eli").Equips);
         }
 
         [Fact]

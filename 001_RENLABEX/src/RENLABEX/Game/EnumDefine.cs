@@ -1433,7 +1433,6 @@ namespace RENLABEX.Game
         /// 已结束.
         /// </summary>
         End = 3,
-        Normal = 4,
         RankingBattle = 5,
         Training = 6,
         Opened = 7,
@@ -2728,9 +2727,9 @@ namespace RENLABEX.Game
         Enable = 14,
         Incomplete = 15,
         Finished = 16,
-        Progress = 17,
-        Finish = 18,
-        Awarded = 19,
+        Progress = Handing,
+        Finish = CanSubmit,
+        Awarded = Submited,
         Available = 20,
         Accepted = 21,
         ETS_CanTake = 22,
@@ -2847,8 +2846,8 @@ namespace RENLABEX.Game
         /// </summary>
         Got = 2,
         NotComplete = 3,
-        RewardGoted = 4,
-        CanGetAward = 5,
+        RewardGoted = Got,
+        CanGetAward = CanGet,
     }
 
     /// <summary>
