@@ -276,15 +276,15 @@ namespace RENLABEX.Ui
         TeamPlatform = 1,
         TeamNearby = 2,
         MyTeam = 3,
-        ETeamListType_HasTeam = 4,
-        ETeamListType_NotJoin = 5,
-        ThreeState = 6,
-        NormalState = 7,
-        ETeamType = 8,
-        ENear = 9,
-        EMyTeam = 10,
-        E_TeamListType_Near = 11,
-        E_TeamListType_Platform = 12,
+        ETeamListType_HasTeam = MyTeam,
+        ETeamListType_NotJoin = TeamPlatform,
+        ThreeState = MyTeam,
+        NormalState = TeamPlatform,
+        ETeamType = TeamPlatform,
+        ENear = TeamNearby,
+        EMyTeam = MyTeam,
+        E_TeamListType_Near = TeamNearby,
+        E_TeamListType_Platform = TeamPlatform,
     }
     public enum ETeamMatchingType
     {
@@ -299,7 +299,7 @@ namespace RENLABEX.Ui
     {
         ETeamPlatform = 0,
         EMyTeam = 1,//我的队伍
-        EMistchingTeam = 2,
+        EMistchingTeam = ETeamPlatform,
     }
     public enum EUpType
     {
@@ -377,9 +377,9 @@ namespace RENLABEX.Ui
         Normal = 1,
         Mount = 2,
         Antique = 3,
-        MountPutOn = 4,
+        MountPutOn = Mount,
         MaterialAndRecommend = 5,
-        AntiqueCollect = 6,
+        AntiqueCollect = Antique,
     }
     public enum E_ConfessionWallTagType
     {
@@ -494,8 +494,8 @@ namespace RENLABEX.Ui
         Pre_Battle = 1,//战前 
         Boss = 2,//boss 战
         End_Battle = 3,//战斗结束 
-        E_DragonVeinWarningCDType_CDDown = 4,
-        DVWCT_BorderEnded = 5,
+        E_DragonVeinWarningCDType_CDDown = Pre_Battle,
+        DVWCT_BorderEnded = End_Battle,
     }
     public enum E_DungeonRoomType
     {
@@ -761,8 +761,8 @@ namespace RENLABEX.Ui
     {
         Selecting = 0,//选队长中
         SelectDone = 1,//选队长完成
-        SelectCompile = 2,
-        E_Selected = 3,
+        SelectCompile = SelectDone,
+        E_Selected = SelectDone,
         Leader_Notify = 4,
         Dragon_Battle = 5,
     }
@@ -1054,9 +1054,9 @@ namespace RENLABEX.Ui
         Default = 0,//文本
         Button = 1,
         Texture = 2,
-        OPEN_WITH_ITEM_CARD = 3,
-        NORMAL = 4,
-        OPEN_WITH_MONEY_ITEM = 5,
+        OPEN_WITH_ITEM_CARD = Button,
+        NORMAL = Default,
+        OPEN_WITH_MONEY_ITEM = Texture,
     }
     /// <summary>
     /// After ExpressMeNotify = 30 the members count on implicitly: BothFavorNotify = 31 up to
