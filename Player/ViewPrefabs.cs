@@ -165,6 +165,9 @@ namespace Player
             { "TemplateWindow_StrengthenCompModel", "UiStrengthCompPanel" },
             { "TemplateWindow_PropertyModel", "UiFuncTemplatePropertyModelPanel" },
             { "TemplateWindow_SkillModel", "UiFuncTemplateSkillModelPanel" },
+            { "ui_TemplateDevourWindow", "UiDevourFuncTemplateDesigner" },
+            { "ui_TemplateDevourSelectWindow", "UiDevourSelectWndDesigner" },
+            { "TemplateWindow_SelectItemModel", "UiTempSelectItemPanel" },
             // The union party's lists of members take their rows by the path their panel keeps (strPanelPath).
             { "testandfire_listModel", "UiVitalityInfoPanel" },
             { "activity_listModel", "UiVitalityInfoPanel" },
@@ -491,6 +494,12 @@ namespace Player
             {
                 // The shadow camera prefab holds the camera ShadowManager takes.
                 prefab.AddComponent<Camera>();
+                return;
+            }
+            // The devour function's skill title: the skills' table under it (UiDevourFuncTemplateDesigner finds its "Table").
+            if (string.Equals(name, "TemplateWindow_SkillTitleModel", StringComparison.OrdinalIgnoreCase))
+            {
+                PrefabContent.NewChild(prefab, "Table").AddComponent<UITable>();
                 return;
             }
             // The talent window's condition rows: a bare label (UiTalentConditionDesPanel takes the UILabel on its root).

@@ -261,6 +261,35 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TemplateSystemsDevourFunctionDevoursTheChosenStonesAndAFullModuleAdvances()
+        {
+            const string Window = Players.Ui + "ui_templatedevourwindow(Clone)";
+            const string Select = Players.Ui + "ui_templatedevourselectwindow(Clone)";
+            const string Cell = Select + "/m_iRENLABEXListControl/templatewindow_selectitemmodel(Clone)";
+            const string Attack = Window + "/m_tbPropAward/templatewindow_propertymodel(Clone)/m_lbProVal";
+            PlayerRun dev = m_players.InWorld("dev");
+
+            // The system's second function (temp_system 1002, module_type 3): its module's state comes with the system (2009).
+            Players.OpenFunction(dev, 79003508, Players.Ui + "ui_templatestrengthenwindow(Clone)/m_lbTitle  \"Spirit Armour\"\n");
+            string opened = dev.ClickUntil(Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)#2/m_uiToggle", Window + "/m_DevourProgressLabel  \"0/20\"\n");
+            // The bag's stones are listed one a cell (devour_type2: 10 experience each); two chosen fill it (2002 -> 121, 2003).
+            dev.ClickUntil(Window + "/m_objDevourBtn", Cell + "/objClick\n");
+            dev.Click(Cell + "/objClick");
+            dev.Click(Cell + "#2/objClick");
+            dev.WaitFor(Select + "/m_DevourProgressLabel  \"20/20\"\n");
+            dev.Click(Select + "/m_objDevourBtn");
+            dev.WaitFor(Attack + "  \"10\"\n");
+            // Full, it advances for one stone more (2002 type 1): the devour's and the advance's attack.
+            dev.ClickUntil(Window + "/m_objUpgradeBtn", Attack + "  \"30\"\n");
+
+            Assert.Contains(Attack + "  \"0\"\n", opened);
+            RoleState role = m_players.Role("dev");
+            Assert.Equal(1, role.TemplateDevours[1002].grade);
+            Assert.Equal(20, role.TemplateDevours[1002].exp);
+            Assert.Equal(2, role.Count(51000002));
+        }
+
+        [Fact]
         public void SelectBoxFromTheBagGivesTheItemChosen()
         {
             const string Bag = Players.Ui + "ui_backpack_mainwindow(Clone)";
