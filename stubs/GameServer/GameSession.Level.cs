@@ -42,9 +42,10 @@ namespace GameServer
             {
                 Send(437, open);
             }
-            // The career change's conditions rest on the level, as does the peak's rank.
+            // The career change's conditions rest on the level, as do the peak's rank and the heralded functions.
             EnteredTurnJob();
             PeakLevelRaised(old);
+            SendFunctionAdvance();
         }
     }
 }

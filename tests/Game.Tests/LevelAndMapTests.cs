@@ -87,6 +87,30 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void FunctionNoticeHeraldsTheHexagramsWhoseRewardIsTakenOnceTheLevelOpensThem()
+        {
+            const string Notice = Ui + "ui_mainwindow_newsystemwindow(Clone)";
+            PlayerRun hera = m_players.InWorld("hera");
+            RoleState role = m_players.Role("hera");
+            int potions = role.Count(30100001);
+
+            // levelup's herald at level 30 (656 -> 657): not open yet, the window shows no take button.
+            hera.WaitFor(Main + "/FunctionBtn_Notice_Label  \"Opens at level 30\"\n");
+            hera.Click(Main + "/OnClickTheFunctionNoticeBtn");
+            string closed = hera.WaitFor(Notice + "/theFunctionDes  \"The hexagrams are open from level 30.\"\n");
+            hera.Click(Notice + "/OnClickClose");
+            m_players.Server.SessionOf("hera").AddExp(435000);
+            // At level 30 its reward is to take (657 again), and taken once (658 -> 659).
+            hera.WaitFor(Main + "/FunctionBtn_Notice_Label  \"Take the function's reward\"\n");
+            hera.Click(Main + "/OnClickTheFunctionNoticeBtn");
+            hera.Click(Notice + "/theGetBtn");
+            hera.WaitFor(screen => screen.Contains(Notice + "/theCanNotGetBtn  \"Unlocked at level 30\"\n") && !screen.Contains(Notice + "/theGetBtn\n"), "the reward taken");
+
+            Assert.DoesNotContain(Notice + "/theGetBtn\n", closed);
+            Assert.Equal(potions + 2, role.Count(30100001));
+        }
+
+        [Fact]
         public void ARoleStopsAtThePeakSealIsRankedTakesItsRewardAndOpensItsPeakLevelsOnceThePeakOpens()
         {
             const string Peak = Ui + "ui_topgradewindow(Clone)/";
