@@ -85,8 +85,7 @@ namespace GameServer
             Send(572, ret);
         }
 
-        /// <summary>The escort's activity, enterable in its activebase hours of the day: sent with the role's escort (the
-        /// activities' states on entering the world would come before their list, 639, which the client drops them for).</summary>
+        /// <summary>The escort's activity, enterable in its activebase hours of the day: sent with the role's escort.</summary>
         void EscortActivityState()
         {
             int activity = UnionConfigInt("escort_activebase_id");

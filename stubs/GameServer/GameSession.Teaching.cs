@@ -2,8 +2,9 @@
 // open all day). A member's list of the union's members carries the teaching's state (666) and its teachings left of the
 // day (848; each member's in the list: unionconfig's teach_times_teacher); the teachers' list (1084 -> 1085) lists the
 // members in the world with teachings left. A member asks another in the world to teach it or be taught (824 -> 804,
-// and 805 to the other). Taking an ask (806) and clearing them (844) are sent from the asks' window, which nothing opens
-// here (its new event's type is not among those the new-event window shows).
+// and 805 to the other, who keeps it). The other takes an ask from its asks' window (806 -> 807): the two teach for
+// unionconfig's teach_length (808 to both; a teaching of the teacher's day), then it ends (809 to both); an ask whose
+// asker left the world or has no teachings left is refused (807 false). The window's clear drops its asks (844).
 using System;
 using System.Collections.Generic;
 using message;
@@ -72,9 +73,65 @@ namespace GameServer
                     return;
                 }
                 Send(804, new SInviteIsBeTranResultMsg804 { unionMemberInfo = UnionMemberOf(other, Role.Union) });
+                other.TeachAsks[Role.Info.roleId] = msg.isTran;
             }
             other.Session.Send(805, new SBInviteTranMsg805 { roleId = Role.Info.roleId, roleName = Role.Info.roleName, roleLevel = Role.Info.level, rolePeakLevel = Role.Info.peakLevel,
                 career = Role.Info.careerId, sex = Role.Info.sex, tranNum = TeachingsLeft(Role), beTranNum = TeachingsLeft(other), isTran = msg.isTran });
+        }
+
+        /// <summary>The role takes a member's ask: the asker (isTran 0) or the role teaches the other.</summary>
+        void OnTakeTeachAsk(CAcceptIsBeTranMsg806 msg)
+        {
+            RoleState asker;
+            RoleState teacher;
+            lock (m_server.SocialLock)
+            {
+                int isTran;
+                if (Role == null || !Role.TeachAsks.TryGetValue(msg.roleId, out isTran))
+                {
+                    return;
+                }
+                Role.TeachAsks.Remove(msg.roleId);
+                asker = Role.Union == null ? null : Role.Union.Members.Find(m => m.Info.roleId == msg.roleId && m.Session != null);
+                teacher = isTran == 0 ? asker : Role;
+                if (asker == null || TeachingsLeft(teacher) <= 0)
+                {
+                    Send(807, new SAcceptIsBeTranResultMsg807 { result = false, roleId = msg.roleId });
+                    return;
+                }
+                teacher.Teachings++;
+            }
+            Send(807, new SAcceptIsBeTranResultMsg807 { result = true, roleId = msg.roleId });
+            int length = UnionConfigInt("teach_length");
+            foreach (RoleState role in new[] { Role, asker })
+            {
+                RoleState other = role == Role ? asker : Role;
+                role.Session.Send(808, new SStartTranMsg808 { roleId = role.Info.roleId, otherRoleId = other.Info.roleId, isBeTran = role == teacher ? 0 : 1, remainingTime = length * 1000, isInit = true });
+            }
+            teacher.Session.Send(848, new SUpdateTranNumMsg848 { tranNum = TeachingsLeft(teacher) });
+            RoleState self = Role;
+            System.Threading.Tasks.Task.Delay(length * 1000).ContinueWith(done =>
+            {
+                foreach (RoleState role in new[] { self, asker })
+                {
+                    RoleState other = role == self ? asker : self;
+                    if (role.Session != null)
+                    {
+                        role.Session.Send(809, new SEndTranMsg809 { otherRoleId = other.Info.roleId, isFriend = role.Friends.Contains(other.Info.roleId) });
+                    }
+                }
+            });
+        }
+
+        void OnClearTeachAsks(CClearTranListMsg844 msg)
+        {
+            lock (m_server.SocialLock)
+            {
+                if (Role != null)
+                {
+                    Role.TeachAsks.Clear();
+                }
+            }
         }
     }
 }

@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Text.RegularExpressions;
@@ -236,8 +237,9 @@ namespace GameServer
         {
             ShowInMap();
             Send(23, new SFirstEnterEndMsg23());
-            // What the server sends a role that entered the world: each method "Entered…()" (one file a job).
-            foreach (MethodInfo method in typeof(GameSession).GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+            // What the server sends a role that entered the world: each method "Entered…()" (one file a job), the activity
+            // list (639) first, as the client drops the states of activities it does not list yet (666).
+            foreach (MethodInfo method in typeof(GameSession).GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).OrderBy(m => m.Name != "EnteredActivities"))
             {
                 if (method.Name.StartsWith("Entered") && method.GetParameters().Length == 0 && Role != null)
                 {

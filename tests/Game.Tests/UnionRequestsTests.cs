@@ -292,11 +292,20 @@ namespace Game.Tests
             tea.Click(Players.Ui + "ui_union_mainwindow(Clone)/m_uiEnterTerritoryBtn");
             string student = Row + "/m_uiNameLabel  \"" + m_players.Role("stu").Info.roleName + "\"\n";
             string list = tea.WaitFor(screen => screen.Contains(Teachers + "m_uiTranCount  \"Your teachings left: 3/3\"\n") && screen.Contains(student), "the teachers");
-            tea.Click(Teachers + "m_uiCloseBtn");
-            tea.WaitFor(screen => !screen.Contains(Teachers), "the teachers closed");
+            // The lower member's row asks it; it takes the ask from its new event's asks window, and the two teach.
+            tea.Click(Players.RowOf(list, Row, "/m_uiObjGiveEnergy") + "/m_uiObjGiveEnergy");
+            tea.Click(Players.Ui + "ui_guildteach_tipswindow(Clone)/OnClickConfirm");
+            PlayerRun stu = m_players.InWorld("stu");
+            stu.Click(Players.Ui + "ui_neweventnoticewindow(Clone)/m_uiTanleIntermediate/neweventnoticewindow_model(Clone)");
+            string asks = stu.WaitFor(Players.Ui + "ui_guildteach_invitewindow(Clone)/m_uiTable/guildteachinvite_listmodel(Clone)/OnClickAcceptBtn\n");
+            stu.Click(Players.Ui + "ui_guildteach_invitewindow(Clone)/m_uiTable/guildteachinvite_listmodel(Clone)/OnClickAcceptBtn");
+            stu.WaitFor(Players.Ui + "ui_guildteach_startwindow(Clone)\n");
+            tea.WaitFor(screen => screen.Contains(Players.Ui + "ui_guildteach_startwindow(Clone)\n") && !screen.Contains(Teachers), "the teaching");
 
             // The one member lower by unionconfig's teach_leveldis is offered teaching: the role's own row is not.
             Assert.Equal(2, list.Split(Row + "/m_uiObjGiveEnergy\n").Length);
+            Assert.Contains("guildteachinvite_listmodel(Clone)/NameLabel  \"" + m_players.Role("tea").Info.roleName + "\"\n", asks);
+            Assert.Equal(1, m_players.Role("tea").Teachings);
         }
         [Fact]
         public void TheEscortsCartWindowsGoldCartWantsItsScrollWhichARoleWithoutItLacks()

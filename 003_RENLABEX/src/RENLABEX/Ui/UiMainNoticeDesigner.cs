@@ -396,6 +396,7 @@ namespace RENLABEX.Ui
                     case NoticType.PRODUCTION_GET:
                     case NoticType.HOLIDAY_ALERT:
                     case NoticType.SPRING_ALERT:
+                    case NoticType.Union_TeachApply:
                     case NoticType.GROUP_JOIN_APPLY:
                     case NoticType.PPTY_DUN_UPLEVEL:
                     case NoticType.BANQUET_ALERT:
