@@ -472,6 +472,27 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ChapterPagesDiggingRowOpensTheDiggingMapsAndTheMapChosenOpensTheAutoDigging()
+        {
+            const string Page = Players.Ui + "ui_chapter_new(Clone)/rightHook/chapter_model1(Clone)";
+            const string Maps = Players.Ui + "ui_dianxuewindow_new(Clone)";
+            PlayerRun dig = m_players.InWorld("dig");
+
+            Players.OpenFunction(dig, 79003017, Players.Ui + "ui_chapter_mainwindow(Clone)/Chapter1/nameTxt  \"Chapter One: Stone Town\"\n");
+            dig.Click(Players.Ui + "ui_chapter_mainwindow(Clone)/Chapter1/buttonGO");
+            dig.WaitFor(Page + "/shovels0/awardLabel  \"Dig with a shovel for buried treasure.\"\n");
+            dig.Click(Page + "/shovels0/clickObj");
+            dig.WaitFor(Maps + "/titleLabel  \"Digging uses stamina; stamina left:\"\n");
+            dig.Click(Maps + "/mapItemTable/dianxuewindow_model_new(Clone)/mapClickObj");
+            // The role is in the map: the page closes and the special-item bar opens on its auto digging.
+            string shovel = dig.WaitFor(Players.Ui + "ui_usespecialitemwindow(Clone)/m_objAutoTreasure\n");
+
+            Assert.Contains(Players.Ui + "ui_usespecialitemwindow(Clone)/m_aCloseSpite\n", shovel);
+            Assert.DoesNotContain(Maps, shovel);
+            Assert.DoesNotContain(Page, shovel);
+        }
+
+        [Fact]
         public void ExplorationWithACompassShowsItsPlacesTheMastersHiddenOneAndTheSharedPlaceReachedGivesItsDropToItsGoesAndNoCompassGivesTheNotice()
         {
             const string Page = Players.Ui + "ui_chapter_new(Clone)/rightHook/chapter_model1(Clone)";

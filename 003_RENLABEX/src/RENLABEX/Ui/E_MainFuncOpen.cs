@@ -6,6 +6,6 @@ namespace RENLABEX.Ui
     public enum E_MainFuncOpen
     {
         EMF_WuDao5 = 79000039,
-        EMF_ShovelEntTreasure = 1,
+        EMF_ShovelEntTreasure = 79009999,
     }
 }
