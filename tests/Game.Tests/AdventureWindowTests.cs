@@ -463,8 +463,9 @@ namespace Game.Tests
             bos.Click(Players.Ui + "ui_chapter_mainwindow(Clone)/Chapter1/buttonGO");
             string page = bos.WaitFor(Page + "/bosses0/awardLabel  \"Defeat the field bosses for their drops.\"\n");
             bos.Click(Page + "/bosses0/clickObj");
-            // The golem's cell shows its state once the server's level came (1191).
-            string bosses = bos.WaitFor(Cell + "/m_uiBossBlood  \"Not open yet\"\n");
+            // The bear's cell shows its health once the bosses came (1191); the golem's state is the server's level's (the
+            // highest of the class's roles).
+            string bosses = bos.WaitFor(screen => screen.Contains(Cell + "/m_uiBossBlood  \"HP [62bbff]100%\"\n") && screen.Contains(Cell + "/m_uiBossName  \"Stone Golem\"\n"), "the bosses' states");
 
             Assert.Contains(Cell + "/m_uiBossName  \"Grey Bear\"\n", bosses);
             Assert.Contains(Cell + "/m_uiBossName  \"Stone Golem\"\n", bosses);

@@ -389,9 +389,10 @@ namespace Game.Tests
             // Its battles' round robin holds no union (the match window's view has no close).
             bea.Click(Towers + "m_objVsRecord");
             bea.WaitFor(Players.Ui + "ui_unionbattlefieldmatchwindow(Clone)/m_uiCirculationNoData\n");
-            // Its record opens the same window on the ranks of the season's week (moba_dragonwar's week_id): the union, no points.
+            // Its record opens the same window on the ranks of the season's week (moba_dragonwar's week_id): the unions (the
+            // list shows its first four), no points.
             bea.Click(Towers + "m_objBattleRecord");
-            string ranks = bea.WaitFor(screen => screen.Contains("/m_RankingUnionName  \"Sentinels\"\n"), "the week's ranks");
+            string ranks = bea.WaitFor(screen => screen.Contains("/m_RankingUnionName  \"") && screen.Contains("/m_RankingBattlePoint  \"0.0\"\n"), "the week's ranks");
             Close(bea, Towers + "m_objColse", Towers);
 
             Assert.Contains(Towers + "m_objChangeContent\n", again);
