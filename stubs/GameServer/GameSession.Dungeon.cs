@@ -18,6 +18,7 @@ namespace GameServer
             ShowFight();
             OnDemonTowerFloor();
             InUnionInstance();
+            InUnionInvade();
             if (Role.InstanceId != 0)
             {
                 Dictionary<string, string> row = Tables.Row("worldcopy", Role.InstanceId);

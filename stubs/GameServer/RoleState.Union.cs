@@ -34,6 +34,8 @@ namespace GameServer
         public int EnteredOn;
         public readonly List<int> UnionBoxes = new List<int>();
         public int UnionBoxDay;
+        /// <summary>Whether the role joined the open union invasion (while it stays in its union's territory).</summary>
+        public bool InInvade;
     }
 
     /// <summary>A union: its name and notice, its members (the chairman first) and the roles that applied.</summary>
@@ -81,6 +83,9 @@ namespace GameServer
         public readonly List<message.UnionTreasuryLog> TreasuryLog = new List<message.UnionTreasuryLog>();
         /// <summary>The members who went to fight the invasion's boss (a day lasts as long as the stand-in runs).</summary>
         public readonly List<RoleState> InvadeBossFighters = new List<RoleState>();
+        /// <summary>The invasion's guard skill: the uses of the union's defenders, and the end of its cooldown (ms of the server's clock).</summary>
+        public int InvadeGuardUses;
+        public long InvadeGuardCd;
         /// <summary>The union's party: its end (Unix seconds; 0: none held yet), its bonfires' cooldown ends, each member's part in it
         /// (its active points and fires, as the client lists them), and the last party's list.</summary>
         public int PartyEnd;

@@ -39,6 +39,8 @@ namespace GameServer
         public volatile bool PeakOpen;
         public Timer PeakTimer;
         public readonly List<RoleState> PeakRanks = new List<RoleState>();
+        /// <summary>The end of the union invasion the console opened (its activebase hours' length from then).</summary>
+        public DateTime InvadeOpenUntil;
         /// <summary>The draw-card rounds.</summary>
         public readonly LuckCar LuckCar = new LuckCar();
         /// <summary>The fights between roles: who waits for one, and the fights under way.</summary>
@@ -175,7 +177,8 @@ namespace GameServer
         /// <summary>
         /// The console's "open ACTIVITY": what the server does at its own hour happens now. "luckcar" ends the draw-card
         /// round's buying (it is settled); "peak" opens the peak (as its hundredth role at the seal does); "phonesell" and
-        /// "expresssell" make the operator's offer of that kind to the roles in the world. False for another name.
+        /// "expresssell" make the operator's offer of that kind to the roles in the world; "invade" opens the union invasion for its
+        /// hours' length. False for another name.
         /// </summary>
         public bool Open(string activity)
         {
@@ -187,6 +190,11 @@ namespace GameServer
                 case "phonesell":
                 case "expresssell":
                     Online().ForEach(role => role.Session.OfferPhoneSell(activity == "phonesell" ? 1 : 2));
+                    return true;
+                case "invade":
+                    Dictionary<string, string> invade = Tables.Row("activebase", 94000044);
+                    InvadeOpenUntil = DateTime.Now + TimeSpan.Parse(invade["end_time"]) - TimeSpan.Parse(invade["open_time"]);
+                    Online().ForEach(role => role.Session.InvadeOpened());
                     return true;
                 case "peak":
                     if (PeakOpen)

@@ -401,5 +401,32 @@ namespace Game.Tests
             Assert.Empty(role.UnionMedalHoles);
             Assert.Equal(20, role.Coin(1074));
         }
+
+        [Fact]
+        public void TheOpenInvasionsEnterTakesTheMemberToDefendItsTerritoryWhereItsGuardSkillCostsSilverAndCoolsDown()
+        {
+            const string Invasion = Players.Ui + "ui_unionintrusion_mainwindow(Clone)/";
+            const string Fight = Players.Ui + "ui_unionintrusion_mainfightwindow(Clone)/";
+            PlayerRun ivy = UnionFundsTests.Chairman(m_players, "ivy", "Bastion");
+            // The console's "open invade": the invasion is enterable now (666), as in its hours.
+            m_players.Server.Open("invade");
+            Players.OpenFunction(ivy, 79000329, Invasion + "m_uiDefendLabel  \"Bastion\"\n");
+            ivy.Click(Invasion + "m_aEnterBtnObj");
+            string fight = ivy.WaitFor(Fight + "thePersonAddValue  \"Ready\"\n");
+            ivy.Click(Players.Ui + "ui_unionintrusion_rulewindow(Clone)/m_objCloseBtn");
+            int silver = m_players.Role("ivy").Coin(2);
+            ivy.Click(Fight + "have_Encourage");
+            // Used: the next use's price, and the cooldown.
+            ivy.WaitFor(screen => screen.Contains(Fight + "theCostValue  \"2000\"\n") && screen.Contains(Fight + "thePersonAddValue  \"Ready again in 00:"), "the skill cooling down");
+            // The exit window's leave takes the member back to town.
+            ivy.Click(Players.Ui + "ui_unionleabebutton(Clone)/m_objExitRoot");
+            ivy.Click(Ask + "m_objRightBtn");
+            ivy.WaitFor(screen => !screen.Contains(Fight), "the fight left");
+
+            Assert.Contains("m_aSceneName  \"Union territory\"\n", fight);
+            Assert.Contains(Fight + "theCostValue  \"1000\"\n", fight);
+            Assert.Equal(silver - 1000, m_players.Role("ivy").Coin(2));
+            Assert.Equal(1, m_players.Role("ivy").Union.InvadeGuardUses);
+        }
     }
 }
