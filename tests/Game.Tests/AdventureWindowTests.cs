@@ -17,7 +17,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void DemonTowerFloorIsEnteredInPeaceAndAFloorFarAboveTheRoleGivesTheWarning()
+        public void DemonTowerFloorIsEnteredInPeaceAndListsItsKillsAndAFloorFarAboveTheRoleGivesTheWarning()
         {
             const string Tower = Players.Ui + "ui_demontowerwindow(Clone)";
             const string Floor = Tower + "/renlabexListControl/demontowerwindow_floormodel(Clone)";
@@ -32,6 +32,10 @@ namespace Game.Tests
             dem.Click(Floor + "/OnCliekEnter");
             dem.Click(Players.Ui + "ui_demontowerenterconfirmwindow(Clone)/m_btnPeaceEntrance");
             dem.WaitFor(Players.Ui + "ui_littlemapwindow(Clone)/m_aSceneName  \"Demon Tower, first floor\"\n");
+            // The tower's activity is open there: the left list shows its kill list (1139 -> 1140), the role ranked first.
+            const string Kills = Players.Ui + "ui_mainleftlistwindow(Clone)/subPanelHook/mainleftlistwindow_demontower(Clone)/";
+            string list = dem.WaitFor(Kills + "myRankInfo/myName  \"" + role.Info.roleName + "\"\n");
+            Assert.Contains(Kills + "rankList/mainleftlistwindow_demontower_listmodle(Clone)/myRank  \"1\"\n", list);
 
             Assert.Contains(Floor + "/levelTxt  \"Level 1\"\n", floors);
             Assert.Equal(3003, role.MapId);
@@ -293,7 +297,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TrialsOpenAtLevelFortyAndATrialAcceptedIsFoughtAndCountedWithItsPointsKept()
+        public void TrialsOpenAtLevelFortyAndATrialAcceptedIsFoughtAndCountedWithItsPointsKeptTillTheyBoostTheTrials()
         {
             const string List = Players.Ui + "ui_brokenarraywindow(Clone)";
             const string Item = List + "/listTable/brokenarraywindow_listmodel(Clone)";
@@ -311,13 +315,20 @@ namespace Game.Tests
             string info = tri.WaitFor(Players.Ui + "ui_brokenarray_infowindow(Clone)/titalLabel  \"Trial of the Grottoes\"\n");
             tri.Click(Players.Ui + "ui_brokenarray_infowindow(Clone)/enterInstanceBtn");
             string matched = tri.WaitFor(Match + "/m_uiTargetLabel  \"Trial of the Grottoes\"\n");
-            // Accepted, the trial's map: its start (1158) turns the role's auto fight on, which kills the wave: its end.
+            // Accepted, the trial's map: its start (1158) turns the role's auto fight on, which kills the wave: its end, whose
+            // points (the role's 75 before it) fill the gauge.
+            role.TrialPoints = 75;
             tri.Click(Match + "/acceptBtn");
             string end = tri.WaitFor(Result + "/m_uiPassDesc  \"Trial of the Grottoes passed: 25 trial points earned.\"\n");
             Assert.Equal(GameSession.TrialMap, role.MapId);
             tri.Click(Result + "/m_uiBtnLeave");
             tri.WaitFor(screen => screen.Contains("\nMapConfig1001\n") && role.MapId == 1001, "back in the world");
             Players.OpenFunction(tri, 79000024, Item + "/lastTimesDesc  \"Challenges left: 1/2\"\n");
+            Assert.Equal(100, role.TrialPoints);
+            // The full points boost the trials (1372 -> 1176, 1373); boosted, the same button gives the code's notice.
+            tri.Click(List + "/scoreBtnClickObj");
+            tri.ClickUntil(List + "/scoreBtnClickObj", Players.Notice + "  \"A trial's reward is boosted already.\"\n");
+            Assert.Equal(2, role.TrialRatio);
 
             Assert.Contains(Item + "/openDesc  \"[1FF634]Open all day[-]\"\n", trials);
             Assert.Contains(Players.Ui + "ui_brokenarray_infowindow(Clone)/timesLimit  \"2/2\"\n", info);
@@ -325,7 +336,7 @@ namespace Game.Tests
             Assert.Contains(Result + "/m_uiAwardItem/commonitem_smallitemmodel(Clone)/m_LabelName  \"Double experience card\"\n", end);
             // The trial's own panel on the left, by its kind: its waves.
             Assert.Contains("/subPanelHook/mainleftlistwindow_brokenarraygrottoes(Clone)/levelLabel  \"Wave 1/1\"\n", end);
-            Assert.Equal(25, role.TrialPoints);
+            Assert.Equal(0, role.TrialPoints);
         }
 
         [Fact]
@@ -362,6 +373,42 @@ namespace Game.Tests
 
             Assert.Contains(Panel + "/titalLabel  \"Experience Trial\"\n", trial);
             Assert.Contains(Panel + "/levelLimit  \"Level: 40\"\n", trial);
+        }
+
+        [Fact]
+        public void NewTrialsMountTabsTrialIsFoughtIntoItsFirstClearRewardAndAChallengeIsBoughtForItsCost()
+        {
+            const string Window = Players.Ui + "ui_brokenarraywindownew(Clone)";
+            const string Cell = Window + "/uiTrialListList/brokenarraywindow_othermodel(Clone)";
+            const string Result = Players.Ui + "ui_brokenarrayovernewwindow(Clone)/m_uiResultWin";
+            PlayerRun mtr = m_players.InWorld("mtr");
+            RoleState role = m_players.Role("mtr");
+            m_players.Server.SessionOf("mtr").AddExp(780000);
+            mtr.WaitFor(Players.MainWindow + "  \"40\"\n");
+
+            Players.OpenFunction(mtr, 79003016, Window + "/uiNewExpTrialInfoPanel/titalLabel  \"Experience Trial\"\n");
+            string tab = mtr.ClickUntil(Window + "/uiMountsTrialToggle", Cell + "/uiStartOrMopUpBtnLabel  \"Challenge\"\n");
+            // The first row fought (2330): its map, whose wave the role's auto fight (on from 2345) kills in time: three stars.
+            mtr.Click(Cell + "/uiStartOrMopUpBtn");
+            mtr.WaitFor(Result + "/m_uiBtnContinue\n");
+            Assert.Equal(3046, role.MapId);
+            mtr.Click(Result + "/m_uiBtnLeave");
+            mtr.WaitFor(screen => screen.Contains("\nMapConfig1001\n") && role.MapId == 1001, "back in the world");
+            Players.OpenFunction(mtr, 79003016, Window + "/uiNewExpTrialInfoPanel/titalLabel  \"Experience Trial\"\n");
+            string cleared = mtr.ClickUntil(Window + "/uiMountsTrialToggle", Cell + "/uiStartOrMopUpBtnLabel  \"Sweep\"\n");
+            // Its first clear reward taken (2465 -> 2466), then a challenge bought for a trial key (2332 -> 2333).
+            mtr.ClickUntil(Cell + "/uiItemTipsCollider", Cell + "/m_uiIconGot\n");
+            m_players.Server.SessionOf("mtr").GiveItem(GameSession.TrialKey, 1);
+            mtr.ClickUntil(Window + "/uiBuyCountBtn", "ui_commontooltipwindow(Clone)/m_UILabelMsgContent  \"Spend 1 Trial key for another challenge of the mount trials?\"\n");
+            mtr.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
+            mtr.WaitFor(Window + "/uiBuyCountLabel  \"Challenges left: 2/2\"\n");
+
+            Assert.Contains(Window + "/uiBuyCountLabel  \"Challenges left: 2/2\"\n", tab);
+            Assert.Contains(Cell + "/uiNotActiveLabel  \"Opens at Level 40.\"\n", tab);
+            Assert.Contains(Window + "/uiBuyCountLabel  \"Challenges left: 1/2\"\n", cleared);
+            Assert.Contains(Cell + "/m_objRedPoint\n", cleared);
+            Assert.Equal(1, role.Count(50000036));
+            Assert.Equal(0, role.Count(GameSession.TrialKey));
         }
 
         [Fact]
