@@ -435,24 +435,24 @@ public enum E_ChannelType
     Live = 15,
     Activity = 16,
     End = 17,
-    E_Channel_Team = 18,
-    ECT_ByWorld = 19,
-    ECT_ByGuild = 20,
-    ECT_ByDirect = 21,
+    E_Channel_Team = Team,
+    ECT_ByWorld = World,
+    ECT_ByGuild = Family,
+    ECT_ByDirect = Private,
     CHANNEL_PRIVATE = Private,
     COUNT = 23,
-    Guild = 24,
-    Marry = 25,
-    OneToOne = 26,
-    Couple = 27,
-    Laba = 28,
-    BANGHUI = 29,
-    SHIJIE = 30,
-    SILIAO = 31,
+    Guild = Family,
+    Marry = Mate,
+    OneToOne = Private,
+    Couple = Mate,
+    Laba = Horn,
+    BANGHUI = Family,
+    SHIJIE = World,
+    SILIAO = Private,
     FUJIN = 32,
     KUFU = 33,
     FRIEND = 34,
-    UNION = 35,
+    UNION = Family,
 }
 
 public enum E_ChatNoticeType
@@ -969,10 +969,10 @@ public enum E_LevelType
     None = 0,
     Normal = 1,
     Peak = 2,
-    PeakLevel = 3,
-    Level = 4,
-    Common = 5,
-    TopLevel = 6,
+    PeakLevel = Peak,
+    Level = Normal,
+    Common = Normal,
+    TopLevel = Peak,
 }
 
 public enum E_MainCenterBtnState
@@ -1076,10 +1076,10 @@ public enum E_MountStatusType
 {
     UpgradeMount = 0,
     GetTheMount = 1,
-    UnCommonMount = 2,
-    UnMount = 3,
-    Mount_Success = 4,
-    Mount_Advance = 5,
+    UnCommonMount = GetTheMount,
+    UnMount = GetTheMount,
+    Mount_Success = GetTheMount,
+    Mount_Advance = UpgradeMount,
 }
 
 public enum E_Operate_Acivity_Function_Type

@@ -13,10 +13,8 @@ namespace GameServer
 {
     public partial class GameSession
     {
-        /// <summary>The side of a defending union (E_UnionInvadeSide.E_DEFENCE_UNION_SIDE).</summary>
-        const int InvadeDefender = 3;
-        /// <summary>The side of a role defending in the fight (E_UnionInvadeSide.Defender).</summary>
-        const int InvadeDefending = 1;
+        /// <summary>The side of a defending union (E_UnionInvadeSide.Defender, which the window reads as E_DEFENCE_UNION_SIDE).</summary>
+        const int InvadeDefender = 1;
         /// <summary>The activebase rows of the invasion and of its boss fight (open_time, end_time: each day's "HH:mm[:ss]").</summary>
         const int InvadeActivity = 94000044;
         const int InvadeBossActivity = 94000045;
@@ -113,7 +111,7 @@ namespace GameServer
                 return;
             }
             var ret = new SEnterInvadeWorldMsg1423();
-            ret.campId = InvadeDefending;
+            ret.campId = InvadeDefender;
             ret.surplusTime = InvadeEnd();
             // No invader joined here: the boss the invaders fight is untouched.
             ret.invadeBossInfo = new InvadeBossInfo();
