@@ -190,8 +190,13 @@ namespace Game.Tests
             hal.Click(EscortList + "createBtn");
             hal.WaitFor(PvpWindowTests.Notice("Join a union to go to its island."));
 
+            // Back to a plain team (1454 -> 1453): the team window opens on it, with its target's choice.
+            gus.Click(EscortTeam + "clickSwitchNormalTeamBtn");
+            string plain = gus.WaitFor(screen => screen.Contains("ui_teamplatform_selecttargetwindow(Clone)\n") && !screen.Contains(EscortTeam), "the team window");
+            gus.Click("ui_teamplatform_selecttargetwindow(Clone)/m_CloseWindowBtn");
+            gus.Click(Players.Ui + "ui_teamplatform_mainwindow(Clone)/m_closeBtn");
+            gus.WaitFor(screen => !screen.Contains("ui_teamplatform_mainwindow(Clone)\n"), "the team window closed");
             // Both leave the team again (the camp battle's matching takes no team).
-            gus.Click(EscortTeam + "clickCloseBtn");
             foreach (PlayerRun player in new[] { hal, gus })
             {
                 player.Click(Players.Ui + "ui_mainleftlistwindow(Clone)/subPanelHook/mainleftlistwindow_teamlist(Clone)/m_aButtonQuit");
@@ -206,6 +211,7 @@ namespace Game.Tests
             Assert.Contains(EscortList + "itemTable/escorteamtipswindow_teammodel(Clone)/teamNum  \"1/5\"\n", list);
             Assert.Contains("/escortteamwindow_teamlistmodel(Clone)/m_aTeamCaptainNameLabel  \"" + gusName + "\"\n", joined);
             Assert.Null(m_players.Role("gus").Team);
+            Assert.Contains(Players.Ui + "ui_teamplatform_mainwindow(Clone)/m_MyTeamToggle  (on)\n", plain);
         }
     }
 }
