@@ -297,11 +297,20 @@ namespace Game.Tests
             tea.Click(Players.Ui + "ui_union_mainwindow(Clone)/m_uiEnterTerritoryBtn");
             string student = Row + "/m_uiNameLabel  \"" + m_players.Role("stu").Info.roleName + "\"\n";
             string list = tea.WaitFor(screen => screen.Contains(Teachers + "m_uiTranCount  \"Your teachings left: 3/3\"\n") && screen.Contains(student), "the teachers");
-            tea.Click(Teachers + "m_uiCloseBtn");
-            tea.WaitFor(screen => !screen.Contains(Teachers), "the teachers closed");
+            // The lower member's row asks it; it takes the ask from its new event's asks window, and the two teach.
+            tea.Click(Players.RowOf(list, Row, "/m_uiObjGiveEnergy") + "/m_uiObjGiveEnergy");
+            tea.Click(Players.Ui + "ui_guildteach_tipswindow(Clone)/OnClickConfirm");
+            PlayerRun stu = m_players.InWorld("stu");
+            stu.Click(Players.Ui + "ui_neweventnoticewindow(Clone)/m_uiTanleIntermediate/neweventnoticewindow_model(Clone)");
+            string asks = stu.WaitFor(Players.Ui + "ui_guildteach_invitewindow(Clone)/m_uiTable/guildteachinvite_listmodel(Clone)/OnClickAcceptBtn\n");
+            stu.Click(Players.Ui + "ui_guildteach_invitewindow(Clone)/m_uiTable/guildteachinvite_listmodel(Clone)/OnClickAcceptBtn");
+            stu.WaitFor(Players.Ui + "ui_guildteach_startwindow(Clone)\n");
+            tea.WaitFor(screen => screen.Contains(Players.Ui + "ui_guildteach_startwindow(Clone)\n") && !screen.Contains(Teachers), "the teaching");
 
             // The one member lower by unionconfig's teach_leveldis is offered teaching: the role's own row is not.
             Assert.Equal(2, list.Split(Row + "/m_uiObjGiveEnergy\n").Length);
+            Assert.Contains("guildteachinvite_listmodel(Clone)/NameLabel  \"" + m_players.Role("tea").Info.roleName + "\"\n", asks);
+            Assert.Equal(1, m_players.Role("tea").Teachings);
         }
         [Fact]
         public void TheEscortsCartWindowsGoldCartWantsItsScrollWhichARoleWithoutItLacks()
@@ -405,6 +414,33 @@ namespace Game.Tests
             Assert.Empty(role.UnionMedals);
             Assert.Empty(role.UnionMedalHoles);
             Assert.Equal(20, role.Coin(1074));
+        }
+
+        [Fact]
+        public void TheOpenInvasionsEnterTakesTheMemberToDefendItsTerritoryWhereItsGuardSkillCostsSilverAndCoolsDown()
+        {
+            const string Invasion = Players.Ui + "ui_unionintrusion_mainwindow(Clone)/";
+            const string Fight = Players.Ui + "ui_unionintrusion_mainfightwindow(Clone)/";
+            PlayerRun ivy = UnionFundsTests.Chairman(m_players, "ivy", "Bastion");
+            // The console's "open invade": the invasion is enterable now (666), as in its hours.
+            m_players.Server.Open("invade");
+            Players.OpenFunction(ivy, 79000329, Invasion + "m_uiDefendLabel  \"Bastion\"\n");
+            ivy.Click(Invasion + "m_aEnterBtnObj");
+            string fight = ivy.WaitFor(Fight + "thePersonAddValue  \"Ready\"\n");
+            ivy.Click(Players.Ui + "ui_unionintrusion_rulewindow(Clone)/m_objCloseBtn");
+            int silver = m_players.Role("ivy").Coin(2);
+            ivy.Click(Fight + "have_Encourage");
+            // Used: the next use's price, and the cooldown.
+            ivy.WaitFor(screen => screen.Contains(Fight + "theCostValue  \"2000\"\n") && screen.Contains(Fight + "thePersonAddValue  \"Ready again in 00:"), "the skill cooling down");
+            // The exit window's leave takes the member back to town.
+            ivy.Click(Players.Ui + "ui_unionleabebutton(Clone)/m_objExitRoot");
+            ivy.Click(Ask + "m_objRightBtn");
+            ivy.WaitFor(screen => !screen.Contains(Fight), "the fight left");
+
+            Assert.Contains("m_aSceneName  \"Union territory\"\n", fight);
+            Assert.Contains(Fight + "theCostValue  \"1000\"\n", fight);
+            Assert.Equal(silver - 1000, m_players.Role("ivy").Coin(2));
+            Assert.Equal(1, m_players.Role("ivy").Union.InvadeGuardUses);
         }
     }
 }
