@@ -32,8 +32,8 @@ namespace RENLABEX.Game
             None,
             Normal_Use,
             Organ_Use,
-            Interact = 3,
-            Cost = 4,
+            Interact = Normal_Use,
+            Cost = Organ_Use,
             Common = 5,
             Immediately = 6,
         }

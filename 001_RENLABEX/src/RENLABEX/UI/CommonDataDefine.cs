@@ -606,7 +606,7 @@ namespace RENLABEX.Ui
         None,
         Dungeon,//大
         PersonalDungeon,//小
-        Union = 3,
+        Union = Dungeon,
     }
     public enum E_MapUIType
     {
