@@ -16,9 +16,9 @@ namespace RENLABEX.Ui
             Weight = 0,
             Quality = 1,
             SpiritStone = 2,
-            武器 = Weight,
-            装备 = Quality,
-            动力组件 = SpiritStone,
+            武器 = 3,
+            装备 = 4,
+            动力组件 = 5,
         }
 
         /// <summary>
