@@ -39,14 +39,41 @@ namespace GameServer
             SendCoin(Contribution, Role.Coin(Contribution));
         }
 
-        /// <summary>The union dungeon's tiers: the first is the current one, waiting for the chairman until it is open.</summary>
+        /// <summary>The union dungeon's tiers: the first is the current one, waiting for the chairman until it is open; those of
+        /// the union's level (1) are unlocked, and the next one is the one the chairman set (the first until then).</summary>
         SDungeonInfoResultMsg1485 UnionDungeonInfo(UnionState union)
         {
             var info = new SDungeonInfoResultMsg1485();
-            info.currModelId = Tables.Int(Tables.Rows("worlddungeon_grade")[0], "id");
-            info.openModelId.Add(info.currModelId);
-            info.needOpendModelId = union.DungeonOpen ? 0 : info.currModelId;
+            int first = Tables.Int(Tables.Rows("worlddungeon_grade")[0], "id");
+            info.currModelId = union.DungeonNextTier != 0 ? union.DungeonNextTier : first;
+            foreach (Dictionary<string, string> tier in Tables.Rows("worlddungeon_grade"))
+            {
+                if (Tables.Int(tier, "union_level") <= 1)
+                {
+                    info.openModelId.Add(Tables.Int(tier, "id"));
+                }
+            }
+            info.needOpendModelId = union.DungeonOpen ? 0 : first;
             return info;
+        }
+
+        /// <summary>The chairman or a vice-chairman sets an unlocked tier to open next (1481 -> 1482).</summary>
+        void OnChangeDungeonTier(CChangeDungeonGardeModelMsg1481 msg)
+        {
+            var ret = new SChangeDungeonGardeModelResultMsg1482();
+            lock (m_server.SocialLock)
+            {
+                UnionState union = Role.Union;
+                Dictionary<string, string> tier = Tables.Row("worlddungeon_grade", msg.worldDungeonGradeId);
+                int job;
+                if (union != null && tier != null && Tables.Int(tier, "union_level") <= 1
+                    && (union.Members[0] == Role || union.Jobs.TryGetValue(Role, out job) && job == UnionViceChairman))
+                {
+                    union.DungeonNextTier = msg.worldDungeonGradeId;
+                    ret.result = true;
+                }
+            }
+            Send(1482, ret);
         }
 
         /// <summary>The dungeon select window asks for the dungeons' state: the role's union dungeon, open or not (157; the

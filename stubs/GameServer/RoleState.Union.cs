@@ -70,6 +70,8 @@ namespace GameServer
         public readonly Dictionary<int, int> Buildings = new Dictionary<int, int>();
         /// <summary>Whether the chairman opened the union dungeon's current tier.</summary>
         public bool DungeonOpen;
+        /// <summary>The union dungeon's tier that the chairman set to open next (0: the first).</summary>
+        public int DungeonNextTier;
         /// <summary>The members signed up for the union's operating activity.</summary>
         public readonly List<RoleState> OperationSignUps = new List<RoleState>();
         /// <summary>The chairman's call to arms for the cross-server union war.</summary>

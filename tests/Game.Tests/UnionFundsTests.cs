@@ -244,6 +244,14 @@ namespace Game.Tests
             ann.Click(Dungeon + "OpenButton");
             ann.Click(Ask + "m_objRightBtn");
             string open = ann.WaitFor(Dungeon + "GoToDungeonButton\n");
+            // The other tier of the union's level is set to open next (1481 -> 1482): its row is marked next.
+            string tier = Dungeon + "ListControl/guilddigongmainwindow_leftlistmodel(Clone)";
+            ann.Click(tier + "#2/ToggleButton");
+            ann.WaitFor(Dungeon + "UnionDungeonLv  \"Bone Halls\"\n");
+            ann.Click(Dungeon + "NextOpenButton");
+            ann.WaitFor(Ask + "m_UILabelMsgContent  \"Open Bone Halls as the union dungeon's next tier?\"\n");
+            ann.Click(Ask + "m_objRightBtn");
+            ann.WaitFor(tier + "/UnionDungeonLv  \"Bone Halls\"\n" + tier + "/NextOpen\n");
             ann.Click(Dungeon + "CloseButton");
             CloseFrame(ann);
 
@@ -252,6 +260,7 @@ namespace Game.Tests
             Assert.Contains(Dungeon + "UnionDungeonLv  \"Shadow Crypt\"\n", dungeon);
             Assert.DoesNotContain(Dungeon + "OpenButton\n", open);
             Assert.True(role.Union.DungeonOpen);
+            Assert.Equal(36100002, role.Union.DungeonNextTier);
             Assert.Equal(funds - 500, role.Union.Money);
         }
 
