@@ -13,12 +13,12 @@
 //                               (the blank renderer's screen), and an empty line after them
 //   quit
 // A click or type whose object is not active yet waits for it as a user waits for a window: the frames run on, and
-// only after 20 s without it does the line print "no active object …" / "no input at …" and the next line come.
+// only after 1200 frames without it (20 s at 60 frames a second; longer where a loaded machine runs the game's frames
+// slower) does the line print "no active object …" / "no input at …" and the next line come.
 // The boot scene's one setting is the environment's BALE_TYPE, Main's bale type (E_SelectBaleType): DebugSDK where it
 // is not set, Debug for a Debug build's own sign-in (BALE_TYPE=Debug dotnet run --project Player).
 using System;
 using System.Collections.Concurrent;
-using System.Diagnostics;
 using System.Text;
 using System.Threading;
 using UnityEngine;
@@ -29,7 +29,7 @@ namespace Player
     {
         // What Execute gives for a click or type whose object is not there yet: the line is tried again next frame.
         const int NotYet = -2;
-        const double WaitSeconds = 20;
+        const int WaitFrames = 1200;
         // The object a hold line holds, let go once its frames have run.
         static GameObject s_held;
 
@@ -53,7 +53,7 @@ namespace Player
 
             int wait = 0;
             string waiting = null;
-            var waited = new Stopwatch();
+            int waited = 0;
             while (!EngineLoop.quitRequested)
             {
                 EngineLoop.Run(1);
@@ -78,9 +78,9 @@ namespace Player
                         }
                         continue;
                     }
-                    waited.Restart();
+                    waited = 0;
                 }
-                wait = Execute(command, waited.Elapsed.TotalSeconds >= WaitSeconds);
+                wait = Execute(command, waited++ >= WaitFrames);
                 waiting = wait == NotYet ? command : null;
                 if (wait == NotYet)
                 {
