@@ -463,12 +463,34 @@ namespace Game.Tests
             bos.Click(Players.Ui + "ui_chapter_mainwindow(Clone)/Chapter1/buttonGO");
             string page = bos.WaitFor(Page + "/bosses0/awardLabel  \"Defeat the field bosses for their drops.\"\n");
             bos.Click(Page + "/bosses0/clickObj");
-            // The golem's cell shows its state once the server's level came (1191).
-            string bosses = bos.WaitFor(Cell + "/m_uiBossBlood  \"Not open yet\"\n");
+            // The bear's cell shows its health once the bosses came (1191); the golem's state is the server's level's (the
+            // highest of the class's roles).
+            string bosses = bos.WaitFor(screen => screen.Contains(Cell + "/m_uiBossBlood  \"HP [62bbff]100%\"\n") && screen.Contains(Cell + "/m_uiBossName  \"Stone Golem\"\n"), "the bosses' states");
 
             Assert.Contains(Cell + "/m_uiBossName  \"Grey Bear\"\n", bosses);
             Assert.Contains(Cell + "/m_uiBossName  \"Stone Golem\"\n", bosses);
             Assert.Contains(Page + "/instances0/awardLabel  \"Clear the dungeon for its rewards.\"\n", page);
+        }
+
+        [Fact]
+        public void ChapterPagesDiggingRowOpensTheDiggingMapsAndTheMapChosenOpensTheAutoDigging()
+        {
+            const string Page = Players.Ui + "ui_chapter_new(Clone)/rightHook/chapter_model1(Clone)";
+            const string Maps = Players.Ui + "ui_dianxuewindow_new(Clone)";
+            PlayerRun dig = m_players.InWorld("dig");
+
+            Players.OpenFunction(dig, 79003017, Players.Ui + "ui_chapter_mainwindow(Clone)/Chapter1/nameTxt  \"Chapter One: Stone Town\"\n");
+            dig.Click(Players.Ui + "ui_chapter_mainwindow(Clone)/Chapter1/buttonGO");
+            dig.WaitFor(Page + "/shovels0/awardLabel  \"Dig with a shovel for buried treasure.\"\n");
+            dig.Click(Page + "/shovels0/clickObj");
+            dig.WaitFor(Maps + "/titleLabel  \"Digging uses stamina; stamina left:\"\n");
+            dig.Click(Maps + "/mapItemTable/dianxuewindow_model_new(Clone)/mapClickObj");
+            // The role is in the map: the page closes and the special-item bar opens on its auto digging.
+            string shovel = dig.WaitFor(Players.Ui + "ui_usespecialitemwindow(Clone)/m_objAutoTreasure\n");
+
+            Assert.Contains(Players.Ui + "ui_usespecialitemwindow(Clone)/m_aCloseSpite\n", shovel);
+            Assert.DoesNotContain(Maps, shovel);
+            Assert.DoesNotContain(Page, shovel);
         }
 
         [Fact]
