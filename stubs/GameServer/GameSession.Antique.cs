@@ -58,12 +58,17 @@ namespace GameServer
         }
 
         /// <summary>A service chosen at its NPC: the dealer's with its funds; the order keeper's (GameSession.UnionOrder.cs) has none;
-        /// the escort master's (GameSession.Escort.cs) the role's escort.</summary>
+        /// the escort master's (GameSession.Escort.cs) the role's escort; the merchant's (GameSession.NpcShop.cs) its goods.</summary>
         void OnClickNpcService(CClickNpcServiceMsg571 msg)
         {
             if (Role != null && msg.serviceId == EscortMasterService && Role.MapId == UnionMapId)
             {
                 EscortService(msg);
+                return;
+            }
+            if (Role != null && msg.serviceId == MerchantService && Role.MapId == TaskNpcMap)
+            {
+                MerchantShop(msg);
                 return;
             }
             bool keeper = Role != null && msg.serviceId == OrderKeeperService && Role.MapId == UnionMapId;

@@ -65,14 +65,15 @@ namespace GameServer
             public float Y;
         }
 
-        /// <summary>The NPCs that stand in the maps: the chain's NPC, the antique dealer and the Oath Master in map 1001, the order
-        /// keeper and the escort master in the union territory (GameSession.Antique.cs, GameSession.Sworn.cs,
+        /// <summary>The NPCs that stand in the maps: the chain's NPC, the antique dealer, the Oath Master and the merchant in map 1001, the order
+        /// keeper and the escort master in the union territory (GameSession.Antique.cs, GameSession.Sworn.cs, GameSession.NpcShop.cs,
         /// GameSession.UnionOrder.cs, GameSession.Escort.cs).</summary>
         static readonly StandingNpc[] s_npcs =
         {
             new StandingNpc { MapId = TaskNpcMap, SpriteId = TaskNpcSprite, ModelId = TaskNpc, X = TaskNpcX, Y = TaskNpcY },
             new StandingNpc { MapId = TaskNpcMap, SpriteId = AntiqueDealerSprite, ModelId = AntiqueDealerNpc, X = AntiqueDealerX, Y = AntiqueDealerY },
             new StandingNpc { MapId = TaskNpcMap, SpriteId = OathMasterSprite, ModelId = OathMaster, X = OathMasterX, Y = OathMasterY },
+            new StandingNpc { MapId = TaskNpcMap, SpriteId = MerchantSprite, ModelId = Merchant, X = MerchantX, Y = MerchantY },
             new StandingNpc { MapId = UnionMapId, SpriteId = OrderKeeperSprite, ModelId = OrderKeeper, X = OrderKeeperX, Y = OrderKeeperY },
             new StandingNpc { MapId = UnionMapId, SpriteId = EscortMasterSprite, ModelId = EscortMaster, X = EscortMasterX, Y = EscortMasterY },
         };

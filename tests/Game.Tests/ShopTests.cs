@@ -87,6 +87,32 @@ namespace Game.Tests
             Assert.False(role.Items.ContainsKey(30100001));
         }
 
+        [Fact]
+        public void TheMerchantByTheEntrySellsItsGoodsForSilverWhileTheRoleHasEnough()
+        {
+            PlayerRun merle = m_players.InWorld("merle");
+            RoleState role = m_players.Role("merle");
+            const string Option = Players.Ui + "ui_taskdialogue_centralwindow(Clone)/m_uiTableTaskAndService/taskoptionwindow_optionlistmodel(Clone)/";
+            const string NpcShop = Players.Ui + "ui_npc_shopwindow(Clone)/";
+            const string Goods = NpcShop + "m_uiTable/npc_shopwindow_commoditymodel(Clone)/";
+
+            merle.Click(Main + "m_objInRangeNpcList");
+            merle.WaitFor(Option + "m_uiLabelName  \"Shop\"\n");
+            merle.Click(Option + "m_objCollider");
+            string shop = merle.WaitFor(Goods + "m_uiItemName  \"Healing Potion\"\n");
+            merle.Click(Goods + "m_uiBtnItemBuy");
+            merle.WaitFor(NpcShop + "m_arrCurrencyPanel0/m_uiCurrencyNum  \"3000\"\n");
+            merle.Click(Goods + "m_uiBtnItemBuy");
+            merle.WaitFor(NpcShop + "m_arrCurrencyPanel0/m_uiCurrencyNum  \"1000\"\n");
+            // 2000 more than the 1000 left: the server refuses and takes nothing.
+            merle.Click(Goods + "m_uiBtnItemBuy");
+            merle.WaitFor(Players.Notice + "  \"Not enough money to buy this.\"\n");
+
+            Assert.Contains(Goods + "m_uiItemMoney  \"2000\"\n", shop);
+            Assert.Equal(1000, role.Coin(2));
+            Assert.Equal(2, role.Items[30100001]);
+        }
+
         /// <summary>The recharge window from the main window, and its first goods chosen; gives the window's screen.</summary>
         static string ChooseTheFirstRecharge(PlayerRun player)
         {
