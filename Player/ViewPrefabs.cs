@@ -168,6 +168,9 @@ namespace Player
             { "ui_TemplateDevourWindow", "UiDevourFuncTemplateDesigner" },
             { "ui_TemplateDevourSelectWindow", "UiDevourSelectWndDesigner" },
             { "TemplateWindow_SelectItemModel", "UiTempSelectItemPanel" },
+            { "ui_TemplateInlayWindow", "UiInlayFuncTemplateDesigner" },
+            { "TemplateWindow_InlayHoleModel", "UiInlayHoleCompPanel" },
+            { "ui_TemplateInlaySelectWindow", "UiInlayTempSelectItemDesigner" },
             // The union party's lists of members take their rows by the path their panel keeps (strPanelPath).
             { "testandfire_listModel", "UiVitalityInfoPanel" },
             { "activity_listModel", "UiVitalityInfoPanel" },
@@ -217,6 +220,7 @@ namespace Player
             { "UiSelfSelectWheelDesigner.awards", 8 },
             // The strengthen template's part slots, one a module of its temp_system row's module_id_group (one).
             { "UiStrengthFuncTemplateDesigner.m_ltObjCompAttachement", 1 },
+            { "UiInlayFuncTemplateDesigner.m_ltObjCompAttachement", 1 },
             // The change-career window's grades, three shown at a time (UiChangeCareerMainLogic.const_ShowIdNum), and a
             // grade's conditions with their icons: one (its labels are filled only when they are as many as the conditions).
             { "UiChangeCareerMainDesigner.m_ltCareerItems", 3 },
@@ -256,6 +260,12 @@ namespace Player
             // The ladder's season window: a tab and its panel (ElementViews), the grade rewards.
             { "UiLadderSeasonInfoWindowDesigner.m_uiLadderSeasonTab", 1 },
             { "UiLadderSeasonInfoWindowDesigner.m_uiLadderSeasonAwardPanel", 1 },
+        };
+
+        /// <summary>A view's public field ("View.field") that its code sets as the window runs (a choice made), which the prefab leaves empty.</summary>
+        static readonly HashSet<string> Unset = new HashSet<string>
+        {
+            "UiInlayTempSelectItemDesigner.CurrentSelectItemPanel",
         };
 
         /// <summary>View script to the methods its prefab's buttons call that no [BomberUiMethodEditor] marks.</summary>
@@ -710,7 +720,7 @@ namespace Player
             {
                 foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (!field.IsPublic && !field.IsDefined(typeof(SerializeField), true))
+                    if (!field.IsPublic && !field.IsDefined(typeof(SerializeField), true) || Unset.Contains(type.Name + "." + field.Name))
                     {
                         continue;
                     }

@@ -5,6 +5,9 @@
 // A devour function (module_type 3) is sent with its module's state (a new role's: the first of module_id_group); the bag's
 // items chosen are devoured for temp_devour's devour_type2 experience each, up to its full_experience (2002 type 0 -> 121,
 // 2003), and a full module advances for its advance_consume_ID_group (type 1: grade 1, then the next module of the group).
+// An inlay function (module_type 2) is sent with its module's holes (temp_inset's hole_id_group); an empty hole takes
+// temp_inset_hole's item_number of an item of its inset_item_library (2004 -> 121, 2005), and a module whose holes are all
+// filled advances for its advance_consume_id_group (2006 -> 121, 2007: grade 1, then the group's next module).
 using System;
 using System.Collections.Generic;
 using message;
@@ -15,6 +18,7 @@ namespace GameServer
     {
         const int TemplateStrengthen = 1;
         const int TemplateDevour = 3;
+        const int TemplateInlay = 2;
 
         void OnTempletSysInfo(CTempletSysInfoMsg2008 msg)
         {
@@ -33,6 +37,13 @@ namespace GameServer
                     devour.templetSwallowInfo.Add(TemplateDevourOf(row));
                     ret.templetSwallowFunctionInfo.Add(devour);
                     ret.functionIds.Add(devour.functionId);
+                }
+                if (Tables.Int(row, "module_type") == TemplateInlay)
+                {
+                    var inlay = new TempletInlayFunctionInfo { functionId = Tables.Int(row, "id") };
+                    inlay.templetInlayInfo.Add(TemplateInlayOf(row));
+                    ret.templetInlayFunctionInfo.Add(inlay);
+                    ret.functionIds.Add(inlay.functionId);
                 }
                 if (Tables.Int(row, "module_type") != TemplateStrengthen)
                 {
@@ -117,6 +128,64 @@ namespace GameServer
                 }
             }
             Send(2003, ret);
+        }
+
+        /// <summary>The inlay function's module with its holes: the first module of its group, empty, until the role fills it.</summary>
+        TempletInlayInfo TemplateInlayOf(Dictionary<string, string> function)
+        {
+            TempletInlayInfo info;
+            if (!Role.TemplateInlays.TryGetValue(Tables.Int(function, "id"), out info))
+            {
+                info = Role.TemplateInlays[Tables.Int(function, "id")] = TemplateInlayModule(int.Parse(function["module_id_group"].Split(',')[0]));
+            }
+            return info;
+        }
+
+        static TempletInlayInfo TemplateInlayModule(int moduleId)
+        {
+            var info = new TempletInlayInfo { moduleId = moduleId };
+            foreach (string hole in Tables.Row("temp_inset", moduleId)["hole_id_group"].Split(',', StringSplitOptions.RemoveEmptyEntries))
+            {
+                info.templetInlayHoleInfo.Add(new TempletInlayHoleInfo { holeId = int.Parse(hole) });
+            }
+            return info;
+        }
+
+        void OnTempletInlay(CTempletInlayMsg2004 msg)
+        {
+            Dictionary<string, string> function = Tables.Row("temp_system", msg.functionId);
+            TempletInlayInfo info = function == null || Tables.Int(function, "module_type") != TemplateInlay ? null : TemplateInlayOf(function);
+            TempletInlayHoleInfo hole = info == null ? null : info.templetInlayHoleInfo.Find(h => h.holeId == msg.reqTempletInlayInfo.holeId);
+            Dictionary<string, string> row = hole == null ? null : Tables.Row("temp_inset_hole", hole.holeId);
+            var ret = new STempletInlayResultMsg2005 { sysId = msg.sysId, functionId = msg.functionId, holeId = msg.reqTempletInlayInfo.holeId, templetInlayInfo = info };
+            IntIntKeyVal item = msg.reqTempletInlayInfo.itemIds.Count == 1 ? msg.reqTempletInlayInfo.itemIds[0] : null;
+            if (row != null && hole.useItemList.Count == 0 && item != null && Array.IndexOf(row["inset_item_library"].Split(','), item.key.ToString()) >= 0
+                && TakeItems(new List<int[]> { new[] { item.key, Tables.Int(row, "item_number") } }))
+            {
+                hole.useItemList.Add(new IntIntKeyVal { key = item.key, value = Tables.Int(row, "item_number") });
+                ret.result = true;
+            }
+            Send(2005, ret);
+        }
+
+        void OnTempletInlayUpGrade(CTempletInlayUpGradeMsg2006 msg)
+        {
+            Dictionary<string, string> function = Tables.Row("temp_system", msg.functionId);
+            TempletInlayInfo info = function == null || Tables.Int(function, "module_type") != TemplateInlay ? null : TemplateInlayOf(function);
+            var ret = new STempletInlayUpGradeResultMsg2007 { sysId = msg.sysId, functionId = msg.functionId, templetInlayInfo = info };
+            if (info != null && info.grade == 0 && info.templetInlayHoleInfo.TrueForAll(h => h.useItemList.Count > 0)
+                && TakeItems(Tables.Costs(Tables.Row("temp_inset", info.moduleId)["advance_consume_id_group"])))
+            {
+                ret.result = true;
+                info.grade = 1;
+                string[] group = function["module_id_group"].Split(',');
+                int next = Array.IndexOf(group, info.moduleId.ToString()) + 1;
+                if (next < group.Length)
+                {
+                    ret.templetInlayInfo = Role.TemplateInlays[msg.functionId] = TemplateInlayModule(int.Parse(group[next]));
+                }
+            }
+            Send(2007, ret);
         }
 
         TempletStrengthenInfo TemplateModule(int moduleId)

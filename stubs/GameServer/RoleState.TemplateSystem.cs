@@ -9,5 +9,7 @@ namespace GameServer
         public readonly Dictionary<int, int> TemplateLevels = new Dictionary<int, int>();
         /// <summary>Each devour function's module (temp_devour's id) with its experience, grade and failed advances, by function id.</summary>
         public readonly Dictionary<int, message.TempletSwallowInfo> TemplateDevours = new Dictionary<int, message.TempletSwallowInfo>();
+        /// <summary>Each inlay function's module (temp_inset's id) with the items in its holes and its grade, by function id.</summary>
+        public readonly Dictionary<int, message.TempletInlayInfo> TemplateInlays = new Dictionary<int, message.TempletInlayInfo>();
     }
 }

@@ -269,9 +269,10 @@ namespace Game.Tests
             const string Attack = Window + "/m_tbPropAward/templatewindow_propertymodel(Clone)/m_lbProVal";
             PlayerRun dev = m_players.InWorld("dev");
 
-            // The system's second function (temp_system 1002, module_type 3): its module's state comes with the system (2009).
+            // The system's devour function (temp_system 1002, module_type 3; its tab the third, after the inlay's): its module's
+            // state comes with the system (2009).
             Players.OpenFunction(dev, 79003508, Players.Ui + "ui_templatestrengthenwindow(Clone)/m_lbTitle  \"Spirit Armour\"\n");
-            string opened = dev.ClickUntil(Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)#2/m_uiToggle", Window + "/m_DevourProgressLabel  \"0/20\"\n");
+            string opened = dev.ClickUntil(Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)#3/m_uiToggle", Window + "/m_DevourProgressLabel  \"0/20\"\n");
             // The bag's stones are listed one a cell (devour_type2: 10 experience each); two chosen fill it (2002 -> 121, 2003).
             dev.ClickUntil(Window + "/m_objDevourBtn", Cell + "/objClick\n");
             dev.Click(Cell + "/objClick");
@@ -287,6 +288,32 @@ namespace Game.Tests
             Assert.Equal(1, role.TemplateDevours[1002].grade);
             Assert.Equal(20, role.TemplateDevours[1002].exp);
             Assert.Equal(2, role.Count(51000002));
+        }
+
+        [Fact]
+        public void TemplateSystemsInlayFunctionSetsAStoneInItsHoleAndAFullModuleAdvances()
+        {
+            const string Window = Players.Ui + "ui_templateinlaywindow(Clone)";
+            const string Select = Players.Ui + "ui_templateinlayselectwindow(Clone)";
+            const string Attack = Window + "/m_tbPropAward/templatewindow_propertymodel(Clone)/m_lbProVal";
+            PlayerRun inl = m_players.InWorld("inl");
+
+            // The system's inlay function (temp_system 1003, module_type 2): its module's one hole comes with the system (2009).
+            Players.OpenFunction(inl, 79003508, Players.Ui + "ui_templatestrengthenwindow(Clone)/m_lbTitle  \"Spirit Armour\"\n");
+            inl.ClickUntil(Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)#2/m_uiToggle", Window + "/m_labelInlayDesc  \"Takes a strengthening stone.\"\n");
+            inl.ClickUntil(Window + "/m_ltObjCompAttachement0/templatewindow_inlayholemodel(Clone)/m_AddBtn", Select + "/m_objInlayBtn\n");
+            // Nothing chosen: the code's notice, nothing sent; the bag's stones chosen, one set in the hole (2004 -> 121, 2005).
+            inl.ClickUntil(Select + "/m_objInlayBtn", Players.Notice + "  \"Choose the item to inlay first.\"\n");
+            inl.Click(Select + "/m_iRENLABEXListControl/templatewindow_selectitemmodel(Clone)/objClick");
+            inl.Click(Select + "/m_objInlayBtn");
+            inl.WaitFor(Attack + "  \"15\"\n");
+            // Its hole filled, it advances for one stone more (2006 -> 121, 2007): the hole's and the module's attack.
+            inl.ClickUntil(Window + "/m_objUpgradeBtn", Attack + "  \"45\"\n");
+
+            RoleState role = m_players.Role("inl");
+            Assert.Equal(1, role.TemplateInlays[1003].grade);
+            Assert.Equal(51000002, role.TemplateInlays[1003].templetInlayHoleInfo[0].useItemList[0].key);
+            Assert.Equal(3, role.Count(51000002));
         }
 
         [Fact]
