@@ -222,6 +222,8 @@ namespace Player
             // The hexagrams window's rune places, one a hexagrams_pos of a skill's hexagrams (two), and the four points of
             // its skill column's curve (UiCurveSkill.GetBezier).
             { "UiSkillHexagramsDesigner.m_arrHexas", 2 },
+            // A rune's unlock requirements, one a levelup_req of its hexagramslv row (the role's level and a task: two).
+            { "UiSkillHexagramsDesigner.m_arrLevelupReq", 2 },
             { "UiCurveSkill.BezierPoint", 4 },
             // The race's reward boxes, one a personal_reward tier of its activity_run row (UiParkourInCombatDesigner.InitUi): two.
             { "UiParkourInCombatDesigner.m_uiArrBox", 2 },

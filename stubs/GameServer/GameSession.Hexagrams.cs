@@ -2,7 +2,8 @@
 // hexagramslv, whose row is a hexagram id * 100 + level). The role's opened hexagrams go with its skills at their level,
 // with the rune of the plan in use on each (SRoleSkillUpdateMsg310), and its rune plans after them (SRoleSkillPlanMsg2734:
 // the plan in use and the other plan's runes). A hexagram opened (CSkillOpenHexagramMsg381) on one of the role's skills,
-// not yet open, its level-0 row's levelup_req met (type 1: the role's level) and its levelup_cost taken (121), is at
+// not yet open, its level-0 row's levelup_req met (type 1: the role's level; type 3: a task handed in, whose count the
+// client asks for, CGetTaskFinishCountMsg428 -> STaskFinishCountMsg429) and its levelup_cost taken (121), is at
 // level 1 (SSkillHexagramOpenMsg382). A plan's runes (CSkillHexagramsPlanUseMsg2732), each one the role opened on that
 // skill or none (0), are kept and the plan is in use (SSkillHexagramsPlanUseResultMsg2733).
 using System.Collections.Generic;
@@ -14,6 +15,24 @@ namespace GameServer
     {
         /// <summary>The hexagram requirement of the role's level (E_HexaLevelupReqType.RoleLevel).</summary>
         const int HexagramLevelReq = 1;
+        const int HexagramTaskReq = 3;
+
+        /// <summary>How often the role handed the task in: once, for a task of its chain it submitted.</summary>
+        int TaskHandedIn(int taskId)
+        {
+            TaskInfo task;
+            return Role.Tasks.TryGetValue(taskId, out task) && task.state == 4 ? 1 : 0;
+        }
+
+        void OnTaskFinishCount(CGetTaskFinishCountMsg428 msg)
+        {
+            var ret = new STaskFinishCountMsg429();
+            foreach (int taskId in msg.taskIds)
+            {
+                ret.TaskFinishCount.Add(new TaskFinishCount { taskIds = taskId, counts = Role == null ? 0 : TaskHandedIn(taskId) });
+            }
+            Send(429, ret);
+        }
 
         /// <summary>The rune plans, after the skills: the plan in use, the other plan's rune on each skill (and the role's skill plan in use, the other holding the career skills).</summary>
         void SendRunePlans()
@@ -42,7 +61,8 @@ namespace GameServer
         {
             Dictionary<string, string> row = Tables.Row("hexagramslv", msg.hexagramId * 100);
             bool open = row != null && Role.Skills.ContainsKey(msg.skillId) && HexagramLevel(msg.skillId, msg.hexagramId) == 0
-                && Tables.Costs(row["levelup_req"]).TrueForAll(req => req[0] != HexagramLevelReq || Role.Info.level >= req[1])
+                && Tables.Costs(row["levelup_req"]).TrueForAll(req => (req[0] != HexagramLevelReq || Role.Info.level >= req[1])
+                    && (req[0] != HexagramTaskReq || TaskHandedIn(req[1]) > 0))
                 && TakeItems(Tables.Costs(row["levelup_cost"]));
             if (open)
             {

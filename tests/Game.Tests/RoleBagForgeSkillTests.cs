@@ -321,6 +321,31 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void HexagramsSecondRuneAsksHowOftenItsTaskWasHandedIn()
+        {
+            const string Runes = Players.Ui + "ui_skillruneswindow(Clone)";
+            const string Talk = Players.Ui + "ui_taskdialogue_belowwindow(Clone)";
+            PlayerRun hxt = m_players.InWorld("hxt");
+            RoleState role = m_players.Role("hxt");
+            m_players.Server.SessionOf("hxt").AddExp(435000);
+            hxt.WaitFor(Main + "/m_aLabelLevel  \"30\"\n");
+            hxt.Click(Players.Ui + "ui_newfunctionwindow(Clone)/OnClickClose");
+            // The first task handed in at its NPC (as the task's job does it), and the next one taken there.
+            hxt.Click(Players.Ui + "ui_mainleftlistwindow(Clone)/m_uiSmallTaskPanel/m_uiListControl/mainleftlistwindow_task_tasklistmodle(Clone)/m_objCollider");
+            hxt.Click(Talk + "/m_objCollider");
+            hxt.WaitFor(Talk + "/m_uiConfirmInterface/ui_taskdetailwindow_copy(Clone)/m_uiLabelName  \"Report to the Village Elder\"\n");
+            hxt.Click(Talk + "/m_uiConfirmInterface/ui_taskdetailwindow_copy(Clone)/m_objSure");
+            hxt.WaitFor(Talk + "/m_uiLabelContent  \"I have an errand for you. Will you take it?\"\n");
+            hxt.Click(Talk + "/m_objCollider");
+            hxt.WaitFor(screen => !screen.Contains(Talk) && role.Tasks[10001].state == 4, "the task handed in");
+
+            // The second rune's level-0 row asks for the task once besides the level: its count comes from 428 -> 429.
+            Players.OpenFunction(hxt, 79000043, Runes + "/m_uiName  \"Hexagram of Thunder\"\n");
+            hxt.Click(Runes + "/m_arrHexas1/m_objCollider");
+            hxt.WaitFor(Runes + "/m_uiRunesDES/m_arrLevelupReq1  \"Next level: hand in Report to the Village Elder [c][42fd7a](1 time)[-][/c]\"\n");
+        }
+
+        [Fact]
         public void BulkSaleSellsTheBagsEquipmentOfTheQualitiesTickedForTheirPrices()
         {
             const string Sale = "UI Root 2dUI High/2dUI High Camera/ui_backpack_quicksellwindow(Clone)";
