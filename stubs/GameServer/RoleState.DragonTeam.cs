@@ -32,6 +32,9 @@ namespace GameServer
         public readonly List<RoleState> Applicants = new List<RoleState>();
         /// <summary>The team's sworn brothers, from their ceremony on; null for none.</summary>
         public SwornState Sworn;
+        /// <summary>The camp battle's small team: the member that invited the team, and each member's answer (GameSession.SmallTeam.cs).</summary>
+        public RoleState SmallTeamInviter;
+        public readonly Dictionary<RoleState, int> SmallTeamAnswers = new Dictionary<RoleState, int>();
 
         /// <summary>The leader and the roles that responded.</summary>
         public List<RoleState> Members()

@@ -910,5 +910,28 @@ namespace Game.Tests
             Assert.Contains(Node + "\n", map);
             Assert.Equal(0, role.Count(GameSession.CaveKey));
         }
+
+        [Fact]
+        public void TheCampBattlesSmallTeamInvitationGoesToTheStartedTeamsMembersWhoAnswerItAndItsInviterCallsItOff()
+        {
+            const string Camp = Players.Ui + "ui_rank_camparenawindow(Clone)/";
+            const string Invite = Players.Ui + "ui_rank_10v10tipswindow(Clone)/";
+            PlayerRun[] runs = StartedDragonTeam("sta", "Anvils", "ste", "sti");
+            DragonTeamState team = m_players.Role("sta").DragonTeam;
+            // The camp battle's window knows the role's team (1405 -> 1406): its invite (1400) gives each member the
+            // invitation (1440), which the others answer within its 15 s (1402 -> 1401 to all: yes, no).
+            Players.OpenFunction(runs[0], 79003104, Camp + "m_objGloryInfo\n");
+            runs[0].Click(Camp + "m_btnSmallTeamInvite");
+            runs[1].Click(Invite + "m_btnYes");
+            runs[2].Click(Invite + "m_btnNo");
+            string answered = runs[0].WaitFor(Invite + "m_lbTips  \"2 joined: glory +10%, 0 glory a win\"\n");
+            runs[0].WaitFor(screen => team.SmallTeamAnswers.ContainsValue(3), "the no");
+            // The inviter calls it off (1403 -> 1407): the others' windows close.
+            runs[0].Click(Invite + "m_btnCancel");
+            runs[1].WaitFor(screen => !screen.Contains(Invite), "the invitation closed");
+
+            Assert.Contains(Invite + "m_tabMember/rank10v10tipswindow_model(Clone)/m_lbName  \"" + m_players.Role("sti").Info.roleName + "\"\n", answered);
+            Assert.Null(team.SmallTeamInviter);
+        }
     }
 }
