@@ -324,7 +324,8 @@ namespace Game.Tests
             car.Click(Team + "clickCreateEscortTeamBtn");
             car.WaitFor(Team + "stateLabel  \"Waiting to start the escort\"\n");
             car.Click(Team + "clickStartBtn");
-            string carts = car.WaitFor(Carts + "m_uiStartEscortBtn\n");
+            // The first cart shows picked once the carts came.
+            string carts = car.WaitFor(screen => screen.Contains(Carts + "m_uiStartEscortBtn\n") && screen.Contains(Carts + "DartCarItemPanels0/m_aSelected\n"), "the carts, the first picked");
             car.Click(Carts + "m_uiConsumeObj");
             // The gold cart's price (unionconfig's escort_orange_consuming), which the role lacks: its take opens the
             // scroll's tips and sends nothing.
@@ -333,7 +334,6 @@ namespace Game.Tests
             car.WaitFor("ui_commonitemtipswindow(Clone)/m_aUiItemHeadInfo/m_uiLabelName");
 
             Assert.Contains(Pick + "m_trsCostItems/commonitem_smallitemmodel(Clone)/m_LabelNumber  \"[c][fe4366]0[-][/c]/1\"\n", pick);
-            Assert.Contains(Carts + "DartCarItemPanels0/m_aSelected\n", carts);
             // A paid refresh's price, unionconfig's escort_refresh_spend (the window threw without it).
             Assert.Contains(Carts + "m_uiMoneyRefreshLabel  \"10\"\n", carts);
             Assert.Equal(0, m_players.Role("cart").EscortCart);
