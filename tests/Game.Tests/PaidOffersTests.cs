@@ -105,8 +105,8 @@ namespace Game.Tests
             mia.WaitFor(Daily + "m_tableLess/commonitem_smallitemmodel(Clone)/m_LabelName  \"Healing Potion\"\n");
             mia.Click(Daily + "m_objGetBtn");
             mia.WaitFor(screen => role.Count(30100001) == 2, "the daily gift taken");
-            mia.Click(Daily + "m_objGetBtn");
-            mia.WaitFor(Players.Notice + "  \"This VIP level's daily gift can't be taken now.\"\n");
+            // Once the taken state came (1184); a click before it asks again and is answered the same.
+            mia.ClickUntil(Daily + "m_objGetBtn", Players.Notice + "  \"This VIP level's daily gift can't be taken now.\"\n");
             mia.Click(Daily + "m_objClose");
             mia.Click(Recharge + "theReturnBtn");
 
