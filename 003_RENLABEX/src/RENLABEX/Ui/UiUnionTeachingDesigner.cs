@@ -141,7 +141,7 @@ namespace RENLABEX.Ui
 
         private void ResetChatBubble(System.Object iTarget)
         {
-            m_uiLogic.MoudlePlay.EventChatBubble(GetRandWenXinTiShiStr(), m_uiLogic.NeedChatBubbleSpriteId);
+            m_uiLogic.MoudlePlay.AddChatBubble(m_uiLogic.NeedChatBubbleSpriteId, GetRandWenXinTiShiStr());
         }
 
 
