@@ -23,6 +23,7 @@ namespace GameServer
             OnDemonTowerFloor();
             InUnionInstance();
             InUnionInvade();
+            InUnionWar();
             if (Role.InstanceId != 0)
             {
                 Dictionary<string, string> row = Tables.Row("worldcopy", Role.InstanceId);

@@ -1,8 +1,15 @@
-// Stand-in of the game's servers: the union war's display: the season of unionwarseason that today falls in; no war is
-// fought (the battle servers are not rebuilt), so the union is in no round (no opponent, no points), the rank lists
-// the server's unions with none (the rank window's best hundred too), and the union's battle records are empty.
+// Stand-in of the game's servers: the union war's display and its rounds (UnionWar.cs): the season of unionwarseason that
+// today falls in; a union paired in the round open now waits for its members to enter (its opponent in the display), and
+// its members in the world are called to it (1355). A member enters (1358) the war's world (world's row of type 12), where
+// it finds its battle (1312, 1311, its unions' members in it 1359); it asks for the battle's ranks (1309), sets its
+// union's marks on the map (1352) and its chairman uses the leader's skills (1314, each cooling down). No role fights
+// another here, so no battle gains points: each ends a draw, kept in both unions' records (1364) and by the members that
+// entered it, whose joins take the join rewards of unionwarconfig's continuity_reward (2422). The unions' ranks list the
+// server's unions with their battles' points (the rank window's best hundred too); another union's info (1366) lists its
+// members.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using message;
 
 namespace GameServer
@@ -17,6 +24,7 @@ namespace GameServer
             var ret = new SResponseUnionBattleInfoResultMsg1376();
             ret.battleUnionName = "";
             ret.currState = NoWarRound;
+            ret.battleType = NormalBattle;
             Dictionary<string, string> season = Tables.Rows("unionwarseason").Find(row =>
                 DateTime.Parse(row["season_begin"]) <= DateTime.Today && DateTime.Today < DateTime.Parse(row["season_end"]));
             if (season != null)
@@ -30,16 +38,43 @@ namespace GameServer
                 {
                     return;
                 }
-                ret.unionLevel = 1;
+                ret.unionLevel = UnionLevel;
                 ret.rankInfo.AddRange(UnionWarRanks());
+                UnionWar.Battle battle = m_server.UnionWar.BattleOf(Role.Union);
+                UnionBattleCreateInfo last = Role.Union.WarRecords.Count > 0 ? Role.Union.WarRecords[Role.Union.WarRecords.Count - 1] : null;
+                if (battle != null)
+                {
+                    UnionState enemy = battle.Sides[1 - battle.SideOf(Role.Union)];
+                    ret.currState = WaitEnter;
+                    ret.battleUnionId = enemy.Id;
+                    ret.battleUnionName = enemy.Name;
+                }
+                else if (last != null && !m_server.UnionWar.Opened && last.battleTime >= (int)new DateTimeOffset(m_server.UnionWar.Begin).ToUnixTimeSeconds())
+                {
+                    // The round settled: its result until the next round opens.
+                    ret.currState = last.battleResult == -1 ? DrawFinish : Finish;
+                    ret.battleResult = last.battleResult == 1 ? 1 : last.battleResult == 0 ? 2 : 0;
+                    ret.battleUnionId = last.rightUnionId;
+                    ret.battleUnionName = last.rightUnionName;
+                }
+                ret.battleCount = Role.Union.WarRecords.Count;
+                ret.battlePoint = Role.Union.WarPoints;
+                ret.winning = Role.UnionWarJoins;
+                ret.getRoleContinuationBattleRewards.AddRange(Role.UnionWarJoinRewards);
             }
             Send(1376, ret);
         }
 
-        /// <summary>The unions by their war points: the server's unions, each with none (under SocialLock).</summary>
+        /// <summary>The unions by their war points (their battles' points): the server's unions (under SocialLock).</summary>
         List<UnionBattlePointRank> UnionWarRanks()
         {
-            return m_server.Unions.ConvertAll(union => new UnionBattlePointRank { unionId = union.Id, unionName = union.Name });
+            List<UnionState> unions = m_server.Unions.OrderByDescending(union => union.WarPoints).ToList();
+            return unions.ConvertAll(union => new UnionBattlePointRank
+            {
+                unionId = union.Id, unionName = union.Name, unionLevel = UnionLevel, battlePoint = union.WarPoints, rank = unions.IndexOf(union) + 1,
+                winNum = union.WarRecords.FindAll(r => r.battleResult == 1).Count, flatNum = union.WarRecords.FindAll(r => r.battleResult == -1).Count,
+                failNum = union.WarRecords.FindAll(r => r.battleResult == 0).Count
+            });
         }
 
         /// <summary>The rank window's best hundred: the same ranks.</summary>
@@ -53,10 +88,19 @@ namespace GameServer
             Send(1361, ret);
         }
 
-        /// <summary>The union's battles of this round or before (the record's type): none, as no war is fought.</summary>
+        /// <summary>The union's battles of this round (the record's type 1, the last settled round's) or before (2, all), the oldest first.</summary>
         void OnUnionWarRecords(CRequestUnionBattleCreateMsg1364 msg)
         {
-            Send(1365, new SReponseUnionBattleCreateResultMsg1365 { type = msg.type });
+            var ret = new SReponseUnionBattleCreateResultMsg1365 { type = msg.type };
+            lock (m_server.SocialLock)
+            {
+                if (Role.Union != null)
+                {
+                    int begin = (int)new DateTimeOffset(m_server.UnionWar.Begin).ToUnixTimeSeconds();
+                    ret.unionBattleList.AddRange(Role.Union.WarRecords.FindAll(record => msg.type != 1 || record.battleTime >= begin));
+                }
+            }
+            Send(1365, ret);
         }
 
         /// <summary>
@@ -108,6 +152,270 @@ namespace GameServer
                 ret.content = Role.Union != null ? Role.Union.CallToArms : "";
             }
             Send(2256, ret);
+        }
+        /// <summary>The display's states of a union in the round (E_UnionWarDisplayState): waiting for its members, its battle
+        /// settled, settled a draw; a normal battle (UnionBattleType).</summary>
+        const int WaitEnter = 9;
+        const int Finish = 11;
+        const int DrawFinish = 12;
+        const int NormalBattle = 1;
+        /// <summary>A union's level: unionlevel's first, the one level the stand-in's unions have.</summary>
+        const int UnionLevel = 1;
+        /// <summary>The war's world (world's row of type 12, E_World_UnionWar).</summary>
+        public const int UnionWarMap = 3012;
+        /// <summary>The battle's stage while it is fought (E_UnionWarBattleStage.Battle).</summary>
+        const int WarBattleStage = 3;
+        /// <summary>How long a leader's skill cools down (s).</summary>
+        const int LeaderSkillCd = 60;
+        /// <summary>The leader's skill buttons' kinds (E_UnionWarLeaderSkillType AttackAdd, AddBlood, CallGather) to the skills'
+        /// indexes that the battle lists (LeaderSkillAddAttack, LeaderSkillAddBlood, LeaderSkillCallGather).</summary>
+        static readonly Dictionary<int, int> s_leaderSkills = new Dictionary<int, int> { { 4, 2 }, { 5, 3 }, { 6, 1 } };
+
+        /// <summary>The round opens until its end: the unions of the level it takes are paired two by two, and their members in
+        /// the world are called to it (1355, open now).</summary>
+        public static void OpenUnionWar(StandInServer server, DateTime end)
+        {
+            UnionWar war = server.UnionWar;
+            int level = Tables.Int(Tables.Row("unionwarconfig", 75000123), "condition1");
+            var called = new List<RoleState>();
+            lock (server.SocialLock)
+            {
+                war.Opened = true;
+                war.Begin = DateTime.Now;
+                war.End = end;
+                war.Battles.Clear();
+                List<UnionState> unions = UnionLevel >= level ? server.Unions : new List<UnionState>();
+                for (int i = 0; i + 1 < unions.Count; i += 2)
+                {
+                    var battle = new UnionWar.Battle();
+                    battle.Sides[0] = unions[i];
+                    battle.Sides[1] = unions[i + 1];
+                    war.Battles.Add(battle);
+                }
+                called = server.Online().FindAll(role => war.BattleOf(role.Union) != null);
+            }
+            called.ForEach(role => role.Session.Send(1355, new SUnionWarUpdateSignMsg1355()));
+        }
+
+        /// <summary>The round ends: each battle is settled by its points, both unions keep it, and its roles in the war's world
+        /// get the result (1313: the winner, -1 for a draw; each side's roles that entered).</summary>
+        public static void SettleUnionWar(StandInServer server)
+        {
+            UnionWar war = server.UnionWar;
+            var results = new List<KeyValuePair<RoleState, SEndUnionBattleRewardMsg1313>>();
+            lock (server.SocialLock)
+            {
+                int time = (int)DateTimeOffset.Now.ToUnixTimeSeconds();
+                foreach (UnionWar.Battle battle in war.Battles)
+                {
+                    int winner = battle.Points[0] == battle.Points[1] ? -1 : battle.Sides[battle.Points[0] > battle.Points[1] ? 0 : 1].Id;
+                    for (int side = 0; side < 2; side++)
+                    {
+                        battle.Sides[side].WarRecords.Add(UnionWar.Record(battle, side, time));
+                        battle.Sides[side].WarPoints += battle.Points[side];
+                    }
+                    foreach (RoleState role in battle.Entered)
+                    {
+                        if (role.MapId == UnionWarMap && role.Session != null)
+                        {
+                            var result = new SEndUnionBattleRewardMsg1313 { winUnionId = winner };
+                            int side = battle.SideOf(role.Union);
+                            result.ownerRankList.AddRange(WarRanks(battle, battle.Sides[side]));
+                            result.enemyRankList.AddRange(WarRanks(battle, battle.Sides[1 - side]));
+                            results.Add(new KeyValuePair<RoleState, SEndUnionBattleRewardMsg1313>(role, result));
+                        }
+                    }
+                }
+                war.Battles.Clear();
+                war.Opened = false;
+            }
+            results.ForEach(result => result.Key.Session.Send(1313, result.Value));
+        }
+
+        /// <summary>The roles of a union (of both for null) that entered the battle, as its ranks list them (under SocialLock).</summary>
+        static List<UnionBattleRankInfo> WarRanks(UnionWar.Battle battle, UnionState union)
+        {
+            List<RoleState> roles = battle.Entered.FindAll(role => union == null || role.Union == union);
+            return roles.ConvertAll(role => new UnionBattleRankInfo
+            {
+                roleId = role.Info.roleId, name = role.Info.roleName, level = role.Info.level, sex = role.Info.sex, career = role.Info.careerId,
+                unionId = role.Union.Id, unionName = role.Union.Name, rank = roles.IndexOf(role) + 1, avatar = role.Info.avatar ?? new Avatar(),
+                isOnline = role.Session != null
+            });
+        }
+
+        /// <summary>A member of a union in the open round enters its battle: it goes to the war's world.</summary>
+        void OnEnterUnionWar(CPlayerEnterUnionBattleMsg1358 msg)
+        {
+            lock (m_server.SocialLock)
+            {
+                UnionWar.Battle battle = Role != null ? m_server.UnionWar.BattleOf(Role.Union) : null;
+                if (battle == null)
+                {
+                    return;
+                }
+                if (!battle.Entered.Contains(Role))
+                {
+                    battle.Entered.Add(Role);
+                    Role.UnionWarJoins++;
+                }
+            }
+            Transfer(UnionWarMap);
+        }
+
+        /// <summary>In the war's world, a member that entered its union's battle finds it (1312, 1311), and all in it see how many
+        /// of each union are there (1359).</summary>
+        void InUnionWar()
+        {
+            UnionWar.Battle battle;
+            var enter = new SEnterUnionBattleMsg1312();
+            var count = new SUpdateUnionBattleEnterNumMsg1359();
+            List<RoleState> inWar;
+            lock (m_server.SocialLock)
+            {
+                battle = m_server.UnionWar.BattleOf(Role.Union);
+                if (Role.MapId != UnionWarMap || battle == null || !battle.Entered.Contains(Role))
+                {
+                    return;
+                }
+                int side = battle.SideOf(Role.Union);
+                enter.ownerUnionId = Role.Union.Id;
+                enter.ownerUnionName = Role.Union.Name;
+                enter.ownerPoint = battle.Points[side];
+                enter.enemyUnionName = battle.Sides[1 - side].Name;
+                enter.enemyPoint = battle.Points[1 - side];
+                enter.battleBeginTime = new DateTimeOffset(m_server.UnionWar.Begin).ToUnixTimeMilliseconds();
+                enter.battleEndTime = new DateTimeOffset(m_server.UnionWar.End).ToUnixTimeMilliseconds();
+                if (Role.Union.Members[0] == Role)
+                {
+                    foreach (int index in s_leaderSkills.Values)
+                    {
+                        int cd;
+                        battle.SkillCds[side].TryGetValue(index, out cd);
+                        enter.leaderSkill.Add(new UnionBattleLeaderSkill { skillIndex = index, useCd = cd });
+                    }
+                }
+                inWar = battle.Entered.FindAll(role => role.MapId == UnionWarMap && role.Session != null);
+                for (int i = 0; i < 2; i++)
+                {
+                    UnionState union = battle.Sides[i];
+                    count.enterNum.Add(new UnionBattleEnterNumInfo { unionId = union.Id, unionEnterNum = inWar.FindAll(role => role.Union == union).Count });
+                }
+            }
+            Send(1312, enter);
+            Send(1311, new SUpdateUnionBattleStateMsg1311 { battleState = WarBattleStage, stateEndTime = enter.battleEndTime });
+            inWar.ForEach(role => role.Session.Send(1359, count));
+        }
+
+        /// <summary>The battle's ranks (1309: the list's type and whether all of it), of both unions' roles that entered.</summary>
+        void OnUnionWarBattleRanks(CRequestUnionBattlePointList1309 msg)
+        {
+            var ret = new SDemonTowerKillList1310 { listType = msg.listType, isAll = msg.isAll };
+            lock (m_server.SocialLock)
+            {
+                UnionWar.Battle battle = Role != null ? m_server.UnionWar.BattleOf(Role.Union) : null;
+                if (battle == null)
+                {
+                    return;
+                }
+                ret.killInfos.AddRange(WarRanks(battle, null));
+                ret.myself = ret.killInfos.Find(info => info.roleId == Role.Info.roleId);
+            }
+            Send(1310, ret);
+        }
+
+        /// <summary>The chairman uses a leader's skill in the battle: at once unless it cools down, then for LeaderSkillCd (1315:
+        /// the skill and when it is ready again; a use refused gets its cool down as it stands).</summary>
+        void OnLeaderSkill(CUnionLeaderUseBattleSkillMsg1314 msg)
+        {
+            int index;
+            var ret = new SUnionLeaderUseBattleSkillResultMsg1315();
+            lock (m_server.SocialLock)
+            {
+                UnionWar.Battle battle = Role != null ? m_server.UnionWar.BattleOf(Role.Union) : null;
+                if (battle == null || Role.Union.Members[0] != Role || Role.MapId != UnionWarMap || !s_leaderSkills.TryGetValue(msg.useIndex, out index))
+                {
+                    return;
+                }
+                Dictionary<int, int> cds = battle.SkillCds[battle.SideOf(Role.Union)];
+                int now = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+                int cd;
+                if (!cds.TryGetValue(index, out cd) || cd <= now)
+                {
+                    cds[index] = cd = now + LeaderSkillCd;
+                }
+                ret.useIndex = index;
+                ret.useCd = cd;
+            }
+            Send(1315, ret);
+        }
+
+        /// <summary>A member in the battle sets its union's marks on the map (1352: the marked roles of its union); its union's
+        /// roles in the war see them (1353).</summary>
+        void OnUnionWarMarks(CAddBattleRoleMapMarkMsg1352 msg)
+        {
+            var ret = new SUpdateBattleRoleMapMarkMsg1353();
+            List<RoleState> inWar;
+            lock (m_server.SocialLock)
+            {
+                UnionWar.Battle battle = Role != null ? m_server.UnionWar.BattleOf(Role.Union) : null;
+                if (battle == null || Role.MapId != UnionWarMap)
+                {
+                    return;
+                }
+                List<BattleMapMarkInfo> marks = battle.Marks[battle.SideOf(Role.Union)];
+                marks.Clear();
+                marks.AddRange(msg.markRoles.FindAll(mark => Role.Union.Members.Exists(member => member.Info.roleId == mark.roleId)));
+                ret.markInfo.AddRange(marks);
+                inWar = battle.Entered.FindAll(role => role.Union == Role.Union && role.MapId == UnionWarMap && role.Session != null);
+            }
+            inWar.ForEach(role => role.Session.Send(1353, ret));
+        }
+
+        /// <summary>Another union's info (1366): its name, level, chairman and members.</summary>
+        void OnOtherUnionInfo(CRequestOtherUnionInfoMsg1366 msg)
+        {
+            var ret = new SResponseOtherUnionResultInfoMsg1367();
+            lock (m_server.SocialLock)
+            {
+                UnionState union = m_server.Unions.Find(u => u.Id == msg.unionId);
+                if (union == null)
+                {
+                    return;
+                }
+                ret.unionId = union.Id;
+                ret.unionName = union.Name;
+                ret.unionLevel = UnionLevel;
+                ret.unionLeaderName = union.Members[0].Info.roleName;
+                ret.memberInfo.AddRange(union.Members.ConvertAll(member => UnionMemberOf(member, union)));
+            }
+            Send(1367, ret);
+        }
+
+        /// <summary>A join reward (2422: its joins, a key of unionwarconfig's continuity_reward): once, for a role that entered as
+        /// many battles; its items go to the bag (2423: the joins and whether it was given).</summary>
+        void OnUnionWarJoinReward(CGetUnionBattleRewardMsg2422 msg)
+        {
+            var ret = new SGetUnionBattleRewardResultMsg2423 { winningNum = msg.winningNum };
+            string rewards = Tables.Row("unionwarconfig", 75000123)["continuity_reward"];
+            string reward = Array.Find(rewards.Split(';'), part => part.StartsWith(msg.winningNum + "#"));
+            lock (m_server.SocialLock)
+            {
+                ret.result = reward != null && Role.UnionWarJoins >= msg.winningNum && !Role.UnionWarJoinRewards.Contains(msg.winningNum);
+                if (ret.result)
+                {
+                    Role.UnionWarJoinRewards.Add(msg.winningNum);
+                }
+            }
+            if (ret.result)
+            {
+                foreach (string item in reward.Substring(reward.IndexOf('#') + 1).Split(','))
+                {
+                    string[] parts = item.Split(':');
+                    Give(int.Parse(parts[0]), int.Parse(parts[1]));
+                }
+            }
+            Send(2423, ret);
         }
     }
 }

@@ -36,6 +36,9 @@ namespace GameServer
         public int UnionBoxDay;
         /// <summary>Whether the role joined the open union invasion (while it stays in its union's territory).</summary>
         public bool InInvade;
+        /// <summary>The union war's battles the role entered, and the join rewards (their joins) it took.</summary>
+        public int UnionWarJoins;
+        public readonly List<int> UnionWarJoinRewards = new List<int>();
     }
 
     /// <summary>A union: its name and notice, its members (the chairman first) and the roles that applied.</summary>
@@ -99,6 +102,10 @@ namespace GameServer
         public int PartyQuestion;
         public int PartyQuestionEnd;
         public readonly List<int> PartyAnswered = new List<int>();
+
+        /// <summary>The union war's battles it fought (itself on the left), the oldest first, and its points of them.</summary>
+        public readonly List<message.UnionBattleCreateInfo> WarRecords = new List<message.UnionBattleCreateInfo>();
+        public int WarPoints;
 
         public int BuildingLevel(int buildId)
         {

@@ -370,7 +370,8 @@ namespace Game.Tests
             Assert.Contains(Ranks + "m_uiItemList/battlefieldrank_bestlistmodel(Clone)/uiRatePoint  \"0\"\n", best);
 
             Assert.Contains(War + "m_uiSeasonTimeLabel  \"Season 2026.1 to 2030.12\"\n", window);
-            Assert.Contains(War + "m_labelOpenCondition  \"Your union is level 1; the union war takes unions of level 2.\"\n", window);
+            // A union of the level the war takes (unionwarconfig's condition1, unionlevel's one level) sees its rank.
+            Assert.Contains(War + "m_objRankRoot\n", window);
         }
 
         [Fact]
