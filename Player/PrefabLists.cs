@@ -54,10 +54,11 @@ namespace Player
                     board.m_uiProgressBar.foregroundWidget = PrefabContent.NewChild(board.m_uiProgressBar.gameObject, "Foreground").AddComponent<UISprite>();
                 }
                 // The tabs of the sign-in, the month card, the daily gift, the growth fund, the gift codes' exchange, the
-                // invite code, the growth month card, the two tomb orders and the god amulet's box: a toggle each, named after its type.
+                // invite code, the growth month card, the two tomb orders, the god amulet's box and the activities' buy-back: a toggle
+                // each, named after its type.
                 var tabs = new List<UiWelfareMianWindowDesigner.WelfareChooseItem>();
                 foreach (E_WelfareEnmu type in new[] { E_WelfareEnmu.SignIn, E_WelfareEnmu.MonthCard, E_WelfareEnmu.DailyBuy, E_WelfareEnmu.GrowFund, E_WelfareEnmu.UW_ExChange, E_WelfareEnmu.UW_InvitationCode, E_WelfareEnmu.UW_GrowthMonthCard,
-                    E_WelfareEnmu.UW_InvertedBucket, E_WelfareEnmu.UW_SuperInvertedBucket, E_WelfareEnmu.UW_Box })
+                    E_WelfareEnmu.UW_InvertedBucket, E_WelfareEnmu.UW_SuperInvertedBucket, E_WelfareEnmu.UW_Box, E_WelfareEnmu.TheWelfareToggle_BuyBack })
                 {
                     tabs.Add(new UiWelfareMianWindowDesigner.WelfareChooseItem { m_eWelfareType = type, m_uiToggleChoose = PrefabContent.NewChild(prefab, type.ToString()).AddComponent<UIToggle>() });
                 }

@@ -132,6 +132,7 @@ namespace GameServer
             ret.everyDayRechargeInfo = DailyGiftState();
             ret.monthCardInfo.AddRange(MonthCards());
             InviteState(ret);
+            RecoveryState(ret);
             Send(631, ret);
         }
 

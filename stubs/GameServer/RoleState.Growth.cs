@@ -7,6 +7,8 @@ namespace GameServer
     {
         /// <summary>How often the role joined each activity today, by activity id.</summary>
         public readonly Dictionary<int, int> ActivityCounts = new Dictionary<int, int>();
+        /// <summary>The joins left on the day before that the role can still buy back, by activity id.</summary>
+        public readonly Dictionary<int, int> Recovery = new Dictionary<int, int>();
         /// <summary>The day (yyyymmdd) and the day's experience rewards taken then (their places in date_vitality).</summary>
         public int DayRewardsOn;
         public readonly List<int> DayRewardsTaken = new List<int>();

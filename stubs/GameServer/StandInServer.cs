@@ -179,7 +179,8 @@ namespace GameServer
         /// <summary>
         /// The console's "open ACTIVITY": what the server does at its own hour happens now. "luckcar" ends the draw-card
         /// round's buying (it is settled); "peak" opens the peak (as its hundredth role at the seal does); "phonesell" and
-        /// "expresssell" make the operator's offer of that kind to the roles in the world; "invade" opens the union invasion for its
+        /// "expresssell" make the operator's offer of that kind to the roles in the world; "day" turns the server's day (the joins
+        /// left of the buy-back activities can be recovered, the joins start over); "invade" opens the union invasion for its
         /// hours' length. False for another name.
         /// </summary>
         public bool Open(string activity)
@@ -197,6 +198,16 @@ namespace GameServer
                     Dictionary<string, string> invade = Tables.Row("activebase", 94000044);
                     InvadeOpenUntil = DateTime.Now + TimeSpan.Parse(invade["end_time"]) - TimeSpan.Parse(invade["open_time"]);
                     Online().ForEach(role => role.Session.InvadeOpened());
+                    return true;
+                case "day":
+                    lock (m_lock)
+                    {
+                        foreach (RoleState role in m_dicRoles.Values)
+                        {
+                            GameSession.DayPassed(role);
+                        }
+                    }
+                    Online().ForEach(role => role.Session.NewDay());
                     return true;
                 case "peak":
                     if (PeakOpen)

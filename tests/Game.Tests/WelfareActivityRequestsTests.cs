@@ -137,6 +137,29 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void BuyBackTabListsTheJoinsLeftTheDayBeforeAndBuysThemBackForSilver()
+        {
+            PlayerRun hugo = m_players.InWorld("hugo");
+            RoleState role = m_players.Role("hugo");
+            const string Row = Welfare + "theBuyBack_Panel/m_aListControl/welfaremainwindow_rewardbacklistmodel(Clone)/";
+            const string QuickBuy = Players.Ui + "ui_backpack_buyitemwindow(Clone)/";
+            int silver = role.Coin(2);
+
+            // The server's day turns: the daily trial's three joins left can be bought back (631), each for 100 silver.
+            Assert.True(m_players.Server.Open("day"));
+            OpenTab(hugo, "TheWelfareToggle_BuyBack");
+            hugo.WaitFor(Row + "theCountLeft  \"Joins to buy back: 3\"\n");
+            hugo.Click(Row + "OnClickTheSliverBack");
+            hugo.WaitFor(QuickBuy + "m_uiBuyItemMoney  \"300\"\n");
+            // All three bought (1077 -> 1078): the row shows them recovered, the coins are paid and the rewards given.
+            hugo.Click(QuickBuy + "m_uiBtnSure");
+            hugo.WaitFor(Row + "haveGet_obj\n");
+            Assert.Equal(silver - 300, role.Coin(2));
+            Assert.Equal(3, role.Count(30100001));
+            Assert.Equal(0, role.Recovery[94000001]);
+        }
+
+        [Fact]
         public void GrowthCardTabListsTheOperatorsCardWhoseBuyStaysUnpaid()
         {
             PlayerRun pia = m_players.InWorld("pia");
