@@ -182,8 +182,10 @@ namespace GameServer
         /// <summary>
         /// The console's "open ACTIVITY": what the server does at its own hour happens now. "luckcar" ends the draw-card
         /// round's buying (it is settled); "peak" opens the peak (as its hundredth role at the seal does); "phonesell" and
-        /// "expresssell" make the operator's offer of that kind to the roles in the world; "invade" opens the union invasion for its
-        /// hours' length; "unionwar" opens the union war's round for its hours' length, or ends the open one. False for another name.
+        /// "expresssell" make the operator's offer of that kind to the roles in the world; "day" turns the server's day (the joins
+        /// left of the buy-back activities can be recovered, the joins start over); "invade" opens the union invasion for its
+        /// hours' length; "unionwar" opens the union war's round for its hours' length, or ends the open one. False for another
+        /// name.
         /// </summary>
         public bool Open(string activity)
         {
@@ -211,6 +213,16 @@ namespace GameServer
                     {
                         GameSession.OpenUnionWar(this, DateTime.Now + TimeSpan.Parse(war["end_time"]) - TimeSpan.Parse(war["open_time"]));
                     }
+                    return true;
+                case "day":
+                    lock (m_lock)
+                    {
+                        foreach (RoleState role in m_dicRoles.Values)
+                        {
+                            GameSession.DayPassed(role);
+                        }
+                    }
+                    Online().ForEach(role => role.Session.NewDay());
                     return true;
                 case "peak":
                     if (PeakOpen)
