@@ -16,6 +16,8 @@ namespace GameServer
         public readonly List<string> GiftCodesUsed = new List<string>();
         /// <summary>The day (yyyymmdd) the role took the invite tab's daily box.</summary>
         public int InviteBoxOn;
+        /// <summary>The day (yyyymmdd) the role took the god amulet's box.</summary>
+        public int GodAmuletBoxOn;
         /// <summary>The role whose invite code the role entered (0: none), the roles that entered the role's code, and the
         /// invitation tasks (invite rows) whose reward it took.</summary>
         public int InvitedBy;

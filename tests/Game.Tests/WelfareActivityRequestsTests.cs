@@ -124,16 +124,35 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void GodAmuletTabListsItsTasksAndItsShutBoxShowsItsItem()
+        public void GodAmuletTasksAreDoneByAJoinAndTheirSixAmuletsOpenTheBoxOnceADay()
         {
             PlayerRun gus = m_players.InWorld("gus");
             const string Box = Welfare + "ChildPanelRoot/welfarewindow_box(Clone)/";
+            const string Task = Box + "controlList/welfarewindow_boxmodel(Clone)/";
+            const string InDungeon = Players.Ui + "ui_copypictureinbreakwindow(Clone)";
 
             OpenTab(gus, "UW_Box");
-            // dailyboxconfig's task, not done (20019 -> 20020): the box is shut and shows its item.
-            gus.WaitFor(Box + "controlList/welfarewindow_boxmodel(Clone)/m_uiTitleLabel  \"Join an activity (0/1)\"\n");
+            // dailyboxconfig's tasks, not done (20019 -> 20020): the box is shut and shows its item.
+            gus.WaitFor(Task + "m_uiTitleLabel  \"Join an activity (0/1)\"\n");
             gus.Click(Box + "obj_Box");
             gus.WaitFor(Players.Ui + "ui_commonitemtipswindow(Clone)/m_aUiItemHeadInfo/m_uiLabelName  \"[c][ededed]Healing Potion[-][/c]\"\n");
+            // A task's Go opens the activities, whose daily trial's Go the dungeons: one entered is the join.
+            gus.Click(Task + "m_uiGoToBtn");
+            gus.Click(Players.Ui + "ui_event_eventmainwindow(Clone)/m_uiActivityHasRewardPanel/m_uiTableActivityList/eventmainwindow_eventlistmodel(Clone)/m_uiButtonActivity");
+            gus.Click(Players.Ui + "ui_copyselectwindow(Clone)/m_aTableInstance/copyselectwindow_copymodel(Clone)/m_aBoxObj");
+            gus.Click(Players.Ui + "ui_copyinfowindow(Clone)/Difficulty1");
+            gus.Click(Players.Ui + "ui_copyinfowindow(Clone)/uiOneSelfMatchBtn");
+            gus.WaitFor(InDungeon + "/m_aInstanceNameLabel  \"Wolf Den\"\n");
+            gus.Click(InDungeon + "/m_aInstanceQuitBtn");
+            gus.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
+            gus.WaitFor(screen => screen.Contains("\nMapConfig1001\n") && !screen.Contains(InDungeon), "the world's map");
+            // The six tasks done light six amulets: the box opens (20021 -> 116, 20022) once, and its amulets go out.
+            OpenTab(gus, "UW_Box");
+            string done = gus.WaitFor(Box + "obj_RedPoint\n");
+            Assert.Contains(Task + "m_uiTitleLabel  \"Join an activity (1/1)\"\n", done);
+            gus.Click(Box + "obj_Box");
+            gus.WaitFor(screen => !screen.Contains(Box + "obj_RedPoint\n"), "the box taken");
+            Assert.Equal(1, m_players.Role("gus").Count(30100001));
         }
 
         [Fact]
