@@ -367,6 +367,14 @@ namespace Player
                     map.m_uiScrollViewDungeonNode.horizontalScrollBar = PrefabContent.NewChild(map.m_uiScrollViewDungeonNode.gameObject, "horizontalScrollBar").AddComponent<UIScrollBar>();
                 }
             }
+            else if (script is UiDungeonMainDesigner)
+            {
+                // So does the union dungeon's map.
+                foreach (UiDungeonMapPanel map in prefab.GetComponentsInChildren<UiDungeonMapPanel>(true))
+                {
+                    map.m_uiScrollViewDungeonNode.horizontalScrollBar = PrefabContent.NewChild(map.m_uiScrollViewDungeonNode.gameObject, "horizontalScrollBar").AddComponent<UIScrollBar>();
+                }
+            }
             else if (script is UiNewExpeditionDesigner)
             {
                 // The expedition's cards of the roles to challenge: "Card0" … "Card2".

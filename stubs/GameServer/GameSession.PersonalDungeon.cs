@@ -39,17 +39,25 @@ namespace GameServer
             int score;
             Role.PersonalDungeonScores.TryGetValue(Tables.Int(grade, "id"), out score);
             info.progressNum = score;
-            // Each node "id,type,level,worlddungeon row,x,y"; the row's world is the one the server sends the role to.
-            foreach (string point in model["point"].Split(';'))
+            info.noteList.AddRange(DungeonNodes(model["point"]));
+            return info;
+        }
+
+        /// <summary>A dungeon model's nodes, each "id,type,level,worlddungeon row,x,y"; the row's world is the one the server
+        /// sends the role to.</summary>
+        static List<DungeonNoteInfo> DungeonNodes(string points)
+        {
+            var nodes = new List<DungeonNoteInfo>();
+            foreach (string point in points.Split(';'))
             {
                 string[] values = point.Split(',');
                 var node = new DungeonNoteInfo();
                 node.nodeId = int.Parse(values[0]);
                 node.worldId = int.Parse(values[3]);
                 node.exWorldId = Tables.Int(Tables.Row("worlddungeon", node.worldId), "world_id");
-                info.noteList.Add(node);
+                nodes.Add(node);
             }
-            return info;
+            return nodes;
         }
 
         void OnOpenPersonalDungeonMain(COpenPersonalDungeonMainMsg20025 msg)

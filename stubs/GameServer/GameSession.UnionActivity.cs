@@ -2,7 +2,7 @@
 // and the union's activities (unionactivity: those with an activity of activebase are in that activity's state, the
 // others not open yet), when it creates or joins a union and when it enters the world. The union dungeon of the
 // activities (worlddungeon_grade): its tiers, and the chairman opening the current tier with the union's funds for its
-// model's time (worlddungeon_model), also to the dungeon select window. The union party (activity 6) may be held at any time (GameSession.UnionParty.cs).
+// model's time (worlddungeon_model), also to the dungeon select window; its inside in GameSession.UnionDungeon.cs. The union party (activity 6) may be held at any time (GameSession.UnionParty.cs).
 using System.Collections.Generic;
 using message;
 
@@ -39,13 +39,13 @@ namespace GameServer
             SendCoin(Contribution, Role.Coin(Contribution));
         }
 
-        /// <summary>The union dungeon's tiers: the first is the current one, waiting for the chairman until it is open; those of
-        /// the union's level (1) are unlocked, and the next one is the one the chairman set (the first until then).</summary>
+        /// <summary>The union dungeon's tiers: the current one is the tier that opens next (the one the chairman set, the first
+        /// until then), waiting for the chairman until it is open; those of the union's level (1) are unlocked; the tiers the
+        /// union cleared, and those whose first clear reward the role took.</summary>
         SDungeonInfoResultMsg1485 UnionDungeonInfo(UnionState union)
         {
             var info = new SDungeonInfoResultMsg1485();
-            int first = Tables.Int(Tables.Rows("worlddungeon_grade")[0], "id");
-            info.currModelId = union.DungeonNextTier != 0 ? union.DungeonNextTier : first;
+            info.currModelId = NextDungeonTier(union);
             foreach (Dictionary<string, string> tier in Tables.Rows("worlddungeon_grade"))
             {
                 if (Tables.Int(tier, "union_level") <= 1)
@@ -53,8 +53,15 @@ namespace GameServer
                     info.openModelId.Add(Tables.Int(tier, "id"));
                 }
             }
-            info.needOpendModelId = union.DungeonOpen ? 0 : first;
+            info.needOpendModelId = union.DungeonOpen ? 0 : info.currModelId;
+            info.rewardModelId.AddRange(union.DungeonCleared);
+            info.ownerRewardModelId.AddRange(Role.UnionDungeonFirstRewards);
             return info;
+        }
+
+        static int NextDungeonTier(UnionState union)
+        {
+            return union.DungeonNextTier != 0 ? union.DungeonNextTier : Tables.Int(Tables.Rows("worlddungeon_grade")[0], "id");
         }
 
         /// <summary>The chairman or a vice-chairman sets an unlocked tier to open next (1481 -> 1482).</summary>
@@ -80,13 +87,7 @@ namespace GameServer
         /// dungeon 0, none, outside a union).</summary>
         void OnRequestDungeonInfo(CRequestDungeonInfoMsg156 msg)
         {
-            var info = new SDungeonInfoMsg157();
-            if (Role.Union != null)
-            {
-                info.dungeonId = Tables.Int(Tables.Rows("worlddungeon_grade")[0], "id");
-                info.dungeonState = Role.Union.DungeonOpen ? 1 : 0;
-            }
-            Send(157, info);
+            Send(157, Role.Union != null ? UnionDungeonState(Role.Union) : new SDungeonInfoMsg157());
         }
 
         void OnUnionDungeonInfo(CDungeonInfoMsg1484 msg)
@@ -103,19 +104,18 @@ namespace GameServer
             List<RoleState> members;
             lock (m_server.SocialLock)
             {
-                Dictionary<string, string> tier = Tables.Rows("worlddungeon_grade")[0];
+                Dictionary<string, string> tier = union == null ? null : Tables.Row("worlddungeon_grade", NextDungeonTier(union));
                 if (union == null || union.Members[0] != Role || union.DungeonOpen || union.Money < Tables.Int(tier, "unlock_cost"))
                 {
                     return;
                 }
                 union.Money -= Tables.Int(tier, "unlock_cost");
                 union.DungeonOpen = true;
+                union.DungeonTier = Tables.Int(tier, "id");
                 members = union.Members.FindAll(member => member.Session != null);
             }
             SendUnionFunds(union);
-            var open = new SDungeonInfoMsg157();
-            open.dungeonId = Tables.Int(Tables.Rows("worlddungeon_grade")[0], "id");
-            open.dungeonState = 1;
+            SDungeonInfoMsg157 open = UnionDungeonState(union);
             SendToEach(members, 157, open);
             // It stays open for its model's time (worlddungeon_model, in ms).
             var close = new SDungeonCDSecondsMsg476();

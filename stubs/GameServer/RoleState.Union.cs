@@ -6,6 +6,8 @@ namespace GameServer
     public partial class RoleState
     {
         public UnionState Union;
+        /// <summary>The union dungeon's tiers whose first clear reward the role took.</summary>
+        public readonly HashSet<int> UnionDungeonFirstRewards = new HashSet<int>();
         /// <summary>The donations the role made to its union's technology (unionconfig's technical_times at most; the stand-in's day
         /// lasts as long as it runs).</summary>
         public int UnionDonations;
@@ -72,6 +74,9 @@ namespace GameServer
         public bool DungeonOpen;
         /// <summary>The union dungeon's tier that the chairman set to open next (0: the first).</summary>
         public int DungeonNextTier;
+        /// <summary>The tier the chairman opened last, and the tiers that the union cleared (its node's boss killed).</summary>
+        public int DungeonTier;
+        public readonly HashSet<int> DungeonCleared = new HashSet<int>();
         /// <summary>The members signed up for the union's operating activity.</summary>
         public readonly List<RoleState> OperationSignUps = new List<RoleState>();
         /// <summary>The chairman's call to arms for the cross-server union war.</summary>

@@ -265,6 +265,47 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AMemberFightsTheOpenDungeonsChamberAndTakesTheClearedTiersFirstClearRewardOnce()
+        {
+            PlayerRun una = Chairman(m_players, "una", "Delvers");
+            RoleState role = m_players.Role("una");
+            string map = Players.Ui + "ui_digongmainwindow(Clone)/m_aMapPanel/small_Root_ts/digongmain_signlittlemodel(Clone)";
+            string underway = Players.Ui + "ui_digongunderwaywindow(Clone)/";
+            MakeDonation(una, 3);
+            OpenTab(una, 3, Activity + "m_uiDetailRoot/activitywindow_wuzi(Clone)/m_uiObjBtn\n");
+            una.Click(Activity + "m_uiListControl/activitywindow_model(Clone)#2/m_uiBoxCollider");
+            una.WaitFor(Activity + "m_uiDetailRoot/activitywindow_wuzi(Clone)/m_uiNameLabel  \"Union dungeon\"\n");
+            una.Click(Activity + "m_uiDetailRoot/activitywindow_wuzi(Clone)/m_uiObjBtn");
+            una.Click(Dungeon + "OpenButton");
+            una.Click(Ask + "m_objRightBtn");
+            // The dungeon open (157 with its nodes), each member is asked to go: its map lists the tier's chamber.
+            una.WaitFor(Ask + "m_UILabelMsgContent  \"The union dungeon is open. Go there now?\"\n");
+            una.Click(Ask + "m_objRightBtn");
+            una.Click(map + "/m_objCollider");
+            una.Click(Players.Ui + "ui_digong_explain(Clone)/m_objGOBtn");
+            una.WaitFor(underway + "m_objExitRoot\n");
+            AdventureBossTests.Kill(una, role, GameSession.UnionDungeonBossSprite);
+            Assert.Contains(36100001, role.Union.DungeonCleared);
+            Assert.False(role.Union.DungeonOpen);
+            una.Click(underway + "m_objExitRoot");
+            una.Click(Ask + "m_objRightBtn");
+            una.WaitFor("MapConfig1001\n");
+            OpenTab(una, 3, Activity + "m_uiDetailRoot/activitywindow_wuzi(Clone)/m_uiObjBtn\n");
+            una.Click(Activity + "m_uiListControl/activitywindow_model(Clone)#2/m_uiBoxCollider");
+            una.WaitFor(Activity + "m_uiDetailRoot/activitywindow_wuzi(Clone)/m_uiNameLabel  \"Union dungeon\"\n");
+            una.Click(Activity + "m_uiDetailRoot/activitywindow_wuzi(Clone)/m_uiObjBtn");
+            int stones = role.Count(51000002);
+            una.Click(Dungeon + "ClearanceReward");
+            una.Click(Players.Ui + "ui_commontooltipitemwindow(Clone)/LeftBtnClick");
+            // Taken (1479 -> 1480), the reward's entry is gone, and the server refuses a second take.
+            una.WaitFor(screen => screen.Contains(Dungeon + "OpenButton\n") && !screen.Contains(Dungeon + "ClearanceReward\n"), "the reward taken");
+            Assert.Equal(stones + 3, role.Count(51000002));
+            Assert.Contains(36100001, role.UnionDungeonFirstRewards);
+            una.Click(Dungeon + "CloseButton");
+            CloseFrame(una);
+        }
+
+        [Fact]
         public void AGoodPutIntoTheTreasuryGivesUnionPointsAndIsListedForTheOthersToTakeOut()
         {
             PlayerRun ann = Chairman(m_players, "ann", "Knights");
