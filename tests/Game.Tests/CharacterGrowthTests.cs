@@ -540,7 +540,7 @@ namespace Game.Tests
             dov.Click(Item + "/clickObj");
             dov.WaitFor(Stars + "/m_aSmallItemPane/m_LabelNumber  \"[c][42fd7a]2[-][/c]/1\"\n");
             dov.Click(Stars + "/m_objDevourBtn");
-            dov.WaitFor(screen => role.Count(Fragment) == 1, "the fragment fed");
+            dov.WaitFor(screen => role.Count(Fragment) == 1 && role.AstrotechDoorExps.ContainsKey(1), "the fragment fed");
             Assert.Equal(1, role.AstrotechDoorExps[1]);
             // The window shows the bag again when opened again (its refresh waits for the stars' model); the second fragment
             // fills the door's first level (eightdoor's exp_levelup 2).
@@ -551,7 +551,7 @@ namespace Game.Tests
             dov.Click(Item + "/clickObj");
             dov.WaitFor(Stars + "/m_aSmallItemPane/m_LabelNumber  \"[c][42fd7a]1[-][/c]/1\"\n");
             dov.Click(Stars + "/m_objDevourBtn");
-            dov.WaitFor(screen => role.Count(Fragment) == 0, "the second fragment fed");
+            dov.WaitFor(screen => role.Count(Fragment) == 0 && role.AstrotechDoors[1] == 1, "the second fragment fed");
             dov.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiCloseBtn");
 
             Assert.Equal(3, listed.Split(Item + "/clickObj\n").Length);
