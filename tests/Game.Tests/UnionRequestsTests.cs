@@ -304,8 +304,13 @@ namespace Game.Tests
             stu.Click(Players.Ui + "ui_neweventnoticewindow(Clone)/m_uiTanleIntermediate/neweventnoticewindow_model(Clone)");
             string asks = stu.WaitFor(Players.Ui + "ui_guildteach_invitewindow(Clone)/m_uiTable/guildteachinvite_listmodel(Clone)/OnClickAcceptBtn\n");
             stu.Click(Players.Ui + "ui_guildteach_invitewindow(Clone)/m_uiTable/guildteachinvite_listmodel(Clone)/OnClickAcceptBtn");
-            stu.WaitFor(Players.Ui + "ui_guildteach_startwindow(Clone)\n");
-            tea.WaitFor(screen => screen.Contains(Players.Ui + "ui_guildteach_startwindow(Clone)\n") && !screen.Contains(Teachers), "the teaching");
+            // The teaching lasts teach_length (30 s): the two screens are shown in turn, so neither is read after its end.
+            bool stuTeaches = false;
+            tea.WaitFor(screen =>
+            {
+                stuTeaches = stuTeaches || stu.Show().Contains(Players.Ui + "ui_guildteach_startwindow(Clone)\n");
+                return stuTeaches && screen.Contains(Players.Ui + "ui_guildteach_startwindow(Clone)\n") && !screen.Contains(Teachers);
+            }, "the teaching");
 
             // The one member lower by unionconfig's teach_leveldis is offered teaching: the role's own row is not.
             Assert.Equal(2, list.Split(Row + "/m_uiObjGiveEnergy\n").Length);
