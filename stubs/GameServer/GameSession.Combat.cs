@@ -1,5 +1,5 @@
-// Stand-in of the game's servers: combat. A few monsters of the monster table stand in map 1001 near the entry
-// (BMonsterEnterMsg28), each role with its own; a skill cast at one (CUseSkillMsg29) takes its hit points
+// Stand-in of the game's servers: combat. A few monsters of the monster table stand in map 1001 near the entry, and in the
+// cross-server union war's world (BMonsterEnterMsg28), each role with its own; a skill cast at one (CUseSkillMsg29) takes its hit points
 // (SDamageMsg40, its hit points by BPropUpdateMsg33) and, at none left, kills it (BDieMsg36) and gives the role its
 // experience (BRoleLevelExpUpMsg183); a monster still standing hits back every second, and a role at no hit points
 // dies too; its revival (CRoleReliveMsg39) brings it back where it stands with its hit points (BSpriteReliveMsg38).
@@ -26,9 +26,15 @@ namespace GameServer
         /// <summary>How far (in the server's units) a cast around the role reaches.</summary>
         public const int MonsterReach = 8;
 
+        /// <summary>Whether the monsters stand in the map: map 1001, and the cross-server union war's world.</summary>
+        static bool IsMonsterMap(int mapId)
+        {
+            return mapId == MonsterMap || mapId == TowerWarMap;
+        }
+
         void ShowMonsters()
         {
-            if (Role.MapId != MonsterMap)
+            if (!IsMonsterMap(Role.MapId))
             {
                 return;
             }
@@ -61,7 +67,7 @@ namespace GameServer
         /// </summary>
         void HitTarget(CUseSkillMsg29 msg)
         {
-            if (Role == null || Role.Hp <= 0 || Role.MapId != MonsterMap)
+            if (Role == null || Role.Hp <= 0 || !IsMonsterMap(Role.MapId))
             {
                 return;
             }
@@ -103,7 +109,7 @@ namespace GameServer
             lock (m_foeLock)
             {
                 int foe = m_nFoe;
-                if (Role == null || Role.Session != this || Role.Hp <= 0 || Role.MapId != MonsterMap || Role.MonsterHp(foe, MonsterMaxHp) <= 0)
+                if (Role == null || Role.Session != this || Role.Hp <= 0 || !IsMonsterMap(Role.MapId) || Role.MonsterHp(foe, MonsterMaxHp) <= 0)
                 {
                     m_foeTimer.Dispose();
                     m_foeTimer = null;

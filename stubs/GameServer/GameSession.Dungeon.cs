@@ -112,7 +112,7 @@ namespace GameServer
                 return;
             }
             var ret = new SQuitInstanceResultMsg425();
-            if (QuitArena() || QuitCrossBattle() || QuitUnionInstance())
+            if (QuitArena() || QuitCrossBattle() || QuitUnionInstance() || QuitUnionWar())
             {
                 ret.result = true;
                 Send(425, ret);

@@ -118,6 +118,19 @@ namespace GameServer
             ret.battleUnionName = "";
             ret.content = Role.Union.CallToArms;
             ret.leaderUnionName = "";
+            lock (m_server.SocialLock)
+            {
+                // A union paired in the open round fights it in the cross-server war's world too (Fighting).
+                UnionWar.Battle battle = m_server.UnionWar.BattleOf(Role.Union);
+                if (battle != null)
+                {
+                    UnionState enemy = battle.Sides[1 - battle.SideOf(Role.Union)];
+                    ret.currState = TowerFighting;
+                    ret.battleUnionId = enemy.Id;
+                    ret.battleUnionName = enemy.Name;
+                    ret.leaderUnionName = enemy.Members[0].Info.roleName;
+                }
+            }
             Send(2249, ret);
         }
 
@@ -165,6 +178,10 @@ namespace GameServer
         public const int UnionWarMap = 3012;
         /// <summary>The battle's stage while it is fought (E_UnionWarBattleStage.Battle).</summary>
         const int WarBattleStage = 3;
+        /// <summary>The cross-server war's world (world's row of type 22, E_World_NewUnionWar), where the monsters of combat stand
+        /// too; the cross-server window's state of a union fighting (E_NewUnionWarDisplayState.Fighting).</summary>
+        public const int TowerWarMap = 3022;
+        const int TowerFighting = 14;
         /// <summary>How long a leader's skill cools down (s).</summary>
         const int LeaderSkillCd = 60;
         /// <summary>The leader's skill buttons' kinds (E_UnionWarLeaderSkillType AttackAdd, AddBlood, CallGather) to the skills'
@@ -261,6 +278,30 @@ namespace GameServer
                 }
             }
             Transfer(UnionWarMap);
+        }
+
+        /// <summary>A member of a union in the open round enters the cross-server war's world from that window (2250).</summary>
+        void OnEnterTowerWar(CPlayerEnterUnionBattleTowerMsg2250 msg)
+        {
+            lock (m_server.SocialLock)
+            {
+                if (Role == null || m_server.UnionWar.BattleOf(Role.Union) == null)
+                {
+                    return;
+                }
+            }
+            Transfer(TowerWarMap);
+        }
+
+        /// <summary>The war's exit (as an instance is quit): from either war's world back to the world's entry.</summary>
+        bool QuitUnionWar()
+        {
+            if (Role == null || Role.MapId != UnionWarMap && Role.MapId != TowerWarMap)
+            {
+                return false;
+            }
+            Transfer(m_server.FirstMapId);
+            return true;
         }
 
         /// <summary>In the war's world, a member that entered its union's battle finds it (1312, 1311), and all in it see how many

@@ -48,6 +48,7 @@ namespace Game.Tests
         {
             PlayerRun kay = UnionFundsTests.Chairman(m_players, "kay", "Falcons");
             PlayerRun lou = UnionFundsTests.Chairman(m_players, "lou", "Wolves");
+            int joins = m_players.Role("kay").UnionWarJoins;
             // The console's "open unionwar": the round opens now, as at its hour, and calls the paired unions' members.
             OpenRound("kay");
             string battle = Enter(kay);
@@ -70,8 +71,39 @@ namespace Game.Tests
             Assert.Equal(GameSession.UnionWarMap, map);
             Assert.Contains(War + "m_uiOpenTime  \"The battle is open: enter it now.\"\n", window);
             Assert.Contains(Other + "m_uiListControl/checkotherwindow_model(Clone)/m_uiLabelName  \"" + m_players.Role("kay").Info.roleName + "\"\n", other);
-            Assert.Equal(1, m_players.Role("kay").UnionWarJoins);
+            Assert.Equal(joins + 1, m_players.Role("kay").UnionWarJoins);
             Assert.Equal(0, m_players.Role("lou").UnionWarJoins);
+        }
+        [Fact]
+        public void DeadInTheCrossServerWarsWorldTheRoleComesBackAfterTheDeathWindowsCount()
+        {
+            const string Towers = Players.Ui + "ui_unionbattlefieldbattlewindow2(Clone)/";
+            const string Dead = Players.Ui + "ui_unionbattlefieldresurrectionwindow(Clone)/";
+            PlayerRun kay = UnionFundsTests.Chairman(m_players, "kay", "Falcons");
+            UnionFundsTests.Chairman(m_players, "lou", "Wolves");
+            OpenRound("kay");
+            // The call is answered, and the battle's exit leaves it for town (424).
+            Enter(kay);
+            kay.Click(Players.Ui + "ui_unionleabebutton(Clone)/m_objExitRoot");
+            kay.Click(Ask + "m_objRightBtn");
+            kay.WaitFor(screen => !screen.Contains(Fight), "the battle left");
+            // The cross-server war's window shows the pairing too; its enter (once it has the war's info) takes the role
+            // into that war's world (2250), of type 22, where the wolves stand.
+            Players.OpenFunction(kay, 79000333, Towers + "m_uiEnemyUnionName  \"Wolves\"\n");
+            kay.Click(Towers + "m_objEnterBattle");
+            kay.WaitFor(Ask + "m_UILabelMsgContent  \"The battle is crowded: switch to the fastest graphics for it?\"\n");
+            kay.Click(Ask + "m_objLeftBtn");
+            kay.WaitFor(screen => m_players.Role("kay").MapId == GameSession.TowerWarMap && screen.Contains("\nsprite600001\n"), "the war's world");
+            kay.ClickUntil(Players.Ui + "ui_mainwindow(Clone)/ChangeAim",
+                Players.Ui + "ui_mainwindow(Clone)/m_objAimInfoFatherInNewUnionWar/mainwindow_smallmonster_model(Clone)/m_aAimLabelName  \"Field Wolf\"\n");
+            kay.Type("click " + Players.Ui + "ui_mainskillwindow(Clone)/Skill1/aBtn\nframes 300\n");
+            // The wolf hit back until the role died: the war's death window names it and counts down to its relive (39).
+            string dead = kay.WaitFor(Dead + "m_uiKillerName  \"You were defeated by Field Wolf.\"\n");
+            kay.WaitFor(screen => !screen.Contains(Dead) && m_players.Role("kay").Hp == RoleState.RoleMaxHp, "the role back");
+            m_players.Server.Open("unionwar");
+
+            Assert.Contains(Dead + "m_uiLeftTimeLable  \"Back in the battle in ", dead);
+            Assert.Equal(GameSession.TowerWarMap, m_players.Role("kay").MapId);
         }
     }
 }
