@@ -198,6 +198,8 @@ namespace Player
             { "UiConfessionDesigner.m_uiArrThemeType", 1 },
             // The pet battle tab's teammates, a panel a place of the team past its leader (CPetBattleInfo.arrPetBattleParam: four).
             { "UiPetSetUpBattleDesigner.m_uiPetTeammate", 4 },
+            // The soul feather window's ring of slots, one a slot of the feather (CSoulFeatherInfo.ltParts: back_decoration_hy_sz's one).
+            { "UiWingHunYuPartDesigner.m_ltPartItems", 1 },
             // Another role's card shows the pets of its battle team, a panel a place of the team (its leader and four more).
             { "UiPersonalInfoDesigner.m_arrPetModelPanel", 5 },
             // The pet formation's eyes, five places a formation (UiPetFormationDesigner.InitPetModel, pet_formation's blocks).

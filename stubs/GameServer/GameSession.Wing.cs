@@ -1,5 +1,6 @@
 // Stand-in of the game's servers: the wing window's use button (a wing the role opened is worn, the worn one taken off)
-// and its soul feathers.
+// and its soul feathers (back_decoration_hy): their list, slot levels and activation.
+using System.Collections.Generic;
 using message;
 
 namespace GameServer
@@ -25,12 +26,102 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The role's soul feathers, asked with the wing list as the wing window opens (2645 -> 2646): none, as the soul
-        /// feathers' table (back_decoration_hy) has no rows and nothing gives one.
+        /// The role's soul feathers, asked with the wing list as the wing window opens (2645 -> 2646): each row of the soul
+        /// feathers' table (back_decoration_hy) with the role's state of it.
         /// </summary>
         void OnWingSoulFeathers(CWingSoulFeather2645 msg)
         {
-            Send(2646, new SWingSoulFeather2646());
+            var ret = new SWingSoulFeather2646();
+            foreach (Dictionary<string, string> row in Tables.Rows("back_decoration_hy"))
+            {
+                ret.wingSoulFeather.Add(SoulFeather(Tables.Int(row, "id")));
+            }
+            Send(2646, ret);
+        }
+
+        /// <summary>
+        /// The role's soul feather of the id, made on its first ask: not active, its slots at level 0 and its strengthening
+        /// at the first row of back_decoration_hy_zh. The slot and strengthening tables name no soul feather, so each
+        /// feather has every slot row (back_decoration_hy_sz) and the strengthening rows in their order. Null for an id
+        /// that back_decoration_hy has not.
+        /// </summary>
+        WingSoulFeather SoulFeather(int id)
+        {
+            WingSoulFeather feather;
+            if (!Role.SoulFeathers.TryGetValue(id, out feather) && Tables.Row("back_decoration_hy", id) != null)
+            {
+                feather = new WingSoulFeather();
+                feather.soulFeatherId = id;
+                feather.soulFeatherStrengthenId = Tables.Int(Tables.Rows("back_decoration_hy_zh")[0], "id");
+                foreach (Dictionary<string, string> row in Tables.Rows("back_decoration_hy_sz"))
+                {
+                    var slot = new SoulFeatherSlot();
+                    slot.soulFeatherId = id;
+                    slot.soulFeatherSlotId = Tables.Int(row, "id");
+                    feather.soulFeatherSlot.Add(slot);
+                }
+                Role.SoulFeathers.Add(id, feather);
+            }
+            return feather;
+        }
+
+        /// <summary>The part of a slot's cell for a level ("level;…|level;…"), or "".</summary>
+        static string SlotLevelPart(Dictionary<string, string> row, string column, int level)
+        {
+            foreach (string part in Cell(row, column).Split('|'))
+            {
+                string[] levelAndRest = part.Split(';');
+                if (levelAndRest.Length == 2 && levelAndRest[0] == level.ToString())
+                {
+                    return levelAndRest[1];
+                }
+            }
+            return "";
+        }
+
+        /// <summary>
+        /// A soul feather's slot raised a level (2647 -> 121, 2648): below its max_level, with the wing that the slot's
+        /// godcast_require names for that level at its level (a wing not opened is at 0), for the items of its
+        /// fortified_consume. Else refused: nothing answers.
+        /// </summary>
+        void OnSoulFeatherSlotLevel(CSoulFeatherSlotLevel2647 msg)
+        {
+            WingSoulFeather feather = SoulFeather(msg.soulFeatherId);
+            SoulFeatherSlot slot = feather != null ? feather.soulFeatherSlot.Find(s => s.soulFeatherSlotId == msg.soulFeatherSlotId) : null;
+            Dictionary<string, string> row = Tables.Row("back_decoration_hy_sz", msg.soulFeatherSlotId);
+            if (slot == null || row == null || slot.level >= Tables.Int(row, "max_level"))
+            {
+                return;
+            }
+            string[] wingAndLevel = SlotLevelPart(row, "godcast_require", slot.level + 1).Split(':');
+            int wingLevel;
+            Role.Wings.TryGetValue(wingAndLevel.Length == 2 ? int.Parse(wingAndLevel[0]) : 0, out wingLevel);
+            if (wingAndLevel.Length != 2 || wingLevel < int.Parse(wingAndLevel[1]) || !TakeItems(Tables.Costs(SlotLevelPart(row, "fortified_consume", slot.level + 1))))
+            {
+                return;
+            }
+            slot.level++;
+            var ret = new SSoulFeatherSlotLevel2648();
+            ret.soulFeatherSlot = slot;
+            Send(2648, ret);
+        }
+
+        /// <summary>
+        /// A soul feather activated (2649 -> 2650) once each of its slots is at its max_level; else refused: nothing answers.
+        /// </summary>
+        void OnSoulFeatherActivate(CSoulFeatherSlotActivate2649 msg)
+        {
+            WingSoulFeather feather = SoulFeather(msg.soulFeatherId);
+            if (feather == null || feather.activateState
+                || !feather.soulFeatherSlot.TrueForAll(s => s.level >= Tables.Int(Tables.Row("back_decoration_hy_sz", s.soulFeatherSlotId), "max_level")))
+            {
+                return;
+            }
+            feather.activateState = true;
+            var ret = new SSoulFeatherSlotActivate2650();
+            ret.soulFeatherId = msg.soulFeatherId;
+            ret.activateState = true;
+            Send(2650, ret);
         }
     }
 }

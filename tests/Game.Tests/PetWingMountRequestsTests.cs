@@ -47,6 +47,31 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ASoulFeathersSlotIsRaisedToItsLastLevelAndTheFeatherActivated()
+        {
+            const string Feather = Wings + "/m_aFunctionPanel/m_trsPanelRoot/beishimainwindow_rightallqh(Clone)";
+            const string Slot = Wings + "/m_aFunctionPanel/m_trsPanelRoot/beishimainwindow_rightsz(Clone)";
+            const string Ring = "ui_beishi_hunyuwindow(Clone)/m_ltPartItems0";
+            PlayerRun wren = m_players.InWorld("wren");
+
+            // The soul feathers' tab shows the role's (2645 -> 2646): back_decoration_hy's feather, not active, its one slot
+            // (back_decoration_hy_sz: the Feather wings) at level 0.
+            Players.OpenFunction(wren, 79000138, Wings + "/m_aWingType/m_toggleHunYu\n");
+            wren.Click(Wings + "/m_aWingType/m_toggleHunYu");
+            wren.WaitFor(Feather + "/m_uiTip  \"Raise each slot of Soul feather to its last level to activate it.\"\n");
+            wren.Click(Ring + "/m_rootClick");
+            wren.WaitFor(Slot + "/m_uiCostLabel  \"[c][42fd7a]5[-][/c]/1\"\n");
+            // The slot raised to its max_level (2647 -> 121, 2648) turns the page back to the feather, which is activated
+            // (2649 -> 2650).
+            wren.Click(Slot + "/m_btnStrength");
+            wren.WaitFor(Ring + "/m_objMaxLine\n");
+            wren.Click(Feather + "/m_btnActive");
+            wren.WaitFor(Feather + "/m_uiLevelLabel  \"Soul feather: level 0\"\n");
+            Assert.True(m_players.Role("wren").SoulFeathers[76000001].activateState);
+            Assert.Equal(4, m_players.Role("wren").Count(51000002));
+        }
+
+        [Fact]
         public void AFashionsSchemeIsDyedInTheColoursChosenAndThenWorn()
         {
             const string Dye = Fashion + "/m_objDetailRoot/surfacemainwindow2_ransemodel(Clone)/";

@@ -1919,7 +1919,8 @@ namespace RENLABEX.Ui
                 SoulFeather,//魂羽
                 SoulFeatherPart,//魂羽部位
                 none = 7,
-                soulfeatherpartselect = 8,
+                // The function panel's name of the slot page (its soul feather part select panel).
+                soulfeatherpartselect = SoulFeatherPart,
             }
             /// <summary>
             /// 翅膀功能状态
