@@ -7,6 +7,8 @@ namespace GameServer
     {
         /// <summary>How often the role joined each activity today, by activity id.</summary>
         public readonly Dictionary<int, int> ActivityCounts = new Dictionary<int, int>();
+        /// <summary>The joins left on the day before that the role can still buy back, by activity id.</summary>
+        public readonly Dictionary<int, int> Recovery = new Dictionary<int, int>();
         /// <summary>The day (yyyymmdd) and the day's experience rewards taken then (their places in date_vitality).</summary>
         public int DayRewardsOn;
         public readonly List<int> DayRewardsTaken = new List<int>();
@@ -14,6 +16,8 @@ namespace GameServer
         public readonly List<string> GiftCodesUsed = new List<string>();
         /// <summary>The day (yyyymmdd) the role took the invite tab's daily box.</summary>
         public int InviteBoxOn;
+        /// <summary>The day (yyyymmdd) the role took the god amulet's box.</summary>
+        public int GodAmuletBoxOn;
         /// <summary>The role whose invite code the role entered (0: none), the roles that entered the role's code, and the
         /// invitation tasks (invite rows) whose reward it took.</summary>
         public int InvitedBy;
