@@ -143,10 +143,14 @@ namespace Player
                 // The select wheel's choice of rewards: five a line.
                 Field<RENLABEXListControl>(prefab.GetComponentInChildren<UiSelfSelectWheelSelectPanel>(true), "m_ListControl").m_nCellHorizonCount = 5;
             }
-            else if (script is UiMountUpgrateDesigner)
+            else if (script is UiMountUpgrateDesigner || script is UiMountSpiritAnimalDesigner)
             {
-                // The grade-up panel's effect object carries the panel that loads its effect.
+                // The grade-up panel's effect object (the mount's, the spirit beast's) carries the panel that loads its effect.
                 foreach (UiMountOrdersPanel panel in prefab.GetComponentsInChildren<UiMountOrdersPanel>(true))
+                {
+                    Field<GameObject>(panel, "theEffertGameObject").AddComponent<UiEffectLoadPanel>();
+                }
+                foreach (UiMountSpiritOrderPanel panel in prefab.GetComponentsInChildren<UiMountSpiritOrderPanel>(true))
                 {
                     Field<GameObject>(panel, "theEffertGameObject").AddComponent<UiEffectLoadPanel>();
                 }

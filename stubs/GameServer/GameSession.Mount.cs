@@ -1,5 +1,5 @@
-// Stand-in of the game's servers: the role's mount: its state, riding it (seen by the others in the map) and levelling
-// it up with the items its level costs.
+// Stand-in of the game's servers: the role's mount: its state, riding it (seen by the others in the map), levelling
+// it up and raising its spirit beast with the items their levels cost.
 using System.Collections.Generic;
 using message;
 
@@ -23,6 +23,9 @@ namespace GameServer
             ret.levelVaue = Role.MountExp;
             ret.currMountId = CurrentMount();
             ret.isOnMount = Role.Riding;
+            ret.spriteLevelId = Role.MountSpiritLevel;
+            ret.spriteLevelVaue = Role.MountSpiritExp;
+            ret.spriteGradeId = Role.MountSpiritGrade;
             foreach (Dictionary<string, string> row in Tables.Rows("mountbase"))
             {
                 var mount = new MountInfo();
@@ -66,6 +69,19 @@ namespace GameServer
             ret.currlevelExp = Role.MountExp;
             ret.currGradeId = Role.MountGrade;
             Send(532, ret);
+        }
+
+        /// <summary>
+        /// The spirit beast's rise: as the mount's level-up, with the items of its mountbase_spiritlevel row (1758).
+        /// </summary>
+        void OnUpgradeMountSpirit(CUpgradeSpriteMountLevelMsg1757 msg)
+        {
+            var ret = new SUpgradeSpriteMountResultMsg1758();
+            ret.result = Rise("mountbase_spiritlevel", ref Role.MountSpiritLevel, ref Role.MountSpiritExp);
+            ret.currStarId = Role.MountSpiritLevel;
+            ret.currlevelExp = Role.MountSpiritExp;
+            ret.currGradeId = Role.MountSpiritGrade;
+            Send(1758, ret);
         }
     }
 }

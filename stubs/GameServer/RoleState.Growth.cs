@@ -27,6 +27,10 @@ namespace GameServer
         public int MountLevel = 1;
         public int MountExp;
         public bool Riding;
+        /// <summary>The mount's spirit beast: its grade, its level (a mountbase_spiritlevel id) and the experience in it.</summary>
+        public int MountSpiritGrade = 1;
+        public int MountSpiritLevel = 1;
+        public int MountSpiritExp;
         /// <summary>The role's pet (the first row of the pet table, given to every role): its level and experience.</summary>
         public int PetLevel = 1;
         public int PetExp;

@@ -496,6 +496,26 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void MountSpiritRisesForItsStonesAndTooFewGiveTheNotice()
+        {
+            const string Spirit = Players.Ui + "ui_mounts_animalwindow(Clone)";
+            PlayerRun sven = m_players.InWorld("sven");
+
+            Players.OpenFunction(sven, 79000060, Players.Ui + "ui_mounts_mainwindow(Clone)/m_aUiMount/m_uiLabelName");
+            // The frame's fifth tab: the spirit beast's grade and its level's experience (mountbase_spiritlevel).
+            sven.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)#5/m_uiToggle");
+            string spirit = sven.WaitFor(Spirit + "/m_uiLabelProgressBar  \"0/20\"\n");
+            Assert.Contains(Spirit + "/m_uiMountSpiritGadeLabel  \"First spirit grade\"\n", spirit);
+            // The rise takes its level's three strengthening stones (1757 -> 121, 1758); the next one lacks them.
+            sven.Click(Spirit + "/m_uiBtnActiveSpirit");
+            sven.WaitFor(Spirit + "/m_uiLabelProgressBar  \"10/20\"\n");
+            sven.ClickUntil(Spirit + "/m_uiBtnActiveSpirit", Notice("Not enough materials."));
+            RoleState role = m_players.Role("sven");
+            Assert.Equal(10, role.MountSpiritExp);
+            Assert.Equal(2, role.Count(RoleState.StrengthenStone));
+        }
+
+        [Fact]
         public void AstrotechRisesForItsItemsAndTooFewGiveTheNotice()
         {
             const string Stars = Players.Ui + "ui_bagua_mainwindow(Clone)";
