@@ -1,6 +1,8 @@
 // Stand-in of the game's servers: the wing window's use button (a wing the role opened is worn, the worn one taken off)
-// and its soul feathers (back_decoration_hy): their list, slot levels and activation.
+// and its soul feathers (back_decoration_hy): their list, slot levels, activation,
+// strengthening and waking.
 using System.Collections.Generic;
+using System.Linq;
 using message;
 
 namespace GameServer
@@ -122,6 +124,57 @@ namespace GameServer
             ret.soulFeatherId = msg.soulFeatherId;
             ret.activateState = true;
             Send(2650, ret);
+        }
+
+        /// <summary>
+        /// An active soul feather strengthened (2651 -> 121, 2652): its strengthening row's fortified_consume leaves the bag
+        /// and its count is the experience gained; at the row's hz_upperlimit the feather goes on to the row of the next
+        /// hz_level with the rest. A feather not active, at its last row (no fortified_consume) or without the items is
+        /// refused: nothing answers.
+        /// </summary>
+        void OnSoulFeatherStrengthen(CSoulFeatherStrengthen2651 msg)
+        {
+            WingSoulFeather feather = SoulFeather(msg.soulFeatherId);
+            Dictionary<string, string> row = feather != null ? Tables.Row("back_decoration_hy_zh", feather.soulFeatherStrengthenId) : null;
+            List<int[]> costs = row != null ? Tables.Costs(Cell(row, "fortified_consume")) : null;
+            if (costs == null || costs.Count == 0 || !feather.activateState || !TakeItems(costs))
+            {
+                return;
+            }
+            feather.strengthenExpValue += costs.Sum(c => c[1]);
+            Dictionary<string, string> next = Tables.Rows("back_decoration_hy_zh").Find(r => Tables.Int(r, "hz_level") == Tables.Int(row, "hz_level") + 1);
+            if (next != null && feather.strengthenExpValue >= Tables.Int(row, "hz_upperlimit"))
+            {
+                feather.strengthenExpValue -= Tables.Int(row, "hz_upperlimit");
+                feather.soulFeatherStrengthenId = Tables.Int(next, "id");
+            }
+            var ret = new SSoulFeatherStrengthen2652();
+            ret.soulFeatherId = msg.soulFeatherId;
+            ret.soulFeatherStrengthenId = feather.soulFeatherStrengthenId;
+            ret.strengthenExpValue = feather.strengthenExpValue;
+            Send(2652, ret);
+        }
+
+        /// <summary>
+        /// An active soul feather woken (2653 -> 121, 2654): a waking of its hy_jx not yet woken, once its strengthening
+        /// reached the waking's hz_level_condition, for the items of its consume_materials. Else refused: nothing answers.
+        /// </summary>
+        void OnSoulFeatherWake(CSoulFeatherWake2653 msg)
+        {
+            WingSoulFeather feather = SoulFeather(msg.soulFeatherId);
+            Dictionary<string, string> row = Tables.Row("back_decoration_hy_jx", msg.soulFeatherWake);
+            if (feather == null || row == null || !feather.activateState || feather.soulFeatherWake.Contains(msg.soulFeatherWake)
+                || !Cell(Tables.Row("back_decoration_hy", msg.soulFeatherId), "hy_jx").Split(',', ':').Contains(msg.soulFeatherWake.ToString())
+                || Tables.Int(Tables.Row("back_decoration_hy_zh", feather.soulFeatherStrengthenId), "hz_level") < Tables.Int(row, "hz_level_condition")
+                || !TakeItems(Tables.Costs(Cell(row, "consume_materials"))))
+            {
+                return;
+            }
+            feather.soulFeatherWake.Add(msg.soulFeatherWake);
+            var ret = new SSoulFeatherWake2654();
+            ret.soulFeatherId = msg.soulFeatherId;
+            ret.soulFeatherWake = msg.soulFeatherWake;
+            Send(2654, ret);
         }
     }
 }

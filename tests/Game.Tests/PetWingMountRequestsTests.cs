@@ -47,7 +47,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ASoulFeathersSlotIsRaisedToItsLastLevelAndTheFeatherActivated()
+        public void ASoulFeathersSlotIsRaisedToItsLastLevelAndTheFeatherActivatedStrengthenedAndWoken()
         {
             const string Feather = Wings + "/m_aFunctionPanel/m_trsPanelRoot/beishimainwindow_rightallqh(Clone)";
             const string Slot = Wings + "/m_aFunctionPanel/m_trsPanelRoot/beishimainwindow_rightsz(Clone)";
@@ -68,7 +68,17 @@ namespace Game.Tests
             wren.Click(Feather + "/m_btnActive");
             wren.WaitFor(Feather + "/m_uiLevelLabel  \"Soul feather: level 0\"\n");
             Assert.True(m_players.Role("wren").SoulFeathers[76000001].activateState);
-            Assert.Equal(4, m_players.Role("wren").Count(51000002));
+            // Strengthened (2651 -> 121, 2652): a stone a point of experience, the second fills hz_upperlimit 2 (level 1).
+            wren.Click(Feather + "/m_btnZhuHun");
+            wren.WaitFor(Feather + "/m_uiExpLabel  \"1/2\"\n");
+            wren.Click(Feather + "/m_btnZhuHun");
+            wren.WaitFor(Feather + "/m_uiLevelLabel  \"Soul feather: level 1\"\n");
+            // Level 1 is the waking's hz_level_condition: woken for a stone (2653 -> 121, 2654).
+            wren.Click(Feather + "/m_toggleJueXing");
+            wren.Click(Feather + "/m_btnActiveJX");
+            wren.WaitFor(Feather + "/m_tablePropJX/beishimainwindow_rightallqh_state2prepertymodel2(Clone)/m_uiLabelDes  \"Woken: Attack +10%\"\n");
+            Assert.Equal(new[] { 76000201 }, m_players.Role("wren").SoulFeathers[76000001].soulFeatherWake);
+            Assert.Equal(1, m_players.Role("wren").Count(51000002));
         }
 
         [Fact]
