@@ -1,6 +1,6 @@
 // Stand-in of the game's servers: the wing window's use button (a wing the role opened is worn, the worn one taken off)
 // and its soul feathers (back_decoration_hy): their list, slot levels, activation,
-// strengthening and waking.
+// strengthening and waking; and the polyspirits (back_decoration_circle).
 using System.Collections.Generic;
 using System.Linq;
 using message;
@@ -175,6 +175,54 @@ namespace GameServer
             ret.soulFeatherId = msg.soulFeatherId;
             ret.soulFeatherWake = msg.soulFeatherWake;
             Send(2654, ret);
+        }
+
+        /// <summary>The level row of a polyspirit: the role's, else the first of its group (back_decoration_strengthen's row of
+        /// that fortified_group_id with no last_circle).</summary>
+        Dictionary<string, string> PolyspiritLevel(int psId)
+        {
+            int levelId;
+            return Role.Polyspirits.TryGetValue(psId, out levelId) ? Tables.Row("back_decoration_strengthen", levelId)
+                : Tables.Rows("back_decoration_strengthen").Find(r => Tables.Int(r, "fortified_group_id") == psId && Tables.Int(r, "last_circle") == 0);
+        }
+
+        /// <summary>The polyspirits, sent as the role enters the world (2201): each row of back_decoration_circle at the role's level row.</summary>
+        void EnteredPolyspirit()
+        {
+            var ret = new SSendPolyspiritInfoMsg2201();
+            foreach (Dictionary<string, string> row in Tables.Rows("back_decoration_circle"))
+            {
+                Dictionary<string, string> level = PolyspiritLevel(Tables.Int(row, "id"));
+                if (level != null)
+                {
+                    ret.info.Add(new PolyspiritInfo { id = Tables.Int(level, "id"), psId = Tables.Int(row, "id"), lv = Tables.Int(level, "fortified_lv") });
+                }
+            }
+            Send(2201, ret);
+        }
+
+        /// <summary>
+        /// A polyspirit raised to its next_circle (2202 -> 121, 2203), for a role of its circle_level, with the wings of the
+        /// level's fortified_strengthen at their levels ("wing:level,…"), for the items of its fortified_consume. Else
+        /// refused: nothing answers.
+        /// </summary>
+        void OnPolyspirit(CReqPolyspiritMsg2202 msg)
+        {
+            Dictionary<string, string> circle = Tables.Row("back_decoration_circle", msg.psId);
+            Dictionary<string, string> level = circle != null ? PolyspiritLevel(msg.psId) : null;
+            if (level == null || Tables.Row("back_decoration_strengthen", Tables.Int(level, "next_circle")) == null
+                || Role.Info.level < Tables.Int(circle, "circle_level")
+                || !Tables.Costs(Cell(level, "fortified_strengthen")).TrueForAll(w => { int lv; Role.Wings.TryGetValue(w[0], out lv); return lv >= w[1]; })
+                || !TakeItems(Tables.Costs(Cell(level, "fortified_consume"))))
+            {
+                return;
+            }
+            Role.Polyspirits[msg.psId] = Tables.Int(level, "next_circle");
+            var ret = new SPolyspiritResultMsg2203();
+            ret.id = Role.Polyspirits[msg.psId];
+            ret.result = true;
+            ret.psId = msg.psId;
+            Send(2203, ret);
         }
     }
 }

@@ -82,6 +82,22 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void APolyspiritIsActivatedForItsStone()
+        {
+            const string Spirit = Wings + "/m_aFunctionPanel/m_trsPanelRoot/beishimainwindow_rightrightgather(Clone)";
+            PlayerRun yves = m_players.InWorld("yves");
+
+            // The polyspirits came as the role entered (2201): back_decoration_circle's one, at its first level row.
+            Players.OpenFunction(yves, 79000138, Wings + "/m_aWingType/m_togglePolyspirit\n");
+            yves.Click(Wings + "/m_aWingType/m_togglePolyspirit");
+            yves.WaitFor(Spirit + "/m_tableQianghuaLevel  \"Gathered spirit 0/1\"\n");
+            // Activated for its stone (2202 -> 121, 2203): its next_circle, the last level.
+            yves.Click(Spirit + "/m_objQianghua");
+            yves.WaitFor(Spirit + "/m_tableQianghuaLevel  \"Gathered spirit 1/1\"\n");
+            Assert.Equal(77000102, m_players.Role("yves").Polyspirits[77000001]);
+        }
+
+        [Fact]
         public void AFashionsSchemeIsDyedInTheColoursChosenAndThenWorn()
         {
             const string Dye = Fashion + "/m_objDetailRoot/surfacemainwindow2_ransemodel(Clone)/";
