@@ -166,6 +166,15 @@ namespace Player
                     SetField(holes[i], "m_nHoleId", 15030001 + i);
                 }
             }
+            else if (script is UiMountSpiritStoneDesigner)
+            {
+                // The spirit stones' places: each panel names its place (spirit_stone_hole id), 1 on in order.
+                UiMountSpiritStoneHolePanel[] holes = Field<UiMountSpiritStoneHolePanel[]>(prefab.GetComponentInChildren<UiMountSpiritStoneDashboardPanel>(true), "m_arrHoles");
+                for (int i = 0; i < holes.Length; i++)
+                {
+                    SetField(holes[i], "m_nHoleId", 1 + i);
+                }
+            }
             else if (script is UiMountsRefitComponentWindowDesigner)
             {
                 // The refit's material slot ("Material0"), one for each item of a part's para1 (one item here): its

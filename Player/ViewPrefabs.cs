@@ -208,6 +208,8 @@ namespace Player
             { "UiJigsawItem.m_aFragments", 2 },
             // The mount refit's places, a panel a row of mountbase_hole (two).
             { "UiMountRefitDashboardPanel.m_arrHoles", 2 },
+            // The spirit stones' places, a panel a row of spirit_stone_hole (one).
+            { "UiMountSpiritStoneDashboardPanel.m_arrHoles", 1 },
             // The smash-eggs window's eggs, one a place of the server's six (UiSmashEggsDesigner.ShowEggs).
             { "UiSmashEggsDesigner.m_arrEggs", 6 },
             // The mount combine's two materials (UiMountCombineDesigner indexes 0 and 1).

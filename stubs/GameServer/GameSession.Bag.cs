@@ -40,6 +40,11 @@ namespace GameServer
             {
                 (equip.postion > 0 ? worn.equipItemInfos : bags.bagItemInfos[1].equipItemInfos).Add(equip);
             }
+            var stones = new BagItemDataInfo();
+            stones.bagType = SpiritStoneBag;
+            stones.bagSize = RoleState.BagSize;
+            stones.spiritStoneEquip.AddRange(Role.SpiritStones);
+            bags.bagItemInfos.Add(stones);
             Send(112, bags);
             Send(141, worn);
             var levels = new SSendEquipPosLevelMsg729();
@@ -197,7 +202,7 @@ namespace GameServer
         /// <summary>
         /// The console's gift: count of the itembase item where the role keeps its kind: mount parts (type 20), the tablets of an
         /// eight-diagram brand whose item it is, antiques (an antiquebase row), equipment (an equipbase row: made as the forge
-        /// makes it), or the bag's goods. False for an item that itembase lacks.
+        /// makes it), spirit stones (a spirit_stone row), or the bag's goods. False for an item that itembase lacks.
         /// </summary>
         public bool Give(int itemId, int count)
         {
@@ -209,7 +214,8 @@ namespace GameServer
             Dictionary<string, string> brand = Tables.Rows("eightdiagram_brand").Find(row => Tables.Int(row, "eight_diagram_brand_base_item") == itemId);
             bool antique = Tables.Row("antiquebase", itemId) != null;
             bool equip = Tables.Row("equipbase", itemId) != null;
-            if (brand == null && !antique && !equip && Tables.Int(item, "type") != MountPartItem)
+            bool stone = Tables.Row("spirit_stone", itemId) != null;
+            if (brand == null && !antique && !equip && !stone && Tables.Int(item, "type") != MountPartItem)
             {
                 GiveItem(itemId, count);
                 return true;
@@ -227,6 +233,10 @@ namespace GameServer
                 else if (equip)
                 {
                     MakeEquip(itemId);
+                }
+                else if (stone)
+                {
+                    GiveSpiritStone(itemId);
                 }
                 else
                 {

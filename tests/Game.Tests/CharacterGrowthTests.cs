@@ -516,6 +516,31 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ASpiritStoneIsSetInItsPlaceAndTakenOffIntoTheBag()
+        {
+            const string Stones = Players.Ui + "ui_mounts_conflictwindow(Clone)";
+            const string Listed = Stones + "/m_aMountPartItemPanel/spiritStoneListControl/conflictwindow_rightmodel(Clone)";
+            const string Release = Stones + "/m_aMountPartItemPanel/hasSpiritStoneRoot/m_uiBtnRelease";
+            PlayerRun stan = m_players.InWorld("stan");
+            m_players.Server.SessionOf("stan").Give(54300001, 2);
+
+            Players.OpenFunction(stan, 79000060, Players.Ui + "ui_mounts_mainwindow(Clone)/m_aUiMount/m_uiLabelName");
+            // The frame's sixth tab: the spirit stones' place (spirit_stone_hole, 20114) lists the bag's stones for it.
+            stan.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)#6/m_uiToggle");
+            stan.WaitFor(Listed + "/m_uiLabelMountPartName  \"Spirit stone\"\n");
+            // A stone's equip button sets it in the place (20122 -> 20121, 20113); its release button takes it off (20120).
+            stan.Click(Listed + "/m_uiBtnEquip");
+            string set = stan.WaitFor(Release + "\n");
+            Assert.Contains(Stones + "/m_aDashboard/m_arrHoles0/m_uiSpriteIcon\n", set);
+            RoleState role = m_players.Role("stan");
+            Assert.Equal(54300001, role.SpiritStonePlaces[1].itemModelId);
+            stan.Click(Release);
+            stan.WaitFor(Stones + "/m_aDashboard/m_arrHoles0/m_objUnSetup\n");
+            Assert.Empty(role.SpiritStonePlaces);
+            Assert.Equal(2, role.SpiritStones.Count);
+        }
+
+        [Fact]
         public void AstrotechRisesForItsItemsAndTooFewGiveTheNotice()
         {
             const string Stars = Players.Ui + "ui_bagua_mainwindow(Clone)";
