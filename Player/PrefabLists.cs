@@ -3,7 +3,7 @@
 // growth fund, exchange, invite, growth card and tomb order tabs), ranks, pets, mounts, wings, achievements, dungeons,
 // quick use, the confession's rings, the marriage equipment's stars, the photo and film windows, the offline reward, the
 // personal dungeon's map, the expedition, the snowman, the national treasures, the chapters, the jigsaw and the
-// celebration's gift page. Each is a blank child named after what it stands for, added to the view's kept list.
+// celebration's gift page, the title window's tabs. Each is a blank child named after what it stands for, added to the view's kept list.
 using System.Collections.Generic;
 using System.Reflection;
 using RENLABEX.Data;
@@ -513,6 +513,17 @@ namespace Player
                 // The market's search text is the label of its input (the window's code reads the label).
                 UILabel text = ((GARDETOR.UI.UiSearchDesigner)script).InputLabel;
                 text.gameObject.AddComponent<UIInput>().label = text;
+            }
+            else if (script is UiTitleMainDesigner)
+            {
+                // The title window's tabs: the titles, head frames and chat bubbles, a toggle each, named after the page it
+                // shows (its nPara, which the window's code reads as the page).
+                var tabs = new List<ToggleWithPara>();
+                foreach (E_TitlePanelType page in new[] { E_TitlePanelType.eTitlePart, E_TitlePanelType.eHeadFramePart, E_TitlePanelType.eChatPopPart })
+                {
+                    tabs.Add(new ToggleWithPara { nPara = (int)page, uiToggle = PrefabContent.NewChild(prefab, page.ToString()).AddComponent<UIToggle>() });
+                }
+                SetField(script, "m_uiToggleAndPara", tabs);
             }
         }
 

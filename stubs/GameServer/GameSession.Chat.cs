@@ -1,6 +1,6 @@
 // Stand-in of the game's servers: chat. A world line reaches every role played now, a union line the members of the
 // sender's union (and answers the union party's question, GameSession.UnionParty.cs), a private line its sender and the
-// role it is sent to; each as the line from its sender (name, career, level).
+// role it is sent to; each as the line from its sender (name, career, level, the head frame and chat bubble it wears).
 using System;
 using System.Collections.Generic;
 using message;
@@ -34,6 +34,8 @@ namespace GameServer
             line.fromCareer = Role.Info.careerId;
             line.fromCampId = Role.Info.camp;
             line.level = Role.Info.level;
+            line.headFrameId = Role.WornHeadFrame;
+            line.chatPopId = Role.WornChatPop;
             line.receiveRoleId = msg.toRoleId;
             line.assignIds.AddRange(msg.assignRoles);
             var to = new List<RoleState>();

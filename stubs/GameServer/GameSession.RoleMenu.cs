@@ -1,4 +1,4 @@
-// Stand-in of the game's servers: the head frame a role's menu shows for another role (none is worn here: 0).
+// Stand-in of the game's servers: the head frame a role's menu shows for another role (the one it wears, 0: none).
 using message;
 
 namespace GameServer
@@ -7,7 +7,8 @@ namespace GameServer
     {
         void OnOtherHeadFrame(CGetOtherHeadFrameAndChatPopMsg2735 msg)
         {
-            Send(2736, new SGetOtherHeadFrameAndChatPopResultMsg2736 { roleId = msg.roleId });
+            RoleState other = m_server.FindRole(msg.roleId);
+            Send(2736, new SGetOtherHeadFrameAndChatPopResultMsg2736 { roleId = msg.roleId, headFrameId = other != null ? other.WornHeadFrame : 0 });
         }
     }
 }

@@ -224,6 +224,8 @@ namespace GameServer
             {
                 var init = new SRoleInitInfoMsg1533();
                 init.roleId = role.roleId;
+                init.headFrameId = Role.WornHeadFrame;
+                init.chatPopId = Role.WornChatPop;
                 Send(1533, init);
             }
         }

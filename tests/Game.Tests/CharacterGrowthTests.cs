@@ -64,6 +64,44 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void HeadFrameAndChatBubbleAreWornFromTheTitleWindowAndShowOnTheRolesLinesAndOneNotOwnedHasNoUseButton()
+        {
+            const string Title = High + "ui_designationwindow(Clone)";
+            const string Frames = Title + "/m_uiHeadFramePartPanel";
+            const string Bubbles = Title + "/m_uiChatPopPartPanel";
+            const string MiniChat = Players.Ui + "ui_littlechatwindow(Clone)";
+            PlayerRun hedda = m_players.InWorld("hedda");
+            RoleState role = m_players.Role("hedda");
+
+            OpenFromRoleWindow(hedda, "m_uiBtnSetTitle");
+            hedda.Click(Title + "/eHeadFramePart");
+            hedda.WaitFor(Frames + "/m_uiLabelTitleName  \"Bronze frame\"\n");
+            hedda.Click(Frames + "/m_uiBtnUse");
+            hedda.WaitFor(Frames + "/m_uiBtnRelease\n");
+            hedda.WaitFor(Main + "/m_aHeadFrameIcon\n");
+            // A frame the role does not own: its category lists it, without the button that wears it.
+            hedda.Click(Frames + "/m_uiTableType/designation_togglemodel6(Clone)/m_uiToggleTitleType");
+            hedda.Click(Frames + "/m_uiListControl/designationwindow_headframemodel(Clone)#2/m_uiToggle");
+            string notOwned = hedda.WaitFor(Frames + "/m_uiLabelNotHave  \"Not owned\"\n");
+            Assert.Contains(Frames + "/m_uiLabelTitleName  \"Silver frame\"\n", notOwned);
+            Assert.DoesNotContain(Frames + "/m_uiBtnUse\n", notOwned);
+            hedda.Click(Title + "/eChatPopPart");
+            hedda.Click(Bubbles + "/m_uiBtnUse");
+            hedda.WaitFor(Bubbles + "/m_uiBtnRelease\n");
+            // Closing the window marks the new ones seen (2717, 2721), which the server keeps for the next entry's lists.
+            hedda.Click(Title + "/m_objClose");
+            hedda.WaitFor(screen => !role.HeadFrames.ContainsValue(0) && !role.ChatPops.ContainsValue(0), "the read marks kept");
+            Assert.Equal(29100001, role.WornHeadFrame);
+            Assert.Equal(29200001, role.WornChatPop);
+
+            // The role's world line shows its frame and its bubble's colour.
+            hedda.Type("click " + MiniChat + "/m_uiChatButton\ntype " + MiniChat + "/m_uiInputChat Hi all\nclick " + MiniChat + "/m_uiBtnSendMessage\n"
+                + "click " + MiniChat + "/m_objOpenBigChat\n");
+            string line = hedda.WaitFor("ui_bigchatwindow(Clone)/ChannelWorld/m_uiTableChat/selfchat_model(Clone)/m_trsChatRoot/Label(Clone)  \"[ffcc00]Hi all\"\n");
+            Assert.Contains("ui_bigchatwindow(Clone)/ChannelWorld/m_uiTableChat/selfchat_model(Clone)/m_uiHeadFrameIcon\n", line);
+        }
+
+        [Fact]
         public void HonorRankRisesWithItsItemsAndPastKnightOnceWhatTheRoleWearsRaisesItsPower()
         {
             const string Honor = Players.Ui + "ui_honortitle_mainwindow(Clone)";
