@@ -16,6 +16,8 @@ namespace GameServer
         public readonly List<string> GiftCodesUsed = new List<string>();
         /// <summary>The day (yyyymmdd) the role took the invite tab's daily box.</summary>
         public int InviteBoxOn;
+        /// <summary>The day (yyyymmdd) the role took the god amulet's box.</summary>
+        public int GodAmuletBoxOn;
         /// <summary>The role whose invite code the role entered (0: none), the roles that entered the role's code, and the
         /// invitation tasks (invite rows) whose reward it took.</summary>
         public int InvitedBy;
@@ -29,6 +31,10 @@ namespace GameServer
         public int MountLevel = 1;
         public int MountExp;
         public bool Riding;
+        /// <summary>The mount's spirit beast: its grade, its level (a mountbase_spiritlevel id) and the experience in it.</summary>
+        public int MountSpiritGrade = 1;
+        public int MountSpiritLevel = 1;
+        public int MountSpiritExp;
         /// <summary>The role's pet (the first row of the pet table, given to every role): its level and experience.</summary>
         public int PetLevel = 1;
         public int PetExp;

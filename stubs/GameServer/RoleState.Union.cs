@@ -6,6 +6,8 @@ namespace GameServer
     public partial class RoleState
     {
         public UnionState Union;
+        /// <summary>The union dungeon's tiers whose first clear reward the role took.</summary>
+        public readonly HashSet<int> UnionDungeonFirstRewards = new HashSet<int>();
         /// <summary>The donations the role made to its union's technology (unionconfig's technical_times at most; the stand-in's day
         /// lasts as long as it runs).</summary>
         public int UnionDonations;
@@ -36,6 +38,9 @@ namespace GameServer
         public int UnionBoxDay;
         /// <summary>Whether the role joined the open union invasion (while it stays in its union's territory).</summary>
         public bool InInvade;
+        /// <summary>The union war's battles the role entered, and the join rewards (their joins) it took.</summary>
+        public int UnionWarJoins;
+        public readonly List<int> UnionWarJoinRewards = new List<int>();
     }
 
     /// <summary>A union: its name and notice, its members (the chairman first) and the roles that applied.</summary>
@@ -72,6 +77,9 @@ namespace GameServer
         public bool DungeonOpen;
         /// <summary>The union dungeon's tier that the chairman set to open next (0: the first).</summary>
         public int DungeonNextTier;
+        /// <summary>The tier the chairman opened last, and the tiers that the union cleared (its node's boss killed).</summary>
+        public int DungeonTier;
+        public readonly HashSet<int> DungeonCleared = new HashSet<int>();
         /// <summary>The members signed up for the union's operating activity.</summary>
         public readonly List<RoleState> OperationSignUps = new List<RoleState>();
         /// <summary>The chairman's call to arms for the cross-server union war.</summary>
@@ -99,6 +107,10 @@ namespace GameServer
         public int PartyQuestion;
         public int PartyQuestionEnd;
         public readonly List<int> PartyAnswered = new List<int>();
+
+        /// <summary>The union war's battles it fought (itself on the left), the oldest first, and its points of them.</summary>
+        public readonly List<message.UnionBattleCreateInfo> WarRecords = new List<message.UnionBattleCreateInfo>();
+        public int WarPoints;
 
         public int BuildingLevel(int buildId)
         {
