@@ -27,7 +27,8 @@ namespace GameServer
             session.Send(577, activities);
         }
 
-        /// <summary>A member entering the world gets its union's info and state and its contribution (not among the coins of 151).</summary>
+        /// <summary>A member entering the world gets its union's info and state (with the union dungeon while it is open) and its
+        /// contribution (not among the coins of 151).</summary>
         void EnteredUnionState()
         {
             Role.EnteredOn = Today();
@@ -35,6 +36,10 @@ namespace GameServer
             {
                 Send(347, UnionDetailOf(Role));
                 SendUnionState(this);
+                if (Role.Union.DungeonOpen)
+                {
+                    Send(157, UnionDungeonState(Role.Union));
+                }
             }
             SendCoin(Contribution, Role.Coin(Contribution));
         }
