@@ -285,7 +285,7 @@ namespace Game.Tests
             una.Click(Players.Ui + "ui_digong_explain(Clone)/m_objGOBtn");
             una.WaitFor(underway + "m_objExitRoot\n");
             AdventureBossTests.Kill(una, role, GameSession.UnionDungeonBossSprite);
-            Assert.Contains(36100001, role.Union.DungeonCleared);
+            una.WaitFor(screen => role.Union.DungeonCleared.Contains(36100001), "the tier cleared");
             Assert.False(role.Union.DungeonOpen);
             una.Click(underway + "m_objExitRoot");
             una.Click(Ask + "m_objRightBtn");
