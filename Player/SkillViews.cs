@@ -1,8 +1,9 @@
 // The player's part: what the skill views' prefabs hold and no code makes. The skill bar (ui_MainSkillWindow) holds a
 // slot for each of the four skill positions (UiMainSkillDesigner.m_ltSkillItemInfo): a child "Skill<n>" with the slot's
 // widgets (a skill is cast by a click at "Skill<n>/aBtn"). In the skill window (ui_SkillWindow_New) the emblem buttons
-// show their caption in their second child (a background, then a label), the selection mark is a widget, and the skill
-// set panel is not there. The hexagrams window (ui_SkillrunesWindow) holds a rune place for each hexagrams_pos of a
+// show their caption in their second child (a background, then a label), the selection mark is a widget, the skill
+// set panel is not there, and each emblem slot is a toggle; the emblem window's (ui_DetailHeraldryWindow) set button shows
+// its caption the same way. The hexagrams window (ui_SkillrunesWindow) holds a rune place for each hexagrams_pos of a
 // skill's hexagrams (UiHexagramsPanel.m_nHexaPosId 1 and 2), its unlock button, costs and requirements inside what it
 // hides once a rune is unlocked (m_uiRunesDES), and its skill column the four points of its curve; a column's skill icon
 // (SkillrunesWindow_skillMode) is touched through the collider on its root. The trades tab (ui_SecondJob_SecondJobMainWindow)
@@ -38,9 +39,21 @@ namespace Player
                     PrefabContent.NewChild(host, "Label").AddComponent<UILabel>();
                 }
                 PrefabLists.Field<GameObject>(script, "m_uiSelect").AddComponent<UISprite>();
+                // An emblem slot is a toggle, chosen as the window selects it.
+                foreach (UiArmSlotPanel slot in PrefabLists.Field<List<UiArmSlotPanel>>(script, "m_ltArmSlots"))
+                {
+                    slot.gameObject.AddComponent<UIToggle>();
+                    slot.gameObject.AddComponent<BoxCollider>();
+                }
                 // The skill set panel is not in the prefab: the window loads it under m_uiSetSkillSetOBJ when asked.
                 Object.DestroyImmediate(PrefabLists.Field<Component>(script, "m_uiSetSkill").gameObject);
                 PrefabLists.SetField(script, "m_uiSetSkill", null);
+            }
+            else if (script is UiSkillArmChangeDesigner)
+            {
+                GameObject host = PrefabLists.Field<GameObject>(script, "mPutonBtn");
+                PrefabContent.NewChild(host, "Background").AddComponent<UISprite>();
+                PrefabContent.NewChild(host, "Label").AddComponent<UILabel>();
             }
             else if (script is UiSkillHexagramsDesigner)
             {

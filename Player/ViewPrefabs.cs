@@ -62,6 +62,8 @@ namespace Player
             { "ui_Welfare_InvitationCodeItemWindow", "UiGetInviteRewardDesigner" },
             // The jigsaw's puzzle (the jigsaw table's prefab): the view of its pieces.
             { "Jigsaw1", "UiJigsawItem" },
+            // The emblem window, which three logics name: only UiSkillArmChangeLogic opens it (the skill window's emblem slots).
+            { "ui_DetailHeraldryWindow", "UiSkillArmChangeDesigner" },
             // UiRefiningLogic's window: the view that takes it as its logic (UiRefiningDesigner is empty), whose list's cell
             // is the refining equipment item.
             { "ui_Equipment_RefiningWindow", "UiEquipRefiningDesigner" },
@@ -232,6 +234,8 @@ namespace Player
             // A rune's unlock requirements, one a levelup_req of its hexagramslv row (the role's level and a task: two).
             { "UiSkillHexagramsDesigner.m_arrLevelupReq", 2 },
             { "UiCurveSkill.BezierPoint", 4 },
+            // The skill window's emblem slots, one a skill_gad_slot of the career skill (its z_skillmodel skillArms: two).
+            { "UiSkillUpgradeDesigner.m_ltArmSlots", 2 },
             // The race's reward boxes, one a personal_reward tier of its activity_run row (UiParkourInCombatDesigner.InitUi): two.
             { "UiParkourInCombatDesigner.m_uiArrBox", 2 },
             // The race's ranking, a row a place that its rewards reach (activity_run's rank_reward: ranks 1 to 3).

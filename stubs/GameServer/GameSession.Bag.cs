@@ -206,6 +206,10 @@ namespace GameServer
             {
                 return false;
             }
+            if (GiveArm(itemId, count))
+            {
+                return true;
+            }
             Dictionary<string, string> brand = Tables.Rows("eightdiagram_brand").Find(row => Tables.Int(row, "eight_diagram_brand_base_item") == itemId);
             bool antique = Tables.Row("antiquebase", itemId) != null;
             bool equip = Tables.Row("equipbase", itemId) != null;

@@ -250,6 +250,42 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AnEmblemOfTheBagIsSetInTheSkillsOpenSlotAndRaisedForItsEssence()
+        {
+            const string Emblems = Players.Ui + "ui_detailheraldrywindow(Clone)";
+            const string Slot = Skills + "/m_ltArmSlots0/m_levelLabel  ";
+            PlayerRun arm = m_players.InWorld("arm");
+            // The emblem's item into the emblem bag (1803), before the window that lists it.
+            Assert.True(m_players.Server.SessionOf("arm").Give(50970001, 1));
+
+            Players.OpenFunction(arm, 79000040, Skills + "/m_uiLabelName  \"Tomb Breaker\"\n");
+            arm.Click(Skills + "/m_uiWenzhangUp");
+            arm.Click(Skills + "/m_uiArmChangeBtn");
+            string listed = arm.WaitFor(Emblems + "/Down/mMedalName  \"Emblem of Thunder\"\n");
+            arm.Click(Emblems + "/mPutonBtn");
+            // Set (1790 -> 1791): the window closes on the emblem bag's change.
+            string set = arm.WaitFor(screen => screen.Contains(Slot + "\"LV.1\"\n") && !screen.Contains(Emblems + "\n"), "the emblem set");
+            // No essence for its next level: the code's notice, and nothing is sent.
+            arm.Click(Skills + "/m_uiArmUpgradeBtn");
+            arm.WaitFor("/m_ulableTxt  \"Not enough emblem essence.\"\n");
+            m_players.Server.SessionOf("arm").AddCoin(29, 10);
+            arm.WaitFor(Skills + "/m_uiLabelArmCoinNeed  \"10/10\"\n");
+            arm.Click(Skills + "/m_uiArmUpgradeBtn");
+            string raised = arm.WaitFor(Slot + "\"LV.2\"\n");
+
+            // The career skill's two slots (z_skillmodel skillArms): the second opens at level 10.
+            Assert.Contains(Skills + "/m_ltArmSlots1/m_lockLabel  \"Opens at level 10\"\n", listed);
+            Assert.Contains(Emblems + "/Down/mPropertyTable/detailheraldrywindow_propertymodel(Clone)/mPropertyNum  \"+10\"\n", listed);
+            Assert.Contains(Skills + "/m_uiCoatOfArmsAttributesLabel  \"Attack +10, next level +20\"\n", set);
+            Assert.Contains(Skills + "/m_uiCoatOfArmsAttributesLabel  \"Attack +20, the last level\"\n", raised);
+            Assert.Contains(Skills + "/m_uiLabelArmCoinNeed  \"[c][fe4366]0[-][/c]/20\"\n", raised);
+            RoleState role = m_players.Role("arm");
+            Assert.Equal(50970002, role.ArmSlots[11001][1100101]);
+            Assert.Empty(role.ArmBag);
+            Assert.Equal(0, role.Coin(29));
+        }
+
+        [Fact]
         public void TradesTabListsTheRolesTradeWhichALevelUpRaisesToItsGradesCapAndAnUpgradeToItsNextGrade()
         {
             const string Trades = Players.Ui + "ui_secondjob_secondjobmainwindow(Clone)";
