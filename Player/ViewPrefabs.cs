@@ -62,6 +62,8 @@ namespace Player
             { "ui_Welfare_InvitationCodeItemWindow", "UiGetInviteRewardDesigner" },
             // The jigsaw's puzzle (the jigsaw table's prefab): the view of its pieces.
             { "Jigsaw1", "UiJigsawItem" },
+            // The emblem window, which three logics name: only UiSkillArmChangeLogic opens it (the skill window's emblem slots).
+            { "ui_DetailHeraldryWindow", "UiSkillArmChangeDesigner" },
             // UiRefiningLogic's window: the view that takes it as its logic (UiRefiningDesigner is empty), whose list's cell
             // is the refining equipment item.
             { "ui_Equipment_RefiningWindow", "UiEquipRefiningDesigner" },
@@ -210,6 +212,8 @@ namespace Player
             { "UiJigsawItem.m_aFragments", 2 },
             // The mount refit's places, a panel a row of mountbase_hole (two).
             { "UiMountRefitDashboardPanel.m_arrHoles", 2 },
+            // The spirit stones' places, a panel a row of spirit_stone_hole (one).
+            { "UiMountSpiritStoneDashboardPanel.m_arrHoles", 1 },
             // The smash-eggs window's eggs, one a place of the server's six (UiSmashEggsDesigner.ShowEggs).
             { "UiSmashEggsDesigner.m_arrEggs", 6 },
             // The mount combine's two materials (UiMountCombineDesigner indexes 0 and 1).
@@ -234,6 +238,8 @@ namespace Player
             // A rune's unlock requirements, one a levelup_req of its hexagramslv row (the role's level and a task: two).
             { "UiSkillHexagramsDesigner.m_arrLevelupReq", 2 },
             { "UiCurveSkill.BezierPoint", 4 },
+            // The skill window's emblem slots, one a skill_gad_slot of the career skill (its z_skillmodel skillArms: two).
+            { "UiSkillUpgradeDesigner.m_ltArmSlots", 2 },
             // The race's reward boxes, one a personal_reward tier of its activity_run row (UiParkourInCombatDesigner.InitUi): two.
             { "UiParkourInCombatDesigner.m_uiArrBox", 2 },
             // The race's ranking, a row a place that its rewards reach (activity_run's rank_reward: ranks 1 to 3).
