@@ -54,6 +54,10 @@ namespace Player
             { "mainLeftListwindow_BrokenArrayArmory", "UiTrialArmoryPanel" },
             { "mainLeftListwindow_BrokenArrayPool", "UiTrialPoolPanel" },
             { "mainLeftListwindow_BrokenArrayHiddenRat", "UiTrialHiddenRatPanel" },
+            // The ladder's (and the union boss's) rank list on the same left list, and its rows; the camp points' window's rows.
+            { "mainLeftListwindow_RankArena", "UiMainLeft_BossHurtRankPanel" },
+            { "mainLeftListwindow_RankArena_scoreModel", "UiUnionHurtForBossItemPanel" },
+            { "LeaderboardWindow_LeaderboardModel", "UiLeaderboardModelPanle" },
             // The demon tower's kill list on the same left list, and its rows.
             { "mainLeftListwindow_demonTower", "UiMainDemonTowerRankListPanel" },
             { "mainLeftListwindow_demonTower_listModle", "UiMainDemonTowerRankListItem" },

@@ -187,7 +187,8 @@ public enum ELadderType
     ELadder5v5 = Ladder_5v5,
     ELadder3v3 = Ladder_3v3,
     ELadderNULL = None,
-    yeGroup = 15,
+    // The main window's left list's name of the camp battle (its ladder page with the camp points).
+    yeGroup = Ladder_10v10,
     yeSingle = 16,
     Team = 17,
     TCL = 18,

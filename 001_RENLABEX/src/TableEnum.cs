@@ -850,7 +850,8 @@ public enum MainWndLeftPageType
     Mt_MainCitiesTask = 55,
     UnionAllHurt = 56,
     UNION_INVADE_RANK = 57,
-    ShowTianti = 58,
+    // The left rank list's name of the ladder's page.
+    ShowTianti = Mt_Ladder,
     ShowBossHurtRank = 59,
 }
 

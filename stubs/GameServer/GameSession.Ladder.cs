@@ -4,7 +4,8 @@
 // (SUpdateActCanEnterMsg666 on entering, for the activities of activebase that the ladders name). Matching (600)
 // puts the role in the ladder's queue (601); cancelling (602) takes it out (603). Two roles waiting are matched, one
 // a side (627); each agrees (604 -> 605 to both), and once both have, the fight starts (635) in the ladder's arena (the
-// world of its world type: a team ladder 7, the camp battle 8; 607 its state, 608 its points). The side that fells the
+// world of its world type: a team ladder 7, the camp battle 8; 607 its state, 608 its points, and 620 -> 621 the camp
+// battle's points again). The side that fells the
 // other wins (608, 607 over, 626: points, the small level's silver of award_coin). The fight is on the client's battle
 // server (616: this server again, a connection of its own; 502 -> 503), which it leaves (636 -> 504) to log in to the
 // game server again (507 -> 508) and enter the world's entry. The combat log (613 -> 614) lists the role's fights.
@@ -12,6 +13,7 @@
 // above it 2) are taken once (1079 -> 116, 1080: its award_grading).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using message;
 
 namespace GameServer
@@ -206,8 +208,20 @@ namespace GameServer
             var ret = new SLanderBattleProgressMsg608 { landerType = fight.Mode, isInleft = fight.SideOf(Role) == 0, endTime = end };
             ret.leftPoint = fight.Sides[1].FindAll(r => r.Hp == 0).Count;
             ret.rightPoint = fight.Sides[0].FindAll(r => r.Hp == 0).Count;
-            ret.campPoints.AddRange(LadderPoints(fight, -1));
+            // The role's own first: the left list takes the first as the role's own row.
+            ret.campPoints.AddRange(LadderPoints(fight, -1).OrderBy(point => point.roleId != Role.Info.roleId));
             Send(608, ret);
+        }
+
+        /// <summary>The camp battle's left list asks for its points (620 -> 621): each role of the role's fight, as 608 lists them.</summary>
+        void OnLadderCampPoints(CRequestLadderCampAllPointsMsg620 msg)
+        {
+            var ret = new SSendLadderCampAllPointsMsg621();
+            if (Role != null && Role.Fight != null)
+            {
+                ret.campPoints.AddRange(LadderPoints(Role.Fight, -1).OrderBy(point => point.roleId != Role.Info.roleId));
+            }
+            Send(621, ret);
         }
 
         /// <summary>Each role of the fight: its side, its kills and falls; its win once the winner is known (-1 before).</summary>

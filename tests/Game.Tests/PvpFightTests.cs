@@ -1,3 +1,5 @@
+using System;
+using System.Linq;
 using Xunit;
 
 namespace Game.Tests
@@ -23,7 +25,7 @@ namespace Game.Tests
         }
 
         /// <summary>Both open the ladder's window and match; both agree, and in the arena bob fells alice.</summary>
-        void FightInLadder(PlayerRun alice, PlayerRun bob, int function, string window, string loading, string map)
+        void FightInLadder(PlayerRun alice, PlayerRun bob, int function, string window, string loading, string map, Action inArena = null)
         {
             foreach (PlayerRun player in new[] { alice, bob })
             {
@@ -39,6 +41,7 @@ namespace Game.Tests
             {
                 player.WaitFor(screen => screen.Contains("\n" + map + "\n") && screen.Contains(Players.Ui + "ui_rank_arenamainwindow(Clone)\n"), map);
             }
+            inArena?.Invoke();
             bob.ClickUntil(Skill, Result + "m_aWinObj\n");
         }
 
@@ -143,7 +146,16 @@ namespace Game.Tests
             PlayerRun gus = m_players.InWorld("gus");
             PlayerRun hal = m_players.InWorld("hal");
             string camp = Players.OpenFunction(gus, 79003104, CampLadder + "m_uiWeekScoreText  \"0\"\n");
-            FightInLadder(gus, hal, 79003104, CampLadder, Players.Ui + "ui_rank_camptipswindow(Clone)/", "MapConfig2103");
+            FightInLadder(gus, hal, 79003104, CampLadder, Players.Ui + "ui_rank_camptipswindow(Clone)/", "MapConfig2103", () =>
+            {
+                // The left list shows the ladder's page (yeGroup, the camp battle) with the fight's roles (608); its task
+                // toggle again asks for the camp points (620 -> 621), which open their window with a row a role.
+                const string Board = Players.Ui + "ui_rank_leaderboardwindow(Clone)/m_LeaderboardTable/leaderboardwindow_leaderboardmodel(Clone)/m_uiName  ";
+                string hal = m_players.Role("hal").Info.roleName + "[-]\"";
+                gus.WaitFor(Players.Ui + "ui_mainleftlistwindow(Clone)/subPanelHook/mainleftlistwindow_rankarena(Clone)/My_hurtPanel/theName  ");
+                gus.Click(Players.Ui + "ui_mainleftlistwindow(Clone)/m_uiToggleTask");
+                gus.WaitFor(screen => screen.Split('\n').Any(line => line.StartsWith(Board) && line.EndsWith(hal)), "the camp points' window");
+            });
             foreach (PlayerRun player in new[] { gus, hal })
             {
                 player.WaitFor(Players.Ui + "ui_rank_camparenasettlementwindow(Clone)/m_BtnClose\n");
