@@ -2,11 +2,12 @@
 // slot for each of the four skill positions (UiMainSkillDesigner.m_ltSkillItemInfo): a child "Skill<n>" with the slot's
 // widgets (a skill is cast by a click at "Skill<n>/aBtn"). In the skill window (ui_SkillWindow_New) the emblem buttons
 // show their caption in their second child (a background, then a label), the selection mark is a widget, the skill
-// set panel is not there, and each emblem slot is a toggle; the emblem window's (ui_DetailHeraldryWindow) set button shows
-// its caption the same way. The hexagrams window (ui_SkillrunesWindow) holds a rune place for each hexagrams_pos of a
-// skill's hexagrams (UiHexagramsPanel.m_nHexaPosId 1 and 2), its unlock button, costs and requirements inside what it
-// hides once a rune is unlocked (m_uiRunesDES), and its skill column the four points of its curve; a column's skill icon
-// (SkillrunesWindow_skillMode) is touched through the collider on its root. The trades tab (ui_SecondJob_SecondJobMainWindow)
+// set panel is not there, and each emblem slot is a toggle; the emblem window's (ui_DetailHeraldryWindow) set button and
+// the light-up window's (ui_SkillWindowRuneItemWindow) buttons show their caption the same way, and the fuse window's
+// (ui_SkillWindow_Rune) star trays take their clicks on their roots. The hexagrams window (ui_SkillrunesWindow) holds a
+// rune place for each hexagrams_pos of a skill's hexagrams (UiHexagramsPanel.m_nHexaPosId 1 and 2), its unlock button,
+// costs and requirements inside what it hides once a rune is unlocked (m_uiRunesDES), and its skill column the four
+// points of its curve; a column's skill icon (SkillrunesWindow_skillMode) is touched through the collider on its root. The trades tab (ui_SecondJob_SecondJobMainWindow)
 // holds its grade upgrade (m_DegreeRaisingUI) inside the upgrade state's root (m_UpGradeObj), which the level-up state hides.
 using System.Collections.Generic;
 using RENLABEX.Ui;
@@ -49,11 +50,25 @@ namespace Player
                 Object.DestroyImmediate(PrefabLists.Field<Component>(script, "m_uiSetSkill").gameObject);
                 PrefabLists.SetField(script, "m_uiSetSkill", null);
             }
-            else if (script is UiSkillArmChangeDesigner)
+            else if (script is UiSkillArmChangeDesigner || script is UiSkillArmStarPayLightUpDesigner)
             {
-                GameObject host = PrefabLists.Field<GameObject>(script, "mPutonBtn");
-                PrefabContent.NewChild(host, "Background").AddComponent<UISprite>();
-                PrefabContent.NewChild(host, "Label").AddComponent<UILabel>();
+                foreach (string button in new[] { "mPutonBtn", "m_uiLightUpSelectBtn", "m_uiLightUpAllBtn" })
+                {
+                    GameObject host = PrefabLists.Field<GameObject>(script, button);
+                    if (host != null)
+                    {
+                        PrefabContent.NewChild(host, "Background").AddComponent<UISprite>();
+                        PrefabContent.NewChild(host, "Label").AddComponent<UILabel>();
+                    }
+                }
+            }
+            else if (script is UiSkillArmFuseDesigner)
+            {
+                // A star tray takes its click on its root.
+                foreach (UiSkillArmStarTrayPanel tray in PrefabLists.Field<List<UiSkillArmStarTrayPanel>>(script, "m_ltStarTrays"))
+                {
+                    tray.gameObject.AddComponent<BoxCollider>();
+                }
             }
             else if (script is UiSkillHexagramsDesigner)
             {

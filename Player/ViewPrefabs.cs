@@ -238,6 +238,8 @@ namespace Player
             { "UiCurveSkill.BezierPoint", 4 },
             // The skill window's emblem slots, one a skill_gad_slot of the career skill (its z_skillmodel skillArms: two).
             { "UiSkillUpgradeDesigner.m_ltArmSlots", 2 },
+            // The emblem fuse window's star trays, one a skill_gad_astrolabe row (three).
+            { "UiSkillArmFuseDesigner.m_ltStarTrays", 3 },
             // The race's reward boxes, one a personal_reward tier of its activity_run row (UiParkourInCombatDesigner.InitUi): two.
             { "UiParkourInCombatDesigner.m_uiArrBox", 2 },
             // The race's ranking, a row a place that its rewards reach (activity_run's rank_reward: ranks 1 to 3).

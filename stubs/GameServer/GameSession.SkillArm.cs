@@ -5,7 +5,10 @@
 // bag (SSkillBagInfoMsg1803). An emblem of the bag set in an open slot of its type and gad (insert_gad), its emblem
 // going back to the bag (CRequestAddSlotPositionItemIdMsg1790 -> SRequestAddSlotPositionItemIdResultMsg1791 with the
 // bag); a set emblem raised to its next level for its levelup_cost (a coin's item from the coins: 189;
-// CRequestUpLevelArmMsg1792 -> SRequestUpLevelArmResultMsg1793). Else result false.
+// CRequestUpLevelArmMsg1792 -> SRequestUpLevelArmResultMsg1793). The fuse window's star trays are the rows of
+// skill_gad_astrolabe (with the slots on entering); one lit (EResonanceType ONCE: an unlit tray) or every unlit one
+// (TOTAL) for their item_cost (CRequestLightUpByTypeMsg1796 -> SRequestLightUpByTypeResultMsg1797 with every tray).
+// Else result false.
 using System;
 using System.Collections.Generic;
 using message;
@@ -14,6 +17,10 @@ namespace GameServer
 {
     public partial class GameSession
     {
+        /// <summary>The light-ups of the pay window (EResonanceType): the tray chosen, every unlit tray.</summary>
+        const int LightUpOne = 0;
+        const int LightUpAll = 1;
+
         void EnteredSkillArms()
         {
             var ret = new SSkillArmSlotInfoMsg1802();
@@ -35,7 +42,49 @@ namespace GameServer
                     ret.slots.Add(slots);
                 }
             }
+            ret.stars.AddRange(StarTrays());
+            ret.lastLightUpTime = Role.LastLightUp;
+            ret.todayLightUpNum = Role.TodayLightUps;
             Send(1802, ret);
+        }
+
+        List<SkillStarTrayInfo> StarTrays()
+        {
+            return Tables.Rows("skill_gad_astrolabe").ConvertAll(row =>
+            {
+                int lit;
+                Role.StarTrays.TryGetValue(Tables.Int(row, "id"), out lit);
+                return new SkillStarTrayInfo { starTrayId = Tables.Int(row, "id"), starTrayNum = lit };
+            });
+        }
+
+        void OnLightUpByType(CRequestLightUpByTypeMsg1796 msg)
+        {
+            var ret = new SRequestLightUpByTypeResultMsg1797 { type = msg.type };
+            List<SkillStarTrayInfo> unlit = StarTrays().FindAll(star => star.starTrayNum == 0 && (msg.type == LightUpAll || star.starTrayId == msg.starTrayId));
+            // The costs of the trays lit, summed by item.
+            var costs = new Dictionary<int, int>();
+            foreach (SkillStarTrayInfo star in unlit)
+            {
+                foreach (int[] cost in Tables.Costs(Tables.Row("skill_gad_astrolabe", star.starTrayId)["item_cost"]))
+                {
+                    int sum;
+                    costs.TryGetValue(cost[0], out sum);
+                    costs[cost[0]] = sum + cost[1];
+                }
+            }
+            ret.result = (msg.type == LightUpOne || msg.type == LightUpAll) && unlit.Count > 0
+                && TakeCosts(string.Join(",", new List<KeyValuePair<int, int>>(costs).ConvertAll(cost => cost.Key + ":" + cost.Value)));
+            if (ret.result)
+            {
+                unlit.ForEach(star => Role.StarTrays[star.starTrayId] = 1);
+                Role.TodayLightUps += unlit.Count;
+                Role.LastLightUp = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+            }
+            ret.infos.AddRange(StarTrays());
+            ret.lastLightUpTime = Role.LastLightUp;
+            ret.todayLightUpNum = Role.TodayLightUps;
+            Send(1797, ret);
         }
 
         /// <summary>An emblem's item (skill_gad_data item_id) into the emblem bag: true; another item: false.</summary>

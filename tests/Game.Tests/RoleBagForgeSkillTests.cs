@@ -286,6 +286,36 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheFuseWindowsStarTrayIsLitForItsSilverAndALitOneGivesTheNotice()
+        {
+            const string Fuse = Players.Ui + "ui_skillwindow_rune(Clone)";
+            const string Pay = Players.Ui + "ui_skillwindowruneitemwindow(Clone)";
+            PlayerRun sta = m_players.InWorld("sta");
+
+            Players.OpenFunction(sta, 79000040, Skills + "/m_uiLabelName  \"Tomb Breaker\"\n");
+            sta.Click(Skills + "/m_uiArmFuseBtn");
+            sta.Click(Fuse + "/m_ltStarTrays0");
+            string pay = sta.WaitFor(Pay + "/m_uiDetailLable  \"Light the Star of Dawn.\"\n");
+            sta.Click(Pay + "/m_uiLightUpSelectBtn");
+            // Lit (1796 -> 189, 1797): the tray shows it once the code's refresh comes.
+            string lit = sta.WaitFor(screen => screen.Contains(Fuse + "/m_ltStarTrays0/m_lightUpObj\n") && screen.Contains(Silver + "  \"4000\"\n"), "the first tray lit");
+            // The lit tray chosen again: the code's notice, and nothing is sent.
+            sta.Click(Fuse + "/m_ltStarTrays0");
+            sta.Click(Pay + "/m_uiLightUpSelectBtn");
+            sta.WaitFor("/m_ulableTxt  \"This star is already lit.\"\n");
+
+            // A tray a skill_gad_astrolabe row (three), 1000 silver each: one, or the three left.
+            Assert.Contains(Pay + "/m_uiCostLabelL  \"1000\"\n", pay);
+            Assert.Contains(Pay + "/m_uiCostLabelR  \"3000\"\n", pay);
+            Assert.DoesNotContain(Fuse + "/m_ltStarTrays0/m_lightUpObj\n", pay);
+            Assert.DoesNotContain(Fuse + "/m_ltStarTrays1/m_lightUpObj\n", lit);
+            RoleState role = m_players.Role("sta");
+            Assert.Equal(1, role.StarTrays[78200001]);
+            Assert.Single(role.StarTrays);
+            Assert.Equal(4000, role.Coin(2));
+        }
+
+        [Fact]
         public void TradesTabListsTheRolesTradeWhichALevelUpRaisesToItsGradesCapAndAnUpgradeToItsNextGrade()
         {
             const string Trades = Players.Ui + "ui_secondjob_secondjobmainwindow(Clone)";
