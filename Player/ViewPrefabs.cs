@@ -54,6 +54,10 @@ namespace Player
             { "mainLeftListwindow_BrokenArrayArmory", "UiTrialArmoryPanel" },
             { "mainLeftListwindow_BrokenArrayPool", "UiTrialPoolPanel" },
             { "mainLeftListwindow_BrokenArrayHiddenRat", "UiTrialHiddenRatPanel" },
+            // The ladder's (and the union boss's) rank list on the same left list, and its rows; the camp points' window's rows.
+            { "mainLeftListwindow_RankArena", "UiMainLeft_BossHurtRankPanel" },
+            { "mainLeftListwindow_RankArena_scoreModel", "UiUnionHurtForBossItemPanel" },
+            { "LeaderboardWindow_LeaderboardModel", "UiLeaderboardModelPanle" },
             // The demon tower's kill list on the same left list, and its rows.
             { "mainLeftListwindow_demonTower", "UiMainDemonTowerRankListPanel" },
             { "mainLeftListwindow_demonTower_listModle", "UiMainDemonTowerRankListItem" },
@@ -212,6 +216,8 @@ namespace Player
             { "UiJigsawItem.m_aFragments", 2 },
             // The mount refit's places, a panel a row of mountbase_hole (two).
             { "UiMountRefitDashboardPanel.m_arrHoles", 2 },
+            // The spirit stones' places, a panel a row of spirit_stone_hole (one).
+            { "UiMountSpiritStoneDashboardPanel.m_arrHoles", 1 },
             // The smash-eggs window's eggs, one a place of the server's six (UiSmashEggsDesigner.ShowEggs).
             { "UiSmashEggsDesigner.m_arrEggs", 6 },
             // The mount combine's two materials (UiMountCombineDesigner indexes 0 and 1).
