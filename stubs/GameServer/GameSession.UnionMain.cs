@@ -129,9 +129,37 @@ namespace GameServer
             Send(783, new SGetUnionRewardBox783 { id = msg.id, result = taken });
         }
 
+        /// <summary>The unions that fought this one: the other sides of its union war's battles (no member killed, no goods or
+        /// flag taken, as no role fights another here).</summary>
         void OnUnionRelationships(CUnionRelationshipMsg1090 msg)
         {
-            Send(1091, new SUnionRelationshipMsg1091());
+            var ret = new SUnionRelationshipMsg1091();
+            lock (m_server.SocialLock)
+            {
+                if (Role.Union != null)
+                {
+                    foreach (UnionBattleCreateInfo record in Role.Union.WarRecords)
+                    {
+                        if (!ret.shipInfos.Exists(ship => ship.unionId == record.rightUnionId))
+                        {
+                            ret.shipInfos.Add(new UnionRelationshipInfo { unionId = record.rightUnionId, unionName = record.rightUnionName });
+                        }
+                    }
+                }
+            }
+            Send(1091, ret);
+        }
+
+        /// <summary>A union's info by its id (a relationship row's detail); none for a union that is no more.</summary>
+        void OnUnionInfoById(CRequestUnionInfoByIdMsg1130 msg)
+        {
+            var ret = new SResponseUnionInfoByIdMsg1131();
+            lock (m_server.SocialLock)
+            {
+                UnionState union = m_server.Unions.Find(u => u.Id == msg.unionId);
+                ret.unionInfo = union != null ? UnionInfoOf(union, Role) : null;
+            }
+            Send(1131, ret);
         }
 
         /// <summary>A new union's emblem: union_icon's first, in union_icon_color's first, marked with its name's first letter.</summary>

@@ -105,5 +105,35 @@ namespace Game.Tests
             Assert.Contains(Dead + "m_uiLeftTimeLable  \"Back in the battle in ", dead);
             Assert.Equal(GameSession.TowerWarMap, m_players.Role("kay").MapId);
         }
+        [Fact]
+        public void ASettledRoundsUnionsListEachOtherInTheirRelationshipsWhoseRowShowsTheOther()
+        {
+            const string Relations = Players.Ui + "ui_union_relationshipwindow(Clone)/";
+            const string Row = Relations + "m_uiListControl/unionrelationship_listmodel(Clone)/";
+            const string Detail = Players.Ui + "ui_union_relationdetailwindow(Clone)/";
+            UnionFundsTests.Chairman(m_players, "kay", "Falcons");
+            PlayerRun lou = UnionFundsTests.Chairman(m_players, "lou", "Wolves");
+            OpenRound("lou");
+            // The round's end: the battle, a draw, is in both unions' records.
+            m_players.Server.Open("unionwar");
+            // The war window's records list it (1364 -> 1365).
+            Players.OpenFunction(lou, 79000327, War + "m_uiOpenTime  \"This round's battle ended in a draw.\"\n");
+            lou.Click(War + "m_objVsRecord");
+            string records = lou.WaitFor(Players.Ui + "ui_unionbattlefieldsurfacewindow(Clone)/m_uiRecordList/battlefieldsurfacewindow_listmodel(Clone)/uiRightUnionName  \"Falcons\"\n");
+            lou.Click(Players.Ui + "ui_unionbattlefieldsurfacewindow(Clone)/m_aObjClose");
+            lou.Click(War + "m_objColseCollider");
+            // The union's relationships list the union it fought (1090 -> 1091), whose row's detail shows it (1130 -> 1131).
+            Players.OpenFunction(lou, 79000055, Players.Ui + "ui_union_mainwindow(Clone)\n");
+            lou.Click(Players.Ui + "ui_union_mainwindow(Clone)/m_uiUnionRelationship");
+            string list = lou.WaitFor(Row + "m_uiUnionName  \"Falcons\"\n");
+            lou.Click(Players.RowOf(list, Relations + "m_uiListControl/unionrelationship_listmodel(Clone)", "/m_uiUnionName  \"Falcons\"") + "/m_uiDetailBtn");
+            string detail = lou.WaitFor(Detail + "m_uiBasicInfoPanel/m_uiLabelUnionName  \"Falcons\"\n");
+            lou.Click(Detail + "m_uiCloseBtn");
+            lou.Click(Relations + "m_uiCloseBtn");
+            UnionFundsTests.CloseFrame(lou);
+
+            Assert.Contains("/uiLeftUnionName  \"Wolves\"\n", records);
+            Assert.Contains(Detail + "m_uiBasicInfoPanel/m_uiLabelUnionPresidentName  \"" + m_players.Role("kay").Info.roleName + "\"\n", detail);
+        }
     }
 }
