@@ -844,9 +844,10 @@ namespace Player
             {
                 toggle.activeSprite = newChild(holder, "activeSprite").AddComponent<UISprite>();
             }
-            if (widget is UIInput || widget is UIButton)
+            if (widget is UIInput || widget is UIButton || widget is UIDragScrollView)
             {
-                // An input or a button takes its clicks on its collider, which the code turns off to grey a button.
+                // An input or a button takes its clicks on its collider, which the code turns off to grey a button (a drag of
+                // a scroll view, its drags, which the territory map's zoom turns off and on).
                 holder.AddComponent<BoxCollider>();
             }
             if (fieldType.Name == "RENLABEXListControl")

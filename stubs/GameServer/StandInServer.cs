@@ -41,6 +41,8 @@ namespace GameServer
         public readonly List<RoleState> PeakRanks = new List<RoleState>();
         /// <summary>The end of the union invasion the console opened (its activebase hours' length from then).</summary>
         public DateTime InvadeOpenUntil;
+        /// <summary>Until when the console's "open dragonwar" opens the dragon vein war.</summary>
+        public DateTime DragonVeinOpenUntil;
         /// <summary>The draw-card rounds.</summary>
         public readonly LuckCar LuckCar = new LuckCar();
         /// <summary>The fights between roles: who waits for one, and the fights under way.</summary>
@@ -180,7 +182,7 @@ namespace GameServer
         /// The console's "open ACTIVITY": what the server does at its own hour happens now. "luckcar" ends the draw-card
         /// round's buying (it is settled); "peak" opens the peak (as its hundredth role at the seal does); "phonesell" and
         /// "expresssell" make the operator's offer of that kind to the roles in the world; "invade" opens the union invasion for its
-        /// hours' length. False for another name.
+        /// hours' length, "dragonwar" the dragon vein war for its activity's. False for another name.
         /// </summary>
         public bool Open(string activity)
         {
@@ -197,6 +199,10 @@ namespace GameServer
                     Dictionary<string, string> invade = Tables.Row("activebase", 94000044);
                     InvadeOpenUntil = DateTime.Now + TimeSpan.Parse(invade["end_time"]) - TimeSpan.Parse(invade["open_time"]);
                     Online().ForEach(role => role.Session.InvadeOpened());
+                    return true;
+                case "dragonwar":
+                    Dictionary<string, string> war = Tables.Row("activebase", GameSession.DragonVeinActivity());
+                    DragonVeinOpenUntil = DateTime.Now + TimeSpan.Parse(war["end_time"]) - TimeSpan.Parse(war["open_time"]);
                     return true;
                 case "peak":
                     if (PeakOpen)

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using GameServer;
 using Xunit;
 
@@ -456,12 +457,34 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheDragonVeinWarIsNotOpenOnThisServer()
+        public void TheDragonVeinWarOpensItsMapOnTheUnionsLandWithItsTerritoriesHistoryAndRewards()
         {
             const string Status = Players.Ui + "ui_union_territoryservertipswindow(Clone)/";
+            const string Map = Players.Ui + "ui_union_territorymapwindow(Clone)/";
+            const string List = Players.Ui + "ui_union_territorymainwindow(Clone)/";
+            const string Events = Players.Ui + "ui_union_territoryeventwindow(Clone)/";
+            const string Rewards = Players.Ui + "ui_union_territoryrewardwindow(Clone)/";
             PlayerRun bea = Bea();
-            Players.OpenFunction(bea, 79000331, Status + "m_uiLabel  \"Local: the dragon vein war is not open.\"\n");
-            Close(bea, Status + "m_uiCloseBtn", Status);
+            Dictionary<string, string> war = Tables.Row("activebase", GameSession.DragonVeinActivity());
+            TimeSpan now = DateTime.Now.TimeOfDay;
+            if (now < TimeSpan.Parse(war["open_time"]) || now >= TimeSpan.Parse(war["end_time"]))
+            {
+                // Outside its hours the war is closed (unless the console opened it, which only this test does).
+                Players.OpenFunction(bea, 79000331, Status + "m_uiLabel  \"Local: the dragon vein war is not open.\"\n");
+                Close(bea, Status + "m_uiCloseBtn", Status);
+            }
+            m_players.Server.Open("dragonwar");
+            Players.OpenFunction(bea, 79000331, Map + "m_uiSelfTerritoryItemObj/m_ObjRoot/territorymapview_domainmodel(Clone)/m_uiTerritoryName  \"Union land\"\n");
+            bea.Click(Map + "m_uiMyTerritory");
+            bea.WaitFor(List + "m_uiListControl/territorymainwindow_montesmodel(Clone)/m_TerritoryName  \"Union land\"\n");
+            Close(bea, List + "m_objCloseBtn", List);
+            bea.Click(Map + "m_uiHistoricalEvents");
+            bea.WaitFor(Events + "m_uiEmptyListCharacter  \"No war history yet.\"\n");
+            Close(bea, Events + "m_uicloseBtn", Events);
+            bea.Click(Map + "m_uiBattlefieldReport");
+            bea.WaitFor(Rewards + "m_uiNoneLabel  \"No battle rewards yet.\"\n");
+            Close(bea, Rewards + "m_objCloseBtn", Rewards);
+            Close(bea, Map + "m_uiCloseBtn", Map);
         }
 
         [Fact]
