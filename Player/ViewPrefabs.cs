@@ -36,6 +36,8 @@ namespace Player
             { "CopySelectWindow_CopyModel", "UiInstanceGroupItemPanel" },
             // The dragon vein rank list takes its row's path through a property (strItemPanelPath).
             { "DragonVein_RankListWindow_RankListModel", "UiDragonVeinRankItemPanel" },
+            // The dragon vein territory's members staying (UiUnionDragonVeinEnterPeopleLogic's window) take the view named apart.
+            { "ui_Union_SettledMemberWindow", "UiUnionEnterPeopleManageDesigner" },
             // The ladder ranking's rows, which its window loads by a path it keeps and takes as their base
             // UiLadderRankingModelParent.
             { "FriendsRankingWindow_FriendsRankingModel", "UiLadderFriendsRankingModelPanle" },

@@ -4,7 +4,10 @@
 // 1295) holds dragonwar_territory's territories: a union's own land (the row the client's map sets apart, 9999) is held
 // by that union; the others are taken in battles, and no union fights here, so they stay free and the war stays in its
 // open stage to its end. The member's union's territories (1280 -> 1281: its own land), its war history (1304 -> 1305)
-// and the rewards of its last battles (1292 -> 1293) hold none.
+// and the rewards of its last battles (1292 -> 1293) hold none. A member stays in a territory of its union (1726 -> 1727,
+// to dragonwar_territory's settled_places), whose settled_reward it takes after each settled_hour of its stay (1728 ->
+// 1729); the chairman or a vice chairman lists the members staying (1730 -> 1731) and sends one away (1732 -> 1733, to
+// that member too).
 using System;
 using System.Collections.Generic;
 using message;
@@ -37,6 +40,8 @@ namespace GameServer
             }
             ret.currState = DragonVeinOpenStage;
             ret.currStateEndTime = DragonVeinEnd();
+            ret.selectEnterCaptureId = Role.DragonVeinStay;
+            ret.enterCaptureTime = Role.DragonVeinStayTime;
             foreach (Dictionary<string, string> row in Tables.Rows("dragonwar_territory"))
             {
                 int id = Tables.Int(row, "id");
@@ -59,6 +64,8 @@ namespace GameServer
             var ret = new SResponseUnionDragonInfoMsg1281();
             ret.currState = DragonVeinOpenStage;
             ret.currStateEndTime = DragonVeinEnd();
+            ret.selectEnterCaptureId = Role.DragonVeinStay;
+            ret.enterCaptureTime = Role.DragonVeinStayTime;
             ret.myCapture = TerritoryOf(DragonVeinOwnLand);
             Send(1281, ret);
         }
@@ -75,7 +82,8 @@ namespace GameServer
             Send(1293, new SSendDragonWarRewardResultMsg1293());
         }
 
-        /// <summary>A territory as the member sees it: its holder (the member's union for its own land; none for the others).</summary>
+        /// <summary>A territory as the member sees it: its holder (the member's union for its own land; none for the others), the
+        /// members of the union staying in it, and whether the member's stay there gives its reward now.</summary>
         UnionDragonCaptureInfo TerritoryOf(int id)
         {
             var info = new UnionDragonCaptureInfo();
@@ -87,7 +95,113 @@ namespace GameServer
                 info.captureUnionInfo = new DragonUnionInfo { unionId = union.Id, unionName = union.Name, unionLevel = 1, unionNum = union.Members.Count,
                     unionLeaderName = union.Members[0].Info.roleName, iconId = union.Head.floorId, colorId = union.Head.floorColor, iconMarkName = union.Head.markName };
             }
+            lock (m_server.SocialLock)
+            {
+                info.currEnterCaptureNum = Role.Union.Members.FindAll(r => r.DragonVeinStay == id).Count;
+            }
+            info.selectEnterCanReward = Role.DragonVeinStay == id && StayDone() ? 1 : 0;
             return info;
+        }
+
+        /// <summary>Staying in a territory of the union (type 1, while it has room) or leaving it (type 2).</summary>
+        void OnSelectEnterDragonCapture(CSelectEnterDragonCaptureMsg1726 msg)
+        {
+            var ret = new SSelectEnterDragonCaptureResultMsg1727 { captureId = msg.captureId, type = msg.type };
+            Dictionary<string, string> territory = Tables.Row("dragonwar_territory", msg.captureId);
+            lock (m_server.SocialLock)
+            {
+                if (msg.type == 2 && Role.DragonVeinStay == msg.captureId)
+                {
+                    Role.DragonVeinStay = 0;
+                    Role.DragonVeinStayTime = 0;
+                    ret.result = 1;
+                }
+                else if (msg.type == 1 && Role.Union != null && msg.captureId == DragonVeinOwnLand && DragonVeinOpen()
+                    && Role.Union.Members.FindAll(r => r.DragonVeinStay == msg.captureId).Count < Tables.Int(territory, "settled_places"))
+                {
+                    Role.DragonVeinStay = msg.captureId;
+                    Role.DragonVeinStayTime = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+                    ret.result = 1;
+                }
+            }
+            Send(1727, ret);
+        }
+
+        /// <summary>The stay's reward, once its settled_hour is over: the territory's unlocked settled_reward (item:count:prosperity
+        /// needed, which none has here); the next stay's hours start.</summary>
+        void OnGetEnterDragonCaptureReward(CGetEnterDragonCaptureRewardMsg1728 msg)
+        {
+            var ret = new SRewardEnterDragonCaptureResultMsg1729 { captureId = msg.captureId, result = Role.DragonVeinStay == msg.captureId && StayDone() };
+            if (ret.result)
+            {
+                foreach (string reward in Tables.Row("dragonwar_territory", msg.captureId)["settled_reward"].Split(',', StringSplitOptions.RemoveEmptyEntries))
+                {
+                    string[] parts = reward.Split(':');
+                    if (int.Parse(parts[2]) == 0)
+                    {
+                        GiveItem(int.Parse(parts[0]), int.Parse(parts[1]));
+                    }
+                }
+                Role.DragonVeinStayTime = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            }
+            Send(1729, ret);
+        }
+
+        /// <summary>The members of the union staying in the territory, for its chairman or a vice chairman.</summary>
+        void OnGetEnterDragonCaptureList(CGetEnterDragonCaptureListMsg1730 msg)
+        {
+            var ret = new SSendEnterDragonCaptureListMsg1731 { captureId = msg.captureId };
+            lock (m_server.SocialLock)
+            {
+                if (!UnionLeader())
+                {
+                    return;
+                }
+                foreach (RoleState member in Role.Union.Members.FindAll(r => r.DragonVeinStay == msg.captureId))
+                {
+                    int job;
+                    ret.enterPlayInfo.Add(new DragonBattlePlayerInfo { roleId = member.Info.roleId, name = member.Info.roleName, level = member.Info.level,
+                        career = member.Info.careerId, sex = member.Info.sex, isOnline = member.Session != null ? 1 : 0, battlePower = member.Info.battlePower,
+                        enterCaptureTime = member.DragonVeinStayTime, unionJob = member == Role.Union.Members[0] ? UnionChairman : member.Union.Jobs.TryGetValue(member, out job) ? job : 0 });
+                }
+            }
+            Send(1731, ret);
+        }
+
+        /// <summary>The chairman or a vice chairman sends a member staying in the territory away (set type 1); the member is told.</summary>
+        void OnLeaderSetEnterDragonCapture(CLeaderSetEnterDragonCaptureListMsg1732 msg)
+        {
+            var ret = new SLeaderSetEnterDragonCaptureListResultMsg1733 { captureId = msg.captureId, setType = msg.setType, roleId = msg.roleId };
+            RoleState member = m_server.FindRole(msg.roleId);
+            lock (m_server.SocialLock)
+            {
+                ret.result = msg.setType == 1 && UnionLeader() && member != null && member.Union == Role.Union && member.DragonVeinStay == msg.captureId;
+                if (ret.result)
+                {
+                    member.DragonVeinStay = 0;
+                    member.DragonVeinStayTime = 0;
+                }
+                ret.currNum = Role.Union != null ? Role.Union.Members.FindAll(r => r.DragonVeinStay == msg.captureId).Count : 0;
+            }
+            Send(1733, ret);
+            if (ret.result && member != Role && member.Session != null)
+            {
+                member.Session.Send(1733, ret);
+            }
+        }
+
+        /// <summary>Whether the role is its union's chairman or a vice chairman (under SocialLock).</summary>
+        bool UnionLeader()
+        {
+            int job;
+            return Role.Union != null && (Role.Union.Members[0] == Role || Role.Union.Jobs.TryGetValue(Role, out job) && job == UnionViceChairman);
+        }
+
+        /// <summary>Whether the role's stay lasted its territory's settled_hour.</summary>
+        bool StayDone()
+        {
+            int hours = Tables.Int(Tables.Row("dragonwar_territory", Role.DragonVeinStay), "settled_hour");
+            return DateTimeOffset.UtcNow.ToUnixTimeSeconds() >= Role.DragonVeinStayTime + hours * 3600L;
         }
 
         /// <summary>Whether the war is open: in its activity's hours (dragonwar_config's activity of activebase), or since the

@@ -36,6 +36,9 @@ namespace GameServer
         public int UnionBoxDay;
         /// <summary>Whether the role joined the open union invasion (while it stays in its union's territory).</summary>
         public bool InInvade;
+        /// <summary>The dragon vein war's territory the role stays in (0: none) and since when its stay's hours count (Unix seconds).</summary>
+        public int DragonVeinStay;
+        public int DragonVeinStayTime;
     }
 
     /// <summary>A union: its name and notice, its members (the chairman first) and the roles that applied.</summary>
