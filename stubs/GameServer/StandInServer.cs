@@ -43,6 +43,8 @@ namespace GameServer
         public DateTime InvadeOpenUntil;
         /// <summary>Until when the console's "open dragonwar" opens the dragon vein war.</summary>
         public DateTime DragonVeinOpenUntil;
+        /// <summary>The union war's rounds.</summary>
+        public readonly UnionWar UnionWar = new UnionWar();
         /// <summary>The draw-card rounds.</summary>
         public readonly LuckCar LuckCar = new LuckCar();
         /// <summary>The fights between roles: who waits for one, and the fights under way.</summary>
@@ -95,6 +97,7 @@ namespace GameServer
             m_bRunning = true;
             m_acceptThread = new Thread(AcceptLoop) { IsBackground = true, Name = "GameServer accept" };
             m_acceptThread.Start();
+            UnionWar.Start(this);
         }
 
         void AcceptLoop()
@@ -183,7 +186,8 @@ namespace GameServer
         /// round's buying (it is settled); "peak" opens the peak (as its hundredth role at the seal does); "phonesell" and
         /// "expresssell" make the operator's offer of that kind to the roles in the world; "day" turns the server's day (the joins
         /// left of the buy-back activities can be recovered, the joins start over); "invade" opens the union invasion for its
-        /// hours' length, "dragonwar" the dragon vein war for its activity's. False for another name.
+        /// hours' length; "unionwar" opens the union war's round for its hours' length, or ends the open one; "dragonwar" opens the
+        /// dragon vein war for its activity's hours' length. False for another name.
         /// </summary>
         public bool Open(string activity)
         {
@@ -202,8 +206,19 @@ namespace GameServer
                     Online().ForEach(role => role.Session.InvadeOpened());
                     return true;
                 case "dragonwar":
-                    Dictionary<string, string> war = Tables.Row("activebase", GameSession.DragonVeinActivity());
-                    DragonVeinOpenUntil = DateTime.Now + TimeSpan.Parse(war["end_time"]) - TimeSpan.Parse(war["open_time"]);
+                    Dictionary<string, string> dragonWar = Tables.Row("activebase", GameSession.DragonVeinActivity());
+                    DragonVeinOpenUntil = DateTime.Now + TimeSpan.Parse(dragonWar["end_time"]) - TimeSpan.Parse(dragonWar["open_time"]);
+                    return true;
+                case "unionwar":
+                    Dictionary<string, string> war = Tables.Row("activebase", UnionWar.Activity);
+                    if (UnionWar.Opened)
+                    {
+                        GameSession.SettleUnionWar(this);
+                    }
+                    else
+                    {
+                        GameSession.OpenUnionWar(this, DateTime.Now + TimeSpan.Parse(war["end_time"]) - TimeSpan.Parse(war["open_time"]));
+                    }
                     return true;
                 case "day":
                     lock (m_lock)
