@@ -468,9 +468,9 @@ namespace Game.Tests
             PlayerRun bea = Bea();
             Dictionary<string, string> war = Tables.Row("activebase", GameSession.DragonVeinActivity());
             TimeSpan now = DateTime.Now.TimeOfDay;
-            if (now < TimeSpan.Parse(war["open_time"]) || now >= TimeSpan.Parse(war["end_time"]))
+            if ((now < TimeSpan.Parse(war["open_time"]) || now >= TimeSpan.Parse(war["end_time"])) && DateTime.Now >= m_players.Server.DragonVeinOpenUntil)
             {
-                // Outside its hours the war is closed (unless the console opened it, which only this test does).
+                // Outside its hours, and unless the console opened it, the war is closed.
                 Players.OpenFunction(bea, 79000331, Status + "m_uiLabel  \"Local: the dragon vein war is not open.\"\n");
                 Close(bea, Status + "m_uiCloseBtn", Status);
             }
@@ -486,6 +486,39 @@ namespace Game.Tests
             bea.WaitFor(Rewards + "m_uiNoneLabel  \"No battle rewards yet.\"\n");
             Close(bea, Rewards + "m_objCloseBtn", Rewards);
             Close(bea, Map + "m_uiCloseBtn", Map);
+        }
+
+        [Fact]
+        public void AMemberStaysInTheUnionsLandWhoseRewardWaitsItsHoursAndTheChairmanSendsItAway()
+        {
+            const string Item = Players.Ui + "ui_union_territorymainwindow(Clone)/m_uiListControl/territorymainwindow_montesmodel(Clone)/";
+            const string Stay = Players.Ui + "ui_union_territorysettledwindow(Clone)/";
+            const string Members = Players.Ui + "ui_union_settledmemberwindow(Clone)/";
+            const string Ask = Players.Ui + "ui_commontooltipwindow(Clone)/";
+            PlayerRun sal = UnionFundsTests.Chairman(m_players, "sal", "Settlers");
+            m_players.Server.Open("dragonwar");
+            Players.OpenFunction(sal, 79000331, Players.Ui + "ui_union_territorymapwindow(Clone)/m_uiMyTerritory\n");
+            sal.Click(Players.Ui + "ui_union_territorymapwindow(Clone)/m_uiMyTerritory");
+            sal.Click(Item + "m_objClick");
+            sal.WaitFor(Ask + "m_UILabelMsgContent  \"Stay in this territory?\"\n");
+            sal.Click(Ask + "m_objRightBtn");
+            sal.WaitFor(Players.Notice + "  \"You are staying in the territory.\"\n");
+            sal.Click(Item + "m_objTerritoryClick");
+            string stay = sal.WaitFor(Stay + "m_uiCountDownLabel  \"Staying: 1/10  ");
+            sal.Click(Stay + "m_uiAwardBtn");
+            sal.WaitFor(Players.Notice + "  \"The stay's reward is not ready yet.\"\n");
+            sal.Click(Stay + "m_uiMemberDetailBtn");
+            sal.WaitFor(Members + "m_aListControl/settledmemberwindow_infomodel(Clone)/theName_label  \"" + m_players.Role("sal").Info.roleName + "\"\n");
+            sal.Click(Members + "m_aListControl/settledmemberwindow_infomodel(Clone)/theCancleEnter_button");
+            sal.Click(Ask + "m_objRightBtn");
+            sal.WaitFor(screen => screen.Contains(Members + "m_uiEnterPeople  \"Staying: 0/10\"\n") && screen.Contains(Stay + "m_uiCountDownLabel  \"Staying: 0/10  Not staying\"\n"), "the member sent away");
+            Close(sal, Members + "m_uiCloseBtn", Members);
+            Close(sal, Stay + "m_uiCloseBtn", Stay);
+            Close(sal, Players.Ui + "ui_union_territorymainwindow(Clone)/m_objCloseBtn", Players.Ui + "ui_union_territorymainwindow(Clone)/");
+            Close(sal, Players.Ui + "ui_union_territorymapwindow(Clone)/m_uiCloseBtn", Players.Ui + "ui_union_territorymapwindow(Clone)/");
+
+            Assert.Contains(Stay + "m_uiTable/territorysettledwindow_itemmodel(Clone)/m_LabelName  \"Strengthening stone\"\n", stay);
+            Assert.Equal(0, m_players.Role("sal").DragonVeinStay);
         }
 
         [Fact]
