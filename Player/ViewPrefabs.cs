@@ -36,6 +36,8 @@ namespace Player
             { "CopySelectWindow_CopyModel", "UiInstanceGroupItemPanel" },
             // The dragon vein rank list takes its row's path through a property (strItemPanelPath).
             { "DragonVein_RankListWindow_RankListModel", "UiDragonVeinRankItemPanel" },
+            // The dragon vein territory's members staying (UiUnionDragonVeinEnterPeopleLogic's window) take the view named apart.
+            { "ui_Union_SettledMemberWindow", "UiUnionEnterPeopleManageDesigner" },
             // The ladder ranking's rows, which its window loads by a path it keeps and takes as their base
             // UiLadderRankingModelParent.
             { "FriendsRankingWindow_FriendsRankingModel", "UiLadderFriendsRankingModelPanle" },
@@ -858,9 +860,10 @@ namespace Player
             {
                 toggle.activeSprite = newChild(holder, "activeSprite").AddComponent<UISprite>();
             }
-            if (widget is UIInput || widget is UIButton)
+            if (widget is UIInput || widget is UIButton || widget is UIDragScrollView)
             {
-                // An input or a button takes its clicks on its collider, which the code turns off to grey a button.
+                // An input or a button takes its clicks on its collider, which the code turns off to grey a button (a drag of
+                // a scroll view, its drags, which the territory map's zoom turns off and on).
                 holder.AddComponent<BoxCollider>();
             }
             if (fieldType.Name == "RENLABEXListControl")

@@ -41,6 +41,8 @@ namespace GameServer
         public readonly List<RoleState> PeakRanks = new List<RoleState>();
         /// <summary>The end of the union invasion the console opened (its activebase hours' length from then).</summary>
         public DateTime InvadeOpenUntil;
+        /// <summary>Until when the console's "open dragonwar" opens the dragon vein war.</summary>
+        public DateTime DragonVeinOpenUntil;
         /// <summary>The union war's rounds.</summary>
         public readonly UnionWar UnionWar = new UnionWar();
         /// <summary>The draw-card rounds.</summary>
@@ -184,8 +186,8 @@ namespace GameServer
         /// round's buying (it is settled); "peak" opens the peak (as its hundredth role at the seal does); "phonesell" and
         /// "expresssell" make the operator's offer of that kind to the roles in the world; "day" turns the server's day (the joins
         /// left of the buy-back activities can be recovered, the joins start over); "invade" opens the union invasion for its
-        /// hours' length; "unionwar" opens the union war's round for its hours' length, or ends the open one. False for another
-        /// name.
+        /// hours' length; "unionwar" opens the union war's round for its hours' length, or ends the open one; "dragonwar" opens the
+        /// dragon vein war for its activity's hours' length. False for another name.
         /// </summary>
         public bool Open(string activity)
         {
@@ -202,6 +204,10 @@ namespace GameServer
                     Dictionary<string, string> invade = Tables.Row("activebase", 94000044);
                     InvadeOpenUntil = DateTime.Now + TimeSpan.Parse(invade["end_time"]) - TimeSpan.Parse(invade["open_time"]);
                     Online().ForEach(role => role.Session.InvadeOpened());
+                    return true;
+                case "dragonwar":
+                    Dictionary<string, string> dragonWar = Tables.Row("activebase", GameSession.DragonVeinActivity());
+                    DragonVeinOpenUntil = DateTime.Now + TimeSpan.Parse(dragonWar["end_time"]) - TimeSpan.Parse(dragonWar["open_time"]);
                     return true;
                 case "unionwar":
                     Dictionary<string, string> war = Tables.Row("activebase", UnionWar.Activity);
