@@ -38,6 +38,9 @@ namespace GameServer
         public int UnionBoxDay;
         /// <summary>Whether the role joined the open union invasion (while it stays in its union's territory).</summary>
         public bool InInvade;
+        /// <summary>The dragon vein war's territory the role stays in (0: none) and since when its stay's hours count (Unix seconds).</summary>
+        public int DragonVeinStay;
+        public int DragonVeinStayTime;
         /// <summary>The union war's battles the role entered, and the join rewards (their joins) it took.</summary>
         public int UnionWarJoins;
         public readonly List<int> UnionWarJoinRewards = new List<int>();

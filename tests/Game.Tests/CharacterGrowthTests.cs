@@ -64,6 +64,44 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void HeadFrameAndChatBubbleAreWornFromTheTitleWindowAndShowOnTheRolesLinesAndOneNotOwnedHasNoUseButton()
+        {
+            const string Title = High + "ui_designationwindow(Clone)";
+            const string Frames = Title + "/m_uiHeadFramePartPanel";
+            const string Bubbles = Title + "/m_uiChatPopPartPanel";
+            const string MiniChat = Players.Ui + "ui_littlechatwindow(Clone)";
+            PlayerRun hedda = m_players.InWorld("hedda");
+            RoleState role = m_players.Role("hedda");
+
+            OpenFromRoleWindow(hedda, "m_uiBtnSetTitle");
+            hedda.Click(Title + "/eHeadFramePart");
+            hedda.WaitFor(Frames + "/m_uiLabelTitleName  \"Bronze frame\"\n");
+            hedda.Click(Frames + "/m_uiBtnUse");
+            hedda.WaitFor(Frames + "/m_uiBtnRelease\n");
+            hedda.WaitFor(Main + "/m_aHeadFrameIcon\n");
+            // A frame the role does not own: its category lists it, without the button that wears it.
+            hedda.Click(Frames + "/m_uiTableType/designation_togglemodel6(Clone)/m_uiToggleTitleType");
+            hedda.Click(Frames + "/m_uiListControl/designationwindow_headframemodel(Clone)#2/m_uiToggle");
+            string notOwned = hedda.WaitFor(Frames + "/m_uiLabelNotHave  \"Not owned\"\n");
+            Assert.Contains(Frames + "/m_uiLabelTitleName  \"Silver frame\"\n", notOwned);
+            Assert.DoesNotContain(Frames + "/m_uiBtnUse\n", notOwned);
+            hedda.Click(Title + "/eChatPopPart");
+            hedda.Click(Bubbles + "/m_uiBtnUse");
+            hedda.WaitFor(Bubbles + "/m_uiBtnRelease\n");
+            // Closing the window marks the new ones seen (2717, 2721), which the server keeps for the next entry's lists.
+            hedda.Click(Title + "/m_objClose");
+            hedda.WaitFor(screen => !role.HeadFrames.ContainsValue(0) && !role.ChatPops.ContainsValue(0), "the read marks kept");
+            Assert.Equal(29100001, role.WornHeadFrame);
+            Assert.Equal(29200001, role.WornChatPop);
+
+            // The role's world line shows its frame and its bubble's colour.
+            hedda.Type("click " + MiniChat + "/m_uiChatButton\ntype " + MiniChat + "/m_uiInputChat Hi all\nclick " + MiniChat + "/m_uiBtnSendMessage\n"
+                + "click " + MiniChat + "/m_objOpenBigChat\n");
+            string line = hedda.WaitFor("ui_bigchatwindow(Clone)/ChannelWorld/m_uiTableChat/selfchat_model(Clone)/m_trsChatRoot/Label(Clone)  \"[ffcc00]Hi all\"\n");
+            Assert.Contains("ui_bigchatwindow(Clone)/ChannelWorld/m_uiTableChat/selfchat_model(Clone)/m_uiHeadFrameIcon\n", line);
+        }
+
+        [Fact]
         public void HonorRankRisesWithItsItemsAndPastKnightOnceWhatTheRoleWearsRaisesItsPower()
         {
             const string Honor = Players.Ui + "ui_honortitle_mainwindow(Clone)";
@@ -493,6 +531,51 @@ namespace Game.Tests
             cora.WaitFor(Players.Ui + "ui_mounts_febricatedcompletewindow(Clone)/m_uiLabelMountEquipName  \"Fine saddle\"\n");
             RoleState role = m_players.Role("cora");
             Assert.Equal(54100002, Assert.Single(role.MountParts).itemModelId);
+        }
+
+        [Fact]
+        public void MountSpiritRisesForItsStonesAndTooFewGiveTheNotice()
+        {
+            const string Spirit = Players.Ui + "ui_mounts_animalwindow(Clone)";
+            PlayerRun sven = m_players.InWorld("sven");
+
+            Players.OpenFunction(sven, 79000060, Players.Ui + "ui_mounts_mainwindow(Clone)/m_aUiMount/m_uiLabelName");
+            // The frame's fifth tab: the spirit beast's grade and its level's experience (mountbase_spiritlevel).
+            sven.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)#5/m_uiToggle");
+            string spirit = sven.WaitFor(Spirit + "/m_uiLabelProgressBar  \"0/20\"\n");
+            Assert.Contains(Spirit + "/m_uiMountSpiritGadeLabel  \"First spirit grade\"\n", spirit);
+            // The rise takes its level's three strengthening stones (1757 -> 121, 1758); the next one lacks them.
+            sven.Click(Spirit + "/m_uiBtnActiveSpirit");
+            sven.WaitFor(Spirit + "/m_uiLabelProgressBar  \"10/20\"\n");
+            sven.ClickUntil(Spirit + "/m_uiBtnActiveSpirit", Notice("Not enough materials."));
+            RoleState role = m_players.Role("sven");
+            Assert.Equal(10, role.MountSpiritExp);
+            Assert.Equal(2, role.Count(RoleState.StrengthenStone));
+        }
+
+        [Fact]
+        public void ASpiritStoneIsSetInItsPlaceAndTakenOffIntoTheBag()
+        {
+            const string Stones = Players.Ui + "ui_mounts_conflictwindow(Clone)";
+            const string Listed = Stones + "/m_aMountPartItemPanel/spiritStoneListControl/conflictwindow_rightmodel(Clone)";
+            const string Release = Stones + "/m_aMountPartItemPanel/hasSpiritStoneRoot/m_uiBtnRelease";
+            PlayerRun stan = m_players.InWorld("stan");
+            m_players.Server.SessionOf("stan").Give(54300001, 2);
+
+            Players.OpenFunction(stan, 79000060, Players.Ui + "ui_mounts_mainwindow(Clone)/m_aUiMount/m_uiLabelName");
+            // The frame's sixth tab: the spirit stones' place (spirit_stone_hole, 20114) lists the bag's stones for it.
+            stan.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)#6/m_uiToggle");
+            stan.WaitFor(Listed + "/m_uiLabelMountPartName  \"Spirit stone\"\n");
+            // A stone's equip button sets it in the place (20122 -> 20121, 20113); its release button takes it off (20120).
+            stan.Click(Listed + "/m_uiBtnEquip");
+            string set = stan.WaitFor(Release + "\n");
+            Assert.Contains(Stones + "/m_aDashboard/m_arrHoles0/m_uiSpriteIcon\n", set);
+            RoleState role = m_players.Role("stan");
+            Assert.Equal(54300001, role.SpiritStonePlaces[1].itemModelId);
+            stan.Click(Release);
+            stan.WaitFor(Stones + "/m_aDashboard/m_arrHoles0/m_objUnSetup\n");
+            Assert.Empty(role.SpiritStonePlaces);
+            Assert.Equal(2, role.SpiritStones.Count);
         }
 
         [Fact]

@@ -47,6 +47,57 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ASoulFeathersSlotIsRaisedToItsLastLevelAndTheFeatherActivatedStrengthenedAndWoken()
+        {
+            const string Feather = Wings + "/m_aFunctionPanel/m_trsPanelRoot/beishimainwindow_rightallqh(Clone)";
+            const string Slot = Wings + "/m_aFunctionPanel/m_trsPanelRoot/beishimainwindow_rightsz(Clone)";
+            const string Ring = "ui_beishi_hunyuwindow(Clone)/m_ltPartItems0";
+            PlayerRun wren = m_players.InWorld("wren");
+
+            // The soul feathers' tab shows the role's (2645 -> 2646): back_decoration_hy's feather, not active, its one slot
+            // (back_decoration_hy_sz: the Feather wings) at level 0.
+            Players.OpenFunction(wren, 79000138, Wings + "/m_aWingType/m_toggleHunYu\n");
+            wren.Click(Wings + "/m_aWingType/m_toggleHunYu");
+            wren.WaitFor(Feather + "/m_uiTip  \"Raise each slot of Soul feather to its last level to activate it.\"\n");
+            wren.Click(Ring + "/m_rootClick");
+            wren.WaitFor(Slot + "/m_uiCostLabel  \"[c][42fd7a]5[-][/c]/1\"\n");
+            // The slot raised to its max_level (2647 -> 121, 2648) turns the page back to the feather, which is activated
+            // (2649 -> 2650).
+            wren.Click(Slot + "/m_btnStrength");
+            wren.WaitFor(Ring + "/m_objMaxLine\n");
+            wren.Click(Feather + "/m_btnActive");
+            wren.WaitFor(Feather + "/m_uiLevelLabel  \"Soul feather: level 0\"\n");
+            Assert.True(m_players.Role("wren").SoulFeathers[76000001].activateState);
+            // Strengthened (2651 -> 121, 2652): a stone a point of experience, the second fills hz_upperlimit 2 (level 1).
+            wren.Click(Feather + "/m_btnZhuHun");
+            wren.WaitFor(Feather + "/m_uiExpLabel  \"1/2\"\n");
+            wren.Click(Feather + "/m_btnZhuHun");
+            wren.WaitFor(Feather + "/m_uiLevelLabel  \"Soul feather: level 1\"\n");
+            // Level 1 is the waking's hz_level_condition: woken for a stone (2653 -> 121, 2654).
+            wren.Click(Feather + "/m_toggleJueXing");
+            wren.Click(Feather + "/m_btnActiveJX");
+            wren.WaitFor(Feather + "/m_tablePropJX/beishimainwindow_rightallqh_state2prepertymodel2(Clone)/m_uiLabelDes  \"Woken: Attack +10%\"\n");
+            Assert.Equal(new[] { 76000201 }, m_players.Role("wren").SoulFeathers[76000001].soulFeatherWake);
+            Assert.Equal(1, m_players.Role("wren").Count(51000002));
+        }
+
+        [Fact]
+        public void APolyspiritIsActivatedForItsStone()
+        {
+            const string Spirit = Wings + "/m_aFunctionPanel/m_trsPanelRoot/beishimainwindow_rightrightgather(Clone)";
+            PlayerRun yves = m_players.InWorld("yves");
+
+            // The polyspirits came as the role entered (2201): back_decoration_circle's one, at its first level row.
+            Players.OpenFunction(yves, 79000138, Wings + "/m_aWingType/m_togglePolyspirit\n");
+            yves.Click(Wings + "/m_aWingType/m_togglePolyspirit");
+            yves.WaitFor(Spirit + "/m_tableQianghuaLevel  \"Gathered spirit 0/1\"\n");
+            // Activated for its stone (2202 -> 121, 2203): its next_circle, the last level.
+            yves.Click(Spirit + "/m_objQianghua");
+            yves.WaitFor(Spirit + "/m_tableQianghuaLevel  \"Gathered spirit 1/1\"\n");
+            Assert.Equal(77000102, m_players.Role("yves").Polyspirits[77000001]);
+        }
+
+        [Fact]
         public void AFashionsSchemeIsDyedInTheColoursChosenAndThenWorn()
         {
             const string Dye = Fashion + "/m_objDetailRoot/surfacemainwindow2_ransemodel(Clone)/";

@@ -250,6 +250,72 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AnEmblemOfTheBagIsSetInTheSkillsOpenSlotAndRaisedForItsEssence()
+        {
+            const string Emblems = Players.Ui + "ui_detailheraldrywindow(Clone)";
+            const string Slot = Skills + "/m_ltArmSlots0/m_levelLabel  ";
+            PlayerRun arm = m_players.InWorld("arm");
+            // The emblem's item into the emblem bag (1803), before the window that lists it.
+            Assert.True(m_players.Server.SessionOf("arm").Give(50970001, 1));
+
+            Players.OpenFunction(arm, 79000040, Skills + "/m_uiLabelName  \"Tomb Breaker\"\n");
+            arm.Click(Skills + "/m_uiWenzhangUp");
+            arm.Click(Skills + "/m_uiArmChangeBtn");
+            string listed = arm.WaitFor(Emblems + "/Down/mMedalName  \"Emblem of Thunder\"\n");
+            arm.Click(Emblems + "/mPutonBtn");
+            // Set (1790 -> 1791): the window closes on the emblem bag's change.
+            string set = arm.WaitFor(screen => screen.Contains(Slot + "\"LV.1\"\n") && !screen.Contains(Emblems + "\n"), "the emblem set");
+            // No essence for its next level: the code's notice, and nothing is sent.
+            arm.Click(Skills + "/m_uiArmUpgradeBtn");
+            arm.WaitFor("/m_ulableTxt  \"Not enough emblem essence.\"\n");
+            m_players.Server.SessionOf("arm").AddCoin(29, 10);
+            arm.WaitFor(Skills + "/m_uiLabelArmCoinNeed  \"10/10\"\n");
+            arm.Click(Skills + "/m_uiArmUpgradeBtn");
+            string raised = arm.WaitFor(Slot + "\"LV.2\"\n");
+
+            // The career skill's two slots (z_skillmodel skillArms): the second opens at level 10.
+            Assert.Contains(Skills + "/m_ltArmSlots1/m_lockLabel  \"Opens at level 10\"\n", listed);
+            Assert.Contains(Emblems + "/Down/mPropertyTable/detailheraldrywindow_propertymodel(Clone)/mPropertyNum  \"+10\"\n", listed);
+            Assert.Contains(Skills + "/m_uiCoatOfArmsAttributesLabel  \"Attack +10, next level +20\"\n", set);
+            Assert.Contains(Skills + "/m_uiCoatOfArmsAttributesLabel  \"Attack +20, the last level\"\n", raised);
+            Assert.Contains(Skills + "/m_uiLabelArmCoinNeed  \"[c][fe4366]0[-][/c]/20\"\n", raised);
+            RoleState role = m_players.Role("arm");
+            Assert.Equal(50970002, role.ArmSlots[11001][1100101]);
+            Assert.Empty(role.ArmBag);
+            Assert.Equal(0, role.Coin(29));
+        }
+
+        [Fact]
+        public void TheFuseWindowsStarTrayIsLitForItsSilverAndALitOneGivesTheNotice()
+        {
+            const string Fuse = Players.Ui + "ui_skillwindow_rune(Clone)";
+            const string Pay = Players.Ui + "ui_skillwindowruneitemwindow(Clone)";
+            PlayerRun sta = m_players.InWorld("sta");
+
+            Players.OpenFunction(sta, 79000040, Skills + "/m_uiLabelName  \"Tomb Breaker\"\n");
+            sta.Click(Skills + "/m_uiArmFuseBtn");
+            sta.Click(Fuse + "/m_ltStarTrays0");
+            string pay = sta.WaitFor(Pay + "/m_uiDetailLable  \"Light the Star of Dawn.\"\n");
+            sta.Click(Pay + "/m_uiLightUpSelectBtn");
+            // Lit (1796 -> 189, 1797): the tray shows it once the code's refresh comes.
+            string lit = sta.WaitFor(screen => screen.Contains(Fuse + "/m_ltStarTrays0/m_lightUpObj\n") && screen.Contains(Silver + "  \"4000\"\n"), "the first tray lit");
+            // The lit tray chosen again: the code's notice, and nothing is sent.
+            sta.Click(Fuse + "/m_ltStarTrays0");
+            sta.Click(Pay + "/m_uiLightUpSelectBtn");
+            sta.WaitFor("/m_ulableTxt  \"This star is already lit.\"\n");
+
+            // A tray a skill_gad_astrolabe row (three), 1000 silver each: one, or the three left.
+            Assert.Contains(Pay + "/m_uiCostLabelL  \"1000\"\n", pay);
+            Assert.Contains(Pay + "/m_uiCostLabelR  \"3000\"\n", pay);
+            Assert.DoesNotContain(Fuse + "/m_ltStarTrays0/m_lightUpObj\n", pay);
+            Assert.DoesNotContain(Fuse + "/m_ltStarTrays1/m_lightUpObj\n", lit);
+            RoleState role = m_players.Role("sta");
+            Assert.Equal(1, role.StarTrays[78200001]);
+            Assert.Single(role.StarTrays);
+            Assert.Equal(4000, role.Coin(2));
+        }
+
+        [Fact]
         public void TradesTabListsTheRolesTradeWhichALevelUpRaisesToItsGradesCapAndAnUpgradeToItsNextGrade()
         {
             const string Trades = Players.Ui + "ui_secondjob_secondjobmainwindow(Clone)";
