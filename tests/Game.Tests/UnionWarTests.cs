@@ -96,9 +96,18 @@ namespace Game.Tests
             kay.WaitFor(screen => m_players.Role("kay").MapId == GameSession.TowerWarMap && screen.Contains("\nsprite600001\n"), "the war's world");
             kay.ClickUntil(Players.Ui + "ui_mainwindow(Clone)/ChangeAim",
                 Players.Ui + "ui_mainwindow(Clone)/m_objAimInfoFatherInNewUnionWar/mainwindow_smallmonster_model(Clone)/m_aAimLabelName  \"Field Wolf\"\n");
-            kay.Type("click " + Players.Ui + "ui_mainskillwindow(Clone)/Skill1/aBtn\nframes 300\n");
-            // The wolf hit back until the role died: the war's death window names it and counts down to its relive (39).
-            string dead = kay.WaitFor(Dead + "m_uiKillerName  \"You were defeated by Field Wolf.\"\n");
+            // One cast (cast again only if it brought no hit back in 15 s): the wolf hits back until the role dies, and the
+            // war's death window names it and counts down to its relive (39).
+            DateTime cast = DateTime.MinValue;
+            string dead = kay.WaitFor(screen =>
+            {
+                if (m_players.Role("kay").Hp == RoleState.RoleMaxHp && !screen.Contains(Dead) && (DateTime.UtcNow - cast).TotalSeconds > 15)
+                {
+                    kay.Click(Players.Ui + "ui_mainskillwindow(Clone)/Skill1/aBtn");
+                    cast = DateTime.UtcNow;
+                }
+                return screen.Contains(Dead + "m_uiKillerName  \"You were defeated by Field Wolf.\"\n");
+            }, "the death window");
             kay.WaitFor(screen => !screen.Contains(Dead) && m_players.Role("kay").Hp == RoleState.RoleMaxHp, "the role back");
             m_players.Server.Open("unionwar");
 
