@@ -559,7 +559,7 @@ namespace Game.Tests
             // The window asks for the wheel and its choice types (2579 -> 2580, 2583 -> 2584).
             string wheel = Players.OpenFunction(ann, 79003507, Window + "/OneClickFreeLabel  \"Free\"\n");
             ann.Click(Window + "/m_objRollBtn");
-            string won = ann.WaitFor(Reward + "/panel_less_5_table/rewardedpopup_iconmodel(Clone)/theNum");
+            ann.WaitFor(Reward + "/panel_less_5_table/rewardedpopup_iconmodel(Clone)/theNum");
             ann.Click(Reward + "/m_objClickClose");
             ann.WaitFor(Window + "/OneClickCostNumLabel  \"1\"\n");
             // Choosing the places' rewards, the window refuses to roll and sends nothing.
@@ -582,8 +582,9 @@ namespace Game.Tests
             ann.WaitFor(screen => !screen.Contains(Window + "\n"), "the window closed");
 
             Assert.Contains(Window + "/awards7/m_uiItem/m_LabelName  \"Travel Scroll\"\n", wheel);
-            int count = int.Parse(won.Split(Reward + "/panel_less_5_table/rewardedpopup_iconmodel(Clone)/theNum  \"")[1].Split('"')[0]);
+            // The roll's count by the server's record of it (a reward window of an earlier test may still be shown).
             RoleState role = m_players.Role("ann");
+            int count = role.SelectWheelRecord[0].itemNum;
             Assert.Equal(held + count, Array.ConvertAll(places, role.Count).Sum());
             Assert.Single(role.SelectWheelRecord);
             Assert.Equal("30100001:5", role.SelectWheelChoices[1]);
