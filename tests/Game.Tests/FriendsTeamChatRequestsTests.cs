@@ -105,7 +105,15 @@ namespace Game.Tests
             PlayerRun jon = m_players.InWorldAs("jon", "Jon", 1);
             PlayerRun kim = m_players.InWorldAs("kim", "Kim", 1);
 
-            // No team nearby yet: the one-key application is refused by the code.
+            // No team nearby yet (an earlier test's leader that quit leaves its team once the server sees it gone): the
+            // one-key application is refused by the code.
+            kim.WaitFor(screen =>
+            {
+                lock (m_server.SocialLock)
+                {
+                    return new System.Collections.Generic.List<TeamState>(m_server.Teams.Values).TrueForAll(t => t.Escort || t.Members[0].Session == null);
+                }
+            }, "no team of an earlier test");
             kim.Click(Hud + "/m_uiToggleTeam");
             kim.Click(Platform + "/m_NearTeamToggle");
             kim.Click(Platform + "/m_FastApplyBtn");
