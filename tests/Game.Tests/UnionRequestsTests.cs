@@ -304,7 +304,7 @@ namespace Game.Tests
             stu.Click(Players.Ui + "ui_neweventnoticewindow(Clone)/m_uiTanleIntermediate/neweventnoticewindow_model(Clone)");
             string asks = stu.WaitFor(Players.Ui + "ui_guildteach_invitewindow(Clone)/m_uiTable/guildteachinvite_listmodel(Clone)/OnClickAcceptBtn\n");
             stu.Click(Players.Ui + "ui_guildteach_invitewindow(Clone)/m_uiTable/guildteachinvite_listmodel(Clone)/OnClickAcceptBtn");
-            // The teaching lasts teach_length (30 s): the two screens are shown in turn, so neither is read after its end.
+            // The teaching lasts teach_length (120 s): the two screens are shown in turn, so neither is read after its end.
             bool stuTeaches = false;
             tea.WaitFor(screen =>
             {
