@@ -188,8 +188,10 @@ namespace Game.Tests
             gus.WaitFor(PvpWindowTests.Notice("Your escort team is published."));
             gus.Click(EscortTeam + "clickPublishBtn");
             gus.WaitFor("/commonnoticewindow_barea_itemtips(Clone)/m_ulableTxt  \"You can publish again in 5");
-            // The publicity reaches the others as gus's world line, with its link to the team.
-            string heard = hal.WaitFor("/m_trsChatRoot/Label(Clone)  \"[url=team:" + m_players.Role("gus").Team.Id + "][u][c]Silver cart escort team recruits (1/5).[/c][/u][/url]\"\n");
+            // The publicity reaches the others as gus's world line, with its link to the team (the cart is gus's, which a
+            // refresh of an earlier test may have changed).
+            string link = "/m_trsChatRoot/Label(Clone)  \"[url=team:" + m_players.Role("gus").Team.Id + "][u][c]";
+            string heard = hal.WaitFor(screen => screen.Contains(link) && screen.Contains(" cart escort team recruits (1/5).[/c][/u][/url]\"\n"), "gus's publicity");
             string list = Players.OpenFunction(hal, 79003106, EscortList + "itemTable/escorteamtipswindow_teammodel(Clone)/leaderName  \"" + gusName + "\"\n");
             hal.Click(EscortList + "itemTable/escorteamtipswindow_teammodel(Clone)/applyTeamBtn");
             hal.WaitFor(PvpWindowTests.Notice("You joined the team " + gusName + "."));
