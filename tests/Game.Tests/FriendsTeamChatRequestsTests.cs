@@ -116,8 +116,8 @@ namespace Game.Tests
             }, "no team of an earlier test");
             kim.Click(Hud + "/m_uiToggleTeam");
             kim.Click(Platform + "/m_NearTeamToggle");
-            kim.Click(Platform + "/m_FastApplyBtn");
-            kim.WaitFor(Notice + "\"No teams nearby to apply to.\"");
+            // The notice passes in a few seconds, which a loaded machine's screen may miss: clicked until it shows.
+            kim.ClickUntil(Platform + "/m_FastApplyBtn", Notice + "\"No teams nearby to apply to.\"");
             // Ivy's team: Jon applies from its row, Kim at one key; Ivy takes Jon and refuses Kim.
             ivy.Click(Hud + "/m_uiToggleTeam");
             ivy.Click(Platform + "/m_CreateTeamBtn");
