@@ -70,6 +70,7 @@ namespace GameServer
             }
             SendToRole(role, 2595, copy);
             SendToRole(role, 2615, boxes);
+            SendMarrySouvenir(role);
         }
 
         /// <summary>An entry more for the cost of copy_cost (the n-th purchase's pair), copy_cost_buy purchases a day.</summary>

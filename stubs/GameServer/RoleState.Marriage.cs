@@ -1,5 +1,6 @@
 // Stand-in of the game's servers: what a role keeps of love and marriage: the friends it secretly loves, the mutual
-// loves not shown to it yet, the letters (confessions) sent to it, its mate, its charm and the favor of each friend.
+// loves not shown to it yet, the letters (confessions) sent to it, its mate, its charm and the favor of each friend;
+// the memorial day's keepsakes taken and boxes bought.
 using System.Collections.Generic;
 
 namespace GameServer
@@ -23,6 +24,10 @@ namespace GameServer
         public readonly Dictionary<int, int> EquipLevels = new Dictionary<int, int>();
         /// <summary>Each marriage skill position to its state: -1 locked, 0 open, else the skill in it.</summary>
         public readonly Dictionary<int, int> SkillPositions = new Dictionary<int, int>();
+        /// <summary>The marriage week whose keepsake was taken (-1: none), the week of the box purchases and their count.</summary>
+        public int SouvenirTakenWeek = -1;
+        public int SouvenirBuyWeek;
+        public int SouvenirBought;
     }
 
     /// <summary>A confession sent to a role: who sent it, the ring given, the words, when (seconds), read or not.</summary>

@@ -222,6 +222,38 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AMateTakesTheWeeksKeepsakeOnceAndBuysItsBoxForJade()
+        {
+            const string Day = "ui_memorialdaywindow(Clone)/";
+            const string Gift = "ui_memorialdaygiftwindow(Clone)/";
+            PlayerRun dan = Mates()[1];
+            int jade = m_players.Role("dan").Coin(3);
+            int potions = m_players.Role("dan").Count(30100001);
+            int roses = m_players.Role("dan").Count(30330001);
+            string week = Players.OpenFunction(dan, 79033004, Day + "m_weekendTimeDownLabel  \"Take the box\"");
+            dan.Click(Day + "m_weekendItemPanel");
+            string taken = dan.WaitFor(Day + "m_weekendTimeDownLabel  \"The next keepsake comes in 7 days.\"");
+            // Taken this week: the code's notice of the days left, nothing sent.
+            dan.Click(Day + "m_weekendItemPanel");
+            string mistake = dan.WaitFor(Notice + "\"The next keepsake comes in 7 days.\"");
+            dan.Click(Day + "m_monthItemPanel");
+            string offer = dan.WaitFor(Gift + "m_BtnBuy");
+            dan.Type("type " + Gift + "m_aValueSetter/m_aInputNum 2\nframes 10\nclick " + Gift + "m_BtnBuy\n");
+            dan.WaitFor(screen => m_players.Role("dan").SouvenirBought == 2 && !screen.Contains(Gift), "the boxes bought");
+            dan.Click(Marriage + "CloseBtn");
+
+            Assert.Contains(Day + "m_monthItemPanel/m_LabelName  \"Red Rose\"", week);
+            Assert.Contains(Day + "m_monthItemPanel/m_LabelNumber  \"3\"", week);
+            Assert.Contains(Day + "m_weekendTimeDownLabel  \"The next keepsake comes in 7 days.\"", mistake);
+            Assert.Contains(Gift + "m_uiLabelTotalNum  \"3\"", offer);
+            Assert.Contains(Gift + "m_uiNewPriceLabel  \"3\"", offer);
+            Assert.Equal(potions + 2, m_players.Role("dan").Count(30100001));
+            Assert.Equal(roses + 2, m_players.Role("dan").Count(30330001));
+            Assert.Equal(jade - 6, m_players.Role("dan").Coin(3));
+            Assert.Contains(Day + "m_weekendItemPanel", taken);
+        }
+
+        [Fact]
         public void ARoseFromTheBagGoesToAFriendWhoseCharmAndFavorGrowAndAGiftNotHeldIsNotSent()
         {
             const string Gifts = Ui + "ui_giftsendwindow(Clone)/";

@@ -309,8 +309,8 @@ namespace RENLABEX.Game
         None = 0,
         GiftType_Week = 1,
         GiftType_Month = 2,
-        MonthGift = 3,
-        DayGift = 4,
+        MonthGift = GiftType_Month,
+        DayGift = GiftType_Week,
     }
 
     public enum MarryEquipUpType
