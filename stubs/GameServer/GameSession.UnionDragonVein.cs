@@ -1,9 +1,9 @@
 // Stand-in of the game's servers: the union territories' dragon vein war. It is open on a server while dragonwar_config's
 // activity of activebase is (its hours, or the console's "open dragonwar" for as long); closed, a member asking for the
-// war's map gets each server's state (this one, closed) and the client's server status window. Open, the map (1294 ->
-// 1295) holds dragonwar_territory's territories: a union's own land (the row the client's map sets apart, 9999) is held
-// by that union; the others are taken in battles, and no union fights here, so they stay free and the war stays in its
-// open stage to its end. The member's union's territories (1280 -> 1281: its own land), its war history (1304 -> 1305)
+// war's map gets each server's state (this one, closed) and the client's server status window. Open, the war goes
+// through its stages in order, each a sixth of its hours (declaring war, auction, sign-up, battle, reward, rest; the
+// console's line again ends the stage now). The map (1294 -> 1295) holds dragonwar_territory's territories: a union's own
+// land (the row the client's map sets apart, 9999) is held by that union; the others are taken in battles. The member's union's territories (1280 -> 1281: its own land), its war history (1304 -> 1305)
 // and the rewards of its last battles (1292 -> 1293) hold none. A member stays in a territory of its union (1726 -> 1727,
 // to dragonwar_territory's settled_places), whose settled_reward it takes after each settled_hour of its stay (1728 ->
 // 1729); the chairman or a vice chairman lists the members staying (1730 -> 1731) and sends one away (1732 -> 1733, to
@@ -18,8 +18,8 @@ namespace GameServer
     {
         /// <summary>A union's own land (the map's self territory, which draws no arrow).</summary>
         const int DragonVeinOwnLand = 9999;
-        /// <summary>E_DragonVeinActivityStage.Open: the war's open stage, which the map shows with no countdown.</summary>
-        const int DragonVeinOpenStage = 18;
+        /// <summary>E_DragonVeinActivityStage's stages of the war, in order: DeclareWar 1, Auction, SignUp, Battle, Reward, Rest 6.</summary>
+        const int DragonVeinStages = 6;
         /// <summary>E_DragonVeinTerritoryCaptureStatus.None and Captured.</summary>
         const int TerritoryFree = 0;
         const int TerritoryCaptured = 3;
@@ -27,6 +27,7 @@ namespace GameServer
         void OnDragonVeinInfo(CRequestDragonAllInfoMsg1294 msg)
         {
             var ret = new SResponseDragonAllInfoMsg1295();
+            DateTime end;
             ret.isOpen = Role.Union != null && DragonVeinOpen() ? 1 : 0;
             if (ret.isOpen == 0)
             {
@@ -38,8 +39,8 @@ namespace GameServer
                 Send(1295, ret);
                 return;
             }
-            ret.currState = DragonVeinOpenStage;
-            ret.currStateEndTime = DragonVeinEnd();
+            ret.currState = DragonVeinStage(m_server, out end);
+            ret.currStateEndTime = (int)new DateTimeOffset(end).ToUnixTimeSeconds();
             ret.selectEnterCaptureId = Role.DragonVeinStay;
             ret.enterCaptureTime = Role.DragonVeinStayTime;
             foreach (Dictionary<string, string> row in Tables.Rows("dragonwar_territory"))
@@ -62,8 +63,9 @@ namespace GameServer
                 return;
             }
             var ret = new SResponseUnionDragonInfoMsg1281();
-            ret.currState = DragonVeinOpenStage;
-            ret.currStateEndTime = DragonVeinEnd();
+            DateTime end;
+            ret.currState = DragonVeinStage(m_server, out end);
+            ret.currStateEndTime = (int)new DateTimeOffset(end).ToUnixTimeSeconds();
             ret.selectEnterCaptureId = Role.DragonVeinStay;
             ret.enterCaptureTime = Role.DragonVeinStayTime;
             ret.myCapture = TerritoryOf(DragonVeinOwnLand);
@@ -208,20 +210,28 @@ namespace GameServer
         /// console opened it, for as long.</summary>
         bool DragonVeinOpen()
         {
-            int activity = DragonVeinActivity();
-            if (Tables.Row("activebase", activity) == null)
-            {
-                return false;
-            }
-            TimeSpan now = DateTime.Now.TimeOfDay;
-            return ActivityTime(activity, "open_time") <= now && now < ActivityTime(activity, "end_time") || DateTime.Now < m_server.DragonVeinOpenUntil;
+            DateTime end;
+            return DragonVeinStage(m_server, out end) != 0;
         }
 
-        /// <summary>When the open war ends (Unix seconds).</summary>
-        int DragonVeinEnd()
+        /// <summary>The open war's stage, each a sixth of its hours, and when that stage ends; 0 while the war is closed.</summary>
+        public static int DragonVeinStage(StandInServer server, out DateTime end)
         {
-            DateTime end = DateTime.Now < m_server.DragonVeinOpenUntil ? m_server.DragonVeinOpenUntil : DateTime.Today + ActivityTime(DragonVeinActivity(), "end_time");
-            return (int)new DateTimeOffset(end).ToUnixTimeSeconds();
+            int activity = DragonVeinActivity();
+            end = DateTime.Now;
+            if (Tables.Row("activebase", activity) == null)
+            {
+                return 0;
+            }
+            TimeSpan stage = (ActivityTime(activity, "end_time") - ActivityTime(activity, "open_time")) / DragonVeinStages;
+            DateTime warEnd = DateTime.Now < server.DragonVeinOpenUntil ? server.DragonVeinOpenUntil : DateTime.Today + ActivityTime(activity, "end_time");
+            int stagesLeft = (int)Math.Ceiling((warEnd - DateTime.Now) / stage);
+            if (stagesLeft < 1 || stagesLeft > DragonVeinStages)
+            {
+                return 0;
+            }
+            end = warEnd - stage * (stagesLeft - 1);
+            return DragonVeinStages + 1 - stagesLeft;
         }
 
         public static int DragonVeinActivity()

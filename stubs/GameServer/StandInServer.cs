@@ -187,7 +187,7 @@ namespace GameServer
         /// "expresssell" make the operator's offer of that kind to the roles in the world; "day" turns the server's day (the joins
         /// left of the buy-back activities can be recovered, the joins start over); "invade" opens the union invasion for its
         /// hours' length; "unionwar" opens the union war's round for its hours' length, or ends the open one; "dragonwar" opens the
-        /// dragon vein war for its activity's hours' length. False for another name.
+        /// dragon vein war for its activity's hours' length, or ends the open war's stage (the next begins; after the last, the war ends). False for another name.
         /// </summary>
         public bool Open(string activity)
         {
@@ -207,7 +207,10 @@ namespace GameServer
                     return true;
                 case "dragonwar":
                     Dictionary<string, string> dragonWar = Tables.Row("activebase", GameSession.DragonVeinActivity());
-                    DragonVeinOpenUntil = DateTime.Now + TimeSpan.Parse(dragonWar["end_time"]) - TimeSpan.Parse(dragonWar["open_time"]);
+                    DateTime stageEnd;
+                    GameSession.DragonVeinStage(this, out stageEnd);
+                    DragonVeinOpenUntil = DateTime.Now < DragonVeinOpenUntil ? DragonVeinOpenUntil - (stageEnd - DateTime.Now)
+                        : DateTime.Now + TimeSpan.Parse(dragonWar["end_time"]) - TimeSpan.Parse(dragonWar["open_time"]);
                     return true;
                 case "unionwar":
                     Dictionary<string, string> war = Tables.Row("activebase", UnionWar.Activity);

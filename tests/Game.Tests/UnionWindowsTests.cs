@@ -474,10 +474,14 @@ namespace Game.Tests
                 Players.OpenFunction(bea, 79000331, Status + "m_uiLabel  \"Local: the dragon vein war is not open.\"\n");
                 Close(bea, Status + "m_uiCloseBtn", Status);
             }
-            m_players.Server.Open("dragonwar");
+            // Open, the war is in its first stage, declaring war, whose end the map counts down to (the map's name of it,
+            // Declaration, is DeclareWar's); the list names it.
+            DragonWarAt(1);
             Players.OpenFunction(bea, 79000331, Map + "m_uiSelfTerritoryItemObj/m_ObjRoot/territorymapview_domainmodel(Clone)/m_uiTerritoryName  \"Union land\"\n");
+            bea.WaitFor(Map + "m_uiLeftTime  \"Declaring war ends in 0");
             bea.Click(Map + "m_uiMyTerritory");
             bea.WaitFor(List + "m_uiListControl/territorymainwindow_montesmodel(Clone)/m_TerritoryName  \"Union land\"\n");
+            bea.WaitFor(List + "m_uiCurrentStage  \"Stage: declaring war\"\n");
             Close(bea, List + "m_objCloseBtn", List);
             bea.Click(Map + "m_uiHistoricalEvents");
             bea.WaitFor(Events + "m_uiEmptyListCharacter  \"No war history yet.\"\n");
@@ -488,6 +492,17 @@ namespace Game.Tests
             Close(bea, Map + "m_uiCloseBtn", Map);
         }
 
+        /// <summary>The console's "open dragonwar" until the war is in the stage (E_DragonVeinActivityStage): each line ends
+        /// the open war's stage, and opens a closed war at its first.</summary>
+        void DragonWarAt(int stage)
+        {
+            DateTime end;
+            while (GameSession.DragonVeinStage(m_players.Server, out end) != stage)
+            {
+                m_players.Server.Open("dragonwar");
+            }
+        }
+
         [Fact]
         public void AMemberStaysInTheUnionsLandWhoseRewardWaitsItsHoursAndTheChairmanSendsItAway()
         {
@@ -496,7 +511,7 @@ namespace Game.Tests
             const string Members = Players.Ui + "ui_union_settledmemberwindow(Clone)/";
             const string Ask = Players.Ui + "ui_commontooltipwindow(Clone)/";
             PlayerRun sal = UnionFundsTests.Chairman(m_players, "sal", "Settlers");
-            m_players.Server.Open("dragonwar");
+            DragonWarAt(1);
             Players.OpenFunction(sal, 79000331, Players.Ui + "ui_union_territorymapwindow(Clone)/m_uiMyTerritory\n");
             sal.Click(Players.Ui + "ui_union_territorymapwindow(Clone)/m_uiMyTerritory");
             sal.Click(Item + "m_objClick");

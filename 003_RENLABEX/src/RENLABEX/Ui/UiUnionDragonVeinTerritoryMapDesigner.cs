@@ -301,9 +301,9 @@ namespace RENLABEX.Ui
                     //战争暂停，还有00:00:00后恢复
                     strText =  CTools.GetTextByStrID(90162350,CTools.Get00_00TimeFormatBySeconds(nLeftTime)); 
                     break;
-                // Any stage not listed above throws, so a new stage value needs its own case here.
+                // The auction and sign-up stages have no countdown text on the map: they show none.
                 default:
-                    throw new ArgumentOutOfRangeException();
+                    break;
             }
 
             // The text is still built and shown for zero. Only the per-second timer stops here.
