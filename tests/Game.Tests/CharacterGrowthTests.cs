@@ -579,6 +579,53 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ASpiritStoneIsRefinedByAnotherAndStonesAreCombinedOfTheirMaterials()
+        {
+            const string Stones = Players.Ui + "ui_mounts_conflictwindow(Clone)/m_aMountPartItemPanel";
+            const string Refine = Players.Ui + "ui_mounts_refinewindow(Clone)";
+            const string Cell = Refine + "/m_bagControlList/equipmentdecompose_itemmodel(Clone)";
+            const string Compound = Players.Ui + "ui_mounts_compoundwindow(Clone)";
+            const string Result = Players.Ui + "ui_mounts_accountwindow(Clone)";
+            PlayerRun flint = m_players.InWorld("flint");
+            GameSession session = m_players.Server.SessionOf("flint");
+            RoleState role = m_players.Role("flint");
+            session.Give(54300001, 2);
+
+            Players.OpenFunction(flint, 79000060, Players.Ui + "ui_mounts_mainwindow(Clone)/m_aUiMount/m_uiLabelName");
+            flint.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)#6/m_uiToggle");
+            flint.Click(Stones + "/jinglianBtn");
+            flint.WaitFor(screen => screen.Split(Cell + "/OnClickItem\n").Length == 3, "the two stones listed");
+            // The first stone clicked is refined, the second given for it: its probability for the first's quality is 100.
+            flint.Click(Cell + "/OnClickItem");
+            flint.Click(Cell + "#2/OnClickItem");
+            flint.WaitFor(Refine + "/m_GaiLvLabel  \"Success chance: 100%\"\n");
+            // Its row's upgrade_cost is six strengthening stones, one more than a new role's.
+            flint.Click(Refine + "/doBtn");
+            flint.WaitFor(Notice("Not enough materials to refine it."));
+            session.Give(RoleState.StrengthenStone, 1);
+            // The refined stone is its place's stone a quality up (20115 -> 20121, 121, 20116).
+            flint.ClickUntil(Refine + "/doBtn", Result + "/jingLianSuccessItem/m_LabelName  \"Fine spirit stone\"\n");
+            Assert.Equal(54300002, Assert.Single(role.SpiritStones).modelId);
+            Assert.Equal(0, role.Count(RoleState.StrengthenStone));
+
+            flint.Click(Result + "/jingLianSuccessContinueBtn");
+            flint.WaitFor(screen => !screen.Contains(Result + "\n"), "the result closed");
+            // The combine's materials (gameconfig's spirit_stone_combine_cost: two strengthening stones and 100 silver) lack.
+            flint.Click(Stones + "/hechengBtn");
+            flint.WaitFor(Compound + "/m_item1/itemNum  \"0/2 (not enough)\"\n");
+            flint.Click(Compound + "/heChengBtn");
+            flint.WaitFor(Notice("Not enough materials to combine."));
+            session.Give(RoleState.StrengthenStone, 2);
+            flint.WaitFor(Compound + "/m_item1/itemNum  \"2/2\"\n");
+            flint.Click(Compound + "/heChengBtn");
+            flint.WaitFor(Result + "/heChengTipLabel  \"Combine 1 Spirit stone?\"\n");
+            flint.Click(Result + "/heChengTipEnterBtn");
+            flint.WaitFor(Result + "/heChengSuccessControlList/commonitem_smallitemmodel(Clone)/m_LabelName  \"Spirit stone\"\n");
+            Assert.Equal(54300001, role.SpiritStones[1].modelId);
+            Assert.Equal(0, role.Count(RoleState.StrengthenStone));
+        }
+
+        [Fact]
         public void AstrotechRisesForItsItemsAndTooFewGiveTheNotice()
         {
             const string Stars = Players.Ui + "ui_bagua_mainwindow(Clone)";

@@ -9,8 +9,8 @@ namespace RENLABEX.Ui
         HeChengTip = 1,
         TipHeChengResult = HeChengTip,
         HechengSuccess = HeCheng,
-        CombineFail = 4,
         JinglianSucess = 5,
         JingLianFailed = 6,
+        CombineFail = JingLianFailed,
     }
 }
