@@ -63,6 +63,9 @@ namespace Player
             // The demon tower's kill list on the same left list, and its rows.
             { "mainLeftListwindow_demonTower", "UiMainDemonTowerRankListPanel" },
             { "mainLeftListwindow_demonTower_listModle", "UiMainDemonTowerRankListItem" },
+            // The union war's battle ranks on the same left list, and its rows.
+            { "mainLeftListwindow_UnionFightList", "UiUnionWarRankListPanel" },
+            { "mainLeftListwindow_UnionFightList_model", "UiUnionWarRankListItem" },
             // The welfare invite tab's task rows, and the code's window that UiWelfareGetInviteRewardLogic opens.
             { "WelfareWindow_InvitationCodeLlistModel", "UiInviteFriendsTaskItemPanel" },
             { "ui_Welfare_InvitationCodeItemWindow", "UiGetInviteRewardDesigner" },

@@ -34,6 +34,16 @@ namespace Game.Tests
             return battle;
         }
 
+        /// <summary>Whether the role's union in the open round keeps a mark on the role.</summary>
+        bool Marked(RoleState role)
+        {
+            lock (m_players.Server.SocialLock)
+            {
+                UnionWar.Battle battle = m_players.Server.UnionWar.BattleOf(role.Union);
+                return battle != null && battle.Marks[battle.SideOf(role.Union)].Exists(mark => mark.roleId == role.Info.roleId);
+            }
+        }
+
         /// <summary>Opens a round with the user's union in it (one that its hours opened before the union was made is ended first).</summary>
         void OpenRound(string user)
         {
@@ -73,6 +83,34 @@ namespace Game.Tests
             Assert.Contains(Other + "m_uiListControl/checkotherwindow_model(Clone)/m_uiLabelName  \"" + m_players.Role("kay").Info.roleName + "\"\n", other);
             Assert.Equal(joins + 1, m_players.Role("kay").UnionWarJoins);
             Assert.Equal(0, m_players.Role("lou").UnionWarJoins);
+        }
+        [Fact]
+        public void TheBattlesRankListOpensItsRanksWhereTheChairmanMarksAMemberOnTheMap()
+        {
+            const string Left = Players.Ui + "ui_mainleftlistwindow(Clone)/subPanelHook/mainleftlistwindow_unionfightlist(Clone)/";
+            const string Ranks = Players.Ui + "ui_unionbattlefieldrankingwindow(Clone)/";
+            const string Marks = Players.Ui + "ui_unionbattlefieldsginwindow(Clone)/";
+            PlayerRun kay = UnionFundsTests.Chairman(m_players, "kay", "Falcons");
+            UnionFundsTests.Chairman(m_players, "lou", "Wolves");
+            RoleState role = m_players.Role("kay");
+            OpenRound("kay");
+            Enter(kay);
+            // The left list's ranks of the battle (1309, polled), whose click opens all of them (1309 isAll).
+            kay.WaitFor(Left + "myRankInfo/myName  \"" + role.Info.roleName + "\"\n");
+            kay.Click(Left + "m_aObjClick");
+            kay.WaitFor(Ranks + "m_uiEnemyTitle  \"Wolves\"\n");
+            // The chairman's marks: the first mark on the union's member, sent to the server (1352 -> 1353).
+            kay.Click(Ranks + "m_aObjMark");
+            kay.Click(Marks + "m_uiRankList/battlefieldsginwindow_listmodel(Clone)/aObjClick");
+            kay.WaitFor(Marks + "m_uiTable/battlefieldsginwindow_sginbtn(Clone)/uiIsMark  \"Marked\"\n");
+            kay.Click(Marks + "m_aObjSure");
+            string ranks = kay.WaitFor(screen => !screen.Contains(Marks) && Marked(role), "the mark kept");
+            kay.Click(Ranks + "m_aObjClose");
+            m_players.Server.Open("unionwar");
+            kay.WaitFor(Players.Ui + "ui_dragonvein_clearingwindow(Clone)/m_aDeuceObj\n");
+            kay.Click(Players.Ui + "ui_dragonvein_clearingwindow(Clone)/ClickConfirm");
+
+            Assert.Contains(Ranks + "m_uiRankList/battlefieldranking_listmodel(Clone)/uiMarkIcon\n", ranks);
         }
         [Fact]
         public void DeadInTheCrossServerWarsWorldTheRoleComesBackAfterTheDeathWindowsCount()
