@@ -3,7 +3,7 @@
 // growth fund, exchange, invite, growth card and tomb order tabs), ranks, pets, mounts, wings, achievements, dungeons,
 // quick use, the confession's rings, the marriage equipment's stars, the photo and film windows, the offline reward, the
 // personal dungeon's map, the expedition, the snowman, the national treasures, the chapters, the jigsaw and the
-// celebration's gift page, the title window's tabs. Each is a blank child named after what it stands for, added to the view's kept list.
+// celebration's gift page, the title window's tabs, the draw's tweens. Each is a blank child named after what it stands for, added to the view's kept list.
 using System.Collections.Generic;
 using System.Reflection;
 using RENLABEX.Data;
@@ -546,6 +546,16 @@ namespace Player
                     tabs.Add(new ToggleWithPara { nPara = (int)page, uiToggle = PrefabContent.NewChild(prefab, page.ToString()).AddComponent<UIToggle>() });
                 }
                 SetField(script, "m_uiToggleAndPara", tabs);
+            }
+            else if (script is UiDrawPanel)
+            {
+                // The draw's tween, which plays before its result window opens.
+                SetField(script, "drawTweener", PrefabContent.NewChild(prefab, "drawTweener").AddComponent<TweenPosition>());
+            }
+            else if (script is UiDrawResultTipDesigner)
+            {
+                // The draw's result window shows the lot once its first tween has played.
+                Tweens(script, "m_arrTweener", 1);
             }
         }
 

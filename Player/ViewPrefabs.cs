@@ -157,6 +157,8 @@ namespace Player
             // The operate-activity window's pages are taken as their common base (UiOperaActivityPanelBase).
             { "CumulativeRechargeWindow", "UiOperateActivityCommonPanel" },
             { "DrawWindow", "UiDrawPanel" },
+            // The draw's result window (UiDrawResultLogic's) carries the view named apart.
+            { "ui_DrawTipsWindow", "UiDrawResultTipDesigner" },
             { "Operate_SevenDayWindow", "UiSevenDayMainPanel" },
             { "OperateSlogan", "UiOperateActivitySloganPanel" },
             { "Operate_XunlongTaskWindow", "UiOperateActivityChaseDragonTaskPanel" },

@@ -1,5 +1,5 @@
 // Stand-in of the game's servers: the operating activities (the operate-activity window), the rows of the operator's
-// activity table (stubs/GameServer/Operation/activity.data), open for the day, each with the state of its library rows
+// activity table (stubs/GameServer/Operation/activity.data), open for the day (the draw for its round), each with the state of its library rows
 // (activity_library.data) for the role: a level row (type 38) can be taken once the role's level reaches its finish, a
 // buy row (type 6) is bought once for its finish "coinItem:price"; the activity's daily_reward once a day.
 using System;
@@ -25,7 +25,7 @@ namespace GameServer
                 activity.operation = Tables.Int(row, "id");
                 activity.isOpen = true;
                 activity.dailyReward = Role.OperateDailyOn == Today() ? 1 : 0;
-                activity.remainTime = (long)(DateTime.Today.AddDays(1) - DateTime.Now).TotalMilliseconds;
+                activity.remainTime = Tables.Int(row, "activity_form") == DrawForm ? DrawRoundLeft() : (long)(DateTime.Today.AddDays(1) - DateTime.Now).TotalMilliseconds;
                 activity.activityTabId = Tables.Int(row, "figure");
                 foreach (string lib in row["library_id"].Split(',', StringSplitOptions.RemoveEmptyEntries))
                 {

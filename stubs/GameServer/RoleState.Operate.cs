@@ -15,6 +15,10 @@ namespace GameServer
         /// <summary>The operating activities' library rows taken or bought, and the day (yyyymmdd) their daily reward was taken.</summary>
         public readonly HashSet<int> OperateClaims = new HashSet<int>();
         public int OperateDailyOn;
+        /// <summary>The draw: its round's start, the draws of the round and the day (yyyymmdd) its daily reward was taken.</summary>
+        public System.DateTime DrawRoundStart;
+        public int DrawCount;
+        public int DrawDailyOn;
         /// <summary>The direct purchase's packs bought, by pack id, with how often.</summary>
         public readonly Dictionary<int, int> DirectSellsBought = new Dictionary<int, int>();
         /// <summary>The operate window's group buys the role bought, by id, with how many.</summary>

@@ -315,5 +315,35 @@ namespace Game.Tests
             tom.Click(Rank + "CloseBtn");
             CloseOperateWindow(tom);
         }
+
+        [Fact]
+        public void DrawPageDrawsALotForItsGoldAndGivesItsDailyGift()
+        {
+            PlayerRun lot = m_players.InWorld("lot");
+            RoleState role = m_players.Role("lot");
+            const string Page = Operate + "thePanel_ts/drawwindow(Clone)/";
+            const string Result = Players.Ui + "ui_drawtipswindow(Clone)/";
+            int gold = role.Coin(1);
+            int potions = role.Count(30100001);
+
+            // The draw page (its activity of form 114; draw_lots 99000101) asks for the role's round (1549 -> 1269).
+            OpenOperatePage(lot, "Draw lots");
+            lot.WaitFor(Page + "btn_label  \"Draw for 10 Gold\"\n");
+            // The day's gift (1274 -> 1275): a potion.
+            lot.Click(Page + "obj_GetBtn");
+            lot.WaitFor(Page + "obj_Done\n");
+            // A draw (1272 -> 1273) for its place's Gold: the result window shows the lot, whose potions the role got.
+            lot.Click(Page + "obj_Button");
+            string result = lot.WaitFor(screen => screen.Contains(Result + "spr_"), "the lot");
+            int won = role.Count(30100001) - potions - 1;
+            Assert.Contains(Result + (won == 5 ? "spr_good" : won == 2 ? "spr_normal" : "spr_bad") + "\n", result);
+            Assert.Contains(won, new[] { 1, 2, 5 });
+            lot.Click(Result + "btn_ok");
+            string page = lot.WaitFor(Page + "LeftTimeLabel  \"Draws left: 2\"\n");
+            Assert.Contains(Page + "btn_label  \"Draw for 20 Gold\"\n", page);
+            CloseOperateWindow(lot);
+
+            Assert.Equal(gold - 10, role.Coin(1));
+        }
     }
 }
