@@ -27,6 +27,7 @@ namespace GameServer
                 }
             }
             role.ActivityCounts.Clear();
+            role.DragonVeinDailyReward = true;
         }
 
         /// <summary>The new day's activities and welfare state, sent to the role in the world.</summary>
@@ -34,6 +35,7 @@ namespace GameServer
         {
             EnteredActivities();
             OnWelfareState(null);
+            DragonVeinDailyRewardWaits();
         }
 
         void RecoveryState(SAwardReceivedStateMsg631 state)

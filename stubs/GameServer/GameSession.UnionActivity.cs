@@ -40,6 +40,7 @@ namespace GameServer
                 {
                     Send(157, UnionDungeonState(Role.Union));
                 }
+                DragonVeinDailyRewardWaits();
             }
             SendCoin(Contribution, Role.Coin(Contribution));
         }

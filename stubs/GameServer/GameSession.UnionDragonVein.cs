@@ -7,7 +7,10 @@
 // and the rewards of its last battles (1292 -> 1293) hold none. A member stays in a territory of its union (1726 -> 1727,
 // to dragonwar_territory's settled_places), whose settled_reward it takes after each settled_hour of its stay (1728 ->
 // 1729); the chairman or a vice chairman lists the members staying (1730 -> 1731) and sends one away (1732 -> 1733, to
-// that member too).
+// that member too). Each day (the server's day turning, the console's "open day") a member of a union may take the day's
+// reward of the union's territories, which it is told of (1772) then and on entering the world: each territory's specialty,
+// as many as its production (prosperity and its prosperity's power of dragonwar_config's produce_coefficient), once a day
+// (1773 -> 1774).
 using System;
 using System.Collections.Generic;
 using message;
@@ -190,6 +193,30 @@ namespace GameServer
             {
                 member.Session.Send(1733, ret);
             }
+        }
+
+        /// <summary>The member is told that the day's reward of its union's territories waits for it.</summary>
+        void DragonVeinDailyRewardWaits()
+        {
+            if (Role.Union != null && Role.DragonVeinDailyReward)
+            {
+                Send(1772, new SSendCaptureDailyCanRewardMsg1772());
+            }
+        }
+
+        /// <summary>The day's reward of the union's territories (its own land; none is won here): each one's specialty, as many as
+        /// its production with no prosperity gained.</summary>
+        void OnCaptureDailyReward(CRewardCaptureDailyRewardMsg1773 msg)
+        {
+            var ret = new SRewardCaptureDailyRewardResultMsg1774 { result = Role.Union != null && Role.DragonVeinDailyReward ? 1 : 0 };
+            if (ret.result == 1)
+            {
+                Dictionary<string, string> territory = Tables.Row("dragonwar_territory", DragonVeinOwnLand);
+                double coefficient = double.Parse(Tables.Row("dragonwar_config", 65000001)["produce_coefficient"], System.Globalization.CultureInfo.InvariantCulture);
+                GiveItem(Tables.Int(territory, "specialty"), Tables.Int(territory, "prosperity") + (int)Math.Pow(0, coefficient));
+                Role.DragonVeinDailyReward = false;
+            }
+            Send(1774, ret);
         }
 
         /// <summary>Whether the role is its union's chairman or a vice chairman (under SocialLock).</summary>

@@ -492,6 +492,27 @@ namespace Game.Tests
             Close(bea, Map + "m_uiCloseBtn", Map);
         }
 
+        [Fact]
+        public void TheUnionsTerritoriesGiveTheirDaysRewardOnceADayFromTheTerritoryList()
+        {
+            const string Map = Players.Ui + "ui_union_territorymapwindow(Clone)/";
+            const string List = Players.Ui + "ui_union_territorymainwindow(Clone)/";
+            PlayerRun dai = UnionFundsTests.Chairman(m_players, "dai", "Harvesters");
+            DragonWarAt(1);
+            int stones = m_players.Role("dai").Count(51000002);
+            // The server's day turns: the day's reward of the union's territories waits for the member (1772), its land's
+            // specialty (a strengthening stone, as many as its production).
+            m_players.Server.Open("day");
+            Players.OpenFunction(dai, 79000331, Map + "m_uiMyTerritory\n");
+            dai.Click(Map + "m_uiMyTerritory");
+            dai.Click(List + "m_objRewardBtn");
+            dai.WaitFor(screen => m_players.Role("dai").Count(51000002) == stones + 1, "the day's reward");
+            // Taken, it waits for the next day.
+            dai.ClickUntil(List + "m_objRewardBtn", Players.Notice + "  \"There is no territory reward to take today.\"\n");
+            Close(dai, List + "m_objCloseBtn", List);
+            Close(dai, Map + "m_uiCloseBtn", Map);
+        }
+
         /// <summary>The console's "open dragonwar" until the war is in the stage (E_DragonVeinActivityStage): each line ends
         /// the open war's stage, and opens a closed war at its first.</summary>
         void DragonWarAt(int stage)
