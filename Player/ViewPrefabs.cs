@@ -30,6 +30,9 @@ namespace Player
             { "EmailWindow_itemModel", "UiMailAttachmentPanel" },
             // UiUnionMainLogic's window: the view that takes it as its logic (UiUnionMainDesigner is empty).
             { "ui_Union_MainWindow", "UiUnionMainWindowDesigner" },
+            // The multi-seat mount's window (UiMiniChatLogic opens it as a UiSimpleOpenLogic) and its seats' rows.
+            { "ui_littleChat_CarWindow", "UiMountDriverControlDesigner" },
+            { "littleChatWindow_PeopleListModel", "UiMountDriverControlItemPanel" },
             // The task talk windows' logics (UiNpcTalkBigLogic, UiNpcTalkSmallLogic) share the talk view.
             { "ui_TaskDialogue_BelowWindow", "UiNpcTalkDesigner" },
             // The dungeon list takes its item's path through a property (StrInstanceItem).

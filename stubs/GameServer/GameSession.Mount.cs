@@ -40,7 +40,16 @@ namespace GameServer
         /// <summary>The role gets on or off its mount: to itself, and its mount state to itself and the others in its map.</summary>
         void OnRideOrNoMount(CRideOrNoMountMsg528 msg)
         {
+            if (msg.otherSpriteId != 0 || Role.RideDriver != 0)
+            {
+                TakeSeat(msg.otherSpriteId);
+                return;
+            }
             Role.Riding = !Role.Riding;
+            if (!Role.Riding)
+            {
+                Passengers(Role.Info.roleId).ForEach(LeaveSeat);
+            }
             if (Role.Riding)
             {
                 FinishAchievement(RiddenAchievement);
@@ -53,6 +62,7 @@ namespace GameServer
             state.mountState = new MountStateInfo();
             state.mountState.dirverId = Role.Info.roleId;
             state.mountState.mountId = Role.Riding ? CurrentMount() : 0;
+            state.mountState.postionIndex = 1;
             Send(530, state);
             SendToOthers(530, state);
         }

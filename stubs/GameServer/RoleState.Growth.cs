@@ -31,6 +31,9 @@ namespace GameServer
         public int MountLevel = 1;
         public int MountExp;
         public bool Riding;
+        /// <summary>The rider whose mount the role sits on (0: none) and its seat there (2 on: seat 1 is the rider's).</summary>
+        public int RideDriver;
+        public int RideSeat;
         /// <summary>The mount's spirit beast: its grade, its level (a mountbase_spiritlevel id) and the experience in it.</summary>
         public int MountSpiritGrade = 1;
         public int MountSpiritLevel = 1;

@@ -246,15 +246,31 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ARoleRidingItsMountIsSeenOnItByASecondPlayer()
+        public void ARoleRidingItsMountIsSeenOnItByASecondPlayerWhoTakesItsSeatAndIsAskedToLeave()
         {
             PlayerRun carl = m_players.InWorld("carl");
             PlayerRun bob = m_players.InWorld("bob");
             int bobId = m_players.Role("bob").Info.roleId;
 
+            // The mount carries two (carry_amount): a role near it gets an interaction button more (after any it has).
+            const string Button = "ui_interactionbuttonwindow(Clone)/m_aMainOperaBtnParent/interactionbuttonwindow_buttonmodel(Clone)";
+            // (The NPC beside the map's entry gives the first.)
+            int buttons = carl.WaitFor(Button + "\n").Split(Button + "\n").Length;
             bob.Click(Main + "/OnClickPutOnOrOff");
 
             carl.WaitFor("\nspritehourse-80000001/sprite" + bobId + "\n");
+            carl.WaitFor(screen => screen.Split(Button + "\n").Length == buttons + 1, "the mount's button");
+            carl.Click(Button + (buttons > 1 ? "#" + buttons : ""));
+            carl.WaitFor(screen => m_players.Role("carl").RideDriver == bobId, "the seat taken");
+            // The rider's mount button opens its seats; the passenger's row asks it to leave (2265).
+            string carlOnMount = "\nspritehourse-80000001/sprite" + m_players.Role("carl").Info.roleId + "\n";
+            bob.Click(Players.Ui + "ui_littlechatwindow(Clone)/theMountButton");
+            string seats = bob.WaitFor(screen => screen.Contains("littlechatwindow_peoplelistmodel(Clone)/m_objForceLeave\n") && screen.Contains(carlOnMount), "the seats");
+            bob.Click("ui_littlechat_carwindow(Clone)/m_listControl/littlechatwindow_peoplelistmodel(Clone)#2/m_objForceLeave");
+            bob.WaitFor(screen => m_players.Role("carl").RideDriver == 0 && !screen.Contains(carlOnMount), "the passenger gone");
+            bob.Click("ui_littlechat_carwindow(Clone)/m_objClose");
+
+            Assert.Contains("littlechatwindow_peoplelistmodel(Clone)/m_objDriverLeave\n", seats);
         }
     }
 }
