@@ -38,7 +38,9 @@ namespace GameServer
                 SendUnionState(this);
                 if (Role.Union.DungeonOpen)
                 {
-                    Send(157, UnionDungeonState(Role.Union));
+                    SDungeonInfoMsg157 open = UnionDungeonState(Role.Union);
+                    Send(157, open);
+                    SendUnionDungeonEvents(new[] { Role }, open);
                 }
             }
             SendCoin(Contribution, Role.Coin(Contribution));
@@ -92,7 +94,9 @@ namespace GameServer
         /// dungeon 0, none, outside a union).</summary>
         void OnRequestDungeonInfo(CRequestDungeonInfoMsg156 msg)
         {
-            Send(157, Role.Union != null ? UnionDungeonState(Role.Union) : new SDungeonInfoMsg157());
+            SDungeonInfoMsg157 state = Role.Union != null ? UnionDungeonState(Role.Union) : new SDungeonInfoMsg157();
+            Send(157, state);
+            SendUnionDungeonEvents(new[] { Role }, state);
         }
 
         void OnUnionDungeonInfo(CDungeonInfoMsg1484 msg)
@@ -122,6 +126,7 @@ namespace GameServer
             SendUnionFunds(union);
             SDungeonInfoMsg157 open = UnionDungeonState(union);
             SendToEach(members, 157, open);
+            SendUnionDungeonEvents(members, open);
             // It stays open for its model's time (worlddungeon_model, in ms).
             var close = new SDungeonCDSecondsMsg476();
             close.closeTime = Tables.Int(Tables.Row("worlddungeon_model", open.dungeonId), "time");

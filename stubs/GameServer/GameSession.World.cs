@@ -164,7 +164,8 @@ namespace GameServer
 
         void OnTransmitToWorld(CTransmitToWorldMsg447 msg)
         {
-            if (Role != null && msg.worldId != 0)
+            // A world that the world table lacks is not gone to (the union dungeon's end window's leave names 32000026).
+            if (Role != null && msg.worldId != 0 && (msg.worldId < 0 || Tables.Row("world", msg.worldId) != null))
             {
                 // -1: back to town (the world's entry).
                 Transfer(msg.worldId > 0 ? msg.worldId : m_server.FirstMapId);

@@ -83,6 +83,8 @@ namespace GameServer
         /// <summary>The tier the chairman opened last, and the tiers that the union cleared (its node's boss killed).</summary>
         public int DungeonTier;
         public readonly HashSet<int> DungeonCleared = new HashSet<int>();
+        /// <summary>The members who went into the open tier's chamber (each gets the end's reward).</summary>
+        public readonly List<RoleState> DungeonEntered = new List<RoleState>();
         /// <summary>The members signed up for the union's operating activity.</summary>
         public readonly List<RoleState> OperationSignUps = new List<RoleState>();
         /// <summary>The chairman's call to arms for the cross-server union war.</summary>

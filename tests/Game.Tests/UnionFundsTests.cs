@@ -265,12 +265,14 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AMemberFightsTheOpenDungeonsChamberAndTakesTheClearedTiersFirstClearRewardOnce()
+        public void AMemberFightsTheChambersEventWhoseEndRanksAndRewardsItAndTakesTheClearedTiersFirstClearRewardOnce()
         {
             PlayerRun una = Chairman(m_players, "una", "Delvers");
             RoleState role = m_players.Role("una");
             string map = Players.Ui + "ui_digongmainwindow(Clone)/m_aMapPanel/small_Root_ts/digongmain_signlittlemodel(Clone)";
             string underway = Players.Ui + "ui_digongunderwaywindow(Clone)/";
+            string affair = Players.Ui + "ui_digongaffairwindow(Clone)/";
+            string over = Players.Ui + "ui_digong_overwindow(Clone)/";
             MakeDonation(una, 3);
             OpenTab(una, 3, Activity + "m_uiDetailRoot/activitywindow_wuzi(Clone)/m_uiObjBtn\n");
             una.Click(Activity + "m_uiListControl/activitywindow_model(Clone)#2/m_uiBoxCollider");
@@ -281,11 +283,23 @@ namespace Game.Tests
             // The dungeon open (157 with its nodes), each member is asked to go: its map lists the tier's chamber.
             una.WaitFor(Ask + "m_UILabelMsgContent  \"The union dungeon is open. Go there now?\"\n");
             una.Click(Ask + "m_objRightBtn");
+            // The map lists the chamber's event (464 after 157), whose node opens its event window, which sends the member in.
+            string events = una.WaitFor(Players.Ui + "ui_digongmainwindow(Clone)/theEvent_UITable/digongmainwindow_eventmodel(Clone)/theEventCompleteSchedule  \"Slain: 0/1\"\n");
             una.Click(map + "/m_objCollider");
-            una.Click(Players.Ui + "ui_digong_explain(Clone)/m_objGOBtn");
+            una.WaitFor(affair + "m_uiLabelName  \"The Stone Golem\"\n");
+            una.Click(affair + "m_objSend");
             una.WaitFor(underway + "m_objExitRoot\n");
+            int pouches = role.Count(51000001);
             AdventureBossTests.Kill(una, role, GameSession.UnionDungeonBossSprite);
             una.WaitFor(screen => role.Union.DungeonCleared.Contains(36100001), "the tier cleared");
+            // The end (1391, 1392): the killer first in the ranking, the end's reward in the bag; its leave names no world here.
+            una.WaitFor(over + "m_uiMySelfRank  \"1\"\n");
+            una.Click(over + "GotoRank");
+            una.WaitFor(over + "m_uiRankingList/digongoverwindow_rankmodel(Clone)/m_uiName  \"" + role.Info.roleName + "\"\n");
+            una.Click(over + "GotoClose");
+            una.WaitFor(screen => !screen.Contains(over) && screen.Contains(underway + "m_objExitRoot\n"), "the end closed");
+            Assert.Equal(pouches + 1, role.Count(51000001));
+            Assert.Contains("digongmainwindow_eventmodel(Clone)/theEventTitel  \"The Stone Golem\"\n", events);
             Assert.False(role.Union.DungeonOpen);
             una.Click(underway + "m_objExitRoot");
             una.Click(Ask + "m_objRightBtn");
