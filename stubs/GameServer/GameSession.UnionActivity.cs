@@ -42,6 +42,7 @@ namespace GameServer
                     Send(157, open);
                     SendUnionDungeonEvents(new[] { Role }, open);
                 }
+                DragonVeinDailyRewardWaits();
             }
             SendCoin(Contribution, Role.Coin(Contribution));
         }
