@@ -34,6 +34,14 @@ namespace Game.Tests
             return battle;
         }
 
+        /// <summary>The battle's exit (424): the role back in town.</summary>
+        static void Leave(PlayerRun player, RoleState role)
+        {
+            player.Click(Players.Ui + "ui_unionleabebutton(Clone)/m_objExitRoot");
+            player.Click(Ask + "m_objRightBtn");
+            player.WaitFor(screen => !screen.Contains(Fight) && screen.Contains("\nMapConfig1001\n") && role.MapId == 1001, "back in town");
+        }
+
         /// <summary>Whether the role's union in the open round keeps a mark on the role.</summary>
         bool Marked(RoleState role)
         {
@@ -106,11 +114,37 @@ namespace Game.Tests
             kay.Click(Marks + "m_aObjSure");
             string ranks = kay.WaitFor(screen => !screen.Contains(Marks) && Marked(role), "the mark kept");
             kay.Click(Ranks + "m_aObjClose");
+            Leave(kay, role);
             m_players.Server.Open("unionwar");
-            kay.WaitFor(Players.Ui + "ui_dragonvein_clearingwindow(Clone)/m_aDeuceObj\n");
-            kay.Click(Players.Ui + "ui_dragonvein_clearingwindow(Clone)/ClickConfirm");
 
             Assert.Contains(Ranks + "m_uiRankList/battlefieldranking_listmodel(Clone)/uiMarkIcon\n", ranks);
+        }
+        [Fact]
+        public void AMemberThatEnteredABattleTakesItsJoinRewardOnce()
+        {
+            const string Rewards = Players.Ui + "ui_unionfightawardwindow(Clone)/";
+            const string Row = Rewards + "m_ListControl/unionfightawardwindow_model(Clone)/";
+            PlayerRun kay = UnionFundsTests.Chairman(m_players, "kay", "Falcons");
+            UnionFundsTests.Chairman(m_players, "lou", "Wolves");
+            int potions = m_players.Role("kay").Count(30100001);
+            OpenRound("kay");
+            // The battle entered (a join) and left for town (424), the round ends.
+            Enter(kay);
+            Leave(kay, m_players.Role("kay"));
+            m_players.Server.Open("unionwar");
+            // The war window's join rewards (unionwarconfig's continuity_reward: one battle joined, a Healing Potion).
+            Players.OpenFunction(kay, 79000327, War + "m_uiOpenTime  \"This round's battle ended in a draw.\"\n");
+            kay.Click(War + "m_objJoinReward");
+            string window = kay.WaitFor(Row + "m_uiGetBtn\n");
+            kay.Click(Row + "m_uiGetBtn");
+            kay.WaitFor(Row + "m_uiReceivedBtn\n");
+            kay.Click(Rewards + "m_uiCloseBtn");
+            kay.Click(War + "m_objColseCollider");
+
+            Assert.Contains(Row + "m_uiLabel  \"Join a union war battle\"\n", window);
+            Assert.Contains(Row + "m_uiAward/commonitem_smallitemmodel(Clone)/m_LabelName  \"Healing Potion\"\n", window);
+            Assert.Equal(potions + 1, m_players.Role("kay").Count(30100001));
+            Assert.Contains(1, m_players.Role("kay").UnionWarJoinRewards);
         }
         [Fact]
         public void DeadInTheCrossServerWarsWorldTheRoleComesBackAfterTheDeathWindowsCount()
@@ -122,9 +156,7 @@ namespace Game.Tests
             OpenRound("kay");
             // The call is answered, and the battle's exit leaves it for town (424).
             Enter(kay);
-            kay.Click(Players.Ui + "ui_unionleabebutton(Clone)/m_objExitRoot");
-            kay.Click(Ask + "m_objRightBtn");
-            kay.WaitFor(screen => !screen.Contains(Fight), "the battle left");
+            Leave(kay, m_players.Role("kay"));
             // The cross-server war's window shows the pairing too; its enter (once it has the war's info) takes the role
             // into that war's world (2250), of type 22, where the wolves stand.
             Players.OpenFunction(kay, 79000333, Towers + "m_uiEnemyUnionName  \"Wolves\"\n");
