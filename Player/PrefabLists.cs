@@ -253,6 +253,17 @@ namespace Player
                 CurveList(prefab.GetComponentInChildren<UiBingYongListCurvePanel>(true));
                 UiBingYongTrainPanel train = prefab.GetComponentInChildren<UiBingYongTrainPanel>(true);
                 SetField(train, "m_arrTweenerList", new UITweener[] { PrefabContent.NewChild(train.gameObject, "m_arrTweenerList0").AddComponent<TweenPosition>() });
+                // The equipment panel's script is on an object that the window's code hides (its Init); its stage shows the
+                // panel's root (m_objTrainRoot) after its first tween: the widgets under a root beside it, hidden until then.
+                UiBingYongEquipPanel equip = prefab.GetComponentInChildren<UiBingYongEquipPanel>(true);
+                Tweens(equip, "m_arrTweenerList", 1);
+                GameObject equipRoot = PrefabContent.NewChild(prefab, "m_iBingYongEquipRoot");
+                foreach (Transform widget in new List<Transform>(equip.GetComponentsInChildren<Transform>(true)).FindAll(t => t.parent == equip.transform))
+                {
+                    widget.SetParent(equipRoot.transform);
+                }
+                SetField(equip, "m_objTrainRoot", equipRoot);
+                equipRoot.SetActive(false);
             }
             else if (script is UiQuickToUesDesigner)
             {

@@ -5,7 +5,9 @@
 // (SBingYongUnlockMsg2504); a level-up (CBingYongUpLevelMsg2505) takes the
 // items of its level's by_lvlup_consume and gives it the level's down_id (SBingYongUpLevelResultMsg2506); else refused. A
 // mercenary is sent out (CBingYongExpeditionMsg2511 -> SBingYongExpeditionResultMsg2512; 2502's expeditionId), and the
-// property window lists each one's properties (CBingYongPropMsg2513 -> SBingYongPropResultMsg2514).
+// property window lists each one's properties (CBingYongPropMsg2513 -> SBingYongPropResultMsg2514); their equipment is
+// combined of its by_equipment row's synthesis_item (CBingYongCombineEquipMsg2509 -> SBingYongCombineEquipResultMsg2510).
+using System;
 using System.Collections.Generic;
 using message;
 
@@ -88,6 +90,29 @@ namespace GameServer
                 Role.BingYongLevels[msg.id] = Tables.Int(level, "down_id");
             }
             Send(2506, ret);
+        }
+    
+
+        /// <summary>
+        /// Mercenary equipment combined (2509): its by_equipment row's synthesis_item, costGroupCount times over, leaves the bag,
+        /// and each time succeeds at the row's items_id_probability (in hundredths), the row's item into the bag (2510); else refused.
+        /// </summary>
+        void OnBingYongCombineEquip(CBingYongCombineEquipMsg2509 msg)
+        {
+            Dictionary<string, string> row = Tables.Row("by_equipment", msg.equipId);
+            var ret = new SBingYongCombineEquipResultMsg2510 { equipId = msg.equipId, costGroupCount = msg.costGroupCount };
+            List<int[]> costs = Tables.Costs(row == null ? "" : row["synthesis_item"]);
+            costs.ForEach(cost => cost[1] *= msg.costGroupCount);
+            ret.result = row != null && msg.costGroupCount > 0 && TakeItems(costs);
+            for (int i = 0; ret.result && i < msg.costGroupCount; i++)
+            {
+                ret.succGroupCount += Random.Shared.Next(100) < Tables.Int(row, "items_id_probability") ? 1 : 0;
+            }
+            if (ret.succGroupCount > 0)
+            {
+                GiveItem(Tables.Int(row, "item_id"), ret.succGroupCount);
+            }
+            Send(2510, ret);
         }
     }
 }

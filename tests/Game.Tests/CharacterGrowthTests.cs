@@ -877,6 +877,37 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AMercenaryAtItsEquipmentLevelCombinesItsEquipmentAndTooFewMaterialsGiveTheNotice()
+        {
+            const string Window = "ui_bingyong_detailswindow(Clone)";
+            const string Level = Window + "/m_UiBingYongTrainPanel/m_uiBingYongLevel  ";
+            const string Combine = "ui_bingyong_combinewindow(Clone)";
+            PlayerRun boris = m_players.InWorld("boris");
+            RoleState role = m_players.Role("boris");
+            // Three stones more than a new role's five: six raise the mercenary to level 3, two are the combine's.
+            m_players.Server.SessionOf("boris").GiveItem(RoleState.StrengthenStone, 3);
+
+            Players.OpenFunction(boris, 79000241, Level + "\"Level 1\"\n");
+            boris.Click(Window + "/m_UiBingYongTrainPanel/m_uiLvUpBtn");
+            boris.WaitFor(Level + "\"Level 2\"\n");
+            boris.Click(Window + "/m_UiBingYongTrainPanel/m_uiLvUpBtn");
+            boris.WaitFor(Level + "\"Level 3\"\n");
+            // At its equipment_activate_level the train panel's button opens the equipment page, whose combine lists the
+            // by_equipment rows that the bag holds the synthesis_item of (2509 -> 121, 116, 2510).
+            boris.Click(Window + "/m_UiBingYongTrainPanel/m_uiBackBtn");
+            boris.Click(Window + "/m_iBingYongEquipRoot/m_uiCombineBtn");
+            boris.WaitFor(Combine + "/m_labTargetEquipName  \"Guard's blade\"\n");
+            boris.Click(Combine + "/m_objCombineBtn");
+            boris.WaitFor("ui_rewarded_popupwindow(Clone)/m_des  \"Combined\"\n");
+            Assert.Equal(1, role.Count(55100001));
+            Assert.Equal(0, role.Count(RoleState.StrengthenStone));
+            // Every row listed (the toggle off), the next combine lacks its stones: the code's notice, nothing sent.
+            boris.Click(Combine + "/m_ToggleShowCanCombine");
+            boris.ClickUntil(Combine + "/m_objCombineBtn", Notice("Not enough materials to combine it."));
+            Assert.Equal(1, role.Count(55100001));
+        }
+
+        [Fact]
         public void ALockedMercenaryIsUnlockedForItsConditionsItemsAndTooFewGiveTheNotice()
         {
             const string Window = "ui_bingyong_detailswindow(Clone)";

@@ -513,8 +513,8 @@ namespace RENLABEX.Game
         EN_Loop = 4,
         EN_Idle = 5,
         None = 6,
-        Details = 7,
-        List = 8,
+        Details = E_BingYongTrain,
+        List = E_BingYongEquip,
     }
     
     
