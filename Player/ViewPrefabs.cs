@@ -225,6 +225,10 @@ namespace Player
             { "UiMountRefitDashboardPanel.m_arrHoles", 2 },
             // The spirit stones' places, a panel a row of spirit_stone_hole (one).
             { "UiMountSpiritStoneDashboardPanel.m_arrHoles", 1 },
+            // The jade puzzle's jades (the organ's five, BOrganEnterMsg90's normalJade) and its three rounds
+            // (UiDecryptionLogic's game states).
+            { "UiDecryptionDesigner.m_ltDecrytionObject", 5 },
+            { "UiDecryptionDesigner.m_ltDecrytionResult", 3 },
             // The smash-eggs window's eggs, one a place of the server's six (UiSmashEggsDesigner.ShowEggs).
             { "UiSmashEggsDesigner.m_arrEggs", 6 },
             // The mount combine's two materials (UiMountCombineDesigner indexes 0 and 1).

@@ -37,7 +37,13 @@ namespace GameServer
             new TransferPoint { MapId = 1001, SpriteId = 900001, ModelId = 93000001, X = 100, Y = 100 },
             new TransferPoint { MapId = 1002, SpriteId = 900002, ModelId = 93000002, X = 100, Y = 100 },
             new TransferPoint { MapId = 3006, SpriteId = 900003, ModelId = 93000003, X = 100, Y = 100 },
+            new TransferPoint { MapId = 1002, SpriteId = 900004, ModelId = JadeLockModel, X = 50, Y = 50 },
         };
+
+        /// <summary>The jade lock (organ 93000011, puzzle_type 2): a gate at map 1002's entry whose puzzle, solved, works it.</summary>
+        public const int JadeLockModel = 93000011;
+        /// <summary>The lock's jades that light up (the puzzle window holds five).</summary>
+        const int JadeLockJades = 3;
 
         /// <summary>The other roles played now in the role's map.</summary>
         List<RoleState> OthersInMap()
@@ -89,6 +95,17 @@ namespace GameServer
                     // Active (T_SpriteStatus.E_Active) and no one's own (E_Sprite_BelongOrUseType.NoOne): anyone triggers it.
                     organ.currState = 3;
                     organ.useType = 1;
+                    if (Tables.Int(Tables.Row("organ", point.ModelId), "puzzle_type") == 2)
+                    {
+                        // Its jades light up in an order drawn for the role (once: a client keeps the organ it was shown),
+                        // which the puzzle window shows.
+                        if (Role.JadeOrder.Length == 0)
+                        {
+                            Role.JadeOrder = JadeOrder();
+                        }
+                        organ.activeJade = JadeLockJades;
+                        organ.normalJade.AddRange(Role.JadeOrder);
+                    }
                     Send(90, organ);
                 }
             }
@@ -160,6 +177,31 @@ namespace GameServer
             ret.dir = Role.Dir;
             ret.pos = msg.targetPos;
             SendToOthers(21, ret);
+        }
+
+        static int[] JadeOrder()
+        {
+            var order = new List<int>();
+            var random = new Random();
+            while (order.Count < JadeLockJades)
+            {
+                int jade = random.Next(1, JadeLockJades + 1);
+                if (!order.Contains(jade))
+                {
+                    order.Add(jade);
+                }
+            }
+            return order.ToArray();
+        }
+
+        /// <summary>A puzzle organ of the role's map, worked: its puzzle window opens (505 -> 506); solved, the client triggers
+        /// it (145).</summary>
+        void OnOperateUIOrgan(COperateUIOrganMsg505 msg)
+        {
+            if (Role != null && Array.Exists(TransferPoints, p => p.SpriteId == msg.puzzleOrganId && p.MapId == Role.MapId))
+            {
+                Send(506, new SOperateUIOrganMsg506());
+            }
         }
 
         void OnTransmitToWorld(CTransmitToWorldMsg447 msg)

@@ -14,6 +14,9 @@ namespace GameServer
         /// <summary>The role's PK mode (the client's PkState), as the main window's PK pop-up chose it.</summary>
         public int PkState;
 
+        /// <summary>The order of the jades (1-based) that opens the jade lock, drawn as the lock is first shown to the role.</summary>
+        public int[] JadeOrder = new int[0];
+
         /// <summary>The role as it appears in its map, from its login record and its place.</summary>
         public BRoleEnterMsg25 EnterMsg()
         {

@@ -75,6 +75,29 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheJadeLockAtTheNextMapsEntryOpensItsPuzzleWhoseJadesClickedInTheirOrderWorkTheGate()
+        {
+            string riddle = Players.Ui + "ui_riddle_snakelockwindow(Clone)/";
+            PlayerRun dora = m_players.InWorld("dora");
+            dora.Click(SmallMap + "m_objOpenDetial");
+            dora.WaitFor(BigMap + "m_aUiMap/m_trsComponets/mainwindow_markmodel_organ(Clone)/m_objBtn\n");
+            dora.Click(BigMap + "m_aUiMap/m_objDrag");
+            // Map 1002's entry is the lock's place (sprite900004): its operate button shows, which asks for its puzzle (505 -> 506).
+            dora.WaitFor(screen => screen.Contains("\nMapConfig1002\n") && screen.Contains("\nsprite900004\n") && screen.Contains("interactionbuttonwindow_buttonmodel(Clone)\n"), "the lock");
+            dora.Click(Players.Ui + "ui_interactionbuttonwindow(Clone)/m_aMainOperaBtnParent/interactionbuttonwindow_buttonmodel(Clone)");
+            dora.Click(riddle + "m_uiBtnStart");
+            // The order shown (the lock's normalJade), the three lit jades take clicks.
+            dora.WaitFor(screen => !screen.Contains(riddle + "m_objColliderShade\n") && screen.Contains(riddle + "m_ltDecrytionObject2/m_objActivate\n"), "the jades shown");
+            foreach (int jade in m_players.Role("dora").JadeOrder)
+            {
+                dora.Click(riddle + "m_ltDecrytionObject" + (jade - 1) + "/m_objColldier");
+            }
+            // Solved, the window closes and the lock is triggered (145): the gate sends the role to its world.
+            dora.WaitFor(screen => screen.Contains(SmallMap + "m_aSceneName  \"Stone Town\"\n") && !screen.Contains(riddle), "map 1001");
+            Assert.Equal(1001, m_players.Role("dora").MapId);
+        }
+
+        [Fact]
         public void ThePkPopUpSwitchesTheRolesModeAndRefusesSparringWhereTheMapHasNone()
         {
             const string Main = Players.Ui + "ui_mainwindow(Clone)/";
