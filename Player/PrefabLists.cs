@@ -264,6 +264,11 @@ namespace Player
                 }
                 SetField(equip, "m_objTrainRoot", equipRoot);
                 equipRoot.SetActive(false);
+                // Its property table's parent is the scroll view that its refresh resets.
+                PrefabContent.NewChild(equipRoot, "m_tablePropertyScroll").AddComponent<UIScrollView>();
+                Field<UITable>(equip, "m_tableProperty").transform.SetParent(equipRoot.transform.Find("m_tablePropertyScroll"));
+                // A slot's click takes its position from the last digit of its name (OnClickEquip): the one slot is position 1.
+                Field<UiEquipedItem[]>(equip, "m_uiEquipedArr")[0].gameObject.name = "m_uiEquipedArr1";
             }
             else if (script is UiQuickToUesDesigner)
             {

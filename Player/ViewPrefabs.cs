@@ -77,6 +77,8 @@ namespace Player
             // is the refining equipment item.
             { "ui_Equipment_RefiningWindow", "UiEquipRefiningDesigner" },
             { "Equipment_RefiningWindow_equipmentModel", "UiEquipRefiningEquipItem" },
+            // The mercenary equipment's list window: the view that takes UiBingYongEquipListlLogic as its logic.
+            { "ui_BingYong_InlayWindow", "UiBingYongEquipListDesigner" },
             // The bag's bulk sale window: the view that takes UiBagQuickSellLogic as its logic.
             { "ui_Backpack_QuickSellWindow", "UiBagEquipQuickSellDesigner" },
             // UIPartJewelLogic's window: the view that takes it as its logic.

@@ -6,7 +6,9 @@
 // items of its level's by_lvlup_consume and gives it the level's down_id (SBingYongUpLevelResultMsg2506); else refused. A
 // mercenary is sent out (CBingYongExpeditionMsg2511 -> SBingYongExpeditionResultMsg2512; 2502's expeditionId), and the
 // property window lists each one's properties (CBingYongPropMsg2513 -> SBingYongPropResultMsg2514); their equipment is
-// combined of its by_equipment row's synthesis_item (CBingYongCombineEquipMsg2509 -> SBingYongCombineEquipResultMsg2510).
+// combined of its by_equipment row's synthesis_item (CBingYongCombineEquipMsg2509 -> SBingYongCombineEquipResultMsg2510),
+// worn from the bag (CBingYongEquipWearMsg2507 -> SBingYongEquipWearResultMsg2508; 2502's equipIds) and taken off into it
+// (CBingYongEquipOffMsg2515 -> SBingYongEquipOffResultMsg2516).
 using System;
 using System.Collections.Generic;
 using message;
@@ -40,7 +42,9 @@ namespace GameServer
             var ret = new SResponseBingYongInfoMsg2502();
             foreach (Dictionary<string, string> row in Tables.Rows("by_basics"))
             {
-                ret.allBingYong.Add(new BingYongInfo { id = Tables.Int(row, "id"), levelId = BingYongLevel(row) });
+                var info = new BingYongInfo { id = Tables.Int(row, "id"), levelId = BingYongLevel(row) };
+                info.equipIds.AddRange(WornBingYongEquips(info.id));
+                ret.allBingYong.Add(info);
             }
             ret.expeditionId = Role.BingYongOut;
             Send(2502, ret);
@@ -113,6 +117,55 @@ namespace GameServer
                 GiveItem(Tables.Int(row, "item_id"), ret.succGroupCount);
             }
             Send(2510, ret);
+        }
+    
+
+        List<int> WornBingYongEquips(int bingYongId)
+        {
+            if (!Role.BingYongEquips.ContainsKey(bingYongId))
+            {
+                Role.BingYongEquips[bingYongId] = new List<int>();
+            }
+            return Role.BingYongEquips[bingYongId];
+        }
+
+        /// <summary>
+        /// A by_equipment row's item of the bag worn by a mercenary whose level reaches the row's position_unlock_level (2508);
+        /// the piece it wore at that sort and position goes back to the bag. Else refused.
+        /// </summary>
+        void OnBingYongEquipWear(CBingYongEquipWearMsg2507 msg)
+        {
+            Dictionary<string, string> row = Tables.Row("by_equipment", msg.equipId);
+            Dictionary<string, string> bingYong = Tables.Row("by_basics", msg.id);
+            var ret = new SBingYongEquipWearResultMsg2508 { id = msg.id, equipId = msg.equipId };
+            ret.result = row != null && bingYong != null && BingYongLevel(bingYong) >= Tables.Int(row, "position_unlock_level")
+                && TakeItems(new List<int[]> { new[] { Tables.Int(row, "item_id"), 1 } });
+            if (ret.result)
+            {
+                TakeOffBingYongEquip(msg.id, Tables.Int(row, "sort"), Tables.Int(row, "equipment_position"));
+                WornBingYongEquips(msg.id).Add(msg.equipId);
+            }
+            Send(2508, ret);
+        }
+
+        /// <summary>The mercenary's piece at the sort and position into the bag (2516); else refused.</summary>
+        void OnBingYongEquipOff(CBingYongEquipOffMsg2515 msg)
+        {
+            int off = TakeOffBingYongEquip(msg.id, msg.sort, msg.position);
+            Send(2516, new SBingYongEquipOffResultMsg2516 { id = msg.id, itemId = off, result = off != 0 });
+        }
+
+        /// <summary>The worn piece at the sort and position taken off into the bag: its by_equipment id, or 0 for none.</summary>
+        int TakeOffBingYongEquip(int bingYongId, int sort, int position)
+        {
+            int worn = WornBingYongEquips(bingYongId).Find(e => Tables.Int(Tables.Row("by_equipment", e), "sort") == sort
+                && Tables.Int(Tables.Row("by_equipment", e), "equipment_position") == position);
+            if (worn != 0)
+            {
+                WornBingYongEquips(bingYongId).Remove(worn);
+                GiveItem(Tables.Int(Tables.Row("by_equipment", worn), "item_id"), 1);
+            }
+            return worn;
         }
     }
 }

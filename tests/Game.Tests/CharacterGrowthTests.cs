@@ -877,11 +877,12 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AMercenaryAtItsEquipmentLevelCombinesItsEquipmentAndTooFewMaterialsGiveTheNotice()
+        public void AMercenaryAtItsEquipmentLevelCombinesItsEquipmentWearsItAndTakesItOff()
         {
             const string Window = "ui_bingyong_detailswindow(Clone)";
             const string Level = Window + "/m_UiBingYongTrainPanel/m_uiBingYongLevel  ";
             const string Combine = "ui_bingyong_combinewindow(Clone)";
+            const string Inlay = "ui_bingyong_inlaywindow(Clone)";
             PlayerRun boris = m_players.InWorld("boris");
             RoleState role = m_players.Role("boris");
             // Three stones more than a new role's five: six raise the mercenary to level 3, two are the combine's.
@@ -904,6 +905,16 @@ namespace Game.Tests
             // Every row listed (the toggle off), the next combine lacks its stones: the code's notice, nothing sent.
             boris.Click(Combine + "/m_ToggleShowCanCombine");
             boris.ClickUntil(Combine + "/m_objCombineBtn", Notice("Not enough materials to combine it."));
+            Assert.Equal(1, role.Count(55100001));
+            // The page's slot of its position lists the bag's pieces for it; one is worn (2507 -> 121, 2508), then taken off (2515 -> 116, 2516).
+            boris.Click(Window + "/m_iBingYongEquipRoot/m_uiEquipedArr1");
+            boris.Click(Inlay + "/m_uiEquipTable/bingyonginlaywindow_leftmodel(Clone)/m_btnEquipAdd");
+            boris.WaitFor(Inlay + "/m_objHadEquip/m_lblEquipName  \"Guard's blade\"\n");
+            Assert.Equal(1, Assert.Single(role.BingYongEquips[1]));
+            Assert.Equal(0, role.Count(55100001));
+            boris.Click(Inlay + "/m_objHadEquip/m_btnEquipRemove");
+            boris.WaitFor(screen => !screen.Contains(Inlay + "/m_objHadEquip\n"), "the piece taken off");
+            Assert.Empty(role.BingYongEquips[1]);
             Assert.Equal(1, role.Count(55100001));
         }
 
