@@ -197,6 +197,8 @@ namespace Player
             { "UiMainChatAttachmentChoosePanel.m_arrToggleList", 4 },
             // An attribute row shows two properties (UiRoleAttrItem.Init).
             { "UiRoleAttrItem.m_arrAttrContent", 2 },
+            // The periodic goals' period buttons: one, for the operator's one period.
+            { "UiPeriodicityMainPanel.m_AllBtns", 1 },
             // The treasure map's pieces, a slot for each piece of the map (TreasureMapInfo.LtAllDebrisList): three.
             { "UiTreasureMapDesigner.m_arrDebris", 3 },
             // The forging frame lists each worn equipment (CellList) in a panel of its own: the ten positions of a set.

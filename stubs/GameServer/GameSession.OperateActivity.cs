@@ -47,15 +47,6 @@ namespace GameServer
             EnteredOperation();
         }
 
-        /// <summary>
-        /// The seven-day (type 0) or periodic (1) goals the window asks for when it opens: the operator's table runs no goal
-        /// activity, so there are none; the role's day since it was made (as its return days count them).
-        /// </summary>
-        void OnSevenGoals(CRequestSevenGoalMsg1378 msg)
-        {
-            Send(1379, new SSendSevenGoalInfoMsg1379 { goalsType = msg.goalsType, currDays = ReturnDay() });
-        }
-
         bool CanTakeGift(Dictionary<string, string> lib)
         {
             return Tables.Int(lib, "type") == LevelGift && Role.Info.level >= Tables.Int(lib, "finish");

@@ -19,6 +19,10 @@ namespace GameServer
         public System.DateTime DrawRoundStart;
         public int DrawCount;
         public int DrawDailyOn;
+        /// <summary>The periodic goals' gift: bought, the days it was taken and the last (yyyymmdd).</summary>
+        public bool PeriodGiftBought;
+        public int PeriodGiftTaken;
+        public int PeriodGiftTakenOn;
         /// <summary>The direct purchase's packs bought, by pack id, with how often.</summary>
         public readonly Dictionary<int, int> DirectSellsBought = new Dictionary<int, int>();
         /// <summary>The operate window's group buys the role bought, by id, with how many.</summary>

@@ -38,6 +38,24 @@ namespace Game.Tests
             player.Click(Players.RowOf(tabs, Tab, "/theTitleLabel  \"" + title + "\""));
         }
 
+        /// <summary>
+        /// Opens the operate-activity window and, once its asks are answered (the periodic goals' 1379, then the draw's 1269,
+        /// which lights the draw tab's red point for a role that has not taken its day's gift), the page of that title: the
+        /// draw's and the periodic goals' pages read those answers as they open.
+        /// </summary>
+        static void OpenAnsweredOperatePage(PlayerRun player, string title)
+        {
+            const string Tab = Operate + "theTitle_ts/operate_togelmodel(Clone)";
+            string tabs = Players.OpenFunction(player, 79000132, Tab + "/theTitleLabel  \"Draw lots\"\n");
+            player.WaitFor(screen =>
+            {
+                int at = screen.IndexOf(Tab + "/theTitleLabel  \"Draw lots\"\n");
+                int next = at < 0 ? -1 : screen.IndexOf(Tab + "\n", at);
+                return at >= 0 && screen.Substring(at, (next < 0 ? screen.Length : next) - at).Contains(Tab + "/theRedPoint\n");
+            }, "the draw tab's red point");
+            player.Click(Players.RowOf(tabs, Tab, "/theTitleLabel  \"" + title + "\""));
+        }
+
         public static void CloseOperateWindow(PlayerRun player)
         {
             player.Click(Operate + "theCloseClick_Obj");
@@ -327,7 +345,7 @@ namespace Game.Tests
             int potions = role.Count(30100001);
 
             // The draw page (its activity of form 114; draw_lots 99000101) asks for the role's round (1549 -> 1269).
-            OpenOperatePage(lot, "Draw lots");
+            OpenAnsweredOperatePage(lot, "Draw lots");
             lot.WaitFor(Page + "btn_label  \"Draw for 10 Gold\"\n");
             // The day's gift (1274 -> 1275): a potion.
             lot.Click(Page + "obj_GetBtn");
@@ -344,6 +362,35 @@ namespace Game.Tests
             CloseOperateWindow(lot);
 
             Assert.Equal(gold - 10, role.Coin(1));
+        }
+
+        [Fact]
+        public void PeriodicGoalsGiftIsBoughtForItsGoldAndGivesItsItemsOnceADay()
+        {
+            PlayerRun per = m_players.InWorld("per");
+            RoleState role = m_players.Role("per");
+            const string Page = Operate + "thePanel_ts/operate_cycleactivitywindow(Clone)/";
+            const string Gift = Page + "CenterRoot/operate_cycleactivitywindow_gift(Clone)/";
+            const string Box = Players.Ui + "ui_commontooltipwindow(Clone)/";
+            int gold = role.Coin(1);
+            int potions = role.Count(30100001);
+
+            // The periodic goals' page (its activity of form 118) asks for its periods (1378 -> 1379): the operator's one.
+            OpenAnsweredOperatePage(per, "Periodic goals");
+            per.WaitFor(Page + "m_AllBtns0/m_arrLab  \"This week\"\n");
+            per.Click(Page + "RightToggle");
+            per.WaitFor(Gift + "CurNum  \"200\"\n");
+            per.Click(Gift + "BuyBtn");
+            per.WaitFor(Box + "m_UILabelMsgContent  \"Buy the gift for 200 Gold?\"\n");
+            per.Click(Box + "m_objRightBtn");
+            // Bought (1389 -> 1390), its items are taken once today (1387 -> 1388).
+            per.Click(Gift + "GetBtn");
+            string done = per.WaitFor(Gift + "DoneObj\n");
+            Assert.Contains(Gift + "GetCountLabel  \"Days left to take: 6\"\n", done);
+            CloseOperateWindow(per);
+
+            Assert.Equal(gold - 200, role.Coin(1));
+            Assert.Equal(potions + 2, role.Count(30100001));
         }
     }
 }
