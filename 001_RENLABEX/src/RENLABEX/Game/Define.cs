@@ -39,10 +39,10 @@ namespace RENLABEX.Game
         CannotGet = 0,
         CanGet = 1,
         Got = 2,
-        Cant = 3,
-        Can = 4,
-        Cannot = 5,
-        Already = 6,
+        Cant = CannotGet,
+        Can = CanGet,
+        Cannot = CannotGet,
+        Already = Got,
         UnGet = 7,
         IsCanGet = 8,
         IsGet = 9,
@@ -309,8 +309,8 @@ namespace RENLABEX.Game
         None = 0,
         GiftType_Week = 1,
         GiftType_Month = 2,
-        MonthGift = 3,
-        DayGift = 4,
+        MonthGift = GiftType_Month,
+        DayGift = GiftType_Week,
     }
 
     public enum MarryEquipUpType
