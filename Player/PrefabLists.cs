@@ -154,6 +154,10 @@ namespace Player
                 foreach (UiMountSpiritOrderPanel panel in prefab.GetComponentsInChildren<UiMountSpiritOrderPanel>(true))
                 {
                     Field<GameObject>(panel, "theEffertGameObject").AddComponent<UiEffectLoadPanel>();
+                    // The spirit's grade-up cost is inside its root, which the auto buy shows (SetAutoBuyActive: the cost's parent).
+                    GameObject cost = PrefabContent.NewChild(panel.gameObject, "theNeedMoneyRoot");
+                    Field<UILabel>(panel, "theNeedMoney").transform.SetParent(cost.transform, false);
+                    Field<UISprite>(panel, "theNeedMoney_sprite").transform.SetParent(cost.transform, false);
                 }
             }
             else if (script is UiMountRefitDesigner)

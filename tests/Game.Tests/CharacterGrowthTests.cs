@@ -544,6 +544,9 @@ namespace Game.Tests
             sven.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)#5/m_uiToggle");
             string spirit = sven.WaitFor(Spirit + "/m_uiLabelProgressBar  \"0/20\"\n");
             Assert.Contains(Spirit + "/m_uiMountSpiritGadeLabel  \"First spirit grade\"\n", spirit);
+            // Its level is of the spirit's grade: the star rise's panel shows, not the grade-up's.
+            Assert.Contains(Spirit + "/m_traMountSpiritUpgratePanel\n", spirit);
+            Assert.DoesNotContain(Spirit + "/m_traMountSpiritOrdersPanel\n", spirit);
             // The rise takes its level's three strengthening stones (1757 -> 121, 1758); the next one lacks them.
             sven.Click(Spirit + "/m_uiBtnActiveSpirit");
             sven.WaitFor(Spirit + "/m_uiLabelProgressBar  \"10/20\"\n");

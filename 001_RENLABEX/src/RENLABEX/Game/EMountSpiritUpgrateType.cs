@@ -22,8 +22,8 @@ namespace RENLABEX.Game
         /// </summary>
         UpgrateExp = 3,
         Undefine = 4,
-        Order = 5,
-        Star = 6,
+        Order = Orders,
+        Star = RisingStar,
         Refit = 7,
         EMountSpiritUpgrateTypeSpirit = 8,
     }
