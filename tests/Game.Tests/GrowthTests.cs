@@ -111,7 +111,11 @@ namespace Game.Tests
 
             string mount = Players.OpenFunction(mona, 79000060, Players.Ui + "ui_mounts_mainwindow(Clone)/m_aUiMount/m_uiLabelName  \"");
             mona.Click(LevelUpTab);
-            mona.WaitFor(Strengthen + "/m_uiLabelProgressBar  \"0/20\"\n");
+            string levels = mona.WaitFor(Strengthen + "/m_uiLabelProgressBar  \"0/20\"\n");
+            // The level is of the mount's grade: the star rise's panel shows, not the grade-up's.
+            Assert.Contains(Strengthen + "/m_traMountUpgratePanel\n", levels);
+            Assert.DoesNotContain(Strengthen + "/m_traMountOrdersPanel\n", levels);
+            Assert.Contains(Strengthen + "/m_traEngineName  \"Engine 1\"\n", levels);
             mona.Click(Strengthen + "/m_ButtonMountUpgrate");
             // Levelling up without the feed its level costs: the code's notice, and nothing is sent.
             mona.WaitFor(Players.Notice + "  \"Not enough materials.\"\n");

@@ -22,9 +22,9 @@ namespace RENLABEX.Game
         /// </summary>
         UpgrateExp = 3,
         Undefine = 4,
-        Inter = 5,
-        eMountUpgrateType_Orders = 6,
-        eMountUpgrateType_Upgrade = 7,
+        Inter = Orders,
+        eMountUpgrateType_Orders = Orders,
+        eMountUpgrateType_Upgrade = RisingStar,
         eMountUpgrateType_Refit = 8,
         Grate = 9,
     }
