@@ -3,7 +3,7 @@
 // growth fund, exchange, invite, growth card and tomb order tabs), ranks, pets, mounts, wings, achievements, dungeons,
 // quick use, the confession's rings, the marriage equipment's stars, the photo and film windows, the offline reward, the
 // personal dungeon's map, the expedition, the snowman, the national treasures, the chapters, the jigsaw and the
-// celebration's gift page, the title window's tabs. Each is a blank child named after what it stands for, added to the view's kept list.
+// celebration's gift page, the title window's tabs, the draw's tweens. Each is a blank child named after what it stands for, added to the view's kept list.
 using System.Collections.Generic;
 using System.Reflection;
 using RENLABEX.Data;
@@ -257,6 +257,17 @@ namespace Player
                 CurveList(prefab.GetComponentInChildren<UiBingYongListCurvePanel>(true));
                 UiBingYongTrainPanel train = prefab.GetComponentInChildren<UiBingYongTrainPanel>(true);
                 SetField(train, "m_arrTweenerList", new UITweener[] { PrefabContent.NewChild(train.gameObject, "m_arrTweenerList0").AddComponent<TweenPosition>() });
+                // The equipment panel's script is on an object that the window's code hides (its Init); its stage shows the
+                // panel's root (m_objTrainRoot) after its first tween: the widgets under a root beside it, hidden until then.
+                UiBingYongEquipPanel equip = prefab.GetComponentInChildren<UiBingYongEquipPanel>(true);
+                Tweens(equip, "m_arrTweenerList", 1);
+                GameObject equipRoot = PrefabContent.NewChild(prefab, "m_iBingYongEquipRoot");
+                foreach (Transform widget in new List<Transform>(equip.GetComponentsInChildren<Transform>(true)).FindAll(t => t.parent == equip.transform))
+                {
+                    widget.SetParent(equipRoot.transform);
+                }
+                SetField(equip, "m_objTrainRoot", equipRoot);
+                equipRoot.SetActive(false);
             }
             else if (script is UiQuickToUesDesigner)
             {
@@ -550,6 +561,16 @@ namespace Player
                     tabs.Add(new ToggleWithPara { nPara = (int)page, uiToggle = PrefabContent.NewChild(prefab, page.ToString()).AddComponent<UIToggle>() });
                 }
                 SetField(script, "m_uiToggleAndPara", tabs);
+            }
+            else if (script is UiDrawPanel)
+            {
+                // The draw's tween, which plays before its result window opens.
+                SetField(script, "drawTweener", PrefabContent.NewChild(prefab, "drawTweener").AddComponent<TweenPosition>());
+            }
+            else if (script is UiDrawResultTipDesigner)
+            {
+                // The draw's result window shows the lot once its first tween has played.
+                Tweens(script, "m_arrTweener", 1);
             }
         }
 

@@ -41,6 +41,8 @@ namespace GameServer
         /// <summary>The dragon vein war's territory the role stays in (0: none) and since when its stay's hours count (Unix seconds).</summary>
         public int DragonVeinStay;
         public int DragonVeinStayTime;
+        /// <summary>Whether the day's reward of the union's territories waits for the role (the server's day turned since it took it).</summary>
+        public bool DragonVeinDailyReward;
         /// <summary>The union war's battles the role entered, and the join rewards (their joins) it took.</summary>
         public int UnionWarJoins;
         public readonly List<int> UnionWarJoinRewards = new List<int>();
@@ -83,6 +85,8 @@ namespace GameServer
         /// <summary>The tier the chairman opened last, and the tiers that the union cleared (its node's boss killed).</summary>
         public int DungeonTier;
         public readonly HashSet<int> DungeonCleared = new HashSet<int>();
+        /// <summary>The members who went into the open tier's chamber (each gets the end's reward).</summary>
+        public readonly List<RoleState> DungeonEntered = new List<RoleState>();
         /// <summary>The members signed up for the union's operating activity.</summary>
         public readonly List<RoleState> OperationSignUps = new List<RoleState>();
         /// <summary>The chairman's call to arms for the cross-server union war.</summary>

@@ -582,6 +582,53 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ASpiritStoneIsRefinedByAnotherAndStonesAreCombinedOfTheirMaterials()
+        {
+            const string Stones = Players.Ui + "ui_mounts_conflictwindow(Clone)/m_aMountPartItemPanel";
+            const string Refine = Players.Ui + "ui_mounts_refinewindow(Clone)";
+            const string Cell = Refine + "/m_bagControlList/equipmentdecompose_itemmodel(Clone)";
+            const string Compound = Players.Ui + "ui_mounts_compoundwindow(Clone)";
+            const string Result = Players.Ui + "ui_mounts_accountwindow(Clone)";
+            PlayerRun flint = m_players.InWorld("flint");
+            GameSession session = m_players.Server.SessionOf("flint");
+            RoleState role = m_players.Role("flint");
+            session.Give(54300001, 2);
+
+            Players.OpenFunction(flint, 79000060, Players.Ui + "ui_mounts_mainwindow(Clone)/m_aUiMount/m_uiLabelName");
+            flint.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)#6/m_uiToggle");
+            flint.Click(Stones + "/jinglianBtn");
+            flint.WaitFor(screen => screen.Split(Cell + "/OnClickItem\n").Length == 3, "the two stones listed");
+            // The first stone clicked is refined, the second given for it: its probability for the first's quality is 100.
+            flint.Click(Cell + "/OnClickItem");
+            flint.Click(Cell + "#2/OnClickItem");
+            flint.WaitFor(Refine + "/m_GaiLvLabel  \"Success chance: 100%\"\n");
+            // Its row's upgrade_cost is six strengthening stones, one more than a new role's.
+            flint.Click(Refine + "/doBtn");
+            flint.WaitFor(Notice("Not enough materials to refine it."));
+            session.Give(RoleState.StrengthenStone, 1);
+            // The refined stone is its place's stone a quality up (20115 -> 20121, 121, 20116).
+            flint.ClickUntil(Refine + "/doBtn", Result + "/jingLianSuccessItem/m_LabelName  \"Fine spirit stone\"\n");
+            Assert.Equal(54300002, Assert.Single(role.SpiritStones).modelId);
+            Assert.Equal(0, role.Count(RoleState.StrengthenStone));
+
+            flint.Click(Result + "/jingLianSuccessContinueBtn");
+            flint.WaitFor(screen => !screen.Contains(Result + "\n"), "the result closed");
+            // The combine's materials (gameconfig's spirit_stone_combine_cost: two strengthening stones and 100 silver) lack.
+            flint.Click(Stones + "/hechengBtn");
+            flint.WaitFor(Compound + "/m_item1/itemNum  \"0/2 (not enough)\"\n");
+            flint.Click(Compound + "/heChengBtn");
+            flint.WaitFor(Notice("Not enough materials to combine."));
+            session.Give(RoleState.StrengthenStone, 2);
+            flint.WaitFor(Compound + "/m_item1/itemNum  \"2/2\"\n");
+            flint.Click(Compound + "/heChengBtn");
+            flint.WaitFor(Result + "/heChengTipLabel  \"Combine 1 Spirit stone?\"\n");
+            flint.Click(Result + "/heChengTipEnterBtn");
+            flint.WaitFor(Result + "/heChengSuccessControlList/commonitem_smallitemmodel(Clone)/m_LabelName  \"Spirit stone\"\n");
+            Assert.Equal(54300001, role.SpiritStones[1].modelId);
+            Assert.Equal(0, role.Count(RoleState.StrengthenStone));
+        }
+
+        [Fact]
         public void AstrotechRisesForItsItemsAndTooFewGiveTheNotice()
         {
             const string Stars = Players.Ui + "ui_bagua_mainwindow(Clone)";
@@ -830,6 +877,37 @@ namespace Game.Tests
             Assert.Equal(1, m_players.Role("gus").BingYongOut);
             gus.Click(Window + "/m_uiBackBtn");
             gus.WaitFor(shown => !shown.Contains("ui_bingyong_mainwindow(Clone)\n"), "the window closed");
+        }
+
+        [Fact]
+        public void AMercenaryAtItsEquipmentLevelCombinesItsEquipmentAndTooFewMaterialsGiveTheNotice()
+        {
+            const string Window = "ui_bingyong_detailswindow(Clone)";
+            const string Level = Window + "/m_UiBingYongTrainPanel/m_uiBingYongLevel  ";
+            const string Combine = "ui_bingyong_combinewindow(Clone)";
+            PlayerRun boris = m_players.InWorld("boris");
+            RoleState role = m_players.Role("boris");
+            // Three stones more than a new role's five: six raise the mercenary to level 3, two are the combine's.
+            m_players.Server.SessionOf("boris").GiveItem(RoleState.StrengthenStone, 3);
+
+            Players.OpenFunction(boris, 79000241, Level + "\"Level 1\"\n");
+            boris.Click(Window + "/m_UiBingYongTrainPanel/m_uiLvUpBtn");
+            boris.WaitFor(Level + "\"Level 2\"\n");
+            boris.Click(Window + "/m_UiBingYongTrainPanel/m_uiLvUpBtn");
+            boris.WaitFor(Level + "\"Level 3\"\n");
+            // At its equipment_activate_level the train panel's button opens the equipment page, whose combine lists the
+            // by_equipment rows that the bag holds the synthesis_item of (2509 -> 121, 116, 2510).
+            boris.Click(Window + "/m_UiBingYongTrainPanel/m_uiBackBtn");
+            boris.Click(Window + "/m_iBingYongEquipRoot/m_uiCombineBtn");
+            boris.WaitFor(Combine + "/m_labTargetEquipName  \"Guard's blade\"\n");
+            boris.Click(Combine + "/m_objCombineBtn");
+            boris.WaitFor("ui_rewarded_popupwindow(Clone)/m_des  \"Combined\"\n");
+            Assert.Equal(1, role.Count(55100001));
+            Assert.Equal(0, role.Count(RoleState.StrengthenStone));
+            // Every row listed (the toggle off), the next combine lacks its stones: the code's notice, nothing sent.
+            boris.Click(Combine + "/m_ToggleShowCanCombine");
+            boris.ClickUntil(Combine + "/m_objCombineBtn", Notice("Not enough materials to combine it."));
+            Assert.Equal(1, role.Count(55100001));
         }
 
         [Fact]
