@@ -77,6 +77,8 @@ namespace Player
             // is the refining equipment item.
             { "ui_Equipment_RefiningWindow", "UiEquipRefiningDesigner" },
             { "Equipment_RefiningWindow_equipmentModel", "UiEquipRefiningEquipItem" },
+            // The mercenary equipment's list window: the view that takes UiBingYongEquipListlLogic as its logic.
+            { "ui_BingYong_InlayWindow", "UiBingYongEquipListDesigner" },
             // The bag's bulk sale window: the view that takes UiBagQuickSellLogic as its logic.
             { "ui_Backpack_QuickSellWindow", "UiBagEquipQuickSellDesigner" },
             // UIPartJewelLogic's window: the view that takes it as its logic.
@@ -225,6 +227,10 @@ namespace Player
             { "UiMountRefitDashboardPanel.m_arrHoles", 2 },
             // The spirit stones' places, a panel a row of spirit_stone_hole (one).
             { "UiMountSpiritStoneDashboardPanel.m_arrHoles", 1 },
+            // The jade puzzle's jades (the organ's five, BOrganEnterMsg90's normalJade) and its three rounds
+            // (UiDecryptionLogic's game states).
+            { "UiDecryptionDesigner.m_ltDecrytionObject", 5 },
+            { "UiDecryptionDesigner.m_ltDecrytionResult", 3 },
             // The smash-eggs window's eggs, one a place of the server's six (UiSmashEggsDesigner.ShowEggs).
             { "UiSmashEggsDesigner.m_arrEggs", 6 },
             // The mount combine's two materials (UiMountCombineDesigner indexes 0 and 1).
