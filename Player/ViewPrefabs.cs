@@ -152,6 +152,8 @@ namespace Player
             // The union wars' views are spelled apart from their logics (…DisplayDetailsLogic).
             { "ui_UnionBattlefieldBattleWindow", "UiUnionWarDisplayDetailDesigner" },
             { "ui_UnionBattlefieldBattleWindow2", "UiNewUnionWarDisplayDetailDesigner" },
+            // The cross-server war's battle frame (UiNewUnionWarMainFramLogic's window) is named apart from its logic.
+            { "ui_UnionGuildBattleWindow", "UiNewUnionMainFramDesigner" },
             // The union war's battle records: the view that takes its logic UiUnionWarDisplayVsRecordLogic (its rows take it too).
             { "ui_UnionBattlefieldSurfaceWindow", "UiUnionWarVsRecordDesigner" },
             // The union war's rank window takes its rows' paths through a field (m_strPanelPath, one a tab).

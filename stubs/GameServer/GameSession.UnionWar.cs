@@ -304,10 +304,34 @@ namespace GameServer
             return true;
         }
 
+        /// <summary>In the cross-server war's world, a member of a union in the open round finds its battle (2244): the two unions
+        /// (the first paired on the left), no points or towers taken, each at moba_team_level's first level.</summary>
+        void InTowerWar()
+        {
+            var enter = new SEnterUnionBattleTowerMsg2244();
+            lock (m_server.SocialLock)
+            {
+                UnionWar.Battle battle = m_server.UnionWar.BattleOf(Role.Union);
+                if (Role.MapId != TowerWarMap || battle == null)
+                {
+                    return;
+                }
+                enter.ownerUnionId = Role.Union.Id;
+                enter.leftUnionId = battle.Sides[0].Id;
+                enter.leftUnionName = battle.Sides[0].Name;
+                enter.rightUnionName = battle.Sides[1].Name;
+                enter.ownerUnionLevel = enter.enemyUnionLevel = Tables.Int(Tables.Rows("moba_team_level")[0], "id");
+                enter.battleBeginTime = new DateTimeOffset(m_server.UnionWar.Begin).ToUnixTimeMilliseconds();
+                enter.battleEndTime = new DateTimeOffset(m_server.UnionWar.End).ToUnixTimeMilliseconds();
+            }
+            Send(2244, enter);
+        }
+
         /// <summary>In the war's world, a member that entered its union's battle finds it (1312, 1311), and all in it see how many
         /// of each union are there (1359).</summary>
         void InUnionWar()
         {
+            InTowerWar();
             UnionWar.Battle battle;
             var enter = new SEnterUnionBattleMsg1312();
             var count = new SUpdateUnionBattleEnterNumMsg1359();

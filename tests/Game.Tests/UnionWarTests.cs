@@ -163,7 +163,8 @@ namespace Game.Tests
             kay.Click(Towers + "m_objEnterBattle");
             kay.WaitFor(Ask + "m_UILabelMsgContent  \"The battle is crowded: switch to the fastest graphics for it?\"\n");
             kay.Click(Ask + "m_objLeftBtn");
-            kay.WaitFor(screen => m_players.Role("kay").MapId == GameSession.TowerWarMap && screen.Contains("\nsprite600001\n"), "the war's world");
+            string world = kay.WaitFor(screen => m_players.Role("kay").MapId == GameSession.TowerWarMap && screen.Contains("\nsprite600001\n")
+                && screen.Contains(Players.Ui + "ui_unionguildbattlewindow(Clone)\n"), "the war's world and its battle's frame (2244)");
             kay.ClickUntil(Players.Ui + "ui_mainwindow(Clone)/ChangeAim",
                 Players.Ui + "ui_mainwindow(Clone)/m_objAimInfoFatherInNewUnionWar/mainwindow_smallmonster_model(Clone)/m_aAimLabelName  \"Field Wolf\"\n");
             // One cast (cast again only if it brought no hit back in 15 s): the wolf hits back until the role dies, and the
@@ -182,6 +183,7 @@ namespace Game.Tests
             m_players.Server.Open("unionwar");
 
             Assert.Contains(Dead + "m_uiLeftTimeLable  \"Back in the battle in ", dead);
+            Assert.Contains(Players.Ui + "ui_unionguildbattlewindow(Clone)/uiLeftUnionRank  \"Level 1\"\n", world);
             Assert.Equal(GameSession.TowerWarMap, m_players.Role("kay").MapId);
         }
         [Fact]
