@@ -38,9 +38,7 @@ namespace GameServer
                 SendUnionState(this);
                 if (Role.Union.DungeonOpen)
                 {
-                    SDungeonInfoMsg157 open = UnionDungeonState(Role.Union);
-                    Send(157, open);
-                    SendUnionDungeonEvents(new[] { Role }, open);
+                    SendUnionDungeonState(new[] { Role }, UnionDungeonState(Role.Union));
                 }
                 DragonVeinDailyRewardWaits();
             }
@@ -95,9 +93,7 @@ namespace GameServer
         /// dungeon 0, none, outside a union).</summary>
         void OnRequestDungeonInfo(CRequestDungeonInfoMsg156 msg)
         {
-            SDungeonInfoMsg157 state = Role.Union != null ? UnionDungeonState(Role.Union) : new SDungeonInfoMsg157();
-            Send(157, state);
-            SendUnionDungeonEvents(new[] { Role }, state);
+            SendUnionDungeonState(new[] { Role }, Role.Union != null ? UnionDungeonState(Role.Union) : new SDungeonInfoMsg157());
         }
 
         void OnUnionDungeonInfo(CDungeonInfoMsg1484 msg)
@@ -126,8 +122,7 @@ namespace GameServer
             }
             SendUnionFunds(union);
             SDungeonInfoMsg157 open = UnionDungeonState(union);
-            SendToEach(members, 157, open);
-            SendUnionDungeonEvents(members, open);
+            SendUnionDungeonState(members, open);
             // It stays open for its model's time (worlddungeon_model, in ms).
             var close = new SDungeonCDSecondsMsg476();
             close.closeTime = Tables.Int(Tables.Row("worlddungeon_model", open.dungeonId), "time");

@@ -56,11 +56,12 @@ namespace GameServer
             EnterFight(fight);
         }
 
-        /// <summary>The open tier's nodes' events, not done yet, to the members (after the tier's state, 157, which clears
-        /// the client's events).</summary>
-        static void SendUnionDungeonEvents(IEnumerable<RoleState> members, SDungeonInfoMsg157 open)
+        /// <summary>The dungeon's state (157, which clears the client's events) to the members, then its open tier's nodes'
+        /// events, not done yet.</summary>
+        static void SendUnionDungeonState(IEnumerable<RoleState> members, SDungeonInfoMsg157 state)
         {
-            foreach (DungeonNoteInfo node in open.notes)
+            SendToEach(members, 157, state);
+            foreach (DungeonNoteInfo node in state.notes)
             {
                 SendToEach(members, 464, UnionDungeonEvent(node.nodeId, 0, 1));
             }
