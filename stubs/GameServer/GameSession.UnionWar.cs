@@ -135,8 +135,9 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The cross-server war's schedule (type 1, its round robin; 2, its knockout), which holds no union, and its record's
-        /// ranks (3), the unions with no points.
+        /// The cross-server war's schedule: its round robin (type 1) is the union's battles of the rounds (UnionWar.cs), those
+        /// settled (its records, itself on the left) and the open round's, not yet fought (its begin, no result); its
+        /// knockout (2) holds none, as the rounds pair every union; its record's ranks (3) are the unions' war points.
         /// </summary>
         void OnUnionWarTowerBattles(CRequestUnionBattleTowerCreateMsg2251 msg)
         {
@@ -146,6 +147,17 @@ namespace GameServer
                 if (msg.type == 3)
                 {
                     ret.rankInfo.AddRange(UnionWarRanks());
+                }
+                UnionWar.Battle battle = m_server.UnionWar.BattleOf(Role.Union);
+                if (msg.type == 1 && Role.Union != null)
+                {
+                    ret.type1List.AddRange(Role.Union.WarRecords);
+                }
+                if (msg.type == 1 && battle != null)
+                {
+                    UnionBattleCreateInfo open = UnionWar.Record(battle, battle.SideOf(Role.Union), (int)new DateTimeOffset(m_server.UnionWar.Begin).ToUnixTimeSeconds());
+                    open.battleResult = -1;
+                    ret.type1List.Add(open);
                 }
             }
             Send(2252, ret);

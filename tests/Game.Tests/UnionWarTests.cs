@@ -187,6 +187,25 @@ namespace Game.Tests
             Assert.Equal(GameSession.TowerWarMap, m_players.Role("kay").MapId);
         }
         [Fact]
+        public void TheCrossServerWarsRoundRobinListsTheUnionsBattleOfTheOpenRound()
+        {
+            const string Towers = Players.Ui + "ui_unionbattlefieldbattlewindow2(Clone)/";
+            const string Row = Players.Ui + "ui_unionbattlefieldmatchwindow(Clone)/m_uiCirculationList/unionbattlefieldmatchwindow_cyclelistmodel(Clone)/";
+            UnionFundsTests.Chairman(m_players, "kay", "Falcons");
+            PlayerRun lou = UnionFundsTests.Chairman(m_players, "lou", "Wolves");
+            OpenRound("lou");
+            // The schedule's round robin (2251 -> 2252) holds the union's battle of the round: the union on the left.
+            Players.OpenFunction(lou, 79000333, Towers + "m_uiEnemyUnionName  \"Falcons\"\n");
+            lou.Click(Towers + "m_objVsRecord");
+            string schedule = lou.WaitFor(Row + "m_uiRightUnionName  \"Falcons\"\n");
+            lou.Click(Towers + "m_objColse");
+            lou.WaitFor(screen => !screen.Contains(Towers), "the window closed");
+            m_players.Server.Open("unionwar");
+
+            Assert.Contains(Row + "m_uiLeftUnionName  \"Wolves\"\n", schedule);
+        }
+
+        [Fact]
         public void ASettledRoundsUnionsListEachOtherInTheirRelationshipsWhoseRowShowsTheOther()
         {
             const string Relations = Players.Ui + "ui_union_relationshipwindow(Clone)/";
