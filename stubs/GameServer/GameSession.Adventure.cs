@@ -30,6 +30,7 @@ namespace GameServer
                 fights.Add(Role.BossFight);
             }
             AddDungeonFight(fights);
+            AddUnionBossFight(fights);
             return fights;
         }
 

@@ -24,7 +24,7 @@ namespace GameServer
             var info = new UnionInfo();
             info.unionId = union.Id;
             info.name = union.Name;
-            info.level = 1;
+            info.level = union.Level;
             info.currentNum = union.Members.Count;
             info.maxNum = Tables.Int(Tables.Row("unionlevel", info.level), "unionmember_limit");
             // The role's application waiting there, else the state the union list offers its apply button for.
@@ -62,7 +62,7 @@ namespace GameServer
             var detail = new UnionDetailInfo();
             detail.unionId = union.Id;
             detail.unionName = union.Name;
-            detail.unionLevel = 1;
+            detail.unionLevel = union.Level;
             BChangeUnionJobMsg366 jobs = UnionJobChange(union, role);
             detail.myJob = jobs.job;
             detail.chairmanRoleId = jobs.chairmanId;
@@ -80,7 +80,7 @@ namespace GameServer
             detail.dynamicInfo.uninoNotice = union.Notice;
             detail.dynamicInfo.memberNum = union.Members.Count;
             detail.dynamicInfo.curMemberNum = union.Members.FindAll(r => r.Session != null).Count;
-            detail.dynamicInfo.level = 1;
+            detail.dynamicInfo.level = union.Level;
             detail.dynamicInfo.impeachmentName = "";
             detail.dynamicInfo.money = union.Money;
             detail.dynamicInfo.dayLoginRoleNum = UnionDayLogins(union);

@@ -81,21 +81,26 @@ namespace GameServer
             }
             if (ret.result)
             {
-                // para_6's "type:item" pairs; a coin's item gives its coins.
-                foreach (int[] reward in Tables.Costs(row["para_6"]))
-                {
-                    Dictionary<string, string> item = Tables.Row("itembase", reward[1]);
-                    if (Tables.Int(item, "type") == CoinItemType)
-                    {
-                        AddCoin(Tables.Int(item, "subtype"), 1);
-                    }
-                    else
-                    {
-                        GiveItem(reward[1], 1);
-                    }
-                }
+                GiveTypedRewards(row["para_6"]);
             }
             Send(1414, ret);
+        }
+
+        /// <summary>One of each item of "type:item" pairs (a union activity's rewards); a coin's item gives its coins.</summary>
+        void GiveTypedRewards(string rewards)
+        {
+            foreach (int[] reward in Tables.Costs(rewards))
+            {
+                Dictionary<string, string> item = Tables.Row("itembase", reward[1]);
+                if (Tables.Int(item, "type") == CoinItemType)
+                {
+                    AddCoin(Tables.Int(item, "subtype"), 1);
+                }
+                else
+                {
+                    GiveItem(reward[1], 1);
+                }
+            }
         }
     }
 }

@@ -33,7 +33,7 @@ namespace GameServer
         /// Typed lines: "close USER" drops the connection of the user's role in the world (the client sees it lost),
         /// "hang USER" keeps it but answers nothing more on it (the client's heartbeat sees that), "exp USER N" gives the role
         /// experience (and the levels it reaches), "give USER ITEM N" puts N of the itembase item where the role keeps its
-        /// kind, "coin USER TYPE N" adds N coins of the type (E_CoinType; not Jade, which only a payment gives), "open
+        /// kind, "coin USER TYPE N | unionlevel USER N" adds N coins of the type (E_CoinType; not Jade, which only a payment gives), "open
         /// ACTIVITY" does now what the server does at the activity's hour (StandInServer.Open), "quit" ends the server and
         /// every connection with it. Without a console (end of input) the server runs on.
         /// </summary>
@@ -73,13 +73,17 @@ namespace GameServer
                     session.AddCoin(numbers[2], numbers[3]);
                     Console.WriteLine(parts[1] + " got " + parts[3] + " coins of type " + parts[2]);
                 }
+                else if (session != null && parts[0] == "unionlevel" && parts.Length == 3 && session.SetUnionLevel(numbers[2]))
+                {
+                    Console.WriteLine(parts[1] + "'s union is at level " + parts[2]);
+                }
                 else if (parts[0] == "open" && parts.Length == 2 && server.Open(parts[1]))
                 {
                     Console.WriteLine("opened " + parts[1]);
                 }
                 else if (parts[0].Length > 0)
                 {
-                    Console.WriteLine("commands: close USER | hang USER | exp USER N | give USER ITEM N | coin USER TYPE N"
+                    Console.WriteLine("commands: close USER | hang USER | exp USER N | give USER ITEM N | coin USER TYPE N | unionlevel USER N"
                         + " (a user whose role is in the world; an itembase item; a coin type but Jade, 3) | open luckcar|peak|phonesell|expresssell|invade|day|unionwar|dragonwar | quit");
                 }
             }

@@ -89,6 +89,15 @@ namespace GameServer
         public readonly List<RoleState> DungeonEntered = new List<RoleState>();
         /// <summary>The members signed up for the union's operating activity.</summary>
         public readonly List<RoleState> OperationSignUps = new List<RoleState>();
+        /// <summary>The union's level (unionlevel; the console's unionlevel line sets it).</summary>
+        public int Level = 1;
+        /// <summary>The union's boss: its fight while it stands, the day it was called; its last fight's damage list, end (Unix s) and
+        /// rank (GameSession.UnionBoss.cs).</summary>
+        public GameSession.UnionBossFight Boss;
+        public int BossCalledOn;
+        public List<message.UnionBossHurtList> BossLastHurt;
+        public int BossLastTime;
+        public message.UnionBossRankListInfo BossLast;
         /// <summary>The chairman's call to arms for the cross-server union war.</summary>
         public string CallToArms = "";
         /// <summary>The exchange's rules: the lowest equipment grade it takes and the lowest member job that may take from it.</summary>

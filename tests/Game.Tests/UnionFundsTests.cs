@@ -320,6 +320,44 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheChairmanCallsTheBossAtItsPlaceWhoseFallListsTheMembersDamageAndRanksTheUnion()
+        {
+            const string Boss = Activity + "m_uiDetailRoot/activitywindow_unionboss(Clone)/";
+            const string Ranks = Players.Ui + "ui_guildboss_guildbossrankwindow(Clone)/";
+            const string Result = Players.Ui + "ui_guildboss_awarddetailwindow(Clone)/";
+            PlayerRun cal = Chairman(m_players, "cal", "Hunters");
+            RoleState role = m_players.Role("cal");
+            // The boss wants a union of level 2 (the console's unionlevel line); its Go walks to its place in the territory,
+            // where its call window opens; the call (828) stands it there (830, 810).
+            Assert.True(m_players.Server.SessionOf("cal").SetUnionLevel(2));
+            Players.OpenFunction(cal, 79000322, Boss + "theBossName  \"Grey Bear\"\n");
+            cal.Click(Boss + "m_aObjGotoCall");
+            // From town the Go brings the role into the territory, and a second Go walks.
+            cal.WaitFor(screen => role.MapId == GameSession.UnionMapId && screen.Contains("m_aSceneName  \"Union territory\"\n"), "the territory");
+            Players.OpenFunction(cal, 79000322, Boss + "theBossName  \"Grey Bear\"\n");
+            cal.Click(Boss + "m_aObjGotoCall");
+            cal.WaitFor(Players.Ui + "ui_guildboss_summonwindow(Clone)/theMonsterNum  \"Grey Bear\"\n");
+            cal.Click(Players.Ui + "ui_guildboss_summonwindow(Clone)/OnClickCallTheboss");
+            cal.WaitFor("\nsprite" + GameSession.UnionBossSprite + "\n");
+            AdventureBossTests.Kill(cal, role, GameSession.UnionBossSprite);
+            // Its fall (814) shows the fight's damage list (811) and the reward.
+            string result = cal.WaitFor(Result + "theSelfpanel/theHurt  \"" + GameSession.MonsterMaxHp + "\"\n");
+            cal.Click(Result + "OnClickClose");
+            cal.WaitFor(screen => !screen.Contains(Result), "the result closed");
+            // The unions' ranks list the union's fight (845 -> 846), its damage list the member's (838 -> 839).
+            Players.OpenFunction(cal, 79000322, Boss + "m_ObjBossRank\n");
+            cal.Click(Boss + "m_ObjBossRank");
+            string ranks = cal.WaitFor(Ranks + "m_aListControl/guildbossrank_guildranklistmodel(Clone)/theUnionName  \"Hunters\"\n");
+            cal.Click(Ranks + "m_aHurtToggle");
+            string hurt = cal.WaitFor("/theName  \"" + role.Info.roleName + "\"\n");
+            cal.Click(Ranks + "OnClickClose");
+
+            Assert.Contains(Result + "theKillpanel/theName  \"" + role.Info.roleName + "\"\n", result);
+            Assert.Contains("/theMaxHurt_name  \"" + role.Info.roleName + "\"\n", ranks);
+            Assert.Contains("/theHurt  \"" + GameSession.MonsterMaxHp + "\"\n", hurt);
+        }
+
+        [Fact]
         public void AGoodPutIntoTheTreasuryGivesUnionPointsAndIsListedForTheOthersToTakeOut()
         {
             PlayerRun ann = Chairman(m_players, "ann", "Knights");

@@ -21,6 +21,9 @@ namespace RENLABEX.Game
         public CurBattleInfo theCurBattleInfo = new CurBattleInfo();
         public CurBattleResultInfo theCurResultInfo = new CurBattleResultInfo();
         public List<CUnionBossMemberActInfo> allTheMemberInfoList = new List<CUnionBossMemberActInfo>();
+        /// <summary>The boss's call window, which opens as the member comes to the boss's place while the boss may be called.</summary>
+        private UiUnionCallBossLogic m_aCallBossLogic = new UiUnionCallBossLogic();
+        private bool m_bInRightArea;
         public List<TheBossRankInfo> curAllbossRankInfo = new List<TheBossRankInfo>();
         public bool isFinghting;
         public bool isTheBossCanStart = true;
@@ -569,6 +572,12 @@ namespace RENLABEX.Game
                 {
                     CGameMaster.Instance.MoudlePlay.UiMainNoticeLogic.AddNotice(NoticType.Union_Boss, new Action(this.OnUnioBossStart), false, 1);
                 }
+                bool inRightArea = (this.BossState == UnionBossState.Not_Open_NoBoss) && this.IsInRightArea();
+                if (inRightArea && !this.m_bInRightArea && !this.m_aCallBossLogic.IsShowing)
+                {
+                    this.m_aCallBossLogic.Open();
+                }
+                this.m_bInRightArea = inRightArea;
                 // The menu bit is cleared when the fight window is showing on any map other than
                 // the configured one.
                 if ((((CGameMaster.Instance.MoudlePlay != null) && (CGameMaster.Instance.MoudlePlay.World != null)) && (CGameMaster.Instance.MoudlePlay.World.DatWorldTemplate != null)) && ((CGameMaster.Instance.MoudlePlay.World.DatWorldTemplate.iId != 32000011) && CGameMaster.Instance.MoudlePlay.UnionbossFightLogic.IsShowing))
