@@ -582,6 +582,30 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ASpiritStoneIsPutOnAndTakenOffFromItsTips()
+        {
+            const string Stones = Players.Ui + "ui_mounts_conflictwindow(Clone)";
+            const string Button = Players.Ui + "ui_comparewindow(Clone)/trsTips/ui_commonitemtipswindow(Clone)/m_uiTableMidRightBtnGroup/itemtips_detail_buttonmodel(Clone)";
+            PlayerRun sorrel = m_players.InWorld("sorrel");
+            m_players.Server.SessionOf("sorrel").Give(54300001, 1);
+            RoleState role = m_players.Role("sorrel");
+
+            Players.OpenFunction(sorrel, 79000060, Players.Ui + "ui_mounts_mainwindow(Clone)/m_aUiMount/m_uiLabelName");
+            sorrel.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)#6/m_uiToggle");
+            // The listed stone's tips (UI_MountSpiritStone open) put it on (20122 -> 20121, 20113); the set stone's take it off.
+            sorrel.Click(Stones + "/m_aMountPartItemPanel/spiritStoneListControl/conflictwindow_rightmodel(Clone)/m_objMountTips");
+            sorrel.WaitFor(Button + "/m_uiBtnName  \"Equip\"\n");
+            sorrel.Click(Button + "/m_uiClickToggle");
+            sorrel.WaitFor(Stones + "/m_aMountPartItemPanel/UnUseCell/conflictwindow_rightmodel(Clone)/m_objMountTips\n");
+            Assert.Equal(54300001, role.SpiritStonePlaces[1].itemModelId);
+            sorrel.Click(Stones + "/m_aMountPartItemPanel/UnUseCell/conflictwindow_rightmodel(Clone)/m_objMountTips");
+            sorrel.WaitFor(Button + "/m_uiBtnName  \"Take off\"\n");
+            sorrel.Click(Button + "/m_uiClickToggle");
+            sorrel.WaitFor(Stones + "/m_aDashboard/m_arrHoles0/m_objUnSetup\n");
+            Assert.Empty(role.SpiritStonePlaces);
+        }
+
+        [Fact]
         public void ASpiritStoneIsRefinedByAnotherAndStonesAreCombinedOfTheirMaterials()
         {
             const string Stones = Players.Ui + "ui_mounts_conflictwindow(Clone)/m_aMountPartItemPanel";
