@@ -23,6 +23,8 @@ namespace GameServer
         public bool PeriodGiftBought;
         public int PeriodGiftTaken;
         public int PeriodGiftTakenOn;
+        /// <summary>The dragon chase's prize tiers taken.</summary>
+        public readonly HashSet<int> ChaseTiersTaken = new HashSet<int>();
         /// <summary>The direct purchase's packs bought, by pack id, with how often.</summary>
         public readonly Dictionary<int, int> DirectSellsBought = new Dictionary<int, int>();
         /// <summary>The operate window's group buys the role bought, by id, with how many.</summary>

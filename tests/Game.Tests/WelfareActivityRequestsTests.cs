@@ -392,5 +392,28 @@ namespace Game.Tests
             Assert.Equal(gold - 200, role.Coin(1));
             Assert.Equal(potions + 2, role.Count(30100001));
         }
+
+        [Fact]
+        public void DragonChaseTierIsTakenForThePointsOfItsTasks()
+        {
+            PlayerRun drake = m_players.InWorld("drake");
+            RoleState role = m_players.Role("drake");
+            const string Page = Operate + "thePanel_ts/operate_xunlongtaskwindow(Clone)/";
+            const string Tier = Page + "theRightPanel_ts/xunlongtaskwindowlist_targetmodel(Clone)";
+            int potions = role.Count(30100001);
+
+            // The chase page (its activity of form 116) asks for its tasks and tiers (1682 -> 1683, then 1660): the login
+            // task's 10 points; the level task's are not reached.
+            OpenOperatePage(drake, "Dragon chase");
+            string page = drake.WaitFor(Page + "CurChaseDragonPointLabel  \"10\"\n");
+            Assert.Contains(Page + "theLeftPanel_ts/xunlongtaskwindowlist_taskmodel(Clone)/ProgressLabel  \"0/20\"\n", page);
+            // The tier reached is taken once (1661 -> 116, 1662) and goes after the one not reached.
+            drake.Click(Tier + "/GotoBtn");
+            string taken = drake.WaitFor(Tier + "/FinishedObj\n");
+            Assert.Equal(Players.RowOf(taken, Tier, "/TitleLabel  \"Collect 10 dragon points\""), Players.RowOf(taken, Tier, "/FinishedObj"));
+            CloseOperateWindow(drake);
+
+            Assert.Equal(potions + 2, role.Count(30100001));
+        }
     }
 }

@@ -769,9 +769,9 @@ namespace RENLABEX.Game
         private DateTime LuckWheelEndTime;
         private bool bFreedPlayLuckWheel;
         public SuperVipData superVipData;
-        private CChaseDragonActivityInfo m_aServerOpenInfo;
-        private CChaseDragonActivityInfo m_aRegularInfo;
-        private CChaseDragonActivityInfo m_aServerMergeInfo;
+        private CChaseDragonActivityInfo m_aServerOpenInfo = new CChaseDragonActivityInfo();
+        private CChaseDragonActivityInfo m_aRegularInfo = new CChaseDragonActivityInfo();
+        private CChaseDragonActivityInfo m_aServerMergeInfo = new CChaseDragonActivityInfo();
         public System.Action EventRefreshDragonDataNotify;
         public System.Action EventRefreshDragonAwardNotify;
         public int nNewServerRank;

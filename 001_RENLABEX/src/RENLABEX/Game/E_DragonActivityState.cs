@@ -1,12 +1,12 @@
 namespace RENLABEX.Game
 {
     /// <summary>
-    /// Values of E_DragonActivityState as its callers use them.
+    /// Values of E_DragonActivityState as its callers use them: the chase's prize row shows 0 not reached, 1 to take, 2 taken.
     /// </summary>
     public enum E_DragonActivityState
     {
-        EDAS_CanReceiveAward = 0,
-        EDAS_HaveReceiveAward = 1,
-        EDAS_DoNotReceiveAward = 2,
+        EDAS_DoNotReceiveAward = 0,
+        EDAS_CanReceiveAward = 1,
+        EDAS_HaveReceiveAward = 2,
     }
 }
