@@ -434,6 +434,8 @@ namespace Player
             { "UiOperaActivityCommonItemPanel.OrgionPriceIcon", "OrgionPriceRoot" },
             { "UiOperaActivityCommonItemPanel.CurPriceLabel", "BuyRoot" },
             { "UiOperaActivityCommonItemPanel.CurPriceIcon", "BuyRoot" },
+            // The task talk's buttons are inside their root, which the talk hides while its story goes on.
+            { "UiNpcTalkDesigner.m_uiTbaleBtnDialog", "m_objBtnDialogRoot" },
             // The add-friend window's no-data text is inside its notice, which a list with rows hides.
             { "UiFriendListDesigner.nothingShow_label", "nothingShow" },
             // The party's fire list's no-data text is inside its notice, which the code hides once a fire is lit.

@@ -403,6 +403,7 @@ namespace Game.Tests
             hxt.Click(Talk + "/m_uiConfirmInterface/ui_taskdetailwindow_copy(Clone)/m_objSure");
             hxt.WaitFor(Talk + "/m_uiLabelContent  \"I have an errand for you. Will you take it?\"\n");
             hxt.Click(Talk + "/m_objCollider");
+            hxt.Click(Talk + "/m_objBtnDialogRoot/m_uiTbaleBtnDialog/taskoptionwindow_oplistmodel(Clone)/m_objRoot");
             hxt.WaitFor(screen => !screen.Contains(Talk) && role.Tasks[10001].state == 4, "the task handed in");
 
             // The second rune's level-0 row asks for the task once besides the level: its count comes from 428 -> 429.

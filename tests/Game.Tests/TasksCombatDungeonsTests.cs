@@ -12,6 +12,7 @@ namespace Game.Tests
         const string TaskRow = Left + "/m_uiSmallTaskPanel/m_uiListControl/mainleftlistwindow_task_tasklistmodle(Clone)";
         const string Talk = Players.Ui + "ui_taskdialogue_belowwindow(Clone)";
         const string Sure = Talk + "/m_uiConfirmInterface/ui_taskdetailwindow_copy(Clone)/m_objSure";
+        const string Button = Talk + "/m_objBtnDialogRoot/m_uiTbaleBtnDialog/taskoptionwindow_oplistmodel(Clone)";
         const string TaskWindow = Players.Ui + "ui_notbookwindow(Clone)";
         const string Groups = Players.Ui + "ui_copyselectwindow(Clone)/m_aTableInstance/copyselectwindow_copymodel(Clone)";
         const string Dungeon = Players.Ui + "ui_copyinfowindow(Clone)";
@@ -54,8 +55,19 @@ namespace Game.Tests
             string talk = tia.WaitFor(Talk + "/m_uiLabelContent  \"You made it. Welcome to the village.\"\n");
             HandIn(tia, "Report to the Village Elder");
             // Handed in: the chain's next task is offered at the NPC, accepted, then handed in too.
-            tia.WaitFor(Talk + "/m_uiLabelContent  \"I have an errand for you. Will you take it?\"\n");
+            const string Offer = Talk + "/m_uiLabelContent  \"I have an errand for you. Will you take it?\"\n";
+            tia.WaitFor(Offer);
+            // Its page shows its buttons (E_DialogBtnType: accept, give up, story); the story's page hides them till it
+            // is tapped on, and giving up closes the talk untaken (standing at the NPC, its talk comes again).
             tia.Click(Talk + "/m_objCollider");
+            tia.Click(Button + "#3/m_objRoot");
+            string story = tia.WaitFor(Talk + "/m_uiLabelContent  \"The roads past the village are not safe since the wolves came. Walk them for me, then come back.\"\n");
+            tia.Click(Talk + "/m_objCollider");
+            tia.Click(Button + "#2/m_objRoot");
+            tia.WaitFor(screen => screen.Contains(Offer) && !screen.Contains(Button), "the offer's talk again, its buttons not shown");
+            Assert.Equal(1, role.Tasks[10002].state);
+            tia.Click(Talk + "/m_objCollider");
+            tia.Click(Button + "/m_objRoot");
             string next = tia.WaitFor(TaskRow + "/m_uiLabelNameNoTittleSprite  \"[ededed]The Elder's Errand[-]\"\n");
             HandIn(tia, "The Elder's Errand");
             tia.WaitFor(screen => role.Tasks[10002].state == 4, "the errand handed in");
@@ -68,6 +80,7 @@ namespace Game.Tests
             Assert.Contains(TaskRow + "/m_uiTableTargets/mainleftlistwindow_task_target(Clone)/m_uiLabelTarget  \"Talk to the Village Elder\"\n", list);
             Assert.Contains(TaskRow + "/m_aItemPanel/m_LabelName  \"Silver pouch\"\n", list);
             Assert.Contains(Talk + "/m_uiLabelName  \"Village Elder\"\n", talk);
+            Assert.DoesNotContain(Button, story);
             Assert.DoesNotContain(TaskRow + "/m_uiLabelNameNoTittleSprite  \"[ededed]Report to the Village Elder[-]\"\n", next);
             // Both tasks' items.
             Assert.DoesNotContain(TaskWindow, done);

@@ -271,11 +271,11 @@ namespace RENLABEX.Data
         Accept = 1,
         GiveUp = 2,
         Story = 3,
-        Show = 4,
-        AcceptTask = 5,
-        Answer = 6,
-        Progress = 7,
-        Close = 8,
+        Show = Story,
+        AcceptTask = Accept,
+        Answer = GiveUp,
+        Progress = Story,
+        Close = GiveUp,
     }
 
     /// <summary>
