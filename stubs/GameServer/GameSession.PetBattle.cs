@@ -23,17 +23,17 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The battle team changed (operateType of E_PetSetUpBattleType): 4 makes the role's pet the leader (place 1),
-        /// 5, 6 and 7 take it out of the team. The answer carries its new state (3 leader, 1 none) and the place it took
+        /// The battle team changed (operateType of E_PetSetUpBattleType): 3 makes the role's pet the leader (place 1),
+        /// 2 takes it out of the team. The answer carries its new state (3 leader, 1 none) and the place it took
         /// or left (a left place with no pet). Another pet, or another type, is refused (code 1).
         /// </summary>
         void OnPetBattle(CUpdateGhosetPetBattle1127 msg)
         {
             var ret = new SUpdateGhostPetBattleResult1128();
             ret.resultCode = 1;
-            if (msg.petId == Role.PetId && msg.operateType >= 4 && msg.operateType <= 7)
+            if (msg.petId == Role.PetId && (msg.operateType == 2 || msg.operateType == 3))
             {
-                bool leader = msg.operateType == 4;
+                bool leader = msg.operateType == 3;
                 if (Role.PetPosition > 1 || (!leader && Role.PetPosition == 1))
                 {
                     ret.petBattlePositionList.Add(Position(Role.PetPosition, ""));

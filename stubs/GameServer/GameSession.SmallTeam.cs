@@ -9,13 +9,12 @@ namespace GameServer
 {
     public partial class GameSession
     {
-        /// <summary>A member's answer (CDataInviteGoldSmallTeamMember.E_MemberState): waiting, away, yes, no; the window's
-        /// accept and reject.</summary>
+        /// <summary>A member's answer (CDataInviteGoldSmallTeamMember.E_MemberState): waiting, away, yes (the window's
+        /// accept), no (its reject).</summary>
         const int SmallTeamWaiting = 0;
         const int SmallTeamAway = 1;
         const int SmallTeamYes = 2;
         const int SmallTeamNo = 3;
-        const int SmallTeamAccept = 4;
         /// <summary>CDragongroupLadderCreaterArgeeOrRefuseMsg1403's type of the inviter's call-off.</summary>
         const int SmallTeamCallOff = 1;
 
@@ -63,7 +62,7 @@ namespace GameServer
                 {
                     return;
                 }
-                team.SmallTeamAnswers[Role] = msg.statueLine == SmallTeamAccept || msg.statueLine == SmallTeamYes ? SmallTeamYes : SmallTeamNo;
+                team.SmallTeamAnswers[Role] = msg.statueLine == SmallTeamYes ? SmallTeamYes : SmallTeamNo;
                 var ret = new SDragongroupLadderMemberInfoMsg1401();
                 ret.info.Add(SmallTeamMember(Role, team.SmallTeamAnswers[Role]));
                 foreach (RoleState member in team.SmallTeamAnswers.Keys)

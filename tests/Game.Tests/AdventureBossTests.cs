@@ -926,6 +926,8 @@ namespace Game.Tests
             runs[2].Click(Invite + "m_btnNo");
             string answered = runs[0].WaitFor(Invite + "m_lbTips  \"2 joined: glory +10%, 0 glory a win\"\n");
             runs[0].WaitFor(screen => team.SmallTeamAnswers.ContainsValue(3), "the no");
+            // Each row shows its member's answer (the window's ACCEPT and REJECT are the answers Yes and No).
+            runs[0].WaitFor(screen => screen.Contains("/rank10v10tipswindow_model(Clone)/m_objYes\n") && screen.Contains("/rank10v10tipswindow_model(Clone)/m_objNo\n"), "the rows' yes and no");
             // The inviter calls it off (1403 -> 1407): the others' windows close.
             runs[0].Click(Invite + "m_btnCancel");
             runs[1].WaitFor(screen => !screen.Contains(Invite), "the invitation closed");

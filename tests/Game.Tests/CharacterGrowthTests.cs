@@ -160,6 +160,9 @@ namespace Game.Tests
             iris.Click(Details + "/Article1/m_btnCollider");
             Assert.DoesNotContain("ui_honortitle_skilllwindow", iris.Show());
             Assert.DoesNotContain("Opens at the rank of Knight.", open);
+            // The ranks' overview marks the rank passed (its state Satisfy, the row's Award) as had.
+            iris.Click(Details + "/m_btnDetails");
+            iris.WaitFor(High + "ui_honortitle_detailwindow(Clone)/m_uiListControl/honortitle_detailwindow_model(Clone)/m_uiHonorHasBeen\n");
         }
 
         [Fact]

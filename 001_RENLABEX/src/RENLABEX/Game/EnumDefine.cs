@@ -916,10 +916,10 @@ namespace RENLABEX.Game
         /// 队员.
         /// </summary>
         Soldier = 3,
-        Member = 4,
-        E_DRJ_KING = 5,
-        E_DRJ_GUARD = 6,
-        DVRJ_King = 7,
+        Member = Soldier,
+        E_DRJ_KING = President,
+        E_DRJ_GUARD = Member,
+        DVRJ_King = President,
     }
 
     /// <summary>
@@ -1863,8 +1863,8 @@ namespace RENLABEX.Game
         /// 合服活动.
         /// </summary>
         SERVERMERGE = 3,
-        OT_OpenServer = 4,
-        OT_MergeServer = 5,
+        OT_OpenServer = SERVEROPEN,
+        OT_MergeServer = SERVERMERGE,
         OT_IOS = 6,
         eAll = 7,
     }
@@ -2210,11 +2210,11 @@ namespace RENLABEX.Game
         /// Lineup leader.
         /// </summary>
         BattleLeader = 3,
-        Lead = 4,
-        Upbattle = 5,
+        Lead = BattleLeader,
+        Upbattle = Battle,
         EPetBattleType_LingZhu = 6,
         EPBT_Hire = 7,
-        EPBT_Captain = 8,
+        EPBT_Captain = BattleLeader,
         EPBT_Calc = 9,
     }
     
@@ -2331,10 +2331,10 @@ namespace RENLABEX.Game
         /// Sets the leader, 3, after up and down battle.
         /// </summary>
         SetUpLeader=3,
-        Leader = 4,
-        Cancel = 5,
-        CancelFight = 6,
-        NotBattle = 7,
+        Leader = SetUpLeader,
+        Cancel = CancelBattle,
+        CancelFight = CancelBattle,
+        NotBattle = CancelBattle,
     };
 
     /// <summary>

@@ -976,10 +976,10 @@ namespace RENLABEX.Ui
         Satisfy = 1,//选中特效
         InDeblocking = 2,//已解锁
         Lock = 3,//锁定
-        Award = 4,
+        Award = Satisfy,
         Locked = 5,
-        Available = 6,
-        NotReached = 7,
+        Available = InDeblocking,
+        NotReached = Lock,
     }
     public enum InstanceMatchType
     {

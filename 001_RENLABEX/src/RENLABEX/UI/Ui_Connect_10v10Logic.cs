@@ -30,9 +30,9 @@ namespace RENLABEX.Ui
             OffLine,
             Yes,
             No,
-            ACCEPT = 4,
-            REJECT = 5,
-            WAIT = 6,
+            ACCEPT = Yes,
+            REJECT = No,
+            WAIT = Waiting,
             START = 7,
         }
     }
