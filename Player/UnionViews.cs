@@ -1,5 +1,5 @@
 // The player's part: what the union windows' prefabs hold and no code makes. The donation window (ui_Union_DonateWindow)
-// holds its three donations (UiUnionTechnologyDesigner.allTheStudyItem, one a row of unionconfig's technical_study): a
+// holds its four donations (UiUnionTechnologyDesigner.allTheStudyItem, one a row of unionconfig's technical_study): a
 // child "Donate<n>" with the donation's widgets (a donation is made by a click at "Donate<n>/m_objClick"). The tech study
 // window (ui_Union_ExplainWindow) holds the slot of a level's cost ("Need1", UiUnionTechStudyDesigner.m_ltNeedItems). The
 // emblem window (ui_Union_BigFlagWindow) centres its colours on their table, whose colour cells are centred by a click on
@@ -17,12 +17,15 @@ namespace Player
     {
         /// <summary>How long (s) the party's answer effect shows.</summary>
         const float AnswerEffectTime = 2f;
+        /// <summary>The donations of unionconfig's technical_study: silver, jade, gold and the dragon vein's.</summary>
+        const int Donations = 4;
 
         public static void Add(GameObject prefab, Component script)
         {
             if (script is UiUnionTechnologyDesigner)
             {
-                var donations = PrefabLists.Field<UiunionStudyTecItemPanel[]>(script, "allTheStudyItem");
+                var donations = new UiunionStudyTecItemPanel[Donations];
+                PrefabLists.SetField(script, "allTheStudyItem", donations);
                 for (int i = 0; i < donations.Length; i++)
                 {
                     GameObject child = PrefabContent.NewChild(prefab, "Donate" + (i + 1));

@@ -83,6 +83,7 @@ namespace GameServer
             detail.dynamicInfo.level = 1;
             detail.dynamicInfo.impeachmentName = "";
             detail.dynamicInfo.money = union.Money;
+            detail.dynamicInfo.unionGold = union.WarFunds;
             detail.dynamicInfo.dayLoginRoleNum = UnionDayLogins(union);
             detail.buildInfo.AddRange(BuildInfos(union));
             var ret = new SResponseUnionInfoMsg347();

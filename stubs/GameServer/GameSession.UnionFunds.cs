@@ -1,5 +1,6 @@
 // Stand-in of the game's servers: a union's funds and buildings. A member's donation (one of unionconfig's technical_study
-// rows, a few a day) costs its coins and gives the member contribution and the union funds; the chairman raises a
+// rows, a few a day) costs its coins and gives the member contribution and the union funds (the dragon vein's donation, the
+// fourth row, its war funds); the chairman raises a
 // building a level (unionbuilding_lv: the level's cost from the funds, the other buildings' levels it asks for).
 using System.Collections.Generic;
 using message;
@@ -37,28 +38,50 @@ namespace GameServer
 
         void OnUnionDonate(CUnionTechnologyUpExp775 msg)
         {
-            // A row "item,count,contribution,funds,name,icon" of technical_study; type n is the n-th.
+            // A row "item,count,contribution,funds,name,icon" of technical_study; type n is the n-th. The rows from the fourth on
+            // are the dragon vein's donations: priced by unionconfig's war_donation_price for the role's count of them (from
+            // id - 1 on, the entry's price), not counted in technical_times, and their funds go to the union's war funds.
             string[] rows = UnionConfig()["technical_study"].Split(';');
             var ret = new SUnionTechnologyUpExp776();
             ret.type = msg.type;
             lock (m_server.SocialLock)
             {
+                bool dragonVein = msg.type >= 4;
                 if (Role.Union != null && msg.type >= 1 && msg.type <= rows.Length
-                    && Role.UnionDonations < Tables.Int(UnionConfig(), "technical_times"))
+                    && (dragonVein || Role.UnionDonations < Tables.Int(UnionConfig(), "technical_times")))
                 {
                     string[] row = rows[msg.type - 1].Split(',');
                     int coinType = CoinTypeOf(int.Parse(row[0]));
                     int cost = int.Parse(row[1]);
+                    if (dragonVein)
+                    {
+                        foreach (int[] price in Tables.Costs(UnionConfig()["war_donation_price"]))
+                        {
+                            if (Role.DragonVeinDonations >= price[0] - 1)
+                            {
+                                cost = price[1];
+                            }
+                        }
+                    }
                     if (Role.Coin(coinType) >= cost)
                     {
                         AddCoin(coinType, -cost);
                         AddCoin(Contribution, int.Parse(row[2]));
-                        Role.Union.Money += int.Parse(row[3]);
-                        Role.UnionDonations++;
+                        if (dragonVein)
+                        {
+                            Role.Union.WarFunds += int.Parse(row[3]);
+                            Role.DragonVeinDonations++;
+                        }
+                        else
+                        {
+                            Role.Union.Money += int.Parse(row[3]);
+                            Role.UnionDonations++;
+                        }
                         ret.result = true;
                     }
                 }
                 ret.count = Role.UnionDonations;
+                ret.dragonCount = Role.DragonVeinDonations;
             }
             Send(776, ret);
             if (ret.result)

@@ -11,6 +11,8 @@ namespace GameServer
         /// <summary>The donations the role made to its union's technology (unionconfig's technical_times at most; the stand-in's day
         /// lasts as long as it runs).</summary>
         public int UnionDonations;
+        /// <summary>The dragon vein donations the role made to its union's war funds (their count prices the next one).</summary>
+        public int DragonVeinDonations;
         /// <summary>The union technologies the role learned: technology id to its technology_lv row.</summary>
         public readonly Dictionary<int, int> UnionTechs = new Dictionary<int, int>();
         /// <summary>The goods the role put into its union's treasury and the union points they gave it (its day as above).</summary>
@@ -73,6 +75,8 @@ namespace GameServer
         public message.UnionHeadInfo Head;
         /// <summary>The union's funds (its members' donations, less what its buildings and its dungeon cost).</summary>
         public int Money;
+        /// <summary>The union's war funds (UnionDynamicInfo's unionGold: its members' dragon vein donations, less its bids for territories).</summary>
+        public int WarFunds;
         /// <summary>The union's red packets: its box of system packets to send, and those sent (GameSession.RedPacket.cs).</summary>
         public readonly List<RedPacket> RedPacketBox = new List<RedPacket>();
         public readonly List<RedPacket> RedPackets = new List<RedPacket>();

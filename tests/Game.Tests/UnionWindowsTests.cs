@@ -558,6 +558,30 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheMapsDonationOpensTheDonationsWhoseDragonVeinDonationRaisesTheUnionsWarFunds()
+        {
+            const string Map = Players.Ui + "ui_union_territorymapwindow(Clone)/";
+            const string Donate = Players.Ui + "ui_union_donatewindow(Clone)/";
+            PlayerRun fay = UnionFundsTests.Chairman(m_players, "fay", "Vanguard");
+            RoleState role = m_players.Role("fay");
+            DragonWarAt(1);
+            int silver = role.Coin(2);
+            int funds = role.Union.WarFunds;
+            Players.OpenFunction(fay, 79000331, Map + "m_uiDonate\n");
+            fay.Click(Map + "m_uiDonate");
+            // The fourth donation is the dragon vein's: its price is war_donation_price's for the role's count of them.
+            int price = role.DragonVeinDonations < 4 ? 200 : 400;
+            string window = fay.WaitFor(Donate + "Donate4/tec_cost_num  \"" + price + "\"\n");
+            fay.Click(Donate + "Donate4/m_objClick");
+            fay.WaitFor(screen => role.Union.WarFunds == funds + 500, "the war funds");
+            Close(fay, Donate + "m_objClose", Donate);
+            Close(fay, Map + "m_uiCloseBtn", Map);
+
+            Assert.Contains(Donate + "Donate4/m_uiTypeName  \"Dragon vein donation\"\n", window);
+            Assert.Equal(silver - price, role.Coin(2));
+        }
+
+        [Fact]
         public void AnEscortTeamsCartGoesFromTheEscortMasterToTheDeliveryPointWhereItsMemberTakesTheReward()
         {
             const string Team = Players.Ui + "ui_union_escortteamwindow(Clone)/";

@@ -397,6 +397,7 @@ namespace RENLABEX.Game
 				this.UIHornChatLogic.Open();
 				return null;
 			case E_UIForType.UI_UnionTecnolgy:
+			case E_UIForType.UiPackageContribute:
 				this.UnionTechnologyLogic.Open();
 				return null;
 			case E_UIForType.UI_ChapterProgress:
