@@ -98,6 +98,31 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ThePanoramaMapsDivinationDrawsAReadingThatItsResultWindowShows()
+        {
+            const string Panorama = Players.Ui + "ui_panoramamapwindow(Clone)/";
+            const string Result = Players.Ui + "ui_resultunscramblewindow(Clone)/";
+            PlayerRun eve = m_players.InWorld("eve");
+            eve.Click(SmallMap + "ClickMe");
+            // No reading yet: the result window does not open.
+            eve.Click(Panorama + "ClickDivinationLabel");
+            eve.WaitFor(Players.Notice + "  \"You have no reading yet: divine first.\"\n");
+            // 312 -> 313: the reading drawn, shown once the dials have turned.
+            eve.Click(Panorama + "ClickDivination");
+            string map = eve.WaitFor(Panorama + "m_uiDivinationDes  \"Heaven below, earth above: what is small goes, what is great comes.\"\n");
+            // While it lasts, a second ask is not sent: the time left.
+            eve.Click(Panorama + "ClickDivination");
+            eve.WaitFor(Players.Notice + "  \"You can divine again in 0:");
+            eve.Click(Panorama + "ClickDivinationLabel");
+            string result = eve.WaitFor(Result + "m_name  \"Peace\"\n");
+
+            Assert.Contains(Panorama + "m_uiDivinationDesTitle  \"Today's reading\"\n", map);
+            Assert.Contains(Result + "m_startPos  \"Stone Town\"\n", result);
+            Assert.Contains(Result + "m_decision  \"Decision: act now, the time is ripe.\"\n", result);
+            Assert.Equal(1, m_players.Role("eve").Divination);
+        }
+
+        [Fact]
         public void ThePkPopUpSwitchesTheRolesModeAndRefusesSparringWhereTheMapHasNone()
         {
             const string Main = Players.Ui + "ui_mainwindow(Clone)/";
