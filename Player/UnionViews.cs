@@ -7,6 +7,7 @@
 // (ui_GuildParty_MainFightWindow) holds how long it shows the result of an answer (its answer effect window). The red
 // packets' window (ui_RedBag_MainWindow) and an opened packet's (ui_RedBag_WorldWindow) lay their lists out a row a
 // line, the first's two tabs one toggle group; the union teaching's teachers (ui_GuildTeach_MemberlistWindow) a row a line.
+// The dragon vein map (ui_Union_TerritoryMapWindow) holds the root of its one territory besides the union's own land.
 using System.Collections.Generic;
 using RENLABEX.Ui;
 using UnityEngine;
@@ -19,6 +20,8 @@ namespace Player
         const float AnswerEffectTime = 2f;
         /// <summary>The donations of unionconfig's technical_study: silver, jade, gold and the dragon vein's.</summary>
         const int Donations = 4;
+        /// <summary>The dragon vein war's territory other than a union's own land (dragonwar_territory).</summary>
+        const int DragonVeinTerritory = 10001;
 
         public static void Add(GameObject prefab, Component script)
         {
@@ -32,6 +35,11 @@ namespace Player
                     donations[i] = child.AddComponent<UiunionStudyTecItemPanel>();
                     ViewPrefabs.AddWidgets(child, donations[i], 1, PrefabContent.NewChild);
                 }
+            }
+            else if (script is UiUnionDragonVeinTerritoryMapDesigner)
+            {
+                // The map's territory root holds the territory of dragonwar_territory other than the union's own land.
+                ((UiUnionDragonVeinTerritoryMapDesigner)script).m_uiTerritoryItemObj[0].m_nTerritoryId = DragonVeinTerritory;
             }
             else if (script is UiUnionTechStudyDesigner)
             {

@@ -204,6 +204,8 @@ namespace Player
             { "UiMainChatAttachmentChoosePanel.m_arrToggleList", 4 },
             // An attribute row shows two properties (UiRoleAttrItem.Init).
             { "UiRoleAttrItem.m_arrAttrContent", 2 },
+            // The dragon vein map's territories other than the union's own land: one, dragonwar_territory's (UnionViews sets its id).
+            { "UiUnionDragonVeinTerritoryMapDesigner.m_uiTerritoryItemObj", 1 },
             // The periodic goals' period buttons: one, for the operator's one period.
             { "UiPeriodicityMainPanel.m_AllBtns", 1 },
             // The treasure map's pieces, a slot for each piece of the map (TreasureMapInfo.LtAllDebrisList): three.

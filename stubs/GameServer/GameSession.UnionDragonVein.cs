@@ -23,8 +23,9 @@ namespace GameServer
         const int DragonVeinOwnLand = 9999;
         /// <summary>E_DragonVeinActivityStage's stages of the war, in order: DeclareWar 1, Auction, SignUp, Battle, Reward, Rest 6.</summary>
         const int DragonVeinStages = 6;
-        /// <summary>E_DragonVeinTerritoryCaptureStatus.None and Captured.</summary>
+        /// <summary>E_DragonVeinTerritoryCaptureStatus.None, ToAttack and Captured.</summary>
         const int TerritoryFree = 0;
+        const int TerritoryToAttack = 1;
         const int TerritoryCaptured = 3;
 
         void OnDragonVeinInfo(CRequestDragonAllInfoMsg1294 msg)
@@ -58,7 +59,7 @@ namespace GameServer
             Send(1295, ret);
         }
 
-        /// <summary>The member's union's territories: its own land (no other is won here).</summary>
+        /// <summary>The member's union's territories: its own land (no other is won here) and those it declared war on.</summary>
         void OnUnionDragonInfo(CRequestUnionDragonInfoMsg1280 msg)
         {
             if (Role.Union == null || !DragonVeinOpen())
@@ -72,6 +73,14 @@ namespace GameServer
             ret.selectEnterCaptureId = Role.DragonVeinStay;
             ret.enterCaptureTime = Role.DragonVeinStayTime;
             ret.myCapture = TerritoryOf(DragonVeinOwnLand);
+            foreach (Dictionary<string, string> row in Tables.Rows("dragonwar_territory"))
+            {
+                UnionDragonCaptureInfo territory = Tables.Int(row, "id") != DragonVeinOwnLand ? TerritoryOf(Tables.Int(row, "id")) : null;
+                if (territory != null && territory.state != TerritoryFree)
+                {
+                    ret.captureInfos.Add(territory);
+                }
+            }
             Send(1281, ret);
         }
 
@@ -96,13 +105,26 @@ namespace GameServer
             info.state = id == DragonVeinOwnLand ? TerritoryCaptured : TerritoryFree;
             if (id == DragonVeinOwnLand)
             {
-                UnionState union = Role.Union;
-                info.captureUnionInfo = new DragonUnionInfo { unionId = union.Id, unionName = union.Name, unionLevel = 1, unionNum = union.Members.Count,
-                    unionLeaderName = union.Members[0].Info.roleName, iconId = union.Head.floorId, colorId = union.Head.floorColor, iconMarkName = union.Head.markName };
+                info.captureUnionInfo = DragonUnionOf(Role.Union);
             }
             lock (m_server.SocialLock)
             {
                 info.currEnterCaptureNum = Role.Union.Members.FindAll(r => r.DragonVeinStay == id).Count;
+                if (id != DragonVeinOwnLand)
+                {
+                    // The union's bid on it; after the auction, the union that attacks it (a union that lost has its bid back).
+                    int bid;
+                    DragonVeinBidsOf(id).TryGetValue(Role.Union, out bid);
+                    UnionState attacker = DragonVeinAttacker(id);
+                    if (attacker != null)
+                    {
+                        info.attackUnionInfo = DragonUnionOf(attacker);
+                        bid = attacker == Role.Union ? bid : 0;
+                    }
+                    info.signAllMoney = bid;
+                    info.isSignMoney = bid > 0 ? 1 : 0;
+                    info.state = bid > 0 ? TerritoryToAttack : TerritoryFree;
+                }
             }
             info.selectEnterCanReward = Role.DragonVeinStay == id && StayDone() ? 1 : 0;
             return info;

@@ -43,6 +43,11 @@ namespace GameServer
         public DateTime InvadeOpenUntil;
         /// <summary>Until when the console's "open dragonwar" opens the dragon vein war.</summary>
         public DateTime DragonVeinOpenUntil;
+        /// <summary>The dragon vein war's bids (each union's war funds bid on a territory, by its id), their records, and whether the
+        /// auction was settled (its losers' bids returned), under SocialLock; a war the console opens starts without them.</summary>
+        public readonly Dictionary<int, Dictionary<UnionState, int>> DragonVeinBids = new Dictionary<int, Dictionary<UnionState, int>>();
+        public readonly Dictionary<int, List<message.DragonWarAuctionListInfo>> DragonVeinRecords = new Dictionary<int, List<message.DragonWarAuctionListInfo>>();
+        public bool DragonVeinSettled;
         /// <summary>The union war's rounds.</summary>
         public readonly UnionWar UnionWar = new UnionWar();
         /// <summary>The draw-card rounds.</summary>
@@ -208,7 +213,15 @@ namespace GameServer
                 case "dragonwar":
                     Dictionary<string, string> dragonWar = Tables.Row("activebase", GameSession.DragonVeinActivity());
                     DateTime stageEnd;
-                    GameSession.DragonVeinStage(this, out stageEnd);
+                    if (GameSession.DragonVeinStage(this, out stageEnd) == 0)
+                    {
+                        lock (SocialLock)
+                        {
+                            DragonVeinBids.Clear();
+                            DragonVeinRecords.Clear();
+                            DragonVeinSettled = false;
+                        }
+                    }
                     DragonVeinOpenUntil = DateTime.Now < DragonVeinOpenUntil ? DragonVeinOpenUntil - (stageEnd - DateTime.Now)
                         : DateTime.Now + TimeSpan.Parse(dragonWar["end_time"]) - TimeSpan.Parse(dragonWar["open_time"]);
                     return true;

@@ -478,7 +478,8 @@ namespace Game.Tests
             // Declaration, is DeclareWar's); the list names it.
             DragonWarAt(1);
             Players.OpenFunction(bea, 79000331, Map + "m_uiSelfTerritoryItemObj/m_ObjRoot/territorymapview_domainmodel(Clone)/m_uiTerritoryName  \"Union land\"\n");
-            bea.WaitFor(Map + "m_uiLeftTime  \"Declaring war ends in 0");
+            // (A war just begun may show 10:01 where the client's clock of the server is a second behind.)
+            bea.WaitFor(Map + "m_uiLeftTime  \"Declaring war ends in ");
             bea.Click(Map + "m_uiMyTerritory");
             bea.WaitFor(List + "m_uiListControl/territorymainwindow_montesmodel(Clone)/m_TerritoryName  \"Union land\"\n");
             bea.WaitFor(List + "m_uiCurrentStage  \"Stage: declaring war\"\n");
@@ -579,6 +580,53 @@ namespace Game.Tests
 
             Assert.Contains(Donate + "Donate4/m_uiTypeName  \"Dragon vein donation\"\n", window);
             Assert.Equal(silver - price, role.Coin(2));
+        }
+
+        [Fact]
+        public void TheChairmanDeclaresWarOnATerritoryFromTheWarFundsAndRaisesTheBidInTheAuction()
+        {
+            const string Map = Players.Ui + "ui_union_territorymapwindow(Clone)/";
+            const string Territory = Map + "m_uiTerritoryItemObj0/m_ObjRoot/territorymapview_domainmodel(Clone)/";
+            const string Declare = Players.Ui + "ui_union_auctiontipswindow(Clone)/";
+            const string Donate = Players.Ui + "ui_union_donatewindow(Clone)/";
+            const string Records = Players.Ui + "ui_union_territoryeventwindow(Clone)/";
+            const string Ask = Players.Ui + "ui_commontooltipwindow(Clone)/";
+            PlayerRun vic = UnionFundsTests.Chairman(m_players, "vic", "Claimants");
+            DragonWarAt(1);
+            Players.OpenFunction(vic, 79000331, Territory + "m_uiTerritoryName  \"Eastern Vein\"\n");
+            vic.Click(Territory + "m_uiBoxCollider");
+            vic.WaitFor(Declare + "m_uilabelcurrenthave  \"War funds: 0\"\n");
+            // The contribute button opens the donations, whose dragon vein donation gives the war funds.
+            vic.Click(Declare + "m_uispiritmoneycontributebtn");
+            vic.Click(Donate + "Donate4/m_objClick");
+            vic.WaitFor(Declare + "m_uilabelcurrenthave  \"War funds: 500\"\n");
+            Close(vic, Donate + "m_objClose", Donate);
+            // A bid above the war funds is refused; one within them declares war.
+            vic.Type("type " + Declare + "m_uilabelcansackcount 600\n");
+            vic.Click(Declare + "m_uimakesuredeclarewarbtn");
+            vic.WaitFor(Players.Notice + "  \"The bid is above the union's war funds.\"\n");
+            vic.Type("type " + Declare + "m_uilabelcansackcount 300\n");
+            vic.Click(Declare + "m_uimakesuredeclarewarbtn");
+            vic.WaitFor(Ask + "m_UILabelMsgContent  \"Declare war on this territory for 300 war funds?\"\n");
+            vic.Click(Ask + "m_objRightBtn");
+            vic.WaitFor(screen => screen.Contains(Declare + "m_uilabelhadsack  \"Bid: 300\"\n") && screen.Contains(Declare + "m_uilabelcurrenthave  \"War funds: 200\"\n"), "the declaration");
+            vic.Click(Declare + "m_uideclarewarlistbtn");
+            vic.WaitFor(Records + "m_aListControl/territoryeventwindow_listmodel(Clone)/m_uiEvent  \"Claimants declared war with 300 war funds.\"\n");
+            Close(vic, Records + "m_uicloseBtn", Records);
+            Close(vic, Declare + "m_uicloseBtn", Declare);
+            Close(vic, Map + "m_uiCloseBtn", Map);
+            // In the auction the union that declared raises its bid by the territory's auction_fare.
+            DragonWarAt(2);
+            Players.OpenFunction(vic, 79000331, Territory + "m_uiBoxCollider\n");
+            vic.Click(Territory + "m_uiBoxCollider");
+            vic.Click(Declare + "m_uiauctionbtn");
+            vic.WaitFor(Ask + "m_UILabelMsgContent  \"Raise the bid by 100 war funds?\"\n");
+            vic.Click(Ask + "m_objRightBtn");
+            vic.WaitFor(Declare + "m_uilabelhadsack  \"Bid: 400\"\n");
+            Close(vic, Declare + "m_uicloseBtn", Declare);
+            Close(vic, Map + "m_uiCloseBtn", Map);
+
+            Assert.Equal(100, m_players.Role("vic").Union.WarFunds);
         }
 
         [Fact]
