@@ -169,14 +169,19 @@ namespace Game.Tests
             ann.Click(bagCell + "/OnSelected");
             ann.Click(Tips + "ui_commonitemtipswindow(Clone)/m_objExchangeBtn");
             string confirm = ann.WaitFor(Confirm + "m_uiContent  \"Pawn Cloth robe for 10 exchange tokens?\"\n");
+            // Asked not to ask again (the pawn's Save is the declared UnionExchangePawn), the necklace goes without it.
+            ann.Click(Confirm + "m_uiTipBtn");
             ann.Click(Confirm + "m_uiRightBtn");
             ann.WaitFor(Exchange + "m_aListControlStorage/backpackwindow_itemmodel(Clone)\n");
+            ann.Click(bagCell + "/OnSelected");
+            ann.Click(Tips + "ui_commonitemtipswindow(Clone)/m_objExchangeBtn");
+            ann.WaitFor(screen => role.Union.ExchangeGoods.Count == 2, "the necklace pawned");
             CloseFrame(ann);
 
             Assert.Contains(Confirm + "m_uiRightBtn\n", confirm);
-            Assert.Equal(RoleState.ClothRobe, Assert.Single(role.Union.ExchangeGoods).itemModelId);
+            Assert.Equal(RoleState.ClothRobe, role.Union.ExchangeGoods[0].itemModelId);
             Assert.Null(role.Equips.Find(equip => equip.itemModelId == RoleState.ClothRobe));
-            Assert.Equal(10, role.Coin(34));
+            Assert.Equal(30, role.Coin(34));
         }
 
         [Fact]

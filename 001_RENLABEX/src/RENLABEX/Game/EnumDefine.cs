@@ -887,9 +887,9 @@ namespace RENLABEX.Game
         /// 最后一击.
         /// </summary>
         FinalKill = 6,
-        E_Kill = 7,
-        E_ConKill = 8,
-        E_AssistKill = 9,
+        E_Kill = MaxKill,
+        E_ConKill = MaxSerialKill,
+        E_AssistKill = MaxAssisKill,
     }
 
     /// <summary>
@@ -2243,11 +2243,11 @@ namespace RENLABEX.Game
         /// Formation, 4.
         /// </summary>
         PetFormation = 4, // 宠物阵法
-        ksld = 5,
-        kpyd = 6,
-        kjh = 7,
-        kjn = 8,
-        kzf = 9,
+        ksld = PetSkillConcise,
+        kpyd = PetCultivate,
+        kjh = PetFuse,
+        kjn = PetStudySkill,
+        kzf = PetFormation,
     }
 
     /// <summary>

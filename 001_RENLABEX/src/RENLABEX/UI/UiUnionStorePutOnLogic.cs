@@ -115,8 +115,8 @@ namespace RENLABEX.Ui
             UnionExchangeGet = 5,  //领取
             take_off = 6,
             return_buy = 7,
-            Take = 8,
-            Save = 9,
+            Take = UnionExchangeGet,
+            Save = UnionExchangePawn,
         }
         public CMoudlePlay mMoudlePlay { get; private set; }
         public EOperateType CurType { get { return _CurType; } }
