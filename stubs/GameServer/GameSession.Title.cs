@@ -6,8 +6,8 @@ namespace GameServer
 {
     public partial class GameSession
     {
-        /// <summary>The client's title types: 9 wears a title, 2 takes it off.</summary>
-        const int TitleUse = 9;
+        /// <summary>The client's title types (E_TitleType): 1 wears a title, 2 takes it off.</summary>
+        const int TitleUse = 1;
         const int TitleRelease = 2;
 
         /// <summary>The titles the role owns, without a time limit (overTime 0), seen (status 1).</summary>

@@ -773,11 +773,11 @@ namespace RENLABEX.Ui
         SelectMatchDifficulty = 2,
         SelectQuickMatchDifficulty = 3,
         SelectAdvantureType = 4,
-        Adventure = 5,
-        MatchDifficulty = 6,
-        TeamTarget = 7,
-        GainDifficultyData = 8,
-        AdventureList = 9,
+        Adventure = SelectAdvantureType,
+        MatchDifficulty = SelectMatchDifficulty,
+        TeamTarget = SelectTeamTarget,
+        GainDifficultyData = SelectQuickMatchDifficulty,
+        AdventureList = SelectAdvantureType,
     }
     /// <summary>
     /// Only 2 and 4 are named. 1 and 3 have no member.
@@ -834,7 +834,7 @@ namespace RENLABEX.Ui
         TITLE_TYPE_RANK = 6,
         TypeNormal = 7,
         TypeNameNone = 8,
-        USE = 9,
+        USE = Equip,
     }
     public enum E_UICopyFrameType
     {

@@ -15,7 +15,7 @@ namespace RENLABEX.Ui
         Event,
         Message,
         FieldBoss,
-        ExpressLove,
         ExpressSucNotice,
+        ExpressLove = ExpressSucNotice,
     }
 }
