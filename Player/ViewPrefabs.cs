@@ -204,6 +204,8 @@ namespace Player
             { "UiMainChatAttachmentChoosePanel.m_arrToggleList", 4 },
             // An attribute row shows two properties (UiRoleAttrItem.Init).
             { "UiRoleAttrItem.m_arrAttrContent", 2 },
+            // The dragon vein map's territories other than the union's own land: one, dragonwar_territory's (UnionViews sets its id).
+            { "UiUnionDragonVeinTerritoryMapDesigner.m_uiTerritoryItemObj", 1 },
             // The periodic goals' period buttons: one, for the operator's one period.
             { "UiPeriodicityMainPanel.m_AllBtns", 1 },
             // The treasure map's pieces, a slot for each piece of the map (TreasureMapInfo.LtAllDebrisList): three.
@@ -434,6 +436,8 @@ namespace Player
             { "UiOperaActivityCommonItemPanel.OrgionPriceIcon", "OrgionPriceRoot" },
             { "UiOperaActivityCommonItemPanel.CurPriceLabel", "BuyRoot" },
             { "UiOperaActivityCommonItemPanel.CurPriceIcon", "BuyRoot" },
+            // The task talk's buttons are inside their root, which the talk hides while its story goes on.
+            { "UiNpcTalkDesigner.m_uiTbaleBtnDialog", "m_objBtnDialogRoot" },
             // The add-friend window's no-data text is inside its notice, which a list with rows hides.
             { "UiFriendListDesigner.nothingShow_label", "nothingShow" },
             // The party's fire list's no-data text is inside its notice, which the code hides once a fire is lit.
