@@ -123,6 +123,38 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ThePanoramaMapsOverlayToggleSwitchesOffAndOn()
+        {
+            const string Panorama = Players.Ui + "ui_panoramamapwindow(Clone)/";
+            PlayerRun eve = m_players.InWorld("eve");
+            eve.Click(SmallMap + "ClickMe");
+            eve.WaitFor(Panorama + "m_aMonsterToggle  (on)\n");
+            eve.Click(Panorama + "ClickMonsterToggle");
+            string off = eve.WaitFor(Panorama + "m_aMonsterToggle\n");
+            eve.Click(Panorama + "ClickMonsterToggle");
+            eve.WaitFor(Panorama + "m_aMonsterToggle  (on)\n");
+
+            Assert.Contains(Panorama + "m_aTaskToggle  (on)\n", off);
+        }
+
+        [Fact]
+        public void ThePanoramaMapsReturnToTownSendsTheRoleFromTheNextMapToTown()
+        {
+            PlayerRun fred = m_players.InWorld("fred");
+            fred.Click(SmallMap + "m_objOpenDetial");
+            fred.WaitFor(BigMap + "m_aUiMap/m_trsComponets/mainwindow_markmodel_organ(Clone)/m_objBtn\n");
+            fred.Click(BigMap + "m_aUiMap/m_objDrag");
+            fred.WaitFor(SmallMap + "m_aSceneName  \"Willow Vale\"\n");
+            fred.Click(SmallMap + "ClickMe");
+            // 447 with -1, sent once the loading window has started.
+            fred.Click(Players.Ui + "ui_panoramamapwindow(Clone)/ClickBackCity");
+            string town = fred.WaitFor(SmallMap + "m_aSceneName  \"Stone Town\"\n");
+
+            Assert.DoesNotContain(Players.Ui + "ui_panoramamapwindow(Clone)\n", town);
+            Assert.Equal(1001, m_players.Role("fred").MapId);
+        }
+
+        [Fact]
         public void ThePkPopUpSwitchesTheRolesModeAndRefusesSparringWhereTheMapHasNone()
         {
             const string Main = Players.Ui + "ui_mainwindow(Clone)/";
