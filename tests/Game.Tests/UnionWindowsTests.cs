@@ -343,7 +343,8 @@ namespace Game.Tests
 
             Assert.Contains(Operate + "m_uiSignUpGray\n", signed);
             Assert.Contains(m_players.Role("opa"), m_players.Role("opa").Union.OperationSignUps);
-            Assert.Equal(dungeonRow, Players.RowOf(window, Row, "/m_objGo"));
+            // The open activities' rows hold a Go: the boss's and the dungeon's.
+            Assert.Equal(2, Array.FindAll(window.Split('\n'), line => line == Row + "/m_objGo").Length);
             Assert.Contains(Dungeon + "OpenButton\n", dungeon);
             Assert.Equal(partyRow, Players.RowOf(ended, Row, "/m_objReward"));
             Assert.Equal(partyRow, Players.RowOf(again, Row, "/m_objRewarded"));
