@@ -350,14 +350,14 @@ public enum E_BuffUpdateType
     AddBuff = 0,
     DelBuff = 1,
     UpdateBuff = 2,
-    Add = 3,
-    Del = 4,
-    Update = 5,
+    Add = AddBuff,
+    Del = DelBuff,
+    Update = UpdateBuff,
     BeforeHandle = 6,
     Refresh = 7,
     Display = 8,
-    Remove = 9,
-    Append = 10,
+    Remove = DelBuff,
+    Append = AddBuff,
 }
 
 public enum E_Camp

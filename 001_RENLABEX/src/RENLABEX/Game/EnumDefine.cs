@@ -2302,12 +2302,12 @@ namespace RENLABEX.Game
         /// Formation.
         /// </summary>
         PetFormation=5,
-        Reincarn = 6,
-        UpLevel = 7,
-        Upstar = 8,
-        BreakThrough = 9,
-        Fusion = 10,
-        Formation = 11,
+        Reincarn = PetRebirth,
+        UpLevel = PetUpLevel,
+        Upstar = PetCultivate,
+        BreakThrough = PetBreakThrough,
+        Fusion = PetFush,
+        Formation = PetFormation,
     }
 
     /// <summary>
@@ -2621,10 +2621,10 @@ namespace RENLABEX.Game
         /// 找回福利.
         /// </summary>
         BuyBackAward = 8,
-        AttackTime = 9,
-        OnlineTime = 10,
-        Instance = 11,
-        eight = 12,
+        AttackTime = LevelAward,
+        OnlineTime = OnLineAward,
+        Instance = InstanceAward,
+        eight = EightDayAward,
     }
 
     /// <summary>

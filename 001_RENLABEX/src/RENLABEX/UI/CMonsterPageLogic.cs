@@ -40,9 +40,9 @@ namespace RENLABEX.Ui
             DArea = 6,		//D区
             EArea = 7,		//E区
             FArea = 8,		//F区
-            S_AreaSm = 9,
-            M_AreaSm = 10,
-            E_Area = 11,
+            S_AreaSm = SArea,
+            M_AreaSm = MArea,
+            E_Area = EArea,
         }
 
 
