@@ -759,13 +759,13 @@ public enum E_GraphicsType
     Best = 3,
     Fastest = 4,
     Least = 5,
-    eGT_Low = 6,
-    eGT_Medium = 7,
-    eGT_High = 8,
-    GT_General = 9,
-    GT_HighUser = 10,
-    ET_LowUser = 11,
-    GT_HIGH = 12,
+    eGT_Low = Fastest,
+    eGT_Medium = Normal,
+    eGT_High = Best,
+    GT_General = Normal,
+    GT_HighUser = Best,
+    ET_LowUser = Fastest,
+    GT_HIGH = Best,
 }
 
 public enum E_HelpExplain

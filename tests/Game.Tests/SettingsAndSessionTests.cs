@@ -64,6 +64,8 @@ namespace Game.Tests
 
             Assert.Contains(Settings + "/m_aVideoSetting/m_uiMusicItem/m_uiToggleCheck  (on)\n", video);
             Assert.DoesNotContain(Settings + "/m_aVideoSetting/m_arrGraphicsItem2/m_uiToggleCheck  (on)\n", video);
+            // The machine's picture quality (the settings' general is the declared Normal) is the one shown on.
+            Assert.Contains(Settings + "/m_aVideoSetting/m_arrGraphicsItem1/m_uiToggleCheck  (on)\n", video);
             Assert.Contains(Settings + "/m_aFightSetting/m_arrSetUseSkillPlan1/m_uiToggleCheck\n", plan);
             Assert.Contains("renlabex_local_setting_json_AudioConfigData_0", File.ReadAllText(Path.Combine(persistent, "PlayerPrefs.json")));
 

@@ -37,11 +37,11 @@ namespace RENLABEX.Ui
         Texture = 4, //材质
         Style = 5,//风格
         NpcBack = 6,//随机npc
-        ANTIQUE_DEAL_DYNASTY = 7,
-        ANTIQUE_DEAL_TYPE = 8,
-        ANTIQUE_DEAL_CATEGORY = 9,
-        ANTIQUE_DEAL_TEXTURE = 10,
-        ANTIQUE_DEAL_STYLE = 11,
+        ANTIQUE_DEAL_DYNASTY = Dynasty,
+        ANTIQUE_DEAL_TYPE = Type,
+        ANTIQUE_DEAL_CATEGORY = Category,
+        ANTIQUE_DEAL_TEXTURE = Texture,
+        ANTIQUE_DEAL_STYLE = Style,
     }
     /// <summary>
     /// Quality starts at 2, so 0 and 1 are unnamed. The colours 2 to 6 match
