@@ -3,7 +3,10 @@
 // (its declaration_mini at least, a raise its declaration_fare), or withdraws the declaration, its funds coming back (1282
 // types 1 and 3 -> 1283); in the auction stage a union that declared raises its bid (type 2, its auction_fare at least).
 // Each bid is paid from the union's war funds (349 to its members) and recorded for the territory's list (1724 -> 1725).
-// When the auction is over the union that bid most attacks the territory; the others' bids come back.
+// When the auction is over the union that bid most attacks the territory; the others' bids come back. In the sign-up stage
+// its members sign up for the territory's battle (1287 -> 1288: type 1, or 2 to be sent in by the leaders), each member's
+// sign-ups of the union are listed (1289 -> 1290), and the chairman or a vice chairman trusts a member's sign-up to the
+// leaders or takes it back (1734 -> 1735, to that member too).
 using System;
 using System.Collections.Generic;
 using message;
@@ -15,6 +18,7 @@ namespace GameServer
         /// <summary>E_DragonVeinActivityStage's declaring war and auction.</summary>
         const int DragonVeinDeclareWar = 1;
         const int DragonVeinAuction = 2;
+        const int DragonVeinSignUp = 3;
         /// <summary>The territory list's records of a declaration and of a raise: the union's name and its war funds.</summary>
         const int DeclaredRecordTxt = 90162580;
         const int RaisedRecordTxt = 90162581;
@@ -133,6 +137,78 @@ namespace GameServer
                 }
             }
             return top;
+        }
+
+        void OnSignDragonBattle(CSignDragonBattleMsg1287 msg)
+        {
+            var ret = new SSignDragonBattleResultMsg1288 { captureId = msg.captureId, signType = msg.signType };
+            DateTime end;
+            lock (m_server.SocialLock)
+            {
+                if (Role.Union != null && (msg.signType == 1 || msg.signType == 2) && DragonVeinStage(m_server, out end) == DragonVeinSignUp
+                    && DragonVeinAttacker(msg.captureId) == Role.Union)
+                {
+                    m_server.DragonVeinSigns[Role] = new[] { msg.captureId, msg.signType };
+                    ret.result = 1;
+                }
+                ret.currNum = DragonVeinSigned(msg.captureId).Count;
+            }
+            Send(1288, ret);
+        }
+
+        /// <summary>The union's members signed up for the territory's battle, each with its sign-up's type.</summary>
+        void OnRequestDragonBattleDetail(CRequestDragonBattleDetailMsg1289 msg)
+        {
+            var ret = new SSendDragonBattleDetailMsg1290 { captureId = msg.captureId };
+            lock (m_server.SocialLock)
+            {
+                foreach (RoleState member in DragonVeinSigned(msg.captureId))
+                {
+                    int job;
+                    ret.player.Add(new DragonBattlePlayerInfo { roleId = member.Info.roleId, name = member.Info.roleName, level = member.Info.level,
+                        career = member.Info.careerId, sex = member.Info.sex, isOnline = member.Session != null ? 1 : 0, battlePower = member.Info.battlePower,
+                        signType = m_server.DragonVeinSigns[member][1], unionJob = member == Role.Union.Members[0] ? UnionChairman : member.Union.Jobs.TryGetValue(member, out job) ? job : 0 });
+                }
+            }
+            Send(1290, ret);
+        }
+
+        /// <summary>The chairman or a vice chairman takes a member's sign-up back (set type 1) or trusts it to the leaders (2).</summary>
+        void OnLeaderSetSignDragonCapture(CLeaderSetSignDragonCaptureListMsg1734 msg)
+        {
+            var ret = new SLeaderSetSignDragonCaptureListResultMsg1735 { captureId = msg.captureId, setType = msg.setType, roleId = msg.roleId };
+            RoleState member = m_server.FindRole(msg.roleId);
+            lock (m_server.SocialLock)
+            {
+                ret.result = (msg.setType == 1 || msg.setType == 2) && UnionLeader() && member != null && DragonVeinSigned(msg.captureId).Contains(member);
+                if (ret.result && msg.setType == 1)
+                {
+                    m_server.DragonVeinSigns.Remove(member);
+                }
+                else if (ret.result)
+                {
+                    m_server.DragonVeinSigns[member] = new[] { msg.captureId, 2 };
+                }
+                ret.currNum = DragonVeinSigned(msg.captureId).Count;
+            }
+            Send(1735, ret);
+            if (ret.result && member != Role && member.Session != null)
+            {
+                member.Session.Send(1735, ret);
+            }
+        }
+
+        /// <summary>The role's sign-up: its territory and type (none: 0, 0), under SocialLock.</summary>
+        int[] DragonVeinSignOf(RoleState role)
+        {
+            int[] sign;
+            return m_server.DragonVeinSigns.TryGetValue(role, out sign) ? sign : new[] { 0, 0 };
+        }
+
+        /// <summary>The members of the role's union signed up for the territory (under SocialLock).</summary>
+        List<RoleState> DragonVeinSigned(int captureId)
+        {
+            return Role.Union == null ? new List<RoleState>() : Role.Union.Members.FindAll(member => DragonVeinSignOf(member)[0] == captureId);
         }
 
         static DragonUnionInfo DragonUnionOf(UnionState union)

@@ -47,6 +47,13 @@ namespace GameServer
             ret.currStateEndTime = (int)new DateTimeOffset(end).ToUnixTimeSeconds();
             ret.selectEnterCaptureId = Role.DragonVeinStay;
             ret.enterCaptureTime = Role.DragonVeinStayTime;
+            int[] sign;
+            lock (m_server.SocialLock)
+            {
+                sign = DragonVeinSignOf(Role);
+            }
+            ret.signCaptureId = sign[0];
+            ret.signCaptureType = sign[1];
             foreach (Dictionary<string, string> row in Tables.Rows("dragonwar_territory"))
             {
                 int id = Tables.Int(row, "id");
@@ -72,6 +79,13 @@ namespace GameServer
             ret.currStateEndTime = (int)new DateTimeOffset(end).ToUnixTimeSeconds();
             ret.selectEnterCaptureId = Role.DragonVeinStay;
             ret.enterCaptureTime = Role.DragonVeinStayTime;
+            int[] sign;
+            lock (m_server.SocialLock)
+            {
+                sign = DragonVeinSignOf(Role);
+            }
+            ret.signCaptureId = sign[0];
+            ret.signCaptureType = sign[1];
             ret.myCapture = TerritoryOf(DragonVeinOwnLand);
             foreach (Dictionary<string, string> row in Tables.Rows("dragonwar_territory"))
             {
@@ -124,6 +138,7 @@ namespace GameServer
                     info.signAllMoney = bid;
                     info.isSignMoney = bid > 0 ? 1 : 0;
                     info.state = bid > 0 ? TerritoryToAttack : TerritoryFree;
+                    info.currBattleNum = DragonVeinSigned(id).Count;
                 }
             }
             info.selectEnterCanReward = Role.DragonVeinStay == id && StayDone() ? 1 : 0;

@@ -48,6 +48,8 @@ namespace GameServer
         public readonly Dictionary<int, Dictionary<UnionState, int>> DragonVeinBids = new Dictionary<int, Dictionary<UnionState, int>>();
         public readonly Dictionary<int, List<message.DragonWarAuctionListInfo>> DragonVeinRecords = new Dictionary<int, List<message.DragonWarAuctionListInfo>>();
         public bool DragonVeinSettled;
+        /// <summary>The members signed up for a territory's battle: the territory and the sign-up's type (1 normal, 2 trusted), under SocialLock.</summary>
+        public readonly Dictionary<RoleState, int[]> DragonVeinSigns = new Dictionary<RoleState, int[]>();
         /// <summary>The union war's rounds.</summary>
         public readonly UnionWar UnionWar = new UnionWar();
         /// <summary>The draw-card rounds.</summary>
@@ -220,6 +222,7 @@ namespace GameServer
                             DragonVeinBids.Clear();
                             DragonVeinRecords.Clear();
                             DragonVeinSettled = false;
+                            DragonVeinSigns.Clear();
                         }
                     }
                     DragonVeinOpenUntil = DateTime.Now < DragonVeinOpenUntil ? DragonVeinOpenUntil - (stageEnd - DateTime.Now)

@@ -583,8 +583,10 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheChairmanDeclaresWarOnATerritoryFromTheWarFundsAndRaisesTheBidInTheAuction()
+        public void TheChairmanDeclaresWarOnATerritoryFromTheWarFundsRaisesTheBidInTheAuctionAndTheMembersSignUpForItsBattle()
         {
+            const string Detail = Players.Ui + "ui_union_territorytipswindow(Clone)/";
+            const string Signed = Players.Ui + "ui_union_territorytrusteeshipwindow(Clone)/m_aListControl/territorytrusteeshipwindow_model(Clone)/";
             const string Map = Players.Ui + "ui_union_territorymapwindow(Clone)/";
             const string Territory = Map + "m_uiTerritoryItemObj0/m_ObjRoot/territorymapview_domainmodel(Clone)/";
             const string Declare = Players.Ui + "ui_union_auctiontipswindow(Clone)/";
@@ -625,8 +627,24 @@ namespace Game.Tests
             vic.WaitFor(Declare + "m_uilabelhadsack  \"Bid: 400\"\n");
             Close(vic, Declare + "m_uicloseBtn", Declare);
             Close(vic, Map + "m_uiCloseBtn", Map);
-
             Assert.Equal(100, m_players.Role("vic").Union.WarFunds);
+
+            // The union bid most: in the sign-up its members sign up for the territory's battle, which its leaders list and
+            // send a member in by themselves.
+            DragonWarAt(3);
+            Players.OpenFunction(vic, 79000331, Territory + "m_uiBoxCollider\n");
+            vic.Click(Territory + "m_uiBoxCollider");
+            vic.Click(Detail + "m_uiNormalSignUpBtn");
+            vic.WaitFor(Players.Notice + "  \"You signed up for the battle.\"\n");
+            vic.WaitFor(Detail + "m_uiNormalSignUpBtnLabel  \"Signed up\"\n");
+            vic.Click(Detail + "m_uiSignUpControlBtn");
+            vic.WaitFor(Signed + "theStateInfo  \"Signed up\"\n");
+            vic.Click(Signed + "trusteeshipBtn");
+            vic.Click(Ask + "m_objRightBtn");
+            vic.WaitFor(Signed + "theStateInfo  \"Sent in by the leaders\"\n");
+            Close(vic, Players.Ui + "ui_union_territorytrusteeshipwindow(Clone)/m_uiCloseBtn", Players.Ui + "ui_union_territorytrusteeshipwindow(Clone)/");
+            Close(vic, Detail + "m_uiCloseBtn", Detail);
+            Close(vic, Map + "m_uiCloseBtn", Map);
         }
 
         [Fact]
