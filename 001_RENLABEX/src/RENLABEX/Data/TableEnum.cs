@@ -251,15 +251,15 @@ namespace RENLABEX.Data
         /// 界面
         /// </summary>
         WINDOW = 4,
-        Next = 5,
-        SubmitTask = 6,
-        Show = 7,
-        AnswerOption = 8,
-        Normal = 9,
-        Service = 10,
-        Yes = 11,
-        NO = 12,
-        Answer = 13,
+        Next = CONTINUE,
+        SubmitTask = WINDOW,
+        Show = DIALOG,
+        AnswerOption = SELECT,
+        Normal = CONTINUE,
+        Service = WINDOW,
+        Yes = ACCEPT,
+        NO = DIALOG,
+        Answer = SELECT,
     }
 
     /// <summary>
