@@ -662,7 +662,7 @@ public enum E_UIForType
     MCTFriend = 100163,
     E_UIForType_CommonBuyJade = 100164,
     AntiqueCollect = 100165,
-    Force_Rename_SmallWindow = 100166,
+    Force_Rename_SmallWindow = UI_ChangeName,
     E_UIForType_BuyJade = 100167,
     UiTombMain = 100168,
     WhelpUnion = 100169,

@@ -60,6 +60,25 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheSettingsBoardsChangeNameOpensTheRenameWindowAndTheBoardShowsTheNewName()
+        {
+            const string Board = Ui + "ui_systemsetwindow(Clone)/m_aSystemSettingBoard/";
+            PlayerRun kit = m_players.InWorld("kit");
+            m_players.Server.SessionOf("kit").GiveItem(50000079, 1);
+            kit.Click(Ui + "ui_littlechatwindow(Clone)/m_uiBtnSetting");
+            kit.Click(Ui + "ui_systemsetwindow(Clone)/SystemSetting/m_uiToggleChoose");
+            kit.Click(Board + "m_uiObjChangename");
+            string window = kit.WaitFor("ui_changenamewindow(Clone)/ItemPanel/m_LabelName  \"Rename Card\"");
+            kit.Type("type ui_changenamewindow(Clone)/NameInput Kittredge\nclick ui_changenamewindow(Clone)/OKBtn\n");
+            kit.Click("ui_commontooltipwindow(Clone)/m_objRightBtn");
+            string renamed = kit.WaitFor(Board + "m_uiRoleName  \"Kittredge\"");
+
+            Assert.Contains("ui_changenamewindow(Clone)/ItemPanel/m_LabelNumber  \"1\"", window);
+            Assert.DoesNotContain("ui_changenamewindow(Clone)", renamed);
+            Assert.Equal("Kittredge", m_players.Role("kit").Info.roleName);
+        }
+
+        [Fact]
         public void ThePhotosRegionPickedAndConfirmedUsesThePhotoAndAConfirmWithoutAPickIsWrong()
         {
             const string Photo = High + "ui_viewphotowindow(Clone)/";
