@@ -171,12 +171,15 @@ namespace Game.Tests
             dune.WaitFor(screen => screen.Contains("\nMapConfig1001\n") && role.MapId == 1001, "back in the world");
             dune.Click(Players.Ui + "ui_mainwindow(Clone)/OnClickFindAcupoint");
             dune.Click(Groups + "/m_aBoxObj");
-            string passed = dune.WaitFor(Dungeon + "/m_labFirstPoint  \"Take the first clear reward\"\n");
+            // The difficulty's closed red dot tells of the first clear reward to take (First, the declared CanGet).
+            string passed = dune.WaitFor(screen => screen.Contains(Dungeon + "/m_labFirstPoint  \"Take the first clear reward\"\n")
+                && screen.Contains(Dungeon + "/Difficulty1/m_uiRedDotClose\n"), "the first clear reward to take");
             // The first clear reward taken (2465 -> 2466), the box taken (1633 -> 1634): it cools until midnight.
             dune.Click(Dungeon + "/m_uiFirstBoxClick");
             dune.WaitFor(Dungeon + "/m_objFirstSprGet\n");
             dune.Click(Dungeon + "/Difficulty1/m_uiRewardObj");
-            dune.WaitFor(screen => !screen.Contains(Dungeon + "/Difficulty1/m_uiRedDotOpen\n"), "the box cooling");
+            dune.WaitFor(screen => !screen.Contains(Dungeon + "/Difficulty1/m_uiRedDotOpen\n")
+                && !screen.Contains(Dungeon + "/Difficulty1/m_uiRedDotClose\n"), "the box cooling");
 
             Assert.DoesNotContain(Dungeon + "/Difficulty1/m_uiRewardObj\n", before);
             Assert.Contains(Dungeon + "/Difficulty1/uiRewardCdLabel  \"Take the box\"\n", passed);

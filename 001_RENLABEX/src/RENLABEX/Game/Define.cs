@@ -175,8 +175,8 @@ namespace RENLABEX.Game
         None, //空闲
         FollowCar,//跟随镖车
         Payment,//缴费中
-        State_Escort = 3,
-        eStateRoleWithGold = 4,
+        State_Escort = FollowCar,
+        eStateRoleWithGold = FollowCar,
         AccompanyPlayer = None,
         EscortPlayer = FollowCar,
         EscortWhoEscortSuccessful = Payment,

@@ -1344,7 +1344,7 @@ namespace RENLABEX.Game
         CanNotGet = 3,
         NoPass = 4,
         AlreadyGet = HadGet,
-        First = 6,
+        First = CanGet,
     }
 
     /// <summary>

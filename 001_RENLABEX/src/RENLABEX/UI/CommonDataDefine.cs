@@ -472,7 +472,7 @@ namespace RENLABEX.Ui
         DefaultPressShow = 1,
         ClickShowTime = 2,
         Up = 3,
-        E_BubbleType_Block = 4,
+        E_BubbleType_Block = ClickShowTime,
     }
     /// <summary>
     /// Numbered from 1, so 0 is unnamed.
