@@ -1,5 +1,5 @@
 // The player's part: what the union windows' prefabs hold and no code makes. The donation window (ui_Union_DonateWindow)
-// holds its three donations (UiUnionTechnologyDesigner.allTheStudyItem, one a row of unionconfig's technical_study): a
+// holds its four donations (UiUnionTechnologyDesigner.allTheStudyItem, one a row of unionconfig's technical_study): a
 // child "Donate<n>" with the donation's widgets (a donation is made by a click at "Donate<n>/m_objClick"). The tech study
 // window (ui_Union_ExplainWindow) holds the slot of a level's cost ("Need1", UiUnionTechStudyDesigner.m_ltNeedItems). The
 // emblem window (ui_Union_BigFlagWindow) centres its colours on their table, whose colour cells are centred by a click on
@@ -7,6 +7,7 @@
 // (ui_GuildParty_MainFightWindow) holds how long it shows the result of an answer (its answer effect window). The red
 // packets' window (ui_RedBag_MainWindow) and an opened packet's (ui_RedBag_WorldWindow) lay their lists out a row a
 // line, the first's two tabs one toggle group; the union teaching's teachers (ui_GuildTeach_MemberlistWindow) a row a line.
+// The dragon vein map (ui_Union_TerritoryMapWindow) holds the root of its one territory besides the union's own land.
 using System.Collections.Generic;
 using RENLABEX.Ui;
 using UnityEngine;
@@ -17,18 +18,28 @@ namespace Player
     {
         /// <summary>How long (s) the party's answer effect shows.</summary>
         const float AnswerEffectTime = 2f;
+        /// <summary>The donations of unionconfig's technical_study: silver, jade, gold and the dragon vein's.</summary>
+        const int Donations = 4;
+        /// <summary>The dragon vein war's territory other than a union's own land (dragonwar_territory).</summary>
+        const int DragonVeinTerritory = 10001;
 
         public static void Add(GameObject prefab, Component script)
         {
             if (script is UiUnionTechnologyDesigner)
             {
-                var donations = PrefabLists.Field<UiunionStudyTecItemPanel[]>(script, "allTheStudyItem");
+                var donations = new UiunionStudyTecItemPanel[Donations];
+                PrefabLists.SetField(script, "allTheStudyItem", donations);
                 for (int i = 0; i < donations.Length; i++)
                 {
                     GameObject child = PrefabContent.NewChild(prefab, "Donate" + (i + 1));
                     donations[i] = child.AddComponent<UiunionStudyTecItemPanel>();
                     ViewPrefabs.AddWidgets(child, donations[i], 1, PrefabContent.NewChild);
                 }
+            }
+            else if (script is UiUnionDragonVeinTerritoryMapDesigner)
+            {
+                // The map's territory root holds the territory of dragonwar_territory other than the union's own land.
+                ((UiUnionDragonVeinTerritoryMapDesigner)script).m_uiTerritoryItemObj[0].m_nTerritoryId = DragonVeinTerritory;
             }
             else if (script is UiUnionTechStudyDesigner)
             {
