@@ -30,7 +30,7 @@ namespace RENLABEX.Game
         /// </summary>
         LaterMatch = 4,
         StopBattle = 5,
-        OutTime = 6,
+        OutTime = TimeOverCancel,
         GiveUpMatch = 7,
     }
 }
