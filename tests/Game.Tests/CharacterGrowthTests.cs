@@ -162,8 +162,7 @@ namespace Game.Tests
             Assert.DoesNotContain("Opens at the rank of Knight.", open);
             // The energy's tip is shown on a click for its time (ClickShowTime, the tip's E_BubbleType_Block): over a
             // black background, and closed again once its three seconds are over.
-            iris.Click(Details + "/m_btnEnergyDetails");
-            string tip = iris.WaitFor(High + "roleinfowindow_rolecurrency_staminatips(Clone)/uiSpriteBackground/m_uiRoleInfoCurrencyTipLabel  \"Energy: each promotion to the next rank spends it.\"\n");
+            string tip = iris.ClickUntil(Details + "/m_btnEnergyDetails", High + "roleinfowindow_rolecurrency_staminatips(Clone)/uiSpriteBackground/m_uiRoleInfoCurrencyTipLabel  \"Energy: each promotion to the next rank spends it.\"\n");
             Assert.Contains(High + "roleinfowindow_rolecurrency_staminatips(Clone)/ui_commonblackbgwindow(Clone)\n", tip);
             iris.WaitFor(screen => !screen.Contains("roleinfowindow_rolecurrency_staminatips"), "the energy's tip closed after its time");
             // The ranks' overview marks the rank passed (its state Satisfy, the row's Award) as had.

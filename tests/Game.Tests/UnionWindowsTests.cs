@@ -674,8 +674,7 @@ namespace Game.Tests
             // The cart runs and the role follows it; it stops following, and follows again.
             esc.WaitFor(Escorting + "m_uiCancel\n");
             // Following the cart, the auto fight stays off (State_Escort, eStateRoleWithGold: FollowCar).
-            esc.Click(Players.Ui + "ui_littlechatwindow(Clone)/m_objAutoFightButton");
-            esc.WaitFor(PvpWindowTests.Notice("You cannot do this while escorting."));
+            esc.ClickUntil(Players.Ui + "ui_littlechatwindow(Clone)/m_objAutoFightButton", PvpWindowTests.Notice("You cannot do this while escorting."));
             esc.Click(Escorting + "m_uiCancel");
             esc.WaitFor(Escorting + "m_uiFollowCar\n");
             esc.Click(Escorting + "m_uiFollowCar");
