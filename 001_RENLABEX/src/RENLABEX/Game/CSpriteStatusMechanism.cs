@@ -34,10 +34,10 @@ namespace RENLABEX.Game
             E_Slumber = 5,
             E_BORN = 6,
             E_DeadEnd = 7,
-            Died = 8,
-            HP0 = 9,
-            eSpriteStatus_Deading = 10,
-            SPRITE_STATUS_DEAD = 11,
+            Died = E_Dead,
+            HP0 = E_Dead,
+            eSpriteStatus_Deading = E_Dead,
+            SPRITE_STATUS_DEAD = E_Dead,
 
 
         }

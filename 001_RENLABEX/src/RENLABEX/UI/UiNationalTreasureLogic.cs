@@ -19,16 +19,16 @@ namespace RENLABEX.Ui
             State_Strength = 3,          //增幅
             State_Inlay = 4,             //镶嵌
             State_ChartIdle = 5,         //角色待机
-            eTreasureIdle = 6,
-            eTreasureChecking = 7,
-            eTreasureInlay = 8,
-            eTreasureCloseToContainer = 9,
-            eTreasureKeyEngrave = 10,
-            eTreasureChart = 11,
+            eTreasureIdle = State_ConatinerIdle,
+            eTreasureChecking = State_Check,
+            eTreasureInlay = State_Inlay,
+            eTreasureCloseToContainer = State_ContainerCloseto,
+            eTreasureKeyEngrave = State_Strength,
+            eTreasureChart = State_ChartIdle,
             TreasureSummonEnterState = 12,
-            TreasureTrainState = 13,
-            TreasureInlayState = 14,
-            TreasureChartState = 15,
+            TreasureTrainState = State_Strength,
+            TreasureInlayState = State_Inlay,
+            TreasureChartState = State_ChartIdle,
         }
 
         /// <summary>
