@@ -110,7 +110,8 @@ namespace GameServer
             }
             Dictionary<string, string> config = Tables.Row("unionconfig", UnionConfigId);
             TheDartServiceInfo info = EscortInfo();
-            List<Dictionary<string, string>> carts = Tables.Rows("union_escort_tabel");
+            // A copy: the table's rows, which every session reads, stay as they are.
+            var carts = new List<Dictionary<string, string>>(Tables.Rows("union_escort_tabel"));
             if (msg.useItem)
             {
                 if (TakeItems(Tables.Costs(config["escort_orange_consuming"])))

@@ -70,16 +70,27 @@ namespace GameServer
             }
         }
 
-        /// <summary>The role appears in its map: to itself, to the others there, and they to it; then its scene is ready.</summary>
-        void ShowInMap()
+        /// <summary>The role appears in its map: to itself (on entering the world), to the others there, and they to it; then
+        /// its scene is ready (954, where a role that changed map is put at its new place) and the map's sprites appear: an
+        /// organ shown before it would meet the role at its former map's place.</summary>
+        void ShowInMap(bool self = true)
         {
             if (Role == null)
             {
                 return;
             }
             BRoleEnterMsg25 enter = Role.EnterMsg();
-            Send(25, enter);
+            if (self)
+            {
+                Send(25, enter);
+            }
             Role.InMap = true;
+            foreach (RoleState other in OthersInMap())
+            {
+                Send(25, other.EnterMsg());
+                other.Session.Send(25, enter);
+            }
+            Send(954, new SChangeSceneOkResultMsg954());
             foreach (TransferPoint point in TransferPoints)
             {
                 if (point.MapId == Role.MapId)
@@ -109,12 +120,6 @@ namespace GameServer
                     Send(90, organ);
                 }
             }
-            foreach (RoleState other in OthersInMap())
-            {
-                Send(25, other.EnterMsg());
-                other.Session.Send(25, enter);
-            }
-            Send(954, new SChangeSceneOkResultMsg954());
             InMap();
         }
 
@@ -296,10 +301,12 @@ namespace GameServer
             Send(319, ret);
         }
 
-        /// <summary>The client loaded the new map's scene: the role appears there.</summary>
+        /// <summary>The client loaded the new map's scene: the role appears there to the others. Its own sprite, and the
+        /// controller that a walk to another map goes on with, the client keeps across the change (it clears the world
+        /// but itself, and puts itself at the place of 93 when the scene is ready, 954): a self's 25 would make both anew.</summary>
         void OnChangeSceneOk(CChangeSceneOkMsg94 msg)
         {
-            ShowInMap();
+            ShowInMap(false);
         }
     }
 }

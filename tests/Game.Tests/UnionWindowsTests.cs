@@ -638,10 +638,6 @@ namespace Game.Tests
             const string Over = Players.Ui + "ui_commontooltipitemwindow(Clone)/";
             PlayerRun esc = UnionFundsTests.Chairman(m_players, "esc", "Convoy");
             int stones = m_players.Role("esc").Count(51000002);
-            Players.OpenFunction(esc, 79000055, Players.Ui + "ui_union_mainwindow(Clone)\n");
-            esc.Click(Players.Ui + "ui_union_mainwindow(Clone)/m_uiEnterTerritoryBtn");
-            esc.WaitFor(screen => screen.Contains("m_aSceneName  \"Union territory\"\n") && screen.Contains("\nsprite" + GameSession.EscortMasterSprite + "\n")
-                && !screen.Contains("ui_union_mainwindow"), "the territory's Escort Master");
             Players.OpenFunction(esc, 79003107, Team + "clickCreateEscortTeamBtn\n");
             esc.Click(Team + "clickCreateEscortTeamBtn");
             // The team made, its window opens again on it.
@@ -652,6 +648,12 @@ namespace Game.Tests
             m_players.Server.SessionOf("esc").AddCoin(1, 10);
             esc.Click(Carts + "m_uiRandomCarObj");
             esc.WaitFor(Carts + "DartCarItemPanels1/m_aSelected\n");
+            // Started from the world, the role walks to the union territory's Escort Master, whose service opens the
+            // team window there; started there, the escort runs.
+            esc.Click(Carts + "m_uiStartEscortBtn");
+            esc.WaitFor(screen => screen.Contains("m_aSceneName  \"Union territory\"\n") && screen.Contains("\nsprite" + GameSession.EscortMasterSprite + "\n")
+                && screen.Contains(Team + "clickStartBtn\n") && !screen.Contains(Carts), "the team window at the Escort Master");
+            esc.Click(Team + "clickStartBtn");
             esc.Click(Carts + "m_uiStartEscortBtn");
             // The cart runs and the role follows it; it stops following, and follows again.
             esc.WaitFor(Escorting + "m_uiCancel\n");
