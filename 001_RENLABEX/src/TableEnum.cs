@@ -645,7 +645,7 @@ public enum E_UIForType
     Antique_CollectDetail = 100145,
     Antique_Badassessment = 100146,
     E_Cross_Battle_BossList = 100147,
-    UiForTypeUnionBuildWindow = 100148,
+    UiForTypeUnionBuildWindow = UI_UnionBuild,
     unlockAcupoints = 100150,
     Ranking = 100151,
     EquipmentRefining = 100152,

@@ -128,6 +128,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheUnionLevelsTipGoesToTheBuildings()
+        {
+            PlayerRun ann = Chairman(m_players, "ann", "Knights");
+            Players.OpenFunction(ann, 79000055, Players.Ui + "ui_union_mainwindow(Clone)\n");
+            ann.Click(Players.Ui + "ui_union_mainwindow(Clone)/m_uiBasicInfoPanel/m_uiObjLevelTipBtn");
+            string ask = ann.WaitFor(Ask + "m_objRightBtn");
+            ann.Click(Ask + "m_objRightBtn");
+            string tab = ann.WaitFor(Build + "buildingItemPos/unionbuild_topmodel(Clone)/thebuildingName  \"Warehouse\"\n");
+            CloseFrame(ann);
+
+            Assert.Contains(Ask + "m_UILabelMsgContent  \"The union rises in level as its buildings are raised. Go to the buildings?\"", ask);
+            Assert.DoesNotContain(Ask, tab);
+        }
+
+        [Fact]
         public void AMemberLearnsATechnologyForContributionAndOneForAMedalItLacksIsRefused()
         {
             PlayerRun ann = Chairman(m_players, "ann", "Knights");
