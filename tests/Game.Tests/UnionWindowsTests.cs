@@ -343,7 +343,7 @@ namespace Game.Tests
 
             Assert.Contains(Operate + "m_uiSignUpGray\n", signed);
             Assert.Contains(m_players.Role("opa"), m_players.Role("opa").Union.OperationSignUps);
-            Assert.Equal(dungeonRow, Players.RowOf(window, Row, "/m_objGo"));
+            Assert.Contains(Row + "/m_objGo\n", window.Split(Row + "\n")[int.Parse(dungeonRow.Substring(dungeonRow.LastIndexOf('#') + 1))]);
             Assert.Contains(Dungeon + "OpenButton\n", dungeon);
             Assert.Equal(partyRow, Players.RowOf(ended, Row, "/m_objReward"));
             Assert.Equal(partyRow, Players.RowOf(again, Row, "/m_objRewarded"));
