@@ -41,6 +41,8 @@ namespace Player
             { "DragonVein_RankListWindow_RankListModel", "UiDragonVeinRankItemPanel" },
             // The dragon vein territory's members staying (UiUnionDragonVeinEnterPeopleLogic's window) take the view named apart.
             { "ui_Union_SettledMemberWindow", "UiUnionEnterPeopleManageDesigner" },
+            // The dragon vein battle's rules (UiDragonVeinRuleWndLogic's window) take the view named apart.
+            { "ui_Union_TerritoryRuleWindow", "UiDragonVeinRuleDesigner" },
             // The ladder ranking's rows, which its window loads by a path it keeps and takes as their base
             // UiLadderRankingModelParent.
             { "FriendsRankingWindow_FriendsRankingModel", "UiLadderFriendsRankingModelPanle" },

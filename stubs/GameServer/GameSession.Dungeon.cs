@@ -24,6 +24,7 @@ namespace GameServer
             InUnionInstance();
             InUnionInvade();
             InUnionWar();
+            InDragonVeinBattle();
             if (Role.InstanceId != 0)
             {
                 Dictionary<string, string> row = Tables.Row("worldcopy", Role.InstanceId);

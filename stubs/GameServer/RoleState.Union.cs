@@ -43,6 +43,8 @@ namespace GameServer
         /// <summary>The dragon vein war's territory the role stays in (0: none) and since when its stay's hours count (Unix seconds).</summary>
         public int DragonVeinStay;
         public int DragonVeinStayTime;
+        /// <summary>The dragon vein war's territory whose battle the role entered (0: none), while it stays in its battle's world.</summary>
+        public int DragonVeinBattle;
         /// <summary>Whether the day's reward of the union's territories waits for the role (the server's day turned since it took it).</summary>
         public bool DragonVeinDailyReward;
         /// <summary>The union war's battles the role entered, and the join rewards (their joins) it took.</summary>

@@ -645,6 +645,14 @@ namespace Game.Tests
             Close(vic, Players.Ui + "ui_union_territorytrusteeshipwindow(Clone)/m_uiCloseBtn", Players.Ui + "ui_union_territorytrusteeshipwindow(Clone)/");
             Close(vic, Detail + "m_uiCloseBtn", Detail);
             Close(vic, Map + "m_uiCloseBtn", Map);
+
+            // In the battle the member signed up enters it (1291): the battle's world, where the battle's state shows (302).
+            DragonWarAt(4);
+            Players.OpenFunction(vic, 79000331, Territory + "m_uiBoxCollider\n");
+            vic.Click(Territory + "m_uiBoxCollider");
+            vic.Click(Detail + "m_uiBattleBtn");
+            vic.ClickUntil(Ask + "m_objRightBtn", "ui_dragonprogresswindows(Clone)");
+            vic.WaitFor(screen => m_players.Role("vic").MapId == 3611 && screen.Contains("m_aSceneName  \"Dragon vein battle\"\n"), "the battle's world");
         }
 
         [Fact]
