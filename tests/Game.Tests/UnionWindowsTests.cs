@@ -652,7 +652,8 @@ namespace Game.Tests
             vic.Click(Territory + "m_uiBoxCollider");
             vic.Click(Detail + "m_uiBattleBtn");
             vic.ClickUntil(Ask + "m_objRightBtn", "ui_dragonprogresswindows(Clone)");
-            vic.WaitFor(screen => m_players.Role("vic").MapId == 3611 && screen.Contains("m_aSceneName  \"Dragon vein battle\"\n"), "the battle's world");
+            vic.WaitFor(screen => m_players.Role("vic").MapId == 3611 && screen.Contains("m_aSceneName  \"Dragon vein battle\"\n")
+                && screen.Contains(Players.Ui + "ui_union_territoryrulewindow(Clone)"), "the battle's world");
         }
 
         [Fact]
