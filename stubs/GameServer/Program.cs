@@ -33,7 +33,8 @@ namespace GameServer
         /// Typed lines: "close USER" drops the connection of the user's role in the world (the client sees it lost),
         /// "hang USER" keeps it but answers nothing more on it (the client's heartbeat sees that), "exp USER N" gives the role
         /// experience (and the levels it reaches), "give USER ITEM N" puts N of the itembase item where the role keeps its
-        /// kind, "coin USER TYPE N | unionlevel USER N" adds N coins of the type (E_CoinType; not Jade, which only a payment gives), "open
+        /// kind, "coin USER TYPE N" adds N coins of the type (E_CoinType; not Jade, which only a payment gives), "unionlevel
+        /// USER N" sets the role's union at a level of unionlevel (the client has no request that raises it), "open
         /// ACTIVITY" does now what the server does at the activity's hour (StandInServer.Open), "quit" ends the server and
         /// every connection with it. Without a console (end of input) the server runs on.
         /// </summary>
