@@ -20,14 +20,13 @@ namespace GameServer
         /// <summary>The union boss's activity (unionactivity, E_UnionActivityType.UnionBoss).</summary>
         const int UnionBossActivity = 7;
 
-        /// <summary>A union's boss fight: its hit points, its end (Unix ms), each member's damage in the order it
-        /// first hit.</summary>
+        /// <summary>A union's boss fight: its hit points, its start and end (Unix ms), each member's damage.</summary>
         public class UnionBossFight
         {
             public int Hp = MonsterMaxHp;
             public long Start;
             public long End;
-            public readonly List<KeyValuePair<RoleState, int>> Hurt = new List<KeyValuePair<RoleState, int>>();
+            public readonly Dictionary<RoleState, int> Hurt = new Dictionary<RoleState, int>();
         }
 
         void OnUnionBossInfo(CGetBossStaticInfoMsg836 msg)
@@ -131,10 +130,9 @@ namespace GameServer
                     return;
                 }
                 union.Boss.Hp -= hit;
-                int i = union.Boss.Hurt.FindIndex(h => h.Key == Role);
-                int done = i < 0 ? 0 : union.Boss.Hurt[i].Value;
-                union.Boss.Hurt.RemoveAll(h => h.Key == Role);
-                union.Boss.Hurt.Add(new KeyValuePair<RoleState, int>(Role, done + hit));
+                int done;
+                union.Boss.Hurt.TryGetValue(Role, out done);
+                union.Boss.Hurt[Role] = done + hit;
                 hurt.unionBossHurtList.AddRange(UnionBossHurt(union.Boss));
                 members = union.Members.FindAll(member => member.Session != null);
             }
@@ -162,7 +160,6 @@ namespace GameServer
             {
                 return;
             }
-            var end = new SEndKillUnionBossMsg814 { result = killer != null, killer = killer != null ? killer.Info.roleId : 0, killerName = killer != null ? killer.Info.roleName : "" };
             Dictionary<string, string> boss = Tables.Rows("unionboss")[0];
             List<UnionBossHurtList> hurt = UnionBossHurt(fight);
             members = union.Members.FindAll(member => member.Session != null);
@@ -173,8 +170,8 @@ namespace GameServer
                 hurtPercent = (MonsterMaxHp - fight.Hp) * 100 / MonsterMaxHp, roleName = hurt.Count > 0 ? hurt[0].roleName : "" };
             foreach (RoleState member in members)
             {
-                var mine = new SEndKillUnionBossMsg814 { result = end.result, killer = end.killer, killerName = end.killerName };
-                if (killer != null && fight.Hurt.Exists(h => h.Key == member))
+                var mine = new SEndKillUnionBossMsg814 { result = killer != null, killer = killer != null ? killer.Info.roleId : 0, killerName = killer != null ? killer.Info.roleName : "" };
+                if (killer != null && fight.Hurt.ContainsKey(member))
                 {
                     foreach (int[] award in Tables.Costs(boss["award_clt_show"]))
                     {
