@@ -213,7 +213,7 @@ namespace GameServer
 
         static DragonUnionInfo DragonUnionOf(UnionState union)
         {
-            return new DragonUnionInfo { unionId = union.Id, unionName = union.Name, unionLevel = 1, unionNum = union.Members.Count,
+            return new DragonUnionInfo { unionId = union.Id, unionName = union.Name, unionLevel = union.Level, unionNum = union.Members.Count,
                 unionLeaderName = union.Members[0].Info.roleName, iconId = union.Head.floorId, colorId = union.Head.floorColor, iconMarkName = union.Head.markName };
         }
     }
