@@ -163,6 +163,33 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheBreakthroughsTheEnchantsAndTheTreasureMapsHelpButtonsOpenTheirHelpPages()
+        {
+            const string Help = Players.Ui + "ui_commonexplainwindow(Clone)/";
+            PlayerRun ann = m_players.InWorld("ann");
+            Players.OpenFunction(ann, 79000215, Players.Ui + "ui_equipment_breakthroughwindow(Clone)/m_objHelp\n");
+            // Pressed until the page shows: a click before the window's Init wired its button is lost.
+            string breakthrough = ann.ClickUntil(Players.Ui + "ui_equipment_breakthroughwindow(Clone)/m_objHelp", Help + "m_aTitle  \"Breakthrough\"\n");
+            ann.Click(Help + "m_aObjClose");
+            ann.WaitFor(screen => !screen.Contains(Help + "m_aObjClose\n"), "the help page closed");
+            Equipment.CloseFrame(ann);
+            ann.Click(Equipment.Main + "OnClickHead");
+            Equipment.OpenTab(ann, "Enchant", Players.Ui + "ui_equip_enchantwindow(Clone)/HelpBtn\n");
+            ann.ClickUntil(Players.Ui + "ui_equip_enchantwindow(Clone)/HelpBtn", Help + "m_aTitle  \"Enchant\"\n");
+            ann.Click(Help + "m_aObjClose");
+            ann.WaitFor(screen => !screen.Contains(Help + "m_aObjClose\n"), "the help page closed");
+            Equipment.CloseFrame(ann);
+            Players.OpenFunction(ann, 79000050, Equipment.Tab + "/m_uiLabelName  \"Treasure maps\"\n");
+            Equipment.OpenTab(ann, "Treasure maps", Players.Ui + "ui_antique_collecttreasurewindow_new(Clone)/m_aHelpBtn\n");
+            ann.ClickUntil(Players.Ui + "ui_antique_collecttreasurewindow_new(Clone)/m_aHelpBtn", Help + "m_aTitle  \"Treasure maps\"\n");
+            ann.Click(Help + "m_aObjClose");
+            ann.WaitFor(screen => !screen.Contains(Help + "m_aObjClose\n"), "the help page closed");
+            Equipment.CloseFrame(ann);
+
+            Assert.Contains(Help + "m_aTable/commonexplainwindow_model(Clone)/m_aTitleLabel  \"Infusing\"\n", breakthrough);
+        }
+
+        [Fact]
         public void AntiqueDealerFromTheDealersTabOpensItsSaleWhichWithNoAppraisedAntiqueGivesTheCodesNotice()
         {
             const string Card = Players.Ui + "ui_antique_tradingmarketwindow(Clone)/m_uiNpcDealTable/antiquesell_dealercard(Clone)/";
