@@ -551,7 +551,7 @@ public enum E_UIForType
     AntiqueAllDoAppraisalResult = UI_AllAntiqueAppraisalResult,
     Marry = 100052,
     Profession_Forget = 100053,
-    Profession_Study = 100054,
+    Profession_Study = UI_ProfessionDetail,
     E_UIForBuyJade = 100055,
     eUIForType_FirstDepositC = 100056,
     eUiForType_StoreWindow = 100057,

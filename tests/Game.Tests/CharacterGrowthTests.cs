@@ -410,6 +410,8 @@ namespace Game.Tests
             paul.Click(Detail + "/studyBtn");
             RoleState role = m_players.Role("paul");
             paul.WaitFor(screen => role.Professions.Contains(60000001), "the profession learned");
+            // Learned, the frame opens again on the profession's own page (Profession_Study, its detail tab).
+            paul.WaitFor(Players.Ui + "ui_secondjob_majormainwindow(Clone)/infoPanel/nameLabel  \"Herbalism\"\n");
             // The window opened again lists it learned.
             paul.Click(Players.Ui + "ui_secondjob_commonbigbgwindow(Clone)/m_uiCloseBtn");
             paul.WaitFor(screen => !screen.Contains(Window + "\n"), "the window closed");
@@ -439,7 +441,7 @@ namespace Game.Tests
             Players.OpenFunction(hana, 79002903, Row + "/nameLabel  \"Herbalism\"\n");
             hana.Click(Row);
             hana.Click(Players.Ui + "ui_secondjob_secondjobmainwindow(Clone)/detailPage/studyBtn");
-            hana.WaitFor(screen => role.Professions.Contains(60000001), "the profession learned");
+            hana.WaitFor(Detail + "/infoPanel/levelLabel  \"Level 1\"\n");
             hana.Click(Frame + "/m_uiCloseBtn");
             hana.WaitFor(screen => !screen.Contains(Frame + "\n"), "the frame closed");
             // Opened again, the learned profession's own tab (79000125) comes first: its formula made (1255 -> 1252, 1256).
