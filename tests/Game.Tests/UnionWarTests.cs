@@ -34,6 +34,17 @@ namespace Game.Tests
             return battle;
         }
 
+        /// <summary>A member called to a round that it does not enter answers the call after the round's end (its 1358 finds
+        /// no battle), so the call's ask is not left open for the next test's call to meet.</summary>
+        static void AnswerAfterTheEnd(PlayerRun player)
+        {
+            player.WaitFor(Ask + "m_UILabelMsgContent  \"The union war has begun: enter the battle now?\"\n");
+            player.Click(Ask + "m_objLeftBtn");
+            player.WaitFor(Ask + "m_UILabelMsgContent  \"The battle is crowded: switch to the fastest graphics for it?\"\n");
+            player.Click(Ask + "m_objLeftBtn");
+            player.WaitFor(screen => !screen.Contains(Ask), "the ask closed");
+        }
+
         /// <summary>The battle's exit (424): the role back in town.</summary>
         static void Leave(PlayerRun player, RoleState role)
         {
@@ -191,7 +202,7 @@ namespace Game.Tests
         {
             const string Towers = Players.Ui + "ui_unionbattlefieldbattlewindow2(Clone)/";
             const string Row = Players.Ui + "ui_unionbattlefieldmatchwindow(Clone)/m_uiCirculationList/unionbattlefieldmatchwindow_cyclelistmodel(Clone)/";
-            UnionFundsTests.Chairman(m_players, "kay", "Falcons");
+            PlayerRun kay = UnionFundsTests.Chairman(m_players, "kay", "Falcons");
             PlayerRun lou = UnionFundsTests.Chairman(m_players, "lou", "Wolves");
             OpenRound("lou");
             // The schedule's round robin (2251 -> 2252) holds the union's battle of the round: the union on the left.
@@ -201,6 +212,7 @@ namespace Game.Tests
             lou.Click(Towers + "m_objColse");
             lou.WaitFor(screen => !screen.Contains(Towers), "the window closed");
             m_players.Server.Open("unionwar");
+            AnswerAfterTheEnd(kay);
 
             Assert.Contains(Row + "m_uiLeftUnionName  \"Wolves\"\n", schedule);
         }
@@ -211,11 +223,12 @@ namespace Game.Tests
             const string Relations = Players.Ui + "ui_union_relationshipwindow(Clone)/";
             const string Row = Relations + "m_uiListControl/unionrelationship_listmodel(Clone)/";
             const string Detail = Players.Ui + "ui_union_relationdetailwindow(Clone)/";
-            UnionFundsTests.Chairman(m_players, "kay", "Falcons");
+            PlayerRun kay = UnionFundsTests.Chairman(m_players, "kay", "Falcons");
             PlayerRun lou = UnionFundsTests.Chairman(m_players, "lou", "Wolves");
             OpenRound("lou");
             // The round's end: the battle, a draw, is in both unions' records.
             m_players.Server.Open("unionwar");
+            AnswerAfterTheEnd(kay);
             // The war window's records list it (1364 -> 1365).
             Players.OpenFunction(lou, 79000327, War + "m_uiOpenTime  \"This round's battle ended in a draw.\"\n");
             lou.Click(War + "m_objVsRecord");
