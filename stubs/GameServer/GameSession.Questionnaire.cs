@@ -1,7 +1,7 @@
 // Stand-in of the game's servers: the questionnaire (type 2), its questions the rows of the question table of
 // question_type1 2, answered one by one; its reward is gameconfig's operations_question_baserewards of the day, once for
-// each question answered rightly (an answer is right when every option chosen is one of the row's answers). The quiz's
-// handlers of the questions (670) and answers (668) hand the questionnaire's type on to it.
+// each question answered rightly, and its operations_question_linkrewards, which the result lists (an answer is right
+// when every option chosen is one of the row's answers). The quiz's handlers of the questions (670) and answers (668) hand the questionnaire's type on to it.
 using System.Collections.Generic;
 using message;
 
@@ -57,7 +57,7 @@ namespace GameServer
             }
         }
 
-        /// <summary>The reward, once, when every question is answered.</summary>
+        /// <summary>The reward, once, when every question is answered: the right answers' and the result's.</summary>
         void OnQuestionnaireReward(CEnterQRewardMsg1144 msg)
         {
             var ret = new SEnterQRewardMsg1145();
@@ -69,6 +69,10 @@ namespace GameServer
                 foreach (int[] reward in Tables.Costs(day))
                 {
                     GiveItem(reward[0], reward[1] * Role.QuestionsRight);
+                }
+                foreach (int[] reward in Tables.Costs(Tables.Rows("gameconfig")[0]["operations_question_linkrewards"]))
+                {
+                    GiveItem(reward[0], reward[1]);
                 }
             }
             Send(1145, ret);

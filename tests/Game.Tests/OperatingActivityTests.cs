@@ -65,18 +65,17 @@ namespace Game.Tests
             quinn.Click(Option + "/mToggle");
             quinn.Click(Option + "#3/mToggle");
             quinn.Click(Question + "/mNextQues");
-            // The join button takes the reward once the server's state says it waits (1143, after the last answer), which
-            // the result shows no sign of: it is pressed until the code closes the function, as it does with the reward taken.
-            const string Join = Window + "/mTrsQun/questionnaire_resultmodel(Clone)/mJoin";
+            // Once the server's state says the reward waits (1143, after the last answer), the result lists it and its join
+            // button takes it; it is pressed until the code closes the function, as it does with the reward taken.
+            const string Result = Window + "/mTrsQun/questionnaire_resultmodel(Clone)";
+            string result = quinn.WaitFor(Result + "/mBtnLabel  \"Take reward\"\n");
             bool menu = false;
-            string joinStage = null;
             quinn.WaitFor(screen =>
             {
                 bool closed = screen.Contains(Players.Menu + "/Func79000030/") && !screen.Contains(Players.Menu + "/Func79000106/");
-                if (!closed && screen.Contains(Join + "\n"))
+                if (!closed && screen.Contains(Result + "/mJoin\n"))
                 {
-                    joinStage = screen;
-                    quinn.Click(Join);
+                    quinn.Click(Result + "/mJoin");
                 }
                 // The function that opened closed the menu: it is opened again, once (it opens frames later), to show the
                 // function's row gone.
@@ -89,11 +88,13 @@ namespace Game.Tests
             }, "the questionnaire's function closed");
 
             Assert.Contains(Question + "/mType  \"Single choice\"\n", first);
-            Assert.DoesNotContain(Question, joinStage);
+            Assert.DoesNotContain(Question, result);
+            Assert.Contains(Result + "/mRewardsRoot/commonitem_smallitemmodel(Clone)/m_LabelName  \"Healing Potion\"\n", result);
             Assert.Contains(Option + "/mAnswer  \"From an advert\"\n", first);
             RoleState role = m_players.Role("quinn");
             Assert.Equal(1, role.QuestionsRight);
-            Assert.Equal(1, role.Count(Potion));
+            // One for the right answer, three the result listed.
+            Assert.Equal(4, role.Count(Potion));
         }
 
         [Fact]

@@ -34,10 +34,10 @@ namespace RENLABEX.Ui
             WaitJoin = 1,     //等参加
             WaitRecvRewards= 2, //等领奖
             RecvEnd = 3,      //领完奖
-            Unknown = 4,
-            JoinQun = 5,
-            JoinQunSuccess = 6,
-            Finish = 7,
+            Unknown = UnOpen,
+            JoinQun = WaitJoin,
+            JoinQunSuccess = WaitRecvRewards,
+            Finish = RecvEnd,
         }
         public AnswerServerData(E_AnswerType type)
         {
