@@ -43,9 +43,9 @@ namespace RENLABEX.Game
         Can = CanGet,
         Cannot = CannotGet,
         Already = Got,
-        UnGet = 7,
-        IsCanGet = 8,
-        IsGet = 9,
+        UnGet = CannotGet,
+        IsCanGet = CanGet,
+        IsGet = Got,
     }
     /// <summary>
     /// 联盟战奖励类型
