@@ -444,6 +444,8 @@ namespace Game.Tests
             nau.Click(High + "ui_rewarded_popupwindow(Clone)/m_objClickClose");
             nau.Click(Combine + "/m_objCloseButton");
             nau.Click(Details + "/m_iInlayPanel/m_objBtnBack");
+            // The inlay's way back is to the check panel, whose arrows to the other treasures show again.
+            nau.WaitFor(Details + "/m_iCheckPanel/m_objBtnNextTreasure\n");
             nau.Click(Details + "/m_iCheckPanel/m_objBtnChart");
             nau.Click(Hole);
             nau.Click(HoleInfo + "/m_objUnlockBtn");

@@ -231,6 +231,8 @@ namespace Game.Tests
             PlayerRun sam = m_players.InWorld("sam");
 
             string skills = Players.OpenFunction(sam, 79000040, Skills + "/m_uiLabelName  \"Tomb Breaker\"\n");
+            // The skill set in use, the role's first (2734), by the name its view reads it with.
+            sam.WaitFor(Skills + "/m_labSkillPlan  \"Skill set in use: Plan one\"\n");
             sam.Click(Skills + "/m_objUpgrade");
             string upgraded = sam.WaitFor(screen => screen.Contains(Level + "\"Level 2\"\n") && screen.Contains(Silver + "  \"4500\"\n"), "level 2 for 500 silver");
             sam.Click(Skills + "/m_objUpgrade");

@@ -1697,7 +1697,7 @@ namespace RENLABEX.Game
         NationalTreasureUIStage_Train = E_NationalTreasureTrain,
         NationalTreasureUIStage_Inlay = E_NationalTreasureInlay,
         NationalTreasureUIStage_Chart = E_NationalTreasureChart,
-        National_Treasure_UIStage_Comprehensive = 14,
+        National_Treasure_UIStage_Comprehensive = E_NationalTreasureCheck,
     }
 
     /// <summary>

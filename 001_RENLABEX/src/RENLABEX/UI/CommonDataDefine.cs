@@ -365,11 +365,11 @@ namespace RENLABEX.Ui
         None = E_CheckPlan_None,
         One = E_CheckPlan_One,
         Two = E_CheckPlan_Two,
-        E_OriginalityPlan = 6,
-        E_ProgramA = 7,
-        SkillPlanNull = 8,
-        SkillPlanOne = 9,
-        SkillPlanTwo = 10,
+        E_OriginalityPlan = E_CheckPlan_One,
+        E_ProgramA = E_CheckPlan_Two,
+        SkillPlanNull = E_CheckPlan_None,
+        SkillPlanOne = E_CheckPlan_One,
+        SkillPlanTwo = E_CheckPlan_Two,
     }
     public enum E_CommonTipsType
     {
