@@ -41,8 +41,8 @@ namespace GameServer
                 var boss = new RoleBossInfo();
                 boss.bossId = Tables.Int(row, "boss_id");
                 boss.layer = ++layer;
-                // ESoloBossMonsterStatus: Waitting (4) to be fought, Die (5) once killed.
-                boss.type = Role.SoloBossesKilled.Contains(boss.bossId) ? 5 : 4;
+                // ESoloBossMonsterStatus: Alive (1) to be fought, Kill (3) once killed.
+                boss.type = Role.SoloBossesKilled.Contains(boss.bossId) ? 3 : 1;
                 boss.hp = Role.SoloBossesKilled.Contains(boss.bossId) ? 0 : 1;
                 ret.roleBossInfos.Add(boss);
             }

@@ -24,7 +24,8 @@ namespace RENLABEX.Game
         /// 已击杀.
         /// </summary>
         Kill = 3,
-        Waitting = 4,
-        Die = 5,
+        // The boss views' names: alive (unsealed, to be challenged) and killed.
+        Waitting = Alive,
+        Die = Kill,
     }
 }
