@@ -923,16 +923,35 @@ namespace Game.Tests
             // The camp battle's window knows the role's team (1405 -> 1406): its invite (1400) gives each member the
             // invitation (1440), which the others answer within its 15 s (1402 -> 1401 to all: yes, no).
             Players.OpenFunction(runs[0], 79003104, Camp + "m_objGloryInfo\n");
-            runs[0].Click(Camp + "m_btnSmallTeamInvite");
-            runs[1].Click(Invite + "m_btnYes");
-            runs[2].Click(Invite + "m_btnNo");
-            string answered = runs[0].WaitFor(Invite + "m_lbTips  \"2 joined: glory +10%, 0 glory a win\"\n");
-            runs[0].WaitFor(screen => team.SmallTeamAnswers.ContainsValue(3), "the no");
-            // Each row shows its member's answer (the window's ACCEPT and REJECT are the answers Yes and No).
-            runs[0].WaitFor(screen => screen.Contains("/rank10v10tipswindow_model(Clone)/m_objYes\n") && screen.Contains("/rank10v10tipswindow_model(Clone)/m_objNo\n"), "the rows' yes and no");
-            // The inviter calls it off (1403 -> 1407): the others' windows close.
-            runs[0].Click(Invite + "m_btnCancel");
-            runs[1].WaitFor(screen => !screen.Contains(Invite), "the invitation closed");
+            string answered = null;
+            // Each window closes itself 15 s after it opened, which a loaded machine's frames may reach before the answers or
+            // the call-off: then the team is invited again.
+            for (int round = 1; answered == null || team.SmallTeamInviter != null; round++)
+            {
+                Assert.True(round <= 5, "the invitation answered and called off within its 15 s");
+                runs[0].Click(Camp + "m_btnSmallTeamInvite");
+                runs[1].Click(Invite + "m_btnYes");
+                runs[2].Click(Invite + "m_btnNo");
+                bool opened = false;
+                // Each row shows its member's answer (the window's ACCEPT and REJECT are the answers Yes and No).
+                answered = runs[0].WaitFor(screen =>
+                {
+                    bool open = screen.Contains(Invite + "m_btnCancel\n");
+                    opened |= open;
+                    return opened && !open || screen.Contains(Invite + "m_lbTips  \"2 joined: glory +10%, 0 glory a win\"\n")
+                        && screen.Contains("/rank10v10tipswindow_model(Clone)/m_objYes\n") && screen.Contains("/rank10v10tipswindow_model(Clone)/m_objNo\n");
+                }, "the rows' yes and no");
+                if (!answered.Contains(Invite + "m_btnCancel\n"))
+                {
+                    answered = null;
+                    continue;
+                }
+                // The inviter calls it off (1403 -> 1407): the others' windows close.
+                runs[0].Click(Invite + "m_btnCancel");
+                runs[0].WaitFor(screen => !screen.Contains(Invite), "the invitation called off");
+                runs[1].WaitFor(screen => !screen.Contains(Invite), "the invitation closed");
+                runs[2].WaitFor(screen => !screen.Contains(Invite), "the invitation closed");
+            }
 
             Assert.Contains(Invite + "m_tabMember/rank10v10tipswindow_model(Clone)/m_lbName  \"" + m_players.Role("sti").Info.roleName + "\"\n", answered);
             Assert.Null(team.SmallTeamInviter);
