@@ -43,6 +43,8 @@ namespace Player
             { "ui_Union_SettledMemberWindow", "UiUnionEnterPeopleManageDesigner" },
             // The dragon vein battle's rules (UiDragonVeinRuleWndLogic's window) take the view named apart.
             { "ui_Union_TerritoryRuleWindow", "UiDragonVeinRuleDesigner" },
+            // The dragon vein battle's leader's window (UiDragonVeinProgressLogic's) takes the view named apart.
+            { "ui_DragonVein_CourseWindow", "UiDragonVeinBattleProgressDesigner" },
             // The ladder ranking's rows, which its window loads by a path it keeps and takes as their base
             // UiLadderRankingModelParent.
             { "FriendsRankingWindow_FriendsRankingModel", "UiLadderFriendsRankingModelPanle" },

@@ -1,7 +1,10 @@
-// Stand-in of the game's servers: the dragon vein war's battle. In the battle stage a member signed up for the territory
-// that its union attacks enters its battle (1291): it goes to the world of the territory's battle (dragonwar_territory's
-// battle_id, dragonwar's world_id), where it finds the battle (302): the territory's holder defends it (none here), its
-// union attacks, and the battle ends with the stage.
+// Stand-in of the game's servers: the dragon vein war's battle. As the battle stage begins, each member signed up for the
+// territory that its union attacks is told (1759), and enters its battle (1291): it goes to the world of the territory's
+// battle (dragonwar_territory's battle_id, dragonwar's world_id), where it finds the battle (302, in its stage 498): the
+// territory's holder defends it (none here), its union attacks, and the battle ends with the stage. Its leader (the union's
+// chairman) calls the union's members in the battle to gather (1228 -> 1229 with the call's cool down, dragonwar's
+// comeon_cd; 478 to each of them; within the cool down the call is refused with what is left of it), and a member that
+// answers its call (479) goes to the caller's place (47).
 using System;
 using System.Collections.Generic;
 using message;
@@ -12,6 +15,34 @@ namespace GameServer
     {
         /// <summary>E_DragonVeinActivityStage's battle.</summary>
         const int DragonVeinBattleStage = 4;
+
+        /// <summary>The war's stage as the server's clock sees it: as the battle stage begins, each member played now that is signed
+        /// up for a territory its union attacks is told (1759), whose box enters the battle.</summary>
+        public static void DragonVeinStageTurns(StandInServer server)
+        {
+            DateTime end;
+            int stage = DragonVeinStage(server, out end);
+            var begun = new Dictionary<RoleState, int>();
+            lock (server.SocialLock)
+            {
+                if (stage == server.DragonVeinStageSeen)
+                {
+                    return;
+                }
+                server.DragonVeinStageSeen = stage;
+                foreach (KeyValuePair<RoleState, int[]> sign in server.DragonVeinSigns)
+                {
+                    if (stage == DragonVeinBattleStage && sign.Key.Session != null && sign.Key.Session.DragonVeinAttacker(sign.Value[0]) == sign.Key.Union)
+                    {
+                        begun[sign.Key] = sign.Value[0];
+                    }
+                }
+            }
+            foreach (KeyValuePair<RoleState, int> member in begun)
+            {
+                member.Key.Session.Send(1759, new SSendDragonUnionBattleBeginMsg1759 { captureId = member.Value });
+            }
+        }
 
         void OnEnterDragonBattle(CEnterDragonBattleMsg1291 msg)
         {
@@ -54,11 +85,73 @@ namespace GameServer
             // No union holds the territory: no one defends it.
             enter.defendCamp = 0;
             enter.endTime = Math.Max(0, (int)(end - DateTime.Now).TotalSeconds);
-            enter.isLeader = Role.Union.Members[0] == Role;
+            enter.isLeader = DragonVeinBattleLeader();
+            enter.gatherLastCd = Math.Max(0, (int)(Role.DragonVeinCallEnd - DateTime.Now).TotalMilliseconds);
             enter.ownerUnionId = Role.Union.Id;
             enter.ownerUnionName = Role.Union.Name;
             enter.enemyUnionName = "";
             Send(302, enter);
+            Send(498, new SDragonBattleStageUpdateMsg498 { stageIndex = DragonVeinFighting, stageLastTime = (int)new DateTimeOffset(end).ToUnixTimeSeconds() });
+        }
+
+        /// <summary>E_DragonVeinBattleStage's Battle: the battle's stage from its start to its end.</summary>
+        const int DragonVeinFighting = 5;
+
+        /// <summary>The battle's leader: its union's chairman.</summary>
+        bool DragonVeinBattleLeader()
+        {
+            return Role.Union.Members[0] == Role;
+        }
+
+        /// <summary>Whether the role is in the world of the battle it entered, while the battle stage lasts.</summary>
+        bool InDragonVeinBattle(RoleState role)
+        {
+            DateTime end;
+            return role.DragonVeinBattle != 0 && role.Union != null && role.Session != null && DragonVeinStage(m_server, out end) == DragonVeinBattleStage
+                && role.MapId == DragonVeinBattleWorld(role.DragonVeinBattle);
+        }
+
+        void OnDragonWarLeaderCallGather(CDragonWarLeaderCallGatherMsg1228 msg)
+        {
+            if (!InDragonVeinBattle(Role) || !DragonVeinBattleLeader())
+            {
+                return;
+            }
+            var ret = new SDragonWarLeaderCallResultMsg1229();
+            var called = new List<RoleState>();
+            lock (m_server.SocialLock)
+            {
+                if (DateTime.Now < Role.DragonVeinCallEnd)
+                {
+                    ret.callCd = (int)(Role.DragonVeinCallEnd - DateTime.Now).TotalMilliseconds;
+                }
+                else
+                {
+                    ret.callCd = Tables.Int(Tables.Row("dragonwar", DragonVeinBattleId(Role.DragonVeinBattle)), "comeon_cd");
+                    Role.DragonVeinCallEnd = DateTime.Now.AddMilliseconds(ret.callCd);
+                    called = Role.Union.Members.FindAll(member => member != Role && member.DragonVeinBattle == Role.DragonVeinBattle && InDragonVeinBattle(member));
+                    called.ForEach(member => member.DragonVeinCalledBy = Role.Info.roleId);
+                }
+            }
+            Send(1229, ret);
+            SendToEach(called, 478, new SRoleDragonCallPlayerMsg478 { callRoleId = Role.Info.roleId, callRoleName = Role.Info.roleName });
+        }
+
+        /// <summary>A member answers its last call: it goes to the caller's place, if both are still in their battle.</summary>
+        void OnDragonTranCallRole(CDragonTranCallRoleMsg479 msg)
+        {
+            RoleState caller = m_server.FindRole(msg.callRoleId);
+            if (caller == null || msg.callRoleId != Role.DragonVeinCalledBy || !InDragonVeinBattle(Role) || !InDragonVeinBattle(caller)
+                || caller.DragonVeinBattle != Role.DragonVeinBattle)
+            {
+                return;
+            }
+            Role.DragonVeinCalledBy = 0;
+            Role.X = caller.X;
+            Role.Y = caller.Y;
+            var moved = new BFlushSpritePosMsg47 { spriteId = Role.Info.roleId, pos = new Vector2Msg { x = Role.X, y = Role.Y } };
+            Send(47, moved);
+            SendToOthers(47, moved);
         }
     }
 }

@@ -1,4 +1,5 @@
 // Stand-in of the game's servers: the union a role is in (null for none).
+using System;
 using System.Collections.Generic;
 
 namespace GameServer
@@ -45,6 +46,9 @@ namespace GameServer
         public int DragonVeinStayTime;
         /// <summary>The dragon vein war's territory whose battle the role entered (0: none), while it stays in its battle's world.</summary>
         public int DragonVeinBattle;
+        /// <summary>When the role's last call to gather in its battle cools down, and who called the role last (0: none or answered).</summary>
+        public DateTime DragonVeinCallEnd;
+        public int DragonVeinCalledBy;
         /// <summary>Whether the day's reward of the union's territories waits for the role (the server's day turned since it took it).</summary>
         public bool DragonVeinDailyReward;
         /// <summary>The union war's battles the role entered, and the join rewards (their joins) it took.</summary>

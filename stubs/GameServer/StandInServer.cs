@@ -50,6 +50,10 @@ namespace GameServer
         public bool DragonVeinSettled;
         /// <summary>The members signed up for a territory's battle: the territory and the sign-up's type (1 normal, 2 trusted), under SocialLock.</summary>
         public readonly Dictionary<RoleState, int[]> DragonVeinSigns = new Dictionary<RoleState, int[]>();
+        /// <summary>The dragon vein war's stage when its clock last looked (each half minute, and at the console's line), whose turn
+        /// to the battle tells the members signed up that it began.</summary>
+        public int DragonVeinStageSeen;
+        Timer m_dragonVeinClock;
         /// <summary>The union war's rounds.</summary>
         public readonly UnionWar UnionWar = new UnionWar();
         /// <summary>The draw-card rounds.</summary>
@@ -105,6 +109,7 @@ namespace GameServer
             m_acceptThread = new Thread(AcceptLoop) { IsBackground = true, Name = "GameServer accept" };
             m_acceptThread.Start();
             UnionWar.Start(this);
+            m_dragonVeinClock = new Timer(state => GameSession.DragonVeinStageTurns(this), null, 0, 30000);
         }
 
         void AcceptLoop()
@@ -227,6 +232,7 @@ namespace GameServer
                     }
                     DragonVeinOpenUntil = DateTime.Now < DragonVeinOpenUntil ? DragonVeinOpenUntil - (stageEnd - DateTime.Now)
                         : DateTime.Now + TimeSpan.Parse(dragonWar["end_time"]) - TimeSpan.Parse(dragonWar["open_time"]);
+                    GameSession.DragonVeinStageTurns(this);
                     return true;
                 case "unionwar":
                     Dictionary<string, string> war = Tables.Row("activebase", UnionWar.Activity);

@@ -646,14 +646,70 @@ namespace Game.Tests
             Close(vic, Detail + "m_uiCloseBtn", Detail);
             Close(vic, Map + "m_uiCloseBtn", Map);
 
-            // In the battle the member signed up enters it (1291): the battle's world, where the battle's state shows (302).
+            // As the battle begins the member signed up is told (1759), whose box enters it (1291): the battle's world, where
+            // the battle's state shows (302).
             DragonWarAt(4);
-            Players.OpenFunction(vic, 79000331, Territory + "m_uiBoxCollider\n");
-            vic.Click(Territory + "m_uiBoxCollider");
-            vic.Click(Detail + "m_uiBattleBtn");
-            vic.ClickUntil(Ask + "m_objRightBtn", "ui_dragonprogresswindows(Clone)");
+            EnterDragonVeinBattle(vic);
             vic.WaitFor(screen => m_players.Role("vic").MapId == 3611 && screen.Contains("m_aSceneName  \"Dragon vein battle\"\n")
                 && screen.Contains(Players.Ui + "ui_union_territoryrulewindow(Clone)"), "the battle's world");
+        }
+
+        /// <summary>The box that tells a member signed up that the battle began, and the graphics ask, enter the battle.</summary>
+        static void EnterDragonVeinBattle(PlayerRun player)
+        {
+            const string Ask = Players.Ui + "ui_commontooltipwindow(Clone)/";
+            player.WaitFor(Ask + "m_UILabelMsgContent  \"The dragon vein battle has begun. Enter it?\"\n");
+            player.Click(Ask + "m_objLeftBtn");
+            player.ClickUntil(Ask + "m_objRightBtn", "ui_dragonprogresswindows(Clone)");
+        }
+
+        [Fact]
+        public void TheDragonVeinBattlesLeaderCallsItsMembersToGatherAndOneThatAnswersGoesToItsPlace()
+        {
+            const string Map = Players.Ui + "ui_union_territorymapwindow(Clone)/";
+            const string Territory = Map + "m_uiTerritoryItemObj0/m_ObjRoot/territorymapview_domainmodel(Clone)/";
+            const string Declare = Players.Ui + "ui_union_auctiontipswindow(Clone)/";
+            const string Donate = Players.Ui + "ui_union_donatewindow(Clone)/";
+            const string Detail = Players.Ui + "ui_union_territorytipswindow(Clone)/";
+            const string Ask = "ui_commontooltipwindow(Clone)/";
+            PlayerRun gus = UnionFundsTests.Chairman(m_players, "gus", "Gatherers");
+            PlayerRun mel = UnionRequestsTests.Member(m_players, gus, "Gatherers", "mel");
+            // The union declares war on the territory, attacks it and its members sign up for its battle.
+            DragonWarAt(1);
+            Players.OpenFunction(gus, 79000331, Territory + "m_uiBoxCollider\n");
+            gus.Click(Territory + "m_uiBoxCollider");
+            gus.Click(Declare + "m_uispiritmoneycontributebtn");
+            gus.Click(Donate + "Donate4/m_objClick");
+            gus.WaitFor(screen => m_players.Role("gus").Union.WarFunds >= 300, "the war funds");
+            Close(gus, Donate + "m_objClose", Donate);
+            gus.Type("type " + Declare + "m_uilabelcansackcount 300\n");
+            gus.Click(Declare + "m_uimakesuredeclarewarbtn");
+            gus.Click(Players.Ui + Ask + "m_objRightBtn");
+            gus.WaitFor(Declare + "m_uilabelhadsack  \"Bid: 300\"\n");
+            Close(gus, Declare + "m_uicloseBtn", Declare);
+            Close(gus, Map + "m_uiCloseBtn", Map);
+            DragonWarAt(3);
+            foreach (PlayerRun member in new[] { gus, mel })
+            {
+                Players.OpenFunction(member, 79000331, Territory + "m_uiBoxCollider\n");
+                member.Click(Territory + "m_uiBoxCollider");
+                member.Click(Detail + "m_uiNormalSignUpBtn");
+                member.WaitFor(Detail + "m_uiNormalSignUpBtnLabel  \"Signed up\"\n");
+                Close(member, Detail + "m_uiCloseBtn", Detail);
+                Close(member, Map + "m_uiCloseBtn", Map);
+            }
+            DragonWarAt(4);
+            EnterDragonVeinBattle(gus);
+            EnterDragonVeinBattle(mel);
+            // The leader (the chairman) stands elsewhere; its window's call (1228) asks the other member to gather (478), whose
+            // Go (479) takes it to the leader's place.
+            RoleState leader = m_players.Role("gus");
+            leader.X += 10;
+            gus.Click(Players.Ui + "ui_dragonvein_coursewindow(Clone)/m_uiCallItemPanel/m_objCollider");
+            mel.WaitFor(Ask + "m_UILabelMsgContent  \"" + leader.Info.roleName + " calls you to gather.\"\n");
+            mel.Click(Ask + "m_objRightBtn");
+            mel.WaitFor(screen => m_players.Role("mel").X == leader.X && m_players.Role("mel").Y == leader.Y, "the member at the leader's place");
+            Assert.True(leader.DragonVeinCallEnd > DateTime.Now);
         }
 
         [Fact]

@@ -771,8 +771,8 @@ namespace RENLABEX.Game
         /// 战斗结束-复活-】【结算-【结束.
         /// </summary>
         BattleEnd = 9,
-        APREPAREDONE = 10,
-        Racing_Preparing = 11,
+        APREPAREDONE = Ready,
+        Racing_Preparing = Ready,
         Fighting = 12,
         MatchEndingAnim = 13,
         final = 14,
