@@ -9,7 +9,9 @@
 // each appraisal state their sale filters by (m_uiToggleAndPara: genuine 0, fake 1, not appraised 2; "m_uiToggleAndPara0" …).
 // The amulet equipment window's curved list centres on its content root (m_BezierPointParent), a grid, and bends along
 // the cubic curve of four points (BezierPoint: "BezierPoint0" … "BezierPoint3"). The bag's bulk sale window
-// (ui_Backpack_QuickSellWindow) holds its four quality toggles, white to purple ("E_Quality_White" …).
+// (ui_Backpack_QuickSellWindow) holds its four quality toggles, white to purple ("E_Quality_White" …). The item tips' "more"
+// list (m_MorePopUpList: an equipment's buttons past Equip and Take off) makes its cells of its cell prefab, a panel (the
+// list hands each the tips' logic) with the label that shows its button's name (through its toggled objects).
 using RENLABEX.Ui;
 using UnityEngine;
 
@@ -82,6 +84,14 @@ namespace Player
                     toggles[i] = new UiBagEquipQuickSellDesigner.SettingQualityType { m_uiQuality = Qualities[i], m_aQualityToggle = PrefabContent.NewChild(prefab, Qualities[i].ToString()).AddComponent<UIToggle>() };
                 }
                 PrefabLists.SetField(script, "m_arrQualityToggle", toggles);
+            }
+            if (script is UiItemTipsDesigner)
+            {
+                GameObject cell = PrefabLists.Field<GameObject>(PrefabLists.Field<Component>(script, "m_MorePopUpList"), "m_objCellPrefab");
+                cell.AddComponent<NGUIPanelBase>();
+                GameObject label = PrefabContent.NewChild(cell, "m_uiLabel");
+                label.AddComponent<UILabel>();
+                cell.AddComponent<UIToggledObjects>().activate = new System.Collections.Generic.List<GameObject> { label };
             }
             UiCombineDesigner synthesis = script as UiCombineDesigner;
             if (synthesis != null)

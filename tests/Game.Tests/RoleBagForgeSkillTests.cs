@@ -132,6 +132,25 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void WornSwordsTipsRefineFromTheirMoreListOpensTheRefineWindowOnTheSword()
+        {
+            const string Cell = Tips + "/New Game Object/New Game Object/New Game Object/m_objCellPrefab(Clone)";
+            const string Refine = "UI Root 2dUI High/2dUI High Camera/ui_equipment_refiningwindow(Clone)";
+            PlayerRun rena = m_players.InWorld("rena");
+
+            OpenRoleAndBag(rena);
+            rena.Click(RoleWindow + "/Equip1");
+            rena.WaitFor(Tips + "/m_aUiItemHeadInfo/m_uiLabelName  \"[c][ededed]Iron sword[-][/c]\"\n");
+            // Past Take off, the worn equipment's buttons are in the "more" list: Strengthen, then Refine (EUIForType_Infinery).
+            rena.Click(Tips + "/m_MorePopUpList");
+            rena.WaitFor(Cell + "/m_uiLabel  \"Refine\"\n");
+            rena.Click(Cell + "#2");
+            string refine = rena.WaitFor(Refine + "/equipName  \"Iron sword\"\n");
+
+            Assert.Contains(Refine + "/afterPropItem/progressLabel0  \"12\"\n", refine);
+        }
+
+        [Fact]
         public void JewelTabSetsTheBagsRubyInTheWeaponsFirstHoleAndTheHolesAboveTheRolesLevelStayLocked()
         {
             const string Jewels = Players.Ui + "ui_jewel_systemwindow_new(Clone)";
