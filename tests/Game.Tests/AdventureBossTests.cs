@@ -562,7 +562,8 @@ namespace Game.Tests
             {
                 Players.OpenFunction(member, 79003015, Platform + "/m_uiNoHasListParam\n");
                 member.Type("type " + Platform + "/m_uiFindText " + name + "\n");
-                member.Click(Platform + "/m_btnFindButton");
+                // Found again until the list holds it: the leader's registration may come to the server after the find.
+                member.ClickUntil(Platform + "/m_btnFindButton", Platform + "/m_aListControl/goldteammain_listmodel(Clone)/m_ResponseBtn\n");
                 member.Click(Platform + "/m_aListControl/goldteammain_listmodel(Clone)/m_ResponseBtn");
                 member.WaitFor(screen => !screen.Contains(Platform + "\n"), "the platform closed");
             }

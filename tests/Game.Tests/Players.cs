@@ -86,7 +86,19 @@ namespace Game.Tests
         public static void EnterAsNewRole(PlayerRun run)
         {
             run.Click(CreateWindow + "/Job" + Job);
-            run.WaitFor(screen => HasName(screen, CreateWindow + "/m_aInputName"), "the create-role window's drawn name");
+            // A press lost on loaded cores left the name empty (none came in 15 s): the job is pressed again and the
+            // window's dice asks for a name while it stays empty (a job already picked ignores the press).
+            var asked = Stopwatch.StartNew();
+            run.WaitFor(screen =>
+            {
+                bool drawn = HasName(screen, CreateWindow + "/m_aInputName");
+                if (!drawn && asked.Elapsed.TotalSeconds > 15)
+                {
+                    run.Type("click " + CreateWindow + "/Job" + Job + "\nclick " + CreateWindow + "/RequestRandNameFromSvr\n");
+                    asked.Restart();
+                }
+                return drawn;
+            }, "the create-role window's drawn name");
             run.Click(CreateWindow + "/CreateRole");
             run.WaitFor(screen => HasName(screen, FaceWindow + "/thePlayerName"), "the drawn name");
             run.Click(FaceWindow + "/ClickTheStartGame");
