@@ -651,7 +651,7 @@ public enum E_UIForType
     EquipmentRefining = 100152,
     Publicchat = 100153,
     VipLevelOpen = 100154,
-    UiDoubleExpWindow = 100155,
+    UiDoubleExpWindow = UI_DoubleExp,
     E_UIJewel = 100156,
     ENTRY_MEDAL = 100157,
     golg_coin_Exchange = 100158,

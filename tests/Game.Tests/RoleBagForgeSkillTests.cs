@@ -151,6 +151,17 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void RoleWindowsDoubleExperienceButtonOpensTheDoubleExperienceWindow()
+        {
+            PlayerRun dex = m_players.InWorld("dex");
+
+            OpenRoleAndBag(dex);
+            // E_UIForType.UiDoubleExpWindow: the window of UI_DoubleExp, with the day's most (three cards of 100).
+            dex.Click(Bag + "/m_traRoleParamPoint/roleinfo_roleinfomodel(Clone)/m_BtnDoubleExp");
+            dex.WaitFor("/ui_doubleexpwindow(Clone)/m_DoubleExpValue  \"0/300\"\n");
+        }
+
+        [Fact]
         public void JewelTabSetsTheBagsRubyInTheWeaponsFirstHoleAndTheHolesAboveTheRolesLevelStayLocked()
         {
             const string Jewels = Players.Ui + "ui_jewel_systemwindow_new(Clone)";
