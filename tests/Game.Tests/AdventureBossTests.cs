@@ -799,6 +799,7 @@ namespace Game.Tests
             swa.Click(Init + "/m_uiBtnCreate/uiClickBtn");
             swa.WaitFor(Players.Notice + "  \"Nowhere sells this item.\"\n");
             m_players.Server.SessionOf("swa").Give(50800179, 1);
+            swa.WaitFor(Init + "/m_uiUseItemNum  \"1/1\"\n");
             swa.Click(Init + "/m_uiBtnCreate/uiClickBtn");
             swa.WaitFor(Row + "/m_uiPlayerInfoSwitch/m_uiPlayerName  \"[65B2D6]" + leader.Info.roleName + "\"\n");
             // The leader invites a member (894 -> 901, 928 -> 929, 896), which agrees and comes; the other joins from its own

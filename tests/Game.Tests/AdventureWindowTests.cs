@@ -509,13 +509,11 @@ namespace Game.Tests
             exp.Click(Page + "/findAcupoints0/clickObj");
             exp.Click(Players.Ui + "ui_dianxuewindow_new(Clone)/mapItemTable/dianxuewindow_model_new(Clone)/mapClickObj");
             exp.WaitFor(Players.Notice + "  \"You have no compass for this map.\"\n");
-            exp.Click(Map + "/OnClickClose");
+            // A compass given is in the open map's list at once (the bag's cell added), and leaves it as the exploring starts.
             m_players.Server.SessionOf("exp").GiveItem(50800185, 1);
-            exp.Click(Page + "/findAcupoints0/clickObj");
-            exp.Click(Players.Ui + "ui_dianxuewindow_new(Clone)/mapItemTable/dianxuewindow_model_new(Clone)/mapClickObj");
             exp.WaitFor(Compass + "/m_aNumberLabel  \"1\"\n");
             exp.Click(Compass + "/m_objBtn");
-            string places = exp.WaitFor(Place + "/m_lFindAcupointAreaOrganName  \"the old well\"\n");
+            string places = exp.WaitFor(screen => screen.Contains(Place + "/m_lFindAcupointAreaOrganName  \"the old well\"\n") && screen.Contains(Compass + "/m_uiAdd\n"), "the places, the compass gone");
             exp.Click(Map + "/OnClickFengshuiHelp");
             exp.WaitFor(Place + "/m_lFindAcupointAreaOrganName  \"the willow grove\"\n");
             exp.Click(Place + "#3/m_lFindAcupointAreaOrganBox");

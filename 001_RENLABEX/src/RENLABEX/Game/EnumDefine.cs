@@ -449,17 +449,17 @@ namespace RENLABEX.Game
         /// Clear a cell.
         /// </summary>
         CellDel = 4,// 背包格子清空
-        Empty = 5,
-        Inited = 6,
+        Empty = CellDel,
+        Inited = Init,
         EBUT_UseItem = 7,
         EBUT_NewItem = 8,
         ChangeCount = 9,
         BUT_AddItem = 10,
         Config = 11,
         Delete = 12,
-        Remove = 13,
-        Add = 14,
-        update = 15,
+        Remove = CellDel,
+        Add = CellAdd,
+        update = CellUpdate,
         ItemInChange = 16,
         ItemOutChange = 17,
     }
