@@ -165,9 +165,11 @@ namespace Game.Tests
             string tip = iris.ClickUntil(Details + "/m_btnEnergyDetails", High + "roleinfowindow_rolecurrency_staminatips(Clone)/uiSpriteBackground/m_uiRoleInfoCurrencyTipLabel  \"Energy: each promotion to the next rank spends it.\"\n");
             Assert.Contains(High + "roleinfowindow_rolecurrency_staminatips(Clone)/ui_commonblackbgwindow(Clone)\n", tip);
             iris.WaitFor(screen => !screen.Contains("roleinfowindow_rolecurrency_staminatips"), "the energy's tip closed after its time");
-            // The ranks' overview marks the rank passed (its state Satisfy, the row's Award) as had.
+            // The ranks' overview marks the rank passed (its state Satisfy, the row's Award) as had, and names each rank
+            // (the row's Title, the rank's Name).
             iris.Click(Details + "/m_btnDetails");
-            iris.WaitFor(High + "ui_honortitle_detailwindow(Clone)/m_uiListControl/honortitle_detailwindow_model(Clone)/m_uiHonorHasBeen\n");
+            string ranks = iris.WaitFor(High + "ui_honortitle_detailwindow(Clone)/m_uiListControl/honortitle_detailwindow_model(Clone)/m_uiHonorHasBeen\n");
+            Assert.Contains(High + "ui_honortitle_detailwindow(Clone)/m_uiListControl/honortitle_detailwindow_model(Clone)/m_uiHonorName  \"Knight\"\n", ranks);
         }
 
         [Fact]

@@ -458,10 +458,10 @@ namespace RENLABEX.Data
         ET_CrossBattleBossPanel = 3006,
         ET_CrossBattleCountDownPanel = 3007,
         ET_Common = 3008,
-        ET_Link = 3009,
+        ET_Link = E_MapLink,
         ET_RoamSprite = 3010,
         ET_NavTargetPanel = 3011,
-        ET_WorldMapPanel = 3012,
+        ET_WorldMapPanel = E_WorldMapComp,
         ET_RoamSpriteHigher = 3013,
     }
 

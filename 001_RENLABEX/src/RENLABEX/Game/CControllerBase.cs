@@ -35,7 +35,7 @@ namespace RENLABEX.Game
             FollowSprite,   //设置通过指定sprite移动。
             StopFollow,     //不在通过指定sprite了。 
             UseOrgan,       //传送门使用
-            eClick_NpcFindPath = 19,
+            eClick_NpcFindPath = FindPath,
         }
 
         /// <summary>
