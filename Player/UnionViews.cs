@@ -7,7 +7,8 @@
 // (ui_GuildParty_MainFightWindow) holds how long it shows the result of an answer (its answer effect window). The red
 // packets' window (ui_RedBag_MainWindow) and an opened packet's (ui_RedBag_WorldWindow) lay their lists out a row a
 // line, the first's two tabs one toggle group; the union teaching's teachers (ui_GuildTeach_MemberlistWindow) a row a line.
-// The dragon vein map (ui_Union_TerritoryMapWindow) holds the root of its one territory besides the union's own land.
+// The dragon vein map (ui_Union_TerritoryMapWindow) holds the root of its one territory besides the union's own land. The
+// union war's season rewards (ui_UnionCampArenaAwardWindow) have their two tabs in one toggle group.
 using System.Collections.Generic;
 using RENLABEX.Ui;
 using UnityEngine;
@@ -77,6 +78,11 @@ namespace Player
             {
                 // The union's teachers, a row a line.
                 PrefabLists.Field<RENLABEXListControl>(script, "m_uiListControl").m_nCellHorizonCount = 1;
+            }
+            else if (script is UiUnionWarSeasonRewardDesigner)
+            {
+                // The union war's season rewards: its season and week tabs are one toggle group (its own number: the war's UI type).
+                PrefabLists.Field<List<UIToggle>>(script, "m_uiUnionWarSeasonTab").ForEach(tab => tab.group = (int)E_UIForType.UI_UnionWar);
             }
             else if (script is UiRedBagWorldDesigner)
             {

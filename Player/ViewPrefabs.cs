@@ -300,6 +300,9 @@ namespace Player
             // The ladder's season window: a tab and its panel (ElementViews), the grade rewards.
             { "UiLadderSeasonInfoWindowDesigner.m_uiLadderSeasonTab", 1 },
             { "UiLadderSeasonInfoWindowDesigner.m_uiLadderSeasonAwardPanel", 1 },
+            // The union war's season rewards: its two tabs and their panels (ElementViews), the season's and the week's.
+            { "UiUnionWarSeasonRewardDesigner.m_uiUnionWarSeasonTab", 2 },
+            { "UiUnionWarSeasonRewardDesigner.m_uiUnionWarSeasonAwardPanel", 2 },
         };
 
         /// <summary>A view's public field ("View.field") that its code sets as the window runs (a choice made), which the prefab leaves empty.</summary>
@@ -323,11 +326,14 @@ namespace Player
             { "UiSmashEggsDesigner.m_uiLogLabel", typeof(UILabel) },
         };
 
-        /// <summary>A kept list of a panel base class ("View.field") whose prefab holds panels of a class made from it: that class.</summary>
+        /// <summary>A kept list of a panel base class ("View.field") whose prefab holds panels of a class made from it: that class
+        /// (one a place, where they differ).</summary>
         static readonly Dictionary<string, string> ElementViews = new Dictionary<string, string>
         {
             // The ladder's season window: its one tab's panel is the grade rewards' (the window's code sets up each as its base).
             { "UiLadderSeasonInfoWindowDesigner.m_uiLadderSeasonAwardPanel", "RENLABEX.Ui.UiLadderSeasonPartAwardPanel" },
+            // The union war's season rewards: the season tab's panel (unionwarseason's rank_reward), the week tab's (week_reward).
+            { "UiUnionWarSeasonRewardDesigner.m_uiUnionWarSeasonAwardPanel", "RENLABEX.Ui.UiUnionWarSeasonRewardSeasonPartPanel,RENLABEX.Ui.UiUnionWarSeasonRewardWeekPartPanel" },
         };
 
         /// <summary>A kept widget ("View.field"; "View.*" every other of the view's own) inside another kept object (the field named):
@@ -790,12 +796,14 @@ namespace Player
                         field.SetValue(script, value);
                         Type elementType = field.FieldType.GetGenericArguments()[0];
                         string elementView;
-                        if (ElementViews.TryGetValue(type.Name + "." + field.Name, out elementView))
-                        {
-                            elementType = Scripts.Find(elementView);
-                        }
+                        ElementViews.TryGetValue(type.Name + "." + field.Name, out elementView);
                         for (int i = 0; Counts.TryGetValue(type.Name + "." + field.Name, out count) && i < count; i++)
                         {
+                            if (elementView != null)
+                            {
+                                string[] views = elementView.Split(',');
+                                elementType = Scripts.Find(views[Math.Min(i, views.Length - 1)]);
+                            }
                             // An element of the game's [Serializable] classes keeps its own fields under a child of the list's name and place.
                             object element = IsSerializable(elementType) ? Activator.CreateInstance(elementType) : Widget(owner, script, type, field.Name + i, elementType, depth, newChild);
                             if (IsSerializable(elementType))

@@ -6,7 +6,8 @@
 // another here, so no battle gains points: each ends a draw, kept in both unions' records (1364) and by the members that
 // entered it, whose joins take the join rewards of unionwarconfig's continuity_reward (2422). The unions' ranks list the
 // server's unions with their battles' points (the rank window's best hundred too); another union's info (1366) lists its
-// members.
+// members. A member of a union whose battle settled in the season's week takes the week reward (unionwarseason's
+// week_reward) of its union's place in those ranks, once a week (1383, 1381, 1380).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -25,8 +26,7 @@ namespace GameServer
             ret.battleUnionName = "";
             ret.currState = NoWarRound;
             ret.battleType = NormalBattle;
-            Dictionary<string, string> season = Tables.Rows("unionwarseason").Find(row =>
-                DateTime.Parse(row["season_begin"]) <= DateTime.Today && DateTime.Today < DateTime.Parse(row["season_end"]));
+            Dictionary<string, string> season = WarSeason();
             if (season != null)
             {
                 ret.seasonId = Tables.Int(season, "id");
@@ -63,6 +63,100 @@ namespace GameServer
                 ret.getRoleContinuationBattleRewards.AddRange(Role.UnionWarJoinRewards);
             }
             Send(1376, ret);
+        }
+
+        /// <summary>The season of unionwarseason that today falls in; null for none.</summary>
+        static Dictionary<string, string> WarSeason()
+        {
+            return Tables.Rows("unionwarseason").Find(row =>
+                DateTime.Parse(row["season_begin"]) <= DateTime.Today && DateTime.Today < DateTime.Parse(row["season_end"]));
+        }
+
+        /// <summary>
+        /// The role's week reward (the reward's type 1, E_UnionWarRewardType.WeekReward): the week_reward row ("first,last
+        /// place,items") of its union's place in the ranks; it can take it (1) where a battle of its union settled in this week
+        /// of the season (7 days from its season_begin), has taken it (2) where it took this week's, else not (0). Under
+        /// SocialLock.
+        /// </summary>
+        UnionSeasonRewardInfo WeekReward(out int week, out string[] row)
+        {
+            var info = new UnionSeasonRewardInfo { rewardType = 1 };
+            Dictionary<string, string> season = WarSeason();
+            week = season != null ? (DateTime.Today - DateTime.Parse(season["season_begin"])).Days / 7 : -1;
+            row = null;
+            if (season == null || Role.UnionWarWeekReward == week)
+            {
+                info.rewardIndex = Role.UnionWarWeekRow;
+                info.rewardState = season != null ? 2 : 0;
+                return info;
+            }
+            UnionBattlePointRank place = Role.Union != null ? UnionWarRanks().Find(rank => rank.unionId == Role.Union.Id) : null;
+            string[] rows = season["week_reward"].Split(';');
+            info.rewardIndex = place != null ? Array.FindIndex(rows, r => int.Parse(r.Split(',')[0]) <= place.rank && place.rank <= int.Parse(r.Split(',')[1])) : -1;
+            long begin = new DateTimeOffset(DateTime.Parse(season["season_begin"]).AddDays(week * 7)).ToUnixTimeSeconds();
+            if (info.rewardIndex >= 0 && Role.Union.WarRecords.Exists(record => record.battleTime >= begin))
+            {
+                info.rewardState = 1;
+                row = rows[info.rewardIndex].Split(',');
+            }
+            info.rewardIndex = Math.Max(info.rewardIndex, 0);
+            return info;
+        }
+
+        /// <summary>A role entering the world gets the season and its week reward (1383).</summary>
+        void EnteredUnionWarSeason()
+        {
+            var ret = new SSendUnionWarSeasonInfoMsg1383();
+            Dictionary<string, string> season = WarSeason();
+            ret.seasonId = season != null ? Tables.Int(season, "id") : 0;
+            lock (m_server.SocialLock)
+            {
+                ret.rwardInfo.Add(WeekReward(out _, out _));
+            }
+            Send(1383, ret);
+        }
+
+        /// <summary>The role's week reward as it stands now (1381: at a round's end).</summary>
+        public void SendWeekReward()
+        {
+            var ret = new SUpdateUnionWarSeasonRewardMsg1381();
+            lock (m_server.SocialLock)
+            {
+                ret.rwardInfo = WeekReward(out _, out _);
+            }
+            Send(1381, ret);
+        }
+
+        /// <summary>The week reward's take (1380: its type and row): the row that the role can take, once a week; its items go to
+        /// the bag. The reward's state as it then stands comes back (1381; unchanged for a row not reached or taken).</summary>
+        void OnUnionWarSeasonReward(CUnionWarSeasonRewardMsg1380 msg)
+        {
+            var ret = new SUpdateUnionWarSeasonRewardMsg1381();
+            string[] row;
+            lock (m_server.SocialLock)
+            {
+                int week;
+                ret.rwardInfo = WeekReward(out week, out row);
+                if (row == null || msg.rewardType != ret.rwardInfo.rewardType || msg.rewardIndex != ret.rwardInfo.rewardIndex)
+                {
+                    row = null;
+                }
+                else
+                {
+                    Role.UnionWarWeekReward = week;
+                    Role.UnionWarWeekRow = msg.rewardIndex;
+                    ret.rwardInfo.rewardState = 2;
+                }
+            }
+            if (row != null)
+            {
+                foreach (string item in row[2].Split('|'))
+                {
+                    string[] parts = item.Split(':');
+                    Give(int.Parse(parts[0]), int.Parse(parts[1]));
+                }
+            }
+            Send(1381, ret);
         }
 
         /// <summary>The unions by their war points (their battles' points): the server's unions (under SocialLock).</summary>
@@ -232,6 +326,7 @@ namespace GameServer
         {
             UnionWar war = server.UnionWar;
             var results = new List<KeyValuePair<RoleState, SEndUnionBattleRewardMsg1313>>();
+            List<RoleState> settled;
             lock (server.SocialLock)
             {
                 int time = (int)DateTimeOffset.Now.ToUnixTimeSeconds();
@@ -255,10 +350,13 @@ namespace GameServer
                         }
                     }
                 }
+                settled = server.Online().FindAll(role => war.BattleOf(role.Union) != null);
                 war.Battles.Clear();
                 war.Opened = false;
             }
             results.ForEach(result => result.Key.Session.Send(1313, result.Value));
+            // The settled unions' members in the world: their week reward (1381).
+            settled.ForEach(role => role.Session.SendWeekReward());
         }
 
         /// <summary>The roles of a union (of both for null) that entered the battle, as its ranks list them (under SocialLock).</summary>

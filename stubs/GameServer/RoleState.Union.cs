@@ -50,6 +50,9 @@ namespace GameServer
         /// <summary>The union war's battles the role entered, and the join rewards (their joins) it took.</summary>
         public int UnionWarJoins;
         public readonly List<int> UnionWarJoinRewards = new List<int>();
+        /// <summary>The union war season's week (from its season_begin) whose week reward the role took (-1: none), and its row.</summary>
+        public int UnionWarWeekReward = -1;
+        public int UnionWarWeekRow;
     }
 
     /// <summary>A union: its name and notice, its members (the chairman first) and the roles that applied.</summary>

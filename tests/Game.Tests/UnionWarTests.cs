@@ -158,6 +158,33 @@ namespace Game.Tests
             Assert.Contains(1, m_players.Role("kay").UnionWarJoinRewards);
         }
         [Fact]
+        public void AfterASettledRoundTheChairmanTakesTheWeekRewardOfItsUnionsPlaceOnce()
+        {
+            const string Week = "ui_unioncamparenaawardwindow(Clone)/m_uiUnionWarSeasonAwardPanel1/m_uiTable/camparenaawardwindow_weekmodel(Clone)/";
+            PlayerRun kay = UnionFundsTests.Chairman(m_players, "kay", "Falcons");
+            PlayerRun lou = UnionFundsTests.Chairman(m_players, "lou", "Wolves");
+            int potions = m_players.Role("kay").Count(30100001);
+            // A round settled (a draw) with the union in it: its members can take the week reward of its place (1381).
+            OpenRound("kay");
+            m_players.Server.Open("unionwar");
+            AnswerAfterTheEnd(kay);
+            AnswerAfterTheEnd(lou);
+            // The war window's season rewards, on their week tab: the union's place (the first, Falcons made first) can be
+            // taken, the other row is not reached.
+            Players.OpenFunction(kay, 79000327, War + "m_uiOpenTime  \"This round's battle ended in a draw.\"\n");
+            kay.Click(War + "m_objSeasonAward");
+            kay.Click("ui_unioncamparenaawardwindow(Clone)/m_uiUnionWarSeasonTab1");
+            string rows = kay.WaitFor(Week + "m_uiBtnGet\n");
+            // The take (1380 -> 1381): its Healing Potions into the bag, the row taken.
+            kay.Click(Week + "m_uiBtnGet");
+            string taken = kay.WaitFor(Week + "m_uiAlreadyGet\n");
+            kay.Click(War + "m_objColseCollider");
+
+            Assert.Contains(Week + "m_uiUnGet\n", rows);
+            Assert.DoesNotContain(Week + "m_uiBtnGet\n", taken);
+            Assert.Equal(potions + 2, m_players.Role("kay").Count(30100001));
+        }
+        [Fact]
         public void DeadInTheCrossServerWarsWorldTheRoleComesBackAfterTheDeathWindowsCount()
         {
             const string Towers = Players.Ui + "ui_unionbattlefieldbattlewindow2(Clone)/";
