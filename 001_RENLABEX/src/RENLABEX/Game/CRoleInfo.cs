@@ -49,9 +49,9 @@ namespace RENLABEX.Game
             RGST_EIGHT_DIAGRA = 100,
             HP8 = 101,
             Saint = 102,
-            _collection = 103,
+            _collection = HideTreasure,
             ArenaPlayers = 104,
-            FightValueAll = 105,
+            FightValueAll = Totale,
         }
         public class CLevelUpgradeParamater
         {
