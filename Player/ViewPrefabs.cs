@@ -208,6 +208,8 @@ namespace Player
             { "UiRoleAttrItem.m_arrAttrContent", 2 },
             // The dragon vein map's territories other than the union's own land: one, dragonwar_territory's (UnionViews sets its id).
             { "UiUnionDragonVeinTerritoryMapDesigner.m_uiTerritoryItemObj", 1 },
+            // The dragon vein battle's leader vote: a card a candidate (the server's three, its king and two guards).
+            { "UiDragonVeinSelectLeaderDesigner.m_lDragonVeinSelectLeaderPanelList", 3 },
             // The periodic goals' period buttons: one, for the operator's one period.
             { "UiPeriodicityMainPanel.m_AllBtns", 1 },
             // The treasure map's pieces, a slot for each piece of the map (TreasureMapInfo.LtAllDebrisList): three.

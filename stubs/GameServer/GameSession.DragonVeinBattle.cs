@@ -54,11 +54,12 @@ namespace GameServer
             // No union holds the territory: no one defends it.
             enter.defendCamp = 0;
             enter.endTime = Math.Max(0, (int)(end - DateTime.Now).TotalSeconds);
-            enter.isLeader = Role.Union.Members[0] == Role;
+            enter.isLeader = DragonVeinLeader(Role.DragonVeinBattle) == Role;
             enter.ownerUnionId = Role.Union.Id;
             enter.ownerUnionName = Role.Union.Name;
             enter.enemyUnionName = "";
             Send(302, enter);
+            FindDragonVeinVote();
         }
     }
 }

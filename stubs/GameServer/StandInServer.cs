@@ -50,6 +50,8 @@ namespace GameServer
         public bool DragonVeinSettled;
         /// <summary>The members signed up for a territory's battle: the territory and the sign-up's type (1 normal, 2 trusted), under SocialLock.</summary>
         public readonly Dictionary<RoleState, int[]> DragonVeinSigns = new Dictionary<RoleState, int[]>();
+        /// <summary>The leader votes of the territories' battles, by territory, under SocialLock; a war the console opens starts without them.</summary>
+        public readonly Dictionary<int, GameSession.DragonVeinVote> DragonVeinVotes = new Dictionary<int, GameSession.DragonVeinVote>();
         /// <summary>The union war's rounds.</summary>
         public readonly UnionWar UnionWar = new UnionWar();
         /// <summary>The draw-card rounds.</summary>
@@ -223,6 +225,7 @@ namespace GameServer
                             DragonVeinRecords.Clear();
                             DragonVeinSettled = false;
                             DragonVeinSigns.Clear();
+                            DragonVeinVotes.Clear();
                         }
                     }
                     DragonVeinOpenUntil = DateTime.Now < DragonVeinOpenUntil ? DragonVeinOpenUntil - (stageEnd - DateTime.Now)

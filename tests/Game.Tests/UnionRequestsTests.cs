@@ -20,7 +20,7 @@ namespace Game.Tests
 
         /// <summary>The user's role in the world, a member of the chairman's union: it applies from the union list and the
         /// chairman takes it in from its member window's applications (on the first call).</summary>
-        static PlayerRun Member(Players players, PlayerRun chairman, string union, string user)
+        public static PlayerRun Member(Players players, PlayerRun chairman, string union, string user)
         {
             const string Members = Players.Ui + "ui_union_memberwindow(Clone)/";
             const string Applies = Players.Ui + "ui_union_disposeapplywindow(Clone)/";

@@ -657,6 +657,54 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheBattlesMembersVoteOnceEachForItsLeaderWhoIsTheCandidateWithTheMostVotes()
+        {
+            const string Map = Players.Ui + "ui_union_territorymapwindow(Clone)/";
+            const string Territory = Map + "m_uiTerritoryItemObj0/m_ObjRoot/territorymapview_domainmodel(Clone)/";
+            const string Ask = Players.Ui + "ui_commontooltipwindow(Clone)/";
+            const string Vote = "ui_dragonvein_selectleader(Clone)/m_lDragonVeinSelectLeaderPanelList";
+            PlayerRun kay = UnionFundsTests.Chairman(m_players, "kay", "Electors");
+            PlayerRun mia = UnionRequestsTests.Member(m_players, kay, "Electors", "mia");
+            RoleState miaRole = m_players.Role("mia");
+            // The union won the territory's auction and both members signed up for its battle (the declaration test's lines).
+            DragonWarAt(1);
+            lock (m_players.Server.SocialLock)
+            {
+                m_players.Server.DragonVeinBids[10001] = new Dictionary<UnionState, int> { { miaRole.Union, 300 } };
+            }
+            DragonWarAt(3);
+            lock (m_players.Server.SocialLock)
+            {
+                m_players.Server.DragonVeinSigns[m_players.Role("kay")] = new[] { 10001, 1 };
+                m_players.Server.DragonVeinSigns[miaRole] = new[] { 10001, 1 };
+            }
+            DragonWarAt(4);
+            // Each enters the battle, where the vote's window lists its candidates, the members signed up.
+            string card = null;
+            foreach (PlayerRun player in new[] { kay, mia })
+            {
+                Players.OpenFunction(player, 79000331, Territory + "m_uiBoxCollider\n");
+                player.Click(Territory + "m_uiBoxCollider");
+                player.Click(Players.Ui + "ui_union_territorytipswindow(Clone)/m_uiBattleBtn");
+                string screen = player.ClickUntil(Ask + "m_objRightBtn", "/m_aPlayerName  \"" + miaRole.Info.roleName + "\"\n");
+                card = Vote + (screen.Contains(Vote + "0/m_aPlayerName  \"" + miaRole.Info.roleName + "\"\n") ? "0/" : "1/");
+            }
+            // The chairman votes for the member, whose card counts it; a second vote is greyed.
+            kay.Click(card + "m_aCastVoteBtn");
+            kay.Click(Ask + "m_objRightBtn");
+            kay.WaitFor(screen => screen.Contains(card + "m_aVoteCount  \"1\"\n") && screen.Contains(card + "m_aCastVoteFinishedBtn\n"), "the vote counted");
+            Assert.Null(m_players.Server.DragonVeinVotes[10001].Leader);
+            // The last member signed up votes: the candidate with the most votes leads the battle.
+            mia.Click(card + "m_aCastVoteBtn");
+            mia.Click(Ask + "m_objRightBtn");
+            foreach (PlayerRun player in new[] { kay, mia })
+            {
+                player.WaitFor(card + "m_aDragonKingSpecialEffectObj\n");
+            }
+            Assert.Equal(miaRole, m_players.Server.DragonVeinVotes[10001].Leader);
+        }
+
+        [Fact]
         public void AnEscortTeamsCartGoesFromTheEscortMasterToTheDeliveryPointWhereItsMemberTakesTheReward()
         {
             const string Team = Players.Ui + "ui_union_escortteamwindow(Clone)/";

@@ -1,0 +1,130 @@
+// Stand-in of the game's servers: the dragon vein battle's leader vote. The battle's first member in it begins the vote:
+// its candidates are the three members signed up for the battle with the most battle power (the vote window's king and
+// guards). A member in the battle finds the vote's stage (498: the vote, then ready once a leader is chosen) and the vote
+// (484: the candidates, its own vote, the leader chosen). It votes once (485; a second vote, a role not on the list or a
+// member not in the battle changes nothing) and its window asks for the counts (487 -> 488). Once every member signed up
+// has voted, the candidate with the most votes (the first of them on a tie) leads the battle: the members in it are told
+// (498 ready, 486), and one entering later finds it in 484 (and 302).
+using System.Collections.Generic;
+using System.Linq;
+using message;
+
+namespace GameServer
+{
+    public partial class GameSession
+    {
+        /// <summary>E_DragonVeinBattleStage's leader vote and the stage after it.</summary>
+        const int DragonVeinSelectLeader = 2;
+        const int DragonVeinReady = 3;
+
+        /// <summary>A battle's leader vote: its candidates, each member's vote (the candidate voted for), and the leader
+        /// chosen (null until then).</summary>
+        public class DragonVeinVote
+        {
+            public readonly List<RoleState> Candidates = new List<RoleState>();
+            public readonly Dictionary<RoleState, RoleState> Votes = new Dictionary<RoleState, RoleState>();
+            public RoleState Leader;
+        }
+
+        /// <summary>The vote of the territory's battle, which its first member in it begins (under SocialLock).</summary>
+        DragonVeinVote DragonVeinVoteOf(int captureId)
+        {
+            DragonVeinVote vote;
+            if (!m_server.DragonVeinVotes.TryGetValue(captureId, out vote))
+            {
+                vote = new DragonVeinVote();
+                vote.Candidates.AddRange(DragonVeinSigned(captureId).OrderByDescending(member => member.Info.battlePower).Take(3));
+                m_server.DragonVeinVotes[captureId] = vote;
+            }
+            return vote;
+        }
+
+        /// <summary>The battle's leader chosen by its vote (null until then).</summary>
+        RoleState DragonVeinLeader(int captureId)
+        {
+            lock (m_server.SocialLock)
+            {
+                return DragonVeinVoteOf(captureId).Leader;
+            }
+        }
+
+        /// <summary>Whether the role is in the battle of the territory now: it entered it and stays in its world while the
+        /// battle stage lasts.</summary>
+        bool InDragonVeinBattleNow(RoleState role, int captureId)
+        {
+            System.DateTime end;
+            return role.DragonVeinBattle == captureId && role.Session != null && role.MapId == DragonVeinBattleWorld(captureId)
+                && DragonVeinStage(m_server, out end) == DragonVeinBattleStage;
+        }
+
+        /// <summary>The role entering the battle finds the vote's stage and the vote.</summary>
+        void FindDragonVeinVote()
+        {
+            var begin = new BBeginSelectLeaderMsg484();
+            lock (m_server.SocialLock)
+            {
+                DragonVeinVote vote = DragonVeinVoteOf(Role.DragonVeinBattle);
+                foreach (RoleState candidate in vote.Candidates)
+                {
+                    begin.selectInfo.Add(new DragonRoleInfo { roleId = candidate.Info.roleId, name = candidate.Info.roleName, career = candidate.Info.careerId,
+                        camp = candidate.Info.camp, unionName = Role.Union.Name, compower = candidate.Info.battlePower, sex = candidate.Info.sex,
+                        avatar = candidate.Info.avatar ?? new Avatar(), unionId = Role.Union.Id, beSelectNum = vote.Votes.Values.Count(voted => voted == candidate) });
+                }
+                RoleState mine;
+                begin.selectRoleId = vote.Votes.TryGetValue(Role, out mine) ? mine.Info.roleId : 0;
+                begin.leaderId = vote.Leader != null ? vote.Leader.Info.roleId : 0;
+            }
+            Send(498, new SDragonBattleStageUpdateMsg498 { stageIndex = begin.leaderId == 0 ? DragonVeinSelectLeader : DragonVeinReady });
+            Send(484, begin);
+        }
+
+        void OnSelectDragonLeader(CSelectDragonLeaderMsg485 msg)
+        {
+            int captureId = Role.DragonVeinBattle;
+            var chosen = new List<RoleState>();
+            RoleState leader;
+            lock (m_server.SocialLock)
+            {
+                if (Role.Union == null || !InDragonVeinBattleNow(Role, captureId))
+                {
+                    return;
+                }
+                DragonVeinVote vote = DragonVeinVoteOf(captureId);
+                RoleState candidate = vote.Candidates.Find(member => member.Info.roleId == msg.roleId);
+                if (candidate == null || vote.Votes.ContainsKey(Role) || vote.Leader != null)
+                {
+                    return;
+                }
+                vote.Votes[Role] = candidate;
+                if (!DragonVeinSigned(captureId).All(vote.Votes.ContainsKey))
+                {
+                    return;
+                }
+                vote.Leader = leader = vote.Candidates.OrderByDescending(member => vote.Votes.Values.Count(voted => voted == member)).First();
+                chosen = Role.Union.Members.FindAll(member => InDragonVeinBattleNow(member, captureId));
+            }
+            foreach (RoleState member in chosen)
+            {
+                member.Session.Send(498, new SDragonBattleStageUpdateMsg498 { stageIndex = DragonVeinReady });
+                member.Session.Send(486, new BSelectDragonLeaderResult486 { hitRoleId = leader.Info.roleId });
+            }
+        }
+
+        void OnRequestLeaderSelectCount(CRequestLeaderSelectCountMsg487 msg)
+        {
+            var ret = new SDragonLeaderSelectCountMsg488();
+            lock (m_server.SocialLock)
+            {
+                if (Role.Union != null && InDragonVeinBattleNow(Role, Role.DragonVeinBattle))
+                {
+                    DragonVeinVote vote = DragonVeinVoteOf(Role.DragonVeinBattle);
+                    foreach (RoleState candidate in vote.Candidates)
+                    {
+                        ret.countInfo.Add(new LeaderSelectCount { roleId = candidate.Info.roleId, count = vote.Votes.Values.Count(voted => voted == candidate) });
+                    }
+                }
+            }
+            Send(488, ret);
+        }
+    }
+}
