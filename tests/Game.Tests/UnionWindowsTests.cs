@@ -689,8 +689,9 @@ namespace Game.Tests
                 string screen = player.ClickUntil(Ask + "m_objRightBtn", "/m_aPlayerName  \"" + miaRole.Info.roleName + "\"\n");
                 card = Vote + (screen.Contains(Vote + "0/m_aPlayerName  \"" + miaRole.Info.roleName + "\"\n") ? "0/" : "1/");
             }
-            // The chairman votes for the member, whose card counts it; a second vote is greyed.
+            // The chairman votes for the member, whose card counts it.
             kay.Click(card + "m_aCastVoteBtn");
+            kay.WaitFor(Ask + "m_UILabelMsgContent  \"Vote for " + miaRole.Info.roleName + " to lead the battle?\"\n");
             kay.Click(Ask + "m_objRightBtn");
             kay.WaitFor(screen => screen.Contains(card + "m_aVoteCount  \"1\"\n") && screen.Contains(card + "m_aCastVoteFinishedBtn\n"), "the vote counted");
             Assert.Null(m_players.Server.DragonVeinVotes[10001].Leader);
