@@ -1,10 +1,10 @@
 // Stand-in of the game's servers: the dragon vein battle's leader vote. The battle's first member in it begins the vote:
 // its candidates are the three members signed up for the battle with the most battle power (the vote window's king and
-// guards). A member in the battle finds the vote's stage (498: the vote, then ready once a leader is chosen) and the vote
-// (484: the candidates, its own vote, the leader chosen). It votes once (485; a second vote, a role not on the list or a
+// guards). A member entering the battle finds the vote (484: the candidates, its own vote, the leader chosen; while the
+// vote lasts, its stage before it, 498, then the battle's). It votes once (485; a second vote, a role not on the list or a
 // member not in the battle changes nothing) and its window asks for the counts (487 -> 488). Once every member signed up
 // has voted, the candidate with the most votes (the first of them on a tie) leads the battle: the members in it are told
-// (498 ready, 486), and one entering later finds it in 484 (and 302).
+// (486), and one entering later finds it in 484 (and 302).
 using System.Collections.Generic;
 using System.Linq;
 using message;
@@ -13,9 +13,8 @@ namespace GameServer
 {
     public partial class GameSession
     {
-        /// <summary>E_DragonVeinBattleStage's leader vote and the stage after it.</summary>
+        /// <summary>E_DragonVeinBattleStage's leader vote.</summary>
         const int DragonVeinSelectLeader = 2;
-        const int DragonVeinReady = 3;
 
         /// <summary>A battle's leader vote: its candidates, each member's vote (the candidate voted for), and the leader
         /// chosen (null until then).</summary>
@@ -48,15 +47,6 @@ namespace GameServer
             }
         }
 
-        /// <summary>Whether the role is in the battle of the territory now: it entered it and stays in its world while the
-        /// battle stage lasts.</summary>
-        bool InDragonVeinBattleNow(RoleState role, int captureId)
-        {
-            System.DateTime end;
-            return role.DragonVeinBattle == captureId && role.Session != null && role.MapId == DragonVeinBattleWorld(captureId)
-                && DragonVeinStage(m_server, out end) == DragonVeinBattleStage;
-        }
-
         /// <summary>The role entering the battle finds the vote's stage and the vote.</summary>
         void FindDragonVeinVote()
         {
@@ -74,7 +64,10 @@ namespace GameServer
                 begin.selectRoleId = vote.Votes.TryGetValue(Role, out mine) ? mine.Info.roleId : 0;
                 begin.leaderId = vote.Leader != null ? vote.Leader.Info.roleId : 0;
             }
-            Send(498, new SDragonBattleStageUpdateMsg498 { stageIndex = begin.leaderId == 0 ? DragonVeinSelectLeader : DragonVeinReady });
+            if (begin.leaderId == 0)
+            {
+                Send(498, new SDragonBattleStageUpdateMsg498 { stageIndex = DragonVeinSelectLeader });
+            }
             Send(484, begin);
         }
 
@@ -85,7 +78,7 @@ namespace GameServer
             RoleState leader;
             lock (m_server.SocialLock)
             {
-                if (Role.Union == null || !InDragonVeinBattleNow(Role, captureId))
+                if (!InDragonVeinBattle(Role))
                 {
                     return;
                 }
@@ -101,11 +94,10 @@ namespace GameServer
                     return;
                 }
                 vote.Leader = leader = vote.Candidates.OrderByDescending(member => vote.Votes.Values.Count(voted => voted == member)).First();
-                chosen = Role.Union.Members.FindAll(member => InDragonVeinBattleNow(member, captureId));
+                chosen = Role.Union.Members.FindAll(member => member.DragonVeinBattle == captureId && InDragonVeinBattle(member));
             }
             foreach (RoleState member in chosen)
             {
-                member.Session.Send(498, new SDragonBattleStageUpdateMsg498 { stageIndex = DragonVeinReady });
                 member.Session.Send(486, new BSelectDragonLeaderResult486 { hitRoleId = leader.Info.roleId });
             }
         }
@@ -115,7 +107,7 @@ namespace GameServer
             var ret = new SDragonLeaderSelectCountMsg488();
             lock (m_server.SocialLock)
             {
-                if (Role.Union != null && InDragonVeinBattleNow(Role, Role.DragonVeinBattle))
+                if (InDragonVeinBattle(Role))
                 {
                     DragonVeinVote vote = DragonVeinVoteOf(Role.DragonVeinBattle);
                     foreach (RoleState candidate in vote.Candidates)

@@ -52,6 +52,10 @@ namespace GameServer
         public readonly Dictionary<RoleState, int[]> DragonVeinSigns = new Dictionary<RoleState, int[]>();
         /// <summary>The leader votes of the territories' battles, by territory, under SocialLock; a war the console opens starts without them.</summary>
         public readonly Dictionary<int, GameSession.DragonVeinVote> DragonVeinVotes = new Dictionary<int, GameSession.DragonVeinVote>();
+        /// <summary>The dragon vein war's stage when its clock last looked (each half minute, and at the console's line), whose turn
+        /// to the battle tells the members signed up that it began.</summary>
+        public int DragonVeinStageSeen;
+        Timer m_dragonVeinClock;
         /// <summary>The union war's rounds.</summary>
         public readonly UnionWar UnionWar = new UnionWar();
         /// <summary>The draw-card rounds.</summary>
@@ -107,6 +111,7 @@ namespace GameServer
             m_acceptThread = new Thread(AcceptLoop) { IsBackground = true, Name = "GameServer accept" };
             m_acceptThread.Start();
             UnionWar.Start(this);
+            m_dragonVeinClock = new Timer(state => GameSession.DragonVeinStageTurns(this), null, 0, 30000);
         }
 
         void AcceptLoop()
@@ -230,6 +235,7 @@ namespace GameServer
                     }
                     DragonVeinOpenUntil = DateTime.Now < DragonVeinOpenUntil ? DragonVeinOpenUntil - (stageEnd - DateTime.Now)
                         : DateTime.Now + TimeSpan.Parse(dragonWar["end_time"]) - TimeSpan.Parse(dragonWar["open_time"]);
+                    GameSession.DragonVeinStageTurns(this);
                     return true;
                 case "unionwar":
                     Dictionary<string, string> war = Tables.Row("activebase", UnionWar.Activity);
