@@ -80,8 +80,6 @@ namespace GameServer
                 Role.DragonVeinBattle = 0;
                 return;
             }
-            // The vote first: the battle's leader, as 302 names it, stands till the vote chooses one.
-            FindDragonVeinVote();
             var enter = new BEnterDragonMsg302();
             enter.dranonId = DragonVeinBattleId(Role.DragonVeinBattle);
             // No union holds the territory: no one defends it.
@@ -94,6 +92,7 @@ namespace GameServer
             enter.enemyUnionName = "";
             Send(302, enter);
             Send(498, new SDragonBattleStageUpdateMsg498 { stageIndex = DragonVeinFighting, stageLastTime = (int)new DateTimeOffset(end).ToUnixTimeSeconds() });
+            FindDragonVeinVote();
         }
 
         /// <summary>E_DragonVeinBattleStage's Battle: the battle's stage from its start to its end.</summary>

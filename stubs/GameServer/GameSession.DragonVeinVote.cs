@@ -1,7 +1,7 @@
 // Stand-in of the game's servers: the dragon vein battle's leader vote. The battle's first member in it begins the vote:
 // its candidates are the three members signed up for the battle with the most battle power (the vote window's king and
-// guards). A member entering the battle finds the vote (484: the candidates, its own vote, the leader chosen; while the
-// vote lasts, its stage before it, 498, then the battle's). It votes once (485; a second vote, a role not on the list or a
+// guards). A member entering the battle finds the vote (484: the candidates, its own vote, the leader chosen, whom the
+// client takes as the leader over 302's, the chairman till the vote chose one). It votes once (485; a second vote, a role not on the list or a
 // member not in the battle changes nothing) and its window asks for the counts (487 -> 488). Once every member signed up
 // has voted, the candidate with the most votes (the first of them on a tie) leads the battle: the members in it are told
 // (486), and one entering later finds it in 484 (and 302).
@@ -13,9 +13,6 @@ namespace GameServer
 {
     public partial class GameSession
     {
-        /// <summary>E_DragonVeinBattleStage's leader vote.</summary>
-        const int DragonVeinSelectLeader = 2;
-
         /// <summary>A battle's leader vote: its candidates, each member's vote (the candidate voted for), and the leader
         /// chosen (null until then).</summary>
         public class DragonVeinVote
@@ -63,10 +60,6 @@ namespace GameServer
                 RoleState mine;
                 begin.selectRoleId = vote.Votes.TryGetValue(Role, out mine) ? mine.Info.roleId : 0;
                 begin.leaderId = vote.Leader != null ? vote.Leader.Info.roleId : 0;
-            }
-            if (begin.leaderId == 0)
-            {
-                Send(498, new SDragonBattleStageUpdateMsg498 { stageIndex = DragonVeinSelectLeader });
             }
             Send(484, begin);
         }
