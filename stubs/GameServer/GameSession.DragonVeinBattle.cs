@@ -91,12 +91,20 @@ namespace GameServer
             enter.ownerUnionName = Role.Union.Name;
             enter.enemyUnionName = "";
             Send(302, enter);
-            Send(498, new SDragonBattleStageUpdateMsg498 { stageIndex = DragonVeinFighting, stageLastTime = (int)new DateTimeOffset(end).ToUnixTimeSeconds() });
+            Send(498, DragonVeinBattleStageOf(DragonVeinLeader(Role.DragonVeinBattle) != null, end));
             FindDragonVeinVote();
         }
 
-        /// <summary>E_DragonVeinBattleStage's Battle: the battle's stage from its start to its end.</summary>
+        /// <summary>E_DragonVeinBattleStage's SelectLeader, while the battle's leader vote lasts (no time given: it ends with the
+        /// vote), and its Battle, from the leader chosen to the battle's end.</summary>
+        const int DragonVeinSelecting = 2;
         const int DragonVeinFighting = 5;
+
+        static SDragonBattleStageUpdateMsg498 DragonVeinBattleStageOf(bool leaderChosen, DateTime end)
+        {
+            return leaderChosen ? new SDragonBattleStageUpdateMsg498 { stageIndex = DragonVeinFighting, stageLastTime = (int)new DateTimeOffset(end).ToUnixTimeSeconds() }
+                : new SDragonBattleStageUpdateMsg498 { stageIndex = DragonVeinSelecting };
+        }
 
         /// <summary>The battle's leader: the one its vote chose, its union's chairman until then.</summary>
         bool DragonVeinBattleLeader()

@@ -1,10 +1,12 @@
 // Stand-in of the game's servers: the dragon vein battle's leader vote. The battle's first member in it begins the vote:
 // its candidates are the three members signed up for the battle with the most battle power (the vote window's king and
-// guards). A member entering the battle finds the vote (484: the candidates, its own vote, the leader chosen, whom the
-// client takes as the leader over 302's, the chairman till the vote chose one). It votes once (485; a second vote, a role not on the list or a
-// member not in the battle changes nothing) and its window asks for the counts (487 -> 488). Once every member signed up
-// has voted, the candidate with the most votes (the first of them on a tie) leads the battle: the members in it are told
-// (486), and one entering later finds it in 484 (and 302).
+// guards). A member entering the battle finds the vote's stage (498, SelectLeader) and the vote (484: the candidates, its
+// own vote, the leader chosen, whom the client takes as the leader over 302's, the chairman till the vote chose one). It
+// votes once (485; a second vote, a role not on the list or a member not in the battle changes nothing) and its window
+// asks for the counts (487 -> 488). Once every member signed up has voted, the candidate with the most votes (the first
+// of them on a tie) leads the battle: the members in it are told (486) and the battle's stage turns to Battle (498, which
+// opens the leader's window), and one entering later finds both (484, 498).
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using message;
@@ -89,9 +91,12 @@ namespace GameServer
                 vote.Leader = leader = vote.Candidates.OrderByDescending(member => vote.Votes.Values.Count(voted => voted == member)).First();
                 chosen = Role.Union.Members.FindAll(member => member.DragonVeinBattle == captureId && InDragonVeinBattle(member));
             }
+            DateTime end;
+            DragonVeinStage(m_server, out end);
             foreach (RoleState member in chosen)
             {
                 member.Session.Send(486, new BSelectDragonLeaderResult486 { hitRoleId = leader.Info.roleId });
+                member.Session.Send(498, DragonVeinBattleStageOf(true, end));
             }
         }
 

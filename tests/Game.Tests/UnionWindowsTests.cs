@@ -663,6 +663,24 @@ namespace Game.Tests
             player.ClickUntil(Ask + "m_objRightBtn", "ui_dragonprogresswindows(Clone)");
         }
 
+        /// <summary>The card of the candidate on the member's vote window (484), once it lists the candidates.</summary>
+        static string CardOf(PlayerRun member, RoleState candidate)
+        {
+            const string Vote = "ui_dragonvein_selectleader(Clone)/m_lDragonVeinSelectLeaderPanelList";
+            string name = "/m_aPlayerName  \"" + candidate.Info.roleName + "\"\n";
+            string screen = member.WaitFor(shown => shown.Contains(Vote + "0" + name) || shown.Contains(Vote + "1" + name), "the vote's candidates");
+            return Vote + (screen.Contains(Vote + "0" + name) ? "0/" : "1/");
+        }
+
+        /// <summary>The member votes for the candidate (485), its ask answered.</summary>
+        static void VoteFor(PlayerRun member, RoleState candidate)
+        {
+            const string Ask = Players.Ui + "ui_commontooltipwindow(Clone)/";
+            member.Click(CardOf(member, candidate) + "m_aCastVoteBtn");
+            member.WaitFor(Ask + "m_UILabelMsgContent  \"Vote for " + candidate.Info.roleName + " to lead the battle?\"\n");
+            member.Click(Ask + "m_objRightBtn");
+        }
+
         [Fact]
         public void TheDragonVeinBattlesLeaderCallsItsMembersToGatherAndOneThatAnswersGoesToItsPlace()
         {
@@ -699,11 +717,16 @@ namespace Game.Tests
                 Close(member, Map + "m_uiCloseBtn", Map);
             }
             DragonWarAt(4);
-            EnterDragonVeinBattle(gus);
-            EnterDragonVeinBattle(mel);
-            // The leader (the chairman) stands elsewhere; its window's call (1228) asks the other member to gather (478), whose
-            // Go (479) takes it to the leader's place.
+            // Both vote for the chairman, the battle's leader, whose window opens (486, 498).
             RoleState leader = m_players.Role("gus");
+            foreach (PlayerRun member in new[] { gus, mel })
+            {
+                EnterDragonVeinBattle(member);
+                VoteFor(member, leader);
+            }
+            gus.WaitFor(Players.Ui + "ui_dragonvein_coursewindow(Clone)/m_uiCallItemPanel/m_objCollider\n");
+            // The leader stands elsewhere; its window's call (1228) asks the other member to gather (478), whose Go (479) takes
+            // it to the leader's place.
             leader.X += 10;
             gus.Click(Players.Ui + "ui_dragonvein_coursewindow(Clone)/m_uiCallItemPanel/m_objCollider");
             mel.WaitFor(Ask + "m_UILabelMsgContent  \"" + leader.Info.roleName + " calls you to gather.\"\n");
@@ -715,8 +738,6 @@ namespace Game.Tests
         [Fact]
         public void TheBattlesMembersVoteOnceEachForItsLeaderWhoIsTheCandidateWithTheMostVotes()
         {
-            const string Ask = Players.Ui + "ui_commontooltipwindow(Clone)/";
-            const string Vote = "ui_dragonvein_selectleader(Clone)/m_lDragonVeinSelectLeaderPanelList";
             PlayerRun kay = UnionFundsTests.Chairman(m_players, "kay", "Electors");
             PlayerRun mia = UnionRequestsTests.Member(m_players, kay, "Electors", "mia");
             RoleState miaRole = m_players.Role("mia");
@@ -738,23 +759,20 @@ namespace Game.Tests
             foreach (PlayerRun player in new[] { kay, mia })
             {
                 EnterDragonVeinBattle(player);
-                string name = "/m_aPlayerName  \"" + miaRole.Info.roleName + "\"\n";
-                string screen = player.WaitFor(shown => shown.Contains(Vote + "0" + name) || shown.Contains(Vote + "1" + name), "the vote's candidates");
-                card = Vote + (screen.Contains(Vote + "0" + name) ? "0/" : "1/");
+                card = CardOf(player, miaRole);
             }
             // The chairman votes for the member, whose card counts it.
-            kay.Click(card + "m_aCastVoteBtn");
-            kay.WaitFor(Ask + "m_UILabelMsgContent  \"Vote for " + miaRole.Info.roleName + " to lead the battle?\"\n");
-            kay.Click(Ask + "m_objRightBtn");
+            VoteFor(kay, miaRole);
             kay.WaitFor(screen => screen.Contains(card + "m_aVoteCount  \"1\"\n") && screen.Contains(card + "m_aCastVoteFinishedBtn\n"), "the vote counted");
             Assert.Null(m_players.Server.DragonVeinVotes[10001].Leader);
             // The last member signed up votes: the candidate with the most votes leads the battle.
-            mia.Click(card + "m_aCastVoteBtn");
-            mia.Click(Ask + "m_objRightBtn");
+            VoteFor(mia, miaRole);
             foreach (PlayerRun player in new[] { kay, mia })
             {
                 player.WaitFor(card + "m_aDragonKingSpecialEffectObj\n");
             }
+            // The battle's stage turns to its fight (498), in which its leader's window opens.
+            mia.WaitFor(Players.Ui + "ui_dragonvein_coursewindow(Clone)\n");
             Assert.Equal(miaRole, m_players.Server.DragonVeinVotes[10001].Leader);
         }
 
