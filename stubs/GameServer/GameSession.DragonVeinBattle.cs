@@ -1,10 +1,10 @@
 // Stand-in of the game's servers: the dragon vein war's battle. As the battle stage begins, each member signed up for the
 // territory that its union attacks is told (1759), and enters its battle (1291): it goes to the world of the territory's
 // battle (dragonwar_territory's battle_id, dragonwar's world_id), where it finds the battle (302, in its stage 498): the
-// territory's holder defends it (none here), its union attacks, and the battle ends with the stage. Its leader (the union's
-// chairman) calls the union's members in the battle to gather (1228 -> 1229 with the call's cool down, dragonwar's
-// comeon_cd; 478 to each of them; within the cool down the call is refused with what is left of it), and a member that
-// answers its call (479) goes to the caller's place (47).
+// territory's holder defends it (none here), its union attacks, and the battle ends with the stage. Its leader (the one
+// its vote chose, GameSession.DragonVeinVote.cs; the union's chairman till then) calls the union's members in the battle
+// to gather (1228 -> 1229 with the call's cool down, dragonwar's comeon_cd; 478 to each of them; within the cool down the
+// call is refused with what is left of it), and a member that answers its call (479) goes to the caller's place (47).
 using System;
 using System.Collections.Generic;
 using message;
@@ -91,16 +91,25 @@ namespace GameServer
             enter.ownerUnionName = Role.Union.Name;
             enter.enemyUnionName = "";
             Send(302, enter);
-            Send(498, new SDragonBattleStageUpdateMsg498 { stageIndex = DragonVeinFighting, stageLastTime = (int)new DateTimeOffset(end).ToUnixTimeSeconds() });
+            Send(498, DragonVeinBattleStageOf(DragonVeinLeader(Role.DragonVeinBattle) != null, end));
+            FindDragonVeinVote();
         }
 
-        /// <summary>E_DragonVeinBattleStage's Battle: the battle's stage from its start to its end.</summary>
+        /// <summary>E_DragonVeinBattleStage's SelectLeader, while the battle's leader vote lasts (no time given: it ends with the
+        /// vote), and its Battle, from the leader chosen to the battle's end.</summary>
+        const int DragonVeinSelecting = 2;
         const int DragonVeinFighting = 5;
 
-        /// <summary>The battle's leader: its union's chairman.</summary>
+        static SDragonBattleStageUpdateMsg498 DragonVeinBattleStageOf(bool leaderChosen, DateTime end)
+        {
+            return leaderChosen ? new SDragonBattleStageUpdateMsg498 { stageIndex = DragonVeinFighting, stageLastTime = (int)new DateTimeOffset(end).ToUnixTimeSeconds() }
+                : new SDragonBattleStageUpdateMsg498 { stageIndex = DragonVeinSelecting };
+        }
+
+        /// <summary>The battle's leader: the one its vote chose, its union's chairman until then.</summary>
         bool DragonVeinBattleLeader()
         {
-            return Role.Union.Members[0] == Role;
+            return (DragonVeinLeader(Role.DragonVeinBattle) ?? Role.Union.Members[0]) == Role;
         }
 
         /// <summary>Whether the role is in the world of the battle it entered, while the battle stage lasts.</summary>

@@ -50,6 +50,8 @@ namespace GameServer
         public bool DragonVeinSettled;
         /// <summary>The members signed up for a territory's battle: the territory and the sign-up's type (1 normal, 2 trusted), under SocialLock.</summary>
         public readonly Dictionary<RoleState, int[]> DragonVeinSigns = new Dictionary<RoleState, int[]>();
+        /// <summary>The leader votes of the territories' battles, by territory, under SocialLock; a war the console opens starts without them.</summary>
+        public readonly Dictionary<int, GameSession.DragonVeinVote> DragonVeinVotes = new Dictionary<int, GameSession.DragonVeinVote>();
         /// <summary>The dragon vein war's stage when its clock last looked (each half minute, and at the console's line), whose turn
         /// to the battle tells the members signed up that it began.</summary>
         public int DragonVeinStageSeen;
@@ -228,6 +230,7 @@ namespace GameServer
                             DragonVeinRecords.Clear();
                             DragonVeinSettled = false;
                             DragonVeinSigns.Clear();
+                            DragonVeinVotes.Clear();
                         }
                     }
                     DragonVeinOpenUntil = DateTime.Now < DragonVeinOpenUntil ? DragonVeinOpenUntil - (stageEnd - DateTime.Now)
