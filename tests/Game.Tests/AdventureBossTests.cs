@@ -593,8 +593,10 @@ namespace Game.Tests
             // The members page's one-key invite (1536) makes the leader's team (53) and invites the members (169, 57).
             runs[0].Click(Window + "/TeamRoleListTab");
             runs[0].Click(Window + "/TeamRoleList/m_uiInviteTeamBtn");
-            runs[1].Click(Event);
-            runs[1].Click(Players.Ui + "ui_inviteteamwindow(Clone)/m_UITableInviteList/inviteteamwindow_invitemodel(Clone)/OnClickAgree");
+            // The member's events may hold another (a friend's) before the invitation: each opens until its window shows.
+            const string Agree = Players.Ui + "ui_inviteteamwindow(Clone)/m_UITableInviteList/inviteteamwindow_invitemodel(Clone)/OnClickAgree";
+            runs[1].ClickUntil(Event, Agree + "\n");
+            runs[1].Click(Agree);
             runs[1].WaitFor(Players.Notice + "  \"You joined the team " + leader.Info.roleName + ".\"\n");
             // The other leaves the dragon team from its members page (795 -> 835: its window closes).
             Players.OpenFunction(runs[2], 79003015, Window + "/TeamRoleListTab\n");
