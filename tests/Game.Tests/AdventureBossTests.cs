@@ -593,7 +593,7 @@ namespace Game.Tests
             // The members page's one-key invite (1536) makes the leader's team (53) and invites the members (169, 57).
             runs[0].Click(Window + "/TeamRoleListTab");
             runs[0].Click(Window + "/TeamRoleList/m_uiInviteTeamBtn");
-            // The member's events may hold another (a friend's) before the invitation: each opens until its window shows.
+            // A role's events may hold another (a friend's) before the team's: each opens until the team's window shows.
             const string Agree = Players.Ui + "ui_inviteteamwindow(Clone)/m_UITableInviteList/inviteteamwindow_invitemodel(Clone)/OnClickAgree";
             runs[1].ClickUntil(Event, Agree + "\n");
             runs[1].Click(Agree);
@@ -611,8 +611,7 @@ namespace Game.Tests
             string nearby = runs[2].WaitFor(Nearby + "/m_aTeamCaptainNameLabel  \"" + leader.Info.roleName + "\"\n");
             runs[2].Click(Players.RowOf(nearby, Nearby, "/m_aTeamCaptainNameLabel  \"" + leader.Info.roleName + "\"") + "/OnClickApplyForTeam");
             runs[0].WaitFor(screen => leader.Team.Applies.Contains(dki), "the application");
-            runs[0].Click(Event);
-            runs[0].WaitFor(Applies + "/m_UITableApplyList/teamplatformapply_applymodel(Clone)/m_UILabelNameStr  \"" + dki.Info.roleName + "\"\n");
+            runs[0].ClickUntil(Event, Applies + "/m_UITableApplyList/teamplatformapply_applymodel(Clone)/m_UILabelNameStr  \"" + dki.Info.roleName + "\"\n");
             runs[0].Click(Applies + "/ClickClearAll");
             runs[0].WaitFor(screen => leader.Team.Applies.Count == 0, "the applications cleared");
 
