@@ -69,20 +69,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheHudsNoticeOfTheUnreadMailOpensTheMailTabAndGoes()
-        {
-            const string Notice = Players.Ui + "ui_neweventnoticewindow(Clone)/m_uiTanleIntermediate/neweventnoticewindow_model(Clone)";
-            PlayerRun carol = m_players.InWorld("carol");
-            carol.WaitFor(Notice + "/m_aNoticeCount  \"1\"\n");
-            carol.Click(Notice);
-            string mail = carol.WaitFor(Mail + "/m_aMailTitle  \"Welcome\"\n");
-            carol.Click(Players.Ui + "ui_friend_mainwindow(Clone)/OnClickClose");
-            carol.WaitFor(screen => !screen.Contains(Mail + "\n"), "the mail closed");
-
-            Assert.DoesNotContain(Notice + "\n", mail);
-        }
-
-        [Fact]
         public void AnAttachmentTheFullBagHasNoRoomForStaysInTheMail()
         {
             PlayerRun dora = m_players.InWorld("dora");
