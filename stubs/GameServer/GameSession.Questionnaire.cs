@@ -1,7 +1,8 @@
 // Stand-in of the game's servers: the questionnaire (type 2), its questions the rows of the question table of
 // question_type1 2, answered one by one; its reward is gameconfig's operations_question_baserewards of the day, once for
 // each question answered rightly, and its operations_question_linkrewards, which the result lists (an answer is right
-// when every option chosen is one of the row's answers). The quiz's handlers of the questions (670) and answers (668) hand the questionnaire's type on to it.
+// when every option chosen is one of the row's answers). The quiz's handlers of the questions (670) and answers (668)
+// hand the questionnaire's type on to it.
 using System.Collections.Generic;
 using message;
 
