@@ -25,10 +25,7 @@ namespace Game.Tests
         /// <summary>The member called to the open round enters its battle (the graphics ask answered: as it is).</summary>
         static string Enter(PlayerRun player)
         {
-            player.WaitFor(Ask + "m_UILabelMsgContent  \"The union war has begun: enter the battle now?\"\n");
-            player.Click(Ask + "m_objLeftBtn");
-            player.WaitFor(Ask + "m_UILabelMsgContent  \"The battle is crowded: switch to the fastest graphics for it?\"\n");
-            player.Click(Ask + "m_objLeftBtn");
+            AnswerTheCall(player);
             string battle = player.WaitFor(Fight + "m_uiSelfForceNum  \"1\"\n");
             player.Click(Players.Ui + "ui_unionbattlefieldrulewindow(Clone)/m_objCloseBtn");
             return battle;
@@ -38,11 +35,17 @@ namespace Game.Tests
         /// no battle), so the call's ask is not left open for the next test's call to meet.</summary>
         static void AnswerAfterTheEnd(PlayerRun player)
         {
+            AnswerTheCall(player);
+            player.WaitFor(screen => !screen.Contains(Ask), "the ask closed");
+        }
+
+        /// <summary>The call to the round answered: enter (1358), the graphics ask answered as it is.</summary>
+        static void AnswerTheCall(PlayerRun player)
+        {
             player.WaitFor(Ask + "m_UILabelMsgContent  \"The union war has begun: enter the battle now?\"\n");
             player.Click(Ask + "m_objLeftBtn");
             player.WaitFor(Ask + "m_UILabelMsgContent  \"The battle is crowded: switch to the fastest graphics for it?\"\n");
             player.Click(Ask + "m_objLeftBtn");
-            player.WaitFor(screen => !screen.Contains(Ask), "the ask closed");
         }
 
         /// <summary>The battle's exit (424): the role back in town.</summary>
