@@ -22,6 +22,12 @@ namespace GameServer
             public readonly List<RoleState> Candidates = new List<RoleState>();
             public readonly Dictionary<RoleState, RoleState> Votes = new Dictionary<RoleState, RoleState>();
             public RoleState Leader;
+
+            /// <summary>The votes for the candidate.</summary>
+            public int VotesFor(RoleState candidate)
+            {
+                return Votes.Values.Count(voted => voted == candidate);
+            }
         }
 
         /// <summary>The vote of the territory's battle, which its first member in it begins (under SocialLock).</summary>
@@ -57,7 +63,7 @@ namespace GameServer
                 {
                     begin.selectInfo.Add(new DragonRoleInfo { roleId = candidate.Info.roleId, name = candidate.Info.roleName, career = candidate.Info.careerId,
                         camp = candidate.Info.camp, unionName = Role.Union.Name, compower = candidate.Info.battlePower, sex = candidate.Info.sex,
-                        avatar = candidate.Info.avatar ?? new Avatar(), unionId = Role.Union.Id, beSelectNum = vote.Votes.Values.Count(voted => voted == candidate) });
+                        avatar = candidate.Info.avatar ?? new Avatar(), unionId = Role.Union.Id, beSelectNum = vote.VotesFor(candidate) });
                 }
                 RoleState mine;
                 begin.selectRoleId = vote.Votes.TryGetValue(Role, out mine) ? mine.Info.roleId : 0;
@@ -88,7 +94,7 @@ namespace GameServer
                 {
                     return;
                 }
-                vote.Leader = leader = vote.Candidates.OrderByDescending(member => vote.Votes.Values.Count(voted => voted == member)).First();
+                vote.Leader = leader = vote.Candidates.OrderByDescending(vote.VotesFor).First();
                 chosen = Role.Union.Members.FindAll(member => member.DragonVeinBattle == captureId && InDragonVeinBattle(member));
             }
             DateTime end;
@@ -110,7 +116,7 @@ namespace GameServer
                     DragonVeinVote vote = DragonVeinVoteOf(Role.DragonVeinBattle);
                     foreach (RoleState candidate in vote.Candidates)
                     {
-                        ret.countInfo.Add(new LeaderSelectCount { roleId = candidate.Info.roleId, count = vote.Votes.Values.Count(voted => voted == candidate) });
+                        ret.countInfo.Add(new LeaderSelectCount { roleId = candidate.Info.roleId, count = vote.VotesFor(candidate) });
                     }
                 }
             }
