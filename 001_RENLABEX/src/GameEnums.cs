@@ -96,7 +96,7 @@ public enum EItemType
     ADD_CHAT_FACADE_TYPE = 127,
     CyclicCombination = 128,
     CyberdemonHorse = 129,
-    OFF_LINE_ITEM_TYPE = 130,
+    OFF_LINE_ITEM_TYPE = E_OffLineUseItem,
     E_Sepcial = 131,
     E_WaistAppearance = 132,
     ePetWarSoulBag = 133,

@@ -65,6 +65,8 @@ namespace Game.Tests
 
             Assert.Contains(Silver + "  \"5000\"\n", bag);
             Assert.Contains("roleinfo_roleinfomodel(Clone)/m_uiLabelExpCurrent  \"0/1000\"\n", bag);
+            // The worn equipment's weight over what the role can carry (E_BEARLOAD, as the server sends it).
+            Assert.Contains(Bag + "/m_uiWeightCountLabel  \"0/200\"\n", bag);
             RoleState role = m_players.Role("rita");
             Assert.Equal(2, role.Items[RoleState.SilverPouch]);
             Assert.Equal(5100, role.Coin(2));
