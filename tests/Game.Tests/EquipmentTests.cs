@@ -190,6 +190,32 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ThePetCultivationsAndThePetSkillsHelpButtonsOpenTheirHelpPages()
+        {
+            const string Help = Players.Ui + "ui_commonexplainwindow(Clone)/";
+            const string Pet = Players.Ui + "ui_pet_mainwindow(Clone)";
+            const string Train = "ui_pet_trainwindow(Clone)";
+            PlayerRun pia = m_players.InWorld("pia");
+            Players.OpenFunction(pia, 79000107, Pet + "/m_uiBtnComplete\n");
+            pia.Click(Pet + "/m_uiBtnComplete");
+            pia.Click(Pet + "/m_uiAptitudePotencyPanel/m_uiBtnCultivate");
+            pia.WaitFor(Train + "/m_uiBtnHelp\n");
+            // E_22, the declared PetCultivate.
+            string cultivation = pia.ClickUntil(Train + "/m_uiBtnHelp", Help + "m_aTitle  \"Pet cultivation\"\n");
+            pia.Click(Help + "m_aObjClose");
+            pia.WaitFor(screen => !screen.Contains(Help + "m_aObjClose\n"), "the help page closed");
+            pia.Click(Train + "/m_uiBtnClose");
+            pia.WaitFor(screen => !screen.Contains(Train + "\n"), "the cultivation closed");
+            pia.Click(Pet + "/m_uiAptitudePotencyPanel/m_uiBtnSkill");
+            pia.WaitFor("ui_pet_learnskillwindow(Clone)/m_uiBtnHelp\n");
+            pia.ClickUntil("ui_pet_learnskillwindow(Clone)/m_uiBtnHelp", Help + "m_aTitle  \"Pet skills\"\n");
+            pia.Click(Help + "m_aObjClose");
+            pia.WaitFor(screen => !screen.Contains(Help + "m_aObjClose\n"), "the help page closed");
+
+            Assert.Contains(Help + "m_aTable/commonexplainwindow_model(Clone)/m_aTitleLabel  \"Cultivating\"\n", cultivation);
+        }
+
+        [Fact]
         public void AntiqueDealerFromTheDealersTabOpensItsSaleWhichWithNoAppraisedAntiqueGivesTheCodesNotice()
         {
             const string Card = Players.Ui + "ui_antique_tradingmarketwindow(Clone)/m_uiNpcDealTable/antiquesell_dealercard(Clone)/";
