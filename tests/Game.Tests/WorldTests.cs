@@ -144,9 +144,11 @@ namespace Game.Tests
             fred.Click(SmallMap + "m_objOpenDetial");
             fred.WaitFor(BigMap + "m_aUiMap/m_trsComponets/mainwindow_markmodel_organ(Clone)/m_objBtn\n");
             fred.Click(BigMap + "m_aUiMap/m_objDrag");
-            fred.WaitFor(SmallMap + "m_aSceneName  \"Willow Vale\"\n");
+            // The map's name changes as the change begins; its scene and transfer point come once it has loaded.
+            fred.WaitFor(screen => screen.Contains("\nMapConfig1002\n") && screen.Contains("\nsprite900002\n"), "map 1002");
             fred.Click(SmallMap + "ClickMe");
             // 447 with -1, sent once the loading window has started.
+            fred.WaitFor(Players.Ui + "ui_panoramamapwindow(Clone)/ClickBackCity\n");
             fred.Click(Players.Ui + "ui_panoramamapwindow(Clone)/ClickBackCity");
             string town = fred.WaitFor(SmallMap + "m_aSceneName  \"Stone Town\"\n");
 
