@@ -190,7 +190,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ThePetCultivationsAndThePetSkillsHelpButtonsOpenTheirHelpPages()
+        public void ThePetCultivationsThePetSkillsAndTheMarketsHelpButtonsOpenTheirHelpPages()
         {
             const string Help = Players.Ui + "ui_commonexplainwindow(Clone)/";
             const string Pet = Players.Ui + "ui_pet_mainwindow(Clone)";
@@ -209,6 +209,13 @@ namespace Game.Tests
             pia.Click(Pet + "/m_uiAptitudePotencyPanel/m_uiBtnSkill");
             pia.WaitFor("ui_pet_learnskillwindow(Clone)/m_uiBtnHelp\n");
             pia.ClickUntil("ui_pet_learnskillwindow(Clone)/m_uiBtnHelp", Help + "m_aTitle  \"Pet skills\"\n");
+            pia.Click(Help + "m_aObjClose");
+            pia.WaitFor(screen => !screen.Contains(Help + "m_aObjClose\n"), "the help page closed");
+            pia.Click("ui_pet_learnskillwindow(Clone)/m_uiBtnClose");
+            Equipment.CloseFrame(pia);
+            pia.Click(Equipment.Main + "OnClickOpenMall");
+            pia.WaitFor(Players.Ui + "ui_blackmarketwindow(Clone)/m_TipBtn\n");
+            pia.ClickUntil(Players.Ui + "ui_blackmarketwindow(Clone)/m_TipBtn", Help + "m_aTitle  \"Market\"\n");
             pia.Click(Help + "m_aObjClose");
             pia.WaitFor(screen => !screen.Contains(Help + "m_aObjClose\n"), "the help page closed");
 
