@@ -1,4 +1,4 @@
-// Stand-in of the game's servers: the shop (Jade) and the mall (Silver) of the shop frame, sold from a few goods of
+// Stand-in of the game's servers: the shop (Jade) and the mall (Silver, and Gold on its Gold tab) of the shop frame, sold from a few goods of
 // the item table; a purchase takes its price from the role's coins and puts the goods in its bag, one it can't pay is
 // refused with the client's own notice for that.
 using System.Collections.Generic;
@@ -20,6 +20,8 @@ namespace GameServer
 
         /// <summary>The mall's buy type that costs Silver (EMallBuyType.Silver).</summary>
         const int MallSilver = 1;
+        /// <summary>The mall's buy type that costs Gold (EMallBuyType.Coin, its Gold tab), as the client counts it.</summary>
+        const int MallGold = 7;
         /// <summary>The client's notice of a purchase the role can't pay.</summary>
         const int CantPayTxt = 90094420;
 
@@ -42,6 +44,17 @@ namespace GameServer
             new Good { DataId = 72000001, ItemId = 30100001, Sort = 1, SubType = 1, Price = 300 },
             new Good { DataId = 72000002, ItemId = 30100002, Sort = 1, SubType = 1, Price = 800 },
         };
+
+        static readonly Good[] s_mallGoldGoods =
+        {
+            new Good { DataId = 72000003, ItemId = 30100002, Sort = 1, SubType = 1, Price = 400 },
+        };
+
+        /// <summary>The mall's goods of a buy type (none for the types it doesn't sell).</summary>
+        static Good[] MallGoods(int buyType)
+        {
+            return buyType == MallSilver ? s_mallGoods : buyType == MallGold ? s_mallGoldGoods : new Good[0];
+        }
 
         static List<TwoLevelMenu> Menu(Good[] goods)
         {
@@ -125,38 +138,35 @@ namespace GameServer
         void OnMallTitleList(CRequestMallTitleListMsg692 msg)
         {
             var ret = new SResponseMallTitleListMsg693();
-            if (msg.itemBuyType == MallSilver)
-            {
-                ret.menuInfo.AddRange(Menu(s_mallGoods));
-            }
+            ret.menuInfo.AddRange(Menu(MallGoods(msg.itemBuyType)));
             Send(693, ret);
         }
 
         void OnMallList(CRequestMallListMsg217 msg)
         {
             var ret = new SSendMallListMsg218();
-            foreach (Good good in s_mallGoods)
+            foreach (Good good in MallGoods(msg.itemBuyType))
             {
-                if (msg.itemBuyType == MallSilver && good.Sort == msg.sort && good.SubType == msg.subType)
+                if (good.Sort == msg.sort && good.SubType == msg.subType)
                 {
-                    ret.item.Add(MallItem(good));
+                    ret.item.Add(MallItem(good, msg.itemBuyType));
                 }
             }
             Send(218, ret);
         }
 
-        static MallItemData MallItem(Good good)
+        static MallItemData MallItem(Good good, int buyType)
         {
             // The client's price is baseValue * floatValue * interestDiscount / 10000.
-            return new MallItemData { dataId = good.DataId, itemId = good.ItemId, itemBuyType = MallSilver, baseValue = good.Price, floatValue = 100, interestDiscount = 100, daySellNum = -1, weekSellNum = -1, totalNum = -1, lifeNum = -1 };
+            return new MallItemData { dataId = good.DataId, itemId = good.ItemId, itemBuyType = buyType, baseValue = good.Price, floatValue = 100, interestDiscount = 100, daySellNum = -1, weekSellNum = -1, totalNum = -1, lifeNum = -1 };
         }
 
         void OnBuyMallItem(CBuyMallItemMsg219 msg)
         {
-            Good good = msg.itemBuyType == MallSilver ? Find(s_mallGoods, msg.dataId, msg.itemId) : null;
-            if (Role != null && Pay(good, msg.itemBuyNum, Silver))
+            Good good = Find(MallGoods(msg.itemBuyType), msg.dataId, msg.itemId);
+            if (Role != null && Pay(good, msg.itemBuyNum, msg.itemBuyType == MallGold ? Gold : Silver))
             {
-                Send(220, new SMallItemBuyResultMsg220 { result = 0, item = MallItem(good) });
+                Send(220, new SMallItemBuyResultMsg220 { result = 0, item = MallItem(good, msg.itemBuyType) });
             }
             else if (Role != null && good != null)
             {

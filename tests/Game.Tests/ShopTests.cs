@@ -88,6 +88,28 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheMallsGoldTabListsItsGoodsAndSellsThemForGold()
+        {
+            PlayerRun gil = m_players.InWorld("gil");
+            RoleState role = m_players.Role("gil");
+            OpenShop(gil);
+            gil.Click(Frame + "m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)/m_uiToggle");
+            gil.WaitFor(MallDetail + "m_aUiItemHeadInfoPanel/m_uiLabelName  \"[c][ededed]Healing Potion[-][/c]\"\n");
+            // The Gold tab (EMallBuyType.EMBT_Gold, the logic's Coin) asks for and keeps the Gold goods.
+            gil.Click(Players.Ui + "ui_cofcwindow(Clone)/OnClickGoid");
+            const string Goods = Players.Ui + "ui_cofcwindow(Clone)/m_aUiMallBuyPanel/m_uiTableItems/cofcwindow_itemselectmodel(Clone)/";
+            // The detail's head breaks a name of this length in two (UiItemHeadInfoPanel).
+            string goods = gil.WaitFor(MallDetail + "m_aUiItemHeadInfoPanel/m_uiLabelName  \"[c][24ff71]Trave\nl Scroll[-][/c]\"\n");
+            gil.Click(MallDetail + "m_uiBuyOrSaleButton");
+            gil.WaitFor(screen => role.Coin(1) == 600, "the Gold good bought");
+
+            Assert.Contains(Goods + "m_uiLabelName  \"[c][24ff71]Travel Scroll[-][/c]\"\n", goods);
+            Assert.Contains(Goods + "m_uiTabelPrice/cofcwindow_itemselectmodel_model(Clone)/m_uiLabelName  \"400\"\n", goods);
+            Assert.Equal(5000, role.Coin(2));
+            Assert.Equal(1, role.Items[30100002]);
+        }
+
+        [Fact]
         public void TheMerchantByTheEntrySellsItsGoodsForSilverWhileTheRoleHasEnough()
         {
             PlayerRun merle = m_players.InWorld("merle");
