@@ -74,12 +74,12 @@ namespace GameServer
         void InDragonVeinBattle()
         {
             DateTime end;
-            int stage = DragonVeinStage(m_server, out end);
-            if (Role.DragonVeinBattle == 0 || Role.Union == null || stage != DragonVeinBattleStage || Role.MapId != DragonVeinBattleWorld(Role.DragonVeinBattle))
+            if (!InDragonVeinBattle(Role))
             {
                 Role.DragonVeinBattle = 0;
                 return;
             }
+            DragonVeinStage(m_server, out end);
             var enter = new BEnterDragonMsg302();
             enter.dranonId = DragonVeinBattleId(Role.DragonVeinBattle);
             // No union holds the territory: no one defends it.

@@ -733,6 +733,13 @@ namespace Game.Tests
             mel.Click(Ask + "m_objRightBtn");
             mel.WaitFor(screen => m_players.Role("mel").X == leader.X && m_players.Role("mel").Y == leader.Y, "the member at the leader's place");
             Assert.True(leader.DragonVeinCallEnd > DateTime.Now);
+            // The call's answer (1229) shows its cool down on the leader's call button (dragonwar's comeon_cd); a second call
+            // within it calls no one, and the button counts what is left of it down to its end.
+            const string Call = Players.Ui + "ui_dragonvein_coursewindow(Clone)/m_uiCallItemPanel/";
+            gus.WaitFor(screen => screen.Contains(Call + "uiSpriteIconCD\n") && screen.Contains(Call + "m_CDTime  \""), "the call's cool down");
+            gus.Click(Call + "m_objCollider");
+            gus.WaitFor(screen => screen.Contains(Call + "m_objCollider\n") && !screen.Contains(Call + "uiSpriteIconCD\n"), "the cool down's end");
+            Assert.DoesNotContain("calls you to gather.", mel.Show());
         }
 
         [Fact]

@@ -781,7 +781,7 @@ namespace RENLABEX.Game
         over = 17,
         Force2 = 18,
         Caiji = 19,
-        KaiKuang = 20,
+        KaiKuang = Battle,
         DragonStart = 21,
         TransitionToBattle = 22,
         KING = 23,
@@ -838,11 +838,11 @@ namespace RENLABEX.Game
         /// Call is 101.
         /// </summary>
         Call = 101,
-        ComeOn = 102,
+        ComeOn = Call,
         ThirdPillar = 103,
         HeroicSmallPillar = 104,
         BigPillar = 105,
-        CallGather = 106,
+        CallGather = Call,
         Candy = 107,
         Speed = 108,
         LuckMenbers = 109,
