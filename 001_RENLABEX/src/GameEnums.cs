@@ -549,7 +549,7 @@ public enum E_CoinType
     E_COIN_GOLD = Gold,
     E_COIN_BIND_GOLD = 1027,
     eCoinType_Credits = 1028,
-    eCoinType_Current = 1029,
+    eCoinType_Current = Jade,
     Moneypoint = Jade,
     SkyCoin = 1031,
     EnergyEazy = 1032,
