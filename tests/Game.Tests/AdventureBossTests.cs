@@ -780,6 +780,31 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void DragonTeamsDetailsMemberMenuOffersItsFourActionsAndViewsTheMembersInfo()
+        {
+            const string Platform = Players.Ui + "ui_goldteam_mainwindow(Clone)";
+            const string Member = Players.Ui + "ui_goldteam_detailjoinwindow(Clone)/m_MemberItemTable/goldteamdetail_listmodel(Clone)";
+            const string Menu = Players.Ui + "ui_interactioninfowindow(Clone)/m_uiTable/interactioninfo_button(Clone)";
+            StartedDragonTeam("dma", "Manes", "dme", "dmi");
+            string dme = m_players.Role("dme").Info.roleName;
+            // A role of no team finds the team and opens its details (766 -> 767); a member's row opens the menu.
+            PlayerRun dmo = m_players.InWorld("dmo");
+            Players.OpenFunction(dmo, 79003015, Platform + "/m_uiNoHasListParam\n");
+            dmo.Type("type " + Platform + "/m_uiFindText Manes\n");
+            dmo.ClickUntil(Platform + "/m_btnFindButton", Platform + "/m_aListControl/goldteammain_listmodel(Clone)/m_CheckBtn\n");
+            dmo.Click(Platform + "/m_aListControl/goldteammain_listmodel(Clone)/m_CheckBtn");
+            string details = dmo.WaitFor(Member + "/m_NameLabel  \"" + dme + "\"\n");
+            dmo.Click(Players.RowOf(details, Member, "/m_NameLabel  \"" + dme + "\"") + "/m_RoleObj");
+            string menu = dmo.WaitFor(Menu + "/m_uiLabelButtonName  \"Private chat\"\n");
+            // Its View info asks for the member's card (the menu's CheckInformation).
+            dmo.Click(Menu + "#1/m_uiButton");
+            dmo.WaitFor(Players.Ui + "ui_playerinfo_mainwindow(Clone)/theName  \"" + dme + "\"\n");
+
+            Assert.Contains(Menu + "/m_uiLabelButtonName  \"View info\"\n", menu);
+            Assert.Contains(Menu + "/m_uiLabelButtonName  \"Invite to team\"\n", menu);
+        }
+
+        [Fact]
         public void DragonTeamSwearsBrothersAtTheOathMasterWhoTakeAnApplicantAndChangeTheirTitle()
         {
             const string Window = Players.Ui + "ui_dragongroup_mainwindow(Clone)";
