@@ -215,6 +215,9 @@ namespace Player
                     area.AddComponent<BoxCollider>();
                     team.m_ltTransClickArea.Add(area.transform);
                 }
+                // The apply button carries the team's applications' red point (Init takes it with GetComponent).
+                GameObject apply = Field<GameObject>(team, "m_aApplyObj");
+                ViewPrefabs.AddWidgets(apply, apply.AddComponent<UiCommonRedPointPanel>(), 2, PrefabContent.NewChild);
             }
             else if (script is UiMainChatAttachmentChoosePanel)
             {

@@ -139,6 +139,11 @@ namespace Game.Tests
             jon.WaitFor(Notice + "\"Your application was sent.\"");
             jon.Click(Platform + "/m_closeBtn");
             ivy.WaitFor(Notice + "\"A role asks to join your team.\"");
+            // The applications light the own-team tab's apply button; the applications' window puts its red point out.
+            ivy.Click(Hud + "/m_uiToggleTeam");
+            ivy.Click(Platform + "/m_MyTeamToggle");
+            ivy.WaitFor(Platform + "/m_MyTeamInfoObj/m_aApplyObj/m_uiRedPoint\n");
+            ivy.Click(Platform + "/m_closeBtn");
             ivy.Click(Ui + "ui_neweventnoticewindow(Clone)/m_uiTanleIntermediate/neweventnoticewindow_model(Clone)");
             string applies = ivy.WaitFor(screen => screen.Contains(Apply + "/m_UILabelNameStr  \"Jon\"") && screen.Contains(Apply + "/m_UILabelNameStr  \"Kim\""), "both applications");
             ivy.Click(Players.RowOf(applies, Ui + Apply, "/m_UILabelNameStr  \"Jon\"") + "/m_uiAgreeBtn");
@@ -148,7 +153,7 @@ namespace Game.Tests
             // Ivy publishes the recruitment from her own team's tab: Jon reads it; again at once the code's wait.
             ivy.Click(Hud + "/m_uiToggleTeam");
             ivy.Click(Platform + "/m_MyTeamToggle");
-            ivy.WaitFor(Platform + "/m_MyTeamInfoObj/m_arrMemberUiInfo1/aMemberNameLabel  \"Jon\"");
+            string myTeam = ivy.WaitFor(Platform + "/m_MyTeamInfoObj/m_arrMemberUiInfo1/aMemberNameLabel  \"Jon\"");
             ivy.Click(Platform + "/m_MyTeamInfoObj/m_aBtnPublishOrFollow");
             ivy.Click("ui_teamplatform_poplistwindow(Clone)/m_uiPublishButton");
             ivy.WaitFor("m_ulableTxt  \"Your recruitment was published.\"");
@@ -175,6 +180,7 @@ namespace Game.Tests
             Assert.Equal(2, m_server.FindRole("Jon").Team.Members.Count);
             Assert.Null(m_server.FindRole("Kim").Team);
             Assert.Contains(Platform + "/m_TeamPlatformToggle  (on)\n", platform);
+            Assert.DoesNotContain("/m_aApplyObj/m_uiRedPoint\n", myTeam);
             jon.Quit();
             kim.Quit();
         }
