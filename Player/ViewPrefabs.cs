@@ -118,6 +118,8 @@ namespace Player
             // The stamp page's stamps, whose path (by the album's type) the page hands to its album panel.
             { "PhilatelyWindow_Stamp1Model", "UiStampParamPanel" },
             { "PhilatelyWindow_Stamp2Model", "UiStampParamPanel" },
+            // The notice of a stamp got, which the notice window adds by its path and reads as UiStampFinshPanel.
+            { "ui_Achievement_PhilatelyTipsWindow", "UiStampFinshPanel" },
             // The fashion window's view is named apart from its logic ModelAppearanceLogic.
             { "ui_Surface_MainWindow2_New", "ModeAppearanceDesigner" },
             // The become-stronger window's view is named apart from its logic UiBecomeStrongerLogic.

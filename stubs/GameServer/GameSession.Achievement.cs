@@ -1,5 +1,5 @@
 // Stand-in of the game's servers: the achievement page: the achievements of a sub-menu, and taking the reward of a
-// finished one; the stamp page: the stamp albums and the stamps the role has (those of its finished achievements); the
+// finished one; the stamp page: the stamp albums and the stamps the role has (those of its finished achievements), each sent as it is got; the
 // progress of the achievements that count (a monster killed), finished at their count.
 using System.Collections.Generic;
 using message;
@@ -13,13 +13,20 @@ namespace GameServer
         /// <summary>The achievement a role finishes by riding its mount.</summary>
         const int RiddenAchievement = 76000001;
 
-        /// <summary>The achievement is finished now, where it was not.</summary>
+        /// <summary>The achievement is finished now, where it was not: the stamps it gets (stamp_get_way) go to the client (566).</summary>
         void FinishAchievement(int id)
         {
             if (!Role.Achievements.Contains(id))
             {
                 Role.Achievements.Add(id);
                 Role.AchievementTimes[id] = (int)System.DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+                foreach (Dictionary<string, string> row in Tables.Rows("stamp"))
+                {
+                    if (Tables.Int(row, "stamp_get_way") == id)
+                    {
+                        Send(566, new SupdateStampsMsg566 { stampsId = Tables.Int(row, "id") });
+                    }
+                }
             }
         }
 

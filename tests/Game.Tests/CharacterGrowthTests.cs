@@ -178,12 +178,14 @@ namespace Game.Tests
             const string Item = "ui_achievement_achievementwindow(Clone)/m_aRENLABEXListControl/achievementwindow_achievement2model(Clone)";
             const string Album = "ui_achievement_philatelywindow(Clone)/Album2";
             PlayerRun ada = m_players.InWorld("ada");
-            // Wearing a title finishes the achievement of it: the achievement frame opens on that achievement's page.
+            const string Notice = "ui_achievement_philatelytipswindow(Clone)/m_uiCollider";
+            // Wearing a title finishes the achievement of it and gets its stamp (566), whose notice (StampSetWindow, the
+            // stamp page's type) opens the achievement frame: on that achievement's page while its reward waits.
             OpenFromRoleWindow(ada, "m_uiBtnSetTitle");
             ada.Click(High + "ui_designationwindow(Clone)/m_uiTitleDetailPanel/m_uiBtnUse");
-            ada.WaitFor(High + "ui_designationwindow(Clone)/m_uiTitleDetailPanel/m_uiBtnRelease\n");
-
-            string page = Players.OpenFunction(ada, 79000033, Item + "/m_uiBtnGetAchievementAward\n");
+            string worn = ada.WaitFor(Notice + "\n");
+            ada.Click(PathOf(worn, Notice));
+            string page = ada.WaitFor(Item + "/m_uiBtnGetAchievementAward\n");
             ada.Click(PathOf(page, Item + "/m_uiBtnGetAchievementAward"));
             string taken = ada.WaitFor(Item + "/m_ObjIconFinish\n");
             // The frame's third tab, on the root the frame opened on.

@@ -169,6 +169,18 @@ namespace Game.Tests
             }
         }
 
+        [Fact]
+        public void TheShopFramesJadeOpensTheRechargeWindow()
+        {
+            PlayerRun jan = m_players.InWorld("jan");
+            OpenShop(jan);
+            // The frame's Jade (MallRecharge, the recharge window's type) opens the recharge window on the role's Jade and VIP.
+            jan.Click(Frame + "m_uiTableCurrency/commonbigbg_moneymodel(Clone)/m_objCollider");
+            string recharge = jan.WaitFor(Recharge + "m_uiJadePanel/m_uiCurrencyNum  \"100\"\n");
+
+            Assert.Contains(Recharge + "theCurVIPLevel  \"VIP0\"\n", recharge);
+        }
+
         /// <summary>A potion bought in the shop, and the market's sell panel opened for it.</summary>
         void OpenThePotionsSellPanel(PlayerRun seller, string user)
         {

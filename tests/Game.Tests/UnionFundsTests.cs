@@ -362,6 +362,10 @@ namespace Game.Tests
             AdventureBossTests.Kill(cal, role, GameSession.UnionBossSprite);
             // Its fall (814) shows the fight's damage list (811) and the reward.
             string result = cal.WaitFor(Result + "theSelfpanel/theHurt  \"" + GameSession.MonsterMaxHp + "\"\n");
+            // Its details (E_UI_EMAIL, the mail's window) open the role's mail.
+            cal.Click(Result + "OnClickTheMail");
+            cal.WaitFor(Players.Ui + "ui_friend_mainwindow(Clone)/theMail/m_aMailTitle  \"Welcome\"\n");
+            cal.Click(Players.Ui + "ui_friend_mainwindow(Clone)/OnClickClose");
             cal.Click(Result + "OnClickClose");
             cal.WaitFor(screen => !screen.Contains(Result), "the result closed");
             // The unions' ranks list the union's fight (845 -> 846), its damage list the member's (838 -> 839).
