@@ -582,7 +582,6 @@ namespace Game.Tests
         public void DragonTeamsOneKeyInviteMakesItsLeadersTeamAndAMemberThatLeavesAppliesToIt()
         {
             const string Window = Players.Ui + "ui_dragongroup_mainwindow(Clone)";
-            const string Event = Players.Ui + "ui_neweventnoticewindow(Clone)/m_uiTanleIntermediate/neweventnoticewindow_model(Clone)";
             const string Nearby = Players.Ui + "ui_teamplatform_mainwindow(Clone)/m_aTeamTable/teamplatformmain_teamlistmodel(Clone)";
             // On whichever root shows it: the leader's team window is on its own team's tab, whose members' models move the
             // windows over it to the high camera.
@@ -593,9 +592,8 @@ namespace Game.Tests
             // The members page's one-key invite (1536) makes the leader's team (53) and invites the members (169, 57).
             runs[0].Click(Window + "/TeamRoleListTab");
             runs[0].Click(Window + "/TeamRoleList/m_uiInviteTeamBtn");
-            // A role's events may hold another (a friend's) before the team's: each opens until the team's window shows.
             const string Agree = Players.Ui + "ui_inviteteamwindow(Clone)/m_UITableInviteList/inviteteamwindow_invitemodel(Clone)/OnClickAgree";
-            runs[1].ClickUntil(Event, Agree + "\n");
+            Players.OpenNewEvent(runs[1], Agree + "\n");
             runs[1].Click(Agree);
             runs[1].WaitFor(Players.Notice + "  \"You joined the team " + leader.Info.roleName + ".\"\n");
             // The other leaves the dragon team from its members page (795 -> 835: its window closes).
@@ -611,7 +609,7 @@ namespace Game.Tests
             string nearby = runs[2].WaitFor(Nearby + "/m_aTeamCaptainNameLabel  \"" + leader.Info.roleName + "\"\n");
             runs[2].Click(Players.RowOf(nearby, Nearby, "/m_aTeamCaptainNameLabel  \"" + leader.Info.roleName + "\"") + "/OnClickApplyForTeam");
             runs[0].WaitFor(screen => leader.Team.Applies.Contains(dki), "the application");
-            runs[0].ClickUntil(Event, Applies + "/m_UITableApplyList/teamplatformapply_applymodel(Clone)/m_UILabelNameStr  \"" + dki.Info.roleName + "\"\n");
+            Players.OpenNewEvent(runs[0], Applies + "/m_UITableApplyList/teamplatformapply_applymodel(Clone)/m_UILabelNameStr  \"" + dki.Info.roleName + "\"\n");
             runs[0].Click(Applies + "/ClickClearAll");
             runs[0].WaitFor(screen => leader.Team.Applies.Count == 0, "the applications cleared");
 

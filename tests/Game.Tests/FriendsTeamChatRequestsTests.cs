@@ -14,7 +14,6 @@ namespace Game.Tests
         const string FriendList = FriendWindow + "/theFriendRoot/friendmainwindow_friendmodel(Clone)";
         const string ApplyWindow = Ui + "ui_friend_applywindow(Clone)";
         const string ApplyName = ApplyWindow + "/m_aListControl_item/friendapply_filtratelistmodel(Clone)/theName_label  ";
-        const string NewEvent = Ui + "ui_neweventnoticewindow(Clone)/m_uiTanleIntermediate/neweventnoticewindow_model(Clone)";
 
         readonly Players m_players;
         readonly StandInServer m_server;
@@ -81,9 +80,7 @@ namespace Game.Tests
             fay.WaitFor(Ui + "ui_interactioninfowindow(Clone)/m_uiLabelName  \"Gus\"");
             fay.Click(Ui + "ui_interactioninfowindow(Clone)/m_uiTable/interactioninfo_button(Clone)#5/m_uiButton");
             gus.Click(FriendWindow + "/OnClickClose");
-            gus.WaitFor(NewEvent + "/m_aNoticeCount  \"1\"");
-            gus.Click(NewEvent);
-            string invited = gus.WaitFor(Ui + "ui_union_listwindow(Clone)/m_aInviteListTabel/unionlist_listmodel(Clone)/m_unionName  \"Knights\"");
+            string invited = Players.OpenNewEvent(gus, Ui + "ui_union_listwindow(Clone)/m_aInviteListTabel/unionlist_listmodel(Clone)/m_unionName  \"Knights\"");
 
             Assert.Contains(FriendList + "/Recent  (on)", recent);
             Assert.Contains(FriendList + "/FriendTable/friendmain_filtratelistmodel(Clone)/theName_label  \"Gus\"", recent);
@@ -139,7 +136,7 @@ namespace Game.Tests
             jon.WaitFor(Notice + "\"Your application was sent.\"");
             jon.Click(Platform + "/m_closeBtn");
             ivy.WaitFor(Notice + "\"A role asks to join your team.\"");
-            ivy.Click(Ui + "ui_neweventnoticewindow(Clone)/m_uiTanleIntermediate/neweventnoticewindow_model(Clone)");
+            Players.OpenNewEvent(ivy, Apply + "/m_UILabelNameStr  ");
             string applies = ivy.WaitFor(screen => screen.Contains(Apply + "/m_UILabelNameStr  \"Jon\"") && screen.Contains(Apply + "/m_UILabelNameStr  \"Kim\""), "both applications");
             ivy.Click(Players.RowOf(applies, Ui + Apply, "/m_UILabelNameStr  \"Jon\"") + "/m_uiAgreeBtn");
             jon.WaitFor(HudTeam + "/m_aTeamListTable/mainleftlistwindow_teamlist_itemmodel(Clone)/m_aMemberNameLabel  \"Ivy\"");
@@ -198,7 +195,7 @@ namespace Game.Tests
             string near = ned.WaitFor(Invite + "/m_tabelInfoList/teamplatforminvite_invitemodel(Clone)/m_labelName  \"Ora\"");
             ned.Click(Players.RowOf(near, Invite + "/m_tabelInfoList/teamplatforminvite_invitemodel(Clone)", "/m_labelName  \"Ora\"") + "/m_inviteBtn");
             ned.Click(Invite + "/ClickClose");
-            ora.Click(NewEvent);
+            Players.OpenNewEvent(ora, Ui + "ui_inviteteamwindow(Clone)/m_UITableInviteList/inviteteamwindow_invitemodel(Clone)/OnClickAgree\n");
             ora.Click(Ui + "ui_inviteteamwindow(Clone)/m_UITableInviteList/inviteteamwindow_invitemodel(Clone)/OnClickAgree");
             ora.WaitFor(Notice + "\"You joined the team Ned.\"");
             // Ned walks into map 1002; Ora's follow finds him there (645 -> 646) and takes her to him (231 -> 93).
@@ -234,7 +231,7 @@ namespace Game.Tests
             uma.Click(Ui + "ui_teamplatform_invitewindow(Clone)/m_toggleInviteNearby");
             uma.Click(Players.RowOf(uma.WaitFor(InviteRow + "/m_labelName  \"Vic\""), InviteRow, "/m_labelName  \"Vic\"") + "/m_inviteBtn");
             uma.Click(Ui + "ui_teamplatform_invitewindow(Clone)/CloseWnd");
-            vic.Click(NewEvent);
+            Players.OpenNewEvent(vic, Ui + "ui_inviteteamwindow(Clone)/m_UITableInviteList/inviteteamwindow_invitemodel(Clone)/OnClickAgree\n");
             vic.Click(Ui + "ui_inviteteamwindow(Clone)/m_UITableInviteList/inviteteamwindow_invitemodel(Clone)/OnClickAgree");
             // Uma's own-team tab: Vic's place opens his menu, whose "Make leader" hands the lead over.
             uma.Click(Hud + "/m_uiToggleTeam");
@@ -282,14 +279,13 @@ namespace Game.Tests
             wes.Click(Invite + "/m_toggleInviteNearby");
             wes.WaitFor(Invite + "/m_tabelInfoList/teamplatforminvite_invitemodel(Clone)/m_labelName  \"Xia\"");
             wes.Click(Invite + "/m_buttonAllInvite");
-            xia.Click(NewEvent);
-            xia.WaitFor(Invited + "/m_UITableInviteList/inviteteamwindow_invitemodel(Clone)/uiLabelTeamName  \"Wes\"");
+            Players.OpenNewEvent(xia, Invited + "/m_UITableInviteList/inviteteamwindow_invitemodel(Clone)/uiLabelTeamName  \"Wes\"");
             xia.Click(Invited + "/ClickClearAll");
             xia.WaitFor(screen => !screen.Contains(Invited + "\n"), "the invitations cleared");
             Assert.Empty(m_server.FindRole("Xia").TeamInvites);
             // Asked again, she joins; her target button is refused by the code, the leader's changes the team's target.
             wes.Click(Invite + "/m_buttonAllInvite");
-            xia.Click(NewEvent);
+            Players.OpenNewEvent(xia, Invited + "/m_UITableInviteList/inviteteamwindow_invitemodel(Clone)/OnClickAgree\n");
             xia.Click(Invited + "/m_UITableInviteList/inviteteamwindow_invitemodel(Clone)/OnClickAgree");
             xia.WaitFor(HudTeam + "/m_aTeamListTable/mainleftlistwindow_teamlist_itemmodel(Clone)/m_aMemberNameLabel  \"Wes\"");
             wes.Click(Invite + "/CloseWnd");

@@ -69,6 +69,19 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheHudsNoticeOfTheUnreadMailOpensTheMailTabAndGoes()
+        {
+            PlayerRun gil = m_players.InWorld("gil");
+            gil.WaitFor(Players.NewEvent + "/m_aNoticeCount  \"1\"\n");
+            gil.Click(Players.NewEvent);
+            string mail = gil.WaitFor(Mail + "/m_aMailTitle  \"Welcome\"\n");
+            gil.Click(Players.Ui + "ui_friend_mainwindow(Clone)/OnClickClose");
+            gil.WaitFor(screen => !screen.Contains(Mail + "\n"), "the mail closed");
+
+            Assert.DoesNotContain(Players.NewEvent + "\n", mail);
+        }
+
+        [Fact]
         public void AnAttachmentTheFullBagHasNoRoomForStaysInTheMail()
         {
             PlayerRun dora = m_players.InWorld("dora");

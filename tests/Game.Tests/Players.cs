@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -26,6 +27,7 @@ namespace Game.Tests
         public const string Notice = Ui + "ui_commonnoticewindow(Clone)/m_trsFAreaParent/commonnoticewindow_barea_itemtips(Clone)/m_ulableTxt";
         public const string MainWindow = Ui + "ui_mainwindow(Clone)/m_aLabelLevel";
         public const string Menu = Ui + "ui_main_functiontablewindow(Clone)";
+        public const string NewEvent = Ui + "ui_neweventnoticewindow(Clone)/m_uiTanleIntermediate/neweventnoticewindow_model(Clone)";
 
         public readonly StandInServer Server;
         readonly string m_strRoot;
@@ -152,6 +154,15 @@ namespace Game.Tests
             }
             Assert.Fail("no row " + row + " with " + line);
             return null;
+        }
+
+        /// <summary>Clicks the newest of the HUD's new events, the last row, once it stands after the unread welcome mail's
+        /// that a new role's list begins with; gives the screen that holds the text of the window it opens.</summary>
+        public static string OpenNewEvent(PlayerRun player, string text)
+        {
+            Func<string, int> rows = screen => screen.Split('\n').Count(line => line == NewEvent);
+            player.Click(NewEvent + "#" + rows(player.WaitFor(screen => rows(screen) > 1, "a new event after the mail's")));
+            return player.WaitFor(text);
         }
 
         /// <summary>Whether the screen shows the role in the world as a user sees it there: the main window, the role in

@@ -96,10 +96,8 @@ namespace Game.Tests
             // (An invitation locks inviting the same role again for 10 s: CLogicTeam.InvitePlayer's cool time.)
             tess.Type("click " + Players.RowOf(tess.WaitFor(InviteRow + Ted), InviteRow, Ted) + "/m_inviteBtn\nframes 600\n");
             // The invitation comes to Ted as a new event's button.
-            ted.WaitFor(Ui + "ui_neweventnoticewindow(Clone)/m_uiTanleIntermediate/neweventnoticewindow_model(Clone)/m_aNoticeCount  \"1\"");
-            ted.Click(Ui + "ui_neweventnoticewindow(Clone)/m_uiTanleIntermediate/neweventnoticewindow_model(Clone)");
             const string Invitation = Ui + "ui_inviteteamwindow(Clone)/m_UITableInviteList/inviteteamwindow_invitemodel(Clone)";
-            ted.WaitFor(Invitation + "/uiLabelTeamName  \"Tess\"");
+            Players.OpenNewEvent(ted, Invitation + "/uiLabelTeamName  \"Tess\"");
             ted.Click(Invitation + "/OnClickAgree");
             ted.WaitFor(screen => screen.Contains(Notice + "\"You joined the team Tess.\"") && screen.Contains(HudMember + "\"Tess\"") && screen.Contains(Hud + "/m_uiTeamRoleNum  \"2\""), "Ted in Tess's team");
             string team = tess.WaitFor(HudMember + "\"Ted\"");

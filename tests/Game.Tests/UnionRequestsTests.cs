@@ -301,8 +301,7 @@ namespace Game.Tests
             tea.Click(Players.RowOf(list, Row, "/m_uiObjGiveEnergy") + "/m_uiObjGiveEnergy");
             tea.Click(Players.Ui + "ui_guildteach_tipswindow(Clone)/OnClickConfirm");
             PlayerRun stu = m_players.InWorld("stu");
-            stu.Click(Players.Ui + "ui_neweventnoticewindow(Clone)/m_uiTanleIntermediate/neweventnoticewindow_model(Clone)");
-            string asks = stu.WaitFor(Players.Ui + "ui_guildteach_invitewindow(Clone)/m_uiTable/guildteachinvite_listmodel(Clone)/OnClickAcceptBtn\n");
+            string asks = Players.OpenNewEvent(stu, Players.Ui + "ui_guildteach_invitewindow(Clone)/m_uiTable/guildteachinvite_listmodel(Clone)/OnClickAcceptBtn\n");
             stu.Click(Players.Ui + "ui_guildteach_invitewindow(Clone)/m_uiTable/guildteachinvite_listmodel(Clone)/OnClickAcceptBtn");
             // The teaching lasts teach_length (120 s): the two screens are shown in turn, so neither is read after its end.
             bool stuTeaches = false;
@@ -376,8 +375,7 @@ namespace Game.Tests
             ida.Click(Players.Ui + "ui_interactioninfowindow(Clone)/m_uiTable/interactioninfo_button(Clone)#5/m_uiButton");
             ida.Click(FriendWindow + "OnClickClose");
             jon.WaitFor(screen => m_players.Role("jon").UnionInvites.Count == 1, "the invitation");
-            jon.Click(Players.Ui + "ui_neweventnoticewindow(Clone)/m_uiTanleIntermediate/neweventnoticewindow_model(Clone)");
-            string invited = jon.WaitFor(List + "m_aInviteListTabel/unionlist_listmodel(Clone)/m_unionName  \"Guardians\"\n");
+            string invited = Players.OpenNewEvent(jon, List + "m_aInviteListTabel/unionlist_listmodel(Clone)/m_unionName  \"Guardians\"\n");
             jon.Click(List + "m_aAgreeInviteBtn");
             jon.WaitFor(screen => !screen.Contains(List), "the list closed on joining");
 
