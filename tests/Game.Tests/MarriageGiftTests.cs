@@ -15,7 +15,6 @@ namespace Game.Tests
         const string FriendRow = FriendWindow + "theFriendRoot/friendmainwindow_friendmodel(Clone)/FriendTable/friendmain_filtratelistmodel(Clone)/";
         const string Marriage = Ui + "ui_singlemainwindow(Clone)/";
         const string Letter = High + "ui_writeloveletterwindow(Clone)/";
-        const string Received = High + "ui_receivedloveletterwindow(Clone)/";
         const string Ask = "ui_commontooltipwindow(Clone)/m_objRightBtn";
         /// <summary>The shop's goods by place: the gold ring and the rose.</summary>
         const int GoldRing = 4;
@@ -77,16 +76,22 @@ namespace Game.Tests
             return mistake;
         }
 
-        /// <summary>The letter read and accepted: the two are mates.</summary>
+        /// <summary>The letter, from the marriage window, read and accepted: the two are mates.</summary>
         static string Accept(PlayerRun player)
         {
             Players.OpenFunction(player, 79033004, Marriage + "ExpressToMeNotifyBtn");
             player.Type("click " + Marriage + "ExpressToMeNotifyBtn\n");
-            player.Type("click " + Received + "OpenLetterBtn\nframes 150\n");
-            string letter = player.WaitFor(Received + "AgreeBtn");
-            player.Type("click " + Received + "AgreeBtn\nframes 30\n");
-            player.WaitFor(High + Ask);
-            player.Type("click " + High + Ask + "\nframes 60\n");
+            return Agree(player, High);
+        }
+
+        /// <summary>The letter open on the root (the high one over the marriage window) read and accepted.</summary>
+        static string Agree(PlayerRun player, string root)
+        {
+            player.Type("click " + root + "ui_receivedloveletterwindow(Clone)/OpenLetterBtn\nframes 150\n");
+            string letter = player.WaitFor(root + "ui_receivedloveletterwindow(Clone)/AgreeBtn");
+            player.Type("click " + root + "ui_receivedloveletterwindow(Clone)/AgreeBtn\nframes 30\n");
+            string ask = player.WaitFor(Ask);
+            player.Type("click " + (ask.Contains(High + Ask) ? High : Ui) + Ask + "\nframes 60\n");
             return letter;
         }
 
@@ -125,15 +130,16 @@ namespace Game.Tests
             string single = ann.WaitFor(High + "ui_singlecrushwindow(Clone)/TypeProgressLabel  \"Crushes: 1/3\"");
             string mistake = Confess(ann);
             ann.WaitFor(screen => !screen.Contains(Letter), "the letter sent");
-            string letter = Accept(bob);
-            string mates = bob.WaitFor(Marriage + "mLoveUI\n");
+            // The letter comes to Bob as the HUD's new event (PET_MARRY, the declared ExpressMeNotify), which opens it.
+            Players.OpenNewEvent(bob, Ui + "ui_receivedloveletterwindow(Clone)/OpenLetterBtn\n");
+            string letter = Agree(bob, Ui);
+            string mates = ann.WaitFor(Marriage + "mLoveUI\n");
             ann.Type("click " + Marriage + "CloseBtn\nframes 30\n");
-            bob.Type("click " + Marriage + "CloseBtn\nframes 30\n");
 
             Assert.Contains(High + "ui_singlecrushwindow(Clone)/TypeProgressLabel  \"Crushes: 1/3\"", single);
             Assert.Contains("singlemainwindow_listmodel(Clone)/theName_label  \"" + Name("bob") + "\"", single);
             Assert.Contains(Letter + "SelectOk", mistake);
-            Assert.Contains(Received + "ContentLabel  \"Be mine\"", letter);
+            Assert.Contains("ui_receivedloveletterwindow(Clone)/ContentLabel  \"Be mine\"", letter);
             Assert.Contains(Marriage + "mLoveUI\n", mates);
             Assert.Equal(m_players.Role("ann").Info.roleId, m_players.Role("bob").MateId);
             Assert.Equal(m_players.Role("bob").Info.roleId, m_players.Role("ann").MateId);
