@@ -202,6 +202,12 @@ namespace Player
                     List<UiCommonSelectSpritePanel>(script, "m_ltDifficultyButtonList").Add(button);
                 }
             }
+            else if (script is UiFriendMainDesigner)
+            {
+                // The mail tab carries the unread mail's red point (Init takes it with GetComponent).
+                GameObject mail = Field<UIToggle>(script, "theMailToggle").gameObject;
+                ViewPrefabs.AddWidgets(mail, mail.AddComponent<UiCommonRedPointPanel>(), 2, PrefabContent.NewChild);
+            }
             else if (script is UiTeamListDesigner)
             {
                 // The team window's own-team part carries its panel (the window takes it with GetComponent).

@@ -39,6 +39,8 @@ namespace Game.Tests
             PlayerRun bob = m_players.InWorldAs("bob", "Bob", 1);
 
             ann.Click(Ui + "ui_littlechatwindow(Clone)/OnClickFriend");
+            // The welcome mail, unread, lights the window's mail tab.
+            ann.WaitFor(FriendWindow + "/theMailToggle/m_uiRedPoint\n");
             ann.Click(FriendWindow + "/OnClickAddBtm");
             // A name no role has, and one's own name: the code's notices, no request.
             Search(ann, "Nobody");
