@@ -917,6 +917,15 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void PersonalDungeonsRankButtonOpensTheRanks()
+        {
+            PlayerRun rnk = m_players.InWorld("rnk");
+            Players.OpenFunction(rnk, 79003008, Players.Ui + "ui_secretcave_mainwindow(Clone)/m_uiDungeonRank\n");
+            rnk.Click(Players.Ui + "ui_secretcave_mainwindow(Clone)/m_uiDungeonRank");
+            rnk.WaitFor(Players.Ui + "ui_commonranklistwindow(Clone)\n");
+        }
+
+        [Fact]
         public void TheCampBattlesSmallTeamInvitationGoesToTheStartedTeamsMembersWhoAnswerItAndItsInviterCallsItOff()
         {
             const string Camp = Players.Ui + "ui_rank_camparenawindow(Clone)/";

@@ -297,6 +297,18 @@ namespace Game.Tests
             Assert.Equal(0, m_players.Role("amy").Coin(32));
             Assert.Equal(new[] { 1 }, m_players.Role("amy").AmuletSkills);
         }
+
+        [Fact]
+        public void TheAmuletWindowsEquipmentButtonOpensTheAmuletEquipmentReceived()
+        {
+            const string Amulet = Players.Ui + "ui_mojinwindow(Clone)/m_aMainShowPanelPanel/";
+            PlayerRun awa = m_players.InWorld("awa");
+            Players.OpenFunction(awa, 79002803, Amulet + "m_labelReceiveLevel  \"[c][42fd7a]Ready to receive.[-][/c]\"\n");
+            awa.Click(Amulet + "m_btnReceiveOrDress");
+            awa.WaitFor(Amulet + "m_labelReceiveLevel  \"[c][42fd7a]Received: put it on.[-][/c]\"\n");
+            awa.Click(Amulet + "m_btnAmuletEquipAwaken");
+            awa.WaitFor(Players.Ui + "ui_godweaponwindow(Clone)/m_aAmuletEquipCenterPanel/m_labelLevel  \"Level 1\"\n");
+        }
     }
 
     public class EquipmentCraftTests : IClassFixture<Players>

@@ -296,6 +296,16 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void BoxChainsSilverPlusOpensTheSilverExchange()
+        {
+            PlayerRun plu = m_players.InWorld("plu");
+
+            Players.OpenFunction(plu, 79000306, BoxChain + "Label_HaveCostNum  \"5000\"\n");
+            plu.Click(BoxChain + "obj_HavePlusBtn");
+            plu.WaitFor(Exchange + "m_trsExSilverPanel/silvercoin_module(Clone)/m_uiLabelRemainGoldExNum  \"1000\"\n");
+        }
+
+        [Fact]
         public void LuckyCatTurnPaysJadeForItsMultipleBackAndTooFewJadeGivesTheCodesNotice()
         {
             PlayerRun hank = m_players.InWorld("hank");

@@ -235,7 +235,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheActivitiesTabListsTheUnionsActivitiesAndOpensTheDungeonThatTheChairmanOpensWithFunds()
+        public void TheActivitiesTabListsTheUnionsActivitiesAndOpensTheDungeonThatTheChairmanOpensWithFundsAndGoesToItsMap()
         {
             PlayerRun ann = Chairman(m_players, "ann", "Knights");
             RoleState role = m_players.Role("ann");
@@ -272,7 +272,12 @@ namespace Game.Tests
             ann.WaitFor(Ask + "m_UILabelMsgContent  \"Open Bone Halls as the union dungeon's next tier?\"\n");
             ann.Click(Ask + "m_objRightBtn");
             ann.WaitFor(tier + "/UnionDungeonLv  \"Bone Halls\"\n" + tier + "/NextOpen\n");
+            // Opened again, the open tier's Go goes to the dungeon's map.
             ann.Click(Dungeon + "CloseButton");
+            ann.Click(go);
+            ann.WaitFor(Dungeon + "GoToDungeonButton\n");
+            ann.Click(Dungeon + "GoToDungeonButton");
+            ann.WaitFor(Players.Ui + "ui_digongmainwindow(Clone)/m_aMapPanel/small_Root_ts/digongmain_signlittlemodel(Clone)/m_uiLabelName  \"Crypt Chamber\"\n");
             CloseFrame(ann);
 
             Assert.Contains(item + "/m_uiLabelSmallTitle  \"Union boss\"\n", tab);
