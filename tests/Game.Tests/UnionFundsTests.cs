@@ -235,7 +235,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheActivitiesTabListsTheUnionsActivitiesAndOpensTheDungeonThatTheChairmanOpensWithFunds()
+        public void TheActivitiesTabListsTheUnionsActivitiesAndOpensTheDungeonThatTheChairmanOpensWithFundsAndGoesToItsMap()
         {
             PlayerRun ann = Chairman(m_players, "ann", "Knights");
             RoleState role = m_players.Role("ann");
@@ -272,7 +272,12 @@ namespace Game.Tests
             ann.WaitFor(Ask + "m_UILabelMsgContent  \"Open Bone Halls as the union dungeon's next tier?\"\n");
             ann.Click(Ask + "m_objRightBtn");
             ann.WaitFor(tier + "/UnionDungeonLv  \"Bone Halls\"\n" + tier + "/NextOpen\n");
+            // Opened again, the open tier's Go goes to the dungeon's map.
             ann.Click(Dungeon + "CloseButton");
+            ann.Click(go);
+            ann.WaitFor(Dungeon + "GoToDungeonButton\n");
+            ann.Click(Dungeon + "GoToDungeonButton");
+            ann.WaitFor(Players.Ui + "ui_digongmainwindow(Clone)/m_aMapPanel/small_Root_ts/digongmain_signlittlemodel(Clone)/m_uiLabelName  \"Crypt Chamber\"\n");
             CloseFrame(ann);
 
             Assert.Contains(item + "/m_uiLabelSmallTitle  \"Union boss\"\n", tab);
@@ -362,6 +367,10 @@ namespace Game.Tests
             AdventureBossTests.Kill(cal, role, GameSession.UnionBossSprite);
             // Its fall (814) shows the fight's damage list (811) and the reward.
             string result = cal.WaitFor(Result + "theSelfpanel/theHurt  \"" + GameSession.MonsterMaxHp + "\"\n");
+            // Its details (E_UI_EMAIL, the mail's window) open the role's mail.
+            cal.Click(Result + "OnClickTheMail");
+            cal.WaitFor(Players.Ui + "ui_friend_mainwindow(Clone)/theMail/m_aMailTitle  \"Welcome\"\n");
+            cal.Click(Players.Ui + "ui_friend_mainwindow(Clone)/OnClickClose");
             cal.Click(Result + "OnClickClose");
             cal.WaitFor(screen => !screen.Contains(Result), "the result closed");
             // The unions' ranks list the union's fight (845 -> 846), its damage list the member's (838 -> 839).
