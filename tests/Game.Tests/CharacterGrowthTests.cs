@@ -644,8 +644,17 @@ namespace Game.Tests
             flint.Click(Refine + "/doBtn");
             flint.WaitFor(Notice("Not enough materials to refine it."));
             session.Give(RoleState.StrengthenStone, 1);
-            // The refined stone is its place's stone a quality up (20115 -> 20121, 121, 20116).
-            flint.ClickUntil(Refine + "/doBtn", Result + "/jingLianSuccessItem/m_LabelName  \"Fine spirit stone\"\n");
+            // The refined stone is its place's stone a quality up (20115 -> 20121, 121, 20116). Pressed again only on the
+            // notice (the given stone not counted yet, nothing sent): a second ask sent before the first's answer is refused.
+            const string Refined = Result + "/jingLianSuccessItem/m_LabelName  \"Fine spirit stone\"\n";
+            string refined;
+            do
+            {
+                flint.WaitFor(screen => !screen.Contains(Notice("Not enough materials to refine it.")), "the notice gone");
+                flint.Click(Refine + "/doBtn");
+                refined = flint.WaitFor(screen => screen.Contains(Refined) || screen.Contains(Notice("Not enough materials to refine it.")), "the refine's answer");
+            }
+            while (!refined.Contains(Refined));
             Assert.Equal(54300002, Assert.Single(role.SpiritStones).modelId);
             Assert.Equal(0, role.Count(RoleState.StrengthenStone));
 
