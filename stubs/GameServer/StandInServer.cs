@@ -222,7 +222,9 @@ namespace GameServer
                 case "dragonwar":
                     Dictionary<string, string> dragonWar = Tables.Row("activebase", GameSession.DragonVeinActivity());
                     DateTime stageEnd;
-                    if (GameSession.DragonVeinStage(this, out stageEnd) == 0)
+                    GameSession.DragonVeinStage(this, out stageEnd);
+                    // The war opened here begins at its first stage with empty records, also while the day's war runs at its own hour.
+                    if (DateTime.Now >= DragonVeinOpenUntil)
                     {
                         lock (SocialLock)
                         {
