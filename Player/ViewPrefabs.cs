@@ -276,6 +276,8 @@ namespace Player
             { "UiSkillUpgradeDesigner.m_ltArmSlots", 2 },
             // The emblem fuse window's star trays, one a skill_gad_astrolabe row (three).
             { "UiSkillArmFuseDesigner.m_ltStarTrays", 3 },
+            // The equipment collection's piece places, one a suit_equip piece of the chosen suit (equip_suitset: three).
+            { "UiEquipCollectionFieldGuideDesigner.collectionItemPoint", 3 },
             // The race's reward boxes, one a personal_reward tier of its activity_run row (UiParkourInCombatDesigner.InitUi): two.
             { "UiParkourInCombatDesigner.m_uiArrBox", 2 },
             // The race's ranking, a row a place that its rewards reach (activity_run's rank_reward: ranks 1 to 3).

@@ -258,9 +258,16 @@ namespace Game.Tests
             Players.OpenFunction(dan, 79000225, Collect + "SuitListControl/collect_downmodel(Clone)/suitNum  \"1/3\"\n");
             dan.Click(Collect + "suitPropActiveBtn");
             dan.WaitFor(First + "\"Activated with 1 pieces\"\n");
+            // The suit's pieces (Collection_Type's Relic, the equipment collection): the collected sword shows its effect and
+            // its click opens its tips.
+            const string Piece = Collect + "collectionItemPoint0/collect_mainwindow_content_listmodel(Clone)/";
+            string pieces = dan.WaitFor(Piece + "effect\n");
+            dan.Click(Piece + "clickBtn");
+            dan.WaitFor(Players.Ui + "ui_commonitemtipswindow(Clone)/m_aUiItemHeadInfo/m_uiLabelName  \"[c][ededed]Iron sword[-][/c]\"\n");
             Equipment.OpenTab(dan, "Collect", Players.Ui + "ui_collect_devourwindow(Clone)/suitName  \"Iron set\"\n");
             Equipment.CloseFrame(dan);
 
+            Assert.DoesNotContain(Collect + "collectionItemPoint1/collect_mainwindow_content_listmodel(Clone)/effect\n", pieces);
             Assert.Equal(1, m_players.Role("dan").SuitProgress(1));
         }
 

@@ -12,6 +12,6 @@ namespace RENLABEX.Game
         /// </summary>
         Equip, 
         Pet, // 宠物
-        Relic = 3,
+        Relic = Equip,
     }
 }
