@@ -1,9 +1,10 @@
 // Stand-in of the game's servers: the role's skills, sent on entering the world (the first four career skills in the
-// skill bar's positions 10001-10004; each with its hexagrams and rune, then the rune plans: GameSession.Hexagrams.cs); a
-// skill's level-up, answered from the game's skill level table (skilllv: row skill id * 1000 +
+// skill bar's positions 10001-10004; each with its hexagrams, rune and cast cost, then the rune plans:
+// GameSession.Hexagrams.cs); a skill's level-up, answered from the game's skill level table (skilllv: row skill id * 1000 +
 // level, the role level its next level needs and what it costs, "item:count,…", a coin's item counting its coins); a
 // cast, answered to the role and shown to the others in its map.
 using System.Collections.Generic;
+using System.Text.Json;
 using message;
 
 namespace GameServer
@@ -52,6 +53,13 @@ namespace GameServer
             int rune;
             Role.RunePlans[Role.RunePlan].TryGetValue(skillId, out rune);
             info.CurrUseHexagramId = rune;
+            // The cast's cost as the skill's row names it (z_skillmodel's consumetype: 0 energy, 1 health; consumevalue).
+            JsonElement? row = Tables.JsonRow("z_skillmodel", skillId);
+            JsonElement cost;
+            if (row != null && row.Value.TryGetProperty("consumevalue", out cost))
+            {
+                info.costinfo = new SkillCostInfo { costType = row.Value.GetProperty("consumetype").GetInt32(), value = cost.GetProperty("value").GetString() };
+            }
             return info;
         }
 

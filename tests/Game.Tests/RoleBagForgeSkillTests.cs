@@ -277,6 +277,8 @@ namespace Game.Tests
             // The career's skill (rolebase professional_skill_ids) at level 1, on the skill bar's first slot too.
             Assert.Contains(Level + "\"Level 1\"\n", skills);
             Assert.Contains(Skills + "/m_uiLabelCoinNeed  \"500\"\n", skills);
+            // Its cast cost (310's costinfo of the skill's consumetype 0 and consumevalue), which the view reads as E_CastCostType.MP.
+            Assert.Contains(Skills + "/m_uiLabelCastCost  \"Costs 20 MP\"\n", skills);
             Assert.Contains(Silver + "  \"5000\"\n", skills);
             Assert.Contains(SkillBar + "/Skill1/aBtn\n", skills);
             Assert.DoesNotContain(SkillBar + "/Skill2/aBtn\n", skills);

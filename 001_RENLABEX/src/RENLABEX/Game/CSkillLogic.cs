@@ -12,7 +12,7 @@ namespace RENLABEX.Game
         Hp = 0,                 //hp消耗
         Life = 1,               //血肉消耗
         None = 99,              //无状态
-        MP = 100,
+        MP = Hp,
     }
 
     /// <summary>
