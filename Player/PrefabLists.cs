@@ -570,9 +570,9 @@ namespace Player
                 // The title window's tabs: the titles, head frames and chat bubbles, a toggle each, named after the page it
                 // shows (its nPara, which the window's code reads as the page).
                 var tabs = new List<ToggleWithPara>();
-                foreach (E_TitlePanelType page in new[] { E_TitlePanelType.eTitlePart, E_TitlePanelType.eHeadFramePart, E_TitlePanelType.eChatPopPart })
+                foreach (string page in new[] { nameof(E_TitlePanelType.eTitlePart), nameof(E_TitlePanelType.eHeadFramePart), nameof(E_TitlePanelType.eChatPopPart) })
                 {
-                    tabs.Add(new ToggleWithPara { nPara = (int)page, uiToggle = PrefabContent.NewChild(prefab, page.ToString()).AddComponent<UIToggle>() });
+                    tabs.Add(new ToggleWithPara { nPara = (int)System.Enum.Parse<E_TitlePanelType>(page), uiToggle = PrefabContent.NewChild(prefab, page).AddComponent<UIToggle>() });
                 }
                 SetField(script, "m_uiToggleAndPara", tabs);
             }

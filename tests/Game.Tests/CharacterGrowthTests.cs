@@ -102,6 +102,22 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TitleWindowsPropertyButtonsOpenTheirPagesTipsWhichTellThatNoneAddsProperties()
+        {
+            const string Title = High + "ui_designationwindow(Clone)";
+            PlayerRun tomas = m_players.InWorld("tomas");
+
+            OpenFromRoleWindow(tomas, "m_uiBtnSetTitle");
+            tomas.WaitFor(Title + "/m_objTitleProperty\n");
+            tomas.Click(Title + "/m_objTitleProperty");
+            tomas.WaitFor(Notice("Your titles add no properties yet."));
+            tomas.Click(Title + "/eChatPopPart");
+            tomas.WaitFor(Title + "/m_uiChatPopPartPanel/m_objProperty\n");
+            tomas.Click(Title + "/m_uiChatPopPartPanel/m_objProperty");
+            tomas.WaitFor(Notice("What you own of these adds no properties yet."));
+        }
+
+        [Fact]
         public void HonorRankRisesWithItsItemsAndPastKnightOnceWhatTheRoleWearsRaisesItsPower()
         {
             const string Honor = Players.Ui + "ui_honortitle_mainwindow(Clone)";

@@ -572,12 +572,14 @@ namespace RENLABEX.Game
         /// 红方.
         /// </summary>
         E_Red = 1,
-        E_Attack = 2,
-        E_Defense = 3,
-        Green = 4,
-        Enemy = 5,
-        CAMP_BLUE = 6,
-        CAMP_RED = 7,
+        // The battle's other names of the two camps: its info sets the own union's on the left side E_Attack, the other
+        // E_Defense, and the views read blue (the left base, the left union's name) as Green and CAMP_BLUE.
+        E_Attack = E_Blue,
+        E_Defense = E_Red,
+        Green = E_Blue,
+        Enemy = E_Red,
+        CAMP_BLUE = E_Blue,
+        CAMP_RED = E_Red,
     }
 
     /// <summary>

@@ -808,12 +808,14 @@ namespace RENLABEX.Ui
         Title = 0,  //称号
         HeadFrame = 1,  //头像框
         ChatPop = 2,    //气泡卡
-        AttributeExplain = 3,
+        // The chat bubble page's property button (its tips are the bubbles').
+        AttributeExplain = ChatPop,
         Equip = 4,
         Power = 5,
-        eTitlePart = 6,
-        eChatPopPart = 7,
-        eHeadFramePart = 8,
+        // The title window's pages, whose property button opens the tips of the page's kind.
+        eTitlePart = Title,
+        eChatPopPart = ChatPop,
+        eHeadFramePart = HeadFrame,
     }
     public enum E_TitleShowType
     {
