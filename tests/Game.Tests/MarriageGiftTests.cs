@@ -148,6 +148,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheCrushWindowsEmptyPlaceOpensTheFriendWindow()
+        {
+            const string Place = High + "ui_singlecrushwindow(Clone)/ItemTable/singlemainwindow_listmodel(Clone)/";
+            const string Friends = "ui_friend_mainwindow(Clone)/";
+            PlayerRun single = m_players.InWorld("eve");
+            Players.OpenFunction(single, 79033004, High + "ui_singlecrushwindow(Clone)/TypeProgressLabel  \"Crushes: 0/3\"");
+            // The place after the crushes (none yet) offers the friends to choose from (Marriage_Friend, the friend window).
+            single.Click(Place + "AddPlusBtn");
+            string friends = single.WaitFor(Friends + "nothingShow_label  \"No friends yet.\"");
+            single.Type("click " + Friends + "OnClickClose\nframes 30\nclick ui_singlemainwindow(Clone)/CloseBtn\nframes 30\n");
+
+            Assert.Contains(Friends + "theFriendList", friends);
+        }
+
+        [Fact]
         public void WithoutAMateTheDungeonSaysSoAndAMateBuysAnEntryAndRaisesItsGrade()
         {
             const string Copy = Ui + "ui_marrycopywindow(Clone)/";
