@@ -474,7 +474,7 @@ namespace RENLABEX.Data
         E_None = 0,
         E_Raw = 1,//原始坐标
         E_Mapped = 2,//映射坐标
-        ABSOLUTE = 3,
+        ABSOLUTE = E_Mapped,
         ET_World = 4,
     }
 
