@@ -1454,7 +1454,7 @@ public enum E_Sex
     Undefine = 2,
     E_sex_non = 3,
     Max = 4,
-    START = 5,
+    START = E_Sex_Boy,
     E_SEX_HUMAN = 6,
     InvalidSex = 7,
     H = 8,

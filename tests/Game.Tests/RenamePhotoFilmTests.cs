@@ -79,7 +79,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ThePhotosRegionPickedAndConfirmedUsesThePhotoAndAConfirmWithoutAPickIsWrong()
+        public void ThePhotosRegionPickedAndConfirmedShowsItsTipAndUsesThePhotoAndAConfirmWithoutAPickIsWrong()
         {
             const string Photo = High + "ui_viewphotowindow(Clone)/";
             PlayerRun gus = BuyAndUse("gus", 7);
@@ -89,6 +89,8 @@ namespace Game.Tests
             // A pick counts once the wrong confirm's look (the magnifier, then the tip) is over.
             string picked = gus.ClickUntil(Photo + "m_objCollider", Photo + "Region9/m_trsSelect");
             gus.Click(Photo + "m_objSure");
+            // The right pick shows the photo's found tip (the third text of its para1) before the photo is used.
+            gus.WaitFor(Photo + "m_uiLabelSuccess  \"You found it: the photo was taken at the edge of the town.\"");
             // Used: the window closes and the bag's cell of one photo is gone.
             gus.WaitFor(screen => !screen.Contains(Photo) && !screen.Contains("backpackwindow_itemmodel(Clone)/uiLabelNumber  \"1\""), "the photo used");
             gus.Click(Ui + "ui_commonbigbgwindow(Clone)/CloseWindow");

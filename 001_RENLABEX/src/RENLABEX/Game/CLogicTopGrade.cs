@@ -57,9 +57,9 @@ namespace RENLABEX.Game
             Succeed,
             Failure,
             NotActive = 4,
-            NONE = 5,
-            PROCEED = 6,
-            FINISH = 7,
+            NONE = Inactive,
+            PROCEED = CanTrigger,
+            FINISH = Succeed,
         }
         public enum OrganTriggerState
         {

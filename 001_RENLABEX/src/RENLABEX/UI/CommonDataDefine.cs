@@ -799,7 +799,7 @@ namespace RENLABEX.Ui
         Tips = 2,//面板
         Description = 3,
         Succ = 4,
-        SUCCESS_TIPS = 5,
+        SUCCESS_TIPS = Tips,
         FAIL_TIPS = 6,
         GET_COMMON_TIPS = 7,
     }
