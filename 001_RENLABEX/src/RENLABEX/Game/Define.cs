@@ -195,7 +195,7 @@ namespace RENLABEX.Game
     ShowActive,
     ShowUncompleted = 4,
     find = 5,
-    activeFail = 6,
+    activeFail = ShowActive,
 }
     /// <summary>
     /// Hide is -1, so DefautShow is 0 and is the default value, not Hide.
