@@ -3179,7 +3179,7 @@ namespace RENLABEX.Game
         /// </summary>
         Visit,
         ShowAllUnionList = 3,
-        E_InvitationList = 4,
+        E_InvitationList = Visit,
         E_MemberList = Apply,
         type_other = 6,
     }
