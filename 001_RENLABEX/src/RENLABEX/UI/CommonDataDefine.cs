@@ -787,10 +787,10 @@ namespace RENLABEX.Ui
         None = 0,        // 无
         CareerTask = 2,  //全职业
         Hexagrams = 4,    // 卦象
-        E_SpecialTaskLead = 5,
-        Essential = 6,
-        GrandTotalTaskA = 7,
-        GrandTotalTaskB = 8,
+        E_SpecialTaskLead = Hexagrams,
+        Essential = CareerTask,
+        GrandTotalTaskA = CareerTask,
+        GrandTotalTaskB = Hexagrams,
     }
     public enum E_TipsType
     {
