@@ -126,6 +126,9 @@ namespace Game.Tests
             string ranks = pia.WaitFor(Ranks + "ranktable/topranking_listmodel(Clone)/nameLabel  \"" + role.Info.roleName + "\"\n");
             pia.Click(Ranks + "OnClickGetFullLevelReward");
             pia.WaitFor(Ranks + "topLevelRewardsGot\n");
+            // The window's tips (PeakServerOpened, the declared TopGrade_Level) open its help page.
+            string help = pia.ClickUntil(Peak + "OnClickTips", "ui_commonexplainwindow(Clone)/m_aTitle  \"Peak\"\n");
+            pia.Click("ui_commonexplainwindow(Clone)/m_aObjClose");
             pia.Click(Peak + "OnClickClose");
             // The main window's peak seal opens the window again; the peak opens (the console's "open peak"): its Open (1488).
             pia.Click(Main + "/m_uiServerLevelSealPanel/m_obRootPeakLevelSeal");
@@ -141,6 +144,7 @@ namespace Game.Tests
             Assert.Contains(MainWindow + "  \"60\"\n", seal);
             Assert.Contains(Ranks + "descLineLabel1  \"Roles at level 60: 1/100\"\n", ranks);
             Assert.Contains(Ranks + "topLevelRewardsCanGet\n", ranks);
+            Assert.Contains("commonexplainwindow_model(Clone)/m_aTitleLabel  \"Peak\"\n", help);
             Assert.Equal(potions + 5, role.Count(30100001));
             Assert.Equal(1000, role.Exp);
         }

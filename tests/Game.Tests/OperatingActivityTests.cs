@@ -155,6 +155,7 @@ namespace Game.Tests
             const string Window = Players.Ui + "ui_noticewindow(Clone)";
             const string Card = Window + "/m_uiTable/noticewindow_activitymodel(Clone)";
             const string Wings = Players.Ui + "ui_beishi_mainwindow(Clone)";
+            const string Help = Players.Ui + "ui_commonexplainwindow(Clone)/";
             PlayerRun ann = m_players.InWorld("ann");
 
             string cards = Players.OpenFunction(ann, 79003502, Card + "/m_aFuncOpenLv  \"Opens at peak level 200\"\n");
@@ -164,10 +165,15 @@ namespace Game.Tests
             ann.Click(Card + "/m_aBtnMiddle");
             ann.WaitFor(Wings + "/m_aPreviewPanel/m_labelName  \"Feather wings\"\n");
             ann.Click(Wings + "/m_objClose");
+            // The help button's page (PeakNewFunc, the declared PeakOpenDes).
+            string help = ann.ClickUntil(Window + "/helpBtn", Help + "m_aTitle  \"New functions\"\n");
+            ann.Click(Help + "m_aObjClose");
+            ann.WaitFor(screen => !screen.Contains(Help + "m_aObjClose\n"), "the help page closed");
             ann.Click(Window + "/m_aObjClose");
             ann.WaitFor(screen => !screen.Contains(Window + "\n") && !screen.Contains(Wings + "\n"), "the windows closed");
 
             Assert.Contains(Card + "/m_aRewardLabel  \"Wings: new looks for your back.\"\n", cards);
+            Assert.Contains(Help + "m_aTable/commonexplainwindow_model(Clone)/m_aTitleLabel  \"New functions\"\n", help);
             Assert.Contains(Window + "/myLevelLabel  \"1\"\n", cards);
         }
 
