@@ -100,6 +100,9 @@ namespace Game.Tests
             kay.Click(Players.Ui + "ui_dragonvein_clearingwindow(Clone)/ClickConfirm");
 
             Assert.Contains(Fight + "m_uiEnemyForceNum  \"0\"\n", battle);
+            // The battle's stage (1311) shows the two unions over the counts.
+            Assert.Contains(Fight + "m_uiSelfUnionTitleTwo  \"Falcons\"\n", battle);
+            Assert.Contains(Fight + "m_uiEnemyTitleTwo  \"Wolves\"\n", battle);
             Assert.Equal(GameSession.UnionWarMap, map);
             Assert.Contains(War + "m_uiOpenTime  \"The battle is open: enter it now.\"\n", window);
             Assert.Contains(Other + "m_uiListControl/checkotherwindow_model(Clone)/m_uiLabelName  \"" + m_players.Role("kay").Info.roleName + "\"\n", other);

@@ -151,7 +151,8 @@ namespace RENLABEX.Game
         UW_DaymonthCard = 30,
         UW_GiftForFeedback = 31,
         TheWelfareToggle_Gift = 32,
-        UW_EightDay = 33,
+        // The window's name of the eight-day tab, which the logic opens as EightDayWelfare.
+        UW_EightDay = EightDayWelfare,
         TheWelfareToggle_BuyBack = 34,
         等级礼包 = 35,
         在线礼包 = 36,

@@ -3322,9 +3322,10 @@ namespace RENLABEX.Game
         /// 战斗结果.
         /// </summary>
         BattleReward = 10,
-        BattleState01 = 11,
-        BattleState02 = 12,
-        BattleState03 = 13,
+        // The battle window's names of the first three stages: the entry counts, the ready fade, and the scores from the battle on.
+        BattleState01 = Open,
+        BattleState02 = Ready,
+        BattleState03 = Battle,
     }
 
     /// <summary>
