@@ -1118,9 +1118,11 @@ public enum E_Operate_Activity_Type
     RechargePointsStage = 111,
     CumulativeRecharge = 112,
     CumulativeBetDiamond = 113,
-    OAT_DRAW = 114,
-    ONLY_7DAY_TARGET = 115,
-    OAT_QIXIANG_RANK_REWARDS = 116,
+    // The operate window's names of the draw, the seven-day target and the dragon chase, whose award checks the logic makes
+    // under the declared names.
+    OAT_DRAW = Draw,
+    ONLY_7DAY_TARGET = SevenDayTarget,
+    OAT_QIXIANG_RANK_REWARDS = ChaseDragon,
     OAT_6Days_RebateDiamond = 117,
     OAT_PERIODICITY_TARGET = 118,
     CHANGE_SKIN = 119,

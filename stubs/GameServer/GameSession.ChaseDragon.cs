@@ -1,4 +1,4 @@
-// Stand-in of the game's servers: the operate window's dragon chase (its activity of form 116 in the operator's table).
+// Stand-in of the game's servers: the operate window's dragon chase (its activity of form 23 in the operator's table).
 // The server holds the chase's tasks and prize tiers and sends them when the page asks (1682 -> 1683, then the role's
 // state, 1660): a task's kind is a library kind of the operator's activities (E_Operate_Activity_Type: 5 days logged in,
 // 38 a level reached), done when the role's count of it reaches its goal, which gives its points once; the role's dragon
@@ -11,7 +11,7 @@ namespace GameServer
 {
     public partial class GameSession
     {
-        const int ChaseForm = 116;
+        const int ChaseForm = 23;
         const int LoginDaysKind = 5;
 
         /// <summary>The tasks: id, kind:goal, text (title|points), points.</summary>

@@ -1,4 +1,4 @@
-// Stand-in of the game's servers: the operate window's draw (its activity of form 114 in the operator's table), after the
+// Stand-in of the game's servers: the operate window's draw (its activity of form 2 in the operator's table), after the
 // game's draw_lots row 99000101: a round of `number` draws that lasts `countdown` minutes from the role's first look at
 // it; a draw costs the Gold of its place in `cost` and gives, at random, the low, ordinary or senior lot's item of that
 // place; its time over with draws left, a refresh (for `update_cost` crown coins, which no role holds) gives it its time
@@ -11,7 +11,7 @@ namespace GameServer
 {
     public partial class GameSession
     {
-        const int DrawForm = 114;
+        const int DrawForm = 2;
         const int DrawLotsId = 99000101;
         const int GoldCoin = 1;
 
