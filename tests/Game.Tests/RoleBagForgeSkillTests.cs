@@ -77,6 +77,34 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void APetCardDebrissTipsCompoundMakesItsPetOfTheBagsFragmentsAndTooFewGiveTheNotice()
+        {
+            const int Fragment = 51300002;
+            const string Count = Cell + "/uiLabelNumber  ";
+            // The count of the bag's first cell, the fragments' (new, before the stones and the pouches).
+            Func<string, string> first = screen => screen.Substring(screen.IndexOf(Count) + Count.Length).Split('\n')[0];
+            PlayerRun pia = m_players.InWorld("pia");
+            GameSession session = m_players.Server.SessionOf("pia");
+            session.GiveItem(Fragment, 2);
+
+            // The fragment's tips (its type the declared pet card debris) offer Compound; with two of the three its para4 asks
+            // for, the code's notice.
+            OpenRoleAndBag(pia);
+            pia.Click(Bag + "/OnClickNormalItems");
+            ClickItemButton(pia, Cell, "Moon rabbit fragment", Button);
+            pia.WaitFor("commonnoticewindow_barea_itemtips(Clone)/m_ulableTxt  \"Not enough materials.\"\n");
+            // With three, its pet card's pet is made of them (1220 -> 121, 1112, 1221): they leave the bag.
+            session.GiveItem(Fragment, 1);
+            pia.WaitFor(screen => first(screen) == "\"3\"", "three fragments");
+            pia.Click(Button + "/m_uiClickToggle");
+            pia.WaitFor(screen => first(screen) == "\"5\"", "the fragments gone");
+
+            RoleState role = m_players.Role("pia");
+            Assert.Equal(70000002, Assert.Single(role.CompoundPets));
+            Assert.Equal(0, role.Count(Fragment));
+        }
+
+        [Fact]
         public void RoleFramesAttributePageShowsTheFightPropertiesTheServerSent()
         {
             const string Row = Players.Ui + "ui_role_attributwindow(Clone)/m_uiTableAttr/roleattribut_attribute_model(Clone)/m_trsAttrGroup/role_attribute_model(Clone)/m_arrAttrContent";

@@ -839,7 +839,7 @@ namespace RENLABEX.Game
         /// </summary>
         Call = 101,
         ComeOn = Call,
-        ThirdPillar = 103,
+        ThirdPillar = Column_Right,
         HeroicSmallPillar = 104,
         BigPillar = 105,
         CallGather = Call,
