@@ -102,6 +102,10 @@ namespace Game.Tests
             string goods = gil.WaitFor(MallDetail + "m_aUiItemHeadInfoPanel/m_uiLabelName  \"[c][24ff71]Trave\nl Scroll[-][/c]\"\n");
             gil.Click(MallDetail + "m_uiBuyOrSaleButton");
             gil.WaitFor(screen => role.Coin(1) == 600, "the Gold good bought");
+            // Six more (2400) are more than the Gold and the Jade it exchanges for (1000 at 10 Gold a Jade): the code asks to recharge.
+            gil.Type("type " + MallDetail + "m_aUiValueSetter/m_aInputNum 6\n");
+            gil.Click(MallDetail + "m_uiBuyOrSaleButton");
+            gil.WaitFor(screen => screen.Contains(Players.Notice + "  \"Not enough Gold.\"\n") && screen.Contains(AskBox + "m_UILabelMsgContent  \"Not enough Jade. Go to recharge?\"\n"), "the shortfall's notice and question");
 
             Assert.Contains(Goods + "m_uiLabelName  \"[c][24ff71]Travel Scroll[-][/c]\"\n", goods);
             Assert.Contains(Goods + "m_uiTabelPrice/cofcwindow_itemselectmodel_model(Clone)/m_uiLabelName  \"400\"\n", goods);
