@@ -46,6 +46,8 @@ namespace Player
                 lines.CompleteAdding();
             }) { IsBackground = true };
 
+            // The game's own frame rate (Config.Awake sets Application.targetFrameRate = 30; no scene here holds Config).
+            EngineLoop.frameDuration = 1f / 30f;
             ViewPrefabs.Register();
             Scenes.Register();
             BootScene.Load();
