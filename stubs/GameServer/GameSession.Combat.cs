@@ -122,6 +122,9 @@ namespace GameServer
                     // The killer by the monster's name text.
                     Dictionary<string, string> name = Tables.Row("txtdata", Tables.Int(Tables.Row("monster", MonsterRow(foe)), "name_id"));
                     Send(36, Die(Role.Info.roleId, foe, name == null ? "" : name["txt"]));
+                    // The fight ends with the role's fall: a role revived before the next tick is not hit on.
+                    m_foeTimer.Dispose();
+                    m_foeTimer = null;
                 }
             }
         }

@@ -699,18 +699,16 @@ namespace Game.Tests
             hal.WaitFor("ui_commonitemtipswindow(Clone)/m_aUiItemHeadInfo/m_uiLabelName  \"Bronze mirror\"\n");
             Assert.Empty(m_players.Role("hal").AntiqueThemes);
             hal.Click(On(hal, "ui_commonbigbgwindow(Clone)/m_uiCloseBtn"));
-            // The nearest Field Wolf is cast at until it is killed (the role revived where it falls) and drops an antique.
+            // The nearest Field Wolf, killed as the combat test kills it (the role dies once, revived where it falls), drops an
+            // antique.
             hal.WaitFor("\nsprite600001\n");
             hal.Click(Equipment.Main + "ChangeAim");
-            hal.WaitFor(screen =>
-            {
-                if (m_players.Role("hal").Antiques.Count == 1)
-                {
-                    return true;
-                }
-                hal.Click(screen.Contains(Relive + "/m_aNearByReliveBtn\n") ? Relive + "/m_aNearByReliveBtn" : Cast);
-                return false;
-            }, "the wolf's antique");
+            hal.Type("click " + Cast + "\nframes 300\n");
+            hal.WaitFor(Relive + "/m_labelKillerInfo");
+            hal.Click(Relive + "/m_aNearByReliveBtn");
+            hal.WaitFor(screen => !screen.Contains(Relive), "the role revived");
+            hal.Click(Cast);
+            hal.WaitFor(screen => m_players.Role("hal").Antiques.Count == 1, "the wolf's antique");
             // The other wolves stand out of the cast's reach: the server drops a second antique (the test's own call), a fake
             // (the second of the row's ture_rate_max 0.5).
             m_players.Server.SessionOf("hal").DropAntique();
