@@ -103,7 +103,16 @@ namespace Game.Tests
             gil.Click(MallDetail + "m_uiBuyOrSaleButton");
             gil.WaitFor(screen => role.Coin(1) == 600, "the Gold good bought");
             // Six more (2400) are more than the Gold and the Jade it exchanges for (1000 at 10 Gold a Jade): the code asks to recharge.
-            gil.Type("type " + MallDetail + "m_aUiValueSetter/m_aInputNum 6\n");
+            // Typed again until a screen shows it: the first buy's answer sets the detail up again, its count back at 1.
+            gil.WaitFor(screen =>
+            {
+                bool typed = screen.Contains(MallDetail + "m_aUiValueSetter/m_aInputNum  [6]\n");
+                if (!typed)
+                {
+                    gil.Type("type " + MallDetail + "m_aUiValueSetter/m_aInputNum 6\n");
+                }
+                return typed;
+            }, "six to buy");
             gil.Click(MallDetail + "m_uiBuyOrSaleButton");
             gil.WaitFor(screen => screen.Contains(Players.Notice + "  \"Not enough Gold.\"\n") && screen.Contains(AskBox + "m_UILabelMsgContent  \"Not enough Jade. Go to recharge?\"\n"), "the shortfall's notice and question");
 
