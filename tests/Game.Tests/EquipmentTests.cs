@@ -653,6 +653,20 @@ namespace Game.Tests
             m_players.Server.Payments.SetPaid();
         }
 
+        /// <summary>Kills the nearest Field Wolf as the combat test kills it (the role dies once, revived where it falls) and
+        /// waits for the antique it drops.</summary>
+        void KillAWolf(PlayerRun player, string user)
+        {
+            player.WaitFor("\nsprite600001\n");
+            player.Click(Equipment.Main + "ChangeAim");
+            player.Type("click " + Cast + "\nframes 300\n");
+            player.WaitFor(Relive + "/m_labelKillerInfo");
+            player.Click(Relive + "/m_aNearByReliveBtn");
+            player.WaitFor(screen => !screen.Contains(Relive), "the role revived");
+            player.Click(Cast);
+            player.WaitFor(screen => m_players.Role(user).Antiques.Count == 1, "the wolf's antique");
+        }
+
         /// <summary>The UI root on whose camera the screen shows that object.</summary>
         static string Root(string screen, string path)
         {
@@ -699,16 +713,8 @@ namespace Game.Tests
             hal.WaitFor("ui_commonitemtipswindow(Clone)/m_aUiItemHeadInfo/m_uiLabelName  \"Bronze mirror\"\n");
             Assert.Empty(m_players.Role("hal").AntiqueThemes);
             hal.Click(On(hal, "ui_commonbigbgwindow(Clone)/m_uiCloseBtn"));
-            // The nearest Field Wolf, killed as the combat test kills it (the role dies once, revived where it falls), drops an
-            // antique.
-            hal.WaitFor("\nsprite600001\n");
-            hal.Click(Equipment.Main + "ChangeAim");
-            hal.Type("click " + Cast + "\nframes 300\n");
-            hal.WaitFor(Relive + "/m_labelKillerInfo");
-            hal.Click(Relive + "/m_aNearByReliveBtn");
-            hal.WaitFor(screen => !screen.Contains(Relive), "the role revived");
-            hal.Click(Cast);
-            hal.WaitFor(screen => m_players.Role("hal").Antiques.Count == 1, "the wolf's antique");
+            // The nearest Field Wolf, killed, drops an antique.
+            KillAWolf(hal, "hal");
             // The other wolves stand out of the cast's reach: the server drops a second antique (the test's own call), a fake
             // (the second of the row's ture_rate_max 0.5).
             m_players.Server.SessionOf("hal").DropAntique();
@@ -779,15 +785,8 @@ namespace Game.Tests
             gus.Click(Recharge + "thePayMoney_Pos/theUitable/rechargepage_model(Clone)#2");
             gus.WaitFor(Recharge + "theCurVIPLevel  \"VIP2\"\n");
             gus.Click(Recharge + "theReturnBtn");
-            // A Field Wolf killed (as the combat test kills it: the role dies once) drops an antique.
-            gus.WaitFor("\nsprite600001\n");
-            gus.Click(Equipment.Main + "ChangeAim");
-            gus.Type("click " + Cast + "\nframes 300\n");
-            gus.WaitFor(Relive + "/m_labelKillerInfo");
-            gus.Click(Relive + "/m_aNearByReliveBtn");
-            gus.WaitFor(screen => !screen.Contains(Relive), "the role revived");
-            gus.Click(Cast);
-            gus.WaitFor(screen => m_players.Role("gus").Antiques.Count == 1, "the wolf's antique");
+            // A Field Wolf killed drops an antique.
+            KillAWolf(gus, "gus");
             // The antique's tip stays shown: the frame, opened once it shows, comes over it (on the high camera).
             gus.WaitFor("ui_antique_tipswindow(Clone)/m_uiAntiqueNameLabel  \"Bronze mirror\"\n");
             int silver = m_players.Role("gus").Coin(2);
