@@ -100,21 +100,18 @@ namespace Game.Tests
             const string Goods = Players.Ui + "ui_cofcwindow(Clone)/m_aUiMallBuyPanel/m_uiTableItems/cofcwindow_itemselectmodel(Clone)/";
             // The detail's head breaks a name of this length in two (UiItemHeadInfoPanel).
             string goods = gil.WaitFor(MallDetail + "m_aUiItemHeadInfoPanel/m_uiLabelName  \"[c][24ff71]Trave\nl Scroll[-][/c]\"\n");
-            gil.Click(MallDetail + "m_uiBuyOrSaleButton");
-            gil.WaitFor(screen => role.Coin(1) == 600, "the Gold good bought");
-            // Six more (2400) are more than the Gold and the Jade it exchanges for (1000 at 10 Gold a Jade): the code asks to recharge.
-            // Typed again until a screen shows it: the first buy's answer sets the detail up again, its count back at 1.
-            gil.WaitFor(screen =>
-            {
-                bool typed = screen.Contains(MallDetail + "m_aUiValueSetter/m_aInputNum  [6]\n");
-                if (!typed)
-                {
-                    gil.Type("type " + MallDetail + "m_aUiValueSetter/m_aInputNum 6\n");
-                }
-                return typed;
-            }, "six to buy");
+            // Six (2400) are more than the role's 1000 Gold and the Jade the rest exchanges for (140 at 10 Gold a Jade, of its
+            // 100): the code asks to recharge and sends nothing. Asked first: a bought good's answer (220) sets the detail up
+            // again, its count back at 1, and it may come after a count typed next.
+            gil.Type("type " + MallDetail + "m_aUiValueSetter/m_aInputNum 6\n");
+            gil.WaitFor(MallDetail + "m_aUiValueSetter/m_aInputNum  [6]\n");
             gil.Click(MallDetail + "m_uiBuyOrSaleButton");
             gil.WaitFor(screen => screen.Contains(Players.Notice + "  \"Not enough Gold.\"\n") && screen.Contains(AskBox + "m_UILabelMsgContent  \"Not enough Jade. Go to recharge?\"\n"), "the shortfall's notice and question");
+            gil.Click(AskBox + "m_objLeftBtn");
+            gil.Type("type " + MallDetail + "m_aUiValueSetter/m_aInputNum 1\n");
+            gil.WaitFor(MallDetail + "m_aUiValueSetter/m_aInputNum  [1]\n");
+            gil.Click(MallDetail + "m_uiBuyOrSaleButton");
+            gil.WaitFor(screen => role.Coin(1) == 600, "the Gold good bought");
 
             Assert.Contains(Goods + "m_uiLabelName  \"[c][24ff71]Travel Scroll[-][/c]\"\n", goods);
             Assert.Contains(Goods + "m_uiTabelPrice/cofcwindow_itemselectmodel_model(Clone)/m_uiLabelName  \"400\"\n", goods);
