@@ -42,14 +42,18 @@ namespace Game.Tests
             RoleState role = m_players.Role("alice");
 
             string shop = OpenShop(alice);
+            // Six (120) are more than the role's 100 Jade: the code asks to recharge and nothing is sent. Asked first: a bought
+            // good's answer (210) sets the detail up again, its count back at 1, and it may come after a count typed next.
+            alice.Type("type " + Shop + "m_aShopItemDetial/m_aValueSetter/m_aInputNum 6\n");
+            alice.WaitFor(Shop + "m_aShopItemDetial/m_aValueSetter/m_aInputNum  [6]\n");
+            alice.Click(Shop + "OnBuyBtnClick");
+            alice.WaitFor(AskBox + "m_UILabelMsgContent  \"Not enough Jade. Go to recharge?\"\n");
+            alice.Click(AskBox + "m_objLeftBtn");
+            alice.Type("type " + Shop + "m_aShopItemDetial/m_aValueSetter/m_aInputNum 1\n");
+            alice.WaitFor(Shop + "m_aShopItemDetial/m_aValueSetter/m_aInputNum  [1]\n");
             alice.Click(Shop + "OnBuyBtnClick");
             // One potion (20) is bought of the role's 100 Jade.
             string bought = alice.WaitFor(screen => role.Coin(3) == 80, "the potion bought");
-            alice.Type("type " + Shop + "m_aShopItemDetial/m_aValueSetter/m_aInputNum 5\n");
-            alice.Click(Shop + "OnBuyBtnClick");
-            // Five more (100) are more than the 80 left: the code asks to recharge and nothing is sent.
-            alice.WaitFor(AskBox + "m_UILabelMsgContent  \"Not enough Jade. Go to recharge?\"\n");
-            alice.Click(AskBox + "m_objLeftBtn");
             alice.Click(Frame + "m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)/m_uiToggle");
             alice.WaitFor(MallDetail + "m_aUiItemHeadInfoPanel/m_uiLabelName  \"[c][ededed]Healing Potion[-][/c]\"\n");
             alice.Click(MallDetail + "m_uiBuyOrSaleButton");
