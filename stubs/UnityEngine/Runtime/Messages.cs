@@ -10,13 +10,13 @@ namespace UnityEngine
 	internal static class Messages
 	{
 		const BindingFlags Flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
-		static readonly Dictionary<KeyValuePair<Type, string>, MethodInfo> s_Cache = new Dictionary<KeyValuePair<Type, string>, MethodInfo>();
-		static readonly Dictionary<KeyValuePair<Type, string>, MethodInfo> s_CacheArg = new Dictionary<KeyValuePair<Type, string>, MethodInfo>();
+		static readonly Dictionary<(Type, string), MethodInfo> s_Cache = new Dictionary<(Type, string), MethodInfo>();
+		static readonly Dictionary<(Type, string), MethodInfo> s_CacheArg = new Dictionary<(Type, string), MethodInfo>();
 
 		// The method named so with no parameter, or null.
 		internal static MethodInfo Find(Type type, string name)
 		{
-			KeyValuePair<Type, string> key = new KeyValuePair<Type, string>(type, name);
+			(Type, string) key = (type, name);
 			MethodInfo m;
 			if (s_Cache.TryGetValue(key, out m)) return m;
 			m = null;
@@ -39,7 +39,7 @@ namespace UnityEngine
 		// The method named so with one parameter, or null.
 		internal static MethodInfo FindWithArgument(Type type, string name)
 		{
-			KeyValuePair<Type, string> key = new KeyValuePair<Type, string>(type, name);
+			(Type, string) key = (type, name);
 			MethodInfo m;
 			if (s_CacheArg.TryGetValue(key, out m)) return m;
 			m = null;
