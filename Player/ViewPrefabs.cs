@@ -410,6 +410,10 @@ namespace Player
             { "SwornSecondStep.*", "uiSwitch" },
             { "SwornThirdlyStep.*", "uiSwitch" },
             { "UiSwornApplyDesigner.m_uiNoHasApplyLabel", "m_uiNoHasApplySwitch" },
+            // The marriage window's single and couple layouts each show their widgets inside their root, which the window
+            // shows for the role's state alone.
+            { "SingleUI.*", "RootObj" },
+            { "LoveUI.*", "RootObj" },
             // A brother's place shows its name, level and title or rank inside the switch of a place taken, and the invite
             // inside that of an empty place; the title's cost is inside the switch that a free change hides.
             { "UiSwornCreatePlayerModelPanel.m_uiPlayerName", "m_uiPlayerInfoSwitch" },

@@ -112,7 +112,7 @@ namespace Game.Tests
             Accept(m_players.InWorld(b));
             foreach (PlayerRun player in new[] { asker, m_players.InWorld(b) })
             {
-                player.WaitFor(Marriage + "mLoveUI");
+                player.WaitFor(Marriage + "mLoveUI/RootObj\n");
                 player.Type("click " + Marriage + "CloseBtn\nframes 30\n");
             }
             Assert.Equal(m_players.Role(b).Info.roleId, m_players.Role(a).MateId);
@@ -133,14 +133,14 @@ namespace Game.Tests
             // The letter comes to Bob as the HUD's new event (PET_MARRY, the declared ExpressMeNotify), which opens it.
             Players.OpenNewEvent(bob, Ui + "ui_receivedloveletterwindow(Clone)/OpenLetterBtn\n");
             string letter = Agree(bob, Ui);
-            string mates = ann.WaitFor(Marriage + "mLoveUI\n");
+            string mates = ann.WaitFor(Marriage + "mLoveUI/RootObj\n");
             ann.Type("click " + Marriage + "CloseBtn\nframes 30\n");
 
             Assert.Contains(High + "ui_singlecrushwindow(Clone)/TypeProgressLabel  \"Crushes: 1/3\"", single);
             Assert.Contains("singlemainwindow_listmodel(Clone)/theName_label  \"" + Name("bob") + "\"", single);
             Assert.Contains(Letter + "SelectOk", mistake);
             Assert.Contains("ui_receivedloveletterwindow(Clone)/ContentLabel  \"Be mine\"", letter);
-            Assert.Contains(Marriage + "mLoveUI\n", mates);
+            Assert.Contains(Marriage + "mLoveUI/RootObj\n", mates);
             Assert.Equal(m_players.Role("ann").Info.roleId, m_players.Role("bob").MateId);
             Assert.Equal(m_players.Role("bob").Info.roleId, m_players.Role("ann").MateId);
             // The ring went with the letter.
