@@ -57,8 +57,9 @@ namespace Game.Tests
             alice.Click(Frame + "m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)/m_uiToggle");
             alice.WaitFor(MallDetail + "m_aUiItemHeadInfoPanel/m_uiLabelName  \"[c][ededed]Healing Potion[-][/c]\"\n");
             alice.Click(MallDetail + "m_uiBuyOrSaleButton");
-            // The mall's potion costs 300 of the role's 5000 Silver, as the frame's currency shows.
-            alice.WaitFor(Frame + "m_uiTableCurrency/commonbigbg_moneymodel(Clone)/m_uiCurrencyNum  \"4700\"\n");
+            // The mall's potion costs 300 of the role's 5000 Silver, as the frame's currency shows (the coins' 189 comes
+            // before the server puts the potion in the bag).
+            alice.WaitFor(screen => screen.Contains(Frame + "m_uiTableCurrency/commonbigbg_moneymodel(Clone)/m_uiCurrencyNum  \"4700\"\n") && role.Count(30100001) == 2, "the mall's potion bought");
 
             // The shop lists its goods with their Jade prices.
             Assert.Contains(Shop + "m_uiTableItems/shopwindow_itemselectmodel(Clone)/m_uiLabelPrice  \"50\"\n", shop);
