@@ -116,7 +116,8 @@ namespace Game.Tests
             gil.Type("type " + MallDetail + "m_aUiValueSetter/m_aInputNum 1\n");
             gil.WaitFor(MallDetail + "m_aUiValueSetter/m_aInputNum  [1]\n");
             gil.Click(MallDetail + "m_uiBuyOrSaleButton");
-            gil.WaitFor(screen => role.Coin(1) == 600, "the Gold good bought");
+            // Its Gold is taken before the good is in the bag.
+            gil.WaitFor(screen => role.Coin(1) == 600 && role.Items.ContainsKey(30100002), "the Gold good bought");
 
             Assert.Contains(Goods + "m_uiLabelName  \"[c][24ff71]Travel Scroll[-][/c]\"\n", goods);
             Assert.Contains(Goods + "m_uiTabelPrice/cofcwindow_itemselectmodel_model(Clone)/m_uiLabelName  \"400\"\n", goods);
