@@ -122,7 +122,8 @@ namespace Game.Tests
             alice.Click(Shop + "m_uiShopItemDetialPanel/m_BtnBuy");
             alice.WaitFor(Ask + "m_UILabelMsgContent  \"Buy 1 for 50 War merit?\"\n");
             alice.Click(Ask + "m_objRightBtn");
-            alice.WaitFor(Shop + "m_uiCurrencyPanel/m_uiCurrencyNum  \"" + (merits - 50) + "\"\n");
+            // The merits' figure comes before the scroll is in the server's bag.
+            alice.WaitFor(screen => screen.Contains(Shop + "m_uiCurrencyPanel/m_uiCurrencyNum  \"" + (merits - 50) + "\"\n") && m_players.Role("alice").Items.ContainsKey(30100002), "the scroll bought");
             alice.Click(Shop + "m_objClose");
             alice.WaitFor(screen => !screen.Contains(Shop), "the shop closed");
 
