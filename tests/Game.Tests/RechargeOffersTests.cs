@@ -284,7 +284,8 @@ namespace Game.Tests
             gail.Click(ZeroBuy + "CloseBtn");
             Players.OpenFunction(gail, 79000306, BoxChain + "Label_HaveCostNum  \"5000\"\n");
             gail.Click(BoxChain + "obj_OnceBtn");
-            gail.WaitFor(BoxChain + "Label_HaveCostNum  \"4900\"\n");
+            // The Silver's figure comes before the box's potions are in the server's bag.
+            gail.WaitFor(screen => screen.Contains(BoxChain + "Label_HaveCostNum  \"4900\"\n") && role.Count(30100001) == 2, "the box opened");
             gail.Click(BoxChain + "Obj_CloseBtn");
 
             Assert.Contains(BoxChain + "Chain_Table/luckydrawwindow_bigmodel(Clone)/m_LabelName  \"Silver treasure box\"\n", chain);
