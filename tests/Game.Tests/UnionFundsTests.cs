@@ -190,7 +190,8 @@ namespace Game.Tests
             ann.WaitFor(Exchange + "m_aListControlStorage/backpackwindow_itemmodel(Clone)\n");
             ann.Click(bagCell + "/OnSelected");
             ann.Click(Tips + "ui_commonitemtipswindow(Clone)/m_objExchangeBtn");
-            ann.WaitFor(screen => role.Union.ExchangeGoods.Count == 2, "the necklace pawned");
+            // The exchange takes the necklace before its tokens are paid.
+            ann.WaitFor(screen => role.Union.ExchangeGoods.Count == 2 && role.Coin(34) == 30, "the necklace pawned");
             CloseFrame(ann);
 
             Assert.Contains(Confirm + "m_uiRightBtn\n", confirm);
