@@ -70,7 +70,8 @@ namespace Game.Tests
             tia.Click(Button + "/m_objRoot");
             string next = tia.WaitFor(TaskRow + "/m_uiLabelNameNoTittleSprite  \"[ededed]The Elder's Errand[-]\"\n");
             HandIn(tia, "The Elder's Errand");
-            tia.WaitFor(screen => role.Tasks[10002].state == 4, "the errand handed in");
+            // Its pouch comes last, after the state and the experience.
+            tia.WaitFor(screen => role.Tasks[10002].state == 4 && role.Count(RoleState.SilverPouch) == 5, "the errand handed in");
             // Both tasks' experience, as the experience button shows it when pressed.
             tia.ClickUntil(Players.Ui + "ui_mainwindow(Clone)/m_DoubleBtn", Players.Ui + "ui_mainwindow(Clone)/m_ShowExpValue  \"300/1000\"\n");
             tia.Click(Left + "/m_uiToggleTask");
