@@ -97,7 +97,8 @@ namespace Game.Tests
             session.GiveItem(Fragment, 1);
             pia.WaitFor(screen => first(screen) == "\"3\"", "three fragments");
             pia.Click(Button + "/m_uiClickToggle");
-            pia.WaitFor(screen => first(screen) == "\"5\"", "the fragments gone");
+            // The fragments leave the bag (121) before the server has the pet.
+            pia.WaitFor(screen => first(screen) == "\"5\"" && m_players.Role("pia").CompoundPets.Count == 1, "the fragments gone");
 
             RoleState role = m_players.Role("pia");
             Assert.Equal(70000002, Assert.Single(role.CompoundPets));
