@@ -252,9 +252,11 @@ namespace Game.Tests
             {
                 rita.Click(Learn + "/m_uiStudySkillTable/commonitem_currencysmallicon(Clone)");
                 rita.Click(Learn + "/m_uiBtnStudySkill");
-                // The next book is picked once the study's effect has ended at the learned skill (the end draws the books anew).
-                rita.WaitFor(screen => role.Count(51400001) + role.Count(51400002) == 2 - learned
-                    && screen.Contains(Learn + "/m_uiSkillTable/petwindow_petskillitemmodel(Clone)/m_uiTraStudySkillFinshPoint\n"), "the book learned");
+                // The next book is picked once the study's effect has ended at the learned skill, this study's place (the end
+                // draws the books anew; the first study's end stays at the first place).
+                const string Place = Learn + "/m_uiSkillTable/petwindow_petskillitemmodel(Clone)";
+                rita.WaitFor(screen => role.Count(51400001) + role.Count(51400002) == 2 - learned && screen.Contains(Place + "/m_uiTraStudySkillFinshPoint\n")
+                    && screen.Substring(0, screen.IndexOf(Place + "/m_uiTraStudySkillFinshPoint\n")).Split(Place + "\n").Length == learned + 1, "the book learned");
             }
             rita.Click(Learn + "/m_uiBtnClose");
             PetGrowth growth = role.PetGrowths[role.PetId];
