@@ -231,9 +231,10 @@ namespace Game.Tests
             const string Jewels = Players.Ui + "ui_jewel_systemwindow_new(Clone)";
             PlayerRun ray = m_players.InWorld("ray");
             // At level 10 every hole of the weapon's slot (the one slot with holes) holds a ruby, as five set from the bag
-            // leave it, and the bag two more.
-            m_players.Server.SessionOf("ray").AddExp(45000);
+            // leave it, and the bag two more. The holes are set before the level: its rise asks for the slots (717), and the
+            // jewel page shows the answer (710) that came before it opened, which a later one does not redraw.
             m_players.Role("ray").Jewels[19020001] = new[] { 56028001, 56028001, 56028001, 56028001, 56028001 };
+            m_players.Server.SessionOf("ray").AddExp(45000);
             m_players.Server.SessionOf("ray").GiveItem(56028001, 2);
             Players.OpenFunction(ray, 79000045, Forge + "/equipCellLevel  \"Level 0\"\n");
             ray.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)#5/m_uiToggle");
