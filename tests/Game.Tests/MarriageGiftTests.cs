@@ -260,7 +260,8 @@ namespace Game.Tests
             dan.Click(Day + "m_monthItemPanel");
             string offer = dan.WaitFor(Gift + "m_BtnBuy");
             dan.Type("type " + Gift + "m_aValueSetter/m_aInputNum 2\nframes 10\nclick " + Gift + "m_BtnBuy\n");
-            dan.WaitFor(screen => m_players.Role("dan").SouvenirBought == 2 && !screen.Contains(Gift), "the boxes bought");
+            // The week's state again (2611, after the boxes' roses): one box of three left.
+            dan.WaitFor(Day + "m_monthItemPanel/m_LabelNumber  \"1\"\n");
             dan.Click(Marriage + "CloseBtn");
 
             Assert.Contains(Day + "m_monthItemPanel/m_LabelName  \"Red Rose\"", week);
