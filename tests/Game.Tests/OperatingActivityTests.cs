@@ -348,7 +348,9 @@ namespace Game.Tests
             string choices = ann.WaitFor(Choice + "/m_LabelName  \"Travel Scroll\"\n");
             ann.Click(Choice + "#2");
             ann.Click(Window + "/m_Obj_confirm");
-            ann.WaitFor(screen => !screen.Contains(Window + "\n"), "the select box closed");
+            // The window closes on the click, before the server uses the chest (142 -> 121, 116, 143): its scrolls, the last
+            // that the use changes, show it done.
+            ann.WaitFor(screen => !screen.Contains(Window + "\n") && m_players.Role("ann").Count(Scroll) == scrolls + 2, "the chest used");
             ann.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/CloseWindow");
             ann.WaitFor(screen => !screen.Contains(Bag + "\n"), "the bag closed");
 
