@@ -287,8 +287,8 @@ namespace Game.Tests
             wes.Click(Invite + "/m_buttonAllInvite");
             Players.OpenNewEvent(xia, Invited + "/m_UITableInviteList/inviteteamwindow_invitemodel(Clone)/uiLabelTeamName  \"Wes\"");
             xia.Click(Invited + "/ClickClearAll");
-            xia.WaitFor(screen => !screen.Contains(Invited + "\n"), "the invitations cleared");
-            Assert.Empty(m_server.FindRole("Xia").TeamInvites);
+            // The window closes on the click, and the server answers the clear (100) with nothing: its state is waited for.
+            xia.WaitFor(screen => !screen.Contains(Invited + "\n") && m_server.FindRole("Xia").TeamInvites.Count == 0, "the invitations cleared");
             // Asked again, she joins; her target button is refused by the code, the leader's changes the team's target.
             wes.Click(Invite + "/m_buttonAllInvite");
             Players.OpenNewEvent(xia, Invited + "/m_UITableInviteList/inviteteamwindow_invitemodel(Clone)/OnClickAgree\n");
