@@ -153,8 +153,16 @@ namespace Game.Tests
             own.WaitFor(Players.Notice + "  \"Not enough materials.\"\n");
             m_players.Server.SessionOf("own").GiveItem(30100002, 1);
             own.Click(Detail + "m_uiBtnAcelerate");
-            own.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
-            own.WaitFor(Detail + "m_uiBtnGetReward\n");
+            // The scroll comes to the client with its own message (116), which a confirm at once may precede: the code's
+            // notice, and the ask stays for a confirm again.
+            own.WaitFor(screen =>
+            {
+                if (screen.Contains(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn\n"))
+                {
+                    own.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
+                }
+                return screen.Contains(Detail + "m_uiBtnGetReward\n");
+            }, "the expedition back");
             own.Click(Detail + "m_uiBtnGetReward");
             string received = own.WaitFor(Detail + "m_traReceivedRoot\n");
             Close(own, Contract + "m_uiBtnClose", Contract);
