@@ -800,6 +800,9 @@ namespace Game.Tests
             const string Over = Players.Ui + "ui_commontooltipitemwindow(Clone)/";
             PlayerRun esc = UnionFundsTests.Chairman(m_players, "esc", "Convoy");
             int stones = m_players.Role("esc").Count(51000002);
+            // The refresh's Gold (its coins' message comes before the answers that open the windows), which the code counts
+            // before it asks for another cart.
+            m_players.Server.SessionOf("esc").AddCoin(1, 10);
             Players.OpenFunction(esc, 79003107, Team + "clickCreateEscortTeamBtn\n");
             esc.Click(Team + "clickCreateEscortTeamBtn");
             // The team made, its window opens again on it.
@@ -807,7 +810,6 @@ namespace Game.Tests
             esc.Click(Team + "clickStartBtn");
             // The day's count is unionconfig's escort_day_time; a refresh takes the other cart for its Gold.
             string carts = esc.WaitFor(Carts + "m_uiTodayEscortTimes  \"Escorts left today: 3\"\n");
-            m_players.Server.SessionOf("esc").AddCoin(1, 10);
             esc.Click(Carts + "m_uiRandomCarObj");
             esc.WaitFor(Carts + "DartCarItemPanels1/m_aSelected\n");
             // Started from the world, the role walks to the union territory's Escort Master, whose service opens the
