@@ -57,8 +57,9 @@ namespace Game.Tests
             finn.WaitFor(Ui + "ui_automaticroutingwindow(Clone)/m_objAutoFight\n");
             finn.ClickUntil(Main + "/m_DoubleBtn", Main + "/m_ShowExpValue  \"50/1000\"\n");
             finn.Click(Main + "/OnClickFindAcupoint");
-            // The role's stamina and its most (E_Physical).
-            finn.WaitFor(Ui + "ui_copyselectwindow(Clone)/m_aPlayerPhysical  \"100/100\"\n");
+            // The role's stamina and its most (E_Physical); on the high root once the dropped antique's window holds its stand's
+            // model (UILogicManager.GetHave3DModleLogicCount).
+            finn.WaitFor("ui_copyselectwindow(Clone)/m_aPlayerPhysical  \"100/100\"\n");
 
             Assert.Contains(Name + "\"" + m_players.Role("finn").Info.roleName + "\"\n", world);
             Assert.True(m_players.Role("finn").MonsterHp(600001, 50) <= 0);
