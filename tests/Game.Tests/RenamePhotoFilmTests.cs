@@ -68,12 +68,13 @@ namespace Game.Tests
             kit.Click(Ui + "ui_littlechatwindow(Clone)/m_uiBtnSetting");
             kit.Click(Ui + "ui_systemsetwindow(Clone)/SystemSetting/m_uiToggleChoose");
             kit.Click(Board + "m_uiObjChangename");
-            string window = kit.WaitFor("ui_changenamewindow(Clone)/ItemPanel/m_LabelName  \"Rename Card\"");
+            // The card's count, which the window shows again once the card given reaches the client (116); its name shows before.
+            string window = kit.WaitFor("ui_changenamewindow(Clone)/ItemPanel/m_LabelNumber  \"1\"");
             kit.Type("type ui_changenamewindow(Clone)/NameInput Kittredge\nclick ui_changenamewindow(Clone)/OKBtn\n");
             kit.Click("ui_commontooltipwindow(Clone)/m_objRightBtn");
             string renamed = kit.WaitFor(Board + "m_uiRoleName  \"Kittredge\"");
 
-            Assert.Contains("ui_changenamewindow(Clone)/ItemPanel/m_LabelNumber  \"1\"", window);
+            Assert.Contains("ui_changenamewindow(Clone)/ItemPanel/m_LabelName  \"Rename Card\"", window);
             Assert.DoesNotContain("ui_changenamewindow(Clone)", renamed);
             Assert.Equal("Kittredge", m_players.Role("kit").Info.roleName);
         }
