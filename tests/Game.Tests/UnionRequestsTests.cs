@@ -119,7 +119,7 @@ namespace Game.Tests
                 Players.OpenFunction(ann, 79000321, Donate + "Donate3/m_objClick\n");
                 ann.Click(Donate + "Donate3/m_objClick");
                 ann.Click(Donate + "m_objClose");
-                ann.WaitFor(screen => !screen.Contains(Donate), "the donation window closed");
+                ann.WaitFor(screen => !screen.Contains(Donate) && union.Money >= 100, "the donation taken and its window closed");
             }
             int funds = union.Money;
             Players.OpenFunction(ann, 79000055, Main + "m_uiBasicInfoPanel/m_uiLabelUnionMarkName  \"K\"\n");
