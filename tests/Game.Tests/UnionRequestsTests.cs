@@ -75,6 +75,7 @@ namespace Game.Tests
             ann.Click(Main + "m_uiPublicityBtn");
             ann.Type("type " + Publicity + "m_aInput Strong members wanted\n");
             ann.Click(Publicity + "m_objPublish");
+            ann.WaitFor(Players.Notice + "  \"The publicity was sent.\"\n");
             string line = ann.WaitFor("Knights is recruiting: Strong members wanted");
             ann.Click(Main + "m_uiPublicityBtn");
             ann.Click(Publicity + "m_objPublish");
