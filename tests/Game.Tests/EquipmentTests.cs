@@ -567,9 +567,9 @@ namespace Game.Tests
             ivo.WaitFor(Tips + Buttons + "/m_uiBtnName  \"Appraise\"\n");
             ivo.Click(Tips + "#2" + Buttons + "#2/m_uiClickToggle");
             ivo.Click(Equipment.High + "ui_commontooltipitemwindow(Clone)/RightBtnClick");
-            ivo.WaitFor(screen => m_players.Role("ivo").Coin(2) == 4950, "the sword appraised");
+            ivo.WaitFor(screen => !m_players.Role("ivo").Equips.Exists(e => e.authenticateType == 0), "the sword appraised");
 
-            Assert.DoesNotContain(m_players.Role("ivo").Equips, e => e.authenticateType == 0);
+            Assert.Equal(4950, m_players.Role("ivo").Coin(2));
         }
     }
 
