@@ -541,7 +541,8 @@ namespace Game.Tests
             rex.WaitFor(Equipment.Notice("Repeated refining needs equipment of black gold quality."));
             int silver = role.Coin(2);
             rex.Click(Refine + "m_combinePanel/m_objRefineBtn");
-            rex.WaitFor(screen => role.Count(RoleState.StrengthenStone) == 4, "the refine's stone taken");
+            // Its answer (1576), which the window's effects show, comes once the stone, the silver and the new value are in.
+            rex.WaitFor(screen => screen.Contains(Refine + "m_combinePanel/m_effectMainEquip\n") && role.Count(RoleState.StrengthenStone) == 4, "the refine's answer");
             EquipItemInfo sword = role.Equips.Find(e => e.itemModelId == 52000004);
             string refined = rex.WaitFor(Value + "\"" + sword.propInfo.Find(p => p.propType == 3).propValue + "\"\n");
             Equipment.CloseFrame(rex);
