@@ -748,7 +748,8 @@ namespace Game.Tests
             hal.Click(On(hal, Sell + "m_uiToggleAndPara1"));
             string sale = hal.WaitFor(Sell + "m_uiAntiqueListControl/antiquetips_itemmodel(Clone)/m_uiAntiqueName  \"Bronze mirror\"\n");
             hal.Click(On(hal, Sell + "m_uiEnterBtn"));
-            hal.WaitFor(screen => m_players.Role("hal").Antiques.Count == 0, "the mirror sold");
+            // The sale pays last, after the mirror left the bag.
+            hal.WaitFor(screen => m_players.Role("hal").Coin(2) > silver, "the mirror sold");
             hal.Click(On(hal, "ui_commonbigbgwindow(Clone)/m_uiCloseBtn"));
 
             Assert.Contains(Theme + "m_uiLabelThemeName  \"Bronze age\"\n", themes);
@@ -758,6 +759,7 @@ namespace Game.Tests
             Assert.Contains(Sell + "m_uiCurrencyTable/icon_model(Clone)/m_uiCurrencyNum  \"1000\"\n", sale);
             RoleState role = m_players.Role("hal");
             Assert.Single(role.AntiqueThemes[1]);
+            Assert.Empty(role.Antiques);
             Assert.Equal(silver + 1000, role.Coin(2));
         }
 
