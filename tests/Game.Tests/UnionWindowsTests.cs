@@ -153,8 +153,16 @@ namespace Game.Tests
             own.WaitFor(Players.Notice + "  \"Not enough materials.\"\n");
             m_players.Server.SessionOf("own").GiveItem(30100002, 1);
             own.Click(Detail + "m_uiBtnAcelerate");
-            own.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
-            own.WaitFor(Detail + "m_uiBtnGetReward\n");
+            // The scroll comes to the client with its own message (116), which a confirm at once may precede: the code's
+            // notice, and the ask stays for a confirm again.
+            own.WaitFor(screen =>
+            {
+                if (screen.Contains(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn\n"))
+                {
+                    own.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
+                }
+                return screen.Contains(Detail + "m_uiBtnGetReward\n");
+            }, "the expedition back");
             own.Click(Detail + "m_uiBtnGetReward");
             string received = own.WaitFor(Detail + "m_traReceivedRoot\n");
             Close(own, Contract + "m_uiBtnClose", Contract);
@@ -792,6 +800,9 @@ namespace Game.Tests
             const string Over = Players.Ui + "ui_commontooltipitemwindow(Clone)/";
             PlayerRun esc = UnionFundsTests.Chairman(m_players, "esc", "Convoy");
             int stones = m_players.Role("esc").Count(51000002);
+            // The refresh's Gold (its coins' message comes before the answers that open the windows), which the code counts
+            // before it asks for another cart.
+            m_players.Server.SessionOf("esc").AddCoin(1, 10);
             Players.OpenFunction(esc, 79003107, Team + "clickCreateEscortTeamBtn\n");
             esc.Click(Team + "clickCreateEscortTeamBtn");
             // The team made, its window opens again on it.
@@ -799,7 +810,6 @@ namespace Game.Tests
             esc.Click(Team + "clickStartBtn");
             // The day's count is unionconfig's escort_day_time; a refresh takes the other cart for its Gold.
             string carts = esc.WaitFor(Carts + "m_uiTodayEscortTimes  \"Escorts left today: 3\"\n");
-            m_players.Server.SessionOf("esc").AddCoin(1, 10);
             esc.Click(Carts + "m_uiRandomCarObj");
             esc.WaitFor(Carts + "DartCarItemPanels1/m_aSelected\n");
             // Started from the world, the role walks to the union territory's Escort Master, whose service opens the
