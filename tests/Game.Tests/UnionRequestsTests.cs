@@ -75,6 +75,7 @@ namespace Game.Tests
             ann.Click(Main + "m_uiPublicityBtn");
             ann.Type("type " + Publicity + "m_aInput Strong members wanted\n");
             ann.Click(Publicity + "m_objPublish");
+            ann.WaitFor(Players.Notice + "  \"The publicity was sent.\"\n");
             string line = ann.WaitFor("Knights is recruiting: Strong members wanted");
             ann.Click(Main + "m_uiPublicityBtn");
             ann.Click(Publicity + "m_objPublish");
@@ -119,7 +120,7 @@ namespace Game.Tests
                 Players.OpenFunction(ann, 79000321, Donate + "Donate3/m_objClick\n");
                 ann.Click(Donate + "Donate3/m_objClick");
                 ann.Click(Donate + "m_objClose");
-                ann.WaitFor(screen => !screen.Contains(Donate), "the donation window closed");
+                ann.WaitFor(screen => !screen.Contains(Donate) && union.Money >= 100, "the donation taken and its window closed");
             }
             int funds = union.Money;
             Players.OpenFunction(ann, 79000055, Main + "m_uiBasicInfoPanel/m_uiLabelUnionMarkName  \"K\"\n");
