@@ -541,7 +541,8 @@ namespace Game.Tests
             rex.WaitFor(Equipment.Notice("Repeated refining needs equipment of black gold quality."));
             int silver = role.Coin(2);
             rex.Click(Refine + "m_combinePanel/m_objRefineBtn");
-            rex.WaitFor(screen => role.Count(RoleState.StrengthenStone) == 4, "the refine's stone taken");
+            // Its answer (1576), which the window's effects show, comes once the stone, the silver and the new value are in.
+            rex.WaitFor(screen => screen.Contains(Refine + "m_combinePanel/m_effectMainEquip\n") && role.Count(RoleState.StrengthenStone) == 4, "the refine's answer");
             EquipItemInfo sword = role.Equips.Find(e => e.itemModelId == 52000004);
             string refined = rex.WaitFor(Value + "\"" + sword.propInfo.Find(p => p.propType == 3).propValue + "\"\n");
             Equipment.CloseFrame(rex);
@@ -567,9 +568,9 @@ namespace Game.Tests
             ivo.WaitFor(Tips + Buttons + "/m_uiBtnName  \"Appraise\"\n");
             ivo.Click(Tips + "#2" + Buttons + "#2/m_uiClickToggle");
             ivo.Click(Equipment.High + "ui_commontooltipitemwindow(Clone)/RightBtnClick");
-            ivo.WaitFor(screen => m_players.Role("ivo").Coin(2) == 4950, "the sword appraised");
+            ivo.WaitFor(screen => !m_players.Role("ivo").Equips.Exists(e => e.authenticateType == 0), "the sword appraised");
 
-            Assert.DoesNotContain(m_players.Role("ivo").Equips, e => e.authenticateType == 0);
+            Assert.Equal(4950, m_players.Role("ivo").Coin(2));
         }
     }
 
@@ -747,7 +748,8 @@ namespace Game.Tests
             hal.Click(On(hal, Sell + "m_uiToggleAndPara1"));
             string sale = hal.WaitFor(Sell + "m_uiAntiqueListControl/antiquetips_itemmodel(Clone)/m_uiAntiqueName  \"Bronze mirror\"\n");
             hal.Click(On(hal, Sell + "m_uiEnterBtn"));
-            hal.WaitFor(screen => m_players.Role("hal").Antiques.Count == 0, "the mirror sold");
+            // The sale pays last, after the mirror left the bag.
+            hal.WaitFor(screen => m_players.Role("hal").Coin(2) > silver, "the mirror sold");
             hal.Click(On(hal, "ui_commonbigbgwindow(Clone)/m_uiCloseBtn"));
 
             Assert.Contains(Theme + "m_uiLabelThemeName  \"Bronze age\"\n", themes);
@@ -757,6 +759,7 @@ namespace Game.Tests
             Assert.Contains(Sell + "m_uiCurrencyTable/icon_model(Clone)/m_uiCurrencyNum  \"1000\"\n", sale);
             RoleState role = m_players.Role("hal");
             Assert.Single(role.AntiqueThemes[1]);
+            Assert.Empty(role.Antiques);
             Assert.Equal(silver + 1000, role.Coin(2));
         }
 
