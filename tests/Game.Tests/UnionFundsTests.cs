@@ -378,16 +378,8 @@ namespace Game.Tests
             Players.OpenFunction(cal, 79000322, Boss + "m_ObjBossRank\n");
             cal.Click(Boss + "m_ObjBossRank");
             string ranks = cal.WaitFor(Ranks + "m_aListControl/guildbossrank_guildranklistmodel(Clone)/theUnionName  \"Hunters\"\n");
-            // The damage list (839) may come after the unions' ranks (846) and redraws nothing: its page is turned to again
-            // until it shows the member.
-            string hurt = cal.WaitFor(screen =>
-            {
-                if (!screen.Contains("/theName  \"" + role.Info.roleName + "\"\n"))
-                {
-                    cal.Type("click " + Ranks + "m_aUnionRankToggle\nclick " + Ranks + "m_aHurtToggle\n");
-                }
-                return screen.Contains("/theName  \"" + role.Info.roleName + "\"\n");
-            }, "the member's damage");
+            cal.Click(Ranks + "m_aHurtToggle");
+            string hurt = cal.WaitFor("/theName  \"" + role.Info.roleName + "\"\n");
             cal.Click(Ranks + "OnClickClose");
 
             Assert.Contains(Result + "theKillpanel/theName  \"" + role.Info.roleName + "\"\n", result);

@@ -75,6 +75,7 @@ namespace RENLABEX.Ui
         {
             this.mlogic = (UiUnionBossRankListLogic)UiLogic;
             CGameMaster.Instance.MoudlePlay.LogicUnion.M_UnionBossManager.EventRefreshUnionRankList += SetPageState;
+            CGameMaster.Instance.MoudlePlay.LogicUnion.M_UnionBossManager.EventRefreshUnionHurtList += SetPageState;
             if (m_aUnionRankToggle != null)
             {
                 ToolsForUI.AddClickEvent(m_aUnionRankToggle.gameObject, OnClickUnionRankToggle);
@@ -110,6 +111,7 @@ namespace RENLABEX.Ui
                 m_aHurtListControl.EventSetupObj = null;
             }
             CGameMaster.Instance.MoudlePlay.LogicUnion.M_UnionBossManager.EventRefreshUnionRankList -= SetPageState;
+            CGameMaster.Instance.MoudlePlay.LogicUnion.M_UnionBossManager.EventRefreshUnionHurtList -= SetPageState;
             m_nCurrentRankType = RankType.None;
             base.Release();
         }
