@@ -1,6 +1,7 @@
 // Stand-in of the game's servers: dungeons (the client's instances). The groups of worldcopygroup and their difficulties
-// (worldcopy rows) are open by the role's level; entering one (CStartMatchInstanceMsg412, alone) sends the role to the
-// dungeon's world (BChangeSceneMsg93), where it finds the dungeon running (BEnterInstanceMsg421); quitting
+// (worldcopy rows) are open by the role's level; entering one (CStartMatchInstanceMsg412) sends the role to the
+// dungeon's world (BChangeSceneMsg93), where it finds the dungeon running (BEnterInstanceMsg421); a team's leader's entry
+// asks each member to agree (SMatchInstanceResultMsg414, CAgreeOrNotEnterInstanceMsg415) and takes all in; quitting
 // (CQuitInstanceMsg424) brings it back to the world's entry. A difficulty with a core_monster has it standing in its world
 // (a fight, GameSession.Adventure.cs): its fall passes the difficulty (BInstanceResultMsg422). A passed difficulty's
 // box_reward is taken once a day (CGetInstanceBoxRewardMsg1633 -> SInstanceBoxResultMsg1634, the box cooling until
@@ -88,21 +89,114 @@ namespace GameServer
             Send(682, ret);
         }
 
-        /// <summary>A difficulty the role's level opens is entered at once (the role goes alone); any other is refused.</summary>
+        /// <summary>A difficulty the level of the role (and of each member of its team) opens is entered at once by a role
+        /// alone, and asked of the members of a team; any other is refused.</summary>
         void OnStartMatchInstance(CStartMatchInstanceMsg412 msg)
         {
             var ret = new SStartMatchConditionResultMsg413();
             ret.matchType = msg.matchType;
             ret.instanceId = msg.instanceId;
             Dictionary<string, string> row = Tables.Row("worldcopy", msg.instanceId);
-            ret.succ = Role != null && Role.InstanceId == 0 && row != null && Tables.Int(row, "level_enter_need") <= Role.Info.level;
+            TeamState team = Role == null ? null : Role.Team;
+            List<RoleState> members = team == null ? new List<RoleState> { Role } : TeamMembers(team);
+            ret.succ = Role != null && row != null && members.TrueForAll(m => m.InstanceId == 0 && m.Session != null && Tables.Int(row, "level_enter_need") <= m.Info.level);
             Send(413, ret);
-            if (ret.succ)
+            if (!ret.succ)
             {
-                Role.InstanceId = msg.instanceId;
-                Role.Monsters.Remove(DungeonBossSprite);
-                JoinActivities(DungeonListFunction);
-                Transfer(Tables.Int(row, "world_id"));
+                return;
+            }
+            if (members.Count == 1)
+            {
+                EnterDungeon(msg.instanceId);
+                return;
+            }
+            // A team's entry asks every member to agree (SMatchInstanceResultMsg414, the members listed).
+            var found = new SMatchInstanceResultMsg414();
+            found.matchType = msg.matchType;
+            found.instanceId = msg.instanceId;
+            found.num = members.Count;
+            foreach (RoleState member in members)
+            {
+                var info = new MatchResultMemberInfo();
+                info.roleId = member.Info.roleId;
+                info.careerId = member.Info.careerId;
+                info.sex = member.Info.sex;
+                info.name = member.Info.roleName;
+                found.members.Add(info);
+            }
+            lock (m_server.SocialLock)
+            {
+                team.DungeonEntry = msg.instanceId;
+                team.DungeonAgreed.Clear();
+            }
+            foreach (RoleState member in members)
+            {
+                member.Session.Send(414, found);
+            }
+        }
+
+        List<RoleState> TeamMembers(TeamState team)
+        {
+            lock (m_server.SocialLock)
+            {
+                return new List<RoleState>(team.Members);
+            }
+        }
+
+        void EnterDungeon(int instanceId)
+        {
+            Role.InstanceId = instanceId;
+            Role.Monsters.Remove(DungeonBossSprite);
+            JoinActivities(DungeonListFunction);
+            Transfer(Tables.Int(Tables.Row("worldcopy", instanceId), "world_id"));
+        }
+
+        /// <summary>A member's answer to its team's entry: each agreement is told to all (BMatchArgeeAddMsg1074), and once
+        /// all agreed the team enters (BAllMatcherAgreeMsg432); a refusal cancels it for all (BCancelMatchMsg417).</summary>
+        void OnAgreeOrNotEnterInstance(CAgreeOrNotEnterInstanceMsg415 msg)
+        {
+            TeamState team = Role == null ? null : Role.Team;
+            if (team == null)
+            {
+                return;
+            }
+            int instanceId;
+            int agreed;
+            List<RoleState> members = TeamMembers(team);
+            lock (m_server.SocialLock)
+            {
+                instanceId = team.DungeonEntry;
+                if (msg.result)
+                {
+                    team.DungeonAgreed.Add(Role);
+                }
+                agreed = team.DungeonAgreed.Count;
+                if (!msg.result || agreed == members.Count)
+                {
+                    team.DungeonEntry = 0;
+                }
+            }
+            if (instanceId == 0)
+            {
+                return;
+            }
+            foreach (RoleState member in members)
+            {
+                if (member.Session == null)
+                {
+                    continue;
+                }
+                if (!msg.result)
+                {
+                    member.Session.Send(417, new BCancelMatchMsg417());
+                    continue;
+                }
+                member.Session.Send(1074, new BMatchArgeeAddMsg1074 { agreeRoleId = Role.Info.roleId, argeeNum = agreed });
+                if (agreed == members.Count)
+                {
+                    member.Session.Send(432, new BAllMatcherAgreeMsg432());
+                    member.Session.EnterDungeon(instanceId);
+                }
             }
         }
 

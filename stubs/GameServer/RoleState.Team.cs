@@ -24,5 +24,9 @@ namespace GameServer
         public EscortRun Cart;
         /// <summary>The roles that asked to join the team (another team), waiting for its leader's answer.</summary>
         public readonly List<RoleState> Applies = new List<RoleState>();
+        /// <summary>The dungeon difficulty (worldcopy id) that the leader's entry asks the members to agree to, or 0.</summary>
+        public int DungeonEntry;
+        /// <summary>The members that agreed to the entry.</summary>
+        public readonly HashSet<RoleState> DungeonAgreed = new HashSet<RoleState>();
     }
 }

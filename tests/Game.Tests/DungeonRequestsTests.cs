@@ -1,0 +1,86 @@
+using GameServer;
+using Xunit;
+
+namespace Game.Tests
+{
+    // The dungeons' requests that the server stand-in answered last (a team's entry, …), from the world as the player runs
+    // them (Players).
+    public class DungeonRequestsTests : IClassFixture<Players>
+    {
+        const string Ui = Players.Ui;
+        const string Groups = Ui + "ui_copyselectwindow(Clone)/m_aTableInstance/copyselectwindow_copymodel(Clone)";
+        const string Dungeon = Ui + "ui_copyinfowindow(Clone)";
+        const string Agree = Ui + "ui_rank_pvetipswindow(Clone)";
+        const string AgreeRow = Agree + "/m_uiList5v5StarPoint/rank10v10tipswindow_model(Clone)";
+        readonly Players m_players;
+
+        public DungeonRequestsTests(Players players)
+        {
+            m_players = players;
+        }
+
+        /// <summary>The leader's new team, which the member joins on the leader's invitation.</summary>
+        static void MakeTeam(PlayerRun leader, PlayerRun member, string memberName)
+        {
+            const string Hud = Ui + "ui_mainleftlistwindow(Clone)";
+            const string InviteRow = Ui + "ui_teamplatform_invitewindow(Clone)/m_tabelInfoList/teamplatforminvite_invitemodel(Clone)";
+            const string Invited = Ui + "ui_inviteteamwindow(Clone)/m_UITableInviteList/inviteteamwindow_invitemodel(Clone)/OnClickAgree";
+            leader.Click(Hud + "/m_uiToggleTeam");
+            leader.Click(Ui + "ui_teamplatform_mainwindow(Clone)/m_CreateTeamBtn");
+            leader.WaitFor(Hud + "/subPanelHook/mainleftlistwindow_teamlist(Clone)/OnClickShowTeamListBtn\n");
+            leader.Click(Ui + "ui_teamplatform_mainwindow(Clone)/m_closeBtn");
+            leader.Click(Hud + "/subPanelHook/mainleftlistwindow_teamlist(Clone)/OnClickShowTeamListBtn");
+            leader.Click(Ui + "ui_teamplatform_invitewindow(Clone)/m_toggleInviteNearby");
+            string near = leader.WaitFor(InviteRow + "/m_labelName  \"" + memberName + "\"");
+            leader.Click(Players.RowOf(near, InviteRow, "/m_labelName  \"" + memberName + "\"") + "/m_inviteBtn");
+            leader.Click(Ui + "ui_teamplatform_invitewindow(Clone)/ClickClose");
+            Players.OpenNewEvent(member, Invited + "\n");
+            member.Click(Invited);
+            member.WaitFor(Players.Notice + "  \"You joined the team");
+            // The member is asked whether to follow its leader: not now.
+            member.Click(Ui + "ui_commontooltipwindow(Clone)/m_objLeftBtn");
+        }
+
+        static void OpenWolfDen(PlayerRun player)
+        {
+            player.Click(Ui + "ui_mainwindow(Clone)/OnClickFindAcupoint");
+            player.Click(Groups + "/m_aBoxObj");
+            player.WaitFor(Dungeon + "/m_uiInstanceName  \"Wolf Den[Easy]\"\n");
+        }
+
+        [Fact]
+        public void ATeamsEntryAsksEachMemberARefusalEndsItForAllAndOnceAllAgreedTheTeamIsInTheDungeon()
+        {
+            PlayerRun lea = m_players.InWorldAs("lea", "Lea", 1);
+            PlayerRun moe = m_players.InWorldAs("moe", "Moe", 1);
+            RoleState leader = m_players.Server.FindRole("Lea");
+            RoleState member = m_players.Server.FindRole("Moe");
+            MakeTeam(lea, moe, "Moe");
+            // The member may not start it: the code's notice, and nothing is sent.
+            OpenWolfDen(moe);
+            moe.Click(Dungeon + "/uiOneSelfMatchBtn");
+            moe.WaitFor(Players.Notice + "  \"Only the team leader can start it.\"\n");
+            Assert.Equal(0, leader.Team.DungeonEntry);
+            moe.Click(Dungeon + "/uiObjClose");
+            OpenWolfDen(lea);
+            lea.Click(Dungeon + "/uiOneSelfMatchBtn");
+            string asked = moe.WaitFor(Agree + "/m_uiTargetLabel  \"Wolf Den (Easy)\"\n");
+            moe.Click(Agree + "/refuceBtn");
+            lea.WaitFor(screen => !screen.Contains(Agree + "\n"), "the leader's window closed");
+            lea.Click(Dungeon + "/uiOneSelfMatchBtn");
+            moe.WaitFor(Agree + "/m_uiTargetLabel");
+            moe.Click(Agree + "/acceptBtn");
+            string agreed = lea.WaitFor(AgreeRow + "/m_objYes\n");
+            lea.Click(Agree + "/acceptBtn");
+            lea.WaitFor(screen => screen.Contains("\nMapConfig2001\n") && leader.MapId == 2001, "the leader in the dungeon");
+            moe.WaitFor(screen => screen.Contains("\nMapConfig2001\n") && member.MapId == 2001, "the member in the dungeon");
+
+            Assert.Contains(AgreeRow + "/m_lbName  \"Lea\"\n", asked);
+            Assert.Contains(AgreeRow + "/m_lbName  \"Moe\"\n", asked);
+            Assert.Contains(AgreeRow + "/m_objWait\n", agreed);
+            Assert.Equal(leader.InstanceId, member.InstanceId);
+            lea.Quit();
+            moe.Quit();
+        }
+    }
+}
