@@ -6,7 +6,9 @@
 // (a fight, GameSession.Adventure.cs): its fall passes the difficulty (BInstanceResultMsg422). A passed difficulty's
 // box_reward is taken once a day (CGetInstanceBoxRewardMsg1633 -> SInstanceBoxResultMsg1634, the box cooling until
 // midnight), and its first_award is the server's first clear's: the first role that passed it takes it once
-// (CFirstPassReward2465 -> SFirstPassReward2466); to the others it is shown, and before anyone passed it nothing is.
+// (CFirstPassReward2465 -> SFirstPassReward2466); to the others it is shown, and before anyone passed it nothing is. The
+// server's first pass of each difficulty and its fastest are its records (CRequestInstanceRecordMsg941 ->
+// SResponseInstanceRecordMsg942), each with the roles that passed it (CRequestRecordDetailMsg943 -> SResponseRecordDetailMsg944).
 using System.Collections.Generic;
 using message;
 
@@ -146,6 +148,7 @@ namespace GameServer
         void EnterDungeon(int instanceId)
         {
             Role.InstanceId = instanceId;
+            Role.DungeonEnteredAt = System.DateTime.UtcNow;
             Role.Monsters.Remove(DungeonBossSprite);
             JoinActivities(DungeonListFunction);
             Transfer(Tables.Int(Tables.Row("worldcopy", instanceId), "world_id"));
@@ -251,6 +254,7 @@ namespace GameServer
                         m_server.DungeonFirstClears[id] = session.Role.Info.roleId;
                     }
                 }
+                session.RecordPass(id);
                 // E_InstanceType.ESingle, won.
                 session.Send(422, new BInstanceResultMsg422 { instanceType = 4, result = true });
             };
@@ -312,6 +316,104 @@ namespace GameServer
             GiveItems(Tables.Row("worldcopy", msg.instacneId)["first_award"]);
             // E_InstanceType.Instance: the dungeon's, not a trial's.
             Send(2466, new SFirstPassReward2466 { instanceType = 3, instacneId = msg.instacneId });
+        }
+
+        /// <summary>A dungeon's record (the record window's row) and the roles that passed it then.</summary>
+        public class DungeonRecord
+        {
+            public InstanceRecordInfo Info;
+            public List<RoleState> Members;
+        }
+
+        /// <summary>ERecordType's eFirst and eSpeedTime, the record window's badges of the first pass and the fastest.</summary>
+        const int FirstPassRecord = 6;
+        const int FastestPassRecord = 7;
+
+        /// <summary>The role's pass of the difficulty, with its team's members in it: the server's first pass of it and its
+        /// fastest are its records.</summary>
+        void RecordPass(int id)
+        {
+            List<RoleState> members = Role.Team == null ? new List<RoleState> { Role } : TeamMembers(Role.Team).FindAll(m => m.InstanceId == id);
+            var info = new InstanceRecordInfo();
+            info.recordId = System.Guid.NewGuid().ToString("N");
+            info.instanceId = id;
+            info.instanceGroupId = Tables.Int(Tables.Row("worldcopy", id), "belong_group_id");
+            info.leaderName = members[0].Info.roleName;
+            info.leaderSex = members[0].Info.sex;
+            info.leaderUnionName = "";
+            info.recordTime = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm");
+            info.useTime = (int)(System.DateTime.UtcNow - Role.DungeonEnteredAt).TotalSeconds;
+            info.bossName = "";
+            foreach (RoleState member in members)
+            {
+                info.memberName.Add(member.Info.roleName);
+            }
+            lock (m_server.SocialLock)
+            {
+                List<DungeonRecord> records = m_server.DungeonRecords;
+                if (!records.Exists(r => r.Info.instanceId == id && r.Info.recordType == FirstPassRecord))
+                {
+                    records.Add(new DungeonRecord { Info = Copy(info, FirstPassRecord), Members = members });
+                }
+                DungeonRecord fastest = records.Find(r => r.Info.instanceId == id && r.Info.recordType == FastestPassRecord);
+                if (fastest == null || info.useTime < fastest.Info.useTime)
+                {
+                    records.Remove(fastest);
+                    records.Add(new DungeonRecord { Info = Copy(info, FastestPassRecord), Members = members });
+                }
+            }
+        }
+
+        static InstanceRecordInfo Copy(InstanceRecordInfo info, int type)
+        {
+            var copy = (InstanceRecordInfo)ProtoBuf.Serializer.DeepClone(info);
+            copy.recordType = type;
+            copy.recordId = type + info.recordId;
+            return copy;
+        }
+
+        void OnInstanceRecords(CRequestInstanceRecordMsg941 msg)
+        {
+            var ret = new SResponseInstanceRecordMsg942();
+            lock (m_server.SocialLock)
+            {
+                foreach (DungeonRecord record in m_server.DungeonRecords)
+                {
+                    ret.recordInfo.Add(record.Info);
+                }
+            }
+            Send(942, ret);
+        }
+
+        void OnRecordDetail(CRequestRecordDetailMsg943 msg)
+        {
+            DungeonRecord record;
+            lock (m_server.SocialLock)
+            {
+                record = m_server.DungeonRecords.Find(r => r.Info.recordId == msg.recordId);
+            }
+            if (record == null)
+            {
+                return;
+            }
+            var ret = new SResponseRecordDetailMsg944();
+            ret.recordId = record.Info.recordId;
+            foreach (RoleState member in record.Members)
+            {
+                var detail = new RecordMemberDetInfo();
+                detail.isLeader = member == record.Members[0];
+                detail.name = member.Info.roleName;
+                detail.unionName = "";
+                detail.careerId = member.Info.careerId;
+                detail.level = member.Info.level;
+                detail.peakLevel = member.Info.peakLevel;
+                detail.sex = member.Info.sex;
+                detail.gsValue = member.Info.battlePower;
+                detail.roleId = member.Info.roleId;
+                detail.isOnline = member.Session != null;
+                ret.memberInfo.Add(detail);
+            }
+            Send(944, ret);
         }
     }
 }

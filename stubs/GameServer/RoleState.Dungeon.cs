@@ -7,6 +7,8 @@ namespace GameServer
     public partial class RoleState
     {
         public int InstanceId;
+        /// <summary>When the role entered the dungeon it is in.</summary>
+        public System.DateTime DungeonEnteredAt;
         public readonly HashSet<int> DungeonsPassed = new HashSet<int>();
         public readonly Dictionary<int, long> DungeonBoxes = new Dictionary<int, long>();
         public readonly HashSet<int> DungeonFirstTaken = new HashSet<int>();

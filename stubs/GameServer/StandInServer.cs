@@ -78,6 +78,8 @@ namespace GameServer
         public readonly List<message.LoveContent> Confessions = new List<message.LoveContent>();
         /// <summary>The role that passed each dungeon difficulty (worldcopy id) first, under SocialLock.</summary>
         public readonly Dictionary<int, int> DungeonFirstClears = new Dictionary<int, int>();
+        /// <summary>The dungeons' records (the record window's), under SocialLock.</summary>
+        public readonly List<GameSession.DungeonRecord> DungeonRecords = new List<GameSession.DungeonRecord>();
 
         readonly Dictionary<string, Account> m_dicAccounts = new Dictionary<string, Account>();
         readonly Dictionary<int, RoleState> m_dicRoles = new Dictionary<int, RoleState>();

@@ -12,6 +12,7 @@ namespace Game.Tests
         const string Dungeon = Ui + "ui_copyinfowindow(Clone)";
         const string Agree = Ui + "ui_rank_pvetipswindow(Clone)";
         const string AgreeRow = Agree + "/m_uiList5v5StarPoint/rank10v10tipswindow_model(Clone)";
+        const string Record = Ui + "ui_copyinfo_recordwindow(Clone)/m_uiTableRight/copyinforecord_rightmodel(Clone)";
         readonly Players m_players;
 
         public DungeonRequestsTests(Players players)
@@ -81,6 +82,32 @@ namespace Game.Tests
             Assert.Equal(leader.InstanceId, member.InstanceId);
             lea.Quit();
             moe.Quit();
+        }
+
+        [Fact]
+        public void APassedDungeonIsTheServersFirstAndFastestRecordWhoseRowShowsWhoPassedIt()
+        {
+            const string Team = Ui + "ui_copyinfo_famteamwindow(Clone)";
+            PlayerRun rex = m_players.InWorld("rex");
+            RoleState role = m_players.Role("rex");
+            OpenWolfDen(rex);
+            rex.Click(Dungeon + "/uiOneSelfMatchBtn");
+            rex.WaitFor("\nsprite" + GameSession.DungeonBossSprite + "\n");
+            AdventureBossTests.Kill(rex, role, GameSession.DungeonBossSprite);
+            rex.Click(Ui + "ui_inbreakoverwindow(Clone)/m_uiResultWin/m_uiBtnLeave");
+            rex.WaitFor(screen => screen.Contains("\nMapConfig1001\n") && role.MapId == 1001, "back in the world");
+            OpenWolfDen(rex);
+            // The record window (941 -> 942): the first pass and the fastest, each with its team.
+            rex.Click(Dungeon + "/uiRecordBtn");
+            string records = rex.WaitFor(Record + "/m_FristSucObj\n");
+            rex.Click(Record + "/OnClickMe");
+            string team = rex.WaitFor(Team + "/m_uiMemTable/copyinfofamteam_teammodel(Clone)/m_LabelName  \"" + role.Info.roleName + "\"\n");
+
+            Assert.Contains(Record + "/m_RecordObj\n", records);
+            Assert.Contains(Record + "/m_LeaderName  \"" + role.Info.roleName + "\"\n", records);
+            Assert.Contains(Record + "/m_Content  \"Cleared in 00:", records);
+            Assert.Contains(Team + "/m_Title  \"Record of Wolf Den (Easy)\"\n", team);
+            Assert.Contains(Team + "/m_Content  \"Cleared in 00:", team);
         }
     }
 }
