@@ -109,5 +109,29 @@ namespace Game.Tests
             Assert.Contains(Team + "/m_Title  \"Record of Wolf Den (Easy)\"\n", team);
             Assert.Contains(Team + "/m_Content  \"Cleared in 00:", team);
         }
+
+        [Fact]
+        public void ATokensTimeStillRunningAtTheNextLoginIsCountedDownByTheListAtOnce()
+        {
+            const string List = Ui + "ui_copyselectwindow(Clone)";
+            string persistent = m_players.NewPersistentDataPath();
+            PlayerRun ivo = m_players.Start("ivo", persistent);
+            Players.EnterAsNewRole(ivo);
+            ivo.Click(Ui + "ui_mainwindow(Clone)/OnClickFindAcupoint");
+            string free = ivo.WaitFor(List + "/theNoticeLabel  \"Take 1 token every 30 min\"\n");
+            ivo.Click(List + "/theGetBtn");
+            ivo.WaitFor(List + "/theNoticeLabel  \"Next token in 29:");
+            ivo.Quit();
+            // Entering again the client asks for the token's state (1333 -> 1334), which the list shows before any take.
+            PlayerRun later = m_players.Start("ivo", persistent);
+            later.Click(Players.Login + "/m_uiSelectServerPanel/m_uiButtonLogin");
+            Players.EnterListedRole(later, m_players.Role("ivo").Info.roleName);
+            later.Click(Ui + "ui_mainwindow(Clone)/OnClickFindAcupoint");
+            string again = later.WaitFor(List + "/theNoticeLabel  \"Next token in 2");
+            later.Quit();
+
+            Assert.Contains(List + "/theGetBtn_redPoint\n", free);
+            Assert.DoesNotContain("/theGetBtn_redPoint\n", again);
+        }
     }
 }
