@@ -59,7 +59,9 @@ namespace GameServer
             Equips.Add(NewEquip(JadeNecklace, 6));
         }
 
-        /// <summary>An appraised equipment of the part (its slot when worn) with one base and one added property.</summary>
+        /// <summary>An appraised equipment of the part (its slot when worn) with its base properties (a roll of each of its
+        /// equipbase row's basic_prop_rndbox1-3: one of the propertybox's propertyrnd rows, its property valued within
+        /// prop1-prop2) and one added property.</summary>
         public EquipItemInfo NewEquip(int modelId, int part)
         {
             var equip = new EquipItemInfo();
@@ -68,16 +70,31 @@ namespace GameServer
             equip.equipPart = part;
             // Appraised (AuthenticateType.Complete): worn, taken off and strengthened as it is.
             equip.authenticateType = 1;
-            foreach (int propType in new[] { 1, 3 })
+            Dictionary<string, string> row = Tables.Row("equipbase", modelId);
+            foreach (string column in new[] { "basic_prop_rndbox1", "basic_prop_rndbox2", "basic_prop_rndbox3" })
             {
+                Dictionary<string, string> box = row == null ? null : Tables.Row("propertybox", Tables.Int(row, column));
+                if (box == null)
+                {
+                    continue;
+                }
+                string[] rolls = box["prop_rnd_ids"].Split(',');
+                Dictionary<string, string> roll = Tables.Row("propertyrnd", int.Parse(rolls[System.Random.Shared.Next(rolls.Length)]));
                 var prop = new EquipItemPropInfo();
-                prop.propType = propType;
-                prop.propId = 1;
-                prop.propValue = 10;
-                prop.propQuility = 1;
-                prop.randId = propType == 3 ? AddedPropRoll : 0;
+                prop.propType = 1;
+                prop.propId = Tables.Int(roll, "prop_key");
+                prop.propValue = System.Random.Shared.Next(Tables.Int(roll, "prop1"), Tables.Int(roll, "prop2") + 1);
+                prop.propQuility = Tables.Int(roll, "quality");
+                prop.randId = Tables.Int(roll, "id");
                 equip.propInfo.Add(prop);
             }
+            var added = new EquipItemPropInfo();
+            added.propType = 3;
+            added.propId = 1;
+            added.propValue = 10;
+            added.propQuility = 1;
+            added.randId = AddedPropRoll;
+            equip.propInfo.Add(added);
             return equip;
         }
 

@@ -141,7 +141,7 @@ namespace Game.Tests
             hugo.Click(Promotion);
             hugo.WaitFor(Notice("Reach a power of 500 to rise."));
             Assert.Equal(2, role.HonorRank);
-            // The robe put on adds its attack: the power passes 500 and the rank rises.
+            // The robe put on adds its hit points and attack: the power passes 500 and the rank rises.
             hugo.Click(Honor + "/m_uiBtnClose");
             hugo.WaitFor(screen => !screen.Contains(Honor + "\n"), "the honor window closed");
             hugo.Click(Main + "/OnClickHead");

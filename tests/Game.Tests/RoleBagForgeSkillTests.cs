@@ -56,9 +56,9 @@ namespace Game.Tests
             // The robe put on leaves the bag; its slot in the role window shows it, to be taken off.
             rita.Click(RoleWindow + "/Equip2");
             rita.WaitFor(Button + "/m_uiBtnName  \"Take off\"\n");
-            // Its tips list its base properties (the tips' base group is the equipment's Base).
+            // Its tips list its base properties, its equipbase row's (the tips' base group is the equipment's Base).
             const string BaseProps = Tips + "/m_aUiEquipPropList/m_uiTableContent/commonitemtips_basismodel(Clone)";
-            rita.WaitFor(screen => screen.Contains(BaseProps + "/uiLabelTitle  \"Base properties\"\n") && screen.Contains(BaseProps + "/uiTablePropList/attribute_list_model(Clone)/uiLabelName  \"[c][ededed]Attack[-][/c]\"\n"), "the robe's base properties");
+            rita.WaitFor(screen => screen.Contains(BaseProps + "/uiLabelTitle  \"Base properties\"\n") && screen.Contains(BaseProps + "/uiTablePropList/attribute_list_model(Clone)/uiLabelName  \"[c][ededed]Max HP[-][/c]\"\n"), "the robe's base properties");
             rita.Click(Button + "/m_uiClickToggle");
             rita.WaitFor(Bag + "/m_uiLabelNumberAndCount  \"[2/40]\"\n");
             rita.Click(Bag + "/OnClickNormalItems");
