@@ -97,6 +97,8 @@ namespace Player
             // The expedition's reward window (UiNewExpeditionRewardWndLogic) and its rows are named apart from their views.
             { "ui_Ghost_RewardWindow", "UiNewExpeditionAwardWndDesigner" },
             { "GhostRewardWindow_Model", "UiNewExpeditionAwardListPanel" },
+            // The expedition's rank window (UiNewExpeditionRankWndLogic), whose logic its rows cast to as well.
+            { "ui_Ghost_RankWindow", "UiNewExpeditionRankWindowDesigner" },
             // The first recharge window's own view is not in the source: the plain designer base.
             { "ui_RechargeFirstWindow", "NGUIDesignerBase" },
             // The appraisal result's rows are loaded by a path that its logic keeps in a property.

@@ -6,7 +6,10 @@
 // asks whether to fight anyway); else it costs a challenge and sends the role to the expedition's world with the foe's copy
 // (SExpeditionInstanceBeforeMsg1463), whose fall is the win (SExpeditionInstanceEndMsg1462). Always in the fighting time of
 // the first expedtion_season row, whose rank_reward tiers the role's place on the ladder reaches (CGetWinExpedition2RewardMsg2408
-// type 1 -> SGetWinExpedition2RewardResultMsg2409).
+// type 1 -> SGetWinExpedition2RewardResultMsg2409). The window's ranks are the ladder (CRequestExpedition2RankListMsg2402 ->
+// SRespExpedition2RankListMsg2403), its records the role's challenges, made or met (CRequestExpedition2RecordListMsg2404 ->
+// SRespExpedition2RecordListMsg2405), and a challenge more is bought for fight_num_buy's cost of that buy
+// (CBuyNumExpedition2Msg2406 -> SBuyNumExpedition2ResultMsg2407).
 using System.Collections.Generic;
 using message;
 
@@ -45,6 +48,7 @@ namespace GameServer
             ret.type = msg.type;
             ret.challengeNum = ExpeditionChallenges();
             ret.winning = Role.ExpeditionWins;
+            ret.hasBuyNum = Role.ExpeditionBought;
             ret.isShowQuick = true;
             ret.seasonId = Tables.Int(Tables.Rows("expedtion_season")[0], "id");
             ret.getSeasonRewardList.AddRange(Role.ExpeditionSeasonRewards);
@@ -84,6 +88,7 @@ namespace GameServer
             {
                 ret.dropItems.Add(ExpeditionWinReward());
             }
+            RecordExpedition(foe, ret.result);
             Send(2809, ret);
         }
 
@@ -170,9 +175,88 @@ namespace GameServer
                 end.IndexNo = msg.rank;
                 end.winning = ++session.Role.ExpeditionWins;
                 end.dropItems.Add(session.ExpeditionWinReward());
+                session.RecordExpedition(foe, true);
                 session.Send(1462, end);
             };
             EnterFight(fight);
+        }
+
+        static Expedition2RoleInfo ExpeditionRole(LoginRoleInfo role)
+        {
+            return new Expedition2RoleInfo { roleId = role.roleId, name = role.roleName, carrer = role.careerId, power = role.battlePower, sex = role.sex };
+        }
+
+        /// <summary>A challenge of the foe, kept in the records of both: its time, the challenger's place on the ladder (which
+        /// power, not a fight, sets) and whether the challenger won.</summary>
+        void RecordExpedition(LoginRoleInfo foe, bool won)
+        {
+            int rank = ExpeditionLadder().FindIndex(r => r.roleId == Role.Info.roleId) + 1;
+            var record = new Expedition2Info { roleInfo = ExpeditionRole(Role.Info), targetInfo = ExpeditionRole(foe), battleTime = System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(), oldRoleRank = rank, newRoleRank = rank, iswin = won };
+            lock (m_server.SocialLock)
+            {
+                Role.ExpeditionRecords.Add(record);
+                RoleState other = m_server.FindRole(foe.roleId);
+                if (other != null)
+                {
+                    other.ExpeditionRecords.Add(record);
+                }
+            }
+        }
+
+        void OnExpeditionRanks(CRequestExpedition2RankListMsg2402 msg)
+        {
+            if (Role == null)
+            {
+                return;
+            }
+            var ret = new SRespExpedition2RankListMsg2403();
+            List<LoginRoleInfo> ladder = ExpeditionLadder();
+            for (int i = 0; i < ladder.Count; i++)
+            {
+                var rank = new RoleRankDataInfo { rank = i + 1, rankPara = ladder[i].battlePower, name = ladder[i].roleName, sex = ladder[i].sex, peakLevel = ladder[i].peakLevel,
+                    carrer = ladder[i].careerId, unionName = "", roleId = ladder[i].roleId, power = ladder[i].battlePower, level = ladder[i].level, avatar = ladder[i].avatar ?? new Avatar() };
+                ret.roleRankData.Add(rank);
+                if (ladder[i].roleId == Role.Info.roleId)
+                {
+                    ret.ownerRankData = rank;
+                }
+            }
+            Send(2403, ret);
+        }
+
+        void OnExpeditionRecords(CRequestExpedition2RecordListMsg2404 msg)
+        {
+            if (Role == null)
+            {
+                return;
+            }
+            var ret = new SRespExpedition2RecordListMsg2405();
+            lock (m_server.SocialLock)
+            {
+                ret.expedition2Infos.AddRange(Role.ExpeditionRecords);
+            }
+            Send(2405, ret);
+        }
+
+        /// <summary>The next buy (startBuyIndex, the role's buys and one) of one challenge, for the cost of fight_num_buy's tier
+        /// of that buy ("buy:item,count;…|…", else its last tier); a buy past the last tier or unpaid is refused.</summary>
+        void OnBuyExpeditionChallenge(CBuyNumExpedition2Msg2406 msg)
+        {
+            if (Role == null)
+            {
+                return;
+            }
+            var ret = new SBuyNumExpedition2ResultMsg2407 { startBuyIndex = msg.startBuyIndex, buyNum = 1 };
+            string[] tiers = Tables.Row("expedtion_config", ExpeditionConfig)["fight_num_buy"].Split('|', System.StringSplitOptions.RemoveEmptyEntries);
+            string tier = System.Array.Find(tiers, t => int.Parse(t.Split(':')[0]) == msg.startBuyIndex) ?? (tiers.Length > 0 ? tiers[tiers.Length - 1] : null);
+            ret.result = tier != null && msg.startBuyIndex == Role.ExpeditionBought + 1 && msg.startBuyIndex <= int.Parse(tiers[tiers.Length - 1].Split(':')[0])
+                && TakeCosts(tier.Split(':')[1].Replace(',', ':').Replace(';', ','));
+            if (ret.result)
+            {
+                Role.ExpeditionBought++;
+                Role.ExpeditionChallenges = ExpeditionChallenges() + 1;
+            }
+            Send(2407, ret);
         }
     }
 }
