@@ -1,5 +1,7 @@
 // Stand-in of the game's servers: the samsara mirrors (the mirror table): the role's progress, the day's reward of the
-// mirror it stands at, and a challenge of the next mirror, fought against the mirror's boss in the mirror's world.
+// mirror it stands at, and a challenge of the next mirror, fought against the mirror's boss in the mirror's world. The
+// summon window's helpers of a mirror are the other members of the role's started dragon team (CRequestDragonGroupHelpMsg961
+// -> SDragonGroupHelpListMsg962, with the team's name; none without one).
 using System.Collections.Generic;
 using message;
 
@@ -121,6 +123,30 @@ namespace GameServer
             }
             GiveItems(reward);
             return items;
+        }
+
+        void OnSamsaraHelpers(CRequestDragonGroupHelpMsg961 msg)
+        {
+            if (Role == null)
+            {
+                return;
+            }
+            var ret = new SDragonGroupHelpListMsg962();
+            ret.mirrorId = msg.mirrorId;
+            lock (m_server.SocialLock)
+            {
+                DragonTeamState team = Role.DragonTeam;
+                if (team != null && team.Started)
+                {
+                    ret.groupName = team.Name;
+                    foreach (RoleState member in team.Members().FindAll(m => m != Role))
+                    {
+                        ret.roleHelper.Add(new DragonGroupHelper { roleId = member.Info.roleId, level = member.Info.level, peakLevel = member.Info.peakLevel, name = member.Info.roleName,
+                            campId = member.Info.camp, sex = member.Info.sex, carrer = member.Info.careerId, battlePower = member.Info.battlePower, unionName = "", isDragonLeader = member == team.Leader });
+                    }
+                }
+            }
+            Send(962, ret);
         }
     }
 }

@@ -133,5 +133,25 @@ namespace Game.Tests
             Assert.Contains(List + "/theGetBtn_redPoint\n", free);
             Assert.DoesNotContain("/theGetBtn_redPoint\n", again);
         }
+
+        [Fact]
+        public void TheSamsaraSummonListsTheDragonTeamsHelpersNoneWithoutOneAndBelowTheMirrorsLevelGivesTheCodesNotice()
+        {
+            const string Samsara = Ui + "ui_samsara_mainwindow(Clone)";
+            const string Summon = Ui + "ui_samsara_teamwindow(Clone)";
+            PlayerRun sam = m_players.InWorld("sam");
+            Players.OpenFunction(sam, 79002907, Samsara + "/m_btnSummon\n");
+            sam.Click(Samsara + "/m_btnSummon");
+            sam.WaitFor(Players.Notice + "  \"Your level is too low to challenge this mirror.\"\n");
+            m_players.Server.SessionOf("sam").AddExp(45000);
+            sam.WaitFor(Players.MainWindow + "  \"10\"\n");
+            // The mirror's helpers (961 -> 962): the role's dragon team's other members, none without a team.
+            sam.Click(Samsara + "/m_btnSummon");
+            string summon = sam.WaitFor(Summon + "/m_uiDragonTeamName  \"No dragon team\"\n");
+            sam.Click(Summon + "/m_btnClose");
+
+            Assert.Contains(Summon + "/m_objNoHasDragonTeamSwitch\n", summon);
+            Assert.DoesNotContain(Summon + "/m_uiSummonRoleTable/", summon);
+        }
     }
 }
