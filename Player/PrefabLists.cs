@@ -116,6 +116,12 @@ namespace Player
                     }
                 }
                 Object.DestroyImmediate(Field<UiTombOrderTogglePanel[]>(script, "TogglePanels")[0].gameObject);
+                // The shop's buy button and price stand in their node, which the item's panel hides when none is left to buy.
+                Component shopItem = Field<Component>(script, "payInfoPanel");
+                foreach (string field in new[] { "buyBtn", "m_uiPrice" })
+                {
+                    TransformOf(Field<object>(shopItem, field)).SetParent(Field<GameObject>(shopItem, "buyObj").transform, false);
+                }
                 // The levels to buy: one choice at a time (one group).
                 foreach (UiTombOrderBuyLevelItem item in Field<UiTombOrderBuyLevelItem[]>(script, "payLevelItems"))
                 {

@@ -74,6 +74,7 @@ namespace GameServer
             coins.unionDevote = Role.Coin(Contribution);
             coins.DKP = Role.Coin(UnionPoints);
             coins.gubi = Role.Coin(ExchangeTokens);
+            coins.tombOrder = Role.Coin(TombOrderCoin);
             Send(151, coins);
         }
 

@@ -2,7 +2,9 @@
 // window asks for with each welfare state. The server runs one season of each, this week and the three after: its
 // levels below (the first, 0, is where a role starts), its one shop item; no tasks, so the order's experience stays 0.
 // The master order and bought levels are paid for through their recharges (the payment stand-in, unpaid unless a test's
-// own call pays). The day's reward, once a day, gives nothing: the client names none.
+// own call pays). The day's reward and the week's sign-in, once a day and once a week, give nothing: the client names none.
+// The shop sells for the order's coin (E_CoinType.TombOrder); a level reached gives its rewards once (its master
+// rewards with the master order).
 using System;
 using System.Collections.Generic;
 using message;
@@ -24,6 +26,8 @@ namespace GameServer
         static readonly string[] s_tombMasterRecharges = { "96000231,60,30", "96000232,128,68" };
         /// <summary>The season's text (its start and end).</summary>
         const int TombSeasonText = 90177990;
+        /// <summary>The coin of the order's shop (E_CoinType.TombOrder).</summary>
+        const int TombOrderCoin = 42;
 
         TombOrderState Tomb(int type)
         {
@@ -34,15 +38,31 @@ namespace GameServer
         STombOrderDataMsg20060 TombOrderData(int type)
         {
             TombOrderState tomb = Tomb(type);
-            DateTime start = DateTime.Today.AddDays(-(((int)DateTime.Today.DayOfWeek + 6) % 7));
+            DateTime start = TombWeekStart();
             var ret = new STombOrderDataMsg20060 { type = type, curLv = tomb.Level, maxLevel = s_tombLevels[s_tombLevels.Length - 1].level,
                 isBuyMaster = tomb.Master, dailyReward = tomb.DailyTakenOn != Today(), des = TombSeasonText,
                 startTime = new DateTimeOffset(start).ToUnixTimeMilliseconds(), endTime = new DateTimeOffset(start.AddDays(28)).ToUnixTimeMilliseconds(),
                 weekEndTime = new DateTimeOffset(start.AddDays(7)).ToUnixTimeMilliseconds(),
-                levelRecharge = TombLevelRecharges, upgradeRecharge = s_tombMasterRecharges[type == 1 ? 1 : 0] };
+                levelRecharge = TombLevelRecharges, upgradeRecharge = s_tombMasterRecharges[type == 1 ? 1 : 0],
+                weekRewardStatus = tomb.WeekTakenOn == start ? 1 : 0 };
             ret.allLvIdList.AddRange(s_tombLevels);
-            ret.shopInfos.Add(new TombOrderItemInfo { itemId = 1, item = "30100001:1", price = 10, limitNum = 1, needLevel = -1, sort = 1, tombOrder = type });
+            ret.commonList.AddRange(tomb.RewardsTaken);
+            ret.masterList.AddRange(tomb.MasterRewardsTaken);
+            ret.shopInfos.Add(TombShopItem(type));
             return ret;
+        }
+
+        /// <summary>This week's first day (a Monday), where the season starts.</summary>
+        static DateTime TombWeekStart()
+        {
+            return DateTime.Today.AddDays(-(((int)DateTime.Today.DayOfWeek + 6) % 7));
+        }
+
+        /// <summary>The order's shop item, with the count the role bought.</summary>
+        TombOrderItemInfo TombShopItem(int type)
+        {
+            return new TombOrderItemInfo { itemId = 1, item = "30100001:1", price = 10, limitNum = 1, needLevel = -1, sort = 1, tombOrder = type,
+                itemNum = Tomb(type).Bought };
         }
 
         void OnTombOrder(CTombOrderInfoMsg20059 msg)
@@ -50,11 +70,70 @@ namespace GameServer
             Send(20060, TombOrderData(msg.type));
         }
 
-        /// <summary>The day's reward: taken (2842: none left today) once a day.</summary>
+        /// <summary>The day's reward: taken (2842: none left today) once a day; taken again the same day, refused (no answer).</summary>
         void OnTombDailyReward(CTakeTombDailyReward2841 msg)
         {
+            if (Tomb(msg.type).DailyTakenOn == Today())
+            {
+                return;
+            }
             Tomb(msg.type).DailyTakenOn = Today();
             Send(2842, new STombDailyReward2842 { type = msg.type, tombDailyReward = false });
+        }
+
+        /// <summary>
+        /// The shop's buy (the client reads the order again, 20060): the count of the item (its item and id the shop's) for its
+        /// price in the order's coin, within what is left of its limit (-1: none) and at its level; else nothing is sold.
+        /// </summary>
+        void OnTombShopBuy(CBuyTombOrderShopItemMsg20061 msg)
+        {
+            TombOrderItemInfo item = TombShopItem(msg.type);
+            int[] goods = Tables.Costs(item.item)[0];
+            int cost = item.price * msg.itemBuyNum;
+            if (msg.dataId != item.itemId || msg.itemId != goods[0] || msg.itemBuyNum <= 0 || Role.Coin(TombOrderCoin) < cost
+                || (item.limitNum != -1 && item.itemNum + msg.itemBuyNum > item.limitNum) || item.needLevel > Tomb(msg.type).Level)
+            {
+                return;
+            }
+            Tomb(msg.type).Bought += msg.itemBuyNum;
+            AddCoin(TombOrderCoin, -cost);
+            GiveItem(goods[0], goods[1] * msg.itemBuyNum);
+            Send(20060, TombOrderData(msg.type));
+        }
+
+        /// <summary>
+        /// Rewards taken (the client reads the order again, 20060): type 1 the normal rewards of the levels (ids) reached, type
+        /// 4 those and, with the master order, their master rewards, each once; type 3 the week's sign-in, once a week.
+        /// </summary>
+        void OnTombRewards(CGetRewardMsg20063 msg)
+        {
+            TombOrderState tomb = Tomb(msg.tombtype);
+            if (msg.type == 3)
+            {
+                if (tomb.WeekTakenOn == TombWeekStart())
+                {
+                    return;
+                }
+                tomb.WeekTakenOn = TombWeekStart();
+            }
+            foreach (AllLvIdList level in s_tombLevels)
+            {
+                if ((msg.type != 1 && msg.type != 4) || !msg.ids.Contains(level.id) || level.level > tomb.Level)
+                {
+                    continue;
+                }
+                if (!tomb.RewardsTaken.Contains(level.id))
+                {
+                    tomb.RewardsTaken.Add(level.id);
+                    Tables.Costs(level.reward).ForEach(item => GiveItem(item[0], item[1]));
+                }
+                if (msg.type == 4 && tomb.Master && !tomb.MasterRewardsTaken.Contains(level.id))
+                {
+                    tomb.MasterRewardsTaken.Add(level.id);
+                    Tables.Costs(level.extraReward).ForEach(item => GiveItem(item[0], item[1]));
+                }
+            }
+            Send(20060, TombOrderData(msg.tombtype));
         }
 
         /// <summary>The master order's window: the master rewards of all levels and of the levels reached (2815).</summary>

@@ -1,12 +1,20 @@
 // Stand-in of the game's servers: what the server keeps of a role for the tomb orders.
 namespace GameServer
 {
-    /// <summary>A role's tomb order of the season: its level, whether it is the master order, the day its daily reward was taken.</summary>
+    /// <summary>
+    /// A role's tomb order of the season: its level, whether it is the master order, the day its daily reward was taken, the
+    /// week (its first day) its sign-in was taken, the levels (ids) whose rewards and master rewards were taken, the shop
+    /// item's count bought.
+    /// </summary>
     public class TombOrderState
     {
         public int Level;
         public bool Master;
         public int DailyTakenOn;
+        public System.DateTime WeekTakenOn;
+        public readonly System.Collections.Generic.List<int> RewardsTaken = new System.Collections.Generic.List<int>();
+        public readonly System.Collections.Generic.List<int> MasterRewardsTaken = new System.Collections.Generic.List<int>();
+        public int Bought;
     }
 
     public partial class RoleState

@@ -182,6 +182,8 @@ namespace Game.Tests
             PlayerRun max = m_players.InWorld("max");
             RoleState role = m_players.Role("max");
             const string TombOrder = WelfareActivityRequestsTests.TombOrder;
+            const string Level = TombOrder + "tombObj/levelListControl/welfarewindow_invertedbucketllistmodel(Clone)/";
+            int potions = role.Count(30100001);
 
             WelfareActivityRequestsTests.OpenTab(max, "UW_InvertedBucket");
             // The master order, paid (1075 -> 1076, then 20060): its rewards are the role's.
@@ -193,10 +195,15 @@ namespace Game.Tests
             max.Click(TombOrder + "payLevelObj/payLevelBtn");
             max.WaitFor(Players.Notice + "  \"Levels bought.\"\n");
             max.WaitFor(TombOrder + "tombLevelObj/levelText  \"1\"\n");
+            // The level reached gives its reward and its master reward (20063 type 4, then 20060), once.
+            max.Click(Level + "masterBtn");
+            max.WaitFor(Level + "masterItem1/yiLingQu\n");
             WelfareActivityRequestsTests.CloseWindow(max);
 
             Assert.True(role.TombOrders[0].Master);
             Assert.Equal(1, role.TombOrders[0].Level);
+            Assert.Equal(potions + 1, role.Count(30100001));
+            Assert.Equal(1, role.Count(30100002));
         }
 
         [Fact]

@@ -255,6 +255,36 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TombOrderShopSellsForTheOrdersCoinUpToItsLimitAndTheWeeksSignInIsTakenOnce()
+        {
+            PlayerRun una = m_players.InWorld("una");
+            RoleState role = m_players.Role("una");
+            const string Shop = TombOrder + "payObj/payInfoPanel/";
+            int potions = role.Count(30100001);
+
+            // The shop's item for 10 of the order's coin (E_CoinType.TombOrder, 42), one to buy (20061, then 20060).
+            m_players.Server.SessionOf("una").AddCoin(42, 15);
+            OpenTab(una, "UW_InvertedBucket");
+            una.Click(TombOrder + "payObjToggle");
+            una.WaitFor(TombOrder + "payObj/moneyLabel  \"15\"\n");
+            una.WaitFor(Shop + "m_uiLabelTotalType  \"Left to buy: 1\"\n");
+            una.Click(Shop + "buyObj/buyBtn");
+            // Bought out: none left, the buy is gone.
+            string sold = una.WaitFor(Shop + "m_uiLabelTotalType  \"Left to buy: 0\"\n");
+            Assert.Contains(TombOrder + "payObj/moneyLabel  \"5\"\n", sold);
+            Assert.DoesNotContain(Shop + "buyObj/buyBtn\n", sold);
+            // The week's sign-in (20063 type 3): signed.
+            una.Click(TombOrder + "taskObjToggle");
+            una.Click(TombOrder + "taskObj/weeklyBtn");
+            una.WaitFor(TombOrder + "taskObj/weeklyFinishObj\n");
+            CloseWindow(una);
+
+            Assert.Equal(potions + 1, role.Count(30100001));
+            Assert.Equal(5, role.Coin(42));
+            Assert.NotEqual(default(DateTime), role.TombOrders[0].WeekTakenOn);
+        }
+
+        [Fact]
         public void DirectPurchasePageListsTheOperatorsPackWhoseBuyStaysUnpaid()
         {
             PlayerRun rex = m_players.InWorld("rex");
