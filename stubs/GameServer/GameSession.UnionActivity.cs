@@ -46,7 +46,7 @@ namespace GameServer
         }
 
         /// <summary>The union dungeon's tiers: the current one is the tier that opens next (the one the chairman set, the first
-        /// until then), waiting for the chairman until it is open; those of the union's level (1) are unlocked; the tiers the
+        /// until then), waiting for the chairman until it is open; those of the union's level are unlocked; the tiers the
         /// union cleared, and those whose first clear reward the role took.</summary>
         SDungeonInfoResultMsg1485 UnionDungeonInfo(UnionState union)
         {
@@ -54,7 +54,7 @@ namespace GameServer
             info.currModelId = NextDungeonTier(union);
             foreach (Dictionary<string, string> tier in Tables.Rows("worlddungeon_grade"))
             {
-                if (Tables.Int(tier, "union_level") <= 1)
+                if (Tables.Int(tier, "union_level") <= union.Level)
                 {
                     info.openModelId.Add(Tables.Int(tier, "id"));
                 }
@@ -79,7 +79,7 @@ namespace GameServer
                 UnionState union = Role.Union;
                 Dictionary<string, string> tier = Tables.Row("worlddungeon_grade", msg.worldDungeonGradeId);
                 int job;
-                if (union != null && tier != null && Tables.Int(tier, "union_level") <= 1
+                if (union != null && tier != null && Tables.Int(tier, "union_level") <= union.Level
                     && (union.Members[0] == Role || union.Jobs.TryGetValue(Role, out job) && job == UnionViceChairman))
                 {
                     union.DungeonNextTier = msg.worldDungeonGradeId;

@@ -1,7 +1,8 @@
 // Stand-in of the game's servers: the union's exchange (its pawnshop): a member pawns an equipment of union_exchange
 // (row id: 28000000 + the item) for its deposit_price in exchange tokens (itembase 50000207, coin 34) and takes one out
-// for its exchange_price; the goods the members pawned, a page at a time; and the chairman's rules (the lowest
-// equipment grade it takes, the lowest member job that may take from it), which the chairman changes.
+// for its exchange_price; the goods the members pawned, a page at a time, and the log of the pawns (pattern 1) and takes
+// (2); and the chairman's rules (the lowest equipment grade it takes, the lowest member job that may take from it), which
+// the chairman changes.
 using System.Collections.Generic;
 using message;
 
@@ -85,6 +86,10 @@ namespace GameServer
                         ret.result = true;
                     }
                 }
+                if (ret.result)
+                {
+                    Role.Union.ExchangeLog.Add(LogOf(new TreasuryLot { ItemId = msg.itemId, Price = ExchangePrice(row, msg.type == 1 ? "deposit_price" : "exchange_price") }, 1, msg.type));
+                }
             }
             if (ret.result && msg.type == 1)
             {
@@ -104,6 +109,20 @@ namespace GameServer
                 AddCoin(ExchangeTokens, -ExchangePrice(row, "exchange_price"));
             }
             Send(2210, ret);
+        }
+
+        /// <summary>The exchange's log from the index on (the client asks from the count of lines it holds).</summary>
+        void OnUnionExchangeLog(CPullExchangeLog2207 msg)
+        {
+            var ret = new SUnionExchangeLog2208();
+            lock (m_server.SocialLock)
+            {
+                if (Role.Union != null && msg.index >= 0 && msg.index < Role.Union.ExchangeLog.Count)
+                {
+                    ret.log.AddRange(Role.Union.ExchangeLog.GetRange(msg.index, Role.Union.ExchangeLog.Count - msg.index));
+                }
+            }
+            Send(2208, ret);
         }
 
         /// <summary>The row's first price of the column (an equipment not broken through).</summary>

@@ -1,8 +1,11 @@
 // Stand-in of the game's servers: a union's funds and buildings. A member's donation (one of unionconfig's technical_study
 // rows, a few a day) costs its coins and gives the member contribution and the union funds (the dragon vein's donation, the
 // fourth row, its war funds); the chairman raises a
-// building a level (unionbuilding_lv: the level's cost from the funds, the other buildings' levels it asks for).
+// building a level (unionbuilding_lv: the level's cost from the funds, the other buildings' levels it asks for), and the
+// union rises to the level that all its buildings reached (a unionlevel row; the union window's level tip sends the
+// chairman to the buildings).
 using System.Collections.Generic;
+using System.Linq;
 using message;
 
 namespace GameServer
@@ -137,6 +140,11 @@ namespace GameServer
                 levels.unionId = union.Id;
                 levels.buildInfo.AddRange(BuildInfos(union));
                 SendToEach(members, 560, levels);
+                int unionLevel = Tables.Rows("unionbuilding").ConvertAll(building => union.BuildingLevel(Tables.Int(building, "id"))).Min();
+                if (unionLevel > union.Level)
+                {
+                    SetUnionLevel(unionLevel);
+                }
             }
             Send(781, ret);
         }

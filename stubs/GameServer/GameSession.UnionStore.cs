@@ -1,7 +1,8 @@
 // Stand-in of the game's servers: the union's treasury (its store): a member puts in goods of the bag that itembase lets
 // into it (uniontreasury_sell), each for its auction_price in union points (DKP, coin 30), up to gameconfig's count
 // (uniontreasury_tax_max) a member and its daily points (uniontreasury_carry_limit); the members take goods out for
-// their price in points; the treasury lists them (one tab of all), a member's own, and its log.
+// their price in points, and the one who put them in takes them back; the treasury lists them (one tab of all), a
+// member's own, and its log.
 using System;
 using System.Collections.Generic;
 using message;
@@ -140,6 +141,27 @@ namespace GameServer
                 }
             }
             Send(1940, ret);
+        }
+
+        /// <summary>A member takes back goods of its own (1935): they leave the treasury for its bag; its list gets the count left (1946).</summary>
+        void OnUnionTreasuryRecall(CRecall1935 msg)
+        {
+            TreasuryLot lot;
+            lock (m_server.SocialLock)
+            {
+                lot = Role.Union != null ? Role.Union.Treasury.Find(l => l.Id == msg.param.serverId && l.Owner == Role) : null;
+                if (lot == null || msg.param.count <= 0 || msg.param.count > lot.Count)
+                {
+                    return;
+                }
+                lot.Count -= msg.param.count;
+                if (lot.Count == 0)
+                {
+                    Role.Union.Treasury.Remove(lot);
+                }
+            }
+            GiveItem(lot.ItemId, msg.param.count);
+            Send(1946, new SUpdateGoodsParameter1946 { serverId = lot.Id, count = lot.Count });
         }
 
         void OnUnionTreasuryTake(CExchange1933 msg)

@@ -102,7 +102,7 @@ namespace GameServer
         public readonly List<RoleState> DungeonEntered = new List<RoleState>();
         /// <summary>The members signed up for the union's operating activity.</summary>
         public readonly List<RoleState> OperationSignUps = new List<RoleState>();
-        /// <summary>The union's level (unionlevel; the console's unionlevel line sets it).</summary>
+        /// <summary>The union's level (unionlevel): the level all its buildings reached; the console's unionlevel line sets it.</summary>
         public int Level = 1;
         /// <summary>The union's boss: its fight while it stands, the day it was called; its last fight's damage list, end (Unix s) and
         /// rank (GameSession.UnionBoss.cs).</summary>
@@ -117,6 +117,8 @@ namespace GameServer
         public readonly int[] ExchangeRules = { 1, 13 };
         /// <summary>The equipment the members pawned at the exchange.</summary>
         public readonly List<message.EquipItemInfo> ExchangeGoods = new List<message.EquipItemInfo>();
+        /// <summary>The exchange's log of pawns and takes.</summary>
+        public readonly List<message.UnionTreasuryLog> ExchangeLog = new List<message.UnionTreasuryLog>();
         /// <summary>The goods the members put into the treasury, and its log of puts and takes.</summary>
         public readonly List<TreasuryLot> Treasury = new List<TreasuryLot>();
         public readonly List<message.UnionTreasuryLog> TreasuryLog = new List<message.UnionTreasuryLog>();

@@ -128,6 +128,29 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheUnionRisesToTheLevelThatAllItsBuildingsReached()
+        {
+            PlayerRun lev = Chairman(m_players, "lev", "Builders");
+            RoleState role = m_players.Role("lev");
+            const string Building = Build + "buildingItemPos/unionbuild_topmodel(Clone)";
+            MakeDonation(lev, 3);
+            MakeDonation(lev, 3);
+            OpenTab(lev, 2, Build + "theMoney  \"2000 / 500\"\n");
+            // The treasury (1000 funds), then the warehouse (500), at level 2: so is the union.
+            lev.Click(Building + "#2/OnClickTheBuildingItem");
+            lev.Click(Build + "OnClickTheUpGradeBuild");
+            lev.WaitFor(Build + "theMoney  \"1000 / 0\"\n");
+            lev.Click(Building + "/OnClickTheBuildingItem");
+            lev.Click(Build + "OnClickTheUpGradeBuild");
+            lev.WaitFor(Build + "theMoney  \"500 / 0\"\n");
+            lev.Click(Frame + "m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)/m_uiToggle");
+            lev.WaitFor(Players.Ui + "ui_union_mainwindow(Clone)/m_uiBasicInfoPanel/m_uiLabelLevel  \"2\"\n");
+            CloseFrame(lev);
+
+            Assert.Equal(2, role.Union.Level);
+        }
+
+        [Fact]
         public void TheUnionLevelsTipGoesToTheBuildings()
         {
             PlayerRun ann = Chairman(m_players, "ann", "Knights");
@@ -207,6 +230,7 @@ namespace Game.Tests
             RoleState role = m_players.Role("flo");
             string bagCell = Exchange + "m_aListControlBag/backpackwindow_itemmodel(Clone)";
             string storageCell = Exchange + "m_aListControlStorage/backpackwindow_itemmodel(Clone)";
+            const string Record = Players.Ui + "ui_union_exchangewindow(Clone)/m_aRecordPanel/m_uiListControl/recordwindow_lablemodel(Clone)";
             OpenTab(flo, 6, bagCell + "\n");
             // The robe pawned (10 tokens) is not enough to take it out again (20).
             flo.Click(bagCell + "/OnSelected");
@@ -228,8 +252,14 @@ namespace Game.Tests
             flo.WaitFor(Confirm + "m_uiContent  \"Take Cloth robe for 20 exchange tokens?\"\n");
             flo.Click(Confirm + "m_uiRightBtn");
             flo.WaitFor(screen => screen.Contains(bagCell + "\n") && screen.Split(storageCell + "\n").Length == 2, "the robe back in the bag");
+            // The exchange's log (2207 -> 2208): the two pawns (1) and the take (2), with their tokens.
+            flo.Click(Players.Ui + "ui_union_exchangewindow(Clone)/m_toggleRecord");
+            string log = flo.WaitFor(Record + "/uiOperateType  \"2\"\n");
             CloseFrame(flo);
 
+            Assert.Equal(4, log.Split(Record + "\n").Length);
+            Assert.Equal(3, log.Split(Record + "/uiName  \"Cloth robe\"\n").Length);
+            Assert.Contains(Record + "/uiScore  \"20\"\n" + Record + "/uiTime  \"", log.Substring(log.IndexOf(Record + "/uiOperateType  \"2\"\n")));
             Assert.Equal(RoleState.JadeNecklace, Assert.Single(role.Union.ExchangeGoods).itemModelId);
             Assert.NotNull(role.Equips.Find(equip => equip.itemModelId == RoleState.ClothRobe));
             Assert.Equal(10, role.Coin(34));
@@ -265,8 +295,14 @@ namespace Game.Tests
             ann.Click(Dungeon + "OpenButton");
             ann.Click(Ask + "m_objRightBtn");
             string open = ann.WaitFor(Dungeon + "GoToDungeonButton\n");
-            // The other tier of the union's level is set to open next (1481 -> 1482): its row is marked next.
+            // The other tier wants a union of level 2 (its union_level): at level 1 it is locked, the code's notice.
             string tier = Dungeon + "ListControl/guilddigongmainwindow_leftlistmodel(Clone)";
+            ann.Click(tier + "#2/ToggleButton");
+            ann.WaitFor(Players.Notice + "  \"The union's level is too low for this tier.\"\n");
+            // The union at level 2 (the console's unionlevel line), the tier is set to open next (1481 -> 1482): its row is marked next.
+            ann.Click(Dungeon + "CloseButton");
+            Assert.True(m_players.Server.SessionOf("ann").SetUnionLevel(2));
+            ann.Click(go);
             ann.Click(tier + "#2/ToggleButton");
             ann.WaitFor(Dungeon + "UnionDungeonLv  \"Bone Halls\"\n");
             ann.Click(Dungeon + "NextOpenButton");
@@ -385,6 +421,31 @@ namespace Game.Tests
             Assert.Contains(Result + "theKillpanel/theName  \"" + role.Info.roleName + "\"\n", result);
             Assert.Contains("/theMaxHurt_name  \"" + role.Info.roleName + "\"\n", ranks);
             Assert.Contains("/theHurt  \"" + GameSession.MonsterMaxHp + "\"\n", hurt);
+        }
+
+        [Fact]
+        public void GoodsPutIntoTheTreasuryAreTakenBackByTheirOwnerFromItsOwnGoods()
+        {
+            PlayerRun rae = Chairman(m_players, "rae", "Hoarders");
+            RoleState role = m_players.Role("rae");
+            const string Own = Players.Ui + "ui_union_mydepositwindow(Clone)/";
+            Players.OpenFunction(rae, 79000180, Store + "m_DailyLeftScoreCount  \"10000\"\n");
+            rae.Click(Store + "m_PutOnBtn");
+            rae.Click(Tips + "uniontreasurywindow_deposit_molde(Clone)/m_uiBtnPutOn");
+            rae.Click(Confirm + "m_uiRightBtn");
+            rae.WaitFor(Store + "m_PlaceCount  \"1/1\"\n");
+            // The own goods (tab 3, 1937 -> 1938): the stone put in, taken back (1935 -> 116, 1946) after the ask.
+            rae.Click(Frame + "m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)#3/m_uiToggle");
+            rae.WaitFor(Own + "m_uiItemTable/mydepositwindow_mydepositmodel(Clone)/uiItemPrice  \"50\"\n");
+            rae.Click(Own + "m_PutOffBtn");
+            rae.Click(Tips + "uniontreasurywindow_deposit_molde(Clone)/m_uiBtnPutOn");
+            rae.WaitFor(Confirm + "m_uiContent  \"Take back 1 Strengthening stone?\"\n");
+            rae.Click(Confirm + "m_uiRightBtn");
+            rae.WaitFor(Own + "m_EmptyObj\n");
+            CloseFrame(rae);
+
+            Assert.Equal(5, role.Count(RoleState.StrengthenStone));
+            Assert.Empty(role.Union.Treasury);
         }
 
         [Fact]
