@@ -1,10 +1,10 @@
 // Stand-in of the game's servers: smashing eggs. The server's activity is open for a week from the day's midnight (server
 // time) and sent on entering (its static info 20015, then the eggs 20009, which shows the function row the client locks);
 // its six normal and six better eggs, their hammer costs (Travel Scrolls), rewards and points are the constants below. A
-// smash of one unbroken egg takes its hammers, breaks it, gives one of its kind's rewards at random and adds its points;
-// once all six are broken, the window's ask for the eggs brings them back whole. A refresh (a Travel Scroll) draws the six
-// eggs' kinds anew, whole. The points' boxes (place:points:item:count) are taken once each. The log lists what the role's
-// smashes gave.
+// smash of one unbroken egg takes its hammers, breaks it, gives one of its kind's rewards at random and adds its points (a
+// smash of all, six hammers, does so for each unbroken normal egg); once all six are broken, the window's ask for the eggs
+// brings them back whole. A refresh (a Travel Scroll) draws the six eggs' kinds anew, whole. The points' boxes
+// (place:points:item:count) are taken once each. The log lists what the role's smashes gave.
 using System;
 using System.Collections.Generic;
 using message;
@@ -15,6 +15,8 @@ namespace GameServer
     {
         const int SmashEggHammer = 30100002;
         const int SmashEggPoints = 10;
+        /// <summary>The hammers of a smash of all the normal eggs.</summary>
+        const int SmashAllEggHammers = 6;
         /// <summary>The eggs' hammers by kind (1 a normal egg, 2 a golden one); the rewards' items.</summary>
         static readonly int[] SmashEggCosts = { 0, 1, 2 };
         const string SmashEggRewards = "30100001,30100002";
@@ -30,7 +32,7 @@ namespace GameServer
             info.normalEggReward = SmashEggReward("eggs");
             info.betterEggReward = SmashEggReward("golden eggs");
             info.hammerItemId = SmashEggHammer;
-            info.smashAllEggConsumeList = new ItemInfo { itemModelId = SmashEggHammer, itemNum = 6 };
+            info.smashAllEggConsumeList = new ItemInfo { itemModelId = SmashEggHammer, itemNum = SmashAllEggHammers };
             info.betterConsume = new ItemInfo { itemModelId = SmashEggHammer, itemNum = 12 };
             info.updateConsumeList = new ItemInfo { itemModelId = SmashEggHammer, itemNum = 1 };
             foreach (string box in SmashEggBoxes)
@@ -68,35 +70,62 @@ namespace GameServer
             return new SmashEggInfo { index = place + 1, type = Role.SmashEggKinds[place], state = Role.SmashEggsBroken[place] ? 1 : 0 };
         }
 
-        /// <summary>Smash type 1: the egg of the index (from 1), unbroken, for its hammers.</summary>
+        /// <summary>Smash type 1: the egg of the index (from 1), unbroken, for its hammers; type 2 (all): every unbroken normal
+        /// egg for the smash-all's hammers.</summary>
         void OnSmashEgg(CSmashEggMsg20013 msg)
         {
-            int place = msg.index - 1;
-            if (msg.type != 1 || place < 0 || place >= Role.SmashEggKinds.Length || Role.SmashEggsBroken[place]
-                || !TakeItems(new List<int[]> { new[] { SmashEggHammer, SmashEggCosts[Role.SmashEggKinds[place]] } }))
+            var places = new List<int>();
+            int hammers = SmashAllEggHammers;
+            if (msg.type == 1 && msg.index >= 1 && msg.index <= Role.SmashEggKinds.Length && !Role.SmashEggsBroken[msg.index - 1])
+            {
+                places.Add(msg.index - 1);
+                hammers = SmashEggCosts[Role.SmashEggKinds[msg.index - 1]];
+            }
+            for (int place = 0; msg.type == 2 && place < Role.SmashEggsBroken.Length; place++)
+            {
+                if (!Role.SmashEggsBroken[place])
+                {
+                    places.Add(place);
+                }
+            }
+            if (places.Count == 0 || !TakeItems(new List<int[]> { new[] { SmashEggHammer, hammers } }))
             {
                 return;
             }
-            Role.SmashEggsBroken[place] = true;
-            Role.SmashEggPoints += SmashEggPoints;
+            var ret = new SUpdateEggInfoMsg20011 { type = 1 };
             string[] rewards = SmashEggRewards.Split(',');
-            int reward = int.Parse(rewards[Random.Shared.Next(rewards.Length)]);
-            GiveItem(reward, 1);
-            Role.SmashEggLog.Add(Role.Info.roleName + " got " + Tables.Row("txtdata", Tables.Int(Tables.Row("itembase", reward), "name_id"))["txt"]);
-            var ret = new SUpdateEggInfoMsg20011 { type = 1, pointNum = Role.SmashEggPoints };
-            ret.eggList.Add(SmashEgg(place));
-            ret.reward.Add(new ItemInfo { itemModelId = reward, itemNum = 1 });
+            foreach (int place in places)
+            {
+                Role.SmashEggsBroken[place] = true;
+                Role.SmashEggPoints += SmashEggPoints;
+                int reward = int.Parse(rewards[Random.Shared.Next(rewards.Length)]);
+                GiveItem(reward, 1);
+                Role.SmashEggLog.Add(Role.Info.roleName + " got " + Tables.Row("txtdata", Tables.Int(Tables.Row("itembase", reward), "name_id"))["txt"]);
+                ret.eggList.Add(SmashEgg(place));
+                ret.reward.Add(new ItemInfo { itemModelId = reward, itemNum = 1 });
+            }
+            ret.pointNum = Role.SmashEggPoints;
             Send(20011, ret);
         }
 
-        /// <summary>The window's ask for the eggs once its reward is shown (20009): the normal eggs all broken come back whole.</summary>
+        /// <summary>The window's ask for the eggs once the rewards of its last whole ones are shown (its mode, 1 the normal
+        /// eggs): all broken, they come back whole, answered as a refresh's eggs (20016), the answer that redraws them.</summary>
         void OnGetAllEggs(CGetAllEggInfoMsg20017 msg)
         {
-            if (msg.type == 1 && Array.TrueForAll(Role.SmashEggsBroken, broken => broken))
+            if (msg.type != 1)
+            {
+                return;
+            }
+            if (Array.TrueForAll(Role.SmashEggsBroken, broken => broken))
             {
                 Array.Clear(Role.SmashEggsBroken);
             }
-            OnGetSmashEggAllInfo(null);
+            var ret = new SUseUpdateCardResultMsg20016 { type = 1 };
+            for (int i = 0; i < Role.SmashEggKinds.Length; i++)
+            {
+                ret.eggList.Add(SmashEgg(i));
+            }
+            Send(20016, ret);
         }
 
         /// <summary>A refresh card (updateConsumeList) taken: the normal eggs' kinds drawn anew, all whole (20016).</summary>

@@ -655,7 +655,7 @@ namespace Game.Tests
             const string Boxes = Players.Ui + "ui_luckluckgoldeneggs_rankboxwindow(Clone)";
             const int Scroll = 30100002;
             PlayerRun ann = m_players.InWorld("ann");
-            m_players.Server.SessionOf("ann").GiveItem(Scroll, 3);
+            m_players.Server.SessionOf("ann").GiveItem(Scroll, 9);
             int held = m_players.Role("ann").Count(Potion) + m_players.Role("ann").Count(Scroll);
 
             // The row shows once the server sends the eggs (20015, 20009 on entering); the window asks again (20008 -> 20009).
@@ -687,6 +687,15 @@ namespace Game.Tests
             ann.Click(Ask + "/m_objRightBtn");
             ann.WaitFor(screen => !m_players.Role("ann").SmashEggsBroken[0]
                 && screen.Contains(Window + "/m_arrEggs5/m_uiConsumeHammer  \"" + m_players.Role("ann").SmashEggKinds[5] + "\"\n"), "the eggs refreshed");
+            // All smashed at once (20013 of type 2 -> 121, 116, 20011: six scrolls, each egg gives); the reward window's close
+            // asks for the eggs (20017 -> 20016), which come back whole: a click on one asks again.
+            ann.Click(Window + "/m_uiBtnSmashAll");
+            ann.WaitFor(Ask + "/m_UILabelMsgContent  \"Smash it for 6 Travel Scrolls?\"\n");
+            ann.Click(Ask + "/m_objRightBtn");
+            ann.WaitFor(Window + "/m_uiScoreNumLabel  \"70\"\n");
+            ann.Click(Reward + "/m_objClickClose");
+            ann.ClickUntil(Window + "/m_arrEggs0/m_uiBtnClick", Ask + "/m_UILabelMsgContent  \"Smash it for ");
+            ann.Click(Ask + "/m_objLeftBtn");
             // The better eggs are smashed all at once: a click on one gives the code's notice, nothing is sent.
             ann.Click(Window + "/m_uiSmashTypeChangeBtn");
             ann.Click(Window + "/m_arrEggs0/m_uiBtnClick");
@@ -698,6 +707,7 @@ namespace Game.Tests
             RoleState role = m_players.Role("ann");
             Assert.Equal(new[] { 1 }, role.SmashEggBoxes);
             Assert.Equal(held + 2 - 1, role.Count(Potion) + role.Count(Scroll));
+            Assert.DoesNotContain(true, role.SmashEggsBroken);
         }
 
         [Fact]

@@ -14,8 +14,9 @@ namespace RENLABEX.Ui {
             None = 0,
             Normal = 1,
             Advanced = 2,
-            Ordinary = 3,
-            Advance = 4,
+            // The window's names of the two modes (its eggs' page, its switch, and the eggs asked for once all are broken).
+            Ordinary = Normal,
+            Advance = Advanced,
         }
 
         public System.Collections.Generic.List<int> alreadyShowBigRewardList = new System.Collections.Generic.List<int>();
