@@ -1,7 +1,8 @@
 // Stand-in of the game's servers: the merchant's shop. The merchant (npcdata 30000005, its service npcservice 3804 of
 // type Sell) stands by map 1001's entry; its service, chosen at the NPC, lists the rows of the goods table
 // (CClickNpcServiceMsg571 -> SNpcServiceInfoResultMsg572, each row's id its goods index, no restock time), and a goods
-// bought (CNPCSellGoodsMsg588) takes its price in the coin of its cointype item and puts its item into the bag, or with
+// bought (CNPCSellGoodsMsg588) takes its price in the coin of its cointype item and puts its item where the role keeps its
+// kind (the bag, or an emblem's bag as the console's give does), or with
 // too few coins takes nothing (SNPCSellGoodsMsg589 result 1).
 using System.Collections.Generic;
 using message;
@@ -34,7 +35,7 @@ namespace GameServer
         }
 
         /// <summary>A goods bought at the merchant: its price in the coin of its cointype item (that item's subtype), its item
-        /// into the bag; result 1 when the coins are too few.</summary>
+        /// given as the role keeps its kind; result 1 when the coins are too few.</summary>
         void OnNpcSellGoods(CNPCSellGoodsMsg588 msg)
         {
             Dictionary<string, string> row = Role == null || msg.serviceId != MerchantService ? null : Tables.Row("goods", msg.goodsIndex);
@@ -49,7 +50,7 @@ namespace GameServer
             if (ret.result == 0)
             {
                 AddCoin(coinType, -price);
-                GiveItem(Tables.Int(row, "item_id"), Tables.Int(row, "item_num"));
+                Give(Tables.Int(row, "item_id"), Tables.Int(row, "item_num"));
             }
             Send(589, ret);
         }

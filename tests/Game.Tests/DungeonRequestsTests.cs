@@ -153,5 +153,27 @@ namespace Game.Tests
             Assert.Contains(Summon + "/m_objNoHasDragonTeamSwitch\n", summon);
             Assert.DoesNotContain(Summon + "/m_uiSummonRoleTable/", summon);
         }
+
+        [Fact]
+        public void TheMerchantSellsTheOathIncenseAndTheCompassThatOnlyTheConsoleGaveForItsSilver()
+        {
+            const string Option = Ui + "ui_taskdialogue_centralwindow(Clone)/m_uiTableTaskAndService/taskoptionwindow_optionlistmodel(Clone)/";
+            const string NpcShop = Ui + "ui_npc_shopwindow(Clone)/";
+            const string Goods = NpcShop + "m_uiTable/npc_shopwindow_commoditymodel(Clone)";
+            PlayerRun ula = m_players.InWorld("ula");
+            RoleState role = m_players.Role("ula");
+            ula.Click(Ui + "ui_mainwindow(Clone)/m_objInRangeNpcList");
+            ula.WaitFor(Option + "m_uiLabelName  \"Shop\"\n");
+            ula.Click(Option + "m_objCollider");
+            string shop = ula.WaitFor(Goods + "/m_uiItemName  \"Feng shui compass\"\n");
+            ula.Click(Players.RowOf(shop, Goods, "/m_uiItemName  \"Oath incense\"") + "/m_uiBtnItemBuy");
+            ula.WaitFor(NpcShop + "m_arrCurrencyPanel0/m_uiCurrencyNum  \"4000\"\n");
+            ula.Click(Players.RowOf(shop, Goods, "/m_uiItemName  \"Feng shui compass\"") + "/m_uiBtnItemBuy");
+            ula.WaitFor(NpcShop + "m_arrCurrencyPanel0/m_uiCurrencyNum  \"3500\"\n");
+
+            Assert.Equal(1, role.Count(50800179));
+            Assert.Equal(1, role.Count(50800185));
+            Assert.Equal(3500, role.Coin(2));
+        }
     }
 }
