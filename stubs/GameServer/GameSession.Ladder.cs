@@ -10,7 +10,8 @@
 // server (616: this server again, a connection of its own; 502 -> 503), which it leaves (636 -> 504) to log in to the
 // game server again (507 -> 508) and enter the world's entry. The combat log (613 -> 614) lists the role's fights.
 // The season's grade rewards (596's ladderReward, E_Reward_State: a laddersmall grade up to the role's to take 0, taken 1,
-// above it 2) are taken once (1079 -> 116, 1080: its award_grading).
+// above it 2) are taken once (1079 -> 116, 1080: its award_grading). The 5v5's day box (596's canReceiveReward: 0 no 5v5
+// fought today, 1 to take, 2 taken today) gives its big level's five_everyday_award (2453 -> 116, 2454).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -68,6 +69,10 @@ namespace GameServer
                 return;
             }
             var ret = new SLanderTeamMatchResponseMsg596 { landerType = msg.landerType, landerGrade = FirstLadderLevel, landerPoint = record.Points, levelMatchWinNum = record.Wins, levelMatchFailNum = record.Fights - record.Wins, currSeasonId = LadderSeason, activeBaseId = activity, isFirstEnter = record.Fights == 0, battleRewardCount = record.Fights };
+            if (msg.landerType == Ladder5v5)
+            {
+                ret.canReceiveReward = Ladder5v5Box();
+            }
             foreach (Dictionary<string, string> row in Tables.Rows("laddersmall"))
             {
                 int id = Tables.Int(row, "id");
@@ -334,6 +339,25 @@ namespace GameServer
                 ret.info = StartedDragonTeam() != null ? MajorInfoOf(Role.DragonTeam) : null;
             }
             Send(1406, ret);
+        }
+
+        /// <summary>The 5v5's day box: 2 taken today, 1 to take (a 5v5 fought today), else 0.</summary>
+        int Ladder5v5Box()
+        {
+            long midnight = new DateTimeOffset(DateTime.Today).ToUnixTimeSeconds();
+            return Role.Ladder5v5BoxOn == Today() ? 2 : Role.Record(Ladder5v5).History.Exists(h => h.battleTime >= midnight) ? 1 : 0;
+        }
+
+        /// <summary>The 5v5's day box to take: its big level's (ladder row of the role's grade) five_everyday_award into the bag.</summary>
+        void OnGetLadder5v5Reward(CGetLadder5v5Reward2453 msg)
+        {
+            if (Role == null || Ladder5v5Box() != 1)
+            {
+                return;
+            }
+            Role.Ladder5v5BoxOn = Today();
+            GiveItems(Tables.Row("ladder", Tables.Int(Tables.Row("laddersmall", FirstLadderLevel), "rank_id"))["five_everyday_award"]);
+            Send(2454, new SGetLadder5v5Reward2454());
         }
     }
 }

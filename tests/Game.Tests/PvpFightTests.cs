@@ -121,6 +121,11 @@ namespace Game.Tests
             alice.WaitFor(screen => screen.Contains("\nMapConfig1001\n") && Players.IsInWorld(screen, m_players.Role("alice").Info.roleId), "alice back in the world");
             bob.WaitFor(screen => screen.Contains("\nMapConfig1001\n") && Players.IsInWorld(screen, m_players.Role("bob").Info.roleId), "bob back in the world");
             string window = Players.OpenFunction(bob, 79003103, PvpWindowTests.Ladder + "uiLadderRankingScore  \"20/100\"\n");
+            // A 5v5 fought today: the window's day box gives its big level's five_everyday_award (2453 -> 116, 2454), once.
+            int potions = m_players.Role("bob").Count(30100001);
+            bob.Click(PvpWindowTests.Ladder + "m_uiBoxClick");
+            bob.WaitFor(screen => m_players.Role("bob").Count(30100001) == potions + 2, "the box's potions");
+            bob.ClickUntil(PvpWindowTests.Ladder + "m_uiBoxClick", PvpWindowTests.Notice("This reward has been taken."));
             // The combat log lists bob's fight; it has no 3v3 fight.
             bob.Click(PvpWindowTests.Ladder + "m_uiBtnRecord");
             string log = bob.WaitFor(CombatLog + "m_aRecordTable/combatlog_recordmodel(Clone)/m_aVictory\n");
