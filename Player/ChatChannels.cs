@@ -10,10 +10,10 @@ namespace Player
 {
     public static class ChatChannels
     {
-        /// <summary>The channels of the tabs: the world, the union (plain, and while the party asks), the list of private chats and
-        /// the private chat with one role.</summary>
+        /// <summary>The channels of the tabs: the world, the union (plain, and while the party asks), the list of private chats,
+        /// the private chat with one role, the team and the camp (the sworn ceremony's chat).</summary>
         static readonly E_ChannelShowType[] s_channels = { E_ChannelShowType.World, E_ChannelShowType.Family, E_ChannelShowType.Family,
-            E_ChannelShowType.PrivateWaitChoose, E_ChannelShowType.PrivateChat };
+            E_ChannelShowType.PrivateWaitChoose, E_ChannelShowType.PrivateChat, E_ChannelShowType.Team, E_ChannelShowType.Camp };
         const int PartyTab = 2;
 
         /// <summary>The characters a chat line holds.</summary>

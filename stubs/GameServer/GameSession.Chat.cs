@@ -1,6 +1,8 @@
 // Stand-in of the game's servers: chat. A world line reaches every role played now, a union line the members of the
-// sender's union (and answers the union party's question, GameSession.UnionParty.cs), a private line its sender and the
-// role it is sent to; each as the line from its sender (name, career, level, the head frame and chat bubble it wears).
+// sender's union (and answers the union party's question, GameSession.UnionParty.cs), a team line the members of its team,
+// a camp line the members of the sender's dragon team (the channel of its sworn ceremony's chat, whose lines the client
+// drops when the role leaves the team), a private line its sender and the role it is sent to; each as the line from its
+// sender (name, career, level, the head frame and chat bubble it wears).
 using System;
 using System.Collections.Generic;
 using message;
@@ -10,8 +12,10 @@ namespace GameServer
     public partial class GameSession
     {
         /// <summary>The client's channels (E_ChannelType) that the stand-in passes on.</summary>
+        const int CampChannel = 2;
         const int WorldChannel = 3;
         const int UnionChannel = 4;
+        const int TeamChannel = 5;
         const int PrivateChannel = 6;
 
         void OnChatAdd(CChatAddMsg287 msg)
@@ -48,6 +52,20 @@ namespace GameServer
                 lock (m_server.SocialLock)
                 {
                     to.AddRange(Role.Union.Members);
+                }
+            }
+            else if (msg.ctype == TeamChannel || msg.ctype == CampChannel)
+            {
+                lock (m_server.SocialLock)
+                {
+                    if (msg.ctype == TeamChannel && Role.Team != null)
+                    {
+                        to.AddRange(Role.Team.Members);
+                    }
+                    else if (msg.ctype == CampChannel && Role.DragonTeam != null)
+                    {
+                        to.AddRange(Role.DragonTeam.Members());
+                    }
                 }
             }
             else if (msg.ctype == PrivateChannel)

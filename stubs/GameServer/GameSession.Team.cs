@@ -1,6 +1,6 @@
-// Stand-in of the game's servers: teams. A team created, an invitation passed on to the role invited, its answer (the
-// role joins and every member hears of it; or all roles nearby or friends at once), the invitations cleared, a member leaving,
-// and the leader's target, kick of a member and hand-over of the lead.
+// Stand-in of the game's servers: teams. A team created, an invitation passed on to the role invited (a role in no team
+// that invites forms one first), its answer (the role joins and every member hears of it; or all roles nearby or friends at
+// once), the invitations cleared, a member leaving, and the leader's target, kick of a member and hand-over of the lead.
 using System.Collections.Generic;
 using message;
 
@@ -81,18 +81,24 @@ namespace GameServer
             {
                 if (Role.Team == null)
                 {
-                    var team = new TeamState();
-                    team.Id = m_server.NextTeamId++;
-                    team.Target = msg.teamType;
-                    team.Members.Add(Role);
-                    m_server.Teams.Add(team.Id, team);
-                    Role.Team = team;
-                    Role.TeamInvites.Clear();
                     ret.result = true;
-                    ret.teamInfo = TeamInfoOf(team);
+                    ret.teamInfo = TeamInfoOf(FormTeam(msg.teamType));
                 }
             }
             Send(53, ret);
+        }
+
+        /// <summary>A team of the target that the role, in no team, forms and leads (under the social lock).</summary>
+        TeamState FormTeam(int target)
+        {
+            var team = new TeamState();
+            team.Id = m_server.NextTeamId++;
+            team.Target = target;
+            team.Members.Add(Role);
+            m_server.Teams.Add(team.Id, team);
+            Role.Team = team;
+            Role.TeamInvites.Clear();
+            return team;
         }
 
         void OnInviteToTeam(CTeamInviteRoleMsg56 msg)
@@ -101,10 +107,11 @@ namespace GameServer
             var ret = new SSendInviteJoinTeamResultMsg169();
             ret.roleId = msg.beInvitedId;
             var invite = new SRoleBeInviteMsg57();
+            SCreateTeamResultMsg53 formed = null;
             lock (m_server.SocialLock)
             {
                 TeamState team = Role.Team;
-                if (team == null || other == null || other.Session == null || other == Role)
+                if (other == null || other.Session == null || other == Role)
                 {
                     Send(169, ret);
                     return;
@@ -115,6 +122,12 @@ namespace GameServer
                     Send(169, ret);
                     return;
                 }
+                // A role in no team that invites another (the menus offer it the invite) forms a team of no target first.
+                if (team == null)
+                {
+                    team = FormTeam(0);
+                    formed = new SCreateTeamResultMsg53 { result = true, teamInfo = TeamInfoOf(team) };
+                }
                 if (!other.TeamInvites.Contains(team.Id))
                 {
                     other.TeamInvites.Add(team.Id);
@@ -124,6 +137,10 @@ namespace GameServer
                 invite.memberNum = team.Members.Count;
                 invite.targetType = team.Target;
                 invite.unionName = "";
+            }
+            if (formed != null)
+            {
+                Send(53, formed);
             }
             ret.success = true;
             Send(169, ret);

@@ -845,6 +845,12 @@ namespace Game.Tests
             swa.Click(Ask);
             swa.WaitFor(Rite + "/m_uiSwornFirstStep/uiSwitch/uiSwornRoleNumText  \"Brothers: 2\"\n");
             swc.WaitFor(screen => !screen.Contains(Window + "\n"), "the window closed");
+            // The ceremony's chat opens the chat window on the camp channel, whose line goes to the team's members (287 -> 288).
+            swa.Click(Rite + "/m_uiChatBtn");
+            swa.Type("type " + Players.Ui + "ui_bigchatwindow(Clone)/m_uiInputBox For the oath\n");
+            swa.Click(Players.Ui + "ui_bigchatwindow(Clone)/m_objSendWordBtn");
+            swb.WaitFor(leader.Info.roleName + "[-][/c]：For the oath\"");
+            swa.Click(Players.Ui + "ui_bigchatwindow(Clone)/m_objCloseBtn");
             // Started (902 -> 903, 927), the leader ranks the two (904 -> 905, 906), takes the last rank back (926 -> 899), ranks
             // again and confirms (907 -> 908, 927); each takes a title (909 -> 910, 911), and the brothers are sworn (927).
             swa.Click(Rite + "/m_uiSwornFirstStep/uiSwitch/uiStartSworn/uiClickBtn");

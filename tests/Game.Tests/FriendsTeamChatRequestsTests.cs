@@ -317,6 +317,46 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AnInviteFromARoleInNoTeamFormsItsTeamWhoseLinesReachTheMembersOnly()
+        {
+            const string Chat = Ui + "ui_bigchatwindow(Clone)";
+            const string Mini = Ui + "ui_littlechatwindow(Clone)";
+            const string Menu = Ui + "ui_interactioninfowindow(Clone)";
+            PlayerRun tam = m_players.InWorldAs("tam", "Tam", 1);
+            PlayerRun ulf = m_players.InWorldAs("ulf", "Ulf", 1);
+            PlayerRun yan = m_players.InWorldAs("yan", "Yan", 1);
+
+            // Ulf's world line; Tam, in no team, invites him from its sender's menu ("Invite to team"): the server forms her
+            // team (56 -> 53, 169, 57), and Ulf's new event takes him in.
+            ulf.Click(Mini + "/m_uiChatButton");
+            ulf.Type("type " + Mini + "/m_uiInputChat Hi all\n");
+            ulf.Click(Mini + "/m_uiBtnSendMessage");
+            tam.Click(Mini + "/m_objOpenBigChat");
+            tam.WaitFor(Chat + "/ChannelWorld/m_uiTableChat/otherpeoplechat_model(Clone)/m_trsChatRoot/Label(Clone)  \"Hi all\"");
+            tam.Click(Chat + "/ChannelWorld/m_uiTableChat/otherpeoplechat_model(Clone)/m_uiSprHeadIcon");
+            tam.WaitFor(Menu + "/m_uiTable/interactioninfo_button(Clone)/m_uiLabelButtonName  \"Send a gift\"");
+            tam.Click(Menu + "/m_uiTable/interactioninfo_button(Clone)#4/m_uiButton");
+            Players.OpenNewEvent(ulf, Ui + "ui_inviteteamwindow(Clone)/m_UITableInviteList/inviteteamwindow_invitemodel(Clone)/uiLabelTeamName  \"Tam\"");
+            ulf.Click(Ui + "ui_inviteteamwindow(Clone)/m_UITableInviteList/inviteteamwindow_invitemodel(Clone)/OnClickAgree");
+            ulf.WaitFor(Notice + "\"You joined the team Tam.\"");
+            // Tam's team tab sends a team line (287 -> 288 to the members): Ulf's mini chat shows it, Yan's does not.
+            tam.Click(Chat + "/ChannelTeam/m_uiToggleChoose");
+            tam.Type("type " + Chat + "/m_uiInputBox Go north\n");
+            tam.Click(Chat + "/m_objSendWordBtn");
+            ulf.WaitFor("Tam[-][/c]：Go north\"");
+            // Yan, in no team: the team tab shows why nothing can be typed there.
+            yan.Click(Mini + "/m_objOpenBigChat");
+            yan.Click(Chat + "/ChannelTeam/m_uiToggleChoose");
+            string other = yan.WaitFor(Chat + "/m_uiLabelBottomNotice  \"You cannot chat in this channel now.\"");
+
+            Assert.DoesNotContain("Go north", other);
+            Assert.Equal(new[] { "Tam", "Ulf" }, m_server.FindRole("Tam").Team.Members.ConvertAll(r => r.Info.roleName));
+            tam.Quit();
+            ulf.Quit();
+            yan.Quit();
+        }
+
+        [Fact]
         public void ChatLineCarriesAnEquipmentWhoseLinkOpensItsTipsForTheOtherRole()
         {
             const string Chat = Ui + "ui_bigchatwindow(Clone)";
