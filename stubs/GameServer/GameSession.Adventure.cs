@@ -1,7 +1,8 @@
 // Stand-in of the game's servers: the fights of the adventure windows. A window's job sends the role into a map with its
 // boss (EnterFight: BChangeSceneMsg93), or a boss stands in a map of the world (a field boss); there the boss appears
 // (BMonsterEnterMsg28, or a role's copy as a role, BRoleEnterMsg25), a cast at it takes its hit points
-// (SDamageMsg40, BPropUpdateMsg33) and at none it falls (BDieMsg36) and the job gives its result; quitting
+// (SDamageMsg40, BPropUpdateMsg33) and at none it falls (BDieMsg36) and the job gives its result, while a role weaker than
+// its job's row recommends loses the fight at its first cast (the job's lost result); quitting
 // (CQuitInstanceMsg424, as a dungeon is quit) brings the role back to the world's entry.
 using System.Collections.Generic;
 using message;
@@ -101,9 +102,15 @@ namespace GameServer
                 bool around = msg.targetId == Role.Info.roleId && msg.targetPos != null
                     && System.Math.Sqrt(System.Math.Pow(fight.X - msg.targetPos.x, 2) + System.Math.Pow(fight.Y - msg.targetPos.y, 2)) <= BossReach;
                 int hp = Role.MonsterHp(fight.BossSprite, fight.MaxHp);
-                if ((msg.targetId != fight.BossSprite && !around) || hp <= 0)
+                if ((msg.targetId != fight.BossSprite && !around) || hp <= 0 || fight.IsLost)
                 {
                     continue;
+                }
+                if (fight.Weaker != null && fight.Weaker(this))
+                {
+                    fight.IsLost = true;
+                    fight.Lost(this);
+                    return;
                 }
                 hp = Role.Monsters[fight.BossSprite] = System.Math.Max(0, hp - RoleHit);
                 Damage(Role.Info.roleId, fight.BossSprite, RoleHit, hp);

@@ -3,8 +3,10 @@
 // a tier's map (COpenPersonalDungeonModelMsg20027 -> SPersonalDungeonModelResultMsg20028: the nodes of its
 // personaldungeon_model row; a tier that needs a key opens for its key_num cave keys from the bag, else it has none); a
 // node entered (CTranPersonalDungeonWolrdMsg20035) sends the role to its world with the dungeon's boss, whose fall ends
-// the run (SPersonalDungeonEndInfoMsg20029: the model's whole score, the reward into the bag); the first clear's reward
-// once (CGainPDFirestRewardMsg20030 -> SGainPDFirestRewardResultMsg20031).
+// the run (SPersonalDungeonEndInfoMsg20029: the model's whole score, the reward into the bag), while a role below the tier's
+// recommend_level loses it at its first cast (20029 not a success), and another try of a lost run costs a cave key
+// (CResetPlayPDMsg20033 -> SResetPlayPDResultMsg20034, the run again); the first clear's reward once
+// (CGainPDFirestRewardMsg20030 -> SGainPDFirestRewardResultMsg20031).
 using System.Collections.Generic;
 using message;
 
@@ -93,8 +95,16 @@ namespace GameServer
             {
                 return;
             }
+            EnterFight(PersonalDungeonFight(grade, msg.dungeonWorldId));
+        }
+
+        /// <summary>A run of the tier in the node's world: its boss's fall clears it; a role below the tier's recommend_level
+        /// is the weaker side and loses it (20029 not a success, its score so far).</summary>
+        AdventureFight PersonalDungeonFight(Dictionary<string, string> grade, int worldId)
+        {
+            int gradeId = Tables.Int(grade, "id");
             var fight = new AdventureFight();
-            fight.MapId = msg.dungeonWorldId;
+            fight.MapId = worldId;
             fight.BossSprite = PersonalDungeonBossSprite;
             fight.BossMonster = PersonalDungeonBoss;
             fight.X = 55;
@@ -103,7 +113,7 @@ namespace GameServer
             fight.Won = session =>
             {
                 int score = Tables.Int(Tables.Row("personaldungeon_model", Tables.Int(grade, "model")), "score");
-                session.Role.PersonalDungeonScores[msg.gradeId] = score;
+                session.Role.PersonalDungeonScores[gradeId] = score;
                 var end = new SPersonalDungeonEndInfoMsg20029();
                 end.isSuccess = true;
                 end.progressNum = score;
@@ -117,7 +127,30 @@ namespace GameServer
                 }
                 session.Send(20029, end);
             };
-            EnterFight(fight);
+            fight.Weaker = session => session.Role.Info.level < Tables.Int(grade, "recommend_level");
+            fight.Lost = session =>
+            {
+                int score;
+                session.Role.PersonalDungeonScores.TryGetValue(gradeId, out score);
+                session.Send(20029, new SPersonalDungeonEndInfoMsg20029 { isSuccess = false, progressNum = score });
+            };
+            return fight;
+        }
+
+        /// <summary>Another try of a lost run of the tier the role is in: a cave key (the code's own check before it asks), and the
+        /// run starts again in its world (20034).</summary>
+        void OnResetPersonalDungeon(CResetPlayPDMsg20033 msg)
+        {
+            Dictionary<string, string> grade = Role == null ? null : Tables.Row("personaldungeon_grade", msg.gradeId);
+            AdventureFight lost = Role == null ? null : Role.BossFight;
+            var ret = new SResetPlayPDResultMsg20034();
+            ret.result = grade != null && lost != null && lost.IsLost && lost.BossSprite == PersonalDungeonBossSprite
+                && TakeItems(new List<int[]> { new[] { CaveKey, 1 } });
+            Send(20034, ret);
+            if (ret.result)
+            {
+                EnterFight(PersonalDungeonFight(grade, lost.MapId));
+            }
         }
 
         /// <summary>A tier's first-clear reward, once the role has cleared it (its whole score) and not taken it yet.</summary>

@@ -57,7 +57,8 @@ namespace GameServer
         /// <summary>
         /// A challenge of the mirror after the last one passed (ids follow each other), whose level_need the role's level
         /// reaches: the result, then the role fights the mirror's boss in its world (world_id; its progress 965 on arriving).
-        /// The boss's fall passes the mirror (its first_reward into the bag, 967); else the result is false.
+        /// The boss's fall passes the mirror (its first_reward into the bag, 967); a role whose power is below the mirror's
+        /// fight loses it at its first cast (967 false); else the result is false.
         /// </summary>
         void OnStartMirror(CStartMirrorInstanceMsg963 msg)
         {
@@ -91,6 +92,9 @@ namespace GameServer
                 end.dropItems.AddRange(session.DropReward(row["first_reward"]));
                 session.Send(967, end);
             };
+            // A role whose power is below the mirror's fight is the weaker side: it loses.
+            fight.Weaker = session => session.Role.Info.battlePower < Tables.Int(row, "fight");
+            fight.Lost = session => session.Send(967, new SMirrorInstanceEndMsg967 { result = false, mirrorId = msg.mirrorId, useTime = (int)(System.DateTime.UtcNow - start).TotalMilliseconds });
             EnterFight(fight);
         }
 

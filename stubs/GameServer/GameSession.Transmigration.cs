@@ -18,8 +18,8 @@ namespace GameServer
         /// <summary>
         /// A challenge of the first mirror the role has not cleared (the first row, else the one after the last cleared)
         /// whose level_need its level reaches: the result, then the role fights the mirror's boss in its world (world_id;
-        /// the progress 2062 on arriving), whose fall clears the mirror (its first_reward into the bag, 2040). Else the
-        /// result is false.
+        /// the progress 2062 on arriving), whose fall clears the mirror (its first_reward into the bag, 2040); a role whose power
+        /// is below the mirror's fight loses it at its first cast (2040 false). Else the result is false.
         /// </summary>
         void OnStartBossMirror(CStartMirrorBossInstanceMsg2038 msg)
         {
@@ -53,6 +53,9 @@ namespace GameServer
                 end.dropItems.AddRange(session.DropReward(row["first_reward"]));
                 session.Send(2040, end);
             };
+            // A role whose power is below the mirror's fight is the weaker side: it loses.
+            fight.Weaker = session => session.Role.Info.battlePower < Tables.Int(row, "fight");
+            fight.Lost = session => session.Send(2040, new SMirrorBossInstanceEndMsg2040 { result = false, mirrorId = msg.mirrorId, useTime = (int)(System.DateTime.UtcNow - start).TotalMilliseconds });
             EnterFight(fight);
         }
     }

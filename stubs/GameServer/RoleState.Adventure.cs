@@ -19,6 +19,12 @@ namespace GameServer
         public Action<GameSession> Shown;
         /// <summary>What the job gives once the boss falls (its result).</summary>
         public Action<GameSession> Won;
+        /// <summary>Whether the role is the weaker side (below the strength its job's row recommends): its first cast at the boss
+        /// loses the fight; null where the job's row names none.</summary>
+        public Func<GameSession, bool> Weaker;
+        /// <summary>What the job gives once the weaker role lost (its lost result); the boss then stands untouched.</summary>
+        public Action<GameSession> Lost;
+        public bool IsLost;
     }
 
     public partial class RoleState

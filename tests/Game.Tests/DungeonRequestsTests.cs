@@ -175,5 +175,40 @@ namespace Game.Tests
             Assert.Equal(1, role.Count(50800185));
             Assert.Equal(3500, role.Coin(2));
         }
+
+        [Fact]
+        public void ARoleBelowACaveTiersLevelLosesItsRunWhichAKeyTriesAgainAndWithoutOneGivesTheCodesNotice()
+        {
+            const string Caves = Ui + "ui_secretcave_mainwindow(Clone)";
+            const string Tier = Caves + "/m_uiListControl/secretcavemainwindow_leftlistmodel(Clone)";
+            const string Node = Ui + "ui_secretcave_mapwindow(Clone)/m_aMapPanel/small_Root_ts/digongmain_secretcavemodel(Clone)";
+            const string Lost = Ui + "ui_secretcave_endwindow(Clone)/m_uiResultLose";
+            PlayerRun lou = m_players.InWorld("lou");
+            RoleState role = m_players.Role("lou");
+            m_players.Server.SessionOf("lou").GiveItem(GameSession.CaveKey, 2);
+            Players.OpenFunction(lou, 79003008, Tier + "/m_uiDungeonName  \"Echo Cave\"\n");
+            lou.Click(Tier + "#2/m_uiToggleButton");
+            lou.Click(Caves + "/m_uiGoToDungeonButton");
+            lou.Click(Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
+            lou.Click(Node + "/m_objCollider");
+            lou.Click(Ui + "ui_digong_explain(Clone)/m_objGOBtn");
+            lou.WaitFor("\nsprite" + GameSession.PersonalDungeonBossSprite + "\n");
+            // Deep Echo Cave recommends level 20: the level-1 role's first cast loses the run (20029 not a success).
+            lou.Click(Ui + "ui_mainwindow(Clone)/ChangeAim");
+            string lost = lou.ClickUntil(Ui + "ui_mainskillwindow(Clone)/Skill1/aBtn", Lost + "/m_uiBtnChallengeAgain\n");
+            // Another try for its last key (20033 -> 20034): the window closes and the run starts again.
+            lou.Click(Lost + "/m_uiBtnChallengeAgain");
+            lou.Click(Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
+            lou.WaitFor(screen => !screen.Contains(Lost + "\n") && role.Count(GameSession.CaveKey) == 0, "the run again");
+            lou.WaitFor("\nsprite" + GameSession.PersonalDungeonBossSprite + "\n");
+            lou.Click(Ui + "ui_mainwindow(Clone)/ChangeAim");
+            lou.ClickUntil(Ui + "ui_mainskillwindow(Clone)/Skill1/aBtn", Lost + "/m_uiBtnChallengeAgain\n");
+            lou.Click(Lost + "/m_uiBtnChallengeAgain");
+            lou.WaitFor(Players.Notice + "  \"You need a cave key to open this tier.\"\n");
+
+            Assert.Contains(Lost + "/m_uiPassTips  \"Deep Echo Cave is lost: its guardian is stronger than you.\"\n", lost);
+            Assert.Contains(Lost + "/m_uiCurProgress  \"0%\"\n", lost);
+            Assert.Equal(GameSession.PersonalDungeonBossSprite, role.BossFight.BossSprite);
+        }
     }
 }
