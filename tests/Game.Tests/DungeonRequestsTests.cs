@@ -210,5 +210,25 @@ namespace Game.Tests
             Assert.Contains(Lost + "/m_uiCurProgress  \"0%\"\n", lost);
             Assert.Equal(GameSession.PersonalDungeonBossSprite, role.BossFight.BossSprite);
         }
+
+        [Fact]
+        public void AMirrorAboveTheRolesPowerIsLostAndItsLostWindowsSkillShortcutOpensTheSkills()
+        {
+            const string Mirrors = Ui + "ui_deviltown_mainwindow(Clone)";
+            const string End = Ui + "ui_deviltown_endwindow(Clone)";
+            PlayerRun tia = m_players.InWorld("tia");
+            Players.OpenFunction(tia, 79002908, Mirrors + "/m_uiListControl/deviltown_mainwindow_model(Clone)/m_btnTransmigrationLevel\n");
+            tia.Click(Mirrors + "/m_uiListControl/deviltown_mainwindow_model(Clone)/m_btnTransmigrationLevel");
+            tia.Click(Mirrors + "/m_btnStartChallenge");
+            tia.WaitFor(End + "/m_uiResultWin/m_uiPassTips  \"Devil of the Den cleared.\"\n");
+            // Devil of the Deep recommends a power of 1000, above the new role's: its first cast loses it (2040 false).
+            tia.Click(End + "/m_uiResultWin/m_uiBtnChallengeNextLevel");
+            string lost = tia.WaitFor(End + "/m_uiResultLose/m_uiBtnSkill\n");
+            tia.Click(End + "/m_uiResultLose/m_uiBtnSkill");
+            tia.WaitFor(Ui + "ui_skillwindow_new(Clone)\n");
+
+            Assert.Contains(End + "/m_uiResultLose/m_uiBtnEquip\n", lost);
+            Assert.Equal(43000001, m_players.Role("tia").TransmigrationCleared);
+        }
     }
 }
