@@ -16,24 +16,30 @@ namespace GameServer
             int price = 0;
             foreach (SellEquipInfo sold in msg.sellEquipList)
             {
-                EquipItemInfo equip = Role.FindEquip(sold.equipId);
-                Dictionary<string, string> item = equip == null ? null : Tables.Row("itembase", equip.itemModelId);
-                if (item == null || equip.postion > 0 || Tables.Int(item, "sell") <= 0)
-                {
-                    continue;
-                }
-                Role.Equips.Remove(equip);
-                price += Tables.Int(item, "sell");
-                var del = new SDelEquipResult123();
-                del.itemModelId = equip.itemModelId;
-                del.equipId = equip.equipId;
-                del.bagType = RoleState.EquipBag;
-                Send(123, del);
+                price += SellEquip(sold.equipId);
             }
             if (price > 0)
             {
                 AddCoin(Silver, price);
             }
+        }
+
+        /// <summary>The equipment of the bag, unworn and of an itembase row with a price, leaves the bag (123): its price; else 0.</summary>
+        int SellEquip(string equipId)
+        {
+            EquipItemInfo equip = Role.FindEquip(equipId);
+            Dictionary<string, string> item = equip == null ? null : Tables.Row("itembase", equip.itemModelId);
+            if (item == null || equip.postion > 0 || Tables.Int(item, "sell") <= 0)
+            {
+                return 0;
+            }
+            Role.Equips.Remove(equip);
+            var del = new SDelEquipResult123();
+            del.itemModelId = equip.itemModelId;
+            del.equipId = equip.equipId;
+            del.bagType = RoleState.EquipBag;
+            Send(123, del);
+            return Tables.Int(item, "sell");
         }
     }
 }

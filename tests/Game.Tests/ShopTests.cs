@@ -126,6 +126,32 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheMallsSaleTabSellsABagItemForItsPriceInGold()
+        {
+            const string Sale = Players.Ui + "ui_cofcwindow(Clone)/m_aUiMallSalePanel/";
+            const string Detail = Sale + "m_traMallSalePosition/cofcwindow_itemdetailmodel(Clone)/";
+            PlayerRun sal = m_players.InWorld("sal");
+            RoleState role = m_players.Role("sal");
+            // Three bronze medals (itembase sell 10), the bag's one item that the tab lists.
+            m_players.Server.SessionOf("sal").GiveItem(54400001, 3);
+            OpenShop(sal);
+            sal.Click(Frame + "m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)/m_uiToggle");
+            // The sale tab chooses the medals, whose price's rate the code asks for (237 -> 238).
+            sal.Click(Players.Ui + "ui_cofcwindow(Clone)/OnClickSale");
+            sal.WaitFor(Detail + "m_uiLabelTotalNum  \"3\"\n");
+            sal.Type("type " + Detail + "m_aUiValueSetter/m_aInputNum 2\n");
+            sal.WaitFor(Detail + "m_aUiValueSetter/m_aInputNum  [2]\n");
+            // Two sold (221 -> 121, 189, 222): twice the price in Gold.
+            sal.Click(Detail + "m_uiBuyOrSaleButton");
+            sal.WaitFor(Players.Notice + "  \"[c][ededed]Gold[-][/c] +20\"\n");
+            string sold = sal.WaitFor(Sale + "m_uiHaveCount  \"[1]\"\n");
+
+            Assert.Contains(Detail + "m_uiTabelPrice/cofcwindow_itemselectmodel_model(Clone)/m_uiLabelName  \"10\"\n", sold);
+            Assert.Equal(1020, role.Coin(1));
+            Assert.Equal(1, role.Count(54400001));
+        }
+
+        [Fact]
         public void TheMerchantByTheEntrySellsItsGoodsForSilverWhileTheRoleHasEnough()
         {
             PlayerRun merle = m_players.InWorld("merle");
