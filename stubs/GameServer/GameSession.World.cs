@@ -211,7 +211,7 @@ namespace GameServer
 
         void OnTransmitToWorld(CTransmitToWorldMsg447 msg)
         {
-            // A world that the world table lacks is not gone to (the union dungeon's end window's leave names 32000026).
+            // A world that the world table lacks is not gone to.
             if (Role != null && msg.worldId != 0 && (msg.worldId < 0 || Tables.Row("world", msg.worldId) != null))
             {
                 // -1: back to town (the world's entry).

@@ -354,18 +354,16 @@ namespace Game.Tests
             int pouches = role.Count(51000001);
             AdventureBossTests.Kill(una, role, GameSession.UnionDungeonBossSprite);
             una.WaitFor(screen => role.Union.DungeonCleared.Contains(36100001), "the tier cleared");
-            // The end (1391, 1392): the killer first in the ranking, the end's reward in the bag; its leave names no world here.
+            // The end (1391, 1392): the killer first in the ranking, the end's reward in the bag; its leave takes the member to
+            // the field it names (447, world 32000026).
             una.WaitFor(over + "m_uiMySelfRank  \"1\"\n");
             una.Click(over + "GotoRank");
             una.WaitFor(over + "m_uiRankingList/digongoverwindow_rankmodel(Clone)/m_uiName  \"" + role.Info.roleName + "\"\n");
             una.Click(over + "GotoClose");
-            una.WaitFor(screen => !screen.Contains(over) && screen.Contains(underway + "m_objExitRoot\n"), "the end closed");
+            una.WaitFor(screen => !screen.Contains(over) && screen.Contains("/m_aSceneName  \"Wild fields\"\n") && role.MapId == 32000026, "the end closed for the field");
             Assert.Equal(pouches + 1, role.Count(51000001));
             Assert.Contains("digongmainwindow_eventmodel(Clone)/theEventTitel  \"The Stone Golem\"\n", events);
             Assert.False(role.Union.DungeonOpen);
-            una.Click(underway + "m_objExitRoot");
-            una.Click(Ask + "m_objRightBtn");
-            una.WaitFor("MapConfig1001\n");
             OpenTab(una, 3, Activity + "m_uiDetailRoot/activitywindow_wuzi(Clone)/m_uiObjBtn\n");
             una.Click(Activity + "m_uiListControl/activitywindow_model(Clone)#2/m_uiBoxCollider");
             una.WaitFor(Activity + "m_uiDetailRoot/activitywindow_wuzi(Clone)/m_uiNameLabel  \"Union dungeon\"\n");
