@@ -3,8 +3,8 @@
 // war's map gets each server's state (this one, closed) and the client's server status window. Open, the war goes
 // through its stages in order, each a sixth of its hours (declaring war, auction, sign-up, battle, reward, rest; the
 // console's line again ends the stage now). The map (1294 -> 1295) holds dragonwar_territory's territories: a union's own
-// land (the row the client's map sets apart, 9999) is held by that union; the others are taken in battles. The member's union's territories (1280 -> 1281: its own land), its war history (1304 -> 1305)
-// and the rewards of its last battles (1292 -> 1293) hold none. A member stays in a territory of its union (1726 -> 1727,
+// land (the row the client's map sets apart, 9999) is held by that union; the others are taken in battles. The member's union's territories (1280 -> 1281: its own land)
+// and the rewards of its last battles (1292 -> 1293) hold none; its war history (1304 -> 1305) is its declarations and bids. A member stays in a territory of its union (1726 -> 1727,
 // to dragonwar_territory's settled_places), whose settled_reward it takes after each settled_hour of its stay (1728 ->
 // 1729); the chairman or a vice chairman lists the members staying (1730 -> 1731) and sends one away (1732 -> 1733, to
 // that member too). Each day (the server's day turning, the console's "open day") a member of a union may take the day's
@@ -98,10 +98,21 @@ namespace GameServer
             Send(1281, ret);
         }
 
-        /// <summary>The union's war history: its declarations, auctions and battles, none of which happen here.</summary>
+        /// <summary>The union's war history: its declarations and bids, as the territories recorded them (under the union's
+        /// name), the oldest first.</summary>
         void OnUnionDragonHistory(CRequestUnionDragonHistoryMsg1304 msg)
         {
-            Send(1305, new SResponseUnionDragonHistoryMsg1305());
+            var ret = new SResponseUnionDragonHistoryMsg1305();
+            UnionState union = Role == null ? null : Role.Union;
+            lock (m_server.SocialLock)
+            {
+                foreach (List<DragonWarAuctionListInfo> records in m_server.DragonVeinRecords.Values)
+                {
+                    ret.hisoryInfo.AddRange(records.FindAll(r => union != null && r.txtParamId[0].context == union.Name));
+                }
+            }
+            ret.hisoryInfo.Sort((a, b) => a.recordTime.CompareTo(b.recordTime));
+            Send(1305, ret);
         }
 
         /// <summary>The rewards of the union's battles in the last war: each territory it fought for; none is fought here.</summary>

@@ -634,6 +634,10 @@ namespace Game.Tests
             vic.Click(Ask + "m_objRightBtn");
             vic.WaitFor(Declare + "m_uilabelhadsack  \"Bid: 400\"\n");
             Close(vic, Declare + "m_uicloseBtn", Declare);
+            // The union's war history (1304 -> 1305) holds its declaration and raise.
+            vic.Click(Map + "m_uiHistoricalEvents");
+            vic.WaitFor(Records + "m_aListControl/territoryeventwindow_listmodel(Clone)/m_uiEvent  \"Claimants declared war with 300 war funds.\"\n");
+            Close(vic, Records + "m_uicloseBtn", Records);
             Close(vic, Map + "m_uiCloseBtn", Map);
             Assert.Equal(100, m_players.Role("vic").Union.WarFunds);
 
