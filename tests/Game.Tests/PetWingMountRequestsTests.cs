@@ -386,6 +386,8 @@ namespace Game.Tests
             Players.OpenFunction(jade, 79000107, Pet + "/m_uiBtnPetArchive\n");
             jade.Click(Pet + "/m_uiBtnPetArchive");
             jade.Click("ui_pet_skillbookwindow(Clone)/m_uiPoint/petskillbookwindow_skilllistmodel(Clone)/m_uiTable/commonitem_currencysmallicon(Clone)");
+            // The fragments given may come after the page opened: it shows them once they are in the client's bag.
+            jade.WaitFor("ui_pet_checkwindow(Clone)/m_uiPetDebrisNum  \"[00ff00]3[-]/3\"\n");
             jade.Click("ui_pet_checkwindow(Clone)/m_uiBtnCompound");
             jade.WaitFor(Pet + "/m_uiPetNum  \"2/10\"\n");
             jade.Click("ui_pet_checkwindow(Clone)/m_uiBtnClose");
