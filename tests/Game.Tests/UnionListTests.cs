@@ -4,8 +4,8 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // The union list with two unions: a role applies to the one it picks, a search lists the one whose name holds the key
-    // (Players: roles on one server).
+    // The union list with two unions: a role applies to the one it picks, chats with its chairman, a search lists the one
+    // whose name holds the key (Players: roles on one server).
     public class UnionListTests : IClassFixture<Players>
     {
         const string Ui = Players.Ui;
@@ -57,6 +57,22 @@ namespace Game.Tests
             StandInServer server = m_players.Server;
             Assert.Contains(server.FindRole("Bea"), server.FindRole("Leo").Union.Applies);
             Assert.Empty(server.FindRole("Kay").Union.Applies);
+        }
+
+        [Fact]
+        public void TheChatButtonOpensAPrivateChatWithThePickedUnionsChairman()
+        {
+            const string Chat = Ui + "ui_friend_mainwindow(Clone)/theFriendRoot/friendmainwindow_friendmodel(Clone)";
+            TwoUnions();
+            PlayerRun dan = m_players.InWorldAs("dan", "Dan", 1);
+
+            // The chairman's info (1064 -> 1065) opens the private chat with him in the friend window.
+            string list = Players.OpenFunction(dan, 79000055, Row + "/m_unionName  \"Lions\"");
+            dan.Click(Players.RowOf(list, Row, "/m_unionName  \"Lions\"") + "/m_UnionListToggle");
+            dan.Click(List + "/m_aUnionPrivateChatBtn");
+            string chat = dan.WaitFor(Chat + "/FriendName  \"Leo\"");
+
+            Assert.Contains(Chat + "/Recent  (on)", chat);
         }
 
         [Fact]

@@ -864,8 +864,10 @@ namespace RENLABEX.Ui
         None = 0,
         List_State = 1,
         Search_State = 2,
-        E_MemberList = 3,
-        E_SearchList = 4,
+        // The union list window's names of its two lists (the unions listed, a search's): its picked union and its chat
+        // button read the list by the logic's names.
+        E_MemberList = List_State,
+        E_SearchList = Search_State,
     }
     public enum E_UnionListToggle
     {
