@@ -44,6 +44,7 @@ namespace GameServer
                 return pet;
             }
             PetGrowth growth = Growth(pet.id);
+            pet.name = growth.Name;
             pet.level = growth.Level;
             pet.levelExp = growth.Exp;
             pet.rebornNum = growth.Reborn;

@@ -57,6 +57,7 @@ namespace GameServer
             var info = new GhostPetSpecificInfo();
             info.id = id;
             info.modelId = model;
+            info.name = growth.Name;
             info.level = growth.Level;
             info.exp = growth.Exp;
             info.rebornNum = growth.Reborn;

@@ -3,13 +3,14 @@ using System.Collections.Generic;
 
 namespace GameServer
 {
-    /// <summary>A pet's growth: its level and experience (the role's first pet keeps them in RoleState.PetLevel, PetExp), its
+    /// <summary>A pet's growth: the name its owner gave it (null: its kind's), its level and experience (the role's first pet keeps them in RoleState.PetLevel, PetExp), its
     /// rebirths, its breakthroughs, what cultivation added to its properties (by property id) and its learned skills (by
     /// place, from 1: randomskill ids), its formation (a pet_formation id), the pets set in its eyes (by eye, from 0) and
     /// the level of its jewel skill; the place of its skills kept locked in a refine (0 none) and a refine's result not yet
     /// saved (by place: randomskill ids; empty none).</summary>
     public class PetGrowth
     {
+        public string Name;
         public int Level = 1;
         public int Exp;
         public int Reborn;

@@ -131,6 +131,24 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void APetIsRenamedFromItsDetails()
+        {
+            const string Rename = Players.Ui + "ui_pet_renamewindow(Clone)";
+            PlayerRun nell = m_players.InWorld("nell");
+
+            // The details' rename button opens its window; an empty name sends nothing, a name renames the pet (1098 -> 1099).
+            Players.OpenFunction(nell, 79000107, Pet + "/m_uiPetDetailsInfo/m_uiBtnSetName\n");
+            nell.Click(Pet + "/m_uiPetDetailsInfo/m_uiBtnSetName");
+            nell.Click(Rename + "/m_uiBtnConfirm");
+            nell.Type("type " + Rename + "/m_uiPetName Spot\n");
+            nell.Click(Rename + "/m_uiBtnConfirm");
+            nell.WaitFor(Pet + "/m_uiPetDetailsInfo/m_uiPetName  \"[c][ededed]Spot[-][/c]\"\n");
+
+            RoleState role = m_players.Role("nell");
+            Assert.Equal("Spot", role.PetGrowths[role.PetId].Name);
+        }
+
+        [Fact]
         public void ThePetWindowsPetIsRebornTheArchiveMakesAPetOfItsFragmentsAndItsDetailsCome()
         {
             const string Archive = "ui_pet_skillbookwindow(Clone)";
