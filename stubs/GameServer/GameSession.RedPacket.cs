@@ -1,6 +1,6 @@
 // Stand-in of the game's servers: the union's red packets (the union window's activity 9). A union is founded with a
 // system packet in its box (red_template's row, its achievement_txt the reason), to be sent for a day; the box lists
-// them (989 -> 990), a member sends one (992; or all, 2028 operation 1 -> 2029) to the members, each of them pushed it
+// them (989 -> 990), a member sends one (992; or all, 2028 operation 1 -> 2029; then the box again) to the members, each of them pushed it
 // (982) while it lasts (half an hour). A member's grab (983) takes an equal share of its coin (red_template's sent_red,
 // price_number over red_number shares) while shares are left, once (984, with the takers; the coin: GiveItem); the
 // grabs of all those it may take, at once (2028 operation 0 -> 2029, 984 each). The packets sent (985 -> 986, in each's
@@ -25,11 +25,15 @@ namespace GameServer
 
     public partial class GameSession
     {
-        /// <summary>RedBagType.Guild, and RedBagState's HasBeenReceived (all taken), NotReceived (to take), HasBeenPolisheds (taken).</summary>
+        /// <summary>
+        /// RedBagType.Guild, and the RedBagState values as the client reads them: HasBeenReceived a packet to take (its red
+        /// point and one-key take look for it), NotReceived one the role took, HasBeenPolisheds one it may not take (all
+        /// taken): a grab's answer leaves the packet at NotReceived, or at HasBeenPolisheds when refused (CLogicRedBag.cs).
+        /// </summary>
         const int GuildRedPacket = 1;
-        const int RedPacketAllTaken = 1;
-        const int RedPacketToTake = 2;
-        const int RedPacketTaken = 3;
+        const int RedPacketToTake = 1;
+        const int RedPacketTaken = 2;
+        const int RedPacketAllTaken = 3;
         /// <summary>How long a packet stays in the box, and once sent (seconds).</summary>
         const int RedPacketBoxTime = 86400;
         const int RedPacketSentTime = 1800;
@@ -207,6 +211,10 @@ namespace GameServer
                 ret.result = ret.grabIds.Count > 0;
             }
             Send(2029, ret);
+            if (msg.operation == 1 && Role != null && Role.Union != null)
+            {
+                SendRedPacketBox();
+            }
         }
 
         /// <summary>The role's record: the packets it sent and the shares it took (equal shares: none is a packet's best).</summary>

@@ -884,6 +884,35 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheOneKeySendEmptiesTheBoxAndTheOneKeyTakeTakesAShareOfEachPacketLeftOnce()
+        {
+            const string Window = Players.Ui + "ui_redbag_mainwindow(Clone)/";
+            const string Opened = Players.Ui + "ui_redbag_worldwindow(Clone)/";
+            PlayerRun rob = UnionFundsTests.Chairman(m_players, "rob", "Lamps");
+            int silver = m_players.Role("rob").Count(50000001);
+            Players.OpenFunction(rob, 79000055, "/unionmain_activitymodel(Clone)/m_uiLabelTitle  \"Red packets\"\n");
+            rob.Click(Players.Ui + "ui_union_mainwindow(Clone)/m_uiActivityTable/unionmain_activitylistmodel(Clone)#2/m_uiTable/unionmain_activitymodel(Clone)/m_uiObjBoxCollider");
+            rob.Click(Window + "m_uiRedBagWarehouse");
+            rob.WaitFor(Window + "m_uiRedBagTable/redbag_main_storagemodel(Clone)/m_uiRedBagNember  \"1000\"\n");
+            // All the box's packets sent (2028 operation 1 -> 2029, then the box again, 990): the box is empty.
+            rob.Click(Window + "m_uiOneKeySysPacketObj");
+            rob.WaitFor(Window + "m_uiWarehouseNullRedBag\n");
+            // The packet to take (HasBeenReceived, as the client reads it): the one-key take takes its share (2028 operation 0 -> 984, 2029).
+            rob.Click(Window + "m_uiGetRedBag");
+            rob.WaitFor(Window + "m_uiRedBagReceiveTable/redbag_main_listmodel(Clone)/m_uiRedBagButton\n");
+            rob.Click(Window + "m_uiOneKeyRecieveRedPacketObj");
+            rob.WaitFor(Opened + "m_uiMyRedBagNember  \"200\"\n");
+            Close(rob, Opened + "m_uiClose", Opened);
+            // None is left to take: the code's notice, nothing is sent.
+            rob.Click(Window + "m_uiOneKeyRecieveRedPacketObj");
+            rob.WaitFor(PvpWindowTests.Notice("No red packet is left to take."));
+            Close(rob, Window + "m_uiClose", Window);
+            UnionFundsTests.CloseFrame(rob);
+
+            Assert.Equal(silver + 200, m_players.Role("rob").Count(50000001));
+        }
+
+        [Fact]
         public void TheAuctionOpensTheShopFrameWhichHasNoAuctionTab()
         {
             PlayerRun bea = Bea();
