@@ -1,7 +1,8 @@
 // Stand-in of the game's servers: the dragon vein war's battle. As the battle stage begins, each member signed up for the
 // territory that its union attacks is told (1759), and enters its battle (1291): it goes to the world of the territory's
 // battle (dragonwar_territory's battle_id, dragonwar's world_id), where it finds the battle (302, in its stage 498): the
-// territory's holder defends it (none here), its union attacks, and the battle ends with the stage. Its leader (the one
+// territory's holder defends it, its union attacks, and the battle ends with the stage: the side with more members in the
+// battle's world then wins it (the attacker, more than the holder's), the attacker then holding it. Its leader (the one
 // its vote chose, GameSession.DragonVeinVote.cs; the union's chairman till then) calls the union's members in the battle
 // to gather (1228 -> 1229 with the call's cool down, dragonwar's comeon_cd; 478 to each of them; within the cool down the
 // call is refused with what is left of it), and a member that answers its call (479) goes to the caller's place (47).
@@ -28,6 +29,10 @@ namespace GameServer
                 if (stage == server.DragonVeinStageSeen)
                 {
                     return;
+                }
+                if (server.DragonVeinStageSeen == DragonVeinBattleStage)
+                {
+                    SettleDragonVeinBattles(server);
                 }
                 server.DragonVeinStageSeen = stage;
                 foreach (KeyValuePair<RoleState, int[]> sign in server.DragonVeinSigns)
@@ -161,6 +166,46 @@ namespace GameServer
             var moved = new BFlushSpritePosMsg47 { spriteId = Role.Info.roleId, pos = new Vector2Msg { x = Role.X, y = Role.Y } };
             Send(47, moved);
             SendToOthers(47, moved);
+        }
+
+        /// <summary>E_DragonVeinTerritoryCaptureStatus's Attack and Defence, a side of a battle's report.</summary>
+        const int DragonVeinAttackReport = 15;
+        const int DragonVeinDefenceReport = 16;
+
+        /// <summary>The battles as their stage ends (under SocialLock): a territory's attacker wins it with more members in its
+        /// battle's world than its holder has there, and holds it; each side's result is its last battle.</summary>
+        static void SettleDragonVeinBattles(StandInServer server)
+        {
+            server.DragonVeinResults.Clear();
+            foreach (KeyValuePair<int, Dictionary<UnionState, int>> bids in server.DragonVeinBids)
+            {
+                UnionState attacker = TopBidder(bids.Value);
+                if (attacker == null)
+                {
+                    continue;
+                }
+                int world = DragonVeinBattleWorld(bids.Key);
+                UnionState holder;
+                server.DragonVeinHolders.TryGetValue(bids.Key, out holder);
+                Func<UnionState, int> present = union => union == null ? 0 : union.Members.FindAll(m => m.Session != null && m.MapId == world && m.DragonVeinBattle == bids.Key).Count;
+                bool won = present(attacker) > present(holder);
+                if (won)
+                {
+                    server.DragonVeinHolders[bids.Key] = attacker;
+                }
+                foreach (UnionState side in new[] { attacker, holder })
+                {
+                    if (side != null)
+                    {
+                        Dictionary<int, int[]> results;
+                        if (!server.DragonVeinResults.TryGetValue(side, out results))
+                        {
+                            server.DragonVeinResults[side] = results = new Dictionary<int, int[]>();
+                        }
+                        results[bids.Key] = new[] { won == (side == attacker) ? 1 : 0, side == attacker ? DragonVeinAttackReport : DragonVeinDefenceReport };
+                    }
+                }
+            }
         }
     }
 }

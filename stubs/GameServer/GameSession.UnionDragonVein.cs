@@ -3,8 +3,9 @@
 // war's map gets each server's state (this one, closed) and the client's server status window. Open, the war goes
 // through its stages in order, each a sixth of its hours (declaring war, auction, sign-up, battle, reward, rest; the
 // console's line again ends the stage now). The map (1294 -> 1295) holds dragonwar_territory's territories: a union's own
-// land (the row the client's map sets apart, 9999) is held by that union; the others are taken in battles. The member's union's territories (1280 -> 1281: its own land)
-// and the rewards of its last battles (1292 -> 1293) hold none; its war history (1304 -> 1305) is its declarations and bids. A member stays in a territory of its union (1726 -> 1727,
+// land (the row the client's map sets apart, 9999) is held by that union; the others are taken in battles. The member's union's
+// territories (1280 -> 1281: its own land, those it attacks and those it won), its last battles (1292 -> 1293: won or lost)
+// and its war history (1304 -> 1305: its declarations and bids). A member stays in a territory of its union (1726 -> 1727,
 // to dragonwar_territory's settled_places), whose settled_reward it takes after each settled_hour of its stay (1728 ->
 // 1729); the chairman or a vice chairman lists the members staying (1730 -> 1731) and sends one away (1732 -> 1733, to
 // that member too). Each day (the server's day turning, the console's "open day") a member of a union may take the day's
@@ -66,7 +67,7 @@ namespace GameServer
             Send(1295, ret);
         }
 
-        /// <summary>The member's union's territories: its own land (no other is won here) and those it declared war on.</summary>
+        /// <summary>The member's union's territories: its own land, those it declared war on and those it won.</summary>
         void OnUnionDragonInfo(CRequestUnionDragonInfoMsg1280 msg)
         {
             if (Role.Union == null || !DragonVeinOpen())
@@ -90,7 +91,7 @@ namespace GameServer
             foreach (Dictionary<string, string> row in Tables.Rows("dragonwar_territory"))
             {
                 UnionDragonCaptureInfo territory = Tables.Int(row, "id") != DragonVeinOwnLand ? TerritoryOf(Tables.Int(row, "id")) : null;
-                if (territory != null && territory.state != TerritoryFree)
+                if (territory != null && (territory.state == TerritoryToAttack || territory.captureUnionInfo != null && territory.captureUnionInfo.unionId == Role.Union.Id))
                 {
                     ret.captureInfos.Add(territory);
                 }
@@ -115,13 +116,26 @@ namespace GameServer
             Send(1305, ret);
         }
 
-        /// <summary>The rewards of the union's battles in the last war: each territory it fought for; none is fought here.</summary>
+        /// <summary>The union's battles in the last war: each territory it fought for, whether it won it and its side.</summary>
         void OnDragonWarReward(CGetDragonWarRewardMsg1292 msg)
         {
-            Send(1293, new SSendDragonWarRewardResultMsg1293());
+            var ret = new SSendDragonWarRewardResultMsg1293();
+            lock (m_server.SocialLock)
+            {
+                Dictionary<int, int[]> results;
+                if (Role.Union != null && m_server.DragonVeinResults.TryGetValue(Role.Union, out results))
+                {
+                    foreach (KeyValuePair<int, int[]> result in results)
+                    {
+                        ret.rewardInfo.Add(new DragonWarRewardInfo { captureId = result.Key, battleResult = result.Value[0], captureState = result.Value[1] });
+                    }
+                }
+            }
+            Send(1293, ret);
         }
 
-        /// <summary>A territory as the member sees it: its holder (the member's union for its own land; none for the others), the
+        /// <summary>A territory as the member sees it: its holder (the member's union for its own land; for the others, the union
+        /// that won its battle, if any), the
         /// members of the union staying in it, and whether the member's stay there gives its reward now.</summary>
         UnionDragonCaptureInfo TerritoryOf(int id)
         {
@@ -150,6 +164,12 @@ namespace GameServer
                     info.isSignMoney = bid > 0 ? 1 : 0;
                     info.state = bid > 0 ? TerritoryToAttack : TerritoryFree;
                     info.currBattleNum = DragonVeinSigned(id).Count;
+                    UnionState holder;
+                    if (m_server.DragonVeinHolders.TryGetValue(id, out holder))
+                    {
+                        info.captureUnionInfo = DragonUnionOf(holder);
+                        info.state = info.state == TerritoryFree ? TerritoryCaptured : info.state;
+                    }
                 }
             }
             info.selectEnterCanReward = Role.DragonVeinStay == id && StayDone() ? 1 : 0;
@@ -252,16 +272,30 @@ namespace GameServer
             }
         }
 
-        /// <summary>The day's reward of the union's territories (its own land; none is won here): each one's specialty, as many as
+        /// <summary>The day's reward of the union's territories (its own land and those it won): each one's specialty, as many as
         /// its production with no prosperity gained.</summary>
         void OnCaptureDailyReward(CRewardCaptureDailyRewardMsg1773 msg)
         {
             var ret = new SRewardCaptureDailyRewardResultMsg1774 { result = Role.Union != null && Role.DragonVeinDailyReward ? 1 : 0 };
             if (ret.result == 1)
             {
-                Dictionary<string, string> territory = Tables.Row("dragonwar_territory", DragonVeinOwnLand);
+                var held = new List<int> { DragonVeinOwnLand };
+                lock (m_server.SocialLock)
+                {
+                    foreach (KeyValuePair<int, UnionState> holder in m_server.DragonVeinHolders)
+                    {
+                        if (holder.Value == Role.Union)
+                        {
+                            held.Add(holder.Key);
+                        }
+                    }
+                }
                 double coefficient = double.Parse(Tables.Row("dragonwar_config", 65000001)["produce_coefficient"], System.Globalization.CultureInfo.InvariantCulture);
-                GiveItem(Tables.Int(territory, "specialty"), Tables.Int(territory, "prosperity") + (int)Math.Pow(0, coefficient));
+                foreach (int id in held)
+                {
+                    Dictionary<string, string> territory = Tables.Row("dragonwar_territory", id);
+                    GiveItem(Tables.Int(territory, "specialty"), Tables.Int(territory, "prosperity") + (int)Math.Pow(0, coefficient));
+                }
                 Role.DragonVeinDailyReward = false;
             }
             Send(1774, ret);

@@ -664,6 +664,19 @@ namespace Game.Tests
             EnterDragonVeinBattle(vic);
             vic.WaitFor(screen => m_players.Role("vic").MapId == 3611 && screen.Contains("m_aSceneName  \"Dragon vein battle\"\n")
                 && screen.Contains(Players.Ui + "ui_union_territoryrulewindow(Clone)"), "the battle's world");
+
+            // The battle ends with its stage: the union came and no one held the territory, so it won it (its report, 1292 ->
+            // 1293) and holds it (1280 -> 1281 lists it with the union's land).
+            DragonWarAt(5);
+            Players.OpenFunction(vic, 79000331, Map + "m_uiBattlefieldReport\n");
+            vic.Click(Map + "m_uiBattlefieldReport");
+            string report = vic.WaitFor(Players.Ui + "ui_union_territoryrewardwindow(Clone)/m_uiListControl/territoryrewardwindow_model(Clone)/m_TerritoryName  \"Eastern Vein\"\n");
+            Close(vic, Players.Ui + "ui_union_territoryrewardwindow(Clone)/m_objCloseBtn", Players.Ui + "ui_union_territoryrewardwindow(Clone)/");
+            vic.Click(Map + "m_uiMyTerritory");
+            vic.WaitFor(Players.Ui + "ui_union_territorymainwindow(Clone)/m_uiListControl/territorymainwindow_montesmodel(Clone)/m_TerritoryName  \"Eastern Vein\"\n");
+
+            Assert.Contains("territoryrewardwindow_model(Clone)/m_objReward\n", report);
+            Assert.Same(m_players.Role("vic").Union, m_players.Server.DragonVeinHolders[10001]);
         }
 
         /// <summary>The box that tells a member signed up that the battle began, and the graphics ask, enter the battle.</summary>
