@@ -1,6 +1,6 @@
 // Stand-in of the game's servers: the wing window's use button (a wing the role opened is worn, the worn one taken off)
-// and its soul feathers (back_decoration_hy): their list, slot levels, activation,
-// strengthening and waking; and the polyspirits (back_decoration_circle).
+// and its soul feathers (back_decoration_hy): their list, slot levels, activation, strengthening, the bag of the wings'
+// items that give them experience, and waking; and the polyspirits (back_decoration_circle).
 using System.Collections.Generic;
 using System.Linq;
 using message;
@@ -141,18 +141,66 @@ namespace GameServer
             {
                 return;
             }
-            feather.strengthenExpValue += costs.Sum(c => c[1]);
+            RaiseSoulFeather(feather, costs.Sum(c => c[1]));
+        }
+
+        /// <summary>The soul feather's strengthening experience raised (2652): at its row's hz_upperlimit it goes on to the row
+        /// of the next hz_level with the rest, as often as the experience reaches.</summary>
+        void RaiseSoulFeather(WingSoulFeather feather, int experience)
+        {
+            feather.strengthenExpValue += experience;
+            Dictionary<string, string> row = Tables.Row("back_decoration_hy_zh", feather.soulFeatherStrengthenId);
             Dictionary<string, string> next = Tables.Rows("back_decoration_hy_zh").Find(r => Tables.Int(r, "hz_level") == Tables.Int(row, "hz_level") + 1);
-            if (next != null && feather.strengthenExpValue >= Tables.Int(row, "hz_upperlimit"))
+            while (next != null && feather.strengthenExpValue >= Tables.Int(row, "hz_upperlimit"))
             {
                 feather.strengthenExpValue -= Tables.Int(row, "hz_upperlimit");
                 feather.soulFeatherStrengthenId = Tables.Int(next, "id");
+                row = next;
+                next = Tables.Rows("back_decoration_hy_zh").Find(r => Tables.Int(r, "hz_level") == Tables.Int(row, "hz_level") + 1);
             }
             var ret = new SSoulFeatherStrengthen2652();
-            ret.soulFeatherId = msg.soulFeatherId;
+            ret.soulFeatherId = feather.soulFeatherId;
             ret.soulFeatherStrengthenId = feather.soulFeatherStrengthenId;
             ret.strengthenExpValue = feather.strengthenExpValue;
             Send(2652, ret);
+        }
+
+        /// <summary>
+        /// The soul feathers' bag (2655 -> 2656): the activation items of the wings (back_decoration_info's
+        /// back_decoration_activation_consume) that the bag holds, each with its count, a point of experience an item, its
+        /// wing and whether the role opened that wing.
+        /// </summary>
+        void OnSoulFeatherBag(CSoulFeatherBagItemInfo2655 msg)
+        {
+            var ret = new SSoulFeatherBagItemInfo2656();
+            foreach (Dictionary<string, string> wing in Tables.Rows("back_decoration_info"))
+            {
+                foreach (int[] item in Tables.Costs(Cell(wing, "back_decoration_activation_consume")).Where(c => Role.Count(c[0]) > 0))
+                {
+                    ret.soulFeatherBagItemInfo.Add(new SoulFeatherBagItemInfo { itemId = item[0], resolveNum = 1, activateState = Role.Wings.ContainsKey(Tables.Int(wing, "id")),
+                        currentNumber = Role.Count(item[0]), horcruxId = Tables.Int(wing, "id") });
+                }
+            }
+            Send(2656, ret);
+        }
+
+        /// <summary>
+        /// The bag's items resolved (2657 -> 121, 2652): a count of a wing's activation item leaves the bag and raises by a
+        /// point an item the strengthening experience of the wing's soul feather (the slot tables name no feather, and each
+        /// has every slot: the first). An item not of the wing's activation, or more than the bag holds, changes nothing.
+        /// </summary>
+        void OnSoulFeatherResolve(CSoulFeatherBagResolveInfo2657 msg)
+        {
+            foreach (SoulFeatherResolve resolve in msg.soulFeatherResolve)
+            {
+                Dictionary<string, string> wing = Tables.Row("back_decoration_info", resolve.horcruxId);
+                if (wing != null && resolve.resolveNumber > 0
+                    && Tables.Costs(Cell(wing, "back_decoration_activation_consume")).Exists(c => c[0] == resolve.itemId)
+                    && TakeItems(new List<int[]> { new[] { resolve.itemId, resolve.resolveNumber } }))
+                {
+                    RaiseSoulFeather(SoulFeather(Tables.Int(Tables.Rows("back_decoration_hy")[0], "id")), resolve.resolveNumber);
+                }
+            }
         }
 
         /// <summary>

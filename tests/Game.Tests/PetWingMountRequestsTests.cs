@@ -47,11 +47,12 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ASoulFeathersSlotIsRaisedToItsLastLevelAndTheFeatherActivatedStrengthenedAndWoken()
+        public void ASoulFeathersSlotIsRaisedToItsLastLevelAndTheFeatherActivatedFedFromItsBagStrengthenedAndWoken()
         {
             const string Feather = Wings + "/m_aFunctionPanel/m_trsPanelRoot/beishimainwindow_rightallqh(Clone)";
             const string Slot = Wings + "/m_aFunctionPanel/m_trsPanelRoot/beishimainwindow_rightsz(Clone)";
             const string Ring = "ui_beishi_hunyuwindow(Clone)/m_ltPartItems0";
+            const string Bag = "ui_beishi_hunyuexpwindow(Clone)";
             PlayerRun wren = m_players.InWorld("wren");
 
             // The soul feathers' tab shows the role's (2645 -> 2646): back_decoration_hy's feather, not active, its one slot
@@ -68,9 +69,17 @@ namespace Game.Tests
             wren.Click(Feather + "/m_btnActive");
             wren.WaitFor(Feather + "/m_uiLevelLabel  \"Soul feather: level 0\"\n");
             Assert.True(m_players.Role("wren").SoulFeathers[76000001].activateState);
-            // Strengthened (2651 -> 121, 2652): a stone a point of experience, the second fills hz_upperlimit 2 (level 1).
-            wren.Click(Feather + "/m_btnZhuHun");
+            // Its bag (2655 -> 2656) lists the wings' activation stones; one resolved (2657 -> 121, 2652) is a point of
+            // experience, with nothing chosen the code's notice.
+            wren.Click(Feather + "/m_btnGetExp");
+            wren.Click(Bag + "/m_objConfirm");
+            wren.WaitFor("/m_ulableTxt  \"Nothing is chosen.\"\n");
+            wren.Click(Bag + "/m_ListControl/beishi_hunyuexpwindow_itemmodel(Clone)/m_ValueSetter/m_aAddBtn");
+            wren.WaitFor(Bag + "/m_uiLabelExp  \"Experience to gain: 1\"\n");
+            wren.Click(Bag + "/m_objConfirm");
+            wren.Click("ui_commontooltipwindow(Clone)/m_objRightBtn");
             wren.WaitFor(Feather + "/m_uiExpLabel  \"1/2\"\n");
+            // Strengthened (2651 -> 121, 2652): a stone a point of experience, the second fills hz_upperlimit 2 (level 1).
             wren.Click(Feather + "/m_btnZhuHun");
             wren.WaitFor(Feather + "/m_uiLevelLabel  \"Soul feather: level 1\"\n");
             // Level 1 is the waking's hz_level_condition: woken for a stone (2653 -> 121, 2654).
