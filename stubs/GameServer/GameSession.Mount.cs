@@ -1,5 +1,5 @@
-// Stand-in of the game's servers: the role's mount: its state, riding it (seen by the others in the map), levelling
-// it up and raising its spirit beast with the items their levels cost.
+// Stand-in of the game's servers: the role's mount: its state, the mount chosen and riding it (seen by the others in the
+// map), levelling it up and raising its spirit beast with the items their levels cost.
 using System.Collections.Generic;
 using message;
 
@@ -7,11 +7,41 @@ namespace GameServer
 {
     public partial class GameSession
     {
-        /// <summary>The mount the role's grade shows (mountbase_grade's dis_mountbase).</summary>
+        /// <summary>The mount the role chose to ride, else the one its grade shows (mountbase_grade's dis_mountbase).</summary>
         int CurrentMount()
         {
             Dictionary<string, string> grade = Tables.Row("mountbase_grade", Role.MountGrade);
-            return grade != null ? Tables.Int(grade, "dis_mountbase") : 0;
+            return Role.ChosenMount != 0 ? Role.ChosenMount : grade != null ? Tables.Int(grade, "dis_mountbase") : 0;
+        }
+
+        /// <summary>A mount of the table open to the role's grade chosen to ride (526 -> 527; ridden now, the map sees it, 530);
+        /// another is refused (527 false).</summary>
+        void OnUseMount(CUseThisMountMsg526 msg)
+        {
+            Dictionary<string, string> mount = Tables.Row("mountbase", msg.mountId);
+            var ret = new SUseThisMountMsg527 { mountId = msg.mountId, result = mount != null && Tables.Int(mount, "grade_id") <= Role.MountGrade };
+            if (ret.result)
+            {
+                Role.ChosenMount = msg.mountId;
+            }
+            Send(527, ret);
+            if (ret.result && Role.Riding)
+            {
+                SendMountState();
+            }
+        }
+
+        /// <summary>The role's mount state (the mount it rides, 0: none) to itself and the others in its map (530).</summary>
+        void SendMountState()
+        {
+            var state = new BUpdateMountStateMsg530();
+            state.spriteId = Role.Info.roleId;
+            state.mountState = new MountStateInfo();
+            state.mountState.dirverId = Role.Info.roleId;
+            state.mountState.mountId = Role.Riding ? CurrentMount() : 0;
+            state.mountState.postionIndex = 1;
+            Send(530, state);
+            SendToOthers(530, state);
         }
 
         /// <summary>The role's mount system: grade, level, experience, the mounts of the table (open up to its grade).</summary>
@@ -57,14 +87,7 @@ namespace GameServer
             var ret = new SRideOrNoMountMsg529();
             ret.isRide = Role.Riding ? 1 : 2;
             Send(529, ret);
-            var state = new BUpdateMountStateMsg530();
-            state.spriteId = Role.Info.roleId;
-            state.mountState = new MountStateInfo();
-            state.mountState.dirverId = Role.Info.roleId;
-            state.mountState.mountId = Role.Riding ? CurrentMount() : 0;
-            state.mountState.postionIndex = 1;
-            Send(530, state);
-            SendToOthers(530, state);
+            SendMountState();
         }
 
         /// <summary>

@@ -26,11 +26,13 @@ namespace GameServer
         /// <summary>The days signed in this month, and the day (yyyymmdd) of the last sign-in.</summary>
         public int SignDays;
         public int SignedOn;
-        /// <summary>The mount's grade, its level (a mountbase_level id) and the experience in it, the mount ridden.</summary>
+        /// <summary>The mount's grade, its level (a mountbase_level id) and the experience in it, the mount ridden, the mount the
+        /// role chose to ride (0: its grade's).</summary>
         public int MountGrade = 1;
         public int MountLevel = 1;
         public int MountExp;
         public bool Riding;
+        public int ChosenMount;
         /// <summary>The rider whose mount the role sits on (0: none) and its seat there (2 on: seat 1 is the rider's).</summary>
         public int RideDriver;
         public int RideSeat;

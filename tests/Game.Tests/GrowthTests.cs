@@ -107,9 +107,16 @@ namespace Game.Tests
         {
             const string Strengthen = Players.Ui + "ui_mounts_strengthenwindow(Clone)";
             const string LevelUpTab = Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)#2/m_uiToggle";
+            const string Mounts = Players.Ui + "ui_mounts_mainwindow(Clone)/m_uiTableAllMounts/mountwindow_itemmodel(Clone)";
             PlayerRun mona = m_players.InWorld("mona");
 
             string mount = Players.OpenFunction(mona, 79000060, Players.Ui + "ui_mounts_mainwindow(Clone)/m_aUiMount/m_uiLabelName  \"");
+            // The second mount of the grade chosen to ride (526 -> 527): its row shows it in use.
+            mona.Click(Mounts + "#2/m_aCollider");
+            mona.WaitFor(Players.Ui + "ui_mounts_mainwindow(Clone)/m_aUiMount/m_uiLabelName  \"Grey horse\"\n");
+            mona.Click(Players.Ui + "ui_mounts_mainwindow(Clone)/m_aUiMount/m_aPutonCollider");
+            mona.WaitFor(screen => screen.Contains(Mounts + "/m_uiMountGrate  \"[1ff634]In use[-]\"\n")
+                && screen.IndexOf(Mounts + "/m_uiMountGrate  \"Grade 1\"\n") < screen.IndexOf(Mounts + "/m_uiMountGrate  \"[1ff634]In use[-]\"\n"), "the second row in use");
             mona.Click(LevelUpTab);
             string levels = mona.WaitFor(Strengthen + "/m_uiLabelProgressBar  \"0/20\"\n");
             // The level is of the mount's grade: the star rise's panel shows, not the grade-up's.
@@ -121,7 +128,7 @@ namespace Game.Tests
             mona.WaitFor(Players.Notice + "  \"Not enough materials.\"\n");
             mona.Click(Main + "/OnClickPutOnOrOff");
             RoleState role = m_players.Role("mona");
-            mona.WaitFor("\nspritehourse-80000001/sprite" + role.Info.roleId + "\n");
+            mona.WaitFor("\nspritehourse-80000002/sprite" + role.Info.roleId + "\n");
             SignIn(mona);
             Players.OpenFunction(mona, 79000060, Players.Ui + "ui_mounts_mainwindow(Clone)/m_aUiMount/m_uiLabelName  \"");
             mona.Click(LevelUpTab);
@@ -131,6 +138,7 @@ namespace Game.Tests
 
             Assert.Contains(Players.Ui + "ui_mounts_mainwindow(Clone)/m_aUiMount/m_uiLabelName  \"Brown horse\"\n", mount);
             Assert.True(role.Riding);
+            Assert.Equal(80000002, role.ChosenMount);
             Assert.Equal(0, role.Count(10100001));
             Assert.Equal(10, role.MountExp);
         }
