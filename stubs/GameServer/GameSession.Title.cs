@@ -1,5 +1,5 @@
-// Stand-in of the game's servers: the role's titles: the list it owns, and wearing or taking off one of them (seen by
-// the others in its map; wearing one finishes the achievement of it).
+// Stand-in of the game's servers: the role's titles: the list it owns (new until its window marks them seen), and wearing
+// or taking off one of them (seen by the others in its map; wearing one finishes the achievement of it).
 using message;
 
 namespace GameServer
@@ -10,7 +10,8 @@ namespace GameServer
         const int TitleUse = 1;
         const int TitleRelease = 2;
 
-        /// <summary>The titles the role owns, without a time limit (overTime 0), seen (status 1).</summary>
+        /// <summary>The titles the role owns, without a time limit (overTime 0), each seen (status 1) once the title window marked
+        /// it so, else new (0).</summary>
         void EnteredTitles()
         {
             var ret = new STitleListMsg722();
@@ -18,10 +19,16 @@ namespace GameServer
             {
                 var title = new TitleInfo();
                 title.titleId = id;
-                title.status = 1;
+                title.status = Role.SeenTitles.Contains(id) ? 1 : 0;
                 ret.titleInfo.Add(title);
             }
             Send(722, ret);
+        }
+
+        /// <summary>The title window's read mark (735, no answer): the title of the id seen, or with 0 every title owned.</summary>
+        void OnTitleSeen(CTitleRedInfoMsg735 msg)
+        {
+            Role.SeenTitles.UnionWith(Role.Titles.FindAll(id => msg.titleId == 0 || id == msg.titleId));
         }
 
         /// <summary>Wearing a title the role owns, or taking off the one it wears; to the role and the others in its map.</summary>

@@ -5,8 +5,10 @@ namespace GameServer
 {
     public partial class RoleState
     {
-        /// <summary>The titles the role owns (the title table's first row is given to every role), and the one worn (0: none).</summary>
+        /// <summary>The titles the role owns (the title table's first row is given to every role), those its title window marked
+        /// seen, and the one worn (0: none).</summary>
         public readonly List<int> Titles = new List<int> { int.Parse(Tables.Rows("title")[0]["id"]) };
+        public readonly HashSet<int> SeenTitles = new HashSet<int>();
         public int WornTitle;
     }
 }

@@ -57,9 +57,13 @@ namespace Game.Tests
             string titles = tilda.WaitFor(Title + "/m_uiTitleDetailPanel/m_uiBtnUse\n");
             tilda.Click(Title + "/m_uiTitleDetailPanel/m_uiBtnUse");
             tilda.WaitFor(Title + "/m_uiTitleDetailPanel/m_uiBtnRelease\n");
+            // The title came new: closing the window marks it seen (735, no answer), which the next entry's list gives.
+            tilda.Click(Title + "/m_objClose");
+            tilda.WaitFor(screen => m_players.Role("tilda").SeenTitles.Contains(29000001), "the title marked seen");
 
             Assert.Contains(Title + "/m_uiTableTitleItem/designationwindow_listmodel_new(Clone)/m_uiLabelShowType1  \"Newcomer\"\n", titles);
             Assert.Contains(Title + "/m_uiTitleDetailPanel/m_uiLabelTitleTime  \"Permanent\"\n", titles);
+            Assert.Contains(Title + "/m_uiTableTitleItem/designationwindow_listmodel_new(Clone)/m_traUTitleRedPoint\n", titles);
             Assert.Equal(29000001, m_players.Role("tilda").WornTitle);
         }
 
