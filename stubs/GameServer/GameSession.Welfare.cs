@@ -1,5 +1,6 @@
 // Stand-in of the game's servers: the day's activities with the role's progress (a join counted where the activity's Go
-// leads) and the day's experience rewards, and the welfare window's daily sign-in.
+// leads) and the day's experience rewards, the coming updates they preview (the operator's, appointed once a role), and
+// the welfare window's daily sign-in.
 using System;
 using System.Collections.Generic;
 using message;
@@ -56,10 +57,46 @@ namespace GameServer
             Send(642, ret);
         }
 
-        /// <summary>The coming updates that the activity window previews: the server announces none.</summary>
+        /// <summary>
+        /// The coming updates that the activity window previews: the operator's (Operation/preview.data), each going live its
+        /// days after today, its heat the roles that appointed it, and whether this role did.
+        /// </summary>
         void OnActivityPreview(CGetPreviewInfoMsg20038 msg)
         {
-            Send(20039, new SPreviewInfoResultMsg20039());
+            var ret = new SPreviewInfoResultMsg20039();
+            lock (m_server.SocialLock)
+            {
+                foreach (Dictionary<string, string> row in OperationFiles.Rows("preview"))
+                {
+                    List<int> appointed;
+                    m_server.PreviewAppointments.TryGetValue(Tables.Int(row, "id"), out appointed);
+                    ret.updatePreheatInfo.Add(new UpdatePreheatInfo { id = Tables.Int(row, "id"), title = row["title"], content = row["content"],
+                        tableTxt = row["table_txt"], picUrl = row["pic_url"], endTime = new DateTimeOffset(DateTime.Today.AddDays(Tables.Int(row, "days"))).ToUnixTimeMilliseconds(),
+                        curHeat = appointed != null ? appointed.Count : 0, isAppointment = appointed != null && appointed.Contains(Role.Info.roleId) });
+                }
+            }
+            Send(20039, ret);
+        }
+
+        /// <summary>A role appoints a preview once: it counts in the preview's heat (20037).</summary>
+        void OnPreviewAppointment(CPreheatAppointmentMsg20036 msg)
+        {
+            var ret = new SPreheatAppointmentResultMsg20037();
+            lock (m_server.SocialLock)
+            {
+                List<int> appointed;
+                if (OperationFiles.Rows("preview").Exists(row => Tables.Int(row, "id") == msg.id)
+                    && !(m_server.PreviewAppointments.TryGetValue(msg.id, out appointed) && appointed.Contains(Role.Info.roleId)))
+                {
+                    if (!m_server.PreviewAppointments.ContainsKey(msg.id))
+                    {
+                        m_server.PreviewAppointments[msg.id] = new List<int>();
+                    }
+                    m_server.PreviewAppointments[msg.id].Add(Role.Info.roleId);
+                    ret.result = true;
+                }
+            }
+            Send(20037, ret);
         }
 
         /// <summary>An activity of activebase, open, with the role's joins of today and the experience they gave.</summary>

@@ -285,6 +285,37 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ActivitiesPreviewTabShowsTheOperatorsComingUpdateWhoseAppointmentCountsInItsHeatOnce()
+        {
+            PlayerRun pia = m_players.InWorld("pia");
+            RoleState role = m_players.Role("pia");
+            const string Activity = Players.Ui + "ui_event_eventmainwindow(Clone)/";
+            const string Preview = Activity + "m_uiActivityUpdatePreheatPanel/";
+            // The operator's preview goes live tomorrow (20038 -> 20039); the client keeps only previews whose end's day of the
+            // month is after today's (CLogicActivity.cs:319), so on a month's last day its tab stays hidden.
+            if (DateTime.Today.AddDays(1).Day < DateTime.Today.Day)
+            {
+                return;
+            }
+            Players.OpenFunction(pia, 79000030, Activity + "Tab6\n");
+            pia.Click(Activity + "Tab6");
+            pia.WaitFor(Preview + "m_uiCurHeat  \"Interest: 0\"\n");
+            // Appointed (20036 -> 20037): the server counts it in the heat, and the role's appointment stays.
+            pia.Click(Preview + "m_uiBtnAppointment");
+            pia.WaitFor(Preview + "m_uiAlreadyAppontment\n");
+            pia.Click(Activity + "m_traCloseCollider");
+            pia.WaitFor(screen => !screen.Contains(Activity), "the activities closed");
+            Players.OpenFunction(pia, 79000030, Activity + "Tab6\n");
+            pia.Click(Activity + "Tab6");
+            string again = pia.WaitFor(Preview + "m_uiCurHeat  \"Interest: 1\"\n");
+            pia.Click(Activity + "m_traCloseCollider");
+
+            Assert.Contains(Preview + "m_uiTitle  \"The Dragon Tomb\"\n", again);
+            Assert.Contains(Preview + "m_uiAlreadyAppontment\n", again);
+            Assert.Equal(new[] { role.Info.roleId }, m_players.Server.PreviewAppointments[1]);
+        }
+
+        [Fact]
         public void DirectPurchasePageListsTheOperatorsPackWhoseBuyStaysUnpaid()
         {
             PlayerRun rex = m_players.InWorld("rex");
