@@ -131,6 +131,24 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void APetIsRenamedFromItsDetails()
+        {
+            const string Rename = Players.Ui + "ui_pet_renamewindow(Clone)";
+            PlayerRun nell = m_players.InWorld("nell");
+
+            // The details' rename button opens its window; an empty name sends nothing, a name renames the pet (1098 -> 1099).
+            Players.OpenFunction(nell, 79000107, Pet + "/m_uiPetDetailsInfo/m_uiBtnSetName\n");
+            nell.Click(Pet + "/m_uiPetDetailsInfo/m_uiBtnSetName");
+            nell.Click(Rename + "/m_uiBtnConfirm");
+            nell.Type("type " + Rename + "/m_uiPetName Spot\n");
+            nell.Click(Rename + "/m_uiBtnConfirm");
+            nell.WaitFor(Pet + "/m_uiPetDetailsInfo/m_uiPetName  \"[c][ededed]Spot[-][/c]\"\n");
+
+            RoleState role = m_players.Role("nell");
+            Assert.Equal("Spot", role.PetGrowths[role.PetId].Name);
+        }
+
+        [Fact]
         public void ThePetWindowsPetIsRebornTheArchiveMakesAPetOfItsFragmentsAndItsDetailsCome()
         {
             const string Archive = "ui_pet_skillbookwindow(Clone)";
@@ -386,6 +404,8 @@ namespace Game.Tests
             Players.OpenFunction(jade, 79000107, Pet + "/m_uiBtnPetArchive\n");
             jade.Click(Pet + "/m_uiBtnPetArchive");
             jade.Click("ui_pet_skillbookwindow(Clone)/m_uiPoint/petskillbookwindow_skilllistmodel(Clone)/m_uiTable/commonitem_currencysmallicon(Clone)");
+            // The fragments given may come after the page opened: it shows them once they are in the client's bag.
+            jade.WaitFor("ui_pet_checkwindow(Clone)/m_uiPetDebrisNum  \"[00ff00]3[-]/3\"\n");
             jade.Click("ui_pet_checkwindow(Clone)/m_uiBtnCompound");
             jade.WaitFor(Pet + "/m_uiPetNum  \"2/10\"\n");
             jade.Click("ui_pet_checkwindow(Clone)/m_uiBtnClose");
