@@ -166,11 +166,13 @@ namespace Game.Tests
         static string EnterHuntLine(PlayerRun player)
         {
             const string Enter = Players.Ui + "ui_treasure_mainwindow(Clone)/m_uiEnterBtn";
+            bool pressed = false;
             return player.WaitFor(screen =>
             {
-                if (screen.Contains(Enter + "\n"))
+                if (!pressed && screen.Contains(Enter + "\n"))
                 {
                     player.Click(Enter);
+                    pressed = true;
                 }
                 return screen.Contains(Players.Ui + "ui_treasure_floorwindow(Clone)/m_uiTreasureCountLabel  \"Treasure: 0\"\n");
             }, "the hunt's first floor");

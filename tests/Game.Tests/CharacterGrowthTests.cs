@@ -617,7 +617,8 @@ namespace Game.Tests
             const string Stones = Players.Ui + "ui_mounts_conflictwindow(Clone)";
             const string Button = Players.Ui + "ui_comparewindow(Clone)/trsTips/ui_commonitemtipswindow(Clone)/m_uiTableMidRightBtnGroup/itemtips_detail_buttonmodel(Clone)";
             PlayerRun sorrel = m_players.InWorld("sorrel");
-            m_players.Server.SessionOf("sorrel").Give(54300001, 1);
+            // Two stones: the set one shows in its place's root while another is listed for it.
+            m_players.Server.SessionOf("sorrel").Give(54300001, 2);
             RoleState role = m_players.Role("sorrel");
 
             Players.OpenFunction(sorrel, 79000060, Players.Ui + "ui_mounts_mainwindow(Clone)/m_aUiMount/m_uiLabelName");
@@ -626,9 +627,9 @@ namespace Game.Tests
             sorrel.Click(Stones + "/m_aMountPartItemPanel/spiritStoneListControl/conflictwindow_rightmodel(Clone)/m_objMountTips");
             sorrel.WaitFor(Button + "/m_uiBtnName  \"Equip\"\n");
             sorrel.Click(Button + "/m_uiClickToggle");
-            sorrel.WaitFor(Stones + "/m_aMountPartItemPanel/UnUseCell/conflictwindow_rightmodel(Clone)/m_objMountTips\n");
+            sorrel.WaitFor(Stones + "/m_aMountPartItemPanel/hasSpiritStoneRoot/m_objMountTips\n");
             Assert.Equal(54300001, role.SpiritStonePlaces[1].itemModelId);
-            sorrel.Click(Stones + "/m_aMountPartItemPanel/UnUseCell/conflictwindow_rightmodel(Clone)/m_objMountTips");
+            sorrel.Click(Stones + "/m_aMountPartItemPanel/hasSpiritStoneRoot/m_objMountTips");
             sorrel.WaitFor(Button + "/m_uiBtnName  \"Take off\"\n");
             sorrel.Click(Button + "/m_uiClickToggle");
             sorrel.WaitFor(Stones + "/m_aDashboard/m_arrHoles0/m_objUnSetup\n");
@@ -931,7 +932,10 @@ namespace Game.Tests
             Assert.Equal(2, m_players.Role("gus").Count(RoleState.StrengthenStone));
             // With a stone more it reaches level 3, whose skill lets it be sent out; the property window lists it.
             m_players.Server.SessionOf("gus").GiveItem(RoleState.StrengthenStone, 1);
-            gus.ClickUntil(Window + "/m_UiBingYongTrainPanel/m_uiLvUpBtn", Level + "\"Level 3\"\n");
+            // The stone in the bag lights the level-up's mark; the button, gone at the last level, is pressed once.
+            gus.WaitFor(Window + "/m_UiBingYongTrainPanel/m_uiLvUpRedPointObj\n");
+            gus.Click(Window + "/m_UiBingYongTrainPanel/m_uiLvUpBtn");
+            gus.WaitFor(Level + "\"Level 3\"\n");
             gus.Click(Window + "/m_UiBingYongTrainPanel/m_uiSkillBtn");
             gus.WaitFor(Window + "/m_UiBingYongTrainPanel/m_uiSkillStaus\n");
             gus.Click(Window + "/m_uiUiBingYongGSPanel/m_uiTipsBtn");
@@ -1005,7 +1009,10 @@ namespace Game.Tests
             una.WaitFor(Notice("Not enough materials."));
             Assert.False(role.BingYongLevels.ContainsKey(2));
             m_players.Server.SessionOf("una").GiveItem(RoleState.StrengthenStone, 1);
-            una.ClickUntil(Unlock + "/m_uiUnclockButton", Window + "/m_UiBingYongTrainPanel/m_uiBingYongLevel  \"Level 1\"\n");
+            // The stone in the bag lights the locked one's mark; the unlock, whose window then closes, is pressed once.
+            una.WaitFor(Window + "/m_redPoint\n");
+            una.Click(Unlock + "/m_uiUnclockButton");
+            una.WaitFor(Window + "/m_UiBingYongTrainPanel/m_uiBingYongLevel  \"Level 1\"\n");
             una.WaitFor(shown => role.BingYongLevels.ContainsKey(2), "the archer unlocked");
             una.Click(Window + "/m_uiBackBtn");
 

@@ -96,7 +96,7 @@ namespace Game.Tests
             meg.Click(Equipment.Main + "OnClickHead");
             Equipment.OpenTab(meg, "Medals", Medals + "mChestUI/mCostNum  \"[FFFFFFFF]100[-]\"\n");
             meg.Click(Medals + "mChestUI/mOpenBtn");
-            meg.Click(Players.Ui + "ui_rewarded_popupwindow(Clone)/m_objClickClose");
+            meg.Click(Players.Ui + "ui_rewarded_popupwindow(Clone)/m_uiLeftBtn/uiBtnClick");
             meg.Click(Hole + "mClickAddObj");
             meg.WaitFor(Inset + "Down/mHaveRoot/mMedalName  \"Bronze medal\"\n");
             meg.Click(Inset + "mPutonBtn");

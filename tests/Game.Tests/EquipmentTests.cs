@@ -58,13 +58,13 @@ namespace Game.Tests
             ann.WaitFor("ui_xunzhangwindow(Clone)/mChestUI/mCostNum  \"[FFFFFFFF]100[-]\"\n");
             ann.Click(Players.Ui + "ui_xunzhangwindow(Clone)/mChestUI/mOpenBtn");
             ann.WaitFor("rewardedpopup_iconmodel(Clone)/theNum  \"1\"\n");
-            ann.Click(Players.Ui + "ui_rewarded_popupwindow(Clone)/m_objClickClose");
+            ann.Click(Players.Ui + "ui_rewarded_popupwindow(Clone)/m_uiLeftBtn/uiBtnClick");
             string badges = Equipment.OpenTab(ann, "Union badges", "ui_unionhuizhang_mainwindow(Clone)/mChestUI/mChestName  \"Union badge chest\"\n");
             m_players.Server.SessionOf("ann").AddCoin(8, 50);
             ann.WaitFor("ui_unionhuizhang_mainwindow(Clone)/mChestUI/mCostNum  \"[FFFFFFFF]50[-]\"\n");
             ann.Click(Players.Ui + "ui_unionhuizhang_mainwindow(Clone)/mChestUI/mOpenBtn");
             ann.WaitFor("rewardedpopup_iconmodel(Clone)/theNum  \"1\"\n");
-            ann.Click(Players.Ui + "ui_rewarded_popupwindow(Clone)/m_objClickClose");
+            ann.Click(Players.Ui + "ui_rewarded_popupwindow(Clone)/m_uiLeftBtn/uiBtnClick");
             string enchant = Equipment.OpenTab(ann, "Enchant", "equip_enchantwindow_equipmodel(Clone)/l_name  \"[c][ededed]Iron sword[-][/c]\"\n");
             ann.Click(Players.Ui + "ui_equip_enchantwindow(Clone)/Fumobtn");
             ann.WaitFor(Equipment.Notice("Choose an enchant stone."));

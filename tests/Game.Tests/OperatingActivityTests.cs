@@ -525,7 +525,7 @@ namespace Game.Tests
             string wheel = Players.OpenFunction(ann, 79000140, Window + "/OneClickFreeLabel  \"Free\"\n");
             ann.Click(Window + "/OneClickBtn");
             string won = ann.WaitFor(Reward + "/panel_less_5_table/rewardedpopup_iconmodel(Clone)/theNum");
-            ann.Click(Reward + "/m_objClickClose");
+            ann.Click(Reward + "/m_uiLeftBtn/uiBtnClick");
             string spun = ann.WaitFor(Window + "/OneClickCostNumLabel  \"50\"\n");
             // Five spins cost 225 Jade, more than the role's 100: the code asks to recharge and sends nothing.
             ann.Click(Window + "/MoreClickBtn");
@@ -569,7 +569,7 @@ namespace Game.Tests
             string wheel = Players.OpenFunction(ann, 79003507, Window + "/OneClickFreeLabel  \"Free\"\n");
             ann.Click(Window + "/m_objRollBtn");
             ann.WaitFor(Reward + "/panel_less_5_table/rewardedpopup_iconmodel(Clone)/theNum");
-            ann.Click(Reward + "/m_objClickClose");
+            ann.Click(Reward + "/m_uiLeftBtn/uiBtnClick");
             ann.WaitFor(Window + "/OneClickCostNumLabel  \"1\"\n");
             // Choosing the places' rewards, the window refuses to roll and sends nothing.
             ann.Click(Window + "/m_objSelectBtn");

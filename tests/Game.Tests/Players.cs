@@ -321,7 +321,12 @@ namespace Game.Tests
                     int end = start < 0 ? -1 : text.IndexOf("\n\n", start, StringComparison.Ordinal);
                     if (end >= 0)
                     {
+                        // A click or type line whose object never came (Player prints why, after its wait) is a user's
+                        // click on nothing: the test fails on it.
+                        string before = text.Substring(m_nRead, start - m_nRead);
+                        string missed = before.Split('\n').FirstOrDefault(line => line.StartsWith("no active object") || line.StartsWith("no input at "));
                         m_nRead = end + 2;
+                        Assert.True(missed == null, missed);
                         return text.Substring(start, end + 1 - start);
                     }
                 }

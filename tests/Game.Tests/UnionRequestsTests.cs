@@ -38,7 +38,6 @@ namespace Game.Tests
                 player.Click(Players.Ui + "ui_union_listwindow(Clone)/m_aApplyUnionBtn");
                 player.Click(Ask + "m_objRightBtn");
                 player.WaitFor(Players.Notice + "  \"Application sent.\"\n");
-                UnionFundsTests.CloseFrame(player);
                 Players.OpenFunction(chairman, 79000056, Members + "m_uiDisposeApply\n");
                 chairman.Click(Members + "m_uiDisposeApply");
                 chairman.Click(Applies + "m_uiListControl/uniondisposeapply_applylistmodel(Clone)/m_uiButtonOK");
@@ -300,7 +299,6 @@ namespace Game.Tests
             string list = tea.WaitFor(screen => screen.Contains(Teachers + "m_uiTranCount  \"Your teachings left: 3/3\"\n") && screen.Contains(student), "the teachers");
             // The lower member's row asks it; it takes the ask from its new event's asks window, and the two teach.
             tea.Click(Players.RowOf(list, Row, "/m_uiObjGiveEnergy") + "/m_uiObjGiveEnergy");
-            tea.Click(Players.Ui + "ui_guildteach_tipswindow(Clone)/OnClickConfirm");
             PlayerRun stu = m_players.InWorld("stu");
             string asks = Players.OpenNewEvent(stu, Players.Ui + "ui_guildteach_invitewindow(Clone)/m_uiTable/guildteachinvite_listmodel(Clone)/OnClickAcceptBtn\n");
             stu.Click(Players.Ui + "ui_guildteach_invitewindow(Clone)/m_uiTable/guildteachinvite_listmodel(Clone)/OnClickAcceptBtn");
@@ -398,7 +396,7 @@ namespace Game.Tests
             gil.Click(Players.Ui + "ui_unionbattlefieldbattlewindow(Clone)/m_objBattleRecord");
             gil.WaitFor(Badges + "mChestUI/mCostNum  \"[FFFFFFFF]50[-]\"\n");
             gil.Click(Badges + "mChestUI/mOpenBtn");
-            gil.Click(Players.Ui + "ui_rewarded_popupwindow(Clone)/m_objClickClose");
+            gil.Click(Players.Ui + "ui_rewarded_popupwindow(Clone)/m_uiLeftBtn/uiBtnClick");
             gil.Click(Hole + "mClickAddObj");
             gil.WaitFor(Inset + "Down/mHaveRoot/mMedalName  \"Bronze union badge\"\n");
             gil.Click(Inset + "mPutonBtn");

@@ -668,7 +668,9 @@ namespace Game.Tests
             const string Ask = Players.Ui + "ui_commontooltipwindow(Clone)/";
             player.WaitFor(Ask + "m_UILabelMsgContent  \"The dragon vein battle has begun. Enter it?\"\n");
             player.Click(Ask + "m_objLeftBtn");
-            player.ClickUntil(Ask + "m_objRightBtn", "ui_dragonprogresswindows(Clone)");
+            player.WaitFor(Ask + "m_UILabelMsgContent  \"The battle is crowded: switch to the fastest graphics before entering?\"\n");
+            player.Click(Ask + "m_objRightBtn");
+            player.WaitFor("ui_dragonprogresswindows(Clone)");
         }
 
         /// <summary>The card of the candidate on the member's vote window (484), once it lists the candidates.</summary>

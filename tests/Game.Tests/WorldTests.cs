@@ -29,7 +29,7 @@ namespace Game.Tests
             {
                 // The click children: named after their view's methods, right under a HUD window.
                 string[] parts = line.Split('/');
-                if (parts.Length == 4 && Array.Exists(hud, w => parts[2] == w + "(Clone)") && char.IsUpper(parts[3][0]) && parts[3] != "ParentPanel")
+                if (parts.Length == 4 && Array.Exists(hud, w => parts[2] == w + "(Clone)") && char.IsUpper(parts[3][0]) && parts[3] != "ParentPanel" && !line.Contains("  "))
                 {
                     player.Type("click " + line + "\nframes 60\n");
                     clicks++;
