@@ -1,5 +1,7 @@
 // Stand-in of the game's servers: the samsara mirrors (the mirror table): the role's progress, the day's reward of the
-// mirror it stands at, and a challenge of the next mirror, fought against the mirror's boss in the mirror's world.
+// mirror it stands at, and a challenge of the next mirror, fought against the mirror's boss in the mirror's world. The
+// summon window's helpers of a mirror are the other members of the role's started dragon team (CRequestDragonGroupHelpMsg961
+// -> SDragonGroupHelpListMsg962, with the team's name; none without one).
 using System.Collections.Generic;
 using message;
 
@@ -55,7 +57,8 @@ namespace GameServer
         /// <summary>
         /// A challenge of the mirror after the last one passed (ids follow each other), whose level_need the role's level
         /// reaches: the result, then the role fights the mirror's boss in its world (world_id; its progress 965 on arriving).
-        /// The boss's fall passes the mirror (its first_reward into the bag, 967); else the result is false.
+        /// The boss's fall passes the mirror (its first_reward into the bag, 967); a role whose power is below the mirror's
+        /// fight loses it at its first cast (967 false); else the result is false.
         /// </summary>
         void OnStartMirror(CStartMirrorInstanceMsg963 msg)
         {
@@ -89,6 +92,9 @@ namespace GameServer
                 end.dropItems.AddRange(session.DropReward(row["first_reward"]));
                 session.Send(967, end);
             };
+            // A role whose power is below the mirror's fight is the weaker side: it loses.
+            fight.Weaker = session => session.Role.Info.battlePower < Tables.Int(row, "fight");
+            fight.Lost = session => session.Send(967, new SMirrorInstanceEndMsg967 { result = false, mirrorId = msg.mirrorId, useTime = (int)(System.DateTime.UtcNow - start).TotalMilliseconds });
             EnterFight(fight);
         }
 
@@ -121,6 +127,30 @@ namespace GameServer
             }
             GiveItems(reward);
             return items;
+        }
+
+        void OnSamsaraHelpers(CRequestDragonGroupHelpMsg961 msg)
+        {
+            if (Role == null)
+            {
+                return;
+            }
+            var ret = new SDragonGroupHelpListMsg962();
+            ret.mirrorId = msg.mirrorId;
+            lock (m_server.SocialLock)
+            {
+                DragonTeamState team = Role.DragonTeam;
+                if (team != null && team.Started)
+                {
+                    ret.groupName = team.Name;
+                    foreach (RoleState member in team.Members().FindAll(m => m != Role))
+                    {
+                        ret.roleHelper.Add(new DragonGroupHelper { roleId = member.Info.roleId, level = member.Info.level, peakLevel = member.Info.peakLevel, name = member.Info.roleName,
+                            campId = member.Info.camp, sex = member.Info.sex, carrer = member.Info.careerId, battlePower = member.Info.battlePower, unionName = "", isDragonLeader = member == team.Leader });
+                    }
+                }
+            }
+            Send(962, ret);
         }
     }
 }

@@ -133,5 +133,102 @@ namespace Game.Tests
             Assert.Contains(List + "/theGetBtn_redPoint\n", free);
             Assert.DoesNotContain("/theGetBtn_redPoint\n", again);
         }
+
+        [Fact]
+        public void TheSamsaraSummonListsTheDragonTeamsHelpersNoneWithoutOneAndBelowTheMirrorsLevelGivesTheCodesNotice()
+        {
+            const string Samsara = Ui + "ui_samsara_mainwindow(Clone)";
+            const string Summon = Ui + "ui_samsara_teamwindow(Clone)";
+            PlayerRun sam = m_players.InWorld("sam");
+            Players.OpenFunction(sam, 79002907, Samsara + "/m_btnSummon\n");
+            sam.Click(Samsara + "/m_btnSummon");
+            sam.WaitFor(Players.Notice + "  \"Your level is too low to challenge this mirror.\"\n");
+            m_players.Server.SessionOf("sam").AddExp(45000);
+            sam.WaitFor(Players.MainWindow + "  \"10\"\n");
+            // The mirror's helpers (961 -> 962): the role's dragon team's other members, none without a team.
+            sam.Click(Samsara + "/m_btnSummon");
+            string summon = sam.WaitFor(Summon + "/m_uiDragonTeamName  \"No dragon team\"\n");
+            sam.Click(Summon + "/m_btnClose");
+
+            Assert.Contains(Summon + "/m_objNoHasDragonTeamSwitch\n", summon);
+            Assert.DoesNotContain(Summon + "/m_uiSummonRoleTable/", summon);
+        }
+
+        [Fact]
+        public void TheMerchantSellsTheOathIncenseAndTheCompassThatOnlyTheConsoleGaveForItsSilver()
+        {
+            const string Option = Ui + "ui_taskdialogue_centralwindow(Clone)/m_uiTableTaskAndService/taskoptionwindow_optionlistmodel(Clone)/";
+            const string NpcShop = Ui + "ui_npc_shopwindow(Clone)/";
+            const string Goods = NpcShop + "m_uiTable/npc_shopwindow_commoditymodel(Clone)";
+            PlayerRun ula = m_players.InWorld("ula");
+            RoleState role = m_players.Role("ula");
+            ula.Click(Ui + "ui_mainwindow(Clone)/m_objInRangeNpcList");
+            ula.WaitFor(Option + "m_uiLabelName  \"Shop\"\n");
+            ula.Click(Option + "m_objCollider");
+            string shop = ula.WaitFor(Goods + "/m_uiItemName  \"Feng shui compass\"\n");
+            ula.Click(Players.RowOf(shop, Goods, "/m_uiItemName  \"Oath incense\"") + "/m_uiBtnItemBuy");
+            ula.WaitFor(NpcShop + "m_arrCurrencyPanel0/m_uiCurrencyNum  \"4000\"\n");
+            ula.Click(Players.RowOf(shop, Goods, "/m_uiItemName  \"Feng shui compass\"") + "/m_uiBtnItemBuy");
+            ula.WaitFor(NpcShop + "m_arrCurrencyPanel0/m_uiCurrencyNum  \"3500\"\n");
+
+            Assert.Equal(1, role.Count(50800179));
+            Assert.Equal(1, role.Count(50800185));
+            Assert.Equal(3500, role.Coin(2));
+        }
+
+        [Fact]
+        public void ARoleBelowACaveTiersLevelLosesItsRunWhichAKeyTriesAgainAndWithoutOneGivesTheCodesNotice()
+        {
+            const string Caves = Ui + "ui_secretcave_mainwindow(Clone)";
+            const string Tier = Caves + "/m_uiListControl/secretcavemainwindow_leftlistmodel(Clone)";
+            const string Node = Ui + "ui_secretcave_mapwindow(Clone)/m_aMapPanel/small_Root_ts/digongmain_secretcavemodel(Clone)";
+            const string Lost = Ui + "ui_secretcave_endwindow(Clone)/m_uiResultLose";
+            PlayerRun lou = m_players.InWorld("lou");
+            RoleState role = m_players.Role("lou");
+            m_players.Server.SessionOf("lou").GiveItem(GameSession.CaveKey, 2);
+            Players.OpenFunction(lou, 79003008, Tier + "/m_uiDungeonName  \"Echo Cave\"\n");
+            lou.Click(Tier + "#2/m_uiToggleButton");
+            lou.Click(Caves + "/m_uiGoToDungeonButton");
+            lou.Click(Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
+            lou.Click(Node + "/m_objCollider");
+            lou.Click(Ui + "ui_digong_explain(Clone)/m_objGOBtn");
+            lou.WaitFor("\nsprite" + GameSession.PersonalDungeonBossSprite + "\n");
+            // Deep Echo Cave recommends level 20: the level-1 role's first cast loses the run (20029 not a success).
+            lou.Click(Ui + "ui_mainwindow(Clone)/ChangeAim");
+            string lost = lou.ClickUntil(Ui + "ui_mainskillwindow(Clone)/Skill1/aBtn", Lost + "/m_uiBtnChallengeAgain\n");
+            // Another try for its last key (20033 -> 20034): the window closes and the run starts again.
+            lou.Click(Lost + "/m_uiBtnChallengeAgain");
+            lou.Click(Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
+            lou.WaitFor(screen => !screen.Contains(Lost + "\n") && role.Count(GameSession.CaveKey) == 0, "the run again");
+            lou.WaitFor("\nsprite" + GameSession.PersonalDungeonBossSprite + "\n");
+            lou.Click(Ui + "ui_mainwindow(Clone)/ChangeAim");
+            lou.ClickUntil(Ui + "ui_mainskillwindow(Clone)/Skill1/aBtn", Lost + "/m_uiBtnChallengeAgain\n");
+            lou.Click(Lost + "/m_uiBtnChallengeAgain");
+            lou.WaitFor(Players.Notice + "  \"You need a cave key to open this tier.\"\n");
+
+            Assert.Contains(Lost + "/m_uiPassTips  \"Deep Echo Cave is lost: its guardian is stronger than you.\"\n", lost);
+            Assert.Contains(Lost + "/m_uiCurProgress  \"0%\"\n", lost);
+            Assert.Equal(GameSession.PersonalDungeonBossSprite, role.BossFight.BossSprite);
+        }
+
+        [Fact]
+        public void AMirrorAboveTheRolesPowerIsLostAndItsLostWindowsSkillShortcutOpensTheSkills()
+        {
+            const string Mirrors = Ui + "ui_deviltown_mainwindow(Clone)";
+            const string End = Ui + "ui_deviltown_endwindow(Clone)";
+            PlayerRun tia = m_players.InWorld("tia");
+            Players.OpenFunction(tia, 79002908, Mirrors + "/m_uiListControl/deviltown_mainwindow_model(Clone)/m_btnTransmigrationLevel\n");
+            tia.Click(Mirrors + "/m_uiListControl/deviltown_mainwindow_model(Clone)/m_btnTransmigrationLevel");
+            tia.Click(Mirrors + "/m_btnStartChallenge");
+            tia.WaitFor(End + "/m_uiResultWin/m_uiPassTips  \"Devil of the Den cleared.\"\n");
+            // Devil of the Deep recommends a power of 1000, above the new role's: its first cast loses it (2040 false).
+            tia.Click(End + "/m_uiResultWin/m_uiBtnChallengeNextLevel");
+            string lost = tia.WaitFor(End + "/m_uiResultLose/m_uiBtnSkill\n");
+            tia.Click(End + "/m_uiResultLose/m_uiBtnSkill");
+            tia.WaitFor(Ui + "ui_skillwindow_new(Clone)\n");
+
+            Assert.Contains(End + "/m_uiResultLose/m_uiBtnEquip\n", lost);
+            Assert.Equal(43000001, m_players.Role("tia").TransmigrationCleared);
+        }
     }
 }

@@ -634,6 +634,10 @@ namespace Game.Tests
             vic.Click(Ask + "m_objRightBtn");
             vic.WaitFor(Declare + "m_uilabelhadsack  \"Bid: 400\"\n");
             Close(vic, Declare + "m_uicloseBtn", Declare);
+            // The union's war history (1304 -> 1305) holds its declaration and raise.
+            vic.Click(Map + "m_uiHistoricalEvents");
+            vic.WaitFor(Records + "m_aListControl/territoryeventwindow_listmodel(Clone)/m_uiEvent  \"Claimants declared war with 300 war funds.\"\n");
+            Close(vic, Records + "m_uicloseBtn", Records);
             Close(vic, Map + "m_uiCloseBtn", Map);
             Assert.Equal(100, m_players.Role("vic").Union.WarFunds);
 
@@ -668,7 +672,9 @@ namespace Game.Tests
             const string Ask = Players.Ui + "ui_commontooltipwindow(Clone)/";
             player.WaitFor(Ask + "m_UILabelMsgContent  \"The dragon vein battle has begun. Enter it?\"\n");
             player.Click(Ask + "m_objLeftBtn");
-            player.ClickUntil(Ask + "m_objRightBtn", "ui_dragonprogresswindows(Clone)");
+            player.WaitFor(Ask + "m_UILabelMsgContent  \"The battle is crowded: switch to the fastest graphics before entering?\"\n");
+            player.Click(Ask + "m_objRightBtn");
+            player.WaitFor("ui_dragonprogresswindows(Clone)");
         }
 
         /// <summary>The card of the candidate on the member's vote window (484), once it lists the candidates.</summary>
@@ -881,6 +887,35 @@ namespace Game.Tests
             Assert.Contains(Box + "m_uiLeaveMessage  \"A red packet for the union's founding.\"\n", box);
             Assert.Contains(Opened + "m_uiRedBagNember  \"1/5\"\n", opened);
             Assert.Equal(silver + 200, m_players.Role("red").Count(50000001));
+        }
+
+        [Fact]
+        public void TheOneKeySendEmptiesTheBoxAndTheOneKeyTakeTakesAShareOfEachPacketLeftOnce()
+        {
+            const string Window = Players.Ui + "ui_redbag_mainwindow(Clone)/";
+            const string Opened = Players.Ui + "ui_redbag_worldwindow(Clone)/";
+            PlayerRun rob = UnionFundsTests.Chairman(m_players, "rob", "Lamps");
+            int silver = m_players.Role("rob").Count(50000001);
+            Players.OpenFunction(rob, 79000055, "/unionmain_activitymodel(Clone)/m_uiLabelTitle  \"Red packets\"\n");
+            rob.Click(Players.Ui + "ui_union_mainwindow(Clone)/m_uiActivityTable/unionmain_activitylistmodel(Clone)#2/m_uiTable/unionmain_activitymodel(Clone)/m_uiObjBoxCollider");
+            rob.Click(Window + "m_uiRedBagWarehouse");
+            rob.WaitFor(Window + "m_uiRedBagTable/redbag_main_storagemodel(Clone)/m_uiRedBagNember  \"1000\"\n");
+            // All the box's packets sent (2028 operation 1 -> 2029, then the box again, 990): the box is empty.
+            rob.Click(Window + "m_uiOneKeySysPacketObj");
+            rob.WaitFor(Window + "m_uiWarehouseNullRedBag\n");
+            // The packet to take (HasBeenReceived, as the client reads it): the one-key take takes its share (2028 operation 0 -> 984, 2029).
+            rob.Click(Window + "m_uiGetRedBag");
+            rob.WaitFor(Window + "m_uiRedBagReceiveTable/redbag_main_listmodel(Clone)/m_uiRedBagButton\n");
+            rob.Click(Window + "m_uiOneKeyRecieveRedPacketObj");
+            rob.WaitFor(Opened + "m_uiMyRedBagNember  \"200\"\n");
+            Close(rob, Opened + "m_uiClose", Opened);
+            // None is left to take: the code's notice, nothing is sent.
+            rob.Click(Window + "m_uiOneKeyRecieveRedPacketObj");
+            rob.WaitFor(PvpWindowTests.Notice("No red packet is left to take."));
+            Close(rob, Window + "m_uiClose", Window);
+            UnionFundsTests.CloseFrame(rob);
+
+            Assert.Equal(silver + 200, m_players.Role("rob").Count(50000001));
         }
 
         [Fact]
