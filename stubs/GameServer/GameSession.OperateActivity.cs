@@ -1,7 +1,10 @@
 // Stand-in of the game's servers: the operating activities (the operate-activity window), the rows of the operator's
 // activity table (stubs/GameServer/Operation/activity.data), open for the day (the draw for its round), each with the state of its library rows
 // (activity_library.data) for the role: a level row (type 38) can be taken once the role's level reaches its finish, a
-// buy row (type 6) is bought once for its finish "coinItem:price"; the activity's daily_reward once a day.
+// buy row (type 6) is bought once for its finish "coinItem:price"; the activity's daily_reward once a day. The discount
+// shop (form 110) is refreshed (2101 -> 2100: by its page's button, free, or by its timer at the day's end): its rows
+// bought are on sale again; a page that asks for its conditions again (2237: the skin change's and the gift bag's, forms
+// 119 and 120) gets its activity's state (2100).
 using System;
 using System.Collections.Generic;
 using message;
@@ -12,6 +15,8 @@ namespace GameServer
     {
         const int LevelGift = 38;
         const int BuyGift = 6;
+        /// <summary>The discount shop's form (E_Operate_Activity_Type.EnjoyDiscounts).</summary>
+        const int DiscountShopForm = 110;
 
         /// <summary>The activities, sent on entering (their function opens with them) and when the window asks.</summary>
         void EnteredOperation()
@@ -21,25 +26,66 @@ namespace GameServer
             ret.cdn = OperationFiles.Cdn(m_server.HttpPort);
             foreach (Dictionary<string, string> row in OperationFiles.Rows("activity"))
             {
-                var activity = new OperationInfo();
-                activity.operation = Tables.Int(row, "id");
-                activity.isOpen = true;
-                activity.dailyReward = Role.OperateDailyOn == Today() ? 1 : 0;
-                activity.remainTime = Tables.Int(row, "activity_form") == DrawForm ? DrawRoundLeft() : (long)(DateTime.Today.AddDays(1) - DateTime.Now).TotalMilliseconds;
-                activity.activityTabId = Tables.Int(row, "figure");
-                foreach (string lib in row["library_id"].Split(',', StringSplitOptions.RemoveEmptyEntries))
-                {
-                    Dictionary<string, string> libRow = OperationFiles.Rows("activity_library").Find(r => r["id"] == lib);
-                    var state = new OperationLibInfo();
-                    state.operationLib = int.Parse(lib);
-                    state.count = Role.Info.level;
-                    // CanNotGet 0, CanGet 1, HaveGet 2.
-                    state.canGet = Role.OperateClaims.Contains(state.operationLib) ? 2 : CanTakeGift(libRow) ? 1 : 0;
-                    activity.libList.Add(state);
-                }
-                ret.operateList.Add(activity);
+                ret.operateList.Add(OperationOf(row));
             }
             Send(1262, ret);
+        }
+
+        /// <summary>The activity of the row, open, with its library rows' state for the role.</summary>
+        OperationInfo OperationOf(Dictionary<string, string> row)
+        {
+            var activity = new OperationInfo();
+            activity.operation = Tables.Int(row, "id");
+            activity.isOpen = true;
+            activity.dailyReward = Role.OperateDailyOn == Today() ? 1 : 0;
+            activity.remainTime = Tables.Int(row, "activity_form") == DrawForm ? DrawRoundLeft() : (long)(DateTime.Today.AddDays(1) - DateTime.Now).TotalMilliseconds;
+            activity.activityTabId = Tables.Int(row, "figure");
+            if (Tables.Int(row, "activity_form") == DiscountShopForm)
+            {
+                // Its next refresh by the timer: the day's end.
+                activity.lastRefreshTime = new DateTimeOffset(DateTime.Today.AddDays(1)).ToUnixTimeMilliseconds();
+            }
+            foreach (string lib in row["library_id"].Split(',', StringSplitOptions.RemoveEmptyEntries))
+            {
+                Dictionary<string, string> libRow = OperationFiles.Rows("activity_library").Find(r => r["id"] == lib);
+                var state = new OperationLibInfo();
+                state.operationLib = int.Parse(lib);
+                state.count = Role.Info.level;
+                // CanNotGet 0, CanGet 1, HaveGet 2.
+                state.canGet = Role.OperateClaims.Contains(state.operationLib) ? 2 : CanTakeGift(libRow) ? 1 : 0;
+                activity.libList.Add(state);
+            }
+            return activity;
+        }
+
+        /// <summary>The activity's state again (2100), of the refresh's type.</summary>
+        void SendOperation(Dictionary<string, string> row, int type)
+        {
+            Send(2100, new SResponseRefreshShopOperation2100 { operateInfo = OperationOf(row), type = type, operationVersion = OperationFiles.Version, cdn = OperationFiles.Cdn(m_server.HttpPort) });
+        }
+
+        /// <summary>The discount shop refreshed (type 1 its button, 0 its timer): its rows bought are on sale again.</summary>
+        void OnRefreshOperationShop(CReqRefreshShopOperation2101 msg)
+        {
+            Dictionary<string, string> row = OperationFiles.Rows("activity").Find(r => Tables.Int(r, "id") == msg.opId && Tables.Int(r, "activity_form") == DiscountShopForm);
+            if (row != null)
+            {
+                foreach (string lib in row["library_id"].Split(',', StringSplitOptions.RemoveEmptyEntries))
+                {
+                    Role.OperateClaims.Remove(int.Parse(lib));
+                }
+                SendOperation(row, msg.type);
+            }
+        }
+
+        /// <summary>A page asks for its conditions again: its activity's state.</summary>
+        void OnOperationConditions(CSystemConditionOperation2237 msg)
+        {
+            Dictionary<string, string> row = OperationFiles.Rows("activity").Find(r => Tables.Int(r, "id") == msg.info);
+            if (row != null)
+            {
+                SendOperation(row, 0);
+            }
         }
 
         void OnOperation(CRequestOperation1261 msg)

@@ -316,6 +316,41 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void DiscountShopSellsItsGoodsOnceUntilItsRefreshAndTheGiftBagAsksForItsConditionsAgain()
+        {
+            PlayerRun ola = m_players.InWorld("ola");
+            RoleState role = m_players.Role("ola");
+            // The page's view shows as the one active page of its name (the level gifts' page is hidden under it).
+            const string Shown = Operate + "thePanel_ts/cumulativerechargewindow(Clone)/";
+            const string Page = Operate + "thePanel_ts/cumulativerechargewindow(Clone)#1/";
+            const string Goods = "thePanel_ts/operatewindow_enjoydiscountsmodel(Clone)/";
+            const string Gift = "thePanel_ts/operatewindow_cumulativerechargemodel(Clone)/";
+            int silver = role.Coin(2);
+            int potions = role.Count(30100001);
+
+            // The discount shop (form 110): its goods bought once for 100 Silver (1263 -> 189, 116, 1264).
+            string tabs = Players.OpenFunction(ola, 79000132, Operate + "theTitle_ts/operate_togelmodel(Clone)/theTitleLabel  \"Gift bag\"\n");
+            ola.Click(Players.RowOf(tabs, Operate + "theTitle_ts/operate_togelmodel(Clone)", "/theTitleLabel  \"Discount shop\""));
+            ola.WaitFor(Shown + Goods + "BuyRoot/CurPriceLabel  \"100\"\n");
+            ola.Click(Page + Goods + "GetBtn");
+            ola.WaitFor(Shown + Goods + "theConditionHaveGetObj\n");
+            // Its refresh, free (2101 -> 2100), puts them on sale again.
+            ola.Click(Page + "theShopRefreshBtn");
+            ola.WaitFor(screen => screen.Contains(Shown + Goods + "GetBtn\n") && !screen.Contains(Shown + Goods + "theConditionHaveGetObj\n"), "the goods on sale again");
+            // The role reaches level 5 since the window asked; the gift bag's page (form 120) asks for its conditions as it shows
+            // (2237 -> 2100): its gift is to take.
+            m_players.Server.SessionOf("ola").AddExp(10000);
+            ola.Click(Players.RowOf(tabs, Operate + "theTitle_ts/operate_togelmodel(Clone)", "/theTitleLabel  \"Gift bag\""));
+            ola.WaitFor(Shown + Gift + "GetBtn\n");
+            ola.Click(Page + Gift + "GetBtn");
+            ola.WaitFor(Shown + Gift + "theConditionHaveGetObj\n");
+            CloseOperateWindow(ola);
+
+            Assert.Equal(silver - 100, role.Coin(2));
+            Assert.Equal(potions + 2, role.Count(30100001));
+        }
+
+        [Fact]
         public void DirectPurchasePageListsTheOperatorsPackWhoseBuyStaysUnpaid()
         {
             PlayerRun rex = m_players.InWorld("rex");
