@@ -285,6 +285,72 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ActivitiesPreviewTabShowsTheOperatorsComingUpdateWhoseAppointmentCountsInItsHeatOnce()
+        {
+            PlayerRun pia = m_players.InWorld("pia");
+            RoleState role = m_players.Role("pia");
+            const string Activity = Players.Ui + "ui_event_eventmainwindow(Clone)/";
+            const string Preview = Activity + "m_uiActivityUpdatePreheatPanel/";
+            // The operator's preview goes live tomorrow (20038 -> 20039); the client keeps only previews whose end's day of the
+            // month is after today's (CLogicActivity.cs:319), so on a month's last day its tab stays hidden.
+            if (DateTime.Today.AddDays(1).Day < DateTime.Today.Day)
+            {
+                return;
+            }
+            Players.OpenFunction(pia, 79000030, Activity + "Tab6\n");
+            pia.Click(Activity + "Tab6");
+            pia.WaitFor(Preview + "m_uiCurHeat  \"Interest: 0\"\n");
+            // Appointed (20036 -> 20037): the server counts it in the heat, and the role's appointment stays.
+            pia.Click(Preview + "m_uiBtnAppointment");
+            pia.WaitFor(Preview + "m_uiAlreadyAppontment\n");
+            pia.Click(Activity + "m_traCloseCollider");
+            pia.WaitFor(screen => !screen.Contains(Activity), "the activities closed");
+            Players.OpenFunction(pia, 79000030, Activity + "Tab6\n");
+            pia.Click(Activity + "Tab6");
+            string again = pia.WaitFor(Preview + "m_uiCurHeat  \"Interest: 1\"\n");
+            pia.Click(Activity + "m_traCloseCollider");
+
+            Assert.Contains(Preview + "m_uiTitle  \"The Dragon Tomb\"\n", again);
+            Assert.Contains(Preview + "m_uiAlreadyAppontment\n", again);
+            Assert.Equal(new[] { role.Info.roleId }, m_players.Server.PreviewAppointments[1]);
+        }
+
+        [Fact]
+        public void DiscountShopSellsItsGoodsOnceUntilItsRefreshAndTheGiftBagAsksForItsConditionsAgain()
+        {
+            PlayerRun ola = m_players.InWorld("ola");
+            RoleState role = m_players.Role("ola");
+            // The page's view shows as the one active page of its name (the level gifts' page is hidden under it).
+            const string Shown = Operate + "thePanel_ts/cumulativerechargewindow(Clone)/";
+            const string Page = Operate + "thePanel_ts/cumulativerechargewindow(Clone)#1/";
+            const string Goods = "thePanel_ts/operatewindow_enjoydiscountsmodel(Clone)/";
+            const string Gift = "thePanel_ts/operatewindow_cumulativerechargemodel(Clone)/";
+            int silver = role.Coin(2);
+            int potions = role.Count(30100001);
+
+            // The discount shop (form 110): its goods bought once for 100 Silver (1263 -> 189, 116, 1264).
+            string tabs = Players.OpenFunction(ola, 79000132, Operate + "theTitle_ts/operate_togelmodel(Clone)/theTitleLabel  \"Gift bag\"\n");
+            ola.Click(Players.RowOf(tabs, Operate + "theTitle_ts/operate_togelmodel(Clone)", "/theTitleLabel  \"Discount shop\""));
+            ola.WaitFor(Shown + Goods + "BuyRoot/CurPriceLabel  \"100\"\n");
+            ola.Click(Page + Goods + "GetBtn");
+            ola.WaitFor(Shown + Goods + "theConditionHaveGetObj\n");
+            // Its refresh, free (2101 -> 2100), puts them on sale again.
+            ola.Click(Page + "theShopRefreshBtn");
+            ola.WaitFor(screen => screen.Contains(Shown + Goods + "GetBtn\n") && !screen.Contains(Shown + Goods + "theConditionHaveGetObj\n"), "the goods on sale again");
+            // The role reaches level 5 since the window asked; the gift bag's page (form 120) asks for its conditions as it shows
+            // (2237 -> 2100): its gift is to take.
+            m_players.Server.SessionOf("ola").AddExp(10000);
+            ola.Click(Players.RowOf(tabs, Operate + "theTitle_ts/operate_togelmodel(Clone)", "/theTitleLabel  \"Gift bag\""));
+            ola.WaitFor(Shown + Gift + "GetBtn\n");
+            ola.Click(Page + Gift + "GetBtn");
+            ola.WaitFor(Shown + Gift + "theConditionHaveGetObj\n");
+            CloseOperateWindow(ola);
+
+            Assert.Equal(silver - 100, role.Coin(2));
+            Assert.Equal(potions + 2, role.Count(30100001));
+        }
+
+        [Fact]
         public void DirectPurchasePageListsTheOperatorsPackWhoseBuyStaysUnpaid()
         {
             PlayerRun rex = m_players.InWorld("rex");
