@@ -5,7 +5,9 @@
 // (811) with the boss's hit points (813). Its fall or its time's end ends the fight (814: the killer, and to each member
 // that fought it the boss's award_clt_show); its damage list is the union's last (837 has it; 838 -> 839), and the unions'
 // ranks list each union's last fight (845 -> 846: its time (ms), the part of the boss's hit points it took, its best damage).
-// A kill within union_boss_maxtime minutes may raise the boss's stars (837). The console's "unionlevel USER N" sets the
+// A kill within union_boss_maxtime minutes may raise the boss's stars (837): the chairman (or a vice-chairman) raises it to
+// unionboss's row of the next difficulty for its starup_consume of the union's funds (852 -> 349, 837), the union's boss
+// from then on. The console's "unionlevel USER N" sets the
 // role's union at a level of unionlevel (the server's union levels are not rebuilt), told to its members (347).
 using System;
 using System.Collections.Generic;
@@ -34,9 +36,50 @@ namespace GameServer
             if (Role.Union != null)
             {
                 UnionBossRankListInfo last = Role.Union.BossLast;
-                Send(837, new SUnionBossStaticInfoMsg837 { bossId = Tables.Int(Tables.Rows("unionboss")[0], "id"), isHaveHurtList = last != null,
-                    isCanUpGrade = last != null && last.hurtPercent == 100 && last.duration <= Tables.Int(Tables.Row("unionconfig", UnionConfigId), "union_boss_maxtime") * 60000 });
+                Send(837, new SUnionBossStaticInfoMsg837 { bossId = Tables.Int(UnionBossRow(Role.Union), "id"), isHaveHurtList = last != null,
+                    isCanUpGrade = BossStarsMayRise(Role.Union) });
             }
+        }
+
+        /// <summary>The union's boss: its unionboss row (the first until its stars rose).</summary>
+        static Dictionary<string, string> UnionBossRow(UnionState union)
+        {
+            return union.BossRow != 0 ? Tables.Row("unionboss", union.BossRow) : Tables.Rows("unionboss")[0];
+        }
+
+        /// <summary>The boss's row of the next difficulty (null for none).</summary>
+        static Dictionary<string, string> NextUnionBossRow(UnionState union)
+        {
+            return Tables.Rows("unionboss").Find(row => Tables.Int(row, "difficult") == Tables.Int(UnionBossRow(union), "difficult") + 1);
+        }
+
+        /// <summary>Whether the union's last fight killed its boss (of its stars now) within union_boss_maxtime, and a star is left to rise.</summary>
+        static bool BossStarsMayRise(UnionState union)
+        {
+            UnionBossRankListInfo last = union.BossLast;
+            return last != null && last.bossId == Tables.Int(UnionBossRow(union), "id") && last.hurtPercent == 100
+                && last.duration <= Tables.Int(Tables.Row("unionconfig", UnionConfigId), "union_boss_maxtime") * 60000 && NextUnionBossRow(union) != null;
+        }
+
+        /// <summary>The chairman (or a vice-chairman) raises the boss's stars: for its starup_consume of the funds, the union's boss
+        /// is the next difficulty's (the funds to its members, 349; the boss again, 837); else refused (nothing sent).</summary>
+        void OnUpgradeUnionBoss(CUpGradeBossMsg852 msg)
+        {
+            UnionState union = Role.Union;
+            int job;
+            lock (m_server.SocialLock)
+            {
+                int cost = union != null ? Tables.Int(UnionBossRow(union), "starup_consume") : 0;
+                if (union == null || !BossStarsMayRise(union) || union.Money < cost
+                    || union.Members[0] != Role && !(union.Jobs.TryGetValue(Role, out job) && job == UnionViceChairman))
+                {
+                    return;
+                }
+                union.Money -= cost;
+                union.BossRow = Tables.Int(NextUnionBossRow(union), "id");
+            }
+            SendUnionFunds(union);
+            OnUnionBossInfo(null);
         }
 
         void OnUnionBossRanks(CUnionBossRankMsg845 msg)
@@ -90,7 +133,7 @@ namespace GameServer
 
         static UnionBossInfo UnionBossState(UnionState union)
         {
-            return new UnionBossInfo { bossId = Tables.Int(Tables.Rows("unionboss")[0], "id"), maxBoold = MonsterMaxHp, residueBoold = union.Boss.Hp,
+            return new UnionBossInfo { bossId = Tables.Int(UnionBossRow(union), "id"), maxBoold = MonsterMaxHp, residueBoold = union.Boss.Hp,
                 residueTime = (int)Math.Max(0, (union.Boss.End - DateTimeOffset.UtcNow.ToUnixTimeMilliseconds()) / 1000) };
         }
 
@@ -108,7 +151,7 @@ namespace GameServer
                 return;
             }
             string[] place = Tables.Row("unionconfig", UnionConfigId)["union_boss_pos"].Split(',');
-            var fight = new AdventureFight { MapId = UnionMapId, BossSprite = UnionBossSprite, BossMonster = Tables.Int(Tables.Rows("unionboss")[0], "monster_id"),
+            var fight = new AdventureFight { MapId = UnionMapId, BossSprite = UnionBossSprite, BossMonster = Tables.Int(UnionBossRow(union), "monster_id"),
                 X = int.Parse(place[0]), Y = int.Parse(place[2]), MaxHp = MonsterMaxHp };
             Role.Monsters[UnionBossSprite] = union.Boss.Hp;
             fight.Shown = session => session.HurtUnionBoss(union);
@@ -160,7 +203,7 @@ namespace GameServer
             {
                 return;
             }
-            Dictionary<string, string> boss = Tables.Rows("unionboss")[0];
+            Dictionary<string, string> boss = UnionBossRow(union);
             List<UnionBossHurtList> hurt = UnionBossHurt(fight);
             members = union.Members.FindAll(member => member.Session != null);
             union.BossLastHurt = hurt;

@@ -107,6 +107,8 @@ namespace GameServer
         /// <summary>The union's boss: its fight while it stands, the day it was called; its last fight's damage list, end (Unix s) and
         /// rank (GameSession.UnionBoss.cs).</summary>
         public GameSession.UnionBossFight Boss;
+        /// <summary>The union's boss: its unionboss row once its stars rose (0: the first row).</summary>
+        public int BossRow;
         public int BossCalledOn;
         public List<message.UnionBossHurtList> BossLastHurt;
         public int BossLastTime;

@@ -415,7 +415,19 @@ namespace Game.Tests
             cal.Click(Ranks + "m_aHurtToggle");
             string hurt = cal.WaitFor("/theName  \"" + role.Info.roleName + "\"\n");
             cal.Click(Ranks + "OnClickClose");
+            CloseFrame(cal);
+            // The kill within union_boss_maxtime lets the chairman raise the boss's stars for its 500 funds (852 -> 349, 837).
+            MakeDonation(cal, 3);
+            int funds = role.Union.Money;
+            Players.OpenFunction(cal, 79000322, Boss + "theStarNum  \"1 stars\"\n");
+            cal.Click(Boss + "m_ObjStarUp");
+            cal.WaitFor(Players.Ui + "ui_commontooltipitemwindow(Clone)/m_uiLabelCostTitle  \"Raise the union boss a star? It costs the union's funds.\"\n");
+            cal.Click(Players.Ui + "ui_commontooltipitemwindow(Clone)/RightBtnClick");
+            cal.WaitFor(Boss + "theStarNum  \"2 stars\"\n");
+            CloseFrame(cal);
 
+            Assert.Equal(funds - 500, role.Union.Money);
+            Assert.Equal(2, role.Union.BossRow);
             Assert.Contains(Result + "theKillpanel/theName  \"" + role.Info.roleName + "\"\n", result);
             Assert.Contains("/theMaxHurt_name  \"" + role.Info.roleName + "\"\n", ranks);
             Assert.Contains("/theHurt  \"" + GameSession.MonsterMaxHp + "\"\n", hurt);
