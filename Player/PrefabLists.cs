@@ -372,6 +372,9 @@ namespace Player
             {
                 // The model anchor holds a child in the prefab, which the view hides when it places the role's model.
                 PrefabContent.NewChild(Field<Transform>(script, "theModelPos").gameObject, "ModelPlace");
+                // Its model's spin, which the view resets when it closes (the kept field is of the abstract spin type, so the
+                // widgets' pass leaves it empty).
+                SetField(script, "m_uiTouchSpinNew", PrefabContent.NewChild(prefab, "m_uiTouchSpinNew").AddComponent<CompUITouchSpinNew>());
             }
             else if (script is Ui16WordUpgradeDesigner)
             {

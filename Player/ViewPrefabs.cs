@@ -550,6 +550,10 @@ namespace Player
         /// <summary>The views' bases, whose own arrays (the enter effects, child panels and lights) a prefab leaves empty.</summary>
         static readonly string[] Bases = { "NGUIPanelBase", "BomberUIDesignerBase" };
 
+        /// <summary>Windows with no close button of their own, whose prefab closes them on a touch of their backdrop
+        /// (m_eBackgroundType Color: NGUIPanelBase.SetBackgroundType): the star tray's light-up, the ranks, a role's card.</summary>
+        static readonly string[] Backdrops = { "UiSkillArmStarPayLightUpDesigner", "UiCommonRankListDesigner", "UiPersonalInfoDesigner" };
+
         const int MaxDepth = 3;
         const float CellSize = 100f;
 
@@ -590,6 +594,10 @@ namespace Player
                     prefab.AddComponent<UIPanel>();
                 }
                 AddWidgets(prefab, script, 0, PrefabContent.NewChild);
+                if (Array.IndexOf(Backdrops, type.Name) >= 0)
+                {
+                    ((RENLABEX.Ui.BomberUIDesignerBase)script).m_eBackgroundType = RENLABEX.Ui.BomberUiLogicBase.E_BackGroundType.Color;
+                }
                 AddClickEvents(prefab, script);
                 foreach (KeyValuePair<string, string[]> click in ParamClicks)
                 {

@@ -951,7 +951,10 @@ namespace Game.Tests
             PlayerRun rnk = m_players.InWorld("rnk");
             Players.OpenFunction(rnk, 79003008, Players.Ui + "ui_secretcave_mainwindow(Clone)/m_uiDungeonRank\n");
             rnk.Click(Players.Ui + "ui_secretcave_mainwindow(Clone)/m_uiDungeonRank");
-            rnk.WaitFor(Players.Ui + "ui_commonranklistwindow(Clone)\n");
+            // The ranks open on their first tab (the rank window has no page of the dungeon's, 701); their backdrop closes them.
+            rnk.WaitFor(Players.Ui + "ui_commonranklistwindow(Clone)/ui_commonblackbgwindow(Clone)\n");
+            rnk.Click(Players.Ui + "ui_commonranklistwindow(Clone)/ui_commonblackbgwindow(Clone)");
+            rnk.WaitFor(screen => !screen.Contains("ui_commonranklistwindow(Clone)\n") && screen.Contains(Players.Ui + "ui_secretcave_mainwindow(Clone)\n"), "the ranks closed");
         }
 
         [Fact]

@@ -344,6 +344,9 @@ namespace Game.Tests
             // The role's attack: its own, its worn sword's and its instruments'; the card shows its power.
             Assert.Contains(Attack + "Value  \"60\"\n", properties);
             Assert.Contains(Details + "/theFightNum  \"400\"\n", card);
+            // The card's backdrop closes it; with its model gone the next window opens on the 2D root, not the high one.
+            rose.Click(Details + "/ui_commonblackbgwindow(Clone)");
+            Players.OpenFunction(rose, 79000032, Players.Ui + "ui_commonranklistwindow(Clone)\n");
         }
 
         [Fact]

@@ -368,6 +368,11 @@ namespace Game.Tests
             sta.Click(Pay + "/m_uiLightUpSelectBtn");
             // Lit (1796 -> 189, 1797): the tray shows it once the code's refresh comes.
             string lit = sta.WaitFor(screen => screen.Contains(Fuse + "/m_ltStarTrays0/m_lightUpObj\n") && screen.Contains(Silver + "  \"4000\"\n"), "the first tray lit");
+            // The window's backdrop closes it; another tray opens it on that tray, with what the two unlit ones cost.
+            sta.Click(Pay + "/ui_commonblackbgwindow(Clone)");
+            sta.Click(Fuse + "/m_ltStarTrays1");
+            string noon = sta.WaitFor(Pay + "/m_uiDetailLable  \"Light the Star of Noon.\"\n");
+            sta.Click(Pay + "/ui_commonblackbgwindow(Clone)");
             // The lit tray chosen again: the code's notice, and nothing is sent.
             sta.Click(Fuse + "/m_ltStarTrays0");
             sta.Click(Pay + "/m_uiLightUpSelectBtn");
@@ -376,6 +381,7 @@ namespace Game.Tests
             // A tray a skill_gad_astrolabe row (three), 1000 silver each: one, or the three left.
             Assert.Contains(Pay + "/m_uiCostLabelL  \"1000\"\n", pay);
             Assert.Contains(Pay + "/m_uiCostLabelR  \"3000\"\n", pay);
+            Assert.Contains(Pay + "/m_uiCostLabelR  \"2000\"\n", noon);
             Assert.DoesNotContain(Fuse + "/m_ltStarTrays0/m_lightUpObj\n", pay);
             Assert.DoesNotContain(Fuse + "/m_ltStarTrays1/m_lightUpObj\n", lit);
             RoleState role = m_players.Role("sta");
