@@ -57,7 +57,7 @@ namespace Game.Tests
             m_players.Server.SessionOf("ann").AddCoin(1072, 100);
             ann.WaitFor("ui_xunzhangwindow(Clone)/mChestUI/mCostNum  \"[FFFFFFFF]100[-]\"\n");
             ann.Click(Players.Ui + "ui_xunzhangwindow(Clone)/mChestUI/mOpenBtn");
-            ann.WaitFor("rewardedpopup_iconmodel(Clone)/theNum  \"1\"\n");
+            string chest = ann.WaitFor("rewardedpopup_iconmodel(Clone)/theNum  \"1\"\n");
             ann.Click(Players.Ui + "ui_rewarded_popupwindow(Clone)/m_uiLeftBtn/uiBtnClick");
             string badges = Equipment.OpenTab(ann, "Union badges", "ui_unionhuizhang_mainwindow(Clone)/mChestUI/mChestName  \"Union badge chest\"\n");
             m_players.Server.SessionOf("ann").AddCoin(8, 50);
@@ -71,6 +71,9 @@ namespace Game.Tests
             Equipment.CloseFrame(ann);
 
             Assert.Contains("ui_xunzhangwindow(Clone)/mChestUI/mCostNum  \"[FF0000FF]100[-]\"\n", medals);
+            // The chest's reward window: its two buttons, open another and close (m_objClickClose hidden).
+            Assert.Contains(Players.Ui + "ui_rewarded_popupwindow(Clone)/m_uiRightBtn/uiBtnLabel  \"Open another\"\n", chest);
+            Assert.Contains(Players.Ui + "ui_rewarded_popupwindow(Clone)/m_uiLeftBtn/uiBtnLabel  \"Close\"\n", chest);
             Assert.Contains("ui_unionhuizhang_mainwindow(Clone)/mChestUI/mCostNum  \"[FF0000FF]50[-]\"\n", badges);
             Assert.Contains("equip_enchantwindow_equipmodel(Clone)/l_name  \"[c][ededed]Cloth robe[-][/c]\"\n", enchant);
             Assert.Equal(new[] { 54400001 }, m_players.Role("ann").Medals);

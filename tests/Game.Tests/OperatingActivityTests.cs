@@ -525,6 +525,9 @@ namespace Game.Tests
             string wheel = Players.OpenFunction(ann, 79000140, Window + "/OneClickFreeLabel  \"Free\"\n");
             ann.Click(Window + "/OneClickBtn");
             string won = ann.WaitFor(Reward + "/panel_less_5_table/rewardedpopup_iconmodel(Clone)/theNum");
+            // Its two buttons, m_objClickClose hidden: spin again, close.
+            Assert.Contains(Reward + "/m_uiRightBtn/uiBtnLabel  \"Again (1)\"\n", won);
+            Assert.Contains(Reward + "/m_uiLeftBtn/uiBtnLabel  \"Close\"\n", won);
             ann.Click(Reward + "/m_uiLeftBtn/uiBtnClick");
             string spun = ann.WaitFor(Window + "/OneClickCostNumLabel  \"50\"\n");
             // Five spins cost 225 Jade, more than the role's 100: the code asks to recharge and sends nothing.
@@ -665,7 +668,8 @@ namespace Game.Tests
             ann.Click(Ask + "/m_objRightBtn");
             ann.WaitFor(Window + "/m_uiScoreNumLabel  \"10\"\n");
             // The egg breaks and the reward window shows what it gave.
-            ann.WaitFor(Reward + "/panel_less_5_table/rewardedpopup_iconmodel(Clone)/theNum  \"1\"\n");
+            string reward = ann.WaitFor(Reward + "/panel_less_5_table/rewardedpopup_iconmodel(Clone)/theNum  \"1\"\n");
+            Assert.Contains(Reward + "/m_objCloseBtnTxt  \"Close\"\n", reward);
             ann.Click(Reward + "/m_objClickClose");
             ann.WaitFor(screen => !screen.Contains(Reward + "\n"), "the reward window closed");
             // The log that the window asks for while it is open (20023 -> 20024) lists what the smash gave.
