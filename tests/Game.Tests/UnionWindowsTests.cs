@@ -210,7 +210,7 @@ namespace Game.Tests
         /// the party window's first screen.</summary>
         static string StartParty(PlayerRun host)
         {
-            string window = Players.OpenFunction(host, 79000324, Party + "m_uiLabelBtnText  \"Go to the bonfire\"\n");
+            string window = Players.OpenFunction(host, 79000324, Party + "m_uiLabelBtnText  \"To the union\"\n");
             host.Click(Party + "GotoPartyArea");
             // The Go brings the chairman into the union territory, whose bonfire is at its entry.
             host.WaitFor(screen => screen.Contains("m_aSceneName  \"Union territory\"\n") && screen.Contains("\nsprite" + GameSession.OrderKeeperSprite + "\n")
