@@ -344,7 +344,9 @@ namespace GameServer
                         {
                             var result = new SEndUnionBattleRewardMsg1313 { winUnionId = winner };
                             int side = battle.SideOf(role.Union);
-                            result.ownerRankList.AddRange(WarRanks(battle, battle.Sides[side]));
+                            // The client's settlement takes this list as the whole battle's ranks and picks its union's out of
+                            // it (UnionBattleEndInfo.cs:30-42).
+                            result.ownerRankList.AddRange(WarRanks(battle, null));
                             result.enemyRankList.AddRange(WarRanks(battle, battle.Sides[1 - side]));
                             results.Add(new KeyValuePair<RoleState, SEndUnionBattleRewardMsg1313>(role, result));
                         }

@@ -1,4 +1,4 @@
-// Stand-in of the game's servers: a role's friends and the friend requests it has not answered yet.
+// Stand-in of the game's servers: a role's friends, the friend requests it has not answered yet and the roles it blocked.
 using System.Collections.Generic;
 
 namespace GameServer
@@ -8,5 +8,6 @@ namespace GameServer
         public readonly List<int> Friends = new List<int>();
         /// <summary>The roles that asked to be friends, the first asker first.</summary>
         public readonly List<int> FriendApplies = new List<int>();
+        public readonly List<int> Blacklist = new List<int>();
     }
 }

@@ -80,7 +80,7 @@ namespace Game.Tests
         {
             PlayerRun kay = UnionFundsTests.Chairman(m_players, "kay", "Falcons");
             PlayerRun lou = UnionFundsTests.Chairman(m_players, "lou", "Wolves");
-            int joins = m_players.Role("kay").UnionWarJoins;
+            int joins = m_players.Role("kay").UnionWarJoins, louJoins = m_players.Role("lou").UnionWarJoins;
             // The console's "open unionwar": the round opens now, as at its hour, and calls the paired unions' members.
             OpenRound("kay");
             string battle = Enter(kay);
@@ -107,7 +107,7 @@ namespace Game.Tests
             Assert.Contains(War + "m_uiOpenTime  \"The battle is open: enter it now.\"\n", window);
             Assert.Contains(Other + "m_uiListControl/checkotherwindow_model(Clone)/m_uiLabelName  \"" + m_players.Role("kay").Info.roleName + "\"\n", other);
             Assert.Equal(joins + 1, m_players.Role("kay").UnionWarJoins);
-            Assert.Equal(0, m_players.Role("lou").UnionWarJoins);
+            Assert.Equal(louJoins, m_players.Role("lou").UnionWarJoins);
         }
         [Fact]
         public void TheBattlesRankListOpensItsRanksWhereTheChairmanMarksAMemberOnTheMap()
@@ -136,6 +136,55 @@ namespace Game.Tests
 
             Assert.Contains(Ranks + "m_uiRankList/battlefieldranking_listmodel(Clone)/uiMarkIcon\n", ranks);
         }
+        [Fact]
+        public void TheSettlementsRanksOfTheOtherUnionOfferBlockWhichAddsItsRoleToTheBlacklist()
+        {
+            const string Clearing = Players.Ui + "ui_dragonvein_clearingwindow(Clone)/";
+            const string Settlement = Players.Ui + "ui_unionbattlefieldsettlementwindow(Clone)/";
+            // The menu opens over the settlement, on the high root.
+            const string Menu = "UI Root 2dUI High/2dUI High Camera/ui_interactioninfowindow(Clone)/m_uiTable/interactioninfo_button(Clone)";
+            PlayerRun kay = UnionFundsTests.Chairman(m_players, "kay", "Falcons");
+            PlayerRun lou = UnionFundsTests.Chairman(m_players, "lou", "Wolves");
+            string louName = m_players.Role("lou").Info.roleName;
+            OpenRound("kay");
+            Enter(kay);
+            Enter(lou);
+            m_players.Server.Open("unionwar");
+            AnswerResult(lou, Clearing);
+            // The result's confirm takes a click only after the window's first seconds (an earlier one is lost): clicked until
+            // it closes, which opens the settlement with the battle's ranks (1313).
+            AnswerResult(kay, Clearing);
+            // The ranks of both unions: Lou's row opens the menu on him, whose Block asks and adds him to Kay's blacklist
+            // (293 -> 294).
+            const string Row = Settlement + "m_uiListControl/battlefieldsettlement_listmodel(Clone)";
+            string ranks = kay.WaitFor(Row + "/uiName  \"[E66456FF]" + louName + "[-]\"\n");
+            kay.Click(Players.RowOf(ranks, Row, "/uiName  \"[E66456FF]" + louName + "[-]\""));
+            string menu = kay.WaitFor(Menu + "/m_uiLabelButtonName  \"Block\"\n");
+            kay.Click(Players.RowOf(menu, Menu, "/m_uiLabelButtonName  \"Block\"") + "/m_uiButton");
+            kay.WaitFor("ui_commontooltipwindow(Clone)/m_UILabelMsgContent  \"Add " + louName + " to your blacklist?\"\n");
+            kay.Click("ui_commontooltipwindow(Clone)/m_objRightBtn");
+            kay.WaitFor(screen => m_players.Role("kay").Blacklist.Contains(m_players.Role("lou").Info.roleId), "Lou on the blacklist");
+            // The settlement's exit leaves the battle's world (424): both back in town for the next round.
+            kay.Click(Settlement + "m_ObjExitBtn");
+            lou.Click(Settlement + "m_ObjExitBtn");
+            kay.WaitFor(screen => screen.Contains("\nMapConfig1001\n") && m_players.Role("kay").MapId == 1001, "Kay back in town");
+            lou.WaitFor(screen => screen.Contains("\nMapConfig1001\n") && m_players.Role("lou").MapId == 1001, "Lou back in town");
+        }
+
+        /// <summary>The battle's result confirmed, clicked until its window closes (a click in its first seconds is lost).</summary>
+        static void AnswerResult(PlayerRun player, string clearing)
+        {
+            player.WaitFor(screen =>
+            {
+                bool shown = screen.Contains(clearing + "ClickConfirm\n");
+                if (shown)
+                {
+                    player.Click(clearing + "ClickConfirm");
+                }
+                return !shown && screen.Contains("ui_unionbattlefieldsettlementwindow(Clone)/m_objSwitchover\n");
+            }, "the result confirmed");
+        }
+
         [Fact]
         public void AMemberThatEnteredABattleTakesItsJoinRewardOnce()
         {
