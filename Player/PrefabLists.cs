@@ -77,12 +77,19 @@ namespace Player
             }
             else if (script is UiFireworkCelebrationDesigner)
             {
-                // The celebration's pages by their index (cele1 first): the gift page's tab and its panel.
+                // The celebration's pages by their index (cele1 first): the gift page's and the revelry page's tabs and panels.
                 List<UIToggle>(script, "m_uiCelebrationTabList").Add(PrefabContent.NewChild(prefab, "GiftTab").AddComponent<UIToggle>());
                 GameObject page = PrefabContent.NewChild(prefab, "GiftPage");
                 var gift = page.AddComponent<UiCelebrationGiftPanel>();
                 ViewPrefabs.AddWidgets(page, gift, 1, PrefabContent.NewChild);
                 ((UiFireworkCelebrationDesigner)script).m_uiCelebrationPanelList.Add(gift);
+                List<UIToggle>(script, "m_uiCelebrationTabList").Add(PrefabContent.NewChild(prefab, "RevelryTab").AddComponent<UIToggle>());
+                page = PrefabContent.NewChild(prefab, "RevelryPage");
+                var revelry = page.AddComponent<UiCelebrationRevelryPanel>();
+                ViewPrefabs.AddWidgets(page, revelry, 1, PrefabContent.NewChild);
+                // The revelry page's log lines are copies of its label line.
+                Field<GameObject>(revelry, "m_uiLogLabel").AddComponent<UILabel>();
+                ((UiFireworkCelebrationDesigner)script).m_uiCelebrationPanelList.Add(revelry);
             }
             else if (script is UiCommonRankListDesigner)
             {

@@ -1,14 +1,24 @@
 // Stand-in of the game's servers: the firework celebration. The server's celebration is open for the day (it ends at the
-// next midnight, server time) with its gift page only: a day's gift (the constant below), taken once a day.
+// next midnight, server time) with the pages of its table (Operation/celebration.data, a row a page: 1 the gift page,
+// cele1, its day's gift taken once a day; 2 the revelry page, cele2, its fireworks bought for their price in Jade, each
+// lit for one of its outputs at random, 10009 -> 189, 116, 10018, then the page with the lightings' log, 10020).
 // It is sent on entering (which shows its function row, locked until then) and when the window asks.
 using System;
+using System.Collections.Generic;
 using message;
 
 namespace GameServer
 {
     public partial class GameSession
     {
-        const string CelebrationGift = "30100001:2,30100002:1";
+        /// <summary>The celebration's pages (the rows of its table).</summary>
+        const int CelebrationGiftPage = 1;
+        const int CelebrationRevelryPage = 2;
+
+        static Dictionary<string, string> CelebrationPage(int page)
+        {
+            return OperationFiles.Rows("celebration").Find(row => Tables.Int(row, "id") == page);
+        }
 
         void EnteredCelebration()
         {
@@ -20,6 +30,7 @@ namespace GameServer
             long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
             var ret = new SCeleInfoResultMsg10006();
             ret.cele1 = CelebrationGiftInfo();
+            ret.cele2 = CelebrationRevelryInfo();
             // Its end (ms), as the window reads it.
             ret.suplusTime = (now / 86400000 + 1) * 86400000;
             Send(10006, ret);
@@ -28,7 +39,19 @@ namespace GameServer
         /// <summary>1: the day's gift to take, 2: taken today.</summary>
         Cele1Info CelebrationGiftInfo()
         {
-            return new Cele1Info { kv = CelebrationGift, state = Role.CelebrationGiftOn == Today() ? 2 : 1 };
+            return new Cele1Info { kv = CelebrationPage(CelebrationGiftPage)["kv"], state = Role.CelebrationGiftOn == Today() ? 2 : 1 };
+        }
+
+        /// <summary>The fireworks: their item, price, outputs, and the log of the lightings (the server's, under SocialLock).</summary>
+        Cele2Info CelebrationRevelryInfo()
+        {
+            Dictionary<string, string> page = CelebrationPage(CelebrationRevelryPage);
+            var info = new Cele2Info { itemId = Tables.Int(page, "item_id"), price = Tables.Int(page, "price"), kv = page["kv"], modelId = page["model_id"], modelName = page["model_name"] };
+            lock (m_server.SocialLock)
+            {
+                info.log.AddRange(m_server.FireworkLog);
+            }
+            return info;
         }
 
         /// <summary>The day's gift, not taken today, goes to the bag; the gift page's state again.</summary>
@@ -37,9 +60,36 @@ namespace GameServer
             if (Role.CelebrationGiftOn != Today())
             {
                 Role.CelebrationGiftOn = Today();
-                GiveItems(CelebrationGift);
+                GiveItems(CelebrationPage(CelebrationGiftPage)["kv"]);
             }
             Send(10008, new SUpdateCele1Msg10008 { cele1 = CelebrationGiftInfo() });
+        }
+
+        /// <summary>The fireworks bought (their price each in Jade) and lit: each gives one of the outputs at random (10018), and
+        /// each lighting is logged (the page again, 10020). Too little Jade: nothing (the client asks for recharge before).</summary>
+        void OnOpenFireWorks(COpenFireWorksMsg10009 msg)
+        {
+            Dictionary<string, string> page = CelebrationPage(CelebrationRevelryPage);
+            int cost = Tables.Int(page, "price") * msg.num;
+            if (msg.num <= 0 || Role.Coin(Jade) < cost)
+            {
+                return;
+            }
+            AddCoin(Jade, -cost);
+            string[] outputs = page["kv"].Split(',', StringSplitOptions.RemoveEmptyEntries);
+            var ret = new SFireWorksRewardListMsg10018();
+            for (int i = 0; i < msg.num; i++)
+            {
+                int itemId = int.Parse(outputs[m_random.Next(outputs.Length)]);
+                GiveItem(itemId, 1);
+                ret.itemList.Add(new openBoxItem { itemId = itemId, num = 1 });
+                lock (m_server.SocialLock)
+                {
+                    m_server.FireworkLog.Add(Role.Info.roleName + ": " + Tables.Row("txtdata", Tables.Int(Tables.Row("itembase", itemId), "name_id"))["txt"]);
+                }
+            }
+            Send(10018, ret);
+            Send(10020, new SupdateCele2Msg10020 { cele2 = CelebrationRevelryInfo() });
         }
     }
 }

@@ -70,6 +70,8 @@ namespace GameServer
         public int NextUnionId = 1;
         /// <summary>The festival vote's count for each festival (multipactiveday id), under SocialLock.</summary>
         public readonly Dictionary<int, int> FestivalVotes = new Dictionary<int, int>();
+        /// <summary>The firework celebration's log of the fireworks lit (a line each), under SocialLock.</summary>
+        public readonly List<string> FireworkLog = new List<string>();
         /// <summary>The update previews' appointments: the roles (ids) that appointed each, by its id, under SocialLock.</summary>
         public readonly Dictionary<int, List<int>> PreviewAppointments = new Dictionary<int, List<int>>();
         /// <summary>The operate window's group buys: how many all roles bought of each, by id, under SocialLock.</summary>

@@ -647,6 +647,32 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void FireworkCelebrationsRevelrySellsFireworksForJadeEachLitForOneOfItsOutputs()
+        {
+            const string Window = Players.Ui + "ui_celebrationwindow(Clone)";
+            const string Revelry = Window + "/RevelryPage";
+            const string Ask = Players.Ui + "ui_commontooltipwindow(Clone)/";
+            PlayerRun fia = m_players.InWorld("fia");
+            RoleState role = m_players.Role("fia");
+            int held = role.Count(Potion) + role.Count(30100002);
+
+            // The revelry page (cele2 of 10006): a firework for 10 Jade, bought after the code's ask.
+            Players.OpenFunction(fia, 79000218, Window + "/RevelryTab\n");
+            fia.Click(Window + "/RevelryTab");
+            fia.WaitFor(Revelry + "/m_uiPriceL  \"10\"\n");
+            fia.Click(Revelry + "/m_uiPurchaseBtn");
+            fia.WaitFor(Ask + "m_UILabelMsgContent  \"Buy 1 for 10 Jade?\"\n");
+            fia.Click(Ask + "m_objRightBtn");
+            // Lit (10009 -> 189, 116, 10018, 10020): its output in the bag, the items got shown, the page's log its line.
+            string lit = fia.WaitFor(Revelry + "/m_rewardLogTable/m_uiLogLabel(Clone)  \"" + role.Info.roleName + ": ");
+            fia.Click(Window + "/m_uiCloseBtn");
+
+            Assert.Contains(Players.Ui + "ui_restrictiontipswindow(Clone)/m_uiMutilItemViewTable/restrictiontips_listmodel(Clone)\n", lit);
+            Assert.Equal(90, role.Coin(3));
+            Assert.Equal(held + 1, role.Count(Potion) + role.Count(30100002));
+        }
+
+        [Fact]
         public void SmashEggsBreaksAnEggForItsHammers()
         {
             const string Window = Players.Ui + "ui_luckgoldeneggs_mainwindow(Clone)";
