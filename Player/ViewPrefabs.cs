@@ -551,8 +551,9 @@ namespace Player
         static readonly string[] Bases = { "NGUIPanelBase", "BomberUIDesignerBase" };
 
         /// <summary>Windows with no close button of their own, whose prefab closes them on a touch of their backdrop
-        /// (m_eBackgroundType Color: NGUIPanelBase.SetBackgroundType): the star tray's light-up, the ranks, a role's card.</summary>
-        static readonly string[] Backdrops = { "UiSkillArmStarPayLightUpDesigner", "UiCommonRankListDesigner", "UiPersonalInfoDesigner" };
+        /// (m_eBackgroundType Color: NGUIPanelBase.SetBackgroundType): the star tray's light-up, the ranks, a role's card, the
+        /// title window's property tips.</summary>
+        static readonly string[] Backdrops = { "UiSkillArmStarPayLightUpDesigner", "UiCommonRankListDesigner", "UiPersonalInfoDesigner", "UiTitleTipDesigner" };
 
         const int MaxDepth = 3;
         const float CellSize = 100f;

@@ -106,19 +106,28 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TitleWindowsPropertyButtonsOpenTheirPagesTipsWhichTellThatNoneAddsProperties()
+        public void TitleWindowsPropertyButtonsOpenTheTipsOfWhatTheRolesTitlesAndBubblesAdd()
         {
             const string Title = High + "ui_designationwindow(Clone)";
+            const string Tips = High + "ui_designationpropertywindow(Clone)";
+            const string Row = Tips + "/m_uiTableTitleProp/designationpropertywindow_model1(Clone)/m_aAttrGroup/designationpropertywindow_model2(Clone)";
             PlayerRun tomas = m_players.InWorld("tomas");
 
+            // The title's title_addition (Attack +10, worth 50 power), then the bubble's pop_addition (Max HP +50); the tips'
+            // backdrop closes them.
             OpenFromRoleWindow(tomas, "m_uiBtnSetTitle");
             tomas.WaitFor(Title + "/m_objTitleProperty\n");
             tomas.Click(Title + "/m_objTitleProperty");
-            tomas.WaitFor(Notice("Your titles add no properties yet."));
+            string titles = tomas.WaitFor(Row + "/uiLabelName  \"[c][ededed]Attack[-][/c]\"\n");
+            tomas.Click(Tips + "/ui_commonblackbgwindow(Clone)");
             tomas.Click(Title + "/eChatPopPart");
-            tomas.WaitFor(Title + "/m_uiChatPopPartPanel/m_objProperty\n");
+            tomas.WaitFor(screen => screen.Contains(Title + "/m_uiChatPopPartPanel/m_objProperty\n") && !screen.Contains(Tips + "\n"), "the bubbles' page");
             tomas.Click(Title + "/m_uiChatPopPartPanel/m_objProperty");
-            tomas.WaitFor(Notice("What you own of these adds no properties yet."));
+            string bubbles = tomas.WaitFor(Row + "/uiLabelName  \"[c][ededed]Max HP[-][/c]\"\n");
+
+            Assert.Contains(Row + "/uiLabelValue  \"[c][4ace69]+10[-][/c]\"\n", titles);
+            Assert.Contains(Tips + "/m_uiLabelGsValue  \"Power: 50\"\n", titles);
+            Assert.Contains(Row + "/uiLabelValue  \"[c][4ace69]+50[-][/c]\"\n", bubbles);
         }
 
         [Fact]
