@@ -14,7 +14,7 @@
 // A member leaving the ceremony (CExitSworn939) leaves it (912 to the others), or ends it for all where it is the leader or
 // the ranks have begun (SSwornFail913). The sworn brothers change their bond's title (CModifySwornTitle915 ->
 // SModifySwornTitleResult916) and take those that applied (CApplyJoinSwornList935 -> SSendApplyJoinSwornList936,
-// CAgreeSomeJoinSworn937 -> SAgreeSomeJoinSwornResult938).
+// CAgreeSomeJoinSworn937 -> SAgreeSomeJoinSwornResult938, SApplyJoinSwornResult918 to each applicant).
 using System.Collections.Generic;
 using message;
 
@@ -512,6 +512,7 @@ namespace GameServer
         void OnAgreeSomeJoinSworn(CAgreeSomeJoinSworn937 msg)
         {
             var ret = new SAgreeSomeJoinSwornResult938();
+            var decided = new List<RoleState>();
             lock (m_server.SocialLock)
             {
                 SwornState sworn = SwornOfRole(0);
@@ -528,6 +529,7 @@ namespace GameServer
                             sworn.Members.Add(applicant);
                         }
                         ret.operResult.Add(result);
+                        decided.Add(applicant);
                     }
                 }
                 ret.resultCode = ret.operResult.Exists(r => r.resultCode == 1) ? 1 : 0;
@@ -537,6 +539,14 @@ namespace GameServer
                 }
             }
             Send(938, ret);
+            // Each applicant hears its application's result (918), as an invited role hears its answer's (930).
+            for (int i = 0; i < decided.Count; i++)
+            {
+                if (decided[i].Session != null)
+                {
+                    decided[i].Session.Send(918, new SApplyJoinSwornResult918 { resultCode = ret.operResult[i].resultCode });
+                }
+            }
         }
     }
 }
