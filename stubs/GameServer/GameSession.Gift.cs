@@ -4,7 +4,7 @@
 // friend is told who gave what (1686). The friend window's gift (706) gives the same way. A gift of the other pages (not
 // the intimate gifts, page 2, which give charm and favor only) is an item that the friend keeps: it reaches the friend as
 // a gift mail with the giver's words (1679, and again on entering while it waits); the friend takes it with its thanks
-// (1680 -> 116, 1681), which reach the giver as a mail.
+// (1680 -> 116, 1681), which reach the giver as a mail. A role's card lists the gifts it got (1593).
 using System;
 using System.Collections.Generic;
 using message;
@@ -97,6 +97,10 @@ namespace GameServer
                 int favor = FavorOf(friend.Info.roleId) + Tables.Int(gift, "friendly_degrees") * num;
                 Role.Favor[friend.Info.roleId] = favor;
                 friend.Favor[Role.Info.roleId] = favor;
+                friend.GiftsGot.Add(new PresentRecord { giftId = item, num = num, senderId = Role.Info.roleId, senderName = Role.Info.roleName,
+                    senderSex = Role.Info.sex, senderCarrer = Role.Info.careerId, senderLevel = Role.Info.level, senderPeakLevel = Role.Info.peakLevel,
+                    titleRank = Role.HonorRank, battlePower = Role.Info.battlePower, unionName = Role.Union != null ? Role.Union.Name : "", onLine = true,
+                    time = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds() });
             }
             TakeItem(item, num);
             SendToRole(friend, 1629, new SGainGiftMsg1629());
@@ -113,6 +117,36 @@ namespace GameServer
             }
             SendToRole(friend, 1679, new SAddGiftMailMsg1679 { gift = { mail } });
             return true;
+        }
+
+        /// <summary>
+        /// The gifts a role got, as its card's gift details ask for them (1593 -> 1594): each gift given, the counts of each
+        /// item, and apart the gifts that the gift table shows to all (system_shows); a role the server has not is not
+        /// answered.
+        /// </summary>
+        void OnGiftDetail(CReqGiftDetailMsg1593 msg)
+        {
+            RoleState role = m_server.FindRole(msg.roleId);
+            if (role == null)
+            {
+                return;
+            }
+            var ret = new SResGiftDetailMsg1594 { roleId = msg.roleId };
+            lock (m_server.SocialLock)
+            {
+                ret.records.AddRange(role.GiftsGot);
+                ret.bigRecords.AddRange(role.GiftsGot.FindAll(r => Tables.Rows("gift").Exists(g => Tables.Int(g, "itembase_id") == r.giftId && Tables.Int(g, "system_shows") == 1)));
+                foreach (PresentRecord got in role.GiftsGot)
+                {
+                    IntIntKeyVal count = ret.giftNums.Find(n => n.key == got.giftId);
+                    if (count == null)
+                    {
+                        ret.giftNums.Add(count = new IntIntKeyVal { key = got.giftId });
+                    }
+                    count.value += got.num;
+                }
+            }
+            Send(1594, ret);
         }
 
         /// <summary>The gifts that wait for the role to take them.</summary>

@@ -1,6 +1,6 @@
 // Stand-in of the game's servers: what a role keeps of love and marriage: the friends it secretly loves, the mutual
-// loves not shown to it yet, the letters (confessions) sent to it, its mate, its charm and the favor of each friend;
-// the memorial day's keepsakes taken and boxes bought.
+// loves not shown to it yet, the letters (confessions) sent to it, its mate, its charm, the gifts it got and the favor of
+// each friend; the memorial day's keepsakes taken and boxes bought.
 using System.Collections.Generic;
 
 namespace GameServer
@@ -14,6 +14,8 @@ namespace GameServer
         public int MateId;
         public long MateTime;
         public int Charm;
+        /// <summary>The gifts given to the role, each with its giver as it was then.</summary>
+        public readonly List<message.PresentRecord> GiftsGot = new List<message.PresentRecord>();
         /// <summary>Friend role id to the favor between the two (it grows with the gifts given).</summary>
         public readonly Dictionary<int, int> Favor = new Dictionary<int, int>();
         /// <summary>The couple dungeon's grade (marry_levelsgrade), its entries left (-1: the day's copy_num) and entries bought.</summary>

@@ -346,8 +346,13 @@ namespace Game.Tests
             fay.Click(Gifts + "give_png");
             string none = fay.WaitFor(Notice + "\"You have too few of this gift.\"");
             fay.Click(Gifts + "OnClickClose");
-            fay.Click(FriendWindow + "OnClickClose");
+            // Gus's card (the friend window's View) lists the gifts he got (1593 -> 1594): the rose, from Fay.
+            fay.Click(FriendWindow + "OnClickLook");
+            fay.Click(Ui + "ui_playerinfo_mainwindow(Clone)/m_uiBtnLookObtainGiftDetails");
+            string got = fay.WaitFor("ui_playerinfo_giftdetailwindow(Clone)/m_uiGiftHistory/playerinfo_giftdetailmodel(Clone)/m_uiObtainGiftText  \""
+                + Name("fay") + " gave 1 of gift 30330001.\"\n");
 
+            Assert.Contains("ui_playerinfo_giftdetailwindow(Clone)/m_uiGiftTable/commonitem_smallitemmodel(Clone)/m_LabelName  \"Red Rose\"\n", got);
             Assert.Contains(Gifts + "gift_panel_pos/friend_giftsmodel(Clone)", gifts);
             Assert.Equal(5, m_players.Role("gus").Charm);
             Assert.Equal(10, m_players.Role("gus").Favor[m_players.Role("fay").Info.roleId]);
