@@ -1,6 +1,6 @@
-// Stand-in of the game's servers: the wing window's use button (a wing the role opened is worn, the worn one taken off)
-// and its soul feathers (back_decoration_hy): their list, slot levels, activation, strengthening, the bag of the wings'
-// items that give them experience, and waking; and the polyspirits (back_decoration_circle).
+// Stand-in of the game's servers: the wing window's use button (a wing the role opened is worn, the worn one taken off),
+// a wing's strengthening, and its soul feathers (back_decoration_hy): their list, slot levels, activation, strengthening,
+// the bag of the wings' items that give them experience, and waking; and the polyspirits (back_decoration_circle).
 using System.Collections.Generic;
 using System.Linq;
 using message;
@@ -25,6 +25,24 @@ namespace GameServer
             ret.wingId = msg.wingId;
             ret.wingType = msg.wingType;
             Send(1475, ret);
+        }
+
+        /// <summary>
+        /// A wing the role opened strengthened a level (1470 -> 121, 1471): below its fortified_max_lv, for the items of its
+        /// level's row of back_decoration_fortifide (95000000 + the wing id's last two digits' thousands + the level, the key
+        /// the client finds it by). Else refused: nothing answers.
+        /// </summary>
+        void OnStrengthenWing(CUpLevelWingMsg1470 msg)
+        {
+            int level;
+            Dictionary<string, string> wing = Tables.Row("back_decoration_info", msg.wingId);
+            Dictionary<string, string> row = Role.Wings.TryGetValue(msg.wingId, out level) ? Tables.Row("back_decoration_fortifide", 95000000 + msg.wingId % 100 * 1000 + level) : null;
+            if (wing == null || row == null || level >= Tables.Int(wing, "fortified_max_lv") || !TakeItems(Tables.Costs(Cell(row, "fortified_consume"))))
+            {
+                return;
+            }
+            Role.Wings[msg.wingId] = level + 1;
+            Send(1471, new SUpLevelResultMsg1471 { wingInfo = new WingDataInfo { wingId = msg.wingId, isOpen = 1, currLevel = level + 1 } });
         }
 
         /// <summary>

@@ -21,7 +21,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AnOpenedWingIsWornAndTheWingListGivesItAgain()
+        public void AnOpenedWingIsStrengthenedWornAndTheWingListGivesItAgain()
         {
             const string Locked = Wings + "/m_aFunctionPanel/m_trsPanelRoot/beishimainwindow_rightjh(Clone)";
             const string Strengthen = Wings + "/m_aFunctionPanel/m_trsPanelRoot/beishimainwindow_rightqh(Clone)\n";
@@ -31,6 +31,9 @@ namespace Game.Tests
             Players.OpenFunction(will, 79000138, Locked + "/m_objButton\n");
             will.Click(Locked + "/m_objButton");
             will.WaitFor(Strengthen);
+            // Strengthened a level for its level's stone (1470 -> 121, 1471; back_decoration_fortifide).
+            will.Click(Wings + "/m_aFunctionPanel/m_trsPanelRoot/beishimainwindow_rightqh(Clone)/m_objQianghua");
+            will.WaitFor(Wings + "/m_aFunctionPanel/m_trsPanelRoot/beishimainwindow_rightqh(Clone)/m_tableQianghuaLevel  \"1/10\"\n");
             // The opened wing's use button (1474 -> 1475) wears it: the code's notice.
             will.Click(Wings + "/m_aPreviewPanel/m_objCanUse");
             will.WaitFor("/m_ulableTxt  \"The wing is worn.\"\n");
@@ -44,6 +47,7 @@ namespace Game.Tests
             will.Click(Wings + "/m_aPreviewPanel/m_objCanUse");
             will.WaitFor(screen => !screen.Contains(Worn) && screen.Contains(Strengthen), "the wing taken off");
             Assert.Equal(0, m_players.Role("will").WornWing);
+            Assert.Equal(1, m_players.Role("will").Wings[75000001]);
         }
 
         [Fact]
