@@ -77,12 +77,19 @@ namespace Player
             }
             else if (script is UiFireworkCelebrationDesigner)
             {
-                // The celebration's pages by their index (cele1 first): the gift page's tab and its panel.
+                // The celebration's pages by their index (cele1 first): the gift page's and the revelry page's tabs and panels.
                 List<UIToggle>(script, "m_uiCelebrationTabList").Add(PrefabContent.NewChild(prefab, "GiftTab").AddComponent<UIToggle>());
                 GameObject page = PrefabContent.NewChild(prefab, "GiftPage");
                 var gift = page.AddComponent<UiCelebrationGiftPanel>();
                 ViewPrefabs.AddWidgets(page, gift, 1, PrefabContent.NewChild);
                 ((UiFireworkCelebrationDesigner)script).m_uiCelebrationPanelList.Add(gift);
+                List<UIToggle>(script, "m_uiCelebrationTabList").Add(PrefabContent.NewChild(prefab, "RevelryTab").AddComponent<UIToggle>());
+                page = PrefabContent.NewChild(prefab, "RevelryPage");
+                var revelry = page.AddComponent<UiCelebrationRevelryPanel>();
+                ViewPrefabs.AddWidgets(page, revelry, 1, PrefabContent.NewChild);
+                // The revelry page's log lines are copies of its label line.
+                Field<GameObject>(revelry, "m_uiLogLabel").AddComponent<UILabel>();
+                ((UiFireworkCelebrationDesigner)script).m_uiCelebrationPanelList.Add(revelry);
             }
             else if (script is UiCommonRankListDesigner)
             {
@@ -372,6 +379,9 @@ namespace Player
             {
                 // The model anchor holds a child in the prefab, which the view hides when it places the role's model.
                 PrefabContent.NewChild(Field<Transform>(script, "theModelPos").gameObject, "ModelPlace");
+                // Its model's spin, which the view resets when it closes (the kept field is of the abstract spin type, so the
+                // widgets' pass leaves it empty).
+                SetField(script, "m_uiTouchSpinNew", PrefabContent.NewChild(prefab, "m_uiTouchSpinNew").AddComponent<CompUITouchSpinNew>());
             }
             else if (script is Ui16WordUpgradeDesigner)
             {
