@@ -378,6 +378,10 @@ namespace Player
             { "UiBuriedTreasureDesigner.m_aRecastConsumItemTable", "m_aRecastConsumRoot" },
             { "UiBuriedTreasureDesigner.m_aRecastBtn", "m_aRecastConsumRoot" },
             { "UiBuriedTreasureDesigner.m_aRecastRedPoint", "m_aRecastConsumRoot" },
+            // The smash-eggs window's better eggs' smash of all and its cost are inside the better mode's root, which the normal
+            // mode hides.
+            { "UiSmashEggsDesigner.m_uiBtnSmashAllEgg", "m_uiAdvanceSmashRoot" },
+            { "UiSmashEggsDesigner.m_uiAdvanceSmashAllEggConsume", "m_uiAdvanceSmashRoot" },
             // A wing cell's level and worn mark are inside its open state's root, which a wing not opened hides.
             { "UiWingPanel.m_labelLevel", "m_rootOpenState" },
             { "UiWingPanel.m_objUse", "m_rootOpenState" },

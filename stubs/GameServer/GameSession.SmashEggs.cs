@@ -2,8 +2,8 @@
 // time) and sent on entering (its static info 20015, then the eggs 20009, which shows the function row the client locks);
 // its six normal and six better eggs, their hammer costs (Travel Scrolls), rewards and points are the constants below. A
 // smash of one unbroken egg takes its hammers, breaks it, gives one of its kind's rewards at random and adds its points (a
-// smash of all, six hammers, does so for each unbroken normal egg); once all six are broken, the window's ask for the eggs
-// brings them back whole. A refresh (a Travel Scroll) draws the six eggs' kinds anew, whole. The points' boxes
+// smash of all, six hammers, does so for each unbroken normal egg, and the better eggs' smash of all, twelve, for each
+// unbroken better egg, a golden one); once all six of a mode are broken, the window's ask for its eggs brings them back whole. A refresh (a Travel Scroll) draws the six eggs' kinds anew, whole. The points' boxes
 // (place:points:item:count) are taken once each. The log lists what the role's smashes gave.
 using System;
 using System.Collections.Generic;
@@ -17,6 +17,8 @@ namespace GameServer
         const int SmashEggPoints = 10;
         /// <summary>The hammers of a smash of all the normal eggs.</summary>
         const int SmashAllEggHammers = 6;
+        /// <summary>The hammers of a smash of all the better eggs (betterConsume).</summary>
+        const int SmashBetterEggHammers = 12;
         /// <summary>The eggs' hammers by kind (1 a normal egg, 2 a golden one); the rewards' items.</summary>
         static readonly int[] SmashEggCosts = { 0, 1, 2 };
         const string SmashEggRewards = "30100001,30100002";
@@ -33,7 +35,7 @@ namespace GameServer
             info.betterEggReward = SmashEggReward("golden eggs");
             info.hammerItemId = SmashEggHammer;
             info.smashAllEggConsumeList = new ItemInfo { itemModelId = SmashEggHammer, itemNum = SmashAllEggHammers };
-            info.betterConsume = new ItemInfo { itemModelId = SmashEggHammer, itemNum = 12 };
+            info.betterConsume = new ItemInfo { itemModelId = SmashEggHammer, itemNum = SmashBetterEggHammers };
             info.updateConsumeList = new ItemInfo { itemModelId = SmashEggHammer, itemNum = 1 };
             foreach (string box in SmashEggBoxes)
             {
@@ -59,31 +61,36 @@ namespace GameServer
             ret.logList.AddRange(Role.SmashEggLog);
             for (int i = 0; i < Role.SmashEggKinds.Length; i++)
             {
-                ret.eggList.Add(SmashEgg(i));
-                ret.betterEggList.Add(new SmashEggInfo { index = i + 1, type = 2 });
+                ret.eggList.Add(SmashEgg(i, false));
+                ret.betterEggList.Add(SmashEgg(i, true));
             }
             Send(20009, ret);
         }
 
-        SmashEggInfo SmashEgg(int place)
+        /// <summary>The egg of the place, a normal one (its kind) or a better one (golden).</summary>
+        SmashEggInfo SmashEgg(int place, bool better)
         {
-            return new SmashEggInfo { index = place + 1, type = Role.SmashEggKinds[place], state = Role.SmashEggsBroken[place] ? 1 : 0 };
+            bool[] broken = better ? Role.BetterEggsBroken : Role.SmashEggsBroken;
+            return new SmashEggInfo { index = place + 1, type = better ? 2 : Role.SmashEggKinds[place], state = broken[place] ? 1 : 0 };
         }
 
         /// <summary>Smash type 1: the egg of the index (from 1), unbroken, for its hammers; type 2 (all): every unbroken normal
-        /// egg for the smash-all's hammers.</summary>
+        /// egg for the smash-all's hammers; type 3 (the better eggs' all): every unbroken better egg for theirs, answered as
+        /// the better eggs' update (20011 type 2).</summary>
         void OnSmashEgg(CSmashEggMsg20013 msg)
         {
             var places = new List<int>();
-            int hammers = SmashAllEggHammers;
+            bool better = msg.type == 3;
+            bool[] broken = better ? Role.BetterEggsBroken : Role.SmashEggsBroken;
+            int hammers = better ? SmashBetterEggHammers : SmashAllEggHammers;
             if (msg.type == 1 && msg.index >= 1 && msg.index <= Role.SmashEggKinds.Length && !Role.SmashEggsBroken[msg.index - 1])
             {
                 places.Add(msg.index - 1);
                 hammers = SmashEggCosts[Role.SmashEggKinds[msg.index - 1]];
             }
-            for (int place = 0; msg.type == 2 && place < Role.SmashEggsBroken.Length; place++)
+            for (int place = 0; (msg.type == 2 || better) && place < broken.Length; place++)
             {
-                if (!Role.SmashEggsBroken[place])
+                if (!broken[place])
                 {
                     places.Add(place);
                 }
@@ -92,16 +99,16 @@ namespace GameServer
             {
                 return;
             }
-            var ret = new SUpdateEggInfoMsg20011 { type = 1 };
+            var ret = new SUpdateEggInfoMsg20011 { type = better ? 2 : 1 };
             string[] rewards = SmashEggRewards.Split(',');
             foreach (int place in places)
             {
-                Role.SmashEggsBroken[place] = true;
+                broken[place] = true;
                 Role.SmashEggPoints += SmashEggPoints;
                 int reward = int.Parse(rewards[Random.Shared.Next(rewards.Length)]);
                 GiveItem(reward, 1);
                 Role.SmashEggLog.Add(Role.Info.roleName + " got " + Tables.Row("txtdata", Tables.Int(Tables.Row("itembase", reward), "name_id"))["txt"]);
-                ret.eggList.Add(SmashEgg(place));
+                ret.eggList.Add(SmashEgg(place, better));
                 ret.reward.Add(new ItemInfo { itemModelId = reward, itemNum = 1 });
             }
             ret.pointNum = Role.SmashEggPoints;
@@ -109,21 +116,23 @@ namespace GameServer
         }
 
         /// <summary>The window's ask for the eggs once the rewards of its last whole ones are shown (its mode, 1 the normal
-        /// eggs): all broken, they come back whole, answered as a refresh's eggs (20016), the answer that redraws them.</summary>
+        /// eggs, 2 the better ones): all broken, they come back whole, answered as a refresh's eggs (20016), the answer that
+        /// redraws them.</summary>
         void OnGetAllEggs(CGetAllEggInfoMsg20017 msg)
         {
-            if (msg.type != 1)
+            if (msg.type != 1 && msg.type != 2)
             {
                 return;
             }
-            if (Array.TrueForAll(Role.SmashEggsBroken, broken => broken))
+            bool[] broken = msg.type == 2 ? Role.BetterEggsBroken : Role.SmashEggsBroken;
+            if (Array.TrueForAll(broken, b => b))
             {
-                Array.Clear(Role.SmashEggsBroken);
+                Array.Clear(broken);
             }
-            var ret = new SUseUpdateCardResultMsg20016 { type = 1 };
-            for (int i = 0; i < Role.SmashEggKinds.Length; i++)
+            var ret = new SUseUpdateCardResultMsg20016 { type = msg.type };
+            for (int i = 0; i < broken.Length; i++)
             {
-                ret.eggList.Add(SmashEgg(i));
+                ret.eggList.Add(SmashEgg(i, msg.type == 2));
             }
             Send(20016, ret);
         }
@@ -140,7 +149,7 @@ namespace GameServer
             for (int i = 0; i < Role.SmashEggKinds.Length; i++)
             {
                 Role.SmashEggKinds[i] = Random.Shared.Next(1, 3);
-                ret.eggList.Add(SmashEgg(i));
+                ret.eggList.Add(SmashEgg(i, false));
             }
             Send(20016, ret);
         }

@@ -684,7 +684,7 @@ namespace Game.Tests
             const string Boxes = Players.Ui + "ui_luckluckgoldeneggs_rankboxwindow(Clone)";
             const int Scroll = 30100002;
             PlayerRun ann = m_players.InWorld("ann");
-            m_players.Server.SessionOf("ann").GiveItem(Scroll, 9);
+            m_players.Server.SessionOf("ann").GiveItem(Scroll, 21);
             int held = m_players.Role("ann").Count(Potion) + m_players.Role("ann").Count(Scroll);
 
             // The row shows once the server sends the eggs (20015, 20009 on entering); the window asks again (20008 -> 20009).
@@ -726,18 +726,25 @@ namespace Game.Tests
             ann.Click(Reward + "/m_objClickClose");
             ann.ClickUntil(Window + "/m_arrEggs0/m_uiBtnClick", Ask + "/m_UILabelMsgContent  \"Smash it for ");
             ann.Click(Ask + "/m_objLeftBtn");
-            // The better eggs are smashed all at once: a click on one gives the code's notice, nothing is sent.
+            // The better eggs are smashed all at once (20013 of type 3 -> 121, 116, 20011 type 2: twelve scrolls, each egg
+            // gives); the reward window's close asks for them (20017 of type 2 -> 20016), and whole again, a click on one gives
+            // the code's notice (a broken one takes none), nothing is sent.
             ann.Click(Window + "/m_uiSmashTypeChangeBtn");
-            ann.Click(Window + "/m_arrEggs0/m_uiBtnClick");
-            ann.WaitFor(Players.Notice + "  \"The better eggs are smashed all at once.\"\n");
+            ann.Click(Window + "/m_uiAdvanceSmashRoot/m_uiBtnSmashAllEgg");
+            ann.WaitFor(Ask + "/m_UILabelMsgContent  \"Smash it for 12 Travel Scrolls?\"\n");
+            ann.Click(Ask + "/m_objRightBtn");
+            ann.WaitFor(Window + "/m_uiScoreNumLabel  \"130\"\n");
+            ann.Click(Reward + "/m_objClickClose");
+            ann.ClickUntil(Window + "/m_arrEggs0/m_uiBtnClick", Players.Notice + "  \"The better eggs are smashed all at once.\"\n");
             ann.Click(Window + "/m_uiBtnClose");
             ann.WaitFor(screen => !screen.Contains(Window + "\n"), "the window closed");
 
             Assert.Contains(Window + "/m_uiSmashAllEggConsume/m_LabelName  \"Travel Scroll\"\n", eggs);
             RoleState role = m_players.Role("ann");
             Assert.Equal(new[] { 1 }, role.SmashEggBoxes);
-            Assert.Equal(held + 2 - 1, role.Count(Potion) + role.Count(Scroll));
+            Assert.Equal(held + 2 - 1 - 6, role.Count(Potion) + role.Count(Scroll));
             Assert.DoesNotContain(true, role.SmashEggsBroken);
+            Assert.DoesNotContain(true, role.BetterEggsBroken);
         }
 
         [Fact]
