@@ -274,6 +274,8 @@ namespace Player
             // A rune's unlock requirements, one a levelup_req of its hexagramslv row (the role's level and a task: two).
             { "UiSkillHexagramsDesigner.m_arrLevelupReq", 2 },
             { "UiCurveSkill.BezierPoint", 4 },
+            // The skill set panel's places, the skill bar's four (UiSetSkill.InitSetSkill takes 0 to 3, positions 10001-10004).
+            { "UiSetSkill.m_aArrSkillIcon", 4 },
             // The skill window's emblem slots, one a skill_gad_slot of the career skill (its z_skillmodel skillArms: two).
             { "UiSkillUpgradeDesigner.m_ltArmSlots", 2 },
             // The emblem fuse window's star trays, one a skill_gad_astrolabe row (three).

@@ -7,6 +7,7 @@
 // level 1 (SSkillHexagramOpenMsg382). A plan's runes (CSkillHexagramsPlanUseMsg2732), each one the role opened on that
 // skill or none (0), are kept and the plan is in use (SSkillHexagramsPlanUseResultMsg2733).
 using System.Collections.Generic;
+using System.Linq;
 using message;
 
 namespace GameServer
@@ -34,13 +35,15 @@ namespace GameServer
             Send(429, ret);
         }
 
-        /// <summary>The rune plans, after the skills: the plan in use, the other plan's rune on each skill (and the role's skill plan in use, the other holding the career skills).</summary>
+        /// <summary>The rune plans, after the skills: the plan in use, the other plan's rune on each skill (and the role's skill plan in use, the other's skills as placed, else the career skills).</summary>
         void SendRunePlans()
         {
             var ret = new SRoleSkillPlanMsg2734();
             ret.hexagramsPlanId = Role.RunePlan;
             ret.skillPlanId = Role.SkillPlan;
-            ret.skillIds.AddRange(Role.CareerSkills("professional_skill_ids"));
+            List<SkillPositionInfo> placed;
+            ret.skillIds.AddRange(Role.PlanPlaces.TryGetValue(3 - Role.SkillPlan, out placed)
+                ? placed.OrderBy(place => place.position).Select(place => place.skillId) : Role.CareerSkills("professional_skill_ids"));
             foreach (int skillId in Role.Skills.Keys)
             {
                 int rune;

@@ -1,5 +1,5 @@
-// Stand-in of the game's servers: the role's skills, sent on entering the world (the first four career skills in the
-// skill bar's positions 10001-10004; each with its hexagrams, rune and cast cost, then the rune plans:
+// Stand-in of the game's servers: the role's skills, sent on entering the world (the plan in use's skills as the set panel
+// placed them, or the first four career skills, in the skill bar's positions 10001-10004; each with its hexagrams, rune and cast cost, then the rune plans:
 // GameSession.Hexagrams.cs); a skill's level-up, answered from the game's skill level table (skilllv: row skill id * 1000 +
 // level, the role level its next level needs and what it costs, "item:count,…", a coin's item counting its coins); a
 // cast, answered to the role and shown to the others in its map.
@@ -23,14 +23,22 @@ namespace GameServer
             {
                 ret.skills.Add(SkillInfo(skillId));
             }
-            foreach (int skillId in Role.CareerSkills("professional_skill_ids"))
+            List<SkillPositionInfo> placed;
+            if (Role.PlanPlaces.TryGetValue(Role.SkillPlan, out placed))
             {
-                if (ret.skillPositionInfos.Count < SkillPositions)
+                ret.skillPositionInfos.AddRange(placed);
+            }
+            else
+            {
+                foreach (int skillId in Role.CareerSkills("professional_skill_ids"))
                 {
-                    var position = new SkillPositionInfo();
-                    position.position = FirstSkillPosition + ret.skillPositionInfos.Count;
-                    position.skillId = skillId;
-                    ret.skillPositionInfos.Add(position);
+                    if (ret.skillPositionInfos.Count < SkillPositions)
+                    {
+                        var position = new SkillPositionInfo();
+                        position.position = FirstSkillPosition + ret.skillPositionInfos.Count;
+                        position.skillId = skillId;
+                        ret.skillPositionInfos.Add(position);
+                    }
                 }
             }
             Send(310, ret);

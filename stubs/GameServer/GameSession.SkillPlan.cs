@@ -1,6 +1,8 @@
 // Stand-in of the game's servers: the skill plan chosen in the settings' fight board (type 1; type 2 the skill jewels',
 // the runes' plan), open from gameconfig's second_skill (second_rune) level, as the client checks it; the role keeps it
-// (sent with the rune plans on entering, SRoleSkillPlanMsg2734).
+// (sent with the rune plans on entering, SRoleSkillPlanMsg2734). The skill window's set panel places a plan's skills in the
+// skill bar's places (CChangeSkillPlanPositionMsg2730): the plan, open at the role's level, is in use with them, which the
+// role keeps (SChangeSkillPlanPositionResultMsg2731; its places on entering).
 using System.Collections.Generic;
 using message;
 
@@ -26,6 +28,25 @@ namespace GameServer
                 Role.RunePlan = msg.planId;
             }
             Send(2729, ret);
+        }
+
+        /// <summary>A plan's places (the set panel's Finish): each a career skill of the role in one of the skill bar's four places,
+        /// in a plan open at the role's level; else nothing is answered.</summary>
+        void OnChangeSkillPlanPosition(CChangeSkillPlanPositionMsg2730 msg)
+        {
+            List<int> career = Role.CareerSkills("professional_skill_ids");
+            bool ok = (msg.planId == 1 || msg.planId == 2 && Role.Info.level >= Tables.Int(Tables.Rows("gameconfig")[0], "second_skill"))
+                && msg.skillPositionInfos.TrueForAll(place => career.Contains(place.skillId)
+                    && place.position >= FirstSkillPosition && place.position < FirstSkillPosition + SkillPositions);
+            if (!ok)
+            {
+                return;
+            }
+            Role.SkillPlan = msg.planId;
+            Role.PlanPlaces[msg.planId] = new List<SkillPositionInfo>(msg.skillPositionInfos);
+            var ret = new SChangeSkillPlanPositionResultMsg2731 { planId = msg.planId, type = 0 };
+            ret.skillPositionInfos.AddRange(msg.skillPositionInfos);
+            Send(2731, ret);
         }
     }
 }

@@ -18,6 +18,10 @@ namespace GameServer
         /// <summary>The skill plan in use (1 or 2).</summary>
         public int SkillPlan = 1;
 
+        /// <summary>Each skill plan's skills in the skill bar's places, as the set panel placed them: plan to its places (a plan
+        /// not placed holds the career skills in order).</summary>
+        public readonly Dictionary<int, List<message.SkillPositionInfo>> PlanPlaces = new Dictionary<int, List<message.SkillPositionInfo>>();
+
         /// <summary>Each rune plan's rune on a skill: plan to skill id to hexagram id.</summary>
         public readonly Dictionary<int, Dictionary<int, int>> RunePlans = new Dictionary<int, Dictionary<int, int>>
         {

@@ -319,6 +319,34 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheSkillSetPanelPutsTheSecondPlanInUseFromLevel30()
+        {
+            const string Set = Skills + "/m_uiSetSkillSetOBJ/ui_skillwindow_setskillset(Clone)";
+            PlayerRun plan = m_players.InWorld("plan");
+            Players.OpenFunction(plan, 79000040, Skills + "/m_uiLabelName  \"Tomb Breaker\"\n");
+            plan.Click(Skills + "/m_uiConfigureButton");
+            // Below gameconfig's second_skill the code's notice, and the first plan stays.
+            plan.Click(Set + "/m_TogSkillPlanTwo");
+            plan.WaitFor(Players.Notice + "  \"Skill plans can be switched from level 30.\"\n");
+            // What levels 1 to 29 need (playerlevel: 1000 a level more each).
+            m_players.Server.SessionOf("plan").AddExp(435000);
+            plan.WaitFor("/ui_levelupwindow(Clone)\n");
+            plan.WaitFor(shown => !shown.Contains("/ui_levelupwindow(Clone)\n"), "the level-up window closed");
+            // The second plan with its places (2730 -> 2731) is in use: the panel closes.
+            plan.Click(Set + "/m_TogSkillPlanTwo");
+            plan.Click(Set + "/m_Finish");
+            string used = plan.WaitFor(Skills + "/m_labSkillPlan  \"Skill set in use: Plan two\"\n");
+
+            Assert.DoesNotContain(Set + "\n", used);
+            RoleState role = m_players.Role("plan");
+            Assert.Equal(2, role.SkillPlan);
+            // The career's skill in the skill bar's first place.
+            message.SkillPositionInfo place = Assert.Single(role.PlanPlaces[2]);
+            Assert.Equal(11001, place.skillId);
+            Assert.Equal(10001, place.position);
+        }
+
+        [Fact]
         public void AnEmblemOfTheBagIsSetInTheSkillsOpenSlotAndRaisedForItsEssence()
         {
             const string Emblems = Players.Ui + "ui_detailheraldrywindow(Clone)";
