@@ -94,6 +94,9 @@ namespace Game.Tests
 
             Assert.DoesNotContain(Found + "\"Knights\"", found);
             Assert.Contains(List + "/m_aBackBtn\n", none);
+            // The list has no close button: its backdrop closes it.
+            cid.Click(List + "/ui_commonblackbgwindow(Clone)");
+            cid.WaitFor(screen => !screen.Contains(List + "\n") && screen.Contains(Players.MainWindow), "the list closed");
         }
     }
 }
