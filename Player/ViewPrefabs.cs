@@ -384,6 +384,18 @@ namespace Player
             // mode hides.
             { "UiSmashEggsDesigner.m_uiBtnSmashAllEgg", "m_uiAdvanceSmashRoot" },
             { "UiSmashEggsDesigner.m_uiAdvanceSmashAllEggConsume", "m_uiAdvanceSmashRoot" },
+            // A wing's refining page shows its costs, the lock's cost and the refine button inside its cost root, and the level
+            // that opens refining inside the root that an open page hides; a property row its name and value inside its
+            // open root, the level that opens it inside its locked root, and its lock button inside its lockable root.
+            { "UiWingFunctionLianhuaPanel.m_tableCost", "m_objCostRoot" },
+            { "UiWingFunctionLianhuaPanel.m_spriteLockCost", "m_objCostRoot" },
+            { "UiWingFunctionLianhuaPanel.m_labelLockCost", "m_objCostRoot" },
+            { "UiWingFunctionLianhuaPanel.m_objLianhua", "m_objCostRoot" },
+            { "UiWingFunctionLianhuaPanel.m_labelUnlock", "m_objUnActiveRoot" },
+            { "UiWingLianhuaPropPanel.m_uiLabelName", "m_objUnLockRoot" },
+            { "UiWingLianhuaPropPanel.m_uiLabelValue", "m_objUnLockRoot" },
+            { "UiWingLianhuaPropPanel.m_labelUnlock", "m_objLockRoot" },
+            { "UiWingLianhuaPropPanel.m_objLockBtn", "m_objXilianLockRoot" },
             // A wing cell's level and worn mark are inside its open state's root, which a wing not opened hides.
             { "UiWingPanel.m_labelLevel", "m_rootOpenState" },
             { "UiWingPanel.m_objUse", "m_rootOpenState" },

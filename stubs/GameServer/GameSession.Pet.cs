@@ -104,12 +104,7 @@ namespace GameServer
             ret.wingType = Role.WornWingType;
             foreach (Dictionary<string, string> row in Tables.Rows("back_decoration_info"))
             {
-                var wing = new WingDataInfo();
-                wing.wingId = Tables.Int(row, "id");
-                int level;
-                wing.isOpen = Role.Wings.TryGetValue(wing.wingId, out level) ? 1 : 0;
-                wing.currLevel = level;
-                ret.wingList.Add(wing);
+                ret.wingList.Add(WingInfo(Tables.Int(row, "id")));
             }
             Send(1467, ret);
         }
@@ -128,9 +123,7 @@ namespace GameServer
             }
             Role.Wings[msg.wingId] = 0;
             var ret = new SOpenWingResultMsg1469();
-            ret.wingInfo = new WingDataInfo();
-            ret.wingInfo.wingId = msg.wingId;
-            ret.wingInfo.isOpen = 1;
+            ret.wingInfo = WingInfo(msg.wingId);
             Send(1469, ret);
         }
 

@@ -1,6 +1,8 @@
 // Stand-in of the game's servers: the wing window's use button (a wing the role opened is worn, the worn one taken off),
-// a wing's strengthening, and its soul feathers (back_decoration_hy): their list, slot levels, activation, strengthening,
+// a wing's strengthening and refining (back_decoration_rebuild: its property, quality and the server's amount of it,
+// rebuild_attribute_num, which the client takes from the answer), and its soul feathers (back_decoration_hy): their list, slot levels, activation, strengthening,
 // the bag of the wings' items that give them experience, and waking; and the polyspirits (back_decoration_circle).
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using message;
@@ -42,7 +44,89 @@ namespace GameServer
                 return;
             }
             Role.Wings[msg.wingId] = level + 1;
-            Send(1471, new SUpLevelResultMsg1471 { wingInfo = new WingDataInfo { wingId = msg.wingId, isOpen = 1, currLevel = level + 1 } });
+            Send(1471, new SUpLevelResultMsg1471 { wingInfo = WingInfo(msg.wingId) });
+        }
+
+        /// <summary>A wing as the wing list and its answers give it: opened or not, its level and its refining properties.</summary>
+        WingDataInfo WingInfo(int wingId)
+        {
+            int level;
+            var info = new WingDataInfo { wingId = wingId, isOpen = Role.Wings.TryGetValue(wingId, out level) ? 1 : 0, currLevel = level };
+            List<Dictionary<string, string>> pool = Tables.Rows("back_decoration_rebuild");
+            foreach (int row in WingRefines(wingId))
+            {
+                info.wingRefPropList.Add(new WingRefPropInfo { id = Tables.Int(pool[row], "id"), value = Tables.Int(pool[row], "rebuild_attribute_num") });
+            }
+            return info;
+        }
+
+        /// <summary>
+        /// An opened wing's refining properties: each slot of its fortified_Activation_attributes (the strengthening level that
+        /// opens it) that its level opened gets its first property, the back_decoration_rebuild row of the slot's place.
+        /// </summary>
+        List<int> WingRefines(int wingId)
+        {
+            List<int> rows;
+            if (!Role.WingRefines.TryGetValue(wingId, out rows))
+            {
+                rows = new List<int>();
+                Role.WingRefines[wingId] = rows;
+            }
+            int level;
+            string[] opens = Role.Wings.TryGetValue(wingId, out level)
+                ? Cell(Tables.Row("back_decoration_info", wingId), "fortified_Activation_attributes").Split(',', StringSplitOptions.RemoveEmptyEntries) : new string[0];
+            int pool = Tables.Rows("back_decoration_rebuild").Count;
+            while (pool > 0 && rows.Count < opens.Length && int.Parse(opens[rows.Count]) <= level)
+            {
+                rows.Add(rows.Count % pool);
+            }
+            return rows;
+        }
+
+        /// <summary>
+        /// An opened wing strengthened to its open_succinct_grade refined (1472 -> 121, 1473) for its rebuild_consume and, with
+        /// n properties locked (their back_decoration_rebuild ids, the first property of each), its rebuild_consume_locking_n:
+        /// each property not locked turns to the table's next row (a stand-in's turn, not a draw). Every property locked,
+        /// none opened or the items short: refused, nothing answers.
+        /// </summary>
+        void OnRefineWing(CRefreshWingPropMsg1472 msg)
+        {
+            int level;
+            Dictionary<string, string> wing = Tables.Row("back_decoration_info", msg.wingId);
+            if (wing == null || !Role.Wings.TryGetValue(msg.wingId, out level) || level < Tables.Int(wing, "open_succinct_grade"))
+            {
+                return;
+            }
+            List<int> rows = WingRefines(msg.wingId);
+            List<Dictionary<string, string>> pool = Tables.Rows("back_decoration_rebuild");
+            var locked = new HashSet<int>();
+            foreach (int id in msg.lockList)
+            {
+                int slot = Enumerable.Range(0, rows.Count).FirstOrDefault(i => !locked.Contains(i) && Tables.Int(pool[rows[i]], "id") == id, -1);
+                if (slot >= 0)
+                {
+                    locked.Add(slot);
+                }
+            }
+            List<int[]> costs = Tables.Costs(Cell(wing, "rebuild_consume"));
+            if (locked.Count > 0)
+            {
+                costs.AddRange(Tables.Costs(Cell(wing, "rebuild_consume_locking_" + locked.Count)));
+            }
+            if (locked.Count >= rows.Count || !TakeItems(costs))
+            {
+                return;
+            }
+            for (int i = 0; i < rows.Count; i++)
+            {
+                if (!locked.Contains(i))
+                {
+                    rows[i] = (rows[i] + 1) % pool.Count;
+                }
+            }
+            var ret = new SRefreshWingPropResultMsg1473 { wingInfo = WingInfo(msg.wingId) };
+            ret.lockList.AddRange(msg.lockList);
+            Send(1473, ret);
         }
 
         /// <summary>

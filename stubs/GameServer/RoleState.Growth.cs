@@ -48,6 +48,9 @@ namespace GameServer
         public int PetPosition = 1;
         /// <summary>The wings the role opened, by wing id, with their level; and the achievements it finished, by id.</summary>
         public readonly Dictionary<int, int> Wings = new Dictionary<int, int>();
+        /// <summary>The refining properties of each wing opened: a back_decoration_rebuild row (its place in the table) a slot
+        /// opened.</summary>
+        public readonly Dictionary<int, List<int>> WingRefines = new Dictionary<int, List<int>>();
         public readonly List<int> Achievements = new List<int>();
         /// <summary>The professions the role learned (profession table ids).</summary>
         public readonly List<int> Professions = new List<int>();

@@ -21,8 +21,10 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AnOpenedWingIsStrengthenedWornAndTheWingListGivesItAgain()
+        public void AnOpenedWingIsStrengthenedRefinedWornAndTheWingListGivesItAgain()
         {
+            const string Refine = Wings + "/m_aFunctionPanel/m_trsPanelRoot/beishimainwindow_rightxl(Clone)";
+            const string Property = Refine + "/m_tablePropertys/beishimainwindow_rightxl_prepertymodel(Clone)";
             const string Locked = Wings + "/m_aFunctionPanel/m_trsPanelRoot/beishimainwindow_rightjh(Clone)";
             const string Strengthen = Wings + "/m_aFunctionPanel/m_trsPanelRoot/beishimainwindow_rightqh(Clone)\n";
             const string Worn = Wings + "/m_aListPanel/m_curveListPanel/m_BezierPointParent/beishimainwindow_bottomlistmodel(Clone)/m_rootOpenState/m_objUse\n";
@@ -34,6 +36,17 @@ namespace Game.Tests
             // Strengthened a level for its level's stone (1470 -> 121, 1471; back_decoration_fortifide).
             will.Click(Wings + "/m_aFunctionPanel/m_trsPanelRoot/beishimainwindow_rightqh(Clone)/m_objQianghua");
             will.WaitFor(Wings + "/m_aFunctionPanel/m_trsPanelRoot/beishimainwindow_rightqh(Clone)/m_tableQianghuaLevel  \"1/10\"\n");
+            // Level 1 opens its first refining slot (back_decoration_info's fortified_Activation_attributes) with the first row
+            // of back_decoration_rebuild: the code asks to turn to refining. The one property can't be locked (the code's
+            // notice); refined for a stone (1472 -> 121, 1473) it turns to the table's next row.
+            will.Click("ui_commontooltipwindow(Clone)/m_objRightBtn");
+            will.WaitFor(Property + "/m_objUnLockRoot/m_uiLabelValue  \"[c][24ff71]15[-][/c]\"\n");
+            will.Click(Property + "/m_objXilianLockRoot/m_objLockBtn");
+            will.WaitFor("/m_ulableTxt  \"At least one property must stay unlocked.\"\n");
+            will.Click(Refine + "/m_objCostRoot/m_objLianhua");
+            will.WaitFor(Property + "/m_objUnLockRoot/m_uiLabelName  \"[c][62bbff]Max HP[-][/c]\"\n");
+            Assert.Equal(new[] { 1 }, m_players.Role("will").WingRefines[75000001]);
+            Assert.Equal(1, m_players.Role("will").Count(51000002));
             // The opened wing's use button (1474 -> 1475) wears it: the code's notice.
             will.Click(Wings + "/m_aPreviewPanel/m_objCanUse");
             will.WaitFor("/m_ulableTxt  \"The wing is worn.\"\n");
