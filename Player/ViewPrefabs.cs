@@ -384,6 +384,8 @@ namespace Player
             // mode hides.
             { "UiSmashEggsDesigner.m_uiBtnSmashAllEgg", "m_uiAdvanceSmashRoot" },
             { "UiSmashEggsDesigner.m_uiAdvanceSmashAllEggConsume", "m_uiAdvanceSmashRoot" },
+            // The instrument skill's stage not reached is told inside its note, which the window shows in place of the button.
+            { "UiFaQiSkillUpgradePanel.m_LabUnUpdate", "m_objUnUpdate" },
             // A wing's refining page shows its costs, the lock's cost and the refine button inside its cost root, and the level
             // that opens refining inside the root that an open page hides; a property row its name and value inside its
             // open root, the level that opens it inside its locked root, and its lock button inside its lockable root.

@@ -1,5 +1,7 @@
-// Stand-in of the game's servers: the instruments (sacrifice_instrument, sacrifice_instrument_up): the role's
-// instruments on entering, and raising one with the items its level costs.
+// Stand-in of the game's servers: the instruments (sacrifice_instrument, sacrifice_instrument_up,
+// sacrifice_instrument_skillup): the role's instruments and their skills on entering, raising one with the items its
+// level costs, and raising one of its skills with the items of the skill's level.
+using System;
 using System.Collections.Generic;
 using message;
 
@@ -19,6 +21,10 @@ namespace GameServer
                 foreach (KeyValuePair<int, int> prop in Role.FaQiProps(info.sacrificeId))
                 {
                     info.sacrificeProps.Add(new SacrificeProp { SacrificePropId = prop.Key, propValue = prop.Value });
+                }
+                foreach (int skill in FaQiSkills(row))
+                {
+                    info.sacrificeSkillInfos.Add(FaQiSkill(info.sacrificeId, skill));
                 }
                 ret.sacrificeInfos.Add(info);
             }
@@ -45,6 +51,57 @@ namespace GameServer
             }
             ret.newLevel = Role.FaQiLevel(msg.sacrificeId);
             Send(2639, ret);
+        }
+
+        /// <summary>The skills of an instrument's row (skill_id, read as the client reads it: ids split at ',' and ':').</summary>
+        static List<int> FaQiSkills(Dictionary<string, string> instrument)
+        {
+            return new List<string>(instrument["skill_id"].Split(new[] { ',', ':' }, StringSplitOptions.RemoveEmptyEntries)).ConvertAll(int.Parse);
+        }
+
+        /// <summary>An instrument's skill at the role's level, with the properties of that level (its skillup_prop's part for
+        /// it, "level;property:value,…"; none at level 0).</summary>
+        SacrificeSkillInfo FaQiSkill(int instrument, int skill)
+        {
+            var info = new SacrificeSkillInfo { skillId = skill, skillLevel = Role.FaQiSkillLevel(instrument, skill) };
+            string[] levels = Tables.Row("sacrifice_instrument_skillup", skill)["skillup_prop"].Split('|');
+            if (info.skillLevel > 0 && info.skillLevel <= levels.Length)
+            {
+                foreach (int[] prop in Tables.Costs(levels[info.skillLevel - 1].Substring(levels[info.skillLevel - 1].IndexOf(';') + 1)))
+                {
+                    info.sacrificeSkillProps.Add(new SacrificeProp { SacrificePropId = prop[0], propValue = prop[1] });
+                }
+            }
+            return info;
+        }
+
+        /// <summary>
+        /// Raising an instrument's skill: below its last level (one a part of skillup_condition), with the instrument's
+        /// stage (its level row's level, less one, as the window compares it) at the next level's condition, the items of
+        /// the level's part of skillup_cost leave the bag and the skill takes the next level. Else nothing changes (result
+        /// false).
+        /// </summary>
+        void OnFaQiSkillLevelUp(CSkillLeveUpMsg2640 msg)
+        {
+            var ret = new SSkillLeveUpResultMsg2641 { sacrificeId = msg.sacrificeId, skillId = msg.skillId };
+            Dictionary<string, string> instrument = Tables.Row("sacrifice_instrument", msg.sacrificeId);
+            Dictionary<string, string> skill = instrument != null && FaQiSkills(instrument).Contains(msg.skillId)
+                ? Tables.Row("sacrifice_instrument_skillup", msg.skillId) : null;
+            int level = Role.FaQiSkillLevel(msg.sacrificeId, msg.skillId);
+            if (skill != null)
+            {
+                string[] needs = skill["skillup_condition"].Split(new[] { ',', ':' }, StringSplitOptions.RemoveEmptyEntries);
+                string[] costs = skill["skillup_cost"].Split('|');
+                int stage = Tables.Int(Tables.Row("sacrifice_instrument_up", Role.FaQiLevel(msg.sacrificeId)), "level") - 1;
+                ret.result = level < needs.Length && level < costs.Length && stage >= int.Parse(needs[level])
+                    && TakeItems(Tables.Costs(costs[level]));
+            }
+            if (ret.result)
+            {
+                Role.FaQiSkillLevels[(msg.sacrificeId, msg.skillId)] = level + 1;
+            }
+            ret.newLevel = Role.FaQiSkillLevel(msg.sacrificeId, msg.skillId);
+            Send(2641, ret);
         }
     }
 }

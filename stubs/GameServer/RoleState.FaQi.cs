@@ -1,5 +1,5 @@
 // Stand-in of the game's servers: the role's instruments (the banners of sacrifice_instrument): each one's level, a row id
-// of sacrifice_instrument_up, and the properties of the levels it reached.
+// of sacrifice_instrument_up, the properties of the levels it reached, and its skills' levels.
 using System.Collections.Generic;
 
 namespace GameServer
@@ -7,6 +7,14 @@ namespace GameServer
     public partial class RoleState
     {
         public readonly Dictionary<int, int> FaQiLevels = new Dictionary<int, int>();
+        /// <summary>The levels of the instruments' skills by instrument and skill (none: level 0).</summary>
+        public readonly Dictionary<(int, int), int> FaQiSkillLevels = new Dictionary<(int, int), int>();
+
+        public int FaQiSkillLevel(int instrument, int skill)
+        {
+            int level;
+            return FaQiSkillLevels.TryGetValue((instrument, skill), out level) ? level : 0;
+        }
 
         /// <summary>The instrument's level (a row of sacrifice_instrument_up); a new role's is the first row of it.</summary>
         public int FaQiLevel(int instrument)

@@ -359,10 +359,11 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void InstrumentRisesWithItsItemsAndTooFewGiveTheNotice()
+        public void InstrumentAndItsSkillRiseWithTheirItemsAndTooFewGiveTheNotice()
         {
             const string Window = Players.Ui + "ui_instrument_mainwindow(Clone)";
             const string Attack = Window + "/m_UpgradePanel/m_uiTabProps/instrument_mainwindow_strengthenmodel(Clone)/m_lab_value";
+            const string Skill = Window + "/m_SkillUpgradePanel";
             PlayerRun faye = m_players.InWorld("faye");
 
             string list = Players.OpenFunction(faye, 79002913, Attack + "  \"5\"\n");
@@ -372,8 +373,17 @@ namespace Game.Tests
             // The next level costs three stones again; two are left.
             faye.Click(Window + "/m_UpgradePanel/m_objUpgrade");
             faye.WaitFor(Notice("Not enough materials."));
+            // Its skill (sacrifice_instrument_skillup) rises a level for its stone (2640 -> 121, 2641); the next level needs
+            // the instrument at stage 1, and the window shows that in place of the button.
+            faye.Click(Window + "/m_listControl/instrument_mainwindow_skillmodel(Clone)/m_Toggle");
+            faye.WaitFor(Skill + "/m_lab_CurDes  \"Not learned yet\"\n");
+            faye.Click(Skill + "/m_objUpgrade");
+            string risen = faye.WaitFor(Skill + "/m_lab_CurDes  \"Attack +5\"\n");
+            Assert.Contains(Skill + "/m_objUnUpdate/m_LabUnUpdate  \"Raise the instrument to stage 1 first.\"\n", risen);
+            Assert.DoesNotContain(Skill + "/m_objUpgrade\n", risen);
             Assert.Equal(2, m_players.Role("faye").FaQiLevels[1]);
-            Assert.Equal(2, m_players.Role("faye").Count(RoleState.StrengthenStone));
+            Assert.Equal(1, m_players.Role("faye").FaQiSkillLevel(1, 1));
+            Assert.Equal(1, m_players.Role("faye").Count(RoleState.StrengthenStone));
         }
 
         [Fact]
