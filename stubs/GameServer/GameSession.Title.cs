@@ -1,5 +1,8 @@
-// Stand-in of the game's servers: the role's titles: the list it owns (new until its window marks them seen), and wearing
-// or taking off one of them (seen by the others in its map; wearing one finishes the achievement of it).
+// Stand-in of the game's servers: the role's titles: the list it owns (new until its window marks them seen, with their
+// levels), wearing or taking off one of them (seen by the others in its map; wearing one finishes the achievement of it),
+// and raising one a level for the items of its row's strengthen_itemconsum.
+using System;
+using System.Collections.Generic;
 using message;
 
 namespace GameServer
@@ -20,6 +23,7 @@ namespace GameServer
                 var title = new TitleInfo();
                 title.titleId = id;
                 title.status = Role.SeenTitles.Contains(id) ? 1 : 0;
+                title.lv = Role.TitleLevel(id);
                 ret.titleInfo.Add(title);
             }
             Send(722, ret);
@@ -49,6 +53,27 @@ namespace GameServer
                 SendToOthers(724, ret);
             }
             Send(724, ret);
+        }
+
+        /// <summary>
+        /// Raising a title the role owns a level (2420): its row's strengthen_itemconsum ("level#item:count,…;…") names the
+        /// items of the next level, which leave the bag (121), and the title takes that level (2421). A title at its last
+        /// level, one not owned or the items short: result false, nothing changes.
+        /// </summary>
+        void OnTitleLevelUp(CUpTitleLvMsg2420 msg)
+        {
+            var ret = new SUpTitleLvResultMsg2421 { titleId = msg.titleId };
+            int level = Role.TitleLevel(msg.titleId);
+            Dictionary<string, string> row = Role.Titles.Contains(msg.titleId) ? Tables.Row("title", msg.titleId) : null;
+            string next = row == null ? null : Array.Find(row["strengthen_itemconsum"].Split(';', StringSplitOptions.RemoveEmptyEntries),
+                part => part.Split('#')[0] == (level + 1).ToString());
+            ret.result = next != null && TakeItems(Tables.Costs(next.Substring(next.IndexOf('#') + 1)));
+            if (ret.result)
+            {
+                Role.TitleLevels[msg.titleId] = level + 1;
+            }
+            ret.lv = Role.TitleLevel(msg.titleId);
+            Send(2421, ret);
         }
     }
 }

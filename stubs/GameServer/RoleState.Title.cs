@@ -1,4 +1,4 @@
-// Stand-in of the game's servers: the role's titles, the one it wears.
+// Stand-in of the game's servers: the role's titles, their levels, the one it wears.
 using System.Collections.Generic;
 
 namespace GameServer
@@ -10,5 +10,13 @@ namespace GameServer
         public readonly List<int> Titles = new List<int> { int.Parse(Tables.Rows("title")[0]["id"]) };
         public readonly HashSet<int> SeenTitles = new HashSet<int>();
         public int WornTitle;
+        /// <summary>The levels of the titles raised (none: level 0).</summary>
+        public readonly Dictionary<int, int> TitleLevels = new Dictionary<int, int>();
+
+        public int TitleLevel(int title)
+        {
+            int level;
+            return TitleLevels.TryGetValue(title, out level) ? level : 0;
+        }
     }
 }

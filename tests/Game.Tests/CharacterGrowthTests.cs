@@ -48,7 +48,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TitleWindowListsTheRolesTitleAndWearsIt()
+        public void TitleWindowListsTheRolesTitleWearsItAndRaisesItsLevel()
         {
             const string Title = High + "ui_designationwindow(Clone)";
             PlayerRun tilda = m_players.InWorld("tilda");
@@ -57,6 +57,9 @@ namespace Game.Tests
             string titles = tilda.WaitFor(Title + "/m_uiTitleDetailPanel/m_uiBtnUse\n");
             tilda.Click(Title + "/m_uiTitleDetailPanel/m_uiBtnUse");
             tilda.WaitFor(Title + "/m_uiTitleDetailPanel/m_uiBtnRelease\n");
+            // Its one level (strengthen_itemconsum) for a stone (2420 -> 121, 2421): level 1's Attack, the last level.
+            tilda.Click(Title + "/m_uiTitleDetailPanel/m_uiBtnUpLevel");
+            string raised = tilda.WaitFor(Title + "/m_uiTitleDetailPanel/m_uiLabelNoConsum  \"Highest level\"\n");
             // The title came new: closing the window marks it seen (735, no answer), which the next entry's list gives.
             tilda.Click(Title + "/m_objClose");
             tilda.WaitFor(screen => m_players.Role("tilda").SeenTitles.Contains(29000001), "the title marked seen");
@@ -64,7 +67,10 @@ namespace Game.Tests
             Assert.Contains(Title + "/m_uiTableTitleItem/designationwindow_listmodel_new(Clone)/m_uiLabelShowType1  \"Newcomer\"\n", titles);
             Assert.Contains(Title + "/m_uiTitleDetailPanel/m_uiLabelTitleTime  \"Permanent\"\n", titles);
             Assert.Contains(Title + "/m_uiTableTitleItem/designationwindow_listmodel_new(Clone)/m_traUTitleRedPoint\n", titles);
+            Assert.Contains(Title + "/m_uiTitleDetailPanel/m_uiTableAddProperty/designationwindow_propmodel(Clone)/m_defaultProptyLabel  \"20\"\n", raised);
+            Assert.DoesNotContain(Title + "/m_uiTitleDetailPanel/m_uiBtnUpLevel\n", raised);
             Assert.Equal(29000001, m_players.Role("tilda").WornTitle);
+            Assert.Equal(1, m_players.Role("tilda").TitleLevel(29000001));
         }
 
         [Fact]
