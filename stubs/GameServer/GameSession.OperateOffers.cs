@@ -1,6 +1,6 @@
 // Stand-in of the game's servers: the operating activities of section G that a role pays with its coins: the zero-yuan
 // buy (goods bought with Jade that come back later, with a daily gift), the box chain (treasure boxes of the item table,
-// type 57, opened for Silver) and the lucky cat (a wheel of Jade multipliers and the rewards of what a role recharged).
+// type 57, opened for Silver, whose goods a box's preview lists) and the lucky cat (a wheel of Jade multipliers and the rewards of what a role recharged).
 // They run for a week from the server's start; their goods are the server's own, below.
 using System;
 using System.Collections.Generic;
@@ -106,6 +106,29 @@ namespace GameServer
                 ret.chain.Add(s_boxChain[i, 0]);
             }
             Send(2031, ret);
+        }
+
+        /// <summary>
+        /// A box's preview (2799 -> 2800), asked for a box whose itemextend row names a preview: the goods that opening a box
+        /// of the chain gives, each marked as held when the role's bag holds some of it. Another box: result 0.
+        /// </summary>
+        void OnBoxPreview(CRequestBoxPreviewMsg2799 msg)
+        {
+            var ret = new SResponseBoxPreviewMsg2800 { boxid = msg.boxId };
+            var goods = new List<int[]>();
+            for (int i = 0; i < s_boxChain.GetLength(0); i++)
+            {
+                if (s_boxChain[i, 0] == msg.boxId)
+                {
+                    goods.Add(new[] { s_boxChain[i, 1], s_boxChain[i, 2] });
+                }
+            }
+            ret.result = goods.Count > 0 ? 1 : 0;
+            foreach (int[] good in goods)
+            {
+                ret.infos.Add(new BoxPreviewInfo { itemId = good[0], num = good[1], isHad = Role.Count(good[0]) > 0 ? 1 : 0 });
+            }
+            Send(2800, ret);
         }
 
         /// <summary>Boxes of the chain opened (used from the bag): each costs its Silver and gives its goods.</summary>

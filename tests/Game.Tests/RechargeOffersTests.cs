@@ -248,13 +248,18 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ZeroYuanBuyTakesTheGoodsJadeAndGivesItsDailyGiftAndTooFewJadeSendsNothing()
+        public void ZeroYuanBuyTakesTheGoodsJadeAndGivesItsDailyGiftWhosePreviewListsItsGoodsAndTooFewJadeSendsNothing()
         {
+            const string Preview = Players.Ui + "ui_commontooltipitemwindow(Clone)/";
             PlayerRun frank = m_players.InWorld("frank");
             RoleState role = m_players.Role("frank");
 
             string goods = BuyTheFirstZeroYuanGood(frank);
             frank.WaitFor(screen => role.Count(53000001) == 1, "the day's gift");
+            // The gift's box has a preview (itemextend): its tips ask for it (2799 -> 2800), what opening it gives.
+            frank.Click(ZeroBuy + "LeftUI/m_uiCommonItemPanel");
+            string preview = frank.WaitFor(Preview + "m_trsCostItems/commonitem_smallitemmodel(Clone)/m_LabelName  \"Healing Potion\"\n");
+            frank.Click(Preview + "LeftBtnClick");
             int jade = role.Coin(3);
             frank.Click(ZeroBuy + "RightUI/obj_BuyBtn");
             frank.Click(AskBox + "m_objRightBtn");
@@ -263,6 +268,8 @@ namespace Game.Tests
 
             Assert.Contains(ZeroBuy + "LeftUI/Label_Name  \"Travel Scroll\"\n", goods);
             Assert.Contains(ZeroBuy + "LeftUI/Label_BuyCostNum  \"60\"\n", goods);
+            Assert.Contains(Preview + "m_uiLabelTitle  \"Bronze treasure box\"\n", preview);
+            Assert.Contains(Preview + "m_trsCostItems/commonitem_smallitemmodel(Clone)/m_LabelNumber  \"2\"\n", preview);
             Assert.Equal(40, jade);
             // The second good costs 300 of the 40 Jade left: it stays to buy.
             Assert.Contains(ZeroBuy + "RightUI/obj_BuyBtn\n", tooFew);
