@@ -81,7 +81,8 @@ namespace GameServer
             return info;
         }
 
-        /// <summary>A receivable amulet equipment joins the role's, at level 1, and its state is sent (2048).</summary>
+        /// <summary>A receivable amulet equipment joins the role's, at level 1, its item (amuletequip's amuletequip, an equipbase
+        /// row) in the equipment bag (118), where the amulet window's put-on looks for it; and its state is sent (2048).</summary>
         void OnReceiveAmuletEquip(CReceiveAmuletEquip2057 msg)
         {
             var ret = new SUpdateAmuletEquipUnlockInfo2048();
@@ -90,6 +91,10 @@ namespace GameServer
             {
                 Role.AmuletEquips[msg.equip] = 1;
                 ret.equipUnlockInfo.state = 2;
+                int item = Tables.Int(Tables.Row("amuletequip", msg.equip), "amuletequip");
+                EquipItemInfo equip = Role.NewEquip(item, Tables.Int(Tables.Row("equipbase", item), "type"));
+                Role.Equips.Add(equip);
+                Send(118, new SAddEquipResult118 { equipInfo = equip, bagType = RoleState.EquipBag });
             }
             Send(2048, ret);
         }
@@ -193,6 +198,21 @@ namespace GameServer
                 ret.rst = 0;
             }
             Send(2056, ret);
+        }
+
+        /// <summary>An amulet equipment's level and skills, which the tips of its item ask for (2064 -> 2065; the item's
+        /// amuletequip row, 0 for none: level 0 and no skills).</summary>
+        void OnAmuletEquipInfo(CReqAmuletEquipInfo2064 msg)
+        {
+            var ret = new SRspAmuletEquipInfo2065 { equip = msg.equip };
+            if (Tables.Row("amuletequip", msg.equip) != null)
+            {
+                int level;
+                Role.AmuletEquips.TryGetValue(msg.equip, out level);
+                ret.level = level;
+                ret.skillInfo.AddRange(AmuletSkills(msg.equip));
+            }
+            Send(2065, ret);
         }
 
         /// <summary>An amulet equipment's level, open once received, and its skills (its energy bills: none).</summary>

@@ -342,13 +342,20 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheAmuletWindowsEquipmentButtonOpensTheAmuletEquipmentReceived()
+        public void TheAmuletWindowsEquipmentTipsShowItsSkillAndItsButtonOpensTheAmuletEquipmentReceived()
         {
             const string Amulet = Players.Ui + "ui_mojinwindow(Clone)/m_aMainShowPanelPanel/";
+            const string Tips = Players.Ui + "ui_comparewindow(Clone)/trsTips/ui_commonitemtipswindow(Clone)/";
             PlayerRun awa = m_players.InWorld("awa");
             Players.OpenFunction(awa, 79002803, Amulet + "m_labelReceiveLevel  \"[c][42fd7a]Ready to receive.[-][/c]\"\n");
             awa.Click(Amulet + "m_btnReceiveOrDress");
             awa.WaitFor(Amulet + "m_labelReceiveLevel  \"[c][42fd7a]Received: put it on.[-][/c]\"\n");
+            // The equipment received is in the equipment bag (118): its tips ask for its skills (2064 -> 2065).
+            awa.Click(Amulet + "m_uiEquipedItem");
+            string tips = awa.WaitFor(Tips + "m_aUiEquipPropList/m_uiTableContent/commonitemtips_skillmodel(Clone)/m_title  \"Skills\"\n");
+            awa.Click(Players.Ui + "ui_comparewindow(Clone)/m_BlakBG");
+            Assert.Contains("/commonitemtips_skillmodel(Clone)/m_skillDes  \"The charm guards its wearer: defence +10.\n(Raise the charm to level 2: 1/2)\n", tips);
+            Assert.Contains(Tips + "m_traAmuletEquipAwakenLevel  \"1\"\n", tips);
             awa.Click(Amulet + "m_btnAmuletEquipAwaken");
             awa.WaitFor(Players.Ui + "ui_godweaponwindow(Clone)/m_aAmuletEquipCenterPanel/m_labelLevel  \"Level 1\"\n");
         }
