@@ -13,7 +13,10 @@
 // answered with the cart's way on, 20); there it tells the members (1029), and a member's delivery (1030) ends it with
 // each member's reward (1031: the cart's, or unionconfig's escort_basic_reward past escort_day_time), the cart gone
 // (26); its time up first, it fails (1053). Finding the cart (1026 -> 1032) and following it (1056 -> 1057) are
-// answered while it runs.
+// answered while it runs. A role of another team hits the cart with its casts (29): its health falls (1025 to the team,
+// 1027 while hits come, its owner asked to call the union for help at the first, 1058, whose link sends 1060 -> 1061,
+// where the cart is); at none left it is robbed (1028 to the team: its robbers and their take, the cart's
+// escort_Jiebiao_reward, which each robber gets, 1062) and goes on broken, delivered for its escort_fail_reward.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -164,6 +167,8 @@ namespace GameServer
         const int EscortTime = 600;
         const int CartHealth = 100;
         const float CartSpeed = 1;
+        /// <summary>Seconds without a hit after which a cart is no more under attack.</summary>
+        const int CartQuiet = 5;
         /// <summary>E_BattleRelation.Me, the relation of a cart to its team's members (its other roles: Friend).</summary>
         const int OwnCart = 4;
         static int s_carts;
@@ -189,6 +194,7 @@ namespace GameServer
                 run.X = EscortMasterX;
                 run.Y = EscortMasterY;
                 run.End = Now() + EscortTime;
+                run.Health = CartHealth;
                 team.Cart = run;
                 members = new List<RoleState>(team.Members);
                 members = members.FindAll(member => member.Session != null);
@@ -247,6 +253,9 @@ namespace GameServer
             // E_Active.
             cart.currState = 3;
             cart.battleRelation = Role.Team != null && Role.Team.Cart == run ? OwnCart : 1;
+            cart.isBad = run.Robbed;
+            cart.props.Add(RoleState.Prop(RoleState.PropMaxHp, CartHealth));
+            cart.props.Add(RoleState.Prop(RoleState.PropHp, run.Health));
             Send(1022, cart);
         }
 
@@ -255,6 +264,7 @@ namespace GameServer
         {
             List<RoleState> members;
             bool arrived = false;
+            bool quiet = false;
             lock (m_server.SocialLock)
             {
                 TeamState team = run.Owner.Team;
@@ -281,6 +291,15 @@ namespace GameServer
                     run.Y += way > 0 ? dy / way * step : 0;
                     run.Arrived = arrived = step == way;
                 }
+                if (run.UnderAttack && Now() - run.LastHit >= CartQuiet)
+                {
+                    run.UnderAttack = false;
+                    quiet = true;
+                }
+            }
+            if (quiet)
+            {
+                SendToEach(members, 1027, new SDartCarBeAttackMsg1027 { beAttack = false });
             }
             SendToEach(RolesInTerritory(), 1072, new SSyncDartCarPosMsg1072 { dartCarId = run.SpriteId, pos = new Vector2Msg { x = run.X, y = run.Y } });
             if (arrived)
@@ -345,8 +364,8 @@ namespace GameServer
             }
         }
 
-        /// <summary>A member delivers the cart that reached the delivery point: each member takes its reward, the cart's while
-        /// its escorts of the day are within escort_day_time, else the basic one.</summary>
+        /// <summary>A member delivers the cart that reached the delivery point: each member takes its reward, the cart's (its
+        /// escort_fail_reward once robbed) while its escorts of the day are within escort_day_time, else the basic one.</summary>
         void OnDeliverEscortCart(CTheDartEndMsg1030 msg)
         {
             List<RoleState> members;
@@ -362,12 +381,120 @@ namespace GameServer
                 members = team.Members.FindAll(member => member.Session != null);
                 EndEscort(team);
             }
-            string reward = Tables.Row("union_escort_tabel", run.ModelId)["escort_success_reward_exhibition"];
+            string reward = Tables.Row("union_escort_tabel", run.ModelId)[run.Robbed ? "escort_fail_reward" : "escort_success_reward_exhibition"];
             foreach (RoleState member in members)
             {
                 int escorts = member.Session.EscortInfo().theDartTimes;
                 member.Session.GiveItems(escorts <= UnionConfigInt("escort_day_time") ? reward : Tables.Row("unionconfig", UnionConfigId)["escort_basic_reward"]);
-                member.Session.Send(1031, new STheDartEndRewardMsg1031 { result = true, dartCarModelId = run.ModelId, dartTimes = escorts, hasReward = true });
+                member.Session.Send(1031, new STheDartEndRewardMsg1031 { result = !run.Robbed, dartCarModelId = run.ModelId, dartTimes = escorts, hasReward = true });
+            }
+        }
+
+        /// <summary>A cast of a role in the union territory at a cart of another team (the cart aimed at, or for a cast around the
+        /// role the nearest within reach): the hit takes the cart's health, which its team is told of (1025; 1027 at the first
+        /// hit of a spell, and 1058 to its owner at the first of all); at none left the cart is robbed by those that hit it.</summary>
+        void HitCart(CUseSkillMsg29 msg)
+        {
+            if (Role == null || Role.Hp <= 0 || Role.MapId != UnionMapId)
+            {
+                return;
+            }
+            EscortRun run = null;
+            double distance = MonsterReach;
+            List<RoleState> members;
+            bool attacked;
+            bool help;
+            lock (m_server.SocialLock)
+            {
+                foreach (TeamState team in m_server.Teams.Values)
+                {
+                    EscortRun cart = team.Cart;
+                    if (cart == null || team == Role.Team || cart.Robbed)
+                    {
+                        continue;
+                    }
+                    double d = msg.targetPos == null ? distance + 1 : Math.Sqrt(Math.Pow(cart.X - msg.targetPos.x, 2) + Math.Pow(cart.Y - msg.targetPos.y, 2));
+                    if (cart.SpriteId == msg.targetId || (msg.targetId == Role.Info.roleId && d <= distance))
+                    {
+                        run = cart;
+                        distance = cart.SpriteId == msg.targetId ? -1 : d;
+                    }
+                }
+                if (run == null)
+                {
+                    return;
+                }
+                run.Health = Math.Max(0, run.Health - RoleHit);
+                run.Robbed = run.Health == 0;
+                run.LastHit = Now();
+                attacked = !run.UnderAttack;
+                run.UnderAttack = true;
+                help = !run.HelpCalled;
+                run.HelpCalled = true;
+                if (!run.Attackers.Contains(Role))
+                {
+                    run.Attackers.Add(Role);
+                }
+                members = run.Owner.Team.Members.FindAll(member => member.Session != null);
+            }
+            foreach (RoleState role in RolesInTerritory())
+            {
+                role.Session.Damage(Role.Info.roleId, run.SpriteId, RoleHit, run.Health);
+            }
+            SendToEach(members, 1025, new SDartCarHealthUpdateMsg1025 { currHealth = run.Health, maxHealth = CartHealth });
+            if (attacked)
+            {
+                SendToEach(members, 1027, new SDartCarBeAttackMsg1027 { beAttack = true });
+            }
+            if (help && run.Owner.Session != null)
+            {
+                run.Owner.Session.Send(1058, new SDartCarHelpMsg1058 { roleId = run.Owner.Info.roleId, roleName = run.Owner.Info.roleName });
+            }
+            if (run.Robbed)
+            {
+                RobCart(run, members);
+            }
+        }
+
+        /// <summary>The robbed cart: its team learns who robbed it and what they took (the cart's escort_Jiebiao_reward), which
+        /// each robber gets.</summary>
+        void RobCart(EscortRun run, List<RoleState> members)
+        {
+            string take = Tables.Row("union_escort_tabel", run.ModelId)["escort_Jiebiao_reward"];
+            var robbed = new SDartCarBeGarbMsg1028 { dartCarModelId = run.ModelId };
+            foreach (int[] item in Tables.Costs(take))
+            {
+                robbed.dartRewardInfo.Add(new AtInstanceDropItems { itemId = item[0], num = item[1] });
+            }
+            foreach (RoleState robber in run.Attackers)
+            {
+                robbed.graberInfo.Add(new GraberInfo
+                {
+                    graberId = robber.Info.roleId, graberName = robber.Info.roleName, level = robber.Info.level, career = robber.Info.careerId,
+                    sex = robber.Info.sex, combatPower = robber.Info.battlePower, unionName = robber.Union != null ? robber.Union.Name : "",
+                    teamId = robber.Team != null ? robber.Team.Id : 0,
+                });
+                if (robber.Session != null)
+                {
+                    robber.Session.GiveItems(take);
+                    robber.Session.Send(1062, new SGrabDartSuccessMsg1062());
+                }
+            }
+            SendToEach(members, 1028, robbed);
+        }
+
+        /// <summary>The link of a call for help (1058's union line): where the cart of that role's team is.</summary>
+        void OnHelpCart(CGoToHelpDartCarMsg1060 msg)
+        {
+            EscortRun run;
+            lock (m_server.SocialLock)
+            {
+                RoleState owner = m_server.FindRole(msg.roleId);
+                run = owner != null && owner.Team != null ? owner.Team.Cart : null;
+            }
+            if (run != null)
+            {
+                Send(1061, new SDartTargetPosMsg1061 { worldId = UnionMapId, position = new Vector2Msg { x = run.X, y = run.Y } });
             }
         }
 

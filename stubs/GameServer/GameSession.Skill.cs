@@ -156,6 +156,7 @@ namespace GameServer
             HitTarget(msg);
             HitFight(msg);
             HitRival(msg);
+            HitCart(msg);
         }
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in of the game's servers: a role's union escort: the cart it takes (union_escort_tabel), its escorts and paid
-// refreshes of the day; a team's cart on its way (its sprite, place, end and mover).
+// refreshes of the day; a team's cart on its way (its sprite, place, end and mover, its health and its robbers).
+using System.Collections.Generic;
 using System.Threading;
 
 namespace GameServer
@@ -26,5 +27,13 @@ namespace GameServer
         public int End;
         public bool Arrived;
         public Timer Mover;
+        /// <summary>Its health, whether a hit came within the last quiet spell (and when the last one came) and whether its
+        /// team was asked to call for help; the roles that hit it, its robbers once its health is gone.</summary>
+        public int Health;
+        public bool UnderAttack;
+        public int LastHit;
+        public bool HelpCalled;
+        public readonly List<RoleState> Attackers = new List<RoleState>();
+        public bool Robbed;
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using GameServer;
 using Xunit;
 
@@ -855,6 +856,67 @@ namespace Game.Tests
             Assert.Contains(Over + "m_uiLabelCostTitle  \"The cart arrived. Your reward:\"\n", over);
             // The gold cart's reward.
             Assert.Equal(stones + 4, m_players.Role("esc").Count(51000002));
+        }
+
+        [Fact]
+        public void ARoleOfAnotherUnionRobsAnEscortTeamsCartWhoseOwnerCallsForHelpAndDeliversItLost()
+        {
+            const string Team = Players.Ui + "ui_union_escortteamwindow(Clone)/";
+            const string Carts = "UI Root 2dUI High/2dUI High Camera/ui_union_escortwindow(Clone)/";
+            const string Escorting = Players.Ui + "ui_union_escortstationwindow(Clone)/";
+            const string Over = Players.Ui + "ui_commontooltipitemwindow(Clone)/";
+            const string Robbed = Players.Ui + "ui_union_escortrobtipswindow(Clone)/";
+            PlayerRun dru = UnionFundsTests.Chairman(m_players, "dru", "Drovers");
+            PlayerRun rob = UnionFundsTests.Chairman(m_players, "rob", "Bandits");
+            RoleState druRole = m_players.Role("dru");
+            int stones = druRole.Count(51000002);
+            // Each walks to the Escort Master in the union territory by its escort window's start.
+            foreach (PlayerRun player in new[] { rob, dru })
+            {
+                Players.OpenFunction(player, 79003107, Team + "clickCreateEscortTeamBtn\n");
+                player.Click(Team + "clickCreateEscortTeamBtn");
+                player.WaitFor(Team + "stateLabel  \"Waiting to start the escort\"\n");
+                player.Click(Team + "clickStartBtn");
+                player.Click(Carts + "m_uiStartEscortBtn");
+                player.WaitFor(screen => screen.Contains("m_aSceneName  \"Union territory\"\n") && screen.Contains(Team + "clickStartBtn\n") && !screen.Contains(Carts), "the team window at the Escort Master");
+            }
+            // Rob escorts a cart of his own to the delivery point and delivers it, where he stays.
+            rob.Click(Team + "clickStartBtn");
+            rob.Click(Carts + "m_uiStartEscortBtn");
+            rob.WaitFor(Escorting + "m_uiStateLabel  \"The cart arrived: deliver it.\"\n");
+            rob.Click(Escorting + "m_uiPayment");
+            rob.WaitFor(Over + "m_uiLabelCostTitle  \"The cart arrived. Your reward:\"\n");
+            rob.Click(Over + "LeftBtnClick");
+            int robStones = m_players.Role("rob").Count(51000002);
+            // Dru's cart sets out, without him; rob's auto fight hits it on its way.
+            dru.Click(Team + "clickStartBtn");
+            dru.Click(Carts + "m_uiStartEscortBtn");
+            dru.Click(Escorting + "m_uiCancel");
+            dru.WaitFor(Escorting + "m_uiFollowCar\n");
+            Func<string, int> events = screen => screen.Split('\n').Count(line => line == Players.NewEvent);
+            int before = events(dru.Show());
+            rob.Click(Players.Ui + "ui_littlechatwindow(Clone)/m_objAutoFightButton");
+            dru.WaitFor(Escorting + "m_uiStateLabel  \"The cart is under attack!\"\n");
+            // Robbed, the cart goes on broken; its new event opens the robbers' window, which names rob.
+            dru.WaitFor(screen => events(screen) > before, "the robbery's new event");
+            dru.Click(Players.NewEvent + "#" + (before + 1));
+            dru.WaitFor(Robbed + "m_rolesTable/escortrobtipswindow_personagemodel(Clone)/m_uiLabelName  \"" + m_players.Role("rob").Info.roleName + "\"\n");
+            rob.WaitFor(screen => m_players.Role("rob").Count(51000002) == robStones + 1, "the robber's take");
+            dru.Click(Robbed + "m_uiCloseBtn");
+            // The owner's call for help in the union's chat: once the cart stands at the delivery point, its link leads him
+            // there, where he delivers it.
+            string help = "[url=unionEscort:" + druRole.Info.roleId + "][u][c][00ff00]" + druRole.Info.roleName + "'s cart is under attack: come and help![-][/c][/u][/url]";
+            const string Chat = Players.Ui + "ui_bigchatwindow(Clone)/";
+            const string Link = Chat + "ChannelFamily/m_uiTableChat/selfchat_model(Clone)/m_trsChatRoot/Label(Clone)";
+            dru.WaitFor(Escorting + "m_uiPayment\n");
+            dru.Click(Players.Ui + "ui_littlechatwindow(Clone)/m_objOpenBigChat");
+            dru.Click(Chat + "ChannelFamily/m_uiToggleChoose");
+            dru.WaitFor(Link + "  \"" + help + "\"\n");
+            dru.Click(Link);
+            dru.WaitFor(Over + "m_uiLabelCostTitle  \"The cart was lost. Your reward:\"\n");
+
+            // The silver cart's fail reward.
+            Assert.Equal(stones + 1, druRole.Count(51000002));
         }
 
         [Fact]

@@ -406,6 +406,7 @@ namespace RENLABEX.Ui
                     case NoticType.FORE_PROPERTY_ADVANCE_AGAIN:
                     case NoticType.UNIONST_CAB_INFLUENCE_REDUCE:
                     case NoticType.SAIL_JOB_ADVANCE:
+                    case NoticType.Union_EscortRod:
                         if (m_uiTanleIntermediate != null)
                         {
                             AddPanelNotice(m_uiTanleIntermediate.transform, listNotic[i]);
