@@ -48,7 +48,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TitleWindowListsTheRolesTitleAndWearsIt()
+        public void TitleWindowListsTheRolesTitleWearsItAndRaisesItsLevel()
         {
             const string Title = High + "ui_designationwindow(Clone)";
             PlayerRun tilda = m_players.InWorld("tilda");
@@ -57,6 +57,9 @@ namespace Game.Tests
             string titles = tilda.WaitFor(Title + "/m_uiTitleDetailPanel/m_uiBtnUse\n");
             tilda.Click(Title + "/m_uiTitleDetailPanel/m_uiBtnUse");
             tilda.WaitFor(Title + "/m_uiTitleDetailPanel/m_uiBtnRelease\n");
+            // Its one level (strengthen_itemconsum) for a stone (2420 -> 121, 2421): level 1's Attack, the last level.
+            tilda.Click(Title + "/m_uiTitleDetailPanel/m_uiBtnUpLevel");
+            string raised = tilda.WaitFor(Title + "/m_uiTitleDetailPanel/m_uiLabelNoConsum  \"Highest level\"\n");
             // The title came new: closing the window marks it seen (735, no answer), which the next entry's list gives.
             tilda.Click(Title + "/m_objClose");
             tilda.WaitFor(screen => m_players.Role("tilda").SeenTitles.Contains(29000001), "the title marked seen");
@@ -64,7 +67,10 @@ namespace Game.Tests
             Assert.Contains(Title + "/m_uiTableTitleItem/designationwindow_listmodel_new(Clone)/m_uiLabelShowType1  \"Newcomer\"\n", titles);
             Assert.Contains(Title + "/m_uiTitleDetailPanel/m_uiLabelTitleTime  \"Permanent\"\n", titles);
             Assert.Contains(Title + "/m_uiTableTitleItem/designationwindow_listmodel_new(Clone)/m_traUTitleRedPoint\n", titles);
+            Assert.Contains(Title + "/m_uiTitleDetailPanel/m_uiTableAddProperty/designationwindow_propmodel(Clone)/m_defaultProptyLabel  \"20\"\n", raised);
+            Assert.DoesNotContain(Title + "/m_uiTitleDetailPanel/m_uiBtnUpLevel\n", raised);
             Assert.Equal(29000001, m_players.Role("tilda").WornTitle);
+            Assert.Equal(1, m_players.Role("tilda").TitleLevel(29000001));
         }
 
         [Fact]
@@ -359,10 +365,11 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void InstrumentRisesWithItsItemsAndTooFewGiveTheNotice()
+        public void InstrumentAndItsSkillRiseWithTheirItemsAndTooFewGiveTheNotice()
         {
             const string Window = Players.Ui + "ui_instrument_mainwindow(Clone)";
             const string Attack = Window + "/m_UpgradePanel/m_uiTabProps/instrument_mainwindow_strengthenmodel(Clone)/m_lab_value";
+            const string Skill = Window + "/m_SkillUpgradePanel";
             PlayerRun faye = m_players.InWorld("faye");
 
             string list = Players.OpenFunction(faye, 79002913, Attack + "  \"5\"\n");
@@ -372,8 +379,17 @@ namespace Game.Tests
             // The next level costs three stones again; two are left.
             faye.Click(Window + "/m_UpgradePanel/m_objUpgrade");
             faye.WaitFor(Notice("Not enough materials."));
+            // Its skill (sacrifice_instrument_skillup) rises a level for its stone (2640 -> 121, 2641); the next level needs
+            // the instrument at stage 1, and the window shows that in place of the button.
+            faye.Click(Window + "/m_listControl/instrument_mainwindow_skillmodel(Clone)/m_Toggle");
+            faye.WaitFor(Skill + "/m_lab_CurDes  \"Not learned yet\"\n");
+            faye.Click(Skill + "/m_objUpgrade");
+            string risen = faye.WaitFor(Skill + "/m_lab_CurDes  \"Attack +5\"\n");
+            Assert.Contains(Skill + "/m_objUnUpdate/m_LabUnUpdate  \"Raise the instrument to stage 1 first.\"\n", risen);
+            Assert.DoesNotContain(Skill + "/m_objUpgrade\n", risen);
             Assert.Equal(2, m_players.Role("faye").FaQiLevels[1]);
-            Assert.Equal(2, m_players.Role("faye").Count(RoleState.StrengthenStone));
+            Assert.Equal(1, m_players.Role("faye").FaQiSkillLevel(1, 1));
+            Assert.Equal(1, m_players.Role("faye").Count(RoleState.StrengthenStone));
         }
 
         [Fact]
