@@ -67,6 +67,9 @@ namespace Player
             { "mainLeftListwindow_RankArena", "UiMainLeft_BossHurtRankPanel" },
             { "mainLeftListwindow_RankArena_scoreModel", "UiUnionHurtForBossItemPanel" },
             { "LeaderboardWindow_LeaderboardModel", "UiLeaderboardModelPanle" },
+            // The union invasion's ranks on the same left list, and its rows.
+            { "mainLeftListwindow_unionIntrusion", "UiUnionInvadeLeftRankListPanel" },
+            { "mainLeftListwindow_unionIntrusionList_model", "UiUnionInvadeRankListItem" },
             // The demon tower's kill list on the same left list, and its rows.
             { "mainLeftListwindow_demonTower", "UiMainDemonTowerRankListPanel" },
             { "mainLeftListwindow_demonTower_listModle", "UiMainDemonTowerRankListItem" },
@@ -274,6 +277,10 @@ namespace Player
             // A rune's unlock requirements, one a levelup_req of its hexagramslv row (the role's level and a task: two).
             { "UiSkillHexagramsDesigner.m_arrLevelupReq", 2 },
             { "UiCurveSkill.BezierPoint", 4 },
+            // The invasion's attacking unions, a label an invader that unionattack_config's limit_num allows (three), in its
+            // window and in the boss fight's match.
+            { "UiUnionInvadeOpenDesigner.m_ltUiAttackLabels", 3 },
+            { "UiUnionInvadeMatchResultDesigner.m_ltUiAttackLabels", 3 },
             // The skill set panel's places, the skill bar's four (UiSetSkill.InitSetSkill takes 0 to 3, positions 10001-10004).
             { "UiSetSkill.m_aArrSkillIcon", 4 },
             // The skill window's emblem slots, one a skill_gad_slot of the career skill (its z_skillmodel skillArms: two).

@@ -32,6 +32,7 @@ namespace GameServer
             }
             AddDungeonFight(fights);
             AddUnionBossFight(fights);
+            AddInvadeFights(fights);
             return fights;
         }
 

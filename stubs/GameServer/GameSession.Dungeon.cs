@@ -26,6 +26,7 @@ namespace GameServer
             OnDemonTowerFloor();
             InUnionInstance();
             InUnionInvade();
+            InInvadeBoss();
             InUnionWar();
             InDragonVeinBattle();
             if (Role.InstanceId != 0)
@@ -210,7 +211,7 @@ namespace GameServer
                 return;
             }
             var ret = new SQuitInstanceResultMsg425();
-            if (QuitArena() || QuitCrossBattle() || QuitUnionInstance() || QuitUnionWar())
+            if (QuitArena() || QuitCrossBattle() || QuitUnionInstance() || QuitUnionWar() || QuitInvadeBoss())
             {
                 ret.result = true;
                 Send(425, ret);

@@ -85,7 +85,7 @@ namespace GameServer
                 else if (parts[0].Length > 0)
                 {
                     Console.WriteLine("commands: close USER | hang USER | exp USER N | give USER ITEM N | coin USER TYPE N | unionlevel USER N"
-                        + " (a user whose role is in the world; an itembase item; a coin type but Jade, 3) | open luckcar|peak|phonesell|expresssell|invade|day|unionwar|dragonwar | quit");
+                        + " (a user whose role is in the world; an itembase item; a coin type but Jade, 3) | open luckcar|peak|phonesell|expresssell|invade|invadeboss|day|unionwar|dragonwar | quit");
                 }
             }
         }

@@ -39,8 +39,8 @@ namespace GameServer
         public volatile bool PeakOpen;
         public Timer PeakTimer;
         public readonly List<RoleState> PeakRanks = new List<RoleState>();
-        /// <summary>The end of the union invasion the console opened (its activebase hours' length from then).</summary>
-        public DateTime InvadeOpenUntil;
+        /// <summary>The union invasion's days: its match, its fights, and the console's times.</summary>
+        public readonly UnionInvasion UnionInvasion = new UnionInvasion();
         /// <summary>Until when the console's "open dragonwar" opens the dragon vein war.</summary>
         public DateTime DragonVeinOpenUntil;
         /// <summary>The dragon vein war's bids (each union's war funds bid on a territory, by its id), their records, and whether the
@@ -122,6 +122,7 @@ namespace GameServer
             m_acceptThread = new Thread(AcceptLoop) { IsBackground = true, Name = "GameServer accept" };
             m_acceptThread.Start();
             UnionWar.Start(this);
+            UnionInvasion.Start(this);
             m_dragonVeinClock = new Timer(state => GameSession.DragonVeinStageTurns(this), null, 0, 30000);
         }
 
@@ -211,7 +212,7 @@ namespace GameServer
         /// round's buying (it is settled); "peak" opens the peak (as its hundredth role at the seal does); "phonesell" and
         /// "expresssell" make the operator's offer of that kind to the roles in the world; "day" turns the server's day (the joins
         /// left of the buy-back activities can be recovered, the joins start over); "invade" opens the union invasion for its
-        /// hours' length; "unionwar" opens the union war's round for its hours' length, or ends the open one; "dragonwar" opens the
+        /// hours' length and "invadeboss" its boss fight (each ending the other); "unionwar" opens the union war's round for its hours' length, or ends the open one; "dragonwar" opens the
         /// dragon vein war for its activity's hours' length, or ends the open war's stage (the next begins; after the last, the war ends). False for another name.
         /// </summary>
         public bool Open(string activity)
@@ -226,9 +227,11 @@ namespace GameServer
                     Online().ForEach(role => role.Session.OfferPhoneSell(activity == "phonesell" ? 1 : 2));
                     return true;
                 case "invade":
-                    Dictionary<string, string> invade = Tables.Row("activebase", 94000044);
-                    InvadeOpenUntil = DateTime.Now + TimeSpan.Parse(invade["end_time"]) - TimeSpan.Parse(invade["open_time"]);
+                    UnionInvasion.OpenNow(this);
                     Online().ForEach(role => role.Session.InvadeOpened());
+                    return true;
+                case "invadeboss":
+                    UnionInvasion.OpenBossNow(this);
                     return true;
                 case "dragonwar":
                     Dictionary<string, string> dragonWar = Tables.Row("activebase", GameSession.DragonVeinActivity());

@@ -444,5 +444,70 @@ namespace Game.Tests
             Assert.Equal(silver - 1000, m_players.Role("ivy").Coin(2));
             Assert.Equal(1, m_players.Role("ivy").Union.InvadeGuardUses);
         }
+
+        [Fact]
+        public void TheBossFightsBestUnionIsInvadedByTheOtherWhoseInvaderTakesItsBoss()
+        {
+            const string Lobby = Players.Ui + "ui_unionintrusion_bossmainwindow(Clone)/";
+            const string BossFight = Players.Ui + "ui_unionintrusion_bossmainfightwindow(Clone)/";
+            const string Settlement = Players.Ui + "ui_unionintrusion_bosssettlementwindow(Clone)/";
+            const string Match = Players.Ui + "ui_unionintrusion_unionstatewindow(Clone)/";
+            const string Invasion = Players.Ui + "ui_unionintrusion_mainwindow(Clone)/";
+            const string Fight = Players.Ui + "ui_unionintrusion_mainfightwindow(Clone)/";
+            const string Result = Players.Ui + "ui_unionintrusion_settlementwindow(Clone)/";
+            PlayerRun cro = UnionFundsTests.Chairman(m_players, "cro", "Crowns");
+            PlayerRun rai = UnionFundsTests.Chairman(m_players, "rai", "Raiders");
+            RoleState raider = m_players.Role("rai");
+            int silver = raider.Coin(2);
+            // The console's "open invadeboss": the day's invasion is over, and each union, beaten by none, goes to its boss
+            // fight's world (1432 -> 1433, 93, 1434).
+            m_players.Server.Open("invadeboss");
+            foreach (PlayerRun chairman in new[] { cro, rai })
+            {
+                Players.OpenFunction(chairman, 79000330, Lobby + "m_uiUnionInfoTable/unionintrusionbossmain_listmodel(Clone)/m_uiJoinMemberCountLabel  \"0/1\"\n");
+                chairman.Click(Lobby + "m_objBtnYes");
+                chairman.WaitFor(BossFight + "m_uiBossName  \"Sealed Beast\"\n");
+            }
+            // Its skill for boss_skill_cost's first price in silver (1435 -> 1436); the Crowns' chairman does all the damage.
+            rai.Click(BossFight + "m_uiBtnBossInspire");
+            rai.WaitFor(BossFight + "m_uiInspireUpDetails  \"Boost: +10%\"\n");
+            AdventureBossTests.Kill(cro, m_players.Role("cro"), GameSession.ContestBossSprite);
+            // Its fall ranks the unions (1439): the Crowns are invaded by the Raiders, which the match shows in town.
+            string settled = rai.WaitFor(Settlement + "m_uiMvpUnionName  \"Crowns\"\n");
+            rai.Click(Settlement + "m_ObjExitBtn");
+            string match = rai.WaitFor(Match + "m_uiDefendLabel  \"Crowns\"\n");
+            rai.Click(Match + "m_uiCloseBtn");
+            cro.Click(Settlement + "m_ObjExitBtn");
+            cro.Click(Match + "m_uiCloseBtn");
+            // The next invasion: the Raiders' chairman invades the Crowns' territory, where its boss stands for the invaders.
+            m_players.Server.Open("invade");
+            string invading = Players.OpenFunction(rai, 79000329, Invasion + "m_uiSideLabel  \"Invading union\"\n");
+            rai.Click(Invasion + "m_aEnterBtnObj");
+            rai.WaitFor(Fight + "m_uiInspireName  \"Rally the invaders\"\n");
+            rai.Click(Players.Ui + "ui_unionintrusion_rulewindow(Clone)/m_objCloseBtn");
+            Players.OpenFunction(cro, 79000329, Invasion + "m_uiSideLabel  \"Defending union\"\n");
+            cro.Click(Invasion + "m_aEnterBtnObj");
+            cro.WaitFor(Fight + "theMonsterName  \"Sanctuary Guardian\"\n");
+            // The invader's skill for attack_skill_cost's first price (1421 -> 1422); a hit takes the boss's hit points, which the
+            // defender sees (1428, 1419).
+            rai.Click(Fight + "have_Encourage");
+            rai.WaitFor(Fight + "thePersonAddValue  \"Boost: +10%\"\n");
+            rai.Click(Players.Ui + "ui_mainwindow(Clone)/ChangeAim");
+            rai.Click(Players.Ui + "ui_mainskillwindow(Clone)/Skill1/aBtn");
+            string hit = cro.WaitFor(Fight + "theMonsterBloodNum  \"40%\"\n");
+            AdventureBossTests.Kill(rai, raider, GameSession.InvadeBossSprite);
+            // Its fall ends the invasion for both (1420): the result, then the settlement with the invader as the best.
+            string won = rai.WaitFor(Result + "m_uiResultLabel  \"Your union took 100% of the defenders' supplies.\"\n");
+            string lost = cro.WaitFor(Result + "m_uiResultLabel  \"Your union lost 100% of its supplies.\"\n");
+
+            Assert.Contains(Settlement + "m_uiListControl/unionintrusionbosssettlement_listmodel(Clone)/unionName  \"Crowns\"\n", settled);
+            Assert.Contains(Match + "m_ltUiAttackLabels0  \"Raiders\"\n", match);
+            Assert.Contains(Invasion + "m_uiDefendLabel  \"Crowns\"\n", invading);
+            Assert.Contains(Invasion + "m_ltUiAttackLabels0  \"Raiders\"\n", invading);
+            Assert.Contains(Fight + "m_uiUnionRankTable/mainfightwindow_suppliesmodel(Clone)/unionName  \"Raiders\"\n", hit);
+            Assert.Contains(Result + "m_uiMvpUnionName  \"Raiders\"\n", won);
+            Assert.Contains(Result + "m_uiMvpName  \"" + raider.Info.roleName + "\"\n", lost);
+            Assert.Equal(silver - 2000, raider.Coin(2));
+        }
     }
 }
