@@ -461,6 +461,9 @@ namespace Game.Tests
             bea.Click(Boss + "m_objBtnYes");
             // A taken Go closes the lobby; opened again, it counts the member gone to the fight.
             Players.OpenFunction(bea, 79000330, heldOut ? Listed + "m_uiJoinMemberCountLabel  \"" + (open ? 1 : 0) + "/1\"\n" : Boss + "m_objWarn\n");
+            // The lobby has no close button: its backdrop closes it.
+            bea.Click(Boss + "ui_commonblackbgwindow(Clone)");
+            bea.WaitFor(screen => !screen.Contains(Boss), "the lobby closed");
 
             Assert.Equal(heldOut, lobby.Contains(Listed + "m_uiUnionNameLabel  \"Sentinels\"\n"));
             Assert.Equal(open, m_players.Role("bea").Union.InvadeBossFighters.Contains(m_players.Role("bea")));
