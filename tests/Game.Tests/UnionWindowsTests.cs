@@ -458,8 +458,15 @@ namespace Game.Tests
             PlayerRun bea = Bea();
             string lobby = Players.OpenFunction(bea, 79000330, heldOut ? Listed + "m_uiJoinMemberCountLabel  \"0/1\"\n" : Boss + "m_objWarn\n");
             bea.Click(Boss + "m_objBtnYes");
-            // A taken Go closes the lobby; opened again, it counts the member gone to the fight.
+            // A taken Go closes the lobby for the boss fight's world; opened again, it counts the member gone to the fight.
             Players.OpenFunction(bea, 79000330, heldOut ? Listed + "m_uiJoinMemberCountLabel  \"" + (open ? 1 : 0) + "/1\"\n" : Boss + "m_objWarn\n");
+            if (open)
+            {
+                // The boss fight's instance quit brings the member back to town (424).
+                bea.Click(InInstance + "m_aInstanceQuitBtn");
+                bea.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
+                bea.WaitFor(screen => screen.Contains("\nMapConfig1001\n") && !screen.Contains(InInstance), "the world's map");
+            }
 
             Assert.Equal(heldOut, lobby.Contains(Listed + "m_uiUnionNameLabel  \"Sentinels\"\n"));
             Assert.Equal(open, m_players.Role("bea").Union.InvadeBossFighters.Contains(m_players.Role("bea")));
