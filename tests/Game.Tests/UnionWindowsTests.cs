@@ -432,9 +432,22 @@ namespace Game.Tests
             PlayerRun bea = Bea();
             string window = Players.OpenFunction(bea, 79000329, Invasion + "m_uiDefendLabel  \"Sentinels\"\n");
             DateTime clicked = DateTime.Now;
+            bool open = m_players.Server.UnionInvasion.Open();
             bea.Click(Invasion + "m_aEnterBtnObj");
-            bea.WaitFor(screen => screen.Contains(InvasionNotice(clicked)) || screen.Contains(InvasionNotice(DateTime.Now)), "the invasion's notice");
-            bea.Type("click " + Invasion + "m_aObjClose\n");
+            if (open)
+            {
+                // In the invasion's hours (20:00 to 20:30) the join is taken: the member leaves the territory again.
+                bea.WaitFor(Players.Ui + "ui_unionintrusion_mainfightwindow(Clone)/theMonsterName");
+                bea.Click(Players.Ui + "ui_unionintrusion_rulewindow(Clone)/m_objCloseBtn");
+                bea.Click(Players.Ui + "ui_unionleabebutton(Clone)/m_objExitRoot");
+                bea.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
+                bea.WaitFor(screen => !screen.Contains(Players.Ui + "ui_unionintrusion_mainfightwindow(Clone)"), "the fight left");
+            }
+            else
+            {
+                bea.WaitFor(screen => screen.Contains(InvasionNotice(clicked)) || screen.Contains(InvasionNotice(DateTime.Now)), "the invasion's notice");
+                bea.Type("click " + Invasion + "m_aObjClose\n");
+            }
 
             Assert.Contains(Invasion + "m_uiSideLabel  \"Defending union\"\n", window);
             Assert.Contains(Invasion + "m_uiOpenTimeLabel  \"Begins at 20:00\"\n", window);
@@ -459,11 +472,18 @@ namespace Game.Tests
             PlayerRun bea = Bea();
             string lobby = Players.OpenFunction(bea, 79000330, heldOut ? Listed + "m_uiJoinMemberCountLabel  \"0/1\"\n" : Boss + "m_objWarn\n");
             bea.Click(Boss + "m_objBtnYes");
-            // A taken Go closes the lobby; opened again, it counts the member gone to the fight.
+            // A taken Go closes the lobby for the boss fight's world; opened again, it counts the member gone to the fight.
             Players.OpenFunction(bea, 79000330, heldOut ? Listed + "m_uiJoinMemberCountLabel  \"" + (open ? 1 : 0) + "/1\"\n" : Boss + "m_objWarn\n");
             // The lobby has no close button: its backdrop closes it.
             bea.Click(Boss + "ui_commonblackbgwindow(Clone)");
             bea.WaitFor(screen => !screen.Contains(Boss), "the lobby closed");
+            if (open)
+            {
+                // The boss fight's instance quit brings the member back to town (424).
+                bea.Click(InInstance + "m_aInstanceQuitBtn");
+                bea.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
+                bea.WaitFor(screen => screen.Contains("\nMapConfig1001\n") && !screen.Contains(InInstance), "the world's map");
+            }
 
             Assert.Equal(heldOut, lobby.Contains(Listed + "m_uiUnionNameLabel  \"Sentinels\"\n"));
             Assert.Equal(open, m_players.Role("bea").Union.InvadeBossFighters.Contains(m_players.Role("bea")));
