@@ -155,6 +155,30 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheAntiqueDealerAClientNpcGoesIntoTheContactsOfARoleThatAddsItAndOffersItNoMore()
+        {
+            const string Card = Ui + "ui_antique_tradingmarketwindow(Clone)/m_uiNpcDealTable/antiquesell_dealercard(Clone)/";
+            const string Option = Ui + "ui_taskdialogue_centralwindow(Clone)/m_uiTableTaskAndService/taskoptionwindow_optionlistmodel(Clone)";
+            PlayerRun vic = m_players.InWorld("vic");
+            // The antiques frame's dealers tab walks the role to the dealer, whose talk lists its services.
+            Players.OpenFunction(vic, 79000050, Equipment.Tab + "/m_uiLabelName  \"Treasure maps\"\n");
+            Equipment.OpenTab(vic, "Dealers", Card + "m_uiNpcName  \"Antique Dealer\"\n");
+            vic.Click(Card + "m_uiBtnWayClick");
+            string talk = vic.WaitFor(Option + "/m_uiLabelName  \"Add to contacts\"\n");
+            vic.Click(Players.RowOf(talk, Option, "/m_uiLabelName  \"Add to contacts\"") + "/m_objCollider");
+            vic.WaitFor(Equipment.Notice("Antique Dealer is now in your contacts."));
+            // Its talk again: a contact is not offered again.
+            vic.WaitFor(screen => !screen.Contains(Ui + "ui_taskdialogue_centralwindow(Clone)\n"), "the talk closed");
+            Players.OpenFunction(vic, 79000050, Equipment.Tab + "/m_uiLabelName  \"Treasure maps\"\n");
+            Equipment.OpenTab(vic, "Dealers", Card + "m_uiNpcName  \"Antique Dealer\"\n");
+            vic.Click(Card + "m_uiBtnWayClick");
+            string again = vic.WaitFor(Option + "/m_uiLabelName  \"Sell antiques\"\n");
+
+            Assert.DoesNotContain("\"Add to contacts\"", again);
+            Assert.Equal(new[] { GameSession.AntiqueDealerNpc }, m_players.Role("vic").Contacts);
+        }
+
+        [Fact]
         public void TheMerchantSellsTheOathIncenseAndTheCompassThatOnlyTheConsoleGaveForItsSilver()
         {
             const string Option = Ui + "ui_taskdialogue_centralwindow(Clone)/m_uiTableTaskAndService/taskoptionwindow_optionlistmodel(Clone)/";

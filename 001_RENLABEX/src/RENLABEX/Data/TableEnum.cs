@@ -218,7 +218,7 @@ namespace RENLABEX.Data
         BuyGoWhereNpc = 12,
         FindWhichNpc = 13,
         FindWhichNpcAfterBattle = 14,
-        MakeFriend = 15,
+        MakeFriend = Friends,
         DragonPioneer = 16,
     }
 
