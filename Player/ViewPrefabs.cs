@@ -51,6 +51,9 @@ namespace Player
             { "FriendsRankingWindow_CampRankingModel", "UiLadderRankingCampModelPanel" },
             // The confession wall's @ window: the view that takes its logic UiConfessionWallAtFriendLogic.
             { "ui_ConfessionWall_CheckWindow", "UiConfessionAtFriendDesigner" },
+            // The camp battle's rewards: the view named apart from its logic UiLadderCampArenaAwardLogic, and its goals' rows.
+            { "ui_Rank_CampArenaAwardWindow", "UiLadderCampArenaAwardWindowDesigner" },
+            { "awardlist_Model", "UiLadderAwardlistPanel" },
             // The chat window's view is named apart from its logic UiChatMainLogic.
             { "ui_BigChatWindow", "UiMainChatDesigner" },
             // The adventure picker: the view that lays out the cards of its logic's panel (UiCommonSelectWindowLogic's).

@@ -194,7 +194,8 @@ public enum ELadderType
     TCL = 18,
     ELadderType_DemonInvade = 19,
     ELadderType_InvadeDarkNest = 20,
-    Ladder_LanderCamp = 21,
+    // The camp battle's reward window's name of the camp battle.
+    Ladder_LanderCamp = Ladder_10v10,
     Ladder_PVE = 22,
     Ladder_SayWar = 23,
     Ladder_6V6 = 24,

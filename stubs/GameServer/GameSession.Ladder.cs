@@ -11,7 +11,9 @@
 // game server again (507 -> 508) and enter the world's entry. The combat log (613 -> 614) lists the role's fights.
 // The season's grade rewards (596's ladderReward, E_Reward_State: a laddersmall grade up to the role's to take 0, taken 1,
 // above it 2) are taken once (1079 -> 116, 1080: its award_grading). The 5v5's day box (596's canReceiveReward: 0 no 5v5
-// fought today, 1 to take, 2 taken today) gives its big level's five_everyday_award (2453 -> 116, 2454).
+// fought today, 1 to take, 2 taken today) gives its big level's five_everyday_award (2453 -> 116, 2454). The camp
+// battle's goals (597's seasonReward, weekReward: the ladderscore rows with a season_reward, the others; 1 taken, else 0,
+// which the client holds against the camp points) give their reward once the points reach the goal (598 -> 116, 599).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -65,7 +67,13 @@ namespace GameServer
             RoleState.FightRecord record = Role.Record(msg.landerType);
             if (msg.landerType == LadderCamp)
             {
-                Send(597, new SLanderCampMatchResponseMsg597 { landerType = msg.landerType, campSeasonPoint = record.Points, campWeekPoint = record.Points, currSeasonId = LadderSeason, activeBaseId = activity, isFirstEnter = record.Fights == 0, battleRewardCount = record.Fights });
+                var camp = new SLanderCampMatchResponseMsg597 { landerType = msg.landerType, campSeasonPoint = record.Points, campWeekPoint = record.Points, currSeasonId = LadderSeason, activeBaseId = activity, isFirstEnter = record.Fights == 0, battleRewardCount = record.Fights };
+                foreach (Dictionary<string, string> row in Tables.Rows("ladderscore"))
+                {
+                    var goal = new message.LanderCampRewardInfo { rewardId = Tables.Int(row, "id"), rewardState = Role.LadderCampRewards.Contains(Tables.Int(row, "id")) ? 1 : 0 };
+                    (Cell(row, "season_reward") != "" ? camp.seasonReward : camp.weekReward).Add(goal);
+                }
+                Send(597, camp);
                 return;
             }
             var ret = new SLanderTeamMatchResponseMsg596 { landerType = msg.landerType, landerGrade = FirstLadderLevel, landerPoint = record.Points, levelMatchWinNum = record.Wins, levelMatchFailNum = record.Fights - record.Wins, currSeasonId = LadderSeason, activeBaseId = activity, isFirstEnter = record.Fights == 0, battleRewardCount = record.Fights };
@@ -95,6 +103,23 @@ namespace GameServer
                 }
             }
             Send(1080, new SLadderTeamRewardResultMsg1080 { smallLadderId = msg.smallLadderId, result = ok });
+        }
+
+        /// <summary>A camp battle's goal (ladderscore: a season's, or else a week's) that the role's camp points reach and whose
+        /// reward it did not take gives that reward (116, 599 with state 1, taken).</summary>
+        void OnGetLadderCampReward(CGetLanderCampRewardMsg598 msg)
+        {
+            Dictionary<string, string> row = Tables.Row("ladderscore", msg.rewardId);
+            if (Role == null || row == null || Role.Record(LadderCamp).Points < msg.rewardId || Role.LadderCampRewards.Contains(msg.rewardId))
+            {
+                return;
+            }
+            Role.LadderCampRewards.Add(msg.rewardId);
+            foreach (int[] item in Tables.Costs(Cell(row, "season_reward") != "" ? Cell(row, "season_reward") : Cell(row, "week_reward")))
+            {
+                GiveItem(item[0], item[1]);
+            }
+            Send(599, new SGetLanderCampRewardResultMsg599 { rewardId = msg.rewardId, rewardState = 1 });
         }
 
         void OnStartLadderMatch(CStartLanderMatchMsg600 msg)

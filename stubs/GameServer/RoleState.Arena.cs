@@ -22,6 +22,8 @@ namespace GameServer
         public readonly Dictionary<int, FightRecord> Records = new Dictionary<int, FightRecord>();
         /// <summary>The ladder grades (laddersmall ids) whose reward the role took.</summary>
         public readonly List<int> LadderRewards = new List<int>();
+        /// <summary>The camp battle's goals (ladderscore ids) whose reward the role took.</summary>
+        public readonly List<int> LadderCampRewards = new List<int>();
         /// <summary>The day (Today's number) the role took the 5v5's day box, 0 for none.</summary>
         public int Ladder5v5BoxOn;
 

@@ -169,13 +169,32 @@ namespace Game.Tests
             gus.WaitFor(screen => screen.Contains("\nMapConfig1001\n") && Players.IsInWorld(screen, m_players.Role("gus").Info.roleId), "gus back in the world");
             hal.WaitFor(screen => screen.Contains("\nMapConfig1001\n") && Players.IsInWorld(screen, m_players.Role("hal").Info.roleId), "hal back in the world");
             string after = Players.OpenFunction(hal, 79003104, CampLadder + "m_uiSeasonScoreText  \"20\"\n");
+            // The camp rewards (ladderscore): hal's 20 points reach the season's goal of 20, whose reward he takes (598 -> 599).
+            const string Award = Players.Ui + "ui_rank_camparenaawardwindow(Clone)/";
+            const string Goal = Award + "m_uiAwardlistTable/awardlist_model(Clone)/";
+            int stones = m_players.Role("hal").Count(51000002);
+            hal.Click(CampLadder + "m_uiBtnAwardDetails");
+            hal.Click(Award + "m_uiSeasongoalBtn");
+            string season = hal.WaitFor(Goal + "m_uiGetBtn\n");
+            hal.Click(Goal + "m_uiGetBtn");
+            hal.WaitFor(Goal + "m_uiReceivedBtn\n");
+            hal.Click(Award + "m_uiCloseBtn");
             Players.OpenFunction(gus, 79003104, CampLadder + "m_btnJoinSmallTeam\n");
+            // Mistake: gus's 5 points are short of the week's goal of 10, whose reward he can't take.
+            gus.Click(CampLadder + "m_uiBtnAwardDetails");
+            gus.Click(Award + "m_uiWeekgoalBtn");
+            string week = gus.WaitFor(Goal + "m_uiCantgetBtn\n");
+            gus.Click(Award + "m_uiCloseBtn");
             gus.Click(CampLadder + "m_btnJoinSmallTeam");
             gus.WaitFor(PvpWindowTests.Notice("Join a union first."));
 
             Assert.Contains(CampLadder + "m_uiAwardNum  \"10/10\"\n", camp);
             Assert.Contains(CampLadder + "m_uiAwardNum  \"9/10\"\n", after);
             Assert.Equal(5, m_players.Role("gus").Record(3).Points);
+            Assert.Contains(Goal + "m_uiLabel  \"20/20\"\n", season);
+            Assert.Contains(Goal + "m_uiLabel  \"5/10\"\n", week);
+            Assert.DoesNotContain(Goal + "m_uiGetBtn\n", week);
+            Assert.Equal(stones + 2, m_players.Role("hal").Count(51000002));
         }
 
         [Fact]
