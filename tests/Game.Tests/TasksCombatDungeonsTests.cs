@@ -20,6 +20,7 @@ namespace Game.Tests
         const string AimName = Players.Ui + "ui_mainwindow(Clone)/m_objAimInfoFather/mainwindow_smallmonster_model(Clone)/m_aAimLabelName";
         const string Cast = Players.Ui + "ui_mainskillwindow(Clone)/Skill1/aBtn";
         const string Relive = Players.Ui + "ui_resurrectionwindow(Clone)";
+        const string Drop = "m_NameLabel  \"[c][ededed]1 Silver pouch[-][/c]\"\n";
 
         readonly Players m_players;
         readonly StandInServer m_server;
@@ -133,6 +134,30 @@ namespace Game.Tests
             Assert.Equal(GameSession.MonsterMaxHp - 2 * GameSession.RoleHit, Assert.Single(role.Monsters.Values));
             Assert.Equal(RoleState.RoleMaxHp, role.Hp);
             Assert.Equal(GameSession.MonsterExp, role.Exp);
+        }
+
+        [Fact]
+        public void WolfKilledDropsTheSilverPouchItsRowShowsWhichTheRolePicksUpWalking()
+        {
+            PlayerRun dora = m_players.InWorld("dora");
+
+            dora.WaitFor("\nsprite600001\n");
+            dora.Click(Players.Ui + "ui_mainwindow(Clone)/ChangeAim");
+            dora.Type("click " + Cast + "\nframes 300\n");
+            dora.WaitFor(Relive + "/m_labelKillerInfo");
+            dora.Click(Relive + "/m_aNearByReliveBtn");
+            dora.WaitFor(screen => !screen.Contains(Relive), "the role revived");
+            dora.Click(Cast);
+            // The wolf's row shows a Silver pouch (show_drops): it lies at the role's feet, named over it.
+            dora.WaitFor(Drop);
+            int pouches = m_players.Role("dora").Count(51000001);
+            // Any walk picks it up: the enlarged map's middle.
+            dora.Click(Players.Ui + "ui_littlemapwindow(Clone)/m_objOpenDetial");
+            dora.Click(Players.Ui + "ui_littlemap_enlargewindow(Clone)/m_aUiMap/m_objDrag");
+            dora.WaitFor(screen => !screen.Contains(Drop), "the drop picked up");
+
+            Assert.Equal(pouches + 1, m_players.Role("dora").Count(51000001));
+            Assert.Empty(m_players.Role("dora").Drops);
         }
 
         [Fact]
