@@ -38,7 +38,11 @@ namespace GameServer
             new TransferPoint { MapId = 1002, SpriteId = 900002, ModelId = 93000002, X = 100, Y = 100 },
             new TransferPoint { MapId = 3006, SpriteId = 900003, ModelId = 93000003, X = 100, Y = 100 },
             new TransferPoint { MapId = 1002, SpriteId = 900004, ModelId = JadeLockModel, X = 50, Y = 50 },
+            new TransferPoint { MapId = 1002, SpriteId = 900005, ModelId = IronGateModel, X = 140, Y = 60 },
         };
+
+        /// <summary>The iron gate (organ 93000012, puzzle_type 1): a gate of map 1002 that a crowbar pries open.</summary>
+        public const int IronGateModel = 93000012;
 
         /// <summary>The jade lock (organ 93000011, puzzle_type 2): a gate at map 1002's entry whose puzzle, solved, works it.</summary>
         public const int JadeLockModel = 93000011;
@@ -206,6 +210,19 @@ namespace GameServer
             if (Role != null && Array.Exists(TransferPoints, p => p.SpriteId == msg.puzzleOrganId && p.MapId == Role.MapId))
             {
                 Send(506, new SOperateUIOrganMsg506());
+            }
+        }
+
+        /// <summary>A crowbar organ of the role's map worked (173: 1 the crowbar's window opened, 2 pried open, 3 failed): the
+        /// role's prying, to it and the others there (174), shown or ended; pried open, the client triggers it (145).</summary>
+        void OnOperateMIOrgan(COperateMIOrganMsg173 msg)
+        {
+            TransferPoint point = Role == null ? null : Array.Find(TransferPoints, p => p.SpriteId == msg.organId && p.MapId == Role.MapId);
+            if (point != null && Tables.Int(Tables.Row("organ", point.ModelId), "puzzle_type") == 1)
+            {
+                var prying = new BOperateMiOrganMsg174 { triggerId = Role.Info.roleId, organId = point.SpriteId, organModelId = point.ModelId, operateState = msg.operateState };
+                Send(174, prying);
+                SendToOthers(174, prying);
             }
         }
 

@@ -98,6 +98,43 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheIronGateOfTheNextMapIsPriedOpenByItsCrowbarAndAFailedTryLeavesItShut()
+        {
+            const string Riddle = Players.Ui + "ui_riddlewindow(Clone)/";
+            PlayerRun gil = m_players.InWorld("gil");
+            string crowbar = ToTheIronGate(gil, "gil");
+            // Left alone for ten seconds, the crowbar pries the gate open (173 with 2): the gate is triggered (145) and sends
+            // the role to map 1001.
+            gil.Type("frames 300\n");
+            gil.WaitFor(screen => screen.Contains(SmallMap + "m_aSceneName  \"Stone Town\"\n") && !screen.Contains(Riddle), "map 1001");
+            Assert.Equal(1001, m_players.Role("gil").MapId);
+            // Mistake: the crowbar held with the dial off its mark fails (173 with 3): the window closes, the gate stays shut.
+            ToTheIronGate(gil, "gil");
+            gil.Type("frames 60\nhold " + Riddle + "m_aSpriteCrowbar 150\n");
+            string failed = gil.WaitFor(screen => !screen.Contains(Riddle), "the crowbar's window closed");
+
+            Assert.Contains(Riddle + "theNoticeMsg  \"Turn the dial to its mark, then press the crowbar.\"\n", crowbar);
+            Assert.Contains("\nMapConfig1002\n", failed);
+            Assert.Equal(1002, m_players.Role("gil").MapId);
+        }
+
+        /// <summary>From map 1001 to the next map, whose iron gate's mark on the map walks the role there; its operate button
+        /// opens the crowbar's window (173 with 1).</summary>
+        string ToTheIronGate(PlayerRun player, string user)
+        {
+            const string Button = Players.Ui + "ui_interactionbuttonwindow(Clone)/m_aMainOperaBtnParent/interactionbuttonwindow_buttonmodel(Clone)";
+            player.Click(SmallMap + "m_objOpenDetial");
+            player.WaitFor(BigMap + "m_aUiMap/m_trsComponets/mainwindow_markmodel_organ(Clone)/m_objBtn\n");
+            player.Click(BigMap + "m_aUiMap/m_objDrag");
+            player.WaitFor(screen => screen.Contains("\nMapConfig1002\n") && screen.Contains("\nsprite900005\n"), "map 1002");
+            player.Click(SmallMap + "m_objOpenDetial");
+            player.Click(BigMap + "m_aUiMap/m_trsComponets/mainwindow_markmodel_organ(Clone)#3/m_objBtn");
+            player.WaitFor(screen => screen.Contains(Button + "\n") && m_players.Role(user).X > 120, "the gate's button");
+            player.Click(Button);
+            return player.WaitFor(Players.Ui + "ui_riddlewindow(Clone)/m_aSpriteCrowbar\n");
+        }
+
+        [Fact]
         public void ThePanoramaMapsDivinationDrawsAReadingThatItsResultWindowShows()
         {
             const string Panorama = Players.Ui + "ui_panoramamapwindow(Clone)/";
