@@ -425,7 +425,6 @@ namespace GameServer
                     return;
                 }
                 run.Health = Math.Max(0, run.Health - RoleHit);
-                run.Robbed = run.Health == 0;
                 run.LastHit = Now();
                 attacked = !run.UnderAttack;
                 run.UnderAttack = true;

@@ -115,10 +115,7 @@ namespace GameServer
                 return;
             }
             Role.LadderCampRewards.Add(msg.rewardId);
-            foreach (int[] item in Tables.Costs(Cell(row, "season_reward") != "" ? Cell(row, "season_reward") : Cell(row, "week_reward")))
-            {
-                GiveItem(item[0], item[1]);
-            }
+            GiveItems(Cell(row, "season_reward") != "" ? Cell(row, "season_reward") : Cell(row, "week_reward"));
             Send(599, new SGetLanderCampRewardResultMsg599 { rewardId = msg.rewardId, rewardState = 1 });
         }
 

@@ -66,12 +66,11 @@ namespace GameServer
         void OnUpgradeUnionBoss(CUpGradeBossMsg852 msg)
         {
             UnionState union = Role.Union;
-            int job;
             lock (m_server.SocialLock)
             {
                 int cost = union != null ? Tables.Int(UnionBossRow(union), "starup_consume") : 0;
                 if (union == null || !BossStarsMayRise(union) || union.Money < cost
-                    || union.Members[0] != Role && !(union.Jobs.TryGetValue(Role, out job) && job == UnionViceChairman))
+                    || UnionJob(union, Role) != UnionChairman && UnionJob(union, Role) != UnionViceChairman)
                 {
                     return;
                 }

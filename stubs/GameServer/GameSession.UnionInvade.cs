@@ -149,7 +149,7 @@ namespace GameServer
                 bool invader = invade.InMatch(Role.Union) && Role.Union != invade.Defender;
                 ret.campId = invader ? InvadeInvader : InvadeDefender;
                 ret.surplusTime = InvadeEnd();
-                ret.invadeBossInfo = InvadeBoss(invade.InMatch(Role.Union) ? fight.Hp : MonsterMaxHp);
+                ret.invadeBossInfo = InvadeBoss(InvadeBossMonster, invade.InMatch(Role.Union) ? fight.Hp : MonsterMaxHp);
                 int uses;
                 fight.Skills.TryGetValue(Role, out uses);
                 ret.currTime = uses;
@@ -163,9 +163,10 @@ namespace GameServer
             Send(1423, ret);
         }
 
-        static InvadeBossInfo InvadeBoss(int hp)
+        /// <summary>A boss of the invasion (the invaders' or the boss fight's monster) with its hit points left.</summary>
+        static InvadeBossInfo InvadeBoss(int monster, int hp)
         {
-            return new InvadeBossInfo { bossId = InvadeBossMonster, residueBoold = hp, maxBoold = MonsterMaxHp };
+            return new InvadeBossInfo { bossId = monster, residueBoold = hp, maxBoold = MonsterMaxHp };
         }
 
         /// <summary>The ranks of the role's invasion (under SocialLock), its own among them: the invaders of its match by their
@@ -261,7 +262,7 @@ namespace GameServer
                 {
                     return;
                 }
-                boss = new BUpdateInvadeBossInfoMsg1428 { bossInfo = InvadeBoss(invade.Invasion.Hp) };
+                boss = new BUpdateInvadeBossInfoMsg1428 { bossInfo = InvadeBoss(InvadeBossMonster, invade.Invasion.Hp) };
                 foreach (RoleState role in InvasionRoles(m_server, other => invade.InMatch(other.Union)))
                 {
                     sent.Add(new KeyValuePair<RoleState, SUpdateInvadeInfoMsg1419>(role, InvadeRanksOf(role)));
@@ -390,7 +391,7 @@ namespace GameServer
                 {
                     return;
                 }
-                ret.bossInfo = new InvadeBossInfo { bossId = ContestBossMonster, residueBoold = invade.Boss.Hp, maxBoold = MonsterMaxHp };
+                ret.bossInfo = InvadeBoss(ContestBossMonster, invade.Boss.Hp);
                 int uses;
                 invade.Boss.Skills.TryGetValue(Role, out uses);
                 ret.currTime = uses;
@@ -441,7 +442,7 @@ namespace GameServer
                 {
                     return;
                 }
-                boss = new BUpdateFightBossInfoMsg1437 { bossInfo = new InvadeBossInfo { bossId = ContestBossMonster, residueBoold = invade.Boss.Hp, maxBoold = MonsterMaxHp } };
+                boss = new BUpdateFightBossInfoMsg1437 { bossInfo = InvadeBoss(ContestBossMonster, invade.Boss.Hp) };
                 foreach (RoleState role in m_server.Online().FindAll(other => other.MapId == InvadeBossMap))
                 {
                     sent.Add(new KeyValuePair<RoleState, SUpdateFightRankInfoMsg1438>(role, ContestRanksOf(role)));

@@ -34,6 +34,6 @@ namespace GameServer
         public int LastHit;
         public bool HelpCalled;
         public readonly List<RoleState> Attackers = new List<RoleState>();
-        public bool Robbed;
+        public bool Robbed { get { return Health == 0; } }
     }
 }
