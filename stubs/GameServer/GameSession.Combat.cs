@@ -1,5 +1,5 @@
 // Stand-in of the game's servers: combat. A few monsters of the monster table stand in map 1001 near the entry, and in the
-// cross-server union war's world (BMonsterEnterMsg28), each role with its own; a skill cast at one (CUseSkillMsg29) takes its hit points
+// cross-server union war's world and the couple dungeon's (BMonsterEnterMsg28), each role with its own; a skill cast at one (CUseSkillMsg29) takes its hit points
 // (SDamageMsg40, its hit points by BPropUpdateMsg33) and, at none left, kills it (BDieMsg36) and gives the role its
 // experience (BRoleLevelExpUpMsg183) and its drops (GameSession.Drop.cs); a monster still standing hits back every second, and a role at no hit points
 // dies too; its revival (CRoleReliveMsg39) brings it back where it stands with its hit points (BSpriteReliveMsg38).
@@ -26,10 +26,10 @@ namespace GameServer
         /// <summary>How far (in the server's units) a cast around the role reaches.</summary>
         public const int MonsterReach = 8;
 
-        /// <summary>Whether the monsters stand in the map: map 1001, and the cross-server union war's world.</summary>
+        /// <summary>Whether the monsters stand in the map: map 1001, the cross-server union war's world and the couple dungeon's.</summary>
         static bool IsMonsterMap(int mapId)
         {
-            return mapId == MonsterMap || mapId == TowerWarMap;
+            return mapId == MonsterMap || mapId == TowerWarMap || mapId == MarryCopyMap;
         }
 
         void ShowMonsters()
@@ -91,6 +91,7 @@ namespace GameServer
                 CountTaskKill(row);
                 DropAntique();
                 DropOnMap(target, row);
+                CountMarryCopyKill();
                 return;
             }
             // The monster fights back: it hits the role every second while both stand.

@@ -29,6 +29,7 @@ namespace GameServer
             InInvadeBoss();
             InUnionWar();
             InDragonVeinBattle();
+            InMarryCopy();
             if (Role.InstanceId != 0)
             {
                 Dictionary<string, string> row = Tables.Row("worldcopy", Role.InstanceId);
@@ -211,7 +212,7 @@ namespace GameServer
                 return;
             }
             var ret = new SQuitInstanceResultMsg425();
-            if (QuitArena() || QuitCrossBattle() || QuitUnionInstance() || QuitUnionWar() || QuitInvadeBoss())
+            if (QuitArena() || QuitCrossBattle() || QuitUnionInstance() || QuitUnionWar() || QuitInvadeBoss() || QuitMarryCopy())
             {
                 ret.result = true;
                 Send(425, ret);

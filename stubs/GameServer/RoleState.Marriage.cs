@@ -22,6 +22,12 @@ namespace GameServer
         public int CopyGrade = 94000001;
         public int CopyTimes = -1;
         public int CopyBought;
+        /// <summary>The grade of the couple dungeon's run the role was asked into or is in (0: none), its agreement, the
+        /// run's kills and its end (ms).</summary>
+        public int CopyRun;
+        public bool CopyAgreed;
+        public int CopyKills;
+        public long CopyEnd;
         /// <summary>Each marriage equipment box (marry_equipbox) to its strengthen row (0: not strengthened yet).</summary>
         public readonly Dictionary<int, int> EquipLevels = new Dictionary<int, int>();
         /// <summary>Each marriage skill position to its state: -1 locked, 0 open, else the skill in it.</summary>

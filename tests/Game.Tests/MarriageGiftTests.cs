@@ -188,6 +188,69 @@ namespace Game.Tests
             Assert.Equal(jade - 20, m_players.Role("cal").Coin(3));
         }
 
+        /// <summary>The role fights the wolves around it (the aim, the skill, a revival when they killed it) until its couple
+        /// dungeon's run counts the kills.</summary>
+        static void KillWolves(PlayerRun player, GameServer.RoleState role, int kills)
+        {
+            const string Cast = Ui + "ui_mainskillwindow(Clone)/Skill1/aBtn";
+            const string Relive = "ui_resurrectionwindow(Clone)/m_aNearByReliveBtn\n";
+            player.WaitFor(screen =>
+            {
+                if (role.CopyKills < kills)
+                {
+                    // The revival's window opens on the high root or the main one.
+                    string relive = screen.Contains(High + Relive) ? High : screen.Contains(Ui + Relive) ? Ui : null;
+                    player.Type(relive != null ? "click " + relive + Relive + "frames 30\n" : "click " + Ui + "ui_mainwindow(Clone)/ChangeAim\nclick " + Cast + "\nframes 30\n");
+                }
+                return role.CopyKills >= kills;
+            }, "the dungeon's kills");
+        }
+
+        [Fact]
+        public void BothMatesAgreeToTheCoupleDungeonWhoseWolvesKilledByOneCountForBothAndGiveBothRewards()
+        {
+            const string Copy = Ui + "ui_marrycopywindow(Clone)/";
+            const string Agree = Ui + "ui_rank_pvetipswindow(Clone)/";
+            const string Over = Ui + "ui_marrycopyoverwindow(Clone)/";
+            PlayerRun[] mates = Mates();
+            GameServer.RoleState cal = m_players.Role("cal");
+            GameServer.RoleState dan = m_players.Role("dan");
+            int entries = dan.CopyTimes;
+            int potions = cal.Count(30100001);
+            Players.OpenFunction(mates[1], 79033005, Copy + "m_objFight");
+            mates[1].Click(Copy + "m_objFight");
+            // A refusal closes both asks, and no entry is spent.
+            string asked = mates[0].WaitFor(Agree + "m_uiTargetLabel  \"Couple dungeon-Lantern Bridge\"");
+            mates[0].Click(Agree + "refuceBtn");
+            mates[1].WaitFor(screen => !screen.Contains(Agree), "the ask closed");
+            mates[1].Click(Copy + "m_objFight");
+            foreach (PlayerRun mate in mates)
+            {
+                mate.WaitFor(Agree + "acceptBtn");
+                mate.Click(Agree + "acceptBtn");
+            }
+            foreach (GameServer.RoleState role in new[] { cal, dan })
+            {
+                mates[role == cal ? 0 : 1].WaitFor(screen => screen.Contains("\nMapConfig2001\n") && role.MapId == GameServer.GameSession.MarryCopyMap, "in the dungeon");
+            }
+            const string Kills = Ui + "ui_mainleftlistwindow(Clone)/subPanelHook/mainleftlistwindow_marrycopywindow(Clone)/m_labCount  ";
+            mates[0].WaitFor(Kills + "\"0/3\"");
+            KillWolves(mates[1], dan, 3);
+            // Dan's kills count on Cal's list too.
+            mates[0].WaitFor(Kills + "\"3/3\"");
+            string passed = mates[0].WaitFor(Over + "m_objWinLeaveBtn");
+            mates[0].Click(Over + "m_objWinLeaveBtn");
+            mates[0].WaitFor(screen => screen.Contains("\nMapConfig1001\n") && cal.MapId == 1001, "back in town");
+
+            Assert.Contains("m_lbName  \"" + Name("dan") + "\"", asked);
+            Assert.Contains("m_lbName  \"" + Name("cal") + "\"", asked);
+            Assert.Contains(Over + "m_objDoubleRewardRoot", passed);
+            Assert.Equal(3, cal.CopyKills);
+            // Lantern Bridge's single reward and the double one: three potions.
+            Assert.Equal(potions + 3, cal.Count(30100001));
+            Assert.Equal(entries - 1, dan.CopyTimes);
+        }
+
         [Fact]
         public void AMateStrengthensTheCouplesRingWithStonesUntilTooFewAreLeft()
         {

@@ -152,7 +152,7 @@ namespace RENLABEX.Ui
             // Called once right away so the label shows the full time before the first one-second
             // tick.
             UpdateTime(objtime);
-            TimeCallBack.BeginForNormalCallBack(objtime, 1, UpdateTime);
+            TimeCallBack.BeginForNormalCallBack(objtime, 1, UpdateTime, TimeCallBack.E_Style.E_Style_Repeat);
         }
 
         void UpdateTime(object go)
