@@ -1,7 +1,8 @@
 // Stand-in of the game's servers: drops. A monster killed drops the items its monster row shows (show_drops) on the map,
 // flying from where it stood to its killer's place, each the killer's own (BDropSpriteEnterMsg138: E_Sprite_BelongOrUseType
 // Personal, active, protected for its item's dropitem protect_time); the killer's client picks up a drop that the role
-// walks onto (CPickItemMsg133): it goes where the role keeps its kind and leaves the map (BPickResultMsg134, BSpriteLeaveMsg26).
+// walks onto (CPickItemMsg133): it goes where the role keeps its kind and leaves the map (BPickResultMsg134, BSpriteLeaveMsg26);
+// one the bag has no room for stays on the map (BPickResultMsg134 failed, which the client's pick-up result ignores).
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -53,16 +54,25 @@ namespace GameServer
             foreach (int sprite in msg.spriteIds)
             {
                 int[] drop;
+                bool room;
                 lock (Role.Drops)
                 {
-                    if (!Role.Drops.Remove(sprite, out drop))
+                    if (!Role.Drops.TryGetValue(sprite, out drop))
                     {
                         continue;
                     }
+                    // A kind the role lacks needs a free cell in the bag of its kind; else the drop stays on the map.
+                    room = BagRoomFor(new List<int> { drop[0] }) && Role.Drops.Remove(sprite);
                 }
-                Give(drop[0], 1);
-                Send(134, new BPickResultMsg134 { roleId = Role.Info.roleId, spriteId = sprite, success = true, itemModelId = drop[0], num = 1, uuid = "", pos = new Vector2Msg { x = drop[1], y = drop[2] } });
-                Send(26, new BSpriteLeaveMsg26 { spriteId = sprite });
+                if (room)
+                {
+                    Give(drop[0], 1);
+                }
+                Send(134, new BPickResultMsg134 { roleId = Role.Info.roleId, spriteId = sprite, success = room, itemModelId = drop[0], num = 1, uuid = "", pos = new Vector2Msg { x = drop[1], y = drop[2] } });
+                if (room)
+                {
+                    Send(26, new BSpriteLeaveMsg26 { spriteId = sprite });
+                }
             }
         }
     }

@@ -134,7 +134,7 @@ namespace GameServer
         {
             lock (Role.Mails)
             {
-                int alert = mail.mailPickState != 0 ? AttachmentTakenTxt : (BagRoomFor(mail) ? 0 : BagFullTxt);
+                int alert = mail.mailPickState != 0 ? AttachmentTakenTxt : (BagRoomFor(mail.itemInfo.ConvertAll(item => item.itemModelId)) ? 0 : BagFullTxt);
                 if (alert != 0)
                 {
                     var notice = new SAlertMsg41();
@@ -159,10 +159,10 @@ namespace GameServer
         }
 
         /// <summary>Each bag holds BagSize kinds of items: a kind it lacks needs a free cell in the bag of its kind.</summary>
-        bool BagRoomFor(MailInfo mail)
+        bool BagRoomFor(List<int> items)
         {
             var kinds = new List<int>(Role.Items.Keys);
-            kinds.AddRange(mail.itemInfo.ConvertAll(item => item.itemModelId).FindAll(item => !Role.Items.ContainsKey(item)));
+            kinds.AddRange(items.FindAll(item => !Role.Items.ContainsKey(item)));
             return kinds.GroupBy(RoleState.BagOf).All(bag => bag.Count() <= RoleState.BagSize);
         }
 

@@ -161,6 +161,58 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void WolfsDropTheFullBagHasNoRoomForStaysOnTheMapWithTheBagFullNotice()
+        {
+            const string Bag = Players.Ui + "ui_backpack_mainwindow(Clone)";
+            const string Tips = "UI Root 2dUI High/2dUI High Camera/ui_comparewindow(Clone)/trsTips/ui_commonitemtipswindow(Clone)";
+            PlayerRun bram = m_players.InWorld("bram");
+            RoleState role = m_players.Role("bram");
+
+            // The new role's three silver pouches used from the bag (its normal tab's second cell, after the stones): the
+            // pouch is then a kind the role lacks, for the client's bag (IsAddItem) as for the server's.
+            bram.Click(Players.Ui + "ui_mainwindow(Clone)/OnClickHead");
+            bram.Click(Bag + "/OnClickNormalItems");
+            for (int left = 2; left >= 0; left--)
+            {
+                bram.WaitFor(screen => !screen.Contains(Tips + "\n"), "no item tips");
+                bram.Click(Bag + "/m_aListControl/backpackwindow_itemmodel(Clone)#2/OnSelected");
+                bram.WaitFor(screen => screen.Replace("\n", "").Contains("]Silver pouch[-][/c]\""), "the pouch's tips");
+                bram.Click(Tips + "/m_uiTableMidRightBtnGroup/itemtips_detail_buttonmodel(Clone)/m_uiClickToggle");
+                bram.WaitFor(screen => role.Count(RoleState.SilverPouch) == left, "a pouch used");
+            }
+            bram.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiCloseBtn");
+            bram.WaitFor(screen => !screen.Contains(Bag + "\n"), "the bag closed");
+            // The bag fills up with other kinds, given as the console's give gives them (116).
+            GameSession session = m_players.Server.SessionOf("bram");
+            foreach (var row in Tables.Rows("itembase"))
+            {
+                int id = Tables.Int(row, "id");
+                if (role.Items.Count < RoleState.BagSize && RoleState.BagOf(id) == RoleState.NormalBag && id != RoleState.SilverPouch && Tables.Int(row, "num_limited") > 1)
+                {
+                    session.GiveItem(id, 1);
+                }
+            }
+
+            bram.WaitFor("\nsprite600001\n");
+            bram.Click(Players.Ui + "ui_mainwindow(Clone)/ChangeAim");
+            bram.Type("click " + Cast + "\nframes 300\n");
+            bram.WaitFor(Relive + "/m_labelKillerInfo");
+            bram.Click(Relive + "/m_aNearByReliveBtn");
+            bram.WaitFor(screen => !screen.Contains(Relive), "the role revived");
+            bram.Click(Cast);
+            bram.WaitFor(Drop);
+            // The walk reaches the drop with no room for it: the client's notice; the server gives nothing and keeps it.
+            bram.Click(Players.Ui + "ui_littlemapwindow(Clone)/m_objOpenDetial");
+            bram.Click(Players.Ui + "ui_littlemap_enlargewindow(Clone)/m_aUiMap/m_objDrag");
+            string screen = bram.WaitFor(Players.Notice + "  \"Your bag is full.\"\n");
+
+            Assert.Contains(Drop, screen);
+            Assert.Equal(RoleState.BagSize, role.Items.Count);
+            Assert.Equal(0, role.Count(RoleState.SilverPouch));
+            Assert.Equal(RoleState.SilverPouch, Assert.Single(role.Drops).Value[0]);
+        }
+
+        [Fact]
         public void DungeonIsEnteredAloneFromItsWindowAndLeftBackToTheWorld()
         {
             PlayerRun dara = m_players.InWorld("dara");
