@@ -4,7 +4,8 @@
 // Both agreed, each spends an entry (SMarryInstanceInfo2595) and goes to the dungeon's world (world_type 28), among its
 // wolves, where the run's grade and end are told (SEnterMarryInstance2601). A wolf killed there by either counts for both
 // (SInstanceKillInfo2602); at the grade's kill_num each mate in the dungeon has passed it (SMarryInstanceDoneMsg2603) with
-// its single_reward, and its double_reward where both are in. Leaving (CQuitInstanceMsg424) brings a role back to town.
+// its single_reward, and its double_reward where both are in; a run short of them at its end is lost (2603 failed).
+// Leaving (CQuitInstanceMsg424) brings a role back to town.
 using System;
 using System.Collections.Generic;
 using message;
@@ -13,9 +14,8 @@ namespace GameServer
 {
     public partial class GameSession
     {
-        /// <summary>The couple dungeon's world, and how long a run lasts (no table names it).</summary>
+        /// <summary>The couple dungeon's world.</summary>
         public const int MarryCopyMap = 3028;
-        const int MarryCopySeconds = 600;
         /// <summary>How long (s) the result window waits before it leaves the dungeon.</summary>
         const int MarryCopyLeaveSeconds = 15;
 
@@ -81,7 +81,8 @@ namespace GameServer
         {
             Role.CopyTimes--;
             Role.CopyKills = 0;
-            Role.CopyEnd = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() + MarryCopySeconds * 1000;
+            long end = Role.CopyEnd = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() + m_server.MarryCopySeconds * 1000;
+            System.Threading.Tasks.Task.Delay(m_server.MarryCopySeconds * 1000).ContinueWith(done => LoseMarryCopy(end));
             Send(2595, new SMarryInstanceInfo2595 { type = Role.CopyGrade, times = Role.CopyTimes, buyTimes = Role.CopyBought });
             ReviveWolves();
             Transfer(MarryCopyMap, 56, 53);
@@ -154,6 +155,16 @@ namespace GameServer
                 GiveItems(grade["double_reward"]);
             }
             Send(2603, done);
+        }
+
+        /// <summary>A run still short of its kills at its end is lost.</summary>
+        void LoseMarryCopy(long end)
+        {
+            RoleState role = Role;
+            if (role != null && role.MapId == MarryCopyMap && role.CopyEnd == end && role.CopyKills < Tables.Int(Tables.Row("marry_levelsgrade", role.CopyRun), "kill_num"))
+            {
+                Send(2603, new SMarryInstanceDoneMsg2603 { result = false, time = MarryCopyLeaveSeconds });
+            }
         }
 
         bool QuitMarryCopy()

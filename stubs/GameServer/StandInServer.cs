@@ -25,6 +25,8 @@ namespace GameServer
         public int FirstMapId = 1001;
         public int FirstX = 50;
         public int FirstY = 50;
+        /// <summary>How long (s) a couple dungeon's run lasts before it is lost (no table names it).</summary>
+        public int MarryCopySeconds = 600;
         /// <summary>The payment service the recharges go to (a stand-in that answers unpaid).</summary>
         public readonly PaymentStandIn Payments = new PaymentStandIn();
         /// <summary>The black market's listings.</summary>

@@ -95,11 +95,9 @@ namespace Game.Tests
             return letter;
         }
 
-        /// <summary>Cal and dan, mates (made so by the first test that needs them).</summary>
-        PlayerRun[] Mates()
+        /// <summary>Cal and dan (or the two named), mates (made so by the first test that needs them).</summary>
+        PlayerRun[] Mates(string a = "cal", string b = "dan")
         {
-            const string a = "cal";
-            const string b = "dan";
             PlayerRun asker = m_players.InWorld(a);
             if (m_players.Role(a).MateId != 0)
             {
@@ -249,6 +247,38 @@ namespace Game.Tests
             // Lantern Bridge's single reward and the double one: three potions.
             Assert.Equal(potions + 3, cal.Count(30100001));
             Assert.Equal(entries - 1, dan.CopyTimes);
+        }
+
+        [Fact]
+        public void ACoupleDungeonsRunShortOfItsKillsAtItsEndIsLost()
+        {
+            const string Agree = Ui + "ui_rank_pvetipswindow(Clone)/";
+            const string Over = Ui + "ui_marrycopyoverwindow(Clone)/";
+            PlayerRun[] mates = Mates("joy", "kit");
+            GameServer.RoleState joy = m_players.Role("joy");
+            int potions = joy.Count(30100001);
+            m_players.Server.MarryCopySeconds = 10;
+            try
+            {
+                Players.OpenFunction(mates[0], 79033005, Ui + "ui_marrycopywindow(Clone)/m_objFight");
+                mates[0].Click(Ui + "ui_marrycopywindow(Clone)/m_objFight");
+                foreach (PlayerRun mate in mates)
+                {
+                    mate.WaitFor(Agree + "acceptBtn");
+                    mate.Click(Agree + "acceptBtn");
+                }
+                string lost = mates[0].WaitFor(Over + "m_labLoseLeave  \"Leaving in");
+                mates[0].Click(Over + "m_objLoseLeaveBtn");
+                mates[0].WaitFor(screen => screen.Contains("\nMapConfig1001\n") && joy.MapId == 1001, "back in town");
+
+                Assert.DoesNotContain(Over + "m_objResultWin\n", lost);
+                Assert.Equal(0, joy.CopyTimes);
+                Assert.Equal(potions, joy.Count(30100001));
+            }
+            finally
+            {
+                m_players.Server.MarryCopySeconds = 600;
+            }
         }
 
         [Fact]
