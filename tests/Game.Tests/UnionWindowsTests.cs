@@ -445,8 +445,12 @@ namespace Game.Tests
             }
             else
             {
-                bea.WaitFor(screen => screen.Contains(InvasionNotice(clicked)) || screen.Contains(InvasionNotice(DateTime.Now)), "the invasion's notice");
-                bea.Type("click " + Invasion + "m_aObjClose\n");
+                string notice = bea.WaitFor(screen => screen.Contains(InvasionNotice(clicked)) || screen.Contains(InvasionNotice(DateTime.Now)), "the invasion's notice");
+                // Past the day's invasion the code closes the window with its notice (UiUnionInvadeOpenWndLogic.cs:73-77).
+                if (notice.Contains(Invasion + "m_aObjClose\n"))
+                {
+                    bea.Type("click " + Invasion + "m_aObjClose\n");
+                }
             }
 
             Assert.Contains(Invasion + "m_uiSideLabel  \"Defending union\"\n", window);
