@@ -550,12 +550,13 @@ namespace Game.Tests
             Close(dai, Map + "m_uiCloseBtn", Map);
         }
 
-        /// <summary>The console's "open dragonwar" until the war is in the stage (E_DragonVeinActivityStage): each line ends
-        /// the open war's stage, and opens a closed war at its first.</summary>
+        /// <summary>The console's "open dragonwar" until its war is in the stage (E_DragonVeinActivityStage): each line ends
+        /// the open war's stage, and opens a closed war at its first (also in the day's war hours, 21:00 to 22:00, whose own
+        /// stage carries the earlier tests' bids and sign-ups).</summary>
         void DragonWarAt(int stage)
         {
             DateTime end;
-            while (GameSession.DragonVeinStage(m_players.Server, out end) != stage)
+            while (DateTime.Now >= m_players.Server.DragonVeinOpenUntil || GameSession.DragonVeinStage(m_players.Server, out end) != stage)
             {
                 m_players.Server.Open("dragonwar");
             }
