@@ -650,8 +650,6 @@ namespace Game.Tests
     {
         const string Antiques = "ui_antique_mycollectionwindow(Clone)/";
         const string Identify = "ui_antique_identifytps_window(Clone)/";
-        const string Cast = Players.Ui + "ui_mainskillwindow(Clone)/Skill1/aBtn";
-        const string Relive = Players.Ui + "ui_resurrectionwindow(Clone)";
         const string Sale = "ui_antique_sellwindow(Clone)/";
         // The frame's first tab (the collection's themes) once loaded: a tab clicked while it still loads is lost.
         const string FirstTab = "ui_antique_collectwindow(Clone)/m_uiAntiqueCollectStage/m_uiCollectStageTable/antiquecollect_leftmodel(Clone)/m_uiLabelThemeName";
@@ -668,13 +666,7 @@ namespace Game.Tests
         /// waits for the antique it drops.</summary>
         void KillAWolf(PlayerRun player, string user)
         {
-            player.WaitFor("\nsprite600001\n");
-            player.Click(Equipment.Main + "ChangeAim");
-            player.Type("click " + Cast + "\nframes 300\n");
-            player.WaitFor(Relive + "/m_labelKillerInfo");
-            player.Click(Relive + "/m_aNearByReliveBtn");
-            player.WaitFor(screen => !screen.Contains(Relive), "the role revived");
-            player.Click(Cast);
+            TasksCombatDungeonsTests.KillTheWolf(player);
             player.WaitFor(screen => m_players.Role(user).Antiques.Count == 1, "the wolf's antique");
         }
 

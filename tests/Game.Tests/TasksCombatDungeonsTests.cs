@@ -136,18 +136,24 @@ namespace Game.Tests
             Assert.Equal(GameSession.MonsterExp, role.Exp);
         }
 
+        /// <summary>The wolf by the entry aimed at and fought: its hits kill the role, which revives where it fell and kills it.</summary>
+        public static void KillTheWolf(PlayerRun player)
+        {
+            player.WaitFor("\nsprite600001\n");
+            player.Click(Players.Ui + "ui_mainwindow(Clone)/ChangeAim");
+            player.Type("click " + Cast + "\nframes 300\n");
+            player.WaitFor(Relive + "/m_labelKillerInfo");
+            player.Click(Relive + "/m_aNearByReliveBtn");
+            player.WaitFor(screen => !screen.Contains(Relive), "the role revived");
+            player.Click(Cast);
+        }
+
         [Fact]
         public void WolfKilledDropsTheSilverPouchItsRowShowsWhichTheRolePicksUpWalking()
         {
             PlayerRun dora = m_players.InWorld("dora");
 
-            dora.WaitFor("\nsprite600001\n");
-            dora.Click(Players.Ui + "ui_mainwindow(Clone)/ChangeAim");
-            dora.Type("click " + Cast + "\nframes 300\n");
-            dora.WaitFor(Relive + "/m_labelKillerInfo");
-            dora.Click(Relive + "/m_aNearByReliveBtn");
-            dora.WaitFor(screen => !screen.Contains(Relive), "the role revived");
-            dora.Click(Cast);
+            KillTheWolf(dora);
             // The wolf's row shows a Silver pouch (show_drops): it lies at the role's feet, named over it.
             dora.WaitFor(Drop);
             int pouches = m_players.Role("dora").Count(51000001);
@@ -193,13 +199,7 @@ namespace Game.Tests
                 }
             }
 
-            bram.WaitFor("\nsprite600001\n");
-            bram.Click(Players.Ui + "ui_mainwindow(Clone)/ChangeAim");
-            bram.Type("click " + Cast + "\nframes 300\n");
-            bram.WaitFor(Relive + "/m_labelKillerInfo");
-            bram.Click(Relive + "/m_aNearByReliveBtn");
-            bram.WaitFor(screen => !screen.Contains(Relive), "the role revived");
-            bram.Click(Cast);
+            KillTheWolf(bram);
             bram.WaitFor(Drop);
             // The walk reaches the drop with no room for it: the client's notice; the server gives nothing and keeps it.
             bram.Click(Players.Ui + "ui_littlemapwindow(Clone)/m_objOpenDetial");
