@@ -43,13 +43,19 @@ namespace GameServer
             }
         }
 
+        /// <summary>The role's mate, null for none.</summary>
+        RoleState Mate()
+        {
+            return Role.MateId == 0 ? null : m_server.FindRole(Role.MateId);
+        }
+
         /// <summary>The marriage window's state: single (type 0) or the mate, its time and charm.</summary>
         void OnMarryMain(CReqMarryMainMsg1618 msg)
         {
             var ret = new SRspMarryMainMsg1619();
             lock (m_server.SocialLock)
             {
-                RoleState mate = Role.MateId != 0 ? m_server.FindRole(Role.MateId) : null;
+                RoleState mate = Mate();
                 ret.type = mate != null ? 1 : 0;
                 ret.charm = Role.Charm;
                 ret.beSecretLoveNum = LovedBy(Role);

@@ -19,11 +19,6 @@ namespace GameServer
         /// <summary>How long (s) the result window waits before it leaves the dungeon.</summary>
         const int MarryCopyLeaveSeconds = 15;
 
-        RoleState Mate()
-        {
-            return Role.MateId == 0 ? null : m_server.FindRole(Role.MateId);
-        }
-
         void OnEnterMarryCopy(CEnterMarryInstance2600 msg)
         {
             RoleState mate = Mate();
@@ -141,20 +136,22 @@ namespace GameServer
         void PassMarryCopy(Dictionary<string, string> grade, bool both)
         {
             var done = new SMarryInstanceDoneMsg2603 { result = true, time = MarryCopyLeaveSeconds };
-            foreach (int[] item in Tables.Costs(grade["single_reward"]))
-            {
-                done.singleAward.Add(new ItemInfo { itemModelId = item[0], itemNum = item[1] });
-            }
-            GiveItems(grade["single_reward"]);
+            GiveReward(done.singleAward, grade["single_reward"]);
             if (both)
             {
-                foreach (int[] item in Tables.Costs(grade["double_reward"]))
-                {
-                    done.doubleAward.Add(new ItemInfo { itemModelId = item[0], itemNum = item[1] });
-                }
-                GiveItems(grade["double_reward"]);
+                GiveReward(done.doubleAward, grade["double_reward"]);
             }
             Send(2603, done);
+        }
+
+        /// <summary>The reward's items ("item:count,…") given, and listed for the result.</summary>
+        void GiveReward(List<ItemInfo> award, string items)
+        {
+            foreach (int[] item in Tables.Costs(items))
+            {
+                award.Add(new ItemInfo { itemModelId = item[0], itemNum = item[1] });
+            }
+            GiveItems(items);
         }
 
         /// <summary>A run still short of its kills at its end is lost.</summary>
