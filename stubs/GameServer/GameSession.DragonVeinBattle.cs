@@ -168,9 +168,9 @@ namespace GameServer
             SendToOthers(47, moved);
         }
 
-        /// <summary>E_DragonVeinTerritoryCaptureStatus's Attack and Defence, a side of a battle's report.</summary>
-        const int DragonVeinAttackReport = 15;
-        const int DragonVeinDefenceReport = 16;
+        /// <summary>E_DragonVeinTerritoryCaptureStatus's ToAttack and ToDefend, a side of a battle's report.</summary>
+        const int DragonVeinAttackReport = 1;
+        const int DragonVeinDefenceReport = 2;
 
         /// <summary>The battles as their stage ends (under SocialLock): a territory's attacker wins it with more members in its
         /// battle's world than its holder has there, and holds it; each side's result is its last battle.</summary>

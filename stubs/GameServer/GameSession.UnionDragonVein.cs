@@ -162,7 +162,9 @@ namespace GameServer
                     }
                     info.signAllMoney = bid;
                     info.isSignMoney = bid > 0 ? 1 : 0;
-                    info.state = bid > 0 ? TerritoryToAttack : TerritoryFree;
+                    // Attacked until its battle is over; then held, or free.
+                    DateTime end;
+                    info.state = bid > 0 && DragonVeinStage(m_server, out end) <= DragonVeinBattleStage ? TerritoryToAttack : TerritoryFree;
                     info.currBattleNum = DragonVeinSigned(id).Count;
                     UnionState holder;
                     if (m_server.DragonVeinHolders.TryGetValue(id, out holder))

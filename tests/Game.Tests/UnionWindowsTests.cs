@@ -518,6 +518,8 @@ namespace Game.Tests
             bea.WaitFor(Map + "m_uiLeftTime  \"Declaring war ends in ");
             bea.Click(Map + "m_uiMyTerritory");
             bea.WaitFor(List + "m_uiListControl/territorymainwindow_montesmodel(Clone)/m_TerritoryName  \"Union land\"\n");
+            // The land is held (Captured, which the list counts under its name E_OURSELF).
+            bea.WaitFor(List + "m_uiCapturedNum  \"1\"\n");
             bea.WaitFor(List + "m_uiCurrentStage  \"Stage: declaring war\"\n");
             Close(bea, List + "m_objCloseBtn", List);
             bea.Click(Map + "m_uiHistoricalEvents");
@@ -630,6 +632,7 @@ namespace Game.Tests
             const string Donate = Players.Ui + "ui_union_donatewindow(Clone)/";
             const string Records = Players.Ui + "ui_union_territoryeventwindow(Clone)/";
             const string Ask = Players.Ui + "ui_commontooltipwindow(Clone)/";
+            const string List = Players.Ui + "ui_union_territorymainwindow(Clone)/";
             PlayerRun vic = UnionFundsTests.Chairman(m_players, "vic", "Claimants");
             DragonWarAt(1);
             Players.OpenFunction(vic, 79000331, Territory + "m_uiTerritoryName  \"Eastern Vein\"\n");
@@ -653,6 +656,10 @@ namespace Game.Tests
             vic.WaitFor(Records + "m_aListControl/territoryeventwindow_listmodel(Clone)/m_uiEvent  \"Claimants declared war with 300 war funds.\"\n");
             Close(vic, Records + "m_uicloseBtn", Records);
             Close(vic, Declare + "m_uicloseBtn", Declare);
+            // The union's territories count it to attack (ToAttack, the list's E_ENEMY).
+            vic.Click(Map + "m_uiMyTerritory");
+            vic.WaitFor(List + "m_uiToAttackNum  \"1\"\n");
+            Close(vic, List + "m_objCloseBtn", List);
             Close(vic, Map + "m_uiCloseBtn", Map);
             // In the auction the union that declared raises its bid by the territory's auction_fare.
             DragonWarAt(2);
@@ -703,6 +710,8 @@ namespace Game.Tests
             Close(vic, Players.Ui + "ui_union_territoryrewardwindow(Clone)/m_objCloseBtn", Players.Ui + "ui_union_territoryrewardwindow(Clone)/");
             vic.Click(Map + "m_uiMyTerritory");
             vic.WaitFor(Players.Ui + "ui_union_territorymainwindow(Clone)/m_uiListControl/territorymainwindow_montesmodel(Clone)/m_TerritoryName  \"Eastern Vein\"\n");
+            // Its attack is over: it is held with the land (the list's E_ENEMY, E_OURSELF are ToAttack, Captured).
+            vic.WaitFor(screen => screen.Contains(List + "m_uiCapturedNum  \"2\"\n") && screen.Contains(List + "m_uiToAttackNum  \"0\"\n"), "the territories held");
 
             Assert.Contains("territoryrewardwindow_model(Clone)/m_objReward\n", report);
             Assert.Same(m_players.Role("vic").Union, m_players.Server.DragonVeinHolders[10001]);
