@@ -1,8 +1,10 @@
 // Stand-in of the game's servers: what a union member is sent of its union beyond the union's info: its technologies
-// and the union's activities (unionactivity: those with an activity of activebase are in that activity's state, the
-// others not open yet), when it creates or joins a union and when it enters the world. The union dungeon of the
+// and the union's activities (unionactivity: those with an activity of activebase are in that activity's state, enterable
+// in its hours (666), the union's services, the union window's tiles of activity_ascription 1, open, the others not open
+// yet), when it creates or joins a union and when it enters the world. The union dungeon of the
 // activities (worlddungeon_grade): its tiers, and the chairman opening the current tier with the union's funds for its
 // model's time (worlddungeon_model), also to the dungeon select window; its inside in GameSession.UnionDungeon.cs. The union party (activity 6) may be held at any time (GameSession.UnionParty.cs).
+using System;
 using System.Collections.Generic;
 using message;
 
@@ -10,20 +12,33 @@ namespace GameServer
 {
     public partial class GameSession
     {
-        /// <summary>An activity's state the client shows as not open yet (E_UnionActivityState.eUnOpened).</summary>
-        const int ActivityNotOpened = 11;
+        /// <summary>E_UnionActivityState's Open, and Close: not open yet (the activity tab's eUnOpened, the union window's NoOpen).</summary>
+        const int ActivityOpen = 1;
+        const int ActivityNotOpened = 0;
 
         static void SendUnionState(GameSession session)
         {
             SendTechnologies(session);
             var activities = new SResponseUnionActivityMsg577();
+            // The client takes an activity of activebase as open where it can be entered (666): in its hours, all day where it
+            // names none (the union dungeon's).
+            var enterable = new SUpdateActCanEnterMsg666();
+            TimeSpan now = DateTime.Now.TimeOfDay;
             foreach (Dictionary<string, string> row in Tables.Rows("unionactivity"))
             {
                 var activity = new UnionActivityInfo();
                 activity.activeId = Tables.Int(row, "id");
-                activity.state = Tables.Row("activebase", Tables.Int(row, "para_2")) != null || activity.activeId == PartyActivity ? 1 : ActivityNotOpened;
+                Dictionary<string, string> active = Tables.Row("activebase", Tables.Int(row, "para_2"));
+                activity.state = active != null || Tables.Int(row, "activity_ascription") == 1 ? ActivityOpen : ActivityNotOpened;
                 activities.activityInfo.Add(activity);
+                if (active != null)
+                {
+                    int id = Tables.Int(active, "id");
+                    enterable.actStateInfo.Add(new UpdateActCanEnterInfo { actId = id, updateState = active["open_time"] == ""
+                        || ActivityTime(id, "open_time") <= now && now < ActivityTime(id, "end_time") });
+                }
             }
+            session.Send(666, enterable);
             session.Send(577, activities);
         }
 

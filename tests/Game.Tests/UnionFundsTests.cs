@@ -279,6 +279,8 @@ namespace Game.Tests
             ann.WaitFor(Activity + "m_uiDetailRoot/activitywindow_wuzi(Clone)/m_uiNameLabel  \"Union dungeon\"\n");
             ann.Click(go);
             string dungeon = ann.WaitFor(Dungeon + "OpenButton\n");
+            // Its activity is open (StateOpen, the declared Open), the dungeon not yet.
+            ann.WaitFor(Dungeon + "TimeDown  \"The union dungeon is open.\"\n");
             // The other tests leave less than its 500.
             Assert.True(role.Union.Money < 500, role.Union.Money + " funds");
             ann.Click(Dungeon + "OpenButton");
@@ -318,7 +320,10 @@ namespace Game.Tests
             CloseFrame(ann);
 
             Assert.Contains(item + "/m_uiLabelSmallTitle  \"Union boss\"\n", tab);
-            Assert.Contains(item + "/m_uiOpenDesc  \"Open\"\n", tab);
+            Assert.Contains(item + "/m_uiOpenDesc  \"Open\"\n" + item + "/m_uiLabelSmallTitle  \"Union dungeon\"\n", tab);
+            // The war, not open yet (Close, the tab's eUnOpened), shows its condition and the lock.
+            Assert.Contains(item + "/m_uiOpenDesc  \"Union level 2\"\n" + item + "/m_uiLabelSmallTitle  \"Union war\"\n", tab);
+            Assert.Contains(item + "/m_uiLockBg\n", tab);
             Assert.Contains(Dungeon + "UnionDungeonLv  \"Shadow Crypt\"\n", dungeon);
             Assert.DoesNotContain(Dungeon + "OpenButton\n", open);
             Assert.True(role.Union.DungeonOpen);

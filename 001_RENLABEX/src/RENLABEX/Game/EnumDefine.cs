@@ -2880,15 +2880,15 @@ namespace RENLABEX.Game
         Opened = 5,
         NotOpen = 6,
         FunctionNotOpen = 7,
-        StateOpen = 8,
-        StateClosed = 9,
-        eCompleted = 10,
-        eUnOpened = 11,
-        eOpened = 12,
-        eNotRefresh = 13,
+        StateOpen = Open,
+        StateClosed = Close,
+        eCompleted = Complete,
+        eUnOpened = Close,
+        eOpened = OpenButTimeNotReady,
+        eNotRefresh = End,
         Start = 14,
-        NoOpen = 15,
-        InTime = 16,
+        NoOpen = Close,
+        InTime = Open,
     }
 
     /// <summary>
