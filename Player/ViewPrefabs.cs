@@ -492,6 +492,9 @@ namespace Player
             { "UiOperaActivityCommonItemPanel.CurPriceIcon", "BuyRoot" },
             // The task talk's buttons are inside their root, which the talk hides while its story goes on.
             { "UiNpcTalkDesigner.m_uiTbaleBtnDialog", "m_objBtnDialogRoot" },
+            // The dragon vein's war history and battle rewards show their empty text inside the object that a list with rows hides.
+            { "UiUnionDragonVeinDeclareWarListDesigner.m_uiEmptyListCharacter", "m_uiEmptyListDisplay" },
+            { "UiUnionDragonVeinBattleReportDesigner.m_uiNoneLabel", "m_objNone" },
             // The add-friend window's no-data text is inside its notice, which a list with rows hides.
             { "UiFriendListDesigner.nothingShow_label", "nothingShow" },
             // The party's fire list's no-data text is inside its notice, which the code hides once a fire is lit.
@@ -584,9 +587,10 @@ namespace Player
 
         /// <summary>Windows with no close button of their own, whose prefab closes them on a touch of their backdrop
         /// (m_eBackgroundType Color: NGUIPanelBase.SetBackgroundType): the star tray's light-up, the ranks, a role's card, the
-        /// title window's property tips, the union list of a role in no union (its OnClickCloseBtn has no caller), the invasion boss's lobby.</summary>
+        /// title window's property tips, the union list of a role in no union (its OnClickCloseBtn has no caller), the invasion boss's lobby,
+        /// the started dragon team's window, the emblem fuse window.</summary>
         static readonly string[] Backdrops = { "UiSkillArmStarPayLightUpDesigner", "UiCommonRankListDesigner", "UiPersonalInfoDesigner", "UiTitleTipDesigner", "UiUnionListDesigner",
-            "UiUnionInvadeBossDesigner" };
+            "UiUnionInvadeBossDesigner", "UiMyDragonTeamDetailsDesigner", "UiSkillArmFuseDesigner" };
 
         const int MaxDepth = 3;
         const float CellSize = 100f;
@@ -724,7 +728,10 @@ namespace Player
                         marked |= attribute.GetType().Name == "BomberUiMethodEditor";
                     }
                     marked |= listed != null && Array.IndexOf(listed, method.Name) >= 0;
-                    if (!marked || method.GetParameters().Length > 0 || prefab.transform.Find(method.Name) != null)
+                    // A method named twice (the reward pop-up's OnClickClose) no prefab event calls: BomberUiEventBase's GetMethod
+                    // can't choose between them; the code registers its button itself.
+                    if (!marked || method.GetParameters().Length > 0 || prefab.transform.Find(method.Name) != null || script.GetType().GetMember(method.Name,
+                        MemberTypes.Method, BindingFlags.IgnoreCase | BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Length > 1)
                     {
                         continue;
                     }

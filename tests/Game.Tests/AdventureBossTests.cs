@@ -768,6 +768,9 @@ namespace Game.Tests
             dwa.Click(Menu + "#4/m_uiButton");
             dwa.Click(Ask);
             members = dwa.WaitFor(Row + "/m_uiIsLeader\n" + Row + "/m_uiMenberName  \"" + dwe.Info.roleName + "\"\n");
+            // The window has no close button: its backdrop closes it.
+            dwa.Click(Window + "/ui_commonblackbgwindow(Clone)");
+            dwa.WaitFor(screen => !screen.Contains(Window + "\n"), "the team's window closed");
 
             Assert.Contains(Window + "/TeamParam/m_uiTeamLv  \"1\"\n", details);
             Assert.Contains(Details + "/m_MemberNum  \"2/10\"\n", team);

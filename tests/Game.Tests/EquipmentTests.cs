@@ -71,9 +71,10 @@ namespace Game.Tests
             Equipment.CloseFrame(ann);
 
             Assert.Contains("ui_xunzhangwindow(Clone)/mChestUI/mCostNum  \"[FF0000FF]100[-]\"\n", medals);
-            // The chest's reward window: its two buttons, open another and close (m_objClickClose hidden).
+            // The chest's reward window: its two buttons, open another and close (m_objClickClose hidden, and no other close).
             Assert.Contains(Players.Ui + "ui_rewarded_popupwindow(Clone)/m_uiRightBtn/uiBtnLabel  \"Open another\"\n", chest);
             Assert.Contains(Players.Ui + "ui_rewarded_popupwindow(Clone)/m_uiLeftBtn/uiBtnLabel  \"Close\"\n", chest);
+            Assert.DoesNotContain("ui_rewarded_popupwindow(Clone)/OnClickClose\n", chest);
             Assert.Contains("ui_unionhuizhang_mainwindow(Clone)/mChestUI/mCostNum  \"[FF0000FF]50[-]\"\n", badges);
             Assert.Contains("equip_enchantwindow_equipmodel(Clone)/l_name  \"[c][ededed]Cloth robe[-][/c]\"\n", enchant);
             Assert.Equal(new[] { 54400001 }, m_players.Role("ann").Medals);

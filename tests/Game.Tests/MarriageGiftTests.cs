@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using Xunit;
 
 namespace Game.Tests
@@ -345,6 +348,13 @@ namespace Game.Tests
             int potions = m_players.Role("dan").Count(30100001);
             int roses = m_players.Role("dan").Count(30330001);
             string week = Players.OpenFunction(dan, 79033004, Day + "m_weekendTimeDownLabel  \"Take the box\"");
+            // The box's time left counts down each second: two more times shown after the first.
+            Func<string, string> time = screen => screen.Split('\n').FirstOrDefault(line => line.Contains(Day + "m_monthItemTimeDownLabel  \""));
+            var times = new List<string> { time(week) };
+            for (int i = 0; i < 2; i++)
+            {
+                times.Add(time(dan.WaitFor(screen => time(screen) != null && !times.Contains(time(screen)), "the box's time counting down")));
+            }
             dan.Click(Day + "m_weekendItemPanel");
             string taken = dan.WaitFor(Day + "m_weekendTimeDownLabel  \"The next keepsake comes in 7 days.\"");
             // Taken this week: the code's notice of the days left, nothing sent.

@@ -405,6 +405,10 @@ namespace Game.Tests
             sta.Click(Fuse + "/m_ltStarTrays0");
             sta.Click(Pay + "/m_uiLightUpSelectBtn");
             sta.WaitFor("/m_ulableTxt  \"This star is already lit.\"\n");
+            // The fuse window has no close button: its backdrop closes it, and the skill window stays.
+            sta.Click(Pay + "/ui_commonblackbgwindow(Clone)");
+            sta.Click(Fuse + "/ui_commonblackbgwindow(Clone)");
+            sta.WaitFor(screen => !screen.Contains(Fuse + "\n") && screen.Contains(Skills + "\n"), "the fuse window closed");
 
             // A tray a skill_gad_astrolabe row (three), 1000 silver each: one, or the three left.
             Assert.Contains(Pay + "/m_uiCostLabelL  \"1000\"\n", pay);

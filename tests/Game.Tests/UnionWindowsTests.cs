@@ -521,10 +521,10 @@ namespace Game.Tests
             bea.WaitFor(List + "m_uiCurrentStage  \"Stage: declaring war\"\n");
             Close(bea, List + "m_objCloseBtn", List);
             bea.Click(Map + "m_uiHistoricalEvents");
-            bea.WaitFor(Events + "m_uiEmptyListCharacter  \"No war history yet.\"\n");
+            bea.WaitFor(Events + "m_uiEmptyListDisplay/m_uiEmptyListCharacter  \"No war history yet.\"\n");
             Close(bea, Events + "m_uicloseBtn", Events);
             bea.Click(Map + "m_uiBattlefieldReport");
-            bea.WaitFor(Rewards + "m_uiNoneLabel  \"No battle rewards yet.\"\n");
+            bea.WaitFor(Rewards + "m_objNone/m_uiNoneLabel  \"No battle rewards yet.\"\n");
             Close(bea, Rewards + "m_objCloseBtn", Rewards);
             Close(bea, Map + "m_uiCloseBtn", Map);
         }
@@ -665,10 +665,12 @@ namespace Game.Tests
             Close(vic, Declare + "m_uicloseBtn", Declare);
             // The union's war history (1304 -> 1305) holds its declaration and raise.
             vic.Click(Map + "m_uiHistoricalEvents");
-            vic.WaitFor(Records + "m_aListControl/territoryeventwindow_listmodel(Clone)/m_uiEvent  \"Claimants declared war with 300 war funds.\"\n");
+            string history = vic.WaitFor(Records + "m_aListControl/territoryeventwindow_listmodel(Clone)/m_uiEvent  \"Claimants declared war with 300 war funds.\"\n");
             Close(vic, Records + "m_uicloseBtn", Records);
             Close(vic, Map + "m_uiCloseBtn", Map);
             Assert.Equal(100, m_players.Role("vic").Union.WarFunds);
+            // The rows hide the empty text.
+            Assert.DoesNotContain("m_uiEmptyListCharacter", history);
 
             // The union bid most: in the sign-up its members sign up for the territory's battle, which its leaders list and
             // send a member in by themselves.
@@ -705,6 +707,7 @@ namespace Game.Tests
             vic.WaitFor(Players.Ui + "ui_union_territorymainwindow(Clone)/m_uiListControl/territorymainwindow_montesmodel(Clone)/m_TerritoryName  \"Eastern Vein\"\n");
 
             Assert.Contains("territoryrewardwindow_model(Clone)/m_objReward\n", report);
+            Assert.DoesNotContain("m_uiNoneLabel", report);
             Assert.Same(m_players.Role("vic").Union, m_players.Server.DragonVeinHolders[10001]);
         }
 

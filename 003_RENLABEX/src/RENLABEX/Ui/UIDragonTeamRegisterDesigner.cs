@@ -323,7 +323,7 @@ namespace RENLABEX.Ui
         /// </summary>
         private void UrgeResult()
         {
-            TimeCallBack.BeginForNormalCallBack(this, 1, RefreshUrgeCd);
+            TimeCallBack.BeginForNormalCallBack(this, 1, RefreshUrgeCd, TimeCallBack.E_Style.E_Style_Repeat);
         }
 
         private void RefreshUrgeCd(object vObj)

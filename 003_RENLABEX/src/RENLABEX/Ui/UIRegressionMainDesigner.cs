@@ -130,7 +130,7 @@ namespace RENLABEX.Ui
             if (m_Logic.MoudlePlay.LogicPopularize.RegressEndTime != 0)
             {
                 SetTimeCallBack(go);
-                TimeCallBack.BeginForNormalCallBack(go, 1, SetTimeCallBack);
+                TimeCallBack.BeginForNormalCallBack(go, 1, SetTimeCallBack, TimeCallBack.E_Style.E_Style_Repeat);
             }
         }
 

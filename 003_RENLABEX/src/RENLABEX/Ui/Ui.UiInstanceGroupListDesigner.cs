@@ -472,7 +472,7 @@ namespace RENLABEX.Ui
                 }
                 // 启动匹配倒计时
                 TimeCallBack.StopAllSelf(this);
-                TimeCallBack.BeginForNormalCallBack(this, 1.0f, refreshMatchingCDTime);
+                TimeCallBack.BeginForNormalCallBack(this, 1.0f, refreshMatchingCDTime, TimeCallBack.E_Style.E_Style_Repeat);
             }
         }
 

@@ -31,7 +31,7 @@ namespace RENLABEX.Ui
 
 			//启动计时器
 			TimeCallBack.StopAllSelf(this);
-			TimeCallBack.BeginForNormalCallBack(this, 1f, this.UpdateCutDownTime);
+			TimeCallBack.BeginForNormalCallBack(this, 1f, this.UpdateCutDownTime, TimeCallBack.E_Style.E_Style_Repeat);
 			SetCutDownTimeLabel(m_iCutDownTime);
 		}
 

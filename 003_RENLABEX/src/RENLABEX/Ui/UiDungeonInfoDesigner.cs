@@ -184,7 +184,7 @@ namespace RENLABEX.Ui
                     // after the first second.
                     delCB(this);
                     // After that, refresh once per second until delCB stops the timer.
-                    TimeCallBack.BeginForNormalCallBack(this, 1f, delCB);
+                    TimeCallBack.BeginForNormalCallBack(this, 1f, delCB, TimeCallBack.E_Style.E_Style_Repeat);
                 }
 
                 // Re-lay out the table after the texts and slots change size, then reset the

@@ -314,7 +314,7 @@ namespace RENLABEX.Ui
                 // Update once right away so the label is not blank during the first second, then
                 // tick every second.
                 UpdateMatchingTime(null);
-                TimeCallBack.BeginForNormalCallBack(aMatchingTimer, 1f, UpdateMatchingTime);
+                TimeCallBack.BeginForNormalCallBack(aMatchingTimer, 1f, UpdateMatchingTime, TimeCallBack.E_Style.E_Style_Repeat);
             }
         }
 
@@ -377,7 +377,7 @@ namespace RENLABEX.Ui
                 m_aEndTime = m_iUiLogic.LadderOpenAndEndTime;
                 UpdateTime(null);
                 // Keyed on this; UpdateTime stops it once the remaining time reaches zero.
-                TimeCallBack.BeginForNormalCallBack(this, 1, UpdateTime);
+                TimeCallBack.BeginForNormalCallBack(this, 1, UpdateTime, TimeCallBack.E_Style.E_Style_Repeat);
             }
             if (m_uiBtnSingleMatching != null)
             {

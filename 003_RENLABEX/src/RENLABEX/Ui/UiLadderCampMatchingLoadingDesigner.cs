@@ -69,7 +69,7 @@ namespace RENLABEX.Ui
             if (m_ResidueTime != null)
             {
                 UpdateTime(this);
-                TimeCallBack.BeginForNormalCallBack(this, 1f, UpdateTime);
+                TimeCallBack.BeginForNormalCallBack(this, 1f, UpdateTime, TimeCallBack.E_Style.E_Style_Repeat);
             }
             if (m_uiBtnEnter != null)
             {

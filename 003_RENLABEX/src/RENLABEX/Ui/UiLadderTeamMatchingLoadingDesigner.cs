@@ -240,7 +240,7 @@ namespace RENLABEX.Ui
                 UpdateTime(this);
                 // The timer only runs when the time label exists, because UpdateTime writes to
                 // m_ResidueTime without a null check.
-                TimeCallBack.BeginForNormalCallBack(this, 1, UpdateTime);
+                TimeCallBack.BeginForNormalCallBack(this, 1, UpdateTime, TimeCallBack.E_Style.E_Style_Repeat);
             }
 
             if (m_uiBtnEnter != null)

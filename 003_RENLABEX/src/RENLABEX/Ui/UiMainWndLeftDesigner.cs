@@ -1727,7 +1727,7 @@ namespace RENLABEX.Ui
 			// Stopped first so calling SetPhoneTime again leaves a single UpdateTime callback on
 			// PhoneTimer. UpdateTime rewrites only the HH:mm labels, never the weekday.
 			TimeCallBack.StopAllSelf(PhoneTimer);
-			TimeCallBack.BeginForNormalCallBack(PhoneTimer, 60f, UpdateTime);
+			TimeCallBack.BeginForNormalCallBack(PhoneTimer, 60f, UpdateTime, TimeCallBack.E_Style.E_Style_Repeat);
 		}
 
 		private void OnChangePhoneSellState(bool _bShow)

@@ -192,7 +192,7 @@ namespace RENLABEX.Ui
                 int distance = (int)(time - CGameMaster.Instance.CurServerTime * 1000);
                 m_monthItemTimeDownLabel.text = CTools.Get00_00TimeFormat(distance);
             }
-            TimeCallBack.BeginForNormalCallBack(this, 1f, RefreshTime);
+            TimeCallBack.BeginForNormalCallBack(this, 1f, RefreshTime, TimeCallBack.E_Style.E_Style_Repeat);
         }
 
         /// <summary>

@@ -258,7 +258,7 @@ namespace RENLABEX.Ui
             // empty for the first second.
             temptimeCall.Invoke(null);
 
-            TimeCallBack.BeginForNormalCallBack(aTime, 1f, temptimeCall);
+            TimeCallBack.BeginForNormalCallBack(aTime, 1f, temptimeCall, TimeCallBack.E_Style.E_Style_Repeat);
         }
 
         void SetUpTimeString(bool _bCanJump)

@@ -90,7 +90,7 @@ namespace RENLABEX.Ui{
 						}
 						m_uiLabelComment.gameObject.SetActive(true);
 						RefreshCDTime(this);
-						TimeCallBack.BeginForNormalCallBack(m_uiTimer,1f,new TimeCallBack.DelegateNormalCallBack(RefreshCDTime));
+						TimeCallBack.BeginForNormalCallBack(m_uiTimer,1f,new TimeCallBack.DelegateNormalCallBack(RefreshCDTime), TimeCallBack.E_Style.E_Style_Repeat);
 					}
 					else
 					{

@@ -192,7 +192,7 @@ namespace RENLABEX.Ui
                 // timer first keeps it from running twice when the screen is shown again.
                 m_uiLabelCurTime.text = DateTime.Now.ToString("HH:mm");
                 TimeCallBack.StopAllSelf(m_uiCurTimer);
-                TimeCallBack.BeginForNormalCallBack(m_uiCurTimer, 60f, UpdateTime);
+                TimeCallBack.BeginForNormalCallBack(m_uiCurTimer, 60f, UpdateTime, TimeCallBack.E_Style.E_Style_Repeat);
             }
             if(m_traCallingRoot!=null)
             {
@@ -375,7 +375,7 @@ namespace RENLABEX.Ui
                 // Repeats every second until ShowTaskPaperPanel or Release stops m_uiCallTimer.
                 // Nothing stops it before it begins again here, so opening a second call without
                 // passing through the paper panel starts one more callback on the same timer.
-                TimeCallBack.BeginForNormalCallBack(m_uiCallTimer, 1f, ShowPhoneCallTime);
+                TimeCallBack.BeginForNormalCallBack(m_uiCallTimer, 1f, ShowPhoneCallTime, TimeCallBack.E_Style.E_Style_Repeat);
             }
             if (m_uiLabelNpcName != null&&m_aTaskInfo!=null&&m_aTaskInfo.aTaskData!=null&&m_aTaskInfo.aTaskData.triggerCondData.triggerTypeData!=null )
             {

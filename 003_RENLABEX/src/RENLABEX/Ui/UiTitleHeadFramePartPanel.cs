@@ -261,7 +261,7 @@ namespace RENLABEX.Ui
                     // ticking.
                     if (nDeltaTime > 0)
                     {
-                        TimeCallBack.BeginForNormalCallBack(m_uiLastTimer, 1.0f, RefreshTime);
+                        TimeCallBack.BeginForNormalCallBack(m_uiLastTimer, 1.0f, RefreshTime, TimeCallBack.E_Style.E_Style_Repeat);
                     }
                 }
 

@@ -439,7 +439,7 @@ namespace RENLABEX.Ui
                 // Any earlier one-second timer is stopped before a new one begins. Repeated state
                 // events therefore never stack timers that would count faster than real time.
                 TimeCallBack.StopAllSelf(this);
-                TimeCallBack.BeginForNormalCallBack(this, 1.0f, refreshMatchingCDTime);
+                TimeCallBack.BeginForNormalCallBack(this, 1.0f, refreshMatchingCDTime, TimeCallBack.E_Style.E_Style_Repeat);
             }
         }
 

@@ -40,7 +40,7 @@ namespace RENLABEX.Ui
             // an auction already over shows no countdown.
             if (m_aDragonVeinStateInfo.m_AuctionInfo.m_nAuctionEndTime > logic.MoudlePlay.Master.CurServerTime)
             {
-                TimeCallBack.BeginForNormalCallBack(this, 1f, CountDownCallback);
+                TimeCallBack.BeginForNormalCallBack(this, 1f, CountDownCallback, TimeCallBack.E_Style.E_Style_Repeat);
             }
             if (m_uiAuctionStateLabel != null && m_aDragonVeinStateInfo.m_AuctionInfo != null)
             {

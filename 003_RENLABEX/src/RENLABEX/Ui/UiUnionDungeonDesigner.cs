@@ -158,7 +158,7 @@ namespace RENLABEX.Ui
             m_uiLogic.MoudlePlay.LogicDungeon.EventDungeonRedPoint += DungeonRedPoint;
 
             // 每秒回调一次
-            m_aCNormalCallBackInfo = TimeCallBack.BeginForNormalCallBack(this, 1, NormalCallBack);
+            m_aCNormalCallBackInfo = TimeCallBack.BeginForNormalCallBack(this, 1, NormalCallBack, TimeCallBack.E_Style.E_Style_Repeat);
             // base.Init is called last, after every click handler and event hook on this designer
             // is in place.
             base.Init();

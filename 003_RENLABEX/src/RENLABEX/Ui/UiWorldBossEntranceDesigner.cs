@@ -114,7 +114,7 @@ namespace RENLABEX.Ui
             {
                 // Ticks once a second; the direct call below fills the label at once instead of
                 // waiting a second.
-                TimeCallBack.BeginForNormalCallBack(objOpenTime, 1f, RefreshOpenTime);
+                TimeCallBack.BeginForNormalCallBack(objOpenTime, 1f, RefreshOpenTime, TimeCallBack.E_Style.E_Style_Repeat);
                 RefreshOpenTime(null);
             }
         }
