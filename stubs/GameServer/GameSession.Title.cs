@@ -29,10 +29,12 @@ namespace GameServer
             Send(722, ret);
         }
 
-        /// <summary>The title window's read mark (735, no answer): the title of the id seen, or with 0 every title owned.</summary>
+        /// <summary>The title window's read mark (735 -> 736, which clears the client's new mark): the title of the id seen, or
+        /// with 0 every title owned.</summary>
         void OnTitleSeen(CTitleRedInfoMsg735 msg)
         {
             Role.SeenTitles.UnionWith(Role.Titles.FindAll(id => msg.titleId == 0 || id == msg.titleId));
+            Send(736, new STitleRedInfoMsg736 { result = true, titleId = msg.titleId });
         }
 
         /// <summary>Wearing a title the role owns, or taking off the one it wears; to the role and the others in its map.</summary>

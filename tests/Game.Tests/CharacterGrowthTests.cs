@@ -60,13 +60,16 @@ namespace Game.Tests
             // Its one level (strengthen_itemconsum) for a stone (2420 -> 121, 2421): level 1's Attack, the last level.
             tilda.Click(Title + "/m_uiTitleDetailPanel/m_uiBtnUpLevel");
             string raised = tilda.WaitFor(Title + "/m_uiTitleDetailPanel/m_uiLabelNoConsum  \"Highest level\"\n");
-            // The title came new: closing the window marks it seen (735, no answer), which the next entry's list gives.
+            // The title came new: closing the window marks it seen (735 -> 736), which clears its mark, and the next entry's list gives.
             tilda.Click(Title + "/m_objClose");
             tilda.WaitFor(screen => m_players.Role("tilda").SeenTitles.Contains(29000001), "the title marked seen");
+            OpenFromRoleWindow(tilda, "m_uiBtnSetTitle");
+            tilda.WaitFor(screen => screen.Contains(Title + "/m_uiTitleDetailPanel/m_uiBtnRelease\n")
+                && !screen.Contains(Title + "/m_uiTableTitleItem/designationwindow_listmodel_new(Clone)/m_traNewSprite\n"), "the mark cleared");
 
             Assert.Contains(Title + "/m_uiTableTitleItem/designationwindow_listmodel_new(Clone)/m_uiLabelShowType1  \"Newcomer\"\n", titles);
             Assert.Contains(Title + "/m_uiTitleDetailPanel/m_uiLabelTitleTime  \"Permanent\"\n", titles);
-            Assert.Contains(Title + "/m_uiTableTitleItem/designationwindow_listmodel_new(Clone)/m_traUTitleRedPoint\n", titles);
+            Assert.Contains(Title + "/m_uiTableTitleItem/designationwindow_listmodel_new(Clone)/m_traNewSprite\n", titles);
             Assert.Contains(Title + "/m_uiTitleDetailPanel/m_uiTableAddProperty/designationwindow_propmodel(Clone)/m_defaultProptyLabel  \"20\"\n", raised);
             Assert.DoesNotContain(Title + "/m_uiTitleDetailPanel/m_uiBtnUpLevel\n", raised);
             Assert.Equal(29000001, m_players.Role("tilda").WornTitle);
