@@ -27,6 +27,10 @@ namespace GameServer
             Send(527, ret);
             if (ret.result && Role.Riding)
             {
+                // The client reads a mount state while riding as getting off (CLogicMount.cs, OnEnterMount): off, then on the new one.
+                Role.Riding = false;
+                SendMountState();
+                Role.Riding = true;
                 SendMountState();
             }
         }

@@ -131,6 +131,11 @@ namespace Game.Tests
             mona.WaitFor("\nspritehourse-80000002/sprite" + role.Info.roleId + "\n");
             SignIn(mona);
             Players.OpenFunction(mona, 79000060, Players.Ui + "ui_mounts_mainwindow(Clone)/m_aUiMount/m_uiLabelName  \"");
+            // The first mount chosen while riding (526 -> 527, 530 off and 530 on): the role rides it, not on foot.
+            mona.Click(Mounts + "/m_aCollider");
+            mona.WaitFor(Players.Ui + "ui_mounts_mainwindow(Clone)/m_aUiMount/m_uiLabelName  \"Brown horse\"\n");
+            mona.Click(Players.Ui + "ui_mounts_mainwindow(Clone)/m_aUiMount/m_aPutonCollider");
+            mona.WaitFor("\nspritehourse-80000001/sprite" + role.Info.roleId + "\n");
             mona.Click(LevelUpTab);
             mona.Click(Strengthen + "/m_ButtonMountUpgrate");
             // With the feed: it leaves the bag and the level's experience is added.
@@ -138,7 +143,7 @@ namespace Game.Tests
 
             Assert.Contains(Players.Ui + "ui_mounts_mainwindow(Clone)/m_aUiMount/m_uiLabelName  \"Brown horse\"\n", mount);
             Assert.True(role.Riding);
-            Assert.Equal(80000002, role.ChosenMount);
+            Assert.Equal(80000001, role.ChosenMount);
             Assert.Equal(0, role.Count(10100001));
             Assert.Equal(10, role.MountExp);
         }
