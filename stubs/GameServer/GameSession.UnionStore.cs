@@ -2,7 +2,7 @@
 // into it (uniontreasury_sell), each for its auction_price in union points (DKP, coin 30), up to gameconfig's count
 // (uniontreasury_tax_max) a member and its daily points (uniontreasury_carry_limit); the members take goods out for
 // their price in points, and the one who put them in takes them back; the treasury lists them (one tab of all), a
-// member's own, and its log.
+// member's own, and its log. A member's places are its lots in the treasury: one taken back or out frees its place.
 using System;
 using System.Collections.Generic;
 using message;
@@ -22,8 +22,17 @@ namespace GameServer
         void OnUnionStorePutCount(CMySelfPutInCount1943 msg)
         {
             var ret = new SMySelfPutInCount1944();
-            ret.count = Role.UnionStorePuts;
+            ret.count = StorePlaces();
             Send(1944, ret);
+        }
+
+        /// <summary>The role's lots in its union's treasury (the own goods' list, whose length its window shows as the places).</summary>
+        int StorePlaces()
+        {
+            lock (m_server.SocialLock)
+            {
+                return Role.Union != null ? Role.Union.Treasury.FindAll(lot => lot.Owner == Role).Count : 0;
+            }
         }
 
         void OnUnionStorePointsLeft(CTodayUseDKPLimit1961 msg)
@@ -46,19 +55,18 @@ namespace GameServer
             Dictionary<string, string> item = Tables.Row("itembase", msg.param.itemId);
             int points = item != null ? Tables.Int(item, "auction_price") * msg.param.count : 0;
             if (Role.Union == null || item == null || Tables.Int(item, "uniontreasury_sell") != 1 || msg.param.count <= 0
-                || Role.Count(msg.param.itemId) < msg.param.count || Role.UnionStorePuts >= Tables.Int(GameConfig(), "uniontreasury_tax_max")
+                || Role.Count(msg.param.itemId) < msg.param.count || StorePlaces() >= Tables.Int(GameConfig(), "uniontreasury_tax_max")
                 || Role.UnionStorePoints + points > Tables.Int(GameConfig(), "uniontreasury_carry_limit"))
             {
                 return;
             }
             TakeItem(msg.param.itemId, msg.param.count);
             AddCoin(UnionPoints, points);
-            Role.UnionStorePuts++;
             Role.UnionStorePoints += points;
             lock (m_server.SocialLock)
             {
                 var lot = new TreasuryLot();
-                lot.Id = Role.Union.Treasury.Count + "-" + Role.Info.roleId;
+                lot.Id = Role.Union.TreasuryLog.Count + "-" + Role.Info.roleId;
                 lot.ItemId = msg.param.itemId;
                 lot.Count = msg.param.count;
                 lot.Price = points / msg.param.count;

@@ -16,8 +16,7 @@ namespace GameServer
         public int DragonVeinDonations;
         /// <summary>The union technologies the role learned: technology id to its technology_lv row.</summary>
         public readonly Dictionary<int, int> UnionTechs = new Dictionary<int, int>();
-        /// <summary>The goods the role put into its union's treasury and the union points they gave it (its day as above).</summary>
-        public int UnionStorePuts;
+        /// <summary>The union points that the goods the role put into its union's treasury gave it (its day as above).</summary>
         public int UnionStorePoints;
         /// <summary>The union instance's fights the role used (its day as above), the level it fights now (0: none) and that fight's end (Unix ms).</summary>
         public int UnionInstanceFights;

@@ -452,6 +452,9 @@ namespace Game.Tests
             rae.WaitFor(Confirm + "m_uiContent  \"Take back 1 Strengthening stone?\"\n");
             rae.Click(Confirm + "m_uiRightBtn");
             rae.WaitFor(Own + "m_EmptyObj\n");
+            // Its place is free again on the put-in tab (1943 -> 1944).
+            rae.Click(Frame + "m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)/m_uiToggle");
+            rae.WaitFor(Store + "m_PlaceCount  \"0/1\"\n");
             CloseFrame(rae);
 
             Assert.Equal(5, role.Count(RoleState.StrengthenStone));
