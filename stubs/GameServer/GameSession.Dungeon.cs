@@ -35,9 +35,9 @@ namespace GameServer
                 Dictionary<string, string> row = Tables.Row("worldcopy", Role.InstanceId);
                 var enter = new BEnterInstanceMsg421();
                 enter.instanceId = Role.InstanceId;
-                // Doing (E_InstanceStateType), a dungeon of one (E_InstanceType.ESingle); max_time is in seconds.
+                // Doing (E_InstanceStateType), a dungeon of one (E_InstanceType.ESingle, the declared Instance_Normal); max_time is in seconds.
                 enter.state = 1;
-                enter.type = 4;
+                enter.type = 0;
                 enter.remainTime = Tables.Int(row, "max_time") * 1000;
                 Send(421, enter);
             }
@@ -257,8 +257,8 @@ namespace GameServer
                     }
                 }
                 session.RecordPass(id);
-                // E_InstanceType.ESingle, won.
-                session.Send(422, new BInstanceResultMsg422 { instanceType = 4, result = true });
+                // E_InstanceType.ESingle (Instance_Normal), won.
+                session.Send(422, new BInstanceResultMsg422 { instanceType = 0, result = true });
             };
             fights.Add(fight);
         }

@@ -1459,8 +1459,8 @@ namespace RENLABEX.Game
         Instance_Simple = 1,
         Acupuncture = 2,
         Instance = 3,
-        ESingle = 4,
-        ETeam = 5,
+        ESingle = Instance_Normal,
+        ETeam = Instance_Simple,
     }
 
     /// <summary>
