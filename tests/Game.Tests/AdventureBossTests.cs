@@ -640,6 +640,8 @@ namespace Game.Tests
             dta.WaitFor(screen => !screen.Contains(Relive), "the role revived");
             dta.Click(Cast);
             dta.WaitFor(screen => leader.Tasks[GameSession.DragonTeamTask].state == 3, "the task done");
+            // The left list marks it done (CanSubmit, its Finished).
+            dta.WaitFor("/mainleftlistwindow_task_tasklistmodle(Clone)/m_uiLabelNameNoTittleSprite  \"[ededed]The Team Wolf Hunt[c][50ff47](Done)[-][/c][-]\"\n");
             // The window's task panel takes the reward (859 -> 860, 116).
             Players.OpenFunction(dta, 79003015, Task + "/m_uiGetTask\n");
             int pouches = leader.Count(51000001);

@@ -2718,24 +2718,24 @@ namespace RENLABEX.Game
         /// 失败.
         /// </summary>
         Fail = 5,
-        E_Accepting = 6,
-        E_Failed = 7,
+        E_Accepting = CanAccept,
+        E_Failed = Fail,
         eActive = 8,
         OPENED = 9,
         Can = 10,
         Accept = 11,
-        E_TaskStatus_Canget = 12,
-        E_TaskStatus_Complete = 13,
+        E_TaskStatus_Canget = CanAccept,
+        E_TaskStatus_Complete = CanSubmit,
         Enable = 14,
         Incomplete = 15,
-        Finished = 16,
+        Finished = CanSubmit,
         Progress = Handing,
         Finish = CanSubmit,
         Awarded = Submited,
         Available = 20,
-        Accepted = 21,
+        Accepted = Handing,
         ETS_CanTake = 22,
-        Done = 23,
+        Done = CanSubmit,
     }
 
     /// <summary>
