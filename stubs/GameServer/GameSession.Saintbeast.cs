@@ -1,5 +1,6 @@
-// Stand-in of the game's servers: the saint beasts: each row of saintbeast at the role's level (2567 -> 2572), and a rise
-// to the next level for its upgrade_consume ("level;item:count,…|…") of that level (2568 -> 121, 2569).
+// Stand-in of the game's servers: the saint beasts: each row of saintbeast at the role's level and its skill's use (2567 ->
+// 2572), a rise to the next level for its upgrade_consume ("level;item:count,…|…") of that level (2568 -> 121, 2569), and
+// its skill used or stopped (2570 -> 2571), one beast's at a time.
 using System.Collections.Generic;
 using message;
 
@@ -7,6 +8,10 @@ namespace GameServer
 {
     public partial class GameSession
     {
+        /// <summary>E_SaintbeastSkillUseState's NotUsed and InUseing.</summary>
+        const int SaintbeastSkillNotUsed = 0;
+        const int SaintbeastSkillInUse = 1;
+
         void OnRequestSaintbeastBaseInfo(CRequestSaintbeastBaseInfoMsg2567 msg)
         {
             var ret = new SReponseSaintbeastBaseInfoMsg2572();
@@ -16,6 +21,7 @@ namespace GameServer
                 info.SaintbeastId = Tables.Int(row, "id");
                 Role.SaintbeastLevels.TryGetValue(info.SaintbeastId, out int level);
                 info.SaintbeastLevel = level;
+                info.skillUseState = Role.SaintbeastInUse == info.SaintbeastId ? SaintbeastSkillInUse : SaintbeastSkillNotUsed;
                 ret.baseInfo.Add(info);
             }
             Send(2572, ret);
@@ -42,6 +48,18 @@ namespace GameServer
                 ret.SaintbeastId = msg.SaintbeastId;
             }
             Send(2569, ret);
+        }
+
+        /// <summary>A beast of the table's skill used (the other's stopped) or stopped; else 0 (refused).</summary>
+        void OnSetSaintbeastSkillState(CSetSaintbeastSkillStateMsg2570 msg)
+        {
+            var ret = new SSetSaintbeastSkillStateResultMsg2571 { state = msg.state };
+            if (Tables.Row("saintbeast", msg.SaintbeastId) != null && (msg.state == SaintbeastSkillInUse || msg.state == SaintbeastSkillNotUsed))
+            {
+                Role.SaintbeastInUse = msg.state == SaintbeastSkillInUse ? msg.SaintbeastId : Role.SaintbeastInUse == msg.SaintbeastId ? 0 : Role.SaintbeastInUse;
+                ret.SaintbeastId = msg.SaintbeastId;
+            }
+            Send(2571, ret);
         }
     }
 }

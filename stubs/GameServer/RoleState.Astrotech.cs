@@ -1,5 +1,5 @@
 // Stand-in of the game's servers: what it keeps of a role's stars (astrotech): their level and the doors they opened; and
-// its saint beasts' levels.
+// its saint beasts' levels and the one whose skill is in use.
 using System.Collections.Generic;
 
 namespace GameServer
@@ -13,5 +13,7 @@ namespace GameServer
         public readonly Dictionary<int, int> AstrotechDoorExps = new Dictionary<int, int>();
         /// <summary>The saint beasts' levels, by saintbeast id (0 until risen).</summary>
         public readonly Dictionary<int, int> SaintbeastLevels = new Dictionary<int, int>();
+        /// <summary>The saint beast whose skill is in use (0: none).</summary>
+        public int SaintbeastInUse;
     }
 }

@@ -810,6 +810,13 @@ namespace Game.Tests
             sia.Click(Beast + "/m_uiStrengthenBtn");
             sia.WaitFor(Notice("Not enough materials."));
             RoleState role = m_players.Role("sia");
+            // Its skill is used (2570 -> 2571, the declared InUseing, the view's Use): the tab opened again (2572) offers its
+            // stop (the view's beasts, a list its prefab holds, are none here, so the buttons change as it opens).
+            sia.Click(Beast + "/m_uiSkillUseBtn");
+            sia.WaitFor(screen => role.SaintbeastInUse == 98100001, "the skill in use");
+            sia.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)/m_uiToggle");
+            sia.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)#2/m_uiToggle");
+            sia.WaitFor(Beast + "/m_uiSkillCancelBtn\n");
             Assert.Equal(1, role.SaintbeastLevels[98100001]);
             Assert.Equal(2, role.Count(RoleState.StrengthenStone));
         }

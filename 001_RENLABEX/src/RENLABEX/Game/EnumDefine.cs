@@ -2572,11 +2572,11 @@ namespace RENLABEX.Game
         /// 使用中.
         /// </summary>
         InUseing = 1,
-        Start = 2,
-        Stop = 3,
-        NotUse = 4,
-        Use = 5,
-        In_Use = 6,
+        Start = InUseing,
+        Stop = NotUsed,
+        NotUse = NotUsed,
+        Use = InUseing,
+        In_Use = InUseing,
     }
 
     /// <summary>
