@@ -79,6 +79,8 @@ namespace Player
             // The union war's battle ranks on the same left list, and its rows.
             { "mainLeftListwindow_UnionFightList", "UiUnionWarRankListPanel" },
             { "mainLeftListwindow_UnionFightList_model", "UiUnionWarRankListItem" },
+            // The cross-server union war's battle ranks on the same left list.
+            { "mainLeftListwindow_UnionGuildBattleList", "UiMainWndLeftNewUnionWarPanel" },
             // The couple dungeon's kills on the same left list.
             { "mainLeftListwindow_MarryCopyWindow", "UiMarriageCopyLeftTipPanel" },
             // The welfare invite tab's task rows, and the code's window that UiWelfareGetInviteRewardLogic opens.

@@ -439,6 +439,34 @@ namespace GameServer
             Send(2244, enter);
         }
 
+        /// <summary>E_REQUESTLIST_TYPE's E_SelfUnion: the ranks of the member's union alone (else E_All, both unions').</summary>
+        const int TowerWarOwnRanks = 1;
+
+        /// <summary>The cross-server battle's ranks (2240 -> 2241; the left list's, every second and a half): the members of its
+        /// unions in the war's world (the member's union's alone where it asks so), none with points, and the member's own.</summary>
+        void OnTowerWarRanks(CRequestUnionBattleTowerPointList2240 msg)
+        {
+            var ret = new SSendUnionBattleTowerRankMsg2241 { listType = msg.listType, isAll = msg.isAll };
+            lock (m_server.SocialLock)
+            {
+                UnionWar.Battle battle = Role.Union == null ? null : m_server.UnionWar.BattleOf(Role.Union);
+                if (Role.MapId != TowerWarMap || battle == null)
+                {
+                    return;
+                }
+                foreach (UnionState union in msg.listType == TowerWarOwnRanks ? new[] { Role.Union } : battle.Sides)
+                {
+                    foreach (RoleState member in union.Members.FindAll(m => m.Session != null && m.MapId == TowerWarMap))
+                    {
+                        ret.rankInfo.Add(new UnionBattleTowerRankInfo { roleId = member.Info.roleId, roleName = member.Info.roleName, unionId = union.Id,
+                            rank = ret.rankInfo.Count + 1 });
+                    }
+                }
+                ret.ownerInfo = ret.rankInfo.Find(info => info.roleId == Role.Info.roleId);
+            }
+            Send(2241, ret);
+        }
+
         /// <summary>In the war's world, a member that entered its union's battle finds it (1312, 1311), and all in it see how many
         /// of each union are there (1359).</summary>
         void InUnionWar()

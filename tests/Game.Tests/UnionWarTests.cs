@@ -258,6 +258,13 @@ namespace Game.Tests
             kay.Click(Ask + "m_objLeftBtn");
             string world = kay.WaitFor(screen => m_players.Role("kay").MapId == GameSession.TowerWarMap && screen.Contains("\nsprite600001\n")
                 && screen.Contains(Players.Ui + "ui_unionguildbattlewindow(Clone)\n"), "the war's world and its battle's frame (2244)");
+            // The left list ranks the battle's members in the world (2240 -> 2241, each second and a half): both unions' (E_All,
+            // the panel's E_RLT_EVERY_ONE), and on its union tab the member's union's (E_SelfUnion, its E_RLT_SELF_UNION).
+            const string Ranks = Players.Ui + "ui_mainleftlistwindow(Clone)/subPanelHook/mainleftlistwindow_unionguildbattlelist(Clone)/";
+            string row = Ranks + "rankList/mainleftlistwindow_unionguildbattlelist_model(Clone)/myName  \"" + m_players.Role("kay").Info.roleName + "\"\n";
+            kay.WaitFor(screen => screen.Contains(Ranks + "allToggle  (on)\n") && screen.Contains(row), "the battle's ranks");
+            kay.Click(Ranks + "unionToggle");
+            kay.WaitFor(screen => screen.Contains(Ranks + "unionToggle  (on)\n") && screen.Contains(row), "the union's ranks");
             kay.ClickUntil(Players.Ui + "ui_mainwindow(Clone)/ChangeAim",
                 Players.Ui + "ui_mainwindow(Clone)/m_objAimInfoFatherInNewUnionWar/mainwindow_smallmonster_model(Clone)/m_aAimLabelName  \"Field Wolf\"\n");
             // One cast (cast again only if it brought no hit back in 15 s): the wolf hits back until the role dies, and the

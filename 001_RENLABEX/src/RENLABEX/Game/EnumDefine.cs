@@ -2455,9 +2455,9 @@ namespace RENLABEX.Game
         /// Own union only.
         /// </summary>
         E_SelfUnion = 1, // 我的帮派
-        E_REQUESTLIST_TYPE_ELIMINATE = 2,
-        E_RLT_SELF_UNION = 3,
-        E_RLT_EVERY_ONE = 4,
+        E_REQUESTLIST_TYPE_ELIMINATE = E_All,
+        E_RLT_SELF_UNION = E_SelfUnion,
+        E_RLT_EVERY_ONE = E_All,
     }
 
     /// <summary>
