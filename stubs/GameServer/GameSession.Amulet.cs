@@ -99,6 +99,16 @@ namespace GameServer
             Send(2048, ret);
         }
 
+        /// <summary>The amulet equipment's state (2048) once its item is put on or taken off: the amulet window's card shows it worn
+        /// or not (UiAmuletMainShowPanel, AmuletIsEquiped).</summary>
+        void AmuletEquipWorn(EquipItemInfo equip)
+        {
+            if (equip.itemModelId == Tables.Int(Tables.Rows("amuletequip")[0], "amuletequip"))
+            {
+                Send(2048, new SUpdateAmuletEquipUnlockInfo2048 { equipUnlockInfo = AmuletEquipUnlock() });
+            }
+        }
+
         /// <summary>
         /// Strengthening (upType 1) takes the level's Cost from the bag and adds its experience, up to expMax; rising (upType
         /// 2), with the level's experience full, takes the grade's gradeup_cost and goes to the level's Next (isChange 1,

@@ -285,6 +285,7 @@ namespace GameServer
             del.equipId = equip.equipId;
             del.bagType = RoleState.EquipBag;
             Send(123, del);
+            AmuletEquipWorn(equip);
         }
 
         void OnPutOffEquip(CPutOffEquipMsg127 msg)
@@ -310,6 +311,7 @@ namespace GameServer
             add.addType = 2;
             add.bagType = RoleState.EquipBag;
             Send(118, add);
+            AmuletEquipWorn(equip);
         }
     }
 }

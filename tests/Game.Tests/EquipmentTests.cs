@@ -342,7 +342,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheAmuletWindowsEquipmentTipsShowItsSkillAndItsButtonOpensTheAmuletEquipmentReceived()
+        public void TheAmuletWindowsEquipmentTipsShowItsSkillItsButtonWearsItAndTheOtherOpensTheAmuletEquipmentReceived()
         {
             const string Amulet = Players.Ui + "ui_mojinwindow(Clone)/m_aMainShowPanelPanel/";
             const string Tips = Players.Ui + "ui_comparewindow(Clone)/trsTips/ui_commonitemtipswindow(Clone)/";
@@ -356,6 +356,9 @@ namespace Game.Tests
             awa.Click(Players.Ui + "ui_comparewindow(Clone)/m_BlakBG");
             Assert.Contains("/commonitemtips_skillmodel(Clone)/m_skillDes  \"The charm guards its wearer: defence +10.\n(Raise the charm to level 2: 1/2)\n", tips);
             Assert.Contains(Tips + "m_traAmuletEquipAwakenLevel  \"1\"\n", tips);
+            // The same button wears it (125 -> 126, 123, and its state 2048, which the open window refreshes on).
+            awa.Click(Amulet + "m_btnReceiveOrDress");
+            awa.WaitFor(Amulet + "m_labelReceiveLevel  \"[c][42fd7a]Worn.[-][/c]\"\n");
             awa.Click(Amulet + "m_btnAmuletEquipAwaken");
             awa.WaitFor(Players.Ui + "ui_godweaponwindow(Clone)/m_aAmuletEquipCenterPanel/m_labelLevel  \"Level 1\"\n");
         }
