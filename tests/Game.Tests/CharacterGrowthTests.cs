@@ -390,9 +390,16 @@ namespace Game.Tests
             string risen = faye.WaitFor(Skill + "/m_lab_CurDes  \"Attack +5\"\n");
             Assert.Contains(Skill + "/m_objUnUpdate/m_LabUnUpdate  \"Raise the instrument to stage 1 first.\"\n", risen);
             Assert.DoesNotContain(Skill + "/m_objUpgrade\n", risen);
-            Assert.Equal(2, m_players.Role("faye").FaQiLevels[1]);
-            Assert.Equal(1, m_players.Role("faye").FaQiSkillLevel(1, 1));
-            Assert.Equal(1, m_players.Role("faye").Count(RoleState.StrengthenStone));
+            // Stage 1 is the instrument's level 11 (a stage is ten levels): nine rises more, and the skill's second level.
+            m_players.Server.SessionOf("faye").GiveItem(RoleState.StrengthenStone, 30);
+            faye.ClickUntil(Window + "/m_UpgradePanel/m_objUpgrade", Attack + "  \"330\"\n");
+            faye.WaitFor(Window + "/m_labLevel  \"Stage 1\"\n");
+            faye.Click(Window + "/m_listControl/instrument_mainwindow_skillmodel(Clone)/m_Toggle");
+            faye.Click(Skill + "/m_objUpgrade");
+            faye.WaitFor(Skill + "/m_lab_CurDes  \"Attack +10\"\n");
+            Assert.Equal(11, m_players.Role("faye").FaQiLevels[1]);
+            Assert.Equal(2, m_players.Role("faye").FaQiSkillLevel(1, 1));
+            Assert.Equal(3, m_players.Role("faye").Count(RoleState.StrengthenStone));
         }
 
         [Fact]
