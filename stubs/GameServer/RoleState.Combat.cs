@@ -54,8 +54,10 @@ namespace GameServer
 
         /// <summary>
         /// What the role wears and grows adds to its fight properties, by property id: its worn equipment's properties (as
-        /// refined), its jewels' (jewel prop), its instruments' levels reached, its opened acupoints' (acupoints get_prop) and
-        /// the honor ranks it rose to (power_rank prop, what a promotion adds).
+        /// refined), its jewels' (jewel prop), its instruments' levels reached, its opened acupoints' (acupoints get_prop),
+        /// the honor ranks it rose to (power_rank prop, what a promotion adds), and the titles, head frames and chat bubbles it
+        /// owns, as the title window's tips count them (UiTitleMainLogic.GetGsValue: title_addition, or a raised title's
+        /// strengthen_attribute at its level; headframe_addition, pop_addition).
         /// </summary>
         Dictionary<int, int> GrownProps()
         {
@@ -89,6 +91,24 @@ namespace GameServer
             foreach (Dictionary<string, string> rank in Tables.Rows("power_rank").FindAll(r => Tables.Int(r, "level") > 1 && Tables.Int(r, "level") <= HonorRank))
             {
                 pairs.AddRange(Tables.Costs(rank["prop"]));
+            }
+            foreach (int title in Titles)
+            {
+                Dictionary<string, string> row = Tables.Row("title", title);
+                string level = System.Array.Find(row["strengthen_attribute"].Split(';'), part => part.Split('#')[0] == TitleLevel(title).ToString());
+                if (row["title_addition"] != "-1")
+                {
+                    pairs.AddRange(Tables.Costs(Tables.Int(row, "strengthen") == 0 || TitleLevel(title) <= 0 ? row["title_addition"]
+                        : level == null ? "" : level.Substring(level.IndexOf('#') + 1)));
+                }
+            }
+            foreach (int frame in HeadFrames.Keys)
+            {
+                pairs.AddRange(Tables.Costs(Tables.Row("headframe", frame)["headframe_addition"]));
+            }
+            foreach (int pop in ChatPops.Keys)
+            {
+                pairs.AddRange(Tables.Costs(Tables.Row("popchat", pop)["pop_addition"]));
             }
             foreach (int[] pair in pairs)
             {

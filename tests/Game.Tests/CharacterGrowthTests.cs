@@ -74,6 +74,9 @@ namespace Game.Tests
             Assert.DoesNotContain(Title + "/m_uiTitleDetailPanel/m_uiBtnUpLevel\n", raised);
             Assert.Equal(29000001, m_players.Role("tilda").WornTitle);
             Assert.Equal(1, m_players.Role("tilda").TitleLevel(29000001));
+            // What the titles, head frames and chat bubbles owned add counts in the power: 600 for a new role (Newcomer's
+            // Attack 10, Bronze frame's Max HP 100, Plain bubble's 50), 650 with Newcomer's level 1 (Attack 20).
+            Assert.Equal(650, m_players.Role("tilda").Info.battlePower);
         }
 
         [Fact]
@@ -151,19 +154,19 @@ namespace Game.Tests
             OpenFromRoleWindow(hugo, "m_uiHonorBtn/m_btnCollider");
             hugo.WaitFor(Honor + "/m_uiHonorText  \"Squire\"\n");
             hugo.Click(Promotion);
-            // The rank's properties raise the power (400 of a new role: its attack, worn sword and instruments, its hit
-            // points) by their weight, which its level-up panel shows.
+            // The rank's properties raise the power (600 of a new role: its attack, worn sword, instruments and title, its
+            // hit points, head frame's and chat bubble's) by their weight, which its level-up panel shows.
             string risen = hugo.WaitFor(Honor + "/m_uiHonorText  \"Knight\"\n");
             Assert.Contains(Honor + "/m_uiHonorUpLevelPanel/m_uiAddFight  \"50\"\n", risen);
             RoleState role = m_players.Role("hugo");
             Assert.Equal(2, role.HonorRank);
             Assert.Equal(4, role.Count(RoleState.StrengthenStone));
-            // Back from the level-up panel (a tap on its backdrop), the next rank asks for 500 power.
+            // Back from the level-up panel (a tap on its backdrop), the next rank asks for 700 power.
             hugo.ClickUntil(Honor + "/m_uiHonorUpLevelPanel/ui_commonblackbgwindow(Clone)", Promotion + "\n");
             hugo.Click(Promotion);
-            hugo.WaitFor(Notice("Reach a power of 500 to rise."));
+            hugo.WaitFor(Notice("Reach a power of 700 to rise."));
             Assert.Equal(2, role.HonorRank);
-            // The robe put on adds its hit points and attack: the power passes 500 and the rank rises.
+            // The robe put on adds its hit points and attack: the power passes 700 and the rank rises.
             hugo.Click(Honor + "/m_uiBtnClose");
             hugo.WaitFor(screen => !screen.Contains(Honor + "\n"), "the honor window closed");
             hugo.Click(Main + "/OnClickHead");
@@ -171,8 +174,8 @@ namespace Game.Tests
             hugo.Click(Cell + "/OnSelected");
             hugo.WaitFor(screen => screen.Replace("\n", "").Contains("]Cloth robe[-][/c]\""), "the robe's tips");
             hugo.Click(Equip);
-            hugo.WaitFor(Main + "/m_aLabelGS  \"550\"\n");
-            Assert.Equal(550, role.Info.battlePower);
+            hugo.WaitFor(Main + "/m_aLabelGS  \"750\"\n");
+            Assert.Equal(750, role.Info.battlePower);
             hugo.Click(Players.Ui + "ui_roleinfowindow(Clone)/m_uiHonorBtn/m_btnCollider");
             hugo.WaitFor(Promotion + "\n");
             hugo.Click(Promotion);
@@ -359,9 +362,9 @@ namespace Game.Tests
             rose.Click(Details + "/OnClickTheProporty");
             string properties = rose.WaitFor(Details + "/theProprtyPanel\n");
             Assert.Contains(Attack + "Name  \"Attack\"\n", properties);
-            // The role's attack: its own, its worn sword's and its instruments'; the card shows its power.
-            Assert.Contains(Attack + "Value  \"60\"\n", properties);
-            Assert.Contains(Details + "/theFightNum  \"400\"\n", card);
+            // The role's attack: its own, its worn sword's, its instruments' and its title's; the card shows its power.
+            Assert.Contains(Attack + "Value  \"70\"\n", properties);
+            Assert.Contains(Details + "/theFightNum  \"600\"\n", card);
             // The card's backdrop closes it; with its model gone the next window opens on the 2D root, not the high one.
             rose.Click(Details + "/ui_commonblackbgwindow(Clone)");
             Players.OpenFunction(rose, 79000032, Players.Ui + "ui_commonranklistwindow(Clone)\n");

@@ -81,7 +81,7 @@ namespace Game.Tests
             const string Row = Rank + "/m_uiRankListViewTable/commonranklist_playermodel(Clone)";
             LoginRoleInfo elder = m_server.CreateRole(m_server.Login("elder", "secret"), "Elder", 1, int.Parse(Players.Job));
             elder.level = 40;
-            elder.battlePower = 500;
+            elder.battlePower = 1000;
             PlayerRun alice = m_players.InWorld("alice");
             string name = m_players.Role("alice").Info.roleName;
 
@@ -98,8 +98,8 @@ namespace Game.Tests
             Assert.Contains(Rank + "/m_uiMyrank  " + place + "\n", levels);
             Assert.Equal(Row + "/m_uiMvptimes  \"1\"", lines[row + 1]);
             Assert.Contains(Rank + "/m_uiMyinfo  \"Level: 1\"\n", levels);
-            Assert.Contains(Row + "/m_uiRank  \"1\"\n" + Row + "/m_uiName  \"Elder\"\n" + Row + "/m_uiMvptimes  \"500\"\n", powers);
-            Assert.Contains(Rank + "/m_uiMyinfo  \"400\"\n", powers);
+            Assert.Contains(Row + "/m_uiRank  \"1\"\n" + Row + "/m_uiName  \"Elder\"\n" + Row + "/m_uiMvptimes  \"1000\"\n", powers);
+            Assert.Contains(Rank + "/m_uiMyinfo  \"600\"\n", powers);
         }
 
         [Fact]

@@ -115,8 +115,8 @@ namespace Game.Tests
             string screen = ada.WaitFor(s => s.Contains(Row + "0/m_aAttrValue  \"200\"\n") && s.Contains(RoleWindow + "/m_uiWeightCountLabel  \"0/200\"\n"), "the attributes");
 
             // gameconfig's property_show_clt: attack and hit points, then what the role can carry (RoleInfo.nWeight).
-            Assert.Contains(Row + "0/m_aAttrName  \"Attack\"\n" + Row + "0/m_aAttrValue  \"60\"\n", screen);
-            Assert.Contains(Row + "1/m_aAttrName  \"Max HP\"\n" + Row + "1/m_aAttrValue  \"100\"\n", screen);
+            Assert.Contains(Row + "0/m_aAttrName  \"Attack\"\n" + Row + "0/m_aAttrValue  \"70\"\n", screen);
+            Assert.Contains(Row + "1/m_aAttrName  \"Max HP\"\n" + Row + "1/m_aAttrValue  \"250\"\n", screen);
             Assert.Contains(Row + "0/m_aAttrName  \"Carry weight\"\n" + Row + "0/m_aAttrValue  \"200\"\n", screen);
         }
 
