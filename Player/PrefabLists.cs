@@ -3,7 +3,7 @@
 // growth fund, exchange, invite, growth card and tomb order tabs), ranks, pets, mounts, wings, achievements, dungeons,
 // quick use, the confession's rings, the marriage equipment's stars, the photo and film windows, the offline reward, the
 // personal dungeon's map, the expedition, the snowman, the national treasures, the chapters, the jigsaw and the
-// celebration's gift page, the title window's tabs, the draw's tweens. Each is a blank child named after what it stands for, added to the view's kept list.
+// celebration's gift page, the title window's tabs, the mall sale's tabs, the draw's tweens. Each is a blank child named after what it stands for, added to the view's kept list.
 using System.Collections.Generic;
 using System.Reflection;
 using RENLABEX.Data;
@@ -63,6 +63,17 @@ namespace Player
                     tabs.Add(new UiWelfareMianWindowDesigner.WelfareChooseItem { m_eWelfareType = type, m_uiToggleChoose = PrefabContent.NewChild(prefab, type.ToString()).AddComponent<UIToggle>() });
                 }
                 SetField(script, "m_arrWelfareToggleList", tabs.ToArray());
+            }
+            else if (script is UiMallDesigner)
+            {
+                // The sale tab's goods and equipment tabs are one group, whose click lists the bag's goods or its equipment (the
+                // panel's methods for the prefab's events, UiMallSalePanel.OnClickNormalItem, OnClickEquip).
+                UiMallSalePanel sale = ((UiMallDesigner)script).m_aUiMallSalePanel;
+                foreach (KeyValuePair<UIToggle, string> tab in new Dictionary<UIToggle, string> { { sale.m_uiToggleProp, "OnClickNormalItem" }, { sale.m_uiToggleEquip, "OnClickEquip" } })
+                {
+                    tab.Key.group = (int)E_UIForType.UI_Mall;
+                    ViewPrefabs.AddParamClick(tab.Key.gameObject, sale, new[] { typeof(UiMallSalePanel).FullName, tab.Value });
+                }
             }
             else if (script is UiMonthCardPanel)
             {

@@ -321,6 +321,10 @@ namespace Player
             { "UiModelAppranceColorPanel.m_ltRecommendColorMatct", 2 },
             // A treasure's stars, a star a level of ten (UiBuriedTreasureDesigner.SetStar indexes up to the ninth).
             { "UiBuriedTreasureDesigner.m_arrStars", 9 },
+            // The samsara window's pooled layer of mirrors (its list's one cell a layer, UiSamsaraMainDesigner.SetUpObj), and a
+            // layer's places, one a mirror of a layer (SamsaraLevelData.nSamsaraGroupLayerMaxLevel: ten).
+            { "UiSamsaraMainDesigner.m_arrSamsaraGroup", 1 },
+            { "UiSamsaraGroupPanel.m_uiSamsaraLevelTra", 10 },
             // The ladder's season window: a tab and its panel (ElementViews), the grade rewards.
             { "UiLadderSeasonInfoWindowDesigner.m_uiLadderSeasonTab", 1 },
             { "UiLadderSeasonInfoWindowDesigner.m_uiLadderSeasonAwardPanel", 1 },

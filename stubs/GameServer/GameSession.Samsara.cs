@@ -1,5 +1,6 @@
 // Stand-in of the game's servers: the samsara mirrors (the mirror table): the role's progress, the day's reward of the
-// mirror it stands at, and a challenge of the next mirror, fought against the mirror's boss in the mirror's world. The
+// mirror it stands at, a passed mirror's first reward (its level row's box), and a challenge of the next mirror, fought
+// against the mirror's boss in the mirror's world. The
 // summon window's helpers of a mirror are the other members of the role's started dragon team (CRequestDragonGroupHelpMsg961
 // -> SDragonGroupHelpListMsg962, with the team's name; none without one).
 using System.Collections.Generic;
@@ -11,7 +12,9 @@ namespace GameServer
     {
         /// <summary>The first mirror (the client's SamsaraLevelData.nSamsaraLevelStartID).</summary>
         const int FirstMirror = 44000001;
-        /// <summary>The client's reward type of the day's reward, and its day reward states (EDayRewardState).</summary>
+        /// <summary>The client's reward types of a mirror's first reward and of the day's reward (ESamsaraRewardType), and its day
+        /// reward states (EDayRewardState).</summary>
+        const int FirstReward = 1;
         const int DayReward = 2;
         const int RewardCanReceive = 1;
         const int RewardReceived = 2;
@@ -26,27 +29,41 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The role's mirrors: the last one passed (0 none), the day's reward of the first mirror, taken today or not.
+        /// The role's mirrors: the last one passed (0 none), the passed ones whose first reward is not taken, the day's reward of
+        /// the first mirror, taken today or not.
         /// </summary>
         void OnMirrors(CRequestMirrorInstanceMsg955 msg)
         {
             var ret = new SResponseMirrorInstanceMsg956();
             ret.maxOpenMirrorId = Role.SamsaraPassed;
             ret.currMirrorId = Role.SamsaraPassed;
+            ret.canRewardMirrorIds.AddRange(Role.SamsaraFirstRewards);
             ret.dayRewardId = FirstMirror;
             ret.dayRewardState = Role.SamsaraRewardDay == Today() ? RewardReceived : RewardCanReceive;
             Send(956, ret);
         }
 
-        /// <summary>The day's reward: the daily_reward items of its mirror go to the bag, once a day.</summary>
+        /// <summary>
+        /// The day's reward: the daily_reward items of its mirror go to the bag, once a day; a passed mirror's first reward: its
+        /// first_reward items, once.
+        /// </summary>
         void OnMirrorReward(CRewardMirrorInstanceMsg957 msg)
         {
             var ret = new SRewardMirrorInstanceResultMsg958();
             ret.rewardType = msg.rewardType;
+            ret.rewardMirrorId = msg.rewardMirrorId;
             ret.dayRewardId = FirstMirror;
-            ret.result = msg.rewardType == DayReward && Role.SamsaraRewardDay != Today();
-            if (ret.result)
+            if (msg.rewardType == FirstReward)
             {
+                ret.result = Role.SamsaraFirstRewards.Remove(msg.rewardMirrorId);
+                if (ret.result)
+                {
+                    GiveItems(Tables.Row("mirror", msg.rewardMirrorId)["first_reward"]);
+                }
+            }
+            else if (msg.rewardType == DayReward && Role.SamsaraRewardDay != Today())
+            {
+                ret.result = true;
                 Role.SamsaraRewardDay = Today();
                 GiveItems(Tables.Row("mirror", FirstMirror)["daily_reward"]);
             }
@@ -57,7 +74,7 @@ namespace GameServer
         /// <summary>
         /// A challenge of the mirror after the last one passed (ids follow each other), whose level_need the role's level
         /// reaches: the result, then the role fights the mirror's boss in its world (world_id; its progress 965 on arriving).
-        /// The boss's fall passes the mirror (its first_reward into the bag, 967); a role whose power is below the mirror's
+        /// The boss's fall passes the mirror (967; a first_reward of its row waits for the role's box, 957); a role whose power is below the mirror's
         /// fight loses it at its first cast (967 false); else the result is false.
         /// </summary>
         void OnStartMirror(CStartMirrorInstanceMsg963 msg)
@@ -85,11 +102,14 @@ namespace GameServer
             fight.Won = session =>
             {
                 session.Role.SamsaraPassed = msg.mirrorId;
+                if (!string.IsNullOrEmpty(row["first_reward"]))
+                {
+                    session.Role.SamsaraFirstRewards.Add(msg.mirrorId);
+                }
                 var end = new SMirrorInstanceEndMsg967();
                 end.result = true;
                 end.mirrorId = msg.mirrorId;
                 end.useTime = end.bestTime = (int)(System.DateTime.UtcNow - start).TotalMilliseconds;
-                end.dropItems.AddRange(session.DropReward(row["first_reward"]));
                 session.Send(967, end);
             };
             // A role whose power is below the mirror's fight is the weaker side: it loses.

@@ -255,12 +255,19 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void SamsaraGivesTheDaysRewardOnceAndPassesAMirrorAtItsLevelAndBelowItGivesTheNotice()
+        public void SamsaraGivesTheDaysRewardOnceAndPassesAMirrorAtItsLevelWhoseBoxGivesItsFirstRewardAndBelowItGivesTheNotice()
         {
             const string Samsara = Players.Ui + "ui_samsara_mainwindow(Clone)";
+            const string Dawn = Samsara + "/m_uiListControl/m_arrSamsaraGroup0/m_uiSamsaraLevelTra0/samsara_level_cream_model(Clone)";
+            const string Preview = Players.Ui + "ui_commontooltipitemwindow(Clone)";
             PlayerRun sam = m_players.InWorld("sam");
+            RoleState role = m_players.Role("sam");
 
             Players.OpenFunction(sam, 79002907, Samsara + "/m_uiUpAward/m_uiRedPoint\n");
+            // The first mirror's box before it is passed shows its first reward (nothing is sent).
+            sam.Click(Dawn + "/m_objBox");
+            string preview = sam.WaitFor(Preview + "/m_uiLabelCostTitle  \"The first clear reward of Mirror of Dawn\"\n");
+            sam.Click(Preview + "/LeftBtnClick");
             sam.Click(Samsara + "/m_btnStartChallenge");
             sam.WaitFor(Notice("Your level is too low to challenge this mirror."));
             sam.Click(Samsara + "/m_btnAward");
@@ -270,11 +277,29 @@ namespace Game.Tests
             sam.WaitFor(Main + "/m_aLabelLevel  \"10\"\n");
             sam.Click(Samsara + "/m_btnStartChallenge");
             sam.WaitFor(Players.Ui + "ui_samsara_endwindow(Clone)/m_uiResultWin/m_uiPassTips  \"Mirror of Dawn passed: the next mirror is open.\"\n");
+            int stones = role.Count(RoleState.StrengthenStone);
+            // Back in town the window opens on the next mirror; the passed one's box takes its first reward (957 -> 116, 958).
+            sam.Click(Players.Ui + "ui_samsara_endwindow(Clone)/m_uiResultWin/m_uiBtnLeave");
+            sam.WaitFor(Samsara + "/m_uiSamsaraLevelName  \"Mirror of Dusk\"\n");
+            Assert.Equal(new[] { 44000001 }, role.SamsaraFirstRewards);
+            // (The window asks for the mirrors as it opens, 955 -> 956: a box clicked before their answer shows its reward again.)
+            sam.WaitFor(screen =>
+            {
+                bool taken = screen.Contains(Dawn + "/m_uiLabelName  \"Mirror of Dawn\"\n") && !screen.Contains(Dawn + "/m_objBox\n");
+                if (!taken)
+                {
+                    sam.Click(screen.Contains(Preview + "\n") ? Preview + "/LeftBtnClick" : Dawn + "/m_objBox");
+                }
+                return taken;
+            }, "the box taken");
 
             Assert.Contains(Samsara + "/m_uiSamsaraLevelName  \"Mirror of Dawn\"\n", taken);
             Assert.DoesNotContain(Samsara + "/m_uiUpAward/m_uiRedPoint\n", taken);
-            Assert.Equal(1, m_players.Role("sam").Count(30100001));
-            Assert.Equal(44000001, m_players.Role("sam").SamsaraPassed);
+            Assert.Contains(Preview + "/m_trsCostItems/commonitem_smallitemmodel(Clone)/m_LabelName  \"Strengthening stone\"\n", preview);
+            Assert.Equal(1, role.Count(30100001));
+            Assert.Equal(44000001, role.SamsaraPassed);
+            Assert.Equal(stones + 1, role.Count(RoleState.StrengthenStone));
+            Assert.Empty(role.SamsaraFirstRewards);
         }
 
         [Fact]

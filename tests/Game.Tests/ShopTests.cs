@@ -126,29 +126,48 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheMallsSaleTabSellsABagItemForItsPriceInGold()
+        public void TheMallsSaleTabSellsABagItemForItsPriceInGoldAnItemChosenAndAnEquipmentOfItsEquipmentTab()
         {
             const string Sale = Players.Ui + "ui_cofcwindow(Clone)/m_aUiMallSalePanel/";
             const string Detail = Sale + "m_traMallSalePosition/cofcwindow_itemdetailmodel(Clone)/";
             PlayerRun sal = m_players.InWorld("sal");
             RoleState role = m_players.Role("sal");
-            // Three bronze medals (itembase sell 10), the bag's one item that the tab lists.
+            // Three bronze medals (itembase sell 10) and a union badge (20), the bag's items that the tab lists.
             m_players.Server.SessionOf("sal").GiveItem(54400001, 3);
+            m_players.Server.SessionOf("sal").GiveItem(54400002, 1);
             OpenShop(sal);
             sal.Click(Frame + "m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)/m_uiToggle");
             // The sale tab chooses the medals, whose price's rate the code asks for (237 -> 238).
             sal.Click(Players.Ui + "ui_cofcwindow(Clone)/OnClickSale");
             sal.WaitFor(Detail + "m_uiLabelTotalNum  \"3\"\n");
+            // The badge chosen, the detail is its own; sold (221 -> 121, 189, 222): its price in Gold.
+            sal.Click(Sale + "m_aListControl/backpackwindow_itemmodel(Clone)#4/OnSelected");
+            sal.WaitFor(Detail + "m_aUiItemHeadInfoPanel/m_uiLabelName  \"[c][62bbff]Bronze union badge[-][/c]\"\n");
+            sal.Click(Detail + "m_uiBuyOrSaleButton");
+            sal.WaitFor(Sale + "m_uiHaveCount  \"[3]\"\n");
+            // Two medals sold: twice their price.
+            sal.WaitFor(Detail + "m_aUiItemHeadInfoPanel/m_uiLabelName  \"[c][62bbff]Bronze medal[-][/c]\"\n");
             sal.Type("type " + Detail + "m_aUiValueSetter/m_aInputNum 2\n");
             sal.WaitFor(Detail + "m_aUiValueSetter/m_aInputNum  [2]\n");
-            // Two sold (221 -> 121, 189, 222): twice the price in Gold.
             sal.Click(Detail + "m_uiBuyOrSaleButton");
             sal.WaitFor(Players.Notice + "  \"[c][ededed]Gold[-][/c] +20\"\n");
             string sold = sal.WaitFor(Sale + "m_uiHaveCount  \"[1]\"\n");
+            // The equipment tab lists the bag's robe and necklace; the necklace chosen goes by its id (221 -> 123, 189, 222).
+            sal.Click(Sale + "m_uiToggleEquip");
+            string equipment = sal.WaitFor(Sale + "m_uiHaveCount  \"[2]\"\n");
+            sal.Click(Sale + "m_aListControl/backpackwindow_itemmodel(Clone)#2/OnSelected");
+            sal.WaitFor(Detail + "m_aUiItemHeadInfoPanel/m_uiLabelName  \"[c][24ff71]Jade ");
+            sal.Click(Detail + "m_uiBuyOrSaleButton");
+            string left = sal.WaitFor(Sale + "m_uiHaveCount  \"[1]\"\n");
 
             Assert.Contains(Detail + "m_uiTabelPrice/cofcwindow_itemselectmodel_model(Clone)/m_uiLabelName  \"10\"\n", sold);
-            Assert.Equal(1020, role.Coin(1));
+            Assert.Contains(Sale + "m_uiToggleEquip  (on)\n", equipment);
+            Assert.Contains(Detail + "m_aUiItemHeadInfoPanel/m_uiLabelName  \"[c][ededed]Cloth robe[-][/c]\"\n", equipment);
+            Assert.Contains(Detail + "m_aUiItemHeadInfoPanel/m_uiLabelName  \"[c][ededed]Cloth robe[-][/c]\"\n", left);
+            Assert.Equal(1050, role.Coin(1));
             Assert.Equal(1, role.Count(54400001));
+            Assert.Equal(0, role.Count(54400002));
+            Assert.DoesNotContain(role.Equips, equip => equip.itemModelId == RoleState.JadeNecklace);
         }
 
         [Fact]

@@ -33,11 +33,19 @@ namespace RENLABEX.Ui
                 m_uiHeadPanel.InitLogic(uiCombineLogic);
             }
             UIEventListener.Get(m_objCombineBtn).onClick = OnClickCombine;
+            if (m_uiToggleUseAdd != null)
+            {
+                EventDelegate.Add(m_uiToggleUseAdd.onChange, OnToggleUseAdd);
+            }
         }
 
         public override void Release()
         {
             UIEventListener.Get(m_objCombineBtn).onClick = null;
+            if (m_uiToggleUseAdd != null)
+            {
+                EventDelegate.Remove(m_uiToggleUseAdd.onChange, OnToggleUseAdd);
+            }
             if (m_uiHeadPanel != null)
             {
                 m_uiHeadPanel.Release();
@@ -87,6 +95,17 @@ namespace RENLABEX.Ui
             if (m_uiHeadPanel != null && m_aCombineData != null)
             {
                 m_uiHeadPanel.Setup(m_aCombineData);
+            }
+        }
+
+        /// <summary>
+        /// 勾选或取消高级材料：通知中间的属性显示
+        /// </summary>
+        private void OnToggleUseAdd()
+        {
+            if (m_uiCombineLogic != null)
+            {
+                m_uiCombineLogic.OnToggleShowAddProperty(m_uiToggleUseAdd.value, m_aItemData);
             }
         }
 

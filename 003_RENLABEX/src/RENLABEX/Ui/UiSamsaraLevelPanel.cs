@@ -38,6 +38,10 @@ namespace RENLABEX.Ui
         {
             base.Init();
             UIEventListener.Get(gameObject).onClick = OnClickLevel;
+            if (m_objBox != null)
+            {
+                UIEventListener.Get(m_objBox).onClick = OnClickBox;
+            }
             InitEffect(m_uiOpenEffect);
             InitEffect(m_uiDebLockingEffect);
         }
@@ -46,6 +50,10 @@ namespace RENLABEX.Ui
         {
             TimeCallBack.StopAllSelf(this);
             UIEventListener.Get(gameObject).onClick = null;
+            if (m_objBox != null)
+            {
+                UIEventListener.Get(m_objBox).onClick = null;
+            }
             if (m_uiOpenEffect != null)
             {
                 m_uiOpenEffect.Release();
@@ -155,6 +163,18 @@ namespace RENLABEX.Ui
                 aEffect.UiLogic = UiLogic;
                 aEffect.Init();
                 aEffect.SetUpEffectShowSwitch(false);
+            }
+        }
+
+        /// <summary>
+        /// 点击首通宝箱：可领取时领取，否则预览奖励
+        /// </summary>
+        private void OnClickBox(GameObject go)
+        {
+            UiSamsaraMainLogic aLogic = UiLogic as UiSamsaraMainLogic;
+            if (aLogic != null)
+            {
+                aLogic.OnClickRewardBox(m_aSamsaraLevel);
             }
         }
 
