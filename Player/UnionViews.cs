@@ -8,7 +8,8 @@
 // packets' window (ui_RedBag_MainWindow) and an opened packet's (ui_RedBag_WorldWindow) lay their lists out a row a
 // line, the first's two tabs one toggle group; the union teaching's teachers (ui_GuildTeach_MemberlistWindow) a row a line.
 // The dragon vein map (ui_Union_TerritoryMapWindow) holds the root of its one territory besides the union's own land. The
-// union war's season rewards (ui_UnionCampArenaAwardWindow) have their two tabs in one toggle group.
+// union war's season rewards (ui_UnionCampArenaAwardWindow) have their two tabs in one toggle group. The dragon vein
+// battle's candidates' cards (ui_DragonVein_SelectLeader) are widgets, whose alpha their code sets.
 using System.Collections.Generic;
 using RENLABEX.Ui;
 using UnityEngine;
@@ -83,6 +84,11 @@ namespace Player
             {
                 // The union war's season rewards: its season and week tabs are one toggle group (its own number: the war's UI type).
                 PrefabLists.Field<List<UIToggle>>(script, "m_uiUnionWarSeasonTab").ForEach(tab => tab.group = (int)E_UIForType.UI_UnionWar);
+            }
+            else if (script is UiDragonVeinSelectLeaderDesigner)
+            {
+                // A card fades as a widget, and its release sets its alpha back (UiDragonVeinSelectLeaderPanel.cs:122, :249).
+                PrefabLists.Field<List<UiDragonVeinSelectLeaderPanel>>(script, "m_lDragonVeinSelectLeaderPanelList").ForEach(card => card.gameObject.AddComponent<UIWidget>());
             }
             else if (script is UiRedBagWorldDesigner)
             {

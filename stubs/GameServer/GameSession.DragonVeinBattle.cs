@@ -2,7 +2,8 @@
 // territory that its union attacks is told (1759), and enters its battle (1291): it goes to the world of the territory's
 // battle (dragonwar_territory's battle_id, dragonwar's world_id), where it finds the battle (302, in its stage 498): the
 // territory's holder defends it, its union attacks, and the battle ends with the stage: the side with more members in the
-// battle's world then wins it (the attacker, more than the holder's), the attacker then holding it. Its leader (the one
+// battle's world then wins it (the attacker, more than the holder's), the attacker then holding it; its members there are
+// sent back to town, and no member stays in a battle (Role.DragonVeinBattle) for the next war to count. Its leader (the one
 // its vote chose, GameSession.DragonVeinVote.cs; the union's chairman till then) calls the union's members in the battle
 // to gather (1228 -> 1229 with the call's cool down, dragonwar's comeon_cd; 478 to each of them; within the cool down the
 // call is refused with what is left of it), and a member that answers its call (479) goes to the caller's place (47).
@@ -24,6 +25,7 @@ namespace GameServer
             DateTime end;
             int stage = DragonVeinStage(server, out end);
             var begun = new Dictionary<RoleState, int>();
+            var sentOut = new List<RoleState>();
             lock (server.SocialLock)
             {
                 if (stage == server.DragonVeinStageSeen)
@@ -32,7 +34,7 @@ namespace GameServer
                 }
                 if (server.DragonVeinStageSeen == DragonVeinBattleStage)
                 {
-                    SettleDragonVeinBattles(server);
+                    SettleDragonVeinBattles(server, sentOut);
                 }
                 server.DragonVeinStageSeen = stage;
                 foreach (KeyValuePair<RoleState, int[]> sign in server.DragonVeinSigns)
@@ -46,6 +48,10 @@ namespace GameServer
             foreach (KeyValuePair<RoleState, int> member in begun)
             {
                 member.Key.Session.Send(1759, new SSendDragonUnionBattleBeginMsg1759 { captureId = member.Value });
+            }
+            foreach (RoleState member in sentOut)
+            {
+                member.Session.Transfer(server.FirstMapId);
             }
         }
 
@@ -173,8 +179,9 @@ namespace GameServer
         const int DragonVeinDefenceReport = 16;
 
         /// <summary>The battles as their stage ends (under SocialLock): a territory's attacker wins it with more members in its
-        /// battle's world than its holder has there, and holds it; each side's result is its last battle.</summary>
-        static void SettleDragonVeinBattles(StandInServer server)
+        /// battle's world than its holder has there, and holds it; each side's result is its last battle. The attackers' members
+        /// leave their battles, those in a battle's world to be sent out.</summary>
+        static void SettleDragonVeinBattles(StandInServer server, List<RoleState> sentOut)
         {
             server.DragonVeinResults.Clear();
             foreach (KeyValuePair<int, Dictionary<UnionState, int>> bids in server.DragonVeinBids)
@@ -203,6 +210,14 @@ namespace GameServer
                             server.DragonVeinResults[side] = results = new Dictionary<int, int[]>();
                         }
                         results[bids.Key] = new[] { won == (side == attacker) ? 1 : 0, side == attacker ? DragonVeinAttackReport : DragonVeinDefenceReport };
+                    }
+                }
+                foreach (RoleState member in attacker.Members.FindAll(m => m.DragonVeinBattle == bids.Key))
+                {
+                    member.DragonVeinBattle = 0;
+                    if (member.Session != null && member.MapId == world)
+                    {
+                        sentOut.Add(member);
                     }
                 }
             }

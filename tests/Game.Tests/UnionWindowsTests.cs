@@ -695,8 +695,10 @@ namespace Game.Tests
                 && screen.Contains(Players.Ui + "ui_union_territoryrulewindow(Clone)"), "the battle's world");
 
             // The battle ends with its stage: the union came and no one held the territory, so it won it (its report, 1292 ->
-            // 1293) and holds it (1280 -> 1281 lists it with the union's land).
+            // 1293) and holds it (1280 -> 1281 lists it with the union's land). Its member is sent back to town, out of the battle.
             DragonWarAt(5);
+            vic.WaitFor(screen => m_players.Role("vic").MapId == 1001 && screen.Contains("m_aSceneName  \"Stone Town\"\n"), "the town");
+            Assert.Equal(0, m_players.Role("vic").DragonVeinBattle);
             Players.OpenFunction(vic, 79000331, Map + "m_uiBattlefieldReport\n");
             vic.Click(Map + "m_uiBattlefieldReport");
             string report = vic.WaitFor(Players.Ui + "ui_union_territoryrewardwindow(Clone)/m_uiListControl/territoryrewardwindow_model(Clone)/m_TerritoryName  \"Eastern Vein\"\n");
