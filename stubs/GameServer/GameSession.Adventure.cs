@@ -113,8 +113,9 @@ namespace GameServer
                     fight.Lost(this);
                     return;
                 }
-                hp = Role.Monsters[fight.BossSprite] = System.Math.Max(0, hp - RoleHit);
-                Damage(Role.Info.roleId, fight.BossSprite, RoleHit, hp);
+                int hit = fight.Hit != null ? fight.Hit(this) : RoleHit;
+                hp = Role.Monsters[fight.BossSprite] = System.Math.Max(0, hp - hit);
+                Damage(Role.Info.roleId, fight.BossSprite, hit, hp);
                 if (fight.Shown != null)
                 {
                     fight.Shown(this);

@@ -7,7 +7,9 @@
 // points (1428 and the ranks, 1419, to the match's roles in the invasion), each invader's skill costs its next price of
 // attack_skill_cost (1421 -> 1422); at its fall the invaders win, at the invasion's end the defenders (1420 to the roles in
 // it: the invaders' damage, what the defenders paid, the boss's hit points taken). The defenders' guard skill, the union's
-// own, costs its next price of defence_skill_cost and cools down (1424 -> 1425 to them all). The invasion's boss fight is
+// own, costs its next price of defence_skill_cost and cools down (1424 -> 1425 to them all). An invader's hit on the boss
+// rises by attack_skill_ratio percent a skill it bought, and falls by as much a use of the defenders' guard skill (which no
+// column sizes); a fighter's hit in the boss fight rises by boss_skill_ratio a skill it bought. The invasion's boss fight is
 // fought by the unions not beaten in the day's invasion, once it is over (1430 -> 1431: the member's union): while it is
 // open (its hours, or the console's "open invadeboss") a member goes to its world (1432 -> 1433, then 93 to 32000037), where
 // the fight is sent (1434) and whose quit (424) leaves for town; the fighters' hits take its boss's hit points (1437, and
@@ -215,15 +217,30 @@ namespace GameServer
                 if (Role.InInvade && Role.MapId == UnionMapId && invade.Invaders.Contains(Role.Union) && invade.Invasion != null && !invade.Invasion.Over)
                 {
                     fights.Add(new AdventureFight { MapId = UnionMapId, BossSprite = InvadeBossSprite, BossMonster = InvadeBossMonster, X = 55, Y = 55,
-                        MaxHp = MonsterMaxHp, Shown = session => session.HurtInvadeBoss(), Won = session => EndInvasion(session.m_server, true) });
+                        MaxHp = MonsterMaxHp, Hit = session => session.BoostedHit(invade.Invasion, "attack_skill_ratio", invade.Defender),
+                        Shown = session => session.HurtInvadeBoss(), Won = session => EndInvasion(session.m_server, true) });
                     Role.Monsters[InvadeBossSprite] = invade.Invasion.Hp;
                 }
                 if (Role.MapId == InvadeBossMap && invade.Boss != null && !invade.Boss.Over && Role.Union != null && Role.Union.InvadeBossFighters.Contains(Role))
                 {
                     fights.Add(new AdventureFight { MapId = InvadeBossMap, BossSprite = ContestBossSprite, BossMonster = ContestBossMonster, X = 55, Y = 55,
-                        MaxHp = MonsterMaxHp, Shown = session => session.HurtContestBoss(), Won = session => EndInvadeBoss(session.m_server) });
+                        MaxHp = MonsterMaxHp, Hit = session => session.BoostedHit(invade.Boss, "boss_skill_ratio", null),
+                        Shown = session => session.HurtContestBoss(), Won = session => EndInvadeBoss(session.m_server) });
                     Role.Monsters[ContestBossSprite] = invade.Boss.Hp;
                 }
+            }
+        }
+
+        /// <summary>The role's hit on the fight's boss: RoleHit, up by the ratio column's percent a skill the role bought in the
+        /// fight, down by as much a use of the guarding union's guard skill (none: null).</summary>
+        int BoostedHit(UnionInvasion.Fight fight, string ratio, UnionState guarding)
+        {
+            lock (m_server.SocialLock)
+            {
+                int boosts;
+                fight.Skills.TryGetValue(Role, out boosts);
+                int guards = guarding != null ? guarding.InvadeGuardUses : 0;
+                return RoleHit * (100 + Tables.Int(Tables.Row("unionattack_config", InvadeConfig), ratio) * (boosts - guards)) / 100;
             }
         }
 

@@ -15,6 +15,8 @@ namespace GameServer
         public int MaxHp;
         /// <summary>The role whose copy is the boss (an expedition's foe), shown as a role; null for a monster.</summary>
         public message.LoginRoleInfo Rival;
+        /// <summary>What the role's cast takes of the boss's hit points; null for the role's plain hit (GameSession.RoleHit).</summary>
+        public Func<GameSession, int> Hit;
         /// <summary>What the job sends once the role stands in the map (its fight window's state).</summary>
         public Action<GameSession> Shown;
         /// <summary>What the job gives once the boss falls (its result).</summary>

@@ -488,13 +488,18 @@ namespace Game.Tests
             Players.OpenFunction(cro, 79000329, Invasion + "m_uiSideLabel  \"Defending union\"\n");
             cro.Click(Invasion + "m_aEnterBtnObj");
             cro.WaitFor(Fight + "theMonsterName  \"Sanctuary Guardian\"\n");
-            // The invader's skill for attack_skill_cost's first price (1421 -> 1422); a hit takes the boss's hit points, which the
-            // defender sees (1428, 1419).
+            // The defender's guard skill (1424 -> 1425) and the invader's skill twice, for attack_skill_cost's first two prices
+            // (1421 -> 1422); a hit takes the boss's hit points, which the defender sees (1428, 1419): RoleHit 30 with 20% less
+            // 10% for the guard, 33 of its 50.
+            cro.Click(Fight + "have_Encourage");
+            cro.WaitFor(Fight + "thePersonAddValue  \"Ready again in 00:");
             rai.Click(Fight + "have_Encourage");
             rai.WaitFor(Fight + "thePersonAddValue  \"Boost: +10%\"\n");
+            rai.Click(Fight + "have_Encourage");
+            rai.WaitFor(Fight + "thePersonAddValue  \"Boost: +20%\"\n");
             rai.Click(Players.Ui + "ui_mainwindow(Clone)/ChangeAim");
             rai.Click(Players.Ui + "ui_mainskillwindow(Clone)/Skill1/aBtn");
-            string hit = cro.WaitFor(Fight + "theMonsterBloodNum  \"40%\"\n");
+            string hit = cro.WaitFor(Fight + "theMonsterBloodNum  \"34%\"\n");
             AdventureBossTests.Kill(rai, raider, GameSession.InvadeBossSprite);
             // Its fall ends the invasion for both (1420): the result, then the settlement with the invader as the best.
             string won = rai.WaitFor(Result + "m_uiResultLabel  \"Your union took 100% of the defenders' supplies.\"\n");
@@ -507,7 +512,7 @@ namespace Game.Tests
             Assert.Contains(Fight + "m_uiUnionRankTable/mainfightwindow_suppliesmodel(Clone)/unionName  \"Raiders\"\n", hit);
             Assert.Contains(Result + "m_uiMvpUnionName  \"Raiders\"\n", won);
             Assert.Contains(Result + "m_uiMvpName  \"" + raider.Info.roleName + "\"\n", lost);
-            Assert.Equal(silver - 2000, raider.Coin(2));
+            Assert.Equal(silver - 4000, raider.Coin(2));
         }
     }
 }
