@@ -1,7 +1,7 @@
 // Stand-in of the game's servers: combat. A few monsters of the monster table stand in map 1001 near the entry, and in the
 // cross-server union war's world and the couple dungeon's (BMonsterEnterMsg28), each role with its own; a skill cast at one (CUseSkillMsg29) takes its hit points
 // (SDamageMsg40, its hit points by BPropUpdateMsg33) and, at none left, kills it (BDieMsg36) and gives the role its
-// experience (BRoleLevelExpUpMsg183) and its drops (GameSession.Drop.cs); a monster still standing hits back every second, and a role at no hit points
+// experience (BRoleLevelExpUpMsg183) and its drops (GameSession.Drop.cs), and counts to its tomb orders' tasks; a monster still standing hits back every second, and a role at no hit points
 // dies too; its revival (CRoleReliveMsg39) brings it back where it stands with its hit points (BSpriteReliveMsg38).
 // The cast itself (CUseSkillMsg29: its result SUseSkillResultMsg30, BUseSkillMsg31) is the skills' part
 // (GameSession.Skill.cs). The role's fight properties and its power follow what it wears and grows (BPropUpdateMsg33,
@@ -89,6 +89,7 @@ namespace GameServer
                 AddExp(MonsterExp);
                 CountAchievement(MonsterKillCondition, row);
                 CountTaskKill(row);
+                CountTombKill();
                 DropAntique();
                 DropOnMap(target, row);
                 CountMarryCopyKill();

@@ -1,6 +1,8 @@
 // Stand-in of the game's servers: the tomb orders (the normal one, type 0, and the super one, type 1), which the welfare
 // window asks for with each welfare state. The server runs one season of each, this week and the three after: its
-// levels below (the first, 0, is where a role starts), its one shop item; no tasks, so the order's experience stays 0.
+// levels below (the first, 0, is where a role starts), its one shop item, its task and its season task, both counting
+// the monsters the role defeats: a task done gives the order its experience (within the week's limit), which raises
+// its level at each level's need (the order again, 20060). The first level's reward holds the order's coin.
 // The master order and bought levels are paid for through their recharges (the payment stand-in, unpaid unless a test's
 // own call pays). The day's reward and the week's sign-in, once a day and once a week, give nothing: the client names none.
 // The shop sells for the order's coin (E_CoinType.TombOrder); a level reached gives its rewards once (its master
@@ -17,8 +19,21 @@ namespace GameServer
         static readonly AllLvIdList[] s_tombLevels =
         {
             new AllLvIdList { id = 1, level = 0, needExp = 100 },
-            new AllLvIdList { id = 2, level = 1, needExp = 100, reward = "30100001:1", extraReward = "30100002:1" },
+            new AllLvIdList { id = 2, level = 1, needExp = 100, reward = "30100001:1,50002514:10", extraReward = "30100002:1" },
             new AllLvIdList { id = 3, level = 2, needExp = 100, reward = "30100001:2", extraReward = "30100002:2", isSpecial = 1 },
+        };
+
+        /// <summary>The task type that counts the monsters the role defeats (its para1 the goal), the week's limit of the
+        /// order's experience, and the tasks (of the week: goto "0" opens nothing; and of the season) of each order.</summary>
+        const int TombKillTask = 1;
+        const int TombWeekExpLimit = 1000;
+        static readonly TombOrderTaskInfo[] s_tombTasks =
+        {
+            new TombOrderTaskInfo { taskId = 1, name = 90178010, des = 90178010, type = TombKillTask, para1 = 1, exp = 100, sort = 1, week = 1, @goto = "0" },
+        };
+        static readonly TombOrderTaskInfo[] s_tombSeasonTasks =
+        {
+            new TombOrderTaskInfo { taskId = 2, name = 90178011, des = 90178012, type = TombKillTask, para1 = 3, exp = 100, sort = 1, pic = 0 },
         };
 
         /// <summary>The levels to buy ("levels,recharge id,price;…") and the master order's recharge of each order.</summary>
@@ -44,8 +59,10 @@ namespace GameServer
                 startTime = new DateTimeOffset(start).ToUnixTimeMilliseconds(), endTime = new DateTimeOffset(start.AddDays(28)).ToUnixTimeMilliseconds(),
                 weekEndTime = new DateTimeOffset(start.AddDays(7)).ToUnixTimeMilliseconds(),
                 levelRecharge = TombLevelRecharges, upgradeRecharge = s_tombMasterRecharges[type == 1 ? 1 : 0],
-                weekRewardStatus = tomb.WeekTakenOn == start ? 1 : 0 };
+                weekRewardStatus = tomb.WeekTakenOn == start ? 1 : 0, curExp = tomb.Exp, curWeekExp = tomb.WeekExp, expLimit = TombWeekExpLimit };
             ret.allLvIdList.AddRange(s_tombLevels);
+            ret.taskInfos.AddRange(Array.ConvertAll(s_tombTasks, task => TombTask(task, type, tomb)));
+            ret.seasonTaskInfos.AddRange(Array.ConvertAll(s_tombSeasonTasks, task => TombTask(task, type, tomb)));
             ret.commonList.AddRange(tomb.RewardsTaken);
             ret.masterList.AddRange(tomb.MasterRewardsTaken);
             ret.shopInfos.Add(TombShopItem(type));
@@ -63,6 +80,53 @@ namespace GameServer
         {
             return new TombOrderItemInfo { itemId = 1, item = "30100001:1", price = 10, limitNum = 1, needLevel = -1, sort = 1, tombOrder = type,
                 itemNum = Tomb(type).Bought };
+        }
+
+        /// <summary>The task of the order, with the role's count towards it and whether it is done.</summary>
+        static TombOrderTaskInfo TombTask(TombOrderTaskInfo task, int type, TombOrderState tomb)
+        {
+            return new TombOrderTaskInfo { taskId = task.taskId, name = task.name, des = task.des, type = task.type, para1 = task.para1, exp = task.exp,
+                sort = task.sort, week = task.week, @goto = task.@goto, pic = task.pic, tombOrder = type, finishNum = Math.Min(tomb.Kills, task.para1),
+                isFinish = tomb.TasksDone.Contains(task.taskId) };
+        }
+
+        /// <summary>A monster the role defeated counts to each order's tasks; a task that reaches its goal is done and gives the
+        /// order its experience (the order again).</summary>
+        void CountTombKill()
+        {
+            for (int type = 0; type < Role.TombOrders.Length; type++)
+            {
+                TombOrderState tomb = Tomb(type);
+                tomb.Kills++;
+                List<TombOrderTaskInfo> done = new List<TombOrderTaskInfo>(s_tombTasks);
+                done.AddRange(s_tombSeasonTasks);
+                done = done.FindAll(task => task.type == TombKillTask && tomb.Kills >= task.para1 && !tomb.TasksDone.Contains(task.taskId));
+                foreach (TombOrderTaskInfo task in done)
+                {
+                    tomb.TasksDone.Add(task.taskId);
+                    AddTombExp(tomb, task.exp);
+                }
+                if (done.Count > 0)
+                {
+                    Send(20060, TombOrderData(type));
+                }
+            }
+        }
+
+        /// <summary>The order's experience, within what is left of the week's limit: each level's need reached raises it a level,
+        /// up to the last.</summary>
+        static void AddTombExp(TombOrderState tomb, int exp)
+        {
+            exp = Math.Min(exp, TombWeekExpLimit - tomb.WeekExp);
+            tomb.WeekExp += exp;
+            tomb.Exp += exp;
+            AllLvIdList level;
+            while ((level = Array.Find(s_tombLevels, l => l.level == tomb.Level)) != null && tomb.Level < s_tombLevels[s_tombLevels.Length - 1].level
+                && tomb.Exp >= level.needExp)
+            {
+                tomb.Exp -= level.needExp;
+                tomb.Level++;
+            }
         }
 
         void OnTombOrder(CTombOrderInfoMsg20059 msg)

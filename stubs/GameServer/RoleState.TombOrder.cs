@@ -4,7 +4,8 @@ namespace GameServer
     /// <summary>
     /// A role's tomb order of the season: its level, whether it is the master order, the day its daily reward was taken, the
     /// week (its first day) its sign-in was taken, the levels (ids) whose rewards and master rewards were taken, the shop
-    /// item's count bought.
+    /// item's count bought; its experience towards the next level and this week's, the monsters counted to its tasks and the
+    /// tasks done.
     /// </summary>
     public class TombOrderState
     {
@@ -15,6 +16,10 @@ namespace GameServer
         public readonly System.Collections.Generic.List<int> RewardsTaken = new System.Collections.Generic.List<int>();
         public readonly System.Collections.Generic.List<int> MasterRewardsTaken = new System.Collections.Generic.List<int>();
         public int Bought;
+        public int Exp;
+        public int WeekExp;
+        public int Kills;
+        public readonly System.Collections.Generic.List<int> TasksDone = new System.Collections.Generic.List<int>();
     }
 
     public partial class RoleState

@@ -255,32 +255,46 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TombOrderShopSellsForTheOrdersCoinUpToItsLimitAndTheWeeksSignInIsTakenOnce()
+        public void TombOrdersTaskDoneByAKillRaisesItsLevelWhoseRewardsCoinBuysFromItsShopUpToItsLimitAndTheWeeksSignInIsTakenOnce()
         {
             PlayerRun una = m_players.InWorld("una");
             RoleState role = m_players.Role("una");
-            const string Shop = TombOrder + "payObj/payInfoPanel/";
+            // The wolf's antique stays shown (ui_antique_tipswindow), so the window opens on the high camera: paths without
+            // their root.
+            string window = Welfare.Substring(Players.Ui.Length);
+            string tomb = TombOrder.Substring(Players.Ui.Length);
+            string shop = tomb + "payObj/payInfoPanel/";
+            string level = tomb + "tombObj/levelListControl/welfarewindow_invertedbucketllistmodel(Clone)/";
             int potions = role.Count(30100001);
 
-            // The shop's item for 10 of the order's coin (E_CoinType.TombOrder, 42), one to buy (20061, then 20060).
-            m_players.Server.SessionOf("una").AddCoin(42, 15);
-            OpenTab(una, "UW_InvertedBucket");
-            una.Click(TombOrder + "payObjToggle");
-            una.WaitFor(TombOrder + "payObj/moneyLabel  \"15\"\n");
-            una.WaitFor(Shop + "m_uiLabelTotalType  \"Left to buy: 1\"\n");
-            una.Click(Shop + "buyObj/buyBtn");
+            // A wolf defeated does the order's task, whose 100 experience is the first level's need (20060).
+            TasksCombatDungeonsTests.KillTheWolf(una);
+            Players.OpenFunction(una, 79000031, window + "UW_InvertedBucket\n");
+            una.Click(window + "UW_InvertedBucket");
+            una.WaitFor(tomb + "tombLevelObj/levelText  \"1\"\n");
+            // Its reward (20063 type 1, then 20060) holds 10 of the order's coin (E_CoinType.TombOrder, 42), the price of the
+            // shop's item, one to buy (20061, then 20060).
+            una.Click(level + "normalBtn");
+            una.WaitFor(level + "normalItem/yiLingQu\n");
+            una.Click(tomb + "payObjToggle");
+            una.WaitFor(tomb + "payObj/moneyLabel  \"10\"\n");
+            una.WaitFor(shop + "m_uiLabelTotalType  \"Left to buy: 1\"\n");
+            una.Click(shop + "buyObj/buyBtn");
             // Bought out: none left, the buy is gone.
-            string sold = una.WaitFor(Shop + "m_uiLabelTotalType  \"Left to buy: 0\"\n");
-            Assert.Contains(TombOrder + "payObj/moneyLabel  \"5\"\n", sold);
-            Assert.DoesNotContain(Shop + "buyObj/buyBtn\n", sold);
-            // The week's sign-in (20063 type 3): signed.
-            una.Click(TombOrder + "taskObjToggle");
-            una.Click(TombOrder + "taskObj/weeklyBtn");
-            una.WaitFor(TombOrder + "taskObj/weeklyFinishObj\n");
-            CloseWindow(una);
+            string sold = una.WaitFor(shop + "m_uiLabelTotalType  \"Left to buy: 0\"\n");
+            Assert.Contains(tomb + "payObj/moneyLabel  \"0\"\n", sold);
+            Assert.DoesNotContain(shop + "buyObj/buyBtn\n", sold);
+            // The tasks' page: the task done, the week's experience; the week's sign-in (20063 type 3): signed.
+            una.Click(tomb + "taskObjToggle");
+            string tasks = una.WaitFor(tomb + "taskObj/levelLimitLabel  \"This week's experience: 100/1000\"\n");
+            una.Click(tomb + "taskObj/weeklyBtn");
+            una.WaitFor(tomb + "taskObj/weeklyFinishObj\n");
+            una.Click(window + "m_aCloseBtn");
+            una.WaitFor(screen => !screen.Contains(window + "m_aCloseBtn\n"), "the window closed");
 
-            Assert.Equal(potions + 1, role.Count(30100001));
-            Assert.Equal(5, role.Coin(42));
+            Assert.Contains(tomb + "taskObj/taskListControl/welfaremainwindow_tasklistmodel(Clone)/finishObj\n", tasks);
+            Assert.Equal(potions + 2, role.Count(30100001));
+            Assert.Equal(0, role.Coin(42));
             Assert.NotEqual(default(DateTime), role.TombOrders[0].WeekTakenOn);
         }
 
