@@ -60,13 +60,16 @@ namespace Game.Tests
             // Its one level (strengthen_itemconsum) for a stone (2420 -> 121, 2421): level 1's Attack, the last level.
             tilda.Click(Title + "/m_uiTitleDetailPanel/m_uiBtnUpLevel");
             string raised = tilda.WaitFor(Title + "/m_uiTitleDetailPanel/m_uiLabelNoConsum  \"Highest level\"\n");
-            // The title came new: closing the window marks it seen (735, no answer), which the next entry's list gives.
+            // The title came new: closing the window marks it seen (735 -> 736), which clears its mark, and the next entry's list gives.
             tilda.Click(Title + "/m_objClose");
             tilda.WaitFor(screen => m_players.Role("tilda").SeenTitles.Contains(29000001), "the title marked seen");
+            OpenFromRoleWindow(tilda, "m_uiBtnSetTitle");
+            tilda.WaitFor(screen => screen.Contains(Title + "/m_uiTitleDetailPanel/m_uiBtnRelease\n")
+                && !screen.Contains(Title + "/m_uiTableTitleItem/designationwindow_listmodel_new(Clone)/m_traNewSprite\n"), "the mark cleared");
 
             Assert.Contains(Title + "/m_uiTableTitleItem/designationwindow_listmodel_new(Clone)/m_uiLabelShowType1  \"Newcomer\"\n", titles);
             Assert.Contains(Title + "/m_uiTitleDetailPanel/m_uiLabelTitleTime  \"Permanent\"\n", titles);
-            Assert.Contains(Title + "/m_uiTableTitleItem/designationwindow_listmodel_new(Clone)/m_traUTitleRedPoint\n", titles);
+            Assert.Contains(Title + "/m_uiTableTitleItem/designationwindow_listmodel_new(Clone)/m_traNewSprite\n", titles);
             Assert.Contains(Title + "/m_uiTitleDetailPanel/m_uiTableAddProperty/designationwindow_propmodel(Clone)/m_defaultProptyLabel  \"20\"\n", raised);
             Assert.DoesNotContain(Title + "/m_uiTitleDetailPanel/m_uiBtnUpLevel\n", raised);
             Assert.Equal(29000001, m_players.Role("tilda").WornTitle);
@@ -387,9 +390,16 @@ namespace Game.Tests
             string risen = faye.WaitFor(Skill + "/m_lab_CurDes  \"Attack +5\"\n");
             Assert.Contains(Skill + "/m_objUnUpdate/m_LabUnUpdate  \"Raise the instrument to stage 1 first.\"\n", risen);
             Assert.DoesNotContain(Skill + "/m_objUpgrade\n", risen);
-            Assert.Equal(2, m_players.Role("faye").FaQiLevels[1]);
-            Assert.Equal(1, m_players.Role("faye").FaQiSkillLevel(1, 1));
-            Assert.Equal(1, m_players.Role("faye").Count(RoleState.StrengthenStone));
+            // Stage 1 is the instrument's level 11 (a stage is ten levels): nine rises more, and the skill's second level.
+            m_players.Server.SessionOf("faye").GiveItem(RoleState.StrengthenStone, 30);
+            faye.ClickUntil(Window + "/m_UpgradePanel/m_objUpgrade", Attack + "  \"330\"\n");
+            faye.WaitFor(Window + "/m_labLevel  \"Stage 1\"\n");
+            faye.Click(Window + "/m_listControl/instrument_mainwindow_skillmodel(Clone)/m_Toggle");
+            faye.Click(Skill + "/m_objUpgrade");
+            faye.WaitFor(Skill + "/m_lab_CurDes  \"Attack +10\"\n");
+            Assert.Equal(11, m_players.Role("faye").FaQiLevels[1]);
+            Assert.Equal(2, m_players.Role("faye").FaQiSkillLevel(1, 1));
+            Assert.Equal(3, m_players.Role("faye").Count(RoleState.StrengthenStone));
         }
 
         [Fact]
