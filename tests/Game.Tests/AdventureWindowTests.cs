@@ -183,8 +183,18 @@ namespace Game.Tests
         {
             const string Window = Players.Ui + "ui_ghost_mainwindow(Clone)";
             const string High = "UI Root 2dUI High/2dUI High Camera/";
+            const string Cell = Players.Ui + "ui_backpack_mainwindow(Clone)/m_aListControl/backpackwindow_itemmodel(Clone)";
             m_players.InWorld("exb");
             PlayerRun exa = m_players.InWorld("exa");
+            // A quick challenge is won by the stronger; the roles' powers differ by their swords' rolls (575 to 625): the
+            // role puts on its robe (Max HP 50 and an attack of 5 to 15: 650 or more) to lead them.
+            exa.Click(Players.Ui + "ui_mainwindow(Clone)/OnClickHead");
+            exa.Click(Cell + "/OnSelected");
+            exa.WaitFor(screen => screen.Replace("\n", "").Contains("]Cloth robe[-][/c]\""), "the robe's tips");
+            exa.Click(High + "ui_comparewindow(Clone)/trsTips/ui_commonitemtipswindow(Clone)/m_uiTableMidRightBtnGroup/itemtips_detail_buttonmodel(Clone)#2/m_uiClickToggle");
+            exa.WaitFor(screen => m_players.Role("exa").Info.battlePower >= 650, "the robe's power");
+            exa.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiCloseBtn");
+            exa.WaitFor(screen => !screen.Contains(Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiCloseBtn\n"), "the role window closed");
 
             string ladder = Players.OpenFunction(exa, 79003009, Window + "/m_uiFightNum  \"1/1\"\n");
             // The ladder's cards are the server's roles by power: the first that is not the role's own is challenged.
