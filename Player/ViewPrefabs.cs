@@ -499,6 +499,8 @@ namespace Player
             // The dragon vein's war history and battle rewards show their empty text inside the object that a list with rows hides.
             { "UiUnionDragonVeinDeclareWarListDesigner.m_uiEmptyListCharacter", "m_uiEmptyListDisplay" },
             { "UiUnionDragonVeinBattleReportDesigner.m_uiNoneLabel", "m_objNone" },
+            // The panorama map's list of lines is inside its root, which the line switch shows and hides.
+            { "UiPanoramaMapDesigner.m_uiTableLine", "m_objLineList" },
             // The add-friend window's no-data text is inside its notice, which a list with rows hides.
             { "UiFriendListDesigner.nothingShow_label", "nothingShow" },
             // The party's fire list's no-data text is inside its notice, which the code hides once a fire is lit.

@@ -49,11 +49,11 @@ namespace GameServer
         /// <summary>The lock's jades that light up (the puzzle window holds five).</summary>
         const int JadeLockJades = 3;
 
-        /// <summary>The other roles played now in the role's map.</summary>
+        /// <summary>The other roles played now in the role's map, on its line.</summary>
         List<RoleState> OthersInMap()
         {
             List<RoleState> others = m_server.Online();
-            others.RemoveAll(r => r == Role || !r.InMap || r.MapId != Role.MapId);
+            others.RemoveAll(r => r == Role || !r.InMap || r.MapId != Role.MapId || r.VLine != Role.VLine);
             return others;
         }
 
@@ -127,7 +127,7 @@ namespace GameServer
             InMap();
         }
 
-        /// <summary>The role leaves its map: the others there see it go.</summary>
+        /// <summary>The role leaves its map (and its line): the others there see it go.</summary>
         void LeaveMap()
         {
             if (Role == null)
@@ -138,6 +138,8 @@ namespace GameServer
             leave.spriteId = Role.Info.roleId;
             SendToOthers(26, leave);
             Role.InMap = false;
+            // A map is entered on its first line.
+            Role.VLine = 1;
         }
 
         void OnDirMove(CDirMoveSynMsg580 msg)

@@ -160,6 +160,38 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ThePanoramaMapsLineListSwitchesTheRoleToAnotherLineWhoseRolesAloneItSees()
+        {
+            const string Panorama = Players.Ui + "ui_panoramamapwindow(Clone)/";
+            const string Line = Panorama + "m_objLineList/m_uiTableLine/panoramamapwindow_linelistmodel(Clone)";
+            PlayerRun lin = m_players.InWorld("lin");
+            PlayerRun lou = m_players.InWorld("lou");
+            string self = "\nsprite" + m_players.Role("lin").Info.roleId + "\n";
+            string other = "\nsprite" + m_players.Role("lou").Info.roleId + "\n";
+            lin.WaitFor(other);
+            // The switch lists the world's lines (1316 -> 1317): two, free.
+            lin.Click(SmallMap + "ClickMe");
+            lin.Click(Panorama + "m_uiBtnSwitchLine");
+            string lines = lin.WaitFor(Line + "/m_uiLineName  \"Line 2 (free)\"\n");
+            // The second line (1319 -> 1354, 1318): the small map names it, the roles of the first no longer meet.
+            lin.Click(Line + "#2/m_uiLineButton");
+            lin.WaitFor(screen => screen.Contains(SmallMap + "m_aSceneName  \"Stone Town[c](Line 2)\"\n") && !screen.Contains(other), "the second line");
+            lou.WaitFor(screen => !screen.Contains(self), "the other gone");
+            Assert.Equal(2, m_players.Role("lin").VLine);
+            // The line the role is on, chosen again, sends nothing; the first again, they meet again.
+            lin.Click(SmallMap + "ClickMe");
+            lin.Click(Panorama + "m_uiBtnSwitchLine");
+            lin.WaitFor(Line + "/m_uiLineName  \"Line 2 (free)\"\n");
+            lin.Click(Line + "#2/m_uiLineButton");
+            lin.Click(Line + "/m_uiLineButton");
+            lin.WaitFor(screen => screen.Contains(SmallMap + "m_aSceneName  \"Stone Town[c](Line 1)\"\n") && screen.Contains(other), "the first line");
+            lou.WaitFor(self);
+
+            Assert.Contains(Line + "/m_uiLineName  \"Line 1 (free)\"\n", lines);
+            Assert.Equal(1, m_players.Role("lin").VLine);
+        }
+
+        [Fact]
         public void ThePanoramaMapsOverlayToggleSwitchesOffAndOn()
         {
             const string Panorama = Players.Ui + "ui_panoramamapwindow(Clone)/";

@@ -7,7 +7,9 @@ namespace RENLABEX.Ui
 {
     /// <summary>
     /// Panorama map of a world (the world its logic is given as its first parameter): the map with
-    /// its four overlay toggles, the return to town, and the divination's two dials and result.
+    /// its four overlay toggles, the return to town, the divination's two dials and result, and the
+    /// world's lines: the role's line, and the list of lines (a UiSwitchVLinePanel each, the logic's
+    /// strLinePath) that the switch button asks for, whose row switches to its line.
     /// </summary>
     [BomberUiPanelEditor]
     public class UiPanoramaMapDesigner : NGUIDesignerBase
@@ -40,7 +42,24 @@ namespace RENLABEX.Ui
         [SerializeField]
         private UILabel m_uiDivinationDes;
 
+        [Header("当前线路")]
+        [SerializeField]
+        private UILabel m_uiCurLine;
+
+        [Header("切换线路按钮")]
+        [SerializeField]
+        private GameObject m_uiBtnSwitchLine;
+
+        [Header("线路列表")]
+        [SerializeField]
+        private GameObject m_objLineList;
+
+        [SerializeField]
+        private UITable m_uiTableLine;
+
         private UiPanoramaMapLogic m_iUiLogic;
+
+        private System.Collections.Generic.List<UiSwitchVLinePanel> m_ltLinePanel = new System.Collections.Generic.List<UiSwitchVLinePanel>();
 
         public override void Init()
         {
@@ -48,6 +67,12 @@ namespace RENLABEX.Ui
             m_iUiLogic = (UiPanoramaMapLogic)UiLogic;
             m_iUiLogic.EventClickToggle += RefreshToggle;
             m_iUiLogic.MoudlePlay.LogicUi.EventRefreshDivinationtInfo += StartDivinationRotation;
+            m_iUiLogic.MoudlePlay.LogicVLine.EventAllLineStatesRefresh += RefreshLineList;
+            m_iUiLogic.MoudlePlay.LogicVLine.EventLineStateRefresh += RefreshCurLine;
+            if (m_uiBtnSwitchLine != null)
+            {
+                UIEventListener.Get(m_uiBtnSwitchLine).onClick = OnClickSwitchLine;
+            }
             if (m_aUiMap != null)
             {
                 m_aUiMap.UiLogic = UiLogic;
@@ -62,6 +87,9 @@ namespace RENLABEX.Ui
         {
             m_iUiLogic.EventClickToggle -= RefreshToggle;
             m_iUiLogic.MoudlePlay.LogicUi.EventRefreshDivinationtInfo -= StartDivinationRotation;
+            m_iUiLogic.MoudlePlay.LogicVLine.EventAllLineStatesRefresh -= RefreshLineList;
+            m_iUiLogic.MoudlePlay.LogicVLine.EventLineStateRefresh -= RefreshCurLine;
+            ClearLineList();
             if (m_aUiMap != null)
             {
                 m_aUiMap.EventPosClick -= OnClickPos;
@@ -76,6 +104,70 @@ namespace RENLABEX.Ui
             m_iUiLogic.CurMapId = (UiLogic.Paras != null && UiLogic.Paras.Length > 0) ? (int)UiLogic.Paras[0] : m_iUiLogic.MoudlePlay.CurWorldId;
             RefreshToggle();
             RefreshDivinationInfo();
+            RefreshCurLine();
+            CommonDesigner.SetObjectVisable(m_objLineList, false);
+        }
+
+        /// <summary>
+        /// 当前线路: the line the role is on, none before the server told one.
+        /// </summary>
+        private void RefreshCurLine()
+        {
+            int nLine = m_iUiLogic.MoudlePlay.LogicVLine.m_nCurrVLine;
+            if (m_uiCurLine != null)
+            {
+                m_uiCurLine.text = nLine > 0 ? CTools.GetTextByStrID(90098950, nLine) : string.Empty;
+            }
+            CommonDesigner.SetObjectVisable(m_objLineList, false);
+        }
+
+        /// <summary>
+        /// 切换线路: the list shown asks for the world's lines (none for a world that has none).
+        /// </summary>
+        private void OnClickSwitchLine(GameObject go)
+        {
+            bool bShow = m_objLineList != null && !m_objLineList.activeSelf;
+            CommonDesigner.SetObjectVisable(m_objLineList, bShow);
+            if (bShow)
+            {
+                m_iUiLogic.MoudlePlay.LogicVLine.SendVLineInfo();
+            }
+        }
+
+        /// <summary>
+        /// 线路列表: a row a line of the server's list, in its order (the first is line 1).
+        /// </summary>
+        private void RefreshLineList()
+        {
+            ClearLineList();
+            if (m_uiTableLine == null)
+            {
+                return;
+            }
+            System.Collections.Generic.List<int> ltStates = m_iUiLogic.MoudlePlay.LogicVLine.m_listLineStates;
+            for (int i = 0; ltStates != null && i < ltStates.Count; i++)
+            {
+                GameObject obj = m_iUiLogic.AddPanelWithPathAndLoacalData(UiPanoramaMapLogic.strLinePath, m_uiTableLine.transform);
+                UiSwitchVLinePanel aPanel = obj != null ? obj.GetComponent<UiSwitchVLinePanel>() : null;
+                if (aPanel != null)
+                {
+                    aPanel.UiLogic = UiLogic;
+                    aPanel.Init();
+                    aPanel.SetData(ltStates[i], i);
+                    m_ltLinePanel.Add(aPanel);
+                }
+            }
+            m_uiTableLine.Reposition();
+        }
+
+        private void ClearLineList()
+        {
+            for (int i = 0; i < m_ltLinePanel.Count; i++)
+            {
+                m_ltLinePanel[i].Release();
+                m_iUiLogic.RemovePanel(m_ltLinePanel[i].gameObject);
+            }
+            m_ltLinePanel.Clear();
         }
 
         /// <summary>
