@@ -121,6 +121,9 @@ namespace Player
             // The role details window's attribute groups take theirs the same way (UiPersonalInfoLogic's m_strAttrItem, m_strSkillItem).
             { "PlayerInfo_propertyModel", "UiRoleAttrItem" },
             { "PlayerInfo_skillpropertyModel", "UiRoleAttrItem" },
+            // The property details window's groups take theirs the same way (UiRolePropertyMoreLogic's const_strAttrItem, const_strSkillItem).
+            { "AttributDetails_attributeModel", "UiRoleAttrItem" },
+            { "AttributDetails_skillModel", "UiRoleAttrItem" },
             // A panel's backdrop (BomberUiLogicBase.GetBlurBackGround), whose view NGUIPanelBase takes apart from the load.
             { "ui_CommonBlackBGWindow", "UiBlurBackGroundPanel" },
             // The achievement page's sub-menu button, whose path the page hands to its menu button.

@@ -113,11 +113,21 @@ namespace Game.Tests
 
             ada.Click(Main + "/OnClickBag");
             string screen = ada.WaitFor(s => s.Contains(Row + "0/m_aAttrValue  \"200\"\n") && s.Contains(RoleWindow + "/m_uiWeightCountLabel  \"0/200\"\n"), "the attributes");
+            // Its more button opens the property details, every group of property_show_clt (on the high root, over the role
+            // window's model); their close closes them.
+            const string Details = "UI Root 2dUI High/2dUI High Camera/ui_roleattribut_detailswindow(Clone)";
+            const string Detail = Details + "/m_uiTableAttr/attributdetails_listmodel_1(Clone)/m_trsAttrGroup/attributdetails_attributemodel(Clone)/m_arrAttrContent";
+            ada.Click(Players.Ui + "ui_role_attributwindow(Clone)/m_uiBtnMoreProperty");
+            string details = ada.WaitFor(Detail + "0/m_aAttrValue  \"200\"\n");
+            ada.Click(Details + "/m_uiBtnClose");
+            ada.WaitFor(s => !s.Contains(Details + "\n"), "the details closed");
 
             // gameconfig's property_show_clt: attack and hit points, then what the role can carry (RoleInfo.nWeight).
             Assert.Contains(Row + "0/m_aAttrName  \"Attack\"\n" + Row + "0/m_aAttrValue  \"60\"\n", screen);
             Assert.Contains(Row + "1/m_aAttrName  \"Max HP\"\n" + Row + "1/m_aAttrValue  \"100\"\n", screen);
             Assert.Contains(Row + "0/m_aAttrName  \"Carry weight\"\n" + Row + "0/m_aAttrValue  \"200\"\n", screen);
+            Assert.Contains(Detail + "0/m_aAttrName  \"Attack\"\n" + Detail + "0/m_aAttrValue  \"60\"\n", details);
+            Assert.Contains(Detail + "1/m_aAttrName  \"Max HP\"\n" + Detail + "1/m_aAttrValue  \"100\"\n", details);
         }
 
         [Fact]

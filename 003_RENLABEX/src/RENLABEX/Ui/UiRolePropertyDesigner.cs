@@ -11,7 +11,8 @@ namespace RENLABEX.Ui
     /// View of the main character's attribute panel (ui_Role_AttributWindow), the page that UiRolePropertyLogic
     /// opens beside the role window. It lists the role's property groups (the logic's PropGroup), each group a
     /// UiRoleAttrPanel in the table, with the values of the role's fight properties, and refreshes the values when
-    /// the logic relays a change of the local player's properties.
+    /// the logic relays a change of the local player's properties. Its more button opens the property details
+    /// (OpenMoreProperty), its peak button the peak level's add-point window (OpenPeakLevelAddProperty).
     /// </summary>
     [BomberUiPanelEditor]
     public class UiRolePropertyDesigner : NGUIDesignerBase
@@ -21,6 +22,12 @@ namespace RENLABEX.Ui
 
         [Tooltip("属性列表scrollView")]
         public UIScrollView m_uiScrollViewAttr;
+
+        [Tooltip("更多属性按钮")]
+        public GameObject m_uiBtnMoreProperty;
+
+        [Tooltip("巅峰加点按钮")]
+        public GameObject m_uiBtnPeakAddPoint;
 
         private UiRolePropertyLogic m_aUiLogic;
 
@@ -36,6 +43,30 @@ namespace RENLABEX.Ui
                 // Removed in Release, as the logic removes its own handler from the fight logic in Close.
                 m_aUiLogic.EventSpritePropertyChange += OnSpritePropertyChange;
                 UpdatePropertyList();
+            }
+            if (null != m_uiBtnMoreProperty)
+            {
+                UIEventListener.Get(m_uiBtnMoreProperty).onClick = OnClickMoreProperty;
+            }
+            if (null != m_uiBtnPeakAddPoint)
+            {
+                UIEventListener.Get(m_uiBtnPeakAddPoint).onClick = OnClickPeakAddPoint;
+            }
+        }
+
+        private void OnClickMoreProperty(GameObject go)
+        {
+            if (null != m_aUiLogic)
+            {
+                m_aUiLogic.OpenMoreProperty();
+            }
+        }
+
+        private void OnClickPeakAddPoint(GameObject go)
+        {
+            if (null != m_aUiLogic)
+            {
+                m_aUiLogic.OpenPeakLevelAddProperty();
             }
         }
 
