@@ -295,6 +295,8 @@ namespace Player
             { "UiSkillUpgradeDesigner.m_ltArmSlots", 2 },
             // The emblem fuse window's star trays, one a skill_gad_astrolabe row (three).
             { "UiSkillArmFuseDesigner.m_ltStarTrays", 3 },
+            // Its decompose part's qualities, a toggle a quality from white to orange (E_Quality 1 to 5).
+            { "UiSkillArmFuseDesigner.m_ltQualityToggles", 5 },
             // The equipment collection's piece places, one a suit_equip piece of the chosen suit (equip_suitset: three).
             { "UiEquipCollectionFieldGuideDesigner.collectionItemPoint", 3 },
             // The race's reward boxes, one a personal_reward tier of its activity_run row (UiParkourInCombatDesigner.InitUi): two.

@@ -415,8 +415,30 @@ namespace Game.Tests
             sta.Click(Fuse + "/m_ltStarTrays0");
             sta.Click(Pay + "/m_uiLightUpSelectBtn");
             sta.WaitFor("/m_ulableTxt  \"This star is already lit.\"\n");
+            // The rest lit at once, the fuse builds skill_gad_build's emblem of the three (1794 -> 1795): the success window
+            // shows it and the trays go out.
+            const string Success = Players.Ui + "ui_skillwindow_runetips(Clone)";
+            sta.Click(Pay + "/m_uiLightUpAllBtn");
+            sta.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
+            sta.WaitFor(Fuse + "/m_ltStarTrays2/m_lightUpObj\n");
+            sta.WaitFor(screen =>
+            {
+                bool closed = !screen.Contains(Pay + "\n");
+                if (!closed)
+                {
+                    sta.Click(Pay + "/ui_commonblackbgwindow(Clone)");
+                }
+                return closed;
+            }, "the pay window closed");
+            sta.Click(Fuse + "/m_uiFuseBtn");
+            string fused = sta.WaitFor(Success + "/m_uiArmType  \"Emblem of Thunder\"\n");
+            sta.Click(Success + "/m_uiMakeSureBtn");
+            // The green emblems listed (the second quality's toggle), decomposed for their essence (1800 -> 189, 1801).
+            sta.Click(Fuse + "/m_ltQualityToggles1");
+            sta.WaitFor(Fuse + "/m_uiArmTable/itemmodel(Clone)/itemStageNum  \"Lv.1\"\n");
+            sta.Click(Fuse + "/m_uiDecomposeBtn");
+            sta.WaitFor(screen => !screen.Contains(Fuse + "/m_uiArmTable/itemmodel(Clone)\n") && m_players.Role("sta").Coin(29) == 5, "the emblem decomposed");
             // The fuse window has no close button: its backdrop closes it, and the skill window stays.
-            sta.Click(Pay + "/ui_commonblackbgwindow(Clone)");
             sta.Click(Fuse + "/ui_commonblackbgwindow(Clone)");
             sta.WaitFor(screen => !screen.Contains(Fuse + "\n") && screen.Contains(Skills + "\n"), "the fuse window closed");
 
@@ -426,10 +448,12 @@ namespace Game.Tests
             Assert.Contains(Pay + "/m_uiCostLabelR  \"2000\"\n", noon);
             Assert.DoesNotContain(Fuse + "/m_ltStarTrays0/m_lightUpObj\n", pay);
             Assert.DoesNotContain(Fuse + "/m_ltStarTrays1/m_lightUpObj\n", lit);
+            Assert.Contains(Success + "/m_uiArmLevel  \"Lv.1\"\n", fused);
+            Assert.DoesNotContain("/m_lightUpObj\n", fused);
             RoleState role = m_players.Role("sta");
-            Assert.Equal(1, role.StarTrays[78200001]);
-            Assert.Single(role.StarTrays);
-            Assert.Equal(4000, role.Coin(2));
+            Assert.Empty(role.StarTrays);
+            Assert.Empty(role.ArmBag);
+            Assert.Equal(2000, role.Coin(2));
         }
 
         [Fact]
