@@ -61,7 +61,7 @@ namespace GameServer
 
         /// <summary>An appraised equipment of the part (its slot when worn) with its base properties (a roll of each of its
         /// equipbase row's basic_prop_rndbox1-3: one of the propertybox's propertyrnd rows, its property valued within
-        /// prop1-prop2) and one added property.</summary>
+        /// prop1-prop2) and one added property, rolled likewise within its propertyrnd row (AddedPropRoll).</summary>
         public EquipItemInfo NewEquip(int modelId, int part)
         {
             var equip = new EquipItemInfo();
@@ -88,11 +88,12 @@ namespace GameServer
                 prop.randId = Tables.Int(roll, "id");
                 equip.propInfo.Add(prop);
             }
+            Dictionary<string, string> addedRoll = Tables.Row("propertyrnd", AddedPropRoll);
             var added = new EquipItemPropInfo();
             added.propType = 3;
-            added.propId = 1;
-            added.propValue = 10;
-            added.propQuility = 1;
+            added.propId = Tables.Int(addedRoll, "prop_key");
+            added.propValue = System.Random.Shared.Next(Tables.Int(addedRoll, "prop1"), Tables.Int(addedRoll, "prop2") + 1);
+            added.propQuility = Tables.Int(addedRoll, "quality");
             added.randId = AddedPropRoll;
             equip.propInfo.Add(added);
             return equip;

@@ -74,9 +74,10 @@ namespace Game.Tests
             Assert.DoesNotContain(Title + "/m_uiTitleDetailPanel/m_uiBtnUpLevel\n", raised);
             Assert.Equal(29000001, m_players.Role("tilda").WornTitle);
             Assert.Equal(1, m_players.Role("tilda").TitleLevel(29000001));
-            // What the titles, head frames and chat bubbles owned add counts in the power: 600 for a new role (Newcomer's
-            // Attack 10, Bronze frame's Max HP 100, Plain bubble's 50), 650 with Newcomer's level 1 (Attack 20).
-            Assert.Equal(650, m_players.Role("tilda").Info.battlePower);
+            // What the titles, head frames and chat bubbles owned add counts in the power: 600 for a new role whose sword's
+            // added attack is 10 (Newcomer's Attack 10, Bronze frame's Max HP 100, Plain bubble's 50; an attack weighs 5),
+            // 650 with Newcomer's level 1 (Attack 20).
+            Assert.Equal(650 + 5 * (Players.SwordsAddedAttack(m_players.Role("tilda")) - 10), m_players.Role("tilda").Info.battlePower);
         }
 
         [Fact]
@@ -174,8 +175,10 @@ namespace Game.Tests
             hugo.Click(Cell + "/OnSelected");
             hugo.WaitFor(screen => screen.Replace("\n", "").Contains("]Cloth robe[-][/c]\""), "the robe's tips");
             hugo.Click(Equip);
-            hugo.WaitFor(Main + "/m_aLabelGS  \"750\"\n");
-            Assert.Equal(750, role.Info.battlePower);
+            // 750 with the sword's and the robe's added attack at 10 (rolled 5 to 15, an attack weighing 5): 700 or more.
+            int power = 700 + 5 * (Players.SwordsAddedAttack(role) - 10) + 5 * (int)role.Equips.Find(e => e.itemModelId == RoleState.ClothRobe).propInfo.Find(p => p.propType == 3).propValue;
+            hugo.WaitFor(Main + "/m_aLabelGS  \"" + power + "\"\n");
+            Assert.Equal(power, role.Info.battlePower);
             hugo.Click(Players.Ui + "ui_roleinfowindow(Clone)/m_uiHonorBtn/m_btnCollider");
             hugo.WaitFor(Promotion + "\n");
             hugo.Click(Promotion);
@@ -388,8 +391,8 @@ namespace Game.Tests
             string properties = rose.WaitFor(Details + "/theProprtyPanel\n");
             Assert.Contains(Attack + "Name  \"Attack\"\n", properties);
             // The role's attack: its own, its worn sword's, its instruments' and its title's; the card shows its power.
-            Assert.Contains(Attack + "Value  \"70\"\n", properties);
-            Assert.Contains(Details + "/theFightNum  \"600\"\n", card);
+            Assert.Contains(Attack + "Value  \"" + (60 + Players.SwordsAddedAttack(m_players.Role("rose"))) + "\"\n", properties);
+            Assert.Contains(Details + "/theFightNum  \"" + m_players.Role("rose").Info.battlePower + "\"\n", card);
             // The card's backdrop closes it; with its model gone the next window opens on the 2D root, not the high one.
             rose.Click(Details + "/ui_commonblackbgwindow(Clone)");
             Players.OpenFunction(rose, 79000032, Players.Ui + "ui_commonranklistwindow(Clone)\n");

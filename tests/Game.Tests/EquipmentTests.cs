@@ -548,16 +548,16 @@ namespace Game.Tests
             rex.WaitFor(screen => role.Equips.TrueForAll(e => e.authenticateType == 1), "the sword appraised");
             rex.WaitFor(Equipment.High + "ui_identifyspendsuccesswindow(Clone)/m_uiTableItemPanelGroup/identifyspendsuccess_appraisal(Clone)/mIdentifyInfoLabel");
             Equipment.CloseFrame(rex);
-            // The forging frame's timed refine lists it, its added property at 10, a refine costing a stone and 100 silver.
+            // The forging frame's timed refine lists it, its added property as rolled, a refine costing a stone and 100 silver.
+            EquipItemInfo sword = role.Equips.Find(e => e.itemModelId == 52000004);
             Players.OpenFunction(rex, 79000045, Players.Ui + "ui_equipment_strengthenwindow(Clone)\n");
-            string listed = Equipment.OpenTab(rex, "Timed refine", Value + "\"10\"\n");
+            string listed = Equipment.OpenTab(rex, "Timed refine", Value + "\"" + sword.propInfo.Find(p => p.propType == 3).propValue + "\"\n");
             rex.Click(Refine + "m_combinePanel/m_objCombine");
             rex.WaitFor(Equipment.Notice("Repeated refining needs equipment of black gold quality."));
             int silver = role.Coin(2);
             rex.Click(Refine + "m_combinePanel/m_objRefineBtn");
             // Its answer (1576), which the window's effects show, comes once the stone, the silver and the new value are in.
             rex.WaitFor(screen => screen.Contains(Refine + "m_combinePanel/m_effectMainEquip\n") && role.Count(RoleState.StrengthenStone) == 4, "the refine's answer");
-            EquipItemInfo sword = role.Equips.Find(e => e.itemModelId == 52000004);
             string refined = rex.WaitFor(Value + "\"" + sword.propInfo.Find(p => p.propType == 3).propValue + "\"\n");
             Equipment.CloseFrame(rex);
 

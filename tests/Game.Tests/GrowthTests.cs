@@ -99,7 +99,7 @@ namespace Game.Tests
             Assert.Equal(Row + "/m_uiMvptimes  \"1\"", lines[row + 1]);
             Assert.Contains(Rank + "/m_uiMyinfo  \"Level: 1\"\n", levels);
             Assert.Contains(Row + "/m_uiRank  \"1\"\n" + Row + "/m_uiName  \"Elder\"\n" + Row + "/m_uiMvptimes  \"1000\"\n", powers);
-            Assert.Contains(Rank + "/m_uiMyinfo  \"600\"\n", powers);
+            Assert.Contains(Rank + "/m_uiMyinfo  \"" + m_players.Role("alice").Info.battlePower + "\"\n", powers);
         }
 
         [Fact]

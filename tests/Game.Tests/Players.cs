@@ -119,6 +119,12 @@ namespace Game.Tests
             }, "the appearance window closed");
         }
 
+        /// <summary>The added attack of the role's worn sword, rolled within its propertyrnd row (5 to 15).</summary>
+        public static int SwordsAddedAttack(RoleState role)
+        {
+            return (int)role.Equips.Find(e => e.itemModelId == RoleState.IronSword).propInfo.Find(p => p.propType == 3).propValue;
+        }
+
         /// <summary>Whether the screen shows a name in the input (the one the server drew).</summary>
         public static bool HasName(string screen, string input)
         {

@@ -115,7 +115,7 @@ namespace Game.Tests
             string screen = ada.WaitFor(s => s.Contains(Row + "0/m_aAttrValue  \"200\"\n") && s.Contains(RoleWindow + "/m_uiWeightCountLabel  \"0/200\"\n"), "the attributes");
 
             // gameconfig's property_show_clt: attack and hit points, then what the role can carry (RoleInfo.nWeight).
-            Assert.Contains(Row + "0/m_aAttrName  \"Attack\"\n" + Row + "0/m_aAttrValue  \"70\"\n", screen);
+            Assert.Contains(Row + "0/m_aAttrName  \"Attack\"\n" + Row + "0/m_aAttrValue  \"" + (60 + Players.SwordsAddedAttack(m_players.Role("ada"))) + "\"\n", screen);
             Assert.Contains(Row + "1/m_aAttrName  \"Max HP\"\n" + Row + "1/m_aAttrValue  \"250\"\n", screen);
             Assert.Contains(Row + "0/m_aAttrName  \"Carry weight\"\n" + Row + "0/m_aAttrValue  \"200\"\n", screen);
         }
@@ -146,18 +146,19 @@ namespace Game.Tests
 
             Players.OpenFunction(rosa, 79000045, Forge + "/equipCellLevel  \"Level 0\"\n");
             rosa.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)#4/m_uiToggle");
-            // The worn sword's added attack 10, 12 at the next level (its roll 5-15 over the five levels of its colour).
-            string refine = rosa.WaitFor(Refine + "/afterPropItem/progressLabel0  \"12\"\n");
+            // The worn sword's added attack (rolled 5-15), 2 more at the next level (its roll 5-15 over the five levels of its colour).
+            int added = Players.SwordsAddedAttack(m_players.Role("rosa"));
+            string refine = rosa.WaitFor(Refine + "/afterPropItem/progressLabel0  \"" + (added + 2) + "\"\n");
             rosa.Click(Refine + "/OnClickRefining");
             // Refined (the warning first: it binds the sword): three strengthening stones and 100 silver taken.
             rosa.Click(Players.Ui + "ui_equipment_inquirywindow(Clone)/SureBtn");
-            rosa.WaitFor(screen => screen.Contains(Refine + "/beforePropItem/progressLabel0  \"12\"\n") && screen.Contains(Stones + "\"2/3 (not enough)\"\n"), "refined");
+            rosa.WaitFor(screen => screen.Contains(Refine + "/beforePropItem/progressLabel0  \"" + (added + 2) + "\"\n") && screen.Contains(Stones + "\"2/3 (not enough)\"\n"), "refined");
             rosa.Click(Refine + "/OnClickRefining");
             // Two stones left: the stone's tips instead of a request.
             rosa.WaitFor(Players.Ui + "ui_commonitemtipswindow(Clone)/m_aUiItemHeadInfo/m_uiLabelName  \"[c][ededed]Strengthening stone[-][/c]\"\n");
 
             Assert.Contains(Refine + "/equipName  \"Iron sword\"\n", refine);
-            Assert.Contains(Refine + "/beforePropItem/progressLabel0  \"10\"\n", refine);
+            Assert.Contains(Refine + "/beforePropItem/progressLabel0  \"" + added + "\"\n", refine);
             Assert.Contains(Stones + "\"5/3\"\n", refine);
             RoleState role = m_players.Role("rosa");
             Assert.Equal(2, role.Items[RoleState.StrengthenStone]);
@@ -181,7 +182,7 @@ namespace Game.Tests
             rena.Click(Cell + "#2");
             string refine = rena.WaitFor(Refine + "/equipName  \"Iron sword\"\n");
 
-            Assert.Contains(Refine + "/afterPropItem/progressLabel0  \"12\"\n", refine);
+            Assert.Contains(Refine + "/afterPropItem/progressLabel0  \"" + (Players.SwordsAddedAttack(m_players.Role("rena")) + 2) + "\"\n", refine);
         }
 
         [Fact]
