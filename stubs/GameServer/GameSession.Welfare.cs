@@ -165,6 +165,7 @@ namespace GameServer
             ret.receiveInToday = Role.SignedOn == Today();
             ret.createTime = Role.Info.roleCTime;
             ret.lowestLevel = Role.Info.level;
+            ret.lieTipsNum = Role.FraudWarnings;
             ret.fundInfo = GrowthFundState();
             ret.everyDayRechargeInfo = DailyGiftState();
             ret.monthCardInfo.AddRange(MonthCards());

@@ -5,6 +5,8 @@ namespace GameServer
 {
     public partial class RoleState
     {
+        /// <summary>The fraud warnings the role has yet to read (the welfare state's lieTipsNum): a new role's one.</summary>
+        public int FraudWarnings = 1;
         /// <summary>The questionnaire: the questions answered, how many of them rightly, and whether its reward was taken.</summary>
         public int QuestionStep;
         public int QuestionsRight;

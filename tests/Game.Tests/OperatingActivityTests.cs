@@ -147,6 +147,22 @@ namespace Game.Tests
             ann.WaitFor(screen => !screen.Contains(Pop), "the pop-up closed");
             ann.Click(Activities + "/m_traCloseCollider");
             ann.WaitFor(screen => !screen.Contains(Activities), "the activities closed");
+            // A new role has a fraud warning to read (631's lieTipsNum): the chat's first opening shows it, read (2692) as it
+            // shows; its close leaves the chat, whose close (taken once its opening's tween is over) closes it.
+            const string Chat = Players.Ui + "ui_bigchatwindow(Clone)";
+            ann.Click(Players.Ui + "ui_littlechatwindow(Clone)/m_objOpenBigChat");
+            ann.WaitFor(screen => screen.Contains(Pop + "/CloseBtn\n") && m_players.Role("ann").FraudWarnings == 0, "the warning read");
+            ann.Click(Pop + "/CloseBtn");
+            ann.WaitFor(screen => !screen.Contains(Pop) && screen.Contains(Chat + "\n"), "the warning closed");
+            ann.WaitFor(screen =>
+            {
+                bool open = screen.Contains(Chat + "\n");
+                if (open)
+                {
+                    ann.Type("click " + Chat + "/m_objCloseBtn\nframes 30\n");
+                }
+                return !open;
+            }, "the chat closed");
         }
 
         [Fact]
