@@ -90,6 +90,19 @@ namespace Player
                 // The revelry page's log lines are copies of its label line.
                 Field<GameObject>(revelry, "m_uiLogLabel").AddComponent<UILabel>();
                 ((UiFireworkCelebrationDesigner)script).m_uiCelebrationPanelList.Add(revelry);
+                // The points page (cele5, the fifth), after the two the server sends none of; its lists a row a line.
+                for (int i = 0; i < 2; i++)
+                {
+                    List<UIToggle>(script, "m_uiCelebrationTabList").Add(null);
+                    ((UiFireworkCelebrationDesigner)script).m_uiCelebrationPanelList.Add(null);
+                }
+                List<UIToggle>(script, "m_uiCelebrationTabList").Add(PrefabContent.NewChild(prefab, "PointsTab").AddComponent<UIToggle>());
+                page = PrefabContent.NewChild(prefab, "PointsPage");
+                var points = page.AddComponent<UiCelebrationGradePanel>();
+                ViewPrefabs.AddWidgets(page, points, 1, PrefabContent.NewChild);
+                Field<RENLABEXListControl>(points, "m_uiTaskViewTable").m_nCellHorizonCount = 1;
+                Field<RENLABEXListControl>(points, "m_uiGradeRewardViewTable").m_nCellHorizonCount = 1;
+                ((UiFireworkCelebrationDesigner)script).m_uiCelebrationPanelList.Add(points);
             }
             else if (script is UiCommonRankListDesigner)
             {

@@ -646,10 +646,11 @@ namespace Game.Tests
     
 
         [Fact]
-        public void FireworkCelebrationGivesTheDaysGiftOnce()
+        public void FireworkCelebrationGivesTheDaysGiftOnceWhosePointsTakeThePointsPagesFirstReward()
         {
             const string Window = Players.Ui + "ui_celebrationwindow(Clone)";
             const string Gift = Window + "/GiftPage";
+            const string Reward = Window + "/PointsPage/m_uiGradeRewardViewTable/celebrationwindow_integralpagemodel_right(Clone)";
             PlayerRun ann = m_players.InWorld("ann");
             int potions = m_players.Role("ann").Count(Potion);
 
@@ -657,12 +658,17 @@ namespace Game.Tests
             string page = Players.OpenFunction(ann, 79000218, Gift + "/m_uiGetBtn\n");
             ann.Click(Gift + "/m_uiGetBtn");
             string taken = ann.WaitFor(Gift + "/m_uiAlreadyGetBtn\n");
+            // The gift's 10 points (10016) reach the points page's first reward (cele5), taken once (10013 -> 116, 10019).
+            ann.Click(Window + "/PointsTab");
+            ann.WaitFor(screen => screen.Contains(Window + "/PointsPage/m_uiGradeL  \"Points: 10\"\n") && screen.Contains(Reward + "/m_uiGetBtn\n"), "the reward to take");
+            ann.Click(Reward + "/m_uiGetBtn");
+            ann.WaitFor(Reward + "/m_uiAlreadyGetBtn\n");
             ann.Click(Window + "/m_uiCloseBtn");
             ann.WaitFor(screen => !screen.Contains(Window + "\n"), "the window closed");
 
             Assert.Contains(Gift + "/m_awardListTabel/celebrationwindow_giftbagpagemodel(Clone)/m_LabelName  \"Travel Scroll\"\n", page);
             Assert.DoesNotContain(Gift + "/m_uiGetBtn\n", taken);
-            Assert.Equal(potions + 2, m_players.Role("ann").Count(Potion));
+            Assert.Equal(potions + 3, m_players.Role("ann").Count(Potion));
         }
 
         [Fact]
