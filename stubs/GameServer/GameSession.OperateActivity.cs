@@ -2,9 +2,9 @@
 // activity table (stubs/GameServer/Operation/activity.data), open for the day (the draw for its round), each with the state of its library rows
 // (activity_library.data) for the role: a level row (type 38) can be taken once the role's level reaches its finish, a
 // buy row (type 6) is bought once for its finish "coinItem:price"; the activity's daily_reward once a day. The discount
-// shop (form 110) is refreshed (2101 -> 2100: by its page's button, free, or by its timer at the day's end): its rows
-// bought are on sale again; a page that asks for its conditions again (2237: the skin change's and the gift bag's, forms
-// 119 and 120) gets its activity's state (2100).
+// shop (form 110) is refreshed (2101 -> 2100: by its page's button for its row's refresh_cost "coinItem:price", or by its
+// timer at the day's end, once a day): its rows bought are on sale again; a page that asks for its conditions again
+// (2237: the skin change's and the gift bag's, forms 119 and 120) gets its activity's state (2100).
 using System;
 using System.Collections.Generic;
 using message;
@@ -42,8 +42,10 @@ namespace GameServer
             activity.activityTabId = Tables.Int(row, "figure");
             if (Tables.Int(row, "activity_form") == DiscountShopForm)
             {
-                // Its next refresh by the timer: the day's end.
+                // Its next refresh by the timer: the day's end; by the button, for its cost.
                 activity.lastRefreshTime = new DateTimeOffset(DateTime.Today.AddDays(1)).ToUnixTimeMilliseconds();
+                int[] cost = Tables.Costs(row["refresh_cost"])[0];
+                activity.kvv = new IntIntKeyVal { key = cost[0], value = cost[1] };
             }
             foreach (string lib in row["library_id"].Split(',', StringSplitOptions.RemoveEmptyEntries))
             {
@@ -64,12 +66,23 @@ namespace GameServer
             Send(2100, new SResponseRefreshShopOperation2100 { operateInfo = OperationOf(row), type = type, operationVersion = OperationFiles.Version, cdn = OperationFiles.Cdn(m_server.HttpPort) });
         }
 
-        /// <summary>The discount shop refreshed (type 1 its button, 0 its timer): its rows bought are on sale again.</summary>
+        /// <summary>The discount shop refreshed (type 1 its button, for its refresh cost in the coins of the cost's item; 0 its
+        /// timer, once a day): its rows bought are on sale again. Too few coins, or the day's timed refresh done: nothing.</summary>
         void OnRefreshOperationShop(CReqRefreshShopOperation2101 msg)
         {
             Dictionary<string, string> row = OperationFiles.Rows("activity").Find(r => Tables.Int(r, "id") == msg.opId && Tables.Int(r, "activity_form") == DiscountShopForm);
-            if (row != null)
+            int[] cost = row == null ? null : Tables.Costs(row["refresh_cost"])[0];
+            int coin = cost == null ? 0 : Tables.Int(Tables.Row("itembase", cost[0]), "subtype");
+            if (row != null && (msg.type == 1 ? Role.Coin(coin) >= cost[1] : Role.OperateShopTimedOn != Today()))
             {
+                if (msg.type == 1)
+                {
+                    AddCoin(coin, -cost[1]);
+                }
+                else
+                {
+                    Role.OperateShopTimedOn = Today();
+                }
                 foreach (string lib in row["library_id"].Split(',', StringSplitOptions.RemoveEmptyEntries))
                 {
                     Role.OperateClaims.Remove(int.Parse(lib));

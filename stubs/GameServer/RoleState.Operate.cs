@@ -17,6 +17,8 @@ namespace GameServer
         /// <summary>The operating activities' library rows taken or bought, and the day (yyyymmdd) their daily reward was taken.</summary>
         public readonly HashSet<int> OperateClaims = new HashSet<int>();
         public int OperateDailyOn;
+        /// <summary>The day (yyyymmdd) the discount shop's timer last refreshed it.</summary>
+        public int OperateShopTimedOn;
         /// <summary>The draw: its round's start, the draws of the round and the day (yyyymmdd) its daily reward was taken.</summary>
         public System.DateTime DrawRoundStart;
         public int DrawCount;

@@ -348,7 +348,8 @@ namespace Game.Tests
             ola.WaitFor(Shown + Goods + "BuyRoot/CurPriceLabel  \"100\"\n");
             ola.Click(Page + Goods + "GetBtn");
             ola.WaitFor(Shown + Goods + "theConditionHaveGetObj\n");
-            // Its refresh, free (2101 -> 2100), puts them on sale again.
+            // Its refresh, for its 50 Silver (2101 -> 189, 2100), puts them on sale again.
+            ola.WaitFor(Shown + "theShopRefreshCostLable  \"Refresh for 50\"\n");
             ola.Click(Page + "theShopRefreshBtn");
             ola.WaitFor(screen => screen.Contains(Shown + Goods + "GetBtn\n") && !screen.Contains(Shown + Goods + "theConditionHaveGetObj\n"), "the goods on sale again");
             // The role reaches level 5 since the window asked; the gift bag's page (form 120) asks for its conditions as it shows
@@ -358,10 +359,17 @@ namespace Game.Tests
             ola.WaitFor(Shown + Gift + "GetBtn\n");
             ola.Click(Page + Gift + "GetBtn");
             ola.WaitFor(Shown + Gift + "theConditionHaveGetObj\n");
+            // The skin change's page (form 119) asks the same way: its level gift, a Travel Scroll.
+            int scrolls = role.Count(30100002);
+            ola.Click(Players.RowOf(tabs, Operate + "theTitle_ts/operate_togelmodel(Clone)", "/theTitleLabel  \"Skin change\""));
+            ola.WaitFor(Shown + Gift + "thedesLabel  \"Reach level 3\"\n");
+            ola.Click(Page + Gift + "GetBtn");
+            ola.WaitFor(Shown + Gift + "theConditionHaveGetObj\n");
             CloseOperateWindow(ola);
 
-            Assert.Equal(silver - 100, role.Coin(2));
+            Assert.Equal(silver - 150, role.Coin(2));
             Assert.Equal(potions + 2, role.Count(30100001));
+            Assert.Equal(scrolls + 1, role.Count(30100002));
         }
 
         [Fact]
