@@ -146,12 +146,14 @@ namespace Game.Tests
             sal.Click(Detail + "m_uiBuyOrSaleButton");
             sal.WaitFor(Sale + "m_uiHaveCount  \"[3]\"\n");
             // Two medals sold: twice their price.
-            sal.WaitFor(Detail + "m_aUiItemHeadInfoPanel/m_uiLabelName  \"[c][62bbff]Bronze medal[-][/c]\"\n");
+            string chosen = sal.WaitFor(Detail + "m_aUiItemHeadInfoPanel/m_uiLabelName  \"[c][62bbff]Bronze medal[-][/c]\"\n");
             sal.Type("type " + Detail + "m_aUiValueSetter/m_aInputNum 2\n");
             sal.WaitFor(Detail + "m_aUiValueSetter/m_aInputNum  [2]\n");
             sal.Click(Detail + "m_uiBuyOrSaleButton");
             sal.WaitFor(Players.Notice + "  \"[c][ededed]Gold[-][/c] +20\"\n");
-            string sold = sal.WaitFor(Sale + "m_uiHaveCount  \"[1]\"\n");
+            // The medals' rate falls a percent for each the role sold today (238 after the sale): the one left is worth 9.
+            sal.WaitFor(screen => screen.Contains(Sale + "m_uiHaveCount  \"[1]\"\n")
+                && screen.Contains(Detail + "m_uiTabelPrice/cofcwindow_itemselectmodel_model(Clone)/m_uiLabelName  \"9\"\n"), "the medal's new rate");
             // The equipment tab lists the bag's robe and necklace; the necklace chosen goes by its id (221 -> 123, 189, 222).
             sal.Click(Sale + "m_uiToggleEquip");
             string equipment = sal.WaitFor(Sale + "m_uiHaveCount  \"[2]\"\n");
@@ -160,7 +162,7 @@ namespace Game.Tests
             sal.Click(Detail + "m_uiBuyOrSaleButton");
             string left = sal.WaitFor(Sale + "m_uiHaveCount  \"[1]\"\n");
 
-            Assert.Contains(Detail + "m_uiTabelPrice/cofcwindow_itemselectmodel_model(Clone)/m_uiLabelName  \"10\"\n", sold);
+            Assert.Contains(Detail + "m_uiTabelPrice/cofcwindow_itemselectmodel_model(Clone)/m_uiLabelName  \"10\"\n", chosen);
             Assert.Contains(Sale + "m_uiToggleEquip  (on)\n", equipment);
             Assert.Contains(Detail + "m_aUiItemHeadInfoPanel/m_uiLabelName  \"[c][ededed]Cloth robe[-][/c]\"\n", equipment);
             Assert.Contains(Detail + "m_aUiItemHeadInfoPanel/m_uiLabelName  \"[c][ededed]Cloth robe[-][/c]\"\n", left);
