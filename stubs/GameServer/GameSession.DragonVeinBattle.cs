@@ -3,7 +3,8 @@
 // battle (dragonwar_territory's battle_id, dragonwar's world_id), where it finds the battle (302, in its stage 498): the
 // territory's holder defends it, its union attacks, and the battle ends with the stage: the side with more members in the
 // battle's world then wins it (the attacker, more than the holder's), the attacker then holding it; its members there are
-// sent back to town, and no member stays in a battle (Role.DragonVeinBattle) for the next war to count. Its leader (the one
+// sent back to town, and no member stays in a battle (Role.DragonVeinBattle, its skills' uses) for the next war to count.
+// In the battle each member gets its skills (GameSession.DragonVeinSkill.cs). Its leader (the one
 // its vote chose, GameSession.DragonVeinVote.cs; the union's chairman till then) calls the union's members in the battle
 // to gather (1228 -> 1229 with the call's cool down, dragonwar's comeon_cd; 478 to each of them; within the cool down the
 // call is refused with what is left of it), and a member that answers its call (479) goes to the caller's place (47).
@@ -103,6 +104,7 @@ namespace GameServer
             enter.enemyUnionName = "";
             Send(302, enter);
             Send(498, DragonVeinBattleStageOf(DragonVeinLeader(Role.DragonVeinBattle) != null, end));
+            SendDragonVeinSkills();
             FindDragonVeinVote();
         }
 
@@ -215,6 +217,8 @@ namespace GameServer
                 foreach (RoleState member in attacker.Members.FindAll(m => m.DragonVeinBattle == bids.Key))
                 {
                     member.DragonVeinBattle = 0;
+                    member.DragonVeinSkillUses.Clear();
+                    member.DragonVeinSkillEnds.Clear();
                     if (member.Session != null && member.MapId == world)
                     {
                         sentOut.Add(member);

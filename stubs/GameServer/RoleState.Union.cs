@@ -45,6 +45,9 @@ namespace GameServer
         public int DragonVeinStayTime;
         /// <summary>The dragon vein war's territory whose battle the role entered (0: none), while it stays in its battle's world.</summary>
         public int DragonVeinBattle;
+        /// <summary>The uses of each dragon vein battle skill (dragon_skill id) in the role's battle, and when each cools down.</summary>
+        public readonly Dictionary<int, int> DragonVeinSkillUses = new Dictionary<int, int>();
+        public readonly Dictionary<int, DateTime> DragonVeinSkillEnds = new Dictionary<int, DateTime>();
         /// <summary>When the role's last call to gather in its battle cools down, and who called the role last (0: none or answered).</summary>
         public DateTime DragonVeinCallEnd;
         public int DragonVeinCalledBy;

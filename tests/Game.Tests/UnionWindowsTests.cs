@@ -702,12 +702,24 @@ namespace Game.Tests
             EnterDragonVeinBattle(vic);
             vic.WaitFor(screen => m_players.Role("vic").MapId == 3611 && screen.Contains("m_aSceneName  \"Dragon vein battle\"\n")
                 && screen.Contains(Players.Ui + "ui_union_territoryrulewindow(Clone)"), "the battle's world");
+            // There its skills (1721, dragon_skill): a use (1722 -> 1723) costs its level's stone; a second within its cool down is
+            // refused by the code.
+            const string Skill = Players.Ui + "ui_dragonvein_skillwindow(Clone)/m_uiTable/skill_model(Clone)/";
+            int stones = m_players.Role("vic").Count(RoleState.StrengthenStone);
+            vic.WaitFor(Skill + "m_uiName  \"War drums\"\n");
+            vic.Click(Skill + "m_objClick");
+            vic.WaitFor(Players.Notice + "  \"The war drums beat: +10% courage in this battle.\"\n");
+            vic.Click(Skill + "m_objClick");
+            vic.WaitFor(Players.Notice + "  \"The skill is cooling down.\"\n");
+            Assert.Equal(stones - 1, m_players.Role("vic").Count(RoleState.StrengthenStone));
+            Assert.Equal(1, m_players.Role("vic").DragonVeinSkillUses[1]);
 
             // The battle ends with its stage: the union came and no one held the territory, so it won it (its report, 1292 ->
             // 1293) and holds it (1280 -> 1281 lists it with the union's land). Its member is sent back to town, out of the battle.
             DragonWarAt(5);
             vic.WaitFor(screen => m_players.Role("vic").MapId == 1001 && screen.Contains("m_aSceneName  \"Stone Town\"\n"), "the town");
             Assert.Equal(0, m_players.Role("vic").DragonVeinBattle);
+            Assert.Empty(m_players.Role("vic").DragonVeinSkillUses);
             Players.OpenFunction(vic, 79000331, Map + "m_uiBattlefieldReport\n");
             vic.Click(Map + "m_uiBattlefieldReport");
             string report = vic.WaitFor(Players.Ui + "ui_union_territoryrewardwindow(Clone)/m_uiListControl/territoryrewardwindow_model(Clone)/m_TerritoryName  \"Eastern Vein\"\n");
