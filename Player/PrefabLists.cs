@@ -3,7 +3,7 @@
 // growth fund, exchange, invite, growth card and tomb order tabs), ranks, pets, mounts, wings, achievements, dungeons,
 // quick use, the confession's rings, the marriage equipment's stars, the photo and film windows, the offline reward, the
 // personal dungeon's map, the expedition, the snowman, the national treasures, the chapters, the jigsaw and the
-// celebration's gift page, the title window's tabs, the draw's tweens. Each is a blank child named after what it stands for, added to the view's kept list.
+// celebration's gift page, the title window's tabs, the mall sale's tabs, the draw's tweens. Each is a blank child named after what it stands for, added to the view's kept list.
 using System.Collections.Generic;
 using System.Reflection;
 using RENLABEX.Data;
@@ -64,6 +64,17 @@ namespace Player
                 }
                 SetField(script, "m_arrWelfareToggleList", tabs.ToArray());
             }
+            else if (script is UiMallDesigner)
+            {
+                // The sale tab's goods and equipment tabs are one group, whose click lists the bag's goods or its equipment (the
+                // panel's methods for the prefab's events, UiMallSalePanel.OnClickNormalItem, OnClickEquip).
+                UiMallSalePanel sale = ((UiMallDesigner)script).m_aUiMallSalePanel;
+                foreach (KeyValuePair<UIToggle, string> tab in new Dictionary<UIToggle, string> { { sale.m_uiToggleProp, "OnClickNormalItem" }, { sale.m_uiToggleEquip, "OnClickEquip" } })
+                {
+                    tab.Key.group = (int)E_UIForType.UI_Mall;
+                    ViewPrefabs.AddParamClick(tab.Key.gameObject, sale, new[] { typeof(UiMallSalePanel).FullName, tab.Value });
+                }
+            }
             else if (script is UiMonthCardPanel)
             {
                 // The free card has no buy button, price, buy bonus or expiry tip (its fields' headers say so).
@@ -90,6 +101,19 @@ namespace Player
                 // The revelry page's log lines are copies of its label line.
                 Field<GameObject>(revelry, "m_uiLogLabel").AddComponent<UILabel>();
                 ((UiFireworkCelebrationDesigner)script).m_uiCelebrationPanelList.Add(revelry);
+                // The points page (cele5, the fifth), after the two the server sends none of; its lists a row a line.
+                for (int i = 0; i < 2; i++)
+                {
+                    List<UIToggle>(script, "m_uiCelebrationTabList").Add(null);
+                    ((UiFireworkCelebrationDesigner)script).m_uiCelebrationPanelList.Add(null);
+                }
+                List<UIToggle>(script, "m_uiCelebrationTabList").Add(PrefabContent.NewChild(prefab, "PointsTab").AddComponent<UIToggle>());
+                page = PrefabContent.NewChild(prefab, "PointsPage");
+                var points = page.AddComponent<UiCelebrationGradePanel>();
+                ViewPrefabs.AddWidgets(page, points, 1, PrefabContent.NewChild);
+                Field<RENLABEXListControl>(points, "m_uiTaskViewTable").m_nCellHorizonCount = 1;
+                Field<RENLABEXListControl>(points, "m_uiGradeRewardViewTable").m_nCellHorizonCount = 1;
+                ((UiFireworkCelebrationDesigner)script).m_uiCelebrationPanelList.Add(points);
             }
             else if (script is UiCommonRankListDesigner)
             {

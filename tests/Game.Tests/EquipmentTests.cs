@@ -343,7 +343,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheAmuletWindowsEquipmentTipsShowItsSkillAndItsButtonOpensTheAmuletEquipmentReceived()
+        public void TheAmuletWindowsEquipmentTipsShowItsSkillItsButtonWearsItAndTheOtherOpensTheAmuletEquipmentReceived()
         {
             const string Amulet = Players.Ui + "ui_mojinwindow(Clone)/m_aMainShowPanelPanel/";
             const string Tips = Players.Ui + "ui_comparewindow(Clone)/trsTips/ui_commonitemtipswindow(Clone)/";
@@ -357,6 +357,9 @@ namespace Game.Tests
             awa.Click(Players.Ui + "ui_comparewindow(Clone)/m_BlakBG");
             Assert.Contains("/commonitemtips_skillmodel(Clone)/m_skillDes  \"The charm guards its wearer: defence +10.\n(Raise the charm to level 2: 1/2)\n", tips);
             Assert.Contains(Tips + "m_traAmuletEquipAwakenLevel  \"1\"\n", tips);
+            // The same button wears it (125 -> 126, 123, and its state 2048, which the open window refreshes on).
+            awa.Click(Amulet + "m_btnReceiveOrDress");
+            awa.WaitFor(Amulet + "m_labelReceiveLevel  \"[c][42fd7a]Worn.[-][/c]\"\n");
             awa.Click(Amulet + "m_btnAmuletEquipAwaken");
             awa.WaitFor(Players.Ui + "ui_godweaponwindow(Clone)/m_aAmuletEquipCenterPanel/m_labelLevel  \"Level 1\"\n");
         }
@@ -545,16 +548,16 @@ namespace Game.Tests
             rex.WaitFor(screen => role.Equips.TrueForAll(e => e.authenticateType == 1), "the sword appraised");
             rex.WaitFor(Equipment.High + "ui_identifyspendsuccesswindow(Clone)/m_uiTableItemPanelGroup/identifyspendsuccess_appraisal(Clone)/mIdentifyInfoLabel");
             Equipment.CloseFrame(rex);
-            // The forging frame's timed refine lists it, its added property at 10, a refine costing a stone and 100 silver.
+            // The forging frame's timed refine lists it, its added property as rolled, a refine costing a stone and 100 silver.
+            EquipItemInfo sword = role.Equips.Find(e => e.itemModelId == 52000004);
             Players.OpenFunction(rex, 79000045, Players.Ui + "ui_equipment_strengthenwindow(Clone)\n");
-            string listed = Equipment.OpenTab(rex, "Timed refine", Value + "\"10\"\n");
+            string listed = Equipment.OpenTab(rex, "Timed refine", Value + "\"" + sword.propInfo.Find(p => p.propType == 3).propValue + "\"\n");
             rex.Click(Refine + "m_combinePanel/m_objCombine");
             rex.WaitFor(Equipment.Notice("Repeated refining needs equipment of black gold quality."));
             int silver = role.Coin(2);
             rex.Click(Refine + "m_combinePanel/m_objRefineBtn");
             // Its answer (1576), which the window's effects show, comes once the stone, the silver and the new value are in.
             rex.WaitFor(screen => screen.Contains(Refine + "m_combinePanel/m_effectMainEquip\n") && role.Count(RoleState.StrengthenStone) == 4, "the refine's answer");
-            EquipItemInfo sword = role.Equips.Find(e => e.itemModelId == 52000004);
             string refined = rex.WaitFor(Value + "\"" + sword.propInfo.Find(p => p.propType == 3).propValue + "\"\n");
             Equipment.CloseFrame(rex);
 

@@ -113,11 +113,21 @@ namespace Game.Tests
 
             ada.Click(Main + "/OnClickBag");
             string screen = ada.WaitFor(s => s.Contains(Row + "0/m_aAttrValue  \"200\"\n") && s.Contains(RoleWindow + "/m_uiWeightCountLabel  \"0/200\"\n"), "the attributes");
+            // Its more button opens the property details, every group of property_show_clt (on the high root, over the role
+            // window's model); their close closes them.
+            const string Details = "UI Root 2dUI High/2dUI High Camera/ui_roleattribut_detailswindow(Clone)";
+            const string Detail = Details + "/m_uiTableAttr/attributdetails_listmodel_1(Clone)/m_trsAttrGroup/attributdetails_attributemodel(Clone)/m_arrAttrContent";
+            ada.Click(Players.Ui + "ui_role_attributwindow(Clone)/m_uiBtnMoreProperty");
+            string details = ada.WaitFor(Detail + "0/m_aAttrValue  \"200\"\n");
+            ada.Click(Details + "/m_uiBtnClose");
+            ada.WaitFor(s => !s.Contains(Details + "\n"), "the details closed");
 
             // gameconfig's property_show_clt: attack and hit points, then what the role can carry (RoleInfo.nWeight).
-            Assert.Contains(Row + "0/m_aAttrName  \"Attack\"\n" + Row + "0/m_aAttrValue  \"60\"\n", screen);
-            Assert.Contains(Row + "1/m_aAttrName  \"Max HP\"\n" + Row + "1/m_aAttrValue  \"100\"\n", screen);
+            Assert.Contains(Row + "0/m_aAttrName  \"Attack\"\n" + Row + "0/m_aAttrValue  \"" + (60 + Players.SwordsAddedAttack(m_players.Role("ada"))) + "\"\n", screen);
+            Assert.Contains(Row + "1/m_aAttrName  \"Max HP\"\n" + Row + "1/m_aAttrValue  \"250\"\n", screen);
             Assert.Contains(Row + "0/m_aAttrName  \"Carry weight\"\n" + Row + "0/m_aAttrValue  \"200\"\n", screen);
+            Assert.Contains(Detail + "0/m_aAttrName  \"Attack\"\n" + Detail + "0/m_aAttrValue  \"60\"\n", details);
+            Assert.Contains(Detail + "1/m_aAttrName  \"Max HP\"\n" + Detail + "1/m_aAttrValue  \"100\"\n", details);
         }
 
         [Fact]
@@ -146,18 +156,19 @@ namespace Game.Tests
 
             Players.OpenFunction(rosa, 79000045, Forge + "/equipCellLevel  \"Level 0\"\n");
             rosa.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)#4/m_uiToggle");
-            // The worn sword's added attack 10, 12 at the next level (its roll 5-15 over the five levels of its colour).
-            string refine = rosa.WaitFor(Refine + "/afterPropItem/progressLabel0  \"12\"\n");
+            // The worn sword's added attack (rolled 5-15), 2 more at the next level (its roll 5-15 over the five levels of its colour).
+            int added = Players.SwordsAddedAttack(m_players.Role("rosa"));
+            string refine = rosa.WaitFor(Refine + "/afterPropItem/progressLabel0  \"" + (added + 2) + "\"\n");
             rosa.Click(Refine + "/OnClickRefining");
             // Refined (the warning first: it binds the sword): three strengthening stones and 100 silver taken.
             rosa.Click(Players.Ui + "ui_equipment_inquirywindow(Clone)/SureBtn");
-            rosa.WaitFor(screen => screen.Contains(Refine + "/beforePropItem/progressLabel0  \"12\"\n") && screen.Contains(Stones + "\"2/3 (not enough)\"\n"), "refined");
+            rosa.WaitFor(screen => screen.Contains(Refine + "/beforePropItem/progressLabel0  \"" + (added + 2) + "\"\n") && screen.Contains(Stones + "\"2/3 (not enough)\"\n"), "refined");
             rosa.Click(Refine + "/OnClickRefining");
             // Two stones left: the stone's tips instead of a request.
             rosa.WaitFor(Players.Ui + "ui_commonitemtipswindow(Clone)/m_aUiItemHeadInfo/m_uiLabelName  \"[c][ededed]Strengthening stone[-][/c]\"\n");
 
             Assert.Contains(Refine + "/equipName  \"Iron sword\"\n", refine);
-            Assert.Contains(Refine + "/beforePropItem/progressLabel0  \"10\"\n", refine);
+            Assert.Contains(Refine + "/beforePropItem/progressLabel0  \"" + added + "\"\n", refine);
             Assert.Contains(Stones + "\"5/3\"\n", refine);
             RoleState role = m_players.Role("rosa");
             Assert.Equal(2, role.Items[RoleState.StrengthenStone]);
@@ -181,7 +192,7 @@ namespace Game.Tests
             rena.Click(Cell + "#2");
             string refine = rena.WaitFor(Refine + "/equipName  \"Iron sword\"\n");
 
-            Assert.Contains(Refine + "/afterPropItem/progressLabel0  \"12\"\n", refine);
+            Assert.Contains(Refine + "/afterPropItem/progressLabel0  \"" + (Players.SwordsAddedAttack(m_players.Role("rena")) + 2) + "\"\n", refine);
         }
 
         [Fact]
@@ -405,8 +416,30 @@ namespace Game.Tests
             sta.Click(Fuse + "/m_ltStarTrays0");
             sta.Click(Pay + "/m_uiLightUpSelectBtn");
             sta.WaitFor("/m_ulableTxt  \"This star is already lit.\"\n");
+            // The rest lit at once, the fuse builds skill_gad_build's emblem of the three (1794 -> 1795): the success window
+            // shows it and the trays go out.
+            const string Success = Players.Ui + "ui_skillwindow_runetips(Clone)";
+            sta.Click(Pay + "/m_uiLightUpAllBtn");
+            sta.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
+            sta.WaitFor(Fuse + "/m_ltStarTrays2/m_lightUpObj\n");
+            sta.WaitFor(screen =>
+            {
+                bool closed = !screen.Contains(Pay + "\n");
+                if (!closed)
+                {
+                    sta.Click(Pay + "/ui_commonblackbgwindow(Clone)");
+                }
+                return closed;
+            }, "the pay window closed");
+            sta.Click(Fuse + "/m_uiFuseBtn");
+            string fused = sta.WaitFor(Success + "/m_uiArmType  \"Emblem of Thunder\"\n");
+            sta.Click(Success + "/m_uiMakeSureBtn");
+            // The green emblems listed (the second quality's toggle), decomposed for their essence (1800 -> 189, 1801).
+            sta.Click(Fuse + "/m_ltQualityToggles1");
+            sta.WaitFor(Fuse + "/m_uiArmTable/itemmodel(Clone)/itemStageNum  \"Lv.1\"\n");
+            sta.Click(Fuse + "/m_uiDecomposeBtn");
+            sta.WaitFor(screen => !screen.Contains(Fuse + "/m_uiArmTable/itemmodel(Clone)\n") && m_players.Role("sta").Coin(29) == 5, "the emblem decomposed");
             // The fuse window has no close button: its backdrop closes it, and the skill window stays.
-            sta.Click(Pay + "/ui_commonblackbgwindow(Clone)");
             sta.Click(Fuse + "/ui_commonblackbgwindow(Clone)");
             sta.WaitFor(screen => !screen.Contains(Fuse + "\n") && screen.Contains(Skills + "\n"), "the fuse window closed");
 
@@ -416,10 +449,12 @@ namespace Game.Tests
             Assert.Contains(Pay + "/m_uiCostLabelR  \"2000\"\n", noon);
             Assert.DoesNotContain(Fuse + "/m_ltStarTrays0/m_lightUpObj\n", pay);
             Assert.DoesNotContain(Fuse + "/m_ltStarTrays1/m_lightUpObj\n", lit);
+            Assert.Contains(Success + "/m_uiArmLevel  \"Lv.1\"\n", fused);
+            Assert.DoesNotContain("/m_lightUpObj\n", fused);
             RoleState role = m_players.Role("sta");
-            Assert.Equal(1, role.StarTrays[78200001]);
-            Assert.Single(role.StarTrays);
-            Assert.Equal(4000, role.Coin(2));
+            Assert.Empty(role.StarTrays);
+            Assert.Empty(role.ArmBag);
+            Assert.Equal(2000, role.Coin(2));
         }
 
         [Fact]
