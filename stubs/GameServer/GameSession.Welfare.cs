@@ -159,9 +159,11 @@ namespace GameServer
             if (Role.SignedOn / 100 != Today() / 100)
             {
                 Role.SignDays = 0;
+                Role.MonthAwardsTaken.Clear();
             }
             var ret = new SAwardReceivedStateMsg631();
             ret.thisMonthSignDayCount = Role.SignDays;
+            ret.receivedMonthAward.AddRange(Role.MonthAwardsTaken);
             ret.receiveInToday = Role.SignedOn == Today();
             ret.createTime = Role.Info.roleCTime;
             ret.lowestLevel = Role.Info.level;
@@ -176,7 +178,8 @@ namespace GameServer
 
         /// <summary>
         /// A welfare award taken: the daily sign-in (type 1) of the next day of this month's sign-in row (signday
-        /// award_1: "item:count,vip,multiple;…") puts its item in the bag, once a day; result 1 refuses it.
+        /// award_1: "item:count,vip,multiple;…") puts its item in the bag, once a day; the month's reward (type 2) of the days
+        /// signed it names (signmonth month_award: "days:item:count;…"), once they are, once a month; result 1 refuses it.
         /// </summary>
         void OnTakeAward(CTakeAwardMsg630 msg)
         {
@@ -195,6 +198,16 @@ namespace GameServer
                 Role.SignedOn = Today();
                 ret.result = 0;
                 GiveItem(int.Parse(award[0]), int.Parse(award[1]));
+            }
+            foreach (string reward in month != null && msg.type == 2 ? month["month_award"].Split(';', StringSplitOptions.RemoveEmptyEntries) : new string[0])
+            {
+                string[] parts = reward.Split(':');
+                if (int.Parse(parts[0]) == msg.receivedID && Role.SignDays >= msg.receivedID && !Role.MonthAwardsTaken.Contains(msg.receivedID))
+                {
+                    Role.MonthAwardsTaken.Add(msg.receivedID);
+                    ret.result = 0;
+                    GiveItem(int.Parse(parts[1]), int.Parse(parts[2]));
+                }
             }
             Send(632, ret);
         }

@@ -23,9 +23,11 @@ namespace GameServer
         public int InvitedBy;
         public readonly List<int> Invitees = new List<int>();
         public readonly HashSet<int> InviteTasksTaken = new HashSet<int>();
-        /// <summary>The days signed in this month, and the day (yyyymmdd) of the last sign-in.</summary>
+        /// <summary>The days signed in this month, and the day (yyyymmdd) of the last sign-in; the month's rewards taken (by their
+        /// days signed).</summary>
         public int SignDays;
         public int SignedOn;
+        public readonly List<int> MonthAwardsTaken = new List<int>();
         /// <summary>The mount's grade, its level (a mountbase_level id) and the experience in it, the mount ridden, the mount the
         /// role chose to ride (0: its grade's).</summary>
         public int MountGrade = 1;

@@ -72,6 +72,17 @@ namespace Game.Tests
                 alice.Click(Day + "#2/m_aObjCanReceive");
                 alice.WaitFor(Players.Notice + "  \"No make-up sign-ins are left.\"\n");
             }
+            // With seven days signed (six more, set on the server), the month's reward of seven days (signmonth's month_award;
+            // the thumb's COMPLETE, the declared CanReceive) is taken once (630 type 2 -> 116, 632) and shown taken (Finish).
+            const string Thumb = Welfare + "/m_aSignInBoard/m_uiProgressBar/welfaremainwindow_progressbarthumb(Clone)";
+            role.SignDays = 7;
+            alice.Click(Welfare + "/m_aCloseBtn");
+            alice.WaitFor(screen => !screen.Contains(Welfare + "\n"), "the welfare window closed");
+            Players.OpenFunction(alice, 79000031, Thumb + "/m_aCanReceiveObg\n");
+            alice.Click(Thumb + "/m_aItemBoxCollider");
+            alice.WaitFor(Thumb + "/m_aReceiveFinish\n");
+            Assert.Equal(2, role.Count(10100001));
+            Assert.Equal(new[] { 7 }, role.MonthAwardsTaken);
         }
 
         [Fact]

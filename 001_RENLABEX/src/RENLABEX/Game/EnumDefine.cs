@@ -2479,12 +2479,12 @@ namespace RENLABEX.Game
         /// 物品可以领取.
         /// </summary>
         CanReceive,
-        NotReceive = 3,
-        Finish = 4,
-        Received = 5,
-        CannotReceive = 6,
-        COMPLETE = 7,
-        Receive = 8,
+        NotReceive = None,
+        Finish = IsReceived,
+        Received = IsReceived,
+        CannotReceive = None,
+        COMPLETE = CanReceive,
+        Receive = CanReceive,
     }
 
     /// <summary>
