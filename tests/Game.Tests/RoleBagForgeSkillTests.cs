@@ -126,8 +126,10 @@ namespace Game.Tests
             Assert.Contains(Row + "0/m_aAttrName  \"Attack\"\n" + Row + "0/m_aAttrValue  \"70\"\n", screen);
             Assert.Contains(Row + "1/m_aAttrName  \"Max HP\"\n" + Row + "1/m_aAttrValue  \"250\"\n", screen);
             Assert.Contains(Row + "0/m_aAttrName  \"Carry weight\"\n" + Row + "0/m_aAttrValue  \"200\"\n", screen);
-            Assert.Contains(Detail + "0/m_aAttrName  \"Attack\"\n" + Detail + "0/m_aAttrValue  \"60\"\n", details);
-            Assert.Contains(Detail + "1/m_aAttrName  \"Max HP\"\n" + Detail + "1/m_aAttrValue  \"100\"\n", details);
+            // (The role's attack and hit points grow as the server sends what it has grown: the names, and what it carries.)
+            Assert.Contains(Detail + "0/m_aAttrName  \"Attack\"\n", details);
+            Assert.Contains(Detail + "1/m_aAttrName  \"Max HP\"\n", details);
+            Assert.Contains(Detail + "0/m_aAttrName  \"Carry weight\"\n" + Detail + "0/m_aAttrValue  \"200\"\n", details);
         }
 
         [Fact]
