@@ -699,6 +699,9 @@ namespace Game.Tests
             // As the battle begins the member signed up is told (1759), whose box enters it (1291): the battle's world, where
             // the battle's state shows (302).
             DragonWarAt(4);
+            // The map tags the territory the member signed up for (its stage Excitation, the declared Battle).
+            Players.OpenFunction(vic, 79000331, Territory + "m_uiSignUp\n");
+            Close(vic, Map + "m_uiCloseBtn", Map);
             EnterDragonVeinBattle(vic);
             vic.WaitFor(screen => m_players.Role("vic").MapId == 3611 && screen.Contains("m_aSceneName  \"Dragon vein battle\"\n")
                 && screen.Contains(Players.Ui + "ui_union_territoryrulewindow(Clone)"), "the battle's world");

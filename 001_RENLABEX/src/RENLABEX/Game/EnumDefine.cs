@@ -688,7 +688,7 @@ namespace RENLABEX.Game
         Max = Rest,
         Deploy = 24,
         Enlist = 25,
-        Excitation = 26,
+        Excitation = Battle,
         E_DVAS_DECLARE_WAR = DeclareWar,
         E_DVAS_AUCTION = Auction,
     }
