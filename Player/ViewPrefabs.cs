@@ -271,6 +271,8 @@ namespace Player
             { "UiOperateLuckWheelDesigner.arrItem", 16 },
             // The select wheel's places, one a place of the server's wheel (their positions 1 to 8).
             { "UiSelfSelectWheelDesigner.awards", 8 },
+            // The prize wheel's places, clockwise, which its spin turns to by place (UiPropWheelRollPanel.percentDegree: eight).
+            { "UiPropWheelRollPanel.awards", 8 },
             // The strengthen template's part slots, one a module of its temp_system row's module_id_group (one).
             { "UiStrengthFuncTemplateDesigner.m_ltObjCompAttachement", 1 },
             { "UiInlayFuncTemplateDesigner.m_ltObjCompAttachement", 1 },

@@ -98,7 +98,7 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A paid order: its Jade counts for today (the daily charge's tiers, sent again), a daily gift pack or the growth
+        /// A paid order: its Jade counts for today (the daily charge's tiers, sent again), a daily gift pack (with its wheel's spins) or the growth
         /// fund is bought, and the first and second recharge offers and the lucky cat's rewards it reaches can be taken.
         /// </summary>
         void Paid(int rechargeId, int jade)
@@ -115,6 +115,7 @@ namespace GameServer
                     Role.DailyGiftsBought.Add(rechargeId);
                 }
             }
+            PropWheelPaid(rechargeId);
             if (rechargeId == GrowthFund && Role.FundState == 0)
             {
                 Role.FundState = 1;

@@ -83,6 +83,40 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void PrizeWheelOfTheDailyGiftTabSpinsTheDaysSpinForAPropertyAndWithNoneLeftGivesTheCodesNotice()
+        {
+            const string Wheel = Players.Ui + "ui_godwheel_mainwindow(Clone)/";
+            const string Reward = Players.Ui + "ui_godwheel_rewardwindow(Clone)/";
+            PlayerRun wren = m_players.InWorld("wren");
+            RoleState role = m_players.Role("wren");
+
+            // The server sent the wheel on entering (2578), so the daily gift tab shows its button.
+            Players.OpenFunction(wren, 79000031, Welfare + "DailyBuy\n");
+            wren.Click(Welfare + "DailyBuy");
+            wren.Click(DailyGift + "PropWheelBtn");
+            string wheel = wren.WaitFor(Wheel + "m_aRollPanel/leftTimes  \"Spins left: 1\"\n");
+            // The day's spin (2577 -> 2578): the wheel turns to the place won, then the reward window shows its property.
+            wren.Click(Wheel + "m_aRollPanel/LuckClickBtn");
+            string reward = wren.WaitFor(Reward + "m_uiLabelValue");
+            wren.Click(Reward + "m_objCloseBtn");
+            string spun = wren.WaitFor(Wheel + "m_aRollPanel/leftTimes  \"Spins left: 0\"\n");
+            wren.Click(Wheel + "m_aRollPanel/LuckClickBtn");
+            wren.WaitFor(Players.Notice + "  \"You have no spins left.\"\n");
+            wren.Click(Wheel + "m_objCloseBtn");
+            wren.Click(Welfare + "m_aCloseBtn");
+
+            Assert.Contains(Wheel + "m_aRollPanel/awards0/m_uiLabelName  \"Attack\"\n", wheel);
+            Assert.Contains(Wheel + "m_aRollPanel/awards7/m_uiLabelValue  \"200\"\n", wheel);
+            Assert.Contains(Wheel + "m_uiBuyTable/godwheel_main_taskitem(Clone)/m_uiDes  \"Buy a daily gift pack: one more spin\"\n", wheel);
+            // The property won is the role's (in the reward window and the window's list); with no spin left nothing was sent.
+            System.Collections.Generic.KeyValuePair<int, int> won = Assert.Single(role.PropWheelProps);
+            Assert.Contains(Reward + "m_uiLabelName  \"" + (won.Key == 1 ? "Attack" : "Max HP") + "\"\n", reward);
+            Assert.Contains(Reward + "m_uiLabelValue  \"" + won.Value + "\"\n", reward);
+            Assert.Contains(Wheel + "m_uiGotPropTable/godwheel_main_propitem(Clone)/m_uiLabelValue  \"" + won.Value + "\"\n", spun);
+            Assert.Equal(1, role.PropWheelSpunToday);
+        }
+
+        [Fact]
         public void ThePhoneOfferTheOperatorMakesRingsAndIsBoughtForItsSilverOnce()
         {
             const string Phone = Players.Ui + "ui_phone_deliverywindow(Clone)/";

@@ -43,10 +43,9 @@ namespace RENLABEX.Ui
             }
             PropertyData aPropertyData = null;
             AData<PropertyData>.Dict.TryGetValue(aProp.nID, out aPropertyData);
-            if (m_uiLabelName != null)
+            if (m_uiLabelName != null && aPropertyData != null)
             {
-                bool bDefault;
-                m_uiLabelName.text = UiBagCommonTools.GetPropTxt(aPropertyData, out bDefault);
+                m_uiLabelName.text = aPropertyData.clt_show;
             }
             if (m_uiLabelValue != null)
             {
