@@ -141,7 +141,8 @@ public static class CTools
     }
 
     /// <summary>
-    /// Texts written in tables carry "\n" as two characters; this turns them into line breaks.
+    /// Texts written in tables carry "\n" as two characters; this turns them into line breaks. A text that names an item
+    /// by the id its caller passes (a gift's, a good's) marks it "[item=id]", which this turns into the item's name.
     /// </summary>
     public static string GetFormtStringByMatch(string strText)
     {
@@ -149,6 +150,11 @@ public static class CTools
         {
             return "";
         }
+        strText = System.Text.RegularExpressions.Regex.Replace(strText, @"\[item=(\d+)\]", match =>
+        {
+            ItemBaseData aItem;
+            return AData<ItemBaseData>.Dict.TryGetValue(int.Parse(match.Groups[1].Value), out aItem) && aItem != null ? aItem.name : match.Value;
+        });
         return strText.Replace("\\n", "\n");
     }
 

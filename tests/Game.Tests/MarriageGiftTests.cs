@@ -453,7 +453,7 @@ namespace Game.Tests
             fay.Click(FriendWindow + "OnClickLook");
             fay.Click(Ui + "ui_playerinfo_mainwindow(Clone)/m_uiBtnLookObtainGiftDetails");
             string got = fay.WaitFor("ui_playerinfo_giftdetailwindow(Clone)/m_uiGiftHistory/playerinfo_giftdetailmodel(Clone)/m_uiObtainGiftText  \""
-                + Name("fay") + " gave 1 of gift 30330001.\"\n");
+                + Name("fay") + " gave 1 Red Rose.\"\n");
 
             Assert.Contains("ui_playerinfo_giftdetailwindow(Clone)/m_uiGiftTable/commonitem_smallitemmodel(Clone)/m_LabelName  \"Red Rose\"\n", got);
             Assert.Contains(Gifts + "gift_panel_pos/friend_giftsmodel(Clone)", gifts);
