@@ -13,7 +13,8 @@
 // above it 2) are taken once (1079 -> 116, 1080: its award_grading). The 5v5's day box (596's canReceiveReward: 0 no 5v5
 // fought today, 1 to take, 2 taken today) gives its big level's five_everyday_award (2453 -> 116, 2454). The camp
 // battle's goals (597's seasonReward, weekReward: the ladderscore rows with a season_reward, the others; 1 taken, else 0,
-// which the client holds against the camp points) give their reward once the points reach the goal (598 -> 116, 599).
+// which the client holds against the camp points) give their reward once the points reach the goal (598 -> 116, 599): the
+// season's goals the season's points, the week's the points of the week (from Monday), whose goals are new each week.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -67,7 +68,7 @@ namespace GameServer
             RoleState.FightRecord record = Role.Record(msg.landerType);
             if (msg.landerType == LadderCamp)
             {
-                var camp = new SLanderCampMatchResponseMsg597 { landerType = msg.landerType, campSeasonPoint = record.Points, campWeekPoint = record.Points, currSeasonId = LadderSeason, activeBaseId = activity, isFirstEnter = record.Fights == 0, battleRewardCount = record.Fights };
+                var camp = new SLanderCampMatchResponseMsg597 { landerType = msg.landerType, campSeasonPoint = record.Points, campWeekPoint = CampWeekPoints(Role), currSeasonId = LadderSeason, activeBaseId = activity, isFirstEnter = record.Fights == 0, battleRewardCount = record.Fights };
                 foreach (Dictionary<string, string> row in Tables.Rows("ladderscore"))
                 {
                     var goal = new message.LanderCampRewardInfo { rewardId = Tables.Int(row, "id"), rewardState = Role.LadderCampRewards.Contains(Tables.Int(row, "id")) ? 1 : 0 };
@@ -89,6 +90,20 @@ namespace GameServer
             Send(596, ret);
         }
 
+        /// <summary>The role's camp points of this week (weeks from a Monday, local time); a new week's start at none, its week
+        /// goals (the ladderscore rows without a season_reward) not taken.</summary>
+        static int CampWeekPoints(RoleState role)
+        {
+            int week = (int)((DateTime.Today - new DateTime(2024, 1, 1)).TotalDays / 7);
+            if (role.CampWeek != week)
+            {
+                role.CampWeek = week;
+                role.CampWeekPoints = 0;
+                role.LadderCampRewards.RemoveAll(id => Cell(Tables.Row("ladderscore", id), "season_reward") == "");
+            }
+            return role.CampWeekPoints;
+        }
+
         /// <summary>A grade reached (up to the role's) whose reward is not yet taken gives its award_grading (116, 1080 true).</summary>
         void OnGetLadderTeamReward(CGetLadderTeamRewardMsg1079 msg)
         {
@@ -105,12 +120,13 @@ namespace GameServer
             Send(1080, new SLadderTeamRewardResultMsg1080 { smallLadderId = msg.smallLadderId, result = ok });
         }
 
-        /// <summary>A camp battle's goal (ladderscore: a season's, or else a week's) that the role's camp points reach and whose
-        /// reward it did not take gives that reward (116, 599 with state 1, taken).</summary>
+        /// <summary>A camp battle's goal (ladderscore: a season's, or else a week's) that the role's camp points of the season, or
+        /// of the week, reach and whose reward it did not take gives that reward (116, 599 with state 1, taken).</summary>
         void OnGetLadderCampReward(CGetLanderCampRewardMsg598 msg)
         {
             Dictionary<string, string> row = Tables.Row("ladderscore", msg.rewardId);
-            if (Role == null || row == null || Role.Record(LadderCamp).Points < msg.rewardId || Role.LadderCampRewards.Contains(msg.rewardId))
+            if (Role == null || row == null || Role.LadderCampRewards.Contains(msg.rewardId)
+                || (Cell(row, "season_reward") != "" ? Role.Record(LadderCamp).Points : CampWeekPoints(Role)) < msg.rewardId)
             {
                 return;
             }
@@ -274,6 +290,10 @@ namespace GameServer
                 RoleState.FightRecord record = role.Record(fight.Mode);
                 int oldPoints = record.Points;
                 record.Points += win ? LadderWinPoints : LadderLossPoints;
+                if (fight.Mode == LadderCamp)
+                {
+                    role.CampWeekPoints = CampWeekPoints(role) + record.Points - oldPoints;
+                }
                 int kills = fight.Sides[1 - fight.SideOf(role)].FindAll(r => r.Hp == 0).Count;
                 record.History.Add(new LadderHistoryInfo { battleTime = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds(), isWin = win ? 1 : 0, battlePoint = kills * 100, isMvp = win && kills > 0 ? 1 : 0 });
                 string[] coins = level.ContainsKey("award_coin") ? level["award_coin"].Split(',') : new string[0];

@@ -24,6 +24,9 @@ namespace GameServer
         public readonly List<int> LadderRewards = new List<int>();
         /// <summary>The camp battle's goals (ladderscore ids) whose reward the role took.</summary>
         public readonly List<int> LadderCampRewards = new List<int>();
+        /// <summary>The week (GameSession.CampWeekPoints' number) of CampWeekPoints, the camp points the role won in it.</summary>
+        public int CampWeek;
+        public int CampWeekPoints;
         /// <summary>The day (Today's number) the role took the 5v5's day box, 0 for none.</summary>
         public int Ladder5v5BoxOn;
 

@@ -178,9 +178,17 @@ namespace Game.Tests
             string season = hal.WaitFor(Goal + "m_uiGetBtn\n");
             hal.Click(Goal + "m_uiGetBtn");
             hal.WaitFor(Goal + "m_uiReceivedBtn\n");
+            // The week's goal of 10, which hal's 20 points of the week reach too.
+            hal.Click(Award + "m_uiWeekgoalBtn");
+            hal.WaitFor(Goal + "m_uiLabel  \"20/10\"\n");
+            hal.Click(Goal + "m_uiGetBtn");
+            hal.WaitFor(screen => screen.Contains(Goal + "m_uiLabel  \"20/10\"\n") && screen.Contains(Goal + "m_uiReceivedBtn\n"), "the week's goal taken");
             hal.Click(Award + "m_uiCloseBtn");
-            Players.OpenFunction(gus, 79003104, CampLadder + "m_btnJoinSmallTeam\n");
-            // Mistake: gus's 5 points are short of the week's goal of 10, whose reward he can't take.
+            // For gus a new week has begun (the server's record of his week set a week back): the week's points start at none,
+            // the season's stay.
+            m_players.Role("gus").CampWeek--;
+            string nextWeek = Players.OpenFunction(gus, 79003104, CampLadder + "m_btnJoinSmallTeam\n");
+            // Mistake: gus's points of the week are short of the week's goal of 10, whose reward he can't take.
             gus.Click(CampLadder + "m_uiBtnAwardDetails");
             gus.Click(Award + "m_uiWeekgoalBtn");
             string week = gus.WaitFor(Goal + "m_uiCantgetBtn\n");
@@ -192,9 +200,11 @@ namespace Game.Tests
             Assert.Contains(CampLadder + "m_uiAwardNum  \"9/10\"\n", after);
             Assert.Equal(5, m_players.Role("gus").Record(3).Points);
             Assert.Contains(Goal + "m_uiLabel  \"20/20\"\n", season);
-            Assert.Contains(Goal + "m_uiLabel  \"5/10\"\n", week);
+            Assert.Contains(Goal + "m_uiLabel  \"0/10\"\n", week);
             Assert.DoesNotContain(Goal + "m_uiGetBtn\n", week);
-            Assert.Equal(stones + 2, m_players.Role("hal").Count(51000002));
+            Assert.Equal(stones + 3, m_players.Role("hal").Count(51000002));
+            Assert.Contains(CampLadder + "m_uiSeasonScoreText  \"5\"\n", nextWeek);
+            Assert.Contains(CampLadder + "m_uiWeekScoreText  \"0\"\n", nextWeek);
         }
 
         [Fact]
