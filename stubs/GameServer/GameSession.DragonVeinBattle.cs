@@ -4,7 +4,8 @@
 // territory's holder defends it, its union attacks, and the battle ends with the stage: the side with more members in the
 // battle's world then wins it (the attacker, more than the holder's), the attacker then holding it; its members there are
 // sent back to town, and no member stays in a battle (Role.DragonVeinBattle, its skills' uses) for the next war to count.
-// In the battle each member gets its skills (GameSession.DragonVeinSkill.cs). Its leader (the one
+// In the battle each member gets its skills (GameSession.DragonVeinSkill.cs) and sees its pillars, which its leader names
+// targets (GameSession.DragonVeinTarget.cs). Its leader (the one
 // its vote chose, GameSession.DragonVeinVote.cs; the union's chairman till then) calls the union's members in the battle
 // to gather (1228 -> 1229 with the call's cool down, dragonwar's comeon_cd; 478 to each of them; within the cool down the
 // call is refused with what is left of it), and a member that answers its call (479) goes to the caller's place (47).
@@ -103,6 +104,7 @@ namespace GameServer
             enter.ownerUnionName = Role.Union.Name;
             enter.enemyUnionName = "";
             Send(302, enter);
+            ShowDragonVeinPillars();
             Send(498, DragonVeinBattleStageOf(DragonVeinLeader(Role.DragonVeinBattle) != null, end));
             SendDragonVeinSkills();
             FindDragonVeinVote();

@@ -50,6 +50,8 @@ namespace GameServer
         public readonly Dictionary<int, DateTime> DragonVeinSkillEnds = new Dictionary<int, DateTime>();
         /// <summary>When the role's last call to gather in its battle cools down, and who called the role last (0: none or answered).</summary>
         public DateTime DragonVeinCallEnd;
+        /// <summary>When the role's last target named as its battle's leader cools down.</summary>
+        public DateTime DragonVeinTargetEnd;
         public int DragonVeinCalledBy;
         /// <summary>Whether the day's reward of the union's territories waits for the role (the server's day turned since it took it).</summary>
         public bool DragonVeinDailyReward;

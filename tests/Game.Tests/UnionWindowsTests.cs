@@ -822,6 +822,14 @@ namespace Game.Tests
             gus.Click(Call + "m_objCollider");
             gus.WaitFor(screen => screen.Contains(Call + "m_objCollider\n") && !screen.Contains(Call + "uiSpriteIconCD\n"), "the cool down's end");
             Assert.DoesNotContain("calls you to gather.", mel.Show());
+            // The battle's pillars stand in its world (90, small_dragonpost); the leader's window, opened out, names one the
+            // target (489 -> 490 to the members, 495: the target's cool down on its button).
+            const string Pillar = Players.Ui + "ui_dragonvein_coursewindow(Clone)/trsListParent/dragonveincoursewindow_buttonmodel(Clone)/";
+            mel.WaitFor("\nsprite" + (GameSession.DragonVeinPillarSprite + 2) + "\n");
+            gus.Click(Players.Ui + "ui_dragonvein_coursewindow(Clone)/m_aButton");
+            gus.Click(Pillar + "m_objCollider");
+            gus.WaitFor(screen => screen.Contains(Pillar + "uiSpriteIconCD\n") && screen.Contains(Pillar + "m_CDTime  \""), "the target's cool down");
+            Assert.True(leader.DragonVeinTargetEnd > DateTime.Now);
         }
 
         [Fact]
