@@ -121,6 +121,9 @@ namespace Player
             // The role details window's attribute groups take theirs the same way (UiPersonalInfoLogic's m_strAttrItem, m_strSkillItem).
             { "PlayerInfo_propertyModel", "UiRoleAttrItem" },
             { "PlayerInfo_skillpropertyModel", "UiRoleAttrItem" },
+            // The property details window's groups take theirs the same way (UiRolePropertyMoreLogic's const_strAttrItem, const_strSkillItem).
+            { "AttributDetails_attributeModel", "UiRoleAttrItem" },
+            { "AttributDetails_skillModel", "UiRoleAttrItem" },
             // A panel's backdrop (BomberUiLogicBase.GetBlurBackGround), whose view NGUIPanelBase takes apart from the load.
             { "ui_CommonBlackBGWindow", "UiBlurBackGroundPanel" },
             // The achievement page's sub-menu button, whose path the page hands to its menu button.
@@ -292,6 +295,8 @@ namespace Player
             { "UiSkillUpgradeDesigner.m_ltArmSlots", 2 },
             // The emblem fuse window's star trays, one a skill_gad_astrolabe row (three).
             { "UiSkillArmFuseDesigner.m_ltStarTrays", 3 },
+            // Its decompose part's qualities, a toggle a quality from white to orange (E_Quality 1 to 5).
+            { "UiSkillArmFuseDesigner.m_ltQualityToggles", 5 },
             // The equipment collection's piece places, one a suit_equip piece of the chosen suit (equip_suitset: three).
             { "UiEquipCollectionFieldGuideDesigner.collectionItemPoint", 3 },
             // The race's reward boxes, one a personal_reward tier of its activity_run row (UiParkourInCombatDesigner.InitUi): two.
@@ -321,6 +326,10 @@ namespace Player
             { "UiModelAppranceColorPanel.m_ltRecommendColorMatct", 2 },
             // A treasure's stars, a star a level of ten (UiBuriedTreasureDesigner.SetStar indexes up to the ninth).
             { "UiBuriedTreasureDesigner.m_arrStars", 9 },
+            // The samsara window's pooled layer of mirrors (its list's one cell a layer, UiSamsaraMainDesigner.SetUpObj), and a
+            // layer's places, one a mirror of a layer (SamsaraLevelData.nSamsaraGroupLayerMaxLevel: ten).
+            { "UiSamsaraMainDesigner.m_arrSamsaraGroup", 1 },
+            { "UiSamsaraGroupPanel.m_uiSamsaraLevelTra", 10 },
             // The ladder's season window: a tab and its panel (ElementViews), the grade rewards.
             { "UiLadderSeasonInfoWindowDesigner.m_uiLadderSeasonTab", 1 },
             { "UiLadderSeasonInfoWindowDesigner.m_uiLadderSeasonAwardPanel", 1 },
@@ -495,6 +504,8 @@ namespace Player
             // The dragon vein's war history and battle rewards show their empty text inside the object that a list with rows hides.
             { "UiUnionDragonVeinDeclareWarListDesigner.m_uiEmptyListCharacter", "m_uiEmptyListDisplay" },
             { "UiUnionDragonVeinBattleReportDesigner.m_uiNoneLabel", "m_objNone" },
+            // The panorama map's list of lines is inside its root, which the line switch shows and hides.
+            { "UiPanoramaMapDesigner.m_uiTableLine", "m_objLineList" },
             // The add-friend window's no-data text is inside its notice, which a list with rows hides.
             { "UiFriendListDesigner.nothingShow_label", "nothingShow" },
             // The party's fire list's no-data text is inside its notice, which the code hides once a fire is lit.

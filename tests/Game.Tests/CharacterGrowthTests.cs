@@ -74,6 +74,10 @@ namespace Game.Tests
             Assert.DoesNotContain(Title + "/m_uiTitleDetailPanel/m_uiBtnUpLevel\n", raised);
             Assert.Equal(29000001, m_players.Role("tilda").WornTitle);
             Assert.Equal(1, m_players.Role("tilda").TitleLevel(29000001));
+            // What the titles, head frames and chat bubbles owned add counts in the power: 600 for a new role whose sword's
+            // added attack is 10 (Newcomer's Attack 10, Bronze frame's Max HP 100, Plain bubble's 50; an attack weighs 5),
+            // 650 with Newcomer's level 1 (Attack 20).
+            Assert.Equal(650 + 5 * (Players.SwordsAddedAttack(m_players.Role("tilda")) - 10), m_players.Role("tilda").Info.battlePower);
         }
 
         [Fact]
@@ -151,19 +155,19 @@ namespace Game.Tests
             OpenFromRoleWindow(hugo, "m_uiHonorBtn/m_btnCollider");
             hugo.WaitFor(Honor + "/m_uiHonorText  \"Squire\"\n");
             hugo.Click(Promotion);
-            // The rank's properties raise the power (400 of a new role: its attack, worn sword and instruments, its hit
-            // points) by their weight, which its level-up panel shows.
+            // The rank's properties raise the power (600 of a new role: its attack, worn sword, instruments and title, its
+            // hit points, head frame's and chat bubble's) by their weight, which its level-up panel shows.
             string risen = hugo.WaitFor(Honor + "/m_uiHonorText  \"Knight\"\n");
             Assert.Contains(Honor + "/m_uiHonorUpLevelPanel/m_uiAddFight  \"50\"\n", risen);
             RoleState role = m_players.Role("hugo");
             Assert.Equal(2, role.HonorRank);
             Assert.Equal(4, role.Count(RoleState.StrengthenStone));
-            // Back from the level-up panel (a tap on its backdrop), the next rank asks for 500 power.
+            // Back from the level-up panel (a tap on its backdrop), the next rank asks for 700 power.
             hugo.ClickUntil(Honor + "/m_uiHonorUpLevelPanel/ui_commonblackbgwindow(Clone)", Promotion + "\n");
             hugo.Click(Promotion);
-            hugo.WaitFor(Notice("Reach a power of 500 to rise."));
+            hugo.WaitFor(Notice("Reach a power of 700 to rise."));
             Assert.Equal(2, role.HonorRank);
-            // The robe put on adds its hit points and attack: the power passes 500 and the rank rises.
+            // The robe put on adds its hit points and attack: the power passes 700 and the rank rises.
             hugo.Click(Honor + "/m_uiBtnClose");
             hugo.WaitFor(screen => !screen.Contains(Honor + "\n"), "the honor window closed");
             hugo.Click(Main + "/OnClickHead");
@@ -171,8 +175,10 @@ namespace Game.Tests
             hugo.Click(Cell + "/OnSelected");
             hugo.WaitFor(screen => screen.Replace("\n", "").Contains("]Cloth robe[-][/c]\""), "the robe's tips");
             hugo.Click(Equip);
-            hugo.WaitFor(Main + "/m_aLabelGS  \"550\"\n");
-            Assert.Equal(550, role.Info.battlePower);
+            // 750 with the sword's and the robe's added attack at 10 (rolled 5 to 15, an attack weighing 5): 700 or more.
+            int power = 700 + 5 * (Players.SwordsAddedAttack(role) - 10) + 5 * (int)role.Equips.Find(e => e.itemModelId == RoleState.ClothRobe).propInfo.Find(p => p.propType == 3).propValue;
+            hugo.WaitFor(Main + "/m_aLabelGS  \"" + power + "\"\n");
+            Assert.Equal(power, role.Info.battlePower);
             hugo.Click(Players.Ui + "ui_roleinfowindow(Clone)/m_uiHonorBtn/m_btnCollider");
             hugo.WaitFor(Promotion + "\n");
             hugo.Click(Promotion);
@@ -255,12 +261,19 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void SamsaraGivesTheDaysRewardOnceAndPassesAMirrorAtItsLevelAndBelowItGivesTheNotice()
+        public void SamsaraGivesTheDaysRewardOnceAndPassesAMirrorAtItsLevelWhoseBoxGivesItsFirstRewardAndBelowItGivesTheNotice()
         {
             const string Samsara = Players.Ui + "ui_samsara_mainwindow(Clone)";
+            const string Dawn = Samsara + "/m_uiListControl/m_arrSamsaraGroup0/m_uiSamsaraLevelTra0/samsara_level_cream_model(Clone)";
+            const string Preview = Players.Ui + "ui_commontooltipitemwindow(Clone)";
             PlayerRun sam = m_players.InWorld("sam");
+            RoleState role = m_players.Role("sam");
 
             Players.OpenFunction(sam, 79002907, Samsara + "/m_uiUpAward/m_uiRedPoint\n");
+            // The first mirror's box before it is passed shows its first reward (nothing is sent).
+            sam.Click(Dawn + "/m_objBox");
+            string preview = sam.WaitFor(Preview + "/m_uiLabelCostTitle  \"The first clear reward of Mirror of Dawn\"\n");
+            sam.Click(Preview + "/LeftBtnClick");
             sam.Click(Samsara + "/m_btnStartChallenge");
             sam.WaitFor(Notice("Your level is too low to challenge this mirror."));
             sam.Click(Samsara + "/m_btnAward");
@@ -270,11 +283,29 @@ namespace Game.Tests
             sam.WaitFor(Main + "/m_aLabelLevel  \"10\"\n");
             sam.Click(Samsara + "/m_btnStartChallenge");
             sam.WaitFor(Players.Ui + "ui_samsara_endwindow(Clone)/m_uiResultWin/m_uiPassTips  \"Mirror of Dawn passed: the next mirror is open.\"\n");
+            int stones = role.Count(RoleState.StrengthenStone);
+            // Back in town the window opens on the next mirror; the passed one's box takes its first reward (957 -> 116, 958).
+            sam.Click(Players.Ui + "ui_samsara_endwindow(Clone)/m_uiResultWin/m_uiBtnLeave");
+            sam.WaitFor(Samsara + "/m_uiSamsaraLevelName  \"Mirror of Dusk\"\n");
+            Assert.Equal(new[] { 44000001 }, role.SamsaraFirstRewards);
+            // (The window asks for the mirrors as it opens, 955 -> 956: a box clicked before their answer shows its reward again.)
+            sam.WaitFor(screen =>
+            {
+                bool taken = screen.Contains(Dawn + "/m_uiLabelName  \"Mirror of Dawn\"\n") && !screen.Contains(Dawn + "/m_objBox\n");
+                if (!taken)
+                {
+                    sam.Click(screen.Contains(Preview + "\n") ? Preview + "/LeftBtnClick" : Dawn + "/m_objBox");
+                }
+                return taken;
+            }, "the box taken");
 
             Assert.Contains(Samsara + "/m_uiSamsaraLevelName  \"Mirror of Dawn\"\n", taken);
             Assert.DoesNotContain(Samsara + "/m_uiUpAward/m_uiRedPoint\n", taken);
-            Assert.Equal(1, m_players.Role("sam").Count(30100001));
-            Assert.Equal(44000001, m_players.Role("sam").SamsaraPassed);
+            Assert.Contains(Preview + "/m_trsCostItems/commonitem_smallitemmodel(Clone)/m_LabelName  \"Strengthening stone\"\n", preview);
+            Assert.Equal(1, role.Count(30100001));
+            Assert.Equal(44000001, role.SamsaraPassed);
+            Assert.Equal(stones + 1, role.Count(RoleState.StrengthenStone));
+            Assert.Empty(role.SamsaraFirstRewards);
         }
 
         [Fact]
@@ -359,9 +390,9 @@ namespace Game.Tests
             rose.Click(Details + "/OnClickTheProporty");
             string properties = rose.WaitFor(Details + "/theProprtyPanel\n");
             Assert.Contains(Attack + "Name  \"Attack\"\n", properties);
-            // The role's attack: its own, its worn sword's and its instruments'; the card shows its power.
-            Assert.Contains(Attack + "Value  \"60\"\n", properties);
-            Assert.Contains(Details + "/theFightNum  \"400\"\n", card);
+            // The role's attack: its own, its worn sword's, its instruments' and its title's; the card shows its power.
+            Assert.Contains(Attack + "Value  \"" + (60 + Players.SwordsAddedAttack(m_players.Role("rose"))) + "\"\n", properties);
+            Assert.Contains(Details + "/theFightNum  \"" + m_players.Role("rose").Info.battlePower + "\"\n", card);
             // The card's backdrop closes it; with its model gone the next window opens on the 2D root, not the high one.
             rose.Click(Details + "/ui_commonblackbgwindow(Clone)");
             Players.OpenFunction(rose, 79000032, Players.Ui + "ui_commonranklistwindow(Clone)\n");
@@ -817,6 +848,13 @@ namespace Game.Tests
             sia.Click(Beast + "/m_uiStrengthenBtn");
             sia.WaitFor(Notice("Not enough materials."));
             RoleState role = m_players.Role("sia");
+            // Its skill is used (2570 -> 2571, the declared InUseing, the view's Use): the tab opened again (2572) offers its
+            // stop (the view's beasts, a list its prefab holds, are none here, so the buttons change as it opens).
+            sia.Click(Beast + "/m_uiSkillUseBtn");
+            sia.WaitFor(screen => role.SaintbeastInUse == 98100001, "the skill in use");
+            sia.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)/m_uiToggle");
+            sia.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)#2/m_uiToggle");
+            sia.WaitFor(Beast + "/m_uiSkillCancelBtn\n");
             Assert.Equal(1, role.SaintbeastLevels[98100001]);
             Assert.Equal(2, role.Count(RoleState.StrengthenStone));
         }
