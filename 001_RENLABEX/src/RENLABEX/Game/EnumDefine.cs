@@ -2455,9 +2455,9 @@ namespace RENLABEX.Game
         /// Own union only.
         /// </summary>
         E_SelfUnion = 1, // 我的帮派
-        E_REQUESTLIST_TYPE_ELIMINATE = 2,
-        E_RLT_SELF_UNION = 3,
-        E_RLT_EVERY_ONE = 4,
+        E_REQUESTLIST_TYPE_ELIMINATE = E_All,
+        E_RLT_SELF_UNION = E_SelfUnion,
+        E_RLT_EVERY_ONE = E_All,
     }
 
     /// <summary>
@@ -2479,12 +2479,12 @@ namespace RENLABEX.Game
         /// 物品可以领取.
         /// </summary>
         CanReceive,
-        NotReceive = 3,
-        Finish = 4,
-        Received = 5,
-        CannotReceive = 6,
-        COMPLETE = 7,
-        Receive = 8,
+        NotReceive = None,
+        Finish = IsReceived,
+        Received = IsReceived,
+        CannotReceive = None,
+        COMPLETE = CanReceive,
+        Receive = CanReceive,
     }
 
     /// <summary>
