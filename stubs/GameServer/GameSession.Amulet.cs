@@ -66,7 +66,7 @@ namespace GameServer
 
         /// <summary>
         /// The amulet equipment of amuletequip's first row and its state (AmuletEquipState): received (2); else receivable (1)
-        /// once the amulet's grade reaches its amuletget's and the role its level (a peak level, which no role has here, from
+        /// once the amulet's grade reaches its amuletget's and the role its level (a peak level from
         /// 1000000); else none (0).
         /// </summary>
         AmuletEquipUnlockInfo AmuletEquipUnlock()
@@ -76,7 +76,7 @@ namespace GameServer
             var info = new AmuletEquipUnlockInfo();
             info.equip = Tables.Int(row, "id");
             bool grade = Tables.Int(Tables.Row("amuletbase", Role.AmuletGrade), "AmuletLevel") >= Tables.Int(Tables.Row("amuletbase", Tables.Int(row, "amuletget")), "AmuletLevel");
-            bool level = (need >= 1000000 ? 0 : Role.Info.level) >= need % 1000000;
+            bool level = (need >= 1000000 ? Role.Info.peakLevel : Role.Info.level) >= need % 1000000;
             info.state = Role.AmuletEquips.ContainsKey(info.equip) ? 2 : grade && level ? 1 : 0;
             return info;
         }

@@ -25,6 +25,31 @@ namespace GameServer
             return old;
         }
 
+        /// <summary>
+        /// Past the last level (gameconfig's player_max_level, where the client counts peak levels, CRoleInfo.CurrentLevelType)
+        /// the role's experience, its peak levels open, fills its peak level (playerpeaklevel, 28000000 and the level: the
+        /// experience to the next): its client and the others in its map get its peak level and experience (184).
+        /// </summary>
+        void RaisePeakLevel()
+        {
+            if (Sealed || Role.Info.level < Tables.Int(Tables.Rows("gameconfig")[0], "player_max_level") || Role.Exp == 0)
+            {
+                return;
+            }
+            Role.PeakExp += Role.Exp;
+            Role.Exp = 0;
+            Dictionary<string, string> row;
+            while ((row = Tables.Row("playerpeaklevel", 28000000 + Role.Info.peakLevel)) != null && Tables.Row("playerpeaklevel", 28000001 + Role.Info.peakLevel) != null
+                && Role.PeakExp >= Tables.Int(row, "peakexp"))
+            {
+                Role.PeakExp -= Tables.Int(row, "peakexp");
+                Role.Info.peakLevel++;
+            }
+            var peak = new BRolePeakLevelExpUpMsg184 { spriteId = Role.Info.roleId, level = Role.Info.peakLevel, exp = Role.PeakExp };
+            Send(184, peak);
+            SendToOthers(184, peak);
+        }
+
         /// <summary>The role's level rose from the old one: the others in its map see it, its client gets the functions it opened.</summary>
         void LevelRaised(int old, BRoleLevelExpUpMsg183 exp)
         {

@@ -34,6 +34,7 @@ namespace GameServer
         {
             Role.Exp += gain;
             int level = RaiseLevel();
+            RaisePeakLevel();
             var exp = new BRoleLevelExpUpMsg183();
             exp.spriteId = Role.Info.roleId;
             exp.level = Role.Info.level;
@@ -52,6 +53,7 @@ namespace GameServer
             init.exp = Role.Exp;
             init.level = Role.Info.level;
             init.peakLevel = Role.Info.peakLevel;
+            init.peakExp = Role.PeakExp;
             Send(680, init);
         }
 

@@ -11,5 +11,7 @@ namespace GameServer
         public int SealStateShown;
         public long PeakTime;
         public readonly HashSet<int> PeakRewards = new HashSet<int>();
+        /// <summary>The experience in the role's peak level (Info.peakLevel), which its experience past the last level fills.</summary>
+        public int PeakExp;
     }
 }

@@ -140,14 +140,23 @@ namespace Game.Tests
             pia.WaitFor(screen => role.PeakOpened, "the peak levels open");
             m_players.Server.SessionOf("pia").AddExp(60000);
             pia.WaitFor(MainWindow + "  \"61\"\n");
+            int kept = role.Exp;
             pia.Click(Peak + "OnClickClose");
+            // Levels 61 to 99 and a peak level's 100000 more: past the last level (100) the experience fills the peak levels
+            // (184), which the main window shows with the peak's button.
+            m_players.Server.SessionOf("pia").AddExp(3120000 - kept + 100000);
+            string peak = pia.WaitFor(Main + "/m_peakNewFuncBtn\n");
 
             Assert.Contains(MainWindow + "  \"60\"\n", seal);
             Assert.Contains(Ranks + "descLineLabel1  \"Roles at level 60: 1/100\"\n", ranks);
             Assert.Contains(Ranks + "topLevelRewardsCanGet\n", ranks);
             Assert.Contains("commonexplainwindow_model(Clone)/m_aTitleLabel  \"Peak\"\n", help);
             Assert.Equal(potions + 5, role.Count(30100001));
-            Assert.Equal(1000, role.Exp);
+            Assert.Equal(1000, kept);
+            Assert.Contains(Main + "/m_objPeakLevel\n", peak);
+            Assert.Contains(MainWindow + "  \"1\"\n", peak);
+            Assert.Equal(100, role.Info.level);
+            Assert.Equal(1, role.Info.peakLevel);
         }
 
         [Fact]
