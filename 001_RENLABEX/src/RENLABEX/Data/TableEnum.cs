@@ -773,12 +773,12 @@ namespace RENLABEX.Data
         Grading = 2,//评分
         Level = 3,           //角色等级
         VIP=4,           //VIP
-        TeamGlory = 5,
-        Ladder = 6,
-        MainRoleLevel = 7,
-        VipLevel = 8,
-        EBLT_GoldTeamLevel = 9,
-        EBLT_LadderLevel = 10,
+        TeamGlory = GloryScore,
+        Ladder = Grading,
+        MainRoleLevel = Level,
+        VipLevel = VIP,
+        EBLT_GoldTeamLevel = GloryScore,
+        EBLT_LadderLevel = Grading,
     }
 
     /// <summary>
