@@ -753,11 +753,11 @@ namespace RENLABEX.Data
         NOT_LIMIT = None,
         PLAYER = 5,
         VIP = 6,
-        Daily = 7,
-        Limited = 8,
-        ByDay = 9,
-        DayLimit = 10,
-        TotalLimit = 11,
+        Daily = Day,
+        Limited = Life,
+        ByDay = Day,
+        DayLimit = Day,
+        TotalLimit = Life,
     }
 
     /// <summary>
