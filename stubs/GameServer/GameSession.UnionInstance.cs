@@ -13,13 +13,10 @@ namespace GameServer
 {
     public partial class GameSession
     {
-        /// <summary>
-        /// A level's state as the client reads it (E_UnionInstanceLevelState): the list's being fought (7) and not open (6),
-        /// the detail's open (4) and not open (3).
-        /// </summary>
-        static int InstanceState(int index, bool detail)
+        /// <summary>A level's state (E_UnionInstanceLevelState): the first being fought (InBattle 1), the later ones locked (Lock 0).</summary>
+        static int InstanceState(int index)
         {
-            return index == 0 ? (detail ? 4 : 7) : (detail ? 3 : 6);
+            return index == 0 ? 1 : 0;
         }
 
         void OnUnionInstanceList(CReqUnionInstanceList1914 msg)
@@ -30,7 +27,7 @@ namespace GameServer
             {
                 var level = new SimpleUnionInstanceInfo();
                 level.instanceId = Tables.Int(levels[i], "id");
-                level.state = InstanceState(i, false);
+                level.state = InstanceState(i);
                 level.hpPercent = 1f;
                 ret.simpleInfo.Add(level);
             }
@@ -51,7 +48,7 @@ namespace GameServer
             }
             var ret = new SRspUnionInstanceDetail1917();
             ret.instanceId = msg.instanceId;
-            ret.state = InstanceState(index, true);
+            ret.state = InstanceState(index);
             ret.hpPercent = 1f;
             Send(1917, ret);
         }

@@ -251,11 +251,12 @@ namespace Game.Tests
             Assert.Equal(10, part.activeNum);
         }
 
-        /// <summary>Opens the union instance on the level being fought, whose detail shows the day's fights left.</summary>
+        /// <summary>Opens the union instance on the level being fought, whose detail shows the day's fights left: by its row,
+        /// after the first fight by the list's button to the level being fought (the level's state InBattle).</summary>
         static string OpenFoughtLevel(PlayerRun player, int left)
         {
             string list = Players.OpenFunction(player, 79000184, Instance + "m_FightCountLabel  \"Entries: " + left + "/3\"\n");
-            player.Click(Level + "m_uiUpPoint/m_uiRootPoint");
+            player.Click(left == 3 ? Level + "m_uiUpPoint/m_uiRootPoint" : Instance + "m_objQuickOpenCurLevel");
             return list + player.WaitFor(Detail + "m_uiFightTimesLabel  \"Entries: " + left + "/3\"\n");
         }
 

@@ -3115,11 +3115,12 @@ namespace RENLABEX.Game
         /// Boss killed.
         /// </summary>
         Killed = 2,
-        NotOpened = 3,
-        Opened = 4,
-        Passed = 5,
-        E_NOT_OPEN = 6,
-        E_CURR_OPENED = 7,
+        NotOpened = Lock,
+        Opened = InBattle,
+        Passed = Killed,
+        E_NOT_OPEN = Lock,
+        E_CURR_OPENED = InBattle,
+        OPENED = Killed,
     };
 
     /// <summary>

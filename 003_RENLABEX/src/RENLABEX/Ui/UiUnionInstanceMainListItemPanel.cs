@@ -106,7 +106,7 @@ namespace RENLABEX.Ui
                     CommonDesigner.SetObjectVisable(m_uiEffect,true);
                     break;
                 
-                case E_UnionInstanceLevelState.Opened :
+                case E_UnionInstanceLevelState.OPENED :
                     StateStr = CTools.GetTextByStrID(90171051);
                     m_uiBg.gray = false;
                     SetIcon(m_uiBg, 91204958);
