@@ -17,8 +17,8 @@ namespace GameServer
 {
     public partial class GameSession
     {
-        /// <summary>The union war's display state of a union in no round (E_UnionWarDisplayState.NoInBattle).</summary>
-        const int NoWarRound = 13;
+        /// <summary>The union war's display state of a union in no round (E_UnionWarDisplayState.NoMatching).</summary>
+        const int NoWarRound = 7;
 
         void OnUnionWarInfo(CRequestUnionBattleInfoMsg1375 msg)
         {
@@ -52,7 +52,7 @@ namespace GameServer
                 else if (last != null && !m_server.UnionWar.Opened && last.battleTime >= (int)new DateTimeOffset(m_server.UnionWar.Begin).ToUnixTimeSeconds())
                 {
                     // The round settled: its result until the next round opens.
-                    ret.currState = last.battleResult == -1 ? DrawFinish : Finish;
+                    ret.currState = Finish;
                     ret.battleResult = last.battleResult == 1 ? 1 : last.battleResult == 0 ? 2 : 0;
                     ret.battleUnionId = last.rightUnionId;
                     ret.battleUnionName = last.rightUnionName;
@@ -272,11 +272,10 @@ namespace GameServer
             }
             Send(2256, ret);
         }
-        /// <summary>The display's states of a union in the round (E_UnionWarDisplayState): waiting for its members, its battle
-        /// settled, settled a draw; a normal battle (UnionBattleType).</summary>
-        const int WaitEnter = 9;
-        const int Finish = 11;
-        const int DrawFinish = 12;
+        /// <summary>The display's states of a union in the round (E_UnionWarDisplayState): its battle fought (Fight), its battle
+        /// settled, won, lost or a draw (End); a normal battle (UnionBattleType).</summary>
+        const int WaitEnter = 3;
+        const int Finish = 4;
         const int NormalBattle = 1;
         /// <summary>A union's level: unionlevel's first, the one level the stand-in's unions have.</summary>
         const int UnionLevel = 1;

@@ -105,6 +105,9 @@ namespace Game.Tests
             Assert.Contains(Fight + "m_uiEnemyTitleTwo  \"Wolves\"\n", battle);
             Assert.Equal(GameSession.UnionWarMap, map);
             Assert.Contains(War + "m_uiOpenTime  \"The battle is open: enter it now.\"\n", window);
+            // The window's own enter button is live in the battle's Fight state, from which its click sends the entry.
+            Assert.Contains(War + "m_objEnterBattle\n", window);
+            Assert.DoesNotContain(War + "m_objEnterBattleGray\n", window);
             Assert.Contains(Other + "m_uiListControl/checkotherwindow_model(Clone)/m_uiLabelName  \"" + m_players.Role("kay").Info.roleName + "\"\n", other);
             Assert.Equal(joins + 1, m_players.Role("kay").UnionWarJoins);
             Assert.Equal(louJoins, m_players.Role("lou").UnionWarJoins);
@@ -199,7 +202,7 @@ namespace Game.Tests
             Leave(kay, m_players.Role("kay"));
             m_players.Server.Open("unionwar");
             // The war window's join rewards (unionwarconfig's continuity_reward: one battle joined, a Healing Potion).
-            Players.OpenFunction(kay, 79000327, War + "m_uiOpenTime  \"This round's battle ended in a draw.\"\n");
+            Players.OpenFunction(kay, 79000327, War + "m_uiOpenTime  \"This round's battle is over.\"\n");
             kay.Click(War + "m_objJoinReward");
             string window = kay.WaitFor(Row + "m_uiGetBtn\n");
             kay.Click(Row + "m_uiGetBtn");
@@ -226,7 +229,7 @@ namespace Game.Tests
             AnswerAfterTheEnd(lou);
             // The war window's season rewards, on their week tab: the union's place (the first, Falcons made first) can be
             // taken, the other row is not reached.
-            Players.OpenFunction(kay, 79000327, War + "m_uiOpenTime  \"This round's battle ended in a draw.\"\n");
+            Players.OpenFunction(kay, 79000327, War + "m_uiOpenTime  \"This round's battle is over.\"\n");
             kay.Click(War + "m_objSeasonAward");
             kay.Click("ui_unioncamparenaawardwindow(Clone)/m_uiUnionWarSeasonTab1");
             string rows = kay.WaitFor(Week + "m_uiBtnGet\n");
@@ -319,7 +322,7 @@ namespace Game.Tests
             m_players.Server.Open("unionwar");
             AnswerAfterTheEnd(kay);
             // The war window's records list it (1364 -> 1365).
-            Players.OpenFunction(lou, 79000327, War + "m_uiOpenTime  \"This round's battle ended in a draw.\"\n");
+            Players.OpenFunction(lou, 79000327, War + "m_uiOpenTime  \"This round's battle is over.\"\n");
             lou.Click(War + "m_objVsRecord");
             string records = lou.WaitFor(Players.Ui + "ui_unionbattlefieldsurfacewindow(Clone)/m_uiRecordList/battlefieldsurfacewindow_listmodel(Clone)/uiRightUnionName  \"Falcons\"\n");
             lou.Click(Players.Ui + "ui_unionbattlefieldsurfacewindow(Clone)/m_aObjClose");

@@ -3370,11 +3370,11 @@ namespace RENLABEX.Game
         /// 不满足战力或等级，准入条件不符.
         /// </summary>
         ConditionDissatisfy = 8,
-        WaitEnter = 9,
+        WaitEnter = Fight,
         InChampion = 10,
-        Finish = 11,
+        Finish = End,
         DrawFinish = 12,
-        NoInBattle = 13,
+        NoInBattle = NoMatching,
         CompetitionEnd = 14,
     }
 }
