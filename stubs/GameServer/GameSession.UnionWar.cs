@@ -284,9 +284,9 @@ namespace GameServer
         /// <summary>The battle's stage while it is fought (E_UnionWarBattleStage.Battle).</summary>
         const int WarBattleStage = 3;
         /// <summary>The cross-server war's world (world's row of type 22, E_World_NewUnionWar), where the monsters of combat stand
-        /// too; the cross-server window's state of a union fighting (E_NewUnionWarDisplayState.Fighting).</summary>
+        /// too; the cross-server window's state of a union fighting (E_NewUnionWarDisplayState.Fight).</summary>
         public const int TowerWarMap = 3022;
-        const int TowerFighting = 14;
+        const int TowerFighting = 3;
         /// <summary>How long a leader's skill cools down (s).</summary>
         const int LeaderSkillCd = 60;
         /// <summary>The leader's skill buttons' kinds (E_UnionWarLeaderSkillType AttackAdd, AddBlood, CallGather) to the skills'

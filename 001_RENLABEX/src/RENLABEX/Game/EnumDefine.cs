@@ -1830,15 +1830,15 @@ namespace RENLABEX.Game
         /// 亚军.
         /// </summary>
         Second = 13,
-        Fighting = 14,
-        WaitForBattleBegin = 15,
-        HaveNoBattle = 16,
-        BattleEnd_Rank1 = 17,
-        BattleEnd_Rank2 = 18,
+        Fighting = Fight,
+        WaitForBattleBegin = Waiting,
+        HaveNoBattle = NoMatching,
+        BattleEnd_Rank1 = Champion,
+        BattleEnd_Rank2 = Second,
         BattleEnd_Rank3 = 19,
-        BattleEnd_Rank4 = 20,
-        BattleEnd = 21,
-        DetailComming = 22,
+        BattleEnd_Rank4 = WeekNotTop,
+        BattleEnd = End,
+        DetailComming = WaitForWeekendVsInfo,
     }
 
     /// <summary>
