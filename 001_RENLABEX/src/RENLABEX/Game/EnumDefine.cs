@@ -1551,9 +1551,9 @@ namespace RENLABEX.Game
         /// 匹配到，等待队友确认.
         /// </summary>
         Matched_Waiting_Team_Confirm = 3,
-        MatchOver = 4,
-        TEAM_INSTANCE_UN = 5,
-        TEAM_INSTANCE_MATCHING = 6,
+        MatchOver = None,
+        TEAM_INSTANCE_UN = None,
+        TEAM_INSTANCE_MATCHING = Matching,
     }
 
     /// <summary>
@@ -1585,10 +1585,10 @@ namespace RENLABEX.Game
         /// 回到地图和副本.
         /// </summary>
         Enter_Instance = 8,
-        Instance = 9,
+        Instance = Fam,
         Defend = 10,
-        TEAM_INSTANCE = 11,
-        TEAM_INVACE_INSTANCE = 12,
+        TEAM_INSTANCE = Fam,
+        TEAM_INVACE_INSTANCE = Invade,
         WORLD_BOSS = 13,
         OneSelf = 14,
     }
