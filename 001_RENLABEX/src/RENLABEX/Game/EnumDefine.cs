@@ -1437,10 +1437,10 @@ namespace RENLABEX.Game
         End = 3,
         RankingBattle = 5,
         Training = 6,
-        Opened = 7,
+        Opened = Doing,
         pk = 8,
         MINING = 9,
-        EInstanceInvade = 10,
+        EInstanceInvade = Invadeing,
     }
 
     /// <summary>
