@@ -12,8 +12,8 @@ namespace GameServer
 {
     public partial class GameSession
     {
-        /// <summary>The log's entry of a member taken in (E_UnionEventMsg.Agree).</summary>
-        const int UnionLogAgree = 21;
+        /// <summary>The log's entry of a member taken in (E_UnionEventMsg.Join_Union).</summary>
+        const int UnionLogAgree = 2;
 
         static void AddUnionLog(UnionState union, int type, params string[] names)
         {

@@ -9,8 +9,8 @@ namespace GameServer
 {
     public partial class GameSession
     {
-        /// <summary>The log's entry of a new chairman (E_UnionEventMsg.ChangeUnionLeader).</summary>
-        const int UnionLogChairman = 19;
+        /// <summary>The log's entry of a new chairman (E_UnionEventMsg.Change_Chairman).</summary>
+        const int UnionLogChairman = 6;
         /// <summary>The takeover's row of a member (the client's key of E_UnionPositionType.Normal).</summary>
         const int TakeoverMemberRow = 4;
 

@@ -3066,10 +3066,10 @@ namespace RENLABEX.Game
         /// </summary>
         AutoKickOut = 16,           //发给未接受申请的成员，提示自己已被系统请出帮派
         CreateLoc = 17,
-        KickMember = 18,
-        ChangeUnionLeader = 19,
-        ChangeUnionJob = 20,
-        Agree = 21,
+        KickMember = Kick_Union,
+        ChangeUnionLeader = Change_Chairman,
+        ChangeUnionJob = Change_Job,
+        Agree = Join_Union,
         SetUnionPwd = 22,
         ClearUnionPwd = 23,
         DismissUnion = 24,
