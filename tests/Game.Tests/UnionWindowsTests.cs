@@ -1013,6 +1013,9 @@ namespace Game.Tests
             red.WaitFor(Window + "m_uiNullRedBag\n");
             red.Click(Window + "m_uiRedBagWarehouse");
             string box = red.WaitFor(Box + "m_uiRedBagNember  \"1000\"\n");
+            // The packet in the box lights the union window's warehouse activity (E_UAT_Warehouse, unionactivity 19).
+            const string Tile = Players.Ui + "ui_union_mainwindow(Clone)/m_uiActivityTable/unionmain_activitylistmodel(Clone)/m_uiTable/unionmain_activitymodel(Clone)";
+            red.WaitFor(Tile + "/m_uiLabelTitle  \"Union warehouse\"\n" + Tile + "/m_uiObjBoxCollider\n" + Tile + "/m_uiRedPoint\n");
             red.Click(Box + "m_uiRedEnvelopes");
             red.WaitFor(Players.Ui + "ui_mainwindow(Clone)/m_aRedBag/mainwindow_redbag(Clone)/m_uiRedBagTypeName  \"Union packet\"\n");
             // The box is empty now.
