@@ -9,8 +9,8 @@
 // other wins (608, 607 over, 626: points, the small level's silver of award_coin). The fight is on the client's battle
 // server (616: this server again, a connection of its own; 502 -> 503), which it leaves (636 -> 504) to log in to the
 // game server again (507 -> 508) and enter the world's entry. The combat log (613 -> 614) lists the role's fights.
-// The season's grade rewards (596's ladderReward, E_Reward_State: a laddersmall grade up to the role's to take 0, taken 1,
-// above it 2) are taken once (1079 -> 116, 1080: its award_grading). The 5v5's day box (596's canReceiveReward: 0 no 5v5
+// The season's grade rewards (596's ladderReward, E_Reward_State: a laddersmall grade up to the role's to take 2, taken 1,
+// above it 0) are taken once (1079 -> 116, 1080: its award_grading). The 5v5's day box (596's canReceiveReward: 0 no 5v5
 // fought today, 1 to take, 2 taken today) gives its big level's five_everyday_award (2453 -> 116, 2454). The camp
 // battle's goals (597's seasonReward, weekReward: the ladderscore rows with a season_reward, the others; 1 taken, else 0,
 // which the client holds against the camp points) give their reward once the points reach the goal (598 -> 116, 599): the
@@ -85,7 +85,7 @@ namespace GameServer
             foreach (Dictionary<string, string> row in Tables.Rows("laddersmall"))
             {
                 int id = Tables.Int(row, "id");
-                ret.ladderReward.Add(new LanderTeamRewardInfo { smallLadderId = id, rewardState = Role.LadderRewards.Contains(id) ? 1 : id <= FirstLadderLevel ? 0 : 2 });
+                ret.ladderReward.Add(new LanderTeamRewardInfo { smallLadderId = id, rewardState = Role.LadderRewards.Contains(id) ? 1 : id <= FirstLadderLevel ? 2 : 0 });
             }
             Send(596, ret);
         }
