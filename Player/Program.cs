@@ -9,8 +9,8 @@
 //   hold <object path> <n>      a touch held on the object for n frames, then let go (the pet window's feed items feed
 //                               the pet while they are held)
 //   frames <n>                  lets n frames run before the next line is read
-//   show                        prints the active objects with their labels' text and the toggles that are on
-//                               (the blank renderer's screen), and an empty line after them
+//   show                        prints the active objects with their labels' text, the toggles that are on and the fill
+//                               of a partly filled sprite (the blank renderer's screen), and an empty line after them
 //   quit
 // A click or type whose object is not active yet waits for it as a user waits for a window: the frames run on, and
 // only after 1200 frames without it (20 s at 60 frames a second; longer where a loaded machine runs the game's frames
@@ -235,7 +235,7 @@ namespace Player
             return go;
         }
 
-        /// <summary>Every active object by its path, with the text of its label or input.</summary>
+        /// <summary>Every active object by its path, with the text of its label or input, and a sprite's fill below 1.</summary>
         public static string Screen()
         {
             var text = new StringBuilder();
@@ -270,6 +270,11 @@ namespace Player
             if (toggle != null && toggle.value)
             {
                 text.Append("  (on)");
+            }
+            UIBasicSprite sprite = t.GetComponent<UIBasicSprite>();
+            if (sprite != null && sprite.fillAmount < 1f)
+            {
+                text.Append("  (fill ").Append(sprite.fillAmount.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture)).Append(')');
             }
             text.Append('\n');
             for (int i = 0; i < t.childCount; i++)

@@ -1,4 +1,5 @@
-// Stand-in of the game's servers: what the world's part keeps of a role (its heading) and how the others see it.
+// Stand-in of the game's servers: what the world's part keeps of a role (its heading) and how the others see it (with
+// what its head info shows: its honor rank, its title worn, its union).
 using message;
 
 namespace GameServer
@@ -39,6 +40,14 @@ namespace GameServer
             msg.currState = 3;
             msg.serverID = StandInServer.ServerId;
             msg.props.AddRange(FightProps());
+            // Over its head: its honor rank, the title it wears, its union's name and head (the icon and its mark).
+            msg.powerRankLevel = HonorRank;
+            msg.titleId = WornTitle;
+            if (Union != null)
+            {
+                msg.unionName = Union.Name;
+                msg.headInfo = Union.Head;
+            }
             return msg;
         }
     }

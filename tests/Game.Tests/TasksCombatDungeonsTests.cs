@@ -115,9 +115,13 @@ namespace Game.Tests
 
             string world = cato.WaitFor(screen => Array.TrueForAll(new[] { 600001, 600002, 600003 }, monster => screen.Contains("\nsprite" + monster + "\n")), "the wolves");
             cato.Click(Players.Ui + "ui_mainwindow(Clone)/ChangeAim");
-            cato.WaitFor(AimName + "  \"Field Wolf\"\n");
+            // The bars over the other roles' heads hold 100 of their 250 hit points, as the hit wolf's will.
+            const string Bar = Players.Ui + "ui_roamheadinfowindowex(Clone)/roamheadinfo_otherblood(Clone)/m_CurHpBar  (fill 0.4)\n";
+            int bars = cato.WaitFor(AimName + "  \"Field Wolf\"\n").Split(Bar).Length;
             // The skill's cooldown (z_skillmodel's cdtime, 5 s) runs from this cast on.
             cato.Type("click " + Cast + "\nframes 300\n");
+            // The hit lowers the wolf's health bar over its head (40): 20 of its 50 hit points.
+            cato.WaitFor(screen => screen.Split(Bar).Length > bars, "the wolf's bar lowered");
             // The wolf hit back until the role died: the code's death window names it.
             cato.WaitFor(Relive + "/m_labelKillerInfo  \"You were defeated by Field Wolf.\"\n");
             cato.Click(Relive + "/m_aNearByReliveBtn");

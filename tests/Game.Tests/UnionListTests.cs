@@ -22,7 +22,7 @@ namespace Game.Tests
             m_players = players;
         }
 
-        static void CreateUnion(PlayerRun player, string name)
+        internal static void CreateUnion(PlayerRun player, string name)
         {
             Players.OpenFunction(player, 79000055, List + "/m_aCreateUnion\n");
             player.Click(List + "/m_aCreateUnion");

@@ -821,9 +821,9 @@ namespace Game.Tests
             // The call's answer (1229) shows its cool down on the leader's call button (dragonwar's comeon_cd); a second call
             // within it calls no one, and the button counts what is left of it down to its end.
             const string Call = Players.Ui + "ui_dragonvein_coursewindow(Clone)/m_uiCallItemPanel/";
-            gus.WaitFor(screen => screen.Contains(Call + "uiSpriteIconCD\n") && screen.Contains(Call + "m_CDTime  \""), "the call's cool down");
+            gus.WaitFor(screen => screen.Contains(Call + "uiSpriteIconCD") && screen.Contains(Call + "m_CDTime  \""), "the call's cool down");
             gus.Click(Call + "m_objCollider");
-            gus.WaitFor(screen => screen.Contains(Call + "m_objCollider\n") && !screen.Contains(Call + "uiSpriteIconCD\n"), "the cool down's end");
+            gus.WaitFor(screen => screen.Contains(Call + "m_objCollider\n") && !screen.Contains(Call + "uiSpriteIconCD"), "the cool down's end");
             Assert.DoesNotContain("calls you to gather.", mel.Show());
             // The battle's pillars stand in its world (90, small_dragonpost); the leader's window, opened out, names one the
             // target (489 -> 490 to the members, 495: the target's cool down on its button).
@@ -831,7 +831,7 @@ namespace Game.Tests
             mel.WaitFor("\nsprite" + (GameSession.DragonVeinPillarSprite + 2) + "\n");
             gus.Click(Players.Ui + "ui_dragonvein_coursewindow(Clone)/m_aButton");
             gus.Click(Pillar + "m_objCollider");
-            gus.WaitFor(screen => screen.Contains(Pillar + "uiSpriteIconCD\n") && screen.Contains(Pillar + "m_CDTime  \""), "the target's cool down");
+            gus.WaitFor(screen => screen.Contains(Pillar + "uiSpriteIconCD") && screen.Contains(Pillar + "m_CDTime  \""), "the target's cool down");
             Assert.True(leader.DragonVeinTargetEnd > DateTime.Now);
         }
 

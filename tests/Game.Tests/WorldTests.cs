@@ -243,5 +243,34 @@ namespace Game.Tests
             Assert.DoesNotContain(Main + "m_aLabelputong\n", screen);
             Assert.Equal(1, m_players.Role("alice").PkState);
         }
+
+        [Fact]
+        public void TheHeadInfoShowsARolesNameBarTitleAndUnionToAnotherPlayerAndTheTitleGoesWhenTakenOff()
+        {
+            const string Head = Players.Ui + "ui_roamheadinfowindowex(Clone)/";
+            const string Titles = "UI Root 2dUI High/2dUI High Camera/ui_designationwindow(Clone)/m_uiTitleDetailPanel/";
+            const string Title = Head + "roamheadinfo_designation(Clone)/m_uiLabelTitleType1  \"Newcomer\"\n";
+            PlayerRun hana = m_players.InWorld("hana");
+            UnionListTests.CreateUnion(hana, "Heralds");
+            UnionFundsTests.CloseFrame(hana);
+            hana.Click(Main + "OnClickHead");
+            hana.Click(Players.Ui + "ui_roleinfowindow(Clone)/m_uiBtnSetTitle");
+            hana.Click(Titles + "m_uiBtnUse");
+            // Worn (724): over its own head at once, and by its entering (25) over it as another player sees it.
+            hana.WaitFor(Title);
+            PlayerRun ivo = m_players.InWorld("ivo");
+            string seen = ivo.WaitFor(Title);
+            hana.Click(Titles + "m_uiBtnRelease");
+            hana.WaitFor(screen => !screen.Contains(Title), "the title gone from its head");
+            ivo.WaitFor(screen => !screen.Contains(Title), "the title gone from its head to the other");
+
+            Assert.Contains(Head + "roamheadinfo_name(Clone)/m_NameLabel  \"" + m_players.Role("hana").Info.roleName + "\"\n", seen);
+            Assert.Contains(Head + "roamheadinfo_unionname(Clone)/m_uiUnionName  \"[b4fbf7]<Heralds>[-]\"\n", seen);
+            Assert.Contains(Head + "roamheadinfo_unioniconname(Clone)/m_UnionMarkName  \"H\"\n", seen);
+            // The other role's bar and the wolves' (display_hp), and the role's own (its E_DeathSneak 0).
+            Assert.Contains(Head + "roamheadinfo_otherblood(Clone)/m_LastHpBar\n", seen);
+            Assert.Contains(Head + "roamheadinfo_playerblood(Clone)/m_LastHpBar\n", seen);
+            Assert.Contains(Head + "roamheadinfo_name(Clone)/m_NameLabel  \"[ff000e]Field Wolf[-]\"\n", seen);
+        }
     }
 }

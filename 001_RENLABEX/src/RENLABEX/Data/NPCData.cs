@@ -122,7 +122,7 @@ namespace RENLABEX.Data
         {
             HPSHOWTYPE_NO = 0,
             HPSHOWTYPE_YES = 1,
-            eHPSHOW_SHOW = 2,
+            eHPSHOW_SHOW = HPSHOWTYPE_YES,
         };
 
         public class DefaultFavorValue
