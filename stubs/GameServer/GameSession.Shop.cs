@@ -43,6 +43,8 @@ namespace GameServer
         {
             new Good { DataId = 72000001, ItemId = 30100001, Sort = 1, SubType = 1, Price = 300 },
             new Good { DataId = 72000002, ItemId = 30100002, Sort = 1, SubType = 1, Price = 800 },
+            // The cave key that opens the personal dungeon's tiers and tries a lost run again.
+            new Good { DataId = 72000004, ItemId = CaveKey, Sort = 1, SubType = 1, Price = 500 },
         };
 
         static readonly Good[] s_mallGoldGoods =

@@ -936,8 +936,15 @@ namespace Game.Tests
             string end = cav.WaitFor(End + "/m_uiBtnLeave\n");
             cav.Click(End + "/m_uiBtnLeave");
             cav.WaitFor(screen => screen.Contains("\nMapConfig1001\n") && role.MapId == 1001, "back in the world");
-            // With a cave key the second tier asks to use it and opens for it.
-            m_players.Server.SessionOf("cav").GiveItem(GameSession.CaveKey, 1);
+            // A cave key bought in the mall (its third good, 500 Silver): the second tier asks to use it and opens for it.
+            const string Mall = Players.Ui + "ui_cofcwindow(Clone)/m_aUiMallBuyPanel/";
+            cav.Click(Players.Ui + "ui_mainwindow(Clone)/OnClickActivity");
+            cav.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)/m_uiToggle");
+            cav.Click(Mall + "m_uiTableItems/cofcwindow_itemselectmodel(Clone)#3/m_uiToggle");
+            cav.WaitFor(Mall + "m_traMallInfoPosition/cofcwindow_itemdetailmodel(Clone)/m_aUiItemHeadInfoPanel/m_uiLabelName  \"[c][24ff71]Cave key[-][/c]\"\n");
+            cav.Click(Mall + "m_traMallInfoPosition/cofcwindow_itemdetailmodel(Clone)/m_uiBuyOrSaleButton");
+            cav.WaitFor(screen => role.Count(GameSession.CaveKey) == 1, "the cave key bought");
+            cav.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiCloseBtn");
             Players.OpenFunction(cav, 79003008, Tier + "/m_uiDungeonName  \"Echo Cave\"\n");
             cav.Click(Tier + "#2/m_uiToggleButton");
             cav.Click(Caves + "/m_uiGoToDungeonButton");
@@ -948,6 +955,7 @@ namespace Game.Tests
             Assert.Contains("/m_LabelName  \"Silver pouch\"\n", end);
             Assert.Contains(Node + "\n", map);
             Assert.Equal(0, role.Count(GameSession.CaveKey));
+            Assert.Equal(4500, role.Coin(2));
         }
 
         [Fact]
