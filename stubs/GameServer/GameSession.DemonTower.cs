@@ -1,8 +1,10 @@
 // Stand-in of the game's servers: the demon tower. The window asks for the floors (CDemonTowerList1113 ->
 // SDemonTowerList1114: each floor of the demontower table with its war flag, 1 once the role has been on it); a floor is
 // entered as a transfer to its world (CTransmitToWorldMsg447, the world part), which marks it. On a floor the tower's
-// activity (UiDemonTowerLogic's activebase 94000034) is open in its hours (666), and the left panel's kill list
-// (CDemonTowerKillList1139 -> SDemonTowerKillList1140) ranks the roles on the floors, all or the role's union's.
+// activity (UiDemonTowerLogic's activebase 94000034) is open in its hours (666). A floor's fight world (its world_id, the
+// confirm's fight entrance; world_id_peace is its peace world) is where roles fight: a cast there hits the nearest role of
+// another union, and its fall counts a kill to the caster; the left panel's kill list (CDemonTowerKillList1139 ->
+// SDemonTowerKillList1140) ranks the roles on the fight worlds by their kills, all or the role's union's.
 using System;
 using System.Collections.Generic;
 using message;
@@ -45,8 +47,8 @@ namespace GameServer
         const int DemonTowerActivity = 94000034;
 
         /// <summary>
-        /// The roles on the tower's floors now (listType 0) or those of the role's union (1), with the role's own row. Their kills
-        /// (num1) are the roles they beat there, which none has: the stand-in serves no fight in the tower.
+        /// The roles on the tower's fight worlds now (listType 0) or those of the role's union (1), most kills first (num1: the
+        /// roles they beat there), with the role's own row.
         /// </summary>
         void OnDemonTowerKillList(CDemonTowerKillList1139 msg)
         {
@@ -56,12 +58,11 @@ namespace GameServer
             }
             var ret = new SDemonTowerKillList1140();
             ret.listType = msg.listType;
-            List<RoleState> roles = m_server.Online().FindAll(r => Tables.Rows("demontower").Exists(f => Tables.Int(f, "world_id") == r.MapId || Tables.Int(f, "world_id_peace") == r.MapId)
-                && (msg.listType == 0 || (r.Union != null && r.Union == Role.Union)));
-            roles.Sort((a, b) => a.Info.roleId.CompareTo(b.Info.roleId));
+            List<RoleState> roles = m_server.Online().FindAll(r => IsDemonTowerFight(r.MapId) && (msg.listType == 0 || (r.Union != null && r.Union == Role.Union)));
+            roles.Sort((a, b) => a.DemonTowerKills != b.DemonTowerKills ? b.DemonTowerKills.CompareTo(a.DemonTowerKills) : a.Info.roleId.CompareTo(b.Info.roleId));
             foreach (RoleState role in roles)
             {
-                var kill = new KillInfo { roleId = role.Info.roleId, roleName = role.Info.roleName, num1 = 0, rank = ret.killInfos.Count + 1 };
+                var kill = new KillInfo { roleId = role.Info.roleId, roleName = role.Info.roleName, num1 = role.DemonTowerKills, rank = ret.killInfos.Count + 1 };
                 ret.killInfos.Add(kill);
                 if (role == Role)
                 {
@@ -69,6 +70,61 @@ namespace GameServer
                 }
             }
             Send(1140, ret);
+        }
+
+        /// <summary>Whether the map is a tower floor's fight world (demontower's world_id).</summary>
+        static bool IsDemonTowerFight(int mapId)
+        {
+            return Tables.Rows("demontower").Exists(f => Tables.Int(f, "world_id") == mapId);
+        }
+
+        /// <summary>
+        /// A cast of the role on a tower floor's fight world: the nearest standing role there within reach (or the one aimed at),
+        /// not of the role's union, loses the hit (SDamageMsg40 and its hit points, to the roles there); at none left it falls (36), a kill of
+        /// the role's.
+        /// </summary>
+        void HitTowerRival(CUseSkillMsg29 msg)
+        {
+            if (Role == null || Role.Hp <= 0 || !IsDemonTowerFight(Role.MapId))
+            {
+                return;
+            }
+            Vector2Msg place = msg.targetPos ?? new Vector2Msg { x = Role.X, y = Role.Y };
+            List<RoleState> roles = OthersInMap();
+            RoleState rival = null;
+            double distance = MonsterReach;
+            foreach (RoleState other in roles)
+            {
+                double d = Math.Sqrt(Math.Pow(other.X - place.x, 2) + Math.Pow(other.Y - place.y, 2));
+                if (other.Hp > 0 && (other.Union == null || other.Union != Role.Union) && (other.Info.roleId == msg.targetId || d <= distance))
+                {
+                    rival = other;
+                    distance = other.Info.roleId == msg.targetId ? -1 : d;
+                }
+            }
+            if (rival == null)
+            {
+                return;
+            }
+            bool fallen;
+            lock (rival)
+            {
+                fallen = rival.Hp > 0 && rival.Hp <= RoleHit;
+                rival.Hp = Math.Max(0, rival.Hp - RoleHit);
+            }
+            if (fallen)
+            {
+                Role.DemonTowerKills++;
+            }
+            roles.Add(Role);
+            foreach (RoleState role in roles)
+            {
+                role.Session.Damage(Role.Info.roleId, rival.Info.roleId, RoleHit, rival.Hp);
+                if (fallen)
+                {
+                    role.Session.Send(36, Die(rival.Info.roleId, Role.Info.roleId, Role.Info.roleName));
+                }
+            }
         }
     }
 }

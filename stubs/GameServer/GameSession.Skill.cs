@@ -157,6 +157,7 @@ namespace GameServer
             HitFight(msg);
             HitRival(msg);
             HitCart(msg);
+            HitTowerRival(msg);
         }
     }
 }

@@ -17,28 +17,51 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void DemonTowerFloorIsEnteredInPeaceAndListsItsKillsAndAFloorFarAboveTheRoleGivesTheWarning()
+        public void DemonTowerFloorIsEnteredInPeaceOrToFightWhereAFallenRoleIsAKillAndAFloorFarAboveTheRoleGivesTheWarning()
         {
             const string Tower = Players.Ui + "ui_demontowerwindow(Clone)";
             const string Floor = Tower + "/renlabexListControl/demontowerwindow_floormodel(Clone)";
+            const string Confirm = Players.Ui + "ui_demontowerenterconfirmwindow(Clone)";
             PlayerRun dem = m_players.InWorld("dem");
             RoleState role = m_players.Role("dem");
 
             string floors = Players.OpenFunction(dem, 79003004, Floor + "/floorName  \"Demon Tower, first floor\"\n");
             dem.Click(Floor + "#2/OnCliekEnter");
-            dem.Click(Players.Ui + "ui_demontowerenterconfirmwindow(Clone)/m_btnPeaceEntrance");
+            dem.Click(Confirm + "/m_btnPeaceEntrance");
             dem.WaitFor(Players.Ui + "ui_commontooltipwindow(Clone)/m_UILabelMsgContent  \"The monsters of this floor are far above your level.\"\n");
             Assert.Equal(1001, role.MapId);
             dem.Click(Floor + "/OnCliekEnter");
-            dem.Click(Players.Ui + "ui_demontowerenterconfirmwindow(Clone)/m_btnPeaceEntrance");
-            dem.WaitFor(Players.Ui + "ui_littlemapwindow(Clone)/m_aSceneName  \"Demon Tower, first floor\"\n");
-            // The tower's activity is open there: the left list shows its kill list (1139 -> 1140), the role ranked first.
+            dem.Click(Confirm + "/m_btnPeaceEntrance");
+            dem.WaitFor(screen => screen.Contains(Players.Ui + "ui_littlemapwindow(Clone)/m_aSceneName  \"Demon Tower, first floor\"\n") && role.MapId == 3003, "the peace floor");
+            // The fight entrance: its world (3031), where the tower's activity is open and the left list shows the kill list
+            // (1139 -> 1140); a role without a union is told it fights alone.
+            PlayerRun dek = m_players.InWorld("dek");
+            RoleState rival = m_players.Role("dek");
+            foreach (PlayerRun run in new[] { dek, dem })
+            {
+                Players.OpenFunction(run, 79003004, Floor + "/floorName  \"Demon Tower, first floor\"\n");
+                run.Click(Floor + "/OnCliekEnter");
+                run.Click(Confirm + "/m_btnKillEntrance");
+                run.WaitFor(Players.Notice + "  \"Without a union you fight alone on this floor.\"\n");
+            }
             const string Kills = Players.Ui + "ui_mainleftlistwindow(Clone)/subPanelHook/mainleftlistwindow_demontower(Clone)/";
-            string list = dem.WaitFor(Kills + "myRankInfo/myName  \"" + role.Info.roleName + "\"\n");
+            dem.WaitFor(screen => screen.Contains(Kills + "myRankInfo/myName  \"" + role.Info.roleName + "\"\n") && role.MapId == 3031 && rival.MapId == 3031, "both on the fight floor");
+            // The role's casts fell the other (30 of its 100 hit points each): a kill, which ranks it first.
+            dem.WaitFor(screen =>
+            {
+                if (rival.Hp > 0)
+                {
+                    dem.Type("click " + Players.Ui + "ui_mainskillwindow(Clone)/Skill1/aBtn\nframes 30\n");
+                }
+                return rival.Hp == 0;
+            }, "the rival's fall");
+            string list = dem.WaitFor(Kills + "myRankInfo/mykNumber  \"1\"\n");
+            Assert.Contains(Kills + "rankList/mainleftlistwindow_demontower_listmodle(Clone)/myName  \"" + role.Info.roleName + "\"\n", list);
             Assert.Contains(Kills + "rankList/mainleftlistwindow_demontower_listmodle(Clone)/myRank  \"1\"\n", list);
 
             Assert.Contains(Floor + "/levelTxt  \"Level 1\"\n", floors);
-            Assert.Equal(3003, role.MapId);
+            Assert.Equal(1, role.DemonTowerKills);
+            Assert.Equal(0, rival.DemonTowerKills);
         }
 
         [Fact]
