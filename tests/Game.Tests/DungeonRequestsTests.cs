@@ -139,19 +139,36 @@ namespace Game.Tests
         {
             const string Samsara = Ui + "ui_samsara_mainwindow(Clone)";
             const string Summon = Ui + "ui_samsara_teamwindow(Clone)";
+            const string Helper = Summon + "/m_uiSummonRoleTable/samsarateam_listmodel(Clone)";
             PlayerRun sam = m_players.InWorld("sam");
+            RoleState role = m_players.Role("sam");
             Players.OpenFunction(sam, 79002907, Samsara + "/m_btnSummon\n");
             sam.Click(Samsara + "/m_btnSummon");
             sam.WaitFor(Players.Notice + "  \"Your level is too low to challenge this mirror.\"\n");
             m_players.Server.SessionOf("sam").AddExp(45000);
             sam.WaitFor(Players.MainWindow + "  \"10\"\n");
-            // The mirror's helpers (961 -> 962): the role's dragon team's other members, none without a team.
+            // The mirror's helpers (961 -> 962): the role's dragon team's other members, none without a team; the mirror's
+            // help_reward and help_num.
             sam.Click(Samsara + "/m_btnSummon");
             string summon = sam.WaitFor(Summon + "/m_uiDragonTeamName  \"No dragon team\"\n");
+            Assert.Contains(Summon + "/m_uiSamsaraSunmonText  \"Mirror of Dawn: 0/2 helpers summoned\"\n", summon);
             sam.Click(Summon + "/m_btnClose");
+            sam.WaitFor(screen => !screen.Contains(Summon + "\n"), "the summon window closed");
+            // In a started dragon team its other member is a helper, who is summoned.
+            RoleState helper = m_players.Server.FindRole(m_players.Server.CreateRole(m_players.Server.Login("samh", ""), "Helga", 1, int.Parse(Players.Job)).roleId);
+            var team = new DragonTeamState { Name = "Wyrms", Leader = role, Started = true };
+            team.Responders.Add(helper);
+            role.DragonTeam = helper.DragonTeam = team;
+            sam.Click(Samsara + "/m_btnSummon");
+            string helpers = sam.WaitFor(Helper + "/m_uiPlayerName  \"Helga\"\n");
+            sam.Click(Helper + "/m_btnSunmmon");
+            sam.WaitFor(Summon + "/m_uiSamsaraSunmonText  \"Mirror of Dawn: 1/2 helpers summoned\"\n");
 
             Assert.Contains(Summon + "/m_objNoHasDragonTeamSwitch\n", summon);
             Assert.DoesNotContain(Summon + "/m_uiSummonRoleTable/", summon);
+            Assert.Contains(Summon + "/m_uiDragonTeamName  \"Wyrms\"\n", helpers);
+            Assert.Contains(Summon + "/m_uiAwardTable/commonitem_smallitemmodel(Clone)", helpers);
+            Assert.DoesNotContain(Summon + "/m_objNoHasDragonTeamSwitch\n", helpers);
         }
 
         [Fact]
