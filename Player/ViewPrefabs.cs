@@ -86,6 +86,8 @@ namespace Player
             // The welfare invite tab's task rows, and the code's window that UiWelfareGetInviteRewardLogic opens.
             { "WelfareWindow_InvitationCodeLlistModel", "UiInviteFriendsTaskItemPanel" },
             { "ui_Welfare_InvitationCodeItemWindow", "UiGetInviteRewardDesigner" },
+            // The one-key exploring and digging window (UiTreasurOneKeyFindAcupointShovelLogic's), whose map rows cast to its logic too.
+            { "ui_DianxueOneKeyWindow", "UiTreasureOneKeyFindAcupointShoveDesigner" },
             // The jigsaw's puzzle (the jigsaw table's prefab): the view of its pieces.
             { "Jigsaw1", "UiJigsawItem" },
             // The emblem window, which three logics name: only UiSkillArmChangeLogic opens it (the skill window's emblem slots).

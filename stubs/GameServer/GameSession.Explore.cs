@@ -1,6 +1,6 @@
 // Stand-in of the game's servers: exploring a map with a feng shui compass (the chapter page's exploration map). A map's
 // places stand below (organs of model 93000010, the organ table's type 22, FindAcupointArea), each with its event of
-// worldexplore_event; the feng shui master is the role itself (the stand-in keeps its feng shui level at 0). The map asks
+// worldexplore_event; the feng shui master is the role itself (its feng shui level, GameSession.FengShui). The map asks
 // for the role's exploration (CRequestExploreInfoMsg885 -> SResponseExploreInfoMsg886); a compass of the map (itembase
 // type 13 whose world_limited holds it) starts one (CStartExploreMsg402 -> BStartExploreResult403: the compass leaves the
 // bag, the places appear, 893 and 405 follow), the places are asked again (CGetExploreAreaMsg404 -> 405), a shown one is
@@ -68,6 +68,7 @@ namespace GameServer
             var ret = new SResponseExploreInfoMsg886();
             ret.haveFengShui = true;
             ret.fsName = Role.Info.roleName;
+            ret.fsLevel = Role.FengShuiLevel;
             ret.fsSex = Role.Info.sex;
             ret.fsCarrer = Role.Info.careerId;
             ret.lastHelpTime = ExploreHelpLeft();

@@ -506,6 +506,34 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AutoDiggingInAMapOfTheRolesFengShuiLevelRunsTillTheCompassesAreGoneAndThenGivesTheNotice()
+        {
+            const string Bar = Players.Ui + "ui_usespecialitemwindow(Clone)";
+            const string Window = Players.Ui + "ui_dianxueonekeywindow(Clone)";
+            const string Run = Window + "/RewardListControl/dianxueonekeywindow_onekeymodel(Clone)";
+            PlayerRun dig = m_players.InWorld("okd");
+            RoleState role = m_players.Role("okd");
+            m_players.Server.SessionOf("okd").GiveItem(50800185, 2);
+
+            // Map 1001's wb_fengshui 1 is the role's feng shui level (1384 on entering): the bar opens the one-key window.
+            dig.Click(Bar + "/m_aButton");
+            dig.Click(Bar + "/m_objAutoTreasure");
+            dig.Click(Window + "/ArchiveSelectionTable/dianxueonekeywindow_dianxueitemmodel(Clone)/m_objBtn");
+            dig.WaitFor(Window + "/Btnlabel  \"Dig 2 times with the compass\"\n");
+            dig.Click(Window + "/Button");
+            // Each run's answer (2032 -> 2033) asks the next while a compass is left; then the button closes.
+            string runs = dig.WaitFor(screen => screen.Contains(Window + "/LeftNum  \"Diggings left today: 3\"\n") && screen.Contains(Window + "/Btnlabel  \"Close\"\n"), "two runs");
+            dig.Click(Window + "/Button");
+            dig.Click(Window + "/Button");
+            dig.WaitFor(Players.Notice + "  \"Not enough Feng shui compass to dig.\"\n");
+
+            Assert.Contains(Run + "/m_uiLabelCount  \"2\"\n", runs);
+            Assert.Equal(0, role.Count(50800185));
+            Assert.Equal(4800, role.Coin(2));
+            Assert.Equal(80, role.Coin(4));
+        }
+
+        [Fact]
         public void ExplorationWithACompassShowsItsPlacesTheMastersHiddenOneAndTheSharedPlaceReachedGivesItsDropToItsGoesAndNoCompassGivesTheNotice()
         {
             const string Page = Players.Ui + "ui_chapter_new(Clone)/rightHook/chapter_model1(Clone)";

@@ -646,10 +646,10 @@ namespace RENLABEX.Ui
         E_Prepare = 1,//准备
         E_Doing = 2,//进行中
         E_Pause = 3,//暂停
-        EOK_Start = 4,
-        Idle = 5,
-        OneKeyExploring = 6,
-        OneKeyFinished = 7,
+        EOK_Start = E_Doing,
+        Idle = E_Prepare,
+        OneKeyExploring = E_Doing,
+        OneKeyFinished = E_Pause,
     }
     public enum E_OpenFunctionBtnType
     {

@@ -82,8 +82,8 @@ namespace RENLABEX.Ui
             eResultShow = ChooseOrgan,
             eInit = ChooseMaterial,
             eUserUI = EnsureMaterial,
-            FindAcupointBaseBegin = 8,
-            FindAcupointChest = 9,
+            FindAcupointBaseBegin = None,
+            FindAcupointChest = ChooseMaterial,
         }
         /// <summary>
         /// Also the value restored on Close.
