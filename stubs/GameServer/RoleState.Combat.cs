@@ -57,7 +57,7 @@ namespace GameServer
         /// refined), its jewels' (jewel prop), its instruments' levels reached, its opened acupoints' (acupoints get_prop),
         /// the honor ranks it rose to (power_rank prop, what a promotion adds), and the titles, head frames and chat bubbles it
         /// owns, as the title window's tips count them (UiTitleMainLogic.GetGsValue: title_addition, or a raised title's
-        /// strengthen_attribute at its level; headframe_addition, pop_addition), and what it won on the prize wheel.
+        /// strengthen_attribute at its level; headframe_addition, pop_addition), what it won on the prize wheel, and what its peak points give.
         /// </summary>
         Dictionary<int, int> GrownProps()
         {
@@ -111,6 +111,10 @@ namespace GameServer
                 pairs.AddRange(Tables.Costs(Tables.Row("popchat", pop)["pop_addition"]));
             }
             foreach (KeyValuePair<int, int> prop in PropWheelProps)
+            {
+                pairs.Add(new[] { prop.Key, prop.Value });
+            }
+            foreach (KeyValuePair<int, int> prop in PeakPointProps())
             {
                 pairs.Add(new[] { prop.Key, prop.Value });
             }

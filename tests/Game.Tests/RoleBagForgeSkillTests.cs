@@ -133,6 +133,67 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ThePropertyPagesPeakButtonPlacesThePeakLevelsPointsAndResetsThem()
+        {
+            const string Peak = Players.Ui + "ui_topgradewindow(Clone)/";
+            const string Row = Players.Ui + "ui_role_attributwindow(Clone)/m_uiTableAttr/roleattribut_attribute_model(Clone)/m_trsAttrGroup/role_attribute_model(Clone)/m_arrAttrContent";
+            const string Points = "UI Root 2dUI High/2dUI High Camera/ui_dianfeng_addwindow(Clone)/";
+            const string Right = Points + "m_uiRightPropertyPoint/dianfeng_addmodel(Clone)";
+            PlayerRun pam = m_players.InWorld("pam");
+            RoleState role = m_players.Role("pam");
+            // At the seal (60) the peak window opens; closed, it opens again as the peak opens (the console's "open peak"), and
+            // the role opens its peak levels; then levels 60 to 100 and a peak level's 100000 (the 1000 kept at the seal counted).
+            m_players.Server.SessionOf("pam").AddExp(1771000);
+            pam.Click(Peak + "OnClickClose");
+            pam.WaitFor(screen => !screen.Contains(Peak), "the peak window closed");
+            m_players.Server.Open("peak");
+            pam.Click(Peak + "openBtn");
+            pam.WaitFor(screen => role.PeakOpened, "the peak levels open");
+            pam.Click(Peak + "OnClickClose");
+            m_players.Server.SessionOf("pam").AddExp(3279000);
+            pam.WaitFor(Players.MainWindow + "  \"1\"\n");
+            int attack = role.FightProps().Find(p => p.propId == RoleState.PropAttack).propVal;
+            int hp = role.FightProps().Find(p => p.propId == RoleState.PropMaxHp).propVal;
+
+            // The page's peak button: peak level 1's two points (playerpeaklevel), one held into each property, confirmed (1505).
+            pam.Click(Main + "/OnClickBag");
+            pam.Click(Players.Ui + "ui_role_attributwindow(Clone)/m_uiBtnPeakAddPoint");
+            string window = pam.WaitFor(Points + "m_uiResiduePoint  \"2\"\n");
+            pam.Type("hold " + Right + "#1/m_uiBtnAdd 1\n");
+            pam.WaitFor(Points + "m_uiResiduePoint  \"1\"\n");
+            pam.Type("hold " + Right + "#2/m_uiBtnAdd 1\n");
+            pam.WaitFor(Points + "m_uiResiduePoint  \"0\"\n");
+            pam.Click(Points + "m_uiConfirm");
+            // The result (1506) hides the points' preview once its effects played.
+            Func<string, bool> confirmed = screen => !screen.Contains(Points + "m_uiAddPointPreview\n");
+            string placed = pam.WaitFor(screen => confirmed(screen) && screen.Contains(Row + "0/m_aAttrValue  \"" + (attack + 1) + "\"\n"), "the points placed");
+            // None left: the confirm sends nothing.
+            pam.ClickUntil(Points + "m_uiConfirm", Notice + "  \"No points added.\"\n");
+            Assert.Equal(1, role.PeakPoints[RoleState.PropAttack]);
+            Assert.Equal(1, role.PeakPoints[RoleState.PropMaxHp]);
+
+            // The first reset is free (1507): the points come back and the page's values fall.
+            pam.Click(Points + "m_uiResetAddPoint");
+            pam.Click("UI Root 2dUI High/2dUI High Camera/ui_commontooltipwindow(Clone)/m_objRightBtn");
+            string reset = pam.WaitFor(Points + "m_uiResiduePoint  \"2\"\n");
+            // The recommended points (gameconfig's recommend_peatpoint) placed again; the second reset takes a stone a point.
+            int stones = role.Count(51000002);
+            pam.Click(Points + "m_uiRecommendAddPoint");
+            pam.Click(Points + "m_uiConfirm");
+            pam.WaitFor(screen => confirmed(screen) && screen.Contains(Row + "0/m_aAttrValue  \"" + (attack + 1) + "\"\n"), "the points placed");
+            pam.Click(Points + "m_uiResetAddPoint");
+            pam.Click("UI Root 2dUI High/2dUI High Camera/ui_commontooltipitemwindow(Clone)/RightBtnClick");
+            pam.WaitFor(Points + "m_uiResiduePoint  \"2\"\n");
+
+            Assert.Contains(Right + "/m_uiPropertyName  \"Attack\"\n" + Right + "/m_uiPropertyResidueValue  \"0\"\n", window);
+            Assert.Contains(Right + "/m_uiPropertyName  \"Max HP\"\n" + Right + "/m_uiPropertyResidueValue  \"0\"\n", window);
+            Assert.Contains(Row + "1/m_aAttrValue  \"" + (hp + 1) + "\"\n", placed);
+            Assert.Contains(Row + "0/m_aAttrValue  \"" + attack + "\"\n", reset);
+            Assert.Equal(stones - 2, role.Count(51000002));
+            Assert.Empty(role.PeakPoints);
+        }
+
+        [Fact]
         public void ForgeFrameStrengthensTheWornSwordWithTheBagsStones()
         {
             PlayerRun fred = m_players.InWorld("fred");
