@@ -753,11 +753,11 @@ namespace RENLABEX.Data
         NOT_LIMIT = None,
         PLAYER = 5,
         VIP = 6,
-        Daily = 7,
-        Limited = 8,
-        ByDay = 9,
-        DayLimit = 10,
-        TotalLimit = 11,
+        Daily = Day,
+        Limited = Life,
+        ByDay = Day,
+        DayLimit = Day,
+        TotalLimit = Life,
     }
 
     /// <summary>
@@ -773,12 +773,12 @@ namespace RENLABEX.Data
         Grading = 2,//评分
         Level = 3,           //角色等级
         VIP=4,           //VIP
-        TeamGlory = 5,
-        Ladder = 6,
-        MainRoleLevel = 7,
-        VipLevel = 8,
-        EBLT_GoldTeamLevel = 9,
-        EBLT_LadderLevel = 10,
+        TeamGlory = GloryScore,
+        Ladder = Grading,
+        MainRoleLevel = Level,
+        VipLevel = VIP,
+        EBLT_GoldTeamLevel = GloryScore,
+        EBLT_LadderLevel = Grading,
     }
 
     /// <summary>
