@@ -17,28 +17,51 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void DemonTowerFloorIsEnteredInPeaceAndListsItsKillsAndAFloorFarAboveTheRoleGivesTheWarning()
+        public void DemonTowerFloorIsEnteredInPeaceOrToFightWhereAFallenRoleIsAKillAndAFloorFarAboveTheRoleGivesTheWarning()
         {
             const string Tower = Players.Ui + "ui_demontowerwindow(Clone)";
             const string Floor = Tower + "/renlabexListControl/demontowerwindow_floormodel(Clone)";
+            const string Confirm = Players.Ui + "ui_demontowerenterconfirmwindow(Clone)";
             PlayerRun dem = m_players.InWorld("dem");
             RoleState role = m_players.Role("dem");
 
             string floors = Players.OpenFunction(dem, 79003004, Floor + "/floorName  \"Demon Tower, first floor\"\n");
             dem.Click(Floor + "#2/OnCliekEnter");
-            dem.Click(Players.Ui + "ui_demontowerenterconfirmwindow(Clone)/m_btnPeaceEntrance");
+            dem.Click(Confirm + "/m_btnPeaceEntrance");
             dem.WaitFor(Players.Ui + "ui_commontooltipwindow(Clone)/m_UILabelMsgContent  \"The monsters of this floor are far above your level.\"\n");
             Assert.Equal(1001, role.MapId);
             dem.Click(Floor + "/OnCliekEnter");
-            dem.Click(Players.Ui + "ui_demontowerenterconfirmwindow(Clone)/m_btnPeaceEntrance");
-            dem.WaitFor(Players.Ui + "ui_littlemapwindow(Clone)/m_aSceneName  \"Demon Tower, first floor\"\n");
-            // The tower's activity is open there: the left list shows its kill list (1139 -> 1140), the role ranked first.
+            dem.Click(Confirm + "/m_btnPeaceEntrance");
+            dem.WaitFor(screen => screen.Contains(Players.Ui + "ui_littlemapwindow(Clone)/m_aSceneName  \"Demon Tower, first floor\"\n") && role.MapId == 3003, "the peace floor");
+            // The fight entrance: its world (3031), where the tower's activity is open and the left list shows the kill list
+            // (1139 -> 1140); a role without a union is told it fights alone.
+            PlayerRun dek = m_players.InWorld("dek");
+            RoleState rival = m_players.Role("dek");
+            foreach (PlayerRun run in new[] { dek, dem })
+            {
+                Players.OpenFunction(run, 79003004, Floor + "/floorName  \"Demon Tower, first floor\"\n");
+                run.Click(Floor + "/OnCliekEnter");
+                run.Click(Confirm + "/m_btnKillEntrance");
+                run.WaitFor(Players.Notice + "  \"Without a union you fight alone on this floor.\"\n");
+            }
             const string Kills = Players.Ui + "ui_mainleftlistwindow(Clone)/subPanelHook/mainleftlistwindow_demontower(Clone)/";
-            string list = dem.WaitFor(Kills + "myRankInfo/myName  \"" + role.Info.roleName + "\"\n");
+            dem.WaitFor(screen => screen.Contains(Kills + "myRankInfo/myName  \"" + role.Info.roleName + "\"\n") && role.MapId == 3031 && rival.MapId == 3031, "both on the fight floor");
+            // The role's casts fell the other (30 of its 100 hit points each): a kill, which ranks it first.
+            dem.WaitFor(screen =>
+            {
+                if (rival.Hp > 0)
+                {
+                    dem.Type("click " + Players.Ui + "ui_mainskillwindow(Clone)/Skill1/aBtn\nframes 30\n");
+                }
+                return rival.Hp == 0;
+            }, "the rival's fall");
+            string list = dem.WaitFor(Kills + "myRankInfo/mykNumber  \"1\"\n");
+            Assert.Contains(Kills + "rankList/mainleftlistwindow_demontower_listmodle(Clone)/myName  \"" + role.Info.roleName + "\"\n", list);
             Assert.Contains(Kills + "rankList/mainleftlistwindow_demontower_listmodle(Clone)/myRank  \"1\"\n", list);
 
             Assert.Contains(Floor + "/levelTxt  \"Level 1\"\n", floors);
-            Assert.Equal(3003, role.MapId);
+            Assert.Equal(1, role.DemonTowerKills);
+            Assert.Equal(0, rival.DemonTowerKills);
         }
 
         [Fact]
@@ -503,6 +526,34 @@ namespace Game.Tests
             Assert.Contains(Players.Ui + "ui_usespecialitemwindow(Clone)/m_aCloseSpite\n", shovel);
             Assert.DoesNotContain(Maps, shovel);
             Assert.DoesNotContain(Page, shovel);
+        }
+
+        [Fact]
+        public void AutoDiggingInAMapOfTheRolesFengShuiLevelRunsTillTheCompassesAreGoneAndThenGivesTheNotice()
+        {
+            const string Bar = Players.Ui + "ui_usespecialitemwindow(Clone)";
+            const string Window = Players.Ui + "ui_dianxueonekeywindow(Clone)";
+            const string Run = Window + "/RewardListControl/dianxueonekeywindow_onekeymodel(Clone)";
+            PlayerRun dig = m_players.InWorld("okd");
+            RoleState role = m_players.Role("okd");
+            m_players.Server.SessionOf("okd").GiveItem(50800185, 2);
+
+            // Map 1001's wb_fengshui 1 is the role's feng shui level (1384 on entering): the bar opens the one-key window.
+            dig.Click(Bar + "/m_aButton");
+            dig.Click(Bar + "/m_objAutoTreasure");
+            dig.Click(Window + "/ArchiveSelectionTable/dianxueonekeywindow_dianxueitemmodel(Clone)/m_objBtn");
+            dig.WaitFor(Window + "/Btnlabel  \"Dig 2 times with the compass\"\n");
+            dig.Click(Window + "/Button");
+            // Each run's answer (2032 -> 2033) asks the next while a compass is left; then the button closes.
+            string runs = dig.WaitFor(screen => screen.Contains(Window + "/LeftNum  \"Diggings left today: 3\"\n") && screen.Contains(Window + "/Btnlabel  \"Close\"\n"), "two runs");
+            dig.Click(Window + "/Button");
+            dig.Click(Window + "/Button");
+            dig.WaitFor(Players.Notice + "  \"Not enough Feng shui compass to dig.\"\n");
+
+            Assert.Contains(Run + "/m_uiLabelCount  \"2\"\n", runs);
+            Assert.Equal(0, role.Count(50800185));
+            Assert.Equal(4800, role.Coin(2));
+            Assert.Equal(80, role.Coin(4));
         }
 
         [Fact]
