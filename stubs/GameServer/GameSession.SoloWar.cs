@@ -27,10 +27,10 @@ namespace GameServer
         const int SoloWinReward = 4;
         /// <summary>The group every role fights in (peak_reward's number_id; the client's groups 1 to 5).</summary>
         const int SoloWarGroup = 1;
-        /// <summary>A peak_reward row's state (SoloWarRewardState): not reached, taken, to take (UnGeted: its panel's get button).</summary>
+        /// <summary>A peak_reward row's state (SoloWarRewardState): not reached, taken, to take (CanGet, the panel's UnGeted: its get button).</summary>
         const int SoloRewardUnreached = 0;
         const int SoloRewardTaken = 2;
-        const int SoloRewardCanTake = 3;
+        const int SoloRewardCanTake = 1;
 
         static Dictionary<string, string> SoloWarConfig()
         {

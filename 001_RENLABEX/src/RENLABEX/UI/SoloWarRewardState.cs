@@ -8,6 +8,6 @@ namespace RENLABEX.Ui
         UnAchi = 0,
         CanGet = 1,
         Geted = 2,
-        UnGeted = 3,
+        UnGeted = CanGet,
     }
 }
