@@ -484,16 +484,8 @@ namespace Game.Tests
             const string Success = Players.Ui + "ui_skillwindow_runetips(Clone)";
             sta.Click(Pay + "/m_uiLightUpAllBtn");
             sta.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
-            sta.WaitFor(Fuse + "/m_ltStarTrays2/m_lightUpObj\n");
-            sta.WaitFor(screen =>
-            {
-                bool closed = !screen.Contains(Pay + "\n");
-                if (!closed)
-                {
-                    sta.Click(Pay + "/ui_commonblackbgwindow(Clone)");
-                }
-                return closed;
-            }, "the pay window closed");
+            // Every tray left lit (1797's type TEN_NORMAL) closes the pay window itself.
+            sta.WaitFor(screen => screen.Contains(Fuse + "/m_ltStarTrays2/m_lightUpObj\n") && !screen.Contains(Pay + "\n"), "the rest lit, the pay window closed");
             sta.Click(Fuse + "/m_uiFuseBtn");
             string fused = sta.WaitFor(Success + "/m_uiArmType  \"Emblem of Thunder\"\n");
             sta.Click(Success + "/m_uiMakeSureBtn");
