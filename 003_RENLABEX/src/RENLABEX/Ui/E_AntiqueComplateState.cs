@@ -1,10 +1,10 @@
 namespace RENLABEX.Ui
 {
     /// <summary>
-    /// Values of E_AntiqueComplateState as its callers use them.
+    /// Values of E_AntiqueComplateState as its callers use them: an antique's nComplateState, read as AntiqueAppraisalState.
     /// </summary>
     public enum E_AntiqueComplateState
     {
-        EACS_UnAuthenticate = 0,
+        EACS_UnAuthenticate = AntiqueAppraisalState.NotCheckup,
     }
 }
