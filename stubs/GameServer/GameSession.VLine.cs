@@ -30,7 +30,7 @@ namespace GameServer
         /// <summary>A switch to another line of the role's open world that is not full; else nothing changes.</summary>
         void OnSwitchVLine(CSwitchVLineMsg1319 msg)
         {
-            if (msg.lineIndex < 1 || msg.lineIndex > VLines || msg.lineIndex == Role.VLine || LineState(msg.lineIndex) == 2
+            if (msg.lineIndex < 1 || msg.lineIndex > VLines || msg.lineIndex == Role.VLine || LineState(msg.lineIndex) == 3
                 || Tables.Int(Tables.Row("world", Role.MapId), "world_type") != 1)
             {
                 return;
@@ -42,11 +42,11 @@ namespace GameServer
             Send(1318, new SEnterVLineMsg1318 { currVLine = Role.VLine, lineState = LineState(Role.VLine) });
         }
 
-        /// <summary>A line's state (E_VLineStates) by the roles in the role's map on it.</summary>
+        /// <summary>A line's state (E_VLineStates: free 1, busy 2, full 3) by the roles in the role's map on it.</summary>
         int LineState(int line)
         {
             int roles = m_server.Online().FindAll(r => r.InMap && r.MapId == Role.MapId && r.VLine == line).Count;
-            return roles >= LineFull ? 2 : roles >= LineBusy ? 1 : 0;
+            return roles >= LineFull ? 3 : roles >= LineBusy ? 2 : 1;
         }
     }
 }
