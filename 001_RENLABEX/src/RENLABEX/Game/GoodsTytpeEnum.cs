@@ -1,10 +1,10 @@
 namespace RENLABEX.Game
 {
     /// <summary>
-    /// Values of GoodsTytpeEnum as its callers use them.
+    /// Values of GoodsTytpeEnum as its callers use them: an item's itembase type (EItemType).
     /// </summary>
     public enum GoodsTytpeEnum
     {
-        MonthCard = 0,
+        MonthCard = (int)global::EItemType.E_ACTIVIEMONTHCARD,
     }
 }

@@ -1,10 +1,10 @@
 namespace RENLABEX.Ui
 {
     /// <summary>
-    /// Values of EItemBaseType as its callers use them.
+    /// Values of EItemBaseType as its callers use them: an item's itembase type (EItemType).
     /// </summary>
     public enum EItemBaseType
     {
-        EIT_FiveElementsGem = 0,
+        EIT_FiveElementsGem = (int)global::EItemType.E_FiveElementGem,
     }
 }

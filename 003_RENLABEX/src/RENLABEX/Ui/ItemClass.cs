@@ -1,11 +1,11 @@
 namespace RENLABEX.Ui
 {
     /// <summary>
-    /// Values of ItemClass as its callers use them.
+    /// Values of ItemClass as its callers use them: an item's itembase type (EItemType).
     /// </summary>
     public enum ItemClass
     {
-        EQUIP = 0,
-        ANTIQUE = 1,
+        EQUIP = (int)global::EItemType.E_Equip,
+        ANTIQUE = (int)global::EItemType.E_Antique,
     }
 }
