@@ -1,11 +1,11 @@
 namespace RENLABEX.Ui
 {
     /// <summary>
-    /// Values of EArmType as its callers use them.
+    /// Values of EArmType as its callers use them: a slot's skill_gad_slot slot_type.
     /// </summary>
     public enum EArmType
     {
-        Attack = 0,
-        Assist = 1,
+        Attack = 1,
+        Assist = 2,
     }
 }
