@@ -1,10 +1,10 @@
 namespace RENLABEX.Ui
 {
     /// <summary>
-    /// Values of E_MainType as its callers use them.
+    /// Values of E_MainType as its callers use them: an item's itembase type (EItemType).
     /// </summary>
     public enum E_MainType
     {
-        Equipment = 0,
+        Equipment = (int)global::EItemType.E_Equip,
     }
 }
