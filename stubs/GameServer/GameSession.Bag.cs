@@ -95,7 +95,7 @@ namespace GameServer
 
         /// <summary>
         /// The count used leaves the bag; a coin item (EItemType.E_Coin, a pouch) gives the coins of its row (subtype the coin
-        /// type, para4 how many). More than the bag holds fails.
+        /// type, para4 how many): result 1 (MessageUseItemResult.SUCCESS). More than the bag holds fails (0).
         /// </summary>
         void OnUseItem(CRoleUseItem142 msg)
         {
@@ -105,8 +105,8 @@ namespace GameServer
             ret.isBind = msg.isBind;
             ret.bagType = msg.bagType;
             ret.usenum = msg.itemNum;
-            ret.result = Role.Items.TryGetValue(msg.itemId, out count) && msg.itemNum > 0 && msg.itemNum <= count ? 0 : 1;
-            if (ret.result == 0)
+            ret.result = Role.Items.TryGetValue(msg.itemId, out count) && msg.itemNum > 0 && msg.itemNum <= count ? 1 : 0;
+            if (ret.result == 1)
             {
                 TakeItem(msg.itemId, msg.itemNum);
                 Dictionary<string, string> item = Tables.Row("itembase", msg.itemId);

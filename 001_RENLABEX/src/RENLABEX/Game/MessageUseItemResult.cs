@@ -1,11 +1,12 @@
 namespace RENLABEX.Game
 {
     /// <summary>
-    /// Values of MessageUseItemResult as its callers use them.
+    /// Values of MessageUseItemResult as its callers use them: 143's result, which the trades' experience books take as used at 1
+    /// (UISecondJobLogic.UseExperienceBooksResult).
     /// </summary>
     public enum MessageUseItemResult
     {
-        SUCCESS = 0,
-        FAILED = 1,
+        SUCCESS = 1,
+        FAILED = 0,
     }
 }
