@@ -288,13 +288,30 @@ namespace Game.Tests
             sam.Click(Players.Ui + "ui_samsara_endwindow(Clone)/m_uiResultWin/m_uiBtnLeave");
             sam.WaitFor(Samsara + "/m_uiSamsaraLevelName  \"Mirror of Dusk\"\n");
             Assert.Equal(new[] { 44000001 }, role.SamsaraFirstRewards);
-            // (The window asks for the mirrors as it opens, 955 -> 956: a box clicked before their answer shows its reward again.)
+            // (The window asks for the mirrors as it opens, 955 -> 956: a box clicked before their answer shows its reward again.
+            // Each is clicked once as it shows: a click queued behind the one that took the box would find it gone.)
+            bool boxClicked = false, previewClosed = false;
             sam.WaitFor(screen =>
             {
                 bool taken = screen.Contains(Dawn + "/m_uiLabelName  \"Mirror of Dawn\"\n") && !screen.Contains(Dawn + "/m_objBox\n");
-                if (!taken)
+                if (!taken && screen.Contains(Preview + "\n"))
                 {
-                    sam.Click(screen.Contains(Preview + "\n") ? Preview + "/LeftBtnClick" : Dawn + "/m_objBox");
+                    if (!previewClosed)
+                    {
+                        sam.Click(Preview + "/LeftBtnClick");
+                        previewClosed = true;
+                        boxClicked = false;
+                    }
+                }
+                else if (!taken)
+                {
+                    previewClosed = false;
+                    boxClicked = boxClicked && screen.Contains(Dawn + "/m_objBox\n");
+                    if (!boxClicked && screen.Contains(Dawn + "/m_objBox\n"))
+                    {
+                        sam.Click(Dawn + "/m_objBox");
+                        boxClicked = true;
+                    }
                 }
                 return taken;
             }, "the box taken");

@@ -145,7 +145,9 @@ namespace Game.Tests
             // Levels 61 to 99 and a peak level's 100000 more: past the last level (100) the experience fills the peak levels
             // (184), which the main window shows with the peak's button.
             m_players.Server.SessionOf("pia").AddExp(3120000 - kept + 100000);
-            string peak = pia.WaitFor(Main + "/m_peakNewFuncBtn\n");
+            // (The button, the peak level's mark and its level come from the answer's events one after another.)
+            string peak = pia.WaitFor(screen => screen.Contains(Main + "/m_peakNewFuncBtn\n") && screen.Contains(Main + "/m_objPeakLevel\n")
+                && screen.Contains(MainWindow + "  \"1\"\n"), "the peak level shown");
 
             Assert.Contains(MainWindow + "  \"60\"\n", seal);
             Assert.Contains(Ranks + "descLineLabel1  \"Roles at level 60: 1/100\"\n", ranks);
