@@ -59,18 +59,7 @@ namespace GameServer
             {
                 return;
             }
-            Vector2Msg place = msg.targetPos ?? new Vector2Msg { x = Role.X, y = Role.Y };
-            RoleState rival = null;
-            double distance = MonsterReach;
-            foreach (RoleState other in fight.Sides[1 - fight.SideOf(Role)])
-            {
-                double d = System.Math.Sqrt(System.Math.Pow(other.X - place.x, 2) + System.Math.Pow(other.Y - place.y, 2));
-                if (other.Hp > 0 && (other.Info.roleId == msg.targetId || d <= distance))
-                {
-                    rival = other;
-                    distance = other.Info.roleId == msg.targetId ? -1 : d;
-                }
-            }
+            RoleState rival = NearestRival(msg, fight.Sides[1 - fight.SideOf(Role)]);
             if (rival == null)
             {
                 return;
@@ -97,6 +86,24 @@ namespace GameServer
             {
                 EndFight(fight, fight.SideOf(Role));
             }
+        }
+
+        /// <summary>The standing role of the rivals that the cast aims at, else the nearest within reach of its place, or null.</summary>
+        RoleState NearestRival(CUseSkillMsg29 msg, IEnumerable<RoleState> rivals)
+        {
+            Vector2Msg place = msg.targetPos ?? new Vector2Msg { x = Role.X, y = Role.Y };
+            RoleState rival = null;
+            double distance = MonsterReach;
+            foreach (RoleState other in rivals)
+            {
+                double d = System.Math.Sqrt(System.Math.Pow(other.X - place.x, 2) + System.Math.Pow(other.Y - place.y, 2));
+                if (other.Hp > 0 && (other.Info.roleId == msg.targetId || d <= distance))
+                {
+                    rival = other;
+                    distance = other.Info.roleId == msg.targetId ? -1 : d;
+                }
+            }
+            return rival;
         }
 
         /// <summary>Each mode's result of a fight its winning side won.</summary>

@@ -89,19 +89,8 @@ namespace GameServer
             {
                 return;
             }
-            Vector2Msg place = msg.targetPos ?? new Vector2Msg { x = Role.X, y = Role.Y };
             List<RoleState> roles = OthersInMap();
-            RoleState rival = null;
-            double distance = MonsterReach;
-            foreach (RoleState other in roles)
-            {
-                double d = Math.Sqrt(Math.Pow(other.X - place.x, 2) + Math.Pow(other.Y - place.y, 2));
-                if (other.Hp > 0 && (other.Union == null || other.Union != Role.Union) && (other.Info.roleId == msg.targetId || d <= distance))
-                {
-                    rival = other;
-                    distance = other.Info.roleId == msg.targetId ? -1 : d;
-                }
-            }
+            RoleState rival = NearestRival(msg, roles.FindAll(other => other.Union == null || other.Union != Role.Union));
             if (rival == null)
             {
                 return;
