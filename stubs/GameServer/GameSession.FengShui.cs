@@ -29,7 +29,7 @@ namespace GameServer
         int OneKeyRunsToday(int type)
         {
             int runs;
-            return Role.OneKeyDay == DateTime.Now.Date && Role.OneKeyRuns.TryGetValue(type, out runs) ? runs : 0;
+            return Role.OneKeyDay == Today() && Role.OneKeyRuns.TryGetValue(type, out runs) ? runs : 0;
         }
 
         /// <summary>The count of the VIP level in a gameconfig cell of "vip:count" pairs.</summary>
@@ -67,9 +67,9 @@ namespace GameServer
                 TakeItem(msg.itemId, 1);
                 AddCoin(CoinTypeOf(use[0]), -use[1]);
                 AddCoin(Physical, -stamina);
-                if (Role.OneKeyDay != DateTime.Now.Date)
+                if (Role.OneKeyDay != Today())
                 {
-                    Role.OneKeyDay = DateTime.Now.Date;
+                    Role.OneKeyDay = Today();
                     Role.OneKeyRuns.Clear();
                 }
                 Role.OneKeyRuns[msg.type] = OneKeyRunsToday(msg.type) + 1;
