@@ -15,13 +15,13 @@ namespace GameServer
         const int ArenaY = 50;
         const int ArenaGap = 3;
 
-        /// <summary>The roles are matched for a fight in the map: the first half one side, the rest the other.</summary>
-        static Arena.Fight NewFight(int mode, int mapId, List<RoleState> roles)
+        /// <summary>The roles are matched for a fight in the map: the first half (or the first <paramref name="left"/>) one side, the rest the other.</summary>
+        static Arena.Fight NewFight(int mode, int mapId, List<RoleState> roles, int left = -1)
         {
             var fight = new Arena.Fight { Mode = mode, MapId = mapId };
             for (int i = 0; i < roles.Count; i++)
             {
-                fight.Sides[i < (roles.Count + 1) / 2 ? 0 : 1].Add(roles[i]);
+                fight.Sides[i < (left < 0 ? (roles.Count + 1) / 2 : left) ? 0 : 1].Add(roles[i]);
                 roles[i].Fight = fight;
             }
             return fight;

@@ -2,11 +2,13 @@
 // season state (596 for a team ladder: its small level of laddersmall, stars and points; 597 for the camp battle: its
 // camp points), the season of ladderseason and the ladder's activity; a ladder's activity is open all day
 // (SUpdateActCanEnterMsg666 on entering, for the activities of activebase that the ladders name). Matching (600)
-// puts the role in the ladder's queue (601); cancelling (602) takes it out (603). Two roles waiting are matched, one
-// a side (627); each agrees (604 -> 605 to both), and once both have, the fight starts (635) in the ladder's arena (the
+// puts the role in the ladder's queue (601; a team's leader its team, 601 to each); cancelling (602) takes it out (603;
+// a team, 603 to each). Two parties waiting are matched, a side each (627); each agrees (604 -> 605 to all), and once
+// all have, the fight starts (635) in the ladder's arena (the
 // world of its world type: a team ladder 7, the camp battle 8; 607 its state, 608 its points, and 620 -> 621 the camp
 // battle's points again). The side that fells the
-// other wins (608, 607 over, 626: points, the small level's silver of award_coin). The fight is on the client's battle
+// other wins (608, 607 over, 626: points, the small level's silver of award_coin); a role fallen before may watch the
+// fight on (1498) where the arena's world can_look. The fight is on the client's battle
 // server (616: this server again, a connection of its own; 502 -> 503), which it leaves (636 -> 504) to log in to the
 // game server again (507 -> 508) and enter the world's entry. The combat log (613 -> 614) lists the role's fights.
 // The season's grade rewards (596's ladderReward, E_Reward_State: a laddersmall grade up to the role's to take 2, taken 1,
@@ -42,6 +44,8 @@ namespace GameServer
         /// <summary>The points a win and a loss give.</summary>
         const int LadderWinPoints = 20;
         const int LadderLossPoints = 5;
+        /// <summary>ELanderTeamType.Team: a team's leader matches its team.</summary>
+        const int LadderTeamMatch = 1;
         /// <summary>ELanderCancelType.UseCancel: the role cancelled its match.</summary>
         const int CancelByRole = 1;
 
@@ -138,18 +142,33 @@ namespace GameServer
         void OnStartLadderMatch(CStartLanderMatchMsg600 msg)
         {
             Dictionary<string, string> ladder = Tables.Row("laddertype", msg.landerMatchType);
-            bool ok = Role != null && Role.Fight == null && ladder != null && Role.Info.level >= Tables.Int(ladder, "level");
-            Send(601, new SLanderMatchResultMsg601 { landerMatchType = msg.landerMatchType, landerTeamType = msg.landerTeamType, result = ok });
+            if (Role == null)
+            {
+                return;
+            }
+            // A team's leader matches its team (ELanderTeamType.Team; the client lets only the leader of a team of at most
+            // the ladder's person count): its members online are one side.
+            List<RoleState> party;
+            lock (m_server.SocialLock)
+            {
+                party = msg.landerTeamType == LadderTeamMatch && Role.Team != null && Role.Team.Members[0] == Role ? Role.Team.Members.FindAll(r => r.Session != null) : new List<RoleState> { Role };
+            }
+            bool ok = ladder != null && party.TrueForAll(r => r.Fight == null && r.Info.level >= Tables.Int(ladder, "level"));
+            foreach (RoleState member in party)
+            {
+                member.Session.Send(601, new SLanderMatchResultMsg601 { landerMatchType = msg.landerMatchType, landerTeamType = msg.landerTeamType, result = ok });
+            }
             if (!ok)
             {
                 return;
             }
-            // Two sides of at most the ladder's person count: the roles waiting make them up as they come.
-            List<RoleState> roles = m_server.Arena.Join(msg.landerMatchType, Role, 2);
-            if (roles != null)
+            // Two sides, a party each: a role alone, or a team.
+            List<List<RoleState>> sides = m_server.Arena.Join(msg.landerMatchType, party, 2);
+            if (sides != null)
             {
+                List<RoleState> roles = sides.SelectMany(side => side).ToList();
                 Dictionary<string, string> arena = Tables.Rows("world").Find(r => Tables.Int(r, "world_type") == (msg.landerMatchType == LadderCamp ? LadderCampWorld : LadderTeamWorld));
-                NewFight(msg.landerMatchType, Tables.Int(arena, "id"), roles);
+                NewFight(msg.landerMatchType, Tables.Int(arena, "id"), roles, sides[0].Count);
                 foreach (RoleState role in roles)
                 {
                     role.Session.Send(627, new SsendLadderMatchSuccMsg627 { ladderType = msg.landerMatchType });
@@ -165,9 +184,9 @@ namespace GameServer
             }
             foreach (int ladder in s_ladderActivities.Keys)
             {
-                if (m_server.Arena.Leave(ladder, Role))
+                foreach (RoleState role in m_server.Arena.LeaveParty(ladder, Role).FindAll(r => r.Session != null))
                 {
-                    Send(603, new SCancelLanderMatchResultMsg603 { cancelType = CancelByRole });
+                    role.Session.Send(603, new SCancelLanderMatchResultMsg603 { cancelType = CancelByRole });
                 }
             }
         }
@@ -354,10 +373,32 @@ namespace GameServer
             LeaveMap();
             Role.Fight = null;
             Role.Hp = RoleState.RoleMaxHp;
+            Role.Watching = false;
             Role.MapId = m_server.FirstMapId;
             Role.X = m_server.FirstX;
             Role.Y = m_server.FirstY;
             Send(504, new SBattleServerLeaveMsg504());
+        }
+
+        /// <summary>
+        /// A role fallen in a team ladder's fight that goes on asks to watch it (1498: the end of the death watch window that
+        /// its fall opens where the arena's world has can_look): it stays in the arena as a watcher (E_DeathSneak 1 to each
+        /// role of the fight, 33) until it leaves the fight.
+        /// </summary>
+        void OnWatchFight(CReqBattleView1498 msg)
+        {
+            Arena.Fight fight = Role != null ? Role.Fight : null;
+            if (fight == null || fight.Over || Role.Hp > 0 || Role.MapId != fight.MapId || Tables.Int(Tables.Row("world", fight.MapId), "can_look") != 1)
+            {
+                return;
+            }
+            Role.Watching = true;
+            foreach (RoleState role in fight.Roles().FindAll(r => r.Session != null))
+            {
+                var prop = new BPropUpdateMsg33 { spriteId = Role.Info.roleId };
+                prop.props.Add(RoleState.Prop(RoleState.PropDeathSneak, 1));
+                role.Session.Send(33, prop);
+            }
         }
 
         void OnLoginAfterBattle(CLoginAfterLeaveBattleMsg507 msg)

@@ -19,8 +19,9 @@ namespace GameServer
         /// <summary>E_Physical: the most stamina the role holds (its stamina is a coin, Physical).</summary>
         public const int PropPhysical = 1002;
         public const int RoleMaxPhysical = 100;
-        /// <summary>E_DeathSneak: above 0 a fallen role sneaking (its skill bar and its own head bar hidden); 0 for every role here.</summary>
+        /// <summary>E_DeathSneak: above 0 a fallen role sneaking (its skill bar and its own head bar hidden): one watching its ladder's fight.</summary>
         public const int PropDeathSneak = 719;
+        public bool Watching;
         public int Hp = RoleMaxHp;
         /// <summary>The role's speed on a mount (E_RideSpeed): the auto path mounts it in a map that allows mounts.</summary>
         public int RideSpeed = 800;
@@ -39,7 +40,7 @@ namespace GameServer
         {
             var props = new List<PropPairMsg> { Prop(PropSpeed, Speed), Prop(PropRideSpeed, RideSpeed), Prop(PropMaxHp, RoleMaxHp), Prop(PropHp, Hp),
                 Prop(PropAttack, GameSession.RoleHit), Prop(PropBearLoad, RoleBearLoad), Prop(PropPhysical, RoleMaxPhysical),
-                Prop(PropDeathSneak, 0) };
+                Prop(PropDeathSneak, Watching ? 1 : 0) };
             foreach (KeyValuePair<int, int> grown in GrownProps())
             {
                 PropPairMsg prop = props.Find(p => p.propId == grown.Key);

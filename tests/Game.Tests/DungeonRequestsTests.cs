@@ -21,7 +21,7 @@ namespace Game.Tests
         }
 
         /// <summary>The leader's new team, which the member joins on the leader's invitation.</summary>
-        static void MakeTeam(PlayerRun leader, PlayerRun member, string memberName)
+        internal static void MakeTeam(PlayerRun leader, PlayerRun member, string memberName)
         {
             const string Hud = Ui + "ui_mainleftlistwindow(Clone)";
             const string InviteRow = Ui + "ui_teamplatform_invitewindow(Clone)/m_tabelInfoList/teamplatforminvite_invitemodel(Clone)";

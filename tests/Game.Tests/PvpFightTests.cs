@@ -1,11 +1,13 @@
 using System;
 using System.Linq;
+using GameServer;
 using Xunit;
 
 namespace Game.Tests
 {
     // The fights between two roles on one server (WINDOWS.md section D): the solo war, the 5v5 ladder and the camp
-    // battle, matched, fought in their arena (bob's casts fell alice) and back; and the escort teams.
+    // battle, matched, fought in their arena (bob's casts fell alice) and back; a team's fallen role watching its 3v3 on;
+    // and the escort teams.
     public class PvpFightTests : IClassFixture<Players>
     {
         const string Skill = Players.Ui + "ui_mainskillwindow(Clone)/Skill1/aBtn";
@@ -141,6 +143,57 @@ namespace Game.Tests
             Assert.DoesNotContain(CombatLog + "m_uiToggle3v3  (on)\n", noFight);
             Assert.Equal(silver + 200, m_players.Role("bob").Coin(2));
             Assert.Equal(5, m_players.Role("alice").Record(2).Points);
+        }
+
+        [Fact]
+        public void AFallenRoleWatchesItsTeamsLadderFightOnAndLeavesWithIt()
+        {
+            // Kit's team (Kit and Lex: its leader matches it) against Max alone, in the 3v3, whose arena can_look.
+            PlayerRun kit = m_players.InWorldAs("kit", "Kit", 1);
+            PlayerRun lex = m_players.InWorldAs("lex", "Lex", 1);
+            PlayerRun max = m_players.InWorldAs("max", "Max", 1);
+            DungeonRequestsTests.MakeTeam(kit, lex, "Lex");
+            const string Loading = Players.Ui + "ui_rank_pvetipswindow(Clone)/";
+            foreach (PlayerRun player in new[] { kit, max })
+            {
+                Players.OpenFunction(player, 79003102, PvpWindowTests.Ladder + "m_uiBtnSingleMatching\n");
+                player.Click(PvpWindowTests.Ladder + "m_uiBtnSingleMatching");
+            }
+            foreach (PlayerRun player in new[] { kit, lex, max })
+            {
+                player.WaitFor(Loading + Agree + "\n");
+                player.Click(Loading + Agree);
+            }
+            foreach (PlayerRun player in new[] { kit, lex, max })
+            {
+                player.WaitFor(screen => screen.Contains("\nMapConfig2102\n") && screen.Contains(Players.Ui + "ui_rank_arenamainwindow(Clone)\n"), "the arena");
+            }
+            // Max's casts fell Kit, the nearest; Lex stands, so the fight goes on and Kit's fall opens the death watch
+            // window, whose countdown (gameconfig's canlook_time) asks to watch on (1498): Kit sneaks (E_DeathSneak 1).
+            RoleState kitRole = m_players.Server.FindRole("Kit");
+            max.WaitFor(screen =>
+            {
+                if (kitRole.Hp > 0)
+                {
+                    max.Click(Skill);
+                }
+                return kitRole.Hp == 0;
+            }, "Kit fallen");
+            string fallen = kit.WaitFor(Players.Ui + "ui_rank_deathsneakrelivewindow(Clone)/m_uiReliveBtn\n");
+            string watching = kit.WaitFor(Players.Ui + "ui_rank_deathsneaktipswindow(Clone)\n");
+            Assert.True(kitRole.Watching);
+            // Lex falls too: the fight is over, its result closes the watch, and Kit leaves with the others.
+            max.ClickUntil(Skill, Result + "m_aWinObj\n");
+            kit.WaitFor(Players.Ui + "ui_rank_battlesettlementwindow(Clone)/m_BtnClose\n");
+            kit.Click(Players.Ui + "ui_rank_battlesettlementwindow(Clone)/m_BtnClose");
+            string back = kit.WaitFor(screen => screen.Contains("\nMapConfig1001\n") && Players.IsInWorld(screen, kitRole.Info.roleId)
+                && screen.Contains(Players.Ui + "ui_mainskillwindow(Clone)\n"), "Kit back in the world with the skill bar");
+
+            Assert.Contains(Players.Ui + "ui_mainskillwindow(Clone)\n", fallen);
+            Assert.DoesNotContain(Players.Ui + "ui_mainskillwindow(Clone)\n", watching);
+            Assert.Contains("\nMapConfig2102\n", watching);
+            Assert.DoesNotContain("ui_rank_deathsneaktipswindow(Clone)", back);
+            Assert.False(kitRole.Watching);
         }
 
         [Fact]
