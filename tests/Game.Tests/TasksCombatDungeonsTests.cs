@@ -205,10 +205,12 @@ namespace Game.Tests
 
             KillTheWolf(bram);
             bram.WaitFor(Drop);
-            // The walk reaches the drop with no room for it: the client's notice; the server gives nothing and keeps it.
+            // The walk reaches the drop with no room for it: the client's notice; the server gives nothing and keeps it. The
+            // wolf's antique tip shows its stand a second after it opens, and the notice's window, above it, moves to the high
+            // camera then (BomberUiManager.cs:465-469): the notice's path without its root.
             bram.Click(Players.Ui + "ui_littlemapwindow(Clone)/m_objOpenDetial");
             bram.Click(Players.Ui + "ui_littlemap_enlargewindow(Clone)/m_aUiMap/m_objDrag");
-            string screen = bram.WaitFor(Players.Notice + "  \"Your bag is full.\"\n");
+            string screen = bram.WaitFor(Players.Notice.Substring(Players.Ui.Length) + "  \"Your bag is full.\"\n");
 
             Assert.Contains(Drop, screen);
             Assert.Equal(RoleState.BagSize, role.Items.Count);
