@@ -3,7 +3,10 @@
 // the highest point_priority (its id, a skill_gad_data row): it goes into the emblem bag and those trays go out
 // (SRequestFuseArmResultMsg1795 with the emblem and every tray). Emblems of the bag decomposed (CRequestEecomposeArmMsg1800:
 // each an emblem and its count) leave it for their skill_gad_data decompose (a coin's item into its coin, 189; else the
-// bag, 116) (SRequestEecomposeArmResultMsg1801 with the bag). Else result false.
+// bag, 116) (SRequestEecomposeArmResultMsg1801 with the bag). The lit trays exchanged for essence
+// (CRequestExchangeOfEssenceMsg1798) go out for their skill_gad_astrolabe item_refund_essence (the essence coin, 189)
+// (SRequestExchangeOfEssenceResultMsg1799 with every tray; the client registers no 1799, CMoudlePlay.5.cs:724-731, and
+// takes the trays with the slots, 1802, as on entering). Else result false.
 using System;
 using System.Collections.Generic;
 using message;
@@ -68,6 +71,21 @@ namespace GameServer
             }
             ret.armBags.AddRange(Role.ArmBag);
             Send(1801, ret);
+        }
+
+        void OnExchangeOfEssence(CRequestExchangeOfEssenceMsg1798 msg)
+        {
+            var ret = new SRequestExchangeOfEssenceResultMsg1799();
+            List<int> lit = new List<int>(Role.StarTrays.Keys).FindAll(point => Role.StarTrays[point] > 0);
+            ret.result = lit.Count > 0;
+            foreach (int point in lit)
+            {
+                Role.StarTrays.Remove(point);
+                GiveItems(Tables.Row("skill_gad_astrolabe", point)["item_refund_essence"]);
+            }
+            ret.infos.AddRange(StarTrays());
+            Send(1799, ret);
+            EnteredSkillArms();
         }
     }
 }

@@ -494,6 +494,13 @@ namespace Game.Tests
             sta.WaitFor(Fuse + "/m_uiArmTable/itemmodel(Clone)/itemStageNum  \"Lv.1\"\n");
             sta.Click(Fuse + "/m_uiDecomposeBtn");
             sta.WaitFor(screen => !screen.Contains(Fuse + "/m_uiArmTable/itemmodel(Clone)\n") && m_players.Role("sta").Coin(29) == 5, "the emblem decomposed");
+            // A tray lit again is exchanged for its essence (1798 -> 189, 1799: skill_gad_astrolabe item_refund_essence).
+            sta.Click(Fuse + "/m_ltStarTrays0");
+            sta.Click(Pay + "/m_uiLightUpSelectBtn");
+            sta.WaitFor(Fuse + "/m_ltStarTrays0/m_lightUpObj\n");
+            sta.Click(Pay + "/ui_commonblackbgwindow(Clone)");
+            sta.Click(Fuse + "/m_uiExchangeBtn");
+            sta.WaitFor(screen => m_players.Role("sta").Coin(29) == 6 && m_players.Role("sta").StarTrays.Count == 0, "the lit tray exchanged");
             // The fuse window has no close button: its backdrop closes it, and the skill window stays.
             sta.Click(Fuse + "/ui_commonblackbgwindow(Clone)");
             sta.WaitFor(screen => !screen.Contains(Fuse + "\n") && screen.Contains(Skills + "\n"), "the fuse window closed");
@@ -509,7 +516,7 @@ namespace Game.Tests
             RoleState role = m_players.Role("sta");
             Assert.Empty(role.StarTrays);
             Assert.Empty(role.ArmBag);
-            Assert.Equal(2000, role.Coin(2));
+            Assert.Equal(1000, role.Coin(2));
         }
 
         [Fact]

@@ -10,7 +10,7 @@ namespace RENLABEX.Ui
     /// The fuse button fuses the lit trays (FuseArm), whose emblem the success window shows (EventArmFuseSuccess, then the
     /// bag's update with lastAddArmInfo); the decompose part lists the bag's emblems of the qualities ticked (a toggle a
     /// quality from white, GetAllSellItemsByQuality, an ItemModel panel each), which its button decomposes (EecomposeArm,
-    /// EventArmDespose).
+    /// EventArmDespose). The exchange button trades the lit trays for essence (ExchangeOfEssence).
     /// </summary>
     public class UiSkillArmFuseDesigner : NGUIDesignerBase
     {
@@ -33,6 +33,10 @@ namespace RENLABEX.Ui
         [SerializeField]
         [Header("分解按钮")]
         private GameObject m_uiDecomposeBtn;
+
+        [SerializeField]
+        [Header("精华兑换按钮")]
+        private GameObject m_uiExchangeBtn;
 
         private UiSkillArmFuseLogic m_iLogic;
 
@@ -62,6 +66,10 @@ namespace RENLABEX.Ui
             if (m_uiDecomposeBtn != null)
             {
                 UIEventListener.Get(m_uiDecomposeBtn).onClick = OnClickDecompose;
+            }
+            if (m_uiExchangeBtn != null)
+            {
+                UIEventListener.Get(m_uiExchangeBtn).onClick = OnClickExchange;
             }
             for (int i = 0; i < m_ltQualityToggles.Count; ++i)
             {
@@ -125,6 +133,14 @@ namespace RENLABEX.Ui
         private void OnClickFuse(GameObject go)
         {
             m_iLogic.FuseArm();
+        }
+
+        /// <summary>
+        /// 精华兑换
+        /// </summary>
+        private void OnClickExchange(GameObject go)
+        {
+            m_iLogic.ExchangeOfEssence();
         }
 
         private void OnArmFuseSuccess()
