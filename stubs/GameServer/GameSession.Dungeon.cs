@@ -21,6 +21,7 @@ namespace GameServer
         {
             ShowNpcs();
             ShowCarts();
+            ShowCars();
             ShowMonsters();
             ShowFight();
             OnDemonTowerFloor();

@@ -118,20 +118,53 @@ namespace Game.Tests
             Assert.Equal(1002, m_players.Role("gil").MapId);
         }
 
+        const string OperaButton = Players.Ui + "ui_interactionbuttonwindow(Clone)/m_aMainOperaBtnParent/interactionbuttonwindow_buttonmodel(Clone)";
+
         /// <summary>From map 1001 to the next map, whose iron gate's mark on the map walks the role there; its operate button
         /// opens the crowbar's window (173 with 1).</summary>
         string ToTheIronGate(PlayerRun player, string user)
         {
-            const string Button = Players.Ui + "ui_interactionbuttonwindow(Clone)/m_aMainOperaBtnParent/interactionbuttonwindow_buttonmodel(Clone)";
+            ByTheIronGate(player, user);
+            player.Click(OperaButton + "#2");
+            return player.WaitFor(Players.Ui + "ui_riddlewindow(Clone)/m_aSpriteCrowbar\n");
+        }
+
+        /// <summary>The walk to the iron gate, beside which the car stands: the car's button (its own at the walk's end) and the
+        /// gate's (after its check's half second).</summary>
+        void ByTheIronGate(PlayerRun player, string user)
+        {
             player.Click(SmallMap + "m_objOpenDetial");
             player.WaitFor(BigMap + "m_aUiMap/m_trsComponets/mainwindow_markmodel_organ(Clone)/m_objBtn\n");
             player.Click(BigMap + "m_aUiMap/m_objDrag");
-            player.WaitFor(screen => screen.Contains("\nMapConfig1002\n") && screen.Contains("\nsprite900005\n"), "map 1002");
+            player.WaitFor(screen => screen.Contains("\nMapConfig1002\n") && screen.Contains("\nsprite900005\n") && screen.Contains("\nsprite" + GameSession.CarSprite + "\n"), "map 1002");
             player.Click(SmallMap + "m_objOpenDetial");
             player.Click(BigMap + "m_aUiMap/m_trsComponets/mainwindow_markmodel_organ(Clone)#3/m_objBtn");
-            player.WaitFor(screen => screen.Contains(Button + "\n") && m_players.Role(user).X > 120, "the gate's button");
-            player.Click(Button);
-            return player.WaitFor(Players.Ui + "ui_riddlewindow(Clone)/m_aSpriteCrowbar\n");
+            player.WaitFor(screen => screen.Split(OperaButton + "\n").Length == 3 && m_players.Role(user).X > 120, "the car's and the gate's buttons");
+        }
+
+        [Fact]
+        public void TheCarBesideTheIronGateTakesTheRoleOnItsDriversSeatAndLetsItOff()
+        {
+            const string Car = Players.Ui + "ui_mainmotoringwindow(Clone)/m_uiMainCarInfoPanel/";
+            const string Items = Players.Ui + "ui_usespecialitemwindow(Clone)/";
+            PlayerRun ivy = m_players.InWorld("ivy");
+            RoleState role = m_players.Role("ivy");
+            ByTheIronGate(ivy, "ivy");
+            // The car's button gets it on (449 -> 450; off the mount its walk rode first, 530): the car's window opens and the
+            // item bar shows its get-out.
+            ivy.Click(OperaButton);
+            string on = ivy.WaitFor(Car + "m_uiLabelCarName  \"Cart\"\n");
+            Assert.Equal(GameSession.CarSprite, role.Car);
+            Assert.Equal(0, role.CarSeat);
+            Assert.False(role.Riding);
+            Assert.Contains(Car + "m_uiLabelCarHpValue  \"50/50\"\n", on);
+            Assert.Contains(Items + "m_objGetOnTweenPos\n", on);
+            Assert.DoesNotContain(OperaButton + "\n", on);
+            // Its get-out (453 -> 454) sets the role down where it stands: the window closes, the item bar's car part goes
+            // and the buttons come back.
+            ivy.Click(Items + "m_uiGetOutBtn");
+            ivy.WaitFor(screen => !screen.Contains(Car) && !screen.Contains(Items + "m_objGetOnTweenPos\n") && screen.Contains(OperaButton + "\n"), "off the car");
+            Assert.Equal(0, role.Car);
         }
 
         [Fact]
