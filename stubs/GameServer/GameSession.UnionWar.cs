@@ -17,8 +17,8 @@ namespace GameServer
 {
     public partial class GameSession
     {
-        /// <summary>The union war's display state of a union in no round (E_UnionWarDisplayState.NoInBattle).</summary>
-        const int NoWarRound = 13;
+        /// <summary>The union war's display state of a union in no round (E_UnionWarDisplayState.NoMatching).</summary>
+        const int NoWarRound = 7;
 
         void OnUnionWarInfo(CRequestUnionBattleInfoMsg1375 msg)
         {
@@ -52,7 +52,7 @@ namespace GameServer
                 else if (last != null && !m_server.UnionWar.Opened && last.battleTime >= (int)new DateTimeOffset(m_server.UnionWar.Begin).ToUnixTimeSeconds())
                 {
                     // The round settled: its result until the next round opens.
-                    ret.currState = last.battleResult == -1 ? DrawFinish : Finish;
+                    ret.currState = Finish;
                     ret.battleResult = last.battleResult == 1 ? 1 : last.battleResult == 0 ? 2 : 0;
                     ret.battleUnionId = last.rightUnionId;
                     ret.battleUnionName = last.rightUnionName;
@@ -272,11 +272,10 @@ namespace GameServer
             }
             Send(2256, ret);
         }
-        /// <summary>The display's states of a union in the round (E_UnionWarDisplayState): waiting for its members, its battle
-        /// settled, settled a draw; a normal battle (UnionBattleType).</summary>
-        const int WaitEnter = 9;
-        const int Finish = 11;
-        const int DrawFinish = 12;
+        /// <summary>The display's states of a union in the round (E_UnionWarDisplayState): its battle fought (Fight), its battle
+        /// settled, won, lost or a draw (End); a normal battle (UnionBattleType).</summary>
+        const int WaitEnter = 3;
+        const int Finish = 4;
         const int NormalBattle = 1;
         /// <summary>A union's level: unionlevel's first, the one level the stand-in's unions have.</summary>
         const int UnionLevel = 1;
@@ -285,9 +284,9 @@ namespace GameServer
         /// <summary>The battle's stage while it is fought (E_UnionWarBattleStage.Battle).</summary>
         const int WarBattleStage = 3;
         /// <summary>The cross-server war's world (world's row of type 22, E_World_NewUnionWar), where the monsters of combat stand
-        /// too; the cross-server window's state of a union fighting (E_NewUnionWarDisplayState.Fighting).</summary>
+        /// too; the cross-server window's state of a union fighting (E_NewUnionWarDisplayState.Fight).</summary>
         public const int TowerWarMap = 3022;
-        const int TowerFighting = 14;
+        const int TowerFighting = 3;
         /// <summary>How long a leader's skill cools down (s).</summary>
         const int LeaderSkillCd = 60;
         /// <summary>The leader's skill buttons' kinds (E_UnionWarLeaderSkillType AttackAdd, AddBlood, CallGather) to the skills'

@@ -251,11 +251,12 @@ namespace Game.Tests
             Assert.Equal(10, part.activeNum);
         }
 
-        /// <summary>Opens the union instance on the level being fought, whose detail shows the day's fights left.</summary>
+        /// <summary>Opens the union instance on the level being fought, whose detail shows the day's fights left: by its row,
+        /// after the first fight by the list's button to the level being fought (the level's state InBattle).</summary>
         static string OpenFoughtLevel(PlayerRun player, int left)
         {
             string list = Players.OpenFunction(player, 79000184, Instance + "m_FightCountLabel  \"Entries: " + left + "/3\"\n");
-            player.Click(Level + "m_uiUpPoint/m_uiRootPoint");
+            player.Click(left == 3 ? Level + "m_uiUpPoint/m_uiRootPoint" : Instance + "m_objQuickOpenCurLevel");
             return list + player.WaitFor(Detail + "m_uiFightTimesLabel  \"Entries: " + left + "/3\"\n");
         }
 
@@ -1012,6 +1013,9 @@ namespace Game.Tests
             red.WaitFor(Window + "m_uiNullRedBag\n");
             red.Click(Window + "m_uiRedBagWarehouse");
             string box = red.WaitFor(Box + "m_uiRedBagNember  \"1000\"\n");
+            // The packet in the box lights the union window's warehouse activity (E_UAT_Warehouse, unionactivity 19).
+            const string Tile = Players.Ui + "ui_union_mainwindow(Clone)/m_uiActivityTable/unionmain_activitylistmodel(Clone)/m_uiTable/unionmain_activitymodel(Clone)";
+            red.WaitFor(Tile + "/m_uiLabelTitle  \"Union warehouse\"\n" + Tile + "/m_uiObjBoxCollider\n" + Tile + "/m_uiRedPoint\n");
             red.Click(Box + "m_uiRedEnvelopes");
             red.WaitFor(Players.Ui + "ui_mainwindow(Clone)/m_aRedBag/mainwindow_redbag(Clone)/m_uiRedBagTypeName  \"Union packet\"\n");
             // The box is empty now.

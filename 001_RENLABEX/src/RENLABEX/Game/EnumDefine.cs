@@ -1437,10 +1437,10 @@ namespace RENLABEX.Game
         End = 3,
         RankingBattle = 5,
         Training = 6,
-        Opened = 7,
+        Opened = Doing,
         pk = 8,
         MINING = 9,
-        EInstanceInvade = 10,
+        EInstanceInvade = Invadeing,
     }
 
     /// <summary>
@@ -1551,9 +1551,9 @@ namespace RENLABEX.Game
         /// 匹配到，等待队友确认.
         /// </summary>
         Matched_Waiting_Team_Confirm = 3,
-        MatchOver = 4,
-        TEAM_INSTANCE_UN = 5,
-        TEAM_INSTANCE_MATCHING = 6,
+        MatchOver = None,
+        TEAM_INSTANCE_UN = None,
+        TEAM_INSTANCE_MATCHING = Matching,
     }
 
     /// <summary>
@@ -1585,10 +1585,10 @@ namespace RENLABEX.Game
         /// 回到地图和副本.
         /// </summary>
         Enter_Instance = 8,
-        Instance = 9,
+        Instance = Fam,
         Defend = 10,
-        TEAM_INSTANCE = 11,
-        TEAM_INVACE_INSTANCE = 12,
+        TEAM_INSTANCE = Fam,
+        TEAM_INVACE_INSTANCE = Invade,
         WORLD_BOSS = 13,
         OneSelf = 14,
     }
@@ -1830,15 +1830,15 @@ namespace RENLABEX.Game
         /// 亚军.
         /// </summary>
         Second = 13,
-        Fighting = 14,
-        WaitForBattleBegin = 15,
-        HaveNoBattle = 16,
-        BattleEnd_Rank1 = 17,
-        BattleEnd_Rank2 = 18,
+        Fighting = Fight,
+        WaitForBattleBegin = Waiting,
+        HaveNoBattle = NoMatching,
+        BattleEnd_Rank1 = Champion,
+        BattleEnd_Rank2 = Second,
         BattleEnd_Rank3 = 19,
-        BattleEnd_Rank4 = 20,
-        BattleEnd = 21,
-        DetailComming = 22,
+        BattleEnd_Rank4 = WeekNotTop,
+        BattleEnd = End,
+        DetailComming = WaitForWeekendVsInfo,
     }
 
     /// <summary>
@@ -2975,14 +2975,14 @@ namespace RENLABEX.Game
         OPEN_CORNUCOPIA = 30,
         MERGERACE = 31,
         HelpOrder = 32,
-        E_UAT_None = 33,
-        E_UAT_UnionTask = 34,
+        E_UAT_None = None,
+        E_UAT_UnionTask = Task,
         E_UAT_UnionFighting = 35,
-        E_UAT_UnionTechnology = 36,
+        E_UAT_UnionTechnology = Technology,
         E_UAT_PersonalRanking = 37,
         E_UAT_UnionRanking = 38,
-        E_UAT_Warehouse = 39,
-        E_UAT_UnionOdrer = 40,
+        E_UAT_Warehouse = UnionWareHouse,
+        E_UAT_UnionOdrer = Order,
         UnionActivityContribute = 41,
         Commander = 42,
         // The activity window's name of the activity type 7, the union boss (its detail panel).
@@ -3066,10 +3066,10 @@ namespace RENLABEX.Game
         /// </summary>
         AutoKickOut = 16,           //发给未接受申请的成员，提示自己已被系统请出帮派
         CreateLoc = 17,
-        KickMember = 18,
-        ChangeUnionLeader = 19,
-        ChangeUnionJob = 20,
-        Agree = 21,
+        KickMember = Kick_Union,
+        ChangeUnionLeader = Change_Chairman,
+        ChangeUnionJob = Change_Job,
+        Agree = Join_Union,
         SetUnionPwd = 22,
         ClearUnionPwd = 23,
         DismissUnion = 24,
@@ -3115,11 +3115,12 @@ namespace RENLABEX.Game
         /// Boss killed.
         /// </summary>
         Killed = 2,
-        NotOpened = 3,
-        Opened = 4,
-        Passed = 5,
-        E_NOT_OPEN = 6,
-        E_CURR_OPENED = 7,
+        NotOpened = Lock,
+        Opened = InBattle,
+        Passed = Killed,
+        E_NOT_OPEN = Lock,
+        E_CURR_OPENED = InBattle,
+        OPENED = Killed,
     };
 
     /// <summary>
@@ -3369,11 +3370,11 @@ namespace RENLABEX.Game
         /// 不满足战力或等级，准入条件不符.
         /// </summary>
         ConditionDissatisfy = 8,
-        WaitEnter = 9,
+        WaitEnter = Fight,
         InChampion = 10,
-        Finish = 11,
+        Finish = End,
         DrawFinish = 12,
-        NoInBattle = 13,
+        NoInBattle = NoMatching,
         CompetitionEnd = 14,
     }
 }
