@@ -125,12 +125,24 @@ namespace Game.Tests
         string ToTheIronGate(PlayerRun player, string user)
         {
             ByTheIronGate(player, user);
-            player.Click(OperaButton + "#2");
-            return player.WaitFor(Players.Ui + "ui_riddlewindow(Clone)/m_aSpriteCrowbar\n");
+            player.Click(OperaButton);
+            string screen = player.WaitFor(s => s.Contains(Crowbar) || s.Contains(CarWindow), "the crowbar or the car");
+            if (screen.Contains(CarWindow))
+            {
+                // The car's button came first: off the car again, its button comes back after the gate's.
+                player.Click(ItemBar + "m_uiGetOutBtn");
+                player.WaitFor(s => !s.Contains(CarWindow) && s.Split(OperaButton + "\n").Length == 3, "off the car");
+                player.Click(OperaButton);
+            }
+            return player.WaitFor(Crowbar);
         }
 
-        /// <summary>The walk to the iron gate, beside which the car stands: the car's button (its own at the walk's end) and the
-        /// gate's (after its check's half second).</summary>
+        const string Crowbar = Players.Ui + "ui_riddlewindow(Clone)/m_aSpriteCrowbar\n";
+        const string CarWindow = Players.Ui + "ui_mainmotoringwindow(Clone)/m_uiMainCarInfoPanel/";
+        const string ItemBar = Players.Ui + "ui_usespecialitemwindow(Clone)/";
+
+        /// <summary>The walk to the iron gate, beside which the car stands: the car's button and the gate's, in the order their
+        /// checks find the role.</summary>
         void ByTheIronGate(PlayerRun player, string user)
         {
             player.Click(SmallMap + "m_objOpenDetial");
@@ -145,14 +157,22 @@ namespace Game.Tests
         [Fact]
         public void TheCarBesideTheIronGateTakesTheRoleOnItsDriversSeatAndLetsItOff()
         {
-            const string Car = Players.Ui + "ui_mainmotoringwindow(Clone)/m_uiMainCarInfoPanel/";
-            const string Items = Players.Ui + "ui_usespecialitemwindow(Clone)/";
+            const string Car = CarWindow;
+            const string Items = ItemBar;
             PlayerRun ivy = m_players.InWorld("ivy");
             RoleState role = m_players.Role("ivy");
             ByTheIronGate(ivy, "ivy");
+            ivy.Click(OperaButton);
+            if (ivy.WaitFor(s => s.Contains(Crowbar) || s.Contains(CarWindow), "the crowbar or the car").Contains(Crowbar))
+            {
+                // The gate's button came first: its crowbar, held with the dial off its mark, fails (173 with 3), and the
+                // car's button is left.
+                ivy.Type("frames 60\nhold " + Players.Ui + "ui_riddlewindow(Clone)/m_aSpriteCrowbar 150\n");
+                ivy.WaitFor(s => !s.Contains(Crowbar) && s.Contains(OperaButton + "\n"), "the crowbar's window closed");
+                ivy.Click(OperaButton);
+            }
             // The car's button gets it on (449 -> 450; off the mount its walk rode first, 530): the car's window opens and the
             // item bar shows its get-out.
-            ivy.Click(OperaButton);
             string on = ivy.WaitFor(Car + "m_uiLabelCarName  \"Cart\"\n");
             Assert.Equal(GameSession.CarSprite, role.Car);
             Assert.Equal(0, role.CarSeat);
