@@ -1,7 +1,8 @@
-// Stand-in of the game's servers: cars (the car table). Each car stands in map 1002 beside the iron gate, open to
-// everybody: a role entering the map sees it with its passengers (BCarEnterMsg448); a role gets on (CGetOnCarSpriteMsg449:
-// the first free of its members' seats, the first the driver's) and off (CGetOffCarSpriteMsg453, where the role stands),
-// each change to the role and the others in the map (BGetOnCarSpriteMsg450, BGetOffCarSpriteMsg454).
+// Stand-in of the game's servers: cars (the car table). Each car stands where Cars puts it, open to everybody: a role
+// entering its map sees it with its passengers (BCarEnterMsg448); a role gets on (CGetOnCarSpriteMsg449: the first free
+// of its members' seats, the first the driver's) and off (CGetOffCarSpriteMsg453, where the role stands), each change to
+// the role and the others in the map (BGetOnCarSpriteMsg450, BGetOffCarSpriteMsg454).
+using System;
 using System.Collections.Generic;
 using message;
 
@@ -9,24 +10,35 @@ namespace GameServer
 {
     public partial class GameSession
     {
-        public const int CarMap = 1002;
-        /// <summary>The first car's sprite; the car table's next rows stand beside it.</summary>
-        public const int CarSprite = 770001;
-        const float CarX = 142.5f;
-        const float CarY = 62;
-
-        /// <summary>The car table's row of a car's sprite, or null.</summary>
-        static Dictionary<string, string> CarRow(int sprite)
+        /// <summary>A car that stands in a map: its sprite, its car row and its place.</summary>
+        public class StandingCar
         {
-            List<Dictionary<string, string>> rows = Tables.Rows("car");
-            int i = sprite - CarSprite;
-            return i >= 0 && i < rows.Count ? rows[i] : null;
+            public int MapId;
+            public int SpriteId;
+            public int ModelId;
+            public float X;
+            public float Y;
+        }
+
+        public const int CarSprite = 770001;
+
+        /// <summary>Where the cars stand: the Cart (car 42000001) beside the union territory's middle, where the enlarged map's
+        /// click walks the role, away from the territory's NPCs.</summary>
+        public static readonly StandingCar[] Cars =
+        {
+            new StandingCar { MapId = UnionMapId, SpriteId = CarSprite, ModelId = 42000001, X = 102, Y = 100 },
+        };
+
+        /// <summary>The car of a sprite in the role's map, or null.</summary>
+        StandingCar CarOfMap(int sprite)
+        {
+            return Array.Find(Cars, car => car.SpriteId == sprite && car.MapId == Role.MapId);
         }
 
         /// <summary>The roles on a car, by their seats.</summary>
-        List<CarPassengerInfo> CarPassengers(int sprite)
+        List<CarPassengerInfo> CarPassengers(StandingCar car)
         {
-            List<RoleState> roles = m_server.Online().FindAll(r => r.Car == sprite && r.InMap && r.MapId == CarMap);
+            List<RoleState> roles = m_server.Online().FindAll(r => r.Car == car.SpriteId && r.InMap && r.MapId == car.MapId);
             roles.Sort((a, b) => a.CarSeat.CompareTo(b.CarSeat));
             return roles.ConvertAll(r => new CarPassengerInfo { roleId = r.Info.roleId, seatId = r.CarSeat });
         }
@@ -35,15 +47,14 @@ namespace GameServer
         void ShowCars()
         {
             Role.Car = 0;
-            if (Role.MapId != CarMap)
+            foreach (StandingCar standing in Cars)
             {
-                return;
-            }
-            List<Dictionary<string, string>> rows = Tables.Rows("car");
-            for (int i = 0; i < rows.Count; i++)
-            {
-                var car = new BCarEnterMsg448 { id = CarSprite + i, modelId = Tables.Int(rows[i], "id") };
-                car.curPos = new Vector2Msg { x = CarX + 4 * i, y = CarY };
+                if (standing.MapId != Role.MapId)
+                {
+                    continue;
+                }
+                var car = new BCarEnterMsg448 { id = standing.SpriteId, modelId = standing.ModelId };
+                car.curPos = new Vector2Msg { x = standing.X, y = standing.Y };
                 // E_Active, a friend, Everybody's (E_Sprite_BelongOrUseType).
                 car.currState = 3;
                 car.battleRelation = 2;
@@ -51,7 +62,7 @@ namespace GameServer
                 // Its hit points, as a monster's.
                 car.props.Add(RoleState.Prop(RoleState.PropMaxHp, MonsterMaxHp));
                 car.props.Add(RoleState.Prop(RoleState.PropHp, MonsterMaxHp));
-                car.passInfo.AddRange(CarPassengers(car.id));
+                car.passInfo.AddRange(CarPassengers(standing));
                 Send(448, car);
             }
         }
@@ -59,18 +70,18 @@ namespace GameServer
         /// <summary>The role takes the car's first free seat, while it is in the car's map, on no car or mount's seat, and a seat is free.</summary>
         void OnGetOnCar(CGetOnCarSpriteMsg449 msg)
         {
-            Dictionary<string, string> row = CarRow(msg.spriteId);
-            if (Role == null || row == null || Role.MapId != CarMap || Role.Car != 0 || Role.RideDriver != 0)
+            StandingCar car = Role == null ? null : CarOfMap(msg.spriteId);
+            if (car == null || Role.Car != 0 || Role.RideDriver != 0)
             {
                 return;
             }
-            List<CarPassengerInfo> passengers = CarPassengers(msg.spriteId);
+            List<CarPassengerInfo> passengers = CarPassengers(car);
             int seat = 0;
             while (passengers.Exists(p => p.seatId == seat))
             {
                 seat++;
             }
-            if (seat >= Tables.Int(row, "members"))
+            if (seat >= Tables.Int(Tables.Row("car", car.ModelId), "members"))
             {
                 return;
             }
@@ -84,7 +95,7 @@ namespace GameServer
             Role.Car = msg.spriteId;
             Role.CarSeat = seat;
             var on = new BGetOnCarSpriteMsg450 { spriteId = msg.spriteId };
-            on.passInfo.AddRange(CarPassengers(msg.spriteId));
+            on.passInfo.AddRange(CarPassengers(car));
             Send(450, on);
             SendToOthers(450, on);
         }

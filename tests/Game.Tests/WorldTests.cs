@@ -118,72 +118,53 @@ namespace Game.Tests
             Assert.Equal(1002, m_players.Role("gil").MapId);
         }
 
-        const string OperaButton = Players.Ui + "ui_interactionbuttonwindow(Clone)/m_aMainOperaBtnParent/interactionbuttonwindow_buttonmodel(Clone)";
-
         /// <summary>From map 1001 to the next map, whose iron gate's mark on the map walks the role there; its operate button
         /// opens the crowbar's window (173 with 1).</summary>
         string ToTheIronGate(PlayerRun player, string user)
         {
-            ByTheIronGate(player, user);
-            player.Click(OperaButton);
-            string screen = player.WaitFor(s => s.Contains(Crowbar) || s.Contains(CarWindow), "the crowbar or the car");
-            if (screen.Contains(CarWindow))
-            {
-                // The car's button came first: off the car again, its button comes back after the gate's.
-                player.Click(ItemBar + "m_uiGetOutBtn");
-                player.WaitFor(s => !s.Contains(CarWindow) && s.Split(OperaButton + "\n").Length == 3, "off the car");
-                player.Click(OperaButton);
-            }
-            return player.WaitFor(Crowbar);
-        }
-
-        const string Crowbar = Players.Ui + "ui_riddlewindow(Clone)/m_aSpriteCrowbar\n";
-        const string CarWindow = Players.Ui + "ui_mainmotoringwindow(Clone)/m_uiMainCarInfoPanel/";
-        const string ItemBar = Players.Ui + "ui_usespecialitemwindow(Clone)/";
-
-        /// <summary>The walk to the iron gate, beside which the car stands: the car's button and the gate's, in the order their
-        /// checks find the role.</summary>
-        void ByTheIronGate(PlayerRun player, string user)
-        {
+            const string Button = Players.Ui + "ui_interactionbuttonwindow(Clone)/m_aMainOperaBtnParent/interactionbuttonwindow_buttonmodel(Clone)";
             player.Click(SmallMap + "m_objOpenDetial");
             player.WaitFor(BigMap + "m_aUiMap/m_trsComponets/mainwindow_markmodel_organ(Clone)/m_objBtn\n");
             player.Click(BigMap + "m_aUiMap/m_objDrag");
-            player.WaitFor(screen => screen.Contains("\nMapConfig1002\n") && screen.Contains("\nsprite900005\n") && screen.Contains("\nsprite" + GameSession.CarSprite + "\n"), "map 1002");
+            player.WaitFor(screen => screen.Contains("\nMapConfig1002\n") && screen.Contains("\nsprite900005\n"), "map 1002");
             player.Click(SmallMap + "m_objOpenDetial");
             player.Click(BigMap + "m_aUiMap/m_trsComponets/mainwindow_markmodel_organ(Clone)#3/m_objBtn");
-            player.WaitFor(screen => screen.Split(OperaButton + "\n").Length == 3 && m_players.Role(user).X > 120, "the car's and the gate's buttons");
+            player.WaitFor(screen => screen.Contains(Button + "\n") && m_players.Role(user).X > 120, "the gate's button");
+            player.Click(Button);
+            return player.WaitFor(Players.Ui + "ui_riddlewindow(Clone)/m_aSpriteCrowbar\n");
         }
 
         [Fact]
-        public void TheCarBesideTheIronGateTakesTheRoleOnItsDriversSeatAndLetsItOff()
+        public void TheCarInTheUnionTerritoryTakesTheRoleOnItsDriversSeatAndLetsItOff()
         {
-            const string Car = CarWindow;
-            const string Items = ItemBar;
-            PlayerRun ivy = m_players.InWorld("ivy");
+            const string Button = Players.Ui + "ui_interactionbuttonwindow(Clone)/m_aMainOperaBtnParent/interactionbuttonwindow_buttonmodel(Clone)";
+            const string Car = Players.Ui + "ui_mainmotoringwindow(Clone)/m_uiMainCarInfoPanel/";
+            const string Items = Players.Ui + "ui_usespecialitemwindow(Clone)/";
+            PlayerRun ivy = UnionFundsTests.Chairman(m_players, "ivy", "Drivers");
             RoleState role = m_players.Role("ivy");
-            ByTheIronGate(ivy, "ivy");
-            ivy.Click(OperaButton);
-            if (ivy.WaitFor(s => s.Contains(Crowbar) || s.Contains(CarWindow), "the crowbar or the car").Contains(Crowbar))
-            {
-                // The gate's button came first: its crowbar, held with the dial off its mark, fails (173 with 3), and the
-                // car's button is left.
-                ivy.Type("frames 60\nhold " + Players.Ui + "ui_riddlewindow(Clone)/m_aSpriteCrowbar 150\n");
-                ivy.WaitFor(s => !s.Contains(Crowbar) && s.Contains(OperaButton + "\n"), "the crowbar's window closed");
-                ivy.Click(OperaButton);
-            }
-            // The car's button gets it on (449 -> 450; off the mount its walk rode first, 530): the car's window opens and the
-            // item bar shows its get-out.
+            // The union's territory (579 -> 93) holds the car (448); the enlarged map's click walks the role to its middle,
+            // beside the car: its button, the only one there.
+            Players.OpenFunction(ivy, 79000055, Players.Ui + "ui_union_mainwindow(Clone)\n");
+            ivy.Click(Players.Ui + "ui_union_mainwindow(Clone)/m_uiEnterTerritoryBtn");
+            ivy.WaitFor(screen => screen.Contains(SmallMap + "m_aSceneName  \"Union territory\"\n") && screen.Contains("\nsprite" + GameSession.CarSprite + "\n"), "the territory's car");
+            ivy.Click(SmallMap + "m_objOpenDetial");
+            ivy.Click(BigMap + "m_aUiMap/m_objDrag");
+            string near = ivy.WaitFor(screen => screen.Contains(Button + "\n") && role.X > 90 && role.Y > 90, "the car's button");
+            Assert.Equal(2, near.Split(Button + "\n").Length);
+            ivy.Click(Button);
+            // It gets the role on the driver's seat (449 -> 450; off the mount its walk rode first, 530): the car's window
+            // opens and the item bar shows its get-out.
             string on = ivy.WaitFor(Car + "m_uiLabelCarName  \"Cart\"\n");
             Assert.Equal(GameSession.CarSprite, role.Car);
             Assert.Equal(0, role.CarSeat);
             Assert.False(role.Riding);
             Assert.Contains(Car + "m_uiLabelCarHpValue  \"50/50\"\n", on);
             Assert.Contains(Items + "m_objGetOnTweenPos\n", on);
-            Assert.DoesNotContain(OperaButton + "\n", on);
+            Assert.DoesNotContain(Button + "\n", on);
             // Its get-out (453 -> 454) sets the role down where it stands: the window closes, the item bar's car part goes
-            // and the buttons come back.
+            // and the button comes back.
             ivy.Click(Items + "m_uiGetOutBtn");
-            ivy.WaitFor(screen => !screen.Contains(Car) && !screen.Contains(Items + "m_objGetOnTweenPos\n") && screen.Contains(OperaButton + "\n"), "off the car");
+            ivy.WaitFor(screen => !screen.Contains(Car) && !screen.Contains(Items + "m_objGetOnTweenPos\n") && screen.Contains(Button + "\n"), "off the car");
             Assert.Equal(0, role.Car);
         }
 
