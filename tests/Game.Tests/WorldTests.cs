@@ -135,6 +135,40 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheCarInTheUnionTerritoryTakesTheRoleOnItsDriversSeatAndLetsItOff()
+        {
+            const string Button = Players.Ui + "ui_interactionbuttonwindow(Clone)/m_aMainOperaBtnParent/interactionbuttonwindow_buttonmodel(Clone)";
+            const string Car = Players.Ui + "ui_mainmotoringwindow(Clone)/m_uiMainCarInfoPanel/";
+            const string Items = Players.Ui + "ui_usespecialitemwindow(Clone)/";
+            PlayerRun ivy = UnionFundsTests.Chairman(m_players, "ivy", "Drivers");
+            RoleState role = m_players.Role("ivy");
+            // The union's territory (579 -> 93) holds the car (448); the enlarged map's click walks the role to its middle,
+            // beside the car: its button, the only one there.
+            Players.OpenFunction(ivy, 79000055, Players.Ui + "ui_union_mainwindow(Clone)\n");
+            ivy.Click(Players.Ui + "ui_union_mainwindow(Clone)/m_uiEnterTerritoryBtn");
+            ivy.WaitFor(screen => screen.Contains(SmallMap + "m_aSceneName  \"Union territory\"\n") && screen.Contains("\nsprite" + GameSession.CarSprite + "\n"), "the territory's car");
+            ivy.Click(SmallMap + "m_objOpenDetial");
+            ivy.Click(BigMap + "m_aUiMap/m_objDrag");
+            string near = ivy.WaitFor(screen => screen.Contains(Button + "\n") && role.X > 90 && role.Y > 90, "the car's button");
+            Assert.Equal(2, near.Split(Button + "\n").Length);
+            ivy.Click(Button);
+            // It gets the role on the driver's seat (449 -> 450; off the mount its walk rode first, 530): the car's window
+            // opens and the item bar shows its get-out.
+            string on = ivy.WaitFor(Car + "m_uiLabelCarName  \"Cart\"\n");
+            Assert.Equal(GameSession.CarSprite, role.Car);
+            Assert.Equal(0, role.CarSeat);
+            Assert.False(role.Riding);
+            Assert.Contains(Car + "m_uiLabelCarHpValue  \"50/50\"\n", on);
+            Assert.Contains(Items + "m_objGetOnTweenPos\n", on);
+            Assert.DoesNotContain(Button + "\n", on);
+            // Its get-out (453 -> 454) sets the role down where it stands: the window closes, the item bar's car part goes
+            // and the button comes back.
+            ivy.Click(Items + "m_uiGetOutBtn");
+            ivy.WaitFor(screen => !screen.Contains(Car) && !screen.Contains(Items + "m_objGetOnTweenPos\n") && screen.Contains(Button + "\n"), "off the car");
+            Assert.Equal(0, role.Car);
+        }
+
+        [Fact]
         public void ThePanoramaMapsDivinationDrawsAReadingThatItsResultWindowShows()
         {
             const string Panorama = Players.Ui + "ui_panoramamapwindow(Clone)/";
