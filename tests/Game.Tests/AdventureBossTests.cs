@@ -855,7 +855,16 @@ namespace Game.Tests
             swa.Type("type " + Players.Ui + "ui_bigchatwindow(Clone)/m_uiInputBox For the oath\n");
             swa.Click(Players.Ui + "ui_bigchatwindow(Clone)/m_objSendWordBtn");
             swb.WaitFor(leader.Info.roleName + "[-][/c]：For the oath\"");
-            swa.Click(Players.Ui + "ui_bigchatwindow(Clone)/m_objCloseBtn");
+            // Its close is taken once its opening's tween is over.
+            swa.WaitFor(screen =>
+            {
+                bool open = screen.Contains(Players.Ui + "ui_bigchatwindow(Clone)\n");
+                if (open)
+                {
+                    swa.Type("click " + Players.Ui + "ui_bigchatwindow(Clone)/m_objCloseBtn\nframes 30\n");
+                }
+                return !open;
+            }, "the chat closed");
             // Started (902 -> 903, 927), the leader ranks the two (904 -> 905, 906), takes the last rank back (926 -> 899), ranks
             // again and confirms (907 -> 908, 927); each takes a title (909 -> 910, 911), and the brothers are sworn (927).
             swa.Click(Rite + "/m_uiSwornFirstStep/uiSwitch/uiStartSworn/uiClickBtn");
@@ -870,7 +879,9 @@ namespace Game.Tests
                     swa.WaitFor(screen => sworn.Orders.Count == 1, "the last rank taken back");
                     continue;
                 }
-                rite = swa.WaitFor(Rite + "/m_uiSwornSecondStep/uiSwitch/uiEnsureSelect/uiClickBtn\n");
+                // The rows are rebuilt (the selection with them) by each rank's answer: the ranks given show before a row is chosen.
+                rite = swa.WaitFor(screen => screen.Contains(Rite + "/m_uiSwornSecondStep/uiSwitch/uiEnsureSelect/uiClickBtn\n")
+                    && screen.Split(Row + "/m_uiPlayerStatusSwitch/m_uiPlayerStatus  \"").Length - 1 == sworn.Orders.Count, "the ranks shown");
                 swa.Click(Players.RowOf(rite, Row, "/m_uiPlayerInfoSwitch/m_uiPlayerName  \"" + name + "\"") + "/m_uiSelectMe");
                 swa.Click(Rite + "/m_uiSwornSecondStep/uiSwitch/uiEnsureSelect/uiClickBtn");
                 swa.WaitFor(screen => sworn.Orders.Count == (name == nameB ? 2 : 1), "the rank given");
