@@ -2,8 +2,10 @@
 // mirror it stands at, a passed mirror's first reward (its level row's box), and a challenge of the next mirror, fought
 // against the mirror's boss in the mirror's world. The
 // summon window's helpers of a mirror are the other members of the role's started dragon team (CRequestDragonGroupHelpMsg961
-// -> SDragonGroupHelpListMsg962, with the team's name; none without one).
+// -> SDragonGroupHelpListMsg962, with the team's name; none without one); those chosen for a challenge get the mirror's
+// help_reward when it is passed.
 using System.Collections.Generic;
+using System.Linq;
 using message;
 
 namespace GameServer
@@ -74,7 +76,8 @@ namespace GameServer
         /// <summary>
         /// A challenge of the mirror after the last one passed (ids follow each other), whose level_need the role's level
         /// reaches: the result, then the role fights the mirror's boss in its world (world_id; its progress 965 on arriving).
-        /// The boss's fall passes the mirror (967; a first_reward of its row waits for the role's box, 957); a role whose power is below the mirror's
+        /// The boss's fall passes the mirror (967; a first_reward of its row waits for the role's box, 957) and gives each chosen helper the
+        /// row's help_reward (116); a role whose power is below the mirror's
         /// fight loses it at its first cast (967 false); else the result is false.
         /// </summary>
         void OnStartMirror(CStartMirrorInstanceMsg963 msg)
@@ -87,6 +90,16 @@ namespace GameServer
             if (!ret.result)
             {
                 return;
+            }
+            // The chosen helpers (helpRoleIds, the first help_num of them): online members of the role's started dragon team.
+            List<RoleState> helpers = new List<RoleState>();
+            lock (m_server.SocialLock)
+            {
+                DragonTeamState team = Role.DragonTeam;
+                if (team != null && team.Started)
+                {
+                    helpers = team.Members().FindAll(m => m != Role && m.Session != null && msg.helpRoleIds.Take(Tables.Int(row, "help_num")).Contains(m.Info.roleId));
+                }
             }
             AdventureFight fight = MirrorFight(Tables.Int(row, "world_id"));
             fight.Shown = session =>
@@ -111,6 +124,10 @@ namespace GameServer
                 end.mirrorId = msg.mirrorId;
                 end.useTime = end.bestTime = (int)(System.DateTime.UtcNow - start).TotalMilliseconds;
                 session.Send(967, end);
+                foreach (RoleState helper in helpers)
+                {
+                    helper.Session?.GiveItems(row["help_reward"]);
+                }
             };
             // A role whose power is below the mirror's fight is the weaker side: it loses.
             fight.Weaker = session => session.Role.Info.battlePower < Tables.Int(row, "fight");

@@ -155,7 +155,8 @@ namespace Game.Tests
             sam.Click(Summon + "/m_btnClose");
             sam.WaitFor(screen => !screen.Contains(Summon + "\n"), "the summon window closed");
             // In a started dragon team its other member is a helper, who is summoned.
-            RoleState helper = m_players.Server.FindRole(m_players.Server.CreateRole(m_players.Server.Login("samh", ""), "Helga", 1, int.Parse(Players.Job)).roleId);
+            m_players.InWorldAs("samh", "Helga", 1);
+            RoleState helper = m_players.Role("samh");
             var team = new DragonTeamState { Name = "Wyrms", Leader = role, Started = true };
             team.Responders.Add(helper);
             role.DragonTeam = helper.DragonTeam = team;
@@ -163,6 +164,11 @@ namespace Game.Tests
             string helpers = sam.WaitFor(Helper + "/m_uiPlayerName  \"Helga\"\n");
             sam.Click(Helper + "/m_btnSunmmon");
             sam.WaitFor(Summon + "/m_uiSamsaraSunmonText  \"Mirror of Dawn: 1/2 helpers summoned\"\n");
+            // Challenged with it (963's helpRoleIds; fewer than help_num asks first), the mirror's pass gives it help_reward (116).
+            int potions = helper.Count(30100001);
+            sam.Click(Summon + "/m_btnStartChallenge");
+            sam.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
+            sam.WaitFor(screen => screen.Contains("ui_samsara_endwindow(Clone)/m_uiResultWin/m_uiPassTips") && helper.Count(30100001) == potions + 1, "the helper's help_reward");
 
             Assert.Contains(Summon + "/m_objNoHasDragonTeamSwitch\n", summon);
             Assert.DoesNotContain(Summon + "/m_uiSummonRoleTable/", summon);
