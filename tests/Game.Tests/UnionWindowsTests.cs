@@ -954,14 +954,15 @@ namespace Game.Tests
             rob.WaitFor(Over + "m_uiLabelCostTitle  \"The cart arrived. Your reward:\"\n");
             rob.Click(Over + "LeftBtnClick");
             int robStones = m_players.Role("rob").Count(51000002);
-            // Dru's cart sets out, without him; rob's auto fight hits it on its way.
+            // Dru's cart sets out, without him; rob's auto fight hits it on its way. The auto fight takes the cart for its
+            // target while it stands (CLogicInteractionAim.TabChangeAim), so it is on before the cart comes.
+            Func<string, int> events = screen => screen.Split('\n').Count(line => line == Players.NewEvent);
+            int before = events(dru.Show());
+            rob.Click(Players.Ui + "ui_littlechatwindow(Clone)/m_objAutoFightButton");
             dru.Click(Team + "clickStartBtn");
             dru.Click(Carts + "m_uiStartEscortBtn");
             dru.Click(Escorting + "m_uiCancel");
             dru.WaitFor(Escorting + "m_uiFollowCar\n");
-            Func<string, int> events = screen => screen.Split('\n').Count(line => line == Players.NewEvent);
-            int before = events(dru.Show());
-            rob.Click(Players.Ui + "ui_littlechatwindow(Clone)/m_objAutoFightButton");
             dru.WaitFor(Escorting + "m_uiStateLabel  \"The cart is under attack!\"\n");
             // Robbed, the cart goes on broken; its new event opens the robbers' window, which names rob.
             dru.WaitFor(screen => events(screen) > before, "the robbery's new event");
