@@ -154,10 +154,7 @@ namespace GameServer
                 party = msg.landerTeamType == LadderTeamMatch && Role.Team != null && Role.Team.Members[0] == Role ? Role.Team.Members.FindAll(r => r.Session != null) : new List<RoleState> { Role };
             }
             bool ok = ladder != null && party.TrueForAll(r => r.Fight == null && r.Info.level >= Tables.Int(ladder, "level"));
-            foreach (RoleState member in party)
-            {
-                member.Session.Send(601, new SLanderMatchResultMsg601 { landerMatchType = msg.landerMatchType, landerTeamType = msg.landerTeamType, result = ok });
-            }
+            SendToEach(party, 601, new SLanderMatchResultMsg601 { landerMatchType = msg.landerMatchType, landerTeamType = msg.landerTeamType, result = ok });
             if (!ok)
             {
                 return;
@@ -184,10 +181,7 @@ namespace GameServer
             }
             foreach (int ladder in s_ladderActivities.Keys)
             {
-                foreach (RoleState role in m_server.Arena.LeaveParty(ladder, Role).FindAll(r => r.Session != null))
-                {
-                    role.Session.Send(603, new SCancelLanderMatchResultMsg603 { cancelType = CancelByRole });
-                }
+                SendToEach(m_server.Arena.LeaveParty(ladder, Role), 603, new SCancelLanderMatchResultMsg603 { cancelType = CancelByRole });
             }
         }
     
@@ -393,12 +387,9 @@ namespace GameServer
                 return;
             }
             Role.Watching = true;
-            foreach (RoleState role in fight.Roles().FindAll(r => r.Session != null))
-            {
-                var prop = new BPropUpdateMsg33 { spriteId = Role.Info.roleId };
-                prop.props.Add(RoleState.Prop(RoleState.PropDeathSneak, 1));
-                role.Session.Send(33, prop);
-            }
+            var prop = new BPropUpdateMsg33 { spriteId = Role.Info.roleId };
+            prop.props.Add(RoleState.Prop(RoleState.PropDeathSneak, 1));
+            SendToEach(fight.Roles(), 33, prop);
         }
 
         void OnLoginAfterBattle(CLoginAfterLeaveBattleMsg507 msg)
