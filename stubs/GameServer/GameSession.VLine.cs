@@ -2,7 +2,8 @@
 // has VLines lines, each its own copy of the world: a role sees only the roles of its line (OthersInMap). The list tells
 // each line's state by the roles on it (E_VLineStates: free, busy from LineBusy roles, full at LineFull); a switch to
 // another line that is not full takes the role there: it leaves its line's others (1354: the client clears the world's
-// sprites, 26 to them) and appears to the new line's (25 both ways), which the line's number and state tell (1318).
+// sprites, 26 to them) and appears to the new line's (25 both ways), which the line's number and state tell (1318, as on
+// entering the world or another map of an open world: ShowInMap).
 using message;
 
 namespace GameServer
@@ -39,7 +40,6 @@ namespace GameServer
             LeaveMap();
             Role.VLine = msg.lineIndex;
             ShowInMap(false);
-            Send(1318, new SEnterVLineMsg1318 { currVLine = Role.VLine, lineState = LineState(Role.VLine) });
         }
 
         /// <summary>A line's state (E_VLineStates: free 1, busy 2, full 3) by the roles in the role's map on it.</summary>

@@ -75,7 +75,8 @@ namespace GameServer
         }
 
         /// <summary>The role appears in its map: to itself (on entering the world), to the others there, and they to it; then
-        /// its scene is ready (954, where a role that changed map is put at its new place) and the map's sprites appear: an
+        /// its scene is ready (954, where a role that changed map is put at its new place), an open world's line is told (1318)
+        /// and the map's sprites appear: an
         /// organ shown before it would meet the role at its former map's place.</summary>
         void ShowInMap(bool self = true)
         {
@@ -95,6 +96,11 @@ namespace GameServer
                 other.Session.Send(25, enter);
             }
             Send(954, new SChangeSceneOkResultMsg954());
+            if (Tables.Int(Tables.Row("world", Role.MapId), "world_type") == 1)
+            {
+                // An open world's line that the role is on, on entering it as after a switch.
+                Send(1318, new SEnterVLineMsg1318 { currVLine = Role.VLine, lineState = LineState(Role.VLine) });
+            }
             foreach (TransferPoint point in TransferPoints)
             {
                 if (point.MapId == Role.MapId)

@@ -31,9 +31,9 @@ namespace Game.Tests
         {
             PlayerRun erin = m_players.InWorld("erin");
 
-            WalkToTheTransferPoint(erin, "\"Willow Vale\"", "sprite900002");
-            WalkToTheTransferPoint(erin, "\"Stone Town\"", "sprite900001");
-            WalkToTheTransferPoint(erin, "\"Willow Vale\"", "sprite900002");
+            WalkToTheTransferPoint(erin, "\"Willow Vale[c](Line 1)\"", "sprite900002");
+            WalkToTheTransferPoint(erin, "\"Stone Town[c](Line 1)\"", "sprite900001");
+            WalkToTheTransferPoint(erin, "\"Willow Vale[c](Line 1)\"", "sprite900002");
             erin.Quit();
             RoleState role = m_players.Role("erin");
             Assert.Equal(1002, role.MapId);
@@ -41,7 +41,7 @@ namespace Game.Tests
             PlayerRun again = m_players.Start("erin");
             Players.EnterListedRole(again, role.Info.roleName);
             string screen = again.WaitFor(s => IsInWorld(s, role.Info.roleId), "erin in the world");
-            Assert.Contains(Scene + "\"Willow Vale\"\n", screen);
+            Assert.Contains(Scene + "\"Willow Vale[c](Line 1)\"\n", screen);
         }
 
         [Fact]

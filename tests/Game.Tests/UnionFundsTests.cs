@@ -365,7 +365,7 @@ namespace Game.Tests
             una.Click(over + "GotoRank");
             una.WaitFor(over + "m_uiRankingList/digongoverwindow_rankmodel(Clone)/m_uiName  \"" + role.Info.roleName + "\"\n");
             una.Click(over + "GotoClose");
-            una.WaitFor(screen => !screen.Contains(over) && screen.Contains("/m_aSceneName  \"Wild fields\"\n") && role.MapId == 32000026, "the end closed for the field");
+            una.WaitFor(screen => !screen.Contains(over) && screen.Contains("/m_aSceneName  \"Wild fields[c](Line 1)\"\n") && role.MapId == 32000026, "the end closed for the field");
             Assert.Equal(pouches + 1, role.Count(51000001));
             Assert.Contains("digongmainwindow_eventmodel(Clone)/theEventTitel  \"The Stone Golem\"\n", events);
             Assert.False(role.Union.DungeonOpen);

@@ -721,7 +721,7 @@ namespace Game.Tests
             // The battle ends with its stage: the union came and no one held the territory, so it won it (its report, 1292 ->
             // 1293) and holds it (1280 -> 1281 lists it with the union's land). Its member is sent back to town, out of the battle.
             DragonWarAt(5);
-            vic.WaitFor(screen => m_players.Role("vic").MapId == 1001 && screen.Contains("m_aSceneName  \"Stone Town\"\n"), "the town");
+            vic.WaitFor(screen => m_players.Role("vic").MapId == 1001 && screen.Contains("m_aSceneName  \"Stone Town[c](Line 1)\"\n"), "the town");
             Assert.Equal(0, m_players.Role("vic").DragonVeinBattle);
             Assert.Empty(m_players.Role("vic").DragonVeinSkillUses);
             Players.OpenFunction(vic, 79000331, Map + "m_uiBattlefieldReport\n");

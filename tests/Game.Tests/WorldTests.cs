@@ -23,7 +23,7 @@ namespace Game.Tests
         {
             string[] hud = { "ui_mainwindow", "ui_littlemapwindow", "ui_littlechatwindow", "ui_mainleftlistwindow", "ui_locktargetwindow" };
             PlayerRun player = m_players.InWorld("alice");
-            string world = player.WaitFor(SmallMap + "m_aSceneName  \"Stone Town\"\n");
+            string world = player.WaitFor(SmallMap + "m_aSceneName  \"Stone Town[c](Line 1)\"\n");
             int clicks = 0;
             foreach (string line in world.Split('\n'))
             {
@@ -67,7 +67,7 @@ namespace Game.Tests
             Assert.Contains("\nsprite900001\n", map);
             // The map's middle is the scene's (100, 100), where map 1001's transfer point stands: the role walked
             // there, the point sent it to map 1002, whose scene, map and transfer point back are there now.
-            Assert.Contains(SmallMap + "m_aSceneName  \"Willow Vale\"\n", next);
+            Assert.Contains(SmallMap + "m_aSceneName  \"Willow Vale[c](Line 1)\"\n", next);
             Assert.Equal(1002, m_players.Role("bob").MapId);
             // By carl's later look bob has left his map.
             watcher.WaitFor(screen => !screen.Contains(bobSprite), "bob gone");
@@ -93,7 +93,7 @@ namespace Game.Tests
                 dora.Click(riddle + "m_ltDecrytionObject" + (jade - 1) + "/m_objColldier");
             }
             // Solved, the window closes and the lock is triggered (145): the gate sends the role to its world.
-            dora.WaitFor(screen => screen.Contains(SmallMap + "m_aSceneName  \"Stone Town\"\n") && !screen.Contains(riddle), "map 1001");
+            dora.WaitFor(screen => screen.Contains(SmallMap + "m_aSceneName  \"Stone Town[c](Line 1)\"\n") && !screen.Contains(riddle), "map 1001");
             Assert.Equal(1001, m_players.Role("dora").MapId);
         }
 
@@ -106,7 +106,7 @@ namespace Game.Tests
             // Left alone for ten seconds, the crowbar pries the gate open (173 with 2): the gate is triggered (145) and sends
             // the role to map 1001.
             gil.Type("frames 300\n");
-            gil.WaitFor(screen => screen.Contains(SmallMap + "m_aSceneName  \"Stone Town\"\n") && !screen.Contains(Riddle), "map 1001");
+            gil.WaitFor(screen => screen.Contains(SmallMap + "m_aSceneName  \"Stone Town[c](Line 1)\"\n") && !screen.Contains(Riddle), "map 1001");
             Assert.Equal(1001, m_players.Role("gil").MapId);
             // Mistake: the crowbar held with the dial off its mark fails (173 with 3): the window closes, the gate stays shut.
             ToTheIronGate(gil, "gil");
@@ -203,10 +203,12 @@ namespace Game.Tests
             string self = "\nsprite" + m_players.Role("lin").Info.roleId + "\n";
             string other = "\nsprite" + m_players.Role("lou").Info.roleId + "\n";
             lin.WaitFor(other);
-            // The switch lists the world's lines (1316 -> 1317): two, free.
+            // The switch lists the world's lines (1316 -> 1317): two, free; the role's, told as it entered (1318), is the first.
             lin.Click(SmallMap + "ClickMe");
             lin.Click(Panorama + "m_uiBtnSwitchLine");
             string lines = lin.WaitFor(Line + "/m_uiLineName  \"Line 2 (free)\"\n");
+            Assert.Contains(Panorama + "m_uiCurLine  \"Line 1\"\n", lines);
+            Assert.Contains(SmallMap + "m_aSceneName  \"Stone Town[c](Line 1)\"\n", lines);
             // The second line (1319 -> 1354, 1318): the small map names it, the roles of the first no longer meet.
             lin.Click(Line + "#2/m_uiLineButton");
             lin.WaitFor(screen => screen.Contains(SmallMap + "m_aSceneName  \"Stone Town[c](Line 2)\"\n") && !screen.Contains(other), "the second line");
@@ -253,7 +255,7 @@ namespace Game.Tests
             // 447 with -1, sent once the loading window has started.
             fred.WaitFor(Players.Ui + "ui_panoramamapwindow(Clone)/ClickBackCity\n");
             fred.Click(Players.Ui + "ui_panoramamapwindow(Clone)/ClickBackCity");
-            string town = fred.WaitFor(SmallMap + "m_aSceneName  \"Stone Town\"\n");
+            string town = fred.WaitFor(SmallMap + "m_aSceneName  \"Stone Town[c](Line 1)\"\n");
 
             Assert.DoesNotContain(Players.Ui + "ui_panoramamapwindow(Clone)\n", town);
             Assert.Equal(1001, m_players.Role("fred").MapId);
