@@ -1,7 +1,7 @@
 // Stand-in of the game's servers: combat. A few monsters of the monster table stand in map 1001 near the entry, and in the
 // cross-server union war's world and the couple dungeon's (BMonsterEnterMsg28), each role with its own; a skill cast at one (CUseSkillMsg29) takes its hit points
 // (SDamageMsg40, its hit points by BPropUpdateMsg33) and, at none left, kills it (BDieMsg36) and gives the role its
-// experience (BRoleLevelExpUpMsg183) and its drops (GameSession.Drop.cs), and counts to its tomb orders' tasks; a monster still standing hits back every second, and a role at no hit points
+// experience (BRoleLevelExpUpMsg183) and its drops (GameSession.Drop.cs), and counts to its tomb orders' tasks; a monster still standing hits back every second (40 and 33, to the others in the role's map too), and a role at no hit points
 // dies too; its revival (CRoleReliveMsg39) brings it back where it stands with its hit points (BSpriteReliveMsg38).
 // The cast itself (CUseSkillMsg29: its result SUseSkillResultMsg30, BUseSkillMsg31) is the skills' part
 // (GameSession.Skill.cs). The role's fight properties and its power follow what it wears and grows (BPropUpdateMsg33,
@@ -119,7 +119,7 @@ namespace GameServer
                     return;
                 }
                 Role.Hp = System.Math.Max(0, Role.Hp - MonsterHit);
-                Damage(foe, Role.Info.roleId, MonsterHit, Role.Hp);
+                Damage(foe, Role.Info.roleId, MonsterHit, Role.Hp, true);
                 if (Role.Hp == 0)
                 {
                     // The killer by the monster's name text.
@@ -164,7 +164,9 @@ namespace GameServer
             return 0;
         }
 
-        void Damage(int attackerId, int spriteId, int value, int hp)
+        /// <summary>A hit (40) and the hit sprite's hit points (33) to the role; a hit on a sprite that the others in the map see
+        /// (the role itself: seen), to them too.</summary>
+        void Damage(int attackerId, int spriteId, int value, int hp, bool seen = false)
         {
             var damage = new SDamageMsg40();
             var info = new DamageInfo();
@@ -173,7 +175,11 @@ namespace GameServer
             info.value = value;
             damage.infos.Add(info);
             Send(40, damage);
-            SendHp(spriteId, hp);
+            if (seen)
+            {
+                SendToOthers(40, damage);
+            }
+            SendHp(spriteId, hp, seen);
         }
 
         /// <summary>
@@ -197,12 +203,16 @@ namespace GameServer
             Send(148, ret);
         }
 
-        void SendHp(int spriteId, int hp)
+        void SendHp(int spriteId, int hp, bool seen = false)
         {
             var prop = new BPropUpdateMsg33();
             prop.spriteId = spriteId;
             prop.props.Add(RoleState.Prop(RoleState.PropHp, hp));
             Send(33, prop);
+            if (seen)
+            {
+                SendToOthers(33, prop);
+            }
         }
 
         static BDieMsg36 Die(int spriteId, int killerId, string killer)
@@ -229,7 +239,7 @@ namespace GameServer
             relive.position.x = Role.X;
             relive.position.y = Role.Y;
             Send(38, relive);
-            SendHp(Role.Info.roleId, Role.Hp);
+            SendHp(Role.Info.roleId, Role.Hp, true);
         }
     }
 }

@@ -112,6 +112,10 @@ namespace Game.Tests
         public void WolfIsLockedAndFoughtItsHitsKillTheRoleWhichRevivesAndKillsItForExperience()
         {
             PlayerRun cato = m_players.InWorld("cato");
+            // Another role in the map sees cato's bar follow the wolf's hits and the revival (40, 33 to it too).
+            PlayerRun gil = m_players.InWorld("gil");
+            const string Fallen = Players.Ui + "ui_roamheadinfowindowex(Clone)/roamheadinfo_otherblood(Clone)/m_CurHpBar  (fill 0)\n";
+            int fallen = gil.WaitFor("\nsprite" + m_players.Role("cato").Info.roleId + "\n").Split(Fallen).Length;
 
             string world = cato.WaitFor(screen => Array.TrueForAll(new[] { 600001, 600002, 600003 }, monster => screen.Contains("\nsprite" + monster + "\n")), "the wolves");
             cato.Click(Players.Ui + "ui_mainwindow(Clone)/ChangeAim");
@@ -124,8 +128,10 @@ namespace Game.Tests
             cato.WaitFor(screen => screen.Split(Bar).Length > bars, "the wolf's bar lowered");
             // The wolf hit back until the role died: the code's death window names it.
             cato.WaitFor(Relive + "/m_labelKillerInfo  \"You were defeated by Field Wolf.\"\n");
+            gil.WaitFor(screen => screen.Split(Fallen).Length > fallen, "cato's bar empty");
             cato.Click(Relive + "/m_aNearByReliveBtn");
             cato.WaitFor(screen => !screen.Contains(Relive), "the role revived");
+            gil.WaitFor(screen => screen.Split(Fallen).Length == fallen, "cato's bar filled again");
             cato.Click(Cast);
             // Revived, the second cast killed the wolf (the aim is gone) for its experience, which the experience button
             // shows as it is when pressed.
