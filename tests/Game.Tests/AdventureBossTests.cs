@@ -546,8 +546,8 @@ namespace Game.Tests
 
         /// <summary>
         /// A dragon team formed by the leader under its name, two roles that found it respond, the first urges the leader
-        /// (759 -> 761: the leader's closed window opens again), the leader starts it and its join part opens its window
-        /// (744); the players of the leader and the two.
+        /// (759 -> 761: the leader's closed window opens again; 760: the urger's cool down counts), the leader starts it and
+        /// its join part opens its window (744); the players of the leader and the two.
         /// </summary>
         PlayerRun[] StartedDragonTeam(string leader, string name, string first, string second)
         {
@@ -572,6 +572,7 @@ namespace Game.Tests
             runs[0].WaitFor(screen => !screen.Contains(Create + "\n"), "the window closed");
             Players.OpenFunction(runs[1], 79003015, Create + "/m_UrgeLeaderCreateBtn\n");
             runs[1].Click(Create + "/m_UrgeLeaderCreateBtn");
+            runs[1].WaitFor(Create + "/m_UrgeCDLabel  \"Urge again in ");
             runs[1].Click(Create + "/m_CloseBtn");
             runs[0].Click(Create + "/m_ConfirmCreateBtn");
             runs[0].Click(Create + "/m_JoinDragonTeamObj/m_JoinDragonTeamBtn");

@@ -81,12 +81,14 @@ namespace RENLABEX.Ui
             // The 747 handler lives from InitLogic to Close, so register replies are seen only
             // while this window is loaded.
             ATPackage.Instance.RegistResponseCallback<message.SCreateDragonGroupResult747>(747, RegisterDragonTeamDownMsg);
+            ATPackage.Instance.RegistResponseCallback<message.SUrgeleaderResult760>(760, UrgeLeaderCreateDownMsg);
         }
 
         public override void Close()
         {
 
             ATPackage.Instance.UnregistResponseCallBack<message.SCreateDragonGroupResult747>(747, RegisterDragonTeamDownMsg);
+            ATPackage.Instance.UnregistResponseCallBack<message.SUrgeleaderResult760>(760, UrgeLeaderCreateDownMsg);
             base.Close();
         }
 
@@ -200,8 +202,7 @@ namespace RENLABEX.Ui
         {
             if (vMsg.resultCode == 1)
             {
-                // Starts the urge cooldown at 60; this handler is not registered for any message
-                // in this class.
+                // Starts the urge cooldown at 60.
                 MoudlePlay.DragonLogic.UrgeCD = 60;
                 if (RefreshUrgeResult != null)
                 {
