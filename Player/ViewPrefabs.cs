@@ -342,6 +342,9 @@ namespace Player
             // The union war's season rewards: its two tabs and their panels (ElementViews), the season's and the week's.
             { "UiUnionWarSeasonRewardDesigner.m_uiUnionWarSeasonTab", 2 },
             { "UiUnionWarSeasonRewardDesigner.m_uiUnionWarSeasonAwardPanel", 2 },
+            // The saint beasts' panels, one a beast of the server's list (saintbeast's one row): a count that differs skips
+            // their refresh (UiSaintbeastMainDesigner.SetSaintbeastItem).
+            { "UiSaintbeastMainDesigner.m_uiSaintbeastItemList", 1 },
         };
 
         /// <summary>A view's public field ("View.field") that its code sets as the window runs (a choice made), which the prefab leaves empty.</summary>

@@ -865,13 +865,15 @@ namespace Game.Tests
             sia.Click(Beast + "/m_uiStrengthenBtn");
             sia.WaitFor(Notice("Not enough materials."));
             RoleState role = m_players.Role("sia");
-            // Its skill is used (2570 -> 2571, the declared InUseing, the view's Use): the tab opened again (2572) offers its
-            // stop (the view's beasts, a list its prefab holds, are none here, so the buttons change as it opens).
+            // Its skill is used (2570 -> 2571, the declared InUseing, the view's Use): at once the window offers its stop and
+            // the beast's panel shows it in use; stopped, the use again, the mark gone.
             sia.Click(Beast + "/m_uiSkillUseBtn");
-            sia.WaitFor(screen => role.SaintbeastInUse == 98100001, "the skill in use");
-            sia.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)/m_uiToggle");
-            sia.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)#2/m_uiToggle");
-            sia.WaitFor(Beast + "/m_uiSkillCancelBtn\n");
+            string used = sia.WaitFor(screen => role.SaintbeastInUse == 98100001 && screen.Contains(Beast + "/m_uiSkillCancelBtn\n"), "the skill in use");
+            Assert.Contains(Beast + "/m_uiSaintbeastItemList0/m_uiIsUse\n", used);
+            sia.Click(Beast + "/m_uiSkillCancelBtn");
+            string stopped = sia.WaitFor(Beast + "/m_uiSkillUseBtn\n");
+            Assert.DoesNotContain(Beast + "/m_uiSaintbeastItemList0/m_uiIsUse\n", stopped);
+            Assert.Equal(0, role.SaintbeastInUse);
             Assert.Equal(1, role.SaintbeastLevels[98100001]);
             Assert.Equal(2, role.Count(RoleState.StrengthenStone));
         }
