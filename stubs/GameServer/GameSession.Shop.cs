@@ -1,7 +1,11 @@
 // Stand-in of the game's servers: the shop (Jade) and the mall (Silver, and Gold on its Gold tab) of the shop frame, sold from a few goods of
 // the item table; a purchase takes its price from the role's coins and puts the goods in its bag, one it can't pay is
-// refused with the client's own notice for that.
+// refused with the client's own notice for that. A good whose shop or mall row has a limit (the shop's limit_day,
+// limit_week, the mall's limit_lifetime: the role's purchases of today, this week, ever) is listed with what is left of
+// it, and a purchase past it is refused with the client's own notice of that limit.
+using System;
 using System.Collections.Generic;
+using System.Linq;
 using message;
 
 namespace GameServer
@@ -24,6 +28,8 @@ namespace GameServer
         const int MallGold = 7;
         /// <summary>The client's notice of a purchase the role can't pay.</summary>
         const int CantPayTxt = 90094420;
+        /// <summary>The client's notices of a day's, a week's and a lifetime's limit reached, by the limit's column.</summary>
+        static readonly Dictionary<string, int> s_limitTxts = new Dictionary<string, int> { { "limit_day", 90090390 }, { "limit_week", 90090391 }, { "limit_lifetime", 90200506 } };
 
         static readonly Good[] s_shopGoods =
         {
@@ -91,7 +97,43 @@ namespace GameServer
             }
             AddCoin(coinType, -good.Price * count);
             GiveItem(good.ItemId, count);
+            Role.GoodsBought.Add(new[] { good.DataId, Today(), ThisWeek(), count });
             return true;
+        }
+
+        /// <summary>The week of today (weeks from a Monday).</summary>
+        static int ThisWeek()
+        {
+            return (int)((DateTime.Today - new DateTime(2024, 1, 1)).TotalDays / 7);
+        }
+
+        /// <summary>
+        /// What the role may still buy of the good under its table row's limit in the column (limit_day, limit_week,
+        /// limit_lifetime: its purchases of today, this week, ever), -1 where the row has none (0).
+        /// </summary>
+        int Left(string table, int dataId, string column)
+        {
+            int limit = Tables.Int(Tables.Row(table, dataId), column);
+            int bought = Role.GoodsBought.Where(b => b[0] == dataId && (column == "limit_day" ? b[1] == Today() : column != "limit_week" || b[2] == ThisWeek())).Sum(b => b[3]);
+            return limit > 0 ? limit - bought : -1;
+        }
+
+        /// <summary>
+        /// The first of the limits in the columns that a purchase of the count is past (more than is left, or anything when
+        /// nothing is), refused with its notice (41); else null.
+        /// </summary>
+        string PastLimit(string table, Good good, int count, params string[] columns)
+        {
+            string past = Array.Find(columns, column =>
+            {
+                int left = Left(table, good.DataId, column);
+                return left == 0 || left > 0 && count > left;
+            });
+            if (past != null)
+            {
+                Send(41, new SAlertMsg41 { txtData = new TxtDataMsg { txtId = s_limitTxts[past] } });
+            }
+            return past;
         }
 
         void OnShopTitleList(CRequestShopTitleListMsg690 msg)
@@ -114,10 +156,10 @@ namespace GameServer
             Send(208, ret);
         }
 
-        static ShopItemData ShopItem(Good good)
+        ShopItemData ShopItem(Good good)
         {
-            // -1: no day, week or stock limit.
-            return new ShopItemData { dataId = good.DataId, itemId = good.ItemId, baseValue = good.Price, discountValue = good.Price, daySellNum = -1, weekSellNum = -1, totalNum = -1 };
+            // -1: no day or week limit, no stock.
+            return new ShopItemData { dataId = good.DataId, itemId = good.ItemId, baseValue = good.Price, discountValue = good.Price, daySellNum = Left("shop", good.DataId, "limit_day"), weekSellNum = Left("shop", good.DataId, "limit_week"), totalNum = -1 };
         }
 
         void OnBuyShopItem(CBuyShopItemSMsg209 msg)
@@ -127,6 +169,10 @@ namespace GameServer
                 return;
             }
             Good good = Find(s_shopGoods, msg.dataId, msg.itemId);
+            if (Role != null && good != null && PastLimit("shop", good, msg.itemBuyNum, "limit_day", "limit_week") != null)
+            {
+                return;
+            }
             if (Role != null && Pay(good, msg.itemBuyNum, Jade))
             {
                 Send(210, new SShopItemBuyResultMsg210 { item = ShopItem(good), shopType = msg.shopType });
@@ -157,15 +203,19 @@ namespace GameServer
             Send(218, ret);
         }
 
-        static MallItemData MallItem(Good good, int buyType)
+        MallItemData MallItem(Good good, int buyType)
         {
-            // The client's price is baseValue * floatValue * interestDiscount / 10000.
-            return new MallItemData { dataId = good.DataId, itemId = good.ItemId, itemBuyType = buyType, baseValue = good.Price, floatValue = 100, interestDiscount = 100, daySellNum = -1, weekSellNum = -1, totalNum = -1, lifeNum = -1 };
+            // The client's price is baseValue * floatValue * interestDiscount / 10000; -1: no day or week limit, no stock.
+            return new MallItemData { dataId = good.DataId, itemId = good.ItemId, itemBuyType = buyType, baseValue = good.Price, floatValue = 100, interestDiscount = 100, daySellNum = -1, weekSellNum = -1, totalNum = -1, lifeNum = Left("mall", good.DataId, "limit_lifetime") };
         }
 
         void OnBuyMallItem(CBuyMallItemMsg219 msg)
         {
             Good good = Find(MallGoods(msg.itemBuyType), msg.dataId, msg.itemId);
+            if (Role != null && good != null && PastLimit("mall", good, msg.itemBuyNum, "limit_lifetime") != null)
+            {
+                return;
+            }
             if (Role != null && Pay(good, msg.itemBuyNum, msg.itemBuyType == MallGold ? Gold : Silver))
             {
                 Send(220, new SMallItemBuyResultMsg220 { result = 0, item = MallItem(good, msg.itemBuyType) });

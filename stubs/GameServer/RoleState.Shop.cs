@@ -13,6 +13,8 @@ namespace GameServer
         public readonly List<int> VipGiftsBought = new List<int>();
         /// <summary>The day (Today) the role last took its VIP level's daily reward.</summary>
         public int VipRewardOn;
+        /// <summary>The shop's and mall's goods the role bought: each purchase's row of the shop or mall table, its day (Today), its week and its count.</summary>
+        public readonly List<int[]> GoodsBought = new List<int[]>();
 
         public int Coin(int coinType)
         {

@@ -93,6 +93,41 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheShopsDailyAndTheMallsLifetimeLimitShowWhatIsLeftAndRefuseABuyPastThem()
+        {
+            const string Row = Shop + "m_uiTableItems/shopwindow_itemselectmodel(Clone)";
+            const string MallRow = Players.Ui + "ui_cofcwindow(Clone)/m_aUiMallBuyPanel/m_uiTableItems/cofcwindow_itemselectmodel(Clone)";
+            PlayerRun lim = m_players.InWorld("lim");
+            RoleState role = m_players.Role("lim");
+            OpenShop(lim);
+            // The shop's Travel Scroll, one a day (shop limit_day 1): bought for 50 of the role's 100 Jade.
+            lim.Click(Row + "#2/m_uiBtnIcon");
+            string chosen = lim.WaitFor(Shop + "m_aShopItemDetial/m_uiLabelTotalType  \"Left today\"\n");
+            lim.Click(Shop + "OnBuyBtnClick");
+            lim.WaitFor(screen => role.Count(30100002) == 1, "the scroll bought");
+            // The shop window keeps the count it listed (no answer of a purchase reaches it): the server refuses the second.
+            lim.Click(Shop + "OnBuyBtnClick");
+            lim.WaitFor(Players.Notice + "  \"You have bought all you may of this today.\"\n");
+            // The mall's, one for the role's life (mall limit_lifetime 1): once bought, the mall shows none left and the
+            // code refuses the next itself.
+            lim.Click(Frame + "m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)/m_uiToggle");
+            lim.Click(MallRow + "#2/m_uiToggle");
+            string mall = lim.WaitFor(screen => screen.Contains(MallRow + "/m_uiLabelDayLimit  \"1\"\n")
+                && screen.Contains(MallDetail + "m_aUiItemHeadInfoPanel/m_uiLabelName  \"[c][24ff71]Trave"), "the mall's scroll chosen");
+            lim.Click(MallDetail + "m_uiBuyOrSaleButton");
+            lim.WaitFor(MallDetail + "m_aUiValueSetter/m_aInputNum  [0]\n");
+            lim.Click(MallDetail + "m_uiBuyOrSaleButton");
+            lim.WaitFor(Players.Notice + "  \"You have bought all you may of this.\"\n");
+
+            Assert.Contains(Row + "/m_uiLabelLimitType  \"Left today 1\"\n", chosen);
+            Assert.Contains(Shop + "m_aShopItemDetial/m_uiLabelTotalNum  \"1\"\n", chosen);
+            Assert.Contains(MallRow + "/m_uiLabelLimitType  \"Can buy\"\n", mall);
+            Assert.Equal(50, role.Coin(3));
+            Assert.Equal(4200, role.Coin(2));
+            Assert.Equal(2, role.Count(30100002));
+        }
+
+        [Fact]
         public void TheMallsGoldTabListsItsGoodsAndSellsThemForGold()
         {
             PlayerRun gil = m_players.InWorld("gil");
