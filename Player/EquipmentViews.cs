@@ -1,7 +1,9 @@
 // The player's part: what the equipment windows' prefabs hold and no code makes. The medal windows (ui_XunZhangWindow,
 // ui_UnionHuiZhang_MainWindow) hold a hook for each of the 18 medal holes (marrHook, "in order"): "Hook0" … "Hook17"; a
 // hole's click objects carry their colliders, as do the synthesis window's two class pop-ups; the synthesis window's
-// material list holds three material slots ("Material0" … "Material2"), and its right panel (m_uiRightInfoPanel, which the
+// material list holds three material slots ("Material0" … "Material2") in the part that shows a recipe's materials
+// (traNoAddItems) and three in the part that shows them with the advanced materials' slot (traAddItems,
+// m_uiCombioneIcon), and its right panel (m_uiRightInfoPanel, which the
 // window refreshes after a synthesis) is the one its left panel shows the materials on. The one-key appraisal window
 // (ui_IdentifySpendWindow) holds a toggle for each quality its tooltip names ("E_Quality_White" …); the decompose window
 // (ui_Equipment_DecomposeWindow) a quality filter toggle for each quality in order ("Quality1" …, white first). A collection
@@ -120,11 +122,20 @@ namespace Player
             {
                 for (int i = 0; i < MaterialSlots; i++)
                 {
-                    GameObject slot = PrefabContent.NewChild(panel.gameObject, "Material" + i);
-                    panel.ltItemIcons.Add(slot.AddComponent<UiCombineItemIcons>());
-                    ViewPrefabs.AddWidgets(slot, panel.ltItemIcons[i], 1, PrefabContent.NewChild);
+                    panel.ltItemIcons.Add(MaterialSlot(panel.traNoAddItems, "Material" + i));
+                    panel.ltCombineIconPanel.Add(MaterialSlot(panel.traAddItems, "Material" + i));
                 }
+                panel.m_uiCombioneIcon = MaterialSlot(panel.traAddItems, "m_uiCombioneIcon");
             }
+        }
+
+        /// <summary>A material slot of the synthesis window's right panel, under the part of the panel that shows it.</summary>
+        static UiCombineItemIcons MaterialSlot(Transform part, string name)
+        {
+            GameObject slot = PrefabContent.NewChild(part.gameObject, name);
+            UiCombineItemIcons icons = slot.AddComponent<UiCombineItemIcons>();
+            ViewPrefabs.AddWidgets(slot, icons, 1, PrefabContent.NewChild);
+            return icons;
         }
 
         static void AddColliders(Component script, params string[] fields)

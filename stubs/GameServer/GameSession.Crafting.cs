@@ -1,6 +1,7 @@
 // Stand-in of the game's servers: the forging frame's forge tab, the skill frame's synthesis tab and jewel combining,
 // answered from the role's state and the game's recipe tables (combine: the level, the materials
-// "itemId:count,…", the silver and gold and the product "itemId:count"; jewel: a jewel's materials, items_id).
+// "itemId:count,…", the silver and gold and the product "itemId:count", the advanced materials and what they add;
+// jewel: a jewel's materials, items_id).
 using System.Collections.Generic;
 using message;
 
@@ -22,14 +23,21 @@ namespace GameServer
 
         /// <summary>
         /// Makes the recipe's product when the role's level reaches the recipe's and the bag and purse hold its materials,
-        /// silver and gold (taken): an equipment, unappraised, goes to the equipment bag, an item to the items. Else result 0.
+        /// silver and gold (taken): an equipment, unappraised, goes to the equipment bag, an item to the items. With its
+        /// advanced materials (isUseadd 1) it takes its materials_add too and gives its result_certainly_add (items) beside
+        /// the product; a recipe with none ("0") makes nothing so. Else result 0.
         /// </summary>
         void OnItemCombine(CItemCombineMsg248 msg)
         {
             var ret = new SItemCombineResultMsg249();
             Dictionary<string, string> recipe = Tables.Row("combine", msg.itemId);
-            List<int[]> materials = recipe != null ? Tables.Costs(recipe["materials"]) : null;
-            if (recipe != null && Role.Info.level >= Tables.Int(recipe, "use_pre_level") && materials.TrueForAll(m => Role.Count(m[0]) >= m[1])
+            bool useAdd = msg.isUseadd == 1;
+            List<int[]> materials = recipe != null && (!useAdd || recipe["materials_add"] != "0") ? Tables.Costs(recipe["materials"]) : null;
+            if (materials != null && useAdd)
+            {
+                materials.AddRange(Tables.Costs(recipe["materials_add"]));
+            }
+            if (materials != null && Role.Info.level >= Tables.Int(recipe, "use_pre_level") && materials.TrueForAll(m => Role.Count(m[0]) >= m[1])
                 && Role.Coin(Silver) >= Tables.Int(recipe, "coin_cost") && Role.Coin(Gold) >= Tables.Int(recipe, "gold_cost"))
             {
                 materials.ForEach(m => TakeItem(m[0], m[1]));
@@ -43,6 +51,10 @@ namespace GameServer
                 else
                 {
                     GiveItem(product[0], product[1]);
+                }
+                if (useAdd)
+                {
+                    Tables.Costs(recipe["result_certainly_add"]).ForEach(added => GiveItem(added[0], added[1]));
                 }
                 ret.result = 1;
                 ret.resultRandItemId = product[0];

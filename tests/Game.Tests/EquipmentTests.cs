@@ -12,7 +12,7 @@ namespace Game.Tests
         public const string Frame = Players.Ui + "ui_commonbigbgwindow(Clone)/";
         public const string Tab = Frame + "m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)";
         public const string Synthesis = Players.Ui + "ui_synthesiswindow(Clone)/m_uiLeftInfoPanel/";
-        public const string Materials = Synthesis + "m_aCombineRightPanel/m_uiHeadPanel/Material0/m_uiLabelCount  ";
+        public const string Materials = Synthesis + "m_aCombineRightPanel/m_uiHeadPanel/traNoAddItems/Material0/m_uiLabelCount  ";
         public const string High = "UI Root 2dUI High/2dUI High Camera/";
 
         /// <summary>Clicks the open frame's tab of that name and gives the screen once the window's path is on it.</summary>
@@ -153,6 +153,34 @@ namespace Game.Tests
             Assert.Equal(stones - 3, role.Count(RoleState.StrengthenStone));
             Assert.Equal(1, role.Count(51028001));
             Assert.Equal(0, role.Count(30100002));
+        }
+
+        [Fact]
+        public void SynthesisTabsAdvancedMaterialsGoWithTheRecipesMaterialsAndAddToItsProduct()
+        {
+            const string Advanced = Equipment.Synthesis + "m_aCombineRightPanel/m_uiHeadPanel/traAddItems/";
+            PlayerRun syn = m_players.InWorld("syn");
+            // Level 10 for the Travel Scroll, and a fine strengthening stone, its advanced material (combine materials_add).
+            m_players.Server.SessionOf("syn").AddExp(45000);
+            m_players.Server.SessionOf("syn").GiveItem(51028001, 1);
+            Players.OpenFunction(syn, 79000040, Players.Ui + "ui_skillwindow_new(Clone)\n");
+            Equipment.OpenTab(syn, "Synthesis", Equipment.Materials + "\"[c][42fd7a]5[-][/c]/3\"\n");
+            syn.Click(Equipment.Synthesis + "m_uiMaterialList/synthesiswindow_material(Clone)#2/m_uiCombineToggle");
+            string chosen = syn.WaitFor(Advanced + "m_uiCombioneIcon/m_uiLabelCount  \"[c][42fd7a]1[-][/c]/1\"\n");
+            syn.Click(Equipment.Synthesis + "m_aCombineRightPanel/m_uiToggleUseAdd");
+            syn.WaitFor(Equipment.Synthesis + "m_aCombineRightPanel/m_uiToggleUseAdd  (on)\n");
+            // Two stones, the fine stone and 100 silver: two scrolls (result_certainly and result_certainly_add).
+            syn.Click(Equipment.Synthesis + "m_aCombineRightPanel/m_objCombineBtn");
+            string made = syn.WaitFor(Advanced + "m_uiCombioneIcon/m_uiLabelCount  \"[c][fe4366]0[-][/c]/1\"\n");
+            Equipment.CloseFrame(syn);
+
+            Assert.Contains(Advanced + "Material0/m_uiLabelCount  \"[c][42fd7a]5[-][/c]/2\"\n", chosen);
+            Assert.DoesNotContain(Equipment.Materials, chosen);
+            Assert.Contains(Advanced + "Material0/m_uiLabelCount  \"[c][42fd7a]3[-][/c]/2\"\n", made);
+            RoleState role = m_players.Role("syn");
+            Assert.Equal(2, role.Count(30100002));
+            Assert.Equal(0, role.Count(51028001));
+            Assert.Equal(3, role.Count(RoleState.StrengthenStone));
         }
 
         [Fact]
