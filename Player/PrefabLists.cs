@@ -1,6 +1,6 @@
 // The player's part: the lists of panels and widgets that a view's prefab holds and no code makes, for the windows of the
 // function menu, the main window's function buttons, activities, welfare (with its sign-in, month card, daily gift,
-// growth fund, exchange, invite, growth card and tomb order tabs), ranks, pets, mounts, wings, achievements, dungeons,
+// growth fund, exchange, invite, growth card, tomb order, eight days and gift tabs), ranks, pets, mounts, wings, achievements, dungeons,
 // quick use, the confession's rings, the marriage equipment's stars, the photo and film windows, the offline reward, the
 // personal dungeon's map, the expedition, the snowman, the national treasures, the chapters, the jigsaw and the
 // celebration's gift page, the title window's tabs, the mall sale's tabs, the draw's tweens. Each is a blank child named after what it stands for, added to the view's kept list.
@@ -54,13 +54,13 @@ namespace Player
                     board.m_uiProgressBar.foregroundWidget = PrefabContent.NewChild(board.m_uiProgressBar.gameObject, "Foreground").AddComponent<UISprite>();
                 }
                 // The tabs of the sign-in, the month card, the daily gift, the growth fund, the gift codes' exchange, the
-                // invite code, the growth month card, the two tomb orders, the god amulet's box and the activities' buy-back: a toggle
-                // each, named after its type.
+                // invite code, the growth month card, the two tomb orders, the god amulet's box, the activities' buy-back, the
+                // eight days and the level, online and dungeon gifts: a toggle each, named after its type (the window's name).
                 var tabs = new List<UiWelfareMianWindowDesigner.WelfareChooseItem>();
-                foreach (E_WelfareEnmu type in new[] { E_WelfareEnmu.SignIn, E_WelfareEnmu.MonthCard, E_WelfareEnmu.DailyBuy, E_WelfareEnmu.GrowFund, E_WelfareEnmu.UW_ExChange, E_WelfareEnmu.UW_InvitationCode, E_WelfareEnmu.UW_GrowthMonthCard,
-                    E_WelfareEnmu.UW_InvertedBucket, E_WelfareEnmu.UW_SuperInvertedBucket, E_WelfareEnmu.UW_Box, E_WelfareEnmu.TheWelfareToggle_BuyBack })
+                foreach (string type in new[] { "SignIn", "MonthCard", "DailyBuy", "GrowFund", "UW_ExChange", "UW_InvitationCode", "UW_GrowthMonthCard",
+                    "UW_InvertedBucket", "UW_SuperInvertedBucket", "UW_Box", "TheWelfareToggle_BuyBack", "UW_EightDay", "UW_DaymonthCard", "UW_GiftForFeedback", "TheWelfareToggle_Gift" })
                 {
-                    tabs.Add(new UiWelfareMianWindowDesigner.WelfareChooseItem { m_eWelfareType = type, m_uiToggleChoose = PrefabContent.NewChild(prefab, type.ToString()).AddComponent<UIToggle>() });
+                    tabs.Add(new UiWelfareMianWindowDesigner.WelfareChooseItem { m_eWelfareType = System.Enum.Parse<E_WelfareEnmu>(type), m_uiToggleChoose = PrefabContent.NewChild(prefab, type).AddComponent<UIToggle>() });
                 }
                 SetField(script, "m_arrWelfareToggleList", tabs.ToArray());
             }

@@ -239,6 +239,8 @@ namespace Player
             { "UiEquipStrengthenDesigner.equipItemPanels", 10 },
             // The daily gift's pack slots, one for each of the welfare state's packs (UiDailyBuyPanel.SetDailyBuyUIInfo).
             { "UiDailyBuyPanel.UIInfo", 3 },
+            // The welfare window's eight days, a panel a day (UiWelfareEightDayBoard.RefreshEightAwardInfos: eightbox's eight rows).
+            { "UiWelfareEightDayBoard.m_aEightDayItemsPanel", 8 },
             // The advertisement's collection tasks, one a position of the server's list (UiAdvertisementTaskDesigner.ShowItem).
             { "UiAdvertisementTaskDesigner.m_ltItemPanel", 3 },
             // The festival's vote choices, one a festival of the server's list (UiActivityFestivalVoteDesigner.ShowUI).
@@ -384,6 +386,13 @@ namespace Player
             // The reconnect window shows its countdown or its confirm, each text inside its part.
             { "UiDisConnectReConnectDesigner.m_aReConnectTxt", "m_aReConnectCDObj" },
             { "UiDisConnectReConnectDesigner.m_aReConnectConfirmTxt", "m_aReConnectConfirmObj" },
+            // A day of the welfare window's eight days: its claim and the claim's effect are inside the claimable part, its
+            // taken and tomorrow marks inside the part that can't be claimed (the fields' tooltips: each part's parent).
+            { "UiWelfareEightDayItemPanel.m_aObjCanReceive", "m_aCanReceiveObj" },
+            { "UiWelfareEightDayItemPanel.m_aClickSignEffect", "m_aCanReceiveObj" },
+            { "UiWelfareEightDayItemPanel.m_aCannotReceiveBG", "m_aCanNotReceiveObj" },
+            { "UiWelfareEightDayItemPanel.m_aObjReceiveFinish", "m_aCanNotReceiveObj" },
+            { "UiWelfareEightDayItemPanel.m_aObjTomorrowReceive", "m_aCanNotReceiveObj" },
             // The fashion buy's button, its cost and its coin's icon are inside the buy state's root, which a bought good
             // hides; the days counted are on the receive button, which only a bought good shows.
             { "UiFashionBuyDesigner.obj_BuyBtn", "obj_BuyRoot" },

@@ -11,7 +11,8 @@ namespace GameServer
 {
     public partial class GameSession
     {
-        /// <summary>The server's day turns for the role: the joins it left of the buy-back activities can be recovered.</summary>
+        /// <summary>The server's day turns for the role: the joins it left of the buy-back activities can be recovered, and its
+        /// days registered (the eight days' gifts) count one more.</summary>
         public static void DayPassed(RoleState role)
         {
             role.Recovery.Clear();
@@ -28,6 +29,7 @@ namespace GameServer
             }
             role.ActivityCounts.Clear();
             role.DragonVeinDailyReward = true;
+            role.DaysTurned++;
         }
 
         /// <summary>The new day's activities and welfare state, sent to the role in the world.</summary>

@@ -1,6 +1,6 @@
 // Stand-in of the game's servers: the day's activities with the role's progress (a join counted where the activity's Go
 // leads) and the day's experience rewards, the coming updates they preview (the operator's, appointed once a role), and
-// the welfare window's daily sign-in.
+// the welfare window's daily sign-in, its level and online gifts and its eight days.
 using System;
 using System.Collections.Generic;
 using message;
@@ -165,7 +165,12 @@ namespace GameServer
             ret.thisMonthSignDayCount = Role.SignDays;
             ret.receivedMonthAward.AddRange(Role.MonthAwardsTaken);
             ret.receiveInToday = Role.SignedOn == Today();
-            ret.createTime = Role.Info.roleCTime;
+            // The client reads createTime as the days the role is registered (WelfareStateInfo.RegisterDays).
+            ret.createTime = RegisterDays();
+            ret.receivedLevelAward.AddRange(Role.LevelAwardsTaken);
+            ret.receivedOnlineAward.AddRange(OnlineAwardsTaken());
+            ret.onlineTimeInToday = OnlineSecondsToday();
+            ret.receivedEightDayAward.AddRange(Role.EightDayAwardsTaken);
             ret.lowestLevel = Role.Info.level;
             ret.lieTipsNum = Role.FraudWarnings;
             ret.fundInfo = GrowthFundState();
@@ -179,7 +184,10 @@ namespace GameServer
         /// <summary>
         /// A welfare award taken: the daily sign-in (type 1) of the next day of this month's sign-in row (signday
         /// award_1: "item:count,vip,multiple;…") puts its item in the bag, once a day; the month's reward (type 2) of the days
-        /// signed it names (signmonth month_award: "days:item:count;…"), once they are, once a month; result 1 refuses it.
+        /// signed it names (signmonth month_award: "days:item:count;…"), once they are, once a month; an online gift (type 3,
+        /// a boxonline row, its id the seconds online today) once a day, a level gift (type 4, a boxlevel row, its id the
+        /// level, past 1000000 the peak level) once, a day's gift of the eight (type 7, an eightbox row, its id the day) once,
+        /// from that day on, each once reached; result 1 refuses it.
         /// </summary>
         void OnTakeAward(CTakeAwardMsg630 msg)
         {
@@ -209,7 +217,54 @@ namespace GameServer
                     GiveItem(int.Parse(parts[1]), int.Parse(parts[2]));
                 }
             }
+            List<int> taken = msg.type == 3 ? OnlineAwardsTaken() : msg.type == 4 ? Role.LevelAwardsTaken : Role.EightDayAwardsTaken;
+            Dictionary<string, string> gift = Tables.Row(msg.type == 3 ? "boxonline" : msg.type == 4 ? "boxlevel" : "eightbox", msg.receivedID);
+            bool reached = msg.type == 3 ? OnlineSecondsToday() >= msg.receivedID
+                : msg.type == 4 ? Role.Info.level >= msg.receivedID || msg.receivedID > 1000000 && Role.Info.peakLevel >= msg.receivedID - 1000000
+                : msg.type == 7 && RegisterDays() >= msg.receivedID;
+            if (gift != null && reached && !taken.Contains(msg.receivedID))
+            {
+                taken.Add(msg.receivedID);
+                ret.result = 0;
+                if (msg.type == 7)
+                {
+                    GiveItem(Tables.Int(gift, "rewards"), Tables.Int(gift, "number"));
+                }
+                else
+                {
+                    GiveItems(gift[msg.type == 3 ? "award_online" : "award_level"]);
+                }
+            }
             Send(632, ret);
+        }
+
+        /// <summary>The role entered the world: its time online today counts from now.</summary>
+        void EnteredWelfare()
+        {
+            Role.OnlineFrom = DateTime.Now;
+        }
+
+        /// <summary>The seconds the role is online today: since it entered the world, or since midnight if that was before.</summary>
+        int OnlineSecondsToday()
+        {
+            return (int)(DateTime.Now - (Role.OnlineFrom > DateTime.Today ? Role.OnlineFrom : DateTime.Today)).TotalSeconds;
+        }
+
+        /// <summary>The online gifts taken today.</summary>
+        List<int> OnlineAwardsTaken()
+        {
+            if (Role.OnlineAwardsOn != Today())
+            {
+                Role.OnlineAwardsOn = Today();
+                Role.OnlineAwardsTaken.Clear();
+            }
+            return Role.OnlineAwardsTaken;
+        }
+
+        /// <summary>The days the role is registered: the day it was created is the first, and each day the server turned counts.</summary>
+        int RegisterDays()
+        {
+            return (DateTime.Today - DateTimeOffset.FromUnixTimeSeconds(Role.Info.roleCTime).LocalDateTime.Date).Days + 1 + Role.DaysTurned;
         }
     }
 }

@@ -213,7 +213,7 @@ namespace GameServer
         /// The console's "open ACTIVITY": what the server does at its own hour happens now. "luckcar" ends the draw-card
         /// round's buying (it is settled); "peak" opens the peak (as its hundredth role at the seal does); "phonesell" and
         /// "expresssell" make the operator's offer of that kind to the roles in the world; "day" turns the server's day (the joins
-        /// left of the buy-back activities can be recovered, the joins start over); "invade" opens the union invasion for its
+        /// left of the buy-back activities can be recovered, the joins start over, the role's days registered count one more); "invade" opens the union invasion for its
         /// hours' length and "invadeboss" its boss fight (each ending the other); "unionwar" opens the union war's round for its hours' length, or ends the open one; "dragonwar" opens the
         /// dragon vein war for its activity's hours' length, or ends the open war's stage (the next begins; after the last, the war ends). False for another name.
         /// </summary>

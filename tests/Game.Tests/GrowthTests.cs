@@ -24,10 +24,18 @@ namespace Game.Tests
             m_server = players.Server;
         }
 
+        /// <summary>The welfare window's sign-in tab (a new role's window opens on its eight days).</summary>
+        static void OpenSignIn(PlayerRun player)
+        {
+            Players.OpenFunction(player, 79000031, Welfare + "/SignIn\n");
+            player.Click(Welfare + "/SignIn");
+        }
+
         /// <summary>The day's sign-in in the welfare window: its gift (the mounts' and pets' feed) goes to the bag.</summary>
         static string SignIn(PlayerRun player)
         {
-            Players.OpenFunction(player, 79000031, Day + "/m_aObjCanReceive\n");
+            OpenSignIn(player);
+            player.WaitFor(Day + "/m_aObjCanReceive\n");
             player.Click(Day + "/m_aObjCanReceive");
             return player.WaitFor(Day + "/m_aSignFinish\n");
         }
@@ -78,7 +86,8 @@ namespace Game.Tests
             role.SignDays = 7;
             alice.Click(Welfare + "/m_aCloseBtn");
             alice.WaitFor(screen => !screen.Contains(Welfare + "\n"), "the welfare window closed");
-            Players.OpenFunction(alice, 79000031, Thumb + "/m_aCanReceiveObg\n");
+            OpenSignIn(alice);
+            alice.WaitFor(Thumb + "/m_aCanReceiveObg\n");
             alice.Click(Thumb + "/m_aItemBoxCollider");
             alice.WaitFor(Thumb + "/m_aReceiveFinish\n");
             Assert.Equal(2, role.Count(10100001));

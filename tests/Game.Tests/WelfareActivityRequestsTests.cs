@@ -197,6 +197,101 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void EightDaysBoardGivesEachDaysGiftOnceAndALaterDayOnlyOnceItsDayHasCome()
+        {
+            PlayerRun ida = m_players.InWorld("ida");
+            RoleState role = m_players.Role("ida");
+            const string Board = Welfare + "m_aEightDayBoard/";
+            int potions = role.Count(30100001);
+            int scrolls = role.Count(30100002);
+
+            // A new role's window opens on the eight days (79000082 open, not all taken): its first day can be taken (631's
+            // days registered: 1), the second is locked (the board set up: the view's blank panels show every part).
+            Players.OpenFunction(ida, 79000031, Board + "m_aEightDayItemsPanel0/m_aCanReceiveObj/m_aObjCanReceive\n");
+            ida.WaitFor(screen => screen.Contains(Board + "m_aEightDayItemsPanel0/m_aCanReceiveObj/m_aObjCanReceive\n")
+                && !screen.Contains(Board + "m_aEightDayItemsPanel1/m_aCanReceiveObj"), "the first day to take");
+            // Taken (630 type 7 -> 116, 632): its taken mark; the second day shows its tomorrow mark and no claim.
+            ida.Click(Board + "m_aEightDayItemsPanel0/m_aCanReceiveObj/m_aObjCanReceive");
+            string taken = ida.WaitFor(Board + "m_aEightDayItemsPanel0/m_aCanNotReceiveObj/m_aObjReceiveFinish\n");
+            Assert.Contains(Board + "m_aEightDayItemsPanel1/m_aCanNotReceiveObj/m_aObjTomorrowReceive\n", taken);
+            Assert.DoesNotContain(Board + "m_aEightDayItemsPanel0/m_aCanReceiveObj", taken);
+            CloseWindow(ida);
+            Assert.Equal(new[] { 1 }, role.EightDayAwardsTaken);
+            Assert.Equal(potions + 1, role.Count(30100001));
+
+            // The server's day turns: the second day comes and is taken.
+            Assert.True(m_players.Server.Open("day"));
+            Players.OpenFunction(ida, 79000031, Board + "m_aEightDayItemsPanel1/m_aCanReceiveObj/m_aObjCanReceive\n");
+            ida.WaitFor(screen => screen.Contains(Board + "m_aEightDayItemsPanel1/m_aCanReceiveObj/m_aObjCanReceive\n")
+                && !screen.Contains(Board + "m_aEightDayItemsPanel0/m_aCanReceiveObj"), "the second day to take");
+            ida.Click(Board + "m_aEightDayItemsPanel1/m_aCanReceiveObj/m_aObjCanReceive");
+            ida.WaitFor(Board + "m_aEightDayItemsPanel2/m_aCanNotReceiveObj/m_aObjTomorrowReceive\n");
+            CloseWindow(ida);
+            Assert.Equal(new[] { 1, 2 }, role.EightDayAwardsTaken);
+            Assert.Equal(scrolls + 1, role.Count(30100002));
+        }
+
+        const string GiftRow = Welfare + "m_aGiftBagBoard/m_aListControl/welfaremainwindow_giftbaglistmodel(Clone)";
+
+        /// <summary>
+        /// Opens the gift tab, whose gift of that title alone offers its claim, and takes it (630 -> 116, 632): it shows
+        /// taken, and no claim is left. The tab's list before the take.
+        /// </summary>
+        static string TakeGift(PlayerRun player, string tab, string title)
+        {
+            // The tab's click is taken once the window is set up (its blank view shows the tabs before): clicked until its
+            // list shows.
+            OpenTab(player, tab);
+            string gifts = player.WaitFor(screen =>
+            {
+                bool listed = screen.Contains(GiftRow + "/m_uiReceiveBtn\n");
+                if (!listed)
+                {
+                    player.Type("click " + Welfare + tab + "\nframes 30\n");
+                }
+                return listed;
+            }, "the tab's gifts");
+            Assert.Equal(Players.RowOf(gifts, GiftRow, "/m_uiTitleLabel  \"" + title + "\""), Players.RowOf(gifts, GiftRow, "/m_uiReceiveBtn"));
+            player.Click(GiftRow + "/m_uiReceiveBtn");
+            string taken = player.WaitFor(GiftRow + "/m_uiHaveReceiveObj\n");
+            Assert.DoesNotContain(GiftRow + "/m_uiReceiveBtn\n", taken);
+            CloseWindow(player);
+            return gifts;
+        }
+
+        [Fact]
+        public void LevelGiftsTabGivesTheGiftOfALevelReachedOnce()
+        {
+            PlayerRun leo = m_players.InWorld("leo");
+            RoleState role = m_players.Role("leo");
+            int potions = role.Count(30100001);
+
+            // boxlevel's gifts: level 1's is taken, level 10's is not reached and offers no claim.
+            string gifts = TakeGift(leo, "UW_DaymonthCard", "Level 1 gift");
+            Assert.Contains(Welfare + "m_aGiftBagBoard/m_uiDescLabel  \"Your level: 1. Peak level: 0.\"\n", gifts);
+            Assert.Contains(GiftRow + "/m_uiCondition  \"Reach level 10\"\n", gifts);
+            Assert.Equal(new[] { 1 }, role.LevelAwardsTaken);
+            Assert.Equal(potions + 2, role.Count(30100001));
+        }
+
+        [Fact]
+        public void OnlineGiftsTabGivesTheGiftOfTheTimeOnlineTodayOnce()
+        {
+            PlayerRun otto = m_players.InWorld("otto");
+            RoleState role = m_players.Role("otto");
+            int potions = role.Count(30100001);
+
+            // Two minutes online today (631's onlineTimeInToday): boxonline's gift of a minute is taken, ten minutes' counts
+            // down and offers no claim.
+            role.OnlineFrom = DateTime.Now.AddMinutes(-2);
+            string gifts = TakeGift(otto, "UW_GiftForFeedback", "Online for 1 min.");
+            Assert.Contains(GiftRow + "/m_uiTitleLabel  \"Online for 10 min.\"\n", gifts);
+            Assert.Contains(GiftRow + "/m_uiCondition  \"00:0", gifts);
+            Assert.Equal(new[] { 60 }, role.OnlineAwardsTaken);
+            Assert.Equal(potions + 1, role.Count(30100001));
+        }
+
+        [Fact]
         public void GrowthCardTabListsTheOperatorsCardWhoseBuyStaysUnpaid()
         {
             PlayerRun pia = m_players.InWorld("pia");

@@ -148,15 +148,17 @@ namespace RENLABEX.Game
         UW_InvertedBucket = 26,
         UW_SuperInvertedBucket = 27,
         UW_Count = 28,
-        UW_DaymonthCard = 30,
-        UW_GiftForFeedback = 31,
-        TheWelfareToggle_Gift = 32,
+        // The window's names of the gift tabs (its list of cases follows the declared order: level, online, dungeon)
+        // and the gift board's names of the same three, which the board reads as the tab it was opened for.
+        UW_DaymonthCard = LevelWelfare,
+        UW_GiftForFeedback = OnlineWelfare,
+        TheWelfareToggle_Gift = InstanceWelfare,
         // The window's name of the eight-day tab, which the logic opens as EightDayWelfare.
         UW_EightDay = EightDayWelfare,
         TheWelfareToggle_BuyBack = 34,
-        等级礼包 = 35,
-        在线礼包 = 36,
-        副本礼包 = 37,
+        等级礼包 = LevelWelfare,
+        在线礼包 = OnlineWelfare,
+        副本礼包 = InstanceWelfare,
     }
     public enum E_WorldBossRankType
     {
