@@ -105,6 +105,9 @@ namespace Game.Tests
             const string Goods = Players.Ui + "ui_cofcwindow(Clone)/m_aUiMallBuyPanel/m_uiTableItems/cofcwindow_itemselectmodel(Clone)/";
             // The detail's head breaks a name of this length in two (UiItemHeadInfoPanel).
             string goods = gil.WaitFor(MallDetail + "m_aUiItemHeadInfoPanel/m_uiLabelName  \"[c][24ff71]Trave\nl Scroll[-][/c]\"\n");
+            // The detail's cost row and its Max (the panel's MallList_Gold, the buy type Coin): as many as the Gold pays, 2.
+            gil.Click(MallDetail + "m_objMaxBtn");
+            gil.WaitFor(MallDetail + "m_aUiValueSetter/m_aInputNum  [2]\n");
             // Six (2400) are more than the role's 1000 Gold and the Jade the rest exchanges for (140 at 10 Gold a Jade, of its
             // 100): the code asks to recharge and sends nothing. Asked first: a bought good's answer (220) sets the detail up
             // again, its count back at 1, and it may come after a count typed next.
@@ -121,6 +124,7 @@ namespace Game.Tests
 
             Assert.Contains(Goods + "m_uiLabelName  \"[c][24ff71]Travel Scroll[-][/c]\"\n", goods);
             Assert.Contains(Goods + "m_uiTabelPrice/cofcwindow_itemselectmodel_model(Clone)/m_uiLabelName  \"400\"\n", goods);
+            Assert.Contains(MallDetail + "m_uiTabelPrice/cofcwindow_itemselectmodel_model(Clone)/m_uiLabelName  \"400\"\n", goods);
             Assert.Equal(5000, role.Coin(2));
             Assert.Equal(1, role.Items[30100002]);
         }
