@@ -251,6 +251,11 @@ namespace Player
             { "UiWingHunYuPartDesigner.m_ltPartItems", 1 },
             // Another role's card shows the pets of its battle team, a panel a place of the team (its leader and four more).
             { "UiPersonalInfoDesigner.m_arrPetModelPanel", 5 },
+            // Another role's worn equipment, in the check information's equipment tab and on its card, a slot a place of
+            // the ten that their EquipSort fills by the equipment's type (six parts worn once, rings and talismans twice).
+            { "UiPersonalInfoDesigner.m_aryEquipedItems", 10 },
+            { "UiCheckInfoEquipDesigner.m_ltOtherEquipItems", 10 },
+            { "UiCheckInfoEquipDesigner.m_ltSelfEquipItems", 10 },
             // The pet formation's eyes, five places a formation (UiPetFormationDesigner.InitPetModel, pet_formation's blocks).
             { "UiPetFormationDesigner.m_uiPetFormationEyesList", 5 },
             // The chapter window's entrances are the chapter table's rows, which the player's part adds (PrefabLists).

@@ -278,26 +278,37 @@ namespace Game.Tests
         [Fact]
         public void CheckInformationFrameShowsTheRoleWhoseInfoWasViewedFromTheRanks()
         {
-            // gus views ann's info from the level ranks (225, 227, 229, 252), then opens the frame on it.
+            // gus views ada's info from the level ranks (225, 227, 229, 252), then opens the frame on it.
             const string Row = Players.Ui + "ui_commonranklistwindow(Clone)/m_uiRankListViewTable/commonranklist_playermodel(Clone)";
-            m_players.InWorld("ann");
-            string ann = m_players.Role("ann").Info.roleName;
+            m_players.InWorld("ada");
+            string ada = m_players.Role("ada").Info.roleName;
+            // ada wears her robe and necklace too: the sword, the robe and the necklace fill their parts' places (weapon 0,
+            // clothes 1, necklace 5) in the windows that show another role's equipment.
+            m_players.Role("ada").Equips.ForEach(e => e.postion = e.equipPart);
             PlayerRun gus = m_players.InWorld("gus");
-            string ranks = Players.OpenFunction(gus, 79000032, "/m_uiName  \"" + ann + "\"\n");
-            gus.Click(Players.RowOf(ranks, Row, "/m_uiName  \"" + ann + "\"") + "/m_uiBoxToggle");
+            string ranks = Players.OpenFunction(gus, 79000032, "/m_uiName  \"" + ada + "\"\n");
+            gus.Click(Players.RowOf(ranks, Row, "/m_uiName  \"" + ada + "\"") + "/m_uiBoxToggle");
             gus.WaitFor(Players.Ui + "ui_interactioninfowindow(Clone)/m_uiTable/interactioninfo_button(Clone)/m_uiLabelButtonName  \"View info\"\n");
             gus.Click(Players.Ui + "ui_interactioninfowindow(Clone)/m_uiTable/interactioninfo_button(Clone)#1/m_uiButton");
-            gus.WaitFor(Players.Ui + "ui_playerinfo_mainwindow(Clone)/theName  \"" + ann + "\"\n");
+            string card = gus.WaitFor(Players.Ui + "ui_playerinfo_mainwindow(Clone)/m_aryEquipedItems5/uiSpriteIcon\n");
             // Over the details window, which shows a role's model, the frame comes on the high camera (GetHave3DModleLogicCount).
             const string Frame = Equipment.High + "ui_commonbigbgwindow(Clone)/";
             const string Tab = Frame + "m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)";
             string frame = Players.OpenFunction(gus, 79000070, Tab + "/m_uiLabelName  \"Equipment\"\n");
             gus.Click(Players.RowOf(frame, Tab, "/m_uiLabelName  \"Equipment\"") + "/m_uiToggle");
-            string equipment = gus.WaitFor("ui_equipmentwindow(Clone)/m_LableOtherPlayerName  \"" + ann + "\"\n");
+            string equipment = gus.WaitFor("ui_equipmentwindow(Clone)/m_ltOtherEquipItems5/uiSpriteIcon\n");
             gus.Click(Frame + "m_uiCloseBtn");
             gus.WaitFor(screen => !screen.Contains(Frame + "m_uiCloseBtn\n"), "the frame closed");
 
             Assert.Contains("ui_equipmentwindow(Clone)/m_LableSelfPlayerName  \"" + m_players.Role("gus").Info.roleName + "\"\n", equipment);
+            Assert.Contains("ui_equipmentwindow(Clone)/m_LableOtherPlayerName  \"" + ada + "\"\n", equipment);
+            Assert.Contains(Players.Ui + "ui_playerinfo_mainwindow(Clone)/theName  \"" + ada + "\"\n", card);
+            foreach (string worn in new[] { "0", "1", "5" })
+            {
+                Assert.Contains("ui_equipmentwindow(Clone)/m_ltOtherEquipItems" + worn + "/uiSpriteIcon\n", equipment);
+                Assert.Contains(Players.Ui + "ui_playerinfo_mainwindow(Clone)/m_aryEquipedItems" + worn + "/uiSpriteIcon\n", card);
+            }
+            Assert.Contains("ui_equipmentwindow(Clone)/m_ltOtherEquipItems2/uiSpritePartIcon\n", equipment);
         }
 
         [Fact]
