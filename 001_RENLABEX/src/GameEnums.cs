@@ -462,8 +462,8 @@ public enum E_ChatNoticeType
     None = 0,
     Normal = 1,
     RedPacket = 2,
-    RedBag = 3,
-    RedBagNotice = 4,
+    RedBag = RedPacket,
+    RedBagNotice = RedPacket,
     Instruction = 5,
     SystemNotice = 6,
 }

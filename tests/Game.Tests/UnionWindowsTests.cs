@@ -1022,15 +1022,30 @@ namespace Game.Tests
             // The box is empty now.
             red.Click(Window + "m_uiOneKeySysPacketObj");
             red.WaitFor(PvpWindowTests.Notice("The box holds no red packet."));
+            // The pushed packet's line in the mini chat (E_ChatNoticeType RedPacket).
+            red.WaitFor("Me[-][/c]:Sent a red packet.\"\n");
+            const string Row = Window + "m_uiRedBagReceiveTable/redbag_main_listmodel(Clone)/";
             red.Click(Window + "m_uiGetRedBag");
-            red.Click(Window + "m_uiRedBagReceiveTable/redbag_main_listmodel(Clone)/m_uiRedBagButton");
+            // To take (HasBeenReceived: the row's Unseal), then taken (NotReceived: its Close).
+            red.WaitFor(Row + "m_uiAvailable\n");
+            red.Click(Row + "m_uiRedBagButton");
             string opened = red.WaitFor(Opened + "m_uiMyRedBagNember  \"200\"\n");
             Close(red, Opened + "m_uiClose", Opened);
+            string taken = red.WaitFor(Row + "m_uiPolishedOrReceived  \"Received\"\n");
             Close(red, Window + "m_uiClose", Window);
             UnionFundsTests.CloseFrame(red);
+            // The big chat's union tab holds the packet's card, whose button shows the taken packet (Can_View_Owner).
+            const string Card = Players.Ui + "ui_bigchatwindow(Clone)/ChannelFamily/m_uiTableChat/bigchatwindow_mineredbagmodel(Clone)/";
+            red.Click(Players.Ui + "ui_littlechatwindow(Clone)/m_objOpenBigChat");
+            red.Click(Players.Ui + "ui_bigchatwindow(Clone)/ChannelFamily/m_uiToggleChoose");
+            red.WaitFor(Card + "m_uiRedBagLabType  \"Union packet\"\n");
+            red.Click(Card + "m_uiRedBagButton");
+            red.WaitFor(Opened + "m_uiRedBagNember  \"1/5\"\n");
 
             Assert.Contains(Box + "m_uiLeaveMessage  \"A red packet for the union's founding.\"\n", box);
             Assert.Contains(Opened + "m_uiRedBagNember  \"1/5\"\n", opened);
+            Assert.Contains(Row + "m_uiNotAvailable\n", taken);
+            Assert.DoesNotContain(Row + "m_uiAvailable\n", taken);
             Assert.Equal(silver + 200, m_players.Role("red").Count(50000001));
         }
 

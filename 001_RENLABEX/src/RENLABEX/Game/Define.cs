@@ -382,12 +382,12 @@ namespace RENLABEX.Game
         HasBeenReceived,        // 已抢完
         NotReceived,        // 领取
         HasBeenPolisheds,       // 已领取
-        Can_View_Owner = 4,
-        Not_Grab = 5,
-        empty = 6,
-        Unseal = 7,
+        Can_View_Owner = NotReceived,
+        Not_Grab = HasBeenReceived,
+        empty = HasBeenPolisheds,
+        Unseal = HasBeenReceived,
         Unknow = 8,
-        Close = 9,
+        Close = NotReceived,
     }
 
 
@@ -405,10 +405,10 @@ namespace RENLABEX.Game
         RedBag_Expression = Dragon,
         Mail = 10,
         WorldRedBag = 11,
-        UnionRedBag = 12,
+        UnionRedBag = Guild,
         TeamRedBag = 13,
         MarriageRedBag = 14,
-        Union = 15,
+        Union = Guild,
         Private = 16,
     }
 
