@@ -396,6 +396,8 @@ namespace Game.Tests
             // where its call window opens; the call (828) stands it there (830, 810).
             Assert.True(m_players.Server.SessionOf("cal").SetUnionLevel(2));
             Players.OpenFunction(cal, 79000322, Boss + "theBossName  \"Grey Bear\"\n");
+            // Its reward, unionboss's award_clt_show (the union's contribution, drop type 1: the reward type Union), with its badge.
+            cal.WaitFor(Boss + "m_uiAwardTable/guildbossmain_rewardmodel(Clone)/theTypeOfReward  \"Union\"\n");
             cal.Click(Boss + "m_aObjGotoCall");
             // From town the Go brings the role into the territory, and a second Go walks.
             cal.WaitFor(screen => role.MapId == GameSession.UnionMapId && screen.Contains("m_aSceneName  \"Union territory\"\n"), "the territory");
@@ -407,6 +409,8 @@ namespace Game.Tests
             AdventureBossTests.Kill(cal, role, GameSession.UnionBossSprite);
             // Its fall (814) shows the fight's damage list (811) and the reward.
             string result = cal.WaitFor(Result + "theSelfpanel/theHurt  \"" + GameSession.MonsterMaxHp + "\"\n");
+            // The reward it gave, among the role's own (FUNION_CNTBUT_REWARD_PUN, the contribution: Union).
+            cal.WaitFor(Result + "selfReward_pos/guildbossmain_rewardmodel(Clone)/theTypeOfReward  \"Union\"\n");
             // Its details (E_UI_EMAIL, the mail's window) open the role's mail.
             cal.Click(Result + "OnClickTheMail");
             cal.WaitFor(Players.Ui + "ui_friend_mainwindow(Clone)/theMail/m_aMailTitle  \"Welcome\"\n");
