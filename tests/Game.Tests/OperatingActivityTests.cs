@@ -203,7 +203,8 @@ namespace Game.Tests
 
             string advert = Players.OpenFunction(ann, 79003503, Main + "/m_uiContentLabel  \"The wings are coming: gather their gifts before they open.\"\n");
             ann.Click(Main + "/m_uiSearchBtn");
-            string tasks = ann.WaitFor(Tasks + "/m_ltItemPanel2/m_uiActivityContentLabel  \"[42fd7a]Reach level 30 (level 1 now)\"\n");
+            // The third, level 30, is not done yet (RewardStaus NoGet: its lock, its text not green).
+            string tasks = ann.WaitFor(Tasks + "/m_ltItemPanel2/m_uiActivityContentLabel  \"Reach level 30 (level 1 now)\"\n");
             // The second task is done too, but the first is not taken yet: the code's notice, and nothing is sent.
             ann.Click(Tasks + "/m_ltItemPanel1/m_uiButton");
             ann.WaitFor(Players.Notice + "  \"Take the rewards before this one first.\"\n");
@@ -214,6 +215,8 @@ namespace Game.Tests
 
             Assert.Contains(Main + "/m_uiAwardTable/commonitem_smallitemmodel(Clone)/m_LabelName  \"Healing Potion\"\n", advert);
             Assert.DoesNotContain(Tasks + "/m_ltItemPanel0/m_uiHasGotObj\n", tasks);
+            Assert.Contains(Tasks + "/m_ltItemPanel2/m_uiLockObj\n", tasks);
+            Assert.DoesNotContain(Tasks + "/m_ltItemPanel1/m_uiLockObj\n", tasks);
             RoleState role = m_players.Role("ann");
             Assert.Equal(new[] { 1 }, role.PreheatTaken);
             Assert.Equal(potions + 1, role.Count(Potion));

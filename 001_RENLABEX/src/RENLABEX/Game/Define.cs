@@ -869,7 +869,7 @@ namespace RENLABEX.Game
         NoGet = 0, //不可领取
         CanGet = 1, //可以领取
         HasGot = 2,//已领取
-        None = 3,
+        None = NoGet,
     }
     public enum TrialType
     {
