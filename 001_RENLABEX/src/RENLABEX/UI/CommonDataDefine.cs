@@ -830,8 +830,8 @@ namespace RENLABEX.Ui
         None = 0,
         Equip = 1,  //装备
         Release = 2,    //卸下
-        Get = 3,
-        Lose = 4,
+        Get = Equip,
+        Lose = Release,
         TITLE_TYPE_DATA = 5,
         TITLE_TYPE_RANK = 6,
         TypeNormal = 7,
