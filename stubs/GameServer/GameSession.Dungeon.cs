@@ -328,9 +328,10 @@ namespace GameServer
             public List<RoleState> Members;
         }
 
-        /// <summary>ERecordType's eFirst and eSpeedTime, the record window's badges of the first pass and the fastest.</summary>
-        const int FirstPassRecord = 6;
-        const int FastestPassRecord = 7;
+        /// <summary>ERecordType's FirstSuc and NewRecord (the record window's eFirst and eSpeedTime), its badges of the first pass and
+        /// the fastest.</summary>
+        const int FirstPassRecord = 1;
+        const int FastestPassRecord = 3;
 
         /// <summary>The role's pass of the difficulty, with its team's members in it: the server's first pass of it and its
         /// fastest are its records.</summary>

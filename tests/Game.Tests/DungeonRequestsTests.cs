@@ -103,7 +103,9 @@ namespace Game.Tests
             rex.Click(Record + "/OnClickMe");
             string team = rex.WaitFor(Team + "/m_uiMemTable/copyinfofamteam_teammodel(Clone)/m_LabelName  \"" + role.Info.roleName + "\"\n");
 
-            Assert.Contains(Record + "/m_RecordObj\n", records);
+            // The fastest is the group's newest record (NewRecord, the first of its time's order: bNewRecord).
+            Assert.Contains(Record + "/m_NewRecordObj\n", records);
+            Assert.DoesNotContain(Record + "/m_RecordObj\n", records);
             Assert.Contains(Record + "/m_LeaderName  \"" + role.Info.roleName + "\"\n", records);
             Assert.Contains(Record + "/m_Content  \"Cleared in 00:", records);
             Assert.Contains(Team + "/m_Title  \"Record of Wolf Den (Easy)\"\n", team);

@@ -224,9 +224,9 @@ namespace RENLABEX.Ui
         FirstBoss = 2,
         NewRecord = 3,
         FirstClearance = 4,
-        eBoss = 5,
-        eFirst = 6,
-        eSpeedTime = 7,
+        eBoss = FirstBoss,
+        eFirst = FirstSuc,
+        eSpeedTime = NewRecord,
     }
     /// <summary>
     /// Values jump from 2 to 10 for the transferred state.
