@@ -57,7 +57,7 @@ namespace Game.Tests
             m_players.Server.SessionOf("ann").AddCoin(1072, 100);
             ann.WaitFor("ui_xunzhangwindow(Clone)/mChestUI/mCostNum  \"[FFFFFFFF]100[-]\"\n");
             ann.Click(Players.Ui + "ui_xunzhangwindow(Clone)/mChestUI/mOpenBtn");
-            string chest = ann.WaitFor("rewardedpopup_iconmodel(Clone)/theNum  \"1\"\n");
+            string chest = ann.WaitFor(screen => screen.Contains("rewardedpopup_iconmodel(Clone)/theNum  \"1\"\n") && screen.Contains("ui_rewarded_popupwindow(Clone)/m_costnum"), "the chest's medal and the next one's cost");
             ann.Click(Players.Ui + "ui_rewarded_popupwindow(Clone)/m_uiLeftBtn/uiBtnClick");
             string badges = Equipment.OpenTab(ann, "Union badges", "ui_unionhuizhang_mainwindow(Clone)/mChestUI/mChestName  \"Union badge chest\"\n");
             m_players.Server.SessionOf("ann").AddCoin(8, 50);
@@ -75,6 +75,9 @@ namespace Game.Tests
             Assert.Contains(Players.Ui + "ui_rewarded_popupwindow(Clone)/m_uiRightBtn/uiBtnLabel  \"Open another\"\n", chest);
             Assert.Contains(Players.Ui + "ui_rewarded_popupwindow(Clone)/m_uiLeftBtn/uiBtnLabel  \"Close\"\n", chest);
             Assert.DoesNotContain("ui_rewarded_popupwindow(Clone)/OnClickClose\n", chest);
+            // Its "Open another" cost (the medal chest's, MedalType.Medal: the role's), the beans gone.
+            Assert.Contains(Players.Ui + "ui_rewarded_popupwindow(Clone)/m_MedalTip  \"Open another for\"\n", chest);
+            Assert.Contains(Players.Ui + "ui_rewarded_popupwindow(Clone)/m_costnum  \"[FF0000FF]100[-]\"\n", chest);
             Assert.Contains("ui_unionhuizhang_mainwindow(Clone)/mChestUI/mCostNum  \"[FF0000FF]50[-]\"\n", badges);
             Assert.Contains("equip_enchantwindow_equipmodel(Clone)/l_name  \"[c][ededed]Cloth robe[-][/c]\"\n", enchant);
             Assert.Equal(new[] { 54400001 }, m_players.Role("ann").Medals);

@@ -1038,8 +1038,8 @@ namespace RENLABEX.Ui
         RoleMedal = 1,
         UnionMedal = 2,
         Medal = RoleMedal,
-        HERO = 4,
-        JOIN = 5,
+        HERO = RoleMedal,
+        JOIN = UnionMedal,
         E_Personal = RoleMedal,
         E_Union = UnionMedal,
     }
