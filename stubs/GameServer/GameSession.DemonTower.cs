@@ -1,10 +1,11 @@
 // Stand-in of the game's servers: the demon tower. The window asks for the floors (CDemonTowerList1113 ->
 // SDemonTowerList1114: each floor of the demontower table with its war flag, 1 once the role has been on it); a floor is
 // entered as a transfer to its world (CTransmitToWorldMsg447, the world part), which marks it. On a floor the tower's
-// activity (UiDemonTowerLogic's activebase 94000034) is open in its hours (666). A floor's fight world (its world_id, the
-// confirm's fight entrance; world_id_peace is its peace world) is where roles fight: a cast there hits the nearest role of
-// another union, and its fall counts a kill to the caster; the left panel's kill list (CDemonTowerKillList1139 ->
-// SDemonTowerKillList1140) ranks the roles on the fight worlds by their kills, all or the role's union's.
+// activity (UiDemonTowerLogic's activebase 94000034) is open in its hours (666), with the seconds until it closes
+// (1142). A floor's fight world (its world_id, the confirm's fight entrance; world_id_peace is its peace world) is where
+// roles fight: a cast there hits the nearest role of another union, and its fall counts a kill to the caster; the left
+// panel's kill list (CDemonTowerKillList1139 -> SDemonTowerKillList1140) ranks the roles on the fight worlds by their
+// kills, all or the role's union's.
 using System;
 using System.Collections.Generic;
 using message;
@@ -39,8 +40,14 @@ namespace GameServer
                 Role.DemonTowerFloors.Add(Tables.Int(floor, "id"));
                 TimeSpan now = DateTime.Now.TimeOfDay;
                 var state = new SUpdateActCanEnterMsg666();
-                state.actStateInfo.Add(new UpdateActCanEnterInfo { actId = DemonTowerActivity, updateState = ActivityTime(DemonTowerActivity, "open_time") <= now && now < ActivityTime(DemonTowerActivity, "end_time") });
+                TimeSpan end = ActivityTime(DemonTowerActivity, "end_time");
+                state.actStateInfo.Add(new UpdateActCanEnterInfo { actId = DemonTowerActivity, updateState = ActivityTime(DemonTowerActivity, "open_time") <= now && now < end });
                 Send(666, state);
+                if (state.actStateInfo[0].updateState)
+                {
+                    // The seconds until the tower closes: the tower window's closing countdown (CLogicActivity.DemonTowerOverTime).
+                    Send(1142, new SDemonTowerCountdown1142 { lastSec = (int)(end - now).TotalSeconds });
+                }
             }
         }
 

@@ -37,9 +37,15 @@ namespace Game.Tests
             // (1139 -> 1140); a role without a union is told it fights alone.
             PlayerRun dek = m_players.InWorld("dek");
             RoleState rival = m_players.Role("dek");
+            string open = null;
             foreach (PlayerRun run in new[] { dek, dem })
             {
                 Players.OpenFunction(run, 79003004, Floor + "/floorName  \"Demon Tower, first floor\"\n");
+                if (run == dem)
+                {
+                    // On the peace floor the tower's activity is open (666) until it closes (1142): the window says so.
+                    open = dem.WaitFor(Tower + "/notice2  \"Enter a floor before it closes.\"\n");
+                }
                 run.Click(Floor + "/OnCliekEnter");
                 run.Click(Confirm + "/m_btnKillEntrance");
                 run.WaitFor(Players.Notice + "  \"Without a union you fight alone on this floor.\"\n");
@@ -60,6 +66,8 @@ namespace Game.Tests
             Assert.Contains(Kills + "rankList/mainleftlistwindow_demontower_listmodle(Clone)/myRank  \"1\"\n", list);
 
             Assert.Contains(Floor + "/levelTxt  \"Level 1\"\n", floors);
+            Assert.Contains(Tower + "/notice  \"The tower is open; it closes in\"\n", open);
+            Assert.DoesNotContain(Tower + "/TimerTxt/label  \"00:00:00\"\n", open);
             Assert.Equal(1, role.DemonTowerKills);
             Assert.Equal(0, rival.DemonTowerKills);
         }

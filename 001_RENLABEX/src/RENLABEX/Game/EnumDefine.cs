@@ -2886,7 +2886,7 @@ namespace RENLABEX.Game
         eUnOpened = Close,
         eOpened = OpenButTimeNotReady,
         eNotRefresh = End,
-        Start = 14,
+        Start = Open,
         NoOpen = Close,
         InTime = Open,
     }
