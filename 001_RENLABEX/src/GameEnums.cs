@@ -1342,7 +1342,7 @@ public enum E_Rank
     E_DHMD17 = 703,
     E_UNION_ACTIVITY = 704,
     E_UNION_CRUSADE = 705,
-    E_LEVEL = 706,
+    E_LEVEL = RANK_101_LEVEL,
     E_SamsaraLevel = 707,
     E_TRANSMIGRATION_LEVEL = 708,
     Rank_Phase = 709,
