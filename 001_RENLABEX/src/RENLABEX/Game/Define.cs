@@ -384,12 +384,12 @@ namespace RENLABEX.Game
         HasBeenReceived,        // 已抢完
         NotReceived,        // 领取
         HasBeenPolisheds,       // 已领取
-        Can_View_Owner = 4,
-        Not_Grab = 5,
-        empty = 6,
-        Unseal = 7,
+        Can_View_Owner = NotReceived,
+        Not_Grab = HasBeenReceived,
+        empty = HasBeenPolisheds,
+        Unseal = HasBeenReceived,
         Unknow = 8,
-        Close = 9,
+        Close = NotReceived,
     }
 
 
@@ -407,10 +407,10 @@ namespace RENLABEX.Game
         RedBag_Expression = Dragon,
         Mail = 10,
         WorldRedBag = 11,
-        UnionRedBag = 12,
+        UnionRedBag = Guild,
         TeamRedBag = 13,
         MarriageRedBag = 14,
-        Union = 15,
+        Union = Guild,
         Private = 16,
     }
 
@@ -871,7 +871,7 @@ namespace RENLABEX.Game
         NoGet = 0, //不可领取
         CanGet = 1, //可以领取
         HasGot = 2,//已领取
-        None = 3,
+        None = NoGet,
     }
     public enum TrialType
     {
@@ -894,16 +894,16 @@ namespace RENLABEX.Game
         Sell,       //出售奖励
         Max,
         PVE = 7,
-        UnionNormal = 8,
-        UnionPart = 9,
+        UnionNormal = Union,
+        UnionPart = Joined,
         UnionManager = 10,
         UnionHarm = 11,
         UnionPersonalDamage = 12,
-        FUNION_CNTBUT_REWARD_PUN = 13,
-        FUNION_KILL_BOSS_PUN = 14,
-        FUNION_KILL_REWARD_PUN = 15,
-        FUNION_ACT_REWARD_PUN = 16,
-        FUNION_NEW_PUN = 17,
+        FUNION_CNTBUT_REWARD_PUN = Union,
+        FUNION_KILL_BOSS_PUN = FirstKill,
+        FUNION_KILL_REWARD_PUN = Killed,
+        FUNION_ACT_REWARD_PUN = Joined,
+        FUNION_NEW_PUN = Sell,
         PVE再次挑战 = 18,
         分数1 = 19,
         分数2 = 20,

@@ -224,9 +224,9 @@ namespace RENLABEX.Ui
         FirstBoss = 2,
         NewRecord = 3,
         FirstClearance = 4,
-        eBoss = 5,
-        eFirst = 6,
-        eSpeedTime = 7,
+        eBoss = FirstBoss,
+        eFirst = FirstSuc,
+        eSpeedTime = NewRecord,
     }
     /// <summary>
     /// Values jump from 2 to 10 for the transferred state.
@@ -830,8 +830,8 @@ namespace RENLABEX.Ui
         None = 0,
         Equip = 1,  //装备
         Release = 2,    //卸下
-        Get = 3,
-        Lose = 4,
+        Get = Equip,
+        Lose = Release,
         TITLE_TYPE_DATA = 5,
         TITLE_TYPE_RANK = 6,
         TypeNormal = 7,
@@ -1038,8 +1038,8 @@ namespace RENLABEX.Ui
         RoleMedal = 1,
         UnionMedal = 2,
         Medal = RoleMedal,
-        HERO = 4,
-        JOIN = 5,
+        HERO = RoleMedal,
+        JOIN = UnionMedal,
         E_Personal = RoleMedal,
         E_Union = UnionMedal,
     }
