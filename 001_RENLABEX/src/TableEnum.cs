@@ -28,7 +28,7 @@ public enum E_TeamTarget
     E_TradeWar = 10,
     E_ChangeTarget = 11,
     E_List = 12,
-    Hfh = 13,
+    Hfh = E_Invade,
 }
 
 /// <summary>

@@ -818,7 +818,7 @@ namespace RENLABEX.Data
         /// 双向连线
         /// </summary>
         TwoWay = 2,
-        doubleWay = 3,
+        doubleWay = TwoWay,
     }
 
     /// <summary>

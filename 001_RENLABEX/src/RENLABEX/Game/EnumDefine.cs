@@ -1590,7 +1590,7 @@ namespace RENLABEX.Game
         TEAM_INSTANCE = Fam,
         TEAM_INVACE_INSTANCE = Invade,
         WORLD_BOSS = 13,
-        OneSelf = 14,
+        OneSelf = Fam,
     }
 
     /// <summary>

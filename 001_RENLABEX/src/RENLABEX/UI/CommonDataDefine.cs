@@ -848,7 +848,7 @@ namespace RENLABEX.Ui
         Union=4,            // 联盟
         Trial=5,            // 飞升
         NewTrial=6,          // 新的飞升
-        Instacne = 7,
+        Instacne = Instance,
         Challenge = 8,
         Story = 9,
         ExpFate = 10,
@@ -989,7 +989,7 @@ namespace RENLABEX.Ui
     {
         Instance,   // 副本
         Trial,       // 飞升
-        LargeMatch = 2,
+        LargeMatch = Instance,
     }
     public enum InstanceResultFinishType
     {
