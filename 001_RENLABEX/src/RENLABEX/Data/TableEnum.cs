@@ -613,9 +613,9 @@ namespace RENLABEX.Data
         MIDDLE,
         //末
         END,
-        CHAPTER_NAME = 3,
-        CHAPTER_DIC = 4,
-        CHAPTER_TAST_NAME = 5,
+        CHAPTER_NAME = START,
+        CHAPTER_DIC = MIDDLE,
+        CHAPTER_TAST_NAME = END,
     }
 
 
