@@ -273,11 +273,11 @@ namespace RENLABEX.Game
         ALL_SIGLE_EQUITMENT_TYPE = 124,
         ALL_SINGLE_GEM_TYPE = 125,
         EHeroEquip = Equip,
-        EItemType_ArT = 127,
+        EItemType_ArT = Antique,
         MOUNT_EQUIP = MountPart,
         ITEM = 129,
         VIP_RIGHT = 130,
-        Mounts = 131,
+        Mounts = (int)global::EItemType.E_MountItem,
         kEquipment = Equip,
         kMountPart = MountPart,
         kMountSpiritStonePart = MountSpiritStone,
@@ -369,8 +369,8 @@ namespace RENLABEX.Game
         Weapon = 2, // 武器
         Wing = 3, // 翅膀
         FootMark = 6, // 足迹
-        TheAvatar_1_Body = 7,
-        TheAvatar_2_Weapon = 8,
+        TheAvatar_1_Body = Body,
+        TheAvatar_2_Weapon = Weapon,
     }
 
     /// <summary>

@@ -127,7 +127,7 @@ namespace RENLABEX.Ui
         Necklace = 6, // 项链
         Ring = 7,     // 戒指
         Amulet = 8,   // 护身符
-        EET_Gloves = 9,
+        EET_Gloves = Glove,
     }
     /// <summary>
     /// Default through SoloBoss take 0 to 8 implicitly. Parkout jumps to 20, leaving 9 to 19 free.
@@ -486,7 +486,7 @@ namespace RENLABEX.Ui
         equip = E_Equip,
         mountPart = E_MountPart,
         refining = E_Refining,
-        EQUIP_AUTO_BAG = 8,
+        EQUIP_AUTO_BAG = E_Equip,
     }
     public enum E_DragonVeinWarningCDType
     {
