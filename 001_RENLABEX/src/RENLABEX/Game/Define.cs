@@ -16,16 +16,16 @@ namespace RENLABEX.Game
         Mark_H = 8,
         KillMost = 100,//击杀王
         KillBoss = 101,//boss杀手
-        E_TeamType_1 = 102,
-        E_TeamType_2 = 103,
-        E_TeamType_3 = 104,
-        E_TeamType_4 = 105,
-        E_TeamType_5 = 106,
-        E_TeamType_6 = 107,
-        E_TeamType_7 = 108,
-        E_TeamType_8 = 109,
-        E_TeamType_101 = 110,
-        E_TeamType_100 = 111,
+        E_TeamType_1 = Mark_A,
+        E_TeamType_2 = Mark_B,
+        E_TeamType_3 = Mark_C,
+        E_TeamType_4 = Mark_D,
+        E_TeamType_5 = Mark_E,
+        E_TeamType_6 = Mark_F,
+        E_TeamType_7 = Mark_G,
+        E_TeamType_8 = Mark_H,
+        E_TeamType_101 = KillBoss,
+        E_TeamType_100 = KillMost,
     }
     /// <summary>
     /// 联盟战奖励

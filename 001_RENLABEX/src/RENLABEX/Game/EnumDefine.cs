@@ -978,9 +978,9 @@ namespace RENLABEX.Game
         /// 结算中.
         /// </summary>
         SettleAccounts = 5,
-        UnionSign = 6,
-        BattleOngoing = 7,
-        BattleSettle = 8,
+        UnionSign = SignUp,
+        BattleOngoing = Battle,
+        BattleSettle = SettleAccounts,
     }
 
     /// <summary>
@@ -2974,7 +2974,7 @@ namespace RENLABEX.Game
         FLAGBATTLE = 29,
         OPEN_CORNUCOPIA = 30,
         MERGERACE = 31,
-        HelpOrder = 32,
+        HelpOrder = Order,
         E_UAT_None = None,
         E_UAT_UnionTask = Task,
         E_UAT_UnionFighting = 35,

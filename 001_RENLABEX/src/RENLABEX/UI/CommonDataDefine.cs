@@ -64,7 +64,7 @@ namespace RENLABEX.Ui
         None ,                                                                    
         ShowMVP,  //MVP结算
         Advancement, //晋级赛
-        Mvp = 3,
+        Mvp = ShowMVP,
     }
     public enum DungeonState
     {
@@ -624,9 +624,9 @@ namespace RENLABEX.Ui
         Round = 1,
         Knockout = 2,
         Final = 3,
-        PreBattle = 4,
-        TheBattle = 5,
-        BattleResult = 6,
+        PreBattle = Round,
+        TheBattle = Knockout,
+        BattleResult = Final,
     }
     public enum E_NewUnionWarRewardType
     {
@@ -634,9 +634,9 @@ namespace RENLABEX.Ui
         Participate = 1,
         Week = 2,
         Month = 3,
-        UnionUpgrade = 4,
-        UnionWar = 5,
-        UnionWeek = 6,
+        UnionUpgrade = Month,
+        UnionWar = Participate,
+        UnionWeek = Week,
     }
     /// <summary>
     /// Numbered from 1, so a default-initialised field (0) matches no status.
@@ -736,8 +736,8 @@ namespace RENLABEX.Ui
         LEFT_WIN = Success,
         LEFT_LOST = Faild,
         DROW = Deuce,
-        ER_WinReward = 10,
-        ER_FailReward = 11,
+        ER_WinReward = Success,
+        ER_FailReward = Faild,
         Failed = Faild,
         A_WIN = Success,
         B_WIN = Faild,
@@ -763,8 +763,8 @@ namespace RENLABEX.Ui
         SelectDone = 1,//选队长完成
         SelectCompile = SelectDone,
         E_Selected = SelectDone,
-        Leader_Notify = 4,
-        Dragon_Battle = 5,
+        Leader_Notify = SelectDone,
+        Dragon_Battle = SelectDone,
     }
     public enum E_SelectType
     {
