@@ -834,8 +834,8 @@ namespace RENLABEX.Ui
         Lose = 4,
         TITLE_TYPE_DATA = 5,
         TITLE_TYPE_RANK = 6,
-        TypeNormal = 7,
-        TypeNameNone = 8,
+        TypeNormal = (int)RENLABEX.Data.TitleSys.eNum_TitleType.Normal_Title,
+        TypeNameNone = (int)RENLABEX.Data.TitleSys.eNum_TitleType.Guild,
         USE = Equip,
     }
     public enum E_UICopyFrameType
