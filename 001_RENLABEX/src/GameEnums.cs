@@ -1492,5 +1492,5 @@ public enum E_Sprite_BelongOrUseType
     Team = 4,
     Personal = 5,
     ServerControl = 6,
-    None = 7,
+    None = Everybody,
 }

@@ -104,7 +104,7 @@ namespace RENLABEX.Game
         E_UpdateState_Finish = 16,              // 完成更新
         E_UpdateState_Restart = 17,             // 重启游戏更新
         E_UpdateState_ConfirmingUpgrade = 18,
-        CheckManifest = 19,
+        CheckManifest = E_UpdateState_CheckVersion,
     }
 
     public enum E_UseWingType
@@ -318,8 +318,8 @@ namespace RENLABEX.Game
     {
         LevelUp = 0,
         Grade = 1,
-        GradeUp = 2,
-        UPLEVEL = 3,
+        GradeUp = Grade,
+        UPLEVEL = Grade,
     }
 
     public enum MarrySouvenirDayGiftType

@@ -15,12 +15,12 @@ namespace RENLABEX.Ui
         REPAIR_FAILED = 6,              //修补超过次数异常
         RESTART = 7,     // 重启更新
         WRITE_DISK_ERROR = 8,
-        NOT_ENOUGH_SPACE = 9,
-        NETWORK = 10,
-        GET_VERSION_ERROR = 11,
+        NOT_ENOUGH_SPACE = DISK_FULL_ERROR,
+        NETWORK = DOWNLOAD_ERROR,
+        GET_VERSION_ERROR = HTTP_REQUEST_ERROR,
         UPDATE_ERROR_CODE = 12,
         MD5_ERROR = 13,
-        UNZIP_ERROR = 14,
+        UNZIP_ERROR = UPGRADE_UNZIP_ERROR,
     }
     public enum AntiqueAllDoType
     {
@@ -449,10 +449,10 @@ namespace RENLABEX.Ui
         RecommendUpgrate = 2,//建议提升
         MakePersistentEfforts = 3,//再接再厉
         ReachedTheExtreme = 4,//已经巅峰
-        UnHave = 5,
-        HalfHave = 6,
-        LittleHave = 7,
-        Have = 8,
+        UnHave = UrgentNeedUpgrate,
+        HalfHave = RecommendUpgrate,
+        LittleHave = MakePersistentEfforts,
+        Have = ReachedTheExtreme,
     }
     public enum E_CurTrialState
     {
@@ -566,9 +566,9 @@ namespace RENLABEX.Ui
         Maintain = 0,  // 维护
         Smooth = 1,    // 畅通
         Full = 2,      // 火爆
-        LoginSuccess = 3,
-        NoConnection = 4,
-        WaitForLogin = 5,
+        LoginSuccess = Smooth,
+        NoConnection = Maintain,
+        WaitForLogin = Full,
     }
     public enum E_LoginType
     {
@@ -752,10 +752,10 @@ namespace RENLABEX.Ui
         BlackOut,
         WhiteIn,
         WhiteOut,
-        E_From0Color = 5,
-        E_To0Color = 6,
-        E_From0White = 7,
-        E_To0White = 8,
+        E_From0Color = BlackIn,
+        E_To0Color = BlackOut,
+        E_From0White = WhiteIn,
+        E_To0White = WhiteOut,
     }
     public enum E_SelectLeaderShowState
     {

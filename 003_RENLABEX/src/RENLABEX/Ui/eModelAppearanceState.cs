@@ -6,7 +6,7 @@ namespace RENLABEX.Ui
     public enum eModelAppearanceState
     {
         NonActivated = 0,
-        eActive = 1,
+        eActive = Enabled,
         Enabled = 2,
         Forever = 3,
         TimeLimit = 4,
