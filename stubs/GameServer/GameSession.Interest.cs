@@ -11,9 +11,10 @@ namespace GameServer
 {
     public partial class GameSession
     {
-        /// <summary>A trade's states as the trades tab reads them (ESecondJobState): its grade to raise, its level to raise.</summary>
-        const int TradeUpgradeState = 11;
-        const int TradeLevelUpState = 12;
+        /// <summary>A trade's states as the trades tab reads them (ESecondJobState): its grade to raise (EFullLevel, its level at the
+        /// grade's cap), its level to raise (EUpgrade).</summary>
+        const int TradeUpgradeState = 2;
+        const int TradeLevelUpState = 1;
         const int FirstTradeLevel = 89000000;
 
         /// <summary>The role's trade of the interest row, kept from its first asking at its first grade and level.</summary>

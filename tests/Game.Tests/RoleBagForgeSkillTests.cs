@@ -540,6 +540,8 @@ namespace Game.Tests
             string raised = tia.WaitFor(screen => screen.Contains(Trades + "/m_JobOrder  \"Grade 2\"\n") && screen.Contains(Trades + "/m_JobLevel  \"Level 2\"\n"), "grade 2");
 
             Assert.Contains(Trades + "/m_JobListTable/secondjobmainwindow_secondjoblistmodel(Clone)/m_JobName  \"Smithing\"\n", trades);
+            // The list's row reads the same state (ESecondJobState EUpgrade 1, a level to raise).
+            Assert.Contains(Trades + "/m_JobListTable/secondjobmainwindow_secondjoblistmodel(Clone)/m_JobLevel  \"Level 1\"\n", trades);
             Assert.Contains(Trades + "/m_JobLevel  \"Level 1\"\n", trades);
             Assert.Contains(Trades + "/m_UpGradeUI/m_UpLevelObj/m_UpGradeMoney1/m_MoneyNum  \"5000/100\"\n", trades);
             // The top label by the trade's state: its level raised, then (at the grade's cap) its grade.

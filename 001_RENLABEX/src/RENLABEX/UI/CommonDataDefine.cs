@@ -237,9 +237,9 @@ namespace RENLABEX.Ui
         EUpgrade = 1,//升级结转
         EFullLevel = 2,//培养已满级
         EFullGrade = 10,//培养已转职
-        UpgradeState = 11,
-        LevelUpState = 12,
-        NotLearned = 13,
+        UpgradeState = EFullLevel,
+        LevelUpState = EUpgrade,
+        NotLearned = EFullGrade,
     }
     /// <summary>
     /// Implicit values: None = 0, InvitemAll = 1 up to InviteUnionAndFriend = 4. PlatforamStart = 5
