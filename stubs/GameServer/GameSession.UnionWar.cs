@@ -289,9 +289,9 @@ namespace GameServer
         const int TowerFighting = 3;
         /// <summary>How long a leader's skill cools down (s).</summary>
         const int LeaderSkillCd = 60;
-        /// <summary>The leader's skill buttons' kinds (E_UnionWarLeaderSkillType AttackAdd, AddBlood, CallGather) to the skills'
-        /// indexes that the battle lists (LeaderSkillAddAttack, LeaderSkillAddBlood, LeaderSkillCallGather).</summary>
-        static readonly Dictionary<int, int> s_leaderSkills = new Dictionary<int, int> { { 4, 2 }, { 5, 3 }, { 6, 1 } };
+        /// <summary>The leader's skills (E_UnionWarLeaderSkillType LeaderSkillCallGather, LeaderSkillAddAttack, LeaderSkillAddBlood:
+        /// the buttons' kinds, and the skills' indexes that the battle lists).</summary>
+        static readonly List<int> s_leaderSkills = new List<int> { 1, 2, 3 };
 
         /// <summary>The round opens until its end: the unions of the level it takes are paired two by two, and their members in
         /// the world are called to it (1355, open now).</summary>
@@ -492,7 +492,7 @@ namespace GameServer
                 enter.battleEndTime = new DateTimeOffset(m_server.UnionWar.End).ToUnixTimeMilliseconds();
                 if (Role.Union.Members[0] == Role)
                 {
-                    foreach (int index in s_leaderSkills.Values)
+                    foreach (int index in s_leaderSkills)
                     {
                         int cd;
                         battle.SkillCds[side].TryGetValue(index, out cd);
@@ -532,12 +532,12 @@ namespace GameServer
         /// the skill and when it is ready again; a use refused gets its cool down as it stands).</summary>
         void OnLeaderSkill(CUnionLeaderUseBattleSkillMsg1314 msg)
         {
-            int index;
+            int index = msg.useIndex;
             var ret = new SUnionLeaderUseBattleSkillResultMsg1315();
             lock (m_server.SocialLock)
             {
                 UnionWar.Battle battle = Role != null ? m_server.UnionWar.BattleOf(Role.Union) : null;
-                if (battle == null || Role.Union.Members[0] != Role || Role.MapId != UnionWarMap || !s_leaderSkills.TryGetValue(msg.useIndex, out index))
+                if (battle == null || Role.Union.Members[0] != Role || Role.MapId != UnionWarMap || !s_leaderSkills.Contains(index))
                 {
                     return;
                 }

@@ -887,11 +887,11 @@ namespace RENLABEX.Ui
         Rating_B = 3,
         Rating_C = 4,
         Rating_D = 5,
-        S = 6,
-        A = 7,
-        B = 8,
-        C = 9,
-        D = 10,
+        S = Rating_S,
+        A = Rating_A,
+        B = Rating_B,
+        C = Rating_C,
+        D = Rating_D,
     }
     /// <summary>
     /// The number after the bar in each comment is kept as it stands.
@@ -902,9 +902,9 @@ namespace RENLABEX.Ui
         LeaderSkillCallGather = 1,  // 怪物呼叫聚集数量增加｜3012274017
         LeaderSkillAddAttack = 2,   // 怪物外攻魔攻提升｜3012274020
         LeaderSkillAddBlood = 3,    // 怪物血量提升｜3012274023
-        AttackAdd = 4,
-        AddBlood = 5,
-        CallGather = 6,
+        AttackAdd = LeaderSkillAddAttack,
+        AddBlood = LeaderSkillAddBlood,
+        CallGather = LeaderSkillCallGather,
     }
     public enum E_UnionWarScoreTipType
     {
