@@ -83,6 +83,10 @@ namespace Game.Tests
             // The relationships: no union fought this one.
             ann.Click(Main + "m_uiUnionRelationship");
             ann.WaitFor(Players.Ui + "ui_union_relationshipwindow(Clone)/m_uiNotHaveMemberObj\n");
+            // Its other-unions button lists the server's unions (E_UnionListType type_other is Visit).
+            ann.Click(Players.Ui + "ui_union_relationshipwindow(Clone)/m_uiOtherUnionListBtn");
+            ann.WaitFor(Players.Ui + "ui_union_listwindow(Clone)/m_aListControl/unionlist_listmodel(Clone)/m_unionName  \"Knights\"\n");
+            ann.Click(Players.Ui + "ui_union_listwindow(Clone)/ui_commonblackbgwindow(Clone)");
             ann.Click(Players.Ui + "ui_union_relationshipwindow(Clone)/m_uiCloseBtn");
             UnionFundsTests.CloseFrame(ann);
             // The log lists the member taken in.

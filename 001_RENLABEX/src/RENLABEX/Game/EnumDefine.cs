@@ -3184,7 +3184,7 @@ namespace RENLABEX.Game
         ShowAllUnionList = 3,
         E_InvitationList = Visit,
         E_MemberList = Apply,
-        type_other = 6,
+        type_other = Visit,
     }
 
     /// <summary>

@@ -877,7 +877,7 @@ namespace RENLABEX.Ui
         // The list's two tabs by the names its view reads them under: the unions, the invitations.
         Union = NormalState,
         Invitation = InviteState,
-        Mine = 5,
+        Mine = NormalState,
     }
     public enum E_UnionRating
     {
