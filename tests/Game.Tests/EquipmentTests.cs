@@ -734,7 +734,6 @@ namespace Game.Tests
             OpenTab(hal, "Appraise", Held);
             hal.WaitFor(screen => screen.Split(Held).Length == 3, "both mirrors in the tab");
             hal.Click(On(hal, Mine + "m_uiBtnAllAppraisal"));
-            hal.Click(On(hal, OneKey + "m_uiQualityFilterToggles0"));
             const string Listed = OneKey + "m_uiAntiqueListControl/antiquetips_itemmodel(Clone)/m_uiAntiqueName  \"Bronze mirror\"\n";
             hal.WaitFor(screen => screen.Split(Listed).Length == 3, "both mirrors listed");
             hal.Click(On(hal, OneKey + "m_uiEnterBtn"));
@@ -802,9 +801,10 @@ namespace Game.Tests
             Players.OpenFunction(gus, 79000050, FirstTab);
             OpenTab(gus, "Appraise", Antiques + "m_aListControl/antiquecommon_antiquemodel(Clone)/m_uiAntiqueName  \"Bronze mirror\"\n");
             gus.Click(On(gus, Antiques + "m_uiBtnAllAppraisal"));
-            // The first quality toggle (E_PERFECT, the antique's) lists the antiques of that quality, all chosen.
-            gus.Click(On(gus, Identify + "m_uiQualityFilterToggles0"));
-            gus.WaitFor(Identify + "m_uiAntiqueListControl/antiquetips_itemmodel(Clone)/m_uiAntiqueName  \"Bronze mirror\"\n");
+            // The window opens with its qualities chosen (the appraisal's defaults; E_PERFECT, the antique's, the view's one
+            // toggle): it lists the antiques of those qualities, all chosen.
+            string listed = gus.WaitFor(Identify + "m_uiAntiqueListControl/antiquetips_itemmodel(Clone)/m_uiAntiqueName  \"Bronze mirror\"\n");
+            Assert.Contains(Identify + "m_uiQualityFilterToggles0  (on)\n", listed);
             gus.Click(On(gus, Identify + "m_uiEnterBtn"));
             string result = gus.WaitFor("ui_antique_resultwindow(Clone)/m_uiEnterBtn\n");
             gus.Click(On(gus, "ui_antique_resultwindow(Clone)/m_uiEnterBtn"));

@@ -26,7 +26,7 @@ namespace RENLABEX.Ui
     {
         Appraisal = 0,//全部鉴定
         Sell = 1,//全部出售
-        institute = 2,
+        institute = Appraisal,
     }
     public enum AntiqueDealTraitType
     {
