@@ -197,6 +197,8 @@ namespace Game.Tests
             ned.Click(Ui + "ui_teamplatform_mainwindow(Clone)/m_CreateTeamBtn");
             ned.Click(Ui + "ui_teamplatform_mainwindow(Clone)/m_closeBtn");
             ned.Click(HudTeam + "/OnClickShowTeamListBtn");
+            // The window opens on the friends' tab (E_OpenTeamType Friend), which with no friend turns to the map's.
+            ned.WaitFor(Invite + "/m_toggleInviteNearby  (on)\n");
             ned.Click(Invite + "/m_toggleInviteNearby");
             string near = ned.WaitFor(Invite + "/m_tabelInfoList/teamplatforminvite_invitemodel(Clone)/m_labelName  \"Ora\"");
             ned.Click(Players.RowOf(near, Invite + "/m_tabelInfoList/teamplatforminvite_invitemodel(Clone)", "/m_labelName  \"Ora\"") + "/m_inviteBtn");

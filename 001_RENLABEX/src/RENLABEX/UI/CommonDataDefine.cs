@@ -291,7 +291,7 @@ namespace RENLABEX.Ui
         None = 0,
         MatchingTeam = 1,//匹配队伍
         CancleMatching = 2,//取消匹配
-        eTMT_Matching = 3,
+        eTMT_Matching = CancleMatching,
         ETMT_CONDITION = 4,
         ETMT_BROADCAST = 5,
     }
@@ -672,12 +672,12 @@ namespace RENLABEX.Ui
         Union = 3,
         DragonTeam = 4,
         E_OpenTeamType_TaskTarget = 5,
-        E_OpenTeamType_InviteFriend = 6,
+        E_OpenTeamType_InviteFriend = Friend,
         Type_Nearby = Nearby,
         Type_Union = Union,
         Type_DragonTeam = DragonTeam,
         Type_Friend = Friend,
-        TeamType_AddFriend = 11,
+        TeamType_AddFriend = Friend,
         E_STARNEDTEAM_OTHER = 12,
     }
     public enum E_OpenType
