@@ -693,17 +693,17 @@ namespace RENLABEX.Ui
         AllType = 0,
         GlobalType= 1,
         SkillType=2,
-        Global = 3,
-        Skill = 4,
+        Global = GlobalType,
+        Skill = SkillType,
     }
     public enum E_PetSoulFieldGuideType
     {
         AllType = 0,
         GlobalType = 1,
         SkillType = 2,
-        ePetSoulFieldGuideType_All = 3,
-        ePetSoulFieldGuideType_global = 4,
-        ePetSoulFieldGuideType_skill = 5,
+        ePetSoulFieldGuideType_All = AllType,
+        ePetSoulFieldGuideType_global = GlobalType,
+        ePetSoulFieldGuideType_skill = SkillType,
     }
     public enum E_PetSoulHoleOpenType
     {
@@ -717,7 +717,7 @@ namespace RENLABEX.Ui
         lockHole = None,
         canInlay = Unassembled,
         sameCamp = AlreadyAssembled,
-        LevelOpen = 8,
+        LevelOpen = Unassembled,
     }
     /// <summary>
     /// Success and Faild are read from the attacker's side: 1 means the attacker won, 2 means the
