@@ -291,7 +291,7 @@ namespace RENLABEX.Game
         EightDiagram = EightDiagramEquip,
         Fabao = 143,
         PWing = 144,
-        General = 145,
+        General = Normal,
         Gem = 146,
         CommonEquip = 147,
         Hole = 148,
