@@ -16,16 +16,16 @@ namespace RENLABEX.Game
         Mark_H = 8,
         KillMost = 100,//击杀王
         KillBoss = 101,//boss杀手
-        E_TeamType_1 = 102,
-        E_TeamType_2 = 103,
-        E_TeamType_3 = 104,
-        E_TeamType_4 = 105,
-        E_TeamType_5 = 106,
-        E_TeamType_6 = 107,
-        E_TeamType_7 = 108,
-        E_TeamType_8 = 109,
-        E_TeamType_101 = 110,
-        E_TeamType_100 = 111,
+        E_TeamType_1 = Mark_A,
+        E_TeamType_2 = Mark_B,
+        E_TeamType_3 = Mark_C,
+        E_TeamType_4 = Mark_D,
+        E_TeamType_5 = Mark_E,
+        E_TeamType_6 = Mark_F,
+        E_TeamType_7 = Mark_G,
+        E_TeamType_8 = Mark_H,
+        E_TeamType_101 = KillBoss,
+        E_TeamType_100 = KillMost,
     }
     /// <summary>
     /// 联盟战奖励
@@ -104,7 +104,7 @@ namespace RENLABEX.Game
         E_UpdateState_Finish = 16,              // 完成更新
         E_UpdateState_Restart = 17,             // 重启游戏更新
         E_UpdateState_ConfirmingUpgrade = 18,
-        CheckManifest = 19,
+        CheckManifest = E_UpdateState_CheckVersion,
     }
 
     public enum E_UseWingType
@@ -275,11 +275,11 @@ namespace RENLABEX.Game
         ALL_SIGLE_EQUITMENT_TYPE = 124,
         ALL_SINGLE_GEM_TYPE = 125,
         EHeroEquip = Equip,
-        EItemType_ArT = 127,
+        EItemType_ArT = Antique,
         MOUNT_EQUIP = MountPart,
         ITEM = 129,
         VIP_RIGHT = 130,
-        Mounts = 131,
+        Mounts = (int)global::EItemType.E_MountItem,
         kEquipment = Equip,
         kMountPart = MountPart,
         kMountSpiritStonePart = MountSpiritStone,
@@ -293,7 +293,7 @@ namespace RENLABEX.Game
         EightDiagram = EightDiagramEquip,
         Fabao = 143,
         PWing = 144,
-        General = 145,
+        General = Normal,
         Gem = 146,
         CommonEquip = 147,
         Hole = 148,
@@ -320,8 +320,8 @@ namespace RENLABEX.Game
     {
         LevelUp = 0,
         Grade = 1,
-        GradeUp = 2,
-        UPLEVEL = 3,
+        GradeUp = Grade,
+        UPLEVEL = Grade,
     }
 
     public enum MarrySouvenirDayGiftType
@@ -371,8 +371,8 @@ namespace RENLABEX.Game
         Weapon = 2, // 武器
         Wing = 3, // 翅膀
         FootMark = 6, // 足迹
-        TheAvatar_1_Body = 7,
-        TheAvatar_2_Weapon = 8,
+        TheAvatar_1_Body = Body,
+        TheAvatar_2_Weapon = Weapon,
     }
 
     /// <summary>
