@@ -8,7 +8,8 @@ namespace GameServer
     {
         /// <summary>
         /// The roles of the server ranked by the rank asked for: level (101) or power (201), higher first, the role's
-        /// own place and value with them. Other ranks have no entries here.
+        /// own place and value with them, and its peak level at player_max_level (-1 below it: the window shows the level
+        /// then, UiCommonRankListDesigner.cs:488-494). Other ranks have no entries here.
         /// </summary>
         void OnRankList(CRequestRankListMsg647 msg)
         {
@@ -41,7 +42,7 @@ namespace GameServer
                 }
             }
             ret.roleRankPara = value(Role.Info);
-            ret.roleRankPara2 = Role.Info.level;
+            ret.roleRankPara2 = Role.Info.level < Tables.Int(Tables.Rows("gameconfig")[0], "player_max_level") ? -1 : Role.Info.peakLevel;
             Send(648, ret);
         }
     }

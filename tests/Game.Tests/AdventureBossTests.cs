@@ -179,7 +179,7 @@ namespace Game.Tests
 
             string list = Players.OpenFunction(fay, 79003002, FieldBossCell + "/m_uiBossBlood  \"HP [62bbff]100%\"\n");
             fay.Click(FieldBossCell + "#2/m_uiButton");
-            string locked = fay.WaitFor(FieldBoss + "/GotoBossDescription  \"Opens when the server reaches Peak level: 20.\"\n");
+            string locked = fay.WaitFor(FieldBoss + "/GotoBossDescription  \"Opens when the server reaches Level: 20.\"\n");
             fay.Click(FieldBossCell + "/m_uiButton");
             KillFieldBoss(fay, role);
             string after = Players.OpenFunction(fay, 79003002, FieldBossCell + "/m_uiBossBlood  \"[fe4366]Killed\"\n");

@@ -110,13 +110,13 @@ namespace Game.Tests
             string powers = alice.WaitFor(Rank + "/m_uiTitleTxt  \"Power ranking\"\n");
 
             // The server ranks all its roles: the elder first, and the role's own place is its row's.
-            Assert.Contains(Row + "/m_uiRank  \"1\"\n" + Row + "/m_uiName  \"Elder\"\n" + Row + "/m_uiMvptimes  \"Peak level: 40\"\n", levels);
+            Assert.Contains(Row + "/m_uiRank  \"1\"\n" + Row + "/m_uiName  \"Elder\"\n" + Row + "/m_uiMvptimes  \"Level: 40\"\n", levels);
             string[] lines = levels.Split('\n');
             int row = Array.IndexOf(lines, Row + "/m_uiName  \"" + name + "\"");
             string place = lines[row - 1].Substring((Row + "/m_uiRank  ").Length);
             Assert.NotEqual("\"1\"", place);
             Assert.Contains(Rank + "/m_uiMyrank  " + place + "\n", levels);
-            Assert.Equal(Row + "/m_uiMvptimes  \"Peak level: 1\"", lines[row + 1]);
+            Assert.Equal(Row + "/m_uiMvptimes  \"Level: 1\"", lines[row + 1]);
             Assert.Contains(Rank + "/m_uiMyinfo  \"Level: 1\"\n", levels);
             Assert.Contains(Row + "/m_uiRank  \"1\"\n" + Row + "/m_uiName  \"Elder\"\n" + Row + "/m_uiMvptimes  \"1000\"\n", powers);
             Assert.Contains(Rank + "/m_uiMyinfo  \"" + m_players.Role("alice").Info.battlePower + "\"\n", powers);
