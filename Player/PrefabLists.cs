@@ -55,12 +55,15 @@ namespace Player
                 }
                 // The tabs of the sign-in, the month card, the daily gift, the growth fund, the gift codes' exchange, the
                 // invite code, the growth month card, the two tomb orders, the god amulet's box, the activities' buy-back, the
-                // eight days and the level, online and dungeon gifts: a toggle each, named after its type (the window's name).
+                // eight days and the level, online and dungeon gifts: a toggle each, named after its type (the window's name), with
+                // the red point the window gives it (GetRedPointPanel takes it with GetComponent).
                 var tabs = new List<UiWelfareMianWindowDesigner.WelfareChooseItem>();
                 foreach (string type in new[] { "SignIn", "MonthCard", "DailyBuy", "GrowFund", "UW_ExChange", "UW_InvitationCode", "UW_GrowthMonthCard",
                     "UW_InvertedBucket", "UW_SuperInvertedBucket", "UW_Box", "TheWelfareToggle_BuyBack", "UW_EightDay", "UW_DaymonthCard", "UW_GiftForFeedback", "TheWelfareToggle_Gift" })
                 {
-                    tabs.Add(new UiWelfareMianWindowDesigner.WelfareChooseItem { m_eWelfareType = System.Enum.Parse<E_WelfareEnmu>(type), m_uiToggleChoose = PrefabContent.NewChild(prefab, type).AddComponent<UIToggle>() });
+                    GameObject tab = PrefabContent.NewChild(prefab, type);
+                    ViewPrefabs.AddWidgets(tab, tab.AddComponent<UiCommonRedPointPanel>(), 2, PrefabContent.NewChild);
+                    tabs.Add(new UiWelfareMianWindowDesigner.WelfareChooseItem { m_eWelfareType = System.Enum.Parse<E_WelfareEnmu>(type), m_uiToggleChoose = tab.AddComponent<UIToggle>() });
                 }
                 SetField(script, "m_arrWelfareToggleList", tabs.ToArray());
             }

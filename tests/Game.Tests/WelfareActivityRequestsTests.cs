@@ -210,6 +210,8 @@ namespace Game.Tests
             Players.OpenFunction(ida, 79000031, Board + "m_aEightDayItemsPanel0/m_aCanReceiveObj/m_aObjCanReceive\n");
             ida.WaitFor(screen => screen.Contains(Board + "m_aEightDayItemsPanel0/m_aCanReceiveObj/m_aObjCanReceive\n")
                 && !screen.Contains(Board + "m_aEightDayItemsPanel1/m_aCanReceiveObj"), "the first day to take");
+            // The tabs show the welfare's red point (its eight days' gift due while 79000082 is open, FunctionUiEnum).
+            ida.WaitFor(Welfare + "UW_EightDay/m_uiRedPoint\n");
             // Taken (630 type 7 -> 116, 632): its taken mark; the second day shows its tomorrow mark and no claim.
             ida.Click(Board + "m_aEightDayItemsPanel0/m_aCanReceiveObj/m_aObjCanReceive");
             string taken = ida.WaitFor(Board + "m_aEightDayItemsPanel0/m_aCanNotReceiveObj/m_aObjReceiveFinish\n");

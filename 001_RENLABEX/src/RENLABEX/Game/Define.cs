@@ -748,7 +748,8 @@ namespace RENLABEX.Game
         HONOR_ARTICLE_STRENGTHEN_HOUSEHOLD = 94000319,
         HONOR_ARTICLE_STRENGTHEN_COSTUME = 94000320,
         TeamApply = TeamApplyUIPrompt,
-        Welfare = 94000322,
+        // The welfare window's tabs (UiWelfareMianWindowDesigner.cs:485): the welfare hall's point.
+        Welfare = WelfarePage,
         Mount_Upgrate = 94000323,
         MOUNT2 = 94000324,
         RF_HONOR_UP_WINDOW = 94000325,
