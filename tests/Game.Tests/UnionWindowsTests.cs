@@ -93,7 +93,8 @@ namespace Game.Tests
             Assert.Contains(Help + "m_traNothingRoot\n", help);
         }
 
-        /// <summary>The member goes into the union territory and the orders window's Go walks it to the keeper, whose service offers an order.</summary>
+        /// <summary>The member goes into the union territory and the orders window's Go walks it to the keeper, whose service the code
+        /// opens on arriving (its type, FindWhichNpc: UnioinOrder) and offers an order.</summary>
         static string OfferedOrder(PlayerRun player)
         {
             Players.OpenFunction(player, 79000055, Players.Ui + "ui_union_mainwindow(Clone)\n");
@@ -102,9 +103,6 @@ namespace Game.Tests
                 && !screen.Contains("ui_union_mainwindow"), "the territory's keeper");
             Players.OpenFunction(player, 79000326, Orders + "m_uiBtnGo\n");
             player.Click(Orders + "m_uiBtnGo");
-            const string Service = Players.Ui + "ui_taskdialogue_centralwindow(Clone)/m_uiTableTaskAndService/taskoptionwindow_optionlistmodel(Clone)/";
-            player.WaitFor(Service + "m_uiLabelName  \"Union orders\"\n");
-            player.Click(Service + "m_objCollider");
             return player.WaitFor(Contract + "m_uiLabelOrderTitle  \"[c][ededed]New order[-][/c]\"\n");
         }
 

@@ -216,8 +216,8 @@ namespace RENLABEX.Data
         /// </summary>
         UnionEscort = 11,
         BuyGoWhereNpc = 12,
-        FindWhichNpc = 13,
-        FindWhichNpcAfterBattle = 14,
+        FindWhichNpc = UnioinOrder,
+        FindWhichNpcAfterBattle = UnionEscort,
         MakeFriend = Friends,
         DragonPioneer = 16,
     }
