@@ -20,8 +20,8 @@ namespace RENLABEX.Data
         /// 权重等级
         /// </summary>
         WeightLevel = 1,
-        E_Person_Level = 2,
-        WEIGHT = 3,
+        E_Person_Level = StaticLevel,
+        WEIGHT = WeightLevel,
     }
 
     /// <summary>
@@ -289,8 +289,8 @@ namespace RENLABEX.Data
         AND = 0,
         OR = 1,
         NOT = 2,
-        SELECT = 3,
-        NORMAL = 4,
+        SELECT = OR,
+        NORMAL = AND,
     }
 
     /// <summary>
@@ -305,7 +305,7 @@ namespace RENLABEX.Data
         UI_RECEIVE = 1,
         NPC_RECEIVE = 2,
         OTHER_GIVE = 3,
-        Message = 4,
+        Message = UI_RECEIVE,
     }
 
     /// <summary>
@@ -457,7 +457,7 @@ namespace RENLABEX.Data
         ET_TeamMember = 3005,
         ET_CrossBattleBossPanel = 3006,
         ET_CrossBattleCountDownPanel = 3007,
-        ET_Common = 3008,
+        ET_Common = E_MarkSprite,
         ET_Link = E_MapLink,
         ET_RoamSprite = 3010,
         ET_NavTargetPanel = 3011,
@@ -519,17 +519,17 @@ namespace RENLABEX.Data
         Weight,
         Level,
         E_Weight_Empty = 3,
-        eOCom_Weight = 4,
-        WeightLimit = 5,
-        E_WeightOrLevel_CertainLevel = 6,
+        eOCom_Weight = Weight,
+        WeightLimit = Weight,
+        E_WeightOrLevel_CertainLevel = Level,
         E_WeightLevel_Hierarchy = 7,
-        E_EquipRingLevel = 8,
+        E_EquipRingLevel = Weight,
         RealWeight = 9,
         E_Weight_Level = 10,
-        WeightValue = 11,
+        WeightValue = Weight,
         Item = 12,
         LT_BaseLevel = 13,
-        TARGET_PLAYERLEVEL = 14,
+        TARGET_PLAYERLEVEL = Level,
     }
 
     /// <summary>
@@ -1015,7 +1015,7 @@ namespace RENLABEX.Data
         /// 子任务成功，且屏蔽了大部分常规效果
         /// </summary>
         MISSION_SUCCESS = 2,
-        eSuccessType = 3,
+        eSuccessType = TASK_SUCCESS,
         eFailType = 4,
     }
 
@@ -1109,10 +1109,10 @@ namespace RENLABEX.Data
         /// 限时挑战副本(保活UI需要对应副本名称)
         /// </summary>
         TIMEDCHALLENGE,
-        Type_0 = 4,
-        Type_1 = 5,
-        Type_2 = 6,
-        Type_3 = 7,
+        Type_0 = None,
+        Type_1 = WaitFinish,
+        Type_2 = KeepAlive,
+        Type_3 = TIMEDCHALLENGE,
     }
 
     /// <summary>
@@ -1235,9 +1235,9 @@ namespace RENLABEX.Data
         /// 红包
         /// </summary>
          RedBag=1,
-         RedPacket = 2,
-         RedBage = 3,
-         Cpl_Red = 4,
+         RedPacket = RedBag,
+         RedBage = RedBag,
+         Cpl_Red = RedBag,
 
     }
 

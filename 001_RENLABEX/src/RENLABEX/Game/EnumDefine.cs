@@ -776,7 +776,7 @@ namespace RENLABEX.Game
         APREPAREDONE = Ready,
         Racing_Preparing = Ready,
         Fighting = 12,
-        MatchEndingAnim = 13,
+        MatchEndingAnim = BattleEnd,
         final = 14,
         firstbattle = 15,
         secondbattle = 16,
