@@ -352,6 +352,15 @@ namespace Game.Tests
             una.Click(Ask + "m_objRightBtn");
             // The map lists the chamber's event (464 after 157), whose node opens its event window, which sends the member in.
             string events = una.WaitFor(Players.Ui + "ui_digongmainwindow(Clone)/theEvent_UITable/digongmainwindow_eventmodel(Clone)/theEventCompleteSchedule  \"Slain: 0/1\"\n");
+            // The open dungeon's map (the logic's On, the view's OpenOn) is laid out open, not closed; its rules (OnPlayDetails, the
+            // view's Tips) show the closed layout, whose close goes back to the map.
+            const string Digong = Players.Ui + "ui_digongmainwindow(Clone)/";
+            Assert.Contains(Digong + "m_objOpenTime\n", events);
+            Assert.DoesNotContain(Digong + "m_objOffDungeon\n", events);
+            una.Click(Digong + "m_btnGameplay");
+            una.WaitFor(Digong + "m_objOffDungeon\n");
+            una.Click(Digong + "m_btnCloseDungeon");
+            una.WaitFor(screen => screen.Contains(Digong + "m_objOpenTime\n") && !screen.Contains(Digong + "m_objOffDungeon\n"), "the map again");
             una.Click(map + "/m_objCollider");
             una.WaitFor(affair + "m_uiLabelName  \"The Stone Golem\"\n");
             una.Click(affair + "m_objSend");

@@ -72,9 +72,9 @@ namespace RENLABEX.Ui
         On = 1,                                        // 进入阶段
         Off = 2,                                       // 退出阶段
         OnPlayDetails = 3,                          // 经验详情
-        OpenOff = 4,
-        OpenOn = 5,
-        Tips = 6,
+        OpenOff = Off,
+        OpenOn = On,
+        Tips = OnPlayDetails,
     }
     /// <summary>
     /// Only 3 and 4 are named. Other chat-channel numbers are not covered here.
