@@ -34,14 +34,15 @@ namespace Game.Tests
         }
 
         /// <summary>A bag cell's item tips (its name as the tips show it) and their button of that place, once the tips
-        /// of an earlier item are gone.</summary>
-        static void ClickItemButton(PlayerRun player, string cell, string name, string button)
+        /// of an earlier item are gone; the tips as they showed.</summary>
+        static string ClickItemButton(PlayerRun player, string cell, string name, string button)
         {
             player.WaitFor(screen => !screen.Contains(Tips + "\n"), "no item tips");
             player.Click(cell + "/OnSelected");
             // (The tips break a long name in two lines.)
-            player.WaitFor(screen => screen.Contains(Tips + "/m_aUiItemHeadInfo/m_uiLabelName  \"[c][") && screen.Replace("\n", "").Contains("]" + name + "[-][/c]\""), name);
+            string tips = player.WaitFor(screen => screen.Contains(Tips + "/m_aUiItemHeadInfo/m_uiLabelName  \"[c][") && screen.Replace("\n", "").Contains("]" + name + "[-][/c]\""), name);
             player.Click(button + "/m_uiClickToggle");
+            return tips;
         }
 
         [Fact]
@@ -62,11 +63,13 @@ namespace Game.Tests
             rita.Click(Button + "/m_uiClickToggle");
             rita.WaitFor(Bag + "/m_uiLabelNumberAndCount  \"[2/40]\"\n");
             rita.Click(Bag + "/OnClickNormalItems");
-            ClickItemButton(rita, Cell + "#2", "Silver pouch", Button);
+            string pouch = ClickItemButton(rita, Cell + "#2", "Silver pouch", Button);
             // A silver pouch used: one fewer, its silver added.
             rita.WaitFor(screen => screen.Contains(Silver + "  \"5100\"\n") && screen.Contains(Cell + "/uiLabelNumber  \"2\"\n"), "one pouch fewer, its silver added");
 
             Assert.Contains(Silver + "  \"5000\"\n", bag);
+            // A normal item's tips name its count in their head (ItemType.ITEM, the declared Normal).
+            Assert.Contains(Tips + "/m_aUiItemHeadInfo/m_uiLabelNomalItemCount  \"3\"\n", pouch);
             Assert.Contains("roleinfo_roleinfomodel(Clone)/m_uiLabelExpCurrent  \"0/1000\"\n", bag);
             // The worn equipment's weight over what the role can carry (E_BEARLOAD, as the server sends it).
             Assert.Contains(Bag + "/m_uiWeightCountLabel  \"0/200\"\n", bag);

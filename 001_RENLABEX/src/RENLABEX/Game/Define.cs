@@ -275,7 +275,7 @@ namespace RENLABEX.Game
         EHeroEquip = Equip,
         EItemType_ArT = 127,
         MOUNT_EQUIP = MountPart,
-        ITEM = 129,
+        ITEM = Normal,
         VIP_RIGHT = 130,
         Mounts = 131,
         kEquipment = Equip,
