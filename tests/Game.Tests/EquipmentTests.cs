@@ -390,6 +390,10 @@ namespace Game.Tests
             bea.WaitFor(Jewels + "m_MateriallNum  \"1/3\"\n");
             bea.Click(Jewels + "m_CombineBtn");
             bea.WaitFor(Equipment.Notice("Not enough materials to combine."));
+            // The type list's second type (its index, EJT_HP: the declared RedJewel) is named above the jewels.
+            bea.Click(Jewels + "m_JewelType");
+            bea.Click(Jewels + "New Game Object/New Game Object/New Game Object/m_objCellPrefab(Clone)#2");
+            bea.WaitFor(Jewels + "m_ShowTypeLabel  \"Red\"\n");
             bea.Click(Jewels + "CloseDesigner");
 
             RoleState role = m_players.Role("bea");
