@@ -483,10 +483,10 @@ namespace RENLABEX.Game
         Enemy,
         Neutrality = 3,
         Me = 4,
-        None = 5,
-        Own = 6,
-        ATTACK = 7,
-        Player = 8,
+        None = Other,
+        Own = Friend,
+        ATTACK = Enemy,
+        Player = Friend,
     }
     
     /// <summary>
