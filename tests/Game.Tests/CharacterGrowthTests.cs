@@ -196,6 +196,9 @@ namespace Game.Tests
             iris.WaitFor(Details + "/Article1/m_UnOpenSwitch/m_uiUnOpenText  \"[ff0000]Opens at the rank of Knight.\"\n");
             iris.Click(Details + "/Article2/m_btnCollider");
             iris.WaitFor(Notice("Opens at the rank of Baron."));
+            // The role's energy (Assets_BreakChance, the declared Energy) beside the next rank's, as its coin changes.
+            m_players.Server.SessionOf("iris").AddCoin(14, 50);
+            iris.WaitFor(Details + "/m_uiNeedEnergy  \"[00ff00]50[-][65B2D6]/0\"\n");
             // The compass opens with the second rank; its click reaches the article window, whose model the source
             // never sets up, so no window opens.
             iris.Click(Details + "/m_btnPromotion/m_btnCollider");

@@ -677,7 +677,7 @@ namespace RENLABEX.Ui
             }
             else if (itemId == 50000002)
             {
-                m_iUiLogic.MoudlePlay.OpenExchangeOrRecharge(E_CoinType.Coin, _neednum, false);
+                m_iUiLogic.MoudlePlay.OpenExchangeOrRecharge(E_CoinType.Gold, _neednum, false);
             }
             else
             {
