@@ -863,9 +863,9 @@ public enum TheSmallOperate_Activity_Type
     CanNotGet = 0,
     CanGet,
     HaveGet,
-    TypeCanGetTheBean = 3,
-    TypeCmplete = 4,
-    typeInDoing = 5,
+    TypeCanGetTheBean = CanGet,
+    TypeCmplete = HaveGet,
+    typeInDoing = CanNotGet,
     GetYes = HaveGet,
 }
 
