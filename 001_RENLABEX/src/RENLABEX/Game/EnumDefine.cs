@@ -252,8 +252,8 @@ namespace RENLABEX.Game
         /// 帮派.
         /// </summary>
         Union = 6,
-        CanJoin = 7,
-        NeedTask = 8,
+        CanJoin = Time,
+        NeedTask = Task,
     }
 
     /// <summary>
