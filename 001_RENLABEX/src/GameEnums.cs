@@ -931,9 +931,9 @@ public enum E_LadderPlayType
     PlayStart = 3,
     Over = 4,
     End = 5,
-    eLPT_Fighting = 6,
-    eLPT_LadderAward = 7,
-    eLPT_LadderOver = 8,
+    eLPT_Fighting = PlayStart,
+    eLPT_LadderAward = Over,
+    eLPT_LadderOver = End,
 }
 
 public enum E_Language
