@@ -775,7 +775,7 @@ namespace RENLABEX.Game
         BattleEnd = 9,
         APREPAREDONE = Ready,
         Racing_Preparing = Ready,
-        Fighting = 12,
+        Fighting = Battle,
         MatchEndingAnim = 13,
         final = 14,
         firstbattle = 15,
