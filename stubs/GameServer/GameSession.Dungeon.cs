@@ -317,8 +317,8 @@ namespace GameServer
             }
             Role.DungeonFirstTaken.Add(msg.instacneId);
             GiveItems(Tables.Row("worldcopy", msg.instacneId)["first_award"]);
-            // E_InstanceType.Instance: the dungeon's, not a trial's.
-            Send(2466, new SFirstPassReward2466 { instanceType = 3, instacneId = msg.instacneId });
+            // E_InstanceType.Instance: the dungeon's, as its claim asks (passType 0); the trials' with such rewards are 1-3.
+            Send(2466, new SFirstPassReward2466 { instanceType = 0, instacneId = msg.instacneId });
         }
 
         /// <summary>A dungeon's record (the record window's row) and the roles that passed it then.</summary>

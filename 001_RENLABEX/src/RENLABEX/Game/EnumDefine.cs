@@ -1458,7 +1458,7 @@ namespace RENLABEX.Game
         /// </summary>
         Instance_Simple = 1,
         Acupuncture = 2,
-        Instance = 3,
+        Instance = Instance_Normal,
         ESingle = Instance_Normal,
         ETeam = Instance_Simple,
     }
