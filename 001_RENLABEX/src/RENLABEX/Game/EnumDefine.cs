@@ -2878,7 +2878,7 @@ namespace RENLABEX.Game
         /// </summary>
         End = 4,
         Opened = 5,
-        NotOpen = 6,
+        NotOpen = Close,
         FunctionNotOpen = 7,
         StateOpen = Open,
         StateClosed = Close,
