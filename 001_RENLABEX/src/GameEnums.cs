@@ -196,8 +196,8 @@ public enum ELadderType
     ELadderType_InvadeDarkNest = 20,
     // The camp battle's reward window's name of the camp battle.
     Ladder_LanderCamp = Ladder_10v10,
-    Ladder_PVE = 22,
-    Ladder_SayWar = 23,
+    Ladder_PVE = Instance,
+    Ladder_SayWar = Trial,
     Ladder_6V6 = 24,
     Ladder_10V10 = 25,
     NewLadder = 26,

@@ -368,6 +368,8 @@ namespace Game.Tests
             Assert.Contains(Item + "/openDesc  \"[1FF634]Open all day[-]\"\n", trials);
             Assert.Contains(Players.Ui + "ui_brokenarray_infowindow(Clone)/timesLimit  \"2/2\"\n", info);
             Assert.Contains(Match + "/m_uiList5v5StarPoint/rank10v10tipswindow_model(Clone)/m_lbName  \"" + role.Info.roleName + "\"\n", matched);
+            // A trial's match is the window's PvE one (ELadderType.Ladder_SayWar, the declared Trial).
+            Assert.Contains(Match + "/pveButtonPart\n", matched);
             Assert.Contains(Result + "/m_uiAwardItem/commonitem_smallitemmodel(Clone)/m_LabelName  \"Double experience card\"\n", end);
             // The trial's own panel on the left, by its kind: its waves.
             Assert.Contains("/subPanelHook/mainleftlistwindow_brokenarraygrottoes(Clone)/levelLabel  \"Wave 1/1\"\n", end);

@@ -76,6 +76,9 @@ namespace Game.Tests
             lea.WaitFor(screen => screen.Contains("\nMapConfig2001\n") && leader.MapId == 2001, "the leader in the dungeon");
             moe.WaitFor(screen => screen.Contains("\nMapConfig2001\n") && member.MapId == 2001, "the member in the dungeon");
 
+            // A dungeon's match is the window's PvE one (ELadderType.Ladder_PVE, the declared Instance): its refusal's group.
+            Assert.Contains(Agree + "/pveButtonPart\n", asked);
+            Assert.DoesNotContain(Agree + "/pvpButtonPart\n", asked);
             Assert.Contains(AgreeRow + "/m_lbName  \"Lea\"\n", asked);
             Assert.Contains(AgreeRow + "/m_lbName  \"Moe\"\n", asked);
             Assert.Contains(AgreeRow + "/m_objWait\n", agreed);
