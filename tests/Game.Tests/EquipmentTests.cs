@@ -57,7 +57,7 @@ namespace Game.Tests
             m_players.Server.SessionOf("ann").AddCoin(1072, 100);
             ann.WaitFor("ui_xunzhangwindow(Clone)/mChestUI/mCostNum  \"[FFFFFFFF]100[-]\"\n");
             ann.Click(Players.Ui + "ui_xunzhangwindow(Clone)/mChestUI/mOpenBtn");
-            string chest = ann.WaitFor("rewardedpopup_iconmodel(Clone)/theNum  \"1\"\n");
+            string chest = ann.WaitFor(screen => screen.Contains("rewardedpopup_iconmodel(Clone)/theNum  \"1\"\n") && screen.Contains("ui_rewarded_popupwindow(Clone)/m_costnum"), "the chest's medal and the next one's cost");
             ann.Click(Players.Ui + "ui_rewarded_popupwindow(Clone)/m_uiLeftBtn/uiBtnClick");
             string badges = Equipment.OpenTab(ann, "Union badges", "ui_unionhuizhang_mainwindow(Clone)/mChestUI/mChestName  \"Union badge chest\"\n");
             m_players.Server.SessionOf("ann").AddCoin(8, 50);
@@ -75,6 +75,9 @@ namespace Game.Tests
             Assert.Contains(Players.Ui + "ui_rewarded_popupwindow(Clone)/m_uiRightBtn/uiBtnLabel  \"Open another\"\n", chest);
             Assert.Contains(Players.Ui + "ui_rewarded_popupwindow(Clone)/m_uiLeftBtn/uiBtnLabel  \"Close\"\n", chest);
             Assert.DoesNotContain("ui_rewarded_popupwindow(Clone)/OnClickClose\n", chest);
+            // Its "Open another" cost (the medal chest's, MedalType.Medal: the role's), the beans gone.
+            Assert.Contains(Players.Ui + "ui_rewarded_popupwindow(Clone)/m_MedalTip  \"Open another for\"\n", chest);
+            Assert.Contains(Players.Ui + "ui_rewarded_popupwindow(Clone)/m_costnum  \"[FF0000FF]100[-]\"\n", chest);
             Assert.Contains("ui_unionhuizhang_mainwindow(Clone)/mChestUI/mCostNum  \"[FF0000FF]50[-]\"\n", badges);
             Assert.Contains("equip_enchantwindow_equipmodel(Clone)/l_name  \"[c][ededed]Cloth robe[-][/c]\"\n", enchant);
             Assert.Equal(new[] { 54400001 }, m_players.Role("ann").Medals);
@@ -306,26 +309,37 @@ namespace Game.Tests
         [Fact]
         public void CheckInformationFrameShowsTheRoleWhoseInfoWasViewedFromTheRanks()
         {
-            // gus views ann's info from the level ranks (225, 227, 229, 252), then opens the frame on it.
+            // gus views ada's info from the level ranks (225, 227, 229, 252), then opens the frame on it.
             const string Row = Players.Ui + "ui_commonranklistwindow(Clone)/m_uiRankListViewTable/commonranklist_playermodel(Clone)";
-            m_players.InWorld("ann");
-            string ann = m_players.Role("ann").Info.roleName;
+            m_players.InWorld("ada");
+            string ada = m_players.Role("ada").Info.roleName;
+            // ada wears her robe and necklace too: the sword, the robe and the necklace fill their parts' places (weapon 0,
+            // clothes 1, necklace 5) in the windows that show another role's equipment.
+            m_players.Role("ada").Equips.ForEach(e => e.postion = e.equipPart);
             PlayerRun gus = m_players.InWorld("gus");
-            string ranks = Players.OpenFunction(gus, 79000032, "/m_uiName  \"" + ann + "\"\n");
-            gus.Click(Players.RowOf(ranks, Row, "/m_uiName  \"" + ann + "\"") + "/m_uiBoxToggle");
+            string ranks = Players.OpenFunction(gus, 79000032, "/m_uiName  \"" + ada + "\"\n");
+            gus.Click(Players.RowOf(ranks, Row, "/m_uiName  \"" + ada + "\"") + "/m_uiBoxToggle");
             gus.WaitFor(Players.Ui + "ui_interactioninfowindow(Clone)/m_uiTable/interactioninfo_button(Clone)/m_uiLabelButtonName  \"View info\"\n");
             gus.Click(Players.Ui + "ui_interactioninfowindow(Clone)/m_uiTable/interactioninfo_button(Clone)#1/m_uiButton");
-            gus.WaitFor(Players.Ui + "ui_playerinfo_mainwindow(Clone)/theName  \"" + ann + "\"\n");
+            string card = gus.WaitFor(Players.Ui + "ui_playerinfo_mainwindow(Clone)/m_aryEquipedItems5/uiSpriteIcon\n");
             // Over the details window, which shows a role's model, the frame comes on the high camera (GetHave3DModleLogicCount).
             const string Frame = Equipment.High + "ui_commonbigbgwindow(Clone)/";
             const string Tab = Frame + "m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)";
             string frame = Players.OpenFunction(gus, 79000070, Tab + "/m_uiLabelName  \"Equipment\"\n");
             gus.Click(Players.RowOf(frame, Tab, "/m_uiLabelName  \"Equipment\"") + "/m_uiToggle");
-            string equipment = gus.WaitFor("ui_equipmentwindow(Clone)/m_LableOtherPlayerName  \"" + ann + "\"\n");
+            string equipment = gus.WaitFor("ui_equipmentwindow(Clone)/m_ltOtherEquipItems5/uiSpriteIcon\n");
             gus.Click(Frame + "m_uiCloseBtn");
             gus.WaitFor(screen => !screen.Contains(Frame + "m_uiCloseBtn\n"), "the frame closed");
 
             Assert.Contains("ui_equipmentwindow(Clone)/m_LableSelfPlayerName  \"" + m_players.Role("gus").Info.roleName + "\"\n", equipment);
+            Assert.Contains("ui_equipmentwindow(Clone)/m_LableOtherPlayerName  \"" + ada + "\"\n", equipment);
+            Assert.Contains(Players.Ui + "ui_playerinfo_mainwindow(Clone)/theName  \"" + ada + "\"\n", card);
+            foreach (string worn in new[] { "0", "1", "5" })
+            {
+                Assert.Contains("ui_equipmentwindow(Clone)/m_ltOtherEquipItems" + worn + "/uiSpriteIcon\n", equipment);
+                Assert.Contains(Players.Ui + "ui_playerinfo_mainwindow(Clone)/m_aryEquipedItems" + worn + "/uiSpriteIcon\n", card);
+            }
+            Assert.Contains("ui_equipmentwindow(Clone)/m_ltOtherEquipItems2/uiSpritePartIcon\n", equipment);
         }
 
         [Fact]
@@ -766,7 +780,6 @@ namespace Game.Tests
             OpenTab(hal, "Appraise", Held);
             hal.WaitFor(screen => screen.Split(Held).Length == 3, "both mirrors in the tab");
             hal.Click(On(hal, Mine + "m_uiBtnAllAppraisal"));
-            hal.Click(On(hal, OneKey + "m_uiQualityFilterToggles0"));
             const string Listed = OneKey + "m_uiAntiqueListControl/antiquetips_itemmodel(Clone)/m_uiAntiqueName  \"Bronze mirror\"\n";
             hal.WaitFor(screen => screen.Split(Listed).Length == 3, "both mirrors listed");
             hal.Click(On(hal, OneKey + "m_uiEnterBtn"));
@@ -834,9 +847,10 @@ namespace Game.Tests
             Players.OpenFunction(gus, 79000050, FirstTab);
             OpenTab(gus, "Appraise", Antiques + "m_aListControl/antiquecommon_antiquemodel(Clone)/m_uiAntiqueName  \"Bronze mirror\"\n");
             gus.Click(On(gus, Antiques + "m_uiBtnAllAppraisal"));
-            // The first quality toggle (E_PERFECT, the antique's) lists the antiques of that quality, all chosen.
-            gus.Click(On(gus, Identify + "m_uiQualityFilterToggles0"));
-            gus.WaitFor(Identify + "m_uiAntiqueListControl/antiquetips_itemmodel(Clone)/m_uiAntiqueName  \"Bronze mirror\"\n");
+            // The window opens with its qualities chosen (the appraisal's defaults; E_PERFECT, the antique's, the view's one
+            // toggle): it lists the antiques of those qualities, all chosen.
+            string listed = gus.WaitFor(Identify + "m_uiAntiqueListControl/antiquetips_itemmodel(Clone)/m_uiAntiqueName  \"Bronze mirror\"\n");
+            Assert.Contains(Identify + "m_uiQualityFilterToggles0  (on)\n", listed);
             gus.Click(On(gus, Identify + "m_uiEnterBtn"));
             string result = gus.WaitFor("ui_antique_resultwindow(Clone)/m_uiEnterBtn\n");
             gus.Click(On(gus, "ui_antique_resultwindow(Clone)/m_uiEnterBtn"));

@@ -24,10 +24,18 @@ namespace Game.Tests
             m_server = players.Server;
         }
 
+        /// <summary>The welfare window's sign-in tab (a new role's window opens on its eight days).</summary>
+        static void OpenSignIn(PlayerRun player)
+        {
+            Players.OpenFunction(player, 79000031, Welfare + "/SignIn\n");
+            player.Click(Welfare + "/SignIn");
+        }
+
         /// <summary>The day's sign-in in the welfare window: its gift (the mounts' and pets' feed) goes to the bag.</summary>
         static string SignIn(PlayerRun player)
         {
-            Players.OpenFunction(player, 79000031, Day + "/m_aObjCanReceive\n");
+            OpenSignIn(player);
+            player.WaitFor(Day + "/m_aObjCanReceive\n");
             player.Click(Day + "/m_aObjCanReceive");
             return player.WaitFor(Day + "/m_aSignFinish\n");
         }
@@ -78,7 +86,8 @@ namespace Game.Tests
             role.SignDays = 7;
             alice.Click(Welfare + "/m_aCloseBtn");
             alice.WaitFor(screen => !screen.Contains(Welfare + "\n"), "the welfare window closed");
-            Players.OpenFunction(alice, 79000031, Thumb + "/m_aCanReceiveObg\n");
+            OpenSignIn(alice);
+            alice.WaitFor(Thumb + "/m_aCanReceiveObg\n");
             alice.Click(Thumb + "/m_aItemBoxCollider");
             alice.WaitFor(Thumb + "/m_aReceiveFinish\n");
             Assert.Equal(2, role.Count(10100001));
@@ -101,13 +110,13 @@ namespace Game.Tests
             string powers = alice.WaitFor(Rank + "/m_uiTitleTxt  \"Power ranking\"\n");
 
             // The server ranks all its roles: the elder first, and the role's own place is its row's.
-            Assert.Contains(Row + "/m_uiRank  \"1\"\n" + Row + "/m_uiName  \"Elder\"\n" + Row + "/m_uiMvptimes  \"40\"\n", levels);
+            Assert.Contains(Row + "/m_uiRank  \"1\"\n" + Row + "/m_uiName  \"Elder\"\n" + Row + "/m_uiMvptimes  \"Level: 40\"\n", levels);
             string[] lines = levels.Split('\n');
             int row = Array.IndexOf(lines, Row + "/m_uiName  \"" + name + "\"");
             string place = lines[row - 1].Substring((Row + "/m_uiRank  ").Length);
             Assert.NotEqual("\"1\"", place);
             Assert.Contains(Rank + "/m_uiMyrank  " + place + "\n", levels);
-            Assert.Equal(Row + "/m_uiMvptimes  \"1\"", lines[row + 1]);
+            Assert.Equal(Row + "/m_uiMvptimes  \"Level: 1\"", lines[row + 1]);
             Assert.Contains(Rank + "/m_uiMyinfo  \"Level: 1\"\n", levels);
             Assert.Contains(Row + "/m_uiRank  \"1\"\n" + Row + "/m_uiName  \"Elder\"\n" + Row + "/m_uiMvptimes  \"1000\"\n", powers);
             Assert.Contains(Rank + "/m_uiMyinfo  \"" + m_players.Role("alice").Info.battlePower + "\"\n", powers);

@@ -613,9 +613,9 @@ namespace RENLABEX.Data
         MIDDLE,
         //末
         END,
-        CHAPTER_NAME = 3,
-        CHAPTER_DIC = 4,
-        CHAPTER_TAST_NAME = 5,
+        CHAPTER_NAME = START,
+        CHAPTER_DIC = MIDDLE,
+        CHAPTER_TAST_NAME = END,
     }
 
 
@@ -818,7 +818,7 @@ namespace RENLABEX.Data
         /// 双向连线
         /// </summary>
         TwoWay = 2,
-        doubleWay = 3,
+        doubleWay = TwoWay,
     }
 
     /// <summary>

@@ -978,9 +978,9 @@ namespace RENLABEX.Game
         /// 结算中.
         /// </summary>
         SettleAccounts = 5,
-        UnionSign = 6,
-        BattleOngoing = 7,
-        BattleSettle = 8,
+        UnionSign = SignUp,
+        BattleOngoing = Battle,
+        BattleSettle = SettleAccounts,
     }
 
     /// <summary>
@@ -1590,7 +1590,7 @@ namespace RENLABEX.Game
         TEAM_INSTANCE = Fam,
         TEAM_INVACE_INSTANCE = Invade,
         WORLD_BOSS = 13,
-        OneSelf = 14,
+        OneSelf = Fam,
     }
 
     /// <summary>
@@ -2722,19 +2722,19 @@ namespace RENLABEX.Game
         E_Failed = Fail,
         eActive = 8,
         OPENED = 9,
-        Can = 10,
-        Accept = 11,
+        Can = CanAccept,
+        Accept = Handing,
         E_TaskStatus_Canget = CanAccept,
         E_TaskStatus_Complete = CanSubmit,
-        Enable = 14,
-        Incomplete = 15,
+        Enable = CanSubmit,
+        Incomplete = Handing,
         Finished = CanSubmit,
         Progress = Handing,
         Finish = CanSubmit,
         Awarded = Submited,
-        Available = 20,
+        Available = Handing,
         Accepted = Handing,
-        ETS_CanTake = 22,
+        ETS_CanTake = CanAccept,
         Done = CanSubmit,
     }
 
@@ -2886,7 +2886,7 @@ namespace RENLABEX.Game
         eUnOpened = Close,
         eOpened = OpenButTimeNotReady,
         eNotRefresh = End,
-        Start = 14,
+        Start = Open,
         NoOpen = Close,
         InTime = Open,
     }
@@ -2974,7 +2974,7 @@ namespace RENLABEX.Game
         FLAGBATTLE = 29,
         OPEN_CORNUCOPIA = 30,
         MERGERACE = 31,
-        HelpOrder = 32,
+        HelpOrder = Order,
         E_UAT_None = None,
         E_UAT_UnionTask = Task,
         E_UAT_UnionFighting = 35,
@@ -3184,7 +3184,7 @@ namespace RENLABEX.Game
         ShowAllUnionList = 3,
         E_InvitationList = Visit,
         E_MemberList = Apply,
-        type_other = 6,
+        type_other = Visit,
     }
 
     /// <summary>
