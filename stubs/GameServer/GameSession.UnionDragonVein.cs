@@ -3,10 +3,10 @@
 // war's map gets each server's state (this one, closed) and the client's server status window. Open, the war goes
 // through its stages in order, each a sixth of its hours (declaring war, auction, sign-up, battle, reward, rest; the
 // console's line again ends the stage now). The map (1294 -> 1295) holds dragonwar_territory's territories: a union's own
-// land (the row the client's map sets apart, 9999) is held by that union; the others are taken in battles. The member's union's
-// territories (1280 -> 1281: its own land, those it attacks and those it won), its last battles (1292 -> 1293: won or lost)
-// and its war history (1304 -> 1305: its declarations and bids). A member stays in a territory of its union (1726 -> 1727,
-// to dragonwar_territory's settled_places), whose settled_reward it takes after each settled_hour of its stay (1728 ->
+// land (the row the client's map sets apart, 9999) is held by that union; the others are taken in battles and held from
+// war to war. The member's union's territories (1280 -> 1281: its own land, those it attacks and those it won, to defend
+// while another union attacks them), its last battles (1292 -> 1293: won or lost) and its war history (1304 -> 1305: its
+// declarations and bids). A member stays in a territory of its union (1726 -> 1727, to dragonwar_territory's settled_places), whose settled_reward it takes after each settled_hour of its stay (1728 ->
 // 1729); the chairman or a vice chairman lists the members staying (1730 -> 1731) and sends one away (1732 -> 1733, to
 // that member too). Each day (the server's day turning, the console's "open day") a member of a union may take the day's
 // reward of the union's territories, which it is told of (1772) then and on entering the world: each territory's specialty,
@@ -24,9 +24,10 @@ namespace GameServer
         const int DragonVeinOwnLand = 9999;
         /// <summary>E_DragonVeinActivityStage's stages of the war, in order: DeclareWar 1, Auction, SignUp, Battle, Reward, Rest 6.</summary>
         const int DragonVeinStages = 6;
-        /// <summary>E_DragonVeinTerritoryCaptureStatus.None, ToAttack and Captured.</summary>
+        /// <summary>E_DragonVeinTerritoryCaptureStatus.None, ToAttack, ToDefend and Captured.</summary>
         const int TerritoryFree = 0;
         const int TerritoryToAttack = 1;
+        const int TerritoryToDefend = 2;
         const int TerritoryCaptured = 3;
 
         void OnDragonVeinInfo(CRequestDragonAllInfoMsg1294 msg)
@@ -164,13 +165,16 @@ namespace GameServer
                     info.isSignMoney = bid > 0 ? 1 : 0;
                     // Attacked until its battle is over; then held, or free.
                     DateTime end;
-                    info.state = bid > 0 && DragonVeinStage(m_server, out end) <= DragonVeinBattleStage ? TerritoryToAttack : TerritoryFree;
+                    bool fought = DragonVeinStage(m_server, out end) <= DragonVeinBattleStage;
+                    info.state = bid > 0 && fought ? TerritoryToAttack : TerritoryFree;
                     info.currBattleNum = DragonVeinSigned(id).Count;
                     UnionState holder;
                     if (m_server.DragonVeinHolders.TryGetValue(id, out holder))
                     {
                         info.captureUnionInfo = DragonUnionOf(holder);
-                        info.state = info.state == TerritoryFree ? TerritoryCaptured : info.state;
+                        // The state is the member's union's: its own held (defended while another union attacks it); another's, free
+                        // to attack.
+                        info.state = holder != Role.Union ? info.state : attacker != null && attacker != holder && fought ? TerritoryToDefend : TerritoryCaptured;
                     }
                 }
             }

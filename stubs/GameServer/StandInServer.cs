@@ -57,7 +57,7 @@ namespace GameServer
         /// <summary>The dragon vein war's stage when its clock last looked (each half minute, and at the console's line), whose turn
         /// to the battle tells the members signed up that it began.</summary>
         public int DragonVeinStageSeen;
-        /// <summary>The territories won in the dragon vein battles, by the union that holds each, under SocialLock.</summary>
+        /// <summary>The territories won in the dragon vein battles, by the union that holds each (from war to war), under SocialLock.</summary>
         public readonly Dictionary<int, UnionState> DragonVeinHolders = new Dictionary<int, UnionState>();
         /// <summary>Each union's last battles, under SocialLock: the territory fought for, and the battle's report of it (1293's
         /// battleResult, 1 won, and captureState, the union's side: E_DragonVeinTerritoryCaptureStatus Attack or Defence).</summary>
@@ -239,15 +239,14 @@ namespace GameServer
                     Dictionary<string, string> dragonWar = Tables.Row("activebase", GameSession.DragonVeinActivity());
                     DateTime stageEnd;
                     GameSession.DragonVeinStage(this, out stageEnd);
-                    // The war opened here begins at its first stage with empty records and no territory won, also while the day's war
-                    // runs at its own hour.
+                    // The war opened here begins at its first stage with empty records, also while the day's war runs at its own
+                    // hour; the territories won stay held, for their holders to defend.
                     if (DateTime.Now >= DragonVeinOpenUntil)
                     {
                         lock (SocialLock)
                         {
                             DragonVeinBids.Clear();
                             DragonVeinRecords.Clear();
-                            DragonVeinHolders.Clear();
                             DragonVeinResults.Clear();
                             DragonVeinSettled = false;
                             DragonVeinSigns.Clear();

@@ -732,9 +732,35 @@ namespace Game.Tests
             vic.WaitFor(Players.Ui + "ui_union_territorymainwindow(Clone)/m_uiListControl/territorymainwindow_montesmodel(Clone)/m_TerritoryName  \"Eastern Vein\"\n");
             // Its attack is over: it is held with the land (the list's E_ENEMY, E_OURSELF are ToAttack, Captured).
             vic.WaitFor(screen => screen.Contains(List + "m_uiCapturedNum  \"2\"\n") && screen.Contains(List + "m_uiToAttackNum  \"0\"\n"), "the territories held");
-
+            Close(vic, List + "m_objCloseBtn", List);
+            Close(vic, Map + "m_uiCloseBtn", Map);
             Assert.Contains("territoryrewardwindow_model(Clone)/m_objReward\n", report);
             Assert.DoesNotContain("m_uiNoneLabel", report);
+            Assert.Same(m_players.Role("vic").Union, m_players.Server.DragonVeinHolders[10001]);
+
+            // The next war: another union won the territory's auction (the vote test's lines), so its holder's list counts it
+            // to defend (ToDefend, the list's E_ENEMY_die). No attacker came to the battle: the holder keeps it, and its report
+            // lists its side.
+            Bea();
+            DragonWarAt(1);
+            lock (m_players.Server.SocialLock)
+            {
+                m_players.Server.DragonVeinBids[10001] = new Dictionary<UnionState, int> { { m_players.Role("bea").Union, 300 } };
+            }
+            DragonWarAt(3);
+            Players.OpenFunction(vic, 79000331, Map + "m_uiMyTerritory\n");
+            vic.Click(Map + "m_uiMyTerritory");
+            vic.WaitFor(screen => screen.Contains(List + "m_uiToDefendNum  \"1\"\n") && screen.Contains(List + "m_uiCapturedNum  \"1\"\n"), "the territory to defend");
+            Close(vic, List + "m_objCloseBtn", List);
+            Close(vic, Map + "m_uiCloseBtn", Map);
+            DragonWarAt(5);
+            Players.OpenFunction(vic, 79000331, Map + "m_uiBattlefieldReport\n");
+            vic.Click(Map + "m_uiBattlefieldReport");
+            string defended = vic.WaitFor(Players.Ui + "ui_union_territoryrewardwindow(Clone)/m_uiListControl/territoryrewardwindow_model(Clone)/m_TerritoryName  \"Eastern Vein\"\n");
+            Close(vic, Players.Ui + "ui_union_territoryrewardwindow(Clone)/m_objCloseBtn", Players.Ui + "ui_union_territoryrewardwindow(Clone)/");
+            Close(vic, Map + "m_uiCloseBtn", Map);
+
+            Assert.Contains("territoryrewardwindow_model(Clone)/m_objReward\n", defended);
             Assert.Same(m_players.Role("vic").Union, m_players.Server.DragonVeinHolders[10001]);
         }
 
