@@ -1,6 +1,7 @@
 // Stand-in of the game's servers: the union member window's menu. The chairman, or a vice-chairman for the members below
 // it, gives a member a job (369: a vice-chairman, officer, first lady or man within unionlevel's limit, a member again, or
-// the chairman's own job, which hands the union over) or kicks it out (356); every member hears of it (366, 357).
+// the chairman's own job, which hands the union over) or kicks it out (356); every member hears of it (366, 357), and the
+// union's log keeps it (E_UnionEventMsg ChangeUnionJob with the job's name, KickMember).
 using System.Collections.Generic;
 using message;
 
@@ -16,6 +17,14 @@ namespace GameServer
         };
         /// <summary>BQuitUnionMsg357's quitType of a member kicked out.</summary>
         const int UnionKicked = 2;
+        /// <summary>The log's entries of a member kicked out and of a job given (E_UnionEventMsg KickMember, ChangeUnionJob), and the
+        /// jobs' names that it gives (CLogicUnion.GetUnionPositionString's texts).</summary>
+        const int UnionLogKick = 13;
+        const int UnionLogJob = 15;
+        static readonly Dictionary<int, int> s_unionJobNames = new Dictionary<int, int>
+        {
+            { UnionMember, 90090612 }, { UnionViceChairman, 90090611 }, { 4, 90096476 }, { 5, 90096477 }, { 6, 90096478 },
+        };
 
         static int UnionJob(UnionState union, RoleState role)
         {
@@ -85,6 +94,12 @@ namespace GameServer
                 {
                     union.Jobs[member] = msg.job;
                 }
+                if (msg.job != UnionChairman)
+                {
+                    // The job's name is a text id (a parameter of type 1).
+                    AddUnionLog(union, UnionLogJob, member.Info.roleName, s_unionJobNames[msg.job].ToString());
+                    union.Log[0].mParams[1].type = 1;
+                }
                 changed.Add(UnionJobChange(union, member));
                 members = new List<RoleState>(union.Members);
             }
@@ -110,6 +125,7 @@ namespace GameServer
                 Role.Union.Members.Remove(member);
                 Role.Union.Jobs.Remove(member);
                 member.Union = null;
+                AddUnionLog(Role.Union, UnionLogKick, member.Info.roleName);
                 quit.roleId = member.Info.roleId;
                 quit.roleName = member.Info.roleName;
             }

@@ -226,6 +226,15 @@ namespace Game.Tests
             bob.WaitFor(Players.Notice + "  \"" + bobName + " is now a member.\"\n");
             UnionFundsTests.CloseFrame(ann);
             UnionFundsTests.CloseFrame(bob);
+            // The union's log keeps the jobs given and the kick (E_UnionEventMsg ChangeUnionJob, KickMember).
+            Players.OpenFunction(ann, 79000055, Main + "m_uiUnionReviewBtn\n");
+            ann.Click(Main + "m_uiUnionReviewBtn");
+            string log = ann.WaitFor(screen => screen.Contains("/m_uiEvent  \"" + bobName + "'s job is now Member.\"\n"), "the log");
+            ann.Click(Players.Ui + "ui_union_reviewwindow(Clone)/m_aCloseBtn");
+            UnionFundsTests.CloseFrame(ann);
+
+            Assert.Contains("/m_uiEvent  \"" + bobName + "'s job is now Vice chairman.\"\n", log);
+            Assert.Contains("/m_uiEvent  \"Eve was kicked out of the union.\"\n", log);
 
             Assert.Contains(Members + "m_uiOnlineNum  \"2/3\"\n", list);
             Assert.Contains(Members + "m_uiOnlineNum  \"2/2\"\n", kicked);
