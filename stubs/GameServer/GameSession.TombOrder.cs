@@ -2,7 +2,8 @@
 // window asks for with each welfare state. The server runs one season of each, this week and the three after: its
 // levels below (the first, 0, is where a role starts), its one shop item, its task and its season task, both counting
 // the monsters the role defeats: a task done gives the order its experience (within the week's limit), which raises
-// its level at each level's need (the order again, 20060). The first level's reward holds the order's coin.
+// its level at each level's need (the order again, 20060); a new week starts the week's experience and task over. The
+// first level's reward holds the order's coin.
 // The master order and bought levels are paid for through their recharges (the payment stand-in, unpaid unless a test's
 // own call pays). The day's reward and the week's sign-in, once a day and once a week, give nothing: the client names none.
 // The shop sells for the order's coin (E_CoinType.TombOrder); a level reached gives its rewards once (its master
@@ -44,9 +45,18 @@ namespace GameServer
         /// <summary>The coin of the order's shop (E_CoinType.TombOrder).</summary>
         const int TombOrderCoin = 42;
 
+        /// <summary>The role's order as this week finds it: a new week's experience and tasks of the week start over.</summary>
         TombOrderState Tomb(int type)
         {
-            return Role.TombOrders[type == 1 ? 1 : 0];
+            TombOrderState tomb = Role.TombOrders[type == 1 ? 1 : 0];
+            if (tomb.Week != TombWeekStart())
+            {
+                tomb.Week = TombWeekStart();
+                tomb.WeekExp = 0;
+                tomb.WeekKills = 0;
+                tomb.TasksDone.RemoveAll(id => Array.Exists(s_tombTasks, task => task.taskId == id));
+            }
+            return tomb;
         }
 
         /// <summary>The order's season, with the role's level and master order.</summary>
@@ -86,8 +96,14 @@ namespace GameServer
         static TombOrderTaskInfo TombTask(TombOrderTaskInfo task, int type, TombOrderState tomb)
         {
             return new TombOrderTaskInfo { taskId = task.taskId, name = task.name, des = task.des, type = task.type, para1 = task.para1, exp = task.exp,
-                sort = task.sort, week = task.week, @goto = task.@goto, pic = task.pic, tombOrder = type, finishNum = Math.Min(tomb.Kills, task.para1),
+                sort = task.sort, week = task.week, @goto = task.@goto, pic = task.pic, tombOrder = type, finishNum = Math.Min(TombKills(tomb, task), task.para1),
                 isFinish = tomb.TasksDone.Contains(task.taskId) };
+        }
+
+        /// <summary>The monsters the role defeated that count to the task: this week's for a task of the week, the season's else.</summary>
+        static int TombKills(TombOrderState tomb, TombOrderTaskInfo task)
+        {
+            return task.week == 1 ? tomb.WeekKills : tomb.Kills;
         }
 
         /// <summary>A monster the role defeated counts to each order's tasks; a task that reaches its goal is done and gives the
@@ -98,9 +114,10 @@ namespace GameServer
             {
                 TombOrderState tomb = Tomb(type);
                 tomb.Kills++;
+                tomb.WeekKills++;
                 List<TombOrderTaskInfo> done = new List<TombOrderTaskInfo>(s_tombTasks);
                 done.AddRange(s_tombSeasonTasks);
-                done = done.FindAll(task => task.type == TombKillTask && tomb.Kills >= task.para1 && !tomb.TasksDone.Contains(task.taskId));
+                done = done.FindAll(task => task.type == TombKillTask && TombKills(tomb, task) >= task.para1 && !tomb.TasksDone.Contains(task.taskId));
                 foreach (TombOrderTaskInfo task in done)
                 {
                     tomb.TasksDone.Add(task.taskId);

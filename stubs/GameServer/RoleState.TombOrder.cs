@@ -4,8 +4,8 @@ namespace GameServer
     /// <summary>
     /// A role's tomb order of the season: its level, whether it is the master order, the day its daily reward was taken, the
     /// week (its first day) its sign-in was taken, the levels (ids) whose rewards and master rewards were taken, the shop
-    /// item's count bought; its experience towards the next level and this week's, the monsters counted to its tasks and the
-    /// tasks done.
+    /// item's count bought; its experience towards the next level and that of the week (its first day) it counts, the monsters
+    /// counted to its tasks (the season's and the week's) and the tasks done.
     /// </summary>
     public class TombOrderState
     {
@@ -17,8 +17,10 @@ namespace GameServer
         public readonly System.Collections.Generic.List<int> MasterRewardsTaken = new System.Collections.Generic.List<int>();
         public int Bought;
         public int Exp;
+        public System.DateTime Week;
         public int WeekExp;
         public int Kills;
+        public int WeekKills;
         public readonly System.Collections.Generic.List<int> TasksDone = new System.Collections.Generic.List<int>();
     }
 

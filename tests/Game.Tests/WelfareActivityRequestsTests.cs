@@ -291,7 +291,16 @@ namespace Game.Tests
             una.WaitFor(tomb + "taskObj/weeklyFinishObj\n");
             una.Click(window + "m_aCloseBtn");
             una.WaitFor(screen => !screen.Contains(window + "m_aCloseBtn\n"), "the window closed");
+            // A new week (the server's clock, the order's week now a week ago) starts the week's experience and task over.
+            role.TombOrders[0].Week = role.TombOrders[0].Week.AddDays(-7);
+            Players.OpenFunction(una, 79000031, window + "UW_InvertedBucket\n");
+            una.Click(window + "UW_InvertedBucket");
+            una.Click(tomb + "taskObjToggle");
+            string week = una.WaitFor(tomb + "taskObj/levelLimitLabel  \"This week's experience: 0/1000\"\n");
+            una.Click(window + "m_aCloseBtn");
 
+            Assert.DoesNotContain(tomb + "taskObj/taskListControl/welfaremainwindow_tasklistmodel(Clone)/finishObj\n", week);
+            Assert.Contains(tomb + "tombLevelObj/levelText  \"1\"\n", week);
             Assert.Contains(tomb + "taskObj/taskListControl/welfaremainwindow_tasklistmodel(Clone)/finishObj\n", tasks);
             Assert.Equal(potions + 2, role.Count(30100001));
             Assert.Equal(0, role.Coin(42));
