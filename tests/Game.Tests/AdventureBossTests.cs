@@ -975,7 +975,11 @@ namespace Game.Tests
             PlayerRun rnk = m_players.InWorld("rnk");
             Players.OpenFunction(rnk, 79003008, Players.Ui + "ui_secretcave_mainwindow(Clone)/m_uiDungeonRank\n");
             rnk.Click(Players.Ui + "ui_secretcave_mainwindow(Clone)/m_uiDungeonRank");
-            // The ranks open on their first tab (the rank window has no page of the dungeon's, 701); their backdrop closes them.
+            // The ranks open on their first tab, its group named (the rank window has no page of the dungeon's, 701), its first
+            // row on; their backdrop closes them.
+            const string Tab = Players.Ui + "ui_commonranklistwindow(Clone)/m_uiClassifyListTable/commonranklist_classifylist1(Clone)/";
+            string ranks = rnk.WaitFor(Tab + "commonranklist_classifylist2(Clone)/m_uiBoxToggle  (on)\n");
+            Assert.Contains(Tab + "m_uiBoxToggle  (on)\n" + Tab + "m_uiBoxToggle/activeSprite\n" + Tab + "m_uiLabel  \"Boss ranks\"\n", ranks);
             rnk.WaitFor(Players.Ui + "ui_commonranklistwindow(Clone)/ui_commonblackbgwindow(Clone)\n");
             rnk.Click(Players.Ui + "ui_commonranklistwindow(Clone)/ui_commonblackbgwindow(Clone)");
             rnk.WaitFor(screen => !screen.Contains("ui_commonranklistwindow(Clone)\n") && screen.Contains(Players.Ui + "ui_secretcave_mainwindow(Clone)\n"), "the ranks closed");

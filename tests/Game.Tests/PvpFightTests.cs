@@ -154,6 +154,11 @@ namespace Game.Tests
             PlayerRun max = m_players.InWorldAs("max", "Max", 1);
             DungeonRequestsTests.MakeTeam(kit, lex, "Lex");
             const string Loading = Players.Ui + "ui_rank_pvetipswindow(Clone)/";
+            // Lex is not its leader: the code refuses his match (nothing is sent).
+            Players.OpenFunction(lex, 79003102, PvpWindowTests.Ladder + "m_uiBtnSingleMatching\n");
+            lex.Click(PvpWindowTests.Ladder + "m_uiBtnSingleMatching");
+            lex.WaitFor(PvpWindowTests.Notice("Only the team's leader can start matching."));
+            lex.Click(PvpWindowTests.Ladder + "m_objColseCollider");
             foreach (PlayerRun player in new[] { kit, max })
             {
                 Players.OpenFunction(player, 79003102, PvpWindowTests.Ladder + "m_uiBtnSingleMatching\n");
