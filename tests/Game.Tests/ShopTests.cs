@@ -93,6 +93,41 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheShopsDailyAndTheMallsLifetimeLimitShowWhatIsLeftAndRefuseABuyPastThem()
+        {
+            const string Row = Shop + "m_uiTableItems/shopwindow_itemselectmodel(Clone)";
+            const string MallRow = Players.Ui + "ui_cofcwindow(Clone)/m_aUiMallBuyPanel/m_uiTableItems/cofcwindow_itemselectmodel(Clone)";
+            PlayerRun lim = m_players.InWorld("lim");
+            RoleState role = m_players.Role("lim");
+            OpenShop(lim);
+            // The shop's Travel Scroll, one a day (shop limit_day 1): bought for 50 of the role's 100 Jade.
+            lim.Click(Row + "#2/m_uiBtnIcon");
+            string chosen = lim.WaitFor(Shop + "m_aShopItemDetial/m_uiLabelTotalType  \"Left today\"\n");
+            lim.Click(Shop + "OnBuyBtnClick");
+            lim.WaitFor(screen => role.Count(30100002) == 1, "the scroll bought");
+            // The shop window keeps the count it listed (no answer of a purchase reaches it): the server refuses the second.
+            lim.Click(Shop + "OnBuyBtnClick");
+            lim.WaitFor(Players.Notice + "  \"You have bought all you may of this today.\"\n");
+            // The mall's, one for the role's life (mall limit_lifetime 1): once bought, the mall shows none left and the
+            // code refuses the next itself.
+            lim.Click(Frame + "m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)/m_uiToggle");
+            lim.Click(MallRow + "#2/m_uiToggle");
+            string mall = lim.WaitFor(screen => screen.Contains(MallRow + "/m_uiLabelDayLimit  \"1\"\n")
+                && screen.Contains(MallDetail + "m_aUiItemHeadInfoPanel/m_uiLabelName  \"[c][24ff71]Trave"), "the mall's scroll chosen");
+            lim.Click(MallDetail + "m_uiBuyOrSaleButton");
+            lim.WaitFor(MallDetail + "m_aUiValueSetter/m_aInputNum  [0]\n");
+            lim.Click(MallDetail + "m_uiBuyOrSaleButton");
+            lim.WaitFor(Players.Notice + "  \"You have bought all you may of this.\"\n");
+
+            Assert.Contains(Row + "/m_uiLabelLimitType  \"Left today 1\"\n", chosen);
+            Assert.Contains(Shop + "m_aShopItemDetial/m_uiLabelTotalNum  \"1\"\n", chosen);
+            Assert.Contains(MallRow + "/m_uiLabelLimitType  \"Can buy\"\n", mall);
+            Assert.Equal(50, role.Coin(3));
+            Assert.Equal(4200, role.Coin(2));
+            Assert.Equal(2, role.Count(30100002));
+        }
+
+        [Fact]
         public void TheMallsGoldTabListsItsGoodsAndSellsThemForGold()
         {
             PlayerRun gil = m_players.InWorld("gil");
@@ -105,6 +140,9 @@ namespace Game.Tests
             const string Goods = Players.Ui + "ui_cofcwindow(Clone)/m_aUiMallBuyPanel/m_uiTableItems/cofcwindow_itemselectmodel(Clone)/";
             // The detail's head breaks a name of this length in two (UiItemHeadInfoPanel).
             string goods = gil.WaitFor(MallDetail + "m_aUiItemHeadInfoPanel/m_uiLabelName  \"[c][24ff71]Trave\nl Scroll[-][/c]\"\n");
+            // The detail's cost row and its Max (the panel's MallList_Gold, the buy type Coin): as many as the Gold pays, 2.
+            gil.Click(MallDetail + "m_objMaxBtn");
+            gil.WaitFor(MallDetail + "m_aUiValueSetter/m_aInputNum  [2]\n");
             // Six (2400) are more than the role's 1000 Gold and the Jade the rest exchanges for (140 at 10 Gold a Jade, of its
             // 100): the code asks to recharge and sends nothing. Asked first: a bought good's answer (220) sets the detail up
             // again, its count back at 1, and it may come after a count typed next.
@@ -121,6 +159,7 @@ namespace Game.Tests
 
             Assert.Contains(Goods + "m_uiLabelName  \"[c][24ff71]Travel Scroll[-][/c]\"\n", goods);
             Assert.Contains(Goods + "m_uiTabelPrice/cofcwindow_itemselectmodel_model(Clone)/m_uiLabelName  \"400\"\n", goods);
+            Assert.Contains(MallDetail + "m_uiTabelPrice/cofcwindow_itemselectmodel_model(Clone)/m_uiLabelName  \"400\"\n", goods);
             Assert.Equal(5000, role.Coin(2));
             Assert.Equal(1, role.Items[30100002]);
         }

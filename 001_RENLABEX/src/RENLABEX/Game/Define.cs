@@ -16,16 +16,16 @@ namespace RENLABEX.Game
         Mark_H = 8,
         KillMost = 100,//击杀王
         KillBoss = 101,//boss杀手
-        E_TeamType_1 = 102,
-        E_TeamType_2 = 103,
-        E_TeamType_3 = 104,
-        E_TeamType_4 = 105,
-        E_TeamType_5 = 106,
-        E_TeamType_6 = 107,
-        E_TeamType_7 = 108,
-        E_TeamType_8 = 109,
-        E_TeamType_101 = 110,
-        E_TeamType_100 = 111,
+        E_TeamType_1 = Mark_A,
+        E_TeamType_2 = Mark_B,
+        E_TeamType_3 = Mark_C,
+        E_TeamType_4 = Mark_D,
+        E_TeamType_5 = Mark_E,
+        E_TeamType_6 = Mark_F,
+        E_TeamType_7 = Mark_G,
+        E_TeamType_8 = Mark_H,
+        E_TeamType_101 = KillBoss,
+        E_TeamType_100 = KillMost,
     }
     /// <summary>
     /// 联盟战奖励
@@ -104,7 +104,7 @@ namespace RENLABEX.Game
         E_UpdateState_Finish = 16,              // 完成更新
         E_UpdateState_Restart = 17,             // 重启游戏更新
         E_UpdateState_ConfirmingUpgrade = 18,
-        CheckManifest = 19,
+        CheckManifest = E_UpdateState_CheckVersion,
     }
 
     public enum E_UseWingType
@@ -148,15 +148,17 @@ namespace RENLABEX.Game
         UW_InvertedBucket = 26,
         UW_SuperInvertedBucket = 27,
         UW_Count = 28,
-        UW_DaymonthCard = 30,
-        UW_GiftForFeedback = 31,
-        TheWelfareToggle_Gift = 32,
+        // The window's names of the gift tabs (its list of cases follows the declared order: level, online, dungeon)
+        // and the gift board's names of the same three, which the board reads as the tab it was opened for.
+        UW_DaymonthCard = LevelWelfare,
+        UW_GiftForFeedback = OnlineWelfare,
+        TheWelfareToggle_Gift = InstanceWelfare,
         // The window's name of the eight-day tab, which the logic opens as EightDayWelfare.
         UW_EightDay = EightDayWelfare,
         TheWelfareToggle_BuyBack = 34,
-        等级礼包 = 35,
-        在线礼包 = 36,
-        副本礼包 = 37,
+        等级礼包 = LevelWelfare,
+        在线礼包 = OnlineWelfare,
+        副本礼包 = InstanceWelfare,
     }
     public enum E_WorldBossRankType
     {
@@ -273,11 +275,11 @@ namespace RENLABEX.Game
         ALL_SIGLE_EQUITMENT_TYPE = 124,
         ALL_SINGLE_GEM_TYPE = 125,
         EHeroEquip = Equip,
-        EItemType_ArT = 127,
+        EItemType_ArT = Antique,
         MOUNT_EQUIP = MountPart,
         ITEM = 129,
         VIP_RIGHT = 130,
-        Mounts = 131,
+        Mounts = (int)global::EItemType.E_MountItem,
         kEquipment = Equip,
         kMountPart = MountPart,
         kMountSpiritStonePart = MountSpiritStone,
@@ -291,7 +293,7 @@ namespace RENLABEX.Game
         EightDiagram = EightDiagramEquip,
         Fabao = 143,
         PWing = 144,
-        General = 145,
+        General = Normal,
         Gem = 146,
         CommonEquip = 147,
         Hole = 148,
@@ -318,8 +320,8 @@ namespace RENLABEX.Game
     {
         LevelUp = 0,
         Grade = 1,
-        GradeUp = 2,
-        UPLEVEL = 3,
+        GradeUp = Grade,
+        UPLEVEL = Grade,
     }
 
     public enum MarrySouvenirDayGiftType
@@ -369,8 +371,8 @@ namespace RENLABEX.Game
         Weapon = 2, // 武器
         Wing = 3, // 翅膀
         FootMark = 6, // 足迹
-        TheAvatar_1_Body = 7,
-        TheAvatar_2_Weapon = 8,
+        TheAvatar_1_Body = Body,
+        TheAvatar_2_Weapon = Weapon,
     }
 
     /// <summary>
@@ -382,12 +384,12 @@ namespace RENLABEX.Game
         HasBeenReceived,        // 已抢完
         NotReceived,        // 领取
         HasBeenPolisheds,       // 已领取
-        Can_View_Owner = 4,
-        Not_Grab = 5,
-        empty = 6,
-        Unseal = 7,
+        Can_View_Owner = NotReceived,
+        Not_Grab = HasBeenReceived,
+        empty = HasBeenPolisheds,
+        Unseal = HasBeenReceived,
         Unknow = 8,
-        Close = 9,
+        Close = NotReceived,
     }
 
 
@@ -405,10 +407,10 @@ namespace RENLABEX.Game
         RedBag_Expression = Dragon,
         Mail = 10,
         WorldRedBag = 11,
-        UnionRedBag = 12,
+        UnionRedBag = Guild,
         TeamRedBag = 13,
         MarriageRedBag = 14,
-        Union = 15,
+        Union = Guild,
         Private = 16,
     }
 
@@ -869,7 +871,7 @@ namespace RENLABEX.Game
         NoGet = 0, //不可领取
         CanGet = 1, //可以领取
         HasGot = 2,//已领取
-        None = 3,
+        None = NoGet,
     }
     public enum TrialType
     {
@@ -892,16 +894,16 @@ namespace RENLABEX.Game
         Sell,       //出售奖励
         Max,
         PVE = 7,
-        UnionNormal = 8,
-        UnionPart = 9,
+        UnionNormal = Union,
+        UnionPart = Joined,
         UnionManager = 10,
         UnionHarm = 11,
         UnionPersonalDamage = 12,
-        FUNION_CNTBUT_REWARD_PUN = 13,
-        FUNION_KILL_BOSS_PUN = 14,
-        FUNION_KILL_REWARD_PUN = 15,
-        FUNION_ACT_REWARD_PUN = 16,
-        FUNION_NEW_PUN = 17,
+        FUNION_CNTBUT_REWARD_PUN = Union,
+        FUNION_KILL_BOSS_PUN = FirstKill,
+        FUNION_KILL_REWARD_PUN = Killed,
+        FUNION_ACT_REWARD_PUN = Joined,
+        FUNION_NEW_PUN = Sell,
         PVE再次挑战 = 18,
         分数1 = 19,
         分数2 = 20,

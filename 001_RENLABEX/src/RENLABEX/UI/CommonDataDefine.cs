@@ -15,18 +15,18 @@ namespace RENLABEX.Ui
         REPAIR_FAILED = 6,              //修补超过次数异常
         RESTART = 7,     // 重启更新
         WRITE_DISK_ERROR = 8,
-        NOT_ENOUGH_SPACE = 9,
-        NETWORK = 10,
-        GET_VERSION_ERROR = 11,
+        NOT_ENOUGH_SPACE = DISK_FULL_ERROR,
+        NETWORK = DOWNLOAD_ERROR,
+        GET_VERSION_ERROR = HTTP_REQUEST_ERROR,
         UPDATE_ERROR_CODE = 12,
         MD5_ERROR = 13,
-        UNZIP_ERROR = 14,
+        UNZIP_ERROR = UPGRADE_UNZIP_ERROR,
     }
     public enum AntiqueAllDoType
     {
         Appraisal = 0,//全部鉴定
         Sell = 1,//全部出售
-        institute = 2,
+        institute = Appraisal,
     }
     public enum AntiqueDealTraitType
     {
@@ -64,7 +64,7 @@ namespace RENLABEX.Ui
         None ,                                                                    
         ShowMVP,  //MVP结算
         Advancement, //晋级赛
-        Mvp = 3,
+        Mvp = ShowMVP,
     }
     public enum DungeonState
     {
@@ -127,7 +127,7 @@ namespace RENLABEX.Ui
         Necklace = 6, // 项链
         Ring = 7,     // 戒指
         Amulet = 8,   // 护身符
-        EET_Gloves = 9,
+        EET_Gloves = Glove,
     }
     /// <summary>
     /// Default through SoloBoss take 0 to 8 implicitly. Parkout jumps to 20, leaving 9 to 19 free.
@@ -224,9 +224,9 @@ namespace RENLABEX.Ui
         FirstBoss = 2,
         NewRecord = 3,
         FirstClearance = 4,
-        eBoss = 5,
-        eFirst = 6,
-        eSpeedTime = 7,
+        eBoss = FirstBoss,
+        eFirst = FirstSuc,
+        eSpeedTime = NewRecord,
     }
     /// <summary>
     /// Values jump from 2 to 10 for the transferred state.
@@ -237,9 +237,9 @@ namespace RENLABEX.Ui
         EUpgrade = 1,//升级结转
         EFullLevel = 2,//培养已满级
         EFullGrade = 10,//培养已转职
-        UpgradeState = 11,
-        LevelUpState = 12,
-        NotLearned = 13,
+        UpgradeState = EFullLevel,
+        LevelUpState = EUpgrade,
+        NotLearned = EFullGrade,
     }
     /// <summary>
     /// Implicit values: None = 0, InvitemAll = 1 up to InviteUnionAndFriend = 4. PlatforamStart = 5
@@ -291,7 +291,7 @@ namespace RENLABEX.Ui
         None = 0,
         MatchingTeam = 1,//匹配队伍
         CancleMatching = 2,//取消匹配
-        eTMT_Matching = 3,
+        eTMT_Matching = CancleMatching,
         ETMT_CONDITION = 4,
         ETMT_BROADCAST = 5,
     }
@@ -449,10 +449,10 @@ namespace RENLABEX.Ui
         RecommendUpgrate = 2,//建议提升
         MakePersistentEfforts = 3,//再接再厉
         ReachedTheExtreme = 4,//已经巅峰
-        UnHave = 5,
-        HalfHave = 6,
-        LittleHave = 7,
-        Have = 8,
+        UnHave = UrgentNeedUpgrate,
+        HalfHave = RecommendUpgrate,
+        LittleHave = MakePersistentEfforts,
+        Have = ReachedTheExtreme,
     }
     public enum E_CurTrialState
     {
@@ -486,7 +486,7 @@ namespace RENLABEX.Ui
         equip = E_Equip,
         mountPart = E_MountPart,
         refining = E_Refining,
-        EQUIP_AUTO_BAG = 8,
+        EQUIP_AUTO_BAG = E_Equip,
     }
     public enum E_DragonVeinWarningCDType
     {
@@ -566,9 +566,9 @@ namespace RENLABEX.Ui
         Maintain = 0,  // 维护
         Smooth = 1,    // 畅通
         Full = 2,      // 火爆
-        LoginSuccess = 3,
-        NoConnection = 4,
-        WaitForLogin = 5,
+        LoginSuccess = Smooth,
+        NoConnection = Maintain,
+        WaitForLogin = Full,
     }
     public enum E_LoginType
     {
@@ -624,9 +624,9 @@ namespace RENLABEX.Ui
         Round = 1,
         Knockout = 2,
         Final = 3,
-        PreBattle = 4,
-        TheBattle = 5,
-        BattleResult = 6,
+        PreBattle = Round,
+        TheBattle = Knockout,
+        BattleResult = Final,
     }
     public enum E_NewUnionWarRewardType
     {
@@ -634,9 +634,9 @@ namespace RENLABEX.Ui
         Participate = 1,
         Week = 2,
         Month = 3,
-        UnionUpgrade = 4,
-        UnionWar = 5,
-        UnionWeek = 6,
+        UnionUpgrade = Month,
+        UnionWar = Participate,
+        UnionWeek = Week,
     }
     /// <summary>
     /// Numbered from 1, so a default-initialised field (0) matches no status.
@@ -672,12 +672,12 @@ namespace RENLABEX.Ui
         Union = 3,
         DragonTeam = 4,
         E_OpenTeamType_TaskTarget = 5,
-        E_OpenTeamType_InviteFriend = 6,
+        E_OpenTeamType_InviteFriend = Friend,
         Type_Nearby = Nearby,
         Type_Union = Union,
         Type_DragonTeam = DragonTeam,
         Type_Friend = Friend,
-        TeamType_AddFriend = 11,
+        TeamType_AddFriend = Friend,
         E_STARNEDTEAM_OTHER = 12,
     }
     public enum E_OpenType
@@ -693,17 +693,17 @@ namespace RENLABEX.Ui
         AllType = 0,
         GlobalType= 1,
         SkillType=2,
-        Global = 3,
-        Skill = 4,
+        Global = GlobalType,
+        Skill = SkillType,
     }
     public enum E_PetSoulFieldGuideType
     {
         AllType = 0,
         GlobalType = 1,
         SkillType = 2,
-        ePetSoulFieldGuideType_All = 3,
-        ePetSoulFieldGuideType_global = 4,
-        ePetSoulFieldGuideType_skill = 5,
+        ePetSoulFieldGuideType_All = AllType,
+        ePetSoulFieldGuideType_global = GlobalType,
+        ePetSoulFieldGuideType_skill = SkillType,
     }
     public enum E_PetSoulHoleOpenType
     {
@@ -717,7 +717,7 @@ namespace RENLABEX.Ui
         lockHole = None,
         canInlay = Unassembled,
         sameCamp = AlreadyAssembled,
-        LevelOpen = 8,
+        LevelOpen = Unassembled,
     }
     /// <summary>
     /// Success and Faild are read from the attacker's side: 1 means the attacker won, 2 means the
@@ -736,8 +736,8 @@ namespace RENLABEX.Ui
         LEFT_WIN = Success,
         LEFT_LOST = Faild,
         DROW = Deuce,
-        ER_WinReward = 10,
-        ER_FailReward = 11,
+        ER_WinReward = Success,
+        ER_FailReward = Faild,
         Failed = Faild,
         A_WIN = Success,
         B_WIN = Faild,
@@ -752,10 +752,10 @@ namespace RENLABEX.Ui
         BlackOut,
         WhiteIn,
         WhiteOut,
-        E_From0Color = 5,
-        E_To0Color = 6,
-        E_From0White = 7,
-        E_To0White = 8,
+        E_From0Color = BlackIn,
+        E_To0Color = BlackOut,
+        E_From0White = WhiteIn,
+        E_To0White = WhiteOut,
     }
     public enum E_SelectLeaderShowState
     {
@@ -763,8 +763,8 @@ namespace RENLABEX.Ui
         SelectDone = 1,//选队长完成
         SelectCompile = SelectDone,
         E_Selected = SelectDone,
-        Leader_Notify = 4,
-        Dragon_Battle = 5,
+        Leader_Notify = SelectDone,
+        Dragon_Battle = SelectDone,
     }
     public enum E_SelectType
     {
@@ -830,12 +830,12 @@ namespace RENLABEX.Ui
         None = 0,
         Equip = 1,  //装备
         Release = 2,    //卸下
-        Get = 3,
-        Lose = 4,
+        Get = Equip,
+        Lose = Release,
         TITLE_TYPE_DATA = 5,
         TITLE_TYPE_RANK = 6,
-        TypeNormal = 7,
-        TypeNameNone = 8,
+        TypeNormal = (int)RENLABEX.Data.TitleSys.eNum_TitleType.Normal_Title,
+        TypeNameNone = (int)RENLABEX.Data.TitleSys.eNum_TitleType.Guild,
         USE = Equip,
     }
     public enum E_UICopyFrameType
@@ -848,7 +848,7 @@ namespace RENLABEX.Ui
         Union=4,            // 联盟
         Trial=5,            // 飞升
         NewTrial=6,          // 新的飞升
-        Instacne = 7,
+        Instacne = Instance,
         Challenge = 8,
         Story = 9,
         ExpFate = 10,
@@ -877,7 +877,7 @@ namespace RENLABEX.Ui
         // The list's two tabs by the names its view reads them under: the unions, the invitations.
         Union = NormalState,
         Invitation = InviteState,
-        Mine = 5,
+        Mine = NormalState,
     }
     public enum E_UnionRating
     {
@@ -887,11 +887,11 @@ namespace RENLABEX.Ui
         Rating_B = 3,
         Rating_C = 4,
         Rating_D = 5,
-        S = 6,
-        A = 7,
-        B = 8,
-        C = 9,
-        D = 10,
+        S = Rating_S,
+        A = Rating_A,
+        B = Rating_B,
+        C = Rating_C,
+        D = Rating_D,
     }
     /// <summary>
     /// The number after the bar in each comment is kept as it stands.
@@ -902,9 +902,9 @@ namespace RENLABEX.Ui
         LeaderSkillCallGather = 1,  // 怪物呼叫聚集数量增加｜3012274017
         LeaderSkillAddAttack = 2,   // 怪物外攻魔攻提升｜3012274020
         LeaderSkillAddBlood = 3,    // 怪物血量提升｜3012274023
-        AttackAdd = 4,
-        AddBlood = 5,
-        CallGather = 6,
+        AttackAdd = LeaderSkillAddAttack,
+        AddBlood = LeaderSkillAddBlood,
+        CallGather = LeaderSkillCallGather,
     }
     public enum E_UnionWarScoreTipType
     {
@@ -989,7 +989,7 @@ namespace RENLABEX.Ui
     {
         Instance,   // 副本
         Trial,       // 飞升
-        LargeMatch = 2,
+        LargeMatch = Instance,
     }
     public enum InstanceResultFinishType
     {
@@ -1038,8 +1038,8 @@ namespace RENLABEX.Ui
         RoleMedal = 1,
         UnionMedal = 2,
         Medal = RoleMedal,
-        HERO = 4,
-        JOIN = 5,
+        HERO = RoleMedal,
+        JOIN = UnionMedal,
         E_Personal = RoleMedal,
         E_Union = UnionMedal,
     }
