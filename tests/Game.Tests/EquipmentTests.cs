@@ -316,6 +316,8 @@ namespace Game.Tests
             // ada wears her robe and necklace too: the sword, the robe and the necklace fill their parts' places (weapon 0,
             // clothes 1, necklace 5) in the windows that show another role's equipment.
             m_players.Role("ada").Equips.ForEach(e => e.postion = e.equipPart);
+            // Above the class's other roles (some reach level 10), so that her row is among the first that the list shows.
+            m_players.Role("ada").Info.level = 20;
             PlayerRun gus = m_players.InWorld("gus");
             string ranks = Players.OpenFunction(gus, 79000032, "/m_uiName  \"" + ada + "\"\n");
             gus.Click(Players.RowOf(ranks, Row, "/m_uiName  \"" + ada + "\"") + "/m_uiBoxToggle");
