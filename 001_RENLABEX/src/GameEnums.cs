@@ -196,8 +196,8 @@ public enum ELadderType
     ELadderType_InvadeDarkNest = 20,
     // The camp battle's reward window's name of the camp battle.
     Ladder_LanderCamp = Ladder_10v10,
-    Ladder_PVE = 22,
-    Ladder_SayWar = 23,
+    Ladder_PVE = Instance,
+    Ladder_SayWar = Trial,
     Ladder_6V6 = 24,
     Ladder_10V10 = 25,
     NewLadder = 26,
@@ -534,7 +534,7 @@ public enum E_CoinType
     CrownCoin = 1010,
     Coin_Bind = Gold,
     Coin_Gold = Jade,
-    Assets_BreakChance = 1013,
+    Assets_BreakChance = Energy,
     Type_35 = NewUnionWarInsideCurrency,
     Type_37 = NewUnionWarPersonalCurrency,
     Type_38 = NewUnionWarTeamExp,
@@ -557,7 +557,7 @@ public enum E_CoinType
     Gift = Silver,
     SportsCoin = 1034,
     GodWeaponEnergy = AmuletEquipEnergy,
-    Coin = 1036,
+    Coin = Silver,
     COIN_COIN = Silver,
     Integral = 1038,
     SecondJobExperience = 1039,
@@ -931,9 +931,9 @@ public enum E_LadderPlayType
     PlayStart = 3,
     Over = 4,
     End = 5,
-    eLPT_Fighting = 6,
-    eLPT_LadderAward = 7,
-    eLPT_LadderOver = 8,
+    eLPT_Fighting = PlayStart,
+    eLPT_LadderAward = Over,
+    eLPT_LadderOver = End,
 }
 
 public enum E_Language

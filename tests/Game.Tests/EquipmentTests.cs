@@ -316,6 +316,8 @@ namespace Game.Tests
             // ada wears her robe and necklace too: the sword, the robe and the necklace fill their parts' places (weapon 0,
             // clothes 1, necklace 5) in the windows that show another role's equipment.
             m_players.Role("ada").Equips.ForEach(e => e.postion = e.equipPart);
+            // Above the class's other roles (some reach level 10), so that her row is among the first that the list shows.
+            m_players.Role("ada").Info.level = 20;
             PlayerRun gus = m_players.InWorld("gus");
             string ranks = Players.OpenFunction(gus, 79000032, "/m_uiName  \"" + ada + "\"\n");
             gus.Click(Players.RowOf(ranks, Row, "/m_uiName  \"" + ada + "\"") + "/m_uiBoxToggle");
@@ -432,6 +434,10 @@ namespace Game.Tests
             bea.WaitFor(Jewels + "m_MateriallNum  \"1/3\"\n");
             bea.Click(Jewels + "m_CombineBtn");
             bea.WaitFor(Equipment.Notice("Not enough materials to combine."));
+            // The type list's second type (its index, EJT_HP: the declared RedJewel) is named above the jewels.
+            bea.Click(Jewels + "m_JewelType");
+            bea.Click(Jewels + "New Game Object/New Game Object/New Game Object/m_objCellPrefab(Clone)#2");
+            bea.WaitFor(Jewels + "m_ShowTypeLabel  \"Red\"\n");
             bea.Click(Jewels + "CloseDesigner");
 
             RoleState role = m_players.Role("bea");

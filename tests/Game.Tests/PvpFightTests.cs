@@ -110,7 +110,9 @@ namespace Game.Tests
             PlayerRun alice = m_players.InWorld("alice");
             PlayerRun bob = m_players.InWorld("bob");
             int silver = m_players.Role("bob").Coin(2);
-            FightInLadder(alice, bob, 79003103, PvpWindowTests.Ladder, Players.Ui + "ui_rank_pvetipswindow(Clone)/", "MapConfig2102");
+            // The fight under way (607's PlayStart, the arena's eLPT_Fighting) counts the ladder's time_length down.
+            FightInLadder(alice, bob, 79003103, PvpWindowTests.Ladder, Players.Ui + "ui_rank_pvetipswindow(Clone)/", "MapConfig2102",
+                () => alice.WaitFor(Players.Ui + "ui_rank_arenamainwindow(Clone)/m_uiTimeLable  \"Ends in 04:59\"\n"));
             // The sports window is not for a battle server.
             Players.OpenFunction(alice, 79003101, PvpWindowTests.Notice("This cannot be opened in a battle."));
             string bobName = m_players.Role("bob").Info.roleName;
@@ -154,6 +156,11 @@ namespace Game.Tests
             PlayerRun max = m_players.InWorldAs("max", "Max", 1);
             DungeonRequestsTests.MakeTeam(kit, lex, "Lex");
             const string Loading = Players.Ui + "ui_rank_pvetipswindow(Clone)/";
+            // Lex is not its leader: the code refuses his match (nothing is sent).
+            Players.OpenFunction(lex, 79003102, PvpWindowTests.Ladder + "m_uiBtnSingleMatching\n");
+            lex.Click(PvpWindowTests.Ladder + "m_uiBtnSingleMatching");
+            lex.WaitFor(PvpWindowTests.Notice("Only the team's leader can start matching."));
+            lex.Click(PvpWindowTests.Ladder + "m_objColseCollider");
             foreach (PlayerRun player in new[] { kit, max })
             {
                 Players.OpenFunction(player, 79003102, PvpWindowTests.Ladder + "m_uiBtnSingleMatching\n");

@@ -277,7 +277,7 @@ namespace RENLABEX.Game
         EHeroEquip = Equip,
         EItemType_ArT = Antique,
         MOUNT_EQUIP = MountPart,
-        ITEM = 129,
+        ITEM = Normal,
         VIP_RIGHT = 130,
         Mounts = (int)global::EItemType.E_MountItem,
         kEquipment = Equip,

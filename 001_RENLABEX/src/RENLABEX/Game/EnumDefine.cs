@@ -252,8 +252,8 @@ namespace RENLABEX.Game
         /// 帮派.
         /// </summary>
         Union = 6,
-        CanJoin = 7,
-        NeedTask = 8,
+        CanJoin = Time,
+        NeedTask = Task,
     }
 
     /// <summary>
@@ -483,10 +483,10 @@ namespace RENLABEX.Game
         Enemy,
         Neutrality = 3,
         Me = 4,
-        None = 5,
-        Own = 6,
-        ATTACK = 7,
-        Player = 8,
+        None = Other,
+        Own = Friend,
+        ATTACK = Enemy,
+        Player = Friend,
     }
     
     /// <summary>
@@ -775,7 +775,7 @@ namespace RENLABEX.Game
         BattleEnd = 9,
         APREPAREDONE = Ready,
         Racing_Preparing = Ready,
-        Fighting = 12,
+        Fighting = Battle,
         MatchEndingAnim = BattleEnd,
         final = 14,
         firstbattle = 15,
@@ -1458,7 +1458,7 @@ namespace RENLABEX.Game
         /// </summary>
         Instance_Simple = 1,
         Acupuncture = 2,
-        Instance = 3,
+        Instance = Instance_Normal,
         ESingle = Instance_Normal,
         ETeam = Instance_Simple,
     }
@@ -2878,7 +2878,7 @@ namespace RENLABEX.Game
         /// </summary>
         End = 4,
         Opened = 5,
-        NotOpen = 6,
+        NotOpen = Close,
         FunctionNotOpen = 7,
         StateOpen = Open,
         StateClosed = Close,

@@ -72,9 +72,9 @@ namespace RENLABEX.Ui
         On = 1,                                        // 进入阶段
         Off = 2,                                       // 退出阶段
         OnPlayDetails = 3,                          // 经验详情
-        OpenOff = 4,
-        OpenOn = 5,
-        Tips = 6,
+        OpenOff = Off,
+        OpenOn = On,
+        Tips = OnPlayDetails,
     }
     /// <summary>
     /// Only 3 and 4 are named. Other chat-channel numbers are not covered here.
@@ -166,19 +166,19 @@ namespace RENLABEX.Ui
         GreenJewel = 3,     // 绿
         YellowJewel = 4,    // 黄
         PurpleJewel = 5,    // 紫
-        E_Attack = 6,
-        E_Defence = 7,
-        E_Life = 8,
-        E_LifeExtract = 9,
-        E_SolAttack = 10,
-        E_SolDefence = 11,
-        EJT_Gem = 12,
-        EJT_ATK = 13,
-        EJT_HP = 14,
-        EJT_AD = 15,
-        EJT_Speed = 16,
-        EJT_Magic = 17,
-        EJT_MagicDef = 18,
+        E_Attack = All,
+        E_Defence = RedJewel,
+        E_Life = BlueJewel,
+        E_LifeExtract = GreenJewel,
+        E_SolAttack = YellowJewel,
+        E_SolDefence = PurpleJewel,
+        EJT_Gem = None,
+        EJT_ATK = All,
+        EJT_HP = RedJewel,
+        EJT_AD = BlueJewel,
+        EJT_Speed = GreenJewel,
+        EJT_Magic = YellowJewel,
+        EJT_MagicDef = PurpleJewel,
         Blue = 19,
         Green = 20,
         Orange = 21,
