@@ -57,7 +57,7 @@ namespace GameServer
                     // E_Active, an enemy (E_BattleRelation.Enemy).
                     boss.currState = 3;
                     boss.battleRelation = 2;
-                    boss.level = 1;
+                    boss.level = Tables.Int(Tables.Row("monster", fight.BossMonster), "level");
                     boss.props.Add(RoleState.Prop(RoleState.PropMaxHp, fight.MaxHp));
                     boss.props.Add(RoleState.Prop(RoleState.PropHp, hp));
                     // SOLDIER_COUNT: what a boss's fight window counts its hit points against.

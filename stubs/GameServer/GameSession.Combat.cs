@@ -54,7 +54,7 @@ namespace GameServer
                 // E_Active, an enemy (E_BattleRelation.Enemy).
                 monster.currState = 3;
                 monster.battleRelation = 2;
-                monster.level = 1;
+                monster.level = Tables.Int(Tables.Row("monster", s_monsters[i, 1]), "level");
                 monster.props.Add(RoleState.Prop(RoleState.PropMaxHp, MonsterMaxHp));
                 monster.props.Add(RoleState.Prop(RoleState.PropHp, hp));
                 Send(28, monster);

@@ -1,9 +1,10 @@
 // Stand-in of the game's servers: tasks and NPC talk. A role holds the main chain's tasks (z_taskmodel 10001, then 10002);
 // the chain's NPC (npcdata 30000001) stands in map 1001 near the entry. Talking to it (CStopNPCMsg337) is granted,
 // accepting (CAcceptTaskMsg322) turns a task the role can accept into one it is handing in, and handing it in
-// (CCommitTaskMsg327) submits it, gives its experience (BRoleLevelExpUpMsg183), its item (the bag's SAddNormalItemResult116)
-// and the next task of the chain (SAddNewTaskMsg411).
+// (CCommitTaskMsg327) submits it, gives its experience (BRoleLevelExpUpMsg183), the items of its rewardList (the bag's
+// SAddNormalItemResult116) and the next task of the chain (SAddNewTaskMsg411).
 using System;
+using System.Text.Json;
 using message;
 
 namespace GameServer
@@ -12,8 +13,8 @@ namespace GameServer
     {
         /// <summary>The first task of the main chain, which a new role holds.</summary>
         public const int FirstMainTask = 10001;
-        /// <summary>The main chain: each task, the next one, the experience it gives and its reward (its rewardList: item, count).</summary>
-        static readonly int[,] s_mainChain = { { FirstMainTask, 10002, 100, 51000001, 1 }, { 10002, 0, 200, 51000001, 1 } };
+        /// <summary>The main chain: each task, the next one and the experience it gives.</summary>
+        static readonly int[,] s_mainChain = { { FirstMainTask, 10002, 100 }, { 10002, 0, 200 } };
         public const int TaskNpc = 30000001;
         public const int TaskNpcSprite = 500001;
         public const int TaskNpcMap = 1001;
@@ -170,7 +171,10 @@ namespace GameServer
                     continue;
                 }
                 AddExp(s_mainChain[i, 2]);
-                GiveItem(s_mainChain[i, 3], s_mainChain[i, 4]);
+                foreach (JsonElement reward in Tables.JsonRow("z_taskmodel", task.id).Value.GetProperty("propData").GetProperty("rewardList").EnumerateArray())
+                {
+                    GiveItem(reward.GetProperty("itemId").GetInt32(), reward.GetProperty("num").GetInt32());
+                }
                 if (s_mainChain[i, 1] != 0 && !Role.Tasks.ContainsKey(s_mainChain[i, 1]))
                 {
                     TaskInfo next = RoleState.NewTask(s_mainChain[i, 1], 1);
