@@ -1,5 +1,5 @@
 // Stand-in of the game's servers: the cross-server battle (the client's Hieron). The window asks for its maps (2215 ->
-// 2216: each row of cross_map open to the role's level, with its bosses of cross_boss at full health (the combat part's monster hit points) and the role's
+// 2216: each row of cross_map open to the role's level, with the fights it rewards a day (reward_time), its bosses of cross_boss at full health (the combat part's monster hit points) and the role's
 // fights there); going to a boss of a map enters it (2223 -> 2224, then the map's world by 93); leaving it (the
 // client's instance quit, CQuitInstanceMsg424) brings the role back to the world's entry. The bosses stand nowhere:
 // no fight with them is answered, so the log of the goods got there (2233 -> 2234) is empty.
@@ -12,8 +12,6 @@ namespace GameServer
     {
         /// <summary>A cross-server battle map's world type (E_WorldType.E_World_CrossBattle).</summary>
         const int CrossBattleWorld = 20;
-        /// <summary>The fights a cross-server battle map rewards a day.</summary>
-        const int CrossBattleRewards = 3;
 
         /// <summary>The goods the role got in the battle's maps: none, as no boss there is fought.</summary>
         void OnCrossBattleGoodsLogs(CRequHieronGoodsLogs2233 msg)
@@ -30,7 +28,7 @@ namespace GameServer
                 {
                     continue;
                 }
-                var info = new HieronInfo { mapId = Tables.Int(map, "id"), maxCount = CrossBattleRewards };
+                var info = new HieronInfo { mapId = Tables.Int(map, "id"), maxCount = Tables.Int(map, "reward_time") };
                 foreach (Dictionary<string, string> boss in Tables.Rows("cross_boss"))
                 {
                     if (Tables.Int(boss, "layer") == info.mapId)
