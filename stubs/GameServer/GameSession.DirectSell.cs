@@ -9,10 +9,10 @@ namespace GameServer
 {
     public partial class GameSession
     {
-        /// <summary>The packs: id, name, price (RMB), its recharge, how often a role buys it (refresh type 1: counted), items.</summary>
-        static readonly (int Id, string Name, string Price, int RechargeId, int MaxBuys, string Items)[] s_directSells =
+        /// <summary>The packs: id, name, its recharge (whose rmb is its price), how often a role buys it (refresh type 1: counted), items.</summary>
+        static readonly (int Id, string Name, int RechargeId, int MaxBuys, string Items)[] s_directSells =
         {
-            (1, "Potion pack", "6", 96000235, 1, "30100001:5"),
+            (1, "Potion pack", 96000235, 1, "30100001:5"),
         };
 
         DirectSellInfo DirectSell(int index)
@@ -20,7 +20,7 @@ namespace GameServer
             var pack = s_directSells[index];
             int bought;
             Role.DirectSellsBought.TryGetValue(pack.Id, out bought);
-            var info = new DirectSellInfo { id = pack.Id, name = pack.Name, price = pack.Price, refreshType = 1, maxBuyTime = pack.MaxBuys, currBuyTime = bought, sort = index + 1 };
+            var info = new DirectSellInfo { id = pack.Id, name = pack.Name, price = Tables.Row("recharge", pack.RechargeId)["rmb"], refreshType = 1, maxBuyTime = pack.MaxBuys, currBuyTime = bought, sort = index + 1 };
             foreach (int[] item in Tables.Costs(pack.Items))
             {
                 info.itemList.Add(new openBoxItem { itemId = item[0], num = item[1] });

@@ -8,11 +8,11 @@ namespace GameServer
 {
     public partial class GameSession
     {
-        /// <summary>The growth cards: id, priority, duration (days), name, description, recharge id, price, daily reward.</summary>
+        /// <summary>The growth cards: id, priority, duration (days), name, description, recharge id (whose rmb is its price), daily reward.</summary>
         static readonly GrowthCardData[] s_growthCards =
         {
             new GrowthCardData { id = 1, priority = 1, duration = 30, name = "Growth card", describe = "A Healing Potion each day",
-                rechargeId = 96000230, rechargeFront = 30, dailyReward = "30100001:1" },
+                rechargeId = 96000230, dailyReward = "30100001:1" },
         };
 
         /// <summary>The cards with the role's purchase: bought, and the days left.</summary>
@@ -24,7 +24,7 @@ namespace GameServer
                 int left;
                 bool bought = Role.GrowthCards.TryGetValue(card.id, out left);
                 ret.cardData.Add(new GrowthCardData { id = card.id, priority = card.priority, duration = card.duration, name = card.name,
-                    describe = card.describe, rechargeId = card.rechargeId, rechargeFront = card.rechargeFront,
+                    describe = card.describe, rechargeId = card.rechargeId, rechargeFront = Tables.Int(Tables.Row("recharge", card.rechargeId), "rmb"),
                     dailyReward = card.dailyReward, buyFlag = bought, remainDay = left });
             }
             Send(2059, ret);

@@ -37,9 +37,10 @@ namespace GameServer
             new TombOrderTaskInfo { taskId = 2, name = 90178011, des = 90178012, type = TombKillTask, para1 = 3, exp = 100, sort = 1, pic = 0 },
         };
 
-        /// <summary>The levels to buy ("levels,recharge id,price;…") and the master order's recharge of each order.</summary>
-        const string TombLevelRecharges = "1,96000233,6;5,96000234,30";
-        static readonly string[] s_tombMasterRecharges = { "96000231,60,30", "96000232,128,68" };
+        /// <summary>The levels to buy ("levels,recharge id;…") and the master order's recharge of each order ("recharge id,former price");
+        /// each is sent with its recharge row's rmb, its price.</summary>
+        const string TombLevelRecharges = "1,96000233;5,96000234";
+        static readonly string[] s_tombMasterRecharges = { "96000231,60", "96000232,128" };
         /// <summary>The season's text (its start and end).</summary>
         const int TombSeasonText = 90177990;
         /// <summary>The coin of the order's shop (E_CoinType.TombOrder).</summary>
@@ -68,7 +69,8 @@ namespace GameServer
                 isBuyMaster = tomb.Master, dailyReward = tomb.DailyTakenOn != Today(), des = TombSeasonText,
                 startTime = new DateTimeOffset(start).ToUnixTimeMilliseconds(), endTime = new DateTimeOffset(start.AddDays(28)).ToUnixTimeMilliseconds(),
                 weekEndTime = new DateTimeOffset(start.AddDays(7)).ToUnixTimeMilliseconds(),
-                levelRecharge = TombLevelRecharges, upgradeRecharge = s_tombMasterRecharges[type == 1 ? 1 : 0],
+                levelRecharge = string.Join(";", Array.ConvertAll(TombLevelRecharges.Split(';'), e => WithRechargePrice(e, 1))),
+                upgradeRecharge = WithRechargePrice(s_tombMasterRecharges[type == 1 ? 1 : 0], 0),
                 weekRewardStatus = tomb.WeekTakenOn == start ? 1 : 0, curExp = tomb.Exp, curWeekExp = tomb.WeekExp, expLimit = TombWeekExpLimit };
             ret.allLvIdList.AddRange(s_tombLevels);
             ret.taskInfos.AddRange(Array.ConvertAll(s_tombTasks, task => TombTask(task, type, tomb)));
@@ -252,6 +254,12 @@ namespace GameServer
             {
                 Send(20060, TombOrderData(msg.type));
             }
+        }
+
+        /// <summary>The entry with the price (rmb) of the recharge row that its field names.</summary>
+        static string WithRechargePrice(string entry, int field)
+        {
+            return entry + "," + Tables.Row("recharge", int.Parse(entry.Split(',')[field]))["rmb"];
         }
 
         /// <summary>A paid recharge of an order's master recharge makes it the master order (the order again).</summary>
