@@ -29,7 +29,7 @@ namespace GameServer
         /// <summary>The shop table's rows sold under one of the menus.</summary>
         static List<Dictionary<string, string>> BattleShopGoods(ICollection<int> menus)
         {
-            return Tables.Rows("shop").FindAll(row => row.ContainsKey("types") && System.Array.Exists(row["types"].Split(','), t => t.Length > 0 && menus.Contains(int.Parse(t))));
+            return Tables.Rows("shop").FindAll(row => System.Array.Exists(Types(row), menus.Contains));
         }
 
         static ShopItemData BattleShopItem(Dictionary<string, string> row)

@@ -57,14 +57,14 @@ namespace GameServer
         void OnQuickBuy(CQuickBuyItemMsg653 msg)
         {
             var ret = new SQuickBuyItemResultMsg654 { itemId = msg.itemId };
-            foreach (Good good in s_shopGoods)
+            foreach (Good good in ShopGoods())
             {
                 if (good.ItemId == msg.itemId)
                 {
                     ret.quickBuyInfo.Add(new QuickBuyItemInfo { quickBuyType = 1, goodsId = good.DataId, buyValue = good.Price, lastNum = -1 });
                 }
             }
-            foreach (Good good in s_mallGoods)
+            foreach (Good good in MallGoods(MallSilver))
             {
                 if (good.ItemId == msg.itemId)
                 {

@@ -1,5 +1,5 @@
-// Stand-in of the game's servers: the shop (Jade) and the mall (Silver, and Gold on its Gold tab) of the shop frame, sold from a few goods of
-// the item table; a purchase takes its price from the role's coins and puts the goods in its bag, one it can't pay is
+// Stand-in of the game's servers: the shop (Jade) and the mall (Silver, and Gold on its Gold tab) of the shop frame, sold from the rows
+// of the shop and mall tables; a purchase takes its price from the role's coins and puts the goods in its bag, one it can't pay is
 // refused with the client's own notice for that. A good whose shop or mall row has a limit (the shop's limit_day,
 // limit_week, the mall's limit_lifetime: the role's purchases of today, this week, ever) is listed with what is left of
 // it, and a purchase past it is refused with the client's own notice of that limit.
@@ -12,7 +12,7 @@ namespace GameServer
 {
     public partial class GameSession
     {
-        /// <summary>A good on sale: its shop or mall row, its item and the item's sort and subtype, its price.</summary>
+        /// <summary>A good on sale: its shop or mall row, its item, the menu it is listed under (sort, subtype), its price.</summary>
         class Good
         {
             public int DataId;
@@ -31,40 +31,56 @@ namespace GameServer
         /// <summary>The client's notices of a day's, a week's and a lifetime's limit reached, by the limit's column.</summary>
         static readonly Dictionary<string, int> s_limitTxts = new Dictionary<string, int> { { "limit_day", 90090390 }, { "limit_week", 90090391 }, { "limit_lifetime", 90200506 } };
 
-        static readonly Good[] s_shopGoods =
+        /// <summary>
+        /// The shop's goods: the shop table's rows of no shop type (a row whose types name shop types is sold in those shops,
+        /// GameSession.BattleShop), each under its item's sort and subtype, as the client lists them (CShopItems).
+        /// </summary>
+        static List<Good> ShopGoods()
         {
-            new Good { DataId = 71000001, ItemId = 30100001, Sort = 1, SubType = 1, Price = 20 },
-            new Good { DataId = 71000002, ItemId = 30100002, Sort = 1, SubType = 1, Price = 50 },
-            // The social goods: the rings of a confession, a gift, the rename card, the photo and film of the secrets, a horn.
-            new Good { DataId = 70000918, ItemId = 30330002, Sort = 1, SubType = 1, Price = 10 },
-            new Good { DataId = 70000917, ItemId = 30330003, Sort = 1, SubType = 1, Price = 30 },
-            new Good { DataId = 71330001, ItemId = 30330001, Sort = 1, SubType = 1, Price = 5 },
-            new Good { DataId = 71330002, ItemId = 50000079, Sort = 1, SubType = 1, Price = 20 },
-            new Good { DataId = 71330003, ItemId = 30330004, Sort = 1, SubType = 1, Price = 5 },
-            new Good { DataId = 71330004, ItemId = 30330005, Sort = 1, SubType = 1, Price = 5 },
-            new Good { DataId = 71330006, ItemId = 30330007, Sort = 1, SubType = 1, Price = 5 },
-        };
-
-        static readonly Good[] s_mallGoods =
-        {
-            new Good { DataId = 72000001, ItemId = 30100001, Sort = 1, SubType = 1, Price = 300 },
-            new Good { DataId = 72000002, ItemId = 30100002, Sort = 1, SubType = 1, Price = 800 },
-            // The cave key that opens the personal dungeon's tiers and tries a lost run again.
-            new Good { DataId = 72000004, ItemId = CaveKey, Sort = 1, SubType = 1, Price = 500 },
-        };
-
-        static readonly Good[] s_mallGoldGoods =
-        {
-            new Good { DataId = 72000003, ItemId = 30100002, Sort = 1, SubType = 1, Price = 400 },
-        };
-
-        /// <summary>The mall's goods of a buy type (none for the types it doesn't sell).</summary>
-        static Good[] MallGoods(int buyType)
-        {
-            return buyType == MallSilver ? s_mallGoods : buyType == MallGold ? s_mallGoldGoods : new Good[0];
+            return Tables.Rows("shop").Where(row => Types(row).Length == 0).Select(row => NewGood(row, "price", 0)).ToList();
         }
 
-        static List<TwoLevelMenu> Menu(Good[] goods)
+        /// <summary>
+        /// The mall's goods of a buy type (none for the types it doesn't sell): the mall table's rows of a price_silver for Silver,
+        /// and for Gold those of a price_gold and types, under each of them and all under one sort, the first one's, as the
+        /// client lists a Gold good (CShopItems.InsertShopItem, CShopItemByType.InsertShopItem).
+        /// </summary>
+        static List<Good> MallGoods(int buyType)
+        {
+            var goods = new List<Good>();
+            foreach (Dictionary<string, string> row in Tables.Rows("mall"))
+            {
+                if (buyType == MallSilver && Tables.Int(row, "price_silver") > 0)
+                {
+                    goods.Add(NewGood(row, "price_silver", 0));
+                }
+                else if (buyType == MallGold && Tables.Int(row, "price_gold") > 0)
+                {
+                    goods.AddRange(Types(row).Select(type => NewGood(row, "price_gold", type)));
+                }
+            }
+            if (buyType == MallGold)
+            {
+                goods.ForEach(good => good.Sort = goods[0].Sort);
+            }
+            return goods;
+        }
+
+        /// <summary>A shop or mall row's types (the client's arrShopTypes).</summary>
+        static int[] Types(Dictionary<string, string> row)
+        {
+            string types;
+            return row.TryGetValue("types", out types) ? types.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(int.Parse).ToArray() : new int[0];
+        }
+
+        /// <summary>The good of a row: its good_id, the item's sort and subtype (or the subtype given), the price in the column.</summary>
+        static Good NewGood(Dictionary<string, string> row, string price, int subType)
+        {
+            Dictionary<string, string> item = Tables.Row("itembase", Tables.Int(row, "good_id"));
+            return new Good { DataId = Tables.Int(row, "id"), ItemId = Tables.Int(row, "good_id"), Sort = Tables.Int(item, "sort"), SubType = subType > 0 ? subType : Tables.Int(item, "subtype"), Price = Tables.Int(row, price) };
+        }
+
+        static List<TwoLevelMenu> Menu(List<Good> goods)
         {
             var menu = new List<TwoLevelMenu>();
             foreach (Good good in goods)
@@ -83,9 +99,9 @@ namespace GameServer
             return menu;
         }
 
-        static Good Find(Good[] goods, int dataId, int itemId)
+        static Good Find(List<Good> goods, int dataId, int itemId)
         {
-            return System.Array.Find(goods, g => g.DataId == dataId && g.ItemId == itemId);
+            return goods.Find(g => g.DataId == dataId && g.ItemId == itemId);
         }
 
         /// <summary>Takes the price of count goods in the coin, puts them in the bag; false when the coins are too few.</summary>
@@ -139,14 +155,14 @@ namespace GameServer
         void OnShopTitleList(CRequestShopTitleListMsg690 msg)
         {
             var ret = new SResponseShopTitleListMsg691();
-            ret.menuInfo.AddRange(Menu(s_shopGoods));
+            ret.menuInfo.AddRange(Menu(ShopGoods()));
             Send(691, ret);
         }
 
         void OnShopList(CRequestShopListMsg207 msg)
         {
             var ret = new SSendShopListMsg208();
-            foreach (Good good in s_shopGoods)
+            foreach (Good good in ShopGoods())
             {
                 if (good.Sort == msg.sort && good.SubType == msg.subType)
                 {
@@ -168,7 +184,7 @@ namespace GameServer
             {
                 return;
             }
-            Good good = Find(s_shopGoods, msg.dataId, msg.itemId);
+            Good good = Find(ShopGoods(), msg.dataId, msg.itemId);
             if (Role != null && good != null && PastLimit("shop", good, msg.itemBuyNum, "limit_day", "limit_week") != null)
             {
                 return;

@@ -127,7 +127,7 @@ namespace Game.Tests
             const string Horn = High + "ui_hornwindow(Clone)/";
             const string BigChat = Ui + "ui_bigchatwindow(Clone)/";
             const string Hook = Ui + "ui_mainwindow_hornhookwindow(Clone)/HornChatNoticeTS/hornhookwindow_hornchatmodel(Clone)/CurChatItem/";
-            PlayerRun ivy = BuyAndUse("ivy", 9, "#2");
+            PlayerRun ivy = BuyAndUse("ivy", 10, "#2");
             string window = ivy.WaitFor(Horn + "m_objSendWordBtn");
             ivy.Type("type " + Horn + "m_uiInputBox Hello all\nclick " + Horn + "m_objSendWordBtn\n");
             string mistake = ivy.WaitFor(Notice + "\"Reach level 13 to speak on the horn.\"");
