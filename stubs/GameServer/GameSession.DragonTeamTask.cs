@@ -70,11 +70,7 @@ namespace GameServer
             {
                 task.state = TaskRewarded;
                 SendTaskUpdate(task);
-                JsonElement prop = Tables.JsonRow("z_taskmodel", DragonTeamTask).Value.GetProperty("propData");
-                foreach (JsonElement reward in prop.GetProperty("rewardList").EnumerateArray())
-                {
-                    GiveItem(reward.GetProperty("itemId").GetInt32(), reward.GetProperty("num").GetInt32());
-                }
+                GiveTaskRewards(DragonTeamTask);
                 ret.resultCode = 1;
             }
             Send(860, ret);

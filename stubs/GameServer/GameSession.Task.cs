@@ -171,10 +171,7 @@ namespace GameServer
                     continue;
                 }
                 AddExp(s_mainChain[i, 2]);
-                foreach (JsonElement reward in Tables.JsonRow("z_taskmodel", task.id).Value.GetProperty("propData").GetProperty("rewardList").EnumerateArray())
-                {
-                    GiveItem(reward.GetProperty("itemId").GetInt32(), reward.GetProperty("num").GetInt32());
-                }
+                GiveTaskRewards(task.id);
                 if (s_mainChain[i, 1] != 0 && !Role.Tasks.ContainsKey(s_mainChain[i, 1]))
                 {
                     TaskInfo next = RoleState.NewTask(s_mainChain[i, 1], 1);
@@ -183,6 +180,15 @@ namespace GameServer
                     add.taskInfos.Add(next);
                     Send(411, add);
                 }
+            }
+        }
+
+        /// <summary>Puts the items of the task's rewardList (z_taskmodel) into the bag.</summary>
+        void GiveTaskRewards(int taskId)
+        {
+            foreach (JsonElement reward in Tables.JsonRow("z_taskmodel", taskId).Value.GetProperty("propData").GetProperty("rewardList").EnumerateArray())
+            {
+                GiveItem(reward.GetProperty("itemId").GetInt32(), reward.GetProperty("num").GetInt32());
             }
         }
 
