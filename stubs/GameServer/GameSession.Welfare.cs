@@ -238,16 +238,29 @@ namespace GameServer
             Send(632, ret);
         }
 
-        /// <summary>The role entered the world: its time online today counts from now.</summary>
+        /// <summary>The role entered the world: its time online today counts on from now.</summary>
         void EnteredWelfare()
         {
             Role.OnlineFrom = DateTime.Now;
         }
 
-        /// <summary>The seconds the role is online today: since it entered the world, or since midnight if that was before.</summary>
+        /// <summary>The role left the world: the seconds it was online today are kept for its next entry.</summary>
+        void LeftWelfare()
+        {
+            if (Role != null && Role.Session == this)
+            {
+                Role.OnlineSeconds = OnlineSecondsToday();
+                Role.OnlineSecondsOn = Today();
+                Role.OnlineFrom = DateTime.Now;
+            }
+        }
+
+        /// <summary>The seconds the role is online today: those kept from its earlier entries today, and those since it entered
+        /// the world, or since midnight if that was before.</summary>
         int OnlineSecondsToday()
         {
-            return (int)(DateTime.Now - (Role.OnlineFrom > DateTime.Today ? Role.OnlineFrom : DateTime.Today)).TotalSeconds;
+            return (Role.OnlineSecondsOn == Today() ? Role.OnlineSeconds : 0)
+                + (int)(DateTime.Now - (Role.OnlineFrom > DateTime.Today ? Role.OnlineFrom : DateTime.Today)).TotalSeconds;
         }
 
         /// <summary>The online gifts taken today.</summary>

@@ -95,6 +95,7 @@ namespace GameServer
                 LeaveMap();
             }
             WentOffline();
+            LeftWelfare();
             TeamLeaderWentOffline();
             m_server.Leave(this);
             m_client.Close();

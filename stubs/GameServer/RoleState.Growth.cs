@@ -29,12 +29,15 @@ namespace GameServer
         public int SignedOn;
         public readonly List<int> MonthAwardsTaken = new List<int>();
         /// <summary>The level gifts taken (boxlevel ids), the online gifts taken on the day (yyyymmdd) OnlineAwardsOn (boxonline
-        /// ids), the moment from which its time online today counts (it entered the world), the eight days' gifts taken
-        /// (eightbox ids) and the days the server turned since the role was created (the console's "open day").</summary>
+        /// ids), the moment from which its time online today counts (it entered the world), the seconds it was online on the day
+        /// (yyyymmdd) OnlineSecondsOn before that, the eight days' gifts taken (eightbox ids) and the days the server turned since
+        /// the role was created (the console's "open day").</summary>
         public readonly List<int> LevelAwardsTaken = new List<int>();
         public int OnlineAwardsOn;
         public readonly List<int> OnlineAwardsTaken = new List<int>();
         public System.DateTime OnlineFrom;
+        public int OnlineSeconds;
+        public int OnlineSecondsOn;
         public readonly List<int> EightDayAwardsTaken = new List<int>();
         public int DaysTurned;
         /// <summary>The mount's grade, its level (a mountbase_level id) and the experience in it, the mount ridden, the mount the

@@ -279,14 +279,22 @@ namespace Game.Tests
         [Fact]
         public void OnlineGiftsTabGivesTheGiftOfTheTimeOnlineTodayOnce()
         {
-            PlayerRun otto = m_players.InWorld("otto");
+            string persistent = m_players.NewPersistentDataPath();
+            PlayerRun first = m_players.Start("otto", persistent);
+            Players.EnterAsNewRole(first);
+            first.WaitFor(Players.MainWindow);
             RoleState role = m_players.Role("otto");
             int potions = role.Count(30100001);
 
-            // Two minutes online today (631's onlineTimeInToday): boxonline's gift of a minute is taken, ten minutes' counts
-            // down and offers no claim.
+            // Two minutes online today before the role left (631's onlineTimeInToday counts them on as it enters again):
+            // boxonline's gift of a minute is taken, ten minutes' counts down and offers no claim.
             role.OnlineFrom = DateTime.Now.AddMinutes(-2);
+            first.Quit();
+            PlayerRun otto = m_players.Start("otto", persistent);
+            otto.Click(Players.Login + "/m_uiSelectServerPanel/m_uiButtonLogin");
+            Players.EnterListedRole(otto, role.Info.roleName);
             string gifts = TakeGift(otto, "UW_GiftForFeedback", "Online for 1 min.");
+            Assert.Matches("m_uiDescLabel  \"Online today: 0[2-9]:", gifts);
             Assert.Contains(GiftRow + "/m_uiTitleLabel  \"Online for 10 min.\"\n", gifts);
             Assert.Contains(GiftRow + "/m_uiCondition  \"00:0", gifts);
             Assert.Equal(new[] { 60 }, role.OnlineAwardsTaken);
