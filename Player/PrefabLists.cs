@@ -248,6 +248,12 @@ namespace Player
                 GameObject mail = Field<UIToggle>(script, "theMailToggle").gameObject;
                 ViewPrefabs.AddWidgets(mail, mail.AddComponent<UiCommonRedPointPanel>(), 2, PrefabContent.NewChild);
             }
+            else if (script is UiMainWndLeftDesigner)
+            {
+                // The HUD's team tab carries the team's applications' red point (ToggleTeamRedPoint takes it with GetComponent).
+                GameObject team = Field<UIToggle>(script, "m_uiToggleTeam").gameObject;
+                ViewPrefabs.AddWidgets(team, team.AddComponent<UiCommonRedPointPanel>(), 2, PrefabContent.NewChild);
+            }
             else if (script is UiTeamListDesigner)
             {
                 // The team window's own-team part carries its panel (the window takes it with GetComponent).

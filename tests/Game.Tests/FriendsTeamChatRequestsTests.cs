@@ -136,7 +136,9 @@ namespace Game.Tests
             jon.WaitFor(Notice + "\"Your application was sent.\"");
             jon.Click(Platform + "/m_closeBtn");
             ivy.WaitFor(Notice + "\"A role asks to join your team.\"");
-            // The applications light the own-team tab's apply button; the applications' window puts its red point out.
+            // The applications light the HUD's team tab and the own-team tab's apply button; the applications' window puts
+            // their red point out.
+            ivy.WaitFor(Hud + "/m_uiToggleTeam/m_uiRedPoint\n");
             ivy.Click(Hud + "/m_uiToggleTeam");
             ivy.Click(Platform + "/m_MyTeamToggle");
             ivy.WaitFor(Platform + "/m_MyTeamInfoObj/m_aApplyObj/m_uiRedPoint\n");
