@@ -798,9 +798,9 @@ namespace RENLABEX.Ui
         Fail = 1,//失败
         Tips = 2,//面板
         Description = 3,
-        Succ = 4,
+        Succ = Success,
         SUCCESS_TIPS = Tips,
-        FAIL_TIPS = 6,
+        FAIL_TIPS = Fail,
         GET_COMMON_TIPS = 7,
     }
     public enum E_TitlePanelType
