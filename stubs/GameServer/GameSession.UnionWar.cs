@@ -52,7 +52,7 @@ namespace GameServer
                 else if (last != null && !m_server.UnionWar.Opened && last.battleTime >= (int)new DateTimeOffset(m_server.UnionWar.Begin).ToUnixTimeSeconds())
                 {
                     // The round settled: its result until the next round opens.
-                    ret.currState = Finish;
+                    ret.currState = last.battleResult == -1 ? DrawFinish : Finish;
                     ret.battleResult = last.battleResult == 1 ? 1 : last.battleResult == 0 ? 2 : 0;
                     ret.battleUnionId = last.rightUnionId;
                     ret.battleUnionName = last.rightUnionName;
@@ -273,9 +273,10 @@ namespace GameServer
             Send(2256, ret);
         }
         /// <summary>The display's states of a union in the round (E_UnionWarDisplayState): its battle fought (Fight), its battle
-        /// settled, won, lost or a draw (End); a normal battle (UnionBattleType).</summary>
+        /// settled, won or lost (End), or a draw (DrawFinish); a normal battle (UnionBattleType).</summary>
         const int WaitEnter = 3;
         const int Finish = 4;
+        const int DrawFinish = 12;
         const int NormalBattle = 1;
         /// <summary>A union's level: unionlevel's first, the one level the stand-in's unions have.</summary>
         const int UnionLevel = 1;

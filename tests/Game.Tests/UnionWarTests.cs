@@ -202,7 +202,7 @@ namespace Game.Tests
             Leave(kay, m_players.Role("kay"));
             m_players.Server.Open("unionwar");
             // The war window's join rewards (unionwarconfig's continuity_reward: one battle joined, a Healing Potion).
-            Players.OpenFunction(kay, 79000327, War + "m_uiOpenTime  \"This round's battle is over.\"\n");
+            Players.OpenFunction(kay, 79000327, War + "m_uiOpenTime  \"This round's battle ended in a draw.\"\n");
             kay.Click(War + "m_objJoinReward");
             string window = kay.WaitFor(Row + "m_uiGetBtn\n");
             kay.Click(Row + "m_uiGetBtn");
@@ -229,7 +229,7 @@ namespace Game.Tests
             AnswerAfterTheEnd(lou);
             // The war window's season rewards, on their week tab: the union's place (the first, Falcons made first) can be
             // taken, the other row is not reached.
-            Players.OpenFunction(kay, 79000327, War + "m_uiOpenTime  \"This round's battle is over.\"\n");
+            Players.OpenFunction(kay, 79000327, War + "m_uiOpenTime  \"This round's battle ended in a draw.\"\n");
             kay.Click(War + "m_objSeasonAward");
             kay.Click("ui_unioncamparenaawardwindow(Clone)/m_uiUnionWarSeasonTab1");
             string rows = kay.WaitFor(Week + "m_uiBtnGet\n");
@@ -322,7 +322,7 @@ namespace Game.Tests
             m_players.Server.Open("unionwar");
             AnswerAfterTheEnd(kay);
             // The war window's records list it (1364 -> 1365).
-            Players.OpenFunction(lou, 79000327, War + "m_uiOpenTime  \"This round's battle is over.\"\n");
+            string window = Players.OpenFunction(lou, 79000327, War + "m_uiOpenTime  \"This round's battle ended in a draw.\"\n");
             lou.Click(War + "m_objVsRecord");
             string records = lou.WaitFor(Players.Ui + "ui_unionbattlefieldsurfacewindow(Clone)/m_uiRecordList/battlefieldsurfacewindow_listmodel(Clone)/uiRightUnionName  \"Falcons\"\n");
             lou.Click(Players.Ui + "ui_unionbattlefieldsurfacewindow(Clone)/m_aObjClose");
@@ -337,6 +337,7 @@ namespace Game.Tests
             lou.Click(Relations + "m_uiCloseBtn");
             UnionFundsTests.CloseFrame(lou);
 
+            Assert.Contains(War + "m_objEnterBattleGray\n", window);
             Assert.Contains("/uiLeftUnionName  \"Wolves\"\n", records);
             Assert.Contains(Detail + "m_uiBasicInfoPanel/m_uiLabelUnionPresidentName  \"" + m_players.Role("kay").Info.roleName + "\"\n", detail);
         }
