@@ -3371,7 +3371,7 @@ namespace RENLABEX.Game
         /// </summary>
         ConditionDissatisfy = 8,
         WaitEnter = Fight,
-        InChampion = 10,
+        InChampion = Waiting,
         Finish = End,
         DrawFinish = 12,
         NoInBattle = NoMatching,
