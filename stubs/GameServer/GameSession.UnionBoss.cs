@@ -7,7 +7,9 @@
 // ranks list each union's last fight (845 -> 846: its time (ms), the part of the boss's hit points it took, its best damage).
 // A kill within union_boss_maxtime minutes may raise the boss's stars (837): the chairman (or a vice-chairman) raises it to
 // unionboss's row of the next difficulty for its starup_consume of the union's funds (852 -> 349, 837), the union's boss
-// from then on. The console's "unionlevel USER N" sets the
+// from then on. In the fight a member inspires the union (840) for the server's own price in Gold (item 50000002), each next
+// inspire of the member dearer: every inspire raises each member's boost, the inspirer's own too (812 to the members; 810
+// gives the fight's first price). The console's "unionlevel USER N" sets the
 // role's union at a level of unionlevel (the server's union levels are not rebuilt), told to its members (347).
 using System;
 using System.Collections.Generic;
@@ -21,14 +23,21 @@ namespace GameServer
         public const int UnionBossSprite = 760001;
         /// <summary>The union boss's activity (unionactivity, E_UnionActivityType.UnionBoss).</summary>
         const int UnionBossActivity = 7;
+        /// <summary>The inspire's price: item 50000002 (Gold, as UnionBossManager.EncouragementTheTeam checks it), the server's
+        /// own price of a member's first inspire, each next one as much more, and the boost (%) an inspire gives (no column of
+        /// unionboss, unionconfig or gameconfig holds them).</summary>
+        const int UnionBossInspireItem = 50000002;
+        const int UnionBossInspirePrice = 200;
+        const int UnionBossInspireBoost = 5;
 
-        /// <summary>A union's boss fight: its hit points, its start and end (Unix ms), each member's damage.</summary>
+        /// <summary>A union's boss fight: its hit points, its start and end (Unix ms), each member's damage and inspires.</summary>
         public class UnionBossFight
         {
             public int Hp = MonsterMaxHp;
             public long Start;
             public long End;
             public readonly Dictionary<RoleState, int> Hurt = new Dictionary<RoleState, int>();
+            public readonly Dictionary<RoleState, int> Inspires = new Dictionary<RoleState, int>();
         }
 
         void OnUnionBossInfo(CGetBossStaticInfoMsg836 msg)
@@ -121,13 +130,43 @@ namespace GameServer
                 members = union.Members.FindAll(member => member.Session != null);
             }
             SendToEach(members, 830, new BInfromOpenUnionBossMsg830 { openerId = Role.Info.roleId });
-            var fight = new SKillCurrUnionBossMsg810 { unionBossInfo = UnionBossState(union), encouragementInfo = new EncouragementInfo() };
+            var fight = new SKillCurrUnionBossMsg810 { unionBossInfo = UnionBossState(union), encouragementInfo = UnionBossInspire(union.Boss, Role) };
             SendToEach(members, 810, fight);
             // The members in the territory see it stand there.
             members.FindAll(member => member.MapId == UnionMapId).ForEach(member => member.Session.ShowFight());
             var joins = new SUnionActiveJoinNumMsg919();
             joins.unionActiveJoinNum.Add(new UnionActiveJoinNum { activeId = UnionBossActivity, num = 1 });
             SendToEach(members, 919, joins);
+        }
+
+        /// <summary>The inspires as the member's fight page reads them (EncouragementInfo): its own count and next price, the boost
+        /// of all the union's inspires and of its own.</summary>
+        static EncouragementInfo UnionBossInspire(UnionBossFight fight, RoleState member)
+        {
+            int own;
+            fight.Inspires.TryGetValue(member, out own);
+            return new EncouragementInfo { currTime = own, currPrice = UnionBossInspirePrice * (own + 1),
+                allAddition = fight.Inspires.Values.Sum() * UnionBossInspireBoost, selfAddition = own * UnionBossInspireBoost };
+        }
+
+        /// <summary>A member inspires the fight at the count and price its page shows: the price leaves its Gold and each member's
+        /// page gets the boosts again (812), the inspirer's its next price; else nothing is sent.</summary>
+        void OnUnionBossInspire(CEncouragementMsg840 msg)
+        {
+            UnionState union = Role.Union;
+            UnionBossFight fight = union != null ? union.Boss : null;
+            EncouragementInfo now = fight != null ? UnionBossInspire(fight, Role) : null;
+            if (now == null || msg.currTime != now.currTime || msg.currPrice != now.currPrice || !TakeCosts(UnionBossInspireItem + ":" + now.currPrice))
+            {
+                return;
+            }
+            List<RoleState> members;
+            lock (m_server.SocialLock)
+            {
+                fight.Inspires[Role] = msg.currTime + 1;
+                members = union.Members.FindAll(member => member.Session != null);
+            }
+            members.ForEach(member => member.Session.Send(812, new BUpdateEncouragementInfoMsg812 { encouragementInfo = UnionBossInspire(fight, member) }));
         }
 
         static UnionBossInfo UnionBossState(UnionState union)

@@ -399,6 +399,7 @@ namespace Game.Tests
             const string Boss = Activity + "m_uiDetailRoot/activitywindow_unionboss(Clone)/";
             const string Ranks = Players.Ui + "ui_guildboss_guildbossrankwindow(Clone)/";
             const string Result = Players.Ui + "ui_guildboss_awarddetailwindow(Clone)/";
+            const string Page = Players.Ui + "ui_guildboss_mainfightwindow(Clone)/";
             PlayerRun cal = Chairman(m_players, "cal", "Hunters");
             RoleState role = m_players.Role("cal");
             // The boss wants a union of level 2 (the console's unionlevel line); its Go walks to its place in the territory,
@@ -415,6 +416,13 @@ namespace Game.Tests
             cal.WaitFor(Players.Ui + "ui_guildboss_summonwindow(Clone)/theMonsterNum  \"Grey Bear\"\n");
             cal.Click(Players.Ui + "ui_guildboss_summonwindow(Clone)/OnClickCallTheboss");
             cal.WaitFor("\nsprite" + GameSession.UnionBossSprite + "\n");
+            // The fight's page shows the inspire's first price (810, the server's own in Gold); an inspire (840) takes it and
+            // raises the boosts and the next price (812).
+            cal.WaitFor(Page + "theCostValue  \"200\"\n");
+            int gold = role.Coin(1);
+            cal.Click(Page + "OnClickTheAllInspire");
+            string inspired = cal.WaitFor(Page + "theCostValue  \"400\"\n");
+            int inspiredGold = role.Coin(1);
             AdventureBossTests.Kill(cal, role, GameSession.UnionBossSprite);
             // Its fall (814) shows the fight's damage list (811) and the reward.
             string result = cal.WaitFor(Result + "theSelfpanel/theHurt  \"" + GameSession.MonsterMaxHp + "\"\n");
@@ -444,6 +452,9 @@ namespace Game.Tests
             cal.WaitFor(Boss + "theStarNum  \"2 stars\"\n");
             CloseFrame(cal);
 
+            Assert.Equal(gold - 200, inspiredGold);
+            Assert.Contains(Page + "theAlladdValue  \"5%\"\n", inspired);
+            Assert.Contains(Page + "thePersonAddValue  \"5%\"\n", inspired);
             Assert.Equal(funds - 500, role.Union.Money);
             Assert.Equal(2, role.Union.BossRow);
             Assert.Contains(Result + "theKillpanel/theName  \"" + role.Info.roleName + "\"\n", result);
