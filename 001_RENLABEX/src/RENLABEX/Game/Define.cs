@@ -406,7 +406,7 @@ namespace RENLABEX.Game
         RedBag_Word = Guild,
         RedBag_Expression = Dragon,
         Mail = 10,
-        WorldRedBag = 11,
+        WorldRedBag = World,
         UnionRedBag = Guild,
         TeamRedBag = 13,
         MarriageRedBag = 14,
