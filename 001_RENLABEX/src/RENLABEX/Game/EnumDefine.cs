@@ -2966,7 +2966,7 @@ namespace RENLABEX.Game
 
         // 跨服帮派战
         NewUnionWar = 23,
-        CONSUMPTIONACT = 24,
+        CONSUMPTIONACT = Order,
         UNION_BATTLE = 25,
         LEGEND = 26,
         GUARD_WOLRD_BOSS = 27,
@@ -2984,7 +2984,7 @@ namespace RENLABEX.Game
         E_UAT_Warehouse = UnionWareHouse,
         E_UAT_UnionOdrer = Order,
         UnionActivityContribute = 41,
-        Commander = 42,
+        Commander = DragonGroup,
         // The activity window's name of the activity type 7, the union boss (its detail panel).
         Boss = UnionBoss,
         Guwu = 44,
