@@ -781,9 +781,9 @@ public enum E_UnionPositionType
     /// 帮众
     /// </summary>
     Normal = 13,       
-    Executive_Director = 14,
-    Honorary_Member = 15,
-    Hundred_Distance_Run = 16,
+    Executive_Director = Officer,
+    Honorary_Member = UnionFirstLady,
+    Hundred_Distance_Run = UnionFirstMan,
 }
 
 /// <summary>
