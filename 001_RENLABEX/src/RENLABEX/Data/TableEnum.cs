@@ -599,7 +599,7 @@ namespace RENLABEX.Data
         TAOIST = 3,
         HEAVEN = 4,
         GESTAPO = 5,
-        Carrer_None = 6,
+        Carrer_None = ALL,
     }
 
     /// <summary>
