@@ -2879,7 +2879,7 @@ namespace RENLABEX.Game
         End = 4,
         Opened = 5,
         NotOpen = Close,
-        FunctionNotOpen = 7,
+        FunctionNotOpen = Close,
         StateOpen = Open,
         StateClosed = Close,
         eCompleted = Complete,
