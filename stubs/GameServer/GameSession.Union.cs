@@ -337,6 +337,7 @@ namespace GameServer
                 SendUnionState(joined.Session);
                 joined.Session.Send(592, new SJoinUnionMsg592());
             }
+            ShowSide(joined);
         }
 
         void OnExitUnion(CExitUnionMsg354 msg)
@@ -365,6 +366,7 @@ namespace GameServer
             }
             SendToEach(members, 357, quit);
             Send(355, new SResponseExitUnionMsg355());
+            ShowSide(Role);
         }
     }
 }

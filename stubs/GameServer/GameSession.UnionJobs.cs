@@ -125,6 +125,7 @@ namespace GameServer
                 Role.Union.Members.Remove(member);
                 Role.Union.Jobs.Remove(member);
                 member.Union = null;
+                ShowSide(member);
                 AddUnionLog(Role.Union, UnionLogKick, member.Info.roleName);
                 quit.roleId = member.Info.roleId;
                 quit.roleName = member.Info.roleName;

@@ -1,5 +1,6 @@
 // Stand-in of the game's servers: the world's part. A role that entered a map is seen by the other roles in that map
-// (BRoleEnterMsg25), its moves reach them (BDirMoveSynMsg581, BDirMoveStopMsg583, BMoveStopMsg21) and so does its
+// (BRoleEnterMsg25; where roles fight, as a friend or a foe: its battleRelation, SUpdateBattleRelationMsg737 as its side
+// changes there), its moves reach them (BDirMoveSynMsg581, BDirMoveStopMsg583, BMoveStopMsg21) and so does its
 // leave (BSpriteLeaveMsg26); a transfer to another world, asked for or by the map's transfer point, sends the role there
 // (BChangeSceneMsg93).
 using System;
@@ -84,16 +85,20 @@ namespace GameServer
             {
                 return;
             }
-            BRoleEnterMsg25 enter = Role.EnterMsg();
             if (self)
             {
-                Send(25, enter);
+                Send(25, Role.EnterMsg(Relation(Role, Role)));
+            }
+            else
+            {
+                // The client keeps its own sprite across a change of map: its side in the new map.
+                Send(737, RelationMsg(Role, Role));
             }
             Role.InMap = true;
             foreach (RoleState other in OthersInMap())
             {
-                Send(25, other.EnterMsg());
-                other.Session.Send(25, enter);
+                Send(25, other.EnterMsg(Relation(Role, other)));
+                other.Session.Send(25, Role.EnterMsg(Relation(other, Role)));
             }
             Send(954, new SChangeSceneOkResultMsg954());
             if (Tables.Int(Tables.Row("world", Role.MapId), "world_type") == 1)
@@ -131,6 +136,47 @@ namespace GameServer
                 }
             }
             InMap();
+        }
+
+        /// <summary>The role's side in a fight between roles in its map: its side of an arena's fight (the solo war, the ladders,
+        /// the camp battle), its union in the union war's worlds, the dragon vein battle and on the tower's fight floors (a role
+        /// of no union fights alone there); null where roles don't fight.</summary>
+        static object SideOf(RoleState role)
+        {
+            if (role.Fight != null && role.MapId == role.Fight.MapId)
+            {
+                return role.Fight.Sides[role.Fight.SideOf(role)];
+            }
+            bool byUnion = IsDemonTowerFight(role.MapId) || role.MapId == UnionWarMap || role.MapId == TowerWarMap
+                || role.DragonVeinBattle != 0 && role.MapId == DragonVeinBattleWorld(role.DragonVeinBattle);
+            return byUnion ? (object)role.Union ?? role : null;
+        }
+
+        /// <summary>E_BattleRelation of the role as the viewer sees it: Friend (1) on the viewer's side (the viewer itself too),
+        /// Enemy (2) on the other, Other (0) of no side.</summary>
+        static int Relation(RoleState viewer, RoleState role)
+        {
+            object side = SideOf(role);
+            return side == null ? 0 : side == SideOf(viewer) ? 1 : 2;
+        }
+
+        static SUpdateBattleRelationMsg737 RelationMsg(RoleState viewer, RoleState role)
+        {
+            return new SUpdateBattleRelationMsg737 { spriteId = role.Info.roleId, battleRelation = Relation(viewer, role) };
+        }
+
+        /// <summary>The role's side changed in its map (its union did): it and the roles there see each other anew (737).</summary>
+        static void ShowSide(RoleState role)
+        {
+            if (role.Session == null || !role.InMap)
+            {
+                return;
+            }
+            foreach (RoleState other in role.Session.OthersInMap())
+            {
+                other.Session.Send(737, RelationMsg(other, role));
+                role.Session.Send(737, RelationMsg(role, other));
+            }
         }
 
         /// <summary>The role leaves its map (and its line): the others there see it go.</summary>

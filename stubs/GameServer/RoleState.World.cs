@@ -18,8 +18,9 @@ namespace GameServer
         /// <summary>The order of the jades (1-based) that opens the jade lock, drawn as the lock is first shown to the role.</summary>
         public int[] JadeOrder = new int[0];
 
-        /// <summary>The role as it appears in its map, from its login record and its place.</summary>
-        public BRoleEnterMsg25 EnterMsg()
+        /// <summary>The role as it appears in its map, from its login record and its place, in its relation to the role that
+        /// sees it (E_BattleRelation, GameSession.Relation).</summary>
+        public BRoleEnterMsg25 EnterMsg(int relation)
         {
             var msg = new BRoleEnterMsg25();
             msg.id = Info.roleId;
@@ -36,6 +37,7 @@ namespace GameServer
             msg.curPos.y = Y;
             msg.dir = Dir;
             msg.pkState = PkState;
+            msg.battleRelation = relation;
             // E_Active: a role in its map can move and fight (1, standing, can't cast; 0, the birth state, can't move).
             msg.currState = 3;
             msg.serverID = StandInServer.ServerId;

@@ -11,6 +11,7 @@ namespace Game.Tests
     public class PvpFightTests : IClassFixture<Players>
     {
         const string Skill = Players.Ui + "ui_mainskillwindow(Clone)/Skill1/aBtn";
+        const string AutoFight = Players.Ui + "ui_littlechatwindow(Clone)/m_objAutoFightButton";
         const string Result = Players.Ui + "ui_dragonvein_clearingwindow(Clone)/";
         const string Agree = "m_uiBtnEnter";
         const string CampLadder = Players.Ui + "ui_rank_camparenawindow(Clone)/";
@@ -63,7 +64,10 @@ namespace Game.Tests
             bob.Click(PvpWindowTests.SoloWar + "m_btn_Fight");
             bob.WaitFor("\nMapConfig2101\n");
             alice.WaitFor("\nMapConfig2101\n");
-            bob.ClickUntil(Skill, Result + "m_aWinObj\n");
+            // Bob's auto fight alone aims at alice (his rival: an Enemy as he sees her) and fells her; the same click stops it.
+            bob.Click(AutoFight);
+            bob.WaitFor(Result + "m_aWinObj\n");
+            bob.Click(AutoFight);
             string lost = alice.WaitFor(Result + "m_aFailObj\n");
             foreach (PlayerRun player in new[] { alice, bob })
             {
