@@ -4,9 +4,9 @@
 // types 1 and 3 -> 1283); in the auction stage a union that declared raises its bid (type 2, its auction_fare at least).
 // Each bid is paid from the union's war funds (349 to its members) and recorded for the territory's list (1724 -> 1725).
 // When the auction is over the union that bid most attacks the territory; the others' bids come back. In the sign-up stage
-// its members sign up for the territory's battle (1287 -> 1288: type 1, or 2 to be sent in by the leaders), each member's
-// sign-ups of the union are listed (1289 -> 1290), and the chairman or a vice chairman trusts a member's sign-up to the
-// leaders or takes it back (1734 -> 1735, to that member too).
+// its members, and those of the union holding the territory, sign up for the territory's battle (1287 -> 1288: type 1, or 2
+// to be sent in by the leaders), each member's sign-ups of the union are listed (1289 -> 1290), and the chairman or a vice
+// chairman trusts a member's sign-up to the leaders or takes it back (1734 -> 1735, to that member too).
 using System;
 using System.Collections.Generic;
 using message;
@@ -126,6 +126,15 @@ namespace GameServer
             return TopBidder(DragonVeinBidsOf(captureId));
         }
 
+        /// <summary>Whether the union fights the territory's battle: it attacks it, or holds it while another union attacks it
+        /// (under SocialLock).</summary>
+        bool DragonVeinFights(UnionState union, int captureId)
+        {
+            UnionState attacker = DragonVeinAttacker(captureId);
+            UnionState holder;
+            return union != null && attacker != null && (attacker == union || m_server.DragonVeinHolders.TryGetValue(captureId, out holder) && holder == union);
+        }
+
         static UnionState TopBidder(Dictionary<UnionState, int> bids)
         {
             UnionState top = null;
@@ -145,8 +154,7 @@ namespace GameServer
             DateTime end;
             lock (m_server.SocialLock)
             {
-                if (Role.Union != null && (msg.signType == 1 || msg.signType == 2) && DragonVeinStage(m_server, out end) == DragonVeinSignUp
-                    && DragonVeinAttacker(msg.captureId) == Role.Union)
+                if ((msg.signType == 1 || msg.signType == 2) && DragonVeinStage(m_server, out end) == DragonVeinSignUp && DragonVeinFights(Role.Union, msg.captureId))
                 {
                     m_server.DragonVeinSigns[Role] = new[] { msg.captureId, msg.signType };
                     ret.result = 1;

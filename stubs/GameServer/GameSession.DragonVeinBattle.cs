@@ -1,14 +1,15 @@
 // Stand-in of the game's servers: the dragon vein war's battle. As the battle stage begins, each member signed up for the
-// territory that its union attacks is told (1759), and enters its battle (1291): it goes to the world of the territory's
-// battle (dragonwar_territory's battle_id, dragonwar's world_id), where it finds the battle (302, in its stage 498): the
-// territory's holder defends it, its union attacks, and the battle ends with the stage: the side with more members in the
-// battle's world then wins it (the attacker, more than the holder's), the attacker then holding it; its members there are
-// sent back to town, and no member stays in a battle (Role.DragonVeinBattle, its skills' uses) for the next war to count.
-// In the battle each member gets its skills (GameSession.DragonVeinSkill.cs) and sees its pillars, which its leader names
-// targets (GameSession.DragonVeinTarget.cs). Its leader (the one
-// its vote chose, GameSession.DragonVeinVote.cs; the union's chairman till then) calls the union's members in the battle
-// to gather (1228 -> 1229 with the call's cool down, dragonwar's comeon_cd; 478 to each of them; within the cool down the
-// call is refused with what is left of it), and a member that answers its call (479) goes to the caller's place (47).
+// territory that its union attacks, or holds while another union attacks it, is told (1759), and enters its battle (1291):
+// it goes to the world of the territory's battle (dragonwar_territory's battle_id, dragonwar's world_id), where it finds the
+// battle (302, in its stage 498): the territory's holder defends it, the other union attacks, and the battle ends with the
+// stage: the side with more members in the battle's world then wins it (the attacker, more than the holder's), the attacker
+// then holding it, the holder keeping it else; both sides' members there are sent back to town, and no member stays in a
+// battle (Role.DragonVeinBattle, its skills' uses) for the next war to count. In the battle each member gets its skills
+// (GameSession.DragonVeinSkill.cs) and sees its pillars, which its leader names targets (GameSession.DragonVeinTarget.cs).
+// Its side's leader (the one its vote chose, GameSession.DragonVeinVote.cs; the union's chairman till then) calls the
+// union's members in the battle to gather (1228 -> 1229 with the call's cool down, dragonwar's comeon_cd; 478 to each of
+// them; within the cool down the call is refused with what is left of it), and a member that answers its call (479) goes
+// to the caller's place (47).
 using System;
 using System.Collections.Generic;
 using message;
@@ -21,7 +22,7 @@ namespace GameServer
         const int DragonVeinBattleStage = 4;
 
         /// <summary>The war's stage as the server's clock sees it: as the battle stage begins, each member played now that is signed
-        /// up for a territory its union attacks is told (1759), whose box enters the battle.</summary>
+        /// up for a territory whose battle its union fights is told (1759), whose box enters the battle.</summary>
         public static void DragonVeinStageTurns(StandInServer server)
         {
             DateTime end;
@@ -41,7 +42,7 @@ namespace GameServer
                 server.DragonVeinStageSeen = stage;
                 foreach (KeyValuePair<RoleState, int[]> sign in server.DragonVeinSigns)
                 {
-                    if (stage == DragonVeinBattleStage && sign.Key.Session != null && sign.Key.Session.DragonVeinAttacker(sign.Value[0]) == sign.Key.Union)
+                    if (stage == DragonVeinBattleStage && sign.Key.Session != null && sign.Key.Session.DragonVeinFights(sign.Key.Union, sign.Value[0]))
                     {
                         begun[sign.Key] = sign.Value[0];
                     }
@@ -62,8 +63,8 @@ namespace GameServer
             DateTime end;
             lock (m_server.SocialLock)
             {
-                if (Role.Union == null || DragonVeinStage(m_server, out end) != DragonVeinBattleStage || DragonVeinSignOf(Role)[0] != msg.captureId
-                    || DragonVeinAttacker(msg.captureId) != Role.Union)
+                if (DragonVeinStage(m_server, out end) != DragonVeinBattleStage || DragonVeinSignOf(Role)[0] != msg.captureId
+                    || !DragonVeinFights(Role.Union, msg.captureId))
                 {
                     return;
                 }
@@ -95,14 +96,21 @@ namespace GameServer
             DragonVeinStage(m_server, out end);
             var enter = new BEnterDragonMsg302();
             enter.dranonId = DragonVeinBattleId(Role.DragonVeinBattle);
-            // No union holds the territory: no one defends it.
-            enter.defendCamp = 0;
+            // The territory's holder defends it (none: 0), against the union that attacks it.
+            UnionState holder, enemy;
+            lock (m_server.SocialLock)
+            {
+                m_server.DragonVeinHolders.TryGetValue(Role.DragonVeinBattle, out holder);
+                enemy = DragonVeinAttacker(Role.DragonVeinBattle);
+            }
+            enemy = enemy == Role.Union ? holder : enemy;
+            enter.defendCamp = holder != null ? holder.Id : 0;
             enter.endTime = Math.Max(0, (int)(end - DateTime.Now).TotalSeconds);
             enter.isLeader = DragonVeinBattleLeader();
             enter.gatherLastCd = Math.Max(0, (int)(Role.DragonVeinCallEnd - DateTime.Now).TotalMilliseconds);
             enter.ownerUnionId = Role.Union.Id;
             enter.ownerUnionName = Role.Union.Name;
-            enter.enemyUnionName = "";
+            enter.enemyUnionName = enemy != null ? enemy.Name : "";
             Send(302, enter);
             ShowDragonVeinPillars();
             Send(498, DragonVeinBattleStageOf(DragonVeinLeader(Role.DragonVeinBattle) != null, end));
@@ -183,7 +191,7 @@ namespace GameServer
         const int DragonVeinDefenceReport = 2;
 
         /// <summary>The battles as their stage ends (under SocialLock): a territory's attacker wins it with more members in its
-        /// battle's world than its holder has there, and holds it; each side's result is its last battle. The attackers' members
+        /// battle's world than its holder has there, and holds it; each side's result is its last battle. Both sides' members
         /// leave their battles, those in a battle's world to be sent out.</summary>
         static void SettleDragonVeinBattles(StandInServer server, List<RoleState> sentOut)
         {
@@ -214,16 +222,16 @@ namespace GameServer
                             server.DragonVeinResults[side] = results = new Dictionary<int, int[]>();
                         }
                         results[bids.Key] = new[] { won == (side == attacker) ? 1 : 0, side == attacker ? DragonVeinAttackReport : DragonVeinDefenceReport };
-                    }
-                }
-                foreach (RoleState member in attacker.Members.FindAll(m => m.DragonVeinBattle == bids.Key))
-                {
-                    member.DragonVeinBattle = 0;
-                    member.DragonVeinSkillUses.Clear();
-                    member.DragonVeinSkillEnds.Clear();
-                    if (member.Session != null && member.MapId == world)
-                    {
-                        sentOut.Add(member);
+                        foreach (RoleState member in side.Members.FindAll(m => m.DragonVeinBattle == bids.Key))
+                        {
+                            member.DragonVeinBattle = 0;
+                            member.DragonVeinSkillUses.Clear();
+                            member.DragonVeinSkillEnds.Clear();
+                            if (member.Session != null && member.MapId == world)
+                            {
+                                sentOut.Add(member);
+                            }
+                        }
                     }
                 }
             }

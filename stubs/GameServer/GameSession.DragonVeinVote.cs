@@ -1,11 +1,12 @@
-// Stand-in of the game's servers: the dragon vein battle's leader vote. The battle's first member in it begins the vote:
-// its candidates are the three members signed up for the battle with the most battle power (the vote window's king and
-// guards). A member entering the battle finds the vote's stage (498, SelectLeader) and the vote (484: the candidates, its
-// own vote, the leader chosen, whom the client takes as the leader over 302's, the chairman till the vote chose one). It
-// votes once (485; a second vote, a role not on the list or a member not in the battle changes nothing) and its window
-// asks for the counts (487 -> 488). Once every member signed up has voted, the candidate with the most votes (the first
-// of them on a tie) leads the battle: the members in it are told (486) and the battle's stage turns to Battle (498, which
-// opens the leader's window), and one entering later finds both (484, 498).
+// Stand-in of the game's servers: the dragon vein battle's leader vote, each side's own. A side's first member in the
+// battle begins its vote: its candidates are the three members of its union signed up for the battle with the most battle
+// power (the vote window's king and guards). A member entering the battle finds the vote's stage (498, SelectLeader) and
+// its side's vote (484: the candidates, its own vote, the leader chosen, whom the client takes as the leader over 302's,
+// the chairman till the vote chose one). It votes once (485; a second vote, a role not on the list or a member not in the
+// battle changes nothing) and its window asks for the counts (487 -> 488). Once every member of the side signed up has
+// voted, the candidate with the most votes (the first of them on a tie) leads the side: its members in the battle are told
+// (486) and the battle's stage turns to Battle for them (498, which opens the leader's window), and one entering later
+// finds both (484, 498).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,7 +16,7 @@ namespace GameServer
 {
     public partial class GameSession
     {
-        /// <summary>A battle's leader vote: its candidates, each member's vote (the candidate voted for), and the leader
+        /// <summary>A side's leader vote in a battle: its candidates, each member's vote (the candidate voted for), and the leader
         /// chosen (null until then).</summary>
         public class DragonVeinVote
         {
@@ -30,20 +31,20 @@ namespace GameServer
             }
         }
 
-        /// <summary>The vote of the territory's battle, which its first member in it begins (under SocialLock).</summary>
+        /// <summary>The vote of the role's side in the territory's battle, which its first member in it begins (under SocialLock).</summary>
         DragonVeinVote DragonVeinVoteOf(int captureId)
         {
             DragonVeinVote vote;
-            if (!m_server.DragonVeinVotes.TryGetValue(captureId, out vote))
+            if (!m_server.DragonVeinVotes.TryGetValue((captureId, Role.Union), out vote))
             {
                 vote = new DragonVeinVote();
                 vote.Candidates.AddRange(DragonVeinSigned(captureId).OrderByDescending(member => member.Info.battlePower).Take(3));
-                m_server.DragonVeinVotes[captureId] = vote;
+                m_server.DragonVeinVotes[(captureId, Role.Union)] = vote;
             }
             return vote;
         }
 
-        /// <summary>The battle's leader chosen by its vote (null until then).</summary>
+        /// <summary>The leader of the role's side in the battle, chosen by its vote (null until then).</summary>
         RoleState DragonVeinLeader(int captureId)
         {
             lock (m_server.SocialLock)

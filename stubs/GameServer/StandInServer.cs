@@ -52,15 +52,16 @@ namespace GameServer
         public bool DragonVeinSettled;
         /// <summary>The members signed up for a territory's battle: the territory and the sign-up's type (1 normal, 2 trusted), under SocialLock.</summary>
         public readonly Dictionary<RoleState, int[]> DragonVeinSigns = new Dictionary<RoleState, int[]>();
-        /// <summary>The leader votes of the territories' battles, by territory, under SocialLock; a war the console opens starts without them.</summary>
-        public readonly Dictionary<int, GameSession.DragonVeinVote> DragonVeinVotes = new Dictionary<int, GameSession.DragonVeinVote>();
+        /// <summary>The leader votes of the territories' battles, by territory and side (the union), under SocialLock; a war the console opens
+        /// starts without them.</summary>
+        public readonly Dictionary<(int, UnionState), GameSession.DragonVeinVote> DragonVeinVotes = new Dictionary<(int, UnionState), GameSession.DragonVeinVote>();
         /// <summary>The dragon vein war's stage when its clock last looked (each half minute, and at the console's line), whose turn
         /// to the battle tells the members signed up that it began.</summary>
         public int DragonVeinStageSeen;
         /// <summary>The territories won in the dragon vein battles, by the union that holds each (from war to war), under SocialLock.</summary>
         public readonly Dictionary<int, UnionState> DragonVeinHolders = new Dictionary<int, UnionState>();
         /// <summary>Each union's last battles, under SocialLock: the territory fought for, and the battle's report of it (1293's
-        /// battleResult, 1 won, and captureState, the union's side: E_DragonVeinTerritoryCaptureStatus Attack or Defence).</summary>
+        /// battleResult, 1 won, and captureState, the union's side: E_DragonVeinTerritoryCaptureStatus ToAttack or ToDefend).</summary>
         public readonly Dictionary<UnionState, Dictionary<int, int[]>> DragonVeinResults = new Dictionary<UnionState, Dictionary<int, int[]>>();
         Timer m_dragonVeinClock;
         /// <summary>The union war's rounds.</summary>

@@ -737,28 +737,56 @@ namespace Game.Tests
             Assert.Same(m_players.Role("vic").Union, m_players.Server.DragonVeinHolders[10001]);
 
             // The next war: another union won the territory's auction (the vote test's lines), so its holder's list counts it
-            // to defend (ToDefend, the list's E_ENEMY_die). No attacker came to the battle: the holder keeps it, and its report
-            // lists its side.
-            Bea();
+            // to defend (ToDefend, the list's E_ENEMY_die), and the territory's window signs the holder's member up for its battle.
+            PlayerRun bea = Bea();
+            RoleState beaRole = m_players.Role("bea");
             DragonWarAt(1);
             lock (m_players.Server.SocialLock)
             {
-                m_players.Server.DragonVeinBids[10001] = new Dictionary<UnionState, int> { { m_players.Role("bea").Union, 300 } };
+                m_players.Server.DragonVeinBids[10001] = new Dictionary<UnionState, int> { { beaRole.Union, 300 } };
             }
             DragonWarAt(3);
             Players.OpenFunction(vic, 79000331, Map + "m_uiMyTerritory\n");
             vic.Click(Map + "m_uiMyTerritory");
             vic.WaitFor(screen => screen.Contains(List + "m_uiToDefendNum  \"1\"\n") && screen.Contains(List + "m_uiCapturedNum  \"1\"\n"), "the territory to defend");
             Close(vic, List + "m_objCloseBtn", List);
+            vic.Click(Territory + "m_uiBoxCollider");
+            vic.WaitFor(Detail + "m_uiUnionInfo_LeftPanel/m_uiUnionName  \"Union: Sentinels\"\n");
+            vic.Click(Detail + "m_uiNormalSignUpBtn");
+            vic.WaitFor(Detail + "m_uiNormalSignUpBtnLabel  \"Signed up\"\n");
+            Close(vic, Detail + "m_uiCloseBtn", Detail);
             Close(vic, Map + "m_uiCloseBtn", Map);
+            lock (m_players.Server.SocialLock)
+            {
+                m_players.Server.DragonVeinSigns[beaRole] = new[] { 10001, 1 };
+            }
+            // Both sides enter the battle, each with its own vote; the attacker has no more members there than the holder, which
+            // keeps the territory, and each side's report lists its battle.
+            DragonWarAt(4);
+            foreach (PlayerRun member in new[] { vic, bea })
+            {
+                EnterDragonVeinBattle(member);
+            }
+            CardOf(vic, m_players.Role("vic"));
+            CardOf(bea, beaRole);
+            // Each side's HUD names the attacker first and the holder second (302: defendCamp, ownerUnionName, enemyUnionName).
+            const string Vs = Players.Ui + "ui_dragonprogresswindows(Clone)/m_aVsInfoRoot/ui_dragonvein_coursevswindow(Clone)/";
+            vic.WaitFor(screen => screen.Contains(Vs + "m_uiLabelOur  \"Enemy: Sentinels\"\n") && screen.Contains(Vs + "m_uiLabelEnemy  \"Ours: Claimants\"\n"), "the defence");
+            bea.WaitFor(screen => screen.Contains(Vs + "m_uiLabelOur  \"Ours: Sentinels\"\n") && screen.Contains(Vs + "m_uiLabelEnemy  \"Enemy: Claimants\"\n"), "the attack");
             DragonWarAt(5);
-            Players.OpenFunction(vic, 79000331, Map + "m_uiBattlefieldReport\n");
-            vic.Click(Map + "m_uiBattlefieldReport");
-            string defended = vic.WaitFor(Players.Ui + "ui_union_territoryrewardwindow(Clone)/m_uiListControl/territoryrewardwindow_model(Clone)/m_TerritoryName  \"Eastern Vein\"\n");
-            Close(vic, Players.Ui + "ui_union_territoryrewardwindow(Clone)/m_objCloseBtn", Players.Ui + "ui_union_territoryrewardwindow(Clone)/");
-            Close(vic, Map + "m_uiCloseBtn", Map);
+            var reports = new List<string>();
+            foreach (PlayerRun member in new[] { vic, bea })
+            {
+                member.WaitFor(screen => screen.Contains("m_aSceneName  \"Stone Town[c](Line 1)\"\n"), "the town");
+                Players.OpenFunction(member, 79000331, Map + "m_uiBattlefieldReport\n");
+                member.Click(Map + "m_uiBattlefieldReport");
+                reports.Add(member.WaitFor(Players.Ui + "ui_union_territoryrewardwindow(Clone)/m_uiListControl/territoryrewardwindow_model(Clone)/m_TerritoryName  \"Eastern Vein\"\n"));
+                Close(member, Players.Ui + "ui_union_territoryrewardwindow(Clone)/m_objCloseBtn", Players.Ui + "ui_union_territoryrewardwindow(Clone)/");
+                Close(member, Map + "m_uiCloseBtn", Map);
+            }
 
-            Assert.Contains("territoryrewardwindow_model(Clone)/m_objReward\n", defended);
+            Assert.Contains("territoryrewardwindow_model(Clone)/m_objReward\n", reports[0]);
+            Assert.Contains("territoryrewardwindow_model(Clone)/m_objNoReward\n", reports[1]);
             Assert.Same(m_players.Role("vic").Union, m_players.Server.DragonVeinHolders[10001]);
         }
 
@@ -889,7 +917,7 @@ namespace Game.Tests
             // The chairman votes for the member, whose card counts it.
             VoteFor(kay, miaRole);
             kay.WaitFor(screen => screen.Contains(card + "m_aVoteCount  \"1\"\n") && screen.Contains(card + "m_aCastVoteFinishedBtn\n"), "the vote counted");
-            Assert.Null(m_players.Server.DragonVeinVotes[10001].Leader);
+            Assert.Null(m_players.Server.DragonVeinVotes[(10001, miaRole.Union)].Leader);
             // The last member signed up votes: the candidate with the most votes leads the battle.
             VoteFor(mia, miaRole);
             foreach (PlayerRun player in new[] { kay, mia })
@@ -898,7 +926,7 @@ namespace Game.Tests
             }
             // The battle's stage turns to its fight (498), in which its leader's window opens.
             mia.WaitFor(Players.Ui + "ui_dragonvein_coursewindow(Clone)\n");
-            Assert.Equal(miaRole, m_players.Server.DragonVeinVotes[10001].Leader);
+            Assert.Equal(miaRole, m_players.Server.DragonVeinVotes[(10001, miaRole.Union)].Leader);
         }
 
         [Fact]
