@@ -444,7 +444,10 @@ namespace Game.Tests
             }
             else
             {
-                string notice = bea.WaitFor(screen => screen.Contains(InvasionNotice(clicked)) || screen.Contains(InvasionNotice(DateTime.Now)), "the invasion's notice");
+                // The client counts from its own clock (CGameMaster.CurServerTime: whole seconds, synced as it connected), behind
+                // the test's by up to a second and half that sync's round trip: just past a minute it counts a minute more.
+                string notice = bea.WaitFor(screen => screen.Contains(InvasionNotice(clicked)) || screen.Contains(InvasionNotice(clicked.AddMinutes(-1)))
+                    || screen.Contains(InvasionNotice(DateTime.Now)), "the invasion's notice");
                 // Past the day's invasion the code closes the window with its notice (UiUnionInvadeOpenWndLogic.cs:73-77).
                 if (notice.Contains(Invasion + "m_aObjClose\n"))
                 {
