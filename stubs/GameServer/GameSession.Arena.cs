@@ -128,7 +128,7 @@ namespace GameServer
             }
         }
 
-        /// <summary>A role in a fight's arena leaves it for the world's entry, its hit points whole; false for a role not in one.</summary>
+        /// <summary>A role in a fight's arena leaves it for the world's entry, alive and its hit points whole; false for a role not in one.</summary>
         bool QuitArena()
         {
             if (Role == null || Role.Fight == null || Role.MapId != Role.Fight.MapId)
@@ -136,6 +136,8 @@ namespace GameServer
                 return false;
             }
             Role.Fight = null;
+            // A fallen role comes back to life (38) before it leaves: the client keeps its own sprite, dead, across maps.
+            OnRelive(null);
             Role.Hp = RoleState.RoleMaxHp;
             Transfer(m_server.FirstMapId);
             return true;

@@ -95,6 +95,13 @@ namespace Game.Tests
                 player.Click(PvpWindowTests.SoloWar + "m_objReturn");
                 player.WaitFor(screen => !screen.Contains(PvpWindowTests.SoloWar), "the solo war closed");
             }
+            // Alice, fallen in the fight, came back alive: the demon tower's floor asks her how to enter (a dead role can't move).
+            const string Floor = Players.Ui + "ui_demontowerwindow(Clone)/renlabexListControl/demontowerwindow_floormodel(Clone)/";
+            const string Confirm = Players.Ui + "ui_demontowerenterconfirmwindow(Clone)/";
+            Players.OpenFunction(alice, 79003004, Floor + "floorName  \"Demon Tower, first floor\"\n");
+            alice.Click(Floor + "OnCliekEnter");
+            alice.WaitFor(Confirm + "m_btnPeaceEntrance\n");
+            alice.Type("click " + Confirm + "m_btnClose\nclick " + Players.Ui + "ui_demontowerwindow(Clone)/OnClickClose\n");
 
             Assert.Contains(PvpWindowTests.SoloWar + "m_uiOtherRolePanel/m_lab_Name  \"Waiting for a rival\"\n", matching);
             Assert.Contains("\nMapConfig2101\n", lost);
