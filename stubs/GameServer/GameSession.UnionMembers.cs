@@ -1,7 +1,7 @@
 // Stand-in of the game's servers: the union member window's settings and its takeover. The chairman's audit setting (the
 // level a role applies from, and whether an application joins at once: GameSession.Union.cs takes it), and a member's
 // takeover of the chairman's job while the chairman is away (not in the world) for unionconfig's start_impeachment_time
-// item ("job group:…:…:item:count", the count by the union's level; a member's group is 4).
+// item ("job group:…:…:item:count", the count by the union's level; the taker's group by its job).
 using System.Collections.Generic;
 using message;
 
@@ -11,8 +11,12 @@ namespace GameServer
     {
         /// <summary>The log's entry of a new chairman (E_UnionEventMsg.Change_Chairman).</summary>
         const int UnionLogChairman = 6;
-        /// <summary>The takeover's row of a member (the client's key of E_UnionPositionType.Normal).</summary>
-        const int TakeoverMemberRow = 4;
+        /// <summary>The takeover's row of each job that may take over (the client's keys: a vice chairman 2; an officer, first lady
+        /// or first man 3; a member 4).</summary>
+        static readonly Dictionary<int, int> s_takeoverRows = new Dictionary<int, int>
+        {
+            { UnionViceChairman, 2 }, { 4, 3 }, { 5, 3 }, { 6, 3 }, { UnionMember, 4 },
+        };
 
         static bool ChairmanAway(UnionState union)
         {
@@ -38,15 +42,14 @@ namespace GameServer
         void OnTakeChairman(CGetChairmanPositionMsg980 msg)
         {
             var ret = new SGetChairmanPositionResultMsg981 { unionId = msg.unionId, chairmanId = msg.chairmanId };
-            string[] takeover = System.Array.Find(Tables.Row("unionconfig", UnionConfigId)["start_impeachment_time"].Split(';'),
-                row => int.Parse(row.Split(':')[0]) == TakeoverMemberRow).Split(':');
-            var cost = new List<int[]> { new[] { int.Parse(takeover[3]), int.Parse(takeover[4]) } };
             UnionState union = Role.Union;
             RoleState chairman = null;
             List<RoleState> members = null;
             lock (m_server.SocialLock)
             {
-                if (union != null && union.Members[0] != Role && union.Members[0].Info.roleId == msg.chairmanId && ChairmanAway(union) && TakeItems(cost))
+                int group;
+                if (union != null && union.Members[0] != Role && union.Members[0].Info.roleId == msg.chairmanId && ChairmanAway(union)
+                    && s_takeoverRows.TryGetValue(UnionJob(union, Role), out group) && TakeItems(TakeoverCost(union, group)))
                 {
                     chairman = union.Members[0];
                     union.Members.Remove(Role);
@@ -66,6 +69,14 @@ namespace GameServer
                     SendToEach(members, 366, UnionJobChange(union, changed));
                 }
             }
+        }
+
+        /// <summary>The group's item of the takeover, as many as its count by the union's level.</summary>
+        static List<int[]> TakeoverCost(UnionState union, int group)
+        {
+            string[] takeover = System.Array.Find(Tables.Row("unionconfig", UnionConfigId)["start_impeachment_time"].Split(';'),
+                row => int.Parse(row.Split(':')[0]) == group).Split(':');
+            return new List<int[]> { new[] { int.Parse(takeover[3]), union.Level * int.Parse(takeover[4]) } };
         }
     }
 }

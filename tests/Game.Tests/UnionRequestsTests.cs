@@ -143,9 +143,10 @@ namespace Game.Tests
             Assert.Equal(funds - 100, union.Money);
         }
         [Fact]
-        public void TheAuditSettingRefusesALowLevelTakesInAtOnceAndAMemberTakesOverFromAnAwayChairman()
+        public void TheAuditSettingRefusesALowLevelTakesInAtOnceAndAViceChairmanTakesOverFromAnAwayChairman()
         {
             const string Members = Players.Ui + "ui_union_memberwindow(Clone)/";
+            const string Button = Players.Ui + "ui_interactioninfowindow(Clone)/m_uiTable/interactioninfo_button(Clone)";
             const string Audit = Players.Ui + "ui_union_reviewsetwindow(Clone)/";
             const string List = Players.Ui + "ui_union_listwindow(Clone)/";
             const string Row = Members + "m_uiBaseInfoListControl/unionmember_baseinfolistmodel(Clone)/";
@@ -174,7 +175,15 @@ namespace Game.Tests
             lou.Click(Ask + "m_objRightBtn");
             lou.WaitFor(screen => !screen.Contains(List), "the list closed on joining");
             kim.WaitFor(Row + "m_uiLabelName  \"" + name + "\"\n");
-            // The chairman away, the member takes over: without the medal it costs, then with it.
+            // Made vice chairman while its member window is open (the window's list takes its job).
+            Players.OpenFunction(lou, 79000056, Row + "m_uiLabelName  \"" + name + "\"\n");
+            kim.Click(Players.RowOf(kim.Show(), Row.TrimEnd('/'), "/m_uiLabelName  \"" + name + "\"") + "/m_objClickArea");
+            string menu = kim.WaitFor(Button + "/m_uiLabelButtonName  \"Make vice chairman\"\n");
+            kim.Click(Players.RowOf(menu, Button, "/m_uiLabelButtonName  \"Make vice chairman\"") + "/m_uiButton");
+            kim.Click(Ask + "m_objRightBtn");
+            lou.WaitFor(Players.Notice + "  \"" + name + " is now a vice chairman.\"\n");
+            UnionFundsTests.CloseFrame(lou);
+            // The chairman away, the vice chairman takes over for its group's item: without the medal it costs, then with it.
             kim.Quit();
             Players.OpenFunction(lou, 79000056, Members + "m_uiChangeToChairman\n");
             lou.Click(Members + "m_uiChangeToChairman");
