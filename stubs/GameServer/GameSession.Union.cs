@@ -367,6 +367,11 @@ namespace GameServer
             SendToEach(members, 357, quit);
             Send(355, new SResponseExitUnionMsg355());
             ShowSide(Role);
+            if (members[0] == Role && members.Count > 1)
+            {
+                // The chairman's job went to the next member.
+                SendUnionJobChange(members.GetRange(1, members.Count - 1), members[1]);
+            }
         }
     }
 }

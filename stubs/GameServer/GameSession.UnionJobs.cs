@@ -1,7 +1,9 @@
 // Stand-in of the game's servers: the union member window's menu. The chairman, or a vice-chairman for the members below
 // it, gives a member a job (369: a vice-chairman, officer, first lady or man within unionlevel's limit, a member again, or
 // the chairman's own job, which hands the union over) or kicks it out (356); every member hears of it (366, 357), and the
-// union's log keeps it (E_UnionEventMsg ChangeUnionJob with the job's name, KickMember).
+// union's log keeps it (E_UnionEventMsg ChangeUnionJob with the job's name, KickMember). The member whose job changed
+// gets its union's info too (347): the client takes its own job from 366 only through the member window's list, which
+// it may not have loaded, and else from 347's myJob.
 using System.Collections.Generic;
 using message;
 
@@ -52,6 +54,16 @@ namespace GameServer
             return change;
         }
 
+        /// <summary>The members hear of the role's job (366); the role, in the world, gets its union's info with it (347).</summary>
+        static void SendUnionJobChange(List<RoleState> members, RoleState role)
+        {
+            SendToEach(members, 366, UnionJobChange(role.Union, role));
+            if (role.Session != null)
+            {
+                role.Session.Send(347, UnionDetailOf(role));
+            }
+        }
+
         /// <summary>The member the role may give a job or kick out: the chairman any other, a vice-chairman those below it.</summary>
         RoleState UnionMemberBelow(int roleId)
         {
@@ -68,7 +80,7 @@ namespace GameServer
 
         void OnChangeUnionJob(CChangeUnionJobMsg369 msg)
         {
-            var changed = new List<BChangeUnionJobMsg366>();
+            var changed = new List<RoleState>();
             List<RoleState> members = null;
             lock (m_server.SocialLock)
             {
@@ -88,7 +100,7 @@ namespace GameServer
                     union.Members.Remove(member);
                     union.Members.Insert(0, member);
                     AddUnionLog(union, UnionLogChairman, member.Info.roleName);
-                    changed.Add(UnionJobChange(union, Role));
+                    changed.Add(Role);
                 }
                 else if (msg.job != UnionMember)
                 {
@@ -100,12 +112,12 @@ namespace GameServer
                     AddUnionLog(union, UnionLogJob, member.Info.roleName, s_unionJobNames[msg.job].ToString());
                     union.Log[0].mParams[1].type = 1;
                 }
-                changed.Add(UnionJobChange(union, member));
+                changed.Add(member);
                 members = new List<RoleState>(union.Members);
             }
-            foreach (BChangeUnionJobMsg366 change in changed)
+            foreach (RoleState role in changed)
             {
-                SendToEach(members, 366, change);
+                SendUnionJobChange(members, role);
             }
         }
 

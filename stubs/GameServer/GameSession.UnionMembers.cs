@@ -63,7 +63,7 @@ namespace GameServer
             {
                 foreach (RoleState changed in new[] { Role, chairman })
                 {
-                    SendToEach(members, 366, UnionJobChange(union, changed));
+                    SendUnionJobChange(members, changed);
                 }
             }
         }

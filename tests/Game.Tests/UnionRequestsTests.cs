@@ -205,7 +205,6 @@ namespace Game.Tests
                 m_players.Role("ann").Union.Members.Add(eve);
                 eve.Union = m_players.Role("ann").Union;
             }
-            Players.OpenFunction(bob, 79000056, Row + "/m_uiLabelName  \"" + bobName + "\"\n");
             string list = Players.OpenFunction(ann, 79000056, Row + "/m_uiLabelName  \"Eve\"\n");
             // The chairman's menu on a member: its jobs, each asked for before it is sent.
             Action<string, string, string> pick = (name, item, question) =>
@@ -217,8 +216,9 @@ namespace Game.Tests
                 ann.Click(Ask + "m_objRightBtn");
             };
             pick(bobName, "Make vice chairman", "Make " + bobName + " a vice chairman?");
-            bob.WaitFor(Players.Notice + "  \"" + bobName + " is now a vice chairman.\"\n");
             string vice = ann.WaitFor(Row + "/m_uiLabelPosition  \"Vice chairman\"\n");
+            // The member made vice chairman had not opened its member window: it opens it as one (its audit setting).
+            Players.OpenFunction(bob, 79000056, Members + "m_uiAuditSetting\n");
             // unionlevel's deputy_leader is 1: a second one is refused by the code.
             ann.Click(Players.RowOf(vice, Row, "/m_uiLabelName  \"Eve\"") + "/m_objClickArea");
             ann.Click(Players.RowOf(ann.WaitFor("  \"Make vice chairman\"\n"), Button, "/m_uiLabelButtonName  \"Make vice chairman\"") + "/m_uiButton");
