@@ -175,7 +175,7 @@ namespace Game.Tests
             lou.Click(Ask + "m_objRightBtn");
             lou.WaitFor(screen => !screen.Contains(List), "the list closed on joining");
             kim.WaitFor(Row + "m_uiLabelName  \"" + name + "\"\n");
-            // Made vice chairman while its member window is open (the window's list takes its job).
+            // Made vice chairman, its member window open (where the notice shows).
             Players.OpenFunction(lou, 79000056, Row + "m_uiLabelName  \"" + name + "\"\n");
             kim.Click(Players.RowOf(kim.Show(), Row.TrimEnd('/'), "/m_uiLabelName  \"" + name + "\"") + "/m_objClickArea");
             string menu = kim.WaitFor(Button + "/m_uiLabelButtonName  \"Make vice chairman\"\n");
