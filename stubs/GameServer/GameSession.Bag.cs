@@ -12,6 +12,9 @@ namespace GameServer
         const int Silver = 2;
         const int Jade = 3;
         const int Physical = 4;
+        /// <summary>The pet draw cards' coin types (E_CoinType.PetLowDrawACardItem, PetHighDrawACardItem).</summary>
+        const int PetLowDrawCard = 16;
+        const int PetHighDrawCard = 17;
         /// <summary>The item type of a coin item (EItemType.E_Coin).</summary>
         const int CoinItem = 0;
         /// <summary>The item type of a mount part (EItemType.E_MountPart).</summary>
@@ -166,15 +169,19 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The item is in the role's bag: kept here and sent as the client's own bag message. A coin's item that the bag can't
-        /// stack (no num_limited: the stamina) is the role's coins of its subtype instead.
+        /// The item is in the role's bag: kept here and sent as the client's own bag message. A currency (E_CurrencyNum) is the
+        /// role's coins of its subtype instead (189), where the client counts it so: the row it takes for its coin type (the
+        /// first of the subtype, CTools.GetCurrencyId; not the cave key, which the personal dungeon counts in the bag), but the
+        /// pet draw cards, which it counts in the bag (CRoleInfo.GetCurrencyNum).
         /// </summary>
         public void GiveItem(int itemId, int count)
         {
             Dictionary<string, string> item = Tables.Row("itembase", itemId);
-            if (item != null && Tables.Int(item, "type") == CoinItemType && Tables.Int(item, "num_limited") == 0)
+            int coin = item != null && Tables.Int(item, "type") == CoinItemType ? Tables.Int(item, "subtype") : 0;
+            if (coin > 0 && coin != PetLowDrawCard && coin != PetHighDrawCard
+                && Tables.Rows("itembase").Find(row => Tables.Int(row, "type") == CoinItemType && Tables.Int(row, "subtype") == coin) == item)
             {
-                AddCoin(Tables.Int(item, "subtype"), count);
+                AddCoin(coin, count);
                 return;
             }
             Role.Items[itemId] = Role.Count(itemId) + count;

@@ -33,10 +33,11 @@ namespace GameServer
         /// Typed lines: "close USER" drops the connection of the user's role in the world (the client sees it lost),
         /// "hang USER" keeps it but answers nothing more on it (the client's heartbeat sees that), "exp USER N" gives the role
         /// experience (and the levels it reaches), "give USER ITEM N" puts N of the itembase item where the role keeps its
-        /// kind, "coin USER TYPE N" adds N coins of the type (E_CoinType; not Jade, which only a payment gives), "unionlevel
-        /// USER N" sets the role's union at a level of unionlevel (the client has no request that raises it), "open
-        /// ACTIVITY" does now what the server does at the activity's hour (StandInServer.Open), "quit" ends the server and
-        /// every connection with it. Without a console (end of input) the server runs on.
+        /// kind (a currency in its coins; not Jade's, 50000003), "coin USER TYPE N" adds N coins of the type (E_CoinType; not
+        /// Jade, which only a payment gives), "unionlevel USER N" sets the role's union at a level of unionlevel (the client
+        /// has no request that raises it), "open ACTIVITY" does now what the server does at the activity's hour
+        /// (StandInServer.Open), "quit" ends the server and every connection with it. Without a console (end of input) the
+        /// server runs on.
         /// </summary>
         static void ReadConsole(StandInServer server, ManualResetEvent quit)
         {
@@ -65,7 +66,7 @@ namespace GameServer
                     session.AddExp(numbers[2]);
                     Console.WriteLine(parts[1] + " gained " + parts[2] + " experience");
                 }
-                else if (session != null && parts[0] == "give" && parts.Length == 4 && numbers[3] > 0 && session.Give(numbers[2], numbers[3]))
+                else if (session != null && parts[0] == "give" && parts.Length == 4 && numbers[2] != RoleState.JadeItem && numbers[3] > 0 && session.Give(numbers[2], numbers[3]))
                 {
                     Console.WriteLine(parts[1] + " got " + parts[3] + " of item " + parts[2]);
                 }
@@ -85,7 +86,7 @@ namespace GameServer
                 else if (parts[0].Length > 0)
                 {
                     Console.WriteLine("commands: close USER | hang USER | exp USER N | give USER ITEM N | coin USER TYPE N | unionlevel USER N"
-                        + " (a user whose role is in the world; an itembase item; a coin type but Jade, 3) | open luckcar|peak|phonesell|expresssell|invade|invadeboss|day|unionwar|dragonwar | quit");
+                        + " (a user whose role is in the world; an itembase item but Jade, 50000003; a coin type but Jade, 3) | open luckcar|peak|phonesell|expresssell|invade|invadeboss|day|unionwar|dragonwar | quit");
                 }
             }
         }

@@ -131,9 +131,9 @@ namespace Game.Tests
             lena.Click(Welfare + "ChildPanelRoot/welfarewindow_monthcard(Clone)/LeftCard/BuyBtn");
             lena.WaitFor(screen => role.MonthCards.ContainsKey(96000201) && screen.Contains("welfarewindow_monthcard(Clone)/LeftCard/GetRewardBtn\n"), "the paid card");
             // The card's day's reward, its daily Gold (1209 -> 1210), once a day: its button goes.
-            int gold = role.Count(50000002);
+            int gold = role.Coin(1);
             lena.Click(Welfare + "ChildPanelRoot/welfarewindow_monthcard(Clone)/LeftCard/GetRewardBtn");
-            lena.WaitFor(screen => role.Count(50000002) == gold + 100 && !screen.Contains("welfarewindow_monthcard(Clone)/LeftCard/GetRewardBtn\n"), "the day's reward taken");
+            lena.WaitFor(screen => role.Coin(1) == gold + 100 && !screen.Contains("welfarewindow_monthcard(Clone)/LeftCard/GetRewardBtn\n"), "the day's reward taken");
             lena.Click(Welfare + "m_aCloseBtn");
             lena.Click(Main + "OnClickHead");
             lena.Click(Players.Ui + "ui_roleinfowindow(Clone)/m_objMouthCard");
@@ -152,7 +152,7 @@ namespace Game.Tests
 
             Assert.DoesNotContain("ui_monthlycard_bannerwindow", frame);
             Assert.Contains(Advance + "m_uiTabUpgradeGoods/monthlycard_strengthen_itemmodel(Clone)/m_LabelName  \"Strengthening stone\"\n", develop);
-            Assert.Equal(gold + 100, role.Count(50000002));
+            Assert.Equal(gold + 100, role.Coin(1));
             Assert.Equal(2, role.MonthCardLevel);
             Assert.Equal(3, role.Count(RoleState.StrengthenStone));
             Assert.Contains(Advance + "m_uiTabProps/monthlycard_strengthen_list(Clone)/m_lab_value  \"200\"\n", tooFew);

@@ -423,6 +423,13 @@ namespace Game.Tests
             cal.Click(Page + "OnClickTheAllInspire");
             string inspired = cal.WaitFor(Page + "theCostValue  \"400\"\n");
             int inspiredGold = role.Coin(1);
+            // Gold given (the console's give of its currency, 50000002) is the role's coins (189), which the client checks the
+            // price against: the next inspire takes the 400 given.
+            m_players.Server.SessionOf("cal").Give(50000002, 400);
+            cal.WaitFor(Players.Notice + "  \"[c][ededed]Gold[-][/c] +400\"\n");
+            cal.Click(Page + "OnClickTheAllInspire");
+            cal.WaitFor(Page + "theCostValue  \"600\"\n");
+            int spentGold = role.Coin(1);
             AdventureBossTests.Kill(cal, role, GameSession.UnionBossSprite);
             // Its fall (814) shows the fight's damage list (811) and the reward.
             string result = cal.WaitFor(Result + "theSelfpanel/theHurt  \"" + GameSession.MonsterMaxHp + "\"\n");
@@ -453,6 +460,7 @@ namespace Game.Tests
             CloseFrame(cal);
 
             Assert.Equal(gold - 200, inspiredGold);
+            Assert.Equal(inspiredGold, spentGold);
             Assert.Contains(Page + "theAlladdValue  \"5%\"\n", inspired);
             Assert.Contains(Page + "thePersonAddValue  \"5%\"\n", inspired);
             Assert.Equal(funds - 500, role.Union.Money);

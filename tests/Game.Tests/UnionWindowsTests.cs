@@ -134,7 +134,7 @@ namespace Game.Tests
         {
             const string Detail = Contract + "m_uiUnionOrderDetailPanel/";
             PlayerRun own = UnionFundsTests.Chairman(m_players, "own", "Carriers");
-            int silver = m_players.Role("own").Count(50000001);
+            int silver = m_players.Role("own").Coin(2);
             string offered = OfferedOrder(own);
             own.Click(Contract + "m_traUnionOrderContract/m_uiBtnRefreshOrder");
             own.WaitFor(Contract + "m_traUnionOrderContract/m_traRefreshTimeRoot/m_uiLabelLastTime  \"2\"\n");
@@ -174,7 +174,7 @@ namespace Game.Tests
             // A taken order's detail hides the offered order's sheet, its refreshes and accept with it.
             Assert.DoesNotContain("m_traRefreshTimeRoot", received);
             Assert.DoesNotContain("m_uiBtnAcceptOrder", received);
-            Assert.Equal(silver + 500 + 1000, m_players.Role("own").Count(50000001));
+            Assert.Equal(silver + 500 + 1000, m_players.Role("own").Coin(2));
         }
 
         [Fact]
@@ -1063,7 +1063,7 @@ namespace Game.Tests
             const string Opened = Players.Ui + "ui_redbag_worldwindow(Clone)/";
             const string Box = Window + "m_uiRedBagTable/redbag_main_storagemodel(Clone)/";
             PlayerRun red = UnionFundsTests.Chairman(m_players, "red", "Lanterns");
-            int silver = m_players.Role("red").Count(50000001);
+            int silver = m_players.Role("red").Coin(2);
             Players.OpenFunction(red, 79000055, "/unionmain_activitymodel(Clone)/m_uiLabelTitle  \"Red packets\"\n");
             red.Click(Players.Ui + "ui_union_mainwindow(Clone)/m_uiActivityTable/unionmain_activitylistmodel(Clone)#2/m_uiTable/unionmain_activitymodel(Clone)/m_uiObjBoxCollider");
             red.WaitFor(Window + "m_uiNullRedBag\n");
@@ -1101,7 +1101,7 @@ namespace Game.Tests
             Assert.Contains(Opened + "m_uiRedBagNember  \"1/5\"\n", opened);
             Assert.Contains(Row + "m_uiNotAvailable\n", taken);
             Assert.DoesNotContain(Row + "m_uiAvailable\n", taken);
-            Assert.Equal(silver + 200, m_players.Role("red").Count(50000001));
+            Assert.Equal(silver + 200, m_players.Role("red").Coin(2));
         }
 
         [Fact]
@@ -1110,7 +1110,7 @@ namespace Game.Tests
             const string Window = Players.Ui + "ui_redbag_mainwindow(Clone)/";
             const string Opened = Players.Ui + "ui_redbag_worldwindow(Clone)/";
             PlayerRun rob = UnionFundsTests.Chairman(m_players, "rob", "Lamps");
-            int silver = m_players.Role("rob").Count(50000001);
+            int silver = m_players.Role("rob").Coin(2);
             Players.OpenFunction(rob, 79000055, "/unionmain_activitymodel(Clone)/m_uiLabelTitle  \"Red packets\"\n");
             rob.Click(Players.Ui + "ui_union_mainwindow(Clone)/m_uiActivityTable/unionmain_activitylistmodel(Clone)#2/m_uiTable/unionmain_activitymodel(Clone)/m_uiObjBoxCollider");
             rob.Click(Window + "m_uiRedBagWarehouse");
@@ -1130,7 +1130,7 @@ namespace Game.Tests
             Close(rob, Window + "m_uiClose", Window);
             UnionFundsTests.CloseFrame(rob);
 
-            Assert.Equal(silver + 200, m_players.Role("rob").Count(50000001));
+            Assert.Equal(silver + 200, m_players.Role("rob").Coin(2));
         }
 
         [Fact]
