@@ -9,8 +9,8 @@
 // unionboss's row of the next difficulty for its starup_consume of the union's funds (852 -> 349, 837), the union's boss
 // from then on. In the fight a member inspires the union (840) for the server's own price in Gold (item 50000002), each next
 // inspire of the member dearer: every inspire raises each member's boost, the inspirer's own too (812 to the members; 810
-// gives the fight's first price). The console's "unionlevel USER N" sets the
-// role's union at a level of unionlevel (the server's union levels are not rebuilt), told to its members (347).
+// gives the fight's first price), and each member's hits on the boss by it (allAddition). The console's "unionlevel USER N"
+// sets the role's union at a level of unionlevel (the server's union levels are not rebuilt), told to its members (347).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -176,7 +176,7 @@ namespace GameServer
         }
 
         /// <summary>The union's boss, where a member of a union whose boss is called stands in the territory (its hit points the
-        /// union's); a hit there counts to the member's damage. Past its time the fight ends first.</summary>
+        /// union's); a hit there, up by the union's inspires, counts to the member's damage. Past its time the fight ends first.</summary>
         void AddUnionBossFight(List<AdventureFight> fights)
         {
             UnionState union = Role.Union;
@@ -192,6 +192,8 @@ namespace GameServer
             var fight = new AdventureFight { MapId = UnionMapId, BossSprite = UnionBossSprite, BossMonster = Tables.Int(UnionBossRow(union), "monster_id"),
                 X = int.Parse(place[0]), Y = int.Parse(place[2]), MaxHp = MonsterMaxHp };
             Role.Monsters[UnionBossSprite] = union.Boss.Hp;
+            UnionBossFight boss = union.Boss;
+            fight.Hit = session => session.BoostedHit(UnionBossInspire(boss, session.Role).allAddition);
             fight.Shown = session => session.HurtUnionBoss(union);
             fight.Won = session => session.EndUnionBoss(union, session.Role);
             fights.Add(fight);

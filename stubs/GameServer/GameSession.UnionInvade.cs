@@ -240,8 +240,14 @@ namespace GameServer
                 int boosts;
                 fight.Skills.TryGetValue(Role, out boosts);
                 int guards = guarding != null ? guarding.InvadeGuardUses : 0;
-                return RoleHit * (100 + Tables.Int(Tables.Row("unionattack_config", InvadeConfig), ratio) * (boosts - guards)) / 100;
+                return BoostedHit(Tables.Int(Tables.Row("unionattack_config", InvadeConfig), ratio) * (boosts - guards));
             }
+        }
+
+        /// <summary>The role's hit on a boss, RoleHit up by the boost's percent (down where it is below 0).</summary>
+        int BoostedHit(int percent)
+        {
+            return RoleHit * (100 + percent) / 100;
         }
 
         /// <summary>The roles of the match in the invasion.</summary>

@@ -2,7 +2,8 @@
 // ranks of the fights before (CBigBossMainUiInfoMsg1564 -> SBigBossMainUiInfoMsg1565: the server's roles by their most
 // damage, and their unions); a challenge (CBigBossJoinFightInfoMsg1566) sends the role to the boss's map, where it is
 // told the fight (SBigBossJoinFightInfoMsg1567) and its damage rank (CBigBossRoleListMsg1560 -> SBigBossRoleResultListMsg1561);
-// a boost (CBigBossEmboldenFightInfoMsg1568) takes its cost from the bag (SBigBossEmboldenFightInfoMsg1569); at the boss's
+// a boost (CBigBossEmboldenFightInfoMsg1568) takes its cost from the bag (SBigBossEmboldenFightInfoMsg1569) and raises the
+// role's hits on the boss by world_boss_buff_show percent; at the boss's
 // fall the role gets its reward (SBigBossRewardUiInfoMsg1570, the item into the bag).
 using System.Collections.Generic;
 using message;
@@ -107,6 +108,7 @@ namespace GameServer
             fight.X = 55;
             fight.Y = 55;
             fight.MaxHp = MonsterMaxHp;
+            fight.Hit = session => session.BoostedHit(session.Role.WorldBossBoosts * Tables.Int(config, "world_boss_buff_show"));
             fight.Shown = session =>
             {
                 if (!told)

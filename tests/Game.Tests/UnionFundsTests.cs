@@ -423,6 +423,10 @@ namespace Game.Tests
             cal.Click(Page + "OnClickTheAllInspire");
             string inspired = cal.WaitFor(Page + "theCostValue  \"400\"\n");
             int inspiredGold = role.Coin(1);
+            // The boost raises the member's hits: the first takes 31 of the boss's 50 hit points (30 without it).
+            cal.Click(Players.Ui + "ui_mainwindow(Clone)/ChangeAim");
+            cal.Type("click " + Players.Ui + "ui_mainskillwindow(Clone)/Skill1/aBtn\nframes 300\n");
+            string hit = cal.WaitFor(screen => screen.Contains(Page + "theMonsterBloodNum  \"") && !screen.Contains(Page + "theMonsterBloodNum  \"100%\""), "the first hit");
             AdventureBossTests.Kill(cal, role, GameSession.UnionBossSprite);
             // Its fall (814) shows the fight's damage list (811) and the reward.
             string result = cal.WaitFor(Result + "theSelfpanel/theHurt  \"" + GameSession.MonsterMaxHp + "\"\n");
@@ -455,6 +459,7 @@ namespace Game.Tests
             Assert.Equal(gold - 200, inspiredGold);
             Assert.Contains(Page + "theAlladdValue  \"5%\"\n", inspired);
             Assert.Contains(Page + "thePersonAddValue  \"5%\"\n", inspired);
+            Assert.Contains(Page + "theMonsterBloodNum  \"38%\"\n", hit);
             Assert.Equal(funds - 500, role.Union.Money);
             Assert.Equal(2, role.Union.BossRow);
             Assert.Contains(Result + "theKillpanel/theName  \"" + role.Info.roleName + "\"\n", result);
