@@ -423,6 +423,10 @@ namespace Game.Tests
             cal.Click(Page + "OnClickTheAllInspire");
             string inspired = cal.WaitFor(Page + "theCostValue  \"400\"\n");
             int inspiredGold = role.Coin(1);
+            // The boost raises the member's hits: the first takes 31 of the boss's 50 hit points (30 without it).
+            cal.Click(Players.Ui + "ui_mainwindow(Clone)/ChangeAim");
+            cal.Type("click " + Players.Ui + "ui_mainskillwindow(Clone)/Skill1/aBtn\nframes 300\n");
+            string hit = cal.WaitFor(screen => screen.Contains(Page + "theMonsterBloodNum  \"") && !screen.Contains(Page + "theMonsterBloodNum  \"100%\""), "the first hit");
             // Gold given (the console's give of its currency, 50000002) is the role's coins (189), which the client checks the
             // price against: the next inspire takes the 400 given.
             m_players.Server.SessionOf("cal").Give(50000002, 400);
@@ -463,6 +467,7 @@ namespace Game.Tests
             Assert.Equal(inspiredGold, spentGold);
             Assert.Contains(Page + "theAlladdValue  \"5%\"\n", inspired);
             Assert.Contains(Page + "thePersonAddValue  \"5%\"\n", inspired);
+            Assert.Contains(Page + "theMonsterBloodNum  \"38%\"\n", hit);
             Assert.Equal(funds - 500, role.Union.Money);
             Assert.Equal(2, role.Union.BossRow);
             Assert.Contains(Result + "theKillpanel/theName  \"" + role.Info.roleName + "\"\n", result);
