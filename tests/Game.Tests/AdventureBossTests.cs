@@ -216,7 +216,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void WorldBossIsFoughtInItsMapForItsRewardAndRankAndABoostWithoutItsItemOpensTheItem()
+        public void WorldBossIsFoughtInItsMapForItsRewardAndRankAndABoostWithoutItsItemOpensTheItemAndWithItRaisesTheHits()
         {
             PlayerRun wob = m_players.InWorld("wob");
             RoleState role = m_players.Role("wob");
@@ -228,6 +228,21 @@ namespace Game.Tests
             string fight = wob.WaitFor(WorldBossFight + "/m_uiBtnWorldBossInspire\n");
             wob.Click(WorldBossFight + "/m_uiBtnWorldBossInspire");
             wob.WaitFor(Players.Ui + "ui_commonitemtipswindow(Clone)/m_aUiItemHeadInfo/m_uiLabelName  \"[c][24ff71]War drum[-][/c]\"\n");
+            // With the drum a boost raises the role's hits: the first takes 33 of the boss's 50 hit points (30 without it).
+            m_players.Server.SessionOf("wob").Give(50800150, 1);
+            wob.WaitFor(Players.Ui + "ui_commonitemtipswindow(Clone)/m_aUiItemHeadInfo/m_uiLabelNomalItemCount  \"1\"\n");
+            wob.Click(WorldBossFight + "/m_uiBtnWorldBossInspire");
+            wob.WaitFor(WorldBossFight + "/m_uiInspireUpDetails  \"Boost: +10%\"\n");
+            wob.Click(Main + "/ChangeAim");
+            wob.WaitFor(screen =>
+            {
+                bool hit = role.MonsterHp(GameSession.WorldBossSprite, GameSession.MonsterMaxHp) < GameSession.MonsterMaxHp;
+                if (!hit)
+                {
+                    wob.Type("click " + Cast + "\nframes 30\n");
+                }
+                return hit && screen.Contains(WorldBossFight + "/m_uiBossHpPercentage  \"34%\"\n");
+            }, "the boosted hit");
             wob.Click(Players.Ui + "ui_copypictureinbreakwindow(Clone)/m_aInstanceQuitBtn");
             wob.Click(Players.Ui + "ui_commontooltipwindow(Clone)/m_objRightBtn");
             wob.WaitFor(screen => screen.Contains("\nMapConfig1001\n") && role.MapId == 1001 && role.BossFight == null, "back in the world");
@@ -236,7 +251,7 @@ namespace Game.Tests
             Assert.Contains(Settlement + "/m_uiPlayerDamageRank/m_uiDamageListControl/worldbosssettlement_listmodel(Clone)/m_uiRankDamage  \"50\"\n", settled);
             Assert.Contains(WorldBoss + "/m_uiBossName  \"Ancient Dragon\"\n", ranks);
             Assert.Equal(GameSession.MonsterMaxHp, role.WorldBossHurt);
-            Assert.Equal(0, role.WorldBossBoosts);
+            Assert.Equal(1, role.WorldBossBoosts);
             Assert.Equal(1, role.Count(GameSession.TreasureClue));
         }
 
