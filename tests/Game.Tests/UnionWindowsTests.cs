@@ -1057,6 +1057,25 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheUnionWindowsActivitiesListTheOrdersAndTheDragonTeamWhichOpenTheirWindows()
+        {
+            // The activities' second row: red packets, then the orders and the dragon team (unionactivity 10 and 16).
+            const string Row = Players.Ui + "ui_union_mainwindow(Clone)/m_uiActivityTable/unionmain_activitylistmodel(Clone)#2/m_uiTable/unionmain_activitymodel(Clone)";
+            const string Team = Players.Ui + "ui_goldteam_mainwindow(Clone)/";
+            PlayerRun bea = Bea();
+            string union = Players.OpenFunction(bea, 79000055, "/unionmain_activitymodel(Clone)/m_uiLabelTitle  \"Dragon team\"\n");
+            bea.Click(Row + "#2/m_uiObjBoxCollider");
+            bea.WaitFor(Orders + "m_uiBtnCheckHelp\n");
+            Close(bea, Orders + "m_uiBtnClose", Orders);
+            bea.Click(Row + "#3/m_uiObjBoxCollider");
+            bea.WaitFor(Team + "m_CreateBtn\n");
+            Close(bea, Team + "m_CloseBtn", Team);
+            UnionFundsTests.CloseFrame(bea);
+
+            Assert.Contains("/unionmain_activitymodel(Clone)/m_uiLabelTitle  \"Union orders\"\n", union);
+        }
+
+        [Fact]
         public void AUnionsFoundingRedPacketGoesFromItsBoxToTheMembersWhoTakeAShareEach()
         {
             const string Window = Players.Ui + "ui_redbag_mainwindow(Clone)/";
