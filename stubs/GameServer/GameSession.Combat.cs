@@ -2,7 +2,8 @@
 // cross-server union war's world and the couple dungeon's (BMonsterEnterMsg28), each role with its own; a skill cast at one (CUseSkillMsg29) takes its hit points
 // (SDamageMsg40, its hit points by BPropUpdateMsg33) and, at none left, kills it (BDieMsg36) and gives the role its
 // experience (BRoleLevelExpUpMsg183) and its drops (GameSession.Drop.cs), and counts to its tomb orders' tasks; a monster still standing hits back every second (40 and 33, to the others in the role's map too), and a role at no hit points
-// dies too; its revival (CRoleReliveMsg39) brings it back where it stands with its hit points (BSpriteReliveMsg38).
+// dies too; its revival (CRoleReliveMsg39) brings it back where it stands (asked near in a union battle: at its entry) with its
+// hit points (BSpriteReliveMsg38).
 // The cast itself (CUseSkillMsg29: its result SUseSkillResultMsg30, BUseSkillMsg31) is the skills' part
 // (GameSession.Skill.cs). The role's fight properties and its power follow what it wears and grows (BPropUpdateMsg33,
 // SSendCombatPowerInfoUpdate148).
@@ -224,7 +225,11 @@ namespace GameServer
             return die;
         }
 
-        /// <summary>A dead role comes back where it stands, its hit points whole.</summary>
+        /// <summary>T_ReliveType's RELIVE_TYPE_NEARBY: the relive window's near button.</summary>
+        const int NearbyRelive = 2;
+
+        /// <summary>A dead role comes back where it stands, its hit points whole (38, to the others in its map too); asked near in
+        /// the union war's world, at the world's entry, where its side came in.</summary>
         void OnRelive(CRoleReliveMsg39 msg)
         {
             if (Role == null || Role.Hp > 0)
@@ -232,6 +237,11 @@ namespace GameServer
                 return;
             }
             Role.Hp = RoleState.RoleMaxHp;
+            if (msg != null && msg.reliveType == NearbyRelive && Role.MapId == UnionWarMap)
+            {
+                Role.X = m_server.FirstX;
+                Role.Y = m_server.FirstY;
+            }
             var relive = new BSpriteReliveMsg38();
             relive.spriteId = Role.Info.roleId;
             relive.sceneId = Role.MapId;
@@ -239,6 +249,7 @@ namespace GameServer
             relive.position.x = Role.X;
             relive.position.y = Role.Y;
             Send(38, relive);
+            SendToOthers(38, relive);
             SendHp(Role.Info.roleId, Role.Hp, true);
         }
     }

@@ -86,18 +86,19 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A cast of the role on a tower floor's fight world: the nearest standing role there within reach (or the one aimed at),
-        /// not of the role's union, loses the hit (SDamageMsg40 and its hit points, to the roles there); at none left it falls (36), a kill of
-        /// the role's.
+        /// A cast of the role where roles of other unions are hit (FightsByUnion): the nearest standing role there within reach (or
+        /// the one aimed at), of another side (SideOf), loses the hit (SDamageMsg40 and its hit points, to the roles there); at none
+        /// left it falls (36), a kill of the role's on the tower's floors, of its union's battle in the union war (CountWarFall).
         /// </summary>
-        void HitTowerRival(CUseSkillMsg29 msg)
+        void HitUnionRival(CUseSkillMsg29 msg)
         {
-            if (Role == null || Role.Hp <= 0 || !IsDemonTowerFight(Role.MapId))
+            if (Role == null || Role.Hp <= 0 || !FightsByUnion(Role))
             {
                 return;
             }
             List<RoleState> roles = OthersInMap();
-            RoleState rival = NearestRival(msg, roles.FindAll(other => other.Union == null || other.Union != Role.Union));
+            object side = SideOf(Role);
+            RoleState rival = NearestRival(msg, roles.FindAll(other => SideOf(other) != null && SideOf(other) != side));
             if (rival == null)
             {
                 return;
@@ -108,7 +109,7 @@ namespace GameServer
                 fallen = rival.Hp > 0 && rival.Hp <= RoleHit;
                 rival.Hp = Math.Max(0, rival.Hp - RoleHit);
             }
-            if (fallen)
+            if (fallen && IsDemonTowerFight(Role.MapId))
             {
                 Role.DemonTowerKills++;
             }
@@ -120,6 +121,10 @@ namespace GameServer
                 {
                     role.Session.Send(36, Die(rival.Info.roleId, Role.Info.roleId, Role.Info.roleName));
                 }
+            }
+            if (fallen)
+            {
+                CountWarFall();
             }
         }
     }

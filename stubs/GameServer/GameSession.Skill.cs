@@ -157,7 +157,7 @@ namespace GameServer
             HitFight(msg);
             HitRival(msg);
             HitCart(msg);
-            HitTowerRival(msg);
+            HitUnionRival(msg);
         }
     }
 }

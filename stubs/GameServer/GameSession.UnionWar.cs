@@ -2,9 +2,11 @@
 // today falls in; a union paired in the round open now waits for its members to enter (its opponent in the display), and
 // its members in the world are called to it (1355). A member enters (1358) the war's world (world's row of type 12), where
 // it finds its battle (1312, 1311, its unions' members in it 1359); it asks for the battle's ranks (1309), sets its
-// union's marks on the map (1352) and its chairman uses the leader's skills (1314, each cooling down). No role fights
-// another here, so no battle gains points: each ends a draw, kept in both unions' records (1364) and by the members that
-// entered it, whose joins take the join rewards of unionwarconfig's continuity_reward (2422). The unions' ranks list the
+// union's marks on the map (1352) and its chairman uses the leader's skills (1314, each cooling down). A cast there fells
+// roles of the other union (HitUnionRival): each fall is a kill of the caster's and points of its union's (1308 to the
+// battle's roles; the ranks count them), and the union of more points wins the battle (a draw at equal points), kept in
+// both unions' records (1364) and by the members that entered it, whose joins take the join rewards of unionwarconfig's
+// continuity_reward (2422). The unions' ranks list the
 // server's unions with their battles' points (the rank window's best hundred too); another union's info (1366) lists its
 // members. A member of a union whose battle settled in the season's week takes the week reward (unionwarseason's
 // week_reward) of its union's place in those ranks, once a week (1383, 1381, 1380).
@@ -348,6 +350,9 @@ namespace GameServer
                             // it (UnionBattleEndInfo.cs:30-42).
                             result.ownerRankList.AddRange(WarRanks(battle, null));
                             result.enemyRankList.AddRange(WarRanks(battle, battle.Sides[1 - side]));
+                            // The most kills and points (a fall gives each the same points): the ranks' first, where it felled any.
+                            UnionBattleRankInfo best = result.ownerRankList.Find(rank => rank.killNum > 0);
+                            result.killMostId = result.pointMostId = best != null ? best.roleId : 0;
                             results.Add(new KeyValuePair<RoleState, SEndUnionBattleRewardMsg1313>(role, result));
                         }
                     }
@@ -361,13 +366,15 @@ namespace GameServer
             settled.ForEach(role => role.Session.SendWeekReward());
         }
 
-        /// <summary>The roles of a union (of both for null) that entered the battle, as its ranks list them (under SocialLock).</summary>
+        /// <summary>The roles of a union (of both for null) that entered the battle, as its ranks list them (under SocialLock): most
+        /// kills first, each with its kills and points (the left list's points are battlePoint, the others' point).</summary>
         static List<UnionBattleRankInfo> WarRanks(UnionWar.Battle battle, UnionState union)
         {
-            List<RoleState> roles = battle.Entered.FindAll(role => union == null || role.Union == union);
+            List<RoleState> roles = battle.Entered.FindAll(role => union == null || role.Union == union).OrderByDescending(battle.KillsOf).ToList();
             return roles.ConvertAll(role => new UnionBattleRankInfo
             {
                 roleId = role.Info.roleId, name = role.Info.roleName, level = role.Info.level, sex = role.Info.sex, career = role.Info.careerId,
+                killNum = battle.KillsOf(role), point = battle.KillsOf(role) * WarKillPoints, battlePoint = battle.KillsOf(role) * WarKillPoints,
                 unionId = role.Union.Id, unionName = role.Union.Name, rank = roles.IndexOf(role) + 1, avatar = role.Info.avatar ?? new Avatar(),
                 isOnline = role.Session != null
             });
@@ -510,6 +517,34 @@ namespace GameServer
             Send(1312, enter);
             Send(1311, new SUpdateUnionBattleStateMsg1311 { battleState = WarBattleStage, stateEndTime = enter.battleEndTime });
             inWar.ForEach(role => role.Session.Send(1359, count));
+        }
+
+        /// <summary>A fall's points: no column of unionwarconfig gives them (its unionvictorynum only sizes the fight window's score
+        /// steps).</summary>
+        const int WarKillPoints = 10;
+
+        /// <summary>The role felled a role of the other union in the war's world: a kill of its own in its battle and points of its
+        /// union's; the battle's roles there get the unions' points as each sees them (1308: its own, the other's).</summary>
+        void CountWarFall()
+        {
+            var sent = new List<KeyValuePair<RoleState, SUpdateUnionBattlePointMsg1308>>();
+            lock (m_server.SocialLock)
+            {
+                UnionWar.Battle battle = m_server.UnionWar.BattleOf(Role.Union);
+                if (Role.MapId != UnionWarMap || battle == null)
+                {
+                    return;
+                }
+                battle.Kills[Role] = battle.KillsOf(Role) + 1;
+                battle.Points[battle.SideOf(Role.Union)] += WarKillPoints;
+                foreach (RoleState role in battle.Entered.FindAll(role => role.MapId == UnionWarMap && role.Session != null))
+                {
+                    int side = battle.SideOf(role.Union);
+                    sent.Add(new KeyValuePair<RoleState, SUpdateUnionBattlePointMsg1308>(role,
+                        new SUpdateUnionBattlePointMsg1308 { ownerPoint = battle.Points[side], enemyPoint = battle.Points[1 - side] }));
+                }
+            }
+            sent.ForEach(points => points.Key.Session.Send(1308, points.Value));
         }
 
         /// <summary>The battle's ranks (1309: the list's type and whether all of it), of both unions' roles that entered.</summary>

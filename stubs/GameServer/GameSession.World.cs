@@ -147,9 +147,16 @@ namespace GameServer
             {
                 return role.Fight.Sides[role.Fight.SideOf(role)];
             }
-            bool byUnion = IsDemonTowerFight(role.MapId) || role.MapId == UnionWarMap || role.MapId == TowerWarMap
+            bool byUnion = FightsByUnion(role) || role.MapId == TowerWarMap
                 || role.DragonVeinBattle != 0 && role.MapId == DragonVeinBattleWorld(role.DragonVeinBattle);
             return byUnion ? (object)role.Union ?? role : null;
+        }
+
+        /// <summary>Whether a cast of the role lands on a role of another union in its map (HitUnionRival): on the tower's fight
+        /// floors and in the union war's world.</summary>
+        static bool FightsByUnion(RoleState role)
+        {
+            return IsDemonTowerFight(role.MapId) || role.MapId == UnionWarMap;
         }
 
         /// <summary>E_BattleRelation of the role as the viewer sees it: Friend (1) on the viewer's side (the viewer itself too),

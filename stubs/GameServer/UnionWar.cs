@@ -15,19 +15,26 @@ namespace GameServer
         /// <summary>The activebase row of the union war's round (open_time, end_time: each day's "HH:mm[:ss]").</summary>
         public const int Activity = 94000046;
 
-        /// <summary>Two unions' battle in the round: their points, their members that entered, the leader skills' cool downs
-        /// (Unix seconds by skill index) and the marks each union set on the map.</summary>
+        /// <summary>Two unions' battle in the round: their points, their members that entered and the roles each felled there, the
+        /// leader skills' cool downs (Unix seconds by skill index) and the marks each union set on the map.</summary>
         public class Battle
         {
             public readonly UnionState[] Sides = new UnionState[2];
             public readonly int[] Points = new int[2];
             public readonly List<RoleState> Entered = new List<RoleState>();
+            public readonly Dictionary<RoleState, int> Kills = new Dictionary<RoleState, int>();
             public readonly Dictionary<int, int>[] SkillCds = { new Dictionary<int, int>(), new Dictionary<int, int>() };
             public readonly List<BattleMapMarkInfo>[] Marks = { new List<BattleMapMarkInfo>(), new List<BattleMapMarkInfo>() };
 
             public int SideOf(UnionState union)
             {
                 return Sides[0] == union ? 0 : 1;
+            }
+
+            public int KillsOf(RoleState role)
+            {
+                int kills;
+                return Kills.TryGetValue(role, out kills) ? kills : 0;
             }
         }
 

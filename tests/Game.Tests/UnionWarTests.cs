@@ -174,6 +174,52 @@ namespace Game.Tests
             lou.WaitFor(screen => screen.Contains("\nMapConfig1001\n") && m_players.Role("lou").MapId == 1001, "Lou back in town");
         }
 
+        [Fact]
+        public void TheUnionWhoseMemberFellsTheOtherWinsTheRound()
+        {
+            const string Own = Players.Ui + "ui_mainleftlistwindow(Clone)/subPanelHook/mainleftlistwindow_unionfightlist(Clone)/myRankInfo/";
+            const string Dead = Players.Ui + "ui_resurrectionwindow(Clone)/";
+            const string Clearing = Players.Ui + "ui_dragonvein_clearingwindow(Clone)/";
+            const string Settlement = Players.Ui + "ui_unionbattlefieldsettlementwindow(Clone)/";
+            const string AutoFight = Players.Ui + "ui_littlechatwindow(Clone)/m_objAutoFightButton";
+            PlayerRun kay = UnionFundsTests.Chairman(m_players, "kay", "Falcons");
+            PlayerRun lou = UnionFundsTests.Chairman(m_players, "lou", "Wolves");
+            RoleState rival = m_players.Role("lou");
+            OpenRound("kay");
+            Enter(kay);
+            Enter(lou);
+            // Kay's auto fight casts at Lou, of the other union, until he falls: a kill of Kay's, points of the Falcons' (1308).
+            // Lou's relive near (39 -> 38) brings him back at the battle's entry, standing to Kay too, who fells him again.
+            kay.Click(Players.Ui + "ui_unionbattlefieldpresidentexplaintips(Clone)/m_aClose");
+            string fallen = null, points = null;
+            for (int fall = 1; fall <= 2; fall++)
+            {
+                kay.Click(AutoFight);
+                fallen = lou.WaitFor(Dead + "m_labelKillerInfo  \"You were defeated by " + m_players.Role("kay").Info.roleName + ".\"\n");
+                points = kay.WaitFor(screen => screen.Contains(Own + "myPoints  \"" + fall * 10 + "\"\n") && screen.Contains(Fight + "m_uiSelfForceNum  \"" + fall * 10 + "\"\n"), "the kill's points");
+                kay.Click(AutoFight);
+                lou.Click(Dead + "m_aNearByReliveBtn");
+                lou.WaitFor(screen => !screen.Contains(Dead) && rival.Hp == RoleState.RoleMaxHp, "Lou back");
+            }
+            // The round's end: the Falcons' points win, the Wolves lose; both settle on the ranks with Kay's kills.
+            m_players.Server.Open("unionwar");
+            kay.WaitFor(Clearing + "m_aWinObj\n");
+            string lost = lou.WaitFor(Clearing + "ClickConfirm\n");
+            AnswerResult(kay, Clearing);
+            AnswerResult(lou, Clearing);
+            string settled = kay.WaitFor(Settlement + "m_objSelfRankInfo/uiPoints  \"20\"\n");
+            kay.Click(Settlement + "m_ObjExitBtn");
+            lou.Click(Settlement + "m_ObjExitBtn");
+            kay.WaitFor(screen => screen.Contains("\nMapConfig1001\n") && m_players.Role("kay").MapId == 1001, "Kay back in town");
+            lou.WaitFor(screen => screen.Contains("\nMapConfig1001\n") && rival.MapId == 1001, "Lou back in town");
+
+            Assert.Contains(Dead + "m_aNearByReliveBtn\n", fallen);
+            Assert.Contains(Own + "mykNumber  \"2\"\n", points);
+            Assert.Contains(Clearing + "m_aFailObj\n", lost);
+            Assert.Contains(Settlement + "m_uiSelfScore  \"20\"\n", settled);
+            Assert.Contains(Settlement + "m_uiEnemyScore  \"0\"\n", settled);
+        }
+
         /// <summary>The battle's result confirmed, clicked until its window closes (a click in its first seconds is lost).</summary>
         static void AnswerResult(PlayerRun player, string clearing)
         {
