@@ -229,7 +229,7 @@ namespace GameServer
         const int NearbyRelive = 2;
 
         /// <summary>A dead role comes back where it stands, its hit points whole (38, to the others in its map too); asked near in
-        /// the union war's world, at the world's entry, where its side came in.</summary>
+        /// a battle of two unions (the union war's, the dragon vein's), at the world's entry, where its side came in.</summary>
         void OnRelive(CRoleReliveMsg39 msg)
         {
             if (Role == null || Role.Hp > 0)
@@ -237,7 +237,7 @@ namespace GameServer
                 return;
             }
             Role.Hp = RoleState.RoleMaxHp;
-            if (msg != null && msg.reliveType == NearbyRelive && Role.MapId == UnionWarMap)
+            if (msg != null && msg.reliveType == NearbyRelive && InUnionBattle(Role))
             {
                 Role.X = m_server.FirstX;
                 Role.Y = m_server.FirstY;

@@ -5,7 +5,8 @@
 // stage: the side with more members in the battle's world then wins it (the attacker, more than the holder's), the attacker
 // then holding it, the holder keeping it else; both sides' members there are sent back to town, and no member stays in a
 // battle (Role.DragonVeinBattle, its skills' uses) for the next war to count. In the battle each member gets its skills
-// (GameSession.DragonVeinSkill.cs) and sees its pillars, which its leader names targets (GameSession.DragonVeinTarget.cs).
+// (GameSession.DragonVeinSkill.cs) and sees its pillars, which its leader names targets (GameSession.DragonVeinTarget.cs);
+// its casts fell the other side's members (HitUnionRival), who come back near at the world's entry (OnRelive).
 // Its side's leader (the one its vote chose, GameSession.DragonVeinVote.cs; the union's chairman till then) calls the
 // union's members in the battle to gather (1228 -> 1229 with the call's cool down, dragonwar's comeon_cd; 478 to each of
 // them; within the cool down the call is refused with what is left of it), and a member that answers its call (479) goes

@@ -147,16 +147,22 @@ namespace GameServer
             {
                 return role.Fight.Sides[role.Fight.SideOf(role)];
             }
-            bool byUnion = FightsByUnion(role) || role.MapId == TowerWarMap
-                || role.DragonVeinBattle != 0 && role.MapId == DragonVeinBattleWorld(role.DragonVeinBattle);
+            bool byUnion = FightsByUnion(role) || role.MapId == TowerWarMap;
             return byUnion ? (object)role.Union ?? role : null;
         }
 
         /// <summary>Whether a cast of the role lands on a role of another union in its map (HitUnionRival): on the tower's fight
-        /// floors and in the union war's world.</summary>
+        /// floors and in a battle of two unions.</summary>
         static bool FightsByUnion(RoleState role)
         {
-            return IsDemonTowerFight(role.MapId) || role.MapId == UnionWarMap;
+            return IsDemonTowerFight(role.MapId) || InUnionBattle(role);
+        }
+
+        /// <summary>Whether the role is in a battle of two unions: the union war's world, the dragon vein battle's world that it
+        /// entered (attacker and holder).</summary>
+        static bool InUnionBattle(RoleState role)
+        {
+            return role.MapId == UnionWarMap || role.DragonVeinBattle != 0 && role.MapId == DragonVeinBattleWorld(role.DragonVeinBattle);
         }
 
         /// <summary>E_BattleRelation of the role as the viewer sees it: Friend (1) on the viewer's side (the viewer itself too),

@@ -776,6 +776,13 @@ namespace Game.Tests
             const string Vs = Players.Ui + "ui_dragonprogresswindows(Clone)/m_aVsInfoRoot/ui_dragonvein_coursevswindow(Clone)/";
             vic.WaitFor(screen => screen.Contains(Vs + "m_uiLabelOur  \"Enemy: Sentinels\"\n") && screen.Contains(Vs + "m_uiLabelEnemy  \"Ours: Claimants\"\n"), "the defence");
             bea.WaitFor(screen => screen.Contains(Vs + "m_uiLabelOur  \"Ours: Sentinels\"\n") && screen.Contains(Vs + "m_uiLabelEnemy  \"Enemy: Claimants\"\n"), "the attack");
+            // The attacker's auto fight fells the holder's member, whose relive near (39 -> 38) brings it back at the entry.
+            const string Dead = Players.Ui + "ui_resurrectionwindow(Clone)/";
+            bea.Click(Players.Ui + "ui_littlechatwindow(Clone)/m_objAutoFightButton");
+            vic.WaitFor(Dead + "m_labelKillerInfo  \"You were defeated by " + beaRole.Info.roleName + ".\"\n");
+            bea.Click(Players.Ui + "ui_littlechatwindow(Clone)/m_objAutoFightButton");
+            vic.Click(Dead + "m_aNearByReliveBtn");
+            vic.WaitFor(screen => !screen.Contains(Dead) && m_players.Role("vic").Hp == RoleState.RoleMaxHp, "the holder's member back");
             DragonWarAt(5);
             var reports = new List<string>();
             foreach (PlayerRun member in new[] { vic, bea })
