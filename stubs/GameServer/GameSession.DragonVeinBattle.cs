@@ -6,7 +6,8 @@
 // then holding it, the holder keeping it else; both sides' members there are sent back to town, and no member stays in a
 // battle (Role.DragonVeinBattle, its skills' uses) for the next war to count. In the battle each member gets its skills
 // (GameSession.DragonVeinSkill.cs) and sees its pillars, which its leader names targets (GameSession.DragonVeinTarget.cs);
-// its casts fell the other side's members (HitUnionRival), who come back near at the world's entry (OnRelive).
+// its casts fell the other side's members (HitUnionRival), who come back near at the world's entry (OnRelive); each fall is
+// a kill of the caster's and of its side's, a death of the fallen's, which both sides' members there see (491).
 // Its side's leader (the one its vote chose, GameSession.DragonVeinVote.cs; the union's chairman till then) calls the
 // union's members in the battle to gather (1228 -> 1229 with the call's cool down, dragonwar's comeon_cd; 478 to each of
 // them; within the cool down the call is refused with what is left of it), and a member that answers its call (479) goes
@@ -99,10 +100,12 @@ namespace GameServer
             enter.dranonId = DragonVeinBattleId(Role.DragonVeinBattle);
             // The territory's holder defends it (none: 0), against the union that attacks it.
             UnionState holder, enemy;
+            BSendTopDragonPointsMsg491 falls;
             lock (m_server.SocialLock)
             {
                 m_server.DragonVeinHolders.TryGetValue(Role.DragonVeinBattle, out holder);
                 enemy = DragonVeinAttacker(Role.DragonVeinBattle);
+                falls = DragonVeinFallsOf(Role);
             }
             enemy = enemy == Role.Union ? holder : enemy;
             enter.defendCamp = holder != null ? holder.Id : 0;
@@ -112,6 +115,8 @@ namespace GameServer
             enter.ownerUnionId = Role.Union.Id;
             enter.ownerUnionName = Role.Union.Name;
             enter.enemyUnionName = enemy != null ? enemy.Name : "";
+            enter.ownerKillNum = falls.ownerKills;
+            enter.enemyKillNum = falls.enemyKills;
             Send(302, enter);
             ShowDragonVeinPillars();
             Send(498, DragonVeinBattleStageOf(DragonVeinLeader(Role.DragonVeinBattle) != null, end));
@@ -187,6 +192,62 @@ namespace GameServer
             SendToOthers(47, moved);
         }
 
+        /// <summary>The role felled the other side's member in its battle (HitUnionRival): a kill of its own and of its side, a death of
+        /// the fallen's; both sides' members in the battle's world get the battle's falls as each sees them (491).</summary>
+        void CountDragonVeinFall(RoleState fallen)
+        {
+            if (!InDragonVeinBattle(Role))
+            {
+                return;
+            }
+            var sent = new List<KeyValuePair<RoleState, BSendTopDragonPointsMsg491>>();
+            lock (m_server.SocialLock)
+            {
+                foreach (RoleState role in new[] { Role, fallen })
+                {
+                    int[] count;
+                    if (!m_server.DragonVeinFalls.TryGetValue((role.DragonVeinBattle, role), out count))
+                    {
+                        m_server.DragonVeinFalls[(role.DragonVeinBattle, role)] = count = new int[2];
+                    }
+                    count[role == Role ? 0 : 1]++;
+                }
+                foreach (RoleState role in m_server.Online().FindAll(r => r.DragonVeinBattle == Role.DragonVeinBattle && InDragonVeinBattle(r)))
+                {
+                    sent.Add(new KeyValuePair<RoleState, BSendTopDragonPointsMsg491>(role, DragonVeinFallsOf(role)));
+                }
+            }
+            sent.ForEach(falls => falls.Key.Session.Send(491, falls.Value));
+        }
+
+        /// <summary>The falls in the role's battle as its side sees them (under SocialLock): its side's kills and the other's, its own
+        /// kills and deaths. No assist is kept (a cast fells alone) and no column gives a fall's points, so both stay 0.</summary>
+        BSendTopDragonPointsMsg491 DragonVeinFallsOf(RoleState role)
+        {
+            var falls = new BSendTopDragonPointsMsg491();
+            foreach (KeyValuePair<(int, RoleState), int[]> count in m_server.DragonVeinFalls)
+            {
+                if (count.Key.Item1 != role.DragonVeinBattle)
+                {
+                    continue;
+                }
+                if (count.Key.Item2.Union == role.Union)
+                {
+                    falls.ownerKills += count.Value[0];
+                }
+                else
+                {
+                    falls.enemyKills += count.Value[0];
+                }
+                if (count.Key.Item2 == role)
+                {
+                    falls.killNum = count.Value[0];
+                    falls.deadNum = count.Value[1];
+                }
+            }
+            return falls;
+        }
+
         /// <summary>E_DragonVeinTerritoryCaptureStatus's ToAttack and ToDefend, a side of a battle's report.</summary>
         const int DragonVeinAttackReport = 1;
         const int DragonVeinDefenceReport = 2;
@@ -197,6 +258,7 @@ namespace GameServer
         static void SettleDragonVeinBattles(StandInServer server, List<RoleState> sentOut)
         {
             server.DragonVeinResults.Clear();
+            server.DragonVeinFalls.Clear();
             foreach (KeyValuePair<int, Dictionary<UnionState, int>> bids in server.DragonVeinBids)
             {
                 UnionState attacker = TopBidder(bids.Value);

@@ -63,6 +63,9 @@ namespace GameServer
         /// <summary>Each union's last battles, under SocialLock: the territory fought for, and the battle's report of it (1293's
         /// battleResult, 1 won, and captureState, the union's side: E_DragonVeinTerritoryCaptureStatus ToAttack or ToDefend).</summary>
         public readonly Dictionary<UnionState, Dictionary<int, int[]>> DragonVeinResults = new Dictionary<UnionState, Dictionary<int, int[]>>();
+        /// <summary>The falls in the territories' battles, by territory and role, under SocialLock: the role's kills and its deaths in
+        /// that battle; the battles' end clears them.</summary>
+        public readonly Dictionary<(int, RoleState), int[]> DragonVeinFalls = new Dictionary<(int, RoleState), int[]>();
         Timer m_dragonVeinClock;
         /// <summary>The union war's rounds.</summary>
         public readonly UnionWar UnionWar = new UnionWar();

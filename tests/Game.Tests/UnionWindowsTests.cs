@@ -781,6 +781,11 @@ namespace Game.Tests
             bea.Click(Players.Ui + "ui_littlechatwindow(Clone)/m_objAutoFightButton");
             vic.WaitFor(Dead + "m_labelKillerInfo  \"You were defeated by " + beaRole.Info.roleName + ".\"\n");
             bea.Click(Players.Ui + "ui_littlechatwindow(Clone)/m_objAutoFightButton");
+            // Both HUDs count the fall to the attacker, first as its name (491: each side's own kills and the other's).
+            foreach (PlayerRun member in new[] { vic, bea })
+            {
+                member.WaitFor(screen => screen.Contains(Vs + "m_uiLabelOurKillNum  \"1\"\n") && screen.Contains(Vs + "m_uiLabelEnemyKillNum  \"0\"\n"), "the fall counted");
+            }
             vic.Click(Dead + "m_aNearByReliveBtn");
             vic.WaitFor(screen => !screen.Contains(Dead) && m_players.Role("vic").Hp == RoleState.RoleMaxHp, "the holder's member back");
             DragonWarAt(5);
