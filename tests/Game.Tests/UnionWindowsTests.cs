@@ -456,7 +456,8 @@ namespace Game.Tests
             }
 
             Assert.Contains(Invasion + "m_uiSideLabel  \"Defending union\"\n", window);
-            Assert.Contains(Invasion + "m_uiOpenTimeLabel  \"Begins at 20:00\"\n", window);
+            // In its hours the label counts down to its end (UiUnionInvadeOpenDesigner.TimeCounting).
+            Assert.Contains(Invasion + "m_uiOpenTimeLabel  \"" + (open ? "Ends in " : "Begins at 20:00\"\n"), window);
         }
 
         /// <summary>The notice of joining at the time: the whole minutes to the invasion's 20:00:00 (at least 1), or once a
