@@ -55,6 +55,8 @@ namespace Game.Tests
                 + "type " + ApplyWindow + "theNameYouWant " + Name(b) + "\nclick " + ApplyWindow + "OnClickSearch\n");
             asker.WaitFor(ApplyRow + "theName_label  \"" + Name(b) + "\"");
             asker.Type("click " + ApplyRow + "OnClickAdd\nframes 30\nclick " + ApplyWindow + "OnClickClose\nframes 30\n");
+            // The asked's list shows the application once the server has it (a list asked before lists none).
+            asker.WaitFor(screen => m_players.Role(b).FriendApplies.Contains(m_players.Role(a).Info.roleId), "the application sent");
             asked.Type("click " + Ui + "ui_littlechatwindow(Clone)/OnClickFriend\nclick " + FriendWindow + "OnClickApplyForBtn\nclick " + ApplyRow + "OnClickAgree\nframes 60\n"
                 + "click " + ApplyWindow + "OnClickClose\nframes 30\n");
             foreach (PlayerRun player in new[] { asker, asked })
