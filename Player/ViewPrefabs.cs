@@ -276,6 +276,8 @@ namespace Player
             { "UiSmashEggsDesigner.m_arrEggs", 6 },
             // The mount combine's two materials (UiMountCombineDesigner indexes 0 and 1).
             { "UiMountCombineDesigner.m_arrMountCombineMaterials", 2 },
+            // The item chooser's tabs, one a list its logic is opened with (the mount refit's blueprints: one).
+            { "UiChooseMaterialDesigner.m_arrToggleList", 1 },
             // The eight diagrams' board: a centre icon a place (CEightDiagramInfo's eight places).
             { "UiEightDiagramMainDesigner.ED_EightDiagramList", 8 },
             // The luck wheel's cells, which its spin walks round (UiOperateLuckWheelDesigner.CircleCount): sixteen.

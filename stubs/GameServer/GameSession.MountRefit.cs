@@ -1,7 +1,7 @@
 // Stand-in of the game's servers: the mount's refit: its places (mountbase_hole, open from the mount grade of their
 // mountbase_unlock) with the parts fitted, a part from the bag fitted in its place (the item's para4) or taken off; two
 // parts of one kind in the bag combined into a part of mountbase_combine's result; a fitted part refitted for the items of
-// its para1, which rolls its added property anew (propertyrnd).
+// its para1 (and a blueprint of the bag, for a blueprint's refit), which rolls its added property anew (propertyrnd).
 using System.Collections.Generic;
 using message;
 
@@ -9,6 +9,9 @@ namespace GameServer
 {
     public partial class GameSession
     {
+        /// <summary>The item type of a blueprint (EItemType.E_Drawing).</summary>
+        const int DrawingItem = 21;
+
         /// <summary>The mount's places, open or not, with the part each holds (sent with the mount system, 522).</summary>
         List<MountHoleInfo> MountHoles()
         {
@@ -141,17 +144,19 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A plain refit (reformType 1) of the part fitted in the place: the items of its para1 ("item:count,…") leave the
-        /// bag and its added property is rolled anew (propertyrnd's first row: prop_key between prop1 and prop2), 536.
-        /// Without the items, or for another refit (a blueprint's), it is refused.
+        /// A refit of the part fitted in the place, plain (reformType 1) or with a blueprint (2: an E_Drawing item of the bag,
+        /// taken with the items): the items of its para1 ("item:count,…") leave the bag and its added property is rolled anew
+        /// (propertyrnd's first row: prop_key between prop1 and prop2), 536. Without the items, or the blueprint, it is refused.
         /// </summary>
         void OnReformMountEquip(CReformMountEquipMsg535 msg)
         {
             var ret = new SReformMountEquipResultMsg536();
             ret.holeId = msg.holeId;
             Role.MountHoles.TryGetValue(msg.holeId, out MountEquipInfo part);
-            if (msg.reformType == 1 && part != null && part.equipItemId == msg.equipItemId
-                && TakeItems(Tables.Costs(Tables.Row("itembase", part.itemModelId)["para1"])))
+            Dictionary<string, string> blueprint = msg.reformType == 2 ? Tables.Row("itembase", msg.mountPlanItemId) : null;
+            bool drawing = blueprint != null && Tables.Int(blueprint, "type") == DrawingItem;
+            if ((msg.reformType == 1 || drawing) && part != null && part.equipItemId == msg.equipItemId
+                && TakeItems(Tables.Costs(Tables.Row("itembase", part.itemModelId)["para1"] + (drawing ? "," + msg.mountPlanItemId + ":1" : ""))))
             {
                 Dictionary<string, string> roll = Tables.Row("propertyrnd", RoleState.AddedPropRoll);
                 var prop = new EquipItemPropInfo();

@@ -631,6 +631,42 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void MountRefitWithABlueprintTakesItWithTheMaterialsAndNoBlueprintGivesTheNotice()
+        {
+            const string Refit = Players.Ui + "ui_mounts_refitwindow(Clone)";
+            const string Component = Players.Ui + "ui_mounts_refitcomponentwindow(Clone)";
+            const string Chooser = Component + "/mChildAttachHook/strengthenwindow_materialwindow(Clone)";
+            const string Blueprint = Chooser + "/m_aMaterialTabel/bigchatselected_equipitemmodel(Clone)";
+            PlayerRun rhea = m_players.InWorld("rhea");
+            GameSession session = m_players.Server.SessionOf("rhea");
+            session.GiveMountPart(54100001);
+
+            Players.OpenFunction(rhea, 79000060, Players.Ui + "ui_mounts_mainwindow(Clone)/m_aUiMount/m_uiLabelName");
+            rhea.Click(Players.Ui + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)#3/m_uiToggle");
+            rhea.Click(Refit + "/m_aDashboard/m_arrHoles0/m_uiToggleHole");
+            rhea.Click(Refit + "/m_aMountPartItemPanel/m_uiTableTitle/refitwindow_refitpartmodel(Clone)/m_uiBtnEquip");
+            rhea.WaitFor(Refit + "/m_aDashboard/m_arrHoles0/m_uiSpriteIcon\n");
+            rhea.Click(Refit + "/m_aDashboard/m_arrHoles0/m_uiToggleHole");
+            rhea.Click(Refit + "/m_aMountPartItemPanel/m_uiButtonRefit");
+            // The blueprint slot lists the bag's blueprints for the place (E_Drawing items whose para3 names its hole): none yet.
+            rhea.Click(Component + "/m_uiAddbutton");
+            rhea.WaitFor(Notice("You have no blueprint for this part."));
+            session.GiveItem(54500001, 1);
+            string chooser = rhea.ClickUntil(Component + "/m_uiAddbutton", Blueprint + "/m_aName  \"[c][029810]Blueprint[-][/c]\"\n");
+            Assert.Contains(Chooser + "/m_arrToggleList0/m_aName  \"Blueprints\"\n", chooser);
+            rhea.Click(Blueprint + "/m_objClick");
+            rhea.WaitFor(Component + "/m_uiRemovebutton\n");
+            // The blueprint's refit (reformType 2) takes it with the part's three stones and rolls the added property.
+            rhea.Click(Component + "/m_uiRefitButton");
+            string refitted = rhea.WaitFor(Component + "/m_uiTable/refitcomponentwindow_attributemodel(Clone)/m_uiAttributeName  \"Attack\"\n");
+            Assert.Contains(Component + "/m_uiAddbutton\n", refitted);
+            RoleState role = m_players.Role("rhea");
+            Assert.Equal(0, role.Count(54500001));
+            Assert.Equal(2, role.Count(RoleState.StrengthenStone));
+            Assert.InRange(Assert.Single(role.MountHoles[15030001].addProps).propValue, 5, 15);
+        }
+
+        [Fact]
         public void MountCombineMakesAFinerPartOfTwoAndNoneChosenGivesTheNotice()
         {
             const string Combine = Players.Ui + "ui_mounts_fabricatedwindow(Clone)";
