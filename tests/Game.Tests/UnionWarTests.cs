@@ -56,6 +56,20 @@ namespace Game.Tests
             player.WaitFor(screen => !screen.Contains(Fight) && screen.Contains("\nMapConfig1001\n") && role.MapId == 1001, "back in town");
         }
 
+        /// <summary>The member called to the open round enters the cross-server war's world: the call answered and the battle's
+        /// exit taken (424), the cross-server war's window shows the pairing too, and its enter (once it has the war's info)
+        /// takes the role there (2250), the graphics ask answered as it is.</summary>
+        static void EnterTowerWar(PlayerRun player, RoleState role, string enemy)
+        {
+            const string Towers = Players.Ui + "ui_unionbattlefieldbattlewindow2(Clone)/";
+            Enter(player);
+            Leave(player, role);
+            Players.OpenFunction(player, 79000333, Towers + "m_uiEnemyUnionName  \"" + enemy + "\"\n");
+            player.Click(Towers + "m_objEnterBattle");
+            player.WaitFor(Ask + "m_UILabelMsgContent  \"The battle is crowded: switch to the fastest graphics for it?\"\n");
+            player.Click(Ask + "m_objLeftBtn");
+        }
+
         /// <summary>Whether the role's union in the open round keeps a mark on the role.</summary>
         bool Marked(RoleState role)
         {
@@ -291,20 +305,12 @@ namespace Game.Tests
         [Fact]
         public void DeadInTheCrossServerWarsWorldTheRoleComesBackAfterTheDeathWindowsCount()
         {
-            const string Towers = Players.Ui + "ui_unionbattlefieldbattlewindow2(Clone)/";
             const string Dead = Players.Ui + "ui_unionbattlefieldresurrectionwindow(Clone)/";
             PlayerRun kay = UnionFundsTests.Chairman(m_players, "kay", "Falcons");
             UnionFundsTests.Chairman(m_players, "lou", "Wolves");
             OpenRound("kay");
-            // The call is answered, and the battle's exit leaves it for town (424).
-            Enter(kay);
-            Leave(kay, m_players.Role("kay"));
-            // The cross-server war's window shows the pairing too; its enter (once it has the war's info) takes the role
-            // into that war's world (2250), of type 22, where the wolves stand.
-            Players.OpenFunction(kay, 79000333, Towers + "m_uiEnemyUnionName  \"Wolves\"\n");
-            kay.Click(Towers + "m_objEnterBattle");
-            kay.WaitFor(Ask + "m_UILabelMsgContent  \"The battle is crowded: switch to the fastest graphics for it?\"\n");
-            kay.Click(Ask + "m_objLeftBtn");
+            // Into the cross-server war's world (2250), of type 22, where the wolves stand.
+            EnterTowerWar(kay, m_players.Role("kay"), "Wolves");
             string world = kay.WaitFor(screen => m_players.Role("kay").MapId == GameSession.TowerWarMap && screen.Contains("\nsprite600001\n")
                 && screen.Contains(Players.Ui + "ui_unionguildbattlewindow(Clone)\n"), "the war's world and its battle's frame (2244)");
             // The left list ranks the battle's members in the world (2240 -> 2241, each second and a half): both unions' (E_All,
@@ -353,6 +359,37 @@ namespace Game.Tests
             AnswerAfterTheEnd(kay);
 
             Assert.Contains(Row + "m_uiLeftUnionName  \"Wolves\"\n", schedule);
+        }
+
+        [Fact]
+        public void TheCrossServerBattlesShopSellsItsGoodForWarMeritAndRefusesABuyThatTheMeritLeftDoesNotPay()
+        {
+            const string Shop = Players.Ui + "ui_unionbattlefieldinsideshopwindow(Clone)/";
+            const string Good = Shop + "m_uiProductListControl/unionbattlefieldinsideshop_itemselectmodel(Clone)/";
+            PlayerRun kay = UnionFundsTests.Chairman(m_players, "kay", "Falcons");
+            PlayerRun lou = UnionFundsTests.Chairman(m_players, "lou", "Wolves");
+            RoleState role = m_players.Role("kay");
+            int potions = role.Count(30100001);
+            OpenRound("kay");
+            EnterTowerWar(kay, role, "Wolves");
+            // The frame's shop (2253 shopType 0 -> 2254) lists moba_shop's good of the role's side and the role's War merit (a
+            // new role's 200); a buy takes its price (150) and gives the potion, and the 50 left pays for no second one.
+            kay.Click(Players.Ui + "ui_unionguildbattlewindow(Clone)/uiShopBtn");
+            string shop = kay.WaitFor(screen => screen.Contains(Good + "m_uiBuyLimitText  \"Left: 5\"\n")
+                && screen.Contains(Shop + "m_uiWarCurrencyLabel  \"200\"\n"), "the shop");
+            kay.Click(Shop + "m_uiBtnBuy");
+            kay.WaitFor(screen => screen.Contains(Good + "m_uiBuyLimitText  \"Left: 4\"\n") && screen.Contains(Shop + "m_uiWarCurrencyLabel  \"50\"\n")
+                && screen.Contains(Players.Notice + "  \"Bought Healing Potion.\"\n"), "the potion bought");
+            kay.Click(Shop + "m_uiBtnBuy");
+            kay.WaitFor(Players.Notice + "  \"You do not have enough points for this purchase.\"\n");
+            kay.Click(Shop + "m_uiCloseBtn");
+            Leave(kay, role);
+            m_players.Server.Open("unionwar");
+            AnswerAfterTheEnd(lou);
+
+            Assert.Contains(Good + "m_uiMoneyCount  \"150\"\n", shop);
+            Assert.Equal(potions + 1, role.Count(30100001));
+            Assert.Equal(50, role.Coin(35));
         }
 
         [Fact]
