@@ -14,6 +14,7 @@ namespace Game.Tests
         const string Fight = Players.Ui + "ui_unionfightwindow(Clone)/";
         const string Leader = Players.Ui + "ui_unionbattlefieldpresident(Clone)/";
         const string Other = Players.Ui + "ui_union_battlefieldcheckotherwindow(Clone)/";
+        const string Frame = Players.Ui + "ui_unionguildbattlewindow(Clone)/";
 
         readonly Players m_players;
 
@@ -54,6 +55,18 @@ namespace Game.Tests
             player.Click(Players.Ui + "ui_unionleabebutton(Clone)/m_objExitRoot");
             player.Click(Ask + "m_objRightBtn");
             player.WaitFor(screen => !screen.Contains(Fight) && screen.Contains("\nMapConfig1001\n") && role.MapId == 1001, "back in town");
+        }
+
+        /// <summary>The cross-server war's window's enter takes the role into that war's world (2250), where its battle's frame
+        /// opens (2244); the graphics ask answered as it is.</summary>
+        string EnterTowerWar(PlayerRun player, string user)
+        {
+            const string Towers = Players.Ui + "ui_unionbattlefieldbattlewindow2(Clone)/";
+            Players.OpenFunction(player, 79000333, Towers + "m_objEnterBattle\n");
+            player.Click(Towers + "m_objEnterBattle");
+            player.WaitFor(Ask + "m_UILabelMsgContent  \"The battle is crowded: switch to the fastest graphics for it?\"\n");
+            player.Click(Ask + "m_objLeftBtn");
+            return player.WaitFor(screen => m_players.Role(user).MapId == GameSession.TowerWarMap && screen.Contains(Frame + "uiBackHomeBtn\n"), "the battle's frame");
         }
 
         /// <summary>Whether the role's union in the open round keeps a mark on the role.</summary>
@@ -335,6 +348,66 @@ namespace Game.Tests
             Assert.Contains(Players.Ui + "ui_unionguildbattlewindow(Clone)/uiLeftUnionRank  \"Level 1\"\n", world);
             Assert.Equal(GameSession.TowerWarMap, m_players.Role("kay").MapId);
         }
+        [Fact]
+        public void TheChairmansCommandInTheCrossServerBattleReachesItsUnionsMemberThere()
+        {
+            const string Unions = Players.Ui + "ui_union_listwindow(Clone)/";
+            const string Applies = Players.Ui + "ui_union_disposeapplywindow(Clone)/";
+            const string Commands = Players.Ui + "ui_unionguildbattle_dorectwindow(Clone)/m_uiListControl/unionguildbattle_dorec_listmodel(Clone)/";
+            PlayerRun kay = UnionFundsTests.Chairman(m_players, "kay", "Falcons");
+            PlayerRun lou = UnionFundsTests.Chairman(m_players, "lou", "Wolves");
+            OpenRound("kay");
+            Enter(kay);
+            Leave(kay, m_players.Role("kay"));
+            // A new role joins the chairman's union after the round's call (its application taken).
+            PlayerRun kit = m_players.InWorld("kit");
+            string list = Players.OpenFunction(kit, 79000055, Unions + "m_aListControl/unionlist_listmodel(Clone)/m_unionName  \"Falcons\"\n");
+            kit.Click(Players.RowOf(list, Unions + "m_aListControl/unionlist_listmodel(Clone)", "/m_unionName  \"Falcons\"") + "/m_UnionListToggle");
+            kit.Click(Unions + "m_aApplyUnionBtn");
+            kit.Click(Ask + "m_objRightBtn");
+            kit.WaitFor(screen => m_players.Role("kay").Union.Applies.Contains(m_players.Role("kit")), "the application");
+            kit.Click(Unions + "ui_commonblackbgwindow(Clone)");
+            Players.OpenFunction(kay, 79000056, Players.Ui + "ui_union_memberwindow(Clone)/m_uiDisposeApply\n");
+            kay.Click(Players.Ui + "ui_union_memberwindow(Clone)/m_uiDisposeApply");
+            kay.Click(Applies + "m_uiListControl/uniondisposeapply_applylistmodel(Clone)/m_uiButtonOK");
+            kay.WaitFor(screen => m_players.Role("kit").Union == m_players.Role("kay").Union, "the member in the union");
+            kay.Click(Applies + "m_uiCloseBtn");
+            UnionFundsTests.CloseFrame(kay);
+            // Both in the battle: the chairman's frame lists moba_command's commands, one given (2270) is heard by the member (2271).
+            string chairman = EnterTowerWar(kay, "kay");
+            string member = EnterTowerWar(kit, "kit");
+            kay.Click(Frame + "uiCommondBtn");
+            string commands = kay.WaitFor(Commands + "m_uiVoiceContent  \"Defend!\"\n");
+            kay.Click(Commands + "m_uiClickBtn");
+            kit.WaitFor(Players.Notice + "  \"The commander orders: Attack!\"\n");
+            Leave(kit, m_players.Role("kit"));
+            m_players.Server.Open("unionwar");
+            AnswerAfterTheEnd(lou);
+
+            Assert.Contains(Frame + "uiCommondBtn\n", chairman);
+            Assert.DoesNotContain(Frame + "uiCommondBtn\n", member);
+            Assert.Contains(Commands + "m_uiVoiceContent  \"Attack!\"\n", commands);
+        }
+
+        [Fact]
+        public void TheCrossServerBattlesWayHomeBringsTheRoleBackToTown()
+        {
+            PlayerRun kay = UnionFundsTests.Chairman(m_players, "kay", "Falcons");
+            PlayerRun lou = UnionFundsTests.Chairman(m_players, "lou", "Wolves");
+            OpenRound("kay");
+            Enter(kay);
+            Leave(kay, m_players.Role("kay"));
+            EnterTowerWar(kay, "kay");
+            // The frame's way home: the transfer's bar, at whose end the role asks for the town (306, reliveType 3).
+            kay.Click(Frame + "uiBackHomeBtn");
+            string bar = kay.WaitFor(Players.Ui + "ui_unlockbuttonwindow(Clone)/uiLabelOpratingTxt  \"");
+            kay.WaitFor(screen => !screen.Contains(Frame) && screen.Contains("\nMapConfig1001\n") && m_players.Role("kay").MapId == 1001, "back in town");
+            m_players.Server.Open("unionwar");
+            AnswerAfterTheEnd(lou);
+
+            Assert.Contains(Players.Ui + "ui_unlockbuttonwindow(Clone)/uiLabelOpratingTxt  \"Transferring...\"\n", bar);
+        }
+
         [Fact]
         public void TheCrossServerWarsRoundRobinListsTheUnionsBattleOfTheOpenRound()
         {
