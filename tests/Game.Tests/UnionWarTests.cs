@@ -57,12 +57,12 @@ namespace Game.Tests
             player.WaitFor(screen => !screen.Contains(Fight) && screen.Contains("\nMapConfig1001\n") && role.MapId == 1001, "back in town");
         }
 
-        /// <summary>The cross-server war's window's enter takes the role into that war's world (2250), where its battle's frame
-        /// opens (2244); the graphics ask answered as it is.</summary>
-        string EnterTowerWar(PlayerRun player, string user)
+        /// <summary>The cross-server war's window shows the pairing; its enter (once it has the war's info) takes the role into
+        /// that war's world (2250), where its battle's frame opens (2244); the graphics ask answered as it is.</summary>
+        string EnterTowerWar(PlayerRun player, string user, string enemy)
         {
             const string Towers = Players.Ui + "ui_unionbattlefieldbattlewindow2(Clone)/";
-            Players.OpenFunction(player, 79000333, Towers + "m_objEnterBattle\n");
+            Players.OpenFunction(player, 79000333, Towers + "m_uiEnemyUnionName  \"" + enemy + "\"\n");
             player.Click(Towers + "m_objEnterBattle");
             player.WaitFor(Ask + "m_UILabelMsgContent  \"The battle is crowded: switch to the fastest graphics for it?\"\n");
             player.Click(Ask + "m_objLeftBtn");
@@ -312,7 +312,7 @@ namespace Game.Tests
             // into that war's world (2250), of type 22, where the wolves stand.
             Enter(kay);
             Leave(kay, m_players.Role("kay"));
-            EnterTowerWar(kay, "kay");
+            EnterTowerWar(kay, "kay", "Wolves");
             string world = kay.WaitFor(screen => m_players.Role("kay").MapId == GameSession.TowerWarMap && screen.Contains("\nsprite600001\n")
                 && screen.Contains(Players.Ui + "ui_unionguildbattlewindow(Clone)\n"), "the war's world and its battle's frame (2244)");
             // The left list ranks the battle's members in the world (2240 -> 2241, each second and a half): both unions' (E_All,
@@ -369,8 +369,8 @@ namespace Game.Tests
             kay.Click(Applies + "m_uiCloseBtn");
             UnionFundsTests.CloseFrame(kay);
             // Both in the battle: the chairman's frame lists moba_command's commands, one given (2270) is heard by the member (2271).
-            string chairman = EnterTowerWar(kay, "kay");
-            string member = EnterTowerWar(kit, "kit");
+            string chairman = EnterTowerWar(kay, "kay", "Wolves");
+            string member = EnterTowerWar(kit, "kit", "Wolves");
             kay.Click(Frame + "uiCommondBtn");
             string commands = kay.WaitFor(Commands + "m_uiVoiceContent  \"Defend!\"\n");
             kay.Click(Commands + "m_uiClickBtn");
@@ -392,7 +392,7 @@ namespace Game.Tests
             OpenRound("kay");
             Enter(kay);
             Leave(kay, m_players.Role("kay"));
-            EnterTowerWar(kay, "kay");
+            EnterTowerWar(kay, "kay", "Wolves");
             // The frame's way home: the transfer's bar, at whose end the role asks for the town (306, reliveType 3).
             kay.Click(Frame + "uiBackHomeBtn");
             string bar = kay.WaitFor(Players.Ui + "ui_unlockbuttonwindow(Clone)/uiLabelOpratingTxt  \"");
@@ -435,7 +435,7 @@ namespace Game.Tests
             OpenRound("kay");
             Enter(kay);
             Leave(kay, role);
-            EnterTowerWar(kay, "kay");
+            EnterTowerWar(kay, "kay", "Wolves");
             // The frame's shop (2253 shopType 0 -> 2254) lists moba_shop's good of the role's side and the role's War merit (a
             // new role's 200); a buy takes its price (150) and gives the potion, and the 50 left pays for no second one.
             kay.Click(Players.Ui + "ui_unionguildbattlewindow(Clone)/uiShopBtn");
