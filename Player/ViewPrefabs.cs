@@ -231,6 +231,10 @@ namespace Player
             { "UiUnionDragonVeinTerritoryMapDesigner.m_uiTerritoryItemObj", 1 },
             // The dragon vein battle's leader vote: a card a candidate (the server's three, its king and two guards).
             { "UiDragonVeinSelectLeaderDesigner.m_lDragonVeinSelectLeaderPanelList", 3 },
+            // The dragon vein battle's result, a side's best: a slot for each of its honours (493's most kills, longest streak, most
+            // assists, most points).
+            { "UiDragonVeinMvpListPanel.m_ltDragonVeinOurMvpPanelList", 4 },
+            { "UiDragonVeinMvpListPanel.m_ltDragonVeinEnemyMvpPanelList", 4 },
             // The periodic goals' period buttons: one, for the operator's one period.
             { "UiPeriodicityMainPanel.m_AllBtns", 1 },
             // The treasure map's pieces, a slot for each piece of the map (TreasureMapInfo.LtAllDebrisList): three.
@@ -642,6 +646,13 @@ namespace Player
             {
                 // The shadow camera prefab holds the camera ShadowManager takes.
                 prefab.AddComponent<Camera>();
+                return;
+            }
+            if (name == "3dTo2dCullCamera")
+            {
+                // The camera that draws a window's 3D model (Melratra3dTo2dModelCullCamera), which holds the model under its first child.
+                prefab.AddComponent<Camera>();
+                PrefabContent.NewChild(prefab, "Node");
                 return;
             }
             // The devour function's skill title: the skills' table under it (UiDevourFuncTemplateDesigner finds its "Table").

@@ -7,13 +7,16 @@
 // battle (Role.DragonVeinBattle, its skills' uses) for the next war to count. In the battle each member gets its skills
 // (GameSession.DragonVeinSkill.cs) and sees its pillars, which its leader names targets (GameSession.DragonVeinTarget.cs);
 // its casts fell the other side's members (HitUnionRival), who come back near at the world's entry (OnRelive); each fall is
-// a kill of the caster's and of its side's, a death of the fallen's, which both sides' members there see (491).
+// a kill of the caster's and of its side's, a death of the fallen's, which both sides' members there see (491). As the battle
+// ends each of its members there gets its result (493) before it is sent out: the MVP and the most kills and longest streaks
+// of each side, from the falls, its own counts, both unions and whether its side won.
 // Its side's leader (the one its vote chose, GameSession.DragonVeinVote.cs; the union's chairman till then) calls the
 // union's members in the battle to gather (1228 -> 1229 with the call's cool down, dragonwar's comeon_cd; 478 to each of
 // them; within the cool down the call is refused with what is left of it), and a member that answers its call (479) goes
 // to the caller's place (47).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using message;
 
 namespace GameServer
@@ -30,7 +33,7 @@ namespace GameServer
             DateTime end;
             int stage = DragonVeinStage(server, out end);
             var begun = new Dictionary<RoleState, int>();
-            var sentOut = new List<RoleState>();
+            var sentOut = new List<KeyValuePair<RoleState, SSendDragonMvpMsg493>>();
             lock (server.SocialLock)
             {
                 if (stage == server.DragonVeinStageSeen)
@@ -54,9 +57,11 @@ namespace GameServer
             {
                 member.Key.Session.Send(1759, new SSendDragonUnionBattleBeginMsg1759 { captureId = member.Value });
             }
-            foreach (RoleState member in sentOut)
+            foreach (KeyValuePair<RoleState, SSendDragonMvpMsg493> member in sentOut)
             {
-                member.Session.Transfer(server.FirstMapId);
+                // The result first, which the client reads by its side in the battle (left as the world is).
+                member.Key.Session.Send(493, member.Value);
+                member.Key.Session.Transfer(server.FirstMapId);
             }
         }
 
@@ -208,9 +213,12 @@ namespace GameServer
                     int[] count;
                     if (!m_server.DragonVeinFalls.TryGetValue((role.DragonVeinBattle, role), out count))
                     {
-                        m_server.DragonVeinFalls[(role.DragonVeinBattle, role)] = count = new int[2];
+                        m_server.DragonVeinFalls[(role.DragonVeinBattle, role)] = count = new int[4];
                     }
                     count[role == Role ? 0 : 1]++;
+                    // A kill lengthens the role's streak, its longest kept; a death ends it.
+                    count[2] = role == Role ? count[2] + 1 : 0;
+                    count[3] = Math.Max(count[3], count[2]);
                 }
                 foreach (RoleState role in m_server.Online().FindAll(r => r.DragonVeinBattle == Role.DragonVeinBattle && InDragonVeinBattle(r)))
                 {
@@ -254,11 +262,10 @@ namespace GameServer
 
         /// <summary>The battles as their stage ends (under SocialLock): a territory's attacker wins it with more members in its
         /// battle's world than its holder has there, and holds it; each side's result is its last battle. Both sides' members
-        /// leave their battles, those in a battle's world to be sent out.</summary>
-        static void SettleDragonVeinBattles(StandInServer server, List<RoleState> sentOut)
+        /// leave their battles, those in a battle's world to be sent out with the battle's result.</summary>
+        static void SettleDragonVeinBattles(StandInServer server, List<KeyValuePair<RoleState, SSendDragonMvpMsg493>> sentOut)
         {
             server.DragonVeinResults.Clear();
-            server.DragonVeinFalls.Clear();
             foreach (KeyValuePair<int, Dictionary<UnionState, int>> bids in server.DragonVeinBids)
             {
                 UnionState attacker = TopBidder(bids.Value);
@@ -271,6 +278,8 @@ namespace GameServer
                 server.DragonVeinHolders.TryGetValue(bids.Key, out holder);
                 Func<UnionState, int> present = union => union == null ? 0 : union.Members.FindAll(m => m.Session != null && m.MapId == world && m.DragonVeinBattle == bids.Key).Count;
                 bool won = present(attacker) > present(holder);
+                List<RoleState> fighters = new[] { attacker, holder }.Where(side => side != null).SelectMany(side => side.Members)
+                    .Where(m => m.DragonVeinBattle == bids.Key).ToList();
                 if (won)
                 {
                     server.DragonVeinHolders[bids.Key] = attacker;
@@ -292,12 +301,44 @@ namespace GameServer
                             member.DragonVeinSkillEnds.Clear();
                             if (member.Session != null && member.MapId == world)
                             {
-                                sentOut.Add(member);
+                                sentOut.Add(new KeyValuePair<RoleState, SSendDragonMvpMsg493>(member,
+                                    DragonVeinResultOf(server, bids.Key, fighters, member, attacker, holder, won == (side == attacker))));
                             }
                         }
                     }
                 }
             }
+            server.DragonVeinFalls.Clear();
+        }
+
+        /// <summary>The battle's result as its member sees it (493, under SocialLock), from its members' falls: its MVP the one with
+        /// the most kills (the first on a tie), each side's members with the most kills and the longest streak where any felled
+        /// one, the member's own counts. Assists and points stay 0, as in 491 (nothing counts them), so no one leads their lists;
+        /// the side's report gives no reward, so neither does the result.</summary>
+        static SSendDragonMvpMsg493 DragonVeinResultOf(StandInServer server, int captureId, List<RoleState> fighters, RoleState member,
+            UnionState attacker, UnionState holder, bool won)
+        {
+            Func<RoleState, int[]> falls = role =>
+            {
+                int[] count;
+                return server.DragonVeinFalls.TryGetValue((captureId, role), out count) ? count : new int[4];
+            };
+            List<RoleState> ranks = fighters.OrderByDescending(role => falls(role)[0]).ToList();
+            Func<RoleState, DragonRoleInfo> info = role => new DragonRoleInfo { roleId = role.Info.roleId, name = role.Info.roleName,
+                career = role.Info.careerId, camp = role.Info.camp, unionName = role.Union.Name, compower = role.Info.battlePower,
+                sex = role.Info.sex, avatar = role.Info.avatar ?? new Avatar(), killNum = falls(role)[0], deadNum = falls(role)[1],
+                contKillNum = falls(role)[3], rank = ranks.IndexOf(role) + 1, unionId = role.Union.Id };
+            var result = new SSendDragonMvpMsg493 { mvpInfo = info(ranks[0]), ownerInfo = info(member), attackUnionName = attacker.Name,
+                defendUnionName = holder != null ? holder.Name : "", isWin = won ? 1 : 0 };
+            foreach (UnionState side in new[] { attacker, holder })
+            {
+                List<RoleState> ours = ranks.FindAll(role => role.Union == side);
+                Func<int, IEnumerable<DragonRoleInfo>> most = index => ours.Where(role => falls(role)[index] > 0
+                    && falls(role)[index] == ours.Max(other => falls(other)[index])).Select(info);
+                result.killMost.AddRange(most(0));
+                result.contKillMost.AddRange(most(3));
+            }
+            return result;
         }
     }
 }

@@ -64,7 +64,7 @@ namespace GameServer
         /// battleResult, 1 won, and captureState, the union's side: E_DragonVeinTerritoryCaptureStatus ToAttack or ToDefend).</summary>
         public readonly Dictionary<UnionState, Dictionary<int, int[]>> DragonVeinResults = new Dictionary<UnionState, Dictionary<int, int[]>>();
         /// <summary>The falls in the territories' battles, by territory and role, under SocialLock: the role's kills and its deaths in
-        /// that battle; the battles' end clears them.</summary>
+        /// that battle, its streak of kills now and its longest; the battles' end clears them.</summary>
         public readonly Dictionary<(int, RoleState), int[]> DragonVeinFalls = new Dictionary<(int, RoleState), int[]>();
         Timer m_dragonVeinClock;
         /// <summary>The union war's rounds.</summary>

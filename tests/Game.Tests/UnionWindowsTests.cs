@@ -26,6 +26,10 @@ namespace Game.Tests
         const string Invasion = Players.Ui + "ui_unionintrusion_mainwindow(Clone)/";
         const string Party = Players.Ui + "ui_guildparty_mainwindow(Clone)/";
         const string PartyFight = Players.Ui + "ui_guildparty_mainfightwindow(Clone)/";
+        const string Result = Players.Ui + "ui_dragonvein_clearingwindow(Clone)/";
+        const string Mvp = Players.Ui + "ui_dragonvein_manofthematch(Clone)/";
+        const string Best = Mvp + "m_aUiDragonVeinMvpListPanel/";
+        const string Own = Mvp + "m_aUiDragonVeinMvpSelfPanel/";
 
         readonly Players m_players;
 
@@ -724,6 +728,7 @@ namespace Game.Tests
             // 1293) and holds it (1280 -> 1281 lists it with the union's land). Its member is sent back to town, out of the battle.
             DragonWarAt(5);
             vic.WaitFor(screen => m_players.Role("vic").MapId == 1001 && screen.Contains("m_aSceneName  \"Stone Town[c](Line 1)\"\n"), "the town");
+            BattleResult(vic);
             Assert.Equal(0, m_players.Role("vic").DragonVeinBattle);
             Assert.Empty(m_players.Role("vic").DragonVeinSkillUses);
             Players.OpenFunction(vic, 79000331, Map + "m_uiBattlefieldReport\n");
@@ -790,6 +795,12 @@ namespace Game.Tests
             vic.Click(Dead + "m_aNearByReliveBtn");
             vic.WaitFor(screen => !screen.Contains(Dead) && m_players.Role("vic").Hp == RoleState.RoleMaxHp, "the holder's member back");
             DragonWarAt(5);
+            // Each side's member gets the battle's result (493) as it is sent out: its window, Win where its side kept or took
+            // the territory, then the battle's best and its own counts from the falls.
+            vic.WaitFor(Result + "m_aWinObj\n");
+            bea.WaitFor(Result + "m_aFailObj\n");
+            string[] vicResult = BattleResult(vic);
+            string[] beaResult = BattleResult(bea);
             var reports = new List<string>();
             foreach (PlayerRun member in new[] { vic, bea })
             {
@@ -804,6 +815,31 @@ namespace Game.Tests
             Assert.Contains("territoryrewardwindow_model(Clone)/m_objReward\n", reports[0]);
             Assert.Contains("territoryrewardwindow_model(Clone)/m_objNoReward\n", reports[1]);
             Assert.Same(m_players.Role("vic").Union, m_players.Server.DragonVeinHolders[10001]);
+            // The attacker's member felled the holder's once: the battle's MVP, and the best of the holder's enemies (the
+            // holder's member felled none, so its own side lists no one).
+            string beaName = "  \"" + beaRole.Info.roleName + "\"\n";
+            Assert.Contains(Best + "m_aDragonVeinMvpPanel/m_uiLabelPlayerName" + beaName, vicResult[0]);
+            Assert.Contains(Best + "m_ltDragonVeinEnemyMvpPanelList0/m_uiLabelPlayerName" + beaName, vicResult[0]);
+            Assert.Contains(Best + "m_ltDragonVeinEnemyMvpPanelList0/m_uiMvpTitleLabel  \"Most kills\"\n", vicResult[0]);
+            Assert.Contains(Best + "m_uiEnemyUnionName  \"Sentinels\"\n", vicResult[0]);
+            Assert.DoesNotContain(Best + "m_ltDragonVeinOurMvpPanelList0", vicResult[0]);
+            Assert.Contains(Own + "m_aKillCount  \"0\"\n", vicResult[1]);
+            Assert.Contains(Own + "m_aRankNum  \"2\"\n", vicResult[1]);
+            Assert.Contains(Best + "m_ltDragonVeinOurMvpPanelList1/m_uiMvpTitleLabel  \"Longest streak\"\n", beaResult[0]);
+            Assert.Contains(Own + "m_aKillCount  \"1\"\n", beaResult[1]);
+            Assert.Contains(Own + "m_aKillContinueCount  \"1\"\n", beaResult[1]);
+        }
+
+        /// <summary>The battle's result window on the member's screen (it opens 5 s after 493 and confirms itself after 30 s),
+        /// whose confirm opens the battle's best, continued to the member's own counts and closed; gives both screens.</summary>
+        static string[] BattleResult(PlayerRun member)
+        {
+            // The window takes no confirm in its first 2 s (UiDragonVeinResultLogic's interval).
+            string best = member.ClickUntil(Result + "ClickConfirm", Best + "m_uiOwnerUnionName");
+            member.Click(Best + "m_uiButtonContinue");
+            string own = member.WaitFor(Own + "m_aKillCount");
+            Close(member, Own + "m_uiButtonClose", Mvp);
+            return new[] { best, own };
         }
 
         /// <summary>The box that tells a member signed up that the battle began, and the graphics ask, enter the battle.</summary>
