@@ -622,9 +622,9 @@ namespace Player
         /// <summary>Windows with no close button of their own, whose prefab closes them on a touch of their backdrop
         /// (m_eBackgroundType Color: NGUIPanelBase.SetBackgroundType): the star tray's light-up, the ranks, a role's card, the
         /// title window's property tips, the union list of a role in no union (its OnClickCloseBtn has no caller), the invasion boss's lobby,
-        /// the started dragon team's window, the emblem fuse window.</summary>
+        /// the started dragon team's window, the emblem fuse window, the cross-server war's result (whose touch opens its settlement).</summary>
         static readonly string[] Backdrops = { "UiSkillArmStarPayLightUpDesigner", "UiCommonRankListDesigner", "UiPersonalInfoDesigner", "UiTitleTipDesigner", "UiUnionListDesigner",
-            "UiUnionInvadeBossDesigner", "UiMyDragonTeamDetailsDesigner", "UiSkillArmFuseDesigner" };
+            "UiUnionInvadeBossDesigner", "UiMyDragonTeamDetailsDesigner", "UiSkillArmFuseDesigner", "UiNewUnionWarResultDesigner" };
 
         const int MaxDepth = 3;
         const float CellSize = 100f;

@@ -88,8 +88,8 @@ namespace GameServer
         /// <summary>
         /// A cast of the role where roles of other unions are hit (FightsByUnion): the nearest standing role there within reach (or
         /// the one aimed at), of another side (SideOf), loses the hit (SDamageMsg40 and its hit points, to the roles there); at none
-        /// left it falls (36), a kill of the role's on the tower's floors, of its union's battle in the union war (CountWarFall), of its
-        /// side's in the dragon vein battle (CountDragonVeinFall).
+        /// left it falls (36), a kill of the role's on the tower's floors, of its union's battle in the union war (CountWarFall) and
+        /// in the cross-server war (CountTowerWarFall), of its side's in the dragon vein battle (CountDragonVeinFall).
         /// </summary>
         void HitUnionRival(CUseSkillMsg29 msg)
         {
@@ -126,6 +126,7 @@ namespace GameServer
             if (fallen)
             {
                 CountWarFall();
+                CountTowerWarFall();
                 CountDragonVeinFall(rival);
             }
         }

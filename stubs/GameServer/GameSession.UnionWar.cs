@@ -200,8 +200,9 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The cross-server union war (its towers), of the season week of moba_dragonwar's first row: the union fights in none,
-        /// as no battle server is rebuilt; the window shows the chairman's call to arms, which the chairman changes.
+        /// The cross-server union war (its towers), of the season week of moba_dragonwar's first row: the union fights the open
+        /// round's battle there (GameSession.TowerWarFight.cs); the window shows the chairman's call to arms, which the chairman
+        /// changes.
         /// </summary>
         void OnUnionWarTowers(CRequestUnionBattleTowerInfoMsg2248 msg)
         {
@@ -315,6 +316,8 @@ namespace GameServer
                     var battle = new UnionWar.Battle();
                     battle.Sides[0] = unions[i];
                     battle.Sides[1] = unions[i + 1];
+                    battle.Tower = new UnionWar.Battle();
+                    Array.Copy(battle.Sides, battle.Tower.Sides, 2);
                     war.Battles.Add(battle);
                 }
                 called = server.Online().FindAll(role => war.BattleOf(role.Union) != null);
@@ -323,17 +326,20 @@ namespace GameServer
         }
 
         /// <summary>The round ends: each battle is settled by its points, both unions keep it, and its roles in the war's world
-        /// get the result (1313: the winner, -1 for a draw; each side's roles that entered).</summary>
+        /// get the result (1313: the winner, -1 for a draw; each side's roles that entered); its battle in the cross-server war's
+        /// world is settled by its own points (2245).</summary>
         public static void SettleUnionWar(StandInServer server)
         {
             UnionWar war = server.UnionWar;
             var results = new List<KeyValuePair<RoleState, SEndUnionBattleRewardMsg1313>>();
+            var towerResults = new List<KeyValuePair<RoleState, SEndUnionBattleTowerRewardMsg2245>>();
             List<RoleState> settled;
             lock (server.SocialLock)
             {
                 int time = (int)DateTimeOffset.Now.ToUnixTimeSeconds();
                 foreach (UnionWar.Battle battle in war.Battles)
                 {
+                    towerResults.AddRange(TowerWarResults(battle.Tower, war.Begin));
                     int winner = battle.Points[0] == battle.Points[1] ? -1 : battle.Sides[battle.Points[0] > battle.Points[1] ? 0 : 1].Id;
                     for (int side = 0; side < 2; side++)
                     {
@@ -362,19 +368,22 @@ namespace GameServer
                 war.Opened = false;
             }
             results.ForEach(result => result.Key.Session.Send(1313, result.Value));
+            towerResults.ForEach(result => result.Key.Session.Send(2245, result.Value));
             // The settled unions' members in the world: their week reward (1381).
             settled.ForEach(role => role.Session.SendWeekReward());
         }
 
         /// <summary>The roles of a union (of both for null) that entered the battle, as its ranks list them (under SocialLock): most
-        /// kills first, each with its kills and points (the left list's points are battlePoint, the others' point).</summary>
+        /// kills first, each with its kills (killNum; the cross-server war's settlement reads killRoleNum) and points (the left
+        /// list's points are battlePoint, the others' point).</summary>
         static List<UnionBattleRankInfo> WarRanks(UnionWar.Battle battle, UnionState union)
         {
             List<RoleState> roles = battle.Entered.FindAll(role => union == null || role.Union == union).OrderByDescending(battle.KillsOf).ToList();
             return roles.ConvertAll(role => new UnionBattleRankInfo
             {
                 roleId = role.Info.roleId, name = role.Info.roleName, level = role.Info.level, sex = role.Info.sex, career = role.Info.careerId,
-                killNum = battle.KillsOf(role), point = battle.KillsOf(role) * WarKillPoints, battlePoint = battle.KillsOf(role) * WarKillPoints,
+                killNum = battle.KillsOf(role), killRoleNum = battle.KillsOf(role), point = battle.KillsOf(role) * WarKillPoints,
+                battlePoint = battle.KillsOf(role) * WarKillPoints,
                 unionId = role.Union.Id, unionName = role.Union.Name, rank = roles.IndexOf(role) + 1, avatar = role.Info.avatar ?? new Avatar(),
                 isOnline = role.Session != null
             });
@@ -399,14 +408,20 @@ namespace GameServer
             Transfer(UnionWarMap);
         }
 
-        /// <summary>A member of a union in the open round enters the cross-server war's world from that window (2250).</summary>
+        /// <summary>A member of a union in the open round enters the cross-server war's world from that window (2250), and its
+        /// battle there.</summary>
         void OnEnterTowerWar(CPlayerEnterUnionBattleTowerMsg2250 msg)
         {
             lock (m_server.SocialLock)
             {
-                if (Role == null || m_server.UnionWar.BattleOf(Role.Union) == null)
+                UnionWar.Battle battle = Role != null ? m_server.UnionWar.BattleOf(Role.Union) : null;
+                if (battle == null)
                 {
                     return;
+                }
+                if (!battle.Tower.Entered.Contains(Role))
+                {
+                    battle.Tower.Entered.Add(Role);
                 }
             }
             Transfer(TowerWarMap);
@@ -424,7 +439,8 @@ namespace GameServer
         }
 
         /// <summary>In the cross-server war's world, a member of a union in the open round finds its battle (2244): the two unions
-        /// (the first paired on the left), no points or towers taken, each at moba_team_level's first level.</summary>
+        /// (the first paired on the left), their points so far and its own row, no towers taken, each at moba_team_level's first
+        /// level.</summary>
         void InTowerWar()
         {
             var enter = new SEnterUnionBattleTowerMsg2244();
@@ -435,7 +451,11 @@ namespace GameServer
                 {
                     return;
                 }
+                int side = battle.Tower.SideOf(Role.Union);
                 enter.ownerUnionId = Role.Union.Id;
+                enter.ownerPoint = battle.Tower.Points[side];
+                enter.enemyPoint = battle.Tower.Points[1 - side];
+                enter.rankInfo = TowerRankOf(battle.Tower, Role, 0);
                 enter.leftUnionId = battle.Sides[0].Id;
                 enter.leftUnionName = battle.Sides[0].Name;
                 enter.rightUnionName = battle.Sides[1].Name;
@@ -450,7 +470,9 @@ namespace GameServer
         const int TowerWarOwnRanks = 1;
 
         /// <summary>The cross-server battle's ranks (2240 -> 2241; the left list's, every second and a half): the members of its
-        /// unions in the war's world (the member's union's alone where it asks so), none with points, and the member's own.</summary>
+        /// unions in the war's world (the member's union's alone where it asks so), most kills first, and the member's own; the
+        /// detailed ranks (isAll) list each union's members that entered the battle with their kills (ownerRankInfo the member's
+        /// union's, otherRankInfo the other's).</summary>
         void OnTowerWarRanks(CRequestUnionBattleTowerPointList2240 msg)
         {
             var ret = new SSendUnionBattleTowerRankMsg2241 { listType = msg.listType, isAll = msg.isAll };
@@ -461,15 +483,18 @@ namespace GameServer
                 {
                     return;
                 }
-                foreach (UnionState union in msg.listType == TowerWarOwnRanks ? new[] { Role.Union } : battle.Sides)
+                IEnumerable<UnionState> unions = msg.listType == TowerWarOwnRanks ? new[] { Role.Union } : battle.Sides;
+                List<RoleState> members = unions.SelectMany(union => union.Members.FindAll(m => m.Session != null && m.MapId == TowerWarMap)).ToList();
+                foreach (RoleState member in members.OrderByDescending(battle.Tower.KillsOf))
                 {
-                    foreach (RoleState member in union.Members.FindAll(m => m.Session != null && m.MapId == TowerWarMap))
-                    {
-                        ret.rankInfo.Add(new UnionBattleTowerRankInfo { roleId = member.Info.roleId, roleName = member.Info.roleName, unionId = union.Id,
-                            rank = ret.rankInfo.Count + 1 });
-                    }
+                    ret.rankInfo.Add(TowerRankOf(battle.Tower, member, ret.rankInfo.Count + 1));
                 }
                 ret.ownerInfo = ret.rankInfo.Find(info => info.roleId == Role.Info.roleId);
+                if (msg.isAll == 1)
+                {
+                    ret.ownerRankInfo.AddRange(WarRanks(battle.Tower, Role.Union));
+                    ret.otherRankInfo.AddRange(WarRanks(battle.Tower, battle.Sides[1 - battle.SideOf(Role.Union)]));
+                }
             }
             Send(2241, ret);
         }

@@ -147,8 +147,7 @@ namespace GameServer
             {
                 return role.Fight.Sides[role.Fight.SideOf(role)];
             }
-            bool byUnion = FightsByUnion(role) || role.MapId == TowerWarMap;
-            return byUnion ? (object)role.Union ?? role : null;
+            return FightsByUnion(role) ? (object)role.Union ?? role : null;
         }
 
         /// <summary>Whether a cast of the role lands on a role of another union in its map (HitUnionRival): on the tower's fight
@@ -158,11 +157,11 @@ namespace GameServer
             return IsDemonTowerFight(role.MapId) || InUnionBattle(role);
         }
 
-        /// <summary>Whether the role is in a battle of two unions: the union war's world, the dragon vein battle's world that it
-        /// entered (attacker and holder).</summary>
+        /// <summary>Whether the role is in a battle of two unions: the union war's world, the cross-server war's, the dragon vein
+        /// battle's world that it entered (attacker and holder).</summary>
         static bool InUnionBattle(RoleState role)
         {
-            return role.MapId == UnionWarMap || role.DragonVeinBattle != 0 && role.MapId == DragonVeinBattleWorld(role.DragonVeinBattle);
+            return role.MapId == UnionWarMap || role.MapId == TowerWarMap || role.DragonVeinBattle != 0 && role.MapId == DragonVeinBattleWorld(role.DragonVeinBattle);
         }
 
         /// <summary>E_BattleRelation of the role as the viewer sees it: Friend (1) on the viewer's side (the viewer itself too),

@@ -25,6 +25,8 @@ namespace GameServer
             public readonly Dictionary<RoleState, int> Kills = new Dictionary<RoleState, int>();
             public readonly Dictionary<int, int>[] SkillCds = { new Dictionary<int, int>(), new Dictionary<int, int>() };
             public readonly List<BattleMapMarkInfo>[] Marks = { new List<BattleMapMarkInfo>(), new List<BattleMapMarkInfo>() };
+            /// <summary>The same unions' battle in the cross-server war's world: its own points, members that entered and kills.</summary>
+            public Battle Tower;
 
             public int SideOf(UnionState union)
             {

@@ -1,4 +1,6 @@
 using System;
+using System.Diagnostics;
+using System.Threading;
 using GameServer;
 using Xunit;
 
@@ -9,11 +11,16 @@ namespace Game.Tests
     // console's line and ends it the same way, so none is left open.
     public class UnionWarTests : IClassFixture<Players>
     {
-        const string Ask = Players.Ui + "ui_commontooltipwindow(Clone)/";
+        internal const string Ask = Players.Ui + "ui_commontooltipwindow(Clone)/";
         const string War = Players.Ui + "ui_unionbattlefieldbattlewindow(Clone)/";
         const string Fight = Players.Ui + "ui_unionfightwindow(Clone)/";
         const string Leader = Players.Ui + "ui_unionbattlefieldpresident(Clone)/";
         const string Other = Players.Ui + "ui_union_battlefieldcheckotherwindow(Clone)/";
+        const string Towers = Players.Ui + "ui_unionbattlefieldbattlewindow2(Clone)/";
+        internal const string TowerFrame = Players.Ui + "ui_unionguildbattlewindow(Clone)";
+        // The cross-server battle's result and settlement open on the high root (no root in the path).
+        internal const string TowerResult = "ui_unionbattlefield_clearingwindow(Clone)/";
+        internal const string TowerSettlement = "ui_unionbattlefieldclearrankwindow(Clone)/";
 
         readonly Players m_players;
 
@@ -23,7 +30,7 @@ namespace Game.Tests
         }
 
         /// <summary>The member called to the open round enters its battle (the graphics ask answered: as it is).</summary>
-        static string Enter(PlayerRun player)
+        internal static string Enter(PlayerRun player)
         {
             AnswerTheCall(player);
             string battle = player.WaitFor(Fight + "m_uiSelfForceNum  \"1\"\n");
@@ -67,11 +74,11 @@ namespace Game.Tests
         }
 
         /// <summary>Opens a round with the user's union in it (one that its hours opened before the union was made is ended first).</summary>
-        void OpenRound(string user)
+        internal static void OpenRound(Players players, string user)
         {
-            while (m_players.Server.UnionWar.BattleOf(m_players.Role(user).Union) == null)
+            while (players.Server.UnionWar.BattleOf(players.Role(user).Union) == null)
             {
-                m_players.Server.Open("unionwar");
+                players.Server.Open("unionwar");
             }
         }
 
@@ -82,7 +89,7 @@ namespace Game.Tests
             PlayerRun lou = UnionFundsTests.Chairman(m_players, "lou", "Wolves");
             int joins = m_players.Role("kay").UnionWarJoins, louJoins = m_players.Role("lou").UnionWarJoins;
             // The console's "open unionwar": the round opens now, as at its hour, and calls the paired unions' members.
-            OpenRound("kay");
+            OpenRound(m_players, "kay");
             string battle = Enter(kay);
             int map = m_players.Role("kay").MapId;
             kay.Click(Players.Ui + "ui_unionbattlefieldpresidentexplaintips(Clone)/m_aClose");
@@ -121,7 +128,7 @@ namespace Game.Tests
             PlayerRun kay = UnionFundsTests.Chairman(m_players, "kay", "Falcons");
             UnionFundsTests.Chairman(m_players, "lou", "Wolves");
             RoleState role = m_players.Role("kay");
-            OpenRound("kay");
+            OpenRound(m_players, "kay");
             Enter(kay);
             // The left list's ranks of the battle (1309, polled), whose click opens all of them (1309 isAll).
             kay.WaitFor(Left + "myRankInfo/myName  \"" + role.Info.roleName + "\"\n");
@@ -149,7 +156,7 @@ namespace Game.Tests
             PlayerRun kay = UnionFundsTests.Chairman(m_players, "kay", "Falcons");
             PlayerRun lou = UnionFundsTests.Chairman(m_players, "lou", "Wolves");
             string louName = m_players.Role("lou").Info.roleName;
-            OpenRound("kay");
+            OpenRound(m_players, "kay");
             Enter(kay);
             Enter(lou);
             m_players.Server.Open("unionwar");
@@ -185,7 +192,7 @@ namespace Game.Tests
             PlayerRun kay = UnionFundsTests.Chairman(m_players, "kay", "Falcons");
             PlayerRun lou = UnionFundsTests.Chairman(m_players, "lou", "Wolves");
             RoleState rival = m_players.Role("lou");
-            OpenRound("kay");
+            OpenRound(m_players, "kay");
             Enter(kay);
             Enter(lou);
             // Kay's auto fight casts at Lou, of the other union, until he falls: a kill of Kay's, points of the Falcons' (1308).
@@ -242,7 +249,7 @@ namespace Game.Tests
             PlayerRun kay = UnionFundsTests.Chairman(m_players, "kay", "Falcons");
             UnionFundsTests.Chairman(m_players, "lou", "Wolves");
             int potions = m_players.Role("kay").Count(30100001);
-            OpenRound("kay");
+            OpenRound(m_players, "kay");
             // The battle entered (a join) and left for town (424), the round ends.
             Enter(kay);
             Leave(kay, m_players.Role("kay"));
@@ -269,7 +276,7 @@ namespace Game.Tests
             PlayerRun lou = UnionFundsTests.Chairman(m_players, "lou", "Wolves");
             int potions = m_players.Role("kay").Count(30100001);
             // A round settled (a draw) with the union in it: its members can take the week reward of its place (1381).
-            OpenRound("kay");
+            OpenRound(m_players, "kay");
             m_players.Server.Open("unionwar");
             AnswerAfterTheEnd(kay);
             AnswerAfterTheEnd(lou);
@@ -288,25 +295,42 @@ namespace Game.Tests
             Assert.DoesNotContain(Week + "m_uiBtnGet\n", taken);
             Assert.Equal(potions + 2, m_players.Role("kay").Count(30100001));
         }
+
+        /// <summary>The member called to the open round enters the cross-server war's battle: the call answered, the union war's
+        /// exit leaves that battle for town (424), and the cross-server war's window, which shows the pairing too, takes the
+        /// role into that war's world (2250), of type 22, where the wolves stand and its battle's frame opens (2244).</summary>
+        internal static string EnterTheCrossServerWar(Players players, PlayerRun player, string user, string enemy)
+        {
+            Enter(player);
+            Leave(player, players.Role(user));
+            Players.OpenFunction(player, 79000333, Towers + "m_uiEnemyUnionName  \"" + enemy + "\"\n");
+            player.Click(Towers + "m_objEnterBattle");
+            player.WaitFor(Ask + "m_UILabelMsgContent  \"The battle is crowded: switch to the fastest graphics for it?\"\n");
+            player.Click(Ask + "m_objLeftBtn");
+            return player.WaitFor(screen => players.Role(user).MapId == GameSession.TowerWarMap && screen.Contains("\nsprite600001\n")
+                && screen.Contains(TowerFrame + "\n"), "the war's world and its battle's frame (2244)");
+        }
+
+        /// <summary>The cross-server battle's result (2245) shown, its backdrop's touch opens the settlement, whose close leaves
+        /// for town (424); gives the settlement's screen.</summary>
+        internal static string SettleTheCrossServerWar(Players players, PlayerRun player, string user, string result)
+        {
+            player.WaitFor(TowerResult + result + "\n");
+            player.Click(TowerResult + "ui_commonblackbgwindow(Clone)");
+            string settlement = player.WaitFor(TowerSettlement + "uiListControl/unionbattlefieldclearrank_listmodel(Clone)/m_uiLeftItem/m_uiName  \"");
+            player.Click(TowerSettlement + "uiCloseBtn");
+            player.WaitFor(screen => screen.Contains("\nMapConfig1001\n") && players.Role(user).MapId == 1001, "back in town");
+            return settlement;
+        }
+
         [Fact]
         public void DeadInTheCrossServerWarsWorldTheRoleComesBackAfterTheDeathWindowsCount()
         {
-            const string Towers = Players.Ui + "ui_unionbattlefieldbattlewindow2(Clone)/";
             const string Dead = Players.Ui + "ui_unionbattlefieldresurrectionwindow(Clone)/";
             PlayerRun kay = UnionFundsTests.Chairman(m_players, "kay", "Falcons");
             UnionFundsTests.Chairman(m_players, "lou", "Wolves");
-            OpenRound("kay");
-            // The call is answered, and the battle's exit leaves it for town (424).
-            Enter(kay);
-            Leave(kay, m_players.Role("kay"));
-            // The cross-server war's window shows the pairing too; its enter (once it has the war's info) takes the role
-            // into that war's world (2250), of type 22, where the wolves stand.
-            Players.OpenFunction(kay, 79000333, Towers + "m_uiEnemyUnionName  \"Wolves\"\n");
-            kay.Click(Towers + "m_objEnterBattle");
-            kay.WaitFor(Ask + "m_UILabelMsgContent  \"The battle is crowded: switch to the fastest graphics for it?\"\n");
-            kay.Click(Ask + "m_objLeftBtn");
-            string world = kay.WaitFor(screen => m_players.Role("kay").MapId == GameSession.TowerWarMap && screen.Contains("\nsprite600001\n")
-                && screen.Contains(Players.Ui + "ui_unionguildbattlewindow(Clone)\n"), "the war's world and its battle's frame (2244)");
+            OpenRound(m_players, "kay");
+            string world = EnterTheCrossServerWar(m_players, kay, "kay", "Wolves");
             // The left list ranks the battle's members in the world (2240 -> 2241, each second and a half): both unions' (E_All,
             // the panel's E_RLT_EVERY_ONE), and on its union tab the member's union's (E_SelfUnion, its E_RLT_SELF_UNION).
             const string Ranks = Players.Ui + "ui_mainleftlistwindow(Clone)/subPanelHook/mainleftlistwindow_unionguildbattlelist(Clone)/";
@@ -329,20 +353,23 @@ namespace Game.Tests
                 return screen.Contains(Dead + "m_uiKillerName  \"You were defeated by Field Wolf.\"\n");
             }, "the death window");
             kay.WaitFor(screen => !screen.Contains(Dead) && m_players.Role("kay").Hp == RoleState.RoleMaxHp, "the role back");
+            int map = m_players.Role("kay").MapId;
+            // The round's end: no points, a draw (2245), whose settlement leaves for town.
             m_players.Server.Open("unionwar");
+            SettleTheCrossServerWar(m_players, kay, "kay", "m_aDeuceObj");
 
             Assert.Contains(Dead + "m_uiLeftTimeLable  \"Back in the battle in ", dead);
-            Assert.Contains(Players.Ui + "ui_unionguildbattlewindow(Clone)/uiLeftUnionRank  \"Level 1\"\n", world);
-            Assert.Equal(GameSession.TowerWarMap, m_players.Role("kay").MapId);
+            Assert.Contains(TowerFrame + "/uiLeftUnionRank  \"1\"\n", world);
+            Assert.Equal(GameSession.TowerWarMap, map);
         }
+
         [Fact]
         public void TheCrossServerWarsRoundRobinListsTheUnionsBattleOfTheOpenRound()
         {
-            const string Towers = Players.Ui + "ui_unionbattlefieldbattlewindow2(Clone)/";
             const string Row = Players.Ui + "ui_unionbattlefieldmatchwindow(Clone)/m_uiCirculationList/unionbattlefieldmatchwindow_cyclelistmodel(Clone)/";
             PlayerRun kay = UnionFundsTests.Chairman(m_players, "kay", "Falcons");
             PlayerRun lou = UnionFundsTests.Chairman(m_players, "lou", "Wolves");
-            OpenRound("lou");
+            OpenRound(m_players, "lou");
             // The schedule's round robin (2251 -> 2252) holds the union's battle of the round: the union on the left.
             Players.OpenFunction(lou, 79000333, Towers + "m_uiEnemyUnionName  \"Falcons\"\n");
             lou.Click(Towers + "m_objVsRecord");
@@ -363,7 +390,7 @@ namespace Game.Tests
             const string Detail = Players.Ui + "ui_union_relationdetailwindow(Clone)/";
             PlayerRun kay = UnionFundsTests.Chairman(m_players, "kay", "Falcons");
             PlayerRun lou = UnionFundsTests.Chairman(m_players, "lou", "Wolves");
-            OpenRound("lou");
+            OpenRound(m_players, "lou");
             // The round's end: the battle, a draw, is in both unions' records.
             m_players.Server.Open("unionwar");
             AnswerAfterTheEnd(kay);
@@ -386,6 +413,78 @@ namespace Game.Tests
             Assert.Contains(War + "m_objEnterBattleGray\n", window);
             Assert.Contains("/uiLeftUnionName  \"Wolves\"\n", records);
             Assert.Contains(Detail + "m_uiBasicInfoPanel/m_uiLabelUnionPresidentName  \"" + m_players.Role("kay").Info.roleName + "\"\n", detail);
+        }
+    }
+
+    // The cross-server union war's battle, fought by two unions' chairmen: a class of its own (its own server), as the casts
+    // there fell the world's wolves too, whose antique's tip stays up on the caster's screen (the asks of the union war's
+    // tests would then open on the high camera).
+    public class CrossServerUnionWarBattleTests : IClassFixture<Players>
+    {
+        readonly Players m_players;
+
+        public CrossServerUnionWarBattleTests(Players players)
+        {
+            m_players = players;
+        }
+
+        [Fact]
+        public void TheUnionWhoseMemberFellsTheOtherInTheCrossServerWarWinsItsBattle()
+        {
+            const string Dead = Players.Ui + "ui_unionbattlefieldresurrectionwindow(Clone)/";
+            const string AutoFight = Players.Ui + "ui_littlechatwindow(Clone)/m_objAutoFightButton";
+            const string Detail = "ui_unionbattlefieldclearwindow(Clone)/";
+            const string Row = "uiListControl/unionbattlefieldclearrank_listmodel(Clone)/";
+            PlayerRun kay = UnionFundsTests.Chairman(m_players, "kay", "Falcons");
+            PlayerRun lou = UnionFundsTests.Chairman(m_players, "lou", "Wolves");
+            string kayName = m_players.Role("kay").Info.roleName, louName = m_players.Role("lou").Info.roleName;
+            UnionWarTests.OpenRound(m_players, "kay");
+            UnionWarTests.EnterTheCrossServerWar(m_players, kay, "kay", "Wolves");
+            UnionWarTests.EnterTheCrossServerWar(m_players, lou, "lou", "Falcons");
+            // Kay's auto fight casts at Lou, of the other union, until he falls (the war's death window names Kay): a kill of
+            // Kay's (2243) and points of the Falcons', the left union's, which both frames show (2242, as each side sees it).
+            // Its casts hit the wolves beside him too, which fight back: the auto fight is stopped as he falls, so he falls once
+            // (and clicked again where a wolf had felled Kay first, which stopped it, so the click started it).
+            RoleState rival = m_players.Role("lou");
+            var fight = Stopwatch.StartNew();
+            kay.Click(AutoFight);
+            while (rival.Hp > 0)
+            {
+                Assert.True(fight.Elapsed.TotalSeconds < 90, "Lou's fall");
+                Thread.Sleep(20);
+            }
+            kay.Click(AutoFight);
+            string fallen = lou.WaitFor(Dead + "m_uiKillerName  \"You were defeated by " + kayName + ".\"\n");
+            kay.WaitFor(screen =>
+            {
+                bool on = screen.Contains(Players.Ui + "ui_automaticroutingwindow(Clone)/m_objAutoFight\n");
+                if (on)
+                {
+                    kay.Click(AutoFight);
+                }
+                return !on;
+            }, "the auto fight stopped");
+            string kills = kay.WaitFor(UnionWarTests.TowerFrame + "/uiMyKillNumLable  \"1\"\n");
+            string seen = lou.WaitFor(UnionWarTests.TowerFrame + "/uiOwnerKillNumLable  \"10\"\n");
+            // The frame's detailed ranks (2240 isAll -> 2241): each union's members with their kills, and the unions' totals.
+            kay.Click(UnionWarTests.TowerFrame + "/uiDetailBtn");
+            string ranks = kay.WaitFor(Detail + "m_uiSelfForceScore  \"1/0/0\"\n");
+            kay.Click(Detail + "m_aObjClose");
+            // The round's end: the Falcons' points win the battle (2245), whose settlement lists both unions' ranks.
+            m_players.Server.Open("unionwar");
+            string won = UnionWarTests.SettleTheCrossServerWar(m_players, kay, "kay", "m_aWinObj");
+            string lost = UnionWarTests.SettleTheCrossServerWar(m_players, lou, "lou", "m_aFailObj");
+
+            Assert.Contains(UnionWarTests.TowerFrame + "/uiOwnerKillNumLable  \"10\"\n", kills);
+            Assert.Contains(UnionWarTests.TowerFrame + "/uiEnemyKillNumLable  \"0\"\n", seen);
+            Assert.Contains(Detail + "m_uiRankList/unionbattlefieldclear_listmodel(Clone)/m_uiLeftItem/m_uiKillNumber  \"1\"\n", ranks);
+            Assert.Contains(Detail + "m_uiRankList/unionbattlefieldclear_listmodel(Clone)/m_uiRightItem/m_uiName  \"" + louName + "\"\n", ranks);
+            Assert.Contains(Detail + "m_uiEnemyTitle  \"Wolves\"\n", ranks);
+            Assert.Contains(UnionWarTests.TowerSettlement + "uiLeftUnionPoint  \"1/0/0\"\n", won);
+            Assert.Contains(UnionWarTests.TowerSettlement + Row + "m_uiLeftItem/m_uiName  \"" + kayName + "\"\n", won);
+            Assert.Contains(UnionWarTests.TowerSettlement + Row + "m_uiRightItem/m_uiName  \"" + louName + "\"\n", won);
+            Assert.Contains(UnionWarTests.TowerSettlement + "uiRightUnionPoint  \"1/0/0\"\n", lost);
+            Assert.Contains(Dead + "m_uiLeftTimeLable  \"Back in the battle in ", fallen);
         }
     }
 }

@@ -1261,12 +1261,13 @@ namespace RENLABEX.Ui
             eBGT_Normal = 3,
             MainWindow = 4,
             R_Style_3 = 5,
-            ClickClose = 6,
             BLACK_CLICK_TRANS = 7,
             BLACK_CLICK_CLOSE = 8,
             CloseMode = 9,
-            // The panels' tap-to-close backdrop (NGUIPanelBase) is the declared ShieldAndClickClose.
+            // The panels' tap-to-close backdrop (NGUIPanelBase) is the declared ShieldAndClickClose; so is the cross-server war's
+            // result's (UiNewUnionWarResultDesigner.ClickMyBack).
             Color = ShieldAndClickClose,
+            ClickClose = ShieldAndClickClose,
             ClickOffView = 11,
             Opaque = 12,
             EXIT = 13,
