@@ -19,15 +19,20 @@ namespace GameServer
             }
         }
 
+        /// <summary>What the role holds of the itembase item: a currency's coins (its subtype), else the bag's count.</summary>
+        int Held(int itemId)
+        {
+            Dictionary<string, string> item = Tables.Row("itembase", itemId);
+            return item != null && Tables.Int(item, "type") == CoinItemType ? Role.Coin(Tables.Int(item, "subtype")) : Role.Count(itemId);
+        }
+
         /// <summary>The costs ("item:count,…") held: coin items in the coins, the others in the bag; taken when all are.</summary>
         bool TakeCosts(string cell)
         {
             List<int[]> costs = Tables.Costs(cell ?? "");
             foreach (int[] cost in costs)
             {
-                Dictionary<string, string> item = Tables.Row("itembase", cost[0]);
-                bool coin = item != null && Tables.Int(item, "type") == CoinItemType;
-                if ((coin ? Role.Coin(Tables.Int(item, "subtype")) : Role.Count(cost[0])) < cost[1])
+                if (Held(cost[0]) < cost[1])
                 {
                     return false;
                 }

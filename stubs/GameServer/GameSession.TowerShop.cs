@@ -62,8 +62,7 @@ namespace GameServer
                     ret.kvInfo.Add(new ReqBuyContributionBattleItemResultKvInfo { itemId = bought.Key, num = bought.Value, curNum = bought.Value });
                 }
             }
-            Dictionary<string, string> money = Tables.Row("itembase", price[0]);
-            ret.money = money != null && Tables.Int(money, "type") == CoinItemType ? Role.Coin(Tables.Int(money, "subtype")) : Role.Count(price[0]);
+            ret.money = Held(price[0]);
             Send(2254, ret);
         }
     }

@@ -59,7 +59,7 @@ namespace GameServer
         static List<KeyValuePair<RoleState, SEndUnionBattleTowerRewardMsg2245>> TowerWarResults(UnionWar.Battle tower, DateTime begin)
         {
             var results = new List<KeyValuePair<RoleState, SEndUnionBattleTowerRewardMsg2245>>();
-            int winner = tower.Points[0] == tower.Points[1] ? -1 : tower.Sides[tower.Points[0] > tower.Points[1] ? 0 : 1].Id;
+            int winner = tower.Winner();
             foreach (RoleState role in tower.Entered.FindAll(role => role.MapId == TowerWarMap && role.Session != null))
             {
                 var result = new SEndUnionBattleTowerRewardMsg2245 { winUnionId = winner, useTime = (long)(DateTime.Now - begin).TotalMilliseconds };

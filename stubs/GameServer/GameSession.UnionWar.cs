@@ -340,7 +340,7 @@ namespace GameServer
                 foreach (UnionWar.Battle battle in war.Battles)
                 {
                     towerResults.AddRange(TowerWarResults(battle.Tower, war.Begin));
-                    int winner = battle.Points[0] == battle.Points[1] ? -1 : battle.Sides[battle.Points[0] > battle.Points[1] ? 0 : 1].Id;
+                    int winner = battle.Winner();
                     for (int side = 0; side < 2; side++)
                     {
                         battle.Sides[side].WarRecords.Add(UnionWar.Record(battle, side, time));

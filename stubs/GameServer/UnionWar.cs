@@ -33,6 +33,12 @@ namespace GameServer
                 return Sides[0] == union ? 0 : 1;
             }
 
+            /// <summary>The union of more points (its id), -1 for a draw at equal points.</summary>
+            public int Winner()
+            {
+                return Points[0] == Points[1] ? -1 : Sides[Points[0] > Points[1] ? 0 : 1].Id;
+            }
+
             public int KillsOf(RoleState role)
             {
                 int kills;
