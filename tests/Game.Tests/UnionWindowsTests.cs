@@ -1067,7 +1067,9 @@ namespace Game.Tests
             dru.Click(Carts + "m_uiStartEscortBtn");
             dru.Click(Escorting + "m_uiCancel");
             dru.WaitFor(Escorting + "m_uiFollowCar\n");
-            dru.WaitFor(Escorting + "m_uiStateLabel  \"The cart is under attack!\"\n");
+            // The label shows from the first hit to 5 s after the last (CartQuiet), and not once the cart has arrived (the arrival's
+            // text comes first); on a loaded machine the auto fight may reach the cart only there: the robbery's event stays.
+            dru.WaitFor(screen => screen.Contains(Escorting + "m_uiStateLabel  \"The cart is under attack!\"\n") || events(screen) > before, "the cart under attack");
             // Robbed, the cart goes on broken; its new event opens the robbers' window, which names rob.
             dru.WaitFor(screen => events(screen) > before, "the robbery's new event");
             dru.Click(Players.NewEvent + "#" + (before + 1));
