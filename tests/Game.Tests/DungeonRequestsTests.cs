@@ -273,11 +273,11 @@ namespace Game.Tests
             tia.Click(Mirrors + "/m_uiListControl/deviltown_mainwindow_model(Clone)/m_btnTransmigrationLevel");
             tia.Click(Mirrors + "/m_btnStartChallenge");
             tia.WaitFor(End + "/m_uiResultWin/m_uiPassTips  \"Devil of the Den cleared.\"\n");
-            // Devil of the Deep recommends a power of 1000, above the new role's: its first cast loses it (2040 false).
-            tia.Click(End + "/m_uiResultWin/m_uiBtnChallengeNextLevel");
+            // The won window challenges the next mirror by itself after 10 s (nEndInstanceTime), which a click of its button on a
+            // loaded machine would race. Devil of the Deep recommends a power of 1000, above the new role's: its first cast loses
+            // it (2040 false). The lost window's buttons answer once it has shown (ShowFinished).
             string lost = tia.WaitFor(End + "/m_uiResultLose/m_uiBtnSkill\n");
-            tia.Click(End + "/m_uiResultLose/m_uiBtnSkill");
-            tia.WaitFor(Ui + "ui_skillwindow_new(Clone)\n");
+            tia.ClickUntil(End + "/m_uiResultLose/m_uiBtnSkill", Ui + "ui_skillwindow_new(Clone)\n");
 
             Assert.Contains(End + "/m_uiResultLose/m_uiBtnEquip\n", lost);
             Assert.Equal(43000001, m_players.Role("tia").TransmigrationCleared);
