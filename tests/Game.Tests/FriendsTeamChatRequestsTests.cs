@@ -123,6 +123,7 @@ namespace Game.Tests
             kim.ClickUntil(Platform + "/m_RefreshBtn", Row + "/m_aTeamCaptainNameLabel  \"Ivy\"");
             kim.Click(Platform + "/m_FastApplyBtn");
             kim.WaitFor(Notice + "\"Your application was sent.\"");
+            ivy.WaitFor(Notice + "\"A role asks to join your team.\"");
             // A role in no team opens the window on its platform tab, which lists the teams of its target (673 -> 674); the
             // target window's confirm asks for them again.
             jon.Click(Hud + "/m_uiToggleTeam");
@@ -135,7 +136,6 @@ namespace Game.Tests
             jon.Click(Row + "/OnClickApplyForTeam");
             jon.WaitFor(Notice + "\"Your application was sent.\"");
             jon.Click(Platform + "/m_closeBtn");
-            ivy.WaitFor(Notice + "\"A role asks to join your team.\"");
             // The applications light the HUD's team tab and the own-team tab's apply button; the applications' window puts
             // their red point out.
             ivy.WaitFor(Hud + "/m_uiToggleTeam/m_uiRedPoint\n");
