@@ -333,8 +333,11 @@ namespace GameServer
             foreach (UnionState side in new[] { attacker, holder })
             {
                 List<RoleState> ours = ranks.FindAll(role => role.Union == side);
-                Func<int, IEnumerable<DragonRoleInfo>> most = index => ours.Where(role => falls(role)[index] > 0
-                    && falls(role)[index] == ours.Max(other => falls(other)[index])).Select(info);
+                Func<int, IEnumerable<DragonRoleInfo>> most = index =>
+                {
+                    int best = ours.Select(role => falls(role)[index]).DefaultIfEmpty().Max();
+                    return ours.Where(role => best > 0 && falls(role)[index] == best).Select(info);
+                };
                 result.killMost.AddRange(most(0));
                 result.contKillMost.AddRange(most(3));
             }

@@ -34,7 +34,7 @@ namespace GameServer
             List<Dictionary<string, string>> rows = Tables.Rows(s_towerShops[msg.shopType]);
             var ret = new SReqBuyContributionBattleItemResultMsg2254 { shopType = msg.shopType, type = msg.type, itemId = msg.itemId, result = 1 };
             Dictionary<string, string> row = msg.type == TowerShopBuy ? rows.Find(r => Tables.Int(r, "id") == msg.itemId) : rows.Count > 0 ? rows[0] : null;
-            int[] price = row != null ? System.Array.ConvertAll(row["commodity_price"].Split(',', ':'), int.Parse) : new[] { 0, 0 };
+            int[] price = row != null ? Tables.Costs(row["commodity_price"])[0] : new[] { 0, 0 };
             if (msg.type == TowerShopBuy)
             {
                 int bought;
