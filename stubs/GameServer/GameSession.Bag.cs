@@ -78,6 +78,8 @@ namespace GameServer
             coins.DKP = Role.Coin(UnionPoints);
             coins.gubi = Role.Coin(ExchangeTokens);
             coins.tombOrder = Role.Coin(TombOrderCoin);
+            coins.tower = Role.Coin(WarInsideCurrency);
+            coins.towerRole = Role.Coin(WarPersonalCurrency);
             Send(151, coins);
         }
 

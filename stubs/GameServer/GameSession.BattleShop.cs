@@ -11,6 +11,8 @@ namespace GameServer
     {
         /// <summary>The union war's currency in its battle (E_CoinType.NewUnionWarInsideCurrency).</summary>
         const int WarInsideCurrency = 35;
+        /// <summary>The union war's personal currency (E_CoinType.NewUnionWarPersonalCurrency).</summary>
+        const int WarPersonalCurrency = 37;
 
         /// <summary>The battle shop's types (E_BattleShopType) and the shop types of their menus.</summary>
         static readonly Dictionary<int, int[]> s_battleShopMenus = new Dictionary<int, int[]> { { 3, new[] { 74000301 } } };

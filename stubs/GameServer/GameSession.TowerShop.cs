@@ -2,7 +2,8 @@
 // (shopType 0, moba_shop's rows) and its personal shop (shopType 1, moba_personal_shop's). Opened (type 1), a shop lists
 // what the role bought of it in its battle; a buy (type 2) of a row takes its price (commodity_price: the item it is paid
 // in and its count a unit, a currency's in the coins) and gives its goods (para1: "item:count" a unit) while its buy_limit
-// allows. The money shown is what the role holds of the item the shop's goods are paid in.
+// allows. The money shown is what the role holds of the item the shop's goods are paid in (moba_shop's War merit, coin 35;
+// moba_personal_shop's War points, coin 37); after a buy the role's row (2243) carries both to the battle's frame.
 using System.Collections.Generic;
 using message;
 
@@ -64,6 +65,15 @@ namespace GameServer
             }
             ret.money = Held(price[0]);
             Send(2254, ret);
+            if (ret.itemTempInfo != null)
+            {
+                var own = new SUpdateRoleUnionBattleTowerPointMsg2243();
+                lock (m_server.SocialLock)
+                {
+                    own.rankInfo = TowerRankOf(battle.Tower, Role, 0);
+                }
+                Send(2243, own);
+            }
         }
     }
 }

@@ -11,11 +11,13 @@ namespace GameServer
 {
     public partial class GameSession
     {
-        /// <summary>A role's row in the cross-server battle's ranks (under SocialLock): its kills and their points.</summary>
+        /// <summary>A role's row in the cross-server battle's ranks (under SocialLock): its kills and their points, its personal
+        /// currency (point) and its union shop's money (ownerUnionShopMoney), which the battle's frame shows.</summary>
         static UnionBattleTowerRankInfo TowerRankOf(UnionWar.Battle tower, RoleState role, int rank)
         {
             return new UnionBattleTowerRankInfo { roleId = role.Info.roleId, roleName = role.Info.roleName, unionId = role.Union.Id, rank = rank,
-                killRoleNum = tower.KillsOf(role), battlePoint = tower.KillsOf(role) * WarKillPoints };
+                killRoleNum = tower.KillsOf(role), battlePoint = tower.KillsOf(role) * WarKillPoints,
+                point = role.Coin(WarPersonalCurrency), ownerUnionShopMoney = role.Coin(WarInsideCurrency) };
         }
 
         /// <summary>The role felled a member of the other union in the cross-server war's world: a kill of its own and points of

@@ -5,8 +5,8 @@ namespace GameServer
 {
     public partial class RoleState
     {
-        /// <summary>Coins by E_CoinType value (Gold 1, Silver 2, Jade 3, Physical 4: the stamina, the union war's inside currency 35); a new role starts with these.</summary>
-        public readonly Dictionary<int, int> Coins = new Dictionary<int, int> { { 1, 1000 }, { 2, 5000 }, { 3, 100 }, { 4, RoleMaxPhysical }, { 35, 200 } };
+        /// <summary>Coins by E_CoinType value (Gold 1, Silver 2, Jade 3, Physical 4: the stamina, the union war's inside currency 35, its personal currency 37); a new role starts with these.</summary>
+        public readonly Dictionary<int, int> Coins = new Dictionary<int, int> { { 1, 1000 }, { 2, 5000 }, { 3, 100 }, { 4, RoleMaxPhysical }, { 35, 200 }, { 37, 200 } };
         /// <summary>The VIP experience that paid recharges gave.</summary>
         public int VipExp;
         /// <summary>The VIP gifts the role bought, by vip row id.</summary>

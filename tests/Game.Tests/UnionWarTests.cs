@@ -320,6 +320,31 @@ namespace Game.Tests
             return settlement;
         }
 
+        /// <summary>The user's new role in the world, a member of the chairman's union of that name (its application taken; on
+        /// the first call).</summary>
+        static PlayerRun Member(Players players, PlayerRun chairman, string chairmanUser, string user, string union)
+        {
+            const string Unions = Players.Ui + "ui_union_listwindow(Clone)/";
+            const string Applies = Players.Ui + "ui_union_disposeapplywindow(Clone)/";
+            PlayerRun member = players.InWorld(user);
+            if (players.Role(user).Union == null)
+            {
+                string list = Players.OpenFunction(member, 79000055, Unions + "m_aListControl/unionlist_listmodel(Clone)/m_unionName  \"" + union + "\"\n");
+                member.Click(Players.RowOf(list, Unions + "m_aListControl/unionlist_listmodel(Clone)", "/m_unionName  \"" + union + "\"") + "/m_UnionListToggle");
+                member.Click(Unions + "m_aApplyUnionBtn");
+                member.Click(Ask + "m_objRightBtn");
+                member.WaitFor(screen => players.Role(chairmanUser).Union.Applies.Contains(players.Role(user)), "the application");
+                member.Click(Unions + "ui_commonblackbgwindow(Clone)");
+                Players.OpenFunction(chairman, 79000056, Players.Ui + "ui_union_memberwindow(Clone)/m_uiDisposeApply\n");
+                chairman.Click(Players.Ui + "ui_union_memberwindow(Clone)/m_uiDisposeApply");
+                chairman.Click(Applies + "m_uiListControl/uniondisposeapply_applylistmodel(Clone)/m_uiButtonOK");
+                chairman.WaitFor(screen => players.Role(user).Union == players.Role(chairmanUser).Union, "the member in the union");
+                chairman.Click(Applies + "m_uiCloseBtn");
+                UnionFundsTests.CloseFrame(chairman);
+            }
+            return member;
+        }
+
         [Fact]
         public void DeadInTheCrossServerWarsWorldTheRoleComesBackAfterTheDeathWindowsCount()
         {
@@ -367,28 +392,14 @@ namespace Game.Tests
         [Fact]
         public void TheChairmansCommandInTheCrossServerBattleReachesItsUnionsMemberThere()
         {
-            const string Unions = Players.Ui + "ui_union_listwindow(Clone)/";
-            const string Applies = Players.Ui + "ui_union_disposeapplywindow(Clone)/";
             const string Commands = Players.Ui + "ui_unionguildbattle_dorectwindow(Clone)/m_uiListControl/unionguildbattle_dorec_listmodel(Clone)/";
             PlayerRun kay = UnionFundsTests.Chairman(m_players, "kay", "Falcons");
             PlayerRun lou = UnionFundsTests.Chairman(m_players, "lou", "Wolves");
             OpenRound(m_players, "kay");
             Enter(kay);
             Leave(kay, m_players.Role("kay"));
-            // A new role joins the chairman's union after the round's call (its application taken).
-            PlayerRun kit = m_players.InWorld("kit");
-            string list = Players.OpenFunction(kit, 79000055, Unions + "m_aListControl/unionlist_listmodel(Clone)/m_unionName  \"Falcons\"\n");
-            kit.Click(Players.RowOf(list, Unions + "m_aListControl/unionlist_listmodel(Clone)", "/m_unionName  \"Falcons\"") + "/m_UnionListToggle");
-            kit.Click(Unions + "m_aApplyUnionBtn");
-            kit.Click(Ask + "m_objRightBtn");
-            kit.WaitFor(screen => m_players.Role("kay").Union.Applies.Contains(m_players.Role("kit")), "the application");
-            kit.Click(Unions + "ui_commonblackbgwindow(Clone)");
-            Players.OpenFunction(kay, 79000056, Players.Ui + "ui_union_memberwindow(Clone)/m_uiDisposeApply\n");
-            kay.Click(Players.Ui + "ui_union_memberwindow(Clone)/m_uiDisposeApply");
-            kay.Click(Applies + "m_uiListControl/uniondisposeapply_applylistmodel(Clone)/m_uiButtonOK");
-            kay.WaitFor(screen => m_players.Role("kit").Union == m_players.Role("kay").Union, "the member in the union");
-            kay.Click(Applies + "m_uiCloseBtn");
-            UnionFundsTests.CloseFrame(kay);
+            // A new role joins the chairman's union after the round's call.
+            PlayerRun kit = Member(m_players, kay, "kay", "kit", "Falcons");
             // Both in the battle: the chairman's frame lists moba_command's commands, one given (2270) is heard by the member (2271).
             string chairman = EnterTheCrossServerWar(m_players, kay, "kay", "Wolves");
             string member = EnterTheCrossServerWar(m_players, kit, "kit", "Wolves");
@@ -445,7 +456,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheCrossServerBattlesShopSellsItsGoodForWarMeritAndRefusesABuyThatTheMeritLeftDoesNotPay()
+        public void TheCrossServerBattlesShopsSellForTheMoneysThatTheFrameShowsAndRefuseAMembersBuyAndOneTheMeritLeftDoesNotPay()
         {
             const string Shop = Players.Ui + "ui_unionbattlefieldinsideshopwindow(Clone)/";
             const string Good = Shop + "m_uiProductListControl/unionbattlefieldinsideshop_itemselectmodel(Clone)/";
@@ -456,25 +467,45 @@ namespace Game.Tests
             OpenRound(m_players, "kay");
             Enter(kay);
             Leave(kay, role);
-            EnterTheCrossServerWar(m_players, kay, "kay", "Wolves");
+            PlayerRun kim = Member(m_players, kay, "kay", "kim", "Falcons");
+            // The chairman's frame shows its union shop's money (coin 35) and its personal currency (coin 37), a new role's 200.
+            string frame = EnterTheCrossServerWar(m_players, kay, "kay", "Wolves");
             // The frame's shop (2253 shopType 0 -> 2254) lists moba_shop's good of the role's side and the role's War merit (a
-            // new role's 200); a buy takes its price (150) and gives the potion, and the 50 left pays for no second one.
-            kay.Click(Players.Ui + "ui_unionguildbattlewindow(Clone)/uiShopBtn");
+            // new role's 200); a buy takes its price (150) and gives the potion, and the 50 left pays for no second one. The
+            // frame shows the 50 too (2243).
+            kay.Click(TowerFrame + "/uiShopBtn");
             string shop = kay.WaitFor(screen => screen.Contains(Good + "m_uiBuyLimitText  \"Left: 5\"\n")
                 && screen.Contains(Shop + "m_uiWarCurrencyLabel  \"200\"\n"), "the shop");
             kay.Click(Shop + "m_uiBtnBuy");
             kay.WaitFor(screen => screen.Contains(Good + "m_uiBuyLimitText  \"Left: 4\"\n") && screen.Contains(Shop + "m_uiWarCurrencyLabel  \"50\"\n")
-                && screen.Contains(Players.Notice + "  \"Bought Healing Potion.\"\n"), "the potion bought");
+                && screen.Contains(Players.Notice + "  \"Bought Healing Potion.\"\n") && screen.Contains(TowerFrame + "/uiPersonalShopNum  \"50\"\n"), "the potion bought");
             kay.Click(Shop + "m_uiBtnBuy");
             kay.WaitFor(Players.Notice + "  \"You do not have enough points for this purchase.\"\n");
             kay.Click(Shop + "m_uiCloseBtn");
+            // The personal shop (shopType 1) is paid in War points (coin 37), which the frame shows to every member.
+            kay.Click(TowerFrame + "/uiPersonalShopBtn");
+            kay.WaitFor(Players.Ui + "ui_unionbattlefieldinsidepersonalshopwindow(Clone)/m_uiWarCurrencyLabel  \"200\"\n");
+            kay.Click(Players.Ui + "ui_unionbattlefieldinsidepersonalshopwindow(Clone)/m_uiBtnBuy");
+            kay.WaitFor(TowerFrame + "/uigetAllTowerPoint  \"150\"\n");
+            kay.Click(Players.Ui + "ui_unionbattlefieldinsidepersonalshopwindow(Clone)/m_uiCloseBtn");
+            // A member who is not the chairman nor a vice-chairman is refused a buy (no request).
+            EnterTheCrossServerWar(m_players, kim, "kim", "Wolves");
+            kim.Click(TowerFrame + "/uiShopBtn");
+            kim.Click(Shop + "m_uiBtnBuy");
+            kim.WaitFor(Players.Notice + "  \"Only the chairman and vice-chairmen may buy here.\"\n");
+            kim.Click(Shop + "m_uiCloseBtn");
+            Leave(kim, m_players.Role("kim"));
             Leave(kay, role);
             m_players.Server.Open("unionwar");
             AnswerAfterTheEnd(lou);
 
+            Assert.Contains(TowerFrame + "/uiPersonalShopNum  \"200\"\n", frame);
+            Assert.Contains(TowerFrame + "/uigetAllTowerPoint  \"200\"\n", frame);
             Assert.Contains(Good + "m_uiMoneyCount  \"150\"\n", shop);
             Assert.Equal(potions + 1, role.Count(30100001));
             Assert.Equal(50, role.Coin(35));
+            Assert.Equal(150, role.Coin(37));
+            Assert.Equal(200, m_players.Role("kim").Coin(35));
         }
 
         [Fact]
