@@ -84,10 +84,5 @@ namespace GameServer
             }
             return true;
         }
-
-        void EnteredWarCurrency()
-        {
-            SendCoin(WarInsideCurrency, Role.Coin(WarInsideCurrency));
-        }
     }
 }
