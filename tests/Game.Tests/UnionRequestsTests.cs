@@ -41,7 +41,13 @@ namespace Game.Tests
                 Players.OpenFunction(chairman, 79000056, Members + "m_uiDisposeApply\n");
                 chairman.Click(Members + "m_uiDisposeApply");
                 chairman.Click(Applies + "m_uiListControl/uniondisposeapply_applylistmodel(Clone)/m_uiButtonOK");
-                chairman.WaitFor(screen => screen.Contains(Members + "m_uiOnlineNum  \"2/2\"\n"), "the member taken in");
+                // All its members online, the new one among them.
+                int members;
+                lock (players.Server.SocialLock)
+                {
+                    members = players.Server.Unions.Find(u => u.Name == union).Members.Count + 1;
+                }
+                chairman.WaitFor(screen => screen.Contains(Members + "m_uiOnlineNum  \"" + members + "/" + members + "\"\n"), "the member taken in");
                 chairman.Click(Applies + "m_uiCloseBtn");
                 UnionFundsTests.CloseFrame(chairman);
             }

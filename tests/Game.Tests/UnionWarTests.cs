@@ -320,31 +320,6 @@ namespace Game.Tests
             return settlement;
         }
 
-        /// <summary>The user's new role in the world, a member of the chairman's union of that name (its application taken; on
-        /// the first call).</summary>
-        static PlayerRun Member(Players players, PlayerRun chairman, string chairmanUser, string user, string union)
-        {
-            const string Unions = Players.Ui + "ui_union_listwindow(Clone)/";
-            const string Applies = Players.Ui + "ui_union_disposeapplywindow(Clone)/";
-            PlayerRun member = players.InWorld(user);
-            if (players.Role(user).Union == null)
-            {
-                string list = Players.OpenFunction(member, 79000055, Unions + "m_aListControl/unionlist_listmodel(Clone)/m_unionName  \"" + union + "\"\n");
-                member.Click(Players.RowOf(list, Unions + "m_aListControl/unionlist_listmodel(Clone)", "/m_unionName  \"" + union + "\"") + "/m_UnionListToggle");
-                member.Click(Unions + "m_aApplyUnionBtn");
-                member.Click(Ask + "m_objRightBtn");
-                member.WaitFor(screen => players.Role(chairmanUser).Union.Applies.Contains(players.Role(user)), "the application");
-                member.Click(Unions + "ui_commonblackbgwindow(Clone)");
-                Players.OpenFunction(chairman, 79000056, Players.Ui + "ui_union_memberwindow(Clone)/m_uiDisposeApply\n");
-                chairman.Click(Players.Ui + "ui_union_memberwindow(Clone)/m_uiDisposeApply");
-                chairman.Click(Applies + "m_uiListControl/uniondisposeapply_applylistmodel(Clone)/m_uiButtonOK");
-                chairman.WaitFor(screen => players.Role(user).Union == players.Role(chairmanUser).Union, "the member in the union");
-                chairman.Click(Applies + "m_uiCloseBtn");
-                UnionFundsTests.CloseFrame(chairman);
-            }
-            return member;
-        }
-
         [Fact]
         public void DeadInTheCrossServerWarsWorldTheRoleComesBackAfterTheDeathWindowsCount()
         {
@@ -399,7 +374,7 @@ namespace Game.Tests
             Enter(kay);
             Leave(kay, m_players.Role("kay"));
             // A new role joins the chairman's union after the round's call.
-            PlayerRun kit = Member(m_players, kay, "kay", "kit", "Falcons");
+            PlayerRun kit = UnionRequestsTests.Member(m_players, kay, "Falcons", "kit");
             // Both in the battle: the chairman's frame lists moba_command's commands, one given (2270) is heard by the member (2271).
             string chairman = EnterTheCrossServerWar(m_players, kay, "kay", "Wolves");
             string member = EnterTheCrossServerWar(m_players, kit, "kit", "Wolves");
@@ -467,7 +442,7 @@ namespace Game.Tests
             OpenRound(m_players, "kay");
             Enter(kay);
             Leave(kay, role);
-            PlayerRun kim = Member(m_players, kay, "kay", "kim", "Falcons");
+            PlayerRun kim = UnionRequestsTests.Member(m_players, kay, "Falcons", "kim");
             // The chairman's frame shows its union shop's money (coin 35) and its personal currency (coin 37), a new role's 200.
             string frame = EnterTheCrossServerWar(m_players, kay, "kay", "Wolves");
             // The frame's shop (2253 shopType 0 -> 2254) lists moba_shop's good of the role's side and the role's War merit (a
