@@ -493,6 +493,7 @@ public class AStarLogic
                         aOpenNode.G = newH;
                         aOpenNode.F = newF;
                         aOpenNode.Parent = tempBestNode;
+                        aOpenNode.NodeObject = null;
                         // The key only decreased, so sifting up restores heap order without
                         // touching children.
                         m_queSortedOpen.Up(aOpenNode.nHeapIndex);
