@@ -76,6 +76,10 @@ public abstract class ActionBase
 			int iCount = aActionEnginList.Length;
 			for( int i = 0; i < iCount; ++i )
 			{
+				if( iAction != null && !iAction.IsInstanceOfType( aActionEnginList[i] ) )
+				{
+					continue;
+				}
 				aActionEnginList[i].onFinished.Clear();
 				aActionEnginList[i].enabled = false;
 			}
