@@ -43,7 +43,7 @@ public class ActionSpriteRotateToLogic : ActionEngine
             {
                 return Quaternion.identity;
             }
-            return Quaternion.EulerRotation(m_aTargetSprite.TransEularRotate);
+            return Quaternion.Euler(m_aTargetSprite.TransEularRotate);
         }
         set
         {
@@ -86,7 +86,10 @@ public class ActionSpriteRotateToLogic : ActionEngine
             comp.Sample(1f, true);
             comp.enabled = false;
         }
-        comp.enabled = true;
+        else
+        {
+            comp.enabled = true;
+        }
         comp.style = eStyle;
         return comp;
     }
