@@ -791,6 +791,10 @@ public class AndroidFunctionLinker : MonoBehaviour
     {
         yield return new WaitForEndOfFrame();
 
+        if (picture != null)
+        {
+            Destroy(picture);
+        }
         picture = new Texture2D(Screen.width, Screen.height);
         picture.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0);
         picture.Apply();
