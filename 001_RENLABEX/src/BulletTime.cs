@@ -32,10 +32,10 @@ public class BulletTime : MonoBehaviour
         string[] strKey = Para[0].Split(',');
         System.Collections.Generic.List<Keyframe> keyList = new System.Collections.Generic.List<Keyframe>();
         for (int i = 0; i < strKey.Length; i += 4)
-            keyList.Add( new Keyframe(System.Convert.ToSingle(strKey[i]), System.Convert.ToSingle(strKey[i + 1]), System.Convert.ToSingle(strKey[i + 2]), System.Convert.ToSingle(strKey[i + 3])));
+            keyList.Add( new Keyframe(System.Convert.ToSingle(strKey[i], System.Globalization.CultureInfo.InvariantCulture), System.Convert.ToSingle(strKey[i + 1], System.Globalization.CultureInfo.InvariantCulture), System.Convert.ToSingle(strKey[i + 2], System.Globalization.CultureInfo.InvariantCulture), System.Convert.ToSingle(strKey[i + 3], System.Globalization.CultureInfo.InvariantCulture)));
 
         AnimationCurve aCurve = new AnimationCurve(keyList.ToArray());
-        Play(aCurve,System.Convert.ToSingle(Para[1]));
+        Play(aCurve,System.Convert.ToSingle(Para[1], System.Globalization.CultureInfo.InvariantCulture));
     }
 
     public void Play(AnimationCurve aCurve,float fTime)
