@@ -273,7 +273,9 @@ public class CFindPathTools
                     {
                         //这是传送点，等会会被中断，所以正在靠近怪，不立即传送
                         lsPathNodes.Insert(0, lastNode);
-
+                        bDisFinish = true;
+                        node = node.Parent;
+                        continue;
                     }
                     else
                     {
