@@ -100,6 +100,7 @@ public class CameraConfig : MonoBehaviour
 
         m_v3Target = _GetCameraTarget(Vector3.zero);
         m_fTime = 0.0f;
+        m_v3Cur = m_v3Start;
         m_bAni = true;
     }
 
