@@ -28,6 +28,7 @@ public class DataCheckManager : Singleton<DataCheckManager>
         StreamReader mReader = new StreamReader(mStream);
 
         string[] mTempArr = mReader.ReadToEnd().Split(" ".ToCharArray(), System.StringSplitOptions.RemoveEmptyEntries);
+        mReader.Close();
 
         for (int i = 0; i < mTempArr.Length; ++i)
         {
