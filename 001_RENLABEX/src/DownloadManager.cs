@@ -47,7 +47,7 @@ public class DownloadManager : MonoBehaviour
 		}
 		
 		// 有空位的
-		if (m_lDownloaderList.Count <= DOWNLOADER_MAX_COUNT)
+		if (m_lDownloaderList.Count < DOWNLOADER_MAX_COUNT)
 		{
 			return CreateDownloader();
 		}
