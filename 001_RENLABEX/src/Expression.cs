@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text;
 
 /// <summary>
@@ -133,7 +134,10 @@ public class Expression
 
                         if (bVariableIndex)
                         {
+                            string strName = sb2.ToString();
                             m_aArrayIndex = new VariableElement(aExpression, sb.ToString());
+                            sb2.Length = 0;
+                            sb2.Append(strName);
                         }
                         else
                         {
@@ -631,7 +635,8 @@ public class Expression
 
                         (aEleList[aEleList.Count - 2] as TertiaryOprator).aPar3 = aEleList[aEleList.Count - 1];
                         aEleList.RemoveAt(aEleList.Count - 1);
-                        break;
+                        aStack.Pop();
+                        continue;
                     }
 
                     while (aStack.Count > 0)
@@ -811,7 +816,7 @@ public class Expression
                         if (!bHaveLetter)
                         {
                             NumberElement aNumEle = new NumberElement(this);
-                            float fNumber = float.Parse(stringBulder.ToString());
+                            float fNumber = float.Parse(stringBulder.ToString(), CultureInfo.InvariantCulture);
                             aNumEle.fNumber = fNumber;
                             aEleList.Add(aNumEle);
                         }
