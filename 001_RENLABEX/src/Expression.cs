@@ -191,8 +191,8 @@ public class Expression
             }
 
             object value = aEnvironment.GetValue(m_strVariableName, nArrayIndex);
-            // Only int and float values can be used. Other types, such as the bool returned by
-            // caster.arm, are logged and read as 0.
+            // Only int and float values can be used. Other types, such as a bool, are logged and
+            // read as 0.
             if (value is int)
             {
                 return (float)((int)value);

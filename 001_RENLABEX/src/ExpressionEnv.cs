@@ -172,9 +172,9 @@ public class ExpressionEnv
 
             case "caster.arm":
                 {
-                    // Returns whatever IsArmItemSetup returns; an Expression variable reads only
+                    // Returns 1 when IsArmItemSetup is true and 0 otherwise; an Expression variable reads only
                     // int or float values as numbers and treats anything else as 0.
-                    return m_aMoudlePlay.RoleInfo.SkillInfo.IsArmItemSetup(nArrayIndex);
+                    return m_aMoudlePlay.RoleInfo.SkillInfo.IsArmItemSetup(nArrayIndex) ? 1 : 0;
                 }
 
 
