@@ -18,7 +18,7 @@ public class FindPathHelper
         get { return _mainKey; }
     }
 
-    private int _subKey;
+    private int _subKey = -1;
     
     private CFindPathParaBase _findPar;
 
@@ -65,7 +65,7 @@ public class FindPathHelper
     }
 
     /// <summary>
-    /// _subKey starts at 0, not -1, so the first call cancels task id 0.
+    /// _subKey starts at -1, so the first call cancels no task.
     /// </summary>
     public void SetSubKey(int subKey)
     {
