@@ -276,9 +276,9 @@ namespace LiteExtra
            }
            else 
            {
-               // A clip equal to the assigned one is not restarted. This includes after StopMusic,
-               // which keeps the clip assigned.
-               if (_Music != Instance.MusicSource.clip)
+               // A clip equal to the assigned one is not restarted while it is still playing.
+               // After StopMusic, which keeps the clip assigned, it is played again.
+               if (_Music != Instance.MusicSource.clip || !Instance.MusicSource.isPlaying)
                {
                    Instance.Play(_Music, Instance.MusicSource);
                }
