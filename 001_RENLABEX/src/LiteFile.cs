@@ -14,14 +14,14 @@ public static class LiteFile
     public static bool DirectoryContant(string strPath, string strPath2)
     {
         {
-            strPath.Replace("file://", "");
-            strPath2.Replace("file://", "");
+            strPath = strPath.Replace("file://", "");
+            strPath2 = strPath2.Replace("file://", "");
 
-            strPath.Replace("/", "");
-            strPath2.Replace("/", "");
+            strPath = strPath.Replace("/", "");
+            strPath2 = strPath2.Replace("/", "");
 
-            strPath.Replace("\\", "");
-            strPath2.Replace("\\", "");
+            strPath = strPath.Replace("\\", "");
+            strPath2 = strPath2.Replace("\\", "");
 
             if (strPath.StartsWith(strPath2))
                 return true;
@@ -81,9 +81,10 @@ public static class LiteFile
             if (!strPathSrc.Contains("file://"))
                 strPathSrc = "file://" + strPathSrc;
 
+            WWW www = null;
             try
             {
-                WWW www = new WWW(strPathSrc);
+                www = new WWW(strPathSrc);
                 // 等待
                 while (!www.isDone)
                 { };
@@ -117,6 +118,11 @@ public static class LiteFile
             catch (Exception)
             {
                 return false;
+            }
+            finally
+            {
+                if (www != null)
+                    www.Dispose();
             }
         }
         else
