@@ -33,9 +33,10 @@ public class MechanismEffect : MonoBehaviour
 
         m_bLeaveState = true;
         m_aAnimator.Play(m_nLeaveStateNameHash);
+        m_aAnimator.Update(0f);
 
-        // Length is read right after Play, which may still report the previous state until the
-        // animator updates.
+        // The animator is updated right after Play so the length reported is that of the leave
+        // state.
         AnimatorStateInfo stateLeave = m_aAnimator.GetCurrentAnimatorStateInfo(0);
 
         TimeCallBack.BeginForNormalCallBack(this, stateLeave.length, OnLeaveFinish, TimeCallBack.E_Style.E_Style_Once); 
