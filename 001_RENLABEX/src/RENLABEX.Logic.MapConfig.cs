@@ -145,7 +145,7 @@ public class Grid
 
         public override bool Equals(object obj)
         {
-            return base.Equals(obj);
+            return obj is Position && this == (Position)obj;
         }
 
         public override int GetHashCode()
