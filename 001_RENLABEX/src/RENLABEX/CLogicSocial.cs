@@ -57,7 +57,7 @@ namespace Game
 				{
 					content = CTools.GetTextByStrID(90097802, info.ownerName, info.killerUnionName, info.killerName);
 				}
-				string strInfo = string.Format("[url=BeAttachUnionHelp:{0}:{1}:{2}:{3}][u][c][00ff00]{4}[-][/c][/u][/url]", info.worldId, info.pos.x, info.pos.y, info.ownerId, content);
+				string strInfo = string.Format("[url=BeAttachUnionHelp:{0}:{1}:{2}:{3}][u][c][00ff00]{4}[-][/c][/u][/url]", info.worldId, info.pos.x.ToString(System.Globalization.CultureInfo.InvariantCulture), info.pos.y.ToString(System.Globalization.CultureInfo.InvariantCulture), info.ownerId, content);
 				return strInfo;
 			}
 			return "";
@@ -393,6 +393,10 @@ namespace Game
 			if (m_aCurrPlaySound != null)
 			{
 				StopSound();
+			}
+			if (m_aRecordCallBackInfo != null || aMsg.m_aDownloadInfo == null)
+			{
+				return;
 			}
 			// The current sound is set before the low-level play call because SetAudioMute and
 			// StopSound compare against it. StopSound above restores the volume that PlaySound
@@ -996,8 +1000,8 @@ namespace Game
 					if(i==0)
 					{		
 						// The colour tag opens before the first name and closes after the last. A
-						// single name gets no closing "[-]", so the colour runs on past it.
-						sb.Append("[ff8e01]{@" + ltName[i] + "}");
+						// single name gets its closing "[-]" right after it.
+						sb.Append("[ff8e01]{@" + ltName[i] + "}" + (ltName.Count == 1 ? "[-]" : ""));
 					}
 					else if(i== ltName.Count-1)
 					{
@@ -1063,8 +1067,7 @@ namespace Game
 					if(info.ltAssignIds.Count<=0)
 						continue;
 
-					// World mentions count only unread ones, while Family mentions count every
-					// mention whether read or not.
+					// World and Family mentions both count only unread ones.
 					if(info.ltAssignIds.Contains(SpriteId) && !info.BRead)
 					{
 						atCount++;
@@ -1087,7 +1090,7 @@ namespace Game
 					if(info.ltAssignIds.Count<=0)
 						continue;
 					
-					if(info.ltAssignIds.Contains(SpriteId))
+					if(info.ltAssignIds.Contains(SpriteId) && !info.BRead)
 					{
 						atCount++;
 					}
