@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using RENLABEX.Game;
 using UnityEngine;
 namespace RENLABEX.Data
@@ -117,6 +118,11 @@ namespace RENLABEX.Data
             {
                 return;
             }
+            // An id that is not in the table runs nothing and leaves every entry as it is.
+            if (System.Array.FindIndex(this.m_arrTaskGodId, t => t.m_nTaskId == id) < 0)
+            {
+                return;
+            }
             // i caches the array length and j is the index, so the loop visits every entry in
             // order until it hits a break.
             for (int i = this.m_arrTaskGodId.Length, j = 0; j < i; j++)
@@ -140,7 +146,7 @@ namespace RENLABEX.Data
                 {
                     if (this.m_arrTaskGodId[j].m_bIsRun == false)
                     {
-                        this.TaskGod(id);
+                        this.TaskGod(this.m_arrTaskGodId[j].m_nTaskId);
                         this.m_arrTaskGodId[j].m_bIsRun = true;
                     }
                 }
@@ -725,21 +731,21 @@ namespace RENLABEX.Data
 
                     // The coordinates here are built from the X/Y offsets. For example, 107.4 +
                     // 104.1 = 211.5 and 98 + 170.8 = 268.8. They are turned into strings with
-                    // ToString, which uses the current culture's decimal separator.
+                    // ToString with the invariant culture, so the decimal separator is always a point.
                     m_GodData7000102.Add(new COprate()
                       {
                           oprate = E_Oprate.MoveToEndSetRotation,
-                          arrParas = new string[10] { "4", "38000515",(107.4f+X).ToString (),(98+Y).ToString () , "0","0" ,"0" ,"0","0","1"}
+                          arrParas = new string[10] { "4", "38000515",(107.4f+X).ToString (CultureInfo.InvariantCulture),(98+Y).ToString (CultureInfo.InvariantCulture) , "0","0" ,"0" ,"0","0","1"}
                       });
                       m_GodData7000102.Add(new COprate()
                       {
                           oprate = E_Oprate.MoveToEndSetRotation,
-                          arrParas = new string[10] { "4", "38000517", (110.3f + X).ToString(), (97.2f + Y).ToString(), "0", "0", "0", "0", "0", "1" }
+                          arrParas = new string[10] { "4", "38000517", (110.3f + X).ToString(CultureInfo.InvariantCulture), (97.2f + Y).ToString(CultureInfo.InvariantCulture), "0", "0", "0", "0", "0", "1" }
                       });
                       m_GodData7000102.Add(new COprate()
                       {
                           oprate = E_Oprate.MoveToEndSetRotation,
-                          arrParas = new string[10] { "1", "1", (108.8f + X).ToString(), (97.6f + Y).ToString(), "0", "0", "0", "0","1","1"}
+                          arrParas = new string[10] { "1", "1", (108.8f + X).ToString(CultureInfo.InvariantCulture), (97.6f + Y).ToString(CultureInfo.InvariantCulture), "0", "0", "0", "0","1","1"}
                       });
 
                      m_GodData7000102.Add(new COprate()
@@ -884,7 +890,7 @@ namespace RENLABEX.Data
                     m_GodData7000103.Add(new COprate()
                     {
                         oprate = E_Oprate.MoveTo,
-                        arrParas = new string[] { "4", "38000517", (111.5f+X).ToString() , (118.9+Y).ToString() ,"4", "38000515",(107+X).ToString (),(119.2f+Y).ToString (),"1" }
+                        arrParas = new string[] { "4", "38000517", (111.5f+X).ToString(CultureInfo.InvariantCulture) , (118.9+Y).ToString(CultureInfo.InvariantCulture) ,"4", "38000515",(107+X).ToString (CultureInfo.InvariantCulture),(119.2f+Y).ToString (CultureInfo.InvariantCulture),"1" }
 
                     });
                 }
@@ -915,13 +921,13 @@ namespace RENLABEX.Data
                     m_GodData7000104.Add(new COprate()
                     {
                         oprate = E_Oprate.MoveToEndSetRotation,
-                        arrParas = new string[10] { "4", "38000515", (107.5+X).ToString (), (135.5+Y).ToString (), "0", "0","0","1","0","1" }
+                        arrParas = new string[10] { "4", "38000515", (107.5+X).ToString (CultureInfo.InvariantCulture), (135.5+Y).ToString (CultureInfo.InvariantCulture), "0", "0","0","1","0","1" }
 
                     });
                     m_GodData7000104.Add(new COprate()
                     {
                         oprate = E_Oprate.MoveToEndSetRotation,
-                        arrParas = new string[10] { "4", "38000517", (110.6+X).ToString (),(138.6+Y).ToString (), "0", "0" ,"0","1","0","1"}
+                        arrParas = new string[10] { "4", "38000517", (110.6+X).ToString (CultureInfo.InvariantCulture),(138.6+Y).ToString (CultureInfo.InvariantCulture), "0", "0" ,"0","1","0","1"}
 
                     });
                     
@@ -1161,7 +1167,7 @@ namespace RENLABEX.Data
                     m_GodData7000107.Add(new COprate()
                    {
                        oprate = E_Oprate.MoveTo,
-                       arrParas = new string[9] { "4", "38000515", (106.5 + X).ToString(), (159.2 + Y).ToString(), "1", "1", (108.5 + X).ToString(), (162.8 + Y).ToString(), "1" }
+                       arrParas = new string[9] { "4", "38000515", (106.5 + X).ToString(CultureInfo.InvariantCulture), (159.2 + Y).ToString(CultureInfo.InvariantCulture), "1", "1", (108.5 + X).ToString(CultureInfo.InvariantCulture), (162.8 + Y).ToString(CultureInfo.InvariantCulture), "1" }
                    });
                     
                     m_GodData7000107.Add(new COprate()
@@ -1491,12 +1497,12 @@ namespace RENLABEX.Data
                     m_GodData7000285.Add(new COprate()
                      {
                          oprate = E_Oprate.MoveTo,
-                         arrParas = new string[5] { "4", "38000515", (106.5 + X).ToString(), (179.2 + Y).ToString(), "1" }
+                         arrParas = new string[5] { "4", "38000515", (106.5 + X).ToString(CultureInfo.InvariantCulture), (179.2 + Y).ToString(CultureInfo.InvariantCulture), "1" }
                      });
                     m_GodData7000285.Add(new COprate()
                       {
                           oprate = E_Oprate.MoveTo,
-                          arrParas = new string[5] { "4", "38000517", (110.8 + X).ToString(), (175.6 + Y).ToString(), "1" }
+                          arrParas = new string[5] { "4", "38000517", (110.8 + X).ToString(CultureInfo.InvariantCulture), (175.6 + Y).ToString(CultureInfo.InvariantCulture), "1" }
                       });
                    
                     m_GodData7000285.Add(new COprate()
@@ -1792,7 +1798,7 @@ namespace RENLABEX.Data
                     m_GodData7000287.Add(new COprate()
                       {
                           oprate = E_Oprate.DirectPullPosition,
-                          arrParas = new string[5] { "4", "38000517", (112.9+X).ToString (),"212.5", (176.6+Y).ToString () }
+                          arrParas = new string[5] { "4", "38000517", (112.9+X).ToString (CultureInfo.InvariantCulture),"212.5", (176.6+Y).ToString (CultureInfo.InvariantCulture) }
 
                       });
                    
@@ -1805,7 +1811,7 @@ namespace RENLABEX.Data
                     m_GodData7000287.Add(new COprate()
                        {
                            oprate = E_Oprate.DirectPullPosition,
-                           arrParas = new string[5] { "4", "38000515", (115.5+X).ToString (), "212.5", (178.3+Y).ToString () }
+                           arrParas = new string[5] { "4", "38000515", (115.5+X).ToString (CultureInfo.InvariantCulture), "212.5", (178.3+Y).ToString (CultureInfo.InvariantCulture) }
 
                        });
 
@@ -2023,7 +2029,7 @@ namespace RENLABEX.Data
                     m_GodData7000287.Add(new COprate()
                         {
                             oprate = E_Oprate.MoveTo,
-                            arrParas = new string[13] { "4", "38000517", (105.5 + X).ToString(), (155.6 + Y).ToString(), "4", "38000515", (112.9 + X).ToString(), (156.5 + Y).ToString(), "1", "1", (110f + X).ToString(), (155.6 + Y).ToString(), "" }
+                            arrParas = new string[13] { "4", "38000517", (105.5 + X).ToString(CultureInfo.InvariantCulture), (155.6 + Y).ToString(CultureInfo.InvariantCulture), "4", "38000515", (112.9 + X).ToString(CultureInfo.InvariantCulture), (156.5 + Y).ToString(CultureInfo.InvariantCulture), "1", "1", (110f + X).ToString(CultureInfo.InvariantCulture), (155.6 + Y).ToString(CultureInfo.InvariantCulture), "" }
                         });
                     m_GodData7000287.Add(new COprate()
                     {
@@ -2105,20 +2111,20 @@ namespace RENLABEX.Data
                     m_GodData7000288.Add(new COprate()
                     {
                         oprate = E_Oprate.DirectPullPosition,
-                        arrParas = new string[5] { "4", "38000517", (105.5+X).ToString (),"212.5", (155.6+Y).ToString () }
+                        arrParas = new string[5] { "4", "38000517", (105.5+X).ToString (CultureInfo.InvariantCulture),"212.5", (155.6+Y).ToString (CultureInfo.InvariantCulture) }
 
                     });
 
                     m_GodData7000288.Add(new COprate()
                       {
                           oprate = E_Oprate.DirectPullPosition,
-                          arrParas = new string[5] { "4", "38000515", (112.9+X).ToString (), "212.5", (156.5+Y).ToString () }
+                          arrParas = new string[5] { "4", "38000515", (112.9+X).ToString (CultureInfo.InvariantCulture), "212.5", (156.5+Y).ToString (CultureInfo.InvariantCulture) }
 
                       });
                     m_GodData7000288.Add(new COprate()
                        {
                            oprate = E_Oprate.DirectPullPosition,
-                           arrParas = new string[5] { "1", "1", (110+X).ToString (), "212.5", (155.6+Y).ToString () }
+                           arrParas = new string[5] { "1", "1", (110+X).ToString (CultureInfo.InvariantCulture), "212.5", (155.6+Y).ToString (CultureInfo.InvariantCulture) }
 
                        });
                     m_GodData7000288.Add(new COprate()
