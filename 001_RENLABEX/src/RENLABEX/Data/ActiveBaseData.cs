@@ -230,7 +230,7 @@ namespace RENLABEX.Data
                     JumpTypeBase jump = new JumpTypeBase();
                     // The button code is compared as text with the enum's number, so a padded form
                     // such as "01" matches nothing. Page and NPC jumps need five parts, position
-                    // jumps six, and coordinates use float.Parse with the current culture.
+                    // jumps six, and coordinates are parsed with the invariant culture.
                     if (args[1] == ((int)E_ActivityBtnType.PageFunction).ToString())
                     {
                         // 跳转到界面
@@ -263,9 +263,9 @@ namespace RENLABEX.Data
                             JumpTextId = int.Parse(args[0]),
                             ActivityBtnEvent = E_ActivityBtnType.FindPosition,
                             MapId = int.Parse(args[2]),
-                            Position = new Vector3(float.Parse(args[3]),
-                                float.Parse(args[4]),
-                                float.Parse(args[5])),
+                            Position = new Vector3(float.Parse(args[3], System.Globalization.CultureInfo.InvariantCulture),
+                                float.Parse(args[4], System.Globalization.CultureInfo.InvariantCulture),
+                                float.Parse(args[5], System.Globalization.CultureInfo.InvariantCulture)),
                         };
                     }
                     else if (args[1] == ((int)E_ActivityBtnType.FindMap).ToString())
@@ -399,9 +399,9 @@ namespace RENLABEX.Data
                                     JumpTextId = int.Parse(para[0]),
                                     ActivityBtnEvent = E_ActivityBtnType.FindPosition,
                                     MapId = int.Parse(para[2]),
-                                    Position = new Vector3(float.Parse(para[3]),
-                                        float.Parse(para[4]),
-                                        float.Parse(para[5])),
+                                    Position = new Vector3(float.Parse(para[3], System.Globalization.CultureInfo.InvariantCulture),
+                                        float.Parse(para[4], System.Globalization.CultureInfo.InvariantCulture),
+                                        float.Parse(para[5], System.Globalization.CultureInfo.InvariantCulture)),
                                 };
                             }
                             else if (para[1] == ((int)E_ActivityBtnType.FindMap).ToString())
