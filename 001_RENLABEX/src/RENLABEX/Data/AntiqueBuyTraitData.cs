@@ -97,8 +97,7 @@ namespace RENLABEX.Data
         }
 
         /// <summary>
-        /// Reads "id:min:max" triples, but the parsed values go into a local that is then dropped,
-        /// and the float array returned has the entry count with every value 0.
+        /// Reads "id:min:max" triples and returns them as an AntiqueTraitType array, one entry per triple.
         /// </summary>
         public class ConvertAssignTraitProperty : ADataAttribute.AConvertProperty
         {
@@ -109,7 +108,7 @@ namespace RENLABEX.Data
                     return;
 
                 string[] arr = (_Val as string).Split(",".ToCharArray(), System.StringSplitOptions.RemoveEmptyEntries);
-                float[] arrValues = new float[arr.Length];
+                AntiqueTraitType[] arrValues = new AntiqueTraitType[arr.Length];
                 for (int i = 0; i < arr.Length; i++)
                 {
                     string[] arrInfo = arr[i].Split(":".ToCharArray(), System.StringSplitOptions.RemoveEmptyEntries);
@@ -120,8 +119,9 @@ namespace RENLABEX.Data
                         if (int.TryParse(arrInfo[0], out nId))
                         {
                             traitType.nId = nId;
-                            traitType.nMinValue = float.Parse(arrInfo[1]);
-                            traitType.nMaxValue = float.Parse(arrInfo[2]);
+                            traitType.nMinValue = float.Parse(arrInfo[1], System.Globalization.CultureInfo.InvariantCulture);
+                            traitType.nMaxValue = float.Parse(arrInfo[2], System.Globalization.CultureInfo.InvariantCulture);
+                            arrValues[i] = traitType;
                         }
                     }
                 }
