@@ -314,8 +314,8 @@ namespace RENLABEX.Data
                     int.TryParse(strArray[1], out num);
                     int num2 = 0;
                     int.TryParse(strArray2[1], out num2);
-                    float num3 = num2 / ((float) (num * 5));
-                    this.reduction = (int) ((1f - num3) * 100f);
+                    double num3 = (((num * 5) - num2) * 100.0) / (num * 5);
+                    this.reduction = (int) num3;
                 }
                 return -this.reduction;
             }
