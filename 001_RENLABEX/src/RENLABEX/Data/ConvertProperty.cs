@@ -2,6 +2,7 @@ namespace RENLABEX.Data {
     using LiteExtra;
     using System;
     using System.Collections.Generic;
+    using System.Globalization;
     using System.Linq;
     using System.Runtime.ExceptionServices;
     using LiteCommon;
@@ -624,7 +625,7 @@ namespace RENLABEX.Data {
 
     class ConvertFloatArry : ADataAttribute.AConvertProperty {
         /// <summary>
-        /// Parses ',' separated floats with the current culture's float.Parse rules. An empty
+        /// Parses ',' separated floats with invariant-culture float.Parse rules. An empty
         /// result is null.
         /// </summary>
         public override void To(object _Val, out object _Obj) {
@@ -634,7 +635,7 @@ namespace RENLABEX.Data {
                 return;
             string[] astrData = ((string)_Val).Split(",".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
             foreach (string strIdValue in astrData) {
-                float result = float.Parse(strIdValue);
+                float result = float.Parse(strIdValue, CultureInfo.InvariantCulture);
                 aResult.Add(result);
             }
             if (aResult.Count > 0)
@@ -653,7 +654,7 @@ namespace RENLABEX.Data {
                 return;
             string[] astrData = ((string)_Val).Split(";".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
             foreach (string strIdValue in astrData) {
-                float result = float.Parse(strIdValue);
+                float result = float.Parse(strIdValue, CultureInfo.InvariantCulture);
                 aResult.Add(result);
             }
             if (aResult.Count > 0)
