@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using LiteExtra;
 
@@ -45,8 +46,8 @@ namespace RENLABEX.Data
                 string[] vstr = path_boss.Split(",".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
                 if (vstr.Length == 3)
                 {
-                    // Uses float.Parse with the current culture, so a bad number throws.
-                    vpos = new Vector3(float.Parse(vstr[0]), float.Parse(vstr[1]), float.Parse(vstr[2]));
+                    // Uses float.Parse with the invariant culture, so a bad number throws.
+                    vpos = new Vector3(float.Parse(vstr[0], CultureInfo.InvariantCulture), float.Parse(vstr[1], CultureInfo.InvariantCulture), float.Parse(vstr[2], CultureInfo.InvariantCulture));
                 }
                 return vpos;
             }
