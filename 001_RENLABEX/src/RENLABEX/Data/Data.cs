@@ -225,11 +225,11 @@ namespace RENLABEX.Data
         public int materuals_type;
 
         [ParamProperty("materials")]
-        [CombineInfo]
+        [CombineItemInfoConvert]
         public List<CombineItemInfo> ltCombineItemInfo;
 
         [ParamProperty("materials_add")]
-        [CombineInfo]
+        [CombineItemInfoConvert]
         public List<CombineItemInfo> ltCombintAddInfo;
 
         [ParamProperty("coin_cost")]
@@ -366,6 +366,39 @@ namespace RENLABEX.Data
 
                 _Obj = lInfo;
                 return;
+            }
+        }
+
+        public class CombineItemInfoConvert : ADataAttribute.AConvertProperty
+        {
+            public override void To(object _Val, out object _Obj)
+            {
+                _Obj = null;
+                List<CombineItemInfo> lInfo = new List<CombineItemInfo>();
+
+                if (_Val.GetType() != typeof(string))
+                {
+                    return;
+                }
+
+                foreach (string sTempItemInfo in ((string)_Val).Split(",".ToCharArray(), StringSplitOptions.RemoveEmptyEntries))
+                {
+                    string[] arrTempItem = sTempItemInfo.Split(":".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+
+                    if (arrTempItem == null || arrTempItem.Length < 2)
+                    {
+                        return;
+                    }
+
+                    CombineItemInfo cItemInfo = new CombineItemInfo();
+
+                    int.TryParse(arrTempItem[0], out cItemInfo.nItemId);
+                    int.TryParse(arrTempItem[1], out cItemInfo.nItemCount);
+
+                    lInfo.Add(cItemInfo);
+                }
+
+                _Obj = lInfo;
             }
         }
 
