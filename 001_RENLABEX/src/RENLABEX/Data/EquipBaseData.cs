@@ -326,8 +326,8 @@ namespace RENLABEX.Data
         public ItemNeed[] GetRefiningCost(int refiningLevel)
         {
             int level = GetRefiningLevel(refiningLevel);
-            // refining_costs can be null if its column was empty, in which case this check throws.
-            if (level >= 0 && level < refining_costs.Length)
+            // refining_costs can be null if its column was empty.
+            if (refining_costs != null && level >= 0 && level < refining_costs.Length)
             {
                 return refining_costs[level];
             }
@@ -619,7 +619,7 @@ namespace RENLABEX.Data
                     return;
                 }
 
-                string[] dataPair = ((string)_Val).Split(";".ToCharArray(), System.StringSplitOptions.RemoveEmptyEntries);
+                string[] dataPair = ((string)_Val).Split(";".ToCharArray(), System.StringSplitOptions.None);
 
                 List<ItemNeed[]> status = new List<ItemNeed[]>();
                 for (int i = 0; i < dataPair.Length; i++)
@@ -778,7 +778,7 @@ namespace RENLABEX.Data
             {
                 if (i == level)
                 {
-                    exp = float.Parse(this.breakthrough[i]);
+                    exp = float.Parse(this.breakthrough[i], System.Globalization.CultureInfo.InvariantCulture);
                     break;
                 }
             }
