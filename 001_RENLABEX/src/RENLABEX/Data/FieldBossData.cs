@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using LiteExtra;
 using UnityEngine;
 
@@ -76,9 +77,9 @@ namespace RENLABEX.Data
                     string[] strCoord = strList[0].Split(",".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
                     if (strCoord.Length == 3)
                     {
-                        // float.Parse uses the current culture, so a comma decimal culture would
-                        // reject these values.
-                        result = new Vector3(float.Parse(strCoord[0]), float.Parse(strCoord[1]), float.Parse(strCoord[2]));
+                        // Values are parsed with the invariant culture so the dot decimal table
+                        // format reads the same under any locale.
+                        result = new Vector3(float.Parse(strCoord[0], CultureInfo.InvariantCulture), float.Parse(strCoord[1], CultureInfo.InvariantCulture), float.Parse(strCoord[2], CultureInfo.InvariantCulture));
                     }
                 }
                 return result;
