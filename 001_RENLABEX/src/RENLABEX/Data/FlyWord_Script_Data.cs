@@ -4,6 +4,7 @@ using System.Text;
 using LiteExtra;
 using static LiteExtra.ADataAttribute;
 using LiteCommon;
+using System.Globalization;
 
 namespace RENLABEX.Data
 {
@@ -74,8 +75,8 @@ namespace RENLABEX.Data
                     m_Convert.To(aStrArray[i], out aObj);
                     FlyWordScriptData aData = aObj as FlyWordScriptData;
                     // Reads CurveData so each script is parsed at load time rather than on first
-                    // display. An id with no row makes aData null, and this line then throws.
-                    HeadInfoFlyTextCurveData aCurveData = aData.CurveData;
+                    // display. An id with no row makes aData null, and that entry is left null.
+                    HeadInfoFlyTextCurveData aCurveData = aData != null ? aData.CurveData : null;
                     aArray[i] = aData;
                 }
 
@@ -168,9 +169,9 @@ namespace RENLABEX.Data
         {
             StringBuilder aS = new StringBuilder();
 
-            aS.Append(m_fFrom);
+            aS.Append(m_fFrom.ToString(CultureInfo.InvariantCulture));
             aS.Append(";");
-            aS.Append(m_fTo);
+            aS.Append(m_fTo.ToString(CultureInfo.InvariantCulture));
             aS.Append(";");
 
             aS.Append(GetCurveStr());
@@ -194,15 +195,15 @@ namespace RENLABEX.Data
         private string GetStrbyKeyFrame(Keyframe keyframe)
         {
             StringBuilder aS = new StringBuilder();
-            aS.Append(keyframe.inTangent);
+            aS.Append(keyframe.inTangent.ToString(CultureInfo.InvariantCulture));
             aS.Append(",");
-            aS.Append(keyframe.outTangent);
+            aS.Append(keyframe.outTangent.ToString(CultureInfo.InvariantCulture));
             aS.Append(",");
             aS.Append(keyframe.tangentMode);
             aS.Append(",");
-            aS.Append(keyframe.time);
+            aS.Append(keyframe.time.ToString(CultureInfo.InvariantCulture));
             aS.Append(",");
-            aS.Append(keyframe.value);
+            aS.Append(keyframe.value.ToString(CultureInfo.InvariantCulture));
             return aS.ToString();
         }
 
@@ -217,11 +218,11 @@ namespace RENLABEX.Data
             if (strarrInfo.Length >= 5)
             {
 
-                aFrame.inTangent = float.Parse(strarrInfo[0]);
-                aFrame.outTangent = float.Parse(strarrInfo[1]);
+                aFrame.inTangent = float.Parse(strarrInfo[0], CultureInfo.InvariantCulture);
+                aFrame.outTangent = float.Parse(strarrInfo[1], CultureInfo.InvariantCulture);
                 aFrame.tangentMode = int.Parse(strarrInfo[2]);
-                aFrame.time = float.Parse(strarrInfo[3]);
-                aFrame.value = float.Parse(strarrInfo[4]);
+                aFrame.time = float.Parse(strarrInfo[3], CultureInfo.InvariantCulture);
+                aFrame.value = float.Parse(strarrInfo[4], CultureInfo.InvariantCulture);
             }
 
             return aFrame;
@@ -240,8 +241,8 @@ namespace RENLABEX.Data
 
             if (strarrInfo.Length >= 3)
             { 
-                aData.m_fFrom = float.Parse(strarrInfo[0]);
-                aData.m_fTo = float.Parse(strarrInfo[1]);
+                aData.m_fFrom = float.Parse(strarrInfo[0], CultureInfo.InvariantCulture);
+                aData.m_fTo = float.Parse(strarrInfo[1], CultureInfo.InvariantCulture);
 
                 aData.m_aCurve = new AnimationCurve();
                 string[] strarrKeyFrameInfo = strarrInfo[2].Split(":".ToCharArray(), System.StringSplitOptions.RemoveEmptyEntries);
@@ -297,7 +298,7 @@ namespace RENLABEX.Data
 
             aS.Append(GetStrByVec3(m_trsStartOffset));
             aS.Append("|");
-            aS.Append(m_fDuringTime);
+            aS.Append(m_fDuringTime.ToString(CultureInfo.InvariantCulture));
             aS.Append("|");
             aS.Append(m_aPosXCell.GetStr());
             aS.Append("|");
@@ -316,11 +317,11 @@ namespace RENLABEX.Data
         {
             StringBuilder aS = new StringBuilder();
 
-            aS.Append(vector.x);
+            aS.Append(vector.x.ToString(CultureInfo.InvariantCulture));
             aS.Append(";");
-            aS.Append(vector.y);
+            aS.Append(vector.y.ToString(CultureInfo.InvariantCulture));
             aS.Append(";");
-            aS.Append(vector.z);
+            aS.Append(vector.z.ToString(CultureInfo.InvariantCulture));
             aS.Append(";");
 
             return aS.ToString();
@@ -332,9 +333,9 @@ namespace RENLABEX.Data
             string[] strarrInfo = aStr.Split(";".ToCharArray(), System.StringSplitOptions.RemoveEmptyEntries);
             if (strarrInfo.Length >= 3)
             {
-                vecResult.x = float.Parse(strarrInfo[0]);
-                vecResult.y = float.Parse(strarrInfo[1]);
-                vecResult.z = float.Parse(strarrInfo[2]);
+                vecResult.x = float.Parse(strarrInfo[0], CultureInfo.InvariantCulture);
+                vecResult.y = float.Parse(strarrInfo[1], CultureInfo.InvariantCulture);
+                vecResult.z = float.Parse(strarrInfo[2], CultureInfo.InvariantCulture);
             }
 
             return vecResult;
@@ -353,7 +354,7 @@ namespace RENLABEX.Data
             {
                 aResult.m_trsStartOffset = GetVec3ByStr(strarrInfo[0]);
 
-                aResult.m_fDuringTime = float.Parse(strarrInfo[1]);
+                aResult.m_fDuringTime = float.Parse(strarrInfo[1], CultureInfo.InvariantCulture);
 
                 aResult.m_aPosXCell = HeadInfoFlyTextCurveCell.GetHeadInfoByStr(strarrInfo[2]);
                 aResult.m_aPosYCell = HeadInfoFlyTextCurveCell.GetHeadInfoByStr(strarrInfo[3]);
