@@ -110,9 +110,12 @@ namespace RENLABEX.Data {
                     continue;
                 }
 
-                // int.Parse throws on a non-numeric level, which stops the whole parse and leaves
-                // the cache half filled.
-                int iLv = int.Parse(arrLvAndInfo[0]);
+                // A non-numeric level is logged and its group skipped, so the rest still parses.
+                int iLv = -1;
+                if (!int.TryParse(arrLvAndInfo[0], out iLv)) {
+                    BLog.E("analysis consume data fail error 1 with id: " + iId);
+                    continue;
+                }
                 if (string.IsNullOrEmpty(arrLvAndInfo[1])) {
                     BLog.E("analysis consume data fail error 2 with id: " + iId);
                     continue;
@@ -137,7 +140,7 @@ namespace RENLABEX.Data {
                         continue;
                     }
                     ItemNeed cItemNeed = new ItemNeed();
-                    // A non-numeric item id or count throws here too, unlike the malformed-shape
+                    // A non-numeric item id or count throws here, unlike the malformed-shape
                     // cases that only log and skip.
                     cItemNeed.nItemDataID = int.Parse(arrIdAndNum[0]);
                     cItemNeed.nNumber = int.Parse(arrIdAndNum[1]);
@@ -220,7 +223,7 @@ namespace RENLABEX.Data {
                     float floValue = 0.0f;
                     // Pairs with an unparseable id or value are dropped without a log; only a
                     // group left with no pairs is reported.
-                    if (int.TryParse(arrIdValue[0], out nId) && float.TryParse(arrIdValue[1], out floValue)) {
+                    if (int.TryParse(arrIdValue[0], out nId) && float.TryParse(arrIdValue[1], System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out floValue)) {
                         IdAndFloatValue cFloatValue = new IdAndFloatValue();
                         cFloatValue.nID = nId;
                         cFloatValue.fValue = floValue;
