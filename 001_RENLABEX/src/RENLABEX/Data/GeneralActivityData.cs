@@ -57,18 +57,19 @@ namespace RENLABEX.Data
 		public bool SetFunctionOpenState(int functionId, bool bOpen)
 		{
 			//兼容活动里可以配置多个对应同一个功能ID的情况
+			bool bFound = false;
 			for (int i = 0; i < LtActivityButton.Count; i++)
 			{
-				// Only the first Function button whose par1 matches is updated. The loop returns
-				// at once, and later duplicates keep their old flag.
-				if (LtActivityButton[i].button_type.eActivityJumpType == GeneralActivityButtonData.E_GeneralActivityJumpType.Function &&
+				// Every Function button whose par1 matches is updated, including duplicates.
+				if (LtActivityButton[i].button_type != null &&
+					LtActivityButton[i].button_type.eActivityJumpType == GeneralActivityButtonData.E_GeneralActivityJumpType.Function &&
 					LtActivityButton[i].button_type.par1 == functionId)
 				{
 					LtActivityButton[i].button_type.bOpen = bOpen;
-					return true;
+					bFound = true;
 				}
 			}
-			return false;
+			return bFound;
 		}
 
 		/// <summary>
@@ -79,7 +80,8 @@ namespace RENLABEX.Data
 			List<int> ltRet = new List<int>();
 			for (int i = 0; i < LtActivityButton.Count; i++)
 			{
-				if (LtActivityButton[i].button_type.eActivityJumpType == GeneralActivityButtonData.E_GeneralActivityJumpType.Function)
+				if (LtActivityButton[i].button_type != null &&
+					LtActivityButton[i].button_type.eActivityJumpType == GeneralActivityButtonData.E_GeneralActivityJumpType.Function)
 				{
 					ltRet.Add(LtActivityButton[i].button_type.par1);
 				}
