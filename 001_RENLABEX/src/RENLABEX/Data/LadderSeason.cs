@@ -84,18 +84,19 @@ namespace RENLABEX.Data
 
 
         /// <summary>
-        /// Both 3v3 and 5v5 read the 5v5 column here; the 3v3 list is parsed but not consulted.
+        /// 3v3 reads the 3v3 column and 5v5 reads the 5v5 column.
         /// nLadderBigLevel is 1-based, so level 1 maps to index 0.
         /// </summary>
         public List<LadderRewardsData.LadderCampReward> GetRewardAward(ELadderType type, int nLadderBigLevel)
         {
-            if ((type == ELadderType.ELT_PVP_3V3 || type == ELadderType.ELT_PVP_5V5) && ltRewardAward_5v5 != null)
+            List<List<LadderRewardsData.LadderCampReward>> ltRewardAward = type == ELadderType.ELT_PVP_3V3 ? ltRewardAward_3v3 : ltRewardAward_5v5;
+            if ((type == ELadderType.ELT_PVP_3V3 || type == ELadderType.ELT_PVP_5V5) && ltRewardAward != null)
             {
                 // Only the upper bound is checked. A level of 0 or below gives a negative index,
                 // and List throws on it.
-                if (ltRewardAward_5v5.Count > (nLadderBigLevel - 1))
+                if (ltRewardAward.Count > (nLadderBigLevel - 1))
                 {
-                    return ltRewardAward_5v5[nLadderBigLevel - 1];
+                    return ltRewardAward[nLadderBigLevel - 1];
                 }
             }
             return null;
@@ -103,16 +104,17 @@ namespace RENLABEX.Data
 
 
         /// <summary>
-        /// Same 1-based indexing and 5v5-column lookup as GetRewardAward. Returns 0 when there is
+        /// Same 1-based indexing and per-type column lookup as GetRewardAward. Returns 0 when there is
         /// no entry.
         /// </summary>
         public int GetRewardDetails(ELadderType type, int nLadderBigLevel)
         {
-            if ((type == ELadderType.ELT_PVP_3V3 || type == ELadderType.ELT_PVP_5V5) && ltRewardDetails_5v5 != null)
+            int[] ltRewardDetails = type == ELadderType.ELT_PVP_3V3 ? ltRewardDetails_3v3 : ltRewardDetails_5v5;
+            if ((type == ELadderType.ELT_PVP_3V3 || type == ELadderType.ELT_PVP_5V5) && ltRewardDetails != null)
             {
-                if (ltRewardDetails_5v5.Length > (nLadderBigLevel - 1))
+                if (ltRewardDetails.Length > (nLadderBigLevel - 1))
                 {
-                    return ltRewardDetails_5v5[nLadderBigLevel - 1];
+                    return ltRewardDetails[nLadderBigLevel - 1];
                 }
             }
             return 0;
