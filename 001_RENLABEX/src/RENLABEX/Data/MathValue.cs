@@ -102,7 +102,7 @@ namespace RENLABEX.Data
             switch(m_Type)
             {
             case EType.Id:
-                return (int)DoFormula(_Default, aEnv);
+                return (int)Convert.ToDouble(DoFormula(_Default, aEnv));
             case EType.Integer:
                 return m_IntValue;
             case EType.Float:
@@ -136,9 +136,8 @@ namespace RENLABEX.Data
             switch (m_Type)
             {
             case EType.Id:
-                // Same boxed-float requirement as ToFloat. The default here is a bool, so a
-                // missing formula makes the cast throw.
-                return (float)DoFormula(_Default, aEnv) != 0;
+                // The formula result or the bool default is converted to a number; nonzero is true.
+                return Convert.ToSingle(DoFormula(_Default, aEnv)) != 0;
             case EType.Bool:
                 return m_BoolValue;
             case EType.Integer:
@@ -207,6 +206,7 @@ namespace RENLABEX.Data
                 var aMathValues = new MathValue[strVal.Length];
                 for(var i =0;i<strVal.Length;i++)
                 {
+                    aMathValues[i].FloatRatio = 1.0f;
                     int nValue = 0;
                     if(!int.TryParse(strVal[i],out nValue))
                     {
