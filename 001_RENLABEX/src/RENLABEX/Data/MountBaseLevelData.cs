@@ -116,9 +116,9 @@ namespace RENLABEX.Data
                     {
                         LevelUpCosts[i] = new LevelUpCritcal();
                         LevelUpCosts[i].nCurLevel = int.Parse(tempStrArry[0]);
-                        // float.Parse follows the current culture; on a culture with a comma
-                        // decimal separator "0.25" would not parse as expected.
-                        LevelUpCosts[i].floCurCritcal = float.Parse(tempStrArry[1]);
+                        // float.Parse uses the invariant culture, so "0.25" parses the same
+                        // regardless of the device's decimal separator.
+                        LevelUpCosts[i].floCurCritcal = float.Parse(tempStrArry[1], System.Globalization.CultureInfo.InvariantCulture);
                     }
                 }
                 _Obj = LevelUpCosts;
