@@ -160,10 +160,10 @@ namespace RENLABEX.Data
 					if(arr.Length >= 2) {
 						arrData[i] = new LevelUpCritcal();
 						arrData[i].nCurLevel = int.Parse(arr[0]);
-						// float.Parse uses the current culture, so a locale with a comma decimal
-						// separator would misread "0.5". Note also that a comma would have already
+						// float.Parse uses the invariant culture, so "0.5" reads the same under
+						// any locale. Note also that a comma would have already
 						// split the list.
-						arrData[i].floCurCritcal = float.Parse(arr[1]);
+						arrData[i].floCurCritcal = float.Parse(arr[1], System.Globalization.CultureInfo.InvariantCulture);
 					}
 				}
 			}
