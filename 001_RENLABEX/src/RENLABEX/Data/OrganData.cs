@@ -332,8 +332,8 @@ namespace RENLABEX.Data
         }
         /// <summary>
         /// Parses "condition:min:max" triples separated by commas. An entry needs at least two
-        /// parts to be read, but the third part is also indexed, so "5:1" throws an out-of-range
-        /// exception. Skipped entries stay null in the array.
+        /// parts to be read, and a missing third part leaves no upper limit, so "5:1" gives
+        /// max Int32.MaxValue. Skipped entries stay null in the array.
         /// </summary>
         public class ConvertNeedPropertyArrayProperty : ADataAttribute.AConvertProperty
         {
@@ -357,7 +357,7 @@ namespace RENLABEX.Data
                         tOrganNeedCondition[i] = new OrganNeedCondition();
                         tOrganNeedCondition[i].nCondition = Int32.Parse(aBuff[0]);
                         tOrganNeedCondition[i].nMinValue = Int32.Parse(aBuff[1]);
-                        tOrganNeedCondition[i].nMaxValue = Int32.Parse(aBuff[2]);
+                        tOrganNeedCondition[i].nMaxValue = aBuff.Length > 2 ? Int32.Parse(aBuff[2]) : Int32.MaxValue;
                     }
                 }
                 _Obj = tOrganNeedCondition;
@@ -510,7 +510,7 @@ namespace RENLABEX.Data
                 if (arrBuff.Length >= 3)
                 {
                     int.TryParse(arrBuff[0], out ret.iPropId);
-                    float.TryParse(arrBuff[1], out ret.fRatioVal);
+                    float.TryParse(arrBuff[1], System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out ret.fRatioVal);
                     int.TryParse(arrBuff[2], out ret.iPlusVal);
                 }
                 _Obj = ret;
@@ -1086,7 +1086,7 @@ namespace RENLABEX.Data
             if (aPos.Length < 3)
             { return false; }
 
-            _vector = new Vector3(float.Parse(aPos[0]), float.Parse(aPos[1]), float.Parse(aPos[2]));
+            _vector = new Vector3(float.Parse(aPos[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(aPos[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(aPos[2], System.Globalization.CultureInfo.InvariantCulture));
             return true;
         }
 
