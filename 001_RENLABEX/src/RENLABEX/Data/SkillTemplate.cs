@@ -119,14 +119,14 @@ namespace RENLABEX.Data
 
             /// <summary>
             /// Compares by reference, so only the exact object held in the last slot of
-            /// aSkill.stageList counts. An empty stageList throws on the index -1.
+            /// aSkill.stageList counts. An empty stageList returns false.
             /// </summary>
             public bool bLastStage(SkillTemplate aSkill)
             {
                 if (aSkill == null) {
                     return false;
                 }
-                if (aSkill.stageList == null) {
+                if (aSkill.stageList == null || aSkill.stageList.Length == 0) {
                     return false;
                 }
                 if (aSkill.stageList[aSkill.stageList.Length-1] == this) {
@@ -1042,6 +1042,9 @@ namespace RENLABEX.Data
                     return 5.0f;
                 case EAreaType.TargetSphere:
                 case EAreaType.TargetPointSphere:
+                    if (this.pram == null) {
+                        return 0.0f;
+                    }
                     return this.pram.radius.ToFloat(0.0f, aEnv);
                 case EAreaType.TargetBetweenSelfLine:
                 case EAreaType.SelfLine:
@@ -1056,6 +1059,9 @@ namespace RENLABEX.Data
                     }
                     return this.pram.radius.ToFloat(0.0f, aEnv);
                 case EAreaType.NoTargetSelfSphere:
+                    if (this.pram == null) {
+                        return 0.0f;
+                    }
                     return this.pram.radius.ToFloat(0.0f, aEnv);
                 default:
                     return 5.0f;
