@@ -54,7 +54,8 @@ namespace RENLABEX.Data
             if (SourcePath.Length > SceneExt.Length && SourcePath.Substring(SourcePath.Length - SceneExt.Length, SceneExt.Length) == SceneExt)
 			{
 				//参考回调用法
-				_OnLoaded(m_LoadedObject);
+				if (_OnLoaded != null)
+					_OnLoaded(m_LoadedObject);
 			}
 			else if (m_LoadedObject == null)
 			{
@@ -90,7 +91,8 @@ namespace RENLABEX.Data
             if (SourcePath.Length > SceneExt.Length && SourcePath.Substring(SourcePath.Length - SceneExt.Length, SceneExt.Length) == SceneExt)
 			{
 				//参考回调用法
-				_OnLoaded(_Param, m_LoadedObject);
+				if (_OnLoaded != null)
+					_OnLoaded(_Param, m_LoadedObject);
 			}
 			else if (m_LoadedObject == null)
 			{
@@ -128,7 +130,8 @@ namespace RENLABEX.Data
             if (SourcePath.Length > SceneExt.Length && SourcePath.Substring(SourcePath.Length - SceneExt.Length, SceneExt.Length) == SceneExt)
 			{
 				//参考回调用法
-				_OnLoaded(_Param1, _Param2, m_LoadedObject);
+				if (_OnLoaded != null)
+					_OnLoaded(_Param1, _Param2, m_LoadedObject);
 			}
 			else if (m_LoadedObject == null)
 			{
@@ -164,7 +167,8 @@ namespace RENLABEX.Data
             if (SourcePath.Length > SceneExt.Length && SourcePath.Substring(SourcePath.Length - SceneExt.Length, SceneExt.Length) == SceneExt)
 			{
 				//参考回调用法
-				_OnLoaded(_Param1, _Param2, _Param3, m_LoadedObject);
+				if (_OnLoaded != null)
+					_OnLoaded(_Param1, _Param2, _Param3, m_LoadedObject);
 			}
 			else if (m_LoadedObject == null)
 			{
