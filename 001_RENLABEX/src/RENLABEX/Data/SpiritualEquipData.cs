@@ -108,8 +108,13 @@ namespace RENLABEX.Data
             {
                 if (_Default == null)
                 {
-                    // Assumes zhuling_add_attribute has at least one group; it is read here before
-                    // the null check below.
+                    // Returns null when zhuling_add_attribute is absent; otherwise it has at least
+                    // one group.
+                    if (zhuling_add_attribute == null)
+                    {
+                        return null;
+                    }
+
                     _Default = new IdAndIntValue[zhuling_add_attribute[0].Length];
 
                     for (int i = 0; i < _Default.Length; ++i)
