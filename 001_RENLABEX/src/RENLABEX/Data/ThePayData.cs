@@ -63,6 +63,7 @@ namespace RENLABEX.Data
                 // 修改礼包权限显示文字 权限的显示由配置表配置,不再动态计算
                 if (recharge_type == (int)(ThirdPartPayMng.E_RechargeCoreType.ePrivilege))
                 {
+                    m_extern_ids = null;
                     string [] permissors =  privilege.Split(";".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
                     foreach(string permiss in permissors)
                     {
@@ -84,6 +85,7 @@ namespace RENLABEX.Data
                     if (m_extern_ids == null)
                     {
                         LiteCommon.BLog.E("未获取到当前开服时间对应的特权id ，当前开服时间：" + RENLABEX.Game.CGameMaster.Instance.MoudlePlay.LogicWelfare.OpenDayNum);
+                        return null;
                     }
                 }
                 // 防止配置表出错的时候不至于闪退
