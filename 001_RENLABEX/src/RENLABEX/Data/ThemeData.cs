@@ -58,7 +58,7 @@ namespace RENLABEX.Data
                     {
                         // Each pass consumes two characters. Non-hex text makes Convert.ToInt32
                         // throw.
-                        for (int iIndex = 0; iIndex < mOriginString.Length; iIndex += 2)
+                        for (int iIndex = 0; iIndex < 6; iIndex += 2)
                         {
                             if (0 == iIndex) mRGBIndex = 0; else mRGBIndex++;
                             mRGBArry[mRGBIndex] = Convert.ToInt32(mOriginString.Substring(iIndex, 2), 16);
@@ -336,7 +336,7 @@ namespace RENLABEX.Data
         {
             if (string.IsNullOrEmpty(_str))
                 return false;
-            if(float.TryParse(_str,out _refValue))
+            if(float.TryParse(_str, System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture,out _refValue))
             {
                 return true;
             }
