@@ -103,8 +103,9 @@ namespace RENLABEX.Data
                 if (posBegin == 0)
                 {
                     // This searches for the first '}' anywhere in the text. If no '}' exists,
-                    // posEnd becomes 0 and Substring throws.
-                    posEnd = LeftStr.IndexOf("}") + "}".Length;
+                    // the rest of the text is taken as one token.
+                    int posClose = LeftStr.IndexOf("}");
+                    posEnd = posClose < 0 ? LeftStr.Length : posClose + "}".Length;
                     iLastMatchStr = LeftStr.Substring(posBegin, posEnd - posBegin);
                 }
                 else
