@@ -55,7 +55,12 @@ namespace RENLABEX.Data
 
 				Vector2 v2 = new Vector2();
 				string[] _SubArray = (_Val as string).Split(",".ToCharArray(), System.StringSplitOptions.RemoveEmptyEntries);
-				v2 = new Vector2(float.Parse(_SubArray[0]), float.Parse(_SubArray[1]));
+				if (_SubArray.Length < 2)
+				{
+					_Obj = v2;
+					return;
+				}
+				v2 = new Vector2(float.Parse(_SubArray[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(_SubArray[1], System.Globalization.CultureInfo.InvariantCulture));
 				_Obj = v2;
 			}
 		}
