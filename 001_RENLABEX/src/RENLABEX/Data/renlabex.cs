@@ -97,10 +97,10 @@ namespace RENLABEX.Data
                 {
                     string[] pair = arrOriData[idx].Split(":".ToCharArray(), System.StringSplitOptions.RemoveEmptyEntries);
                     AntiqueCompletionType Npc = new AntiqueCompletionType();
-                    // The first part is a float fraction such as "0.8:3". float.Parse uses the
-                    // current culture, so a locale with a comma decimal separator would parse this
-                    // differently.
-                    Npc.nCompletion = float.Parse(pair[0]);
+                    // The first part is a float fraction such as "0.8:3". It is parsed with the
+                    // invariant culture, so the client locale's decimal separator does not affect
+                    // it.
+                    Npc.nCompletion = float.Parse(pair[0], System.Globalization.CultureInfo.InvariantCulture);
                     Npc.nCompletionValue = int.Parse(pair[1]);
                     arrData[idx] = Npc;
                 }
