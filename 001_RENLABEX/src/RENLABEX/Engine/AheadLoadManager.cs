@@ -504,7 +504,7 @@ namespace RENLABEX.Engine
             }
             else if (eType == E_AvatarLoadType.UI_Game)
             {
-                if (aPart.aSourceDataHighModel != null)
+                if (aPart.aSourceDataGameMenuHighModel != null)
                 {
                     for (int i = 0; i < aPart.aSourceDataGameMenuHighModel.Length; i++)
                     {
@@ -516,7 +516,7 @@ namespace RENLABEX.Engine
             }
             else if (eType == E_AvatarLoadType.UI_Login)
             {
-                if (aPart.aSourceDataHighModel != null)
+                if (aPart.aSourceDataHeroMenuHighModel != null)
                 {
                     for (int i = 0; i < aPart.aSourceDataHeroMenuHighModel.Length; i++)
                     {
