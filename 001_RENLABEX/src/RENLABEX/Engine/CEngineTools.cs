@@ -330,6 +330,8 @@ namespace RENLABEX.Engine
             Vector3 vCheckPoint, float fW, float fH)
         {
             float fAngle;
+            vCheckPoint.y = 0.0f;
+            vRectCenter.y = 0.0f;
             fAngle = fAngle = Vector3.Angle(Vector3.forward, vCheckPoint - vRectCenter);
             if (vCheckPoint.x < vRectCenter.x)
             {
