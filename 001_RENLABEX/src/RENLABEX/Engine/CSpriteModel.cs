@@ -312,8 +312,11 @@ namespace RENLABEX.Engine
                             ResourceManager.Instance.ReleasePooled(ResourceManager.E_ResourceTag.Effect, m_ltTransEffect[i]);
                         }
                     }
-                    // The resource is released once per entry, and only after the load has
-                    // delivered instances.
+                }
+                // The resource is released once per entry, and only after the load has
+                // finished.
+                if (Loaded)
+                {
                     ResourceManager.Instance.ReleaseResource(m_strEffectPath);
                 }
 
@@ -1061,6 +1064,7 @@ namespace RENLABEX.Engine
             // request, are dropped.
             if (IsDestroy || m_eShadowType != ShadowManager.E_ShdowType.Low)
             {
+                ResourceManager.Instance.ReleaseResource(strPath);
                 return;
             }
 
@@ -1249,6 +1253,11 @@ namespace RENLABEX.Engine
                 // already applied.
                 ClearOverrideController();
 
+                if (m_bReloadedController)
+                {
+                    ClearRevertCrl();
+                }
+
                 m_arrAnimator = anim.GetAnimatorList();
 
                 if (m_bRevertAniControl)
@@ -1292,6 +1301,16 @@ namespace RENLABEX.Engine
                         }
                     }
                 }
+            }
+            else
+            {
+                ClearOverrideController();
+                if (m_bReloadedController)
+                {
+                    ClearRevertCrl();
+                }
+                m_arrAnimator = null;
+                m_arrAnimatorHelper = null;
             }
             m_transHostModel.parent = m_transjLocal;
             m_transHostModel.localPosition = Vector3.zero;
@@ -2048,7 +2067,7 @@ namespace RENLABEX.Engine
             string ClipNullName = strClipName + m_strAniNull;
             ResourceManager.DelegateResourceLoaded loadCallback = new ResourceManager.DelegateResourceLoaded((strPath, aClip) =>
             {
-                if (aClip == null)
+                if (aClip == null || m_arrAnimator == null || m_arrOverrideController == null)
                 {
                     ResourceManager.Instance.ReleaseResource(strPath);
                     return;
@@ -2243,7 +2262,7 @@ namespace RENLABEX.Engine
                 return;
             ResourceManager.DelegateResourceLoaded loadCallback = new ResourceManager.DelegateResourceLoaded((strPath, aClip) =>
             {
-                if (aClip == null)
+                if (aClip == null || m_arrAnimator == null || m_arrOverrideController == null)
                 {
                     ResourceManager.Instance.ReleaseResource(strPath);
                     return;
@@ -2886,6 +2905,7 @@ namespace RENLABEX.Engine
                                 }
                             }
                         }
+                        m_ltTransBodyAttach.Clear();
                         break;
                 }
                 return;
@@ -3113,6 +3133,10 @@ namespace RENLABEX.Engine
                             }
                             CheckMoudleDownload();
                         }
+                        else
+                        {
+                            ReleaseUnusedPart(strPath, trs);
+                        }
                     }
                     break;
                 case TAttachmentType.HeadBack:
@@ -3172,11 +3196,28 @@ namespace RENLABEX.Engine
                                 CheckMoudleDownload();
                             }
                         }
+                        else
+                        {
+                            ReleaseUnusedPart(strPath, trs);
+                        }
                     }
+                    break;
+                default:
+                    ReleaseUnusedPart(strPath, trs);
                     break;
             }
 
             ResetCurMaterial();
+        }
+
+        private void ReleaseUnusedPart(string strPath, Transform trs)
+        {
+            if (trs != null)
+            {
+                ResourceManager.Instance.ReleasePooled(m_eResourcePooledTag, trs);
+            }
+            ResourceManager.Instance.ReleaseResource(strPath);
+            CheckMoudleDownload();
         }
 
         /// <summary>
@@ -3389,9 +3430,11 @@ namespace RENLABEX.Engine
         {
             if (m_strNeedMaterialPath != strResourcePath)
             {
+                ResourceManager.Instance.ReleaseResource(strResourcePath);
                 return;
             }
             m_strNeedMaterialPath = "";
+            string strOldMaterialPath = m_strCurMaterialPath;
             m_strCurMaterialPath = strResourcePath;
             if (objResource != null)
             {
@@ -3400,6 +3443,10 @@ namespace RENLABEX.Engine
                 {
                     _ChangeMaterial(aMaterial);
                 }
+            }
+            if (!string.IsNullOrEmpty(strOldMaterialPath))
+            {
+                ResourceManager.Instance.ReleaseResource(strOldMaterialPath);
             }
         }
 
@@ -3517,6 +3564,10 @@ namespace RENLABEX.Engine
             m_dictMaterialBack.Clear();
 
             m_aReplaceMaterial = null;
+            if (!string.IsNullOrEmpty(m_strCurMaterialPath))
+            {
+                ResourceManager.Instance.ReleaseResource(m_strCurMaterialPath);
+            }
             m_strCurMaterialPath = "";
             m_strNeedMaterialPath = "";
         }
@@ -3829,8 +3880,9 @@ namespace RENLABEX.Engine
             }
 
             ArtEffectData eData = GetAssignedArtEffect(strResourcePath);
-            if (eData == null)
+            if (eData == null || eData.Loaded)
             {
+                ResourceManager.Instance.ReleaseResource(strResourcePath);
                 return;
             }
             eData.Loaded = true;
