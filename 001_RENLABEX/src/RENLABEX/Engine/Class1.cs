@@ -715,6 +715,7 @@ namespace RENLABEX.Engine
             _resource.strPath = strPath;
             _resource.PRI = pri;
             _resource.AddRef();
+            _resource.UpdateReleaseTime(m_bLowMemory);
             _resource.ResourcePersistType = ePersistType;
             _resource.AddLoadedCallback(onLoaded);
             m_dictResources[strPath] = _resource;
