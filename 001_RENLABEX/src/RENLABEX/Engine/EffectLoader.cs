@@ -250,7 +250,7 @@ namespace RENLABEX.Engine
             EffectLoaderParam loaderParam = new EffectLoaderParam();
             loaderParam.LocalPosition = Vector3.zero;
 
-            return LoadEffect<T>(sourceData, loaderParam, onLoaded);
+            return LoadEffect<T>(sourceData, loaderParam, onLoaded, prs);
         }
 
 
@@ -267,7 +267,7 @@ namespace RENLABEX.Engine
             EffectLoaderParam loaderParam = new EffectLoaderParam();
             loaderParam.Hook = hook;
 
-            return LoadEffect<T>(sourceData, loaderParam, onLoaded);
+            return LoadEffect<T>(sourceData, loaderParam, onLoaded, prs);
         }
 
 
@@ -284,7 +284,7 @@ namespace RENLABEX.Engine
             EffectLoaderParam loaderParam = new EffectLoaderParam();
             loaderParam.Position = loadPos;
 
-            return LoadEffect<T>(sourceData, loaderParam, onLoaded);
+            return LoadEffect<T>(sourceData, loaderParam, onLoaded, prs);
         }
 
         /// <summary>
@@ -300,6 +300,11 @@ namespace RENLABEX.Engine
             // Init adds the loader to effectList and starts the resource load. The caller gets the
             // loader back before the effect is placed, so check Loaded or use onLoaded.
             T model = new T();
+
+            if (param != null && prs != null && prs.Length > 0)
+            {
+                param.param = prs;
+            }
 
             model.Init(sourceData, param, onLoaded);
 
@@ -407,6 +412,7 @@ namespace RENLABEX.Engine
             // instance nobody will free.
             if (IsReleased())
             {
+                ResourceManager.Instance.ReleaseResource(strPath);
                 return;
             }
 
