@@ -97,7 +97,7 @@ namespace RENLABEX.Engine.Movie
         }
 
         /// <summary>
-        /// Releases each recorded load once. The list itself keeps its entries.
+        /// Releases each recorded load once. The list is emptied afterwards.
         /// </summary>
         public void ReleaseResource()
         {
@@ -107,6 +107,7 @@ namespace RENLABEX.Engine.Movie
             {
                 ResourceManager.Instance.ReleaseResource(m_ltResource[i]);
             }
+            m_ltResource.Clear();
         }
     }
 
@@ -203,7 +204,7 @@ namespace RENLABEX.Engine.Movie
 
         public sealed override void OnLoad(GameObject _LoadObject, AMoviePlayer _Parent)
         {
-            if (_LoadObject == null)
+            if (_LoadObject == null || _Parent == null)
                 return;
 
             GameObject aSpawn = UnityEngine.Object.Instantiate<GameObject>(_LoadObject);
