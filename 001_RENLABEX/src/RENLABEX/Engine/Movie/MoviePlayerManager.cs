@@ -76,7 +76,7 @@ namespace RENLABEX.Engine.Movie
         public bool Play( string _iSourceDataPath , E_PlayType eType = E_PlayType.Overlay , RenderTexture aRenderTexture = null )
         {
             // A second Play while one is active is refused, not queued.
-            if ( m_CurrentPlayer != null )
+            if ( m_CurrentPlayer != null || !string.IsNullOrEmpty(m_strMoviePath) )
             {
                 return false;
             }
@@ -242,7 +242,7 @@ namespace RENLABEX.Engine.Movie
             {
                 return null;
             }
-            return m_iMoudlePlay.SocialLogic.GetWeddingMainSpriteCopy();
+            return m_iMoudlePlay.SocialLogic.GetWeddingViceSpriteCopy();
         }
 
         public void ShowUiInfo(string strParam)
