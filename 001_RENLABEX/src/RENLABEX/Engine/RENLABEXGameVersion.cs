@@ -157,7 +157,7 @@ namespace RENLABEX.Engine
                             LocalSettingHelper.Save();
                         }
                         Debug.Log("nAppVersionNum=" + nAppVersionNum + ",nLocalVersionNum=" + nLocalVersionNum);
-                        if (nAppVersionNum > nLocalVersionNum)
+                        if (IsNewerVersion(strAppVersion, strLocalVersion))
                         {
                             Debug.Log("m_strVersion设置=" + APPFullVersion);
                             m_strVersion = APPFullVersion;
@@ -189,6 +189,21 @@ namespace RENLABEX.Engine
                     Debug.Log("看看存上没?=" + LocalSettingHelper.GetString(STR_LOCAL_VERSION_KEY, ""));
                 }
             }
+        }
+
+        private static bool IsNewerVersion(string[] strNew, string[] strOld)
+        {
+            int[] nIndices = { BIG_VERSION_INDEX, APK_VERSION_INDEX, DLL_VERSION_INDEX, RES_VERSION_INDEX };
+            foreach (int nIndex in nIndices)
+            {
+                int nNew = int.Parse(strNew[nIndex]);
+                int nOld = int.Parse(strOld[nIndex]);
+                if (nNew != nOld)
+                {
+                    return nNew > nOld;
+                }
+            }
+            return false;
         }
 
         public static void SaveLocalTxt(string strFullVersion)
