@@ -323,9 +323,11 @@ namespace RENLABEX.Game
                 case AchievementAnalysisType.List:
                     if (ltProgressParam != null)
                     {
-                        // In list mode, progress is the number of server entries, not a count of
-                        // goals met.
-                        nProgress = ltProgressParam.Length;
+                        // In list mode, progress is the number of goals the analysis marked as met.
+                        if (m_ltAnalysis != null)
+                        {
+                            nProgress = m_ltAnalysis.FindAll(a => a != null && a.bFinish).Count;
+                        }
                     }
                     if (m_ltAnalysis!=null)
                     {
@@ -373,6 +375,7 @@ namespace RENLABEX.Game
         {
             bFinish = true;
             nProgress = nMaxProgress;
+            m_fNewProgress = 0f;
             // Zero means "now", taken from the current server time.
             nFinishTime = finshTime == 0 ? (int)CGameMaster.Instance.CurServerTime : finshTime;
             // A directly finished achievement is also treated as claimed.
@@ -387,6 +390,10 @@ namespace RENLABEX.Game
             if (bFinish)
             {
                 return;
+            }
+            if (m_ltInitialAchievementSon != null)
+            {
+                m_ltInitialAchievementSon.Clear();
             }
             AddltChild(m_cLogic);
         }
