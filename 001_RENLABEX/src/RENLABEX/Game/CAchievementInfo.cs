@@ -32,6 +32,7 @@ namespace RENLABEX.Game
 			private Dictionary<int, AchievementFirstCatalogModel> m_dicMenuProgressParam;
 			private AchievementFirstCatalogModel m_aTotalAchievementParam;
 			private List<CAchievementBase> m_ltProgress;
+			private HashSet<int> m_hsCountedFinish = new HashSet<int>();
 			private List<CAchievementBase> m_ltRecentlyFinish;
 			private List<AchievementFirstCatalogData> m_ltFirstMenuData;
 			public CLogicAchievement m_iAchLogic;
@@ -211,7 +212,7 @@ namespace RENLABEX.Game
 					m_dicMenuProgressParam[ model.eFirstCatalogType ].nTypeId = model.eFirstCatalogType;
 				}
 				//更新总数
-				if( model.bFinish == true && bUpdate == true )
+				if( model.bFinish == true && m_hsCountedFinish.Add( model.m_nAchievementId ) && bUpdate == true )
 				{
 					m_dicMenuProgressParam[ model.eFirstCatalogType ].nNewAchievementPoint += model.GetAchievementPoint();
 					m_aTotalAchievementParam.nNewAchievementPoint += model.GetAchievementPoint();
@@ -388,7 +389,7 @@ namespace RENLABEX.Game
 				{
 					// Stops as soon as the cap is reached, so which achievements fill the gap
 					// depends on the table's enumeration order.
-					if(m_ltProgress.Count >= m_nShowProgress ) return;
+					if(m_ltProgress.Count >= m_nShowProgress ) break;
 					pAchievementBase = achievementList[i];
 
 					//去重
@@ -440,19 +441,24 @@ namespace RENLABEX.Game
 					}
 				}
 				m_ltProgress.RemoveRange(0, nRemoveCount);
+				if( m_ltProgress.Count > m_nShowProgress )
+				{
+					m_ltProgress.RemoveRange( m_nShowProgress, m_ltProgress.Count - m_nShowProgress );
+				}
 			}
 
 			private int ProgressSort( CAchievementBase x, CAchievementBase y )
 			{
-				// Never returns 0, so equal progress values come out in no fixed order.
+				// Equal progress values compare as 0, so their relative order is not fixed.
 				if( x.fNewProgress > y.fNewProgress )
 				{
 					return -1;
 				}
-				else
+				else if( x.fNewProgress < y.fNewProgress )
 				{
 					return 1;
 				}
+				return 0;
 			}
 			public bool m_bFirstInit = false;
 			private int AchieveementListSort( AchievementModel x, AchievementModel y )
