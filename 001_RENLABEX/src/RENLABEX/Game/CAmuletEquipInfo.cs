@@ -196,15 +196,17 @@ namespace RENLABEX.Game
         }
 
         /// <summary>
-        /// Writes levelValue, not level. Entries are appended while the stored count differs from
-        /// the message count, and existing entries are reused in place once the counts match. For
-        /// example, 0 stored and 3 incoming gives 3 appended.
+        /// Writes levelValue, not level. When the stored count differs from the message count the
+        /// list is cleared and entries are appended, and existing entries are reused in place once
+        /// the counts match. For example, 0 stored and 3 incoming gives 3 appended.
         /// </summary>
         public void SetUpLevel(message.SRspAmuletEquipInfo2065 msg)
         {
             nId = msg.equip;
             levelValue = msg.level;
 
+            if (m_ltSkillInfo.Count != msg.skillInfo.Count)
+                m_ltSkillInfo.Clear();
             for (int i = 0; i < msg.skillInfo.Count; i++)
             {
                 AmuletSkillInfo item = null;
@@ -274,6 +276,11 @@ namespace RENLABEX.Game
                 }
                 info.SetUp(msg.skillInfo[i]);
             }
+
+            m_aEquipData = null;
+            m_amuletEquipItemData = null;
+            m_aAmuletTalentData = null;
+            m_aNextAmuletTalentData = null;
         }
 
         /// <summary>
@@ -291,6 +298,9 @@ namespace RENLABEX.Game
             // 如果等级为0，那么需要强制关闭
             if (level <= 0)
                 isOpen = false;
+
+            m_aAmuletTalentData = null;
+            m_aNextAmuletTalentData = null;
 
             m_ltSkillInfo.Clear();
             for (int i = 0; i < msg.skillInfo.Count; i++)
