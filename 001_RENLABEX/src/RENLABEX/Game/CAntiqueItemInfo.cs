@@ -302,7 +302,7 @@ namespace RENLABEX.Game
                 return null;
             }
 
-            if (nCompletionId < aConfigCltData[0].nCompletion)
+            if (nCompletionId <= aConfigCltData[0].nCompletion)
             {
                 return CTools.GetTextByStrID(aConfigCltData[0].nCompletionValue);
             }
