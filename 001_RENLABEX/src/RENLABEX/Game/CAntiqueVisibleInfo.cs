@@ -128,17 +128,16 @@ namespace RENLABEX.Game
                 }
             }
 
-            // Unlike the lookups above, these index the table directly, so an id missing from it
-            // throws.
-            if (info.producer != 0)
+            // Like the lookups above, an id missing from its table leaves the field null.
+            if (info.producer != 0 && AData<AntiqueProducerData>.Dict.ContainsKey(info.producer))
             {
                 m_nProducer = AData<AntiqueProducerData>.Dict[info.producer];
             }
-            if (info.fakeDynasty != 0)
+            if (info.fakeDynasty != 0 && AData<AntiqueDynastyData>.Dict.ContainsKey(info.fakeDynasty))
             {
                 m_nFakeDynasty = AData<AntiqueDynastyData>.Dict[info.fakeDynasty];
             }
-            if (info.fakeAge != 0)
+            if (info.fakeAge != 0 && AData<AntiqueAgeData>.Dict.ContainsKey(info.fakeAge))
             {
                 m_FakeAge = AData<AntiqueAgeData>.Dict[info.fakeAge];
             }
