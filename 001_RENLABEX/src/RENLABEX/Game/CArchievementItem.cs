@@ -308,12 +308,13 @@ namespace RENLABEX.Game
                     {
                         // Index 0 gives the target count and index 1 gives a quality value. That
                         // quality value is then replaced by the number of mount equipment pieces
-                        // at that quality. Without mount info, the raw quality value stays in
-                        // place as progress.
+                        // at that quality. Without mount info, progress is 0.
                         AnalysisServerParam(0, ref m_nAnalysisSingle);
                         AnalysisServerParam(1, ref _nProgress);
                         if (m_cLogic.m_iMoudlePlay.LogicMount.aMountInfo != null)
                             _nProgress = m_cLogic.m_iMoudlePlay.LogicMount.aMountInfo.GetMountEquipNumByQuality(_nProgress);
+                        else
+                            _nProgress = 0;
                         BUpdateAchievementProgress = true;
                         break;
                     }
