@@ -55,11 +55,13 @@ namespace RENLABEX.Game
 					if(aUi != null && aUi.IsShowing)
 					{
 						BomberUiLogicBase.DelegateClose dl = null;
+						int[] arrPops = m_arrPops;
 						dl = ()=>
 						{
 							// Unsubscribes itself so one close moves the queue on only once.
 							aUi.EventClose -= dl;
-							Pop();
+							if(arrPops == m_arrPops)
+								Pop();
 						};
 
 						aUi.EventClose += dl;
@@ -116,8 +118,13 @@ namespace RENLABEX.Game
 
 	    public void StartPop()
 	    {
-	        if (m_bPoped || CGameMaster.Instance.BeIosReviewSvr)
+	        if (m_bPoped)
 	        {
+	            return;
+	        }
+	        if (CGameMaster.Instance.BeIosReviewSvr)
+	        {
+	            UILogicManager.Instance.ReleaseAutoPopHidden();
 	            return;
 	        }
 
