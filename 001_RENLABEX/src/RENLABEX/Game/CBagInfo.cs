@@ -90,6 +90,8 @@ namespace RENLABEX.Game
 			     m_ltItemsCelled.Clear ();
 			}
 			
+			m_nNoEmptyCellCount = 0;
+			
 		}
 		
 		
@@ -843,6 +845,10 @@ namespace RENLABEX.Game
 		{
 			if (m_nBagSize > 0)
 			{
+				if (m_bCellInit == false)
+				{
+					InitCell ();
+				}
 				m_nNoEmptyCellCount = _GetNoEmptyCellCount ();
 					
 				if (m_nNoEmptyCellCount < m_nBagSize)
@@ -850,7 +856,7 @@ namespace RENLABEX.Game
 					return true;
 				}
 				
-				if (aData.num_limited == 1)
+				if (aData.num_limited == 1 || aData.num_limited == 0)
 			    {
 				    return m_nNoEmptyCellCount < m_nBagSize;	
 				}
