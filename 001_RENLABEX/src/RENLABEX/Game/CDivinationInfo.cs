@@ -123,10 +123,11 @@ namespace RENLABEX.Game
         //天干地支
         public string GetDivinationChineseCalendarStr()
         {
-            // m_startTime is read as Unix seconds and the result stays in UTC, so the year is the
-            // UTC calendar year.
+            // m_startTime is read as Unix seconds and converted to device local time, so the year
+            // is the local calendar year, like the displayed HH:mm.
             DateTime startTime = new DateTime(1970, 1, 1);
             startTime = startTime.AddSeconds(this.m_startTime);
+            startTime = startTime.ToLocalTime();
             // Year % 10 gives the stem index, where remainder 4 maps to the first stem, e.g. 2024
             // % 10 = 4. Year % 12 gives the branch index with the same offset, e.g. 2024 % 12 = 8
             // maps to 辰.
@@ -264,10 +265,11 @@ namespace RENLABEX.Game
         /// </summary>
         public string GetDivinationChineseHour()
         {
-            // The hour is taken in UTC, not local time, unlike GetDivinationStartTime. A reading
-            // can therefore show a double-hour that differs from the displayed HH:mm.
+            // The hour is taken in device local time, like GetDivinationStartTime, so the
+            // double-hour matches the displayed HH:mm.
             DateTime startTime = new DateTime(1970, 1, 1);
             startTime = startTime.AddSeconds(this.m_startTime);
+            startTime = startTime.ToLocalTime();
             // Hour 23 and hour 0 share the first double-hour, so that range wraps across midnight.
             // Every other range covers two hours, with an inclusive start and an exclusive end.
             if ((startTime.Hour >= 23 || startTime.Hour < 1) && AData<TxtData>.Dict.ContainsKey(90050133))
@@ -330,7 +332,7 @@ namespace RENLABEX.Game
         {
             DateTime startTime = new DateTime(1970, 1, 1);
             startTime = startTime.AddSeconds(this.m_startTime);
-            // This is the only method here that converts to device local time before formatting.
+            // This converts to device local time before formatting.
             startTime = startTime.ToLocalTime();
             return startTime.ToString("HH:mm");
         }
