@@ -330,7 +330,7 @@ namespace RENLABEX.Game
             get
             {
                 // TerritoryData can be null when captureId has no row, and then reading BattleID
-                // throws. Once found, the config row stays cached for the life of this object.
+                // throws. Once found, the config row stays cached until SetUp changes captureId.
                 if (m_aDragonVeinData == null)
                     AData<DragonVeinConfigData>.Dict.TryGetValue(TerritoryData.BattleID, out m_aDragonVeinData);
                 return m_aDragonVeinData;
@@ -351,12 +351,13 @@ namespace RENLABEX.Game
             }
             // The cached territory row belongs to the old captureId, so it is dropped when the id
             // changes. The next TerritoryData read then looks it up again. The vein config cache
-            // below is not cleared here.
+            // built from that row is dropped with it.
             if (m_aDragonWarTerritoryData != null)
             {
                 if (captureId != info.captureId)
                 {
                     m_aDragonWarTerritoryData = null;
+                    m_aDragonVeinData = null;
                 }
             }
             this.captureId = info.captureId;
@@ -459,8 +460,11 @@ namespace RENLABEX.Game
             {
                 return false;
             }
-            // This reads playerUnionInfo without the null check used in IsOwnTerritory, so it
-            // depends on the player having union data.
+            // As in IsOwnTerritory, a player without union data cannot sign up.
+            if (CGameMaster.Instance.MoudlePlay.LogicUnion.playerUnionInfo == null)
+            {
+                return false;
+            }
             int unionId = CGameMaster.Instance.MoudlePlay.LogicUnion.playerUnionInfo.UnionId;
             // The owner may sign up only when some union is attacking, while an attacking union
             // may always sign up.
