@@ -248,7 +248,11 @@ namespace RENLABEX.Game
                 }
             }
 
-            // Reads Self without a null check once the player has moved.
+            // Reads Self's position once the player has moved.
+            if (m_iMoudlePlay.World.Self == null)
+            {
+                return;
+            }
             Vector3 myPos = m_iMoudlePlay.World.Self.Position;
             myPos.y = 0;
             Vector3 cPos = this.Position;
