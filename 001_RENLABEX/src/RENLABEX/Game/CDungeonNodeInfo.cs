@@ -84,6 +84,7 @@ namespace RENLABEX.Game
                 if (m_ltEvent[i].Id == nEvent)
                 {
                     m_ltEvent.RemoveAt(i);
+                    i--;
                 }
             }
             if (null != EventNodeUpdate)
