@@ -116,7 +116,7 @@ namespace RENLABEX.Game
 		}
 		
 		/// <summary>
-		/// Bare instance used by Clone; every base field is zero or false until the caller copies
+		/// Bare instance; every base field is zero or false until the caller copies
 		/// values in.
 		/// </summary>
 		public CEightDiagramEquipInfo(string strId)
@@ -162,7 +162,10 @@ namespace RENLABEX.Game
 		public CEightDiagramEquipInfo Clone()
 		{
 			// 克隆基本属性
-			CEightDiagramEquipInfo ret = new CEightDiagramEquipInfo(strUid);
+			CEightDiagramEquipInfo ret = (CEightDiagramEquipInfo)this.MemberwiseClone();
+			ret.m_ltPropBase = new List<CEquipItemPropInfo>();
+			ret.m_ltPropAdd = new List<CEquipItemPropInfo>();
+			ret.m_ltPropReBuild = new List<CEquipItemPropInfo>();
 				
 			ret.m_nGS = this.m_nGS;
 			ret.m_brandModelId = this.m_brandModelId;
