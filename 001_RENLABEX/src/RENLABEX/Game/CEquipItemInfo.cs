@@ -298,8 +298,8 @@ namespace RENLABEX.Game
 
         /// <summary>
         /// Copies fields one by one. The lists are new, but their elements are shared with the
-        /// source, so editing a property object changes both items. strengthenGSValue and
-        /// _nIsCanBreakThrough are not copied and start at 0 and false.
+        /// source, so editing a property object changes both items. _nIsCanBreakThrough is not
+        /// copied and starts at false.
         /// </summary>
         public static CEquipItemInfo Clone(CEquipItemInfo copySrc)
         {
@@ -317,6 +317,7 @@ namespace RENLABEX.Game
                 nExpireTime = copySrc.nExpireTime,
                 nStrengthenCaculatedLevel = copySrc.strengthenCaculatedLevel,
                 nStrengthenCaculatedCareer = copySrc.strengthenCaculatedCareer,
+                strengthenGSValue = copySrc.strengthenGSValue,
                 bIsEquiped = copySrc.bIsEquiped,
                 eAuthenticateType = copySrc.eAuthenticateType,
                 gsValue = copySrc.gsValue,
