@@ -88,6 +88,8 @@ namespace RENLABEX.Game
             ATPackage.Instance.UnregistResponseCallBack<SUpdateBonfireInfoMsg819>(819, HandleUnionInfoUpdate);
             ATPackage.Instance.UnregistResponseCallBack<SPartyQuestionResultMsg855>(855, HandleQuesetionResult);
 
+            CGameMaster.Instance.MoudlePlay.LogicTimer.DelTimer(m_nTimerId);
+            m_nTimerId = -1;
             m_aPartyInfo = null;
             m_aUnionLogic = null;
         }
@@ -445,8 +447,11 @@ namespace RENLABEX.Game
                     });
                     CGameMaster.Instance.MoudlePlay.UiMainNoticeLogic.AddNotice(NoticType.Union_Answer, delegate
                     {
-                        aChatUI.CurrShowType = E_ChannelShowType.Family;
-                        aChatUI.Open();
+                        if (aChatUI != null)
+                        {
+                            aChatUI.CurrShowType = E_ChannelShowType.Family;
+                            aChatUI.Open();
+                        }
                     }, true, 1);
                 }
             }
@@ -455,6 +460,7 @@ namespace RENLABEX.Game
 
 
             //设置结束时间
+            CGameMaster.Instance.MoudlePlay.LogicTimer.DelTimer(m_nTimerId);
             m_nTimerId = CGameMaster.Instance.MoudlePlay.LogicTimer.AddTimer(aQuestion.EndTimeSv * 1000L, 
                 delegate(CLogicTimer.CTimerInfo info)
             {
