@@ -695,7 +695,7 @@ namespace RENLABEX.Game {
             }
             if (m_eCurrNewWorkType != Application.internetReachability)
             {
-                if (Application.internetReachability != NetworkReachability.NotReachable && m_eCurrNewWorkType != NetworkReachability.ReachableViaCarrierDataNetwork)
+                if (Application.internetReachability != NetworkReachability.NotReachable && (Application.internetReachability != NetworkReachability.ReachableViaCarrierDataNetwork || m_bLebian4GDownload))
                 {
                     if (m_bLebian4GDownload || m_bLebianAutoDownload)
                     {
@@ -1793,6 +1793,7 @@ namespace RENLABEX.Game {
             if (!_bPingSend && _bSend) {
                 _LastCheckTick = CTools.TickCount();
                 _bPingSend = true;
+                return;
             }
 
             if (_bPingSend) {
