@@ -42,12 +42,12 @@ namespace RENLABEX.Game
 		public int UseBookCount = 0;							 // 使用书的总数
 		
 		/// <summary>
-		/// Reads the cached field, so it returns false until TemplateData has been accessed once.
+		/// Loads the template through TemplateData if needed, and returns false if the id has no row.
 		/// It is true only at the last upgrade step with the level at that step's cap.
 		/// </summary>
 		public bool IsAllLevelMax()
 		{
-			if (aTemplateData == null)
+			if (TemplateData == null)
 			{
 				return false;	
 			}
