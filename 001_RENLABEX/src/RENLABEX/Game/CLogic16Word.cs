@@ -45,15 +45,14 @@ namespace RENLABEX.Game
             public C16WordFengshuiBaseData FengshuiBaseData { get; private set; }
 
             /// <summary>
-            /// Each table row is looked up again only when its key changes. AdvanceValue and
-            /// StarExp are overwritten every time. A new instance starts with all keys at 0, so a
-            /// server value of 0 never triggers a lookup and that row stays null. The same holds
-            /// for ChaperId 0 and grade 0.
+            /// Each table row is looked up again when its key changes or while it is still null.
+            /// AdvanceValue and StarExp are overwritten every time. A new instance starts with all
+            /// keys at 0, so a first server value of 0 still loads its rows.
             /// </summary>
             public void Set(int type, int wordId, int grade, int gradeValue, int level, int levelExp)
             {
                 OpType = (E16WordOPType)type;
-                if (ChaperId != wordId)
+                if (ChaperId != wordId || FengshuiBaseData == null)
                 {
                     ChaperId = wordId;
                     FengshuiBaseData = null;
@@ -64,7 +63,7 @@ namespace RENLABEX.Game
                 }
                 // The next row (grade + 1) is cached together with the current one. When the table
                 // has no entry for grade + 1, NextAdvanceData is null.
-                if (AdvanceLevel != grade)
+                if (AdvanceLevel != grade || AdvanceData == null)
                 {
                     AdvanceLevel = grade;
                     AdvanceData = null;
@@ -79,7 +78,7 @@ namespace RENLABEX.Game
                     }
                 }
                 AdvanceValue = gradeValue;
-                if (StarLevel != level)
+                if (StarLevel != level || StarLevelData == null)
                 {
                     StarLevel = level;
                     StarLevelData = null;
@@ -408,12 +407,12 @@ namespace RENLABEX.Game
             int starExp = Cur16WordFengshuiInfo.StarExp;
             Cur16WordFengshuiInfo.Set(msg.currType, msg.currChapterId, msg.currGrade, msg.currGradeValue, msg.currLevel, msg.currLevelExp);
             // AddProp runs before the callback. By then lastAdvanceId already holds the new grade,
-            // and that is the value passed as the advance argument.
+            // so the grade captured before Set is passed as the advance argument.
             AddProp();
             CheckRedPoint();
             if (OnRefreshWindowNotify != null)
             {
-                OnRefreshWindowNotify(oldOp, chaperId, lastAdvanceId, advanceValue, starLevel, starExp, iscrit);
+                OnRefreshWindowNotify(oldOp, chaperId, advanceLevel, advanceValue, starLevel, starExp, iscrit);
             }
         }
 
@@ -1091,14 +1090,14 @@ namespace RENLABEX.Game
         {
             if (CLookStarMainInfo != null)
             {
-                // On the first pass the loop starts at 42050001 itself, not one above it.
+                // On the first pass the loop starts at 42050001.
                 if (IsFullLevelLookStar() || CLookStarMainInfo.AdvanceLevel > lastAdvanceLookStarId)
                 {
                     if (lastAdvanceLookStarId == -1)
                     {
-                        lastAdvanceLookStarId = 42050001;
+                        lastAdvanceLookStarId = 42050000;
                     }
-                    for (int i = lastAdvanceLookStarId; i <= CLookStarMainInfo.AdvanceLevel; i++)
+                    for (int i = lastAdvanceLookStarId + 1; i <= CLookStarMainInfo.AdvanceLevel; i++)
                     {
                         CLookStarAdvanceData cLookStarAdvanceData = null;
                         if (AData<CLookStarAdvanceData>.Dict.ContainsKey(i))
