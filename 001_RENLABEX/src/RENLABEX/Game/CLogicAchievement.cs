@@ -348,7 +348,7 @@ namespace RENLABEX.Game
 
             // The red point reflects the whole map, not just this message, so a completion with a
             // claimed or absent reward can still leave it lit from earlier entries.
-            m_iMoudlePlay.LogicRedPoint.ChangeRedPointState(RedPointFunctionType.Ui_AchievementParam, m_dirAchievementRedPoint.Count > 0, true);
+            m_iMoudlePlay.LogicRedPoint.ChangeRedPointState(RedPointFunctionType.Ui_AchievementParam, m_dirAchievementRedPoint != null && m_dirAchievementRedPoint.Count > 0, true);
 
 
             //当前处于成就界面
@@ -418,7 +418,7 @@ namespace RENLABEX.Game
                     AddRedPointAchievement(m_ltAchivement[i]);
                 }
 
-                m_iMoudlePlay.LogicRedPoint.ChangeRedPointState(RedPointFunctionType.Ui_AchievementParam, m_dirAchievementRedPoint.Count > 0, true);
+                m_iMoudlePlay.LogicRedPoint.ChangeRedPointState(RedPointFunctionType.Ui_AchievementParam, m_dirAchievementRedPoint != null && m_dirAchievementRedPoint.Count > 0, true);
             }
 
             // Runs even when the message carries no list, moving any queued models into the
