@@ -419,12 +419,8 @@ namespace Game.Tests
             RoleState role = m_players.Role("pia");
             const string Activity = Players.Ui + "ui_event_eventmainwindow(Clone)/";
             const string Preview = Activity + "m_uiActivityUpdatePreheatPanel/";
-            // The operator's preview goes live tomorrow (20038 -> 20039); the client keeps only previews whose end's day of the
-            // month is after today's (CLogicActivity.cs:319), so on a month's last day its tab stays hidden.
-            if (DateTime.Today.AddDays(1).Day < DateTime.Today.Day)
-            {
-                return;
-            }
+            // The operator's preview goes live tomorrow (20038 -> 20039); the client keeps only previews whose end's date is
+            // after today's, so its tab shows on a month's last day too.
             Players.OpenFunction(pia, 79000030, Activity + "Tab6\n");
             pia.Click(Activity + "Tab6");
             pia.WaitFor(Preview + "m_uiCurHeat  \"Interest: 0\"\n");

@@ -315,10 +315,9 @@ namespace RENLABEX.Game
                 {
                    System.DateTime dateTimeNow = CTools.ConvertIntMsDateTime(CGameMaster.Instance.CurServerTimeMS);
                     System.DateTime endDateTime = CTools.ConvertIntMsDateTime(msg.updatePreheatInfo[i].endTime);
-                    // Only the day-of-month fields are subtracted, so an end date in a later month
-                    // can give zero or a negative number and the entry is dropped. Example: now on
-                    // the 30th and end on the 2nd gives 2 - 30 = -28.
-                    var days = endDateTime.Day - dateTimeNow.Day;
+                    // Whole calendar days between the two dates are counted, so an end date in a
+                    // later month still gives a positive number.
+                    var days = (endDateTime.Date - dateTimeNow.Date).Days;
 
                     // Only entries whose end day is still ahead are kept. An entry ending today is
                     // left out, and the list is cleared before this loop, so an incoming list
@@ -464,6 +463,10 @@ namespace RENLABEX.Game
                         if (m_aSysActivityInfo.ltActivityInfo[j].nActivityId == obj.activityInfo[i].activityId)
                         {
                             m_aSysActivityInfo.ltActivityInfo[j].SetActivityState(obj.activityInfo[i].isopen);
+                            if (m_aSysActivityInfo.ltActivityInfo[j].aActiveData == null)
+                            {
+                                continue;
+                            }
                             // For Demon Tower (32) and the union war (20), open-plus-enterable
                             // drives the global open or close message and the main-screen notices.
                             if (m_aSysActivityInfo.ltActivityInfo[j].aActiveData.function_id == 32) // 恶魔塔
@@ -830,7 +833,7 @@ namespace RENLABEX.Game
             {
                 for (int i = 0; i < m_aSysActivityInfo.ltActivityInfo.Count; i++)
                 {
-                    if (m_aSysActivityInfo.ltActivityInfo[i].aActiveData.function_id == (int)ntype)
+                    if (m_aSysActivityInfo.ltActivityInfo[i].aActiveData != null && m_aSysActivityInfo.ltActivityInfo[i].aActiveData.function_id == (int)ntype)
                     {
                         return m_aSysActivityInfo.ltActivityInfo[i];
                     }
