@@ -188,11 +188,11 @@ namespace RENLABEX.Game
                         }
                         else if (x.bAuthenticate == true)
                         {
-                            return -nDefaultSorting;
+                            return nDefaultSorting;
                         }
                         else
                         {
-                            return nDefaultSorting;
+                            return -nDefaultSorting;
                         }
                     }
                     else if (nAntiqueStageLevel_X > nAntiqueStageLevel_Y)
@@ -214,11 +214,11 @@ namespace RENLABEX.Game
                         }
                         else if (x.bAuthenticate == true)
                         {
-                            return -nDefaultSorting;
+                            return nDefaultSorting;
                         }
                         else
                         {
-                            return nDefaultSorting;
+                            return -nDefaultSorting;
                         }
                     }
                     else if (nAntiqueStageLevel_X < nAntiqueStageLevel_Y)
@@ -641,11 +641,12 @@ namespace RENLABEX.Game
             {
                 for (int i = 0; i < m_ltAntiuqueRedPoint.Count; i++)
                 {
-                    // The index is not stepped back after Remove, so an entry directly after a
-                    // removed one is skipped by this loop.
+                    // The index is stepped back after Remove, so an entry directly after a
+                    // removed one is still checked by this loop.
                     if (m_ltAntiuqueRedPoint[i].strAntiqueId == strAntiqueId)
                     {
                         m_ltAntiuqueRedPoint.Remove(m_ltAntiuqueRedPoint[i]);
+                        i--;
                     }
                 }
                 RefreshAntiqueRedPoint();
@@ -1359,7 +1360,7 @@ namespace RENLABEX.Game
             AntiqueCompletionType[] aData = AntiqueConfigCltData.Get().ArrCompletionTypes;
             if (aData != null && aData.Length > 0)
             {
-                if (nCompletionId < aData[0].nCompletion)
+                if (nCompletionId <= aData[0].nCompletion)
                 {
                     return CTools.GetTextByStrID(aData[0].nCompletionValue);
                 }
@@ -1485,8 +1486,8 @@ namespace RENLABEX.Game
 
         private void RefreshRoleExpOrLevelUpdate(int nOldLevel, int nNewLevel, int nOldExp, int nNewExp)
         {
-            // Compares the old exp against the new level.
-            if (nOldExp != nNewLevel)
+            // Compares the old level against the new level.
+            if (nOldLevel != nNewLevel)
             {
                 if (m_iMoudlePlay.IsOpenFunction(E_UIForType.UI_Authenticate) == false)
                 {
