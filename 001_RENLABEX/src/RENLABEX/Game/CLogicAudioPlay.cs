@@ -434,6 +434,7 @@ namespace RENLABEX.Game
             {
                 if (bFade)
                 {
+                    DespawnAudio(m_aFadeOutAudio);
                     m_aFadeOutAudio = m_aCurAudio;
                     m_aCurAudio = null;
 
@@ -445,7 +446,7 @@ namespace RENLABEX.Game
                     // The source is only despawned if the effect pool still holds it spawned.
                     if(PoolEffect.IsSpawned(m_aCurAudio.m_trsSpawned))
                     {
-                        PoolEffect.Despawn(m_aCurAudio.m_trsSpawned, true, true);
+                        DespawnAudio(m_aCurAudio);
                     }
                     m_aCurAudio = null;
                     m_strBackGroundMusic = "";
