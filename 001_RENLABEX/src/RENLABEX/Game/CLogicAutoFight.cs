@@ -519,6 +519,7 @@ namespace RENLABEX.Game
         {
             if (m_aMoudlePlay != null && m_aMoudlePlay.World != null)
             {
+                m_aMoudlePlay.World.EventOnAddSprite -= OnSpriteAdd;
                 m_aMoudlePlay.World.EventOnRemoveSprite -= OnSpriteRemove;
                 m_aMoudlePlay.ItemLogic.EventOnBagUpdate -= OnBagUpdate;
                 m_aMoudlePlay.Master.LogicSetting.EventSettingSave -= OnUpdateItemChannel;
@@ -880,6 +881,8 @@ namespace RENLABEX.Game
                     else
                         isNeedAddHp = false;
                 }
+                else
+                    isNeedAddHp = false;
             }
         }
         private void AddTheHp(System.Object iTarget)
