@@ -464,15 +464,15 @@ namespace RENLABEX.Game
 
 		void HandleCreateFashionColorInfo( SUpdateFasionColorMsg1135 obj )
 		{
-			// info may be null here, yet the event still goes out and dereferences it. Listeners
-			// should expect this handler to depend on the entry already being present.
+			// info may be null here; the event then is not raised, but the notice still shows.
+			// Listeners should expect this handler to depend on the entry already being present.
 			ModelAppearanceInfo info = GetCurModelAppranceInfo( (Ui.eModelAppearanceType) obj.type , obj.fasionId );
 			if ( info != null )
 			{
 				info.UpdateFashionColorInfo( obj.fasionColorInfo );
 			}
 
-			if ( EventUpdateFashionColorInfo != null )
+			if ( EventUpdateFashionColorInfo != null && info != null )
 			{
 				EventUpdateFashionColorInfo( obj.fasionId , obj.fasionColorInfo.id , (Ui.eModelAppearanceType) obj.type , info.GetModelAppranceColorInfo( obj.fasionColorInfo.id ) );
 			}
