@@ -375,6 +375,7 @@ namespace RENLABEX.Game
             }
 
             m_bFreeAnimating = false;
+            m_bFreeAnimatingTwo = false;
             m_fFreeAniTiming = 0;
             m_bIsReseted = true;
 
@@ -418,6 +419,7 @@ namespace RENLABEX.Game
                 }
                 
                 animationInfo.delayType = CameraAnimationInfo.DelayType.None;
+                animationInfo.delayTime = 0f;
                 animationInfo.EventCallback = AfterReverse;
             }
 
@@ -429,6 +431,8 @@ namespace RENLABEX.Game
             }
 
             m_aCameraAnamtionInfo = animationInfo;
+            m_v3Backup = m_trsWorldCamera.position;
+            m_rotBackup = m_trsWorldCamera.localRotation;
 
             // Uses the parent's world position as the target because the rest pose is local zero.
             CreateAnimation(animationInfo, m_trsWorldCamera.parent.position, Quaternion.Euler(Vector3.zero));
@@ -639,12 +643,24 @@ namespace RENLABEX.Game
             {
                 m_fFreeAniTiming += fDeltaTime;
                 // For example, 0.5 seconds into a 2-second move gives 0.25. The final frame skips
-                // interpolation, so Blink or the callback has to place the camera.
+                // interpolation and places the camera at the end pose directly.
                 float ratio = m_fFreeAniTiming / m_fFreeAniTimeBackup;
                 if (ratio >= 1f)
                 {
                     ratio = 1f;
                     m_bFreeAnimating = false;
+                    if (m_trsWorldCamera != null)
+                    {
+                        m_trsWorldCamera.position = m_v3EndPoint;
+                        if (m_bFreeAnimatingTwo)
+                        {
+                            m_trsWorldCamera.rotation = m_rotEnd;
+                        }
+                        else
+                        {
+                            m_trsWorldCamera.localRotation = m_rotEnd;
+                        }
+                    }
                     CameraAniEnd();
                 }
                 else
@@ -703,9 +719,9 @@ namespace RENLABEX.Game
                         }
 
                         float deltaDist = velocity * fDeltaTime;
-                        // Snaps to the target when this step would overshoot, which ends the
-                        // animation.
-                        if (Mathf.Abs(deltaDist) > Mathf.Abs(deltaZ))
+                        // Snaps to the target when this step would overshoot or no longer moves
+                        // the camera, which ends the animation.
+                        if (Mathf.Abs(deltaDist) > Mathf.Abs(deltaZ) || (deltaDist != 0f && m_trsWorldCamera.localPosition.z + deltaDist == m_trsWorldCamera.localPosition.z))
                         {
                             m_trsWorldCamera.localPosition = new Vector3(0f, 0f, m_fTargetZ);
                             m_bDepthAni = false;
