@@ -256,9 +256,8 @@ namespace RENLABEX.Game
             {
                 EventReceiveDailyCharge();
             }
-            // The red dot comes only from the lists just received, so a list kept from before does
-            // not raise it here.
-            MoudlePlay.LogicRedPoint.ChangeRedPointState(RedPointFunctionType.CommercializeDailyCharge, bIsHasRedPoint, false);
+            // The red dot comes from the lists just received and any list kept from before.
+            MoudlePlay.LogicRedPoint.ChangeRedPointState(RedPointFunctionType.CommercializeDailyCharge, bIsHasRedPoint || IsDailyChargeHasRedPoint(), false);
         }
 
         private void HandleSUpdateTodayRechageInfoMsg1652(SUpdateTodayRechageInfoMsg1652 msg) {
