@@ -403,6 +403,9 @@ namespace RENLABEX.Game
             }
             this.m_aDragonVeinBattleInfo = null;
             this.m_ltBattleSkillInfos = null;
+            TimeCallBack.StopAllSelf(this.m_timer);
+            TimeCallBack.StopAllSelf(this.m_leaderTimer);
+            TimeCallBack.StopAllSelf(this.m_objProjectorTimer);
             base.Release();
         }
 
