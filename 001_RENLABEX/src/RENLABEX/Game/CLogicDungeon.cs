@@ -718,7 +718,8 @@ namespace RENLABEX.Game
                 }
             }
             //进入的时间百分比
-            float Time = (float)m_InDungeonTime / GetDungeonRunTime();
+            float fRunTime = GetDungeonRunTime();
+            float Time = fRunTime > 0 ? (float)m_InDungeonTime / fRunTime : 0;
             float Time2 = 0;
             if (m_aDungeonInfo != null && m_aDungeonInfo.aDungeonData != null) {
                  // Share of the total score reached, e.g. Progress 300 out of score_totle 1000
