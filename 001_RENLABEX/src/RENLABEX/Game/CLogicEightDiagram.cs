@@ -707,13 +707,15 @@ namespace RENLABEX.Game
 
         /// <summary>
         /// Orders by strengthen level, highest first, then by GS, highest first; equal GS values
-        /// return 1, so this comparer is not symmetric for ties.
+        /// return 0, so ties keep no defined order.
         /// </summary>
         private int CanUseItemListSort(CEightDiagramEquipInfo x, CEightDiagramEquipInfo y)
         {
             int bIsAsc = -1;
             if (x.StrengthenLevel == y.StrengthenLevel)
             {
+                if (x.GS == y.GS)
+                    return 0;
                 if (x.GS > y.GS)
                     return bIsAsc;
                 return -bIsAsc;
