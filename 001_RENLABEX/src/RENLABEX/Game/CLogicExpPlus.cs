@@ -154,7 +154,7 @@ namespace RENLABEX.Game
             int nTeamExpPlusCount = 0;
             CTeamInfo aTeamInfo = m_aMoudlePlay.TeamLogic.MyTeamInfo;
 
-            if (aTeamInfo != null && aTeamInfo.ltMemberList != null)
+            if (aTeamInfo != null && aTeamInfo.ltMemberList != null && aTeamInfo.ltMemberList.Count > 0 && aTeamInfo.ltMemberList[0] != null)
             {
                 int nIndex = 0;
                 // 当前世界id
