@@ -216,8 +216,8 @@ namespace RENLABEX.Game
         }
 
         /// <summary>
-        /// Runs whether or not the player arrived. Either way it unhooks itself and hands control
-        /// back to auto-fight.
+        /// Runs whether or not the player arrived. Either way it unhooks itself, and it hands control
+        /// back to auto-fight while a rank or boss stage is still running.
         /// </summary>
         void OnFindPathEnd(bool bArrive, CFindPathParaBase aFindPathPara)
         {
@@ -226,7 +226,8 @@ namespace RENLABEX.Game
                 return;
             }
             MoudlePlay.World.SelfController.EventFindPathEnd -= OnFindPathEnd;
-            MoudlePlay.LogicAutoFight.FightAutoing = true;
+            if (m_eSamsaraInChallengeState == ESamsaraInChallengeState.Rank || m_eSamsaraInChallengeState == ESamsaraInChallengeState.Boss)
+                MoudlePlay.LogicAutoFight.FightAutoing = true;
         }
 
         /// <summary>
@@ -410,6 +411,7 @@ namespace RENLABEX.Game
             // gated by state in UpdateChangeAim.
             MoudlePlay.EventChangingMap -= ChangingMap;
             bFindChangeTargetPoint = false;            
+            m_eSamsaraInChallengeState = ESamsaraInChallengeState.None;
         }
     }
 }
