@@ -210,7 +210,7 @@ namespace RENLABEX.Game
                 // succeeds.
                 if (lt_addValue != null)
                 {
-                    lt_addValue.Clear();
+                    lt_addValue = new List<IdAndIntValue>();
                 }
                 else
                 {
