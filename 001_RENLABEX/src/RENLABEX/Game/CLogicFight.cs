@@ -763,11 +763,11 @@ namespace RENLABEX.Game
                     {
                         if (type == CPropertyFightMechanism.TPropertyType.E_Speed)
                         {
-                            // The speed delta is built as the new value minus the stored value
-                            // times 100, then rounded; the stored speed is overwritten with the
-                            // raw server value just below. For example, with 250 stored as 2 the
-                            // delta is Round(250 - 200) = 50.
-                            arrPropList[msg.props[i].propId] = Mathf.Round(msg.props[i].propVal - pSprite.MechPropertyFight[type] * 100f);
+                            // The speed delta is built as the new value minus the stored value,
+                            // then rounded; the stored speed is overwritten with the raw server
+                            // value just below. For example, with 200 stored the delta for 250 is
+                            // Round(250 - 200) = 50.
+                            arrPropList[msg.props[i].propId] = Mathf.Round(msg.props[i].propVal - pSprite.MechPropertyFight[type]);
                         }
                         else
                         {
