@@ -224,6 +224,15 @@ namespace RENLABEX.Game
             ATPackage.Instance.UnregistResponseCallBack<SFengShuiHelpResultMsg888>(888, HandleSFengShuiHelpResultMsg);
             ATPackage.Instance.UnregistResponseCallBack<SUpdateExploreBossInfoMsg920>(920, HandleSUpdateExploreBossInfoMsg);
             bFindAcupointPath = false;
+            StopCompassAudio();
+            if (m_iMoudlePlay.World != null)
+            {
+                m_iMoudlePlay.World.EventRefreshInMirrorState -= RefreshInMirrorState;
+                if (m_iMoudlePlay.World.SelfController != null)
+                {
+                    m_iMoudlePlay.World.SelfController.EventFindPathEnd -= OnFindPathEnd;
+                }
+            }
             m_iMoudlePlay.Master.EventOnNetGameDisconnect -= OnNetDisconnect;
             COrganSpriteFindAcupointArea.EventShowFindAcupointBtn -= ShowExploreFindAcupointBtn;
             base.Release();
@@ -328,10 +337,9 @@ namespace RENLABEX.Game
                         {
                             arrClient = aRoleBase.arryStartExploreVoiceWomenSourceID;
                         }
-                        // Length is read before the null check, so a null voice array throws here
-                        // and the later null test has no effect. Entries in RoleBase need a
-                        // non-null array for this job and sex.
-                        int nLen = arrClient.Length;
+                        // Length is read only when the array exists, so a null voice array gives
+                        // a length of zero and no voice is played for this job and sex.
+                        int nLen = arrClient != null ? arrClient.Length : 0;
                         if (arrClient != null && nLen > 0)
                         {
                             int nIndex = UnityEngine.Random.Range(0, nLen);
@@ -944,6 +952,7 @@ namespace RENLABEX.Game
                 // This flag must be set before the path starts. IsShowResumeFindAcupoint reads it
                 // to hide the resume button while the character is already moving.
                 bFindAcupointPath = true;
+                m_iMoudlePlay.World.SelfController.EventFindPathEnd -= OnFindPathEnd;
                 m_iMoudlePlay.World.SelfController.EventFindPathEnd += OnFindPathEnd;
                 m_iMoudlePlay.World.SelfController.ApplyControl(CControllerBase.E_ControlType.FindPath, aCCPFindPath);
             }
