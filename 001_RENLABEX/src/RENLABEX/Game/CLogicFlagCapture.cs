@@ -398,6 +398,8 @@ namespace RENLABEX.Game
             RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<message.SSeizeFlagRoleFlagChangeMsg2798>(2798, HandleSSeizeFlagRoleFlagChangeMsg2798);
 
             // Data is reset after all handlers are unregistered, so no late message can refill it.
+            TimeCallBack.StopAllSelf(objstart);
+            TimeCallBack.StopAllSelf(objEnd);
             ReleseData();
             base.Release();
 
@@ -437,10 +439,11 @@ namespace RENLABEX.Game
             {
                 m_iMoudlePlay.UiPanoramaMapLogic.Close();
             }
-            // Leaving a map whose world_type is not 33 stops the end poll and closes the battle
+            // Leaving a map whose world_type is not 33 stops the start and end polls and closes the battle
             // tip panel; the MVP and map windows are closed on every map change.
             if (!IsInFlagCaptrueType)
             {
+                TimeCallBack.StopAllSelf(objstart);
                 TimeCallBack.StopAllSelf(objEnd);
                 if (UiFlagCaptureBattleTipLogic.IsShowing)
                 {
@@ -507,8 +510,8 @@ namespace RENLABEX.Game
                     MoudlePlay.UICountDownLogic.Open(time_into_battle_start / 1000, E_CountDownType.StartBattle, (int)(time_into_battle_start / 1000));
                 }
             }
-            // Same pattern for the end of the battle, keyed on objEnd so it can be stopped on its
-            // own when the player leaves the map.
+            // Same pattern for the end of the battle, keyed on objEnd; like the start poll, it is
+            // stopped when the player leaves the map.
             TimeCallBack.StopAllSelf(objEnd);
             long time_into_battle_end = obj.battleEndTime - CGameMaster.Instance.CurServerTimeMS;
             if (time_into_battle_end  > 0)
@@ -560,8 +563,8 @@ namespace RENLABEX.Game
                     }
                 }
             }
-            // obj.myself is read without a null check, unlike rankListInfos.
-            _info = new FlagCaptureModelInfo(obj.myself);
+            // With no obj.myself entry the local player's result is left empty.
+            _info = obj.myself != null ? new FlagCaptureModelInfo(obj.myself) : null;
             BattleResult = obj.battleResult;
 
             if (UiFlagCaptureRuleWinLogic.IsShowing)
