@@ -214,9 +214,9 @@ namespace RENLABEX.Game
 
         private void UpdateBag(CBagInfo bagInfo, E_BagUpdateType eType)
         {
-            // Bag changes matter only when the current row lists items. The next rank's item list
+            // Any bag change may matter, whatever the current row lists. The next rank's item list
             // is what IsCanUpgrade actually checks.
-            if (HonorParamModel == null || HonorParamModel.HonorTempLate == null || HonorParamModel.HonorTempLate.arrUpLevelNeedItem == null || HonorParamModel.HonorTempLate.arrUpLevelNeedItem.Length == 0)
+            if (HonorParamModel == null)
                 return;
             m_aHonorParamModel.UpdateRedPoint(EHonorArticleType.Honor);
         }
