@@ -339,7 +339,7 @@ namespace RENLABEX.Game
             if (msg.canGet)
             {
                 CGameMaster.Instance.MoudlePlay.LogicRedPoint.ChangeRedPointState(RedPointFunctionType.Adventure, true);
-                CGameMaster.Instance.MoudlePlay.LogicRedPoint.ChangeRedPointState(RedPointFunctionType.Adventure, true);
+                CGameMaster.Instance.MoudlePlay.LogicRedPoint.ChangeRedPointState(RedPointFunctionType.Adventure_Instace, true);
                 m_IsStartCaculateTheTime = false;
             }
             else
