@@ -371,6 +371,11 @@ namespace RENLABEX.Game
                 m_iModelSelected.Destroy();
                 m_iModelSelected = null;
             }
+            if (null != m_iModelLockSelected)
+            {
+                m_iModelLockSelected.Destroy();
+                m_iModelLockSelected = null;
+            }
         }
 
         /// <summary>
@@ -1182,7 +1187,7 @@ namespace RENLABEX.Game
                         m_ltSprite.RemoveAt(i); 
                         // Moves the valid range back by one when an entry inside it is removed, so
                         // the bound still ends on the same last valid sprite.
-                        if (i < m_nRangeBounds)
+                        if (i <= m_nRangeBounds)
                         {
                             m_nRangeBounds--;
                         }
