@@ -144,8 +144,10 @@ namespace RENLABEX.Game
             if (responseData.error != null)
             {
                 LiteCommon.BLog.E("request loginlog errror:" + responseData.error);
+                responseData.Dispose();
                 yield break;
             }
+            responseData.Dispose();
             Debug.LogError("_keypoint=" + _keypoint);
 
            
