@@ -382,6 +382,10 @@ namespace RENLABEX.Game
             {
                 m_dicAddMountProerty.Clear();            
             }
+            if (m_dicAddMountSpiritProerty != null)
+            {
+                m_dicAddMountSpiritProerty.Clear();
+            }
             if (m_iMoudlePlay != null && m_iMoudlePlay.ItemLogic != null)
             {
                 if (m_iMoudlePlay.ItemLogic.EventOnDeleteNormalBag != null)
@@ -568,6 +572,7 @@ namespace RENLABEX.Game
             if (m_MainFrameLogic != null)
             {
                 m_MainFrameLogic.OpenMount();
+                m_MainFrameLogic = null;
             }
         }
 
@@ -1106,8 +1111,12 @@ namespace RENLABEX.Game
 
         void HandleBUpdateSpiritStonePosUnlockMsg20119(BUpdateSpiritStonePosUnlockMsg20119 msg)
         {
-            // GetHole returns null for an unknown posId, and this line does not check for it.
-            GetHole(msg.posId).Open = true;
+            // GetHole returns null for an unknown posId; then no hole is marked open.
+            CMountSpiritStoneHoleInfo hole = GetHole(msg.posId);
+            if (hole != null)
+            {
+                hole.Open = true;
+            }
             if (EventSpiritStonePosUnlock != null)
                 EventSpiritStonePosUnlock();
             if (EventRefreshSpiritStone != null)
