@@ -691,7 +691,7 @@ namespace RENLABEX.Game
                                 if (iTreacsureSvr == null || iTreacsureSvr.chartInfo == null || iTreacsureSvr.chartInfo.holes == null)
                                 {
                                     BLog.E("Chart Hole Data Error, treasureID:" + iData.iId);
-                                    return;
+                                    continue;
                                 }
 
                                 foreach (var iHoleSvr in iTreacsureSvr.chartInfo.holes)
@@ -2157,9 +2157,9 @@ namespace RENLABEX.Game
             var amuletReddot = m_iMoudlePlay.LogicRedPoint.CheckRedPointState(RedPointFunctionType.Amulet);
             if (arg1 == E_CoinType.AmuletEquipEnergy)
             {
-                // Both tests reduce to newValue > lastValue, so amulet energy refreshes the amulet
-                // dot only when it rises.
-                if ((newValue > lastValue && !amuletReddot) || (lastValue < newValue && amuletReddot))
+                // A rise can light the amulet dot and a fall can clear it, so either refreshes the
+                // amulet dot.
+                if ((newValue > lastValue && !amuletReddot) || (newValue < lastValue && amuletReddot))
                 {
                     UpdateAmuletRedPoint();
                 }
