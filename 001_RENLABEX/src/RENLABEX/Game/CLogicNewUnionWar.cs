@@ -387,7 +387,7 @@ namespace RENLABEX.Game
                 {
                     return 1;
                 }
-                return -1;
+                return time1 < time2 ? -1 : 0;
             }
         }
         #region 重载
@@ -1084,7 +1084,9 @@ namespace RENLABEX.Game
                         {
                             if (null != aShopItemIdAndLimit[indexOfBuyResult] && null != aShopItemIdAndLimit[indexOfBuyResult].ShopData)
                             {
-                                aShopItemIdAndLimit[indexOfBuyResult].buyLimit = aShopItemIdAndLimit[indexOfBuyResult].ShopData.buy_limit - (int)msg.itemTempInfo.num;
+                                aShopItemIdAndLimit[indexOfBuyResult].buyLimit = aShopItemIdAndLimit[indexOfBuyResult].ShopData.buy_limit != -1
+                                    ? aShopItemIdAndLimit[indexOfBuyResult].ShopData.buy_limit - (int)msg.itemTempInfo.num
+                                    : -1;
                                 aShopItemIdAndLimit[indexOfBuyResult].NextTime = msg.itemTempInfo.lastBuyTime;
                                 aShopItemIdAndLimit[indexOfBuyResult].CurBatchBuyNum = msg.itemTempInfo.curNum;
                             }
@@ -1240,7 +1242,9 @@ namespace RENLABEX.Game
                         {
                             if (null != m_ltPersonalMobaShopItemIdAndLimit[indexOfBuyResult] && null != m_ltPersonalMobaShopItemIdAndLimit[indexOfBuyResult].ShopData)
                             {
-                                m_ltPersonalMobaShopItemIdAndLimit[indexOfBuyResult].buyLimit = m_ltPersonalMobaShopItemIdAndLimit[indexOfBuyResult].ShopData.buy_limit - (int)msg.itemTempInfo.num;
+                                m_ltPersonalMobaShopItemIdAndLimit[indexOfBuyResult].buyLimit = m_ltPersonalMobaShopItemIdAndLimit[indexOfBuyResult].ShopData.buy_limit != -1
+                                    ? m_ltPersonalMobaShopItemIdAndLimit[indexOfBuyResult].ShopData.buy_limit - (int)msg.itemTempInfo.num
+                                    : -1;
                                 m_ltPersonalMobaShopItemIdAndLimit[indexOfBuyResult].NextTime = msg.itemTempInfo.lastBuyTime;
                                 m_ltPersonalMobaShopItemIdAndLimit[indexOfBuyResult].CurBatchBuyNum = msg.itemTempInfo.curNum;
                             }
