@@ -157,6 +157,11 @@ namespace RENLABEX.Game
                 m_uiOffLineCommonConfirmLogic.Close();
                 m_uiOffLineCommonConfirmLogic = null;
             }
+            if (m_uiOffLineGameUseItemListLogic != null && m_uiOffLineGameUseItemListLogic.IsShowing)
+            {
+                m_uiOffLineGameUseItemListLogic.Close();
+                m_uiOffLineGameUseItemListLogic = null;
+            }
             m_ltAllRecord = null;
             aOffLineGameInfo = null;
             aOffLineRewardInfo = null;
