@@ -266,7 +266,7 @@ namespace RENLABEX.Game
                 ParseOptionData(5, msg.answer5);
                 ParseOptionData(6, msg.answer6);
                 // Custom option slots are added after the fixed ones, with Ids continuing from the
-                // list count. For example, with options 1, 2 and 3 and CustomNum 2, the custom
+                // highest option Id. For example, with options 1, 2 and 3 and CustomNum 2, the custom
                 // slots get Ids 4 and 5.
                 SetCustomOptionData(CustomNum);
                 // A question counts as already submitted only when the server returned at least
@@ -381,10 +381,18 @@ namespace RENLABEX.Game
             }
             private void SetCustomOptionData(int customNum)
             {
+                int nMaxId = 0;
+                for (int i = 0; i < LtOption.Count; i++)
+                {
+                    if (LtOption[i].Id > nMaxId)
+                    {
+                        nMaxId = LtOption[i].Id;
+                    }
+                }
                 for (int i = 0; i < customNum; i++)
                 {
                     COptionInfo nCustomOption = new COptionInfo();
-                    nCustomOption.SetUpCustomOption(LtOption.Count + 1);
+                    nCustomOption.SetUpCustomOption(nMaxId + i + 1);
                     LtOption.Add(nCustomOption);
                 }
             }
