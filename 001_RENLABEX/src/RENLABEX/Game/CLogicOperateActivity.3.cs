@@ -371,7 +371,7 @@ public partial class CLogicOperateActivity : CLogicBase
 
                     if (null != RefreshPeriodicityGetAwardNotify)
                     {
-                        RefreshPeriodicityGetAwardNotify(_msg.id, (int)PeriodicityGetType.GiftPack, _msg.id);
+                        RefreshPeriodicityGetAwardNotify(_msg.day, (int)PeriodicityGetType.GiftPack, _msg.id);
                     }
                     if (null != RefreshPeriodicityRedPoint)
                     {
