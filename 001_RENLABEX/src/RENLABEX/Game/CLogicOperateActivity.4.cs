@@ -610,10 +610,14 @@ namespace RENLABEX.Game
             {
                 this.mZeroBuyInfo.UpateLeftTime();
                 // When the time left reaches zero, fresh info is requested, and its reply restarts
-                // the timer. The timer is a one-shot, so without that reply nothing ticks again.
+                // the timer. Otherwise the one-shot timer is started again for the next tick.
                 if (this.mZeroBuyInfo.LeftMSTime <= 0L)
                 {
                     this.RequestZeroBuyInfo();
+                }
+                else
+                {
+                    TimeCallBack.BeginForNormalCallBack(this.zerobuytcobj, 30f, new TimeCallBack.DelegateNormalCallBack(this.UpdateZeroBuyLeftTime), TimeCallBack.E_Style.E_Style_Once);
                 }
             }
             else
