@@ -218,6 +218,10 @@ namespace RENLABEX.Game
                     //排序
                     ltSaleInfo.Sort((KeyValuePair<int, int> x, KeyValuePair<int, int> y) =>{ return x.Key - y.Key; });
                 }
+                else if (ltSaleInfo != null)
+                {
+                    ltSaleInfo.Clear();
+                }
                 
 
             }
@@ -245,7 +249,7 @@ namespace RENLABEX.Game
                         }
 
                     }
-                    if (t_curSale.Key == ltSaleInfo[ltSaleInfo.Count - 1].Key)
+                    if (ltSaleInfo.Count > 0 && t_curSale.Key == ltSaleInfo[ltSaleInfo.Count - 1].Key)
                     {
                         t_nextSale = t_curSale;
                     }
