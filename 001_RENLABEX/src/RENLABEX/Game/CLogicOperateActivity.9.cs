@@ -1030,8 +1030,8 @@ namespace RENLABEX.Game
             }
 
             /// <summary>
-            /// Only three ids are checked, but a fourth is read. With exactly three, the first
-            /// three are set and the exception that follows is logged.
+            /// Needs at least three ids. A fourth id, when present, sets the all-smash effect;
+            /// with exactly three, the all-smash effect id is set to 0.
             /// </summary>
             private void ParseEffectData(string data)
             {
@@ -1043,7 +1043,7 @@ namespace RENLABEX.Game
                         EggNormalEffectId = int.Parse(strData[0]);
                         EggSmashEffectId = int.Parse(strData[1]);
                         EggShowEffectId = int.Parse(strData[2]);
-                        EggAllSmashEffectId = int.Parse(strData[3]);
+                        EggAllSmashEffectId = strData.Length >= 4 ? int.Parse(strData[3]) : 0;
                     }
                     catch (Exception ex)
                     {
