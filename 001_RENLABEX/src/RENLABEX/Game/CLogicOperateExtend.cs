@@ -155,7 +155,7 @@ namespace RENLABEX.Game
             if(MoudlePlay.ItemLogic != null)
             {
                 // Item count changes can enable or disable the selection-wheel red dot, so
-                // material updates are followed for the single-roll cost item.
+                // material updates are followed for the roll cost items.
                 MoudlePlay.ItemLogic.EventUpdateMaterial += OnItemUpdated;
             }
 
@@ -250,7 +250,8 @@ namespace RENLABEX.Game
 
                     if (nGotIndex >= 0)
                     {
-                        UiPropWheelRewardLogic.SetRewardPropInfo(m_PropWheelInfo.ltWheelProps[nGotIndex]);
+                        IdAndFloatValue hitProp = m_PropWheelInfo.ltWheelProps[nGotIndex];
+                        UiPropWheelRewardLogic.SetRewardPropInfo(new IdAndFloatValue { nID = hitProp.nID, fValue = hitProp.fValue });
                     }
                 }
             }
@@ -286,9 +287,9 @@ namespace RENLABEX.Game
         /// </summary>
         private void OnItemUpdated(int itemId)
         {
-            // Only changes to the single-roll cost item trigger a recheck. A change to a different
-            // multi-roll cost item does not.
-            if (m_SelectWheelInfo != null && m_SelectWheelInfo.aOneRollCost != null && m_SelectWheelInfo.aOneRollCost.nItemDataID == itemId)
+            // Changes to the single-roll or multi-roll cost item trigger a recheck.
+            if (m_SelectWheelInfo != null && ((m_SelectWheelInfo.aOneRollCost != null && m_SelectWheelInfo.aOneRollCost.nItemDataID == itemId)
+                || (m_SelectWheelInfo.aMultiRollCost != null && m_SelectWheelInfo.aMultiRollCost.nItemDataID == itemId)))
             {
                 ResetSelectWheelRedPoint();
             }
@@ -614,6 +615,10 @@ namespace RENLABEX.Game
 
         public void SetUp(SResponseDial2578 msg)
         {
+            if (nWheelId != msg.nWheelId)
+            {
+                m_PropWheelData = null;
+            }
             nWheelId = msg.nWheelId;
             nLevel = msg.nLevel;
             nExp = msg.nExp;
