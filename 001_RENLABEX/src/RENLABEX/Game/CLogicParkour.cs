@@ -25,7 +25,7 @@ namespace RENLABEX.Game
 
         /// <summary>
         /// Tracks whether this class has hidden the main skill UI. The 20108 and 20109 handlers
-        /// check it so the hide step runs once per run. It is cleared in Release.
+        /// check it so the hide step runs once per run. It is cleared when leaving the map and in Release.
         /// </summary>
         private bool m_BHideSkillUi = false;
 
@@ -214,15 +214,15 @@ namespace RENLABEX.Game
         }
 
         /// <summary>
-        /// On race end the in-run UI closes first, then the results window opens. Closing the
-        /// results window unsubscribes the map-change handler through ExitParkour.
+        /// On race end the in-run UI closes first, then the results window opens. The map-change
+        /// handler stays subscribed so leaving the map restores the main skill UI.
         /// </summary>
         private void HandleSParkourEndMsg20110(SParkourEndMsg20110 msg)
         {
             CloseParkourUI();
 
             ParkourResultFinishUiLogic.ShowOpen(new ParkourResultModel(msg));
-            ParkourResultFinishUiLogic.EventClose = ExitParkour;
+            ParkourResultFinishUiLogic.EventClose = null;
         }
 
         #endregion
@@ -291,6 +291,7 @@ namespace RENLABEX.Game
 
             // 离开副本后恢复主UI技能释放
             SetMainSkillVisible(true);
+            m_BHideSkillUi = false;
         }
 
         private void CloseParkourUI()
