@@ -1024,6 +1024,7 @@ namespace RENLABEX.Game
             RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<message.SUpPositionGPResultMsg1768>(1768, HanldPetDownFormation);
             RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<message.SPositionUpLevelResultMsg1770>(1770, HanldPetUpLevelFormation);
             RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<message.SGhostPetExtendsResultMsg1776>(1776, HandleSGhostPetExtendsResultMsg1776);
+            RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<message.SGhostPetCompound2042>(2042, HandlePetCompound);
             RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<message.SGhostPetUpDiamondSkill2674>(2674, HandleSGhostPetUpDiamondSkill2674);
             #region 异魂
             RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<message.SResponsePetWarSpiritMsg2316>(2316, HandleResponsePetWarSpiritResult);
@@ -1047,11 +1048,10 @@ namespace RENLABEX.Game
                 MoudlePlay.ItemLogic.EventUpdateMaterial -= new CLogicItem.DelegateUpdateMaterial(UpdateItemMaterial);
             }
             MoudlePlay.EventCoinNumChanged -= UpdateItemMaterial;
-            // This unhook runs before the RoleInfo null check below, so a null RoleInfo throws
-            // here.
-            MoudlePlay.RoleInfo.EventRoleExpOrLevelUpdate -= OnRolePeakExpOrLevelUpdate;
+            // Both role hooks are removed only when RoleInfo exists.
             if (MoudlePlay.RoleInfo != null)
             {
+                MoudlePlay.RoleInfo.EventRoleExpOrLevelUpdate -= OnRolePeakExpOrLevelUpdate;
                 MoudlePlay.RoleInfo.EventRolePeakExpOrLevelUpdate -= OnPeakLevelUpdate;
             }
             
@@ -1438,28 +1438,31 @@ namespace RENLABEX.Game
                         nOldFuseLevel = aModel.FuseLevel;
                     }
                     RefreshPetCompleteInfo(msg.ghostPetSpecificInfo);
-                    // This assumes the fused creature is in the list. If FindByPetSpriteID
-                    // returned null, aModel.PetPropertyManage throws here.
-                    CComparePetProperty aCompare = new CComparePetProperty(aOldPetPropertyManage,aModel.PetPropertyManage);
-                    bool bPetFuseLogic = false;
-                    if (UIPetFuseLogic.IsShowing)
+                    // The success screen needs the fused creature, so it opens only when that
+                    // creature is in the list.
+                    if (aModel != null)
                     {
-                        UIPetFuseLogic.Close();
-                        bPetFuseLogic = true;
-                    }
-                    UIPetFuseSucceedLogic.Open(aModel,aCompare,nOldUpLeaderSkillLevel,nOldGrowUpValue,nOldFuseLevel);
-                    // The success screen replaces the fusion screen. When the success screen
-                    // closes, the fusion screen reopens on the same creature, but only if it was
-                    // open at the start.
-                    if (bPetFuseLogic)
-                    {
-                        UIPetFuseSucceedLogic.EventClose = () => {
-                            //重新打开融合界面
-                            if (aModel != null)
-                            {
-                                UIPetFuseLogic.Open(aModel.SpriteID);
-                            }
-                        };
+                        CComparePetProperty aCompare = new CComparePetProperty(aOldPetPropertyManage,aModel.PetPropertyManage);
+                        bool bPetFuseLogic = false;
+                        if (UIPetFuseLogic.IsShowing)
+                        {
+                            UIPetFuseLogic.Close();
+                            bPetFuseLogic = true;
+                        }
+                        UIPetFuseSucceedLogic.Open(aModel,aCompare,nOldUpLeaderSkillLevel,nOldGrowUpValue,nOldFuseLevel);
+                        // The success screen replaces the fusion screen. When the success screen
+                        // closes, the fusion screen reopens on the same creature, but only if it was
+                        // open at the start.
+                        if (bPetFuseLogic)
+                        {
+                            UIPetFuseSucceedLogic.EventClose = () => {
+                                //重新打开融合界面
+                                if (aModel != null)
+                                {
+                                    UIPetFuseLogic.Open(aModel.SpriteID);
+                                }
+                            };
+                        }
                     }
                 }
                 else
@@ -1547,9 +1550,8 @@ namespace RENLABEX.Game
                     UIPetCultivateDetailsLogic.Close();
                 }
                 // The old properties are cloned before the refresh so the break-through screen can
-                // show before and after. This dereferences aModel before the null check that
-                // follows.
-                CPetPropertyManage PetPropertyManage = aModel.PetPropertyManage.Clone() as CPetPropertyManage;
+                // show before and after.
+                CPetPropertyManage PetPropertyManage = aModel != null ? aModel.PetPropertyManage.Clone() as CPetPropertyManage : null;
                 if (aModel != null)
                 {
                     aModel.CleanPetFusionExpModel();
@@ -1560,9 +1562,12 @@ namespace RENLABEX.Game
                         EventUpdatePetCompleteParam(msg.ghostPetSpecInfo.id,E_PetUpdateParamType.PetBreakThrough);
                     }
                 }
-                CPetPropertyManage newPetPropertyManage = aModel.PetPropertyManage;
-                CComparePetProperty aComparePetProperty = new CComparePetProperty(PetPropertyManage, newPetPropertyManage);
-                UIPetBreakThroughLogic.Open(aModel,aComparePetProperty);
+                if (aModel != null)
+                {
+                    CPetPropertyManage newPetPropertyManage = aModel.PetPropertyManage;
+                    CComparePetProperty aComparePetProperty = new CComparePetProperty(PetPropertyManage, newPetPropertyManage);
+                    UIPetBreakThroughLogic.Open(aModel,aComparePetProperty);
+                }
                 RefreshPetPoint();
                 if (bPetCultivateDetailsLogic)
                 {
@@ -1837,9 +1842,9 @@ namespace RENLABEX.Game
                 }
                 if (EventUpdatePetCompleteParam != null)
                 {
-                    // This dereferences aModelTargetPet without a null check, unlike the block
-                    // above.
-                    EventUpdatePetCompleteParam(aModelTargetPet.SpriteID, E_PetUpdateParamType.PetReincarn);
+                    // The target id comes from the reply, since the creature may not be in the
+                    // local list.
+                    EventUpdatePetCompleteParam(msg.targetPetInfo.id, E_PetUpdateParamType.PetReincarn);
                 }
                 UpdatePetDecomposeAndSynthesisPoint();
             }
@@ -1887,9 +1892,9 @@ namespace RENLABEX.Game
                 {
                     EventUpdatePetCompleteParam(null,E_PetUpdateParamType.UpdatePetList);
                 }
-                if (EventUpdatePetCompleteParam != null)
+                if (EventUpdatePetCompleteParam != null && msg.gpInfo != null)
                 {
-                    // This dereferences gpInfo outside the null check above it.
+                    // This badge refresh runs only when the target info is present.
                     EventUpdatePetCompleteParam(msg.gpInfo.id, E_PetUpdateParamType.PetRedPoint);
                 }
                 RefreshPetPoint();
@@ -1942,7 +1947,7 @@ namespace RENLABEX.Game
                 {
                     EventUpdatePetCompleteParam(null,E_PetUpdateParamType.UpdatePetList);
                 }
-                if (EventUpdatePetCompleteParam != null)
+                if (EventUpdatePetCompleteParam != null && msg.gpInfo != null)
                 {
                     EventUpdatePetCompleteParam(msg.gpInfo.id, E_PetUpdateParamType.PetRedPoint);
                 }
@@ -1979,7 +1984,7 @@ namespace RENLABEX.Game
                     EventFormationUpLevel.Invoke();
                 }
 
-                if (EventUpdatePetCompleteParam != null)
+                if (EventUpdatePetCompleteParam != null && msg.gpInfo != null)
                 {
                     EventUpdatePetCompleteParam(msg.gpInfo.id,E_PetUpdateParamType.PetRedPoint);
                 }
