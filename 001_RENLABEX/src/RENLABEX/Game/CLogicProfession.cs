@@ -435,7 +435,7 @@ namespace RENLABEX.Game
 
         public bool IsOpenedProfessionsTemp(ProfessionEnum professionEnum)
         {
-            return IsOpenedProfessionsTemp((int)professionEnum);
+            return IsOpenedProfessions((int)professionEnum);
         }
 
         /// <summary>
