@@ -306,9 +306,8 @@ namespace RENLABEX.Game
                 }
                 else
                 {
-                    // Both the item's own nCount and the dictionary value are increased, so the
-                    // two are kept in step.
-                    oldNormal.nCount += count;
+                    // Only the dictionary value is increased; the item's own nCount is the bag
+                    // quantity and already includes the pickup.
                     m_dicItemBaseInfo[oldNormal] += count;
 
                     if (isFinish()) return;
@@ -613,6 +612,10 @@ namespace RENLABEX.Game
                     {
                         if (tmpAntiqueItemInfo.strUid == aInfo.strUid)//条件为评分后的U自己的物品
                         {
+                            if (ltAntiqueInfo.Contains(tmpAntiqueItemInfo))
+                            {
+                                break;
+                            }
                             // Stops adding once the list holds more than 3, which allows at most 4
                             // entries.
                             if (ltAntiqueInfo.Count > 3)
