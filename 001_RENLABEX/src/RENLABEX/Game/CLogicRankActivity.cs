@@ -98,8 +98,8 @@ namespace RENLABEX.Game
         {
             ATPackage.Instance.UnregistResponseCallBack<message.SResponseAPFActivityInfoMsg2812>(
                 2812, HandleSResponseAPFActivityInfoMsg2812);
-            // MyRankIcon and EndTime are not cleared here, so their minimums carry over if this
-            // object is created again.
+            // MyRankIcon is not cleared here, so its minimum carries over if this object is
+            // created again; EndTime is taken afresh from each response that shows the entry.
             LtRankActivityInfos = null;
             CurActivityRankType = 0;
             m_bOpenDesigner = false;
@@ -162,10 +162,11 @@ namespace RENLABEX.Game
                 }
             }
 
-            // Both loops below walk every activity, not just the open ones, so ranks and end times
-            // of finished activities still feed MyRankIcon and EndTime.
+            // Both loops below walk every activity, not just the open ones, so ranks of finished
+            // activities still feed MyRankIcon; EndTime takes only activities still open.
             if(bShow)
             {
+                EndTime = 0;
                 for (int i = 0; i < msg2812.activityInfos.Count; i++)
                 {
                     if (msg2812.activityInfos[i].myRankInfo != null)
@@ -174,14 +175,14 @@ namespace RENLABEX.Game
                         // yet". It is never reset here, so a better rank from an earlier response
                         // stays even after that activity ends. Example: stored 5, incoming 3 and
                         // 8, result 3.
-                        if (MyRankIcon > msg2812.activityInfos[i].myRankInfo.rewardRank || MyRankIcon == 0)
+                        if (msg2812.activityInfos[i].myRankInfo.rewardRank != 0 && (MyRankIcon > msg2812.activityInfos[i].myRankInfo.rewardRank || MyRankIcon == 0))
                         {
                             MyRankIcon = msg2812.activityInfos[i].myRankInfo.rewardRank;
                         }
                     }
 
                     //取最小的结束时间 
-                    if (EndTime == 0 || EndTime > msg2812.activityInfos[i].endTime)
+                    if (msg2812.activityInfos[i].endTime > MoudlePlay.Master.CurServerTime && (EndTime == 0 || EndTime > msg2812.activityInfos[i].endTime))
                     {
                         EndTime = msg2812.activityInfos[i].endTime;
                     }
