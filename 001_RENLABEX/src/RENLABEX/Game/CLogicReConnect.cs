@@ -230,6 +230,7 @@ namespace RENLABEX.Game
                 if (m_bGotoLogin)
                 {
                     m_bGotoLogin = false;
+                    TimeCallBack.StopAllSelf(this);
                     if (UiReConnectLogic.IsShowing)
                     {
                         UiReConnectLogic.Close();
@@ -263,6 +264,7 @@ namespace RENLABEX.Game
                 {
                     if (m_iGameMaster.CurMoudle is CMoudleLogin)
                     {
+                        TimeCallBack.StopAllSelf(this);
                         if (UiReConnectLogic.IsShowing)
                         {
                             UiReConnectLogic.Close();
@@ -325,6 +327,7 @@ namespace RENLABEX.Game
             m_fHeartBeatReceive = 0;
             m_fHeartSendSpace = 0;
             m_bReConnecting = false;
+            m_bGotoLogin = false;
 
             if (m_iGameMaster.MoudlePlay != null && m_iGameMaster.MoudlePlay.World != null)
             {
