@@ -450,7 +450,7 @@ namespace RENLABEX.Game
 					m_arrGuildGrabRedBag.Add(RedPacketId, 1800f);
                     // The badge is not raised when the pushed id matches the packet this client
                     // just released from the warehouse.
-                    if (!string.IsNullOrEmpty(m_sManualSysRedId))
+                    if (string.IsNullOrEmpty(m_sManualSysRedId) || m_sManualSysRedId != RedPacketId)
                     {
                         if (m_sManualSysRedId != RedPacketId)
                         {
