@@ -199,6 +199,7 @@ namespace RENLABEX.Game
                     if (m_iMoudlePlay.RoleInfo.VipLevel == 0)
                     {
                         redPoint.State = false;
+                        bstate = false;
                     }
                 }
             }
