@@ -557,6 +557,12 @@ namespace RENLABEX.Game
             }
 
 
+            // When everything is lit, the current stage was already counted in full above.
+            if (RoleMeridiansInfo.IsMaxTrans)
+            {
+                return _DictPropInfo;
+            }
+
             // The list is reused to hold meridian ids of the current stage, instead of stage ids.
             m_ltAlreadyTransIds.Clear();
             //如果当前职业已激活一个转职阶段
