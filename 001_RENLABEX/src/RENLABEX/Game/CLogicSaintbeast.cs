@@ -243,7 +243,16 @@ namespace RENLABEX.Game
                     m_allSaintbeastInfoList = new List<CSaintbeastInfo>();
                 }
                 // The reply is a full snapshot: the list is rebuilt, not merged. The active id is
-                // not reset here, so it keeps its old value if no beast comes back as started.
+                // reset here and its skill removed unless it comes back as started, so it stays 0
+                // if no beast comes back as started.
+                if (m_nUseSaintbeastID != 0)
+                {
+                    if (!msg.baseInfo.Exists(p => p.SaintbeastId == m_nUseSaintbeastID && p.skillUseState == (int)E_SaintbeastSkillUseState.Start))
+                    {
+                        RefreshSaintbeastSkillInfo((int)E_SaintbeastSkillUseState.Stop, m_nUseSaintbeastID);
+                    }
+                    m_nUseSaintbeastID = 0;
+                }
                 m_allSaintbeastInfoList.Clear();
 
                 for (int i = 0; i < msg.baseInfo.Count; i++)
@@ -655,7 +664,7 @@ namespace RENLABEX.Game
                 }
                 // Below the first unlock level, the first skill is used anyway, so a beast with a
                 // valid table always has a skill. An empty table still returns -1.
-                if (skillId == -1)
+                if (skillId == -1 && SaintbeastData.arrSkillId.Length > 0)
                 {
                     skillId = SaintbeastData.arrSkillId[0];
                 }
