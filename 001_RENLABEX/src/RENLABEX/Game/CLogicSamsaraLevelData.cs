@@ -241,12 +241,17 @@ namespace RENLABEX.Game
 
         void OnFindPathEnd(bool bArrive, CFindPathParaBase aFindPathPara)
         {
-            // After Release the handler stays attached and auto-fight is not restored.
-            if (!bInCombat || aMoudlePlay.World.SelfController == null)
+            // The handler is detached even after Release; auto-fight is not restored then, since
+            // the run's end turned it off.
+            if (aMoudlePlay.World.SelfController == null)
             {
                 return;
             }
             aMoudlePlay.World.SelfController.EventFindPathEnd -= OnFindPathEnd;
+            if (!bInCombat)
+            {
+                return;
+            }
 
             // Auto-fight resumes whether or not the marker was reached.
             aMoudlePlay.LogicAutoFight.FightAutoing = true;
