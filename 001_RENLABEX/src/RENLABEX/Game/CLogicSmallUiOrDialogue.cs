@@ -42,7 +42,7 @@ namespace RENLABEX.Game
             // throws before anything is queued.
             newData.m_nNpcID = int.Parse(ID);
             newData.m_strDialogue = Dialogue;
-            newData.m_fSpeedTime = float.Parse(aTime);
+            newData.m_fSpeedTime = float.Parse(aTime, System.Globalization.CultureInfo.InvariantCulture);
             m_arrDialogueData.Add(newData);
 
             if (StartKey)
@@ -66,13 +66,15 @@ namespace RENLABEX.Game
             DialogueData data = m_arrDialogueData[0];
             TalkData[] plot = new TalkData[1];
             // NPC id 0 means the player is speaking. A missing NPC or player shows nothing, and
-            // the line is still dropped, which stops the chain.
+            // the line is dropped and the next queued line is shown.
+            bool opened = false;
             if (data.m_nNpcID != 0)
             {
                 NpcData aNpc = null;
                 LiteExtra.AData<NpcData>.Dict.TryGetValue(data.m_nNpcID, out aNpc);
                 if (aNpc != null)
                 {
+                    opened = true;
                     plot[0] = new TalkData();
                     plot[0].modelId = aNpc.nMod;
                     plot[0].speakerTxt = aNpc.name + ":" + data.m_strDialogue;
@@ -86,6 +88,7 @@ namespace RENLABEX.Game
                 CPlayerSelfSprite self = m_aMoudlePlay.World.Self;
                 if (self != null)
                 {
+                    opened = true;
                     plot[0] = new TalkData();
                     plot[0].modelId = 0;
                     plot[0].speakerTxt = self.Name + ":" + data.m_strDialogue;
@@ -97,6 +100,10 @@ namespace RENLABEX.Game
             // The line is removed after BossOpen. If the UI called back right away, StartDialogue
             // would show this same line again.
             m_arrDialogueData.RemoveAt(0);
+            if (!opened)
+            {
+                StartDialogue();
+            }
         }
     }
 }
