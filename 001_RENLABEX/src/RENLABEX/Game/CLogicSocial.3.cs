@@ -112,7 +112,7 @@ namespace RENLABEX.Game
             m_ltPrivateChatRoleList.Sort(ChatRoleSortComparer.Instance);
             if (m_ltPrivateChatRoleList.Count > RecentChatLimit)
             {
-                m_ltPrivateChatRoleList.RemoveRange(RecentChatLimit - 1, m_ltPrivateChatRoleList.Count - RecentChatLimit);
+                m_ltPrivateChatRoleList.RemoveRange(RecentChatLimit, m_ltPrivateChatRoleList.Count - RecentChatLimit);
             }
 
             if (EventReceivePrivate != null)
@@ -808,7 +808,7 @@ namespace RENLABEX.Game
 
                                     int nMapId = -1;
                                     float fPosX = 0f, fPosZ = 0f;
-                                    if (int.TryParse(strings[1], out nMapId) && float.TryParse(strings[2], out fPosX) && float.TryParse(strings[3], out fPosZ))
+                                    if (int.TryParse(strings[1], out nMapId) && float.TryParse(strings[2], System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out fPosX) && float.TryParse(strings[3], System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out fPosZ))
                                     {
                                         CSPFindPath tFindPath = new CSPFindPath(nMapId, E_FindPathLevel.User, new Vector3(fPosX, 0, fPosZ));
                                         // The path ends when the player is within 0.5 units of the
@@ -875,7 +875,7 @@ namespace RENLABEX.Game
                             if (strings.Length > 4)
                             {
                                 int nMapId = int.Parse(strings[1]);
-                                Vector2 nPos = new Vector2(float.Parse(strings[2]),float.Parse(strings[3]));
+                                Vector2 nPos = new Vector2(float.Parse(strings[2], System.Globalization.CultureInfo.InvariantCulture),float.Parse(strings[3], System.Globalization.CultureInfo.InvariantCulture));
                                 int nGridId = int.Parse(strings[4]);
                                 m_iMoudlePlay.LogicUnion.GotoUnionHelpPosMsg(nMapId ,nPos,nGridId);
                             }
