@@ -356,6 +356,7 @@ namespace RENLABEX.Game
                             break;
                         }
                     }
+                    m_iMoudlePlay.UiMainNoticeLogic.AddNotice(NoticType.Friend_Apply, m_ltApplyFriendList.Count);
                     break;
             }
             // If the tab is none of the three, eType stays None, so only the global update
