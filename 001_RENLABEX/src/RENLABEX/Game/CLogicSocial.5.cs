@@ -229,7 +229,7 @@ namespace RENLABEX.Game
         public int OnLineSort(FriendInfo a, FriendInfo b)
         {
             // Online friends come before offline ones, and within each group higher favor comes
-            // first. Equal favor never returns 0, so the order among ties is not stable.
+            // first. Equal favor returns 0.
             if (a.IsOnline && !b.IsOnline)
                 return -1;
             else if (!a.IsOnline && b.IsOnline)
@@ -237,8 +237,10 @@ namespace RENLABEX.Game
 
             if (a.nFavor > b.nFavor)
                 return -1;
-            else
+            else if (a.nFavor < b.nFavor)
                 return 1;
+            else
+                return 0;
         }
         /// <summary>
         /// 好友度优先
