@@ -570,7 +570,7 @@ namespace RENLABEX.Game
                 return aMenuInfo;
             }
             /// <summary>
-            /// This returns the send time of the first stored message, or 0 when there is no
+            /// This returns the send time of the last stored message, or 0 when there is no
             /// message. A role with an empty history therefore sorts after roles with history when
             /// unread counts are equal.
             /// </summary>
@@ -580,8 +580,8 @@ namespace RENLABEX.Game
                 get
                 {
                     if (m_ltChatList != null && m_ltChatList.Count > 0 &&
-                        m_ltChatList[0] != null)
-                        return m_ltChatList[0].m_SendTime;
+                        m_ltChatList[m_ltChatList.Count - 1] != null)
+                        return m_ltChatList[m_ltChatList.Count - 1].m_SendTime;
                     return 0;
                 }
             }
@@ -661,13 +661,14 @@ namespace RENLABEX.Game
                     // MaxCount 50 and 53 stored messages, the first 3 are removed.
                     if (m_ltChatList.Count > MaxCount)
                     {
+                        aRemoveList.AddRange(m_ltChatList.GetRange(0, m_ltChatList.Count - MaxCount));
                         m_ltChatList.RemoveRange(0, m_ltChatList.Count - MaxCount);
                     }
                     int index = 0;
                     // Age trimming walks from the front and stops at the first message younger
                     // than MaxTimeCount days. Only that leading run is removed, so an older
-                    // message behind a newer one stays in the list. Only these age-trimmed entries
-                    // are returned; entries cut by the count limit are not.
+                    // message behind a newer one stays in the list. These age-trimmed entries are
+                    // returned along with the entries cut by the count limit.
                     while (m_ltChatList.Count > index && m_ltChatList[index] != null && 
                         (CTools.ConvertIntDateTime((int)CGameMaster.Instance.CurServerTime) -
                            m_ltChatList[index].ReceiveTime
@@ -946,7 +947,8 @@ namespace RENLABEX.Game
                 for (int i = 0; i < MarryCopyData.single_reward.Count; i++)
                 {
                     IdAndIntValue item = new IdAndIntValue();
-                    item = MarryCopyData.single_reward[i];
+                    item.nID = MarryCopyData.single_reward[i].nID;
+                    item.nValue = MarryCopyData.single_reward[i].nValue;
                     lt_ls.Add(item);
                 }
 
@@ -957,7 +959,8 @@ namespace RENLABEX.Game
                     for (int i = 0; i < MarryCopyData.double_reward.Count; i++)
                     {
                         IdAndIntValue item = new IdAndIntValue();
-                        item = MarryCopyData.double_reward[i];
+                        item.nID = MarryCopyData.double_reward[i].nID;
+                        item.nValue = MarryCopyData.double_reward[i].nValue;
 
                         bool isTrue = true;
                         // A double-reward item whose id is already listed adds its amount to that
