@@ -332,8 +332,8 @@ namespace RENLABEX.Game
                 MoudlePlay.LogicAutoFight.FightAutoing = true;
             }
 
-            // FindBoss clears FightAutoing on its first successful run, so later health messages
-            // do not restart pathfinding.
+            // FindBoss clears FightAutoing on its first successful run and the path end clears
+            // isAutoFight, so later health messages do not restart pathfinding.
             FindBoss();
 
             //BOSS死亡 退场时间不为0
@@ -419,6 +419,7 @@ namespace RENLABEX.Game
                 return;
 
             MoudlePlay.World.SelfController.EventFindPathEnd -= OnFindPathEnd;
+            isAutoFight = false;
             MoudlePlay.SetInBattleServer(true);
             MoudlePlay.LogicAutoFight.FightAutoing = true;    
         }
@@ -466,8 +467,8 @@ namespace RENLABEX.Game
         }
 
         /// <summary>
-        /// The index stored here is 0-based, while HandleReqRoleBossInterface2745 reads
-        /// m_nCurSelectIndex as 1-based.
+        /// The index stored here is 1-based, matching how HandleReqRoleBossInterface2745 reads
+        /// m_nCurSelectIndex.
         /// </summary>
         public void ChangeSelect(int bossId)
         {
@@ -480,7 +481,7 @@ namespace RENLABEX.Game
                     {
                         // Listeners receive the boss id, even though the delegate parameter is
                         // named index.
-                        m_nCurSelectIndex = i;
+                        m_nCurSelectIndex = i + 1;
                         break;
                     }
                 }
