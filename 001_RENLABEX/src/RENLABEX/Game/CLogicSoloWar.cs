@@ -180,6 +180,7 @@ namespace RENLABEX.Game
             ATPackage.Instance.UnregistResponseCallBack<message.SPVPInstanceEndResultMsg2552>(2552, HandleSPVPInstanceEndResultMsg2552);
             ATPackage.Instance.UnregistResponseCallBack<message.SPeakPvpMatchState2553>(2553, HandleSPeakPvpMatchState2553);
             ATPackage.Instance.UnregistResponseCallBack<message.SPeakPvpPoint2554>(2554, HandleSPeakPvpPoint2554);
+            MoudlePlay.EventChangingMapFinish -= OnChangeMapSoloWar;
             // Resets the state and end time so that a later Create starts from NotOpen with no
             // pending deadline.
             m_aCurState = ESoloWar1V1State.NotOpen;
