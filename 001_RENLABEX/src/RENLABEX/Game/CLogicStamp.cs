@@ -29,6 +29,10 @@ namespace RENLABEX.Game
         {
             get {
 
+                if (m_dicStamp == null)
+                {
+                    m_dicStamp = new Dictionary<int, Stamp>();
+                }
                 if (!m_dicStamp.ContainsKey(id))
                 {
                     Stamp stamp = CreateStamp(id);
@@ -66,7 +70,7 @@ namespace RENLABEX.Game
         /// <returns></returns>
         public StampCover GetStampCover(int Id)
         {
-            if (m_dirStampCover.ContainsKey(Id))
+            if (m_dirStampCover != null && m_dirStampCover.ContainsKey(Id))
             {
                 return m_dirStampCover[Id];
             }
@@ -125,7 +129,7 @@ namespace RENLABEX.Game
         /// <returns></returns>
         public bool HasStampParam( Action EventStamp)
         {
-            m_nSendIndex = 0;
+            if (m_nSendIndex < 0) m_nSendIndex = 0;
             if (m_dirStampCover == null)
             {
                 SendCRequestPackageMsg();
@@ -133,7 +137,7 @@ namespace RENLABEX.Game
             }
             SendSStampsProgressMsg();
             m_nSendIndex++;
-            HandelStampParam = EventStamp;
+            HandelStampParam += EventStamp;
             return m_nSendIndex == 0;
         }
 
@@ -168,8 +172,7 @@ namespace RENLABEX.Game
             ATPackage.Instance.SendToServer(sendData, m_iMoudlePlay.Master.NetGame);
         }
         /// <summary>
-        /// Only a stamp not seen before is created and shown. A stamp already cached gives no
-        /// notice, and the new one does not have bHaveStamp set.
+        /// A stamp not seen before is created; the reported stamp is marked owned and shown.
         /// </summary>
         void HandleSupdateStampsMsg(SupdateStampsMsg566 _GameData)
         {
@@ -187,8 +190,13 @@ namespace RENLABEX.Game
                     m_dicStamp.Add(_GameData.stampsId, stamp);
                 }
             }
+            else
+            {
+                stamp = m_dicStamp[_GameData.stampsId];
+            }
             if (stamp != null)
             {
+                stamp.UpdateParam(true);
                 m_iMoudlePlay.UICommonNotice.PlayStampFinsh(stamp);
             }
         }
