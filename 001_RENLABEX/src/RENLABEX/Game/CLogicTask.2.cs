@@ -333,6 +333,7 @@ namespace RENLABEX.Game
             ATPackage.Instance.UnregistResponseCallBack<SGiveUpTaskResultMsg326>(326,HandlerGiveupTask);
             ATPackage.Instance.UnregistResponseCallBack<STaskAwardCountMsg1063>(1063, HandleCareerTaskInfo);
             ATPackage.Instance.UnregistResponseCallBack<SGiveTaskFailMsg1203>(1203, HandleTaskFailMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SClearTaskFinishCountMsg651>(651, HandleTaskFinishClear);
 
             MoviePlayerManager.Instance.EvtOnEnd -= OnTaskMovieEnd;
             if (m_aMoudlePlay.UIJoyStick != null)
@@ -541,6 +542,7 @@ namespace RENLABEX.Game
                         if (m_ltTaskInfoList[i].nTaskId == aTaskInfo.nTaskId)
                         {
                             m_ltTaskInfoList.Remove(m_ltTaskInfoList[i]);
+                            i--;
                         }
                     }
 
@@ -1630,8 +1632,8 @@ namespace RENLABEX.Game
                 }
                 else if (aTaskInfo.eStatus == E_TaskStatus.Fail)
                 {
-                    // The Fail branch reads useSmallPanel from successEventData.
-                    if (aTaskInfo.aTaskData.successEventData.useSmallPanel > 0)
+                    // The Fail branch reads useSmallPanel from failEventData.
+                    if (aTaskInfo.aTaskData.failEventData.useSmallPanel > 0)
                     {                      
                         m_aMoudlePlay.NpcTalkSmallUi.Open(aTaskInfo.nTaskId, eType);
                     }
@@ -1737,7 +1739,7 @@ namespace RENLABEX.Game
                     }
                 }
 
-                else if (!string.IsNullOrEmpty(aTaskInfo.aTaskData.triggerEventData.guideUIEnum))
+                else if (aTaskInfo.aTaskData.triggerEventData != null && !string.IsNullOrEmpty(aTaskInfo.aTaskData.triggerEventData.guideUIEnum))
                 {
                     // The trigger guide is pushed only while the task is being worked on, not once
                     // it can be accepted, submitted or has ended.
@@ -1764,13 +1766,15 @@ namespace RENLABEX.Game
                 }
                 else if (bIsNew && aTaskInfo.aTaskData.successCondData != null && aTaskInfo.aTaskData.successCondData.Auto)
                 {
+                    bool bSkipAuto = false;
                     if (aTaskInfo.eTaskType == E_TaskType.MAIN && CurDoTask != null && m_aMoudlePlay.World.SelfController.FindPathPara != null 
                         && m_aMoudlePlay.World.SelfController.FindPathPara.Level == E_FindPathLevel.User)
                     {
-                        return;
+                        bSkipAuto = true;
                     }
-                    PopupManager.aPopupManager.AddPopupTaskAuto(aTaskInfo);
-                    if (EventTaskSetUp != null)
+                    if (!bSkipAuto)
+                        PopupManager.aPopupManager.AddPopupTaskAuto(aTaskInfo);
+                    if (!bSkipAuto && EventTaskSetUp != null)
                     {
                         // The set-up event always reports the top-level ancestor. For a child task
                         // the parent chain is walked until nParentTaskId is 0, and if any ancestor
@@ -1951,14 +1955,15 @@ namespace RENLABEX.Game
                             else
                             {                                
                                 Timer phoneTimer = new Timer();
-                                // The callback captures aTaskInfo and adds it later, so the
-                                // duplicate check above does not cover a second update that
-                                // arrives before the timer fires.
+                                // The callback captures aTaskInfo and adds it later, checking
+                                // again so that a second update arriving before the timer
+                                // fires does not add it twice.
                                 DelegateNormalCallBack aCallBack = delegate(System.Object obj)
                                 {
                                     phoneTimer.StopAllSelf();
 
-                                    m_ltTaskInfoList.Add(aTaskInfo);
+                                    if (!m_ltTaskInfoList.Exists(t => t.nTaskId == aTaskInfo.nTaskId))
+                                        m_ltTaskInfoList.Add(aTaskInfo);
 
                                     if (EventRefreshPhoneTask != null)
                                     {
