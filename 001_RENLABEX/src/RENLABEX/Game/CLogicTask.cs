@@ -241,7 +241,7 @@ namespace RENLABEX.Game
         {
             get
             {
-                return aTaskData != null &&
+                return aTaskData != null && aTaskData.successCondData != null &&
                     aTaskData.successCondData.navPripority > 0;
             }
         }
@@ -459,12 +459,12 @@ namespace RENLABEX.Game
 
         private string _GetText()
         {
-            if (aTaskData == null || aTaskData.triggerCondData == null)
+            if (aTaskData == null || aTaskData.triggerCondData == null || aTaskData.successCondData == null)
             {
                 return "";
             }
             sb.Length = 0;
-            // This reads successCondData without the null check made on triggerCondData.
+            // This reads successCondData after the same null check made on triggerCondData.
             sb.Append(eStatus == E_TaskStatus.CanAccept ? aTaskData.successCondData.preTargetDefineTxt : aTaskData.successCondData.GetTaskTargetDesc());
             sb.Replace("{color}", GetColorCodeByStatus());
             sb.Replace("{/color}", "[-]");
