@@ -308,7 +308,7 @@ namespace RENLABEX.Game
             {
                 if (m_aSelf == null)
                 {
-                    m_aSelf = m_iMoudlePlay.World.Self;
+                    bool bIsFollowed = this.IsFollowed;
                 }
 
                 if (m_aSelf != null && m_aSelf.MechStatus.CheckSecondaryStateActivated(CSpriteStatusMechanism.T_SpriteSecondaryStatus.E_TeamFollow))
@@ -1947,7 +1947,7 @@ namespace RENLABEX.Game
             if (EventTeamTargetUpdate != null)
             {
                 // Passes null only when no team exists. Otherwise m_aMyTeamInfo must be set.
-                EventTeamTargetUpdate(m_aMyTeamInfo.aTeamTarget);
+                EventTeamTargetUpdate(m_aMyTeamInfo != null ? m_aMyTeamInfo.aTeamTarget : null);
             }
         }
 
