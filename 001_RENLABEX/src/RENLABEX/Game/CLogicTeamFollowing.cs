@@ -148,10 +148,9 @@ namespace RENLABEX.Game
             {
                 CSprite aSprite = m_iMoudlePlay.World.GetSprite(nId);
 
-                // The same test runs once for every sprite in the world. When the sprite is in the
-                // list, the first pass either shows the too-close notice and returns or sends a
-                // request; later passes repeat this. When it is not, a request is sent on every
-                // pass.
+                // The test runs on the first pass only. When the sprite is in the list, it either
+                // shows the too-close notice and returns or sends a request; when it is not, a
+                // request is sent. The loop then stops.
                 for (int i = 0; i < m_iMoudlePlay.World.SpriteList.Count; i++)
                 {
                     if (m_iMoudlePlay.World.SpriteList.Contains(aSprite))
@@ -166,6 +165,7 @@ namespace RENLABEX.Game
                         msg.roleId = nId;
                         msg.type = 1;
                         ATPackage.Instance.SendToServer(msg, m_iMoudlePlay.Master.NetGame);
+                        break;
                     }
                     else 
                     {
@@ -174,6 +174,7 @@ namespace RENLABEX.Game
                         msg.roleId = nId;
                         msg.type = 1;
                         ATPackage.Instance.SendToServer(msg, m_iMoudlePlay.Master.NetGame);
+                        break;
                     }
                 }
                 
