@@ -280,7 +280,10 @@ namespace RENLABEX.Game
             }
 
             // 传递打开对应的界面接口
-            OpenBySystemID(obj.sysId);
+            if (!TestNeedRequest)
+            {
+                OpenBySystemID(obj.sysId);
+            }
 
         }
 
@@ -408,9 +411,9 @@ namespace RENLABEX.Game
 
         private void HandleSTempletInlayResultMsg(message.STempletInlayResultMsg2005 msg)
         {
-            // A failed inlay is dropped before any lookup, so RefreshInlayAction only ever sees
-            // result == true.
-            if (!msg.result || msg.templetInlayInfo == null)
+            // A reply without inlay info is dropped before any lookup; a failed result still
+            // reaches RefreshInlayAction.
+            if (msg.templetInlayInfo == null)
             {
                 return;
             }
@@ -509,9 +512,8 @@ namespace RENLABEX.Game
         /// <param name="obj"></param>
         private void HandleSTempletSysFunctionInfoMsg(message.STempletSysFunctionInfoMsg2010 obj)
         {
-            // When the server announces a system opening, this only re-requests its data. Because
-            // the reply handler always calls OpenBySystemID, that request can also bring up the
-            // screen.
+            // When the server announces a system opening, this only re-requests its data. The
+            // reply handler opens the screen only while an open is waiting for that data.
             RequestCTempletSysInfoMsg(obj.sysId);
         }
 
