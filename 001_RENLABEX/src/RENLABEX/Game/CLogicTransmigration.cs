@@ -497,6 +497,7 @@ namespace RENLABEX.Game
         void HandleSamsaraBossBorn(message.SMirrorInstanceBossBornMsg2063 msg)
         {
             m_eSamsaraInChallengeState = ESamsaraInChallengeState.Boss;
+            TransmigrationInChallengeState = ETransmigrationInChallengeState.Boss;
             MoudlePlay.ShowBossWindow(msg.bossName, msg.bossId, nResidueTime);
         }
 
@@ -526,6 +527,7 @@ namespace RENLABEX.Game
                 if (msg.bossId != 0)
                 {
                     m_eSamsaraInChallengeState = ESamsaraInChallengeState.Boss;
+                    TransmigrationInChallengeState = ETransmigrationInChallengeState.Boss;
                     MoudlePlay.ShowBossWindow(msg.bossName, msg.bossId, nResidueTime);
                 }
                 MoudlePlay.InstanceLogic.InstanceMainWndLogic.UpdateResidueTime(nResidueTime);
@@ -542,8 +544,9 @@ namespace RENLABEX.Game
             TransmigrationInChallengeState = ETransmigrationInChallengeState.End;
             if (msg.result)
             {
-                // Only a win advances the max finished id, to the id of the level just cleared.
-                this.MaxFinishedLevelId = msg.mirrorId;
+                // Only a win advances the max finished id, to the id of the level just cleared when
+                // that is higher; a replayed lower level leaves it as it is.
+                this.MaxFinishedLevelId = Math.Max(this.MaxFinishedLevelId, msg.mirrorId);
                 CTransmigrationInfo info = ltData.Find(p => p.nId == msg.mirrorId);
                 if (info != null)
                 {
