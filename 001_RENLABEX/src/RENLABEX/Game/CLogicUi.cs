@@ -941,8 +941,8 @@ namespace RENLABEX.Game {
         }
 
         /// <summary>
-        /// Same throttle as RequestShopList, using the mall fields. The flag is cleared only in
-        /// HandleMallList.
+        /// Same throttle as RequestShopList, using the mall fields. The flag is cleared in
+        /// HandleMallList or HandleMallTitleList.
         /// </summary>
         public bool RequestMallList() {
             if (this.m_nLastMallRequestTime > CTools.TickCount() || this.m_bMallListRequesting) {
@@ -958,13 +958,14 @@ namespace RENLABEX.Game {
             CRequestMallTitleListMsg692 cRequestMallTitleListMsg = new CRequestMallTitleListMsg692();
             cRequestMallTitleListMsg.itemBuyType = _MallBuyType;
             ATPackage.Instance.SendToServer(cRequestMallTitleListMsg, this.m_iMoudlePlay.Master.NetGame, null);
-            // Sets the in-flight flag even though the title reply (HandleMallTitleList) does not
-            // clear it. RequestMallList then stays blocked until a 218 mall list reply arrives.
+            // Sets the in-flight flag; the title reply (HandleMallTitleList) or a 218 mall list
+            // reply clears it.
             this.m_bMallListRequesting = true;
             return false;
         }
 
         private void HandleMallTitleList(SResponseMallTitleListMsg693 msg) {
+            this.m_bMallListRequesting = false;
             this.dicMallMenuList.Clear();
             for (int i = 0; i < msg.menuInfo.Count; i++) {
                 TwoLevelMenu twoLevelMenu = msg.menuInfo[i];
