@@ -59,13 +59,19 @@ namespace RENLABEX.Game
                 m_unionBigActivityInfo.Sort(SortUnionBigActivity);
                 // The two moves run in this order, so activity 14 stays second even if the sort
                 // placed it ahead of activity 15.
-                CUnionActivityInfo unionBossActInfo = m_unionBigActivityInfo.Find(info => info.ActiveId == 15);
-                m_unionBigActivityInfo.Remove(unionBossActInfo);
-                m_unionBigActivityInfo.Insert(0, unionBossActInfo);
+                CUnionActivityInfo unionBossActInfo = m_unionBigActivityInfo.Find(info => info != null && info.ActiveId == 15);
+                if (unionBossActInfo != null)
+                {
+                    m_unionBigActivityInfo.Remove(unionBossActInfo);
+                    m_unionBigActivityInfo.Insert(0, unionBossActInfo);
+                }
 
-                CUnionActivityInfo escort = m_unionBigActivityInfo.Find(info => info.ActiveId == 14);
-                m_unionBigActivityInfo.Remove(escort);
-                m_unionBigActivityInfo.Insert(1, escort);
+                CUnionActivityInfo escort = m_unionBigActivityInfo.Find(info => info != null && info.ActiveId == 14);
+                if (escort != null)
+                {
+                    m_unionBigActivityInfo.Remove(escort);
+                    m_unionBigActivityInfo.Insert(Math.Min(1, m_unionBigActivityInfo.Count), escort);
+                }
 
                 return m_unionBigActivityInfo;
             }
@@ -1874,9 +1880,20 @@ namespace RENLABEX.Game
             {
                 m_LocalUnionApplyList = new List<CUnionApplyInfo>();
             }
-            // Entries are appended without checking for duplicates. A RoleId already present from
-            // a 358 message will appear twice in m_LocalUnionApplyList.
-            m_LocalUnionApplyList.AddRange(m_unionApplyInfoList);
+            // An entry whose RoleId is already present replaces the existing one; others are
+            // appended.
+            for (int i = 0; i < m_unionApplyInfoList.Count; i++)
+            {
+                int nExistIndex = m_LocalUnionApplyList.FindIndex(p => p.RoleId == m_unionApplyInfoList[i].RoleId);
+                if (nExistIndex >= 0)
+                {
+                    m_LocalUnionApplyList[nExistIndex] = m_unionApplyInfoList[i];
+                }
+                else
+                {
+                    m_LocalUnionApplyList.Add(m_unionApplyInfoList[i]);
+                }
+            }
 
             if (EventRefreshApplyJoinUnion != null)
             {
