@@ -488,13 +488,14 @@ namespace RENLABEX.Game
         }
 
         /// <summary>
-        /// Records are appended to the existing list and then sorted by recordTime descending,
+        /// The list is rebuilt from each reply's records and then sorted by recordTime descending,
         /// newest first. When recordInfo is null, nothing is refreshed and no window opens.
         /// </summary>
         private void HandleDragonWarAuctionListResultMsg(SResponseDragonWarAuctionListResultMsg1725 msg)
         {
             if (msg.recordInfo != null)
             {
+                this.m_DragonWarAuctionListInfo.Clear();
                 for (int i = 0; i < msg.recordInfo.Count; i++)
                 {
                     CDragonWarAuctionListInfo item = new CDragonWarAuctionListInfo {
@@ -736,13 +737,14 @@ namespace RENLABEX.Game
         }
 
         /// <summary>
-        /// History entries are appended and sorted newest first, like the bid list. The shared list
-        /// window is opened in mode 2, while bid records use mode 1.
+        /// History entries are rebuilt from each reply and sorted newest first, like the bid list.
+        /// The shared list window is opened in mode 2, while bid records use mode 1.
         /// </summary>
         private void HandleUnionDragonHistoryMsg(SResponseUnionDragonHistoryMsg1305 msg)
         {
             if (msg.hisoryInfo != null)
             {
+                this.m_DragonVeinEventListInfo.Clear();
                 for (int i = 0; i < msg.hisoryInfo.Count; i++)
                 {
                     CDragonWarAuctionListInfo item = new CDragonWarAuctionListInfo {
