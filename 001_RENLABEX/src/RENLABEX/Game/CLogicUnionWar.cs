@@ -969,8 +969,8 @@ namespace RENLABEX.Game
 
         private void HandleRefreshBattleRoleMapMarkMsg(SUpdateBattleRoleMapMarkMsg1353 Msg)
         {
-            // Marks are written by position, reusing existing objects. The list never shrinks
-            // here, so entries beyond the new count remain.
+            // Marks are written by position, reusing existing objects. Entries beyond the new
+            // count are removed afterwards.
             for (int i = 0; i < Msg.markInfo.Count; i++)
             {
                 message.BattleMapMarkInfo info = Msg.markInfo[i];
@@ -984,6 +984,10 @@ namespace RENLABEX.Game
                 {
                     UnionWarMapMarkInfo[i].SetBattleMapMarkInfo(info.roleId, info.markIndex);
                 }
+            }
+            if (UnionWarMapMarkInfo.Count > Msg.markInfo.Count)
+            {
+                UnionWarMapMarkInfo.RemoveRange(Msg.markInfo.Count, UnionWarMapMarkInfo.Count - Msg.markInfo.Count);
             }
             if (EventUnionWarRefreshBattleRoleMapMark != null)
             {
@@ -1027,11 +1031,11 @@ namespace RENLABEX.Game
         {
            if(m_aUnionBattleDisplayInfos == null) m_aUnionBattleDisplayInfos = new CUnionBattleDisplayInfo();
             int ltRankCount = Msg.rankInfo.Count;
+            m_aUnionBattleDisplayInfos.Top100RankInfoList.Clear();
             for (int i = 0; i < ltRankCount; i++)
             {
                 CUnionBattlePointRank aUnionBattleInfo = new CUnionBattlePointRank(Msg.rankInfo[i]);
-                // Entries are appended with no clearing first, so a repeated response adds its
-                // rows after the ones already held.
+                // The list is cleared first, so it holds only the rows of the latest response.
                 m_aUnionBattleDisplayInfos.Top100RankInfoList.Add(aUnionBattleInfo);
             }
            if(EventRefreshUnionRankInfo != null)
