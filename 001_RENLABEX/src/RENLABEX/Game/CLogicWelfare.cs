@@ -204,6 +204,7 @@ namespace RENLABEX.Game
             // The cached month data and reward lists are cleared so a later session loads them
             // again.
             _monthData = null;
+            _dayData = null;
             LtOrderReward = null;
             LtOrderRewardCanGet = null;
             LtSuperOrderRewardCanGet = null;
@@ -499,6 +500,10 @@ namespace RENLABEX.Game
                 m_iMoudlePlay.LogicRedPoint.ChangeRedPointState(RedPointFunctionType.SignIn, true);
             }
             Data.WelfareSignMonthData monthData = m_iMoudlePlay.LogicWelfare.GetSignMonthDetails();
+            if (monthData == null)
+            {
+                return;
+            }
             for (int i = 0; i < monthData.month_award.Length; i++)
             {
                 // Any cumulative-days milestone reached but not yet claimed lights the sign-in
