@@ -950,7 +950,8 @@ namespace RENLABEX.Game
 
         void HandleUseWingResponse(SUseCurrWingResultMsg1475 response)
         {
-            // Unlike the other handlers, this one has no null checks on response or m_ltWings.
+            // Like the other handlers, replies that arrive before the full list are dropped.
+            if (m_ltWings == null || response == null) { return; }
             m_nUseWingId = response.wingId;
             m_eUseWingType = (E_UseWingType)response.wingType;
             m_ltWings.Sort(_SortWings);
