@@ -12,15 +12,15 @@ namespace RENLABEX.Game
         public RENLABEX.Data.CLookStarAdvanceData NextAdvanceData { get; private set; }
         
         /// <summary>
-        /// Table rows are looked up again only when grade or level differs from the stored value.
-        /// Both start at 0, so a first call with grade 0 or level 0 does no lookup and leaves that
-        /// row null.
+        /// Table rows are looked up again when grade or level differs from the stored value, or
+        /// when that row is still null. Both start at 0, so a first call with grade 0 or level 0
+        /// still loads that row.
         /// </summary>
         public void Set(int type, int grade, int gradeValue, int level, int levelExp)
         {
             this.OpType = (E16WordOPType)type;
             
-            if (AdvanceLevel != grade)
+            if (AdvanceLevel != grade || AdvanceData == null)
             {
                 this.AdvanceLevel = grade;
                 this.AdvanceData = null;
@@ -39,7 +39,7 @@ namespace RENLABEX.Game
             // Progress values are overwritten on every call, whether or not the tier or level
             // changed.
             AdvanceValue = gradeValue;
-            if (StarLevel != level)
+            if (StarLevel != level || StarLevelData == null)
             {
                 this.StarLevel = level;
                 this.StarLevelData = null;
