@@ -235,7 +235,7 @@ namespace RENLABEX.Game
         {
             if (m_iMoudlePlay != null && m_iMoudlePlay.World != null)
             {
-                ViceSpriteId = m_iMoudlePlay.World.Self.SpriteId;
+                ViceSpriteId = MyMate != null ? MyMate.nRoleId : 0;
                 CSprite cSprite = m_iMoudlePlay.World.GetSprite(this.ViceSpriteId);
                 if (cSprite != null)
                 {
@@ -590,6 +590,9 @@ namespace RENLABEX.Game
                         HaveExpressMeNum = 0;
 
                         HaveExpressNoReadMeNum=0;
+
+                        m_iMoudlePlay.UiMainNoticeLogic.AddNotice(NoticType.ExpressMeNotify, HaveExpressNoReadMeNum);
+                        m_iMoudlePlay.UiMainNoticeLogic.AddNotice(NoticType.BothFavorNotify, HaveBothFavorNum);
 
                         if(this._UiExpressToMeListLogic!=null)
                         {
