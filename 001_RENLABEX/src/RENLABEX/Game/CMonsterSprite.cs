@@ -163,6 +163,8 @@ namespace RENLABEX.Game
             // does not call back into this instance.
             MechStatus.DelFirstStateEnterDelegate(CSpriteStatusMechanism.T_SpriteStatus.E_Active, RefreshDynamicCollider);
             MechStatus.DelFirstStateLeaveDelegate(CSpriteStatusMechanism.T_SpriteStatus.E_Active, RefreshDynamicCollider);
+            MechStatus.DelFirstStateEnterDelegate(CSpriteStatusMechanism.T_SpriteStatus.E_Dead, OnDeadthBackBGM);
+            MechStatus.DelFirstStateEnterDelegate(CSpriteStatusMechanism.T_SpriteStatus.E_Dead, OnDeadthVoice);
             if (m_bSoundPlaying)
             {
                 //怪物销毁或者死亡 
