@@ -137,6 +137,10 @@ namespace RENLABEX.Game
         IEnumerator SavePicture(E_ShareChannel type)
         {
             yield return new WaitForEndOfFrame();
+            if (picture != null)
+            {
+                UnityEngine.Object.Destroy(picture);
+            }
             picture = new Texture2D(Screen.width, Screen.height);
             picture.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0);
             picture.Apply();
