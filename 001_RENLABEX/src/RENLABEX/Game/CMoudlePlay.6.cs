@@ -118,17 +118,23 @@ namespace RENLABEX.Game
                     case 3:
                     case 4:
                         MonsterData tMonsterData;
-                        // TryGetValue's result is ignored; if modelId is not in the table,
-                        // tMonsterData keeps its default and the next line reads from it.
-                        AData<MonsterData>.Dict.TryGetValue(_GameData.modelId, out tMonsterData);
+                        // If modelId is not in the table, modelId and speakerTxt keep
+                        // the TalkData defaults.
+                        if (!AData<MonsterData>.Dict.TryGetValue(_GameData.modelId, out tMonsterData))
+                        {
+                            break;
+                        }
                         tTalkDataArr[0].modelId = tMonsterData.nMod;
                         tTalkDataArr[0].speakerTxt = tMonsterData.name;
                         break;
                     case 10:
                         NpcData tNpcData;
-                        // The lookup result is ignored here too, so an unknown modelId leaves
-                        // tNpcData at its default before its fields are read.
-                        AData<NpcData>.Dict.TryGetValue(_GameData.modelId, out tNpcData);
+                        // An unknown modelId likewise leaves modelId and speakerTxt at
+                        // the TalkData defaults.
+                        if (!AData<NpcData>.Dict.TryGetValue(_GameData.modelId, out tNpcData))
+                        {
+                            break;
+                        }
                         tTalkDataArr[0].modelId = tNpcData.n_mod_talk;
                         tTalkDataArr[0].speakerTxt = tNpcData.name;
                         break;
