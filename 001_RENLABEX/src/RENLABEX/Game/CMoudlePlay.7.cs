@@ -909,6 +909,8 @@ namespace RENLABEX.Game
                 m_UiUnionTechnologyLogic.Close();
                 m_UiUnionTechnologyLogic = null;
             }
+            // A hidden panel is dropped without Close: its Close reads LogicUnion, released above.
+            m_UiUnionTechnologyLogic = null;
             #endregion
 
             #region LuckWheelLogic
