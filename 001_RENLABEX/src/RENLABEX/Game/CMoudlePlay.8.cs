@@ -460,11 +460,15 @@ namespace RENLABEX.Game {
                     if(m_aTouch1 != null && iData.aData.touchID == m_aTouch1.m_nTouchId) {
                         m_aTouch1 = null;
                         if(bZoom) ZoomEnd();
+                        m_fDebugOpen = 0;
+                        bTouching = false;
                         return;
                     }
                     if(m_aTouch2 != null && iData.aData.touchID == m_aTouch2.m_nTouchId) {
                         m_aTouch2 = null;
                         if(bZoom) ZoomEnd();
+                        m_fDebugOpen = 0;
+                        bTouching = false;
                         return;
                     }
                 }
@@ -476,10 +480,14 @@ namespace RENLABEX.Game {
                 if(iData != null && iData.aData != null) {
                     if(m_aTouch1 != null && iData.aData.touchID == m_aTouch1.m_nTouchId) {
                         m_aTouch1 = null;
+                        m_fDebugOpen = 0;
+                        bTouching = false;
                         return;
                     }
                     if(m_aTouch2 != null && iData.aData.touchID == m_aTouch2.m_nTouchId) {
                         m_aTouch2 = null;
+                        m_fDebugOpen = 0;
+                        bTouching = false;
                         return;
                     }
                 }
