@@ -58,9 +58,9 @@ namespace RENLABEX.Game
             int contribution = m_iRoleInfo.Contribution;
             int experience = m_iRoleInfo.Experience;
             int talent = m_iRoleInfo.Talent;
-            // The old energy is taken from the message, not from the stored role info, so the
-            // energy comparison below checks the stored value against the same incoming value.
-            int energy = msg.leak;
+            // The old energy is taken from the stored role info, like the other balances, so the
+            // energy comparison below checks the old value against the incoming value.
+            int energy = m_iRoleInfo.Energy;
             int noBindGold = m_iRoleInfo.NoBindGold;
             int luckCoin = m_iRoleInfo.LuckWheelCurrency;
             int armEssence = m_iRoleInfo.ArmEssence;
