@@ -193,7 +193,7 @@ namespace RENLABEX.Game
 		{
 			get
 			{
-				// Cached on first lookup and not refreshed when the driver changes.
+				// Cached on first lookup and cleared whenever the seats change.
 				if (m_aDirver == null)
 				{
 					m_aDirver = m_iMoudlePlay.World.GetSprite(DirverId) as CRoamSprite;
@@ -229,6 +229,7 @@ namespace RENLABEX.Game
 					++m_nPassengerCount;
 
 				m_arrPassengers[nPos] = nPassenger;
+				m_aDirver = null;
 
 				return true;
 			}
@@ -255,6 +256,7 @@ namespace RENLABEX.Game
 				{
 					m_arrPassengers[i] = 0;
 					--m_nPassengerCount;
+					m_aDirver = null;
 				}
 			}
 
