@@ -41,8 +41,8 @@ namespace RENLABEX.Game
         {
           // The current movement is stopped first so that the new path request replaces it.
           this.aRoamSprite.Controller.ApplyControl(CControllerBase.E_ControlType.Stop, null);
-          this.v3T.x = System.Convert.ToSingle(arrParas[2]);
-          this.v3T.z = System.Convert.ToSingle(arrParas[3]);
+          this.v3T.x = System.Convert.ToSingle(arrParas[2], System.Globalization.CultureInfo.InvariantCulture);
+          this.v3T.z = System.Convert.ToSingle(arrParas[3], System.Globalization.CultureInfo.InvariantCulture);
           CSPFindPath FindPath = new CSPFindPath(0, E_FindPathLevel.System, this.v3T);
           // The sprite is stored on the request, so the shared end event can be matched back to
           // this step.
@@ -51,7 +51,7 @@ namespace RENLABEX.Game
           this.aRoamSprite.Controller.ApplyControl(CControllerBase.E_ControlType.FindPath, FindPath);
           this.m_ltFindPathPara.Add(FindPath);
         }
-        this.aQuaternion = Quaternion.Euler(float.Parse(arrParas[4]), float.Parse(arrParas[5]), float.Parse(arrParas[6]));
+        this.aQuaternion = Quaternion.Euler(float.Parse(arrParas[4], System.Globalization.CultureInfo.InvariantCulture), float.Parse(arrParas[5], System.Globalization.CultureInfo.InvariantCulture), float.Parse(arrParas[6], System.Globalization.CultureInfo.InvariantCulture));
         this.m_QuaternionKey = int.Parse(arrParas[7]);
         this.m_StandKey = int.Parse(arrParas[8]);
       }
@@ -59,6 +59,10 @@ namespace RENLABEX.Game
       if (m_ltFindPathPara.Count > 0)
       {
         m_bCanPass = false;
+      }
+      else
+      {
+        m_bCanPass = true;
       }
       // A tenth parameter makes the step non-blocking, and the move then continues in the
       // background.
