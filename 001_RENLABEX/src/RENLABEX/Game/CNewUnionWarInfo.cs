@@ -190,10 +190,9 @@ namespace RENLABEX.Game
                 this.rightUnionName = null;
                 this.rightServerName = null;
                 this.battleTime = 0;
-                // A missing record reports result 2 and isWin false rather than the -1 default, so
-                // a placeholder reads as a finished match the right side won. Check IsNull before
-                // trusting BattleResult.
-                this.battleResult = 2;
+                // A missing record reports the -1 default and isWin false, so a placeholder reads
+                // as a match that has not finished yet.
+                this.battleResult = -1;
                 this.battleType = 0;
                 this.isWin = false;
             }
