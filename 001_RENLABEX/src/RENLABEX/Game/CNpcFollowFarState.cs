@@ -32,8 +32,7 @@ namespace RENLABEX.Game
             m_aCCP.DstWorldId = 0;
             m_aCCP.Level = E_FindPathLevel.System;
             m_aCCP.V3CP = _spriteTarget.Controller.Position + new Vector3(DistX, 0, DistZ);
-            // Subscribed on every Enter and removed only when this request ends; Exit does not
-            // remove it.
+            // Subscribed on every Enter and removed when this request ends or on Exit.
             _sprite.Controller.EventFindPathEnd += OnFindPathEnd;
 
             _sprite.Controller.ApplyControl(CControllerBase.E_ControlType.FindPath, m_aCCP);
@@ -56,6 +55,7 @@ namespace RENLABEX.Game
 
         public override void Exit()
         {
+            _sprite.Controller.EventFindPathEnd -= OnFindPathEnd;
             base.Exit();
         }
 
