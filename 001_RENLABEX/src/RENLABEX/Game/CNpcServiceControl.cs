@@ -118,13 +118,14 @@ namespace RENLABEX.Game
         {
             if (m_ltNpcService == null)
                 return;
-            // Removing inside the forward loop skips the element that follows a removed one, so of
-            // two adjacent duplicates only one is removed.
+            // Removing inside the forward loop steps the index back, so adjacent duplicates are
+            // all removed.
             for (int i = 0; i < m_ltNpcService.Count; i++)
             {
                 if (m_ltNpcService[i].NpcServeiceID == serviceID)
                 {
                     m_ltNpcService.Remove(m_ltNpcService[i]);
+                    i--;
                 }
             }
         }
