@@ -36,6 +36,7 @@ namespace RENLABEX.Game
             _sprite = CNpcStateTools.GetSpriteByMech(Mech);
             // Saved so the NPC can turn back to this facing when talking ends.
             _backQuat = _sprite.Controller.TransRotation;
+            m_QuaternionEnd = _backQuat;
 
             NpcData data = _sprite.TemplateData;
             _queue = data.ActionQueue;
@@ -113,6 +114,9 @@ namespace RENLABEX.Game
             }
 
             _index = 0;
+            LerpKey = 0;
+            m_TimeStart = 0;
+            m_TimeEnd = 0;
             _sprite = null;
             _actionList = null;
             _action = null;
@@ -202,8 +206,7 @@ namespace RENLABEX.Game
                 else
                 {
                     // Player left the range: turn back to the saved facing over about 0.2 s, then
-                    // leave. m_TimeEnd is not reset on re-entry, so a later turn-back may finish
-                    // sooner.
+                    // leave. m_TimeEnd is reset on coming back into range and when the state is left.
                     LerpKey = 0;
 
                     m_TimeEnd += Time.deltaTime * 5;
