@@ -48,7 +48,7 @@ namespace RENLABEX.Game
                     m_iMoudlePlay.World.SelfController.Player.MechStatus.CheckSecondaryStateActivated(
                             CSpriteStatusMechanism.T_SpriteSecondaryStatus.E_FindingPath))
                 {
-                    OnSelfStopMove(E_MoveControlType.Position, false);
+                    OnSelfStopMove(E_MoveControlType.Position, true);
                 }
                 else
                 {
@@ -66,6 +66,10 @@ namespace RENLABEX.Game
         {
             // Unsubscribes first so that each walk sends only one trigger.
             m_iMoudlePlay.World.SelfController.EventMoveEnd -= this.OnSelfStopMove;
+            if (!bFinish)
+            {
+                return;
+            }
             Vector3 tempPos = new Vector3();
             if (TemplateData.GetVector3Param(TemplateData.para21, ref tempPos))
             {
@@ -123,6 +127,11 @@ namespace RENLABEX.Game
         public override void Destroy()
         {
             CTools.AStarLogicInstance.RemoveNodeObject(Position);
+            // Self is cleared before the organs when the world is cleared.
+            if (m_iMoudlePlay.World.SelfController != null)
+            {
+                m_iMoudlePlay.World.SelfController.EventMoveEnd -= this.OnSelfStopMove;
+            }
             base.Destroy();
         }
     }
