@@ -52,6 +52,10 @@ namespace RENLABEX.Game
                 )
         {
             m_iMoudlePlay.World.SelfController.EventMoveEnd -= this.OnSelfStopMove;
+            if (!bFinish)
+            {
+                return;
+            }
             TriggerOrganToServer();
         }
 
@@ -96,6 +100,10 @@ namespace RENLABEX.Game
         public override void Destroy()
         {
             CTools.AStarLogicInstance.RemoveNodeObject(Position);
+            if (m_iMoudlePlay.World.SelfController != null)
+            {
+                m_iMoudlePlay.World.SelfController.EventMoveEnd -= this.OnSelfStopMove;
+            }
             base.Destroy();
         }
     }
