@@ -91,7 +91,7 @@ namespace RENLABEX.Ui
         {
             // Null data or a closed button type hides the slot and keeps the previous data and
             // handler.
-            if(buttonData == null || buttonData.button_type.bOpen == false)
+            if(buttonData == null || buttonData.button_type == null || buttonData.button_type.bOpen == false)
             {
                 CTools.SetActive(m_btnPanelRoot, false);
                 return;
