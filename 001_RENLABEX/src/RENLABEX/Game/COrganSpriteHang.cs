@@ -40,11 +40,15 @@ namespace RENLABEX.Game
             }
         }
         /// <summary>
-        /// Runs when the move ends whether it finished or not; the bFinish flag is not checked.
+        /// Runs when the move ends; a move ended by force, before the point, sends no trigger.
         /// </summary>
         private void OnSelfStopMove(E_MoveControlType eType, bool bFinish)
         {
             m_iMoudlePlay.World.SelfController.EventMoveEnd -= OnSelfStopMove;
+            if (!bFinish)
+            {
+                return;
+            }
             Vector3 aTemplatePoint;
             aTemplatePoint = new Vector3();
             if (TemplateData.GetVector3Param(TemplateData.para19, ref aTemplatePoint))
@@ -81,6 +85,10 @@ namespace RENLABEX.Game
         public override void Destroy()
         {
             CTools.AStarLogicInstance.RemoveNodeObject(Position);
+            if (m_iMoudlePlay.World.SelfController != null)
+            {
+                m_iMoudlePlay.World.SelfController.EventMoveEnd -= OnSelfStopMove;
+            }
             base.Destroy();
         }
 
