@@ -20,9 +20,9 @@ namespace RENLABEX.Game
       if (arrParas.Length == 5)
       {
         int Effectid = int.Parse(arrParas[0]);
-        Vector3 Position = new Vector3(float.Parse(arrParas[1]), float.Parse(arrParas[2]), float.Parse(arrParas[3]));
+        Vector3 Position = new Vector3(float.Parse(arrParas[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(arrParas[2], System.Globalization.CultureInfo.InvariantCulture), float.Parse(arrParas[3], System.Globalization.CultureInfo.InvariantCulture));
         this.MoudlePlay.UICommonNotice.AddEffect(Effectid, Position);
-        time = float.Parse(arrParas[4]);
+        time = float.Parse(arrParas[4], System.Globalization.CultureInfo.InvariantCulture);
 
       }
       // Auto-joystick is cancelled and the camera-animating state is set even when no effect is
