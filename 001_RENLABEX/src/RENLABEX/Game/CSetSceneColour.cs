@@ -16,10 +16,10 @@ namespace RENLABEX.Game
 
       // The four values are 0–255 channel numbers scaled to 0–1; for example, 128 gives about
       // 0.502.
-      float r = float.Parse(arrParas[0]);
-      float g = float.Parse(arrParas[1]);
-      float b = float.Parse(arrParas[2]);
-      float a = float.Parse(arrParas[3]);
+      float r = float.Parse(arrParas[0], System.Globalization.CultureInfo.InvariantCulture);
+      float g = float.Parse(arrParas[1], System.Globalization.CultureInfo.InvariantCulture);
+      float b = float.Parse(arrParas[2], System.Globalization.CultureInfo.InvariantCulture);
+      float a = float.Parse(arrParas[3], System.Globalization.CultureInfo.InvariantCulture);
       RenderSettings.fogColor = new Color((float)r / 255.0f, (float)g / 255.0f, (float)b / 255.0f, (float)a / 255.0f);
       Camera nk = Camera.main;
       if (nk != null)
