@@ -331,7 +331,7 @@ namespace RENLABEX.Game
         {
             if (arrParas.Length == 1)
             {
-                m_nCheckTime = float.Parse(arrParas[0]);
+                m_nCheckTime = float.Parse(arrParas[0], System.Globalization.CultureInfo.InvariantCulture);
             }
         }
 
@@ -424,9 +424,9 @@ namespace RENLABEX.Game
         {
             if (arrParas.Length == 11)
             {
-                float x = Convert.ToSingle(arrParas[0]);
-                float y = Convert.ToSingle(arrParas[1]);
-                float z = Convert.ToSingle(arrParas[2]);
+                float x = Convert.ToSingle(arrParas[0], System.Globalization.CultureInfo.InvariantCulture);
+                float y = Convert.ToSingle(arrParas[1], System.Globalization.CultureInfo.InvariantCulture);
+                float z = Convert.ToSingle(arrParas[2], System.Globalization.CultureInfo.InvariantCulture);
                 // An x of 10001 means "use the player's current position", converted to server
                 // coordinates, in place of the given x, y and z.
                 if (x == 10001)
@@ -438,13 +438,13 @@ namespace RENLABEX.Game
                 }
 
                 int lastTime = Convert.ToInt32(arrParas[3]);
-                float centerDest = Convert.ToSingle(arrParas[4]);
-                float leftShift = Convert.ToSingle(arrParas[5]);
-                float downShift = Convert.ToSingle(arrParas[6]);
+                float centerDest = Convert.ToSingle(arrParas[4], System.Globalization.CultureInfo.InvariantCulture);
+                float leftShift = Convert.ToSingle(arrParas[5], System.Globalization.CultureInfo.InvariantCulture);
+                float downShift = Convert.ToSingle(arrParas[6], System.Globalization.CultureInfo.InvariantCulture);
                 int changeType = Convert.ToInt32(arrParas[7]);
-                float changeSpeed = Convert.ToSingle(arrParas[8]);
+                float changeSpeed = Convert.ToSingle(arrParas[8], System.Globalization.CultureInfo.InvariantCulture);
                 int backType = Convert.ToInt32(arrParas[9]);
-                float backSpeed = Convert.ToSingle(arrParas[10]);
+                float backSpeed = Convert.ToSingle(arrParas[10], System.Globalization.CultureInfo.InvariantCulture);
                 SChangeViewAngleMsg164 changeView = new SChangeViewAngleMsg164();
                 changeView.x = x;
                 changeView.y = y;
@@ -487,9 +487,9 @@ namespace RENLABEX.Game
         {
             if (arrParas.Length >= 12)
             {
-                float x = Convert.ToSingle(arrParas[0]);
-                float y = Convert.ToSingle(arrParas[1]);
-                float z = Convert.ToSingle(arrParas[2]);
+                float x = Convert.ToSingle(arrParas[0], System.Globalization.CultureInfo.InvariantCulture);
+                float y = Convert.ToSingle(arrParas[1], System.Globalization.CultureInfo.InvariantCulture);
+                float z = Convert.ToSingle(arrParas[2], System.Globalization.CultureInfo.InvariantCulture);
                 if (x == 10001)
                 {
                     Vector3 v3 = MoudlePlay.World.GetServerPosByUnity(MoudlePlay.World.Self.Position);
@@ -499,13 +499,13 @@ namespace RENLABEX.Game
                 }
 
                 int lastTime = Convert.ToInt32(arrParas[3]);
-                float centerDest = Convert.ToSingle(arrParas[4]);
-                float leftShift = Convert.ToSingle(arrParas[5]);
-                float downShift = Convert.ToSingle(arrParas[6]);
+                float centerDest = Convert.ToSingle(arrParas[4], System.Globalization.CultureInfo.InvariantCulture);
+                float leftShift = Convert.ToSingle(arrParas[5], System.Globalization.CultureInfo.InvariantCulture);
+                float downShift = Convert.ToSingle(arrParas[6], System.Globalization.CultureInfo.InvariantCulture);
                 int changeType = Convert.ToInt32(arrParas[7]);
-                float changeSpeed = Convert.ToSingle(arrParas[8]);
+                float changeSpeed = Convert.ToSingle(arrParas[8], System.Globalization.CultureInfo.InvariantCulture);
                 int backType = Convert.ToInt32(arrParas[9]);
-                float backSpeed = Convert.ToSingle(arrParas[10]);
+                float backSpeed = Convert.ToSingle(arrParas[10], System.Globalization.CultureInfo.InvariantCulture);
                 SChangeViewAngleMsg164 changeView = new SChangeViewAngleMsg164();
                 changeView.x = x;
                 changeView.y = y;
@@ -572,7 +572,7 @@ namespace RENLABEX.Game
                 if (aRoamSprite != null)
                 {
                     aRoamSprite.MechPropertyFight[CPropertyFightMechanism.TPropertyType.E_Speed] =
-                        Convert.ToSingle(arrParas[i * 3 + 2]);
+                        Convert.ToSingle(arrParas[i * 3 + 2], System.Globalization.CultureInfo.InvariantCulture);
                 }
             }
         }
@@ -617,8 +617,8 @@ namespace RENLABEX.Game
                 if (aRoamSprite != null)
                 {
                     aRoamSprite.Controller.ApplyControl(CControllerBase.E_ControlType.Stop,null);
-                    v3T.x = Convert.ToSingle(arrParas[i * 4 + 2]);
-                    v3T.z = Convert.ToSingle(arrParas[i * 4 + 3]);
+                    v3T.x = Convert.ToSingle(arrParas[i * 4 + 2], System.Globalization.CultureInfo.InvariantCulture);
+                    v3T.z = Convert.ToSingle(arrParas[i * 4 + 3], System.Globalization.CultureInfo.InvariantCulture);
 
                     CSPFindPath aFindPathPara = new CSPFindPath(0, E_FindPathLevel.System, v3T);
                     aFindPathPara.UD_PARA = aRoamSprite;
@@ -749,8 +749,8 @@ namespace RENLABEX.Game
                 if (aRoamSprite != null)
                 {
                     aRoamSprite.Controller.ApplyControl(CControllerBase.E_ControlType.Stop, null);
-                    v3T.x = Convert.ToSingle(arrParas[i * 4 + 2]);
-                    v3T.z = Convert.ToSingle(arrParas[i * 4 + 3]);
+                    v3T.x = Convert.ToSingle(arrParas[i * 4 + 2], System.Globalization.CultureInfo.InvariantCulture);
+                    v3T.z = Convert.ToSingle(arrParas[i * 4 + 3], System.Globalization.CultureInfo.InvariantCulture);
 
                     // Per the note below, a move with no distance may never raise
                     // EventFindPathEnd, which would keep this step waiting.
@@ -861,7 +861,7 @@ namespace RENLABEX.Game
                 }
                 else if (nIsSelf == 2)
                 {
-                    m_time =float.Parse( arrParas[3]);
+                    m_time =float.Parse( arrParas[3], System.Globalization.CultureInfo.InvariantCulture);
                     
                     // In bubble mode, a speaker of -1 means the player; any other value is treated
                     // as an NPC model id.
@@ -1177,7 +1177,7 @@ namespace RENLABEX.Game
                 {
                     int nModelId = int.Parse(arrParas[i]);
                     int nEffectType = int.Parse(arrParas[i + 1]);
-                    float f = float.Parse(arrParas[i + 2]);
+                    float f = float.Parse(arrParas[i + 2], System.Globalization.CultureInfo.InvariantCulture);
                     if (f > time)
                     {
                         time = f;
@@ -1252,7 +1252,7 @@ namespace RENLABEX.Game
                 if (aRoamSprite != null)
                 {
                     aRoamSprite.MoveComponent.SyncRot();
-                    aRoamSprite.TransRotation = Quaternion.Euler(float.Parse(arrParas[i * 5 + 2]), float.Parse(arrParas[i * 5 + 3]), float.Parse(arrParas[i * 5 + 4]));
+                    aRoamSprite.TransRotation = Quaternion.Euler(float.Parse(arrParas[i * 5 + 2], System.Globalization.CultureInfo.InvariantCulture), float.Parse(arrParas[i * 5 + 3], System.Globalization.CultureInfo.InvariantCulture), float.Parse(arrParas[i * 5 + 4], System.Globalization.CultureInfo.InvariantCulture));
                 }
             }
         }
@@ -1397,7 +1397,7 @@ namespace RENLABEX.Game
                     CRoamSprite aRoamSprite = CScriptTools.GetRoamSprite(MoudlePlay, nSpriteType, nSpriteTPId);
                     if (aRoamSprite != null)
                     {
-                        Vector3 pos = new Vector3(float.Parse(arrParas[i + 2]), float.Parse(arrParas[i + 3]), float.Parse(arrParas[i + 4]));
+                        Vector3 pos = new Vector3(float.Parse(arrParas[i + 2], System.Globalization.CultureInfo.InvariantCulture), float.Parse(arrParas[i + 3], System.Globalization.CultureInfo.InvariantCulture), float.Parse(arrParas[i + 4], System.Globalization.CultureInfo.InvariantCulture));
                         pos = MoudlePlay.World.GetUnityPosByServer(pos);
                         pos = CEngineTools.GetScenePos(pos, false);
                         aRoamSprite.Position = pos;
