@@ -80,8 +80,8 @@ namespace RENLABEX.Game
 
 
           // Stored in server coordinates and converted only when the sling ends.
-          this.m_EndPosition = new Vector3(float.Parse(arrParas[3]), float.Parse(arrParas[4]), float.Parse(arrParas[5]));
-          this.m_EndRotation = new Vector3(float.Parse(arrParas[6]), float.Parse(arrParas[7]), float.Parse(arrParas[8]));
+          this.m_EndPosition = new Vector3(float.Parse(arrParas[3], System.Globalization.CultureInfo.InvariantCulture), float.Parse(arrParas[4], System.Globalization.CultureInfo.InvariantCulture), float.Parse(arrParas[5], System.Globalization.CultureInfo.InvariantCulture));
+          this.m_EndRotation = new Vector3(float.Parse(arrParas[6], System.Globalization.CultureInfo.InvariantCulture), float.Parse(arrParas[7], System.Globalization.CultureInfo.InvariantCulture), float.Parse(arrParas[8], System.Globalization.CultureInfo.InvariantCulture));
 
           // The secondary state change starts the sling, so every field of the sling info must
           // already be filled in.
