@@ -55,11 +55,11 @@ namespace RENLABEX.Ui
             builder.Append("|");
             builder.Append(GameMusic.ConfigState);
             builder.Append(",");
-            builder.Append(GameMusic.ConfigValue);
+            builder.Append(GameMusic.ConfigValue.ToString(System.Globalization.CultureInfo.InvariantCulture));
             builder.Append("|");
             builder.Append(SoundEffect.ConfigState);
             builder.Append(",");
-            builder.Append(SoundEffect.ConfigValue);
+            builder.Append(SoundEffect.ConfigValue.ToString(System.Globalization.CultureInfo.InvariantCulture));
             builder.Append("|");
             builder.Append(ShieldChatDialog);
             builder.Append("|");
@@ -91,7 +91,7 @@ namespace RENLABEX.Ui
                 {
                     GameMusic = new MusicSetter();
                     GameMusic.ConfigState = bool.Parse(str3Value[0]);
-                    GameMusic.ConfigValue = float.Parse(str3Value[1]);
+                    GameMusic.ConfigValue = float.Parse(str3Value[1], System.Globalization.CultureInfo.InvariantCulture);
                 }
 
                 var str4 = strs[4];
@@ -101,7 +101,7 @@ namespace RENLABEX.Ui
                 {
                     SoundEffect = new MusicSetter();
                     SoundEffect.ConfigState = bool.Parse(str4Value[0]);
-                    SoundEffect.ConfigValue = float.Parse(str4Value[1]);
+                    SoundEffect.ConfigValue = float.Parse(str4Value[1], System.Globalization.CultureInfo.InvariantCulture);
                 }
                 // Parse failures throw part way, leaving earlier fields already overwritten.
                 ShieldChatDialog = bool.Parse(strs[5]);
