@@ -159,11 +159,11 @@ namespace RENLABEX.Ui
              }
              builder.Append("|");
 
-             // bool and float use their default ToString, so the text depends on the current
-             // culture's number format.
+             // bool uses its default ToString; the float is written with the invariant culture,
+             // so its decimal separator is always a point.
              builder.Append(m_AutoUseBlood.ConfigState);
              builder.Append(",");
-             builder.Append(m_AutoUseBlood.ConfigValue);
+             builder.Append(m_AutoUseBlood.ConfigValue.ToString(System.Globalization.CultureInfo.InvariantCulture));
              return builder.ToString();
         }
 
@@ -203,7 +203,7 @@ namespace RENLABEX.Ui
                 if (str3Value.Length >= 2)
                 {
                     m_AutoUseBlood.ConfigState = bool.Parse(str3Value[0]);
-                    m_AutoUseBlood.ConfigValue = float.Parse(str3Value[1]);
+                    m_AutoUseBlood.ConfigValue = float.Parse(str3Value[1], System.Globalization.CultureInfo.InvariantCulture);
                 }
             }
             else
