@@ -123,9 +123,9 @@ namespace RENLABEX.Map
                     // "server_size" and "label" must both be present, or indexing the dictionary
                     // throws.
                     var item = proObj["server_size"] as IDictionary<string, object>;
-                    info.server_size.x = Convert.ToSingle(item["x"]);
-                    info.server_size.y = Convert.ToSingle(item["y"]);
-                    info.server_size.z = Convert.ToSingle(item["z"]);
+                    info.server_size.x = Convert.ToSingle(item["x"], System.Globalization.CultureInfo.InvariantCulture);
+                    info.server_size.y = Convert.ToSingle(item["y"], System.Globalization.CultureInfo.InvariantCulture);
+                    info.server_size.z = Convert.ToSingle(item["z"], System.Globalization.CultureInfo.InvariantCulture);
                     info.label = Convert.ToString(proObj["label"]);
                     return info;
                 }
@@ -419,9 +419,9 @@ namespace RENLABEX.Map
                 {
                     MapDataMetaBlock info = new MapDataMetaBlock();
                     var item = proObj["server_size"] as IDictionary<string, object>;
-                    info.server_size.x = Convert.ToSingle(item["x"]);
-                    info.server_size.y = Convert.ToSingle(item["y"]);
-                    info.server_size.z = Convert.ToSingle(item["z"]);
+                    info.server_size.x = Convert.ToSingle(item["x"], System.Globalization.CultureInfo.InvariantCulture);
+                    info.server_size.y = Convert.ToSingle(item["y"], System.Globalization.CultureInfo.InvariantCulture);
+                    info.server_size.z = Convert.ToSingle(item["z"], System.Globalization.CultureInfo.InvariantCulture);
                     info.label = Convert.ToString(proObj["label"]);
                     return info;
                 }
