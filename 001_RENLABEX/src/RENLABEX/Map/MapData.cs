@@ -412,7 +412,7 @@ namespace RENLABEX.Map {
                     }
 
                     if(dic.ContainsKey("speed")) {
-                        point.speed = Convert.ToSingle(dic["speed"]);
+                        point.speed = Convert.ToSingle(dic["speed"], System.Globalization.CultureInfo.InvariantCulture);
                     }
 
                     if(dic.ContainsKey("time")) {
