@@ -79,13 +79,13 @@ namespace RENLABEX.Data
                     string[] strLineVal = model_size.Split(",".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
                     if (strLineVal.Length >= 2)
                     {
-                        modelSizeList.Add(float.Parse(strLineVal[0]));
+                        modelSizeList.Add(float.Parse(strLineVal[0], System.Globalization.CultureInfo.InvariantCulture));
                         string[] strVal = strLineVal[1].Split(":".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
                         if (strVal.Length >= 3)
                         {
                             for (int i = 0; i < strVal.Length; ++i)
                             {
-                                modelSizeList.Add(float.Parse(strVal[i]));
+                                modelSizeList.Add(float.Parse(strVal[i], System.Globalization.CultureInfo.InvariantCulture));
                             }
                         }
                     }
