@@ -135,9 +135,9 @@ namespace RENLABEX.Data {
                     if (tmp.Length >= 2) {
                         arrProp[i] = new LevelUpCritcal();
                         arrProp[i].nCurLevel = int.Parse(tmp[0]);
-                        // float.Parse uses the current culture, so a decimal point may not parse
+                        // float.Parse uses the invariant culture, so a decimal point parses the same
                         // where the culture uses a comma.
-                        arrProp[i].floCurCritcal = float.Parse(tmp[1]);
+                        arrProp[i].floCurCritcal = float.Parse(tmp[1], System.Globalization.CultureInfo.InvariantCulture);
                     }
                 }
                 _Obj = arrProp;
