@@ -155,7 +155,7 @@ namespace RENLABEX.Data
                 FloatIdAndIntArrayValue outValue = new FloatIdAndIntArrayValue();
                 // An unparsable multiplier becomes 0, and unparsable ids become 0 in place, so the
                 // array length is kept.
-                float.TryParse(arrFloFirst[0], out outValue.fID);
+                float.TryParse(arrFloFirst[0], System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out outValue.fID);
                 string[] arrFloSecond = arrFloFirst[1].Split(";".ToCharArray(), System.StringSplitOptions.RemoveEmptyEntries);
                 outValue.arrValue = new int[arrFloSecond.Length];
                 for (int i = 0; i < arrFloSecond.Length; i++)
