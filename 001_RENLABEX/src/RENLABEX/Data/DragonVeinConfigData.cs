@@ -166,7 +166,7 @@ namespace RENLABEX.Data
                     string[] arrCfg = itStr.Split(',');
                     DragonVeinOragonInfo oragonInfo = new DragonVeinOragonInfo();
                     oragonInfo.orgaonId = int.Parse(arrCfg[0]);
-                    oragonInfo.organPos = new Vector2(float.Parse(arrCfg[1]), float.Parse(arrCfg[2]));
+                    oragonInfo.organPos = new Vector2(float.Parse(arrCfg[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(arrCfg[2], System.Globalization.CultureInfo.InvariantCulture));
                     lstOragon.Add(oragonInfo);
                 }
 
