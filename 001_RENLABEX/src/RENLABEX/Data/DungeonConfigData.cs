@@ -129,7 +129,7 @@ namespace RENLABEX.Data
 						{
 							UnionDunegonRank item = new UnionDunegonRank();
 							string[] strArray2 = strArray[i].Split(",".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
-							if (((strArray2.Length == 2) && int.TryParse(strArray2[0], out item.Rank)) && float.TryParse(strArray2[1], out item.Multiple))
+							if (((strArray2.Length == 2) && int.TryParse(strArray2[0], out item.Rank)) && float.TryParse(strArray2[1], System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out item.Multiple))
 							{
 								list.Add(item);
 							}
