@@ -153,7 +153,7 @@ namespace RENLABEX.Data
                         data.Type = Convert.ToInt32(lstList[1]);
                         data.Level = Convert.ToInt32(lstList[2]);
                         data.world = Convert.ToInt32(lstList[3]);
-                        var pos = new Vector2(Convert.ToSingle(lstList[4]), Convert.ToSingle(lstList[5]));
+                        var pos = new Vector2(Convert.ToSingle(lstList[4], System.Globalization.CultureInfo.InvariantCulture), Convert.ToSingle(lstList[5], System.Globalization.CultureInfo.InvariantCulture));
                         data.Pos = pos;
                         lst.Add(data);
                     }
