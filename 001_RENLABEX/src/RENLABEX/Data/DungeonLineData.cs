@@ -97,7 +97,7 @@ namespace RENLABEX.Data
 
                                     if (nRoadIndex >= 0 && nRoadIndex < line.Road.Length)
                                     {
-                                        line.Road[nRoadIndex] = new Vector2(Convert.ToSingle(status[j]), Convert.ToSingle(status[j + 1]));
+                                        line.Road[nRoadIndex] = new Vector2(Convert.ToSingle(status[j], System.Globalization.CultureInfo.InvariantCulture), Convert.ToSingle(status[j + 1], System.Globalization.CultureInfo.InvariantCulture));
                                     }
                                 }
                             }
