@@ -132,7 +132,7 @@ namespace RENLABEX.Data
                 // from float.Parse.
                 if (arr.Length == 3)
                 {
-                    v = new Vector3(float.Parse(arr[0]), float.Parse(arr[1]), float.Parse(arr[2]));
+                    v = new Vector3(float.Parse(arr[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(arr[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(arr[2], System.Globalization.CultureInfo.InvariantCulture));
 
                 }
                 return v;
@@ -151,7 +151,7 @@ namespace RENLABEX.Data
 
                 if (arr.Length == 3)
                 {
-                    v = new Vector3(float.Parse(arr[0]), float.Parse(arr[1]), float.Parse(arr[2]));
+                    v = new Vector3(float.Parse(arr[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(arr[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(arr[2], System.Globalization.CultureInfo.InvariantCulture));
 
                 }
                 return v;
@@ -172,7 +172,7 @@ namespace RENLABEX.Data
                     var id = new IdAndFloatValue();
                     id.nID = monster_article_blood_multiple[i].nID;
                     float val = 0f;
-                    if (float.TryParse(monster_article_blood_multiple[i].strValue, out val))
+                    if (float.TryParse(monster_article_blood_multiple[i].strValue, System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out val))
                     {
                         id.fValue = val;
                         ln.Add(id);
