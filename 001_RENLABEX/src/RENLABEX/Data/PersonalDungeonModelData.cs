@@ -123,7 +123,7 @@ namespace RENLABEX.Data
                             node.Type = Convert.ToInt32(values[1]);
                             node.Level = Convert.ToInt32(values[2]);
                             node.world = Convert.ToInt32(values[3]);
-                            Vector2 pos = new Vector2(Convert.ToSingle(values[4]), Convert.ToSingle(values[5]));
+                            Vector2 pos = new Vector2(Convert.ToSingle(values[4], System.Globalization.CultureInfo.InvariantCulture), Convert.ToSingle(values[5], System.Globalization.CultureInfo.InvariantCulture));
                             node.Pos = pos;
 
                             nodares.Add(node);
@@ -192,7 +192,7 @@ namespace RENLABEX.Data
 
                                         if (index >= 0 && index < node.Road.Length)
                                         {
-                                            node.Road[index] = new Vector2(Convert.ToSingle(lineText[j]), Convert.ToSingle(lineText[j + 1]));
+                                            node.Road[index] = new Vector2(Convert.ToSingle(lineText[j], System.Globalization.CultureInfo.InvariantCulture), Convert.ToSingle(lineText[j + 1], System.Globalization.CultureInfo.InvariantCulture));
                                         }
                                     }
                                 }
