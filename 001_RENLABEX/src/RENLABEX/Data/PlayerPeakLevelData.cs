@@ -282,7 +282,7 @@ namespace RENLABEX.Data
                     {
                         aryProp[i] = new PropAddHelper();
                         aryProp[i].nPropertyID = int.Parse(aryIdValue[0]);
-                        aryProp[i].fAddValue = float.Parse(aryIdValue[1]);
+                        aryProp[i].fAddValue = float.Parse(aryIdValue[1], System.Globalization.CultureInfo.InvariantCulture);
                     }
                 }
 
