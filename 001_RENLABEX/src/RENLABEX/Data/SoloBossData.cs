@@ -45,7 +45,7 @@ namespace RENLABEX.Data
 
         /// <summary>
         /// Expects "x,y,z". Any other number of parts gives the origin. float.Parse throws on bad
-        /// numbers and uses the current culture's decimal separator. A null boss_transform throws.
+        /// numbers and uses the invariant culture's decimal separator. A null boss_transform throws.
         /// </summary>
         public UnityEngine.Vector3 vt3BossPos
         {
@@ -56,9 +56,9 @@ namespace RENLABEX.Data
 
                 if(arrPos.Length == 3)
                 {
-                    vt3.x = float.Parse(arrPos[0]);
-                    vt3.y = float.Parse(arrPos[1]);
-                    vt3.z = float.Parse(arrPos[2]);
+                    vt3.x = float.Parse(arrPos[0], System.Globalization.CultureInfo.InvariantCulture);
+                    vt3.y = float.Parse(arrPos[1], System.Globalization.CultureInfo.InvariantCulture);
+                    vt3.z = float.Parse(arrPos[2], System.Globalization.CultureInfo.InvariantCulture);
                 }
 
                 return vt3;
