@@ -29,7 +29,7 @@ namespace RENLABEX.Data
                 {
                     StateEnterData data = new StateEnterData();
                     data.strState = sss[0];
-                    data.fEnterTime = System.Convert.ToSingle(sss[1]);
+                    data.fEnterTime = System.Convert.ToSingle(sss[1], System.Globalization.CultureInfo.InvariantCulture);
                     data.strScript = sss[2];
                     lis.Add(data);
                 }
