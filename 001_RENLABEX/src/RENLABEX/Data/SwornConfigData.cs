@@ -142,7 +142,7 @@ namespace RENLABEX.Data
                             aData.Add(Dict[key].str_name, value);
                             break;
                         case "float":
-                            if (!float.TryParse(Dict[key].value, out floatvalue))
+                            if (!float.TryParse(Dict[key].value, System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out floatvalue))
                             {
                                 BLog.E("SwornConfigData  Not is float  " + Dict[key].str_name + "   " + Dict[key].value);
                             }
