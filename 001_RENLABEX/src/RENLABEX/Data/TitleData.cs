@@ -491,7 +491,7 @@ namespace RENLABEX.Data
                         int proId = 0;
                         float proValue = 0;
                         if (int.TryParse(temp_arr_3[0], out proId) &&
-                            float.TryParse(temp_arr_3[1], out proValue))
+                            float.TryParse(temp_arr_3[1], System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out proValue))
                         {
                             IdAndFloatValue tempProInfo = new IdAndFloatValue();
                             tempProInfo.nID = proId;
