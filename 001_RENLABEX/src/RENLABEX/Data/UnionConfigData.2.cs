@@ -591,7 +591,7 @@ namespace RENLABEX.Data
                     float[] arrPos = new float[strPoss.Length];
                     for (int i = 0; i < strPoss.Length; ++i)
                     {
-                        float.TryParse(strPoss[i], out arrPos[i]);
+                        float.TryParse(strPoss[i], System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out arrPos[i]);
                     }
                     // Only a cell that yields exactly three parts is applied; otherwise the
                     // position stays zero and the cell is parsed again on every read.
@@ -1010,8 +1010,8 @@ namespace RENLABEX.Data
             List<UnionGrade> lisUnionGrades = new List<UnionGrade>();
 
             // Format is "level|percent,...", for example "3|0.25". Cells that do not split into
-            // two parts are dropped. float.Parse depends on the current culture's decimal
-            // separator.
+            // two parts are dropped. float.Parse uses the invariant culture, so the decimal
+            // separator is a point.
             foreach (string gradeCell in gradeStr.Split(",".ToCharArray(), StringSplitOptions.RemoveEmptyEntries))
             {
                 string[] gradeArray = gradeCell.Split("|".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
@@ -1019,7 +1019,7 @@ namespace RENLABEX.Data
                 if (gradeArray.Length == 2)
                 {
                     grade.Level = int.Parse(gradeArray[0]);
-                    grade.Percent = float.Parse(gradeArray[1]);
+                    grade.Percent = float.Parse(gradeArray[1], System.Globalization.CultureInfo.InvariantCulture);
                     lisUnionGrades.Add(grade);
                 }
             }
