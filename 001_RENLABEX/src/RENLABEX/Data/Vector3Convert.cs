@@ -26,9 +26,9 @@ namespace RENLABEX.Data
                     Vector3 pos = new Vector3();
                     float x = 0f, y = 0, z = 0f;
                     // TryParse failures leave the component at 0 instead of rejecting the cell.
-                    float.TryParse(values[0], out x);
-                    float.TryParse(values[1], out y);
-                    float.TryParse(values[2], out z);
+                    float.TryParse(values[0], System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out x);
+                    float.TryParse(values[1], System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out y);
+                    float.TryParse(values[2], System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out z);
                     pos.x = x;
                     pos.y = y;
                     pos.z = z;
@@ -38,8 +38,8 @@ namespace RENLABEX.Data
                 {
                     Vector3 pos = new Vector3();
                     float x = 0f, y = 0;
-                    float.TryParse(values[0], out x);
-                    float.TryParse(values[1], out y);
+                    float.TryParse(values[0], System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out x);
+                    float.TryParse(values[1], System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out y);
                     pos.x = x;
                     pos.y = y;
                     pos.z = 0;
