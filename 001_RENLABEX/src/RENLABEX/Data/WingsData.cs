@@ -638,7 +638,7 @@ namespace RENLABEX.Data
                         IdAndIdAndFloatValue pGrowth = new IdAndIdAndFloatValue();
                         int.TryParse(strTags[0], out pGrowth.nId1);
                         int.TryParse(strTags[1], out pGrowth.nId2);
-                        float.TryParse(strTags[2], out pGrowth.fValue);
+                        float.TryParse(strTags[2], System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out pGrowth.fValue);
                         _arrGrowthFactor.Add(pGrowth);
                     }
                 }
