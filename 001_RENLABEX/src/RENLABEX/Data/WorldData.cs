@@ -347,8 +347,8 @@ namespace RENLABEX.Data
                     if (s1 != null && s1.Length == 2)
                     {                       
                         Vector2 v2 = Vector2.zero;
-                        float.TryParse(s1[0], out v2.x);
-                        float.TryParse(s1[1], out v2.y);
+                        float.TryParse(s1[0], System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out v2.x);
+                        float.TryParse(s1[1], System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out v2.y);
                         return v2;
                     }                        
                 }
