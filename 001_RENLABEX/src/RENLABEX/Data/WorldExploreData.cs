@@ -52,17 +52,17 @@ namespace RENLABEX.Data
                         continue;
                     }
                     float x = 0;
-                    if (!float.TryParse(arryStr2[0], out x))
+                    if (!float.TryParse(arryStr2[0], System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out x))
                     {
                         continue;
                     }
                     float z = 0;
-                    if (!float.TryParse(arryStr2[1], out z))
+                    if (!float.TryParse(arryStr2[1], System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out z))
                     {
                         continue;
                     }
                     float y = 0;
-                    if (!float.TryParse(arryStr2[2], out y))
+                    if (!float.TryParse(arryStr2[2], System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out y))
                     {
                         continue;
                     }
