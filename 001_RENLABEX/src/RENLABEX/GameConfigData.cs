@@ -2271,10 +2271,10 @@ namespace RENLABEX
                                     int nProIdx = 0;
                                     float fValue = 0;
                                     int.TryParse(strArr3[0], out nProIdx);
-                                    float.TryParse(strArr3[1], out fValue);
+                                    float.TryParse(strArr3[1], System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out fValue);
                                     // Zero values, including ones that failed to parse (TryParse
                                     // leaves 0), are dropped, so the list holds only nonzero
-                                    // bonuses. float.TryParse uses the current culture.
+                                    // bonuses. float.TryParse uses the invariant culture.
                                     if (fValue != 0)
                                     {
                                         lLevelUpAddPropery.Add(new CPropertyInfo(nProIdx, fValue));
@@ -2864,7 +2864,7 @@ namespace RENLABEX
 
                     string[] arrStr = (_Val as String).Split(",".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
                     // Empty input yields null rather than an empty array, so the caching getters
-                    // retry the conversion on every read. float.Parse uses the current culture and
+                    // retry the conversion on every read. float.Parse uses the invariant culture and
                     // throws on bad numbers.
                     if (arrStr.Length == 0)
                     {
@@ -2875,7 +2875,7 @@ namespace RENLABEX
 
                     for (int i = 0; i < arrStr.Length; i++)
                     {
-                        convertArr[i] = float.Parse(arrStr[i]);
+                        convertArr[i] = float.Parse(arrStr[i], System.Globalization.CultureInfo.InvariantCulture);
                     }
 
                     _Obj = convertArr;
@@ -3135,7 +3135,7 @@ namespace RENLABEX
                         {
                             SecretaryInfo nDiscount = new SecretaryInfo();
                             nDiscount.nLevel = System.Convert.ToInt32(_strCostDiscount[0]);
-                            nDiscount.nValue = float.Parse(_strCostDiscount[1]);
+                            nDiscount.nValue = float.Parse(_strCostDiscount[1], System.Globalization.CultureInfo.InvariantCulture);
                             CostDiscount.Add(nDiscount);
                         }
                     }
