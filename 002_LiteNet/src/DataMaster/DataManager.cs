@@ -425,13 +425,13 @@ namespace DataMaster
                             else if (tempArrayType == typeof(double))
                             {
                                 double iTemp = 0;
-                                double.TryParse(list[i].InnerText, out iTemp);
+                                double.TryParse(list[i].InnerText, System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out iTemp);
                                 iArraySetValue.Invoke(tempArray, new System.Object[] { iTemp, tempArrayIndex });
                             }
                             else if (tempArrayType == typeof(float))
                             {
                                 float iTemp = 0;
-                                float.TryParse(list[i].InnerText, out iTemp);
+                                float.TryParse(list[i].InnerText, System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out iTemp);
                                 iArraySetValue.Invoke(tempArray, new System.Object[] { iTemp, tempArrayIndex });
                             }
                             else if (tempArrayType == typeof(string))
@@ -478,7 +478,7 @@ namespace DataMaster
                         if (nodeInnerText.Length > 0)
                         {
                             double val = 0;
-                            if (!double.TryParse(nodeInnerText, out val))
+                            if (!double.TryParse(nodeInnerText, System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out val))
                             {
                                 LiteCommon.BLog.E(destObj.ToString() + " " + nodeName + " 解析数据类型错误： " + nodeInnerText);
                             }
@@ -497,7 +497,7 @@ namespace DataMaster
                         if (nodeInnerText.Length > 0)
                         {
                             float val = 0;
-                            if (!float.TryParse(nodeInnerText, out val))
+                            if (!float.TryParse(nodeInnerText, System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out val))
                             {
                                 LiteCommon.BLog.E(destObj.ToString() + " " + nodeName + " 解析数据类型错误： " + nodeInnerText);
                             }
@@ -578,7 +578,7 @@ namespace DataMaster
                 if (iField.InnerText.Length > 0)
                 {
                     double iTemp1 = 0;
-                    if (double.TryParse(iField.InnerText, out iTemp1))
+                    if (double.TryParse(iField.InnerText, System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out iTemp1))
                     {
                         the_Info.SetValue(destObj, iTemp1);
                     }
@@ -598,7 +598,7 @@ namespace DataMaster
                 if (iField.InnerText.Length > 0)
                 {
                     float iTemp2 = 0;
-                    if (float.TryParse(iField.InnerText, out iTemp2))
+                    if (float.TryParse(iField.InnerText, System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out iTemp2))
                     {
                         the_Info.SetValue(destObj, iTemp2);
                     }
@@ -650,13 +650,13 @@ namespace DataMaster
                         else if (tempArrayType == typeof(double))
                         {
                             double iTemp = 0;
-                            double.TryParse(iNodeList[j].InnerText, out iTemp);
+                            double.TryParse(iNodeList[j].InnerText, System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out iTemp);
                             iArraySetValue.Invoke(objArray, new System.Object[] { iTemp, tempArrayIndex });
                         }
                         else if (tempArrayType == typeof(float))
                         {
                             float iTemp = 0;
-                            float.TryParse(iNodeList[j].InnerText, out iTemp);
+                            float.TryParse(iNodeList[j].InnerText, System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out iTemp);
                             iArraySetValue.Invoke(objArray, new System.Object[] { iTemp, tempArrayIndex });
                         }
                         else if (tempArrayType == typeof(string))
