@@ -91,7 +91,7 @@ namespace LiteExtra
                         return;
                     }
                     float v = 0;
-                    if (!float.TryParse(strKV[1], out v))
+                    if (!float.TryParse(strKV[1], System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out v))
                     {
                         return;
                     }
