@@ -295,7 +295,7 @@ public class MoviePlayer : AMoviePlayer
             BLog.E(this, "无法找到所对应的animator：" + aParams[0]);
             return;
         }
-        aAnimator.SetFloat(aParams[1], Convert.ToSingle(aParams[2]));
+        aAnimator.SetFloat(aParams[1], Convert.ToSingle(aParams[2], System.Globalization.CultureInfo.InvariantCulture));
     }
 
     public void FireEventRoleSetFloat(string _Para)
@@ -317,7 +317,7 @@ public class MoviePlayer : AMoviePlayer
                 return;
             }
 
-            this.m_aPlayerSelfCopy.AnimatorSetFloat(arr[0], Convert.ToSingle(arr[1]));
+            this.m_aPlayerSelfCopy.AnimatorSetFloat(arr[0], Convert.ToSingle(arr[1], System.Globalization.CultureInfo.InvariantCulture));
         }
         else
         {
