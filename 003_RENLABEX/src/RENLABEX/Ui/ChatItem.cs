@@ -1365,7 +1365,7 @@ namespace RENLABEX.Ui
                 wavUrl = value.Substring(indexEqual + 1, indexComma - indexEqual - 1);
                 string timeStr = value.Substring(indexComma + 1, indexEnd - indexComma - 1);
                 float time = 0;
-                if (float.TryParse(timeStr, out time))
+                if (float.TryParse(timeStr, System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out time))
                 {
                     audioTime = (int)time;
                 }
