@@ -77,7 +77,7 @@ namespace RENLABEX.Ui
                 // The slider value is the per-vote value parsed from a string multiplied by the
                 // vote count. For example, "0.1" × 4 gives 0.4. float.Parse throws on a string
                 // that is not a number.
-                var val= float.Parse(voteInfo.MultiplyActiveValue)*voteInfo.MultiplyActiveNum;
+                var val= float.Parse(voteInfo.MultiplyActiveValue, System.Globalization.CultureInfo.InvariantCulture)*voteInfo.MultiplyActiveNum;
                 if (uiFestivalProgressLabel!=null)
                 {
                     uiFestivalProgressLabel.text = CTools.GetTextByStrID(90176724,voteInfo.MultiplyActiveNum.ToString());
