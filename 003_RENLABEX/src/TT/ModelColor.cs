@@ -52,10 +52,10 @@ namespace TT {
             // than four parts throws.
             string[]strs = sCol.Split(',');
            
-            col.r= float.Parse(strs[0]);
-            col.g=float.Parse(strs[1]);
-            col.b=float.Parse(strs[2]);
-            col.a=float.Parse(strs[3]); 
+            col.r= float.Parse(strs[0], System.Globalization.CultureInfo.InvariantCulture);
+            col.g=float.Parse(strs[1], System.Globalization.CultureInfo.InvariantCulture);
+            col.b=float.Parse(strs[2], System.Globalization.CultureInfo.InvariantCulture);
+            col.a=float.Parse(strs[3], System.Globalization.CultureInfo.InvariantCulture); 
 
             base.GetValue(ele);
         }
@@ -73,7 +73,7 @@ namespace TT {
         public override void SaveValue(XmlElement ele) {
             base.SaveValue(ele);
             ele.SetAttribute("colorname", colname);
-                string sCol = col.r.ToString()+","+col.g.ToString()+","+col.b.ToString()+","+col.a.ToString();
+                string sCol = col.r.ToString(System.Globalization.CultureInfo.InvariantCulture)+","+col.g.ToString(System.Globalization.CultureInfo.InvariantCulture)+","+col.b.ToString(System.Globalization.CultureInfo.InvariantCulture)+","+col.a.ToString(System.Globalization.CultureInfo.InvariantCulture);
 
                 ele.SetAttribute("colvalue", sCol);
 
