@@ -31,10 +31,10 @@ namespace TT {
                     string sCol = ele_col.GetAttribute("colvalue_"+i.ToString());
                     string[] strs = sCol.Split(',');
 
-                    col[i].r = float.Parse(strs[0]);
-                    col[i].g = float.Parse(strs[1]);
-                    col[i].b = float.Parse(strs[2]);
-                    col[i].a = float.Parse(strs[3]);
+                    col[i].r = float.Parse(strs[0], System.Globalization.CultureInfo.InvariantCulture);
+                    col[i].g = float.Parse(strs[1], System.Globalization.CultureInfo.InvariantCulture);
+                    col[i].b = float.Parse(strs[2], System.Globalization.CultureInfo.InvariantCulture);
+                    col[i].a = float.Parse(strs[3], System.Globalization.CultureInfo.InvariantCulture);
 
                 }
 
@@ -54,7 +54,7 @@ namespace TT {
             for (int i = 0; i < icol; ++i)
             {
                 ele.SetAttribute("colorname_" + i, colname[i]);
-                string sCol = col[i].r.ToString() + "," + col[i].g.ToString() + "," + col[i].b.ToString() + "," + col[i].a.ToString();
+                string sCol = col[i].r.ToString(System.Globalization.CultureInfo.InvariantCulture) + "," + col[i].g.ToString(System.Globalization.CultureInfo.InvariantCulture) + "," + col[i].b.ToString(System.Globalization.CultureInfo.InvariantCulture) + "," + col[i].a.ToString(System.Globalization.CultureInfo.InvariantCulture);
 
                 ele.SetAttribute("colvalue_" + i, sCol);
             }
