@@ -70,7 +70,7 @@ namespace TT {
 
         // 加载配置
         public override void GetValue(XmlElement ele) {
-            fScale = float.Parse(ele.GetAttribute("effscale"));
+            fScale = float.Parse(ele.GetAttribute("effscale"), System.Globalization.CultureInfo.InvariantCulture);
             base.GetValue (ele);
         }
 
@@ -127,7 +127,7 @@ namespace TT {
 
         // 保存配置
         public override void SaveValue(XmlElement ele) {
-            ele.SetAttribute("effscale", fScale.ToString());
+            ele.SetAttribute("effscale", fScale.ToString(System.Globalization.CultureInfo.InvariantCulture));
             base.SaveValue (ele);
         }
 
