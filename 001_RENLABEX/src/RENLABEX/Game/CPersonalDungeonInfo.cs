@@ -68,12 +68,15 @@ namespace RENLABEX.Game
         /// 续性不能破坏</summary>
         public void RemoveEvent(int nEvent)
         {
-            // After RemoveAt the index is not stepped back, so an event right after a removed one
-            // with the same Id is skipped.
+            // After RemoveAt the index is stepped back, so an event right after a removed one
+            // with the same Id is still checked.
             for (int i = 0; i < Events.Count; i++)
             {
                 if (Events[i].Id == nEvent)
+                {
                     Events.RemoveAt(i);
+                    i--;
+                }
             }
             // The update fires even when no event matched.
             if (EventNodeUpdate != null)
