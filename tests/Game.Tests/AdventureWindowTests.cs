@@ -606,6 +606,8 @@ namespace Game.Tests
             Assert.DoesNotContain(Place + "/m_lFindAcupointAreaOrganName  \"the willow grove\"\n", places);
             Assert.Equal(0, role.Count(50800185));
             Assert.Equal(2, Assert.Single(m_players.Server.ExploreBosses).Left);
+            // The exploring state (893) ran through: rolebase has no start voices, which the handler skips.
+            Assert.DoesNotContain("HandlerSUpdateExploreStateMsg", exp.Errors);
         }
 
         [Fact]

@@ -275,11 +275,16 @@ namespace Game.Tests
             Players.OpenFunction(hunter, 79000033, "ui_achievement_pandectwindow(Clone)/m_uiLabelAchievementValue  \"10/10\"\n");
             hunter.Click(High + "ui_commonbigbgwindow(Clone)/m_uiTableBtnGroup/commonbigbgwindow_togglemodel(Clone)#2/m_uiToggle");
             string page = hunter.WaitFor(Item + "/m_uiAchName  \"Wolf hunter\"\n");
+            // Opened again, the frame asks for the achievements again (517 -> 518): the finished one's points count once.
+            hunter.Click(High + "ui_commonbigbgwindow(Clone)/m_uiCloseBtn");
+            hunter.WaitFor(screen => !screen.Contains(High + "ui_commonbigbgwindow(Clone)/m_uiCloseBtn\n"), "the frame closed");
+            string again = Players.OpenFunction(hunter, 79000033, "ui_achievement_pandectwindow(Clone)/m_uiLabelAchievementValue  \"");
 
             // One of the three Field Wolves (ach_condition 16, MonsterKill): the server's count, the page's progress.
             Assert.Contains(Item + "/m_uiProgressLabel  \"[A3A6B9]1/3[-]\"\n", page);
             Assert.Equal(1, m_players.Role("hunter").AchievementProgress[76000003]);
             Assert.DoesNotContain(76000003, m_players.Role("hunter").Achievements);
+            Assert.Contains("ui_achievement_pandectwindow(Clone)/m_uiLabelAchievementValue  \"10/10\"\n", again);
         }
 
         [Fact]
