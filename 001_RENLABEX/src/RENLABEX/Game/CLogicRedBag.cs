@@ -450,13 +450,10 @@ namespace RENLABEX.Game
 					m_arrGuildGrabRedBag.Add(RedPacketId, 1800f);
                     // The badge is not raised when the pushed id matches the packet this client
                     // just released from the warehouse.
-                    if (string.IsNullOrEmpty(m_sManualSysRedId) || m_sManualSysRedId != RedPacketId)
+                    if (m_sManualSysRedId != RedPacketId)
                     {
-                        if (m_sManualSysRedId != RedPacketId)
-                        {
-                            if (this.MoudlePlay.LogicUnion != null && this.MoudlePlay.LogicUnion.playerUnionInfo != null)
-                                m_bRedPacketResultRedPoint = true;
-                        }
+                        if (this.MoudlePlay.LogicUnion != null && this.MoudlePlay.LogicUnion.playerUnionInfo != null)
+                            m_bRedPacketResultRedPoint = true;
                     }
                     if (this.MoudlePlay.LogicUnion.theUnionTecRefresh != null)
                     {

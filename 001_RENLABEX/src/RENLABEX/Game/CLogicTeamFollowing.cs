@@ -148,10 +148,10 @@ namespace RENLABEX.Game
             {
                 CSprite aSprite = m_iMoudlePlay.World.GetSprite(nId);
 
-                // The test runs on the first pass only. When the sprite is in the list, it either
-                // shows the too-close notice and returns or sends a request; when it is not, a
-                // request is sent. The loop then stops.
-                for (int i = 0; i < m_iMoudlePlay.World.SpriteList.Count; i++)
+                // The test runs once while the world holds any sprite. When the sprite is in the
+                // list, it either shows the too-close notice and returns or sends a request; when
+                // it is not, a request is sent.
+                if (m_iMoudlePlay.World.SpriteList.Count > 0)
                 {
                     if (m_iMoudlePlay.World.SpriteList.Contains(aSprite))
                     {
@@ -165,7 +165,6 @@ namespace RENLABEX.Game
                         msg.roleId = nId;
                         msg.type = 1;
                         ATPackage.Instance.SendToServer(msg, m_iMoudlePlay.Master.NetGame);
-                        break;
                     }
                     else 
                     {
@@ -174,7 +173,6 @@ namespace RENLABEX.Game
                         msg.roleId = nId;
                         msg.type = 1;
                         ATPackage.Instance.SendToServer(msg, m_iMoudlePlay.Master.NetGame);
-                        break;
                     }
                 }
                 
