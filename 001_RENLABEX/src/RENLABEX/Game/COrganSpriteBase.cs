@@ -463,12 +463,14 @@ namespace RENLABEX.Game
             {
                 static_aLastOpOrgan = null;
             }
-            if (m_iMoudlePlay == null || m_iMoudlePlay.World == null || m_iMoudlePlay.World.Self == null)
+            if (m_iMoudlePlay != null && m_iMoudlePlay.World != null)
             {
-                return;
+                if (m_iMoudlePlay.World.Self != null)
+                {
+                    m_iMoudlePlay.World.Self.EventUpdateBuff -= OnBuffChange;
+                }
+                m_iMoudlePlay.World.EventSelfEnterScene -= OnSelfEnterScene;
             }
-            m_iMoudlePlay.World.Self.EventUpdateBuff -= OnBuffChange;
-            m_iMoudlePlay.World.EventSelfEnterScene -= OnSelfEnterScene;
             MechStatus.DelFirstStateEnterDelegate(CSpriteStatusMechanism.T_SpriteStatus.E_Birth, EnterBirthState);
             MechStatus.DelFirstStateEnterDelegate(CSpriteStatusMechanism.T_SpriteStatus.E_Static, EnterStaticState);
             MechStatus.DelFirstStateEnterDelegate(CSpriteStatusMechanism.T_SpriteStatus.E_Activing, EnterActivingState);
@@ -1146,7 +1148,7 @@ namespace RENLABEX.Game
 
             // Passes only if the player holds at least one of puzzle_type[1]. The notice is
             // puzzle_type[2].
-            if (TemplateData.puzzle_type != null && TemplateData.puzzle_type[0] > 0 && TemplateData.puzzle_type.Length > 2 && TemplateData.puzzle_type[1] > 0)
+            if (TemplateData.puzzle_type != null && TemplateData.puzzle_type.Length > 2 && TemplateData.puzzle_type[0] > 0 && TemplateData.puzzle_type[1] > 0)
             {
                 if (m_iMoudlePlay.ItemLogic.GetItemCountIgnoreBind(TemplateData.puzzle_type[1], true) < 1)
                 {
@@ -1267,7 +1269,7 @@ namespace RENLABEX.Game
             }
             else if (E_Sprite_BelongOrUseType.Family == use_type)
             {
-                if (UseValue == m_iMoudlePlay.LogicUnion.playerUnionInfo.UnionId || UseValue == 0)
+                if (UseValue == 0 || (m_iMoudlePlay.LogicUnion.playerUnionInfo != null && UseValue == m_iMoudlePlay.LogicUnion.playerUnionInfo.UnionId))
                 {
                     return true;
                 }
@@ -2012,7 +2014,7 @@ namespace RENLABEX.Game
             }
             else if (E_Sprite_BelongOrUseType.Family == use_type)
             {
-                if (UseValue == m_iMoudlePlay.LogicUnion.playerUnionInfo.UnionId || UseValue == 0)
+                if (UseValue == 0 || (m_iMoudlePlay.LogicUnion.playerUnionInfo != null && UseValue == m_iMoudlePlay.LogicUnion.playerUnionInfo.UnionId))
                 {
                     return true;
                 }
@@ -2358,7 +2360,7 @@ namespace RENLABEX.Game
             WeightToLevelData aTempData = new WeightToLevelData();
             if (ModelIds != null && ModelIds.Count > 0)
             {
-                for (int i = 0; i < ModelIds.Count - 1; i++)
+                for (int i = 0; i < ModelIds.Count; i++)
                 {
                     if (_level == LiteExtra.AData<Data.WeightToLevelData>.Dict[ModelIds[i]].GetStandardLevel)
                     {
