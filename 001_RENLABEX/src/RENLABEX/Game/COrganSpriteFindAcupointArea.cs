@@ -84,7 +84,7 @@ namespace RENLABEX.Game
             // Returns the aim point only while colliding, and the sprite's own position otherwise.
             if (IsCollisioned())
             {
-                return GetAimPoint();
+                return m_iMoudlePlay.World.GetUnityPosByServer(GetAimPoint());
             }
             return Position;
         }
