@@ -90,6 +90,7 @@ namespace RENLABEX.Game
 		public override void Update(float fDeltaTime, int _UpdateType)
 		{
 			base.Update(fDeltaTime, _UpdateType);
+			CheckUseResurgenceItem();
 		}
 
 		private bool CheckUseResurgenceItem()
