@@ -25,10 +25,15 @@ namespace RENLABEX.Game {
             List<int> nActiveFetters = new List<int>();
             nActiveFetters.AddRange(arrActiveFetters);
             List<int> nCanActiveFetters = new List<int>();
-            // The leader's fetter IDs are copied without the zero and duplicate filtering applied
+            // The leader's fetter IDs get the same zero and duplicate filtering applied
             // to the other slots below.
             if (aPetLeader != null && aPetLeader.PetTempLate != null && aPetLeader.PetTempLate.BHasPetFetter) {
-                nCanActiveFetters.AddRange(aPetLeader.PetTempLate.arrPetFetter);
+                int[] arrLeaderID = aPetLeader.PetTempLate.arrPetFetter;
+                for (int k = 0; k < arrLeaderID.Length; k++) {
+                    if (arrLeaderID[k] != 0 && nCanActiveFetters.IndexOf(arrLeaderID[k]) == -1) {
+                        nCanActiveFetters.Add(arrLeaderID[k]);
+                    }
+                }
             }
 
             int[] arrID = null;
@@ -115,7 +120,10 @@ namespace RENLABEX.Game {
             if (aModel.PetBattleType == E_PetBattleType.BattleLeader)
             {
                 if (aModel.SpriteID == aPetLeader.SpriteID)
+                {
                     aPetLeader = null;
+                    return;
+                }
             }
             else
             {
@@ -601,8 +609,9 @@ namespace RENLABEX.Game {
                 }
 
                 // An empty combination counts as fully matched. A null combination or null entry
-                // throws here, because this line is outside the null check above.
-                if (bMatchNum >= ltPetFetterData[i].arrFetterCombination.Length)
+                // is skipped.
+                if (ltPetFetterData[i] != null && ltPetFetterData[i].arrFetterCombination != null &&
+                    bMatchNum >= ltPetFetterData[i].arrFetterCombination.Length)
                 {
                     ltCanActiveFetters.Add(ltPetFetterData[i].iId);
                 }
