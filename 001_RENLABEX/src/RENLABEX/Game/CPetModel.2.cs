@@ -848,7 +848,7 @@ namespace RENLABEX.Game
         public bool IsFormationFetter(ref int nFetterIconId)
         {
             CPetBattleInfo aFormation = CGameMaster.Instance.MoudlePlay.PetLogic.PetBattleTeam;
-            CPetModel[] arr = CGameMaster.Instance.MoudlePlay.PetLogic.PetBattleTeam.arrPetBattleParam;
+            CPetModel[] arr = aFormation != null ? aFormation.arrPetBattleParam : null;
             if (aFormation == null)
             {
                 return false;
