@@ -85,7 +85,8 @@ namespace RENLABEX.Game
             if (bFinish)
             {
                 bMove = false;
-                m_aMove.OnPlayerMoveEnd();
+                if (m_aMove != null)
+                    m_aMove.OnPlayerMoveEnd();
 
                 fPlayIdleAnimatorTimer = 0f;
             }
@@ -133,7 +134,7 @@ namespace RENLABEX.Game
                     // -1 means no idle effect is due yet. 0 and 1 select the two idle triggers,
                     // and other indices are ignored, though they still reset the timer.
                     int EffectIndex = RENLABEX.Data.PetConfigData.Get().PlayEffectIndex(fPlayIdleAnimatorTimer);
-                    if (EffectIndex != -1)
+                    if (EffectIndex != -1 && m_aModelComponent != null)
                     {
                         switch (EffectIndex)
                         {
