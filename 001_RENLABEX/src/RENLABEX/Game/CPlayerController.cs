@@ -408,9 +408,11 @@ namespace RENLABEX.Game
             if (m_aVehicleActor != null)
             {
                 var aCar = m_aVehicleActor as CCarSprite;
-                LeaveVehicle(true, v3, aCar.EularAngle);
                 if( aCar != null )
+                {
+                    LeaveVehicle(true, v3, aCar.EularAngle);
                     aCar.RemovePassenger(Player.SpriteId);
+                }
             }
         }
 
