@@ -636,8 +636,12 @@ namespace RENLABEX.Game
 
 				return;
 			}
-			// Assumes the list exists; it is null until the first Add or after
-			// ClearNeedResurgencePlayerList.
+			// The list is null until the first Add or after ClearNeedResurgencePlayerList, so an
+			// empty one is made here.
+			if (null == m_ltNeedToResurgencePlayer)
+			{
+				m_ltNeedToResurgencePlayer = new List<COtherPlayerSprite>();
+			}
 			if (m_ltNeedToResurgencePlayer.Count == 1)
 			{
 				if (m_iMoudlePlay != null && m_iMoudlePlay.ItemLogic != null)
