@@ -267,8 +267,8 @@ namespace RENLABEX.Game
                     // Sorted ascending into a separate list, so the last element holds the maximum
                     // and m_ArrPartList keeps its own order for display.
                     newList = m_ArrPartList.OrderBy(x => x.Money).ToList();
-                    // FirstCheck is never cleared, so every claimant tied at the maximum is marked
-                    // best, e.g. shares 3,7,7 mark both sevens.
+                    // FirstCheck is cleared after the first match, so only the first claimant tied at
+                    // the maximum is marked best, e.g. shares 3,7,7 mark only the first seven.
                     bool FirstCheck = true;
 
 
@@ -278,6 +278,7 @@ namespace RENLABEX.Game
                         if (m_ArrPartList[i].Money == newList[iCount-1].Money && FirstCheck)
                         { 
                             m_ArrPartList[i].bIsOptimal = true;
+                            FirstCheck = false;
                         }
                         else
                         {
