@@ -925,9 +925,8 @@ namespace RENLABEX.Game
                     }
                     break;
                 case E_ControlType.ShiftMove:
-                    // This reads arrParams[2], so three parameters are expected despite the length
-                    // check of 2.
-                    if (arrParams != null && arrParams.Length >= 2 ) {
+                    // This reads arrParams[2], so three parameters are expected.
+                    if (arrParams != null && arrParams.Length >= 3 ) {
                         RefValueType<Vector3> refAirDir = arrParams[1] as RefValueType<Vector3>;
                         RefValueType<float> refAirSpeed = arrParams[0] as RefValueType<float>;
                         m_aRoamSprite.MechStatus.ChangeSecondaryState(CSpriteStatusMechanism.T_SpriteSecondaryStatus.E_SmallShift, new object[]
