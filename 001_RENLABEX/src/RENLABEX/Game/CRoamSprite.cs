@@ -321,9 +321,8 @@ namespace RENLABEX.Game
             if(param == null || param.Length < 2)
                 return;
 
-            // Clears timers keyed on the enum value, not on _smallShiftTimer, which the timer
-            // below is registered with.
-            TimeCallBack.StopAllSelf(CSpriteStatusMechanism.T_SpriteSecondaryStatus.E_SmallShift);
+            // Clears timers keyed on _smallShiftTimer, which the timer below is registered with.
+            TimeCallBack.StopAllSelf(_smallShiftTimer);
             float fTime = (float)param[0];
             if(param.Length >= 3 && param[2] != null)
             {
@@ -809,7 +808,7 @@ namespace RENLABEX.Game
 
             // The slide counts as fully spent once it is scheduled, so a later resume lands in the
             // end phase.
-            m_aSlingInfo.fStageTime += m_aSlingInfo.fSlingTime;
+            m_aSlingInfo.fStageTime = m_aSlingInfo.fPrepareTime + m_aSlingInfo.fSlingTime;
         }
 
         //
@@ -934,7 +933,7 @@ namespace RENLABEX.Game
             // value.
             if (this.ModelComponent == null)
             {
-                TimeCallBack.StopAllSelf(m_aDeamageWhiteCallbackInfo);
+                TimeCallBack.StopAllSelf(m_aDeamageWhiteHost);
                 m_aDeamageWhiteCallbackInfo = null;
             }
             else
@@ -968,8 +967,8 @@ namespace RENLABEX.Game
                     }
                     else
                     {
-                        // The fade-out factor is built from fSurplus rather than elapsed time.
-                        float fFactor = (m_aDeamageWhiteCallbackInfo.fSurplus - (Main.Instance.const_fWhiteTimeBegin + Main.Instance.const_fWhiteTimeKeep)) / Main.Instance.const_fWhiteTimeEnd;
+                        // The fade-out factor is built from elapsed time.
+                        float fFactor = (fTime - (Main.Instance.const_fWhiteTimeBegin + Main.Instance.const_fWhiteTimeKeep)) / Main.Instance.const_fWhiteTimeEnd;
                         this._ShowDeamageWhite(Main.Instance.MaxFlash * (1.0f - fFactor));
                     }
                 }
