@@ -1199,7 +1199,7 @@ namespace RENLABEX.Game
                     m_nExpAdd = 0;
                     if (nOldLevel == m_nRolePeakLevel)
                     {
-                        nExpAdd = m_nRolePeakExp - nOldExp;
+                        nExpAdd = nExpAdd + m_nRolePeakExp - nOldExp;
                     }
                     else
                     {
@@ -1565,9 +1565,9 @@ namespace RENLABEX.Game
                 BLog.E(this, "无法获取Vip双倍经验配置数据，请查看VipPrivilegeData数据表");
                 return 0;
             }
-            // Throws if the VIP row has no entry for DoubleExpItemId, because Find then returns
-            // null.
-            return tVipPri.daily_item_limit.Find(p => p.nID == DoubleExpItemId).nValue;
+            // A VIP row with no entry for DoubleExpItemId gives 0.
+            IdAndIntValue tLimit = tVipPri.daily_item_limit.Find(p => p.nID == DoubleExpItemId);
+            return tLimit != null ? tLimit.nValue : 0;
         }
         /// <summary>
         /// 根据体重和双倍经验卡数量获取能得到的双倍经验的值
@@ -1577,6 +1577,10 @@ namespace RENLABEX.Game
         private int GetDoubleExpByNum(int expItemNum)
         {
             WeightToLevelData tWeight = CGameMaster.Instance.MoudlePlay.GetWeightToLevelData(E_WeightOrLevel.Weight, nWeight);
+            if (tWeight == null)
+            {
+                return 0;
+            }
             if (CTools.GetVipPrivilege() == null)
             {
                 BLog.E(this, "无法获取Vip双倍经验配置数据，请查看VipPrivilegeData数据表");
