@@ -141,14 +141,14 @@ namespace RENLABEX.Game
 
         /// <summary>
         /// Parameters come in triples: sprite type, model id, and a visibility flag where any
-        /// nonzero value shows the model. A trailing group of one or two values throws
-        /// IndexOutOfRange when it is read.
+        /// nonzero value shows the model. A trailing group of one or two values is
+        /// ignored.
         /// </summary>
         public override void Enter(params string[] arrParas)
         {
             if (arrParas.Length >= 3)
             {
-                for (int i = 0; i < arrParas.Length; i += 3)
+                for (int i = 0; i + 2 < arrParas.Length; i += 3)
                 {
                     int nSpriteType = Convert.ToInt32(arrParas[i]);
                     int nSpriteTPId = Convert.ToInt32(arrParas[i + 1]);
@@ -243,7 +243,7 @@ namespace RENLABEX.Game
 
             // Triples of sprite type, model id and animator state name; sprites that are not found
             // are skipped.
-            for (int i = 0; i < arrParas.Length; i += 3)
+            for (int i = 0; i + 2 < arrParas.Length; i += 3)
             {
                 int nSpriteType = Convert.ToInt32(arrParas[i]);
                 int nSpriteTPId = Convert.ToInt32(arrParas[i + 1]);
@@ -636,6 +636,10 @@ namespace RENLABEX.Game
             {
                 m_bCanPass = false;
             }
+            else
+            {
+                m_bCanPass = true;
+            }
 
             // Any leftover values after the groups of four make the step pass at once, without
             // waiting for arrival.
@@ -723,6 +727,7 @@ namespace RENLABEX.Game
         private Vector3 v3T = Vector3.zero;
         private bool m_bCanPass = false;
         private List<Vector3> m_ltFindPathPara = new List<Vector3>();
+        private List<CRoamSprite> m_ltRoamSprite = new List<CRoamSprite>();
 
         public CMoveToLineScript(CMoudlePlay aMoudlePlay)
             : base(aMoudlePlay)
@@ -758,6 +763,7 @@ namespace RENLABEX.Game
                     //上一个坐标距离没变化或者小于停止距离，立即移动到目标点不触发寻路到达          
                     aRoamSprite.Controller.ApplyControl(CControllerBase.E_ControlType.Move, v3T);
                     m_ltFindPathPara.Add(v3T);
+                    m_ltRoamSprite.Add(aRoamSprite);
                 }
             }
 
@@ -765,6 +771,10 @@ namespace RENLABEX.Game
             if (m_ltFindPathPara.Count > 0)
             {
                 m_bCanPass = false;
+            }
+            else
+            {
+                m_bCanPass = true;
             }
 
             if (arrParas.Length % 4 > 0)
@@ -776,11 +786,16 @@ namespace RENLABEX.Game
         void OnFindPathEnd(bool bArrive, CFindPathParaBase aFindPathPara)
         {
             // Removes the oldest entry, not the entry of the sprite that arrived, so only the
-            // count matters. The handler never unsubscribes from the sprite's event.
+            // count matters. Once the count reaches zero the handler unsubscribes from every sprite.
             m_ltFindPathPara.RemoveAt(0);
             if (m_ltFindPathPara.Count == 0)
             {
                 m_bCanPass = true;
+                for (int i = 0; i < m_ltRoamSprite.Count; i++)
+                {
+                    m_ltRoamSprite[i].Controller.EventFindPathEnd -= OnFindPathEnd;
+                }
+                m_ltRoamSprite.Clear();
             }
         }
 
@@ -936,14 +951,14 @@ namespace RENLABEX.Game
 
         /// <summary>
         /// Groups of four: the follower's type and id, then the leader's type and id. A follower
-        /// that is not found throws NullReferenceException.
+        /// that is not found is skipped.
         /// </summary>
         public override void Enter(params string[] arrParas)
         {
             if (arrParas != null && arrParas.Length >= 4)
             {
 
-                for (int i = 0; i < arrParas.Length; i += 4)
+                for (int i = 0; i + 3 < arrParas.Length; i += 4)
                 {
                     int nSpriteType = Convert.ToInt32(arrParas[i]);
                     int nSpriteTPId = Convert.ToInt32(arrParas[i + 1]);
@@ -952,7 +967,10 @@ namespace RENLABEX.Game
                     nSpriteType = Convert.ToInt32(arrParas[i + 2]);
                     nSpriteTPId = Convert.ToInt32(arrParas[i + 3]);
                     CRoamSprite aRoamSprite2 = CScriptTools.GetRoamSprite(MoudlePlay, nSpriteType, nSpriteTPId);
-                    aRoamSprite1.Controller.ApplyControl(CControllerBase.E_ControlType.FollowSprite, aRoamSprite2);
+                    if (aRoamSprite1 != null)
+                    {
+                        aRoamSprite1.Controller.ApplyControl(CControllerBase.E_ControlType.FollowSprite, aRoamSprite2);
+                    }
                 }
             }
         }
@@ -977,19 +995,21 @@ namespace RENLABEX.Game
         }
 
         /// <summary>
-        /// Pairs of sprite type and model id; every sprite named must exist, or the lookup result
-        /// is dereferenced as null.
+        /// Pairs of sprite type and model id; sprites that are not found are skipped.
         /// </summary>
         public override void Enter(params string[] arrParas)
         {
             if (arrParas != null && arrParas.Length >= 2)
             {
-                for (int i = 0; i < arrParas.Length; i += 2)
+                for (int i = 0; i + 1 < arrParas.Length; i += 2)
                 {
                     int nSpriteType = Convert.ToInt32(arrParas[i]);
                     int nSpriteTPId = Convert.ToInt32(arrParas[i + 1]);
                     CRoamSprite aRoamSprite1 = CScriptTools.GetRoamSprite(MoudlePlay, nSpriteType, nSpriteTPId);
-                    aRoamSprite1.Controller.ApplyControl(CControllerBase.E_ControlType.StopFollow, null);
+                    if (aRoamSprite1 != null)
+                    {
+                        aRoamSprite1.Controller.ApplyControl(CControllerBase.E_ControlType.StopFollow, null);
+                    }
                 }
             }
         }
@@ -1173,7 +1193,7 @@ namespace RENLABEX.Game
         {
             if (arrParas.Length >= 3)
             {
-                for (int i = 0; i < arrParas.Length; i += 3)
+                for (int i = 0; i + 2 < arrParas.Length; i += 3)
                 {
                     int nModelId = int.Parse(arrParas[i]);
                     int nEffectType = int.Parse(arrParas[i + 1]);
