@@ -27,11 +27,12 @@ namespace RENLABEX.Game
         private int m_nTmp = 0;
         private bool m_bCastEmptySkill = true;                                  //一个攻击目标都没有的状态
         /// <summary>
-        /// One message object and one position object are reused for every cast. Each send
+        /// One message object and two position objects are reused for every cast. Each send
         /// overwrites their fields rather than allocating new ones.
         /// </summary>
         private CUseSkillMsg29 tMsg29 = new CUseSkillMsg29();
         private Vector2Msg tMsgPos = new Vector2Msg();
+        private Vector2Msg tMsgShiftPos = new Vector2Msg();
         private int nComboIntervalTime = 500;
         private int nComboindex = 0;
         private int nComboTime = 0;
@@ -424,10 +425,10 @@ namespace RENLABEX.Game
             if (bSmallFallow)
             {
                 Vector3 vPos = m_iMoudleplay.World.GetServerPosByUnity(v3SkillMoveTarget);
-                tMsgPos.x = vPos.x;
+                tMsgShiftPos.x = vPos.x;
                 // The server plane stores Unity's x and z as its x and y. Height is dropped.
-                tMsgPos.y = vPos.z;
-                tMsg29.shiftPos = tMsgPos;
+                tMsgShiftPos.y = vPos.z;
+                tMsg29.shiftPos = tMsgShiftPos;
             }
 
             if (spSelectedAim != null)
@@ -737,7 +738,7 @@ namespace RENLABEX.Game
             if (m_iCurSkill != null && m_iCurSkill.BeNormalSkill)
             {
                 nComboTime = CTools.TickCount();
-                nComboindex = NormalSkillList.IndexOf(m_iCurSkill);
+                nComboindex = NormalSkillList != null ? NormalSkillList.IndexOf(m_iCurSkill) : 0;
             }
             else
             {
