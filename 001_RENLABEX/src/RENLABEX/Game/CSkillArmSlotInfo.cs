@@ -521,9 +521,12 @@ namespace RENLABEX.Game
             // nLevel and itemId are read from the SkillGadData row for armId. nQuality stays 0
             // when the ItemBaseData row is missing.
             this.nArmId = armId;
-            this.nLevel = this.ArmGadData.Level;
+            if (this.ArmGadData != null)
+            {
+                this.nLevel = this.ArmGadData.Level;
 
-            this.itemId = this.ArmGadData.itemID;
+                this.itemId = this.ArmGadData.itemID;
+            }
             if (this.AModelData != null)
             {
                 this.nQuality = this.AModelData.quality;
