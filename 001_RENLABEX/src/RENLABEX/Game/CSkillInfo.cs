@@ -747,6 +747,10 @@ namespace RENLABEX.Game
             // Cleared first so only skills in this message end up indexed by their hexagram id.
             m_dictArmItems.Clear();
             m_dictHexarams.Clear();
+            for (int i = 0; i < m_useSkill.Length; i++)
+            {
+                m_useSkill[i] = null;
+            }
             InitNormalSkill();
             InitProfessionalSkill();
             List<ExternalSkillInfo> _ltExternalSkill = new List<ExternalSkillInfo>();
@@ -930,9 +934,12 @@ namespace RENLABEX.Game
                 }
                 if (i < _GameData.skills.Count)
                 {
-                    // The skill comes only from the position entry. An index past the end of the
-                    // position list, or a position skill id of zero or less, leaves it null and
-                    // throws here.
+                    // The skill comes from the position entry. Without one, it is built from the
+                    // skills list; a skill id of zero or less leaves it null and throws here.
+                    if (_externalSkillInfo.m_aCSkillBase == null)
+                    {
+                        _externalSkillInfo.m_aCSkillBase = this.InitSkill(_GameData.skills[i].id);
+                    }
                     _externalSkillInfo.m_aCSkillBase.UpdataByMsg(_GameData.skills[i]);
                 }
                 m_ltExternalSkill.Add(_externalSkillInfo);
@@ -1082,9 +1089,8 @@ namespace RENLABEX.Game
                 }
             }
 
-            // Clears the first N slots, where N is the reply's entry count. Slots past N keep
-            // their old skill.
-            for (int i = 0; i < msg.skillPositionInfos.Count; i++)
+            // Clears every slot before the reply's entries are applied.
+            for (int i = 0; i < m_useSkill.Length; i++)
             {
                 m_useSkill[i] = null;
             }
