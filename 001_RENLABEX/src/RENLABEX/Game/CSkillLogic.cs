@@ -210,6 +210,7 @@ namespace RENLABEX.Game
                     cdNum = (int)(cdNum * (1 - qkness * 0.001f));
                 }
 
+                FinishCD();
                 SetCD(cdNum);
             }
         }
@@ -465,6 +466,9 @@ namespace RENLABEX.Game
         /// <returns></returns>
         public CHexagramsInfo GetHexaByPosId(int nPosId)
         {
+            if (this.LtHexagram == null)
+                return null;
+
             for (int i = 0; i < this.LtHexagram.Count; i++)
             {
                 if (this.LtHexagram[i] != null)
