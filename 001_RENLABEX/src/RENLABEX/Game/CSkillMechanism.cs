@@ -948,7 +948,7 @@ namespace RENLABEX.Game
             }
 
             //结束镜头滤镜
-            if (Owner != null && Owner.BeSelf() && m_iCurSkillData != null &&
+            if (Owner != null && (Owner.BeSelf() || Owner.IsSelfRelated()) && m_iCurSkillData != null &&
                 m_iCurSkillData.cameraFilterId != null && m_iCurSkillData.cameraFilterId.ToInt() > 0 &&
                 m_iMoudleplay != null && m_iMoudleplay.World != null)
             {
