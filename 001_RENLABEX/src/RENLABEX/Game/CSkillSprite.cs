@@ -16,6 +16,7 @@ namespace RENLABEX.Game
             set
             {
                 m_nTargetID = value;
+                m_trsAttach = null;
                 if ( m_iMoudlePlay != null )
                 {
                     m_aTargetSprite = m_iMoudlePlay.World.GetSprite(m_nTargetID);
