@@ -369,11 +369,10 @@ namespace RENLABEX.Game
 
             if (_State == T_SpriteSecondaryStatus.E_None)
             {
-                // Slots with no registered callbacks keep SecondaryState at its default E_None, so
-                // several Leave calls may target index 0.
+                // Every slot is left by its index, whether or not it has registered callbacks.
                 for (int nIndex = 0; nIndex < m_SecondaryStateEvts.Length; ++nIndex)
                 {
-                    LeaveSecondaryState(m_SecondaryStateEvts[nIndex].SecondaryState);
+                    LeaveSecondaryState((T_SpriteSecondaryStatus)nIndex);
                 }
             }
             else
@@ -428,8 +427,7 @@ namespace RENLABEX.Game
             {
                 return;
             }
-            // Records which state this slot stands for, which the E_None branch in
-            // ChangeSecondaryState relies on.
+            // Records which state this slot stands for.
             m_SecondaryStateEvts[(int)_State].SecondaryState = _State ;
             if (null != _OnActive)
             {
