@@ -128,8 +128,13 @@ namespace RENLABEX.Game
         {
             m_aMoudlePlay.LogicAutoFight.FightAutoing = false;
 
+            if (m_aCurDoBehavior != null)
+            {
+                m_aCurDoBehavior.DoExit();
+            }
+
             m_aTaskDo = aTaskInfo;
-            // The old behavior is dropped without DoExit, so its exit cleanup does not run here.
+            // The old behavior has exited above and is dropped here.
             m_aCurDoBehavior = null;
 
             //调用委托
