@@ -36,7 +36,7 @@ namespace RENLABEX.Game
 			{
 				m_nOrganOprateLast = int.MaxValue;
 			}
-			else if(aOrgan.TemplateData.operate == 1)
+			else if(aOrgan.TemplateData != null && aOrgan.TemplateData.operate == 1)
 			{
 				//操作
 				m_nOrganOprateLast = int.MaxValue;
@@ -56,6 +56,7 @@ namespace RENLABEX.Game
 				return;
 			}
 
+			aOrgan.EventCancelOprating -= OnCancelOprating;
 			aOrgan.EventCancelOprating += OnCancelOprating;
 		}
 
