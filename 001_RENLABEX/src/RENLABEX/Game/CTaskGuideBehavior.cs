@@ -43,7 +43,7 @@ namespace RENLABEX.Game
                 CSelfSkillMechanism aSkillMechanism = m_aMoudlePlay.World.Self.MechSkill as CSelfSkillMechanism;
                 if (aSkillMechanism != null)
                 {
-                    aSkillMechanism.BreakUpSkillAndSeries(() =>
+                    dl = () =>
                     {
                         NpcData aTemplate;
                         if (NpcData.Dict.TryGetValue(nNpcId, out aTemplate))
@@ -65,7 +65,8 @@ namespace RENLABEX.Game
                         // The callback result goes back to the skill mechanism; this path always
                         // returns false.
                         return false;
-                    });
+                    };
+                    aSkillMechanism.BreakUpSkillAndSeries(dl);
                     return;
                 }
             }
