@@ -42,7 +42,8 @@ namespace RENLABEX.Game
 
         protected override void Exit()
         {
-            // Exit and Pause stop movement but leave the OnFindPathEnd subscription in place.
+            // Exit and Pause stop movement and drop the OnFindPathEnd subscription.
+            CGameMaster.Instance.MoudlePlay.World.SelfController.EventFindPathEnd -= OnFindPathEnd;
             CGameMaster.Instance.MoudlePlay.World.SelfController.ApplyControl(CControllerBase.E_ControlType.Stop);
         }
 
@@ -96,12 +97,15 @@ namespace RENLABEX.Game
 
         protected override void Pause()
         {
+            CGameMaster.Instance.MoudlePlay.World.SelfController.EventFindPathEnd -= OnFindPathEnd;
             CGameMaster.Instance.MoudlePlay.World.SelfController.ApplyControl(CControllerBase.E_ControlType.Stop);
         }
 
         protected override void Resume()
         {
             // Resume resubscribes and repaths to the same target point.
+            if (!m_bCheckPos)
+                return;
             CGameMaster.Instance.MoudlePlay.World.SelfController.EventFindPathEnd += OnFindPathEnd;
             CGameMaster.Instance.MoudlePlay.World.SelfController.ApplyControl(CControllerBase.E_ControlType.FindPath, _sp);
         }
