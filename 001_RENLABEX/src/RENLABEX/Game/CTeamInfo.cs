@@ -25,6 +25,7 @@ namespace RENLABEX.Game
         public CTeamTargetInfo aTeamTarget = new CTeamTargetInfo();
 
         private bool isEscortTeam=false;
+        private bool m_bReleased = false;
 
         /// <summary>
         /// Setting this also tells the server: 0 means active, 1 inactive.
@@ -50,6 +51,11 @@ namespace RENLABEX.Game
         /// </summary>
         public void UpDataTeamInfo(message.TeamInfo info)
         {
+            for (int i = 0; i < ltMemberList.Count; i++)
+            {
+                if (ltMemberList[i] != null)
+                    RemoveSprite(ltMemberList[i].nSpriteID);
+            }
             ltMemberList.Clear();
             if (info.teamMembers != null)
             {
@@ -160,6 +166,8 @@ namespace RENLABEX.Game
         /// </summary>
         void SetUpFollow(object iTarget = null)
         {
+            if (m_bReleased)
+                return;
             if (leaderMember == null || iMoudlePlay.World.Self == null)
             {
                 iMoudlePlay.World.EventSelfEnterScene -= RefreshTeamFollow;
@@ -186,6 +194,9 @@ namespace RENLABEX.Game
                 }
                 return;
             }
+
+            if (leaderMember == null)
+                return;
 
             if (leaderMember.nSpriteID== iMoudlePlay.World.Self.SpriteId)
             {
@@ -241,7 +252,7 @@ namespace RENLABEX.Game
         /// <summary>
         /// Detaches health hooks from the member using this sprite; the member stays in the team.
         /// </summary>
-        void RemoveSprite(int nSpriteId)
+        public void RemoveSprite(int nSpriteId)
         {
             for (int i = 0; i < ltMemberList.Count; i++)
             {
@@ -355,6 +366,8 @@ namespace RENLABEX.Game
             iMoudlePlay.World.EventOnAddSprite -= OnAddSprite;
             iMoudlePlay.World.EventOnRemoveSprite -= OnRemoveSprite;
             iMoudlePlay.World.OnChangeSpriteAvatar -= ChangeAvator;
+            iMoudlePlay.World.EventSelfEnterScene -= RefreshTeamFollow;
+            m_bReleased = true;
 
         }
             
@@ -382,7 +395,7 @@ namespace RENLABEX.Game
             if (iMoudlePlay.World.Self != null)
             {
                 int nLeaderIndex = ltMemberList.IndexOf(leaderMember);
-                if (nLeaderIndex != 0)
+                if (leaderMember != null && nLeaderIndex != 0)
                 {
                     ltMemberList.Remove(leaderMember);
                     ltMemberList.Insert(0, leaderMember);
