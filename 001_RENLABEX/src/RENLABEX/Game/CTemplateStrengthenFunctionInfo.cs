@@ -59,7 +59,7 @@ namespace RENLABEX.Game
 
                     // If InitCompData could not build the dictionary, DicComponentInfo is still
                     // null here.
-                    if ( DicComponentInfo.ContainsKey( templetStrengthenInfo.moduleId ) )
+                    if ( null != DicComponentInfo && DicComponentInfo.ContainsKey( templetStrengthenInfo.moduleId ) )
                     {
                         DicComponentInfo[templetStrengthenInfo.moduleId].Level          =       info.templetStrengthenInfo[i].level;
                         DicComponentInfo[templetStrengthenInfo.moduleId].FaileNum       =       info.templetStrengthenInfo[i].failNum;
