@@ -148,7 +148,7 @@ namespace RENLABEX.Game
                         AData<FashionData>.Dict.TryGetValue(m_nAcatarID, out aAvatarData))
                     {
                         TheColorData aData = null;
-                        if (aAvatarData.tone_initial != null &&
+                        if (aAvatarData.tone_initial != null && aAvatarData.tone_initial.Length > 0 &&
                             AData<TheColorData>.Dict.TryGetValue(aAvatarData.tone_initial[0], out aData))
                         {
                             m_v4Part1.x = aData.tone_model.r;
@@ -220,7 +220,7 @@ namespace RENLABEX.Game
                         TheColorData aData = null;
                         // The second part also takes its fallback tint from tone_initial[0], not
                         // tone_initial[1]. Only the alpha comes from the second A_value entry.
-                        if (aAvatarData.tone_initial != null &&
+                        if (aAvatarData.tone_initial != null && aAvatarData.tone_initial.Length > 0 &&
                             AData<TheColorData>.Dict.TryGetValue(aAvatarData.tone_initial[0], out aData))
                         {
                             m_v4Part2.x = aData.tone_model.r;
@@ -373,9 +373,9 @@ namespace RENLABEX.Game
         {
             get
             {
-                if (m_aSourceDataLowModel != null && m_aSourceDataLowModel.Length > 0)
+                if (aSourceDataLowModel != null && aSourceDataLowModel.Length > 0)
                 {
-                    return m_aSourceDataLowModel[0];
+                    return aSourceDataLowModel[0];
                 }
 
                 return "";
@@ -522,7 +522,8 @@ namespace RENLABEX.Game
             // initial tone. The second tone needs at least two entries in tone_initial.
             if (msgPart.type == 1)
             {
-                FashionData aFashion = AData<FashionData>.Dict[msgPart.avatarId];
+                FashionData aFashion = null;
+                AData<FashionData>.Dict.TryGetValue(msgPart.avatarId, out aFashion);
                 if (aFashion != null &&
                     msgPart.upColor == -1 && aFashion != null &&
                     aFashion.tone_initial != null && aFashion.tone_initial.Length > 0)
