@@ -72,6 +72,10 @@ namespace RENLABEX.Game
                 m_uiUnionInstanceDetailLogic = null;
             }
 
+            if (m_iMoudlePlay != null)
+            {
+                m_iMoudlePlay.EventChangingMap -= OnEventChangeMap;
+            }
             m_iMoudlePlay = null;
             m_aUnionLogic = null;
             UnionInstanceDetailInfo = null;
@@ -263,7 +267,7 @@ namespace RENLABEX.Game
                 }
                 
                 //所有奖励领取完毕，强行修改副本 状态
-                if (msg.type == 3 || (UnionInstanceSomeoneDetail != null && !UnionInstanceSomeoneDetail.IsHaveReward() ))
+                if (msg.type == 3 || (UnionInstanceSomeoneDetail != null && msg.instanceId == UnionInstanceSomeoneDetail.InstanceId && !UnionInstanceSomeoneDetail.IsHaveReward() ))
                 {
                     if (UnionInstanceDetailInfo != null && UnionInstanceDetailInfo.m_ltUnionCopyLevelInfoList != null)
                     {
