@@ -410,17 +410,18 @@ namespace RENLABEX.Game{
                 m_iMoudlePlay.UIMainWnd.EventHideTipsbuttonActive(true);
             }
 
-            // Deuce is the fallback for any combination not matched below. A defender that did not
-            // win, or a side of None, shows as Deuce.
+            // Deuce is the fallback for any combination not matched below. A side of None shows
+            // as Deuce.
             E_Result eResult = E_Result.Deuce;
             // Uses the property rather than the field. The result info was set just above, so it
             // is non-null here.
-            if(UnionInvadeResultInfo.IsDefendWin && UnionInvadeBattleInfo.eUnionInvadeSide == E_UnionInvadeSide.Defender) {
-                //防御方胜利
+            if((UnionInvadeResultInfo.IsDefendWin && UnionInvadeBattleInfo.eUnionInvadeSide == E_UnionInvadeSide.Defender)
+                || (!UnionInvadeResultInfo.IsDefendWin && UnionInvadeBattleInfo.eUnionInvadeSide == E_UnionInvadeSide.Invader)) {
+                //本方胜利
                 eResult = E_Result.Success;
             }
-            else if(UnionInvadeBattleInfo.eUnionInvadeSide == E_UnionInvadeSide.Invader) {
-                //侵略者输了
+            else if(UnionInvadeBattleInfo.eUnionInvadeSide == E_UnionInvadeSide.Invader || UnionInvadeBattleInfo.eUnionInvadeSide == E_UnionInvadeSide.Defender) {
+                //本方失败
                 eResult = E_Result.Faild;
             }
             if(!UnionInvadeResultLogic.IsShowing) {
