@@ -65,10 +65,9 @@ namespace RENLABEX.Game
                 //注册6点钟的回调
                 //超过24小时了，那么离明天的6点钟只有晚上12点开始到6点这段时间，用24+6-currentHour
                 float beginTime = 24f - currentHour + 6f;
-                // Adds seconds to a millisecond clock, so the delay is in different units than the
-                // hours computed above.
+                // Converts the delay from hours to milliseconds to match the millisecond clock.
                 _nTimer = CGameMaster.Instance.MoudlePlay.LogicTimer.AddTimer(
-                    CGameMaster.Instance.CurServerTimeMS + (long)(beginTime * 60 * 60 + 1),
+                    CGameMaster.Instance.CurServerTimeMS + (long)((beginTime * 60 * 60 + 1) * 1000),
                     OnChangeWeather);
             }
             else if (currentHour <= 6f)//没超过24小时，凌晨，夜晚
@@ -78,7 +77,7 @@ namespace RENLABEX.Game
                 //注册6点钟的回调
                 float beginTime = 6f - currentHour;
                 _nTimer = CGameMaster.Instance.MoudlePlay.LogicTimer.AddTimer(
-                    CGameMaster.Instance.CurServerTimeMS + (long)(beginTime * 60 * 60 + 1),
+                    CGameMaster.Instance.CurServerTimeMS + (long)((beginTime * 60 * 60 + 1) * 1000),
                     OnChangeWeather);
             }
             else
@@ -90,7 +89,7 @@ namespace RENLABEX.Game
                 //没到24点，离今天18点还差多久
                 float beginTime = 18f - currentHour;
                 _nTimer = CGameMaster.Instance.MoudlePlay.LogicTimer.AddTimer(
-                    CGameMaster.Instance.CurServerTimeMS + (long)(beginTime * 60 * 60 + 1),
+                    CGameMaster.Instance.CurServerTimeMS + (long)((beginTime * 60 * 60 + 1) * 1000),
                     OnChangeWeather);
             }
         }
