@@ -939,8 +939,8 @@ namespace RENLABEX.Game
 
 					// A car that arrived before any head-info listener was set up is stored in
 					// m_tmpCarSprite. Its head info is shown here, once Self exists.
-					// EventShowHeadInfo is not checked for null at this point.
-					if(m_tmpCarSprite != null)
+					// It stays stored while no head-info listener exists yet.
+					if(m_tmpCarSprite != null && EventShowHeadInfo != null)
 					{
 					    EventShowHeadInfo.Invoke(m_tmpCarSprite);
                         m_tmpCarSprite = null;
@@ -1526,6 +1526,10 @@ namespace RENLABEX.Game
 				else
 				{
 					DelSprite(msg.id);
+					if (EventOnRemoveSprite != null)
+						EventOnRemoveSprite(aSprite);
+					if (EventRemoveHeadInfo != null)
+						EventRemoveHeadInfo(aSprite);
 				}
             }
 
@@ -1871,7 +1875,7 @@ namespace RENLABEX.Game
 			if(m_iMoudlePlay != null && m_iMoudlePlay.World != null)
 			{
                 var aCurSprite = m_iMoudlePlay.World.Self;
-				if(msg.spriteId == aCurSprite.SpriteId)
+				if(aCurSprite != null && msg.spriteId == aCurSprite.SpriteId)
 				{
 				    SelfController.Position = CEngineTools.GetScenePos(GetUnityPosByServer(new Vector3(msg.targetPos.x, 0, msg.targetPos.y)), false);
 				}
@@ -3349,8 +3353,8 @@ namespace RENLABEX.Game
         }
         /// <summary>
         /// Robot player enter. Same rules as other players: a client-controlled sprite with the
-        /// same id is kept, and anything else is removed and rebuilt. Exceptions are swallowed
-        /// without logging.
+        /// same id is kept, and anything else is removed and rebuilt. Exceptions are caught
+        /// and logged.
         /// </summary>
         private void HandleMsgRobotRoleEnterScene(BRobotRoleEnterMsg701 msg)
         {
@@ -3444,9 +3448,9 @@ namespace RENLABEX.Game
                     }
                 }
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
-
+                BLog.E(this, ex.ToString());
             }
         }
 
@@ -3730,11 +3734,13 @@ namespace RENLABEX.Game
                 bool bInCar = false;
                 for (int i = 0; i < msg.passInfo.Count; i++)
                 {
-                    if(msg.passInfo[i].roleId == Self.SpriteId)
+                    if(Self != null && msg.passInfo[i].roleId == Self.SpriteId)
                     {
                         bInCar = true;
                     }
-                    GetController(msg.passInfo[i].roleId).ApplyControl(CControllerBase.E_ControlType.UseCarry, pCarSprite);
+                    var aPassController = GetController(msg.passInfo[i].roleId);
+                    if (aPassController != null)
+                        aPassController.ApplyControl(CControllerBase.E_ControlType.UseCarry, pCarSprite);
                 }
                 pCarSprite.SetInCar(bInCar);
             }
@@ -3808,16 +3814,19 @@ namespace RENLABEX.Game
 			if (m_aEnvironmentMirror != null)
             {
                 m_aEnvironmentMirror.Exit();
+                m_aEnvironmentMirror = null;
             }
 			
 			if (m_aEnvironmentSandStorm != null)
             {
                 m_aEnvironmentSandStorm.Exit();
+                m_aEnvironmentSandStorm = null;
             }
 			
 			if (m_aEnvironmentWavelet != null)
             {
                 m_aEnvironmentWavelet.Exit();
+                m_aEnvironmentWavelet = null;
             }
 			
              ClearAllSprite(bIsClearSelf);    
@@ -3888,6 +3897,7 @@ namespace RENLABEX.Game
         {
             if(m_bMirrorCanAbandon)
             {
+                m_nTimeLeft = 0;
                 if(AData<RENLABEX.Data.TaskTemplate>.Dict.ContainsKey(MirrorTaskID))
                 {
                     var _template =  AData<RENLABEX.Data.TaskTemplate>.Dict[MirrorTaskID];
@@ -3903,8 +3913,8 @@ namespace RENLABEX.Game
                     }
                 }
 				
-				// m_nTimeLeft is not reset, so a task without a type-1 parameter keeps the
-				// previous value, and only a value of zero returns here.
+				// m_nTimeLeft starts from zero, so a task without a type-1 parameter
+				// returns here.
 				if(m_nTimeLeft == 0)
 				{
 					return;
@@ -4787,7 +4797,7 @@ namespace RENLABEX.Game
                 // 查找摄像机的目标位置 用以设置阴影位置;
                 int nMask = (1 << 8);
                 RaycastHit hit;
-                if(Physics.Raycast(new Ray(m_transCamera.position,m_transCamera.eulerAngles),out hit,100f, nMask))
+                if(Physics.Raycast(new Ray(m_transCamera.position,m_transCamera.forward),out hit,100f, nMask))
                 {
                     ShadowManager.Instance.RefreshShadowTrs(hit.point + v3Shadow);
                 }
@@ -4845,7 +4855,7 @@ namespace RENLABEX.Game
 			if (AudioPlay.Play(dirAudioPlay[nChannelType][0], CLogicAudioPlay.AudioType.Effect, delegate (CAudioHelper aAudioHelper) {
 				if (aAudioHelper == null)
 				{
-	                if (!dirAudioPlay.ContainsKey(nChannelType))
+	                if (!dirAudioPlay.ContainsKey(nChannelType) || dirAudioPlay[nChannelType].Count == 0)
 	                    return;
 	                dirAudioPlay[nChannelType].RemoveAt(0);
 	                PlayAudio(nChannelType);
@@ -4860,7 +4870,7 @@ namespace RENLABEX.Game
 				    // next sound for each channel.
 				    TimeCallBack.BeginForNormalCallBack(dirAudioTimeObject[nChannelType], aAudioHelper.m_aAudioSource == null ? 0f : aAudioHelper.m_aAudioSource.clip.length, (obj) =>
 				    {
-                        if (!dirAudioPlay.ContainsKey(nChannelType))
+                        if (!dirAudioPlay.ContainsKey(nChannelType) || dirAudioPlay[nChannelType].Count == 0)
                             return;
                         dirAudioPlay[nChannelType].RemoveAt(0);
                         PlayAudio(nChannelType);
