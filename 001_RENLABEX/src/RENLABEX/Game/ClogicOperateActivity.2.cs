@@ -20,8 +20,12 @@ namespace RENLABEX.Game
         /// <returns></returns>
 	    private int SortTheList(OperationActivityInfo a , OperationActivityInfo b)
 	    {
-            // This never returns 0, even for equal orders. Ties end up in an arbitrary order, and
-            // the comparer does not give a consistent total order for List.Sort.
+            // Equal orders return 0. List.Sort is not stable, so ties may still end up in any
+            // order.
+            if (a.theOrder == b.theOrder)
+            {
+                return 0;
+            }
             if (a.theOrder < b.theOrder)
 		    {
 			    return -1;
@@ -472,9 +476,11 @@ namespace RENLABEX.Game
                     Directory.CreateDirectory(saveFilePath.Replace(_Info.fileName, ""));
                 }
 
-                FileStream fileStream = new FileStream(saveFilePath, FileMode.Create, FileAccess.ReadWrite);
-                fileStream.Write(_Data, 0, _Data.Length);
-                fileStream.Close();
+                using (FileStream fileStream = new FileStream(saveFilePath, FileMode.Create, FileAccess.ReadWrite))
+                {
+                    fileStream.Write(_Data, 0, _Data.Length);
+                    fileStream.Close();
+                }
                 //校验本地文件的md5值
                 return GetMD5(saveFilePath).ToLower().Equals(_Info.md5.ToLower());
             }
