@@ -15,7 +15,7 @@ namespace RENLABEX.Game
         /// Base takes its value from ComponentType.None, which is 0 as the first implicit member.
         /// </summary>
         [UILEVEL(UILEVEL.BASE)]
-        Base = ComponentType.None,
+        Base = (int)ComponentType.None,
 
         /// <summary>
         /// Top is fixed at 100 to stay above Base and Low.
