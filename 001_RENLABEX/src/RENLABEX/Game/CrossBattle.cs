@@ -306,13 +306,13 @@ namespace RENLABEX.Game
                 var yConfig = y.CurCrossBattleBossData;
                 if (xConfig != null && yConfig != null)
                 {
-                    // When both have boss_roof equal to 1 this still returns 1, so their order
-                    // among themselves is not stable.
-                    if (xConfig.boss_roof == 1)
+                    // When both have boss_roof equal to 1 they fall through to the ReLiveTime
+                    // and level keys.
+                    if (xConfig.boss_roof == 1 && yConfig.boss_roof != 1)
                     {
                         return 1;
                     }
-                    else if (yConfig.boss_roof == 1)
+                    else if (yConfig.boss_roof == 1 && xConfig.boss_roof != 1)
                     {
                         return -1;
                     }
@@ -328,9 +328,8 @@ namespace RENLABEX.Game
                     return x.CurBossData.nLevel.CompareTo(y.CurBossData.nLevel);
                 }
             }
-            // Reached for nulls or equal keys without level data; returning -1 for equal items
-            // makes the comparison inconsistent, so List.Sort may order such items arbitrarily.
-            return -1;
+            // Reached for nulls or equal keys without level data; such items compare as equal.
+            return 0;
         }
     }
 
