@@ -455,6 +455,7 @@ namespace RENLABEX.Game
 
         private void StopTeamLeaderAction()
         {
+            if (FollowedState != E_FollowedState.FollowedAttack) return;
             CancelTeamTeamLeaderAction();
         }
 
