@@ -60,8 +60,8 @@ namespace RENLABEX.Game
 
         /// <summary>
         /// The rewards are parsed from daily_reward only once, with "," between items and ":"
-        /// inside each item. UpdateMsgData does not reset this cache, so a later change to
-        /// daily_reward is not reflected.
+        /// inside each item. UpdateMsgData resets this cache, so a later change to
+        /// daily_reward is parsed again.
         /// </summary>
         public List<CommonItemDataVO> GetDailyRewards()
         {
@@ -90,6 +90,7 @@ namespace RENLABEX.Game
             describe = cardVo.describe;
             rechargetID = cardVo.rechargeId;
             daily_reward = cardVo.dailyReward;
+            m_hasGetRewards = false;
             price = cardVo.rechargeFront;
             hasBought =cardVo.buyFlag;
         }
