@@ -163,8 +163,8 @@ namespace RENLABEX.Game
 
         public void UpdateHonorLevel(message.SHeadRankUpLevelMsg1052 msg)
         {
-            // Only a Honor reply changes state here. For other types only the marker is refreshed,
-            // and the item IDs are not moved on.
+            // A Honor reply moves the rank and may open items. For other types the matching item ID
+            // is moved on and the marker is refreshed.
             EHonorArticleType eType = (EHonorArticleType)msg.type;
             if (eType == EHonorArticleType.Honor)
             {
@@ -177,6 +177,21 @@ namespace RENLABEX.Game
                 ClearData();
 
                 UpdateOpenArticle();
+            }
+            else if (eType == EHonorArticleType.Compass)
+            {
+                nHonorCompassID = msg.level + 45020001 - 1;
+                ClearData();
+            }
+            else if (eType == EHonorArticleType.Amulet)
+            {
+                nHonorAmuletID = msg.level + 45030001 - 1;
+                ClearData();
+            }
+            else if (eType == EHonorArticleType.Geomantic)
+            {
+                nHonorGeomanticID = msg.level + 45040001 - 1;
+                ClearData();
             }
 
             UpdateRedPoint(eType);
