@@ -111,6 +111,7 @@ namespace RENLABEX.Game
         public virtual void SetUp(message.SSendLadderRewardMsg626 msg)
         {
             m_eLadderType = (ELadderType)msg.ladderType;
+            aData = null;
             bIsWin = msg.isWin;
             nRewardDoubleCount = msg.rewardDoubleCount;
             bMatch = msg.isLevelMatch;
