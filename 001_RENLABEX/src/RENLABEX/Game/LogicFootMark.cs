@@ -184,8 +184,9 @@ namespace RENLABEX.Game
             m_nLevel = msg.levelId;
             m_nExp = msg.levelValue;
             CurBlessValue = msg.bless;
-            // The cached grade table row is not cleared here, so CurFootMarkGradeData keeps
-            // returning the row for the previous grade once it has been looked up.
+            // The cached grade table row is cleared here, so CurFootMarkGradeData looks up
+            // the row for the current grade on its next read.
+            m_aFootMarkGradeData = null;
             m_ltFootMarks.Clear();
 
             if (msg.footInfos != null && msg.footInfos.Count > 0)
