@@ -77,6 +77,10 @@ namespace RENLABEX.Game
 		public override void Create()
 		{
 			base.Create();
+			if (CurQuestionBarTime == null)
+			{
+				CurQuestionBarTime = new UnityEngine.GameObject();
+			}
 			//------------事件
 			MoudlePlay.EventBattleServer += BattleServer;
 			//网路消息
@@ -95,6 +99,18 @@ namespace RENLABEX.Game
 		public override void Release()
 		{
 			base.Release();
+			if (CurQuestionBarTime != null)
+			{
+				TimeCallBack.StopAllSelf(CurQuestionBarTime);
+				UnityEngine.Object.Destroy(CurQuestionBarTime);
+				CurQuestionBarTime = null;
+			}
+			StopPartyOpenTime();
+			if (m_PartyOpenTime != null)
+			{
+				UnityEngine.Object.Destroy(m_PartyOpenTime);
+				m_PartyOpenTime = null;
+			}
 			//------------事件
 			MoudlePlay.EventBattleServer -= BattleServer;
 			//网路消息
@@ -200,6 +216,19 @@ namespace RENLABEX.Game
 		/// </summary>
 		private UnityEngine.GameObject CurQuestionBarTime = new UnityEngine.GameObject();
 
+		/// <summary>
+		/// Owner key for the start countdown timer.
+		/// </summary>
+		private UnityEngine.GameObject m_PartyOpenTime;
+
+		private void StopPartyOpenTime()
+		{
+			if (m_PartyOpenTime != null)
+			{
+				TimeCallBack.StopAllSelf(m_PartyOpenTime);
+			}
+		}
+
 		public System.Action EnventGMRefreshAllUi;
 
 		public System.Action EnventGMRefreshResultState;
@@ -228,17 +257,21 @@ namespace RENLABEX.Game
 			// Any previous UI is closed and its logic dropped before the new event data is
 			// applied.
 			CloseGMParty();
+			StopPartyOpenTime();
 			GMPartyInfo.SetUp(msg);
 			// Seconds left until the start. For example, start 1000 and server time 940 gives a 60
 			// second one-shot timer, plus a countdown notice in chat.
 			int paryRunTime = GMPartyInfo.PartyStartTime - (int)(CGameMaster.Instance.CurServerTime);
 			if (paryRunTime > 0)
 			{
-				// A new owner object is created on each call, so the StopAllSelf here does not
-				// cancel a countdown started by an earlier open message.
-				GameObject time = new GameObject();
-				TimeCallBack.StopAllSelf(time);
-				TimeCallBack.BeginForNormalCallBack(time, paryRunTime, ActiveOpen, TimeCallBack.E_Style.E_Style_Once);
+				// One owner object is reused, so the StopAllSelf here cancels a countdown started
+				// by an earlier open message.
+				if (m_PartyOpenTime == null)
+				{
+					m_PartyOpenTime = new GameObject();
+				}
+				TimeCallBack.StopAllSelf(m_PartyOpenTime);
+				TimeCallBack.BeginForNormalCallBack(m_PartyOpenTime, paryRunTime, ActiveOpen, TimeCallBack.E_Style.E_Style_Once);
 				string textInfo = CTools.GetTextByStrID(90200556, CTools.Get00_00TimeFormatBySeconds(paryRunTime));
 				m_iMoudlePlay.SocialLogic.OnGMPartyOpenInfoShow(textInfo);
 			}
@@ -264,6 +297,7 @@ namespace RENLABEX.Game
 		/// </summary>
 		public void GMPartyEnd()
 		{
+			StopPartyOpenTime();
 			CloseGMParty();
 			GMPartyInfo.Release();
 			ResetCurQuestionBarEnd(null);
