@@ -35,9 +35,8 @@ namespace RENLABEX.Game
         {
             get
             {
-                // The lookup is cached on the first read and is only cleared by ReleaseInfo, so if
-                // activityId changes between replies the cached entry still belongs to the earlier
-                // activity.
+                // The lookup is cached on the first read and is cleared by ReleaseInfo and whenever
+                // a recall reply brings a different activityId.
                 if (tempData == null)
                 {
                     // Leaves tempData null when activityId has no table entry; the getter then
@@ -456,6 +455,10 @@ namespace RENLABEX.Game
         {
             // activityId must be set before reading CurActivityRecallTempData below, because that
             // getter looks up the table by this id.
+            if (this.activityId != msg.activityId)
+            {
+                tempData = null;
+            }
             this.activityId = msg.activityId;
             this.EndTime = msg.endTime;
             this.lt_RecallName.Clear();
