@@ -252,11 +252,11 @@ namespace RENLABEX.Game
 				}
 			}
 			// Once a wave time has passed, the next one is fetched. The flags are then checked
-			// against the m_NextTime from before the reschedule, which is at most 0, so they are
-			// not re-armed on this frame.
+			// against the remaining time of the new wave.
 			if (m_NextTime <= 0)
 			{
 				m_NextCurTime = GetNexTime();
+				m_NextTime = m_NextCurTime - m_aMoudlePlay.Master.CurServerTime;
 				if (m_NextTime >= 600f)
 				{
 					NetTime600 = true;
