@@ -91,6 +91,8 @@ namespace RENLABEX.Game
             {
                 return;
             }
+            if (_guideInstance != null)
+                Destroy(_guideInstance);
             _guideInstance = Instantiate(obj) as GameObject;
 
             _cache.gameObject.SetActive(true);
