@@ -736,6 +736,8 @@ namespace RENLABEX.Game
                 }
 
 
+                file.Close();
+
                 bool bRepairDll = false;
                 string strImageList = LocalSettingHelper.GetString(STR_DLL_IMAGELIST, "");
                 if (string.IsNullOrEmpty(strImageList))
@@ -838,6 +840,7 @@ namespace RENLABEX.Game
             if (m_ltErrorVersionDownloadList.Count > 0)
             {
                 ShowLog("有需要修复的内容");
+                m_CurrTempVersionInfo = null;
                 for (int i = 0; i < m_ltRepairVersionInfo.Count; i++)
                 {
                     if (m_ltRepairVersionInfo[i].clientversion.Equals(m_ltErrorVersionDownloadList[0]))
@@ -845,6 +848,17 @@ namespace RENLABEX.Game
                         m_CurrTempVersionInfo = m_ltRepairVersionInfo[i];
                         break;
                     }
+                }
+
+                if (m_CurrTempVersionInfo == null)
+                {
+                    ShowLog("修复列表中没有找到版本=" + m_ltErrorVersionDownloadList[0]);
+                    if (EvtShowErrorWindiow != null)
+                    {
+                        EvtShowErrorWindiow(AUTO_UPDATE_ERROR_TYPE.REPAIR_FAILED);
+                    }
+
+                    return;
                 }
 
                 // 拆分出资源的文件名，创建资源下载请求
@@ -1875,6 +1889,16 @@ namespace RENLABEX.Game
             catch (Exception e)
             {
                 ShowLog("error:" + e);
+
+                m_arrNewVersionInfo = null;
+                m_eRetryHttpState = E_UpdateState.E_UpdateState_CheckVersion;
+
+                ChangeUpdateState(E_UpdateState.E_UpdateState_QueryHttpError);
+
+                if (EvtShowErrorWindiow != null)
+                {
+                    EvtShowErrorWindiow(AUTO_UPDATE_ERROR_TYPE.HTTP_REQUEST_ERROR);
+                }
             }
         }
 
