@@ -61,6 +61,7 @@ namespace RENLABEX.Game
             else
             {
                 // Body not loaded yet, so the effect waits for the load event.
+                _model.EventBodyLoaded -= OnBodyLoaded;
                 _model.EventBodyLoaded += OnBodyLoaded;
             }
         }
@@ -135,6 +136,11 @@ namespace RENLABEX.Game
                 }
             }
             
+            if (_model != null)
+            {
+                _model.EventBodyLoaded -= OnBodyLoaded;
+            }
+
             // Cancels pending timers so they cannot run against a disabled model.
             TimeCallBack.StopAllSelf(this);
             base.OnDisable();
