@@ -241,8 +241,9 @@ namespace RENLABEX.Game
 						{
 							v3 = v3Target;
 							v3Target = m_aOrigin.GetCurAim();
-							// Flattened unconditionally, even when bNeedRayComputePosY is false.
-							v3Target.y = 0;
+							// Flattened only when bNeedRayComputePosY is true.
+							if (bNeedRayComputePosY)
+								v3Target.y = 0;
 							continue;
 						}
 						else
