@@ -102,6 +102,7 @@ namespace RENLABEX.Game
             grouplevel = msg.grouplevel;
             bShowTeam = msg.showInPlatForm;
             rankId = msg.currRank;
+            nTaskLevel = msg.taskLevel;
             // The task model is rebuilt on every login update; the glory info is replaced only
             // when the message carries it, otherwise the old one stays.
             aTeamTaskModel = new DragonTeamTaskModel(msg.groupTaskId, msg.taskState, msg.taskLevel);
