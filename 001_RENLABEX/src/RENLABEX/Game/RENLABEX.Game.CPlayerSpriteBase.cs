@@ -295,15 +295,17 @@ namespace RENLABEX.Game
 
 		public override void Destroy()
 		{
-			// Pets are removed and the status callbacks are unregistered before base.Destroy. Both
-			// timer owners are stopped so that no pending callback runs on a destroyed sprite.
+			// Pets are removed and the status callbacks are unregistered before base.Destroy. All
+			// three timer owners are stopped so that no pending callback runs on a destroyed sprite.
 			this.DelPetModel();
 			this.DelFollowPetModel();
 			base.MechStatus.DelSecondaryStateCB(CSpriteStatusMechanism.T_SpriteSecondaryStatus.E_Speel, new CSpriteStatusMechanism.SecondaryStateEvt(this.OnSpeelStatus), null);
 			base.MechStatus.DelSecondaryStateCB(CSpriteStatusMechanism.T_SpriteSecondaryStatus.E_Sling, new CSpriteStatusMechanism.SecondaryStateEvt(this.OnSlingStatus), null);
 			base.MechStatus.DelSecondaryStateCB(CSpriteStatusMechanism.T_SpriteSecondaryStatus.E_Jump, new CSpriteStatusMechanism.SecondaryStateEvt(this.OnJumpStatus), null);
 			base.MechStatus.DelSecondaryStateCB(CSpriteStatusMechanism.T_SpriteSecondaryStatus.E_OrganOprating, new CSpriteStatusMechanism.SecondaryStateEvt(this.OnOpratingStatus), new CSpriteStatusMechanism.SecondaryStateEvt(this.OnLeaveOpratingStatus));
+			base.MechStatus.DelSecondaryStateCB(CSpriteStatusMechanism.T_SpriteSecondaryStatus.E_ChangeAvata, new CSpriteStatusMechanism.SecondaryStateEvt(this.OnEnterChangeAvatarStatus), new CSpriteStatusMechanism.SecondaryStateEvt(this.OnLeaveChangeAvatarStatus));
 			TimeCallBack.StopAllSelf(this);
+			TimeCallBack.StopAllSelf(this.m_objOpratingOrgan);
 			TimeCallBack.StopAllSelf(this.m_objSling);
 			if (this.m_aAction != null)
 			{
@@ -469,15 +471,14 @@ namespace RENLABEX.Game
 			// Only the remainder of the preparation time is waited before switching to the jump
 			// animation.
 			TimeCallBack.BeginForNormalCallBack(this, this.m_aJumpInfo.fPrepareTime - this.m_aJumpInfo.fStageTime, new TimeCallBack.DelegateNormalCallBack(this.StartJumpEnd), TimeCallBack.E_Style.E_Style_Once);
-			// Stage time is set to the end of preparation, so the arc below starts at progress 0.
-			// The arc begins at once, overlapping the preparation animation.
-			this.m_aJumpInfo.fStageTime = this.m_aJumpInfo.fPrepareTime;
-			this.JumpingUp();
 		}
 
 		private void StartJumpEnd(object objTarget)
 		{
 			this.ModelComponent.AnimatorPlay(this.m_aJumpInfo.strJumpAniName, false);
+			// Stage time is set to the end of preparation, so the arc below starts at progress 0.
+			this.m_aJumpInfo.fStageTime = this.m_aJumpInfo.fPrepareTime;
+			this.JumpingUp();
 		}
 
 		private void JumpingUp()
