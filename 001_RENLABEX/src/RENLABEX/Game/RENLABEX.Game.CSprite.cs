@@ -335,8 +335,8 @@ namespace RENLABEX.Game
                                 if (effectLoader != null)
                                 {
                                     effectLoader.SetLink(this, aMaker);
+                                    linklineEffects.Add(effectLoader);
                                 }
-                                linklineEffects.Add(effectLoader);
                             }
                         }
                         else
@@ -462,11 +462,14 @@ namespace RENLABEX.Game
                     {
                         aBuff = m_ltBuffData[i];
                         m_ltBuffData.RemoveAt(i);
-                        // The skill-bar and sprite removal events fire only when both handlers are
-                        // set.
-                        if (aBuff != null && m_iMoudlePlay != null && m_iMoudlePlay.UIMainSkill != null && m_iMoudlePlay.UIMainSkill.EventBuffEffect != null && EventUpdateBuff != null)
+                        // The skill-bar and sprite removal events each fire when their own handler
+                        // is set.
+                        if (aBuff != null && m_iMoudlePlay != null && m_iMoudlePlay.UIMainSkill != null && m_iMoudlePlay.UIMainSkill.EventBuffEffect != null)
                         {
                             m_iMoudlePlay.UIMainSkill.EventBuffEffect(aBuff.nBuffID, aBuff.KeepTime / 1000, E_BuffUpdateType.DelBuff);
+                        }
+                        if (aBuff != null && EventUpdateBuff != null)
+                        {
                             EventUpdateBuff(SpriteId, aBuff, E_BuffUpdateType.DelBuff);
                         }
                         break;
@@ -686,11 +689,11 @@ namespace RENLABEX.Game
             {
                 return;
             }
+            DelLinkLineEffects();
             for (int i = 0; i < m_ltBuffData.Count; i++)
             {
-                // Link-line effects are cleared before each buff is set up again. Buffs are
+                // Link-line effects are cleared once before the buffs are set up again. Buffs are
                 // rebuilt in list order.
-                DelLinkLineEffects();
                 SetupBuffEffect(m_ltBuffData[i], false); 
             }
         }
