@@ -158,6 +158,9 @@ namespace RENLABEX.Game
             ATPackage.Instance.UnregistResponseCallBack<SHieronRewardCount2236>(2236, HandleSHieronRewardCount2236);
             ATPackage.Instance.UnregistResponseCallBack<SIncreaseHieronCount2430>(2430, HandleSIncreaseHieronCount2430);
 
+            MoudlePlay.EventChangingMapFinish -= OnChangeMapLeaveBattle;
+            MoudlePlay.EventChangingMapFinish -= OnChangingMapFinish;
+
             m_AllHieronInfo = null;
             m_aCrossBattleInfo = null;
             m_findBossInfo = null;
