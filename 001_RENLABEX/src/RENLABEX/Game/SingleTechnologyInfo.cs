@@ -141,11 +141,14 @@ namespace RENLABEX.Game
 				arrNextLvItemNeeds = nextLvData.technology_notes;
 				m_nextLevel_des = nextLvData.show_value;
 
-				// A null condition list keeps the previous arrNextLvCondition rather than clearing
-				// it.
+				// A null condition list means no conditions, so arrNextLvCondition becomes empty.
 				if (nextLvData.technology_library != null)
 				{
 					arrNextLvCondition = nextLvData.technology_library;
+				}
+				else
+				{
+					arrNextLvCondition = new KeyValueItem[0];
 				}
 			}
 
