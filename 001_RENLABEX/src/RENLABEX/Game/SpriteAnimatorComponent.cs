@@ -142,7 +142,10 @@ namespace RENLABEX.Game
         public void AnimatorResetTrigger(string strKey)
         {
             // Goes to the model at once, not through the queue.
-            m_aSpriteModel.AnimatorResetTrigger(strKey);
+            if (m_aSpriteModel != null)
+            {
+                m_aSpriteModel.AnimatorResetTrigger(strKey);
+            }
         }
 
         public void AnimatorSetBool(string strKey, bool bValue)
@@ -312,6 +315,8 @@ namespace RENLABEX.Game
         /// </summary>
         public void ResetAnimator()// 设置相关内容，作为反射后的复原
         {
+            if (m_aSpriteModel == null)
+                return;
             // set speed
             refFloat1Value.Assign(m_fSpeed);
             param3array[0] = refFloat1Value;
