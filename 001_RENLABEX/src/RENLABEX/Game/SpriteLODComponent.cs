@@ -68,7 +68,8 @@ namespace RENLABEX.Game
                 if (value == m_nServerLevel)
                     return;
                 m_nServerLevel = value;
-                SetLevel(Math.Min(m_nServerLevel, m_nClientLevel));
+                if (!m_bLockHidden)
+                    SetLevel(Math.Min(m_nServerLevel, m_nClientLevel));
             }
         }
 
@@ -79,8 +80,8 @@ namespace RENLABEX.Game
             {
                 return;
             }
-            // This reads MoudlePlay.World before the null checks below.
-            if (m_aSprite.MoudlePlay.World.Self == null)
+            // Returns early when the world exists but has no self yet.
+            if (m_aSprite.MoudlePlay != null && m_aSprite.MoudlePlay.World != null && m_aSprite.MoudlePlay.World.Self == null)
             {
                 return;
             }
