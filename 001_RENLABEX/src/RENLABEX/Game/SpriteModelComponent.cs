@@ -61,7 +61,7 @@ namespace RENLABEX.Game
 
         /// <summary>
         /// The model is created inside the constructor. With bSupportCacheAnimator false,
-        /// m_aAnimator stays null, and every Animator* forwarder and OnModelFinish will then throw.
+        /// m_aAnimator stays null, and every Animator* forwarder will then throw.
         /// </summary>
         public SpriteModelComponent(CActor aActor, string strName, bool bResident, int nLayer, ResourceManager.E_ResourceTag eTag, ResourceManager.E_LoadPRI pri = ResourceManager.E_LoadPRI.Default, bool bSupportCacheAnimator = true)
             : base(aActor)
@@ -97,8 +97,11 @@ namespace RENLABEX.Game
         private void OnModelFinish()
         {
             m_eDelayLoadState = E_DelayLoadState.E_Finish;
-            m_aAnimator.ResetAnimator();
-            m_aAnimator.AnimatorResetTrigger("stiff");
+            if (m_aAnimator != null)
+            {
+                m_aAnimator.ResetAnimator();
+                m_aAnimator.AnimatorResetTrigger("stiff");
+            }
             if (EventBodyLoaded != null)
             {
                 EventBodyLoaded();
@@ -207,7 +210,7 @@ namespace RENLABEX.Game
         /// <param name="nIndex"></param>
         public void RemoveCurAnimatorSpeed()
         {
-            if (m_aCurAnimationSpeed != null)
+            if (m_aCurAnimationSpeed != null && m_aCurAnimationSpeed != m_aCurAnimationSpeedBackup)
             {
                 m_aAnimator.RemoveAnimatorSpeed(m_aCurAnimationSpeed.Index);
                 m_aCurAnimationSpeed = null;
