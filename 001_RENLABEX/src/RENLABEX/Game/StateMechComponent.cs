@@ -182,6 +182,7 @@ namespace RENLABEX.Game
             {
                 _defaultRegion.SetMech(null);
                 _defaultRegion.ChangeState(null);
+                _defaultRegion.SetMech(this);
             }
         }
 
