@@ -94,7 +94,7 @@ namespace RENLABEX.Game
                  }
                  // bUnRefresh is true so sorting and events fire once after the loop instead of
                  // once per member.
-                 AddSwornPlayer(ltMsgInfo[i], true, ltAdd.IndexOf(ltMsgInfo[i].roleId) == -1);
+                 AddSwornPlayer(ltMsgInfo[i], true, ltAdd.IndexOf(ltMsgInfo[i].roleId) != -1);
              }
              nSwornSortPos++;
              SetUpCreatePlayer();
