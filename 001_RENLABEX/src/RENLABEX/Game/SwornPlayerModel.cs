@@ -125,6 +125,7 @@ namespace RENLABEX.Game
             strRoleName = msgInfo.roleName;
             eRoleSex = (E_Sex)msgInfo.roleSex;
             nCareerId = msgInfo.careerId;
+            aData = null;
             // A server update overwrites any order set locally through SetRanking.
             nSwornRanking = msgInfo.swornOrder;
             nLevel = msgInfo.level;
