@@ -595,10 +595,10 @@ namespace RENLABEX.Game
                     //转换时间成时间戳
                     ///XXXX年XX月XX日 XX年XX月XX日
                     DateTime openDate = System.Convert.ToDateTime(aActiveData.OpenDateRanges[i].strOpenDate);
-                    DateTime endDate = System.Convert.ToDateTime(aActiveData.OpenDateRanges[i].strEndDate);
+                    DateTime endDate = aActiveData.OpenDateRanges[i].strEndDate == "1" ? openDate : System.Convert.ToDateTime(aActiveData.OpenDateRanges[i].strEndDate);
 
                     int nOpenDate = CTools.ConvertDateTimeInt(openDate);
-                    int nEndDate = CTools.ConvertDateTimeInt(endDate);
+                    int nEndDate = aActiveData.OpenDateRanges[i].strEndDate == "1" ? int.MaxValue : CTools.ConvertDateTimeInt(endDate);
                     //时间戳验证时间
                     if (nCTIntDataTime >= nOpenDate && nCTIntDataTime <= nEndDate)
                     {
@@ -672,6 +672,10 @@ namespace RENLABEX.Game
                 }
                 else
                 {
+                    if (dateEnd < dateOpen && _dataTime < dateEnd)
+                    {
+                        dateOpen = dateOpen.AddDays(-1);
+                    }
                     if (_dataTime < dateOpen)
                     {
                         SetJumpState(false, null, CTools.GetTextByStrID(90100076).Replace("{start}", CTools.GetTime00_00byStr(aActiveData.OpenTimeRange[0].strOpenTime)).Replace("{end}", CTools.GetTime00_00byStr(aActiveData.OpenTimeRange[0].strEndTime)));
@@ -679,8 +683,7 @@ namespace RENLABEX.Game
                     }
                     // An end time earlier than the start means the window crosses midnight. For
                     // example, 22:00 to 02:00 becomes 22:00 today to 02:00 tomorrow. Times after
-                    // midnight but before 02:00 are still below dateOpen, so they report not
-                    // started.
+                    // midnight but before 02:00 belong to the window opened the previous day.
                     if (dateEnd < dateOpen)
                     {
                         dateEnd = dateEnd.AddDays(1);
@@ -764,9 +767,8 @@ namespace RENLABEX.Game
             for (int i = aActiveData.OpenTimeRange.Count - 1; i >= 0; i--)
             {
                 DateTime dateOpen = DateTimeParse(aActiveData.OpenTimeRange[i].strOpenTime);
-                // The end time is parsed without isEndTime, so an end of "1" becomes 00:00:00 and
-                // that window can never contain the current time.
-                DateTime dateEnd = DateTimeParse(aActiveData.OpenTimeRange[i].strEndTime);
+                // The end time is parsed with isEndTime, so an end of "1" becomes 23:59:59.
+                DateTime dateEnd = DateTimeParse(aActiveData.OpenTimeRange[i].strEndTime, true);
                 if (dataTime >= dateOpen && dataTime < dateEnd)
                 {
                     timer.strEndTime = aActiveData.OpenTimeRange[i].strEndTime;
