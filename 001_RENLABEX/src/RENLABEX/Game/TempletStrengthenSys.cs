@@ -233,6 +233,9 @@ namespace RENLABEX.Game {
                 if (td != null) {
                     skill.AddRange(td.arrActiveSkills);
                 }
+                if (id == TempInlayComp.CompId) {
+                    break;
+                }
             }
             return skill;
         }
