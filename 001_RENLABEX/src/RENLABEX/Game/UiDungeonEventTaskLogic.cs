@@ -72,6 +72,7 @@ namespace RENLABEX.Game
             // events the panel is never opened.
             if (ltDungeonModeInfos != null && ltDungeonModeInfos.Count > 0)
             {
+                m_ltDungeonEvent.Clear();
                 for (int iIndex = 0; iIndex < ltDungeonModeInfos.Count; iIndex++)
                 {
                     if (ltDungeonModeInfos[iIndex].Events != null && ltDungeonModeInfos[iIndex].Events.Count > 0)
@@ -80,8 +81,8 @@ namespace RENLABEX.Game
                         {
                             if (ltDungeonModeInfos[iIndex].Events[iEventIndex].Data.nEventType == 100)
                             {
-                                // The list is never cleared, so calling Open again appends
-                                // duplicates of the same events.
+                                // The list is cleared before collecting, so calling Open again
+                                // rebuilds it without duplicates.
                                 m_ltDungeonEvent.Add(ltDungeonModeInfos[iIndex].Events[iEventIndex]);
                             }
                         }
