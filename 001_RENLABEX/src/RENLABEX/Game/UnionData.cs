@@ -447,13 +447,14 @@ namespace RENLABEX.Game
                 {
                     // The confirm callback runs later, when the button is pressed, and reads
                     // m_bIAmAnchor at that time. If another anchor list arrived meanwhile and
-                    // removed the player, the notice is shown, yet the mic, speaker and room steps
-                    // below still run.
+                    // removed the player, only the notice is shown and the mic, speaker and room
+                    // steps below are skipped.
                     CGameMaster.Instance.MoudlePlay.UiMessageBoxLogic.OpenAskBox(CTools.GetTextByStrID(90098961),()=> {
                         Debug.Log("点击确认按钮");
                         if (!m_bIAmAnchor)
                         {
                             CGameMaster.Instance.MoudlePlay.ShowNotice(90098994);
+                            return;
                         }
                         if(!CGameMaster.Instance.MoudlePlay.SocialLogic.GetMicState())
                         {
