@@ -265,12 +265,13 @@ namespace RENLABEX.Game
 		public void CreateDartTeam()
 		{
 			// Leaders of multi-member teams are stopped only if their team is already an escort
-			// team. A non-leader sees a notice, but the request is still sent.
+			// team. A non-leader sees a notice, and no request is sent.
 			if (m_iMoudlePlay.TeamLogic.InTeam() && m_iMoudlePlay.TeamLogic.MyTeamInfo.GetTeamRoleNum() > 1)
 			{
 				if (!m_iMoudlePlay.TeamLogic.SelfIsLeader())
 				{
 					m_iMoudlePlay.ShowNotice(90094152, 0);
+					return;
 				}
 				if (m_iMoudlePlay.TeamLogic.MyTeamInfo.IsEscortTeam)
 				{
@@ -339,6 +340,10 @@ namespace RENLABEX.Game
 		{
 			// The handler removes itself, so it runs once for each StartTheDart pathing request.
 			CGameMaster.Instance.MoudlePlay.World.SelfController.EventFindPathEnd -= new CRoamController.DelegateFindPathEnd(this.OnFindPathEnd);
+			if (!bArrive)
+			{
+				return;
+			}
 			CGameMaster.Instance.MoudlePlay.OpenFunction(E_UIForType.UI_EscortTeam);
 		}
 		/// <summary>
