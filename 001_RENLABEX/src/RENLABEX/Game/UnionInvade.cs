@@ -296,7 +296,7 @@ namespace RENLABEX.Game
             get
             {
                 // The table lookup runs only while the cached value is null; once a row is found
-                // it is reused on later reads.
+                // it is reused on later reads until SetUp brings another boss id.
                 if(m_aBossData == null)
                 {
                     AData<MonsterData>.Dict.TryGetValue(m_nBossId, out m_aBossData);
@@ -313,6 +313,10 @@ namespace RENLABEX.Game
                 return;
             }
 
+            if (m_nBossId != info.bossId)
+            {
+                m_aBossData = null;
+            }
             m_nBossId = info.bossId;
             m_nResidueBoold = info.residueBoold;
             m_nMaxBoold = info.maxBoold;
