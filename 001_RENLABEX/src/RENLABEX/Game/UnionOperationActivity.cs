@@ -160,6 +160,7 @@ namespace RENLABEX.Game
             // The server time is used, not the device clock, so the window check matches the
             // server.
             DateTime nowTime = CTools.ConvertIntDateTime((int)m_iMoudlePlay.Master.CurServerTime);
+            UnionOperationActivityTimeState result = UnionOperationActivityTimeState.None;
             ActiveBaseData m_data;
             if (AData<ActiveBaseData>.Dict.TryGetValue(nNormalActivityId, out m_data))
             {
@@ -180,26 +181,26 @@ namespace RENLABEX.Game
                         end = end.AddDays(1);
                         
 
-                    // Only the first configured range is ever decided: every branch returns,
-                    // except when now equals end exactly, which falls through to the next range.
+                    // Any range containing now opens the activity; otherwise an upcoming range
+                    // reports BeforeOpen, and Timeout only when no range is still to come.
                     if (nowTime >= start && nowTime < end)
                     {
                         return UnionOperationActivityTimeState.Opening;
                     }
                     else if (nowTime < start)
                     {
-                        return UnionOperationActivityTimeState.BeforeOpen;
+                        result = UnionOperationActivityTimeState.BeforeOpen;
                     }
-                    else if (nowTime > end)
+                    else if (nowTime > end && result != UnionOperationActivityTimeState.BeforeOpen)
                     {
-                        return UnionOperationActivityTimeState.Timeout;
+                        result = UnionOperationActivityTimeState.Timeout;
                     }
                 }
             }
 
-            // Also returned when the id has no ActiveBaseData entry or the entry has no time
+            // None is returned when the id has no ActiveBaseData entry or the entry has no time
             // ranges.
-            return UnionOperationActivityTimeState.None;
+            return result;
         }
 
         public delegate void DelegateRefreshActiveStateInfo(UnionOperationInfo info, bool resetPos);
