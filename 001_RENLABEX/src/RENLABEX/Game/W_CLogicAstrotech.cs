@@ -353,6 +353,7 @@ namespace RENLABEX.Game
                     {
                         bool fullLevelStatus = CheckEnoughAstrotechSwallowConsume();
                         m_iMoudlePlay.LogicRedPoint.ChangeRedPointState(RedPointFunctionType.AstrotechSwallow, fullLevelStatus, true);
+                        m_iMoudlePlay.LogicRedPoint.ChangeRedPointState(RedPointFunctionType.AstrotechLevelUP, false, true);
                     }
                     break;
             }
@@ -514,7 +515,7 @@ namespace RENLABEX.Game
             {
                 foreach (var item in AstrotechInfo.dicDoorInfo)
                 {
-                    if (iData.m_dicNeedMaxLevel.ContainsKey(item.Key))
+                    if (iData.m_dicNeedMaxLevel != null && iData.m_dicNeedMaxLevel.ContainsKey(item.Key))
                     {
                         if (item.Value.nLevel < iData.m_dicNeedMaxLevel[item.Key])
                         {
