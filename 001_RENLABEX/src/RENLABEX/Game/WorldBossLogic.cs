@@ -149,9 +149,13 @@ namespace RENLABEX.Game
                 }
             }
 
-            // Stays -1 when no union list came in this message, so the self union rank below is
-            // then never marked as self unless a union id equals -1.
+            // Stays -1 when the player has no union, so no union entry is then marked as self.
             int nSelfUnionId = -1;
+            CUnionInfo aSelfUnionInfo = CGameMaster.Instance.MoudlePlay.LogicUnion.playerUnionInfo;
+            if (aSelfUnionInfo != null)
+            {
+                nSelfUnionId = aSelfUnionInfo.UnionId;
+            }
             if (msg.uinfo != null && msg.uinfo.Count > 0)
             {
                 if (m_ltWorldBossUnionRank == null)
@@ -159,15 +163,6 @@ namespace RENLABEX.Game
                     m_ltWorldBossUnionRank = new List<WorldBossRankInfo>();
                 }
 
-                // The player's union is looked up only when union entries arrive; without a union,
-                // no entry is marked as self.
-                CUnionInfo aUnionInfo = CGameMaster.Instance.MoudlePlay.LogicUnion.playerUnionInfo;
-                if (aUnionInfo != null)
-                {
-                    nSelfUnionId = aUnionInfo.UnionId;
-                }
-
-             
                 for (int i = 0; i < msg.uinfo.Count; i++)
                 {
                     m_ltWorldBossUnionRank.Add(new WorldBossRankInfo(msg.uinfo[i], nSelfUnionId));
