@@ -1948,12 +1948,12 @@ namespace RENLABEX
                             if (int.TryParse(_TheCharge_Date[0], out _ItemDateID))
                             {
                                 _costItemID = _ItemDateID;
-                                // The indexer throws KeyNotFoundException for an id that is not in
-                                // the item table. The null check only covers ids that are present
-                                // but hold a null entry.
-                                if (AData<ItemBaseData>.Dict[_ItemDateID] != null)
+                                // An id that is not in the item table, or holds a null entry,
+                                // leaves the name empty.
+                                ItemBaseData aItemBase;
+                                if (AData<ItemBaseData>.Dict.TryGetValue(_ItemDateID, out aItemBase) && aItemBase != null)
                                 {
-                                    _g_Txt = AData<ItemBaseData>.Dict[_ItemDateID].name;
+                                    _g_Txt = aItemBase.name;
                                 }
                                 int.TryParse(_TheCharge_Date[1], out costNum);
                             }
@@ -2963,16 +2963,15 @@ namespace RENLABEX
                         if (arrString[i] == null) { continue; }
                         MatchDifficulty aMatchDifficulty = new MatchDifficulty();
                         String[] arrString1 = arrString[i].Split(",".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
-                        // The check only guarantees two fields, but indexes 2 to 4 are read below.
-                        // An entry with two to four fields throws IndexOutOfRange and ends the
-                        // whole conversion.
+                        // Id and open flag need two fields; a picture whose field (index 2 to
+                        // 4) is missing stays null.
                         if (arrString1.Length >= 2)
                         {
                             aMatchDifficulty.nId = TryParseDataString.ToInt(arrString1[0]);
                             aMatchDifficulty.nOpen = TryParseDataString.ToInt(arrString1[1]);
-                            int nSourceId = TryParseDataString.ToInt(arrString1[2]);
-                            int nSourceId1 = TryParseDataString.ToInt(arrString1[3]);
-                            int nSourceId2 = TryParseDataString.ToInt(arrString1[4]);
+                            int nSourceId = arrString1.Length > 2 ? TryParseDataString.ToInt(arrString1[2]) : 0;
+                            int nSourceId1 = arrString1.Length > 3 ? TryParseDataString.ToInt(arrString1[3]) : 0;
+                            int nSourceId2 = arrString1.Length > 4 ? TryParseDataString.ToInt(arrString1[4]) : 0;
                             AData<SourceData>.Dict.TryGetValue(nSourceId, out aMatchDifficulty.aDifficultyPic);
                             AData<SourceData>.Dict.TryGetValue(nSourceId1, out aMatchDifficulty.aDifficultyLanelPic);
                             AData<SourceData>.Dict.TryGetValue(nSourceId2, out aMatchDifficulty.aDifficultyBasePic);
