@@ -270,7 +270,7 @@ namespace RENLABEX.Map
 		public bool GetBlock(global::Grid.Position _Pos)
 		{
 			int nIndex = GetIndex(_Pos);
-			if (nIndex <= 0 || nIndex >= DataHandler.data.Length)
+			if (nIndex < 0 || nIndex >= DataHandler.data.Length)
 				return true;
 			return MapData.Get(DataHandler.data[nIndex], MapData.EAreaType.Block);
 		}
@@ -1045,7 +1045,7 @@ namespace RENLABEX.Map
 			_SizeList = new List< int >();
 			int st = 0;
 			int sz = _Size;
-			while( sz >= _SizeMax )
+			while( sz > _SizeMax )
 			{
 				st = _Size - sz;
 				sz = sz - _SizeMax;
@@ -1135,7 +1135,7 @@ namespace RENLABEX.Map
 			{
 				return false;
 			}
-			int index = (int)(_Pos.x + _Pos.y * m_Data.info.server_size.z);
+			int index = (int)(_Pos.x + _Pos.z * m_Data.info.server_size.x);
 			if( index >= m_Data.data.Length )
 			{
 				return false;
