@@ -634,8 +634,8 @@ namespace RENLABEX.Map {
 		/// </summary>
 		private bool								m_Valid;					//数据有效标志，客户端判断数据是否有效专用，服务器请忽略
 		/// <summary>
-		/// Set after the first sort of info.streets in GetStreetInfo. It is not cleared when
-		/// streets is reassigned.
+		/// Set after the first sort of info.streets in GetStreetInfo. It is cleared when
+		/// FromJSONObject or Load replaces streets.
 		/// </summary>
 		private bool m_StreetInfoListWasSorted = false;
 
@@ -720,6 +720,7 @@ namespace RENLABEX.Map {
 
 			id = TryParseDataString.ToInt(dic["id"]);
 			info.FromJSONObject(dic);
+			m_StreetInfoListWasSorted = false;
 		}
 
 		public override string ToString() {
@@ -958,6 +959,7 @@ namespace RENLABEX.Map {
 					if(street_info_json != null
 					   && street_info_json.ContainsKey("streets")) {
 						info.streets = MapData.Info.StreetInfo.FromJSONArray(street_info_json["streets"]);
+						m_StreetInfoListWasSorted = false;
 					}
 					var sd = LiteExtra.File.GZip.Read(MapConfig.FilePath(info.street_id, "sdata"));
 					// The raw bytes are copied into uint cells only when the length is a whole
@@ -1189,12 +1191,11 @@ namespace RENLABEX.Map {
 			var pos = new Vector3();
 			for(var i = _Z; i < _Z + _Height && i < (int)info.server_size.z; ++i) {
 				for(var j = _X; j < _X + _Width && j < (int)info.server_size.x; ++j) {
-					// Integer division places the point at the corner of the world unit: j = 2 and
-					// j = 3 both give client_axis.x + 1, unlike the cell centres used in
+					// Places each reported position at the centre of its half-unit cell, as in
 					// ForEachData.
-					pos.x = info.client_axis.x + (j / 2);
+					pos.x = info.client_axis.x + (j / 2f) + 0.25f;
 					pos.y = info.client_axis.y + info.client_size.y;
-					pos.z = info.client_axis.z + (i / 2);
+					pos.z = info.client_axis.z + (i / 2f) + 0.25f;
 					
 					var idx = (int)(j + i * info.server_size.x);
 					if(idx < street_data.Length) {
