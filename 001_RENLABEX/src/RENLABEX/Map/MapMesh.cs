@@ -243,6 +243,7 @@ namespace RENLABEX.Map
             {
                 for (int j = -_Size; j <= _Size; j++)
                 {
+                    if (rIdxX + j < 0 || rIdxX + j >= m_TotalWidth) continue;
                     int rVerticeIdx = (rIdxX + j) + (rIdxZ + i) * m_TotalWidth;
                     // Keys come only from cells of this piece, so cells belonging to other pieces
                     // or off the map are skipped.
@@ -302,6 +303,7 @@ namespace RENLABEX.Map
             {
                 for (int j = -_Size; j <= _Size; j++)
                 {
+                    if (rIdxX + j < 0 || rIdxX + j >= m_TotalWidth) continue;
                     int rVerticeIdx = (rIdxX + j) + (rIdxZ + i) * m_TotalWidth;
                     if (m_VerticeIdxDict.ContainsKey(rVerticeIdx) == true)
                     {
