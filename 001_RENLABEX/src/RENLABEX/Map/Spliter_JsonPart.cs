@@ -574,7 +574,9 @@ namespace RENLABEX.Map
 
             public void Save()
             {
-                // Requires street_data to be set, since its length sizes the buffer.
+                // A null street array becomes empty, so a .sdata file is always written.
+                if (street_data == null)
+                    street_data = new uint[0];
                 byte[] streetArray = new byte[street_data.Length * 4];
                 System.Buffer.BlockCopy(street_data, 0, streetArray, 0, streetArray.Length);
 
@@ -664,6 +666,16 @@ namespace RENLABEX.Map
                 if (proObj != null)
                 {
                     info = new MapDataMeta();
+                    if (proObj.ContainsKey("label"))
+                    {
+                        info.label = Convert.ToString(proObj["label"]);
+                    }
+
+                    if (proObj.ContainsKey("id"))
+                    {
+                        info.id = Convert.ToInt32(proObj["id"]);
+                    }
+
                     if (proObj.ContainsKey("client_axis"))
                     {
                         info.client_axis.FromJSONObject(proObj["client_axis"]);
@@ -956,7 +968,7 @@ namespace RENLABEX.Map
 
 
                 // If the street file is missing or not a multiple of 4 bytes, street_data stays
-                // null, and MapDataStreet.Save would need it set.
+                // null, and MapDataStreet.Save writes it as empty.
                 byte[] streetOrg = LiteExtra.File.GZip.Read(MapConfig.FilePath(_ownerMap, "sdata"), false);
                 uint[] streetArray = null;
                 if (streetOrg != null && streetOrg.Length % 4 == 0)
