@@ -121,6 +121,7 @@ namespace RENLABEX.Net
             }
 
             m_Thread = new Thread(Run);
+            m_Thread.IsBackground = true;
             m_Thread.Start();
         }
 
@@ -220,7 +221,7 @@ namespace RENLABEX.Net
                 // not run on two threads at once.
                 arrParas[0] = _MessageData.m_GameData;
 
-                List<MulticastDelegate> ltEvents = eventInfo.ltEvent;
+                List<MulticastDelegate> ltEvents = new List<MulticastDelegate>(eventInfo.ltEvent);
 
                 // 这种情况是ltEvent已经为null 继续的话会报错
                 if (ltEvents == null)
@@ -228,9 +229,9 @@ namespace RENLABEX.Net
                     break;
                 }
 
-                // The loop indexes by count rather than using foreach. A callback that registers
-                // another handler therefore does not throw, and the new handler is also called in
-                // this pass.
+                // The loop runs over a copy of the handler list. A callback that registers or
+                // unregisters a handler therefore does not disturb this pass, and a newly added
+                // handler is first called on the next message.
                 for (int i = 0; i < ltEvents.Count; ++i)
                 {
                     if (ltEvents[i] != null)
