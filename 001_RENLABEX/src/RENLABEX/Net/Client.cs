@@ -106,8 +106,9 @@ namespace RENLABEX.Net
             this.m_Connected = ((LiteNet.ALiteClient)sender).DidConnected;
             if (this.m_OnConnect != null)
             {
-                this.m_OnConnect(this.m_Connected);
+                OnConnectDelegate onConnect = this.m_OnConnect;
                 this.m_OnConnect = null;
+                onConnect(this.m_Connected);
             }
         }
 
