@@ -913,8 +913,9 @@ namespace RENLABEX.Ui
         {
             if (bIsShow)
             {
-                // The earlier blur object is not released here, so a repeated call replaces the
-                // reference without pooling the old one.
+                // Any earlier blur object is returned to the pool first, so a repeated call
+                // replaces it.
+                RemoveSetBlurBackGround();
                 m_aSetBlurObj = AddPanelWithPathAndLoacalData(strSetBlurBackGroundPathUi, _parent);
             }
         }
