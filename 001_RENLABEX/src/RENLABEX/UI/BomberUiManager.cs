@@ -440,7 +440,7 @@ namespace RENLABEX.Ui
         /// </summary>
         public void Attach3DSpriteModel(BomberUiLogicBase _UiLogic, CSpriteModel aModel, Transform _ParentTs, bool bBind = false)
         {
-            if (null == _UiLogic || null == aModel) { return; }
+            if (null == _UiLogic || null == aModel || aModel.IsDestroy) { return; }
 
             if (null != aModel)
             {
