@@ -191,9 +191,9 @@ namespace RENLABEX.Ui
 
         public override bool SetSettingDict(string strSet)
         {
-            // RemoveEmptyEntries drops an empty list. So if either channel list is empty, fewer
-            // than 4 parts remain and the load falls back to defaults.
-            var vArray = strSet.Split("|".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+            // Empty parts are kept, so an empty channel list still leaves 4 parts and loads as
+            // an empty list.
+            var vArray = strSet.Split("|".ToCharArray(), StringSplitOptions.None);
             if (vArray.Length >= 4)
             {
                 m_aQuickSoundChannel = (E_ChannelType)int.Parse(vArray[0]);
