@@ -125,8 +125,8 @@ namespace RENLABEX.Ui
         }
         /// <summary>
         /// Routes a notice by its first two characters: "#1" S, "#2" M, "#3" A, "#5" C, "#6" D,
-        /// "#7" E, "#4"/"#9" F, "#A" record notice. Any other prefix falls through to F with the
-        /// whole text kept, prefix included.
+        /// "#7" E, "#4"/"#9" F, "#A" record notice. A "#s[id]" sound header goes to F without the
+        /// header; any other prefix falls through to F with the whole text kept, prefix included.
         /// </summary>
         private void GetShowNoticetype(string strNotice, int spriteId = 0, bool boverlapping = true, bool IsMiniChatKey = false)
         {
@@ -156,8 +156,8 @@ namespace RENLABEX.Ui
             int indexPosBeginValue = 2;
 
             // "#s[12]hello" plays sound 12 and leaves "hello". The sound prefix matches no area
-            // branch below, so a sound notice goes to F with indexPosBeginValue unused and the
-            // full text kept. A non-numeric id makes int.Parse throw.
+            // branch below, so a sound notice goes to F with the text after the header.
+            // A non-numeric id makes int.Parse throw.
             if (string.Compare(strNotice.Substring(0, 2), "#s", StringComparison.Ordinal) == 0)
             {
                 int nResultBegin = strNotice.IndexOf("[", 2);
@@ -176,6 +176,7 @@ namespace RENLABEX.Ui
                     }
                     indexPosBeginValue = nResultEnd + 1;
                 }
+                strNotice = strNotice.Substring(indexPosBeginValue);
                 boverlapping = false;
             }
 
@@ -265,9 +266,8 @@ namespace RENLABEX.Ui
 
                 if (IsCAreaNotice)
                 {//显示在人物头上的聊天文字泡    
-                    // MoudlePlay is dereferenced without a null check here, unlike the "#A"
-                    // branch.
-                    if (null != m_aGameMaster.MoudlePlay.EventChatBubble)
+                    // MoudlePlay is checked for null here, as in the "#A" branch.
+                    if (null != m_aGameMaster.MoudlePlay && null != m_aGameMaster.MoudlePlay.EventChatBubble)
                     {
                         m_aGameMaster.MoudlePlay.EventChatBubble(strNotice, spriteId);
                     }
@@ -412,8 +412,7 @@ namespace RENLABEX.Ui
         }
 
         /// <summary>
-        /// Unlike RemoveEffectHelperListByID, this also stops the effect's timer so it cannot fire
-        /// later for a removed entry.
+        /// This also stops the effect's timer so it cannot fire later for a removed entry.
         /// </summary>
         public void RemoveEffectHelperListByStrEffectPath(string strEffectPath)
         {
@@ -458,6 +457,10 @@ namespace RENLABEX.Ui
                         Engine.ResourceManager.Instance.ReleasePooled(Engine.ResourceManager.E_ResourceTag.Effect, aEffect.m_aObject.transform);
                         Engine.ResourceManager.Instance.ReleaseResource(aDataInfo.SourcePath);
                         aEffect.m_aObject = null;
+                    }
+                    if (null != aEffect && null != aEffect.m_aTimeCallBack)
+                    {
+                        TimeCallBack.Stop(aEffect.m_aTimeCallBack);
                     }
                     m_dictEffectObjectList.Remove(aDataInfo.SourcePath);
                 }
@@ -521,6 +524,7 @@ namespace RENLABEX.Ui
                     // resource is unloaded rather than placed.
                     if (!IsShowing || !m_dictEffectObjectList.ContainsKey(strResourcePath))
                     {
+                        m_dictEffectObjectList.Remove(strResourcePath);
                         Engine.ResourceManager.Instance.UnLoadResource(strResourcePath);
 						return;
 					}
@@ -565,6 +569,10 @@ namespace RENLABEX.Ui
                                 return;
                             }
                         }
+                    }
+                    else
+                    {
+                        m_dictEffectObjectList.Remove(strResourcePath);
                     }
                 };
 
@@ -632,7 +640,8 @@ namespace RENLABEX.Ui
             if (m_nShowAchievementCount <= 0)
             {
                 m_nShowAchievementCount = 0;
-                for (int i = 0; i < m_ltAchievement.Count; i++)
+                int i = 0;
+                for (; i < m_ltAchievement.Count; i++)
                 {
                     if (m_nShowAchievementCount >= nMaxShowAchievement)
                     {
@@ -642,9 +651,9 @@ namespace RENLABEX.Ui
                     ++m_nShowAchievementCount;
 
                 }
-                // The count can be decreased by a failed PlayShowAchievement, so fewer ids may be
-                // removed than were tried.
-                m_ltAchievement.RemoveRange(0, m_nShowAchievementCount);
+                // The count can be decreased by a failed PlayShowAchievement, so every id tried is
+                // removed, not only those shown.
+                m_ltAchievement.RemoveRange(0, i);
             }
         }
 
