@@ -516,7 +516,7 @@ namespace RENLABEX.Ui
             //外观是否在限时有效期内
 
             FashionListItem info = GetCurFashionListItem();
-            if (null != info.info && (info.info.limitTime >= CGameMaster.Instance.CurServerTimeMS || info.info.limitTime == -1))
+            if (null != info && null != info.info && (info.info.limitTime >= CGameMaster.Instance.CurServerTimeMS || info.info.limitTime == -1))
             {
                 //判断孔方案是否有改变
                 bool isUpSame = IsPartSame(nFashionId, nIndexId, m_nCurUpColorId, E_FashionRaisePart.Up);
@@ -555,7 +555,7 @@ namespace RENLABEX.Ui
             }
             else
             {
-                string name = "";
+                string name = (null != info && null != info.fashion) ? info.fashion.wing_name : "";
                 switch (CurSelectedType)
                 {
                     case eModelAppearanceType.E_FASHION:
@@ -566,9 +566,11 @@ namespace RENLABEX.Ui
                            return;
                     case eModelAppearanceType.E_WEAPON:
                         name = CTools.GetTextByStrID(90098235);
+                        m_iMoudlePlay.ShowNotice(CTools.GetTextByStrID(90094149, name), 0, true, false);
                         break;
                     case eModelAppearanceType.E_BACKEQUIP:
                         name = CTools.GetTextByStrID(90098237);
+                        m_iMoudlePlay.ShowNotice(CTools.GetTextByStrID(90094149, name), 0, true, false);
                         break;
         
                 }
