@@ -56,7 +56,7 @@ namespace RENLABEX.Ui
                 {
                     return 0;
                 }
-                return (int)(NextTime - RENLABEX.Game.CGameMaster.Instance.CurServerTimeMS) / 1000;
+                return (int)((NextTime - RENLABEX.Game.CGameMaster.Instance.CurServerTimeMS) / 1000);
             }
         }
 
