@@ -96,16 +96,15 @@ namespace RENLABEX.Ui
                 {
                     for (int i = 0; i < AryNoticeTime.Length; ++i)
                     {
-                        // A notice point at or beyond the total fires one reminder at nLastTime
-                        // with the full total, then returns without scheduling the end callback.
+                        // A notice point at or beyond the total shows one reminder right away
+                        // with the full total, then stops scheduling further points.
                         // With points {10,20,30} and a total of 25, reminders fire at 15s ("10")
-                        // and 5s ("20"). At 25s the 30 entry schedules a "25" reminder, and
-                        // EventTimingEnd never runs.
+                        // and 5s ("20"). The 30 entry shows "25" at once, and
+                        // EventTimingEnd runs at 25s.
                         if (AryNoticeTime[i] >= nLastTime)
                         {
-                            TimeCallBack.BeginForParamCallBack(this.m_objInstanceCloseNotice, nLastTime, nLastTime
-                                , new TimeCallBack.DelegateParamCallBack(this.StageNoticeCallback), TimeCallBack.E_Style.E_Style_Once);
-                            return;
+                            this.StageNoticeCallback(this, nLastTime);
+                            break;
                         }
                         else
                         {
