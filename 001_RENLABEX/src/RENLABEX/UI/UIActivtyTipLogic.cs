@@ -61,6 +61,10 @@ namespace RENLABEX.Ui
         /// </summary>
         public void Open(int nCurBookMark, CActivityInfo aActivityInfo, int nIndex, bool IsShowBtn = false)
         {
+            if (IsShowing)
+            {
+                Close();
+            }
             m_nCurIndex = nIndex;
             m_nCurBookMark = nCurBookMark;
             m_bIsShowBtn = IsShowBtn;
@@ -69,6 +73,10 @@ namespace RENLABEX.Ui
 
         public void Open(CActivityInfo aActivityInfo, bool IsShowBtn = false)
         {
+            if (IsShowing)
+            {
+                Close();
+            }
             m_aActivityInfo = aActivityInfo;
             m_bIsShowBtn = IsShowBtn;
             Open();
@@ -218,7 +226,8 @@ namespace RENLABEX.Ui
                     && aActivityInfo.aActiveData.end_date[0] != "1" 
                     && aActivityInfo.aActiveData.week[0] != 8 
                     && aActivityInfo.aActiveData.open_time[0] != "1" 
-                    && aActivityInfo.aActiveData.end_time[0] != "1")
+                    && aActivityInfo.aActiveData.end_time[0] != "1"
+                    && aActivityInfo.aActiveData.OpenDateRanges == null)
                 {
                     //每周X 19:00-20:00
                     return CTools.GetTextByStrID(90100082).Replace("{week}", strWeek).Replace("{start-end}", strTimeRange);
@@ -446,7 +455,7 @@ namespace RENLABEX.Ui
         public void OpenSpecifyActivityInfo(bool IsLeft)
         {
             // The index is changed before the bounds check, so it can go to -1 or past the end.
-            // The only check is Count greater than the index; a negative index is not guarded.
+            // Only an index from zero up to below Count selects an entry.
             if (IsLeft)
             {
                 m_nCurIndex--;
@@ -456,7 +465,7 @@ namespace RENLABEX.Ui
                 m_nCurIndex++;
             }
             List<CActivityInfo> ltData = m_iMoudlePlay.LogicActivity.GetActivityList((E_ActivityType)m_nCurBookMark);
-            if (ltData != null && ltData.Count > m_nCurIndex)
+            if (ltData != null && m_nCurIndex >= 0 && ltData.Count > m_nCurIndex)
             {
                 m_aActivityInfo = ltData[m_nCurIndex];
 
