@@ -97,6 +97,10 @@ namespace RENLABEX.Ui
         public void Open(bool showMpv, bool canAdvancement, Action Callback, int mvpCount, float delyTime = 30f)
         {
             m_fDelyTime = delyTime;
+            if (IsShowing)
+            {
+                Close();
+            }
             m_aCallback = Callback;
             m_nMvpCount = mvpCount;
             m_bShowMvp = showMpv;
@@ -158,9 +162,9 @@ namespace RENLABEX.Ui
 
         public override void Close()
         {
-            // Only the MVP timer is stopped here; the advancement timer is stopped in
-            // ClickConfirm.
+            // Both the MVP timer and the advancement timer are stopped here.
             TimeCallBack.StopAllSelf(m_tmpTimer);
+            TimeCallBack.StopAllSelf(m_objAdvancement);
             if (m_aCallback != null)
             {
                 // The callback runs at most once per Open because it is cleared right after.
