@@ -71,11 +71,16 @@ namespace RENLABEX.Ui
         }
 
         /// <summary>
-        /// The data is merged before Open, because Open can call Close, and Close sets the list to
-        /// null. Note that the merge happens first, into the existing list.
+        /// A window that is already showing is closed first, because Close sets the list to null.
+        /// The data is then merged into a fresh list before Open.
         /// </summary>
         public void Open(SResponseAssignRoleListResult2727 msg)
         {
+            if (IsShowing)
+            {
+                Close();
+            }
+
             DataDeduplication(msg);
             Open();
         }
