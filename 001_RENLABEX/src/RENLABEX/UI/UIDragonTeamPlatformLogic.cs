@@ -154,14 +154,14 @@ namespace RENLABEX.Ui
 
         public override void Close()
         {
-            // Every cached list is released on close, so reopening asks the server again from an
-            // empty count.
+            // Every cached model is dropped on close, and all but the shared invite lists are
+            // released, so reopening asks the server again from an empty count.
             m_strPlatformFindText = null;
             if (m_dicShowType != null)
             {
                 foreach (var item in m_dicShowType)
                 {
-                    if (item.Value != null)
+                    if (item.Value != null && item.Key != EShowType.InviteFriend && item.Key != EShowType.InviteUnion)
                         item.Value.Release();
                 }
                 m_dicShowType.Clear();
@@ -295,7 +295,7 @@ namespace RENLABEX.Ui
         public void ClearInviteList()
         {
             // The server is told first, then local invite lists and cached invite models are
-            // emptied; the models stay in the dictionary, now holding no list.
+            // emptied; the models are dropped from the dictionary so they are built again.
             ATPackage.Instance.SendToServer(new message.CEmptyInviteList803(), MoudlePlay.Master.NetGame);
             if (MoudlePlay.DragonLogic.DragonTeamInfo.platformInfo != null)
             {
@@ -305,14 +305,22 @@ namespace RENLABEX.Ui
             if (dicShowType.ContainsKey(EShowType.InvitemAll))
             {
                 dicShowType[EShowType.InvitemAll].Release();
+                dicShowType.Remove(EShowType.InvitemAll);
             }
             if (dicShowType.ContainsKey(EShowType.InviteUnion))
             {
                 dicShowType[EShowType.InviteUnion].Release();
+                dicShowType.Remove(EShowType.InviteUnion);
             }
             if (dicShowType.ContainsKey(EShowType.InviteFriend))
             {
                 dicShowType[EShowType.InviteFriend].Release();
+                dicShowType.Remove(EShowType.InviteFriend);
+            }
+            if (dicShowType.ContainsKey(EShowType.InviteUnionAndFriend))
+            {
+                dicShowType[EShowType.InviteUnionAndFriend].Release();
+                dicShowType.Remove(EShowType.InviteUnionAndFriend);
             }
         }
 
@@ -367,10 +375,9 @@ namespace RENLABEX.Ui
         //角色申请加入龙团 返回
         void HandleSApplyJoinDragonGroupResult(message.SApplyJoinDragonGroupResult832 msg)
         {
-            // Assumes the current show type already has a model; otherwise ShowDataList is null
-            // and Count throws.
+            // When the current show type has no model, ShowDataList is null and nothing is marked.
             List<message.DragonGroupInfo> ltInfo = ShowDataList;
-            for (int i = 0; i < ltInfo.Count; i++)
+            for (int i = 0; ltInfo != null && i < ltInfo.Count; i++)
             {
                 // Only a success marks the row as applied with state 2; failures leave the row
                 // unchanged.
@@ -397,6 +404,10 @@ namespace RENLABEX.Ui
             if (dicShowType.ContainsKey(EShowType.InviteFriend) && dicShowType[EShowType.InviteFriend] != null)
             {
                 dicShowType[EShowType.InviteFriend].RemoveDragonTeam(strGroundId);
+            }
+            if (dicShowType.ContainsKey(EShowType.InviteUnionAndFriend) && dicShowType[EShowType.InviteUnionAndFriend] != null)
+            {
+                dicShowType[EShowType.InviteUnionAndFriend].RemoveDragonTeam(strGroundId);
             }
         }
 
