@@ -335,7 +335,7 @@ namespace RENLABEX.Ui
         }
 
         /// <summary>
-        /// One message and one position object are reused for every send, so fields set in an
+        /// One message and one target position object are reused for every send, so fields set in an
         /// earlier send carry over unless they are overwritten.
         /// </summary>
         CUseSeizeFlagSupplyMsg2785 tMsg2785 = new CUseSeizeFlagSupplyMsg2785();
@@ -383,8 +383,8 @@ namespace RENLABEX.Ui
         }
 
         /// <summary>
-        /// Server positions take Unity x and z as x and y. tMsgPos is shared, so in the follow case
-        /// shiftPos and targetPos point to the same object and the target position is written last.
+        /// Server positions take Unity x and z as x and y. In the follow case shiftPos gets its own
+        /// object, separate from the shared tMsgPos used for targetPos.
         /// </summary>
         public void CheckSkillUse(SkillTemplate datSkill, CSprite spSelectedAim, bool bSmallFallow, Vector3 v3SkillMoveTarget,int index)
         {
@@ -398,9 +398,10 @@ namespace RENLABEX.Ui
             if (bSmallFallow)
             {
                 Vector3 srvPos = m_iMoudlePlay.World.GetServerPosByUnity(v3SkillMoveTarget);
-                tMsgPos.x = srvPos.x;
-                tMsgPos.y = srvPos.z;
-                tMsg2785.shiftPos = tMsgPos;
+                Vector2Msg tShiftPos = new Vector2Msg();
+                tShiftPos.x = srvPos.x;
+                tShiftPos.y = srvPos.z;
+                tMsg2785.shiftPos = tShiftPos;
             }
             if (spSelectedAim != null)
             {
