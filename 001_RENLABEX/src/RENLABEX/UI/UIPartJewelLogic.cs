@@ -262,12 +262,25 @@ namespace RENLABEX.Ui
             if (vMsg.result)
             {
                 // holeId is 1-based and the slot list is 0-based: hole 1 maps to index 0.
-                JewelPositionStructure jewelPosMsg = CurrentServerData.InlayPosInfo[vMsg.holeId - 1];
+                int holeIndex = vMsg.holeId - 1;
+                JewelPositionStructure jewelPosMsg = holeIndex < CurrentServerData.InlayPosInfo.Count ? CurrentServerData.InlayPosInfo[holeIndex] : null;
 
                 if (jewelPosMsg == null)
                 {
                     jewelPosMsg = new JewelPositionStructure(vMsg.holeId, vMsg.itemId);
-                    CurrentServerData.InlayPosInfo.Add(jewelPosMsg);
+                    if (holeIndex < CurrentServerData.InlayPosInfo.Count)
+                    {
+                        CurrentServerData.InlayPosInfo[holeIndex] = jewelPosMsg;
+                    }
+                    else
+                    {
+                        // Earlier holes without an entry get empty slots so hole N stays at index N - 1.
+                        while (CurrentServerData.InlayPosInfo.Count < holeIndex)
+                        {
+                            CurrentServerData.InlayPosInfo.Add(new JewelPositionStructure(CurrentServerData.InlayPosInfo.Count + 1, 0));
+                        }
+                        CurrentServerData.InlayPosInfo.Add(jewelPosMsg);
+                    }
                 }
                 else
                 {
