@@ -144,8 +144,8 @@ namespace RENLABEX.Ui
                         return String.Format(format, conditionVo.value, conditionVo.value2);
 
                     case PetDispatchConditionClassificationType.Single:
-                        // For Pet_ID and Pet_Quality the pet comes from value2, while other single
-                        // conditions name the pet by templateID.
+                        // For Pet_ID the pet comes from value2, while other single conditions
+                        // name the pet by templateID.
                         if (type == PetDispatchConditionType.Pet_ID)
                         {
                             //英雄id, 1参数是指定物种
@@ -154,7 +154,7 @@ namespace RENLABEX.Ui
                         }
                         else if (type == PetDispatchConditionType.Pet_Quality)
                         {
-                            var petColorName = GetPetColorName(conditionVo.value2);
+                            var petColorName = GetPetColorName(conditionVo.templateID);
                             String petQualityName = TxtData.GetPetColorNameByQuality(conditionVo.value2);
                             petQualityName = TxtData.GetItemNameFormatedByQuality(conditionVo.value2, petQualityName);
                             return String.Format(format, petColorName, petQualityName);
@@ -234,7 +234,7 @@ namespace RENLABEX.Ui
             if (m_dispatchConditionArr.Count > 0)
             {
                 //判断该英雄是否为给定英雄出战
-                isGivenPet = m_dispatchConditionArr.Exists(p => p.templateID == (int)model.PetModelId && p.type == (int)PetDispatchConditionType.Pet_ID);
+                isGivenPet = m_dispatchConditionArr.Exists(p => p.value2 == (int)model.PetModelId && p.type == (int)PetDispatchConditionType.Pet_ID);
 
                 for (int i = 0; i < m_dispatchConditionArr.Count; ++i)
                     probability += m_dispatchConditionArr[i].probability;
