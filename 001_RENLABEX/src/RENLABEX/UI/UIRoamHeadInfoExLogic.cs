@@ -307,6 +307,19 @@ namespace RENLABEX.Ui
 			// closed.
 			TimeCallBack.StopAllSelf(this);
 			
+            for (int i = 0; i < m_ltSpriteShowed.Count; i++)
+            {
+                CSprite sprite = m_ltSpriteShowed[i];
+                if (sprite == null || sprite.MechStatus == null)
+                    continue;
+                sprite.MechStatus.DelFirstStateLeaveDelegate(
+                    CSpriteStatusMechanism.T_SpriteStatus.E_Active,
+                    DelayRemoveSpriteHeadInfo);
+                sprite.MechStatus.DelFirstStateEnterDelegate(
+                    CSpriteStatusMechanism.T_SpriteStatus.E_Active,
+                    AddSpriteHeadInfo);
+            }
+
             // Clearing after unsubscribing means no show event can refill the list once it is
             // emptied.
             m_ltSpriteShowed.Clear();
