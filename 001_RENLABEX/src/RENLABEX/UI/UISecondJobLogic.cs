@@ -140,6 +140,8 @@ namespace RENLABEX.Ui
             ATPackage.Instance.UnregistResponseCallBack<SInterestLevelUpResultMsg661>(661, UseExpBookDownMsg);
             //二次职业进阶响应
             ATPackage.Instance.UnregistResponseCallBack<SInterestUpgradeResultMsg242>(242, UpGradeDownMsg);
+            //经验书使用响应
+            ATPackage.Instance.UnregistResponseCallBack<SRoleUseItemResult143>(143, UseExperienceBooksResult);
         }
 
         /// <summary>
