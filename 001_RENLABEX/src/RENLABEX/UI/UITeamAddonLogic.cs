@@ -101,12 +101,13 @@ namespace RENLABEX.Ui
                 nUiIndex++;
             }
 
-            // Slots past the member count are cleared, so members who left do not keep bonus
-            // flags.
-            for (int i = tmpDragInfo.ltMemberList.Count; i < _identifys.Length; i++)
+            // Slots past the last filled one are cleared, so members who left do not keep bonus
+            // flags or VIP level.
+            for (int i = nUiIndex; i < _identifys.Length; i++)
             {
                 _identifys[i].DragGroupMember = false;
                 _identifys[i].UnionMember = false;
+                _identifys[i].VipLv = 0;
             }
 
             //计算属性加成
