@@ -207,8 +207,7 @@ namespace RENLABEX.Ui
 
         /// <summary>
         /// Order: finished before unfinished, then bRewardState false before true, then ascending
-        /// template order, then ascending id. Equal ids return 1, so an item compared with itself
-        /// does not yield 0.
+        /// template order, then ascending id. Equal ids return 0.
         /// </summary>
         private int AchievementSort(CAchievementBase x, CAchievementBase y)
         {
@@ -219,6 +218,10 @@ namespace RENLABEX.Ui
                 {
                     if (x.TemplateDate.order == y.TemplateDate.order)
                     {
+                        if (x.m_nAchievementId == y.m_nAchievementId)
+                        {
+                            return 0;
+                        }
                         if (x.m_nAchievementId < y.m_nAchievementId)
                         {
                             return -index;
