@@ -203,8 +203,8 @@ namespace RENLABEX.Ui
             if (m_ltEquipQuality.Count > 0)
             {
                 int nNeedMoney = GetAppraisaWantMoney();
-                // Strictly greater, so silver exactly equal to the cost counts as not enough.
-                if (MoudlePlay.RoleInfo.GetCurrencyNum(E_CoinType.Silver, true) > nNeedMoney)
+                // Silver exactly equal to the cost counts as enough.
+                if (MoudlePlay.RoleInfo.GetCurrencyNum(E_CoinType.Silver, true) >= nNeedMoney)
                 {
                     int[] arrQuanlity = new int[m_ltEquipQuality.Count];
                     for (int i = 0; i < m_ltEquipQuality.Count; i++)
