@@ -305,6 +305,7 @@ namespace RENLABEX.Ui
 		}
 
         int m_previousSelectedId = -1;
+        private Queue<int> m_pendingDetailIds = new Queue<int>();
 
         /// <summary>
         /// Open does not show the window; it re-subscribes to the treasure logic events and asks
@@ -352,6 +353,7 @@ namespace RENLABEX.Ui
             // If this were left at its old value, the first SelectOne after reopening could take
             // the repeat path and never request detail data.
             m_previousSelectedId = -1;
+            m_pendingDetailIds.Clear();
 
             this.MoudlePlay.NationalTreasureLogic.EventAmuletEquipListUpdate -= this.OnAmuletEquipListUpdate;
             this.MoudlePlay.NationalTreasureLogic.EventAmuletEquipDetialCallBack -= this.OnAmuletEquipDetialCallBack;
@@ -397,14 +399,19 @@ namespace RENLABEX.Ui
         }
 
         /// <summary>
-        /// The reply is applied to whatever is selected now, not to an id taken from the message.
-        /// If the selection changes before the reply arrives, the detail is stored on the newly
-        /// selected amulet.
+        /// Replies are matched to requests in the order they were sent. A reply is applied only if
+        /// its amulet is still selected; otherwise it is dropped and the detail is asked for again
+        /// when that amulet is selected.
         /// </summary>
         private void OnAmuletEquipDetialCallBack(message.SRspAmuletEquipDetail2052 msg)
         {
+            if (m_pendingDetailIds.Count == 0)
+            {
+                return;
+            }
+            int nRequestedId = m_pendingDetailIds.Dequeue();
             var item = m_aAmuletEquipListModel.GetSelected();
-            if(item == null)
+            if(item == null || item.nId != nRequestedId)
             {
                 return;
             }
@@ -506,6 +513,7 @@ namespace RENLABEX.Ui
             }
             else
             {
+                m_pendingDetailIds.Enqueue(m_aSelectedEquipInfo.nId);
                 this.MoudlePlay.NationalTreasureLogic.SendGetAmuletEquipDetailMsg(m_aSelectedEquipInfo.nId);
 
                 return;
