@@ -363,6 +363,10 @@ namespace RENLABEX.Ui
         /// </summary>
         public void OnClickGetAmuletEquip()
         {
+            if (IsPlayingUpgrade)
+            {
+                return;
+            }
             // CanReceive claims the amulet; AlreadyReceive puts it on only if it is not worn yet.
             switch (MoudlePlay.NationalTreasureLogic.AmuletMainInfo.amuletEquipInfo.eAmuletEquipState)
             {
