@@ -378,10 +378,11 @@ namespace RENLABEX.Ui
                 {
                     m_uiCollectSuccessLogic = new UiAntiqueCollectSuccessLogic();
                 }
-                // The handler is added on every collect while the popup object is reused. Its own
-                // Close clears the event, so each popup fires the effect once.
-                m_uiCollectSuccessLogic.EventShowCollectEffect += ShowColldectSuccessEffect;
+                // The handler is added on every collect while the popup object is reused, after
+                // Open, since Open closes a showing popup and its Close clears the event. So each
+                // popup fires the effect once.
                 m_uiCollectSuccessLogic.Open(info);
+                m_uiCollectSuccessLogic.EventShowCollectEffect += ShowColldectSuccessEffect;
                 // The list refresh is put off until the success popup closes, so the screen does
                 // not redraw underneath it. With no stage info it is raised at once.
                 m_uiCollectSuccessLogic.EventClose = delegate
@@ -410,6 +411,7 @@ namespace RENLABEX.Ui
             if (antiqueCollectionListData != null)
             {
                 m_aAntiqueCollectListData = antiqueCollectionListData;
+                m_nThemeId = antiqueCollectionListData.iId;
                 GetAniqueThemeCollect(antiqueCollectionListData);
 				Open();
             } 
@@ -762,8 +764,8 @@ namespace RENLABEX.Ui
         {
             if (MoudlePlay != null && antiqueItemInfo != null)
             {
-                // Uses the theme stored by Open(int) or AnalyseParas, not a parameter. It sends 0
-                // after Close, or when the window was opened another way.
+                // Uses the theme stored by Open(int), Open(AntiqueCollectionListData) or
+                // AnalyseParas, not a parameter. It sends 0 after Close.
                 MoudlePlay.LogicAntique.SendCCollectAntiqueMsg(m_nThemeId, antiqueItemInfo.strUid, nCollectId, (E_BagType)antiqueItemInfo.aModelData.bag_type);
             }
         }
