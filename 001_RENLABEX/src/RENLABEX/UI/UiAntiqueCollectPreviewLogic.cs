@@ -75,6 +75,11 @@ namespace RENLABEX.Ui
                 out aIterator);
             if (aIterator != null)
             {
+                if (IsShowing)
+                {
+                    Close();
+                }
+
                 m_aAntiqueCollectData = aIterator;
                 Open();
             }
