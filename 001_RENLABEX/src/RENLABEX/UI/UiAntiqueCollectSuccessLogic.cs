@@ -72,6 +72,10 @@ namespace RENLABEX.Ui
         {
             if (info != null)
             {
+                if (IsShowing)
+                {
+                    Close();
+                }
                 m__uiAntiqueCollectInfo = info;
                 Open();
             }
