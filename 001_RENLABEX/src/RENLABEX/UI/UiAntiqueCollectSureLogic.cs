@@ -60,8 +60,8 @@ namespace RENLABEX.Ui
 
         public override void Open()
         {
-            // Closing first resets the stored ids. Open(item, ids) stores the new values before
-            // calling this, so they would be wiped. Keep the store-then-Open order in mind when
+            // Closing first resets the stored ids. Open(item, ids) closes a showing window before
+            // storing the new values, so they are kept. Keep the store-then-Open order in mind when
             // changing either method.
             if (IsShowing)
             {
@@ -85,6 +85,10 @@ namespace RENLABEX.Ui
         {
             if (antiqueItemInfo != null)
             {
+                if (IsShowing)
+                {
+                    Close();
+                }
                 m_antiqueItemInfo = antiqueItemInfo;
                 m_nAntiqueCollectId = nAntiqueCollectId;
                 m_nThemeId = nThemeId;
