@@ -42,6 +42,7 @@ namespace RENLABEX.Ui
         public override void Open()
         {
             AddNeedResources(constr_StrAntiquePairWindowPath, BomberUiLogicBase.TUiResourceType.EUi);
+            m_iMoudlePlay.LogicAntique.EventRepairAntiqueResult -= OnRefreshAntiqueInterity;
             m_iMoudlePlay.LogicAntique.EventRepairAntiqueResult += OnRefreshAntiqueInterity;
             base.Open();
         }
