@@ -210,13 +210,13 @@ namespace RENLABEX.Ui
                 {
                     if (m_ltCurrentAntiqueItemList[j].strUid == m_aCurrAntiqueItem.strUid)
                     {
-                        m_aCurrAntiqueItem = m_ltCurrentAntiqueItemList[j];
+                        findIndex = j;
                         ChooseAntiqueItem(m_ltCurrentAntiqueItemList[j]);
                     }
                 }
-                if (findIndex != -1)
+                if (findIndex == -1)
                 {
-                    m_aCurrAntiqueItem = m_ltCurrentAntiqueItemList[findIndex];
+                    ChooseAntiqueItem(0);
                 }
 			}
             else
@@ -333,13 +333,13 @@ namespace RENLABEX.Ui
                             else
                             {
                                 // With the "none" type id, antiques with no dynasty are added
-                                // here. One whose type id also equals the "none" id passes the
-                                // next check too and is added twice.
+                                // here. One whose type id also equals the "none" id is still
+                                // added only once.
                                 if (m_aCurrType.iId == const_nNoneTypeId && temp.VisibleInfo.m_nDynasty == null)
                                 {
                                     m_ltCurrentAntiqueItemList.Add(m_ltAllAntiqueItemList[i]);
                                 }
-                                if (temp.VisibleInfo.m_nType.iId == m_aCurrType.iId)
+                                else if (temp.VisibleInfo.m_nType.iId == m_aCurrType.iId)
                                 {
                                     m_ltCurrentAntiqueItemList.Add(m_ltAllAntiqueItemList[i]);
                                 }
@@ -374,6 +374,10 @@ namespace RENLABEX.Ui
         public delegate void DelegateUpdateCurrentItem(CAntiqueItemInfo info = null);
         public void Open(CAntiqueItemInfo aAntiqueItemInfo)
         {
+            if (IsShowing)
+            {
+                Close();
+            }
             m_aCurrAntiqueItem = aAntiqueItemInfo;
             Open();
         }
