@@ -323,8 +323,8 @@ namespace RENLABEX.Ui
         public E_CurFightState GetCurFightState(float floValue)
         {
             // The thresholds must be in ascending order. A value in [t[i], t[i+1]) maps to state
-            // i+1, and a value at or above the last threshold maps to state Length-1. With
-            // thresholds {0.5, 0.8, 1.0}, 0.9 gives state 2 and 1.2 gives state 2. Values below
+            // i+1, and a value at or above the last threshold maps to state Length. With
+            // thresholds {0.5, 0.8, 1.0}, 0.9 gives state 2 and 1.2 gives state 3. Values below
             // the first threshold give None.
             float[] arrRecommendPromoteValue = GameConfigData.Get().arrRecommendPromoteValue;
             if (arrRecommendPromoteValue != null)
@@ -340,7 +340,7 @@ namespace RENLABEX.Ui
                     }
                     else if (nIndex == arrRecommendPromoteValue.Length - 1 && floValue >= arrRecommendPromoteValue[nIndex])
                     {
-                        return (E_CurFightState)nIndex;
+                        return (E_CurFightState)nIndex + 1;
                     }
                 }
             }
