@@ -151,7 +151,7 @@ namespace RENLABEX.Ui {
                 {
                     nCanCombineCount = itemCountIgnoreBind / this.m_nItemLuckCount;
                 }
-                if (BEnoughMaterial)
+                if (BEnoughMaterial && (nCanCombineCount > 0))
                 {
                     string title = CTools.GetTextByStrID(90176061, new object[] { this.m_nItemLuckCount * nCanCombineCount, nCanCombineCount });
                     // The lambda captures nCanCombineCount after the cap is applied, so the
