@@ -77,8 +77,9 @@ namespace RENLABEX.Ui {
 
         public override void Open()
         {
-            // Subscribes even when the window is already showing, so repeated Open calls add the
-            // handler more than once while only one Close removes it.
+            // Removes any earlier subscription before subscribing, so repeated Open calls keep the
+            // handler attached only once and one Close removes it.
+            this.MoudlePlay.LogicBingYong.EventUnLockBingYong -= new Action<int>(this.UnLockBingYong);
             this.MoudlePlay.LogicBingYong.EventUnLockBingYong += new Action<int>(this.UnLockBingYong);
             if (!base.IsShowing)
             {
