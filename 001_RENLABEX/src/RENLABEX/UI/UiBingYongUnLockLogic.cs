@@ -62,11 +62,13 @@ namespace RENLABEX.Ui {
 
         public override void Open()
         {
-            // Reopening while shown closes first, so stale data is cleared. Close also zeroes
-            // m_nCurBingYongID, so an id set before a reopen is lost.
+            // Reopening while shown closes first, so stale data is cleared. The id set before
+            // the reopen is kept across that Close.
             if (base.IsShowing)
             {
+                int nBingYongID = this.m_nCurBingYongID;
                 this.Close();
+                this.m_nCurBingYongID = nBingYongID;
             }
             this.AddNeedResources("Assets/Source_UI/UISource/Source_Prefab/package_ui_BingYongWindow/ui_BingYong_UnlockWindow.prefab", BomberUiLogicBase.TUiResourceType.EUi, false);
             this.AddNeedResources("Assets/Source_UI/UISource/Source_Prefab/package_ui_BingYongWindow/BingYongDetailsWindow_PropertyModel.prefab", BomberUiLogicBase.TUiResourceType.EPanel, false);
