@@ -1301,7 +1301,7 @@ namespace RENLABEX.Ui
                     }
                 }
             }
-            if (m_ltFavoriteItemList != null)
+            if (_leftcount <= 0 && m_ltFavoriteItemList != null)
             {
                 for (int i = 0; i < m_ltFavoriteItemList.Count; i++)
                 {
@@ -1318,7 +1318,7 @@ namespace RENLABEX.Ui
             }
             // The pending favourite cache is cleaned as well, so a later 204 reply cannot add a
             // sold item.
-            if (m_ltFavoriteCacheItemList != null)
+            if (_leftcount <= 0 && m_ltFavoriteCacheItemList != null)
             {
                 for(int i=0;i< m_ltFavoriteCacheItemList.Count;i++)
                 {
@@ -1349,7 +1349,7 @@ namespace RENLABEX.Ui
                     {
                         m_ltItemList[i].m_nCurrPrice = aGameData.currPrice;
                         m_ltItemList[i].m_bPricing = aGameData.success;
-                        nAddTimes = ++m_ltItemList[i].m_nAddPriceTimes;
+                        nAddTimes = aGameData.success ? ++m_ltItemList[i].m_nAddPriceTimes : m_ltItemList[i].m_nAddPriceTimes;
                         break;
                     }
                 }
@@ -1364,7 +1364,10 @@ namespace RENLABEX.Ui
                         m_ltFavoriteItemList[i].m_bPricing = aGameData.success;
                         if (nAddTimes < 0)
                         {
-                            m_ltFavoriteItemList[i].m_nAddPriceTimes++;
+                            if (aGameData.success)
+                            {
+                                m_ltFavoriteItemList[i].m_nAddPriceTimes++;
+                            }
                         }
                         else
                         {
