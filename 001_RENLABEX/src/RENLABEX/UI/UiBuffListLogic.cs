@@ -73,9 +73,10 @@ namespace RENLABEX.Ui
         /// <returns></returns>
         public List<CBuffData> GetBuffList()
         {
-            if (null == m_iMoudlePlay)
+            CSprite self = SelfSprite;
+            if (null == self)
                 return null;
-            return m_iMoudlePlay.World.Self.BuffList;
+            return self.BuffList;
 
         }
  
