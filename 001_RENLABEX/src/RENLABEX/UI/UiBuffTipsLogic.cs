@@ -56,6 +56,7 @@ namespace RENLABEX.Ui
         public override void Open()
         {
             AddNeedResources(m_strWndPath, TUiResourceType.EUi);
+            m_iMoudlePlay.FightLogic.EventSelfDeadOrRelive   -=    SelfDedDelegate;
             m_iMoudlePlay.FightLogic.EventSelfDeadOrRelive   +=    SelfDedDelegate;
             base.Open();
         }
