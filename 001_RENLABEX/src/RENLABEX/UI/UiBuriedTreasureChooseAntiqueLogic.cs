@@ -361,9 +361,10 @@ namespace RENLABEX.Ui
                     return 1;
                 if (leftInfo.AntiqueDataId > rightInfo.AntiqueDataId)
                     return -1;
-                // Equal stage level and data id still return 1, so ties are never reported as
-                // equal.
-                return 1;
+                if (leftInfo.AntiqueDataId < rightInfo.AntiqueDataId)
+                    return 1;
+                // Equal stage level and data id are reported as equal.
+                return 0;
             }
 
             //普通道具，保持原顺序
