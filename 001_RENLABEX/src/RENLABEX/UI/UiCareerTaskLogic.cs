@@ -92,7 +92,7 @@ namespace RENLABEX.Ui
         public override void Open()
         {
             E_SpecialTaskType eSpecialTaskType = m_eSpecialTaskType;
-            List<CTaskRewardsInfo> ltCareerTaskInfo = m_ltCareerTaskInfo;
+            List<CTaskRewardsInfo> ltCareerTaskInfo = m_ltCareerTaskInfo != null ? new List<CTaskRewardsInfo>(m_ltCareerTaskInfo) : null;
             if (IsShowing)
             {
                 Close();
