@@ -95,6 +95,10 @@ namespace RENLABEX.Ui
 					// unloaded and nothing is spawned.
 					if(!IsShowing || !m_dictEffectObjectList.ContainsKey(strResourcePath))
 					{
+						if(m_dictEffectObjectList.ContainsKey(strResourcePath) && m_dictEffectObjectList[strResourcePath] == aCEffectObject)
+						{
+							m_dictEffectObjectList.Remove(strResourcePath);
+						}
 						ResourceManager.Instance.UnLoadResource(strResourcePath);
 						return;
 					}
@@ -206,8 +210,10 @@ namespace RENLABEX.Ui
 						{
 							ResourceManager.Instance.ReleasePooled(ResourceManager.E_ResourceTag.Effect, aCEffectObject.m_aObject.transform);
 							ResourceManager.Instance.ReleaseResource(effectSource.SourcePath);
-							
-							GameObject.Destroy(aCEffectObject.m_aObject);
+						}
+						if(null != aCEffectObject && null != aCEffectObject.m_aTimeCallBack)
+						{
+							TimeCallBack.Stop(aCEffectObject.m_aTimeCallBack);
 						}
 						m_dictEffectObjectList.Remove(effectSource.SourcePath);
 					}
@@ -218,6 +224,11 @@ namespace RENLABEX.Ui
 
 		public override void Close()
 		{
+			List<string> listEffectPath = new List<string>(m_dictEffectObjectList.Keys);
+			for(int i = 0; i < listEffectPath.Count; i++)
+			{
+				RemoveEffectHelperListByStrEffectPath(listEffectPath[i]);
+			}
 			base.Close();
 		}
 		/// <summary>
