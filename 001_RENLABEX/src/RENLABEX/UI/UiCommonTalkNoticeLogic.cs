@@ -54,6 +54,11 @@ namespace RENLABEX.Ui
 
         public override void Close()
         {
+			TimeCallBack.StopAllSelf(m_timer);
+			if (m_lDelyShowNoticeInfoList != null)
+			{
+				m_lDelyShowNoticeInfoList.Clear();
+			}
 			base.Close();
         }
 
