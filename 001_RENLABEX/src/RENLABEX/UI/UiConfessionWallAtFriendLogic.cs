@@ -91,8 +91,8 @@ namespace RENLABEX.Ui
             this.MoudlePlay.LogicOperateActivity.SendCLoveWallAssignRoleList20130();
         }
         /// <summary>
-        /// Once the list is full, deselecting is blocked too, so a role cannot be removed at the
-        /// limit. In a mode with limit zero, the very first call already hits the limit.
+        /// Once the list is full, only selecting is blocked, so a role can still be removed at the
+        /// limit. In a mode with limit zero, the very first select already hits the limit.
         /// </summary>
         public void SelectRole(CLogicOperateActivity.CAtRoleInfo roleInfo, bool bSelect)
         {
@@ -100,7 +100,7 @@ namespace RENLABEX.Ui
             {
                 LtSelectRoleInfo = new List<CLogicOperateActivity.CAtRoleInfo>();
             }
-            if (LtSelectRoleInfo.Count == SelectRoleLimit)
+            if (bSelect && LtSelectRoleInfo.Count == SelectRoleLimit)
             {
                 MoudlePlay.ShowNotice(0, 0);
                 return;
