@@ -128,8 +128,8 @@ namespace RENLABEX.Ui
             if (arrMoney != null &&
                 arrMoney.Length > 0)
             {
-                // Below the lowest limit uses the first band's text.
-                if (nMoney < arrMoney[0].nMoney)
+                // At or below the lowest limit uses the first band's text.
+                if (nMoney <= arrMoney[0].nMoney)
                 {
                     return CTools.GetTextByStrID(arrMoney[0].nTxtId);
                 }
@@ -157,8 +157,7 @@ namespace RENLABEX.Ui
                     }
                 }
             }
-            // Null when the config is empty, or when the amount equals the lowest limit exactly,
-            // since no range check matches it.
+            // Null when the config is empty.
             return null;
         }
 
