@@ -126,12 +126,14 @@ namespace RENLABEX.Ui
             // Clicking after the sequence is complete counts as a failed round.
             if (m_nArySelectJade.Length <= m_ltClickJade.Count)
             {
+                m_ltClickJade.Clear();
                 SetNewDecryptionResult(DecryptionGameState.Off);
                 return false;
             }
             // The click must match the jade expected at the current position in the sequence.
             if (m_nArySelectJade[m_ltClickJade.Count] != index)
             {
+                m_ltClickJade.Clear();
                 SetNewDecryptionResult(DecryptionGameState.Off);
                 return false;
             }
