@@ -374,7 +374,7 @@ namespace RENLABEX.Ui
 				m_aEnterConfirmLogic.Open(value, delegate(int world_id)
 				{
 					CheckShowTips(world_id);
-					if (CGameMaster.Instance.MoudlePlay.CurWorldId == _DemonTowerId)
+					if (CGameMaster.Instance.MoudlePlay.CurWorldId == world_id)
 					{
 						CGameMaster.Instance.MoudlePlay.ShowNotice(90098097);
 					}
