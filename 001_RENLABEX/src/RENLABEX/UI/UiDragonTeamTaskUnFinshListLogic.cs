@@ -239,10 +239,13 @@ namespace RENLABEX.Ui
                     {
                         return nsort;
                     }
+                    else if (x.aRoleModel.nLevel == y.aRoleModel.nLevel)
+                    {
+                        return 0;
+                    }
                     else
                     {
-                        // Equal levels also return 1, so the comparer never reports two members as
-                        // equal.
+                        // A lower level sorts after a higher one.
                         return -nsort;
                     }
                 }
