@@ -133,9 +133,8 @@ namespace RENLABEX.Ui
                 string textBox = CTools.GetTextByStrID(90091317);
                 if (!string.IsNullOrEmpty(textBox) && null != m_aDungeonInfo.aDungeonData && null != m_aDungeonInfo.aDungeonData.strName)
                 {
-                    // The whole dungeon data object is formatted, not strName, which is only
-                    // checked for null.
-                    textBox = string.Format(textBox, m_aDungeonInfo.aDungeonData);
+                    // The dungeon name fills the message text.
+                    textBox = string.Format(textBox, m_aDungeonInfo.aDungeonData.strName);
                 }
 
                 string aTitle = CTools.GetTextByStrID(90090151);
