@@ -324,20 +324,21 @@ namespace RENLABEX.Ui
             }
 
             /// <summary>
-            /// A timer tick sends only while S2CSend is true. OnEquipRebuild clears it until the
-            /// server answers, so at most one request is in flight.
+            /// A timer tick sends only while S2CSend is true. Each send clears it until the server
+            /// answers and OnEquipRebuild sets it again, so at most one request is in flight.
             /// </summary>
             private void RepeatedSend(object iTarget)
             {
                 if (this._bS2CSend)
                 {
+                    this.SetS2CSend(false);
                     this.SendReq1575();
                 }
             }
 
             /// <summary>
             /// Creates fresh lock wrappers, so every stat starts unlocked. If the equipment has no
-            /// added stats, _props keeps its previous array.
+            /// added stats, _props becomes an empty array.
             /// </summary>
             public void Make(CEquipItemInfo equip, UiEquipCombineLogic.SwapPropLockCommand swapPropLockCommand)
             {
@@ -351,6 +352,10 @@ namespace RENLABEX.Ui
                         this._props[i].Prop = this._equip.ltPropAdd[i];
                         this._props[i].BindCommand(0, swapPropLockCommand);
                     }
+                }
+                else
+                {
+                    this._props = new UiEquipCombineLogic.PropertyCanLock[0];
                 }
                 this._UpdateMaterialAndCurrency();
                 base.ChangeNotify(new object[0]);
