@@ -101,6 +101,10 @@ namespace RENLABEX.Ui
         public void Open(Action<E_Quality> _action, CEquipItemInfo _equipItemInfo)
         {
             // The parameterless Open keeps any previous callback and equipment.
+            if (IsShowing)
+            {
+                Close();
+            }
             action   = _action;
             mCEquipItemInfo = _equipItemInfo;
             Open();
