@@ -132,7 +132,7 @@ namespace RENLABEX.Ui
             int nNextIdx = this.MoudlePlay.LogicCollectionSystem.LtCollectionItems.Count;
             if (nNextIdx > 0)
             {
-                CCollectionItem data = this.MoudlePlay.LogicCollectionSystem.LtCollectionItems[nNextIdx - 1];
+                CCollectionItem data = this.MoudlePlay.LogicCollectionSystem.LtCollectionItems[0];
                 if (data != null)
                 {
                     this.OpenEquipQuickCollection(data);
