@@ -152,6 +152,11 @@ namespace RENLABEX.Ui
 		public override void ReconnectRefresh()
 		{
 			base.ReconnectRefresh();
+			if (m_aCoroutine != null)
+			{
+				LiteCommon.Coroutine.CoroutineManager.Instance.StopCoroutine(m_aCoroutine);
+				m_aCoroutine = null;
+			}
 			m_bDoingOnekeyStrongthen = false;
 			// A one-key playback cut off by the disconnect is finished at once so no equipped
 			// level is left behind the server's.
@@ -435,9 +440,8 @@ namespace RENLABEX.Ui
 			else if (EventStrongthenSuccess != null)
 			{
 				FreshEquipList();
-				// The loop runs over the non-null list count but indexes the cell list, which also
-				// holds null entries.
-				for (int i = 0; i < m_arrEquipList.Count; i++)
+				// The loop runs over the cell list, which also holds null entries.
+				for (int i = 0; i < m_arrEquipCells.Count; i++)
 				{
 					RENLABEX.Game.CEquipItemCell cEquipItemCell = m_arrEquipCells[i];
 					if (cEquipItemCell != null && cEquipItemCell.position == aGameData.pos)
@@ -484,7 +488,7 @@ namespace RENLABEX.Ui
 					FreshEquipList();
 					foreach (message.PosLevel info in aGameData.updatePos)
 					{
-						for (int nEquipCount = m_arrEquipList.Count, i = 0; i < nEquipCount; i++)
+						for (int nEquipCount = m_arrEquipCells.Count, i = 0; i < nEquipCount; i++)
 						{
 							RENLABEX.Game.CEquipItemCell cEquipItemCell = m_arrEquipCells[i];
 							if (cEquipItemCell != null && cEquipItemCell.position == info.pos)
@@ -731,6 +735,10 @@ namespace RENLABEX.Ui
 				m_arrMaterialList = new RENLABEX.Game.CNormalItemInfo[8];
 			}
 			num = 0;
+			if (m_nCurrIndex < 0)
+			{
+				m_nCurrIndex = 0;
+			}
 			// Starting from m_nCurrIndex, it steps round the ring of slots until it finds an empty
 			// one; it returns false after going all the way round without finding one.
 			if ((m_nCurrIndex + num) % m_arrMaterialList.Length < m_arrMaterialList.Length)
