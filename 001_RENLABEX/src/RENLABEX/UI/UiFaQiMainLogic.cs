@@ -64,6 +64,7 @@ namespace RENLABEX.Ui
 			}
 			CurSelectFaQiSkill = null;
 			FaQiUpdateData = null;
+			LogicFaQi.MoudlePlay.ItemLogic.EventUpdateMaterial -= UpdateGoodItems;
             base.Close();
         }
 
@@ -80,8 +81,9 @@ namespace RENLABEX.Ui
 			AddNeedResources(str_FaQiUpSkillPath,TUiResourceType.EPanel, false);
 			AddNeedResources(str_FaQiItemPath,TUiResourceType.EPanel, false);
 			AddNeedResources(str_SmallItemPath,TUiResourceType.EPanel, false);
-			// This handler is added on every Open. The Close shown here never removes it, so
-			// repeated opens add it again.
+			// This handler is added on every Open and removed in Close, so it is attached at
+			// most once.
+			LogicFaQi.MoudlePlay.ItemLogic.EventUpdateMaterial -= UpdateGoodItems;
 			LogicFaQi.MoudlePlay.ItemLogic.EventUpdateMaterial += UpdateGoodItems;
 			LogicFaQi.ReSetRedPoint ();
 			// Auto-selects the first item in the list. The skill selection is then cleared again
