@@ -237,11 +237,11 @@ namespace RENLABEX.Ui
                 {
                     // Reached only when both indexes are equal, so both being -1 means both are
                     // unlisted and neither branch decides; iId then orders them.
-                    if ( indexX == -1 )
+                    if ( indexX == -1 && indexY != -1 )
                     {
                         return 1;
                     }
-                    else if ( indexY == -1 )
+                    else if ( indexY == -1 && indexX != -1 )
                     {
                         return -1;
                     }
