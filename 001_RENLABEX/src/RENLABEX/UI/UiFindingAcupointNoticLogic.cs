@@ -121,6 +121,7 @@ namespace RENLABEX.Ui
     {
       m_nTitleStrId = nTitleStrId;
       m_nContentStrId = nContentStrId;
+      m_instanceData = null;
       if (LiteExtra.AData<RENLABEX.Data.InstanceData>.Dict.ContainsKey(nInstanceId))
       {
         RENLABEX.Data.InstanceData data = LiteExtra.AData<RENLABEX.Data.InstanceData>.Dict[nInstanceId];
