@@ -188,15 +188,15 @@ namespace RENLABEX.Ui
         }
 
         /// <summary>
-        /// Confirm handler of the unlock dialog. With none of the item owned it shows a notice
-        /// instead of using it. Only a count above zero is checked here, not item_num. The dialog
+        /// Confirm handler of the unlock dialog. With fewer than item_num of the item owned it
+        /// shows a notice instead of using it. The dialog
         /// is closed in both cases.
         /// </summary>
         private void OnClickSure()
         {
             if (aFootMarkData != null)
             {
-                if (m_iMoudlePlay.ItemLogic.GetItemCountIgnoreBind(aFootMarkData.item_id, true) <= 0)
+                if (m_iMoudlePlay.ItemLogic.GetItemCountIgnoreBind(aFootMarkData.item_id, true) < aFootMarkData.item_num)
                 {
                     m_iMoudlePlay.ShowNotice(90096430, 0);
                 }
