@@ -86,8 +86,8 @@ namespace RENLABEX.Ui
             AddNeedResources(str_constFootMarkPropertyAddListPath, TUiResourceType.EPanel, false);
             AddNeedResources(str_constFootMarkCritTipsPath, TUiResourceType.EPanel, false);
 
-            // Guard avoids a second base open on repeat calls. The subscriptions below still run
-            // each time, so a repeat Open without Close adds each handler again.
+            // Guard avoids a second base open on repeat calls. The subscriptions below are removed
+            // first, so a repeat Open without Close keeps a single copy of each handler.
             if (!IsShowing)
                 base.Open();
 
@@ -95,10 +95,13 @@ namespace RENLABEX.Ui
             if (m_iMoudlePlay.LogicFootMark.GetFootMarkGradeData() != null)
                 m_nFootMarkId = m_iMoudlePlay.LogicFootMark.GetFootMarkGradeData().dis_mountbase;
             //升阶信息
+            m_iMoudlePlay.LogicFootMark.EventUpgradeFootMarkLevelResult -= OnRefreshFootMarkUpGradeLevel;
             m_iMoudlePlay.LogicFootMark.EventUpgradeFootMarkLevelResult += OnRefreshFootMarkUpGradeLevel;
             //消耗物品信息变化
+            m_iMoudlePlay.ItemLogic.EventUpdateMaterial -= UpdateCombineMaterial;
             m_iMoudlePlay.ItemLogic.EventUpdateMaterial += UpdateCombineMaterial;
             //元宝信息变化
+            m_iMoudlePlay.EventCoinNumChanged -= UpdateRoleMoney;
             m_iMoudlePlay.EventCoinNumChanged += UpdateRoleMoney;
         }
 
