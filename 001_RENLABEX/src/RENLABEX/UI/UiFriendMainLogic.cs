@@ -308,7 +308,7 @@ namespace RENLABEX.Ui
             }
             else if (CGameMaster.Instance.MoudlePlay.SocialLogic.CurrentFriendType == CLogicSocial.E_FriendType.Delegation)
             {
-                OpenTheMenuList_Npc(CurSelectDelegationInfo);
+                OpenTheNpcMenuBtn(CurSelectDelegationInfo);
             }
         }
 
@@ -460,8 +460,7 @@ namespace RENLABEX.Ui
                 MenuListInfo menuListInfo = new MenuListInfo(npc.iId, npc.name, npc.npc_power, 0, null, 0, 0, 0, E_Sex.E_Sex_Boy, 0, 0);
                 menuListInfo.bIsDefaultPosition = true;
 
-                // Takes ltE_MenuListItemType as OpenTheNpcMenuBtn last filled it; when reached
-                // through OnClickOpenMenuBtn the list may be empty or out of date.
+                // Takes ltE_MenuListItemType as OpenTheNpcMenuBtn last filled it.
                 menuListInfo.AddMenuItemType(ltE_MenuListItemType);
                 menuListInfo.strIcon = npc.npc_icon;
                 menuListInfo.tittle = npc.title;
