@@ -123,6 +123,7 @@ namespace RENLABEX.Ui
             // One entry per selected pack. Packs are per copy, so the list length equals the
             // number of copies consumed.
             List<int> selectItemModelIdList = new List<int>();//选中物品id的list
+            if (null != m_ltSelectedItem)
             foreach (var item in m_ltSelectedItem)
             {
                 selectItemModelIdList.Add(item.iItemBaseInfo.nModelId);
