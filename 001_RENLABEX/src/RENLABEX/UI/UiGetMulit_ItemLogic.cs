@@ -185,8 +185,6 @@ namespace RENLABEX.Ui
         {
             if (IsShowing)
                 Close();
-            // The previous list is emptied before it is replaced by the caller's list.
-            allTheItem.Clear();
             allTheItem = _info;
             theOpenID = _itemID;
             EMulitItemType = MulitItemType.Default;
@@ -232,6 +230,7 @@ namespace RENLABEX.Ui
 
             allTheItem = _info;
             nTitleIconID = _nTitleIconId;
+            theOpenID = 0;
             btnLeft = _btnLeft;
             btnRight = _btnRight;
             EMulitItemType = MulitItemType.Button;
