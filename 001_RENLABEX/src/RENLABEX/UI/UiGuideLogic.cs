@@ -212,6 +212,10 @@ namespace RENLABEX.Ui
                 {
                     PushBack(script, type);
                 }
+                if (!IsShowing)
+                {
+                    _CheckGuideNext();
+                }
             }
         }
 
