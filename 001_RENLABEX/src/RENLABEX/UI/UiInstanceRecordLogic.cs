@@ -68,6 +68,11 @@ namespace RENLABEX.Ui
         /// </summary>
         public void Open(string _RecordId)
         {
+            if (IsShowing)
+            {
+                Close();
+            }
+
             strRecordId = _RecordId;
             Open();
         }
