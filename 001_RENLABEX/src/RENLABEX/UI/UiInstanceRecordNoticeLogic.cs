@@ -32,7 +32,11 @@ namespace RENLABEX.Ui
             // Closing while showing drops the current head and reopens for the next entry, so
             // Open(notice) advances the queue when a notice is already up.
             if (IsShowing)
+            {
                 Close();
+                if (m_arrRecordNoticeClass.Count > 0)
+                    return;
+            }
 
             AddNeedResources(const_StrRecordDetailPanel, TUiResourceType.EUi);
 
