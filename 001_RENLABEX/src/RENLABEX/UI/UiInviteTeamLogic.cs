@@ -55,13 +55,17 @@ namespace RENLABEX.Ui
                 m_iMoudlePlay.ShowNotice(90099269);
                 return;
             }
+            if (IsShowing)
+            {
+                Close();
+            }
             m_InviteType = _Type;
             Open();
         }
         public override void Open()
         {
             // Reopening while shown closes first, which also resets the type to Friend; Open(type)
-            // sets the type before calling here, so the reset does not undo it.
+            // closes first and then sets the type before calling here, so the reset does not undo it.
             if (IsShowing)
             {
                 Close();
