@@ -583,8 +583,6 @@ namespace RENLABEX.Ui
                 }
             }
             m_ltLastUsedEnables = new List<CItemBaseInfo>();
-            // Null entries in the last-used list are skipped without adding a slot, so indexes
-            // line up with that list only when it holds no nulls.
             for (int i = 0; i < m_ltLastUsedItems.Count; i++)
             {
                 if (m_ltLastUsedItems[i] != null)
@@ -603,6 +601,10 @@ namespace RENLABEX.Ui
                     {
                         m_ltLastUsedEnables.Add(null);
                     }
+                }
+                else
+                {
+                    m_ltLastUsedEnables.Add(null);
                 }
             }
         }
