@@ -71,6 +71,8 @@ namespace RENLABEX.Ui
             // from the last call are kept.
             if (itemInfo != null)
             {
+                if (IsShowing)
+                    Close();
                 // Entries are appended, never replaced. Equipped or worn items come first and the
                 // shown item is added last, so the view can treat the final entry as the item
                 // itself. Only Close clears the list between openings.
@@ -177,13 +179,14 @@ namespace RENLABEX.Ui
         /// <param name="bCompare">暂时没有执行的,是否是和玩家身上的装备在同类型对比</param>
         public void OpenWithItemData(ItemBaseData itemdata, bool bCompare = true, bool bHiddenButton = false, bool bOnlyShowOneCompare = false)
         {
-            // The data list is created lazily. Close never clears it, so entries build up across
-            // openings.
+            // The data list is created lazily. Close clears it between openings.
             if (m_ltComparesData == null)
                 m_ltComparesData = new List<ItemBaseData>();
 
             if (itemdata != null)
             {
+                if (IsShowing)
+                    Close();
                 if (m_ltComparesData != null)
                 {
                     // Only the button flag is set here. bCompare and bOnlyShowOneCompare are
@@ -230,11 +233,12 @@ namespace RENLABEX.Ui
             // nothing opens and no state changes.
             if (aBlackInfo == null || iBlackMarketLogic == null)
                 return;
+            if (IsShowing)
+                Close();
             m_aBlackMarketBuyInfo = aBlackInfo;
             m_iBlackMarketLogic = iBlackMarketLogic;
-            // The extra price panel is queued before OpenWithItemInfo, which calls Open. Open
-            // closes a visible window first, which discards the fields set above, so this order
-            // matters only when the window is hidden.
+            // The extra price panel is queued before OpenWithItemInfo, which calls Open. A
+            // visible window is closed before the fields above are set, so they reach the view.
             AddNeedResources("Assets/Source_UI/UISource/Source_Prefab/package_ui_BlackMarketWindow/BlackMarketWindow_BuyPrice_molde.prefab", TUiResourceType.EPanel, false);
 
             // Buying compares against worn gear, shows one compare, hides the normal buttons and
@@ -248,6 +252,8 @@ namespace RENLABEX.Ui
         {
             if (aBlackInfo == null || iBlackMarketLogic == null)
                 return;
+            if (IsShowing)
+                Close();
             m_aBlackMarketSellInfo = aBlackInfo;
             m_iBlackMarketLogic = iBlackMarketLogic;
             m_nRecommendPrice = nRecommendPrice;
@@ -265,6 +271,8 @@ namespace RENLABEX.Ui
         {
             if (aBlackInfo == null || iBlackMarketLogic == null)
                 return;
+            if (IsShowing)
+                Close();
             m_aBlackMarketResellInfo = aBlackInfo;
             // Relisting keeps the market entry and also stores its base item as the sell info. A
             // view can tell relisting from a new listing because BlackMarketResellInfo is not
@@ -337,10 +345,12 @@ namespace RENLABEX.Ui
             m_bSell = false;
             m_bHiddenAllButtonAndJewelProp = false;
             m_bUseMore = true;
-            // m_ltComparesData, m_bHiddenButton, m_bIsCheckSelf and m_nRecommendPrice are not
+            // m_bHiddenButton, m_bIsCheckSelf and m_nRecommendPrice are not
             // reset here.
             if (m_ltCompares != null)
                 m_ltCompares.Clear();
+            if (m_ltComparesData != null)
+                m_ltComparesData.Clear();
 
             //工会仓库和工会兑换
             UnionStoreItemInfo = null;
@@ -378,6 +388,8 @@ namespace RENLABEX.Ui
             // stored without a check.
             if (aUnionStoreItemInfo == null)
                 return;
+            if (IsShowing)
+                Close();
             UnionStoreItemInfo = aUnionStoreItemInfo;
             UnionStoreOperateLogic = _OperateLogic;
             AddNeedResources("Assets/Source_UI/UISource/Source_Prefab/package_ui_UnionTreasuryWindow/UnionTreasuryWindow_Deposit_molde.prefab", TUiResourceType.EPanel, false);
@@ -409,9 +421,11 @@ namespace RENLABEX.Ui
         /// </summary>
         public void OpenWithUnionExchangeType(CItemBaseInfo itemInfo,E_UnionExchangeType exchangeType)
         {
-            // The exchange type is set before opening, so a visible window's Close would reset it
-            // to None. The item is shown with worn-gear comparison, hidden buttons, and the "more"
+            // A visible window is closed before the exchange type is set, so it reaches the view.
+            // The item is shown with worn-gear comparison, hidden buttons, and the "more"
             // option on.
+            if (itemInfo != null && IsShowing)
+                Close();
             UnionExchangeType= exchangeType;
             this.OpenWithItemInfo(itemInfo,true,true,false,false,true,true,false);
         }
