@@ -183,7 +183,15 @@ namespace RENLABEX.Ui
         public override void Open()
         {
             if (IsShowing)
+            {
+                Transform trsParent = m_trsParent;
+                bool bUseMore = m_bUseMore;
+                int nQuickBuyNum = m_QuickBuyNum;
                 Close();
+                m_trsParent = trsParent;
+                m_bUseMore = bUseMore;
+                m_QuickBuyNum = nQuickBuyNum;
+            }
 
             // Stays false until the designer finishes loading the resources listed below;
             // DesignerLoadFinish sets it.
@@ -330,7 +338,8 @@ namespace RENLABEX.Ui
             // The handler removes itself so that one subscription fires once;
             // OpenQuickItemOriginLogic adds it again on each opening.
             m_aQuickItemOriginLogic.EventClose -= OnQuickItemOriginLogicClose;
-            OpenQuickItemUseMoreLogic();
+            if (m_bUseMore)
+                OpenQuickItemUseMoreLogic();
         }
 
         private void OpenQuickItemOriginLogic(Transform trans = null, int nNum = 1)
