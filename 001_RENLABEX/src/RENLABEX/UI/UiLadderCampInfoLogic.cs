@@ -43,8 +43,8 @@ namespace RENLABEX.Ui
         private RENLABEX.Game.CActivityInfo m_LadderActivityInfo;
 
         /// <summary>
-        /// -1 means the end time has not been worked out yet. It is filled once by
-        /// LadderOpenAndEndTime and kept after that.
+        /// -1 means the end time has not been worked out yet. It is filled by
+        /// LadderOpenAndEndTime each time it gets a range.
         /// </summary>
         private int m_EndTime = -1;
 
@@ -85,9 +85,8 @@ namespace RENLABEX.Ui
                         // GetLadderTime returns the current time range and writes the next opening
                         // time into strNextStartTime.
                         RENLABEX.Data.ActivityTimeRange timeRange = m_LadderActivityInfo.GetLadderTime(ref strNextStartTime);
-                        // The end time is worked out only on the first call that gets a range;
-                        // later calls reuse m_EndTime.
-                        if (timeRange != null && m_EndTime == -1)
+                        // The end time is worked out again on every call that gets a range.
+                        if (timeRange != null)
                         {
                             DateTime endTime = m_LadderActivityInfo.DateTimeParse(timeRange.strEndTime);
                             DateTime startTime = m_LadderActivityInfo.DateTimeParse(timeRange.strOpenTime);
