@@ -60,6 +60,7 @@ namespace RENLABEX.Ui
             {
 
                 m_eLadderType = (ELadderType)msg.ladderType;
+                m_ladderTypeDate = null;
                 // The config value is in seconds. It is scaled to milliseconds to compare with
                 // TickCount, so 15 becomes 15000.
                 m_nShowTime = RENLABEX.Data.GameConfigData.Get().worldcopy_matchwaiting_time * 1000;
