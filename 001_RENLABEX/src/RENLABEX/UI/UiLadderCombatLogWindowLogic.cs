@@ -85,9 +85,10 @@ namespace RENLABEX.Ui
         void UpdateLadderHistoryBattle(ELadderType Type)
         {
             // The pattern is fetched again for the mode in the reply, not the stored mode.
-            this.m_aLadderPatternBase = m_iMoudlePlay.LogicLadder.GetLadderPattern(Type);
-            if (this.m_aLadderPatternBase != null && this.m_aLadderPatternBase.HasGameParam)
+            LadderPatternBase aPattern = m_iMoudlePlay.LogicLadder.GetLadderPattern(Type);
+            if (aPattern != null && aPattern.HasGameParam)
             {
+                this.m_aLadderPatternBase = aPattern;
                 m_eType = Type;
                 // When already showing, only the listeners are refreshed; resources are not loaded
                 // again.
@@ -105,9 +106,9 @@ namespace RENLABEX.Ui
             else
             {
                 // No game params for this mode: a notice names the mode and nothing is shown.
-                if (this.m_aLadderPatternBase != null && this.m_aLadderPatternBase.TemplatePattern != null)
+                if (aPattern != null && aPattern.TemplatePattern != null)
                 {
-                    m_iMoudlePlay.ShowNotice(CTools.GetTextByStrID(90094545, new object[] { this.m_aLadderPatternBase.TemplatePattern.nName }));
+                    m_iMoudlePlay.ShowNotice(CTools.GetTextByStrID(90094545, new object[] { aPattern.TemplatePattern.nName }));
                 }
                 // When not showing, Close still runs so Release removes the history handler.
                 if (!IsShowing)
