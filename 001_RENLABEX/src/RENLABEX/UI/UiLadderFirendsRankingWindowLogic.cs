@@ -167,6 +167,7 @@ namespace RENLABEX.Ui
         public override void Close()
         {
             m_iMoudlePlay.LogicLadder.EventUpdateLadderRanks -= HandleLadderRanks;
+            m_dicLadderRank = null;
             base.Close();
         }
         public void Open(ELadderType LadderType)
