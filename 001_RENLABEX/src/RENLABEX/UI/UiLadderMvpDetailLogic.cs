@@ -65,6 +65,7 @@ namespace RENLABEX.Ui
         public override void Close()
         {
             base.Close();
+            m_aMvpModel = null;
         }
     }
 }
