@@ -634,13 +634,13 @@ namespace RENLABEX.Ui
             {
                 _position = part.Position;
                 _id = part.Id;
-                // Unlike LingzhuangPartModel.Make, the empty branch does not clear _itemData. An
-                // item from an earlier selection can therefore remain after switching to an empty
-                // slot.
+                // Like LingzhuangPartModel.Make, the empty branch clears _itemData, so no item from
+                // an earlier selection remains after switching to an empty slot.
                 if (info == null || info.aModelData == null || info.aModelData.equip == null)
                 {
                     _equipQuality = 1;
                     _equipIcon = UiLingzhuangTools.GetPartIconById(_id);
+                    _itemData = null;
                 }
                 else
                 {
