@@ -433,7 +433,7 @@ namespace RENLABEX.Ui
             int randomInt = 1;
             if (weightTotal > randomInt)
             {
-                randomInt = rd.Next(randomInt, weightTotal);
+                randomInt = rd.Next(randomInt, weightTotal + 1);
             }
             int countWeight = 0;
             for (int i = 0; i < thePic.Count; i++)
