@@ -1007,6 +1007,7 @@ namespace RENLABEX.Game
             {
                 if (m_aMyTeamInfo.ltMemberList[nIndex].nSpriteID == nSpriteID)
                 {
+                    m_aMyTeamInfo.RemoveSprite(nSpriteID);
                     m_aMyTeamInfo.ltMemberList.RemoveAt(nIndex);
                     // Only the first match is removed. The slot index and follow path are then
                     // rebuilt for the new order.
