@@ -240,6 +240,7 @@ namespace RENLABEX.Game
                     {
                         m_aModelComp.Position = nLastTargetPos;
                     }
+                    m_aOrigin.ClearPath();
                     return false;
                 }
 
