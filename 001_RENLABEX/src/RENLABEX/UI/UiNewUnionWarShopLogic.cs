@@ -612,7 +612,7 @@ namespace RENLABEX.Ui
                 {
                     return 0;
                 }
-                return (int)(NextTime - RENLABEX.Game.CGameMaster.Instance.CurServerTimeMS) / 1000;
+                return (int)((NextTime - RENLABEX.Game.CGameMaster.Instance.CurServerTimeMS) / 1000);
             }
         }
 
