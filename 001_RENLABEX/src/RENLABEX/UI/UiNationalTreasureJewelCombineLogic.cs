@@ -275,7 +275,7 @@ namespace RENLABEX.Ui
                 {
                     nCanCombineCount = nItemCount / m_nItemLuckCount;
                 }
-                if (BEnoughMaterial)
+                if (BEnoughMaterial && nCanCombineCount > 0)
                 {
                     // The prompt shows the total luck spent and the group count, e.g. 6 and 3.
                     string noticeStr = CTools.GetTextByStrID(90162142, nCanCombineCount* m_nItemLuckCount, nCanCombineCount);
