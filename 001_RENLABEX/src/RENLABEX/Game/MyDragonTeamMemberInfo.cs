@@ -232,10 +232,11 @@ namespace RENLABEX.Game
             {
                 if (x.nPaekLevel == y.nPaekLevel)
                 {
-                    // Equal levels return 1 in both directions, so the comparison is not symmetric
-                    // and the order of full ties is not defined.
+                    // Full ties are reported as equal.
                     if (x.nLevel > y.nLevel)
                         return num;
+                    else if (x.nLevel == y.nLevel)
+                        return 0;
                     else
                         return -num;
                 }
