@@ -276,7 +276,7 @@ public class UiAstrotechModelConfig : MonoBehaviour
         {
             int idx = doorInfo.nType - 1;
 
-            if (idx >= 0 && idx < m_arrEightDoorAni.Length && data.m_dicNeedMaxLevel.ContainsKey(doorInfo.nType))
+            if (idx >= 0 && idx < m_arrEightDoorAni.Length && data.m_dicNeedMaxLevel != null && data.m_dicNeedMaxLevel.ContainsKey(doorInfo.nType))
             {
                 if (doorInfo.nLevel < data.m_dicNeedMaxLevel[doorInfo.nType])
                 {
@@ -307,7 +307,7 @@ public class UiAstrotechModelConfig : MonoBehaviour
         {
             int idx = doorInfo.nType - 1;
 
-            if (idx >= 0 && idx < m_arrEightDoorAni.Length && data.m_dicNeedMaxLevel.ContainsKey(doorInfo.nType))
+            if (idx >= 0 && idx < m_arrEightDoorAni.Length && data.m_dicNeedMaxLevel != null && data.m_dicNeedMaxLevel.ContainsKey(doorInfo.nType))
             {
                 if (doorInfo.nLevel < data.m_dicNeedMaxLevel[doorInfo.nType])
                 {

@@ -1130,11 +1130,9 @@ namespace RENLABEX.Ui
                 m_uiTableULYangPropertyContent.Reposition();
             }
             // 刷新八门属性
-            if (info.dicDoorInfo.Count > 0)
+            if (info.dicDoorInfo.Count > 0 && iNextData.m_dicNeedMaxLevel != null)
             {
                 List<IdAndIntValue> ltNeedMaxLevel = new List<IdAndIntValue>();
-                // Assumes the next tier data has a requirement dictionary; a null one would throw
-                // here.
                 foreach (var kv in iNextData.m_dicNeedMaxLevel)
                 {
                     IdAndIntValue value = new IdAndIntValue();

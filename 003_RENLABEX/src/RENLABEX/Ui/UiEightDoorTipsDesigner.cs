@@ -174,9 +174,9 @@ namespace RENLABEX.Ui
                         return;
                     }
 
-                    // Assumes the cap table is set; a node absent from it leaves the next-bonus
+                    // A node absent from the cap table, or no cap table, leaves the next-bonus
                     // text unchanged.
-                    if (currAstrotechData.m_dicNeedMaxLevel.ContainsKey(door.nType))
+                    if (currAstrotechData.m_dicNeedMaxLevel != null && currAstrotechData.m_dicNeedMaxLevel.ContainsKey(door.nType))
                     {
                         // At or above the tier cap the text says so instead of a next value.
                         if (door.nLevel >= currAstrotechData.m_dicNeedMaxLevel[door.nType])
