@@ -529,7 +529,10 @@ namespace Game.Tests
             rai.Click(Players.Ui + "ui_mainskillwindow(Clone)/Skill1/aBtn");
             string hit = cro.WaitFor(Fight + "theMonsterBloodNum  \"34%\"\n");
             AdventureBossTests.Kill(rai, raider, GameSession.InvadeBossSprite);
-            // Its fall ends the invasion for both (1420): the result, then the settlement with the invader as the best.
+            // Its fall ends the invasion for both (1420): the result, a win for the invader and a loss for the defender,
+            // then the settlement with the invader as the best.
+            rai.WaitFor(Players.Ui + "ui_unionintrusion_clearingwindow(Clone)/m_aWinObj\n");
+            cro.WaitFor(Players.Ui + "ui_unionintrusion_clearingwindow(Clone)/m_aFailObj\n");
             string won = rai.WaitFor(Result + "m_uiResultLabel  \"Your union took 100% of the defenders' supplies.\"\n");
             string lost = cro.WaitFor(Result + "m_uiResultLabel  \"Your union lost 100% of its supplies.\"\n");
 
