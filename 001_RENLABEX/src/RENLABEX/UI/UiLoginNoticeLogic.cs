@@ -73,6 +73,9 @@ namespace RENLABEX.Ui {
                 LiteCommon.BLog.E("公告内容为空");
                 return;
             }
+            if (IsShowing) {
+                Close();
+            }
             // The list is kept by reference and is cleared on Close, so callers should not reuse
             // it afterwards.
             m_ltLoginNotice = ltLoginNotice;
