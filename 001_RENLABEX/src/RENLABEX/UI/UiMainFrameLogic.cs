@@ -224,7 +224,7 @@ namespace RENLABEX.Ui
                         }
                     }
                     if(bVerify) {
-                        for(int i = 0; i < FrameViews.Length; i++) {
+                        for(int i = 0; FrameViews != null && i < FrameViews.Length; i++) {
                             if(FrameViews[i] != null) {
                                 FrameViews[i].Close();
                             }
@@ -575,9 +575,8 @@ namespace RENLABEX.Ui
                     aFramePara.eUiType = aBtnData.go_serial.eToUiType;
                     aFramePara.nIconId = aBtnData.c_icon_id;
                     aFramePara.nTitleId = aBtnData.c_name_text_id;
-                    // This sets the frame icon from the name text id, unlike the other overloads,
-                    // which use left_nameId.
-                    aFramePara.nFrameIconId = aBtnData.c_name_text_id;
+                    // This sets the frame icon from left_nameId, like the other overloads.
+                    aFramePara.nFrameIconId = aBtnData.left_nameId;
                     aFramePara.nFrameSelectIconId = aBtnData.left_name_onId;
                     aFramePara.ltShowCurrency = aBtnData.ltCurrency != null ? GetCurrencyType(aBtnData.ltCurrency) : null;
                 }
