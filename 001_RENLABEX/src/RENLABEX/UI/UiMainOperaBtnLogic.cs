@@ -446,7 +446,7 @@ namespace RENLABEX.Ui
                             true, btnDescSkip, btnDescEnter, E_UIWindow_Level.E_UIWindow_Level_PopUI);
                     }
 
-                    if (m_aCollisionOrganInstanceGateSprite != null)
+                    else if (m_aCollisionOrganInstanceGateSprite != null)
                     {
                         // A team-owned gate with owner and user both 0 has no team bound. Anyone
                         // may open the dialog, but only a leader can enter from it; anyone else
@@ -729,14 +729,13 @@ namespace RENLABEX.Ui
         }
 
         /// <summary>
-        /// The button is swapped to Open only while the player stands inside a gate and has no
-        /// Enter button for this sprite. If an Enter button exists, IsCanAddOperaBtn fails and
-        /// nothing changes, so the RemoveMainOperaBtnInfoInList call below only runs when there is
-        /// no Enter entry to remove.
+        /// The button is swapped to Open only while the player stands inside a gate and has an
+        /// Enter button for this sprite. If no Enter button exists, nothing changes, so the
+        /// RemoveMainOperaBtnInfoInList call below only runs when there is an Enter entry to remove.
         /// </summary>
         private void OnDungeonGateStatusChange(COrganSpriteDungeonGate aDungeonGateOrganSprite)
         {
-            if (aDungeonGateOrganSprite.ESecondaryStatus == COrganSpriteDungeonGate.E_Organ_SecondaryStatus.Work && m_bIsInDigongCollision && IsCanAddOperaBtn(E_MainOperaBtnType.Digong_Enter, aDungeonGateOrganSprite.SpriteId))
+            if (aDungeonGateOrganSprite.ESecondaryStatus == COrganSpriteDungeonGate.E_Organ_SecondaryStatus.Work && m_bIsInDigongCollision && !IsCanAddOperaBtn(E_MainOperaBtnType.Digong_Enter, aDungeonGateOrganSprite.SpriteId))
             {
                 RemoveMainOperaBtnInfoInList(E_MainOperaBtnType.Digong_Enter, aDungeonGateOrganSprite.SpriteId);
 
