@@ -86,6 +86,10 @@ namespace RENLABEX.Ui
         {
             // Set before Open so the value is in place when the window loads; Close resets it to
             // false.
+            if (IsShowing)
+            {
+                Close();
+            }
             UnPlayAnimator = bUnPlayAnimator;
             Open();
         }
