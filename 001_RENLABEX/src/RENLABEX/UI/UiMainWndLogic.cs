@@ -802,6 +802,7 @@ namespace RENLABEX.Ui{
 				};
 				logic.OpenWithContentAndBtnNoCostIcon (90090065/*进入副本*/, 90090135/*是否进入副本？*/, m_aCollisionOrganInstanceGateSprite.InstanceId, 
 				                                       true, btnDescLeft, btnDescRight,E_UIWindow_Level.E_UIWindow_Level_PopUI);
+				return;
 			}
 
 			if( m_aCollisionOrganInstanceGateSprite != null)
