@@ -270,11 +270,11 @@ namespace RENLABEX.Ui
         private void OnMallListUpdate(int _BuyType, int _Type, int _SubType)
         {
             List<CShopItemInfoBase> mallItemsByType = this.GetMallItemsByType(_BuyType, _Type, _SubType);
-            // The lookup above may return null when the list has not been cached. This loop
-            // dereferences it whenever a jump is pending.
+            // The lookup above may return null when the list has not been cached. The loop is
+            // skipped in that case.
             if (this.GotoItemId != 0)
             {
-                for (int i = 0; i < mallItemsByType.Count; i++)
+                for (int i = 0; (mallItemsByType != null) && (i < mallItemsByType.Count); i++)
                 {
                     if (mallItemsByType[i].aItemData.iId == this.GotoItemId)
                     {
