@@ -19,6 +19,10 @@ namespace RENLABEX.Ui
 
         public void Open(int modelId)
         {
+            if (IsShowing)
+            {
+                Close();
+            }
             CurModelId = modelId;
             Open();
         }
