@@ -176,7 +176,7 @@ namespace RENLABEX.Ui
                         {
                             if (SkillStateInfo[j].m_SkillID == msg.info.state)
                                 SkillStateInfo[j].skillState = MarriageSkillState.Used;
-                            if (SkillStateInfo[j].m_SkillID == _removeSkillId)
+                            if (SkillStateInfo[j].m_SkillID == _removeSkillId && _removeSkillId != msg.info.state)
                                 SkillStateInfo[j].skillState = MarriageSkillState.CanUse;
                         }
                         if (EventRefreshPositionSkillUse != null)
