@@ -35,7 +35,7 @@ namespace RENLABEX.Ui
         public override void Open()
         {
             // If already shown, close first; Close resets nSelectIndex, so Open(int, MedalType)
-            // sets it again afterwards.
+            // closes before setting it.
             if (IsShowing)
             {
                 Close();
@@ -69,6 +69,10 @@ namespace RENLABEX.Ui
         /// </summary>
         public void Open(int _index,MedalType type)
         {
+           if (IsShowing)
+           {
+               Close();
+           }
            nSelectIndex = _index;
             CurrentMedalBagType = type;
            Open();
