@@ -165,7 +165,7 @@ namespace RENLABEX.Ui
             }
             else
             {
-                EventLeftBtn += Close;
+                EventRightBtn += Close;
             }
 
             m_bClickClose = bClickBackCanClose;
@@ -209,7 +209,7 @@ namespace RENLABEX.Ui
             }
             else
             {
-                EventLeftBtn += Close;
+                EventRightBtn += Close;
             }
 
             m_bClickClose = bClickBackCanClose;
