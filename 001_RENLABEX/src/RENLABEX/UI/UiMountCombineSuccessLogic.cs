@@ -26,10 +26,14 @@ namespace RENLABEX.Ui
         public override void Open()
         {
             // Closing a window already on screen clears the stored part and flag; Open(info, flag)
-            // sets them before this runs, so they are lost on reopen.
+            // sets them before this runs, so they are kept across the close.
             if (IsShowing)
             {
+                var aKeepInfo = m_aMountPartInfo;
+                bool bKeepEffect = m_bIsShowEffect;
                 Close();
+                m_aMountPartInfo = aKeepInfo;
+                m_bIsShowEffect = bKeepEffect;
             }
 
             AddNeedResources(const_StrMountCombbineSuccessPath, TUiResourceType.EUi, false);
