@@ -213,7 +213,7 @@ namespace RENLABEX.Ui
                             // 95 stay in that order after the fitted part.
                             if (aMountPartX.strUid == aHoleInfo.PartItem.strUid)
                             {
-                                return nSmaller;
+                                return aMountPartY.strUid == aMountPartX.strUid ? 0 : nSmaller;
                             }
                             else if (aMountPartY.strUid == aHoleInfo.PartItem.strUid)
                             {
