@@ -46,14 +46,19 @@ namespace RENLABEX.Ui
 
         private int m_nSpiritMountId;
         /// <summary>
-        /// Always read fresh from the mount logic, unlike m_nSpiritMountId, which is saved at open
-        /// time.
+        /// Read fresh from the mount logic when grade data exists, unlike m_nSpiritMountId, which is
+        /// saved at open time and is returned when there is no grade data.
         /// </summary>
         public int MountSpiritId //当前坐骑灵兽ID
         {
             get
             {
-                return m_iMoudlePlay.LogicMount.GetMountSpiritGradeData().gradeup_mountbase;
+                MountBaseSpiritGradeData spiritGradeData = m_iMoudlePlay.LogicMount.GetMountSpiritGradeData();
+                if (spiritGradeData == null)
+                {
+                    return m_nSpiritMountId;
+                }
+                return spiritGradeData.gradeup_mountbase;
             }
         }
 
