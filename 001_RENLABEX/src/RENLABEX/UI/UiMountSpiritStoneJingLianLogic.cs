@@ -191,15 +191,11 @@ namespace RENLABEX.Ui
         }
 
         /// <summary>
-        /// The list is refreshed before anything else so it shows the bag as the server left it,
-        /// even on failure.
+        /// The list is refreshed once the bag holds the server's result, so it shows the bag as
+        /// the server left it, even on failure.
         /// </summary>
         public void GetResult(SRebuildSpiritStoneEquipResultMsg20116 msg)
         {
-            if (EventRefreshUi != null)
-            {
-                EventRefreshUi();
-            }
             if (resultLogic == null)
             {
                 resultLogic = new UiMountSpiritStoneResultLogic(MoudlePlay);
@@ -211,11 +207,17 @@ namespace RENLABEX.Ui
             {
                 // A success without stone data opens no dialog at all.
                 if (msg.spiritStoneEquip == null)
+                {
+                    if (EventRefreshUi != null)
+                        EventRefreshUi();
                     return;
+                }
 
                 CMountSpiritStonePartItemInfo newItem = new CMountSpiritStonePartItemInfo(msg.spiritStoneEquip);
                 if (newItem != null)
                     MoudlePlay.ItemLogic.GetSpiritsStoneBag().ChangeByStrId(newItem);
+                if (EventRefreshUi != null)
+                    EventRefreshUi();
 
                 resultLogic.resultInfos = new List<CMountSpiritStonePartItemInfo>();
                 resultLogic.resultInfos.Add(newItem);
@@ -224,6 +226,8 @@ namespace RENLABEX.Ui
             else
             {
                 //精炼失败
+                if (EventRefreshUi != null)
+                    EventRefreshUi();
                 resultLogic.Open(SpiritStoneResultType.JingLianFailed);
             }
         }
