@@ -108,9 +108,12 @@ namespace RENLABEX.Ui
                 jingLianLogic.EventRefreshUi();
             }
 
-            // Unlike the other handlers, this one calls Close on jingLianLogic even when it is
-            // null, so it needs the refine screen to be set.
-            jingLianLogic.Close();
+            // Unlike the other handlers, this one also closes the refine screen when one is
+            // attached.
+            if (jingLianLogic != null)
+            {
+                jingLianLogic.Close();
+            }
             Close();
         }
 
