@@ -386,9 +386,9 @@ namespace RENLABEX.Ui
             {
                 this.m_dicChartProperty = new Dictionary<int, IdAndFloatValue>();
             }
-            // m_dicChartProperty is not cleared here. Below grade 1 it keeps whatever the previous
-            // call left in it, and that is still summed into the total below. Clearing it, or not,
-            // is left to GetNationalTreasureChartPropertyByID when grade is 1 or more.
+            this.m_dicChartProperty.Clear();
+            // m_dicChartProperty is cleared here, so below grade 1 it stays empty and adds nothing
+            // to the total below. From grade 1 it is filled by GetNationalTreasureChartPropertyByID.
             if (nationalTreasureSvrByID.grade >= 1)
             {
                 this.MoudlePlay.NationalTreasureLogic.GetNationalTreasureChartPropertyByID(nationalTreasureDataByIndxe.iId, ref this.m_dicChartProperty);
