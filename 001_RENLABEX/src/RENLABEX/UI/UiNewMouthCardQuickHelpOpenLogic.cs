@@ -75,6 +75,10 @@ namespace RENLABEX.Ui
         /// </summary>
         public void OpenUI(SResponseMonthCardHelpInfoMsg2705 msg)
         {
+            if (IsShowing)
+            {
+                Close();
+            }
             m_HelpInfo = new NewMouthCardHelpInfo(msg.helpInfo);
             Open();
         }
