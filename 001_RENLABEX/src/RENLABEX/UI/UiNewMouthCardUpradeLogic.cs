@@ -118,7 +118,7 @@ namespace RENLABEX.Ui
 
             // Property ids must be unique per level, because Dictionary.Add throws on a duplicate
             // key.
-            for (int i = 0; i < gradeData.lt_Porps.Count; i++)
+            for (int i = 0; gradeData != null && i < gradeData.lt_Porps.Count; i++)
             {
                 lastList.Add(gradeData.lt_Porps[i].nID, gradeData.lt_Porps[i].nValue);
             }
