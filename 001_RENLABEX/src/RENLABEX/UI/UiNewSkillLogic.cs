@@ -57,6 +57,10 @@ namespace RENLABEX.Ui
         /// </summary>
         public void Open( SkillUpdateInfo newSkillInfo, SkillPositionInfo newSkillPositionInfo )
         {
+            if ( IsShowing )
+            {
+                Close();
+            }
             m_nNewSkillInfo = newSkillInfo;
             m_nNewSkillPositionInfo = newSkillPositionInfo;
             Open();
