@@ -92,7 +92,9 @@ namespace RENLABEX.Ui
             // the cached season data.
             if (IsShowing)
             {
+                int nSeasonDataId = m_nSeasonDataId;
                 Close();
+                m_nSeasonDataId = nSeasonDataId;
             }
 
             AddNeedResources(const_strDesignerPath, BomberUiLogicBase.TUiResourceType.EUi, false);
