@@ -55,9 +55,13 @@ namespace RENLABEX.Ui
             {
                 return 1;
             }
-            else
+            else if (xindex < yindex)
             {
                 return -1;
+            }
+            else
+            {
+                return 0;
             }
         }
     }
