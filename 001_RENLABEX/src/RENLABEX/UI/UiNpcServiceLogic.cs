@@ -78,8 +78,10 @@ namespace RENLABEX.Ui
         /// </summary>
         public void Open(int nNpcId,int SpriteId)
         {
-            if (AData<NpcData>.Dict.TryGetValue(nNpcId, out m_aNpcData))
+            NpcData aNpcData;
+            if (AData<NpcData>.Dict.TryGetValue(nNpcId, out aNpcData))
             {
+                m_aNpcData = aNpcData;
                 System.Random rd = new System.Random();
                 int RandomValue = -1;
                 if (m_aNpcData.arr_talk_lines != null && m_aNpcData.arr_talk_lines.Length > 0)
