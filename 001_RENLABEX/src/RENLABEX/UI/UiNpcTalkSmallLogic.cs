@@ -58,7 +58,7 @@ namespace RENLABEX.Ui
 			AData<TaskTemplate>.Dict.TryGetValue(nTaskId,out aTaskData);
 			if(null != aTaskData)
 			{	
-				EventTalkEnd = dlTalkEnd;
+				EventTalkEnd = null;
 				m_eTalkType = eType;
 				switch(eType)
 				{
@@ -104,6 +104,7 @@ namespace RENLABEX.Ui
 					m_aTalkGroupData.dialogList = aTaskData.failEventData.talkContentList;
 					break;
 				}
+				EventTalkEnd = dlTalkEnd;
 				Open();
 			}
 			else
