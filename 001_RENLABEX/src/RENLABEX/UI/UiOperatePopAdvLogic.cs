@@ -150,6 +150,7 @@ namespace RENLABEX.Ui
                         this.UpdateCSVFinish(true);
                         return;
                     }
+                    this.theAdvVerion_cache = theMsg.version;
                     this.GetTheFullDownloadPath(theMsg.cdn, theMsg.version.ToString());
                 }
                 else
@@ -298,10 +299,13 @@ namespace RENLABEX.Ui
             }
             else
             {
-                MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
-                FileStream fileStream = new FileStream(_ImageFullName, FileMode.Open);
-                byte[] array = md5.ComputeHash(fileStream);
-                fileStream.Close();
+                byte[] array;
+                using (MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider())
+                using (FileStream fileStream = new FileStream(_ImageFullName, FileMode.Open))
+                {
+                    array = md5.ComputeHash(fileStream);
+                    fileStream.Close();
+                }
                 this.stringBuilder.Length = 0;
                 for (int i = 0; i < array.Length; i++)
                 {
