@@ -218,6 +218,13 @@ namespace RENLABEX.Ui
 
         public void OpenLoading(int nTime, E_LoadType eType, DelegateEndLoadCallback callBack = null, bool canLoading = false)
         {
+            //镜像分线不能使用协作，转场
+            if (MoudlePlay.World.IsInMirroring() && !canLoading)
+            {
+                m_iMoudlePlay.ShowNotice(90094669, 0); // 镜像分线中，无法进行该操作！
+                return;
+            }
+
             // Raising the level to roll-message tier while loading; LoadingEnd restores the
             // main-UI tier and both call RefreshDepth so the bar sorts above or below other
             // windows.
@@ -227,13 +234,6 @@ namespace RENLABEX.Ui
             if (IsShowing)
             {
                 Close();
-            }
-
-            //镜像分线不能使用协作，转场
-            if (MoudlePlay.World.IsInMirroring() && !canLoading)
-            {
-                m_iMoudlePlay.ShowNotice(90094669, 0); // 镜像分线中，无法进行该操作！
-                return;
             }
 
             if (!IsShowing)
@@ -279,7 +279,7 @@ namespace RENLABEX.Ui
 
                 // Auto-fight state is saved here and restored in LoadingEnd; the flag stays off
                 // for the whole transfer.
-                bAutoFight = MoudlePlay.LogicAutoFight.FightAutoing;
+                bAutoFight = bAutoFight || MoudlePlay.LogicAutoFight.FightAutoing;
                 MoudlePlay.LogicAutoFight.FightAutoing = false;
 
                 CPlayExchangeMapEffects1073 aSendData = new CPlayExchangeMapEffects1073();
@@ -453,6 +453,7 @@ namespace RENLABEX.Ui
                 {
                     if (m_iMoudlePlay.World.Self != null) {
                         m_iMoudlePlay.World.Self.MechSkill.EventUseSkill -= SelfUseSkill;
+                        m_iMoudlePlay.World.Self.EventSpriteHostChange -= OnCarStateChnage;
 
                         m_iMoudlePlay.World.Self.MechStatus.EventWhenSecondaryStateChange -= OnSelfSecondStateChanged;
                         m_iMoudlePlay.World.Self.MechStatus.EventWhenSecondaryStateLeave -= OnSelfSecondStateChanged;
