@@ -115,7 +115,7 @@ namespace RENLABEX.Ui
             if (eventRightBtn != null)
                 EventToggleValue += eventRightBtn;
             else
-                EventLeftBtn += Close;
+                EventRightBtn += Close;
 
             m_bClickClose = bClickBackCanClose;
             Open();
