@@ -379,9 +379,9 @@ namespace RENLABEX.Ui
         /// </summary>
         public void Open(SRechargeInfoMsg1178 msg, bool _fromFirstRecharge = false)
         {
-            bOpenByFirstRecharge = _fromFirstRecharge;
             InitTheData(msg);
             Open();
+            bOpenByFirstRecharge = _fromFirstRecharge;
             ATPackage.Instance.RegistResponseCallback<SBuyVIPPackageResultMsg1180>(1180, OnSBuyVIPPackageResultMsg1180);
         }
 
@@ -424,9 +424,8 @@ namespace RENLABEX.Ui
             // staying small enough that a - b cannot overflow.
             allTheVipInfo.Sort(cmp);
             // The shared level-state list gets one false per tier, but only when it is empty, so
-            // its length is fixed by the first call. The list must already exist, because a null
-            // list is also sent to Add.
-            if (RENLABEX.Game.CGameMaster.Instance.MoudlePlay.allTheVipLevelState == null || RENLABEX.Game.CGameMaster.Instance.MoudlePlay.allTheVipLevelState.Count == 0)
+            // its length is fixed by the first call. A null list is left as it is.
+            if (RENLABEX.Game.CGameMaster.Instance.MoudlePlay.allTheVipLevelState != null && RENLABEX.Game.CGameMaster.Instance.MoudlePlay.allTheVipLevelState.Count == 0)
             {
                 for (int i = 0; i < allTheVipInfo.Count; i++)
                 {
@@ -737,9 +736,9 @@ namespace RENLABEX.Ui
             }
             CShopItemInfo shopItemInfo = null;
             List<CShopItemInfoBase> ltShopItemInfo = null;
-            // This runs only over the jade menus and expects them to be loaded; the loop
-            // dereferences LtJadeMenuIds without a null check.
-            for (int i = 0; i < LtJadeMenuIds.Count; ++i)
+            // This runs only over the jade menus; when they are not loaded the loop is
+            // skipped.
+            for (int i = 0; LtJadeMenuIds != null && i < LtJadeMenuIds.Count; ++i)
             {
                 ltShopItemInfo = LtJadeMenuIds[i].m_ltShopItems;
                 if (ltShopItemInfo != null)
