@@ -295,7 +295,11 @@ namespace RENLABEX.Ui
         /// <param name="arrTextId"></param>
         private void InitArchiveArchiveDrawCard(PetNeedItemModel[] arrItem, PetArchiveType eType, ItemNeed[] arrTextId = null)
         {
-            if (arrItem == null) return;
+            if (arrItem == null)
+            {
+                this.arrArchiveGroup = null;
+                return;
+            }
             // Replaced on every call, so groups from an earlier type never carry over.
             this.arrArchiveGroup = new System.Collections.Generic.List<ArchiveGroup>();
             int nTextId = 0;
