@@ -81,7 +81,11 @@ namespace RENLABEX.Ui
             // A shown window is closed first. Close discards the list, so a new one is created
             // below.
             if (IsShowing)
+            {
+                int needCount = NeedCount;
                 Close();
+                NeedCount = needCount;
+            }
             if (m_ltPerItems != null)
                 m_ltPerItems.Clear();
             else
