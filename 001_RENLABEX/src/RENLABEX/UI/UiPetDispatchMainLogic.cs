@@ -603,7 +603,7 @@ namespace RENLABEX.Ui
             int count = 0;
             for (int i = 0; i < m_allPets.Count; i++)
             {
-                if (m_allPetsSortDict[m_allPets[i]].CanDispatch)
+                if (IsPetCanDispatch(m_allPets[i]))
                 {
                     count++;
                 }
