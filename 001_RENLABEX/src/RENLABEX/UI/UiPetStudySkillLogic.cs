@@ -143,6 +143,7 @@ namespace RENLABEX.Ui
             this.aSelectPetSpriteID = null;
             this.m_aSelectPetModel = null;
             this.m_bRefresh = false;
+            this.arrListPetSkillBook = null;
 
             if (null != arrListPetModel)
             {
