@@ -62,6 +62,10 @@ namespace RENLABEX.Ui
                 Close();
             }
             CPetModel module= this.MoudlePlay.PetLogic.FindByPetSpriteID(strPetSpriteID) ;
+            if (module == null)
+            {
+                return;
+            }
             if (module!=null)
             {
                 // If the formation feature is not open for this pet, the window does not open at
@@ -72,7 +76,7 @@ namespace RENLABEX.Ui
                 }
                 m_aSelectPetModel = module;
             }
-            // The ID is kept even when no pet matched; GetPetFormationInfo still needs a selected
+            // The ID is kept only when a pet matched; GetPetFormationInfo also needs a selected
             // pet to return one.
             aSelectPetSpriteID = strPetSpriteID;
             Open();
@@ -280,7 +284,7 @@ namespace RENLABEX.Ui
         {
             PetFormationData _petFormationData=null;
             PetFormationData.Dict.TryGetValue(aSelectPetModel.PetFormationInfo.currPositionId,out _petFormationData);
-            return _petFormationData.level;//currPositionId是当前阵法的id;
+            return _petFormationData != null ? _petFormationData.level : 0;//currPositionId是当前阵法的id;
 
         }
 
