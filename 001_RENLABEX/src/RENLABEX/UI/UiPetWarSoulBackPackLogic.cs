@@ -202,7 +202,7 @@ namespace RENLABEX.Ui
                     {
                         // Soul type 1 is global and 2 is skill, the same split the buff view uses
                         // for global spirits.
-                        if (MoudlePlay.PetLogic.PetSoulBackPackSpriteInfoList[i].PetSoulTempLate.nSoulType == 1)
+                        if (MoudlePlay.PetLogic.PetSoulBackPackSpriteInfoList[i].PetSoulTempLate != null && MoudlePlay.PetLogic.PetSoulBackPackSpriteInfoList[i].PetSoulTempLate.nSoulType == 1)
                         {
                             tNewInfo.Add(MoudlePlay.PetLogic.PetSoulBackPackSpriteInfoList[i]);
                         }
@@ -211,7 +211,7 @@ namespace RENLABEX.Ui
                 case E_PetSoulBackPackType.SkillType:
                     for (int i = 0; i < MoudlePlay.PetLogic.PetSoulBackPackSpriteInfoList.Count; i++)
                     {
-                        if (MoudlePlay.PetLogic.PetSoulBackPackSpriteInfoList[i].PetSoulTempLate.nSoulType == 2)
+                        if (MoudlePlay.PetLogic.PetSoulBackPackSpriteInfoList[i].PetSoulTempLate != null && MoudlePlay.PetLogic.PetSoulBackPackSpriteInfoList[i].PetSoulTempLate.nSoulType == 2)
                         {
                             tNewInfo.Add(MoudlePlay.PetLogic.PetSoulBackPackSpriteInfoList[i]);
                         }
