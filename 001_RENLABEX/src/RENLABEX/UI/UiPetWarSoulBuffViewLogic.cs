@@ -37,6 +37,10 @@ namespace RENLABEX.Ui
         /// </summary>
         public void OpenAllBuffList()
         {
+            if (IsShowing)
+            {
+                Close();
+            }
             SetSoulViewListInfo();
             Open();
         }
@@ -126,8 +130,8 @@ namespace RENLABEX.Ui
             }
 
             m_aAllSoulViewListInfo.Clear();
-            // Only the first bag entry with that id and an owner (targetPetId != 0) is taken, so
-            // an id collected twice adds the same entry twice.
+            // The first bag entry not yet taken with that id and an owner (targetPetId != 0) is
+            // used, so an id collected twice adds two different entries.
             if (m_aSoulIdList.Count > 0 && MoudlePlay.PetLogic.PetSoulBackPackSpriteInfoList.Count > 0)
             {
                 for (int i = 0; i < m_aSoulIdList.Count; i++)
@@ -135,7 +139,7 @@ namespace RENLABEX.Ui
                     for (int j = 0; j < MoudlePlay.PetLogic.PetSoulBackPackSpriteInfoList.Count; j++)
                     {
                         CPetSoulSpriteBagInfo tPetSoulSpriteBagInfo = MoudlePlay.PetLogic.PetSoulBackPackSpriteInfoList[j];
-                        if (m_aSoulIdList[i] == tPetSoulSpriteBagInfo.soulSpriteId && tPetSoulSpriteBagInfo.targetPetId != 0)
+                        if (m_aSoulIdList[i] == tPetSoulSpriteBagInfo.soulSpriteId && tPetSoulSpriteBagInfo.targetPetId != 0 && !m_aAllSoulViewListInfo.Contains(tPetSoulSpriteBagInfo))
                         {
                             m_aAllSoulViewListInfo.Add(tPetSoulSpriteBagInfo);
                             break;
