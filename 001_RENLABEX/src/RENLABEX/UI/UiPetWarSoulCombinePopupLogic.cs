@@ -28,6 +28,10 @@ namespace RENLABEX.Ui
 
         public void OpenCombinePopup(CPetSoulSpriteInfo curSoulSpriteInfo)
         {
+            if (IsShowing)
+            {
+                Close();
+            }
             m_aCurSoulSpriteInfo = curSoulSpriteInfo;
             Open();
         }
@@ -35,7 +39,7 @@ namespace RENLABEX.Ui
         public override void Open()
         {
             // Reopening while shown closes first, which also clears the stored soul info, so
-            // OpenCombinePopup sets it before calling Open.
+            // OpenCombinePopup closes first and then sets it before calling Open.
             if (IsShowing)
             {
                 Close();
