@@ -26,7 +26,9 @@ namespace RENLABEX.Ui
         {
             if (IsShowing)
             {
+                var info = formulaInfo;
                 Close();
+                formulaInfo = info;
             }
             AddNeedResources(constStrUiPath, TUiResourceType.EUi);
             base.Open();
