@@ -224,11 +224,10 @@ namespace RENLABEX.Ui
 							 }
 						}
 					}
-					// If no detail tab matches the profession id, the id itself becomes the
-					// selected index, which can be out of range for the tabs.
+					// If no detail tab matches the profession id, the first tab is selected.
 					if(m_nLastSelectIdx == -1)
 					{
-						m_nLastSelectIdx = tempId;
+						m_nLastSelectIdx = 0;
 					}
 				}
 			}
