@@ -250,16 +250,16 @@ namespace RENLABEX.Ui
                             string[] tempArr = ltOldPropertyChange[j].ToString().Split('~');
                             if (tempArr != null && tempArr.Length == 2)
                             {
-                                // This is the first attack range seen for this item, so both min
-                                // and max are created here.
-                                m_ChangePropertyDic.Add(nMinAttackId, int.Parse(tempArr[0]));
-                                m_ChangePropertyDic.Add(nMaxAttackId, int.Parse(tempArr[1]));
+                                // Both min and max are created here, or added to when they are
+                                // already present.
+                                AddOrIncreaseProperty(m_ChangePropertyDic, nMinAttackId, int.Parse(tempArr[0]));
+                                AddOrIncreaseProperty(m_ChangePropertyDic, nMaxAttackId, int.Parse(tempArr[1]));
                             }
                             else if (tempArr.Length == 1)//一份的话，两个一样
                             {
                                 value = ltOldPropertyChange[j].fPropValue;
-                                m_ChangePropertyDic[nMinAttackId] += value;
-                                m_ChangePropertyDic[nMaxAttackId] += value;
+                                AddOrIncreaseProperty(m_ChangePropertyDic, nMinAttackId, value);
+                                AddOrIncreaseProperty(m_ChangePropertyDic, nMaxAttackId, value);
                             }
                         }
                         else
@@ -269,6 +269,12 @@ namespace RENLABEX.Ui
                     }
                 }
             }
+        }
+
+        private void AddOrIncreaseProperty(MELRATRADictionary<int, float> dic, int key, float value)
+        {
+            if (dic.ContainsKey(key)) dic[key] += value;
+            else dic.Add(key, value);
         }
 
         /// <summary>
@@ -334,7 +340,8 @@ namespace RENLABEX.Ui
                         {
                             if (m_ltRolePropertys.AllElement[i].key == m_ChangePropertyDic.AllElement[j].key)
                             {
-                                m_oldPropertyDics.Add(m_ltRolePropertys.AllElement[i].key, m_ltRolePropertys.AllElement[i].value);
+                                if (!m_oldPropertyDics.ContainsKey(m_ltRolePropertys.AllElement[i].key))
+                                    m_oldPropertyDics.Add(m_ltRolePropertys.AllElement[i].key, m_ltRolePropertys.AllElement[i].value);
                             }
                         }
                     }
