@@ -142,8 +142,8 @@ namespace RENLABEX.Ui
         private void OnEventSelfEnterScene()
         {
             m_iMoudlePlay.World.Self.MechPropertyFight.AddPropertyFightChangeCB(RENLABEX.Game.CPropertyFightMechanism.TPropertyType.E_MurderousLook, OnSelfMurderousLookUpdate);
-            // The handler removed here differs from the one added in InitLogic.
-            m_iMoudlePlay.World.EventSelfEnterScene -= OnSelfEnterScene;
+            // The handler removed here is the one added in InitLogic.
+            m_iMoudlePlay.World.EventSelfEnterScene -= OnEventSelfEnterScene;
         }
 
         public override void Open()
@@ -487,7 +487,7 @@ namespace RENLABEX.Ui
         }
 
         AimListItem currAimItem = null;
-        int currAimItemIndex = 0;
+        int currAimItemIndex = -1;
         /// <summary>
         /// Keeps the current target at its previous slot while it stays in the list. Example:
         /// target at slot 1 and now ranked 0 is moved back to 1. If it dropped out of the top list,
