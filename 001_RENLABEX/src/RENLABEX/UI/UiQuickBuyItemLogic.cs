@@ -383,6 +383,7 @@ namespace RENLABEX.Ui
             if (this.m_nItemID != msg.itemId)
             {
                 this.m_nItemID = msg.itemId;
+                this.m_aData = null;
             }
             // An empty or missing list shows a notice and leaves the window closed. The previous
             // list is kept.
@@ -403,7 +404,7 @@ namespace RENLABEX.Ui
                     while (num < msg.quickBuyInfo.Count)
                     {
                         // Each model is built against TemplataData. That property is cached, and
-                        // its cache is not reset when itemId changes above.
+                        // its cache is reset when itemId changes above.
                         this.m_ltBuyItemShop.Add(new QuickBuyItemInfoModel(msg.quickBuyInfo[num], this.TemplataData));
                         num++;
                     }
