@@ -72,6 +72,7 @@ namespace RENLABEX.Ui
         public void OpenByItemId(Vector3 vectPos, int nItemId, int nNum = 1)
         {
             this.m_vectPos = vectPos;
+            this.m_transPar = null;
             // Paras[0] holds the item id and Paras[1] the quantity. Open() reads them in that
             // order.
             base.SetupParas(new object[] { nItemId, nNum });
@@ -81,6 +82,7 @@ namespace RENLABEX.Ui
         public void OpenByItemId(int nItemId, Transform transPar = null, int nNum = 1)
         {
             this.m_transPar = transPar;
+            this.m_vectPos = Vector3.zero;
             base.SetupParas(new object[] { nItemId, nNum });
             this.Open();
         }
