@@ -87,6 +87,7 @@ namespace RENLABEX.Ui
                     // Must be balanced by the removal in Close, or a closed window keeps receiving
                     // bag updates.
                     m_iMoudlePlay.ItemLogic.EventOnBagUpdate += UpdateItem;
+                    m_iMoudlePlay.ItemLogic.EventUseItemSuccess += UseItemSuccess;
                 }
 
                 if (m_iMoudlePlay.World != null) {
