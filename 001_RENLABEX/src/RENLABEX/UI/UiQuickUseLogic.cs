@@ -66,6 +66,7 @@ namespace RENLABEX.Ui
                         {
                             /// 道具狸栏.
                             RemoveQuickInfo(m_iMoudlePlay.LogicQuickUse.m_dicItemBaseInfo.AllElement[i].key);
+                            i--;
                         }
                     }
                 }
