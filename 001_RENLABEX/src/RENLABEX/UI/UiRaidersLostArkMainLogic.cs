@@ -59,6 +59,7 @@ namespace RENLABEX.Ui
         /// </summary>
         public void Open(int actState, int lastTime)
         {
+            if (IsShowing) { Close(); }
             m_nActState = actState;
             m_nLastTime = lastTime;
             Open();
