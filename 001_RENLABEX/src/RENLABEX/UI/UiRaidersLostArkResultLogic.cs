@@ -54,6 +54,7 @@ namespace RENLABEX.Ui
 
         public void Open(SRaidersLostArkRewardMsg2635 msg)
         {
+            if (IsShowing) { Close(); }
             curMsgInfo = msg;
             Open();
         }
