@@ -74,6 +74,7 @@ namespace RENLABEX.Ui
         public void OpenWithItemInfo(CNormalItemInfo info, DelegateSaleCallback callback)
         {
             m_itemInfo = info;
+            m_nNumber = ValidNumber(1);
             // The callback is added with +=, not assigned; Close resets the event to null so
             // callbacks do not pile up between openings.
             EventSaleCallback += callback;
@@ -157,8 +158,8 @@ namespace RENLABEX.Ui
         {
             if (EventSaleCallback != null)
             {
-                // m_nNumber is whatever the last step or set left it at; it is not reset on open,
-                // so it carries over from the previous item.
+                // m_nNumber is whatever the last step or set left it at; it is reset to a valid
+                // starting quantity for the item on each open.
                 EventSaleCallback(m_itemInfo, m_nNumber);
             }
 
