@@ -153,8 +153,13 @@ namespace RENLABEX.Ui
         public override void Close()
         {
             // Listeners are cleared on close, so the view has to subscribe again after each Open.
-            // The health callback on the boss sprite is not removed here.
+            // The health callback on the boss sprite is removed here as well.
             EvenUpdateBossHp = null;
+            if (m_aBossSprite != null)
+            {
+                m_aBossSprite.MechPropertyFight.DelPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.E_CurrHealth, UpdateBossParam);
+                m_aBossSprite = null;
+            }
             if (MoudlePlay.World != null)
             {
                 MoudlePlay.World.EventShowHeadInfo -= ShowHeadInfo;
