@@ -114,8 +114,11 @@ namespace RENLABEX.Ui
 				StrDragonTeamName = CTools.GetTextByStrID(90100345);
 			}
 			// The dungeon id comes from the reply, not the argument, and Template caches the first
-			// row it finds, so a non-null row from an earlier id stays in use until Open clears
-			// it.
+			// row it finds, so the cached row is cleared whenever the id changes.
+			if(this.m_nSamsaraId != msg.mirrorId)
+			{
+				aData = null;
+			}
 			this.m_nSamsaraId = msg.mirrorId;
 			if(null == m_arrSamsaraSummon)
 			{
@@ -177,9 +180,13 @@ namespace RENLABEX.Ui
 				{
 					return -1;
 				}
-				else
+				else if(x.roleId<y.roleId)
                 {
 					return 1;
+				}
+				else
+				{
+					return 0;
 				}
 			}
 		}
