@@ -211,7 +211,7 @@ namespace RENLABEX.Ui {
                 "&clientversion=" + RENLABEXGameVersion.BundleVersion + "&imei=" + strIdfa + "&type="+strType 
                 + "&uid=" + CGameMaster.Instance.Account.aLoginInfo.user;
 			LiteCommon.BLog.E ("SelectLoginLogic strUrl=" + strServerUrl);
-            WWW www = new WWW(strServerUrl);
+            using (WWW www = new WWW(strServerUrl)) {
             yield return www;
             // A network error opens the login result tip and reports the error, and the server
             // info is left as it was.
@@ -304,6 +304,7 @@ namespace RENLABEX.Ui {
             }
 			catch (Exception e) {
                 UnityEngine.Debug.LogError("parse serverinfo fail!!!"+e);
+            }
             }
         }
 
