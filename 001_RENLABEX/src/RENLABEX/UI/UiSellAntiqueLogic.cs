@@ -525,7 +525,7 @@ namespace RENLABEX.Ui
                     if (antique.VisibleInfo != null)
                     {
                         // Menu entries are dropped only when no antique of that type is left in
-                        // the shown list.
+                        // the full list.
                         if (antique.VisibleInfo.m_nType != null && !IsExistByType(antique.VisibleInfo.m_nType.iId))
                         {
                             if (m_ltSelectSellAntique != null)
@@ -545,6 +545,7 @@ namespace RENLABEX.Ui
                         // After a deletion the selected filter resets to the first entry, the
                         // "all" entry while it remains.
                         nSeclectDynasty = m_ltSelectSellAntique[0];
+                        m_ltSelectAntiqueList = m_ltSellAntique;
                     }
                 }
 
@@ -557,11 +558,11 @@ namespace RENLABEX.Ui
 
         bool IsExistByType(int nType)
         {
-            if (m_ltSelectAntiqueList != null)
+            if (m_ltSellAntique != null)
             {
-                for (int i = 0; i < m_ltSelectAntiqueList.Count; i++)
+                for (int i = 0; i < m_ltSellAntique.Count; i++)
                 {
-                    CAntiqueItemInfo aAntique = m_ltSelectAntiqueList[i].info;
+                    CAntiqueItemInfo aAntique = m_ltSellAntique[i].info;
                     if (aAntique != null && aAntique.VisibleInfo != null && aAntique.VisibleInfo.m_nType != null &&
                         aAntique.VisibleInfo.m_nType.iId == nType)
                     {
@@ -611,6 +612,10 @@ namespace RENLABEX.Ui
             {
                 return 1;
             }
+            if (x.nId == y.nId)
+            {
+                return 0;
+            }
             return -1;
         }
 
@@ -642,6 +647,10 @@ namespace RENLABEX.Ui
                             {
                                 return -1;
                             }
+                            else if (x.nMoney == y.nMoney)
+                            {
+                                return 0;
+                            }
                             else
                             {
                                 return 1;
@@ -649,11 +658,14 @@ namespace RENLABEX.Ui
                         }
                         else
                         {
-                            // Among non-gold types there is no fixed order, so silver and jade may
-                            // interleave.
+                            // Among non-gold types the coin type's enum order decides.
                             if (x.eMoneyType == E_CoinType.Gold)
                             {
                                 return -1;
+                            }
+                            else if (y.eMoneyType != E_CoinType.Gold)
+                            {
+                                return x.eMoneyType.CompareTo(y.eMoneyType);
                             }
                             else
                             {
@@ -670,6 +682,10 @@ namespace RENLABEX.Ui
                         {
                             return -1;
                         }
+                        else if (x.nMoney == y.nMoney)
+                        {
+                            return 0;
+                        }
                         else
                         {
                             return 1;
@@ -680,6 +696,10 @@ namespace RENLABEX.Ui
                         if (x.eMoneyType == E_CoinType.Gold)
                         {
                             return -1;
+                        }
+                        else if (y.eMoneyType != E_CoinType.Gold)
+                        {
+                            return x.eMoneyType.CompareTo(y.eMoneyType);
                         }
                         else
                         {
@@ -789,6 +809,8 @@ namespace RENLABEX.Ui
         public override void Close()
         {
             m_strAntiqueName = "";
+            nSeclectDynasty = null;
+            m_aSelectAntique = null;
             if (m_ltSelectSellAntique != null)
             {
                 m_ltSelectSellAntique.Clear();
