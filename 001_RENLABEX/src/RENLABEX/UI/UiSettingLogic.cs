@@ -574,6 +574,7 @@ namespace RENLABEX.Ui
             // skill plan that is pending.
             if (e_skillPlan == E_CheckSkillPlan.E_CheckPlan_None && Master.MoudlePlay.RoleInfo.SkillInfo.RoleMoreSkillPlanMainInfos.CurSelectSkillJewel == plan)
             {
+                e_skillJewelPlan = E_CheckSkillPlan.E_CheckPlan_None;
                 return;
             }
 
