@@ -305,10 +305,7 @@ namespace RENLABEX.Ui
                     return;
                 }
             }
-            else
-            {
-                AddShopItemToSubTypeInfo(aShopItem, nSubKind);
-            }
+            AddShopItemToSubTypeInfo(aShopItem, nSubKind);
         }
 
         /// <summary>
