@@ -255,7 +255,7 @@ namespace RENLABEX.Ui
 								}
 								break;
 							}
-               			case EItemType.E_ModelAppearance:
+               			case EItemType.E_Sepcial:
 				            {
 				                nBodyID = nShowNumber;
 				                break;
