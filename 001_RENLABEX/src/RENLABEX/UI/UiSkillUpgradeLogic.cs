@@ -246,8 +246,10 @@ namespace RENLABEX.Ui
                 if (nCostIdx == 0)
                 {
                     if (ShowNoticeId == 0)
+                    {
                         ShowNoticeId = 90090897;
-                    m_nNeedValue = nCostNeed;
+                        m_nNeedValue = nCostNeed;
+                    }
                     return false;
                 }
                 else
