@@ -57,6 +57,10 @@ namespace RENLABEX.Ui
         /// </summary>
         public void Open(ESnowType eSnowType)
         {
+            if (IsShowing)
+            {
+                Close();
+            }
             curSnowType = eSnowType;
             Open();
         }
