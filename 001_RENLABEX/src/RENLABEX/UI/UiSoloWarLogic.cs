@@ -112,6 +112,18 @@ namespace RENLABEX.Ui
                                 }
 
 
+                                if (EndTime <= OpenTime)
+                                {
+                                    if (now < EndTime)
+                                    {
+                                        OpenTime = OpenTime.AddDays(-1);
+                                    }
+                                    else
+                                    {
+                                        EndTime = EndTime.AddDays(1);
+                                    }
+                                }
+
                                 // The window is half-open: open time is included and end time is
                                 // excluded.
                                 if (now < EndTime && now >= OpenTime)
