@@ -192,11 +192,11 @@ namespace RENLABEX.Ui
 
         /// <summary>
         /// Rebuilds the slots from SpecialItemsArray, where 0 means an empty slot. Entries past the
-        /// four slots are skipped and the array must already exist.
+        /// four slots are skipped, and nothing is done until the slot array exists.
         /// </summary>
         private void UpdateSpeicalItemList()
         {
-                if (m_moudlePlay.ItemLogic.SpecialItemsArray != null)
+                if (m_arySpecialItems != null && m_moudlePlay.ItemLogic.SpecialItemsArray != null)
                 {
                     for (int i = 0; i < m_moudlePlay.ItemLogic.SpecialItemsArray.Length; i++)
                     {
@@ -331,8 +331,8 @@ namespace RENLABEX.Ui
                             iMaxFengLv = info.wb_fengshui;
                             iMaxFengLvId = info.iId;
                         }
-                        // Add throws if the same world id appears in more than one row.
-                        mapDict.Add(info.iId, info);
+                        // A world id listed in more than one row is stored once.
+                        mapDict[info.iId] = info;
                     }
                 }
             }
