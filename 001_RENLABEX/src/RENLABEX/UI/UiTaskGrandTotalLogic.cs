@@ -111,6 +111,10 @@ namespace RENLABEX.Ui
         {
             if (aTaskData != null && aTaskData.propData != null)
             {
+                if (IsShowing)
+                {
+                    Close();
+                }
                 m_aTaskData = aTaskData;
                 m_nInitCount = nInitCount;
                 m_nProgressStep = nCareerTaskCount;
