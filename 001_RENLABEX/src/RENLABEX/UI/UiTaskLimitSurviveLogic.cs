@@ -30,6 +30,10 @@ namespace RENLABEX.Ui
 
 		public void Open(int nLastTime, E_TaskWaitShowType eTaskWaitShowType)
 		{
+			if (IsShowing)
+			{
+				Close();
+			}
 			m_eTaskWaitShowType = eTaskWaitShowType;
 			// Converts the duration from seconds to an absolute deadline in ms on the
 			// CTools.TickCount clock. For example, 30 s at tick 100000 gives 130000.
