@@ -166,9 +166,9 @@ namespace RENLABEX.Ui
         }
 
         /// <summary>
-        /// Addon teams come first, ordered by team id among themselves. Every other pair returns -1
-        /// whatever the order, so the order of non-Addon teams is unspecified. For example, two
-        /// non-Addon teams A and B give -1 for both (A, B) and (B, A).
+        /// Addon teams come first, ordered by team id among themselves. Two non-Addon teams compare
+        /// equal, so the order of non-Addon teams is unspecified. For example, two
+        /// non-Addon teams A and B give 0 for both (A, B) and (B, A).
         /// </summary>
         private int TeamListSort ( CTeamListItemInfo x, CTeamListItemInfo y )
         {
@@ -186,7 +186,7 @@ namespace RENLABEX.Ui
                 }
             }
 
-            return -1;
+            return 0;
         }
 
         /// <summary>
