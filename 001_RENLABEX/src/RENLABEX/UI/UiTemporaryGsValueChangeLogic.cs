@@ -48,6 +48,8 @@ namespace RENLABEX.Ui
                 Close();
             }
 
+            OldBattleValue = nOldValue;
+            CurBattleValue = nNowGsValue;
             Open();
         }
 
