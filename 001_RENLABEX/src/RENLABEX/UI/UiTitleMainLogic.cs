@@ -723,13 +723,12 @@ namespace RENLABEX.Ui
             {
                 return x.bIsShowNew ? -1 : 1;
             }
-            // When both x and y are the worn id, x is still ranked first, so the comparer is not
-            // symmetric for that pair.
-            if (x.nDataId == MoudlePlay.RoleInfo.nHeadFrameId)
+            // When both x and y are the worn id, neither is ranked first by this rule.
+            if (x.nDataId == MoudlePlay.RoleInfo.nHeadFrameId && y.nDataId != MoudlePlay.RoleInfo.nHeadFrameId)
             {
                 return -1;
             }
-            if (y.nDataId == MoudlePlay.RoleInfo.nHeadFrameId)
+            if (y.nDataId == MoudlePlay.RoleInfo.nHeadFrameId && x.nDataId != MoudlePlay.RoleInfo.nHeadFrameId)
             {
                 return 1;
             }
@@ -758,11 +757,11 @@ namespace RENLABEX.Ui
             {
                 return x.bIsShowNew ? -1 : 1;
             }
-            if (x.nDataId == MoudlePlay.RoleInfo.nChatPopId)
+            if (x.nDataId == MoudlePlay.RoleInfo.nChatPopId && y.nDataId != MoudlePlay.RoleInfo.nChatPopId)
             {
                 return -1;
             }
-            if (y.nDataId == MoudlePlay.RoleInfo.nChatPopId)
+            if (y.nDataId == MoudlePlay.RoleInfo.nChatPopId && x.nDataId != MoudlePlay.RoleInfo.nChatPopId)
             {
                 return 1;
             }
