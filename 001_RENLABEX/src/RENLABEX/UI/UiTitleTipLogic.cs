@@ -84,6 +84,10 @@ namespace RENLABEX.Ui
         {
             if (ltRoleTitleInfo != null)
             {
+                if (IsShowing)
+                {
+                    Close();
+                }
                 List<RENLABEX.Data.PropertyData> ltPropData = new List<RENLABEX.Data.PropertyData>();
                 for (int i = 0; i < ltRoleTitleInfo.Count; i++)
                 {
