@@ -59,6 +59,10 @@ namespace RENLABEX.Ui
         //打开排行榜界面
         public void OpenWithAutoFlag(bool bAuto)
         {
+            if (IsShowing)
+            {
+                Close();
+            }
             m_bAuto = bAuto;
             Open();
         }
