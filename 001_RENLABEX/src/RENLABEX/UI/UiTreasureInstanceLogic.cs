@@ -59,11 +59,13 @@ namespace RENLABEX.Ui
             // parent exists.
             if (ParentLogic != null)
             {
+                m_iMoudlePlay.InstanceLogic.EventRefreshInstanceMatchingOK -= ParentLogic.Close;
                 m_iMoudlePlay.InstanceLogic.EventRefreshInstanceMatchingOK += ParentLogic.Close;
             }
 
-            // Each Open adds handlers and only Close removes them, so Open and Close must stay
-            // paired or handlers run more than once.
+            // Each Open removes any earlier copy before adding handlers, so repeated opens hook
+            // each handler once; Close removes them.
+            m_iMoudlePlay.InstanceLogic.EventRefreshMatchDifficultyInfo -= OpenInstanceDifficultSelect;
             m_iMoudlePlay.InstanceLogic.EventRefreshMatchDifficultyInfo += OpenInstanceDifficultSelect;
 
             base.Open();
