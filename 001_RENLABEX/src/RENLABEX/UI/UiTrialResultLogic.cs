@@ -56,7 +56,7 @@ namespace RENLABEX.Ui
             {
                 // Turns the server's countdown deadline in seconds into the seconds still left,
                 // e.g. deadline 1000 s at server time 990000 ms gives 10.
-                leaveTime = (int)((msg.leaveCountDown * 1000f - CGameMaster.Instance.CurServerTimeMS) / 1000f);
+                leaveTime = (int)((msg.leaveCountDown * 1000d - CGameMaster.Instance.CurServerTimeMS) / 1000d);
                 param = msg.param;
                 // WaveCount is taken from the message's currTime field, and UsedTime converts
                 // endDate from milliseconds to whole seconds.
