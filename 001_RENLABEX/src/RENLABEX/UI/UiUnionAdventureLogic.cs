@@ -52,11 +52,15 @@ namespace RENLABEX.Ui
         }
 
         /// <summary>
-        /// The seconds must be set before Open, because Close, which Open may call, resets them to
+        /// A showing window is closed before the seconds are set, because Close resets them to
         /// 0.
         /// </summary>
         public void Open(int nLastTime)
         {
+            if (IsShowing)
+            {
+                Close();
+            }
             m_nLastTime = nLastTime;
             Open();
         }
