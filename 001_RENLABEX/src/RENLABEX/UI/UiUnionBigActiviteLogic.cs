@@ -437,6 +437,10 @@ namespace RENLABEX.Ui
                 m_aPartyBuild = m_iMoudlePlay.LogicUnion.PartyBuild;
             }
 
+            if (m_aPartyBuild == null || m_aPartyBuild.PartyInfo == null)
+            {
+                return;
+            }
             if (!m_aPartyBuild.PartyInfo.Open)//允许发起聚会
             {
                 CLogicUnion logicUnion = CGameMaster.Instance.MoudlePlay.LogicUnion;
