@@ -67,9 +67,11 @@ namespace RENLABEX.Ui
         /// </summary>
         public void OpenUnionSelectIcon()
         {
-            // Only subscribes to icon confirmation; OnFreshUnionIcon detaches itself after the
-            // first callback.
+            // Subscribes once to icon confirmation and opens the badge window; OnFreshUnionIcon
+            // detaches itself after the first callback.
+            m_iMoudlePlay.UiUnionSelectIconLogic.EventOnChangeUnionIconSure -= OnFreshUnionIcon;
             m_iMoudlePlay.UiUnionSelectIconLogic.EventOnChangeUnionIconSure += OnFreshUnionIcon;
+            m_iMoudlePlay.UiUnionSelectIconLogic.Open();
         }
 
         private void OnFreshUnionIcon(CUnionIconInfo aIconInfo)
