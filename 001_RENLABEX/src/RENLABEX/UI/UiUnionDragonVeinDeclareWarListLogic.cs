@@ -32,11 +32,15 @@ namespace RENLABEX.Ui
         }
 
         /// <summary>
-        /// Type 1 is the auction list and type 2 the event list. The type is stored before Open, so
-        /// an Open while showing returns early but still changes which list Close clears.
+        /// Type 1 is the auction list and type 2 the event list. The type is stored only when not showing, so
+        /// an Open while showing returns early and keeps the list Close clears.
         /// </summary>
         public void Open(int windowType)
         {
+            if (this.IsShowing == true)
+            {
+                return;
+            }
             m_windowType = windowType;
             this.Open();
         }
