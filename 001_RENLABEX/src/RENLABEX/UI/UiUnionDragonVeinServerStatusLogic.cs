@@ -29,7 +29,7 @@ namespace RENLABEX.Ui
             // instead of being skipped.
             if(IsShowing)
             {
-                Close();
+                base.Close();
             }
 
             AddNeedResources(strDesignerPath, TUiResourceType.EUi);
