@@ -101,11 +101,12 @@ namespace RENLABEX.Ui
                 return;
             }
 
-            // The request uses the stored territory when the confirmation is answered; if the
-            // window has closed by then, the field is null.
+            // The request uses the territory taken when the confirmation is opened, so closing
+            // the window before answering does not change it.
+            var captureId = m_aTerritoryInfo.captureId;
             MoudlePlay.UiMessageBoxLogic.OpenAskBox(90162565, () =>
             {
-                MoudlePlay.LogicUnionDragonVein.SendSelectEnterDragonCaptureMsg(m_aTerritoryInfo.captureId, true);
+                MoudlePlay.LogicUnionDragonVein.SendSelectEnterDragonCaptureMsg(captureId, true);
             }); 
         }
 
@@ -116,9 +117,10 @@ namespace RENLABEX.Ui
                 return;
             }
 
+            var captureId = m_aTerritoryInfo.captureId;
             MoudlePlay.UiMessageBoxLogic.OpenAskBox(90162359, () =>
             {
-                MoudlePlay.LogicUnionDragonVein.SendSelectEnterDragonCaptureMsg(m_aTerritoryInfo.captureId, false);
+                MoudlePlay.LogicUnionDragonVein.SendSelectEnterDragonCaptureMsg(captureId, false);
             });
         }
 
