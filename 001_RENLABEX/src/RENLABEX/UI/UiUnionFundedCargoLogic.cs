@@ -55,6 +55,10 @@ namespace RENLABEX.Ui
         /// </summary>
         public void Open(CAdventureSupportOfferItemInfo aUnionOrderOfferItemInfo, int nIndex)
         {
+            if (base.IsShowing)
+            {
+                this.Close();
+            }
             this.m_aUnionOrderOfferItemInfo = aUnionOrderOfferItemInfo;
             this.m_nCurIndex = nIndex;
             this.Open();
