@@ -36,6 +36,8 @@ namespace RENLABEX.Ui
         /// </summary>
         public void OpenWithParams(InstanceGameOver info)
         {
+            if (IsShowing)
+                Close();
             GameEndInfo = info;
             Open();
         }
