@@ -70,7 +70,7 @@ namespace RENLABEX.Ui
                 var timeDiff = matchTime - nowTime;
                 // Whole minutes, cut toward zero: 90 seconds left gives 1, 30 seconds gives 0.
                 int span = (int)timeDiff.TotalMinutes;
-                if (span < 0)
+                if (timeDiff.TotalMinutes < 0)
                 {
                     m_iMoudlePlay.ShowNotice(90100174, (int)E_PromptType.E_PromptType_Confirm);
                     Close();
