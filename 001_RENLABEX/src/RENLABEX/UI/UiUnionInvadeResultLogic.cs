@@ -72,22 +72,24 @@ namespace RENLABEX.Ui
 
         public void ClickConfirm()
         {
-            // The timer is stopped even when the confirm is then ignored, so after an early tap
-            // the window no longer closes itself.
-            TimeCallBack.StopAllSelf(m_tmpTimer);
+            // The timer is stopped only once the confirm is accepted, so after an early tap
+            // the window still closes itself.
             if (CTools.TickCount() - m_nTimer < m_nIntervalTime)
                 return;
+            TimeCallBack.StopAllSelf(m_tmpTimer);
             if (m_closeCallBack != null)
                 m_closeCallBack();
             Close();
         }
 
         /// <summary>
-        /// The timed close goes through the same path as a tap, so the callback still runs.
+        /// The timed close runs the callback as a tap does, without the early-tap guard.
         /// </summary>
         void DelayCloseLogic(object obj)
         {
-            ClickConfirm();
+            if (m_closeCallBack != null)
+                m_closeCallBack();
+            Close();
         }
     }
 }
