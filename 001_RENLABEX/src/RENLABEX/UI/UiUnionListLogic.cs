@@ -378,6 +378,10 @@ namespace RENLABEX.Ui
         /// </summary>
         public void OpenUnionList(E_UnionListType type, E_UnionListToggle toggleState = E_UnionListToggle.NormalState)
         {
+            if (this.IsShowing)
+            {
+                this.Close();
+            }
             this._showListType = type;
             this.m_eUnionToggleState = toggleState;
 
