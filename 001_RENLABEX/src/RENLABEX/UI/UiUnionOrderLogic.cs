@@ -69,6 +69,10 @@ namespace RENLABEX.Ui
         public void Open(int nOrderId, bool IsNewOrder = false)
         {
             this.m_nOrderId = nOrderId;
+            if (base.IsShowing)
+            {
+                this.Close();
+            }
             this.m_bIsNewOder = IsNewOrder;
             this.Open();
         }
