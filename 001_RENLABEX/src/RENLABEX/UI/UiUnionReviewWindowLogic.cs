@@ -35,14 +35,15 @@ namespace RENLABEX.Ui
         }
 
         /// <summary>
-        /// Subscribes before sending the request so the first reply is not missed. Unlike the other
-        /// windows, Open does not close itself first, so a second Open while shown adds a second
-        /// handler and each page is appended twice.
+        /// Subscribes before sending the request so the first reply is not missed. Any handler
+        /// already attached is removed first, so a second Open while shown keeps a single
+        /// handler.
         /// </summary>
         public override void Open()
         {
             base.AddNeedResources("Assets/Source_UI/UISource/Source_Prefab/package_ui_UnionWindow/ui_Union_ReviewWindow.prefab", TUiResourceType.EUi, false);
             base.AddNeedResources("Assets/Source_UI/UISource/Source_Prefab/package_ui_UnionWindow/UnionReview_ReviewModel.prefab", TUiResourceType.EPanel, false);
+            this.MoudlePlay.LogicUnion.EventRefreshUnionReviewLogMsg -= new CLogicUnion.DelegateRefreshUnionReviewLogMsg(this.RefreshUnionReviewLog);
             this.MoudlePlay.LogicUnion.EventRefreshUnionReviewLogMsg += new CLogicUnion.DelegateRefreshUnionReviewLogMsg(this.RefreshUnionReviewLog);
             this.SendRequestUnionLogMsg();
             base.Open();
