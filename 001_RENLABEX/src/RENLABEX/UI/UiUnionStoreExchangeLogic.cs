@@ -116,6 +116,7 @@ namespace RENLABEX.Ui
         {
             if (CurType != _type)
             {
+                LastTypeRequestTime = CTools.TickCount();
                 CurType = _type;
                 CurPage = MiniPageNum;
                 RequestItemList();
