@@ -63,7 +63,7 @@ namespace RENLABEX.Ui
             MoudlePlay.LogicRedPoint.ChangeRedPointState(RedPointFunctionType.UnionTechStudy, false, false);
             // The selection defaults to the first item of the current tab; if the tab is empty,
             // the previous selection is kept.
-            if (GetTechnologyInfos().Count > 0)
+            if (GetTechnologyInfos() != null && GetTechnologyInfos().Count > 0)
             {
                 m_aCurSelectedInfo = GetTechnologyInfos()[0];
             }
