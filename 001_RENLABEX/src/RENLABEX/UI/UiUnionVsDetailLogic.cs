@@ -104,11 +104,12 @@ namespace RENLABEX.Ui
 
         public void OnClickEnterBattle()
         {
-            // The notice is only shown: the enter request is still sent and the window closes
-            // either way.
+            // On a territory other than the signed one, the notice is shown and no enter request
+            // is sent.
             if (OwnDragonVeinInfo.nSignCaptureId != m_aTerritoyDetailInfo.captureId)
             {
                MoudlePlay.ShowNotice(90162476);
+               return;
             }
             
             m_aMoudlePlay.LogicUnionDragonVein.SendEnterDragonBattleMsg(m_aTerritoyDetailInfo.captureId);
