@@ -63,6 +63,10 @@ namespace RENLABEX.Ui
         public void Open(UnionWarADInfo info)
         {
             // The info must be stored before Open, because Open picks the prefab from it.
+            if (IsShowing)
+            {
+                Close();
+            }
             m_aAdInfo = info;
             Open();
         }
