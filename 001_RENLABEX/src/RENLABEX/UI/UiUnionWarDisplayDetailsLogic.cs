@@ -146,9 +146,8 @@ namespace RENLABEX.Ui
 
         public void OpenRankWindow()
         {
-            // Reads m_aUnionBattleDisplayInfos without a null check, so it needs a reply to have
-            // arrived first.
-            if (m_aUnionBattleDisplayInfos.RankInfoList != null && m_aUnionBattleDisplayInfos.RankInfoList.Count > 0)
+            // Shows the notice instead while no reply has arrived yet.
+            if (m_aUnionBattleDisplayInfos != null && m_aUnionBattleDisplayInfos.RankInfoList != null && m_aUnionBattleDisplayInfos.RankInfoList.Count > 0)
             {
                 m_iMoudlePlay.LogicUnionWar.UnionWarRankWindowLogic.Open();
             }
