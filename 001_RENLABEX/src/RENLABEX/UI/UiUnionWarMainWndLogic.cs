@@ -107,10 +107,10 @@ namespace RENLABEX.Ui
             {
                 return;
             }
-            // When opening mid-battle with a score already past the first threshold, the
+            // When opening mid-battle with a score already at or past the first threshold, the
             // first-break notice is suppressed.
-            if (m_iMoudlePlay.LogicUnionWar.UnionWarBattleInfo.EnemyBattlePoint > UnionWarConfigData.GetData().unionpromptfirst
-                || m_iMoudlePlay.LogicUnionWar.UnionWarBattleInfo.OwnerBattlePoint > UnionWarConfigData.GetData().unionpromptfirst)
+            if (m_iMoudlePlay.LogicUnionWar.UnionWarBattleInfo.EnemyBattlePoint >= UnionWarConfigData.GetData().unionpromptfirst
+                || m_iMoudlePlay.LogicUnionWar.UnionWarBattleInfo.OwnerBattlePoint >= UnionWarConfigData.GetData().unionpromptfirst)
             {
                 m_bIsFirstBreakShowed = true;
             }
