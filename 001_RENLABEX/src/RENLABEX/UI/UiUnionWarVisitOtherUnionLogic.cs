@@ -40,6 +40,7 @@ namespace RENLABEX.Ui
             }
             AddNeedResources(strPath, TUiResourceType.EUi, false);
             AddNeedResources(strModelItem, TUiResourceType.EPanel, false);
+            m_iMoudlePlay.LogicUnionWar.EventRefreshOtherUnionInfo -= RefreshOtherUnionInfo;
             m_iMoudlePlay.LogicUnionWar.EventRefreshOtherUnionInfo += RefreshOtherUnionInfo;
             base.Open();
         }
