@@ -54,7 +54,6 @@ namespace RENLABEX.Ui
 
             // Emptied on every call, so nothing from an earlier call carries over.
             _accumulativeSignList.Clear();
-            _isReceiveAwardlist.Clear();
 
             for(int i=0, cnt = _isReceiveAwardlist.Count; i<cnt; i++)
             {
