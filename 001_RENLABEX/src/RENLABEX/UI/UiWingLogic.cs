@@ -93,9 +93,8 @@ namespace RENLABEX.Ui
         }
         public override void Open()
         {
-            // Reopening closes first, so the event subscriptions below are never doubled.
-            if (IsShowing)
-                Close();
+            // Opening always closes first, so the event subscriptions below are never doubled.
+            Close();
 
             CGameMaster.Instance.MoudlePlay.LogicWing.EventWingListUpdate += OnWingListUpdate;
             CGameMaster.Instance.MoudlePlay.LogicWing.EventWingInfoUpdate += OnWingInfoUpdate;
@@ -258,13 +257,11 @@ namespace RENLABEX.Ui
                         }
                         if (type == CLogicWing.E_WingInfoUpdateType.Lianhua)
                         {
+                            // The refine flag is cleared whichever panel is the current selection.
+                            m_bXiLianing = false;
                             if (m_aWingFunctionModel != null && m_aWingFunctionModel.CurFunctionSelect == WingFunctionModel.E_WingFunctionSelect.Lianhua)
                             {
                                 m_aWingFunctionModel.LianhuaModel.CustomNotify((int)WingFunctionLianhuaModel.E_CustomNotify.Effect);
-                                // The refine flag is cleared only when the refine panel is the
-                                // current selection, so a refine result received on another panel
-                                // leaves refining blocked.
-                                m_bXiLianing = false;
                             }
                         }
                         if (type == CLogicWing.E_WingInfoUpdateType.ActiveStateChange)
@@ -584,8 +581,8 @@ namespace RENLABEX.Ui
                 CGameMaster.Instance.MoudlePlay.UiMessageBoxLogic.OpenAskBox(CTools.GetTextByStrID(90171359), () =>
                 {
                     // The flag blocks further refines until the Lianhua update clears it, or until
-                    // Close or ReconnectRefresh does. If that update never arrives while Lianhua
-                    // is the selected function, refining stays blocked.
+                    // Close or ReconnectRefresh does. If that update never arrives, refining stays
+                    // blocked.
                     m_bXiLianing = true;
                     CGameMaster.Instance.MoudlePlay.LogicWing.Lianhua(aWingInfo.Id, locks);
                 });
@@ -945,7 +942,7 @@ namespace RENLABEX.Ui
                 CannotUse = 1,
                 CanUse = 2,
                 Using = 3,
-                // The preview panel's names of the states: no use button, and the button of a wing opened and not worn.
+                // The preview panel's names of the states: no use button, and the button of the wing worn.
                 Default = CannotUse,
                 BeingUsed = Using,
             }
@@ -1003,7 +1000,7 @@ namespace RENLABEX.Ui
                 }
                 if (aWing.IsOpen)
                 {//已经激活
-                    if(aWing.Id!=CGameMaster.Instance.MoudlePlay.LogicWing.UseWingId)
+                    if(aWing.Id==CGameMaster.Instance.MoudlePlay.LogicWing.UseWingId)
                         _useState = UseState.Using;
                     else
                         _useState = UseState.CanUse;
@@ -1170,10 +1167,10 @@ namespace RENLABEX.Ui
                     _previewType = PreviewType.Detials;
                 if (aInfo.bActivateState)
                 {//已经激活
-                    // The same inverted comparison as in MakePreview applies here to soul
+                    // The same comparison as in MakePreview applies here to soul
                     // feathers. The soul feather id is compared against the equipped wing id, so
                     // both kinds share one equipped slot.
-                    if (aInfo.nSoulFeatherId != CGameMaster.Instance.MoudlePlay.LogicWing.UseWingId)
+                    if (aInfo.nSoulFeatherId == CGameMaster.Instance.MoudlePlay.LogicWing.UseWingId)
                         _useState = UseState.Using;
                     else
                         _useState = UseState.CanUse;
