@@ -104,12 +104,13 @@ namespace RENLABEX.Ui
             {
                 return "";
             }
-            // Once a next-open time is cached it is returned directly and no new countdown is
-            // started until Close resets it.
-            if (!String.IsNullOrEmpty(strNextOpenTime))
+            // A cached next-open time is returned directly while the activity is still closed;
+            // otherwise it is cleared and recomputed below.
+            if (!String.IsNullOrEmpty(strNextOpenTime) && !aActityInfo.IsOpen)
             {
                 return CTools.GetTextByStrID(90161389, CTools.GetTime00_00byStr(strNextOpenTime));
             }
+            strNextOpenTime = "";
             // GetLadderTime may fill strNextOpenTime by reference, which the fallback below uses.
             ActivityTimeRange aTime = aActityInfo.GetLadderTime(ref strNextOpenTime);
             if (aActityInfo.IsOpen && aActityInfo.ActCanEnter && aTime != null && m_EndTime == -1)
