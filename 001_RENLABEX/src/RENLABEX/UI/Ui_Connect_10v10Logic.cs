@@ -148,6 +148,7 @@ namespace RENLABEX.Ui
             this.m_nIsCreater = msg.isCreater;
             base.AddNeedResources(@"Assets/Source_UI/UISource/Source_Prefab/package_ui_Rank_TipsWindow/ui_Rank_10v10TipsWindow.prefab", BomberUiLogicBase.TUiResourceType.EUi, false);
             base.AddNeedResources(@"Assets/Source_UI/UISource/Source_Prefab/package_ui_Rank_TipsWindow/Rank10v10TipsWindow_Model.prefab", BomberUiLogicBase.TUiResourceType.EPanel, false);
+            this.m_aDataMySelf = null;
             for (int i = 0; i < msg.info.Count; i++)
             {
                 CDataInviteGoldSmallTeamMember item = new CDataInviteGoldSmallTeamMember();
