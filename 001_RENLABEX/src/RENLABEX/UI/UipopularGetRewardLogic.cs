@@ -53,11 +53,15 @@ namespace RENLABEX.Ui
         }
 
         /// <summary>
-        /// The type is set before Open, because Open may close a showing window and Close would
+        /// A showing window is closed before the type is set, because Close would
         /// reset it to 0.
         /// </summary>
         public void OpenType(int _type)
         {
+            if (IsShowing)
+            {
+                Close();
+            }
             type = _type;
             Open();
         }
