@@ -168,6 +168,7 @@ namespace RENLABEX.Ui{
 				mExchangeBoxLogic = null;
 			}
 			if(mRankLogic != null){
+				EventUpdateCDTime -= mRankLogic.UpdateCDTime;
 				mRankLogic.Close();
 				mRankLogic = null;
 			}
