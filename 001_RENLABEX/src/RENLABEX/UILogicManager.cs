@@ -271,7 +271,7 @@ namespace RENLABEX
             {
                 // An anchor places the window before it by default, or just after it when _after
                 // is set; an anchor not in the list falls back to level ordering.
-                if (_InsertUi != null && _after == true)
+                if (_InsertUi != null && _after == true && m_ltUILogicBase[idx] == _InsertUi)
                     ++idx;
                 if (idx >= m_ltUILogicBase.Count)
                     m_ltUILogicBase.Add(_ui);
