@@ -257,6 +257,7 @@ namespace RENLABEX
 
             public void Open(int dieContinueTime, int curPosRelivedCount = 0)
             {
+                Close();
                 m_nDieContinueTime = dieContinueTime;
                 // Stores one less than the count passed in, clamped at 0. For example, 3 becomes
                 // 2, and 0 or a negative value becomes 0.
