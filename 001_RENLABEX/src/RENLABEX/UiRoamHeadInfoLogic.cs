@@ -184,6 +184,15 @@ namespace RENLABEX
                 TimeCallBack.StopAllSelf(this);
 
                 // 清理列表
+                for (int i = 0; i < m_ltSpriteShowed.Count; i++)
+                {
+                    CSprite spriteShowed = m_ltSpriteShowed[i];
+                    if (spriteShowed != null)
+                    {
+                        spriteShowed.MechStatus.DelFirstStateLeaveDelegate(CSpriteStatusMechanism.T_SpriteStatus.E_Active, DelayRemoveSpriteHeadInfo);
+                        spriteShowed.MechStatus.DelFirstStateEnterDelegate(CSpriteStatusMechanism.T_SpriteStatus.E_Active, AddSpriteHeadInfo);
+                    }
+                }
                 m_ltSpriteShowed.Clear();
 
                 base.Close();
