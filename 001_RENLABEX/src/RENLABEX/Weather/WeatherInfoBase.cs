@@ -41,7 +41,7 @@ namespace RENLABEX.Weather
                         UnSet();
                         _groups[i].Apply();
                         _useGroup = _groups[i];
-                        // Checks for completion after 0.1 s; OnCheckCompleted stops every timer of
+                        // Checks for completion every 0.1 s; OnCheckCompleted stops every timer of
                         // this object before it sends weather-ready.
                         TimeCallBack.BeginForNormalCallBack(this, 0.1f, OnCheckCompleted, TimeCallBack.E_Style.E_Style_Once);
                         return;
@@ -66,6 +66,10 @@ namespace RENLABEX.Weather
             {
                 TimeCallBack.StopAllSelf(this);
                 Singleton<MessageDispatcher>.Instance.DispatchMessage(E_DISPATCHMSG.System_WeatherInited, null, 0, 0);
+            }
+            else
+            {
+                TimeCallBack.BeginForNormalCallBack(this, 0.1f, OnCheckCompleted, TimeCallBack.E_Style.E_Style_Once);
             }
         }
 
