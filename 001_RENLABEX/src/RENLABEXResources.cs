@@ -152,6 +152,13 @@ public class RENLABEXResources
             {
                 // Unlike the untyped overload, each typed load counts as one reference that must
                 // be matched by a decrement.
+                if (type != null && !type.IsInstanceOfType(iResource.ResObj))
+                {
+                    UnityEngine.Object iTyped = Resources.Load(path, type);
+                    if (iTyped == null)
+                        return null;
+                    iResource.ResObj = iTyped;
+                }
                 iResource.RefCount += 1;
                 return iResource.ResObj;
             }
@@ -160,8 +167,7 @@ public class RENLABEXResources
         {
             iResource = new SharedResource();
             iResource.RefCount = 1;
-            // The type only affects the first load; later calls return whatever is cached under
-            // the path regardless of type.
+            // A later call with a type the cached object doesn't match reloads and caches that type.
             iResource.ResObj = Resources.Load(path, type);
             if (iResource.ResObj != null)
             {
