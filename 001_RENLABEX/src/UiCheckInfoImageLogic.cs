@@ -170,9 +170,12 @@ public class UiCheckInfoImageLogic : RENLABEX.Ui.UiFrameViewLogic
         m_MoudlePlay.SocialLogic.OtherPlayerBasicInfo.SetupLings( _GameData.starLevels);
 
         m_MoudlePlay.SocialLogic.OtherPlayerBasicInfo.bIsInitEquip = true;
-        // Unlike the avatar handler this opens without checking bIsInitImage, so a lone equipment
-        // reply is enough to switch frames.
-        ChangeOpen(); // 执行打开逻辑               
+        // Like the avatar handler this opens only once bIsInitImage is also set, so a lone equipment
+        // reply does not switch frames.
+        if (m_MoudlePlay.SocialLogic.OtherPlayerBasicInfo.bIsInitImage)
+        {
+            ChangeOpen(); // 执行打开逻辑               
+        }
     }
 
     
