@@ -351,7 +351,7 @@ public class UiFunctionNoticeLogic : RENLABEX.Ui.BomberUiLogicBase
             theData.theLevelShowInfo.Add(anInfo);
         }
 
-        // The comparer never returns 0, even for equal levels; only the order of the levels is
+        // The comparer returns 0 for equal levels; only the order of the levels is
         // meant to matter.
         theData.theLevelShowInfo.Sort(CompareTo);
     }
@@ -367,6 +367,10 @@ public class UiFunctionNoticeLogic : RENLABEX.Ui.BomberUiLogicBase
         if (a.thelevel > b.thelevel)
         {
             return 1;
+        }
+        if (a.thelevel == b.thelevel)
+        {
+            return 0;
         }
         return -1;
     }
@@ -393,7 +397,7 @@ public class UiFunctionNoticeLogic : RENLABEX.Ui.BomberUiLogicBase
             isCanGet = UiMainWndLogic.FunctionState.NotOpen;
         }
 
-        InitTheRightInfo();
+        InitTheNeedData();
     }
 
     /// <summary>
