@@ -48,14 +48,16 @@ public class UiMenuListLogic : BomberUiLogicBase
 
     #region public
     /// <summary>
-    /// Reopening while showing closes first, so the callbacks are detached and the head frame id is
-    /// reset before it is registered again. This stops a stale frame from the previous target from
-    /// showing.
+    /// Reopening while showing closes first, keeping only the click callback set for this open,
+    /// so the other callbacks are detached and the head frame id is reset before it is registered
+    /// again. This stops a stale frame from the previous target from showing.
     /// </summary>
     public override void Open()
     {
+        Action<E_MenuButtonListItemType> clickCallBack = m_ClickButtonCallBack;
         if (IsShowing)
             Close();
+        m_ClickButtonCallBack = clickCallBack;
         HeadFrameId = 0;
         // Subscribed on every Open and removed in Close. Without the Close in front of it, a
         // second Open would subscribe twice and run the person info handler twice.
