@@ -48,11 +48,11 @@ public class UiTalentLogic : UiFrameViewLogic
     private CMoudlePlay m_iMoudleplay;
     public TalentInfo GetTalentInfo(int nTalentId)
     {
-        for(int j = 0;j < m_ltCopyCareerTalentInfos.Count; j++)
+        for(int j = 0;j < m_ltCareerTalentInfos.Count; j++)
         {
-            if(m_ltCopyCareerTalentInfos[j].nTalentId == nTalentId)
+            if(m_ltCareerTalentInfos[j].nTalentId == nTalentId)
             {
-                return m_ltCopyCareerTalentInfos[j];
+                return m_ltCareerTalentInfos[j];
             }
         }
 
