@@ -149,6 +149,7 @@ public class WWWDownloader : MonoBehaviour
         // Marked busy inside the coroutine, so the instance stays busy until the cleanup at the
         // end clears it.
         m_bFree = false;
+        m_bContinue = false;
         m_iWWW = new WWW(strUrl);
         yield return m_iWWW;
         if (m_iWWW.isDone == true)
@@ -186,11 +187,12 @@ public class WWWDownloader : MonoBehaviour
     IEnumerator RunWithContinue(string strUrl, string strBackUpUrl, string strFileName, string strMD5, long nFileSize)
     {
 
+        m_bFree = false;
         m_nContinueDownloaded = 0;
         m_nContinueTotal = 0;
         m_iWWW = null;
-        // Switches Progress and Update to whole-file mode. Nothing in this method clears it again,
-        // so it stays on for later plain downloads as well.
+        // Switches Progress and Update to whole-file mode. Nothing in this method clears it again;
+        // Run clears it for plain downloads.
         m_bContinue = true;
 
         long nFileTotalLength = nFileSize;
@@ -229,7 +231,7 @@ public class WWWDownloader : MonoBehaviour
                     fr.Close();
                     // A resume is allowed only when the stored MD5 matches the requested one; any
                     // other package starts again from byte 0.
-                    if (strMD5.Equals(lastMD5, StringComparison.OrdinalIgnoreCase))
+                    if (string.Equals(strMD5, lastMD5, StringComparison.OrdinalIgnoreCase))
                     {
                         isSessionValid = true;
                     }
@@ -347,6 +349,7 @@ public class WWWDownloader : MonoBehaviour
                         if (!m_iWWW.isDone || (m_iWWW.error != null && m_iWWW.error.Length > 0))
                         {
                             string strWWWError = m_iWWW.error;
+                            m_iWWW.Dispose();
                             m_iWWW = null;
 
                             HasError = true;
@@ -427,8 +430,8 @@ public class WWWDownloader : MonoBehaviour
                 // read-only.
                 fsTmpFile.Close();
 
-                // Anything other than an exact byte count leaves the coroutine with no callback,
-                // for example when the server sent more than was asked for.
+                // A short count was already reported inside the loop; more bytes than expected,
+                // for example when the server sent more than was asked for, is reported below.
                 if (startPos == nFileTotalLength)
                 {
                     /**
@@ -441,6 +444,7 @@ public class WWWDownloader : MonoBehaviour
                         // An empty or null expected MD5 skips verification and counts as success.
                         if (strMD5 != null && strMD5.Length > 0 && !strMD5Check.ToLower().Equals(strMD5.ToLower(), StringComparison.OrdinalIgnoreCase))
                         {
+                            File.Delete(tempVersionFile);
                             MakeCallBackInfo(null, strUrl, E_UpdateError.Error_MD5_Faile.ToString() + strFileName, tempFile);
                             yield break;
                         }
@@ -459,6 +463,10 @@ public class WWWDownloader : MonoBehaviour
                         MakeCallBackInfo(null, strUrl, E_UpdateError.Error_File_Opra_Exception.ToString() + strFileName, tempFile);
                         yield break;
                     }
+                }
+                else if (startPos > nFileTotalLength)
+                {
+                    MakeCallBackInfo(null, strUrl, E_UpdateError.Error_Request.ToString() + strFileName, tempFile);
                 }
             }
         }
