@@ -14,12 +14,12 @@ using Debug = UnityEngine.Debug;
 public class WiProfiler : IDisposable
 {
     /// <summary>
-    /// Read both at construction and at Dispose; turning it on between the two records a sample
-    /// measured from tick 0.
+    /// Read both at construction and at Dispose; turning it on between the two records no sample.
     /// </summary>
     static public bool ENABLE = false;
     private int m_nStartTick = 0;
     private string m_strName = "";
+    private bool m_bStarted = false;
 
     public WiProfiler( string strName )
     {
@@ -27,12 +27,13 @@ public class WiProfiler : IDisposable
         {
             m_strName = strName;
             m_nStartTick = CTools.TickCount();
+            m_bStarted = true;
         }
     }
 
     public void Dispose()
     {
-        if (ENABLE)
+        if (ENABLE && m_bStarted)
         {
             // Abs turns a tick counter that wrapped around into a positive difference instead of a
             // negative sample.
