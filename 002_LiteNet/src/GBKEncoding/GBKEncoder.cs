@@ -182,13 +182,14 @@ namespace GBKEncoding
                     // One undecoded byte means a lead byte was split across buffer reads; stepping
                     // back one byte rereads it with its trail byte on the next loop. This needs a
                     // seekable stream.
-                    if (iReadbytes + 1 == iReadLen)
+                    if (iReadbytes + 1 == iReadLen && iReadLen > 1)
                     {
                         s.Seek(-1, System.IO.SeekOrigin.Current);
                     }
                     else
                     {
-                        // Any larger shortfall means a NUL was found, and decoding stops there.
+                        // Any larger shortfall means a NUL was found, and a lone byte at the end of the
+                        // stream cannot be completed; decoding stops there.
                         break;
                     }
                 }
