@@ -363,14 +363,6 @@ namespace LiteCommon.Package
 				++ nLoadResourceProgressCur;
 				RefreshLoadResourceProgress();
 
-				// Scene dependencies give back the reference taken when the load began, as soon as
-				// each pack arrives, because a single-mode scene load does not keep the pack in
-				// use.
-				if( TResourceType.Scene == info.resType )
-				{
-					info.SubRef();
-				}
-
 				// Every dependency, the main pack included, must be in the loaded map before the
 				// asset is read; any one still loading stops here and a later callback retries.
 				for( int i = 0; i < ltDepPackageName.Count; ++ i )
@@ -862,6 +854,7 @@ namespace LiteCommon.Package
 			{
 				Instance.m_dirTask[strResourcePath].Stop();
 				Instance.m_dirTask.Remove( strResourcePath );
+				Instance.OnTaskFinish( strResourcePath );
 			}
 
 			if( m_mapLoadedGOInfoByPath.ContainsKey( strResourcePath ) )
