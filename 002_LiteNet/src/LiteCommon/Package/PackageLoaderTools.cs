@@ -65,12 +65,11 @@
                     if (strPackageName == "")
                         return "";
 
-                    // Uses the first occurrence of the name. If the same text appears earlier in
-                    // the path, the cut lands in the wrong place.
-                    int index = strResourcePath.IndexOf(strPackageName);
-                    // The +1 drops the '/' after the package name. For "a/packageUI/x/y.png",
-                    // index 2 plus length 9 plus 1 gives "x/y.png".
-                    return strResourcePath.Substring(index + strPackageName.Length + 1);
+                    // Uses the first occurrence of the name as a whole '/'-bounded segment.
+                    int index = strResourcePath.IndexOf("/" + strPackageName + "/");
+                    // The +2 drops the '/' before and after the package name. For "a/packageUI/x/y.png",
+                    // index 1 plus length 9 plus 2 gives "x/y.png".
+                    return strResourcePath.Substring(index + strPackageName.Length + 2);
                 }
                
             }
