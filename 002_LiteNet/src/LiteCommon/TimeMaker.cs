@@ -14,10 +14,10 @@ namespace LiteCommon
             /// </summary>
             public CallbackTimeEnd Call;
             /// <summary>
-            /// Starts true, so a node whose callback never runs during its first tick is removed by
-            /// that same tick.
+            /// Starts false, so a node stays until its callback returns true; the same tick then
+            /// removes it.
             /// </summary>
-            public bool IsOver = true;
+            public bool IsOver = false;
         }
 
         public delegate bool CallbackTimeEnd(TOwner _Owner);
@@ -50,12 +50,13 @@ namespace LiteCommon
                 _Node.ElapsedTime += _Delta;
 
                 // A large delta fires the callback several times in one tick, e.g. NextTime 1 and
-                // delta 3.5 gives 3 calls. A NextTime of zero or less never leaves this loop.
-                while (_Node.ElapsedTime > _Node.NextTime)
+                // delta 3.5 gives 3 calls. A NextTime of zero or less leaves this loop only once
+                // the callback returns true.
+                while (!_Node.IsOver && _Node.ElapsedTime > _Node.NextTime)
                 {
                     _Node.ElapsedTime -= _Node.NextTime;
-                    // Only the last result in this tick decides removal, and later calls still run
-                    // after one returns true.
+                    // Once a call returns true, no further calls run in this tick and the node is
+                    // removed.
                     _Node.IsOver = _Node.Call(m_Owner);
                 }
             }
