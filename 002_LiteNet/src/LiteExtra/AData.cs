@@ -193,8 +193,8 @@ public abstract class AData<TSelf> where TSelf : AData<TSelf>, new()
             {
                 sm_Dict = CreateDict(true, null);
 
-                // The registration happens only here, so a dictionary set through LoadByFullPath
-                // is not cleared by ADataStatic.UnLoad.
+                // LoadByFullPath registers in the same way, so ADataStatic.UnLoad clears either
+                // dictionary.
                 ADataStatic.RegisterUnLoad(new ADataStatic.DelegateUnLoad(AData<TSelf>.UnLoad));
             }
             return sm_Dict;
@@ -210,6 +210,7 @@ public abstract class AData<TSelf> where TSelf : AData<TSelf>, new()
             throw new Exception("unexpected status,please call UnLoad function first!");
         }
         sm_Dict = CreateDict(false, strPath);
+        ADataStatic.RegisterUnLoad(new ADataStatic.DelegateUnLoad(AData<TSelf>.UnLoad));
     }
 
     public static void UnLoad()
