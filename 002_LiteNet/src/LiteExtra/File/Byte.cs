@@ -21,11 +21,14 @@ namespace LiteExtra.File
             {
                 Stream stream;
                 LoadFile.SyncLoad(_FilePath, out stream, false);
+                using (stream)
+                {
                 if (stream == null || stream.Length <= 0 )
                 { return arrData; }
                 arrData = new byte[stream.Length];
                 stream.Read(arrData, 0, arrData.Length);
                 stream.Close();
+                }
             }
             catch (Exception e)
             {
