@@ -184,6 +184,7 @@ namespace LiteExtra.File
             m_strPath = _PathAndFileName;
             HeadRow = null;
             m_dicIdWithString.Clear();
+            m_dicIdWithRealSplitValue.Clear();
 
             string body = "";
             try
