@@ -50,8 +50,8 @@ namespace LiteExtra.File
                     // it before storing.
                     tempBufferList.Add(tempBuffer, tempReadSize);
                 }
-                // The streams are closed only on success; if decompression throws, both stay open
-                // until collected.
+                // The streams are closed here on success; if decompression throws, the file stream
+                // is closed in the catch below.
                 tempGZipInputStream.Close();
 				tempInputStream.Close();
                 // Result is the full decompressed content; an empty gzip payload yields a
@@ -61,6 +61,8 @@ namespace LiteExtra.File
             catch (Exception _Ex)
             {
                 BLog.E("[ByteFile.Read] Can't read the " + _FilePath + ":" + _Ex.Message);
+                if (null != tempInputStream)
+                    tempInputStream.Close();
             }
             // Any failure, including a missing file or corrupt gzip data, is logged and reported
             // as null.
@@ -77,9 +79,9 @@ namespace LiteExtra.File
             if (null == _Value)
                 return false;
 
+            System.IO.Stream tempOutputStream = null;
             try
             {
-                System.IO.Stream tempOutputStream;
                 // Relative paths resolve the same way as Read, so a file that exists under
                 // persistentDataPath is overwritten there; otherwise the write targets
                 // streamingAssetsPath.
@@ -101,6 +103,8 @@ namespace LiteExtra.File
             catch (Exception _Ex)
             {
                 BLog.E("[ByteFile.Write] Can't write the " + _FilePath + ":" + _Ex.Message);
+                if (null != tempOutputStream)
+                    tempOutputStream.Close();
             }
 
             return false;
@@ -531,6 +535,7 @@ namespace LiteCommon
 				if(_Stream != null)
 				{
 					ICatalog _Catalog = new Catalog(_Stream);
+					_Stream.Close();
 					
 					if (_Catalog != null)
 					{
