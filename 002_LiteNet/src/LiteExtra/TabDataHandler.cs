@@ -28,7 +28,7 @@ namespace LiteExtra
         /// </summary>
         public static DataParser.E_DataParserType GetParserTypeByDataType(Type type)
         {
-            if (type == typeof(int) || type == typeof(short) || type == typeof(int) || type == typeof(long))
+            if (type == typeof(int) || type == typeof(long))
             {
                 return DataParser.E_DataParserType.Int;
             }
@@ -66,6 +66,8 @@ namespace LiteExtra
             string strLine = null;
             int nIdxStart = 0;
 
+            try
+            {
             // The first line is the column header and the second is skipped; nIdxStart ends just
             // after the second line's break.
             if (m_bPreLoadRaw)
@@ -111,11 +113,11 @@ namespace LiteExtra
                 tr = new StreamReader(fs);
                 fs.Seek(Offset, SeekOrigin.Begin);
                 strLine = tr.ReadLine();
+                if (strLine == null) return;
             }
 
-            // Empty header cells are dropped, which shifts every later column out of line with the
-            // data.
-            string[] strLineArr = strLine.Split("\t".ToCharArray(), System.StringSplitOptions.RemoveEmptyEntries);
+            // Empty header cells are kept, so every later column stays in line with the data.
+            string[] strLineArr = strLine.Split("\t".ToCharArray(), System.StringSplitOptions.None);
 
             Type type = typeof(T);
 
@@ -213,6 +215,9 @@ namespace LiteExtra
                 _LoadAll(arrData);
             }
 
+            }
+            finally
+            {
             if (!ADataConfig.UseDataFileCache)
             {
                 if (tr != null)
@@ -224,6 +229,7 @@ namespace LiteExtra
                 {
                     fs.Close();
                 }
+            }
             }
 
             // After a full load the file is not needed again, so its cached stream is closed and
