@@ -288,13 +288,13 @@ namespace LiteExtra
 
 		public void RemoveOne(FileInfo file)
 		{
-			// Only the map entry is removed, and the path stays in the order list until eviction
-			// reaches it.
+			// The map entry and its place in the order list are both removed.
 			if (m_dict.ContainsKey(file.FullName))
 			{
 				FileStream fs = m_dict[file.FullName];
 				if (fs != null) fs.Close();
 				m_dict.Remove(file.FullName);
+				m_lt.Remove(file.FullName);
 			}
 		}
 
@@ -424,6 +424,7 @@ namespace LiteExtra
                 }
             }
 
+            fs.Seek(0, SeekOrigin.Begin);
             BinaryReader br = new BinaryReader(fs);
 
             int nCnt = br.ReadInt32();
@@ -603,6 +604,7 @@ namespace LiteExtra
             long len = fs.Length - (m_nOffset + 1);
             byte[] arrData = new byte[len];
             fs.Read(arrData, 0, arrData.Length);
+            br.Close();
 
             _LoadAll(arrData);
 
@@ -651,6 +653,7 @@ namespace LiteExtra
             long len = fs.Length - (m_nOffset + 1);
             byte[] arrData = new byte[len];
             fs.Read(arrData, 0, arrData.Length);
+            br.Close();
 
             arrList.Add(arrData);
         }
