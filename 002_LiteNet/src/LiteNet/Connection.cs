@@ -39,10 +39,10 @@ namespace LiteNet
         /// <returns>返回连接客户端信息。如:IP:127.0.0.1 Port:15123 Id:1。</returns>
         public override string ToString()
         {
-            // This shows the server's local endpoint, not the remote client's address.
+            // This shows the remote client's address.
             return socket == null || !socket.Connected
                 ? base.ToString() + " - None"
-                : "id:" + client_id + " | " + socket.LocalEndPoint.ToString();
+                : "id:" + client_id + " | " + socket.RemoteEndPoint.ToString();
         }
     }
 }
