@@ -126,6 +126,11 @@ namespace LiteNet
                 BLog.E(this, "[ToConnect] time out!");
                 if (m_Connector != null)
                 {
+                    Socket _Socket = m_Connector;
+                    m_Connector = null;
+                    m_Buffer = null;
+                    m_PendingToConnect = false;
+                    _Socket.Close();
                     OnConnect();
                 }
             }
@@ -169,7 +174,7 @@ namespace LiteNet
             CloseUdp();
 
             m_RemoteIpep = new IPEndPoint(IPAddress.Parse(_Ip), _Port);
-            m_UdpClient = new UdpClient();
+            m_UdpClient = new UdpClient(0);
 
             m_ThrRecv = new Thread(ReceiveMessage);
             // The receiver thread is started before the first send, so replies to that packet have
@@ -233,9 +238,14 @@ namespace LiteNet
         {
             // Clearing the handle stops OnTimeout from reporting a timeout after this callback has
             // already run.
+            Socket _Socket = _Result.AsyncState as Socket;
+            // A callback for an attempt that has already timed out or been replaced is ignored.
+            if (_Socket != m_Connector)
+            {
+                return;
+            }
             _timeOutCoruotine = null;
             m_PendingToConnect = false;
-            Socket _Socket = _Result.AsyncState as Socket;
 
             try
             {
@@ -251,6 +261,7 @@ namespace LiteNet
                 }
                 else
                 {
+                    _Socket.Close();
                     m_Connector = null;
                     m_Buffer = null;
                     BLog.E(this, "Failed to connect the server :(" + _Socket);
@@ -381,9 +392,9 @@ namespace LiteNet
             catch (Exception ex)
             {
                 BLog.E(this, "CbBeginReceive: " + ex.Message);
-                // A parse or receive error on an open connection is only logged, and receiving
-                // continues. Only when the connection is gone is the state cleared and
-                // OnDisconnect raised.
+                // A parse or receive error on an open connection is logged, the buffered data is
+                // discarded, and receiving continues. Only when the connection is gone is the state
+                // cleared and OnDisconnect raised.
                 if (!DidConnected)
                 {
                     m_Connector = null;
@@ -391,6 +402,7 @@ namespace LiteNet
                     OnDisconnect();
                     return;
                 }
+                Init(socket);
             }
 
             // The next receive is armed only on this same socket and only while it stays
@@ -417,7 +429,14 @@ namespace LiteNet
 
             try
             {
-                m_Connector.Shutdown(SocketShutdown.Both);
+                try
+                {
+                    m_Connector.Shutdown(SocketShutdown.Both);
+                }
+                catch (Exception ex)
+                {
+                    BLog.E(this, "ToDisconnect Shutdown: " + ex.Message);
+                }
                 m_Connector.Close();
                 m_Connector = null;
                 m_Buffer = null;
@@ -429,8 +448,9 @@ namespace LiteNet
 
                 OnDisconnect();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                BLog.E(this, "ToDisconnect: " + ex.Message);
             }
         }
 
@@ -471,7 +491,10 @@ namespace LiteNet
                 if (error != SocketError.Success)
                 {
                     BLog.OutputLogs("errorCode:" + error);
-                    BLog.E(this, "_Result.AsyncState:" + result.AsyncState.ToString() + ",CompletedSynchronously:" + result.CompletedSynchronously.ToString());
+                    if (result != null)
+                    {
+                        BLog.E(this, "_Result.AsyncState:" + result.AsyncState.ToString() + ",CompletedSynchronously:" + result.CompletedSynchronously.ToString());
+                    }
                 }
             }
             catch (Exception ex)
@@ -553,7 +576,14 @@ namespace LiteNet
             if (m_Connector != null
                 && !m_Connector.Connected)
             {
-                m_Connector.Disconnect(true);
+                try
+                {
+                    m_Connector.Disconnect(true);
+                }
+                catch (Exception ex)
+                {
+                    BLog.E(this, "_Disconnect: " + ex.Message);
+                }
                 m_Connector.Close();
                 m_Connector = null;
             }
@@ -574,7 +604,10 @@ namespace LiteNet
         /// <param name="_Disposing">是否释放实例化对象。</param>
         protected virtual void Dispose(bool _Disposing)
         {
-            m_Connector.Close();
+            if (m_Connector != null)
+            {
+                m_Connector.Close();
+            }
             m_Connector = null;
         }
 
