@@ -49,9 +49,9 @@ namespace LiteNet
         {
             get
             {
-                // Context must be non-null here, otherwise .Length throws. The Data getter's null
-                // check does not protect this line.
-                m_HeadData.size = (uint) Context.Length; // 更新包体大小。
+                // A null Context counts as an empty body.
+                var _Context = Context;
+                m_HeadData.size = (uint) (_Context != null ? _Context.Length : 0); // 更新包体大小。
                 // Split (Ushort-2Bytes) 分割符。
                 // Size  (Uint-4Bytes) 大小,即 Id + 消息体。
                 // Id    (Ushort-2Bytes) 消息号。
