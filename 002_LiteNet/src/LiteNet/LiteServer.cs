@@ -36,14 +36,14 @@ namespace LiteNet
 
             try
             {
-                // Binds to the first address the host name resolves to. An InterNetwork socket
-                // cannot bind an IPv6 entry, and that failure is swallowed by the catch below.
+                // Binds to the first address the host name resolves to, using that address's
+                // family.
                 IPAddress[] ip_addresss = Dns.GetHostAddresses(Dns.GetHostName());
                 if (ip_addresss.Length == 0)
                 {
                     throw new Exception("Can't get the host address");
                 }
-                m_Listener = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+                m_Listener = new Socket(ip_addresss[0].AddressFamily, SocketType.Stream, ProtocolType.Tcp);
                 var ip_ep = new IPEndPoint(ip_addresss[0], _Port);
                 m_Listener.Bind(ip_ep);
                 m_Listener.Listen(_Count);
@@ -54,10 +54,11 @@ namespace LiteNet
                 }
                 OnStart();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                // Any start failure is swallowed. DidStarted stays false, and no callback or
+                // Any start failure is logged. DidStarted stays false, and no callback or
                 // OnStart is raised.
+                BLog.E(this, "ToStart: " + ex.Message);
                 m_Listener = null;
             }
         }
@@ -74,12 +75,11 @@ namespace LiteNet
             {
                 // 接收连接后,加入列表。
                 Connection handler = new Connection();
-                // EndAccept happens inside Init, so an accept failure skips re-arming and the
-                // server stops accepting.
+                // EndAccept happens inside Init; on failure the catch below re-arms the accept.
                 handler.Init(_Socket, _Result);
-                // Entries are added from the accept callback thread, while ToSend, ToEnd and Tick
-                // read the same dictionary without locking.
-                m_ConnectionDict.Add(handler.client_id, handler);
+                // Entries are added from the accept callback thread, so access in this class
+                // locks the dictionary.
+                lock (m_ConnectionDict) m_ConnectionDict.Add(handler.client_id, handler);
 
                 OnAccept(handler);
 
@@ -89,8 +89,20 @@ namespace LiteNet
                 // handled one at a time.
                 _Socket.BeginAccept(CbBeginAccept, _Socket);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                BLog.E(this, "CbBeginAccept: " + ex.Message);
+                if (m_Listener == _Socket)
+                {
+                    try
+                    {
+                        _Socket.BeginAccept(CbBeginAccept, _Socket);
+                    }
+                    catch (Exception e)
+                    {
+                        BLog.E(this, "CbBeginAccept: " + e.Message);
+                    }
+                }
             }
         }
 
@@ -169,14 +181,19 @@ namespace LiteNet
                     {
                         // A zero-length read is treated as the peer closing. The connection is
                         // removed and the next receive is not armed.
-                        m_ConnectionDict.Remove(connection.client_id);
+                        lock (m_ConnectionDict) m_ConnectionDict.Remove(connection.client_id);
                         OnClose(connection);
                         _Recon = false;
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                BLog.E(this, "CbBeginReceive: " + ex.Message);
+                // 丢弃无法解析的缓存数据。
+                byte[] _Bad = new byte[connection.byteBuff.GetBuffValidSize()];
+                connection.byteBuff.PopData(ref _Bad, _Bad.Length);
+                connection.byteBuff.Regroup();
             }
             if (_Recon && connection.socket.Connected)
             {
@@ -204,6 +221,7 @@ namespace LiteNet
                 m_Listener = null;
 
                 // 释放连接。
+                lock (m_ConnectionDict)
                 foreach (Connection handler in m_ConnectionDict.Values)
                 {
                     try
@@ -221,7 +239,7 @@ namespace LiteNet
                 }
                 // Sockets are closed without raising OnClose for each connection, and the
                 // dictionary is cleared in one step.
-                m_ConnectionDict.Clear();
+                lock (m_ConnectionDict) m_ConnectionDict.Clear();
 
                 if (_Callback != null)
                 {
@@ -272,9 +290,10 @@ namespace LiteNet
             uint[] _ClientIds = null,
             uint[] _ExcludeIds = null)
         {
-            // _Send starts as true, so the callback runs even if no client was sent to.
-            var _Send = true;
+            // _Send starts as false, so the callback runs only if some client was sent to.
+            var _Send = false;
 
+            lock (m_ConnectionDict)
             if (_ClientIds == null)
             {
                 foreach (Connection conn in m_ConnectionDict.Values)
@@ -371,8 +390,19 @@ namespace LiteNet
         /// <param name="_Disposing">是否释放对象。</param>
         protected virtual void Dispose(bool _Disposing)
         {
-            m_Listener.Close();
-            m_Listener = null;
+            if (m_Listener != null)
+            {
+                m_Listener.Close();
+                m_Listener = null;
+            }
+            lock (m_ConnectionDict)
+            {
+                foreach (Connection handler in m_ConnectionDict.Values)
+                {
+                    handler.socket.Close();
+                }
+                m_ConnectionDict.Clear();
+            }
         }
     }
 }
