@@ -36,9 +36,10 @@ namespace LiteNet
         /// <summary>
         /// Number is the outgoing sequence shared by every instance. ServerNumber is the highest
         /// incoming number seen so far. Both are reset in CloseUdp, and they are touched from more
-        /// than one thread without locking.
+        /// than one thread; only the increment of Number is locked.
         /// </summary>
         public static uint Number = 0;
+        private static readonly object NumberLock = new object();
         public static uint ServerNumber = 0;
 
         public EUDP_MSG_TYPE m_eType;
@@ -60,7 +61,7 @@ namespace LiteNet
         {
             get
             {
-                m_HeadData.size = (uint) Context.Length; // 更新包体大小。
+                m_HeadData.size = Context != null ? (uint) Context.Length : 0; // 更新包体大小。
                 // Split  (Ushort-2Bytes) 分割符。
                 // Number (Uint-4Bytes) 包序列。
                 // Type   (Byte-1Byte) 消息类型。
@@ -81,7 +82,10 @@ namespace LiteNet
                 data[1] = Split[0];
                 // Every read of Head or Data uses up a sequence number, so reading Data twice
                 // produces two different numbers.
-                m_HeadData.number = Number++;
+                lock (NumberLock)
+                {
+                    m_HeadData.number = Number++;
+                }
                 byte[] NumberBytes = BitConverter.GetBytes(m_HeadData.number);
                 data[2] = NumberBytes[3];
                 data[3] = NumberBytes[2];
