@@ -65,6 +65,7 @@ namespace LiteNet
                 {
                     m_Address = _Address;
                     m_RoundtripTime = -1;
+                    m_Ping = null;
                 }
                 m_Ping = new Ping(_Address);
             }
