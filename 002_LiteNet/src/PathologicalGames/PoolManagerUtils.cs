@@ -6,9 +6,9 @@ namespace PathologicalGames
     {
         internal static void SetActive(GameObject obj, bool state)
         {
-            // Compares with activeInHierarchy, so under an inactive parent a request for true
-            // still calls SetActive every time.
-            if (obj.activeInHierarchy == state)
+            // Compares with activeSelf, so the object's own flag is set whenever it differs,
+            // even under an inactive parent.
+            if (obj.activeSelf == state)
             {
                 return;
             }
