@@ -99,8 +99,9 @@ public class AniEventProxy : AniEventProxyBase
             }
             else
             {
-                if (LtEvtInfo[i].eType == E_OptionType.E_OptionType_FeetAnimation
+                if ((LtEvtInfo[i].eType == E_OptionType.E_OptionType_FeetAnimation
                     || LtEvtInfo[i].eType == E_OptionType.E_OptionType_HudAnimation)
+                    && !_haveHudAni[LtEvtInfo[i].ClipsName].Contains(LtEvtInfo[i].eType))
                 {
                     _haveHudAni[LtEvtInfo[i].ClipsName].Add(LtEvtInfo[i].eType);
                 }
