@@ -148,7 +148,7 @@ public class CChatInputData {
                 if (aSplit.Length == 0) {
                     StringBuilderEx.Instance.Append(GetFinalAtString(atName));
                 }
-                else if (aSplit.Length == 1) {
+                else if (aSplit.Length == 1 && strInput.StartsWith(atName, StringComparison.Ordinal)) {
                     StringBuilderEx.Instance.Append(GetFinalAtString(atName));
                     StringBuilderEx.Instance.Append(Regex.Replace(aSplit[0], sPattern, new MatchEvaluator(MatchIt)));
                 }
@@ -210,8 +210,8 @@ public class CChatInputData {
     private string MatchIt(Match match) {
         Match data = Regex.Match(match.Value, m_strId);
         if (!string.IsNullOrEmpty(data.Value)) {
-            int nIndex = int.Parse(data.Value);
-            if (m_ltAttachList!=null&&nIndex >= 0 && nIndex < m_ltAttachList.Count) {
+            int nIndex;
+            if (int.TryParse(data.Value, out nIndex) && m_ltAttachList!=null&&nIndex >= 0 && nIndex < m_ltAttachList.Count) {
                 //必须写校验，因为使用移步录入文本的时候{#*}会因为输入了【】而被克隆，导致nIndex取不到，或者获得的值不对应，导致转换错误
                 string strTemp = GetStrName(m_ltAttachList[nIndex], nIndex);
                 if (strTemp == match.Value) {
