@@ -179,6 +179,7 @@ public class Config:MonoBehaviour
         AndroidJavaObject Activity = null;
         AndroidJavaClass cls_UnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         Activity = cls_UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+        cls_UnityPlayer.Dispose();
         Activity.Call("runOnUiThread", new AndroidJavaRunnable(() =>
             {
                 AndroidJavaObject window = null;
@@ -188,6 +189,9 @@ public class Config:MonoBehaviour
                 layoutParams = window.Call<AndroidJavaObject>("getAttributes");
                 layoutParams.Set<float>("screenBrightness", Brightness);
                 window.Call("setAttributes", layoutParams);
+                layoutParams.Dispose();
+                window.Dispose();
+                Activity.Dispose();
             }));
     }
 }
