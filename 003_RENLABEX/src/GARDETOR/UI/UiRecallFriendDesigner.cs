@@ -218,7 +218,7 @@ namespace GARDETOR.UI
 
         void OnReleaseItemPanel(GameObject aObj)
         {
-            var aItem = aObj.GetComponent<UiInviteFriendsTaskItemPanel>();
+            var aItem = aObj.GetComponent<UiRecallFriendsTaskItemPanel>();
             if (aItem != null)
             {
                 aItem.Release();
