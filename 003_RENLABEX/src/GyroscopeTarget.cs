@@ -33,7 +33,7 @@ public class GyroscopeTarget : MonoBehaviour {
 		}
 		
 		//方向。 旋转180是为了方向箭头方向和重力方向相反
-        m_DirectionGravity = Quaternion.AngleAxis(0, Input.gyro.gravity.normalized * -1);
+        m_DirectionGravity = Quaternion.AngleAxis(ANGLE_PER_CIRCLE / 2, Input.gyro.gravity.normalized * -1);
      
         //angle表示当前与向上方向的夹角
         float angle = Quaternion.Angle(m_DirectionBase, m_DirectionGravity);
