@@ -227,7 +227,7 @@ public class ListControl : MonoBehaviour
 
 		// Scrolling down is only possible while rows are left below the last cell. The last cell
 		// in the sorted list is the lowest one, which gives the new bottom position.
-		if( m_nShowPos < ItemCount/HorizontalCount - m_ltListCell.Count/HorizontalCount  && null != Anchor )
+		if( m_nShowPos < (ItemCount + HorizontalCount - 1)/HorizontalCount - (m_ltListCell.Count + HorizontalCount - 1)/HorizontalCount  && null != Anchor )
         {
             float fTempPos = m_ltListCell[ m_ltListCell.Count - 1 ].transform.localPosition.y - CellHeight;
             
@@ -447,9 +447,8 @@ public class ListControl : MonoBehaviour
             if( null != objAnchor )
                 aListCtr.Anchor = objAnchor;
 
-			// The buffer is counted in cells, so it is scaled by the row width before AddCell
-			// compares it.
-			aListCtr.TempBufferCount = nBufferCount * nHorizontalCount;
+			// The buffer is counted in rows, as AddCell and Update compare it against rows.
+			aListCtr.TempBufferCount = nBufferCount;
             aListCtr.ItemCount = nItemCount;
 			aListCtr.HorizontalCount = nHorizontalCount;
             aListCtr.EventRefreshCellInfo = (aCellObj, nIndex) =>
