@@ -65,10 +65,7 @@ namespace LiteExtra
             // Adding the current top config again does not push it a second time.
             if (m_Config == aConfig)
             {
-                if (m_Config != null)
-                {
-                    Object.Destroy(m_Config.gameObject);
-                }
+                return;
             }
             else if (m_Config != null)
             {
@@ -156,12 +153,12 @@ namespace LiteExtra
                 Config.SetTwistPower();
             }
 
+            Graphics.Blit(_Source, _Destination, Config.FilterMaterial, Config.CameraPass);
+
             if (rt != null)
             {
                 RenderTexture.ReleaseTemporary(rt);
             }
-
-            Graphics.Blit(_Source, _Destination, Config.FilterMaterial, Config.CameraPass);
         }
 
         public string Name { get { return name; } }
