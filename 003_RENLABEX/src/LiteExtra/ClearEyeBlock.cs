@@ -80,15 +80,18 @@ namespace LiteExtra
             // m_HitsOfCenterRay is null and the method returns below.
             if (++noCount == 10)
             {
+                float distance = m_Distance;
                 if (Target)
                 {
-                    m_CenterRayOfScreen.direction = Target.position - m_Transform.position;
+                    Vector3 toTarget = Target.position - m_Transform.position;
+                    m_CenterRayOfScreen.direction = toTarget;
+                    distance = Math.Min(m_Distance, toTarget.magnitude);
                 }
                 else
                 {
                     m_CenterRayOfScreen.direction = m_Camera.forward;
                 }
-                m_HitsOfCenterRay = Physics.RaycastAll(m_CenterRayOfScreen, m_Distance, RaycastLayerMask);
+                m_HitsOfCenterRay = Physics.RaycastAll(m_CenterRayOfScreen, distance, RaycastLayerMask);
                 noCount = 0;
             }
             if (m_HitsOfCenterRay == null)
@@ -97,7 +100,12 @@ namespace LiteExtra
             }
             for (int i = 0; i < m_HitsOfCenterRay.Length; ++i)
             {
-                FadeListPush(m_HitsOfCenterRay[i].transform);
+                Transform hit = m_HitsOfCenterRay[i].transform;
+                if (Target && hit != null && hit.IsChildOf(Target))
+                {
+                    continue;
+                }
+                FadeListPush(hit);
             }
         }
         /// <summary>
@@ -268,6 +276,10 @@ namespace LiteExtra
             {
                 _IsTransparent = false;
                 _Alpha = 1f;
+                if (_Renderer != null)
+                {
+                    _Renderer.enabled = true;
+                }
                 ForEachMaterial(delegate (FadeObject _FadeObjectIn, Material _MaterialIn, Shader _Shader, Color _Color)
                 {
                     if (_MaterialIn == null)
@@ -300,6 +312,11 @@ namespace LiteExtra
                 else if (_Alpha < 0f)
                 {
                     _Alpha = 0f;
+                }
+                if (_Renderer == null)
+                {
+                    _Alpha = 1f;
+                    return;
                 }
                 if (_Alpha >= 1f)
                 {
