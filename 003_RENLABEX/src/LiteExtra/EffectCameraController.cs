@@ -70,6 +70,11 @@ namespace LiteExtra
 
         private void OnDestroy()
         {
+            if (Instance != this)
+            {
+                return;
+            }
+
             // Releases the material loaded with Forever persistence, and clears Instance so later
             // binders queue again.
             RENLABEX.Engine.ResourceManager.Instance.ReleaseResource(EffectMaterialPath);
