@@ -406,9 +406,9 @@ public class LoginSceneHelper : LoginSceneHelperBase
 					roleItems[i].Initializated = true;
                 }
 
-                // A null entry or a model that has not loaded yet keeps isAllRoleItemInited false,
-                // so the fade-in waits until every item is placed.
-                if (!roleItems[i].Initializated)
+                // A model that has not loaded yet keeps isAllRoleItemInited false, so the fade-in
+                // waits until every item is placed; null entries are skipped.
+                if (roleItems[i] != null && !roleItems[i].Initializated)
                 {
                     isAllRoleItemInited = false;
                 }
@@ -506,20 +506,21 @@ public class LoginSceneHelper : LoginSceneHelperBase
 		CGameMaster.Instance.LogReport.CheckSendLogReport(ELogReportType.IdChoose_Role_OnSelectRole, extraInfoList);
         CGameMaster.Instance.LogReport.CheckSendKeyPoint(EKeyPoint.RoleId_Submit);
 
-        ResetAnimationState();
-
-        // Hides every other role and shows the chosen one; ShowAllRoles(true) later does the
-        // reverse.
-        ShowAllRoles(false, roleItem);
-
         if (curSelectedRoleItem != null)
         {
             TimeCallBack.StopAllSelf(curSelectedRoleItem);
 
 			// Detaches the previous item's pending handler so that item's model finishing later
 			// does not start animations for the new selection.
-			curSelectedRoleItem.spriteModel.EventOnModelFinish -= SpritePlayAnimation;
+			if (curSelectedRoleItem.spriteModel != null)
+				curSelectedRoleItem.spriteModel.EventOnModelFinish -= SpritePlayAnimation;
         }
+
+        ResetAnimationState();
+
+        // Hides every other role and shows the chosen one; ShowAllRoles(true) later does the
+        // reverse.
+        ShowAllRoles(false, roleItem);
 
         curSelectedRoleItem = roleItem;
 
