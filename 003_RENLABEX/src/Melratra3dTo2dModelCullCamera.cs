@@ -93,6 +93,14 @@ public class Melratra3dTo2dModelCullCamera  {
             // editor.
             Init();
         }
+        if (m_2dUiCamera == null)
+        {
+            GameObject go2dUIcamera = GameObject.Find("2dUI Camera");
+            if (go2dUIcamera != null)
+            {
+                m_2dUiCamera = go2dUIcamera.GetComponent<Camera>();
+            }
+        }
         m_goNode.transform.position = new Vector3(m_goNode.transform.position.x, fPosY, m_goNode.transform.position.z);
         m_goNode.transform.localScale = new Vector3(fScale, fScale, fScale);
         objModel.transform.parent = m_goNode.transform;
