@@ -111,9 +111,8 @@ public class MemoryPool<T>
                 item_transform = TTools.SafelyInvoke(InitializationItem) as Transform;
             }
 
-            // When both factories are set, the pool-wide factory runs too and its result replaces
-            // the per-call one.
-            if (OnInitializationItem != null)
+            // When both factories are set, only the per-call factory runs.
+            else if (OnInitializationItem != null)
             {
                 item_transform = TTools.SafelyInvoke(OnInitializationItem) as Transform;
             }
