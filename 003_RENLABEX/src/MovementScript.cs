@@ -42,8 +42,8 @@ public class MovementScript : MonoBehaviour
     void FixedUpdate()
     {
         Vector3 movement = Vector3.zero;
-        movement.x = Input.GetAxis("Horizontal") * speed;
-        movement.z = Input.GetAxis("Vertical") * speed;
+        movement.x = Input.GetAxis("Horizontal") * speed * Time.fixedDeltaTime;
+        movement.z = Input.GetAxis("Vertical") * speed * Time.fixedDeltaTime;
         Vector3 currentdir = transform.forward * speed;
         movement = this.transform.position + movement;
         // A move into a blocked cell is dropped for this step, so the player and camera both stay
