@@ -132,6 +132,10 @@ public class MovieCutscenePlayer : AMoviePlayer
     private void OnCutsceneFinished(object sender, CutsceneEventArgs e)
     {
         UnityEngine.Time.timeScale = 1; //剧情完成之后把时间比例再调回1。
+        if (m_aPreload != null)
+        {
+            m_aPreload.Release();
+        }
 
         // This flag is set before Destroy so that Play and Stop reject any calls made while
         // destruction is pending.
@@ -250,14 +254,14 @@ public class MovieCutscenePlayer : AMoviePlayer
         // Null loaders are counted as loaded straight away, because they never raise OnLoadedEvt
         // and would otherwise keep spriteLoaderNum below spriteLoaderMax for good.
         spriteLoaderNum = 0;
-        // When spriteLoaders is non-empty, CheckAndPlay is only called from the loader callbacks.
-        // This holds even when every entry is null and spriteLoaderNum already equals
-        // spriteLoaderMax after the loop.
+        // When spriteLoaders holds a non-null entry, CheckAndPlay is only called from the loader callbacks.
         spriteLoaderMax = spriteLoaders.Length;
+        bool bHasLoader = false;
         for (int i = 0; i < spriteLoaders.Length; ++i)
         {
             if (spriteLoaders[i] != null)
             {
+                bHasLoader = true;
                 spriteLoaders[i].OnLoadedEvt += () =>
                 {
                     spriteLoaderNum++;
@@ -273,7 +277,7 @@ public class MovieCutscenePlayer : AMoviePlayer
         }
 
         // With no loaders, no OnLoadedEvt ever fires, so the check has to be made here directly.
-        if (0 == spriteLoaderMax)
+        if (!bHasLoader)
         {
             CheckAndPlay();
         }
@@ -539,6 +543,7 @@ public class MovieCutscenePlayer : AMoviePlayer
                 SourceData type;
                 if (!SourceData.Dict.TryGetValue(nId, out type))
                 {
+                    m_lNotLoadedIds.Remove(nId);
                     continue;
                 }
 
@@ -565,6 +570,12 @@ public class MovieCutscenePlayer : AMoviePlayer
                         }
                     }
                     );
+            }
+
+            if (m_lNotLoadedIds.Count <= 0 && m_OnFinished != null)
+            {
+                m_OnFinished();
+                m_OnFinished = null;
             }
         }
 
@@ -623,10 +634,13 @@ public class MovieCutscenePlayer : AMoviePlayer
 
         cutscene.Stop();
 
-        // The time scale is restored to the value cached in Play. If Play never ran, this is 0.
-        UnityEngine.Time.timeScale = cacheTimeScale;
+        // The time scale is restored to the value cached in Play, only if Play ran.
+        if (m_aPreload != null)
+        {
+            UnityEngine.Time.timeScale = cacheTimeScale;
+        }
         m_bDestroied = true;
-        // Preloaded resources are released only here, not on natural finish through
+        // Preloaded resources are released here, and on natural finish through
         // OnCutsceneFinished.
         if (m_aPreload != null)
         {
