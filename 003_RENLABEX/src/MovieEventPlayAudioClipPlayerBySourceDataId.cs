@@ -6,7 +6,7 @@ using RENLABEX.Engine.Movie;
 using RENLABEX.Engine;
 using RENLABEX.Data;
 
-public class MovieEventPlayAudioClipPlayerBySourceDataId : AMovieEventSpawnBySourceDataId<MovieEventSpawnBySourceDataId>
+public class MovieEventPlayAudioClipPlayerBySourceDataId : AMovieEventSpawnBySourceDataId<MovieEventPlayAudioClipPlayerBySourceDataId>
 {
     /// <summary>
     /// Plays the AudioClipPlayer on the spawned object. Returns false if the object is missing or
