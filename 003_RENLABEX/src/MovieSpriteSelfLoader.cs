@@ -53,6 +53,7 @@ public class MovieSpriteSelfLoader : MovieSpriteLoader
             {
                 DestroyImmediate(loadedSprite.HostModel);
             }
+            this.loadedSprite = null;
         }
         // Also restores any model the base loader made.
         base.Unload();
