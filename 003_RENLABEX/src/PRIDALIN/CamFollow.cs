@@ -92,6 +92,7 @@ public class CamFollow : MonoBehaviour
         // inspector.
         shakeTimes = Mathf.Lerp(minShakeTimes, maxShakeTimes, ratio);
         cShakeTimes = 0;
+        cShake = 0;
         cShakePos = Mathf.Lerp(minShake, maxShake, ratio);
         shake = true;
     }
@@ -127,9 +128,9 @@ public class CamFollow : MonoBehaviour
                 if (cShakeTimes >= shakeTimes)
                     shake = false;
                 if (cShake > 0)
-                    cShake = maxShake;
+                    cShake = cShakePos;
                 else
-                    cShake = -maxShake;
+                    cShake = -cShakePos;
             }
              targetHeight += cShake;
         }
@@ -181,7 +182,9 @@ public class CamFollow : MonoBehaviour
 
         if(onend!=null)
         {
-            onend.Invoke();
+            OnEndCallback cb = onend;
+            onend = null;
+            cb.Invoke();
         }
     }
     void LateUpdate()
@@ -302,7 +305,7 @@ public class CamFollow : MonoBehaviour
                 float viewdis_step_max = (maxDistance - minDistance);
                 // ratio runs from 0 at minDistance to 1 at maxDistance. With min 5, max 20 and
                 // viewlen 11 it is 0.4.
-                float ratio = viewdis_step / viewdis_step_max;
+                float ratio = viewdis_step_max != 0 ? viewdis_step / viewdis_step_max : 0;
                 float heiratio = Mathf.Cos(Mathf.Pow(ratio,powtimes));
                
                 picth=Mathf.Min(picth,picth_max);
