@@ -147,7 +147,7 @@ namespace PRIDALIN{
       {
        clipName.Add(aniState.name);
       }
-      maxLength = Mathf.Max(clipName.Count -1,fAnimDelayTime.Length - 1);
+      maxLength = Mathf.Min(clipName.Count -1,fAnimDelayTime.Length - 1);
       for(int i = 0;i< clipName.Count && i < fAnimDelayTime.Length;++i)
       {
        Invoke("PlayModelAnimOnTimeOver", fAnimDelayTime[i]);
@@ -162,7 +162,7 @@ namespace PRIDALIN{
             {
                 clipName.Add(aniState.name);
             }
-            maxLength = Mathf.Max(clipName.Count - 1, fAnimDelayTime.Length - 1);
+            maxLength = Mathf.Min(clipName.Count - 1, fAnimDelayTime.Length - 1);
             for (int i = 0; i < clipName.Count && i < fAnimDelayTime.Length; ++i)
             {
                 Invoke("PlayModelAnimOnTimeOver", fAnimDelayTime[i]);
