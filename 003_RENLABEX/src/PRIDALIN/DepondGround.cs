@@ -34,7 +34,7 @@ public class DepondGround : MonoBehaviour
 			{
 				float absX=transform.position.x+vertices[i].x;
 				float absZ=transform.position.z+vertices[i].z;
-				vertices[i].y=TEngine.GetAbsoluteTerrHei(absX,absZ)+refHeight;
+				vertices[i].y=TEngine.GetAbsoluteTerrHei(absX,absZ)+refHeight-transform.position.y;
 			}
 			mesh.vertices=vertices;
 		}
