@@ -73,6 +73,11 @@ namespace RENLABEX.Ui
                 m_spriteIcon.gray = false;
             }
 
+            if (m_effect != null)
+            {
+                m_effect.SetActive(false);
+            }
+
             switch (skillInfo.eSkillState)
             {
                 case RENLABEX.Game.CAmuletEquipInfo.E_SkillState.none:
@@ -96,8 +101,8 @@ namespace RENLABEX.Ui
                     }
                     break;
                 case RENLABEX.Game.CAmuletEquipInfo.E_SkillState.hasLevelUp:
-                    // The upgraded state switches on the effect, and nothing here switches it off
-                    // when the state changes.
+                    // The upgraded state switches on the effect; it is switched off above for
+                    // every other state.
                     ShowLevelupEffect();
                     m_labelDes.text = CTools.GetTextByStrID(90172055);
                     break;
