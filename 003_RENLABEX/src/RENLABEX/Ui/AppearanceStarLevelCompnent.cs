@@ -63,9 +63,8 @@ namespace RENLABEX.Ui{
 		/// </summary>
 		/// <param name="gray">If set to <c>true</c> gray.</param>
 		public void SetGray(bool gray){				
-			// starts must not be null here; SetData and SetOnlyStars check it, but a direct call
-			// does not.
-			for (int i = 0; i < starts.Length; i++) {
+			// starts may be null; the star loop is then skipped and only the labels are updated.
+			for (int i = 0; starts != null && i < starts.Length; i++) {
 				if (starts[i] != null) {
 					starts[i].gray = gray;
 				}
