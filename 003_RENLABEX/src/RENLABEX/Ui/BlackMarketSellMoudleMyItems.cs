@@ -40,6 +40,7 @@ namespace RENLABEX.Ui
 
         private List<CItemBaseInfo> m_ltItemList = null;
         private List<UiBlackMarketBackPackItemPanel> m_ltItemPanelList = null;
+        private E_BagType m_eCurBagType = E_BagType.Normal;
 
 
         public override void Init(UiBlackMarketLogic iLogic, E_BlackMarketType eMarketType = E_BlackMarketType.Taobao)
@@ -94,11 +95,14 @@ namespace RENLABEX.Ui
         /// </summary>
         public void SelectItem(E_BagType eBagType, string selectItemSpriteId)
         {
-            // SpiritStone has no case here, so the current tab stays and the search runs on it.
+            // Each bag type switches to its own tab before the search runs.
             switch (eBagType)
             {
                 case E_BagType.Normal:
                     OnSetNomalBagType(null);
+                    break;
+                case E_BagType.SpiritStone:
+                    OnSetSpiritStoneBagType(null);
                     break;
                 case E_BagType.Equip:
                     OnSetEquipBagType(null);
@@ -170,14 +174,13 @@ namespace RENLABEX.Ui
         }
 
         /// <summary>
-        /// Bag update handler; it rebuilds the list for the type of the bag that changed, which can
-        /// also switch the tab shown.
+        /// Bag update handler; it rebuilds the list when the bag that changed is the one shown.
         /// </summary>
         void OnToggleChange(CBagInfo bagInfo, E_BagUpdateType eType)
         {
-            if (bagInfo != null)
+            if (bagInfo != null && (E_BagType)bagInfo.BagType == m_eCurBagType)
             {
-                OnToggleChange((E_BagType)bagInfo.BagType);
+                OnToggleChange(m_eCurBagType);
             }
         }
 
@@ -232,6 +235,7 @@ namespace RENLABEX.Ui
         /// </summary>
         void OnToggleChange(E_BagType eBagType)
         {
+            m_eCurBagType = eBagType;
             CBagInfo bagInfo = m_iLogic.MoudlePlay.ItemLogic.GetBagByType((int)eBagType);
             m_ltItemList = m_iLogic.MoudlePlay.ItemLogic.GetCanBlackMarketSellItems(eBagType);
             // Equipment gets its own ordering; every other bag uses the item ordering.
@@ -239,10 +243,9 @@ namespace RENLABEX.Ui
             {
                 m_ltItemList.Sort(CompareBlackMarketBackPackEquips.Instance);
             }
-            else
+            else if (m_ltItemList != null)
             {
-                // This branch also runs when the list is null, and Sort is then called on a null
-                // list.
+                // A null list is left unsorted.
                 m_ltItemList.Sort(CompareBlackMarketBackPackItems.Instance);
             }
 
@@ -266,11 +269,11 @@ namespace RENLABEX.Ui
                 // count alone, for example "[12]".
                 if (eBagType == E_BagType.Normal)
                 {
-                    m_aItemCount.text = string.Format("[{0}/{1}]", m_ltItemList.Count, bagInfo.BagSize);
+                    m_aItemCount.text = string.Format("[{0}/{1}]", m_ltItemList != null ? m_ltItemList.Count : 0, bagInfo.BagSize);
                 }
                 else
                 {
-                    m_aItemCount.text = string.Format("[{0}]", m_ltItemList.Count);
+                    m_aItemCount.text = string.Format("[{0}]", m_ltItemList != null ? m_ltItemList.Count : 0);
                 }
                 
             }
@@ -375,9 +378,8 @@ namespace RENLABEX.Ui
 
                 if (x.aModelData.auction_type != y.aModelData.auction_type)
                 {
-                    // Only auction_type 1 is put ahead; any other two different values both return
-                    // 1, so among types other than 1 the order is not consistent.
-                    return x.aModelData.auction_type == 1 ? -1 : 1;
+                    // auction_type 1 is put ahead; other different values are ordered ascending.
+                    return x.aModelData.auction_type == 1 ? -1 : (y.aModelData.auction_type == 1 ? 1 : x.aModelData.auction_type.CompareTo(y.aModelData.auction_type));
                 }
 
 
@@ -440,7 +442,7 @@ namespace RENLABEX.Ui
 
                 if (x.aModelData.auction_type != y.aModelData.auction_type)
                 {
-                    return x.aModelData.auction_type == 1 ? -1 : 1;
+                    return x.aModelData.auction_type == 1 ? -1 : (y.aModelData.auction_type == 1 ? 1 : x.aModelData.auction_type.CompareTo(y.aModelData.auction_type));
                 }
 
                 iResult = y.aModelData.type.CompareTo(x.aModelData.type);
