@@ -165,10 +165,13 @@ namespace RENLABEX.Ui
 
         public override void Realease()
         {
-            // Unsubscribing is skipped when no panels were built or no logic is set.
-            if (m_ltMyList != null && m_iLogic != null)
+            // Unsubscribing is skipped when no logic is set; panels are cleared only when built.
+            if (m_iLogic != null)
             {
                 RemoveCallBack();
+            }
+            if (m_ltMyList != null && m_iLogic != null)
+            {
                 ToolsForUI.ClearPanelList<UiBlackMarketGoodsPanel>(ref m_ltMyList, m_iLogic);
             }
             base.Realease();
