@@ -127,7 +127,7 @@ namespace RENLABEX.Ui
                         if (tempHole.PartItem != null)
                         {
                             if (a.strUid == tempHole.PartItem.strUid)
-                                return -desc;
+                                return b.strUid == a.strUid ? 0 : -desc;
 
                             if (b.strUid == tempHole.PartItem.strUid)
                                 return desc;
