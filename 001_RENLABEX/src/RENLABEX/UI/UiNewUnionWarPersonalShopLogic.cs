@@ -24,7 +24,7 @@ namespace RENLABEX.Ui
 
     /// <summary>
     /// Orders shop items by the second element of commodity_price, so every item's price data needs
-    /// at least two entries. Equal keys never return 0, so the order among ties is not defined.
+    /// at least two entries. Equal keys compare as equal.
     /// </summary>
     public class PersonalComparerItem : IComparer<PersonalMobaShopDataAndBuyLimit>
     {
@@ -45,7 +45,11 @@ namespace RENLABEX.Ui
             {
                 return 1;
             }
-            return -1;
+            if (xId < yId)
+            {
+                return -1;
+            }
+            return 0;
         }
     }
 
