@@ -73,8 +73,8 @@ namespace RENLABEX.Ui
 			AData<TaskTemplate>.Dict.TryGetValue(nTaskId,out aTaskData);
 			if(null != aTaskData)
 			{	
-				// The end delegate and talk type are set only when the task exists.
-				EventTalkEnd = dlTalkEnd;
+				// The talk type is set only when the task exists, the end delegate only when the
+				// dialogue opens.
 				m_eTalkType = eType;
 				switch(eType)
 				{
@@ -122,6 +122,7 @@ namespace RENLABEX.Ui
 					m_aTalkGroupData.dialogList = aTaskData.failEventData.talkContentList;
 					break;
 				}
+				EventTalkEnd = dlTalkEnd;
 				Open();
 			}
 			else
