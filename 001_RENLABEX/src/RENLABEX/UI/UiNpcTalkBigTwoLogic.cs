@@ -69,7 +69,6 @@ namespace RENLABEX.Ui
             AData<TaskTemplate>.Dict.TryGetValue(nTaskId, out aTaskData);
             if (aTaskData != null)
             {
-                EventTalkEnd = dlTalkEnd;
                 m_eTalkType = eType;
 
                 switch (eType)
@@ -117,6 +116,7 @@ namespace RENLABEX.Ui
                         m_aTalkGroupData.dialogList = aTaskData.failEventData.talkContentList;
                         break;
                 }
+                EventTalkEnd = dlTalkEnd;
                 Open();
             }
             else
