@@ -506,10 +506,12 @@ namespace RENLABEX.Game
             }
 
 
-            MD5CryptoServiceProvider fileToMD5 = new MD5CryptoServiceProvider();
-            FileStream fs = new FileStream(_ImageFullName, FileMode.Open);
-            byte[] btFile = fileToMD5.ComputeHash(fs);
-            fs.Close();
+            byte[] btFile;
+            using (MD5CryptoServiceProvider fileToMD5 = new MD5CryptoServiceProvider())
+            using (FileStream fs = new FileStream(_ImageFullName, FileMode.Open))
+            {
+                btFile = fileToMD5.ComputeHash(fs);
+            }
 
             // This reuses a shared builder. It is not reentrant if GetMD5 runs from two places at
             // once.
