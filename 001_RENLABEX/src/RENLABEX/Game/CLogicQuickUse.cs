@@ -517,10 +517,10 @@ namespace RENLABEX.Game
                             {
                                 if (bagInfo.GetByStrId(info.strUid) == null)
                                 {
-                                    // Removal goes through the UI logic rather than this
-                                    // dictionary, so the list is not changed directly while the
-                                    // loop runs.
+                                    // Removal goes through the UI logic, which also removes the
+                                    // entry from this dictionary, so the index steps back.
                                     m_iMoudlePlay.UiQuickUseLogic.RemoveQuickInfo(info);
+                                    i--;
                                 }
 
                             }
@@ -529,6 +529,7 @@ namespace RENLABEX.Game
                                 if (!bagInfo.HaveItem(info.nModelId))
                                 {
                                     m_iMoudlePlay.UiQuickUseLogic.RemoveQuickInfo(info);
+                                    i--;
                                 }
                             }
                         }
