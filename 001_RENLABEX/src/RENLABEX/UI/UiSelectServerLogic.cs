@@ -117,7 +117,7 @@ namespace RENLABEX.Ui {
             string strServerUrl = strIp + "/login/newgetserverinfo?serverId=" + nServerId + "&pid=" + pid + "&gid="
                 + groupId + "&clientversion=" + RENLABEXGameVersion.BundleVersion + "&imei=" + strIdfa;
             UnityEngine.Debug.Log("strUrl=" + strServerUrl);
-            WWW www = new WWW(strServerUrl);
+            using (WWW www = new WWW(strServerUrl)) {
             yield return www;
             if (www.error != null) {
                 Debug.LogError("request server state error!!!");
@@ -176,6 +176,7 @@ namespace RENLABEX.Ui {
             }
             catch (Exception e) {
                 UnityEngine.Debug.LogError("parse serverinfo fail!!!" + e);
+            }
             }
         }
 
