@@ -43,8 +43,10 @@ namespace RENLABEX.Ui
             if (ParentLogic != null)
             {
                 // A successful match closes the parent frame as well as this view.
+                m_iMoudlePlay.InstanceLogic.EventRefreshInstanceMatchingOK -= ParentLogic.Close;
                 m_iMoudlePlay.InstanceLogic.EventRefreshInstanceMatchingOK += ParentLogic.Close;
             }
+            m_iMoudlePlay.InstanceLogic.EventRefreshMatchDifficultyInfo -= OpenInstanceDifficultSelect;
             m_iMoudlePlay.InstanceLogic.EventRefreshMatchDifficultyInfo += OpenInstanceDifficultSelect;
             base.Open();
         }
