@@ -64,8 +64,8 @@ namespace RENLABEX.Ui
 
         public override void Open()
         {
-            // Reopening closes first, which resets EOpenType; OpenType works only because it sets
-            // the type again before calling Open.
+            // Reopening closes first, which resets EOpenType; OpenType closes a showing window
+            // itself before it sets the type.
             if (this.IsShowing)
             {
                 this.Close();
@@ -109,6 +109,10 @@ namespace RENLABEX.Ui
 
         public void OpenType(int _type = 1)
         {
+            if (this.IsShowing)
+            {
+                this.Close();
+            }
             // The int is cast without a check; a value outside the enum is stored unchanged.
             EOpenType = (E_Operate_Activity_Type)_type;
             Open();
