@@ -12,6 +12,7 @@ namespace LiteNet
         /// </summary>
         public void Tick()
         {
+            lock (Connections)
             foreach (Connection connection in Connections.Values)
             {
                 if (!connection.socket.Connected)
