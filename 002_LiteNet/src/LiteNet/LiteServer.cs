@@ -233,6 +233,7 @@ namespace LiteNet
                     catch (Exception ex)
                     {
                         BLog.E(this, "ToEnd: " + ex.Message);
+                        handler.socket.Close();
                     }
 
                     
