@@ -60,7 +60,10 @@ namespace LiteExtra.File
             {
                 Stream stream;
                 LoadFile.SyncLoad(_PathAndFileName, out stream, false);
-                body = GBKEncoding.GBKEncoder.Read(stream);
+                using (stream)
+                {
+                    body = GBKEncoding.GBKEncoder.Read(stream);
+                }
             }
             catch (Exception e)
             {
@@ -191,6 +194,7 @@ namespace LiteExtra.File
             {
                 Stream stream;
                 LoadFile.SyncLoad(_PathAndFileName, out stream, false);
+                using (stream)
                 {
                     body = GBKEncoding.GBKEncoder.Read(stream);
                 }
