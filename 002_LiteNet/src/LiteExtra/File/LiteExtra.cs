@@ -178,7 +178,10 @@ namespace LiteExtra.File
 				
 				// Data files are read as GBK text, not UTF-8, so files written with another
 				// encoding will not decode correctly.
-				_Context = GBKEncoding.GBKEncoder.Read(tempJsonStream);
+				using (tempJsonStream)
+				{
+					_Context = GBKEncoding.GBKEncoder.Read(tempJsonStream);
+				}
 				_Val = fastJSON.JSON.ToObject<object[]>(_Context
 				                                   );
 			}
@@ -199,7 +202,10 @@ namespace LiteExtra.File
 			// Missing files throw here; unlike Load, this method catches nothing.
 			LoadFile.SyncLoad(_FilePath, out tempJsonStream);
 			
-			return GBKEncoding.GBKEncoder.Read(tempJsonStream);
+			using (tempJsonStream)
+			{
+				return GBKEncoding.GBKEncoder.Read(tempJsonStream);
+			}
 		}
 		public static bool WriteFile(string _FilePath, string _Context)
 		{
