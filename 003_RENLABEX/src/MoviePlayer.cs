@@ -89,6 +89,7 @@ public class MoviePlayer : AMoviePlayer
         // The flag is set before Destroy so that Play and Stop refuse to run during the frame in
         // which the object is being torn down.
         m_bDestroied = true;
+        m_aPreload.Release();
         GameObject.Destroy(this.gameObject);
     }
 
@@ -423,10 +424,10 @@ public class MoviePlayer : AMoviePlayer
             {
                 int nId = aPs[i];
                 SourceData aSd;
-                // Ids missing from SourceData.Dict are skipped but stay in the pending list, so
-                // the callback never fires if any id is unknown.
+                // Ids missing from SourceData.Dict are skipped and dropped from the pending list.
                 if (!SourceData.Dict.TryGetValue(nId, out aSd))
                 {
+                    m_lNotLoadedIds.Remove(nId);
                     continue;
                 }
 
@@ -450,6 +451,12 @@ public class MoviePlayer : AMoviePlayer
                             m_OnFinished = null;
                         }
                     });
+            }
+
+            if (m_lNotLoadedIds.Count <= 0 && m_OnFinished != null)
+            {
+                m_OnFinished();
+                m_OnFinished = null;
             }
         }
 
