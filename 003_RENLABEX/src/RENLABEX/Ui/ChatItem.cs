@@ -1503,6 +1503,7 @@ namespace RENLABEX.Ui
             m_nTxtLabelWidth = 0;
             m_bAddCollider = false;
             m_bOneLineMode = false;
+            m_bOneLineMore = false;
             EventOpenUrl = null;
             EventOpenInfo = null;
             EventTranslateCallBack = null;
@@ -1539,7 +1540,19 @@ namespace RENLABEX.Ui
             {
                 if (liststrTranslate.Count > 0)
                 {
-                    GoogleTranslateManager.GetInstance().Translate(liststrTranslate, GoogleTranslateFinishCallBack);
+                    CChatMsgInfo requestInfo = m_aChatInfo;
+                    string requestText = m_text;
+                    GoogleTranslateManager.GetInstance().Translate(liststrTranslate, (info) =>
+                    {
+                        if (requestInfo == m_aChatInfo && requestText == m_text)
+                        {
+                            GoogleTranslateFinishCallBack(info);
+                        }
+                        else if (requestInfo != null && info.m_Text != null)
+                        {
+                            requestInfo.UpdateData(info.m_Text);
+                        }
+                    });
                 }
             }
         }
@@ -1909,9 +1922,8 @@ namespace RENLABEX.Ui
                 if (!string.IsNullOrEmpty(m[0].Value))
                 {
                     string temp = value.Replace(m[0].Value, "{0}");
-                    // Unlike CreateUrl, the matched link text is passed through unchanged, without
-                    // ParsePropName.
-                    List<UILabel> ValueList = CreateTranslateTextLabel(m[0].Value, true);
+                    // As in CreateUrl, the matched link text is passed through ParsePropName.
+                    List<UILabel> ValueList = CreateTranslateTextLabel(ParsePropName(m[0].Value), true);
                     for (int i = 0; i < ValueList.Count; i++)
                     {
                         ValueList[i].text = ToolsForUI.AddColorShellCode(string.Format(temp, ValueList[i].text));
