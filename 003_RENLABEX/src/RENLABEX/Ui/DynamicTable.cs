@@ -37,7 +37,7 @@ namespace RENLABEX.Ui
                 else
                 {
                     Resize(index + 1, false);
-                    return items[index];
+                    return index < items.Count ? items[index] : null;
                 }
             }
         }
@@ -109,7 +109,7 @@ namespace RENLABEX.Ui
                 }
                 else
                 {
-                    // A null is kept so later items keep their indexes; RemoveItem does not expect
+                    // A null is kept so later items keep their indexes; RemoveItem skips
                     // that null entry.
                     this.items.Add(null);
                     LiteCommon.BLog.E(this, "Error: Failed to init DynamicTableItem. path=" + path + "\n, loaded script is Null(" + typeof(T).Name + ")");
@@ -123,6 +123,8 @@ namespace RENLABEX.Ui
 
         private void RemoveItem(T item)
         {
+            if (item == null)
+                return;
             item.Release();
             logic.RemovePanel(item.gameObject);
         }
