@@ -606,6 +606,13 @@ namespace RENLABEX.Ui
                     // theEfferctPath already names the newer load.
                     ResourceManager.Instance.LoadResource(model.SourcePath, ResourceManager.E_ResourcePersistType.Common, (string thePath, UnityEngine.Object obj) =>
                     {
+                        if (m_UILogic == null)
+                        {
+                            ResourceManager.Instance.UnLoadResource(thePath);
+                            return;
+                        }
+                        RemoveEffect();
+                        theEfferctPath = thePath;
                         m_objModelEffect = (GameObject.Instantiate(obj) as GameObject).transform;
                         m_objModelEffect.parent = BomberUiManager.Instance.Camera2DTop.transform;
                         m_objModelEffect.localPosition = m_objModelEffectRoot.transform.localPosition;
@@ -967,7 +974,7 @@ namespace RENLABEX.Ui
 
             if (m_objModelEffect != null)
             {
-                // Unloads by the stored path, which belongs to the most recent load request.
+                // Unloads by the stored path, which belongs to the effect currently shown.
                 ResourceManager.Instance.UnLoadResource(theEfferctPath);
                 GameObject.Destroy(m_objModelEffect.gameObject);
                 m_objModelEffect = null;
