@@ -123,11 +123,11 @@ namespace RENLABEX.Ui
                 }
                 else if (type == BomberUiManager.E_AttactCamera.Top2D)
                 {
-                    if (BomberUiManager.Instance.Camera2DTop == null)
+                    if (BomberUiManager.Instance.Camera2DTop != null)
                     {
                         if (panel.gameObject.layer != 23)
                         {
-                            CEngineTools.ChangeLayer(panel.gameObject.transform, 21);
+                            CEngineTools.ChangeLayer(panel.gameObject.transform, 23);
 
                             panel.depth = UiLogic.WindowDepth;
                         }
