@@ -98,10 +98,16 @@ namespace RENLABEX.Ui
                 return false;
             }
 
-            // The asset arrives asynchronously. The last callback to finish wins, so two quick
-            // calls on the same UITexture can leave the older texture shown.
+            // The asset arrives asynchronously. Only the most recently requested path is applied
+            // to each UITexture, so an older load finishing later is dropped.
+            m_dicTextureRequestPath[texture] = dataPath;
             BomberUiLogicBase.DelegateAssetLoaded aDA = (strPath, objTexture) =>
             {
+                string strLatestPath;
+                if (m_dicTextureRequestPath.TryGetValue(texture, out strLatestPath) && strLatestPath != dataPath)
+                {
+                    return;
+                }
                 texture.mainTexture = objTexture as Texture;
                 if (bRestoreInitialSize && null != texture.mainTexture)
                 {
@@ -132,18 +138,18 @@ namespace RENLABEX.Ui
                 //直接进行下载的操作和实际用的操作类似||仍然是以原始大小为基准
                 System.Action<Texture2D> action = (Texture2D t) =>
                 {
-                    // The callback can fire after the panel is torn down. This check skips
-                    // assignment when the UITexture is gone, and then the downloaded texture is
-                    // never recorded for cleanup.
+                    // The callback can fire after the panel is torn down. The downloaded texture
+                    // is always recorded for cleanup, and this check skips assignment when the
+                    // UITexture is gone.
+                    // Every texture delivered here is kept so Release can destroy it. The
+                    // Contains check stops the same instance being destroyed twice when a
+                    // download is reused.
+                    if (!allTheTexture2Ds_downland.Contains(t))
+                    {
+                        allTheTexture2Ds_downland.Add(t);
+                    }
                     if (texture != null && texture.gameObject != null)
                     {
-                        // Every texture delivered here is kept so Release can destroy it. The
-                        // Contains check stops the same instance being destroyed twice when a
-                        // download is reused.
-                        if (!allTheTexture2Ds_downland.Contains(t))
-                        {
-                            allTheTexture2Ds_downland.Add(t);
-                        }
                         texture.mainTexture = t;
                         if (bRestoreInitialSize && null != texture.mainTexture)
                         {
@@ -158,6 +164,8 @@ namespace RENLABEX.Ui
         }
         //载图完成的数组
         private List<Texture2D> allTheTexture2Ds_downland = new List<Texture2D>() { };
+        // 每个贴图最后请求的路径
+        private Dictionary<UITexture, string> m_dicTextureRequestPath = new Dictionary<UITexture, string>();
         // 设置贴图
         public bool SetTexture(UITexture texture, int dataID, bool bRestoreInitialSize = false)
         {
@@ -1059,6 +1067,7 @@ namespace RENLABEX.Ui
                 Destroy(allTheTexture2Ds_downland[i]);
             }
             allTheTexture2Ds_downland.Clear();
+            m_dicTextureRequestPath.Clear();
             //释放底图
             if (null != m_uiSetBlurBackGroundPanel)
             {
