@@ -83,9 +83,12 @@ namespace RENLABEX.Ui
                     if (eType == EDayRewardState.ERewardState_UnCanAward)
                     {
                         // Assigning rather than adding keeps repeated SetUp calls from stacking
-                        // handlers, but a handler set earlier stays attached after the state
-                        // changes.
+                        // handlers; other states clear a handler set earlier.
                         UIEventListener.Get(m_btnAward).onClick = OnClickObtain;
+                    }
+                    else
+                    {
+                        UIEventListener.Get(m_btnAward).onClick = null;
                     }
                 }
 
