@@ -65,6 +65,11 @@ namespace RENLABEX.Ui
 
             if (!m_IsTweenPos)
             {
+                if (m_aEventDelegate != null)
+                {
+                    m_tweenPos.RemoveOnFinished(m_aEventDelegate);
+                    m_aEventDelegate = null;
+                }
                 m_tweenPos.PlayForward();
                 m_IsTweenPos = true;
             }
