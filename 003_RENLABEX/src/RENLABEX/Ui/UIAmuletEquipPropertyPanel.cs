@@ -156,6 +156,10 @@ namespace RENLABEX.Ui
                 case UiAmuletEquipLogic.E_PropertyNotifyState.E_UpdateAll:
                     // The coroutine handle is kept so that an upgrade click or Reset can stop the
                     // animation partway through.
+                    if (EffectCoroutine != null)
+                    {
+                        StopCoroutine(EffectCoroutine);
+                    }
                     EffectCoroutine = StartCoroutine(UpgradePropertyModelPanel());
                     break;
             }
@@ -320,6 +324,7 @@ namespace RENLABEX.Ui
                 {
                     StopCoroutine(EffectCoroutine);
                 }
+                bIsUpdateProp = false;
 
                 // Must be computed before the add loop changes m_ltProperty.Count.
                 var isAdtive = (Model.PropertyAddData.Count - m_ltProperty.Count) > 0;
