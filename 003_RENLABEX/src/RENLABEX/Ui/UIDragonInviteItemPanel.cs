@@ -61,6 +61,7 @@ namespace RENLABEX.Ui
 
         public override void Release()
         {
+            if (InviteLogic != null) InviteLogic.RefreshInviteSomeoneResult -= RefreshInviteResult;
             base.Release();
         }
 
@@ -140,11 +141,11 @@ namespace RENLABEX.Ui
         }
 
         /// <summary>
-        /// The reply's role id is not checked, so any invite result reported through this event
-        /// switches the row to invited.
+        /// Only a reply whose role id matches this row's role switches the row to invited.
         /// </summary>
         private void RefreshInviteResult(int nRoleId)
         {
+            if (InviteRoleInfo == null || nRoleId != InviteRoleInfo.roleId) return;
             InviteLogic.RefreshInviteSomeoneResult -= RefreshInviteResult;
             HideBtns();
             CommonDesigner.SetObjectVisable(m_HasInviteBtn, true);
