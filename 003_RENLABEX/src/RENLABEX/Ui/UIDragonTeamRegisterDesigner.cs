@@ -186,9 +186,10 @@ namespace RENLABEX.Ui
                 //判断是否创建成功
                 CreateSuccessful(null);
 
-                // Each InitUI call in the Create state adds one more subscription, and
-                // RegisterSuccessful calls InitUI again. ClearEvents removes only one, so repeated
-                // calls can leave extra handlers running InitResponseList.
+                // Any earlier subscription is removed first, so repeated InitUI calls in the Create
+                // state keep a single handler, which ClearEvents removes.
+                DragonCreateLogic.MoudlePlay.DragonLogic.RefreshResponsePersonal -=
+                    InitResponseList;
                 DragonCreateLogic.MoudlePlay.DragonLogic.RefreshResponsePersonal +=
                     InitResponseList;
             }
