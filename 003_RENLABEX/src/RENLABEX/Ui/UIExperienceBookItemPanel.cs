@@ -180,6 +180,7 @@ namespace RENLABEX.Ui
                 vLogic.OpenWithItemData(ItemData, SecondeLogic, null, false, false, true);
                 // One-shot bag refresh, removed again in RefreshBookInfo; subscribed only on the
                 // tips path.
+                SecondeLogic.MoudlePlay.ItemLogic.EventOnBagUpdate -= RefreshBookInfo;
                 SecondeLogic.MoudlePlay.ItemLogic.EventOnBagUpdate += RefreshBookInfo;
             }
         }
