@@ -85,6 +85,7 @@ namespace RENLABEX.Ui
             if (CombineLogic.CurrentServerData.CommonPropertyId == CommonPropertyIndex + 1)//已经激活
             {                
                          
+                CommonDesigner.SetObjectVisable(m_ActiveObj, true);
                 // Level is 1-based, so level 1 reads CommonProperties[0]; the level must not be 0.
                 IdAndIntValue _CommonProperty = CommonProperties[CombineLogic.CurrentServerData.CommonPropertyLevel - 1][0];
                 PropertyData _CommonData = null;
