@@ -174,6 +174,7 @@ namespace RENLABEX.Ui
             // The pooled jewel items are returned before base.Release.
             ToolsForUI.ClearPanelList<UIJewelItemPanel>(ref JewelItemList, UiLogic, OnReleasejewelItem);
             ToolsForUI.ClearPanelList<UIJewelItemPanel>(ref FirstJewelItem, UiLogic, OnReleasejewelItem);
+            ToolsForUI.ClearPanelList<UIJewelCommonPropertyItemPanel>(ref CommonProperties, UiLogic, OnReleaseCommonProperty);
             if(m_effCanDevour != null)
             {
                 m_effCanDevour.Release();
