@@ -83,13 +83,13 @@ namespace RENLABEX.Ui
                 CMoudlePlay thePlay = CGameMaster.Instance.MoudlePlay;
                 // The label sits at the left edge of the bar for the player's own messages and at
                 // the right edge for everyone else's. For example, with the bar centred at x = 0
-                // and 160 px wide, the label goes to x = -80 or x = +80. This uses m_uiSprBackSpr2
-                // even when the null check above has skipped it.
-                if (aInfo.m_nRoleId == thePlay.World.Self.SpriteId)
+                // and 160 px wide, the label goes to x = -80 or x = +80. The label is only moved
+                // when m_uiSprBackSpr2 is assigned.
+                if (m_uiSprBackSpr2 && aInfo.m_nRoleId == thePlay.World.Self.SpriteId)
                 {
                     m_uiSecondLabel.transform.localPosition = new UnityEngine.Vector3(m_uiSprBackSpr2.transform.localPosition.x - m_uiSprBackSpr2.width / 2, 0, 0);
                 }
-                else
+                else if (m_uiSprBackSpr2)
                 {
                     m_uiSecondLabel.transform.localPosition = new UnityEngine.Vector3(m_uiSprBackSpr2.transform.localPosition.x + m_uiSprBackSpr2.width / 2, 0, 0);
 
