@@ -195,6 +195,9 @@ namespace RENLABEX.Ui
                     case EMallBuyType.MallList_MountTreasureBowl:
                         maxCount = aMoudlePlay.ItemLogic.GetItemCountIgnoreBind(CTools.GetCurrencyId(E_CoinType.MountTreasureBowl), true);
                         break;
+                    case EMallBuyType.Gold_Currency:
+                        maxCount = aMoudlePlay.ItemLogic.GetItemCountIgnoreBind(CTools.GetCurrencyId(E_CoinType.Gold), true);
+                        break;
                     default:
                         break;
                 } 
@@ -364,7 +367,7 @@ namespace RENLABEX.Ui
                         break;
                     case EMallBuyType.Gold_Currency:
                         itemCoinInfo = GetPriceCoinItem(E_CoinType.Gold);
-                        UpdatePriceInfoIconPath(itemCoinInfo, AData<ItemBaseData>.Dict[91201282].icon.SourcePath);
+                        UpdatePriceInfoIconPath(itemCoinInfo, AData<SourceData>.Dict[91201282].SourcePath);
                         break;
                     default:
                         break;
