@@ -1205,8 +1205,10 @@ namespace Game.Tests
             dise.Click(Bottom + "/m_cancelBtn");
             dise.WaitFor("ui_commontooltipwindow(Clone)/m_UILabelMsgContent  \"Call the pets back? The dispatch ends without its rewards.\"\n");
             dise.Click("ui_commontooltipwindow(Clone)/m_objRightBtn");
-            dise.WaitFor(Bottom + "/m_acceptStateGo\n");
+            string waived = dise.WaitFor(Bottom + "/m_acceptStateGo\n");
             Assert.Empty(role.PetDispatches);
+            // A waive (result 3) only redraws: no failure effect.
+            Assert.DoesNotContain(Window + "/m_resultEffect", waived);
             // Sent again, and its hour (mission_time) gone by (its start an hour back in the server's record): the tab opened
             // again shows its rewards (2019 -> 2020), which its button takes into the bag (2025 -> 2022).
             dise.Click(Window + "/m_autoAddBtn");

@@ -198,7 +198,7 @@ namespace RENLABEX.Ui
                         UpdateDetailInfo();
                         // Result 0 (started) and 3 (ended) only redraw; 1 plays the success effect
                         // and 2 the failure effect.
-                        if (result > 0)
+                        if (result == 1 || result == 2)
                         {
                             ShowResult(result == 1);
                         }
