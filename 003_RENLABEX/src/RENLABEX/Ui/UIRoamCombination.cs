@@ -44,7 +44,7 @@ namespace RENLABEX.Ui
 
         /// <summary>
         /// Rebinding to the same sprite is a no-op. Binding a different one without Release first
-        /// logs an error and still proceeds, so the old sprite's event handlers stay attached.
+        /// logs an error, detaches the old sprite's event handlers and then binds the new one.
         /// </summary>
         override public void SetData(CSprite sprite, BomberUiLogicBase logic)
         {
@@ -54,7 +54,10 @@ namespace RENLABEX.Ui
                 if (m_aTargetSprite == sprite)
                     return;
                 else
+                {
                     BLog.E("人物头顶信息绑定角色信息 未清楚");
+                    DetachTargetEvents();
+                }
             }
             base.SetData(sprite, logic);
             if (sprite != null)
@@ -90,6 +93,28 @@ namespace RENLABEX.Ui
                     }
                 }
             }
+        }
+
+        private void DetachTargetEvents()
+        {
+            if (m_uiLogic != null)
+            {
+                m_uiLogic.EventSpriteAlive -= OnSpriteAlive;
+            }
+            if (m_aTargetSprite.SpriteType == CSprite.ESpriteType.DropItem)
+            {
+                var drop = m_aTargetSprite as CDropItemSprite;
+                drop.EventDropSpriteBelongChange -= UpdateNameAndBlood;
+            }
+            if (m_aTargetSprite.SpriteType == CSprite.ESpriteType.Self || m_aTargetSprite.SpriteType == CSprite.ESpriteType.Player || m_aTargetSprite.SpriteType == CSprite.ESpriteType.Partner)
+            {
+                m_aTargetSprite.EventSpriteHostChange -= UpdateSpriteHostChgBlood;
+            }
+            if (m_aTargetSprite.BeSelf() && m_aTargetSprite.MechPropertyFight != null)
+            {
+                m_aTargetSprite.MechPropertyFight.DelPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.eDeathSneak, RefreshDeathSneak);
+            }
+            m_uiLogic = null;
         }
 
         private void RefreshDeathSneak(float fOld, float fNew)
