@@ -20,8 +20,11 @@ namespace RENLABEX.Ui
                 if (m_iInstance == null)
                 {
                     m_iInstance = new MemoryPoolManager();
-                    // The dictionary is made together with the instance; after Release nulls it,
-                    // Instance does not recreate it while the instance exists.
+                }
+
+                // The dictionary is made together with the instance and again after Release nulls it.
+                if (m_dicMemPool == null)
+                {
                     m_dicMemPool = new Dictionary<string, object>();
                 }
 
@@ -78,15 +81,17 @@ namespace RENLABEX.Ui
             if (m_dicMemPool.ContainsKey(strPath))
             {
                 // The cast succeeds only when the pool was created with NGUIPanelBase as T; the
-                // pool stays in the dictionary after release.
+                // pool is removed from the dictionary after release.
                 MemoryPool<NGUIPanelBase> pMemoryPool = (MemoryPool<NGUIPanelBase>)m_dicMemPool[strPath];
 
                 if (pMemoryPool != null)
                 {
                     pMemoryPool.OnActiveCallBack = null;
                     pMemoryPool.OnReleaseItem = null;
-                    pMemoryPool.Release(null);
+                    pMemoryPool.Release(ReleaseItem);
                 }
+
+                m_dicMemPool.Remove(strPath);
             }
         }
 
@@ -105,7 +110,7 @@ namespace RENLABEX.Ui
                     }
                 }
 
-                // After this the manager cannot be used until a new instance exists.
+                // After this the dictionary is made again on the next access to Instance.
                 m_dicMemPool.Clear();
                 m_dicMemPool = null;
             }
