@@ -133,7 +133,7 @@ namespace RENLABEX.Ui
         private void ShowNextTalk()
         {
             m_nTickCount = CTools.TickCount();
-            if (m_aTaskData == null)
+            if (m_aTaskData == null || bIsFinished || m_aTaskData.triggerCondData.triggerTypeData == null || m_aTaskData.triggerCondData.triggerTypeData.talkData.dialogList == null)
             {
                 return;
             }
@@ -209,6 +209,7 @@ namespace RENLABEX.Ui
         public void Setup(TaskTemplate aTaskData)
         {
             nTaskIndex = 0;
+            bIsFinished = false;
             m_nTickCount = CTools.TickCount();
             if (aTaskData != null)
             {
@@ -253,7 +254,7 @@ namespace RENLABEX.Ui
                 // the panel stays empty but the tick timer still runs.
                 if (aTaskData.triggerCondData != null && aTaskData.triggerCondData.triggerTypeData != null && npc_data != null)
                 {
-                    if (m_aTaskData.triggerCondData.triggerTypeData.talkData.dialogList != null)
+                    if (m_aTaskData.triggerCondData.triggerTypeData.talkData.dialogList != null && m_aTaskData.triggerCondData.triggerTypeData.talkData.dialogList.Length > 0)
                     {
                         if (m_uiLabelNpcName != null)
                         {
