@@ -184,7 +184,7 @@ namespace RENLABEX.Ui
         void OnClickConfrimBtn(GameObject pObj)
         {
             bool flag = false;
-            if (m_AutoMatchBtn != null)
+            if (m_AutoMatchBtn != null && m_AutoMatchBtn.gameObject.activeSelf)
             {
                 flag = m_AutoMatchBtn.value;
             }
