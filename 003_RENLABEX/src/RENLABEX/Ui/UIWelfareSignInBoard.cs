@@ -123,9 +123,9 @@ namespace RENLABEX.Ui
                     m_uiCalendarGoods[i].text = CTools.GetTextByStrID(tempList[i]);
                 }
             }
-            if(m_uiAccumulativeDay != null)
+            if(m_uiAccumulativeDay != null && m_iLogic.MoudlePlay.LogicWelfare.WelfareState != null)
             {
-                // Not guarded for a null WelfareState, unlike the goods block above.
+                // Guarded for a null WelfareState, like the goods block above.
                 m_uiAccumulativeDay.text = m_iLogic.MoudlePlay.LogicWelfare.WelfareState.CurrentMonthSignDays.ToString();
             }
         }
@@ -187,11 +187,10 @@ namespace RENLABEX.Ui
                 m_uiAccumulativeDay.text = m_iLogic.MoudlePlay.LogicWelfare.WelfareState.CurrentMonthSignDays.ToString();
             }
 
-            // m_uiProgressBar is dereferenced here before the null check on the next line, so it
-            // must be assigned.
-            m_uiProgressBar.value = (float)m_iLogic.MoudlePlay.LogicWelfare.WelfareState.CurrentMonthSignDays / m_iLogic.MoudlePlay.LogicWelfare.DaysInMonth();
+            // m_uiProgressBar is dereferenced only after the null check.
             if (m_uiProgressBar != null)
             {
+                m_uiProgressBar.value = (float)m_iLogic.MoudlePlay.LogicWelfare.WelfareState.CurrentMonthSignDays / m_iLogic.MoudlePlay.LogicWelfare.DaysInMonth();
                 // Old markers are released first so redraws after each sign-in do not stack
                 // copies.
                 ClearMonthAwardItems();
