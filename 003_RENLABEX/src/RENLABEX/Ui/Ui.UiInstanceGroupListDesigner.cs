@@ -333,9 +333,9 @@ namespace RENLABEX.Ui
                 }
                 if (isSpecialPatern)
                 {
-                    // Special mode keeps only group ids of at least 37000000, so an id of exactly
-                    // 37000000 still passes here.
-                    if(instanceGroupIdList[i].nID<37000000)
+                    // Special mode keeps only group ids above 37000000, the same ids normal mode
+                    // drops.
+                    if(instanceGroupIdList[i].nID<=37000000)
                     {
                         continue;
                     }
@@ -343,7 +343,7 @@ namespace RENLABEX.Ui
                 else
                 {
                     // Normal mode drops only ids strictly above 37000000, so an id of exactly
-                    // 37000000 shows in both modes.
+                    // 37000000 shows in normal mode only.
                     if (instanceGroupIdList[i].nID > 37000000)
                     {
                         continue;
@@ -432,6 +432,7 @@ namespace RENLABEX.Ui
 
 
             if (E_MatchStateType.TEAM_INSTANCE_UN == m_iUiLogic.MoudlePlay.InstanceLogic.CurMatchStateType) {
+                TimeCallBack.StopAllSelf(this);
                 CTools.SetActive(m_aObjInstanceMatchHint.gameObject, true);
             } else if (E_MatchStateType.TEAM_INSTANCE_MATCHING == m_iUiLogic.MoudlePlay.InstanceLogic.CurMatchStateType) {
                 // The elapsed time is taken from the instance logic, so reopening the screen
