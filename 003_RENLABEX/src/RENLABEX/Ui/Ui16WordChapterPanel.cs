@@ -61,13 +61,13 @@ namespace RENLABEX.Ui
             base.Release();
         }
         /// <summary>
-        /// Same as the reset in SetData: it hides the effect rather than showing it.
+        /// Opposite of the reset in SetData: it shows the effect rather than hiding it.
         /// </summary>
         public void PlayEffect()
         {
             if (m_traEffect != null)
             {
-                m_traEffect.SetActive(false);
+                m_traEffect.SetActive(true);
             }
         }
     }
