@@ -168,11 +168,10 @@ namespace RENLABEX.Ui
                 linePanel = line.GetComponent<Ui16WordLineItemPanel>();
                 if (linePanel != null)
                 {
-                    // Both ends are taken in t's local space: this slot's position projected into
-                    // t, and this slot's localPosition, which matches only when the two slots
-                    // share a parent.
-                    Vector3 pos_s = t.InverseTransformPoint(transform.position);
-                    Vector3 pos_e = transform.localPosition;
+                    // Both ends are taken in this slot's local space, where the line lives: the
+                    // previous slot t projected into it, and this slot's own origin.
+                    Vector3 pos_s = transform.InverseTransformPoint(t.position);
+                    Vector3 pos_e = Vector3.zero;
                     var widget = Vector3.Distance(pos_s, pos_e);
                     var angle = Vector3.Angle(pos_e - pos_s, Vector3.right);
                     // Vector3.Angle returns 0 to 180 only; the sign of the cross product's z gives
