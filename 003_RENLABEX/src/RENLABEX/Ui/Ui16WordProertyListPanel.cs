@@ -74,6 +74,10 @@ namespace RENLABEX.Ui
                         m_uiScrollViewMountProperty.ResetPosition();
                     }
                 }
+                else
+                {
+                    RemovePropList();
+                }
 
                 RefreshMountMaterial(aMounrGrateData);
             }
@@ -156,6 +160,11 @@ namespace RENLABEX.Ui
                 // GetAllProp is enumerated without a null check; a null dictionary throws here.
                 foreach (KeyValuePair<int, int> pair in m_ltAddPropertys)
                 {
+                    if (AData<PropertyData>.Dict.ContainsKey(pair.Key) == false)
+                    {
+                        continue;
+                    }
+
                     GameObject aPanelObj = UiLogic.AddPanelWithPathAndLoacalData(szPath, m_uiTableMountProperty.transform);
                     if (aPanelObj != null)
                     {
@@ -165,8 +174,8 @@ namespace RENLABEX.Ui
                             int nId = pair.Key;
                             int nValue = pair.Value;
                             string szValue = nValue.ToString();
-                            // This skip happens after the prefab is instantiated, so an unknown id
-                            // leaves a row that is neither tracked nor initialized. The index is
+                            // Unknown ids are skipped before the prefab is instantiated, so this
+                            // check only guards the lookup below. The index is
                             // not advanced, so the striping stays unbroken.
                             if (AData<PropertyData>.Dict.ContainsKey(nId) == false)
                             {
