@@ -958,10 +958,11 @@ namespace RENLABEX.Ui {
                             this.Logic16Word.SetOneKey(false);
                         }
                         else {
+                            bool bWasOneKey = this.Logic16Word.IsOneKey;
                             this.OnClickCancelAutoUpgrateBtn(null);
                             // The notice is shown only if one-key was still on when the check
                             // failed.
-                            if (this.Logic16Word.IsOneKey) {
+                            if (bWasOneKey) {
                                 this.m_iUiLogic.MoudlePlay.ShowNotice(90176483, 0);
                             }
                         }
