@@ -145,6 +145,7 @@ namespace RENLABEX.Ui
                 m_uiLogic.EventUpdateFinshAchievement -= UpdateFinshAchievement;
                 m_uiLogic.m_iMouldPlay.LogicAchievement.EventRemoveAchievementRedPoint -= UpdateAchievementRedPoint;
                 m_uiLogic.m_iMouldPlay.LogicAchievement.EventUpdateAchievementGetAward -= UpdateAchievementGetAward;
+                m_uiLogic.EventSecondMenuAchiievment -= OnClickMeneBtn;
             }
             base.Release();
         }
@@ -282,7 +283,7 @@ namespace RENLABEX.Ui
                 return;
             }
             var lt = m_uiLogic.GetSecondMenu(m_ltMenuBtn[nMenuIndex].m_nAchievementTypeId);
-            if (btnIndex > lt.Length)
+            if (btnIndex >= lt.Length)
             {
                 return;
             }
