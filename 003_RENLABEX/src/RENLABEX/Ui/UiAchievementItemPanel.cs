@@ -212,7 +212,7 @@ namespace RENLABEX.Ui
 
 			// Falls back to a toggle on the background collider when none is assigned in the
 			// inspector.
-			if (m_uiToggleBgCollider == null)
+			if (m_uiToggleBgCollider == null && m_uiObjBgCollider != null)
 			{
 				m_uiToggleBgCollider			= m_uiObjBgCollider.GetComponent<UIToggle>();
 			}
@@ -291,6 +291,11 @@ namespace RENLABEX.Ui
 
 		private void OnClickBgCollider(GameObject go)
 		{
+			if (m_aParamModel == null)
+			{
+				return;
+			}
+
 			// With template children and at least one child model, the click toggles the child
 			// list instead of opening the details view.
 			if (m_aParamModel.TemplateDate.ltChild != null && m_aParamModel.m_ltAchievementSon != null && m_aParamModel.m_ltAchievementSon.Count > 0 )
@@ -316,6 +321,11 @@ namespace RENLABEX.Ui
 
 		private void OnClickShare(GameObject go)
 		{
+			if (m_aParamModel == null)
+			{
+				return;
+			}
+
 			m_uiLogic.ShareAchievement(m_aParamModel);
 		}
 
