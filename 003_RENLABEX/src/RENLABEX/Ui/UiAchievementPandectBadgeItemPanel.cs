@@ -57,11 +57,10 @@ namespace RENLABEX.Ui
 			CAchievementInfo.AchievementFirstCatalogModel _model = _logic.GetFirstCatalogParamById(m_aFirstCatalogTypeId);
 			if(_model == null)
 			{
-				// Without a model the tile shows 0 against a large negative maximum, and the bar
-				// value becomes 0 divided by that number.
+				// Without a model the tile shows 0 of 0 points and an empty bar.
 				_model = new CAchievementInfo.AchievementFirstCatalogModel();
 				_model.nNewAchievementPoint = 0;
-				_model.nMaxAchievementPoint = -999999;
+				_model.nMaxAchievementPoint = 0;
 			}
 			
 			if(_datas != null)
@@ -84,8 +83,8 @@ namespace RENLABEX.Ui
 				
 				if(m_uiProgressBar != null)
 				{
-					// Example: 30 of 120 points gives 0.25. A zero maximum yields NaN or infinity.
-					float _value = (float)_model.nNewAchievementPoint / (float)_model.nMaxAchievementPoint;
+					// Example: 30 of 120 points gives 0.25. A zero maximum shows an empty bar.
+					float _value = _model.nMaxAchievementPoint > 0 ? (float)_model.nNewAchievementPoint / (float)_model.nMaxAchievementPoint : 0f;
 					m_uiProgressBar.value = _value;
 				}
 			}
