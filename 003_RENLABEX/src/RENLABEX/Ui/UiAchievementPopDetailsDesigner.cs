@@ -174,10 +174,15 @@ namespace RENLABEX.Ui
             }
             else
             {
-                // An award event for a different achievement hides the claim button, but a full
-                // refresh with no base model leaves it as it was.
+                // An award event for a different achievement leaves the panel as it was; with no
+                // base model an award event hides the claim button, but a full refresh leaves it
+                // as it was.
                 if(-1 != nAchievementId)
                 {
+                    if(null != m_aUiAchievementPopDetailsLogic.AchievementBaseModelParam)
+                    {
+                        return;
+                    }
                     CommonDesigner.SetObjectVisable(m_uiGetAward, false);    
                 }
             }
@@ -564,10 +569,10 @@ namespace RENLABEX.Ui
                 m_objAchTypeSwitch.SetActive(AchievementDetailInfo.bShowAchiTypeSwitch);
             }
 
-            if(null != m_uiAchCompleteLabel)
+            if(null != m_uiAchCompleteLabel && null != m_aUiAchievementPopDetailsLogic.AchievementBaseModelParam)
             {
-                // This assumes AchievementBaseModelParam is not null, unlike SetupSchedule, which
-                // checks it.
+                // The label is left as it was when AchievementBaseModelParam is null, as
+                // SetupSchedule also checks it.
                 m_uiAchCompleteLabel.text = m_aUiAchievementPopDetailsLogic.AchievementBaseModelParam.AchievementProgressText();
             }
 
