@@ -81,10 +81,11 @@ namespace RENLABEX.Ui
 
 				if (activity_rewards != null && weekActivity.theRewardIDs !=null)
                 {
-                    // The loop runs over the slot count, so theRewardIDs must hold at least as
-                    // many entries as there are slots (two by default). Slots whose id is not in
-                    // the item table keep their earlier data.
-                    for (int i = 0; i < activity_rewards.Length; i++)
+                    // The loop runs over the smaller of the slot count and the reward id count.
+                    // Slots without an id, or whose id is not in the item table, keep their
+                    // earlier data.
+                    int rewardCount = weekActivity.theRewardIDs.Length;
+                    for (int i = 0; i < activity_rewards.Length && i < rewardCount; i++)
                     {
 						if (AData<ItemBaseData>.Dict.ContainsKey(weekActivity.theRewardIDs[i]))
                         {
