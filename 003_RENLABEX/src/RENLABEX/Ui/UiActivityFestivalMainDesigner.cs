@@ -46,13 +46,13 @@ namespace RENLABEX.Ui
         private List<UiActivityFestivalScrollViewItemPanel> m_ltItemPanel;
 
         /// <summary>
-        /// Minimum gap in milliseconds, compared against CTools.TickCount, between a successful buy
-        /// or claim and the next request.
+        /// Minimum gap in milliseconds, compared against CTools.TickCount, between a sent or
+        /// successful buy or claim and the next request.
         /// </summary>
         private const int intervalTime = 2000;
         /// <summary>
-        /// Set only when a buy or claim succeeds, so the throttle counts from the last confirmed
-        /// result and not from the last click.
+        /// Set when a buy or claim is sent and again when it succeeds, so the throttle counts from
+        /// the later of the two.
         /// </summary>
         private int m_nLasetClickTime;
 
@@ -182,6 +182,7 @@ namespace RENLABEX.Ui
         {
             m_iLogic.MoudlePlay.LogicActivityFestival.SendMultiplyActiveDayBuyOrGet2624(
                 resultInfo.MultipAlyctiveId, curType, curMultiplyItemId);
+            m_nLasetClickTime = CTools.TickCount();
             // Cleared right after sending so that Update sends each queued click only once.
             m_bClick = false;
         }
@@ -278,7 +279,7 @@ namespace RENLABEX.Ui
                 }
             }
 
-            // Clicking within 2000 ms of the last success shows a notice and discards the click.
+            // Clicking within 2000 ms of the last send or success shows a notice and discards the click.
             if (CTools.TickCount() - m_nLasetClickTime < intervalTime)
             {
                 m_iLogic.MoudlePlay.ShowNotice(90176650, 0);
