@@ -241,9 +241,9 @@ public class UiActivityTipDesigner : NGUIDesignerBase
 
             m_iUiLogic.OnClickGo(m_aActivity);
 
-            // Assumes arrCloseJumps has at least one entry; an empty or null array throws here,
-            // after OnClickGo has already run.
-            closeJump nData = m_aActivity.aActiveData.arrCloseJumps[0];
+            // Only the first entry of arrCloseJumps is checked; an empty or null array means no
+            // extra close.
+            closeJump nData = (m_aActivity.aActiveData.arrCloseJumps != null && m_aActivity.aActiveData.arrCloseJumps.Length > 0) ? m_aActivity.aActiveData.arrCloseJumps[0] : null;
             // An nPara1 of 9999 additionally closes the tip and its parent after the jump.
             if (nData != null && nData.nPara1 == 9999)
             {
@@ -434,11 +434,11 @@ public class UiActivityTipDesigner : NGUIDesignerBase
     {
         if (m_uiTableActivityReward != null)
         {
-            // Old reward panels are cleared only when the new activity has awards. An activity
-            // with none keeps the previous activity's rewards visible.
+            // Old reward panels are cleared on every Setup; new ones are built only when the
+            // activity has awards.
+            RemoveReward();
             if (aActiveData.activity_award != null && aActiveData.activity_award.Length > 0)
             {
-                RemoveReward();
                 if (m_ltActivityReward == null)
                 {
                     m_ltActivityReward = new List<UiCommonSmallItemPanel>();
