@@ -129,7 +129,7 @@ public class UiActivityUpdatePreheatPanel: NGUIPanelBase
     {
         // A second click after booking sends nothing; the buttons switch only when the appointment
         // event arrives.
-        if (!info.BIsAppointment)
+        if (info != null && !info.BIsAppointment)
         {
             m_uiLogic.MoudlePlay.LogicActivity.AppointmentPreheat(info.id);
         }
@@ -142,6 +142,10 @@ public class UiActivityUpdatePreheatPanel: NGUIPanelBase
     {
         // Refreshes info from its source before redrawing, since booking changes both the booked
         // state and the interest value.
+        if (info == null)
+        {
+            return;
+        }
         info.SetUp();
         CTools.SetActive(m_uiBtnAppointment, !info.BIsAppointment);
         CTools.SetActive(m_uiAlreadyAppontment, info.BIsAppointment);
