@@ -71,9 +71,9 @@ namespace RENLABEX.Ui
             List<IdAndIntValue> ltIdAndDataValue = m_iLogic.GetAdvertisementTaskList();
             if (m_ltItemPanel != null && m_ltItemPanel.Count > 0 && ltIdAndDataValue != null)
             {
-                // Extra panels are hidden only when there are more panels than entries. When the
-                // counts are equal, every panel keeps its current active state.
-                if (m_ltItemPanel.Count > ltIdAndDataValue.Count)
+                // Panels with an entry are shown and extra panels are hidden whenever there are at
+                // least as many panels as entries.
+                if (m_ltItemPanel.Count >= ltIdAndDataValue.Count)
                 {
                     for (int i = 0; i < ltIdAndDataValue.Count; i++)
                     {
