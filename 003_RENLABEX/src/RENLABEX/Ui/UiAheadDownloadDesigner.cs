@@ -95,6 +95,7 @@ namespace RENLABEX.Ui
             // nothing, so Release is harmless before Show.
             CGameMaster.Instance.OnChange4GDownloadState -= OnChange4GDownloadState;
             CGameMaster.Instance.OnChangeNetworkType -= OnChangeNetworkType;
+            CGameMaster.Instance.OnLebianDownloadFInish -= OnRefreshPanelState;
 
             // Each reward item is released before its GameObject is handed back to the logic that
             // created it.
@@ -238,7 +239,7 @@ namespace RENLABEX.Ui
                         uiDownloadBtnText.text = CTools.GetTextByStrID(90190144);
                     }
                 }
-               else if (CGameMaster.Instance.m_eLebianAwardState == CGameMaster.E_LEBIAN_AWARD_STATE.E_LEBIAN_AWARD_NO_OBTAIN)
+               else if (CGameMaster.Instance.m_eLebianAwardState == CGameMaster.E_LEBIAN_AWARD_STATE.KLQ)
                 {
                     if (null != uiDownloadBtn)
                     {
