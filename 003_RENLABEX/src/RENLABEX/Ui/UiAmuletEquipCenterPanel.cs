@@ -128,11 +128,12 @@ namespace RENLABEX.Ui
         {
             if (Model.EquipInfo == null)
                 return;
-            // An open artifact with no level data is logged as an error, but the code still reads
-            // the level below and will throw on that null.
+            // An open artifact with no level data is logged as an error and the update stops,
+            // since the level below would be read from that null.
             if (Model.EquipInfo.AmuletEquipTalentData == null && Model.EquipInfo.isOpen)
             {
                 Debug.LogError("未获得等级id且状态为激活状态！！！！！！！！！！！！");
+                return;
             }
 
             CTools.SetActive(m_centerRoot, Model.EquipInfo.isOpen);
@@ -488,15 +489,13 @@ namespace RENLABEX.Ui
 
         public void RemoveEffect()
         {
-            // With no effect object, the early return also skips releasing a stored path.
-            if (qualityEffectGo == null)
-            {
-                return;
-            }
             // The pooled instance goes back before the resource is released, so the pool holds no
             // instance of a freed asset.
-            ResourceManager.Instance.ReleasePooled(ResourceManager.E_ResourceTag.Engine, qualityEffectGo.transform);
-            qualityEffectGo = null;
+            if (qualityEffectGo != null)
+            {
+                ResourceManager.Instance.ReleasePooled(ResourceManager.E_ResourceTag.Engine, qualityEffectGo.transform);
+                qualityEffectGo = null;
+            }
 
             if (effectSourcePath != null )
             {
