@@ -178,7 +178,10 @@ namespace RENLABEX.Ui
             for (int i = 0; i < CurrencyPanels.Length; i++)
             {
                 int nCurrencyID = CTools.GetCurrencyId(ShowCurrency[i]);
-                CurrencyPanels[i].SetUp(nCurrencyID, CGameMaster.Instance.MoudlePlay.RoleInfo.GetCurrencyNum(ShowCurrency[i]));
+                if (CurrencyPanels[i] != null)
+                {
+                    CurrencyPanels[i].SetUp(nCurrencyID, CGameMaster.Instance.MoudlePlay.RoleInfo.GetCurrencyNum(ShowCurrency[i]));
+                }
             }
         }
 
