@@ -34,6 +34,8 @@ namespace RENLABEX.Ui
             for (int i = 0; i < info.ltSkillInfo.Count; i++)
             {
                 BuffTemplate skillTemp = info.ltSkillInfo[i].GetSkillTemplate();
+                if (skillTemp == null)
+                    continue;
 
                 switch (info.ltSkillInfo[i].eSkillState)
                 {
@@ -91,7 +93,8 @@ namespace RENLABEX.Ui
 
                     // GetSkillTemplate can return null when the skill or template is missing.
                     BuffTemplate skillTemp = GetSkillTemplate(skillData);
-                    strSkill += string.Format(strUnActive, skillTemp.desci18n + "\n");
+                    if (skillTemp != null)
+                        strSkill += string.Format(strUnActive, skillTemp.desci18n + "\n");
                 }
                 m_skillDes.text = strSkill;
             }
@@ -109,7 +112,7 @@ namespace RENLABEX.Ui
             // Career types start at 1, so career 1 picks skillid[0]; out-of-range careers fall
             // back to id 0.
             int iCareerSequce = RENLABEX.Game.CGameMaster.Instance.MoudlePlay.RoleInfo.CareerType - 1;
-            if (iCareerSequce >= 0 && skillData.skillid != null && skillData.skillid.Length > iCareerSequce)
+            if (iCareerSequce >= 0 && skillData != null && skillData.skillid != null && skillData.skillid.Length > iCareerSequce)
             {
                 nSkillid = skillData.skillid[iCareerSequce];
             }
