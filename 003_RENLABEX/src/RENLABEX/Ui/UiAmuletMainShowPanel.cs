@@ -402,7 +402,7 @@ namespace RENLABEX.Ui
             if (Model.AmuletMainInfo.amuletEquipInfo == null)
             {
                 CTools.SetActive(m_objAmuletEquip, false);
-                CTools.SetActive(m_objSkill, true);
+                CTools.SetActive(m_objSkill, bIsShowSkill);
                 return;
             }
             // With equipment info the equipment block replaces the skill block.
