@@ -357,6 +357,7 @@ namespace RENLABEX.Ui
                 if(showDic[key])
                     infos.Add(key);
             }
+            m_aUiLogic.ChangeMoney(infos);
             
             RefreshMoney();
         }
