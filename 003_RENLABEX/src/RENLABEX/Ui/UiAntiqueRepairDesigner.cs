@@ -145,11 +145,11 @@ namespace RENLABEX.Ui
                         }
                     }
                 }
-                // Hides the trailing slots. With 3 slots and 1 cost entry the loop runs i = 2, 1
-                // and hides slots 1 and 0, not 1 and 2.
+                // Hides the trailing slots. With 3 slots and 1 cost entry the loop runs i = 3, 2
+                // and hides slots 2 and 1.
                 if (nNeedItemCount < m_arrMaterials.Length)
                 {
-                    for (int i = m_arrMaterials.Length - nNeedItemCount; i > 0; i--)
+                    for (int i = m_arrMaterials.Length; i > nNeedItemCount; i--)
                     {
                         if (m_arrMaterials[i - 1] != null)
                         {
