@@ -94,6 +94,7 @@ namespace RENLABEX.Ui
             this._isLocekd = isLocked;
             this.TheItemID = _itemID;
             this.m_itemType = _theItemType;
+            if (this.theLock != null) { this.theLock.SetActive(false); }
 
             switch (_theItemType)
             {
