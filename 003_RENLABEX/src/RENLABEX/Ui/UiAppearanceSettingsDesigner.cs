@@ -269,7 +269,10 @@ namespace RENLABEX.Ui
             {
                 return;
             }
-            CommonDesigner.SetObjectVisable(theColorSettingObj, true);
+            TheClothesInfo theShownClothes = CGameMaster.Instance.MoudleLogin.theLoginCacheInfo.CurClotherInfo.Find(p => p.TheCompomentID == theClothesInfo.avatarId);
+            bool isDyeError = theShownClothes != null && theShownClothes.theCurColorState == TheDyeState.Error;
+            CommonDesigner.SetObjectVisable(theColorSettingObj, !isDyeError);
+            CommonDesigner.SetObjectVisable(noColors_parent, isDyeError);
             for (int i = 0; i < CGameMaster.Instance.MoudleLogin.theLoginCacheInfo.CurClotherInfo.Count; i++)
             {
                 // Outfits that are also in the look-only list are added as locked, so they can be
