@@ -82,15 +82,15 @@ namespace RENLABEX.Ui
                     panelInfo.SetAntiqueData(this.m_aUiLogic.CurrentAntiqueItemList[nIndex], nIndex);
 
                     // A selection is matched by uid. With no selection the first entry is shown as
-                    // picked; other cells then keep whatever toggle state they had when recycled.
+                    // picked and every other cell is shown unpicked.
                     if (this.m_aUiLogic.aSelectAntiqueItemInfo != null)
                     {
                         bool bSelect = this.m_aUiLogic.CurrentAntiqueItemList[nIndex].strUid == m_aUiLogic.aSelectAntiqueItemInfo.strUid;
                         panelInfo.SetToggle(bSelect);
                     }
-                    else if (nIndex == 0)
+                    else
                     {
-                        panelInfo.SetToggle(true);
+                        panelInfo.SetToggle(nIndex == 0);
                     }
                 }
 
