@@ -1018,19 +1018,20 @@ namespace RENLABEX.Ui
                         }
                         else//公元年
                         {
-                            // Looks up the dynasty whose id is one higher. The indexer throws if
-                            // that id is not in the table.
+                            // Looks up the dynasty whose id is one higher. If that id is not in
+                            // the table, no end year is shown.
                             int nDynastyNewId = m_aUiLogic.CurrAntiqueItemInfo.VisibleInfo.m_nDynasty.iId + 1;
-                            AntiqueDynastyData DynastyNewData = AntiqueDynastyData.Dict[nDynastyNewId];
+                            AntiqueDynastyData DynastyNewData = null;
+                            AntiqueDynastyData.Dict.TryGetValue(nDynastyNewId, out DynastyNewData);
                             if(DynastyNewData != null)
                             {
                                 if (DynastyNewData.year_begin < -2)
                                 {
-                                    StrOldYear = CTools.GetTextByStrID(90151595) + Mathf.Abs(nYear) + CTools.GetTextByStrID(90115060);
+                                    StrOldYear = CTools.GetTextByStrID(90151595) + Mathf.Abs(DynastyNewData.year_begin) + CTools.GetTextByStrID(90115060);
                                 }
                                 else
                                 {
-                                    StrOldYear = CTools.GetTextByStrID(90151595) + Mathf.Abs(nYear) + CTools.GetTextByStrID(90115060);
+                                    StrOldYear = CTools.GetTextByStrID(90151591, DynastyNewData.year_begin);
                                 }
                             }
                             
@@ -1885,7 +1886,7 @@ namespace RENLABEX.Ui
                                     // it draws above the antique model.
                                     CEngineTools.ChangeLayer(trans, BomberUiManager.Instance.Camera2DHigh.gameObject.layer);
                                     LoadUiEffect(91101072, m_traAntiqueResultEfect.transform, ref AntiqueResultEffectKey);
-                                    TimeCallBack.BeginForNormalCallBack(m_traAntiqueResultEfect, fTime, RemoveResultEffect);
+                                    TimeCallBack.BeginForNormalCallBack(m_uiResultTimer, fTime, RemoveResultEffect);
                                 }
 
                             }
@@ -1907,7 +1908,7 @@ namespace RENLABEX.Ui
                                     Transform trans = m_traAntiqueResultEfect.transform;
                                     CEngineTools.ChangeLayer(trans, BomberUiManager.Instance.Camera2DHigh.gameObject.layer);
                                     LoadUiEffect(91101071, m_traAntiqueResultEfect.transform, ref AntiqueResultEffectKey);
-                                    TimeCallBack.BeginForNormalCallBack(m_traAntiqueResultEfect, fTime, RemoveResultEffect);
+                                    TimeCallBack.BeginForNormalCallBack(m_uiResultTimer, fTime, RemoveResultEffect);
                                 }
                             }
                             // After m_fAntiqueAppraisalSetPropertyTime, the attributes are
