@@ -128,8 +128,8 @@ namespace RENLABEX.Ui
         private SkillGadSlotData m_currentGadSlotData;
 
         /// <summary>
-        /// Loaded lazily by slot position and cached. Setup changes m_nPosId without clearing the
-        /// cache, so a reused panel keeps the first slot's data.
+        /// Loaded lazily by slot position and cached. Setup clears the cache whenever it sets
+        /// m_nPosId.
         /// </summary>
         public SkillGadSlotData CurrentGadSlotData
         {
@@ -271,16 +271,27 @@ namespace RENLABEX.Ui
             m_aInfo = aArmSlot;
 
             m_nPosId = aArmSlot.slotPositionId;
+            m_currentGadSlotData = null;
 
             // The icon is shown first and then hidden by the branches below that have nothing to
-            // show. When ArmGadSlot is null the method returns early and the icon stays visible
-            // with stale state.
+            // show. When ArmGadSlot is null the slot is shown empty and locked before returning.
             CommonDesigner.SetObjectVisable(m_ArmIcon, true);
 
             Reset();
 
             if (aArmSlot.ArmGadSlot == null)
             {
+                bIsLock = true;
+                CommonDesigner.SetObjectVisable(m_LockObj, true);
+                CommonDesigner.SetObjectVisable(m_lockLabel, false);
+                CommonDesigner.SetObjectVisable(m_ArmIcon, false);
+                CommonDesigner.SetObjectVisable(m_levelLabel, false);
+                CommonDesigner.SetObjectVisable(m_qualityIcon, false);
+                BoxCollider nullSlotCollider = gameObject.GetComponent<BoxCollider>();
+                if (nullSlotCollider != null)
+                {
+                    nullSlotCollider.enabled = false;
+                }
                 return;
             }
 
@@ -295,8 +306,7 @@ namespace RENLABEX.Ui
                 if (m_aInfo.itemConfigId != 0)
                 {
 
-                    // Without model data, the previous icon, level and quality frame stay as they
-                    // were.
+                    // Without model data, the icon, level and quality frame are hidden.
                     if (m_aInfo.armItemInfo.AModelData != null)
                     {
                         SetIcon(m_ArmIcon, ((AData<SourceData>)m_aInfo.armItemInfo.AModelData.icon).iId);
@@ -326,6 +336,12 @@ namespace RENLABEX.Ui
                                 SetIcon(m_qualityIcon, nQualityIconId);
                             }
                         }
+                    }
+                    else
+                    {
+                        CommonDesigner.SetObjectVisable(m_ArmIcon, false);
+                        CommonDesigner.SetObjectVisable(m_levelLabel, false);
+                        CommonDesigner.SetObjectVisable(m_qualityIcon, false);
                     }
 
                 }
