@@ -506,9 +506,9 @@ namespace RENLABEX.Ui
             // UITable宝石设置选中状态
             m_uiSelectAll.value = false;
 
-            // Cleared only at the end of DoSwallowJewelFinishNext2, which runs about one second
-            // after the last door animation; until then gem clicks and material updates are
-            // ignored.
+            // Cleared at the end of DoSwallowJewelFinishNext2, which runs about one second after
+            // the last door animation, or at once when no door animation plays; until then gem
+            // clicks and material updates are ignored.
             m_bDoDevouring = true;
         }
 
@@ -672,6 +672,10 @@ namespace RENLABEX.Ui
                     }
                 }
             }
+            else
+            {
+                m_bDoDevouring = false;
+            }
             RefreshProgress();
         }
 
@@ -776,6 +780,7 @@ namespace RENLABEX.Ui
                 }
 
                 yield return new WaitForSeconds(0.5f);
+                if (m_iModelConfig == null) yield break;
                 
                 LoadUIStatus();
                 ResetSmallItem(0);
