@@ -189,8 +189,9 @@ namespace RENLABEX.Ui
                 {
                     int nParam = (int)ComponentCustomData.Get(objGo).ParamsList[0];
 
-                    Dictionary<int, DoorInfo> dicDoorInfo = m_iLogic.MoudlePlay.AstrotechLogic.AstrotechInfo.dicDoorInfo;
-                    if (dicDoorInfo.ContainsKey(nParam))
+                    CAstrotechInfo info = m_iLogic.MoudlePlay.AstrotechLogic.AstrotechInfo;
+                    Dictionary<int, DoorInfo> dicDoorInfo = info != null ? info.dicDoorInfo : null;
+                    if (info != null && dicDoorInfo.ContainsKey(nParam))
                     {
                         DoorInfo doorInfo = dicDoorInfo[nParam];
 
