@@ -383,7 +383,7 @@ namespace RENLABEX.Ui
             // The multiply is done in long so a price near int.MaxValue saturates at int.MaxValue
             // instead of wrapping to a negative number.
             long result = m_CurrentMarkPrice;
-            result = (long)(result * 1.1f);
+            result = Math.Max((long)(result * 1.1f), result + 1);
             if (result > int.MaxValue)
             {
                 result = int.MaxValue;
@@ -407,6 +407,10 @@ namespace RENLABEX.Ui
 
         private void OnClickFixPriceBtn(GameObject _Sender)
         {
+            if (m_CurrentAuctionItem == null)
+            {
+                return;
+            }
             DoFixPrice();
         }
 
@@ -414,9 +418,10 @@ namespace RENLABEX.Ui
         {
             if (CheckHasEnoughCoin(true))
             {
+                var item = m_CurrentAuctionItem;
                 UiMessageBoxLogic.DelegateBtnCallBack auctionCall = new UiMessageBoxLogic.DelegateBtnCallBack(() =>
                 {
-                    m_UILogic.AuctionBuy(m_CurrentAuctionItem.id, m_CurrentAuctionItem.biddingPrice, UiAuctionTradeLogic.eAuctionType.FixPrice);
+                    m_UILogic.AuctionBuy(item.id, item.biddingPrice, UiAuctionTradeLogic.eAuctionType.FixPrice);
                 });
 
                 var addContent = string.Empty;
@@ -483,19 +488,19 @@ namespace RENLABEX.Ui
                 }
                 var coinCount = TUITools.AddColorCode(Color.yellow, GetNeedCost().ToString());
                 var content = string.Format(addContent, coinCount, GetCurrentAuctionItemName());
+                // The price is read when the box opens, so the request matches the cost shown.
+                var auctionItem = m_CurrentAuctionItem;
+                var auctionPrice = m_CurrentMarkPrice;
+                if (auctionItem.isMaxOutPrice)
+                {
+                    // When the player already holds the top bid (isMaxOutPrice), only the
+                    // difference is sent. With currPrice 1000 and mark 1200, the request
+                    // carries 200, which matches the cost from GetNeedCost.
+                    auctionPrice = m_CurrentMarkPrice - auctionItem.currPrice;
+                }
                 UiMessageBoxLogic.DelegateBtnCallBack auctionCall = new UiMessageBoxLogic.DelegateBtnCallBack(() =>
                 {
-                    // The price is read when the player confirms, not when the box opens. Any
-                    // change to m_CurrentMarkPrice in between goes into the request.
-                    var auctionPrice = m_CurrentMarkPrice;
-                    if (m_CurrentAuctionItem.isMaxOutPrice)
-                    {
-                        // When the player already holds the top bid (isMaxOutPrice), only the
-                        // difference is sent. With currPrice 1000 and mark 1200, the request
-                        // carries 200, which matches the cost from GetNeedCost.
-                        auctionPrice = m_CurrentMarkPrice - m_CurrentAuctionItem.currPrice;
-                    }
-                    m_UILogic.AuctionBuy(m_CurrentAuctionItem.id, auctionPrice, UiAuctionTradeLogic.eAuctionType.UpPrice);
+                    m_UILogic.AuctionBuy(auctionItem.id, auctionPrice, UiAuctionTradeLogic.eAuctionType.UpPrice);
                 });
 
                 OpenMessageBox(GetMessageBoxTitle(), content, null, auctionCall);
@@ -852,7 +857,7 @@ namespace RENLABEX.Ui
                 // stays at the current price, and the bid button then rejects it as not higher.
                 this.m_CurrentMarkPrice = auctionItem.currPrice;
                 long result = m_CurrentMarkPrice;
-                result = (long)(result * 1.1f);
+                result = Math.Max((long)(result * 1.1f), result + 1);
                 if (result <= int.MaxValue)
                 {
                     m_CurrentMarkPrice = (int)result;
