@@ -59,8 +59,8 @@ namespace RENLABEX.Ui
                 return;
             }
 
-            // A new list replaces the old one before RemoveAntiqueDynastyList runs, so panels from
-            // a previous show are not removed here.
+            // Panels from a previous show are removed before a new list replaces the old one.
+            RemoveAntiqueDynastyList();
             m_ltAntiqueDynastyListPanel = new List<UiAntiqueDynstyListPanel>();
 
             UiAntiqueDynstyListPanel antiqueDynstyPanl = null;
