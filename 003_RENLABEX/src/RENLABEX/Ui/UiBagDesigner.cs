@@ -697,8 +697,8 @@ namespace RENLABEX.Ui
             }     
             var aBag = m_bagLogic.ItemLogic.GetBagByType((int)m_bagLogic.LastType);
             // The cell count is recomputed only when the bag has flagged a count change.
-            // BRefreshCount is read before the null check, so aBag must not be null here.
-            if (aBag.BRefreshCount && aBag != null && aBag.Cells != null)
+            // A null bag or a bag without cells skips the count refresh.
+            if (aBag != null && aBag.BRefreshCount && aBag.Cells != null)
             {
                 int count = GetBagCountAndSetCountTxt(aBag);
                 if (m_aListControl != null)
