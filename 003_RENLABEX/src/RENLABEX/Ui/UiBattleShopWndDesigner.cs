@@ -410,9 +410,10 @@ namespace RENLABEX.Ui
                 PayShopMenuInfo _payInfo = m_aUiLogic.GetMenuInfo(_nShopTypeId); 
                 if (_payInfo != null)
                 {
-                    // On the first selection the requested default left menu wins; after that a
-                    // child type's default, else the tab itself.
-                    if (m_aUiLogic.nDefaultSelectLeftTypeId > 0 && !m_bDefaultSelected) 
+                    // On the first selection of the default's big type the requested default left
+                    // menu wins; other tabs and later selections take a child type's default, else
+                    // the tab itself.
+                    if (m_aUiLogic.nDefaultSelectLeftTypeId > 0 && !m_bDefaultSelected && typeData.nBigType == m_aUiLogic.nDefaultSelectBigType) 
                     {
                         m_nLeftShopTypeId = m_aUiLogic.nDefaultSelectLeftTypeId;
                     }
