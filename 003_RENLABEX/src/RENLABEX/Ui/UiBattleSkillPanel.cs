@@ -111,7 +111,10 @@ namespace RENLABEX.Ui
             // Use counts are shown only for skills of type Use.
             bool flag = this.Model.ESkillType == UiBattleSkillLogic.SkillModel.SkillType.Use;
             CTools.SetActive(this.m_objUsedTimes, flag);
-            CTools.SetActive(this.m_uiUsedTimes.gameObject, flag);
+            if (this.m_uiUsedTimes != null)
+            {
+                CTools.SetActive(this.m_uiUsedTimes.gameObject, flag);
+            }
             if ((this.m_uiUsedTimes != null) && flag)
             {
                 this.m_uiUsedTimes.text = CTools.GetTextByStrID(90162101, new object[] { this.Model.SkillInfo.UseCount });
