@@ -34,6 +34,8 @@ namespace RENLABEX.Ui
             }
 
             curAnimEnum = bingYongAnimEnum;
+            m_aniContainer.Play(GetContainerAniName(curAnimEnum));
+            m_bCheckAniPlayFinish = true;
         }
 
         private void Update()
