@@ -170,6 +170,10 @@ namespace RENLABEX.Ui
             {
                 m_iBingYongEquipPanel.Release();
             }
+            if (null != m_uiUiBingYongGSPanel)
+            {
+                m_uiUiBingYongGSPanel.Release();
+            }
         }
 
         /// <summary>
@@ -449,11 +453,16 @@ namespace RENLABEX.Ui
 
         /// <summary>
         /// The red point on the unlock button is shown only when the selected unit can be unlocked
-        /// now. CurrSelectItemIdx is used unclamped here, unlike in ShowPanel.
+        /// now. A negative selection is treated as the first unit, as in ShowPanel.
         /// </summary>
         private void OnReSetRedPoint()
         {
-            int bingyongID = m_iLogic.MoudlePlay.LogicBingYong.LtBingYongInfos[m_iLogic.CurrSelectItemIdx].BingYongId;
+            int sortIdx = m_iLogic.CurrSelectItemIdx;
+            if (sortIdx < 0)
+            {
+                sortIdx = 0;
+            }
+            int bingyongID = m_iLogic.MoudlePlay.LogicBingYong.LtBingYongInfos[sortIdx].BingYongId;
 
             if (m_iLogic.MoudlePlay.LogicBingYong.CanUnLock(bingyongID) == true)
             {
