@@ -1112,8 +1112,10 @@ namespace Game.Tests
             Assert.Equal(0, role.Count(RoleState.StrengthenStone));
             // Every row listed (the toggle off), the next combine lacks its stones: the code's notice, nothing sent.
             boris.Click(Combine + "/m_ToggleShowCanCombine");
-            boris.ClickUntil(Combine + "/m_objCombineBtn", Notice("Not enough materials to combine it."));
+            string lacking = boris.ClickUntil(Combine + "/m_objCombineBtn", Notice("Not enough materials to combine it."));
             Assert.Equal(1, role.Count(55100001));
+            // Its row counts the combines the bag pays for: none.
+            Assert.Contains(Combine + "/m_uiRENLABEXEquipListControl/bingyonginlaywindow_itemmodel(Clone)/m_labEquipCombineNum  \"0\"\n", lacking);
             // The page's slot of its position lists the bag's pieces for it; one is worn (2507 -> 121, 2508), then taken off (2515 -> 116, 2516).
             boris.Click(Window + "/m_iBingYongEquipRoot/m_uiEquipedArr1");
             boris.Click(Inlay + "/m_uiEquipTable/bingyonginlaywindow_leftmodel(Clone)/m_btnEquipAdd");

@@ -117,6 +117,8 @@ namespace RENLABEX.Ui
                     SetQualityBackground(m_sprEquipSelect, ItemStructure.quality);
                 }
                 m_labEquipName.text = TxtData.GetItemNameFormatedByQuality(ItemStructure.quality, ItemStructure.name);
+                m_labEquipProperty.text = string.Empty;
+                m_labEquipProperty2.text = string.Empty;
                 if (EquipStructure.ltProps != null)
                 {
                     if (EquipStructure.ltProps.Count > 0)
@@ -174,6 +176,7 @@ namespace RENLABEX.Ui
                         {
                             // bCombine true means NOT enough material, despite its name.
                             bCombine = true;
+                            nMaxPminCount = 0;
                             break;
                         }
                         else
@@ -187,8 +190,8 @@ namespace RENLABEX.Ui
                     }
                     ToolsForUI.FastSetActive(m_objEquipCombine, bCombine == false);
                     ToolsForUI.FastSetActive(m_objEquipNoCombine, bCombine == true);
-                    // On an early break this can still be int.MaxValue or a partial minimum. That
-                    // label sits beside the not-enough marker.
+                    // On an early break this is zero. That label sits beside the not-enough
+                    // marker.
                     m_labEquipCombineNum.text = nMaxPminCount.ToString();
                 }
                 else
