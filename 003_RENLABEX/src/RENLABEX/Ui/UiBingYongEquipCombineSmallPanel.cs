@@ -96,7 +96,7 @@ namespace RENLABEX.Ui
                 ItemBaseData item;
                 // This path looks the entry up again by its iId and opens the tip through the
                 // module's item tips logic, so it relies on a valid earlier SetItem.
-                if (ItemBaseData.Dict.TryGetValue(m_itemBaseData.iId, out item))
+                if (m_itemBaseData != null && ItemBaseData.Dict.TryGetValue(m_itemBaseData.iId, out item))
                 {
                     m_iLogic.MoudlePlay.ItemLogic.ItemTipsLogic.OpenWithItemData(item, m_iLogic, null, false, false, true);
                 }
