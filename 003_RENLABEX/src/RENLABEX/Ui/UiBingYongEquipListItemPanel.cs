@@ -157,7 +157,7 @@ namespace RENLABEX.Ui
         /// </summary>
         private void DoWearEquip(GameObject go)
         {
-            if (m_logic != null)
+            if (m_logic != null && m_Equipdata != null)
             {                
                 // Wearing sends the equip's iId with message 2507.
                 m_logic.DoSendCBingYongEquipWearMsg2507(m_Equipdata.iId);
@@ -169,7 +169,7 @@ namespace RENLABEX.Ui
         /// </summary>
         private void DoOffEquip(GameObject go)
         {
-            if (m_logic != null)
+            if (m_logic != null && m_Equipdata != null)
             {
                 // Removing sends the sort and the equipment position, not the item ID, with
                 // message 2515.
