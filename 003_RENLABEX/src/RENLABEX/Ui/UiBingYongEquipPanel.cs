@@ -345,8 +345,8 @@ namespace RENLABEX.Ui
 
                 List<int> qualityIndex = new List<int>();
                 // Suit tabs cover nStart through nEnd inclusive. For each tab that has a suit
-                // definition, a tab counts as active when its equipped count equals a threshold
-                // key exactly.
+                // definition, a tab counts as active when its equipped count reaches a threshold
+                // key.
                 int nStart = m_iLogic.MoudlePlay.LogicBingYong.LtBingYongInfos[m_iLogic.CurrSelectItemIdx].GetSuitTabMinIndex();
                 int nEnd = m_iLogic.MoudlePlay.LogicBingYong.LtBingYongInfos[m_iLogic.CurrSelectItemIdx].GetSuitTabMaxIndex();
                 //计算套装属性至少装备数对应的Index
@@ -365,7 +365,7 @@ namespace RENLABEX.Ui
                             if (nFirstIdx == 0) {
                                 nFirstIdx = k;
                             }
-                            if (GetCurQualityEquipList(k).Count == item.Key)
+                            if (GetCurQualityEquipList(k).Count >= item.Key)
                             {
                                 qualityIndex.Add(k);
                             }
