@@ -100,6 +100,7 @@ namespace RENLABEX.Ui
         private UiEffectLoadPanel m_uiEquipffect = null;
 
         private bool m_bFullLevel;
+        private int m_nShowTrainToken = 0;
 
         private UiBingYongDetailsLogic m_iLogic = null;
         private List<UiBingYongPropertyItemPanel> m_ltPropertyItemPanel = null;
@@ -197,6 +198,7 @@ namespace RENLABEX.Ui
                 ToolsForUI.ClearPanelList(ref m_ltConsumeItemPanel, m_iLogic);
                 m_iLogic = null;
             }
+            m_nShowTrainToken++;
             DoReset(m_arrTweenerList);
             base.Release();    
         }
@@ -213,6 +215,7 @@ namespace RENLABEX.Ui
         public override void OnChangedUiStageEnter(E_BingYongUIStage eUiStage)
         {
             DoPlayForward(m_arrTweenerList);
+            m_nShowTrainToken++;
             // The content is filled in after the tween finishes, not straight away. See
             // ShowTrainPanel.
             CoroutineManager.Instance.StartCoroutine(ShowTrainPanel(eUiStage));
@@ -220,6 +223,7 @@ namespace RENLABEX.Ui
 
         public override void OnChangedUiStageLeave(E_BingYongUIStage eUiStage)
         {
+            m_nShowTrainToken++;
             DoPlayReverse(m_arrTweenerList);
             SetSkillActive(false);
         }
@@ -433,8 +437,13 @@ namespace RENLABEX.Ui
             {
                 yield break;
             }
+            int nToken = m_nShowTrainToken;
             float nWait = m_arrTweenerList[0].delay + m_arrTweenerList[0].duration;
             yield return new WaitForSeconds(nWait);
+            if (nToken != m_nShowTrainToken || m_iLogic == null)
+            {
+                yield break;
+            }
 
             // The equip effect is set up again and hidden on every enter, so a glow from an
             // earlier companion does not carry over.
