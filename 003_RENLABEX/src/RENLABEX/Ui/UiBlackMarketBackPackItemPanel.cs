@@ -161,6 +161,30 @@ namespace RENLABEX.Ui
                     }
                 }
             }
+            else
+            {
+                if (m_trsCantSellMark)
+                {
+                    m_trsCantSellMark.gameObject.SetActive(false);
+                }
+                if (m_trsBindMark)
+                {
+                    m_trsBindMark.gameObject.SetActive(false);
+                }
+                if (m_aIcon)
+                {
+                    m_aIcon.spriteName = string.Empty;
+                }
+                if (m_aQuality)
+                {
+                    m_aQuality.spriteName = string.Empty;
+                }
+                if (m_aNum)
+                {
+                    m_aNum.text = string.Empty;
+                }
+                CommonDesigner.SetObjectVisable(m_uiEquipBreakThroughLevel, false);
+            }
         }
         #endregion
 
