@@ -58,8 +58,10 @@ namespace RENLABEX.Ui
             m_iLogic.EventItemFresh -= this.UpdateUi;
             m_iLogic.EventItemFresh += this.UpdateUi;
 
-            // These two are added without a matching removal, here or in Release.
+            // These two are likewise removed before adding, and again in Release.
+            m_iLogic.EventOfferPriceResult -= OffetPriceCallBack;
             m_iLogic.EventOfferPriceResult += OffetPriceCallBack;
+            m_iLogic.EventBuyFixedPriceResult -= FixedPriceCallBack;
             m_iLogic.EventBuyFixedPriceResult += FixedPriceCallBack;
 
             // 默认是无请求过
@@ -317,6 +319,8 @@ namespace RENLABEX.Ui
         public override void Release()
         {
             m_iLogic.EventItemFresh -= this.UpdateUi;
+            m_iLogic.EventOfferPriceResult -= OffetPriceCallBack;
+            m_iLogic.EventBuyFixedPriceResult -= FixedPriceCallBack;
 
             TimeCallBack.StopAllSelf(this);
 
