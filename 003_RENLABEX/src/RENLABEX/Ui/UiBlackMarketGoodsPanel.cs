@@ -153,6 +153,7 @@ namespace RENLABEX.Ui
                 if (!m_aSelectToggle.value)
                 {
                     m_aSelectToggle.value = true;
+                    return;
                 }
             }
             onChangeState();
