@@ -169,6 +169,10 @@ namespace RENLABEX.Ui
         /// </summary>
         private void OnOtherSellFresh( int nItemId, List<UiBlackMarketLogic.CBlackMarketItemInfo> ltInfo, int nPage)
         {
+            if (m_aItem == null || nItemId != m_aItem.nModelId)
+            {
+                return;
+            }
             //刷新设置
             if (m_ltOtherSells == null)
             {
