@@ -216,6 +216,10 @@ namespace RENLABEX.Ui
 
         void RemoveCallBack()
         {
+            if (m_iLogic == null)
+            {
+                return;
+            }
             m_iLogic.EventSellItemResult -= SellItemCallBack;
             m_iLogic.EventPutDownResult -= PutDownCallBack;
         }
@@ -413,8 +417,8 @@ namespace RENLABEX.Ui
         {
             if (nValue != m_nLastNumValue)
             {
-                // A change of quantity does not redo the percent label, though that label divides
-                // by the quantity.
+                // A change of quantity does not redo the percent label, which depends only on
+                // the unit price.
                 UpdateTotalMoney();
                 m_nLastNumValue = nValue;
             }
@@ -478,14 +482,14 @@ namespace RENLABEX.Ui
                         int nPercentResult = m_aStartPriceSetter.Value - m_nRecommendPrice;
                         if (nPercentResult >= 0)
                         {
-                            // The percent is the price difference over the recommended price, also
-                            // divided by the quantity: price 120, recommended 100 and quantity 2
-                            // give 10%.
-                            m_uiLabelStartPricePercent.text = string.Format(CTools.GetTextByStrID(90090415), (nPercentResult / (float)m_nRecommendPrice / m_aNumSetter.Value).ToString("P0"));
+                            // The percent is the price difference over the recommended price:
+                            // price 120 and recommended 100
+                            // give 20%.
+                            m_uiLabelStartPricePercent.text = string.Format(CTools.GetTextByStrID(90090415), (nPercentResult / (float)m_nRecommendPrice).ToString("P0"));
                         }
                         else
                         {
-                            m_uiLabelStartPricePercent.text = string.Format(CTools.GetTextByStrID(90090416), (-(nPercentResult) / (float)m_nRecommendPrice / m_aNumSetter.Value).ToString("P0"));
+                            m_uiLabelStartPricePercent.text = string.Format(CTools.GetTextByStrID(90090416), (-(nPercentResult) / (float)m_nRecommendPrice).ToString("P0"));
                         }
                     }
 
