@@ -34,6 +34,8 @@ namespace RENLABEX.Ui
 
         private bool m_CloseKey;
 
+        private bool m_Closed;
+
         Camera m_Camera;
 
         CAudioHelper m_aChaperPlotHelper = null;
@@ -101,6 +103,7 @@ namespace RENLABEX.Ui
             
             // Back clicks are ignored until the close key is set by the coroutine.
             m_CloseKey = false;
+            m_Closed = false;
             m_Camera = BomberUiManager.Instance.Camera2DHigh;
             StopVoice();
 
@@ -140,8 +143,13 @@ namespace RENLABEX.Ui
         /// <param name="o"></param>
         void GetEffectzi(string strPath, UnityEngine.Object o)
         {
-            // A load that finishes with no anchor or no object leaves no effect, and nothing is
-            // released later.
+            // A load that finishes after closing or with no anchor is released at once; with no
+            // object it leaves no effect.
+            if (o != null && (m_Closed || m_effectzi == null))
+            {
+                ResourceManager.Instance.ReleaseResource(SourceData.GetSourcePath(m_TaskChapterInfo.effectId));
+                return;
+            }
             if (m_effectzi != null)
             {
                 if (o != null)
@@ -187,10 +195,12 @@ namespace RENLABEX.Ui
             // early.
             if (m_CloseKey)
             {
+                m_Closed = true;
                 DestorySprite();
                 if (aEffectzi != null)
                 {
-                    // The loaded resource is released only when an instance was made from it.
+                    // Here the loaded resource is released when an instance was made from it; a
+                    // load that makes no instance is released in GetEffectzi.
                     Destroy(aEffectzi);
                     ResourceManager.Instance.ReleaseResource(SourceData.GetSourcePath(m_TaskChapterInfo.effectId));
                 }
