@@ -65,6 +65,7 @@ namespace RENLABEX.Ui
         /// </summary>
         private int clipsCatchedIndex = -1;
         private bool ActiveCommonFxKey = false;
+        private int activeEffectSerial = 0;
         public override void Init()
         {
             m_UILogic = ((UiChapterProgressLogic)UiLogic);
@@ -366,6 +367,7 @@ namespace RENLABEX.Ui
                 // The asset loads asynchronously, so the chapter id and queued index are checked
                 // again inside the callback in case the page changed.
                 clipsCatchedIndex = newEventId - 1;
+                int effectSerial = ++activeEffectSerial;
                 if (antiqueChipsOrder != null)
                 {
                     // Only one activation effect is kept: the previous instance goes back to the
@@ -397,21 +399,30 @@ namespace RENLABEX.Ui
                                 float clipTime = antiqueChipsOrder.ShowActiveEffectIndex(clipsCatchedIndex);
                                 // The per-piece effect reports its clip length, and the cleanup
                                 // timer is set to that length.
-                                TimeCallBack.BeginForNormalCallBack(this, clipTime, OnEffectFinished);
+                                TimeCallBack.BeginForNormalCallBack(this, clipTime, aObj =>
+                                {
+                                    if (effectSerial == activeEffectSerial)
+                                    {
+                                        OnEffectFinished(aObj);
+                                    }
+                                });
                             }
                             else
                             {
-                                PoolFactory.PoolEffect.Despawn(newPrefab.transform);
+                                PoolFactory.PoolEffect.Despawn(effectTrans);
                             }
                         }
                         else
                         {
-                            PoolFactory.PoolEffect.Despawn(newPrefab.transform);
+                            if (effectTrans != null)
+                            {
+                                PoolFactory.PoolEffect.Despawn(effectTrans);
+                            }
                         }
                     }
                     else
                     {
-                        PoolFactory.PoolEffect.Despawn(newPrefab.transform);
+                        // Nothing was spawned, so nothing goes back to the pool.
                     }
                 });
             }
@@ -450,7 +461,10 @@ namespace RENLABEX.Ui
             }
             else
             {
-                PoolFactory.PoolEffect.Despawn(newPrefab.transform);
+                if (antiqueEffect2Trans != null)
+                {
+                    PoolFactory.PoolEffect.Despawn(antiqueEffect2Trans);
+                }
                 antiqueEffect2Trans = null;
             }
         }
