@@ -227,9 +227,14 @@ namespace RENLABEX.Ui
                     entrancePanels[i].OnClickEvt -= OnClickChapterDetail;
                 }
             }
+            m_UILogic.MoudlePlay.LogicTreasure.OnChapterUnlockEvt -= SetupChapterStat;
             if (closeBtn != null)
             {
                 UIEventListener.Get(closeBtn.gameObject).onClick -= OnClose;
+            }
+            if (tapContinueBtn != null)
+            {
+                UIEventListener.Get(tapContinueBtn).onClick -= OnTapToContinue;
             }
         }
 
@@ -412,7 +417,7 @@ namespace RENLABEX.Ui
                 {
                     // Fraction of the current level's required exp. For example, 30 exp with a
                     // level needing 100 gives 0.3.
-                    fengshuiProgressBar.value = (float)nFengShuiExp / nFengShuiMaxExp;
+                    fengshuiProgressBar.value = nFengShuiMaxExp > 0 ? (float)nFengShuiExp / nFengShuiMaxExp : 1f;
                 }
                 if (fengshuiLevel != null)
                 {
