@@ -214,9 +214,10 @@ namespace RENLABEX.Ui
 
                 aView_ChooseItem.SetData(m_iLogic.GetCurAtListRoleIds()[nIndex], SelectItem);
 
-                // Every set-up cell is appended, so refreshes can add the same panel to this list
-                // more than once; SelectItem only toggles them.
-                ltChatAtFriendItemPanel.Add(aView_ChooseItem);
+                // A set-up cell is appended only once, so refreshes that reuse a panel do not add
+                // it again; SelectItem only toggles them.
+                if (!ltChatAtFriendItemPanel.Contains(aView_ChooseItem))
+                    ltChatAtFriendItemPanel.Add(aView_ChooseItem);
             }
             return aBit;
         }
@@ -344,6 +345,8 @@ namespace RENLABEX.Ui
                 // The reply box is prefilled with the selected player's formatted mention.
                 string strNewInput = m_aInputData.AddOneAtAttach(m_iLogic.MoudlePlay.SocialLogic.GetFormatAtNameString(ltStrNames));
                 m_iLogic.m_strInputMsg = strNewInput;
+                curAtName = strNewInput;
+                m_bIsAtMessage = true;
             }
             if (Enter)
             {
