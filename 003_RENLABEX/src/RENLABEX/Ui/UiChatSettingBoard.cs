@@ -74,11 +74,15 @@ namespace RENLABEX.Ui
                     {
                         if (m_uiPopupQuickChat[i] != null && m_uiPopupQuickChat[i].m_uiToggleCheck != null)
                         {
-                            // Unlike quick voice, non-matching quick-chat toggles are not turned
-                            // off here and keep their previous state.
+                            // As with quick voice, only the quick-chat channel matching the stored
+                            // channel is checked.
                             if (m_uiPopupQuickChat[i].m_eChannelType == m_iLogic.ChatConfigSetter.m_aQuickChatChannel)
                             {
                                 m_uiPopupQuickChat[i].m_uiToggleCheck.Set(true);
+                            }
+                            else
+                            {
+                                m_uiPopupQuickChat[i].m_uiToggleCheck.Set(false);
                             }
                             m_uiPopupQuickChat[i].m_uiToggleCheck.gameObject.AddClickEvent(OnChangeSetting);
                         }
