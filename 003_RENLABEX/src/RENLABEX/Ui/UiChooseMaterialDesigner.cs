@@ -68,7 +68,7 @@ namespace RENLABEX.Ui
             if (m_aTweenPos != null)
             {
                 m_aTweenPos.ResetToBeginning();
-                m_aTweenPos.transform.position = m_aTweenPos.from;
+                m_aTweenPos.transform.localPosition = m_aTweenPos.from;
                 m_bIsShow = false;
             }
 
