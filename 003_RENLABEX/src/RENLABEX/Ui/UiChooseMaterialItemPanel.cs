@@ -53,6 +53,11 @@ namespace RENLABEX.Ui
                 return;
             }
 
+            if (m_uiSpriteAuthOrFake != null)
+            {
+                m_uiSpriteAuthOrFake.gameObject.SetActive(false);
+            }
+
             SetCustomItemInfo(aItemCache.m_aItemBase);
 
             if (m_aNum != null)
