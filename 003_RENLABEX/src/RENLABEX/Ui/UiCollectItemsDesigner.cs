@@ -104,8 +104,8 @@ namespace RENLABEX.Ui {
 		/// </summary>
 		/// <param name="Index"></param>
 		private void OnClickItem(int Index) {
-			// Index == Count passes this check and would throw on the lookup below.
-			if (Index > ltItemInfo.Count || Index < 0) {
+			// Index == Count is rejected here, since the lookup below would throw on it.
+			if (Index >= ltItemInfo.Count || Index < 0) {
 				return;
 			}
 			if (m_selectPanel != null) {
