@@ -90,6 +90,7 @@ namespace RENLABEX.Ui
             }
             else
             {
+                aItemDada = null;
                 ShowDefaultItem();
             }
         }
@@ -149,6 +150,7 @@ namespace RENLABEX.Ui
             }
             else
             {
+                aItemDada = null;
                 ShowDefaultItem();
             }
 
@@ -251,6 +253,11 @@ namespace RENLABEX.Ui
             // not agree for the same item.
             nBagCount = m_uiCombineLogic.MoudlePlay.ItemLogic.GetItemCountIgnoreBind(nItemId, true);
             m_uiLabelCount.text = ToolsForUI.GetItemCount(m_nNeedCount, nBagCount);
+
+            if (m_UiSpriteIcon != null)
+            {
+                m_UiSpriteIcon.gray = m_nNeedCount > nBagCount;
+            }
 
             CommonDesigner.SetObjectVisable(m_UiAddBtn, m_nNeedCount > nBagCount);
         }
