@@ -135,13 +135,21 @@ namespace RENLABEX.Ui
                     }
                 }
 
-                // Items whose nCombineId has no entry keep the previous lock text and condition
+                // Items whose nCombineId has no entry clear the lock text and condition
                 // data.
                 CombineItemData.Dict.TryGetValue(aItemBaseCell.nCombineId, out m_combineData);
                 if (m_combineData != null)
                 {
                     m_CombineItemData = m_combineData;
                     ShowCombineCount(m_CombineItemData);
+                }
+                else
+                {
+                    m_CombineItemData = null;
+                    if (m_uiSynthesisLock != null)
+                    {
+                        m_uiSynthesisLock.text = string.Empty;
+                    }
                 }
             }
         }
@@ -223,9 +231,17 @@ namespace RENLABEX.Ui
                         m_uiSynthesisLock.text = m_uiCombineLogic.ShowInterestTip(90090267, aCombineData);
                     }
                 }
-                else
+                else if (aCombineData.study_pre == 0)
                 {
                     m_uiSynthesisLock.text = CTools.GetTextByStrID(90090264);
+                }
+                else
+                {
+                    ItemBaseData aStudyItemData = ItemBaseData.Dict[aCombineData.study_pre];
+                    if (aStudyItemData != null)
+                    {
+                        ShowCombineCountTerm(aCombineData, aStudyItemData);
+                    }
                 }
             }
         }
