@@ -63,6 +63,7 @@ namespace RENLABEX.Ui
             // Clearing the selection first means an empty list ends with nothing selected instead
             // of a stale item.
             m_Logic.SetSelected(null);
+            m_OneModelPanle = null;
             if(m_Logic.m_arrItemBaseInfo != null)
             {
                 // The sort must come before the cell count refresh, because rows bind to list
