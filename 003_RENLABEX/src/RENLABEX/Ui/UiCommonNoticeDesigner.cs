@@ -127,6 +127,7 @@ namespace RENLABEX.Ui
                 m_uiNoticeLogic.GameMaster.MoudlePlay.FindAcupointLogic.UIFindingAcupointTips != null &&
                 m_uiNoticeLogic.GameMaster.MoudlePlay.FindAcupointLogic.UIFindingAcupointTips.IsShowing)
             {
+                ltStrNotice.Remove(strNotice);
                 return;
             }
 
@@ -466,10 +467,7 @@ namespace RENLABEX.Ui
             }
 
             GameObject newObj = null;
-            // The text is recorded before dispatch. A return inside the switch, such as the E area
-            // case with no parent, leaves the text in the list, so later identical notices are
-            // dropped.
-            ltStrNotice.Add(strNotice);
+            // The text is recorded only in the cases below that remove it again once it is shown.
             switch (type)
             {
                 case UiCommonNoticeLogic.E_NoticePosition.S_AreaSm:
@@ -514,13 +512,16 @@ namespace RENLABEX.Ui
                     m_aEAreaPanel.UiLogic = UiLogic;
                     // The E area does not take the text directly. It asks the logic, which is
                     // expected to raise EventEAreaNoticeChange and reach OnShowEAreaNotice.
+                    ltStrNotice.Add(strNotice);
                     m_uiNoticeLogic.ShowEAreaNotice();
                     break;
                 case UiCommonNoticeLogic.E_NoticePosition.FArea:
+                    ltStrNotice.Add(strNotice);
                     ShowFAreaNoticeItem(strNotice);
                     break;
                 // Any position not listed, including B, goes to the queued B area.
                 default:
+                    ltStrNotice.Add(strNotice);
                     NewShowNotice(strNotice);
                     break;
             }
@@ -591,7 +592,7 @@ namespace RENLABEX.Ui
             {
                 if (m_uiNoticeLogic != null)
                 {
-                    if (m_aAchievementFinshPanel != null)
+                    if (m_aAchievementFinshPanel != null && m_aAchievementFinshPanel.gameObject == newObj)
                     {
                         m_aAchievementFinshPanel.Release();
                         m_aAchievementFinshPanel = null;
