@@ -607,8 +607,8 @@ namespace RENLABEX.Ui
 				SetTipsTxt (arrTipsName [2] [3], 90095070);
                     break;
             case E_Rank.RT_FashionSkinSouth:
-				// arrTipsName[2] holds only five entries, so index 5 is outside its range.
-				SetTipsTxt (arrTipsName [2] [5], 90095070);
+				// Shares the column text of RT_FashionSkin.
+				SetTipsTxt (arrTipsName [2] [3], 90095070);
                     break;
             case E_Rank.RT_GraduateSouth:
 				SetTipsTxt (arrTipsName [2] [4], 90095070);
@@ -754,8 +754,8 @@ namespace RENLABEX.Ui
 
             }
             //标题label
-            if (m_uiTitleTxt != null) {
-                // Reads rankRewardData with no null check, unlike SetRefresh and RewardButton.
+            if (m_uiTitleTxt != null && m_Logic.rankRewardData != null) {
+                // Reads rankRewardData only when it exists, like SetRefresh and RewardButton.
                 m_uiTitleTxt.text = CTools.GetTextByStrID (m_Logic.rankRewardData.nText4);
             }
                 
@@ -789,6 +789,7 @@ namespace RENLABEX.Ui
 			var tmp = aObj.GetComponent<UiRankListPlayerModelPanel> ();
 			if (tmp != null) {
 				tmp.Release ();
+				m_arrRankListPlayerModelPanel.Remove (tmp);
 			}
 			m_Logic.RemovePanel(aObj);
 		}
@@ -807,7 +808,8 @@ namespace RENLABEX.Ui
 			if (aObj != null) {
 				UiRankListPlayerModelPanel panel = aObj.GetComponent<UiRankListPlayerModelPanel> ();
 				panel.UiLogic = m_Logic;
-				m_arrRankListPlayerModelPanel.Add(panel); 
+				if (!m_arrRankListPlayerModelPanel.Contains(panel))
+					m_arrRankListPlayerModelPanel.Add(panel); 
 				panel.SetData(m_aCommonRankListData[nIndex]);
 			}
 			return aObj;
@@ -845,8 +847,8 @@ namespace RENLABEX.Ui
             }
             RENLABEX.Engine.CSpriteModel model = CTools.LoadPlayerSpriteModel (CTools.E_SpriteModelType.UI, avatar);
 
-			// The callback is set before the null check, so a null model would throw here.
-			model.EventOnModelFinish = () => {
+			// The callback is set only when a model was loaded.
+			if (model != null) model.EventOnModelFinish = () => {
 				return;
 			};
             if (model != null) {
