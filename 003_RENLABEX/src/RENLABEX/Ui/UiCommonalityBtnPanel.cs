@@ -134,7 +134,7 @@ namespace RENLABEX.Ui
             SetRedPoint(redPoint);
         }
 
-        public void Release()
+        public override void Release()
         {
             if (m_uiClickToggle != null)
             {
@@ -144,6 +144,7 @@ namespace RENLABEX.Ui
             {
                 UIEventListener.Get(m_uiClickButton).onClick = null;
             }
+            base.Release();
         }
 
         /// <summary>
