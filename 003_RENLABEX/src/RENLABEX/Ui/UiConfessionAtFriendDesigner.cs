@@ -214,10 +214,7 @@ namespace RENLABEX.Ui
             {
                 // The tips object is shown for zero matches but the list is still refreshed to
                 // zero cells, so old rows disappear.
-                if (ltAtRoleInfos.Count == 0)
-                {
-                    CTools.SetActive(m_objTips, true);
-                }
+                CTools.SetActive(m_objTips, ltAtRoleInfos.Count == 0);
                 m_listControl.RefreshCellCount(ltAtRoleInfos.Count, true, true);
                 m_listControl.Refresh(false);
             }
@@ -261,23 +258,39 @@ namespace RENLABEX.Ui
         }
 
         /// <summary>
-        /// The toggle handlers only swap the data source; the list is redrawn in ShowFinished or by
-        /// the return and find buttons.
+        /// The toggle handlers swap the data source and redraw the list on a user click; the
+        /// direct call from Init only swaps the data, and ShowFinished draws it.
         /// </summary>
         void OnFriendToggleClick(GameObject go)
         {
             m_eToggleType = E_ToggleType.Friend;
             ltAtRoleInfos = m_uiLogic.ConfessionAtFriendInfo.LtFriendRoles;
+            if (go != null)
+            {
+                RefreshToggleList();
+            }
         }
         void OnUnionToggleClick(GameObject go)
         {
             m_eToggleType = E_ToggleType.Union;
             ltAtRoleInfos = m_uiLogic.ConfessionAtFriendInfo.LtUnionRoles;
+            RefreshToggleList();
         }
         void OnOtherToggleClick(GameObject go)
         {
             m_eToggleType = E_ToggleType.Other;
             ltAtRoleInfos = m_uiLogic.ConfessionAtFriendInfo.LtOtherRoles;
+            RefreshToggleList();
+        }
+
+        private void RefreshToggleList()
+        {
+            CTools.SetActive(m_objTips, ltAtRoleInfos == null || ltAtRoleInfos.Count == 0);
+            if (m_listControl != null)
+            {
+                m_listControl.RefreshCellCount(ltAtRoleInfos != null ? ltAtRoleInfos.Count : 0, true, true);
+                m_listControl.Refresh(false);
+            }
         }
         #endregion
     }
