@@ -426,6 +426,9 @@ namespace Game.Tests
             pia.Click(Wall + "/m_uiBtnClose");
             pia.WaitFor(screen => !screen.Contains(Wall + "\n"), "the wall closed");
             string again = Players.OpenFunction(pia, 79000276, Post + "/m_uiGiveALikeCount  \"1 like this.\"");
+            // The post's detail names the role it tags.
+            pia.Click(Post + "/m_uiBtnTag");
+            pia.WaitFor(Wall + "/m_uiTagDetailPanel/m_uiAtPlayerNameLabel  \"Pia\"");
 
             Assert.Contains(Post + "/m_uiGiveALikeRoot\n", again);
             message.LoveContent posted = Assert.Single(m_server.Confessions);

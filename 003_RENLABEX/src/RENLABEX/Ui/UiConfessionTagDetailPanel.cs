@@ -41,11 +41,11 @@ namespace RENLABEX.Ui
                 {
                     if (j != 0)
                     {
-                        AtStr += "," + info.LtToPlayerInfo[j];
+                        AtStr += "," + info.LtToPlayerInfo[j].RoleName;
                     }
                     else
                     {
-                        AtStr += info.LtToPlayerInfo[j];
+                        AtStr += info.LtToPlayerInfo[j].RoleName;
                     }
                 }
                 m_uiAtPlayerNameLabel.text = AtStr;
