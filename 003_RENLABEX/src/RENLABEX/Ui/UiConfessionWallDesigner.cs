@@ -383,12 +383,11 @@ namespace RENLABEX.Ui
                 return;
             }
 
-            // The wait flag is set even when the tab is already current and no request goes out.
+            // The wait flag is set only when the tab changes and a request goes out.
             // Tab clicks then stay blocked until the next wall refresh.
-            m_IsWaitTagInfo = true;
-
             if (eConfessionWallTagType != E_ConfessionWallTagType.Hot)
             {
+                m_IsWaitTagInfo = true;
                 m_uiLogic.RequireConfessionTagData(E_ConfessionWallTagType.Hot);
             }
         }
@@ -400,10 +399,9 @@ namespace RENLABEX.Ui
                 return;
             }
 
-            m_IsWaitTagInfo = true;
-
             if (eConfessionWallTagType != E_ConfessionWallTagType.Newest)
             {
+                m_IsWaitTagInfo = true;
                 m_uiLogic.RequireConfessionTagData(E_ConfessionWallTagType.Newest);
             }
         }
@@ -415,10 +413,9 @@ namespace RENLABEX.Ui
                 return;
             }
 
-            m_IsWaitTagInfo = true;
-
             if (eConfessionWallTagType != E_ConfessionWallTagType.RelatedToMe)
             {
+                m_IsWaitTagInfo = true;
                 m_uiLogic.RequireConfessionTagData(E_ConfessionWallTagType.RelatedToMe);
             }
         }
@@ -467,13 +464,14 @@ namespace RENLABEX.Ui
             }
 
             // The main list's data is replaced by the filtered list. Returning to the main view
-            // does not restore it until the next wall refresh.
+            // restores the logic's list.
             m_LtConfessionTagInfo = ltTagInfo;
             RefreshSearchConfessionTag();
         }
 
         private void OnSearchReturnBtnClick(GameObject go)
         {
+            m_LtConfessionTagInfo = m_uiLogic.ConfessionWallInfo.LtConfessionTagInfo;
             SetSearchUIVisible(false);
         }
 
