@@ -159,11 +159,11 @@ namespace RENLABEX.Ui
         {
             switch (m_iUiLogic.eCountDownType)
             {
-                case E_CountDownType.TeamFBStartCountDown:
+                case E_CountDownType.GetHangCountDown:
                     {
                         return CTools.GetTextByStrID(90175385); //"挂机收益准备中..."
                     }
-                case E_CountDownType.GetHangCountDown:
+                case E_CountDownType.GetDestinyCountDown:
                     {
                         return CTools.GetTextByStrID(90175387);  //"命定收益准备中..."
                     }
