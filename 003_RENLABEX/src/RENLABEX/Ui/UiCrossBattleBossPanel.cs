@@ -93,8 +93,8 @@ namespace RENLABEX.Ui
             if (this.m_aBossData != null)
             {
                 this.leftTime = this.m_aBossData.ReLiveTime;
-                // At zero or below the timer stops for good, and a later SetData does not restart
-                // it. Negative values show as 0.
+                // At zero or below the timer stops, and a later SetData starts it again.
+                // Negative values show as 0.
                 if (this.leftTime <= 0)
                 {
                     TimeCallBack.StopAllSelf(this);
@@ -116,6 +116,8 @@ namespace RENLABEX.Ui
             if ((aBossData != null) && (aBossData.CurCrossBattleBossData != null))
             {
                 this.m_aBossData = aBossData;
+                TimeCallBack.StopAllSelf(this);
+                TimeCallBack.BeginForNormalCallBack(this, 1f, new TimeCallBack.DelegateNormalCallBack(this.ReFreshTime), TimeCallBack.E_Style.E_Style_Repeat);
                 if (this.m_uiBossIcon != null)
                 {
                     base.SetIcon(this.m_uiBossIcon, aBossData.CurCrossBattleBossData.boss_icon, null, false);
