@@ -115,9 +115,9 @@ namespace RENLABEX.Ui
         private string GetLabelBloodText()
         {
             string text = string.Empty;
-            if (this.m_info != null)
+            if ((this.m_info != null) && (this.m_info.MaxBlood > 0))
             {
-                // MaxBlood is not checked for 0. Callers reach this only with positive health.
+                // Text stays empty while MaxBlood is not yet known. Callers reach this only with positive health.
                 float ratio = ((float) this.m_info.BloodVolume) / ((float) this.m_info.MaxBlood);
                 int percent = (int) (ratio * 100f);
                 if (percent < 30)
