@@ -130,9 +130,8 @@ namespace RENLABEX.Ui
 		{
 			base.ShowFinished ();
 		
-			// The filter is built before the list callbacks are set; its DirectSelect fires
+			// The filter is built after the list callbacks are set; its DirectSelect fires
 			// OnDifficultyChange, whose first run calls RefreshListControl.
-			InitDifficultyFilter ();
 			if (m_uiBtnList != null)
 			{
 				m_uiBtnList.EventSetupObj = OnSetupLayerBtnCell;
@@ -141,7 +140,11 @@ namespace RENLABEX.Ui
 			{
 				m_uiBossList.EventSetupObj = OnSetupBossCell;
 			}
-			RefreshListControl();
+			InitDifficultyFilter ();
+			if (isFirstInit)
+			{
+				RefreshListControl();
+			}
 		}
 
 		//初始化按钮事件
