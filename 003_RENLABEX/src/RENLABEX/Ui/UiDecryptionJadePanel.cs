@@ -34,6 +34,8 @@ namespace RENLABEX.Ui
 
 		JadeSelectState m_EJadestate = JadeSelectState.None;
 
+		int m_nJadeStateVersion = 0;
+
         public GameObject m_objColldier;
 		public GameObject m_objActivate;
 		public GameObject m_objUnActivate;
@@ -46,6 +48,8 @@ namespace RENLABEX.Ui
 
 
 		DecryptionGameJadeState m_eState = DecryptionGameJadeState.None;
+
+		int m_nStateVersion = 0;
 
 		UiDecryptionLogic m_uiLogic = null;
 
@@ -135,16 +139,22 @@ namespace RENLABEX.Ui
 
 		void DelaySetState(DecryptionGameJadeState _state,float time)
 		{
+			int version = m_nStateVersion;
 			TimeCallBack.DelegateNormalCallBack dele = (object e) => {
-				SetState (_state);
+				if (version == m_nStateVersion) {
+					SetState (_state);
+				}
 			};
 			TimeCallBack.BeginForNormalCallBack (this,time,dele);
 		}
 
 		void DelaySetState(JadeSelectState _state,float time)
 		{
+			int version = m_nJadeStateVersion;
 			TimeCallBack.DelegateNormalCallBack dele = (object e) => {
-				SetJabeState (_state);
+				if (version == m_nJadeStateVersion) {
+					SetJabeState (_state);
+				}
 			};
 			TimeCallBack.BeginForNormalCallBack (this,time,dele);
 		}
@@ -156,6 +166,7 @@ namespace RENLABEX.Ui
 			if (m_eState == _state) {
 				return;
 			}
+			m_nStateVersion++;
 			switch (_state) {
 			case DecryptionGameJadeState.None:
 				SetCollider(false);
@@ -213,6 +224,7 @@ namespace RENLABEX.Ui
 			}
 
 			m_EJadestate = _State;
+			m_nJadeStateVersion++;
 
 			switch (m_EJadestate) {
 			case JadeSelectState.None:
