@@ -95,6 +95,7 @@ namespace RENLABEX.Ui
         public override void Release()
         {
             m_Logic.EventSetData = null;
+            m_Logic.EventSetSelected = null;
             base.Release();
         }
     }
