@@ -142,6 +142,7 @@ namespace RENLABEX.Ui
             // this level.
             if (!string.IsNullOrEmpty(sprite2D))
             {
+                ReleaseTilteInfo();
                 if(m_2DTexture != null)
                 {
                     SetTexture(m_2DTexture, sprite2D);
@@ -641,6 +642,7 @@ namespace RENLABEX.Ui
                 
                 if (m_tbConsume != null)
                 {
+                    ReleaseUpGradeConsume();
                     for(int i = 0; i < DevourComp.DevourData.ltConsume.Count; i++)
                     {
                         GameObject goItemConsume = null;
