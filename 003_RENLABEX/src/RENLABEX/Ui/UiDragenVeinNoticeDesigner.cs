@@ -42,6 +42,7 @@ namespace RENLABEX.Ui
         public override void Release()
         {
             TimeCallBack.StopAllSelf(this);
+            TimeCallBack.StopAllSelf(objRefreshNotice);
             m_iUiLogic.EventAddDragonVeinNotice -= AddDragonVeinNotice;
             base.Release();
         }
@@ -53,6 +54,7 @@ namespace RENLABEX.Ui
 
         private void AddDragonVeinNotice(CDragonVeinNoticeInfo noticeInfo)
         {
+            TimeCallBack.StopAllSelf(objRefreshNotice);
             // The last panel is always hidden first, so a null notice just clears the display.
             bool bSelfVisable = false;
             if (null != m_uiDragonVeinNoticePanel)
