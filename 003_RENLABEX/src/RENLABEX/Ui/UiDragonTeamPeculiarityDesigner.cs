@@ -115,7 +115,7 @@ namespace RENLABEX.Ui
 				CommonDesigner.SetObjectVisable(m_uiNewOpenExplain.gameObject, true);
 				// The unlock hint is shown only while the required group level exceeds the current
 				// one; otherwise the text is emptied but the label stays visible.
-				m_uiNewOpenExplain.text = aData.nOpenPeculiarityLevel > aDragonGroupMajorInfo.grouplevel
+				m_uiNewOpenExplain.text = null != aDragonGroupMajorInfo && aData.nOpenPeculiarityLevel > aDragonGroupMajorInfo.grouplevel
 					? CTools.GetTextByStrID(90095625, aData.nOpenPeculiarityLevel)
 					: string.Empty;
 			}
