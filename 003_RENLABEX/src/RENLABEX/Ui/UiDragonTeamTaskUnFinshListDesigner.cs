@@ -90,6 +90,7 @@ namespace RENLABEX.Ui
                 {
                     m_uiUnSeeListText.text = CTools.GetTextByStrID( 90095294);
                 }
+                ToolsForUI.ClearPanelList<UiDragonTeamTaskUnFinshPanel>(ref m_ltDragonTeamRole, m_iUiLogic);
                 return;
             }
             CommonDesigner.SetObjectVisable(m_uiUnSeeListSwitch, false);
