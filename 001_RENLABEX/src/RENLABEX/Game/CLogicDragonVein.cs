@@ -758,10 +758,9 @@ namespace RENLABEX.Game
         private void HandleSDragonSmallBattleCaptureMsg(SDragonSmallBattleCaptureMsg1206 msg)
         {
             this.DragonVeinBattleInfo.HoldingUnionId = msg.unionId;
-            // This stores the capture time in milliseconds minus the current local tick, so the
-            // value is an offset from now rather than an absolute deadline like the cooldown end
-            // times.
-            this.DragonVeinBattleInfo.CaptureTime = (msg.captureTime * 0x3e8) - CTools.TickCount();
+            // This stores the capture time in milliseconds plus the current local tick, so the
+            // value is an absolute deadline like the cooldown end times.
+            this.DragonVeinBattleInfo.CaptureTime = (msg.captureTime * 0x3e8) + CTools.TickCount();
             this.DragonVeinBattleInfo.IsShowDanger = false;
             if (this.EventDragonVeinSmallBattleCaptureChange != null)
             {

@@ -282,7 +282,7 @@ namespace RENLABEX.Ui
         {
             // leftTime is in milliseconds. 65000 gives 65 s, which is shown as a countdown only
             // while it is within dragon_time seconds.
-            int leftTime = LogicDragonVein.DragonVeinBattleInfo.CaptureTime + CTools.TickCount();
+            int leftTime = LogicDragonVein.DragonVeinBattleInfo.CaptureTime - CTools.TickCount();
             if (null != m_uiLabelPillarBloodPercent)
             {
                 string colorStr = IsSelfUnionHolding ? "[24ff71]" : "[E66456FF]";
