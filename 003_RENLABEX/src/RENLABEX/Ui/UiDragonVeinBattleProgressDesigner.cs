@@ -42,7 +42,7 @@ namespace RENLABEX.Ui
 
         float m_fAniTime = 0.2f;
 
-        List<UiDragonVeinDirectItemPanel> m_ltSpecialItemPanelList;
+        List<UiDragonVeinDirectItemPanel> m_ltSpecialItemPanelList = new List<UiDragonVeinDirectItemPanel>();
 
         void RegistAction(bool _bool)
         {
