@@ -187,6 +187,7 @@ namespace RENLABEX.Ui
 				{
 					uiSpriteIconCD.gameObject.FastSetActive(true);
 				}
+				m_CDTime.FastSetActive(true);
 
                 // The configured full cooldown in seconds is the fill denominator: 10 s left of a
                 // 20 s cooldown fills half.
@@ -221,6 +222,7 @@ namespace RENLABEX.Ui
                     {
                         uiSpriteIconCD.gameObject.FastSetActive(true);
                     }
+                    m_CDTime.FastSetActive(true);
 
                     comeon_cd = m_uiLogic.MoudlePlay.LogicDragonVein.GetDragonVeinConfigData.comeon_cd / 1000F;
                     TimeCallBack.StopAllSelf(this);
