@@ -104,7 +104,10 @@ namespace RENLABEX.Ui
             // Without the marker the stage is not applied at all, so no toggle or intro text is
             // preset and the hide toggle is not synced either.
             if (m_uiCurrentState == null)
+            {
+                base.ShowFinished();
                 return;
+            }
             switch (m_iLogic.MoudlePlay.LogicUnionDragonVein.OwnDragonVeinInfo.eActivityStage)
             {
                 // EndToEnd and TruceTogether both map to the truce toggle and its text.
