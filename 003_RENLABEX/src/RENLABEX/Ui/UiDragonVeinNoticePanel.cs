@@ -55,7 +55,7 @@ namespace RENLABEX.Ui
             {
                 m_aKillSwitch = m_aBeKillerName.gameObject;
             }
-            CommonDesigner.SetObjectVisable(m_aKillSwitch, hadBeKiller);
+            CommonDesigner.SetObjectVisable(m_aKillSwitch, hadBeKiller && !noticeInfo.IsOnePerson);
             // Single-person layout: only the killer's portrait is shown, and the text gets a
             // single name argument.
             if (noticeInfo.IsOnePerson || !hadBeKiller)
@@ -106,13 +106,13 @@ namespace RENLABEX.Ui
                 {
                     CommonDesigner.SetObjectVisable(m_aKillerName.gameObject,false);
                 }
-                if (m_aBeKillerName != null)
+                if (m_aBeKillerName != null && m_aBeKillerName.gameObject != m_aKillSwitch)
                 {
                     CommonDesigner.SetObjectVisable(m_aBeKillerName.gameObject,false);
                 }
                 // The two backgrounds are always opposite ids, so killer and victim get
                 // contrasting team colours.
-                if (noticeInfo.KillerCampId == m_iUiLogic.MoudlePlay.World.Self.Camp)
+                if (m_iUiLogic.MoudlePlay.World.Self != null && noticeInfo.KillerCampId == m_iUiLogic.MoudlePlay.World.Self.Camp)
                 {
                     SetIcon(m_aKillerBgSprite, 91201754);
                     SetIcon(m_aBeKillerBgSprite, 91201755);
