@@ -197,6 +197,10 @@ namespace RENLABEX.Ui
 		{
 			if (aEvent == null)
 			{ return; }
+			if (m_aCurEvent != null)
+			{
+				m_aCurEvent.DungeonEventUpData -= SetupProgress;
+			}
 			m_aCurEvent = aEvent;
 			// Removing before adding keeps exactly one subscription when the same event is
 			// selected again.
