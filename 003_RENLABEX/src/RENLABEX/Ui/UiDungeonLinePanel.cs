@@ -160,7 +160,7 @@ namespace RENLABEX.Ui
                     break;
 
                 case E_LineType.OneWayMiddle_Small:
-                    nResourceId = 91202367;
+                    nResourceId = 91202362;
                     isTheSingle = true;
                     isNeedShow = false;
                     break;
