@@ -513,8 +513,8 @@ namespace RENLABEX.Ui
 			    InitUi(m_iUiLogic.State);
 		    }
 
-            // Subscribed on every show but removed once in Release, so each extra show adds
-            // another call to _Init.
+            // Any earlier subscription is dropped first so each show keeps a single call to _Init.
+            m_iUiLogic.EventDungeonMainUpData -= _Init;
             m_iUiLogic.EventDungeonMainUpData += _Init;
 
             _Init();
@@ -553,6 +553,10 @@ namespace RENLABEX.Ui
             if (m_btnGameplay != null)
             {
                 UIEventListener.Get(m_btnGameplay.gameObject).onClick -= OpenGamePlayerParam;
+            }
+            if (m_traDungeonBgCollider != null)
+            {
+                UIEventListener.Get(m_traDungeonBgCollider.gameObject).onClick -= OnClickClose;
             }
             if (m_objEventCollider != null)
             {
