@@ -242,6 +242,11 @@ namespace RENLABEX.Ui
         public void Setup(CDungeonInfo aDungeonInfo)
         {
             DungeonData aDungeon = null;
+            if (aDungeonInfo == null)
+            {
+                return;
+            }
+
             // An unknown DungeonId leaves the current map as it is.
             DungeonData.Dict.TryGetValue(aDungeonInfo.DungeonId, out aDungeon);
             if (aDungeon == null)
@@ -668,6 +673,17 @@ namespace RENLABEX.Ui
                     }
                 }
 
+                if (index == -1)
+                {
+                    for (int i = 0; i < m_ltNodes_small.Count; i++)
+                    {
+                        if (m_ltNodes_small[i] != null && m_ltNodes_small[i].IsSelfInNode)
+                        {
+                            index = i;
+                        }
+                    }
+                }
+
                 //_2017年6月9日:小地图修改
                 SetCurNodeFoucus_Small(index);
                 // The click-lookup list is rebuilt from every small node, including ones kept from
@@ -762,11 +778,11 @@ namespace RENLABEX.Ui
                 ResourceManager.DelegateResourceLoaded delegateResourceLoaded =
                     delegate(string strResourcePath, Object objResource)
                     {
-                        // The callback finds its record by node id, so for several effects on one
-                        // node it returns the first one without a transform. A record that was
+                        // The callback finds its own record, so several effects on one node each
+                        // get a transform. A record that was
                         // released before loading finished is no longer in the list and is
                         // skipped.
-                        ResourceInfo temptInfo = m_arrEffect.Find(p => p.nodeID == nodeID);
+                        ResourceInfo temptInfo = m_arrEffect.Find(p => p == info);
                         if (objResource != null && temptInfo != null && temptInfo.trsRoot == null)
                         {
                             temptInfo.trsRoot = ResourceManager.Instance.GetPooled(strResourcePath,
