@@ -199,7 +199,7 @@ namespace RENLABEX.Ui
 
                 // An icon_tag of 0 hides the tag. A nonzero tag with no text entry shows the
                 // holder with its old text.
-                if (m_objLabel != null)
+                if (m_objLabel != null && arrWorldDate != null)
                 {
                     if (arrWorldDate.icon_tag == 0)
                     {
@@ -216,7 +216,7 @@ namespace RENLABEX.Ui
                 }
 
                 // A null name leaves the label untouched, while an empty name hides it.
-                if (m_uiLabelName != null && arrWorldDate.strName != null)
+                if (m_uiLabelName != null && arrWorldDate != null && arrWorldDate.strName != null)
                 {
                     m_uiLabelName.text = arrWorldDate.strName;
 
