@@ -30,10 +30,11 @@ namespace RENLABEX.Ui
 
                 // When the panel opens while the player is already inside a gate's collision, it
                 // is set up from the gate's current status right away. In that case
-                // m_aOrganSpriteDungeonGate stays null until the next enter event, so OnClickBtn
-                // does nothing until then.
+                // m_aOrganSpriteDungeonGate is taken from that gate, so OnClickBtn works
+                // right away.
                 if (m_iUiLogic.IsInCollision)
                 {
+                    m_aOrganSpriteDungeonGate = m_iUiLogic.CollisionSprite as COrganSpriteDungeonGate;
                     SetupUI(m_iUiLogic.CollisionSprite.ESecondaryStatus);
                 }
                 else
