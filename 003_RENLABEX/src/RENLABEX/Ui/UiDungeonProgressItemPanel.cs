@@ -129,8 +129,9 @@ namespace RENLABEX.Ui
             #endregion
 
             CLogicDungeon _CLogicDungeon = CGameMaster.Instance.MoudlePlay.LogicDungeon;
-            // Subscribes to ranking updates. Release removes this handler, so each SetData must be
-            // matched by a Release, or the handler is added more than once.
+            // Subscribes to ranking updates. Release removes this handler. Any earlier subscription
+            // is removed first, so repeated SetData calls add the handler only once.
+            _CLogicDungeon.EventUnionDungeonFoundInfoUpdate -= UpDataDungeonRank;
             _CLogicDungeon.EventUnionDungeonFoundInfoUpdate += UpDataDungeonRank;
             // Always opens on the details tab and fills the panel at once, instead of waiting for
             // the first timer tick.
