@@ -86,11 +86,15 @@ namespace RENLABEX.Ui
                 if (i >= m_ltDungeonSelect.Count)
                 {
                     var aTmp = m_iUiLogic.AddPanelWithPathAndLoacalData(m_iUiLogic.StrDugeonSelectContentPath, m_transContainer);
-                    // If the panel fails to load nothing is added, the list stays shorter than i,
-                    // and the indexing below goes out of range.
+                    // If the panel fails to load an empty slot is added, so the list keeps
+                    // pace with i and the indexing below stays in range.
                     if (aTmp != null)
                     {
                         m_ltDungeonSelect.Add(aTmp.GetComponent<UiDungeonSelectContentPanel>());
+                    }
+                    else
+                    {
+                        m_ltDungeonSelect.Add(null);
                     }
                 }
                 if (m_ltDungeonSelect[i] == null)
