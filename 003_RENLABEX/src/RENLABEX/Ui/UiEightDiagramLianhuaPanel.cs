@@ -310,7 +310,7 @@ namespace RENLABEX.Ui
         {
             for (int i = 0; i < m_ltPropertys.Count; i++)
             {
-                if (m_ltPropertys[i].m_aLianhuaProp.LianhuaPropId == lianhuaProp.LianhuaPropId)
+                if (m_ltPropertys[i].m_aLianhuaProp == lianhuaProp)
                 {
                     m_ltPropertys[i].m_aLianhuaProp.Lock = !m_ltPropertys[i].m_aLianhuaProp.Lock;
                     m_ltPropertys[i].Setlock();
@@ -341,7 +341,7 @@ namespace RENLABEX.Ui
             ItemNeed costItem = null;
             // Each lock count has its own config table, and only the first entry of that table is
             // the cost. Any other count leaves no cost, the same as zero locks.
-            switch (lockCount)
+            switch (m_aBaGuaPaiData != null ? lockCount : 0)
             {
                 case 0:
                     costItem = null;
