@@ -187,6 +187,10 @@ namespace RENLABEX.Ui
                         {
                             m_iNextDoorProp.text = CTools.GetTextByStrID(90192641, aEightDoorData.CalCurrPropValueWithLevel(door.nLevel + 1));
                         }
+                        else
+                        {
+                            m_iNextDoorProp.text = string.Empty;
+                        }
                     }
                 }
             }
