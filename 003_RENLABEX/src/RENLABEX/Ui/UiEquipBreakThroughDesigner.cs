@@ -705,7 +705,7 @@ namespace RENLABEX.Ui
                     CommonDesigner.SetObjectVisable(m_rightCenterPhagocytosisRoot, false);
                     CommonDesigner.SetObjectVisable(m_rightCenterBrekThroughRoot, false);
                     CommonDesigner.SetObjectVisable(m_TopIconRoot, false);
-                    CommonDesigner.SetObjectVisable(m_haveCanBreakThroughEuqip, true);
+                    CommonDesigner.SetObjectVisable(m_haveCanBreakThroughEuqip, false);
                     CommonDesigner.SetObjectVisable(m_rightNotHaveEquip, false);
                     CommonDesigner.SetObjectVisable(m_uiMaxLevel, false);
                 }
@@ -1421,6 +1421,7 @@ namespace RENLABEX.Ui
             // The animation is stopped after the fields are cleared, so no step runs against the
             // released models.
             ClearFuseAddExpAnimator();
+            TimeCallBack.StopAllSelf(this);
             if (m_CurrCanBreakThroughToggle != null)
             {
                 m_CurrCanBreakThroughToggle.value =false;
