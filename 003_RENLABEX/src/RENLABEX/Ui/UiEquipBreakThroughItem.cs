@@ -86,8 +86,8 @@ namespace RENLABEX.Ui
         }
 
         /// <summary>
-        /// info may be null; the labels then keep their old values, but the red-dot step below
-        /// still reads info.bIsEquiped.
+        /// info may be null; the labels then keep their old values, and the red-dot step below
+        /// then shows no dot.
         /// </summary>
         public void Setup(CEquipItemInfo info, bool redPoint)
         {
@@ -152,7 +152,7 @@ namespace RENLABEX.Ui
             {
                 // The dot appears only when the hint is requested and the equipment is worn, so an
                 // unequipped piece never shows it even with redPoint true.
-                aRedPoint.RedPointStateChange(redPoint && info.bIsEquiped);
+                aRedPoint.RedPointStateChange(redPoint && info != null && info.bIsEquiped);
             }
         }
         public void SetLabelInfo(bool isMaxLevel)
