@@ -421,8 +421,9 @@ namespace RENLABEX.Ui
                 {
                     suitGSValue.text = suitInfo.CollectGSValue.ToString();
                 }
-                // SuitData is read here without a null check, unlike the name above.
-                if (suitPorpTable != null && suitInfo.SuitData.suit_reward.Count > 0)
+                // Rows from the previously shown set are cleared even when this set has no rewards.
+                ToolsForUI.ClearPanelList(ref m_suitPropList, m_iLogic);
+                if (suitPorpTable != null && suitInfo.SuitData != null && suitInfo.SuitData.suit_reward.Count > 0)
                 {
                     List<int> itemCountList = new List<int>();
                     // Keys are copied so each built row maps index idx to a reward key; each value
