@@ -128,9 +128,12 @@ namespace RENLABEX.Ui
                             prop.randData = LiteExtra.AData<PropertyRndData>.Dict[ltOld[i].randId];
                             prop.fPropValue = ltOld[i].propValue;
                             panel.Setup(prop, string.Empty);
-                            // Dictionary.Add throws if the old list holds the same propId twice,
-                            // which stops building the rest of the left column.
-                            dicLeft.Add(prop.nPropId, prop.fPropValue);
+                            // If the old list holds the same propId twice, the first value is kept
+                            // for comparison.
+                            if (!dicLeft.ContainsKey(prop.nPropId))
+                            {
+                                dicLeft.Add(prop.nPropId, prop.fPropValue);
+                            }
                             if (ltItem == null)
                             {
                                 ltItem = new List<UiEquipFumoPropertyItemPanel>(ltOld.Count);
