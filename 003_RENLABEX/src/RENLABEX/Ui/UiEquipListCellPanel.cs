@@ -33,6 +33,7 @@ namespace RENLABEX.Ui
         /// </summary>
         int _quality;
         int m_nIndex;
+        bool m_bSelected;
 
         public override void Init()
         {
@@ -74,6 +75,7 @@ namespace RENLABEX.Ui
         {
             m_nIndex = nIndex;
             EventOnSelect = dl;
+            m_bSelected = selected;
 
             // The header fields are filled only when the equipment and its model data exist.
             if (CTools.Assert(equip != null && equip.aModelData != null))
@@ -113,11 +115,11 @@ namespace RENLABEX.Ui
         }
 
         /// <summary>
-        /// Runs every frame and keeps the background object active, overriding the hide in Setup.
+        /// Runs every frame and keeps the background object active while the cell was set up as selected.
         /// </summary>
         private void Update()
         {        
-            if (m_spriteQualityBg)
+            if (m_spriteQualityBg && m_bSelected)
             {
                 m_spriteQualityBg.gameObject.SetActive(true);
             }
