@@ -352,6 +352,7 @@ namespace RENLABEX.Ui
             CEquipItemPropInfo prop = curEquip.ltPropAdd[curPropIndex];
             EquipBaseData data = curEquip.GetItemBaseInfo().aModelData.equip;
             ItemNeed[] needs = data.GetRefiningCost(prop.nPropRefining);
+            if (needs == null) return;
 
             // 检查资源
             int silver = 0;
@@ -360,7 +361,7 @@ namespace RENLABEX.Ui
             int level = data.GetRefiningLevel(prop.nPropRefining);
             // Silver cost is indexed by the refining level band; a missing table entry or a level
             // past its end counts as free.
-            int fcost = data.silverCost != null && data.silverCost.Length > level && data.silverCost[level] != null ? 
+            int fcost = data.silverCost != null && data.silverCost.Length > level && level >= 0 && data.silverCost[level] != null ? 
                 data.silverCost[level].nNumber: 0;
             // The first missing resource opens its get flow with the shortfall, and the request is
             // not sent; silver is checked before the items.
@@ -671,7 +672,7 @@ namespace RENLABEX.Ui
             if (silverConsumeLabel != null)
             {
                 // Relies on curEquip and curPropIndex having been validated by the caller;
-                // OnConsumeItemsChanged calls it without that check.
+                // OnConsumeItemsChanged checks them before calling.
                 EquipBaseData data = curEquip.GetItemBaseInfo().aModelData.equip;
                 CEquipItemPropInfo prop = curEquip.ltPropAdd[curPropIndex];
                 int silver = 0;
@@ -703,7 +704,7 @@ namespace RENLABEX.Ui
         void OnConsumeItemsChanged(E_CoinType arg1, int arg2, int arg3)
         {
             // Only coin changes alter affordability for silver; other currency types are ignored.
-            if (arg1 == E_CoinType.Coin)
+            if (arg1 == E_CoinType.Coin && curEquip != null && curPropIndex >= 0 && curPropIndex < curEquip.ltPropAdd.Count)
             {
                 UpdateSliver();
             }
