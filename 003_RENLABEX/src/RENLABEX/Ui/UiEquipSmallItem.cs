@@ -55,15 +55,15 @@ namespace RENLABEX.Ui
 			// These marks are set even when the item is null.
 			if (m_objEquiped != null)
 			{
-				m_objEquiped.SetActive(aEquipItemInfo.bIsEquiped);
+				m_objEquiped.SetActive(aEquipItemInfo != null && aEquipItemInfo.bIsEquiped);
 			}
 			if(m_objBind)
 			{
-				m_objBind.SetActive(aEquipItemInfo.bIsBind);
+				m_objBind.SetActive(aEquipItemInfo != null && aEquipItemInfo.bIsBind);
 			}
 			if (m_uiLabelStar)
 			{
-				m_uiLabelStar.text 	= "" + aEquipItemInfo.nStrengthenLevel;
+				m_uiLabelStar.text 	= aEquipItemInfo != null ? "" + aEquipItemInfo.nStrengthenLevel : "";
 			}
 		}
 
