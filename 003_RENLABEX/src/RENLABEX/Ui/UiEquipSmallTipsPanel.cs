@@ -269,7 +269,7 @@ namespace RENLABEX.Ui
 			if (m_uiLabelItemType != null && m_uiLabelItemSort != null)
 			{
 				// For equipment the sub-type comes from the item type plus the equip's own type.
-				// Unlike ShowItemProfession, Self is not null-checked here.
+				// As in ShowItemProfession, the career check is skipped while Self is null.
 				strValue = RENLABEX.Data.ItemSortData.GetSubTypeName(aItemData.type, (int)aEquipBaseData.type);
 
 				if (aItemData.profession_limited == 0)
@@ -277,7 +277,7 @@ namespace RENLABEX.Ui
 					m_uiLabelItemSort.text = strValue;
 				}
 
-				if (aItemData.profession_limited != 0)
+				if (aItemData.profession_limited != 0 && aMoudlePlay.World.Self != null)
 				{
 					if (aMoudlePlay.World.Self.DataRoleBase.career != aItemData.profession_limited)
 					{
