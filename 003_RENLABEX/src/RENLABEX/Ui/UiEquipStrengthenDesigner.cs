@@ -648,6 +648,8 @@ namespace RENLABEX.Ui
             equipItemPanels[i].SetSelected(true);
             m_CurrSelectItem = equipItemPanels[i];
           }
+          else
+          { equipItemPanels[i].SetSelected(false); }
         }
       }
     }
