@@ -108,9 +108,9 @@ namespace RENLABEX.Ui
 
                     // The difference row copies the current base and then holds next add minus
                     // current add. Only the added part is compared, so the base is assumed to stay
-                    // the same between levels. tempAddProp must not be null here.
+                    // the same between levels. A null tempAddProp counts as zero.
                     tempNextAddedProp = new CEquipItemPropInfo(tempBaseProp);
-                    tempNextAddedProp.fPropValue = tempNextAddProp.fPropValue - tempAddProp.fPropValue;
+                    tempNextAddedProp.fPropValue = tempNextAddProp.fPropValue - (tempAddProp != null ? tempAddProp.fPropValue : 0);
                 }
 
                 PropertyData aData = null;
@@ -132,6 +132,12 @@ namespace RENLABEX.Ui
 
                     if (newProp != null)
                         newProp.gameObject.SetActive(false);
+
+                    if (addProp != null)
+                        addProp.gameObject.SetActive(false);
+
+                    if (upArror != null)
+                        upArror.SetActive(false);
                     return;
                 }
 
@@ -140,6 +146,8 @@ namespace RENLABEX.Ui
                     title.text = ToolsForUI.GetColorByQuality(tempBaseProp.nPropQuility, aData.clt_show);
 
                 //设置当前属性
+                if (oldProp != null)
+                    oldProp.gameObject.SetActive(true);
                 SetPropertyInfo(tempBaseProp, tempAddProp, oldProp);
 
                 if ((nextBasePropInfo != null) && (nextAddPropInfo != null) && (tempNextAddedProp != null))
