@@ -31,6 +31,8 @@ namespace RENLABEX.Ui
         private GameObject qualityEffectGo;
 
         private string effectSourcePath;
+
+        private int effectLoadToken;
       
         /// <summary>
         /// Loads the effect asynchronously and parents a pooled instance under aTransform; unknown
@@ -42,8 +44,15 @@ namespace RENLABEX.Ui
 
              if (AData<SourceData>.Dict.ContainsKey(EffectID))
              {
+                 int nLoadToken = effectLoadToken;
                  ResourceManager.DelegateResourceLoaded aDelegateResourceLoaded=new ResourceManager.DelegateResourceLoaded((strResourcePath, objResource) =>
                  {
+                     if (nLoadToken != effectLoadToken)
+                     {
+                         ResourceManager.Instance.ReleaseResource(strResourcePath);
+                         return;
+                     }
+
                      effectSourcePath=strResourcePath;
 
                      if (objResource != null)
@@ -75,6 +84,8 @@ namespace RENLABEX.Ui
         }
         public void RemoveQualityEffect()
         {
+            effectLoadToken++;
+            qualityEffectLevel = -1;
             if (qualityEffectGo == null)
                 return;
             // Return the instance to the pool, then release the loaded resource.
@@ -103,8 +114,6 @@ namespace RENLABEX.Ui
                 return;
             }
 
-            qualityEffectLevel = qualityEnum;
-
             int nEffectTemplateID = -1;
 
             switch(qualityEnum)
@@ -128,6 +137,8 @@ namespace RENLABEX.Ui
 
             // Clear the old effect first; this also resets qualityEffectLevel to -1.
             RemoveQualityEffect();
+
+            qualityEffectLevel = qualityEnum;
 
             if(nEffectTemplateID!=-1)
             {
