@@ -477,10 +477,12 @@ namespace RENLABEX.Ui
                     }
                     else
                     {
-                        // ResizeProps with clearOld true calls ClearAllBasePropPanrl, which also
-                        // removes the unappraised placeholder added just above, so an unappraised
-                        // New list shows only blank rows and no placeholder.
+                        // ResizeProps with clearOld true calls ClearAllBasePropPanrl, so the
+                        // unappraised placeholder added just above is held aside and kept.
+                        GameObject objInCompleteItemPanel = m_objInCompleteItemPanel;
+                        m_objInCompleteItemPanel = null;
                         this.ResizeProps(ePropType, arrPropInfo.Count, true);
+                        m_objInCompleteItemPanel = objInCompleteItemPanel;
                     }
                     // The loop runs over the rows ResizeProps built, one per entry in arrPropInfo,
                     // so the index stays in range unless a row failed to load and ResizeProps
@@ -691,10 +693,10 @@ namespace RENLABEX.Ui
         public void RemoveEquipPropItem(int nCount)
         {
             int nPropCnt = nCount - 1;
-            // nPropCnt > 0 means the first row, passed as nCount 1, can never be removed here;
-            // only rows from the second on are.
+            // nCount is one-based; 1 maps to the first row, and 0 or anything past the row count
+            // does nothing.
             if (m_ltPropItems != null && m_ltPropItems.Count > nPropCnt
-              && nPropCnt > 0
+              && nPropCnt >= 0
               )
             {
                 // The row is released before its GameObject is removed, and taken out of the list
