@@ -237,10 +237,13 @@ namespace RENLABEX.Ui
                         }
                     }
                     reqIdCount = null;
-                    dicSkill = null;
-                    // Returns after the first eligible skill even when it lacks items, so the
-                    // result is false without looking at further skills.
-                    return flag;
+                    // Returns true for the first eligible skill that has all its items; otherwise
+                    // the next skill is checked.
+                    if (flag)
+                    {
+                        dicSkill = null;
+                        return flag;
+                    }
 
                 }
             }
