@@ -264,9 +264,9 @@ namespace RENLABEX.Ui
 
         private void SetFaQiSkillList()
         {
-            // Cell count is only reset for a non-empty skill list; an empty list keeps the old
-            // count and just refreshes.
-            if (m_listControl != null && m_uiLogic.SkillList != null && m_uiLogic.SkillList.Count > 0)
+            // Cell count is reset for any existing skill list, including an empty one, before
+            // refreshing.
+            if (m_listControl != null && m_uiLogic.SkillList != null)
             {
                 m_listControl.RefreshCellCount(m_uiLogic.SkillList.Count, true, true);
             }
