@@ -321,8 +321,11 @@ namespace RENLABEX.Ui
                 {
                     canUpgrad = false;
                 }
-                // FaQiItemdata is read here even when the lookup above failed.
-                SetUnUpdate(canUpgrad, FaQiItemdata.level - 1);
+                // FaQiItemdata is read here only when the lookup above succeeded.
+                if (FaQiItemdata != null)
+                {
+                    SetUnUpdate(canUpgrad, FaQiItemdata.level - 1);
+                }
 
                 CTools.SetActive(m_objUpgradeRedTip, canUpgrad);
             }
