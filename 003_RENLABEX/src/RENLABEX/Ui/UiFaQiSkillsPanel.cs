@@ -60,8 +60,7 @@ namespace RENLABEX.Ui
             FaQiSkillData tmpData = null;
             if (AData<FaQiSkillData>.Dict.TryGetValue(id, out tmpData))
             {
-                // A missing id keeps the previous skillData, but tmpData is null, so the icon line
-                // below reads a null object.
+                // A missing id keeps the previous skillData.
                 skillData = tmpData;
             }
             if (skillData == null)
@@ -70,7 +69,7 @@ namespace RENLABEX.Ui
             }
             if (m_Items != null)
             {
-                SetIcon(m_Items, tmpData.skill_icon);
+                SetIcon(m_Items, skillData.skill_icon);
             }
             if (m_uiLogic.SkillList.Count > 0)
             {
