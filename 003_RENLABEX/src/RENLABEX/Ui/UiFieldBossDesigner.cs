@@ -143,6 +143,10 @@ namespace RENLABEX.Ui
             base.ShowFinished();
             m_uiBossList.EventSetupObj = OnSetupCell;
             m_arrBossData = m_aFieldBossLogic.MoudlePlay.LogicFieldBoss.arrBossData;
+            if (m_arrBossData == null)
+            {
+                return;
+            }
             aBossDataindex = 0;
             // A boss id passed in on open takes priority. If the id is not in the list, the index
             // stays 0.
@@ -188,7 +192,7 @@ namespace RENLABEX.Ui
             {                
                 m_aFieldBossLogic.MoudlePlay.LogicFieldBoss.SelectedBoss = m_arrBossData[aBossDataindex];
             }
-                // This null check runs after m_arrBossData.Count has already been read above.
+                // The list is known to be non-null here.
                 if (m_arrBossData == null)
                 {
                     return;
@@ -381,7 +385,7 @@ namespace RENLABEX.Ui
             }
             if (m_uiBossName != null)
             {
-                m_uiBossName.text = aBossData.aFieldBossData.bossMonster.name;
+                m_uiBossName.text = tempMonsterData != null ? tempMonsterData.name : string.Empty;
             }
             
             if (m_uiCountdown != null && aBossData.BossBlood == 0)
