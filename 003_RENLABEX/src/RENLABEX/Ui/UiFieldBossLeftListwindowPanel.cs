@@ -51,6 +51,7 @@ namespace RENLABEX.Ui
             if (BossUnionInfo != null && BossUnionInfo.Count > 0 && m_uiRankList != null)
             {
 
+                bool bFoundMyUnion = false;
                 for (int j = 0; j < BossUnionInfo.Count; j++)
                 {
                     // Only the first five entries get rows, but the whole list is still scanned to
@@ -82,21 +83,22 @@ namespace RENLABEX.Ui
                     }
 
                     // Guilds are matched by name. When the own guild is not in the list,
-                    // m_uiMyRank is still shown but keeps its previous data.
+                    // m_uiMyRank is hidden and the no-guild marker is shown.
                     if (m_uiMyRank != null && BossUnionInfo[j].unionName == CGameMaster.Instance.MoudlePlay.World.Self.UnionName)
                     {
+                        bFoundMyUnion = true;
                         m_uiMyRank.SetData(BossUnionInfo[j]);
                     }
                 }
 
                 if (m_uiNoUnion != null)
                 {
-                    m_uiNoUnion.SetActive(false);
+                    m_uiNoUnion.SetActive(!bFoundMyUnion);
                 }
 
                 if (m_uiMyRank != null)
                 {
-                    m_uiMyRank.SetActive(true);
+                    m_uiMyRank.SetActive(bFoundMyUnion);
                 }
 
             }else
