@@ -217,9 +217,9 @@ namespace RENLABEX.Ui
                 RemoveUiEffect(nEffectId, m_objQaulityEffectRoot.transform, ref m_bQualityEffectKey);
             }
             
-            // This clears the handler on the panel's own object, not on
-            // m_lFindAcupointAreaOrganBox where Init registered the click.
-            UIEventListener.Get(gameObject).onClick = null;
+            // This clears the handler on m_lFindAcupointAreaOrganBox,
+            // where Init registered the click.
+            UIEventListener.Get(m_lFindAcupointAreaOrganBox).onClick = null;
 
             TimeCallBack.StopAllSelf(this);
 
