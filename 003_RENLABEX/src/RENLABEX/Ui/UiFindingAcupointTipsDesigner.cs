@@ -127,7 +127,7 @@ namespace RENLABEX.Ui
                 }
                 if (this.m_objExploreFindAcupoint)
                 {
-                    this.m_objExploreFindAcupoint.SetActive(false);
+                    this.m_objExploreFindAcupoint.SetActive(bIsCollision);
                 }
                 if (null != this.m_objRecoverFindAcupoint)
                 {
