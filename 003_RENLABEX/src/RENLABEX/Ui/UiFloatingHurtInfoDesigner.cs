@@ -80,8 +80,7 @@ namespace RENLABEX.Ui
 		#region 私有函数
 		void ClearHurtInfo()
 		{
-			// The list is not emptied here, so released rows stay in it and are skipped only if
-			// they became null.
+			// Null entries are skipped; the list is emptied once every row has been released.
 			for( int i=0; i<m_ltHurtItem.Count; i++)
 			{
 				if( m_ltHurtItem [i] == null )
@@ -92,6 +91,8 @@ namespace RENLABEX.Ui
 				m_ltHurtItem[i].Release () ;
 				
 			}
+			
+			m_ltHurtItem.Clear () ;
 		}
 		
 		void ShowHurtInfo()
