@@ -111,7 +111,7 @@ namespace RENLABEX.Ui
                         FootMarkGradeData _footMarkGradeData = AData<FootMarkGradeData>.Dict[m_aFootMark.CurFootMarkData.grade_id];
                         if (_footMarkGradeData != null)
                         {
-                            m_aLogic.MoudlePlay.ShowNotice(string.Format(CTools.GetTextByStrID(90176021), _footMarkGradeData.name_id));
+                            m_aLogic.MoudlePlay.ShowNotice(string.Format(CTools.GetTextByStrID(90176021), CTools.GetTextByStrID(_footMarkGradeData.name_id)));
                             SetToggleState(false);
                             return false;
                         }   
@@ -347,9 +347,9 @@ namespace RENLABEX.Ui
             // The unlock hint needs two things: the footprint is still locked, and the player
             // holds its unlock item.
             SetupUnLock(!m_aFootMark.Open && bCanUnLock); 
-            // SetMountIcon always activates the icon. It dereferences m_aIcon before its own null
-            // check.
-            SetMountIcon();
+            // The icon and the question-mark sprite depend on whether this footprint is the next
+            // grade.
+            SetNextGrateFootMark(m_aFootMark.FootMarkId, m_aFootMark.CurFootMarkData.grade_id, bCanUnLock);
         }
     }
 }
