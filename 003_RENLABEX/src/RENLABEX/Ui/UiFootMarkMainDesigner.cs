@@ -130,7 +130,7 @@ namespace RENLABEX.Ui
             RemoveFootMarkList();
             if (m_ltFootMark != null && m_ltFootMark.Count > 0)
             {
-                m_ltFootMark.Clear();
+                m_ltFootMark = new List<CFootMarkInfo>();
             }
 
             nCurIndex = 0;
