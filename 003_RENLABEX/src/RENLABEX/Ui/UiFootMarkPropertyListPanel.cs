@@ -237,12 +237,13 @@ namespace RENLABEX.Ui
                 int nPropertyId = ltAddProp[i].nID;
                 int nPropertyValue = ltAddProp[i].nValue;
                 string strAddPropValue = nPropertyValue.ToString();
-                // Pairs the i-th growth entry with the i-th stat row and writes it only when that
-                // row shows the same property id. If the two dictionaries enumerate in a different
-                // order, the row is skipped rather than showing another stat's growth. More growth
-                // entries than stat rows would index past the end of the panel list.
-                if (m_ltEquipPropItemPanel[i].nProperty != null && m_ltEquipPropItemPanel[i].nProperty.iId == nPropertyId)
-                    m_ltEquipPropItemPanel[i].SetAddProperty(strAddPropValue);
+                // Writes the growth entry to every stat row that shows the same property id, so
+                // rows are matched by id rather than by position.
+                for (int j = 0; j < m_ltEquipPropItemPanel.Count; j++)
+                {
+                    if (m_ltEquipPropItemPanel[j].nProperty != null && m_ltEquipPropItemPanel[j].nProperty.iId == nPropertyId)
+                        m_ltEquipPropItemPanel[j].SetAddProperty(strAddPropValue);
+                }
             }
         }
         void CommonSmallItemPanelCallBack(UiCommonSmallItemPanel aPanel, int nIndex)
