@@ -517,8 +517,9 @@ namespace RENLABEX.Ui
                 m_iUiLogic.MoudlePlay.LogicFootMark.EventHaveFootMarkChange -= RefreshMountUpgrateInfo;
             }
 
-            // m_uiMaxStart is not stopped here. A pending full-star callback can still fire after
+            // m_uiMaxStart is stopped here so a pending full-star callback cannot fire after
             // Release and call SetupMountStar through a null m_iUiLogic.
+            TimeCallBack.StopAllSelf(m_uiMaxStart);
             TimeCallBack.StopAllSelf(m_uiRefitTimer);
             TimeCallBack.StopAllSelf(m_uiOrderTimer);
             TimeCallBack.StopAllSelf(m_uiRefitDelayTimer);
@@ -1151,9 +1152,10 @@ namespace RENLABEX.Ui
                         {
                             starPanel = go.GetComponent<UiFootMarkUpgradeStarPanel>();
                             FootMarkLevelData mountLevelData = AData<FootMarkLevelData>.Dict[nMountLevelId];
-                            // The indexer is used for level+1, so the table must hold the row
-                            // after the current level, or it throws.
-                            FootMarkLevelData nextLevelData = AData<FootMarkLevelData>.Dict[nMountLevelId+1];
+                            // The row after the current level is absent at the last level, and
+                            // nextLevelData then stays null.
+                            FootMarkLevelData nextLevelData = null;
+                            AData<FootMarkLevelData>.Dict.TryGetValue(nMountLevelId + 1, out nextLevelData);
                             if (starPanel != null && mountLevelData != null)
                             {
 
