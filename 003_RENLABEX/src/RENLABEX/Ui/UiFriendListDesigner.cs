@@ -241,6 +241,7 @@ namespace RENLABEX.Ui
              
                 m_aListControl_item.Release(OnReleaseFriendItemPanel);
                 m_aListControl_item.EventSetupObj = null;
+                curPeopleList.Clear();
             }
         }
         /// <summary>
