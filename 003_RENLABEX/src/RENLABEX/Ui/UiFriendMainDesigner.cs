@@ -571,7 +571,7 @@ namespace RENLABEX.Ui
                     SetUIlabel(nothingShow_label, aTxt.Txt);
                 }
                 // 设置右侧当前个数
-                SetUIlabel(theNum_Show, CGameMaster.Instance.MoudlePlay.LogicDelegation.AddressBookConsigners.Count.ToString());
+                SetUIlabel(theNum_Show, CGameMaster.Instance.MoudlePlay.SocialLogic.FriendList.Count.ToString());
             }
 
             // Badges are refreshed on every friend tab switch. This also resets the selected
@@ -687,6 +687,15 @@ namespace RENLABEX.Ui
             if (theFriend_Delegate_Ts != null)
             {
                 theFriend_Delegate_Ts.SetActive(false);
+            }
+            if (theMail != null)
+            {
+                theMail.gameObject.SetActive(false);
+            }
+            if (theEnemyPanel != null)
+            {
+                theEnemyPanel.Release();
+                theEnemyPanel.gameObject.SetActive(false);
             }
             if (theMaster_Marry_Brother_Ts != null)
             {
