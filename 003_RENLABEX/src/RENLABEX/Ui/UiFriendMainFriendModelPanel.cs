@@ -806,15 +806,19 @@ namespace RENLABEX.Ui
         {
             if (eFriendMainModelPanel == FriendMainModelPanel.MyFriend)
             {
-                // MyFriendButton returns at once when eFriendMainModelPanel is already MyFriend.
-                // On this path the tab only gets the red-dot refresh.
+                // MyFriendButton returns at once when eFriendMainModelPanel is already MyFriend,
+                // so the mode is moved off it first to let the tab be built.
+                eFriendMainModelPanel = FriendMainModelPanel.Recent;
                 MyFriendButton(null);
                 m_bIsInit = true;
             }
             else
             {
                 if (m_logic.MoudlePlay.SocialLogic.m_RecentFriendInfo.Count > 0)
+                {
+                    eFriendMainModelPanel = FriendMainModelPanel.MyFriend;
                     RecentButton(null);
+                }
                 else
                     MyFriendButton(null);
                 m_bIsInit = true;
