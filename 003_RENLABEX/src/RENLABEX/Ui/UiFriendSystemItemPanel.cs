@@ -300,12 +300,12 @@ namespace RENLABEX.Ui
         /// <summary>
         /// Event handler for any favor change. It does not compare _roleid with this row's contact,
         /// so every subscribed row re-reads its own state from the favor lists, and _state is not
-        /// used. When _roleid is not a friend, both favor buttons on this row are hidden.
+        /// used. When this row's contact is not a friend, both favor buttons on this row are hidden.
         /// </summary>
         public void RefreshFavorState(int _roleid, bool _state)
         {
 
-            if (!CGameMaster.Instance.MoudlePlay.SocialLogic.IsMyFriend(_roleid))
+            if (m_aFriendInfo != null && !CGameMaster.Instance.MoudlePlay.SocialLogic.IsMyFriend(m_aFriendInfo.RoleId))
             {
                 ToolsForUI.FastSetActive(CancelFavorBtn, false);
                 ToolsForUI.FastSetActive(FavorBtn, false);
