@@ -67,8 +67,11 @@ namespace RENLABEX.Ui
             get { return nSkillId; }
             set
             {
-                // The cached template is not cleared here, so changing the id after a lookup keeps
-                // the old template until Release.
+                // The cached template is cleared when the id changes, so the next access looks it up anew.
+                if (nSkillId != value)
+                {
+                    m_templateSkill = null;
+                }
                 nSkillId = value;
                 SetSkillIcon();
             }
