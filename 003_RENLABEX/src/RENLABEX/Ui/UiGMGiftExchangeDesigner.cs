@@ -249,7 +249,7 @@ namespace RENLABEX.Ui
         public void OnClickGetBtn(GameObject go)
         {
             //激活码输入编辑框是否符合要求，只能包含字母数字
-            if (reg.IsMatch(m_uiInputKey.value))
+            if (string.IsNullOrEmpty(m_uiInputKey.value) || reg.IsMatch(m_uiInputKey.value))
             {
                 //激活码不为空则发送请求，为空则提示
                 if (string.IsNullOrEmpty(m_uiInputKey.value) == false && m_iLogic.CurGMGiftInfo != null)
