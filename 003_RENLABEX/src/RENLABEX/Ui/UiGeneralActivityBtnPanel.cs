@@ -105,6 +105,7 @@ namespace RENLABEX.Ui
             }
             SetIcon(m_uiActivityTag, buttonData.button_tag);
             SetIcon(m_uiActivityIcon, buttonData.button_pic);
+            SetUpRedPoint();
             CTools.SetActive(m_btnPanelRoot, true);
         }
 
