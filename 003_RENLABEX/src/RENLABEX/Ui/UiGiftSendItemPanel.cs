@@ -172,7 +172,7 @@ namespace RENLABEX.Ui
 
             // The priced layout always re-shows price and plus button, since a pooled entry may
             // have been used by the material layout before.
-            CTools.SetActive(moneyIcon.gameObject, true);
+            CTools.SetActive(moneyIcon.gameObject, !isSpecialGift);
             CTools.SetActive(priceLabel.gameObject, true);
             CTools.SetActive(addSp, true);
         }
