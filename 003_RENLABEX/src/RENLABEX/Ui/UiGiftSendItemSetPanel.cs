@@ -83,7 +83,7 @@ namespace RENLABEX.Ui
                     targetItem.SetData(item);
                 }
 
-                if (targetItemValueLabel != null)
+                if (targetItemValueLabel != null && item != null)
                 {
                     targetItemValueLabel.text = item.name;
                 }
