@@ -444,6 +444,8 @@ namespace Game.Tests
             fay.WaitFor(FriendRow + "theName_label  \"" + Name("gus") + "\"");
             fay.Click(FriendWindow + "OnClickTheGiveGiftBtn");
             string gifts = fay.WaitFor(Gifts + "give_png\n");
+            // A typed 0 is put back to 1, and 1 is what is given.
+            fay.Type("type " + Gifts + "input_num 0\n");
             fay.Click(Gifts + "give_png");
             // The rose given (706 -> 121, 707): the code's notice; none left, a second is not sent.
             fay.WaitFor(Notice + "\"The gift was sent.\"");

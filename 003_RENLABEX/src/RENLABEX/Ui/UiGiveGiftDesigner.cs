@@ -169,12 +169,12 @@ namespace RENLABEX.Ui
             }
             else
             {
-                // Zero is replaced with 1; negative numbers parse and are kept, and no upper limit
+                // Zero and negative numbers are replaced with 1, and no upper limit
                 // applies to typed input.
-                if (int.Parse(input_num.value)==0)
+                if (CurGiftNum <= 0)
                 {
+                    CurGiftNum = 1;
                     input_num.value = "1";
-                    return;
                 }
                 lastShow = input_num.value;
                 SetUIlabel(add_value, StringBuilderEx.Instance.Clean().Append(CTools.GetTextByStrID(90190132)).Append((CurGiftNum * CurSelectGift_info.m_data.add_value_friend).ToString()).Get());
