@@ -129,7 +129,8 @@ namespace RENLABEX.Ui
             UiItemTipsLogic vLogic = new UiItemTipsLogic(SecondeLogic.MoudlePlay);
             vLogic.OpenWithItemData(ItemData, SecondeLogic, null, false, false);
             // Subscribed only while tips are open, so a bag change made from the tips refreshes
-            // this count; a second click before any update subscribes twice.
+            // this count; an earlier subscription is removed first, so a second click keeps one.
+            SecondeLogic.MoudlePlay.ItemLogic.EventOnBagUpdate -= RefreshBookInfo;
             SecondeLogic.MoudlePlay.ItemLogic.EventOnBagUpdate += RefreshBookInfo;
         }
     } 
