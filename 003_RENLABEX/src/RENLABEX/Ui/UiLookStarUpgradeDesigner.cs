@@ -627,8 +627,9 @@ namespace RENLABEX.Ui
                         }
                         else
                         {
+                            bool bWasOneKey = Logic16Word.IsOneKeyLookStar;
                             OnClickCancelAutoUpgrateBtn(null);
-                            if (Logic16Word.IsOneKey)
+                            if (bWasOneKey)
                             {
                                 m_iUiLogic.MoudlePlay.ShowNotice(90178789, 0);
                             }
