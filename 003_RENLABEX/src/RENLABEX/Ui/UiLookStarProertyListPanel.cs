@@ -199,6 +199,12 @@ namespace RENLABEX.Ui
 				int i = 0;
 				foreach (var item in m_ltAddPropertys)
 				{
+					// Unknown ids are skipped before a row is instantiated, so no untracked row is left.
+					if (!PropertyData.Dict.ContainsKey(item.Key))
+					{
+						continue;
+					}
+
 					GameObject tempGO = UiLogic.AddPanelWithPathAndLoacalData(tempGOPath, m_uiTableMountProperty.transform);
 					if (tempGO != null)
 					{
