@@ -934,10 +934,10 @@ namespace RENLABEX.Ui
                         if (select)
                             m_uiLastItemPanel = aPanel;
                     }
-                    else if (nIndex == 0)
+                    else
                     {
                         //如果没进行任何操作，那么就默认选中第一个
-                        aPanel.SetToggle(true);
+                        aPanel.SetToggle(nIndex == 0);
                     }
 
                     bool blet = false;
