@@ -94,7 +94,7 @@ namespace RENLABEX.Ui
                 ItemBaseData n_data = null;
                 // m_itemBaseData must already be set by SetItem, or this lookup has nothing to
                 // read.
-                if(ItemBaseData.Dict.TryGetValue(m_itemBaseData.iId,out n_data))
+                if(m_itemBaseData != null && ItemBaseData.Dict.TryGetValue(m_itemBaseData.iId,out n_data))
                 {
                     m_iLogic.MoudlePlay.ItemLogic.ItemTipsLogic.OpenWithItemData(n_data, m_iLogic, null, false, false, true, false, 1);
                 }
