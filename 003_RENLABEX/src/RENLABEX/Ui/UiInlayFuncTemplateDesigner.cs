@@ -152,6 +152,7 @@ namespace RENLABEX.Ui
 			//如果texture路径不空
 			if (!string.IsNullOrEmpty(texturePath))
 			{
+				ReleaseTilteInfo();
 				if (m_2DTexture != null)
 				{
 					SetTexture(m_2DTexture, texturePath);
