@@ -210,10 +210,9 @@ namespace RENLABEX.Ui
                         m_uiLabelItemType.text = strItemType;
                     }
 
-                    if (aItemData.profession_limited != 0)
+                    if (aItemData.profession_limited != 0 && aMoudlePlay.World.Self != null)
                     {
-                        // Unlike SetItemCareer, this does not check World.Self for null before
-                        // reading the career.
+                        // As in SetItemCareer, the career check is skipped while World.Self is null.
                         if (aMoudlePlay.World.Self.DataRoleBase.career != aItemData.profession_limited)
                         {
                             m_uiLabelItemType.text = "[c][fe4366]" + strItemType + "[-][/c]";
