@@ -396,8 +396,7 @@ namespace RENLABEX.Ui
 			}
 			if (m_uiBossName != null)
 			{
-				// bossMonster is dereferenced here without the null check used above.
-				m_uiBossName.text = aBossData.aFieldBossData.bossMonster.name;
+				m_uiBossName.text = bossMonster != null ? bossMonster.name : string.Empty;
 			}
 			// NextTime is seeded here in seconds; Update then counts it down every frame.
 			if (m_uiCountdown != null && aBossData.BossBlood == 0)
