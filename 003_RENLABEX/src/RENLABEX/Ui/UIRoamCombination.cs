@@ -57,6 +57,7 @@ namespace RENLABEX.Ui
                 {
                     BLog.E("人物头顶信息绑定角色信息 未清楚");
                     DetachTargetEvents();
+                    m_uiLogic = null;
                 }
             }
             base.SetData(sprite, logic);
@@ -93,28 +94,6 @@ namespace RENLABEX.Ui
                     }
                 }
             }
-        }
-
-        private void DetachTargetEvents()
-        {
-            if (m_uiLogic != null)
-            {
-                m_uiLogic.EventSpriteAlive -= OnSpriteAlive;
-            }
-            if (m_aTargetSprite.SpriteType == CSprite.ESpriteType.DropItem)
-            {
-                var drop = m_aTargetSprite as CDropItemSprite;
-                drop.EventDropSpriteBelongChange -= UpdateNameAndBlood;
-            }
-            if (m_aTargetSprite.SpriteType == CSprite.ESpriteType.Self || m_aTargetSprite.SpriteType == CSprite.ESpriteType.Player || m_aTargetSprite.SpriteType == CSprite.ESpriteType.Partner)
-            {
-                m_aTargetSprite.EventSpriteHostChange -= UpdateSpriteHostChgBlood;
-            }
-            if (m_aTargetSprite.BeSelf() && m_aTargetSprite.MechPropertyFight != null)
-            {
-                m_aTargetSprite.MechPropertyFight.DelPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.eDeathSneak, RefreshDeathSneak);
-            }
-            m_uiLogic = null;
         }
 
         private void RefreshDeathSneak(float fOld, float fNew)
@@ -851,9 +830,9 @@ namespace RENLABEX.Ui
         }
 
         /// <summary>
-        /// 释放
+        /// Undoes the subscriptions that SetData makes for the bound sprite.
         /// </summary>
-        override public void Release()
+        private void DetachTargetEvents()
         {
             if (m_uiLogic != null)
             {
@@ -879,6 +858,14 @@ namespace RENLABEX.Ui
                     m_aTargetSprite.MechPropertyFight.DelPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.eDeathSneak, RefreshDeathSneak);
                 }
             }
+        }
+
+        /// <summary>
+        /// 释放
+        /// </summary>
+        override public void Release()
+        {
+            DetachTargetEvents();
 
             if (m_NamePanel != null)
             {
