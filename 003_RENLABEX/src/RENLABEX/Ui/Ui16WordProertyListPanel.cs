@@ -160,6 +160,8 @@ namespace RENLABEX.Ui
                 // GetAllProp is enumerated without a null check; a null dictionary throws here.
                 foreach (KeyValuePair<int, int> pair in m_ltAddPropertys)
                 {
+                    // Unknown ids are skipped before the prefab is instantiated. The index is not
+                    // advanced, so the striping stays unbroken.
                     if (AData<PropertyData>.Dict.ContainsKey(pair.Key) == false)
                     {
                         continue;
@@ -174,14 +176,6 @@ namespace RENLABEX.Ui
                             int nId = pair.Key;
                             int nValue = pair.Value;
                             string szValue = nValue.ToString();
-                            // Unknown ids are skipped before the prefab is instantiated, so this
-                            // check only guards the lookup below. The index is
-                            // not advanced, so the striping stays unbroken.
-                            if (AData<PropertyData>.Dict.ContainsKey(nId) == false)
-                            {
-                                continue;
-                            }
-
                             PropertyData aProData = AData<PropertyData>.Dict[nId];
 
                             // These are reset for every entry, so the 102/103 merge into a

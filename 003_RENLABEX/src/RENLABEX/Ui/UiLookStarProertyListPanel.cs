@@ -200,6 +200,7 @@ namespace RENLABEX.Ui
 				foreach (var item in m_ltAddPropertys)
 				{
 					// Unknown ids are skipped before a row is instantiated, so no untracked row is left.
+					// i is not incremented, so the row shading keeps alternating across the skip.
 					if (!PropertyData.Dict.ContainsKey(item.Key))
 					{
 						continue;
@@ -214,13 +215,6 @@ namespace RENLABEX.Ui
 							int id = item.Key;
 							int val = (int)item.Value;
 							string strVal = val.ToString();
-							if (!PropertyData.Dict.ContainsKey(id))
-							{
-								// Ids without a PropertyData entry are skipped. i is not
-								// incremented, so the row shading keeps alternating across the
-								// skip.
-								continue;
-							}
 							PropertyData m_PropertyData = PropertyData.Dict[id];
 							//********阻挡精灵人物攻击与最大最小攻击问题**********
 							int minAct = 0;
