@@ -91,9 +91,11 @@ namespace RENLABEX.Ui
                 return;
             }
             controlList.EventSetupObj = OnAddItem;
-            // The list is only resized when tasks exist; with zero tasks the previous cells stay.
+            // The list is resized to the task count; with zero tasks it is emptied.
             if (mGodAmuletInfo.LtGodAmuletTaskInfos.Count > 0)
                  controlList.RefreshCellCount(mGodAmuletInfo.LtGodAmuletTaskInfos.Count, true, true);
+            else
+                 controlList.RefreshCellCount(0, true, true);
 
             for (int i = 0; i < objs_GodAmuletList.Length; i++)
             {
