@@ -174,6 +174,7 @@ namespace RENLABEX.Ui
       {
         // Selection happens through the panel's own toggle click, which calls back into
         // OnSubTypeSelected.
+        nSelectSubType = -1;
         m_ltShopSubTypePanel[nDefaultTypeIndex].OnClickToggle();
       }
     }
