@@ -282,8 +282,9 @@ namespace RENLABEX.Ui
                 m_uiTableAnchor.onReposition -= SetBgAnchor;
             }
 
-            // Stops only the close timer here. The count-up timer is stopped in CloseGs.
+            // Stops both the close timer and the count-up timer here.
             TimeCallBack.StopAllSelf(m_GsTimer);
+            TimeCallBack.StopAllSelf(m_GsValueChange);
             m_iUiLogic = null;
             base.Release();
         }
