@@ -102,6 +102,11 @@ namespace RENLABEX.Ui
                             {
                                 if (objResource != null)
                                 {
+                                    if (!ActiveIngKey)
+                                    {
+                                        ResourceManager.Instance.ReleaseResource(AData<SourceData>.Dict[91100976].SourcePath);
+                                        return;
+                                    }
                                     var tran = ResourceManager.Instance.GetPooled(strResourcePath, ResourceManager.E_ResourceTag.UI, Vector3.zero, Quaternion.identity, m_objActiveIng.transform);
                                     if (tran != null)
                                     {
@@ -219,8 +224,8 @@ namespace RENLABEX.Ui
 		{
 			if(m_aHexaInfo != null)
 			{
-                // The lock shows only when a rune exists but is not yet open; null info and opened
-                // runes both take the unlocked branch.
+                // The lock shows only when a rune exists but is not yet open; opened runes take
+                // the unlocked branch, and null info is shown below as an open empty slot.
                 if (!m_aHexaInfo.Open && canOpen)
 				{
                     if(m_objLock != null)
@@ -245,6 +250,15 @@ namespace RENLABEX.Ui
 
                 if (m_objActive != null)
                     CheckHadSelect();
+            }
+            else
+            {
+                if (m_objLock != null)
+                    m_objLock.SetActive(false);
+                if (m_runesIcon != null)
+                    ToolsForUI.FastSetActive(m_runesIcon, false);
+                if (m_runesIconBG != null)
+                    ToolsForUI.FastSetActive(m_runesIconBG, false);
             }
 		}
         public void SetUpSkillHexaRedPoint(int nSkillId = 0, int nHxagramId = 0)
@@ -331,6 +345,11 @@ namespace RENLABEX.Ui
                         {
                             if (objResource != null)
                             {
+                                if (!objActiveKey)
+                                {
+                                    ResourceManager.Instance.ReleaseResource(AData<SourceData>.Dict[91100967].SourcePath);
+                                    return;
+                                }
                                 var tran = ResourceManager.Instance.GetPooled(strResourcePath, ResourceManager.E_ResourceTag.UI, Vector3.zero, Quaternion.identity, m_objActive.transform);
                                 if (tran != null)
                                 {
