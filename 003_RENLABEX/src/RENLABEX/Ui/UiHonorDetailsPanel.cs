@@ -98,8 +98,8 @@ namespace RENLABEX.Ui
             
             m_iUiLogic = aUiLogic;
             m_aHonorParamModel = honorParamModel;
-            CommonDesigner.SetObjectVisable(m_objUnMaxLevelSwitch, aUiLogic.HonorNextTemplate == null);
-            CommonDesigner.SetObjectVisable(m_objMaxLevelSwitch, aUiLogic.HonorNextTemplate != null);
+            CommonDesigner.SetObjectVisable(m_objUnMaxLevelSwitch, aUiLogic.HonorNextTemplate != null);
+            CommonDesigner.SetObjectVisable(m_objMaxLevelSwitch, aUiLogic.HonorNextTemplate == null);
 
             // 数据初始化
             if (m_iUiLogic != null)
@@ -174,14 +174,14 @@ namespace RENLABEX.Ui
         /// </summary>
         void UpdateBagUpdate(CBagInfo bagInfo, E_BagUpdateType eType)
         {
-            if (m_arrNeedItem == null || m_arrNeedItem.Count == 0)
+            if (m_arrNeedItem == null || m_arrNeedItem.Count == 0 || m_iUiLogic.HonorNextTemplate == null)
             {
                 return;
             }
             ItemNeed[] arrItemNeed = m_iUiLogic.HonorNextTemplate.arrUpLevelNeedItem;
             for (int i = 0; i < m_arrNeedItem.Count; i++)
             {
-                if (m_arrNeedItem[i]!= null && arrItemNeed.Length > i && arrItemNeed[i] != null)
+                if (m_arrNeedItem[i]!= null && arrItemNeed != null && arrItemNeed.Length > i && arrItemNeed[i] != null)
                 {
                     m_arrNeedItem[i].SetItemCount(m_iUiLogic.MoudlePlay, arrItemNeed[i].nItemDataID, arrItemNeed[i].nNumber);
                 }
@@ -207,16 +207,15 @@ namespace RENLABEX.Ui
         }
 
         /// <summary>
-        /// The first call only stores the list, because arrPlayEffect starts as null. A call made
-        /// while the panel is inactive also only stores it. Effects play on a later call while
-        /// active, and a null argument replays the stored list. The stored list is cleared after
-        /// playing.
+        /// A call made while the panel is inactive only stores the list. Effects play on a call
+        /// while active, and a null argument replays the stored list. The stored list is cleared
+        /// after playing.
         /// </summary>
         void UpdateOpenArticle(List<EHonorArticleType> arrOpenArticle)
         {
-            if (gameObject.activeSelf == false || arrPlayEffect == null)
+            if (gameObject.activeSelf == false)
             {
-                arrPlayEffect = arrOpenArticle;
+                arrPlayEffect = arrOpenArticle ?? arrPlayEffect;
                 return;
             }
             if (arrOpenArticle == null && arrPlayEffect == null)
