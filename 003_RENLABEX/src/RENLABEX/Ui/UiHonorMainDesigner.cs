@@ -308,7 +308,7 @@ namespace RENLABEX.Ui {
 			CommonDesigner.SetObjectVisable(m_uiHonorSmallIconSwitch, true);	// 头衔的小图标的开关
 			// The strip is hidden and shown again only after m_fHonorSmallIconMoveTimer (0.5 s),
 			// once it has been positioned.
-			TimeCallBack.BeginForNormalCallBack(this, m_fHonorSmallIconMoveTimer,(obj)=>{
+			TimeCallBack.BeginForNormalCallBack(aHonorLevelAnim, m_fHonorSmallIconMoveTimer,(obj)=>{
 				// 移动小图标
 				PlayerHonorLevelAnimator();
 			});
