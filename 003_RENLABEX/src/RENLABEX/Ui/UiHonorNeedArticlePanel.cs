@@ -108,9 +108,12 @@ namespace RENLABEX.Ui {
 				break;
 			}
 			
-			// m_strName takes the item name here; when locked, SetDeblockingEffect has already set
-			// it to the required title name, and this line replaces it.
-			m_strName = strName;
+			// m_strName takes the item name here only when open; when locked, SetDeblockingEffect has already set
+			// it to the required title name, and it is kept.
+			if(bOpen)
+			{
+				m_strName = strName;
+			}
 			
 			SetIcon(m_uiArticleIcon, nIconID);
 			if(m_uiArticleName != null)		// 物件的名字
