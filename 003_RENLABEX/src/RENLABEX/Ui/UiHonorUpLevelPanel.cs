@@ -45,6 +45,7 @@ namespace RENLABEX.Ui
         [Tooltip("属性的开关")]
         GameObject m_uiPropertySwitch;
 
+        [SerializeField]
         GameObject m_uiSparkingSwitch;
 
         [SerializeField]
@@ -402,9 +403,9 @@ namespace RENLABEX.Ui
             {
                 nIndex = 0;
                 // The first row is started at once; the looping timer advances the rest.
-                SetPropertyAnim( null );
                 TimeCallBack.StopAllSelf( propertyTimer );
                 TimeCallBack.BeginForNormalCallBack( propertyTimer, 0.2f, SetPropertyAnim, TimeCallBack.E_Style.Loop );
+                SetPropertyAnim( null );
             }
         }
 
