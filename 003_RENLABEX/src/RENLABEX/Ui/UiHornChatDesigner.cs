@@ -83,7 +83,7 @@ namespace RENLABEX.Ui
             set
             {
                 m_bWordChat = value;
-                if (m_objSendVoiceBtn != null)
+                if (m_objVoiceBtn != null)
                     m_objVoiceBtn.SetActive(m_bWordChat);
                 if (m_objWordBtn != null)
                     m_objWordBtn.SetActive(!m_bWordChat);
@@ -120,9 +120,10 @@ namespace RENLABEX.Ui
             m_aInputData = new CChatInputData();
 
             // The saved text from m_iLogic.m_strInputMsg is restored only when it is non-empty.
+            if (m_uiInputBox != null)
+                m_uiInputBox.characterLimit = CONST_CHAR_LIMIT;
             if (m_uiInputBox != null && !string.IsNullOrEmpty(m_iLogic.m_strInputMsg))
             {
-                m_uiInputBox.characterLimit = CONST_CHAR_LIMIT;
                 m_uiInputBox.value = m_iLogic.m_strInputMsg;
             }
 
