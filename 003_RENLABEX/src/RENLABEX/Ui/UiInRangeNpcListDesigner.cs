@@ -36,6 +36,7 @@ namespace RENLABEX.Ui
 
         public override void Release()
         {
+            ToolsForUI.ClearPanelList(ref m_ltNpcPanels, this.UiLogic, OnReleaseOne);
             base.Release();
         }
         #endregion
