@@ -22,6 +22,8 @@ public class UiInlayTempSelectItemDesigner : NGUIDesignerBase
 
     public UiFuncInlayListLogic m_uiLogic;
     public UiTempSelectItemPanel CurrentSelectItemPanel;
+    private int m_nSelectIndex = -1;
+    private System.Action m_commitSelected = null;
 
     public override void Init()
     {
@@ -113,11 +115,15 @@ public class UiInlayTempSelectItemDesigner : NGUIDesignerBase
         // Cancel the previous choice first so that at most one pack is selected.
         if (CurrentSelectItemPanel != null)
         {
-            CSelectItemBasePack pack = m_uiLogic.DoSelectOrCancelByIndex(CurrentSelectItemPanel.Index, false);
-            CurrentSelectItemPanel.Selected = pack.Selected;
+            CSelectItemBasePack pack = m_uiLogic.DoSelectOrCancelByIndex(m_nSelectIndex, false);
+            if (CurrentSelectItemPanel.Index == m_nSelectIndex)
+                CurrentSelectItemPanel.Selected = pack.Selected;
         }
         // Clicking the already chosen panel cancels and then reselects it, leaving it selected.
         CurrentSelectItemPanel = iItemPanel;
+        m_nSelectIndex = iItemPanel.Index;
+        var nModelId = iItemPanel.ItemInfo.nModelId;
+        m_commitSelected = () => m_uiLogic.OnClickCommit(nModelId);
         if (m_uiLogic != null)
         {
             CSelectItemBasePack itemPack = m_uiLogic.DoSelectOrCancelByIndex(iItemPanel.Index, true);
@@ -130,6 +136,8 @@ public class UiInlayTempSelectItemDesigner : NGUIDesignerBase
     public override void Release()
     {
         CurrentSelectItemPanel = null;
+        m_nSelectIndex = -1;
+        m_commitSelected = null;
         CommonDesigner.SetObjectVisable(m_noneRoot, false);
         base.Release();
     }
@@ -145,7 +153,7 @@ public class UiInlayTempSelectItemDesigner : NGUIDesignerBase
         // Commit needs a choice; with none the player only gets a notice.
         if (CurrentSelectItemPanel != null)
         {
-            m_uiLogic.OnClickCommit(CurrentSelectItemPanel.ItemInfo.nModelId);
+            m_commitSelected();
 
         }
         else
