@@ -454,6 +454,7 @@ namespace RENLABEX.Ui
 						}
 					}
 
+					m_nCostNum = 0;
 					for( int i = 0 ; null != instanceData.worldcopy_cost && i < instanceData.worldcopy_cost.Length ; i ++  )
 					{
 						ItemNeed itemNeed = instanceData.worldcopy_cost[i];
@@ -512,6 +513,7 @@ namespace RENLABEX.Ui
 				uiObjQuickTeam.SetActive( true );
 			}
 			uiCancelMatchBtn.gameObject.SetActive ( false );
+			TimeCallBack.StopAllSelf( this );
 			uiMatchingCDLabel.gameObject.SetActive ( false );
 
 			if ( m_iUiLogic.MoudlePlay.InstanceLogic.CurMatchStateType == E_MatchStateType.Matching
