@@ -378,18 +378,18 @@ namespace RENLABEX.Ui
                         this.m_aInstanceInvadeNoticeSprite.gameObject.SetActive(true);
                         this.SetIcon(this.m_aInstanceInvadeNoticeSprite, AData<SourceData>.Dict[91201239], null, false);
                     }
+                    if (!AData<InstanceData>.Dict.ContainsKey(this.m_iUiLogic.MoudlePlay.InstanceLogic.InstanceId))
+                    {
+                        return;
+                    }
                     int groupId = AData<InstanceData>.Dict[this.m_iUiLogic.MoudlePlay.InstanceLogic.InstanceId].belong_group_id;
                     if (!AData<InstanceGroupData>.Dict.ContainsKey(groupId))
                     {
                         return;
                     }
-                    if (!AData<InstanceData>.Dict.ContainsKey(this.m_iUiLogic.MoudlePlay.InstanceLogic.InstanceId))
-                    {
-                        return;
-                    }
                     if (AData<TxtData>.Dict.ContainsKey(90090730) && (this.m_iUiLogic.MoudlePlay.InstanceLogic.EnemyTeamInfo != null))
                     {
-                        this.m_iUiLogic.MoudlePlay.ShowNotice(string.Format(AData<TxtData>.Dict[90090730].Txt, AData<InstanceGroupData>.Dict[groupId].instance_group_name, AData<InstanceData>.Dict[this.m_iUiLogic.MoudlePlay.InstanceLogic.InstanceId].difficulty_name, this.m_iUiLogic.MoudlePlay.InstanceLogic.EnemyTeamInfo.EnemyTeamInfo.strTeamName), 0, true, false);
+                        this.m_iUiLogic.MoudlePlay.ShowNotice(string.Format(AData<TxtData>.Dict[90090730].Txt, CTools.GetTextByStrID(AData<InstanceGroupData>.Dict[groupId].instance_group_name), CTools.GetTextByStrID(AData<InstanceData>.Dict[this.m_iUiLogic.MoudlePlay.InstanceLogic.InstanceId].difficulty_name), this.m_iUiLogic.MoudlePlay.InstanceLogic.EnemyTeamInfo.EnemyTeamInfo.strTeamName), 0, true, false);
                     }
                     if (null != this.m_aInstanceInvadeNoticeObj)
                     {
