@@ -161,6 +161,7 @@ namespace RENLABEX.Ui
             int tickcnt = CTools.TickCount();
             if ((tickcnt - m_nCurTickCount) > m_nDelayTime)
             {
+                m_nCurTickCount = tickcnt;
                 
                 if (mLogic != null)
                 {
