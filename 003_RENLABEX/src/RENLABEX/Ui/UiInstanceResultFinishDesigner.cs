@@ -113,9 +113,8 @@ namespace RENLABEX.Ui
         /// <param name="uiLabel"></param>
         private void UpdateBtnTime(UILabel uiLabel)
         {
-            // This stops timers owned by this, but the countdown below is registered under aTime,
-            // so an earlier countdown is not stopped here.
-            TimeCallBack.StopAllSelf(this);
+            // Stops any earlier countdown, which is registered under aTime like the one below.
+            TimeCallBack.StopAllSelf(aTime);
             int nTime = nEndInstanceTime;
             // Counts 10, 9 … 0, then on the next tick goes below zero, clamps to 0, stops and
             // sends the quit message; with 10 seconds that is the twelfth label update, about 11
@@ -270,9 +269,11 @@ namespace RENLABEX.Ui
                                 break;
                         }
                 }
-                // This call sits outside the null checks above, so it needs the owner designer and
-                // the effect mount point to be set.
-                m_aUiInstanceResultFinishDesigner.LoadUiEffect(effectID, m_uiVictoryEffect.transform, ref EffectKey);
+                // Loaded only when the owner designer and the effect mount point are set.
+                if (m_aUiInstanceResultFinishDesigner != null && m_uiVictoryEffect != null)
+                {
+                    m_aUiInstanceResultFinishDesigner.LoadUiEffect(effectID, m_uiVictoryEffect.transform, ref EffectKey);
+                }
                 if (m_uiHistoryUseTime != null)
                 {
                     m_uiHistoryUseTime.text = CTools.Get00_00TimeFormat(aModel.nHistoryUseTime);
@@ -385,7 +386,10 @@ namespace RENLABEX.Ui
                 }
                 // Removes the stored effectID, which matches the one loaded because SetUp
                 // reassigned it.
-                m_aUiInstanceResultFinishDesigner.RemoveUiEffect(effectID, m_uiVictoryEffect.transform, ref EffectKey);
+                if (m_aUiInstanceResultFinishDesigner != null && m_uiVictoryEffect != null)
+                {
+                    m_aUiInstanceResultFinishDesigner.RemoveUiEffect(effectID, m_uiVictoryEffect.transform, ref EffectKey);
+                }
             }
         }
 
@@ -537,7 +541,10 @@ namespace RENLABEX.Ui
             /// <param name="logic"></param>
             public void Release(UiInstanceResultFinishLogic logic)
             {
-                m_aUiInstanceResultFinishDesigner.RemoveUiEffect(91100963, m_uiLoseEffect.transform, ref effectKey);
+                if (m_aUiInstanceResultFinishDesigner != null && m_uiLoseEffect != null)
+                {
+                    m_aUiInstanceResultFinishDesigner.RemoveUiEffect(91100963, m_uiLoseEffect.transform, ref effectKey);
+                }
             }
         }
 	}
