@@ -27,8 +27,8 @@ namespace RENLABEX.Ui
         List<UiCommonSmallItemPanel> m_ltItemPanelList = null;
 
         /// <summary>
-        /// Every entry into the upgrade arrays uses index nUpgrade - 1, so nUpgrade 1 reads the
-        /// first entry.
+        /// Current-stage entries into the upgrade arrays use index nUpgrade - 1, so nUpgrade 1 reads
+        /// the first entry; the next advance text uses index nUpgrade.
         /// </summary>
         public override void Init()
         {
@@ -64,10 +64,10 @@ namespace RENLABEX.Ui
                             // upgrade_level[nUpgrade - 1] is the level that is shown as the next
                             // level.
                             int nNextLevel = td.upgrade_level[info.nUpgrade - 1];
-                            if (m_uiLabelNextAdvLevel != null && td.arrUpgradeTxt.Length > info.nUpgrade - 1)
+                            if (m_uiLabelNextAdvLevel != null && td.arrUpgradeTxt.Length > info.nUpgrade)
                             {
                                 TxtData tmpTxt = null;
-                                LiteExtra.AData<TxtData>.Dict.TryGetValue(td.arrUpgradeTxt[info.nUpgrade - 1], out tmpTxt);
+                                LiteExtra.AData<TxtData>.Dict.TryGetValue(td.arrUpgradeTxt[info.nUpgrade], out tmpTxt);
                                 m_uiLabelNextAdvLevel.text = tmpTxt.Txt;
                             }
                             if (m_uiLabelNextLevel != null)
