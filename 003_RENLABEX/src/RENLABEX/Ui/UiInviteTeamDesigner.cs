@@ -225,13 +225,17 @@ namespace RENLABEX.Ui
                 {
                     FirstEmptyCheck(eOpenTeamType);
                     IsTheFirstTime = false;
+                    if (this.eOpenTeamType != eOpenTeamType)
+                    {
+                        return;
+                    }
                 }
             }
 
             IsTheFirstTime = false;
 
-            // Even after a fallback has redrawn another tab, this still draws the original type's
-            // list, which can be empty, over it.
+            // When a fallback has already redrawn another tab, the original type's list is not
+            // drawn over it.
             SetupMembersList(info);
         }
 
