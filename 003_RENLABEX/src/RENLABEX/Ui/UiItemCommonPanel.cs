@@ -555,6 +555,10 @@ namespace RENLABEX.Ui
 				CommonDesigner.SetObjectVisable(m_uiExLimitTimeSprite, true);
 				SetIcon(m_uiExLimitTimeSprite, (ModelData.IsCanUse ? 91206523 : 91206524));
 			}
+			else
+			{
+				CommonDesigner.SetObjectVisable(m_uiExLimitTimeSprite, false);
+			}
 		}
 
 		/// <summary>
@@ -600,9 +604,9 @@ namespace RENLABEX.Ui
 				CEquipItemInfo aEquipItemInfo = aItemInfo as CEquipItemInfo;
 				if (aEquipItemInfo != null)
 				{
-					// Needs m_uiLogic to be set. It is only asked when the equip has been
+					// Without m_uiLogic the answer is false. It is only asked when the equip has been
 					// authenticated successfully.
-					return (aEquipItemInfo.eAuthenticateType == AuthenticateType.AT_SUCCEED && m_uiLogic.ComparePowerWithEquiped(aEquipItemInfo));
+					return (aEquipItemInfo.eAuthenticateType == AuthenticateType.AT_SUCCEED && m_uiLogic != null && m_uiLogic.ComparePowerWithEquiped(aEquipItemInfo));
 				}
 			}
 			return false;
