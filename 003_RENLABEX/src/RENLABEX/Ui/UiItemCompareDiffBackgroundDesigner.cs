@@ -211,9 +211,8 @@ namespace RENLABEX.Ui
                         CEquipItemInfo itemInfo = ltCompares[i] as CEquipItemInfo;
                         if (itemInfo != null)
                         {
-                            // This is overwritten on each equip, so only the last CEquipItemInfo
-                            // decides the flag.
-                            TrueOrFalse = m_iUiLogic.MoudlePlay.ItemLogic.CompareCareer(itemInfo);
+                            // Any CEquipItemInfo that fails the career check clears the flag.
+                            TrueOrFalse &= m_iUiLogic.MoudlePlay.ItemLogic.CompareCareer(itemInfo);
                         }
                     }
                 }
@@ -228,9 +227,9 @@ namespace RENLABEX.Ui
                             if (isCompare == true)
                             {
                                 // Removing while indexing forward shifts later entries down one
-                                // place, so the entry right after a removed one is not checked on
-                                // this pass.
+                                // place, so the index steps back to check the shifted entry.
                                 ltCompares.Remove(ltCompares[i]);
+                                i--;
                             }
 
                         }
