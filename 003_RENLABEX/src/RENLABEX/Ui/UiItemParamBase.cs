@@ -427,6 +427,11 @@ namespace RENLABEX.Ui
         private void ClearBtn()
         {
             m_bIsShowBreakDown = false;
+            if (m_MorePopUpList != null)
+            {
+                m_MorePopUpList.Clear();
+                m_MorePopUpList.SetUiLogic(m_iUiLogic);
+            }
             if (m_iUiLogic != null)
                 ToolsForUI.ClearObjList(ref m_ltBtn, m_iUiLogic);
         }
