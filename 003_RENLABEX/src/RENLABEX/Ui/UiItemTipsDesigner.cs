@@ -602,6 +602,7 @@ namespace RENLABEX.Ui
                         {
                             // Only the player's own amulet equipment listens for awaken-level
                             // info. Release removes the handler.
+                            CGameMaster.Instance.MoudlePlay.NationalTreasureLogic.EventGetAmuletEquipInfo -= AmuletEquipInfoCallBack;
                             CGameMaster.Instance.MoudlePlay.NationalTreasureLogic.EventGetAmuletEquipInfo += AmuletEquipInfoCallBack;
                         }
                     }
@@ -1968,7 +1969,7 @@ namespace RENLABEX.Ui
             // are then turned off.
             int nDataId = CGameMaster.Instance.MoudlePlay.LogicBackWing.GetAppearanceDataIdByItemId(m_itemdata.iId);
 
-            CTools.SetActive(m_objAppearanceRoot, nDataId != 0);
+            CTools.SetActive(m_objAppearanceRoot, nDataId > 0);
             if (nDataId <= 0)
             {
                 CTools.SetActive(m_objLightRoot, false);
