@@ -168,7 +168,7 @@ namespace RENLABEX.Ui
           m_uiShopItemListControl.RefreshCellCount(m_arrSelectItemInfoList.Count, true, true);
           // Scroll so the preselected item sits one row below the top; an index of 0 or -1 both go
           // to row 0, so a found index of 3 scrolls to 2.
-          nIndex = nIndex < 0 ? 0 : nIndex - 1;
+          nIndex = nIndex <= 0 ? 0 : nIndex - 1;
           m_uiShopItemListControl.GotoIndex(nIndex);
         }
         // The left switch is shown only when the category has child types; otherwise the whole
@@ -404,6 +404,7 @@ namespace RENLABEX.Ui
         nSelectIndex = nRecommendIndex == -1 ? nSelectIndex : nRecommendIndex;
         if (nSelectIndex != -1)
         {
+          nSelectSubType = -1;
           m_ltShopSubTypePanel[nSelectIndex].OnClickToggle();
         }
 
