@@ -388,7 +388,16 @@ namespace RENLABEX.Ui
                     {
                         m_barCurrentExp.value = 0;
                     }
-                } 
+                }
+                else if (m_barCurrentExp != null)
+                {
+                    float fCurrentExp = 0;
+                    if (JewelLogic.CurrentDevourData.levelup_exp != 0)
+                    {
+                        fCurrentExp = Mathf.Clamp(((float)JewelLogic.CurrentServerData.DragonDevourExp) / JewelLogic.CurrentDevourData.levelup_exp, 0f, 1f);
+                    }
+                    m_barCurrentExp.value = (JewelLogic.CurrentDevourData.continue_id <= 0) ? 1 : fCurrentExp;
+                }
             }
             else
             {
