@@ -118,8 +118,8 @@ namespace RENLABEX.Ui
 			m_iUILogic = (UiJoyStickLogic)UiLogic;
 			if (m_iUILogic!=null)
 			{
-				// Every handler added here must be removed in Release. Release does not remove
-				// EventAddJoyEffect.
+				// Every handler added here must be removed in Release. Release removes
+				// EventAddJoyEffect as well.
 				m_iUILogic.EvtShowOrHide += (UiJoyStickLogic.DelegateShowOrHide)ShowOrHideByOperaBtnLogic;
 				m_iUILogic.OnResetHandler += HandleReset;
                 m_iUILogic.EventAddJoyEffect += AddJoyEffect;
@@ -255,6 +255,7 @@ namespace RENLABEX.Ui
 			{
 				m_iUILogic.EvtShowOrHide -= ShowOrHideByOperaBtnLogic;
 				m_iUILogic.OnResetHandler -= HandleReset;
+				m_iUILogic.EventAddJoyEffect -= AddJoyEffect;
 				m_iUILogic.MoudlePlay.LogicUi.ChangeTheMountState -= SetTheHaveMountState;
 			}
 
@@ -266,7 +267,7 @@ namespace RENLABEX.Ui
         {
             // A second press is ignored while isHaveSetting is set. Any release clears the flag
             // and ends the drag.
-            if (bPressed == true && !isHaveSetting)
+            if (bPressed == true)
             {
                 // 如果有物体正在被拖动，则返回
                 if( isHaveSetting ) return;
@@ -507,12 +508,16 @@ namespace RENLABEX.Ui
         //判断是否在区域内
         private bool isInTheRightArea(Vector3 _nowPos, float theCorrectionValue = 0.0f)
         {
+            Vector3 rightTop = m_rightTop_Pos;
+            Vector3 leftBottom = m_leftBotton_Pos;
             if (theCorrectionValue != 0f)
             {
-                _nowPos.x += theCorrectionValue;
-                _nowPos.y += theCorrectionValue;
+                rightTop.x -= theCorrectionValue;
+                rightTop.y -= theCorrectionValue;
+                leftBottom.x += theCorrectionValue;
+                leftBottom.y += theCorrectionValue;
             }
-            if (_nowPos.x <= m_rightTop_Pos.x && _nowPos.x >= m_leftBotton_Pos.x && _nowPos.y <= m_rightTop_Pos.y && _nowPos.y >= m_leftBotton_Pos.y)
+            if (_nowPos.x <= rightTop.x && _nowPos.x >= leftBottom.x && _nowPos.y <= rightTop.y && _nowPos.y >= leftBottom.y)
             {
                 return true;
             }
