@@ -393,6 +393,8 @@ namespace RENLABEX.Ui
         public override void Release()
         {
             m_strPlayStartText = null;
+            TimeCallBack.StopAllSelf(TimeCountdown);
+            TimeCallBack.StopAllSelf(TimePlayStart);
             if (m_uiLogic != null)
             {
                 ToolsForUI.ClearPanelList(ref m_LadderIntegralPanle, m_uiLogic);
