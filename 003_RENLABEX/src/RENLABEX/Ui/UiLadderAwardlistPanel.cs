@@ -37,7 +37,7 @@ namespace RENLABEX.Ui
         {
             m_aLanderCampRewardInfo = aLanderCampRewardInfo;
 
-            if (m_uiLabel != null)
+            if (m_uiLabel != null && m_aLanderCampRewardInfo.TempData != null)
             {
                 // Shows the given number against the goal row's iId, e.g. 3 and 10 give "3/10".
                 m_uiLabel.text = Nember.ToString() + "/" + m_aLanderCampRewardInfo.TempData.iId.ToString();
