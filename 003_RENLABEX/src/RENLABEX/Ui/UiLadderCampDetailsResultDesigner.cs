@@ -24,6 +24,7 @@ namespace RENLABEX.Ui
 		private UiLadderCampPlayerDetailPanel m_uiUseDetailPanel;
 		private UiLadderCampDetailsResultLogic m_iUiLogic;
 		private List<GameObject> m_ltRoleParamPanel;
+		private Vector3? m_vCloseOriginPos;
 
 		public override void Init ()
 		{
@@ -76,7 +77,10 @@ namespace RENLABEX.Ui
 				// On first entry there is no play-again button, so close is moved to the midpoint
 				// of the two buttons. For example, x = -100 and x = 100 gives 0.
 				if (pResult.bisFirstEnter && m_BtnClose != null && m_BtnNextGame != null) {
-					m_BtnClose.transform.localPosition = (m_BtnClose.transform.localPosition + m_BtnNextGame.transform.localPosition)*0.5f;
+					if (m_vCloseOriginPos == null) {
+						m_vCloseOriginPos = m_BtnClose.transform.localPosition;
+					}
+					m_BtnClose.transform.localPosition = (m_vCloseOriginPos.Value + m_BtnNextGame.transform.localPosition)*0.5f;
 				}
 				CommonDesigner.SetObjectVisable(m_BtnNextGame, !pResult.bisFirstEnter);
 			}
