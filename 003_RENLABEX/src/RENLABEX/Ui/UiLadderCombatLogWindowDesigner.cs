@@ -384,7 +384,7 @@ namespace RENLABEX.Ui
                     aPanel.SetData(CTools.GetTextByStrID(90094069) + ":" + m_aLanderCampModel.LanderCampSeasonParam.nSeasonPoint);
                 break;
                 case 2:
-                    aPanel.SetData(CTools.GetTextByStrID(90094070) + ":" + m_aLanderCampModel.LanderCampSeasonParam.nTripleKillCount);
+                    aPanel.SetData(CTools.GetTextByStrID(90094073) + ":" + m_aLanderCampModel.LanderCampSeasonParam.nTripleKillCount);
                 break;
                 case 3:
                     aPanel.SetData(CTools.GetTextByStrID(90094074) + ":" + m_aLanderCampModel.LanderCampSeasonParam.nPentaKillCount);
