@@ -30,8 +30,9 @@ namespace RENLABEX.Ui
             {
                 if (buttonKey)
                 {
-                    // The handler is added with +=, so each call with buttonKey true on the same
-                    // panel adds it again.
+                    // The handler is removed before it is added, so repeated calls with buttonKey
+                    // true on the same panel keep a single registration.
+                    UIEventListener.Get(m_uiData1Button.gameObject).onClick -= Data1Button;
                     UIEventListener.Get(m_uiData1Button.gameObject).onClick += Data1Button;
                 }
 
