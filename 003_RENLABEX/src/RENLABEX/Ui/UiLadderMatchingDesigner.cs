@@ -115,7 +115,7 @@ namespace RENLABEX.Ui
             // value of 30 gives a limit of 30000.
             if (time >= GameConfigData.Get().worldcopy_match_time * 1000)
             {
-                TimeCallBack.StopAllSelf(this);
+                TimeCallBack.StopAllSelf(m_timer);
                 m_iUiLogic.CancelMatching();
             }
             else if (null != m_aMatchingCDLabel)
