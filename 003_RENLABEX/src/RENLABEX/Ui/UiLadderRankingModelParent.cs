@@ -146,8 +146,8 @@ namespace RENLABEX.Ui
                 {
                     CommonDesigner.SetObjectVisable(m_SighButton.gameObject, !IsMe);
                 }
-                // SetData only ever hides the add-friend button. A row that was hidden once stays
-                // hidden until Init shows it again.
+                // SetData shows the add-friend button for other players and hides it again for
+                // the local player and for existing friends.
                 if (IsMe)
                 {
                     if (m_PlusButton != null)
@@ -157,6 +157,10 @@ namespace RENLABEX.Ui
                 }
                 else
                 {
+                    if (m_PlusButton != null)
+                    {
+                        m_PlusButton.gameObject.SetActive(true);
+                    }
                     if (m_Logic.iMoudlePlay.SocialLogic != null)
                     {
                         List<FriendInfo> FriendInfoList = m_Logic.iMoudlePlay.SocialLogic.FriendList;
