@@ -371,11 +371,15 @@ namespace  RENLABEX.Ui
             {
                 for (int i = 0; i < m_LtStarListController.Count; i++)
                 {
-                    // Every layout that fits is shown and showTick ends as the last one that fits,
-                    // so list order decides the layout. Example: 3 stars with layouts of 3, 4 and
-                    // 5 points shows all three and uses the 5-point one.
+                    // Only the last layout that fits is shown and used as showTick, so list order
+                    // decides the layout. Example: 3 stars with layouts of 3, 4 and 5 points shows
+                    // and uses only the 5-point one.
                     if (m_LtStarListController[i].ltStarPoint.Count >= nMaxStarNum)
                     {
+                        if (showTick != null)
+                        {
+                            showTick.SetAction(false);
+                        }
                         m_LtStarListController[i].SetAction(true);
                         showTick = m_LtStarListController[i];
                     }
@@ -481,9 +485,10 @@ namespace  RENLABEX.Ui
                     //从最后一点亮的特效开始 向后退
                     if (nOrigin == -1)
                     {
-                        // If nNum exceeds the lit count, nOrigin goes negative and the animation
-                        // is skipped below, but stars already turned off stay off.
-                        nOrigin = i - (nNum - 1);
+                        // If nNum exceeds the lit count, nOrigin starts at 0 and nNum is reduced
+                        // to the lit count.
+                        nOrigin = Mathf.Max(0, i - (nNum - 1));
+                        nNum = i - nOrigin + 1;
                     }
 
                     //种子没到就往后播 直到种子为止
