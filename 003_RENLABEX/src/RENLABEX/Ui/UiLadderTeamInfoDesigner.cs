@@ -366,6 +366,7 @@ namespace RENLABEX.Ui
             {
                 if (model.IsPromoted())
                 {
+                    m_uiRiseRank.gameObject.SetActive(true);
                     if (model.IsJinDuan())
                     {
                         m_uiRiseRank.text = CTools.GetTextByStrID(90092203);
@@ -377,9 +378,8 @@ namespace RENLABEX.Ui
                 }
                 else
                 {
-                    // The promotion hint is only hidden here and never re-shown in this method. A
-                    // later promoted state relies on its text being set while the object is still
-                    // active.
+                    // The promotion hint is hidden here and shown again by the promoted branch
+                    // above.
                     m_uiRiseRank.gameObject.SetActive(false);
                 }
             }
