@@ -351,9 +351,9 @@ namespace RENLABEX.Ui
         {
             if (m_uiListStar != null)
             {
-                // Indexes m_uiListStar by the order of infos. Both lists must have the same order
-                // and the same number of members.
-                for (int i = 0; i < infos.Length; i++)
+                // Indexes m_uiListStar by the order of infos. Both lists must have the same order;
+                // the loop stops at the shorter of the two.
+                for (int i = 0; i < infos.Length && i < m_uiListStar.Count; i++)
                 {
                     m_uiListStar[i].Init(infos[i]);
                 }
