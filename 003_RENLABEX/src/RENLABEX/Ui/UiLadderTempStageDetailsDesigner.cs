@@ -94,7 +94,10 @@ namespace RENLABEX.Ui
             SetEffectStageActive(false);
             for (int i = 0; i < m_uiLtEffectPoint.Count; i++)
             {
-                m_uiLtEffectPoint[i].uiSwitch.SetActive(false);
+                if (m_uiLtEffectPoint[i].uiSwitch != null)
+                {
+                    m_uiLtEffectPoint[i].uiSwitch.SetActive(false);
+                }
             }
             if (m_aResultModel != null)
             {
