@@ -281,6 +281,10 @@ namespace RENLABEX.Ui
             m_bAni = false;
             ClearLevelPanels();
             SetLevelAniRoot(false, false);
+            if (m_traUpGradeEffectRoot != null)
+                m_traUpGradeEffectRoot.gameObject.SetActive(false);
+            if (m_uiLabelGrateLevel != null)
+                m_uiLabelGrateLevel.gameObject.SetActive(false);
             TimeCallBack.StopAllSelf(this);
         }
 
