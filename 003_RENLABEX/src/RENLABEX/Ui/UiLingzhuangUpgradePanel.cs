@@ -182,7 +182,7 @@ namespace RENLABEX.Ui
         }
         private void SetupCoin()
         {
-            if (null != m_labelCurrency)
+            if (null != m_labelCurrency && Model.Currency != null)
             {
                 // Bound and unbound copies are both counted toward the cost.
                 int nOwn = CGameMaster.Instance.MoudlePlay.ItemLogic.GetItemCountIgnoreBind(Model.Currency.nItemDataID);
@@ -220,8 +220,8 @@ namespace RENLABEX.Ui
                     m_UpgradeEffect.SetActive(true);
                 }
 
-                // This only guards the coin refresh and has no link to the stars themselves.
-                if (m_arrSubLevel != null)
+                // Setup allows a model without a currency, which has no coin to refresh.
+                if (Model.Currency != null)
                 {
                     SetupCoin();
                 }
