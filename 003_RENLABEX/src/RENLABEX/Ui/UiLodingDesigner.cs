@@ -110,7 +110,7 @@ namespace RENLABEX.Ui
                 // After about one second, LoadingFinish is called and the normal path takes over
                 // again.
                 bFakeSdkProgress += Time.deltaTime;
-                OnValueChange(fCurProcess);
+                OnValueChange(bFakeSdkProgress);
                 // Clearing the flag first keeps LoadingFinish from being called again on the next
                 // frame.
                 if (bFakeSdkProgress >= 1)
@@ -191,6 +191,7 @@ namespace RENLABEX.Ui
             LoadValueChange();
             fCountDown = FMAX_COUNTDOWN;
             fCurProcess = 0.0f;
+            bFakeSdkProgress = 0;
 
             //SDKBackToLogin产生的loginMoudle loading，需要显示满loading
             if(!Application.isEditor)
