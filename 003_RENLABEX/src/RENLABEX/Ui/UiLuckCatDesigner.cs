@@ -407,7 +407,7 @@ namespace RENLABEX.Ui
             {
                 return;
             }
-            SetCost();
+            SetHaveJadeNum();
         }
 
         /// <summary>
