@@ -78,6 +78,7 @@ namespace RENLABEX.Ui
 
             //数量
             Set(m_ItemCount, ToolsForUI.GetOverCount(_Info.nCount));
+            CommonDesigner.SetObjectVisable(m_uiEquipBreakThroughLevel, false);
 
             SetTag(m_itemBaseInfo.aModelData);
         }
@@ -132,6 +133,7 @@ namespace RENLABEX.Ui
             //数量
             Set(m_ItemCount, string.Empty);
 
+            CommonDesigner.SetObjectVisable(m_uiEquipBreakThroughLevel, false);
             if (_Info != null)
             {
                 CAntiqueItemInfo _AInfo = _Info as CAntiqueItemInfo;
@@ -165,6 +167,7 @@ namespace RENLABEX.Ui
 
             //数量
             Set(m_ItemCount, string.Empty);
+            CommonDesigner.SetObjectVisable(m_uiEquipBreakThroughLevel, false);
 
             SetTag(m_itemBaseInfo.aModelData);
         }
@@ -183,6 +186,7 @@ namespace RENLABEX.Ui
 
             //数量
             Set(m_ItemCount, string.Empty);
+            CommonDesigner.SetObjectVisable(m_uiEquipBreakThroughLevel, false);
 
             SetTag(m_itemBaseInfo.aModelData);
         }
