@@ -619,7 +619,7 @@ namespace RENLABEX.Ui
                 {
                     // The matched address becomes a {0} placeholder, so every wrapped piece gets
                     // the same url, colour and underline tags around its own text.
-                    string str1 = value.Replace(mc[0].Value, "{0}");
+                    string str1 = value.Replace("]" + mc[0].Value + "[", "]{0}[");
                     List<UILabel> ls = CreateTextLabel(mc[0].Value);
                     for (int i = 0; i < ls.Count; i++)
                     {
