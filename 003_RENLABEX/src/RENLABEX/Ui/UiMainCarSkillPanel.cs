@@ -37,14 +37,21 @@ namespace RENLABEX.Ui
         }
 
         /// <summary>
-        /// Stops the cooldown callbacks that Setup started under updateTimeObj.
+        /// Stops the cooldown callbacks, which are keyed on each car skill.
         /// </summary>
         public override void Release()
         {
             base.Release();
             if (ltCarSkill != null && ltCarSkill.Count > 0)
             {
-                ltCarSkill.Clear();
+                for (int i = 0; i < ltCarSkill.Count; i++)
+                {
+                    if (ltCarSkill[i] != null)
+                    {
+                        TimeCallBack.StopAllSelf(ltCarSkill[i]);
+                    }
+                }
+                ltCarSkill = null;
             }
             TimeCallBack.StopAllSelf(updateTimeObj);
         }
@@ -90,7 +97,7 @@ namespace RENLABEX.Ui
             }
 
             //设置默认数据
-            for (int i = 0; i < ltCarSkill.Count && i < ltCarSkill.Count; i++)
+            for (int i = 0; i < ltCarSkill.Count && i < m_ltSkillItemInfo.Count; i++)
             {
                 if (ltCarSkill[i] == null || ltCarSkill[i].DatSkill == null)
                 {
@@ -99,14 +106,14 @@ namespace RENLABEX.Ui
 
                 CSkillBase skill = ltCarSkill[i] as CSkillBase;
 
-                // Skill i goes to slot i, so there must be at least as many slots as car skills.
+                // Skill i goes to slot i; skills beyond the last slot are not shown.
                 CSkillItemInfo skillItemInfo = m_ltSkillItemInfo[i];
                 if (skillItemInfo == null)
                 {
                     continue;
                 }
 
-                skillItemInfo.aBtn.gameObject.SetActive(true);
+                if (skillItemInfo.aBtn != null) skillItemInfo.aBtn.gameObject.SetActive(true);
                 skillItemInfo.nSkillID = skill.DatSkill.id;
 
 
@@ -138,12 +145,12 @@ namespace RENLABEX.Ui
                         // rate is 3000 / 10 / 1000 = 0.3 of the mask filled.
                         var rate = cdTime / skill.DatSkill.cdtime.ToFloat() / 1000.0f;
                         if (skillItemInfo.aCDTime != null)
-                            skillItemInfo.aCDTime.text = cdTime.ToString("F1");
+                            skillItemInfo.aCDTime.text = (cdTime / 1000.0f).ToString("F1");
                         m_ltSkillItemInfo[i].aCDIcon.fillAmount = rate;
                         // Rounds the remaining milliseconds up to whole seconds plus one, e.g.
                         // 2500 ms gives 2 + 1 = 3, so the callback still runs after the cooldown
                         // ends.
-                        TimeCallBack.BeginForParamCallBack(updateTimeObj, (skill.CDFinishTime - CTools.TickCount()) / 1000 + 1, m_ltSkillItemInfo[i], RefreshCD);
+                        TimeCallBack.BeginForParamCallBack(skill, (skill.CDFinishTime - CTools.TickCount()) / 1000 + 1, m_ltSkillItemInfo[i], RefreshCD);
                     }
                     else
                     {
@@ -230,7 +237,7 @@ namespace RENLABEX.Ui
                     float rate = cdTime / skill.CDNeedTime;
                     if (skillItemInfo.aCDTime != null)
                     {
-                        skillItemInfo.aCDTime.text = cdTime.ToString("F1");
+                        skillItemInfo.aCDTime.text = (cdTime / 1000.0f).ToString("F1");
                     }
                     skillItemInfo.aCDIcon.fillAmount = rate;
                     // Here the skill itself is the callback owner, so RefreshCD can stop its own
