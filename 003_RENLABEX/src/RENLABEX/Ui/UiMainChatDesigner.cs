@@ -690,7 +690,6 @@ namespace RENLABEX.Ui
             }
             if (m_iLogic != null)
             {
-                // The mate lists are not cleared in this list.
                 ClearChatItem(ref m_ltSystemChatItems, ref m_ltSystemChatDatas);
                 ClearChatItem(ref m_ltNearbyChatItems, ref m_ltNearbyChatDatas);
                 ClearChatItem(ref m_ltWorldChatItems, ref m_ltWorldChatDatas);
@@ -698,6 +697,7 @@ namespace RENLABEX.Ui
                 ClearChatItem(ref m_ltTeamChatItems, ref m_ltTeamChatDatas);
                 ClearChatItem(ref m_ltBattleChatItems, ref m_ltBattleChatDatas);
                 ClearChatItem(ref m_ltPrivateChatItems, ref m_ltPrivateChatDatas);
+                ClearChatItem(ref m_ltMateChatItems, ref m_ltMateChatDatas);
                 ToolsForUI.ClearPanelList(ref m_ltPrivateChatPanel, m_iLogic);
                 RemoveCallBack();
 
