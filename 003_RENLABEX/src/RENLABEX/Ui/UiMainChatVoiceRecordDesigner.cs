@@ -32,8 +32,8 @@ namespace RENLABEX.Ui {
 
         public override void Init() {
             base.Init();
-            // When UiLogic is not a UiChatVoiceRecordLogic, no events are subscribed, yet Release
-            // still dereferences m_iLogic.
+            // When UiLogic is not a UiChatVoiceRecordLogic, no events are subscribed, and Release
+            // has nothing to unsubscribe.
             m_iLogic = this.UiLogic as UiChatVoiceRecordLogic;
             if (m_iLogic != null) {
                 m_iLogic.MoudlePlay.SocialLogic.EventRecordFinish += OnFinish;
@@ -66,9 +66,11 @@ namespace RENLABEX.Ui {
         public override void Release() {
             // Must unsubscribe from the same events subscribed in Init so the social logic keeps
             // no references to a released designer.
-            m_iLogic.MoudlePlay.SocialLogic.EventRecordFinish -= OnFinish;
-            m_iLogic.MoudlePlay.SocialLogic.EventRecordingTime -= OnTime;
-            m_iLogic.MoudlePlay.SocialLogic.EventRecordingVolume -= OnVolume;
+            if (m_iLogic != null) {
+                m_iLogic.MoudlePlay.SocialLogic.EventRecordFinish -= OnFinish;
+                m_iLogic.MoudlePlay.SocialLogic.EventRecordingTime -= OnTime;
+                m_iLogic.MoudlePlay.SocialLogic.EventRecordingVolume -= OnVolume;
+            }
             m_iLogic = null;
             base.Release();
         }
