@@ -90,15 +90,13 @@ namespace RENLABEX.Ui
             {
                 case E_PanelState.All:
                 {
-                    // The list is cleared only on an empty reply. A shorter non-empty reply leaves
-                    // older entries past its length in the list, and RefreshRankInfo can still
-                    // show them within the first four.
-                    if (_Message.killInfos.Count == 0)
+                    // Entries past the reply's length are dropped, so RefreshRankInfo only shows
+                    // entries from this reply.
+                    if (this.allPInfoList.Count > _Message.killInfos.Count)
                     {
-                        this.allPInfoList.Clear();
+                        this.allPInfoList.RemoveRange(_Message.killInfos.Count, this.allPInfoList.Count - _Message.killInfos.Count);
                     }
-                    // Existing BattleInfo objects are reused and grown on demand, so the list
-                    // never shrinks here.
+                    // Existing BattleInfo objects are reused and grown on demand.
                     for (int i = 0; i < _Message.killInfos.Count; i++)
                     {
                         if (this.allPInfoList.Count <= i)
@@ -129,9 +127,9 @@ namespace RENLABEX.Ui
                 }
                 case E_PanelState.Union:
                 {
-                    if (_Message.killInfos.Count == 0)
+                    if (this.unionInfoList.Count > _Message.killInfos.Count)
                     {
-                        this.unionInfoList.Clear();
+                        this.unionInfoList.RemoveRange(_Message.killInfos.Count, this.unionInfoList.Count - _Message.killInfos.Count);
                     }
                     for (int i = 0; i < _Message.killInfos.Count; i++)
                     {
