@@ -275,11 +275,14 @@ namespace RENLABEX.Ui
                     panel.Init();
                     panel.EventClick = OnClickFuncBtn;
                     // The index continues after the existing frames so it matches the position the
-                    // frame takes in the rebuilt ArrFrams; unlike InitMainFrameBtn, each new
-                    // button uses its own eUiType as the group value.
-                    panel.Setup(m_iUiMainFrameLogic.MoudlePlay, addFrams[i], showFrams.Count + i, (int)addFrams[i].eUiType);
-                    // m_ltBtnGroup must already exist here; InitMainFrameBtn fills it on both
-                    // paths when frames were present.
+                    // frame takes in the rebuilt ArrFrams; as in InitMainFrameBtn, the first
+                    // frame's eUiType is the group value.
+                    panel.Setup(m_iUiMainFrameLogic.MoudlePlay, addFrams[i], showFrams.Count + i, showFrams.Count > 0 ? (int)showFrams[0].eUiType : (int)addFrams[0].eUiType);
+                    // m_ltBtnGroup is created here if InitMainFrameBtn had no frames to fill it.
+                    if (m_ltBtnGroup == null)
+                    {
+                        m_ltBtnGroup = new List<UiFrameBtnPanel>();
+                    }
                     m_ltBtnGroup.Add(panel);
                 }
                 m_uiTableBtnGroup.repositionNow = true;
@@ -577,7 +580,8 @@ namespace RENLABEX.Ui
                 m_iUiMainFrameLogic.MoudlePlay.EventCoinNumChanged -= RefreshCoinChanged;
                 m_iUiMainFrameLogic.EventChangeFrameUpdate -= ChangeFrameUpdate;
                 m_iUiMainFrameLogic.MoudlePlay.EventChangingMap -= ChangeMap;
-                // Every handler added in Init is removed here except EventChangeToFrame.
+                // Every handler added in Init is removed here.
+                m_iUiMainFrameLogic.EventChangeToFrame -= _OnClickFuncBtn;
                 m_iUiMainFrameLogic.MoudlePlay.ItemLogic.EventCallBossCloseBagDes -= CloseFrame;
                 if (m_ltCurrency != null)
                 {
