@@ -203,14 +203,15 @@ namespace RENLABEX.Ui
         {
             GetArrRankData();
 
-            if (m_aListControl != null && m_arrRankData.Count > 0)
+            if (m_aListControl != null)
             {
                 // Repositioning happens only on the first non-empty fill after each Show. Later
                 // refreshes keep the scroll position.
                 m_aListControl.RefreshCellCount(m_arrRankData.Count, m_bNeedReposition, true);
 
                 //之后永远不再重新reposition
-                m_bNeedReposition = false;
+                if (m_arrRankData.Count > 0)
+                    m_bNeedReposition = false;
             }
 
             if (MySelfRankData != null && My_hurtPanel != null)
