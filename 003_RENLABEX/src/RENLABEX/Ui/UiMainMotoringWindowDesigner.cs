@@ -125,9 +125,9 @@ namespace RENLABEX.Ui
                 {
                     m_uiMainCarInfoPanel.Release();
                 }
-			    if (m_uiMainCarInfoPanel != null)
+			    if (m_objCarSkillInfo != null)
 			    {
-				    m_uiMainCarInfoPanel.Release();
+				    m_objCarSkillInfo.Release();
 			    }
 
                 // Stops every callback started on m_uiTimer so none fires after m_Logic is cleared
@@ -138,6 +138,11 @@ namespace RENLABEX.Ui
 			    // Must run before m_Logic is set to null, since ReleaseCarInfo reads
 			    // m_Logic.CarSprite.
 			    ReleaseCarInfo();
+            }
+            if (m_aCarSprite != null)
+            {
+                m_aCarSprite.MechSkill.EventSkillStartCD = null;
+                m_aCarSprite = null;
             }
             m_Logic = null;
             base.Release();
