@@ -68,8 +68,7 @@ namespace RENLABEX.Ui
 
             if (m_sprButton != null)
             {
-                // The handler goes on m_sprButton, so the Release removal from the panel object
-                // does not detach it.
+                // The handler goes on m_sprButton, and Release removes it from there.
                 UIEventListener.Get(m_sprButton).onClick = OnCilckNotice;
             }
 
@@ -199,8 +198,11 @@ namespace RENLABEX.Ui
         public override void Release()
         {
             m_nCurNoticeCount = 0;
-            // This removes from the panel object, while Init put the handler on m_sprButton.
-            UIEventListener.Get(this.gameObject).onClick -= OnCilckNotice;
+            // This removes the handler from m_sprButton, where Init put it.
+            if (m_sprButton != null)
+            {
+                UIEventListener.Get(m_sprButton).onClick -= OnCilckNotice;
+            }
             if (m_effect != null)
             {
                 ResourceManager.Instance.ReleasePooled(ResourceManager.E_ResourceTag.OnOpenDestory, m_effect.transform);
