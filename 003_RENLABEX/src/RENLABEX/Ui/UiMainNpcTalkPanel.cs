@@ -173,7 +173,7 @@ namespace RENLABEX.Ui
         /// <summary>播放触发对话框</summary>
         void ShowNpcTalk(int nIndex)
         {
-            if (null != ltMainNpcTalkItemPanel && ltMainNpcTalkItemPanel.Count > 0)
+            if (null != ltMainNpcTalkItemPanel && ltMainNpcTalkItemPanel.Count > 0 && nTaskTalkIndex < ltMainNpcTalkItemPanel.Count)
             {
                 //1.
                 RemoveTalk(nTaskTalkIndex);
@@ -261,13 +261,12 @@ namespace RENLABEX.Ui
 
             if (bossheight > 0.1f)
             {
-                // Speed accumulates across calls and is never reset here, so each overflowing line
-                // adds to the previous scroll rate; the share above 0.1 is spread over m_fMaxTime
-                // / timeindex steps (0.5 / 0.05 = 10).
-                m_speed += (bossheight - 0.1f) / addMaxSpeed;
-            }
+                // Speed is recomputed for each overflowing line; the share above 0.1 is spread
+                // over m_fMaxTime / timeindex steps (0.5 / 0.05 = 10).
+                m_speed = (bossheight - 0.1f) / addMaxSpeed;
 
-            StartScroll();
+                StartScroll();
+            }
         }
 
         void StartScroll()
@@ -311,13 +310,7 @@ namespace RENLABEX.Ui
                 ltMainNpcTalkItemPanel.Clear();
             }
 
-            // After Clear the count is zero, so this check is false unless the list was empty and
-            // the index negative.
-            if (nTaskTalkIndex < ltMainNpcTalkItemPanel.Count)
-            {
-                TimeCallBack.StopAllSelf(timer);
-            }
-
+            TimeCallBack.StopAllSelf(timer);
             TimeCallBack.StopAllSelf(timer2);
 
             m_aTaskData = null;
