@@ -77,12 +77,13 @@ namespace RENLABEX.Ui
 		void Update()
 		{
 			// Only in the first world the button presses itself after the countdown; m_fTime is
-			// not reset here, so it fires again every frame until SetOperaInfo resets it.
+			// reset after each press, so it fires at most once per countdown.
 			if (CGameMaster.Instance.MoudlePlay != null && CGameMaster.Instance.MoudlePlay.World != null && CGameMaster.Instance.MoudlePlay.World.IsFirstWorld())
 			{
 				m_fTime -= Time.deltaTime;
 				if(m_fTime <= 0f)
 				{
+					m_fTime = 3f;
 					OnClickMe(null);
 				}
 			}
