@@ -326,9 +326,9 @@ namespace RENLABEX.Ui
 
         override public void Release()
         {
-            m_iUiLogic.MoudlePlay.AutoState.EventUpdate -= SetupAutoState;
             if( null != m_iUiLogic )
             {
+                m_iUiLogic.MoudlePlay.AutoState.EventUpdate -= SetupAutoState;
                 m_iUiLogic.EventUseSkillUpdate -= SetSkillItemOpen;
                 if( null != m_iUiLogic.MoudlePlay.World )
                     m_iUiLogic.MoudlePlay.World.EventSelfEnterScene -= OnSelfEnterScene;
@@ -337,7 +337,7 @@ namespace RENLABEX.Ui
                 if( null != m_iUiLogic.MoudlePlay.RoleInfo && null != m_iUiLogic.MoudlePlay.RoleInfo.SkillInfo )
                     m_iUiLogic.MoudlePlay.RoleInfo.SkillInfo.EventRoleSkillUpdate -= OnSkillUpdate;
                 m_iUiLogic.MoudlePlay.NationalTreasureLogic.EventUseTreasureResult -= UpdateTreasureSkill;
-                if( null != m_iTreasureSkillInfo && m_iTreasureSkillInfo.NeedPropertyId > 0 )
+                if( null != m_iTreasureSkillInfo && m_iTreasureSkillInfo.NeedPropertyId > 0 && null != m_iUiLogic.MoudlePlay.World.Self )
                     m_iUiLogic.MoudlePlay.World.Self.MechPropertyFight.DelPropertyFightChangeCB( (CPropertyFightMechanism.TPropertyType)m_iTreasureSkillInfo.NeedPropertyId, OnListenSoulEnergeChange );
                 m_iUiLogic.MoudlePlay.LogicSaintbeast.EventSetSaintbeastSkillStateResult -= UpdateSaintbeastSkill;
                 if( null != m_iSaintbeastSkillInfo && m_iSaintbeastSkillInfo.UseSkillNeedGoodsId > 0 )
@@ -349,8 +349,8 @@ namespace RENLABEX.Ui
                 m_iUiLogic.EventPuGongEffect = null;
                 m_iUiLogic.EvtShowOrHide -= ShowOrHideByOperaBtnLogic;
                 TimeCallBack.StopAllSelf( m_timer );
-                base.Release();
             }
+            base.Release();
 
             // The effect id must match the one loaded in SetSkillBuffEffectThis, so the key flag
             // is reset.
@@ -598,6 +598,7 @@ namespace RENLABEX.Ui
                             ResourceManager.Instance.UnLoadResource( strResourcePath );
                         }
                     };
+                    aSkillBuffEffect.m_strPath = aEffectData.SourcePath;
                     ResourceManager.Instance.LoadResource( aEffectData.SourcePath, ResourceManager.E_ResourcePersistType.Persistent, callBack, null, false, ResourceManager.E_LoadPRI.NORMAL, false );
                 }
             }
@@ -770,6 +771,7 @@ namespace RENLABEX.Ui
 
         private void UseJobSkill( GameObject aSender, bool bPress)
         {
+            if ( !bPress ) return;
             if ( null == m_iUiLogic || null == m_iUiLogic.SelfSprite ) return;
 
             // The pressed button is matched to its slot by reference. Unassigned slots ignore the
@@ -806,13 +808,17 @@ namespace RENLABEX.Ui
                 if( null != iPanelObject)
                 {
                     // An index outside the animator list or a missing entry skips the animation.
-                    // The spawned panel then stays under the hook object without being tracked.
-                    if( null != m_aNewMainSkillAnimatorList && m_aNewMainSkillAnimatorList.Count > newskillbutton && null != m_aNewMainSkillAnimatorList[ newskillbutton ] )
+                    // The spawned panel is then removed.
+                    if( null != m_aNewMainSkillAnimatorList && newskillbutton >= 0 && m_aNewMainSkillAnimatorList.Count > newskillbutton && null != m_aNewMainSkillAnimatorList[ newskillbutton ] )
                     {
                         //开始播放新技能动画
                         iPanelObject.Init( m_aNewMainSkillAnimatorList[ newskillbutton ].transform.position, skillInfo, newSkillPositionInfo, RemoveNewSkillAnimatorPanel );
                         iPanelObject.StartNewSkillAnimator();
                         m_uiNewSkillAnimatorPanelList.Add( iPanelObject );
+                    }
+                    else
+                    {
+                        m_iUiLogic.RemovePanel( aPanelRootObj );
                     }
                 }
                 else
@@ -986,6 +992,7 @@ namespace RENLABEX.Ui
 
         private void UseTreasureSkill( GameObject go , bool state )
         {
+            if ( !state ) return;
             if ( null == m_iUiLogic || null == m_iUiLogic.SelfSprite ) return;
 
             if( null != m_iTreasureSkillInfo && null != m_iTreasureSkillInfo.iBaseInfo )
@@ -1136,6 +1143,7 @@ namespace RENLABEX.Ui
 
         private void UseSaintbeastSkill( GameObject go , bool state )
         {
+            if ( !state ) return;
             if( null == m_iUiLogic || null == m_iUiLogic.SelfSprite ) return;
 
             if( null != m_iSaintbeastSkillInfo && null != m_iSaintbeastSkillInfo.iBaseInfo )
