@@ -1569,6 +1569,8 @@ namespace RENLABEX.Ui
                     !m_iUiLogic.MoudlePlay.InstanceLogic.InstanceMainWndLogic.IsShowing &&
                     !m_iUiLogic.MoudlePlay.LogicLadder.MatchingLogic.IsShowing)
                         CTools.SetActive(m_uiTipsbuttonTween.gameObject, !GetIsHideTipsbutton());
+                    else
+                        CTools.SetActive(m_uiTipsbuttonTween.gameObject, false);
                 }
                 else
                 {
@@ -2143,10 +2145,12 @@ namespace RENLABEX.Ui
             UpdateQuickSettingOpenState();
             if (m_DoubleBtn != null)
             {
+                UIEventListener.Get(m_DoubleBtn).onPress -= OnPressDoubleExp;
                 UIEventListener.Get(m_DoubleBtn).onPress += OnPressDoubleExp;
             }
 
             RefreshMainUI(0, 0);
+            m_iUiLogic.MoudlePlay.RoleInfo.UpdateDoubleExp -= RefreshMainUI;
             m_iUiLogic.MoudlePlay.RoleInfo.UpdateDoubleExp += RefreshMainUI;
             // Battery, clock and network display start here and stop in Release.
             StartShowBattery();
@@ -2863,12 +2867,12 @@ namespace RENLABEX.Ui
                 nExp = m_iUiLogic.RoleInfo.RolePeakExp;
                 nMaxExp = m_iUiLogic.NextPeakLevelNeedExp(m_iUiLogic.RoleInfo.RolePeakLevel);
             }
-            // Double-experience fill is (current normal experience + pending double experience)
+            // Double-experience fill is (current experience + pending double experience)
             // divided by the need for the next level, e.g. 300 exp plus 200 double against a need
-            // of 1000 gives 0.5. The numerator always uses the normal RoleExp even when the
-            // divisor comes from the peak table, and the result is not clamped, so it can pass 1
+            // of 1000 gives 0.5. The numerator uses the same experience kind as the divisor, a
+            // need of zero or less gives 0, and the result is not clamped, so it can pass 1
             // when the double pool outgrows the remaining need.
-            float fDoubleValue = (float)(m_iUiLogic.RoleInfo.RoleExp + m_iUiLogic.RoleInfo.DoubleExp) / nMaxExp;
+            float fDoubleValue = nMaxExp > 0 ? (float)(nExp + m_iUiLogic.RoleInfo.DoubleExp) / nMaxExp : 0f;
 
             m_aProgressYellow.DoubleExpValue = fDoubleValue;
             m_aProgressBlue.DoubleExpValue = fDoubleValue;
