@@ -127,9 +127,8 @@ namespace RENLABEX.Ui
                     m_aScrollView.ResetPosition();
                 }
             }
-            // When creation stops short but earlier items exist, itemList[index] can be out of
-            // range; callers only reach here for indices already created or just requested.
-            return itemList.Count > 0 ? itemList[index] : null;
+            // When creation stops short of index, null is returned even if earlier items exist.
+            return index < itemList.Count ? itemList[index] : null;
         }
 
         public override void Release()
