@@ -88,7 +88,7 @@ namespace RENLABEX.Ui
             {
                 state = 0;
             }
-            else if (mySelfRaidersLostArkRank.battleCamp == this.curRankInfo.LtRaidersLostArkRanks[idx].battleCamp)
+            else if ((mySelfRaidersLostArkRank != null) && (mySelfRaidersLostArkRank.battleCamp == this.curRankInfo.LtRaidersLostArkRanks[idx].battleCamp))
             {
                 state = 1;
             }
@@ -159,6 +159,7 @@ namespace RENLABEX.Ui
             // The scroll view is reset only while the ranking fits in the configured count (5 by
             // default), so a longer list keeps the player's scroll position when it updates.
             bool IsRefreshScrollView = num <= this.m_nCount;
+            this.ShowMySelfRank();
             this.RefreshRankList(IsRefreshScrollView);
         }
     }
