@@ -151,13 +151,13 @@ namespace RENLABEX.Ui
 		{
 			if(m_aUiMallSalePanel != null && m_aUiMallSalePanel.gameObject.activeSelf)
 			{
-				// A used item only changes counts, so the list is not rebuilt. A new item triggers
-				// neither a rebuild nor a count update.
+				// A used item only changes counts, so the list is not rebuilt. Any other update,
+				// including a new item, rebuilds the list.
 				if(eType == E_BagUpdateType.EBUT_UseItem)
 				{
 					m_aUiMallSalePanel.SetItemCount();
 				}
-				else if(eType != E_BagUpdateType.EBUT_NewItem)
+				else
 				{
 					m_aUiMallSalePanel.RefreshList();
 				}
