@@ -480,6 +480,11 @@ namespace RENLABEX.Ui
             {
                 m_uiItemCommonPanel.EventOnSelected = null;
             }
+            if (m_aLastCell != null)
+            {
+                m_aLastCell.EventUpdateCell -= OnCellUpdate;
+                m_aLastCell = null;
+            }
             m_aUiLogic = null;
             base.Release();
         }
@@ -544,6 +549,7 @@ namespace RENLABEX.Ui
             {
                 if (m_aUiMallItemDetialPanel == null)
                     SetMallDetail();
+                m_IDKey = 0;
                 SetupItems(true);
             }
             SelectFirst();
