@@ -40,8 +40,10 @@ namespace RENLABEX.Ui
         private void Setup(MapComponetConfig aConfig, CNpcSprite aNpcSprite)
         {
             // This clears any earlier sprite and its timer before a new one is bound, so repeated
-            // setups do not stack callbacks. It does not remove the earlier sprite's task-icon
+            // setups do not stack callbacks. It also removes the earlier sprite's task-icon
             // handler.
+            if (m_aNpcSprite != null)
+                m_aNpcSprite.EventUpdateTaskIcon -= OnTaskUpdate;
             ClearRoamSprite();
             base.Setup(aConfig);
             if (aNpcSprite == null || aNpcSprite.TemplateData == null)
