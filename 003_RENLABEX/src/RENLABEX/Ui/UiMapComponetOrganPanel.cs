@@ -269,6 +269,8 @@ namespace RENLABEX.Ui
                     m_aRoamSprite.EventOrganJoinBattle -= OnOrganJoinBattle;
                     m_aRoamSprite.EventOrganBelongChange -= OnBelongChange;
                     m_aRoamSprite.EventSecondaryStatusChange -= OnSecStatusChange;
+                    m_aRoamSprite.EventUpdateMapOrganIcon -= OnUpdateMapOrganIcon;
+                    m_aRoamSprite.MechPropertyFight.DelPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.HEALTH_CURR, CurrHealthChange);
 
                     m_aRoamSprite.MechStatus.DelFirstStateEnterDelegate(CSpriteStatusMechanism.T_SpriteStatus.E_Dead, SpriteSdad);
                   
@@ -294,8 +296,7 @@ namespace RENLABEX.Ui
             }
             if(m_aRoamSprite != null)
             {
-                // The health callback is removed only here, not in ClearRoamSprite, so it stays
-                // attached when the marker is set up again without Release.
+                // The health callback is removed here as well as in ClearRoamSprite.
                 m_aRoamSprite.MechPropertyFight.DelPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.HEALTH_CURR, CurrHealthChange);
             }
             ClearRoamSprite();
