@@ -128,11 +128,10 @@ namespace RENLABEX.Ui
             {
                 int mainDivinationRotationCount = m_iUiLogic.GetDivinationRotationCount(true, (int) m_aMainDivinationObj.transform.localRotation.z);
                 int subDivinationRotationCount = m_iUiLogic.GetDivinationRotationCount(false, (int) m_aSubDivinationObj.transform.localRotation.z);
-                // The turn count goes into the raw z component of a Quaternion, not through Euler
-                // angles. The tweened path in StartDivinationRotation uses Euler angles instead,
-                // so the two paths do not match.
-                m_aMainDivinationObj.transform.localRotation = new Quaternion(0f, 0f, mainDivinationRotationCount, 0f);
-                m_aSubDivinationObj.transform.localRotation = new Quaternion(0f, 0f, subDivinationRotationCount, 0f);
+                // The turn count is applied as a z Euler angle, the same as the tweened path in
+                // StartDivinationRotation.
+                m_aMainDivinationObj.transform.localRotation = Quaternion.Euler(0f, 0f, mainDivinationRotationCount);
+                m_aSubDivinationObj.transform.localRotation = Quaternion.Euler(0f, 0f, subDivinationRotationCount);
             }
 
             // Paras[0], when present, selects the map to open. With no parameters the id stays 0,
