@@ -66,11 +66,15 @@ namespace RENLABEX.Ui
                 return;
             }
 
-            // Only true changes the marker. setSelected(false) leaves it as it is, so an earlier
-            // selection is never hidden.
+            // The marker follows isSelect, so setSelected(false) hides an earlier
+            // selection.
             if (isSelect)
             {
                 m_objSelect.SetActive(isSelect);
+            }
+            else
+            {
+                m_objSelect.SetActive(false);
             }
 
         }
