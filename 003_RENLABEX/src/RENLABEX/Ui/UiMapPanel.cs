@@ -195,8 +195,8 @@ namespace RENLABEX.Ui
             IsShowSameCampPlayer = false;
             IsShowEnemyCampPlayer = false;
 
-            // Clears the click handler on the host object.
-            ToolsForUI.AddClickEvent(m_objHost, null);
+            // Clears the click handler on the drag object.
+            ToolsForUI.AddClickEvent(m_objDrag, null);
 
             TimeCallBack.StopAllSelf(this);
 
@@ -903,14 +903,14 @@ namespace RENLABEX.Ui
         }
         private void ClearAllMapEffect() 
         {
-            // Only Release is called on each effect here; the effect GameObjects are not destroyed
-            // in this method, unlike in RemoveMapEffect.
+            // Each effect is released and its GameObject destroyed, as in RemoveMapEffect.
             IEnumerator<KeyValuePair<int,UiEffectLoadPanel>> etor = m_DictMapEffectPanel.GetEnumerator();
             while(etor.MoveNext())
             {
                 if (etor.Current.Value != null) 
                 {
                     etor.Current.Value.Release();
+                    UnityEngine.GameObject.Destroy(etor.Current.Value.gameObject);
                 }
             }
             m_DictMapEffectPanel.Clear();
