@@ -149,7 +149,7 @@ namespace RENLABEX.Ui
 
                 // The selection marker follows the logic's current id, so a rebuild keeps the
                 // highlight on the chosen point.
-                if (iSprite.SpriteId == m_iUiLogic.curRebirthOragonId)
+                if (iSprite.TemplateData.iId == m_iUiLogic.curRebirthOragonId)
                 {
                     panel.setSelected(true);
                 }

@@ -22,7 +22,7 @@ namespace RENLABEX.Ui
         /// <summary>
         /// Reads through m_pointInfo, so it must not be called before Init or after Release.
         /// </summary>
-        public int oragonId { get { return m_pointInfo.SpriteId; } }
+        public int oragonId { get { return m_pointInfo.TemplateData.iId; } }
 
         public void Init(UiMapLogic _iLogic,COrganSpriteBase pointInfo)
         {
@@ -93,8 +93,7 @@ namespace RENLABEX.Ui
         {
             if (null != m_iUiLogic)
             {
-                // Selection is sent as the template id, whereas list matching elsewhere compares
-                // SpriteId.
+                // Selection is sent as the template id, which list matching compares too.
                 m_iUiLogic.SetCurRebirthOragonId(m_pointInfo.TemplateData.iId);
             }
         }
