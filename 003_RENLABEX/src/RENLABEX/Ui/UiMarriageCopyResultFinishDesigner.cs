@@ -80,6 +80,7 @@ namespace RENLABEX.Ui
 
         public override void Release()
         {
+            TimeCallBack.StopAllSelf(objtime);
             base.Release();
         }
         public override void ShowFinished()
