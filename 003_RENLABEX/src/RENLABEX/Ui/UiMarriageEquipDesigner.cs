@@ -665,7 +665,7 @@ namespace RENLABEX.Ui
 					ShowLevelUpEff();
 				}
 				//升阶时播放进阶特效
-				if(_info.CMarryEqupStrengthenData != null && _info.GetCurMarryEquipType() == MarryEquipUpType.LevelUp)
+				if(_info != null && _info.CMarryEqupStrengthenData != null && _info.GetCurMarryEquipType() == MarryEquipUpType.LevelUp)
 				{
 					if(_info.CMarryEqupStrengthenData.level == 10)
 					{
