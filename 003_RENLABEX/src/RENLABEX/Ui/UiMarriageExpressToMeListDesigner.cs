@@ -106,7 +106,8 @@ namespace RENLABEX.Ui
 				_panel.SetData(MarriageLogic.ltRecieveExpressInfo[_index],
 				               LoveItemShowType.eExpressToMe);
 				// Each row asks for a rebuild once its timer runs out; rows are added again on
-				// every rebuild, so this may subscribe more than once.
+				// every rebuild, so any earlier subscription is removed first.
+				_panel.EventTimeEnd -= ShowList;
 				_panel.EventTimeEnd += ShowList;
 			}
 		}
