@@ -74,13 +74,14 @@ namespace RENLABEX.Ui
         public Action EventTimeEnd;
 
         /// <summary>
-        /// Clears the callback, the express-result subscription and the cached data so a pooled
-        /// card does not react to or show an earlier player. The favor handler is not removed here.
+        /// Clears the callback, the express-result and favor subscriptions and the cached data so a
+        /// pooled card does not react to or show an earlier player.
         /// </summary>
         public override void Release()
         {
             this.EventTimeEnd = null;
             CGameMaster.Instance.MoudlePlay.SocialLogic.MarryLogic.EventExpressResultNotify -= new Action<int, bool>(this.RefreshOperateBtn);
+            CGameMaster.Instance.MoudlePlay.SocialLogic.OnChangeFavor -= new Action<int, int>(this.OnChangeFavorValue);
             this.friendinfo = null;
             this.applyinfo = null;
             this.lApplyTime = 0L;
@@ -107,8 +108,9 @@ namespace RENLABEX.Ui
                 // friendinfo stays null, which the click handlers check for.
                 this.friendinfo = CGameMaster.Instance.MoudlePlay.SocialLogic.MarryLogic.m_iMoudlePlay.SocialLogic.FriendList.Find(p => p.RoleId == _Roleid);
                 this.InitTheFriendItem(this.friendinfo);
-                // This subscription has no matching removal before it, so it is only undone in
-                // Release. Calling SetData several times adds several handlers.
+                // Removing before adding keeps exactly one express-result handler when SetData is
+                // called again; Release undoes it.
+                CGameMaster.Instance.MoudlePlay.SocialLogic.MarryLogic.EventExpressResultNotify -= new Action<int, bool>(this.RefreshOperateBtn);
                 CGameMaster.Instance.MoudlePlay.SocialLogic.MarryLogic.EventExpressResultNotify += new Action<int, bool>(this.RefreshOperateBtn);
             }
             else
@@ -134,6 +136,7 @@ namespace RENLABEX.Ui
             ToolsForUI.AddClickEvent(this.headIcon, new UIEventListener.VoidDelegate(this.ClickHeadIcon));
             this.applyinfo = _applyinfo;
             this.InitTheFriendItem(_applyinfo);
+            CGameMaster.Instance.MoudlePlay.SocialLogic.MarryLogic.EventExpressResultNotify -= new Action<int, bool>(this.RefreshOperateBtn);
             CGameMaster.Instance.MoudlePlay.SocialLogic.MarryLogic.EventExpressResultNotify += new Action<int, bool>(this.RefreshOperateBtn);
             CGameMaster.Instance.MoudlePlay.SocialLogic.OnChangeFavor -= new Action<int, int>(this.OnChangeFavorValue);
             CGameMaster.Instance.MoudlePlay.SocialLogic.OnChangeFavor += new Action<int, int>(this.OnChangeFavorValue);
