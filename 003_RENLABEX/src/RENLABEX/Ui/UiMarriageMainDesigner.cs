@@ -215,6 +215,8 @@ public class LoveUI
         {
             //--------------CODEGEAR-BEGIN---------------
             mLogic = UiLogic as UiMarriageMainLogic;
+            mLogic.MarriageLogic.EventRecieveExpressToMeNotify -= RefreshExpressToMeNofity;
+            mLogic.MarriageLogic.EventRecieveBothFavorNotify -= RefreshBothFavorNofity;
             mLogic.MarriageLogic.EventRecieveExpressToMeNotify += RefreshExpressToMeNofity;
             mLogic.MarriageLogic.EventRecieveBothFavorNotify += RefreshBothFavorNofity;
 
@@ -445,7 +447,7 @@ public class LoveUI
 			{
                 CMountInfo _horse = null;
 				// Find the player's current mount among the owned ones. _horse stays null when no
-				// MountId matches nCurHorse. Only the single branch checks for that null.
+				// MountId matches nCurHorse. Both branches check for that null.
 				for (int i = 0; i < mLogic.MarriageLogic.m_iMoudlePlay.LogicMount.aMountInfo.Mounts.Count; i++) 
 				{
 					if (mLogic.MarriageLogic.m_iMoudlePlay.LogicMount.aMountInfo.Mounts[i].MountId == mLogic.MarriageLogic.m_iMoudlePlay.LogicMount.aMountInfo.nCurHorse) 
@@ -476,7 +478,7 @@ public class LoveUI
                             // In the same-sex branch only a wedding mount is used, with no
                             // fallback to modHD. If there is none, the path stays empty and
                             // LoadMountModel loads nothing on that side.
-                            if (_horse.MountData.weddingmount != null)
+                            if (_horse != null && _horse.MountData.weddingmount != null)
                             {
                                 leftmountpath = _horse.MountData.weddingmount.SourcePath;
                             }
@@ -503,11 +505,11 @@ public class LoveUI
                                 leftavatar = mLogic.MarriageLogic.m_iMoudlePlay.World.Self.ModelComponent.Avatar;
                                 // In the mixed-sex branches a mount without wedding data falls
                                 // back to its modHD model.
-                                if (_horse.MountData.weddingmount != null)
+                                if (_horse != null && _horse.MountData.weddingmount != null)
                                 {
                                     leftmountpath = _horse.MountData.weddingmount.SourcePath;
                                 }
-                                else
+                                else if (_horse != null)
                                 {
                                     leftmountpath = _horse.MountData.modHD;
                                 }
@@ -529,11 +531,11 @@ public class LoveUI
                             {
                                 // 旁边的是女性
                                 rightavatar = mLogic.MarriageLogic.m_iMoudlePlay.World.Self.ModelComponent.Avatar;
-                                if (_horse.MountData.weddingmount != null)
+                                if (_horse != null && _horse.MountData.weddingmount != null)
                                 {
                                     rightmountpath = _horse.MountData.weddingmount.SourcePath;
                                 }
-                                else
+                                else if (_horse != null)
                                 {
                                     rightmountpath = _horse.MountData.modHD;
                                 }
