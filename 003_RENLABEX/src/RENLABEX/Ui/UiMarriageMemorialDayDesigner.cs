@@ -189,8 +189,8 @@ namespace RENLABEX.Ui
                 CommonDesigner.SetObjectVisable(m_monthItemTimeDownLabel, true);
                 // MonthDaySurPlus is an end time in milliseconds while CurServerTime is in
                 // seconds, hence the ×1000; a deadline 90 seconds away gives 90000.
-                int distance = (int)(time - CGameMaster.Instance.CurServerTime * 1000);
-                m_monthItemTimeDownLabel.text = CTools.Get00_00TimeFormat(distance);
+                long distance = time - CGameMaster.Instance.CurServerTime * 1000;
+                m_monthItemTimeDownLabel.text = CTools.Get00_00TimeFormatBySeconds((int)(distance / 1000));
             }
             TimeCallBack.BeginForNormalCallBack(this, 1f, RefreshTime, TimeCallBack.E_Style.E_Style_Repeat);
         }
@@ -211,7 +211,7 @@ namespace RENLABEX.Ui
                 time = m_iLogic.MarriageMemorialDayInfo.MonthDaySurPlus;
             }
 
-            int distance = (int)(time - CGameMaster.Instance.CurServerTime * 1000);
+            long distance = time - CGameMaster.Instance.CurServerTime * 1000;
             // Once the deadline passes, the timer stops for good and the label is hidden; it only
             // starts again through RefreshGiftLabel.
             if (distance < 0)
@@ -224,7 +224,7 @@ namespace RENLABEX.Ui
             else if (m_monthItemTimeDownLabel != null)
             {
                 CommonDesigner.SetObjectVisable(m_monthItemTimeDownLabel, true);
-                m_monthItemTimeDownLabel.text = CTools.Get00_00TimeFormat(distance);
+                m_monthItemTimeDownLabel.text = CTools.Get00_00TimeFormatBySeconds((int)(distance / 1000));
             }
         }
 
