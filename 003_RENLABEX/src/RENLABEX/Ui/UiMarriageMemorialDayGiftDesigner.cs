@@ -265,7 +265,7 @@ namespace RENLABEX.Ui
                 else
                 {
                     // Pressing max again when already at the cap shows the limit-reached notice.
-                    if (m_aValueSetter.Value >= nLimit)
+                    if (m_aValueSetter.Value >= curRemainCnt)
                     {
                         m_iLogic.MarriageLogic.m_iMoudlePlay.ShowNotice(90095073);
                     }
