@@ -100,8 +100,9 @@ namespace RENLABEX.Ui
         void OnClickUnLock(GameObject go)
         {
             // With enough items the unlock is sent and the dialog closes. Otherwise the item
-            // source tip opens for the missing item and amount. This reads CostNeed without a null
-            // check.
+            // source tip opens for the missing item and amount. Nothing happens when CostNeed is
+            // null.
+            if (CostNeed == null) { return; }
             var count = m_uiLogic.m_iMoudlePlay.ItemLogic.GetItemCount(CostNeed.nID);
             if (count >= CostNeed.nValue)
             {
