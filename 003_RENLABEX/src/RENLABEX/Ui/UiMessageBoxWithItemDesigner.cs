@@ -212,7 +212,7 @@ namespace RENLABEX.Ui
         /// </summary>
         void Update()
         {
-            if (m_myLogic.m_DownTime > 0)
+            if (m_myLogic != null && m_myLogic.m_DownTime > 0)
             {
                 m_myLogic.m_DownTime -= Time.deltaTime;
                 if (null == m_myLogic)
