@@ -315,7 +315,8 @@ namespace RENLABEX.Ui
                 ResourceManager.DelegateResourceLoaded loadCallBack = delegate(string strResourcePath, UnityEngine.Object objResource)
                 {
                     // The load callback checks m_aEffect again because a click may have released
-                    // it while the load was in flight; a late load is then not attached.
+                    // it while the load was in flight; a late load is then not attached and its
+                    // resource is released.
                     if (m_aEffect != null && null != m_objAutoFightEffectsSwitch)
                     {
                         m_aEffect.trsRoot = ResourceManager.Instance.GetPooled
@@ -324,6 +325,10 @@ namespace RENLABEX.Ui
                         m_aEffect.trsRoot.localPosition = new Vector3(0, 0, 0);
                         m_aEffect.trsRoot.localScale = Vector3.one;
                         m_objAutoFightEffectsSwitch.SetActive(true);
+                    }
+                    else
+                    {
+                        ResourceManager.Instance.ReleaseResource(strResourcePath);
                     }
                 };
 
@@ -540,6 +545,7 @@ namespace RENLABEX.Ui
                 m_iLogic.MoudlePlay.SocialLogic.EventDeleteOldChat -= OnDeleteOldChat;
                 m_iLogic.MoudlePlay.SocialLogic.EventUpdateAtInfos -= OnUpdateAtInfos;
                 m_iLogic.MoudlePlay.SocialLogic.EventNewAtInfos -= OnNewAtInfos;
+                m_iLogic.MoudlePlay.UIMainSkill.EventSkillEffect = null;
 
                 EventDelegate.Remove(m_uiInputChat.onChange, OnInputChange);
                 EventDelegate.Remove(m_uiInputChat.onSubmit, OnSubmit);
@@ -564,6 +570,17 @@ namespace RENLABEX.Ui
                 {
                     m_MainWndFuncButton[i].Release();
                 }
+            }
+
+            if (m_aEffect != null)
+            {
+                if (m_aEffect.trsRoot != null)
+                {
+                    ResourceManager.Instance.ReleasePooled(ResourceManager.E_ResourceTag.UILocal, m_aEffect.trsRoot);
+                    ResourceManager.Instance.ReleaseResource(m_aEffect.strPath);
+                }
+
+                m_aEffect = null;
             }
 
             m_curTheState = TheState.None;
@@ -1307,7 +1324,7 @@ namespace RENLABEX.Ui
                             aInfo.m_eChannelType = E_ChannelType.Guild;
                             break;
                         case RedBagType.TeamRedBag:
-                            aInfo.m_eChannelType = E_ChannelType.World;
+                            aInfo.m_eChannelType = E_ChannelType.Team;
                             break;
                         case RedBagType.MarriageRedBag:
                             aInfo.m_eChannelType = E_ChannelType.Marry;
@@ -1384,11 +1401,14 @@ namespace RENLABEX.Ui
                             boxCollider.size = new Vector3(cbounds.size.x, cbounds.size.y);
                             boxCollider.center = new Vector3(cbounds.size.x / 2f, -cbounds.size.y / 2f);
 
-                            // Only the sender and receiver of the most recent line are kept, so a
-                            // click on any one-to-one line is judged by these last ids, not by
-                            // that line's own sender.
-                            privateSendRoleId = aInfo.m_nRoleId;
-                            privateToRoleId = aInfo.m_nReceiveRoleId;
+                            // Only the sender and receiver of the most recent one-to-one line are
+                            // kept, so a click on any one-to-one line is judged by these last ids,
+                            // not by that line's own sender.
+                            if (aInfo.m_eChannelType == E_ChannelType.OneToOne)
+                            {
+                                privateSendRoleId = aInfo.m_nRoleId;
+                                privateToRoleId = aInfo.m_nReceiveRoleId;
+                            }
 
                             UIEventListener.Get(objChatItem).onClick = OnClickMiniChat;
                             CTools.SetActive(m_ContentIsNullLabel, false);
