@@ -197,7 +197,8 @@ namespace RENLABEX.Ui {
             {
                 int iLevel = objPs.aRealWingInfo.GetCurLevelRank();
                 // A rank of 0 or less leaves the rank label blank.
-                m_uiRankLabel.text = (iLevel > 0) ? CTools.GetTextByStrID(90095959, iLevel) : string.Empty;
+                if (m_uiRankLabel != null)
+                    m_uiRankLabel.text = (iLevel > 0) ? CTools.GetTextByStrID(90095959, iLevel) : string.Empty;
                 if (m_uiLabelPropAdd != null)
                 {
                     // The label text depends on whether the wing can still upgrade or already has
