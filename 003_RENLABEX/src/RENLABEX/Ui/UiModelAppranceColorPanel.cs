@@ -52,6 +52,7 @@ namespace RENLABEX.Ui
         string theVoicePath;//点击音效
         private Transform m_aColorEffectLoader;
         string str_m_aColorEffectLoader;
+        private int m_nEffectLoadVersion;
         public override void Init()
         {
             this.m_iUiLogic = (ModelAppearanceLogic)base.UiLogic;
@@ -183,11 +184,18 @@ namespace RENLABEX.Ui
                         var pathInfo = AData<SourceData>.Dict[91100987];
                         str_m_aColorEffectLoader = pathInfo.SourcePath;
                         // The loaded effect is parented under the slot at zero offset, unit scale
-                        // and the slot's layer, so it renders with that UI camera. A second load
-                        // finishing before the first is destroyed would overwrite
-                        // m_aColorEffectLoader and leave one instance untracked.
+                        // and the slot's layer, so it renders with that UI camera. A load that
+                        // finishes after the slot effect was removed is unloaded instead, unless a
+                        // newer load shares its path.
+                        int nLoadVersion = m_nEffectLoadVersion;
                         ResourceManager.Instance.LoadResource(str_m_aColorEffectLoader, ResourceManager.E_ResourcePersistType.Normal, ((thePath, obj) =>
                            {
+                               if (nLoadVersion != m_nEffectLoadVersion)
+                               {
+                                   if (thePath != str_m_aColorEffectLoader)
+                                       ResourceManager.Instance.UnLoadResource(thePath);
+                                   return;
+                               }
                                m_aColorEffectLoader = (UnityEngine.Object.Instantiate(obj) as GameObject).transform;
                                m_aColorEffectLoader.parent = m_ltColorMatct[nIndex - 1].m_objEffectRoot.transform;
                                m_aColorEffectLoader.localPosition = Vector3.zero;
@@ -217,16 +225,18 @@ namespace RENLABEX.Ui
         }
         /// <summary>
         /// The resource is unloaded by the path of the last effect load and the instance is
-        /// destroyed, then the field is cleared so a second call does nothing.
+        /// destroyed, then the fields are cleared so a second call destroys nothing.
         /// </summary>
         private void RemoveEffectLoader()
         {
+            this.m_nEffectLoadVersion++;
             if (this.m_aColorEffectLoader != null)
             {
                 ResourceManager.Instance.UnLoadResource(str_m_aColorEffectLoader);
                 UnityEngine.Object.Destroy(this.m_aColorEffectLoader.gameObject);
                 this.m_aColorEffectLoader = null;
             }
+            this.str_m_aColorEffectLoader = null;
         }
         public void SetColorInfo(ModelAppearanceLogic.FashionListItem aFashionInfo)
         {
@@ -254,17 +264,16 @@ namespace RENLABEX.Ui
             {
                 CommonDesigner.SetObjectVisable(theColors_parent, false);//有染色效果显示
                 CommonDesigner.SetObjectVisable(noColors_parent, true);//无染色效果显示
+                if (noColors_notice != null)
+                {
+                    // The notice text is set in the no-dye branch, where its parent is shown.
+                    noColors_notice.text = CTools.GetTextByText("这件时装不可染色的提示文字ID");
+                }
             }
             else
             {
                 CommonDesigner.SetObjectVisable(theColors_parent, true);//有染色效果显示
                 CommonDesigner.SetObjectVisable(noColors_parent, false);//无染色效果显示
-                if (noColors_notice != null)
-                {
-                    // The notice text is set only in the dyeable branch, where its parent is
-                    // hidden.
-                    noColors_notice.text = CTools.GetTextByText("这件时装不可染色的提示文字ID");
-                }
                 if (this.m_uiDragChangeUpItem != null)
                 {
                     ToolsForUI.AddPanelList<UiApperanceSettingColorItemPanel>(ref this.m_ltAppearanceRaiseUpItemPanel, this.m_iUiLogic, aFashionInfo.fashion.pallette1_ID_n.Length, "Assets/Source_UI/UISource/Source_Prefab/package_ui_SurfaceWindow/SurfaceMainWindow2_colorpalette_model.prefab", this.m_uiDragChangeUpItem.transform, new NGUIDesignerBase.DelegateNGUIDesignerUpdatePanel<UiApperanceSettingColorItemPanel>(this.OnSetRaiseUpItem));
@@ -329,7 +338,7 @@ namespace RENLABEX.Ui
                         int nDownColorId = 0;
                         // A saved slot with up -1 and down -1 or 0 counts as never dyed, so the
                         // costs are priced from the outfit's initial tones. Any other pair is used
-                        // as saved, even if only one side is -1.
+                        // as saved, with a lone -1 side falling back to its initial tone.
                         if ((aColorInfo.nUpColorId == -1 && aColorInfo.nDownColorId == -1) || (aColorInfo.nUpColorId == -1 && aColorInfo.nDownColorId == 0))
                         {
                             int[] tone_initial = this.m_aFashionInfo.fashion.tone_initial;
@@ -343,6 +352,18 @@ namespace RENLABEX.Ui
                         {
                             nUpColorId = aColorInfo.nUpColorId;
                             nDownColorId = aColorInfo.nDownColorId;
+                            int[] tone_initial = this.m_aFashionInfo.fashion.tone_initial;
+                            if (tone_initial != null && tone_initial.Length == 2)
+                            {
+                                if (nUpColorId == -1)
+                                {
+                                    nUpColorId = tone_initial[0];
+                                }
+                                if (nDownColorId == -1)
+                                {
+                                    nDownColorId = tone_initial[1];
+                                }
+                            }
                         }
                         this.RefreshCostMatrials(nUpColorId, nDownColorId);
                     }
