@@ -695,9 +695,9 @@ namespace RENLABEX.Ui
 
                         if (newvalue > curvalue)
                         {
-                            // This ticker is keyed on the panel itself, but it stops itself by
-                            // stopping dragobj. That owner is separate from the ticker's own.
-                            TimeCallBack.BeginForNormalCallBack(this, 0.1f, updateobj =>
+                            // This ticker is keyed on dragobj, and it stops itself by stopping
+                            // dragobj, the same owner that StopShowEffect stops.
+                            TimeCallBack.BeginForNormalCallBack(dragobj, 0.1f, updateobj =>
                             {
                                 if (curvalue < newvalue)
                                 {
