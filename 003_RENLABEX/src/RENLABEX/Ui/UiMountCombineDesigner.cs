@@ -119,8 +119,8 @@ namespace RENLABEX.Ui
         {
             if ((panel != null) && (this.m_ltLockProp != null))
             {
-                // The fee is reset first and recomputed at the end; on the early returns it stays
-                // 0.
+                // The fee is reset first and recomputed at the end and on the limit return; without
+                // combine data it stays 0.
                 this.nMoney = 0;
                 if (this.aMoutnCombineData == null)
                 {
@@ -132,6 +132,7 @@ namespace RENLABEX.Ui
                 {
                     this.m_iUiLogic.MoudlePlay.ShowNotice(90095371, 0);
                     panel.SetSelectToggle(false);
+                    this.SetLockPropPrice();
                     return;
                 }
                 bool flag = false;
@@ -238,9 +239,6 @@ namespace RENLABEX.Ui
                 {
                     if (IsSelect)
                     {
-                        // The part is added to the list before the model check, so a refused part
-                        // still stays in m_ltMountPartSelectList.
-                        this.m_ltMountPartSelectList.Add(aMountPartInfo);
                         for (int i = 0; i < this.m_arrMountCombineMaterials.Length; i++)
                         {
                             if ((this.m_arrMountCombineMaterials[i].aMountPartInfo != null) && (this.m_arrMountCombineMaterials[i].aMountPartInfo.nModelId != aMountPartInfo.nModelId))
@@ -249,6 +247,12 @@ namespace RENLABEX.Ui
                                 panel.SetToggleSelect(false);
                                 return;
                             }
+                        }
+                        // The part is added to the list only after every slot passes the model
+                        // check.
+                        this.m_ltMountPartSelectList.Add(aMountPartInfo);
+                        for (int i = 0; i < this.m_arrMountCombineMaterials.Length; i++)
+                        {
                             // Fills the first empty slot only; when both are full the part is not
                             // placed.
                             if (!this.m_arrMountCombineMaterials[i].m_bIsExist)
