@@ -111,11 +111,15 @@ namespace RENLABEX.Ui
             this.m_aLogic = base.UiLogic as UiMountRefitLogic;
             if (this.m_aLogic != null)
             {
+                if (this.m_aHole != null)
+                {
+                    this.m_aHole.EventUpdate -= OnUpdate;
+                }
                 this.m_aHole = this.m_aLogic.GetHole(this.m_nHoleId);
                 if (this.m_aHole != null)
                 {
-                    // The update handler is added on every call while Release removes it only
-                    // once, so repeated calls can make one hole refresh several times.
+                    // The handler is detached from the previous hole above, so each call leaves
+                    // exactly one subscription for Release to remove.
                     this.m_aHole.EventUpdate += OnUpdate;
                 }
                 // Setup runs only when the logic cast succeeds; without a refit logic the slot
