@@ -341,9 +341,9 @@ namespace RENLABEX.Ui
             SetupOpen(m_aMount.Open);
             SetupUse(m_aLogic.IsMountUse(m_aMount.MountId));
             SetupUnLock(!m_aMount.Open && bIsCanUnLock);
-            // SetMountIcon always shows the icon, so entries refreshed here never hide it even
-            // when locked.
-            SetMountIcon();
+            // SetNextGrateMount decides whether the icon or the lock is shown and stores the
+            // next-grade data.
+            SetNextGrateMount(m_aMount.MountId, m_aMount.MountData.grade_id, bIsCanUnLock);
         }
     }
 
