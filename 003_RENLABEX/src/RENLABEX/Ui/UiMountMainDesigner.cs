@@ -210,9 +210,12 @@ using LiteExtra;
 			}
 			
 			//到达第几页
-			for (int i = 0; i < m_ltMountMainPointPanel.Count; i++)
+			if(null != m_ltMountMainPointPanel)
 			{
-				m_ltMountMainPointPanel[i].Setup(nCurIndex == i);
+				for (int i = 0; i < m_ltMountMainPointPanel.Count; i++)
+				{
+					m_ltMountMainPointPanel[i].Setup(nCurIndex == i);
+				}
 			}
 		}
 		
@@ -260,9 +263,13 @@ using LiteExtra;
 				SetMountBigItem(m_aLogic.ltFashionMount);
 				if(null != m_uiBtnFashion)
 				{
-					// Only the button in the group without spirit is set. The copy in the spirit
-					// group is left as it is.
+					// The button in the group without spirit is set, and the copy in the spirit
+					// group is set below.
 					m_uiBtnFashion.value = true;
+				}
+				if(null != m_uiBtnFashion_HaveSpirit)
+				{
+					m_uiBtnFashion_HaveSpirit.value = true;
 				}
 			}
 		}
@@ -276,6 +283,10 @@ using LiteExtra;
 				if(null != m_uiBtnUpgrate)
 				{
 					m_uiBtnUpgrate.value = true;
+				}
+				if(null != m_uiBtnUpgrate_HaveSpirit)
+				{
+					m_uiBtnUpgrate_HaveSpirit.value = true;
 				}
 			}
 		}
