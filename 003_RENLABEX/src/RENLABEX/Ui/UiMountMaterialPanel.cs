@@ -216,6 +216,7 @@ namespace RENLABEX.Ui
             if (nCount > 0)
             {
 				ShowNoLockTips(false);
+                RemovePropList();
                 m_ltMountPropItem = new List<UiMountPartPropItemPanel>();
                 if (m_uiTableMountCombineMaterial1 != null)
                 {
