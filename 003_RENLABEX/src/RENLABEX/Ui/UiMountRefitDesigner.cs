@@ -125,6 +125,12 @@ namespace RENLABEX.Ui
                         if (m_aDashboard != null)
                         {
                             m_aDashboard.SetMountRefitInfo();
+                        }
+                    }
+                    if (m_aLastSelectOpenHole != null)
+                    {
+                        if (m_aDashboard != null)
+                        {
                             m_aDashboard.OnClickHole(m_aLastSelectOpenHole);
                         }
                         if (m_aMountPartItemPanel != null)
