@@ -95,11 +95,11 @@ namespace RENLABEX.Ui
             base.Init();
 
             int Count = m_UiLogic.MoudlePlay.ItemLogic.GetItemCountIgnoreBind(m_nItemID, true);
-            // A zero or negative count keeps whatever m_nCount held before rather than writing
-            // zero.
+            // A zero or negative count writes zero into m_nCount.
             if (Count<=0)
             {
                 Count = 0;
+                m_nCount = 0;
             }
             else
             {
