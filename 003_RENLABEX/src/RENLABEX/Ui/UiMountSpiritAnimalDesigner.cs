@@ -1047,7 +1047,7 @@ namespace RENLABEX.Ui
         private void CoinNumChanged(E_CoinType arg1, int arg2, int arg3)
         {
 
-            if (m_uiMountSpiritAnimalLogic.MoudlePlay.LogicMount.IsSelected)
+            if (m_uiMountSpiritAnimalLogic.MoudlePlay.LogicMount.IsSpiritSelected)
             {
                 GetCostMoney(true);
             }
@@ -1272,6 +1272,7 @@ namespace RENLABEX.Ui
             }
             if (m_uiMountSpiritAnimalLogic.MoudlePlay.LogicMount.IsFullLevel(true))
             {
+                m_bAutoSpirit = false;
                 SetSpiritActionBtnActive(false);
                 m_uiMountSpiritAnimalLogic.MoudlePlay.ShowNotice((int)StringId.StringId_90092164, 0);
                 return;
@@ -1317,6 +1318,8 @@ namespace RENLABEX.Ui
                                 }
 
                                 m_uiMountSpiritAnimalLogic.MoudlePlay.OpenExchangeOrRecharge(E_CoinType.Coin_Bind, nFinalNeedValue);
+                                m_bAutoSpirit = false;
+                                SetSpiritActionBtnActive(false);
                             }
                             else
                             {
@@ -1380,6 +1383,8 @@ namespace RENLABEX.Ui
                                 {
                                     m_uiMountSpiritAnimalLogic.MoudlePlay.OpenExchangeOrRecharge(E_CoinType.Jade, aMountSpiritLevel.arrLevelMoneyCost[i].nMoneyNum);
                                 }
+                                m_bAutoSpirit = false;
+                                SetSpiritActionBtnActive(false);
                                 return;
                             }
                         }
