@@ -138,6 +138,10 @@ namespace RENLABEX.Ui
             {
                 UIEventListener.Get(m_uiButtonPropDetail.gameObject).onClick = null;
             }
+            if (m_uiButtonFangDaJing != null)
+            {
+                UIEventListener.Get(m_uiButtonFangDaJing.gameObject).onClick = null;
+            }
             for (int i = 0; i < m_arrHoles.Length; i++)
             {
                 m_arrHoles[i].Release();
