@@ -43,6 +43,11 @@ namespace RENLABEX.Ui
         /// </summary>
         private CMountSpiritStoneHoleInfo m_aLastSelectOpenHole = null;
 
+        /// <summary>
+        /// True while RefreshMountRefitInfo re-selects the socket on the dashboard.
+        /// </summary>
+        private bool m_bRefreshingHole = false;
+
         #endregion
 
         #region 共有方法
@@ -163,10 +168,16 @@ namespace RENLABEX.Ui
         /// <param name="aMountHoleInfo"></param>
         private void OnMountUpdateHole(CMountSpiritStoneHoleInfo aMountHoleInfo)
         {
-            OnClickHole(aMountHoleInfo);
-            // Also tells the dashboard, so its highlight follows a socket picked by the logic and
-            // not by a click.
-            m_aDashboard.OnClickHole(aMountHoleInfo);
+            // The dashboard passes the socket back to OnClickHole, so its highlight follows a
+            // socket picked by the logic and not by a click.
+            if (m_aDashboard != null)
+            {
+                m_aDashboard.OnClickHole(aMountHoleInfo);
+            }
+            else
+            {
+                OnClickHole(aMountHoleInfo);
+            }
         }
 
         /// <summary>
@@ -190,7 +201,15 @@ namespace RENLABEX.Ui
                     if (m_aDashboard != null)
                     {
                         m_aDashboard.SetMountRefitInfo();
-                        m_aDashboard.OnClickHole(m_aLastSelectOpenHole);
+                        m_bRefreshingHole = true;
+                        try
+                        {
+                            m_aDashboard.OnClickHole(m_aLastSelectOpenHole);
+                        }
+                        finally
+                        {
+                            m_bRefreshingHole = false;
+                        }
                     }
 
                     //刷新部件信息
@@ -240,7 +259,8 @@ namespace RENLABEX.Ui
                     MountSpiritStoneData iData = AData<MountSpiritStoneData>.Dict[aHole.HoleId];
                     if (iData != null)
                     {
-                        m_iUiLogic.MoudlePlay.ShowNotice(iData.UnLockStr);
+                        if (!m_bRefreshingHole)
+                            m_iUiLogic.MoudlePlay.ShowNotice(iData.UnLockStr);
 
                         if (m_aLastSelectOpenHole != null && m_aLastSelectOpenHole.HoleId == aHole.HoleId)
                         {
