@@ -591,6 +591,10 @@ namespace RENLABEX.Ui
             };
             UiMessageBoxLogic.DelegateBtnCallBack funcTwo = () =>
             {
+                if (targetCell == null)
+                {
+                    return;
+                }
                 var tar = targetCell.Meta.strUid;
                 List<string> cost = new List<string>();
                 for (int i = 0; i < costItems.Count; i++)
