@@ -260,9 +260,11 @@ namespace RENLABEX.Ui
                 }
 
                 newPanel.Setup(newPartItem, aGs);
-                // Every setup adds to this list, including reused cells, so the list can hold the
-                // same panel more than once.
-                m_ltMountRefitItemPanel.Add(newPanel);
+                // Each panel is added to this list once. Reused cells are already in it.
+                if (!m_ltMountRefitItemPanel.Contains(newPanel))
+                {
+                    m_ltMountRefitItemPanel.Add(newPanel);
+                }
             }
             return newObj;
         }
