@@ -140,7 +140,10 @@ namespace RENLABEX.Ui
             {
                 UIEventListener.Get(heChengTipCancelBtn).onClick = OnClickTipCancelBtn;
             }
-            Debug.LogError(dontShowToggle.value);
+            if (dontShowToggle != null)
+            {
+                Debug.Log(dontShowToggle.value);
+            }
         }
 
         private void OnClickAutoSelected(GameObject go)
