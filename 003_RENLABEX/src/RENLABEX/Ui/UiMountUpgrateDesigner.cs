@@ -1854,6 +1854,7 @@ namespace RENLABEX.Ui
             // panels.
             TimeCallBack.StopAllSelf(m_uiLabelGFsValue);
             TimeCallBack.StopAllSelf(m_uiRefitTimer);
+            TimeCallBack.StopAllSelf(m_uiMaxStart);
             TimeCallBack.StopAllSelf(m_uiOrderTimer);
             TimeCallBack.StopAllSelf(m_uiRefitDelayTimer);
             // Clearing both flags keeps Update from sending another automatic request after
