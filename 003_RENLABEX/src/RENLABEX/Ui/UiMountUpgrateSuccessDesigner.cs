@@ -73,6 +73,8 @@ namespace RENLABEX.Ui
 
         private Transform m_traPropertyRootParent = null;
 
+        private Transform m_traEffectRootParent = null;
+
         /// <summary>
         /// Local positions and the parent are captured in Init because SetSuccessModel reparents
         /// the property root and the tween timer moves both roots; Release puts them back from
@@ -117,7 +119,10 @@ namespace RENLABEX.Ui
             }
 
             if (m_traGetAndSuccessEffwect != null)
+            {
                 m_traGetAndSuccessEffwect.gameObject.SetActive(true);
+                m_traEffectRootParent = m_traGetAndSuccessEffwect.parent;
+            }
 
             if (m_tweenMountPos != null)
                 m_floAnimTime = m_tweenMountPos.duration;
@@ -372,6 +377,7 @@ namespace RENLABEX.Ui
                                 // a nonzero grade is missing.
                                 if (mountGrade != 0)
                                 {
+                                    m_uiLabelMountOrdrer.gameObject.SetActive(true);
                                     MountGrateData aMountGrate = LiteExtra.AData<MountGrateData>.Dict[mountGrade];
 
                                     if (aMountGrate != null)
@@ -423,6 +429,7 @@ namespace RENLABEX.Ui
 
                                 if (mountGrade != 0)
                                 {
+                                    m_uiLabelMountOrdrer.gameObject.SetActive(true);
                                     MountGrateData aMountGrate = LiteExtra.AData<MountGrateData>.Dict[mountGrade];
 
                                     if (aMountGrate != null)
@@ -598,6 +605,8 @@ namespace RENLABEX.Ui
             // position.
             if(m_tweenMountPos != null)
             {
+                if (aEventDl != null)
+                    EventDelegate.Remove(m_tweenMountPos.onFinished, aEventDl);
                 m_tweenMountPos.enabled = true;
                 m_tweenMountPos.ResetToBeginning();
                 m_tweenMountPos.PlayReverse();
@@ -615,7 +624,13 @@ namespace RENLABEX.Ui
                 m_traPropertyRoot.localPosition = m_vectPropertyPos;
             }
             
+            if (m_traEffectRootParent != null && m_traGetAndSuccessEffwect != null)
+            {
+                m_traGetAndSuccessEffwect.parent = m_traEffectRootParent;
+            }
+
             m_uiTimer.StopAllSelf();
+            m_uiEffectMoveTimer.StopAllSelf();
             if (m_objBgCollider != null)
             UIEventListener.Get(m_objBgCollider.gameObject).onClick = null;
 
