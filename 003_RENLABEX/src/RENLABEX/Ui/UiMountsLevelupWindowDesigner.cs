@@ -61,16 +61,15 @@ namespace RENLABEX.Ui
                 int[] itemvalue = new int[3];
                 if (m_LevelupWindowLogic.m_ItemUseInfo != null)
                 {
-                    // Use counts are indexed by position in m_ItemUseInfo, not by the matching
-                    // book. An entry whose id is no ride book leaves its slot at 0. More than
-                    // three entries overflow the three-slot array.
+                    // Use counts are indexed by the matching book among the first three. An entry
+                    // whose id matches none of them is ignored.
                     for (int j = 0; j < m_LevelupWindowLogic.m_ItemUseInfo.Length; j++)
                     {
-                        for (int i = 0; i < rideBooks.Length; i++)
+                        for (int i = 0; i < rideBooks.Length && i < itemvalue.Length; i++)
                         {
                             if (m_LevelupWindowLogic.m_ItemUseInfo[j].itemId == rideBooks[i].nID)
                             {
-                                itemvalue[j] = m_LevelupWindowLogic.m_ItemUseInfo[j].currUseNum;
+                                itemvalue[i] = m_LevelupWindowLogic.m_ItemUseInfo[j].currUseNum;
                             }
                         }
                     }
