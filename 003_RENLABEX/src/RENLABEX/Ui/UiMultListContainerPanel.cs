@@ -173,9 +173,8 @@ namespace RENLABEX.Ui
             }
         }
         /// <summary>
-        /// With bRealSelect, nTop is inserted before the first larger opened index. If none is
-        /// larger, or the list is empty, nothing is inserted, and an index that is already open is
-        /// inserted again.
+        /// With bRealSelect, nTop is inserted before the first larger opened index, or appended
+        /// when none is larger. An index that is already open is left as it is.
         /// </summary>
         public void Select(int nTop, int nSec,bool bRealSelect)
         {
@@ -183,13 +182,22 @@ namespace RENLABEX.Ui
             m_nSecLevelSelect = nSec;
             if (bRealSelect)
             {
+                bool bFind = false;
                 for (int i = 0; i < m_ltOpenedTopLevel.Count; ++i)
                 {
-                    if (m_ltOpenedTopLevel[i] > nTop)
+                    if (m_ltOpenedTopLevel[i] >= nTop)
                     {
-                        m_ltOpenedTopLevel.Insert(i, nTop);
+                        if (m_ltOpenedTopLevel[i] > nTop)
+                        {
+                            m_ltOpenedTopLevel.Insert(i, nTop);
+                        }
+                        bFind = true;
                         break;
                     }
+                }
+                if (!bFind)
+                {
+                    m_ltOpenedTopLevel.Add(nTop);
                 }
             }
             Setup();
@@ -255,8 +263,8 @@ namespace RENLABEX.Ui
         }
 
         /// <summary>
-        /// Opens nTopLevel by appending it, which can break the ascending order when a larger index
-        /// is already open. It then rebuilds and scrolls back to the start.
+        /// Opens nTopLevel by inserting it in ascending order. It then rebuilds and scrolls back to
+        /// the start.
         /// </summary>
         public void Select(int nTopLevel, int nSecLevel)
         {
@@ -270,7 +278,12 @@ namespace RENLABEX.Ui
             }
             if (!bFind)
             {
-                m_ltOpenedTopLevel.Add(nTopLevel);
+                int nPos = 0;
+                while (nPos < m_ltOpenedTopLevel.Count && m_ltOpenedTopLevel[nPos] < nTopLevel)
+                {
+                    ++nPos;
+                }
+                m_ltOpenedTopLevel.Insert(nPos, nTopLevel);
             }
             m_nTopLevelSelect = nTopLevel;
             m_nSecLevelSelect = nSecLevel;
