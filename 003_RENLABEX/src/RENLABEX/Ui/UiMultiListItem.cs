@@ -153,7 +153,7 @@ namespace RENLABEX.Ui
 
                     // The flag is written directly instead of calling Set, so no toggle change or
                     // event happens for open children.
-                    aChildPanel.m_bIsExpand = bVisible;
+                    aChildPanel.m_bIsExpand = false;
                     aChildPanel.gameObject.SetActive(bVisible);
                 }
             }
