@@ -81,7 +81,15 @@ namespace RENLABEX.Ui
                 if (m_iUilogic.eMyDragonTeamDetailsState != EMyDragonTeamDetails.None)
                 {
                     
-                    SetTeamDetaulsPanel(GetPanelIndexByTeamEnum( m_iUilogic.eMyDragonTeamDetailsState));
+                    int nReqIndex = GetPanelIndexByTeamEnum( m_iUilogic.eMyDragonTeamDetailsState);
+                    if (nReqIndex == m_nSelectTabs)
+                    {
+                        SetUpTeamDetaulsPanel(nReqIndex);
+                    }
+                    else
+                    {
+                        SetTeamDetaulsPanel(nReqIndex);
+                    }
                 }
                 else
                 {
