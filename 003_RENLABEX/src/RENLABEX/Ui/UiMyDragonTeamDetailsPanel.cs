@@ -141,7 +141,7 @@ namespace RENLABEX.Ui
             }
 
             //界面上现有荣耀积分的数据更新
-            if (m_lbGloryScore != null)
+            if (m_lbGloryScore != null && m_iUiLogic != null)
             {
                 // Reads the honour score straight from the role info rather than from the cached
                 // major info, so it reflects whatever the module holds at Init time; SetUp does
@@ -204,7 +204,7 @@ namespace RENLABEX.Ui
                 return;
             }
             // The major info is cached here and read later by RefreshExpShow and
-            // UpdateDragonTeamParam, so those handlers rely on SetUp having run first.
+            // UpdateDragonTeamParam, so those handlers do nothing until SetUp has cached it.
             m_aMyDragonGroupMajorInfo = m_iUiLogic.DragonGroupMajorInfo;
             if (m_aMyDragonGroupMajorInfo == null)
             {
@@ -296,6 +296,7 @@ namespace RENLABEX.Ui
             UIMyDragonTeamDetailsByBattlegroundInfoPanel _jifen = _traActivityDetailsByTask.GetComponent<UIMyDragonTeamDetailsByBattlegroundInfoPanel>();
             if (_jifen == null)
             {
+                m_iUiLogic.RemovePanel(_traActivityDetailsByTask);
                 return;
             }
             _jifen.UiLogic = m_iUiLogic;
@@ -326,6 +327,10 @@ namespace RENLABEX.Ui
         {
             // Level data is looked up for the current level and for the next one; a missing next
             // level marks the team as at maximum level.
+            if (m_aMyDragonGroupMajorInfo == null)
+            {
+                return;
+            }
             DragonTeamData _m_theLevelData = DragonTeamData.GetDragonTeamDataByLevel(m_aMyDragonGroupMajorInfo.grouplevel);
             if (_m_theLevelData == null)
             {
@@ -441,6 +446,10 @@ namespace RENLABEX.Ui
         {
             // Emblem and leader changes need no redraw here; only the icon pair and the name are
             // refreshed from the cached major info.
+            if (m_aMyDragonGroupMajorInfo == null)
+            {
+                return;
+            }
             switch (eType)
             {
                 case EUpdateDragonTeamInfoType.Emblems: break;
