@@ -119,6 +119,8 @@ namespace RENLABEX.Ui
 
                 if (m_uiNextLevelLv != null) { m_uiNextLevelLv.text = m_aData.nLevel.ToString(); }
                 if (m_uiNextLevelProperty != null) { m_uiNextLevelProperty.text = m_aData.GetPeculiarityTipsById(); }
+                _boolIsShowNext = true;
+                SetNextSwitch(_boolIsShowNext);
             }
             else
             {
