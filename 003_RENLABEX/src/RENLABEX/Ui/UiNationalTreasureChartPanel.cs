@@ -420,7 +420,7 @@ namespace RENLABEX.Ui
                 // The upgrade button is keyed off the current level's nLevelUpLimit, not the next
                 // level's. Every slot must reach the cap of the level the chart is on before the
                 // chart can advance.
-                bool bCanUpgrade = m_iLogic.MoudlePlay.NationalTreasureLogic.CheckAllHoleLevel(nTreasureId, iLevelData.nLevelUpLimit);
+                bool bCanUpgrade = null != iLevelData && m_iLogic.MoudlePlay.NationalTreasureLogic.CheckAllHoleLevel(nTreasureId, iLevelData.nLevelUpLimit);
                 ToolsForUI.FastSetActive(m_objUpgradeBtn, bCanUpgrade);
                 if (bCanUpgrade)
                 {
@@ -429,7 +429,7 @@ namespace RENLABEX.Ui
                 else
                 {
                     ToolsForUI.FastSetActive(m_lblChartLevelLimit, true);
-                    if (null != m_lblChartLevelLimit)
+                    if (null != m_lblChartLevelLimit && null != iLevelData)
                     {
                         m_lblChartLevelLimit.text = CTools.GetTextByStrID(90162128,iLevelData.nLevelUpLimit);
                     }
@@ -819,8 +819,8 @@ namespace RENLABEX.Ui
         }
 
         /// <summary>
-        /// This is a narrower form of LoadChartUpgrade. It has no next-level check, so at full
-        /// level it can show the button or the limit label again.
+        /// This is a narrower form of LoadChartUpgrade. At full level it leaves the button and
+        /// the limit label as they are.
         /// </summary>
         void LoadUpgradeInfo()
         {
@@ -830,7 +830,9 @@ namespace RENLABEX.Ui
             {
                 int nCurrLevel = iTreasureData.chartInfo.level;
                 NationalTreasureChartLevelUpData iLevelData;
-                if (m_iLogic.MoudlePlay.NationalTreasureLogic.GetNationalTreasureChartLevelUpData(out iLevelData, nTreasureDataId, nCurrLevel))
+                NationalTreasureChartLevelUpData iNextData;
+                if (m_iLogic.MoudlePlay.NationalTreasureLogic.GetNationalTreasureChartLevelUpData(out iLevelData, nTreasureDataId, nCurrLevel)
+                    && m_iLogic.MoudlePlay.NationalTreasureLogic.GetNationalTreasureChartLevelUpData(out iNextData, nTreasureDataId, nCurrLevel + 1))
                 {
                     bool bCanUpgrade = m_iLogic.MoudlePlay.NationalTreasureLogic.CheckAllHoleLevel(nTreasureDataId, iLevelData.nLevelUpLimit);
                     ToolsForUI.FastSetActive(m_objUpgradeBtn, bCanUpgrade);
@@ -894,10 +896,10 @@ namespace RENLABEX.Ui
             {
                 return;
             }
-            // Converts the end marker's world position into the effect's own local space, taken
+            // Converts the end marker's world position into the effect's parent space, taken
             // before the effect is moved. TweenPosition works in local coordinates, so passing the
             // world position directly would send the effect to the wrong place.
-            Vector3 iPos = m_arrEffectLaunch[nEffectIndex].transform.worldToLocalMatrix*m_iTransStuntEnd.position;
+            Vector3 iPos = m_arrEffectLaunch[nEffectIndex].transform.parent.InverseTransformPoint(m_iTransStuntEnd.position);
             m_arrEffectLaunch[nEffectIndex].SetActive(true);
             m_arrEffectLaunch[nEffectIndex].transform.position = iPosSprLine;
             // 0.3 seconds matches the wait in PlayEndStuntEffect. If either value changes on its
