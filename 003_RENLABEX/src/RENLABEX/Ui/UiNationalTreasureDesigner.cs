@@ -90,6 +90,7 @@ namespace RENLABEX.Ui
             }
             // Any earlier cabinet is destroyed so that showing the screen again does not leave a
             // second instance.
+            ReleaseTreasureContainer();
             if (null != m_aSpriteModelContainer)
             {
                 m_aSpriteModelContainer.Destroy();
@@ -241,7 +242,7 @@ namespace RENLABEX.Ui
                 }
                 return;
             }
-            m_nCurSelecteTreasureIndex = nTreasureIndex;
+            m_nCurSelecteTreasureIndex = m_ltTreasureModelIndexInfo.FindIndex(x => x.nIndex == nTreasureIndex);
             CGameMaster.Instance.AudioPlay.Play(91901609, CLogicAudioPlay.AudioType.UI);
             m_compTreasureContainer.ChangeToTreasure(nTreasureIndex);
         }                         
