@@ -76,8 +76,7 @@ namespace RENLABEX.Ui
                 m_ltStuntID.Clear();
                 m_ltStuntID = null;
             }
-            // Reset here, but Setup never resets these fields itself; an item reused without
-            // Release keeps its previous socket unless a new match overwrites it.
+            // Reset here and again at the start of every Setup.
             m_nUseInTreasureID = 0;
             m_nUseInHoleIndex = -1;
         }
@@ -86,6 +85,8 @@ namespace RENLABEX.Ui
         {
             m_iData = iData;
             m_nIndex = nIndex;
+            m_nUseInTreasureID = 0;
+            m_nUseInHoleIndex = -1;
 
             //外观
             SetIcon(m_sprIcon, iData.nIconMin, null, false);
@@ -94,9 +95,11 @@ namespace RENLABEX.Ui
 
             //五行属性
             message.Treasure l_iServerData = m_iLogic.MoudlePlay.NationalTreasureLogic.GetNationalTreasureSvrByID(iData.iId);
-            // Both element icons need two stone groups; with fewer, the sprites keep whatever they
-            // showed before.
-            if (l_iServerData != null && l_iServerData.elementStoneGroups != null && l_iServerData.elementStoneGroups.Count > 1)
+            // Both element icons need two stone groups; with fewer, both sprites are hidden.
+            bool l_bHasElements = l_iServerData != null && l_iServerData.elementStoneGroups != null && l_iServerData.elementStoneGroups.Count > 1;
+            ToolsForUI.FastSetActive(m_sprFiveElementIcon1.gameObject, l_bHasElements);
+            ToolsForUI.FastSetActive(m_sprFiveElementIcon2.gameObject, l_bHasElements);
+            if (l_bHasElements)
             {
                 int l_iType = l_iServerData.elementStoneGroups[0].type;
                 // Indexes the dictionary directly, so a type missing from
