@@ -59,6 +59,7 @@ namespace RENLABEX.Ui
                 // Property rows are cleared while m_iLogic is still set, since ClearPanelList
                 // takes it.
                 ToolsForUI.ClearPanelList(ref m_ltPropertyItemPanel, m_iLogic);
+                ReleaseListControl();
                 m_iLogic.MoudlePlay.NationalTreasureLogic.EventChartHoleUpgradeResult -= OnChartHoleUpgradeResult;
                 m_iLogic.MoudlePlay.ItemLogic.EventUpdateMaterial -= OnUpdateMaterial;
                 m_iLogic = null;
