@@ -95,6 +95,7 @@ namespace RENLABEX.Ui
 
         public override void Release()
         {
+            m_nArrowAttachmentToken++;
             m_nStoneGroupIndex = 0;
             for (int i = 0; i < m_arrFiveElementToggle.Length; i++)
             {
@@ -134,6 +135,7 @@ namespace RENLABEX.Ui
 
         public override void OnChangedUiStageLeave(E_NationalTreasureUIStage eUiStage)
         {
+            m_nArrowAttachmentToken++;
             DoPlayReverse(m_arrTweenerInlay);
             ToolsForUI.FastSetActive(m_objFiveElementRoot, false);
         }
@@ -147,6 +149,7 @@ namespace RENLABEX.Ui
         {
             // Runs on the shared CoroutineManager rather than on this component, so the wait
             // continues even if this panel's GameObject is disabled.
+            m_nArrowAttachmentToken++;
             CoroutineManager.Instance.StartCoroutine(DoArrowAttachmentActive(eUiStage));
         }
 
@@ -165,8 +168,11 @@ namespace RENLABEX.Ui
 
         #region --动效及表现
 
+        private int m_nArrowAttachmentToken = 0;
+
         private IEnumerator DoArrowAttachmentActive(E_NationalTreasureUIStage eUiStage)
         {
+            int nToken = m_nArrowAttachmentToken;
             if (m_arrTweenerInlay == null ||
                 m_arrTweenerInlay.Length == 0)
             {
@@ -180,6 +186,7 @@ namespace RENLABEX.Ui
             float nWait = m_arrTweenerInlay[0].delay +
                           m_arrTweenerInlay[0].duration;
             yield return new WaitForSeconds(nWait);
+            if (nToken != m_nArrowAttachmentToken || m_iLogic == null) { yield break; }
             ToolsForUI.FastSetActive(m_objFiveElementRoot, true);
 
             ShowTreasureInlayEffect(m_nStoneGroupIndex);
@@ -512,6 +519,7 @@ namespace RENLABEX.Ui
 
             List<IdAndIntValue> ltExtraPropertyCondition = dataItem.ltActivationAttributesCondition;
             List<IdAndIntValue> ltExtraProperty = dataItem.ltActivationAttributes;
+            ToolsForUI.ClearPanelList(ref m_ltPropertyExtraItemPanel, m_iLogic);
             if (ltExtraPropertyCondition == null ||
                 ltExtraProperty == null ||
                 ltExtraPropertyCondition.Count != ltExtraProperty.Count)
