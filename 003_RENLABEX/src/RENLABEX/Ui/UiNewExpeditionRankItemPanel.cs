@@ -56,7 +56,8 @@ namespace RENLABEX.Ui
         }
         private void PlusButton(GameObject go)
         {
-            m_Logic.MoudlePlay.SocialLogic.SendApplyFriendMsg(m_aRankInfo.nRoleId);
+            if (m_Logic.MoudlePlay.SocialLogic != null)
+                m_Logic.MoudlePlay.SocialLogic.SendApplyFriendMsg(m_aRankInfo.nRoleId);
         }
 
         public virtual void SetData(NewExpeditionRankInfoModel RankInfo)
@@ -79,10 +80,10 @@ namespace RENLABEX.Ui
             }
             else
             {
-                // When SocialLogic exists, the plus button is only ever hidden here, never shown.
-                // Its visibility otherwise stays as the prefab or a previous SetData left it.
+                // When SocialLogic exists, the plus button is shown, then hidden if the row is a friend.
                 if (m_Logic.MoudlePlay.SocialLogic != null)
                 {
+                    CommonDesigner.SetObjectVisable(m_PlusButton, true);
                     List<FriendInfo> friendList = m_Logic.MoudlePlay.SocialLogic.FriendList;
                     for (int i = 0; i < friendList.Count; i++)
                     {
