@@ -59,6 +59,7 @@ namespace RENLABEX.UI
 		{
 			m_SelectOrder = -1;
 			EquipType = (UiNewMouthCardHelpOpenLogic.EMouthCardChannelType)(-1);
+			ToolsForUI.ClearPanelList (ref m_selectItems, m_iLogic);
 			
 			m_iLogic.MoudlePlay.LogicNewMouthCard.EventCreateSucess -= CreateSucessCallBack;
 			base.Release ();
@@ -77,9 +78,8 @@ namespace RENLABEX.UI
 				m_labHelpCount.text = CTools.GetTextByStrID (90201089, m_iLogic.CurCreateHelpCount + "/" + m_iLogic.AllCreateHelpCount);
 			}
 			InitGoodsPanel ();
-			// This reads arrGoodsIds.Length with no null check, while InitGoodsPanel does check
-			// for null.
-			if(m_iLogic.arrGoodsIds.Length>0)
+			// This checks arrGoodsIds for null before reading Length, as InitGoodsPanel does.
+			if(m_iLogic.arrGoodsIds != null && m_iLogic.arrGoodsIds.Length>0)
 			{
 				SetSelectGoods(0);
 			}
