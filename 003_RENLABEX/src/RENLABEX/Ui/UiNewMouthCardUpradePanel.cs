@@ -422,7 +422,7 @@ namespace RENLABEX.UI
             if (m_uiLogic.MoudlePlay.LogicNewMouthCard.isHadCard == false)
             {
                 m_uiLogic.MoudlePlay.ShowNotice(90201083, 0);
-                SetUpgrateBtnActive(false, true);
+                SetUpgrateBtnActive(false, false, true);
                 SetRedTipState();
                 m_bIsAutoUpgrate = false;
                 global::TimeCallBack.StopAllSelf(m_OneKey);
