@@ -44,9 +44,9 @@ namespace RENLABEX.Ui
                 iTweenPosition = gameObject.AddComponent<TweenPosition>();
             }
             iTweenPosition.from = transform.localPosition;
-            // The target is stored in world space and turned into this transform's local space for
-            // the tween.
-            iTweenPosition.to = transform.worldToLocalMatrix.MultiplyPoint(m_vecTargetPos);
+            // The target is stored in world space and turned into the parent's space, which
+            // localPosition uses, for the tween.
+            iTweenPosition.to = transform.parent != null ? transform.parent.InverseTransformPoint(m_vecTargetPos) : m_vecTargetPos;
             iTweenPosition.ResetToBeginning();
             iTweenPosition.duration = 0.5f;
             iTweenPosition.PlayForward();
