@@ -161,16 +161,13 @@ namespace RENLABEX.Ui
                 switch (infos.e_CurTrialState)
                 {
                     case E_CurTrialState.EM_KingDomState_Pass:     //全部通关
-                        // Only stars below nStartCount are switched on, and the rest are not
-                        // switched off. A reused row can keep extra stars lit from an earlier
-                        // setup, unlike the Enable branch, which sets every star. For example,
-                        // nStartCount 2 with four star objects turns on stars 0 and 1 and leaves
-                        // stars 2 and 3 untouched.
+                        // Stars below nStartCount are switched on and the rest are switched off,
+                        // as in the Enable branch, which also sets every star. For example,
+                        // nStartCount 2 with four star objects turns on stars 0 and 1 and turns
+                        // off stars 2 and 3.
                         for (int index = 0; index < uiStarList.Count; index++)
                         {
-                            if (index >= infos.nStartCount)
-                                continue;
-                            CTools.SetActive(uiStarList[index], true);
+                            CTools.SetActive(uiStarList[index], index < infos.nStartCount);
                         }
                         // uiNotActiveLabel is dereferenced here before the later null checks on
                         // it, so the label must be assigned in the prefab.
@@ -299,9 +296,7 @@ namespace RENLABEX.Ui
                     case E_CurTrialState.EM_KingDomState_Pass:     //全部通关
                         for (int index = 0; index < uiStarList.Count; index++)
                         {
-                            if (index >= infos.nStartCount)
-                                continue;
-                            CTools.SetActive(uiStarList[index], true);
+                            CTools.SetActive(uiStarList[index], index < infos.nStartCount);
                         }
                         if (uiStartOrMopUpBtnLabel != null)
                             uiStartOrMopUpBtnLabel.text = CTools.GetTextByStrID(90174820);
@@ -415,9 +410,7 @@ namespace RENLABEX.Ui
                     case E_CurTrialState.EM_KingDomState_Pass:     //全部通关
                         for (int index = 0; index < uiStarList.Count; index++)
                         {
-                            if (index >= infos.nStartCount)
-                                continue;
-                            CTools.SetActive(uiStarList[index], true);
+                            CTools.SetActive(uiStarList[index], index < infos.nStartCount);
                         }
                         if (uiStartOrMopUpBtnLabel != null)
                             uiStartOrMopUpBtnLabel.text = CTools.GetTextByStrID(90174820);
