@@ -502,8 +502,8 @@ namespace RENLABEX.Ui
         }
 
         /// <summary>
-        /// Shows one queued gain. The busy flag is set only after the icon load completes, so
-        /// Update may call this again on later frames while a load is pending.
+        /// Shows one queued gain. The busy flag is set when the icon load starts, so Update does
+        /// not call this again on later frames while a load is pending.
         /// </summary>
         private void ShowGetCoin(int coinId, int coinNum)
         {
@@ -542,6 +542,7 @@ namespace RENLABEX.Ui
             // and the busy flag stays clear.
             if(uiCoinShowIcon != null && ItemBaseData.Dict.TryGetValue(coinId, out data))
             {          
+                bShowingGetCoin = true;
                 SetIcon(uiCoinShowIcon, data.icon, cDel);
             }
         }
