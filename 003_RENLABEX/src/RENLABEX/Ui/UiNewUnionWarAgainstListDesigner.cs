@@ -261,6 +261,7 @@ namespace RENLABEX.Ui
 				// WeekType must be set before the call. The cast relies on the enum values
 				// matching the dictionary keys.
 				m_logic.MoudlePlay.LogicNewUnionWar.WeekType = (int)type;
+				eGameType = type;
 				BattlePointRank(m_logic.MoudlePlay.LogicNewUnionWar.aWeekTypeRecordDict);
 			}
 			else
