@@ -159,8 +159,8 @@ namespace RENLABEX.Ui
                     CommonDesigner.SetObjectVisable(m_uiLeftHeightLight, false);
                     CommonDesigner.SetObjectVisable(m_uiRightHeightLight, false);
                     CommonDesigner.SetObjectVisable(m_uiResultHeightLight, false);
-                    // Stays 0 when the player has no guild; it then matches no real guild id, so
-                    // no highlight is shown.
+                    // Stays 0 when the player has no guild; a 0 id is never highlighted, so an
+                    // empty side shows no highlight.
                     int playingUnionId = 0;
                     var data = RENLABEX.Game.CGameMaster.Instance.MoudlePlay.LogicUnion.playerUnionInfo;
                     if (data != null)
@@ -187,11 +187,11 @@ namespace RENLABEX.Ui
                         {
                             m_uiRightUnionServer.text = aBattleInfo.RightServerName;
                         }
-                        if (playingUnionId == aBattleInfo.LeftUnionId)
+                        if (playingUnionId != 0 && playingUnionId == aBattleInfo.LeftUnionId)
                         {
                             CommonDesigner.SetObjectVisable(m_uiLeftHeightLight, true);
                         }
-                        else if (playingUnionId == aBattleInfo.RightUnionId)
+                        else if (playingUnionId != 0 && playingUnionId == aBattleInfo.RightUnionId)
                         {
                             CommonDesigner.SetObjectVisable(m_uiRightHeightLight, true);
                         }
@@ -218,11 +218,11 @@ namespace RENLABEX.Ui
                             m_uiRightUnionServer.text = aBattleInfo.LeftServerName;
                         }
                         //服务器传来的playingUnionId还是左侧的id，判断逻辑依然和默认位置相同
-                        if (playingUnionId == aBattleInfo.LeftUnionId)
+                        if (playingUnionId != 0 && playingUnionId == aBattleInfo.LeftUnionId)
                         {
                             CommonDesigner.SetObjectVisable(m_uiRightHeightLight, true);
                         }
-                        else if (playingUnionId == aBattleInfo.RightUnionId)
+                        else if (playingUnionId != 0 && playingUnionId == aBattleInfo.RightUnionId)
                         {
                             CommonDesigner.SetObjectVisable(m_uiLeftHeightLight, true);
                         }
@@ -237,7 +237,7 @@ namespace RENLABEX.Ui
                         {
                             m_uiResultUnionName.text = aBattleInfo.LeftUnionName;
                             m_uiResultUnionServer.text = aBattleInfo.LeftServerName;
-                            if (playingUnionId == aBattleInfo.LeftUnionId)
+                            if (playingUnionId != 0 && playingUnionId == aBattleInfo.LeftUnionId)
                             {
                                 CommonDesigner.SetObjectVisable(m_uiResultHeightLight, true);
                             }
@@ -250,7 +250,7 @@ namespace RENLABEX.Ui
                         {
                             m_uiResultUnionName.text = aBattleInfo.RightUnionName;
                             m_uiResultUnionServer.text = aBattleInfo.RightServerName;
-                            if (playingUnionId == aBattleInfo.RightUnionId)
+                            if (playingUnionId != 0 && playingUnionId == aBattleInfo.RightUnionId)
                             {
                                 CommonDesigner.SetObjectVisable(m_uiResultHeightLight, true);
                             }
@@ -271,7 +271,7 @@ namespace RENLABEX.Ui
                         string timeStr = StringBuilderEx.Instance.Append(CTools.GetBJNowRealTime((long)aBattleInfo.BattleTime))
                                                                  .Append("\n")
                                                                  .Append(CTools.GetPmOrAmStr(date))
-                                                                 .Append(date.ToString("HH:mm"))
+                                                                 .Append(date.ToString("hh:mm"))
                                                                  .Get();
                         m_uiResultTimeLabel.text = timeStr;
                     }
