@@ -402,9 +402,9 @@ namespace RENLABEX.Ui
                     SetTopChildPageList();
                 }
                 aPanel.EventMainPageID = MainPageID;
-                if (m_ltChildPageItemPanel.Count > 0)
+                if (m_ltMainPageList[index].nID == m_logic.DefaultSelectMainPageItem().home_page)
                 {
-                    m_ltMainPageItemPanel[0].OnClickToggle();
+                    aPanel.OnClickToggle();
                 }
             }
         }
@@ -522,12 +522,14 @@ namespace RENLABEX.Ui
                 {
                     aPanel.UiLogic = m_logic;
                     aPanel.SetUpInfo(m_ltShopList[nIndex]);
-                    // The default product is matched by reference to its shop data. When it
-                    // scrolls into view, it also fills the detail pane.
-                    if (m_ltShopList[nIndex].ShopData == m_logic.DefaultSelectProduct(nMainPageID, nChildPageID))
+                    // The current product is matched by id when it is in this list; otherwise the
+                    // default product, matched by reference to its shop data, fills the detail pane.
+                    bool bKeepChoice = aShopData != null && m_ltShopList.Exists(x => x.ShopData.iId == aShopData.ShopData.iId);
+                    if (bKeepChoice ? m_ltShopList[nIndex].ShopData.iId == aShopData.ShopData.iId : m_ltShopList[nIndex].ShopData == m_logic.DefaultSelectProduct(nMainPageID, nChildPageID))
                     {
                         aPanel.DefaultSelectToggle(true);
-                        SetUpInfo(m_ltShopList[nIndex]);
+                        if (!bKeepChoice)
+                            SetUpInfo(m_ltShopList[nIndex]);
                     }
                     else
                     {
@@ -598,7 +600,8 @@ namespace RENLABEX.Ui
         private void OnEventRefreshBuyLimit(ShopDataAndBuyLimit itme)
         {
             // Only cells currently in use are searched, so aShopData is replaced only when the
-            // refreshed item is visible. The setter is rebuilt either way.
+            // refreshed item is visible and is the current product. The setter is rebuilt either
+            // way.
             for (int i = 0; i < m_uiProductListControl.LtUsed.Count; i++)
             {
                 if (m_uiProductListControl.LtUsed[i] != null)
@@ -607,7 +610,8 @@ namespace RENLABEX.Ui
                     if (uiItem != null && uiItem.ShopdataID == itme.ShopData.iId)
                     {
                         uiItem.SetUpLimit(itme);
-                        aShopData = itme;
+                        if (aShopData != null && aShopData.ShopData.iId == itme.ShopData.iId)
+                            aShopData = itme;
                         break;
                     }
                 }
