@@ -188,7 +188,8 @@ namespace RENLABEX.Ui
 
                     // itemBaseData stays null when the currency id is not found in
                     // ItemBaseData.Dict.
-                    SetIcon( m_uiMoneyIcon, itemBaseData.icon );
+                    if( itemBaseData != null )
+                        SetIcon( m_uiMoneyIcon, itemBaseData.icon );
                 }
 
                 //货币数量
@@ -250,7 +251,8 @@ namespace RENLABEX.Ui
 
                     ItemBaseData.Dict.TryGetValue( data.ShopData.commodity_price[ 0 ], out itemBaseData );
 
-                    SetIcon( m_uiMoneyIcon, itemBaseData.icon );
+                    if( itemBaseData != null )
+                        SetIcon( m_uiMoneyIcon, itemBaseData.icon );
                 }
 
                 //货币数量
