@@ -441,12 +441,10 @@ namespace RENLABEX.Ui
                 }
                 aPanel.EventMainPageID = MainPageID;
 
-                // Checks the child tab list, which is built just above for the default page, and
-                // then clicks the first main tab. It runs again for each main tab that is built
-                // after that.
-                if (this.m_ltChildPageItemPanel.Count > 0)
+                // Only the default main tab is clicked, once, when it is built.
+                if (m_ltMainPageList[index].nID == m_logic.DefaultSelectMainPageItem().home_page)
                 {
-                    this.m_ltMainPageItemPanel[0].OnClickToggle();
+                    aPanel.OnClickToggle();
                 }
             }
         }
@@ -515,9 +513,9 @@ namespace RENLABEX.Ui
                 aPanel.SetUpInfo(m_ltChildPageList[index].nID, m_ltChildPageList[index].nValue, ePostData);
                 aPanel.EventMainPageID = ChildPageID;
 
-                if (this.m_ltChildPageItemPanel.Count > 0)
+                if (m_ltChildPageList[index].nID == m_logic.DefaultSelectChildPage(nMainPageID).sub_page)
                 {
-                    this.m_ltChildPageItemPanel[0].OnClickToggle();
+                    aPanel.OnClickToggle();
                 }
             }
         }
@@ -568,12 +566,16 @@ namespace RENLABEX.Ui
                     aPanel.UiLogic = this.m_logic;
                    
                     aPanel.SetUpPersonalShopInfo(m_ltShopList[nIndex]);
-                    // Compares by reference to the configured default product. A match also fills
-                    // the detail pane, so scrolling it into view selects it again.
-                    if (m_ltShopList[nIndex].ShopData == m_logic.DefaultSelectProduct(nMainPageID, nChildPageID))
+                    // Compares by reference to the current product when it is in this list,
+                    // otherwise to the configured default product, which then fills the detail pane.
+                    bool bKeep = aShopData != null && m_ltShopList.Exists(d => d.ShopData == aShopData.ShopData);
+                    if (bKeep ? m_ltShopList[nIndex].ShopData == aShopData.ShopData : m_ltShopList[nIndex].ShopData == m_logic.DefaultSelectProduct(nMainPageID, nChildPageID))
                     {
                         aPanel.DefaultSelectToggle(true);
-                        this.SetUpInfo(m_ltShopList[nIndex]);
+                        if (!bKeep)
+                        {
+                            this.SetUpInfo(m_ltShopList[nIndex]);
+                        }
                     }
                     else
                     {
