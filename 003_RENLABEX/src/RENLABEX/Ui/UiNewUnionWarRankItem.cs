@@ -117,9 +117,12 @@ namespace RENLABEX.Ui
                     SetIcon(m_RankingIcon, 91202311);
                 }
             }
-            // The union name is only written when the top-four label is also assigned, so a row
-            // prefab without that label keeps its old name text.
-            if ((m_TopFour) && m_RankingUnionName != null)
+            else if (aRankInfo.rank <= 0 && m_RankingNember != null)
+            {
+                m_RankingNember.gameObject.SetActive(false);
+            }
+            // The union name is written whenever its label is assigned.
+            if (m_RankingUnionName != null)
             {
                 m_RankingUnionName.text = aRankInfo.UnionName;
             }
