@@ -101,11 +101,13 @@ namespace RENLABEX.Ui
 
                 NpcData npcData;
 
-                // The TryGetValue result is ignored; if modId is missing, npcData stays null and
-                // the next line throws.
+                // If modId is missing, npcData stays null and no model is set up.
                 NpcData.Dict.TryGetValue(m_aUiLogic.ShowNpcParam.modId, out npcData);
 
-                SetupSpriteModel(SourceData.GetSourcePath(npcData.nMod));
+                if (npcData != null)
+                {
+                    SetupSpriteModel(SourceData.GetSourcePath(npcData.nMod));
+                }
             }
         }
 
