@@ -42,9 +42,9 @@ namespace RENLABEX.Ui
         public override void Release()
         {
             this.EventTap = null;
-            // The answer option is not cleared here, so a pooled button keeps its old answer until
-            // Setup is called again.
+            // The answer option is cleared here too, so a pooled button does not keep its old answer.
             m_aConfig = null;
+            m_aAnswerOption = null;
             EventTapAnswerOption = null;
             base.Release();
         }
