@@ -82,12 +82,6 @@ namespace RENLABEX.Ui
             // The quests are counted before the services, because CreateMakeFriendItem always runs
             // its side effects only when NpcData is present.
             bool bFlag = m_aUiLogic.Tasks != null && m_aUiLogic.Tasks.Count > 0;
-            if (m_aUiLogic != null && m_aUiLogic.NpcData != null)
-            {
-                // Because of short-circuiting, the service rows are not created when quests
-                // already exist. bFlag is already true, so CreateMakeFriendItem is skipped.
-                bFlag = bFlag || CreateMakeFriendItem();
-            }
 
 
             if (m_aUiLogic.Tasks != null && m_aUiLogic.Tasks.Count > 0)
@@ -101,6 +95,14 @@ namespace RENLABEX.Ui
                     //计算背景大小
                     m_uiSpriteBg.height += m_nBaseHeight * m_aUiLogic.Tasks.Count;
                 }
+            }
+
+            if (m_aUiLogic != null && m_aUiLogic.NpcData != null)
+            {
+                // CreateMakeFriendItem is called before bFlag is read, so the service rows are
+                // created even when quests already exist. It runs after the quest rows are built
+                // and adds its rows after them, as building the quest rows would replace earlier rows.
+                bFlag = CreateMakeFriendItem() || bFlag;
             }
 
             if (m_objTaskAndServiceRoot != null)
