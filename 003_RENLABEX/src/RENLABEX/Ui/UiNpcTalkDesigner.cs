@@ -369,11 +369,6 @@ namespace RENLABEX.Ui
 					m_aSpriteModel.Destroy();
 				}
 
-				if (m_aSpriteModel != null)
-				{
-					m_aSpriteModel.ResourcePersistType = ResourceManager.E_ResourcePersistType.Permanent;
-				}
-
 				// "-1" stands for the player's own avatar rather than an NPC or a resource id.
 				if (strModPath == "-1")
 				{
@@ -382,6 +377,7 @@ namespace RENLABEX.Ui
 					{
 						m_aSpriteModel = CTools.LoadPlayerSpriteModel(CTools.E_SpriteModelType.Common,
 																	aSelf.ModelComponent.Avatar, null);
+						m_aSpriteModel.ResourcePersistType = ResourceManager.E_ResourcePersistType.Permanent;
 						m_aSpriteModel.ChangeLayer(12);
 						Melratra3dTo2dModelCullCamera.Instance.Show3dTo2dModel(m_info3dTo2dInfo.f2dModelPosY,m_info3dTo2dInfo.f2dModelScale,m_aSpriteModel.ObjRoot, m_info3dTo2dInfo.transform.position);
 						if(aSelf.Sex == E_Sex.E_Sex_Boy)
@@ -415,6 +411,7 @@ namespace RENLABEX.Ui
 						m_aSpriteModel.Create("6666", strNpcModPath, true);
 						if (m_aSpriteModel != null)
 						{
+							m_aSpriteModel.ResourcePersistType = ResourceManager.E_ResourcePersistType.Permanent;
 							m_aSpriteModel.ChangeLayer(12);
 							Melratra3dTo2dModelCullCamera.Instance.Show3dTo2dModel(m_info3dTo2dInfo.f2dModelPosY,m_info3dTo2dInfo.f2dModelScale,m_aSpriteModel.ObjRoot, m_info3dTo2dInfo.transform.position);
 						}
