@@ -102,6 +102,8 @@ namespace RENLABEX.Ui
 
         public override void Release()
         {
+            TimeCallBack.StopAllSelf(this);
+            aInfo = null;
             base.Release();
         }
 
