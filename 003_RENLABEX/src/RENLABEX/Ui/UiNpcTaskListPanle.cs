@@ -60,6 +60,10 @@ namespace RENLABEX.Ui
                 int nDeadItem = GameConfigData.Get().reborn_item;
                 m_Logic.MoudlePlay.ItemLogic.UseNormalItem(nDeadItem, 1, m_aSprite.SpriteId, (int)m_aSprite.SpriteType);
             }
+            if (m_aUiNpcTaskListDesigner != null)
+            {
+                m_aUiNpcTaskListDesigner.SetHideSceneTween(false);
+            }
             // The close is scheduled even when the logic is missing, so the row always goes away.
             aInfo = TimeCallBack.BeginForNormalCallBack(this, 0.3f, Close);
         }
