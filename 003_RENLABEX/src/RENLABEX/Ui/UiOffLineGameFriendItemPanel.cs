@@ -97,15 +97,6 @@ namespace RENLABEX.Ui
             }
             CommonDesigner.SetObjectVisable(m_objPeakLevelBG, isShowPeak);
 
-            // This overrides the level and peak-background state set just above: a positive peak
-            // level is shown, otherwise the normal level. For example, level 80 with peak 5 shows
-            // 5 and the peak background.
-            if (m_aLevel != null)
-            {
-                m_aLevel.text = (m_info.peaklevel > 0 ? m_info.peaklevel : m_info.level).ToString();
-            }
-            CommonDesigner.SetObjectVisable(m_objPeakLevelBG, m_info.peaklevel > 0);
-
             int maxBlessCount = OffLineGameConfigData.Get().daily_get_times;
 
             if (m_labelBlessNum != null) 
