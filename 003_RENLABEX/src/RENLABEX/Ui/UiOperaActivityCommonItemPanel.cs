@@ -107,9 +107,9 @@ namespace RENLABEX.Ui
             }
             if (theInfo.ThesmalLibData.award != null)
                 {
-                    // Rewards beyond the serialized slot array would index past its end; a null
+                    // Rewards beyond the serialized slot array are not shown; a null
                     // slot only skips that reward.
-                    for (int i = 0; i < theInfo.ThesmalLibData.award.Length; i++)
+                    for (int i = 0; i < theInfo.ThesmalLibData.award.Length && i < allTheRewardInfo.Length; i++)
                     {
                         
                         if (allTheRewardInfo[i] == null) continue;
