@@ -38,13 +38,14 @@ namespace RENLABEX.Ui
                     if (_constnum != 0)
                     {
                         num = _constnum;
+                        CGameMaster.Instance.MoudlePlay.ItemLogic.EventUpdateMaterial -= OnUpdateItemNum;
                     }
                     else
                     {
                         num = CGameMaster.Instance.MoudlePlay.ItemLogic.GetItemCountIgnoreBind(_itemid);
                         // Removing before adding keeps one subscription across repeated SetData
-                        // calls. A fixed-count call does not unsubscribe, so an earlier live
-                        // subscription is kept.
+                        // calls. A fixed-count call unsubscribes, so an earlier live
+                        // subscription is dropped.
                         CGameMaster.Instance.MoudlePlay.ItemLogic.EventUpdateMaterial -= OnUpdateItemNum;
                         CGameMaster.Instance.MoudlePlay.ItemLogic.EventUpdateMaterial += OnUpdateItemNum;
                     }
@@ -63,6 +64,11 @@ namespace RENLABEX.Ui
             {
                 iteminfo.SetItemNum(CGameMaster.Instance.MoudlePlay.ItemLogic.GetItemCountIgnoreBind(_itemid));
             }
+        }
+
+        void OnDestroy()
+        {
+            CGameMaster.Instance.MoudlePlay.ItemLogic.EventUpdateMaterial -= OnUpdateItemNum;
         }
 
     }
