@@ -144,8 +144,9 @@ namespace RENLABEX.Ui
                         {
                             if (allTheRewardInfo[num] == null)
                             {
-                                // A null slot is skipped without advancing num, so the next award
-                                // tries the same slot again and is skipped too.
+                                // A null slot is skipped and num advances, so the next award
+                                // tries the following slot.
+                                num++;
                                 continue;
                             }
                             allTheRewardInfo[num].SetActive(true);
@@ -257,8 +258,9 @@ namespace RENLABEX.Ui
                 }
                
             }
-            // The handler is added on every click and removed only after a matching success, so
-            // several clicks before a reply add it more than once.
+            // Any earlier copy is removed before adding, so several clicks before a reply leave
+            // only one handler attached.
+            CGameMaster.Instance.MoudlePlay.LogicOperateActivity.GetRewardNotice -= OnRefreshTheItem;
             CGameMaster.Instance.MoudlePlay.LogicOperateActivity.GetRewardNotice += OnRefreshTheItem;
             CGameMaster.Instance.MoudlePlay.LogicOperateActivity.CReqOpReward(theOperateID, 1, theCurInfo.ThesmalLibData.iId);
         }
