@@ -113,6 +113,8 @@ namespace RENLABEX.Ui
 
                 ToolsForUI.FastSetActive(GotoBtn,!_task.IsFinished());
                 ToolsForUI.FastSetActive(FinishedObj,_task.IsFinished());
+                uitype = 0;
+                nparam = 0;
                 // Only the first "ui:param" entry of hyperlinks is used.
                 if (!string.IsNullOrEmpty(_task.taskdata.hyperlinks))
                 {
@@ -128,8 +130,7 @@ namespace RENLABEX.Ui
 
                     ToolsForUI.AddClickEvent(GotoBtn, ClickGoto);
                 }
-                // uitype is not reset when hyperlinks is empty, so a reused item keeps the
-                // previous link.
+                // uitype stays 0 when hyperlinks is empty, so the goto button is hidden.
                 if (uitype == 0)
                 {
                     ToolsForUI.FastSetActive(GotoBtn, false);
