@@ -236,7 +236,7 @@ namespace RENLABEX.Ui
             {
                 for (int i = 0; i < arrUiTypeToggle.Length; ++i)
                 {
-                    if (arrUiTypeToggle[i].rootObj == go)
+                    if (arrUiTypeToggle[i].thistoggle != null && arrUiTypeToggle[i].thistoggle.gameObject == go)
                     {
                         // Clicking the already chosen tab does nothing, so the list is not
                         // rebuilt.
