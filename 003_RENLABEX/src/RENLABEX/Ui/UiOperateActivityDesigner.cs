@@ -64,9 +64,9 @@ namespace RENLABEX.Ui
             ToolsForUI.FastSetActive(ServerOIpenRootObj, theMoudlePlay.LogicOperateActivity.CurOperationalType == E_OperationalType.OT_OpenServer);
             CTools.SetActive(ServerMergeRootObj, theMoudlePlay.LogicOperateActivity.CurOperationalType == E_OperationalType.OT_MergeServer);
 
-            // The loading indicator starts hidden; InitTheDesigner hides it again once data
+            // The loading indicator starts shown; InitTheDesigner hides it once data
             // arrives.
-            StartTheLoading(false);
+            StartTheLoading(true);
             // Listeners are attached before base.Init so a data-load callback raised during base
             // setup still reaches InitTheDesigner.
             SetTheEventListener(true);
@@ -493,9 +493,9 @@ namespace RENLABEX.Ui
                 }
             }
 
-            // For an unknown type prefabPath stays empty; if nothing is loaded CurShowPanel stays
-            // the previous, now hidden, panel and InitOneActivityPanel would cache and init that
-            // panel under the new ID.
+            // For an unknown type prefabPath stays empty; CurShowPanel is cleared first so that
+            // if nothing is loaded InitOneActivityPanel caches and inits no panel under the new ID.
+            CurShowPanel = null;
             GameObject pOneTable = mlogic.AddPanelWithPath(prefabPath, thePanel_ts);
             if (null != pOneTable)
             {
