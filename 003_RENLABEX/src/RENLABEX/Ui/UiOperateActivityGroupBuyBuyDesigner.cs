@@ -57,6 +57,8 @@ namespace RENLABEX.Ui
 
         private UiOperateActivityGroupBuyShopTipLogic mTipLogic;
 
+        private int mLimitCount;
+
         public override void Release()
         {
             // The tip window is opened from here, so it is closed along with this window.
@@ -106,6 +108,8 @@ namespace RENLABEX.Ui
                 {
                     tLimitCount = Mathf.Min(mlogic.mBuyInfo.nSelfTopBuyCount - mlogic.mBuyInfo.nSelfHadBounghCount, mlogic.mBuyInfo.nLeftGoodsNum);
                 }
+                tLimitCount = Mathf.Max(tLimitCount, 0);
+                mLimitCount = tLimitCount;
                 SetLabelText(canBuyCountLable, tLimitCount.ToString());
 
                 if (ShopItemName != null)
@@ -134,7 +138,7 @@ namespace RENLABEX.Ui
                     m_aValueSetter.EventValueChanged = OnValueChanged;
                     // The quantity starts at 1 with a range of 1 to tLimitCount. OnValueEdge shows
                     // a notice when the user pushes past either end.
-                    m_aValueSetter.Init(1, 1, tLimitCount, true, OnValueEdge);
+                    m_aValueSetter.Init(1, 1, Mathf.Max(tLimitCount, 1), true, OnValueEdge);
                 }
 
                 SetShopItem(mlogic.mBuyInfo.nShopItemIconId, mlogic.mBuyInfo.nQuality, mlogic.mBuyInfo.nCurSale);
@@ -145,6 +149,11 @@ namespace RENLABEX.Ui
         {
             if (m_aValueSetter != null && mlogic.mBuyInfo != null)
             {
+                if (m_aValueSetter.Value > mLimitCount)
+                {
+                    OnValueEdge(true);
+                    return;
+                }
                 E_CoinType tCoinType = CTools.GetCurrencyType(mlogic.mBuyInfo.nCurrencyId);
                 // Total cost is unit price times quantity. If the player lacks enough currency,
                 // the exchange or recharge flow opens instead of a request being sent.
