@@ -110,7 +110,10 @@ namespace RENLABEX.Ui
             // 绑定点击回调
             ToolsForUI.AddClickEvent(ClickToggleBtn, ClickRankBtn);
             // State 0 shows the lock, 2 shows the settled mask, and 1 shows the open days.
-            RefreshBtnState(_info.State);
+            if (_info != null)
+            {
+                RefreshBtnState(_info.State);
+            }
         }
 
 
