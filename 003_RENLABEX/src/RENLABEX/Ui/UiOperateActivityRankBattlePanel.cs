@@ -93,6 +93,7 @@ namespace RENLABEX.Ui
                     }
                 }
             }
+            RENLABEX.Game.CGameMaster.Instance.MoudlePlay.LogicOperateActivity.GetRewardNotice -= OnRefreshTheItem;
             base.Release();
         }
         /// <summary>
