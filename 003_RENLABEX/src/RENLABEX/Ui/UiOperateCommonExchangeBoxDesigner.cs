@@ -37,9 +37,10 @@ namespace RENLABEX.Ui
 		public override void Release ()
 		{
 			ToolsForUI.ClearPanelList(ref ltRankItem, UiLogic);
-			// mLogic is set only in ShowFinished, so releasing before that point would dereference
-			// null here.
-			mLogic.EventRefrehUI -= RefreshUI;
+			// mLogic is set only in ShowFinished, so it may still be null when released before
+			// that point.
+			if (mLogic != null)
+				mLogic.EventRefrehUI -= RefreshUI;
 			base.Release ();
 		}
 		private void ClickClose(UnityEngine.GameObject go)
