@@ -302,6 +302,12 @@ namespace RENLABEX.Ui
             {
                 LightEffect.SetActive(true);
             }
+            ToolsForUI.AddClickEvent(CloseObj, ClickClose);
+            if (mLogic.WheelData == null)
+            {
+                BLog.E(this, "DEV:轮盘数据为空");
+                return;
+            }
             DownLoadTheTexture(TitlePic, mLogic.WheelData.nTitlePicId);
             InitCurrency();
             ToolsForUI.AddClickEvent(OneClickBtn, ClickOne);
@@ -310,13 +316,7 @@ namespace RENLABEX.Ui
             ToolsForUI.AddClickEvent(RankBtn, ClickRankBtn);
             ToolsForUI.AddClickEvent(ScoreShopBtn, ClickScoreShopBtn);
             ToolsForUI.AddClickEvent(RuleObj, ClickRuleBtn);
-            ToolsForUI.AddClickEvent(CloseObj, ClickClose);
             RefreshMainUI();
-            if (mLogic.WheelData == null)
-            {
-                BLog.E(this, "DEV:轮盘数据为空");
-                return;
-            }
             // 更新完信息赋空
             if (mLogic.WheelData.ltModelInfo != null)
             {
@@ -796,7 +796,7 @@ namespace RENLABEX.Ui
                     }
                     else
                     {
-                        BLog.E(this, "DEV:消耗非钱非指定物品id:" + 50001329);
+                        BLog.E(this, "DEV:消耗非钱非指定物品id:" + mLogic.WheelData.OnceCost.Key);
                     }
                 }
             }
@@ -853,7 +853,7 @@ namespace RENLABEX.Ui
                 }
                 else
                 {
-                    BLog.E(this, "DEV:消耗非钱非指定物品id:" + 50001329);
+                    BLog.E(this, "DEV:消耗非钱非指定物品id:" + mLogic.WheelData.MoreCost.Key);
                 }
             }
         }
