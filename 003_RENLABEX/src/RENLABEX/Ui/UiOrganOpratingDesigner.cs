@@ -418,6 +418,7 @@ namespace RENLABEX.Ui
             }
             if (uiLabelScheduleTimer != null && fEndTimeMs != 0)
             {
+                uiLabelScheduleTimer.gameObject.SetActive(true);
                 // Reads the fill amount back rounded to two places, so the countdown moves in
                 // steps of one hundredth of the total. Example: operate_time 5000 gives fEndTimeMs
                 // 5; at 1.234 s the fill is about 0.2468, which rounds to 0.25, so the label shows
@@ -479,9 +480,9 @@ namespace RENLABEX.Ui
             //专属设施道具
             if (null != m_uiLogic && null != uiItemQuickUseObj && null != uiItemQuickUseObj.ItemData)
             {
-                // Refreshes every update with the Common use type, replacing the Interact or Cost
-                // type given at setup.
-                uiItemQuickUseObj.Setup(m_uiLogic.MoudlePlay, uiItemQuickUseObj.ItemData.iId, 0, OnClickItem, COrganSpriteBase.E_SpecialItemUseType.Common);
+                // Refreshes every update; the default use type keeps the Interact or Cost type
+                // given at setup.
+                uiItemQuickUseObj.Setup(m_uiLogic.MoudlePlay, uiItemQuickUseObj.ItemData.iId, 0, OnClickItem);
             }
         }
 
