@@ -46,6 +46,7 @@ namespace RENLABEX.Ui
 
         private SourceData m_aDragSound;
         private AudioSource m_aDragAudioSource;
+        private bool m_bDragSoundLoading;
 
         private SourceData m_aCrowbarSound;
         private AudioSource m_aCrobarTouchAudio;
@@ -682,7 +683,10 @@ namespace RENLABEX.Ui
                 // whose StopAllSelf cancels that timer.
                 theClickCount += 1;
                 CheckSuccess();
-                TimeCallBack.BeginForNormalCallBack(this, m_iUILogic.GetDifficultyTime(), FailEffectNow);
+                if (!m_bFinish)
+                {
+                    TimeCallBack.BeginForNormalCallBack(this, m_iUILogic.GetDifficultyTime(), FailEffectNow);
+                }
             }
             else
             {
@@ -779,14 +783,16 @@ namespace RENLABEX.Ui
                 }
 
             }
-            // The drag sound loads only once. Until the asynchronous load sets m_aDragAudioSource,
-            // each further drag step can start another load.
+            // The drag sound loads only once. While the asynchronous load is pending, further drag
+            // steps do not start another load.
             if (m_aDragAudioSource == null)
             {
-                if (m_aDragSound != null)
+                if (m_aDragSound != null && !m_bDragSoundLoading)
                 {
+                    m_bDragSoundLoading = true;
                     ResourceManager.Instance.LoadResource(m_aDragSound.SourcePath, ResourceManager.E_ResourcePersistType.Temporary, (strpath, obj) =>
                     {
+                        m_bDragSoundLoading = false;
                         if (obj != null)
                         {
                             var prefab = obj as GameObject;
@@ -884,8 +890,8 @@ namespace RENLABEX.Ui
             {
                 m_bIsTouched = true;
                 
-                // m_bFinish is set before the timers are cleared, so the fail timer armed just
-                // after this call in BeginTouch still runs later.
+                // m_bFinish is set before the timers are cleared, so BeginTouch does not arm the
+                // fail timer after this call.
                 m_bFinish = true;
                 TimeCallBack.StopAllSelf(this);
                 TimeCallBack.BeginForNormalCallBack(this, 0.05f, p =>
