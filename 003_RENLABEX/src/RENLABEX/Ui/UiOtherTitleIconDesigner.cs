@@ -632,7 +632,7 @@ namespace RENLABEX.Ui
                 SetIcon(m_uiSpriteShow, m_nCurSelectInfo.TempData.pop_self_resource);
 
                 // Property rows are rebuilt only when the template has a property list; a null
-                // list leaves the old rows and shows the "no property" label.
+                // list clears the old rows and shows the "no property" label.
                 if (m_uiTableAddProperty != null && m_nCurSelectInfo.TempData.lt_addProperty != null)
                 {
                     //清空下面数据
@@ -644,6 +644,10 @@ namespace RENLABEX.Ui
                     };
                     ToolsForUI.AddPanelList(ref m_ltPropItemPanel, UiLogic, m_nCurSelectInfo.TempData.lt_addProperty.Count, "Assets/Source_UI/UISource/Source_Prefab/package_ui_DesignationWindow/DesignationWindow_PropModel.prefab", m_uiTableAddProperty.transform, tUpdate);
                     m_uiTableAddProperty.Reposition();
+                }
+                else
+                {
+                    ToolsForUI.ClearPanelList(ref m_ltPropItemPanel, UiLogic);
                 }
 
                 CommonDesigner.SetObjectVisable(m_uiLabelNoProp, m_nCurSelectInfo.TempData.lt_addProperty == null || m_nCurSelectInfo.TempData.lt_addProperty.Count == 0);
