@@ -32,6 +32,7 @@ namespace RENLABEX.Ui
         public override void Release()
         {
             TimeCallBack.StopAllSelf(this);
+            bStartTimeCount = false;
             Hide();
             m_logic.MoudlePlay.LogicParkour.EventParkourInfoUpdate -= SetUI;
             base.Release();
@@ -61,8 +62,8 @@ namespace RENLABEX.Ui
             }
 
             UpdateTime(null);
-            // The flag keeps later updates from starting a second one-second timer. Nothing shown
-            // here resets it.
+            // The flag keeps later updates from starting a second one-second timer. Release resets
+            // it.
             if (!bStartTimeCount && info.BStartParkour)
             {
                 bStartTimeCount = true;
