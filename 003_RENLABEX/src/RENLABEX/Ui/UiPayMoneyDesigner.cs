@@ -438,6 +438,7 @@ namespace RENLABEX.Ui
             // Draws the VIP header once now; later VIP updates redraw it through theVIPMsgRefresh.
             SetTheCommonInfo();
             CGameMaster.Instance.MoudlePlay.theVIPMsgRefresh += SetTheCommonInfo;
+            CGameMaster.Instance.MoudlePlay.EventCoinNumChanged -= RefreshCoinChanged;
             CGameMaster.Instance.MoudlePlay.EventCoinNumChanged += RefreshCoinChanged;
 
             m_aUiLogic.RefreshTheVIPinfo += SetTheRedPoint;
