@@ -103,10 +103,9 @@ namespace RENLABEX.UI {
             targetData = null;
             if (LogicOperate.dic_Periodicitys.TryGetValue(_info.nID, out targetData))
             {
-                // Checks the original-price list but reads the present price, so a gift with an
-                // original price and no present price throws here. nBuyPrice is not read anywhere
-                // else in this class.
-                if (targetData.lt_original_price != null && targetData.lt_original_price.Count > 0)
+                // Reads the present price only when the present-price list has an entry. nBuyPrice
+                // is not read anywhere else in this class.
+                if (targetData.lt_present_price != null && targetData.lt_present_price.Count > 0)
                 {
                     nBuyPrice = targetData.lt_present_price[0].nValue;
                 }
