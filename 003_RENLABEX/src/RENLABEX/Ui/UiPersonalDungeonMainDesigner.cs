@@ -171,6 +171,7 @@ namespace RENLABEX.Ui {
         void OnDungeonUpdate(CPersonalDungeonInfo aDungeonInfo)
         {
             _Init();
+            SetUI();
         }
 
         void _OnDungeonUpdate(CPersonalDungeonInfo aDungeonInfo)
