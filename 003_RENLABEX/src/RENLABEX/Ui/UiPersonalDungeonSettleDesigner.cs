@@ -229,7 +229,7 @@ namespace RENLABEX.Ui
                 }
                 if (m_uiCurProgress != null)
                 {
-                    m_uiCurProgress.text ="一百";
+                    m_uiCurProgress.text ="100%";
                 }
                 if (m_uiVictoryEffect != null)
                 {
