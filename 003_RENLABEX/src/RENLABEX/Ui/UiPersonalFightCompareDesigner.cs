@@ -121,7 +121,7 @@ namespace RENLABEX.Ui
                         break;
                 }
                 nSelfFightValue = m_iUiLogic.MoudlePlay.RoleInfo.GsValue;
-                m_uiSelfBaseInfoPanel.SetPersonBaseInfo(strName, string.Format(strText, nLevel), nSelfFightValue);
+                m_uiSelfBaseInfoPanel.SetPersonBaseInfo(strName, string.Format(strText ?? string.Empty, nLevel), nSelfFightValue);
 
                 // Self data comes from the play module's role info, the other side from the
                 // logic's snapshot. If the snapshot is null, the other side's strength stays 0, so
@@ -186,6 +186,7 @@ namespace RENLABEX.Ui
                 // Models may finish loading later, so the finish handlers are subscribed after
                 // both fields are assigned; each handler reads its own field. Release unsubscribes
                 // both before destroying them.
+                DestroyModels();
                 m_aSelfSpriteModel = SetRoleModle(m_uiSelfBaseInfoPanel.m_traPersonModelRoot, m_uiSelfBaseInfoPanel.m_uiTouchSpinNew, true);
                 m_aOtherSpriteModel = SetRoleModle(m_uiOtherBaseInfoPanel.m_traPersonModelRoot, m_uiOtherBaseInfoPanel.m_uiTouchSpinNew, false);
                                 
@@ -327,7 +328,7 @@ namespace RENLABEX.Ui
                 m_ltRoleFightList = m_iUiLogic.GetRoleFightList();
                 if (m_ltRoleFightList != null)
                 {
-                    for (int i = 0; i < m_ltRoleFightList.Count; i++)
+                    for (int i = m_ltRoleFightList.Count - 1; i >= 0; i--)
                     {
                         // ArenaPlayers entries are dropped from the list the logic returned before
                         // counting rows, so the row count matches the remaining entries.
@@ -379,6 +380,15 @@ namespace RENLABEX.Ui
         /// </summary>
         public override void Release()
         {
+            DestroyModels();
+            RemoveFightList();
+            m_ltRoleFightList = null;
+            m_iUiLogic = null;
+            base.Release();
+        }
+
+        private void DestroyModels()
+        {
             if (m_aSelfSpriteModel != null)
             {
                 m_aSelfSpriteModel.EventOnModelFinish -= SetSelfModelFinish;
@@ -391,10 +401,6 @@ namespace RENLABEX.Ui
                 m_aOtherSpriteModel.Destroy();
                 m_aOtherSpriteModel = null;
             }
-            RemoveFightList();
-            m_ltRoleFightList = null;
-            m_iUiLogic = null;
-            base.Release();
         }
     }
 
