@@ -425,6 +425,7 @@ namespace RENLABEX.Ui
 						}
 						else
 						{
+							m_lItemBaseInfo[i] = null;
 							if (uiItem.uiSpriteIcon != null) 
 							{
 								uiItem.uiSpriteIcon.gameObject.SetActive(false);
