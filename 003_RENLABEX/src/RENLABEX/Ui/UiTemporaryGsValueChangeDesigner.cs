@@ -141,6 +141,7 @@ namespace RENLABEX.Ui
         public override void Release()
         {
             TimeCallBack.StopAllSelf(m_GsTimer);
+            TimeCallBack.StopAllSelf(m_GsValueChange);
             RENLABEX.Game.CRoleInfo role = m_iUiLogic.MoudlePlay.RoleInfo;
             role.EventRefreshGsValueForNewUnionWar -= RefreshRoleGsValue;
             base.Release();
