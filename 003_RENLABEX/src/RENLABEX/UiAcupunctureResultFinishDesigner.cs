@@ -106,9 +106,11 @@ namespace RENLABEX
                                 break;
                         }
                     }
-                    // Runs even when the check above failed, so it needs both the owning designer
-                    // and the effect anchor set.
-                    m_aUiInstanceResultFinishDesigner.LoadUiEffect(effectID, m_uiVictoryEffect.transform, ref EffectKey);
+                    // Loaded only when the owning designer and the effect anchor are set.
+                    if (m_aUiInstanceResultFinishDesigner != null && m_uiVictoryEffect != null)
+                    {
+                        m_aUiInstanceResultFinishDesigner.LoadUiEffect(effectID, m_uiVictoryEffect.transform, ref EffectKey);
+                    }
                     // Awards are built before the countdown starts, so the timer label is handed
                     // out last.
                     InitAward(aModel);
@@ -194,9 +196,6 @@ namespace RENLABEX
 					}
 				}
 
-                /// <summary>
-                /// Needs the owning designer and effect anchor set, or the effect removal throws.
-                /// </summary>
                 public void Release(UiAcupunctureResultFinishLogic logic)
 				{
 					if (null != aUiLogic)
@@ -206,7 +205,10 @@ namespace RENLABEX
 
                     // Removes whichever effect ID SetUp last chose, so it must match the loaded
                     // one.
-                    m_aUiInstanceResultFinishDesigner.RemoveUiEffect(effectID, m_uiVictoryEffect.transform, ref EffectKey);
+                    if (m_aUiInstanceResultFinishDesigner != null && m_uiVictoryEffect != null)
+                    {
+                        m_aUiInstanceResultFinishDesigner.RemoveUiEffect(effectID, m_uiVictoryEffect.transform, ref EffectKey);
+                    }
 				}
 			}
 			/// <summary>
@@ -350,9 +352,11 @@ namespace RENLABEX
 
                 public void Release(UiAcupunctureResultFinishLogic logic)
 				{
-                    // Uses the same effect ID as SetUp and needs the owning designer and anchor
-                    // set.
-                    m_aUiInstanceResultFinishDesigner.RemoveUiEffect(91100963, m_uiLoseEffect.transform, ref EffectKey);
+                    // Uses the same effect ID as SetUp.
+                    if (m_aUiInstanceResultFinishDesigner != null && m_uiLoseEffect != null)
+                    {
+                        m_aUiInstanceResultFinishDesigner.RemoveUiEffect(91100963, m_uiLoseEffect.transform, ref EffectKey);
+                    }
 
 				}
 			}
@@ -462,8 +466,8 @@ namespace RENLABEX
 			/// </summary>
 			void UpdateBtnTime(UILabel uiLabel)
 			{
-				// Stops timers keyed on this designer, while the timer below is keyed on aTime.
-				TimeCallBack.StopAllSelf(this);
+				// Stops any earlier countdown, which is keyed on aTime like the one below.
+				TimeCallBack.StopAllSelf(aTime);
 				int nTime = nEndInstanceTime;
 				TimeCallBack.DelegateNormalCallBack _callBack = (object obj) =>
 				{
