@@ -183,9 +183,11 @@ namespace RENLABEX.Ui
                     }
                     
                 }
-                // This runs outside the null check above, so it needs both the root designer and
-                // m_uiVictoryEffect to be assigned.
-                m_aUiInstanceResultFinishDesigner.LoadUiEffect(effectID, m_uiVictoryEffect.transform , ref effectkey);
+                // Loaded only when the root designer and m_uiVictoryEffect are assigned.
+                if (m_aUiInstanceResultFinishDesigner && m_uiVictoryEffect)
+                {
+                    m_aUiInstanceResultFinishDesigner.LoadUiEffect(effectID, m_uiVictoryEffect.transform , ref effectkey);
+                }
                 
                 InitAward(aModel);
             }
@@ -311,7 +313,7 @@ namespace RENLABEX.Ui
                         aUiLogic);
                 }
 
-                if (logic != null)
+                if (logic != null && m_aUiInstanceResultFinishDesigner && m_uiVictoryEffect)
                 {
                     m_aUiInstanceResultFinishDesigner.RemoveUiEffect(effectID, this.m_uiVictoryEffect.transform, ref effectkey);
                 }
@@ -451,14 +453,13 @@ namespace RENLABEX.Ui
                 }
             }
 
-            /// <summary>
-            /// Unlike the win side, this has no null checks, so it requires the root designer and
-            /// m_uiLoseEffect to be set.
-            /// </summary>
             public void Release(UiTransmigrationResultFinishLogic logic)
             {
-                m_aUiInstanceResultFinishDesigner.RemoveUiEffect(91100963,
-                    this.m_uiLoseEffect.transform, ref EffectKey);
+                if (m_aUiInstanceResultFinishDesigner && m_uiLoseEffect)
+                {
+                    m_aUiInstanceResultFinishDesigner.RemoveUiEffect(91100963,
+                        this.m_uiLoseEffect.transform, ref EffectKey);
+                }
             }
         }
 
@@ -588,15 +589,15 @@ namespace RENLABEX.Ui
 
         /// <summary>
         /// Shows a per-second countdown on the given label. The handler runs once immediately so
-        /// the label is filled without a one-second gap. Stopping timers owned by this does not
-        /// touch the aTime timers.
+        /// the label is filled without a one-second gap. Any earlier countdown, keyed on aTime
+        /// like this one, is stopped first.
         /// </summary>
         void UpdateBtnTime(UILabel _uiLabel, bool bWin)
         {
             
             
             uiLabel = _uiLabel;
-            TimeCallBack.StopAllSelf(this);
+            TimeCallBack.StopAllSelf(aTime);
             int nTime = nEndInstanceTime;
 
             TimeCallBack.DelegateNormalCallBack aUpdateHandler = (object obj) =>
