@@ -566,7 +566,10 @@ namespace RENLABEX.Ui
                 }
 
 
-                m_aUiInstanceResultFinishDesigner.LoadUiEffect(effectID , m_uiVictoryEffect.transform,ref effectkey);
+                if (m_aUiInstanceResultFinishDesigner != null && m_uiVictoryEffect != null)
+                {
+                    m_aUiInstanceResultFinishDesigner.LoadUiEffect(effectID , m_uiVictoryEffect.transform,ref effectkey);
+                }
 
 
                 if (m_uiExceedPlayerNum != null)
@@ -810,7 +813,7 @@ namespace RENLABEX.Ui
                     // make them.
                     ToolsForUI.ClearPanelList<UiCommonSmallItemPanel>(ref m_arrItemPanel, aUiLogic);
                 }
-                if (logic!=null)
+                if (logic!=null && m_aUiInstanceResultFinishDesigner != null && m_uiVictoryEffect != null)
                 {
                     m_aUiInstanceResultFinishDesigner.RemoveUiEffect(effectID,m_uiVictoryEffect.transform, ref effectkey);
                 }
@@ -972,7 +975,10 @@ namespace RENLABEX.Ui
 
             public void Release(UiSamsaraResultFinishLogic logic)
             {
-                m_aUiInstanceResultFinishDesigner.RemoveUiEffect(91100963,m_uiLoseEffect.transform, ref EffectKey);
+                if (m_aUiInstanceResultFinishDesigner != null && m_uiLoseEffect != null)
+                {
+                    m_aUiInstanceResultFinishDesigner.RemoveUiEffect(91100963,m_uiLoseEffect.transform, ref EffectKey);
+                }
             }
         }
     }
