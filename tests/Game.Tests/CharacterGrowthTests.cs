@@ -184,6 +184,14 @@ namespace Game.Tests
             hugo.Click(Promotion);
             hugo.WaitFor(Honor + "/m_uiHonorText  \"Baron\"\n");
             Assert.Equal(3, role.HonorRank);
+            // Baron is power_rank's last row: back from the level-up panel the details show the top rank's view, and a
+            // stone more in the bag (the next rank's items it counted are gone) throws nothing.
+            m_players.Server.SessionOf("hugo").GiveItem(RoleState.StrengthenStone, 1);
+            string top = hugo.ClickUntil(Honor + "/m_uiHonorUpLevelPanel/ui_commonblackbgwindow(Clone)", Honor + "/m_uiHonorDetailsPanel/m_objMaxLevelSwitch\n");
+            hugo.Type("frames 30\n");
+            hugo.Show();
+            Assert.DoesNotContain(Honor + "/m_uiHonorDetailsPanel/m_objUnMaxLevelSwitch\n", top);
+            Assert.DoesNotContain("UiHonorDetailsPanel.UpdateBagUpdate", hugo.Errors);
         }
 
         [Fact]
