@@ -451,6 +451,7 @@ namespace RENLABEX.Ui
             if (null != m_logic)
             {
                 m_logic.OnFrameArrayChanged -= InitMainFrameBtn;
+                m_logic.EventChangeToFrame -= _OnClickFuncBtn;
                 m_logic.MoudlePlay.EventCoinNumChanged -= RefreshCoinChanged;
                 m_logic.EventChangeFrameUpdate -= ChangeFrameUpdate;
                 m_logic.MoudlePlay.EventChangingMap -= ChangeMap;
