@@ -98,8 +98,9 @@ namespace RENLABEX.Ui
                 m_fTime -= Time.deltaTime;
                 if (m_fTime <= 0)
                 {
-                    // The countdown is not reset after it runs out, so from then on QTE sends a
-                    // commit every frame until the reply closes the panel.
+                    // The countdown is reset after it runs out, so QTE sends a commit at most once
+                    // per countdown until the reply closes the panel.
+                    m_fTime = 3;
                     QTE(null);
                 }
             }
