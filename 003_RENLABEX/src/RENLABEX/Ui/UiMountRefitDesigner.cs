@@ -20,6 +20,7 @@ namespace RENLABEX.Ui
         private UiMountRefitLogic m_iUiLogic;
 
         private CMountHoleInfo m_aLastSelectOpenHole;//上一次选择的开启状态栏
+        private bool m_bRefreshingHole;//RefreshMountRefitInfo re-selects the slot
 
         /// <summary>
         /// Subscriptions happen before the child panels initialise, and the first slot is selected
@@ -95,12 +96,11 @@ namespace RENLABEX.Ui
 
 
         /// <summary>
-        /// Updates this designer's selection and list first, then has the dashboard move its
-        /// highlight to the same slot.
+        /// Has the dashboard move its highlight to the slot; the dashboard passes it back to
+        /// OnClickHole, which updates this designer's selection and list.
         /// </summary>
         private void OnMountUpdateHole(CMountHoleInfo aMountHoleInfo)
         {
-            OnClickHole(aMountHoleInfo);
             m_aDashboard.OnClickHole(aMountHoleInfo);
         }
         
@@ -131,7 +131,9 @@ namespace RENLABEX.Ui
                     {
                         if (m_aDashboard != null)
                         {
+                            m_bRefreshingHole = true;
                             m_aDashboard.OnClickHole(m_aLastSelectOpenHole);
+                            m_bRefreshingHole = false;
                         }
                         if (m_aMountPartItemPanel != null)
                         {
@@ -155,8 +157,8 @@ namespace RENLABEX.Ui
             if(aHole != null && m_iUiLogic != null)
             {
                 m_aLastSelectOpenHole = aHole;
-                // Only open slots update the list; a locked slot just shows its unlock tip, yet
-                // still becomes the stored selection.
+                // Only open slots update the list; a locked slot just shows its unlock tip (not
+                // when a refresh re-selects it), yet still becomes the stored selection.
                 if (aHole.Open)
                 {
                    if(m_aMountPartItemPanel != null && m_aLastSelectOpenHole !=null
@@ -171,7 +173,8 @@ namespace RENLABEX.Ui
                     MountHoleData LackRank = AData<MountHoleData>.Dict[aHole.HoleId];
                     if (LackRank != null)
                     {
-                        m_iUiLogic.MoudlePlay.ShowNotice(LackRank.unlock_tips, 0, true, false);         
+                        if (!m_bRefreshingHole)
+                            m_iUiLogic.MoudlePlay.ShowNotice(LackRank.unlock_tips, 0, true, false);         
                     }
                     else
                     {
