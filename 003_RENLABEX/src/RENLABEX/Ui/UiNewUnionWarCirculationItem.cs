@@ -47,7 +47,7 @@ namespace RENLABEX.Ui
                 string strTime = StringBuilderEx.Instance
                                        .Append(CTools.GetCurrentDayOfWeek(dtTimeDetail))
                                        .Append(CTools.GetPmOrAmStr(dtTimeDetail))
-                                       .Append(dtTimeDetail.ToString("HH:mm"))
+                                       .Append(dtTimeDetail.ToString("hh:mm"))
                                        .Get();
                 m_uiStartTimeLabel.text = strTime;
             }
