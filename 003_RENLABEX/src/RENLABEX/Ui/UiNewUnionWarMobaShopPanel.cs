@@ -470,9 +470,9 @@ namespace RENLABEX.Ui
                 }
                 aPanel.SetUpInfo(m_ltChildPageList[index].nID, m_ltChildPageList[index].nValue, eType);
                 aPanel.EventMainPageID = ChildPageID;
-                if (m_ltChildPageItemPanel.Count > 0)
+                if (m_ltChildPageList[index].nID == m_logic.DefaultSelectChildPage(nMainPageID).sub_page)
                 {
-                    m_ltChildPageItemPanel[0].OnClickToggle();
+                    aPanel.OnClickToggle();
                 }
             }
         }
