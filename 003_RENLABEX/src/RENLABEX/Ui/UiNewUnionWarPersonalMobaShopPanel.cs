@@ -641,8 +641,8 @@ namespace RENLABEX.Ui
         }
 
         /// <summary>
-        /// Updates only the visible cell for that product and makes it the current product. The
-        /// quantity range is rebuilt even when the product is not on screen.
+        /// Updates only the visible cell for that product, and the current product when it is that
+        /// one. The quantity range is rebuilt even when the product is not on screen.
         /// </summary>
         void OnEventRefreshBuyLimit(PersonalMobaShopDataAndBuyLimit itme)
         {
@@ -654,7 +654,10 @@ namespace RENLABEX.Ui
                     if (aPanel != null && aPanel.PersonalShopdataID == itme.ShopData.iId)
                     {
                         aPanel.SetUpLimit(itme);
-                        aShopData = itme;
+                        if (aShopData != null && aShopData.ShopData.iId == itme.ShopData.iId)
+                        {
+                            aShopData = itme;
+                        }
                         break;
                     }
                 }
