@@ -222,7 +222,8 @@ namespace RENLABEX.Ui
                 // commodity_price[0] is the id of the currency item, whose icon is shown, and
                 // commodity_price[1] is the unit price.
                 AData<ItemBaseData>.Dict.TryGetValue(data.ShopData.commodity_price[0], out fData);
-                SetIcon(m_uiMoneyIcon, fData.icon, null, false);
+                if (fData != null)
+                    SetIcon(m_uiMoneyIcon, fData.icon, null, false);
             }
             if (m_uiMoneyCount != null)
             {             
