@@ -230,9 +230,12 @@ namespace RENLABEX.Ui
             {
                 ItemBaseData aItem = null;
                 // commodity_price holds the currency item id at [0] and the unit price at [1]. If
-                // the id is not in the item table, aItem stays null and the next line throws.
+                // the id is not in the item table, aItem stays null and no icon is set.
                 AData<ItemBaseData>.Dict.TryGetValue(data.ShopData.commodity_price[0], out aItem);
-                SetIcon(m_uiMoneyIcon, aItem.icon);
+                if (aItem != null)
+                {
+                    SetIcon(m_uiMoneyIcon, aItem.icon);
+                }
             }
             if (m_uiMoneyCount != null)
             {
