@@ -343,16 +343,13 @@ namespace RENLABEX.Ui
                 {
                     m_aSpriteModel.Destroy();
                 }
-                if(m_aSpriteModel!=null)
-                {
-                    m_aSpriteModel.ResourcePersistType = ResourceManager.E_ResourcePersistType.Normal;
-                }
                 if (strModPath == "-1")
                 {
                     CPlayerSelfSprite aSelfPlayer = this.m_aUiLogic.MoudlePlay.World.Self;
                     if (aSelfPlayer != null)
                     {
                         m_aSpriteModel = CTools.LoadPlayerSpriteModel(CTools.E_SpriteModelType.Common, aSelfPlayer.ModelComponent.Avatar, null, -1, E_Sex.E_Sex_Boy);
+                        m_aSpriteModel.ResourcePersistType = ResourceManager.E_ResourcePersistType.Normal;
                         m_aSpriteModel.ChangeLayer(12);
                         BomberUiManager.Instance.Attach3DSpriteModel(UiLogic, m_aSpriteModel, m_info3dTo2dInfo.transform,true);
                         // Male player avatars are drawn at 95% scale in the portrait.
@@ -389,6 +386,7 @@ namespace RENLABEX.Ui
                         m_aSpriteModel.Create("6666", strModelName, true);
                         if (m_aSpriteModel != null)
                         {
+                            m_aSpriteModel.ResourcePersistType = ResourceManager.E_ResourcePersistType.Normal;
                             m_aSpriteModel.ChangeLayer(12);
                             BomberUiManager.Instance.Attach3DSpriteModel(UiLogic, m_aSpriteModel, m_info3dTo2dInfo.transform,true);
                         }
