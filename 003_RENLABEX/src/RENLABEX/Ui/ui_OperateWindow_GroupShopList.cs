@@ -338,6 +338,7 @@ namespace RENLABEX.Ui
         public override void Release()
         {
             RestThePanel();
+            CGameMaster.Instance.MoudlePlay.LogicOperateActivity.GetRewardNotice -= OnRefreshTheItem;
             base.Release();
         }
 
