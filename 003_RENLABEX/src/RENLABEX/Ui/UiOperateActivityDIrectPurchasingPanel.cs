@@ -68,6 +68,12 @@ namespace RENLABEX.Ui
             LogicOpreateActivity.EventRecieveUpdateDirectPurchasing = null;
         }
 
+        public override void Release()
+        {
+            CGameMaster.Instance.MoudlePlay.LogicOperateActivity.GetRewardNotice -= OnRefreshTheItem;
+            base.Release();
+        }
+
         /// <summary>
         ///						设置窗口层级
         /// </summary>
