@@ -31,7 +31,10 @@ namespace RENLABEX.Ui
             // Destroys the spawned box panels before unhooking, so no row outlives the window.
             ToolsForUI.ClearPanelList(ref ltRankItem, UiLogic);
             // Unhook so a closed window is not refreshed by the still-living logic.
-            mLogic.EventRefrehUI -= RefreshUI;
+            if (mLogic != null)
+            {
+                mLogic.EventRefrehUI -= RefreshUI;
+            }
             base.Release();
         }
 
