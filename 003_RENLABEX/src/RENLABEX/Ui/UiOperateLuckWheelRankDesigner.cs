@@ -43,8 +43,11 @@ namespace RENLABEX.Ui
             ToolsForUI.ClearPanelList(ref ltRankItem, UiLogic);
 
             // Both logic events must be unhooked, or a closed window keeps receiving updates.
-            mLogic.EventUpdateCDTime -= SetCDTime;
-            mLogic.EventRefrehUI -= RefreshUI;
+            if (mLogic != null)
+            {
+                mLogic.EventUpdateCDTime -= SetCDTime;
+                mLogic.EventRefrehUI -= RefreshUI;
+            }
            
             base.Release();
         }
