@@ -231,8 +231,12 @@ namespace RENLABEX.Ui
                     ToolsForUI.AddPanelList(ref m_ltPropItemPanel, UiLogic, m_nCurSelectInfo.TempData.lt_addProperty.Count, "Assets/Source_UI/UISource/Source_Prefab/package_ui_DesignationWindow/DesignationWindow_PropModel.prefab", m_uiTableAddProperty.transform, uiFuncNode);
                     m_uiTableAddProperty.Reposition();
                 }
-                // The no-property text shows when the list is null or empty; in that case the
-                // property table above is not rebuilt.
+                else
+                {
+                    ToolsForUI.ClearPanelList(ref m_ltPropItemPanel, UiLogic);
+                }
+                // The no-property text shows when the list is null or empty; a null list clears
+                // the old rows.
                 CommonDesigner.SetObjectVisable(m_uiLabelNoProp, m_nCurSelectInfo.TempData.lt_addProperty == null || m_nCurSelectInfo.TempData.lt_addProperty.Count == 0);
                 if (m_uiLabelNotHave != null)
                 {
