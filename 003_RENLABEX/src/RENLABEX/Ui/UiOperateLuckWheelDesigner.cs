@@ -221,10 +221,13 @@ namespace RENLABEX.Ui
             ClearCurrency();
             // The handlers added in ShowFinished are taken off so that events from the logic do
             // not reach this closed screen.
-            mLogic.EventRecieveResult -= OnRecievePlayResult;
-            mLogic.EventRefreshMainUI -= RefreshMainUI;
-            mLogic.LogicOperate.EventClickPlay -= EventPlayLuckWheel;
-            mLogic.EventRefreshMyRank -= SetMyRankInfo;
+            if (mLogic != null)
+            {
+                mLogic.EventRecieveResult -= OnRecievePlayResult;
+                mLogic.EventRefreshMainUI -= RefreshMainUI;
+                mLogic.LogicOperate.EventClickPlay -= EventPlayLuckWheel;
+                mLogic.EventRefreshMyRank -= SetMyRankInfo;
+            }
             bActivityCDFinished = false;
             bTimeDis = 0;
             CurShowModelIndex = 0;
@@ -280,9 +283,12 @@ namespace RENLABEX.Ui
             endValue = 0;
             curVaule = 0;
             ftimeValue = 0;
-            var logicMoudle = mLogic.LogicOperate.moudlePlay;
-            // The world music comes back, replacing the wheel music started in ShowFinished.
-            logicMoudle.World.PlayBGM();
+            if (mLogic != null)
+            {
+                var logicMoudle = mLogic.LogicOperate.moudlePlay;
+                // The world music comes back, replacing the wheel music started in ShowFinished.
+                logicMoudle.World.PlayBGM();
+            }
             base.Release();
         }
 
