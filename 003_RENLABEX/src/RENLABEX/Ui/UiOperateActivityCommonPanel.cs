@@ -346,8 +346,10 @@ namespace RENLABEX.Ui
 
         void OnClickTheGetDayReward(GameObject go)
         {
-            // This handler is attached per click and removed only after a successful daily claim
-            // for this activity, in OnRefreshTheItem, or in RestThePanel and Release.
+            // Any earlier copy is removed before adding, so several clicks before a reply leave only
+            // one handler; it is removed after a successful daily claim for this activity, in
+            // OnRefreshTheItem, or in RestThePanel and Release.
+            CGameMaster.Instance.MoudlePlay.LogicOperateActivity.GetRewardNotice -= OnRefreshTheItem;
             CGameMaster.Instance.MoudlePlay.LogicOperateActivity.GetRewardNotice += OnRefreshTheItem;
             CGameMaster.Instance.MoudlePlay.LogicOperateActivity.CReqOpReward(theInfo.ActivityDataID, 0, 0);
         }
