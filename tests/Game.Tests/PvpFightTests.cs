@@ -123,7 +123,7 @@ namespace Game.Tests
             int silver = m_players.Role("bob").Coin(2);
             // The fight under way (607's PlayStart, the arena's eLPT_Fighting) counts the ladder's time_length down.
             FightInLadder(alice, bob, 79003103, PvpWindowTests.Ladder, Players.Ui + "ui_rank_pvetipswindow(Clone)/", "MapConfig2102",
-                () => alice.WaitFor(Players.Ui + "ui_rank_arenamainwindow(Clone)/m_uiTimeLable  \"Ends in 04:59\"\n"));
+                () => alice.WaitFor(Players.Ui + "ui_rank_arenamainwindow(Clone)/m_uiTimeLable  \"Ends in 04:58\"\n"));
             // The sports window is not for a battle server.
             Players.OpenFunction(alice, 79003101, PvpWindowTests.Notice("This cannot be opened in a battle."));
             string bobName = m_players.Role("bob").Info.roleName;

@@ -347,7 +347,7 @@ namespace RENLABEX.Ui
                     TimeCallBack.StopAllSelf(TimeCountdown);
                     TimeCallBack.StopAllSelf(TimePlayStart);
                     // Ticks once a second, each tick taking 1000 ms off m_nTime.
-                    TimeCallBack.BeginForNormalCallBack(TimePlayStart, 1f, TimePlayStartFunc, TimeCallBack.E_Style.E_Style_Once);
+                    TimeCallBack.BeginForNormalCallBack(TimePlayStart, 1f, TimePlayStartFunc, TimeCallBack.E_Style.E_Style_Repeat);
                     break;
                 case E_LadderPlayType.eLPT_LadderAward:
                     break;
