@@ -560,6 +560,7 @@ namespace RENLABEX.Ui
 			// A null info with no skill refresh updates only the property rows.
 			RefreshPropertiesInfoByUpgrade(null);
 			InitUpGradeSlider();
+			ReleaseUpGradeConsume();
 			InitUpGradeInfo();
 		}
 
@@ -842,6 +843,7 @@ namespace RENLABEX.Ui
 			//去掉事件
 			m_uiLogic.m_iMoudlePlay.LogicTemplateSys.RefreshInlayAction -= new Action<bool, int, RENLABEX.Game.CTemplateInlayFunctionInfo>(RefreshHoleInfo);
 			m_uiLogic.m_iMoudlePlay.LogicTemplateSys.RefreshInlayUpGradeAction -= new Action<bool, TempletInlayInfo>(RefreshInlayUpGrade);
+			m_uiLogic.RefreshPropAwardAction -= new Action<List<TempPropDetail>>(RefreshInlayPropAward);
 
 			// The model, hole panels, property and skill rows and consume rows are all returned
 			// through UiLogic before the base release.
