@@ -119,6 +119,7 @@ namespace RENLABEX.Ui
             //clear
             m_objEffect = null;
             TimeCallBack.StopAllSelf(m_uiLabelGFsValue);
+            TimeCallBack.StopAllSelf(m_uiMaxStart);
             TimeCallBack.StopAllSelf(m_uiRefitTimer);
             TimeCallBack.StopAllSelf(m_uiOrderTimer);
             TimeCallBack.StopAllSelf(m_uiRefitDelayTimer);
@@ -606,7 +607,7 @@ namespace RENLABEX.Ui
                 //升阶
                 if (curType == E16WordOPType.lookstar_advance)
                 {
-                    SetInit(curType);
+                    SetInit(curType, true);
                     if (m_bOneKeyReq)
                     {
                         OnClickCancelAutoUpgrateBtn(null);
