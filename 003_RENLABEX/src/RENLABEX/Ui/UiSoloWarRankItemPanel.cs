@@ -156,8 +156,9 @@ namespace RENLABEX.Ui
             }     
             else if(m_Logic.MoudlePlay.SocialLogic != null)
             {
-                // The add-friend button is hidden when the role is already in the friend list.
-                // Otherwise its visibility is left as it was.
+                // The add-friend button is shown, then hidden when the role is already in the
+                // friend list.
+                CommonDesigner.SetObjectVisable(m_PlusButton, true);
                 var listRet = m_Logic.MoudlePlay.SocialLogic.FriendList;
                 for (int i = 0; i < listRet.Count; ++i)
                 {
