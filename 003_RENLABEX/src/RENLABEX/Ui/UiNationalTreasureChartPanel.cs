@@ -144,6 +144,7 @@ namespace RENLABEX.Ui
         }
         public override void Release()
         {
+            m_nArrowAttachmentToken++;
             DoReset(m_arrTweenerChart);
             EffectRelease();
             if (null != m_ltStunt)
@@ -187,6 +188,7 @@ namespace RENLABEX.Ui
             ReleaseLine();
             ReleaseChartStuntPreviewToggleState();
             ToolsForUI.FastSetActive(m_objChartRoot, false);
+            m_nArrowAttachmentToken++;
         }
         public override void OnChangedUiStageEnter(E_NationalTreasureUIStage eUiStage)
         {
@@ -212,8 +214,11 @@ namespace RENLABEX.Ui
             }
         }
 
+        private int m_nArrowAttachmentToken = 0;
+
         IEnumerator DoArrowAttachmentActive(E_NationalTreasureUIStage eUiStage)
         {
+            int nToken = m_nArrowAttachmentToken;
             // The chart root is shown only after the first tweener's delay plus duration, so the
             // slots appear once the open animation has finished. Only element 0 is timed, so the
             // other tweeners should not run longer.
@@ -221,6 +226,7 @@ namespace RENLABEX.Ui
             float nWait = m_arrTweenerChart[0].delay + m_arrTweenerChart[0].duration;
 
             yield return new WaitForSeconds(nWait);
+            if (nToken != m_nArrowAttachmentToken) yield break;
 
             ToolsForUI.FastSetActive(m_objChartRoot, true);
         }
