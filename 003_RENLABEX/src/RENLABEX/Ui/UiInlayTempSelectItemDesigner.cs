@@ -23,7 +23,7 @@ public class UiInlayTempSelectItemDesigner : NGUIDesignerBase
     public UiFuncInlayListLogic m_uiLogic;
     public UiTempSelectItemPanel CurrentSelectItemPanel;
     private int m_nSelectIndex = -1;
-    private System.Action m_commitSelected = null;
+    private int m_nSelectModelId = 0;
 
     public override void Init()
     {
@@ -122,8 +122,7 @@ public class UiInlayTempSelectItemDesigner : NGUIDesignerBase
         // Clicking the already chosen panel cancels and then reselects it, leaving it selected.
         CurrentSelectItemPanel = iItemPanel;
         m_nSelectIndex = iItemPanel.Index;
-        var nModelId = iItemPanel.ItemInfo.nModelId;
-        m_commitSelected = () => m_uiLogic.OnClickCommit(nModelId);
+        m_nSelectModelId = iItemPanel.ItemInfo.nModelId;
         if (m_uiLogic != null)
         {
             CSelectItemBasePack itemPack = m_uiLogic.DoSelectOrCancelByIndex(iItemPanel.Index, true);
@@ -137,7 +136,7 @@ public class UiInlayTempSelectItemDesigner : NGUIDesignerBase
     {
         CurrentSelectItemPanel = null;
         m_nSelectIndex = -1;
-        m_commitSelected = null;
+        m_nSelectModelId = 0;
         CommonDesigner.SetObjectVisable(m_noneRoot, false);
         base.Release();
     }
@@ -153,7 +152,7 @@ public class UiInlayTempSelectItemDesigner : NGUIDesignerBase
         // Commit needs a choice; with none the player only gets a notice.
         if (CurrentSelectItemPanel != null)
         {
-            m_commitSelected();
+            m_uiLogic.OnClickCommit(m_nSelectModelId);
 
         }
         else
