@@ -104,7 +104,7 @@ namespace RENLABEX.Ui
                                 {
                                     if (!ActiveIngKey)
                                     {
-                                        ResourceManager.Instance.ReleaseResource(AData<SourceData>.Dict[91100976].SourcePath);
+                                        ResourceManager.Instance.ReleaseResource(strResourcePath);
                                         return;
                                     }
                                     var tran = ResourceManager.Instance.GetPooled(strResourcePath, ResourceManager.E_ResourceTag.UI, Vector3.zero, Quaternion.identity, m_objActiveIng.transform);
@@ -347,7 +347,7 @@ namespace RENLABEX.Ui
                             {
                                 if (!objActiveKey)
                                 {
-                                    ResourceManager.Instance.ReleaseResource(AData<SourceData>.Dict[91100967].SourcePath);
+                                    ResourceManager.Instance.ReleaseResource(strResourcePath);
                                     return;
                                 }
                                 var tran = ResourceManager.Instance.GetPooled(strResourcePath, ResourceManager.E_ResourceTag.UI, Vector3.zero, Quaternion.identity, m_objActive.transform);
