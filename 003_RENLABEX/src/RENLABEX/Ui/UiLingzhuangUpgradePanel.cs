@@ -220,8 +220,8 @@ namespace RENLABEX.Ui
                     m_UpgradeEffect.SetActive(true);
                 }
 
-                // Setup allows a model without a currency, which has no coin to refresh.
-                if (Model.Currency != null)
+                // This only guards the coin refresh and has no link to the stars themselves.
+                if (m_arrSubLevel != null)
                 {
                     SetupCoin();
                 }
