@@ -294,11 +294,7 @@ namespace RENLABEX.Ui
             {
                 RENLABEX.Engine.PerformanceDeviceManager.GetInstance().EventLevelChange -= new PerformanceDeviceManager.OnLevelChange(OnQualityChanged);
             }
-            if(m_aRoamSprite != null)
-            {
-                // The health callback is removed here as well as in ClearRoamSprite.
-                m_aRoamSprite.MechPropertyFight.DelPropertyFightChangeCB(CPropertyFightMechanism.TPropertyType.HEALTH_CURR, CurrHealthChange);
-            }
+            // ClearRoamSprite removes the health callback with the sprite's other handlers.
             ClearRoamSprite();
             base.Release();
         }
