@@ -68,14 +68,7 @@ namespace RENLABEX.Ui
 
             // The marker follows isSelect, so setSelected(false) hides an earlier
             // selection.
-            if (isSelect)
-            {
-                m_objSelect.SetActive(isSelect);
-            }
-            else
-            {
-                m_objSelect.SetActive(false);
-            }
+            m_objSelect.SetActive(isSelect);
 
         }
 
