@@ -393,13 +393,8 @@ namespace RENLABEX.Ui
             }
         }
 
-        /// <summary>
-        /// 自动状态的按钮
-        /// </summary>
-        public void AutoFightButton(GameObject o)
+        private void ReleaseAutoFightEffect()
         {
-            // Pooled instance and resource are released before toggling auto state, so each toggle
-            // starts without the old effect.
             if (m_aEffect != null)
             {
                 if (m_aEffect.trsRoot != null)
@@ -410,6 +405,16 @@ namespace RENLABEX.Ui
 
                 m_aEffect = null;
             }
+        }
+
+        /// <summary>
+        /// 自动状态的按钮
+        /// </summary>
+        public void AutoFightButton(GameObject o)
+        {
+            // Pooled instance and resource are released before toggling auto state, so each toggle
+            // starts without the old effect.
+            ReleaseAutoFightEffect();
 
             if (null != m_iLogic)
             {
@@ -572,16 +577,7 @@ namespace RENLABEX.Ui
                 }
             }
 
-            if (m_aEffect != null)
-            {
-                if (m_aEffect.trsRoot != null)
-                {
-                    ResourceManager.Instance.ReleasePooled(ResourceManager.E_ResourceTag.UILocal, m_aEffect.trsRoot);
-                    ResourceManager.Instance.ReleaseResource(m_aEffect.strPath);
-                }
-
-                m_aEffect = null;
-            }
+            ReleaseAutoFightEffect();
 
             m_curTheState = TheState.None;
 
