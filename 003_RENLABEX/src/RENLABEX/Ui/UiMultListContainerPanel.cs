@@ -173,8 +173,7 @@ namespace RENLABEX.Ui
             }
         }
         /// <summary>
-        /// With bRealSelect, nTop is inserted before the first larger opened index, or appended
-        /// when none is larger. An index that is already open is left as it is.
+        /// With bRealSelect, nTop is opened through OpenTopLevel.
         /// </summary>
         public void Select(int nTop, int nSec,bool bRealSelect)
         {
@@ -182,25 +181,33 @@ namespace RENLABEX.Ui
             m_nSecLevelSelect = nSec;
             if (bRealSelect)
             {
-                bool bFind = false;
-                for (int i = 0; i < m_ltOpenedTopLevel.Count; ++i)
-                {
-                    if (m_ltOpenedTopLevel[i] >= nTop)
-                    {
-                        if (m_ltOpenedTopLevel[i] > nTop)
-                        {
-                            m_ltOpenedTopLevel.Insert(i, nTop);
-                        }
-                        bFind = true;
-                        break;
-                    }
-                }
-                if (!bFind)
-                {
-                    m_ltOpenedTopLevel.Add(nTop);
-                }
+                OpenTopLevel(nTop);
             }
             Setup();
+        }
+        /// <summary>
+        /// Inserts nTop before the first larger opened index, or appends it when none is larger.
+        /// An index that is already open is left as it is.
+        /// </summary>
+        void OpenTopLevel(int nTop)
+        {
+            bool bFind = false;
+            for (int i = 0; i < m_ltOpenedTopLevel.Count; ++i)
+            {
+                if (m_ltOpenedTopLevel[i] >= nTop)
+                {
+                    if (m_ltOpenedTopLevel[i] > nTop)
+                    {
+                        m_ltOpenedTopLevel.Insert(i, nTop);
+                    }
+                    bFind = true;
+                    break;
+                }
+            }
+            if (!bFind)
+            {
+                m_ltOpenedTopLevel.Add(nTop);
+            }
         }
         /// <summary>
         /// Toggles a top entry: removes it if open, otherwise inserts it in order, or appends it
@@ -263,8 +270,8 @@ namespace RENLABEX.Ui
         }
 
         /// <summary>
-        /// Opens nTopLevel by inserting it in ascending order. It then rebuilds and scrolls back to
-        /// the start.
+        /// Opens nTopLevel through OpenTopLevel, in ascending order. It then rebuilds and scrolls
+        /// back to the start.
         /// </summary>
         public void Select(int nTopLevel, int nSecLevel)
         {
@@ -278,12 +285,7 @@ namespace RENLABEX.Ui
             }
             if (!bFind)
             {
-                int nPos = 0;
-                while (nPos < m_ltOpenedTopLevel.Count && m_ltOpenedTopLevel[nPos] < nTopLevel)
-                {
-                    ++nPos;
-                }
-                m_ltOpenedTopLevel.Insert(nPos, nTopLevel);
+                OpenTopLevel(nTopLevel);
             }
             m_nTopLevelSelect = nTopLevel;
             m_nSecLevelSelect = nSecLevel;
