@@ -202,14 +202,8 @@ namespace RENLABEX.Ui
                     {
                         m_aDashboard.SetMountRefitInfo();
                         m_bRefreshingHole = true;
-                        try
-                        {
-                            m_aDashboard.OnClickHole(m_aLastSelectOpenHole);
-                        }
-                        finally
-                        {
-                            m_bRefreshingHole = false;
-                        }
+                        m_aDashboard.OnClickHole(m_aLastSelectOpenHole);
+                        m_bRefreshingHole = false;
                     }
 
                     //刷新部件信息
