@@ -225,6 +225,10 @@ namespace RENLABEX.Ui
 
             // Old group panels are destroyed and the list renewed before the load starts, so
             // LoadPetArchivePanel indexes a list matching the new groups.
+            if (objLoadUi != null)
+            {
+                global::TimeCallBack.StopAllSelf(objLoadUi);
+            }
             global::ToolsForUI.ClearPanelList<UiPetArchivePanel>(ref m_arrPetArchivePanel, this.UiLogic);
             m_arrPetArchivePanel = new List<UiPetArchivePanel>();
             if (m_uiScrollview != null)
