@@ -249,8 +249,8 @@ namespace RENLABEX.Ui
         //--播放宠物展示动作--
         private void PlayPetAnimation(object iTarget)
         {
-            // This re-arms itself at the end. The chain stops when the model is gone or has no
-            // body, or when DestroyPetModel stops the timer.
+            // This re-arms itself at the end, and waits while the body is still loading. The chain
+            // stops when the model is gone, or when DestroyPetModel stops the timer.
             if (m_aPetModel != null && m_aPetModel.HaveBody)
             {
                 string strName = null;
@@ -273,6 +273,11 @@ namespace RENLABEX.Ui
                 {
                     m_aPetModel.AnimatorSetTrigger(strName);
                 }
+                TimeCallBack.BeginForNormalCallBack(objPlayPetAnimation, PetConfigData.Get().nPetPlayEffectTime, PlayPetAnimation);
+            }
+            else if (m_aPetModel != null)
+            {
+                // The body is still loading, so wait another cycle.
                 TimeCallBack.BeginForNormalCallBack(objPlayPetAnimation, PetConfigData.Get().nPetPlayEffectTime, PlayPetAnimation);
             }
         }

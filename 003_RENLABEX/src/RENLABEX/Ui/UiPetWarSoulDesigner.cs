@@ -471,6 +471,11 @@ namespace RENLABEX.Ui
                 //循环播放动作
                 TimeCallBack.BeginForNormalCallBack(objPlayPetAnimation, PetConfigData.Get().nPetPlayEffectTime, PlayPetAnimation);
             }
+            else if (m_aPetModel != null)
+            {
+                // The body is still loading, so wait another cycle.
+                TimeCallBack.BeginForNormalCallBack(objPlayPetAnimation, PetConfigData.Get().nPetPlayEffectTime, PlayPetAnimation);
+            }
         }
 
         private void OnModelFinish()
