@@ -191,6 +191,7 @@ namespace RENLABEX.Ui
             // The reveal timer is cancelled first, so its callback cannot run after the view is
             // released.
             TimeCallBack.StopAllSelf(objObtainDrawCard);
+            TimeCallBack.StopAllSelf(this);
             SetUpNoEnableTouch(false);
             if (null != m_aUiLogic)
             {
