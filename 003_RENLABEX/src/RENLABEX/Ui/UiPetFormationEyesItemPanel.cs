@@ -112,7 +112,7 @@ namespace RENLABEX.Ui
 
 			needPetConditionCallBack = needPetCondition;
 
-			if (m_uiEqualOrderLabel != null) {
+			if (m_uiPetNameLabel != null) {
 				ToolsForUI.FastSetActive (m_uiPetNameLabel, false);
 			}
 
@@ -154,6 +154,10 @@ namespace RENLABEX.Ui
 				{
 					ToolsForUI.FastSetActive (m_uiQuilatySprite, true);
 					SetQualityIcon(m_uiQuilatySprite, needPetCondition[0]);
+				}
+				else if(m_uiQuilatySprite != null)
+				{
+					ToolsForUI.FastSetActive (m_uiQuilatySprite, false);
 				}
 				if (m_uiEqualOrderLabel != null && needPetCondition [2] > 0) {
 					CommonDesigner.SetObjectVisable (m_uiEqualOrderSprite, true);
