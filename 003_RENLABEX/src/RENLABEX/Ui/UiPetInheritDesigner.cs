@@ -171,6 +171,7 @@ namespace RENLABEX.Ui {
             ToolsForUI.AddClickEvent(m_objHelpBtn, null);
             ToolsForUI.AddClickEvent(m_objCloseBtn, null);
             ToolsForUI.AddClickEvent(m_objInheritBtn, null);
+            ToolsForUI.AddClickEvent(m_objBox, null);
 
             if(m_iInheritPetPanel != null) {
                 m_iInheritPetPanel.Release();
