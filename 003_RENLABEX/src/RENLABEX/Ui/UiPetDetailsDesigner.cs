@@ -165,7 +165,9 @@ namespace RENLABEX.Ui{
         {
             InitPetModel();
             UpdateBtnShow();
-            // Shows the growth potential tab by default after each load or page turn.
+            // Shows the growth potential tab by default after each load or page turn, or the
+            // basics tab without a template.
+            OnClickBasice(null);
             OnClickComplete(null);
         }
 

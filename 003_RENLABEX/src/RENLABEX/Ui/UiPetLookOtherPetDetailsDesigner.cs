@@ -66,7 +66,8 @@ namespace RENLABEX.Ui
                     m_uiAptitudePotencyPanel.SetUp(m_aSelectPet, true);
                 }
                 InitBtn();
-                // Opens on the growth potential tab, as the own-pet screen does.
+                // Opens on the growth potential tab, as the own-pet screen does, or on the basics tab without a template.
+                OnClickBasice(null);
                 OnClickComplete(null);
             }
             base.ShowFinished();
