@@ -725,7 +725,7 @@ namespace RENLABEX.Ui
         void OnClickLoosen(UiCommonSmallItemPanel panel)
         {
             bEatNeedItemFull = false;
-            if (bContinueEatItem && m_aUiLogic != null && m_aSelectPet != null && nEatItemNum != 0)
+            if (bContinueEatItem && !bMaxLevel && m_aUiLogic != null && m_aSelectPet != null && nEatItemNum != 0)
             {
                 m_aUiLogic.FeedPet(m_aSelectPet.SpriteID, panel.ItemData.iId, nEatItemNum);
             }
@@ -869,7 +869,7 @@ namespace RENLABEX.Ui
                
                 // On reaching max level the item is counted and sent to the server right away, and
                 // bMaxLevel blocks any further items. The later release in OnClickLoosen sends
-                // nothing more, because bMaxLevel has already made the hold loop stop.
+                // nothing more, because it checks bMaxLevel.
                 if (m_aSelectPet.PetMaxLevel <= nNowLevel)
                 {
                     nEatItemNum += 1;
