@@ -154,8 +154,8 @@ namespace RENLABEX.Ui
 
             if (m_uiPropertyAddValue != null && bShowEndValue)
             {
-                // Shows the change minus the later now-value, e.g. change 10 and now 60 gives -50.
-                m_uiPropertyAddValue.text = CTools.ShowWPipecesOver(nPropertyPotency - nPropertyNowPotency);
+                // Shows the change in now-value, e.g. a rise from 50 to 60 gives 10.
+                m_uiPropertyAddValue.text = CTools.ShowWPipecesOver(nPropertyPotency);
             }
         }
 
