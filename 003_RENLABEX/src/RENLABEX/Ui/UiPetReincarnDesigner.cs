@@ -103,9 +103,9 @@ namespace RENLABEX.Ui
 
         void RefreshCoinNumChanged(E_CoinType arg1, int arg2, int arg3)
         {
-            // Refreshes cost only when the new amount is below the old one, as when coins are
-            // spent. A rise does not update the red mark on the cost.
-            if(arg2 >= arg3)
+            // Refreshes cost whenever the amount changes, so the red mark on the cost follows
+            // both spending and gains.
+            if(arg2 == arg3)
             {
                 return;
             }
@@ -245,6 +245,10 @@ namespace RENLABEX.Ui
         void RefreshItem(int nRefreshItem = -1)
         {
             // Runs again on each coin or material event, so a null list logs an error each time.
+            if (m_iUiLogic.aSelectPetModel == null)
+            {
+                return;
+            }
             ItemNeed[] aNeedItem = m_iUiLogic.aSelectPetModel.GetReincarnNeedItem();
             if (aNeedItem == null)
             {
