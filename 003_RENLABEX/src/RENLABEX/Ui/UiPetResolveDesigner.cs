@@ -675,8 +675,11 @@ namespace RENLABEX.Ui
                         InitSynthesisPanel(synthesisPetModelList[0]);
                         m_aUiLogic.SetCurSelectPetModel(synthesisPetModelList[0]);
                     }
-                    // This needs at least one used cell in the list.
-                    SelectPetModelPanel(m_uiPetList.LtUsed[0].GetComponent<UiPetListModelPanel>());
+                    // With no synthesizable pet the list has no used cell, and nothing is selected.
+                    if (m_uiPetList.LtUsed.Count > 0)
+                    {
+                        SelectPetModelPanel(m_uiPetList.LtUsed[0].GetComponent<UiPetListModelPanel>());
+                    }
                     break;
             }
         }
