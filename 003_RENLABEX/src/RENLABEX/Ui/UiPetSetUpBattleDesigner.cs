@@ -208,10 +208,9 @@ namespace RENLABEX.Ui
             {
                 arrPetBattleParam = this.m_aUiLogic.PetBattleTeam.arrPetBattleParam;
             }
-            // The loop runs to the larger of the team array length and the number of teammate
-            // panels. If the team array is longer than m_uiPetTeammate, the index goes past the
-            // panel list. If the array is shorter, arrPetBattleParam[index] goes past the array.
-            int num = ((arrPetBattleParam != null) && (arrPetBattleParam.Length > this.m_uiPetTeammate.Count)) ? arrPetBattleParam.Length : this.m_uiPetTeammate.Count;
+            // The loop runs over every teammate panel. A panel with no matching entry in the
+            // team array is set up with a null model.
+            int num = this.m_uiPetTeammate.Count;
             int index = 0;
             while (index < num)
             {
@@ -220,7 +219,7 @@ namespace RENLABEX.Ui
                     this.m_uiPetTeammate[index].UiLogic = base.UiLogic;
                     this.m_uiPetTeammate[index].Init();
                     // With no battle team, every teammate panel is set up with a null model.
-                    this.m_uiPetTeammate[index].SetUp((arrPetBattleParam != null) ? arrPetBattleParam[index] : null, this.m_aUiLogic, index, false);
+                    this.m_uiPetTeammate[index].SetUp(((arrPetBattleParam != null) && (index < arrPetBattleParam.Length)) ? arrPetBattleParam[index] : null, this.m_aUiLogic, index, false);
                 }
                 index++;
             }
