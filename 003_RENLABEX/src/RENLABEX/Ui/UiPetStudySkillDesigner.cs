@@ -299,9 +299,8 @@ namespace RENLABEX.Ui
         }
         void RefreshCoinNumChanged(E_CoinType type, int oldvalue, int newvalue)
         {
-            // Coin changes only refresh the display when the amount goes up; a decrease leaves the
-            // shown count stale until the next refresh.
-            if (oldvalue >= newvalue)
+            // Coin changes refresh the display whenever the amount changes.
+            if (oldvalue == newvalue)
             {
                 return;
             }
@@ -707,6 +706,10 @@ namespace RENLABEX.Ui
             {
                 case EPetStudySkillType.Default:
                     {
+                        if (m_uiTraStudySkillFinshPoint != null)
+                        {
+                            m_uiTraStudySkillFinshPoint.transform.parent = this.transform;
+                        }
                         ToolsForUI.ClearPanelList(ref m_arrNowSkill, this.UiLogic);
                         InitSkill(m_uiSkillTable, m_aUiLogic.aSelectPetModel.PetSkillManage.aPetSkill, nMaxSkillNum, nUnLockSkillNum, true, out this.m_arrNowSkill);
                         UpdateConciseMoney();
@@ -737,8 +740,8 @@ namespace RENLABEX.Ui
                             if (m_uiTraStudySkillFinshPoint != null)
                             {
                                 // The effect point is moved under the replaced slot's panel.
-                                // Release moves it back under this designer so it is not destroyed
-                                // along with the skill panels that get cleared.
+                                // Release and the Default pass move it back under this designer so
+                                // it is not destroyed along with the skill panels that get cleared.
                                 m_uiTraStudySkillFinshPoint.transform.parent = m_arrNowSkill[nStudyPos - 1].transform;
                                 m_uiTraStudySkillFinshPoint.transform.localPosition = Vector3.zero;
                             }
@@ -830,7 +833,10 @@ namespace RENLABEX.Ui
             {
                 nStudyOffset = -nStudyOffset;
             }
-            nStudyIndex = nStudyIndex + nStudyOffset;
+            if (nStudyIndex + nStudyOffset >= 0 && nStudyIndex + nStudyOffset < m_nMaxSkillNum)
+            {
+                nStudyIndex = nStudyIndex + nStudyOffset;
+            }
             if (m_uiStudySkill != null)
             {
                 CommonDesigner.SetObjectVisable(m_uiStudySkill, false);
