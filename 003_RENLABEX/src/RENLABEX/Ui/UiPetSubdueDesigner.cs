@@ -112,7 +112,7 @@ namespace RENLABEX.Ui
             ToolsForUI.ClearPanelList(ref m_arrPetPropertyStar, UiLogic);
 
             m_arrPetPropertyStar = new List<UiPetPropertyStarPanel>();
-            if (m_uiPropertyStarTable != null)
+            if (m_uiPropertyStarTable != null && aPetModel.PetTempLate != null)
             {
                 GameObject aGo = null;
                 UiPetPropertyStarPanel aPanel = null;
