@@ -122,7 +122,7 @@ namespace RENLABEX.Ui
             if (m_aSoulSpriteInfo.targetPetId != 0)
             {
                 if(m_uiSoulPetName != null)
-                    m_uiSoulPetName.text = TxtData.GetItemNameFormatedByQuality(m_aTargetPetData.nPetQuality, m_aSoulSpriteInfo.TargetPetName); 
+                    m_uiSoulPetName.text = m_aTargetPetData != null ? TxtData.GetItemNameFormatedByQuality(m_aTargetPetData.nPetQuality, m_aSoulSpriteInfo.TargetPetName) : m_aSoulSpriteInfo.TargetPetName; 
             }
             else
             {

@@ -132,7 +132,7 @@ namespace RENLABEX.Ui
             {
                 if (m_uiSoulPetName != null)
                 {
-                    m_uiSoulPetName.text = TxtData.GetItemNameFormatedByQuality(m_aTargetPetData.nPetQuality, m_aSoulSpriteInfo.TargetPetName);
+                    m_uiSoulPetName.text = m_aTargetPetData != null ? TxtData.GetItemNameFormatedByQuality(m_aTargetPetData.nPetQuality, m_aSoulSpriteInfo.TargetPetName) : m_aSoulSpriteInfo.TargetPetName;
                 }
             }
             else
@@ -161,7 +161,7 @@ namespace RENLABEX.Ui
                 {
                     if (m_uiSoulPetName != null)
                     {
-                        m_uiSoulPetName.text = TxtData.GetItemNameFormatedByQuality(m_aTargetPetData.nPetQuality, m_aSoulSpriteInfo.TargetPetName);
+                        m_uiSoulPetName.text = m_aTargetPetData != null ? TxtData.GetItemNameFormatedByQuality(m_aTargetPetData.nPetQuality, m_aSoulSpriteInfo.TargetPetName) : m_aSoulSpriteInfo.TargetPetName;
                     }
                 }
                 else
