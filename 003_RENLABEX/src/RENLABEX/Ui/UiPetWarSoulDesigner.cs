@@ -318,7 +318,12 @@ namespace RENLABEX.Ui
             }
             catch (Exception e)
             {
-                Debug.LogError("  nIndex: " + nIndex + "  m_UiLogic.PetWarSoulSpriteInfoList.length:" + m_UiLogic.PetWarSoulSpriteInfoList.Count);
+                Debug.LogError("  nIndex: " + nIndex + "  m_UiLogic.PetWarSoulSpriteInfoList.length:" + m_UiLogic.PetWarSoulSpriteInfoList.Count + "\n" + e);
+                if (obj != null)
+                {
+                    this.UiLogic.RemovePanel(obj);
+                    obj = null;
+                }
             }
             return obj;
         }
