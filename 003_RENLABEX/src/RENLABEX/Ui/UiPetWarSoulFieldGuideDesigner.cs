@@ -139,10 +139,9 @@ namespace RENLABEX.Ui
                             soulListItem.m_aSoulSpriteInfo.isCompound = true;
                             soulListItem.SetUp(soulListItem.m_aSoulSpriteInfo);
                         }
-                        else
+                        else if (soulListItem != null && soulListItem.m_aSoulSpriteInfo != null)
                         {
-                            // This also runs when soulListItem is null or has no info, in which
-                            // case the call fails.
+                            // Cells without the item panel or without info are skipped.
                             soulListItem.RefreshCompoundHint();
                         }
                     }
