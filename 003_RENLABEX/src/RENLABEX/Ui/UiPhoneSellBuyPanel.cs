@@ -141,9 +141,9 @@ namespace RENLABEX.Ui
                     SetIcon(OrgionPriceIcon, 91204005); //和充值RMB图标一样
                     SetIcon(CurPriceIcon, 91204005);
                     string[] priceStr = aPhoneSellData.RMBPrice.Split(",".ToCharArray(), System.StringSplitOptions.RemoveEmptyEntries);
-                    string[] _split = priceStr[0].Split(":".ToCharArray(), System.StringSplitOptions.RemoveEmptyEntries);
-                    // Split drops empty entries, so ":6" becomes one part and skips this block;
-                    // the empty-old-price branch below never runs in that case.
+                    string[] _split = priceStr[0].Split(":".ToCharArray(), System.StringSplitOptions.None);
+                    // Split keeps empty entries, so ":6" gives an empty old price and hides the
+                    // old-price root below.
                     if (_split.Length == 2)
                     {  
                         if (string.IsNullOrEmpty(_split[0]))
