@@ -101,6 +101,7 @@ namespace RENLABEX.Ui
             // Resets the auto-advance clock. Without this, Update would call ShowNextTalk again on
             // every frame.
             m_nTickCount = CTools.TickCount();
+            bStartCount = false;
             //发送消息结束对话
            if(bNoClick&& null != m_aPhoneSellData && null != m_aPhoneSellData.arrTalkTxtId && nTalkIndex >= m_aPhoneSellData.arrTalkTxtId.Length)
            {
