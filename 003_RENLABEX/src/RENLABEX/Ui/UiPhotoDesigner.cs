@@ -91,7 +91,7 @@ namespace RENLABEX.Ui
             }
         }
 
-        private void OnDestory()
+        private void OnDestroy()
         {
             if (this.m_aRenderTexture != null)
             {
