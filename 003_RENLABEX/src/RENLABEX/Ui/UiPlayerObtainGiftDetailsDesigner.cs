@@ -238,9 +238,10 @@ public class UiPlayerObtainGiftDetailsDesigner : NGUIDesignerBase
     /// </summary>
     public override void Release()
     {
-        // Only items and history are handed back here.
+        // Items, history and recent rows are handed back here.
         ToolsForUI.ClearPanelList(ref m_ltItemPanel, UiLogic);
         ToolsForUI.ClearPanelList(ref m_ltObtainGiftHistory, UiLogic);
+        ToolsForUI.ClearPanelList(ref m_ltObtainGiftRecently, UiLogic);
         if (m_aUiLogic != null)
         {
             m_aUiLogic.EventRefreshUi -= RefreshUi;
