@@ -76,8 +76,9 @@ namespace RENLABEX.Ui
                 sellTipsLabel.text = CTools.GetTextByStrID(m_logic.professionInfo.Template.shop_btn);
             }
             var datas = m_logic.GetFormulas();
-            // Items are only written for the current formulas. Rows beyond datas.Length are left
-            // as they were.
+            // Items are only written for the current formulas. Rows beyond datas.Length are removed
+            // first so none are left over from a previous profession.
+            itemsTable.Resize(datas.Length, true);
             for (int i = 0; i < datas.Length; i++)
             {
                 itemsTable[i].SetItem(datas[i]);

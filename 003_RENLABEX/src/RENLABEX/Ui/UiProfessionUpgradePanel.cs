@@ -240,7 +240,7 @@ namespace RENLABEX.Ui
                     }
                 }
                 // Row count equals the number of distinct ids, not the total length of both lists.
-                propItems.Resize(caculatedPropChangedDic.Count);
+                propItems.Resize(caculatedPropChangedDic.Count, true);
                 int j = 0;
                 foreach (var item in caculatedPropChangedDic)
                 {
@@ -275,7 +275,7 @@ namespace RENLABEX.Ui
             ProfessionLevelData tmpDatas = m_logic.professionInfo.LevelTemplate;
             if (tmpDatas!=null)
             {
-                rewardItems.Resize(tmpDatas.levelup_des.Length);
+                rewardItems.Resize(tmpDatas.levelup_des.Length, true);
                 for (int i = 0; i < tmpDatas.levelup_des.Length; i++)
                 {
                     rewardItems[i].SetItem(CTools.GetTextByStrID(tmpDatas.levelup_des[i]));
