@@ -215,12 +215,17 @@ namespace RENLABEX.Ui
             {
                 if (cacheExp != targetExp || cacheLevel != targetLevel)
                 {
+                    if (cacheLevel > targetLevel || (cacheLevel == targetLevel && cacheExp > targetExp))
+                    {
+                        Reset();
+                        return;
+                    }
                     var deltaValue = (int)(info.GetLevelTemplate(cacheLevel).levelup_exp * 0.02f);
                     deltaValue = Mathf.Clamp(deltaValue, 1, 999);
 
                     int expValue = cacheExp + deltaValue;
-                    // If the cache is already past the target nothing moves, yet needRefresh stays
-                    // true and the bar redraws every frame.
+                    // A cache already past the target was reset above, so the next Update jumps
+                    // straight to the target.
                     if (cacheExp < targetExp || cacheLevel < targetLevel)
                     {
                         if (cacheLevel < targetLevel)
