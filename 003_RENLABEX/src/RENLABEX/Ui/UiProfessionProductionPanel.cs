@@ -484,6 +484,8 @@ namespace RENLABEX.Ui
         public override void Release()
         {
             Hide();
+            TimeCallBack.StopAllSelf(effctShowTimeObj);
+            cacheProductItems = null;
             if(formulaListControl != null)
             {
                 formulaListControl.Release(UiLogic);
