@@ -111,7 +111,7 @@ namespace RENLABEX.Ui
 			{
                 // Whole numbers drop the decimal: 12.0 shows "12%", while 12.34 shows "12.3%".
                 int nValueCeild = Mathf.CeilToInt(aIdAndValue.fValue);
-                int nValueFloored = (int)aIdAndValue.fValue;
+                int nValueFloored = Mathf.FloorToInt(aIdAndValue.fValue);
                 if (nValueCeild == nValueFloored)
                 {
                     m_uiLabelValue.text = nValueCeild + "%";
