@@ -197,8 +197,8 @@ namespace RENLABEX.Ui
         /// </summary>
         public void SetProprtyNameAnim()
         {
-            // This animates the value tween, not the name tween, which is m_uiTweenPropertyPos.
-            SetAnim(m_uiTweeenPropertyValue);
+            // The name tween is m_uiTweenPropertyPos.
+            SetAnim(m_uiTweenPropertyPos);
         }
 
         /// <summary>
