@@ -1049,11 +1049,11 @@ namespace RENLABEX.Ui
             else
             {
                 m_iUiLogic.M_allInfo.theCurCount--;
-                // Unlike quick-buy mode, going below 1 sets the count to 0 and shows a notice
-                // without redrawing, so the display keeps its last value.
+                // As in quick-buy mode, going below 1 keeps the count at 1 without redrawing, as
+                // the display already shows 1; unlike quick-buy mode, a notice is shown.
                 if (m_iUiLogic.M_allInfo.theCurCount < 1)
                 {
-                    m_iUiLogic.M_allInfo.theCurCount     = 0;
+                    m_iUiLogic.M_allInfo.theCurCount     = 1;
                     m_iUiLogic.MoudlePlay.ShowNotice(CTools.GetTextByStrID(90097930));
                     return;
                 }
@@ -1134,6 +1134,7 @@ namespace RENLABEX.Ui
             if (m_uiMoneyLackToggle != null)
             {
                 EventDelegate.Remove(m_uiMoneyLackToggle.onChange, OnClickTheToggle_BuyBack);
+                EventDelegate.Remove(m_uiMoneyLackToggle.onChange, OnClickMoneyLackToggle);
             }
 
             CommonDesigner.SetObjectVisable(m_uiSourceOrGiftLabel, false);
