@@ -157,14 +157,14 @@ namespace RENLABEX.Ui
                 // Values are truncated to int for display, so 99.9 shows as 99.
                 int nNew = (int)fNew;
                 int nMax = (int)m_iUiLogic.MoudlePlay.World.Self.MechPropertyFight[CPropertyFightMechanism.TPropertyType.tPropertyMaxPhysical];
-                // strValue gets the red-coloured text but the label below is built from nNew, so
-                // the colour never reaches the screen.
+                // strValue gets the red-coloured text, which the label below shows in place of
+                // the plain value.
                 if (nNew > nMax)
                 {
                     strValue = ToolsForUI.AddColorCode(Color.red, nNew.ToString());
                 }
 
-                m_uiVigorLabel.text = nNew + "/" + nMax.ToString();
+                m_uiVigorLabel.text = (strValue ?? nNew.ToString()) + "/" + nMax.ToString();
 
                 if (m_uiVigorBar != null)
                 {
@@ -327,7 +327,7 @@ namespace RENLABEX.Ui
             }
 
             // The loop bound comes from the data arrays, not the toggle list, so index i must also
-            // be valid in m_uiItemSortList. Only the fallback branch checks this.
+            // be valid in m_uiItemSortList. Both branches check this.
             int nMaxType = m_iUiLogic.QuickToUseItems == null ? m_iUiLogic.SpecialItemsArray.Length : m_iUiLogic.QuickToUseItems.Length;
             for (int i = 0; i < nMaxType; ++i)
             {
@@ -335,6 +335,11 @@ namespace RENLABEX.Ui
                 // special default item.
                 if (m_iUiLogic.QuickToUseItems != null && m_iUiLogic.QuickToUseItems[i] > 0)
                 {
+                    if (m_uiItemSortList.Count <= i)
+                    {
+                        continue;
+                    }
+
                     m_uiItemSortList[i].UiLogic = m_iUiLogic;
                     SetSortUi(i, m_iUiLogic.QuickToUseItems[i]);
                 }
@@ -481,10 +486,15 @@ namespace RENLABEX.Ui
 
         /// <summary>
         /// Re-evaluates the equipped state for each existing row without rebuilding the list. This
-        /// assumes InitQuickToUseItem has already created m_ltSetUpQuickToUseItems.
+        /// does nothing until InitQuickToUseItem has created m_ltSetUpQuickToUseItems.
         /// </summary>
         private void UpdateSpecialItem()
         {
+            if (m_ltSetUpQuickToUseItems == null)
+            {
+                return;
+            }
+
             bool bEquip = false;
             for (int i = 0; i < m_ltSetUpQuickToUseItems.Count; ++i)
             {
@@ -547,7 +557,7 @@ namespace RENLABEX.Ui
             string maxBloodStr = GetValueString(iMaxValue);
 
             // 血池百分比
-            float fValue = (float)iCurValue / (float)iMaxValue;
+            float fValue = iMaxValue > 0 ? (float)iCurValue / (float)iMaxValue : 0f;
             SetHealthPBarValue(fValue);
             string aStrValue = "{0}/{1}";
             aStrValue = string.Format(aStrValue, curBloodStr, maxBloodStr);
