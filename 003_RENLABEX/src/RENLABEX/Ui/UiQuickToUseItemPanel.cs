@@ -214,10 +214,11 @@ namespace RENLABEX.Ui
                 if (m_objUseItemCollider != null)
                 {
                     m_objUseItemCollider.SetActive((m_aModel.nItemCount > 0));
-                    // Besides the press handler bound in SetUp, this also binds a click handler on
-                    // the same collider.
-                    UIEventListener.Get(m_objUseItemCollider).onClick = OnClickUse;
+                    // Clears any click handler so only the press handler bound in SetUp uses the
+                    // item from this collider.
+                    UIEventListener.Get(m_objUseItemCollider).onClick = null;
                 }
+                UpdateNum();
             }
         }
         //点击了添加物品的碰撞
