@@ -99,7 +99,7 @@ namespace RENLABEX.Ui
                                 {
                                     itemTipsLogic.CheckupItem(aItem);
                                 }
-                                else
+                                else if (itemTipsLogic != null)
                                 {
                                     BomberUiLogicBase.DelegateOpenFinish finish2 = delegate
                                     {
@@ -248,6 +248,7 @@ namespace RENLABEX.Ui
         public void OnClickCloseBtn(GameObject go)
         {
             TimeCallBack.StopAllSelf(this.m_uiDelayTimer);
+            this.bStartCountdown = false;
             if (this.m_uiArrPutAway != null)
             {
                 for (int i = 0; i < this.m_uiArrPutAway.Length; i++)
@@ -448,6 +449,7 @@ namespace RENLABEX.Ui
                 // eligible for auto-equip shows them again below.
                 CommonDesigner.SetObjectVisable(this.m_uiImproveArrow, false);
                 CommonDesigner.SetObjectVisable(this.m_uiCountDownText, false);
+                this.bStartCountdown = false;
                 int textByStrID = 0;
                 int num3 = 0;
                 if ((this.m_uiItemBtnLabel != null) && (aItemInfo.aModelData != null))
