@@ -36,6 +36,7 @@ namespace RENLABEX.Ui
 
         public override void Release()
         {
+            RemoveAwardItem();
             base.Release();
         }
 
