@@ -313,7 +313,7 @@ namespace RENLABEX.Ui
 
         /// <summary>
         /// Time left in seconds is EndTime minus the server time. For example, EndTime 1000 and
-        /// server time 940 give 60 seconds, formatted from 60000 ms.
+        /// server time 940 give 60 seconds, shown as 01:00.
         /// </summary>
         private void RefreshTime(object iTarget = null)
         {
@@ -325,7 +325,7 @@ namespace RENLABEX.Ui
                 if (iLeftTime > 0)
                 {
                     CommonDesigner.SetObjectVisable(m_uiTimeDownLabel, true);
-                    m_uiTimeDownLabel.text = CTools.GetTextByStrID(90300991, CTools.Get00_00TimeFormat(iLeftTime * 1000));
+                    m_uiTimeDownLabel.text = CTools.GetTextByStrID(90300991, CTools.Get00_00TimeFormatBySeconds(iLeftTime));
                 }
                 else
                 {
