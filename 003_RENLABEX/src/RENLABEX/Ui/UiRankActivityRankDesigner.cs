@@ -77,11 +77,11 @@ namespace RENLABEX.Ui
 
             CommonDesigner.SetObjectVisable(m_uiRechargeLbObj, m_iLogic.MoudlePlay.LogicRankActivity.CurActivityRankType == (int)EActivityRankType.EART_HighestReCharge);
             CommonDesigner.SetObjectVisable(m_uiCostLbObj, m_iLogic.MoudlePlay.LogicRankActivity.CurActivityRankType == (int)EActivityRankType.EART_HighestConsumeCoin);
-            // If no info exists for the current type this line throws, since .LtRankInfo is read
-            // without a null check.
-            ltRankInfo =
+            // If no info exists for the current type the list is left empty.
+            var curRankInfo =
                 m_iLogic.MoudlePlay.LogicRankActivity.GetRankActivityRankInfoByType(
-                    m_iLogic.MoudlePlay.LogicRankActivity.CurActivityRankType).LtRankInfo;
+                    m_iLogic.MoudlePlay.LogicRankActivity.CurActivityRankType);
+            ltRankInfo = curRankInfo != null ? curRankInfo.LtRankInfo : null;
             if (m_uiRewardTable != null)
             {
                 ToolsForUI.ClearPanelList(ref m_ltPanel, UiLogic);
