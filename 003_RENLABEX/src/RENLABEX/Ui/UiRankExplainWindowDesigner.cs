@@ -35,9 +35,13 @@ namespace RENLABEX.Ui
 
             m_arrRankExplainWindowPanle.Clear();
 
-            // Without reward data the window stays empty and the close button is never bound.
+            // Without reward data the window stays empty; only the close button is bound.
             if (m_Logic.ARankRewardData == null)
             {
+                if (m_uiClose != null)
+                {
+                    UIEventListener.Get(m_uiClose.gameObject).onClick = Close;
+                }
                 return;
             }
 
@@ -120,10 +124,9 @@ namespace RENLABEX.Ui
                                                         if (AData<TxtData>.Dict.ContainsKey(nNameId))
                                                         {
                                                             TxtData txtdata = AData<TxtData>.Dict[nNameId];
-                                                            // Only the first parsed entry skips the separator;
-                                                            // if it was skipped, the text starts with the
-                                                            // full-width comma.
-                                                            if (j == 0)
+                                                            // The first entry added to the text skips the
+                                                            // full-width comma separator.
+                                                            if (string.IsNullOrEmpty(sTitleArr))
                                                             {
                                                                 sTitleArr += TxtData.GetItemNameFormatedByQuality(aTitleData.title_color, txtdata.Txt);
                                                             }
@@ -213,7 +216,7 @@ namespace RENLABEX.Ui
 
                                                         if (aItemBaseData != null)
                                                         {
-                                                            if (j == 0)
+                                                            if (string.IsNullOrEmpty(sItemArr))
                                                             {
                                                                 sItemArr = sItemArr + TxtData.GetItemNameFormatedByQuality(aItemBaseData.quality, aItemBaseData.name) + "X" + TitleIdQuantity[1];
                                                             }
