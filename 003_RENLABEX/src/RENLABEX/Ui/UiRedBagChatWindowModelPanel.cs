@@ -209,9 +209,9 @@ namespace RENLABEX.Ui
             {
                 switch (m_aCRedBag.RedBagOutInfo.Type)
                 {
-                    // World envelopes leave the channel sprite as it already was.
+                    // World envelopes show the world channel sprite.
                     case RedBagType.World:
-
+                        ToolsForUI.SetChannelSpr(m_uiChannelName, E_ChannelType.World, this);
                         break;
                     case RedBagType.Union:
                         ToolsForUI.SetChannelSpr(m_uiChannelName, E_ChannelType.Guild, this);
