@@ -69,10 +69,10 @@ namespace RENLABEX.Ui
             if (m_aCRedBag == null) { return; }
 
             //打开红包按钮
-            if (m_aCRedBag.RedBagOutInfo.eRedBagState == RedBagState.empty)
+            if (m_aCRedBag.RedBagOutInfo.eRedBagState == RedBagState.empty || m_aCRedBag.RedBagOutInfo.eRedBagState == RedBagState.Close)
             {
-                // Inside this branch the state is always empty, so the second argument is always
-                // false here.
+                // Inside this branch the state is empty or Close, so the second argument is true
+                // only for a Close envelope.
                 m_iLogic.MoudlePlay.LogicRedBag.LookOneRedBag(m_aCRedBag, m_aCRedBag.RedBagOutInfo.eRedBagState != RedBagState.empty, true);
             }
             else if (m_aCRedBag.RedBagOutInfo.IsCommandRedbag)
