@@ -217,8 +217,8 @@ namespace RENLABEX.Ui
         private GameObject RedBagWarehouse(int nIndex)
         {
             GameObject aObj = null;
-            // Cells are taken from the storage table's queue; both list builders draw from this
-            // one queue.
+            // Cells are taken from the storage table's queue; the claim list builder uses its own
+            // table's queue.
             if (m_uiRedBagTable != null && m_uiRedBagTable.CellQueue.Count > 0)
             { aObj = m_uiRedBagTable.CellQueue.Dequeue(); }
 
@@ -241,13 +241,13 @@ namespace RENLABEX.Ui
         private GameObject RedBagReceive(int nIndex)
         {
             GameObject aObj = null;
-            // This builder for the claim table also dequeues from the storage table's queue, and
-            // new cells are parented under the storage table.
-            if (m_uiRedBagTable != null && m_uiRedBagTable.CellQueue.Count > 0)
-            { aObj = m_uiRedBagTable.CellQueue.Dequeue(); }
+            // This builder for the claim table dequeues from the claim table's queue, and new
+            // cells are parented under the claim table.
+            if (m_uiRedBagReceiveTable != null && m_uiRedBagReceiveTable.CellQueue.Count > 0)
+            { aObj = m_uiRedBagReceiveTable.CellQueue.Dequeue(); }
 
             if (aObj == null)
-            { aObj = m_iLogic.AddPanelWithPathAndLoacalData("Assets/Source_UI/UISource/Source_Prefab/package_ui_RedBagWindow/RedBag_Main_ListModel.prefab", m_uiRedBagTable.transform); }
+            { aObj = m_iLogic.AddPanelWithPathAndLoacalData("Assets/Source_UI/UISource/Source_Prefab/package_ui_RedBagWindow/RedBag_Main_ListModel.prefab", m_uiRedBagReceiveTable.transform); }
 
             if (aObj != null)
             {
