@@ -160,7 +160,9 @@ namespace RENLABEX.Ui
                 }
                 else
                 {
-                    if (m_IconSprite != null)
+                    if (m_aTargetSprite != null)
+                        OnHonorChange();
+                    else if (m_IconSprite != null)
                         ToolsForUI.FastSetActive(m_IconSprite, _active);
                     // After the first world is left the check stops and the icon follows _active
                     // from then on.
