@@ -115,6 +115,11 @@ namespace RENLABEX.Ui
         /// </summary>
         string m_strEffectPath = string.Empty;
 
+        /// <summary>
+        /// The effect the last SetData loads; OnLoaded drops a load of any other.
+        /// </summary>
+        string m_strLoadingEffect;
+
         private CLogicFight.CDamageInfo m_aDamageInfo;
 
         #region 相对于玩家头像的坐标
@@ -232,6 +237,7 @@ namespace RENLABEX.Ui
 
         private void ReleaseLastEffect()
         {
+            m_strLoadingEffect = null;
             // The path is cleared once unloaded so a second release does not unload it twice.
             if (!string.IsNullOrEmpty(m_strEffectPath))
             {
@@ -321,7 +327,8 @@ namespace RENLABEX.Ui
             if (m_trsEffectRoot && !string.IsNullOrEmpty(strEffect))
             {
                 // The effect is set up in OnLoaded; if the panel is released before the load ends,
-                // OnLoaded can still attach an effect to the released panel.
+                // OnLoaded ignores the result because the stored path no longer matches.
+                m_strLoadingEffect = strEffect;
                 PackageLoader.Instance.LoadResource(strEffect, OnLoaded, null, true, true);
             }
             #endregion
@@ -441,7 +448,7 @@ namespace RENLABEX.Ui
         /// <param name="obj"></param>
         void OnLoaded(string strPath, UnityEngine.Object obj)
         {
-            if (obj == null)
+            if (obj == null || m_trsEffect != null || strPath != m_strLoadingEffect)
             {
                 return;
             }
