@@ -63,6 +63,7 @@ namespace RENLABEX.Ui
         {
             if (aTitleData != null)
             {
+                bool lastActive = bActive;
                 if (null != m_uiLabelTitleType1)
                 {
                     SetActive(false);
@@ -71,7 +72,7 @@ namespace RENLABEX.Ui
                 if (aRoamSprite != null && null != m_uiLabelTitleType1)
                 {
                     m_uiLabelTitleType1.effectColor = Color.white;
-                    SetActive(bActive);
+                    SetActive(lastActive);
                     // Type 3 titles use the sprite's own title name. Other types use the
                     // configured text, coloured by quality.
                     if (aTitleData.title_type1 == 3)
