@@ -44,7 +44,7 @@ namespace RENLABEX.Ui
         /// <summary>
         /// Hides the icon object itself, so Setup has to reactivate it on reuse.
         /// </summary>
-        public void Release()
+        public override void Release()
         {
             if (m_uiSpriteTitle != null)
             {
