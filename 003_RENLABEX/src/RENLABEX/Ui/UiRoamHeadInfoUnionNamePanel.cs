@@ -93,7 +93,8 @@ namespace RENLABEX.Ui
             {
                 // Restores the original depth so a pooled panel reused for a non-player starts
                 // unraised.
-                m_uiUnionName.depth = OrgionDep;
+                if (OrgionDep != -1)
+                    m_uiUnionName.depth = OrgionDep;
                 m_uiUnionName.text = string.Empty;
             }
 
