@@ -31,7 +31,7 @@ namespace RENLABEX.Ui
         /// <summary>
         /// Hides the icon so a reused panel shows no stale badge.
         /// </summary>
-        public void Release()
+        public override void Release()
         {
             if (m_IconSprite != null)
             {
