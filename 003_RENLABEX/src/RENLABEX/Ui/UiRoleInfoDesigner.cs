@@ -456,12 +456,16 @@ namespace RENLABEX.Ui
                         {
                             aItem.uiSpriteIcon.gameObject.SetActive(true);
                             SetIcon(aItem.uiSpriteIcon, aEquipedInfo.aModelData.icon);
-                            // The tag is only set for MINT-type goods, and an empty slot clears it
-                            // with SetTag(null).
+                            // The tag is only set for MINT-type goods; other goods and an empty slot
+                            // clear it with SetTag(null).
                             if (aEquipedInfo.aModelData.type == (int)E_CommodityType.MINT)
                             {
                                 aItem.UiLogic = UiLogic;
                                 aItem.SetTag(aEquipedInfo.aModelData);
+                            }
+                            else
+                            {
+                                aItem.SetTag(null);
                             }
                         }
                         if (null != aItem.uiSpriteQuality)
