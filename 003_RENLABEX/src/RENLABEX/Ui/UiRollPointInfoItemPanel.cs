@@ -91,7 +91,10 @@ namespace RENLABEX.Ui
                 EventOnClickNeedOrGiveUp = null;
                 // Stop the countdown action before removing the panel, so OnTimeFinish cannot fire
                 // a pass for a roll whose panel is already gone.
-                ActionBase.Stop(m_aTimeBar.gameObject);
+                if (m_aTimeBar != null)
+                {
+                    ActionBase.Stop(m_aTimeBar.gameObject);
+                }
                 UiLogic.RemovePanel(gameObject);
             }
             base.Release();
