@@ -117,10 +117,14 @@ namespace RENLABEX.Ui
         {
             if(null != m_iUiLogic && null != uiInputNumber && !string.IsNullOrEmpty(uiInputNumber.value))
             {
-                // int.Parse throws on text that is not a whole number in int range; empty text is
+                // Text that is not a whole number in int range is skipped; empty text is
                 // skipped above.
-                int nNumber = m_iUiLogic.ValidNumber(int.Parse(uiInputNumber.value));
-                ChangeAllValue(nNumber);
+                int nParsed;
+                if (int.TryParse(uiInputNumber.value, out nParsed))
+                {
+                    int nNumber = m_iUiLogic.ValidNumber(nParsed);
+                    ChangeAllValue(nNumber);
+                }
             }
         }
 
