@@ -149,7 +149,7 @@ namespace RENLABEX.Ui
                         CommonDesigner.SetObjectVisable(m_objBossShowEffectRoot.gameObject, false);
                     };
                     // The root is hidden after the length of the first clip of layer 0. This timer
-                    // is keyed on this object, not on m_timer, so Release does not stop it.
+                    // is keyed on this object, not on m_timer, and Release stops it separately.
                     TimeCallBack.BeginForNormalCallBack(this, m_uiBossEffectSwitch.GetCurrentAnimatorStateInfo(0).length, updateTime, TimeCallBack.E_Style.E_Style_Once);
                 }
             }
@@ -195,6 +195,7 @@ namespace RENLABEX.Ui
             // The timer is stopped first, so UpdateTime can no longer run against the released
             // logic.
             TimeCallBack.StopAllSelf(m_timer);
+            TimeCallBack.StopAllSelf(this);
             if (m_uiEffectLoader != null)
             {
                 m_uiEffectLoader.Release();
