@@ -156,9 +156,13 @@ namespace RENLABEX.Ui
             var minNum = m_uiSamsaraLevelTra.Count > arrSamsaraLevelModel.Count ? arrSamsaraLevelModel.Count : m_uiSamsaraLevelTra.Count;
             for (int i = 0; i < minNum; i++)
             {
-                // A skipped null model adds no entry, so later panels move down an index and stop
-                // lining up with the model list.
-                if (arrSamsaraLevelModel[i] == null || arrSamsaraLevelModel[i].Template == null) continue;
+                // A null model adds a null entry, so later panels stay lined up with the model
+                // list.
+                if (arrSamsaraLevelModel[i] == null || arrSamsaraLevelModel[i].Template == null)
+                {
+                    m_uiArrSamsaraLevel.Add(null);
+                    continue;
+                }
                 aUiSamsaraLevelPanel = GetGroupUiPanel(arrSamsaraLevelModel[i].Template.nLevelType, m_uiSamsaraLevelTra[i]);
                 if (aUiSamsaraLevelPanel != null)
                 {
