@@ -468,6 +468,7 @@ namespace RENLABEX.Ui
             // stage; the next click closes.
             if (curState == 0 && m_Logic.IsNewFunc)
             {
+                CancelInvoke("AutoHideFirst");
                 AutoHideFirst();
             }
             else
