@@ -117,6 +117,7 @@ public class UiSelfReceiveGiftPanel : NGUIPanelBase
     void OnClickClose()
     {
         // Nothing closes when no listener is set; the popup only asks its owner to close it.
+        TimeCallBack.StopAllSelf(objTimer);
         if (EventOnClickClose != null)
         {
             EventOnClickClose();
@@ -136,6 +137,7 @@ public class UiSelfReceiveGiftPanel : NGUIPanelBase
     /// </summary>
     public override void Release ()
     {
+        TimeCallBack.StopAllSelf(objTimer);
         base.Release ();
     }
 }
