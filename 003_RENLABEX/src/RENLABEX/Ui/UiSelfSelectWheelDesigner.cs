@@ -415,7 +415,7 @@ namespace RENLABEX.Ui
             {
                 for (int i = 0; i < awards.Length; i++)
                 {
-                    if (awards[i] != null)
+                    if (awards[i] != null && awards[i].RollItemInfo != null)
                     {
                         awards[i].SetCurSelectShow(typeInfo);
                     }
@@ -546,8 +546,8 @@ namespace RENLABEX.Ui
         /// <returns></returns>
         private IEnumerator PlayEffect()
         {
-            // Each result hops from the slot where the last one stopped. Every award must have
-            // RollItemInfo set, and a result that matches no slot lands on slot 0.
+            // Each result hops from the slot where the last one stopped. Slots with no entry are
+            // skipped, and a result that matches no slot lands on slot 0.
             for (int i = 0; i < m_LtGotItems.Count; i++)
             {
                 m_ltPlayIndex.Clear();
@@ -557,7 +557,7 @@ namespace RENLABEX.Ui
                 for (int j = 0; j < nRollItemCount; j++)
                 {
                     UiSelfSelectWheelRollItemPanel rollItemPanel = awards[j];
-                    if (iGotItem.nPostionId == rollItemPanel.RollItemInfo.nPostionId)
+                    if (rollItemPanel != null && rollItemPanel.RollItemInfo != null && iGotItem.nPostionId == rollItemPanel.RollItemInfo.nPostionId)
                     {
                         gotIndex = j;
                         break;
