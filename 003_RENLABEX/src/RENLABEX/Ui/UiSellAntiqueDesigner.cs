@@ -258,6 +258,7 @@ namespace RENLABEX.Ui
                 if (NpcPanel != null)
                 {
                     NpcPanel.UpdateParam();
+                    m_aSellAntique = null;
                     OnClickItem(m_nSelectIndex);
                     if (m_uiListControl != null)
                     {
@@ -622,14 +623,14 @@ namespace RENLABEX.Ui
 
         private void SetAntiqueModel(CAntiqueItemInfo aAntiqueItemInfo)
         {
-            // A model id of 0, or an empty id array, keeps the previous model in place.
+            // A model id of 0, or an empty id array, leaves no model on display.
+            if (m_aModel != null)
+            {
+                m_aModel.Destroy();
+                m_aModel = null;
+            }
             if (m_trsModRoot != null && aAntiqueItemInfo.AntiqueBaseData.arrModId != null && aAntiqueItemInfo.AntiqueBaseData.arrModId.Length > 0 && aAntiqueItemInfo.AntiqueBaseData.arrModId[0] != 0)
             {
-                if (m_aModel != null)
-                {
-                    m_aModel.Destroy();
-                    m_aModel = null;
-                }
                 TT.rot trm_rot = m_trsModRoot.GetComponent<TT.rot>();
                 if (trm_rot != null)
                 {
@@ -891,7 +892,7 @@ namespace RENLABEX.Ui
                 SetAntiqueAddInfo(isAdd, nCoinIndex, nMoneyIconId, radio);
             }
 
-            if (m_uiLabelStyle != null && pAntique.VisibleInfo.m_nStyle.name_id != null)
+            if (m_uiLabelStyle != null && pAntique.VisibleInfo.m_nStyle != null && pAntique.VisibleInfo.m_nStyle.name_id != null)
             {
                 m_uiLabelStyle.text = pAntique.VisibleInfo.m_nStyle.name_id;
                 isAdd = m_iUiLogic.IsMeettheConditions(pAntique.VisibleInfo.m_nStyle.iId, AntiqueDealTraitType.ANTIQUE_DEAL_STYLE, nArrTraits);
