@@ -66,6 +66,7 @@ namespace RENLABEX.Ui
         public void SetUp(CNpcSellAntiqueService model, UiSellAntiqueLogic aUilogic)
         {
             m_aUilogic = aUilogic;
+            TimeCallBack.StopAllSelf(this);
             m_aModel = model;
             // With a null model nothing is filled in and no countdown starts.
             if (m_aModel != null)
@@ -98,7 +99,7 @@ namespace RENLABEX.Ui
                     // the first one-second tick.
                     m_uiResidueTime.text = CTools.Get00_00TimeFormat((m_aModel.liveEndTime - (int)CGameMaster.Instance.CurServerTime) * 1000);
                     // Ticks every second with no end count; it stops only when the time runs out
-                    // in UpdateTime or when Release stops all callbacks owned by this panel.
+                    // in UpdateTime or when SetUp or Release stops all callbacks owned by this panel.
                     TimeCallBack.BeginForNormalCallBack(this, 1, this.UpdateTime, TimeCallBack.E_Style.E_Style_Repeat);
                 }
 
