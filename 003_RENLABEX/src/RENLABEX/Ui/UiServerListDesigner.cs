@@ -206,14 +206,14 @@ namespace RENLABEX.Ui
                     //解析区服参数
                     if (i == 0)
                     {
-                        // The area-wide fields are read once from the root of the reply, not from
-                        // each area. A missing field is logged and skipped, so the server list
+                        // The area-wide fields are read once, from the first area of the reply.
+                        // A missing field is logged and skipped, so the server list
                         // still loads.
                         try
                         {   
                             try
                             {
-                                CGameMaster.Instance.AreaInfo.europeAmerica = (int)jsdArray["europeAmerica"];
+                                CGameMaster.Instance.AreaInfo.europeAmerica = (int)item["europeAmerica"];
                             }
                             catch (Exception )
                             {
@@ -221,7 +221,7 @@ namespace RENLABEX.Ui
                             }
                             try
                             {
-                                CGameMaster.Instance.AreaInfo.ipContinent = (string)jsdArray["ipContinent"];
+                                CGameMaster.Instance.AreaInfo.ipContinent = (string)item["ipContinent"];
                             }
                             catch (Exception ) 
                             {
@@ -790,7 +790,7 @@ namespace RENLABEX.Ui
         public override void Release()
         {
             RemoveServerList();
-            RemoveServerList();
+            RemoveServerAreaList();
             // m_ltServerInfo is a group's own list, so clearing it also empties that group, for
             // example the recommended list.
             m_ltServerInfo.Clear();
