@@ -203,7 +203,8 @@ namespace RENLABEX.Ui
             if (m_objUseItemCollider != null)
             {
                 //锁定快捷栏上的物品，设置不为空才可用
-                m_objUseItemCollider.SetActive(m_bUseing && m_aModel.nItemCount > 0);
+                m_objUseItemCollider.SetActive(m_bUseing && m_aModel.nItemCount > 0
+                    && (m_aModel.aItemData == null || m_aModel.aItemData.type != 27));
             }
         }
         //点击了快捷使用的碰撞
