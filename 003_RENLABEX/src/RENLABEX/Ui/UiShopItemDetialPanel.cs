@@ -414,8 +414,7 @@ namespace RENLABEX.Ui
 					bOverTotal = true;
 				}
 				// The handler is attached before Init, which lets the initial value from Init
-				// already update the total. The total always uses the discounted price, even when
-				// the panel shows the regular price.
+				// already update the total. The total uses the same price that the panel shows.
 				m_aValueSetter.EventValueChanged = (nValue) =>
 				{
 					if(m_aShopItemInfo == null)
@@ -432,7 +431,7 @@ namespace RENLABEX.Ui
 					}
 					if (m_uiLabelTotalPrice != null)
 					{
-						m_uiLabelTotalPrice.text = (nValue * m_aShopItemInfo.nDisCountPrice).ToString();
+						m_uiLabelTotalPrice.text = (nValue * (m_aShopItemInfo.bIsDiscount ? m_aShopItemInfo.nDisCountPrice : m_aShopItemInfo.nPrice)).ToString();
 					}
 				};
 				// The start value is 1, or 0 when the max is 0. When the upper bound is hit, a
@@ -593,14 +592,13 @@ namespace RENLABEX.Ui
 
 			// 总群即可
 			int nTotal = nMaxCount * nPrice;
-			// When the balance falls short, the max is recomputed from the discounted price even
-			// if the item is not discounted. For example, 250 owned at a discounted price of 30
-			// gives 8, and a discounted price of 0 would divide by zero.
+			// When the balance falls short, the max is recomputed from the price in use. For
+			// example, 250 owned at a price of 30 gives 8.
 			if (nOwnNumber < nTotal)
 			{
 				/* 第一，算新的max */
 				// 从自身砖石（道具）当中算，能买多少
-				nMaxCount = nOwnNumber / m_aShopItemInfo.nDisCountPrice;
+				nMaxCount = nOwnNumber / nPrice;
 
 				/* 第二，提示买激活 */
 				// 商品所需的货币ID，以及对应的Name
