@@ -149,7 +149,7 @@ namespace RENLABEX.Ui
                 Transform bgTransform = transform.Find("BG");
                 if (bgTransform != null)
                 {
-                    bgTransform.localScale = new Vector3(m_fOriginBgScale, m_fOriginBgScale, m_fOriginBgScale);
+                    bgTransform.localScale = new Vector3(mfReviewBgScale, mfReviewBgScale, mfReviewBgScale);
                     UITexture sp = bgTransform.GetComponent<UITexture>();
                     // This assumes the BG child has a UITexture; if not, GetComponent returns null
                     // and setting the color fails.
