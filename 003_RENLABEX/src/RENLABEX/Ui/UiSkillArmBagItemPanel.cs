@@ -81,6 +81,7 @@ namespace RENLABEX.Ui
 		{
 			m_armInfo = null;
 			OnClickEvt = null;
+			OnClickItemPanelEvt = null;
 			// Writes the field directly, so selectedObj keeps its visibility here.
 			selected = false;
 			Reset();
@@ -144,7 +145,7 @@ namespace RENLABEX.Ui
 				}
 				else
 				{
-					CommonDesigner.SetObjectVisable(selectedObj,false);
+					Selected = false;
 				}
 				
 				
