@@ -370,9 +370,10 @@ namespace RENLABEX.Ui
                     }
 
 
-                    // Cell 0 auto-selects and sets its toggle on, so the bottom panel always shows
-                    // the first entry when the list is built.
-                    if (nIndex == 0)
+                    // Cell 0 auto-selects and sets its toggle on when nothing else is selected, so
+                    // the bottom panel shows the first entry when the list is built and a later
+                    // pick survives cell 0 being set up again.
+                    if (nIndex == 0 && (mSelectArm == null || mSelectArm.nArmId == m_iUiLogic.CanInlayArmList[nIndex].nArmId))
                     {
                         OnSelectItem(m_iUiLogic.CanInlayArmList[nIndex]);
                         if (_medalii.transform.GetChild(0).GetComponent<UIToggle>() != null)
