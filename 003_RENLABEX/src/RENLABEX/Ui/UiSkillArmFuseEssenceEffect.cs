@@ -69,6 +69,8 @@ namespace RENLABEX.Ui
         float moveLineSpeed = 0.5f;
         //旋转角度
         float needRotateAngle = 0.0f;
+        //已旋转角度
+        float rotatedAngle = 0.0f;
 
         //开始曲线飞行
         bool startCurveMove = false;
@@ -93,20 +95,21 @@ namespace RENLABEX.Ui
         {
             if (startCurveMove)
             {
-                // Rotation is not clamped to the angle measured at start, so the arc only ends
-                // once the star passes within 0.05 units of the end; a larger step per frame could
-                // skip past that window.
-                if (Vector3.Distance(transform.position, endPoints) > 0.05f)
+                // Rotation is clamped to the angle measured at start, so the arc ends once that
+                // angle is covered or the star passes within 0.05 units of the end.
+                if (Vector3.Distance(transform.position, endPoints) > 0.05f && rotatedAngle < needRotateAngle)
                 {
-                    // A zero cross product (start and end collinear with the centre) matches
-                    // neither branch, so the star does not move until ReSet.
-                    if (deviation > 0)
+                    float step = Mathf.Min(Time.deltaTime * moveCricleSpeed, needRotateAngle - rotatedAngle);
+                    rotatedAngle += step;
+                    // A zero cross product (start and end on opposite sides of the centre) turns
+                    // forward.
+                    if (deviation >= 0)
                     {
-                        transform.RotateAround(corePoints, Vector3.forward, Time.deltaTime * moveCricleSpeed);
+                        transform.RotateAround(corePoints, Vector3.forward, step);
                     }
                     if (deviation < 0)
                     {
-                        transform.RotateAround(corePoints, Vector3.back, Time.deltaTime * moveCricleSpeed);
+                        transform.RotateAround(corePoints, Vector3.back, step);
                     }
                 }
                 else
@@ -146,6 +149,7 @@ namespace RENLABEX.Ui
 
             //获取运动角度
             needRotateAngle = Vector3.Angle(p1, p2);
+            rotatedAngle = 0.0f;
 
             //获取这两个向量的叉积结果（取Z分量，做为偏差的方向）
             deviation = Vector3.Cross(p1, p2).z;
