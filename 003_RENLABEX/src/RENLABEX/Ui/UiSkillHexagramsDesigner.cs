@@ -268,6 +268,10 @@ namespace RENLABEX.Ui
             {
                 if (m_arrHexas[i] != null)
                 {
+                    if (m_arrHexas[i].HexaInfo != null)
+                    {
+                        m_arrHexas[i].HexaInfo.EventInfoUpdate -= OnHexagramsInfoUpdate;
+                    }
                     m_arrHexas[i].Release();
                 }
             }
@@ -290,7 +294,7 @@ namespace RENLABEX.Ui
             if (m_objEffect != null)
             {
                 ResourceManager.Instance.ReleasePooled(ResourceManager.E_ResourceTag.Effects, m_objEffect.transform);
-                ResourceManager.Instance.ReleaseResource(AData<SourceData>.Dict[91100965].SourcePath);
+                ResourceManager.Instance.ReleaseResource(AData<SourceData>.Dict[91100968].SourcePath);
             }
 
             // The instance is detached and hidden so that it does not stay under this screen's
