@@ -44,6 +44,7 @@ namespace RENLABEX.Ui
 	    /// finishes do not start a second load. It is reset only in Init.
 	    /// </summary>
 	    private bool SaoGuangEffectKey;
+	    private bool m_bSaoGuangEffectShown;
 		private TimeCallBack.CNormalCallBackInfo m_aCallBackInfo;
 		/// <summary>
 		/// Same one-shot load guard as SaoGuangEffectKey, for the level-up effect in m_objEffect.
@@ -193,8 +194,8 @@ namespace RENLABEX.Ui
 				{
 					return;
 				}
-				// The frame is only ever shown here and never hidden, so a reused icon keeps the
-				// frame until it is hidden by Init, Release or a null skill.
+				// The frame is hidden first and shown again only for a strengthened skill.
+				CommonDesigner.SetObjectVisable(m_renlabexUiFrameIcon, false);
 				foreach (int id in rt.strengthenSkills)
 				{
 					if (aSkill.nID == id)
@@ -314,7 +315,7 @@ namespace RENLABEX.Ui
 						}
 						catch (Exception)
 						{
-                            m_uiLabelLevelOrCondition.text = string.Format(str, 1);
+                            m_uiLabelLevelOrCondition.text = "1";
 						}
 					}                    
 				    SetSkillRedPoint(aSkill);
@@ -405,6 +406,7 @@ namespace RENLABEX.Ui
 		#region 技能特效
 		public void SetSaoGuangEffect(bool key)
 		{
+			m_bSaoGuangEffectShown = key;
 			if (key)
 			{
 				if (m_uiSaoGuangEffect == null)
@@ -413,8 +415,8 @@ namespace RENLABEX.Ui
 				    {
                         if (AData<SourceData>.Dict.ContainsKey(91100986))
                         {
-                            // The load completes asynchronously. The captured key decides whether
-                            // the pooled instance is shown once it arrives.
+                            // The load completes asynchronously. The latest requested state decides
+                            // whether the pooled instance is shown once it arrives.
                             ResourceManager.DelegateResourceLoaded ontemp = delegate (string strResourcePath, UnityEngine.Object objResource)
                             {
                                 if (objResource != null)
@@ -430,7 +432,7 @@ namespace RENLABEX.Ui
                                         // change, which restarts the effect even if it was already
                                         // active.
                                         m_uiSaoGuangEffect.SetActive(false);
-                                        m_uiSaoGuangEffect.SetActive(key);
+                                        m_uiSaoGuangEffect.SetActive(m_bSaoGuangEffectShown);
                                     }
                                 }
                             };
