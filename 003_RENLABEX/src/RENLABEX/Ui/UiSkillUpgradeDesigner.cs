@@ -583,8 +583,8 @@ namespace RENLABEX.Ui
         private void UpgradeArmBtn(GameObject go)
         {
             // Shows a notice and sends nothing when material is short. An empty slot (itemConfigId
-            // 0) sends no request either, though the cost check runs first on its armItemInfo.
-            if (currentArmSlotInfo == null) return;
+            // 0) sends no request either and returns before the cost check.
+            if (currentArmSlotInfo == null || currentArmSlotInfo.itemConfigId == 0) return;
             if (m_iLogic.MoudelPlay.ItemLogic.GetItemCountIgnoreBind(50980000) < currentArmSlotInfo.armItemInfo.ArmGadData.levelupCost[0].nValue)
             {
                 m_iLogic.MoudelPlay.ShowNotice(CTools.GetTextByStrID(90170869), 0, true, false);
@@ -1658,7 +1658,7 @@ namespace RENLABEX.Ui
             bool bSkillUpOk = false;
             if (m_arrNormalSkills != null && SelfMechanism.NormalSkillList != null)
             {
-                for (int i = 0; i < m_arrNormalSkills.Length; i++)
+                for (int i = 0; i < m_arrNormalSkills.Length && i < SelfMechanism.NormalSkillList.Count; i++)
                 {
                     bSkillUpOk = false;
                     bSkillUpOk = m_arrNormalSkills[i].SetSkillRedPoint(SelfMechanism.NormalSkillList[i]);
