@@ -44,8 +44,7 @@ namespace RENLABEX.Ui
             m_uiMainWndLogic = (UiMainWndLeftLogic)UiLogic;
 
             CLogicTask aLogicTask = m_uiMainWndLogic.MoudlePlay.LogicTask;
-            // The handler is added to the event without removing any earlier one, so each Init
-            // call adds one more subscription.
+            // The handler is added here and removed again in Release.
             aLogicTask.EventTaskUpdate = (CLogicTask.DelegateTaskUpdate)Delegate.Combine(aLogicTask.EventTaskUpdate, new CLogicTask.DelegateTaskUpdate(TaskUpdate));
             // The first fill runs right away instead of waiting for a task event.
             TaskUpdate(true);
@@ -96,6 +95,11 @@ namespace RENLABEX.Ui
             if (null != m_arrUiUnionDungeonEventPanel && m_arrUiUnionDungeonEventPanel.Count > 0)
             {
                 ToolsForUI.ClearPanelList<UiUnionDungeonEventPanel>(ref m_arrUiUnionDungeonEventPanel, m_uiMainWndLogic);
+            }
+            if (null != m_uiMainWndLogic)
+            {
+                CLogicTask aLogicTask = m_uiMainWndLogic.MoudlePlay.LogicTask;
+                aLogicTask.EventTaskUpdate = (CLogicTask.DelegateTaskUpdate)Delegate.Remove(aLogicTask.EventTaskUpdate, new CLogicTask.DelegateTaskUpdate(TaskUpdate));
             }
             base.Release();
         }
