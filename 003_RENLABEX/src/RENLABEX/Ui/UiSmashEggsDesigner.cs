@@ -1119,6 +1119,7 @@ namespace RENLABEX.Ui
                         {
                             m_Logic.alreadyShowBigRewardList.Add(bigRewardList[i]);
                         }
+                        break;
                     }
                 }
             }
