@@ -988,7 +988,7 @@ namespace RENLABEX.Ui
                         int nCurBloodPerHp = nBloodPerBar;
 
                         //获取当前管血量并比较是否掉出当前血管 如果不是的话不掉落下一管
-                        if (nCurBloodPerHp >= mSubTract)
+                        if (mSubTract <= 0)
                         {
                             mSubTract = nBloodPerBar;
                             cachePipe--;

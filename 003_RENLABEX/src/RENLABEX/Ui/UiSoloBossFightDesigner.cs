@@ -400,10 +400,10 @@ namespace RENLABEX.Ui
                     if (cachePipe > this.targetPipeNum)
                     {
                         float nMax = this.nBloodPerBar;
-                        // When whole bars are lost, the delayed layer resets to a full bar each
-                        // frame while cachePipe steps down one at a time, until it reaches the
-                        // target bar and drains normally.
-                        if (nMax >= newCacheHp)
+                        // When whole bars are lost, the delayed layer drains the rest of the
+                        // current bar, then resets to a full bar as cachePipe steps down one,
+                        // until it reaches the target bar and drains normally.
+                        if (newCacheHp <= 0)
                         {
                             newCacheHp = this.nBloodPerBar;
                             cachePipe--;
