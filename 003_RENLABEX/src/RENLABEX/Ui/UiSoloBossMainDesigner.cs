@@ -272,6 +272,11 @@ namespace RENLABEX.Ui
                                  }
                              });
                         }
+                        else
+                        {
+                            ToolsForUI.ClearPanelList(ref ltSmallItemPanels, m_iLogic, (UiCommonSmallItemPanel panel, int index) => { panel.Release(); });
+                            ltSmallItemPanels = new List<UiCommonSmallItemPanel>();
+                        }
                         m_uiRewardTable.Reposition();
                     }
 
