@@ -192,6 +192,8 @@ namespace RENLABEX.Ui
             m_iUiLogic.EventWndRefresh -= InitUI;
             m_iUiLogic.EventRefreshAchievent -= SetAchievent;
             m_iUiLogic.EventRefreshOtherRole -= SetRightRoleData;
+            TimeCallBack.StopAllSelf(obj);
+            TimeCallBack.StopAllSelf(LostTimeobj);
             base.Release();
         }
 
