@@ -86,13 +86,17 @@ namespace RENLABEX.Ui
         public override void Release()
         {
             m_info = null;
-            // The model is destroyed before the references are cleared. Only m_Effect is released
-            // here. m_EffectTran is not.
+            // The model is destroyed before the references are cleared. m_Effect and m_EffectTran
+            // are both released here.
             ReleaseSpriteModel();
             m_aRoleSpriteModel = null;
             if(null != m_Effect)
             {
                 m_Effect.Release();
+            }
+            if(null != m_EffectTran)
+            {
+                m_EffectTran.Release();
             }
             m_iUiLogic = null;
             base.Release();
