@@ -155,6 +155,7 @@ namespace RENLABEX.Ui
         /// </summary>
         private void OnGetOutResult()
         {
+            EventOnItemBarAniFinish -= ShowGetOnResult;
             if (m_objGetOnTweenPos != null)
             {
                 m_objGetOnTweenPos.gameObject.SetActive(true);
@@ -478,7 +479,7 @@ namespace RENLABEX.Ui
             }
 
             //限制物品
-            for (int i = 0; i < m_uiLogic.InitialIcons.Length - 1; i++)
+            for (int i = 0; i < m_ltSpecialItemPanelList.Count; i++)
             {
                 UiSpecialItemPanel aItem = m_ltSpecialItemPanelList[i];
                 if (aItem != null)
