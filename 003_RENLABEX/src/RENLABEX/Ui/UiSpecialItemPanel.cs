@@ -90,8 +90,9 @@ namespace RENLABEX.Ui
             COrganSpriteBase.E_SpecialItemUseType eType = 
             COrganSpriteBase.E_SpecialItemUseType.Normal_Use)
         {
-            // An id missing from the item table leaves the slot empty with the default icon, and
-            // the earlier item, delegate and use type stay as they were.
+            // An id missing from the item table leaves the slot empty with the default icon; the
+            // earlier item is cleared, while the delegate and use type stay as they were.
+            m_ItemBaseData = null;
             if (false == LiteExtra.AData<Data.ItemBaseData>.Dict.ContainsKey(nitemId))
             {
                 SetItemNull(nDefaultIconId);
@@ -149,7 +150,7 @@ namespace RENLABEX.Ui
                 {
                     SetItemNull(nDefaultIconId);
                 }
-                else
+                else if (m_ItemBaseData.icon != null)
                 {
                     SetItemNull(m_ItemBaseData.icon.iId);
                 }
