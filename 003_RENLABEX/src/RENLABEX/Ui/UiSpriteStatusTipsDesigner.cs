@@ -47,8 +47,8 @@ namespace RENLABEX.Ui
         }
 
         /// <summary>
-        /// Unsubscribes first, so no late event redraws during teardown. LoadUiEffect is then
-        /// called again with each badge's key.
+        /// Unsubscribes first, so no late event redraws during teardown. Each badge's effect is
+        /// then removed with its key.
         /// </summary>
         public override void Release()
         {
@@ -59,19 +59,23 @@ namespace RENLABEX.Ui
 
             if (m_objAutoFight != null)
             {
-                LoadUiEffect(91101108, m_objAutoFight.transform, ref AutoFightKey);
+                RemoveUiEffect(91101108, m_objAutoFight.transform, ref AutoFightKey);
             }
             if (m_objTeamFollow != null)
             {
-                LoadUiEffect(91101106, m_objTeamFollow.transform, ref TeamFollowKey);
+                RemoveUiEffect(91101106, m_objTeamFollow.transform, ref TeamFollowKey);
             }
             if (m_objFindingPath != null)
             {
-                LoadUiEffect(91101107, m_objFindingPath.transform, ref FindingPathKey);
+                RemoveUiEffect(91101107, m_objFindingPath.transform, ref FindingPathKey);
             }
             if (m_objFollowDartCar != null)
             {
-                LoadUiEffect(91101105, m_objFollowDartCar.transform, ref FollowDartKey);
+                RemoveUiEffect(91101105, m_objFollowDartCar.transform, ref FollowDartKey);
+            }
+            if (m_objAutoInstance != null)
+            {
+                RemoveUiEffect(91101326, m_objAutoInstance.transform, ref AutoInstanceKey);
             }
 
             base.Release();
