@@ -46,6 +46,12 @@ namespace RENLABEX.Ui
             {
                 ToolsForUI.ClearObjList(ref m_libtn, m_uiLogic);
             }
+            if (m_aNowStampPanel != null)
+            {
+                m_aNowStampPanel.Close();
+                m_aNowStampPanel = null;
+            }
+            m_selectStampIndex = -1;
             m_ltStamCover = null;
             base.Release();
         }
