@@ -80,11 +80,12 @@ namespace RENLABEX.Ui
 
                 ResourceManager.DelegateResourceLoaded aLoaded = (string strResourcePath, Object objResource) =>
                 {
-                    // A failed load is unloaded and m_bIsShowing stays true, so no later effect
-                    // plays until Release.
+                    // A failed load is unloaded and m_bIsShowing is cleared, so later effects
+                    // can still play.
                     if (objResource == null)
                     {
                         ResourceManager.Instance.UnLoadResource(strResourcePath);
+                        m_bIsShowing = false;
                         return;
                     }
 
@@ -107,6 +108,10 @@ namespace RENLABEX.Ui
                         }
                         // Ends the effect after const_nShowTime (5) units of time.
                         TimeCallBack.BeginForNormalCallBack(this, const_nShowTime, ShowStreetEnd);
+                    }
+                    else
+                    {
+                        ResourceManager.Instance.ReleaseResource(strResourcePath);
                     }
                 };
 
