@@ -701,9 +701,9 @@ namespace RENLABEX.Ui
                     m_UpGradeSlider.gameObject.SetActive(true);
                     // The divisor is raised to at least the current fail count, so the bar never
                     // goes past 1. For example, 5 fails against a table max of 4 gives 5/5, and 2
-                    // fails against 4 gives 0.5. If both values are 0, the division is 0/0.
+                    // fails against 4 gives 0.5. If both values are 0, the bar shows 0.
                     int nMaxFailNum = Mathf.Max(infoStrengthComp.FaileNum, infoStrengthComp.Data.GetMaxFailNum(infoStrengthComp.Level + 1));
-                    m_UpGradeSlider.value = (float)infoStrengthComp.FaileNum / nMaxFailNum;
+                    m_UpGradeSlider.value = nMaxFailNum > 0 ? (float)infoStrengthComp.FaileNum / nMaxFailNum : 0f;
                 }
                 if (null != m_lbNotice) {
                     m_lbNotice.gameObject.SetActive(false);
