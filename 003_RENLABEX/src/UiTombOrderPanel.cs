@@ -497,9 +497,9 @@ public class UiTombOrderPanel : UiWelfareBoardBase
                 normalItem.UiLogic = m_iLogic;
                 normalItem.SetData(info.normalReward[0].aItemData, info.normalReward[0].nNumber);
                 normalItem.AddClickEvent(m_iLogic.MoudlePlay, m_iLogic);
-                // Every pass through this loop overwrites the special effect's visibility. So the
-                // last entry in specialIds decides whether it stays on. If specialIds is empty,
-                // the effect keeps its previous state.
+                // A match turns the special effect on and ends the loop; a non-match before it
+                // turns it off, so any match decides. If specialIds is empty, the effect keeps its
+                // previous state.
                 for (int i = 0; i < info.specialIds.Count; i++)
                 {
                     if (info.normalReward[0].nItemDataID == info.specialIds[i])
@@ -510,6 +510,7 @@ public class UiTombOrderPanel : UiWelfareBoardBase
                             normalItem.special.SetEffectIdAndParent(GetQualityEffect(((int)info.normalReward[0].aItemData.quality)));
                             ToolsForUI.FastSetActive(normalItem.special.gameObject, true);
                         }
+                        break;
                     }
                     else
                     {
@@ -543,6 +544,7 @@ public class UiTombOrderPanel : UiWelfareBoardBase
                             masterItem1.special.SetEffectIdAndParent(GetQualityEffect(((int)info.masterReward[0].aItemData.quality)));
                             ToolsForUI.FastSetActive(masterItem1.special.gameObject, true);
                         }
+                        break;
                     }
                     else
                     {
@@ -576,6 +578,7 @@ public class UiTombOrderPanel : UiWelfareBoardBase
                             masterItem2.special.SetEffectIdAndParent(GetQualityEffect(((int)info.masterReward[1].aItemData.quality)));
                             ToolsForUI.FastSetActive(masterItem2.special.gameObject, true);
                         }
+                        break;
                     }
                     else
                     {

@@ -423,8 +423,8 @@ namespace RENLABEX.Ui
           ((BomberUiPanel) this.normalItem).UiLogic = (BomberUiLogicBase) this.m_iLogic;
           this.normalItem.SetData(info.normalReward[0].aItemData, info.normalReward[0].nNumber);
           this.normalItem.AddClickEvent(this.m_iLogic.MoudlePlay);
-          // The special effect is switched per entry of specialIds: a match turns it on and a
-          // non-match turns it off, so the last entry decides. When specialIds is empty the effect
+          // The special effect is switched per entry of specialIds: a match turns it on and ends the
+          // walk, and a non-match turns it off, so any match decides. When specialIds is empty the effect
           // keeps its previous state.
           for (int index = 0; index < info.specialIds.Count; ++index)
           {
@@ -436,6 +436,7 @@ namespace RENLABEX.Ui
                 this.normalItem.special.SetEffectIdAndParent(this.GetQualityEffect(info.normalReward[0].aItemData.quality));
                 ToolsForUI.FastSetActive(this.normalItem.special.gameObject, true);
               }
+              break;
             }
             else
               ToolsForUI.FastSetActive(this.normalItem.special.gameObject, false);
@@ -462,6 +463,7 @@ namespace RENLABEX.Ui
                 this.masterItem1.special.SetEffectIdAndParent(this.GetQualityEffect(info.masterReward[0].aItemData.quality));
                 ToolsForUI.FastSetActive(this.masterItem1.special.gameObject, true);
               }
+              break;
             }
             else
               ToolsForUI.FastSetActive(this.masterItem1.special.gameObject, false);
@@ -488,6 +490,7 @@ namespace RENLABEX.Ui
                 this.masterItem2.special.SetEffectIdAndParent(this.GetQualityEffect(info.masterReward[1].aItemData.quality));
                 ToolsForUI.FastSetActive(this.masterItem2.special.gameObject, true);
               }
+              break;
             }
             else
               ToolsForUI.FastSetActive(this.masterItem2.special.gameObject, false);
