@@ -62,9 +62,9 @@ namespace RENLABEX.Ui
 
             if (gmLinkTable != null)
             {
-                // Contacts are rebuilt from zero. c counts filled entries and is used directly as
-                // an index after Resize(0).
-                this.linkItems.Resize(0);
+                // Contacts are sized to the non-empty entries. c counts filled entries and is used
+                // directly as an index after Resize.
+                this.linkItems.Resize((string.IsNullOrEmpty(this.m_logic.MoudlePlay.LogicOperateActivity.superVipData.q) ? 0 : 1) + (string.IsNullOrEmpty(this.m_logic.MoudlePlay.LogicOperateActivity.superVipData.w) ? 0 : 1));
                 int c = 0;
                 if (!string.IsNullOrEmpty(this.m_logic.MoudlePlay.LogicOperateActivity.superVipData.q))
                 {
