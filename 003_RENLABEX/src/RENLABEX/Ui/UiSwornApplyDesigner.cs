@@ -224,6 +224,10 @@ namespace RENLABEX.Ui
                 // With no rows, the apply-all button goes gray.
                 m_uiApplyAll.UpdateBtnGray(m_ltSwornApplyPanel.Count == 0);
             }
+            if (m_iUiLogic.m_eSwornApplyType == SwornApplyType.Invite)
+            {
+                UpdateInviteList();
+            }
         }
         #endregion
         #region 事件
