@@ -1290,9 +1290,9 @@ namespace RENLABEX.Ui
             }
             else if (nIndex >= nNumber && nIndex < (m_ltSwornCreatePlayerModel.Count - nNumber))
             {
-                // Leave this calculation as it stands; adjust it only when the scroll position
-                // mapping itself is being changed.
-                fValued = (nNumber - nIndex) * (1 / Math.Max(m_ltSwornCreatePlayerModel.Count - m_nOnePageMaxPlayer, 1)); ;
+                // Each row past the first half page moves the bar one step; the steps are the
+                // rows beyond the first page.
+                fValued = (nIndex - nNumber) * (1f / Math.Max(m_ltSwornCreatePlayerModel.Count - m_nOnePageMaxPlayer, 1)); ;
             }
             else
             {
