@@ -339,11 +339,11 @@ namespace RENLABEX.Ui
 
         public override void Release()
         {
-            // Assumes all three effect roots are assigned; RemoveUiEffect reads their transforms
+            // Effect roots that are not assigned are skipped; RemoveUiEffect reads their transforms
             // directly.
-            RemoveUiEffect(91101122, m_uiLastingEffect.transform, ref LastingEffectKey);
-            RemoveUiEffect(91101123, m_uiAppearEffect.transform, ref AppearEffectKey);
-            RemoveUiEffect(91101121, m_uiRankingEffect.transform, ref RankingEffectKey);
+            if (m_uiLastingEffect != null) RemoveUiEffect(91101122, m_uiLastingEffect.transform, ref LastingEffectKey);
+            if (m_uiAppearEffect != null) RemoveUiEffect(91101123, m_uiAppearEffect.transform, ref AppearEffectKey);
+            if (m_uiRankingEffect != null) RemoveUiEffect(91101121, m_uiRankingEffect.transform, ref RankingEffectKey);
             base.Release();
         }
 
