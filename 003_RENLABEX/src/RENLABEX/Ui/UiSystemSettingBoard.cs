@@ -326,7 +326,10 @@ namespace RENLABEX.Ui
 
         void OnClickUserCenter(GameObject go)
         {
-            AndroidFunctionLinker.Instance.OpenUserCenter();          
+            if (AndroidFunctionLinker.Instance != null)
+            {
+                AndroidFunctionLinker.Instance.OpenUserCenter();
+            }
         }
 
         /// <summary>
