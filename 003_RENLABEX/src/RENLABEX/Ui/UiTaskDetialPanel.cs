@@ -104,11 +104,15 @@ namespace RENLABEX.Ui
             {
                 return;
             }
+            if (m_aTaskInfo != null)
+            {
+                m_aTaskInfo.EventUpdate -= OnUpdateTaskProcess;
+            }
             m_aTaskInfo = aTaskInfo;
             m_strItemPath = itemPath;
 
-            // Subscribes on every call, including Refresh, and nothing shown removes the handler,
-            // so repeated Setup calls add OnUpdateTaskProcess more than once.
+            // Subscribes on every call, including Refresh; the handler on the previous task is
+            // removed first, so OnUpdateTaskProcess is attached only once.
             m_aTaskInfo.EventUpdate += OnUpdateTaskProcess;
             if(m_uiLabelName != null)
             {
@@ -473,6 +477,10 @@ namespace RENLABEX.Ui
         public override void Release()
         {
             RemoveRewardItem();
+            if (m_aTaskInfo != null)
+            {
+                m_aTaskInfo.EventUpdate -= OnUpdateTaskProcess;
+            }
             m_aTaskInfo = null;
             if (m_uiHeadIconPanel != null)
             {
