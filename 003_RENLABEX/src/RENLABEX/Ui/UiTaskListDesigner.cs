@@ -94,6 +94,12 @@ namespace RENLABEX.Ui
 							}
 						}
 
+						if(aTaskList.ltTaskList.Count == 0)
+						{
+							m_ltTasksByType.RemoveAt(m_ltTasksByType.Count-1);
+							continue;
+						}
+
 						if(ltOpend.Contains(ltTaskList[i].eType))
 						{
 							ltNewOpend.Add(m_ltTasksByType.Count-1);
