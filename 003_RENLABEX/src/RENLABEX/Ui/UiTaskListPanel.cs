@@ -100,6 +100,7 @@ namespace RENLABEX.Ui{
 						}
 						if( m_uiLabelComment != null)
 						{
+							m_uiLabelComment.gameObject.SetActive(true);
 							m_uiLabelComment.text = m_aTaskInfo.aTaskData.propData.commentTxt;
 						}
 					}
