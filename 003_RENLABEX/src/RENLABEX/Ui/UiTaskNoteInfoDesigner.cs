@@ -238,7 +238,7 @@ namespace RENLABEX.Ui
 			while ( true ) 
 			{
 				List<CTaskInfo> lTaskInfoList = m_aLogic.MoudlePlay.LogicTask.GetUnHiddenTaskListByType (m_eCurTaskToggleType);
-				if ( lTaskInfoList == null || lTaskInfoList.Count == 0 ) 
+				if ( (lTaskInfoList == null || lTaskInfoList.Count == 0) && !(m_eCurTaskToggleType == E_TaskType.EventTask && GetIsCanChangeToggle (E_TaskType.eEventTask)) ) 
 				{
 					if (m_eCurTaskToggleType == E_TaskType.eMainTask)
 						m_eCurTaskToggleType = E_TaskType.eBranchTask;
@@ -268,8 +268,8 @@ namespace RENLABEX.Ui
 		}
 
 		/// <summary>
-		/// Rebuilds the grouped list for the current tab. IsSort is passed only to the main tab,
-		/// where true resets its expansion and selection to defaults, used after a quest is
+		/// Rebuilds the grouped list for the current tab. IsSort is passed to the main and event
+		/// tabs, where true resets their expansion and selection to defaults, used after a quest is
 		/// abandoned.
 		/// </summary>
 		void RefreshTaskInfo(bool IsSort = false)
@@ -319,6 +319,10 @@ namespace RENLABEX.Ui
 					lTaskInfoList.ltTaskList.AddRange (EventList.ltTaskList);
 					lTaskInfoList.ltTaskList.AddRange (lEventTaskList.ltTaskList);
 				}
+			}
+			else
+			{
+				lTaskInfoList = EventList;
 			}
 				
 			if (lTaskInfoList == null || lTaskInfoList.ltTaskList == null )
@@ -393,7 +397,7 @@ namespace RENLABEX.Ui
 			}
 			else if (m_eCurTaskToggleType == E_TaskType.EventTask)
 			{
-				SetTaskTypeInfo(m_EventState,false);
+				SetTaskTypeInfo(m_EventState,IsSort);
 
 				if (null != m_tEventToggle)
 				{
@@ -433,8 +437,7 @@ namespace RENLABEX.Ui
 		}
 
 		/// <summary>
-		/// Orders groups by ascending key. It never returns 0 for two non-null items, so groups
-		/// with equal keys have no fixed order.
+		/// Orders groups by ascending key. Groups with equal keys compare as 0.
 		/// </summary>
 		int TaskSort(UiTaskKeyInfo x,UiTaskKeyInfo y)
 		{
@@ -442,7 +445,7 @@ namespace RENLABEX.Ui
 			{
 				if (x.nKey > y.nKey)
 					return 1;
-				else
+				else if (x.nKey < y.nKey)
 					return -1;
 			}
 
