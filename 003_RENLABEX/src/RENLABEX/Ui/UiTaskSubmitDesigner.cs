@@ -109,7 +109,7 @@ namespace RENLABEX.Ui
 				{
 					LiteExtra.AData<ItemBaseData>.Dict.TryGetValue(m_aItemCheckBean.itemList[nIndex].itemId, out aConfig.aItemData);
 					aConfig.eShowType = EItemShowType.E_ShowType_OnlyUseNum;
-					aConfig.nUseNum = m_aConfig[nIndex].num;
+					aConfig.nUseNum = m_aItemCheckBean.itemList[nIndex].num;
 					// In SELECT mode the items are selectable and the chosen id is kept for
 					// submit. In NORMAL mode, tapping an item uses the shared click handling
 					// instead.
