@@ -706,6 +706,16 @@ namespace RENLABEX.Ui
 
                 SetMemberUiInfo(aMember, aMemberUiInfo);
             }
+
+            for (int i = 0; i < m_arrMemberUiInfo.Length; i++)
+            {
+                ST_MemberUiInfo aSlot = m_arrMemberUiInfo[i];
+                if (aSlot != null && !aSlot.bHaveMember && aSlot.aMyTeamModelInfo != null)
+                {
+                    ClearSingleModel(aSlot.aMyTeamModelInfo);
+                    aSlot.aMyTeamModelInfo = null;
+                }
+            }
         }
 
         CSpriteModel LoadCSpriteModel(CTeamMemberInfo aMember, ST_MemberUiInfo aMemberUiInfo)
@@ -1303,8 +1313,8 @@ namespace RENLABEX.Ui
 
         public void ChangeFollowOrBroadCastText()
         {
-            m_aBtnPublishOrFollow.isEnabled = true;
-            if (m_iUiLogic.IsCaptain())
+            m_aBtnPublishOrFollow.isEnabled = m_iUiLogic.IsSelfTeam;
+            if (!m_iUiLogic.IsSelfTeam || m_iUiLogic.IsCaptain())
             {
                 SetLabelText(m_uiLabelPublishOrFollow, 90090962);
             }
