@@ -599,7 +599,7 @@ namespace RENLABEX.Ui
             // list, never on the nearby list.
             bool bMatchBtnState = m_iUiLogic.iLogicTeam.MatchingType == ETeamMatchingType.ETMT_BROADCAST;
             CommonDesigner.SetObjectVisable(m_CancelMatchingBtn, bMatchBtnState);
-            CommonDesigner.SetObjectVisable(m_MatchingBtn, (m_iUiLogic.iLogicTeam.MatchingType == ETeamMatchingType.ETMT_CONDITION) && (m_iUiLogic.TeamListType == ETeamListType.EMyTeam || m_iUiLogic.TeamListType == ETeamListType.ETeamType));
+            CommonDesigner.SetObjectVisable(m_MatchingBtn, (m_iUiLogic.iLogicTeam.MatchingType == ETeamMatchingType.ETMT_CONDITION) && (TeamListType == ETeamListType.EMyTeam || TeamListType == ETeamListType.ETeamType));
 
             if (m_traMatchTimeRoot != null)
                 CommonDesigner.SetObjectVisable(m_traMatchTimeRoot.gameObject, bMatchBtnState && m_MyTeamToggle.value == false);
