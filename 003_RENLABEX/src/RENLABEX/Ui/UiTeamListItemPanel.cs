@@ -69,6 +69,9 @@ namespace RENLABEX.Ui
                 this.UiLogic.RemovePanel(this.gameObject);
             }
 
+            if (m_uiTeamListLogic != null)
+                m_uiTeamListLogic.iMoudlePlay.InstanceLogic.EventRefreshMatchDifficultyInfo -= RefreshMatchDifficultyInfo;
+
             base.Release();
         }
 
@@ -336,8 +339,11 @@ namespace RENLABEX.Ui
         //副本难度、匹配时使用
         void RefreshMatchDifficultyInfo(int nInstanceGroupID)
         {
-            // One-shot handler: it unsubscribes first so that later refreshes for other rows do
-            // not trigger an apply from this row.
+            // One-shot handler: replies for other groups are ignored, then it unsubscribes so that
+            // later refreshes for other rows do not trigger an apply from this row.
+            InstanceData aGroupData;
+            if (!InstanceData.Dict.TryGetValue(m_aTeamItem.nInstanceId, out aGroupData) || aGroupData.belong_group_id != nInstanceGroupID)
+                return;
             m_uiTeamListLogic.iMoudlePlay.InstanceLogic.EventRefreshMatchDifficultyInfo -= RefreshMatchDifficultyInfo;
             if (m_uiTeamListLogic.iMoudlePlay.InstanceLogic.OpenInstanceDifficultyList != null
                 && m_uiTeamListLogic.iMoudlePlay.InstanceLogic.OpenInstanceDifficultyList.Find(p => p.nInstanceId == m_aTeamItem.nInstanceId) != null)
