@@ -210,6 +210,15 @@ namespace RENLABEX.Ui
                 m_nIsFollow = true;
             }
 
+            if (m_objSpriteFollowState != null)
+            {
+                m_objSpriteFollowState.gameObject.SetActive(m_nIsFollow);
+            }
+            if (m_objSpriteCancelFollow != null)
+            {
+                m_objSpriteCancelFollow.gameObject.SetActive(!m_nIsFollow);
+            }
+
         }
 
         void UpdateSummonTeamMates()
@@ -493,7 +502,9 @@ namespace RENLABEX.Ui
             TimeCallBack.StopAllSelf(TeamSummonTeamMateobj);
             if (m_uiMainWndLogic != null)
             {
+                m_aLogicTeam.iMoudlePlay.m_aUiTeamList.EventShowTeamInfo -= RefreshTeamInfo;
                 m_uiMainWndLogic.EventUpdateTeamInfo -= RefreshShowInfo;
+                m_uiMainWndLogic.EventExitTeamSuccess -= ExitTeam;
                 m_uiMainWndLogic.EventRefreshEnemyTeamMemberList -= RefreshEnemyTeamMemberList;
                 m_uiMainWndLogic.MoudlePlay.TeamLogic.EventCreateTeamSuccess -= OnRefreshShowLabel;
                 m_uiMainWndLogic.EventTeamRoleStateChange -= OnRefreshTeamMemberState;
