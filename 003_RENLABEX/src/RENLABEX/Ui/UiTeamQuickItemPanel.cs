@@ -63,6 +63,7 @@ namespace RENLABEX.Ui
         {
             m_uiMainWndLogic = uiMainWndLogic;
             SetTeamerHeadInfoPanel(nWindowDepth);
+            CGameMaster.Instance.MoudlePlay.SocialLogic.OnMemberVoice -= OnMemberVoice;
             CGameMaster.Instance.MoudlePlay.SocialLogic.OnMemberVoice += OnMemberVoice;
             CGameMaster.Instance.MoudlePlay.LogicLadder.EventInLadder -= OnInLadder;
             CGameMaster.Instance.MoudlePlay.LogicLadder.EventInLadder += OnInLadder;
@@ -136,9 +137,9 @@ namespace RENLABEX.Ui
                         // Raised for every non-null entry, even one without a UIPanel. Example:
                         // window 10, head panel 0, captain panel 1 gives 11 and 13.
                         ++nWindowDepth;
+                        m_ltInitPanelDepth.Add(null != tempUiPanel ? tempUiPanel.depth : 0);
                         if (null != tempUiPanel)
                         {
-                            m_ltInitPanelDepth.Add(tempUiPanel.depth);
                             tempUiPanel.depth = nWindowDepth + tempUiPanel.depth;
                         }    
                     }
@@ -287,6 +288,7 @@ namespace RENLABEX.Ui
                 }
                 else
                 {
+                    ToolsForUI.FastSetActive(m_PlayerLevel, true);
                     // NGUI colour tag prefix, e.g. "[EDEDED]" + 35 gives "[EDEDED]35".
                     m_PlayerLevel.text = (bIsPlayer ? "[EDEDED]" : "[CBAD88]") + nMatchingLevel;
                 }                
