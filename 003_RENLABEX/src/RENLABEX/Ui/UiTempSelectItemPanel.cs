@@ -121,7 +121,8 @@ namespace RENLABEX.Ui
             // The pack count must be stored before delegating, because the inner SetItem reads
             // ItemNumIgnoreBind to fill the number label.
             m_nItemNum = itemPackInfo.itemNum;
-            SetItem(itemPackInfo.iItemBaseInfo, nIndex, bShowNum);
+            m_nIndex = nIndex;
+            SetItem(itemPackInfo.iItemBaseInfo, bShowNum);
         }
 
         /// <summary>
@@ -132,6 +133,7 @@ namespace RENLABEX.Ui
         public void SetItem(CItemBaseInfo itemInfo, int nIndex, bool bShowNum = true)
         {
             m_nIndex = nIndex;
+            m_nItemNum = -1;
             SetItem(itemInfo, bShowNum);
         }
 
