@@ -72,14 +72,14 @@ namespace RENLABEX.Ui
 
         /// <summary>
         /// Converts Unix seconds to local time: appending seven zeros multiplies by 10,000,000
-        /// ticks per second, so 60 becomes 600000000 ticks, one minute after the local epoch.
+        /// ticks per second, so 60 becomes 600000000 ticks, one minute after the epoch.
         /// </summary>
         public static DateTime GetTime(int timeStamp)
         {
-            DateTime dateTimeStart = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1)); // 当地时区
+            DateTime dateTimeStart = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc); // UTC
             long lTime = long.Parse(timeStamp + "0000000");
             TimeSpan toNow = new TimeSpan(lTime);
-            return dateTimeStart.Add(toNow);
+            return dateTimeStart.Add(toNow).ToLocalTime();
         }
 
         #endregion

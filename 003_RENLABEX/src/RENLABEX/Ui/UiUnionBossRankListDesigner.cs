@@ -256,8 +256,8 @@ namespace RENLABEX.Ui
                     m_aHurtListControl.Refresh(true);
                 }
             }
-            DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
-            DateTime thistime = startTime.AddMilliseconds(CGameMaster.Instance.MoudlePlay.LogicUnion.M_UnionBossManager.curHurtRankInfo.theTime * 1000d);
+            DateTime startTime = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            DateTime thistime = startTime.AddMilliseconds(CGameMaster.Instance.MoudlePlay.LogicUnion.M_UnionBossManager.curHurtRankInfo.theTime * 1000d).ToLocalTime();
             string _strTheTimeInfo = thistime.ToString("yyyy/MM/dd HH:mm");
             SetUIlabel(theTime, _strTheTimeInfo);//设置时间
             SetUIlabel(theName, CGameMaster.Instance.MoudlePlay.LogicUnion.M_UnionBossManager.curHurtRankInfo.CurBossInfo.name);//设置名字

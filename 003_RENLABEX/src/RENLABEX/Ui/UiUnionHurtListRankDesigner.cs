@@ -80,9 +80,9 @@ namespace RENLABEX.Ui
                 }
             }
             // theTime is in seconds since 1970; it is scaled to milliseconds and shown as local
-            // time, e.g. 60 gives one minute past the local epoch.
-            DateTime dt1970 = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
-            DateTime _theTime = dt1970.AddMilliseconds(CGameMaster.Instance.MoudlePlay.LogicUnion.M_UnionBossManager.curHurtRankInfo.theTime * 1000d);
+            // time, e.g. 60 gives one minute past the epoch.
+            DateTime dt1970 = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            DateTime _theTime = dt1970.AddMilliseconds(CGameMaster.Instance.MoudlePlay.LogicUnion.M_UnionBossManager.curHurtRankInfo.theTime * 1000d).ToLocalTime();
             string localtime = _theTime.ToString("yyyy/MM/dd HH:mm");
             SetUIlabel(theTime, localtime);
             SetUIlabel(theName, CGameMaster.Instance.MoudlePlay.LogicUnion.M_UnionBossManager.curHurtRankInfo.CurBossInfo.name);
