@@ -55,11 +55,12 @@ namespace RENLABEX.Ui
         void SetSelfTitle()
         {
             // A TitleId of 0 means no title, so the display keeps its default hidden state.
-            if (m_iUiLogic.MoudlePlay.RoleInfo.TitleId != 0)
+            if (m_iUiLogic.MoudlePlay.RoleInfo.TitleId != 0 && m_iUiLogic.MoudlePlay.World.Self != null)
             {
                 // The model is built locally as a Get event, so the current title goes through the
                 // same path as live updates.
                 RoleTitleUpdateModel aModel = new RoleTitleUpdateModel() { type = E_TitleType.Get, titleId = m_iUiLogic.MoudlePlay.RoleInfo.TitleId,
+                                                                            userId = m_iUiLogic.MoudlePlay.World.Self.SpriteId,
                                                                             titleName = m_iUiLogic.MoudlePlay.RoleInfo.TitleName };
                 UpdateRoleTitleInfo(aModel);
             }
