@@ -264,7 +264,7 @@ namespace RENLABEX.Ui
                 {
                     // The detail panel is refreshed only when the selected title is in the list
                     // currently shown.
-                    if (ltCurShowTitleDatas != null)
+                    if (ltCurShowTitleDatas != null && cCurrRoleTitleInfo != null && cCurrRoleTitleInfo.aTitleData != null)
                     {
                         if (ltCurShowTitleDatas.Find(p => p.iId == cCurrRoleTitleInfo.aTitleData.iId) != null)
                         {
@@ -298,7 +298,7 @@ namespace RENLABEX.Ui
             }
             // If the current selection has table data, the detail panel is rebuilt from it.
             // Otherwise the levelled title is looked up by id in the static TitleData table.
-            if (cCurrRoleTitleInfo.aTitleData!=null)
+            if (cCurrRoleTitleInfo != null && cCurrRoleTitleInfo.aTitleData!=null)
                     {
                     if (m_uiTitleDetailPanel != null)
                     {
