@@ -108,6 +108,7 @@ namespace RENLABEX.Ui
 		
 		object updateTimeCallObj = new object();
 		object delayUnlockAnimObj = new object();
+		bool isOpening;
 		public override void Init()
 		{
 			// UiLogic must be a UiTopGradeLogic; otherwise m_logic is null and the subscription on
@@ -174,16 +175,24 @@ namespace RENLABEX.Ui
 			}
 
 			ATPackage.Instance.SendToServer(new COpenPeakLevelMsg1488(), CGameMaster.Instance.NetGame, null);
+			isOpening = false;
 		}
 
 		void OnClickOpen(GameObject go)
 		{
-			// Each click starts its own coroutine, so each click leads to its own send.
+			// Only one open coroutine runs at a time; further clicks are ignored until it finishes.
+			if (isOpening)
+			{
+				return;
+			}
+
+			isOpening = true;
 			StartCoroutine(StartOpen());
 		}
 
 		public override void ShowFinished()
 		{
+			isOpening = false;
 			RefreshInfo();
 			RefreshTimeContent();
 
