@@ -333,8 +333,9 @@ namespace RENLABEX.Ui
             topGradeRankItems.Resize(recents.Length <= 5 ? recents.Length : 5, true);
             for (int i = 0; i < topGradeRankItems.Count; i++)
             {
-                // Each call adds the handler again to reused items; which items are reset is
-                // decided by Resize(…, true).
+                // The handler is removed before it is added, so reused items hold it once; which
+                // items are reset is decided by Resize(…, true).
+                topGradeRankItems[i].OnClickEvent -= OnClickRankItem;
                 topGradeRankItems[i].OnClickEvent += OnClickRankItem;
                 topGradeRankItems[i].SetItem(recents[i]);
             }
