@@ -328,9 +328,9 @@ public static class CTools
     /// <summary>
     /// Milliseconds as "HH:mm:ss" (hours may pass 23).
     /// </summary>
-    public static string Get00_00_00TimeFormat(int nMilliseconds)
+    public static string Get00_00_00TimeFormat(long nMilliseconds)
     {
-        int nSeconds = nMilliseconds / 1000;
+        long nSeconds = nMilliseconds / 1000;
         if (nSeconds < 0)
         {
             nSeconds = 0;

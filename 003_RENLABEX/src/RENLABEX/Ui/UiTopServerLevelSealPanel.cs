@@ -92,9 +92,9 @@ namespace RENLABEX.Ui
 
         private void _FreshTime(System.Object iTarget)
         {
-            // The millisecond difference is cast to int, which holds roughly 24 days of range. It
-            // can also go negative after the removal time.
-            int nTimeLeft = (int)(Model.RemoveSealTime - CGameMaster.Instance.CurServerTimeMS);
+            // The millisecond difference is kept as a long, so a removal weeks away keeps its hours.
+            // After the removal time it shows 00:00:00.
+            long nTimeLeft = Model.RemoveSealTime - CGameMaster.Instance.CurServerTimeMS;
             if (m_labelLevelRemoveTime != null)
             {
                 m_labelLevelRemoveTime.text = CTools.Get00_00_00TimeFormat(nTimeLeft);
