@@ -530,6 +530,7 @@ namespace RENLABEX.Ui
                 // seconds it stops the timers and challenges the next level as if the button were
                 // clicked with no sender.
                 if (m_uiResultWin != null 
+                    && m_iUiLogic.ResultModel.bWin
                     && m_iUiLogic.ResultModel.NextDate != null)
                 {
                     TimeCallBack.DelegateNormalCallBack aStopHandler = (object obj) =>
