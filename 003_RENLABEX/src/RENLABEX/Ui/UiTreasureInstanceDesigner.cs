@@ -386,6 +386,7 @@ namespace RENLABEX.Ui
             m_aInstanceMatchingLabel.gameObject.SetActive(false);
             m_aInvadeMatchingLabel.gameObject.SetActive(false);
             m_aInstanceMatchingName.gameObject.SetActive(false);
+            TimeCallBack.StopAllSelf(this);
 
             if (m_iUiLogic.MoudlePlay.InstanceLogic.CurMatchStateType == E_MatchStateType.MatchOver)
             {
