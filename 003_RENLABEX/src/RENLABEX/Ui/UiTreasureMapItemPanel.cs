@@ -84,9 +84,10 @@ namespace RENLABEX.Ui
 
         public override void Release()
         {
-            // This clears the click on the panel's own object, not on goBox, where the click was
+            // This clears the click on the panel's own object and on goBox, where the click was
             // registered in Init.
             UIEventListener.Get(this.gameObject).onClick = null;
+            UIEventListener.Get(this.goBox).onClick = null;
             base.Release();
         }
 
