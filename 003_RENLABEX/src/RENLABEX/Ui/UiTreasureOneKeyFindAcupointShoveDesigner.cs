@@ -440,11 +440,15 @@ namespace RENLABEX.Ui
             RewardListControl.Release(UiLogic);
             ToolsForUI.ClearPanelList(ref m_ltUiTreasureMapItemPanel, UiLogic);
             ToolsForUI.ClearPanelList(ref m_ltFindAcupointCompassList, m_iLogic);
+            ToolsForUI.ClearPanelList(ref m_ltFindAcupointAntiqueCollectPanel, m_iLogic);
             m_iLogic.MoudlePlay.ItemLogic.EventUpdateMaterial -= OnUpdateMaterial;
             m_iLogic.MoudlePlay.EventCoinNumChanged -= RefreshCoinChanged;
             m_iLogic.MoudlePlay.RoleInfo.EventRoleFengShuiExpOrLevelUpdate -= OnFengShuiExpOrLevelUpdate;
             m_iLogic.MoudlePlay.RefreshOneKeyExploreEvent -= LoadSurplusSweepCount;
             m_iLogic.OnOneKeyStatusChanged = null;
+            m_iLogic.UpdateTreasureRewardItemEvent = null;
+            m_iLogic.OnClickChapterItemAction = null;
+            m_iLogic.CanCelOnekeyAction = null;
             if (m_iSmallItemPanelCurrency != null)
             {
                 m_iSmallItemPanelCurrency.Release();
