@@ -89,8 +89,8 @@ namespace RENLABEX.Ui
                 if (levelProgress != null)
                 {
                     // Maps the 1-based wave to a range from 0 to 1. For wave 3 of 5 that is 2/4 =
-                    // 0.5. A waveCount of 1 makes the divisor zero.
-                    levelProgress.value = (data.waveNum - 1) / ((float)data.waveCount - 1);
+                    // 0.5. A waveCount of 1 or less has no range and shows 1, as a last wave does.
+                    levelProgress.value = data.waveCount > 1 ? (data.waveNum - 1) / ((float)data.waveCount - 1) : 1f;
                 }
 
                 if (carProgress != null)

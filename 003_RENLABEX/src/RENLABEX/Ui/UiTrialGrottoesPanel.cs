@@ -125,7 +125,7 @@ namespace RENLABEX.Ui
                 {
                     // Same 1-based wave mapping as the other panels. Wave 1 of 4 gives 0 and wave
                     // 4 gives 1.
-                    uiProgress.value = (data.waveNum - 1) / ((float)data.waveCount - 1);
+                    uiProgress.value = data.waveCount > 1 ? (data.waveNum - 1) / ((float)data.waveCount - 1) : 1f;
                 }
 
                 // Slots beyond the number of trap states are blanked with sprite id 0. organIds is
