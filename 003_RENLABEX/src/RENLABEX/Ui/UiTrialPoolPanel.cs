@@ -86,7 +86,7 @@ namespace RENLABEX.Ui
                 if (levelProgress != null)
                 {
                     // Same 1-based wave mapping. Wave 2 of 3 gives 0.5.
-                    levelProgress.value = (data.waveNum - 1) / ((float)data.waveCount - 1);
+                    levelProgress.value = data.waveCount > 1 ? (data.waveNum - 1) / ((float)data.waveCount - 1) : 1f;
                 }
 
                 if (monsterObj != null)
