@@ -94,7 +94,7 @@ namespace RENLABEX.Ui
             {
                 string str = m_uiLimitLevel.value;
                 // Digits only. Any other text is replaced by open_level before parsing, so
-                // int.Parse sees digits.
+                // parsing sees digits.
                 Regex r = new Regex(@"^[0-9]*$");
                 if (!r.IsMatch(str))
                 {
@@ -108,7 +108,11 @@ namespace RENLABEX.Ui
             }
             // Clamp to the range open_level to player_max_level. If open_level is 20, "5" becomes
             // "20"; above the maximum becomes the maximum.
-            int iInput = int.Parse(m_uiLimitLevel.value);
+            int iInput;
+            if (!int.TryParse(m_uiLimitLevel.value, out iInput))
+            {
+                iInput = int.MaxValue;
+            }
             if (iInput < m_data.open_level)
             {
                 m_uiLimitLevel.value = m_data.open_level.ToString();
@@ -126,8 +130,10 @@ namespace RENLABEX.Ui
                 return;
             }
 
-            // An empty field is sent as level 0.
-            m_iUiLogic.SendAuditRequset(string.IsNullOrEmpty(m_uiLimitLevel.value) ? 0 : int.Parse(m_uiLimitLevel.value), m_uiAutoJoinToggle.value);
+            // An empty or unreadable field is sent as level 0.
+            int iLevel;
+            int.TryParse(m_uiLimitLevel.value, out iLevel);
+            m_iUiLogic.SendAuditRequset(iLevel, m_uiAutoJoinToggle.value);
         }
 
         private void OnClickClose(GameObject go)
