@@ -141,9 +141,9 @@ namespace RENLABEX.Ui
         public void SetUp(CUnionActivityInfo activeInfo)
         {
             if (activeInfo == null || m_iUiLogic == null) return;
+            if (activeInfo.ActivityData == null) return;
             m_nUnionActiveInfo = activeInfo;
             m_nUnionActivityData = activeInfo.ActivityData;
-            if (m_nUnionActivityData == null) return;
             // Any running countdown is stopped first; only the opened-today branch starts a new
             // one.
             TimeCallBack.StopAllSelf(this);
