@@ -61,8 +61,8 @@ namespace RENLABEX.Ui
 
 		public override void Release ()
 		{
-			// The Party branch of SetNormalInfo adds this handler on every call, and this removes
-			// only one of those additions.
+			// The Party branch of SetNormalInfo keeps this handler added at most once, and this
+			// removes it.
 			if (m_iUiLogic.EventLastVitalityInfoUpdate !=null)
 			{
 				m_iUiLogic.EventLastVitalityInfoUpdate -= PartyLastVitalityInfoRefresh;
@@ -137,10 +137,12 @@ namespace RENLABEX.Ui
 		{
 			//左侧按钮先隐藏
 			CommonDesigner.SetObjectVisable(m_uiObjLeftBtn,false);
+			SetRedpoint(false);
 
 			//数据刷新
 			if (m_CurrentActivityType == E_UnionActivityType.Party) {
 				
+				m_iUiLogic.EventLastVitalityInfoUpdate -=  PartyLastVitalityInfoRefresh;
 				m_iUiLogic.EventLastVitalityInfoUpdate +=  PartyLastVitalityInfoRefresh;
 				RENLABEX.Game.CGameMaster.Instance.MoudlePlay.LogicUnion.PartyBuild.RequestPartyLastVitalityInfo();
 
