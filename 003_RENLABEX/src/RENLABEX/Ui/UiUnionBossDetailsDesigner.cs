@@ -345,8 +345,7 @@ namespace RENLABEX.Ui
             }
             else
             {
-                LiteCommon.PoolFactory.PoolEffect.Despawn(objEffect.transform, null);
-                m_aEffectTra = null;
+                ReleaseEffect();
             }
         }
 
