@@ -247,6 +247,7 @@ namespace RENLABEX.Ui
                 return;
             }
             CommonDesigner.SetObjectVisable(m_aNoListTips, false);
+            CommonDesigner.SetObjectVisable(m_objKillBossInfo, true);
             if (m_aHurtListControl != null)
             {
                 m_aHurtListControl.EventSetupObj = OnAddHurtItemPanel;
