@@ -111,7 +111,7 @@ namespace RENLABEX.Ui
 
         private void OnReleaseItemPanel(GameObject aObj)
         {
-            UiUnionBossRankItemPanel tempScript = aObj.GetComponent<UiUnionBossRankItemPanel>();
+            UiUnionBossRewardItemInfoPanel tempScript = aObj.GetComponent<UiUnionBossRewardItemInfoPanel>();
             if (tempScript != null)
             {
                 tempScript.Release();
