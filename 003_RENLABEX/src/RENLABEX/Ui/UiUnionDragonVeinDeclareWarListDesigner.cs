@@ -78,7 +78,7 @@ namespace RENLABEX.Ui
                 }
                 m_aListControl.m_uiScrollView = m_uiTerritoryEventView;
             }
-            // Starts hidden; RefreshListInfo only turns it on and never off again.
+            // Starts hidden; RefreshListInfo turns it on or off to match the list.
             ToolsForUI.FastSetActive(m_uiEmptyListDisplay, false);
             InitEvent();
             base.Init();
@@ -141,6 +141,7 @@ namespace RENLABEX.Ui
             {
                 // The placeholder is skipped entirely unless both its object and its label are
                 // bound.
+                ToolsForUI.FastSetActive(m_uiEmptyListDisplay, false);
                 if (m_iUiLogic.WindowType == 1 && m_iUiLogic.MoudlePlay.LogicUnionDragonVein.DragonWarAuctionListInfo.Count == 0)
                 {
                     ToolsForUI.FastSetActive(m_uiEmptyListDisplay, true);
