@@ -268,6 +268,7 @@ namespace RENLABEX.Ui
         /// Pairs one phase with its tab toggle; RefreshCurrChooseToggle turns on only the toggles
         /// whose phase matches the current one.
         /// </summary>
+        [System.Serializable]
         public class DragonVeinChooseItem
         {
             public E_DragonVeinStateEnum m_EDragonVeinState;
