@@ -306,12 +306,7 @@ namespace RENLABEX.Ui
                     break;
             }
 
-            // The text is still built and shown for zero. Only the per-second timer stops here.
-            if (nLeftTime <= 0)
-            {
-                TimeCallBack.StopAllSelf(this);
-            }
-
+            // The text is still built and shown for zero, and the per-second timer keeps running.
             m_uiLeftTime.text = strText;
         }
 
@@ -441,12 +436,15 @@ namespace RENLABEX.Ui
                     {
                         for (int i = 0; i < m_uiTerritoryItemObj.Length; i++)
                         {
-                            UiUnionDragonVeinTerritoryMapItemPanel item = m_dictTerritoryPanel[m_uiTerritoryItemObj[i].m_nTerritoryId];
+                            UiUnionDragonVeinTerritoryMapItemPanel item;
+                            if (!m_dictTerritoryPanel.TryGetValue(m_uiTerritoryItemObj[i].m_nTerritoryId, out item))
+                            {
+                                continue;
+                            }
                             CUnionTerritoyInfo territtoryInfo = item.m_aTerritoyInfo;
                             // These are the roots already handled by the first, self-related pass.
-                            // They are skipped so their arrows are not drawn twice. Every root id
-                            // must be in the dictionary, because the lookup above uses the
-                            // indexer.
+                            // They are skipped so their arrows are not drawn twice. Roots with no
+                            // panel in the dictionary are skipped by the lookup above.
                             if (m_uiTerritoryItemObj[i].BeDirected) //指向过得跳过
                             {
                                 bool showArrowhead = (territtoryInfo.IsOwnTerritory() && territtoryInfo.BeAttacked()) ||
@@ -487,6 +485,10 @@ namespace RENLABEX.Ui
 
             //通过邻居ID 获取到Root 
             TerritoryRoot targetRoot = GetTerritoryPosById(outId);
+            if (targetRoot == null)
+            {
+                return;
+            }
 
             // If the neighbour already has an arrow pointing out, a two-way arrow is drawn as
             // one-way, so the pair does not get a second two-way arrow.
