@@ -352,10 +352,15 @@ namespace RENLABEX.Ui {
         }
 
         /// <summary>
-        /// Removes the rows this screen created; the countdown timer is not stopped here.
+        /// Removes the rows this screen created and stops the countdown timer.
         /// </summary>
         public override void Release()
         {
+            if (aCNormalCallBackInfo != null)
+            {
+                aCNormalCallBackInfo.Stop();
+                aCNormalCallBackInfo = null;
+            }
             if (m_arrUnionDungeonRewardPanel != null)
             {
                 //清空之前的数据
