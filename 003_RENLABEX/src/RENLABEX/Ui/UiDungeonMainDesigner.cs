@@ -227,6 +227,7 @@ namespace RENLABEX.Ui
             // event list, so the parameter is not used to update a single node.
             for (int i = 0; i < m_arrDungeonEventPanel.Count; i++)
             {
+                m_arrDungeonEventPanel[i].Release();
                 (m_iUiLogic).RemovePanel(m_arrDungeonEventPanel[i].gameObject);
             }
             m_arrDungeonEventPanel.Clear();
@@ -575,6 +576,7 @@ namespace RENLABEX.Ui
             {
                 for (int i = 0; i < m_arrDungeonEventPanel.Count; i++)
                 {
+                    m_arrDungeonEventPanel[i].Release();
                     (m_iUiLogic).RemovePanel(m_arrDungeonEventPanel[i].gameObject);
                 }
                 m_arrDungeonEventPanel.Clear();

@@ -42,6 +42,11 @@ namespace RENLABEX.Ui
 
         public void SetData( CDungeonEvent aDungeonEvent)
         {
+            if (this.m_aCDungeonEvent != null)
+            {
+                this.m_aCDungeonEvent.DungeonEventUpData -= this.EventUpData;
+            }
+
             m_aCDungeonEvent = aDungeonEvent;
 
             if (this.theEventTitel != null)
