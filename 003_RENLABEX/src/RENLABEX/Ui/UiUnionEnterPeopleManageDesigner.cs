@@ -33,7 +33,7 @@ namespace RENLABEX.Ui
             // Hidden first so a reused window does not keep showing the empty notice from an
             // earlier open.
             m_uiEmptyListDisplay.FastSetActive(false);
-            // A refresh from the logic layer redraws both the rows and the count label.
+            // A refresh from the logic layer redraws the rows, the empty notice and the count label.
             m_iUiLogic.MoudlePlay.LogicUnionDragonVein.EventDelegateRefreshEnterPeopleWnd += RefreshListInfo;
             m_uiCloseBtn.AddClickEvent(OnClickClose);
             base.Init();
@@ -56,17 +56,6 @@ namespace RENLABEX.Ui
       
         public override void ShowFinished()
         {
-            // As in the trusteeship window, the empty notice is set only here and is not hidden
-            // when members arrive later.
-            if (m_uiEmptyListDisplay != null && m_uiEmptyListCharacter != null)
-            {
-                if (m_iUiLogic.MoudlePlay.LogicUnionDragonVein.UnionDragonVeinCurrentEnterInfo.m_unionDragonVeinPlayerInfoList.Count == 0)
-                {
-                    m_uiEmptyListDisplay.FastSetActive(true);
-                    m_uiEmptyListCharacter.text = CTools.GetTextByStrID(90162677);
-                }
-            }
-
             if (m_iUiLogic != null)
             {
                 RefreshListInfo();
@@ -90,6 +79,15 @@ namespace RENLABEX.Ui
             {
                 m_aListControl.EventSetupObj = SetupObjs;
                 m_aListControl.RefreshCellCount(m_iUiLogic.MoudlePlay.LogicUnionDragonVein.UnionDragonVeinCurrentEnterInfo.m_unionDragonVeinPlayerInfoList.Count,true);
+            }
+            if (m_uiEmptyListDisplay != null && m_uiEmptyListCharacter != null)
+            {
+                bool bEmpty = m_iUiLogic.MoudlePlay.LogicUnionDragonVein.UnionDragonVeinCurrentEnterInfo.m_unionDragonVeinPlayerInfoList.Count == 0;
+                m_uiEmptyListDisplay.FastSetActive(bEmpty);
+                if (bEmpty)
+                {
+                    m_uiEmptyListCharacter.text = CTools.GetTextByStrID(90162677);
+                }
             }
             RefreshEnterPeopleNum();
         }
