@@ -43,6 +43,10 @@ namespace RENLABEX.Ui
         public override void Init()
         {
             base.Init();
+            if (null != m_uiClickObj)
+            {
+                UIEventListener.Get(m_uiClickObj).onClick = OnClickDetail;
+            }
         }
         /// <summary>
         /// 释放
