@@ -702,7 +702,7 @@ namespace RENLABEX.Ui
                 for (int i = 0; i < escortTeams.Count; i++)
                 {
                     teamItems[i].SetData(escortTeams[i]);
-                    teamItems[i].EventClickApply += OnClickTeamApply;
+                    teamItems[i].EventClickApply = OnClickTeamApply;
                 }
                 if (teamListTable != null)
                 {
