@@ -107,6 +107,7 @@ namespace RENLABEX.Ui
             // the page when the reply arrives.
             if (m_uiLogic.UnionInstanceSomeoneDetail != null)//已经拿到了某个关卡的详细数据
             {
+                UnionInstanceSomeoneDetail = m_uiLogic.UnionInstanceSomeoneDetail;
                 SetupDetail();
             }
             base.ShowFinished();
