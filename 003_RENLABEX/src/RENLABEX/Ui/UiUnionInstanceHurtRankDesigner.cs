@@ -51,9 +51,14 @@ namespace RENLABEX.Ui
         private void RefreshList(List<CUnionInstanceMemberInfo> ltInfos)
         {
             // With an empty or null list, the tip is shown and the own-rank row is hidden; the
-            // list control is not cleared.
+            // list control and cached data are cleared.
             if (ltInfos == null || ltInfos.Count == 0)
             {
+                if (m_aListControl != null)
+                {
+                    m_aListControl.RefreshCellCount(0, true);
+                }
+                m_ltMemberInfo = null;
                 CommonDesigner.SetObjectVisable(m_aSelfRank, false);
                 CTools.SetActive(m_ObjTip, true);
                 return;
