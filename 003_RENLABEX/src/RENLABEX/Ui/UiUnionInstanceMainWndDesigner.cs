@@ -87,12 +87,12 @@ namespace RENLABEX.Ui
         
         private void SetPageInfo(UnionInstanceDetail detail)
         {
-            m_InstanceDetailInfo = detail;
             // A null detail leaves the list, timer and labels as they were.
-            if (null == m_InstanceDetailInfo)
+            if (null == detail)
             {
                 return;
             }
+            m_InstanceDetailInfo = detail;
             
             RefreshList();
 
