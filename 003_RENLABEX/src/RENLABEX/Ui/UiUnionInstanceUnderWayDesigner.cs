@@ -162,6 +162,7 @@ namespace RENLABEX.Ui
             if (m_uiBossSurplusTime != null)
             {
                 m_uiBossSurplusTime.text = string.Empty;
+                UpdateTime(null);
             }
 
             // Remaining seconds until the end time, using server time. Example: end 1000, server
@@ -214,6 +215,8 @@ namespace RENLABEX.Ui
                 {
                     m_iUiLogic.MoudlePlay.UICountDownLogic.Open(nTime, E_CountDownType.Activity, 100, 0.7f);
                 }
+
+                TimeCallBack.BeginForNormalCallBack(this, 1, UpdateTime);
             }
             else
             {
