@@ -198,6 +198,10 @@ namespace RENLABEX.Ui
             if (m_iUiLogic != null)
             {
                 InitUi();
+                if (m_iUiLogic.BossContendBattleInfo.aBossInfo != null)
+                {
+                    SetTheBossHp();
+                }
                 RefreshUnionRank();
                 SetTheSkillValue();
             }
@@ -333,7 +337,7 @@ namespace RENLABEX.Ui
             for (int i = 0; i < ltRankSource.Count; ++i)
             {
                 // Rows are reused by index and created only when the list is longer than the pool;
-                // extra rows from a longer earlier list are kept as they were.
+                // extra rows from a longer earlier list are removed after the loop.
                 if (i >= m_ltWorldBossRank.Count)
                 {
                     GameObject go = UiLogic.AddPanelWithPathAndLoacalData(@"Assets/Source_UI/UISource/Source_Prefab/package_ui_UnionIntrusionWindow/MainFightWindow_RankListmodel.prefab", m_uiUnionRankTable.transform);
@@ -356,6 +360,12 @@ namespace RENLABEX.Ui
                     aRankPanel = m_ltWorldBossRank[i];
                 }
                 aRankPanel.SetData(ltRankSource[i], true);
+            }
+            for (int i = m_ltWorldBossRank.Count - 1; i >= ltRankSource.Count; --i)
+            {
+                m_ltWorldBossRank[i].Release();
+                UiLogic.RemovePanel(m_ltWorldBossRank[i].gameObject);
+                m_ltWorldBossRank.RemoveAt(i);
             }
             // Lays out the table again after rows are added or changed.
             m_uiUnionRankTable.Reposition();
