@@ -110,7 +110,7 @@ namespace RENLABEX.Ui
         /// </summary>
         private GameObject SetUpObj(int nIndex)
         {
-            if (ltSelectRankInfo == null || ltSelectRankInfo.Count < nIndex)
+            if (ltSelectRankInfo == null || nIndex < 0 || ltSelectRankInfo.Count <= nIndex)
             {
                 return null;
             }
