@@ -127,7 +127,7 @@ namespace RENLABEX.Ui
                 ReleaseModels();
                 // A mount id of 0 means no mount: the role alone is put on the host. Otherwise the
                 // role is loaded later, in OnModelFinish, once the mount has built its rider
-                // point.
+                // point, or alone at once when the mount has no model.
                 if (m_uiLogic.BossContendResultInfo.MvpCRoleShowInfo.MountId != 0)
                 {
                     LoadMountModel(m_uiLogic.BossContendResultInfo.MvpCRoleShowInfo.MountId);
@@ -260,6 +260,11 @@ namespace RENLABEX.Ui
                 m_aCarSpriteModel.Create("mount", MountData.modHD, false, 20);
 
                 BomberUiManager.Instance.Attach3DSpriteModel(UiLogic, m_aCarSpriteModel, modelHost.transform, true);
+            }
+            else if (m_uiModelHost != null)
+            {
+                MountData = null;
+                ShowRoleInfo(m_uiLogic.BossContendResultInfo.MvpCRoleShowInfo.Avatar, m_uiModelHost.transform, true);
             }
         }
 

@@ -420,6 +420,7 @@ namespace RENLABEX.Ui
 
         /// <summary>
         /// Loads the mount model; the role is added in OnModelFinish once the mount is ready.
+        /// Without a mount model the role goes alone onto the role-only host.
         /// </summary>
         private void LoadMountModel(int id)
         {
@@ -436,6 +437,11 @@ namespace RENLABEX.Ui
                 m_aCarSpriteModel.EventOnModelFinish += OnModelFinish;
                 m_aCarSpriteModel.Create("mount", MountData.modHD);
                 BomberUiManager.Instance.Attach3DSpriteModel(UiLogic, m_aCarSpriteModel, go.transform, true);
+            }
+            else if (m_uiRoleModelHost != null)
+            {
+                MountData = null;
+                ShowRoleInfo(m_uiLogic.InvadeResultInfo.MvpCRoleShowInfo.Avatar, m_uiRoleModelHost.transform, true);
             }
         }
 
