@@ -80,6 +80,8 @@ namespace RENLABEX.Ui
             this.SetLabelText(m_uiDesLabel1, 90161795);
             this.SetLabelText(m_uiDesLabel2, 90161796);
 
+            InitActivityTime();
+
             base.ShowFinished();
         }
 
@@ -91,6 +93,8 @@ namespace RENLABEX.Ui
             if (m_aUiLogic != null)
             {
                 m_aUiLogic.EventSBossFightDownMsg143 -= OnEventSBossFightDownMsg143;
+
+                TimeCallBack.StopAllSelf(m_aTimer);
 
 
                 m_nResidueTime = 0;
