@@ -436,7 +436,7 @@ namespace RENLABEX.Ui
             for (int i = 0; i < aData.Count; i++)
             {
                 // Items are created only when there are more rows than items and are reused after
-                // that. Surplus items from a longer earlier list are not removed here.
+                // that. Surplus items from a longer earlier list are removed after this loop.
                 if (i >= m_ltUnionMoneyRank.Count)
                 {	//需要加Item
                     GameObject aObj = UiLogic.AddPanelWithPathAndLoacalData(
@@ -472,6 +472,12 @@ namespace RENLABEX.Ui
                 {
                     aPanel.SetBgIcon(91204255);
                 }
+            }
+            for (int j = m_ltUnionMoneyRank.Count - 1; j >= aData.Count; j--)
+            {   //移除多余的Item
+                m_ltUnionMoneyRank[j].Release();
+                UiLogic.RemovePanel(m_ltUnionMoneyRank[j].gameObject);
+                m_ltUnionMoneyRank.RemoveAt(j);
             }
             m_uiUnionRankTable.Reposition();
         }
