@@ -658,9 +658,11 @@ namespace RENLABEX.Ui
 
         public override void Release()
         {
-            // Search rows are released through OnReleaseUnionList so each panel's Release runs.
+            // Search and invitation rows are released through OnReleaseUnionList so each panel's
+            // Release runs.
             // Events are then unsubscribed before base.Release tears down the logic.
             ToolsForUI.ClearPanelList<UiUnionListPanel>(ref m_searchUnionListPanelList, m_iUiLogic, OnReleaseUnionList);
+            ToolsForUI.ClearPanelList<UiUnionListPanel>(ref m_ltInvitationListPanel, m_iUiLogic, OnReleaseUnionList);
 
             if (m_lUnionListInfoList != null)
             {
