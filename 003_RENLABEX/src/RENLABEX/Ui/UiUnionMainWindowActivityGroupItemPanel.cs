@@ -97,7 +97,7 @@ namespace RENLABEX.Ui
             {
                 return;
             }
-            // Turns the effect on for every item whose activity id appears in the configured list.
+            // Sets the effect to state for every item whose activity id appears in the configured list.
             // Items not in the list keep their current effect state.
             int[] ActivityData = RENLABEX.Data.UnionConfigData.GetData().greet_interface_activity_id;
             if(ActivityData != null)
@@ -108,8 +108,8 @@ namespace RENLABEX.Ui
                     {
                         if(m_ltActivityItems[j].ActivityData != null && m_ltActivityItems[j].ActivityData.iId == ActivityData[i])
                         {
-                            m_ltActivityItems[j].SetPanelItemEffectState(true);
-                            // Only the first item matching each configured id is lit.
+                            m_ltActivityItems[j].SetPanelItemEffectState(state);
+                            // Only the first item matching each configured id is updated.
                             break;
                         }
                     }
