@@ -348,6 +348,15 @@ namespace RENLABEX.Ui
             CommonDesigner.SetObjectVisable(m_uiLabelLvPreview, bIsPreviewShow);
             CommonDesigner.SetObjectVisable(m_uiLabelExpPreview, bIsPreviewShow);
 
+            bool bIsMax = (JewelLogic.CurrentDevourData.continue_id <= 0);
+
+            float fCurrentExp = 0;
+          
+            if (JewelLogic.CurrentDevourData.levelup_exp != 0)
+            {
+                fCurrentExp = Mathf.Clamp(((float)JewelLogic.CurrentServerData.DragonDevourExp) / JewelLogic.CurrentDevourData.levelup_exp, 0f, 1f);
+            }
+
             if (bIsPreviewShow)
             {
                 if (m_uiLabelLvPreview != null)
@@ -391,25 +400,11 @@ namespace RENLABEX.Ui
                 }
                 else if (m_barCurrentExp != null)
                 {
-                    float fCurrentExp = 0;
-                    if (JewelLogic.CurrentDevourData.levelup_exp != 0)
-                    {
-                        fCurrentExp = Mathf.Clamp(((float)JewelLogic.CurrentServerData.DragonDevourExp) / JewelLogic.CurrentDevourData.levelup_exp, 0f, 1f);
-                    }
-                    m_barCurrentExp.value = (JewelLogic.CurrentDevourData.continue_id <= 0) ? 1 : fCurrentExp;
+                    m_barCurrentExp.value = bIsMax ? 1 : fCurrentExp;
                 }
             }
             else
             {
-                bool bIsMax = (JewelLogic.CurrentDevourData.continue_id <= 0);
-
-                float fCurrentExp = 0;
-              
-                if (JewelLogic.CurrentDevourData.levelup_exp != 0)
-                {
-                    fCurrentExp = Mathf.Clamp(((float)JewelLogic.CurrentServerData.DragonDevourExp) / JewelLogic.CurrentDevourData.levelup_exp, 0f, 1f);
-                }
-
                 this.m_fPreviewExpProgress = fCurrentExp;
                 if (m_barCurrentExp != null)
                 {
