@@ -985,8 +985,6 @@ namespace RENLABEX.Ui
                     //如果掉进血管了 上一管赋值
                     if (cachePipe > targetPipeNum)
                     {
-                        int nCurBloodPerHp = nBloodPerBar;
-
                         //获取当前管血量并比较是否掉出当前血管 如果不是的话不掉落下一管
                         if (mSubTract <= 0)
                         {

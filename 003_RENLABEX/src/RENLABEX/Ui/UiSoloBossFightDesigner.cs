@@ -399,7 +399,6 @@ namespace RENLABEX.Ui
                     //气泡减少，直接减到气泡最大值
                     if (cachePipe > this.targetPipeNum)
                     {
-                        float nMax = this.nBloodPerBar;
                         // When whole bars are lost, the delayed layer drains the rest of the
                         // current bar, then resets to a full bar as cachePipe steps down one,
                         // until it reaches the target bar and drains normally.
