@@ -92,10 +92,7 @@ namespace RENLABEX.Ui
             }
             controlList.EventSetupObj = OnAddItem;
             // The list is resized to the task count; with zero tasks it is emptied.
-            if (mGodAmuletInfo.LtGodAmuletTaskInfos.Count > 0)
-                 controlList.RefreshCellCount(mGodAmuletInfo.LtGodAmuletTaskInfos.Count, true, true);
-            else
-                 controlList.RefreshCellCount(0, true, true);
+            controlList.RefreshCellCount(mGodAmuletInfo.LtGodAmuletTaskInfos.Count, true, true);
 
             for (int i = 0; i < objs_GodAmuletList.Length; i++)
             {
