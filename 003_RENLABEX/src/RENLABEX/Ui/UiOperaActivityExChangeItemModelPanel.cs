@@ -35,18 +35,17 @@ namespace RENLABEX.Ui
                 {
                     int num = 0;
 
+                    // Removing before adding keeps one subscription across repeated SetData
+                    // calls. A fixed-count call only unsubscribes, so an earlier live
+                    // subscription is dropped.
+                    CGameMaster.Instance.MoudlePlay.ItemLogic.EventUpdateMaterial -= OnUpdateItemNum;
                     if (_constnum != 0)
                     {
                         num = _constnum;
-                        CGameMaster.Instance.MoudlePlay.ItemLogic.EventUpdateMaterial -= OnUpdateItemNum;
                     }
                     else
                     {
                         num = CGameMaster.Instance.MoudlePlay.ItemLogic.GetItemCountIgnoreBind(_itemid);
-                        // Removing before adding keeps one subscription across repeated SetData
-                        // calls. A fixed-count call unsubscribes, so an earlier live
-                        // subscription is dropped.
-                        CGameMaster.Instance.MoudlePlay.ItemLogic.EventUpdateMaterial -= OnUpdateItemNum;
                         CGameMaster.Instance.MoudlePlay.ItemLogic.EventUpdateMaterial += OnUpdateItemNum;
                     }
 
