@@ -557,14 +557,12 @@ namespace RENLABEX.Ui
                 {
                     m_aPetModel.AnimatorSetTrigger(szPlayName);
                 }
-                // The timer re-arms while the model exists. Once the model is gone the loop
-                // ends on its own.
-                TimeCallBack.BeginForNormalCallBack(objPlayPetAnimation, PetConfigData.Get().nPetPlayEffectTime, PlayPetAnimation);   // 播放动作
             }
-            else if (m_aPetModel != null)
+            // The timer re-arms while the model exists, also while its body is still loading. Once
+            // the model is gone the loop ends on its own.
+            if (m_aPetModel != null)
             {
-                // The body is still loading, so wait another cycle.
-                TimeCallBack.BeginForNormalCallBack(objPlayPetAnimation, PetConfigData.Get().nPetPlayEffectTime, PlayPetAnimation);
+                TimeCallBack.BeginForNormalCallBack(objPlayPetAnimation, PetConfigData.Get().nPetPlayEffectTime, PlayPetAnimation);   // 播放动作
             }
         }
 

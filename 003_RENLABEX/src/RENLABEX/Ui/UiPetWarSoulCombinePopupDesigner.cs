@@ -273,11 +273,9 @@ namespace RENLABEX.Ui
                 {
                     m_aPetModel.AnimatorSetTrigger(strName);
                 }
-                TimeCallBack.BeginForNormalCallBack(objPlayPetAnimation, PetConfigData.Get().nPetPlayEffectTime, PlayPetAnimation);
             }
-            else if (m_aPetModel != null)
+            if (m_aPetModel != null)
             {
-                // The body is still loading, so wait another cycle.
                 TimeCallBack.BeginForNormalCallBack(objPlayPetAnimation, PetConfigData.Get().nPetPlayEffectTime, PlayPetAnimation);
             }
         }

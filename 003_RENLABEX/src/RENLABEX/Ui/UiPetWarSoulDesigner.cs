@@ -472,13 +472,12 @@ namespace RENLABEX.Ui
                 {
                     m_aPetModel.AnimatorSetTrigger(strName);
                 }
-
-                //循环播放动作
-                TimeCallBack.BeginForNormalCallBack(objPlayPetAnimation, PetConfigData.Get().nPetPlayEffectTime, PlayPetAnimation);
             }
-            else if (m_aPetModel != null)
+
+            //循环播放动作
+            // It re-arms while the body is still loading, too.
+            if (m_aPetModel != null)
             {
-                // The body is still loading, so wait another cycle.
                 TimeCallBack.BeginForNormalCallBack(objPlayPetAnimation, PetConfigData.Get().nPetPlayEffectTime, PlayPetAnimation);
             }
         }
