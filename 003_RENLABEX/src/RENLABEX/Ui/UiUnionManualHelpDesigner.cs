@@ -73,7 +73,7 @@ public class UiUnionManualHelpDesigner : NGUIDesignerBase
 
 	private void OnReleaseListControlPanel(GameObject go)
 	{
-		UiunionTeachMemberItemPanel panel = go.GetComponent<UiunionTeachMemberItemPanel>();
+		UiUnionManualHelpMemberListPanel panel = go.GetComponent<UiUnionManualHelpMemberListPanel>();
 		if (panel != null)
 		{
 			panel.Release();
