@@ -35,9 +35,7 @@ namespace RENLABEX.Ui
     {
         None = 0,   //不排序
         HighToLow = 1,  //高到低
-        LowToHight = 2,  //低到高
-        desc = 3,
-        asc = 4,
+        LowToHight = 2  //低到高
     }
 
     //公会列表

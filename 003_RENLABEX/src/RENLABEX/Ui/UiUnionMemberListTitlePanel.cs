@@ -73,7 +73,7 @@ namespace RENLABEX.Ui
             {
                 CommonDesigner.SetObjectVisable(m_ObjArrows, true);
 
-                if (_sortOrder == SortOrder.desc)
+                if (_sortOrder == SortOrder.HighToLow)
                 {
                     // Descending turns the arrow 180 degrees; ascending leaves it at 0.
                     m_ObjArrows.transform.localRotation = Quaternion.Euler(0, 0, 180);
@@ -100,16 +100,16 @@ namespace RENLABEX.Ui
                 return;
             }
 
-            // Clicking the header that is already active passes asc. Clicking a different header
-            // switches the sort type and always starts at desc.
+            // Clicking the header that is already active flips the order. Clicking a different header
+            // switches the sort type and always starts at HighToLow.
             if (m_uiLogic.MemberSortType == SortType)
             {
-                m_uiLogic.ChangeSortOrderState(SortOrder.asc);          // 倒序变正序
+                m_uiLogic.ChangeSortOrderState();          // 正序倒序切换
             }
             else
             {
                 m_uiLogic.MemberSortType = SortType;
-                m_uiLogic.ChangeSortOrderState(SortOrder.desc);
+                m_uiLogic.ChangeSortOrderState(SortOrder.HighToLow);
             }
         }
 
