@@ -861,6 +861,8 @@ namespace RENLABEX.Ui
                 }
                 //关闭定时器
                 RemoveRefreshEffect();
+                TimeCallBack.StopAllSelf(m_uiEffectTimer);
+                TimeCallBack.StopAllSelf(m_uiFaillEffectTimer);
             }
 
             if (m_traAcceptUnioinOrderEffect != null)
