@@ -133,7 +133,10 @@ namespace RENLABEX.Ui
                     aPanel.SetupHelpItem(m_ltUnionOrderHelpListInfo[nIndex]);
                     // Keeps every set-up panel so material changes can refresh their stock
                     // colours.
-                    m_ltUnionOrderHelpItemPanel.Add(aPanel);
+                    if (!m_ltUnionOrderHelpItemPanel.Contains(aPanel))
+                    {
+                        m_ltUnionOrderHelpItemPanel.Add(aPanel);
+                    }
 
                 }
             }
@@ -167,6 +170,11 @@ namespace RENLABEX.Ui
                 m_ltUnionOrderHelpListInfo = m_iUiLogic.aUnionOrderInfo.ltAdventureHelpListInfo;
                 if (m_ltUnionOrderHelpListInfo != null && m_ltUnionOrderHelpListInfo.Count > 0)
                 {
+                    if (m_traNothingRoot != null)
+                    {
+                        m_traNothingRoot.gameObject.SetActive(false);
+                    }
+
                     if (m_traSomethingRoot != null)
                     {
                         m_traSomethingRoot.gameObject.SetActive(true);
@@ -182,6 +190,11 @@ namespace RENLABEX.Ui
                 {
                     // With an empty list the list control is not refreshed, and RemoveItemList has
                     // already released the old cells.
+                    if (m_traSomethingRoot != null)
+                    {
+                        m_traSomethingRoot.gameObject.SetActive(false);
+                    }
+
                     if (m_traNothingRoot != null)
                     {
                         m_traNothingRoot.gameObject.SetActive(true);
