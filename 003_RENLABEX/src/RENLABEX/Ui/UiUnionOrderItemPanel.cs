@@ -149,7 +149,7 @@ namespace RENLABEX.Ui
                 }
                 else if (m_traHelping != null)
                 {
-                    if (aOrderOfferItemInfo.bIsReqHelp)
+                    if (aOrderOfferItemInfo.bIsReqHelp && !aOrderOfferItemInfo.bIsOffered)
                     {
                         m_traHelping.gameObject.SetActive(true);
                     }
