@@ -83,9 +83,9 @@ namespace RENLABEX.Ui {
 
         private void OnClickPublish(GameObject go)
         {
-            // Publishing needs a cooldown below zero; a cooldown of exactly zero still shows the
+            // Publishing needs a cooldown of zero or below; a positive cooldown shows the
             // notice.
-            if(m_uiUnionPublicityInputLogic.GetCDTime() < 0 && null != m_aInput)
+            if(m_uiUnionPublicityInputLogic.GetCDTime() <= 0 && null != m_aInput)
             {
                 m_uiUnionPublicityInputLogic.SendUnionPublicity(m_aInput.value);
             }
