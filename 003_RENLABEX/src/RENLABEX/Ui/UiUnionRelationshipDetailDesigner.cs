@@ -95,8 +95,12 @@ namespace RENLABEX.Ui
             int towerCount = unionInfo.DemonTowerInfo.Count;
             if (m_uiFlagTable != null)
             {
-                // Earlier panels are neither cleared nor reused, so a second SetData call adds a
-                // new flag entry for every tower on top of the old ones.
+                // Earlier panels are handed back first, so a second SetData call rebuilds the
+                // flag entries instead of adding to them.
+                if (m_ltFlagPanelList != null && m_ltFlagPanelList.Count > 0)
+                {
+                    ToolsForUI.ClearPanelList(ref m_ltFlagPanelList, m_uiLogic);
+                }
                 if (m_ltFlagPanelList == null)
                 {
                     m_ltFlagPanelList = new List<UiUnionRelationshipDetailFlagPanel>();
