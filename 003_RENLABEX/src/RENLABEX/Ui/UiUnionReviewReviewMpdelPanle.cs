@@ -40,9 +40,9 @@ namespace RENLABEX.Ui
             {
                 case E_UnionEventMsg.None:
                     break;
-                // CreateLoc and ClearUnionPwd share the same text id.
+                // CreateLoc has its own text id, separate from ClearUnionPwd.
                 case E_UnionEventMsg.CreateLoc:
-                    id = 90091436;
+                    id = 90091437;
                     break;
                 case E_UnionEventMsg.KickMember:
                     id = 90091431;
