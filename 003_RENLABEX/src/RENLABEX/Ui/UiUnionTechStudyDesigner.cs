@@ -503,14 +503,17 @@ namespace RENLABEX.Ui
                         CTools.SetActive(m_ltNeedItems[i].gameObject, true);
                         UiItemConfig aUiItemConfig = new UiItemConfig();
                         aUiItemConfig.aItemData = arrItemNeeds[i].aItemData;
-                        // A cost with no item data leaves the slot active but keeps its previous
-                        // contents.
+                        // A cost with no item data hides the slot.
                         if (aUiItemConfig.aItemData != null)
                         {
                             aUiItemConfig.eShowType = EItemShowType.E_ShowType_BothUseOwn;
                             aUiItemConfig.nUseNum = arrItemNeeds[i].nNumber;
                             aUiItemConfig.bCanSelect = true;
                             m_ltNeedItems[i].SetData(aUiItemConfig, mlogic.MoudlePlay, 0, E_WeightOrLevel.Weight,true);
+                        }
+                        else
+                        {
+                            CTools.SetActive(m_ltNeedItems[i].gameObject, false);
                         }
                     }
                     else
