@@ -40,19 +40,11 @@ namespace RENLABEX.Ui
         /// </summary>
         bool CheckAnchor(int nSpriteId)
         {
-            // A member counts as a speaker if chosen in this window or already a speaker in the
-            // guild data.
+            // A member counts as a speaker only if held in this window's list, which starts as a
+            // copy of the guild data and then follows unsaved changes.
             if (m_ltCurrAnchorList.Contains(nSpriteId))
             {
                 return true;
-            }
-            if (CGameMaster.Instance.MoudlePlay.LogicUnion != null)
-            {
-                CUnionInfo unionInfo = CGameMaster.Instance.MoudlePlay.LogicUnion.playerUnionInfo;
-                if (unionInfo != null)
-                {
-                    return unionInfo.CheckPlayerIsAnchor(nSpriteId);
-                }
             }
             return false;
         }
