@@ -144,8 +144,8 @@ namespace RENLABEX.Ui
             if (m_aSelfRankItem != null)
             {
                 m_aSelfRankItem.UiLogic = UiLogic;
-                // Init runs on every refresh and adds the click and map-change handlers each time,
-                // and only Release removes them.
+                // Init runs on every refresh; it replaces the click handler and removes the
+                // map-change handler before adding it again, and only Release removes them.
                 m_aSelfRankItem.Init();
                 // The own row gets the server-given SelfRank and IsSelf true, which leaves its
                 // text uncolored.

@@ -137,6 +137,8 @@ namespace RENLABEX.Ui
             // Clicking the whole row opens the action menu for that player.
             ToolsForUI.AddClickEvent(gameObject, OnClickItem);
             CMoudlePlay mp = CGameMaster.Instance.MoudlePlay;
+            // Lists call Init again on each reused row, so the handler is removed before it is added.
+            mp.EventChangingMapFinish -= OnMapChange;
             mp.EventChangingMapFinish += OnMapChange;
             base.Init();
         }
