@@ -155,7 +155,7 @@ namespace RENLABEX.Ui
                         m_uiNormalRankToggle.Set(true);
                     }
 
-                    if (m_uiSelfUnion != null)
+                    if (m_uiSelfUnion != null && this.selfUnionBattlePointRank != null)
                     {
                         CTools.SetActive(m_uiSelfUnion.gameObject, true);
                     }
@@ -169,7 +169,7 @@ namespace RENLABEX.Ui
                         m_uiTop100RankToggle.Set(true);
                     }
 
-                    if (m_uiSelfUnionTop100 != null)
+                    if (m_uiSelfUnionTop100 != null && this.selfUnionBattlePointRank != null)
                     {
                         CTools.SetActive(m_uiSelfUnionTop100.gameObject, true);
                     }
