@@ -263,6 +263,7 @@ namespace RENLABEX.Ui
                 m_objSelfRankInfo.SetUp(m_aSelfRankInfo, m_aBattleInfo.SelfUnionId, m_aSelfRankInfo.Rank, true);
             }
 
+            MountData = null;
             if (m_aUnionBattleEndInfo.MvpInfo != null)
             {
                 if (m_uiMvpName != null)
