@@ -98,8 +98,8 @@ namespace RENLABEX.Ui
                 return;
             }
             // Ranks 1 to 3 show a medal and hide the number; larger ranks do the reverse. Zero or
-            // negative ranks show the medal path but set no icon.
-            if(nRank > 3) {
+            // negative ranks show the number and hide the medal.
+            if(nRank > 3 || nRank < 1) {
                 CTools.SetActive(this.myTopTreeRankIcon.gameObject,false);
 
                 if(this.myRank != null) {
