@@ -300,8 +300,8 @@ namespace RENLABEX.Ui
             }
 
             E_PanelState state = (E_PanelState)_Message.listType;
-            // Drops lists for a tab that is no longer selected; Self passes this check but then
-            // returns at the switch because it has no list.
+            // Drops lists for a tab that is no longer selected; Self passes this check and only
+            // updates the personal row because it has no list.
             if(state != m_eState && state != E_PanelState.Self) {
                 return;
             }
@@ -323,27 +323,26 @@ namespace RENLABEX.Ui
                 default:
                 break;
             }
-            if(tempxx == null) {
-                return;
-            }
-            int tempxxIndexNow = _Message.killInfos.Count;
-            // Keeps at most five entries, matching the rows RefreshRankInfo shows.
-            tempxxIndexNow = tempxxIndexNow <= 5 ? tempxxIndexNow : 5;
-            for(int ii = 0; ii < tempxxIndexNow; ii++) {
-                if(tempxx.Count <= ii) {
-                    tempxx.Add(new UnionWarRankInfo(_Message.killInfos[ii]));
-                } else {
-                    tempxx[ii].SetUp(_Message.killInfos[ii]);
+            if(tempxx != null) {
+                int tempxxIndexNow = _Message.killInfos.Count;
+                // Keeps at most five entries, matching the rows RefreshRankInfo shows.
+                tempxxIndexNow = tempxxIndexNow <= 5 ? tempxxIndexNow : 5;
+                for(int ii = 0; ii < tempxxIndexNow; ii++) {
+                    if(tempxx.Count <= ii) {
+                        tempxx.Add(new UnionWarRankInfo(_Message.killInfos[ii]));
+                    } else {
+                        tempxx[ii].SetUp(_Message.killInfos[ii]);
+                    }
                 }
-            }
-            int tempxxMax = tempxx.Count;
-            if(tempxxMax > tempxxIndexNow) {
-                // Trims from the end so the indices still to be removed stay valid.
-                for(int ii = tempxxMax - 1; ii >= tempxxIndexNow; ii--) {
-                    tempxx.RemoveAt(ii);
+                int tempxxMax = tempxx.Count;
+                if(tempxxMax > tempxxIndexNow) {
+                    // Trims from the end so the indices still to be removed stay valid.
+                    for(int ii = tempxxMax - 1; ii >= tempxxIndexNow; ii--) {
+                        tempxx.RemoveAt(ii);
+                    }
                 }
+                RefreshRankInfo(tempxx);
             }
-            RefreshRankInfo(tempxx);
 
             // A message without myself keeps the last known self entry rather than clearing it.
             if(_Message.myself != null) {
