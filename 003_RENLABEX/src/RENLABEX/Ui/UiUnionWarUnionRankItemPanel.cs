@@ -82,6 +82,11 @@ namespace RENLABEX.Ui
                     else
                     {
                         uiRank.text = CTools.GetTextByStrID(90161549);
+                        if (uiTopTreeRankIcon != null)
+                        {
+                            CTools.SetActive(uiTopTreeRankIcon.gameObject, false);
+                        }
+                        CTools.SetActive(uiRank.gameObject, true);
                     }
                 }
                 else
