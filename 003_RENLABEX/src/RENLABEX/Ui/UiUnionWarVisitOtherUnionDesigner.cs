@@ -114,7 +114,7 @@ namespace RENLABEX.Ui
         {
             if (m_uiListControl != null)
             {
-                m_uiListControl.EventSetupObj = SetupObj;
+                m_uiListControl.EventSetupObj = null;
                 // Each pooled cell goes through OnReleaseListControlPanel, which releases its
                 // panel and then removes it.
                 m_uiListControl.Release(OnReleaseListControlPanel);
