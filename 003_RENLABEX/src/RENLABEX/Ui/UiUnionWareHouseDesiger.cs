@@ -132,6 +132,12 @@ namespace RENLABEX.Ui
             CTools.SetActive(noItemTip, false);
             CTools.SetActive(itemListPanelGo, true);
             CTools.SetActive(itemDetialInfoPanelGo, true);
+            // A selected item that has left the list, such as one just bought, gives way to the
+            // default item.
+            if (wareHouseInfo.m_arrAll.Find(p => p != null && p.nitemId == nSelectDataId) == null)
+            {
+                nSelectDataId = -1;
+            }
             if (unionWareHouseItemsTable != null)
             {
                 unionWareHouseItemsTable.RefreshCellCount(wareHouseInfo.m_arrAll.Count, bRefreshPos,true);
@@ -165,7 +171,10 @@ namespace RENLABEX.Ui
             unionWareHouseItemPanel.EventToggleClick = OnSelectEvent;
             unionWareHouseItemPanel.EventOnItemClick = OnSelectEvent;
             //选中默认条目
-            nSelectDataId = GetDefaultSelectItemId();
+            if (nSelectDataId == -1)
+            {
+                nSelectDataId = GetDefaultSelectItemId();
+            }
             // Matching is by item id, so several entries with the same id as the first would each
             // be selected.
             if (CunionHouseInfo.m_arrAll[nIndex] != null && nSelectDataId == CunionHouseInfo.m_arrAll[nIndex].nitemId)
@@ -200,6 +209,10 @@ namespace RENLABEX.Ui
         public void OnSelectEvent(ItemBaseData aItemDate,CUnionHouseItemInfo aUnionItem)
         {
             if (aItemDate == null) return;
+            if (aUnionItem != null)
+            {
+                nSelectDataId = aUnionItem.nitemId;
+            }
             uiWareHouseItemInfoPanel.Setup(m_UILogic.m_iMoudlePlay, aItemDate, aUnionItem);
         }
         //显示仓库容量
