@@ -68,8 +68,8 @@ namespace RENLABEX.Ui
             if (nItem != null)
             {
                 guid = nItem.strId;
-                // If the item id has no config entry, SetData gets null and only the tag is
-                // cleared, so old icons stay.
+                // If the item id has no config entry, SetData gets null and only the tag and the
+                // item data are cleared, so old icons stay but a click reports no item.
                 ItemBaseData.Dict.TryGetValue(nItem.nitemId, out data);
                 this.m_UnionWareHouseItemInfo = nItem;
                 SetData(data);
@@ -82,6 +82,7 @@ namespace RENLABEX.Ui
         {
             if (aItemData == null)
             {
+                m_aItemData = null;
                 SetTag(null);
                 return;
             }
