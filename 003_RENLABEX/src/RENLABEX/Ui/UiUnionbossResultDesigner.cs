@@ -456,9 +456,9 @@ namespace RENLABEX.Ui
         //移除回掉
         void OnReleaseItemPanel(GameObject aObj)
         {
-            // Looks up UiUnionHurtForBossItemPanel, though rows are built as
-            // UiUnionBossResultItemPanel; the object is removed either way.
-            UiUnionHurtForBossItemPanel panel = aObj.GetComponent<UiUnionHurtForBossItemPanel>();
+            // Looks up UiUnionBossResultItemPanel, the type rows are built as; the object is
+            // removed either way.
+            UiUnionBossResultItemPanel panel = aObj.GetComponent<UiUnionBossResultItemPanel>();
             if (panel != null)
             {
                 panel.Release();
