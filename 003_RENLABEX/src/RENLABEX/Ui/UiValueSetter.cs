@@ -216,12 +216,14 @@ namespace RENLABEX.Ui
 
             m_nValue = nValue;
 
-            // m_aInputNum is used without a null check here, even though Init allows it to be
-            // null.
-            m_aInputNum.defaultText = m_nValue.ToString();
-            if (bSetInput)
+            // m_aInputNum may be null, since Init allows it to be null.
+            if (m_aInputNum != null)
             {
-                m_aInputNum.value = nValue.ToString();
+                m_aInputNum.defaultText = m_nValue.ToString();
+                if (bSetInput)
+                {
+                    m_aInputNum.value = nValue.ToString();
+                }
             }
 
             SetBtns();
