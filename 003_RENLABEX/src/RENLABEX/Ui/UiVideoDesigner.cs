@@ -279,6 +279,7 @@ namespace RENLABEX.Ui
 
         private void CloseVideo()
         {
+            TimeCallBack.StopAllSelf(this);
             if (this.m_objCloseVideo != null)
             {
                 this.m_objCloseVideo.SetActive(true);
@@ -314,6 +315,7 @@ namespace RENLABEX.Ui
 
         protected override void ClickMyBack(GameObject go)
         {
+            TimeCallBack.StopAllSelf(this);
             base.ClickMyBack(go);
             if (this.m_objCloseVideo != null)
             {
