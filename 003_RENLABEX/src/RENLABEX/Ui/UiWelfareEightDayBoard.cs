@@ -90,11 +90,12 @@ namespace RENLABEX.Ui
         }
 
         /// <summary>
-        /// After a successful claim the day is marked Finish and its click effect plays locally,
-        /// then the whole board is rebuilt from the logic's data.
+        /// After a successful claim the day is marked Finish, the whole board is rebuilt from the
+        /// logic's data, and then the claimed day's click effect plays locally.
         /// </summary>
         void GetEightDayAwardSuccess(int id)
         {
+            int claimedIndex = -1;
             for (int i = 0; i < m_aEightDayItemsPanel.Length; i++)
             {
                 if (m_aEightDayItemsPanel[i] == null || m_aEightDayItemsPanel[i].m_aEightDayWelfInfo == null) continue;
@@ -102,11 +103,13 @@ namespace RENLABEX.Ui
                 if (m_aEightDayItemsPanel[i].m_aEightDayWelfInfo.m_nId == id)
                 {
                     m_aEightDayItemsPanel[i].m_aEightDayWelfInfo.m_EReceiveState = E_ReceiveState.Finish;
-                    m_aEightDayItemsPanel[i].RefreshObjInfo();
+                    claimedIndex = i;
                 }
             }
 
             RefreshEightAwardInfos();
+
+            if (claimedIndex != -1) m_aEightDayItemsPanel[claimedIndex].RefreshObjInfo();
         }
 
         public override void Release()
