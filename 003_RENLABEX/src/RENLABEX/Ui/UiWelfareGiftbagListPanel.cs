@@ -206,9 +206,10 @@ namespace RENLABEX.Ui
                         if (m_iLogic.MoudlePlay.LogicWelfare.WelfareState.OnlineTime() > _giftBagInfo.Id * 1000)
                         {
                             // If the required time has already passed but the state is still
-                            // CannotReceive, the row shows the claimed marker and clears the
-                            // condition text instead of showing a countdown.
-                            CommonDesigner.SetObjectVisable(m_uiHaveReceiveObj, true);
+                            // CannotReceive, the state is set to CanReceive, the buttons are
+                            // rebuilt, and the condition text is cleared instead of showing a countdown.
+                            giftBagInfo.ReceiveState = E_ReceiveState.CanReceive;
+                            ChooseBtnState(giftBagInfo);
                             if(m_uiCondition != null)
                                 m_uiCondition.text = string.Empty;
 
