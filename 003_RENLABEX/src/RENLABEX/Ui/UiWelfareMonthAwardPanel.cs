@@ -145,6 +145,7 @@ namespace RENLABEX.Ui
 
         public override void Release()
         {
+            m_iLogic.MoudlePlay.LogicWelfare.EventGetMonthAwardSuccess -= OnGetMonthAwardSuccess;
             if (m_aCanReceiveObg != null)
             {
                 // The same effect id and key as in SetupData, so the effect loaded for the
