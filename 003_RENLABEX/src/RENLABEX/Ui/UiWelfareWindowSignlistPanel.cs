@@ -137,7 +137,7 @@ namespace RENLABEX.Ui
         {
             // The event carries a day of the month, so it is matched against DayOfMonth rather
             // than an item index.
-            if (m_iSignDayInfo.DayOfMonth == id)
+            if (m_iSignDayInfo != null && m_iSignDayInfo.DayOfMonth == id)
             {
                 CommonDesigner.SetObjectVisable(m_aClickSignEffect, true);
                 LoadUiEffect(91101117, m_aClickSignEffect.transform, ref m_bSignReplenishmentEffect);
@@ -275,14 +275,11 @@ namespace RENLABEX.Ui
                     m_aAwardNum.text = ToolsForUI.GetOverCount(info.AwardDetails.AwardItemNum);
                 }
 
-                // The VIP tag is only ever hidden here and never shown again, so on a reused item
-                // it stays hidden after a day with VIP level 0.
+                // The VIP tag is hidden for a day with VIP level 0 and shown otherwise, so a reused
+                // item always matches the current day.
                 if (m_aVipRoot != null)
                 {
-                    if (info.AwardDetails.VipLevel == 0)
-                    {
-                        m_aVipRoot.SetActive(false);
-                    }
+                    m_aVipRoot.SetActive(info.AwardDetails.VipLevel != 0);
                 }
                 if (m_aVipMultiple != null)
                 {
