@@ -195,7 +195,7 @@ namespace RENLABEX.Ui
             {
                 for (var i = 0; i < m_ltPartItems.Count; i++)
                 {
-                    if (m_ltPartItems[i] != null && m_iLogic.SoulFeatherInfo.ltParts.Count > i )
+                    if (m_ltPartItems[i] != null && m_iLogic.SoulFeatherInfo != null && m_iLogic.SoulFeatherInfo.ltParts != null && m_iLogic.SoulFeatherInfo.ltParts.Count > i )
                     {
                         m_ltPartItems[i].SetSelect(m_ltPartItems[i].PartId == m_iLogic.GetSelectPartId());
                     }
@@ -291,10 +291,10 @@ namespace RENLABEX.Ui
                 m_tweenPlayTime, 
                 p =>
                 {
-                    SetUp();
-
                     if (m_iLogic != null)
                     {
+                        SetUp();
+
                         // The logic is notified only after SetUp, so anything it triggers sees the
                         // ring already rebuilt.
                         m_iLogic.OnActiveAniPlayFinished();
