@@ -309,7 +309,7 @@ namespace RENLABEX.Ui
             UiWorldBossRankPanel aWorldBossRankPanel = null;
 
             // Rows are reused by index and new ones made only when needed; rows beyond the new
-            // count stay shown with their old data.
+            // count are removed.
             for (int nLoop = 0; nLoop < worldBossRankInfo.Count; nLoop++)
             {
                 if (nLoop >= m_ltWorldBossRank.Count)
@@ -339,6 +339,17 @@ namespace RENLABEX.Ui
                 }
 
                 aWorldBossRankPanel.SetUpByFront(worldBossRankInfo[nLoop], nLoop);
+            }
+
+            while (m_ltWorldBossRank.Count > worldBossRankInfo.Count)
+            {
+                int nLast = m_ltWorldBossRank.Count - 1;
+                if (m_ltWorldBossRank[nLast] != null)
+                {
+                    m_ltWorldBossRank[nLast].Release();
+                    UiLogic.RemovePanel(m_ltWorldBossRank[nLast].gameObject);
+                }
+                m_ltWorldBossRank.RemoveAt(nLast);
             }
 
             m_uiWorldBossRankTable.Reposition();
