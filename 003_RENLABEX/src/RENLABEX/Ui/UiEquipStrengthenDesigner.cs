@@ -325,12 +325,12 @@ namespace RENLABEX.Ui
       { LoadUiEffect(91101021,starUpTailEffect.transform, ref bUpTailEffectTemp);
         starUpTailEffect.SetActive(true);
 
-        // Zeroing trail time and clearing particles drops what was drawn at the previous position.
+        // Clearing trails and particles drops what was drawn at the previous position.
         // Without it, the reused tail would streak from its last location.
         TrailRenderer[] trails = starUpTailEffect.GetComponentsInChildren<TrailRenderer>();
         for (int i = 0; i < trails.Length; ++i)
         {
-          trails[i].time = 0;
+          trails[i].Clear();
         }
         ParticleSystem[] particles = starUpTailEffect.GetComponentsInChildren<ParticleSystem>();
         for (int i = 0; i < particles.Length; ++i)

@@ -525,9 +525,9 @@ namespace RENLABEX.Ui
                 var traillist = m_uiTailEffect.GetComponentsInChildren<TrailRenderer>();
                 for (int i = 0; i < traillist.Length; i++)
                 {
-                    // Zeroing trail time and clearing particles removes traces left at the old
+                    // Clearing trails and particles removes traces left at the old
                     // position before the effect replays.
-                    traillist[i].time = 0;
+                    traillist[i].Clear();
                 }
                 var particlelist = m_uiTailEffect.GetComponentsInChildren<ParticleSystem>();
                 for (int i = 0; i < particlelist.Length; i++)
