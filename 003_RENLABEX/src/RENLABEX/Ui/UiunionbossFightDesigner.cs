@@ -367,12 +367,12 @@ namespace RENLABEX.Ui
             {
                 // Each tween is rewound before playing, so the slide always runs in full from its
                 // start even if interrupted.
-                theButton.ResetToBeginning();
+                theButton.tweenFactor = 0f;
                 theButton.PlayForward();
             }
             if (thePanel != null)
             {
-                thePanel.ResetToBeginning();
+                thePanel.tweenFactor = 0f;
                 thePanel.PlayForward();
             }
         }
@@ -384,13 +384,13 @@ namespace RENLABEX.Ui
             isShow = false;
             if (theButton != null)
             {
-                theButton.ResetToBeginning();
-                // Rewound and then played in reverse to slide the panel and button away.
+                theButton.tweenFactor = 1f;
+                // Set to its end and then played in reverse to slide the panel and button away.
                 theButton.PlayReverse();
             }
             if (thePanel != null)
             {
-                thePanel.ResetToBeginning();
+                thePanel.tweenFactor = 1f;
                 thePanel.PlayReverse();
             }
         }
