@@ -49,6 +49,8 @@ namespace RENLABEX.Ui
         {
             // RewardData is set only by SetUp, so clicks before SetUp or after Release have no
             // reward to show.
+            if (RewardData == null)
+                return;
             CGameMaster.Instance.MoudlePlay.ItemLogic.ItemTipsLogic.OpenWithItemData(RewardData.itemBaseData);
         }
 
