@@ -169,8 +169,9 @@ namespace RENLABEX.Ui
                 {
                     // Fraction of the way to the next discount tier, e.g. 30 bought with 20 more
                     // needed gives 30 / 50 = 0.6. When nNextBuyNum is 0 and something has been
-                    // bought the bar is full. When both counts are 0 the result is NaN.
-                    SaleProgressSprite.value = _info.nHadBounghtAllNum * 1.0f / (_info.nHadBounghtAllNum + (float)_info.nNextBuyNum);
+                    // bought the bar is full. When both counts are 0 the bar is empty.
+                    float progressTotal = _info.nHadBounghtAllNum + (float)_info.nNextBuyNum;
+                    SaleProgressSprite.value = progressTotal != 0 ? _info.nHadBounghtAllNum * 1.0f / progressTotal : 0f;
                 }
 
                 //购买限制
