@@ -110,6 +110,10 @@ namespace RENLABEX.Ui
             {
                 for (int i = 0; i < arrUI.Length;i++ )
                 {
+                    if (arrUI[i] == null)
+                    {
+                        continue;
+                    }
                     // Zeroing DataId stops a stray notify or click from matching this panel after
                     // release.
                     arrUI[i].DataId = 0;
@@ -149,10 +153,10 @@ namespace RENLABEX.Ui
             {
                 arrUI = new CUI_ShowInfo[mLogic.LogicOperateActivity.mZeroBuyInfo.arrData.Length];
                 // arrUI is sized from the data but only slots 0 and 1 are filled, so more than two
-                // entries leaves null slots that SetUI skips, and fewer than two makes this
-                // assignment throw.
-                arrUI[0] = LeftUI;
-                arrUI[1] = RightUI;
+                // entries leaves null slots that SetUI skips, and fewer than two leaves the
+                // unused panel unfilled.
+                if (arrUI.Length > 0) arrUI[0] = LeftUI;
+                if (arrUI.Length > 1) arrUI[1] = RightUI;
                 for (int i = 0; i < mLogic.LogicOperateActivity.mZeroBuyInfo.arrData.Length; i++)
                 {
                     SetUI(arrUI[i], mLogic.LogicOperateActivity.mZeroBuyInfo.arrData[i]);
@@ -414,7 +418,7 @@ namespace RENLABEX.Ui
                 {
                     // Only the panel whose DataId matches is redrawn; the model and name are left
                     // alone as a state change does not alter them.
-                    if (arrUI[i].DataId == _data.nId)
+                    if (arrUI[i] != null && arrUI[i].DataId == _data.nId)
                     {
                         ShowBuyState(arrUI[i],_data);
 						ShowReceiveItemState(arrUI[i],_data);
