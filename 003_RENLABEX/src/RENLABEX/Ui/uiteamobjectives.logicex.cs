@@ -104,9 +104,10 @@ namespace RENLABEX.Ui
                 ClearRightUiTeam();
                 aPanel.SetButtonDown();
                 m_nIndex = 0;
+                m_nListIndex = 0;
               
-                // m_nListIndex is not reset when the category changes, so it keeps the previous
-                // child index until a child is clicked.
+                // m_nListIndex is reset to 0 when the category changes, matching the first child
+                // shown selected.
                 ToolsForUI.AddPanelList(ref m_RightUiTeamObjectivesPanle, m_Logic, m_ArrChildNames[nIndex].m_Names.Length, "Assets/Source_UI/UISource/Source_Prefab/package_ui_Team_SelectTargetWindow/SelectTarget_Class2.prefab",m_uiRightTable.transform, EventRightTeamObjectives);
 
                 m_uiRightTable.Reposition();
@@ -117,6 +118,7 @@ namespace RENLABEX.Ui
         {
             ClearRightUiTeam();
             m_nIndex = Index;
+            m_nListIndex = 0;
             ToolsForUI.AddPanelList(ref m_RightUiTeamObjectivesPanle, m_Logic, m_ArrChildNames[Index].m_Names.Length, "Assets/Source_UI/UISource/Source_Prefab/package_ui_Team_SelectTargetWindow/SelectTarget_Class2.prefab", m_uiRightTable.transform, EventRightTeamObjectives);
             m_uiRightTable.Reposition();
         }
@@ -144,7 +146,7 @@ namespace RENLABEX.Ui
             aPanel.m_aName = m_aTeamTargetData[m_nIndex].GetChildNames().m_Names[nIndex].Txt;
 
             aPanel.Init();
-            // The first child is toggled on visually, but m_nListIndex changes only on a click.
+            // The first child is toggled on visually, matching m_nListIndex after a category change.
             if (nIndex == 0)
             {
                 aPanel.SetButtonDown();
