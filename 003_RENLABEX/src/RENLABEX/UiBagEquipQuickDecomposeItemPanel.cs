@@ -81,10 +81,11 @@ namespace RENLABEX
             /// </summary>
             public override void Release()
             {
-                // Dropping the cell and the click callback stops a pooled panel from reporting a
+                // Dropping the cell and the click callbacks stops a pooled panel from reporting a
                 // stale item when it is clicked after reuse.
                 cellInfo = null;
                 OnClickEvt = null;
+                OnClickItemPanelEvt = null;
                 m_nIndex = -1;
 
                 base.Release();
