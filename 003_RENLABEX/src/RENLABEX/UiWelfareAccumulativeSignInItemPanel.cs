@@ -41,6 +41,7 @@ namespace RENLABEX
                 ToolsForUI.AddClickEvent(m_uiReceiveBtn, OnClickReceiveBtn);
                 // Every row subscribes, so one successful claim notifies all rows; each row then
                 // compares the id against its own gift bag.
+                m_iLogic.MoudlePlay.LogicWelfare.EventGetTotalSignAwardSuccess -= ReceiveWelfSuccess;
                 m_iLogic.MoudlePlay.LogicWelfare.EventGetTotalSignAwardSuccess += ReceiveWelfSuccess;
 
                 //初始化奖励框
@@ -188,8 +189,8 @@ namespace RENLABEX
 
                 for (int i = 0; i < m_uiAwardItem.Length; i++)
                 {
-                    // Each award slot is released; nothing here unsubscribes from the claim
-                    // success event added in Init.
+                    // Each award slot is released; Release unsubscribes from the claim success
+                    // event added in Init.
                     m_uiAwardItem[i].Release();
                 }
 
@@ -197,6 +198,10 @@ namespace RENLABEX
 
             public override void Release()
             {
+                if (m_iLogic != null)
+                {
+                    m_iLogic.MoudlePlay.LogicWelfare.EventGetTotalSignAwardSuccess -= ReceiveWelfSuccess;
+                }
                 ReleaseGiftbagItemsList();
                 base.Release();
             }
