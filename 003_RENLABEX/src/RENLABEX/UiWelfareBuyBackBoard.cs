@@ -125,11 +125,22 @@ namespace RENLABEX
                 {
                     m_aListControl.EventSetupObj = new RENLABEXListControl.DelegateSetupObj(SetupObjs);
 
-                    // With no buyback entries the cell count is not refreshed, so cells from a
-                    // previous fill remain.
+                    // With no buyback entries the cell count is cleared and the empty-state hint is shown.
                     if (m_iLogic.MoudlePlay.LogicWelfare != null && m_iLogic.MoudlePlay.LogicWelfare.AllBuyBackInfo != null && m_iLogic.MoudlePlay.LogicWelfare.AllBuyBackInfo.Count > 0)
                     {
                         m_aListControl.RefreshCellCount(m_iLogic.MoudlePlay.LogicWelfare.AllBuyBackInfo.Count, bFirstResetposition, true);
+                        if (nothingShow != null)
+                        {
+                            nothingShow.SetActive(false);
+                        }
+                    }
+                    else
+                    {
+                        m_aListControl.RefreshCellCount(0, bFirstResetposition, true);
+                        if (nothingShow != null)
+                        {
+                            nothingShow.SetActive(true);
+                        }
                     }
 
                 }
