@@ -36,6 +36,11 @@ namespace RENLABEX
             /// 增长至的属性值
             /// </summary>
             [SerializeField,Header("增长至的属性值")] private UILabel m_uiLabelNewValue;
+
+            /// <summary>
+            /// 增长至的属性数值
+            /// </summary>
+            private int m_nNewValue;
             #endregion
 
             #region ------------------------------
@@ -82,6 +87,7 @@ namespace RENLABEX
                             {
                                 m_objUpRoot.SetActive(true);
                             }
+                            m_nNewValue = nValue;
                             TimeCallBack.BeginForNormalCallBack(this, 1.5f, new TimeCallBack.DelegateNormalCallBack(OnReSet));
                         }
                         else
@@ -107,9 +113,8 @@ namespace RENLABEX
                 }
                 if (m_uiLabelValue)
                 {
-                    // This copies the new label's text rather than nValue. That assumes
-                    // m_uiLabelNewValue exists, because it is not null-checked here.
-                    m_uiLabelValue.text = m_uiLabelNewValue.text;
+                    // This uses the value stored by Setup, so m_uiLabelNewValue may be absent.
+                    m_uiLabelValue.text = m_nNewValue.ToString();
                 }
             }
             #endregion
