@@ -130,7 +130,7 @@ public class RENLABEXFunList : MonoBehaviour
     {
         // Tapping during a retract reverses it into a spread, and tapping during a spread reverses
         // it into a retract.
-        if (startretract || curstate == ELISTSTATE.RETRACTDONE)
+        if (!startSpread && (startretract || curstate == ELISTSTATE.RETRACTDONE))
         {
             Spread();
         }
@@ -266,15 +266,15 @@ public class RENLABEXFunList : MonoBehaviour
         }
 
         //按钮列表根节点
-        if (go == FunListRoot)
+        if (FunListRoot != null && go == FunListRoot.gameObject)
         {
-            // These compare a Transform and a sprite component with a GameObject. Such a check is
-            // true only when the same object is passed in.
+            // These compare the GameObject of the root and of the background with the clicked
+            // object.
             return;
         }
 
         //按钮列表背景
-        if (go == FunListBG)
+        if (FunListBG != null && go == FunListBG.gameObject)
         {
             return;
         }
