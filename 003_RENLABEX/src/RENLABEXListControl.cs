@@ -279,7 +279,7 @@ public class RENLABEXListControl : MonoBehaviour
             // Scroll target = line offset plus half the clip size, clamped to [half clip, content
             // height minus half clip]. For example, index 6 with 3 per line, a cell height of 100
             // and a clip height of 400 gives 200+200 = 400.
-            float fHeight = (int)(Mathf.Ceil(nIndex / (float)m_nCellHorizonCount) * m_fCellHeight) + m_aClipSize.y / 2;
+            float fHeight = (int)(Mathf.Floor(nIndex / (float)m_nCellHorizonCount) * m_fCellHeight) + m_aClipSize.y / 2;
             float fMin = m_aClipSize.y / 2;
             fHeight = Math.Max(Math.Min(fHeight, m_aWidget.height - fMin), fMin);
 
@@ -293,7 +293,7 @@ public class RENLABEXListControl : MonoBehaviour
             }
             // Mirror of the vertical case on negative x, clamped to [-(width - half clip), -half
             // clip].
-            float fWidth = (int)(Mathf.Ceil(nIndex / (float)m_nCellHorizonCount) * -m_fCellWidth - m_aClipSize.x / 2);
+            float fWidth = (int)(Mathf.Floor(nIndex / (float)m_nCellHorizonCount) * -m_fCellWidth - m_aClipSize.x / 2);
             float fMax = -m_aClipSize.x / 2;
             fWidth = Math.Min(Math.Max(fWidth, -(m_aWidget.width + fMax)), fMax);
             ToolsForUI.SetScrollViewPosition(m_uiScrollView, new Vector3(-Mathf.Abs(fWidth), m_uiScrollView.transform.localPosition.y));
@@ -609,9 +609,13 @@ public class RENLABEXListControl : MonoBehaviour
             float posy = 0;
             posx = m_aBound.center.x;
             posy = m_aBound.center.y;
-            // Places the loader one half cell past the last entry, treating every entry as one
-            // line, and offsets it by the centre of the cached cell bounds.
-            t.localPosition = new Vector3(m_fCellWidth / 2 - posx, -(m_fCellHeight * m_nCellCount + m_fCellHeight / 2) - posy);
+            // Places the loader one half cell past the last line, and offsets it by the centre of
+            // the cached cell bounds.
+            float fLines = Mathf.Ceil(m_nCellCount / (float)m_nCellHorizonCount);
+            if (m_bHorizon)
+                t.localPosition = new Vector3(m_fCellWidth * fLines + m_fCellWidth / 2 - posx, -(m_fCellHeight / 2) - posy);
+            else
+                t.localPosition = new Vector3(m_fCellWidth / 2 - posx, -(m_fCellHeight * fLines + m_fCellHeight / 2) - posy);
 
             bShowLoad = true;
             // The loader hides itself after 0.5 seconds through GetingMsgRefresh.
@@ -681,7 +685,7 @@ public class RENLABEXListControl : MonoBehaviour
                 {
                     // Rows are placed so each cell's centre falls in its grid slot. The lines
                     // advance along x when horizontal and along y when vertical.
-                    t.localPosition = new Vector3(m_fCellWidth * (i - 1) + m_fCellWidth / 2 + m_aBound.center.x, -(m_fCellHeight * j + m_fCellHeight / 2) - m_aBound.center.y);
+                    t.localPosition = new Vector3(m_fCellWidth * (i - 1) + m_fCellWidth / 2 - m_aBound.center.x, -(m_fCellHeight * j + m_fCellHeight / 2) - m_aBound.center.y);
                 }
                 else
                 {
