@@ -128,7 +128,7 @@ public class RENLABEXListNumControl : MonoBehaviour
 			if (m_ltUsed[i] != null)
 			{
 				float y = m_ltUsed[i].transform.localPosition.y;
-				if (y > addUpPos && m_ltUsed.Count >1)
+				if (y > addUpPos && m_ltUsed.Count - removeCount > 1)
 				{
 					m_ltUsed[i].transform.parent = m_trsUnUse;
 					Enqueue(m_ltUsed[i]);
@@ -230,6 +230,10 @@ public class RENLABEXListNumControl : MonoBehaviour
 			return;
 		}
 		// Drops every live row after obj, then lets MoveUpdate rebuild the rows below it.
+		for (int i = index + 1; i < m_ltUsed.Count; i++)
+		{
+			Enqueue(m_ltUsed[i]);
+		}
 		m_ltUsed.RemoveRange(index + 1, m_ltUsed.Count - index - 1);
 		MoveUpdate(null);
 	}
@@ -258,6 +262,10 @@ public class RENLABEXListNumControl : MonoBehaviour
 		if (index == -1||index >=m_ltUsed.Count)
 		{
 			return;
+		}
+		for (int i = index + 1; i < m_ltUsed.Count; i++)
+		{
+			Enqueue(m_ltUsed[i]);
 		}
 		m_ltUsed.RemoveRange(index + 1, m_ltUsed.Count - index - 1);
 		MoveUpdate(null);
@@ -388,11 +396,11 @@ public class RENLABEXListNumControl : MonoBehaviour
 	
 	public void Refresh(int nIndex)
 	{
-		// When nIndex falls in this range, the first index is moved back by the live count, every
-		// live row is recycled, and MoveUpdate rebuilds the rows from there.
+		// When nIndex falls in this range, the first index is moved back by the live count (not
+		// below 0), every live row is recycled, and MoveUpdate rebuilds the rows from there.
 		if (m_nltUsedIndex - m_ltUsed.Count <= nIndex && nIndex <= m_nltUsedIndex)
 		{
-			m_nltUsedIndex -= m_ltUsed.Count;
+			m_nltUsedIndex = Mathf.Max(0, m_nltUsedIndex - m_ltUsed.Count);
 			for (int i = 0; i < m_ltUsed.Count; i++)
 			{
 				Enqueue(m_ltUsed[i]);
