@@ -19,13 +19,14 @@ public class SourceDataLoader : MonoBehaviour
 		if(LoadWhenAwaked)
 		{
 			Load();
-			Destroy(gameObject);
+			Destroy(this);
 		}
 	}
 
     public void Load()
     {
 		SourceData aSourceData = null;
+		Transform aParent = transform;
 
         // Ids missing from the SourceData table, or mapped to null, load nothing and log nothing.
         if(AData<SourceData>.Dict.TryGetValue(SourceDataId, out aSourceData) && aSourceData != null)
@@ -40,7 +41,7 @@ public class SourceDataLoader : MonoBehaviour
 				if (aGO != null)
 				{
 					// The instance is parented here and reset to the local origin at unit scale.
-					aGO.transform.parent        = transform;
+					aGO.transform.parent        = aParent;
 					aGO.transform.localPosition = Vector3.zero;
 					aGO.transform.localScale    = Vector3.one;
 				}
