@@ -42,7 +42,7 @@ namespace TT {
               
                 yield return ac;
 
-                if (ac != null)
+                if (ac != null && ac.assetBundle != null)
                 {
 
                     GameObject go = Instantiate(ac.assetBundle.mainAsset) as GameObject;
