@@ -15,7 +15,7 @@ namespace TT {
         // 加载配置
         public override void GetValue(XmlElement ele) {
 
-            // colnum gives the count. Entry i is read from child element i through attributes
+            // colnum gives the count. Entry i is read from ele itself, or else from child element i, through attributes
             // colorname_i and colvalue_i, e.g. colvalue_0="1,1,1,1". A count of zero or less keeps
             // the current arrays.
             string scol = ele.GetAttribute("colnum");
@@ -26,7 +26,7 @@ namespace TT {
                 col = new Color[iCol];
                 for (int i = 0; i < iCol; ++i)
                 {
-                    XmlElement ele_col = ele.ChildNodes[i] as XmlElement;
+                    XmlElement ele_col = ele.HasAttribute("colvalue_" + i.ToString()) ? ele : ele.ChildNodes[i] as XmlElement;
                     colname[i] =ele_col.GetAttribute("colorname_"+i.ToString());
                     string sCol = ele_col.GetAttribute("colvalue_"+i.ToString());
                     string[] strs = sCol.Split(',');
@@ -48,7 +48,7 @@ namespace TT {
         // 保存配置
         public override void SaveValue(XmlElement ele) {
             base.SaveValue(ele);
-            int icol = Mathf.Max(col.Length, colname.Length);
+            int icol = Mathf.Min(col.Length, colname.Length);
             // Every attribute is written on ele itself, not on child elements.
             ele.SetAttribute("colnum", icol.ToString());
             for (int i = 0; i < icol; ++i)
