@@ -21,7 +21,7 @@ namespace TT {
                 // _scale starts at 0, so the first Update with fScale 1 still applies.
                 if (value != _scale)
                 {
-
+                    _scale = value;
 
                     this.transform.localScale = oldscale * value;
 
