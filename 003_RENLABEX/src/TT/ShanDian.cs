@@ -56,6 +56,7 @@ namespace TT {
                 Debug.Log("没有设置位置");
                 return;
             }
+            if (lr == null) { ReInit(); }
             timer_shan.Update(Time.deltaTime);
             if (timer_shan.isReady())
             {
