@@ -77,7 +77,10 @@ namespace TT
             AnimationClip ac=ani.GetClip(beff.strBindAniName);
             if (ac!=null)
             {
-                ac.AddEvent(ae);
+                if (!System.Array.Exists(ac.events, e => e.functionName == ae.functionName && e.time == ae.time))
+                {
+                    ac.AddEvent(ae);
+                }
             }
             else
             {
