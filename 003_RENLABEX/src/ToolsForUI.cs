@@ -1759,6 +1759,8 @@ public static class ToolsForUI
 
         if (aCamera == null)
         {
+            aTexture.Release();
+            UnityEngine.Object.Destroy(aTexture);
             return null;
         }
 
@@ -2037,6 +2039,10 @@ public static class ToolsForUI
 
         // The first step runs right away instead of waiting for the first timer tick.
         aAction();
+        if (nIndex >= nLoadMax)
+        {
+            return aObject;
+        }
 
         TimeCallBack.DelegateNormalCallBack aDelegateCallBack = delegate(System.Object obj1)
         {
