@@ -113,9 +113,8 @@ using UnityEngine;
 
 		    if (m_uiActivityPanel != null)
 		    {
-                // Opens the detail tips for the panel chosen by nActivityId. Because
-                // m_uiActivityPanel is only cleared in Release, a panel from an earlier list can
-                // still be opened here.
+                // Opens the detail tips for the panel chosen by nActivityId. The choice is
+                // cleared whenever the list is rebuilt.
                 OpenActivityDetail(m_uiActivityPanel);
 		    }
         }
@@ -151,6 +150,7 @@ using UnityEngine;
 				    // RemoveActivityItem also clears the reward slots, so SetReward has to run
 				    // again after the list is rebuilt. The tab click does this.
 				    RemoveActivityItem();
+				    m_uiActivityPanel = null;
 
 					if (m_ltActivityitemPanel == null)
 					{
@@ -398,6 +398,7 @@ using UnityEngine;
 		public override void Release()
 		{
 			m_nTypeFilter = 0;
+			TimeCallBack.StopAllSelf(m_uiRewardsTimer);
 			RemoveActivityItem();
             m_uiActivityPanel = null;
 		    if (m_uiActivityRewardPanel != null)
