@@ -75,9 +75,9 @@ public class UiAntiqueCollectSuccessDesigner : RENLABEX.Ui.NGUIDesignerBase
                 }
                 if (m_uiLabelAntiqueName != null)
                 {
-                    // The name colour comes from the collected item's quality while the quality
-                    // sprite uses the assigned item, so the two may come from different items.
-                    m_uiLabelAntiqueName.text = TxtData.GetItemNameFormatedByQuality(info.AntiqueItemInfo.aModelData.quality, CTools.GetTextByStrID(aAntiqueCollectionData.antique_name_Id));
+                    // The name colour comes from the assigned item's quality, the same one the
+                    // quality sprite uses.
+                    m_uiLabelAntiqueName.text = TxtData.GetItemNameFormatedByQuality(aModel.quality, CTools.GetTextByStrID(aAntiqueCollectionData.antique_name_Id));
                 }
             }
             if (aAntiqueCollectionData.prop_add != null &&
