@@ -387,7 +387,7 @@ public class UiAstrotechModelConfig : MonoBehaviour
         int ID = 96000000 + info.iBase.nLevel;
         if (AData<AstrotechData>.Dict.TryGetValue(ID, out data))
         {
-            if (m_arrAstrotechLevel != null && m_arrAstrotechLevel.Length > 0 && data.nEffectLevel < m_arrAstrotechLevel.Length)
+            if (m_arrAstrotechLevel != null && m_arrAstrotechLevel.Length > 0 && data.nEffectLevel <= m_arrAstrotechLevel.Length)
             {
                 for (int i = 0; i < m_arrAstrotechLevel.Length; i++)
                 {
