@@ -81,6 +81,8 @@ public class UiCheckInfoPropertyDesigner : NGUIDesignerBase
             {
                 if (null != m_arrOtherRoleAttrPanel[ipanel])
                 {
+                    m_arrOtherRoleAttrPanel[ipanel].Release();
+
                     m_uiLogic.RemovePanel(m_arrOtherRoleAttrPanel[ipanel].gameObject);
                 }
             }
