@@ -194,9 +194,8 @@ public class UiCommonSelectSpritePanel : NGUIPanelBase {
                 {
                     return null;
                 }
-                // The prerequisite lookup is cached separately, and Release never clears it, so it
-                // keeps pointing at the first instance's prerequisite even after the tile is set
-                // up again with another id.
+                // The prerequisite lookup is cached separately, and Release clears it together
+                // with the instance cache.
                 if (AData<InstanceData>.Dict.TryGetValue(CurrentInstanceData.worldcopy_prepose, out _preInstanceData))
                 {
                     return _preInstanceData;
@@ -506,7 +505,7 @@ public class UiCommonSelectSpritePanel : NGUIPanelBase {
 
     private void NormalCallBack(object iTarget)
     {
-        if( m_uiRecommend!= null )
+        if( m_uiRecommend!= null && m_bIsPanelSelected )
         {
             m_uiRecommend.SetActive(true);
         }
@@ -517,6 +516,7 @@ public class UiCommonSelectSpritePanel : NGUIPanelBase {
         EventCommonTeamTarget = null;
         b_IsLock = false;
         _instanceData = null;
+        _preInstanceData = null;
         m_aRewardInfo = null;
         m_bIsPanelSelected = false;
         // This stops the one-second countdown loop started in SetInstanceRewardShow, so it cannot
