@@ -52,8 +52,9 @@ public class UiFriendListItemPanel : NGUIPanelBase {
 
 		if(m_uiSpriteIcon != null)
 		{
-		    // Careers missing from the RoleBase table leave the portrait unchanged, so the row can
-		    // keep the previous player's head icon.
+		    // Careers missing from the RoleBase table show no portrait, so the row never keeps the
+		    // previous player's head icon.
+		    m_uiSpriteIcon.spriteName = string.Empty;
 		    if(AData<RoleBase>.Dict.ContainsKey(m_iFriendInfo.Career))
 		    { 
 			    RoleBase cfg = null;
