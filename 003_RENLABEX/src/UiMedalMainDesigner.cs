@@ -342,6 +342,26 @@ public class UiMedalMainDesigner : NGUIDesignerBase
 
     void SetUI()
     {
+        // A promotion chain still running is stopped before the layout is rebuilt.
+        TimeCallBack.StopAllSelf(gameObject);
+        TimeCallBack.StopAllSelf(mChestUI.mNameEffectUI);
+        if (marrRankEffect != null)
+        {
+            for (int i = 0; i < marrRankEffect.Length; ++i)
+            {
+                if (marrRankEffect[i] != null)
+                {
+                    TimeCallBack.StopAllSelf(marrRankEffect[i].gameObject);
+                }
+            }
+        }
+        if (marrHook != null)
+        {
+            for (int i = 0; i < marrHook.Length; ++i)
+            {
+                TimeCallBack.StopAllSelf(marrHook[i]);
+            }
+        }
         SetLeftUI();
         SetRightUI();
 
@@ -760,6 +780,7 @@ public class UiMedalMainDesigner : NGUIDesignerBase
     {
 
         // This subscribes to chest results while the chest tab is visible.
+        LogicMedal.OnGetNewNotify -= OnGetNewMedals;
         LogicMedal.OnGetNewNotify += OnGetNewMedals;
         mPropertyBtn.value = false;
         mMedalBoxBtn.value = true;
@@ -841,7 +862,7 @@ public class UiMedalMainDesigner : NGUIDesignerBase
 
     void OnRefreshCost(E_CoinType _type, int _old, int _new)
     {
-        if (_type == E_CoinType.Ecoin_GoldBean)
+        if (_type == E_CoinType.Ecoin_GoldBean && LogicMedal.oChestData != null)
         {
             // Cost text is red when the gold-bean balance is below the price, white otherwise.
             // [RRGGBBAA] ... [-] is NGUI colour markup.

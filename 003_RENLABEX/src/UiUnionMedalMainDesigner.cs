@@ -374,6 +374,26 @@ public class UiUnionMedalMainDesigner : NGUIDesignerBase
 
     private void SetUI()
     {
+        // A rank-up chain still running is stopped before the layout is rebuilt.
+        TimeCallBack.StopAllSelf(gameObject);
+        TimeCallBack.StopAllSelf(mChestUI.mNameEffectUI);
+        if (marrRankEffect != null)
+        {
+            for (int i = 0; i < marrRankEffect.Length; i ++)
+            {
+                if (marrRankEffect[i] != null)
+                {
+                    TimeCallBack.StopAllSelf(marrRankEffect[i].gameObject);
+                }
+            }
+        }
+        if (marrHook != null)
+        {
+            for (int i = 0; i < marrHook.Length; i ++)
+            {
+                TimeCallBack.StopAllSelf(marrHook[i]);
+            }
+        }
         SetLeftUI();
         SetRightUI();
         // The delay lets the static layout finish building before the rank-up chain starts from
@@ -845,8 +865,8 @@ public class UiUnionMedalMainDesigner : NGUIDesignerBase
 
     private void OnClickChest(GameObject go)
     {
-        // This subscribes each time the tab is clicked. Because OnClickProperty unsubscribes only
-        // once, repeated clicks on the chest tab can add the handler more than once.
+        // This subscribes to chest results while the chest tab is visible.
+        LogicUnionMedal.OnGetNewNotify -= OnGetNewMedals;
         LogicUnionMedal.OnGetNewNotify += OnGetNewMedals;
 
 		mPropertyBtn.value = false;
@@ -934,10 +954,9 @@ public class UiUnionMedalMainDesigner : NGUIDesignerBase
 
     private void OnRefreshCost(E_CoinType _type, int _old, int _new)
     {
-        if (_type == E_CoinType.Medal)
+        if (_type == E_CoinType.Medal && LogicUnionMedal.oChestData != null)
         {
-            // Only the first cost entry is used. This assumes oChestData is non-null and opencost
-            // is non-empty when the medal score changes.
+            // Only the first cost entry is used. This assumes opencost is non-empty.
             int cost = LogicUnionMedal.oChestData.opencost[0].nValue;
             string col = string.Empty;
             // The cost is drawn red when the balance is short and white otherwise, using NGUI
