@@ -387,7 +387,8 @@ public class UiSelectLoginDesigner : NGUIDesignerBase
 
     void OnClickUserCenter(GameObject go)
     {
-        AndroidFunctionLinker.Instance.OpenUserCenter();
+        if (AndroidFunctionLinker.Instance != null)
+            AndroidFunctionLinker.Instance.OpenUserCenter();
     }
 
     void OnClickUserAgreement(GameObject go)
