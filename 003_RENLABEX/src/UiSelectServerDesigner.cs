@@ -46,7 +46,8 @@ public class UiSelectServerDesigner : NGUIDesignerBase
         if (UiLogic != null)
         {
             m_iUiLogic = (UiSelectServerLogic)UiLogic;
-            // The handler is added on every Init call. Each call adds one more subscription.
+            // Any earlier subscription is removed first, so there is only ever one subscription.
+            m_iUiLogic.EventRefreshServerInfo -= RefreshServerInfo;
             m_iUiLogic.EventRefreshServerInfo += RefreshServerInfo;
         }
 
@@ -72,7 +73,7 @@ public class UiSelectServerDesigner : NGUIDesignerBase
             m_uiLabelServerAreaName.text = string.Empty;
         }
 
-        if (m_uiSpriteServerState != null)
+        if (m_uiSpriteServerState != null && m_iUiLogic.GameMaster.ServerInfo != null)
         {
             // StateId is cast to E_LoginStateType to pick the icon. If no data is found, the
             // sprite is left unchanged.
@@ -107,6 +108,11 @@ public class UiSelectServerDesigner : NGUIDesignerBase
         if (m_objSelectServerList != null)
         {
             UIEventListener.Get(m_objSelectServerList.gameObject).onClick = null;
+        }
+
+        if (m_iUiLogic != null)
+        {
+            m_iUiLogic.EventRefreshServerInfo -= RefreshServerInfo;
         }
 
         base.Release();
