@@ -694,13 +694,14 @@ public class UiTalentDesigner:NGUIDesignerBase
                 UiTalentItemPanel uiTalentItemPanel = go.GetComponent<UiTalentItemPanel>();
                 if (null != uiTalentItemPanel)
                 {
-                    // isSelected is set before the switch, so SetSelectedItemPanel can clear it on
-                    // the panel that was previously selected.
+                    // isSelected is set again after the switch, as SetSelectedItemPanel clears it on
+                    // the previously selected panel, which may be this one.
                     uiTalentItemPanel.isSelected = true;
                     TalentInfo info = uiTalentItemPanel.TalentInfo;
                     if (null != info)
                     {
                         SwitchSelectedItemPanel(uiTalentItemPanel);
+                        uiTalentItemPanel.isSelected = true;
                     }
                 }
             }
