@@ -52,8 +52,9 @@ public class UiTombOrderTaskPanel : NGUIPanelBase
         switch (_type)
         {
             case TombOrderType.TombOrder:
-                // Unlike the super branch, this adds without removing first, so calling Init twice
-                // on a normal row subscribes RefreshTaskData twice.
+                // Removing before adding keeps repeated Init calls from stacking duplicate
+                // handlers.
+                m_iLogic.MoudlePlay.LogicWelfare.EventRefreshTombOrderData -= RefreshTaskData;
                 m_iLogic.MoudlePlay.LogicWelfare.EventRefreshTombOrderData += RefreshTaskData;
                 break;
             case TombOrderType.超级:
