@@ -175,11 +175,19 @@ public class UiUnionSelectIconDesigner : RENLABEX.Ui.NGUIDesignerBase
                 m_uiUnionIconBaseView.ResetPosition();
             }
 
-            // A rebuild always resets the chosen base shape to the first entry, dropping any
-            // earlier pick, and shows or hides the unlock tip to match it.
+            // A rebuild keeps the chosen base shape if it is in the list, else falls back to the
+            // first entry, and shows or hides the unlock tip to match it.
             if (ltSpriteIcons.Count > 0 && m_aIconInfo != null)
             {
                 var aUnionIconBasePanel = ltSpriteIcons[0];
+                for (int i = 0; i < ltSpriteIcons.Count; ++i)
+                {
+                    if (ltSpriteIcons[i].NIconBaseId == m_aIconInfo.m_nIconFloorId)
+                    {
+                        aUnionIconBasePanel = ltSpriteIcons[i];
+                        break;
+                    }
+                }
                 m_aIconInfo.m_nIconFloorId = aUnionIconBasePanel.NIconBaseId;
 
                 CTools.SetActive(m_uiUnLockTipsGo, !aUnionIconBasePanel.IconState.UnlockState);
@@ -201,8 +209,9 @@ public class UiUnionSelectIconDesigner : RENLABEX.Ui.NGUIDesignerBase
         if (ColorIds == null) return;
 
         int nCount = ColorIds.Count;
-        // A new list is made on each call without clearing the old one, so repeated calls leave
-        // earlier colour panels in the table.
+        // Old colour panels are cleared first so a repeated refresh does not leave earlier
+        // panels in the table.
+        RemoveIconColorTableList();
         ltSpriteColor = new List<RENLABEX.Ui.UiUnionChangeIconColorPanel>();
         RENLABEX.Ui.UiUnionChangeIconColorPanel aPanel = null;
         if (m_uiColorTable != null)
