@@ -281,6 +281,7 @@ public class UiUnionStorePutOnDesigner : NGUIDesignerBase
         // The type is recorded even if the list control is missing, so bag updates and sorting
         // still target the chosen tab.
         CurBagType = _type;
+        LastRefreshTime = CTools.TickCount();
 
         if (m_aListControl == null)
         {
