@@ -84,6 +84,7 @@ public class UiUnionStoreSelfGoodsDesigner : NGUIDesignerBase
         ToolsForUI.ClearPanelList(ref ltItemPanel, mLogic);
         mLogic.RefreshItemNotify -= UpdateList;
         mLogic.UpdateSingleItem -= UpdateSingleItem;
+        mLogic.PlayMoudle.EventCoinNumChanged -= UpdateDKP;
         base.Release();
     }
 
