@@ -428,7 +428,6 @@ public class UiActivityDesigner : RENLABEX.Ui.NGUIDesignerBase
         // cleared, so the next opening builds a fresh one.
         if (m_uiActivityCalenderPanel != null)
         {
-            m_uiActivityCalenderPanel.Release();
             m_aActivityLogic.RemovePanel(m_uiActivityCalenderPanel.gameObject);
             m_uiActivityCalenderPanel = null;
         }
