@@ -224,18 +224,8 @@ public class RENLABEXListNumControl : MonoBehaviour
 	}
     public void SetoutUpdate(GameObject obj)
 	{
-		int index = m_ltUsed.IndexOf(obj);
-		if (index == -1)
-		{
-			return;
-		}
 		// Drops every live row after obj, then lets MoveUpdate rebuild the rows below it.
-		for (int i = index + 1; i < m_ltUsed.Count; i++)
-		{
-			Enqueue(m_ltUsed[i]);
-		}
-		m_ltUsed.RemoveRange(index + 1, m_ltUsed.Count - index - 1);
-		MoveUpdate(null);
+		SetoutUpdate(m_ltUsed.IndexOf(obj));
 	}
 	/// <summary>
 	/// 根据真实ID去掉部分对象

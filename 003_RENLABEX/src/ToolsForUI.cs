@@ -1745,12 +1745,6 @@ public static class ToolsForUI
             aBlur = new BlurTools();
         }
 
-        // A new RenderTexture is created on every call and handed to the caller, which then owns
-        // it and must release it; it is screen sized with a 24-bit depth buffer.
-        RenderTexture aTexture = new RenderTexture(Screen.width, Screen.height, 24, RenderTextureFormat.ARGB32);
-        // Cleared to black first so areas no camera covers do not show leftover memory.
-        ClearTexture(aTexture);
-
         Camera aCamera = Camera.main;
         if (aCamera == null)
         {
@@ -1759,10 +1753,14 @@ public static class ToolsForUI
 
         if (aCamera == null)
         {
-            aTexture.Release();
-            UnityEngine.Object.Destroy(aTexture);
             return null;
         }
+
+        // A new RenderTexture is created on every call and handed to the caller, which then owns
+        // it and must release it; it is screen sized with a 24-bit depth buffer.
+        RenderTexture aTexture = new RenderTexture(Screen.width, Screen.height, 24, RenderTextureFormat.ARGB32);
+        // Cleared to black first so areas no camera covers do not show leftover memory.
+        ClearTexture(aTexture);
 
         // The scene camera renders into the texture first, then each UI camera draws over the same
         // texture, so the snapshot holds the world with the interface on top.

@@ -97,10 +97,7 @@ namespace RENLABEX.Ui
             {
                 // Earlier panels are handed back first, so a second SetData call rebuilds the
                 // flag entries instead of adding to them.
-                if (m_ltFlagPanelList != null && m_ltFlagPanelList.Count > 0)
-                {
-                    ToolsForUI.ClearPanelList(ref m_ltFlagPanelList, m_uiLogic);
-                }
+                ToolsForUI.ClearPanelList(ref m_ltFlagPanelList, m_uiLogic);
                 if (m_ltFlagPanelList == null)
                 {
                     m_ltFlagPanelList = new List<UiUnionRelationshipDetailFlagPanel>();
