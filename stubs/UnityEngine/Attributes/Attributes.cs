@@ -10,7 +10,7 @@ namespace UnityEngine
 		public int order { get; set; }
 	}
 
-	// The scripts also put it on properties (003_RENLABEX/src/UVOffset.cs), so it is not limited to fields.
+	// The scripts also put it on properties (src/UVOffset.cs), so it is not limited to fields.
 	public sealed partial class SerializeField : Attribute { }
 
 	[AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)]
