@@ -5,7 +5,7 @@
 // each an emblem and its count) leave it for their skill_gad_data decompose (a coin's item into its coin, 189; else the
 // bag, 116) (SRequestEecomposeArmResultMsg1801 with the bag). The lit trays exchanged for essence
 // (CRequestExchangeOfEssenceMsg1798) go out for their skill_gad_astrolabe item_refund_essence (the essence coin, 189)
-// (SRequestExchangeOfEssenceResultMsg1799 with every tray; the client registers no 1799, CMoudlePlay.5.cs:724-731, and
+// (SRequestExchangeOfEssenceResultMsg1799 with every tray; the client registers no 1799, CMoudlePlay.Create.cs:724-731, and
 // takes the trays with the slots, 1802, as on entering). Else result false.
 using System;
 using System.Collections.Generic;
