@@ -285,14 +285,14 @@ namespace LiteCommon
 				if (_Value.GetType() != m_Type)
 					return null;
 				
-				fastJSON.JSONParameters tempJOSNParameters = new fastJSON.JSONParameters();
+				fastJSON.JSONParameters tempJSONParameters = new fastJSON.JSONParameters();
 				if (m_IgnoreAttributes != null && m_IgnoreAttributes.Length > 0)
 				{
 					// Attribute types listed here are passed to fastJSON so fields carrying them
 					// are left out of the JSON.
-					tempJOSNParameters.IgnoreAttributes.AddRange(m_IgnoreAttributes);
+					tempJSONParameters.IgnoreAttributes.AddRange(m_IgnoreAttributes);
 				}
-				return fastJSON.JSON.ToJSON(_Value, tempJOSNParameters);
+				return fastJSON.JSON.ToJSON(_Value, tempJSONParameters);
 			}
 			
 			public override void Set(object _Obj, FieldInfo _FieldInfo, object _Value)
