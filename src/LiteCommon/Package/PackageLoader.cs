@@ -38,7 +38,7 @@ namespace LiteCommon.Package
 
 
 
-			public event OnAssetBundleLoaded EvtAssetBunldeLoaded = null;
+			public event OnAssetBundleLoaded EvtAssetBundleLoaded = null;
 
 			public void AddRef()
 			{
@@ -146,23 +146,23 @@ namespace LiteCommon.Package
 
 				// The sync path adds straight to the loaded map, so a second sync load of the same
 				// pack name throws on the duplicate key.
-				PackageLoader.m_mapBunldeLoaded.Add( strPackName, this );
+				PackageLoader.m_mapBundleLoaded.Add( strPackName, this );
 
-				if( null != EvtAssetBunldeLoaded )
+				if( null != EvtAssetBundleLoaded )
 				{
-					EvtAssetBunldeLoaded(strPackName, this);
+					EvtAssetBundleLoaded(strPackName, this);
 					// Listeners fire once; clearing the event keeps a later load of this info from
 					// calling stale tasks.
-					EvtAssetBunldeLoaded = null;
+					EvtAssetBundleLoaded = null;
 				}
 			}
 
 
-			public IEnumerator StartToLoadAssetBunlde( string strPackName )
+			public IEnumerator StartToLoadAssetBundle( string strPackName )
 			{
 				strPackageName = strPackName;
 
-				PackageLoader.m_mapBunldeLoading.Add( strPackName, this );
+				PackageLoader.m_mapBundleLoading.Add( strPackName, this );
 
 				string strPackagePath = PackageLoaderTools.GetPackagePathBundle( strPackName + ".jpg" );
 
@@ -172,7 +172,7 @@ namespace LiteCommon.Package
 				
 				// The entry can be gone from the loading map by now, in which case the result is
 				// dropped and no callback runs.
-				if( PackageLoader.m_mapBunldeLoading.ContainsKey( strPackageName ) )
+				if( PackageLoader.m_mapBundleLoading.ContainsKey( strPackageName ) )
 				{
 					bundle = request.assetBundle;
 
@@ -183,9 +183,9 @@ namespace LiteCommon.Package
 
 					// Ref 0 after the async load means every task holding this pack stopped while
 					// it loaded, so the fresh bundle is unloaded instead of being published.
-					if( PackageLoader.m_mapBunldeLoading[strPackageName].Ref == 0 )
+					if( PackageLoader.m_mapBundleLoading[strPackageName].Ref == 0 )
 					{
-						PackageLoader.m_mapBunldeLoading.Remove( strPackageName );
+						PackageLoader.m_mapBundleLoading.Remove( strPackageName );
 
 						if( null != bundle )
 						{
@@ -196,14 +196,14 @@ namespace LiteCommon.Package
 					}
 					else
 					{
-						PackageLoader.m_mapBunldeLoading.Remove( strPackName );
+						PackageLoader.m_mapBundleLoading.Remove( strPackName );
 
-						PackageLoader.m_mapBunldeLoaded.Add( strPackName, this );
+						PackageLoader.m_mapBundleLoaded.Add( strPackName, this );
 
-						if( null != EvtAssetBunldeLoaded )
+						if( null != EvtAssetBundleLoaded )
 						{
-							EvtAssetBunldeLoaded( strPackName, this );
-							EvtAssetBunldeLoaded = null;
+							EvtAssetBundleLoaded( strPackName, this );
+							EvtAssetBundleLoaded = null;
 						}
 					}
 				}
@@ -336,11 +336,11 @@ namespace LiteCommon.Package
 						{
 							iAbInfo.SubRef();
 
-							iAbInfo.EvtAssetBunldeLoaded -= OnSingleDepPackageLoaded;
+							iAbInfo.EvtAssetBundleLoaded -= OnSingleDepPackageLoaded;
 
 							// Only packs already in the loaded map are freed here; a pack still
-							// loading is left to the Ref check in StartToLoadAssetBunlde.
-							if( 0 == iAbInfo.Ref && PackageLoader.m_mapBunldeLoaded.ContainsKey( iAbInfo.strPackageName ) )
+							// loading is left to the Ref check in StartToLoadAssetBundle.
+							if( 0 == iAbInfo.Ref && PackageLoader.m_mapBundleLoaded.ContainsKey( iAbInfo.strPackageName ) )
 							{
 								if( null != iAbInfo.Bundle )
 								{
@@ -348,7 +348,7 @@ namespace LiteCommon.Package
 									iAbInfo.Bundle = null;
 								}
 
-								PackageLoader.m_mapBunldeLoaded.Remove( iAbInfo.strPackageName );
+								PackageLoader.m_mapBundleLoaded.Remove( iAbInfo.strPackageName );
 							}
 						}
 					}
@@ -367,7 +367,7 @@ namespace LiteCommon.Package
 				// asset is read; any one still loading stops here and a later callback retries.
 				for( int i = 0; i < ltDepPackageName.Count; ++ i )
 				{
-					if ( !PackageLoader.m_mapBunldeLoaded.ContainsKey( ltDepPackageName[i] ) )
+					if ( !PackageLoader.m_mapBundleLoaded.ContainsKey( ltDepPackageName[i] ) )
 					{
 						return;
 					}
@@ -391,19 +391,19 @@ namespace LiteCommon.Package
 
 				for( int i = 0; null != ltDepPackageName && i < ltDepPackageName.Count; ++ i )
 				{
-					if( PackageLoader.m_mapBunldeLoaded.ContainsKey( ltDepPackageName[i] ) )
+					if( PackageLoader.m_mapBundleLoaded.ContainsKey( ltDepPackageName[i] ) )
 					{
-						PackageLoader.m_mapBunldeLoaded[ltDepPackageName[i]].AddRef();
-						iLoadedGoInfo.ltDepAssetBundleInfo.Add( PackageLoader.m_mapBunldeLoaded[ltDepPackageName[i]] );
+						PackageLoader.m_mapBundleLoaded[ltDepPackageName[i]].AddRef();
+						iLoadedGoInfo.ltDepAssetBundleInfo.Add( PackageLoader.m_mapBundleLoaded[ltDepPackageName[i]] );
 						++ nLoadResourceProgressCur;
 						RefreshLoadResourceProgress();
 					}
-					else if( PackageLoader.m_mapBunldeLoading.ContainsKey( ltDepPackageName[i] ) )
+					else if( PackageLoader.m_mapBundleLoading.ContainsKey( ltDepPackageName[i] ) )
 					{
-						PackageLoader.m_mapBunldeLoading[ltDepPackageName[i]].AddRef();
-						iLoadedGoInfo.ltDepAssetBundleInfo.Add( PackageLoader.m_mapBunldeLoading[ltDepPackageName[i]] );
+						PackageLoader.m_mapBundleLoading[ltDepPackageName[i]].AddRef();
+						iLoadedGoInfo.ltDepAssetBundleInfo.Add( PackageLoader.m_mapBundleLoading[ltDepPackageName[i]] );
 						isAllDepPackageLoaded = false;
-						PackageLoader.m_mapBunldeLoading[ltDepPackageName[i]].EvtAssetBunldeLoaded += OnSingleDepPackageLoaded;
+						PackageLoader.m_mapBundleLoading[ltDepPackageName[i]].EvtAssetBundleLoaded += OnSingleDepPackageLoaded;
 					}
 					else
 					{
@@ -435,7 +435,7 @@ namespace LiteCommon.Package
 						// The tick count is the tie-breaker DichotomyInsert uses when two packs
 						// have equal Ref.
 						info.Timestamp = Environment.TickCount;
-						info.EvtAssetBunldeLoaded += OnSingleDepPackageLoaded;
+						info.EvtAssetBundleLoaded += OnSingleDepPackageLoaded;
 						info.strPackageName = ltNeedToLoadPackages[i];
 						info.bShowLogError = bShowLogError;
 						// Each newly created info starts with one reference owned by this task and
@@ -445,7 +445,7 @@ namespace LiteCommon.Package
 
 						if( bAsync )
 						{
-							CoroutineManager.Instance.StartCoroutineSingle( info.StartToLoadAssetBunlde( ltNeedToLoadPackages[i] ) );
+							CoroutineManager.Instance.StartCoroutineSingle( info.StartToLoadAssetBundle( ltNeedToLoadPackages[i] ) );
 						}
 						else
 						{
@@ -464,7 +464,7 @@ namespace LiteCommon.Package
 				{
 					case TResourceType.Prefab:
 					{
-						if( !PackageLoader.m_mapBunldeLoaded.ContainsKey( strPackageName ) )
+						if( !PackageLoader.m_mapBundleLoaded.ContainsKey( strPackageName ) )
 						{
 							BLog.E( "can`t find bundle: " + strPackageName );
 
@@ -483,7 +483,7 @@ namespace LiteCommon.Package
 							break;
 						}
 
-						AssetBundle obj = PackageLoader.m_mapBunldeLoaded[strPackageName].Bundle;
+						AssetBundle obj = PackageLoader.m_mapBundleLoaded[strPackageName].Bundle;
 
 						if( bAsync )
 						{
@@ -758,8 +758,8 @@ namespace LiteCommon.Package
 
 		public static int static_FreeAbCount = 0;
 
-		public static Dictionary<string, AssetBundleInfo> m_mapBunldeLoaded = new Dictionary<string, AssetBundleInfo>();
-		public static Dictionary<string, AssetBundleInfo> m_mapBunldeLoading = new Dictionary<string, AssetBundleInfo>();
+		public static Dictionary<string, AssetBundleInfo> m_mapBundleLoaded = new Dictionary<string, AssetBundleInfo>();
+		public static Dictionary<string, AssetBundleInfo> m_mapBundleLoading = new Dictionary<string, AssetBundleInfo>();
 		public static Dictionary<string, LoadedGOInfo>m_mapLoadedGOInfoByPath = new Dictionary<string, LoadedGOInfo>();
 
 		static List<AssetBundleInfo> m_ltDelAssetBundle = new List<AssetBundleInfo>();
@@ -767,7 +767,7 @@ namespace LiteCommon.Package
 
 		public static void UnLoadUnUsedAssetBundles()
 		{
-			using( Dictionary<string, AssetBundleInfo>.Enumerator iter = m_mapBunldeLoaded.GetEnumerator() )
+			using( Dictionary<string, AssetBundleInfo>.Enumerator iter = m_mapBundleLoaded.GetEnumerator() )
 			{
 				while( iter.MoveNext() )
 				{
@@ -786,7 +786,7 @@ namespace LiteCommon.Package
 			// while it is being enumerated.
 			for( int i = 0; i < m_ltDelAssetBundlePath.Count; ++ i )
 			{
-				m_mapBunldeLoaded.Remove( m_ltDelAssetBundlePath[i] );
+				m_mapBundleLoaded.Remove( m_ltDelAssetBundlePath[i] );
 			}
 
 			for( int i = 0; i < m_ltDelAssetBundle.Count; ++ i )
@@ -875,7 +875,7 @@ namespace LiteCommon.Package
 							info.Bundle = null;
 						}
 
-						m_mapBunldeLoaded.Remove( info.strPackageName );
+						m_mapBundleLoaded.Remove( info.strPackageName );
 					}
 				}
 
@@ -965,12 +965,12 @@ namespace LiteCommon.Package
 		{
 			for( int i = 0; i < static_ltAssetBundleInfos.Count; ++ i )
 			{
-				if( ab.Ref < m_mapBunldeLoaded[static_ltAssetBundleInfos[i]].Ref )
+				if( ab.Ref < m_mapBundleLoaded[static_ltAssetBundleInfos[i]].Ref )
 				{
 					static_ltAssetBundleInfos.Insert( i, strPath );
 					return;
 				}
-				else if( ab.Ref == m_mapBunldeLoaded[static_ltAssetBundleInfos[i]].Ref && ab.Timestamp > m_mapBunldeLoaded[static_ltAssetBundleInfos[i]].Timestamp )
+				else if( ab.Ref == m_mapBundleLoaded[static_ltAssetBundleInfos[i]].Ref && ab.Timestamp > m_mapBundleLoaded[static_ltAssetBundleInfos[i]].Timestamp )
 				{
 					static_ltAssetBundleInfos.Insert( i, strPath );
 					return;
