@@ -46,9 +46,9 @@ public class UiCurrencyLabelPanel : NGUIPanelBase
     /// <summary>
     /// Refreshes only when the coin type this label shows changes.
     /// </summary>
-    void OnCurrencyChange(E_CoinType arg1, int arg2, int arg3)
+    void OnCurrencyChange(E_CoinType coinType, int lastValue, int newValue)
     {
-        if (arg1 != CurrencyType)
+        if (coinType != CurrencyType)
         {
             return;
         }

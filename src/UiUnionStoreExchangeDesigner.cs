@@ -193,19 +193,19 @@ public class UiUnionStoreExchangeDesigner : NGUIDesignerBase
     }
 
     /// <summary>
-    /// Reacts only to DKP changes; arg3 is used as the new balance, so each listed price can
+    /// Reacts only to DKP changes; newValue is used as the new balance, so each listed price can
     /// recolor against it.
     /// </summary>
-    private void UpdateDKP(E_CoinType arg1, int arg2, int arg3)
+    private void UpdateDKP(E_CoinType coinType, int lastValue, int newValue)
     {
-        if (arg1 == E_CoinType.UNION_DKP)
+        if (coinType == E_CoinType.UNION_DKP)
         {
-            ShowScore(arg3);
+            ShowScore(newValue);
             if (ltItemPanel!=null)
             {
                 for (int i = 0; i < ltItemPanel.Count; i++)
                 {
-                    ltItemPanel[i].ChangePriceColor(arg3);
+                    ltItemPanel[i].ChangePriceColor(newValue);
                 }
             }
         }

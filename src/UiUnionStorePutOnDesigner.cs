@@ -183,11 +183,11 @@ public class UiUnionStorePutOnDesigner : NGUIDesignerBase
         SetLabelText(m_ScoreCount, ToolsForUI.GetOverCount(_num));
     }
 
-    void UpdateDKP(E_CoinType arg1, int arg2, int arg3)
+    void UpdateDKP(E_CoinType coinType, int lastValue, int newValue)
     {
-        if (arg1 == E_CoinType.UNION_DKP)
+        if (coinType == E_CoinType.UNION_DKP)
         {
-            ShowScore(arg3);
+            ShowScore(newValue);
         }
     }
 

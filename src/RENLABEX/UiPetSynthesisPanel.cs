@@ -370,7 +370,7 @@ namespace RENLABEX
                 CheckRePoint();
             }
 
-            private void OnPetCompoundResult(int arg1, bool isSuccess)
+            private void OnPetCompoundResult(int parentPetId, bool isSuccess)
             {
                 if (isSuccess)
                 {

@@ -514,10 +514,10 @@ namespace RENLABEX.Game
         /// <summary>
         /// 货币数量改变刷新UI
         /// </summary>
-        /// <param name="arg1"></param>
+        /// <param name="coinType"></param>
         /// <param name="lastValue"></param>
         /// <param name="newValue"></param>
-        private void UpdateItemMaterial(E_CoinType arg1, int lastValue, int newValue)
+        private void UpdateItemMaterial(E_CoinType coinType, int lastValue, int newValue)
         {
             ReSetRedPoint();
         }

@@ -437,7 +437,7 @@ namespace RENLABEX.Game
             SetEuipCollectionSysRedPoint();
         }
 
-        private void OnCoinChange(E_CoinType arg1, int arg2, int arg3)
+        private void OnCoinChange(E_CoinType coinType, int lastValue, int newValue)
         {
             SetEuipCollectionSysRedPoint();
         }

@@ -2150,12 +2150,12 @@ namespace RENLABEX.Game
 
         }
 
-        private void UpdateItemMaterial(E_CoinType arg1, int lastValue, int newValue)
+        private void UpdateItemMaterial(E_CoinType coinType, int lastValue, int newValue)
         {
-            var itemId = CTools.GetCurrencyId(arg1);
+            var itemId = CTools.GetCurrencyId(coinType);
 
             var amuletReddot = m_iMoudlePlay.LogicRedPoint.CheckRedPointState(RedPointFunctionType.Amulet);
-            if (arg1 == E_CoinType.AmuletEquipEnergy)
+            if (coinType == E_CoinType.AmuletEquipEnergy)
             {
                 // A rise can light the amulet dot and a fall can clear it, so either refreshes the
                 // amulet dot.

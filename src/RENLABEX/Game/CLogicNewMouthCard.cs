@@ -474,7 +474,7 @@ namespace RENLABEX.Game
         {
             ReSetRedPoint();
         }
-        void UpdateItemMaterial(E_CoinType arg1, int lastValue, int newValue)
+        void UpdateItemMaterial(E_CoinType coinType, int lastValue, int newValue)
         { 
             ReSetRedPoint();
         }

@@ -1105,10 +1105,10 @@ namespace RENLABEX.Game
         /// <summary>
         /// 服务器更新道具数量通知
         /// </summary>
-        /// <param name="arg1"></param>
-        /// <param name="arg2"></param>
-        /// <param name="arg3"></param>
-        private void UpdateItemMaterial(E_CoinType arg1, int arg2, int arg3)
+        /// <param name="coinType"></param>
+        /// <param name="lastValue"></param>
+        /// <param name="newValue"></param>
+        private void UpdateItemMaterial(E_CoinType coinType, int lastValue, int newValue)
         {
             // The numbers are a coin type, a count and a threshold. When count >= threshold only
             // the team part of the main badge is rechecked, and that happens only if the badge is
@@ -1117,7 +1117,7 @@ namespace RENLABEX.Game
             {
                 return;
             }
-            if (arg2 >= arg3)
+            if (lastValue >= newValue)
             {
                 if (MoudlePlay.LogicRedPoint.CheckRedPointState(RedPointFunctionType.PetMain))
                 {

@@ -328,9 +328,9 @@ namespace RENLABEX.Game
             ATPackage.Instance.RegistResponseCallback<SResponseChapterListMsg788>(788, HandleChapterListMsg);
         }
 
-        void CoinNumChanged(E_CoinType arg1, int arg2, int arg3)
+        void CoinNumChanged(E_CoinType coinType, int lastValue, int newValue)
         {
-            switch (arg1)
+            switch (coinType)
             {
                 case E_CoinType.None:
                     break;

@@ -165,7 +165,7 @@ namespace RENLABEX.Game
             SetSaintbeastRedPoint();
         }
 
-        private void OnCoinChange(E_CoinType arg1, int arg2, int arg3)
+        private void OnCoinChange(E_CoinType coinType, int lastValue, int newValue)
         {
             // Coin changes also recalculate the badge, since upgrade costs are checked through the
             // same item counts.

@@ -1289,7 +1289,7 @@ namespace RENLABEX.Game
             ResetSoulFeatherRedPoint();
         }
 
-        void UpdateItemMaterial(E_CoinType arg1, int arg2, int arg3)
+        void UpdateItemMaterial(E_CoinType coinType, int lastValue, int newValue)
         {
             ResetWingsRedPoint();
             ResetSoulFeatherRedPoint();

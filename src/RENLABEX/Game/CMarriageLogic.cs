@@ -1871,7 +1871,7 @@ namespace RENLABEX.Game
             MarriageEquipLogic.ReSetRedPoint();
         }
 
-        void UpdateItemMaterial(E_CoinType arg1, int lastValue, int newValue)
+        void UpdateItemMaterial(E_CoinType coinType, int lastValue, int newValue)
         {
             MarriageEquipLogic.ReSetRedPoint();
         }

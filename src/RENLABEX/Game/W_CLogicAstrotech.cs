@@ -303,17 +303,17 @@ namespace RENLABEX.Game
         /// Only Energy changes matter. When the amount rises and the feed dot is already on, or
         /// falls and it is already off, the dot cannot change, so the recompute is skipped.
         /// </summary>
-        private void UpdateItemMaterial(E_CoinType arg1, int arg2, int arg3)
+        private void UpdateItemMaterial(E_CoinType coinType, int lastValue, int newValue)
         {
-            if (arg1 != E_CoinType.Energy)
+            if (coinType != E_CoinType.Energy)
                 return;
 
             bool bIsContainProp = m_iMoudlePlay.LogicRedPoint.CheckRedPointState(RedPointFunctionType.AstrotechSwallow);
 
-            if (arg3 > arg2 && bIsContainProp)
+            if (newValue > lastValue && bIsContainProp)
                 return;
 
-            if (arg3 < arg2 && !bIsContainProp)
+            if (newValue < lastValue && !bIsContainProp)
                 return;
 
             ReSetRedPosition();

@@ -360,7 +360,7 @@ namespace RENLABEX.UI
         /// <summary>
         /// 刷新背包时，更新红点
         /// </summary>
-        private void UpdateItemMaterial(E_CoinType arg1, int lastValue, int newValue)
+        private void UpdateItemMaterial(E_CoinType coinType, int lastValue, int newValue)
         {
             SetRedTipState();
         }

@@ -401,14 +401,14 @@ namespace RENLABEX.Ui
 
         }
 
-        void OnEvtRefreshAppearance(CLogicBackWing.ModelAppearanceInfo arg0)
+        void OnEvtRefreshAppearance(CLogicBackWing.ModelAppearanceInfo appearanceInfo)
         {
 
-            if (arg0 != null && m_ltItemCommonPanel != null)
+            if (appearanceInfo != null && m_ltItemCommonPanel != null)
             {
                 // activeLayer 1 means the item was just activated, so the previously selected row
                 // drops its in-use mark before the refresh.
-                if (arg0.activeLayer == 1)
+                if (appearanceInfo.activeLayer == 1)
                 {
                     if (m_uiLastItemCommonPanel != null)
                     {
@@ -421,14 +421,14 @@ namespace RENLABEX.Ui
                 int nLayer = 0;
                 // Rows are refreshed only when the event is for the tab being shown; an event for
                 // another tab only updates the detail panel, red dots and model.
-                if (m_UILogic.CurSelectedType == arg0.type)
+                if (m_UILogic.CurSelectedType == appearanceInfo.type)
                 {
                     for (int i = 0; i < m_ltItemCommonPanel.Count; i++)
                     {
                         switch (m_UILogic.CurSelectedType)
                         {
                             case eModelAppearanceType.E_BACKEQUIP:
-                                if (m_ltItemCommonPanel[i].aWingInfo.wing.iId == arg0.id)
+                                if (m_ltItemCommonPanel[i].aWingInfo.wing.iId == appearanceInfo.id)
                                 {
                                     if (m_ltItemCommonPanel[i].aWingInfo.info != null)
                                     {
@@ -470,7 +470,7 @@ namespace RENLABEX.Ui
                                 break;
 
                             case eModelAppearanceType.E_FASHION:
-                                if (m_ltItemCommonPanel[i].aFashionInfo.fashion.iId == arg0.id)
+                                if (m_ltItemCommonPanel[i].aFashionInfo.fashion.iId == appearanceInfo.id)
                                 {
                                     if (m_ltItemCommonPanel[i].aFashionInfo.info != null)
                                     {
@@ -514,7 +514,7 @@ namespace RENLABEX.Ui
                                 break;
 
                             case eModelAppearanceType.E_WEAPON:
-                                if (m_ltItemCommonPanel[i].aWeaponInfo.weapon.iId == arg0.id)
+                                if (m_ltItemCommonPanel[i].aWeaponInfo.weapon.iId == appearanceInfo.id)
                                 {
                                     if (m_ltItemCommonPanel[i].aWeaponInfo.info != null)
                                     {

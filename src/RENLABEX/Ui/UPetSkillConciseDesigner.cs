@@ -108,12 +108,12 @@ namespace RENLABEX.Ui
 		}
 
 		/// <summary>
-		/// Refreshes the cost label only when arg2 is below arg3. Equal or larger values return
+		/// Refreshes the cost label only when lastValue is below newValue. Equal or larger values return
 		/// early and leave the label as it was.
 		/// </summary>
-		private void RefreshCoinNumChanged(E_CoinType arg1, int arg2, int arg3)
+		private void RefreshCoinNumChanged(E_CoinType coinType, int lastValue, int newValue)
 		{
-			if (arg2 >= arg3)
+			if (lastValue >= newValue)
 			{
 				return;
 			}

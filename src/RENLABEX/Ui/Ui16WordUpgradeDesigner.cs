@@ -388,7 +388,7 @@ namespace RENLABEX.Ui {
             }
         }
 
-        private void CoinNumChanged(E_CoinType arg1, int arg2, int arg3) {
+        private void CoinNumChanged(E_CoinType coinType, int lastValue, int newValue) {
             if (this.Logic16Word.IsSelectAutoBuy) {
                 this.GetCostMoney(true);
             }

@@ -173,7 +173,7 @@ namespace RENLABEX.Ui
         /// Every displayed balance is refreshed whatever coin changed, so the event arguments are
         /// not used.
         /// </summary>
-        private void OnCoinChange(E_CoinType arg1, int arg2, int arg3)
+        private void OnCoinChange(E_CoinType coinType, int lastValue, int newValue)
         {
             for (int i = 0; i < CurrencyPanels.Length; i++)
             {

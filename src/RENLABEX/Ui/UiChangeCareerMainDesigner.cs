@@ -148,7 +148,7 @@ namespace RENLABEX.Ui
 
 			base.ShowFinished ();
 		}
-		private void CoinNumChanged(E_CoinType arg1, int arg2 ,int arg3)
+		private void CoinNumChanged(E_CoinType coinType, int lastValue ,int newValue)
 		{
 			// Coin changes are ignored until an acupoint has been selected, because the costs come
 			// from it.

@@ -478,7 +478,7 @@ namespace RENLABEX.Ui
                 PlayVoiceObj.enabled = false;
         }
 
-        void RefreshCoin(E_CoinType arg1, int arg2,int arg3)
+        void RefreshCoin(E_CoinType coinType, int lastValue,int newValue)
         {
             if (GoldLabel != null)
                 GoldLabel.text = ToolsForUI.GetOverCount(RENLABEX.Game.CGameMaster.Instance.MoudlePlay.RoleInfo.GetCurrencyNum(E_CoinType.Gold, true));

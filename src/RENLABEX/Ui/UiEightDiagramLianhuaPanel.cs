@@ -320,7 +320,7 @@ namespace RENLABEX.Ui
             SetupLockCost();
         }
 
-        void OnCoinChange(E_CoinType arg1, int arg2, int arg3)
+        void OnCoinChange(E_CoinType coinType, int lastValue, int newValue)
         {
             SetupLockCost();
         }

@@ -84,7 +84,7 @@ namespace RENLABEX.Ui
             base.Open();
         }
 
-        private void OnCoinChange(E_CoinType arg1, int arg2, int arg3)
+        private void OnCoinChange(E_CoinType coinType, int lastValue, int newValue)
         {
             this._combineModel.CustomNotify(3, new object[0]);
         }

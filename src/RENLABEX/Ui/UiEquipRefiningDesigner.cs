@@ -701,10 +701,10 @@ namespace RENLABEX.Ui
             }
         }
 
-        void OnConsumeItemsChanged(E_CoinType arg1, int arg2, int arg3)
+        void OnConsumeItemsChanged(E_CoinType coinType, int lastValue, int newValue)
         {
             // Only coin changes alter affordability for silver; other currency types are ignored.
-            if (arg1 == E_CoinType.Coin && curEquip != null && curPropIndex >= 0 && curPropIndex < curEquip.ltPropAdd.Count)
+            if (coinType == E_CoinType.Coin && curEquip != null && curPropIndex >= 0 && curPropIndex < curEquip.ltPropAdd.Count)
             {
                 UpdateSliver();
             }

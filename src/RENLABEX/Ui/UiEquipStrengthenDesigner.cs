@@ -752,7 +752,7 @@ namespace RENLABEX.Ui
       }
     }
 
-    void OnConsumeItemsChanged(E_CoinType arg1, int arg2, int arg3)
+    void OnConsumeItemsChanged(E_CoinType coinType, int lastValue, int newValue)
     {
       RefreshStrengthenConsumes();
     }

@@ -201,15 +201,15 @@ namespace RENLABEX.Ui
         }
 
         /// <summary>
-        /// arg2 is the old amount and arg3 the new one. Only increases are reported, as the gain.
+        /// lastValue is the old amount and newValue the new one. Only increases are reported, as the gain.
         /// </summary>
-        private void OnSilverChanged(E_CoinType arg1, int arg2, int arg3)
+        private void OnSilverChanged(E_CoinType coinType, int lastValue, int newValue)
         {
-            if (arg3 > arg2)
+            if (newValue > lastValue)
             {
                 if (this.EventExchangeCoin != null)
                 {
-                    this.EventExchangeCoin(arg1, arg3 - arg2);
+                    this.EventExchangeCoin(coinType, newValue - lastValue);
                 }
             }
         }

@@ -635,7 +635,7 @@ namespace RENLABEX.Ui
                 GetCostMoney(true);
         }
 
-        void CoinNumChanged(E_CoinType arg1, int arg2, int arg3)
+        void CoinNumChanged(E_CoinType coinType, int lastValue, int newValue)
         {
             if (m_iUiLogic.MoudlePlay.LogicFootMark.IsSelected)
                 GetCostMoney(true);

@@ -170,9 +170,9 @@ namespace RENLABEX.Ui
         /// Only silver changes matter; they are passed on with item id 0, which listeners get as
         /// the coin signal rather than a real item.
         /// </summary>
-        private void UpdateRoleMoney(E_CoinType arg1, int arg2, int arg3)
+        private void UpdateRoleMoney(E_CoinType coinType, int lastValue, int newValue)
         {
-            if (arg1 == E_CoinType.Silver)
+            if (coinType == E_CoinType.Silver)
             {
                 if (EventUpdateCombineMaterial != null)
                     EventUpdateCombineMaterial(0);

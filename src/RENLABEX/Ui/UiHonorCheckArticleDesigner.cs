@@ -122,11 +122,11 @@ namespace RENLABEX.Ui
             base.Init();
         }
 
-        private void EventUpdateCoinNum(E_CoinType arg1, int arg2, int arg3)
+        private void EventUpdateCoinNum(E_CoinType coinType, int lastValue, int newValue)
         {
             // Only energy changes matter, because energy is the upgrade currency. The material
             // counts and the button are refreshed too, because upgradeability depends on both.
-            if (arg1 == E_CoinType.Energy)    //煞气值
+            if (coinType == E_CoinType.Energy)    //煞气值
             {
                 UpdateNeedEnergy();
                 UpdateBagUpdate(null, E_BagUpdateType.ChangeCount);

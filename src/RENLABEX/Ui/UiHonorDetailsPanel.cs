@@ -243,14 +243,14 @@ namespace RENLABEX.Ui
         /// <summary>
         /// 更新金钱显示
         /// </summary>
-        /// <param name="arg1"></param>
-        /// <param name="arg2"></param>
-        /// <param name="arg3"></param>
-        void UpdateCoinNum(E_CoinType arg1, int arg2, int arg3)
+        /// <param name="coinType"></param>
+        /// <param name="lastValue"></param>
+        /// <param name="newValue"></param>
+        void UpdateCoinNum(E_CoinType coinType, int lastValue, int newValue)
         {
             // Only the energy currency changes the energy label and item counts. The red point is
             // refreshed for every coin type.
-            if (arg1 == E_CoinType.Assets_BreakChance)
+            if (coinType == E_CoinType.Assets_BreakChance)
             {
                 UpdateNeedEnergy();
                 UpdateBagUpdate(null, 0);

@@ -1063,10 +1063,10 @@ namespace RENLABEX.Ui
         /// <summary>
         /// 监听货币变化
         /// </summary>
-        /// <param name="arg1"></param>
-        /// <param name="arg2"></param>
-        /// <param name="arg3"></param>
-        private void OnCoinChange(E_CoinType arg1, int arg2, int arg3)
+        /// <param name="coinType"></param>
+        /// <param name="lastValue"></param>
+        /// <param name="newValue"></param>
+        private void OnCoinChange(E_CoinType coinType, int lastValue, int newValue)
         {
             // A coin change only raises UpdateCoin, so the view rechecks affordability without
             // rebuilding the model.

@@ -705,7 +705,7 @@ namespace RENLABEX.Ui
         /// A coin change refreshes the cost display through the same path as item changes. The item
         /// id passed is not used there.
         /// </summary>
-        private void CoinNumChanged(E_CoinType arg1, int arg2, int arg3)
+        private void CoinNumChanged(E_CoinType coinType, int lastValue, int newValue)
         {
             UpdateMountMaterial(0);
         }

@@ -278,7 +278,7 @@ namespace RENLABEX.Ui
         /// CTools.GetCurrencyId gives for the coin type, so the view handles coins and items on one
         /// path.
         /// </summary>
-        private void RefreshCoinNumChanged(E_CoinType eCoinType, int arg2, int arg3)
+        private void RefreshCoinNumChanged(E_CoinType eCoinType, int lastValue, int newValue)
         {
             if (EventUpdateBagInfo != null)
             {

@@ -1042,9 +1042,9 @@ namespace RENLABEX.Ui
         /// <summary>
         /// 货币数量增加
         /// </summary>
-        /// <param name="arg1"></param>
-        /// <param name="arg2"></param>
-        private void CoinNumChanged(E_CoinType arg1, int arg2, int arg3)
+        /// <param name="coinType"></param>
+        /// <param name="lastValue"></param>
+        private void CoinNumChanged(E_CoinType coinType, int lastValue, int newValue)
         {
 
             if (m_uiMountSpiritAnimalLogic.MoudlePlay.LogicMount.IsSpiritSelected)

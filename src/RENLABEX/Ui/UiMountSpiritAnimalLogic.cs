@@ -164,11 +164,11 @@ namespace RENLABEX.Ui
             }
         }
 
-        void UpdateRoleMoney(E_CoinType arg1, int arg2, int arg3)
+        void UpdateRoleMoney(E_CoinType coinType, int lastValue, int newValue)
         {
             // Only silver changes are passed on, with item id 0 marking a currency change rather
             // than an item.
-            if (arg1 == E_CoinType.Silver)
+            if (coinType == E_CoinType.Silver)
             {
                 if (EventUpdateCombineMaterial != null)
                 {

@@ -319,7 +319,7 @@ namespace RENLABEX.Ui
                 GetCostMoney(true);
             }
         }
-        private void CoinNumChanged(E_CoinType arg1, int arg2, int arg3)
+        private void CoinNumChanged(E_CoinType coinType, int lastValue, int newValue)
         {
             if (m_iUiLogic.MoudlePlay.LogicMount.IsSelected)
             {

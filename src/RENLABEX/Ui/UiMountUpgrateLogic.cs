@@ -110,11 +110,11 @@ namespace RENLABEX.Ui
             }
         }
 
-        private void UpdateRoleMoney(E_CoinType arg1, int arg2, int arg3)
+        private void UpdateRoleMoney(E_CoinType coinType, int lastValue, int newValue)
         {
             // Only silver changes matter here. Item id 0 tells listeners to refresh the coin cost,
             // not a material.
-            if (arg1 == E_CoinType.Silver)
+            if (coinType == E_CoinType.Silver)
             {
                 if (EventUpdateCombineMaterial != null)
                 {

@@ -573,7 +573,7 @@ namespace RENLABEX.Ui
             m_uiCultivateNeedItem.Reposition();
         }
 
-        private void RefreshNeedMoney(E_CoinType arg1, int arg2, int arg3)
+        private void RefreshNeedMoney(E_CoinType coinType, int lastValue, int newValue)
         {
             RefreshNeedMoney();
         }

@@ -101,11 +101,11 @@ namespace RENLABEX.Ui
             base.Init();
         }
 
-        void RefreshCoinNumChanged(E_CoinType arg1, int arg2, int arg3)
+        void RefreshCoinNumChanged(E_CoinType coinType, int lastValue, int newValue)
         {
             // Refreshes cost whenever the amount changes, so the red mark on the cost follows
             // both spending and gains.
-            if(arg2 == arg3)
+            if(lastValue == newValue)
             {
                 return;
             }

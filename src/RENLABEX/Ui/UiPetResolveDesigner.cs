@@ -305,14 +305,14 @@ namespace RENLABEX.Ui
             UpdatePetList();
         }
 
-        private void OnClickCancelResolve(CPetModel arg1, UiPetListModelPanel arg2)
+        private void OnClickCancelResolve(CPetModel petModel, UiPetListModelPanel modelPanel)
         {
             //更新pet列表参数
-            UpdatePetListParam(arg1.SpriteID, false);
+            UpdatePetListParam(petModel.SpriteID, false);
 
-            m_arrSelectPetSpriteId.Remove(arg1.SpriteID);
-            m_arrSelectResolvePet.Remove(arg2);
-            UiLogic.RemovePanel(arg2.gameObject);
+            m_arrSelectPetSpriteId.Remove(petModel.SpriteID);
+            m_arrSelectResolvePet.Remove(modelPanel);
+            UiLogic.RemovePanel(modelPanel.gameObject);
             if (m_uiResolveTable != null)
             {
                 m_uiResolveTable.Reposition();

@@ -186,7 +186,7 @@ namespace RENLABEX.Ui
         /// Coin or bag changes can flip the enough-or-not colouring, so both the detail view and
         /// the list cells are redrawn.
         /// </summary>
-        private void OnConsumeItemsChanged(E_CoinType arg1, int arg2, int arg3)
+        private void OnConsumeItemsChanged(E_CoinType coinType, int lastValue, int newValue)
         {
             RefreshFormulaInfo();
             if(formulaListControl != null)

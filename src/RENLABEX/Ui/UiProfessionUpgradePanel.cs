@@ -129,7 +129,7 @@ namespace RENLABEX.Ui
         /// Any coin change refreshes only the cost item and the remaining-uses text. The arguments
         /// are ignored.
         /// </summary>
-        private void OnConsumeItemsChanged(E_CoinType arg1, int arg2, int arg3)
+        private void OnConsumeItemsChanged(E_CoinType coinType, int lastValue, int newValue)
         {
             RefreshCostItems();
         }

@@ -94,10 +94,10 @@ namespace RENLABEX.Ui
         }
 
         /// <summary>
-        /// Only arg1, the coin type, is used; the row is rebuilt from its own item data rather than
+        /// Only coinType is used; the row is rebuilt from its own item data rather than
         /// from the two counts passed in.
         /// </summary>
-        private void RefreshChangedCoinPanel(E_CoinType arg1, int arg2, int arg3)
+        private void RefreshChangedCoinPanel(E_CoinType coinType, int lastValue, int newValue)
         {
             if (ltRoleInfoCurrencyPanel != null)
             {
@@ -112,7 +112,7 @@ namespace RENLABEX.Ui
                     {
                         // Stops at the first row whose item maps to this coin type, so if two rows
                         // share a type only the earlier one is refreshed.
-                        if (arg1 == CTools.GetCurrencyType(ltRoleInfoCurrencyPanel[i].ItemData.iId))
+                        if (coinType == CTools.GetCurrencyType(ltRoleInfoCurrencyPanel[i].ItemData.iId))
                         {
                             // 刷新下节点
                             ltRoleInfoCurrencyPanel[i].Setup(i, m_uiRoleInfoLogic, ltRoleInfoCurrencyPanel[i].ItemData);

@@ -228,7 +228,7 @@ namespace RENLABEX.Ui
         /// point, raises the open event with zeros, and redraws the selected rune. It does nothing
         /// until a rune has been selected.
         /// </summary>
-        private void CoinNumChanged(E_CoinType arg1, int arg2, int arg3)
+        private void CoinNumChanged(E_CoinType coinType, int lastValue, int newValue)
         {
             if (m_aHexagramsPanel != null)
             {

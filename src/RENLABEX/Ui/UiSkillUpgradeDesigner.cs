@@ -426,7 +426,7 @@ namespace RENLABEX.Ui
         /// Any coin change can change affordability, so the bag panel, the emblem material label,
         /// the current skill's detail view and the one-click badge are all refreshed.
         /// </summary>
-        private void CoinNumChanged(E_CoinType arg1, int arg2, int arg3)
+        private void CoinNumChanged(E_CoinType coinType, int lastValue, int newValue)
         {
             UpDateBagData();
             UpdateArmEssenceCount();

@@ -528,7 +528,7 @@ namespace RENLABEX.Ui
         /// Coin and bag changes only refresh owned counts in the need slots; the upgrade button
         /// state is not recalculated here.
         /// </summary>
-        private void OnCoinNumChanged(E_CoinType arg1, int arg2, int arg3)
+        private void OnCoinNumChanged(E_CoinType coinType, int lastValue, int newValue)
         {
             RefreshItemNum();
         }

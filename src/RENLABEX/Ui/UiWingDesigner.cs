@@ -114,9 +114,9 @@ namespace RENLABEX.Ui
 		
 		/// <summary>
 		/// Refreshes every shown currency on any coin change, whatever the changed type, rather
-		/// than only the panel for arg1.
+		/// than only the panel for coinType.
 		/// </summary>
-		private void OnCoinChange(E_CoinType arg1, int arg2, int arg3)
+		private void OnCoinChange(E_CoinType coinType, int lastValue, int newValue)
 		{
 			if (CurrencyPanels == null)
 			{

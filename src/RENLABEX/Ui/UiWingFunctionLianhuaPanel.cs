@@ -138,7 +138,7 @@ namespace RENLABEX.Ui
 			}
 		}
 
-		private void OnCoinChange(E_CoinType arg1, int arg2, int arg3)
+		private void OnCoinChange(E_CoinType coinType, int lastValue, int newValue)
 		{
 			SetupLockCost();
 		}

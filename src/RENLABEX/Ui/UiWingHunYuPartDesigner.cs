@@ -315,7 +315,7 @@ namespace RENLABEX.Ui
             ResetRedPoints();
         }
 
-        private void OnCoinNumChanged(E_CoinType arg1, int arg2, int arg3)
+        private void OnCoinNumChanged(E_CoinType coinType, int lastValue, int newValue)
         {
             ResetRedPoints();
         }

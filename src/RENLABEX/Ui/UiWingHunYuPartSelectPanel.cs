@@ -272,7 +272,7 @@ namespace RENLABEX.Ui
             RefreshCost();
         }
 
-        private void OnCoinNumChanged(E_CoinType arg1, int arg2, int arg3)
+        private void OnCoinNumChanged(E_CoinType coinType, int lastValue, int newValue)
         {
             RefreshCost();
         }
