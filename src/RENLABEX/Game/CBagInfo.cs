@@ -307,8 +307,8 @@ namespace RENLABEX.Game
 		}
 		
 		/// <summary>
-		/// Returns true only when a new entry was added to m_ltItems. bNewItemInfo is set when an
-		/// existing entry was merged, which is the reverse of what its name suggests. outBNewCell
+		/// Returns true only when a new entry was added to m_ltItems. bMergedItemInfo is set when an
+		/// existing entry was merged. outBNewCell
 		/// reports whether any cell was created.
 		/// </summary>
 		public bool AddItem(CItemBaseInfo aItemAdd, out bool outBNewCell)
@@ -320,7 +320,7 @@ namespace RENLABEX.Game
 			}
 			
 			CItemBaseInfo itemCur = null;
-			bool bNewItemInfo = false;
+			bool bMergedItemInfo = false;
 			for (int nIndex = 0; nIndex < m_ltItems.Count; ++nIndex)
 			{
 				if(m_ltItems[nIndex] != null && m_ltItems[nIndex].IsSame(aItemAdd))
@@ -329,12 +329,12 @@ namespace RENLABEX.Game
 					// count for the cell pass below.
 					m_ltItems[nIndex].nCount += aItemAdd.nCount;
 				    itemCur = m_ltItems[nIndex];
-					bNewItemInfo = true;
+					bMergedItemInfo = true;
 					break;
 				}
 			}
 			
-			if(!bNewItemInfo)
+			if(!bMergedItemInfo)
 			{
 				itemCur = aItemAdd;
 				m_ltItems.Add(aItemAdd);
@@ -345,7 +345,7 @@ namespace RENLABEX.Game
 			{
 				int nRestCount = aItemAdd.nCount;
 				int nCurEmptyPosIndex = -1;
-				if(bNewItemInfo)
+				if(bMergedItemInfo)
 				{
 					// check and add left cells
 					for (int i=0; i<m_ltItemsCelled.Count; ++i)
@@ -411,7 +411,7 @@ namespace RENLABEX.Game
 				m_nNoEmptyCellCount = _GetNoEmptyCellCount ();
 			}
 
-			return !bNewItemInfo;
+			return !bMergedItemInfo;
 		}
 		
 		/// <summary>

@@ -178,19 +178,19 @@ namespace RENLABEX.Game
         {
             if (msg.success)
             {
-                // Despite its name, isExist stays true only when no entry with this id was found,
+                // isNew stays true only when no entry with this id was found,
                 // and then a new entry is appended.
-                bool isExist = true;
+                bool isNew = true;
                 for (int i = 0; i < m_ltAllConsigners.Count; i++)
                 {
                     if (m_ltAllConsigners[i].nNpcId == msg.npcId)
                     {
                         m_ltAllConsigners[i].bIsInContacts = true;
-                        isExist = false;
+                        isNew = false;
                         break;
                     }
                 }
-                if (isExist)
+                if (isNew)
                 {
                     // A new entry carries only the id and contacts flag; other fields keep their
                     // defaults until the next full list or favor update.

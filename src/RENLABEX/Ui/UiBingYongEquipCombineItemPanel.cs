@@ -149,7 +149,7 @@ namespace RENLABEX.Ui
                     }
                 }
 
-                bool bCombine = false;
+                bool bLackMaterial = false;
                 // Per-ID total need, so duplicate cost rows are checked against one owned count.
                 Dictionary<int, int> dicByIDGetValue = new Dictionary<int, int>();
                 if (EquipStructure.CostItemNeed != null)
@@ -174,8 +174,8 @@ namespace RENLABEX.Ui
                         int nowCount = CGameMaster.Instance.MoudlePlay.ItemLogic.GetItemCountIgnoreBind(item.Key, true);
                         if (nowCount < item.Value)
                         {
-                            // bCombine true means NOT enough material, despite its name.
-                            bCombine = true;
+                            // bLackMaterial true means NOT enough material.
+                            bLackMaterial = true;
                             nMaxPminCount = 0;
                             break;
                         }
@@ -188,8 +188,8 @@ namespace RENLABEX.Ui
                             }
                         }
                     }
-                    ToolsForUI.FastSetActive(m_objEquipCombine, bCombine == false);
-                    ToolsForUI.FastSetActive(m_objEquipNoCombine, bCombine == true);
+                    ToolsForUI.FastSetActive(m_objEquipCombine, bLackMaterial == false);
+                    ToolsForUI.FastSetActive(m_objEquipNoCombine, bLackMaterial == true);
                     // On an early break this is zero. That label sits beside the not-enough
                     // marker.
                     m_labEquipCombineNum.text = nMaxPminCount.ToString();

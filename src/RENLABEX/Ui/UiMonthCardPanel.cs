@@ -220,13 +220,13 @@ namespace RENLABEX.Ui
                 wcardata = m_iLogic.MoudlePlay.LogicWelfare.WelfareState.dic_monthcard[_paydata.iId];
             }
 
-            // Despite its name, isInvalid is true when the card is owned and has days left. A
+            // isActive is true when the card is owned and has days left. A
             // negative nLeftDays also counts, and the branch below then shows the expired
             // background.
-            bool isInvalid = (wcardata != null && wcardata.nLeftDays != 0);
+            bool isActive = (wcardata != null && wcardata.nLeftDays != 0);
 
              // The purchase bonus node is shown only while the card is not active.
-             ToolsForUI.FastSetActive(_ui.obj_buyAward, !isInvalid);
+             ToolsForUI.FastSetActive(_ui.obj_buyAward, !isActive);
 
             float showValue = 0;
             int showInverstValue = 0;
@@ -285,7 +285,7 @@ namespace RENLABEX.Ui
 
             // The card is active. The days-left text is only set when days are positive; otherwise
             // the expired background is shown instead.
-            if (isInvalid)
+            if (isActive)
             {
                 //购买有效
                 ToolsForUI.FastSetActive(_ui.NotActiveTip, false);

@@ -783,14 +783,14 @@ namespace RENLABEX.Ui
                     }
                     #endregion
 
-                    // Despite its name, this flag is true when fragments are short: the required
+                    // This flag is true when fragments are short: the required
                     // count exceeds breakthrough items plus all-purpose fragments. While it is
                     // true the held count is shown in red; e.g. need 10, have 3 + 4, gives
                     // "[ff0000]7[-]/10".
-                    bool bCanBreakThrough = arrPetBreakThroughNeedItem[0].nValue > (nBreakThroughPetFragmentNeedCount + nHaveCount);
+                    bool bFragmentShort = arrPetBreakThroughNeedItem[0].nValue > (nBreakThroughPetFragmentNeedCount + nHaveCount);
                     if (m_uiBreakThroughUseItemNum != null)
                     {
-                        m_uiBreakThroughUseItemNum.text = bCanBreakThrough ?
+                        m_uiBreakThroughUseItemNum.text = bFragmentShort ?
                             "[ff0000]" + (nBreakThroughPetFragmentNeedCount + nHaveCount) + @"[-]/" + arrPetBreakThroughNeedItem[0].nValue :
                             (nBreakThroughPetFragmentNeedCount + nHaveCount) + @"/" + arrPetBreakThroughNeedItem[0].nValue;
                     }

@@ -28,7 +28,7 @@ namespace RENLABEX.Ui
         List<UiCommonSmallItemPanel> m_SmallItemPanel;
 
         private UiSoloWarRewardWndLogic m_uiLogic = null;
-        private bool isBattle;
+        private bool isSeason;
 
         public override void Init()
         {
@@ -49,8 +49,7 @@ namespace RENLABEX.Ui
             m_rewardInfo = info;
             // info is read before the null check below, so a null entry fails here.
             nRewardId = info.nRewardId;
-            // The flag is true for the Season type, despite its name.
-            isBattle = m_uiLogic.CurType == SoloWarRewardType.Season;
+            isSeason = m_uiLogic.CurType == SoloWarRewardType.Season;
             if (m_rewardInfo!=null)
             {
                 if (m_lab_Title!=null)

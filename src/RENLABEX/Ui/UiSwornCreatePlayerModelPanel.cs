@@ -257,24 +257,24 @@ namespace RENLABEX.Ui
                 m_uiPlayerStatus.text = m_aPlayerModel.GetSwornStatus();
             }
 
-            // True when there is no title, despite the name: the label then shows fallback text
+            // True when there is no title: the label then shows fallback text
             // and the title parts stay hidden.
-            bool bShowTitle = string.IsNullOrEmpty(m_aPlayerModel.strTitle);
+            bool bNoTitle = string.IsNullOrEmpty(m_aPlayerModel.strTitle);
 
             if (m_uiPlayerState != null)
             {
-                m_uiPlayerState.text = bShowTitle ? CTools.GetTextByStrID(90095788) : m_aPlayerModel.strTitle;
+                m_uiPlayerState.text = bNoTitle ? CTools.GetTextByStrID(90095788) : m_aPlayerModel.strTitle;
             }
 
             // Any rank or any title shows the status block and hides the kick button.
-            SetUpActive(m_aPlayerModel.nSwornRanking != 0, !bShowTitle);
+            SetUpActive(m_aPlayerModel.nSwornRanking != 0, !bNoTitle);
 
             // Resets the highlight, which also hides the lasting effect that the block below may
             // turn back on.
             SetSelectState(false);
 
             #region 持续特效
-            if (!bShowTitle)
+            if (!bNoTitle)
             {
                 if (m_uiLastingEffect != null)
                 {
@@ -282,7 +282,7 @@ namespace RENLABEX.Ui
                 }
             }
             // A titled player keeps the lasting effect visible even when not selected.
-            CommonDesigner.SetObjectVisable(m_uiLastingEffect, !bShowTitle);
+            CommonDesigner.SetObjectVisable(m_uiLastingEffect, !bNoTitle);
             #endregion
         }
 

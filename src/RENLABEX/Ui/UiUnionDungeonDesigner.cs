@@ -569,14 +569,14 @@ namespace RENLABEX.Ui
                         m_uiLogic.MoudlePlay.UiMessageBoxLogic.Close();
                     }
 
-                    // Despite its name, this callback sends the open request and then closes the
+                    // This callback sends the open request and then closes the
                     // box.
-                    UiMessageBoxLogic.DelegateBtnCallBack aCancelBtnCallback = () => 
+                    UiMessageBoxLogic.DelegateBtnCallBack aSureBtnCallback = () => 
                     {
                         m_uiLogic.MoudlePlay.LogicDungeon.SendOpenDungeon();
                         m_uiLogic.MoudlePlay.UiMessageBoxLogic.Close();
                     };
-                    m_uiLogic.MoudlePlay.UiMessageBoxLogic.OpenAskBox(CTools.GetTextByStrID(90161233, CTools.GetTextByStrID(m_uiLogic.m_aWorlddungeonGradeData.name), m_uiLogic.m_aWorlddungeonGradeData.unlock_cost), aCancelBtnCallback, CTools.GetTextByStrID(90161232));
+                    m_uiLogic.MoudlePlay.UiMessageBoxLogic.OpenAskBox(CTools.GetTextByStrID(90161233, CTools.GetTextByStrID(m_uiLogic.m_aWorlddungeonGradeData.name), m_uiLogic.m_aWorlddungeonGradeData.unlock_cost), aSureBtnCallback, CTools.GetTextByStrID(90161232));
                 }
             }
         }
