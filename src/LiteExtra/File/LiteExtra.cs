@@ -1070,10 +1070,7 @@ namespace LiteCommon
 			return false;
 		}
 		
-		/// <summary>
-		/// Despite its name, _FoundIndex receives the first matching item, not its position.
-		/// </summary>
-		public static bool Found<T, TD>(IList<T> _List, IsEqual<T, TD> _IsEqual, TD _D, ref T _FoundIndex)
+		public static bool Found<T, TD>(IList<T> _List, IsEqual<T, TD> _IsEqual, TD _D, ref T _FoundItem)
 		{
 			if (null == _List || null == _IsEqual)
 				return false;
@@ -1083,7 +1080,7 @@ namespace LiteCommon
 				T tempItem = _List[i];
 				if (_IsEqual(tempItem, _D))
 				{
-					_FoundIndex = tempItem;
+					_FoundItem = tempItem;
 					return true;
 				}
 			}
@@ -1091,23 +1088,23 @@ namespace LiteCommon
 			return false;
 		}
 		
-		public static bool Found<T, TD>(IList<T> _List, IsEqual<T, TD> _IsEqual, TD _D, ref IList<T> _FoundIndexs)
+		public static bool Found<T, TD>(IList<T> _List, IsEqual<T, TD> _IsEqual, TD _D, ref IList<T> _FoundItems)
 		{
-			if (null == _List || null == _IsEqual || null == _FoundIndexs)
+			if (null == _List || null == _IsEqual || null == _FoundItems)
 				return false;
 			
 			// The output list is cleared first, so it holds only this call's matches.
-			_FoundIndexs.Clear();
+			_FoundItems.Clear();
 			for (int i = 0; i < _List.Count; ++i)
 			{
 				T tempItem = _List[i];
 				if (_IsEqual(tempItem, _D))
 				{
-					_FoundIndexs.Add(tempItem);
+					_FoundItems.Add(tempItem);
 				}
 			}
 			
-			return _FoundIndexs.Count > 0;
+			return _FoundItems.Count > 0;
 		}
 	}
 }

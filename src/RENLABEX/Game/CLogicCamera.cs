@@ -447,9 +447,9 @@ namespace RENLABEX.Game
 
             m_bDepthAni = bAni;
 
-            // Holds the world position (despite the name) so that an animated zoom can restore it
+            // Holds the world position so that an animated zoom can restore it
             // and ease in from there.
-            Vector3 v3BackupLocalPos = m_trsWorldCamera.position;
+            Vector3 v3BackupWorldPos = m_trsWorldCamera.position;
             m_trsWorldCamera.localPosition = Vector3.zero;
 
             //修改相机的远近 远近 = m_fInitalDepth * m_fDepthView 的距离关系
@@ -468,7 +468,7 @@ namespace RENLABEX.Game
 
             if (m_bDepthAni)
             {
-                m_trsWorldCamera.position = v3BackupLocalPos;
+                m_trsWorldCamera.position = v3BackupWorldPos;
                 m_eDepthAniType = aniType;
             }
         }

@@ -875,9 +875,9 @@ namespace RENLABEX.Game
                 return;
             }
             BLog.E(this, "Voice:语音识别" + strFileId);
-            // Speech is recognised with the LANGUAGE_KR_ID language. On failure, the upload state
+            // Speech is recognised with the LANGUAGE_TW_ID language. On failure, the upload state
             // is reset here because no result callback will arrive.
-            int nRet = ITMGContext.GetInstance().GetPttCtrl().SpeechToText(strFileId, LANGUAGE_KR_ID);
+            int nRet = ITMGContext.GetInstance().GetPttCtrl().SpeechToText(strFileId, LANGUAGE_TW_ID);
             if (nRet != 0)
             {
                 BLog.E(this, "Voice:语音识别失败");

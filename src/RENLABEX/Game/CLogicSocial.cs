@@ -493,9 +493,9 @@ namespace RENLABEX.Game
         private E_VoiceType m_eVoiceType;
 
         /// <summary>
-        /// Despite the name, this holds the Traditional Chinese (Taiwan) locale code.
+        /// The Traditional Chinese (Taiwan) locale code.
         /// </summary>
-        public const string LANGUAGE_KR_ID = "cmn-Hant-TW";
+        public const string LANGUAGE_TW_ID = "cmn-Hant-TW";
         private TimeCallBack.CNormalCallBackInfo m_aPlayInfo;
 
         private TMGVoiceRoomData m_CurrTMGRoomData;

@@ -184,29 +184,29 @@ namespace RENLABEX.Game
         }
 
         /// <summary>
-        /// Selection sort by ascending rebirth count, despite the name maxIndex. For example,
+        /// Selection sort by ascending rebirth count. For example,
         /// counts [3,1,2] become [1,2,3]. It is not stable, so pets with equal counts may change
         /// order.
         /// </summary>
         private List<CPetModel> CanUpFormationSort(List<CPetModel> cPetModelList)
         {
             int cnt = cPetModelList.Count;
-            int maxIndex = 0;
+            int minIndex = 0;
             CPetModel temp = null;
             for (int i = 0; i < cnt - 1; i++)
             {
-                maxIndex = i;
+                minIndex = i;
                 for (int j = i + 1; j < cnt; j++)
                 {
-                    if (cPetModelList[j].PetRebirthCount < cPetModelList[maxIndex].PetRebirthCount )
+                    if (cPetModelList[j].PetRebirthCount < cPetModelList[minIndex].PetRebirthCount )
                     {
-                        maxIndex = j;
+                        minIndex = j;
                     }
                 }
 
                 temp = cPetModelList[i];
-                cPetModelList[i] = cPetModelList[maxIndex];
-                cPetModelList[maxIndex] = temp;
+                cPetModelList[i] = cPetModelList[minIndex];
+                cPetModelList[minIndex] = temp;
             }
 
 

@@ -536,9 +536,9 @@ namespace RENLABEX.Ui
                 float bgOffX = 0;
                 float bgOffY = 0;
 
-                // Despite its name, this holds the height (size.y) of the audio bounds. It is used
+                // This holds the height (size.y) of the audio bounds. It is used
                 // as a vertical offset so the text sits below the voice panel.
-                float audioWidth = NGUIMath.CalculateRelativeWidgetBounds(m_trsAudio).size.y;
+                float audioHeight = NGUIMath.CalculateRelativeWidgetBounds(m_trsAudio).size.y;
 
                 //背景
                 if (m_uiSprBackGround)
@@ -589,7 +589,7 @@ namespace RENLABEX.Ui
 
                 if (m_trsAudio && m_trsAudio.gameObject.activeSelf)
                 {
-                    m_trsChatRoot.localPosition = new Vector3(offX, -audioWidth - offY);
+                    m_trsChatRoot.localPosition = new Vector3(offX, -audioHeight - offY);
                 }
                 else
                 {

@@ -27,11 +27,11 @@ namespace RENLABEX.Ui
 
         private UiOrganOpratingLogic m_uiLogic;
         /// <summary>
-        /// Despite the name, this holds seconds: every writer divides a millisecond duration by
+        /// This holds seconds: every writer divides a millisecond duration by
         /// 1000. Zero means no timed operation is running, and the progress callback skips the bar
         /// and countdown then.
         /// </summary>
-        private float fEndTimeMs;
+        private float fEndTimeSec;
         private UiItemTipsLogic m_aItemTipsLogic;
 
         #region overload methods
@@ -323,7 +323,7 @@ namespace RENLABEX.Ui
                         // "3000:1201,1202" gives a 3 s bar labelled with text 1201; only the first
                         // id is used. A value that is not "0" but lacks exactly two parts shows
                         // nothing, and a non-numeric part makes int.Parse throw.
-                        fEndTimeMs = int.Parse(str[0]) / 1000f;
+                        fEndTimeSec = int.Parse(str[0]) / 1000f;
                         TimeCallBack.BeginForTotalConsumeTimeCallBack(this, new TimeCallBack.DelegateTotalConsumeTimeCallBack(OpratingProgressRefresh), TimeCallBack.E_Style.E_Style_EveryFrame);
                         if (uiOpratButton != null)
                         {
@@ -356,7 +356,7 @@ namespace RENLABEX.Ui
                     uiLabelOpratingTxt.gameObject.SetActive(true);
                     uiLabelOpratingTxt.text = organData.operate_txt;
                 }
-                fEndTimeMs = (float)organData.operate_time / 1000;
+                fEndTimeSec = (float)organData.operate_time / 1000;
 
                 TimeCallBack.BeginForTotalConsumeTimeCallBack(this, new TimeCallBack.DelegateTotalConsumeTimeCallBack(OpratingProgressRefresh), TimeCallBack.E_Style.E_Style_EveryFrame);
                 if (uiOpratButton != null)
@@ -394,9 +394,9 @@ namespace RENLABEX.Ui
                     uiLabelOpratingTxt.gameObject.SetActive(true);
                     uiLabelOpratingTxt.text = CTools.GetTextByStrID(90094601);
                 }
-                fEndTimeMs = (float)m_uiLogic.LoadingTime / 1000;
+                fEndTimeSec = (float)m_uiLogic.LoadingTime / 1000;
                 // Stops any timer already running for this panel before starting the load timer,
-                // so only one callback drives the shared bar and fEndTimeMs.
+                // so only one callback drives the shared bar and fEndTimeSec.
                 TimeCallBack.StopAllSelf(this);
                 TimeCallBack.BeginForTotalConsumeTimeCallBack(this, new TimeCallBack.DelegateTotalConsumeTimeCallBack(OpratingProgressRefresh), TimeCallBack.E_Style.E_Style_EveryFrame);
                 if (uiOpratButton != null)
@@ -412,25 +412,25 @@ namespace RENLABEX.Ui
 
         void OpratingProgressRefresh(TimeCallBack.CCallBackInfo aTime, System.Object iTarget, float fTotalConsumeTime)
         {
-            if (uiProgressOprating != null && fEndTimeMs != 0)
+            if (uiProgressOprating != null && fEndTimeSec != 0)
             {
-                uiProgressOprating.fillAmount = fTotalConsumeTime / fEndTimeMs;
+                uiProgressOprating.fillAmount = fTotalConsumeTime / fEndTimeSec;
             }
-            if (uiLabelScheduleTimer != null && fEndTimeMs != 0)
+            if (uiLabelScheduleTimer != null && fEndTimeSec != 0)
             {
                 uiLabelScheduleTimer.gameObject.SetActive(true);
                 // Reads the fill amount back rounded to two places, so the countdown moves in
-                // steps of one hundredth of the total. Example: operate_time 5000 gives fEndTimeMs
+                // steps of one hundredth of the total. Example: operate_time 5000 gives fEndTimeSec
                 // 5; at 1.234 s the fill is about 0.2468, which rounds to 0.25, so the label shows
                 // 3.75. This line needs uiProgressOprating to be assigned whenever the timer label
                 // is.
                 double progress = Math.Round(uiProgressOprating.fillAmount, 2);
-                uiLabelScheduleTimer.text = String.Format("{0:F}", (fEndTimeMs * (1 - progress)));
+                uiLabelScheduleTimer.text = String.Format("{0:F}", (fEndTimeSec * (1 - progress)));
             }
             // Finishing the bar goes through Reset(true), which also reports LoadingEnd to the
             // logic. Cancelling through the EventLevelOrganOprating handler uses Reset(false) and
             // does not report it.
-            if (fTotalConsumeTime >= fEndTimeMs)
+            if (fTotalConsumeTime >= fEndTimeSec)
             {
                 Reset(true);
             }
@@ -462,8 +462,8 @@ namespace RENLABEX.Ui
                 uiLabelScheduleTimer.gameObject.SetActive(false);
             }
 
-            fEndTimeMs = 0;
-            // Stops the timer after fEndTimeMs is cleared; a late callback then sees zero and
+            fEndTimeSec = 0;
+            // Stops the timer after fEndTimeSec is cleared; a late callback then sees zero and
             // leaves the bar alone.
             TimeCallBack.StopAllSelf(this);
             if (bEndLoad)

@@ -145,13 +145,13 @@ namespace RENLABEX.Ui
         /// <param name="timer"></param>
         private void TimeCounting(object timer)
         {
-            // nResidueSec is in milliseconds despite the name, since it comes from the tick
+            // nResidueMs is in milliseconds, since it comes from the tick
             // deadline.
-            int nResidueSec = m_nResidueTime - CTools.TickCount();
+            int nResidueMs = m_nResidueTime - CTools.TickCount();
 
-            if (nResidueSec > 0)
+            if (nResidueMs > 0)
             {
-                SetLabelText(this.m_uiTimeLabel, CTools.GetTextByStrID(90161478, CTools.Get00_00TimeFormat(nResidueSec)));
+                SetLabelText(this.m_uiTimeLabel, CTools.GetTextByStrID(90161478, CTools.Get00_00TimeFormat(nResidueMs)));
             }
             else
             {
