@@ -273,7 +273,7 @@ namespace RENLABEX.Data
                 if (m_GodData7000313==null)
                 {
                     m_GodData7000313 = new List<COprate> ();  
-                    CGameMaster.Instance.MoudlePlay.UIJoyStick.HideTheDesigner(false);
+                    CGameMaster.Instance.MoudlePlay.UIJoyStick.ShowTheDesigner(false);
                     CGameMaster.Instance.MoudlePlay.UIMainSkill.SetVisible(false);
                     // The camera operation takes 13 string parameters. The same layout is used by
                     // every CameraAnimationTwo entry in this file that has 13 values, so a changed

@@ -19,11 +19,11 @@ namespace RENLABEX.Game
         int IsHide = int.Parse(arrParas[0]);
         if (IsHide == 0)
         {
-          this.MoudlePlay.UIJoyStick.HideTheDesigner(false);
+          this.MoudlePlay.UIJoyStick.ShowTheDesigner(false);
         }
         else
         {
-          this.MoudlePlay.UIJoyStick.HideTheDesigner(true);
+          this.MoudlePlay.UIJoyStick.ShowTheDesigner(true);
           if (this.MoudlePlay.UIJoyStick.EventAddJoyEffect != null)
           {
             this.MoudlePlay.UIJoyStick.EventAddJoyEffect(91100392);

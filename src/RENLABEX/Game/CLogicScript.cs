@@ -420,7 +420,7 @@ namespace RENLABEX.Game
                 player.ControlBy = CActor.E_ControlBy.Server;
                 player.WSADKey = true;
             }
-            m_aMoudlePlay.UIJoyStick.HideTheDesigner(true);
+            m_aMoudlePlay.UIJoyStick.ShowTheDesigner(true);
             //移除所有ui通知
             UILogicManager.Instance.ClearAllGroup();
         }

@@ -83,10 +83,10 @@ namespace RENLABEX.Game
         }
         
         /// <summary>
-        /// Despite the name, the result holds only the empty slots 0..4, each mapped to true.
+        /// The result holds only the empty slots 0..4, each mapped to true.
         /// Occupied slots are left out rather than stored as false.
         /// </summary>
-        public Dictionary<int,bool> GetFromationEyesHasPet()
+        public Dictionary<int,bool> GetFromationEmptyEyes()
         {
             Dictionary<int,bool> hasPetFormationDcit = new Dictionary<int, bool>();
             Dictionary<int,bool> emptyPetFormationDcit = new Dictionary<int, bool>();
@@ -220,7 +220,7 @@ namespace RENLABEX.Game
         public bool IsShowRedPoint(int formationPos)
         {
             var needpetList = GetPetFormationEyesList(formationPos);
-            var petEmptyEyesList = GetFromationEyesHasPet();
+            var petEmptyEyesList = GetFromationEmptyEyes();
             bool isShowRedPoint = false;
             if (petEmptyEyesList.ContainsKey(formationPos))
             {
@@ -239,7 +239,7 @@ namespace RENLABEX.Game
         public bool IsFormationOutSideShowRedPoint(int formationPos)
         {
             var needpetList = GetPetFormationEyesList(formationPos);
-            var petEmptyEyesList = GetFromationEyesHasPet();
+            var petEmptyEyesList = GetFromationEmptyEyes();
             bool isShowRedPoint = false;
             if (petEmptyEyesList.ContainsKey(formationPos))
             {

@@ -239,7 +239,7 @@ namespace RENLABEX.Ui
 
 			if (null != m_iUILogic)
 			{
-			    gameObject.SetActive(m_iUILogic.m_bHideKey);
+			    gameObject.SetActive(m_iUILogic.m_bShowKey);
 			}
 		}
 

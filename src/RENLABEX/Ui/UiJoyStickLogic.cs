@@ -87,22 +87,22 @@ namespace RENLABEX.Ui
                                                                 enTeaching = 1,
                                                         }
                                                         /// <summary>
-                                                        /// Despite its name, passing true makes the designer
+                                                        /// Passing true makes the designer
                                                         /// object active and false hides it. The flag is kept
                                                         /// so it can be applied once the designer exists.
                                                         /// </summary>
-                                                        public void HideTheDesigner(bool HideKey)
+                                                        public void ShowTheDesigner(bool ShowKey)
                                                         {
-                                                                m_bHideKey = HideKey;
+                                                                m_bShowKey = ShowKey;
                                                                 if (null != m_iDesigner)
                                                                 {
-                                                                        m_iDesigner.gameObject.SetActive(HideKey);
+                                                                        m_iDesigner.gameObject.SetActive(ShowKey);
                                                                 }
                                                         }
         #endregion
 
 
-        public              bool                        m_bHideKey          = true;
+        public              bool                        m_bShowKey          = true;
 
         #region 方法
 

@@ -197,7 +197,7 @@ namespace RENLABEX.Ui
             {
                 return defaultNum;
             }
-            Dictionary<int,bool> formationPos = aSelectPetModel.GetFromationEyesHasPet();
+            Dictionary<int,bool> formationPos = aSelectPetModel.GetFromationEmptyEyes();
             // Five positions are scanned, matching the count of five used above.
             for (int i = 0; i < 5; i++)
             {
@@ -230,7 +230,7 @@ namespace RENLABEX.Ui
         public bool IsShowRedPoint(int formationPos)
         {
             List<CPetModel> list = aSelectPetModel.GetPetFormationEyesList(formationPos);
-            Dictionary<int, bool> formationPosition= aSelectPetModel.GetFromationEyesHasPet();
+            Dictionary<int, bool> formationPosition= aSelectPetModel.GetFromationEmptyEyes();
             bool redpoint = false;
             if (formationPosition.ContainsKey(formationPos))
             {
