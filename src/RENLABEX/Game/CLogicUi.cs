@@ -797,15 +797,15 @@ namespace RENLABEX.Game {
         /// matches only when both type and subtype are equal.
         /// </summary>
         private bool bNeedUpdate(List<CLogicUi.CShopMallCache> _ltCache, int _Sort, int _SubType) {
-            int num = -1;
+            int nIndex = -1;
             for (int i = 0; i < _ltCache.Count; i++) {
                 CLogicUi.CShopMallCache cShopMallCache = _ltCache[i];
                 if (cShopMallCache.m_iType == _Sort && cShopMallCache.m_iSubType == _SubType) {
-                    num = i;
+                    nIndex = i;
                     break;
                 }
             }
-            if (num == -1) {
+            if (nIndex == -1) {
                 CLogicUi.CShopMallCache item = new CLogicUi.CShopMallCache {
                     m_iType = _Sort,
                     m_iSubType = _SubType,
@@ -817,7 +817,7 @@ namespace RENLABEX.Game {
             // m_nLastCacheTime holds an expiry tick, not the time of the last fetch. RefreshCache
             // stores "now + iCacheInterval", so with an interval of 300000 and a refresh at tick
             // 1000000, the listing counts as fresh until tick 1300000.
-            return _ltCache[num].m_nLastCacheTime < CTools.TickCount();
+            return _ltCache[nIndex].m_nLastCacheTime < CTools.TickCount();
         }
 
         /// <summary>
@@ -826,16 +826,16 @@ namespace RENLABEX.Game {
         /// first.
         /// </summary>
         private void RefreshCache(List<CLogicUi.CShopMallCache> _ltCache, int _Sort, int _SubType) {
-            int num = -1;
+            int nIndex = -1;
             for (int i = 0; i < _ltCache.Count; i++) {
                 CLogicUi.CShopMallCache cShopMallCache = _ltCache[i];
                 if (cShopMallCache.m_iType == _Sort && cShopMallCache.m_iSubType == _SubType) {
-                    num = i;
+                    nIndex = i;
                     break;
                 }
             }
-            if (num != -1) {
-                _ltCache[num].m_nLastCacheTime = CTools.TickCount() + this.iCacheInterval;
+            if (nIndex != -1) {
+                _ltCache[nIndex].m_nLastCacheTime = CTools.TickCount() + this.iCacheInterval;
             }
         }
 
@@ -1185,15 +1185,15 @@ namespace RENLABEX.Game {
             }
             // The cost check uses the discounted price. For example, 3 items at nDisCountPrice 40
             // need 120 Jade.
-            int num = nNumber * aShopItemInfo.nDisCountPrice;
-            if (num > this.MoudlePlay.RoleInfo.GetCurrencyNum(E_CoinType.Jade, true)) {
+            int nTotalPrice = nNumber * aShopItemInfo.nDisCountPrice;
+            if (nTotalPrice > this.MoudlePlay.RoleInfo.GetCurrencyNum(E_CoinType.Jade, true)) {
                 // The amount passed to the exchange or recharge screen uses the undiscounted
                 // nPrice, so it can exceed the cost checked above.
                 this.MoudlePlay.OpenExchangeOrRecharge(E_CoinType.Jade, nNumber * aShopItemInfo.nPrice, false);
                 return;
             }
             string str = CTools.GetFormtStringByMatch(CTools.GetTextByStrID(90100619, new object[] {
-                num,
+                nTotalPrice,
                 aShopItemInfo.GetConsumeMoneyName(),
                 nNumber,
                 aShopItemInfo.aItemData.iId
@@ -1202,7 +1202,7 @@ namespace RENLABEX.Game {
             // text.
             if (!this.IsCanBuyGoodItemByShopType(aShopItemInfo.aShopData.arrShopTypes)) {
                 str = CTools.GetFormtStringByMatch(CTools.GetTextByStrID(90100645, new object[] {
-                    num,
+                    nTotalPrice,
                     aShopItemInfo.GetConsumeMoneyName(),
                     nNumber,
                     aShopItemInfo.aItemData.iId
@@ -1249,22 +1249,22 @@ namespace RENLABEX.Game {
                 }
                 return;
             }
-            int num = nNumber * aShopItemInfo.nDisCountPrice;
-            if (num > this.MoudlePlay.ItemLogic.GetItemCountIgnoreBind(moneyItemId, true)) {
+            int nTotalPrice = nNumber * aShopItemInfo.nDisCountPrice;
+            if (nTotalPrice > this.MoudlePlay.ItemLogic.GetItemCountIgnoreBind(moneyItemId, true)) {
                 this.MoudlePlay.ShowNotice(CTools.GetTextByStrID(90091077, new object[] {
                     itemBaseData.name
                 }), 0, true, false);
                 return;
             }
             string str = CTools.GetFormtStringByMatch(CTools.GetTextByStrID(90100619, new object[] {
-                num,
+                nTotalPrice,
                 itemBaseData.name,
                 nNumber,
                 aShopItemInfo.aItemData.iId
             }));
             if (!this.IsCanBuyGoodItemByShopType(aShopItemInfo.aShopData.arrShopTypes)) {
                 str = CTools.GetFormtStringByMatch(CTools.GetTextByStrID(90100645, new object[] {
-                    num,
+                    nTotalPrice,
                     itemBaseData.name,
                     nNumber,
                     aShopItemInfo.aItemData.iId
@@ -1290,20 +1290,20 @@ namespace RENLABEX.Game {
             if (this.MoudlePlay == null || aShopItemInfo == null || aShopItemInfo.aItemData == null) {
                 return;
             }
-            int num = nNumber * aShopItemInfo.nItemPrice;
-            if (num > this.MoudlePlay.RoleInfo.GetCurrencyNum(E_CoinType.Jade, true)) {
+            int nTotalPrice = nNumber * aShopItemInfo.nItemPrice;
+            if (nTotalPrice > this.MoudlePlay.RoleInfo.GetCurrencyNum(E_CoinType.Jade, true)) {
                 this.MoudlePlay.OpenExchangeOrRecharge(E_CoinType.Jade, nNumber * aShopItemInfo.nItemPrice, false);
                 return;
             }
             string str = CTools.GetFormtStringByMatch(CTools.GetTextByStrID(90100619, new object[] {
-                num,
+                nTotalPrice,
                 aShopItemInfo.GetConsumeMoneyName(),
                 nNumber,
                 aShopItemInfo.aItemData.iId
             }));
             if (!this.IsCanBuyGoodItemByShopType(aShopItemInfo.aShopData.arrShopTypes)) {
                 str = CTools.GetFormtStringByMatch(CTools.GetTextByStrID(90100645, new object[] {
-                    num,
+                    nTotalPrice,
                     aShopItemInfo.GetConsumeMoneyName(),
                     nNumber,
                     aShopItemInfo.aItemData.iId
@@ -1332,12 +1332,12 @@ namespace RENLABEX.Game {
             if (aMallItemInfo == null) {
                 return;
             }
-            int num = 0;
+            int nNoticeId = 0;
             if (aMallItemInfo.aMallData != null && aMallItemInfo.aMallData.aBuyLimit != null) {
                 MallData.CBuyLimit aBuyLimit = aMallItemInfo.aMallData.aBuyLimit;
                 // The player's value for the limit; -1 when it cannot be found. For Grading, if
                 // the ladder model is missing it stays -1 and fails any limit of 0 or more.
-                int num2 = -1;
+                int nPlayerValue = -1;
                 if (aBuyLimit.eBuyLimitType != E_BuyLimit_Type.None) {
                     E_BuyLimit_Type eBuyLimitType = aBuyLimit.eBuyLimitType;
                     if (eBuyLimitType != E_BuyLimit_Type.GloryScore) {
@@ -1348,8 +1348,8 @@ namespace RENLABEX.Game {
                                         this.MoudlePlay.ShowNotice(90099633, 0);
                                         return;
                                     }
-                                    num2 = this.MoudlePlay.RoleInfo.VipLevel;
-                                    num = 90200501;
+                                    nPlayerValue = this.MoudlePlay.RoleInfo.VipLevel;
+                                    nNoticeId = 90200501;
                                 }
                             }
                             else {
@@ -1362,20 +1362,20 @@ namespace RENLABEX.Game {
                                 // any limit up to that. Values of 60 or below compare against
                                 // ordinary role level.
                                 if (aBuyLimit.nValue > 60) {
-                                    num2 = this.MoudlePlay.RoleInfo.RolePeakLevel + 1000000;
+                                    nPlayerValue = this.MoudlePlay.RoleInfo.RolePeakLevel + 1000000;
                                 }
                                 else {
-                                    num2 = this.MoudlePlay.RoleInfo.RoleLevel;
+                                    nPlayerValue = this.MoudlePlay.RoleInfo.RoleLevel;
                                 }
-                                num = 90200500;
+                                nNoticeId = 90200500;
                             }
                         }
                         else {
                             LadderTeamModel ladderTeamModel = this.MoudlePlay.LogicLadder.GetLadderPattern(ELadderType.Ladder_5v5) as LadderTeamModel;
                             if (ladderTeamModel != null) {
-                                num2 = ladderTeamModel.LadderLevel;
+                                nPlayerValue = ladderTeamModel.LadderLevel;
                             }
-                            num = 90099324;
+                            nNoticeId = 90099324;
                         }
                     }
                     else {
@@ -1392,11 +1392,11 @@ namespace RENLABEX.Game {
                             }), 0, true, false);
                             return;
                         }
-                        num2 = aGloryInfo.nGloryScore;
-                        num = 90099324;
+                        nPlayerValue = aGloryInfo.nGloryScore;
+                        nNoticeId = 90099324;
                     }
-                    if (num2 < aBuyLimit.nValue) {
-                        this.MoudlePlay.ShowNotice(num, 0);
+                    if (nPlayerValue < aBuyLimit.nValue) {
+                        this.MoudlePlay.ShowNotice(nNoticeId, 0);
                         return;
                     }
                 }
@@ -1426,38 +1426,38 @@ namespace RENLABEX.Game {
                 }
                 return;
             }
-            int num3 = 0;
+            int nOwnCount = 0;
             // The total cost is nRealPrice times quantity. For example, 4 items at nRealPrice 25
             // cost 100 of the matching currency.
-            int num4 = aMallItemInfo.nRealPrice * nNumber;
+            int nTotalCost = aMallItemInfo.nRealPrice * nNumber;
             string text = null;
             switch (aMallItemInfo.eMallBuyType) {
             case EMallBuyType.Honor:
-                num3 = this.MoudlePlay.ItemLogic.GetItemCountIgnoreBind(CTools.GetCurrencyId(E_CoinType.Honor), true);
+                nOwnCount = this.MoudlePlay.ItemLogic.GetItemCountIgnoreBind(CTools.GetCurrencyId(E_CoinType.Honor), true);
                 text = CTools.GetTextByStrID(90090216);
                 break;
             case EMallBuyType.Prestige:
-                num3 = this.MoudlePlay.ItemLogic.GetItemCountIgnoreBind(CTools.GetCurrencyId(E_CoinType.Prestige), true);
+                nOwnCount = this.MoudlePlay.ItemLogic.GetItemCountIgnoreBind(CTools.GetCurrencyId(E_CoinType.Prestige), true);
                 text = CTools.GetTextByStrID(90090217);
                 break;
             case EMallBuyType.Silver:
-                num3 = this.MoudlePlay.ItemLogic.GetItemCountIgnoreBind(CTools.GetCurrencyId(E_CoinType.Silver), true);
+                nOwnCount = this.MoudlePlay.ItemLogic.GetItemCountIgnoreBind(CTools.GetCurrencyId(E_CoinType.Silver), true);
                 text = CTools.GetTextByStrID(90090215);
                 break;
             case EMallBuyType.Medal:
-                num3 = this.MoudlePlay.ItemLogic.GetItemCountIgnoreBind(CTools.GetCurrencyId(E_CoinType.Medal), true);
+                nOwnCount = this.MoudlePlay.ItemLogic.GetItemCountIgnoreBind(CTools.GetCurrencyId(E_CoinType.Medal), true);
                 text = CTools.GetTextByStrID(90190212);
                 break;
             case EMallBuyType.Contribution:
-                num3 = this.MoudlePlay.ItemLogic.GetItemCountIgnoreBind(CTools.GetCurrencyId(E_CoinType.Contribution), true);
+                nOwnCount = this.MoudlePlay.ItemLogic.GetItemCountIgnoreBind(CTools.GetCurrencyId(E_CoinType.Contribution), true);
                 text = CTools.GetTextByStrID(90190213);
                 break;
             case EMallBuyType.Coin:
-                num3 = this.MoudlePlay.ItemLogic.GetItemCountIgnoreBind(CTools.GetCurrencyId(E_CoinType.Gold), true);
+                nOwnCount = this.MoudlePlay.ItemLogic.GetItemCountIgnoreBind(CTools.GetCurrencyId(E_CoinType.Gold), true);
                 text = CTools.GetTextByStrID(90090214);
                 break;
             case EMallBuyType.LuckWheelCurrency:
-                num3 = this.MoudlePlay.ItemLogic.GetItemCountIgnoreBind(CTools.GetCurrencyId(E_CoinType.LuckWheelCurrency), true);
+                nOwnCount = this.MoudlePlay.ItemLogic.GetItemCountIgnoreBind(CTools.GetCurrencyId(E_CoinType.LuckWheelCurrency), true);
                 text = CTools.GetTextByStrID(90161178);
                 break;
             // Exchange items are paid with several items. Each pair must have nItemNum times
@@ -1474,9 +1474,9 @@ namespace RENLABEX.Game {
                 }
                 break;
             }
-            // text is null for buy types missing from the switch. For those types num3 stays 0, so
+            // text is null for buy types missing from the switch. For those types nOwnCount stays 0, so
             // any positive cost fails with a null notice.
-            if (aMallItemInfo.eMallBuyType != EMallBuyType.Exchange && num3 < num4) {
+            if (aMallItemInfo.eMallBuyType != EMallBuyType.Exchange && nOwnCount < nTotalCost) {
                 this.MoudlePlay.ShowNotice(text, 0, true, false);
                 // Only Silver and Coin shortfalls open the exchange or recharge screen, with the
                 // full cost.
@@ -1485,7 +1485,7 @@ namespace RENLABEX.Game {
                     if (aMallItemInfo.eMallBuyType == EMallBuyType.Coin) {
                         tagCoinType = E_CoinType.Gold;
                     }
-                    this.MoudlePlay.OpenExchangeOrRecharge(tagCoinType, num4, false);
+                    this.MoudlePlay.OpenExchangeOrRecharge(tagCoinType, nTotalCost, false);
                 }
                 return;
             }
@@ -1541,7 +1541,7 @@ namespace RENLABEX.Game {
             else {
                 if (aMallItemInfo.aMallData.buy_confirm == 2) {
                     CGameMaster.Instance.MoudlePlay.UiMessageBoxLogic.OpenAskBox(CTools.GetTextByStrID(90172798, new object[] {
-                        num4,
+                        nTotalCost,
                         TxtData.GetItemNameFormatedByQuality(aMallItemInfo.aItemData.quality, aMallItemInfo.aItemData.name),
                         nNumber
                     }), delegate {

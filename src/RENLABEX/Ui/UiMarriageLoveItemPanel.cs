@@ -312,43 +312,43 @@ namespace RENLABEX.Ui
             // ltEnoughtFriendId and ltLessFriendId are checked for every list type, but their
             // results are only used in the find-mate branch.
             SimpleFriendData data = CGameMaster.Instance.MoudlePlay.SocialLogic.MarryLogic.ltEnoughtFriendId.Find(p => p.friend == _roleid);
-            bool flag = data != null;
+            bool bEnoughFriend = data != null;
             SimpleFriendData data2 = CGameMaster.Instance.MoudlePlay.SocialLogic.MarryLogic.ltLessFriendId.Find(p => p.friend == _roleid);
-            bool flag2 = data2 != null;
+            bool bLessFriend = data2 != null;
             if (this.curShowType == LoveItemShowType.eFindMate)
             {
                 this.bOnline = CGameMaster.Instance.MoudlePlay.SocialLogic.MarryLogic.ltFindMateOnlineRole.Contains(_roleid);
-                bool flag3 = CGameMaster.Instance.MoudlePlay.SocialLogic.MarryLogic.ltFindMateBothFavor.Contains(_roleid);
-                bool flag4 = CGameMaster.Instance.MoudlePlay.SocialLogic.MarryLogic.ltFindMateMyFavor.Contains(_roleid);
-                bool flag5 = CGameMaster.Instance.MoudlePlay.SocialLogic.MarryLogic.IsHadExpressed(_roleid);
-                ToolsForUI.FastSetActive(this.BothFavorObj, flag3);
-                ToolsForUI.FastSetActive(this.MyFavorObj, flag4);
+                bool bBothFavor = CGameMaster.Instance.MoudlePlay.SocialLogic.MarryLogic.ltFindMateBothFavor.Contains(_roleid);
+                bool bMyFavor = CGameMaster.Instance.MoudlePlay.SocialLogic.MarryLogic.ltFindMateMyFavor.Contains(_roleid);
+                bool bHadExpressed = CGameMaster.Instance.MoudlePlay.SocialLogic.MarryLogic.IsHadExpressed(_roleid);
+                ToolsForUI.FastSetActive(this.BothFavorObj, bBothFavor);
+                ToolsForUI.FastSetActive(this.MyFavorObj, bMyFavor);
                 // The courting button needs the friend to be in ltEnoughtFriendId and not courted
                 // yet. The gift button needs ltLessFriendId instead, so the two lists pick which
                 // action the card offers.
-                ToolsForUI.FastSetActive(this.ExpressObj, !flag5 && flag);
-                ToolsForUI.FastSetActive(this.SendGift, !flag5 && flag2);
+                ToolsForUI.FastSetActive(this.ExpressObj, !bHadExpressed && bEnoughFriend);
+                ToolsForUI.FastSetActive(this.SendGift, !bHadExpressed && bLessFriend);
                 // The handler is attached on every refresh, even while the button is hidden, so
                 // the button works as soon as a later refresh shows it.
                 ToolsForUI.AddClickEvent(this.ExpressObj, new UIEventListener.VoidDelegate(this.OnClickExpress));
-                ToolsForUI.FastSetActive(this.HadExpressedObj, flag5);
-                ToolsForUI.FastSetActive(this.TimeCDRoot, flag5);
+                ToolsForUI.FastSetActive(this.HadExpressedObj, bHadExpressed);
+                ToolsForUI.FastSetActive(this.TimeCDRoot, bHadExpressed);
                 // The countdown only starts when this player has already courted the friend and
                 // the server reports time left; otherwise lApplyTime keeps its earlier value.
-                if ((flag5 && (data != null)) && (data.remainApplyTime > 0L))
+                if ((bHadExpressed && (data != null)) && (data.remainApplyTime > 0L))
                 {
                     this.lApplyTime = data.remainApplyTime;
                     this.RefreshCDTime();
                 }
-                long num = 0L;
+                long lFavorTime = 0L;
                 int strMsgid = 0;
                 if (data != null)
                 {
                     // The hint text needs both a time and a message id. A friend found only in
                     // ltLessFriendId sets a time but no message id, so no hint is shown for it.
-                    if (flag3)
+                    if (bBothFavor)
                     {
-                        num = data.secretLoveTime;
+                        lFavorTime = data.secretLoveTime;
                         // The message id depends on the friend's sex, 0 or 1. Any other value
                         // leaves strMsgid at zero and hides the hint.
                         if (this.friendinfo.Sex == 1)
@@ -360,9 +360,9 @@ namespace RENLABEX.Ui
                             strMsgid = 90161558;
                         }
                     }
-                    else if (flag4)
+                    else if (bMyFavor)
                     {
-                        num = data.secretLoveOtherTime;
+                        lFavorTime = data.secretLoveOtherTime;
                         if (this.friendinfo.Sex == 1)
                         {
                             strMsgid = 90161561;
@@ -375,55 +375,55 @@ namespace RENLABEX.Ui
                 }
                 else if (data2 != null)
                 {
-                    num = data2.secretLoveTime;
+                    lFavorTime = data2.secretLoveTime;
                 }
-                if ((num > 0L) && (strMsgid > 0))
+                if ((lFavorTime > 0L) && (strMsgid > 0))
                 {
                     ToolsForUI.FastSetActive(this.DesLabel, true);
-                    DateTime time = CTools.ConvertIntMsDateTime(num);
+                    DateTime time = CTools.ConvertIntMsDateTime(lFavorTime);
                     this.SetUIlabel(this.DesLabel, CTools.GetTextByStrID(strMsgid, new object[] { time.ToString("yyyy-MM-dd") }));
                 }
             }
             else if (this.curShowType == LoveItemShowType.eExpressToMe)
             {
                 this.bOnline = CGameMaster.Instance.MoudlePlay.SocialLogic.MarryLogic.ltExpressMeOnlineRole.Contains(_roleid);
-                bool flag6 = CGameMaster.Instance.MoudlePlay.SocialLogic.MarryLogic.ltSerectBothFavorInfo.Contains(_roleid);
-                bool flag7 = CGameMaster.Instance.MoudlePlay.SocialLogic.MarryLogic.ltSerectMyFavor.Contains(_roleid);
-                ToolsForUI.FastSetActive(this.BothFavorObj, flag6);
+                bool bBothFavor = CGameMaster.Instance.MoudlePlay.SocialLogic.MarryLogic.ltSerectBothFavorInfo.Contains(_roleid);
+                bool bMyFavor = CGameMaster.Instance.MoudlePlay.SocialLogic.MarryLogic.ltSerectMyFavor.Contains(_roleid);
+                ToolsForUI.FastSetActive(this.BothFavorObj, bBothFavor);
                 ToolsForUI.AddClickEvent(this.DeleteObj, new UIEventListener.VoidDelegate(this.ClickDeleteBtn));
                 ToolsForUI.AddClickEvent(this.ViewObj, new UIEventListener.VoidDelegate(this.ClickView));
-                long num3 = 0L;
+                long lWhenApply = 0L;
                 if (this.applyinfo != null)
                 {
-                    num3 = this.applyinfo.whenApply;
-                    int num4 = 0;
-                    if (flag6)
+                    lWhenApply = this.applyinfo.whenApply;
+                    int nMsgId = 0;
+                    if (bBothFavor)
                     {
                         if (this.applyinfo.basicInfo.sex == 1)
                         {
-                            num4 = 90161736;
+                            nMsgId = 90161736;
                         }
                         else if (this.applyinfo.basicInfo.sex == 0)
                         {
-                            num4 = 90161735;
+                            nMsgId = 90161735;
                         }
                     }
-                    else if (flag7)
+                    else if (bMyFavor)
                     {
                         if (this.applyinfo.basicInfo.sex == 1)
                         {
-                            num4 = 90161738;
+                            nMsgId = 90161738;
                         }
                         else if (this.applyinfo.basicInfo.sex == 0)
                         {
-                            num4 = 90161737;
+                            nMsgId = 90161737;
                         }
                     }
-                    if ((num3 > 0L) && (num4 > 0))
+                    if ((lWhenApply > 0L) && (nMsgId > 0))
                     {
                         ToolsForUI.FastSetActive(this.DesLabel, true);
-                        DateTime time2 = CTools.ConvertIntMsDateTime(num3);
-                        this.SetUIlabel(this.DesLabel, CTools.GetTextByStrID(num4, new object[] { time2.ToString("yyyy-MM-dd") }));
+                        DateTime time2 = CTools.ConvertIntMsDateTime(lWhenApply);
+                        this.SetUIlabel(this.DesLabel, CTools.GetTextByStrID(nMsgId, new object[] { time2.ToString("yyyy-MM-dd") }));
                     }
                     ToolsForUI.FastSetActive(this.TimeCDRoot, true);
                     // For received proposals the countdown runs from whenApply, the same timestamp
@@ -438,11 +438,11 @@ namespace RENLABEX.Ui
             else if (this.curShowType == LoveItemShowType.eSecrectLove)
             {
                 this.bOnline = CGameMaster.Instance.MoudlePlay.SocialLogic.MarryLogic.ltSerectOnlineRole.Contains(_roleid);
-                bool flag8 = CGameMaster.Instance.MoudlePlay.SocialLogic.MarryLogic.ltSerectBothFavorInfo.Contains(_roleid);
-                bool flag9 = CGameMaster.Instance.MoudlePlay.SocialLogic.MarryLogic.ltSerectMyFavor.Contains(_roleid);
+                bool bBothFavor = CGameMaster.Instance.MoudlePlay.SocialLogic.MarryLogic.ltSerectBothFavorInfo.Contains(_roleid);
+                bool bMyFavor = CGameMaster.Instance.MoudlePlay.SocialLogic.MarryLogic.ltSerectMyFavor.Contains(_roleid);
                 ToolsForUI.AddClickEvent(this.SingeHeartFavorObj, new UIEventListener.VoidDelegate(this.OnClickHeart));
-                ToolsForUI.FastSetActive(this.SingeHeartFavorObj, flag9);
-                ToolsForUI.FastSetActive(this.DoubleHeartFavorObj, flag8);
+                ToolsForUI.FastSetActive(this.SingeHeartFavorObj, bMyFavor);
+                ToolsForUI.FastSetActive(this.DoubleHeartFavorObj, bBothFavor);
             }
             this.RefreshOnline();
         }
@@ -484,8 +484,8 @@ namespace RENLABEX.Ui
                     {
                         // Under one hour the remainder is shown in minutes: 0.75 hours becomes 45
                         // minutes, and the cast truncates 0.999 hours to 59.
-                        float num2 = actualTime * 60f;
-                        str = CTools.GetTextByStrID(90090411, new object[] { (int) num2 });
+                        float fMinutes = actualTime * 60f;
+                        str = CTools.GetTextByStrID(90090411, new object[] { (int) fMinutes });
                     }
                     string content = CTools.GetTextByStrID(90161761, new object[] { str });
                     this.SetUIlabel(this.TimeCDLabel, content);
@@ -500,19 +500,19 @@ namespace RENLABEX.Ui
                     this.SetUIlabel(this.TimeCDLabel, str3);
                     if (this.curShowType == LoveItemShowType.eExpressToMe)
                     {
-                        int num3 = 0;
+                        int nRoleId = 0;
                         if (this.friendinfo != null)
                         {
-                            num3 = this.friendinfo.RoleId;
+                            nRoleId = this.friendinfo.RoleId;
                         }
                         else if (this.applyinfo != null)
                         {
-                            num3 = this.applyinfo.basicInfo.roleId;
+                            nRoleId = this.applyinfo.basicInfo.roleId;
                         }
                         // An expired received proposal is dropped from the shared list here as
                         // well as from this card, so the owner handling EventTimeEnd rebuilds from
                         // a list without it.
-                        int index = CGameMaster.Instance.MoudlePlay.SocialLogic.MarryLogic.ltRecieveExpressInfo.FindIndex(p => p.basicInfo.roleId == num3);
+                        int index = CGameMaster.Instance.MoudlePlay.SocialLogic.MarryLogic.ltRecieveExpressInfo.FindIndex(p => p.basicInfo.roleId == nRoleId);
                         if (index > -1)
                         {
                             CGameMaster.Instance.MoudlePlay.SocialLogic.MarryLogic.ltRecieveExpressInfo.RemoveAt(index);
