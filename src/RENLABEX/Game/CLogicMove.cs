@@ -27,7 +27,7 @@ namespace RENLABEX.Game
         private object[] m_Dirs = new object[1];
         private RefValueType<float> m_refDir = new RefValueType<float>();
         private RefValueType<Vector3> m_refTempPos = new RefValueType<Vector3>();
-        private message.Vector2Msg t = new message.Vector2Msg();
+        private message.Vector2Msg m_emptyBasePos = new message.Vector2Msg();
         private object[] m_Vecs = new object[2];
 
         public CLogicMove(CMoudlePlay iMoudlePlay)
@@ -166,7 +166,7 @@ namespace RENLABEX.Game
             {
                 // A basePos equal to a fresh, unset Vector2Msg counts as having no start point,
                 // and then only the direction is sent.
-                if (msg.basePos == t)
+                if (msg.basePos == m_emptyBasePos)
                 {
                     //如果没有起点信息
                     m_refDir.Assign(msg.dir);

@@ -11,7 +11,7 @@ namespace RENLABEX.Game
   {
     private bool ReturnKey;
     private int ID;
-    private COrganSpriteBase temp;
+    private COrganSpriteBase aOrganSprite;
     private COrganSpriteBase.E_Organ_SecondaryStatus aOrganSecondaryStatus = COrganSpriteBase.E_Organ_SecondaryStatus.None;
     public COrganStateScript(CMoudlePlay aMoudlePlay)
       : base(aMoudlePlay)
@@ -24,33 +24,33 @@ namespace RENLABEX.Game
     /// </summary>
     public override bool Update()
     {
-      if (this.temp == null)
+      if (this.aOrganSprite == null)
       {
         return true;
       }
 
       // A destroyed organ is replaced by the first live organ with the same model ID, and the
       // status callback is reattached to it.
-      if (this.temp.IsDestroy == true)
+      if (this.aOrganSprite.IsDestroy == true)
       {
         List<COrganSpriteBase> ltOrganSprite = this.MoudlePlay.World.GetOrganSpriteListByModelId(this.ID);
         if (ltOrganSprite != null && ltOrganSprite.Count > 0 && ltOrganSprite[0] != null)
         {
-          this.temp = ltOrganSprite[0];
-          if (this.temp != null)
+          this.aOrganSprite = ltOrganSprite[0];
+          if (this.aOrganSprite != null)
           {
-            this.temp.EventOrganStatus = this.OrganStatus;
+            this.aOrganSprite.EventOrganStatus = this.OrganStatus;
           }
         }
       }
 
       // An organ in the static mechanism state never changes status, so the step ends rather than
       // waiting forever.
-      if (this.temp != null && this.temp.MechStatus != null && this.temp.MechStatus.Status == CSpriteStatusMechanism.T_SpriteStatus.E_Static)
+      if (this.aOrganSprite != null && this.aOrganSprite.MechStatus != null && this.aOrganSprite.MechStatus.Status == CSpriteStatusMechanism.T_SpriteStatus.E_Static)
       {
         return true;
       }
-      if (this.temp != null && this.temp.ESecondaryStatus == this.aOrganSecondaryStatus)
+      if (this.aOrganSprite != null && this.aOrganSprite.ESecondaryStatus == this.aOrganSecondaryStatus)
       {
         return true;
       }
@@ -75,12 +75,12 @@ namespace RENLABEX.Game
         List<COrganSpriteBase> ltOrganSprite = this.MoudlePlay.World.GetOrganSpriteListByModelId(this.ID);
         if (ltOrganSprite != null && ltOrganSprite.Count > 0 && ltOrganSprite[0] != null)
         {
-          this.temp = ltOrganSprite[0];
+          this.aOrganSprite = ltOrganSprite[0];
         }
-        if (this.temp != null)
+        if (this.aOrganSprite != null)
         {
           this.aOrganSecondaryStatus = (COrganSpriteBase.E_Organ_SecondaryStatus)OrganStatus;
-          this.temp.EventOrganStatus = this.OrganStatus;
+          this.aOrganSprite.EventOrganStatus = this.OrganStatus;
         }
         else
         {
@@ -99,7 +99,7 @@ namespace RENLABEX.Game
       if (OrganStatus == this.aOrganSecondaryStatus)
       {
         this.ReturnKey = true;
-        this.temp.EventOrganStatus = null;
+        this.aOrganSprite.EventOrganStatus = null;
       }
     }
 
