@@ -1,4 +1,4 @@
-// Stand-in of the game's servers: the operating activities of section G that a role pays with its coins: the zero-yuan
+// Stand-in of the game's servers: the operating activities that a role pays with its coins: the zero-yuan
 // buy (goods bought with Jade that come back later, with a daily gift), the box chain (treasure boxes of the item table,
 // type 57, opened for Silver, whose goods a box's preview lists) and the lucky cat (a wheel of Jade multipliers and the rewards of what a role recharged).
 // They run for a week from the server's start; their goods are the server's own, below.

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // The fights between two roles on one server (WINDOWS.md section D): the solo war, the 5v5 ladder and the camp
+    // The fights between two roles on one server: the solo war, the 5v5 ladder and the camp
     // battle, matched, fought in their arena (bob's casts fell alice) and back; a team's fallen role watching its 3v3 on;
     // and the escort teams.
     public class PvpFightTests : IClassFixture<Players>

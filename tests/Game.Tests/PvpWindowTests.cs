@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // The fighting windows (WINDOWS.md section D) one role at a time, played from the world's function menu: sports,
+    // The fighting windows one role at a time, played from the world's function menu: sports,
     // the 3v3 ladder's matching, the camp, the battle shop and the cross-server battle.
     public class PvpWindowTests : IClassFixture<Players>
     {

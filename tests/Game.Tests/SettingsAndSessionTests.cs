@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // Issue 22 from the world, as the player runs it: the settings window, a lost connection, and the way back to the
+    // From the world, as the player runs it: the settings window, a lost connection, and the way back to the
     // login and select-role windows (Player processes against the stand-in server, Players).
     public class SettingsAndSessionTests : IClassFixture<Players>
     {
