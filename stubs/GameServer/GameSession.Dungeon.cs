@@ -370,7 +370,7 @@ namespace GameServer
 
         static InstanceRecordInfo Copy(InstanceRecordInfo info, int type)
         {
-            var copy = (InstanceRecordInfo)ProtoBuf.Serializer.DeepClone(info);
+            var copy = ProtoBuf.Serializer.DeepClone(info);
             copy.recordType = type;
             copy.recordId = type + info.recordId;
             return copy;
