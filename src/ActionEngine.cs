@@ -103,8 +103,7 @@ public abstract class ActionEngine : MonoBehaviour
     /// </summary>
     public void Sample(float factor, bool isFinished)
     {
-        float fVal = Mathf.Clamp01(factor);
-        OnUpdate(fVal, isFinished);
+        OnUpdate(Mathf.Clamp01(factor), isFinished);
     }
 
     protected abstract void OnUpdate(float factor, bool isFinished);

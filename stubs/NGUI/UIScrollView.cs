@@ -243,8 +243,7 @@ public class UIScrollView : MonoBehaviour
 	void ShowPage (int nPage, bool bAnimate)
 	{
 		if (EventIsJumpPages != null) nPage = EventIsJumpPages(nPage);
-		int count = PageCount();
-		nPage = Mathf.Clamp(nPage, 0, Mathf.Max(0, count - 1));
+		nPage = Mathf.Clamp(nPage, 0, Mathf.Max(0, PageCount() - 1));
 		mCurPage = nPage;
 
 		UIPanel p = panel;

@@ -14,8 +14,7 @@ namespace PathologicalGames
 			SpawnPool pool;
 			if (m_Pools.TryGetValue(poolName, out pool) && pool != null)
 				return pool;
-			GameObject owner = new GameObject(poolName + "Pool");
-			pool = owner.AddComponent<SpawnPool>();
+			pool = new GameObject(poolName + "Pool").AddComponent<SpawnPool>();
 			m_Pools[poolName] = pool;
 			return pool;
 		}

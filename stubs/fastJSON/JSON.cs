@@ -76,8 +76,7 @@ namespace fastJSON
 				return;
 			for (int i = info.Properties.Count - 1; i >= 0; --i)
 			{
-				JsonPropertyInfo property = info.Properties[i];
-				MemberInfo member = property.AttributeProvider as MemberInfo;
+				MemberInfo member = info.Properties[i].AttributeProvider as MemberInfo;
 				bool drop = false;
 				PropertyInfo propertyInfo = member as PropertyInfo;
 				if (propertyInfo != null && (propertyInfo.GetSetMethod() == null || propertyInfo.GetGetMethod() == null || propertyInfo.GetIndexParameters().Length > 0))

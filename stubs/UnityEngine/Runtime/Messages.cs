@@ -88,8 +88,7 @@ namespace UnityEngine
 		{
 			MethodInfo m = Find(target.GetType(), name);
 			if (m == null) return false;
-			object result = Call(m, target, null);
-			IEnumerator routine = result as IEnumerator;
+			IEnumerator routine = Call(m, target, null) as IEnumerator;
 			if (routine != null && target && target.gameObject.activeInHierarchy) Coroutines.Start(target, routine, null);
 			return true;
 		}
@@ -100,8 +99,7 @@ namespace UnityEngine
 			MethodInfo m = FindWithArgument(target.GetType(), name);
 			if (m != null)
 			{
-				object result = Call(m, target, Arguments(m, value));
-				IEnumerator routine = result as IEnumerator;
+				IEnumerator routine = Call(m, target, Arguments(m, value)) as IEnumerator;
 				if (routine != null && target && target.gameObject.activeInHierarchy) Coroutines.Start(target, routine, null);
 				return true;
 			}

@@ -78,8 +78,7 @@ namespace UnityEngine
 		public static string GetString(string key) { return GetString(key, string.Empty); }
 		public static string GetString(string key, string defaultValue)
 		{
-			string v = Get(key, "string");
-			return v ?? defaultValue;
+			return Get(key, "string") ?? defaultValue;
 		}
 
 		public static bool HasKey(string key)
