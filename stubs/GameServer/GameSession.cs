@@ -199,7 +199,7 @@ namespace GameServer
             if (role == null)
             {
                 // The text of a name that is taken or empty.
-                ret.errorTxtId = 90190001;
+                ret.errorTxtId = NameTakenTxt;
             }
             Send(13, ret);
         }

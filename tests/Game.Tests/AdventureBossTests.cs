@@ -660,12 +660,12 @@ namespace Game.Tests
             dta.WaitFor("/mainleftlistwindow_task_tasklistmodle(Clone)/m_uiLabelNameNoTittleSprite  \"[ededed]The Team Wolf Hunt[c][50ff47](Done)[-][/c][-]\"\n");
             // The window's task panel takes the reward (859 -> 860, 116).
             Players.OpenFunction(dta, 79003015, Task + "/m_uiGetTask\n");
-            int pouches = leader.Count(51000001);
+            int pouches = leader.Count(RoleState.SilverPouch);
             dta.Click(Task + "/m_uiGetTask");
             dta.WaitFor(Task + "/m_uiAgoGetTask\n");
 
             Assert.Equal(4, leader.Tasks[GameSession.DragonTeamTask].state);
-            Assert.Equal(pouches + 1, leader.Count(51000001));
+            Assert.Equal(pouches + 1, leader.Count(RoleState.SilverPouch));
         }
 
         [Fact]

@@ -452,7 +452,7 @@ namespace Game.Tests
             Assert.Contains(Cell + "/uiNotActiveLabel  \"Opens at Level 40.\"\n", tab);
             Assert.Contains(Window + "/uiBuyCountLabel  \"Challenges left: 1/2\"\n", cleared);
             Assert.Contains(Cell + "/m_objRedPoint\n", cleared);
-            Assert.Equal(1, role.Count(50000036));
+            Assert.Equal(1, role.Count(GameSession.DoubleExpCard));
             Assert.Equal(0, role.Count(GameSession.TrialKey));
         }
 

@@ -1230,9 +1230,9 @@ namespace Game.Tests
             dise.WaitFor(screen => !screen.Contains(Window + "\n"), "the frame closed");
             Players.OpenFunction(dise, 79000107, Players.Ui + "ui_pet_mainwindow(Clone)/m_uiPetNum");
             dise.ClickUntil(Tab, Bottom + "/m_getRewardsStateGo\n");
-            int stones = role.Count(51000002);
+            int stones = role.Count(RoleState.StrengthenStone);
             dise.Click(Bottom + "/m_getRewardsBtn");
-            dise.WaitFor(screen => role.Count(51000002) == stones + 2, "the rewards in the bag");
+            dise.WaitFor(screen => role.Count(RoleState.StrengthenStone) == stones + 2, "the rewards in the bag");
 
             Assert.Empty(role.PetDispatches);
             Assert.True(role.PetDispatchRewards.ContainsKey(69200001));

@@ -313,7 +313,7 @@ namespace Game.Tests
             RoleState role = m_players.Role("dev");
             Assert.Equal(1, role.TemplateDevours[1002].grade);
             Assert.Equal(20, role.TemplateDevours[1002].exp);
-            Assert.Equal(2, role.Count(51000002));
+            Assert.Equal(2, role.Count(RoleState.StrengthenStone));
         }
 
         [Fact]
@@ -338,8 +338,8 @@ namespace Game.Tests
 
             RoleState role = m_players.Role("inl");
             Assert.Equal(1, role.TemplateInlays[1003].grade);
-            Assert.Equal(51000002, role.TemplateInlays[1003].templetInlayHoleInfo[0].useItemList[0].key);
-            Assert.Equal(3, role.Count(51000002));
+            Assert.Equal(RoleState.StrengthenStone, role.TemplateInlays[1003].templetInlayHoleInfo[0].useItemList[0].key);
+            Assert.Equal(3, role.Count(RoleState.StrengthenStone));
         }
 
         [Fact]

@@ -46,7 +46,7 @@ namespace Game.Tests
             will.Click(Refine + "/m_objCostRoot/m_objLianhua");
             will.WaitFor(Property + "/m_objUnLockRoot/m_uiLabelName  \"[c][62bbff]Max HP[-][/c]\"\n");
             Assert.Equal(new[] { 1 }, m_players.Role("will").WingRefines[75000001]);
-            Assert.Equal(1, m_players.Role("will").Count(51000002));
+            Assert.Equal(1, m_players.Role("will").Count(RoleState.StrengthenStone));
             // The opened wing's use button (1474 -> 1475) wears it: the code's notice.
             will.Click(Wings + "/m_aPreviewPanel/m_objCanUse");
             will.WaitFor("/m_ulableTxt  \"The wing is worn.\"\n");
@@ -104,7 +104,7 @@ namespace Game.Tests
             wren.Click(Feather + "/m_btnActiveJX");
             wren.WaitFor(Feather + "/m_tablePropJX/beishimainwindow_rightallqh_state2prepertymodel2(Clone)/m_uiLabelDes  \"Woken: Attack +10%\"\n");
             Assert.Equal(new[] { 76000201 }, m_players.Role("wren").SoulFeathers[76000001].soulFeatherWake);
-            Assert.Equal(1, m_players.Role("wren").Count(51000002));
+            Assert.Equal(1, m_players.Role("wren").Count(RoleState.StrengthenStone));
         }
 
         [Fact]
@@ -286,7 +286,7 @@ namespace Game.Tests
             RoleState role = m_players.Role("rita");
             m_players.Server.SessionOf("rita").GiveItem(51400001, 1);
             m_players.Server.SessionOf("rita").GiveItem(51400002, 1);
-            int stones = role.Count(51000002);
+            int stones = role.Count(RoleState.StrengthenStone);
 
             // Two books learned: both places of the Spirit fox hold a skill.
             Players.OpenFunction(rita, 79000107, Pet + "/m_uiBtnComplete\n");
@@ -317,7 +317,7 @@ namespace Game.Tests
 
             Assert.Equal(1, growth.ConciseLock);
             Assert.Equal(kept, growth.Skills[1]);
-            Assert.Equal(stones - 2, role.Count(51000002));
+            Assert.Equal(stones - 2, role.Count(RoleState.StrengthenStone));
         }
 
         [Fact]

@@ -243,7 +243,7 @@ namespace Game.Tests
             // The camp rewards (ladderscore): hal's 20 points reach the season's goal of 20, whose reward he takes (598 -> 599).
             const string Award = Players.Ui + "ui_rank_camparenaawardwindow(Clone)/";
             const string Goal = Award + "m_uiAwardlistTable/awardlist_model(Clone)/";
-            int stones = m_players.Role("hal").Count(51000002);
+            int stones = m_players.Role("hal").Count(RoleState.StrengthenStone);
             hal.Click(CampLadder + "m_uiBtnAwardDetails");
             hal.Click(Award + "m_uiSeasongoalBtn");
             string season = hal.WaitFor(Goal + "m_uiGetBtn\n");
@@ -273,7 +273,7 @@ namespace Game.Tests
             Assert.Contains(Goal + "m_uiLabel  \"20/20\"\n", season);
             Assert.Contains(Goal + "m_uiLabel  \"0/10\"\n", week);
             Assert.DoesNotContain(Goal + "m_uiGetBtn\n", week);
-            Assert.Equal(stones + 3, m_players.Role("hal").Count(51000002));
+            Assert.Equal(stones + 3, m_players.Role("hal").Count(RoleState.StrengthenStone));
             Assert.Contains(CampLadder + "m_uiSeasonScoreText  \"5\"\n", nextWeek);
             Assert.Contains(CampLadder + "m_uiWeekScoreText  \"0\"\n", nextWeek);
         }

@@ -180,7 +180,7 @@ namespace Game.Tests
             pam.Click("UI Root 2dUI High/2dUI High Camera/ui_commontooltipwindow(Clone)/m_objRightBtn");
             string reset = pam.WaitFor(Points + "m_uiResiduePoint  \"2\"\n");
             // The recommended points (gameconfig's recommend_peatpoint) placed again; the second reset takes a stone a point.
-            int stones = role.Count(51000002);
+            int stones = role.Count(RoleState.StrengthenStone);
             pam.Click(Points + "m_uiRecommendAddPoint");
             pam.Click(Points + "m_uiConfirm");
             pam.WaitFor(screen => confirmed(screen) && screen.Contains(Row + "0/m_aAttrValue  \"" + (attack + 1) + "\"\n"), "the points placed");
@@ -192,7 +192,7 @@ namespace Game.Tests
             Assert.Contains(Right + "/m_uiPropertyName  \"Max HP\"\n" + Right + "/m_uiPropertyResidueValue  \"0\"\n", window);
             Assert.Contains(Row + "1/m_aAttrValue  \"" + (hp + 1) + "\"\n", placed);
             Assert.Contains(Row + "0/m_aAttrValue  \"" + attack + "\"\n", reset);
-            Assert.Equal(stones - 2, role.Count(51000002));
+            Assert.Equal(stones - 2, role.Count(RoleState.StrengthenStone));
             Assert.Empty(role.PeakPoints);
         }
 
@@ -592,7 +592,7 @@ namespace Game.Tests
             RoleState role = m_players.Role("hex");
             Assert.Equal(1, role.Hexagrams[11001][1101]);
             Assert.Equal(1101, role.RunePlans[1][11001]);
-            Assert.Equal(2, role.Count(51000002));
+            Assert.Equal(2, role.Count(RoleState.StrengthenStone));
         }
 
         [Fact]
@@ -613,7 +613,7 @@ namespace Game.Tests
             hxt.WaitFor(Talk + "/m_uiLabelContent  \"I have an errand for you. Will you take it?\"\n");
             hxt.Click(Talk + "/m_objCollider");
             hxt.Click(Talk + "/m_objBtnDialogRoot/m_uiTbaleBtnDialog/taskoptionwindow_oplistmodel(Clone)/m_objRoot");
-            hxt.WaitFor(screen => !screen.Contains(Talk) && role.Tasks[10001].state == 4, "the task handed in");
+            hxt.WaitFor(screen => !screen.Contains(Talk) && role.Tasks[GameSession.FirstMainTask].state == 4, "the task handed in");
 
             // The second rune's level-0 row asks for the task once besides the level: its count comes from 428 -> 429.
             Players.OpenFunction(hxt, 79000043, Runes + "/m_uiName  \"Hexagram of Thunder\"\n");

@@ -87,7 +87,7 @@ namespace Game.Tests
             // Both tasks' items.
             Assert.DoesNotContain(TaskWindow, done);
             Assert.DoesNotContain(TaskRow + "/", done);
-            Assert.Equal(4, role.Tasks[10001].state);
+            Assert.Equal(4, role.Tasks[GameSession.FirstMainTask].state);
             Assert.Equal(300, role.Exp);
             // The new role's three pouches and one from each task.
             Assert.Equal(5, role.Count(RoleState.SilverPouch));
@@ -166,13 +166,13 @@ namespace Game.Tests
             KillTheWolf(dora);
             // The wolf's row shows a Silver pouch (show_drops): it lies at the role's feet, named over it.
             dora.WaitFor(Drop);
-            int pouches = m_players.Role("dora").Count(51000001);
+            int pouches = m_players.Role("dora").Count(RoleState.SilverPouch);
             // Any walk picks it up: the enlarged map's middle.
             dora.Click(Players.Ui + "ui_littlemapwindow(Clone)/m_objOpenDetial");
             dora.Click(Players.Ui + "ui_littlemap_enlargewindow(Clone)/m_aUiMap/m_objDrag");
             dora.WaitFor(screen => !screen.Contains(Drop), "the drop picked up");
 
-            Assert.Equal(pouches + 1, m_players.Role("dora").Count(51000001));
+            Assert.Equal(pouches + 1, m_players.Role("dora").Count(RoleState.SilverPouch));
             Assert.Empty(m_players.Role("dora").Drops);
         }
 

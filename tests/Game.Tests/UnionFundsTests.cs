@@ -365,7 +365,7 @@ namespace Game.Tests
             una.WaitFor(affair + "m_uiLabelName  \"The Stone Golem\"\n");
             una.Click(affair + "m_objSend");
             una.WaitFor(underway + "m_objExitRoot\n");
-            int pouches = role.Count(51000001);
+            int pouches = role.Count(RoleState.SilverPouch);
             AdventureBossTests.Kill(una, role, GameSession.UnionDungeonBossSprite);
             una.WaitFor(screen => role.Union.DungeonCleared.Contains(36100001), "the tier cleared");
             // The end (1391, 1392): the killer first in the ranking, the end's reward in the bag; its leave takes the member to
@@ -375,19 +375,19 @@ namespace Game.Tests
             una.WaitFor(over + "m_uiRankingList/digongoverwindow_rankmodel(Clone)/m_uiName  \"" + role.Info.roleName + "\"\n");
             una.Click(over + "GotoClose");
             una.WaitFor(screen => !screen.Contains(over) && screen.Contains("/m_aSceneName  \"Wild fields[c](Line 1)\"\n") && role.MapId == 32000026, "the end closed for the field");
-            Assert.Equal(pouches + 1, role.Count(51000001));
+            Assert.Equal(pouches + 1, role.Count(RoleState.SilverPouch));
             Assert.Contains("digongmainwindow_eventmodel(Clone)/theEventTitel  \"The Stone Golem\"\n", events);
             Assert.False(role.Union.DungeonOpen);
             OpenTab(una, 3, Activity + "m_uiDetailRoot/activitywindow_wuzi(Clone)/m_uiObjBtn\n");
             una.Click(Activity + "m_uiListControl/activitywindow_model(Clone)#2/m_uiBoxCollider");
             una.WaitFor(Activity + "m_uiDetailRoot/activitywindow_wuzi(Clone)/m_uiNameLabel  \"Union dungeon\"\n");
             una.Click(Activity + "m_uiDetailRoot/activitywindow_wuzi(Clone)/m_uiObjBtn");
-            int stones = role.Count(51000002);
+            int stones = role.Count(RoleState.StrengthenStone);
             una.Click(Dungeon + "ClearanceReward");
             una.Click(Players.Ui + "ui_commontooltipitemwindow(Clone)/LeftBtnClick");
             // Taken (1479 -> 1480), the reward's entry is gone, and the server refuses a second take.
             una.WaitFor(screen => screen.Contains(Dungeon + "OpenButton\n") && !screen.Contains(Dungeon + "ClearanceReward\n"), "the reward taken");
-            Assert.Equal(stones + 3, role.Count(51000002));
+            Assert.Equal(stones + 3, role.Count(RoleState.StrengthenStone));
             Assert.Contains(36100001, role.UnionDungeonFirstRewards);
             una.Click(Dungeon + "CloseButton");
             CloseFrame(una);

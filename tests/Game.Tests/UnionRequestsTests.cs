@@ -62,7 +62,7 @@ namespace Game.Tests
             const string Review = Players.Ui + "ui_union_reviewwindow(Clone)/";
             PlayerRun ann = UnionFundsTests.Chairman(m_players, "ann", "Knights");
             RoleState role = m_players.Role("ann");
-            int pouches = role.Count(51000001);
+            int pouches = role.Count(RoleState.SilverPouch);
             Players.OpenFunction(ann, 79000055, Main + "m_uiAwardName  \"Silver pouch\"\n");
             // The notice: unchanged it is refused, changed it is the union's.
             ann.Click(Main + "m_uiEditNotice");
@@ -106,7 +106,7 @@ namespace Game.Tests
             Assert.Contains("[url=union:" + role.Info.roleId + ":" + role.Union.Id + "]", line);
             Assert.Contains(Publicity + "m_labelResidueNum  \"2\"\n", cooling);
             Assert.Equal("Meet at eight.", role.Union.Notice);
-            Assert.Equal(pouches + 1, role.Count(51000001));
+            Assert.Equal(pouches + 1, role.Count(RoleState.SilverPouch));
         }
 
         [Fact]

@@ -478,8 +478,8 @@ namespace Game.Tests
             const string Boss = Players.Ui + "ui_unionintrusion_bossmainwindow(Clone)/";
             const string Listed = Boss + "m_uiUnionInfoTable/unionintrusionbossmain_listmodel(Clone)/";
             TimeSpan now = DateTime.Now.TimeOfDay;
-            bool heldOut = now >= TimeSpan.Parse(Tables.Row("activebase", 94000044)["end_time"]);
-            bool open = heldOut && now < TimeSpan.Parse(Tables.Row("activebase", 94000045)["end_time"]);
+            bool heldOut = now >= TimeSpan.Parse(Tables.Row("activebase", UnionInvasion.Activity)["end_time"]);
+            bool open = heldOut && now < TimeSpan.Parse(Tables.Row("activebase", UnionInvasion.BossActivity)["end_time"]);
             PlayerRun bea = Bea();
             string lobby = Players.OpenFunction(bea, 79000330, heldOut ? Listed + "m_uiJoinMemberCountLabel  \"0/1\"\n" : Boss + "m_objWarn\n");
             bea.Click(Boss + "m_objBtnYes");
@@ -545,14 +545,14 @@ namespace Game.Tests
             const string List = Players.Ui + "ui_union_territorymainwindow(Clone)/";
             PlayerRun dai = UnionFundsTests.Chairman(m_players, "dai", "Harvesters");
             DragonWarAt(1);
-            int stones = m_players.Role("dai").Count(51000002);
+            int stones = m_players.Role("dai").Count(RoleState.StrengthenStone);
             // The server's day turns: the day's reward of the union's territories waits for the member (1772), its land's
             // specialty (a strengthening stone, as many as its production).
             m_players.Server.Open("day");
             Players.OpenFunction(dai, 79000331, Map + "m_uiMyTerritory\n");
             dai.Click(Map + "m_uiMyTerritory");
             dai.Click(List + "m_objRewardBtn");
-            dai.WaitFor(screen => m_players.Role("dai").Count(51000002) == stones + 1, "the day's reward");
+            dai.WaitFor(screen => m_players.Role("dai").Count(RoleState.StrengthenStone) == stones + 1, "the day's reward");
             // Taken, it waits for the next day.
             dai.ClickUntil(List + "m_objRewardBtn", Players.Notice + "  \"There is no territory reward to take today.\"\n");
             Close(dai, List + "m_objCloseBtn", List);
@@ -989,7 +989,7 @@ namespace Game.Tests
             const string Escorting = Players.Ui + "ui_union_escortstationwindow(Clone)/";
             const string Over = Players.Ui + "ui_commontooltipitemwindow(Clone)/";
             PlayerRun esc = UnionFundsTests.Chairman(m_players, "esc", "Convoy");
-            int stones = m_players.Role("esc").Count(51000002);
+            int stones = m_players.Role("esc").Count(RoleState.StrengthenStone);
             // The refresh's Gold (its coins' message comes before the answers that open the windows), which the code counts
             // before it asks for another cart.
             m_players.Server.SessionOf("esc").AddCoin(1, 10);
@@ -1025,7 +1025,7 @@ namespace Game.Tests
             Assert.Contains(Carts + "DartCarItemPanels0/m_aSelected\n", carts);
             Assert.Contains(Over + "m_uiLabelCostTitle  \"The cart arrived. Your reward:\"\n", over);
             // The gold cart's reward.
-            Assert.Equal(stones + 4, m_players.Role("esc").Count(51000002));
+            Assert.Equal(stones + 4, m_players.Role("esc").Count(RoleState.StrengthenStone));
         }
 
         [Fact]
@@ -1039,7 +1039,7 @@ namespace Game.Tests
             PlayerRun dru = UnionFundsTests.Chairman(m_players, "dru", "Drovers");
             PlayerRun rob = UnionFundsTests.Chairman(m_players, "rob", "Bandits");
             RoleState druRole = m_players.Role("dru");
-            int stones = druRole.Count(51000002);
+            int stones = druRole.Count(RoleState.StrengthenStone);
             // Each walks to the Escort Master in the union territory by its escort window's start.
             foreach (PlayerRun player in new[] { rob, dru })
             {
@@ -1057,7 +1057,7 @@ namespace Game.Tests
             rob.Click(Escorting + "m_uiPayment");
             rob.WaitFor(Over + "m_uiLabelCostTitle  \"The cart arrived. Your reward:\"\n");
             rob.Click(Over + "LeftBtnClick");
-            int robStones = m_players.Role("rob").Count(51000002);
+            int robStones = m_players.Role("rob").Count(RoleState.StrengthenStone);
             // Dru's cart sets out, without him; rob's auto fight hits it on its way. The auto fight takes the cart for its
             // target while it stands (CLogicInteractionAim.TabChangeAim), so it is on before the cart comes.
             Func<string, int> events = screen => screen.Split('\n').Count(line => line == Players.NewEvent);
@@ -1074,7 +1074,7 @@ namespace Game.Tests
             dru.WaitFor(screen => events(screen) > before, "the robbery's new event");
             dru.Click(Players.NewEvent + "#" + (before + 1));
             dru.WaitFor(Robbed + "m_rolesTable/escortrobtipswindow_personagemodel(Clone)/m_uiLabelName  \"" + m_players.Role("rob").Info.roleName + "\"\n");
-            rob.WaitFor(screen => m_players.Role("rob").Count(51000002) == robStones + 1, "the robber's take");
+            rob.WaitFor(screen => m_players.Role("rob").Count(RoleState.StrengthenStone) == robStones + 1, "the robber's take");
             dru.Click(Robbed + "m_uiCloseBtn");
             // The owner's call for help in the union's chat: once the cart stands at the delivery point, its link leads him
             // there, where he delivers it.
@@ -1089,7 +1089,7 @@ namespace Game.Tests
             dru.WaitFor(Over + "m_uiLabelCostTitle  \"The cart was lost. Your reward:\"\n");
 
             // The silver cart's fail reward.
-            Assert.Equal(stones + 1, druRole.Count(51000002));
+            Assert.Equal(stones + 1, druRole.Count(RoleState.StrengthenStone));
         }
 
         [Fact]
