@@ -153,18 +153,18 @@ namespace RENLABEX.Game
 
         public void Create()
         {
-            ATPackage.Instance.RegistResponseCallback<SSendMailListMsg255>(255, HandleSSendMailListMsg);
-            ATPackage.Instance.RegistResponseCallback<SAddMailMsg256>(256, HandleSAddMailMsg);
-            ATPackage.Instance.RegistResponseCallback<SPickMailResultMsg259>(259, HandleSPickMailResultMsg);
-            ATPackage.Instance.RegistResponseCallback<SRemoveMailResultMsg261>(261, HandleSRemoveMailResultMsg);
+            ATPackage.Instance.RegistResponseCallback<SSendMailListMsg255>((int)ProtocolId.Server.SSendMailListMsg255, HandleSSendMailListMsg);
+            ATPackage.Instance.RegistResponseCallback<SAddMailMsg256>((int)ProtocolId.Server.SAddMailMsg256, HandleSAddMailMsg);
+            ATPackage.Instance.RegistResponseCallback<SPickMailResultMsg259>((int)ProtocolId.Server.SPickMailResultMsg259, HandleSPickMailResultMsg);
+            ATPackage.Instance.RegistResponseCallback<SRemoveMailResultMsg261>((int)ProtocolId.Server.SRemoveMailResultMsg261, HandleSRemoveMailResultMsg);
         }
 
         public void Release()
         {
-            ATPackage.Instance.UnregistResponseCallBack<SSendMailListMsg255>(255, HandleSSendMailListMsg);
-            ATPackage.Instance.UnregistResponseCallBack<SAddMailMsg256>(256, HandleSAddMailMsg);
-            ATPackage.Instance.UnregistResponseCallBack<SPickMailResultMsg259>(259, HandleSPickMailResultMsg);
-            ATPackage.Instance.UnregistResponseCallBack<SRemoveMailResultMsg261>(261, HandleSRemoveMailResultMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SSendMailListMsg255>((int)ProtocolId.Server.SSendMailListMsg255, HandleSSendMailListMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SAddMailMsg256>((int)ProtocolId.Server.SAddMailMsg256, HandleSAddMailMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SPickMailResultMsg259>((int)ProtocolId.Server.SPickMailResultMsg259, HandleSPickMailResultMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SRemoveMailResultMsg261>((int)ProtocolId.Server.SRemoveMailResultMsg261, HandleSRemoveMailResultMsg);
             m_ltMailInfo.Clear();
             EventReceiveMailInfo = null;
             EventShowMailContentInfo = null;
