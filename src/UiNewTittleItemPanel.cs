@@ -124,7 +124,7 @@ public class UiNewTittleItemPanel : NGUIPanelBase
             {
                 if (null != m_uiLabelShowType1)
                 {
-                    ((Component)m_uiLabelShowType1).gameObject.SetActive(true);
+                    m_uiLabelShowType1.gameObject.SetActive(true);
                     int iStringID = td.title_performance;
                     if (bIsOwnd)
                     {
@@ -143,7 +143,7 @@ public class UiNewTittleItemPanel : NGUIPanelBase
             {
                 if (null != m_uiSpriteTitle)
                 {
-                    ((Component)m_uiSpriteTitle).gameObject.SetActive(true);
+                    m_uiSpriteTitle.gameObject.SetActive(true);
                     int iSpriteID = td.title_performance;
                     SetIcon(m_uiSpriteTitle, iSpriteID);
                 }
@@ -160,15 +160,15 @@ public class UiNewTittleItemPanel : NGUIPanelBase
 
                 if (null != m_uiLabelShowType1)
                 {
-                    ((Component)m_uiLabelShowType1).gameObject.SetActive(true);
+                    m_uiLabelShowType1.gameObject.SetActive(true);
                     m_uiLabelShowType1.text = aTitleInfo.GetRoleTitleName(CRoleTitleInfo.RoleTitleShowType.Small);
                     m_uiLabelShowType1.color = Color.white;
                 }
                 if (null != m_uiSpriteTitle)
                 {
-                    ((Component)m_uiSpriteTitle).gameObject.SetActive(true);
+                    m_uiSpriteTitle.gameObject.SetActive(true);
                     int iSpriteID = td.title_performance;
-                    CommonDesigner.SetObjectVisable(((Component)m_uiSpriteTitle).gameObject, SetIcon(m_uiSpriteTitle, iSpriteID));
+                    CommonDesigner.SetObjectVisable(m_uiSpriteTitle.gameObject, SetIcon(m_uiSpriteTitle, iSpriteID));
                 }
             }
             SetIcon(m_uiSpriteQualityBg,SetTitleQualityBg(td.title_color));
@@ -209,7 +209,7 @@ public class UiNewTittleItemPanel : NGUIPanelBase
     {
         if (null != m_uiStarLevelLabe)
         {
-            CTools.SetActive(((Component)m_uiStarLevel).gameObject, true);
+            CTools.SetActive(m_uiStarLevel.gameObject, true);
             m_uiStarLevelLabe.text = nStarLv.ToString();
         }
     }
@@ -258,11 +258,11 @@ public class UiNewTittleItemPanel : NGUIPanelBase
     {
         if (null != m_uiLabelShowType1)
         {
-            ((Component)m_uiLabelShowType1).gameObject.SetActive(false);
+            m_uiLabelShowType1.gameObject.SetActive(false);
         }
         if (null != m_uiSpriteTitle)
         {
-            ((Component)m_uiSpriteTitle).gameObject.SetActive(false);
+            m_uiSpriteTitle.gameObject.SetActive(false);
         }
         if (null != m_traNewSprite)
         {

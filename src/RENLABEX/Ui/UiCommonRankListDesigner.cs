@@ -331,7 +331,7 @@ namespace RENLABEX.Ui
 			} else if (m_uiClassifyListView != null) {
 				if(m_uiSpringPanel==null)
 				{
-					m_uiSpringPanel = ((Component)m_uiClassifyListView).gameObject.GetComponent<SpringPanel>();
+					m_uiSpringPanel = m_uiClassifyListView.gameObject.GetComponent<SpringPanel>();
 				}
 
 				if(m_uiSpringPanel!=null)

@@ -316,7 +316,7 @@ namespace RENLABEX.Ui
 			// hidden.
 			if (CGameMaster.Instance.BeIosReviewSvr)
 			{
-				CommonDesigner.SetObjectVisable(((Component)m_uiPhoneTweenPos.transform.parent).gameObject, false);
+				CommonDesigner.SetObjectVisable(m_uiPhoneTweenPos.transform.parent.gameObject, false);
 			}
 			m_iUiLogic = (UiMainWndLeftLogic)base.UiLogic;
 			mainLogic = m_iUiLogic.Mainlogic;
@@ -325,11 +325,11 @@ namespace RENLABEX.Ui
 			{
 				((BomberUiPanel)m_uiSmallTaskPanel).UiLogic = base.UiLogic;
 				m_uiSmallTaskPanel.InitLogic(m_iUiLogic);
-				((Component)m_uiSmallTaskPanel).gameObject.SetActive(false);
+				m_uiSmallTaskPanel.gameObject.SetActive(false);
 			}
 			if (m_uiPackupButtonRotation != null)
 			{
-				UIEventListener.Get(((Component)m_uiPackupButtonRotation).gameObject).onClick = OnPackupButtonRotation;
+				UIEventListener.Get(m_uiPackupButtonRotation.gameObject).onClick = OnPackupButtonRotation;
 				m_uiPackupButtonRotation.PlayReverse();
 			}
 			if (ToggleTeamRedPoint != null)
@@ -367,7 +367,7 @@ namespace RENLABEX.Ui
 			SetPhoneTime();
 			if (m_uiMainNpcTalkPanel != null)
 			{
-				((Component)m_uiMainNpcTalkPanel).gameObject.SetActive(false);
+				m_uiMainNpcTalkPanel.gameObject.SetActive(false);
 			}
 			if (m_uiMainNpcTalkPanel != null)
 			{
@@ -376,11 +376,11 @@ namespace RENLABEX.Ui
 			}
 			if (m_uiToggleTask != null)
 			{
-				AddClickEvent(((Component)m_uiToggleTask).gameObject, OnClickTask);
+				AddClickEvent(m_uiToggleTask.gameObject, OnClickTask);
 			}
 			if (m_uiToggleTeam != null)
 			{
-				AddClickEvent(((Component)m_uiToggleTeam).gameObject, OnClickTeam);
+				AddClickEvent(m_uiToggleTeam.gameObject, OnClickTeam);
 			}
 			// Picks the starting page from whatever activity state already exists.
 			CheckShowTaskPanels();
@@ -414,7 +414,7 @@ namespace RENLABEX.Ui
 			{
 				OnPackupButtonRotation(null);
 			}
-			if (!((Component)m_uiSmallTaskPanel).gameObject.activeSelf)
+			if (!m_uiSmallTaskPanel.gameObject.activeSelf)
 			{
 				OnClickTask(null);
 			}
@@ -445,9 +445,9 @@ namespace RENLABEX.Ui
 		/// </summary>
 		private void CheckShowTaskPanels()
 		{
-			if (((Component)m_uiToggleTeam).gameObject != null && !((Component)m_uiToggleTeam).gameObject.activeSelf)
+			if (m_uiToggleTeam.gameObject != null && !m_uiToggleTeam.gameObject.activeSelf)
 			{
-				((Component)m_uiToggleTeam).gameObject.SetActive(true);
+				m_uiToggleTeam.gameObject.SetActive(true);
 			}
 			// Default text for the commission labels. Some branches replace it, and
 			// SetCommissionedName writes whichever is left.
@@ -530,33 +530,33 @@ namespace RENLABEX.Ui
 			else if (CGameMaster.Instance.MoudlePlay.NewTrialLogic.IsMountsOrTrial || CGameMaster.Instance.MoudlePlay.NewTrialLogic.IsPetTrial || CGameMaster.Instance.MoudlePlay.NewTrialLogic.isBingYongTrial)
 			{
 				m_iUiLogic.SetPage(MainWndLeftPageType.Mt_BrokenArrayNew);
-				((Component)m_uiToggleTeam).gameObject.SetActive(false);
+				m_uiToggleTeam.gameObject.SetActive(false);
 			}
 			else if (CGameMaster.Instance.MoudlePlay.SocialLogic.IsInMarriageCopy)
 			{
 				m_iUiLogic.SetPage(MainWndLeftPageType.Mt_MarryCopy);
-				((Component)m_uiToggleTeam).gameObject.SetActive(false);
+				m_uiToggleTeam.gameObject.SetActive(false);
 			}
 			else if (m_iUiLogic.MoudlePlay.World != null && m_iUiLogic.MoudlePlay.World.DatWorldTemplate != null && CGameMaster.Instance.MoudlePlay.World.DatWorldTemplate.world_type == 25 && m_iUiLogic.MoudlePlay.LogicPersonalDungeon.PersonalDungeonInfo != null)
 			{
 				m_iUiLogic.SetPage(MainWndLeftPageType.Mt_Relics);
-				((Component)m_uiToggleTeam).gameObject.SetActive(false);
+				m_uiToggleTeam.gameObject.SetActive(false);
 			}
 			else if (m_iUiLogic.MoudlePlay.World != null && m_iUiLogic.MoudlePlay.LogicRaidersLostArk.IsInRaidersLostArk() && m_iUiLogic.MoudlePlay.LogicRaidersLostArk.CurRaidersLostArkInfo != null)
 			{
 				txtId = 90098472;
 				m_iUiLogic.SetPage(MainWndLeftPageType.Mt_RaidersLostArk);
-				((Component)m_uiToggleTeam).gameObject.SetActive(false);
+				m_uiToggleTeam.gameObject.SetActive(false);
 			}
 			else if (m_iUiLogic.MoudlePlay.LogicFieldBoss.CallScrollInfo.CallScrollSelfModel != null && m_iUiLogic.MoudlePlay.LogicFieldBoss.CallScrollInfo.CallScrollSelfModel.isValid != 0)
 			{
 				m_iUiLogic.SetPage(MainWndLeftPageType.Mt_CallBoss);
-				((Component)m_uiToggleTeam).gameObject.SetActive(false);
+				m_uiToggleTeam.gameObject.SetActive(false);
 			}
 			else if (m_iUiLogic.MoudlePlay.LogicParkour.BIsInParkourMap)
 			{
 				m_iUiLogic.SetPage(MainWndLeftPageType.Mt_Parkour);
-				((Component)m_uiToggleTeam).gameObject.SetActive(false);
+				m_uiToggleTeam.gameObject.SetActive(false);
 			}
 			else
 			{
@@ -724,28 +724,28 @@ namespace RENLABEX.Ui
 			else if (CGameMaster.Instance.MoudlePlay.SocialLogic.IsInMarriageCopy)
 			{
 				m_iUiLogic.SetPage(MainWndLeftPageType.Mt_MarryCopy);
-				((Component)m_uiToggleTeam).gameObject.SetActive(false);
+				m_uiToggleTeam.gameObject.SetActive(false);
 			}
 			else if (m_iUiLogic.MoudlePlay.LogicFieldBoss.CallScrollInfo.CallScrollSelfModel != null && m_iUiLogic.MoudlePlay.LogicFieldBoss.CallScrollInfo.CallScrollSelfModel.isValid != 0)
 			{
 				m_iUiLogic.SetPage(MainWndLeftPageType.Mt_CallBoss);
-				((Component)m_uiToggleTeam).gameObject.SetActive(false);
+				m_uiToggleTeam.gameObject.SetActive(false);
 			}
 			else if (m_iUiLogic.MoudlePlay.World != null && m_iUiLogic.MoudlePlay.LogicRaidersLostArk.IsInRaidersLostArk() && m_iUiLogic.MoudlePlay.LogicRaidersLostArk.CurRaidersLostArkInfo != null)
 			{
 				m_iUiLogic.SetPage(MainWndLeftPageType.Mt_RaidersLostArk);
-				((Component)m_uiToggleTeam).gameObject.SetActive(false);
+				m_uiToggleTeam.gameObject.SetActive(false);
 			}
 			else if (m_iUiLogic.MoudlePlay.LogicParkour.BIsInParkourMap)
 			{
 				m_iUiLogic.SetPage(MainWndLeftPageType.Mt_Parkour);
-				((Component)m_uiToggleTeam).gameObject.SetActive(false);
+				m_uiToggleTeam.gameObject.SetActive(false);
 			}
 			else if (m_uiSmallTaskPanel != null)
 			{
 				// A first click shows the small task page. A click while that page is already
 				// shown asks the logic to open the small task view.
-				if (!((Component)m_uiSmallTaskPanel).gameObject.activeSelf)
+				if (!m_uiSmallTaskPanel.gameObject.activeSelf)
 				{
 					m_iUiLogic.SetPage(MainWndLeftPageType.Mt_SmallTask);
 				}
@@ -765,9 +765,9 @@ namespace RENLABEX.Ui
 		{
 			ShowSubPanel(type);
 			// These pages never show the team toggle.
-			if ((type == MainWndLeftPageType.Mt_DragonVein || type == MainWndLeftPageType.Mt_Ladder || type == MainWndLeftPageType.Mt_LadderSingle || type == MainWndLeftPageType.Mt_ServiceBattlefield || type == MainWndLeftPageType.Mt_UnionBattlefield || type == MainWndLeftPageType.Mt_MarryCopy || type == MainWndLeftPageType.Mt_CallBoss || type == MainWndLeftPageType.Mt_RaidersLostArk) && ((Component)m_uiToggleTeam).gameObject != null && ((Component)m_uiToggleTeam).gameObject.activeSelf)
+			if ((type == MainWndLeftPageType.Mt_DragonVein || type == MainWndLeftPageType.Mt_Ladder || type == MainWndLeftPageType.Mt_LadderSingle || type == MainWndLeftPageType.Mt_ServiceBattlefield || type == MainWndLeftPageType.Mt_UnionBattlefield || type == MainWndLeftPageType.Mt_MarryCopy || type == MainWndLeftPageType.Mt_CallBoss || type == MainWndLeftPageType.Mt_RaidersLostArk) && m_uiToggleTeam.gameObject != null && m_uiToggleTeam.gameObject.activeSelf)
 			{
-				((Component)m_uiToggleTeam).gameObject.SetActive(false);
+				m_uiToggleTeam.gameObject.SetActive(false);
 			}
 			SetToggle(type);
 		}
@@ -825,11 +825,11 @@ namespace RENLABEX.Ui
 			{
 				if (type == MainWndLeftPageType.Mt_MainCitiesTask)
 				{
-					((Component)m_uiMainNpcTalkPanel).gameObject.SetActive(true);
+					m_uiMainNpcTalkPanel.gameObject.SetActive(true);
 				}
 				else
 				{
-					((Component)m_uiMainNpcTalkPanel).gameObject.SetActive(false);
+					m_uiMainNpcTalkPanel.gameObject.SetActive(false);
 				}
 			}
 			// Uses the field, not the property, so switching pages never forces the team list
@@ -850,11 +850,11 @@ namespace RENLABEX.Ui
 			{
 				if (type == MainWndLeftPageType.Mt_SmallTask)
 				{
-					((Component)m_uiSmallTaskPanel).gameObject.SetActive(true);
+					m_uiSmallTaskPanel.gameObject.SetActive(true);
 				}
 				else
 				{
-					((Component)m_uiSmallTaskPanel).gameObject.SetActive(false);
+					m_uiSmallTaskPanel.gameObject.SetActive(false);
 				}
 			}
 			// The escort view is opened only for the escort page and closed on any other page.
@@ -880,7 +880,7 @@ namespace RENLABEX.Ui
 				}
 				// Re-selecting the ladder page while its panel is already visible requests fresh
 				// camp points.
-				if (type == MainWndLeftPageType.Mt_Ladder && ((Component)current.Value).gameObject.activeSelf)
+				if (type == MainWndLeftPageType.Mt_Ladder && current.Value.gameObject.activeSelf)
 				{
 					m_iUiLogic.MoudlePlay.LogicLadder.SendRequestLadderCampAllPoints();
 				}
@@ -931,7 +931,7 @@ namespace RENLABEX.Ui
 			{
 				if (m_uiPhoneTweenPos != null)
 				{
-					CTools.SetActive(((Component)m_uiPhoneTweenPos).gameObject, bActive: false);
+					CTools.SetActive(m_uiPhoneTweenPos.gameObject, bActive: false);
 				}
 			}
 			else
@@ -951,7 +951,7 @@ namespace RENLABEX.Ui
 			// slide. It is not created when BIsSingleVieLanguage is set.
 			if (m_uiMainLeftVoicePanel == null && !CGameMaster.Instance.BIsSingleVieLanguage)
 			{
-				GameObject gameObject = base.UiLogic.AddPanelWithPath("Assets/Source_UI/UISource/Source_Prefab/package_ui_mainLeftListwindow/ui_mainlift_RealTimeSpeech.prefab", ((Component)tweenPosition).transform);
+				GameObject gameObject = base.UiLogic.AddPanelWithPath("Assets/Source_UI/UISource/Source_Prefab/package_ui_mainLeftListwindow/ui_mainlift_RealTimeSpeech.prefab", tweenPosition.transform);
 				if (gameObject != null)
 				{
 					// Local transform reset so the prefab sits exactly on the hook.
@@ -1070,7 +1070,7 @@ namespace RENLABEX.Ui
 			if (m_traPhoneSignEffect != null)
 			{
 				// Same effect id and key as the LoadUiEffect call in HideTaskAndTeam.
-				RemoveUiEffect(91101053, ((Component)m_traPhoneSignEffect).transform, ref PhoneSignEffectKey);
+				RemoveUiEffect(91101053, m_traPhoneSignEffect.transform, ref PhoneSignEffectKey);
 			}
 			if (m_uiSmallTaskPanel != null)
 			{
@@ -1083,7 +1083,7 @@ namespace RENLABEX.Ui
 			if (m_uiTeamQuickInfoPanel != null)
 			{
 				((BomberUiPanel)m_uiTeamQuickInfoPanel).Release();
-				((BomberUiLogicBase)m_iUiLogic).RemovePanel(((Component)m_uiTeamQuickInfoPanel).gameObject);
+				((BomberUiLogicBase)m_iUiLogic).RemovePanel(m_uiTeamQuickInfoPanel.gameObject);
 				m_uiTeamQuickInfoPanel = null;
 			}
 			if (m_uiToggleTeamRedPoint != null)
@@ -1096,7 +1096,7 @@ namespace RENLABEX.Ui
 				KeyValuePair<MainWndLeftPageType, UiMainWndLeftSubPanel> current = enumerator.Current;
 				((BomberUiPanel)current.Value).Release();
 				current.Value.RemoveUiPanelByDesigner(this);
-				base.UiLogic.RemovePanel(((Component)current.Value).gameObject);
+				base.UiLogic.RemovePanel(current.Value.gameObject);
 			}
 			subPanels.Clear();
 			StopVoice();
@@ -1104,7 +1104,7 @@ namespace RENLABEX.Ui
 			if (m_uiMainLeftVoicePanel != null)
 			{
 				((BomberUiPanel)m_uiMainLeftVoicePanel).Release();
-				base.UiLogic.RemovePanel(((Component)m_uiMainLeftVoicePanel).gameObject);
+				base.UiLogic.RemovePanel(m_uiMainLeftVoicePanel.gameObject);
 				m_uiMainLeftVoicePanel = null;
 			}
 			m_iUiLogic.MoudlePlay.EventChangePhoneSellState -= OnChangePhoneSellState;
@@ -1251,7 +1251,7 @@ namespace RENLABEX.Ui
 		{
 			if (m_traPhoneSignEffect != null)
 			{
-				((Component)m_traPhoneSignEffect).gameObject.SetActive(false);
+				m_traPhoneSignEffect.gameObject.SetActive(false);
 			}
 			// A running phone sale owns the phone icon, so task ringing is not evaluated. The sign
 			// effect is still hidden above.
@@ -1270,11 +1270,11 @@ namespace RENLABEX.Ui
 					{
 						// The phone is hidden on the battle server, in union war and in worlds of
 						// type 2 or 100. Without world data, only the first two checks apply.
-						CTools.SetActive(((Component)m_uiPhoneTweenPos).gameObject, bActive: !m_iUiLogic.MoudlePlay.bInBattleServer && !m_iUiLogic.MoudlePlay.LogicUnionWar.IsInUnionWar && m_iUiLogic.MoudlePlay.World.DatWorldTemplate.world_type != 2 && m_iUiLogic.MoudlePlay.World.DatWorldTemplate.world_type != 100);
+						CTools.SetActive(m_uiPhoneTweenPos.gameObject, bActive: !m_iUiLogic.MoudlePlay.bInBattleServer && !m_iUiLogic.MoudlePlay.LogicUnionWar.IsInUnionWar && m_iUiLogic.MoudlePlay.World.DatWorldTemplate.world_type != 2 && m_iUiLogic.MoudlePlay.World.DatWorldTemplate.world_type != 100);
 					}
 					else if (m_uiPhoneTweenPos != null)
 					{
-						CTools.SetActive(((Component)m_uiPhoneTweenPos).gameObject, !m_iUiLogic.MoudlePlay.bInBattleServer && !m_iUiLogic.MoudlePlay.LogicUnionWar.IsInUnionWar);
+						CTools.SetActive(m_uiPhoneTweenPos.gameObject, !m_iUiLogic.MoudlePlay.bInBattleServer && !m_iUiLogic.MoudlePlay.LogicUnionWar.IsInUnionWar);
 					}
 					// Ringing starts two frames later through PhoneTaskTimer, after TaskDeputeList
 					// above has built ltTaskByType.
@@ -1340,7 +1340,7 @@ namespace RENLABEX.Ui
 		{
 			if (m_uiTweenRotPhone != null)
 			{
-				((Component)m_uiTweenRotPhone).gameObject.SetActive(true);
+				m_uiTweenRotPhone.gameObject.SetActive(true);
 			}
 			if (m_uiSpritePhone != null)
 			{
@@ -1355,15 +1355,15 @@ namespace RENLABEX.Ui
 			}
 			if (m_uiLabelWeek != null)
 			{
-				((Component)m_uiLabelWeek).gameObject.SetActive(false);
+				m_uiLabelWeek.gameObject.SetActive(false);
 			}
 			if (m_uiLabelPhoneTime != null)
 			{
-				((Component)m_uiLabelPhoneTime).gameObject.SetActive(false);
+				m_uiLabelPhoneTime.gameObject.SetActive(false);
 			}
 			if (m_traPhoneEffect != null)
 			{
-				((Component)m_traPhoneEffect).gameObject.SetActive(true);
+				m_traPhoneEffect.gameObject.SetActive(true);
 			}
 			// If the task phone window is already open, only the icon and labels change. No
 			// animation or sound starts.
@@ -1430,17 +1430,17 @@ namespace RENLABEX.Ui
 			// Reset before PlayForward so each ring starts the position, rotation and scale tweens
 			// from their first frame.
 			m_uiPhoneTweenPos.ResetToBeginning();
-			TweenPosition component = ((Component)m_uiPhoneTweenPos).GetComponent<TweenPosition>();
+			TweenPosition component = m_uiPhoneTweenPos.GetComponent<TweenPosition>();
 			if (component != null)
 			{
 				component.PlayForward();
 			}
-			TweenRotation component2 = ((Component)m_uiPhoneTweenPos).GetComponent<TweenRotation>();
+			TweenRotation component2 = m_uiPhoneTweenPos.GetComponent<TweenRotation>();
 			if (component2 != null)
 			{
 				component2.PlayForward();
 			}
-			TweenScale component3 = ((Component)m_uiPhoneTweenPos).GetComponent<TweenScale>();
+			TweenScale component3 = m_uiPhoneTweenPos.GetComponent<TweenScale>();
 			if (component3 != null)
 			{
 				component3.PlayForward();
@@ -1497,34 +1497,34 @@ namespace RENLABEX.Ui
 			m_bIsTalkPlaying = true;
 			if (m_uiTweenRotPhone != null)
 			{
-				((Component)m_uiTweenRotPhone).transform.localRotation = Quaternion.identity;
+				m_uiTweenRotPhone.transform.localRotation = Quaternion.identity;
 			}
 			if (m_uiLabelWeek != null)
 			{
-				((Component)m_uiLabelWeek).gameObject.SetActive(false);
+				m_uiLabelWeek.gameObject.SetActive(false);
 			}
 			if (m_uiLabelPhoneTime != null)
 			{
-				((Component)m_uiLabelPhoneTime).gameObject.SetActive(false);
+				m_uiLabelPhoneTime.gameObject.SetActive(false);
 			}
 			if (m_traPhoneEffect != null)
 			{
-				((Component)m_traPhoneEffect).gameObject.SetActive(false);
+				m_traPhoneEffect.gameObject.SetActive(false);
 			}
 			if (m_uiMainNpcTalkPanel != null)
 			{
-				((Component)m_uiMainNpcTalkPanel).gameObject.SetActive(true);
+				m_uiMainNpcTalkPanel.gameObject.SetActive(true);
 			}
 			// The phone stays hidden while an express sale is running.
 			if (m_uiTweenRotPhone != null)
 			{
-				((Component)m_uiTweenRotPhone).gameObject.SetActive(!bShowExpressSell);
+				m_uiTweenRotPhone.gameObject.SetActive(!bShowExpressSell);
 				((Behaviour)m_uiTweenRotPhone).enabled = false;
 			}
 			if (m_traPhoneSignEffect != null)
 			{
-				LoadUiEffect(91101053, ((Component)m_traPhoneSignEffect).transform, ref PhoneSignEffectKey);
-				((Component)m_traPhoneSignEffect).gameObject.SetActive(true);
+				LoadUiEffect(91101053, m_traPhoneSignEffect.transform, ref PhoneSignEffectKey);
+				m_traPhoneSignEffect.gameObject.SetActive(true);
 			}
 			if (m_uiSpritePhone != null)
 			{
@@ -1541,7 +1541,7 @@ namespace RENLABEX.Ui
 			// OnShowTaskAndTeam.
 			for (int i = 0; i < m_ltTraDelegateTask.Count; i++)
 			{
-				((Component)m_ltTraDelegateTask[i]).gameObject.SetActive(false);
+				m_ltTraDelegateTask[i].gameObject.SetActive(false);
 			}
 			if (m_uiMainNpcTalkPanel != null)
 			{
@@ -1561,30 +1561,30 @@ namespace RENLABEX.Ui
 			m_bIsTalkPlaying = false;
 			if (m_uiMainNpcTalkPanel != null)
 			{
-				((Component)m_uiMainNpcTalkPanel).gameObject.SetActive(false);
+				m_uiMainNpcTalkPanel.gameObject.SetActive(false);
 				((BomberUiPanel)m_uiMainNpcTalkPanel).Release();
 			}
 			if (m_traPhoneSignEffect != null)
 			{
-				((Component)m_traPhoneSignEffect).gameObject.SetActive(false);
+				m_traPhoneSignEffect.gameObject.SetActive(false);
 			}
 			if (m_uiTweenRotPhone != null)
 			{
-				((Component)m_uiTweenRotPhone).gameObject.SetActive(false);
+				m_uiTweenRotPhone.gameObject.SetActive(false);
 			}
 			if (m_ltTraDelegateTask != null && m_ltTraDelegateTask.Count > 0)
 			{
 				// In the first world, the delegate hooks stay hidden.
 				for (int i = 0; i < m_ltTraDelegateTask.Count; i++)
 				{
-					((Component)m_ltTraDelegateTask[i]).gameObject.SetActive(!m_iUiLogic.MoudlePlay.World.IsFirstWorld());
+					m_ltTraDelegateTask[i].gameObject.SetActive(!m_iUiLogic.MoudlePlay.World.IsFirstWorld());
 				}
 			}
-			if (((Component)m_uiSmallTaskPanel).gameObject.activeSelf)
+			if (m_uiSmallTaskPanel.gameObject.activeSelf)
 			{
 				m_uiSmallTaskPanel.RefreshAllTablePoint();
 			}
-			if (teamQuickInfoPanel != null && ((Component)teamQuickInfoPanel).gameObject.activeSelf)
+			if (teamQuickInfoPanel != null && teamQuickInfoPanel.gameObject.activeSelf)
 			{
 				teamQuickInfoPanel.RefreshTable();
 			}
@@ -1601,7 +1601,7 @@ namespace RENLABEX.Ui
 			{
 				if (m_uiTweenRotPhone != null)
 				{
-					((Component)m_uiTweenRotPhone).gameObject.SetActive(false);
+					m_uiTweenRotPhone.gameObject.SetActive(false);
 					return;
 				}
 			}
@@ -1609,26 +1609,26 @@ namespace RENLABEX.Ui
 			{
 				if (m_iUiLogic.MoudlePlay != null && m_iUiLogic.MoudlePlay.World != null && m_iUiLogic.MoudlePlay.World.DatWorldTemplate != null)
 				{
-					CTools.SetActive(((Component)m_uiPhoneTweenPos).gameObject, bActive: !m_iUiLogic.MoudlePlay.bInBattleServer && !m_iUiLogic.MoudlePlay.LogicUnionWar.IsInUnionWar && m_iUiLogic.MoudlePlay.World.DatWorldTemplate.world_type != 2 && m_iUiLogic.MoudlePlay.World.DatWorldTemplate.world_type != 100);
+					CTools.SetActive(m_uiPhoneTweenPos.gameObject, bActive: !m_iUiLogic.MoudlePlay.bInBattleServer && !m_iUiLogic.MoudlePlay.LogicUnionWar.IsInUnionWar && m_iUiLogic.MoudlePlay.World.DatWorldTemplate.world_type != 2 && m_iUiLogic.MoudlePlay.World.DatWorldTemplate.world_type != 100);
 				}
 				else if (m_iUiLogic.MoudlePlay != null)
 				{
-					CTools.SetActive(((Component)m_uiPhoneTweenPos).gameObject, !m_iUiLogic.MoudlePlay.bInBattleServer && !m_iUiLogic.MoudlePlay.LogicUnionWar.IsInUnionWar);
+					CTools.SetActive(m_uiPhoneTweenPos.gameObject, !m_iUiLogic.MoudlePlay.bInBattleServer && !m_iUiLogic.MoudlePlay.LogicUnionWar.IsInUnionWar);
 				}
-				TweenPosition component = ((Component)m_uiPhoneTweenPos).GetComponent<TweenPosition>();
+				TweenPosition component = m_uiPhoneTweenPos.GetComponent<TweenPosition>();
 				if (component != null)
 				{
 					component.PlayReverse();
 				}
 				// The rotation tween is stopped and snapped to identity, while position and scale
 				// are played in reverse.
-				TweenRotation component2 = ((Component)m_uiPhoneTweenPos).GetComponent<TweenRotation>();
+				TweenRotation component2 = m_uiPhoneTweenPos.GetComponent<TweenRotation>();
 				if (component2 != null)
 				{
 					((Behaviour)component2).enabled = false;
-					((Component)component2).transform.localRotation = Quaternion.identity;
+					component2.transform.localRotation = Quaternion.identity;
 				}
-				TweenScale component3 = ((Component)m_uiPhoneTweenPos).GetComponent<TweenScale>();
+				TweenScale component3 = m_uiPhoneTweenPos.GetComponent<TweenScale>();
 				if (component3 != null)
 				{
 					component3.PlayReverse();
@@ -1642,7 +1642,7 @@ namespace RENLABEX.Ui
 		{
 			if (m_uiTweenRotPhone != null)
 			{
-				((Component)m_uiTweenRotPhone).gameObject.SetActive(true);
+				m_uiTweenRotPhone.gameObject.SetActive(true);
 				((Behaviour)m_uiTweenRotPhone).enabled = false;
 			}
 			if (m_uiSpritePhone != null)
@@ -1658,19 +1658,19 @@ namespace RENLABEX.Ui
 			}
 			if (m_uiLabelPhoneTime != null)
 			{
-				((Component)m_uiLabelPhoneTime).gameObject.SetActive(true);
+				m_uiLabelPhoneTime.gameObject.SetActive(true);
 			}
 			if (m_uiLabelWeek != null)
 			{
-				((Component)m_uiLabelWeek).gameObject.SetActive(true);
+				m_uiLabelWeek.gameObject.SetActive(true);
 			}
 			if (m_uiTweenRotPhone != null)
 			{
-				((Component)m_uiTweenRotPhone).transform.localRotation = Quaternion.identity;
+				m_uiTweenRotPhone.transform.localRotation = Quaternion.identity;
 			}
 			if (m_traPhoneEffect != null)
 			{
-				((Component)m_traPhoneEffect).gameObject.SetActive(false);
+				m_traPhoneEffect.gameObject.SetActive(false);
 			}
 			if (m_uiPhoneSellEffect != null)
 			{
@@ -1682,7 +1682,7 @@ namespace RENLABEX.Ui
 		{
 			if (m_traPhoneSignEffect != null)
 			{
-				((Component)m_traPhoneSignEffect).gameObject.SetActive(false);
+				m_traPhoneSignEffect.gameObject.SetActive(false);
 			}
 			string name = string.Empty;
 			// Only these languages pick a culture; TW formats the weekday with en-US.
@@ -1916,7 +1916,7 @@ namespace RENLABEX.Ui
 				component.ResetToBeginning();
 				if (bIsStopTween)
 				{
-					((Component)component).transform.localPosition = Vector3.zero;
+					component.transform.localPosition = Vector3.zero;
 				}
 				else
 				{
@@ -1930,7 +1930,7 @@ namespace RENLABEX.Ui
 				((Behaviour)component2).enabled = !bIsStopTween;
 				if (bIsStopTween)
 				{
-					((Component)component2).transform.localRotation = Quaternion.identity;
+					component2.transform.localRotation = Quaternion.identity;
 				}
 				else
 				{
@@ -1945,7 +1945,7 @@ namespace RENLABEX.Ui
 			component3.ResetToBeginning();
 			if (bIsStopTween)
 			{
-				((Component)component3).transform.localScale = Vector3.one;
+				component3.transform.localScale = Vector3.one;
 			}
 			else
 			{
