@@ -66,6 +66,6 @@ public class MovieSpriteSelfLoader : MovieSpriteLoader
 
     public override bool IsLoadFinished()
     {
-        return (this.loadedSprite != null) && ((UnityEngine.Object)this.loadedSprite.ModelTransform != (UnityEngine.Object)null);
+        return (this.loadedSprite != null) && (this.loadedSprite.ModelTransform != null);
     }
 }

@@ -194,7 +194,7 @@ namespace RENLABEX.Ui
         this.levelListControl.GotoIndex(this.TombOrderInfo.curLv == 0 ? this.TombOrderInfo.curLv : this.TombOrderInfo.curLv - 1);
       }
       this.StartCoroutine(this.RefreshTombBtnTable());
-      if ((UnityEngine.Object) this.tombContextText != (UnityEngine.Object) null)
+      if (this.tombContextText != null)
         this.tombContextText.text = CTools.GetTextByStrID(this.TombOrderInfo.isMaster ? 90305079 : 90305078);
       ToolsForUI.FastSetActive(this.buyMasterBtn, !this.TombOrderInfo.isMaster);
       ToolsForUI.FastSetActive(this.masterLockObj, !this.TombOrderInfo.isMaster);
@@ -208,7 +208,7 @@ namespace RENLABEX.Ui
     private IEnumerator RefreshTombBtnTable()
     {
       yield return (object) new WaitForEndOfFrame();
-      if ((UnityEngine.Object) this.tombBtnTable != (UnityEngine.Object) null)
+      if (this.tombBtnTable != null)
       {
         this.tombBtnTable.repositionNow = true;
         this.tombBtnTable.Reposition();
@@ -218,13 +218,13 @@ namespace RENLABEX.Ui
 
     private void RefreshLevelUi()
     {
-      if ((UnityEngine.Object) this.levelText != (UnityEngine.Object) null)
+      if (this.levelText != null)
         this.levelText.text = this.TombOrderInfo.curLv.ToString();
-      if ((UnityEngine.Object) this.levelProgressBar != (UnityEngine.Object) null)
+      if (this.levelProgressBar != null)
         this.levelProgressBar.value = (float) this.TombOrderInfo.curExp / (float) this.TombOrderInfo.maxExp;
-      if ((UnityEngine.Object) this.levelProgressBarText != (UnityEngine.Object) null)
+      if (this.levelProgressBarText != null)
         this.levelProgressBarText.text = this.TombOrderInfo.curExp.ToString() + "/" + this.TombOrderInfo.maxExp.ToString();
-      if ((UnityEngine.Object) this.levelMaxText != (UnityEngine.Object) null)
+      if (this.levelMaxText != null)
         this.levelMaxText.text = CTools.GetTextByStrID(90980144);
       // At or above maxLv the bar and its text are hidden and the max-level text is shown.
       ToolsForUI.FastSetActive(this.levelProgressBar.gameObject, this.TombOrderInfo.curLv < this.TombOrderInfo.maxLv);
@@ -234,13 +234,13 @@ namespace RENLABEX.Ui
 
     private void RefreshShopUi()
     {
-      if ((UnityEngine.Object) this.payInfoPanel != (UnityEngine.Object) null)
+      if (this.payInfoPanel != null)
       {
         ((BomberUiPanel) this.payInfoPanel).UiLogic = (BomberUiLogicBase) this.m_iLogic;
         // shopInfos must have at least one entry; index 0 is read here, below and in InitUi.
         this.payInfoPanel.Init(this.TombOrderInfo.shopInfos[0], TombOrderType.SupperType);
       }
-      if ((UnityEngine.Object) this.payListControl != (UnityEngine.Object) null)
+      if (this.payListControl != null)
       {
         if (this.canRefreshShopPanel)
         {
@@ -264,13 +264,13 @@ namespace RENLABEX.Ui
 
     private void RefreshTaskUi()
     {
-      if ((UnityEngine.Object) this.taskListControl != (UnityEngine.Object) null && this.canRefreshTaskPanel)
+      if (this.taskListControl != null && this.canRefreshTaskPanel)
       {
         this.taskListControl.RefreshCellCount(this.TombOrderInfo.taskInfos.Count, true);
         this.taskListControl.Refresh();
         this.taskListControl.GotoIndex(0);
       }
-      if ((UnityEngine.Object) this.levelLimitLabel != (UnityEngine.Object) null)
+      if (this.levelLimitLabel != null)
         this.levelLimitLabel.text = CTools.GetTextByStrID(90178008, (object) this.TombOrderInfo.curWeekExp, (object) this.TombOrderInfo.Exp_limit);
       // Claimed weekly rewards show the finished mark in place of the weekly button.
       if (this.TombOrderInfo.weekRewardStatus)
@@ -291,14 +291,14 @@ namespace RENLABEX.Ui
       ((BomberUiPanel) this.payLevelObj).UiLogic = (BomberUiLogicBase) this.m_iLogic;
       // Each Init sets the remembered shop selection to the first item.
       this.m_iMoudlePlay.LogicWelfare.curSuperSelectShopItem = this.TombOrderInfo.shopInfos[0].Data.iId;
-      if ((UnityEngine.Object) this.timeLabel != (UnityEngine.Object) null)
+      if (this.timeLabel != null)
       {
         DateTime dateTime1 = CTools.ConvertIntMsDateTime(this.TombOrderInfo.startTime);
         DateTime dateTime2 = CTools.ConvertIntMsDateTime(this.TombOrderInfo.endTime);
         this.timeLabel.text = CTools.GetTextByStrID(this.TombOrderInfo.des, (object) dateTime1.ToString("yyyy.MM.dd HH:mm"), (object) dateTime2.ToString("yyyy.MM.dd HH:mm"));
       }
       // This checks timeLabel, but weekEndTimeLabel is the label it writes.
-      if ((UnityEngine.Object) this.timeLabel != (UnityEngine.Object) null)
+      if (this.timeLabel != null)
       {
         DateTime dateTime = CTools.ConvertIntMsDateTime(this.TombOrderInfo.weekEndTime);
         this.weekEndTimeLabel.text = dateTime.ToString("yyyy-MM-dd HH:mm");
@@ -321,11 +321,11 @@ namespace RENLABEX.Ui
       this.canRefreshLevelPanel = true;
       this.canRefreshTaskPanel = true;
       this.canRefreshShopPanel = true;
-      if ((UnityEngine.Object) this.levelListControl != (UnityEngine.Object) null)
+      if (this.levelListControl != null)
         this.levelListControl.EventSetupObj = new RENLABEXListControl.DelegateSetupObj(this.TombOrderLevelSetupObj);
-      if ((UnityEngine.Object) this.taskListControl != (UnityEngine.Object) null)
+      if (this.taskListControl != null)
         this.taskListControl.EventSetupObj = new RENLABEXListControl.DelegateSetupObj(this.TombOrderTaskSetupObj);
-      if ((UnityEngine.Object) this.payListControl != (UnityEngine.Object) null)
+      if (this.payListControl != null)
         this.payListControl.EventSetupObj = new RENLABEXListControl.DelegateSetupObj(this.TombOrderExchangeSetupObj);
       this.ChangeDayItem();
     }
@@ -340,11 +340,11 @@ namespace RENLABEX.Ui
     private GameObject TombOrderLevelSetupObj(int nIndex)
     {
       GameObject gameObject = (GameObject) null;
-      if ((UnityEngine.Object) this.levelListControl != (UnityEngine.Object) null && this.levelListControl.CellQueue.Count > 0)
+      if (this.levelListControl != null && this.levelListControl.CellQueue.Count > 0)
         gameObject = this.levelListControl.CellQueue.Dequeue();
-      if ((UnityEngine.Object) gameObject == (UnityEngine.Object) null)
+      if (gameObject == null)
         gameObject = ((BomberUiLogicBase) this.m_iLogic).AddPanelWithPathAndLoacalData("Assets/Source_UI/UISource/Source_Prefab/package_ui_Welfare_WelfareMainWindow/WelfareWindow_InvertedBucketLlistModel.prefab", this.levelListControl.transform);
-      if ((UnityEngine.Object) gameObject != (UnityEngine.Object) null)
+      if (gameObject != null)
       {
         UiTombOrderLevelPanel component = gameObject.GetComponent<UiTombOrderLevelPanel>();
         ((BomberUiPanel) component).UiLogic = (BomberUiLogicBase) this.m_iLogic;
@@ -360,11 +360,11 @@ namespace RENLABEX.Ui
     private GameObject TombOrderTaskSetupObj(int nIndex)
     {
       GameObject gameObject = (GameObject) null;
-      if ((UnityEngine.Object) this.taskListControl != (UnityEngine.Object) null && this.taskListControl.CellQueue.Count > 0)
+      if (this.taskListControl != null && this.taskListControl.CellQueue.Count > 0)
         gameObject = this.taskListControl.CellQueue.Dequeue();
-      if ((UnityEngine.Object) gameObject == (UnityEngine.Object) null)
+      if (gameObject == null)
         gameObject = ((BomberUiLogicBase) this.m_iLogic).AddPanelWithPathAndLoacalData("Assets/Source_UI/UISource/Source_Prefab/package_ui_Welfare_WelfareMainWindow/WelfareMainWindow_TasklistModel.prefab", this.taskListControl.transform);
-      if ((UnityEngine.Object) gameObject != (UnityEngine.Object) null)
+      if (gameObject != null)
       {
         UiTombOrderTaskPanel component = gameObject.GetComponent<UiTombOrderTaskPanel>();
         ((BomberUiPanel) component).UiLogic = (BomberUiLogicBase) this.m_iLogic;
@@ -377,11 +377,11 @@ namespace RENLABEX.Ui
     private GameObject TombOrderExchangeSetupObj(int nIndex)
     {
       GameObject gameObject = (GameObject) null;
-      if ((UnityEngine.Object) this.payListControl != (UnityEngine.Object) null && this.payListControl.CellQueue.Count > 0)
+      if (this.payListControl != null && this.payListControl.CellQueue.Count > 0)
         gameObject = this.payListControl.CellQueue.Dequeue();
-      if ((UnityEngine.Object) gameObject == (UnityEngine.Object) null)
+      if (gameObject == null)
         gameObject = ((BomberUiLogicBase) this.m_iLogic).AddPanelWithPathAndLoacalData("Assets/Source_UI/UISource/Source_Prefab/package_ui_Welfare_WelfareMainWindow/WelfareWindow_ExchangeitemModel.prefab", this.payListControl.transform);
-      if ((UnityEngine.Object) gameObject != (UnityEngine.Object) null)
+      if (gameObject != null)
       {
         UiTombOrderExchangeItem component = gameObject.GetComponent<UiTombOrderExchangeItem>();
         ((BomberUiPanel) component).UiLogic = (BomberUiLogicBase) this.m_iLogic;
@@ -396,7 +396,7 @@ namespace RENLABEX.Ui
       UiTombOrderLevelPanel component = (UiTombOrderLevelPanel) null;
       if (this.levelListControl.LtUsed != null && this.levelListControl.LtUsed.Count > 0)
         component = this.levelListControl.LtUsed[this.levelListControl.LtUsed.Count - 1].GetComponent<UiTombOrderLevelPanel>();
-      if ((UnityEngine.Object) component != (UnityEngine.Object) null)
+      if (component != null)
       {
         int level = component.levelInfo.Data.Level;
         // Walks forward from the last visible row's level to the next level flagged isSpecial,
@@ -413,9 +413,9 @@ namespace RENLABEX.Ui
     {
       if (info == null)
         return;
-      if ((UnityEngine.Object) this.specialLevelText != (UnityEngine.Object) null)
+      if (this.specialLevelText != null)
         this.specialLevelText.text = CTools.GetTextByStrID(90177993, (object) info.Data.Level);
-      if ((UnityEngine.Object) this.normalItem != (UnityEngine.Object) null)
+      if (this.normalItem != null)
       {
         if (info.normalReward != null && info.normalReward.Count > 0)
         {
@@ -430,7 +430,7 @@ namespace RENLABEX.Ui
           {
             if (info.normalReward[0].nItemDataID == info.specialIds[index])
             {
-              if ((UnityEngine.Object) this.normalItem.special != (UnityEngine.Object) null)
+              if (this.normalItem.special != null)
               {
                 this.normalItem.special.UiLogic = (BomberUiLogicBase) this.m_iLogic;
                 this.normalItem.special.SetEffectIdAndParent(this.GetQualityEffect(info.normalReward[0].aItemData.quality));
@@ -445,7 +445,7 @@ namespace RENLABEX.Ui
         else
           ToolsForUI.FastSetActive(this.normalItem.gameObject, false);
       }
-      if ((UnityEngine.Object) this.masterItem1 != (UnityEngine.Object) null)
+      if (this.masterItem1 != null)
       {
         if (info.masterReward != null && info.masterReward.Count > 0)
         {
@@ -457,7 +457,7 @@ namespace RENLABEX.Ui
           {
             if (info.masterReward[0].nItemDataID == info.specialIds[index])
             {
-              if ((UnityEngine.Object) this.masterItem1.special != (UnityEngine.Object) null)
+              if (this.masterItem1.special != null)
               {
                 this.masterItem1.special.UiLogic = (BomberUiLogicBase) this.m_iLogic;
                 this.masterItem1.special.SetEffectIdAndParent(this.GetQualityEffect(info.masterReward[0].aItemData.quality));
@@ -472,7 +472,7 @@ namespace RENLABEX.Ui
         else
           ToolsForUI.FastSetActive(this.masterItem1.gameObject, false);
       }
-      if ((UnityEngine.Object) this.masterItem2 != (UnityEngine.Object) null)
+      if (this.masterItem2 != null)
       {
         if (info.masterReward != null && info.masterReward.Count > 1)
         {
@@ -484,7 +484,7 @@ namespace RENLABEX.Ui
           {
             if (info.masterReward[1].nItemDataID == info.specialIds[index])
             {
-              if ((UnityEngine.Object) this.masterItem2.special != (UnityEngine.Object) null)
+              if (this.masterItem2.special != null)
               {
                 this.masterItem2.special.UiLogic = (BomberUiLogicBase) this.m_iLogic;
                 this.masterItem2.special.SetEffectIdAndParent(this.GetQualityEffect(info.masterReward[1].aItemData.quality));
@@ -523,23 +523,23 @@ namespace RENLABEX.Ui
       ToolsForUI.FastSetActive(this.taskObj, false);
       ToolsForUI.FastSetActive(this.payObj, false);
       ToolsForUI.FastSetActive(this.tombLevelObj, false);
-      if ((UnityEngine.Object) this.moneyLabel != (UnityEngine.Object) null)
+      if (this.moneyLabel != null)
         this.moneyLabel.text = this.m_iMoudlePlay.RoleInfo.TombOrderCoin.ToString();
-      if ((UnityEngine.Object) this.curObj == (UnityEngine.Object) this.tombObj)
+      if (this.curObj == this.tombObj)
       {
         ToolsForUI.FastSetActive(this.tombObj, true);
         ToolsForUI.FastSetActive(this.tombLevelObj, true);
         this.RefreshLevelUi();
         this.RefreshTombOrderUi();
       }
-      else if ((UnityEngine.Object) this.curObj == (UnityEngine.Object) this.taskObj)
+      else if (this.curObj == this.taskObj)
       {
         ToolsForUI.FastSetActive(this.taskObj, true);
         ToolsForUI.FastSetActive(this.tombLevelObj, true);
         this.RefreshLevelUi();
         this.RefreshTaskUi();
       }
-      else if ((UnityEngine.Object) this.curObj == (UnityEngine.Object) this.payObj)
+      else if (this.curObj == this.payObj)
       {
         ToolsForUI.FastSetActive(this.payObj, true);
         this.RefreshShopUi();
@@ -611,7 +611,7 @@ namespace RENLABEX.Ui
       // not its levelRechargeId argument.
       this.levelRechargeId = level;
       Dictionary<int, int> dictionary = new Dictionary<int, int>();
-      if ((UnityEngine.Object) this.buyLevelLabel != (UnityEngine.Object) null)
+      if (this.buyLevelLabel != null)
         this.buyLevelLabel.text = CTools.GetTextByStrID(90178005, (object) this.TombOrderInfo.curLv, (object) (this.TombOrderInfo.curLv + level));
       // Buying past max level shows a notice and rewrites the label to end at maxLv instead of
       // curLv + level.
@@ -669,7 +669,7 @@ namespace RENLABEX.Ui
       // The table and scroll view are repositioned after all icons are added so the new layout
       // starts from the top.
       this.levelRewardTable.Reposition();
-      if ((UnityEngine.Object) this.payLevelScrollView != (UnityEngine.Object) null)
+      if (this.payLevelScrollView != null)
         this.payLevelScrollView.ResetPosition();
     }
 
@@ -710,7 +710,7 @@ namespace RENLABEX.Ui
 
     private void OnSelectItem(TombOrderInfo.TombOrderItem info)
     {
-      if (!((UnityEngine.Object) this.payInfoPanel != (UnityEngine.Object) null))
+      if (!(this.payInfoPanel != null))
         return;
       this.payInfoPanel.SetData(info);
     }
@@ -732,11 +732,11 @@ namespace RENLABEX.Ui
     {
       this.curObj = obj;
       this.RefreshUi();
-      if ((UnityEngine.Object) this.curObj == (UnityEngine.Object) this.tombObj)
+      if (this.curObj == this.tombObj)
         this.canRefreshLevelPanel = false;
-      if ((UnityEngine.Object) this.curObj == (UnityEngine.Object) this.taskObj)
+      if (this.curObj == this.taskObj)
         this.canRefreshTaskPanel = false;
-      if (!((UnityEngine.Object) this.curObj == (UnityEngine.Object) this.payObj))
+      if (!(this.curObj == this.payObj))
         return;
       this.canRefreshShopPanel = false;
     }
