@@ -142,7 +142,7 @@ namespace RENLABEX.Ui
 
     private IEnumerator RefreshUiWaitForEndOfFrame()
     {
-      yield return (object) new WaitForEndOfFrame();
+      yield return new WaitForEndOfFrame();
       this.RefreshUi();
       this.StopCoroutine(this.RefreshUiWaitForEndOfFrame());
     }
@@ -207,7 +207,7 @@ namespace RENLABEX.Ui
     /// </summary>
     private IEnumerator RefreshTombBtnTable()
     {
-      yield return (object) new WaitForEndOfFrame();
+      yield return new WaitForEndOfFrame();
       if (this.tombBtnTable != null)
       {
         this.tombBtnTable.repositionNow = true;
@@ -271,7 +271,7 @@ namespace RENLABEX.Ui
         this.taskListControl.GotoIndex(0);
       }
       if (this.levelLimitLabel != null)
-        this.levelLimitLabel.text = CTools.GetTextByStrID(90178008, (object) this.TombOrderInfo.curWeekExp, (object) this.TombOrderInfo.Exp_limit);
+        this.levelLimitLabel.text = CTools.GetTextByStrID(90178008, this.TombOrderInfo.curWeekExp, this.TombOrderInfo.Exp_limit);
       // Claimed weekly rewards show the finished mark in place of the weekly button.
       if (this.TombOrderInfo.weekRewardStatus)
       {
@@ -295,7 +295,7 @@ namespace RENLABEX.Ui
       {
         DateTime dateTime1 = CTools.ConvertIntMsDateTime(this.TombOrderInfo.startTime);
         DateTime dateTime2 = CTools.ConvertIntMsDateTime(this.TombOrderInfo.endTime);
-        this.timeLabel.text = CTools.GetTextByStrID(this.TombOrderInfo.des, (object) dateTime1.ToString("yyyy.MM.dd HH:mm"), (object) dateTime2.ToString("yyyy.MM.dd HH:mm"));
+        this.timeLabel.text = CTools.GetTextByStrID(this.TombOrderInfo.des, dateTime1.ToString("yyyy.MM.dd HH:mm"), dateTime2.ToString("yyyy.MM.dd HH:mm"));
       }
       // This checks timeLabel, but weekEndTimeLabel is the label it writes.
       if (this.timeLabel != null)
@@ -414,7 +414,7 @@ namespace RENLABEX.Ui
       if (info == null)
         return;
       if (this.specialLevelText != null)
-        this.specialLevelText.text = CTools.GetTextByStrID(90177993, (object) info.Data.Level);
+        this.specialLevelText.text = CTools.GetTextByStrID(90177993, info.Data.Level);
       if (this.normalItem != null)
       {
         if (info.normalReward != null && info.normalReward.Count > 0)
@@ -612,13 +612,13 @@ namespace RENLABEX.Ui
       this.levelRechargeId = level;
       Dictionary<int, int> dictionary = new Dictionary<int, int>();
       if (this.buyLevelLabel != null)
-        this.buyLevelLabel.text = CTools.GetTextByStrID(90178005, (object) this.TombOrderInfo.curLv, (object) (this.TombOrderInfo.curLv + level));
+        this.buyLevelLabel.text = CTools.GetTextByStrID(90178005, this.TombOrderInfo.curLv, this.TombOrderInfo.curLv + level);
       // Buying past max level shows a notice and rewrites the label to end at maxLv instead of
       // curLv + level.
       if (this.TombOrderInfo.curLv + level > this.TombOrderInfo.maxLv)
       {
         this.m_iMoudlePlay.ShowNotice(90178006);
-        this.buyLevelLabel.text = CTools.GetTextByStrID(90178005, (object) this.TombOrderInfo.curLv, (object) this.TombOrderInfo.maxLv);
+        this.buyLevelLabel.text = CTools.GetTextByStrID(90178005, this.TombOrderInfo.curLv, this.TombOrderInfo.maxLv);
       }
       // The target level is capped at maxLv. Example: curLv 48, level 5, maxLv 50 gives 50, so
       // only rows 48 and 49 are summed.

@@ -538,7 +538,7 @@ namespace RENLABEX.Ui
                     }
                     else
                     {
-                        Btnlabel.text = CTools.GetTextByStrID(90171872, (object)nMaxDisposeCount);//使用寻龙尺分{0}次殷金
+                        Btnlabel.text = CTools.GetTextByStrID(90171872, nMaxDisposeCount);//使用寻龙尺分{0}次殷金
                     }
                 }
                 else if (m_iLogic.OneKeyStatus == E_OneKeyStatus.OneKeyExploring)
@@ -558,11 +558,11 @@ namespace RENLABEX.Ui
                 {
                     if (m_iLogic.SelectionItemID <= 0)
                     {
-                        Btnlabel.text = CTools.GetTextByStrID(90171871, (object)nMaxDisposeCount);//直接点金（{0}次）
+                        Btnlabel.text = CTools.GetTextByStrID(90171871, nMaxDisposeCount);//直接点金（{0}次）
                     }
                     else
                     {
-                        Btnlabel.text = CTools.GetTextByStrID(90171873, (object)nMaxDisposeCount);//寻宝一键点金（{0}次）
+                        Btnlabel.text = CTools.GetTextByStrID(90171873, nMaxDisposeCount);//寻宝一键点金（{0}次）
                     }
                 }
                 else if (m_iLogic.OneKeyStatus == E_OneKeyStatus.OneKeyExploring)
@@ -676,11 +676,11 @@ namespace RENLABEX.Ui
                     }
                     nCountLast = m_iLogic.GetSweepMaxLimitCount(nVipLevel) - nSweepCounts;
                     nCountLast = nCountLast < 0 ? 0 : nCountLast;
-                    LeftNum.text = CTools.GetTextByStrID(90171876, (object)nCountLast);
+                    LeftNum.text = CTools.GetTextByStrID(90171876, nCountLast);
                 }
                 else
                 {
-                    LeftNum.text = CTools.GetTextByStrID(90171876, (object)0);
+                    LeftNum.text = CTools.GetTextByStrID(90171876, 0);
                 }
             }
             else
@@ -694,11 +694,11 @@ namespace RENLABEX.Ui
                     }
                     nCountLast = m_iLogic.GetSweepMaxLimitCount(nVipLevel) - nSweepCounts;
                     nCountLast = nCountLast < 0 ? 0 : nCountLast;
-                    LeftNum.text = CTools.GetTextByStrID(90171877, (object)nCountLast);
+                    LeftNum.text = CTools.GetTextByStrID(90171877, nCountLast);
                 }
                 else
                 {
-                    LeftNum.text = CTools.GetTextByStrID(90171877, (object)0);
+                    LeftNum.text = CTools.GetTextByStrID(90171877, 0);
                 }
 
             }
