@@ -88,9 +88,9 @@ public class UiTalentLogic : UiFrameViewLogic
     // 注册消息回调并初始化数据
     public void Preopen()
     {
-        RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<message.SSendTalentInfoMsg332>((short)332, ReturnTalentInfo);
-        RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<message.STalentLevelUpResultMsg334>((short)334, ReturnSaveTalentInfo);
-        RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<message.STalentWashResultMsg336>((short)336, ReturnClearTalentInfo);
+        RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<message.SSendTalentInfoMsg332>(332, ReturnTalentInfo);
+        RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<message.STalentLevelUpResultMsg334>(334, ReturnSaveTalentInfo);
+        RENLABEX.Net.ATPackage.Instance.RegistResponseCallback<message.STalentWashResultMsg336>(336, ReturnClearTalentInfo);
         InitTalentData();
     }
 
@@ -106,9 +106,9 @@ public class UiTalentLogic : UiFrameViewLogic
         m_nHaveTalentPoint = 0;
         m_nCopyHaveTalentPoint = 0;
 
-        RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<message.SSendTalentInfoMsg332>((short)332, ReturnTalentInfo);
-        RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<message.STalentLevelUpResultMsg334>((short)334, ReturnSaveTalentInfo);
-        RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<message.STalentWashResultMsg336>((short)336, ReturnClearTalentInfo);
+        RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<message.SSendTalentInfoMsg332>(332, ReturnTalentInfo);
+        RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<message.STalentLevelUpResultMsg334>(334, ReturnSaveTalentInfo);
+        RENLABEX.Net.ATPackage.Instance.UnregistResponseCallBack<message.STalentWashResultMsg336>(336, ReturnClearTalentInfo);
     }
 
     // 初始化模块对象

@@ -35,32 +35,32 @@ namespace RENLABEX.Game
             TimeCallBack.StopAllSelf(delayPlayRecordFromLocal);
             // Every network handler is unhooked before the chat lists are nulled below. Otherwise
             // a late message would reach a handler that adds to a null list.
-            ATPackage.Instance.UnregistResponseCallBack<SAddBlackResultMsg294>((ushort)294, ReturnAddBlackResultMsg);
-            ATPackage.Instance.UnregistResponseCallBack<SResponseApplyListMsg286>((ushort)286, ReturnApplyListMsg);
-            ATPackage.Instance.UnregistResponseCallBack<SRueryFirendListMsg283>((ushort)283, ReturnRueryFirendListMsg);
-            ATPackage.Instance.UnregistResponseCallBack<SResponseRecommendListMsg281>((ushort)281, ReturnRecommendListMsg);
-            ATPackage.Instance.UnregistResponseCallBack<SRemoveBlackResultMsg279>((ushort)279, ReturnRemoveBlackResultMsg);
-            ATPackage.Instance.UnregistResponseCallBack<SResponseBlackListMsg277>((ushort)277, ReturnBlackListMsg);
-            ATPackage.Instance.UnregistResponseCallBack<SAddFriendResultMsg275>((ushort)275, ReturnAddFriendResultMsg);
-            ATPackage.Instance.UnregistResponseCallBack<SResponseHandleApplyMsg274>((ushort)274, ReturnHandleApplyMsg);
-            ATPackage.Instance.UnregistResponseCallBack<SAddFriendApplyMsg271>((ushort)271, ReturnAddFriendApplyMsg);
-            ATPackage.Instance.UnregistResponseCallBack<SRemoveFriendResultMsg268>((ushort)268, ReturnRemoveFriendResultMsg);
-            ATPackage.Instance.UnregistResponseCallBack<SResponseFriendListMsg266>((ushort)266, ReturnFriendListMsg);
-            ATPackage.Instance.UnregistResponseCallBack<SResponseApplyResultMsg292>((ushort)292, ReturnFriendApplyMsg);
-            ATPackage.Instance.UnregistResponseCallBack<SUpdateFriendFavorMsg705>((ushort)705, OnSUpdateFriendFavor);
-            ATPackage.Instance.UnregistResponseCallBack<SSendGetGiftMsg708>((ushort)708, OnSendGetGiftMsg);
-            ATPackage.Instance.UnregistResponseCallBack<SSendRoleInfoMsg1065>((ushort)1065, SendRoleInfoMsg);
-            ATPackage.Instance.UnregistResponseCallBack<STraceToEnemyResultMsg1121>((ushort)1121, OnHandleTrackEnemyResult);
-            ATPackage.Instance.UnregistResponseCallBack<SResponseEnemyFriendListMsg1122>((ushort)1122, OnHandleRecvEnemyList);
-            ATPackage.Instance.UnregistResponseCallBack<message.SUpdateRoleFavorInfo584>((ushort)584, HandleSUpdateRoleFavorInfo);
-            ATPackage.Instance.UnregistResponseCallBack<message.SUpdateGlamourMsg1597>((ushort)1597, this.HandleSUpdateGlamourMsg1597);
+            ATPackage.Instance.UnregistResponseCallBack<SAddBlackResultMsg294>(294, ReturnAddBlackResultMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SResponseApplyListMsg286>(286, ReturnApplyListMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SRueryFirendListMsg283>(283, ReturnRueryFirendListMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SResponseRecommendListMsg281>(281, ReturnRecommendListMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SRemoveBlackResultMsg279>(279, ReturnRemoveBlackResultMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SResponseBlackListMsg277>(277, ReturnBlackListMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SAddFriendResultMsg275>(275, ReturnAddFriendResultMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SResponseHandleApplyMsg274>(274, ReturnHandleApplyMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SAddFriendApplyMsg271>(271, ReturnAddFriendApplyMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SRemoveFriendResultMsg268>(268, ReturnRemoveFriendResultMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SResponseFriendListMsg266>(266, ReturnFriendListMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SResponseApplyResultMsg292>(292, ReturnFriendApplyMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SUpdateFriendFavorMsg705>(705, OnSUpdateFriendFavor);
+            ATPackage.Instance.UnregistResponseCallBack<SSendGetGiftMsg708>(708, OnSendGetGiftMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SSendRoleInfoMsg1065>(1065, SendRoleInfoMsg);
+            ATPackage.Instance.UnregistResponseCallBack<STraceToEnemyResultMsg1121>(1121, OnHandleTrackEnemyResult);
+            ATPackage.Instance.UnregistResponseCallBack<SResponseEnemyFriendListMsg1122>(1122, OnHandleRecvEnemyList);
+            ATPackage.Instance.UnregistResponseCallBack<message.SUpdateRoleFavorInfo584>(584, HandleSUpdateRoleFavorInfo);
+            ATPackage.Instance.UnregistResponseCallBack<message.SUpdateGlamourMsg1597>(1597, this.HandleSUpdateGlamourMsg1597);
 
-            ATPackage.Instance.UnregistResponseCallBack<SMarryInstanceConfirmMsg2618>((ushort)2618, OnSMarryInstanceConfirmMsg2618);
-            ATPackage.Instance.UnregistResponseCallBack<SMarryInstancePanelNumMsg2620>((ushort)2620, OnSMarryInstancePanelNumMsg2620);
+            ATPackage.Instance.UnregistResponseCallBack<SMarryInstanceConfirmMsg2618>(2618, OnSMarryInstanceConfirmMsg2618);
+            ATPackage.Instance.UnregistResponseCallBack<SMarryInstancePanelNumMsg2620>(2620, OnSMarryInstancePanelNumMsg2620);
 
-            ATPackage.Instance.UnregistResponseCallBack<message.SAddGiftMailMsg1679>((ushort)1679, HandleAddReceiveGift);
-            ATPackage.Instance.UnregistResponseCallBack<message.STakeGiftAndThanksResult1681>((ushort)1681, this.HandleGetReceiveGiftResult);
-            ATPackage.Instance.UnregistResponseCallBack<message.SReceivedNoneItemGiftMsg1686>((ushort)1686, HandleGetReceiveSmallGiftResult);
+            ATPackage.Instance.UnregistResponseCallBack<message.SAddGiftMailMsg1679>(1679, HandleAddReceiveGift);
+            ATPackage.Instance.UnregistResponseCallBack<message.STakeGiftAndThanksResult1681>(1681, this.HandleGetReceiveGiftResult);
+            ATPackage.Instance.UnregistResponseCallBack<message.SReceivedNoneItemGiftMsg1686>(1686, HandleGetReceiveSmallGiftResult);
 
 
             // The chat and friend windows are closed while their data is still in place.
@@ -84,26 +84,26 @@ namespace RENLABEX.Game
             {
                 ResetFriendLogic();
             }
-            ATPackage.Instance.UnregistResponseCallBack<SRoleVisitingCardInfoMsg226>((ushort)226, OnReceiveGetBusinessCardInfo);
-            ATPackage.Instance.UnregistResponseCallBack<SRoleEquipsInfoMsg228>((ushort)228, OnReceiveGetEquipInfo);
-            ATPackage.Instance.UnregistResponseCallBack<SRoleAvatorMsg253>((ushort)253, OnReceiveGetImageInfo);
-            ATPackage.Instance.UnregistResponseCallBack<SRolePropsInfoMsg230>((ushort)230, OnReceiveGetPropertyInfo);
-            ATPackage.Instance.UnregistResponseCallBack<BChatAddMsg288>((ushort)288, OnReceiveChatMsg);
-            ATPackage.Instance.UnregistResponseCallBack<SGetEquipDetailInfo317>((ushort)317, OnReceiveItemDetail);
-            ATPackage.Instance.UnregistResponseCallBack<SPrivateChatPersonMsg342>((ushort)342, OnReceivePrivateRole);
-            ATPackage.Instance.UnregistResponseCallBack<SPrivateChatInfoMsg344>((ushort)344, OnReceiveChatInfo);
-            ATPackage.Instance.UnregistResponseCallBack<SChatSystemMsg388>((ushort)388, OnReceiveSystemChat);
-            ATPackage.Instance.UnregistResponseCallBack<BUseTrumpetToWorldMsg703>((ushort)703, OnReceiveHornChatMsg);
-            ATPackage.Instance.UnregistResponseCallBack<SLoginSayHellowMsg1445>((ushort)1445, OnReceiveLoginHelloChatMsg);
-            ATPackage.Instance.UnregistResponseCallBack<SMarryInstanceInfo2595>((ushort)2595, OnMarryInstanceInfo2595);
-            ATPackage.Instance.UnregistResponseCallBack<SMarryInstanceBuyTimes2597>((ushort)2597, OnMarryInstanceBuyTimes2597);
+            ATPackage.Instance.UnregistResponseCallBack<SRoleVisitingCardInfoMsg226>(226, OnReceiveGetBusinessCardInfo);
+            ATPackage.Instance.UnregistResponseCallBack<SRoleEquipsInfoMsg228>(228, OnReceiveGetEquipInfo);
+            ATPackage.Instance.UnregistResponseCallBack<SRoleAvatorMsg253>(253, OnReceiveGetImageInfo);
+            ATPackage.Instance.UnregistResponseCallBack<SRolePropsInfoMsg230>(230, OnReceiveGetPropertyInfo);
+            ATPackage.Instance.UnregistResponseCallBack<BChatAddMsg288>(288, OnReceiveChatMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SGetEquipDetailInfo317>(317, OnReceiveItemDetail);
+            ATPackage.Instance.UnregistResponseCallBack<SPrivateChatPersonMsg342>(342, OnReceivePrivateRole);
+            ATPackage.Instance.UnregistResponseCallBack<SPrivateChatInfoMsg344>(344, OnReceiveChatInfo);
+            ATPackage.Instance.UnregistResponseCallBack<SChatSystemMsg388>(388, OnReceiveSystemChat);
+            ATPackage.Instance.UnregistResponseCallBack<BUseTrumpetToWorldMsg703>(703, OnReceiveHornChatMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SLoginSayHellowMsg1445>(1445, OnReceiveLoginHelloChatMsg);
+            ATPackage.Instance.UnregistResponseCallBack<SMarryInstanceInfo2595>(2595, OnMarryInstanceInfo2595);
+            ATPackage.Instance.UnregistResponseCallBack<SMarryInstanceBuyTimes2597>(2597, OnMarryInstanceBuyTimes2597);
 
-            ATPackage.Instance.UnregistResponseCallBack<SMarryInstanceChangeType2599>((ushort)2599, OnMarryInstanceChangeType2599);
+            ATPackage.Instance.UnregistResponseCallBack<SMarryInstanceChangeType2599>(2599, OnMarryInstanceChangeType2599);
 
-            ATPackage.Instance.UnregistResponseCallBack<SEnterMarryInstance2601>((ushort)2601, OnEnterMarryInstance2601);
-            ATPackage.Instance.UnregistResponseCallBack<SInstanceKillInfo2602>((ushort)2602, OnSInstanceKillInfo2602);
-            ATPackage.Instance.UnregistResponseCallBack<SMarryInstanceDoneMsg2603>((ushort)2603, OnSMarryInstanceDoneMsg2603);
-            ATPackage.Instance.UnregistResponseCallBack<SResponseAssignRoleListResult2727>((ushort)2727, OnResponseAssignRoleListResult2727);
+            ATPackage.Instance.UnregistResponseCallBack<SEnterMarryInstance2601>(2601, OnEnterMarryInstance2601);
+            ATPackage.Instance.UnregistResponseCallBack<SInstanceKillInfo2602>(2602, OnSInstanceKillInfo2602);
+            ATPackage.Instance.UnregistResponseCallBack<SMarryInstanceDoneMsg2603>(2603, OnSMarryInstanceDoneMsg2603);
+            ATPackage.Instance.UnregistResponseCallBack<SResponseAssignRoleListResult2727>(2727, OnResponseAssignRoleListResult2727);
 
             // 注销设置界面按钮事件
             m_iMoudlePlay.Master.LogicSetting.EventSettingSave -= OnSettingChange;

@@ -233,10 +233,10 @@ namespace RENLABEX.Game
 		/// </summary>
 		public void Create(){
 			// msgID = 25 player Enter Scene
-			ATPackage.Instance.RegistResponseCallback<BRoleEnterMsg25>((int)25, HandleMsgPlayerEnterScene);
+			ATPackage.Instance.RegistResponseCallback<BRoleEnterMsg25>(25, HandleMsgPlayerEnterScene);
 
 			// msgID = 26 sprite leave scene 
-			ATPackage.Instance.RegistResponseCallback<BSpriteLeaveMsg26>((int)26, HandleMsgSpriteLeaveScene);
+			ATPackage.Instance.RegistResponseCallback<BSpriteLeaveMsg26>(26, HandleMsgSpriteLeaveScene);
 			
 			// msgId = 28 monster Enter Scene 
 			ATPackage.Instance.RegistResponseCallback<BMonsterEnterMsg28>(28, HandleMsgMonsterEnterScene);

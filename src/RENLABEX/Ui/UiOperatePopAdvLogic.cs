@@ -99,7 +99,7 @@ namespace RENLABEX.Ui
             {
                 this.ltData.Clear();
             }
-            ATPackage.Instance.UnregistResponseCallBack<SRspAdvertisingList1535>((ushort)1535, new Action<SRspAdvertisingList1535>(this.OnReciveTheMsgCallback));
+            ATPackage.Instance.UnregistResponseCallBack<SRspAdvertisingList1535>(1535, new Action<SRspAdvertisingList1535>(this.OnReciveTheMsgCallback));
             base.Close();
         }
 
@@ -115,7 +115,7 @@ namespace RENLABEX.Ui
             base.AddNeedResources("Assets/Source_UI/UISource/Source_Prefab/package_ui_Operate_PopWindow/ui_Operate_PopWindow.prefab", BomberUiLogicBase.TUiResourceType.EUi, false);
             if (!this.m_isOpen_Prevention)
             {
-                ATPackage.Instance.RegistResponseCallback<SRspAdvertisingList1535>((ushort)1535, new Action<SRspAdvertisingList1535>(this.OnReciveTheMsgCallback));
+                ATPackage.Instance.RegistResponseCallback<SRspAdvertisingList1535>(1535, new Action<SRspAdvertisingList1535>(this.OnReciveTheMsgCallback));
             }
             base.Open();
         }
