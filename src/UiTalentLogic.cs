@@ -829,7 +829,7 @@ public class UiTalentLogic : UiFrameViewLogic
         {
             for (int i = 0; i < ltInfos.Count; i++)
             {
-                if (ltInfos[i] != null && ltInfos[i].nTalentLevel > (int)0)
+                if (ltInfos[i] != null && ltInfos[i].nTalentLevel > 0)
                 {
                     for (int k = 0; k < ltInfos[i].nTalentLevel; k++)
                     {

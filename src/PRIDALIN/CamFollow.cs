@@ -24,7 +24,7 @@ public class CamFollow : MonoBehaviour
     public int picth_max = 90;
     public float picth = 45;
     public float yaw = 45;
-    public float fFollowSpeed = (float)2;
+    public float fFollowSpeed = 2f;
     public float sensitivityX = 15F;
     public float sensitivityY = 15F;
     public bool shake = false;
@@ -36,7 +36,7 @@ public class CamFollow : MonoBehaviour
     public float maxShakeTimes = 20;
 
     public float cShakePos = 0;
-    private float cShake = (float)0;
+    private float cShake = 0f;
     private float cShakeSpeed = 0;
     private float cShakeTimes = 0;
 

@@ -474,7 +474,7 @@ namespace RENLABEX.Game
                 }
                 // If no scene entry has happened within 4 seconds, the pending trip is cancelled.
                 // Both cancel paths stop this timer.
-                TimeCallBack.BeginForNormalCallBack(_changeMapTimer, (float)4.0, iTarget =>{
+                TimeCallBack.BeginForNormalCallBack(_changeMapTimer, 4f, iTarget =>{
                     if (_curFind != null)
                     {
                         _curFind.Cancle();
@@ -589,7 +589,7 @@ namespace RENLABEX.Game
             {
                 // The path search in the new scene waits 0.5 seconds after entering, and a failed
                 // search cancels the helper. The second task lets a cancel stop this retry timer.
-                TimeCallBack.BeginForNormalCallBack(m_objFindPathRetry, (float)0.5, iTarget =>
+                TimeCallBack.BeginForNormalCallBack(m_objFindPathRetry, 0.5f, iTarget =>
                 {
                     if (this._FindPath(findPathPara, this.FindPathCallback))
                     {

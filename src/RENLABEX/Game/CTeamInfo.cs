@@ -220,7 +220,7 @@ namespace RENLABEX.Game
                             iMoudlePlay.TeamLogic.FollowCaptain();
                         }
 
-                        iMoudlePlay.UiMessageBoxLogic.SetUpRemaining((int)10,true);
+                        iMoudlePlay.UiMessageBoxLogic.SetUpRemaining(10,true);
                         iMoudlePlay.UiMessageBoxLogic.OpenForLeftAndRightBtn(90160582, 90160564, 90160566, 90160565,
                             () => { if (iMoudlePlay.TeamLogic != null)
                                 { iMoudlePlay.TeamLogic.CancelFollowCaptain(false); } },

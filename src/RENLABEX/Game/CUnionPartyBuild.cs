@@ -614,7 +614,7 @@ namespace RENLABEX.Game
                 }
             }
             // Walks to the configured party position, which is given in server coordinates.
-            CUnionFindPath aFindPath = new CUnionFindPath(E_FindPathLevel.User, (int)0);
+            CUnionFindPath aFindPath = new CUnionFindPath(E_FindPathLevel.User, 0);
             aFindPath.BSvPos = true;
             aFindPath.V3Set = UnionConfigData.GetData().v3PartyPos;
             m_aUnionLogic.MoudlePlay.World.SelfController.ApplyControl(CControllerBase.E_ControlType.FindPath, aFindPath);

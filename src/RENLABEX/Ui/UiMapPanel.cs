@@ -2339,7 +2339,7 @@ namespace RENLABEX.Ui
             }
             // Dividing shrinks the map. The lower limit is m_nInitScale, so the map can never be
             // made smaller than its opening scale.
-            float nScale = fScale / (float)1.2f;
+            float nScale = fScale / 1.2f;
             if (nScale < m_nInitScale)
             {
                 nScale = m_nInitScale;

@@ -67,7 +67,7 @@ namespace RENLABEX.Ui
                 }
             }
             // The list closes itself after 8 seconds if nothing is picked.
-            TimeCallBack.BeginForNormalCallBack(this, (float)8, CloseUI);
+            TimeCallBack.BeginForNormalCallBack(this, 8f, CloseUI);
         }
 
         /// <summary>

@@ -576,7 +576,7 @@ namespace RENLABEX.Ui
                 {
                     // The "passed more players than" line is hidden when the percentage is exactly
                     // zero, but its text is still set.
-                    CommonDesigner.SetObjectVisable(m_uiExceedPlayerNum.gameObject, aModel.fPassPlayerNum != (float)0);
+                    CommonDesigner.SetObjectVisable(m_uiExceedPlayerNum.gameObject, aModel.fPassPlayerNum != 0f);
                     m_uiExceedPlayerNum.text = CTools.GetTextByStrID(90100225, aModel.fPassPlayerNum);
                 }
 

@@ -330,7 +330,7 @@ namespace RENLABEX.Ui
         /// The default alpha of 0.64 makes the colour overlay partly transparent. Hiding sets the
         /// alpha to 0 and keeps the object active.
         /// </summary>
-        public void ShowTerritoryColor(bool bshow, float alpha = (float)0.64)
+        public void ShowTerritoryColor(bool bshow, float alpha = 0.64f)
         {
             if (m_uiTerritotyBgColor == null)
             {

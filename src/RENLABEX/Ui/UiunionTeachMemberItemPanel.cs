@@ -213,7 +213,7 @@ namespace RENLABEX.Ui
         {
             // Only id, name and power go through the constructor; the other arguments are zero or
             // null placeholders that the fields below partly fill.
-            MenuListInfo menuListInfo = new MenuListInfo(m_cUnionMemberInfo.RoleId, m_cUnionMemberInfo.RoleName, m_cUnionMemberInfo.RolePower, 0, null, (int)0, 0, 0, 0, 0, 0);
+            MenuListInfo menuListInfo = new MenuListInfo(m_cUnionMemberInfo.RoleId, m_cUnionMemberInfo.RoleName, m_cUnionMemberInfo.RolePower, 0, null, 0, 0, 0, 0, 0, 0);
             // Online is always set to true, whatever the member's real state.
             menuListInfo.bIsOnLine = true;
             menuListInfo.eSex = (E_Sex)m_cUnionMemberInfo.RoleSex;
