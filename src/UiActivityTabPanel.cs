@@ -195,7 +195,7 @@ using UnityEngine;
 	        {
 	            // Button jump types 2, 3 and 4 close this window before the jump runs. Every other
 	            // type jumps while the window stays open.
-	            if (aActivityInfo.ButtonJumpType.ActivityBtnEvent == (E_ActivityBtnType) 2 || aActivityInfo.ButtonJumpType.ActivityBtnEvent == (E_ActivityBtnType) 3 || aActivityInfo.ButtonJumpType.ActivityBtnEvent == (E_ActivityBtnType) 4)
+	            if (aActivityInfo.ButtonJumpType.ActivityBtnEvent == E_ActivityBtnType.FindNPC || aActivityInfo.ButtonJumpType.ActivityBtnEvent == E_ActivityBtnType.FindPosition || aActivityInfo.ButtonJumpType.ActivityBtnEvent == E_ActivityBtnType.FindMap)
 	            {
                     m_iUiLogic.Close();
                 }
