@@ -584,8 +584,7 @@ namespace RENLABEX.Game
         {
             FindPathHelper findPathPara = GetFindPathParaSafe(task);
             int iErrorCode = -1;
-            bool flag = this.CheckInTargetWorld(findPathPara.FindPar, out iErrorCode);
-            if (flag)
+            if (this.CheckInTargetWorld(findPathPara.FindPar, out iErrorCode))
             {
                 // The path search in the new scene waits 0.5 seconds after entering, and a failed
                 // search cancels the helper. The second task lets a cancel stop this retry timer.

@@ -76,8 +76,7 @@ namespace RENLABEX.Ui
             if ((this.m_info != null) && (this.m_LabelCountDown != null))
             {
                 TimeCallBack.StopAllSelf(this);
-                bool flag = this.m_info.BloodVolume <= 0L;
-                if (flag)
+                if (this.m_info.BloodVolume <= 0L)
                 {
                     this.RefreshTime(null);
                     TimeCallBack.BeginForNormalCallBack(this, 1f, new TimeCallBack.DelegateNormalCallBack(this.RefreshTime), TimeCallBack.E_Style.E_Style_Repeat);

@@ -305,8 +305,7 @@ namespace RENLABEX.Ui
                     int count = this.LtBossList.Count - 1;
                     // Rows are rebuilt only when the count changes. Otherwise existing rows are
                     // updated in place.
-                    bool flag = (this.m_ltPanels == null) || (this.m_ltPanels.Count != count);
-                    if (flag)
+                    if ((this.m_ltPanels == null) || (this.m_ltPanels.Count != count))
                     {
                         ToolsForUI.ClearPanelList<UiCrossBattleBossPathItemPanel>(ref this.m_ltPanels, base.UiLogic);
                         if (count > 0)
