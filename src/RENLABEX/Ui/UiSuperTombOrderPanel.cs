@@ -116,7 +116,7 @@ namespace RENLABEX.Ui
       if (this.TombOrderInfo == null)
       {
         BLog.E("至尊倒斗令数据不存在");
-        ((BomberUiLogicBase) this.m_iLogic).Close();
+        this.m_iLogic.Close();
       }
       else
       {
@@ -157,7 +157,7 @@ namespace RENLABEX.Ui
         this.payListControl.Release(new RENLABEXListControl.DelegateReleaseOne(this.ReleaseListObj));
       // This clears the whole event, dropping every subscriber, not just this panel's RefreshUi.
       if (this.m_iMoudlePlay.LogicWelfare.EventRefreshSuperTombOrderData != null)
-        this.m_iMoudlePlay.LogicWelfare.EventRefreshSuperTombOrderData = (Action) null;
+        this.m_iMoudlePlay.LogicWelfare.EventRefreshSuperTombOrderData = null;
       this.m_iMoudlePlay.LogicWelfare.EventRefreshSuperTombOrderDataDailyReward -= new Action(this.OnRefreshAwardState);
       base.Release();
     }
@@ -236,7 +236,7 @@ namespace RENLABEX.Ui
     {
       if (this.payInfoPanel != null)
       {
-        ((BomberUiPanel) this.payInfoPanel).UiLogic = (BomberUiLogicBase) this.m_iLogic;
+        this.payInfoPanel.UiLogic = this.m_iLogic;
         // shopInfos must have at least one entry; index 0 is read here, below and in InitUi.
         this.payInfoPanel.Init(this.TombOrderInfo.shopInfos[0], TombOrderType.SupperType);
       }
@@ -287,8 +287,8 @@ namespace RENLABEX.Ui
 
     private void InitUi()
     {
-      ((BomberUiPanel) this.seasonTaskObj).UiLogic = (BomberUiLogicBase) this.m_iLogic;
-      ((BomberUiPanel) this.payLevelObj).UiLogic = (BomberUiLogicBase) this.m_iLogic;
+      this.seasonTaskObj.UiLogic = this.m_iLogic;
+      this.payLevelObj.UiLogic = this.m_iLogic;
       // Each Init sets the remembered shop selection to the first item.
       this.m_iMoudlePlay.LogicWelfare.curSuperSelectShopItem = this.TombOrderInfo.shopInfos[0].Data.iId;
       if (this.timeLabel != null)
@@ -307,7 +307,7 @@ namespace RENLABEX.Ui
       {
         for (int index = 0; index < this.TogglePanels.Length; ++index)
         {
-          ((BomberUiPanel) this.TogglePanels[index]).UiLogic = (BomberUiLogicBase) this.m_iLogic;
+          this.TogglePanels[index].UiLogic = this.m_iLogic;
           this.TogglePanels[index].Init();
           this.TogglePanels[index].OnClick = new Action<GameObject>(this.OnClickToggle);
           if (index == 0)
@@ -330,7 +330,7 @@ namespace RENLABEX.Ui
       this.ChangeDayItem();
     }
 
-    private void ReleaseListObj(GameObject obj) => ((BomberUiLogicBase) this.m_iLogic).RemovePanel(obj);
+    private void ReleaseListObj(GameObject obj) => this.m_iLogic.RemovePanel(obj);
 
     private void ClickDayAward(GameObject go) => this.m_iMoudlePlay.LogicWelfare.SendCTakeTombDailyReward2841(TombOrderType.SupperType);
 
@@ -339,15 +339,15 @@ namespace RENLABEX.Ui
     /// </summary>
     private GameObject TombOrderLevelSetupObj(int nIndex)
     {
-      GameObject gameObject = (GameObject) null;
+      GameObject gameObject = null;
       if (this.levelListControl != null && this.levelListControl.CellQueue.Count > 0)
         gameObject = this.levelListControl.CellQueue.Dequeue();
       if (gameObject == null)
-        gameObject = ((BomberUiLogicBase) this.m_iLogic).AddPanelWithPathAndLoacalData("Assets/Source_UI/UISource/Source_Prefab/package_ui_Welfare_WelfareMainWindow/WelfareWindow_InvertedBucketLlistModel.prefab", this.levelListControl.transform);
+        gameObject = this.m_iLogic.AddPanelWithPathAndLoacalData("Assets/Source_UI/UISource/Source_Prefab/package_ui_Welfare_WelfareMainWindow/WelfareWindow_InvertedBucketLlistModel.prefab", this.levelListControl.transform);
       if (gameObject != null)
       {
         UiTombOrderLevelPanel component = gameObject.GetComponent<UiTombOrderLevelPanel>();
-        ((BomberUiPanel) component).UiLogic = (BomberUiLogicBase) this.m_iLogic;
+        component.UiLogic = this.m_iLogic;
         component.Init(this.TombOrderInfo.infos[nIndex], TombOrderType.SupperType);
         component.EventClickLevelPanel = new Action(this.OnClickLevelPanel);
       }
@@ -359,15 +359,15 @@ namespace RENLABEX.Ui
 
     private GameObject TombOrderTaskSetupObj(int nIndex)
     {
-      GameObject gameObject = (GameObject) null;
+      GameObject gameObject = null;
       if (this.taskListControl != null && this.taskListControl.CellQueue.Count > 0)
         gameObject = this.taskListControl.CellQueue.Dequeue();
       if (gameObject == null)
-        gameObject = ((BomberUiLogicBase) this.m_iLogic).AddPanelWithPathAndLoacalData("Assets/Source_UI/UISource/Source_Prefab/package_ui_Welfare_WelfareMainWindow/WelfareMainWindow_TasklistModel.prefab", this.taskListControl.transform);
+        gameObject = this.m_iLogic.AddPanelWithPathAndLoacalData("Assets/Source_UI/UISource/Source_Prefab/package_ui_Welfare_WelfareMainWindow/WelfareMainWindow_TasklistModel.prefab", this.taskListControl.transform);
       if (gameObject != null)
       {
         UiTombOrderTaskPanel component = gameObject.GetComponent<UiTombOrderTaskPanel>();
-        ((BomberUiPanel) component).UiLogic = (BomberUiLogicBase) this.m_iLogic;
+        component.UiLogic = this.m_iLogic;
         component.Init(this.TombOrderInfo.taskInfos[nIndex], TombOrderType.SupperType);
         component.OnClickGoTo = new Action(this.OnGoToClick);
       }
@@ -376,15 +376,15 @@ namespace RENLABEX.Ui
 
     private GameObject TombOrderExchangeSetupObj(int nIndex)
     {
-      GameObject gameObject = (GameObject) null;
+      GameObject gameObject = null;
       if (this.payListControl != null && this.payListControl.CellQueue.Count > 0)
         gameObject = this.payListControl.CellQueue.Dequeue();
       if (gameObject == null)
-        gameObject = ((BomberUiLogicBase) this.m_iLogic).AddPanelWithPathAndLoacalData("Assets/Source_UI/UISource/Source_Prefab/package_ui_Welfare_WelfareMainWindow/WelfareWindow_ExchangeitemModel.prefab", this.payListControl.transform);
+        gameObject = this.m_iLogic.AddPanelWithPathAndLoacalData("Assets/Source_UI/UISource/Source_Prefab/package_ui_Welfare_WelfareMainWindow/WelfareWindow_ExchangeitemModel.prefab", this.payListControl.transform);
       if (gameObject != null)
       {
         UiTombOrderExchangeItem component = gameObject.GetComponent<UiTombOrderExchangeItem>();
-        ((BomberUiPanel) component).UiLogic = (BomberUiLogicBase) this.m_iLogic;
+        component.UiLogic = this.m_iLogic;
         component.Init(this.TombOrderInfo.shopInfos[nIndex], TombOrderType.SupperType);
         component.OnItemClick = new Action<TombOrderInfo.TombOrderItem>(this.OnSelectItem);
       }
@@ -393,7 +393,7 @@ namespace RENLABEX.Ui
 
     private void RefreshSpecialUi()
     {
-      UiTombOrderLevelPanel component = (UiTombOrderLevelPanel) null;
+      UiTombOrderLevelPanel component = null;
       if (this.levelListControl.LtUsed != null && this.levelListControl.LtUsed.Count > 0)
         component = this.levelListControl.LtUsed[this.levelListControl.LtUsed.Count - 1].GetComponent<UiTombOrderLevelPanel>();
       if (component != null)
@@ -420,7 +420,7 @@ namespace RENLABEX.Ui
         if (info.normalReward != null && info.normalReward.Count > 0)
         {
           ToolsForUI.FastSetActive(this.normalItem.gameObject, true);
-          ((BomberUiPanel) this.normalItem).UiLogic = (BomberUiLogicBase) this.m_iLogic;
+          this.normalItem.UiLogic = this.m_iLogic;
           this.normalItem.SetData(info.normalReward[0].aItemData, info.normalReward[0].nNumber);
           this.normalItem.AddClickEvent(this.m_iLogic.MoudlePlay);
           // The special effect is switched per entry of specialIds: a match turns it on and ends the
@@ -432,7 +432,7 @@ namespace RENLABEX.Ui
             {
               if (this.normalItem.special != null)
               {
-                this.normalItem.special.UiLogic = (BomberUiLogicBase) this.m_iLogic;
+                this.normalItem.special.UiLogic = this.m_iLogic;
                 this.normalItem.special.SetEffectIdAndParent(this.GetQualityEffect(info.normalReward[0].aItemData.quality));
                 ToolsForUI.FastSetActive(this.normalItem.special.gameObject, true);
               }
@@ -450,7 +450,7 @@ namespace RENLABEX.Ui
         if (info.masterReward != null && info.masterReward.Count > 0)
         {
           ToolsForUI.FastSetActive(this.masterItem1.gameObject, true);
-          ((BomberUiPanel) this.masterItem1).UiLogic = (BomberUiLogicBase) this.m_iLogic;
+          this.masterItem1.UiLogic = this.m_iLogic;
           this.masterItem1.SetData(info.masterReward[0].aItemData, info.masterReward[0].nNumber);
           this.masterItem1.AddClickEvent(this.m_iLogic.MoudlePlay);
           for (int index = 0; index < info.specialIds.Count; ++index)
@@ -459,7 +459,7 @@ namespace RENLABEX.Ui
             {
               if (this.masterItem1.special != null)
               {
-                this.masterItem1.special.UiLogic = (BomberUiLogicBase) this.m_iLogic;
+                this.masterItem1.special.UiLogic = this.m_iLogic;
                 this.masterItem1.special.SetEffectIdAndParent(this.GetQualityEffect(info.masterReward[0].aItemData.quality));
                 ToolsForUI.FastSetActive(this.masterItem1.special.gameObject, true);
               }
@@ -477,7 +477,7 @@ namespace RENLABEX.Ui
         if (info.masterReward != null && info.masterReward.Count > 1)
         {
           ToolsForUI.FastSetActive(this.masterItem2.gameObject, true);
-          ((BomberUiPanel) this.masterItem2).UiLogic = (BomberUiLogicBase) this.m_iLogic;
+          this.masterItem2.UiLogic = this.m_iLogic;
           this.masterItem2.SetData(info.masterReward[1].aItemData, info.masterReward[1].nNumber);
           this.masterItem2.AddClickEvent(this.m_iLogic.MoudlePlay);
           for (int index = 0; index < info.specialIds.Count; ++index)
@@ -486,7 +486,7 @@ namespace RENLABEX.Ui
             {
               if (this.masterItem2.special != null)
               {
-                this.masterItem2.special.UiLogic = (BomberUiLogicBase) this.m_iLogic;
+                this.masterItem2.special.UiLogic = this.m_iLogic;
                 this.masterItem2.special.SetEffectIdAndParent(this.GetQualityEffect(info.masterReward[1].aItemData.quality));
                 ToolsForUI.FastSetActive(this.masterItem2.special.gameObject, true);
               }
@@ -594,7 +594,7 @@ namespace RENLABEX.Ui
       {
         if (this.TombOrderInfo.levelRechargeInfos != null && this.TombOrderInfo.levelRechargeInfos.Count > index)
         {
-          ((BomberUiPanel) this.payLevelItems[index]).UiLogic = (BomberUiLogicBase) this.m_iLogic;
+          this.payLevelItems[index].UiLogic = this.m_iLogic;
           this.payLevelItems[index].Init(this.TombOrderInfo.levelRechargeInfos[index]);
           this.payLevelItems[index].OnClick = new Action<int, int>(this.OnClickPayLevelItem);
           // Only the first item is marked selected here; the preview and levelRechargeId change
@@ -651,16 +651,16 @@ namespace RENLABEX.Ui
       // Reward icons from the previous selection are removed before new ones are built, so
       // repeated clicks do not stack icons in the table.
       if (this.showItemPanels != null && this.m_iLogic != null)
-        ToolsForUI.ClearPanelList<UiCommonSmallItemPanel>(ref this.showItemPanels, (BomberUiLogicBase) this.m_iLogic);
+        ToolsForUI.ClearPanelList<UiCommonSmallItemPanel>(ref this.showItemPanels, this.m_iLogic);
       this.showItemPanels = new List<UiCommonSmallItemPanel>();
       foreach (int key in dictionary.Keys)
       {
         ItemNeed itemNeed = new ItemNeed(key, dictionary[key]);
         if (itemNeed != null)
         {
-          GameObject gameObject = ((BomberUiLogicBase) this.m_iLogic).AddPanelWithPathAndLoacalData("Assets/Source_UI/UISource/Source_Prefab/package_ui_commonItem/commonItem_SmallItemModel.prefab", this.levelRewardTable.transform);
+          GameObject gameObject = this.m_iLogic.AddPanelWithPathAndLoacalData("Assets/Source_UI/UISource/Source_Prefab/package_ui_commonItem/commonItem_SmallItemModel.prefab", this.levelRewardTable.transform);
           UiCommonSmallItemPanel component = gameObject.GetComponent<UiCommonSmallItemPanel>();
-          ((BomberUiPanel) component).UiLogic = (BomberUiLogicBase) this.m_iLogic;
+          component.UiLogic = this.m_iLogic;
           component.SetData(itemNeed.aItemData, itemNeed.nNumber);
           component.AddClickEvent(this.m_iLogic.MoudlePlay);
           this.showItemPanels.Add(component);
@@ -689,7 +689,7 @@ namespace RENLABEX.Ui
       {
         if (this.TombOrderInfo.seasonTaskInfos != null && this.TombOrderInfo.seasonTaskInfos.Count > index)
         {
-          ((BomberUiPanel) this.seasonTaskItems[index]).UiLogic = (BomberUiLogicBase) this.m_iLogic;
+          this.seasonTaskItems[index].UiLogic = this.m_iLogic;
           this.seasonTaskItems[index].Init(this.TombOrderInfo.seasonTaskInfos[index]);
         }
       }
