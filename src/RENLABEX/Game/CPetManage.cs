@@ -720,7 +720,7 @@ namespace RENLABEX.Game
                 else
                 {
                     ExpressionEnv iHolder = new ExpressionEnv();
-                    iHolder.SetupVarible("caster.petsoullevel", (object)soulLevel);
+                    iHolder.SetupVarible("caster.petsoullevel", soulLevel);
                     return CTools.GetTxtPerfomExpressionWithRound(CTools.GetTextByStrID(PetSoulTempLate.nSoulDesc), 1, iHolder);
                 }
             }
@@ -740,7 +740,7 @@ namespace RENLABEX.Game
                 else
                 {
                     ExpressionEnv iHolder = new ExpressionEnv();
-                    iHolder.SetupVarible("caster.petsoullevel", (object)soulLevel);
+                    iHolder.SetupVarible("caster.petsoullevel", soulLevel);
                     return CTools.GetTxtPerfomExpressionWithRound(CTools.GetTextByStrID(PetSoulTempLate.nSoulDesc), 1, iHolder);
                 }
             }
@@ -871,7 +871,7 @@ namespace RENLABEX.Game
                 else
                 {
                     ExpressionEnv iHolder = new ExpressionEnv();
-                    iHolder.SetupVarible("caster.petsoullevel", (object)soulLevel);
+                    iHolder.SetupVarible("caster.petsoullevel", soulLevel);
                     return CTools.GetTxtPerfomExpressionWithRound(CTools.GetTextByStrID(PetSoulTempLate.nSoulDesc), 1, iHolder);
 
                 }
@@ -892,7 +892,7 @@ namespace RENLABEX.Game
                 else
                 {
                     ExpressionEnv iHolder = new ExpressionEnv();
-                    iHolder.SetupVarible("caster.petsoullevel", (object)soulLevel);
+                    iHolder.SetupVarible("caster.petsoullevel", soulLevel);
                     return CTools.GetTxtPerfomExpressionWithRound(CTools.GetTextByStrID(PetSoulTempLate.nSoulDesc), 1, iHolder);
                 }
             }

@@ -186,7 +186,7 @@ namespace RENLABEX.Ui
 					GameObject gameObject = m_iUiLogic.AddPanelWithPathAndLoacalData("Assets/Source_UI/UISource/Source_Prefab/package_ui_mainLeftListwindow/mainLeftListwindow_TeamList.prefab", subPanelHook);
 					// The prefab must carry UiTeamQuickInfoPanel, since InitLogic below is called
 					// on the result.
-					m_uiTeamQuickInfoPanel = (UiTeamQuickInfoPanel)(object)gameObject.GetComponent(typeof(UiTeamQuickInfoPanel));
+					m_uiTeamQuickInfoPanel = (UiTeamQuickInfoPanel)gameObject.GetComponent(typeof(UiTeamQuickInfoPanel));
 					m_uiTeamQuickInfoPanel.InitLogic(mainLogic, m_iUiLogic.WindowDepth);
 					m_uiTeamQuickInfoPanel.gameObject.SetActive(false);
 				}
@@ -895,7 +895,7 @@ namespace RENLABEX.Ui
 			GameObject gameObject = m_iUiLogic.AddPanelWithPathAndLoacalData(subPanelPaths[type], subPanelHook);
 			if (!(gameObject == null))
 			{
-				UiMainWndLeftSubPanel uiMainWndLeftSubPanel = (UiMainWndLeftSubPanel)(object)gameObject.GetComponent(typeof(UiMainWndLeftSubPanel));
+				UiMainWndLeftSubPanel uiMainWndLeftSubPanel = (UiMainWndLeftSubPanel)gameObject.GetComponent(typeof(UiMainWndLeftSubPanel));
 				if (uiMainWndLeftSubPanel != null)
 				{
 					uiMainWndLeftSubPanel.m_aMainWndLeftPageType = type;

@@ -271,7 +271,7 @@ namespace RENLABEX.Ui
         /// <param name="objs">Objs.</param>
         public void SetData(CSprite aTarget, FlyWordData aData, params object[] objs)
         {
-            if (!ToolsForUI.IsNotNull((object)aTarget, "aTarget null") || !ToolsForUI.IsNotNull((object)aData, "aData null"))
+            if (!ToolsForUI.IsNotNull(aTarget, "aTarget null") || !ToolsForUI.IsNotNull(aData, "aData null"))
             {
                 return;
             }

@@ -436,7 +436,7 @@ namespace RENLABEX.Ui
         {
             // Cancels all timed callbacks registered by this panel before the table is laid out
             // again.
-            TimeCallBack.StopAllSelf((object)this);
+            TimeCallBack.StopAllSelf(this);
 
             if (null != m_uiTableTask)
             {

@@ -271,7 +271,7 @@ namespace RENLABEX.Ui
         {
             // Stops the timers registered under m_uiTimer and clears the countdown state, so a
             // reopened panel starts fresh from Setup.
-            TimeCallBack.StopAllSelf((object)this.m_uiTimer);
+            TimeCallBack.StopAllSelf(this.m_uiTimer);
 
             m_nOrderStartDownCount = 0;
             m_nOrerStartTickCount = 0;

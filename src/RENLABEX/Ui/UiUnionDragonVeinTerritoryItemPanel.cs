@@ -47,7 +47,7 @@ namespace RENLABEX.Ui
 
         public override void Init()
         {
-            m_iUiLogic = (UiUnionDragonVeinTerritoryListLogic)(object)UiLogic;
+            m_iUiLogic = (UiUnionDragonVeinTerritoryListLogic)UiLogic;
             ToolsForUI.AddClickEvent(m_objClick, OnClickBtn);
             ToolsForUI.AddClickEvent(m_objTerritoryClick, OnClickTerritoryItem);
             base.Init();

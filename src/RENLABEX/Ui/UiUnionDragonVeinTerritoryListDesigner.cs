@@ -44,7 +44,7 @@ namespace RENLABEX.Ui
 
         public override void Init()
         {
-            m_iUiLogic = (UiUnionDragonVeinTerritoryListLogic)(object)UiLogic;
+            m_iUiLogic = (UiUnionDragonVeinTerritoryListLogic)UiLogic;
 
             InitTheEvent(true);
 
