@@ -273,7 +273,7 @@ namespace LiteExtra
 						// The cast assumes the prefab carries an NGUIPanelBase that is a
 						// BomberUiPanel whenever a UI logic has been set.
 						if (m_uiLogic != null)
-							((BomberUiPanel)objItem.GetComponent<NGUIPanelBase>()).UiLogic = m_uiLogic;
+							objItem.GetComponent<NGUIPanelBase>().UiLogic = m_uiLogic;
 
                         objItem.transform.parent = m_objCellList.transform;
                         objItem.transform.localScale = Vector3.one;

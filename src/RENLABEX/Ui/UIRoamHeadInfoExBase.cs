@@ -68,9 +68,9 @@ namespace RENLABEX.Ui
             {
                 // Assumes every pooled item is a BomberUiPanel; other panel types throw on the
                 // cast.
-                if (((BomberUiPanel)item).UiLogic != null)
+                if (item.UiLogic != null)
                 {
-                    ((BomberUiPanel)item).UiLogic.RemovePanel(item.gameObject);
+                    item.UiLogic.RemovePanel(item.gameObject);
                     item.transform.parent = null;
                 }
             }

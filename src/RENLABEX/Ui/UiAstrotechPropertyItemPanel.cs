@@ -75,7 +75,7 @@ namespace RENLABEX.Ui
 
             if (m_uiEffectLoadPanel != null)
             {
-                m_uiEffectLoadPanel.UiLogic = (BomberUiLogicBase)m_iLogic;
+                m_uiEffectLoadPanel.UiLogic = m_iLogic;
                 m_uiEffectLoadPanel.Init();
                 m_uiEffectLoadPanel.SetActive(false);
             }

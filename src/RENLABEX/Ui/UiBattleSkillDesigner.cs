@@ -41,7 +41,7 @@ namespace RENLABEX.Ui
                 int count = this.m_iLogic.LtSkillModels.Count;
                 for (int i = 0; i < count; i++)
                 {
-                    GameObject target = ((BomberUiLogicBase) this.m_iLogic).AddPanelWithPathAndLoacalData("Assets/Source_UI/UISource/Source_Prefab/package_ui_DragonVein_CourseWindow/skill_model.prefab", this.m_uiTable.transform);
+                    GameObject target = this.m_iLogic.AddPanelWithPathAndLoacalData("Assets/Source_UI/UISource/Source_Prefab/package_ui_DragonVein_CourseWindow/skill_model.prefab", this.m_uiTable.transform);
                     if (target != null)
                     {
                         UiBattleSkillPanel item = target.GetComponent<UiBattleSkillPanel>();

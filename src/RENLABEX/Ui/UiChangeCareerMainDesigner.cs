@@ -344,7 +344,7 @@ namespace RENLABEX.Ui
 			#endregion
 			// aPropItemPanel and m_ltPropPanel are cleared so the next open rebuilds the panels
 			// from empty.
-			ToolsForUI.ClearPanelList(ref aPropItemPanel,(BomberUiLogicBase)m_iUiLogic);
+			ToolsForUI.ClearPanelList(ref aPropItemPanel,m_iUiLogic);
 			ToolsForUI.ClearPanelList(ref m_ltPropPanel,UiLogic);
 			totalAcupointsCount = 0;
 			acupointGroupCount = 0;
@@ -641,10 +641,10 @@ namespace RENLABEX.Ui
 		{
 			if (mPropertyTable != null && CurSelectedData.propAddition.Count > 0)
 			{
-				ToolsForUI.ClearPanelList(ref aPropItemPanel,(BomberUiLogicBase)m_iUiLogic);
+				ToolsForUI.ClearPanelList(ref aPropItemPanel,m_iUiLogic);
 				// Old property panels are cleared before one panel is added per entry in
 				// propAddition. The table is repositioned afterwards.
-				ToolsForUI.AddPanelList<UiChangeCareerSkillPropertyItemPanel>(ref aPropItemPanel,(BomberUiLogicBase)m_iUiLogic,CurSelectedData.propAddition.Count, "Assets/Source_UI/UISource/Source_Prefab/package_ui_TransferWindow/TransferAttributesView_AddAttributesModel.prefab",mPropertyTable.transform,delegate(UiChangeCareerSkillPropertyItemPanel item, int idx) { item.UiLogic = m_iUiLogic;item.Init();
+				ToolsForUI.AddPanelList<UiChangeCareerSkillPropertyItemPanel>(ref aPropItemPanel,m_iUiLogic,CurSelectedData.propAddition.Count, "Assets/Source_UI/UISource/Source_Prefab/package_ui_TransferWindow/TransferAttributesView_AddAttributesModel.prefab",mPropertyTable.transform,delegate(UiChangeCareerSkillPropertyItemPanel item, int idx) { item.UiLogic = m_iUiLogic;item.Init();
 						item.SetData(CurSelectedData.propAddition[idx].nID, CurSelectedData.propAddition[idx].nValue);});
 
 				mPropertyTable.Reposition();

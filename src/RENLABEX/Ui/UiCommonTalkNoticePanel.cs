@@ -26,7 +26,7 @@ namespace RENLABEX.Ui
         public void Init(UiCommonTalkNoticeLogic logic, UiCommonTalkNoticeInfo noticeInfo)
         {
             base.Init();
-            base.UiLogic = (BomberUiLogicBase)logic;
+            base.UiLogic = logic;
             // The icon is set only when the id exists in SourceData, otherwise the previous icon
             // remains.
             if(null != m_aHeadIcon && AData<SourceData>.Dict.ContainsKey(noticeInfo.HeadIconId))

@@ -430,12 +430,12 @@ namespace RENLABEX.Ui
                     if (starPropTable != null && tempCurProp != null && tempCurProp.Count > 0)
                     {
                         //模型根节点预先处理
-                        ToolsForUI.ClearPanelList(ref m_starPropList, (BomberUiLogicBase)m_iLogic);
-                        ToolsForUI.AddPanelList(ref m_starPropList, (BomberUiLogicBase)m_iLogic, tempCurProp.Count, "Assets/Source_UI/UISource/Source_Prefab/package_ui_CollectWindow/Collect_MainWindow_SiutLevelModel.prefab",
+                        ToolsForUI.ClearPanelList(ref m_starPropList, m_iLogic);
+                        ToolsForUI.AddPanelList(ref m_starPropList, m_iLogic, tempCurProp.Count, "Assets/Source_UI/UISource/Source_Prefab/package_ui_CollectWindow/Collect_MainWindow_SiutLevelModel.prefab",
                                                 starPropTable.transform, delegate (UiSuitItemPropertyPanel item, int idx)
                         {
                             // 模型与父节点的绑定
-                            item.UiLogic = (BomberUiLogicBase)m_iLogic;
+                            item.UiLogic = m_iLogic;
                             // 初始化模型
                             item.Init();
                             item.SetData(0, tempCurProp[idx].nID, tempCurProp[idx].nValue, Property_Type.Level, true);
@@ -447,11 +447,11 @@ namespace RENLABEX.Ui
                     if (suitInfo.IsFullLevel == false && objectPropTable != null && tempNextProp != null && tempNextProp.Count > 0)
                     {
                         //模型根节点预先处理
-                        ToolsForUI.ClearPanelList(ref m_nextStarPropList, (BomberUiLogicBase)m_iLogic);
-                        ToolsForUI.AddPanelList(ref m_nextStarPropList, (BomberUiLogicBase)m_iLogic, tempNextProp.Count, "Assets/Source_UI/UISource/Source_Prefab/package_ui_CollectWindow/Collect_MainWindow_SiutLevelModel.prefab",
+                        ToolsForUI.ClearPanelList(ref m_nextStarPropList, m_iLogic);
+                        ToolsForUI.AddPanelList(ref m_nextStarPropList, m_iLogic, tempNextProp.Count, "Assets/Source_UI/UISource/Source_Prefab/package_ui_CollectWindow/Collect_MainWindow_SiutLevelModel.prefab",
                                                 objectPropTable.transform, delegate (UiSuitItemPropertyPanel item, int idx) {
                             // 模型与父节点的绑定
-                            item.UiLogic = (BomberUiLogicBase)m_iLogic;
+                            item.UiLogic = m_iLogic;
                             // 初始化模型
                             item.Init();                            
                             item.SetData(0, tempNextProp[idx].nID, tempNextProp[idx].nValue, Property_Type.Level, false);
@@ -584,7 +584,7 @@ namespace RENLABEX.Ui
             if (upGradeNeedGoodsTable != null && arrSoulUpgradeNeed != null && arrSoulUpgradeNeed.Count > 0)
             {
                 int length = arrSoulUpgradeNeed.Count;
-                ToolsForUI.ClearPanelList(ref m_ltLevelUpConsumeItemPanel, (BomberUiLogicBase)m_iLogic);
+                ToolsForUI.ClearPanelList(ref m_ltLevelUpConsumeItemPanel, m_iLogic);
                 ToolsForUI.AddPanelList(ref m_ltLevelUpConsumeItemPanel, UiLogic, length, "Assets/Source_UI/UISource/Source_Prefab/package_ui_commonItem/commonItem_SmallItemModel.prefab", 
                                         upGradeNeedGoodsTable.transform, delegate (UiCommonSmallItemPanel item, int idx) {
                     // 模型与父节点的绑定
@@ -721,9 +721,9 @@ namespace RENLABEX.Ui
 
         public override void Release()
         {
-            ToolsForUI.ClearPanelList(ref m_starPropList, (BomberUiLogicBase)m_iLogic);
-            ToolsForUI.ClearPanelList(ref m_nextStarPropList, (BomberUiLogicBase)m_iLogic);
-            ToolsForUI.ClearPanelList(ref m_ltLevelUpConsumeItemPanel, (BomberUiLogicBase)m_iLogic);
+            ToolsForUI.ClearPanelList(ref m_starPropList, m_iLogic);
+            ToolsForUI.ClearPanelList(ref m_nextStarPropList, m_iLogic);
+            ToolsForUI.ClearPanelList(ref m_ltLevelUpConsumeItemPanel, m_iLogic);
             // The handlers are unsubscribed before the designer goes away, so later server events
             // do not reach a released window.
             m_iLogic.MoudlePlay.LogicCollectionSystem.EventRefreshSuitList -= SetSuitListInfo;

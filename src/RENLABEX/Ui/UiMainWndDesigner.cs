@@ -729,7 +729,7 @@ namespace RENLABEX.Ui
 
                 // The cast is required because EventOpenFinish is declared on BomberUiLogicBase,
                 // while EventLoadingRealClose is reached through UiLoading's own type.
-                BomberUiLogicBase aUiLoading = (BomberUiLogicBase)CGameMaster.Instance.UiLoading;
+                BomberUiLogicBase aUiLoading = CGameMaster.Instance.UiLoading;
                 aUiLoading.EventOpenFinish += HandleLoadingStart;
                 CGameMaster.Instance.UiLoading.EventLoadingRealClose += HandleLoadingEnd;
 
@@ -1240,7 +1240,7 @@ namespace RENLABEX.Ui
                 {
                     if (m_BtnMenuList[i] != null)
                     {
-                        ((BomberUiPanel)m_BtnMenuList[i]).UiLogic = UiLogic;
+                        m_BtnMenuList[i].UiLogic = UiLogic;
                         // On the review server this particular button is hidden and never
                         // initialised.
                         if (CGameMaster.Instance.BeIosReviewSvr && m_BtnMenuList[i].m_nID==79000035)
@@ -1249,7 +1249,7 @@ namespace RENLABEX.Ui
                         }
                         else
                         {
-                            ((BomberUiPanel)m_BtnMenuList[i]).Init();
+                            m_BtnMenuList[i].Init();
                             m_BtnMenuList[i].SetData(m_iUiLogic);
                         }
                     }
@@ -1260,8 +1260,8 @@ namespace RENLABEX.Ui
             #region 摸金符
             if (m_AmuletBtn != null)
             {
-                ((BomberUiPanel)m_AmuletBtn).UiLogic = UiLogic;
-                ((BomberUiPanel)m_AmuletBtn).Init();
+                m_AmuletBtn.UiLogic = UiLogic;
+                m_AmuletBtn.Init();
                 m_AmuletBtn.m_nID = 79000179;
                 m_AmuletBtn.SetData(m_iUiLogic);
             }
@@ -1270,8 +1270,8 @@ namespace RENLABEX.Ui
             #region 转职
             if (m_ChangeCareerBtn != null)
             {
-                ((BomberUiPanel)m_ChangeCareerBtn).UiLogic = UiLogic;
-                ((BomberUiPanel)m_ChangeCareerBtn).Init();
+                m_ChangeCareerBtn.UiLogic = UiLogic;
+                m_ChangeCareerBtn.Init();
                 m_ChangeCareerBtn.m_nID = 79000185;
                 m_ChangeCareerBtn.SetData(m_iUiLogic);
             }
@@ -2420,17 +2420,17 @@ namespace RENLABEX.Ui
                 if (m_aAnimNormalPanel != null)
                 {
 
-                    ((BomberUiPanel)m_aAnimNormalPanel).Release();
+                    m_aAnimNormalPanel.Release();
                     m_aAnimNormalPanel = null;
                 }
                 if (m_aAnimElitePanel != null)
                 {
-                    ((BomberUiPanel)m_aAnimElitePanel).Release();
+                    m_aAnimElitePanel.Release();
                     m_aAnimElitePanel = null;
                 }
                 if (m_aAnimBossPanel != null)
                 {
-                    ((BomberUiPanel)m_aAnimBossPanel).Release();
+                    m_aAnimBossPanel.Release();
                     m_aAnimBossPanel = null;
                 }
                 if (Function_Notice_Effect != null)
@@ -2439,12 +2439,12 @@ namespace RENLABEX.Ui
                 }
                 if (m_aAnimOtherPlayerPanel != null)
                 {
-                    ((BomberUiPanel)m_aAnimOtherPlayerPanel).Release();
+                    m_aAnimOtherPlayerPanel.Release();
                     m_aAnimOtherPlayerPanel = null;
                 }
                 if (m_aAnimNpcPanel != null)
                 {
-                    ((BomberUiPanel)m_aAnimNpcPanel).Release();
+                    m_aAnimNpcPanel.Release();
                     m_aAnimNpcPanel = null;
                 }
                 if (m_uiReceiveGiftHintPanel != null)
@@ -2456,7 +2456,7 @@ namespace RENLABEX.Ui
 
                 m_strCurrentAnimInfoPath = string.Empty;
 
-                BomberUiLogicBase aUiLoading = (BomberUiLogicBase)CGameMaster.Instance.UiLoading;
+                BomberUiLogicBase aUiLoading = CGameMaster.Instance.UiLoading;
                 aUiLoading.EventOpenFinish -= HandleLoadingStart;
                 CGameMaster.Instance.UiLoading.EventLoadingRealClose -= HandleLoadingEnd;
 
@@ -2715,8 +2715,8 @@ namespace RENLABEX.Ui
                             // item holds no reference to this window.
                             if (m_ltSmallBuff[iBuff] != null && m_ltSmallBuff[iBuff].BuffID == aBuffData.nBuffID)
                             {
-                                ((BomberUiPanel)m_ltSmallBuff[iBuff]).Release();
-                                ((BomberUiPanel)m_ltSmallBuff[iBuff]).UiLogic = null;
+                                m_ltSmallBuff[iBuff].Release();
+                                m_ltSmallBuff[iBuff].UiLogic = null;
                                 GetUIBuffLongIconPanel().Despawn(m_ltSmallBuff[iBuff]);
                                 m_ltSmallBuff.RemoveAt(iBuff);
                                 m_aTableLongTimeBuff.Reposition();
@@ -3201,8 +3201,8 @@ namespace RENLABEX.Ui
                     m_iUiLogic.RemovePanel(obj);
                     return;
                 }
-                ((BomberUiPanel)aimInfoScript).SetWindowDepth(((BomberUiLogicBase)m_iUiLogic).WindowDepth);
-                ((BomberUiPanel)aimInfoScript).UiLogic = m_iUiLogic;
+                aimInfoScript.SetWindowDepth(m_iUiLogic.WindowDepth);
+                aimInfoScript.UiLogic = m_iUiLogic;
                 aimInfoScript.SetData(aAim, eSpriteTempType);
                 m_aAimInfoPanel = aimInfoScript;
                 // Caches the new panel under its kind so the next target of that kind reuses it.

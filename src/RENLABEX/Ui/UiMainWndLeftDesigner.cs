@@ -323,7 +323,7 @@ namespace RENLABEX.Ui
 			CommonDesigner.SetObjectVisable(m_uiYNLogo, CGameMaster.Instance.CurLanguage == E_Language.VI);
 			if (m_uiSmallTaskPanel != null)
 			{
-				((BomberUiPanel)m_uiSmallTaskPanel).UiLogic = base.UiLogic;
+				m_uiSmallTaskPanel.UiLogic = base.UiLogic;
 				m_uiSmallTaskPanel.InitLogic(m_iUiLogic);
 				m_uiSmallTaskPanel.gameObject.SetActive(false);
 			}
@@ -371,7 +371,7 @@ namespace RENLABEX.Ui
 			}
 			if (m_uiMainNpcTalkPanel != null)
 			{
-				((BomberUiPanel)m_uiMainNpcTalkPanel).UiLogic = base.UiLogic;
+				m_uiMainNpcTalkPanel.UiLogic = base.UiLogic;
 				m_uiMainNpcTalkPanel.InitLogic(mainLogic);
 			}
 			if (m_uiToggleTask != null)
@@ -967,7 +967,7 @@ namespace RENLABEX.Ui
 			}
 			if (m_uiMainLeftVoicePanel != null)
 			{
-				((BomberUiPanel)m_uiMainLeftVoicePanel).ShowFinished();
+				m_uiMainLeftVoicePanel.ShowFinished();
 			}
 		}
 
@@ -1074,16 +1074,16 @@ namespace RENLABEX.Ui
 			}
 			if (m_uiSmallTaskPanel != null)
 			{
-				((BomberUiPanel)m_uiSmallTaskPanel).Release();
+				m_uiSmallTaskPanel.Release();
 			}
 			if (m_uiMainNpcTalkPanel != null)
 			{
-				((BomberUiPanel)m_uiMainNpcTalkPanel).Release();
+				m_uiMainNpcTalkPanel.Release();
 			}
 			if (m_uiTeamQuickInfoPanel != null)
 			{
-				((BomberUiPanel)m_uiTeamQuickInfoPanel).Release();
-				((BomberUiLogicBase)m_iUiLogic).RemovePanel(m_uiTeamQuickInfoPanel.gameObject);
+				m_uiTeamQuickInfoPanel.Release();
+				m_iUiLogic.RemovePanel(m_uiTeamQuickInfoPanel.gameObject);
 				m_uiTeamQuickInfoPanel = null;
 			}
 			if (m_uiToggleTeamRedPoint != null)
@@ -1094,7 +1094,7 @@ namespace RENLABEX.Ui
 			while (enumerator.MoveNext())
 			{
 				KeyValuePair<MainWndLeftPageType, UiMainWndLeftSubPanel> current = enumerator.Current;
-				((BomberUiPanel)current.Value).Release();
+				current.Value.Release();
 				current.Value.RemoveUiPanelByDesigner(this);
 				base.UiLogic.RemovePanel(current.Value.gameObject);
 			}
@@ -1103,7 +1103,7 @@ namespace RENLABEX.Ui
 			StopVoiceExpress();
 			if (m_uiMainLeftVoicePanel != null)
 			{
-				((BomberUiPanel)m_uiMainLeftVoicePanel).Release();
+				m_uiMainLeftVoicePanel.Release();
 				base.UiLogic.RemovePanel(m_uiMainLeftVoicePanel.gameObject);
 				m_uiMainLeftVoicePanel = null;
 			}
@@ -1179,7 +1179,7 @@ namespace RENLABEX.Ui
 				UiMainWndLeftSubPanel value = current.Value;
 				if (value != null)
 				{
-					((BomberUiPanel)value).SetWindowDepth(nDepth);
+					value.SetWindowDepth(nDepth);
 				}
 			}
 		}
@@ -1367,7 +1367,7 @@ namespace RENLABEX.Ui
 			}
 			// If the task phone window is already open, only the icon and labels change. No
 			// animation or sound starts.
-			if (((BomberUiLogicBase)m_iUiLogic.MoudlePlay.LogicTask.UiTaskPhoneLogic).IsShowing)
+			if (m_iUiLogic.MoudlePlay.LogicTask.UiTaskPhoneLogic.IsShowing)
 			{
 				return;
 			}
@@ -1420,13 +1420,13 @@ namespace RENLABEX.Ui
 		{
 			if (m_uiTweenRotPhone != null)
 			{
-				((Behaviour)m_uiTweenRotPhone).enabled = false;
+				m_uiTweenRotPhone.enabled = false;
 			}
 			if (!(m_uiPhoneTweenPos != null))
 			{
 				return;
 			}
-			((Behaviour)m_uiTweenRotPhone).enabled = true;
+			m_uiTweenRotPhone.enabled = true;
 			// Reset before PlayForward so each ring starts the position, rotation and scale tweens
 			// from their first frame.
 			m_uiPhoneTweenPos.ResetToBeginning();
@@ -1451,11 +1451,11 @@ namespace RENLABEX.Ui
 		{
 			if (m_uiPhoneTweenPos != null)
 			{
-				((Behaviour)m_uiPhoneTweenPos).enabled = false;
+				m_uiPhoneTweenPos.enabled = false;
 			}
 			if (m_uiTweenRotPhone != null)
 			{
-				((Behaviour)m_uiTweenRotPhone).enabled = true;
+				m_uiTweenRotPhone.enabled = true;
 			}
 		}
 
@@ -1519,7 +1519,7 @@ namespace RENLABEX.Ui
 			if (m_uiTweenRotPhone != null)
 			{
 				m_uiTweenRotPhone.gameObject.SetActive(!bShowExpressSell);
-				((Behaviour)m_uiTweenRotPhone).enabled = false;
+				m_uiTweenRotPhone.enabled = false;
 			}
 			if (m_traPhoneSignEffect != null)
 			{
@@ -1562,7 +1562,7 @@ namespace RENLABEX.Ui
 			if (m_uiMainNpcTalkPanel != null)
 			{
 				m_uiMainNpcTalkPanel.gameObject.SetActive(false);
-				((BomberUiPanel)m_uiMainNpcTalkPanel).Release();
+				m_uiMainNpcTalkPanel.Release();
 			}
 			if (m_traPhoneSignEffect != null)
 			{
@@ -1625,7 +1625,7 @@ namespace RENLABEX.Ui
 				TweenRotation component2 = m_uiPhoneTweenPos.GetComponent<TweenRotation>();
 				if (component2 != null)
 				{
-					((Behaviour)component2).enabled = false;
+					component2.enabled = false;
 					component2.transform.localRotation = Quaternion.identity;
 				}
 				TweenScale component3 = m_uiPhoneTweenPos.GetComponent<TweenScale>();
@@ -1643,7 +1643,7 @@ namespace RENLABEX.Ui
 			if (m_uiTweenRotPhone != null)
 			{
 				m_uiTweenRotPhone.gameObject.SetActive(true);
-				((Behaviour)m_uiTweenRotPhone).enabled = false;
+				m_uiTweenRotPhone.enabled = false;
 			}
 			if (m_uiSpritePhone != null)
 			{
@@ -1927,7 +1927,7 @@ namespace RENLABEX.Ui
 			if (component2 != null)
 			{
 				component2.ResetToBeginning();
-				((Behaviour)component2).enabled = !bIsStopTween;
+				component2.enabled = !bIsStopTween;
 				if (bIsStopTween)
 				{
 					component2.transform.localRotation = Quaternion.identity;

@@ -199,7 +199,7 @@ namespace RENLABEX.Ui
 
             // Matches the top-right group to the current state of the detail map when the window
             // opens.
-            RefreshHideUpRight(((BomberUiLogicBase)m_uiLogic.MoudlePlay.UIDetialMap).IsShowing);
+            RefreshHideUpRight(m_uiLogic.MoudlePlay.UIDetialMap.IsShowing);
 
             base.ShowFinished();
         }
@@ -790,7 +790,7 @@ namespace RENLABEX.Ui
 
         public void OnClickDetailBtn(GameObject go)
         {
-            ((BomberUiLogicBase)m_uiLogic.MoudlePlay.LogicNewUnionWar.UiNewUnionWarDetailRankLogic).Open();
+            m_uiLogic.MoudlePlay.LogicNewUnionWar.UiNewUnionWarDetailRankLogic.Open();
         }
 
         public void OnClickShopBtn(GameObject go)
@@ -805,7 +805,7 @@ namespace RENLABEX.Ui
 
         public void OnClickCommondBtn(GameObject go)
         {
-            ((BomberUiLogicBase)m_uiLogic.MoudlePlay.LogicNewUnionWar.UiNewUnionWarVoiceSignalLogic).Open();
+            m_uiLogic.MoudlePlay.LogicNewUnionWar.UiNewUnionWarVoiceSignalLogic.Open();
         }
 
         public void OnClickTeamLevelBtn(GameObject go)

@@ -82,14 +82,14 @@ namespace RENLABEX.Ui
         /// </summary>
         public void CloseUI(GameObject go)
         {
-            ((BomberUiLogicBase)m_iLogic).Close();
+            m_iLogic.Close();
         }
 
         private void TimerClose(object _Target)
         {
             if (m_iLogic != null)
             {
-                ((BomberUiLogicBase)m_iLogic).Close();
+                m_iLogic.Close();
             }
         }
     }

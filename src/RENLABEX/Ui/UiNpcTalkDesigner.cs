@@ -627,7 +627,7 @@ namespace RENLABEX.Ui
 			if(aPanel!=null)
 			{
 				aPanel.UiLogic = UiLogic;
-				((BomberUiPanel)aPanel).Init();
+				aPanel.Init();
 				aPanel.Setup(m_aUiLogic.TalkGroupData.arrDialogGroup[nIndex]);
 				aPanel.EventTap+=OnTapOprate;
 			}
@@ -651,7 +651,7 @@ namespace RENLABEX.Ui
 			if(aPanel!=null)
 			{
 				aPanel.UiLogic = UiLogic;
-				((BomberUiPanel)aPanel).Init();
+				aPanel.Init();
 				aPanel.Setup(m_aUiLogic.TalkGroupData.anwerOptionList[nIndex]);
 				aPanel.EventTapAnswerOption = OnTapAnswerOption;
 			}

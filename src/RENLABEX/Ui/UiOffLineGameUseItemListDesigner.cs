@@ -174,8 +174,8 @@ namespace RENLABEX.Ui
         {
             if (aPanel != null)
             {
-                ((BomberUiPanel)aPanel).UiLogic = base.UiLogic;
-                ((BomberUiPanel)aPanel).Init();
+                aPanel.UiLogic = base.UiLogic;
+                aPanel.Init();
                 // The panel keeps a reference to the list entry, so later count changes on that
                 // entry show up on RefreshData.
                 aPanel.SetData(ltItemShow[nIndex], OnClickPanelItem);

@@ -34,7 +34,7 @@ namespace RENLABEX.Ui
 
         public override void Release()
         {
-            ToolsForUI.ClearPanelList(ref ltItem, (BomberUiLogicBase)mlogic);
+            ToolsForUI.ClearPanelList(ref ltItem, mlogic);
             base.Release();
         }
 
@@ -67,11 +67,11 @@ namespace RENLABEX.Ui
 
                 // Clears panels from any earlier show before adding new ones, so repeated InitUi
                 // calls do not stack up entries.
-                ToolsForUI.ClearPanelList(ref ltItem, (BomberUiLogicBase)mlogic);
+                ToolsForUI.ClearPanelList(ref ltItem, mlogic);
 
                 if (ListTable != null)
                 {
-                    ToolsForUI.AddPanelList(ref ltItem, (BomberUiLogicBase)mlogic, mlogic.mBuyInfo.ltItems.Count, "Assets/Source_UI/UISource/Source_Prefab/package_ui_commonItem/commonItem_CurrencySmallIcon.prefab", ListTable.transform, SetItemData);
+                    ToolsForUI.AddPanelList(ref ltItem, mlogic, mlogic.mBuyInfo.ltItems.Count, "Assets/Source_UI/UISource/Source_Prefab/package_ui_commonItem/commonItem_CurrencySmallIcon.prefab", ListTable.transform, SetItemData);
 
                     ListTable.Reposition();
                 }

@@ -185,7 +185,7 @@ namespace RENLABEX.Ui
             {
                 CGameMaster.Instance.MoudlePlay.theCurShowState = E_MainCenterBtnState.UiMapInfo;
                 uiItemQuickUseObj.gameObject.SetActive(true);
-                ((BomberUiPanel)uiItemQuickUseObj).UiLogic = (BomberUiLogicBase)m_uiLogic;
+                uiItemQuickUseObj.UiLogic = m_uiLogic;
                 uiItemQuickUseObj.Setup(m_uiLogic.MoudlePlay, itemId, 0, OnClickItem, type);
             }
         }

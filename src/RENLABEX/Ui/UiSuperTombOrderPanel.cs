@@ -587,7 +587,7 @@ namespace RENLABEX.Ui
       // Reset so a confirm before any item is picked sends 0.
       this.levelRechargeId = 0;
       ToolsForUI.FastSetActive(this.payLevelObj.gameObject, true);
-      ((BomberUiPanel) this.payLevelObj).Init();
+      this.payLevelObj.Init();
       if (this.payLevelItems == null)
         return;
       for (int index = 0; index < this.payLevelItems.Length; ++index)
@@ -682,7 +682,7 @@ namespace RENLABEX.Ui
     private void OnClickSeasonTaskBtn(GameObject go)
     {
       ToolsForUI.FastSetActive(this.seasonTaskObj.gameObject, true);
-      ((BomberUiPanel) this.seasonTaskObj).Init();
+      this.seasonTaskObj.Init();
       if (this.seasonTaskItems == null)
         return;
       for (int index = 0; index < this.seasonTaskItems.Length; ++index)

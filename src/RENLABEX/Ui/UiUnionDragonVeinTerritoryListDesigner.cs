@@ -252,7 +252,7 @@ namespace RENLABEX.Ui
 
         private void OnClickCloseBtn(GameObject go)
         {
-            ((BomberUiLogicBase)m_iUiLogic).Close();
+            m_iUiLogic.Close();
         }
 
         private void OnClickRewardBtn(GameObject go)

@@ -358,7 +358,7 @@ namespace RENLABEX.Ui
                         {
                             CUnionTerritoyInfo territtoryInfo = m_DictTerritoyInfos[m_uiTerritoryItemObj[i].m_nTerritoryId];
 
-                            cityItemPanel.UiLogic = (BomberUiLogicBase) m_uiLogic;
+                            cityItemPanel.UiLogic = m_uiLogic;
                             cityItemPanel.Init();
                             cityItemPanel.SetUp(territtoryInfo);
 
@@ -412,7 +412,7 @@ namespace RENLABEX.Ui
                 UiLogic.RemovePanel(cityItemObj);
                 return;
             }
-            cityItemPanel.UiLogic = (BomberUiLogicBase) m_uiLogic;
+            cityItemPanel.UiLogic = m_uiLogic;
             cityItemPanel.Init();
             cityItemPanel.SetUp(territoryInfo);
             m_dictTerritoryPanel.Add(cityItemPanel.TerritoryId, cityItemPanel);

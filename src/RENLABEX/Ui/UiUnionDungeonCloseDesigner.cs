@@ -282,7 +282,7 @@ namespace RENLABEX.Ui {
             if (aGameObject != null)
             {
                 UiUnionDungeonCloseRankPanel aUiCommonSmallItemPanel = aGameObject.GetComponent<UiUnionDungeonCloseRankPanel>();
-                aUiCommonSmallItemPanel.UiLogic = (BomberUiLogicBase)UiLogic;
+                aUiCommonSmallItemPanel.UiLogic = UiLogic;
                 aUiCommonSmallItemPanel.Init();
                 // nIndex is assumed to be within m_arrUnionDungeonFoundInfo, because the cell
                 // count comes from that list's Count.

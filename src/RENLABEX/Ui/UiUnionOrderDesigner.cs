@@ -423,7 +423,7 @@ namespace RENLABEX.Ui
                     int nItemID = aUnionOrderCargoDataTemp.arrCargoCosts.nItemd;
                     ItemBaseData aItemBaseData = ItemBaseData.Dict[nItemID];
                     aPanel.SetData(aItemBaseData);
-                    aPanel.AddClickEvent(m_iUiLogic.MoudlePlay, (BomberUiLogicBase)m_iUiLogic);
+                    aPanel.AddClickEvent(m_iUiLogic.MoudlePlay, m_iUiLogic);
                 }
             }
         }

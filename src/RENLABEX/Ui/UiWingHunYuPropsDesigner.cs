@@ -46,9 +46,9 @@ namespace RENLABEX.Ui
         {
             // Panels are cleared through the logic before it is nulled, because the clear calls
             // need it.
-            ToolsForUI.ClearPanelList(ref m_ltPropertysSZ, (BomberUiLogicBase)m_iLogic);
-            ToolsForUI.ClearPanelList(ref m_ltPropertysZH, (BomberUiLogicBase)m_iLogic);
-            ToolsForUI.ClearPanelList(ref m_ltPropertysJX, (BomberUiLogicBase)m_iLogic);
+            ToolsForUI.ClearPanelList(ref m_ltPropertysSZ, m_iLogic);
+            ToolsForUI.ClearPanelList(ref m_ltPropertysZH, m_iLogic);
+            ToolsForUI.ClearPanelList(ref m_ltPropertysJX, m_iLogic);
 
             m_iLogic = null;
             base.Release();
