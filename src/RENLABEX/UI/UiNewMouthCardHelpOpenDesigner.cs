@@ -49,7 +49,7 @@ namespace RENLABEX.UI
 			ToolsForUI.AddClickEvent (m_objCloseBtn, OnClickClose);
 			
 			InitChannelPopupList ();
-			EquipType = (UiNewMouthCardHelpOpenLogic.EMouthCardChannelType)(0);
+			EquipType = UiNewMouthCardHelpOpenLogic.EMouthCardChannelType.World;
 			// Unsubscribed in Release; the success callback closes this screen.
 			m_iLogic.MoudlePlay.LogicNewMouthCard.EventCreateSucess += CreateSucessCallBack;
 			base.Init ();
