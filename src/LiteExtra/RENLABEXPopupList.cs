@@ -443,7 +443,7 @@ namespace LiteExtra
             {
                 for (int i = 0; i < m_ltPopupContents.Count; i++)
                 {
-                    RENLABEXPopupListContent aContent = (RENLABEXPopupListContent)m_ltPopupContents[i];
+                    RENLABEXPopupListContent aContent = m_ltPopupContents[i];
                     if (aContent)
                     {
                         Vector3 v3StartPoint = aContent.transform.localPosition;

@@ -74,7 +74,7 @@ namespace RENLABEX
             {
                 if (m_serverName != null)
                 {
-                    m_serverName.text = ((CGameMaster.CLoginInfoBase)CGameMaster.Instance.Account.aLoginInfo).servername;
+                    m_serverName.text = CGameMaster.Instance.Account.aLoginInfo.servername;
                 }
                 if (m_roleName != null)
                 {

@@ -183,7 +183,7 @@ namespace RENLABEX.Data
 
         private T ConvertTo<T>(object _V)
         {
-            object _Ret = (T)(default(T));
+            object _Ret = default(T);
             if (typeof(T) == typeof(float) || typeof(T) == typeof(double))
             {
                 _Ret = Convert.ToSingle(_V);

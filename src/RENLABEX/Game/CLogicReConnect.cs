@@ -156,7 +156,7 @@ namespace RENLABEX.Game
                         // closed, the disconnect handling is called directly.
                         if (m_iGameMaster.NetGame.Connected)
                         {
-                            ((ALiteClient)m_iGameMaster.NetGame.GetLiteNet()).ToDisconnect(null);
+                            m_iGameMaster.NetGame.GetLiteNet().ToDisconnect(null);
                         }
                         else
                         {

@@ -266,7 +266,7 @@ namespace RENLABEX.Game
             }
 
             //公会广播
-            CGameMaster.Instance.MoudlePlay.SocialLogic.SendChatOnlyDisplay((E_ChannelType)E_ChannelType.Family, 
+            CGameMaster.Instance.MoudlePlay.SocialLogic.SendChatOnlyDisplay(E_ChannelType.Family, 
                 CTools.GetTextByStrID(90095695));
 
             Singleton<MessageDispatcher>.Instance.DispatchMessage(E_DISPATCHMSG.Function_Union_Party_Start, null);

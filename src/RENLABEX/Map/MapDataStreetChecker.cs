@@ -21,7 +21,7 @@ namespace RENLABEX.Map
 			// empty details rather than the last step's result.
 			StreetInformation.Reset();
 			if (m_MyTransform == null) return;
-			var config = (MapConfig)MapConfig.Instance;
+			var config = MapConfig.Instance;
 			if (config == null) return;
 			var data = config.DataHandler;
 			if (data == null) return;

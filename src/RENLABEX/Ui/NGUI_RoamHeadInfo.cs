@@ -48,7 +48,7 @@ namespace RENLABEX.Ui
             m_strPath = path;
             m_strTypeName = typeof(T).ToString();
             // If the manager gives back no pool, Spawn returns null and Despawn does nothing.
-            iPool = (MemoryPool<T>)MemoryPoolManager.Instance.GetMemoryPool<T>(m_strPath);
+            iPool = MemoryPoolManager.Instance.GetMemoryPool<T>(m_strPath);
         }
         public override string StrTypeName
         {

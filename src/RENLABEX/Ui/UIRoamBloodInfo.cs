@@ -31,12 +31,12 @@ namespace RENLABEX.Ui
         {
             if (m_SelfCampInfo == null)
             {
-                m_SelfCampInfo = (MemoryPool<UiRoamHeadInfoBloodBarPanel>)MemoryPoolManager.Instance.GetMemoryPool<UiRoamHeadInfoBloodBarPanel>("Assets/Source_UI/UISource/Source_Prefab/package_ui_RoamHeadInfo/RoamHeadInfo_TeammateBlood.prefab");
+                m_SelfCampInfo = MemoryPoolManager.Instance.GetMemoryPool<UiRoamHeadInfoBloodBarPanel>("Assets/Source_UI/UISource/Source_Prefab/package_ui_RoamHeadInfo/RoamHeadInfo_TeammateBlood.prefab");
             }
 
             if (m_OtherCampInfo == null)
             {
-                m_OtherCampInfo = (MemoryPool<UiRoamHeadInfoBloodBarPanel>)MemoryPoolManager.Instance.GetMemoryPool<UiRoamHeadInfoBloodBarPanel>("Assets/Source_UI/UISource/Source_Prefab/package_ui_RoamHeadInfo/RoamHeadInfo_OtherBlood.prefab");
+                m_OtherCampInfo = MemoryPoolManager.Instance.GetMemoryPool<UiRoamHeadInfoBloodBarPanel>("Assets/Source_UI/UISource/Source_Prefab/package_ui_RoamHeadInfo/RoamHeadInfo_OtherBlood.prefab");
             }
         }
 

@@ -275,7 +275,7 @@ namespace RENLABEX.Ui
                     {
                         if (panel.AntiqueCollectionListData != null)
                         {
-                            int nId = ((AData<AntiqueCollectionListData>)(panel.AntiqueCollectionListData)).iId;
+                            int nId = panel.AntiqueCollectionListData.iId;
                             if (nId == ltAntiuqueRedPoint[i].nAntiqueThemeId)
                             {
                                 return panel.AntiqueCollection != null && panel.AntiqueCollection.IsOpenCollect();

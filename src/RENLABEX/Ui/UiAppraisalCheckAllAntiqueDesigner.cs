@@ -105,7 +105,7 @@ namespace RENLABEX.Ui
             if (panel != null)
             {
                 // The panel's antique is passed on as the selection; the index is not used.
-                m_aUiLogic.OnClickSelectAntique((CItemBaseInfo)panel.AntiqueItemInfo);
+                m_aUiLogic.OnClickSelectAntique(panel.AntiqueItemInfo);
             }
         }
 

@@ -309,7 +309,7 @@ namespace RENLABEX.Ui
                     // Without model data, the icon, level and quality frame are hidden.
                     if (m_aInfo.armItemInfo.AModelData != null)
                     {
-                        SetIcon(m_ArmIcon, ((AData<SourceData>)m_aInfo.armItemInfo.AModelData.icon).iId);
+                        SetIcon(m_ArmIcon, m_aInfo.armItemInfo.AModelData.icon.iId);
 
                         CommonDesigner.SetObjectVisable(m_levelLabel, true);
                         if (m_levelLabel != null)

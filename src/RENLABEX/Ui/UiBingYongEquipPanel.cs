@@ -149,7 +149,7 @@ namespace RENLABEX.Ui
                 //如果当前套装选择Index不合法，则切换Index至当前选中兵佣第一个可以装备的部位
                 m_nCurEquipSortIdx = m_iLogic.MoudlePlay.LogicBingYong.LtBingYongInfos[m_iLogic.CurrSelectItemIdx].GetSuitTabMinIndex();
             }
-            ((MonoBehaviour)CoroutineManager.Instance).StartCoroutine(ShowEquipPanel(eUiStage));
+            CoroutineManager.Instance.StartCoroutine(ShowEquipPanel(eUiStage));
         }
 
         public override void OnChangedUiStageLeave(E_BingYongUIStage eUiStage)

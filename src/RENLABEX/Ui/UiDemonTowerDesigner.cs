@@ -434,7 +434,7 @@ namespace RENLABEX.Ui
                 // A cell from the pool is reused when one is queued. Otherwise a new prefab is
                 // loaded.
                 if (renlabexListControl.CellQueue.Count > 0)
-                    flag = (GameObject)renlabexListControl.CellQueue.Dequeue();
+                    flag = renlabexListControl.CellQueue.Dequeue();
                 if (flag == null)
                     flag = UiLogic.AddPanelWithPathAndLoacalData("Assets/Source_UI/UISource/Source_Prefab/package_ui_DemonTowerWindow/DemonTowerWindow_FloorModel.prefab", renlabexListControl.transform);
             }

@@ -241,7 +241,7 @@ namespace RENLABEX.Ui
             {
                 if (m_material && m_material.m_aSpriteIcon)
                 {
-                    ToolsForUI.FastSetActive((UISprite)m_material.m_aSpriteIcon, true);
+                    ToolsForUI.FastSetActive(m_material.m_aSpriteIcon, true);
                     m_material.SetTag(null);
                 }
                 if (m_spriteIcon && m_spriteIcon)
@@ -306,7 +306,7 @@ namespace RENLABEX.Ui
 
                 if (m_material && m_material.m_aSpriteIcon)
                 {
-                    ToolsForUI.FastSetActive((UISprite)m_material.m_aSpriteIcon, false);
+                    ToolsForUI.FastSetActive(m_material.m_aSpriteIcon, false);
                 }
                 if (m_spriteIcon && m_spriteIcon)
                 {

@@ -241,7 +241,7 @@ namespace RENLABEX.Ui
         {
 			if(state)
 			{//按下语音按钮开始计时，开始录音
-				((UiChatMainLogic)m_iLogic).m_iMoudlePlay.SocialLogic.RecordSound(((UiChatMainLogic)m_iLogic).CurrTalkType);
+				m_iLogic.m_iMoudlePlay.SocialLogic.RecordSound(m_iLogic.CurrTalkType);
 				m_bIsRecord = true;
 			}else
 			{
@@ -255,7 +255,7 @@ namespace RENLABEX.Ui
 					if (m_bIsRecord)
 					{
 						m_bIsRecord = false;
-						((UiChatMainLogic)m_iLogic).m_iMoudlePlay.SocialLogic.SendRecord();
+						m_iLogic.m_iMoudlePlay.SocialLogic.SendRecord();
 					}
 				}
 				else
@@ -263,7 +263,7 @@ namespace RENLABEX.Ui
 					if(m_bIsRecord)
 					{
 						m_bIsRecord = false;
-						((UiChatMainLogic)m_iLogic).m_iMoudlePlay.SocialLogic.CancelRecord();
+						m_iLogic.m_iMoudlePlay.SocialLogic.CancelRecord();
 					}
 				}
 			}

@@ -188,7 +188,7 @@ namespace RENLABEX.Ui
 
 		public void SetSelect(bool bSelect)
 		{
-            ToolsForUI.FastSetActive((UISprite)m_JewelSelect, bSelect);
+            ToolsForUI.FastSetActive(m_JewelSelect, bSelect);
 		}
 
         /// <summary>

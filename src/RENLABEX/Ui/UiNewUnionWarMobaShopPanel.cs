@@ -134,7 +134,7 @@ namespace RENLABEX.Ui
                 SetUpInfo(m_ltShopList[0]);
             }            
             MakeShowInfo();
-            CSprite aSprite = (CSprite)m_logic.SelfSprite;
+            CSprite aSprite = m_logic.SelfSprite;
             // This handler keeps the buff strip live while the panel is open, and it is removed
             // again in Release.
             aSprite.EventUpdateBuff += OnBuffUpdate;
@@ -178,7 +178,7 @@ namespace RENLABEX.Ui
             ToolsForUI.ClearPanelList(ref m_ltChildPageItemPanel, UiLogic);
             // The buff handler and the two war events are detached here so that a released panel
             // receives no further callbacks.
-            CSprite aSprite = (CSprite)aMoudlePlay.World.Self;
+            CSprite aSprite = aMoudlePlay.World.Self;
             aSprite.EventUpdateBuff -= OnBuffUpdate;
             aMoudlePlay.LogicNewUnionWar.EventRefreshWarCurrency -= CoinChange;
             aMoudlePlay.LogicNewUnionWar.EventRefreshBuyLimit -= OnEventRefreshBuyLimit;

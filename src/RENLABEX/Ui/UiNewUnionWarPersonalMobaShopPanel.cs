@@ -146,7 +146,7 @@ namespace RENLABEX.Ui
             // Buff icons are built once from the current list. After that, OnBuffUpdate keeps them
             // in sync, and it is subscribed on the next line.
             MakeShowInfo();
-            CSprite aSelf = (CSprite)m_logic.SelfSprite;
+            CSprite aSelf = m_logic.SelfSprite;
             aSelf.EventUpdateBuff += OnBuffUpdate;
             this.SetUpCurrencyIcon();
             base.ShowFinished();
@@ -188,7 +188,7 @@ namespace RENLABEX.Ui
             ToolsForUI.ClearPanelList(ref this.m_ltChildPageItemPanel, this.UiLogic);
             // Unsubscribes through World.Self, while ShowFinished subscribed through
             // m_logic.SelfSprite. The handler is only removed if both give the same sprite.
-            CSprite aSelf = (CSprite)aMoudlePlay.World.Self;
+            CSprite aSelf = aMoudlePlay.World.Self;
             aSelf.EventUpdateBuff -= OnBuffUpdate;
             aMoudlePlay.LogicNewUnionWar.EventRefreshWarCurrency -= CoinChange;
             aMoudlePlay.LogicNewUnionWar.EventRefreshPersonalBuyLimit -= OnEventRefreshBuyLimit;

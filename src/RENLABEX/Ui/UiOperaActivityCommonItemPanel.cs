@@ -120,7 +120,7 @@ namespace RENLABEX.Ui
                         int itemNum = theInfo.ThesmalLibData.award[i].nums;
                         // Direct indexing throws if the reward item ID is missing from the item
                         // table, unlike the TryGetValue used for the name label below.
-                        ItemBaseData itemData = ((ItemBaseData)LiteExtra.AData<ItemBaseData>.Dict[itemId]);
+                        ItemBaseData itemData = LiteExtra.AData<ItemBaseData>.Dict[itemId];
 
 
                         allTheRewardInfo[i].SetNomalItemNums(E_WeightOrLevel.Level, CGameMaster.Instance.MoudlePlay.RoleInfo.nWeight, itemData, itemNum);

@@ -567,7 +567,7 @@ namespace RENLABEX.Ui
 
             if (m_uiMainWndLogic.MoudlePlay.World.Self != null)
             {
-                int nSpriteId = ((CSprite)m_uiMainWndLogic.MoudlePlay.World.Self).SpriteId;
+                int nSpriteId = m_uiMainWndLogic.MoudlePlay.World.Self.SpriteId;
 
                 if (aTeamInfo.ltMemberList != null && aTeamInfo.ltMemberList.Count > 0)
                 {

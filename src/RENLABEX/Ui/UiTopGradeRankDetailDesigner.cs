@@ -74,7 +74,7 @@ namespace RENLABEX.Ui
             GameObject cloned = null;
             if (rankListControl.CellQueue.Count > 0)
             {
-                cloned = (GameObject)rankListControl.CellQueue.Dequeue();
+                cloned = rankListControl.CellQueue.Dequeue();
             }
             else
             {
