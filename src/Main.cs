@@ -138,7 +138,7 @@ public class Main : MonoBehaviour
         }
 
         // Stops the screen dimming during the logo, the movie and play.
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         m_iMaster.InitGameInfoData();
 
         if (ESelectBaleType == E_SelectBaleType.Debug || ESelectBaleType == E_SelectBaleType.DebugSDK) 

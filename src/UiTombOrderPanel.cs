@@ -507,7 +507,7 @@ public class UiTombOrderPanel : UiWelfareBoardBase
                         if (normalItem.special != null)
                         {
                             normalItem.special.UiLogic = m_iLogic;
-                            normalItem.special.SetEffectIdAndParent(GetQualityEffect(((int)info.normalReward[0].aItemData.quality)));
+                            normalItem.special.SetEffectIdAndParent(GetQualityEffect(info.normalReward[0].aItemData.quality));
                             ToolsForUI.FastSetActive(normalItem.special.gameObject, true);
                         }
                         break;
@@ -541,7 +541,7 @@ public class UiTombOrderPanel : UiWelfareBoardBase
                         if (masterItem1.special != null)
                         {
                             masterItem1.special.UiLogic = m_iLogic;
-                            masterItem1.special.SetEffectIdAndParent(GetQualityEffect(((int)info.masterReward[0].aItemData.quality)));
+                            masterItem1.special.SetEffectIdAndParent(GetQualityEffect(info.masterReward[0].aItemData.quality));
                             ToolsForUI.FastSetActive(masterItem1.special.gameObject, true);
                         }
                         break;
@@ -575,7 +575,7 @@ public class UiTombOrderPanel : UiWelfareBoardBase
                         if (masterItem2.special != null)
                         {
                             masterItem2.special.UiLogic = m_iLogic;
-                            masterItem2.special.SetEffectIdAndParent(GetQualityEffect(((int)info.masterReward[1].aItemData.quality)));
+                            masterItem2.special.SetEffectIdAndParent(GetQualityEffect(info.masterReward[1].aItemData.quality));
                             ToolsForUI.FastSetActive(masterItem2.special.gameObject, true);
                         }
                         break;

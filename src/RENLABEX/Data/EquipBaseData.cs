@@ -764,7 +764,7 @@ namespace RENLABEX.Data
         {
             if (data.nModelId == this.iId)
             {
-                return (int)this.break_material.Count;
+                return this.break_material.Count;
             }
             return 0;
         }

@@ -35,7 +35,7 @@ namespace RENLABEX.Data
             _Obj = null;
 
             List<int> arrMaskTarget = new List<int>();
-            int nValue = (int)_Val;
+            int nValue = _Val;
             for (int i = 0; i < arrMask.Count; ++i )
             {
                 int nTemp = nValue >> i & 1;

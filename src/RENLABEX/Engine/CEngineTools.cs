@@ -343,12 +343,12 @@ namespace RENLABEX.Engine
             Vector3 tDir = new Vector3(Mathf.Sin(fAngle * Mathf.PI / 180.0f), 0.0f, Mathf.Cos(fAngle * Mathf.PI / 180.0f));
             tDir *= Vector3.Distance(vCheckPoint, vRectCenter);
 
-            if (Mathf.Abs((float)tDir.x) > (float)(fW / 2))
+            if (Mathf.Abs(tDir.x) > (float)(fW / 2))
             {
                 return false;
             }
 
-            if (Mathf.Abs((float)tDir.z) > (float)(fH / 2))
+            if (Mathf.Abs(tDir.z) > (float)(fH / 2))
             {
                 return false;
             }

@@ -62,7 +62,7 @@ namespace RENLABEX.Game
             if(m_viewable_size == -1)
             {
                 WorldDungeonData _WorldData = null;
-                if (AData<WorldDungeonData>.Dict.TryGetValue(((int)GetDungeonId(worldID)), out _WorldData))
+                if (AData<WorldDungeonData>.Dict.TryGetValue(GetDungeonId(worldID), out _WorldData))
                 {
                     m_viewable_size = _WorldData.viewable_size;
                 }
@@ -79,7 +79,7 @@ namespace RENLABEX.Game
         {
             for (int i = 0; i < m_ltNodes.Count; i++)
             {
-                if (AData<WorldDungeonData>.Dict[m_ltNodes[i].WorldId].nWorldId == (int)worldID)
+                if (AData<WorldDungeonData>.Dict[m_ltNodes[i].WorldId].nWorldId == worldID)
                 {
                     return m_ltNodes[i].WorldId;
                 }

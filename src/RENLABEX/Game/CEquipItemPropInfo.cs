@@ -59,7 +59,7 @@ namespace RENLABEX.Game
                 randId = aPropInfo.randId;
                 // randData stays null if randId is not in the table.
                 LiteExtra.AData<RENLABEX.Data.PropertyRndData>.Dict.TryGetValue(randId, out randData);
-                nPropRefining = (int)aPropInfo.refiningTimes;
+                nPropRefining = aPropInfo.refiningTimes;
             }
         }
         

@@ -357,7 +357,7 @@ namespace RENLABEX.Game
 
                         for (int j = 0; j < needs.Count; j++)//配置文件中的该法器所需物品
                         {
-                            int itemID = (int)needs[j].nID;
+                            int itemID = needs[j].nID;
                             var needCount = needs[j].nValue;
 
                             //足够升级
@@ -404,7 +404,7 @@ namespace RENLABEX.Game
                             List<IdAndIntValue> needs = skillData.SkillUpdateData(item.Value);//每个法器技能升级所需的物品
                             for (int j = 0; j < needs.Count; j++)
                             {
-                                int itemID = (int)needs[j].nID;
+                                int itemID = needs[j].nID;
                                 var needCount = needs[j].nValue;
 
                                 ///足够升级

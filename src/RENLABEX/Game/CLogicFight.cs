@@ -542,7 +542,7 @@ namespace RENLABEX.Game
                     m_uiRelive.DragonLeaderCd = msg.dragonLeaderCd;
                     if (!msg.diePanelState)
                     {
-                        m_uiRelive.Open((int) msg.dieContinueTime, (int) msg.reviveCount);
+                        m_uiRelive.Open(msg.dieContinueTime, msg.reviveCount);
                     }
                 }
 

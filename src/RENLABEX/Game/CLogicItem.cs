@@ -1727,7 +1727,7 @@ namespace RENLABEX.Game
                     if (eqInfo != null)
                     {
                         // Server positions are 1-based. Entries outside 1 to 18 are ignored.
-                        int index = (int)eqInfo.postion - 1;
+                        int index = eqInfo.postion - 1;
                         if (index >= 0 && index < m_aryEquiped.Length)
                         {
                             CEquipItemInfo info = new CEquipItemInfo(eqInfo);

@@ -738,12 +738,12 @@ namespace RENLABEX.Game
 
             // Battle state 3 during the countdown plays the start sound at once and clears any
             // deferred ready sound.
-            if (ePlayType == E_LadderPlayType.Countdown && (int)msg.battleState == 3)
+            if (ePlayType == E_LadderPlayType.Countdown && msg.battleState == 3)
             {
                 b_PlayInLadderStartAudio = false;
                 m_iMoudlePlay.World.AudioPlay.Play(91900286, CLogicAudioPlay.AudioType.Effect);
             }
-            else if (ePlayType == E_LadderPlayType.Ready && (int)msg.battleState == 2)
+            else if (ePlayType == E_LadderPlayType.Ready && msg.battleState == 2)
             {
                 // If a loading screen is up, the ready sound is deferred through the flag and
                 // played by HandleSelfEnterScene once the scene is entered.
@@ -797,7 +797,7 @@ namespace RENLABEX.Game
 
                 LadderArenaMain.Open();
             }
-            else if (ePlayType == E_LadderPlayType.Ready && (int)msg.battleState == 2)
+            else if (ePlayType == E_LadderPlayType.Ready && msg.battleState == 2)
             {
                 LadderArenaMain.StartCountDown();
             }

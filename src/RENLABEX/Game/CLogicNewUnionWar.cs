@@ -986,7 +986,7 @@ namespace RENLABEX.Game
                             // bought, for example a limit of 5 with num 2 leaves 3.
                             if (mobaShopData.buy_limit != -1)
                             {
-                                sdabLimit.buyLimit = mobaShopData.buy_limit - (int)msg.kvInfo[i].num;
+                                sdabLimit.buyLimit = mobaShopData.buy_limit - msg.kvInfo[i].num;
                             }
                             else
                             {
@@ -1105,7 +1105,7 @@ namespace RENLABEX.Game
                                 {
                                     buyInfo.buyLimit = (null == msg.itemTempInfo) ? 
                                         mobaShopData.buy_limit : 
-                                        mobaShopData.buy_limit - (int)msg.itemTempInfo.num;
+                                        mobaShopData.buy_limit - msg.itemTempInfo.num;
                                 }
                                 else
                                 {
@@ -1151,7 +1151,7 @@ namespace RENLABEX.Game
                             sdabLimit.shopData = mobaShopData;
                             if (mobaShopData.buy_limit != -1)
                             {
-                                sdabLimit.buyLimit = mobaShopData.buy_limit - (int)msg.kvInfo[i].num;
+                                sdabLimit.buyLimit = mobaShopData.buy_limit - msg.kvInfo[i].num;
                             }
                             else
                             {
@@ -1260,7 +1260,7 @@ namespace RENLABEX.Game
                                 {
                                     buyInfo.buyLimit = (null == msg.itemTempInfo) ?
                                         mobaShopData.buy_limit :
-                                        mobaShopData.buy_limit - (int)msg.itemTempInfo.num;
+                                        mobaShopData.buy_limit - msg.itemTempInfo.num;
                                 }
                                 else
                                 {

@@ -839,7 +839,7 @@ namespace RENLABEX.Game
             // The server countdown is divided by 1000 and then reduced by one. For example 5000
             // gives 4, and 800 gives -1, which makes BStartParkour true at once. The cast applies
             // to the countdown before the division.
-            CountDownTime = (int)msg.countDownTime / 1000 - 1;
+            CountDownTime = msg.countDownTime / 1000 - 1;
 
             // When the activity id is not in the table, TryGetValue leaves CurRunData null, so
             // readers must handle a null CurRunData after a logged miss.

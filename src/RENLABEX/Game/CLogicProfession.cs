@@ -537,7 +537,7 @@ namespace RENLABEX.Game
         {
             for (int i = 0; i < professions.Count; i++)
             {
-                if ((int)professions[i].professionId == professionId)
+                if (professions[i].professionId == professionId)
                 {
                     return professions[i];
                 }

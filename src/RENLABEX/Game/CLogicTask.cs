@@ -589,7 +589,7 @@ namespace RENLABEX.Game
             CTaskInfo aTmpInfo = new CTaskInfo();
             aTmpInfo.nTaskId = aTaskInfoMsg.id;
             aTmpInfo.eTaskType = (E_TaskType)aTaskInfoMsg.taskType;
-            aTmpInfo.nQuality = (int)aTaskInfoMsg.taskQuality;
+            aTmpInfo.nQuality = aTaskInfoMsg.taskQuality;
 
             // 任务对象已经存在
             int nIndex = Dichotomy.Find<CTaskInfo>(ltTaskList, aTmpInfo, TaskCompareByID.Instance);

@@ -716,7 +716,7 @@ namespace RENLABEX.Game
                         m_iMoudlePlay.DemontowerLogic.CheckShowTips(data.iId);
                         // A loading bar of 1000 before the transfer. It only runs after the map
                         // warning has been accepted.
-                        m_iMoudlePlay.UIMainWndTransmitButton.OpenLoading((int)(1000), E_LoadType.Transmit, eventCallBack, false);
+                        m_iMoudlePlay.UIMainWndTransmitButton.OpenLoading(1000, E_LoadType.Transmit, eventCallBack, false);
                     },false);
                 }
             }

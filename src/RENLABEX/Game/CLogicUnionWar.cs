@@ -312,7 +312,7 @@ namespace RENLABEX.Game
                         {
                             DateTime seasonTime = DateTime.Parse(kvp.Value.season_end);
                             SeasonState = (nowTime < seasonTime) ? 1 : 2;
-                            SeasonId = (int)kvp.Value.iId;
+                            SeasonId = kvp.Value.iId;
                             break;
                         }
                     }

@@ -119,7 +119,7 @@ namespace RENLABEX.Game
 			m_ltHoles.Clear();
 			for (int i = 0; i < ltHoles.Count; i++)
 			{
-				CMountHoleInfo aInfo = new CMountHoleInfo((int)ltHoles[i].holeId);
+				CMountHoleInfo aInfo = new CMountHoleInfo(ltHoles[i].holeId);
 				aInfo.Open = ltHoles[i].isOpen == 0 ? false : true;
 
 				if (ltHoles[i].mountEquip != null)

@@ -1035,8 +1035,8 @@ namespace RENLABEX.Game
             }
 
             CLevelUpgradeParamater cpm = new CLevelUpgradeParamater();
-            cpm.nOldLevel = (int)nOldLevel;
-            cpm.nNewLevel = (int)m_nRoleLevel;
+            cpm.nOldLevel = nOldLevel;
+            cpm.nNewLevel = m_nRoleLevel;
             // Dispatched on every refresh, even when the level is unchanged. Receivers must
             // compare nOldLevel and nNewLevel themselves.
             MessageDispatcher.Instance.DispatchMessage(E_DISPATCHMSG.Function_Level_Upgrade, cpm);

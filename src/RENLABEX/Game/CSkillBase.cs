@@ -428,10 +428,10 @@ namespace RENLABEX.Game
 
             // Runs after the Open and Level updates, so Active change events fire with those
             // already set.
-            this.ActiveHexagrams = (int)msgSkillInfo.CurrUseHexagramId;//开启的卦象信息。
+            this.ActiveHexagrams = msgSkillInfo.CurrUseHexagramId;//开启的卦象信息。
 
             // The server's remaining cooldown replaces any local one.
-            this.SetCDTo((int)msgSkillInfo.skillLastCdTime);
+            this.SetCDTo(msgSkillInfo.skillLastCdTime);
 
             if (EventSkillInfoUpdate != null)
             {

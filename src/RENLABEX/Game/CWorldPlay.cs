@@ -4612,7 +4612,7 @@ namespace RENLABEX.Game
             {
                 Data.SourceData sourceData = null;
                 if (msg.modelId > 0)
-                    AData<Data.SourceData>.Dict.TryGetValue((int)msg.modelId, out sourceData);
+                    AData<Data.SourceData>.Dict.TryGetValue(msg.modelId, out sourceData);
                 CSkillSprite _skillSprite = new CSkillSprite(m_iMoudlePlay);
                 _skillSprite.Create(msg.id);
                 _skillSprite.MechStatus.ChangeState((CSpriteStatusMechanism.T_SpriteStatus)msg.currState);
@@ -4627,7 +4627,7 @@ namespace RENLABEX.Game
                     _skillSprite.ModelComponent.ChangeAvatar(cAvatar);
                 }
                 _skillSprite.Position = CEngineTools.GetScenePos(GetUnityPosByServer(new Vector3(msg.currPos.x, 0f, msg.currPos.y)), false);
-                _skillSprite.Camp = (int)msg.campId;
+                _skillSprite.Camp = msg.campId;
                 _skillSprite.EularAngle = new Vector3(0, msg.dir, 0);
                 _skillSprite.TargetID = msg.ownerId;
                 _skillSprite.CreaterId = msg.createrId;

@@ -73,7 +73,7 @@ namespace RENLABEX.Game
         {
             spriteId = msg.id;
             Name = msg.name;
-            CareerId = (int)msg.careerId;
+            CareerId = msg.careerId;
             nHonorLevel = msg.powerRankLevel;
             Level = msg.level;
             Sex = msg.sex;
@@ -103,12 +103,12 @@ namespace RENLABEX.Game
             for(int i=0; i<msg.interestData.Count; i++)
             {
                 InterestInfo tmpData = msg.interestData[i];
-                CInterestInfo info = new CInterestInfo((int)(tmpData.interestId));
-                info.nState = (int)(tmpData.state);
-                info.nUpgrade = (int)(tmpData.upgrade);
-                info.nLevel = (int)(tmpData.level);
-                info.nCurExp = (int)(tmpData.curExp);
-                info.nCurPower = (int)(tmpData.curPower);
+                CInterestInfo info = new CInterestInfo(tmpData.interestId);
+                info.nState = tmpData.state;
+                info.nUpgrade = tmpData.upgrade;
+                info.nLevel = tmpData.level;
+                info.nCurExp = tmpData.curExp;
+                info.nCurPower = tmpData.curPower;
                 ltInterest.Add(info);
             }
             theDragGroupName = msg.dragonGroupName;

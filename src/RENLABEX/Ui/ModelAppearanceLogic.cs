@@ -693,7 +693,7 @@ namespace RENLABEX.Ui
                 {
                     if (colorlist[i].nUpColorId == nUpId && colorlist[i].nDownColorId == nDownId)
                     {
-                        return (int)colorlist[i].nIndexId;
+                        return colorlist[i].nIndexId;
                     }
                 }
             }

@@ -179,7 +179,7 @@ namespace RENLABEX.Ui
             PetInfoData petInfo = PetInfoData.Dict[petModelID];
             if (petInfo != null)
             {
-                return TxtData.GetItemNameFormatedByQuality((int)petInfo.nPetQuality, CTools.GetTextByStrID(petInfo.nPetName));
+                return TxtData.GetItemNameFormatedByQuality(petInfo.nPetQuality, CTools.GetTextByStrID(petInfo.nPetName));
             }
 
             //没有拿到则返回默认空文本
@@ -493,7 +493,7 @@ namespace RENLABEX.Ui
                 case PetDispatchConditionType.Pet_ReincarnationLevel: return model.PetRebirthCount;
                 case PetDispatchConditionType.Pet_DevourLevel: return model.FuseLevel;       //吞噬等级
                 case PetDispatchConditionType.Pet_GatherSoulLevel: return model.PetFormationLevel;       //聚魂等级
-                case PetDispatchConditionType.Pet_ID: return (int)model.PetModelId;
+                case PetDispatchConditionType.Pet_ID: return model.PetModelId;
                 default: return 0;
             }
         }

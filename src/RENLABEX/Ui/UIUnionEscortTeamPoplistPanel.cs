@@ -42,7 +42,7 @@ namespace RENLABEX.Ui
             }
             else
             {
-                m_nTexCount = (int)GameConfigData.Get().characternum_limit;
+                m_nTexCount = GameConfigData.Get().characternum_limit;
             }
            
             m_UiLogic = (UiUnionEscortTeamLogic)UiLogic;

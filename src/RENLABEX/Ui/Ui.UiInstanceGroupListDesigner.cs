@@ -832,7 +832,7 @@ namespace RENLABEX.Ui
             nSeconds = nSeconds % 86400;
             int hour = nSeconds / 3600;
             nSeconds = nSeconds % 3600;
-            int min = (int)(nSeconds / 60);
+            int min = nSeconds / 60;
             nSeconds = nSeconds % 60;
             StringBuilder aSb = new StringBuilder();
             TxtData txtData = null;

@@ -109,7 +109,7 @@ namespace RENLABEX.Ui
             int nAppraisalCount = 0;
             if (AData<RoleBase>.Dict.TryGetValue(MoudlePlay.RoleInfo.JobID, out roleTemplate))
             {
-                nRoleCareerType = (int)roleTemplate.career;
+                nRoleCareerType = roleTemplate.career;
             }
             for (int i = 0; i < arrEquip.Length; i++)
             {

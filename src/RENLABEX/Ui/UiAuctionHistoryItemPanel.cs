@@ -48,12 +48,12 @@ namespace RENLABEX.Ui
             {
                 // outPriceType 3 is the unsold case: the sold node hides and the auctionPass label
                 // shows instead; every other value counts as sold.
-                SoldGO.SetActive((int)item.outPriceType != 3);
+                SoldGO.SetActive(item.outPriceType != 3);
             }
 
             if (auctionPass != null)
             {
-                auctionPass.gameObject.SetActive((int)item.outPriceType == 3);
+                auctionPass.gameObject.SetActive(item.outPriceType == 3);
             }
 
             if (soldPrice != null)
@@ -66,11 +66,11 @@ namespace RENLABEX.Ui
                 string soldString = string.Empty;
                 // Only types 1 and 2 have a sale-type text; type 3 and any other value give an
                 // empty label.
-                if ((int)item.outPriceType == 1)
+                if (item.outPriceType == 1)
                 {
                     soldString = CTools.GetTextByStrID(90095665);
                 }
-                else if((int)item.outPriceType == 2)
+                else if(item.outPriceType == 2)
                 {
                     soldString = CTools.GetTextByStrID(90095666);
                 }
@@ -81,7 +81,7 @@ namespace RENLABEX.Ui
             {
                 // The label text is cleared for sold lots, so a reused row does not keep an old
                 // unsold message.
-                string auctionPassString = ((int)item.outPriceType == 3 ? CTools.GetTextByStrID(90095667) : string.Empty);
+                string auctionPassString = (item.outPriceType == 3 ? CTools.GetTextByStrID(90095667) : string.Empty);
                 auctionPass.text = auctionPassString;
             }
 

@@ -115,7 +115,7 @@ namespace RENLABEX.Ui
 
                 }
                 IdAndIntValue temp1 = new IdAndIntValue();
-                temp1.nID = (int)lis[i].id;
+                temp1.nID = lis[i].id;
                 // Combat power comes from this companion's stats alone, scored for the player's
                 // career. The float result is truncated toward zero.
                 temp1.nValue = (int)CTools.GetGsValueByProperty(temp, career);

@@ -181,7 +181,7 @@ namespace RENLABEX.Ui
                         }
                         else
                         {
-                            int nMath = (int)(nowCount / item.Value);
+                            int nMath = nowCount / item.Value;
                             if (nMaxPminCount > nMath)
                             {
                                 nMaxPminCount = nMath;

@@ -219,7 +219,7 @@ namespace RENLABEX.Ui
                 // the same CTools.TickCount() / 1000 clock that IsSellOut and FreshMySellList
                 // compare against. For example, remainTime 3600 with a clock of 50 gives
                 // m_nEndTime 3650, and the item counts as expired once the clock reaches 3650.
-                m_nEndTime = (int)(aInfo.remainTime + CTools.TickCount() / 1000);
+                m_nEndTime = aInfo.remainTime + CTools.TickCount() / 1000;
                 m_bIsNew = aInfo.isNew;
                 m_bIsHot = aInfo.isHot;
                 m_bPricing = aInfo.pricing;

@@ -833,7 +833,7 @@ namespace RENLABEX.Ui
                 {
                     aPanel.UiLogic = m_iLogic;
                 }
-                aPanel.SetItemData(aData, (int)aList[nIndex].nNumber, true);
+                aPanel.SetItemData(aData, aList[nIndex].nNumber, true);
             }            
         }
 

@@ -25,7 +25,7 @@ namespace RENLABEX.Ui
                 ItemBaseData aItemData = null;
                 if (AData<ItemBaseData>.Dict.ContainsKey(nItemId))
                 {
-                    aItemData = AData<ItemBaseData>.Dict[(int)nItemId];
+                    aItemData = AData<ItemBaseData>.Dict[nItemId];
                 }
                 return aItemData;
             }

@@ -250,7 +250,7 @@ namespace RENLABEX.Ui
                             // Send times are in seconds, so the gap is divided by 60 and compared
                             // in minutes; with an interval of 5, messages 300 seconds apart get a
                             // stamp, 299 do not.
-                            int currTime = (int)(ltChatInfos[i].m_SendTime - lastChatInfo.m_SendTime);
+                            int currTime = ltChatInfos[i].m_SendTime - lastChatInfo.m_SendTime;
                             if (currTime / 60 >= GameConfigData.Get().time_interval)
                             {
                                 GameObject goTime = m_iLogic.AddPanelWithPathAndLoacalData("Assets/Source_UI/UISource/Source_Prefab/package_ui_BigChatWindow/BigChatWndow_timeModel.prefab", ChatTable.transform);
@@ -263,7 +263,7 @@ namespace RENLABEX.Ui
                                         // The stamp shows the later message's time, placed before
                                         // that message, formatted invariantly as hours and
                                         // minutes.
-                                        aComponments.text = CTools.ConvertIntDateTime((int)ltChatInfos[i].m_SendTime)
+                                        aComponments.text = CTools.ConvertIntDateTime(ltChatInfos[i].m_SendTime)
                                             .ToString("HH:mm", DateTimeFormatInfo.InvariantInfo);
                                     }
 

@@ -66,7 +66,7 @@ namespace RENLABEX.Ui
 			}
 
 			RoleBase roleData;
-			if(AData<RoleBase>.Dict.TryGetValue ((int)info.career,out roleData))
+			if(AData<RoleBase>.Dict.TryGetValue (info.career,out roleData))
 			{
 				SetIcon(roleHeadIcon, roleData.GetHeadIconBySex(info.sex));
 			}

@@ -226,7 +226,7 @@ namespace RENLABEX.Ui
                             // Slots beyond the config array length are left shown but not set up.
                             if (i < m_iUiLogic.MoudlePlay.LogicDragonVein.GetDragonVeinConfigData.small_dragonpost.Length)
                             {
-                                int organKey = (int)m_iUiLogic.MoudlePlay.LogicDragonVein.GetDragonVeinConfigData.small_dragonpost[i];
+                                int organKey = m_iUiLogic.MoudlePlay.LogicDragonVein.GetDragonVeinConfigData.small_dragonpost[i];
                                 Data.OrganData organdata = null;
                                 if (LiteExtra.AData<Data.OrganData>.Dict.TryGetValue(organKey, out organdata))
                                 {

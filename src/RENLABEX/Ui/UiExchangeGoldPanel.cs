@@ -152,7 +152,7 @@ namespace RENLABEX.Ui
         {
             if (null != m_iLogic && m_aToJadeSetter != null)
             {
-                m_iLogic.ExchangeJadeToGold((int)m_aToJadeSetter.Value);
+                m_iLogic.ExchangeJadeToGold(m_aToJadeSetter.Value);
             }
         }
     }

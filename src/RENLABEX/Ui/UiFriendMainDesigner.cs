@@ -1071,7 +1071,7 @@ namespace RENLABEX.Ui
                     // the sprite.
                     ToolsForUI.FastSetActive(rightInfo_sexIcon, aNpc.sex_id > 0);
                     // v_Sex -- sr_sex_icon
-                    switch ((int)aNpc.sex_id)
+                    switch (aNpc.sex_id)
                     {
                         case 1:
                             SetIcon(rightInfo_sexIcon, 91202386);

@@ -673,25 +673,25 @@ namespace RENLABEX.Ui
                 {
                     if (m_eType == RENLABEX.Game.EEquipItemPropType.kAppraisalPropMagic)
                     {
-                        ActionProgressBarValueTo.Begin(uiScrollBar, (float)fLeftTime / 1000.0f, fLeftPercent, 0.0f);
+                        ActionProgressBarValueTo.Begin(uiScrollBar, fLeftTime / 1000.0f, fLeftPercent, 0.0f);
                     }
 
                     if (m_eType == RENLABEX.Game.EEquipItemPropType.kJewelProp)
                     {
-                        ActionProgressBarValueTo.Begin(uiScrollBar, (float)fLeftTime / 1000.0f, fLeftPercent, 0.2f);
+                        ActionProgressBarValueTo.Begin(uiScrollBar, fLeftTime / 1000.0f, fLeftPercent, 0.2f);
                     }
 
 
                     if (m_eType == RENLABEX.Game.EEquipItemPropType.kEquipExclusive)
                     {
-                        ActionProgressBarValueTo.Begin(uiScrollBar, (float)fLeftTime / 1000.0f, fLeftPercent, 0.6f);
+                        ActionProgressBarValueTo.Begin(uiScrollBar, fLeftTime / 1000.0f, fLeftPercent, 0.6f);
                     }
                 }
                 else
                 {
                     // For example, with a share of 0.25 and nAddCount at 2 the target is 0.5.
                     float fValue = m_fPercent * nAddCount;
-                    ActionProgressBarValueTo.Begin(uiScrollBar, (float)fLeftTime / 1000.0f, fLeftPercent, fValue);
+                    ActionProgressBarValueTo.Begin(uiScrollBar, fLeftTime / 1000.0f, fLeftPercent, fValue);
                 }
 
             }
@@ -892,7 +892,7 @@ namespace RENLABEX.Ui
 
         private void OnShowSpecialProp(UIScrollBar uiScrollBar, RENLABEX.Game.EEquipItemPropType m_eType)
         {
-            ActionProgressBarValueTo.Begin(uiScrollBar, (float)fLeftTime / 1000.0f, fLeftPercent, 1.0f);
+            ActionProgressBarValueTo.Begin(uiScrollBar, fLeftTime / 1000.0f, fLeftPercent, 1.0f);
         }
 
         /// <summary>

@@ -298,7 +298,7 @@ namespace RENLABEX.Ui
             {
                 // The end time is multiplied by 1000 as m_nTime is in milliseconds; 0 keeps the
                 // current countdown.
-                m_nTime = (int)m_uiLogic.m_aLadderPvPingData.m_endTime * 1000;
+                m_nTime = m_uiLogic.m_aLadderPvPingData.m_endTime * 1000;
             }
             if (TeamOrScore==1)
             {

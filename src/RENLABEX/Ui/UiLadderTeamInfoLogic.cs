@@ -83,7 +83,7 @@ namespace RENLABEX.Ui
                             {
                                 endTime=endTime.AddDays(1);
                             }
-                            m_EndTime = (int)CTools.ConvertDateTimeInt(endTime);
+                            m_EndTime = CTools.ConvertDateTimeInt(endTime);
                         }
 
                         if (!(string.IsNullOrEmpty(strOpenTime)))

@@ -287,7 +287,7 @@ namespace RENLABEX.Ui
 								int addPropId = aMountLevelData.Levelup_prop[j].nID;
 								if ((m_ltEquipPropItemPanel[i].nProperty != null) && (m_ltEquipPropItemPanel[i].nProperty.iId == addPropId))
 								{
-									int val = (int)aMountLevelData.Levelup_prop[j].nValue;
+									int val = aMountLevelData.Levelup_prop[j].nValue;
 									string strVal = val.ToString();
 									m_ltEquipPropItemPanel[i].SetAddProperty(strVal);
 								}

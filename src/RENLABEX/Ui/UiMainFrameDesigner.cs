@@ -472,7 +472,7 @@ namespace RENLABEX.Ui
         {
             if (m_iUiMainFrameLogic != null)
             {//抽卡币
-                m_iUiMainFrameLogic.MoudlePlay.M_uiQuickBuyItemLogic.Open((int)CTools.GetCurrencyId(E_CoinType.PetLowDrawACardItem));
+                m_iUiMainFrameLogic.MoudlePlay.M_uiQuickBuyItemLogic.Open(CTools.GetCurrencyId(E_CoinType.PetLowDrawACardItem));
             }
         }
 
@@ -480,7 +480,7 @@ namespace RENLABEX.Ui
         {
             if (m_iUiMainFrameLogic != null)
             {//高级抽卡币
-                m_iUiMainFrameLogic.MoudlePlay.M_uiQuickBuyItemLogic.Open((int)CTools.GetCurrencyId(E_CoinType.PetHighDrawACardItem));
+                m_iUiMainFrameLogic.MoudlePlay.M_uiQuickBuyItemLogic.Open(CTools.GetCurrencyId(E_CoinType.PetHighDrawACardItem));
             }
         }
 

@@ -2116,7 +2116,7 @@ namespace RENLABEX.Ui
                 {
                     // For links and world-map entries, Paras[0] must hold the target world id as
                     // an int.
-                    EventChangeMap((int)aConfig.Paras[0]);
+                    EventChangeMap(aConfig.Paras[0]);
                 }
             }
 

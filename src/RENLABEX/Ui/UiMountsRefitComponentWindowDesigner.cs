@@ -232,7 +232,7 @@ namespace RENLABEX.Ui
             // the normal refit is sent with only the part uid and hole id.
             if (m_aItemInfo != null)
             {
-                m_Logic.MoudlePlay.LogicMount.SendReformMountEquipMsg(EReformMountType.ReformMountType_BluePrint, m_Logic.m_aMountHoleInfo.PartItem.strUid, (int)m_Logic.m_aMountHoleInfo.HoleId, m_aItemInfo.aModelData.iId);
+                m_Logic.MoudlePlay.LogicMount.SendReformMountEquipMsg(EReformMountType.ReformMountType_BluePrint, m_Logic.m_aMountHoleInfo.PartItem.strUid, m_Logic.m_aMountHoleInfo.HoleId, m_aItemInfo.aModelData.iId);
                 // The blueprint is cleared once the request is sent so it is not reused for a
                 // second refit.
                 Removebutton();

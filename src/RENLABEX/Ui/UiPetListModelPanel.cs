@@ -106,7 +106,7 @@ namespace RENLABEX.Ui
                     case PetCompoundData.PetCompoundCondition.HID_TYPE_PET_BREAK_LEVEL:
                         // PetBreakThrough is cast to int so it can be held in the same nullable
                         // value as the other counts.
-                        compoundConditionValue = (int)aModel.PetBreakThrough;
+                        compoundConditionValue = aModel.PetBreakThrough;
                         break;
                     case PetCompoundData.PetCompoundCondition.HID_TYPE_PET_FUSE:
                         compoundConditionValue = aModel.FuseLevel;

@@ -830,8 +830,8 @@ namespace RENLABEX.Ui
             // 0 experience would be reseeded on every call.
             if (nEatNowExp == 0 && nEatNowLevel == 0)
             {
-                nEatNowLevel = (int)m_aSelectPet.PetLevel;
-                nEatNowExp = (int)m_aSelectPet.PetExp;
+                nEatNowLevel = m_aSelectPet.PetLevel;
+                nEatNowExp = m_aSelectPet.PetExp;
                 nEatItemNum = 0;
             }
             // nEatItemNum counts items already used in this hold. With 5 owned, the sixth call
@@ -851,7 +851,7 @@ namespace RENLABEX.Ui
             int nNeedExp = m_aSelectPet.GetPetLevelExp(nEatNowLevel);
             if (nNeedExp <= nEatNowExp + aItemData.para4)
             {
-                int nNowLevel = (int)(nEatNowLevel + 1);
+                int nNowLevel = nEatNowLevel + 1;
                 int  nIndex = nEatNowExp + aItemData.para4 - nNeedExp;
                 nNeedExp = m_aSelectPet.GetPetLevelExp(nNowLevel);
                 while(nNeedExp <= nIndex)
@@ -1083,8 +1083,8 @@ namespace RENLABEX.Ui
                     return;
                 }
                 nPetMaxExp = m_aSelectPet.GetPetLevelExp();
-                nPetLevel = (int)m_aSelectPet.PetLevel;
-                nPetExp = (int)m_aSelectPet.PetExp;
+                nPetLevel = m_aSelectPet.PetLevel;
+                nPetExp = m_aSelectPet.PetExp;
 
                 // The stored experience is clamped so the bar never goes past full.
                 if (nPetExp > nPetMaxExp)

@@ -57,7 +57,7 @@ namespace RENLABEX.Ui
                 if (null != m_uiLabel)
                 {
                     // The reward id is cast to int to fill the title format.
-                    int id = (int)info.RewardId;
+                    int id = info.RewardId;
                     m_uiLabel.text = CTools.GetTextByStrID(90201199, id);
                 }
 
@@ -112,7 +112,7 @@ namespace RENLABEX.Ui
         {
             // Sends the claim request by reward id; the display refreshes through the recall
             // refresh event rather than here.
-            m_logic.MoudlePlay.LogicPopularize.CGetOldPlayerRecruitReward2578((int)info.RewardId);
+            m_logic.MoudlePlay.LogicPopularize.CGetOldPlayerRecruitReward2578(info.RewardId);
         }
     }
 }

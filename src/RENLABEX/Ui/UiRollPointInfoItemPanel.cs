@@ -68,7 +68,7 @@ namespace RENLABEX.Ui
                 if (m_aInfo != null)
                 {
                     // Returns 0 until SetData has given this panel an info.
-                    return (int)m_aInfo.nRollID;
+                    return m_aInfo.nRollID;
                 }
                 return 0;
             }
@@ -136,7 +136,7 @@ namespace RENLABEX.Ui
                         m_aLabelName.color = UnityEngine.Color.white;
 
                         // 设置名字
-                        m_aLabelName.text = TxtData.GetItemNameFormatedByQuality((int)aData.quality, aData.name);
+                        m_aLabelName.text = TxtData.GetItemNameFormatedByQuality(aData.quality, aData.name);
                     }
                     // 设置ICON
                     if (m_aSpriteIcon != null)

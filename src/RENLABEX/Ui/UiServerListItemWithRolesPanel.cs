@@ -103,7 +103,7 @@ namespace RENLABEX.Ui
             {
                 // Reports the base panel's server index, cast to int, not the index of a role
                 // slot.
-                EventSelectIndex((int)nServerIndex);
+                EventSelectIndex(nServerIndex);
             }
         }
     }

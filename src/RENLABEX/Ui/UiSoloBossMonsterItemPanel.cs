@@ -76,7 +76,7 @@ namespace RENLABEX.Ui
                 //怪物名字
                 if (m_uiMonsterName != null)
                 {
-                    MonsterData monsterData = CGameMaster.Instance.MoudlePlay.LogicSoloBoss.GetMonsterDataByMonsterId((int)bossData.boss_id);
+                    MonsterData monsterData = CGameMaster.Instance.MoudlePlay.LogicSoloBoss.GetMonsterDataByMonsterId(bossData.boss_id);
                     if (monsterData != null)
                     {
                         m_uiMonsterName.text = CTools.GetTextByStrID(monsterData.name_id);

@@ -796,7 +796,7 @@ namespace RENLABEX.Ui
                 {
                     // The scroll panel is placed 50 depth layers above the given depth so the rows
                     // draw over the host panel.
-                    uiMainPanel.depth = (int)nPanelDepth + 50;
+                    uiMainPanel.depth = nPanelDepth + 50;
                 }
             }
         }

@@ -155,7 +155,7 @@ namespace RENLABEX.Ui
                 {
                     // The dictionary indexer throws on an id that is not in the table, so the null
                     // check below only catches null entries.
-                    ItemBaseData aItemData = AData<ItemBaseData>.Dict[(int)ltRewards[i].nItemId];
+                    ItemBaseData aItemData = AData<ItemBaseData>.Dict[ltRewards[i].nItemId];
                     if (aItemData != null)
                     {
                         // Item types 0 and 100 go in the currency list and every other type goes
@@ -227,7 +227,7 @@ namespace RENLABEX.Ui
                     // Only the first close-jump is used. nPara1 and nPara2 go to the path finder,
                     // and nPara2 is also stored as the activity's npc id.
                     closeJump closeJump = aActivity.aActiveData.arrCloseJumps[0];
-                    CNpcFindPath tNpcFindPath = new CNpcFindPath(closeJump.nPara1, E_FindPathLevel.User, (int)(closeJump.nPara2), 0);
+                    CNpcFindPath tNpcFindPath = new CNpcFindPath(closeJump.nPara1, E_FindPathLevel.User, closeJump.nPara2, 0);
 
                     m_iMoudlePlay.LogicActivity.NpcId = closeJump.nPara2;
                     m_iMoudlePlay.World.SelfController.ApplyControl(CControllerBase.E_ControlType.FindPath, tNpcFindPath);

@@ -194,7 +194,7 @@ namespace RENLABEX.Ui
 
                 // The cooldown is divided by 60 before display. For example, a cooldown of 3600
                 // shows as 60.
-                int theNum = (int)GameConfigData.Get().diyuling_cooltime / 60;
+                int theNum = GameConfigData.Get().diyuling_cooltime / 60;
 
                 if (theNoticeLabel != null)
                 {
@@ -776,7 +776,7 @@ namespace RENLABEX.Ui
 
                     isTheSameContent = true;
 
-                    int theNum = (int)GameConfigData.Get().diyuling_cooltime / 60;
+                    int theNum = GameConfigData.Get().diyuling_cooltime / 60;
 
                     if (theNoticeLabel != null)
                     {

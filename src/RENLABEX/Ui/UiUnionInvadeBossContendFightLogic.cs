@@ -71,7 +71,7 @@ namespace RENLABEX.Ui
                 return;
             // The boss cost type comes from config, so a price check against another item type
             // would pass or fail wrongly.
-            if (!MoudlePlay.ItemLogic.IsConsumeItemEnough((int)UnionInvadeConfigData.Get().boss_skill_cost_type, aInvadeSkillInfo.cCurrPrice))
+            if (!MoudlePlay.ItemLogic.IsConsumeItemEnough(UnionInvadeConfigData.Get().boss_skill_cost_type, aInvadeSkillInfo.cCurrPrice))
             {
                 MoudlePlay.ShowNotice(90161490, (int)E_PromptType.E_PromptType_Confirm);
                 return;

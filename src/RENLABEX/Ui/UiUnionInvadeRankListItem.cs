@@ -57,7 +57,7 @@ namespace RENLABEX.Ui
                 return;
             }
             
-            SetData(info.RoleName, info.UnionName, info.Index, (int)info.Value, isValuePercent);
+            SetData(info.RoleName, info.UnionName, info.Index, info.Value, isValuePercent);
         }
 
         public void SetBgIcon(int iconId)

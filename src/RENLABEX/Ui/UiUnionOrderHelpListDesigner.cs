@@ -241,7 +241,7 @@ namespace RENLABEX.Ui
             {
 				// The daily limit is the base config value plus the VIP bonus. For example, 3 + 2
 				// = 5 with 1 used shows "4/5".
-				int r = UnionConfigData.GetData().order_help_times + (int)CTools.GetVipPrivilege().adventure_help;
+				int r = UnionConfigData.GetData().order_help_times + CTools.GetVipPrivilege().adventure_help;
 				m_uiLabelLastTime.text = (r - m_iUiLogic.aUnionOrderInfo.nHelpOtherCount) + "/" + r;
             }
         }

@@ -223,7 +223,7 @@ namespace RENLABEX.Ui
                     {
                         // Null entries are skipped, and an entry is kept only when its m_Type
                         // equals the tab id.
-                        if ((MoudlePlay.LogicUnion.UnionTechStudy.allTheTechnologyInfo[i] != null) && (MoudlePlay.LogicUnion.UnionTechStudy.allTheTechnologyInfo[i].m_Type == (int)m_nCurrentSkillType))
+                        if ((MoudlePlay.LogicUnion.UnionTechStudy.allTheTechnologyInfo[i] != null) && (MoudlePlay.LogicUnion.UnionTechStudy.allTheTechnologyInfo[i].m_Type == m_nCurrentSkillType))
                         {
                             theTypeInfoResult.Add(MoudlePlay.LogicUnion.UnionTechStudy.allTheTechnologyInfo[i]);
                         }

@@ -209,7 +209,7 @@ namespace RENLABEX.Ui
                 if(tmpUIPanel != null) {
                     // Draws the scroll list one depth above the owning window so it is not hidden
                     // behind it.
-                    tmpUIPanel.depth = (int)m_Logic.WindowDepth + 1;
+                    tmpUIPanel.depth = m_Logic.WindowDepth + 1;
                 }
             }
             ToolsForUI.AddClickEvent(m_aObjClick,OnClickOpenDetailRank);

@@ -77,7 +77,7 @@ namespace RENLABEX.Ui
                     if (Top100Rank != null)
                     {
                         uiRank.text = Top100Rank.m_nRank.ToString();
-                        ShowTopThreeSprite((int)Top100Rank.m_nRank);
+                        ShowTopThreeSprite(Top100Rank.m_nRank);
                     }
                     else
                     {
@@ -92,7 +92,7 @@ namespace RENLABEX.Ui
                 else
                 {
                     uiRank.text = _info.m_nRank.ToString();
-                    ShowTopThreeSprite((int)_info.m_nRank);
+                    ShowTopThreeSprite(_info.m_nRank);
                 }
             }
 

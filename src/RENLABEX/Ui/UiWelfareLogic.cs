@@ -188,7 +188,7 @@ namespace RENLABEX.Ui
             // The eight-day tab is hidden only once every configured day has been claimed and the
             // account is past the last day; with 8 rows that needs 8 claimed ids and RegisterDays
             // of at least 9.
-            int dayCount = (int)LiteExtra.AData<WelfareEightDayData>.Dict.Count;
+            int dayCount = LiteExtra.AData<WelfareEightDayData>.Dict.Count;
             if (m_iMoudlePlay.LogicWelfare.WelfareState.ReceivedEightDayAwardIds.Count == dayCount && m_iMoudlePlay.LogicWelfare.WelfareState.RegisterDays >= dayCount + 1)
             {
                 return false;
@@ -476,7 +476,7 @@ namespace RENLABEX.Ui
             _levelGiftBagList.Clear();
             _receiveLevelGiftBagList.Clear();
             // Unclaimed gifts come first in table order, claimed ones are appended after them.
-            if ((int)LiteExtra.AData<WelfareLevelGiftBagData>.Dict.Count > 0)
+            if (LiteExtra.AData<WelfareLevelGiftBagData>.Dict.Count > 0)
             {
                 var enumerator = LiteExtra.AData<WelfareLevelGiftBagData>.Dict.GetEnumerator();
                 while (enumerator.MoveNext())
@@ -541,7 +541,7 @@ namespace RENLABEX.Ui
             }
             _onlineGiftBagList.Clear();
             _receiveOnlineGiftBagList.Clear();
-            if ((int)LiteExtra.AData<WelfareOnlineGiftBagData>.Dict.Count > 0)
+            if (LiteExtra.AData<WelfareOnlineGiftBagData>.Dict.Count > 0)
             {
                 var enumerator = LiteExtra.AData<WelfareOnlineGiftBagData>.Dict.GetEnumerator();
                 while (enumerator.MoveNext())
@@ -606,7 +606,7 @@ namespace RENLABEX.Ui
             _receiveInstanceGiftBagList.Clear();
             _canReceiveInstanceGiftList.Clear();
             _instanceBagSortList.Clear();
-            if ((int)LiteExtra.AData<WelfareInstanceGiftBagData>.Dict.Count > 0)
+            if (LiteExtra.AData<WelfareInstanceGiftBagData>.Dict.Count > 0)
             {
                 var enumerator = LiteExtra.AData<WelfareInstanceGiftBagData>.Dict.GetEnumerator();
                 while (enumerator.MoveNext())

@@ -238,11 +238,11 @@ namespace RENLABEX.Ui
                 // The final minute is shown in red.
                 if (nTimeCount > 60 * 1000)
                 {
-                    m_uiBossSurplusTime.text = CTools.Get00_00TimeFormat((int)nTimeCount);
+                    m_uiBossSurplusTime.text = CTools.Get00_00TimeFormat(nTimeCount);
                 }
                 else
                 {
-                    m_uiBossSurplusTime.text = "[ff0000]" + CTools.Get00_00TimeFormat((int)nTimeCount);
+                    m_uiBossSurplusTime.text = "[ff0000]" + CTools.Get00_00TimeFormat(nTimeCount);
                 }
 
 

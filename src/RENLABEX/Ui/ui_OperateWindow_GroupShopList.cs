@@ -150,7 +150,7 @@ namespace RENLABEX.Ui
                     }
                 }
 
-                SetShopItem(_info.nShopItemIconId, (int)_info.nQuality, saleValue);
+                SetShopItem(_info.nShopItemIconId, _info.nQuality, saleValue);
 
                 if (null != SaleDesLable)
                 {
