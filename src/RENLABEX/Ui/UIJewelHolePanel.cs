@@ -103,7 +103,7 @@ namespace RENLABEX.Ui
         {
             get
             {
-                if ((UiCommonRedPointPanel)null == m_aCommonRedPoint)
+                if (null == m_aCommonRedPoint)
                 {
                     m_aCommonRedPoint = m_ClickObj.GetComponent<UiCommonRedPointPanel>();
                 }

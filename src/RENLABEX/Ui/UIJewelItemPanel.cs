@@ -111,7 +111,7 @@ namespace RENLABEX.Ui
         {
             get
             {
-                if ((UiCommonRedPointPanel)null == m_aCommonRedPoint)
+                if (null == m_aCommonRedPoint)
                 {
                     m_aCommonRedPoint = this.gameObject.GetComponent<UiCommonRedPointPanel>();
                 }
