@@ -199,7 +199,7 @@ public class UIChangeNameDesigner : NGUIDesignerBase
     /// </summary>
     private bool CheckNewName(string _newname)
     {
-        bool flag = true;
+        bool bValid = true;
 
         int msgId = 0;
 
@@ -213,31 +213,31 @@ public class UIChangeNameDesigner : NGUIDesignerBase
             {
                 msgId = 90162377;
             }
-            flag = false;
+            bValid = false;
         }
         // player
         else if ((EChangeNameType)mLogic.eChangeNameType == EChangeNameType.EChangeName_Player 
             && _newname.CompareTo(CGameMaster.Instance.MoudlePlay.RoleInfo.RoleName) == 0)
         {
             msgId = 90020729;
-            flag = false;
+            bValid = false;
         }
         //group
         else if ((EChangeNameType)mLogic.eChangeNameType == EChangeNameType.EChangeName_Group
             && _newname.CompareTo(CGameMaster.Instance.MoudlePlay.LogicUnion.playerUnionInfo.UnionName) == 0)
         {
             msgId = 90012619;
-            flag = false;
+            bValid = false;
         }
 
 
 
-        if (!flag)
+        if (!bValid)
         {
             CGameMaster.Instance.MoudlePlay.ShowNotice(msgId, 0);
         }
 
-        return flag;
+        return bValid;
     }
 
     /// <summary>

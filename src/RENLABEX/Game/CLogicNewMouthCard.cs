@@ -491,15 +491,15 @@ namespace RENLABEX.Game
         /// </summary>
         private bool isCanUpgrade()
         {
-            bool flag = true;
+            bool bCanUpgrade = true;
 
             if (!isHadCard)
             {
-                flag = false;
+                bCanUpgrade = false;
             }
             else if (!isUnFullLevel())
             {
-                flag = false;
+                bCanUpgrade = false;
             }
             else
             {
@@ -509,7 +509,7 @@ namespace RENLABEX.Game
                 AData<NewMouthCardUpgradeData>.Dict.TryGetValue(NewMouthCardMianInfo.MouthCardDevelopLevelID, out lastData);
                 if (lastData == null)
                 {
-                    flag = false;
+                    bCanUpgrade = false;
                 }
                 else
                 {
@@ -520,7 +520,7 @@ namespace RENLABEX.Game
                         // an empty needs list leaves the flag true.
                         if (MoudlePlay.ItemLogic.GetItemCountIgnoreBind(m_aIdenAccountList[i].nID, true) < m_aIdenAccountList[i].nValue)
                         {
-                            flag = false;
+                            bCanUpgrade = false;
                             break;
                         }
                     }
@@ -528,7 +528,7 @@ namespace RENLABEX.Game
                 }
               
             }
-            return flag;
+            return bCanUpgrade;
         }
         private bool isUnFullLevel()
         {

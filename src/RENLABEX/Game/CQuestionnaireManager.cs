@@ -100,14 +100,14 @@ namespace RENLABEX.Game
 			}
 			// Opens at ten minutes since app start: at 250 s played the timer is set for 350 s;
 			// past 600 s it opens at once.
-			float num = 600f - Time.realtimeSinceStartup;
-			if (num <= 0f)
+			float fWaitTime = 600f - Time.realtimeSinceStartup;
+			if (fWaitTime <= 0f)
 			{
 				CGameMaster.Instance.MoudlePlay.LogicUi.OpenQuestionnaireFunction();
 			}
 			else
 			{
-				TimeCallBack.BeginForNormalCallBack(this, num, OnOpenQuestionnaire);
+				TimeCallBack.BeginForNormalCallBack(this, fWaitTime, OnOpenQuestionnaire);
 			}
 		}
 
@@ -229,7 +229,7 @@ namespace RENLABEX.Game
 		/// </summary>
 		public bool UploadOneQues()
 		{
-			bool flag = false;
+			bool bAnySelected = false;
 			List<AnswerData> currAnswers = ServerAnswerData.CurrAnswers;
 			if (currAnswers != null)
 			{
@@ -237,12 +237,12 @@ namespace RENLABEX.Game
 				{
 					if (currAnswers[i] != null && currAnswers[i].BSelected)
 					{
-						flag = true;
+						bAnySelected = true;
 						break;
 					}
 				}
 			}
-			if (!flag)
+			if (!bAnySelected)
 			{
 				return false;
 			}
