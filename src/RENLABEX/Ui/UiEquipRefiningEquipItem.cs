@@ -107,16 +107,16 @@ namespace RENLABEX.Ui
             }
             if (aRedPoint != null && info != null)
             {
-                bool flag = false;
+                bool bShowRedPoint = false;
                 // The row shows a red point if any property has RefiningRedPoint set.
                 for (int i = 0; i < info.ltPropAdd.Count; i++)
                 {
                     if (info.ltPropAdd[i].RefiningRedPoint)
                     {
-                        flag = true;
+                        bShowRedPoint = true;
                     }
                 }
-                aRedPoint.RedPointStateChange(flag);
+                aRedPoint.RedPointStateChange(bShowRedPoint);
             }
         }
 

@@ -76,10 +76,10 @@ namespace RENLABEX.Ui
             }
             // Ranks 1 to 3 show an icon instead of the number; rank 0 or below also falls here and
             // gets the third-place icon.
-            bool flag = rank <= 3;
-            CommonDesigner.SetObjectVisable(this.myTopTreeRankIcon, flag);
-            CommonDesigner.SetObjectVisable(this.myRank, !flag);
-            if (flag)
+            bool bTopThree = rank <= 3;
+            CommonDesigner.SetObjectVisable(this.myTopTreeRankIcon, bTopThree);
+            CommonDesigner.SetObjectVisable(this.myRank, !bTopThree);
+            if (bTopThree)
             {
                 // 1 maps to the first icon id, 2 to the second, anything else up to 3 to the
                 // third.

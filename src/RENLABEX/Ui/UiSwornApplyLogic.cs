@@ -310,7 +310,7 @@ namespace RENLABEX.Ui
         {
             // Accepted applicants are removed from the list and announced by name. The view is
             // refreshed only if something actually changed.
-            bool flag = false;
+            bool bRemoved = false;
             for (int i = 0; i < list.Count; i++)
             {
                 if (list[i].resultCode == 1)
@@ -318,14 +318,14 @@ namespace RENLABEX.Ui
                     SwornApplyModel playerModel = this.GetPlayerModel(list[i].roleId);
                     if (playerModel != null)
                     {
-                        flag = true;
+                        bRemoved = true;
                         this.m_ltApplyList.Remove(playerModel);
                         // Ids not found in the current list are skipped with no notice.
                         this.MoudlePlay.ShowNotice(CTools.GetTextByStrID(90095810, new object[] { playerModel.aPlayerModel.strRoleName }), 0, true, false);
                     }
                 }
             }
-            if (flag && (this.EventUpdateApplyList != null))
+            if (bRemoved && (this.EventUpdateApplyList != null))
             {
                 this.EventUpdateApplyList();
             }
@@ -333,7 +333,7 @@ namespace RENLABEX.Ui
 
         private void UpdateInvitePlayerModel(List<OperateSomeResult> list)
         {
-            bool flag = false;
+            bool bInvited = false;
             // Keeps the last matched row, used for the single-invite notice below.
             SwornApplyModel playerModel = null;
             for (int i = 0; i < list.Count; i++)
@@ -343,14 +343,14 @@ namespace RENLABEX.Ui
                     playerModel = this.GetPlayerModel(list[i].roleId);
                     if (playerModel != null)
                     {
-                        flag = true;
+                        bInvited = true;
                         // Invited rows stay in the list, only marked, unlike accepted
                         // applications, which are removed.
                         playerModel.bInvite = true;
                     }
                 }
             }
-            if (flag)
+            if (bInvited)
             {
                 // Exactly one result gets a notice with the name; several get one summary notice.
                 // The count includes failed results.

@@ -260,9 +260,9 @@ namespace RENLABEX.Ui
                 // act: a plain sign-in if nothing was signed today, a paid catch-up if today is
                 // signed but the day of month is still ahead of the count. With 5 signed and today
                 // the 9th, day index 5 is a catch-up.
-                bool flag = (i < m_iMoudlePlay.LogicWelfare.WelfareState.CurrentMonthSignDays);
+                bool isSigned = (i < m_iMoudlePlay.LogicWelfare.WelfareState.CurrentMonthSignDays);
                 E_SignState sign = E_SignState.None;
-                if (flag == true)
+                if (isSigned == true)
                 {
                     sign = E_SignState.IsReceive;
                 }
