@@ -153,14 +153,14 @@ namespace RENLABEX.Ui
             if (eType == E_ExchangeType.SilverExchange)
             {
                 int currencyNum = this.m_iMoudlePlay.RoleInfo.GetCurrencyNum(E_CoinType.Gold, true);
-                int num2 = this.m_iMoudlePlay.RoleInfo.GetCurrencyNum(E_CoinType.Jade, true);
+                int jadeNum = this.m_iMoudlePlay.RoleInfo.GetCurrencyNum(E_CoinType.Jade, true);
                 this.m_NeedGoldNum = Mathf.CeilToInt(((float) _goldnum) / ((float) GameConfigData.Get().goldtosilver_ratio));
                 this.m_NeedJadeNum = Mathf.CeilToInt(((float) _goldnum) / ((float) GameConfigData.Get().guyutosilver_ratio));
                 this.m_NeedGoldNum = Mathf.Max(1, this.m_NeedGoldNum);
                 this.m_NeedJadeNum = Mathf.Max(1, this.m_NeedJadeNum);
                 // The silver route is refused only when neither jade nor gold is enough, since
                 // either one can pay.
-                if ((this.m_NeedJadeNum > num2) && (this.m_NeedGoldNum > currencyNum))
+                if ((this.m_NeedJadeNum > jadeNum) && (this.m_NeedGoldNum > currencyNum))
                 {
                     this.Close();
                     this.m_iMoudlePlay.ShowNotice(90098398, 0);

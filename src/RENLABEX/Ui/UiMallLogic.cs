@@ -234,7 +234,7 @@ namespace RENLABEX.Ui
             if (items != null)
             {
                 int index = -1;
-                int num2 = -1;
+                int subIndex = -1;
                 if (items.ShopItemsByType != null)
                 {
                     for (int i = 0; i < items.ShopItemsByType.Count; i++)
@@ -251,16 +251,16 @@ namespace RENLABEX.Ui
                         {
                             if (items.ShopItemsByType[index].ShopItemsBySubType[j].nSubType == _nSubType)
                             {
-                                num2 = j;
+                                subIndex = j;
                                 break;
                             }
                         }
                     }
-                    // num2 can only be set once index is valid, so this check also covers a
+                    // subIndex can only be set once index is valid, so this check also covers a
                     // missing category.
-                    if (num2 != -1)
+                    if (subIndex != -1)
                     {
-                        return items.ShopItemsByType[index].ShopItemsBySubType[num2].ShopItems;
+                        return items.ShopItemsByType[index].ShopItemsBySubType[subIndex].ShopItems;
                     }
                 }
             }

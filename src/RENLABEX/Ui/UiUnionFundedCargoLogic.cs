@@ -75,8 +75,8 @@ namespace RENLABEX.Ui
                 int nReqHelpNum = aUnionOrderInfo.aUnionAdventureOrderInfo.nReqHelpNum;
                 // Remaining requests are the base allowance plus the VIP bonus minus those already
                 // made; for example 2 + 1 - 3 = 0 shows the notice and sends nothing.
-                int num2 = (aUnionOrderInfo.UnionOrderTempData.seek_help_num + CTools.GetVipPrivilege().eachadven_forhelp) - nReqHelpNum;
-                if (num2 <= 0)
+                int nLeftHelpNum = (aUnionOrderInfo.UnionOrderTempData.seek_help_num + CTools.GetVipPrivilege().eachadven_forhelp) - nReqHelpNum;
+                if (nLeftHelpNum <= 0)
                 {
                     this.m_iMoudlePlay.ShowNotice(90097306, 0);
                 }

@@ -80,12 +80,12 @@ namespace RENLABEX.Ui
             {
                 UnionConfigData.TheTecCostInfo theTecCostInfo = UnionConfigData.GetData().technical_study[_type - 1];
                 int costItemID = theTecCostInfo.costItemID;
-                int num2 = 0;
+                int costNum = 0;
                 // Types 1 to 3 use the fixed table cost and the remaining study count; higher
                 // types use the click price and skip the count check.
                 if (_type < 4)
                 {
-                    num2 = theTecCostInfo.costNum;
+                    costNum = theTecCostInfo.costNum;
                     if (this.MoudlePlay.LogicUnion.UnionTechStudy.TheLeftStudyCounts <= 0)
                     {
                         this.MoudlePlay.ShowNotice(90161085, 0);
@@ -94,12 +94,12 @@ namespace RENLABEX.Ui
                 }
                 else
                 {
-                    num2 = this.GetDragonVeinClickPrice();
+                    costNum = this.GetDragonVeinClickPrice();
                 }
                 E_CoinType currencyType = CTools.GetCurrencyType(costItemID);
                 // With too little currency, a notice shows for silver or gold only, then the
                 // exchange or top-up screen opens for the shortfall type and amount.
-                if (this.MoudlePlay.RoleInfo.GetCurrencyNum(currencyType, true) < num2)
+                if (this.MoudlePlay.RoleInfo.GetCurrencyNum(currencyType, true) < costNum)
                 {
                     if (currencyType == E_CoinType.Silver)
                     {
@@ -109,7 +109,7 @@ namespace RENLABEX.Ui
                     {
                         this.MoudlePlay.ShowNotice(90090214, 0);
                     }
-                    this.MoudlePlay.OpenExchangeOrRecharge(currencyType, num2, false);
+                    this.MoudlePlay.OpenExchangeOrRecharge(currencyType, costNum, false);
                 }
                 else
                 {
