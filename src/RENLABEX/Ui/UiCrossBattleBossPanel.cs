@@ -156,19 +156,19 @@ namespace RENLABEX.Ui
                             {
                                 // Percent truncates toward zero, for example 299/1000 gives 29.
                                 // Below 30, 30 to 59, and 60 or more each use their own text.
-                                float num = ((float) aBossData.BloodVolume) / ((float) aBossData.MaxBlood);
-                                int num2 = (int) (num * 100f);
-                                if (num2 < 30)
+                                float fBloodRate = ((float) aBossData.BloodVolume) / ((float) aBossData.MaxBlood);
+                                int nBloodPercent = (int) (fBloodRate * 100f);
+                                if (nBloodPercent < 30)
                                 {
-                                    this.m_uiBossBlood.text = CTools.GetTextByStrID(90173384, new object[] { num2 });
+                                    this.m_uiBossBlood.text = CTools.GetTextByStrID(90173384, new object[] { nBloodPercent });
                                 }
-                                else if (num2 >= 60)
+                                else if (nBloodPercent >= 60)
                                 {
-                                    this.m_uiBossBlood.text = CTools.GetTextByStrID(90173240, new object[] { num2 });
+                                    this.m_uiBossBlood.text = CTools.GetTextByStrID(90173240, new object[] { nBloodPercent });
                                 }
                                 else
                                 {
-                                    this.m_uiBossBlood.text = CTools.GetTextByStrID(90173383, new object[] { num2 });
+                                    this.m_uiBossBlood.text = CTools.GetTextByStrID(90173383, new object[] { nBloodPercent });
                                 }
                             }
                         }

@@ -293,7 +293,7 @@ namespace RENLABEX.Ui
 		{
 			IEnumerator<KeyValuePair<int, DemonTowerData>> enumerator = LiteExtra.AData<DemonTowerData>.Dict.GetEnumerator();
 			int nDemonTowerOffsetLevel = GameConfigData.Get().nDemonTowerOffsetLevel;
-			int num = 0;
+			int nTowerLevel = 0;
 			while (enumerator.MoveNext())
 			{
 				if (enumerator.Current.Value.world_id != _WorldId)
@@ -304,13 +304,13 @@ namespace RENLABEX.Ui
 					}
 				}
 				// Past level 60 levels continue on the peak scale, e.g. peak level 5 counts as 65.
-				int num2 = (CGameMaster.Instance.MoudlePlay.RoleInfo.RoleLevel > 60) ? (CGameMaster.Instance.MoudlePlay.RoleInfo.RolePeakLevel + 60) : CGameMaster.Instance.MoudlePlay.RoleInfo.RoleLevel;
+				int nRoleLevel = (CGameMaster.Instance.MoudlePlay.RoleInfo.RoleLevel > 60) ? (CGameMaster.Instance.MoudlePlay.RoleInfo.RolePeakLevel + 60) : CGameMaster.Instance.MoudlePlay.RoleInfo.RoleLevel;
 				// Tower levels above 60 are stored offset by 1000000, so 1000010 maps to 70,
 				// matching the role scale above.
-				num = ((enumerator.Current.Value.world_level > 60) ? (enumerator.Current.Value.world_level - 1000000 + 60) : enumerator.Current.Value.world_level);
+				nTowerLevel = ((enumerator.Current.Value.world_level > 60) ? (enumerator.Current.Value.world_level - 1000000 + 60) : enumerator.Current.Value.world_level);
 				// Example: offset 5, tower level 70 blocks a role at 64 but lets a role at 65
 				// through.
-				if (num2 < num - nDemonTowerOffsetLevel)
+				if (nRoleLevel < nTowerLevel - nDemonTowerOffsetLevel)
 				{
 					if (m_nIndex == CGameMaster.Instance.MoudlePlay.UiMessageBoxLogic.OpenIndex)
 					{

@@ -622,10 +622,10 @@ namespace RENLABEX.Ui
       }
       // The target level is capped at maxLv. Example: curLv 48, level 5, maxLv 50 gives 50, so
       // only rows 48 and 49 are summed.
-      int num1 = this.TombOrderInfo.curLv + level <= this.TombOrderInfo.maxLv ? this.TombOrderInfo.curLv + level : this.TombOrderInfo.maxLv;
+      int targetLv = this.TombOrderInfo.curLv + level <= this.TombOrderInfo.maxLv ? this.TombOrderInfo.curLv + level : this.TombOrderInfo.maxLv;
       // Rows curLv up to target - 1 are summed, matching the level-1-at-row-0 indexing used when
       // scrolling the level list.
-      for (int curLv = this.TombOrderInfo.curLv; curLv < num1; ++curLv)
+      for (int curLv = this.TombOrderInfo.curLv; curLv < targetLv; ++curLv)
       {
         for (int index = 0; index < this.TombOrderInfo.infos[curLv].normalReward.Count; ++index)
         {
