@@ -172,18 +172,18 @@ namespace RENLABEX.Ui
                 else
                 {
                     PropertyCanLock[] props = combineModel.Props;
-                    int num = 0;
+                    int nLockCount = 0;
                     for (int j = 0; j < props.Length; j++)
                     {
                         if (props[j].Lock)
                         {
-                            num++;
+                            nLockCount++;
                         }
                     }
                     // At least one stat must stay unlocked or there is nothing to reroll.
                     // SwapPropLockCommand already stops the last lock, so this only guards stale
                     // state.
-                    if (num >= props.Length)
+                    if (nLockCount >= props.Length)
                     {
                         CGameMaster.Instance.MoudlePlay.ShowNotice(90161615, 0);
                     }
@@ -380,18 +380,18 @@ namespace RENLABEX.Ui
 
             private int GetLockCount()
             {
-                int num = 0;
+                int nLockCount = 0;
                 if (this._props != null)
                 {
                     for (int i = 0; i < this._props.Length; i++)
                     {
                         if (this._props[i].Lock)
                         {
-                            num++;
+                            nLockCount++;
                         }
                     }
                 }
-                return num;
+                return nLockCount;
             }
 
             public override void Reset()
@@ -507,7 +507,7 @@ namespace RENLABEX.Ui
             /// </summary>
             public void UpdateProp(UiEquipCombineLogic.SwapPropLockCommand command)
             {
-                int num = this.GetLockCount();
+                int nOldLockCount = this.GetLockCount();
                 if ((this._equip.ltPropAdd == null) || (this._equip.ltPropAdd.Count == 0))
                 {
                     this._props = null;
@@ -526,18 +526,18 @@ namespace RENLABEX.Ui
                         lockArray[i].Prop = this._equip.ltPropAdd[i];
                     }
                     this._props = lockArray;
-                    int num3 = this.GetLockCount();
-                    if (num3 < num)
+                    int nNewLockCount = this.GetLockCount();
+                    if (nNewLockCount < nOldLockCount)
                     {
-                        int num4 = num - num3;
+                        int nToLockCount = nOldLockCount - nNewLockCount;
                         for (int j = this._props.Length - 1; j >= 0; j--)
                         {
                             if (!this._props[j].Lock)
                             {
                                 this._props[j].Lock = true;
-                                num4--;
+                                nToLockCount--;
                             }
-                            if (num4 <= 0)
+                            if (nToLockCount <= 0)
                             {
                                 break;
                             }
@@ -831,15 +831,15 @@ namespace RENLABEX.Ui
                     if (!lock1.Lock)
                     {
                         PropertyCanLock[] props = this._logic.CurCombineEquipModel.Props;
-                        int num = 0;
+                        int nLockCount = 0;
                         for (int j = 0; j < props.Length; j++)
                         {
                             if (props[j].Lock)
                             {
-                                num++;
+                                nLockCount++;
                             }
                         }
-                        if (num >= (props.Length - 1))
+                        if (nLockCount >= (props.Length - 1))
                         {
                             CGameMaster.Instance.MoudlePlay.ShowNotice(90161615, 0);
                             return;
