@@ -112,38 +112,38 @@ namespace RENLABEX.Ui
                 return this.m_ltBuyItemShop[nIndex].nBuyNum;
             }
             QuickBuyItemType eBuyType = QuickBuyItemType.None;
-            int num = 0;
-            int num2 = 0;
+            int nLimitNum = 0;
+            int nCanAffordNum = 0;
             int nMaxBuyNum = 0;
             eBuyType = this.m_ltBuyItemShop[nIndex].eBuyType;
             // When silver can be topped up by conversion, the balance is not the limit, so a large
             // fixed ceiling is used instead of dividing by the price.
             if ((eBuyType == QuickBuyItemType.SilverShop) && this.GetIsOpenMoneyChangeByBuyItemType(eBuyType))
             {
-                num2 = 0x3e7;
+                nCanAffordNum = 0x3e7;
             }
             else
             {
                 // Integer division rounds down, so with 250 silver and a price of 100 the player
                 // can afford 2. A zero nItemPrice would throw here.
-                num2 = this.GetHasMoney(eBuyType) / this.m_ltBuyItemShop[nIndex].nItemPrice;
+                nCanAffordNum = this.GetHasMoney(eBuyType) / this.m_ltBuyItemShop[nIndex].nItemPrice;
             }
             nMaxBuyNum = this.m_ltBuyItemShop[nIndex].nMaxBuyNum;
             if (this.TemplataData != null)
             {
-                num = this.TemplataData.num_limited;
+                nLimitNum = this.TemplataData.num_limited;
             }
-            int num5 = 0;
-            // If num_limited is 0 or less, num5 stays 0, and the result then is 0 whatever the
+            int nBuyNum = 0;
+            // If num_limited is 0 or less, nBuyNum stays 0, and the result then is 0 whatever the
             // balance is.
-            if (num > 0)
+            if (nLimitNum > 0)
             {
-                num5 = num;
+                nBuyNum = nLimitNum;
             }
             // Example: with num_limited 10 and an affordable count of 3, the result is 3. The
-            // affordable count only lowers num5 and never raises it.
-            num5 = (num5 > num2) && (num2 >= 0) ? num2 : num5;
-            return (((num5 >= nMaxBuyNum) && (nMaxBuyNum >= 0)) ? nMaxBuyNum : num5);
+            // affordable count only lowers nBuyNum and never raises it.
+            nBuyNum = (nBuyNum > nCanAffordNum) && (nCanAffordNum >= 0) ? nCanAffordNum : nBuyNum;
+            return (((nBuyNum >= nMaxBuyNum) && (nMaxBuyNum >= 0)) ? nMaxBuyNum : nBuyNum);
         }
 
         /// <summary>
@@ -220,16 +220,16 @@ namespace RENLABEX.Ui
         /// </summary>
         public string GetOpenMoneyChangeText(QuickBuyItemType eType)
         {
-            bool flag = this.BIsGoldShopDiamondBuy();
+            bool bDiamondBuy = this.BIsGoldShopDiamondBuy();
             if (eType == QuickBuyItemType.SilverShop)
             {
-                if (flag)
+                if (bDiamondBuy)
                 {
                     return CTools.GetTextByStrID(90098497);
                 }
                 return CTools.GetTextByStrID(90098496);
             }
-            if ((eType == QuickBuyItemType.GoldShop) && flag)
+            if ((eType == QuickBuyItemType.GoldShop) && bDiamondBuy)
             {
                 return CTools.GetTextByStrID(90098498);
             }
@@ -623,15 +623,15 @@ namespace RENLABEX.Ui
             else if (nCount > 0)
             {
                 // This product is in int and could overflow for very large counts.
-                int num = this.m_ltBuyItemShop[nIndex].nItemPrice * nCount;
+                int nTotalPrice = this.m_ltBuyItemShop[nIndex].nItemPrice * nCount;
                 int hasMoney = this.GetHasMoney(this.m_ltBuyItemShop[nIndex].eBuyType);
-                if (num <= hasMoney)
+                if (nTotalPrice <= hasMoney)
                 {
                     this.SendBuyItem(nIndex, nCount, false);
                 }
                 else if ((this.m_ltBuyItemShop[nIndex].eBuyType == QuickBuyItemType.SilverShop) && bChangeMoney)
                 {
-                    float f = num - hasMoney;
+                    float f = nTotalPrice - hasMoney;
                     // Gold is tried before jade. The float shortfall is compared against the value
                     // of all gold after conversion.
                     if ((long)(this.MoudlePlay.RoleInfo.GetCurrencyNum(E_CoinType.Gold, true) * GameConfigData.Get().goldtosilver_ratio) >= f)
@@ -644,13 +644,13 @@ namespace RENLABEX.Ui
                     }
                     else if ((long)(this.MoudlePlay.RoleInfo.GetCurrencyNum(E_CoinType.Jade, true) * GameConfigData.Get().guyutosilver_ratio) >= f)
                     {
-                        int num5 = (int) Math.Ceiling((double) (f / ((float) GameConfigData.Get().guyutosilver_ratio)));
-                        this.SendChangeMoney(2, num5, nIndex, nCount);
+                        int theChangeNum = (int) Math.Ceiling((double) (f / ((float) GameConfigData.Get().guyutosilver_ratio)));
+                        this.SendChangeMoney(2, theChangeNum, nIndex, nCount);
                     }
                     else
                     {
                         this.m_iMoudlePlay.ShowNotice(90094420, 0);
-                        CGameMaster.Instance.MoudlePlay.OpenExchangeOrRecharge(E_CoinType.Silver, num, false);
+                        CGameMaster.Instance.MoudlePlay.OpenExchangeOrRecharge(E_CoinType.Silver, nTotalPrice, false);
                     }
                 }
                 else if (this.m_ltBuyItemShop[nIndex].eBuyType == QuickBuyItemType.GoldShop)
@@ -660,23 +660,23 @@ namespace RENLABEX.Ui
                     if ((this.eQuickButItemType != EQuickBuyItemType.PetSpecial) || !bChangeMoney)
                     {
                         this.m_iMoudlePlay.ShowNotice(90094420, 0);
-                        CGameMaster.Instance.MoudlePlay.OpenExchangeOrRecharge(E_CoinType.Gold, num, false);
+                        CGameMaster.Instance.MoudlePlay.OpenExchangeOrRecharge(E_CoinType.Gold, nTotalPrice, false);
                     }
-                    else if ((long)(this.MoudlePlay.RoleInfo.GetCurrencyNum(E_CoinType.Jade, true) * GameConfigData.Get().guyutogold_ratio) >= ((float) (num - hasMoney)))
+                    else if ((long)(this.MoudlePlay.RoleInfo.GetCurrencyNum(E_CoinType.Jade, true) * GameConfigData.Get().guyutogold_ratio) >= ((float) (nTotalPrice - hasMoney)))
                     {
-                        int num4 = (int) Math.Ceiling((double) (((float) (num - hasMoney)) / ((float) GameConfigData.Get().guyutogold_ratio)));
-                        this.SendChangeMoney(3, num4, nIndex, nCount);
+                        int theChangeNum = (int) Math.Ceiling((double) (((float) (nTotalPrice - hasMoney)) / ((float) GameConfigData.Get().guyutogold_ratio)));
+                        this.SendChangeMoney(3, theChangeNum, nIndex, nCount);
                     }
                     else
                     {
                         this.m_iMoudlePlay.ShowNotice(90094420, 0);
-                        CGameMaster.Instance.MoudlePlay.OpenExchangeOrRecharge(E_CoinType.Gold, num, false);
+                        CGameMaster.Instance.MoudlePlay.OpenExchangeOrRecharge(E_CoinType.Gold, nTotalPrice, false);
                     }
                 }
                 else if (this.m_ltBuyItemShop[nIndex].eBuyType == QuickBuyItemType.Mall)
                 {
                     this.m_iMoudlePlay.ShowNotice(90094420, 0);
-                    CGameMaster.Instance.MoudlePlay.OpenExchangeOrRecharge(E_CoinType.Jade, num, false);
+                    CGameMaster.Instance.MoudlePlay.OpenExchangeOrRecharge(E_CoinType.Jade, nTotalPrice, false);
                 }
                 else
                 {
