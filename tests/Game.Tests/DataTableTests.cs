@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Text;
 using LiteExtra;
+using RENLABEX.Data;
 using Xunit;
 using static LiteExtra.ADataAttribute;
 
@@ -93,6 +95,34 @@ namespace Game.Tests
 
             AData<DataTableTestRow>.UnLoad();
             File.Delete(strPath);
+        }
+
+        [Fact]
+        public void CombineRowsReadTheirRandomAddResults()
+        {
+            string strPath = WriteTable("id\tresult_random\tresult_random_add",
+                "52000001\t101:2:50\t102:1:30,103:4:20");
+            ADataConfig.UseDataFileCache = false;
+            AData<UiCombineItemInfo>.UnLoad();
+            try
+            {
+                AData<UiCombineItemInfo>.LoadByFullPath(strPath);
+
+                // The converter's list is held by a field of its own type.
+                FieldInfo field = typeof(UiCombineItemInfo).GetField("ltCombineResult_random_add");
+                object objAdd = field.GetValue(AData<UiCombineItemInfo>.Dict[52000001]);
+                Assert.IsAssignableFrom(field.FieldType, objAdd);
+                List<UiCombineItemInfo.CombineItemsInfo> ltAdd = Assert.IsType<List<UiCombineItemInfo.CombineItemsInfo>>(objAdd);
+                Assert.Equal(2, ltAdd.Count);
+                Assert.Equal(103, ltAdd[1].nItemId);
+                Assert.Equal(4, ltAdd[1].nItemCount);
+                Assert.Equal(20, ltAdd[1].nItemExp);
+            }
+            finally
+            {
+                AData<UiCombineItemInfo>.UnLoad();
+                File.Delete(strPath);
+            }
         }
 
         [Fact]

@@ -248,13 +248,9 @@ namespace RENLABEX.Data
         [CombineResultInfo]
         public List<CombineItemsInfo> ltCombineResult_random;
 
-        /// <summary>
-        /// The converter produces List&lt;CombineItemsInfo&gt;, which is a different element type
-        /// from this field's declared List&lt;CombineResultInfo&gt;.
-        /// </summary>
         [ParamProperty("result_random_add")]
         [CombineResultInfo]
-        public List<CombineResultInfo> ltCombineResult_random_add;
+        public List<CombineItemsInfo> ltCombineResult_random_add;
 
         /// <summary>
         /// This column goes through the three-field converter, so each entry needs an id, count and
