@@ -126,6 +126,31 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void PetConfigReadsEveryFuseQualityRange()
+        {
+            string strPath = WriteTable("id\tmix_expend_range", "61000001\t1|2,3|4");
+            ADataConfig.UseDataFileCache = false;
+            AData<PetConfigData>.UnLoad();
+            try
+            {
+                AData<PetConfigData>.LoadByFullPath(strPath);
+
+                FieldInfo field = typeof(PetConfigData).GetField("arrPetFuseQualityRange");
+                object objRanges = field.GetValue(AData<PetConfigData>.Dict[61000001]);
+                Assert.IsAssignableFrom(field.FieldType, objRanges);
+                PetFuseQualityRange[] arrRanges = Assert.IsType<PetFuseQualityRange[]>(objRanges);
+                Assert.Equal(2, arrRanges.Length);
+                Assert.Equal(3, arrRanges[1].eQuality);
+                Assert.Equal(new[] { 4 }, arrRanges[1].arrQuality);
+            }
+            finally
+            {
+                AData<PetConfigData>.UnLoad();
+                File.Delete(strPath);
+            }
+        }
+
+        [Fact]
         public void MissingFileIsReported()
         {
             string strPath = Path.Combine(Path.GetTempPath(), "datatabletest_none_" + Guid.NewGuid().ToString("N") + ".data");

@@ -59,7 +59,7 @@ namespace RENLABEX.Data
 		/// </summary>
 		[ADataAttribute.ParamProperty("mix_expend_range")]
 		[AnalysisPetFuseQualityRange]
-		public PetFuseQualityRange arrPetFuseQualityRange;
+		public PetFuseQualityRange[] arrPetFuseQualityRange;
 		
 		// 不同品质的宠物能学习的技能数量
 		[ADataAttribute.ParamProperty("randomskill_num")]
