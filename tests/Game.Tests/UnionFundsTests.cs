@@ -151,6 +151,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ABuildingIsFoundByItsIdNotByItsLevel()
+        {
+            var union = new RENLABEX.Game.CUnionInfo(new message.UnionInfo());
+            union.UnionBuildingList.Add(new RENLABEX.Game.CUnionBuildingInfo(3, 1));
+            union.UnionBuildingList.Add(new RENLABEX.Game.CUnionBuildingInfo(1, 3));
+
+            RENLABEX.Game.CUnionBuildingInfo building = union.GetUnionBuildingInfo(1);
+            Assert.NotNull(building);
+            Assert.Equal(1, building.m_nBuildingId);
+            Assert.Equal(3, building.m_nBuildingLvl);
+            Assert.Null(union.GetUnionBuildingInfo(2));
+        }
+
+        [Fact]
         public void TheUnionLevelsTipGoesToTheBuildings()
         {
             PlayerRun ann = Chairman(m_players, "ann", "Knights");

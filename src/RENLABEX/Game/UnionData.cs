@@ -654,9 +654,8 @@ namespace RENLABEX.Game
             for (int i = 0; i < UnionBuildingList.Count;i++ )
             {
                 CUnionBuildingInfo tempInfo = UnionBuildingList[i];
-                // The lookup compares m_nBuildingLvl against buildingId, so the caller's value
-                // must match that field. The first match wins, and null entries are skipped.
-                if( (tempInfo != null)&&(tempInfo.m_nBuildingLvl == buildingId) )
+                // The first match wins, and null entries are skipped.
+                if( (tempInfo != null)&&(tempInfo.m_nBuildingId == buildingId) )
                 {
                     return tempInfo;
                 }
