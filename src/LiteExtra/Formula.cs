@@ -160,16 +160,8 @@ namespace LiteExtra
                 // Nonzero counts as true: "c?a:b" yields a when c != 0.
                 return _Parent.Value != 0 ? _Params[0].Value : _Params[1].Value;
             }));
-            Operators.Add(new Operator(">", (_Parent, _Params) =>
-            {
-                if (_Params.Length != 2)
-                {
-                    throw new ErrorException(">参数数量有误");
-                }
-                return _Params[0].Value > _Params[1].Value ? 1f : 0f;
-            }));
-            // ">" appears earlier in the list than ">=", so "a>=b" is cut at '>' and the right
-            // operand becomes "=b".
+            // ">=" and "<=" come before ">" and "<" in the list, so "a>=b" is cut at ">=" and not at
+            // '>'.
             Operators.Add(new Operator(">=", (_Parent, _Params) =>
             {
                 if (_Params.Length != 2)
@@ -178,13 +170,13 @@ namespace LiteExtra
                 }
                 return _Params[0].Value >= _Params[1].Value ? 1f : 0f;
             }));
-            Operators.Add(new Operator("<", (_Parent, _Params) =>
+            Operators.Add(new Operator(">", (_Parent, _Params) =>
             {
                 if (_Params.Length != 2)
                 {
-                    throw new ErrorException("参数数量有误");
+                    throw new ErrorException(">参数数量有误");
                 }
-                return _Params[0].Value < _Params[1].Value ? 1f : 0f;
+                return _Params[0].Value > _Params[1].Value ? 1f : 0f;
             }));
             Operators.Add(new Operator("<=", (_Parent, _Params) =>
             {
@@ -193,6 +185,14 @@ namespace LiteExtra
                     throw new ErrorException("参数数量有误");
                 }
                 return _Params[0].Value <= _Params[1].Value ? 1f : 0f;
+            }));
+            Operators.Add(new Operator("<", (_Parent, _Params) =>
+            {
+                if (_Params.Length != 2)
+                {
+                    throw new ErrorException("参数数量有误");
+                }
+                return _Params[0].Value < _Params[1].Value ? 1f : 0f;
             }));
             Operators.Add(new Operator("==", (_Parent, _Params) =>
             {

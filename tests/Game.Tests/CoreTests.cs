@@ -222,6 +222,18 @@ namespace Game.Tests
         /// <summary>
         /// Points the TxtData table at a small .data file with the given rows (id, txt, txt_type).
         /// </summary>
+        [Fact]
+        public void FormulasCompareWithGreaterOrLessOrEqual()
+        {
+            Assert.Equal(1f, Formula.New("2>=2").Value);
+            Assert.Equal(0f, Formula.New("1>=2").Value);
+            Assert.Equal(1f, Formula.New("3<=3").Value);
+            Assert.Equal(0f, Formula.New("4<=3").Value);
+            Assert.Equal(5f, Formula.New("(2>=1)?5:7").Value);
+            Assert.Equal(1f, Formula.New("3>2").Value);
+            Assert.Equal(1f, Formula.New("2<3").Value);
+        }
+
         static string LoadTxtData(params string[] rows)
         {
             string strPath = DataTableTests.WriteTable("id\ttxt\ttxt_type", rows);
