@@ -424,6 +424,22 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ThePlansMessageBeforeTheSkillsOrAfterNoPlacesStillKeepsTheOtherPlans()
+        {
+            var plans = new message.SRoleSkillPlanMsg2734 { skillPlanId = 1, hexagramsPlanId = 1 };
+            plans.skillIds.Add(11001);
+            plans.skillHexagramsInfo.Add(new message.SkillHexagramsInfo { skillId = 11001, hexagramsId = 5 });
+            var info = new RENLABEX.Game.RoleMoreSkillPlanMainInfo();
+            info.SetAllSkillInfo(plans);
+            Assert.Null(info.GetSkillInfo(RENLABEX.Ui.E_CheckSkillPlan.E_CheckPlan_One));
+            Assert.Equal(11001, info.GetSkillInfo(RENLABEX.Ui.E_CheckSkillPlan.E_CheckPlan_Two)[0].skillId);
+            Assert.Equal(5, info.GetSkillJewelInfo(RENLABEX.Ui.E_CheckSkillPlan.E_CheckPlan_Two)[0].hexagramsId);
+            info.SetTempSkillInfo(null, null);
+            info.SetAllSkillInfo(plans);
+            Assert.Equal(10001, info.GetSkillInfo(RENLABEX.Ui.E_CheckSkillPlan.E_CheckPlan_Two)[0].position);
+        }
+
+        [Fact]
         public void AnEmblemOfTheBagIsSetInTheSkillsOpenSlotAndRaisedForItsEssence()
         {
             const string Emblems = Players.Ui + "ui_detailheraldrywindow(Clone)";

@@ -46,8 +46,7 @@ namespace RENLABEX.Game
 
         /// <summary>
         /// Keeps a reference to the caller's array, so later changes to that array show up in
-        /// SetAllSkillInfo. Call this before SetAllSkillInfo, which reads the array length without
-        /// a null check.
+        /// SetAllSkillInfo. Without it, SetAllSkillInfo adds no entry for the selected skill plan.
         /// </summary>
         public void SetTempSkillInfo(message.SkillPositionInfo[] msgInfo, List<CSkillBase> lt_base)
         {
@@ -188,18 +187,18 @@ namespace RENLABEX.Game
             dic_SkillPlans.Clear();
             MoreSkillInfo[] tempList = new MoreSkillInfo[4];
 
-            // Reads TempSkillPositionInfos before the null check below, so it must already be set.
-            // More than four entries overflows the four-slot array.
-            for (int a = 0; a < TempSkillPositionInfos.Length; a++)
-            {
-                MoreSkillInfo info = new MoreSkillInfo();
-                info.position = TempSkillPositionInfos[a].position;
-                info.skillId = TempSkillPositionInfos[a].skillId;
-                info.skillBase = new CSkillBase(TempSkillPositionInfos[a].skillId);
-                tempList[a] = info;
-            }
+            // Without temp position data, the selected plan gets no entry, and GetSkillInfo
+            // returns null for it. More than four entries overflows the four-slot array.
             if (TempSkillPositionInfos != null)
             {
+                for (int a = 0; a < TempSkillPositionInfos.Length; a++)
+                {
+                    MoreSkillInfo info = new MoreSkillInfo();
+                    info.position = TempSkillPositionInfos[a].position;
+                    info.skillId = TempSkillPositionInfos[a].skillId;
+                    info.skillBase = new CSkillBase(TempSkillPositionInfos[a].skillId);
+                    tempList[a] = info;
+                }
                 dic_SkillPlans.Add(CurSelectSkill, tempList);
             }
             // The inactive plan has no positions in the message, so synthetic ones are built from
