@@ -77,8 +77,6 @@ namespace RENLABEX.Ui
 
         public void Open(DelegateOnClickConfirm confirmEvent,InstanceMatchType type)
         {
-            // Added with +=, so each call adds another callback until Close clears them all.
-            EventOnClickConfirm += confirmEvent;
             
             
             if (type == InstanceMatchType.LargeMatch)
@@ -138,11 +136,14 @@ namespace RENLABEX.Ui
             
             // Other match types keep the previous display values.
             Open();
+            // Added after Open, whose close of a shown window clears the callbacks. Added with +=,
+            // so each call adds another callback until Close clears them all.
+            EventOnClickConfirm += confirmEvent;
         }
 
         public override void Open()
         {
-            // Reopening closes first, and Close clears the callbacks just added above.
+            // Reopening closes first, and Close clears the callbacks of the earlier opening.
             if (IsShowing)
             {
                 Close();
