@@ -269,8 +269,8 @@ namespace RENLABEX.Ui
         {
             if (m_aTaskInfo != null)
             {
-                // Unsubscribes from the task that DoTask tracks, so a closed window does not keep
-                // receiving task updates.
+                // Unsubscribes from the task that an earlier DoTask tracks; DoTask subscribes the
+                // task it starts after its own Close().
                 m_aTaskInfo.EventUpdate -= UpdateTaskInfo;
             }
             m_aTaskInfo = null;
@@ -508,16 +508,15 @@ namespace RENLABEX.Ui
         {
             if (aTaskInfo != null)
             {
+                MoudlePlay.LogicTask.DoTask(aTaskInfo);
+                // The window closes so the player can carry out the task. Close() drops the
+                // handler of an earlier task in CloseDragonTeam, so this task is tracked after it.
+                Close();
                 m_aTaskInfo = aTaskInfo;
                 // Removing before adding keeps exactly one subscription, even if the same task is
                 // started more than once.
                 m_aTaskInfo.EventUpdate -= UpdateTaskInfo;
                 m_aTaskInfo.EventUpdate += UpdateTaskInfo;
-                MoudlePlay.LogicTask.DoTask(aTaskInfo);
-                // The window closes so the player can carry out the task. Close() leaves
-                // m_aTaskInfo's handler in place only until CloseDragonTeam, which runs inside
-                // this same Close().
-                Close();
                CGameMaster.Instance.MoudlePlay.CloseUiMainFrameLogic(E_UIForType.UI_Union);
             }
         }
