@@ -145,6 +145,18 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheUseMorePopupOpenedForAnItemsDataKeepsNoItemOfAnEarlierOpening()
+        {
+            UiQuickItemUseMoreLogic popup = new UiQuickItemUseMoreLogic(null, null);
+            // The sword is not used in bulk, so the popup stays closed.
+            popup.OpenByItemId(new RENLABEX.Game.CNormalItemInfo(ItemId));
+            popup.OpenByItemId(new ItemBaseData { iId = ItemId + 1 });
+
+            Assert.Null(popup.ItemInfo);
+            Assert.False(popup.IsWaitOpen || popup.IsShowing);
+        }
+
+        [Fact]
         public void EffectLoadPanelLoadsNothingForAnEffectIdWithoutARow()
         {
             UiEffectLoadPanel panel = NewPanel<UiEffectLoadPanel>("EffectLoad");

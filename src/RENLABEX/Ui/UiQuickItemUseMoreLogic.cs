@@ -111,8 +111,8 @@ namespace RENLABEX.Ui
 
         private bool IsOpen()
         {
-            // Requires ItemInfo, so the ItemBaseData overload of OpenByItemId never opens the
-            // popup unless an earlier ItemInfo is still set.
+            // Requires ItemInfo, so the ItemBaseData overload of OpenByItemId, which clears it,
+            // never opens the popup: the parent uses only its own item info.
             return ItemInfo != null && ItemInfo.aModelData != null 
                 && ItemInfo.aModelData.AllowMoreUse && ItemInfo is CNormalItemInfo && 
                 MoudlePlay.ItemLogic.GetItemCountIgnoreBind(ItemInfo.nModelId, true) > 1;
@@ -121,6 +121,8 @@ namespace RENLABEX.Ui
         public void OpenByItemId(ItemBaseData ItemBase, Transform transPar = null)
         {
             m_transPar = transPar;
+
+            this.ItemInfo = null;
 
             m_aItemData = ItemBase;
 
