@@ -4,8 +4,8 @@ using RENLABEX.Game;
 namespace RENLABEX.Ui
 {
     /// <summary>
-    /// Open(info) only stores the session end data and does not open anything; Close is empty and
-    /// Open does not call base.Open.
+    /// Open(info) only stores the session end data and does not open anything; the parameterless
+    /// Open shows the window.
     /// </summary>
     public class UiUnionTeachFinishedLogic : UiFrameViewLogic
     {
@@ -14,6 +14,7 @@ namespace RENLABEX.Ui
 
         public override void Close()
         {
+            base.Close();
         }
 
         public void Open(SEndTranMsg809 _info)
@@ -28,6 +29,7 @@ namespace RENLABEX.Ui
                 this.Close();
             }
             base.AddNeedResources("Assets/Source_UI/UISource/Source_Prefab/package_ui_GuildTeachWindow/ui_UnionMainWindow.prefab", TUiResourceType.EUi, false);
+            base.Open();
         }
 
         public CMoudlePlay MoudlePlay
