@@ -986,6 +986,33 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ASwitchOfAccountBeforeAWonCavesSettleWindowLeavesNoSettleToOpenOnTheLogin()
+        {
+            const string Caves = Players.Ui + "ui_secretcave_mainwindow(Clone)";
+            const string Node = Players.Ui + "ui_secretcave_mapwindow(Clone)/m_aMapPanel/small_Root_ts/digongmain_secretcavemodel(Clone)";
+            const string Settings = Players.Ui + "ui_systemsetwindow(Clone)";
+            PlayerRun cvs = m_players.InWorld("cvs");
+            RoleState role = m_players.Role("cvs");
+            Players.OpenFunction(cvs, 79003008, Caves + "/m_uiListControl/secretcavemainwindow_leftlistmodel(Clone)/m_uiDungeonName  \"Echo Cave\"\n");
+            cvs.Click(Caves + "/m_uiGoToDungeonButton");
+            cvs.Click(Node + "/m_objCollider");
+            cvs.Click(Players.Ui + "ui_digong_explain(Clone)/m_objGOBtn");
+            cvs.WaitFor("\nsprite" + GameSession.PersonalDungeonBossSprite + "\n");
+            Kill(cvs, role, GameSession.PersonalDungeonBossSprite);
+            // The won run's settle window waits 3 s (20029); the account is switched before it.
+            cvs.Type("frames 10\n");
+            cvs.Click(Players.Ui + "ui_littlechatwindow(Clone)/m_uiBtnSetting");
+            cvs.Click(Settings + "/SystemSetting/m_uiToggleChoose");
+            cvs.Click(Settings + "/m_aSystemSettingBoard/m_uiObjSwitchAccount");
+            cvs.WaitFor(Players.Login + "/m_uiSelectServerPanel/m_uiButtonLogin\n");
+            cvs.Type("frames 150\n");
+            string login = cvs.Show();
+
+            Assert.DoesNotContain("ui_secretcave_endwindow", login);
+            Assert.DoesNotContain("OpenSettleCallBack", cvs.Errors);
+        }
+
+        [Fact]
         public void PersonalDungeonsRankButtonOpensTheRanks()
         {
             PlayerRun rnk = m_players.InWorld("rnk");

@@ -136,6 +136,8 @@ namespace RENLABEX.Game
             m_aMoudlePlay.World.EventOnAddSprite -= OnAddSprite;
             m_aMoudlePlay.World.EventOnRemoveSprite -= OnRemoveSprite;
             SetBossSprite(null);
+            TimeCallBack.Stop(m_aOpenSettleCallBackInfo);
+            m_aOpenSettleCallBackInfo = null;
             m_arrPersonalDungeonGradeInfo = null;
             m_aPersonalDungeonInfo = null;
             m_curDungeonGradeData = null;
