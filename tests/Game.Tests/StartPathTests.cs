@@ -1,5 +1,10 @@
 using System;
+using System.IO;
+using System.Reflection;
 using GameServer;
+using LiteExtra;
+using RENLABEX.Data;
+using RENLABEX.Game;
 using Xunit;
 
 namespace Game.Tests
@@ -98,6 +103,44 @@ namespace Game.Tests
             Assert.Contains("\n" + m_server.FirstMapId + "\n", world);
             Assert.Contains("\nCameraRoot/Main Camera\n", world);
             AssertWorldScreen(world);
+        }
+
+        [Fact]
+        public void TheAppearanceWindowsRoleWearsItsOutfitsLookAndHoldsItsWeaponsLook()
+        {
+            // The rows that the appearance window's role is made of (CMoudleLogin.InitTheAvatarData, as the window opens): the
+            // job's outfit 1 and weapon 5, each with its looks (a boy's first).
+            string[] files =
+            {
+                DataTableTests.WriteTable("id\tguise_weapon\tguise_clothes\tguise_clothes_nv", Job + "\t5\t1:0|0\t1:0|0"),
+                DataTableTests.WriteTable("id\tsex\toutlook", "1\t0\t101,102"),
+                DataTableTests.WriteTable("id\tsex\toutlook", "5\t0\t501,502"),
+            };
+            try
+            {
+                AData<RoleBase>.UnLoad();
+                AData<RoleBase>.LoadByFullPath(files[0]);
+                AData<FashionData>.UnLoad();
+                AData<FashionData>.LoadByFullPath(files[1]);
+                AData<WeaponData>.UnLoad();
+                AData<WeaponData>.LoadByFullPath(files[2]);
+                var login = new CMoudleLogin(null);
+                typeof(CMoudleLogin).GetMethod("InitTheAvatarData", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(login, new object[] { int.Parse(Job), E_Sex.E_Sex_Boy });
+
+                Assert.Equal(101, login.theCurSelectcAvatar.aBody.m_nAcatarID);
+                Assert.Equal(501, login.theCurSelectcAvatar.ltWeapons.m_nAcatarID);
+            }
+            finally
+            {
+                AData<RoleBase>.UnLoad();
+                AData<FashionData>.UnLoad();
+                AData<WeaponData>.UnLoad();
+                foreach (string file in files)
+                {
+                    File.Delete(file);
+                }
+            }
         }
     }
 }

@@ -1480,28 +1480,28 @@ namespace RENLABEX.Game
                 RoleWeapon.m_nAcatarID = mRoleInfo.guise_weapon[0];
 
                 WeaponData theCompDataWeapon;
-                if (AData<WeaponData>.Dict.TryGetValue(mRoleInfo.guise_clothes[0].theClothesID, out theCompDataWeapon))
+                if (AData<WeaponData>.Dict.TryGetValue(mRoleInfo.guise_weapon[0], out theCompDataWeapon))
                 {
                     if (theCompDataWeapon.sex == (int)E_Sex.E_Sex_Boy)
                     {
-                        RoleBody.m_nAcatarID = theCompDataWeapon.outlook_param[0];
+                        RoleWeapon.m_nAcatarID = theCompDataWeapon.outlook_param[0];
 
                     }
                     else if (theCompDataWeapon.sex == (int)E_Sex.E_Sex_Girl)
                     {
-                        RoleBody.m_nAcatarID = theCompDataWeapon.outlook_param[0];
+                        RoleWeapon.m_nAcatarID = theCompDataWeapon.outlook_param[0];
 
                     }
                     else
                     {
                         if (thESex == E_Sex.E_Sex_Boy)
                         {
-                            RoleBody.m_nAcatarID = theCompDataWeapon.outlook_param[0];
+                            RoleWeapon.m_nAcatarID = theCompDataWeapon.outlook_param[0];
 
                         }
                         else
                         {
-                            RoleBody.m_nAcatarID = theCompDataWeapon.outlook_param[1];
+                            RoleWeapon.m_nAcatarID = theCompDataWeapon.outlook_param[1];
 
                         }
                     }
