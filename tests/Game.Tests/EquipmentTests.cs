@@ -881,6 +881,32 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheDealersPriceForAnAntiqueTakesTheFinalRatioOfEachOfItsTraits()
+        {
+            // A dealer whose first buy trait pays 150% of the price and whose second names no final ratio (572's traits, of
+            // antiquebuy_trait's rows).
+            string traits = DataTableTests.WriteTable("id\ttype", "1\t1", "2\t1");
+            LiteExtra.AData<RENLABEX.Data.AntiqueBuyTraitData>.UnLoad();
+            LiteExtra.AData<RENLABEX.Data.AntiqueBuyTraitData>.LoadByFullPath(traits);
+            var service = new RENLABEX.Game.CNpcSellAntiqueService(new RENLABEX.Data.NpcServiceData(), GameSession.AntiqueDealerNpc, GameSession.AntiqueDealerSprite);
+            var info = new SNpcServiceInfoResultMsg572();
+            info.npcService = new NpcAntiqueServiceInfo();
+            info.npcService.npcSpriteId = GameSession.AntiqueDealerSprite;
+            info.npcService.traits.Add(new AntiqueBuyTraitInfo { traitId = 1, finalRatio = 150 });
+            info.npcService.traits.Add(new AntiqueBuyTraitInfo { traitId = 2 });
+            service.UpdateService(info);
+            LiteExtra.AData<RENLABEX.Data.AntiqueBuyTraitData>.UnLoad();
+            System.IO.File.Delete(traits);
+            // An antique of base value 100, whole, whose producer's ratio is 1.
+            var antique = new RENLABEX.Game.CAntiqueItemInfo(new AntiqueItemInfo { itemModelId = GameSession.DroppedAntique, antiqueId = "antique", degree = new AntiqueVisibleDegree() });
+            antique.VisibleInfo.m_nProducer = new RENLABEX.Data.AntiqueProducerData { value_ratio = 1 };
+            antique.VisibleInfo.m_nCurBaseValue = 100;
+            antique.VisibleInfo.m_fIntegrity = 1;
+
+            Assert.Equal(150f, service.ComputeTrait(antique));
+        }
+
+        [Fact]
         public void TheTreasureMapsTabShowsTheRolesTreasureWhoseActivationTakesItsItemsAndStartsItsDevouring()
         {
             const string Window = "ui_antique_collecttreasurewindow_new(Clone)/";

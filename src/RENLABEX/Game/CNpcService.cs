@@ -388,10 +388,6 @@ namespace RENLABEX.Game
 			float StyleRatioSum = 0;
 			float TotalRatio;
 			for (int i = 0; i < m_ltAntiqueButTrait.Count; i++) {
-					// Reset on every pass, so only the last trait's values reach the multipliers
-					// after the loop.
-					ItemFinalRatio = 0;
-					FinalRation = 0;
 					m_ltAntiqueButTrait [i].ComputeAntiqueBuyTraitRatio (antiqueInfo, ref DynastyRatio, ref TypeRatio, 
 						ref CategoryRatio, ref TextureRatio, ref StyleRatio);
 					// The last two arguments are swapped, so FinalRation collects the item
