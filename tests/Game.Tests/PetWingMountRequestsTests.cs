@@ -21,6 +21,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void APetsAttributeTakesItsSkillsValueOnceHoweverOftenItsSkillsAreSetUp()
+        {
+            // A pet's talent of attribute 1 at 100 and a skill's 20 to it (the pet's allProperty and randomSkillProperty), the
+            // skills set up twice.
+            var pet = new RENLABEX.Game.CPetPropertyManage(new System.Collections.Generic.List<message.GhostPetProperty> { new message.GhostPetProperty { proId = 1, value = 100, maxValue = 200 } });
+            var skills = new System.Collections.Generic.List<message.GhostPetProperty> { new message.GhostPetProperty { proId = 1, value = 20, maxValue = 20 } };
+            pet.SetUpSkillProperty(skills);
+            pet.SetUpSkillProperty(skills);
+
+            Assert.Equal(120, pet.PetAllProperty.Single(property => property.nPropertyId == 1).PropertyValue);
+            Assert.Equal(100, pet.PetProperty.Single().PropertyValue);
+        }
+
+        [Fact]
         public void AnOpenedWingIsStrengthenedRefinedWornAndTheWingListGivesItAgain()
         {
             const string Refine = Wings + "/m_aFunctionPanel/m_trsPanelRoot/beishimainwindow_rightxl(Clone)";

@@ -318,8 +318,8 @@ namespace RENLABEX.Game
         }
 
         /// <summary>
-        /// Rebuilds the merged list. It holds the same objects as the talent list, not copies, so
-        /// adding skill values below also raises PropertyValue on those talent entries.
+        /// Rebuilds the merged list. It holds copies of the talent entries, so adding skill values
+        /// below leaves the talent list as it is.
         /// </summary>
         private void RefreshPetAllProperty()
         {
@@ -328,7 +328,7 @@ namespace RENLABEX.Game
                 arrPetAllProperty = new List<CPetPropertyModel>();
             }
             arrPetAllProperty.Clear();
-            arrPetAllProperty.AddRange(arrPetProperty);
+            arrPetAllProperty.AddRange(arrPetProperty.ConvertAll(item => item.Clone() as CPetPropertyModel));
 
             int i = 0;
             for (int j = 0; j < arrSkillPetProperty.Count; j++)
