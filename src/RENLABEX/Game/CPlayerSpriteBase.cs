@@ -503,9 +503,9 @@ namespace RENLABEX.Game
 
 		private void JumpOver(object iTarget)
 		{
+			base.MechStatus.LeaveSecondaryState(CSpriteStatusMechanism.T_SpriteSecondaryStatus.E_Jump, new object[0]);
 			this.ModelComponent.AnimatorPlay("stand", true);
 			this.m_aJumpInfo = null;
-			// This leaves E_OrganOprating, not E_Jump.
 			base.MechStatus.LeaveSecondaryState(CSpriteStatusMechanism.T_SpriteSecondaryStatus.E_OrganOprating, new object[0]);
 		}
 
