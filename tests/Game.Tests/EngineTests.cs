@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using LiteCommon.Coroutine;
+using RENLABEX.Engine;
 using UnityEngine;
 using Xunit;
 
@@ -33,6 +34,27 @@ namespace Game.Tests
             Assert.Equal(new[] { "a begins" }, log);
             Assert.True(EngineLoop.RunUntil(() => log.Contains("done"), 20));
             Assert.Equal(new[] { "a begins", "a ends", "b begins", "b ends", "done" }, log);
+        }
+
+        [Fact]
+        public void BoxColliderGivesTheHitEdgesOutwardNormalForRaysAlongAnAxisAsForSlantedOnes()
+        {
+            Simple2DBoxCollider box = new Simple2DBoxCollider { Size = new Vector2(2f, 4f), TransParent = new GameObject("Box").transform };
+            RaycastHit hit;
+
+            Assert.True(box.Raycast(new Vector3(0f, 0f, -5f), new Vector3(0f, 0f, 1f), out hit, 10f));
+            Assert.Equal(new Vector3(0f, 0f, -2f), hit.point);
+            Assert.Equal(new Vector3(0f, 0f, -1f), hit.normal);
+            Assert.True(box.Raycast(new Vector3(0.5f, 0f, 5f), new Vector3(0f, 0f, -1f), out hit, 10f));
+            Assert.Equal(new Vector3(0f, 0f, 1f), hit.normal);
+            Assert.True(box.Raycast(new Vector3(-5f, 0f, 0f), new Vector3(1f, 0f, 0f), out hit, 10f));
+            Assert.Equal(new Vector3(-1f, 0f, 0f), hit.normal);
+            Assert.True(box.Raycast(new Vector3(5f, 0f, 1f), new Vector3(-1f, 0f, 0f), out hit, 10f));
+            Assert.Equal(new Vector3(1f, 0f, 0f), hit.normal);
+            // A slanted ray onto the same left edge (from (-3, -2) along (1, 1), met at z = 0).
+            Assert.True(box.Raycast(new Vector3(-3f, 0f, -2f), new Vector3(1f, 0f, 1f), out hit, 10f));
+            Assert.Equal(new Vector3(-1f, 0f, 0f), hit.normal);
+            Object.DestroyImmediate(box.TransParent.gameObject);
         }
     }
 }

@@ -173,7 +173,7 @@ namespace RENLABEX.Engine
                             hitPoint.x = nv3Start.x;
                             hitPoint.z = -halfHeight;
                             hitPoint.y = 0;
-                            v3Normal = up;
+                            v3Normal = down;
                         }
                     }
                     else if (nv3Start.z > halfHeight)
@@ -185,7 +185,7 @@ namespace RENLABEX.Engine
                             hitPoint.x = nv3Start.x;
                             hitPoint.z = halfHeight;
                             hitPoint.y = 0;
-                            v3Normal = down;
+                            v3Normal = up;
                         }
                     }
                 }
@@ -203,7 +203,7 @@ namespace RENLABEX.Engine
                             hitPoint.x = -halfWitdh;
                             hitPoint.z = nv3Start.z;
                             hitPoint.y = 0;
-                            v3Normal = Vector3.right;
+                            v3Normal = Vector3.left;
                         }
                     }
                     else if (nv3Start.x > halfWitdh)
@@ -215,7 +215,7 @@ namespace RENLABEX.Engine
                             hitPoint.x = halfWitdh;
                             hitPoint.z = nv3Start.z;
                             hitPoint.y = 0;
-                            v3Normal = Vector3.left;
+                            v3Normal = Vector3.right;
                         }
                     }
                 }
