@@ -308,5 +308,16 @@ namespace Game.Tests
             Assert.Contains(Head + "roamheadinfo_playerblood(Clone)/m_LastHpBar\n", seen);
             Assert.Contains(Head + "roamheadinfo_name(Clone)/m_NameLabel  \"[ff000e]Field Wolf[-]\"\n", seen);
         }
+
+        [Fact]
+        public void AnOrgansPathRequestIsNotTakenForAnNpcs()
+        {
+            // The path's consumers branch on Type (CRoamController._FindPath, the NPC-talk on arrival).
+            RENLABEX.Game.COrganFindPath organ = new RENLABEX.Game.COrganFindPath(1002, RENLABEX.Game.E_FindPathLevel.User, 7);
+
+            Assert.NotEqual(RENLABEX.Game.E_FindPathType.Npc, organ.Type);
+            Assert.Equal(1002, organ.DstWorldId);
+            Assert.Equal(7, organ.OrganTPID);
+        }
     }
 }

@@ -176,7 +176,7 @@ namespace RENLABEX.Game
             }
         }
 
-        public COrganFindPath(int nDstWorldId, E_FindPathLevel eLevel, int nOrganTPId) : base(E_FindPathType.Npc, nDstWorldId, eLevel) {
+        public COrganFindPath(int nDstWorldId, E_FindPathLevel eLevel, int nOrganTPId) : base(E_FindPathType.Organ, nDstWorldId, eLevel) {
             m_nOrganTPId = nOrganTPId;
         }
 

@@ -1221,7 +1221,8 @@ namespace RENLABEX.Game
     }
 
     /// <summary>
-    /// Selects how a path target is given: server or client coordinates, an NPC, or a guild.
+    /// Selects how a path target is given: server or client coordinates, an NPC, a guild, or an
+    /// organ.
     /// </summary>
     public enum E_FindPathType
     {
@@ -1249,6 +1250,11 @@ namespace RENLABEX.Game
         /// 帮派.
         /// </summary>
         Union = 4,
+
+        /// <summary>
+        /// Organ.
+        /// </summary>
+        Organ = 5,
     }
 
     /// <summary>
