@@ -140,8 +140,9 @@ namespace RENLABEX.Game
         }
 
         /// <summary>
-        /// Counts the members that share the first member's world id, the first member included,
-        /// and turns that count into the team bonus.
+        /// Counts the members that share the local player's world id, the player included, and
+        /// turns that count into the team bonus. The first member's world is used only when the
+        /// player is not in the list.
         /// </summary>
         private void OnExpPlusStatusChangeFromTeam()
         {
@@ -157,6 +158,14 @@ namespace RENLABEX.Game
             if (aTeamInfo != null && aTeamInfo.ltMemberList != null && aTeamInfo.ltMemberList.Count > 0 && aTeamInfo.ltMemberList[0] != null)
             {
                 int nIndex = 0;
+                for (int i = 0; i < aTeamInfo.ltMemberList.Count; i++)
+                {
+                    if (aTeamInfo.ltMemberList[i] != null && aTeamInfo.ltMemberList[i].nSpriteID == aSpriteSelf)
+                    {
+                        nIndex = i;
+                        break;
+                    }
+                }
                 // 当前世界id
                 int nCurWorldId = aTeamInfo.ltMemberList[nIndex].nWorldId;
                 CTeamMemberInfo aTeamMemInfo = null;
