@@ -8,8 +8,8 @@ namespace RENLABEX.Game
     using message;
 
     /// <summary>
-    /// Owns at most one FollowModel. A model exists only between FollowCaptain and
-    /// CancelFollowCaptain, and IsFollowing reports exactly that.
+    /// Owns at most one FollowModel. A model exists only between FollowCaptain and a
+    /// CancelFollowCaptain that is not a map change, and IsFollowing reports exactly that.
     /// </summary>
     public class CLogicFollow : CLogicBase
     {
@@ -71,9 +71,12 @@ namespace RENLABEX.Game
             {
                 aFollowModel._CancelFollowCaptain(bChangeMap);
             }
-            // The model is dropped even on a map-change cancel, which keeps only the model's
-            // target cleared. The next FollowCaptain builds a fresh model.
-            aFollowModel = null;
+            // A map-change cancel keeps the model, whose follow state lets following resume after
+            // loading. Any other cancel drops it, and the next FollowCaptain builds a fresh model.
+            if (!bChangeMap)
+            {
+                aFollowModel = null;
+            }
         }
 
 
