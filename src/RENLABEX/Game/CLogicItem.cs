@@ -1467,10 +1467,9 @@ namespace RENLABEX.Game
                 if (eCoinType != E_CoinType.None && MoudlePlay.EventCoinNumChanged != null)
                 {
                     int nLastCoin = bagInfo.GetItemCountIgnoreBind(result.itemModelId);
-                    // The item has already been removed here, so the reported old value is the
-                    // count minus itemCount. Whether that is the earlier count depends on the sign
-                    // the server uses.
-                    MoudlePlay.EventCoinNumChanged(eCoinType, nLastCoin - result.itemCount, nLastCoin);
+                    // The bag count already lacks the removed items, so the previous amount is the
+                    // count plus the amount removed. For example, 100 after removing 50 was 150.
+                    MoudlePlay.EventCoinNumChanged(eCoinType, nLastCoin + result.itemCount, nLastCoin);
                 }
 
                 if (EventOnDeleteNormalBag != null)
