@@ -158,16 +158,9 @@ namespace RENLABEX.Game
             if (aTeamInfo != null && aTeamInfo.ltMemberList != null && aTeamInfo.ltMemberList.Count > 0 && aTeamInfo.ltMemberList[0] != null)
             {
                 int nIndex = 0;
-                for (int i = 0; i < aTeamInfo.ltMemberList.Count; i++)
-                {
-                    if (aTeamInfo.ltMemberList[i] != null && aTeamInfo.ltMemberList[i].nSpriteID == aSpriteSelf)
-                    {
-                        nIndex = i;
-                        break;
-                    }
-                }
                 // 当前世界id
-                int nCurWorldId = aTeamInfo.ltMemberList[nIndex].nWorldId;
+                CTeamMemberInfo aSelfInfo = m_aMoudlePlay.TeamLogic.GetTeamInfoBySpriteId(aSpriteSelf);
+                int nCurWorldId = (aSelfInfo ?? aTeamInfo.ltMemberList[nIndex]).nWorldId;
                 CTeamMemberInfo aTeamMemInfo = null;
 
                 for (int i = 0; i < aTeamInfo.ltMemberList.Count; i++)
