@@ -219,9 +219,6 @@ namespace Game.Tests
             Assert.Equal(3, ltGot.Count);
         }
 
-        /// <summary>
-        /// Points the TxtData table at a small .data file with the given rows (id, txt, txt_type).
-        /// </summary>
         [Fact]
         public void FormulasCompareWithGreaterOrLessOrEqual()
         {
@@ -234,6 +231,9 @@ namespace Game.Tests
             Assert.Equal(1f, Formula.New("2<3").Value);
         }
 
+        /// <summary>
+        /// Points the TxtData table at a small .data file with the given rows (id, txt, txt_type).
+        /// </summary>
         static string LoadTxtData(params string[] rows)
         {
             string strPath = DataTableTests.WriteTable("id\ttxt\ttxt_type", rows);

@@ -315,7 +315,7 @@ namespace Game.Tests
             // The path's consumers branch on Type (CRoamController._FindPath, the NPC-talk on arrival).
             RENLABEX.Game.COrganFindPath organ = new RENLABEX.Game.COrganFindPath(1002, RENLABEX.Game.E_FindPathLevel.User, 7);
 
-            Assert.NotEqual(RENLABEX.Game.E_FindPathType.Npc, organ.Type);
+            Assert.Equal(RENLABEX.Game.E_FindPathType.Organ, organ.Type);
             Assert.Equal(1002, organ.DstWorldId);
             Assert.Equal(7, organ.OrganTPID);
         }
