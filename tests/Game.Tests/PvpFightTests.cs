@@ -121,9 +121,11 @@ namespace Game.Tests
             PlayerRun alice = m_players.InWorld("alice");
             PlayerRun bob = m_players.InWorld("bob");
             int silver = m_players.Role("bob").Coin(2);
-            // The fight under way (607's PlayStart, the arena's eLPT_Fighting) counts the ladder's time_length down.
+            // The fight under way (607's PlayStart, the arena's eLPT_Fighting) counts the ladder's time_length down a second a
+            // tick: the label goes past its first tick, 04:59 (a loaded machine's shows may come more than a second apart).
+            const string Time = Players.Ui + "ui_rank_arenamainwindow(Clone)/m_uiTimeLable  \"Ends in 04:5";
             FightInLadder(alice, bob, 79003103, PvpWindowTests.Ladder, Players.Ui + "ui_rank_pvetipswindow(Clone)/", "MapConfig2102",
-                () => alice.WaitFor(Players.Ui + "ui_rank_arenamainwindow(Clone)/m_uiTimeLable  \"Ends in 04:58\"\n"));
+                () => alice.WaitFor(screen => screen.Contains(Time) && !screen.Contains(Time + "9\""), "the countdown past its first tick"));
             // The sports window is not for a battle server.
             Players.OpenFunction(alice, 79003101, PvpWindowTests.Notice("This cannot be opened in a battle."));
             string bobName = m_players.Role("bob").Info.roleName;
