@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using GameServer;
 using Xunit;
 
@@ -131,8 +132,10 @@ namespace Game.Tests
             jon.Click(Platform + "/m_TargetObj");
             jon.Click(Ui + "ui_teamplatform_selecttargetwindow(Clone)/m_ConfirmBtn");
             jon.WaitFor(screen => !screen.Contains("ui_teamplatform_selecttargetwindow(Clone)") && screen.Contains(Row + "/m_aTeamCaptainNameLabel  \"Ivy\""), "the target's teams");
+            // The target's list may hold teams of earlier tests whose leader left, which the nearby list drops: the
+            // click waits for that list, Ivy's row alone.
             jon.Click(Platform + "/m_NearTeamToggle");
-            jon.WaitFor(Row + "/m_aTeamCaptainNameLabel  \"Ivy\"");
+            jon.WaitFor(screen => screen.Split('\n').Count(line => line == Row) == 1 && screen.Contains(Row + "/m_aTeamCaptainNameLabel  \"Ivy\""), "Ivy's team alone nearby");
             jon.Click(Row + "/OnClickApplyForTeam");
             jon.WaitFor(Notice + "\"Your application was sent.\"");
             jon.Click(Platform + "/m_closeBtn");
