@@ -58,6 +58,7 @@ namespace RENLABEX.Ui
             m_iUiFunctionLogic = Logic;
             if (m_iUiFunctionLogic != null)
             {
+                this.m_iMoudlePlay = m_iUiFunctionLogic.MoudlePlay;
                 SetData(aMainFuncInfo);
             }
         }
@@ -90,8 +91,7 @@ namespace RENLABEX.Ui
                 UIEventListener.Get(this.m_uiBoxButton.gameObject).onClick = ButtonDown;
             }
 
-            // For function 79000119 the icon is swapped by recharge state. This line also reads
-            // m_iMoudlePlay, which the function-table path does not set before this point.
+            // For function 79000119 the icon is swapped by recharge state.
             if (aMainFuncInfo.MainFuncId == 79000119 && m_iMoudlePlay.RoleInfo.mRechargeInfo != null)
             {
                 if (m_uiBackPackIcon != null)
