@@ -127,6 +127,15 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ShopRowWhoseSetUpHadNoGoodsIgnoresARefresh()
+        {
+            UiNpcSellItemPanel panel = NewPanel<UiNpcSellItemPanel>("Goods");
+            panel.SetUp(null, null);
+
+            Assert.Null(Record.Exception(() => panel.Refresh(new GoodsItem(new message.NpcSellGoodsList { goodsid = 1 }))));
+        }
+
+        [Fact]
         public void EffectLoadPanelHangsTheEffectUnderItsParentAndRaisesLoaded()
         {
             UiEffectLoadPanel panel = NewPanel<UiEffectLoadPanel>("EffectLoad");

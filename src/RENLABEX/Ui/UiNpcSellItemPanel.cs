@@ -124,13 +124,11 @@ namespace RENLABEX.Ui
 
         public void Refresh(GoodsItem item)
         {
-            // This reads m_iGoodsItem.nGoodsID before the null check below, so Refresh must only
-            // be called after SetUp has stored a non-null item. Updates for other goods are
-            // ignored.
-            if (item.nGoodsID != m_iGoodsItem.nGoodsID)
+            if (m_iGoodsItem == null || m_iGoodsItem.TemplateItemData == null)
                 return;
 
-            if (m_iGoodsItem == null || m_iGoodsItem.TemplateItemData == null)
+            // Updates for other goods are ignored.
+            if (item.nGoodsID != m_iGoodsItem.nGoodsID)
                 return;
 
             //货物剩余次数
