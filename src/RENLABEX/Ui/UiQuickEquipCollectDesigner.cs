@@ -190,10 +190,10 @@ namespace RENLABEX.Ui
                     if (quickEquipItem != null)
                     {
                         quickEquipItem.PlayNewEffect();
-                        m_uiEquipQuickLogic.RemoveCollectionItemInfo(tempItem);
                     }
-                    // This runs even when no panel matches, so the next item is still tried 0.6 s
-                    // later.
+                    // These run even when no panel matches, so the item leaves the pending list and
+                    // the next item is still tried 0.6 s later.
+                    m_uiEquipQuickLogic.RemoveCollectionItemInfo(tempItem);
                     PlayNewEffect();
                 }
                 else
