@@ -19,7 +19,7 @@ namespace GameServer
         const int SelectWheelCost = 30100002;
         const int SelectWheelOneCost = 1;
         const int SelectWheelMultiCost = 4;
-        const int SelectWheelMultiRolls = 5;
+        const int SelectWheelMultiRolls = 10;
 
         void OnTreasureHuntInfo(CRequestTreasureHuntInfoMsg2579 msg)
         {

@@ -579,6 +579,17 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void SelectWheelsMultiRollOfTenSaysItSpinsTenTimes()
+        {
+            const string Window = Players.Ui + "ui_customizewheelwindow(Clone)";
+            PlayerRun ann = m_players.InWorld("ann");
+
+            Players.OpenFunction(ann, 79003507, Window + "/MoreClickDesLabel  \"Spin 10 times\"\n");
+            ann.Click(Window + "/m_objClose");
+            ann.WaitFor(screen => !screen.Contains(Window + "\n"), "the window closed");
+        }
+
+        [Fact]
         public void SelectWheelRollsFreeOnceADayAndRefusesToRollWhileChoosing()
         {
             const string Window = Players.Ui + "ui_customizewheelwindow(Clone)";

@@ -249,10 +249,10 @@ namespace RENLABEX.Ui
 
             SetIcon(MoreClickCostIcon, info.aMultiRollCost.aItemData.icon);
             SetLabelText(MoreClickCostNumLabel, info.aMultiRollCost.nNumber.ToString());
-            // A multi count of exactly 10 passes 0 to the text, while any other count is passed as
-            // it stands.
+            // A multi count of exactly 10 passes "10" to the text, as the single roll passes "1",
+            // while any other count is passed as it stands.
             if (info.nMultiRollNum == 10)
-                SetLabelText(MoreClickDesLabel, CTools.GetTextByStrID(90161173, 0));
+                SetLabelText(MoreClickDesLabel, CTools.GetTextByStrID(90161173, "10"));
             else
                 SetLabelText(MoreClickDesLabel, CTools.GetTextByStrID(90161173, info.nMultiRollNum));
             if (MoreClickCostTable != null)
