@@ -127,6 +127,29 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void SecondJobEntryNotOwnedWhoseUnlockTaskHasNoTemplateIsSetUpWithoutTheTasksLine()
+        {
+            Load<TxtData>("id\ttxt\ttxt_type", "90090272\tGrade 1\t0", "90090314\tFinish {0} ({1})\t0");
+            // Its unlock task (open_task_pre) is a task id that no task template has.
+            Load<InterestData>("id\tname\topen_task_pre", "1\t0\t99999999:1");
+            try
+            {
+                UISecondJobItemPanel panel = NewPanel<UISecondJobItemPanel>("SecondJobItem");
+                panel.UiLogic = new UISecondJobLogic(null);
+                panel.Init();
+                panel.InitData(new RENLABEX.Game.CInterestInfo(1));
+
+                Assert.False(panel.transform.Find("m_JobOrder").gameObject.activeSelf);
+                Assert.Equal(string.Empty, panel.transform.Find("m_JobLevel").GetComponent<UILabel>().text);
+            }
+            finally
+            {
+                AData<InterestData>.UnLoad();
+                AData<TxtData>.UnLoad();
+            }
+        }
+
+        [Fact]
         public void EffectLoadPanelHangsTheEffectUnderItsParentAndRaisesLoaded()
         {
             UiEffectLoadPanel panel = NewPanel<UiEffectLoadPanel>("EffectLoad");

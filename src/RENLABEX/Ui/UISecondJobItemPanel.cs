@@ -178,13 +178,12 @@ namespace RENLABEX.Ui
                 {
                     RENLABEX.Data.TaskTemplate TaskData2 = null;
                     RENLABEX.Data.TaskTemplate.Dict.TryGetValue(templateData.ltOpen_task_pre[0].nID, out TaskData2);
+                    // If the task template is missing, the text from an earlier condition stays.
                     if (TaskData2 != null)
                     {
                         RENLABEX.Data.TxtData.Dict.TryGetValue(90090314, out txt);
+                        SetName = string.Format(txt.Txt, TaskData2.propData.namei18nTxt, templateData.ltOpen_task_pre[0].nValue.ToString());
                     }
-                    // If the task template is missing, txt keeps the text from an earlier
-                    // condition or stays null, and TaskData2 is null here.
-                    SetName = string.Format(txt.Txt, TaskData2.propData.namei18nTxt, templateData.ltOpen_task_pre[0].nValue.ToString());
                 }
             }
             else if (InterestInfo.nState == 1)//已学习未进阶
