@@ -150,6 +150,24 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void EightDiagramRefineRowShowsTheOrdinaryEffectForANormalRefineAndTheHighGradeOneForAHighGradeRefine()
+        {
+            UiEightDiagramLianhuaPropertyPanel panel = NewPanel<UiEightDiagramLianhuaPropertyPanel>("LianhuaProp");
+            panel.UiLogic = m_aLogic;
+            panel.Init();
+            GameObject effect = panel.transform.Find("m_LianhuaEffect").gameObject;
+            GameObject maxEffect = panel.transform.Find("m_LianhuaMaxEffect").gameObject;
+
+            // As the refine panel calls it for a row whose new quality is below red (6).
+            panel.XiLianEffect(false);
+            Assert.True(effect.activeSelf);
+            Assert.False(maxEffect.activeSelf);
+            panel.XiLianEffect(true);
+            Assert.False(effect.activeSelf);
+            Assert.True(maxEffect.activeSelf);
+        }
+
+        [Fact]
         public void EffectLoadPanelHangsTheEffectUnderItsParentAndRaisesLoaded()
         {
             UiEffectLoadPanel panel = NewPanel<UiEffectLoadPanel>("EffectLoad");

@@ -153,11 +153,11 @@ namespace RENLABEX.Ui
 
             if (bMaxEffect)
             {
-                CommonDesigner.SetObjectVisable(m_LianhuaEffect, true);
+                CommonDesigner.SetObjectVisable(m_LianhuaMaxEffect, true);
             }
             else
             {
-                CommonDesigner.SetObjectVisable(m_LianhuaMaxEffect, true);
+                CommonDesigner.SetObjectVisable(m_LianhuaEffect, true);
             }
 
             // After 1.5 seconds both effects are hidden again.
