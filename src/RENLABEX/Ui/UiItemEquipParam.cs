@@ -17,6 +17,7 @@ namespace RENLABEX.Ui
         private float m_fPercent;
         private float fLeftTime;
         private float fLeftPercent;
+        private int nAppraisalStartTick;
 
         public DelegateRefreshEquipPosition EventRefreshEquipPosition;
         public UiItemEquipParam()
@@ -528,6 +529,7 @@ namespace RENLABEX.Ui
             }
             // Restarts the reveal from the first added prop.
             nAddCount = 0;
+            nAppraisalStartTick = CTools.TickCount();
             // The first step runs 0.2 seconds after the call; every later step is scheduled by
             // PlayAniCount itself.
             TimeCallBack.DelegateNormalCallBack call = (object obj) =>
@@ -662,9 +664,9 @@ namespace RENLABEX.Ui
                         info = TimeCallBack.BeginForNormalCallBack(playAppraisalAniTimeObj, 0.3f, call);
                     }
                 }
-                // The remaining time is 2000 minus the current tick count, and it is passed to the
-                // bar in seconds by dividing by 1000.
-                fLeftTime = 2000 - CTools.TickCount();
+                // The remaining time is 2000 minus the ticks since the reveal started, and it is
+                // passed to the bar in seconds by dividing by 1000.
+                fLeftTime = 2000 - (CTools.TickCount() - nAppraisalStartTick);
                 fLeftPercent = fLeftTime / RENLABEX.Data.GameConfigData.Get().roll_select_time;
 
 
