@@ -25,6 +25,8 @@ namespace Game.Tests
         const int Quality = 4;
         // An effect prefab of a bundle Assets/StreamingAssets/Art holds.
         const string EffectPath = "Assets/Source_UI/UISource/Source_Prefab/package_ui_commonNoticeWindow/ui_commonNoticeEffectWindow.prefab";
+        // The right fly word's panel, of the head info bundle.
+        const string FlyWordPath = "Assets/Source_UI/UISource/Source_Prefab/package_ui_RoamHeadInfo/RoamHeadInfo_Fly_FromRightLabelModel.prefab";
 
         readonly List<string> m_ltFile = new List<string>();
         readonly RewardWindowLogic m_aLogic = new RewardWindowLogic();
@@ -142,6 +144,16 @@ namespace Game.Tests
             Assert.Same(parent.transform, loaded.parent);
             Assert.Same(loaded, panel.EffecTransform);
             Assert.True(loaded.gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void RoamHeadInfoPoolsOfAPanelTypeAreReleasedAndMadeAgainOnTheNextAsk()
+        {
+            MemoryPool<UiRoamHeadInfoFlyTextPanel> pool = MemoryPoolManager.Instance.GetMemoryPool<UiRoamHeadInfoFlyTextPanel>(FlyWordPath);
+            MemoryPoolManager.Instance.Release();
+
+            Assert.NotSame(pool, MemoryPoolManager.Instance.GetMemoryPool<UiRoamHeadInfoFlyTextPanel>(FlyWordPath));
+            MemoryPoolManager.Instance.ReleaseOne(FlyWordPath);
         }
 
         [Fact]

@@ -80,15 +80,15 @@ namespace RENLABEX.Ui
         {
             if (m_dicMemPool.ContainsKey(strPath))
             {
-                // The cast succeeds only when the pool was created with NGUIPanelBase as T; the
-                // pool is removed from the dictionary after release.
-                MemoryPool<NGUIPanelBase> pMemoryPool = (MemoryPool<NGUIPanelBase>)m_dicMemPool[strPath];
+                // The pool is a MemoryPool of the panel type GetMemoryPool was asked for, so it is
+                // released through reflection; the pool is removed from the dictionary after release.
+                object pMemoryPool = m_dicMemPool[strPath];
 
                 if (pMemoryPool != null)
                 {
-                    pMemoryPool.OnActiveCallBack = null;
-                    pMemoryPool.OnReleaseItem = null;
-                    pMemoryPool.Release(ReleaseItem);
+                    pMemoryPool.GetType().GetField("OnActiveCallBack").SetValue(pMemoryPool, null);
+                    pMemoryPool.GetType().GetField("OnReleaseItem").SetValue(pMemoryPool, null);
+                    pMemoryPool.GetType().GetMethod("Release").Invoke(pMemoryPool, new object[] { ReleaseItem });
                 }
 
                 m_dicMemPool.Remove(strPath);
@@ -101,12 +101,13 @@ namespace RENLABEX.Ui
             {
                 foreach (object item in m_dicMemPool.Values)
                 {
-                    MemoryPool<NGUIPanelBase> pMemoryPool = (MemoryPool<NGUIPanelBase>)item;
+                    // Each pool is a MemoryPool of its own panel type, as in ReleaseOne.
+                    object pMemoryPool = item;
                     if (pMemoryPool != null)
                     {
-                        pMemoryPool.OnActiveCallBack = null;
-                        pMemoryPool.OnReleaseItem = null;
-                        pMemoryPool.Release(ReleaseItem);
+                        pMemoryPool.GetType().GetField("OnActiveCallBack").SetValue(pMemoryPool, null);
+                        pMemoryPool.GetType().GetField("OnReleaseItem").SetValue(pMemoryPool, null);
+                        pMemoryPool.GetType().GetMethod("Release").Invoke(pMemoryPool, new object[] { ReleaseItem });
                     }
                 }
 
