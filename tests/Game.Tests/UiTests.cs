@@ -19,6 +19,17 @@ namespace Game.Tests
         {
         }
 
+        // A window that needs the right fly word's panel, as the head info windows list theirs.
+        class FlyWordWindowLogic : BomberUiLogicBase
+        {
+            public FlyWordWindowLogic()
+            {
+                AddNeedResources(FlyWordPath, TUiResourceType.EPanel);
+            }
+
+            public bool Loaded { get { return m_ltNeedResources[0].ResObj != null; } }
+        }
+
         const int IconId = 91300001;
         const int EffectId = 91300002;
         const int ItemId = 20000001;
@@ -144,6 +155,43 @@ namespace Game.Tests
             Assert.Same(parent.transform, loaded.parent);
             Assert.Same(loaded, panel.EffecTransform);
             Assert.True(loaded.gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void PreloadedFlyWordPanelsWaitIdleInTheirPoolAndLeaveItNotFull()
+        {
+            Action<GameObject, string> fill = PrefabContent.fill;
+            // The fly word's prefab carries its script, as its file does.
+            PrefabContent.fill = (GameObject prefab, string strPath) =>
+            {
+                if (strPath.EndsWith("RoamHeadInfo_Fly_FromRightLabelModel.prefab", StringComparison.OrdinalIgnoreCase))
+                {
+                    prefab.AddComponent<UiRoamHeadInfoFlyTextPanel>();
+                }
+            };
+            FlyWordWindowLogic logic = new FlyWordWindowLogic();
+            try
+            {
+                logic.Open();
+                Assert.True(EngineLoop.RunUntil(() => logic.Loaded, 20));
+                UIRoamFlyWorldInfo info = new UIRoamFlyWorldInfo(UIRoamFlyConbination.FLYWORDTEXT.FLYWORDTEXT_RIGHT, E_FlyWordFontColor.E_FlyWordFontColor_Gray);
+                info.UiLogic = logic;
+                // The head info hangs in the UI layer, which the panels are moved to.
+                info.m_Parent = new GameObject("HeadInfo").transform;
+                info.m_Parent.gameObject.layer = 5;
+                info.PreLoadFlyTextPanel(10);
+
+                MemoryPool<UiRoamHeadInfoFlyTextPanel> pool = MemoryPoolManager.Instance.GetMemoryPool<UiRoamHeadInfoFlyTextPanel>(FlyWordPath);
+                Assert.Equal(10, pool.idle_size);
+                Assert.Equal(0, pool.use_size);
+                Assert.False(info.IsFull());
+            }
+            finally
+            {
+                MemoryPoolManager.Instance.ReleaseOne(FlyWordPath);
+                logic.Close();
+                PrefabContent.fill = fill;
+            }
         }
 
         [Fact]

@@ -153,15 +153,20 @@ namespace RENLABEX.Ui
         }
 
         /// <summary>
-        /// Calls GetFlyTextPanel repeatedly and discards the results. Each successful call raises
-        /// nCount, so preloading counts toward IsFull until the panels are handed back through
-        /// ReleaseFlyTextPanel. A count of zero or less does nothing.
+        /// Gets the panels and then hands them all back through ReleaseFlyTextPanel, so they wait
+        /// idle in the pool and nCount is unchanged. A count of zero or less does nothing.
         /// </summary>
         public void PreLoadFlyTextPanel(int nPerLoadCount = 1)
         {
+            System.Collections.Generic.List<UiRoamHeadInfoFlyTextPanel> ltPanel = new System.Collections.Generic.List<UiRoamHeadInfoFlyTextPanel>();
             for (int i = 0; i < nPerLoadCount; i++)
             {
-                GetFlyTextPanel();
+                ltPanel.Add(GetFlyTextPanel());
+            }
+
+            for (int i = 0; i < ltPanel.Count; i++)
+            {
+                ReleaseFlyTextPanel(ltPanel[i]);
             }
         }
 
