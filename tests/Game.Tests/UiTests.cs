@@ -217,6 +217,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheHeadNameOfADropItemWithoutItemDataIsItsPlainName()
+        {
+            UiRoamHeadInfoNamePanel panel = NewPanel<UiRoamHeadInfoNamePanel>("HeadName");
+            panel.Init();
+            // A drop item keeps no item data once destroyed (CDropItemSprite.Destroy).
+            RENLABEX.Game.CDropItemSprite drop = new RENLABEX.Game.CDropItemSprite(null);
+            drop.Name = "Gold";
+            panel.SetData(drop, null);
+            panel.SetActiveState(true);
+
+            Assert.Equal("Gold", panel.Text);
+        }
+
+        [Fact]
         public void EffectLoadPanelLoadsNothingForAnEffectIdWithoutARow()
         {
             UiEffectLoadPanel panel = NewPanel<UiEffectLoadPanel>("EffectLoad");

@@ -294,11 +294,10 @@ namespace RENLABEX.Ui
                 else if (m_aTargetSprite.SpriteType == CSprite.ESpriteType.DropItem)
                 {
                     // This is a direct cast, so the null check below never fails here.
-                    // TemplateData is dereferenced on the type check before its own null check.
                     var aDropItem = (CDropItemSprite)m_aTargetSprite;
                     if (aDropItem != null)
                     {
-                        if (aDropItem.TemplateData.type == (int)EItemType.Monster &&
+                        if (aDropItem.TemplateData != null && aDropItem.TemplateData.type == (int)EItemType.Monster &&
                             !string.IsNullOrEmpty(aDropItem.TemplateData.name))
                         {
                             text = aDropItem.TemplateData.name;
