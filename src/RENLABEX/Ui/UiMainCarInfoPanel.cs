@@ -28,6 +28,8 @@ namespace RENLABEX.Ui
         [SerializeField]
         private UISprite m_uiSpriteRoleHpValue;
         [SerializeField]
+        private UISprite m_uiSpriteRoleMpValue;
+        [SerializeField]
         private UITable m_uiTableCarPassenger;
         [SerializeField]
         private UIToggle m_uiButtonPopList;
@@ -99,8 +101,7 @@ namespace RENLABEX.Ui
                 m_uiLabelCarName.text = carData.name;
             }
 
-            // Vehicle bars are drawn before the role info, and the role's energy fill below goes
-            // to the same sprite, so the player's energy is what the bar finally shows.
+            // Vehicle bars are drawn before the role info, whose bars are sprites of their own.
             OnCarHpChange();
             OnCarMpChange();
 
@@ -141,11 +142,10 @@ namespace RENLABEX.Ui
         {
             float value = m_uiMainWndLogic.SelfSprite.MechPropertyFight[CPropertyFightMechanism.TPropertyType.CurrMP];
             float valueMax = m_uiMainWndLogic.SelfSprite.MechPropertyFight[CPropertyFightMechanism.TPropertyType.MaxMP];
-            // Writes the same sprite as OnCarMpChange; whichever runs last decides the bar.
-            if (m_uiSpriteMpValue != null && valueMax > 0)
+            if (m_uiSpriteRoleMpValue != null && valueMax > 0)
             {
                 float percent = value / valueMax;
-                m_uiSpriteMpValue.fillAmount = percent;
+                m_uiSpriteRoleMpValue.fillAmount = percent;
             }
         }
 
