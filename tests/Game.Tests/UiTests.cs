@@ -19,12 +19,25 @@ namespace Game.Tests
         {
         }
 
+        // A window that needs the right fly word's panel, as the head info windows list theirs.
+        class FlyWordWindowLogic : BomberUiLogicBase
+        {
+            public FlyWordWindowLogic()
+            {
+                AddNeedResources(FlyWordPath, TUiResourceType.EPanel);
+            }
+
+            public bool Loaded { get { return m_ltNeedResources[0].ResObj != null; } }
+        }
+
         const int IconId = 91300001;
         const int EffectId = 91300002;
         const int ItemId = 20000001;
         const int Quality = 4;
         // An effect prefab of a bundle Assets/StreamingAssets/Art holds.
         const string EffectPath = "Assets/Source_UI/UISource/Source_Prefab/package_ui_commonNoticeWindow/ui_commonNoticeEffectWindow.prefab";
+        // The right fly word's panel, of the head info bundle.
+        const string FlyWordPath = "Assets/Source_UI/UISource/Source_Prefab/package_ui_RoamHeadInfo/RoamHeadInfo_Fly_FromRightLabelModel.prefab";
 
         readonly List<string> m_ltFile = new List<string>();
         readonly RewardWindowLogic m_aLogic = new RewardWindowLogic();
@@ -195,6 +208,53 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void PreloadedFlyWordPanelsWaitIdleInTheirPoolAndLeaveItNotFull()
+        {
+            Action<GameObject, string> fill = PrefabContent.fill;
+            // The fly word's prefab carries its script, as its file does.
+            PrefabContent.fill = (GameObject prefab, string strPath) =>
+            {
+                if (strPath.EndsWith("RoamHeadInfo_Fly_FromRightLabelModel.prefab", StringComparison.OrdinalIgnoreCase))
+                {
+                    prefab.AddComponent<UiRoamHeadInfoFlyTextPanel>();
+                }
+            };
+            FlyWordWindowLogic logic = new FlyWordWindowLogic();
+            try
+            {
+                logic.Open();
+                Assert.True(EngineLoop.RunUntil(() => logic.Loaded, 20));
+                UIRoamFlyWorldInfo info = new UIRoamFlyWorldInfo(UIRoamFlyConbination.FLYWORDTEXT.FLYWORDTEXT_RIGHT, E_FlyWordFontColor.E_FlyWordFontColor_Gray);
+                info.UiLogic = logic;
+                // The head info hangs in the UI layer, which the panels are moved to.
+                info.m_Parent = new GameObject("HeadInfo").transform;
+                info.m_Parent.gameObject.layer = 5;
+                info.PreLoadFlyTextPanel(10);
+
+                MemoryPool<UiRoamHeadInfoFlyTextPanel> pool = MemoryPoolManager.Instance.GetMemoryPool<UiRoamHeadInfoFlyTextPanel>(FlyWordPath);
+                Assert.Equal(10, pool.idle_size);
+                Assert.Equal(0, pool.use_size);
+                Assert.False(info.IsFull());
+            }
+            finally
+            {
+                MemoryPoolManager.Instance.ReleaseOne(FlyWordPath);
+                logic.Close();
+                PrefabContent.fill = fill;
+            }
+        }
+
+        [Fact]
+        public void RoamHeadInfoPoolsOfAPanelTypeAreReleasedAndMadeAgainOnTheNextAsk()
+        {
+            MemoryPool<UiRoamHeadInfoFlyTextPanel> pool = MemoryPoolManager.Instance.GetMemoryPool<UiRoamHeadInfoFlyTextPanel>(FlyWordPath);
+            MemoryPoolManager.Instance.Release();
+
+            Assert.NotSame(pool, MemoryPoolManager.Instance.GetMemoryPool<UiRoamHeadInfoFlyTextPanel>(FlyWordPath));
+            MemoryPoolManager.Instance.ReleaseOne(FlyWordPath);
+        }
+
+        [Fact]
         public void TheUseMorePopupOpenedForAnItemsDataKeepsNoItemOfAnEarlierOpening()
         {
             UiQuickItemUseMoreLogic popup = new UiQuickItemUseMoreLogic(null, null);
@@ -204,6 +264,20 @@ namespace Game.Tests
 
             Assert.Null(popup.ItemInfo);
             Assert.False(popup.IsWaitOpen || popup.IsShowing);
+        }
+
+        [Fact]
+        public void TheHeadNameOfADropItemWithoutItemDataIsItsPlainName()
+        {
+            UiRoamHeadInfoNamePanel panel = NewPanel<UiRoamHeadInfoNamePanel>("HeadName");
+            panel.Init();
+            // A drop item keeps no item data once destroyed (CDropItemSprite.Destroy).
+            RENLABEX.Game.CDropItemSprite drop = new RENLABEX.Game.CDropItemSprite(null);
+            drop.Name = "Gold";
+            panel.SetData(drop, null);
+            panel.SetActiveState(true);
+
+            Assert.Equal("Gold", panel.Text);
         }
 
         [Fact]
