@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using GameServer;
 using Xunit;
 
@@ -507,6 +508,31 @@ namespace Game.Tests
             Assert.False(role.FashionBuys.ContainsKey(2));
             Assert.Equal(40, role.Coin(3));
             fiona.Click(Window + "/CloseBtn");
+        }
+
+        [Fact]
+        public void FashionBuysCountdownFallsOnlyWithTheServersTimeWhileItsGoodsAreChosenAgainAndAgain()
+        {
+            const string Window = Players.Ui + "ui_0yuanpurchasewindow(Clone)";
+            const string Tab = Window + "/btnTable/toggle_model(Clone)";
+            PlayerRun wren = m_players.InWorld("wren");
+            // The minutes left of "Ends in 6 d 23 h 59 min".
+            Func<string, int> minutesLeft = screen =>
+            {
+                var left = Regex.Match(screen, Regex.Escape(Window + "/activityTime  \"") + "Ends in (\\d+) d (\\d+) h (\\d+) min\"");
+                Assert.True(left.Success, "no countdown");
+                return int.Parse(left.Groups[1].Value) * 1440 + int.Parse(left.Groups[2].Value) * 60 + int.Parse(left.Groups[3].Value);
+            };
+
+            int first = minutesLeft(Players.OpenFunction(wren, 79000237, Window + "/activityTime  \"Ends in "));
+            // Each good chosen starts its countdown again, with a tick in the next frame: 130 ticks of each good in a
+            // few seconds, which must not count as 130 seconds gone.
+            for (int i = 0; i < 130; i++)
+            {
+                wren.Type("click " + Tab + "#2/tabBtn\nframes 1\nclick " + Tab + "/tabBtn\nframes 1\n");
+            }
+            Assert.InRange(minutesLeft(wren.Show()), first - 1, first);
+            wren.Click(Window + "/CloseBtn");
         }
 
         [Fact]

@@ -630,8 +630,8 @@ namespace RENLABEX.Ui
         }
 
         /// <summary>
-        /// Ticks every second. It decrements endTime by one per tick and never below zero, then
-        /// shows endTime minus the current server time.
+        /// Ticks every second. It keeps endTime never below zero, then shows endTime minus the
+        /// current server time.
         /// </summary>
         void UpdateLeftTime()
         {
@@ -640,7 +640,6 @@ namespace RENLABEX.Ui
                 CancelInvoke("UpdateLeftTime");
                 return;
             }
-            curData.endTime--;
             if (curData.endTime < 0)
             {
                 curData.endTime = 0;
