@@ -415,10 +415,8 @@ namespace RENLABEX.Ui
                                 }
                                 else
                                 {
-                                    if (m_uiButtonActivity != null)
+                                    if (m_uiButtonActivity != null && aActivityInfo.ButtonJumpType != null)
                                     {
-                                        // This branch reads ButtonJumpType without a null check,
-                                        // unlike the branch above.
                                         if (aActivityInfo.ButtonJumpType.ActivityBtnEvent == RENLABEX.Game.E_ActivityBtnType.NoButton)
                                         {
                                             m_uiButtonActivity.gameObject.SetActive(false);
@@ -440,7 +438,7 @@ namespace RENLABEX.Ui
                                         if (m_traShowTimeRoot != null)
                                             m_traShowTimeRoot.gameObject.SetActive(true);
 
-                                        if (m_uiLabelShowTime != null)
+                                        if (m_uiLabelShowTime != null && aActivityInfo.ButtonJumpType != null)
                                             m_uiLabelShowTime.text = aActivityInfo.ButtonJumpType.TimeRangeStrText;
                                         if (m_uiButtonActivity != null)
                                             m_uiButtonActivity.gameObject.SetActive(false);
