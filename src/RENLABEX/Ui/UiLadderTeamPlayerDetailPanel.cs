@@ -171,7 +171,8 @@ namespace RENLABEX.Ui
 
             /// <summary>
             /// Skill id 0 means an empty slot, and the slot is hidden. That only happens when the
-            /// switch object is assigned. Otherwise the lookup and icon still run for id 0.
+            /// switch object is assigned. Otherwise the lookup still runs for id 0. An id missing
+            /// from the table sets no icon.
             /// </summary>
             public void SetUp(int skillID, NGUIPanelBase aNGuiPanel)
             {
@@ -191,10 +192,8 @@ namespace RENLABEX.Ui
                 SkillTemplate aSkill = null;
                 AData<SkillTemplate>.Dict.TryGetValue(skillID, out aSkill);
 
-                if (uiSkillIcon != null)
+                if (uiSkillIcon != null && aSkill != null)
                 {
-                    // An id missing from the table leaves aSkill null, and reading its icon then
-                    // throws.
                     aNGuiPanel.SetIcon(uiSkillIcon, aSkill.icon);
                 }
             }
