@@ -376,19 +376,19 @@ public static class CTools
     /// <summary>
     /// A time left in milliseconds; with days it starts with the days: "d:HH:mm:ss".
     /// </summary>
-    public static string GetTimeFormatForItemLimitedtime(int nMilliseconds)
+    public static string GetTimeFormatForItemLimitedtime(long nMilliseconds)
     {
-        int nSeconds = nMilliseconds / 1000;
+        long nSeconds = nMilliseconds / 1000;
         if (nSeconds < 0)
         {
             nSeconds = 0;
         }
-        int nDays = nSeconds / 86400;
-        string strTime = Get00_00_00TimeFormat((nSeconds % 86400) * 1000);
+        long nDays = nSeconds / 86400;
+        string strTime = Get00_00_00TimeFormat((int)(nSeconds % 86400) * 1000);
         return nDays > 0 ? nDays + ":" + strTime : strTime;
     }
 
-    public static string GetTimeFormatForItemLimitedtimeForTips(int nMilliseconds)
+    public static string GetTimeFormatForItemLimitedtimeForTips(long nMilliseconds)
     {
         return GetTimeFormatForItemLimitedtime(nMilliseconds);
     }

@@ -110,7 +110,7 @@ namespace RENLABEX.Ui
             }
             // The remaining seconds are converted to milliseconds for the time formatter.
             int time = (int)(luckData.acEndTime - mLogic.m_iMoudlePlay.Master.CurServerTime);
-            this.SetLabelText(dayTime, CTools.GetTextByStrID(90098574, CTools.GetTimeFormatForItemLimitedtime(time * 1000)));
+            this.SetLabelText(dayTime, CTools.GetTextByStrID(90098574, CTools.GetTimeFormatForItemLimitedtime(time * 1000L)));
         }
 
         private void OnClickCloseBtn(GameObject go)

@@ -354,7 +354,7 @@ namespace RENLABEX.Ui
                         co = 0;
                         TimeCallBack.StopAllSelf(this);
                     }
-                    m_uiCountDownLabel.text = CTools.GetTextByStrID(90176462, CTools.GetTimeFormatForItemLimitedtimeForTips(co * 1000));
+                    m_uiCountDownLabel.text = CTools.GetTextByStrID(90176462, CTools.GetTimeFormatForItemLimitedtimeForTips(co * 1000L));
                 }, TimeCallBack.E_Style.Loop);
             }
 
