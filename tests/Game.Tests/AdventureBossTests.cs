@@ -559,6 +559,22 @@ namespace Game.Tests
             Assert.Contains(role.DragonTeam.Content, new[] { "Join us!", "All welcome!", "Hunt dragons!", "Fight as one.", "Be brave." });
         }
 
+        [Fact]
+        public void DragonTeamPlatformsSearchShowsItsClearButtonWhichLeavesTheSearch()
+        {
+            const string Platform = Players.Ui + "ui_goldteam_mainwindow(Clone)";
+            PlayerRun drc = m_players.InWorld("drc");
+            string opened = Players.OpenFunction(drc, 79003015, Platform + "/m_uiNoHasListParam\n");
+            drc.Type("type " + Platform + "/m_uiFindText Nobody\n");
+            drc.Click(Platform + "/m_btnFindButton");
+            drc.WaitFor(Platform + "/m_btnClearFindButton\n");
+            drc.Click(Platform + "/m_btnClearFindButton");
+            drc.WaitFor(screen => !screen.Contains(Platform + "/m_btnClearFindButton\n"), "the search left");
+            drc.Click(Platform + "/m_CloseBtn");
+
+            Assert.DoesNotContain(Platform + "/m_btnClearFindButton\n", opened);
+        }
+
         /// <summary>
         /// A dragon team formed by the leader under its name, two roles that found it respond, the first urges the leader
         /// (759 -> 761: the leader's closed window opens again; 760: the urger's cool down counts), the leader starts it and

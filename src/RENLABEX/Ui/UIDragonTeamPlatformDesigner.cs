@@ -368,7 +368,7 @@ namespace RENLABEX.Ui
 
         void SetUpFindActive(bool bFind)
         {
-            CommonDesigner.SetObjectVisable(m_btnClearFindButton, false);
+            CommonDesigner.SetObjectVisable(m_btnClearFindButton, !bFind);
             CommonDesigner.SetObjectVisable(m_uiFriendAndUnion, false);
         }
         void OnClickHelp(GameObject go)
