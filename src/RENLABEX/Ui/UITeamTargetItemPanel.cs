@@ -104,11 +104,11 @@ namespace RENLABEX.Ui
             {
                 m_SelectToggle.value = true;
             }
-            mInstanceGroupId = 0;
             if (TargetLogic.TempTargetTemplateData != null && TargetLogic.TempTargetTemplateData.iId == TargetTemplteData.iId)
             {
                 return;
             }
+            mInstanceGroupId = 0;
             TargetLogic.TempTargetTemplateData = TargetTemplteData;
             RefreshGroup();
         }
