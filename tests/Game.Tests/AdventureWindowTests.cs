@@ -268,19 +268,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ExpeditionChestCountsTheWinsItNeedsAndIsNotTakenBeforeThem()
-        {
-            const string Window = Players.Ui + "ui_ghost_mainwindow(Clone)";
-            PlayerRun exf = m_players.InWorld("exf");
-
-            string opened = Players.OpenFunction(exf, 79003009, Window + "/m_uiPoint  \"0/3\"\n");
-
-            Assert.Contains(Window + "/m_uiBoxClick\n", opened);
-            Assert.DoesNotContain(Window + "/m_uiIconGot\n", opened);
-            Assert.DoesNotContain(Window + "/m_objRedPoint\n", opened);
-        }
-
-        [Fact]
         public void ExpeditionChallengeFoughtKillsTheFoesCopyInItsWorldAndAFoeOnlineIsFoughtOnlyWhenConfirmed()
         {
             const string Window = Players.Ui + "ui_ghost_mainwindow(Clone)";

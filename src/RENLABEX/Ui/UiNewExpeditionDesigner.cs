@@ -167,13 +167,11 @@ namespace RENLABEX.Ui
             }
 
             // The chest is drawn in its state: claimed shows the got icon instead of the click
-            // icon, claimable shows the red dot and the shake tween (its rotation reset first),
-            // and the label counts the wins against those the chest needs.
+            // icon, and claimable shows the red dot and the shake tween (its rotation reset first).
             var eRewardState = m_iUiLogic.NewExpeditionProgressInfo.eRewardState;
             CommonDesigner.SetObjectVisable(m_uiIconGot, eRewardState == E_ExpeditionChestRewardState.Got);
             CommonDesigner.SetObjectVisable(m_uiBoxClick, eRewardState != E_ExpeditionChestRewardState.Got);
             CommonDesigner.SetObjectVisable(m_objRedPoint, eRewardState == E_ExpeditionChestRewardState.CanGet);
-            SetLabelText(m_uiPoint, m_iUiLogic.NewExpeditionProgressInfo.RewardChallengeNum + "/" + ExpeditionConfigData.Get().day_reward_num);
             if (m_uiCanGet != null)
             {
                 m_uiCanGet.transform.localRotation = Quaternion.identity;
