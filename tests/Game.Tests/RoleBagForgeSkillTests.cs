@@ -623,6 +623,7 @@ namespace Game.Tests
             hxt.Click(Players.Ui + "ui_newfunctionwindow(Clone)/OnClickClose");
             // The first task handed in at its NPC (as the task's job does it), and the next one taken there.
             hxt.Click(Players.Ui + "ui_mainleftlistwindow(Clone)/m_uiSmallTaskPanel/m_uiListControl/mainleftlistwindow_task_tasklistmodle(Clone)/m_objCollider");
+            hxt.WaitFor(Talk + "/m_uiLabelContent  \"You made it. Welcome to the village.\"\n");
             hxt.Click(Talk + "/m_objCollider");
             hxt.WaitFor(Talk + "/m_uiConfirmInterface/ui_taskdetailwindow_copy(Clone)/m_uiLabelName  \"Report to the Village Elder\"\n");
             hxt.Click(Talk + "/m_uiConfirmInterface/ui_taskdetailwindow_copy(Clone)/m_objSure");
