@@ -364,8 +364,9 @@ namespace Game.Tests
         {
             PlayerRun una = m_players.InWorld("una");
             RoleState role = m_players.Role("una");
-            // The wolf's antique stays shown (ui_antique_tipswindow), so the window opens on the high camera: paths without
-            // their root.
+            // The wolf's antique stays shown (ui_antique_tipswindow), its stand's model a second after it, so the window opens
+            // on the high camera (waited for: a window moved there in the frame that its tab opens drops the tab's first
+            // refresh): paths without their root.
             string window = Welfare.Substring(Players.Ui.Length);
             string tomb = TombOrder.Substring(Players.Ui.Length);
             string shop = tomb + "payObj/payInfoPanel/";
@@ -374,6 +375,7 @@ namespace Game.Tests
 
             // A wolf defeated does the order's task, whose 100 experience is the first level's need (20060).
             TasksCombatDungeonsTests.KillTheWolf(una);
+            una.WaitFor("UI Root 3dUI/3dUI Camera/spriteAntiqueStands\n");
             Players.OpenFunction(una, 79000031, window + "UW_InvertedBucket\n");
             una.Click(window + "UW_InvertedBucket");
             una.WaitFor(tomb + "tombLevelObj/levelText  \"1\"\n");
