@@ -843,8 +843,10 @@ namespace Game.Tests
             gus.Click(Recharge + "theReturnBtn");
             // A Field Wolf killed drops an antique.
             KillAWolf(gus, "gus");
-            // The antique's tip stays shown: the frame, opened once it shows, comes over it (on the high camera).
+            // The antique's tip stays shown: the frame, opened once it shows its stand (a second after it), comes over it
+            // on the high camera, as the tomb order's test waits for it.
             gus.WaitFor("ui_antique_tipswindow(Clone)/m_uiAntiqueNameLabel  \"Bronze mirror\"\n");
+            gus.WaitFor("UI Root 3dUI/3dUI Camera/spriteAntiqueStands\n");
             int silver = m_players.Role("gus").Coin(2);
             Players.OpenFunction(gus, 79000050, FirstTab);
             OpenTab(gus, "Appraise", Antiques + "m_aListControl/antiquecommon_antiquemodel(Clone)/m_uiAntiqueName  \"Bronze mirror\"\n");
