@@ -294,6 +294,12 @@ namespace RENLABEX.Ui
                 return;
             }
             m_aTaskInfo = panel.TaskInfo;
+            // As in ShowFinished, a task that cannot be given up is reported as accepted as soon
+            // as its call opens.
+            if (!m_aTaskInfo.aTaskData.propData.bCanGiveup)
+            {
+                SendTaskMsgToServer();
+            }
             m_uiTaskPhoneDeputeListPanel = panel;
             if (m_traTalkAnim != null)
             {
@@ -510,8 +516,8 @@ namespace RENLABEX.Ui
         private void OnClickAgreeBtn(GameObject go)
         {
             // A task that can be given up waits for the server. OnAcceptSuccess then closes the
-            // screen. A task that cannot be given up was already sent in ShowFinished, so here the
-            // screen closes at once.
+            // screen. A task that cannot be given up was already sent when its call opened, so here
+            // the screen closes at once.
             if (m_aTaskInfo != null && m_aTaskInfo.aTaskData.propData.bCanGiveup)
             {
                 SendTaskMsgToServer();
