@@ -97,6 +97,20 @@ namespace Game.Tests
             Assert.Contains(Help + "m_traNothingRoot\n", help);
         }
 
+        [Fact]
+        public void TheOrdersWindowsWaitForTheNextOrderRunsOutAndLetsTheMemberGo()
+        {
+            PlayerRun bea = Bea();
+            // The wait as the server gives it two seconds before the day's end (997).
+            m_players.Server.SessionOf("bea").Send(997, new message.SAdventureSupportRedirectUiInfo997 { restTime = 2 });
+            bea.WaitFor(Orders + "m_traDownCountRoot/m_uiLabelCoolCount  \"Next order in\"\n");
+            string over = bea.WaitFor(Orders + "m_uiLabelTipsTxt  \"Take an order from the union's order keeper.\"\n");
+            Close(bea, Orders + "m_uiBtnClose", Orders);
+
+            Assert.DoesNotContain("m_traDownCountRoot", over);
+            Assert.Contains(Orders + "m_uiSpriteGoRedPoint\n", over);
+        }
+
         /// <summary>The member goes into the union territory and the orders window's Go walks it to the keeper, whose service the code
         /// opens on arriving (its type, FindWhichNpc: UnioinOrder) and offers an order.</summary>
         static string OfferedOrder(PlayerRun player)

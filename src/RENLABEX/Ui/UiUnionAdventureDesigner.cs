@@ -203,8 +203,8 @@ namespace RENLABEX.Ui
             if (!IsCountingDown)
                 return;
 
-            // The label refreshes only while more than 1000 ticks remain before the target.
-            if (this.m_nOrderStartDownCount - CTools.TickCount() > 1000)
+            // The label refreshes once more than 1000 ticks have passed since its latest refresh.
+            if (CTools.TickCount() - this.m_nOrerStartTickCount > 1000)
             {
                 this.SetOrderStartDownCount();
             }
