@@ -685,8 +685,12 @@ namespace RENLABEX.Ui
         }
         private void OnRefreshWarDeclareData(CUnionTerritoyInfo info)
         {
+            // In Init's order, so the refresh shows no button that the stage or the member's
+            // permission hides.
+            SetItemsState();
             SetUpCUnionTerritoyInfo(info);
             InitDesigner();
+            SetPermission();
         }
 
         public void SetUpCUnionTerritoyInfo(CUnionTerritoyInfo aCUnionTerritoyInfo)
