@@ -281,6 +281,18 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void VipTitleTabWhosePrefabHasNoSignSpriteIsSetUpAndSelected()
+        {
+            UiVipTitleItemPanel panel = NewPanel<UiVipTitleItemPanel>("VipTitle");
+            typeof(UiVipTitleItemPanel).GetField("theVip_NoticSprite", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(panel, null);
+            // Its gift can be taken and the tab was not seen yet, so its red dot is on.
+            panel.InitItem(new UiPayMoneyLogic.TheVipInfo { theVIPID = 1, isHaveGetGift = UiPayMoneyLogic.VipGiftState.CanGet, theData = new VipData { viplevel = 1 } }, 0, true, false);
+
+            Assert.True(panel.transform.Find("theVip_toggle").GetComponent<UIToggle>().value);
+            Assert.True(panel.transform.Find("theVip_RedPoiont").gameObject.activeSelf);
+        }
+
+        [Fact]
         public void EffectLoadPanelLoadsNothingForAnEffectIdWithoutARow()
         {
             UiEffectLoadPanel panel = NewPanel<UiEffectLoadPanel>("EffectLoad");

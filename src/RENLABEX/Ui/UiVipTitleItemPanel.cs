@@ -77,11 +77,9 @@ namespace RENLABEX.Ui
                 theVip_RedPoiont.SetActive(theInfo.isHaveGetGift == UiPayMoneyLogic.VipGiftState.CanGet && !isKnow);
             }
 
-            // Dereferences theVip_NoticSprite before the null check below, so the field must be
-            // assigned.
-            theVip_NoticSprite.gameObject.SetActive(false);
             if (theVip_NoticSprite != null)
             {
+                theVip_NoticSprite.gameObject.SetActive(false);
                 // 是否有标签
                 if (theInfo.theData.vip_gift_iocn != 0)
                 {
