@@ -109,6 +109,23 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AHeadFrameCardOfAFrameTheRoleOwnsForGoodAsksBeforeItIsUsed()
+        {
+            // Its para4 is the head frame that a new role owns with no time limit (2716), its para1 the ask's item.
+            const int Card = 54800001;
+            PlayerRun fay = m_players.InWorld("fay");
+            m_players.Server.SessionOf("fay").GiveItem(Card, 1);
+
+            OpenRoleAndBag(fay);
+            fay.Click(Bag + "/OnClickNormalItems");
+            ClickItemButton(fay, Cell, "Bronze frame card", Button);
+            fay.WaitFor("ui_commontooltipwindow(Clone)/m_UILabelMsgContent  \"You already own this head frame for good. Use the card for Gold x10?\"\n");
+            // Agreed, it is used (142 -> 121, 143).
+            fay.Click("UI Root 2dUI High/2dUI High Camera/ui_commontooltipwindow(Clone)/m_objRightBtn");
+            fay.WaitFor(screen => m_players.Role("fay").Count(Card) == 0, "the card used");
+        }
+
+        [Fact]
         public void RoleFramesAttributePageShowsTheFightPropertiesTheServerSent()
         {
             const string Row = Players.Ui + "ui_role_attributwindow(Clone)/m_uiTableAttr/roleattribut_attribute_model(Clone)/m_trsAttrGroup/role_attribute_model(Clone)/m_arrAttrContent";

@@ -2483,12 +2483,12 @@ namespace RENLABEX.Game
                         nWarnId = 90178341;
                         // A permanent entry is one with nLastTime of -1. Only then does the player
                         // get a confirmation box before the send.
-                        bPodAddFaced = m_iMoudlePlay.RoleInfo.LtChatPopItemInfos.Exists(p => p.nDataId == itemData.para4 && p.nLastTime == -1);
+                        bPodAddFaced = m_iMoudlePlay.RoleInfo.LtHeadFrameItemInfos.Exists(p => p.nDataId == itemData.para4 && p.nLastTime == -1);
                     }
                     else if (itemData.type == (int)EItemType.ADD_CHAT_FACADE_TYPE)
                     {
                         nWarnId = 90178340;
-                        bPodAddFaced = m_iMoudlePlay.RoleInfo.LtHeadFrameItemInfos.Exists(p => p.nDataId == itemData.para4 && p.nLastTime == -1);
+                        bPodAddFaced = m_iMoudlePlay.RoleInfo.LtChatPopItemInfos.Exists(p => p.nDataId == itemData.para4 && p.nLastTime == -1);
                     }
                     if (bPodAddFaced)
                     {
