@@ -1,5 +1,10 @@
+using System.IO;
+using System.Reflection;
 using GameServer;
+using LiteExtra;
 using message;
+using RENLABEX.Data;
+using RENLABEX.Ui;
 using Xunit;
 
 namespace Game.Tests
@@ -184,6 +189,28 @@ namespace Game.Tests
             Assert.Equal(2, role.Count(30100002));
             Assert.Equal(0, role.Count(51028001));
             Assert.Equal(3, role.Count(RoleState.StrengthenStone));
+        }
+
+        [Fact]
+        public void ASortTheSynthesisWindowIsOpenedWithPicksThatSortsEntryOfItsFirstPopup()
+        {
+            // Two sorts of item_hecheng, as the window's first popup lists them (GetHCBaseType, as the window opens).
+            string file = DataTableTests.WriteTable("id\tsort\tsubtype\titem_ids", "1\t1\t1\t51028001", "2\t2\t1\t30100002");
+            try
+            {
+                AData<HeChengBaseData>.UnLoad();
+                AData<HeChengBaseData>.LoadByFullPath(file);
+                var combine = new UiCombineLogic(null, E_CombineType.Combine);
+                typeof(UiCombineLogic).GetMethod("GetHCBaseType", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(combine, null);
+                combine.GetItemBySort(2);
+
+                Assert.Equal(1, combine.SelectListIndex);
+            }
+            finally
+            {
+                AData<HeChengBaseData>.UnLoad();
+                File.Delete(file);
+            }
         }
 
         [Fact]

@@ -110,8 +110,8 @@ namespace RENLABEX.Ui
         }
 
         /// <summary>
-        /// The catalogue must be built before Paras are applied, because GetItemBySort and
-        /// GetItemBySubType search m_ltCombineValues.
+        /// The catalogue must be built before Paras are applied, because GetItemBySort searches
+        /// m_dicHCBaseType and GetItemBySubType searches m_ltCombineValues.
         /// </summary>
         private void GetCombineOrForgeList()
         {
@@ -265,16 +265,16 @@ namespace RENLABEX.Ui
         }
 
         /// <summary>
-        /// Stores the index of the first sort that matches. If nothing matches, the previous index
-        /// stays.
+        /// Stores the index of the sort among the sorts of m_dicHCBaseType, in the order popup 1
+        /// lists them. If nothing matches, the previous index stays.
         /// </summary>
         public void GetItemBySort(int nSort)
         {
-            if(m_ltCombineValues != null && m_ltCombineValues.Count > 0)
+            if(m_dicHCBaseType != null && m_dicHCBaseType.Count > 0)
             {
-                for(int i = 0; i < m_ltCombineValues.Count; i++)
+                for(int i = 0; i < m_dicHCBaseType.Count; i++)
                 {
-                    if(m_ltCombineValues[i].m_nSort == nSort)
+                    if(m_dicHCBaseType.Keys.ElementAt(i) == nSort)
                     {
                         m_nSelectListIndex = i;
                         return;
