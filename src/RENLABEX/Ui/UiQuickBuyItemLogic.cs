@@ -567,6 +567,10 @@ namespace RENLABEX.Ui
                     case QuickBuyItemType.GoldShop:
                         data.itemBuyType = 7;
                         break;
+
+                    case QuickBuyItemType.LuckWheelShop:
+                        data.itemBuyType = 8;
+                        break;
                 }
                 if (data.itemBuyType != 0)
                 {
