@@ -151,15 +151,15 @@ namespace RENLABEX.Ui
             AddNeedResources(strDesigeerPath, TUiResourceType.EUi, false);
             AddNeedResources(const_strItemPanelPath, TUiResourceType.EPanel, false);
             AddNeedResources(const_strRecordPanelPath, TUiResourceType.EPanel, false);
+            //防止从帮派分配界面跳过来的
+            equipLevelIndex = 0;
+            equipPosId = 0;
+
             // Sends the rules request with modify false and zero levels, which only fetches the
             // current rule levels.
             UnionExchange.SendCModifyRules2213(false, 0, 0);
             SendPullUnionExchangeGoodsMsg(UnionExchange.CurStoragePage);
             RefreshBagItemsCell();
-
-            //防止从帮派分配界面跳过来的
-            equipLevelIndex = 0;
-            equipPosId = 0;
 
             LtStrEquipLvRules = GetRules(E_RuleType.EquipLevelConfig);
             LtStrMemberLvRules = GetRules(E_RuleType.MemberLevelConfig);
