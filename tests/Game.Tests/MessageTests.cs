@@ -8,6 +8,7 @@ using System.Net.Sockets;
 using System.Threading;
 using LiteNet;
 using message;
+using RENLABEX.Game;
 using RENLABEX.Net;
 using Xunit;
 
@@ -155,6 +156,18 @@ namespace Game.Tests
                 client.GetLiteNet().ToDisconnect();
                 listener.Stop();
             }
+        }
+
+        [Fact]
+        public void StampLogicReleasedAsThePlayModuleReleasesItLeavesNoHandlerForItsReplies()
+        {
+            var stamp = new CLogicStamp(null);
+            stamp.Create();
+            stamp.Release();
+
+            // A registered id is decoded and handed on; an id with no handler left gives nothing.
+            var package = new LiteClientEvent.EventArgsPackage(new LiteData { Id = (ushort)ProtocolId.Server.SupdateStampsMsg566, Context = new byte[0] });
+            Assert.Null(ATPackage.Instance.AsyncAnalysisMessage(null, package));
         }
     }
 }

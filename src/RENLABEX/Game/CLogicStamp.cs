@@ -113,7 +113,7 @@ namespace RENLABEX.Game
             ATPackage.Instance.RegistResponseCallback<SStampsProgressMsg565>(565, HandleSStampsProgressMsg);
             ATPackage.Instance.RegistResponseCallback<SupdateStampsMsg566>(566, HandleSupdateStampsMsg);
         }
-        void Release()
+        public override void Release()
         {
             ATPackage.Instance.UnregistResponseCallBack<SPackageResultMsg563>(563, HandleSPackageResultMsg);
             ATPackage.Instance.UnregistResponseCallBack<SStampsProgressMsg565>(565, HandleSStampsProgressMsg);
