@@ -63,6 +63,7 @@ namespace RENLABEX.Ui
                 m_ListControl.Release(UiLogic);
             }
             lt_Infos = null;
+            TimeCallBack.StopAllSelf(go);
             base.Release();
         }
 
