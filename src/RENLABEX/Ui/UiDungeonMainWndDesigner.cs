@@ -166,7 +166,7 @@ namespace RENLABEX.Ui
             }
             // Repeats every second with no end. RefreshTime stops the handle once the dungeon
             // logic is gone.
-            TimeCallBack.BeginForNormalCallBack(this, 1f, new TimeCallBack.DelegateNormalCallBack(this.RefreshTime), TimeCallBack.E_Style.E_Style_Repeat);
+            this.m_aCNormalCallBackInfo = TimeCallBack.BeginForNormalCallBack(this, 1f, new TimeCallBack.DelegateNormalCallBack(this.RefreshTime), TimeCallBack.E_Style.E_Style_Repeat);
         }
 
         public override void OnSelfEnterScene()
