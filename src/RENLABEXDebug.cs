@@ -4,11 +4,13 @@ using LiteCommon;
 public class RENLABEXDebug
 {
     /// <summary>
-    /// Replaces any existing debugger with a new instance.
+    /// Creates the debugger on the first call; later calls return the same instance, which keeps
+    /// its log file open.
     /// </summary>
     public static RENLABEXDebugger WiDebugInit_NotForUnitTest()
     {
-        Debugger = new RENLABEXDebugger();
+        if (Debugger == null)
+            Debugger = new RENLABEXDebugger();
 
         return Debugger;
     }
