@@ -840,6 +840,42 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void DetailsRefusedForACancelledDragonTeamLeaveNoSecondWindowToTheNextTeamsDetails()
+        {
+            const string Platform = Players.Ui + "ui_goldteam_mainwindow(Clone)";
+            const string Create = Players.Ui + "ui_goldteam_creatwindow(Clone)";
+            const string Row = Platform + "/m_aListControl/goldteammain_listmodel(Clone)/";
+            const string Details = Players.Ui + "ui_goldteam_detailjoinwindow(Clone)";
+            PlayerRun dgo = m_players.InWorld("dgo");
+            foreach ((string user, string name) in new[] { ("dga", "Ghosts"), ("dgu", "Ghouls") })
+            {
+                PlayerRun run = m_players.InWorld(user);
+                Players.OpenFunction(run, 79003015, Platform + "/m_CreateBtn\n");
+                run.Click(Platform + "/m_CreateBtn");
+                run.Type("type " + Create + "/m_NameInput " + name + "\n");
+                run.Click(Create + "/m_RegisterBtn");
+                run.WaitFor(screen => m_players.Role(user).DragonTeam != null, "the team formed");
+            }
+            Players.OpenFunction(dgo, 79003015, Platform + "/m_uiNoHasListParam\n");
+            dgo.Type("type " + Platform + "/m_uiFindText Ghosts\n");
+            dgo.ClickUntil(Platform + "/m_btnFindButton", Row + "m_TeamName  \"Ghosts\"\n");
+            // The leader cancels its team (757); the row's details are then refused (766 -> 767 with 0) and open nothing.
+            PlayerRun dga = m_players.InWorld("dga");
+            RoleState leader = m_players.Role("dga");
+            dga.Click(Create + "/m_CancleCreateBtn");
+            dga.Click(Players.Ui + "ui_goldteam_tipswindow(Clone)/m_CancleCreateBtn");
+            dga.WaitFor(screen => leader.DragonTeam == null, "the team cancelled");
+            dgo.Click(Row + "m_CheckBtn");
+            // The other team's details open once; their close leaves none open.
+            dgo.Type("type " + Platform + "/m_uiFindText Ghouls\n");
+            dgo.ClickUntil(Platform + "/m_btnFindButton", Row + "m_TeamName  \"Ghouls\"\n");
+            dgo.Click(Row + "m_CheckBtn");
+            dgo.WaitFor(Details + "/m_TeamName  \"Ghouls\"\n");
+            dgo.Click(Details + "/m_CloseBtn");
+            dgo.WaitFor(screen => !screen.Contains(Details), "the details closed");
+        }
+
+        [Fact]
         public void DragonTeamSwearsBrothersAtTheOathMasterWhoTakeAnApplicantAndChangeTheirTitle()
         {
             const string Window = Players.Ui + "ui_dragongroup_mainwindow(Clone)";

@@ -94,13 +94,17 @@ namespace RENLABEX.Ui
         //查看龙团详细信息消息下行
         private void CheckTeamInfoDownMsg(message.SSendGroupInfo767 vMsg)
         {
-            // Any result code other than 1 is ignored, leaving the window closed and
-            // DragonTeamInfo unchanged.
+            // Any result code other than 1 leaves the window closed and DragonTeamInfo
+            // unchanged; as Close never runs then, the 767 handler is dropped here.
             if (vMsg.resultCode == 1)
             {
                 DragonTeamInfo = vMsg;
                 Open();
            
+            }
+            else
+            {
+                ATPackage.Instance.UnregistResponseCallBack<message.SSendGroupInfo767>(767, CheckTeamInfoDownMsg);
             }
         }
         #endregion
