@@ -66,6 +66,7 @@ namespace RENLABEX.Ui
             // so both stay the same length.
             ToolsForUI.ClearPanelList(ref m_lMainOperaBtnPanelListButton, m_iUiLogic);
 			m_lMainOperaBtnInfo.Clear();
+            m_timer.StopAllSelf();
             base.Release();
         }
     
@@ -238,8 +239,9 @@ namespace RENLABEX.Ui
 		{
 			RefreshListFunc();
 		
-			// Besides the immediate refresh, starts a looping 0.3 second callback on m_timer that
-			// keeps re-applying the list.
+			// Besides the immediate refresh, restarts the one looping 0.3 second callback on m_timer
+			// that keeps re-applying the list.
+			TimeCallBack.Stop(aInfo);
 			aInfo = TimeCallBack.BeginForNormalCallBack(m_timer, 0.3f, RefreshListEveryFrame, TimeCallBack.E_Style.E_Style_Repeat);
 			
 		}
