@@ -97,6 +97,8 @@ namespace RENLABEX.Ui
                 // Release assumes a target was set. If SetData never ran, m_aAim is null and this
                 // throws.
                 CGameMaster.Instance.MoudlePlay.World.EventUpdateOrganName -= this.OnUpdateOrganName;
+                CGameMaster.Instance.MoudlePlay.FightLogic.EventSpriteUpdatePKState -= this.SpriteUpdatePKState;
+                CGameMaster.Instance.MoudlePlay.FightLogic.EventAimSpriteUpdate -= this.SpriteUpdatePKState;
 
                 m_aAim.MechPropertyFight.DelPropertyFightChangeCB( CPropertyFightMechanism.TPropertyType.HpCur, OnAimHpChange );
                 m_aAim.MechPropertyFight.DelPropertyFightChangeCB( CPropertyFightMechanism.TPropertyType.hpMax, OnAimHpChange );
