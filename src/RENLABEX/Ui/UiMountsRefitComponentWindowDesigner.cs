@@ -134,8 +134,6 @@ namespace RENLABEX.Ui
                 m_traRefitSuccessEff.gameObject.SetActive(false);
             }
 
-            // Subscribed here but not unsubscribed in Release, so this designer keeps receiving
-            // refit success events while the mount logic lives.
             m_Logic.MoudlePlay.LogicMount.EventReformMountEquipSuccess += ReformMountEquipSuccess;
 
             m_Logic.EventUpDataDesigner += UpDataDesigner;
@@ -691,6 +689,7 @@ namespace RENLABEX.Ui
             }
 
             m_Logic.EventUpDataDesigner -= UpDataDesigner;
+            m_Logic.MoudlePlay.LogicMount.EventReformMountEquipSuccess -= ReformMountEquipSuccess;
 
         }
 
