@@ -58,8 +58,8 @@ namespace RENLABEX.Ui
             switch (_type)
             {
                 case TombOrderType.TombOrder:
-                    // For the normal track the handler is added without removing first, so
-                    // repeated Init calls stack handlers; the super track removes before adding.
+                    // Removing before adding keeps one handler when Init runs again on a reused cell.
+                    m_iLogic.MoudlePlay.LogicWelfare.EventRefreshTombOrderData -= RefreshShopItem;
                     m_iLogic.MoudlePlay.LogicWelfare.EventRefreshTombOrderData += RefreshShopItem;
                     break;
                 case TombOrderType.Supper_tomb:
