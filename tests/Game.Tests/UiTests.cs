@@ -296,5 +296,24 @@ namespace Game.Tests
             Assert.Null(panel.EffecTransform);
             Assert.Equal(0, parent.transform.childCount);
         }
+
+        [Fact]
+        public void RebirthCountdownReleasedAfterItStartedCountsNoFurther()
+        {
+            UiReBirthCDLabelLogic logic = new UiReBirthCDLabelLogic(null);
+            // The time that Open(5) keeps; the window itself needs the game's UI manager, so it is not opened.
+            typeof(UiReBirthCDLabelLogic).GetField("m_cdTime", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(logic, 5);
+            UiReBirthCDLabelDesigner panel = NewPanel<UiReBirthCDLabelDesigner>("ReBirthCD");
+            UILabel label = panel.transform.Find("m_aLabel").GetComponent<UILabel>();
+            panel.UiLogic = logic;
+            panel.Init();
+            panel.ShowFinished();
+            // As the window's close releases it, after the count's first second.
+            EngineLoop.Run(15);
+            panel.Release();
+            EngineLoop.Run(30);
+
+            Assert.Equal("4", label.text);
+        }
     }
 }

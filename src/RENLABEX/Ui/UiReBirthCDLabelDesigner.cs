@@ -39,8 +39,8 @@ namespace RENLABEX.Ui
                 m_aLabel.text = m_iUiLogic.cdTime.ToString();
             }
 
-            // This repeats every second until Close; the label serves as the timer's target.
-            TimeCallBack.BeginForNormalCallBack(m_aLabel, 1.0f, DelegateNormalCallBack, TimeCallBack.E_Style.E_Style_Repeat);
+            // This repeats every second until Close, whose Release stops it.
+            TimeCallBack.BeginForNormalCallBack(this, 1.0f, DelegateNormalCallBack, TimeCallBack.E_Style.E_Style_Repeat);
         }
 
         void DelegateNormalCallBack(System.Object iTarget)
