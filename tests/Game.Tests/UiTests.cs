@@ -315,5 +315,26 @@ namespace Game.Tests
 
             Assert.Equal("4", label.text);
         }
+
+        [Fact]
+        public void RebirthCountdownShownAgainAfterItsEndCountsFromItsFullTime()
+        {
+            UiReBirthCDLabelLogic logic = new UiReBirthCDLabelLogic(null);
+            typeof(UiReBirthCDLabelLogic).GetField("m_cdTime", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(logic, 5);
+            UiReBirthCDLabelDesigner panel = NewPanel<UiReBirthCDLabelDesigner>("ReBirthCD");
+            UILabel label = panel.transform.Find("m_aLabel").GetComponent<UILabel>();
+            panel.UiLogic = logic;
+            panel.Init();
+            panel.ShowFinished();
+            EngineLoop.Run(55);
+            panel.Release();
+            // The closed window's view is kept and shown again for the next count.
+            panel.UiLogic = logic;
+            panel.Init();
+            panel.ShowFinished();
+            EngineLoop.Run(15);
+
+            Assert.Equal("4", label.text);
+        }
     }
 }

@@ -33,6 +33,7 @@ namespace RENLABEX.Ui
 
         public override void ShowFinished()
         {
+            curCd = 0;
             if (null != m_aLabel)
             {
                 // The full countdown shows at once, because the first tick comes one second later.
