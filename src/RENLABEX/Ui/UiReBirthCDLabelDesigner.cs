@@ -33,14 +33,15 @@ namespace RENLABEX.Ui
 
         public override void ShowFinished()
         {
+            curCd = 0;
             if (null != m_aLabel)
             {
                 // The full countdown shows at once, because the first tick comes one second later.
                 m_aLabel.text = m_iUiLogic.cdTime.ToString();
             }
 
-            // This repeats every second until Close; the label serves as the timer's target.
-            TimeCallBack.BeginForNormalCallBack(m_aLabel, 1.0f, DelegateNormalCallBack, TimeCallBack.E_Style.E_Style_Repeat);
+            // This repeats every second until Close, whose Release stops it.
+            TimeCallBack.BeginForNormalCallBack(this, 1.0f, DelegateNormalCallBack, TimeCallBack.E_Style.E_Style_Repeat);
         }
 
         void DelegateNormalCallBack(System.Object iTarget)
