@@ -269,14 +269,15 @@ namespace RENLABEX.Ui
         /// </summary>
         private void IsHasGiveUp()
         {
-            // IsCanGiveUp returns the task that blocks giving up, or null when there is none. When
-            // there is one, its call opens on its own and the close button is disabled, so the
-            // player has to deal with that task.
-            if (m_uiTaskPhoneLogic.IsCanGiveUp() == null)
+            // IsCanGiveUp sends the accept of the task that blocks giving up and returns it, or null
+            // when there is none, so it is called once. When there is one, its call opens on its own
+            // and the close button is disabled, so the player has to deal with that task.
+            CTaskInfo aTaskInfo = m_uiTaskPhoneLogic.IsCanGiveUp();
+            if (aTaskInfo == null)
             {
                 return;
             }
-            m_aTaskInfo = m_uiTaskPhoneLogic.IsCanGiveUp();
+            m_aTaskInfo = aTaskInfo;
             OpenTalkPanel();
             // Only the component is disabled; the object stays visible. Init sets enabled back to
             // true the next time the screen opens.
