@@ -530,6 +530,7 @@ public class MoviePlayer : AMoviePlayer
         this.m_bIsPlaying = true;
 
         m_aPreload = new Preload(this.PreloadSourceDataIds, PreloadFinish);
+        m_aAnimation = this.GetComponent<Animation>();
         if (eType == E_PlayType.PHOTO_AND_CAMERA || eType == E_PlayType.PHOTO_AND_RT_CACHE)
         {
             m_arrCars = this.GetComponentsInChildren<Camera>(true);
@@ -545,7 +546,6 @@ public class MoviePlayer : AMoviePlayer
             }
             m_arrAnimators = this.GetComponentsInChildren<Animator>(true);
             m_arrParticle = this.GetComponentsInChildren<ParticleSystem>(true);
-            m_aAnimation = this.GetComponent<Animation>();
             if (eType == E_PlayType.PHOTO_AND_RT_CACHE)
             {
                 // In PHOTO_AND_RT_CACHE mode, Stop runs two frames later, so the texture holds a

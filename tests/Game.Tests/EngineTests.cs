@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using LiteCommon.Coroutine;
 using RENLABEX.Engine;
+using RENLABEX.Engine.Movie;
 using UnityEngine;
 using Xunit;
 
@@ -55,6 +56,22 @@ namespace Game.Tests
             Assert.True(box.Raycast(new Vector3(-3f, 0f, -2f), new Vector3(1f, 0f, 1f), out hit, 10f));
             Assert.Equal(new Vector3(-1f, 0f, 0f), hit.normal);
             Object.DestroyImmediate(box.TransParent.gameObject);
+        }
+
+        [Fact]
+        public void AMoviePlayedOnScreenPausesAndResumesItsAnimation()
+        {
+            GameObject go = new GameObject("Movie");
+            Animation animation = go.AddComponent<Animation>();
+            animation.AddClip(new AnimationClip(), "idle");
+            MoviePlayer player = go.AddComponent<MoviePlayer>();
+            Assert.True(player.Play(E_PlayType.SINGLE, null));
+
+            Assert.Equal(0f, player.Pause());
+            Assert.Equal(0f, animation["idle"].speed);
+            player.Resume();
+            Assert.Equal(1f, animation["idle"].speed);
+            Object.DestroyImmediate(go);
         }
     }
 }
