@@ -427,12 +427,17 @@ namespace LiteExtra
                 _Root = _Brackets[_Formula];
                 return;
             }
-            // The first '(' is paired with the last ')', so "(a)+(b)" takes "a)+(b" as its middle
-            // part.
+            // The first '(' is paired with the ')' that closes it, and the rest is split again, so
+            // "(a)+(b)" takes "a", then "b", as its bracketed parts.
             int i1 = _Formula.IndexOf('(');
             if (i1 >= 0)
             {
-                int i2 = _Formula.LastIndexOf(')');
+                int i2 = -1;
+                for (int n = i1, nDepth = 0; n < _Formula.Length && i2 < 0; n++)
+                {
+                    nDepth += _Formula[n] == '(' ? 1 : (_Formula[n] == ')' ? -1 : 0);
+                    if (nDepth == 0) { i2 = n; }
+                }
                 if (i2 < 0) { throw new ErrorException("缺少右括号"); }
                 string head = _Formula.Substring(0, i1);
                 string middle = _Formula.Substring(i1 + 1, i2 - i1 - 1);
@@ -443,7 +448,8 @@ namespace LiteExtra
                 // resolves via _Brackets; the count keeps each key unique.
                 string var_str = "_bkts" + _Brackets.Count;
                 _Brackets.Add(var_str, @bracket);
-                _Formula = head + var_str + tail;
+                SplitFormulaWithBrackets(head + var_str + tail, ref _Root, ref _Brackets);
+                return;
             }
             SplitFormulaWithoutBrackets(_Formula, ref _Root, ref _Brackets);
         }

@@ -231,6 +231,13 @@ namespace Game.Tests
             Assert.Equal(1f, Formula.New("2<3").Value);
         }
 
+        [Fact]
+        public void FormulasWorkOutEachBracketedGroup()
+        {
+            Assert.Equal(21f, Formula.New("(1+2)*(3+4)").Value);
+            Assert.Equal(5f, Formula.New("(2+3)").Value);
+        }
+
         /// <summary>
         /// Points the TxtData table at a small .data file with the given rows (id, txt, txt_type).
         /// </summary>
