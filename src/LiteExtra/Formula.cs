@@ -397,9 +397,13 @@ namespace LiteExtra
             {
                 Operator op = Operators[iOpt];
                 if( op == null ){ continue; }
-                // Only the first occurrence of each operator is tested; if that occurrence is not
-                // isolated, the operator is skipped for the whole string.
+                // The first isolated occurrence of each operator is taken; one right after '[' or
+                // '(', such as the sign in "math.abs[-3]", is passed over.
                 i = _Formula.IndexOf(op.formula_name);
+                while (i > 0 && !IsIsolate(_Formula, i))
+                {
+                    i = _Formula.IndexOf(op.formula_name, i + 1);
+                }
                 if (i >= 0 && IsIsolate(_Formula, i))
                 {
                     opt = op;

@@ -238,6 +238,12 @@ namespace Game.Tests
             Assert.Equal(5f, Formula.New("(2+3)").Value);
         }
 
+        [Fact]
+        public void FormulasGoOnAfterAFunctionsNegativeInput()
+        {
+            Assert.Equal(1f, Formula.New("math.abs[-3]-2").Value);
+        }
+
         /// <summary>
         /// Points the TxtData table at a small .data file with the given rows (id, txt, txt_type).
         /// </summary>
