@@ -210,9 +210,8 @@ namespace LiteExtra
                 }
                 return _Params[0].Value + _Params[1].Value;
             }));
-            // Since '-' comes before '*' and '/', "a-b*c" correctly splits as a-(b*c). But "a-b-c"
-            // splits at the first '-' and becomes a-(b-c), so equal operators group from the
-            // right.
+            // Since '-' comes before '*' and '/', "a-b*c" correctly splits as a-(b*c). "a-b-c"
+            // splits at the last '-' and becomes (a-b)-c, as "a/b/c" does at the last '/'.
             Operators.Add(new Operator("-", (_Parent, _Params) =>
             {
                 if (_Params.Length != 2)
@@ -397,12 +396,14 @@ namespace LiteExtra
             {
                 Operator op = Operators[iOpt];
                 if( op == null ){ continue; }
-                // The first isolated occurrence of each operator is taken; one right after '[' or
-                // '(', such as the sign in "math.abs[-3]", is passed over.
-                i = _Formula.IndexOf(op.formula_name);
+                // The first isolated occurrence of each operator is taken, and the last one of '-'
+                // and '/', so "a-b-c" is (a-b)-c; one right after '[' or '(', such as the sign in
+                // "math.abs[-3]", is passed over.
+                bool bLast = op.formula_name == "-" || op.formula_name == "/";
+                i = bLast ? _Formula.LastIndexOf(op.formula_name) : _Formula.IndexOf(op.formula_name);
                 while (i > 0 && !IsIsolate(_Formula, i))
                 {
-                    i = _Formula.IndexOf(op.formula_name, i + 1);
+                    i = bLast ? _Formula.LastIndexOf(op.formula_name, i - 1) : _Formula.IndexOf(op.formula_name, i + 1);
                 }
                 if (i >= 0 && IsIsolate(_Formula, i))
                 {

@@ -244,6 +244,14 @@ namespace Game.Tests
             Assert.Equal(1f, Formula.New("math.abs[-3]-2").Value);
         }
 
+        [Fact]
+        public void FormulasSubtractAndDivideFromTheLeft()
+        {
+            Assert.Equal(5f, Formula.New("10-3-2").Value);
+            Assert.Equal(2f, Formula.New("12/3/2").Value);
+            Assert.Equal(-1f, Formula.New("2-math.abs[-3]").Value);
+        }
+
         /// <summary>
         /// Points the TxtData table at a small .data file with the given rows (id, txt, txt_type).
         /// </summary>
