@@ -59,6 +59,18 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void BoxColliderAboveTheGroundGivesTheDistanceAlongTheGround()
+        {
+            Simple2DBoxCollider box = new Simple2DBoxCollider { Size = new Vector2(2f, 2f), TransParent = new GameObject("Box").transform };
+            box.TransParent.position = new Vector3(5f, 3f, 0f);
+            RaycastHit hit;
+
+            Assert.True(box.Raycast(new Vector3(0f, 0f, 0f), new Vector3(1f, 0f, 0f), out hit, 10f));
+            Assert.Equal(4f, hit.distance, 4);
+            Object.DestroyImmediate(box.TransParent.gameObject);
+        }
+
+        [Fact]
         public void AMoviePlayedOnScreenPausesAndResumesItsAnimation()
         {
             GameObject go = new GameObject("Movie");

@@ -316,13 +316,13 @@ namespace RENLABEX.Engine
                 }
             }
 
-		    // The hit is mapped back to world space. distance is measured from the flattened world
-		    // start, so it includes the box's scale.
+		    // The hit is mapped back to world space. distance is measured on the XZ plane from the
+		    // flattened world start, so it includes the box's scale and not its height.
 		    if ( RayToBox )
 		    {
 		        aHitInfo.point = TransParent.localToWorldMatrix.MultiplyPoint(hitPoint);
                 aHitInfo.normal = TransParent.localToWorldMatrix.MultiplyVector(v3Normal);
-                aHitInfo.distance = (v3Start - aHitInfo.point).magnitude;
+                aHitInfo.distance = new Vector2(v3Start.x - aHitInfo.point.x, v3Start.z - aHitInfo.point.z).magnitude;
 		        return true;
 		    }
 		    return false;
