@@ -214,10 +214,9 @@ namespace RENLABEX.Ui
         //改装
         void RefitButton()
         {
-            // Blocks the request locally when any slot needs more than is owned. Hidden slots keep
-            // the counts of an earlier hole, so a slot not used by the current hole can still
-            // block here.
-            for (int i = 0;i < m_uiConsumableMaterials.Length;i++)
+            // Blocks the request locally when any slot of the current hole's materials needs more
+            // than is owned; hidden slots keep the counts of an earlier hole and are not checked.
+            for (int i = 0;i < m_Logic.m_arrConsumableMaterials.Count;i++)
             {
                 if (m_uiConsumableMaterials[i].m_nNeedNumber > m_uiConsumableMaterials[i].m_nMaxNumber)
                 {
