@@ -155,9 +155,10 @@ namespace RENLABEX.Ui
             {
                 m_uiLabelMountNextOrderName.text = aMountData2.name;
             }
-            // Unlike the lookup above, this uses the indexer directly, so a missing nGrateId + 1
-            // entry throws KeyNotFoundException.
-            MountGrateData aGrateData2 = AData<MountGrateData>.Dict[nGrateId + 1];
+            // At the highest grade there is no nGrateId + 1 entry and the next-level label is left
+            // as it is.
+            MountGrateData aGrateData2 = null;
+            AData<MountGrateData>.Dict.TryGetValue(nGrateId + 1, out aGrateData2);
             if (aGrateData2 != null && m_uiLabelMountNextLevel != null)
             {
                 m_uiLabelMountNextLevel.text = aGrateData2.name;
