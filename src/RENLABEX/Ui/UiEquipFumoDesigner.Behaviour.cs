@@ -648,7 +648,7 @@ namespace RENLABEX.Ui
                             panel.Setup(propInfo, string.Empty);
                             if (ltOwnProp == null)
                             {
-                                ltOwnProp = new List<UiEquipFumoPropertyItemPanel>(curEquip.ltPropSpecial.Count);
+                                ltOwnProp = new List<UiEquipFumoPropertyItemPanel>(_msg.enchantResult.prop.Count);
                             }
                             ltOwnProp.Add(panel);
                         }
