@@ -159,7 +159,7 @@ namespace RENLABEX.Ui
                 AData<ItemBaseData>.Dict.TryGetValue(aMount.MountData.item_id, out itemData);
                 if (itemData != null)
                 {
-                    this.SetQualityIcon(m_uiSpriteQualityBg, 1);
+                    this.SetQualityIcon(m_uiSpriteQualityBg, itemData.quality);
                 }
 
                 // The frame is greyed from Open on every Setup, independently of whether the
