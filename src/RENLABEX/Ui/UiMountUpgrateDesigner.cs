@@ -1502,9 +1502,10 @@ namespace RENLABEX.Ui
             {
                 m_traMountOrdersPanel.SetupMountInfo(nMountId, m_iUiLogic.MoudlePlay.LogicMount.aMountInfo.nGrade);
                 MountGrateData mountGrateData = null;
-                // Grade data for the next grade is needed to fill the order panel. The star panels
-                // are removed first, as the grade view has no star row.
-                mountGrateData = AData<MountGrateData>.Dict[m_iUiLogic.MoudlePlay.LogicMount.aMountInfo.nGrade + 1];
+                // Grade data for the next grade is needed to fill the order panel; at the highest
+                // grade there is none. The star panels are removed first, as the grade view has no
+                // star row.
+                AData<MountGrateData>.Dict.TryGetValue(m_iUiLogic.MoudlePlay.LogicMount.aMountInfo.nGrade + 1, out mountGrateData);
                 if (mountGrateData != null)
                 {
                     m_traMountOrdersPanel.SetupOrderPanel(mountGrateData);
