@@ -281,6 +281,23 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ItemHeadOfATableItemAfterADevouredEquipmentShowsNoBreakthroughLevel()
+        {
+            UiItemHeadInfoPanel panel = NewPanel<UiItemHeadInfoPanel>("ItemHead");
+            // The owned count and the small tips read the bag, which a table item's header is set up without here.
+            typeof(UiItemHeadInfoPanel).GetField("m_uiLabelNomalItemCount", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(panel, null);
+            panel.m_uiEquipSmallTips = null;
+            panel.UiLogic = m_aLogic;
+            panel.Init();
+            RENLABEX.Game.CEquipItemInfo equip = new RENLABEX.Game.CEquipItemInfo(ItemId, false) { eAuthenticateType = RENLABEX.Game.AuthenticateType.AUTHENTIED, nDevourLevel = 3 };
+            panel.Setup(null, equip);
+            Assert.Equal("+3", panel.m_uiEquipBreakThroughLevel.text);
+            panel.Setup(null, AData<ItemBaseData>.Dict[ItemId]);
+
+            Assert.False(panel.m_uiEquipBreakThroughLevel.gameObject.activeSelf);
+        }
+
+        [Fact]
         public void VipTitleTabWhosePrefabHasNoSignSpriteIsSetUpAndSelected()
         {
             UiVipTitleItemPanel panel = NewPanel<UiVipTitleItemPanel>("VipTitle");

@@ -439,6 +439,7 @@ namespace RENLABEX.Ui
                 m_uiSpriteNoIdentify.gameObject.SetActive(false);
             }
             CommonDesigner.SetObjectVisable(m_uiDissatisfyUseSwitch, false);
+            CommonDesigner.SetObjectVisable(m_uiEquipBreakThroughLevel, false);
             if (null != m_uiLabelNomalItemCount)
             {
                 // The count is set for every type. For antiques it is overwritten below with
