@@ -396,12 +396,16 @@ namespace Game.Tests
             string got = Mates()[1].WaitFor(Ui + "ui_mainwindow(Clone)/m_objReceiveGiftPoint/mainwindow_gifttips(Clone)/m_uiGivePlayerName  \"" + Name("cal") + "\"");
             cal.Type("click " + Gifts + "stuffItemToggle\nframes 30\nclick " + Gifts + "buyNormalBtn\nframes 10\n");
             string mistake = cal.WaitFor(Notice + "\"You have none of this gift.\"");
+            // Back on the roses, none left: the one to give is to be bought, at the rose's price in the shop.
+            cal.Click(Gifts + "normalItemToggle");
+            string cost = cal.WaitFor(Gifts + "normalItemSetPanel/giftCostLabel  \"5\"");
             cal.Click(Gifts + "closeBtn");
 
             Assert.Contains(Friend + "m_labelFriendly  \"No favor yet\"", window);
             Assert.Contains("m_uiLabelContent  \"Send this gift to " + Name("dan") + "?\"", ask);
             Assert.Contains(Friend + "m_labelFriendly  \"Acquaintance (favor 10)\"", given);
             Assert.DoesNotContain("ui_commontooltipitemwindow", mistake);
+            Assert.Contains(Gifts + "normalItemSetPanel/giftCostObj\n", cost);
             Assert.Contains("mainwindow_gifttips(Clone)/m_uiReceiveGiftDetails  \"sent you a gift: Red Rose\"", got);
             Assert.Equal(0, m_players.Role("cal").Count(30330001));
             Assert.Equal(5, m_players.Role("dan").Charm);

@@ -68,7 +68,7 @@ namespace RENLABEX.Ui
             }
         }
 
-        public void Setup(CMoudlePlay MoudlePlay, ItemBaseData item)
+        public void Setup(CMoudlePlay MoudlePlay, ItemBaseData item, int nPrice = 0)
         {
             this.MoudlePlay = MoudlePlay;
 
@@ -77,6 +77,7 @@ namespace RENLABEX.Ui
             if (curItem != item)
             {
                 curItem = item;
+                curItemPrice = nPrice;
 
                 if (targetItem != null)
                 {

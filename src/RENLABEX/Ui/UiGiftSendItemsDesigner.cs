@@ -497,7 +497,7 @@ namespace RENLABEX.Ui
                     ItemBaseData itemBaseData;
                     if (AData<ItemBaseData>.Dict.TryGetValue(curSelectedItem.ItemId, out itemBaseData))
                     {
-                        normalItemSetPanel.Setup(m_logic.MoudlePlay, itemBaseData);
+                        normalItemSetPanel.Setup(m_logic.MoudlePlay, itemBaseData, curSelectedItem.Price);
                     }
                 }
                 else
