@@ -66,8 +66,7 @@ namespace RENLABEX.Ui
         {
             if (item != null)
             {
-                // Assumes every pooled item is a BomberUiPanel; other panel types throw on the
-                // cast.
+                // A pooled item of a window is taken off that window and unparented.
                 if (item.UiLogic != null)
                 {
                     item.UiLogic.RemovePanel(item.gameObject);
