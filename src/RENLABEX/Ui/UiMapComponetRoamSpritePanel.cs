@@ -97,10 +97,10 @@ namespace RENLABEX.Ui
                         MapConfig.Instance.ToServer(m_aRoamSprite.Position, ref pos);
                     }
                     MapPanel.SetupComponetPos(this, pos);
-                    if (m_bIsSelf && m_aRoamSprite != null)
-                    {
-                        transform.localEulerAngles = new Vector3(0, 0, -m_aRoamSprite.WorldEularAngle.y);
-                    }
+                }
+                if (m_bIsSelf && m_aRoamSprite != null)
+                {
+                    transform.localEulerAngles = new Vector3(0, 0, -m_aRoamSprite.WorldEularAngle.y);
                 }
             }
         }
