@@ -66,6 +66,8 @@ namespace Game.Tests
             alice.WaitFor("\nMapConfig2101\n");
             // Bob's auto fight alone aims at alice (his rival: an Enemy as he sees her) and fells her; the same click stops it.
             bob.Click(AutoFight);
+            // His aim panel shows her level.
+            bob.WaitFor(Players.Ui + "ui_mainwindow(Clone)/m_objAimInfoFather/mainwindow_otherpeople_model(Clone)/m_aAimLabelLevel  \"1\"\n");
             bob.WaitFor(Result + "m_aWinObj\n");
             bob.Click(AutoFight);
             string lost = alice.WaitFor(Result + "m_aFailObj\n");

@@ -378,7 +378,7 @@ namespace RENLABEX.Ui
                 }
 
             }
-            else if (m_aAim.SpriteType == CSprite.ESpriteType.OtherPlayer || m_aAim.SpriteType == CSprite.ESpriteType.Robot)
+            else if (m_aAim.SpriteType == CSprite.ESpriteType.PlayerOther || m_aAim.SpriteType == CSprite.ESpriteType.PlayerRobot)
             {
                 COtherPlayerSprite other = (COtherPlayerSprite)m_aAim;
                 if (other.DataRoleBase != null)
@@ -405,7 +405,7 @@ namespace RENLABEX.Ui
                 int nLevel = 0;
                 bool bPeakLevel = false;
 
-                if (m_aAim.SpriteType == CSprite.ESpriteType.Robot)
+                if (m_aAim.SpriteType == CSprite.ESpriteType.PlayerRobot)
                 {
                     //远征中的机器人需要独立出来
                     if (CGameMaster.Instance.MoudlePlay.LogicExpedition.IsInExpedition)
@@ -487,7 +487,7 @@ namespace RENLABEX.Ui
                 // Ladder mode hides player and robot levels.
                 if (CGameMaster.Instance.MoudlePlay.LogicLadder.IsInLadder)
                 {
-                    if (m_aAim.SpriteType == CSprite.ESpriteType.OtherPlayer || m_aAim.SpriteType == CSprite.ESpriteType.Robot)
+                    if (m_aAim.SpriteType == CSprite.ESpriteType.PlayerOther || m_aAim.SpriteType == CSprite.ESpriteType.PlayerRobot)
                     {
                         m_aAimLabelLevel.text = "[FF0000]?[-]";
                     }
@@ -505,7 +505,7 @@ namespace RENLABEX.Ui
             if (m_aAimLabelName != null)
             {
                 string  aimName = m_aAim.GetHeadInfoName();
-                if (m_aAim.SpriteType == CSprite.ESpriteType.OtherPlayer || m_aAim.SpriteType == CSprite.ESpriteType.Robot)
+                if (m_aAim.SpriteType == CSprite.ESpriteType.PlayerOther || m_aAim.SpriteType == CSprite.ESpriteType.PlayerRobot)
                 {
                     COtherPlayerSprite other = (COtherPlayerSprite)m_aAim;
 
@@ -539,7 +539,7 @@ namespace RENLABEX.Ui
             if (player != null && player.DataRoleBase != null)
             {
                 SetHonorIconByID(m_aSpriteHonor, player.HonorLevel, player.DataRoleBase.iId);
-                if (m_aAim.SpriteType == CSprite.ESpriteType.OtherPlayer || m_aAim.SpriteType == CSprite.ESpriteType.Robot)
+                if (m_aAim.SpriteType == CSprite.ESpriteType.PlayerOther || m_aAim.SpriteType == CSprite.ESpriteType.PlayerRobot)
                 {
                     ToolsForUI.FastSetActive(m_aSpriteHonor, !CGameMaster.Instance.MoudlePlay.LogicLadder.IsChangeUIInLadder);
                 }
@@ -717,7 +717,7 @@ namespace RENLABEX.Ui
             //如果显示自己 敌方目标不弹出操作窗口
             if (m_aAim != null)
             {
-                if (m_aAim.SpriteType == CSprite.ESpriteType.OtherPlayer)
+                if (m_aAim.SpriteType == CSprite.ESpriteType.PlayerOther)
                 {
                     UiMainWndLogic mWndLogic = this.UiLogic as UiMainWndLogic;
                     if (mWndLogic != null)
@@ -750,8 +750,8 @@ namespace RENLABEX.Ui
                 ToolsForUI.FastSetActive(m_aAimHpRedBar, false);
             }
 
-            if (m_aAim.SpriteType == CSprite.ESpriteType.OtherPlayer ||
-                m_aAim.SpriteType == CSprite.ESpriteType.Robot)
+            if (m_aAim.SpriteType == CSprite.ESpriteType.PlayerOther ||
+                m_aAim.SpriteType == CSprite.ESpriteType.PlayerRobot)
             {
                 // Refreshes the bar and name colour when hostility changes. mUiLogic is not
                 // null-checked here.
