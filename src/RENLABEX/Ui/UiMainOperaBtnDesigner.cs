@@ -213,12 +213,12 @@ namespace RENLABEX.Ui
 			{
 				return;
 			}
-			// RemoveAt(i) shifts the next item into i, and the loop then moves past it, so two
-			// adjacent matches leave the second in place. Panel i is removed alongside info i to
-			// keep the lists aligned.
+			// Only infos of the type that the logic no longer lists go, so another button of the
+			// same type stays; i steps back after RemoveAt(i) to check the item shifted into i.
+			// Panel i is removed alongside info i to keep the lists aligned.
 			for (int i = 0; i < m_lMainOperaBtnInfo.Count; i++)
 			{
-				if (m_lMainOperaBtnInfo[i].OperaBtnType == type)
+				if (m_lMainOperaBtnInfo[i].OperaBtnType == type && !m_iUiLogic.MainOperaBtnInfoList.Contains(m_lMainOperaBtnInfo[i]))
 				{
 					m_lMainOperaBtnInfo.RemoveAt(i);
 					if (m_lMainOperaBtnPanelListButton.Count > i)
@@ -226,6 +226,7 @@ namespace RENLABEX.Ui
 						m_iUiLogic.RemovePanel(m_lMainOperaBtnPanelListButton[i].gameObject);
 						m_lMainOperaBtnPanelListButton.RemoveAt(i);
 					}
+					i--;
 				}
 			}
             if (m_iUiLogic.MoudlePlay.UIMainSkill.IsShowing && m_iUiLogic.MoudlePlay.UIMainSkill.EvtShowOrHide != null)
