@@ -53,11 +53,11 @@ namespace RENLABEX.Ui
 
             if (logic.CurChpaterServInfo != null)
             {
-                // Find returns null when no server entry has this event id, and the next line
-                // reads it directly.
+                // Find returns null when no server entry has this event id; the row then counts as
+                // not finished.
                 message.ChapterRewardInfo info = logic.CurChpaterServInfo.Find(i => i.eventId == index + 1);
-                rewardId = info.eventId;
-                SetChapterRewardType((ChapterRewardType)info.rewardState);
+                rewardId = index + 1;
+                SetChapterRewardType(info != null ? (ChapterRewardType)info.rewardState : ChapterRewardType.NOT_FINISHED);
             }
 
             // Assigning rather than adding keeps a single handler when the row is filled again.
@@ -117,7 +117,7 @@ namespace RENLABEX.Ui
                         string monsterName = LiteExtra.AData<RENLABEX.Data.MonsterData>.Dict[monsterId].name;
                         // Progress comes from the server entry, the goal from the template; with
                         // eventParam 3 and param2 "10" the text gets "(3/10)".
-                        int curKillNum = info.eventParam;
+                        int curKillNum = info != null ? info.eventParam : 0;
                         string needKillNum = (eventInfo.param2);
                         contentText = CTools.GetTextByStrID(90097430, monsterName, string.Format("({0}/{1})", curKillNum.ToString(), needKillNum));
                     }
@@ -129,7 +129,7 @@ namespace RENLABEX.Ui
                     {
                         string pointName = LiteExtra.AData<RENLABEX.Data.WorldData>.Dict[pointId].name;
                         // For acupoint events eventParam holds the level reached.
-                        int pointLevel = info.eventParam;   
+                        int pointLevel = info != null ? info.eventParam : 0;   
                         contentText = CTools.GetTextByStrID(90097431, pointName, pointLevel);
                     }
 
