@@ -126,9 +126,10 @@ namespace RENLABEX.Ui {
         void InitHonorDeblocking(HonorData aData, HonorLevelPandectState eType)
         {
             // In the Locked state, or when there are no required items, the old condition panels
-            // are left as they are. They are cleared only after this check.
+            // of a reused cell are cleared and none are added.
             if (m_uiHonorDeblockingTable == null || aData.arrNeedArtcle == null || eType == HonorLevelPandectState.Locked)
             {
+                ToolsForUI.ClearPanelList(ref m_arrConditionDetailsPanel, m_iUiLogic);
                 return;
             }
             ToolsForUI.ClearPanelList(ref m_arrConditionDetailsPanel, m_iUiLogic);
