@@ -844,6 +844,39 @@ namespace Game.Tests
             Assert.Contains(Own + "m_aKillContinueCount  \"1\"\n", beaResult[1]);
         }
 
+        [Fact]
+        public void TheChairmansWithdrawalOfTheDeclarationCancelledLeavesTheRaiseAfterItARaise()
+        {
+            const string Map = Players.Ui + "ui_union_territorymapwindow(Clone)/";
+            const string Territory = Map + "m_uiTerritoryItemObj0/m_ObjRoot/territorymapview_domainmodel(Clone)/";
+            const string Declare = Players.Ui + "ui_union_auctiontipswindow(Clone)/";
+            const string Donate = Players.Ui + "ui_union_donatewindow(Clone)/";
+            const string Ask = Players.Ui + "ui_commontooltipwindow(Clone)/";
+            PlayerRun wes = UnionFundsTests.Chairman(m_players, "wes", "Waverers");
+            DragonWarAt(1);
+            Players.OpenFunction(wes, 79000331, Territory + "m_uiBoxCollider\n");
+            wes.Click(Territory + "m_uiBoxCollider");
+            wes.Click(Declare + "m_uispiritmoneycontributebtn");
+            wes.Click(Donate + "Donate4/m_objClick");
+            wes.WaitFor(screen => m_players.Role("wes").Union.WarFunds >= 400, "the war funds");
+            Close(wes, Donate + "m_objClose", Donate);
+            wes.Type("type " + Declare + "m_uilabelcansackcount 300\n");
+            wes.Click(Declare + "m_uimakesuredeclarewarbtn");
+            wes.Click(Ask + "m_objRightBtn");
+            wes.WaitFor(Declare + "m_uilabelhadsack  \"Bid: 300\"\n");
+            // The withdrawal's ask is cancelled; the raise confirmed after it raises the bid (1282 of type 1), withdrawing nothing.
+            wes.Click(Declare + "m_uicancelwarbtn");
+            wes.WaitFor(Ask + "m_UILabelMsgContent  \"Withdraw the declaration of war? Its war funds come back.\"\n");
+            wes.Click(Ask + "m_objLeftBtn");
+            wes.Type("type " + Declare + "m_uilabelcansackcount 100\n");
+            wes.Click(Declare + "m_uimakesuredeclarewarbtn");
+            wes.WaitFor(Ask + "m_UILabelMsgContent  \"Raise the bid by 100 war funds?\"\n");
+            wes.Click(Ask + "m_objRightBtn");
+            wes.WaitFor(Declare + "m_uilabelhadsack  \"Bid: 400\"\n");
+            Close(wes, Declare + "m_uicloseBtn", Declare);
+            Close(wes, Map + "m_uiCloseBtn", Map);
+        }
+
         /// <summary>The battle's result window on the member's screen (it opens 5 s after 493 and confirms itself after 30 s),
         /// whose confirm opens the battle's best, continued to the member's own counts and closed; gives both screens.</summary>
         static string[] BattleResult(PlayerRun member)

@@ -551,17 +551,16 @@ namespace RENLABEX.Ui
         private void OnClickCancelWarBtn(GameObject go)
         {
             // Cancelling needs an existing bid. Type 3 goes to the server in place of the stage
-            // type; currentType stays 3 until InitDesigner runs again.
+            // type; currentType keeps the stage type for later bids.
             if(cUnionTerritoyInfo.signAllMoney == 0)
             {
                 m_iUiLogic.MoudlePlay.ShowNotice(CTools.GetTextByStrID(90162522));
                 return;
             }
-            currentType = 3;
             m_iUiLogic.MoudlePlay.UiMessageBoxLogic.OpenAskBox(90162361,
                 () =>
                 {
-                  m_iUiLogic.SendAutionPriceMsgToServer(int.Parse(m_uilabelcansackcount.value), currentType);
+                  m_iUiLogic.SendAutionPriceMsgToServer(int.Parse(m_uilabelcansackcount.value), 3);
                 });
         }
 
