@@ -117,11 +117,11 @@ namespace RENLABEX.Ui
         }
 
         /// <summary>
-        /// New members post to the world channel; the window closes right after sending.
+        /// New members post to the guild channel; the window closes right after sending.
         /// </summary>
         private void OnJionUnion(GameObject go)
         {
-            m_iUiLogic.SendUnionPublicity(E_ChannelType.World,
+            m_iUiLogic.SendUnionPublicity(E_ChannelType.UNION,
                 RandomPro(UnionConfigData.GetData().player_new_txts));
             m_iUiLogic.Close();
         }
@@ -129,8 +129,8 @@ namespace RENLABEX.Ui
         private void OnPropagate(GameObject go)
         {
            
-            // The president posts to the guild channel instead of the world channel.
-            m_iUiLogic.SendUnionPublicity(E_ChannelType.UNION,
+            // The president posts the guild's publicity to the world channel.
+            m_iUiLogic.SendUnionPublicity(E_ChannelType.World,
                 RandomPro(UnionConfigData.GetData().union_new_txts));
             m_iUiLogic.Close();
         }
