@@ -578,7 +578,7 @@ namespace RENLABEX.Game
                     return false;
                 }
 
-                if (PartyInfo.UnionActivityInfo.ActiveState == E_UnionActivityState.Open)
+                if (PartyInfo.UnionActivityInfo.ActiveState == E_UnionActivityState.FunctionNotOpen)
                 {
                     ActiveBaseData aActivityData;
                     if (ActiveBaseData.Dict.TryGetValue(PartyInfo.UnionActivityInfo.ActivityData.para_2, out aActivityData))
@@ -607,8 +607,8 @@ namespace RENLABEX.Game
 
                         }
 
-                        // Any open activity whose entry condition is found in the table always
-                        // stops here, whether or not a tip was shown.
+                        // An activity whose function is not open yet and whose entry condition is
+                        // found in the table stops here, whether or not a tip was shown.
                         return false;
                     }   
                 }
@@ -639,7 +639,7 @@ namespace RENLABEX.Game
                     return false;
                 }
 
-                if (PartyInfo.UnionActivityInfo.ActiveState == E_UnionActivityState.Open)
+                if (PartyInfo.UnionActivityInfo.ActiveState == E_UnionActivityState.FunctionNotOpen)
                 {
                     ActiveBaseData aActivityData;
                     if (ActiveBaseData.Dict.TryGetValue(PartyInfo.UnionActivityInfo.ActivityData.para_2, out aActivityData))
