@@ -263,9 +263,8 @@ namespace RENLABEX.Ui
 
         void UpdateUseItemNum(CBagInfo bagInfo, E_BagUpdateType eType)
         {
-            // Removals are ignored, so the count is refreshed only when items are added or
-            // updated.
-            if (eType != E_BagUpdateType.Add && eType != E_BagUpdateType.update)
+            // The count is refreshed when items are added, updated or removed.
+            if (eType != E_BagUpdateType.Add && eType != E_BagUpdateType.update && eType != E_BagUpdateType.Remove)
                 return;
             UpdateUseItemNum();
         }
